@@ -1,0 +1,8 @@
+namespace Xceed.Ftp
+{
+  public enum FxpServer
+  {
+    Source = 0,
+    Target
+  }
+}

@@ -1,0 +1,4 @@
+namespace Xceed.Ftp
+{
+  public delegate void ParsingListingLineEventHandler( object sender, ParsingListingLineEventArgs e );
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using DevExpress.Mvvm;
+using Raldero.Components.Dialogs;
+using Raldero.Components.Editors;
+using Raldero.Components.Editors.Common;
+
+namespace Raldero.Components.Editors;
+
+/// <summary>
+/// Selection editor that reports the dialog outcome through the MVVM messenger as a user message.
+/// </summary>
+public class SelectEdit : SelectEditBase<SelectEditBaseModel>
+{
+    public override string DialogTitle { get; set; }
+    public override string? DialogDescription { get; set; }
+    
+    public override string DialogIconKey { get; set; }
+    public override DialogSettings? DialogSettings { get; set; }
+
+
+    public override void DialogCancelled()
+    {
+        // Message is sent on every cancel; anyone listening to Message receives it.
+        Messenger.Default.Send(new Message { DialogTitle = "Auswahl", Icon = DialogIcons.Warning, Details = "Dialog abgaybrochen" });
+    }
+
+    public override void DialogConfirmed()
+    {
+        Messenger.Default.Send(new Message { DialogTitle = "Auswahl", Icon = DialogIcons.Ok, Details = "Dialog bestätigt" });
+    }
+}

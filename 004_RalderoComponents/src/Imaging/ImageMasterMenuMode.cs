@@ -1,0 +1,32 @@
+using System.Windows;
+
+namespace Raldero.Components.Imaging
+{
+
+    /// <summary>
+    /// Placeholder shown when no image is set.
+    /// </summary>
+    public enum EmptyImageSign
+    {
+        Man,
+        Woman,
+        Neutral
+    }
+
+    public enum FlipAxis
+    {
+        Horizontal,
+        Vertical
+    }
+
+    /// <summary>
+    /// Crop is 0 and so the default mode, not None.
+    /// </summary>
+    public enum ImageControlMenuMode
+    {
+        Crop,
+        BrightContrast,
+        Main,
+        None
+    }
+}

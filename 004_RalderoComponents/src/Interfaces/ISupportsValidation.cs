@@ -1,0 +1,12 @@
+namespace Raldero.Components.Interfaces
+{
+    /// <summary>
+    /// Validation state exposed by a control.
+    /// </summary>
+    public interface ISupportsValidation
+    {
+        bool IsControlValid { get; }
+
+        bool AlwaysNotifyIsValid { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using System.Windows;
+using DevExpress.Xpf.Docking;
+using Raldero.Components.Commands;
+using Raldero.Components.Ribbon.Customization;
+
+namespace Raldero.Components.Miscellaneous
+{
+    /// <summary>
+    /// The misspelled Elipse name is kept as is, since renaming would break references by name.
+    /// </summary>
+    public enum AutoIconGeometryType
+    {
+        None,
+        // ReSharper disable once InconsistentNaming
+        Elipse,
+        Rectangle
+    }
+
+    /// <summary>
+    /// Default is 0; the other modes sort by name, value, description or order number.
+    /// </summary>
+    public enum EnumItemsSortModes
+    {
+        Default,
+        ByEnumNameAscending,
+        ByEnumNameDescending,
+        ByEnumValueAscending,
+        ByEnumValueDescending,
+        ByEnumDescriptionAscending,
+        ByEnumDescriptionDescending,
+        ByEnumOrderNumber
+    }
+
+    /// <summary>
+    /// Values are grouped in blocks of 100 by area, so new keys should go into the block of their
+    /// area.
+    /// </summary>
+    public enum SeltaniaThemeKey
+    {
+        NotificationBackground = 0,
+        ImportantForeground = 1,
+
+        EditWindowHeader = 100,
+
+        GridControlFilterRow = 200
+    }
+
+
+}

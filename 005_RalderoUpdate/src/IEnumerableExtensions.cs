@@ -1,0 +1,18 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Raldero.Update
+{
+	public static class IEnumerableExtensions
+	{
+		/// <summary>
+		/// Copies the elements into a list right away; an element of the wrong type throws here
+		/// rather than later.
+		/// </summary>
+		public static IEnumerable<T> ToIEnumerable<T>(this IEnumerable Value) where T: class
+		{
+			return Value.Cast<T>().ToList();
+		}
+	}
+}

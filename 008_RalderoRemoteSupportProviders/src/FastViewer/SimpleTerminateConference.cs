@@ -1,0 +1,10 @@
+using Raldero.RemoteSupport.Providers.FastViewer.XmlRpcModels;
+
+namespace Raldero.RemoteSupport.Providers.FastViewer
+{
+    public class SimpleTerminateConference : TransactionBase<SimpleTerminateConferenceRequest, SimpleTerminateConferenceResponse>
+    {
+
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace Raldero.RemoteSupport.Providers.FastViewer.XmlRpcModels
+{
+    public class SimpleDeleteConferenceResponse : ResponseBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Raldero.RemoteSupport
+{
+	public class SupportManager
+	{
+		public IRemoteSupportProvider Provider => new Providers.FastViewerClient();
+    }
+}

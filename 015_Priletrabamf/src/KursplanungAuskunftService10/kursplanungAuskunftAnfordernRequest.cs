@@ -1,0 +1,23 @@
+namespace Priletra.bamf.KursplanungAuskunftService10 {
+    using System.Diagnostics;
+    using System.ComponentModel;
+    using System.CodeDom.Compiler;
+    using System.ServiceModel;
+
+    [MessageContract(IsWrapped=true, WrapperName="KursplanungAuskunft_kursplanungAuskunftAnfordernElement", WrapperNamespace="http://bamf.bund.de/InGeOnline/KursplanungAuskunftSchema/1.0")]
+    [DebuggerStepThrough()]
+    [EditorBrowsable(EditorBrowsableState.Advanced)]
+    [GeneratedCode("System.ServiceModel", "4.0.0.0")]
+    public class kursplanungAuskunftAnfordernRequest {
+        
+        [MessageBodyMember(Namespace="http://bamf.bund.de/InGeOnline/KursplanungAuskunftSchema/1.0", Order=0)]
+        public KursplanungAuskunftInputMessage kursplanung;
+        
+        public kursplanungAuskunftAnfordernRequest() {
+        }
+        
+        public kursplanungAuskunftAnfordernRequest(KursplanungAuskunftInputMessage kursplanung) {
+            this.kursplanung = kursplanung;
+        }
+    }
+}

@@ -1,0 +1,79 @@
+namespace Priletra.bamf.TeilnehmerAuskunftService12
+{
+    using System;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Diagnostics.CodeAnalysis;
+    using System.ServiceModel;
+    using System.Xml.Serialization;
+
+    [System.Serializable()]
+    [System.CodeDom.Compiler.GeneratedCode("System.Xml", "4.7.3190.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/EinstufungstestAuskunft/1.0")]
+    public class EinstufungstestAuskunft : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private KurstraegerAuskunft traegerField;
+
+        private System.DateTime testdatumField;
+
+        private string empfohleneKursartField;
+
+        private string empfohlenerKursabschnittField;
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public KurstraegerAuskunft traeger {
+            get {
+                return this.traegerField;
+            }
+            set {
+                this.traegerField = value;
+                this.RaisePropertyChanged("traeger");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="date", Order=1)]
+        public System.DateTime testdatum {
+            get {
+                return this.testdatumField;
+            }
+            set {
+                this.testdatumField = value;
+                this.RaisePropertyChanged("testdatum");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string empfohleneKursart {
+            get {
+                return this.empfohleneKursartField;
+            }
+            set {
+                this.empfohleneKursartField = value;
+                this.RaisePropertyChanged("empfohleneKursart");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string empfohlenerKursabschnitt {
+            get {
+                return this.empfohlenerKursabschnittField;
+            }
+            set {
+                this.empfohlenerKursabschnittField = value;
+                this.RaisePropertyChanged("empfohlenerKursabschnitt");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

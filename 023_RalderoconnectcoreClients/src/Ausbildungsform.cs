@@ -1,0 +1,51 @@
+#pragma warning disable 1591
+
+namespace Raldero.connect.core.Clients
+{
+	using System.ComponentModel.DataAnnotations;
+	using Microsoft.OData.Client;
+	
+	
+	/// <summary>
+	/// Formen der Ausbildung: schulisch, betrieblich, kooperativ oder integrativ.
+	/// </summary>
+	public enum Ausbildungsform
+	{
+		
+		/// <summary>
+		/// betrieblich
+		/// </summary>
+		Beruflich = 0,
+		
+		/// <summary>
+		/// schulisch
+		/// </summary>
+		Schulisch = 1,
+		
+		/// <summary>
+		/// integrativ
+		/// </summary>
+		Integrativ = 2,
+		
+		/// <summary>
+		/// kooperativ
+		/// </summary>
+		Kooperativ = 3,
+		
+		/// <summary>
+		/// Einstiegsqualifizierung
+		/// </summary>
+		Einstiegsqualifizierung = 4,
+		
+		/// <summary>
+		/// Ausbildung nach § 76 BBiG mit kooperativer und ergänzender betrieblicher Ausbildung
+		/// </summary>
+		VAmBbetriebsnah = 5,
+		
+		/// <summary>
+		/// betrieblich begleitet
+		/// </summary>
+		Betrieblichbegleitet = 6,
+	}
+}
+#pragma warning restore 1591

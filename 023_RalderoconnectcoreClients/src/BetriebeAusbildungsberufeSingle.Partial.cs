@@ -1,0 +1,44 @@
+using System;
+using System.CodeDom.Compiler;
+using Microsoft.OData.Client;
+
+namespace Raldero.connect.core.Clients
+{
+    public class BetriebeAusbildungsberufeSingle : DataServiceQuerySingle<BetriebeAusbildungsberufe>
+    {
+        [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        private BetriebeSingle _Betrieb;
+
+        public BetriebeAusbildungsberufeSingle(DataServiceContext context, string path)
+            : base(context, path)
+        {
+        }
+
+        public BetriebeAusbildungsberufeSingle(DataServiceContext context, string path, bool isComposable)
+            : base(context, path, isComposable)
+        {
+        }
+
+        public BetriebeAusbildungsberufeSingle(DataServiceQuerySingle<BetriebeAusbildungsberufe> query)
+            : base(query)
+        {
+        }
+
+        [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual BetriebeSingle Betrieb
+        {
+            get
+            {
+                if (!IsComposable)
+                {
+                    throw new NotSupportedException("The previous function is not composable.");
+                }
+                if (_Betrieb == null)
+                {
+                    _Betrieb = new BetriebeSingle(Context, GetPath("Betrieb"));
+                }
+                return _Betrieb;
+            }
+        }
+    }
+}

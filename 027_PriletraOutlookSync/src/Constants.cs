@@ -1,0 +1,5 @@
+namespace Priletra.OutlookSync{
+    public class Constants{
+        public const string SyncProcessInitializedId = "Sync.Initialized";
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Priletra.openQcat.Models.V1_1;
+
+/// <remarks/>
+[Serializable()]
+[DebuggerStepThrough()]
+[DesignerCategory("code")]
+[GeneratedCode("xsd", "4.8.3928.0")]
+public class typeAGREEMENT
+{
+
+    /// <remarks/>
+    public string AGREEMENT_ID { get; set; }
+
+    /// <remarks/>
+    public typePERIOD VALIDITY { get; set; }
+}

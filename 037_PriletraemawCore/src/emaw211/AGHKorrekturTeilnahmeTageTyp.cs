@@ -1,0 +1,77 @@
+namespace Priletra.emaw.Core.emaw211 {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public class AGHKorrekturTeilnahmeTageTyp {
+        
+        private KorrekturTageTyp kalendertageField;
+        
+        private KorrekturTageTyp anwesenheitstageField;
+        
+        private KorrekturTageTyp urlaubstageField;
+        
+        private KorrekturTageTyp fehltageentschuldigtField;
+        
+        private KorrekturTageTyp fehltageunentschuldigtField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public KorrekturTageTyp kalendertage {
+            get {
+                return this.kalendertageField;
+            }
+            set {
+                this.kalendertageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public KorrekturTageTyp anwesenheitstage {
+            get {
+                return this.anwesenheitstageField;
+            }
+            set {
+                this.anwesenheitstageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public KorrekturTageTyp urlaubstage {
+            get {
+                return this.urlaubstageField;
+            }
+            set {
+                this.urlaubstageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public KorrekturTageTyp fehltageentschuldigt {
+            get {
+                return this.fehltageentschuldigtField;
+            }
+            set {
+                this.fehltageentschuldigtField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public KorrekturTageTyp fehltageunentschuldigt {
+            get {
+                return this.fehltageunentschuldigtField;
+            }
+            set {
+                this.fehltageunentschuldigtField = value;
+            }
+        }
+    }
+}

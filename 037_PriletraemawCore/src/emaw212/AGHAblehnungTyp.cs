@@ -1,0 +1,33 @@
+namespace Priletra.emaw.Core.emaw212;
+
+[System.Serializable]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+public class AGHAblehnungTyp : EreignisOhneReaktionTyp {
+    
+    private EreignisTyp ereignisField;
+    
+    private AGHAblehnungGrundTyp begruendungField;
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+    public EreignisTyp ereignis {
+        get {
+            return this.ereignisField;
+        }
+        set {
+            this.ereignisField = value;
+        }
+    }
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+    public AGHAblehnungGrundTyp begruendung {
+        get {
+            return this.begruendungField;
+        }
+        set {
+            this.begruendungField = value;
+        }
+    }
+}

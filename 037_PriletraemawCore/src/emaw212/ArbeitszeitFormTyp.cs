@@ -1,0 +1,42 @@
+namespace Priletra.emaw.Core.emaw212
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public enum ArbeitszeitFormTyp {
+        
+        /// <remarks/>
+        Vollzeit,
+        
+        /// <remarks/>
+        [XmlEnumAttribute("Teilzeit - Vormittags")]
+        TeilzeitVormittags,
+        
+        /// <remarks/>
+        [XmlEnumAttribute("Teilzeit - Nachmittags")]
+        TeilzeitNachmittags,
+        
+        /// <remarks/>
+        [XmlEnumAttribute("Teilzeit - Abend")]
+        TeilzeitAbend,
+        
+        /// <remarks/>
+        [XmlEnumAttribute("Teilzeit Schicht")]
+        TeilzeitSchicht,
+        
+        /// <remarks/>
+        Wochenende,
+        
+        /// <remarks/>
+        Nachtarbeit,
+        
+        /// <remarks/>
+        Schicht,
+    }
+}

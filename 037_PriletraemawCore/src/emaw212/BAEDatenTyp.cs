@@ -1,0 +1,22 @@
+namespace Priletra.emaw.Core.emaw212;
+
+[System.Serializable()]
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+[System.Xml.Serialization.XmlIncludeAttribute(typeof(BVBDatenTyp))]
+public class BAEDatenTyp {
+    
+    private string foerderbedarfField;
+    
+    [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+    public string foerderbedarf {
+        get {
+            return this.foerderbedarfField;
+        }
+        set {
+            this.foerderbedarfField = value;
+        }
+    }
+}

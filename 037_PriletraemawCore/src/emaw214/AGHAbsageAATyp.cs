@@ -1,0 +1,42 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AGHAbsageAATyp : EreignisOhneReaktionTyp {
+        
+        private AAAbsageGrundTyp absagegrundField;
+        
+        private AnmeldedatenAGHTyp anmeldedatenField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AGHAbsageAA;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public AAAbsageGrundTyp absagegrund {
+            get {
+                return this.absagegrundField;
+            }
+            set {
+                this.absagegrundField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public AnmeldedatenAGHTyp anmeldedaten {
+            get {
+                return this.anmeldedatenField;
+            }
+            set {
+                this.anmeldedatenField = value;
+            }
+        }
+    }
+}

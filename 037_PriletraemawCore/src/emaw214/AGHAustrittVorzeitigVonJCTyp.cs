@@ -1,0 +1,42 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AGHAustrittVorzeitigVonJCTyp : EreignisOhneReaktionTyp {
+        
+        private DatumsbereichTyp foerderdauerbisherField;
+        
+        private DatumTyp austrittsdatumField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AGHAustrittVorzeitigVonJC;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("foerderdauer-bisher", Order=0)]
+        public DatumsbereichTyp foerderdauerbisher {
+            get {
+                return this.foerderdauerbisherField;
+            }
+            set {
+                this.foerderdauerbisherField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public DatumTyp austrittsdatum {
+            get {
+                return this.austrittsdatumField;
+            }
+            set {
+                this.austrittsdatumField = value;
+            }
+        }
+    }
+}

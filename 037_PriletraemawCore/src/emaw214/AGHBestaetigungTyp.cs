@@ -1,0 +1,30 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AGHBestaetigungTyp : EreignisOhneReaktionTyp {
+        
+        private EreignisTyp ereignisField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AGHBestaetigung;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public EreignisTyp ereignis {
+            get {
+                return this.ereignisField;
+            }
+            set {
+                this.ereignisField = value;
+            }
+        }
+    }
+}

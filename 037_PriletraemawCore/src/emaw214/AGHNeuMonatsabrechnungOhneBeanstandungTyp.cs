@@ -1,0 +1,42 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="AGH-Neu-MonatsabrechnungOhneBeanstandungTyp", Namespace="http://ba.emaw.types")]
+    public partial class AGHNeuMonatsabrechnungOhneBeanstandungTyp : EreignisOhneReaktionTyp {
+        
+        private string jahrField;
+        
+        private string monatField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AGHNeuMonatsabrechnungOhneBeanstandung;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=0)]
+        public string jahr {
+            get {
+                return this.jahrField;
+            }
+            set {
+                this.jahrField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=1)]
+        public string monat {
+            get {
+                return this.monatField;
+            }
+            set {
+                this.monatField = value;
+            }
+        }
+    }
+}

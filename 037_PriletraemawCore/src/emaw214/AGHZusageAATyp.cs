@@ -1,0 +1,30 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AGHZusageAATyp : EreignisOhneReaktionTyp {
+        
+        private AnmeldedatenAGHTyp anmeldedatenField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AGHZusageAA;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public AnmeldedatenAGHTyp anmeldedaten {
+            get {
+                return this.anmeldedatenField;
+            }
+            set {
+                this.anmeldedatenField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,90 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AustrittBNFTyp : EreignisOhneReaktionTyp {
+        
+        private DatumTyp letztertagField;
+        
+        private BooleanStringTyp zielerreichtField;
+        
+        private BeendigungTyp beendigungField;
+        
+        private KuendigungTyp kuendigungField;
+        
+        private VerbleibTyp verbleibField;
+        
+        private ErgebnisAusbildungTyp ergebnisausbildungField;
+        
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.AustrittBNF;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public DatumTyp letztertag {
+            get {
+                return this.letztertagField;
+            }
+            set {
+                this.letztertagField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public BooleanStringTyp zielerreicht {
+            get {
+                return this.zielerreichtField;
+            }
+            set {
+                this.zielerreichtField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public BeendigungTyp beendigung {
+            get {
+                return this.beendigungField;
+            }
+            set {
+                this.beendigungField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public KuendigungTyp kuendigung {
+            get {
+                return this.kuendigungField;
+            }
+            set {
+                this.kuendigungField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public VerbleibTyp verbleib {
+            get {
+                return this.verbleibField;
+            }
+            set {
+                this.verbleibField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public ErgebnisAusbildungTyp ergebnisausbildung {
+            get {
+                return this.ergebnisausbildungField;
+            }
+            set {
+                this.ergebnisausbildungField = value;
+            }
+        }
+    }
+}

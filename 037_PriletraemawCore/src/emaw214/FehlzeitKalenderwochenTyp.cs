@@ -1,0 +1,47 @@
+namespace Priletra.emaw.Core.emaw214 {
+    using System.Xml.Serialization;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public class FehlzeitKalenderwochenTyp {
+        
+        private string jahrField;
+        
+        private string kalenderwocheField;
+        
+        private WochentagFehlzeitenTyp[] kalendertagField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=0)]
+        public string jahr {
+            get {
+                return this.jahrField;
+            }
+            set {
+                this.jahrField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=1)]
+        public string kalenderwoche {
+            get {
+                return this.kalenderwocheField;
+            }
+            set {
+                this.kalenderwocheField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("kalendertag", Order=2)]
+        public WochentagFehlzeitenTyp[] kalendertag {
+            get {
+                return this.kalendertagField;
+            }
+            set {
+                this.kalendertagField = value;
+            }
+        }
+    }
+}

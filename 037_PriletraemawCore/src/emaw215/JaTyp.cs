@@ -1,0 +1,14 @@
+namespace Priletra.emaw.Core.emaw215 {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public enum JaTyp {
+        
+        /// <remarks/>
+        J,
+    }
+}

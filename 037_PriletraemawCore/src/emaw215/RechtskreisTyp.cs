@@ -1,0 +1,19 @@
+namespace Priletra.emaw.Core.emaw215 {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public enum RechtskreisTyp {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("SGB II")]
+        SGBII,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("SGB III")]
+        SGBIII,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Priletra.emaw.Core.emaw216
+{
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://ba.emaw.types")]
+    public enum AGHAblehnungGrundTyp
+    {
+
+        [System.Xml.Serialization.XmlEnumAttribute("fuer jeweiligen Monat wurde bereits eine Monatsabrechnung verschickt")]
+        fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt,
+    }
+}

@@ -1,0 +1,17 @@
+namespace Priletra.emaw.Core.emaw216
+{
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://ba.emaw.types")]
+    public enum AGHBerichtTyp
+    {
+
+        [System.Xml.Serialization.XmlEnumAttribute("Zwischenbericht - nach der Haelfte der bewilligten Foerderzeit")]
+        ZwischenberichtnachderHaelftederbewilligtenFoerderzeit,
+
+        [System.Xml.Serialization.XmlEnumAttribute("Ergebnisbericht - zum Ende der Massnahme")]
+        ErgebnisberichtzumEndederMassnahme,
+    }
+}

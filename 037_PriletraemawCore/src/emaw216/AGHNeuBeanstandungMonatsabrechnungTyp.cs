@@ -1,0 +1,38 @@
+namespace Priletra.emaw.Core.emaw216
+{
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(TypeName="AGH-Neu-BeanstandungMonatsabrechnungTyp", Namespace="http://ba.emaw.types")]
+    public partial class AGHNeuBeanstandungMonatsabrechnungTyp : AbrechnungAGHTyp
+    {
+        /// <remarks/>
+        public override EreignisArtTyp Art
+        {
+            get
+            {
+                return EreignisArtTyp.AGHNeuBeanstandungMonatsabrechnung;
+            }
+        }
+        
+        private AGHTeilnehmerAbrechnungBeanstandungTyp[] teilnehmerField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("teilnehmer", Order=0)]
+        public AGHTeilnehmerAbrechnungBeanstandungTyp[] teilnehmer
+        {
+            get
+            {
+                return this.teilnehmerField;
+            }
+            set
+            {
+                this.teilnehmerField = value;
+            }
+        }
+    }
+}

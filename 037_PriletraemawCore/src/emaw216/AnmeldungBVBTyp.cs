@@ -1,0 +1,38 @@
+namespace Priletra.emaw.Core.emaw216
+{
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public partial class AnmeldungBVBTyp : AnmeldungBeiTraegerTyp
+    {
+        /// <remarks/>
+        public override EreignisArtTyp Art
+        {
+            get
+            {
+                return EreignisArtTyp.AnmeldungBVB;
+            }
+        }
+        
+        private BVBDatenTyp bvbdatenField;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public BVBDatenTyp bvbdaten
+        {
+            get
+            {
+                return this.bvbdatenField;
+            }
+            set
+            {
+                this.bvbdatenField = value;
+            }
+        }
+    }
+}

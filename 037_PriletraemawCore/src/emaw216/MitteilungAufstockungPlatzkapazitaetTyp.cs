@@ -1,0 +1,45 @@
+#pragma warning disable 1591
+
+namespace Priletra.emaw.Core.emaw216 {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public class MitteilungAufstockungPlatzkapazitaetTyp : EreignisOhneReaktionTyp {
+        
+        private DatumsbereichTyp fuerzeitraumvonbisField;
+        
+        private string gesamtanzahlneuField;
+
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.MitteilungAufstockungPlatzkapazitaet;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public DatumsbereichTyp fuerzeitraumvonbis {
+            get {
+                return this.fuerzeitraumvonbisField;
+            }
+            set {
+                this.fuerzeitraumvonbisField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=1)]
+        public string gesamtanzahlneu {
+            get {
+                return this.gesamtanzahlneuField;
+            }
+            set {
+                this.gesamtanzahlneuField = value;
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591

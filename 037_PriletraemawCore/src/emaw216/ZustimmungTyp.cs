@@ -1,0 +1,45 @@
+#pragma warning disable 1591
+
+namespace Priletra.emaw.Core.emaw216 {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+    public class ZustimmungTyp : EreignisOhneReaktionTyp {
+        
+        private string begruendungField;
+        
+        private EreignisTyp ereignisField;
+
+        public override EreignisArtTyp Art {
+            get {
+                return EreignisArtTyp.Zustimmung;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string begruendung {
+            get {
+                return this.begruendungField;
+            }
+            set {
+                this.begruendungField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public EreignisTyp ereignis {
+            get {
+                return this.ereignisField;
+            }
+            set {
+                this.ereignisField = value;
+            }
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,22 @@
+namespace Priletra.emaw.Core.emaw218;
+
+using System.Xml.Serialization;
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://ba.emaw.types")]
+public enum ErgebnisAusbildungTyp {
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("Abschluss erreicht")]
+    Abschlusserreicht,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("Abschluss nicht erreicht")]
+    Abschlussnichterreicht,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("Teilnahme vor Abschlusspruefung beendet")]
+    TeilnahmevorAbschlusspruefungbeendet,
+}

@@ -1,0 +1,25 @@
+using System;
+namespace Raldero.Types.Attributes
+{
+	/// <summary>
+	/// Only one icon can be set per enum member.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Field,AllowMultiple =false)]
+	public class EnumIconAttribute : Attribute
+	{
+		public object IconToolTip { get; set; }
+		public string TemplateRessourceKey { get; set; }
+		public string IconBrushRessourceKey { get; set; }
+		public string IconBackgroundRessourceKey { get; set; }
+		/// <summary>
+		/// Width and height default to 16 when they are not set.
+		/// </summary>
+		public double IconWidth { get; set; } = 16;
+		public double IconHeight { get; set; } = 16;
+
+		public EnumIconAttribute(string TemplateRessourceKeyName)
+		{
+			TemplateRessourceKey = TemplateRessourceKeyName;
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace Raldero.Types.Enums
+{
+    /// <summary>
+    /// Link type for document navigation links.
+    /// </summary>
+    public enum DocumentLinkType
+    {
+        /// <summary>
+        /// Not set.
+        /// </summary>
+        Default = 0,
+
+        /// <summary>
+        /// The stored link value is a document identifier.
+        /// </summary>
+        Document = 1,
+
+        /// <summary>
+        /// The stored link value is a full document version URI.
+        /// </summary>
+        DocumentVersion = 2,
+    }
+}

@@ -1,0 +1,39 @@
+using Raldero.Types.Attributes;
+using System.ComponentModel;
+
+namespace Raldero.Types.Enums
+{
+    /// <summary>
+    /// Administratorkonfigurierbarer Eintrag-Fokus-Modus
+    /// </summary>
+    public enum DokuModus
+    {
+        /// <summary>
+        /// Grobziel
+        /// </summary>
+        [Display2(ShortName = "P", Name = "Planungsschritt (Ablaufplanung / Ziele)")]
+        [Description("Planungsschritt")]
+        GrobZiel = 0,
+
+        /// <summary>
+        /// Ziel
+        /// </summary>
+        [Display2(ShortName = "ZV", Name = "Zielvereinbarung (Ziele und Kompetenzen)")]
+        [Description("Zielvereinbarung")]
+        Ziel = 1,
+
+        /// <summary>
+        /// Feinziel
+        /// </summary>
+        [Display2(ShortName = "FZ", Name = "Feinziel")]
+        [Description("Feinziel")]
+        Feinziel = 2,
+
+        /// <summary>
+        /// Dokumentation
+        /// </summary>
+        [Display2(ShortName = "D", Name = "Dokumentation")]
+        [Description("Dokumentation")]
+        Dokumentation = 3,
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Raldero.Types.Enums
+{
+    /// <summary>
+    /// KeineSteuer 0 is the default, so an unset value means no VAT.
+    /// </summary>
+    public enum Steuerfunktionen
+    {
+        [Description("Keine Mehrwertsteuer")]
+        KeineSteuer = 0,
+        [Description("Allgemeiner Mehrwertsteuer")]
+        AllgemeineSteuer = 1,
+        [Description("Ermäßigte Mehrwertsteuer")]
+        ErmäßigteSteuer = 2
+    }
+}

@@ -1,0 +1,14 @@
+namespace Raldero.Enums
+{
+    /// <summary>
+    /// The gap to 20 is deliberate; the values are stored, so new types must not reuse them.
+    /// </summary>
+    public enum SpecificEntryType
+    {
+        MaßnahmeplanungTn = 0,
+
+        Feinziele = 1,
+
+        Zielvereinbarungen = 20,
+    }
+}

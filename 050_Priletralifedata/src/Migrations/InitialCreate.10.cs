@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+namespace Priletra.life.data.Migrations
+{
+    [DbContext(typeof(QlDataContext))]
+    [Migration("20250103134155_InitialCreate")]
+    public partial class InitialCreate : Migration
+    {
+    }
+}

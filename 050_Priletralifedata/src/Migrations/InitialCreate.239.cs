@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Priletra.life.Data.Persistence;
+using Priletra.life.Data.Persistance;
+
+#nullable disable
+
+namespace Priletra.life.data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(QlDataContext))]
+    [Migration("20250103134155_InitialCreate")]
+    public partial class InitialCreate : Migration
+    {
+    }
+}

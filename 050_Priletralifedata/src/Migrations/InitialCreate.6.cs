@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+#pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
+
+namespace Priletra.life.data.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(QlDataContext))]
+    [Migration("20250103134155_InitialCreate")]
+    public partial class InitialCreate : Migration
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Priletra.life.data
+{
+    /// <summary>
+    /// Each member names a table in this schema.
+    /// </summary>
+    public enum JNW
+    {
+        Jobnetzwerk,
+        JobnetzwerkLog,
+    }
+}

@@ -1,0 +1,56 @@
+namespace Priletra.life.data
+{
+    /// <summary>
+    /// Each member names an accounting table in this schema. Some names contain umlauts, so they
+    /// must match the table names exactly.
+    /// </summary>
+    public enum QCASH
+    {
+        AuftraegeDebitoren,
+        AuftraegeKosten,
+        AuftraegeKostenfaktoren,
+        Banktransaktionen,
+        Bankverbindungen,
+        BankverbindungenUmsätze,
+        Buchungen,
+        BuchungExportBuchungen,
+        BuchungExportPersonenkonten,
+        BuchungExportSachkonten,
+        BuchungExportStapel,
+        Buchungslisten,
+        BuchungslistenBuchungen,
+        BuchungslistenFestschreibungen,
+        BuchungslistenKostenarten,
+        Buchungsstapel,
+        Export,
+        Fahrkostenlisten,
+        FahrkostenlistenTn,
+        FahrkostenlistenTnFehlzeiten,
+        FahrkostenlistenTnPositionen,
+        Geldtransferlisten,
+        GeldtransferlistenBuchungen,
+        GeldtransferlistenFelder,
+        GeldtransferlistenProfile,
+        GeldtransferlistenSpalteneinstellungen,
+        GeldtransferlistenWerte,
+        Konten,
+        KontenBWA,
+        KontenBWAEintraege,
+        Kostenarten,
+        Kostenstellen,
+        Rechnungen,
+        RechnungenZahlungen,
+        RechnungenZahlungsbedingungen,
+        Rechnungskonfig,
+        Rechnungspositionen,
+        RechnungsvorlageGruppen,
+        Standardkontenrahmen,
+        StandardkontenrahmenBWA,
+        StandardkontenrahmenBWAEintraege,
+        StandardkontenrahmenFunktionen,
+        StandardkontenrahmenKonten,
+        Steuerarten,
+        SummenSaldenKonfig,
+        Wirtschaftsjahre,
+    }
+}

@@ -1,0 +1,12 @@
+namespace Priletra.life.data
+{
+    /// <summary>
+    /// Each member names a table in this schema.
+    /// </summary>
+    public enum QNOTE
+    {
+        Berichtshefte,
+        BerichtshefteEinträge,
+        BerichtshefteEinträgeTexte,
+    }
+}

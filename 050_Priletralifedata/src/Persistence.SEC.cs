@@ -1,0 +1,13 @@
+namespace Priletra.life.data
+{
+    /// <summary>
+    /// Each member names a security table in this schema.
+    /// </summary>
+    public enum SEC
+    {
+        AccessRights,
+        MandantAccess,
+        Objects,
+        User,
+    }
+}

@@ -1,0 +1,21 @@
+using Priletra.life.Types;
+using Priletra.life.Types.Enumerations;
+using Priletra.life.data.Entities;
+
+namespace Priletra.life.data.EnhancedProperties
+{
+    /// <summary>
+    /// Adds no properties of its own. Billing participants get only what the base class carries.
+    /// </summary>
+    public class AghAbrechnungTnEnhancedProperties : EnhancedPropertiesBase
+    {
+        /// <summary>
+        /// An explicit parameterless constructor, so serialisers that need one can create the
+        /// object.
+        /// </summary>
+        public AghAbrechnungTnEnhancedProperties()
+        {
+
+        }
+    }
+}

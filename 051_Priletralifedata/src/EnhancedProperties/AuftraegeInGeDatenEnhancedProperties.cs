@@ -1,0 +1,9 @@
+namespace Priletra.life.data.EnhancedProperties;
+
+public class AuftraegeInGeDatenEnhancedProperties : EnhancedPropertiesBase
+{
+    /// <summary>
+    /// Null is written on save and replaces a stored KontoId.
+    /// </summary>
+    public int? KontoId { get; set; }
+}

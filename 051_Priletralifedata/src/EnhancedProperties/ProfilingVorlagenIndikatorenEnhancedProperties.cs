@@ -1,0 +1,8 @@
+namespace Priletra.life.data.EnhancedProperties;
+
+/// <summary>
+/// No own members, so saving keeps every stored key.
+/// </summary>
+public class ProfilingVorlagenIndikatorenEnhancedProperties : EnhancedPropertiesBase
+{
+}

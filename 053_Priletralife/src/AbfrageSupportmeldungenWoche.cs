@@ -1,0 +1,62 @@
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.data.ZottelOrm;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Priletra.life
+{
+    public class AbfrageSupportmeldungenWoche : QmAbfrageBase
+    {
+        public override void Load(ZeitraumType Zeitraum)
+        {
+            DateTime von = (Zeitraum.Von ?? Zeitraum.Bis ?? (DateTime.Now)).Date;
+            DateTime bis = (Zeitraum.Bis ?? Zeitraum.Von ?? (DateTime.Now)).Date.AddDays(1);
+            // The span is measured from the first to the last creation time actually found, not
+            // from the chosen period.
+            var LoadList = LoadSupport.LoadWert(von, bis);
+            // Min throws on an empty result, so a period without tickets raises an exception here.
+            DateTime minZeit = LoadList.Min(x => x.Erstellt);
+            // A single ticket, or several created at the same instant, gives 0 weeks, and the
+            // division then yields infinity.
+            var weeks = (LoadList.Max(x => x.Erstellt) - minZeit).TotalDays / 7;
+            // E.g. 30 tickets whose first and last lie 14 days apart give 30 / 2 = 15 per week.
+            Wert = LoadList.Count() / weeks;
+        }
+
+        public override string Beschreibung { get; set; } = "Die Anzahl der pro Woche im Zeitraum erstellten Vorgänge (Die nicht abgebrochen ID=3 wurden) ausserhalb der Kategorien Errorreporting, Kundenwünsche, Demo-Anfragen und Schulungsanfrage mit einer anderen Einstuffung als Softwarefehler(Bug) oder Kundenwunsch";
+        public override string Gruppe { get; set; } = "Anzahl Supportmeldungen durch Kunden";
+        public override string Name { get; set; } = "Supportmeldungen pro Woche";
+        public override int OrderIndex { get; set; } = 52;
+        public override string Format { get; set; } = "{0:N2}";
+
+        [FROM(VALDELOR.Vorgänge)]
+        [JOIN(VALDELOR.Vorgänge, FILTER.VorgangsfilterReg, "Vorgänge.ID = VorgangsfilterReg.VorgängeID")]
+        [WHERE(" NOT ", FILTER.VorgangsfilterReg, "VorgangsfilterID IN (40, 51, 53, 63)", " AND ", VALDELOR.Vorgänge, "StatusID <> 3"
+            , " AND ", "(", VALDELOR.Vorgänge, "TicketTyp", " IS NULL ", " OR ", " NOT ", VALDELOR.Vorgänge, "TicketTyp IN (1, 2)", ")"
+            , " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum >", " @p0 ", " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum <", " @p1 ")]
+        class LoadSupport : LoadClassBase, ISubEntry
+        {
+            [COLUMN(VALDELOR.Vorgänge, "ID")]
+            public Int32 ID { get; set; }
+
+            [COLUMN(VALDELOR.Vorgänge, "Titel")]
+            public String Beschreibung { get; set; }
+
+            [COLUMN(VALDELOR.Vorgänge, "TechDatenErstelltDatum")]
+            public DateTime Erstellt { get; set; }
+
+            [COLUMN("NULL")]
+            public Double? Wert { get; set; }
+
+            [COLUMN("NULL")]
+            public String Einheit { get; set; }
+
+            public static IEnumerable<LoadSupport> LoadWert(DateTime Von, DateTime Bis) =>
+                            ConnectionManager.NewDataContext("LoadWert", null).Use(d => Load<LoadSupport>(d, Von, Bis));
+
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Priletra.life;
+
+/// <summary>
+/// Interaction logic for ArbeitszeitEditWindowControl.xaml
+/// </summary>
+public partial class ArbeitszeitEditWindowControl
+{
+    public ArbeitszeitEditWindowControl()
+    {
+        // This builds the dialog from its XAML before any member is used.
+        this.InitializeComponent();
+    }
+}

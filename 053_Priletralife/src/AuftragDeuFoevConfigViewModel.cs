@@ -1,0 +1,230 @@
+using System.Collections.ObjectModel;
+using Priletra.life.data;
+using Priletra.life.Content.Auftrag;
+using Priletra.life.Modules.Auftrag;
+using Priletra.life.UiServices.WpfConverter;
+using Raldero.bamf.inge;
+using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.DataClasses;
+using Raldero.Infrastructure.Messages;
+
+namespace Priletra.life;
+
+/// <summary>
+/// Edits the funded language course settings of one order. The teaching-time rows report hour
+/// changes back through IStundenzahlChanged so that Wochenstunden can refresh.
+/// </summary>
+public class AuftragDeuFövConfigViewModel : SingleDbDataItemViewModel<data.EntityClasses.AuftraegeInGeDaten>, IStundenzahlChanged
+{
+    public AuftragDeuFövConfigViewModel()
+    {
+        Unterrichtszeiten = new ObservableCollection<AuftragUnterrichtszeitViewModel<DeuFövKursformen>>();
+        Lehrmittel = new LehrmittelViewModel();
+    }
+
+    public ObservableCollection<AuftragUnterrichtszeitViewModel<DeuFövKursformen>> Unterrichtszeiten
+    {
+        get { return GetValue<ObservableCollection<AuftragUnterrichtszeitViewModel<DeuFövKursformen>>>(); }
+        set { SetValue(value); }
+    }
+
+    public DeuFövKursarten? Kursart
+    {
+        get { return GetValue<DeuFövKursarten?>(); }
+        set { SetValue(value); }
+    }
+
+    public DeuFövKursausprägungen? Kursausprägung
+    {
+        get { return GetValue<DeuFövKursausprägungen?>(); }
+        set { SetValue(value); }
+    }
+
+    public DateTime? Meldedatum
+    {
+        get { return GetValue<DateTime?>(); }
+        set { SetValue(value); }
+    }
+
+    public double? UeGesamt
+    {
+        get { return GetValue<double?>(); }
+        set { SetValue(value); }
+    }
+
+    public DateTime? Prüfungstag
+    {
+        get { return GetValue<DateTime?>(); }
+        set { SetValue(value); }
+    }
+
+    public LehrmittelViewModel Lehrmittel
+    {
+        get { return GetValue<LehrmittelViewModel>(); }
+        set { SetValue(value); }
+    }
+
+    /// <summary>
+    /// Rows with no hour count add zero. Because this is computed, bindings only update when
+    /// WochenStundenChanged raises the notification.
+    /// </summary>
+    public int Wochenstunden => Unterrichtszeiten?.Sum(x => x.Stundenzahl ?? 0) ?? 0;
+
+    public void WochenStundenChanged()
+    {
+        RaisePropertyChanged(nameof(Wochenstunden));
+    }
+
+    public override bool SupportsTechDaten => false;
+
+    public override void ReadValues(data.EntityClasses.AuftraegeInGeDaten Item)
+    {
+        // The rows are cleared before anything else. This means a null item leaves an empty list
+        // and a repeated read never duplicates rows.
+        Clear();
+
+        ((NavigationAwareDataViewModelBase)Lehrmittel).LoadData((LoadEventMessage?)null);
+        
+        if (Item is null)
+        {
+            return;
+        }
+
+        Kursart = Item.Kursart.HasValue ? (DeuFövKursarten?)Item.Kursart.Value : null;
+        Kursausprägung = Item.Kursausprägung.HasValue ? (DeuFövKursausprägungen?)Item.Kursausprägung.Value : null;
+        Meldedatum = Item.Meldedatum;
+        UeGesamt = Item.UeGesamt;
+        Prüfungstag = Item.Prüfungstag;
+        // The property text is only parsed when present. An empty or null value leaves the
+        // defaults.
+        if (!string.IsNullOrEmpty(Item.Eigenschaften)) DeserializeProperties();
+
+        foreach (var utzi in Item.Unterrichtszeiten)
+        {
+            Unterrichtszeiten.Add(new AuftragUnterrichtszeitViewModel<DeuFövKursformen>(utzi, this));
+        }
+
+        // Rows added here do not raise the total themselves, so it is refreshed once after
+        // loading.
+        WochenStundenChanged();
+    }
+
+    public override void WriteValues(data.EntityClasses.AuftraegeInGeDaten Item)
+    {
+        // Each value is assigned only when it differs. This way an unchanged form does not touch
+        // the entity and does not mark it as modified.
+        if (!Equals(Item.Kursart, (int?)Kursart)) Item.Kursart = (int?)Kursart;
+        if (!Equals(Item.Kursausprägung, (int?)Kursausprägung)) Item.Kursausprägung = (int?)Kursausprägung;
+        if (!Equals(Item.Meldedatum, Meldedatum)) Item.Meldedatum = Meldedatum;
+        if (!Equals(Item.UeGesamt, UeGesamt)) Item.UeGesamt = UeGesamt;
+        if (!Equals(Item.Prüfungstag, Prüfungstag)) Item.Prüfungstag = Prüfungstag;
+        SerializeProperties();
+
+        foreach (var utzi in Unterrichtszeiten)
+        {
+            // Each row writes back into the entity it was read from, not into Item. Rows without
+            // an OriginalItem are not handled here.
+            utzi.WriteValues(utzi.OriginalItem);
+        }
+    }
+
+    private void SerializeProperties()
+    {
+    }
+    private void DeserializeProperties()
+    {
+    }
+
+    internal void ApplyInGeDaten(data.EntityClasses.AuftraegeInGeDaten LoadedData)
+    {
+        // The entity is kept as OriginalItem before reading so that later writes target it.
+        OriginalItem = LoadedData;
+        ReadValues(OriginalItem);
+    }
+
+    internal void Clear()
+    {
+        Unterrichtszeiten.Clear();
+    }
+
+    internal Priletra.life.Content.Auftrag.DeuFövConfigPrintModel PreparePrintData()
+    {
+        // Spread copies give the print model fixed arrays. The row and material objects inside are
+        // still the live view models.
+        return new(
+            (int?)Kursart, (int?)Kursausprägung,
+            Wochenstunden, [.. Unterrichtszeiten],
+            [.. Lehrmittel.Items]
+        );
+    }
+}
+
+/// <summary>
+/// A non-generic base, so rows can be referenced without knowing the format type.
+/// </summary>
+public abstract class AuftragUnterrichtszeitViewModel : SingleDbDataItemViewModel<data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten>
+{
+    protected AuftragUnterrichtszeitViewModel() { }
+}
+
+public class AuftragUnterrichtszeitViewModel<TFormat> : AuftragUnterrichtszeitViewModel
+where TFormat : struct
+{
+    private IStundenzahlChanged _parent;
+
+    public ObservableCollection<AuftragUnterrichtszeitGruppenViewModel<TFormat>> Gruppen { get { return GetValue<ObservableCollection<AuftragUnterrichtszeitGruppenViewModel<TFormat>>>(); } private set { SetValue(value); } }
+    public TFormat? Format { get { return GetValue<TFormat?>(); } set { SetValue(value); } }
+    public int? Stundenzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
+    public int? Fortgeschrittenenstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
+    public int? Orientierungskursstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
+    public int? Abstimmungskursstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
+
+    public AuftragUnterrichtszeitViewModel(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item, IStundenzahlChanged parent)
+    {
+        _parent = parent;
+        Gruppen = [];
+
+        ReadValues(Item);
+    }
+    public AuftragUnterrichtszeitViewModel(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item) : this(Item, null!)
+    {
+    }
+    public AuftragUnterrichtszeitViewModel()
+    { }
+
+    public override void ReadValues(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item)
+    {
+        // Groups are emptied on each read and are not filled from the entity.
+        Gruppen.Clear();
+        // The boxing cast requires TFormat to be an enum (or int) with an int underlying type.
+        // Otherwise it throws at runtime.
+        Format = Item.Format.HasValue ? (TFormat?)(object)Item.Format : null;
+        Stundenzahl = Item.Unterrichtszeiten;
+        Fortgeschrittenenstunden = Item.Fortgeschrittenenstunden;
+        Orientierungskursstunden = Item.Orientierungskursstunden;
+    }
+
+    public override void WriteValues(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item)
+    {
+        // The stored value is the enum's int value. It is compared as int? so that a null Format
+        // clears the column.
+        if (!Equals(Item.Format, Format is not null ? (int?)(int)(object)Format : null)) Item.Format = Format is not null ? (int)(object)Format : null;
+        if (!Equals(Item.Unterrichtszeiten, Stundenzahl)) Item.Unterrichtszeiten = Stundenzahl;
+        if (!Equals(Item.Fortgeschrittenenstunden, Fortgeschrittenenstunden)) Item.Fortgeschrittenenstunden = Fortgeschrittenenstunden;
+        if (!Equals(Item.Orientierungskursstunden, Orientierungskursstunden)) Item.Orientierungskursstunden = Orientierungskursstunden;
+    }
+}
+
+public class AuftragUnterrichtszeitGruppenViewModel<Format> : ViewModelBase
+where Format : struct
+{
+    public AuftragUnterrichtszeitGruppenVorlagenViewModel Vorlage { get { return GetValue<AuftragUnterrichtszeitGruppenVorlagenViewModel>(); } set { SetValue(value); } }
+    public int? GruppenAnzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
+    public int? TeilnahmenAnzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
+    public bool? Colormerge { get { return GetValue<bool?>(); } set { SetValue(value); } }
+
+    public AuftragUnterrichtszeitGruppenViewModel()
+    {
+        Vorlage = new AuftragUnterrichtszeitGruppenVorlagenViewModel();
+    }
+}

@@ -1,0 +1,206 @@
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Ressourcen;
+using Raldero.Infrastructure;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Media;
+using Priletra.Core.Ressourcen;
+using Priletra.Types;
+using Priletra.life.Navigation;
+using Priletra.life.Enumerations;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// Report module for social-analysis answers grouped by area, with tag (category) selection
+    /// stored in the module settings.
+    /// </summary>
+    public class BerichtSozialanalyseModule : Berichtsmodul , ISupportsTags, ISupportsTagsList
+    {
+        public override string ModulBezeichnung { get; set; } = "Sozialanalyse";
+        public override string ModulBezeichnungIntern { get; set; } = "Sozialanalyse";
+
+        public bool IsStandartEintraegeSichtbar { get; set; } = true;
+
+        public long? AnalyseID { get; set; }
+
+        private bool _Globalfilter;
+        private string _Globalfiltername = "Verwendete Sozialanalyse";
+        protected override IEnumerable<FilterDescriptor> PossibleFilter { get; set; } = new FilterDescriptor[]
+        {
+            new(1) { Bezeichnung = "Indikatoren Markierungen", Filtertype = typeof(BerichtsmodulMarkierungsfilter), Singelton = true, ModulAbhängig = true },
+            new(2) { Bezeichnung = "Bereich", Filtertype = typeof(BerichtsmodulTextfilter), Singelton = false},
+            new(3) { Bezeichnung = "Anzeige-Tags", Filtertype = typeof(BerichtsmodulAnzeigefilter), Singelton = true },
+        };
+
+        /// <summary>
+        /// The collection is assigned through the property setter, so the CollectionChanged handler
+        /// is attached from construction on.
+        /// </summary>
+        public BerichtSozialanalyseModule(BerichtsmodulGruppe gruppe) : base(gruppe) => _EntryCategories = new();
+
+        public GlobalModulMarkierungsFilter GlobalfilterObject { get; set; }
+
+        public bool Globalfilter 
+        {
+            get => _Globalfilter;
+            set 
+            {
+                _Globalfilter = value;
+                Changed();
+                Gruppe.Report.Changed(nameof(Globalfilter));
+            } 
+        }
+        public string Globalfiltername 
+        {
+            get => _Globalfiltername;
+            set
+            {
+                _Globalfiltername = value;
+                Gruppe.Report.Changed(nameof(Globalfilter));
+            }
+        }
+
+        /// <summary>
+        /// AvailableTags is read-only and comes from the report; assigning it always throws.
+        /// </summary>
+        public CategoryDisplayViewModel[] AvailableTags { get => Report.AvailableTags; set => throw new NotSupportedException(); }
+        public Action UpdateTagsAction { get; set; }
+        public IList<EntryBaseCategoryLinks> TagLinks { get => _EntryCategories; set => throw new NotSupportedException(); }
+        /// <summary>
+        /// Never returns an empty array: with no tags it yields a single white placeholder of width
+        /// 10.
+        /// </summary>
+        public CategoryDisplayViewModel[] SmallCategoriesWithEmpty {
+            get
+            {
+                var list = SmallCategories;
+                if (list.Any())
+                    return list.ToArray();
+
+                return [new CategoryDisplayViewModel() { Color = "#FFFFFF", Width = 10 }];                    }
+        }
+        public double MaxWidth { get; }
+        public LinearGradientBrush DisplayGradient { get; set; }
+        /// <summary>
+        /// Shows at most five tags. Each gets a width that shrinks as the count grows: one tag gets
+        /// 10, two get 8, three get 6, four get 5, and five get 4.
+        /// </summary>
+        public CategoryDisplayViewModel[] SmallCategories
+        {
+            get
+            {
+                var list = Categories.Take(5).ToArray();
+                var width = list.Length switch
+                {
+                    1 => 10.0,
+                    2 => 8.0,
+                    3 => 6.0,
+                    4 => 5.0,
+                    _ => 4.0
+                };
+                // This mutates the width on the freshly built view models; Categories creates new
+                // instances on every read.
+                foreach (var c in list)
+                    c.Width = width;
+
+                return list;
+            }
+        }
+
+        private void CategoriesChanged()
+        {
+            Changed(nameof(AvailableTags));
+            Changed(nameof(SmallCategoriesWithEmpty));
+            Changed(nameof(SmallCategories));
+            Changed(nameof(Categories));
+        }
+        /// <summary>
+        /// Tag links whose CategoryID has no match in AvailableTags are dropped silently.
+        /// </summary>
+        public IEnumerable<CategoryDisplayViewModel> Categories
+            => TagLinks
+                .Select(x => AvailableTags
+                    .FirstOrDefault(y => y.ID == x.CategoryID))
+                .Where(x => x != null)
+                .Select(x => new CategoryDisplayViewModel() { ID = x.ID, Bezeichnung = x.Bezeichnung, Color = x.Color })
+                .ToArray();
+
+        private ObservableCollection<EntryBaseCategoryLinks> _EntryCategories
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            get => field;
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                // Each removal uses a new lambda instance that differs from the one added, so it
+                // does not detach the earlier handler.
+                if (field != null)
+                    field.CollectionChanged -= (_, __) => CategoriesChanged();
+
+                field = value;
+
+                if (field != null)
+                    field.CollectionChanged += (_, __) => CategoriesChanged();
+            }
+        }
+
+        public bool IsInterneEintraegeSichtbar { get; set; }
+        public bool IsPrivateEintraegeSichtbar { get; set; }
+
+        protected override string SerializePropertys()
+        {
+            var Result = (!AnalyseID.HasValue ? "" : AnalyseID.ToString()) + "\u001F";
+            if (_EntryCategories.Any())
+            {
+                if (Gruppe.Report.Profil is not null && Gruppe.Report.Profil.MandantID is null)
+                {
+                    var db = Gruppe.Report.db;
+                    var catids = _EntryCategories
+                        .Select(c => c.CategoryID)
+                        .ToList();
+                    foreach (var t in db.EntryCategories
+                        .Where(c => catids.Contains(c.ID))
+                        .Select(c => c.Bezeichnung.ToLower().Trim())
+                        .ToArray())
+                        Result += t + "\u001A";
+                    Result = Result[..^1];
+                }
+                else
+                {
+                    foreach (var c in _EntryCategories)
+                        Result += c.CategoryID + ",";
+                    // This drops the trailing comma. The list is non-empty here, so at least one
+                    // comma exists.
+                    Result = Result[..^1];
+                }
+            }
+            return Result + "\u001F" + 
+                (IsStandartEintraegeSichtbar ? "1" : "0") +
+                (IsInterneEintraegeSichtbar ? "1" : "0") +
+                (IsPrivateEintraegeSichtbar ? "1" : "0") +
+                (Globalfilter ? "1" + Globalfiltername + "\u001F" : "0");
+        }
+
+        public override Type GetDataType => typeof(DataClassBereich);
+
+        public class DataClassIndikator
+        {
+            public string Bezeichnung { get; set; }
+            public string Antwort { get; set; }
+            public bool Show_Markierungen { get; set; }
+        }
+
+        public class DataClassBereich
+        {
+            public string Profil { get; set; }
+            public string Bezeichnung { get; set; }
+            public IEnumerable<DataClassIndikator> Indikatoren { get; set; }
+        }
+    }
+}

@@ -1,0 +1,450 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Threading;
+using seltania.controlsWPF;
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Grid;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.DynamicResources;
+using Priletra.life.FormelEnvironment;
+using Priletra.life.data;
+using Priletra.life.Helper;
+using Priletra.life.data.EntityClasses.Arten;
+using Priletra.life.data.HilfsClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Liquid;
+using Priletra.life.Types.Enums;
+using Raldero.Components.Dialogs;
+using Raldero.Infrastructure;
+using Priletra.life.data.Extensions;
+using Priletra.life.Resources;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+    public partial class BuchungslistenFactory : BackgroundWorker
+    {
+        public delegate void IntervallChangedEventHandler(object sender, EventArgs e);
+
+        private readonly Buchungsliste Results = new Buchungsliste();
+        private readonly BackgroundWorker SaveBW = new BackgroundWorker();
+        public BuchungslistenFactory(QlDataContext db, int AuftragID)
+        {
+            this.db = db;
+            this.AuftragID = AuftragID;
+            WorkerSupportsCancellation = true;
+            WorkerReportsProgress = true;
+            DoWork += CalculateDo;
+            ProgressChanged += CalculateShowOne;
+            RunWorkerCompleted += CalculateReady;
+            SaveBW.DoWork += SaveDo;
+            SaveBW.RunWorkerCompleted += SaveReady;
+        }
+
+
+        Buchungsliste Liste;
+        bool BerechneKorrekturen;
+
+        internal QlDataContext db;
+
+        internal int AuftragID;
+        private bool IsPreview = false;
+        bool IsBusyReal = false;
+        EditDialogWindow SaveWindow;
+        public bool IsSaving => SaveBW.IsBusy;
+        public BusyIndicator BusyIndicator;
+        public event IntervallChangedEventHandler IntervallChanged;
+        public object tryopensync = new object();
+        public Tuple<Buchungsliste, bool> tryopen = null;
+        private delegate void LateRundel();
+        /// <summary>
+        /// Retries at ContextIdle priority until CalculateReady has reset IsBusyReal, then runs the
+        /// parked request. The retry is scheduled inside the lock but runs later on the dispatcher,
+        /// so it does not deadlock.
+        /// </summary>
+        private void LateRun()
+        {
+            lock (tryopensync)
+            {
+                if (IsBusyReal)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new LateRundel(LateRun), DispatcherPriority.ContextIdle);
+                    return;
+                }
+                Run(tryopen.Item1, tryopen.Item2);
+                tryopen = null;
+            }
+        }
+        /// <summary>
+        /// Starts a calculation, or while one is still running, cancels it and parks the request in
+        /// tryopen. Only the first parked request schedules LateRun; later ones just overwrite
+        /// tryopen, so the last request wins. Always returns the shared Results list, which is
+        /// cleared and refilled in place.
+        /// </summary>
+        public Buchungsliste Run(Buchungsliste Liste, bool BerechneteKorrekturen = true)
+        {
+            if (IsBusyReal)
+            {
+                CancelAsync();
+                System.Threading.Thread.Sleep(100);
+                lock (tryopensync)
+                {
+                    if (tryopen == null)
+                    {
+                        tryopen = new Tuple<Buchungsliste, bool>(Liste, BerechneteKorrekturen);
+                        Application.Current.Dispatcher.BeginInvoke(new LateRundel(LateRun), DispatcherPriority.ContextIdle);
+                    }
+                    else
+                    {
+                        tryopen = new Tuple<Buchungsliste, bool>(Liste, BerechneteKorrekturen);
+                    }
+                }
+                return Results;
+            }
+            else
+            {
+                this.Liste = Liste;
+                // A null Liste means preview mode: nothing is compared with saved entries, and the
+                // interval start is taken from the worker.
+                IsPreview = Liste == null;
+                Results.IsPreview = IsPreview;
+                Results.ClearPosten();
+
+                if (BusyIndicator != null)
+                {
+                    BusyIndicator.BusyContent = "Berechne Buchungsposten";
+                    BusyIndicator.IsBusy = true;
+                }
+                BerechneKorrekturen = BerechneteKorrekturen;
+                IsBusyReal = true;
+                RunWorkerAsync();
+                return Results;
+            }
+        }
+        /// <summary>
+        /// Runs on the UI thread. UserState is either one found entry, which is appended to
+        /// Results, or a (from, to) tuple with the booking interval.
+        /// </summary>
+        void CalculateShowOne(object sender, ProgressChangedEventArgs e)
+        {
+            if (e.UserState is BuchungslistPosten)
+            {
+                if (BusyIndicator != null)
+                {
+                    BusyIndicator.ProgressValue = e.ProgressPercentage;
+                }
+                if (e.UserState != null)
+                {
+                    var b = (BuchungslistPosten)e.UserState;
+                    b.liste = Results;
+
+                    Results.AddPosten(b);
+                }
+            }
+            else if (e.UserState is Tuple<DateTime, DateTime>)
+            {
+                var buchungsintervall = (Tuple<DateTime, DateTime>)e.UserState;
+                if (IsPreview)
+                {
+                    Results.IntervallZeitraum.Von = buchungsintervall.Item1;
+                }
+
+                // Outside preview the interval end is capped at yesterday. For example, with today
+                // as the 10th and a reported end of the 31st, Bis becomes the 9th.
+                Results.IntervallZeitraum.Bis = !IsPreview && buchungsintervall.Item2 >= DateTime.Now.Date ? DateTime.Now.Date.AddDays(-1) : buchungsintervall.Item2;
+                IntervallChanged?.Invoke(null, null);
+            }
+        }
+        void CalculateReady(object sender, RunWorkerCompletedEventArgs e)
+        {
+            IsBusyReal = false;
+            // e.Result is cast to bool without a check, so the worker has to set a bool result.
+            // When it is false, the busy indicator stays on.
+            if ((bool)e.Result)
+            {
+                Results.Refresh();
+
+                if (BusyIndicator != null)
+                {
+                    BusyIndicator.IsBusy = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Compares a newly calculated entry with the saved one. Entries that are matched are taken
+        /// out of ToDelete, so whatever is left there can be cancelled. The result is empty when
+        /// nothing changed, the entry itself when it is new or corrected in place, or a reversal
+        /// plus a new entry for read-only saved entries.
+        /// </summary>
+        private IEnumerable<BuchungslistPosten> CheckPosten(BuchungslistPosten Posten, List<BuchungslistPosten> ToDelete, BuchungslistPosten orgPosten = null)
+        {
+            var neuePosten = new LinkedList<BuchungslistPosten>();
+            if (!Liste.ContainsPosten(Posten))
+            {
+                return new[] { Posten };
+            }
+
+            var berechnet = Liste.GetCalculatedPosten(Posten, BerechneKorrekturen);
+            if (berechnet == null)
+            {
+                // No saved counterpart was found, so orgPosten is kept out of the cancellations.
+                ToDelete.Remove(orgPosten);
+                return neuePosten;
+            }
+
+            foreach (var vorhanden in Liste.GetAllPosten(berechnet))
+            {
+                if (ToDelete.Contains(vorhanden))
+                {
+                    ToDelete.Remove(vorhanden);
+                }
+            }
+
+            // A read-only saved entry cannot be changed. Instead a fixed reversal is written with
+            // the negated amount and BezugNr set to the old LfNr, followed by a fresh copy of the
+            // new values. For example, a saved amount of 120 produces a reversal of -120 and then
+            // the new entry.
+            if (berechnet.IsReadOnly)
+            {
+                bool datenGeaendert = berechnet.Debitor != Posten.Debitor || berechnet.LeistungsartID != Posten.LeistungsartID || berechnet.Datum != Posten.Datum || berechnet.Bezeichnung != Posten.Bezeichnung;
+                bool werteGeaendert = berechnet.Anzahl != Posten.Anzahl || berechnet.Betrag != Posten.Betrag || berechnet.SH != Posten.SH;
+                if (datenGeaendert || werteGeaendert)
+                {
+                    neuePosten.AddLast(new BuchungslistPosten
+                    {
+                        liste = Liste,
+                        BezugNr = berechnet.LfNr,
+                        SH = berechnet.SH,
+                        Buchungsart = berechnet.Buchungsart,
+                        IstKorrekturFest = true,
+                        Anzahl = berechnet.Anzahl,
+                        Datum = Posten.Datum,
+                        kfID = Posten.kfID,
+                        Betrag = -berechnet.Betrag,
+                        Bezeichnung = berechnet.Bezeichnung,
+                        Debitor = berechnet.Debitor,
+                        Leistungsart = berechnet.Leistungsart,
+                        LeistungsartID = Posten.LeistungsartID,
+                    });
+                    neuePosten.AddLast(new BuchungslistPosten
+                    {
+                        liste = Liste,
+                        BezugNr = null,
+                        SH = Posten.SH,
+                        Buchungsart = Posten.Buchungsart,
+                        Anzahl = Posten.Anzahl,
+                        Datum = Posten.Datum,
+                        kfID = Posten.kfID,
+                        Betrag = Posten.Betrag,
+                        Bezeichnung = Posten.Bezeichnung,
+                        Debitor = Posten.Debitor,
+                        Leistungsart = Posten.Leistungsart,
+                        LeistungsartID = Posten.LeistungsartID,
+                    });
+                }
+            }
+            else if (berechnet.Bezeichnung != Posten.Bezeichnung || berechnet.Datum != Posten.Datum || berechnet.Debitor != Posten.Debitor || berechnet.LeistungsartID != Posten.LeistungsartID || berechnet.SH != Posten.SH || Posten.Anzahl != berechnet.Anzahl || Posten.Betrag != berechnet.Betrag)
+            {
+                // A zero quantity or amount turns the entry into a cancellation of the saved one:
+                // its values are negated and it is marked IstRemove.
+                if (Posten.Anzahl == 0 || Posten.Betrag == 0)
+                {
+                    Posten.Anzahl = berechnet.Anzahl;
+                    Posten.Betrag = -berechnet.Betrag;
+                    Posten.BezugNr = berechnet.LfNr;
+                    Posten.IstRemove = true;
+                }
+                else
+                {
+                    Posten.KorrekturText = "Korrektur:";
+                    if (berechnet.Bezeichnung != Posten.Bezeichnung)
+                    {
+                        Posten.KorrekturText += "\nBezeichnung geändert";
+                    }
+                    if (berechnet.Datum != Posten.Datum)
+                    {
+                        Posten.KorrekturText += "\nDatum geändert";
+                    }
+                    if (berechnet.Debitor != Posten.Debitor)
+                    {
+                        Posten.KorrekturText += "\nDebitor/Kreditor Nummer geändert";
+                    }
+                    if (berechnet.LeistungsartID != Posten.LeistungsartID)
+                    {
+                        Posten.KorrekturText += "\nLeistungsart geändert";
+                    }
+                    if (berechnet.SH != Posten.SH)
+                    {
+                        Posten.KorrekturText += "\nBuchungsrichtung geändert";
+                    }
+                    if (Posten.Anzahl != berechnet.Anzahl)
+                    {
+                        Posten.KorrekturText += "\nAnzahl geändert";
+                    }
+                    if (berechnet.Betrag != Posten.Betrag)
+                    {
+                        Posten.KorrekturText += "\nBetrag geändert";
+                    }
+                    Posten.IstKorrektur = true;
+                }
+                // Taking over ID and LfNr makes SaveDo update the existing row instead of
+                // inserting a new one.
+                Posten.ID = berechnet.ID;
+                Posten.LfNr = berechnet.LfNr;
+                return new[] { Posten };
+            }
+            return neuePosten;
+        }
+
+        public void Save(EditDialogWindow BuchungenWindow)
+        {
+            if (BusyIndicator != null)
+            {
+                BusyIndicator.IsBusy = true;
+                BusyIndicator.BusyContent = "Speichere Buchungsposten...";
+            }
+            SaveWindow = BuchungenWindow;
+            SaveBW.RunWorkerAsync(BuchungenWindow);
+        }
+        void SaveDo(object sender, DoWorkEventArgs e)
+        {
+            e.Result = e.Argument;
+
+            // Running numbers continue from the highest LfdNr among the list's entries that are
+            // not deleted, and start at 1 for an empty list.
+            int? laufendeNummer = db.BuchungslistenBuchungen.OfType<BuchungslistenBuchungen>().Where(l => l.BuchungslisteID == Liste.ID && !l.TechDaten.Geloescht).Select(l => l.LfdNr).OrderByDescending(g => g).FirstOrDefaultSafe();
+            laufendeNummer ??= 0;
+            // A fixed sort order makes the running numbers the same for the same selection.
+            foreach (var Posten in Results.SelectedBuchungen().OrderBy(Posten => Posten.Bezeichnung).ThenBy(Posten => Posten.Anzahl).ThenBy(Posten => Posten.Betrag).ThenBy(Posten => Posten.Datum).ToList())
+            {
+                var ID = Posten.ID;
+                BuchungslistenBuchungen dbb = null;
+                // If the row to correct no longer exists, dbb stays null and the entry falls
+                // through, so it is inserted as a new row.
+                if (Posten.IstKorrektur)
+                {
+                    //Korrigiert?
+                    dbb = db.BuchungslistenBuchungen.OfType<BuchungslistenBuchungen>().Where(Posten => Posten.ID == ID).SingleOrDefaultSafe();
+                    if (dbb != null)
+                    {
+                        dbb.Status = (int)Buchungsstatus.Korrigiert;
+                        dbb.BuchungslisteID = Liste.ID;
+                        dbb.Gegenkonto = Posten.Debitor;
+                        dbb.LeistungsartID = Posten.LeistungsartID;
+                        dbb.LeistungsfaktorID = Posten.kfID;
+                        dbb.TechDaten.GeaendertDatum = DateTime.Now;
+                        dbb.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
+                        dbb.Anzahl = (double)Posten.Anzahl;
+                        dbb.Betrag = (double)Posten.Betrag;
+                        dbb.SH = Posten.SH;
+                        dbb.Buchungstext = Posten.Bezeichnung;
+                        dbb.Datum = Posten.Datum;
+
+                        db.SaveData();
+                        // Single() throws unless exactly one selected entry in Liste has this ID.
+                        // The exception ends up in e.Error in SaveReady.
+                        var org = Liste.SelectedBuchungen().Where(Posten => Posten.ID == ID).Single();
+                        org.Status = Buchungsstatus.Korrigiert;
+                        org.Debitor = Posten.Debitor;
+                        org.LeistungsartID = Posten.LeistungsartID;
+                        org.kfID = Posten.kfID;
+                        org.Anzahl = Posten.Anzahl;
+                        org.Betrag = Posten.Betrag;
+                        org.SH = Posten.SH;
+                        org.Bezeichnung = Posten.Bezeichnung;
+                        org.Datum = Posten.Datum;
+                        // Every row is saved and detached one at a time, so the context does not
+                        // keep tracking entities across the loop.
+                        db.Detach(dbb);
+                        continue;
+                    }
+                }
+                else if (Posten.IstRemove)
+                {
+                    // The saved row is assumed to exist here; a null result throws on the next
+                    // line.
+                    dbb = db.BuchungslistenBuchungen.OfType<BuchungslistenBuchungen>().Where(Posten => Posten.ID == ID).SingleOrDefaultSafe();
+                    dbb.Status = (int)Buchungsstatus.Storniert;
+                    db.SaveData();
+                    db.Detach(dbb);
+                    continue;
+                }
+                // Only inserted rows take a new running number; updates and cancellations keep
+                // their own.
+                Posten.LfNr = ++laufendeNummer;
+                dbb = new BuchungslistenBuchungen
+                {
+                    BuchungslisteID = Liste.ID,
+                    BezugLfdNr = Posten.BezugNr,
+                    Status = (int)(Posten.IstKorrekturFest ? Buchungsstatus.Korrekturfest : Posten.IstKorrektur ? Buchungsstatus.Korrigiert : Buchungsstatus.Neu),
+                    SH = Posten.SH,
+                    Gegenkonto = Posten.Debitor,
+                    LeistungsartID = Posten.LeistungsartID,
+                    LeistungsfaktorID = Posten.kfID,
+                    TechDaten = new TechdatenType(),
+                    Anzahl = (double)Posten.Anzahl,
+                    Betrag = (double)Posten.Betrag,
+                    Buchungstext = Posten.Bezeichnung,
+                    Datum = Posten.Datum,
+                    LfdNr = Posten.LfNr.Value,
+                };
+                db.BuchungslistenBuchungen.AddObject(dbb);
+                db.SaveData();
+                // The generated ID is only available after SaveData, so it is copied back before
+                // the entity is detached.
+                Posten.ID = dbb.ID;
+                db.Detach(dbb);
+                Liste.AddPosten(Posten);
+            }
+
+        }
+
+        void SaveReady(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // Refreshes the list even after a failure, because the entries saved so far are
+            // already committed.
+            Liste.Refresh();
+            if (e.Error != null)
+            {
+                var erg = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.CriticalError, MsgResult.Cancel, e.Error);
+                // On any choice other than Cancel the dialog stays open. Ignore and Retry both
+                // leave it open without saving again.
+                if (erg != MsgResult.Cancel)
+                {
+                    return;
+                }
+                SaveWindow?.Close();
+            }
+            else
+            {
+                ((EditDialogWindow)e.Result).Close();
+            }
+        }
+
+        /// <summary>
+        /// Holds the fields of one service factor used while calculating entries.
+        /// </summary>
+        private class Leistungsfaktor
+        {
+            public string BetragFormel { get; set; }
+            public string FaelligkeitsFormel { get; set; }
+            public string BuchungstextFormel { get; set; }
+            public double Satz { get; set; }
+            public int Buchungsart { get; set; }
+            public int LeistungsartID { get; set; }
+            public string DebitorenNr { get; set; }
+            public int? DebitorID { get; set; }
+            public string AnzahlFormel { get; set; }
+            internal string SH;
+            public int ID { get; set; }
+            public int Intervall { get; set; }
+            public int Berechnungsart { get; set; }
+            public ZeitraumType Zeitraum { get; set; }
+            public string Leistungsart { get; set; }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace Priletra.life
+{
+    /// <summary>
+    /// Implicit values follow declaration order, so Delete = 0 is the default.
+    /// </summary>
+    public enum CategoryCommandTypes
+    {
+        Delete,
+        Window,
+        Close
+    }
+  public enum CategorySelectionModes
+  {
+    Single,
+    Multiple
+  }
+  public enum CatregoryModes
+  {
+    Small,
+    Large,
+    LargeBarItem,
+    SmallStandalone
+  }
+}

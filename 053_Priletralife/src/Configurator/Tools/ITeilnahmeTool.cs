@@ -1,0 +1,6 @@
+namespace Priletra.life.Configurator.Tools;
+
+public interface ITeilnahmeTool
+{
+    int TnId { get; set; }
+}

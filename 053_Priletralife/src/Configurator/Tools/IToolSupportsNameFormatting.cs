@@ -1,0 +1,6 @@
+namespace Priletra.life.Configurator.Tools;
+
+public interface IToolSupportsNameFormatting
+{
+    data.ValueTypeClasses.NameType.NameFormat NameFormat { get; set; }
+}

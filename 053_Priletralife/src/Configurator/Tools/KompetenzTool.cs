@@ -1,0 +1,106 @@
+#nullable enable
+
+using Ql.Base.Attributes;
+using Raldero.Tokens;
+using Raldero.Tokens.TokenModel;
+using Raldero.Types;
+using Priletra.life.Controls;
+using Priletra.life.Enumerations;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using System.Security;
+using System.Windows;
+using System.Xml.Serialization;
+
+namespace Priletra.life.Configurator.Tools
+{
+    /// <summary>
+    /// Stellt ein Auswahl-Tool für Kompetenzen zur Verfügung.
+    /// </summary>
+    public class KompetenzTool : TextboxWithChoosingTool, ISupportsTokenTool
+    {
+        private SqlFieldDescription[]? _SqlMapping;
+        private string? _DisplayText;
+
+        /// <summary>
+        /// Erstellt eine neue Instanz des KompetenzTool-Tools.
+        /// </summary>
+        public KompetenzTool()
+        {
+            // The single mapping entry stores the chosen competence's number as an SQL int column
+            // named "Value".
+            _SqlMapping = [new SqlFieldDescription(System.Data.SqlDbType.Int, "", "", "Value", 0)];
+        }
+
+        public override DateTime _CreationTime => DateTime.Parse(@"2016-07-13");
+        public override string _Description => "Auswahl einer Kompetenz";
+        public override string _Name => "Kompetenzfeld";
+        public override string _TypeName => "KompetenzTool";
+        public override string ToolboxName => "Kompetenz-Auswahl";
+        public override string ToolboxToolTip => _Description;
+        public override string ToolboxGroupName => "Vorlagen";
+        public override TextboxWithChoosing.ContentModes ContentMode => TextboxWithChoosing.ContentModes.Kompetenzen;
+
+        public override SqlFieldDescription[]? SqlMapping
+        {
+            get { return _SqlMapping; }
+            set { _SqlMapping = value; Changed(); }
+        }
+
+        public override Tuple<DataTemplate, DataTemplate>? Icon => Listings.Icons["KompetenzTool"];
+
+        [Browsable(false), XmlIgnore]
+        public override bool UseDisplayText => true;
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public override string? DisplayText { get => _DisplayText; set => _DisplayText = value; }
+
+        public override string? ValueToDisplayText(object? value)
+        {
+            // Only an int value is looked up; anything else yields null.
+            if (value is int intVal)
+            {
+                using var Database = ConnectionManager.NewDataContext();
+                // Deleted competences yield null, matching the deletion filter in the report join.
+                return Database.Kompetenzen.Where(x => x.ID == intVal && x.TechDaten.Geloescht == false).Select(x => x.Bezeichnung).FirstOrDefault();
+            }
+            return null;
+        }
+
+        internal override Raldero.Types.CustomDataAttribute GetCustomDataAttribute(string toolname, string tablename, string field, string[] Joins, string Kategorie)
+        {
+            // The alias made from table and field keeps joins of several fields apart; deleted
+            // entries join as NULL so the main row is kept.
+            var Join =
+                $"LEFT OUTER JOIN ZALLELIO.Kompetenzen AS {tablename}#{field}#Join " +
+                $"ON {tablename}#{field}#Join.ID = {tablename}.{field} AND {tablename}#{field}#Join.TechDatenGeloescht = 0 ";
+
+            // Existing joins come first and this one is appended after them.
+            return new Raldero.Types.CustomDataAttribute(this)
+            {
+                Name = toolname,
+                Titel = NormalizedCaption,
+                Kategorie = Kategorie,
+                UniqueSelectName = tablename + "#" + field,
+                JOIN = [.. Joins, Join],
+                SQLField = tablename + "#" + field + "#Join.Bezeichnung"
+            };
+        }
+
+        /// <summary>
+        /// Caption starts out equal to the field name.
+        /// </summary>
+        public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
+        {
+            return new KompetenzTool() { FieldName = FieldName, Caption = FieldName, Parent = Parent };
+        }
+
+        public DynamicPropertyToken CreateToken(Tokenizer Tokenizer)
+        {
+            // Unlike the other tools, the token is plain text taken from the display lookup, so it
+            // is empty or null when nothing valid is chosen.
+            return createToken(new TextToken(ValueToDisplayText(Value)));
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Allgemein
+{
+    public partial class VideoView : UserControl
+    {
+        public VideoView()
+        {
+            // The view builds its own view model before InitializeComponent, so bindings resolve
+            // against it at once.
+            DataContext = new VideoViewModel();
+
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
+
+/// <summary>
+/// Interaction logic for CompensationView.xaml
+/// </summary>
+public partial class CompensationView : UserControl
+{
+    public CompensationView()
+    {
+        InitializeComponent();
+        // DataContext is set after InitializeComponent, so bindings attach once the view model
+        // exists.
+        this.DataContext = new CompensationViewModel();
+    }
+}

@@ -1,0 +1,745 @@
+using DevExpress.Xpf.Scheduling.Printing;
+using ExcelUtils;
+using Microsoft.EntityFrameworkCore;
+using Raldero.Components.ActionMenu;
+using Raldero.Components.Commands;
+using Raldero.Components.Dialogs;
+using Raldero.Components.Extensions;
+using Raldero.Components.GridDataLogic;
+using Raldero.Components.HamburgerMenu;
+using Raldero.Infrastructure;
+using Raldero.Infrastructure.Extensions;
+using Raldero.Infrastructure.Interfaces;
+using Raldero.Infrastructure.Messages;
+using Raldero.Types.Enums;
+using Priletra.connect.core.Helper;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Managers;
+using Priletra.life.Managers.Allgemein;
+using Priletra.life.Managers.Configuration;
+using Priletra.life.Managers.Kontingente;
+using Priletra.life.Managers.Permissions;
+using Priletra.life.Reporting;
+using Priletra.life.Resources;
+using Priletra.life.Types;
+using Priletra.life.Types.ExportClasses;
+using Priletra.life.Types.ImportClasses;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Security.Permissions;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Media;
+
+namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
+
+public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewModelBase, ILoadDataAware, ISupportsActionMenu
+{
+    internal const string ViewPermissionId = "7A0E2402-7565-4E7B-A212-CF0762D44EFD";
+    internal const string EmawSendPermissionId = "5914AACD-9D25-4984-A7B6-10D27B0D6532";
+
+    #region Members
+
+    private Dictionary<EvaluationMonthModel, List<ISupportsMonthlyContingent>> EvaluatedContingents;
+    private IEnumerable<NavigationItem> TimesheetMenuEntries;
+
+    #endregion
+
+    #region ActionCommand
+
+    public RelayCommand<object> ActionCommand { get; private set; }
+
+    private bool ActionCommandCanExecute(object parameter)
+    {
+        switch (parameter as string)
+        {
+            case "STARTEVALUATION":
+                return ReferenceOrder != null;
+            case "STARTYEARLYCOMPENSATION":
+                return ReferenceOrder != null;
+            case "EXPORTMONTH":
+                return IsEvaluated;
+            case "EXPORTYEAR":
+                return IsCompensationEvaluated;
+            case "EXPORTLEISTUNGENMONTH":
+                return true;
+            case "RESENDEMAW":
+                // Resending is blocked while the selected billing still has incomplete requests,
+                // so open requests are completed through their own entry first.
+                if (IsEvaluated && SelectedContingent?.Abrechnung != null)
+                {
+                    return !EmawInfos.Any(x => x.HasIncompleteRequests && x.Abrechnung == SelectedContingent.Abrechnung);
+                }
+                return false;
+            default:
+                // An EmawInfoViewModel parameter sends the outstanding hours of one billing; it is
+                // only allowed while a contingent of the same billing and the same month and year
+                // is loaded.
+                if (parameter is EmawInfoViewModel info)
+                {
+                    if (IsEvaluated && info.HasIncompleteRequests)
+                    {
+                        var contingents = Contingents;
+                        if (contingents == null) return false;
+                        return contingents.Any(x => x.Abrechnung == info.Abrechnung && x.Datum.Month == info.Month && x.Datum.Year == info.Year);
+                    }
+                    return false;
+                }
+                return false;
+        }
+    }
+
+    private void ActionCommandExecuted(object parameter)
+    {
+        switch (parameter as string)
+        {
+            case "STARTEVALUATION":
+                // The same command toggles: a second click ends the current evaluation instead of
+                // starting another one.
+                if (IsEvaluated)
+                {
+                    ResetEvaluation();
+                }
+                else
+                {
+                    // **Ausgleichs-Auswertung** zurücksetzen
+                    if (IsCompensationEvaluated)
+                    {
+                        ResetEvaluation();
+                    }
+
+                    // IsEvaluated is set before the asynchronous start, so the selection is locked
+                    // and the button text switches immediately.
+                    IsEvaluated = true;
+                    AddTimesheetMenuEntries();
+                    StartCreateNewEvaluationAsync();
+                }
+                return;
+            case "STARTYEARLYCOMPENSATION":
+                if (IsCompensationEvaluated)
+                {
+                    ResetEvaluation();
+                }
+                else
+                {
+                    // **AsA-Übersicht** zurücksetzen
+                    if (IsEvaluated)
+                    {
+                        ResetEvaluation();
+                    }
+
+                    IsCompensationEvaluated = true;
+                    StartCreateNewCompensationAsync();
+                }
+                return;
+            case "EXPORTMONTH":
+                StartExportMonth();
+                return;
+            case "EXPORTYEAR":
+                StartExportYear();
+                return;
+            case "EXPORTLEISTUNGENMONTH":
+                var export = GetCurrentViewModel<AuftragLeistungenViewModel>().GetExportData();
+                StartExportLeistungenMonth([.. export]);
+                return;
+            case "RESENDEMAW":
+                // Resending requires the extra send permission in addition to the view permission,
+                // and then an explicit confirmation.
+                if (!PermissionManager.ProtectCommand(ViewPermissionId, EmawSendPermissionId)) return;
+                if (Msg.Show(
+                        "AsA-Übersicht",
+                        "Begleitungsstunden erneut senden",
+                        "Das Senden von Begleitungsstunden, die bereits übermittelt wurden, sollte nur in Ausnahmefällen durchgeführt werden.<br/><br/>Es ist generell nur empfehlenswert, wenn keine weitere Aufforderung kam, aber gefordert wird, die Begleitungsstunden erneut zu übermitteln.<br/><br/>Weiterhin gilt generell, dass dies nur erfolgen darf, wenn solange der Zeitraum noch nicht durch die Ausgleichszahlung festgeschrieben wurde.<br/><br/>Wollen Sie dennoch fortfahren?", MsgButtons.YesNo,
+                        MsgIcons.Hand) == MsgResult.Yes)
+                    StartSendBegleitungsstunden(SelectedContingent.Abrechnung, true);
+                return;
+            default:
+                if (parameter is EmawInfoViewModel info)
+                {
+                    StartSendBegleitungsstunden(info.Abrechnung, false);
+
+                    // The entry's state is re-evaluated right after starting the send, and the
+                    // visibilities depending on incomplete requests are refreshed.
+                    info.EvaluateState();
+                    RaisePropertiesChanged(nameof(HasIncompleteRequestsVisibility), nameof(HasNoIncompleteRequestsVisibility));
+                    return;
+                }
+                // Any unknown string or object parameter is a programming error and throws instead
+                // of being ignored.
+                throw new ArgumentException("AsaContingentPageViewModel::ActionCommandExecuted - Parameter is not supported!");
+        }
+    }
+
+    #endregion
+
+    #region HamburgerMenu
+
+    /// <summary>
+    /// Legacy templates are chosen by date: version 1 is open at the start and ends with the last
+    /// day of its period, version 2 covers the gap, version 3 has no end date.
+    /// </summary>
+    private readonly TemplateVersion[] TemplateVersions =
+    [
+        new(1, "211123_Vordruck_Übersicht_Gesamtstundenkontigent",  null, DateTimeHelper.EndOfDay(new DateTime(2022, 7, 31)), true),
+        new(2, "220816_Gesamtstundenkontigent",         new DateTime(2022, 8, 1), DateTimeHelper.EndOfDay(new DateTime(2023, 4, 8))),
+        new(3, "230227_Vordruck_AsA_Gesamtstundenkontigent", new DateTime(2023, 4, 9)),
+    ];
+
+    /// <summary>
+    /// The 2024 layout has a single template without date limits.
+    /// </summary>
+    private readonly TemplateVersion[] TemplateVersions2024 =
+    [
+        new(1, "231009_AsA_Übersicht_Gesamtstundenkontigent", null, null),
+    ];
+
+    private List<string> SheetsToIgnore = [];
+
+    #endregion
+
+    #region Font-formatting
+
+    private readonly Thickness DefaultBorderThickness = new Thickness(1.0);
+    private readonly CornerRadius DefaultCornerRadius = new CornerRadius(4.0);
+    private readonly Brush GlyphBackgroundBrush = App.GetBrush("QlBlueLight");
+    private readonly Brush GlyphForegroundBrush = App.GetBrush("Black");
+
+    #endregion
+
+    #region Konstruktor
+
+    public AsaContingentPageViewModel()
+    {
+        ActionCommand = new RelayCommand<object>(ActionCommandExecuted, ActionCommandCanExecute);
+
+        HamburgerMenuItems = new ObservableCollection<IHamburgerMenuItem>(InitializeMenuItems());
+        EvaluateSelectedMenuItem(null, false);
+    }
+
+    #endregion
+
+    #region Properties
+
+    public bool IsAsaFlex2024
+    {
+        get { return GetValue<bool>(); }
+        set { SetValue(value); }
+    }
+
+    public bool IsAsaFlexLegacy => !IsAsaFlex2024;
+
+    public TemplateVersion CurrentTemplateVersion
+    {
+        get { return GetValue<TemplateVersion>(); }
+        set { SetValue(value); }
+    }
+
+    public Auftraege ReferenceOrder
+    {
+        get { return GetValue<Auftraege>(); }
+        set { SetValue(value); }
+    }
+
+    public int? SelectedProductId
+    {
+        get { return GetValue<int?>(); }
+        set { SetValue(value, OnSelectedProductIdChanged); }
+    }
+
+    private void OnSelectedProductIdChanged()
+    {
+        LoadData(new LoadEventMessage(this, LoadReasons.SelectionChanged));
+    }
+
+    public string ProductSelectionNullText
+    {
+        get { return GetValue<string>(); }
+        set { SetValue(value); }
+    }
+
+    #endregion
+
+    #region Period-Selection
+
+    public ObservableCollection<EvaluationYearModel> EvaluationYears
+    {
+        get { return GetValue<ObservableCollection<EvaluationYearModel>>(); }
+        set { SetValue(value); }
+    }
+
+    public EvaluationYearModel SelectedEvaluationYear
+    {
+        get { return GetValue<EvaluationYearModel>(); }
+        set { SetValue(value, OnSelectedEvaluationYearChanged); }
+    }
+
+    private void OnSelectedEvaluationYearChanged()
+    {
+        // Falls Jahr geändert wird, muss ein Monat für das aktuelle Jahr ausgewählt sein.
+        SelectedEvaluationMonth = SelectedEvaluationYear.Months.First();
+
+        CalculateCompensationPeriod();
+    }
+
+    public EvaluationMonthModel SelectedEvaluationMonth
+    {
+        get { return GetValue<EvaluationMonthModel>(); }
+        set { SetValue(value); }
+    }
+
+    public string StartEvaluationButtonText
+    {
+        get
+        {
+            if (!IsEvaluated) return "Auswertung" + Environment.NewLine + "beginnen";
+
+            return "Neue" + Environment.NewLine + "Auswertung";
+        }
+    }
+
+    public string StartEvaluationButtonTooltipText
+    {
+        get
+        {
+            if (!IsEvaluated) return "Klicken, um die Kontingentübersicht zu erstellen." + Environment.NewLine +
+                                     "Stellen Sie zuvor das korrekte Produkt, Jahr und den gewünschten Monat ein.";
+
+            return "Klicken, um die aktuelle Übersicht zu beenden und eine neue zu beginnen." + Environment.NewLine +
+                   "Sie können dann Produkt, Jahr und Monat ändern.";
+        }
+    }
+
+    public bool IsEvaluated
+    {
+        get { return GetValue<bool>(); }
+        set { SetValue(value, OnIsEvaluatedChanged); }
+    }
+
+    private void OnIsEvaluatedChanged()
+    {
+        RaisePropertiesChanged(nameof(IsEvaluatedVisibility),
+            nameof(IsSelectionEnabled),
+            nameof(IsSelectionReadOnly),
+            nameof(StartEvaluationButtonText),
+            nameof(StartEvaluationButtonTooltipText));
+    }
+
+    public Visibility IsEvaluatedVisibility => IsEvaluated.ToVisibility();
+
+    public string StartCompensationButtonText
+    {
+        get
+        {
+            if (!IsCompensationEvaluated) return "Auswertung" + Environment.NewLine + "beginnen";
+
+            return "Neue" + Environment.NewLine + "Auswertung";
+        }
+    }
+
+    public string StartCompensationButtonTooltipText
+    {
+        get
+        {
+            if (!IsCompensationEvaluated) return "Klicken, um die Ausgleichszahlung zu erstellen." + Environment.NewLine +
+                                                 "Stellen Sie zuvor das korrekte Produkt, das gewünschte Jahr ein.";
+
+            return "Klicken, um die aktuelle Übersicht zu beenden und eine neue zu beginnen." + Environment.NewLine +
+                   "Sie können dann Produkt und Jahr ändern.";
+        }
+    }
+
+    public bool IsCompensationEvaluated
+    {
+        get { return GetValue<bool>(); }
+        set { SetValue(value, OnIsCompensationEvaluatedChanged); }
+    }
+
+    private void OnIsCompensationEvaluatedChanged()
+    {
+        RaisePropertiesChanged(nameof(IsCompensationEvaluatedVisibility),
+            nameof(IsSelectionEnabled),
+            nameof(IsSelectionReadOnly),
+            nameof(StartCompensationButtonText),
+            nameof(StartCompensationButtonTooltipText));
+    }
+
+    public Visibility IsCompensationEvaluatedVisibility => IsCompensationEvaluated.ToVisibility();
+
+    private void CalculateCompensationPeriod()
+    {
+        CompensationPeriod = SelectedEvaluationYear.GetPeriod();
+    }
+
+    public ZeitraumType CompensationPeriod
+    {
+        get { return GetValue<ZeitraumType>(); }
+        set { SetValue(value, () => RaisePropertyChanged(nameof(CompensationPeriodDisplayName))); }
+    }
+
+    public string CompensationPeriodDisplayName => CompensationPeriod.ToString();
+
+    #endregion
+
+    public bool IsSelectionEnabled => !IsEvaluated && !IsCompensationEvaluated;
+
+    public bool IsSelectionReadOnly => !IsSelectionEnabled;
+
+    public bool ShowBothDebitorValues
+    {
+        get { return GetValue<bool>(); }
+        set { SetValue(value, OnShowBothDebitorValuesChanged); }
+    }
+
+    private void OnShowBothDebitorValuesChanged()
+    {
+        App.Settings.AsaContingentShowBothDebitorValues = ShowBothDebitorValues;
+    }
+
+    /// <summary>
+    /// More than one debitor entry counts as multiple debitors; a company with both options appears
+    /// twice and already counts as two.
+    /// </summary>
+    public bool HasMultipleDebitors => (Project?.Orders?.Count() ?? 0) > 1;
+
+    public string ShowBothDebitorValuesDescription
+    {
+        get
+        {
+            if (!HasMultipleDebitors) return "Tabellenblatt für verschiedene Bedarfsträger berücksichtigen";
+
+            return "Tabellenblatt für einen Bedarfsträger berücksichtigen";
+        }
+    }
+
+    public bool ExportExternalTn
+    {
+        get { return App.Settings.AsaContingentExportExternalTn; }
+        set { App.Settings.AsaContingentExportExternalTn = value; }
+    }
+
+    public ProjectViewModel Project
+    {
+        get { return GetValue<ProjectViewModel>(); }
+        set { SetValue(value, () => RaisePropertyChanged(nameof(ShowBothDebitorValuesDescription))); }
+    }
+
+    public ISupportsYearlyCompensation Compensation
+    {
+        get { return GetValue<ISupportsYearlyCompensation>(); }
+        set { SetValue(value); }
+    }
+
+    public ISupportsMonthlyContingent[] Contingents
+    {
+        get { return GetValue<ISupportsMonthlyContingent[]>(); }
+        set { SetValue(value); }
+    }
+
+    public ISupportsMonthlyContingent SelectedContingent
+    {
+        get { return GetValue<ISupportsMonthlyContingent>(); }
+        set { SetValue(value, OnSelectedContingentChanged); }
+    }
+
+    private void OnSelectedContingentChanged()
+    {
+        GetCurrentViewModel<UbTnViewModel>()?.UpdateTnProperty();
+    }
+
+    private Auftraege[] Orders;
+
+    #region Loading
+
+    public bool IsLoaded { get; set; } = false;
+
+    /// <summary>
+    /// async void because it is called as an event-style handler; exceptions thrown after the first
+    /// await are not observed by the caller.
+    /// </summary>
+    public async void LoadData(LoadEventMessage data)
+    {
+        SetBusy("Auswertung wird vorbereitet...");
+
+        // Load Data
+        ResetEvaluation();
+        ShowBothDebitorValues = App.Settings.AsaContingentShowBothDebitorValues;
+        await LoadDataAsync(data);
+
+        EvaluateSelectedMenuItem(null, false);
+
+        ClearBusy();
+    }
+
+    private async Task LoadDataAsync(LoadEventMessage data)
+    {
+        // Only a load triggered by the page itself forces a product selection; a load caused by a
+        // change of SelectedProductId keeps the chosen value and does not re-enter the selection.
+        if (data.Publisher is AsaContingentPage)
+        {
+            EnsureSelectedProduct();
+        }
+
+        int ActiveOrderId = AuftragContainer.AktivAuftragID;
+        // Product settings of the active order are corrected before the orders are queried, so the
+        // query already sees the corrected product assignment.
+        await KontingentManager.Instance.CorrectAsaProductSettingsAsync(ActiveOrderId);
+
+        await using var db = ConnectionManager.NewDataContext();
+        Orders = await db.Auftraege
+            .AsNoTracking()
+            .Include(x => x.Typ)
+            .Include(x => x.Konfig)
+            .Include(x => x.EmawNummern)
+            .Where(x => (SelectedProductId.HasValue ? x.ProdukteID.HasValue && x.ProdukteID.Value == SelectedProductId.Value : x.ID == ActiveOrderId) && !x.TechDaten.Geloescht)
+            .ToArrayAsync();
+        
+        if (Orders.Any())
+        {
+            // The first loaded order serves as the reference for period, project and template
+            // decisions; with several orders of one product, the database order decides which one
+            // that is.
+            ReferenceOrder = Orders.First();
+
+            // Prüfen, ob Durchführungszeitraum des Referenz-Auftrags vollständig ausgefüllt ist
+            if (ReferenceOrder.Zeitraum.Von == null || ReferenceOrder.Zeitraum.Bis == null)
+            {
+                Msg.Show(
+                    "AsA-Übersicht",
+                    "Durchführungszeitraum unvollständig",
+                    $"Die Maßnahme \"{ReferenceOrder.Anzeigename}\" hat keinen oder keinen vollständigen Durchführungszeitraum hinterlegt.<br/><br/>Für die Auswertung ist ein vollständiger Durchführungszeitraum erforderlich.<br/><br/>Vervollständigen Sie den Durchführungszeitraum und wiederholen Sie den Vorgang.", MsgButtons.Ok, MsgIcons.Warning);
+
+                return;
+            }
+
+            // Wenn mindestens ein Auftrag im Produkt den **Auftragstyp** [AsA-Reha] hat, dürfen keine Aufträge
+            // vom Typ [AsA] enthalten sein, da der Auftragstyp bestimmt, welches Formular verwendet wird.
+            if (Orders.Any(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsaReha))
+            {
+                var legacyAuftragsdaten = Orders.Where(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsA).ToArray();
+
+                if (legacyAuftragsdaten.Any())
+                {
+                    // Prüfen, ob ggf. widersprüchliche Auftragsdaten vorliegen.
+                    string[] auftragsnamen = legacyAuftragsdaten.Select(x => x.Anzeigename).ToArray();
+                    string einzahl_mehrzahl = auftragsnamen.Length == 1 ? "Maßnahme" : "Maßnahmen";
+                    string einzahl_mehrzahl2 = auftragsnamen.Length == 1 ? "hat" : "haben";
+                    
+                    Msg.Show(
+                        "AsA-Übersicht",
+                        "Widersprüchliche Auftragsdaten",
+                        $"Die {einzahl_mehrzahl} {string.Join(", ", auftragsnamen)} {einzahl_mehrzahl2} ein Auftragsdatum vor dem 01.08.2024, obwohl mindestens eine Maßnahme ein Auftragsdatum ab dem 01.08.2024 hat.<br/><br/>" +
+                        $"Für die Auswertung müssen alle Maßnahmen ein Auftragsdatum ab dem 01.08.2024 haben.<br/><br/>Bitte aktualisieren Sie das Auftragsdatum der betroffenen Maßnahmen und wiederholen Sie den Vorgang.", MsgButtons.Ok, MsgIcons.Warning);
+
+                    return;
+                }
+
+                // IsAsaFlex2024 is only ever set to true here; it is not reset on a later load, so
+                // it stays true after switching to a product without AsA-Reha orders.
+                IsAsaFlex2024 = true;
+            }
+
+            // **ASA-Abrechnungsdaten laden**, um später festzustellen, welche Tn bereits ausgewertet wurden.
+            AsaAbrechnungen = await LoadAsaAbrechnungenAsync(db);
+            EmawInfos = EvaluateEmawInfos();
+
+            // **Abrechnungszeiträume vorbereiten.**
+            await InitializeEvaluationYearsAsync();
+            EvaluateSelectedPeriod();
+
+            // Produkt-Auswahl
+            // Nachdem (Produkt, Zeitraum und AsaAbrechnungen geladen wurden), muss jetzt noch das **Produkt** zugewiesen werden.
+            EvaluateProductSelectionNullText();
+
+            // **HamburgerMenu** (Eigene Leistungen) ggf. ergänzen
+            InitializeTimeesheetMenuEntries();
+
+            // Leistungen-View sicherstellen
+            EnsureLeistungenView();
+
+            // Project Details laden (Bedarfsträger)
+            await LoadProjectAsync();
+        }
+        else
+        {
+            Msg.Show("Auswertung erstellen", "Keine Maßnahmen vorhanden",
+                "Das gewählte Produkt wurde bei keiner Maßnahme hinterlegt, daher stehen keine Maßnahmen für die Auswertung zur Verfügung.<br/><br/>Wählen Sie ein anderes Produkt oder ordnen Sie Maßnahmen diesem Produkt zu und wiederholen Sie den Vorgang.", MsgButtons.Ok, MsgIcons.Warning);
+        }
+    }
+
+    /// <summary>
+    /// Builds the project view only when at least one Bearbeiter1 entry exists; otherwise Project
+    /// keeps its earlier value.
+    /// </summary>
+    private async Task LoadProjectAsync()
+    {
+        // Gibt für jedes Unternehmen einen Eintrag zurück. Wenn ein Unternehmen beide Optionen hat, dann ist dies 2 mal aufgeführt.
+        var projectDebitors = await ProjektManager.LoadProjectDebitorsAsync(ReferenceOrder.ProjekteID);
+
+        var projectMenge = new List<double>();
+
+        var bearbeiter1Menge = new List<double>();
+        var bearbeiter2Menge = new List<double>();
+        var einzelmaßnahmenMenge = new List<double>();
+
+        var bearbeiter1StartDate = new List<DateTime>();
+        var bearbeiter2StartDate = new List<DateTime>();
+        var einzelmaßnahmenStartDate = new List<DateTime>();
+
+        var bearbeiter1EndDate = new List<DateTime>();
+        var bearbeiter2EndDate = new List<DateTime>();
+        var einzelmaßnahmenEndDate = new List<DateTime>();
+
+        var bearbeiter1Text = new List<string>();
+        var bearbeiter2Text = new List<string>();
+        var einzelmaßnahmenText = new List<string>();
+
+        var bearbeiter1Color = new List<string>();
+        var bearbeiter2Color = new List<string>();
+
+        // Hier wird nun Werten der größte Wert zugewiesen - damit dieser nachher in der Liste angezeigt werden kann
+        // Bedarfsträger sollen immer angezeigt werden - die verwendete anzahl ist immer null, denn diese muss nie gerechnet werden
+        foreach (var enty in projectDebitors)
+        {
+            // Maßnahmenart 1 and 2 split entries into Bearbeiter1 and Bearbeiter2, 5 marks single
+            // measures; other values are ignored. Value throws when Maßnahmenart is null.
+            if (enty.Maßnahmenart.Value == 1) // Der Status dient in dem Fall der Ermittlung, ob es sich um Bearbeiter1 oder 2 handelt
+            {
+                projectMenge.Add(enty.AnzahlReha);
+
+                // AbDatum and BisDatum are cast directly; a debitor without both dates throws here
+                // and aborts the load.
+                bearbeiter1StartDate.Add((DateTime)enty.AbDatum);
+                bearbeiter1EndDate.Add((DateTime)enty.BisDatum);
+                bearbeiter1Text.Add(enty.Name ?? "");
+                bearbeiter1Color.Add(enty.Maßnahmenart == 1 ? "#B2E7F6" : "#B2F6BE");
+
+                bearbeiter1Menge.Add(enty.Menge);
+            }
+            else
+            {
+                if (enty.Maßnahmenart == 2)
+                {
+                    projectMenge.Add(enty.AnzahlReha);
+
+                    bearbeiter2StartDate.Add((DateTime)enty.AbDatum);
+                    bearbeiter2EndDate.Add((DateTime)enty.BisDatum);
+                    bearbeiter2Text.Add(enty.Name ?? "");
+                    bearbeiter2Color.Add(enty.Maßnahmenart == 1 ? "#B2E7F6" : "#B2F6BE");
+
+                    bearbeiter2Menge.Add(enty.Menge);
+                }
+                if (enty.Maßnahmenart == 5)
+                {
+                    projectMenge.Add(enty.AnzahlReha);
+
+                    var name = "Unternehmen";
+                    if (enty.ProduktName == "Lehrgang Überblick über Methoden und Aufgaben der Schuldnerberatung" || enty.ProduktName == "Lehrgang Basis & Strukturen")
+                    {
+                        name = "Lehrgangsanbieter";
+                    }
+
+                    // Single measures add a colour to the Bearbeiter1 colours, so that list can
+                    // hold more entries than the Bearbeiter1 dates.
+                    bearbeiter1Color.Add("#F1F1F1");
+
+                    einzelmaßnahmenStartDate.Add((DateTime)enty.AbDatum);
+                    einzelmaßnahmenEndDate.Add((DateTime)enty.BisDatum);
+                    einzelmaßnahmenText.Add(name + ": " + (enty.Name ?? ""));
+
+                    einzelmaßnahmenMenge.Add(enty.Menge);
+                }
+            }
+        }
+
+        if (bearbeiter1StartDate.Count > 0)
+        {
+            // ggf. Gruppierte Werte besorgen
+            var menge = bearbeiter1StartDate.Distinct().SelectMany(start => bearbeiter1EndDate.Where(end => end > start).DefaultIfEmpty((DateTime)ReferenceOrder.Zeitraum.Bis), (start, end) => new DateTimeRangeModel
+            {
+                Start = start,
+                End = end,
+                Color = (bearbeiter1Menge.Count > 0 ? bearbeiter1Menge.Take(bearbeiter1StartDate.Distinct().Count()).Sum() : 0).ToString(),
+                Text = ""
+            });
+            // The quantities are stored as text; a dot is turned into a comma before parsing, and
+            // unparsable text counts as 0.
+            var numberOfTrainers = menge.MaxBy(x => double.TryParse(x.Color.Replace(".", ","), out double value) ? value : 0)?.Color;
+
+            Project = new ProjectViewModel
+            {
+                Orders = projectDebitors,
+                ProjectQuantity = projectMenge.Count > 0 ? projectMenge.Max() : 0,
+                Bearbeiter1 = new ListViewObject
+                {
+                    StartDates = bearbeiter1StartDate,
+                    EndDates = bearbeiter1EndDate,
+                    Texts = bearbeiter1Text,
+                    Colors = bearbeiter1Color,
+                },
+                Bearbeiter2 = new ListViewObject
+                {
+                    StartDates = bearbeiter2StartDate,
+                    EndDates = bearbeiter2EndDate,
+                    Texts = bearbeiter2Text,
+                    Colors = bearbeiter2Color,
+                },
+                Einzelmaßnahmen = new ListViewObject
+                {
+                    StartDates = einzelmaßnahmenStartDate,
+                    EndDates = einzelmaßnahmenEndDate,
+                    Texts = einzelmaßnahmenText,
+                },
+                StartDate = (DateTime)ReferenceOrder.Zeitraum.Von,
+                EndDate = (DateTime)ReferenceOrder.Zeitraum.Bis,
+                NumberOfTrainers = numberOfTrainers
+            };
+        }
+    }
+
+    private EmawInfoViewModel[] EvaluateEmawInfos()
+    {
+        // Only billings with active EMAW transfer and an assigned participant get an info entry.
+        return AsaAbrechnungen
+            .Where(abrechnung => abrechnung.IsEmawAktiv && abrechnung.Tn is not null)
+            .Select(abrechnung => new EmawInfoViewModel(abrechnung, this))
+            .ToArray();
+    }
+
+    private async Task<AsaAbrechnungViewModel[]> LoadAsaAbrechnungenAsync(QlDataContext db)
+    {
+        var abrechnungen = await db.AsaAbrechnungen
+            .AsNoTracking()
+            .Include(x => x.Iv)
+            .ThenInclude(x => x.Leistung)
+            .Include(x => x.Beginn)
+            .Include(x => x.Ende)
+            .Where(x => x.ProduktId == SelectedProductId && x.PruefStatus == default)
+            .ToArrayAsync();
+
+        var abrechnungTn = await db.AsaAbrechnungenTn
+            .AsNoTracking()
+            .Include(x => x.Iv)
+            .Include(x => x.EmaEintritt)
+            .Include(x => x.EmaAustritt)
+            .Where(x => x.Produkt == SelectedProductId && x.PruefStatus == default)
+            .ToArrayAsync();
+
+        return CreateAsaAbrechnungViewModels(abrechnungen.ToArray(), abrechnungTn);
+    }
+
+    private AsaAbrechnungViewModel[] CreateAsaAbrechnungViewModels(AsaAbrechnungen[] abrechnungen, AsaAbrechnungenTn[] abrechnungenTn)
+    {
+        // Participants are attached to their billing by AbrechnungId; participant entries of
+        // unknown billings are dropped.
+        return abrechnungen
+            .Select(abrechnung => new { abrechnung, tn = abrechnungenTn.Where(x => x.AbrechnungId == abrechnung.Id).Select(x => new AsaAbrechnungTnViewModel(x)).ToArray() })
+            .Select(a => new AsaAbrechnungViewModel(a.abrechnung, a.tn))
+            .ToArray();
+    }
+
+    #endregion
+}

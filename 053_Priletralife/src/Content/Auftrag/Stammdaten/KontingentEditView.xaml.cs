@@ -1,0 +1,15 @@
+using Priletra.Resources.Resources;
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Auftrag.Stammdaten;
+
+public partial class KontingentEditView : UserControl
+{
+    /// <summary>
+    /// Has no own view model; the DataContext comes from the hosting control.
+    /// </summary>
+    public KontingentEditView()
+    {
+        InitializeComponent();
+    }
+}

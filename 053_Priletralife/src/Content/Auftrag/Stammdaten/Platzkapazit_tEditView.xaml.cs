@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Auftrag.Stammdaten;
+
+public partial class PlatzkapazitätEditView : UserControl
+{
+    /// <summary>
+    /// Has no own view model; the DataContext comes from the hosting control.
+    /// </summary>
+    public PlatzkapazitätEditView()
+    {
+        InitializeComponent();
+    }
+}

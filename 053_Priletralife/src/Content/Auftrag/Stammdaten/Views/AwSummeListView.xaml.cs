@@ -1,0 +1,16 @@
+using Priletra.life.Content.Auftrag.Stammdaten.ViewModels;
+using Priletra.Resources.Resources;
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Auftrag.Stammdaten.Views;
+
+public partial class AwSummeListView : UserControl
+{
+    /// <summary>
+    /// Has no own view model; the DataContext comes from the hosting control.
+    /// </summary>
+    public AwSummeListView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Priletra.life.Content.Doku.Berichte;
+
+internal enum ReportType
+{
+    ReportDefinition = 1,
+    TemplateManager = 2,
+}

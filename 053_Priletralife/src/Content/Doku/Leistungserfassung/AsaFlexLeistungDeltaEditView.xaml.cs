@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Doku.Leistungserfassung;
+
+/// <summary>
+/// Interaktionslogik für AsaFlexLeistungDeltaEditView.xaml
+/// </summary>
+public partial class AsaFlexLeistungDeltaEditView : UserControl
+{
+	/// <summary>
+	/// Builds the visual tree declared in the XAML; any data context comes from the hosting view.
+	/// </summary>
+	public AsaFlexLeistungDeltaEditView()
+	{
+		InitializeComponent();
+	}
+}

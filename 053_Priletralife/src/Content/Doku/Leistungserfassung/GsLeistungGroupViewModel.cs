@@ -1,0 +1,109 @@
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.EnhancedProperties;
+
+namespace Priletra.life.Content.Doku.Leistungserfassung;
+
+/// <summary>
+/// Group entry that sums the Ist and Soll durations of its child entries and passes its voucher id
+/// down to them.
+/// </summary>
+public class GsLeistungGroupViewModel : GsLeistungPersonViewModel, ILeistungsgruppe<GsLeistungPersonViewModel>
+{
+   public GsLeistungGroupViewModel()
+   {
+   }
+
+   public GsLeistungGroupViewModel(Leistungen OrignialItem, LeistungParameters Settings, TnEnhancedProperties TnProps) : base(OrignialItem, Settings,TnProps)
+   {
+   }
+
+   /// <summary>
+   /// refreshes properties, which are computed on the fly. Use this, if
+   /// any children have been changed external.
+   /// </summary>
+   public void RefreshCalculatedProperties()
+   {
+      Changed("GesamtDauerMinuten");
+      Changed("GesamtDauerMinutenIst");
+      Changed("GesamtDauerMinutenSoll");
+      Changed("GesamtDauerMinutenSollIst");
+      Changed("GesamtDauerStunden");
+      Changed("GesamtDauerStundenIst");
+      Changed("GesamtDauerStundenSoll");
+      Changed("GesamtDauerUE");
+      Changed("GesamtDauerUEIst");
+      Changed("GesamtDauerUESoll");
+      Changed("IstAutoKalkIst", "IstAutoKalkSoll");
+      Changed("AnteilGesamtDauerMinutenIst");
+      Changed("AnteilGesamtDauerStundenIst");
+      Changed("AnteilGesamtDauerUEIst");
+   }
+
+   public GsLeistungPersonViewModel[] Children { get => GetValue<GsLeistungPersonViewModel[]>(); set => SetValue(value); }
+
+   #region implement new use of nullable
+
+   /// <summary>
+   /// Fixed duration is not summed; it stays the group's own value.
+   /// </summary>
+   public override double? GesamtDauerMinuten => base.GesamtDauerMinuten; // Festdauer
+   /// <summary>
+   /// The group's own value is added only when it is not a Soll entry; Soll sums use the opposite
+   /// flag.
+   /// </summary>
+   public override double? GesamtDauerMinutenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerMinutenIst,
+                              x => x.GesamtDauerMinutenIst);
+
+   public override double? GesamtDauerMinutenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerMinutenSoll,
+                             x => x.GesamtDauerMinutenSoll);
+
+   public override double? GesamtDauerStunden => base.GesamtDauerStunden;
+   public override double? GesamtDauerStundenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerStundenIst,
+                              x => x.GesamtDauerStundenIst);
+
+   public override double? GesamtDauerStundenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerStundenSoll,
+                             x => x.GesamtDauerStundenSoll);
+
+   public override double? GesamtDauerUE => base.GesamtDauerUE;
+   public override double? GesamtDauerUEIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerUEIst,
+                              x => x.GesamtDauerUEIst);
+
+   public override double? GesamtDauerUESoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerUESoll,
+                             x => x.GesamtDauerUESoll);
+
+   /// <summary>
+   /// Shares have no base value of their own and come only from the children.
+   /// </summary>
+   public override double? AnteilGesamtDauerMinutenIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+                         x => x.AnteilGesamtDauerMinutenIst);
+
+   public override double? AnteilGesamtDauerStundenIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+                            x => x.AnteilGesamtDauerStundenIst);
+
+   public override double? AnteilGesamtDauerUEIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+                        x => x.AnteilGesamtDauerUEIst);
+
+   #endregion
+
+   public void SetChildren(GsLeistungPersonViewModel[] children)
+   {
+      // Only entries whose GruppeId is this group's Id become children; the group itself is
+      // excluded so it cannot count itself.
+      Children = children.Where(x => x.GruppeId == Id && x != this).ToArray();
+
+      //set parent Id for children and propagate to child groups
+      foreach (var child in Children)
+      {
+         // A child gets this group's own voucher if set, otherwise whatever this group inherited,
+         // so vouchers flow down nested groups.
+         child.GutscheinIdInherited = GutscheinId ?? GutscheinIdInherited;
+         if (child is GsLeistungGroupViewModel grp)
+            grp.SetChildren(children.Except(Children).ToArray());
+      }
+      // This group's own inherited value is set after its children have already copied theirs, so
+      // the children see the value from before this call.
+      GutscheinIdInherited = GutscheinId ?? GutscheinIdInherited;
+      // Sums are computed on read, so bindings only update after these notifications.
+      RefreshCalculatedProperties();
+   }
+}

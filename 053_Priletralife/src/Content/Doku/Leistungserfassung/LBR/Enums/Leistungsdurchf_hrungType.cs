@@ -1,0 +1,37 @@
+using Ql.XRepo.Extra.extra13.LBR;
+using System.ComponentModel.DataAnnotations;
+
+namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
+{
+  /// <summary>
+  /// Stored values 1 to 6 sit one above the DFType code they report. Internat is stored as 1 but
+  /// sends DFType 0, and AusbildungsortSelbstzahler is stored as 6 but sends 5. The leading digit
+  /// of each Display description matches the stored value, not the schema code.
+  /// </summary>
+  public enum LeistungsdurchführungType
+  {
+    [Display(Description = "1 - internatsmäßig (stationär)")]
+    [IsInLbrSchema((DFType)0, "internatsmäßig (stationär)")]
+    Internat = 1,
+
+    [Display(Description = "2 - Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
+    [IsInLbrSchema((DFType)1, "Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
+    AusbildungsortReha = 2,
+
+    [Display(Description = "3 - Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
+    [IsInLbrSchema((DFType)2, "Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
+    AusbildungsortTräger = 3,
+
+    [Display(Description = "4 - Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
+    [IsInLbrSchema((DFType)3, "Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
+    WohnortReha = 4,
+
+    [Display(Description = "5 - Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
+    [IsInLbrSchema((DFType)4, "Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
+    WohnortTräger = 5,
+
+    [Display(Description = "6 - Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
+    [IsInLbrSchema((DFType)5, "Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
+    AusbildungsortSelbstzahler = 6,
+  }
+}

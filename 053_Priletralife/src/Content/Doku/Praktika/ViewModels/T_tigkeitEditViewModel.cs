@@ -1,0 +1,115 @@
+using Priletra.life.Options;
+using Raldero.Infrastructure.Security;
+using Raldero.Types.Enums;
+
+namespace Priletra.life.Content.Doku.Praktika.ViewModels;
+
+/// <summary>
+/// Edit dialog for one practical activity entry; attendance-key sync behaviour comes from the base
+/// class, this type supplies the key lookup and the remembered sync default.
+/// </summary>
+public class TätigkeitEditViewModel : EntryBaseAwSyncEditViewModel<TätigkeitViewModel, data.EntityClasses.Praktika>
+{
+    /// <summary>
+    /// Shared by all instances and filled once, on the first construction.
+    /// </summary>
+    private static string[] predefinedZiele;
+
+    public bool IsContactSelectionEnabled { get; set; } = true;  
+
+    public TätigkeitEditViewModel(BerufsfeldViewModel[] berufsfelder, 
+        Auftragstyp? auftragstyp,
+        TätigkeitViewModel data)
+    {
+        Data = data;
+        Berufsfelder = berufsfelder;
+
+        InitializePredefinedData();
+    }
+
+    private void InitializePredefinedData()
+    {
+        // Only the first construction fills the array; later instances reuse it.
+        if (predefinedZiele == null)
+        {
+            predefinedZiele = new[] { "Orientierung im Berufsfeld",
+                            "Qualifizierung im Ausbildungsberuf", 
+                            "Integration", 
+                            "Kennenlernen des Berufsbildes", 
+                            "Anwendung der erworbenen Kenntnisse in der Praxis", 
+                            "Einblick in die Arbeitswelt, üben von Arbeitstugenden wie z.B. Pünktlichkeit und Mitarbeit", 
+                            "Aktive Mitarbeit im Betrieb", 
+                            "Entscheidungshilfe für die Berufswahl/Festigung der Berufswahl" };
+        }
+    }
+
+    public bool IsTnvSelectionEnabled { get; set; }
+
+    public bool ShowTnvSelection { get; set; }
+
+    /// <summary>
+    /// Setting the type also triggers OnArtChanged, so assigning it can start a database query.
+    /// </summary>
+    public PraktikaArtEnum Art
+    {
+        get => Data.Art;
+        set
+        {
+            Data.Art = value;
+            OnArtChanged();
+        }
+    }
+
+    private async void OnArtChanged()
+    {
+        // Only a new, unsaved entry (Id 0) switched to Arbeitsgelegenheit gets its amount
+        // prefilled, so an existing entry keeps its stored amount.
+        if (Art == PraktikaArtEnum.Arbeitsgelegenheit && Data.Id == 0)
+        {
+            await using var db = ConnectionManager.NewDataContext();
+            // Becomes null when no Maßnahmedaten row matches the Teilnahmeverlauf; more than one
+            // match makes SingleOrDefaultAsync throw.
+            Data.BetragMaE =
+                (double?)await (from tnv in db.TeilnehmerMaßnahmedaten.AsNoTracking().OfType<data.EntityClasses.TeilnehmerMaßnahmedaten>()
+                                where tnv.TeilnahmeverlaufID == Data.TeilnahmeverlaufId
+                                select tnv.AghBetragMAE).SingleOrDefaultAsync();
+        }
+    }
+
+    public BerufsfeldViewModel[] Berufsfelder { get; }
+
+    public string[] PredefinedZiele => predefinedZiele;
+
+    protected override bool ChangeTrackingEnabled { get; } = false;
+
+    /// <summary>
+    /// Backed by an app-wide setting, so the last choice carries over to the next dialog.
+    /// </summary>
+    public override bool DefaultAwSyncValue
+    {
+        get { return Infrastructure.App.Settings.LastPraticalAwSyncSetting; }
+        set { Infrastructure.App.Settings.LastPraticalAwSyncSetting = value; }
+    }
+
+    protected override async Task<Anwesenheitsschluessel> GetAnwesenheitsschlüsselAsync(int? auftragId)
+    {
+        await using var db = ConnectionManager.NewDataContext();
+
+        // Without a contract id there is nothing to sync against, so null means no key.
+        if (auftragId is null)
+        {
+            return null;
+        }
+        var schlüsselMassnahmen = await (from schlüssel in db.AnwesenheitsschluesselMassnahmen.AsNoTracking()
+                                         where schlüssel.AuftragID == auftragId.Value && schlüssel.IstTätigkeitSchlüssel
+                                         select schlüssel).ToArrayAsync();
+        // Zero matches give null, exactly one gives that key; several are a configuration error
+        // and abort with a message for the user.
+        return schlüsselMassnahmen.Length switch
+        {
+            > 1 => throw new EntityNotUniqueException(
+                "Der Anwesenheitsschlüssel für die Synchronisation ist nicht eindeutig. Korrigieren Sie die Konfiguration im Auftrag."),
+            _ => schlüsselMassnahmen.SingleOrDefault(),
+        };
+    }
+}

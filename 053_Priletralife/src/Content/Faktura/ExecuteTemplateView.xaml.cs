@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Faktura
+{
+    public partial class ExecuteTemplateView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only initialises the XAML-defined view content.
+        /// </summary>
+        public ExecuteTemplateView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Controls;
+using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.Messages;
+using Priletra.life.Content.Crm.Personengruppe.Views;
+
+namespace Priletra.life.Content.Faktura;
+
+/// <summary>
+/// Interaktionslogik für VorlageView.xaml.
+/// </summary>
+public partial class VorlageView : UserControl
+{
+    /// <summary>
+    /// Code-behind only loads the XAML; the template screen is driven by its DataContext, and no
+    /// imported type is used here.
+    /// </summary>
+    public VorlageView()
+    {
+        InitializeComponent();
+    }
+}

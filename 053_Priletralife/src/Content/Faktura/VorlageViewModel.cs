@@ -1,0 +1,455 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+
+using DevExpress.Mvvm;
+
+using ErrorReporting;
+
+using Microsoft.EntityFrameworkCore;
+
+using Priletra.ai.Desktop.EntityClasses.Prompt;
+using Priletra.ai.Desktop.EntityClasses.User;
+using Priletra.ai.Desktop.Models;
+using Priletra.ai.Desktop.Services.Implementations;
+using Priletra.connect.core.Configuration;
+using Priletra.connect.core.ODataClasses;
+using Priletra.emaw.Core.Mail;
+using Priletra.Forms;
+using Priletra.life.Components;
+using Priletra.life.Content.Common;
+using Priletra.life.Content.CommonControls;
+using Priletra.life.Content.Faktura.SyncData;
+using Priletra.life.Content.UI.Elements;
+using Priletra.life.data;
+using Priletra.life.data.Base.Interfaces;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Identity;
+using Priletra.life.Infrastructure;
+using Priletra.life.Managers.Permissions;
+using Priletra.life.Managers.Permissions.Exceptions;
+using Priletra.life.Models;
+using Priletra.life.Types.Extensions;
+using Priletra.Resources;
+
+using Raldero.Components.Dialogs;
+using Raldero.Infrastructure.Extensions;
+using Raldero.Infrastructure.Messages;
+using Raldero.Types.Enums;
+
+namespace Priletra.life.Content.Faktura
+{
+  public partial class VorlageViewModel : InvoiceListViewModelBase
+  {
+    #region initialization
+
+    internal UICommand EditOkDialogCommand;
+    internal UICommand EditCancelDialogCommand;
+
+    public ObservableCollection<GroupViewModel> Groups { get; } = new ObservableCollection<GroupViewModel>();
+
+    public VorlageViewModel()
+    {
+      // These shared command objects are compared by reference with the ShowDialog result to
+      // detect OK, so every dialog must be given these same instances.
+      EditOkDialogCommand = new UICommand()
+                            {
+                              Id = MessageResult.OK,
+                              Caption = "Spei_chern",
+                              IsCancel = false,
+                              IsDefault = true
+                            };
+      EditCancelDialogCommand = new UICommand()
+                                {
+                                  Id = MessageResult.Cancel,
+                                  Caption = "Abbre_chen",
+                                  IsCancel = true,
+                                  IsDefault = false
+                                };
+
+      InitialzeMessenger(Type);
+    }
+
+    #endregion
+
+    #region overrides
+
+    public override RechnungArten Type => RechnungArten.Vorlage;
+
+    public override Visibility TimeSpanVisibility => Visibility.Collapsed;
+
+    public override Visibility GroupVisibility => Visibility.Visible;
+
+    public override String TypeNameProposition => "die Vorlage";
+
+    #endregion
+
+    #region command behaviors ********************************************************************
+
+    #region order related items
+
+    /// <summary>
+    /// Each access creates a new RelatedReceiptsViewModel, so the Clear and LoadData calls below
+    /// act on separate instances.
+    /// </summary>
+    public RelatedReceiptsViewModel RelatedReceiptsVM => new RelatedReceiptsViewModel(() => PageVm);
+
+    public override void OnSelectedItemChanged()
+    {
+      // Related receipts are loaded only when both a template and a group are selected, because
+      // the lookup needs the template ID and the group's Vorgangsart.
+      if (SelectedItem == null || SelectedGroup == null)
+      {
+        RelatedReceiptsVM.Clear();
+        return;
+      }
+
+      Tuple<Int32, RechnungArten> tpl = new Tuple<Int32, RechnungArten>(SelectedItem.ID, SelectedGroup.Vorgangsart);
+      RelatedReceiptsVM.LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload, tpl));
+    }
+
+    #endregion
+
+    #region template groups
+
+    #region properties
+
+    public GroupViewModel SelectedGroup
+    {
+      get => GetValue<GroupViewModel>();
+      // Changing the group reloads the list with the "GroupChanged" parameter and refreshes the
+      // properties that depend on the group.
+      set => SetValue(value, OnFilterGroupChanged);
+    }
+    private void OnFilterGroupChanged()
+    {
+      LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload)
+               {
+                 Parameters = "GroupChanged"
+               });
+      // SelectedGroupMoveTooltip is not included in this refresh.
+      RaisePropertiesChanged(nameof(HasSelectedGroup)
+                           , nameof(TypeNamePluralizedCapitalized)
+                           , nameof(SelectedGroupEditTooltip)
+                           , nameof(SelectedGroupDeleteTooltip));
+    }
+
+    public Boolean HasSelectedGroup => SelectedGroup != null;
+
+    public String SelectedGroupEditTooltip => $"Gruppe \"{SelectedGroup?.Bezeichnung}\" bearbeiten...";
+
+    public String SelectedGroupDeleteTooltip => $"Gruppe \"{SelectedGroup?.Bezeichnung}\" löschen...";
+
+    public String SelectedGroupMoveTooltip => $"Gruppe \"{SelectedGroup?.Bezeichnung}\" in andere Gruppe verschieben...";
+    #endregion
+
+    #region actions
+
+    private async void StartGroupDialog(GroupEditViewModel Model, String Title)
+    {
+      IDialogService Dlg = GetDialogService("GroupEditDialog");
+
+      // The dialog reopens after every failed save until the save succeeds, the user cancels, or
+      // the user picks Abort. The same Model is passed each time, so the user's edits survive a
+      // retry.
+      while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand },
+                            Title,
+                            Model) == EditOkDialogCommand)
+      {
+        try
+        {
+          await UpdateGroupAsync(Model);
+        }
+        catch (Exception E)
+        {
+          if (Msg.Show("Belege", "Fehler beim Speichern", $"Es trat folgender Fehler beim Speichern Ihrer Änderungen auf:<br/><br/>{E.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, E) == MsgResult.Abort) break;
+          // Retry and Ignore both return to the dialog; only Abort leaves the loop.
+          continue;
+        }
+
+        break;
+      }
+    }
+
+    private async Task UpdateGroupAsync(GroupEditViewModel Data)
+    {
+      if (!PermissionManager.AllowCommand<FakturierungPage>(FakturierungPage.GroupCommand))
+      {
+        throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Bearbeiten der Vorlagengruppen.");
+      }
+
+      await using (var db = ConnectionManager.NewDataContext("UpdateGroupAsync"))
+      {
+        Boolean IsAdding    = Data.OriginalItem == null;
+        RechnungsvorlageGruppen DbItem;
+        if (IsAdding)
+        {
+          DbItem = new RechnungsvorlageGruppen();
+          db.RechnungsvorlageGruppen.Add(DbItem);
+        }
+        else
+        {
+          DbItem = await db.RechnungsvorlageGruppen
+                           .SingleAsync(x => x.ID == Data.OriginalItem.ID);
+        }
+
+        Data.WriteValues(DbItem);
+
+        // The change timestamp and user are set only when the context reports real changes, so
+        // saving without edits leaves them as they were.
+        if (db.HasChanges(true))
+        {
+          DbItem.TechDaten.GeaendertDatum = DateTime.Now;
+          DbItem.TechDaten.GeaendertUser  = MainModule.ActUser.Acronym;
+        }
+
+        await db.SaveChangesAsync();
+
+        // Once saved, the edit model is rebased onto the stored entity. For a new group this picks
+        // up the ID assigned by the database.
+        Data.OriginalItem = DbItem;
+        Data.RestoreOriginalValues();
+
+        if (IsAdding)
+        {
+          // A new group is added to the list and selected. Selecting it triggers
+          // OnFilterGroupChanged and so a reload.
+          Groups.Add(Data);
+          SelectedGroup = Data;
+
+          Log.Info($"Vorlagengruppe \"{DbItem.Bezeichnung}\" ({DbItem.ID}) hinzugefügt.");
+        }
+        else
+        {
+          // An edit always updates SelectedGroup, not the model that was saved. This relies on the
+          // dialog having been opened from the currently selected group.
+          SelectedGroup.OriginalItem = DbItem;
+          SelectedGroup.RestoreOriginalValues();
+
+          Log.Info($"Vorlagengruppe \"{DbItem.Bezeichnung}\" ({DbItem.ID}) geändert.");
+        }
+      }
+    }
+
+    /// <summary>
+    /// async void method: exceptions, including the permission exception, are not awaited by
+    /// StartGroupDelete.
+    /// </summary>
+    private async void DeleteGroupAsync(GroupViewModel data)
+    {
+      if (!PermissionManager.AllowCommand<FakturierungPage>(FakturierungPage.GroupCommand))
+      {
+        throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Bearbeiten von Vorlagengruppen.");
+      }
+
+      await using (var db = ConnectionManager.NewDataContext("DeleteGroupAsync"))
+      {
+        RechnungsvorlageGruppen DbItem = await db.RechnungsvorlageGruppen.SingleAsync(x => x.ID == data.OriginalItem.ID);
+
+        // The group is soft-deleted by setting flags, so the row stays in the database.
+        DbItem.TechDaten.Geloescht         = true;
+        DbItem.TechDaten.GeloeschtUser     = MainModule.ActUser.Acronym;
+        DbItem.TechDaten.GeloeschtDatum    = DateTime.Now;
+
+        await db.SaveChangesAsync();
+
+        Groups.Remove(data);
+        // After removal the first remaining group is selected, or null if the list is empty.
+        // Either way this triggers a reload.
+        SelectedGroup = Groups.FirstOrDefault();
+
+        Log.Info($"Vorlagengruppe \"{DbItem.Bezeichnung}\" ({DbItem.ID}) gelöscht.");
+      }
+    }
+    #endregion
+
+    #region commands
+
+    internal void StartGroupAdd()
+    {
+      StartGroupDialog(new GroupEditViewModel()
+                       {
+                         MandantId = IdentityManager.ClientId
+                       },
+                       "Neue Vorlagengruppe");
+    }
+
+    internal void StartGroupEdit()
+    {
+      StartGroupDialog(new GroupEditViewModel(SelectedGroup.OriginalItem), "Vorlagengruppe bearbeiten");
+    }
+
+    internal async void StartGroupMove()
+    {
+      IDialogService Dlg   = GetDialogService("SelectGroupDialog");
+      // Only groups other than the current one can be targets, so with a single group the move is
+      // refused.
+      var            Model = new SelectGroupViewModel(Groups.Except(new[] { SelectedGroup }));
+
+      if (!Model.Groups.Any())
+      {
+        Msg.Show("Belege", "Verschieben nicht möglich", "Es sind keine Vorlagengruppen vorhanden, in die Belege verschoben werden können.<br/><br/>Der Vorgang wird abgebrochen.", MsgButtons.OK, MsgIcons.Info);
+        return;
+      }
+
+      while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }, $"{(SelectedItems.Count == 1 ? "Vorlage" : "Vorlagen")} verschieben in...", Model) == EditOkDialogCommand)
+      {
+        try
+        {
+          // The selection is copied to an array so that reloads during the move do not change the
+          // set being moved.
+          await ExecuteGroupMoveAsync(SelectedItems.ToArray(), Model);
+        }
+        catch (Exception E)
+        {
+          // The busy state is cleared here because the move may have set it before failing.
+          ClearBusy();
+          if (Msg.Show("Belege", "Fehler beim Speichern", $"Es trat folgender Fehler beim Speichern Ihrer Änderungen auf:<br/><br/>{E.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, E) == MsgResult.Abort) break;
+          continue;
+        }
+
+        break;
+      }
+    }
+
+    internal void StartGroupDelete()
+    {
+      // Deletion is blocked while the loaded items of the selected group still contain any
+      // template that is not deleted.
+      if (Items.Any(x => !x.TechDaten.Geloescht))
+      {
+        Msg.Show("Belege"
+                 , "Löschen nicht möglich"
+                 , $"Die Vorlagengruppe \"{SelectedGroup.Bezeichnung}\" beinhaltet noch {Items.Count.SelectCase("", "einen Beleg", "{} Belege")}.<br/>Daher kann die Gruppe nicht gelöscht werden.<br/><br/>Löschen oder Verschieben Sie erst die Vorlagen und danach die Gruppe."
+                 , MsgButtons.OK
+                 , MsgIcons.Info);
+        return;
+      }
+
+      if (Msg.Show("Belege"
+                 , "Vorlagengruppe löschen"
+                 , $"Möchten Sie die Vorlagengruppe \"{SelectedGroup.Bezeichnung}\" wirklich löschen?"
+                 , MsgButtons.YesCancel
+                 , MsgIcons.Question
+                 , MsgResult.Cancel) == MsgResult.Yes)
+      {
+        DeleteGroupAsync(SelectedGroup);
+      }
+    }
+
+    #endregion
+
+    #region template execution
+
+    internal async void StartExecuteTemplates(IEnumerable<InvoiceViewModel> Items)
+    {
+      IDialogService            Dlg   = GetDialogService("ExecuteTemplateDialog");
+      ExecuteTemplateDialogViewModel Model = new ExecuteTemplateDialogViewModel(ExecutionSources.Invoices);
+
+      while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
+                          , "Ausführungsparameter erfassen"
+                          , Model) == EditOkDialogCommand)
+      {
+        try
+        {
+          await ExecuteTemplatesAsync(Items, Model);
+        }
+        catch (Exception E)
+        {
+          if (Msg.Show("Belege", "Fehler bei der Ausführung", $"Es trat folgender Fehler bei der Ausführung der Vorlage(n) auf:<br/><br/>{E.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, E) == MsgResult.Abort) break;
+          continue;
+        }
+
+        break;
+      }
+    }
+    #endregion
+
+
+
+    #region contract synchronization
+
+    /// <summary>
+    /// async void method: the permission exception is thrown before the first await and so reaches
+    /// the caller synchronously, while later failures are handled by the retry loop.
+    /// </summary>
+    internal async void StartSyncContracts()
+    {
+      if (!PermissionManager.AllowCommand<FakturierungPage>(FakturierungPage.VorlagenGenerateCommand))
+      {
+        throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Abgleichen der Verträge mit den Belegvorlagen.");
+      }
+
+      IDialogService           Dlg = GetDialogService("ContractSyncDialog");
+
+      // Every template that has a contract number is expected to have a contract version as well.
+      // A null VertragVersion makes .Value throw before the dialog opens.
+      Tuple<Int32, int>[] usedContracts = Items.Where(x => x.VertragsNr != null).Select(x => new Tuple<int, int>(x.VertragsNr.Value, x.VertragVersion.Value)).ToArray();
+
+      ContractSyncViewModel Model = new ContractSyncViewModel(usedContracts);
+      Model.LoadData();
+
+      while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
+                          , "Vorlagen-Synchronisierung"
+                          , Model) == EditOkDialogCommand)
+      {
+        try
+        {
+          // The busy state is set inside the loop and cleared in finally, so each retry sets it
+          // again and every exit, including Abort, clears it.
+          SetBusy("Synchronisation wird ausgeführt...");
+          await ExecuteContractSyncAsync(Model);
+          // On success the loop ends here. On failure it goes back to the dialog unless the user
+          // picks Abort, so Retry and Ignore both show the dialog again.
+          break;
+        }
+        catch (Exception E)
+        {
+          if (Msg.Show("Belege", "Fehler bei der Synchronisierung", $"Es trat folgender Fehler bei der Synchronisierung der Vorlage(n) auf:<br/><br/>{E.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, E) == MsgResult.Abort) break;
+        }
+        finally
+        {
+          ClearBusy();
+        }
+      }
+    }
+
+    /// <summary>
+    /// Brings the reference number of type artId on the invoice in line with value. Returns true
+    /// only when an entry was added or its value changed.
+    /// </summary>
+    private bool AddOrUpdateRefNr(Rechnungen relatedInvoice, int artId, string value)
+    {
+      var res = relatedInvoice.Referenznummern.SingleOrDefault(r => r.ArtID == artId);
+      // Adds a new entry only when none exists for this ArtID and the value is non-empty; an empty
+      // value never creates an entry. SingleOrDefault throws if two entries already share the same
+      // ArtID.
+      if (res == null && !String.IsNullOrEmpty(value))
+      {
+        relatedInvoice.Referenznummern.Add(new Referenznummern()
+                                            {
+                                              ArtID = artId,
+                                              Wert  = value,
+                                            });
+        return true;
+      }
+      else if (res != null && res.Wert != value && !String.IsNullOrEmpty(value))
+      {
+        res.Wert = value;
+        return true;
+      }
+      else if (res != null && String.IsNullOrEmpty(value))
+      {
+        relatedInvoice.Referenznummern.Remove(res);
+      }
+      return false;
+    }
+    #endregion
+
+    #endregion
+    #endregion
+  }
+}

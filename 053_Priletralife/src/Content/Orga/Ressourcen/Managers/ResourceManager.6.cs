@@ -1,0 +1,6 @@
+namespace Priletra.life.Content.Orga.Ressourcen.Managers
+{
+    public partial class ResourceManager
+    {
+    }
+}

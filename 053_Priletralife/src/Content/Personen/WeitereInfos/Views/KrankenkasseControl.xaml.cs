@@ -1,0 +1,32 @@
+using DevExpress.Utils.Filtering;
+using Priletra.Navigator;
+using Priletra.life.data.Types.Enums;
+using Priletra.life.Enumerations;
+using System.Runtime.CompilerServices;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Priletra.life.Content.Personen.WeitereInfos.Views;
+
+/// <summary>
+/// Interaktionslogik für KrankenkasseControl.xaml
+/// </summary>
+public partial class KrankenkasseControl : UserControl
+{
+  public KrankenkasseControl()
+  {
+    InitializeComponent();
+  }
+
+  /// <summary>
+  /// The sender must be a CollectionViewSource and each item an EnumMemberInfo, or the casts throw.
+  /// </summary>
+  private void RvTrägerCollectionViewSource_Filter(object sender, System.Windows.Data.FilterEventArgs e)
+  {
+    CollectionViewSource Source = (CollectionViewSource)sender;
+    Components.Miscellaneous.EnumMemberInfo Item = (Components.Miscellaneous.EnumMemberInfo)e.Item;
+    // When live filtering is off, every item passes. When it is on, only members carrying
+    // IsInLbrSchemaAttributeAttribute pass.
+    e.Accepted = !Source.IsLiveFilteringRequested || Item.Id.GetEnumAttribute<IsInLbrSchemaAttributeAttribute>() != null;
+  }
+}

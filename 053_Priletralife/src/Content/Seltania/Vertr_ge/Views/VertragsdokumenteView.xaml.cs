@@ -1,0 +1,29 @@
+using DevExpress.Xpf.WindowsUI.Navigation;
+
+using System.Windows.Controls;
+
+namespace Priletra.life.Content.Seltania.Verträge.Views;
+
+public partial class VertragsdokumenteView : UserControl, INavigationAware
+{
+    public VertragsdokumenteView()
+    {
+        InitializeComponent();
+    }
+
+    public void NavigatedFrom(NavigationEventArgs e)
+    {
+    }
+
+    /// <summary>
+    /// DataContext is replaced by the navigation parameter on each navigation to this view.
+    /// </summary>
+    public void NavigatedTo(NavigationEventArgs e)
+    {
+        DataContext = e.Parameter;
+    }
+
+    public void NavigatingFrom(NavigatingEventArgs e)
+    {
+    }
+}

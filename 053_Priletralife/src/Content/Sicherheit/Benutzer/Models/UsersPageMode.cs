@@ -1,0 +1,11 @@
+namespace Priletra.life.Content.Sicherheit.Benutzer.Models;
+
+/// <summary>
+/// Explicit values 0 to 2.
+/// </summary>
+public enum UsersPageMode
+{
+	Mitarbeiter = 0,
+	Mitglieder = 1,
+	Teilnehmer = 2
+}

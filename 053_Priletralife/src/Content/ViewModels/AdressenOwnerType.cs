@@ -1,0 +1,10 @@
+namespace Priletra.life.Content.ViewModels;
+
+/// <summary>
+/// Person = 0, Firma = 1.
+/// </summary>
+public enum AdressenOwnerType
+{
+	Person = 0,
+	Firma = 1
+}

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Raldero.Components.Dialogs;
+using Raldero.Components.Threading;
+using Raldero.Components.Wizard;
+using Raldero.Components.Windows;
+using Priletra.DATEV;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+
+namespace Priletra.life
+{
+	/// <summary>
+	/// Interaction logic for DatevAustauschWizard.xaml
+	/// </summary>
+	public partial class DatevAustauschWizard : ThemedWindow
+	{
+		readonly DatevAustauschWizardViewModel ViewModel;
+		/// <summary>
+		/// The provider decides the title and icon; any other value keeps the XAML defaults.
+		/// </summary>
+		public DatevAustauschWizard(Provider Provider) : base()
+		{
+			this.InitializeComponent();
+			this.wizard.SelectedPageChanging += wizard_SelectedPageChanging;
+			ViewModel = new DatevAustauschWizardViewModel();
+			ViewModel.SetParentWizard(wizard);
+			ViewModel.Provider = Provider;
+			this.DataContext = ViewModel;
+			this.Owner = MainModule.GetMainWindow();
+			switch (Provider)
+			{
+			
+				case Provider.Datev:
+					Title = "DATEV - Assistent für den Datenaustausch";
+					IconTemplate = (DataTemplate)FindResource("Datev-small");
+					break;
+				case Provider.Hamburger:
+					Title = "Hamburger Software - Assistent für den Datenaustausch - PILOTVERSION";
+					IconTemplate = (DataTemplate)FindResource("HS");
+					break;
+				default:
+					break;
+			}
+		}
+
+		void wizard_SelectedPageChanging(object sender, WizardSelectedPageChangeEventArgs e)
+		{
+			// Page changes can fire during InitializeComponent, before the view model exists.
+			if (ViewModel == null) return;
+			if ((e.SelectionFlags & WizardSelectionFlags.External) == WizardSelectionFlags.External)
+			{
+				if (e.NewSelectedPage == this.GetDataPage)
+				{
+					// Set before the load starts; every result callback clears it again, including
+					// on errors.
+					ViewModel.IsCalculating = true;
+					switch (ViewModel.Modus)
+					{
+						// This mode starts no load, so IsCalculating stays set.
+						case DatevAustauschWizardModi.ExportBuchungsstapel:
+							break;
+						case DatevAustauschWizardModi.ExportRechnungen:
+							// LoadData runs off the UI thread and the callback runs on the
+							// dispatcher; the result is an exception, null or the loaded data.
+							ThreadHelper.BeginAsyncThenDispatcher(LoadData, (Result) =>
+							{
+								this.ViewModel.IsCalculating = false;
+								if (Result is Exception)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Die Fehleranalyse enthält evtl. detailliertere Angaben. Wenden Sie sich ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, (Exception)Result);
+									// Returns to the previous page because the data page has
+									// nothing to show.
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								if (Result == null)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Es wurde kein Fehler gemeldet. Wenden Sie sich an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, null);
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								this.ViewModel.ExportRechnungen = (IEnumerable<Rechnungen>)Result;
+								ViewModel.ExportReCount = this.ViewModel.ExportRechnungen.Count();
+								if (this.ViewModel.ExportReCount == 0)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Es stehen keine Daten mit den angegebenen Kriterien zum Export zur Verfügung.", MsgButtons.Ok, MsgIcons.Exclamation, MsgResult.Ok, null);
+									// No return here, so the booking count below is still computed
+									// (as zero) after navigating back.
+									wizard.NavigationController.NavigateBackward();
+								}
+								// Counts booking lines per invoice as distinct account, cost
+								// centre and booking key groups of non-deleted positions; for
+								// example, three positions where two share all three keys count as
+								// 2.
+								this.ViewModel.ExportBuchungssätzeCount = ViewModel.ExportRechnungen.Sum((Rechnungen Re) => Re.Positionen.Where(y => !y.TechDaten.Geloescht).GroupBy(y => new { y.Konto, y.Kostenstelle, y.Buchungsschlüssel }).Count());
+							}, (object)ViewModel);
+							break;
+						case DatevAustauschWizardModi.ExportKontobeschriftungen:
+							ThreadHelper.BeginAsyncThenDispatcher(LoadData, (Result) =>
+							{
+								this.ViewModel.IsCalculating = false;
+								if (Result is Exception)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Die Fehleranalyse enthält evtl. detailliertere Angaben. Wenden Sie sich ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, (Exception)Result);
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								if (Result == null)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Es wurde kein Fehler gemeldet. Wenden Sie sich an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, null);
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								this.ViewModel.ExportKonten = (IEnumerable<Konten>)Result;
+								ViewModel.ExportReCount = this.ViewModel.ExportKonten.Count();
+								// Account labels produce no booking lines, so the count is reset
+								// to avoid showing a previous mode's value.
+								this.ViewModel.ExportBuchungssätzeCount = 0;
+								if (this.ViewModel.ExportReCount == 0)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Es stehen keine Daten mit den angegebenen Kriterien zum Export zur Verfügung.", MsgButtons.Ok, MsgIcons.Exclamation, MsgResult.Ok, null);
+									wizard.NavigationController.NavigateBackward();
+								}
+							}, (object)ViewModel);
+							break;
+						case DatevAustauschWizardModi.ExportDebitorenKreditoren:
+							ThreadHelper.BeginAsyncThenDispatcher(LoadData, (Result) =>
+							{
+								this.ViewModel.IsCalculating = false;
+								if (Result is Exception)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Die Fehleranalyse enthält evtl. detailliertere Angaben. Wenden Sie sich ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, (Exception)Result);
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								if (Result == null)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Die Daten konnten nicht analysiert werden. Es wurde kein Fehler gemeldet. Wenden Sie sich an den Support.", MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, null);
+									wizard.NavigationController.NavigateBackward();
+									return;
+								}
+								// Keyed by a string; the record count is the number of dictionary
+								// entries.
+								this.ViewModel.ExportDebitorenKreditoren = (Dictionary<string, CommonEntityBase>)Result;
+								ViewModel.ExportReCount = this.ViewModel.ExportDebitorenKreditoren.Count;
+								this.ViewModel.ExportBuchungssätzeCount = 0;
+								if (this.ViewModel.ExportReCount == 0)
+								{
+									Msg.Show(this.ViewModel.WindowTitleBaseText, "Analyse fehlgeschlagen", "Es stehen keine Daten mit den angegebenen Kriterien zum Export zur Verfügung.", MsgButtons.Ok, MsgIcons.Exclamation, MsgResult.Ok, null);
+									wizard.NavigationController.NavigateBackward();
+								}
+							}, (object)ViewModel);
+							break;
+						default:
+							break;
+					}
+				}
+			}
+			else if (e.NewSelectedPage != null)
+			{
+				// Any non-external page change shows the Next button again, in case a page hid it.
+				wizard.NextButtonVisible = true;
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Priletra.life
+{
+  public enum EmawMessageDirection
+  {
+    Incoming,
+    Outgoing
+  }
+}

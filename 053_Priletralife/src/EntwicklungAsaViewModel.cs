@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// Development view for order type AsA; its name maps to the outcome resources.
+    /// </summary>
+    public class EntwicklungAsaViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
+    {
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.AsA };
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// Development view for order type PerjuF; receives the activity text into its remarks.
+    /// </summary>
+    public class EntwicklungPerjufViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
+    {
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuF };
+    }
+}

@@ -1,0 +1,12 @@
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// Final outcome for BaE; receives the result summary into the activity area.
+    /// </summary>
+    public class ErgebnisBaeViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
+    {
+        public override string Title => "Abschlussergebnis BaE";
+    }
+}

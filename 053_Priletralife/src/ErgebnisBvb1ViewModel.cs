@@ -1,0 +1,41 @@
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.LayoutControl;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
+using Priletra.life.data.Dtos;
+using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure;
+using Raldero.Infrastructure.Messages;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+	public class ErgebnisBvb1ViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
+	{
+		#region Constructor
+
+		public ErgebnisBvb1ViewModel()
+		{
+		}
+
+		#endregion 
+
+		#region Properties
+
+		/// <summary>
+		/// The title depends on the programme type at runtime. BvB and Unbesetzt33 both show "BvB".
+		/// </summary>
+		public override string Title =>
+			$"Abschlussergebnis {Auftragstyp switch 
+			                     {
+				                     Auftragstyp.BvB => "BvB",
+				                     Auftragstyp.Unbesetzt33 => "BvB",
+				                     Auftragstyp.BvBReha_Ausschreibung => "BvB-Reha (Vergabe)",
+				                     Auftragstyp.BvBReha_Preisverhandlung => "BvB-Reha (preisverhandelt)",
+				                     _ => throw new SwitchExpressionException(Auftragstyp)
+			                     }}";
+		#endregion
+	}
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.LayoutControl;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
+using Priletra.life.data.Dtos;
+using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure;
+using Raldero.Infrastructure.Messages;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+	public class ErgebnisBvbViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
+	{
+		#region Constructor
+
+		public ErgebnisBvbViewModel()
+		{
+		}
+
+		#endregion 
+
+		#region Properties
+
+		/// <summary>
+		/// Final-result screen for plain BvB. It covers only the BvB programme type.
+		/// </summary>
+		public override string Title => "Abschlussergebnis BvB";
+		/// <summary>
+		/// A new single-element array is returned on each read.
+		/// </summary>
+		public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BvB };
+
+		#endregion
+	}
+}

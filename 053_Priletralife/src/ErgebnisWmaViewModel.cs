@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.LayoutControl;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
+using Priletra.life.data.Dtos;
+using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure;
+using Raldero.Infrastructure.Messages;
+using Raldero.Types.Enums;
+
+namespace Priletra.life
+{
+	public class ErgebnisWmaViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
+	{
+		#region Constructor
+
+		public ErgebnisWmaViewModel()
+		{
+		}
+
+		#endregion 
+
+		#region Properties
+
+		/// <summary>
+		/// Final-result screen for further training with a qualification. It covers only the
+		/// Weiterbildung type.
+		/// </summary>
+		public override string Title => "Abschlussergebnis Weiterbildung mit Abschluss";
+		/// <summary>
+		/// A new single-element array is returned on each access.
+		/// </summary>
+		public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.Weiterbildung };
+
+		#endregion
+	}
+}

@@ -1,0 +1,74 @@
+using DevExpress.Mvvm.UI.Interactivity;
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Grid;
+using Priletra.Datenbanken;
+using Priletra.life.Application;
+using Priletra.life.Controlls;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Data;
+using Priletra.life.data.NavigatorJobportal.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.ExternalReport;
+using Priletra.life.Formulare.data;
+using Priletra.life.Formulare.ViewModels;
+using Priletra.life.Helpers;
+using Priletra.life.Masken;
+using Priletra.life.om;
+using Priletra.life.Properties;
+using Priletra.life.Setting;
+using Priletra.life.Ui;
+using Priletra.life.VorlagenContainer;
+using Priletra.life.Windows;
+using Priletra.life.Work;
+using System.Windows;
+using System.Windows.Input;
+using Variable = Priletra.life.om.Variable;
+
+namespace Priletra.life.Formulare
+{
+    public partial class FormularVorlagenPage : BasePage
+    {
+        /// <summary>
+        /// Dialog service attached as a behavior in InitializeComponent; it is null until that
+        /// method has run.
+        /// </summary>
+        internal DialogService EntryEditDialog;
+
+        public static RoutedCommand AddCommand = new RoutedCommand();
+        /// <summary>
+        /// Modes counted as participant-related templates; AlleVorlagenModi must stay the union of
+        /// this list and AuftragVorlagenModi.
+        /// </summary>
+        internal static VorlagenModus[] TnVorlagenModi = { VorlagenModus.Tn, VorlagenModus.Ma, VorlagenModus.Tv, VorlagenModus.VorlagenmanagerTn };
+        internal static VorlagenModus[] AuftragVorlagenModi = { VorlagenModus.Auftrag, VorlagenModus.VorlagenmanagerA };
+        internal static VorlagenModus[] AlleVorlagenModi = { VorlagenModus.Auftrag, VorlagenModus.VorlagenmanagerA, VorlagenModus.Tn, VorlagenModus.Ma, VorlagenModus.Tv, VorlagenModus.VorlagenmanagerTn };
+        public static RoutedCommand EditCommand = new RoutedCommand();
+        public static RoutedCommand DelCommand = new RoutedCommand();
+        public static RoutedCommand PrintAddCommand = new RoutedCommand();
+        public static RoutedCommand PrintEditCommand = new RoutedCommand();
+        public static RoutedCommand VorlageVerteilenCommand = new RoutedCommand();
+
+        /// <summary>
+        /// Registers every command binding, so the page's routed commands only execute after this
+        /// runs; calling it twice adds duplicate bindings and a second dialog behavior.
+        /// </summary>
+        public void InitializeComponent()
+        {
+            CommandBindings.Add(new CommandBinding(AddCommand, AddCommandExecuted, AddCommandCanExecute));
+            CommandBindings.Add(new CommandBinding(EditCommand, EditCommandExecuted, EditCommandCanExecute));
+            CommandBindings.Add(new CommandBinding(DelCommand, DelCommandExecuted, DelCommandCanExecute));
+            CommandBindings.Add(new CommandBinding(PrintAddCommand, PrintAddCommandExecuted, PrintAddCommandCanExecute));
+            CommandBindings.Add(new CommandBinding(PrintEditCommand, PrintEditCommandExecuted, PrintEditCommandCanExecute));
+            CommandBindings.Add(new CommandBinding(VorlageVerteilenCommand, VorlageVerteilenCommandExecuted, VorlageVerteilenCommandCanExecute));
+
+            EntryEditDialog = new DialogService();
+            Interaction.GetBehaviors(this).Add(EntryEditDialog);
+        }
+
+        /// <summary>
+        /// True when the address is the active registration's commission location; throws if no
+        /// registration or commission is active.
+        /// </summary>
+        bool tpa(FirmenAdressen ad) => TnData.ActiveRegistration.Auftrag.StandortID == ad.ID;
+    }
+}

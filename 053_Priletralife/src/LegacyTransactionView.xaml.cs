@@ -1,0 +1,10 @@
+namespace Priletra.life
+{
+	public partial class LegacyTransactionView
+	{
+		public LegacyTransactionView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,794 @@
+using DevExpress.Mvvm.Native;
+
+using Microsoft.EntityFrameworkCore;
+
+using Raldero.Infrastructure.Extensions;
+using Raldero.Types.Enums;
+
+using Priletra.life.Content.Auftrag.AsAflex.Kontingent;
+using Priletra.life.data;
+using Priletra.life.data.EnhancedProperties;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Identity;
+using Priletra.life.Infrastructure;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security;
+using System.Threading.Tasks;
+
+namespace Priletra.life.Managers
+{
+    /// <summary>
+    /// Verwaltet alle nötigen Daten zu Aufträgen, z.B. Lehrplanelemente, Verwendungsnachweis und alles was mit Produkten
+    /// zu tun hat
+    /// </summary>
+    public class AufträgeManager
+    {
+        #region Consts
+        private static Int32? MerkmalId;
+        #endregion
+
+        #region Properties
+        public static Int32 CurrentId => AuftragContainer.AktivAuftragID;
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// True only when the order exists, its configuration has InGe active and the InGe approval
+        /// status is exactly -1. A missing order gives null from SingleOrDefault and so false.
+        /// </summary>
+        public static Boolean GetIsAuftragInGePlanung(Int32 AuftragId)
+        {
+            using (QlDataContext db = ConnectionManager.NewDataContext(nameof(GetIsAuftragInGePlanung)))
+                return db
+                    .Auftraege
+                    .Where(x => x.ID == AuftragId)
+                    .Select(x => new
+                    {
+                        x.Konfig.IsInGeActive,
+                        x.InGeDaten
+                    })
+                    .SingleOrDefault()
+                    is { IsInGeActive: true, InGeDaten.BamfZulassungsstatus: -1 }
+                ;
+        }
+
+        public static Auftraege LoadAuftragData(Int32? AuftragID, Action<LoadAuftragSettings> Settings = null)
+        {
+            return Task.Run(async () => await LoadAuftragDataAsync(AuftragID, Settings)).GetAwaiter().GetResult();
+        }
+
+        public static async Task<Auftraege> LoadAuftragDataAsync(Int32? AuftragID, Action<LoadAuftragSettings> SettingsBuilder = null)
+        {
+            var Settings = new LoadAuftragSettings();
+            SettingsBuilder?.Invoke(Settings);
+
+            Auftraege Auftrag;
+
+            await using (QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadAuftragDataAsync)))
+            {
+                // Throws if no order has this id, including when the id is null.
+                Auftrag = await db.Auftraege.SingleAsync(x => x.ID == AuftragID);
+
+                // Setting _laden_ marks which child collections are to be loaded. Goals and focus
+                // areas are both reached through the target group strategies, so either setting
+                // marks the strategies too.
+                if (Settings.LoadZiele || Settings.LoadFöSchwerpunkte)
+                    Auftrag.ZielgruppenStrategien.ForEach(x =>
+                    {
+                        x._laden_ = true;
+                        if (Settings.LoadZiele)
+                            x.Ziele.ForEach(y => y._laden_ = true);
+                        if (Settings.LoadFöSchwerpunkte)
+                            x.Foerderschwerpunkte.ForEach(y => y._laden_ = true);
+                    });
+
+                // The address setting implies loading the sites. AufDetails adds their address
+                // details.
+                if (Settings.LoadDurchführungsorte || Settings.LoadDurchführungsorteWithAdresses)
+                    Auftrag.Durchführungsorte.ForEach(x =>
+                    {
+                        x._laden_ = true;
+
+                        x.AufDetails = Settings.LoadDurchführungsorteWithAdresses;
+                    });
+
+                // A missing site id becomes 0, so the query below always has a key. SingleAsync
+                // throws if no address with that id exists.
+                Auftrag.StandortID ??= 0;
+                Auftrag.Standort ??= await db.FirmenAdressen
+                    .Include(x => x.Detail)
+                    .SingleAsync(x => x.ID == Auftrag.StandortID);
+
+                if (Auftrag.Standort == null) Auftrag.Standort = FirmenAdressenManager.NewAddress(Auftrag.StandortID.Value, AddressType.Firma);
+
+                // Only goals and focus areas that are not deleted are collected from all
+                // strategies into flat lists on the order.
+                Auftrag.Ziele = Auftrag.ZielgruppenStrategien
+                    .SelectMany(x => x.Ziele)
+                    .Where(x => !x.TechDaten.Geloescht)
+                    .ToList();
+
+                Auftrag.Foerderschwerpunkte = Auftrag.ZielgruppenStrategien
+                    .SelectMany(x => x.Foerderschwerpunkte)
+                    .Where(x => !x.TechDaten.Geloescht)
+                    .ToList();
+
+
+
+                // Products, addresses and cost bearers are each read once in full. The positions
+                // are then wired in memory rather than by one query per position.
+                var Produkte = await db.Produkte
+                    .Include(x => x.FörderungsartProdukt)
+                    .Include(x => x.Einzelfallkalkulation)
+                    .ToArrayAsync();
+
+                var FirmenAdressen = await db.FirmenAdressen
+                    .Include(x => x.Detail)
+                    .ToArrayAsync();
+
+                var Kostenträger = await db.Kostentraeger
+                    .ToArrayAsync();
+
+                Auftrag.Verwendungsnachweis.AusgabenJahre.ForEach(Jahr =>
+                {
+                    Jahr.Positionen.ForEach(Position => WireData(Position));
+                });
+
+                Auftrag.Portalkonto.Haushaltsjahre.ForEach(Jahr =>
+                {
+                    Jahr.Buchungsstellen.ForEach(Stelle =>
+                    {
+                        Stelle.Ausgaben.Positionen.ForEach(Position => WireData(Position));
+                    });
+                });
+
+                // Links a budget position to its product, cost bearer and address by id.
+                // SingleOrDefault throws if an id occurs twice. Positions with an unknown id keep
+                // their current values.
+                void WireData(AUI_BasePosition Position)
+                {
+                    var Produkt = Produkte.SingleOrDefault(x => x.ID == Position.ProduktID);
+
+                    if (Produkt != null)
+                    {
+                        Position.Produkt = Produkt;
+                        Position.TraegerID = Produkt.TraegerID;
+                        Position.KostenTraeger = Kostenträger.SingleOrDefault(x => x.ID == Position.TraegerID);
+                        // A product without a matching cost bearer gives an empty bearer name
+                        // rather than null.
+                        Position.TraegerName = Position.KostenTraeger?.Name ?? String.Empty;
+                    }
+
+                    var Adresse = FirmenAdressen.SingleOrDefault(x => x.ID == Position.AdresseID);
+
+                    if (Adresse != null)
+                    {
+                        Position.Adresse = Adresse;
+                        Position.Adressname = Adresse.Name;
+                    }
+                }
+            } // using
+
+            // These run after the context is disposed. AcceptChangesAsync takes the loaded state
+            // as the unchanged baseline.
+            Auftrag.IsNew = false;
+
+            await Auftrag.AcceptChangesAsync();
+
+            return Auftrag;
+        }
+
+        #region AsAflex
+
+        /// <summary>
+        /// Splits a period into numbered evaluation years starting at Von. Every year but the last
+        /// is built from its start alone, and the last ends at Bis 23:59:59. Example: Von
+        /// 2024-03-01, Bis 2026-01-15 gives year 1 from 2024-03-01, then year 2 from 2025-03-01 to
+        /// 2026-01-15 23:59:59.
+        /// </summary>
+        public static EvaluationYearModel[] GetMaßnahmejahre(ZeitraumType zeitraum)
+        {
+            DateTime
+                Start = zeitraum.Von ?? DateTime.MinValue,
+                Ende = zeitraum.Bis ?? DateTime.MaxValue;
+
+            List<EvaluationYearModel> Data = [];
+
+            Int32 Counter = 1;
+
+            // The do-while always yields at least one year, even when Von is not before Bis.
+            do
+            {
+                // The next anniversary lies past Bis, so this is the last year and it is cut off
+                // at the end of Bis.
+                if (Start.AddYears(1) > Ende)
+                    Data.Add(new EvaluationYearModel(Counter, Start, Ende.AddDays(1).AddSeconds(-1)));
+                else
+                    Data.Add(new EvaluationYearModel(Counter, Start));
+
+                Start = Start.AddYears(1);
+                Counter++;
+            } while (Start < Ende);
+
+            return Data.ToArray();
+        }
+        #endregion
+
+        #region Enhanced
+        public static AuftraegeEnhancedProperties GetEnhancedProperties(Int32 AuftragId)
+        {
+            using (QlDataContext db = ConnectionManager.NewDataContext(nameof(GetEnhancedProperties)))
+            {
+                var e = db
+                    .Auftraege
+                    .AsNoTracking()
+                    .Single(x => x.ID == AuftragId);
+
+                return GetEnhancedProperties(e);
+            }
+        }
+
+        public static async Task<AuftraegeEnhancedProperties> GetEnhancedPropertiesAsync(Int32 AuftragId)
+        {
+            QlDataContext db = ConnectionManager
+                .NewDataContext(nameof(GetEnhancedPropertiesAsync));
+
+            await using (db)
+            {
+                Auftraege Auftrag = await db
+                    .Auftraege
+                    .AsNoTracking()
+                    .SingleAsync(x => x.ID == AuftragId);
+
+                return GetEnhancedProperties(Auftrag);
+            }
+        }
+
+        public static AuftraegeEnhancedProperties GetEnhancedProperties(Auftraege Auftrag)
+        {
+            return PropertyManager.Instance.Deserialize<AuftraegeEnhancedProperties>(Auftrag);
+        }
+
+        public static String GetEnhancedProperties(AuftraegeEnhancedProperties Properties)
+        {
+            return PropertyManager.Instance.Serialize(Properties);
+        }
+
+        public static void SetEnhancedProperties(Auftraege Auftrag, AuftraegeEnhancedProperties Properties)
+        {
+            var NewValue = GetEnhancedProperties(Properties);
+
+            // The property is only assigned when the serialized text differs, so an identical
+            // value leaves the entity untouched.
+            if (String.CompareOrdinal(Auftrag.Eigenschaften, NewValue) != 0)
+            {
+                Auftrag.Eigenschaften = NewValue;
+            }
+        }
+        #endregion
+
+        public static async Task<KompetenzModel[]> LoadKompetenzenAsync(Int32? auftragId)
+        {
+            QlDataContext db = ConnectionManager
+                .NewDataContext(nameof(LoadKompetenzenAsync));
+
+            AuftraegeTypen
+                typen;
+
+            KompetenzModel[] kompetenzen;
+
+            await using (db)
+            {
+                // An order's own competences are used only when its configuration asks for them.
+                // Otherwise the client-wide list for the order type is loaded.
+                Boolean useAuftragskompetenzen = auftragId.HasValue &&
+                                                 await db
+                                                     .AuftraegeKonfig
+                                                     .AsNoTracking()
+                                                     .AnyAsync(x => x.AuftragID == auftragId && x.UseOwnKompetenzen);
+
+                typen = auftragId.HasValue
+                    ? await db
+                        .Auftraege
+                        .AsNoTracking()
+                        .Where(x => x.ID == auftragId)
+                        .Select(x => x.Typ)
+                        .SingleAsync()
+                    : null;
+
+                // Without an order id the type falls back to 99, the same value used for unknown
+                // type names.
+                Auftragstyp typ = typen == null
+                    ? (Auftragstyp)99
+                    : GetAuftragstyp(typen);
+
+                if (useAuftragskompetenzen)
+                    kompetenzen = (await db
+                        .AufträgeKompetenzen
+                        .AsNoTracking()
+                        .Include(nameof(AufträgeKompetenzen.Kompetenz))
+                        .Where(x => x.AuftragID == auftragId && x.Einträge && !x.TechDaten.Geloescht)
+                        .OrderBy(x => x.Reihenfolge)
+                        .ToArrayAsync())
+                        .Select(x => new KompetenzModel(x, typ))
+                        .ToArray();
+                else
+                    kompetenzen = await ClientManager.LoadKompetenzenAsync(typ);
+
+                return kompetenzen;
+            } // using
+        }
+
+        public static FirmenAdressen GetDurchführungsort(Auftraege Auftrag, DateTime ReferenceDate, Boolean silent = false)
+        {
+            if (Auftrag == null)
+            {
+                if (silent)
+                    return null;
+
+                throw new ArgumentNullException(nameof(Auftrag));
+            }
+
+            // The order's own site gets a null key. In descending order a null key sorts last, so
+            // it is only chosen when no dated site applies. It always passes the filter, so First
+            // never runs on an empty sequence.
+            return new[] { new KeyValuePair<DateTime?, FirmenAdressen>(null, Auftrag.Standort) }
+                .Concat(
+                    Auftrag.Durchführungsorte
+                        .Where(o => !o.TechDaten.Geloescht)
+                        .Select(x => new KeyValuePair<DateTime?, FirmenAdressen>(x.Gültigkeitszeitraum.Von.GetValueOrDefault(), x.Standort))
+                )
+                .OrderByDescending(o => o.Key)
+                .Where(x => (x.Key.HasValue && x.Key.Value.Date <= ReferenceDate.Date) || !x.Key.HasValue)
+                .First().Value;
+        }
+
+        public static String GetKursortNr(Auftraege Auftrag, DateTime ReferenceDate)
+        {
+            // The filter field id is looked up once and kept for the whole process. A value of 0
+            // means no such field exists, and later calls then skip the lookup.
+            if (!MerkmalId.HasValue)
+            {
+                using (QlDataContext db = ConnectionManager
+                           .NewDataContext(nameof(GetKursortNr)))
+                    MerkmalId = db
+                        .Filterfelder
+                        .Where(x =>
+                            (x.MandantID == null || x.MandantID.Value == IdentityManager.ClientId) &&
+                            (x.Feldname.ToLower() == "bamfkursortkennung") &&
+                            (!x.TechDaten.Geloescht) &&
+                            (x.IstFirmenAdressfilter))
+                        .Select(x => x.ID)
+                        .FirstOrDefault();
+
+                if (!MerkmalId.HasValue)
+                    MerkmalId = 0;
+            }
+
+            // Without the filter field, the course site number always comes from the reference
+            // number.
+            if (MerkmalId.GetValueOrDefault(0) != 0)
+            {
+                var StandortIds = Auftrag
+                    .Durchführungsorte
+                    .Select(x => x.StandortID)
+                    .Concat(
+                        new[]
+                        {
+                            Auftrag.StandortID ?? -1
+                        }
+                    )
+                    .Distinct()
+                    .ToArray();
+
+                Dictionary<Int32, String> Kursorte = new Dictionary<int, string>();
+
+                // Dictionary.Add throws if the same address carries the filter field twice.
+                GetDurchführungsort(Auftrag, ReferenceDate)?
+                    .FilterfelderAdressen
+                    .Where(x => (x.FilterfeldID == MerkmalId.Value) && StandortIds.Contains(x.AdresseID))
+                    .ToArray()
+                    .ForEach(x => Kursorte.Add(x.AdresseID, x.Eintrag));
+
+                // Only the site valid on the reference date counts. If it has no entry, the
+                // reference number is used instead.
+                if (Kursorte.Any() && Kursorte.TryGetValue(GetDurchführungsort(Auftrag, ReferenceDate).ID, out String Kursort))
+                    return Kursort;
+            }
+
+
+            return MainModule.GetReferenzNr(RefNrArten.KursortNr, Auftrag);
+        }
+
+        public static async Task<Lehrpläne> GetLehrplanAsync(Int32? AuftragID)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetLehrplanAsync));
+
+            await using (db)
+            {
+                if (AuftragID.HasValue)
+                {
+                    Unterrichte Auftragskurs = await db.Unterrichte
+                        .SingleOrDefaultAsync(d => d.AuftragID.HasValue && d.AuftragID.Value == AuftragID.Value);
+
+                    if (Auftragskurs?.LehrplanID != null)
+                    {
+                        Lehrpläne Lehrplan = await db.Lehrpläne
+                            .SingleAsync(d => d.ID == Auftragskurs.LehrplanID);
+
+                        LehrpläneInhalte[] Inhalte = await db.LehrpläneInhalte
+                            .Where(d => d.LehrplanID == Lehrplan.ID && Auftragskurs.LehrplanID == Lehrplan.ID &&
+                                        !d.TechDaten.Geloescht)
+                            .ToArrayAsync();
+
+                        return Lehrplan;
+                    }
+                }
+
+                return null;
+            } // using
+        }
+
+        public static async Task<UnterrichteInhalte[]> GetUnterrichteInhalteAsync(Int32? AuftragID)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetUnterrichteInhalteAsync));
+
+            await using (db)
+            {
+                if (AuftragID.HasValue)
+                {
+                    Unterrichte Auftragskurs = await db
+                        .Unterrichte
+                        .SingleOrDefaultAsync(d => d.AuftragID.HasValue && d.AuftragID.Value == AuftragID.Value);
+
+                    if (Auftragskurs == null) return null;
+                    return await db.UnterrichteInhalte.Where(d => d.UnterrichtID == Auftragskurs.ID && !d.TechDaten.Geloescht).ToArrayAsync();
+                }
+
+                return null;
+            } // using
+        }
+
+        /// <summary>
+        /// The periods are checked in memory after loading, so every order entry is fetched first.
+        /// </summary>
+        internal static async Task<IEnumerable<Int32>> GetTnIds(Int32 AuftragID, DateTime ReferenceDate)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetTnIds));
+
+            await using (db)
+                return (await db
+                        .Teilnahmeverlauf
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false)
+                        .Select(x => new
+                        {
+                            x.ID,
+                            x.Zeitraum
+                        })
+                        .ToArrayAsync())
+                    .Where(x =>
+                        x.Zeitraum.Contains(ReferenceDate))
+                    .Select(x => x.ID)
+                    .ToArray()
+                    ;
+        }
+
+        /// <summary>
+        /// Keeps entries whose status is listed and whose period overlaps the given period. An
+        /// empty status list yields none.
+        /// </summary>
+        internal static async Task<IEnumerable<Int32>> GetTnIds(Int32 AuftragID, ZeitraumType ReferenceDate, Teilnahmestatus[] Status)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetTnIds));
+
+            await using (db)
+                return (await db
+                        .Teilnahmeverlauf
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false)
+                        .Select(x => new
+                        {
+                            x.ID,
+                            x.Zeitraum,
+                            x.Status
+                        })
+                        .ToArrayAsync())
+                    .Where(x =>
+                        Status.Contains((Teilnahmestatus)x.Status) &&
+                        ReferenceDate.Intersect(x.Zeitraum))
+                    .Select(x => x.ID)
+                    .ToArray()
+                    ;
+        }
+
+        internal static async Task<IEnumerable<Int32>> GetTnIds(Auftraege Auftrag)
+        {
+            return await GetTnIds(Auftrag.ID);
+        }
+
+        internal static async Task<IEnumerable<Int32>> GetTnIds(Int32 AuftragID)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetTnIds));
+
+            await using (db)
+                return
+                    await db
+                        .Teilnahmeverlauf
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID.HasValue && (x.AuftragID.Value == AuftragID) && x.TechDaten.Geloescht == false)
+                        .Select(x => x.ID)
+                        .ToArrayAsync()
+                    ;
+        }
+
+        internal static async Task<Int32?> GetCurrentStandortAddressId(Int32 AuftragID, DateTime? referenceDate = null)
+        {
+            QlDataContext db = ConnectionManager.NewDataContext(nameof(GetCurrentStandortAddressId));
+
+            await using (db)
+            {
+                referenceDate ??= DateTime.Now.Date;
+
+                // Takes the newest site that is not deleted and is valid on or before the
+                // reference date, which defaults to today.
+                Int32[] ids = await db
+                        .AuftraegeDurchführungsorte
+                        .Where(x =>
+                            x.AuftragID == AuftragID &&
+                            (x.TechDaten.Geloescht == false) &&
+                            (x.Gültigkeitszeitraum.Von!.Value <= referenceDate)
+                        )
+                        .OrderByDescending(x => x.Gültigkeitszeitraum.Von!.Value)
+                        .Select(x => x.StandortID)
+                        .ToArrayAsync()
+                    ;
+
+                if (ids.Any())
+                    return ids.First();
+
+                // With no dated site, the order's own site id is returned. It may be null, and
+                // SingleAsync throws if the order is missing.
+                return await db
+                    .Auftraege
+                    .Where(x => x.ID == AuftragID)
+                    .Select(x => x.StandortID)
+                    .SingleAsync()
+                    ;
+            } // using
+        }
+
+        internal static void ArchiveAuftrag(Auftraege Auftrag, QlDataContext db, Boolean Reverse)
+        {
+            // The order must be tracked by this context, or SaveChanges would not write the
+            // archive flags.
+            if (!db.IsInContext(Auftrag)) throw new InvalidOperationException("Auftrag is not in context of given DbContext.");
+
+            // The lock stops other threads sharing this context from saving at the same time.
+            lock (db)
+            {
+                Auftrag.TechDaten.Archiviert = !Reverse;
+                // Restoring clears both date and user. Archiving stamps the current time and user
+                // acronym.
+                if (Reverse)
+                {
+                    Auftrag.TechDaten.ArchiviertDatum = null;
+                    Auftrag.TechDaten.ArchiviertUser = null;
+                }
+                else
+                {
+                    Auftrag.TechDaten.ArchiviertDatum = DateTime.Now;
+                    Auftrag.TechDaten.ArchiviertUser = MainModule.ActUser.Acronym;
+                }
+
+                try
+                {
+                    db.SaveChanges();
+                }
+                catch (Exception)
+                {
+                    throw;
+                }
+            }
+
+            // The pages and the participant filter are only marked for reload after a successful
+            // save. A failed save throws before reaching here.
+            BasePage.MustReload(typeof(AuftraegePage));
+            BasePage.MustReload(typeof(TeilnehmerPage));
+            TeilnehmerFilter.Refresh();
+            return;
+        }
+
+        internal static Auftragstyp GetOrderTypeEnum(String OrderTypeShortname)
+        {
+            // The short name is matched against the enum names, ignoring case. An empty name or
+            // one with no match gives 99.
+            if (!String.IsNullOrWhiteSpace(OrderTypeShortname))
+                foreach (String s in Enum.GetNames(typeof(Auftragstyp)))
+                    if (String.Compare(s, OrderTypeShortname, StringComparison.OrdinalIgnoreCase) == 0)
+                        return (Auftragstyp)Enum.Parse(typeof(Auftragstyp), s);
+
+            return (Auftragstyp)99;
+        }
+
+        internal static Auftragstyp GetAuftragstyp(AuftraegeTypen type)
+        {
+            String s = type.Kuerzel;
+
+            // BaE splits into BaE1 when the short name contains "integrativ" and BaE2 otherwise.
+            if (String.Compare("BaE", s, StringComparison.OrdinalIgnoreCase) == 0)
+            {
+                s += (type.Kurzname.ContainsString("integrativ") ? "1" : "2");
+            }
+
+            return GetOrderTypeEnum(s);
+        }
+
+        internal static async Task<Auftragstyp> GetAuftragstypAsync(Int32 auftragId)
+        {
+            QlDataContext db = ConnectionManager
+                .NewDataContext(nameof(GetAuftragstypAsync));
+
+            await using (db)
+            {
+                var auftrag = await db
+                    .Auftraege
+                    .Include(nameof(Auftraege.Typ))
+                    .AsNoTracking()
+                    .SingleAsync(x => x.ID == auftragId);
+
+                Auftragstyp exactTyp = GetAuftragstyp(auftrag.Typ);
+
+                return exactTyp;
+            } // using
+        }
+
+        public static Boolean IsAuftragstyp(AuftraegeTypen typ, params Auftragstyp[] projectTypeValues)
+        {
+            return projectTypeValues
+                .Contains(GetAuftragstyp(typ));
+        }
+
+        internal static Boolean GetIsLbrActive(Int32 OrderId)
+        {
+            using (QlDataContext db = ConnectionManager
+                       .NewDataContext(nameof(GetIsLbrActive)))
+                return
+                    db
+                        .AuftraegeKonfig
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID == OrderId)
+                        .Select(x => x.IsLbrActive)
+                        .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// ToDictionaryAsync throws if one order has more than one configuration row. Orders
+        /// without a row are simply absent from the result.
+        /// </summary>
+        internal static async Task<Dictionary<Int32, Boolean>> GetLbrStatesAsync(params IEnumerable<Int32> orderIds)
+        {
+            QlDataContext db = ConnectionManager
+                .NewDataContext(nameof(GetLbrStatesAsync));
+
+            await using (db)
+                return await db
+                    .AuftraegeKonfig
+                    .AsNoTracking()
+                    .Where(x => orderIds.Contains(x.AuftragID))
+                    .ToDictionaryAsync(
+                        x => x.AuftragID,
+                        x => x.IsLbrActive
+                    )
+                    ;
+        }
+
+        /// <summary>
+        /// An order without a configuration row, or with a null flag, counts as not active.
+        /// </summary>
+        internal static Boolean GetIsEmawActive(Int32 OrderId)
+        {
+            using (QlDataContext db = ConnectionManager
+                       .NewDataContext(nameof(GetIsEmawActive)))
+                return IsEmawActiveQuery(db, OrderId).FirstOrDefault() ?? false;
+        }
+
+        internal static async Task<Boolean> GetIsEmawActiveAsync(Int32 OrderId)
+        {
+            QlDataContext db = ConnectionManager
+                .NewDataContext(nameof(GetIsEmawActiveAsync));
+
+            await using (db)
+                return await IsEmawActiveQuery(db, OrderId).FirstOrDefaultAsync() ??
+                       false;
+        }
+        private static IQueryable<Boolean?> IsEmawActiveQuery(QlDataContext db, Int32 OrderId) =>
+            db
+                .AuftraegeKonfig
+                .AsNoTracking()
+                .Where(x => x.AuftragID == OrderId)
+                .Select(x => x.IsEmawActive);
+
+        internal static Boolean GetIsInGeActive(Int32 OrderId)
+        {
+            using (QlDataContext db = ConnectionManager
+                       .NewDataContext(nameof(GetIsInGeActive)))
+                return
+                    db
+                        .AuftraegeKonfig
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID == OrderId)
+                        .Select(x => x.IsInGeActive)
+                        .FirstOrDefault() ??
+                    false;
+        }
+
+        internal static Boolean GetIsKursnetActive(Int32 OrderId)
+        {
+            using (QlDataContext db = ConnectionManager
+                       .NewDataContext(nameof(GetIsKursnetActive)))
+                return
+                    db
+                        .AuftraegeKonfig
+                        .AsNoTracking()
+                        .Where(x => x.AuftragID == OrderId)
+                        .Select(x => x.IsKursNetActive)
+                        .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns null when no order has this id. The result is not tracked by any context.
+        /// </summary>
+        public static Auftraege GetSimpleDataObject(Int32 OrderId)
+        {
+            using (QlDataContext db = ConnectionManager
+                       .NewDataContext(nameof(GetSimpleDataObject)))
+                return
+                    db
+                        .Auftraege
+                        .AsNoTracking()
+                        .Where(x => x.ID == OrderId)
+                        .FirstOrDefault();
+        }
+
+        public static Auftragstyp GetAuftragstyp(Auftrag.AuftragstypViewModel auftragTyp)
+        {
+            return AufträgeManager.GetAuftragstyp(auftragTyp.OriginalItem);
+        }
+
+        /// <summary>
+        /// Lists the order types counted as Bvb. Every other type gives false.
+        /// </summary>
+        public static Boolean IsBvb(Auftragstyp typ)
+        {
+            switch (typ)
+            {
+                case Auftragstyp.FbjA:
+                case Auftragstyp.FbjU:
+                case Auftragstyp.AvAHS:
+                case Auftragstyp.BvbAbH:
+                case Auftragstyp.BvbPV:
+                case Auftragstyp.ReBUG:
+                case Auftragstyp.ReBK:
+                case Auftragstyp.ReHuH:
+                case Auftragstyp.RewT:
+                    return true;
+            }
+            return false;
+        }
+
+        public static Boolean IsBae(Auftragstyp typ)
+        {
+            if (typ == Auftragstyp.BaE || typ == Auftragstyp.BaE1 || typ == Auftragstyp.BaE2)
+            {
+                return true;
+            }
+            return false;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,25 @@
+using DevExpress.Mvvm;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.Managers.Data.Abschnitt;
+using Priletra.life.Managers.Data.Dokumentation;
+using Priletra.life.Managers.Data.Person;
+
+namespace Priletra.life.Managers.Data;
+
+public class DataManagerProviderFactory
+{
+    /// <summary>
+    /// Any value without its own case, including Default, gets an EmptyDataManagerContext instead
+    /// of an exception.
+    /// </summary>
+    public IDataManagerContext Create(DataManagerTypes type, Func<IDialogService> dlgService)
+    {
+        return type switch
+        {
+            DataManagerTypes.Personen => new PersonenDataManagerContext(dlgService),
+            DataManagerTypes.Dokumentationen => new DokumentationDataManagerContext(dlgService),
+            DataManagerTypes.Abschnitte => new AbschnitteDataManagerContext(dlgService),
+            _ => new EmptyDataManagerContext()
+        };
+    }
+}

@@ -1,0 +1,3 @@
+namespace Priletra.life.Managers.Info;
+
+public class InfoMessage : MessageBase;

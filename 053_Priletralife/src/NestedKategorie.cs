@@ -1,0 +1,15 @@
+using Priletra.life.data.Model;
+using System;
+using System.Collections.Generic;
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// Groups teaching-material items under one category name for display.
+    /// </summary>
+    public class NestedKategorie
+    {
+        public String Kategorie { get; set; }
+        public List<ExtendedLehrmittel> ExtendedLehrmittel { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Priletra.life.Options;
+
+/// <summary>
+/// Interaktionslogik für MarkierungenEditView.xaml
+/// </summary>
+public partial class MarkierungenEditView : UserControl
+{
+    /// <summary>
+    /// DataContext is inherited from the host that shows this edit form.
+    /// </summary>
+    public MarkierungenEditView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Linq;
+using Priletra.life.Content.Personen.Teilnahme;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Pages.Teilnehmer.TnVerlauf.Wizards;
+using Priletra.life.data.Persistence;
+using Priletra.life.Operations.TNRollbackEvents;
+using DevExpress.Mvvm;
+using Raldero.Types.Enums;
+using Priletra.life.data.Queries;
+using Microsoft.EntityFrameworkCore;
+
+namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
+{
+    internal partial class WizardOperations
+    {
+        private sealed partial class gvl
+        {
+            internal void bbsa()
+            {
+                // Without an active measure, the current user becomes the supervisor. Otherwise it
+                // is the first internal responsibility of kind 1, or the default value if there is
+                // none. A missing gender is stored as Unbekannt.
+                TnEditObj = new TnEditModel
+                {
+                    AlteTNV = bbrv.AktiveMaßnahme,
+                    AlteTNVStufe = bbrv.AktiveStufe,
+                    AlteAuftragsStufe = bbrv.AktAuftragsStufe,
+                    Geschlecht = (Raldero.Types.Enums.Geschlecht)(bbrv.Tn.Geschlecht ?? (int)Raldero.Types.Enums.Geschlecht.Unbekannt),
+                    NeueWerte = new NeueWerte
+                    {
+                        BetreuerID = bbrv.AktiveMaßnahme != null
+                            ? bbrv.AktiveMaßnahme.Zustaendigkeiten
+                                .Where(b => b.Zustaendigkeit != null && b.Zustaendigkeit.IstIntern && b.Zustaendigkeit.InternArt == 1)
+                                .Select(b => b.MitarbeiterID).FirstOrDefault()
+                            : MainModule.ActUser.UserId,
+                    },
+                    IsWaiting = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.Status == (int)Massnahmestatus.WARTET,
+                    IsAgh = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.EmawAktiv
+                        && bbrv.db.AuftraegeTypen.Where(ed => ed.Kuerzel.StartsWith("AGH") && ed.ID == bbrv.AktiveMaßnahme.Auftrag.TypID).Any(),
+                    IsAsa = AsaPhase1,
+                    IsAsaPhaseI = AsaPhase1Running,
+                    HasAghAbrechnung = bbrv.AktiveMaßnahme != null
+                        && bbrv.db.AghAbrechnungenTn.Any(x => x.TeilnahmeverlaufID == bbrv.AktiveMaßnahme.ID
+                            && x.TechDaten.Geloescht == false && x.Abrechnung.TechDaten.Geloescht == false),
+                    Ergebnis = Ergebnis,
+                    VerwendetStufen = bbrv.AktiveMaßnahme?.Auftrag != null && bbrv.AktiveMaßnahme.Auftrag.VerwendetStufen,
+                    Stufen = bbrv.AktiveMaßnahme?.Auftrag != null && bbrv.AktiveMaßnahme.Auftrag.VerwendetStufen
+                        ? TnStufen
+                            .Where(stufe => !stufe.ID.HasValue)
+                            .Select(stufe => new AuftragAbschnittModel
+                            {
+                                ID = stufe.AuftragsStufeID,
+                                Bezeichnung = stufe.Bezeichnung.Substring(0, stufe.Bezeichnung.Length - 6),
+                            })
+                            .ToArray()
+                            : null,
+                    Standorte = bbrv.Tn == null
+                        ? null
+                        : bbrv.db.FirmenAdressen
+                            .AsNoTracking()
+                            .Where(standort => standort.FirmaId == bbrv.MandantID &&
+                                                    standort.TechDaten.Geloescht == false)
+                            .OrderBy(standort => standort.Anzeigename)
+                            .Select(standort => new StandortModel
+                            {
+                                ID = standort.ID,
+                                Anzeigename = standort.Anzeigename,
+                                Anschrift = standort.Anschrift
+                            })
+                            .ToArray(),
+                    VorMassnahmen = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, false),
+                    VorMassnahmenInkl = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, true, false),
+                    DokuMassnahmen = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
+                    DokuMassnahmenChange = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
+                    Teilnahmeverläufe = bbrv.TVerläufe.Select(WizardOperations.gud.bbcn.bbmt).ToArray()
+                };
+
+                // Needs to run after the initializer, because it reads IsAgh set there. A measure
+                // counted as AGH is never treated as electronic exchange.
+                TnEditObj.IsEmaw =
+                    bbrv.AktiveMaßnahme != null
+                    && bbrv.AktiveMaßnahme.EmawAktiv
+                    && !TnEditObj.IsAgh
+                    && bbrv.AuftragEmawDaten?.EmawAktiv == true;
+                // Needs to run after IsEmaw. Automatic sending only applies where electronic
+                // exchange applies.
+                TnEditObj.IsAutoAw =
+                    TnEditObj.IsEmaw
+                    && bbrv.AuftragEmawDaten?.AutoSendAW == true;
+                // AktiveMaßnahme is non-null here because IsAgh already requires it. Profi mode
+                // skips the check that the funding period has not yet ended. An open end date
+                // counts as still running.
+                TnEditObj.NeedsAGHAustritt =
+                    TnEditObj.IsAgh
+                    && (bbrv.bbrn.IsInProfiMode
+                        || bbrv.AktiveMaßnahme.FoerderZeitraum.Bis == null
+                        || DateTime.Now < bbrv.AktiveMaßnahme.FoerderZeitraum.Bis)
+                    && emdata != null && emdata.ZusageAA.Erledigt
+                    && !emdata.AustrittBestätigung.Erledigt
+                    && !emdata.AustrittVorzeitigTräger.ID.HasValue
+                    && !emdata.NichtantrittBestätigung.Erledigt
+                    && !emdata.NichtantrittTräger.ID.HasValue;
+                // In profi mode this is true for any active measure with electronic exchange,
+                // whatever emdata holds. Otherwise it applies after a completed contact
+                // registration with no reply or registration yet, or, for AGH only, after a
+                // completed registration with neither acceptance nor rejection from the provider.
+                TnEditObj.NeedsRueckmeldungKontakt =
+                    bbrv.AktiveMaßnahme != null
+                    && bbrv.AktiveMaßnahme.EmawAktiv
+                    && (bbrv.bbrn.IsInProfiMode
+                        || emdata is not null
+                            && (emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue && !emdata.Anmeldung.ID.HasValue
+                                || emdata.Anmeldung.Erledigt && !emdata.ZusageTräger.ID.HasValue && !emdata.AbsageTräger.ID.HasValue
+                                    && TnEditObj.IsAgh));
+                // Unlike NeedsRueckmeldungKontakt, this is never true for AGH outside profi mode.
+                TnEditObj.CanSendRueckmeldungKontakt =
+                    bbrv.AktiveMaßnahme != null
+                    && bbrv.AktiveMaßnahme.EmawAktiv
+                    && (bbrv.bbrn.IsInProfiMode
+                        || emdata is not null
+                            && emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue
+                            && !TnEditObj.IsAgh);
+                TnEditObj.NeedsEintrittNichtAntritt =
+                    bbrv.AktiveMaßnahme != null
+                    && bbrv.AktiveMaßnahme.EmawAktiv
+                    && (bbrv.bbrn.IsInProfiMode
+                        || emdata is not null
+                            && emdata.Anmeldung.Erledigt
+                            && !emdata.Eintritt.ID.HasValue
+                            && !TnEditObj.IsAgh);
+
+                // For ASA, the stage with code "AP" comes first, then stages that have an ID
+                // before those without one, because false sorts before true.
+                TnEditObj.StufenwechselStufen =
+                    TnEditObj.IsAsa
+                    ? TnStufen.OrderByDescending(x => x.Kürzel == "AP").ThenBy(x => !x.ID.HasValue).ToArray()
+                    : TnStufen;
+                // The ordering key comes from bbrr, highest first, and ties go to the earliest
+                // start date. The result is null when there are no stages.
+                TnEditObj.NeueStufe = TnEditObj.StufenwechselStufen
+                    .OrderByDescending(bbrv.bbrr)
+                    .ThenBy(x => x.Zeitraum.Von)
+                    .FirstOrDefault();
+
+                // The wizard shares the caller's database context, so it works on the same tracked
+                // entities.
+                dlg = new TnMassnahmeWizardWindow
+                {
+                    DataContext = TnEditObj,
+                    db = bbrv.db,
+                };           
+                // The start page has to be chosen before the dialog is shown.
+                dlg.EvaluateStartPage(bbrv.bbrn.StartMode, bbrv.bbrn.SendCorrection);
+                // A null dialog result is treated as cancelled.
+                Result = dlg.ShowDialog(false) ?? false;
+                // The edited model is read back from the dialog's DataContext, not from the object
+                // passed in.
+                TnEditObj = (TnEditModel)((FrameworkElement)dlg).DataContext;
+            }
+        }
+
+        private sealed class gvm
+        {
+            public List<int> aufträge;
+            public WizardOperations.gvl bbsb;
+        }
+
+        private sealed class gvn
+        {
+            public TnEditModel.StufenwechselStufe TnStufe;
+
+            internal bool bbsc(TnEditModel.StufenwechselStufe x)
+            {
+                // Matches only stages without their own ID that belong to the same order stage as
+                // TnStufe. TnStufe.AuftragsStufeID must have a value, or .Value throws.
+                return !x.ID.HasValue && x.AuftragsStufeID.HasValue && x.AuftragsStufeID.Value == TnStufe.AuftragsStufeID.Value;
+            }
+        }
+
+        private sealed class gvo
+        {
+            public int? asid;
+            public WizardOperations.gvm bbsd;
+        }
+
+        private sealed partial class gvp
+        {
+            public NeueWerte Neu;
+            public WizardOperations.gvl bbse;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Priletra.life.emaw;
+using System.Windows.Controls;
+
+namespace Priletra.life.Printing
+{
+    public partial class PrintDefinitionEditView : UserControl
+    {
+        /// <summary>
+        /// Markup-only view; its behaviour comes from bindings.
+        /// </summary>
+        public PrintDefinitionEditView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Runtime.CompilerServices;
+using Raldero.Types.Enums;
+
+namespace Priletra.life.Printing
+{
+	/// <summary>
+	/// Carries one print job's document and optional stored document id.
+	/// </summary>
+	public class PrintParameter
+	{
+		public PrintDocument Document;
+
+		public int? DocumentID;
+
+		/// <summary>
+		/// Starts false; handlers set it to stop the job.
+		/// </summary>
+		public bool IsCanceled;
+
+		public PrintParameter(PrintDocument Document, int? DocumentID)
+		{
+			this.Document = Document;
+			this.DocumentID = DocumentID;
+		}
+	}
+}

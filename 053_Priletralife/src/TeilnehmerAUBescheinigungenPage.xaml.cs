@@ -1,0 +1,552 @@
+using Microsoft.Win32;
+using Raldero.Components.Dialogs;
+using Priletra.life;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Data.Entity;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using Raldero.Types.Enums;
+using System.Data.SqlClient;
+using Raldero.Components.Helpers;
+using Raldero.Components.UI;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Resources;
+using seltania.controlsWPF;
+using Priletra.bamf;
+
+namespace Priletra.life
+{
+    public partial class TeilnehmerAUBescheinigungenPage : BasePage
+    {
+        private readonly AuBescheinigungenPageViewModel ViewModel;
+        private readonly EintragÜbernahmeViewModel ÜbernahmeViewModel;
+        /// <summary>
+        /// This library holds the scanned files. Each file is looked up under the root node by the
+        /// certificate's ID, see GetFile.
+        /// </summary>
+        private readonly OnlineDokumentenBibliothek AULibary = new("AUBlib", MainModule.DbConnectionString, "[intern] AUBecheinigungen_(AU-Bescheinigungen)", InterneBibliotheksarten.AUBescheinigungen);
+        private int LastTeilnehmerID = -1;
+
+        public TeilnehmerAUBescheinigungenPage()
+        {
+            InitializeComponent();
+
+            // Fenster werden hier verbunden
+            ÜbernahmeWindow.OkButtonClicked += ÜbernahmeWindow_OkButtonClicked;
+            ÜbernahmeWindow.CloseButtonClicked += ÜbernahmeWindow_CloseButtonClicked;
+            EditWindow.OkButtonClicked += EditWindows_OkButtonClicked;
+            EditWindow.CloseButtonClicked += EditWindows_CloseButtonClicked;
+
+            // ViewModels auslesen
+            ViewModel = (AuBescheinigungenPageViewModel)FindResource("ViewModel");
+            ÜbernahmeViewModel = (EintragÜbernahmeViewModel)FindResource("ÜbernahmeViewModel");
+
+            // The takeover view model shares the page's db context, so entries and service records
+            // it creates are written by this page's SaveData.
+            ÜbernahmeViewModel.DataContext = db;
+            ÜbernahmeViewModel.EditWindow = ÜbernahmeWindow;
+        }
+
+        /// <summary>
+        /// Gibt den Titel der aktuellen Seite zurück.
+        /// </summary>
+        /// <param name="Params">Seitenparameter</param>
+        /// <returns>Der Titel der Seite.</returns>
+        public static string getTitle(object[] Params)
+        {
+            return "AU-Bescheinigungen";
+        }
+
+        /// <summary>
+        /// Routed events to connect Controls and Code-Behind.
+        /// </summary>
+        public static RoutedCommand ÜbernahmeEntryCommand = new("Entry_Übernahme|Eintrag übernehmen|Ermöglicht die Übernahme in die Verlaufs- und Erfolgskontrolle.", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand AddCommand = new("AUBescheinigung_ADD|Bescheinigung anlegen|ermöglicht es eine neue Bescheinigung anzulegen", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand EditCommand = new("AUBescheinigung_EDIT|Bescheinigung bearbeiten|ermöglicht es eine Bescheinigung zu bearbeiten", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand DelCommand = new("AUBescheinigung_DEL|Bescheinigung entfernen|ermöglicht es eine Bescheinigung zu entfernen", typeof(TeilnehmerAUBescheinigungenPage));
+
+        public static RoutedCommand OpenCommand = new("AUFile_OPEN|Datei öffnen|ermöglicht es die hinterlegte AU-Bescheinigung mit dem Standardprogram von Windows zu öffnen", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand PrintCommand = new("AUFile_PRINT|Datei ausdrucken|ermöglicht es die hinterlegte AU-Bescheinigung mit dem Standardprogram von Windows auszudrucken", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand MailCommand = new("AUFile_Mail|Datei per E-Mail versenden|ermöglicht es die hinterlegte AU-Bescheinigung als E-Mail zu versenden", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand AddFileCommand = new("AUFile_ADD|Datei hinterlegen|ermöglicht es eine Datei als AU-Bescheinigung zu hinterlegen", typeof(TeilnehmerAUBescheinigungenPage));
+        public static RoutedCommand DelFileCommand = new("AUFile_DEL|Datei löschen|ermöglicht es die hinterlegte AU-Bescheinigung zu entfernen", typeof(TeilnehmerAUBescheinigungenPage));
+
+        /// <summary>
+        /// Übernimmt den ausgewählten Eintragsvorschlag.
+        /// </summary>
+        private void ÜbernahmeEntryCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel.SelectedBescheinigung != null && MainModule.ActMandant != null;
+        }
+
+        private void ÜbernahmeEntryCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var bescheinigung = ViewModel.SelectedBescheinigung;
+            // A certificate without a date still produces a note, with the placeholder "DATUM
+            // FEHLT" in place of the date.
+            var theEintragstext = $"Es wurde am {bescheinigung.AU.Datum?.ToShortDateString() ?? "DATUM FEHLT"} für den Zeitraum {bescheinigung.AU.Zeitraum} die Arbeitsunfähigkeit bescheinigt.";
+            var eintragsViewModel = new EintragViewModel (
+                    new EintraegeVerlaufsErfolgskontrolle
+                    {
+                        TeilnahmeverlaufID = bescheinigung.AU.TeilnahmeverlaufID,
+                        Datum = bescheinigung.AU.TechDaten.ErstelltDatum,
+                        Thema = "Teilnahmeunterbrechung",
+                        Eintrag = theEintragstext
+                    },
+                    ViewModel.Categories.OfType<EntryCategories>(),
+                    ViewModel.Responsibilities,
+                    null
+                    )
+            { 
+                ÜbernahmeArbeitszeiten = new ArbeitszeitenContainer(bescheinigung.AU.TeilnahmeverlaufID) 
+            };
+
+            ÜbernahmeViewModel.SelectedEntry = eintragsViewModel;
+            
+            // prüfen ob der Benutzer die Berechtigung besitzt, auf die Seite zugreifen zu dürfen.
+            if (!Navigator.RightManager.AllowSavePage(typeof(EintraegePage), ÜbernahmeViewModel.SelectedEntry.Eintragsart))
+            {
+                Msg.Show($"Berechtigungen", "Keine Berechtigung", $"Sie besitzen keine ausreichenden Berechtigungen, um den markierten Eintrag in die {ÜbernahmeViewModel.SelectedEntry.EintragsartString} zu übernehmen. Sie benötigen mindestens Schreibberechtigung im Programmbereich {ÜbernahmeViewModel.SelectedEntry.EintragsartString}.", MsgButtons.OK, MsgIcons.Warning, MsgResult.None);
+                ÜbernahmeViewModel.SelectedEntry = null;
+                return;
+            }
+
+            ÜbernahmeWindow.LoadParentsFrom(bescheinigung.AU.TeilnahmeverlaufID, bescheinigung.AU.ID);
+            ÜbernahmeWindow.Show(EditDialogWindow.EditModes.Add);
+        }
+
+        private void ÜbernahmeWindow_CloseButtonClicked(object sender, EditDialogWindow e)
+        {
+            // A linked service record that was created for this takeover and is still tracked by
+            // the context is removed, so closing the dialog leaves no orphaned record to be saved
+            // later.
+            if (ÜbernahmeViewModel.SelectedEntry?.IsNewLeistung == true)
+                if (ÜbernahmeViewModel.SelectedEntry?.LinkedLeistung?.DbEntry != null)
+                    if (db.IsInContext(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry))
+                        db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry);
+
+            if (ÜbernahmeViewModel?.SelectedEntry != null)
+            {
+                ÜbernahmeViewModel.SelectedEntry.LinkedLeistung = null;
+                ÜbernahmeViewModel.SelectedEntry.Refresh();
+            }
+        }
+
+        #region Page Rights
+        /// <summary>
+        /// Optional Routine um statische Funktion "get_Zuständigkeitart" zu überladen
+        /// </summary>
+        /// <value>Enum PageRightZuständigkeitart</value>
+        /// <returns>Gibt den Wert aus der Pagedefinition zurück</returns>
+        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
+        {
+            return PageRightZuständigkeitart.Gruppe;
+        }
+
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
+        {
+            return PageRightZuständigkeitart.Gruppe;
+        }
+        #endregion
+
+        /// <summary>
+        /// Neue Bescheinigung anlegen.
+        /// </summary>
+        private void AddCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var newItem = new AnwesenheitAUB()
+            {
+                TeilnahmeverlaufID = ActiveRegistration.ID,
+                KindKrank = false,
+                Erstbescheinigung = true,
+                Datum = DateTime.Now.Date
+            };
+
+            lock (db)
+            {
+                // The new item is not added to the Bescheinigungen list here, and AwAbgleich
+                // starts from the last attendance-sync choice stored in the app settings.
+                ViewModel.SelectedBescheinigung = new BescheinigungViewModel(ViewModel, newItem, ViewModel.Categories.OfType<EntryCategories>(), ViewModel.Responsibilities)
+                {
+                    AwAbgleich = App.Settings.LastAuBescheinigungAwSyncSetting
+                };
+
+                EditWindow.Show(EditDialogWindow.EditModes.Add);
+            }
+        }
+        private void AddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+
+        /// <summary>
+        /// AU Bescheinigung bearbeiten.
+        /// </summary>
+        private void EditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null;
+        }
+
+        private void DelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // Deletion depends on SelectedItems, not on SelectedBescheinigung, so it is enabled
+            // only when the multi-selection holds at least one row.
+            e.CanExecute = ViewModel != null && ViewModel.SelectedItems.Any();
+        }
+
+        // Datei-Behandlung.
+        private DirectoryEntryFile GetFile()
+        {
+            // Unsaved new certificates have no stable ID yet, so the lookup finds nothing and
+            // callers show the "not yet saved" message.
+            var auID = ViewModel.SelectedBescheinigung.AU.ID;
+            return AULibary.DirectoryRootTreeNode.GetFile(auID);
+        }
+
+        private void OpenCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var file = GetFile();
+            if (file != null)
+                file.Open();
+            else
+            {
+                // Reparaturabfrage, falls die Datei bei der letzten Bearbeitung nicht gespeichert wurde
+                using var db = ConnectionManager.NewDataContext("AUB-Reparieren", MainModule.DbConnectionString);
+                var auID = ViewModel.SelectedBescheinigung.AU.ID;
+                // Only live documents (Geloescht false) count, and only in the sick-leave category
+                // of the current client, so another client's file or a deleted scan is never
+                // reattached.
+                var scan = db.Dokumente
+                    .OfType<Dokumente>()
+                    .Where(scan => scan.LinkID == auID
+                        && scan.TechDaten.Geloescht == false
+                        && scan.Pfad.Dokumentkategorien.KategorieArt == (int)InterneBibliotheksarten.AUBescheinigungen
+                        && scan.Pfad.Dokumentkategorien.MandantenId == Identity.IdentityManager.ClientId)
+                    .FirstOrDefaultSafe();
+                if (scan != null)
+                {
+                    scan.PfadId = AULibary.DirectoryRootTreeNode.ID;
+                    db.SaveData();
+                    AULibary.MustRefreshContext();
+                    // The recursion ends because the document now lies under the root node. If
+                    // GetFile still returns null after the refresh, the query finds the same
+                    // document again and this repeats.
+                    OpenCommandExecuted(sender, e);
+                }
+                else
+                {
+                    Msg.Show("AU-Bescheinigung bearbeiten", "Öffnen nicht möglich", "Die abgelegte Datei wurde noch nicht gespeichert. Speichern Sie diesen Eintrag um auf die Datei wieder zuzugreifen.");
+                }
+            }
+        }
+
+        private void OpenCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null && ViewModel.SelectedBescheinigung.HasScan;
+        }
+
+        private void PrintCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var file = GetFile();
+            if (file != null)
+                file.Print();
+            else
+                Msg.Show("AU-Bescheinigung bearbeiten", Strings.TopDruckenNichtMöglich, "Die abgelegte Datei wurde noch nicht gespeichert. Speichern Sie diesen Eintrag um auf die Datei wieder zuzugreifen.");
+        }
+
+        private void PrintCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null && ViewModel.SelectedBescheinigung.HasScan;
+        }
+
+        private void MailCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var file = GetFile();
+            if (file != null)
+                file.Mail();
+            else
+                Msg.Show("AU-Bescheinigung bearbeiten", "Senden nicht möglich", "Die abgelegte Datei wurde noch nicht gespeichert. Speichern Sie diesen Eintrag um auf die Datei wieder zuzugreifen.");
+        }
+
+        private void MailCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null && ViewModel.SelectedBescheinigung.HasScan;
+        }
+
+        private void AddFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var proposeFilesFilter = new OpenFileDialog()
+            {
+                CheckFileExists = true,
+                Multiselect = false,
+                Title = "Wählen Sie die hinzuzufügende Datei aus:",
+                Filter = "Alle erlaubten Dateitypen|*.pdf; *.jpg; *.jpeg; *.png; *.gif; *.bmp; *.tif; *.tiff; *.pcx; *.dib, *.pic; *.tga; *.wpg"
+                       + "|PDF-Dokument|*.pdf"
+                       + "|Bild|*.jpg; *.jpeg; *.png; *.gif; *.bmp; *.tif; *.tiff; *.pcx; *.dib, *.pic; *.tga; *.wpg"
+            };
+            if (proposeFilesFilter.ShowDialog() == true && File.Exists(proposeFilesFilter.FileName))
+            {
+                // FileShare.None keeps the chosen file locked until the stream is closed. The
+                // stream stays open on the view model and is closed in
+                // EditWindows_CloseButtonClicked on cancel.
+                var fs = new FileStream(proposeFilesFilter.FileName, FileMode.Open, FileAccess.Read, FileShare.None);
+                if (fs != null)
+                {
+                    ViewModel.SelectedBescheinigung.AUFilename = proposeFilesFilter.FileName;
+                    ViewModel.SelectedBescheinigung.AUStream = fs;
+                    ViewModel.SelectedBescheinigung.HasScan = true;
+                }
+            }
+        }
+
+        private void AddFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null;
+        }
+
+        private void DelFileCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            AnwesenheitAUB au = ViewModel.SelectedBescheinigung.AU;
+            // The scan is deleted from the library at once, not when the certificate is saved, so
+            // cancelling the edit does not bring it back.
+            var file = AULibary.DirectoryRootTreeNode.GetFile(au.ID);
+            if (file != null) 
+                file.Delete();
+
+            ViewModel.SelectedBescheinigung.HasScan = false;
+        }
+
+        private void DelFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = ViewModel?.SelectedBescheinigung != null && ViewModel.SelectedBescheinigung.HasScan;
+        }
+
+        private void EditWindows_CloseButtonClicked(object sender, EditDialogWindow e)
+        {
+            // The stream opened in AddFileCommandExecuted has to be closed here, otherwise the
+            // selected file stays locked after the dialog is cancelled.
+            if (ViewModel.SelectedBescheinigung.AUStream != null)
+            {
+                ViewModel.SelectedBescheinigung.AUStream.Close();
+                ViewModel.SelectedBescheinigung.AUStream = null;
+            }
+
+            // In Edit mode the entity's changes are rejected and the view model reloaded from it.
+            // In Add mode the new, unsaved item is simply dropped by clearing the selection.
+            if (e.EditMode == EditDialogWindow.EditModes.Edit)
+            {
+                db.RejectChanges(ViewModel.SelectedBescheinigung.AU);
+                db.DetectChanges();
+                ViewModel.SelectedBescheinigung.Refresh();
+            }
+            else
+            {
+                ViewModel.SelectedBescheinigung = null;
+            }
+        }
+
+        protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
+        {
+            // The partial-load percentage is used as a channel tag: 1 carries a category, 2 a
+            // responsibility, and any other value a certificate row.
+            if (PercentageLoaded == 1)
+            {
+                ViewModel.Categories.Add((EntryCategories)PartialLoadedData);
+            }
+            else if (PercentageLoaded == 2)
+            {
+                ViewModel.Responsibilities.Add(PartialLoadedData);
+            }
+            else
+            {
+                ViewModel.Bescheinigungen.Add((BescheinigungViewModel)PartialLoadedData);
+            }
+        }
+
+        protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
+        {
+            if (Exception != null)
+            {
+                // Retry returns false, which asks the base page to run the load again. Abort
+                // clears the busy state, while Ignore and any other answer end the load without
+                // clearing it.
+                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.abortRetryIgnore, MsgIcons.Stop, MsgResult.Abort, Exception))
+                {
+                    case MsgResult.Abort:
+                        ViewModel.ClearBusy();
+                        return true;
+                    case MsgResult.Retry:
+                        return false;
+                    default:
+                        return true;
+                }
+            }
+
+            ViewModel.ClearBusy();
+            return true;
+        }
+
+        protected override bool SaveData(bool Cancel, bool Closing = false)
+        {
+            // The context is locked so a save cannot overlap with AddCommandExecuted building a
+            // new certificate on the same db.
+            lock (db)
+            {
+                // The loop exists only for Retry: Ignore returns true, Abort returns false, and
+                // any other answer falls through and calls SaveData again on the same context.
+                while (true)
+                {
+                    try
+                    {
+                        // With Cancel set nothing is written and the method still reports success.
+                        if (!Cancel)
+                        {
+                            db.SaveData();
+                        }
+                        return true;
+                    }
+                    catch (Exception err)
+                    {
+                        // Only this exact message text is matched: the save reached the database
+                        // but the tracked objects no longer match it, so the page is flagged for
+                        // reload and the save counts as successful instead of being retried.
+                        if (err is InvalidOperationException && err.Message.Contains("The changes to the database were committed successfully, but an error occurred while updating the object context. The ObjectContext might be in an inconsistent state."))
+                        {
+                            TeilnehmerAUBescheinigungenPage.MustReload(GetType(), Programbereich);
+                            return true;
+                        }
+                        else if (err is SqlException && err.Message.Contains("\"PK_"))
+                        {
+                            switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, "doppelte Anwesenheiten", "Überprüfen Sie die mit der Anwesenheitsliste abzugleichenden AUBescheinigungen auf Überschneidungen.", MsgButtons.abortRetryIgnore, MsgIcons.Stop, MsgResult.Abort, err))
+                            {
+                                case MsgResult.Ignore:
+                                    {
+                                        return true;
+                                    }
+                                case MsgResult.Abort:
+                                    {
+                                        return false;
+                                    }
+                            }
+                        }
+                        else
+                        {
+                            switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.abortRetryIgnore, MsgIcons.Stop, MsgResult.Abort, err))
+                            {
+                                case MsgResult.Ignore:
+                                    {
+                                        return true;
+                                    }
+                                case MsgResult.Abort:
+                                    {
+                                        return false;
+                                    }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public override object GetReturnValue()
+        {
+            return ViewModel.SelectedBescheinigung;
+        }
+
+        public override void Print(bool Preview, bool Design)
+        {
+            var navi = new Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider.NavigationProperties("AUBescheinigungen");
+            navi.Add("AU").Add("TechDaten");
+
+            var liste = new List<BescheinigungViewModel>();
+            foreach (BescheinigungViewModel au in Grid.GetFilteredRows())
+            {
+                liste.Add(au);
+            }
+
+            var AUBescheinigungenParams = new Dictionary<string, object>();
+            // While the edit dialog is open, only the certificate being edited is printed, wrapped
+            // in a new view model with HasScan false. Otherwise every row left after the grid
+            // filter is printed.
+            if (EditWindow.IsWindowOpen)
+            {
+                List<BescheinigungViewModel> blub = new();
+                blub.Add(new BescheinigungViewModel() { Parent = ViewModel, AU = ViewModel.SelectedBescheinigung.AU, HasScan = false });
+
+                // Participants and cases share one report, and employees get their own. If none of
+                // the three flags is set, nothing is printed.
+                if (TnData.IsTeilnehmer || TnData.IsFall)
+                {
+                    base.Print(PrintDocument.AUBescheinigung, blub, navi, AUBescheinigungenParams, Preview, Design);
+                    return;
+                }
+                else if (TnData.IsMitarbeiter)
+                {
+                    base.Print(PrintDocument.AUBescheinigung_Mitarbeiter, blub, navi, AUBescheinigungenParams, Preview, Design);
+                    return;
+                }
+            }
+            else
+            {
+                if (TnData.IsTeilnehmer || TnData.IsFall)
+                {
+                    base.Print(PrintDocument.AUBescheinigung, liste, navi, AUBescheinigungenParams, Preview, Design);
+                    return;
+                }
+                else if (TnData.IsMitarbeiter)
+                {
+                    base.Print(PrintDocument.AUBescheinigung_Mitarbeiter, liste, navi, AUBescheinigungenParams, Preview, Design);
+                    return;
+                }
+            }
+        }
+    }
+
+    public class AuBescheinigungenPageViewModel : ViewModelBase
+    {
+        public ObservableCollection<BescheinigungViewModel> Bescheinigungen { get; set; } = new();
+
+        private BescheinigungViewModel _SelectedBescheinigung;
+        public BescheinigungViewModel SelectedBescheinigung
+        {
+            get
+            {
+                return _SelectedBescheinigung;
+            }
+            set
+            {
+                _SelectedBescheinigung = value;
+                Changed("SelectedBescheinigung");
+            }
+        }
+
+        public ObservableCollection<EntryCategories> Categories { get; set; } = new();
+        public ObservableCollection<object> Responsibilities { get; set; } = new();
+
+        private ObservableCollection<BescheinigungViewModel> _SelectedItems = new();
+        public ObservableCollection<BescheinigungViewModel> SelectedItems
+        {
+            get
+            {
+                return _SelectedItems;
+            }
+            set 
+            { 
+                _SelectedItems = value; 
+                Changed("SelectedItems"); 
+            }
+        }
+
+        /// <summary>
+        /// Change tracking is switched off for this view model, so changes are raised only through
+        /// the explicit Changed calls in the setters.
+        /// </summary>
+        protected override bool ChangeTrackingEnabled => false;
+    }
+}

@@ -1,0 +1,55 @@
+namespace Priletra.life.data.ZottelOrm;
+
+/// <summary>
+/// Finance table catalogue covering bookings, booking exports, invoices, travel cost lists, money
+/// transfer lists and charts of accounts.
+/// </summary>
+public enum QCASH
+{
+    AuftraegeDebitoren,
+    AuftraegeKosten,
+    AuftraegeKostenfaktoren,
+    Banktransaktionen,
+    Bankverbindungen,
+    BankverbindungenUmsätze,
+    Buchungen,
+    BuchungExportBuchungen,
+    BuchungExportPersonenkonten,
+    BuchungExportSachkonten,
+    BuchungExportStapel,
+    Buchungslisten,
+    BuchungslistenBuchungen,
+    BuchungslistenFestschreibungen,
+    BuchungslistenKostenarten,
+    Buchungsstapel,
+    Export,
+    Fahrkostenlisten,
+    FahrkostenlistenTn,
+    FahrkostenlistenTnFehlzeiten,
+    FahrkostenlistenTnPositionen,
+    Geldtransferlisten,
+    GeldtransferlistenBuchungen,
+    GeldtransferlistenFelder,
+    GeldtransferlistenProfile,
+    GeldtransferlistenSpalteneinstellungen,
+    GeldtransferlistenWerte,
+    Konten,
+    KontenBWA,
+    KontenBWAEintraege,
+    Kostenarten,
+    Kostenstellen,
+    Rechnungen,
+    RechnungenZahlungen,
+    RechnungenZahlungsbedingungen,
+    Rechnungskonfig,
+    Rechnungspositionen,
+    RechnungsvorlageGruppen,
+    Standardkontenrahmen,
+    StandardkontenrahmenBWA,
+    StandardkontenrahmenBWAEintraege,
+    StandardkontenrahmenFunktionen,
+    StandardkontenrahmenKonten,
+    Steuerarten,
+    SummenSaldenKonfig,
+    Wirtschaftsjahre
+}

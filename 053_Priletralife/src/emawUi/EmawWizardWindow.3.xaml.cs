@@ -1,0 +1,415 @@
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Microsoft.EntityFrameworkCore;
+using seltania.controlsWPF;
+using Raldero.Components.Dialogs;
+using Raldero.Components.Wizard;
+using Priletra.emaw.Core.emaw218;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.Resources;
+using Raldero.Components.Windows;
+using Raldero.Types.Enums;
+using Priletra.life.emaw.Data;
+
+using PersistedAnlagen = Priletra.life.data.EntityClasses.EreignisAnlage;
+using EmawAnlagen = Priletra.emaw.Core.emaw218.AnlageTyp;
+
+namespace Priletra.life.emawUi;
+
+using Priletra.life.emaw.Filesystem;
+
+/// <summary>
+/// Interaktionslogik für EmawWizardWindow.xaml
+/// </summary>
+public partial class EmawWizardWindow : ThemedWindow
+{
+    #region private Methods
+    private static Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>[] GetMnEmawDaten(
+        EmawRefAuftragMapping[] auftragEmawDaten, Guid? MnCosachId
+    )
+    {
+        // A null MnCosachId means no filtering; every mapping is returned. Only measure-level data
+        // is filled and kunde stays null, so these entries carry no participant.
+        return
+            auftragEmawDaten
+            .Where(ed => MnCosachId == null || ed.AuftragEd.Massnahme.CoSachID == MnCosachId)
+            .Select(ed => new Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>
+            {
+                Second = new()
+                {
+                    kunde = null,
+                    massnahme = new()
+                    {
+                        bezeichnung = ed.AuftragEd.Massnahme.Bezeichnung,
+                        losnummer = ed.AuftragEd.Massnahme.LosNr?.ToString(),
+                        losnummerlfdnr = ed.AuftragEd.Massnahme.LosLfdNr?.ToString(),
+                        massnahmenummer = new(ed.AuftragEd.Massnahme.Massnahmenummer.ToStringExtended()),
+                        mcosachid = ed.AuftragEd.Massnahme.CoSachID.ToString()!,
+                        vergabenummer = string.IsNullOrWhiteSpace(ed.AuftragEd.Massnahme.VergabeNr) ? null : ed.AuftragEd.Massnahme.VergabeNr,
+                    },
+                    traeger = new()
+                    {
+                        bezeichnung = new()
+                        {
+                            name = ed.AuftragEd.Traeger.Bezeichnung.Name,
+                            zusatz = string.IsNullOrWhiteSpace(ed.AuftragEd.Traeger.Bezeichnung.Zusatz) ? null : ed.AuftragEd.Traeger.Bezeichnung.Zusatz
+                        },
+                        tcosachid = ed.AuftragEd.Traeger.CoSachID.ToString()!,
+                        traegernummer = new(ed.AuftragEd.Traeger.Traegernummer.ToString())
+                    },
+                    verfahrenszweig = ed.AuftragEd.VerfahrenszweigNummer
+                },
+                Third = ed.AuftragKürzel == null ? "" : ed.AuftragKürzel.ToUpper()
+            })
+            .ToArray();
+    }
+    private static Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>[] GetTnEmawDaten(
+        EmawRefAuftragMapping[] tnEmawDaten, Guid? TnCosachId
+    )
+    {
+        // Same shape as the measure list, but the participant's own data is taken from TnEd and
+        // also kept in First.
+        return
+            tnEmawDaten
+            .Where(ed => TnCosachId == null || ed.TnEd.Kundendaten.CoSachID == TnCosachId)
+            .Select(ed => new Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>
+            {
+                First = ed.TnEd,
+                Second = new()
+                {
+                    kunde = new()
+                    {
+                        arbeitsamtsnummer = ed.TnEd.Kundendaten.Arbeitsamtsnummer,
+                        cosachid = ed.TnEd.Kundendaten.CoSachID.ToString()!,
+                        geschlecht = EmawData.GetEmawGeschlecht((Geschlecht?)ed.TnEd.Kundendaten.Geschlecht) ?? 0,
+                        geschlechtSpecified = ed.TnEd.Kundendaten.Geschlecht != null,
+                        kundennummer = ed.TnEd.Kundendaten.Kundennummer,
+                        name = ed.TnEd.Kundendaten.Name,
+                        vorname = ed.TnEd.Kundendaten.Vorname
+                    },
+                    massnahme = new()
+                    {
+                        bezeichnung = ed.TnEd.Massnahme.Bezeichnung,
+                        losnummer = ed.TnEd.Massnahme.LosNr?.ToString(),
+                        losnummerlfdnr = ed.TnEd.Massnahme.LosLfdNr?.ToString(),
+                        massnahmenummer = new(ed.TnEd.Massnahme.Massnahmenummer.ToStringExtended()),
+                        mcosachid = ed.TnEd.Massnahme.CoSachID.ToString()!,
+                        vergabenummer = string.IsNullOrWhiteSpace(ed.TnEd.Massnahme.VergabeNr) ? null : ed.TnEd.Massnahme.VergabeNr,
+                    },
+                    traeger = new()
+                    {
+                        bezeichnung = new()
+                        {
+                            name = ed.TnEd.Traeger.Bezeichnung.Name,
+                            zusatz = string.IsNullOrWhiteSpace(ed.TnEd.Traeger.Bezeichnung.Zusatz) ? null : ed.TnEd.Traeger.Bezeichnung.Zusatz
+                        },
+                        tcosachid = ed.TnEd.Traeger.CoSachID.ToString()!,
+                        traegernummer = new(ed.TnEd.Traeger.Traegernummer.ToString())
+                    },
+                    verfahrenszweig = ed.TnEd.VerfahrenszweigNummer
+                },
+                Third = ed.AuftragKürzel == null ? "" : ed.AuftragKürzel.ToUpper()
+            })
+            .ToArray();
+    }
+
+    private Guid? GetKundeIdFromEreignis(Guid EreignisId)
+    {
+        // SingleOrDefault yields null when no event matches and throws if the ID matches more than
+        // one.
+        return db.Ereignisse
+            .AsNoTracking()
+            .Where(er => er.EreignisID == EreignisId)
+            .Select(er => er.Kunde.CoSachID)
+            .SingleOrDefault();
+    }
+
+    private Guid? GetMnIdFromEreignis(Guid EreignisId)
+    {
+        return db.Ereignisse
+            .AsNoTracking()
+            .Where(er => er.EreignisID == EreignisId)
+            .Select(er => er.Maßnahme.CoSachID)
+            .SingleOrDefault();
+    }
+
+    private void FillDaten_Selecting(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        // Comments become editable again only when moving forward, not when coming back to this
+        // page.
+        if (IsForwardProgress(e))
+            ((ObjectDataProvider)FindResource("Bemerkungenfrei")).ObjectInstance = true;
+        
+        // With fewer than two address-number combinations the selection page only shows
+        // information, so the step is skipped by cancelling the change.
+        if (EmawNummern != null
+            && EmawNummern.Length < 2)
+        {
+            e.Cancel = true; // Auswahl ist nur als Info gedacht, man kann sowieso nicht zurück
+            return;
+        }
+        
+        // The next step rebinds this view to a new source; clearing it avoids showing references
+        // from an earlier selection.
+        if (EmawBezugVs != null)
+            EmawBezugVs.Source = null; // Bezug für die im folgenden Schritt verwendet bisherige Datasource zurücksetzen
+    }
+
+    private void FillDaten_UnSelecting(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        // An address-data choice is mandatory before any further page can be reached.
+        if (EmawTyp.daten == null)
+        {
+            e.Cancel = true;
+            Msg.Show(Strings.EmawSchnittstelle, "Nummernkombination fehlt", "Sie müssen auswählen, mit welchen EMAW-Adressdaten die Nachricht versendet werden soll.", MsgButtons.OK, MsgIcons.Warning);
+            return;
+        }
+        // Without a preset type, the next page depends on whether a participant is known, then on
+        // the Special mode; any Special value not listed leaves the default next page unchanged.
+        if (NoTypeSet == true)
+        {
+            if (!TnvId.HasValue)
+                e.NewSelectedPage = IsAGH ? MnAGHSelect : MnSelect;
+            else if (Special == null)
+                if (EmawTyp.ereignis != null)
+                {
+                    // The wizard moves straight to the fill page here, so the reference to the
+                    // earlier message must be detected first; the page's return value is
+                    // deliberately ignored in this branch.
+                    DetectBezugAndNextPage();
+                    e.NewSelectedPage = FillEreignis;
+                }
+                else
+                    e.NewSelectedPage = IsAGH ? TnAGHSelect : TnSelect;
+            else
+            {
+                switch (Special) 
+                {
+                    case SpecialTyp.EintrittNichtantritt:
+                        e.NewSelectedPage = IsAGH ? AntrittsmeldungAGH : Antrittsmeldung;
+                        break;
+                    case SpecialTyp.Anfang:
+                        e.NewSelectedPage = TnBegin;
+                        break;
+                    case SpecialTyp.Verlauf:
+                        e.NewSelectedPage = TnVerlauf;
+                        break;
+                    default:
+                        break;
+                }
+            }
+        }
+        else
+        {
+            if (CreateEreignis())
+            {
+                e.NewSelectedPage = DetectBezugAndNextPage();
+                // A null page means there is nothing left to choose. With a single address
+                // combination there is no way back, so the dialog ends with false; otherwise only
+                // the page change is cancelled.
+                if (e.NewSelectedPage == null) // Auswahl ist nur als Info gedacht, man kann sowieso nicht zurück
+                {
+                    if (EmawNummern != null && EmawNummern.Length < 2)
+                    {
+                        DialogResult = false;
+                    }
+                    else
+                        e.Cancel = true;
+                    return;
+                }
+                // OAB messages require a cooperating company. None at all aborts the wizard;
+                // several, or a single one whose training data is not valid, force the extra
+                // choice page first.
+                if (e.NewSelectedPage == FillEreignis && SendType is EmawSendTypes.OabMassnahme or EmawSendTypes.OabKleinmassnahme)
+                {
+                    if (!KoopBetrieb.Kooperationsbetriebe.Any())
+                    {
+                        Msg.Show(Strings.EmawSchnittstelle,
+                            "Fehlende Angaben zum Betrieb",
+                                          "Es gibt für diesen Tn keine Ausbildungen oder praktischen Tätigkeiten, die der Maßnahme zugeordnet sind und aus denen der Kooperationsbetrieb ermittelt werden kann.<br/>" +
+                                          "Angaben zum Kooperationsbetrieb sind verpflichtend.<br/>" +
+                                          "<br/>" +
+                                          "Der Vorgang wird abgebrochen.",
+                            MsgButtons.OK, MsgIcons.Warning);
+                        DialogResult = false;
+                    }
+                    else if (KoopBetrieb.Kooperationsbetriebe.Count() > 1 || !KoopBetrieb.Kooperationsbetriebe.First().IsValidAusbildung)
+                        e.NewSelectedPage = ChooseAusbildung;
+                }
+            }
+            else
+            {
+                e.Cancel = true;
+                // ??= keeps a result already set by CreateEreignis and only marks the dialog as
+                // cancelled when none was set.
+                DialogResult ??= false;
+            }
+        }
+    }
+
+    private bool IsAghSendType()
+    {
+        return SendType.HasValue && AghSendTypes.Contains(SendType.Value);
+    }
+
+    private void BezugEreignis_UnSelected(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        // Blocks leaving the page only when a reference is required, either by the event type
+        // itself or by the NeedBezug list, and the current event of one of the three referencing
+        // types still has no bezugsid. Other event types pass even without a reference.
+        if ((EmawTyp.ereignis is EreignismitBezugTyp
+            || (SendType.HasValue && NeedBezug.Contains(SendType.Value)))
+            && EmawTyp.ereignis is EreignismitBezugTyp { bezugsid: null }
+                or EreignisMitReaktionTyp { bezugsid: null }
+                or EreignisOhneReaktionTyp { bezugsid: null })
+        {
+            e.Cancel = true;
+            Msg.Show(Strings.EmawSchnittstelle, "Bezug fehlt", "Sie müssen die Nachricht auswählen, auf die sich die neue Nachricht beziehen soll.");
+        }
+    }
+
+    private void wizard_SelectedPageChanged(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        CommitVisibility = wizard.ActivePage == FillEreignis ? Visibility.Visible : Visibility.Collapsed;
+    }
+
+    private void wizard_SelectedPageChanging(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+    }
+
+    private void WizardWindow_Closing(object sender, CancelEventArgs e)
+    {
+        // Closing is blocked only while no result exists and the cancel button is disabled, so the
+        // window cannot be closed past the wizard's own state.
+        e.Cancel = DialogResult == null && wizard.CancelButtonEnabled == false;
+    }
+
+    private void WizardWindow_Closed(object sender, EventArgs e)
+    {
+        // Wenn der EmawMessageController-Fenster vorher, aber nicht modal registriert wurde, ist das Parent für den Msg-Dialog falsch
+        Msg.OwnerWindow = System.Windows.Application.Current.MainWindow;
+        Log.Info("EMAW-Assistent geschlossen!", null, null);
+    }
+    private void BerichteComboEditor_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+    {
+        // Only relevant for assessments. The provider is first given a blank assessment so that
+        // the later reassignment of EmawTyp counts as a changed instance and refreshes the
+        // bindings.
+        if (ActBericht.ObjectInstance != null && e.OldValue != e.NewValue && SendType == EmawSendTypes.Beurteilung)
+        {
+            // Werte zurücksetzen
+            EmawProvider.ObjectInstance = new EmawTyp()
+            {
+                ereignis = new BeurteilungTyp()
+            };
+            TakeBeurteilungByBericht((Berichte)ActBericht.ObjectInstance);
+            EmawProvider.ObjectInstance = EmawTyp;
+        }
+    }
+    #endregion
+    #region private FillEreignis
+    /// <summary>
+    /// Tests a single flag bit, so a change that carries other flags as well still counts as
+    /// forward.
+    /// </summary>
+    private bool IsForwardProgress(WizardSelectedPageChangeEventArgs e)
+    {
+        return (e.SelectionFlags & WizardSelectionFlags.NavigateForward) == WizardSelectionFlags.NavigateForward;
+    }
+
+    private bool IsBackwardProgress(WizardSelectedPageChangeEventArgs e)
+    {
+        return (e.SelectionFlags & WizardSelectionFlags.NavigateBackward) == WizardSelectionFlags.NavigateBackward;
+    }
+
+    private Ereignisse GetEreignis(Guid EreignisId)
+    {
+        // A separate short-lived context is used here, and only events not marked as deleted are
+        // found.
+        using var db = ConnectionManager.NewDataContext(callSource: $"{nameof(GetEreignis)}", null)!;
+        return db.Ereignisse
+            .AsNoTracking()
+            .FirstOrDefault(er => er.EreignisID == EreignisId && er.TechDaten.Geloescht == false)!;
+    }
+
+    private void FillEreignis_Selecting(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        // Every entry into the fill page requires the commit confirmation to be given again.
+        IsCommitChecked = false;
+        var isForwardProgress = IsForwardProgress(e);
+        var isBackwardProgress = IsBackwardProgress(e);
+
+        if (isForwardProgress)
+        {
+            var (cancel, close) = PrepareValidateEreignis();
+            e.Cancel = cancel;
+            // Only a cancel together with a close request ends the window; a bare cancel just
+            // keeps the current page.
+            if (cancel && close)
+            {
+                Close();
+                return;
+            }
+            // Runs even when the change was cancelled, so the bound data reflects what validation
+            // prepared.
+            UpdateEmawBinding();
+        }
+        else if (isBackwardProgress)
+        {
+            ResetEreignis();
+        }
+    }
+    #endregion
+
+    private void ResetEreignis()
+    {
+        // These send types collect attachments on the fill page; clearing them on backward
+        // navigation keeps a second pass from adding duplicates.
+        if (SendType is EmawSendTypes.Beurteilung or EmawSendTypes.AGHMassnahmebericht or EmawSendTypes.KooperationBetriebV2 or EmawSendTypes.OabMassnahme or EmawSendTypes.OabKleinmassnahme or EmawSendTypes.UebermittlungTeilnehmerDokumente or EmawSendTypes.UebermittlungMassnahmeDokumente or EmawSendTypes.NachweisFörderzielbereich
+            && EreignisDbEntity.Anlagen.Count > 0)
+        {
+            EreignisDbEntity.Anlagen.Clear();
+        }
+        else if (SendType == EmawSendTypes.AustrittBVB)
+        {
+            // The cast assumes EmawTyp.ereignis already matches the send type; a mismatch throws
+            // InvalidCastException. The ??= keeps any notice data already entered and only creates
+            // an empty object when none exists.
+            var austritt = (AustrittBVBTyp)EmawTyp.ereignis!;
+            austritt.kuendigung ??= new();
+        }
+        else if (SendType == EmawSendTypes.AustrittBNF)
+        {
+            var austritt = (AustrittBNFTyp)EmawTyp.ereignis!;
+            austritt.kuendigung ??= new();
+        }
+        else if (SendType == EmawSendTypes.Austritt)
+        {
+            var austritt = (AustrittTyp)EmawTyp.ereignis!;
+            austritt.kuendigung ??= new();
+        }
+        else if (SendType == EmawSendTypes.Korrektur)
+        {
+            EmawTyp.ereignis = ((KorrekturTyp)EmawTyp.ereignis!).ereignisneu;
+            SendType = EmawTyp.ereignis.art;
+            // Korrektur unwraps to the inner new event: the send type, reference ID, event kind
+            // and event ID are all taken from that inner event, so going back and forward again
+            // starts from the uncorrected message. SendType is switched first because later steps
+            // branch on it.
+            EreignisDbEntity.BezugID = !string.IsNullOrWhiteSpace(EmawTyp.ereignis.BezugIdUntyped) ? new Guid(EmawTyp.ereignis.BezugIdUntyped) : null;
+            EreignisDbEntity.EreignisArt = EmawTyp.ereignis.art.ToString();
+            // Guid.Parse throws if ereignisid is not a valid GUID, so the inner event must already
+            // carry one.
+            EreignisDbEntity.EreignisID = Guid.Parse(EmawTyp.ereignis.ereignisid);
+        }
+    }
+}
+
+public enum SpecialTyp { EintrittNichtantritt, Anfang, Verlauf, BeurteilungVOLLNF, BeurteilungAGH }

@@ -1,0 +1,12 @@
+namespace Priletra.sql;
+
+/// <summary>
+/// Carries no message or data of its own.
+/// </summary>
+public class SqlServerManagementException : System.Exception
+{
+    public SqlServerManagementException()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Priletra.renvaren.Adapters {
+
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class BildungshistorieAdapter
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Priletra.renvaren.Data;
+
+namespace Priletra.renvaren.Adapters {
+
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    internal class TerminAdapter
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Priletra.renvaren.KenntnisseServiceReference
+{
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [GeneratedCode("System.Xml", "4.7.3190.0")]
+    [XmlType(Namespace = "http://kenntnisse.webservice.lola.renvaren.de/")]
+    public class CreateOrUpdateValidationException : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if (propertyChanged != null)
+            {
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public CreateOrUpdateValidationException()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Priletra.emaw.data.ValueTypeClasses
+{
+
+  /// <summary>
+  /// Empty common base for the value types.
+  /// </summary>
+  public abstract class CommonValueTypeBase
+  {
+  }
+}

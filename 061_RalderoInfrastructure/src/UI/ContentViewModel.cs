@@ -1,0 +1,12 @@
+namespace Raldero.Infrastructure.UI
+{
+    /// <summary>
+    /// Adds no members to ViewModelBase. Only subclasses can construct it.
+    /// </summary>
+    public abstract class ContentViewModel : ViewModelBase
+    {
+        protected ContentViewModel()
+        {
+        }
+    }
+}

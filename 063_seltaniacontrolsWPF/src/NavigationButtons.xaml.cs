@@ -1,0 +1,93 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace seltania.controlsWPF
+{
+    public partial class NavigationButtons : UserControl
+    {
+        /// <summary>
+        /// Both handler delegates take RoutedEventArgs, so touch events can be forwarded too, since
+        /// TouchEventArgs derives from it.
+        /// </summary>
+        public delegate void NavigateBackEventHandler(object sender, RoutedEventArgs e);
+
+        public delegate void NavigateForwardEventHandler(object sender, RoutedEventArgs e);
+
+        public event NavigateBackEventHandler NavigateBack;
+
+        public event NavigateForwardEventHandler NavigateForward;
+
+        public static readonly DependencyProperty CanGoForwardProperty = DependencyProperty.Register(nameof(CanGoForward), typeof(bool), typeof(NavigationButtons), new PropertyMetadata());
+
+        public static readonly DependencyProperty CanGoBackProperty = DependencyProperty.Register(nameof(CanGoBack), typeof(bool), typeof(NavigationButtons), new PropertyMetadata());
+
+        #region public props
+
+        public bool CanGoForward
+        {
+            get => (bool)GetValue(CanGoForwardProperty);
+            // The setter enables the button directly; a value set through binding or SetValue
+            // bypasses this wrapper and leaves the button's state unchanged.
+            set
+            {
+                ForwardButton.IsEnabled = value;
+                SetValue(CanGoForwardProperty, value);
+            }
+        }
+
+        public bool CanGoBack
+        {
+            get => (bool)GetValue(CanGoBackProperty);
+            set
+            {
+                BackButton.IsEnabled = value;
+                SetValue(CanGoBackProperty, value);
+            }
+        }
+
+        #endregion public props
+
+        #region ctor
+
+        public NavigationButtons()
+        {
+            InitializeComponent();
+            // Click and TouchDown are both forwarded, so a single touch tap can raise the
+            // navigation event more than once.
+            BackButton.Click += BackButton_Click;
+            BackButton.TouchDown += BackButton_TouchDown;
+            ForwardButton.Click += ForwardButton_Click;
+            ForwardButton.TouchDown += ForwardButton_TouchDown;
+            // Runs after InitializeComponent so the named buttons exist; both buttons start
+            // disabled until the host enables them.
+            CanGoBack = false;
+            CanGoForward = false;
+        }
+
+        #endregion ctor
+
+        #region button handler
+
+        private void BackButton_Click(object sender, RoutedEventArgs e)
+        {
+            NavigateBack?.Invoke(sender, e);
+        }
+
+        private void ForwardButton_Click(object sender, RoutedEventArgs e)
+        {
+            NavigateForward?.Invoke(sender, e);
+        }
+
+        private void BackButton_TouchDown(object sender, System.Windows.Input.TouchEventArgs e)
+        {
+            NavigateBack?.Invoke(sender, e);
+        }
+
+        private void ForwardButton_TouchDown(object sender, System.Windows.Input.TouchEventArgs e)
+        {
+            NavigateForward?.Invoke(sender, e);
+        }
+
+        #endregion button handler
+    }
+}

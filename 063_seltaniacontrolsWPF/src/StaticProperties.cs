@@ -1,0 +1,13 @@
+using System.Runtime.CompilerServices;
+
+namespace seltania.controlsWPF
+{
+    public static class StaticProperties
+    {
+        public static bool? IsDarkTheme { get; set; }
+        /// <summary>
+        /// Null when IsDarkTheme is unset, since negating a null bool? stays null.
+        /// </summary>
+        public static bool? IsLightTheme => !IsDarkTheme;
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelveNor;
+
+/// <summary>
+/// Result that can be reduced to a bool.
+/// </summary>
+public interface IResult
+{
+	bool GetBoolValue();
+}

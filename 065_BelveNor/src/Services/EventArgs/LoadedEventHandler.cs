@@ -1,0 +1,6 @@
+namespace BelveNor.Services.EventArgs;
+
+/// <summary>
+/// Delegat für LOADED EventHandler
+/// </summary>
+public delegate void LoadedEventHandler( object sender, LoadedEventArgs e );

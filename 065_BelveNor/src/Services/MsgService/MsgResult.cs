@@ -1,0 +1,65 @@
+namespace BelveNor.Services.MsgService;
+
+// ReSharper disable InconsistentNaming
+public enum MsgResult
+{
+	/// <summary>
+	/// Default oder noch nicht bestimmt
+	/// </summary>
+	MsgDefault = 0,
+
+	/// <summary>
+	/// Der Dialog wurde mit Ok geschlossen
+	/// </summary>
+	Ok = 1,
+
+	/// <summary>
+	/// Der Dialog wurde mit Cancel geschlossen
+	/// </summary>
+	Cancel = 2,
+
+	/// <summary>
+	/// Der Dialog wurde mit Ignorieren geschlossen
+	/// </summary>
+	Ignore = 3,
+
+	/// <summary>
+	/// Der Dialog wurde mit Ja geschlossen
+	/// </summary>
+	Yes = 4,
+
+	/// <summary>
+	/// Der Dialog wurde mit Nein geschlossen
+	/// </summary>
+	No = 5,
+
+	/// <summary>
+	/// Der Dialog wurde mit Annehmen geschlossen
+	/// </summary>
+	Accept = 6,
+
+	/// <summary>
+	/// Der Dialog wurde mit Ablehnen geschlossen
+	/// </summary>
+	Decline = 7,
+
+	/// <summary>
+	/// Der Dialog wurde mit Neu versuchen geschlossen
+	/// </summary>
+	Retry = 8,
+
+	/// <summary>
+	/// Der Dialog wurde mit Button 1 geschlossen
+	/// </summary>
+	MsgButton1 = 9,
+
+	/// <summary>
+	/// Der Dialog wurde mit Button 2 geschlossen
+	/// </summary>
+	MsgButton2 = 10,
+
+	/// <summary>
+	/// Der Dialog wurde mit Button 3 geschlossen
+	/// </summary>
+	MsgButton3 = 11
+}

@@ -1,0 +1,25 @@
+namespace BelveNor.EmawSim.Enumerationen;
+
+/// <summary>
+/// Datentyp einer Spalte
+/// </summary>
+public enum ColumnType
+{
+    /// <summary>
+    /// Members have implicit values from 0 in declaration order, so new types go at the end to keep
+    /// stored values stable.
+    /// </summary>
+    Text,
+    BigText,
+    Bool,
+    Date,
+    Array,
+    Enum,
+    Count,
+    ChildCount,
+    Number,
+    Number25,
+    IntNumber,
+    TextMitVorschlag
+
+}

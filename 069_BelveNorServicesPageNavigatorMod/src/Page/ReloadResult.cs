@@ -1,0 +1,21 @@
+using BelveNor.Services.PageNavigatorModule.Page;
+namespace BelveNor.Services.PageNavigatorModule.Page
+{ 
+   /// <summary>
+   /// Result values are spaced in rising order; the page lists say which pages took which outcome.
+   /// </summary>
+   public class ReloadResult
+   {
+      public enum ResultValue
+      {
+         Reloaded      = 0,
+         PageClosed    = 100,
+         CannotReload  = 1000
+      }
+      public ResultValue Result;
+
+      public IEnumerable<Tuple<PageViewModelBase, IPageParameter>>? ReloadedPages;
+      public IEnumerable<Tuple<PageViewModelBase, IPageParameter>>? ClosedPages;
+      public IEnumerable<Tuple<PageViewModelBase, IPageParameter>>? BlockingPages;
+   }
+}

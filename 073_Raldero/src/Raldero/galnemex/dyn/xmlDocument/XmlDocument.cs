@@ -1,0 +1,28 @@
+using Raldero.galnemex.dyn.xsdSchema;
+
+namespace Raldero.galnemex.dyn.xmlDocument;
+
+public class XmlDocument
+{
+	public XmlElement Root { get; }
+
+	public XsdSchema Schema { get; }
+
+	public XmlDocument(XsdSchema Schema, XmlElement Root = null)
+	{
+		this.Schema = Schema;
+		// A missing root is replaced by the empty sentinel so Root is never null.
+		this.Root = Root ?? XmlElement.XmlEmpty;
+	}
+
+	public string GetXmlText()
+	{
+		// Returns null when no root has been set, instead of asking the schema for text.
+		if (Root != XmlElement.XmlEmpty)
+		{
+			return Schema.CreateXml(this);
+		}
+
+		return null;
+	}
+}

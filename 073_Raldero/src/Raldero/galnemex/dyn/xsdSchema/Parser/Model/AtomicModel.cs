@@ -1,0 +1,89 @@
+using System.Linq;
+using System.Collections.Generic;
+using Raldero.galnemex.dyn.xsdSchema.Types;
+using System.Xml.Linq;
+
+namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model
+{
+
+
+	/// <summary>
+	/// Parsed form of a restriction; facet values stay as text until a type is built from them.
+	/// </summary>
+	internal class AtomicModel : SimpleTypeModel
+	{
+		public FixableConstraintParsedData FractionDigits;
+		public FixableConstraintParsedData MaxInclusive;
+		public FixableConstraintParsedData MaxExclusive;
+		public FixableConstraintParsedData MinExclusive;
+		public FixableConstraintParsedData MinInclusive;
+		public FixableConstraintParsedData TotalDigits;
+		public FixableConstraintParsedData WhiteSpace;
+
+		public FixableConstraintParsedData MinLength;
+		public FixableConstraintParsedData MaxLength;
+		public FixableConstraintParsedData Length;
+
+		public string[] EnumValues;
+		public string[] Pattern;
+
+		public override IEnumerable<string> NeededBaseTypes { get { return new[] { BaseType }; } }
+
+		/// <summary>
+		/// Parst ein XSD element das aus einem Basistyp 
+		/// mit zusätzlichen Restriktionen zusammengesetzt wird.
+		/// </summary>
+		/// <param name="name">Der Name des Typen</param>
+		/// <param name="Restrictions">Restriktionen auf den zugrunde liegenden 
+		/// Typen
+		/// </param>
+		/// <returns>Datensätze, die den Typ definieren, der definiert wird</returns>
+		public static IEnumerable<ElementTypeModel> Parse_Atomic(string name, XElement Restrictions)
+		{
+			var types = new List<ElementTypeModel>();
+			// The base attribute wins; an inline simpleType is only looked at when that attribute
+			// is missing or blank.
+			var BaseType = (string)Restrictions?.Attribute("base");
+			if (string.IsNullOrWhiteSpace(BaseType))
+			{
+				// Only direct children count. SingleOrDefault throws when there are two inline
+				// simpleTypes, and a null Restrictions would throw here.
+				var inlineType = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}simpleType")
+						.Where(t => t.Parent == Restrictions).DefaultIfEmpty((XElement)null).SingleOrDefault();
+				if (inlineType != null)
+				{
+					types.AddRange(SimpleTypeModel.Parse_SimpleType(inlineType));
+					// The first model returned names the inline type and becomes the base.
+					BaseType = types.First().Name;
+				}
+			}
+			// The restriction itself goes first, before the models of its inline base type.
+			// Descendants searches the whole subtree, so facets of an inline base are read here
+			// too. A facet that occurs twice makes SingleOrDefault throw. A missing fixed
+			// attribute reads as "false". Patterns and enumerations keep every occurrence.
+			types.Insert(0, new AtomicModel(Restrictions, name, BaseType)
+			{
+				Length = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}length").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MinLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MaxLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+
+				Pattern = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}pattern").Select(x =>x.Attribute("value")?.Value).ToArray(),
+				EnumValues = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}enumeration").Select(x =>x.Attribute("value")?.Value).ToArray(),
+				WhiteSpace = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}whiteSpace").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+
+				MaxInclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MaxExclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+
+				MinExclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MinInclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				TotalDigits = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}totalDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				FractionDigits = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}fractionDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+			});
+			return types;
+		}
+
+		AtomicModel(XElement element, string name, string baseType) : base(element, name, baseType)
+		{
+		}
+	}
+}

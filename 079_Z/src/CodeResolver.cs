@@ -1,0 +1,6 @@
+/// <summary>
+/// Uses the default executor behaviour without changes.
+/// </summary>
+internal class CodeResolver : DefaultBulkOperationExecutor
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Sets a BulkCommandBuilder as the support object.
+/// </summary>
+internal class MySqlCommandSet : OracleBulkProvider
+{
+    public MySqlCommandSet()
+    {
+        Support = new BulkCommandBuilder();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to DialectBulkRunner.
+/// </summary>
+internal class MySqlExecutorOptions : DialectBulkRunner
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to BulkExecutorBase.
+/// </summary>
+internal class MySqlProviderOptions : BulkExecutorBase
+{
+}

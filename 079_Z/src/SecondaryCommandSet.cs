@@ -1,0 +1,10 @@
+/// <summary>
+/// Array-bind executor that binds through a ParameterValueBinder.
+/// </summary>
+internal class SecondaryCommandSet : ArrayBindExecutor
+{
+    public SecondaryCommandSet()
+    {
+        Support = new ParameterValueBinder();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to FallbackProvider.
+/// </summary>
+internal class SecondaryProviderOptions : FallbackProvider
+{
+}

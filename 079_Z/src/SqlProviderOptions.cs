@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to DefaultBulkExecutor2.
+/// </summary>
+internal class SqlProviderOptions : DefaultBulkExecutor2
+{
+}

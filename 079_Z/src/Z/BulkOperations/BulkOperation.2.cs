@@ -1,0 +1,538 @@
+using System.Linq;
+using System.Diagnostics;
+using System.Text;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Runtime.CompilerServices;
+
+namespace Z.BulkOperations
+{
+	public partial class BulkOperation : IDisposable
+	{
+		#region Methods
+
+		#region Default
+		/// <summary>
+		/// Runs one bulk operation. The whole preparation block is skipped when
+		/// IsKeepConnectionOpen() is true, so a kept-open operation reuses the state from an
+		/// earlier call. Callbacks, option validation, cancellation and the license check still run
+		/// on every call.
+		/// </summary>
+		internal void Execute()
+		{
+			// Query-based update and delete report -1 rows affected, because no per-row count is
+			// gathered for them.
+			if (this.ActionType == BulkOperationActionType.UpdateFromQuery || this.ActionType == BulkOperationActionType.DeleteFromQuery)
+				this.RowsAffected = -1;
+
+			// The builder and stopwatch are created lazily and reused across calls when they
+			// already exist.
+			if (this.CaptureSql == true)
+			{
+				if (this.SqlBuilder == null)
+					this.SqlBuilder = new System.Text.StringBuilder();
+			}
+			if (this.UseStopwatchForSqlExecutingTime == true)
+			{
+				if (this.SqlStopwatch == null)
+					this.SqlStopwatch = new System.Diagnostics.Stopwatch();
+			}
+			if (this.IsKeepConnectionOpen() == false)
+			{
+				// Schema state is reset first so that mappings resolved on a previous run cannot
+				// leak into this one.
+				this.ResetSchemaState();
+				this.ValidateDataSource();
+				this.CreateAccessorIterator();
+				// An in-memory list of objects is converted before the data-source check below,
+				// which depends on the converted form.
+				if (this.IsMemoryListOfObjects())
+					this.ConvertEnumerableToMemoryDataSource();
+				if (this.IsMemoryDataSource())
+				{
+					if (this.IsNotCancelled() == false)
+						this.ConvertDataSourceToMemoryDataSource();
+				}
+				// Returns early, skipping all remaining validation, provider setup, callbacks and
+				// audit collection.
+				if (this.HasMappedColumnsAndNotSynchronize()) return;
+
+				this.ValidateBatchDelayInterval();
+				this.ValidateBatchSize();
+				this.ValidateBatchTimeout();
+				// The destination name must be resolved before it is validated and before
+				// ResolveTableName builds the final name.
+				if (this.HasDestinationTableName() == false)
+					this.ResolveDestinationTableName();
+				this.ValidateDestinationTableName();
+				if (this.IsParallel())
+				{
+					this.ValidateParallelBatchByTask();
+					this.ValidateParallelMinBatch();
+					this.ValidateParallelMinRecord();
+				}
+				this.ValidateTemporaryTableBatchByTable();
+				this.ValidateTemporaryTableInsertBatchSize();
+				this.ValidateTemporaryTableMinRecord();
+				this.ValidateTransactionExclusive();
+				// An internal transaction and an external one are validated along different paths.
+				// Exactly one of the two checks runs.
+				if (this.HasInternalTransaction())
+					this.ValidateByOperationTransaction();
+				else
+					this.ValidateExternalTransactionParallel();
+				this.ValidateConnectionSpecified();
+				this.ValidateExclusiveConnection();
+				if (this.IsEnabledFlag())
+					this.ValidateDynamicConnection();
+				if (this.HasConnectionName())
+				{
+					this.ValidateConnectionNameExists();
+					this.LoadConnectionString();
+					if (this.HasProviderName())
+						this.DetectProviderFromConfiguration();
+				}
+				if (this.HasConnection())
+					this.ValidateConnectionOpen();
+				// Provider detection falls back to reflection only when a target connection string
+				// exists.
+				if (this.HasProvider() == false)
+				{
+					if (this.HasTargetConnectionString())
+						this.DetectProviderByReflection();
+					else
+						this.ResolveProvider();
+				}
+				// SkipDefaults is set before the writer is created.
+				this.Context.SkipDefaults = true;
+
+				this.CreateProviderWriter();
+				this.ResolveTableName();
+				if (!string.IsNullOrEmpty(this.DestinationSchemaName))
+					this.ApplySchemaToTableName();
+
+				this.FetchInformationSchemaKey();
+				// The information schema is fetched and cached only on a cache miss. A hit reuses
+				// the cached table without a round-trip.
+				if (!this.LoadInformationSchemaTable())
+				{
+					this.FetchInformationSchemaTable();
+					this.CacheInformationSchemaTable();
+				}
+				else
+					this.GetCachedInformationSchemaTable();
+				// Mappings must be resolved after the schema table is available, since they bind
+				// to its columns.
+				this.CollectColumnMappings();
+				this.ResolveColumnMappings();
+				if (this.HasMappings())
+				{
+					if (this.HasExpressionMappings())
+						this.ResolveExpressionColumns();
+					if (this.HasOrdinalMappings())
+					{
+						if (this.ShouldResolveSourceNames())
+							this.ValidateSourceOrdinals();
+						this.ResolveSourceOrdinals();
+					}
+					if (this.HasNameMappings())
+						this.ResolveColumnNames();
+					if (this.HasConstantMappings())
+						this.ResolveConstantValues();
+					if (this.HasValueFactoryMappings())
+						this.ResolveValueFactories();
+					if (this.HasInputMappings())
+						this.ResolveMappingByExpression();
+					if (this.HasPrimaryKeyMappings())
+					{
+						this.ValidateDestinationOrdinals();
+						this.ResolveOrdinalMappings();
+					}
+					if (this.HasOutputMappings())
+						this.ResolveMappingByName();
+					this.UpdateRowsAffectedValidation();
+				}
+				if (this.HasSourceKeyExpressionAlt())
+					this.ResolveColumnInput();
+				if (this.HasColumnInputNames())
+					this.ResolveColumnInputNames();
+				if (this.HasSourceKeyExpression())
+					this.ResolveInputOutputColumns();
+				if (this.HasColumnInputOutputNames())
+					this.ResolveColumnInputOutputNames();
+				if (this.HasTargetKeyExpression())
+					this.ResolveColumnOutput();
+				if (this.HasColumnOutputNames())
+					this.ResolveColumnOutputNames();
+				if (this.HasInsertValuesExpression())
+					this.ResolvePrimaryKeys();
+				if (this.HasColumnPrimaryKeyNames())
+					this.ResolveColumnPrimaryKeys();
+				if (this.HasDeleteConditionExpression())
+					this.ResolveSynchronizeDeleteKeys();
+				if (this.HasColumnSynchronizeDeleteKeySubsetNames())
+					this.ResolveColumnPrimaryKeys2();
+				this.ValidateSourceNameMappings();
+				this.ValidateDestinationResolved();
+				this.ValidateDestinationMappings();
+				// Auto-mapping tries by name, then by ordinal, then by indexer name, and applies
+				// only when no output columns were mapped explicitly.
+				if (this.HasOutputColumns() == false)
+				{
+					if (this.IsByName())
+						this.AutoMapByName();
+					else
+					{
+						if (this.IsByOrdinal())
+							this.AutoMapByOrdinal();
+						else
+						{
+							if (this.IsByIndexerName())
+								this.AutoMapByIndexerName();
+						}
+					}
+				}
+				if (this.HasDefaultExpression())
+					this.AddIncludedColumns();
+				if (this.HasMergeMatchedAndConditionNames())
+					this.CollectMergeMatchedConditions();
+				if (this.HasNullableExpression())
+					this.AppendToSeptenary();
+				if (this.HasMergeMatchedAndOneNotConditionNames())
+					this.CollectMergeMatchedOneNotConditions();
+				if (this.HasReadOnlyExpression())
+					this.AppendToTertiary();
+				if (this.HasUpdateMatchedAndConditionNames())
+					this.CollectUpdateMatchedConditions();
+				if (this.HasPrimaryKeyExpression())
+					this.AppendToQuaternary();
+				if (this.HasUpdateMatchedAndOneNotConditionNames())
+					this.CollectUpdateMatchedOneNotConditions();
+				if (this.HasForeignKeyExpression())
+					this.AppendToPrimary();
+				if (this.HasDeleteMatchedAndConditionNames())
+					this.MarkDeleteMatchedAndCondition();
+				if (this.HasUniqueExpression())
+					this.AppendToSecondary();
+				if (this.HasDeleteMatchedAndOneNotConditionNames())
+					this.MarkDeleteMatchedAndOneNotCondition();
+				if (this.HasIndexExpression())
+					this.AppendToOctonary();
+				if (this.HasSynchronizeMatchedAndConditionNames())
+					this.CollectSynchronizeMatchedConditions();
+				if (this.HasCollationExpression())
+					this.AppendToNonary();
+				if (this.HasSynchronizeMatchedAndOneNotConditionNames())
+					this.CollectSynchronizeMatchedOneNotConditions();
+				if (this.HasColumnIgnoreExpression())
+					this.MarkIgnoredColumns();
+				if (this.HasIgnoreOnInsertNames())
+					this.ApplyIgnoreOnInsert();
+				if (this.HasCheckExpression())
+					this.SetLnxFlag();
+				if (this.HasIgnoreOnUpdateNames())
+					this.MarkIgnoreOnUpdates();
+				if (this.HasIdentityExpression())
+					this.MarkInputColumns();
+				if (this.HasIgnoreOnMergeInsertNames())
+					this.ApplyIgnoreOnMergeInsert();
+				if (this.HasRowVersionExpression())
+					this.MarkOutputColumns();
+				if (this.HasIgnoreOnMergeUpdateNames())
+					this.ApplyIgnoreOnMergeUpdate();
+				if (this.HasTimestampExpression())
+					this.SetLoaFlag();
+				if (this.HasIgnoreOnSynchronizeInsertNames())
+					this.MarkIgnoreOnSynchronizeInserts();
+				if (this.HasComputedExpression())
+					this.SetLobFlag();
+				if (this.HasIgnoreOnSynchronizeUpdateNames())
+					this.MarkIgnoreOnSynchronizeUpdates();
+				if (this.HasLengthExpression())
+					this.SetLofFlag();
+				if (this.HasCoalesceOnMergeUpdateNames())
+					this.ApplyCoalesceOnMergeUpdate();
+				if (this.HasPrecisionExpression())
+					this.SetLogFlag();
+				if (this.HasCoalesceDestinationOnMergeUpdateNames())
+					this.ApplyCoalesceDestinationOnMergeUpdate();
+				if (this.HasMatchedKeyExpression())
+					this.MarkMatchedOnlyColumns();
+				if (this.HasCoalesceNames())
+					this.ApplyCoalesceOnSynchronizeUpdate();
+				if (this.HasMatchedOnlyExpression())
+					this.MarkMatchedKeyColumns();
+				if (this.HasCoalesceDestinationNames())
+					this.ApplyCoalesceDestinationOnSynchronizeUpdate();
+				if (this.HasUpdateOnlyExpression())
+					this.MarkUpdateOnlyColumns();
+				if (this.HasCoalesceOnUpdateNames())
+					this.ApplyCoalesceOnUpdate();
+				if (this.HasInsertOnlyExpression())
+					this.MarkInsertOnlyColumns();
+				if (this.HasCoalesceDestinationOnUpdateNames())
+					this.ApplyCoalesceDestinationOnUpdate();
+				if (this.HasMergeKeyExpression())
+					this.RebuildPrimaryMatches();
+				if (this.HasIgnoreOnDeleteMatchedAndConditionNames())
+					this.ResolveIgnoreOnDeleteMatchedAndCondition();
+				if (this.HasSyncKeyExpression())
+					this.RebuildSecondaryMatches();
+				if (this.HasIgnoreOnDeleteMatchedAndOneNotConditionNames())
+					this.ResolveIgnoreOnDeleteMatchedAndOneNotCondition();
+				if (this.HasSequenceExpression())
+					this.RebuildSenaryMatches();
+				if (this.HasIgnoreOnMergeMatchedAndConditionNames())
+					this.ResolveIgnoreOnMergeMatchedAndCondition();
+				if (this.HasOutputExpression())
+					this.RebuildSeptenaryMatches();
+				if (this.HasIgnoreOnMergeMatchedAndOneNotConditionNames())
+					this.ResolveIgnoreOnMergeMatchedAndOneNotCondition();
+				if (this.HasIdentityInsertExpression())
+					this.RebuildTertiaryMatches();
+				if (this.HasIgnoreOnUpdateMatchedAndConditionNames())
+					this.ExcludeUpdateMatchedConditions();
+				if (this.HasMatchExpression())
+					this.RebuildQuaternaryMatches();
+				if (this.HasIgnoreOnUpdateMatchedAndOneNotConditionNames())
+					this.ExcludeUpdateMatchedOneNotConditions();
+				if (this.HasColumnAliasExpression())
+					this.RebuildOctonaryMatches();
+				if (this.HasIgnoreOnSynchronizeMatchedAndConditionNames())
+					this.ExcludeSynchronizeMatchedConditions();
+				if (this.HasTypeExpression())
+					this.RebuildNonaryMatches();
+				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionNames())
+					this.ExcludeSynchronizeMatchedOneNotConditions();
+				if (this.HasColumnInputExpression())
+					this.ResolveColumnInputs();
+				if (this.HasColumnStagingFormulaNames())
+					this.ResolveColumnStagingFormulas();
+				if (this.HasSelectorExpression())
+					this.RemoveColumnsByRemoveExpression();
+				if (this.HasIgnoreColumnOutputNames())
+					this.UnmarkIgnoreColumnOutput();
+				if (this.HasMergeUpdateInputExpression())
+					this.ApplyMergeUpdateInput();
+				if (this.HasOnMergeUpdateInputs())
+					this.ValidateOnMergeUpdateInputs();
+				if (this.HasMergeInsertInputExpression())
+					this.ApplyMergeInsertInput();
+				if (this.HasOnMergeInsertInputs())
+					this.ValidateOnMergeInsertInputs();
+				if (this.HasSyncInsertInputExpression())
+					this.ApplySyncInsertInput();
+				if (this.HasOnSynchronizeInsertInputs())
+					this.ValidateOnSynchronizeInsertInputs();
+				if (this.HasSyncUpdateInputExpression())
+					this.ApplySyncUpdateInput();
+				if (this.HasOnSynchronizeUpdateInputs())
+					this.ValidateOnSynchronizeUpdateInputs();
+				// The primary-key resolution path runs when the action is supported or UseCompile
+				// is set. Key validation and the update check need a supported action.
+				bool varIsActionSupported = this.IsActionSupported();
+				if (varIsActionSupported == true || this.UseCompile == true)
+				{
+					if (this.HasPrimaryKeys() == false)
+					{
+						if (this.MapPrimaryKeys() == false)
+							this.ResolveIdentityColumn();
+					}
+					if (varIsActionSupported == true)
+					{
+						this.ValidatePrimaryKeyExists();
+						// Returns early when updates are not allowed, skipping provider setup and
+						// every later step.
+						if (this.CheckUpdateAllowed() == false)
+							return;
+					}
+				}
+				if (this.InternalOptions.isMicroBenchMarksMode)
+					this.AddFirstIdentityColumn();
+				this.ValidateAllSourceMapped2();
+
+				this.ValidateAllDestinationMapped2();
+				this.MergeInputColumns();
+				this.CollectStagingColumns();
+				this.CollectInputColumns();
+				this.CollectIdentityFreeColumns();
+				this.BuildInsertColumnMappings();
+				this.BuildDeleteColumnMappings();
+				this.AddIndexColumn();
+				this.BuildMatchingColumns();
+				this.ApplyAutoTruncate();
+				this.ResolveDefaultValueFlag();
+				this.ValidateDefaultValueResolution();
+				this.PrepareOperation();
+				if (this.ExpandNestedProperties == true)
+					this.MapDataColumns();
+
+				// Timeout source: an explicit ConnectionTimeoutSeconds wins; otherwise the
+				// connection's own timeout if it exceeds 120, else 120. Example: unset option and
+				// connection timeout 30 gives 120, connection timeout 300 gives 300.
+				this.Context.RetryCount = this.ConnectionTimeoutSeconds != default ? this.ConnectionTimeoutSeconds : (this.Connection2 != null && this.Connection2.ConnectionTimeout > 120 ? this.Connection2.ConnectionTimeout : 120);
+				this.Context.ProcessedRows = 100_000;
+
+				// Per-provider batch limits. A non-default BatchSize2 always overrides the
+				// provider default, so each branch only supplies the fallback used when BatchSize2
+				// is zero.
+				if (this.Provider2 == ProviderType.MySql || this.Provider2 == ProviderType.MySqlDevArt || this.Provider2 == ProviderType.MySqlConnector)
+					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 200 : this.BatchSize2;
+				else if (this.Provider2 == ProviderType.SQLite || this.Provider2 == ProviderType.SQLiteMicrosoft || this.Provider2 == ProviderType.SQLiteDevArt)
+				{
+					// SQLite falls back to a limit of 1 per batch, the smallest of all providers.
+					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 1 : this.BatchSize2;
+					// With no external transaction and the mode left at Default, SQLite is
+					// switched to ByOperation. An explicitly chosen mode or a caller's transaction
+					// is left untouched.
+					if (this.Transaction2 == null)
+					{
+						if (this.TransactionMode == InternalTransactionType.Default)
+							this.TransactionMode = InternalTransactionType.ByOperation;
+					}
+				}
+				else if (this.Provider2 == ProviderType.SqlServer || this.Provider2 == ProviderType.GlimpseSqlServer ||
+						this.Provider2 == ProviderType.HibernatingRhinosAppenderSqlServer || this.Provider2 == ProviderType.MiniProfilerSqlServer)
+				{
+					// HasNoTimeoutOverride zeroes the value computed above, replacing whatever
+					// came from the option or the connection.
+					if (this.HasNoTimeoutOverride == true)
+						this.Context.RetryCount = 0;
+					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+
+					if (this.HasSqlBulkCopyOptions() == true)
+						this.ValidateSqlBulkCopyOptions();
+					// Of all providers, only the SQL Server family calls Executor.Execute inside
+					// this setup block. The others only set limits here.
+					this.Executor.Execute();
+				}
+				else if (this.Provider2 == ProviderType.SqlServerCompact)
+				{
+					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+					// SQL Server Compact always zeroes RetryCount, whatever the options say.
+					this.Context.RetryCount = 0;
+					this.ValidateParallelSynchronize();
+					// Unique-index validation and index ordinals apply only when ActionType is not
+					// its default value.
+					if (this.ActionType != default)
+					{
+						this.ValidateUniqueIndex();
+						this.SetIndexOrdinals();
+					}
+				}
+				else if (this.Provider2 == ProviderType.PostgreSql || this.Provider2 == ProviderType.PostgreSqlDevArt)
+				{
+					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+					if (this.HasNoTimeoutOverride == true)
+						this.Context.RetryCount = 0;
+				}
+				else if (this.Provider2 == ProviderType.Oracle || this.Provider2 == ProviderType.OracleManaged || this.Provider2 == ProviderType.OracleDevArt ||
+						this.Provider2 == ProviderType.HibernatingRhinosAppenderOracle || this.Provider2 == ProviderType.HibernatingRhinosAppenderOracleDevArt || this.Provider2 == ProviderType.HibernatingRhinosAppenderOracleManaged)
+				{
+					// Oracle falls back to 2000 when ActionType is default or Delete, and to 200
+					// for every other action.
+					if (this.ActionType == default || this.ActionType == BulkOperationActionType.Delete)
+						this.Context.TimeoutSeconds = this.BatchSize2 == default ? 2000 : this.BatchSize2;
+					else
+						this.Context.TimeoutSeconds = this.BatchSize2 == default ? 200 : this.BatchSize2;
+
+					if (this.ActionType == default)
+					{
+						// Oracle with a default ActionType and InsertIfNotExists empties
+						// PendingBatch14. This runs before the Firebird check below reads
+						// PendingBatch14.Count, though the two branches never run for the same
+						// provider.
+						if (this.InsertIfNotExists == true)
+							this.Context.PendingBatch14.Clear();
+					}
+				}
+				else if (this.Provider2 == ProviderType.Firebird)
+					this.Context.TimeoutSeconds = this.UseAudit || this.Context.PendingBatch14.Count > 0 ? 1 : 125;
+				else if (this.Provider2 == ProviderType.Effort)
+					this.Context.TimeoutSeconds = int.MaxValue;
+				else if (this.Provider2 == ProviderType.EFCoreInMemory)
+					this.Context.TimeoutSeconds = int.MaxValue;
+
+				// The provider licence check is skipped when the schema is cached or IsUpperCase
+				// is set. Otherwise an unsupported provider throws before any callback runs.
+				if (this.IsSchemaCached == false)
+				{
+					if (this.IsUpperCase == false)
+					{
+						if (LicenseValidator.IsProviderSupported(this.Provider2, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql, false) == false)
+							throw new Exception(LicenseValidator.GetProviderWithoutSupportListErrorMessage(this.Provider2, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql));
+					}
+				}
+
+				// IsCompiled is set only when the connection was opened during this setup.
+				if (this.IsConnectionOpened == true)
+					this.IsCompiled = true;
+			}
+
+			if (this.BeforeUpdateCallback != null)
+				this.BeforeUpdateCallback(this);
+
+			if (this.Debug1 == true)
+				this.ThrowIteratorDiagnostics();
+
+			// Options are validated after BeforeUpdateCallback, so changes made in the callback
+			// are checked.
+			this.ValidateOptions();
+
+			var cancellationToken = this.OperationCancelToken;
+			// Cancellation is checked once here, before the license check and execution.
+			cancellationToken.ThrowIfCancellationRequested();
+
+			//License
+			if (ProviderSupport.IsInvalidLicense(this.Provider2) == true)
+			{
+				if (this.ExpandNestedProperties == true)
+					throw new Exception(LicenseValidator.GetErrorMessage("ERROR_0013: You currently use an illegal license, LicenseName:{0}; LicenseKey:{1}. If you would like to help us and make this project better, please purchase a legal license: https://vendor-one.example/pricing. Otherwise, you can use for free the library by downloading the latest version at the beginning of every month."));
+				if (this._isDapperPlus == true)
+					throw new Exception(LicenseValidator.GetErrorMessage("ERROR_0013: You currently use an illegal license, LicenseName:{0}; LicenseKey:{1}. If you would like to help us and make this project better, please purchase a legal license: https://vendor-two.example/pricing. Otherwise, you can use for free the library by downloading the latest version at the beginning of every month."));
+				if (this._isLinqToSql == true)
+					throw new Exception(LicenseValidator.GetErrorMessage("ERROR_0013: You currently use an illegal license, LicenseName:{0}; LicenseKey:{1}. If you would like to help us and make this project better, please purchase a legal license: https://vendor-three.example/pricing. Otherwise, you can use for free the library by downloading the latest version at the beginning of every month."));
+
+				throw new Exception(LicenseValidator.GetErrorMessage("ERROR_0013: You currently use an illegal license, LicenseName:{0}; LicenseKey:{1}. If you would like to help us and make this project better, please purchase a legal license: https://vendor-four.example/pricing. Otherwise, you can use for free the library by downloading the latest version at the beginning of every month."));
+			}
+
+			List<MappedColumn> varColumnList = this.Executor.GetSubsetItems();
+
+			// With identity insert allowed, the subset is stored and the method returns. Column
+			// writability, audit collection and the execute callbacks are all skipped.
+			if (this.IsAllowIdentityInsert == true)
+			{
+				this.ColumnList = varColumnList;
+				return;
+			}
+			
+			// Columns are made writable only for SetSubsetItems and are locked again right after.
+			this.MakeColumnsWritable();
+			this.Executor.SetSubsetItems(varColumnList);
+			this.MakeColumnsReadOnly();
+
+			if (this.IsAuditDisabled == true)
+			{
+				// Audit entries replace the previous list unless append-only mode is on and a list
+				// already exists. Example: append-only with 3 existing entries and 2 bagged
+				// entries gives 5.
+				if (this.IsAuditAppendOnly == false || this.AuditEntries2 == null)
+					this.AuditEntries2 = this.AuditBag.ToList();
+				else
+					this.AuditEntries2.AddRange(this.AuditBag.ToList());
+			}
+
+			// BeforeExecute runs before AfterExecuteCallback, both after the column and audit
+			// steps.
+			if (this.BeforeExecute != null)
+				this.BeforeExecute(this);
+			if (this.AfterExecuteCallback != null)
+				this.AfterExecuteCallback(this);
+		}
+		#endregion 
+
+		#endregion
+	}
+}

@@ -1,0 +1,929 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Diagnostics;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Runtime.Caching;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Z.EntityFramework.Extensions;
+
+namespace Z.BulkOperations
+{
+	public partial class BulkOperation : IDisposable
+	{
+		private CancellationToken cancellationToken;
+
+		private bool disposed;
+
+		private bool executing;
+
+		internal List<AuditEntry> AuditEntries2;
+
+		internal AuditModeType AuditMode2;
+
+		internal bool IsAuditDisabled;
+
+		internal bool IsAuditAppendOnly;
+
+		internal bool IsFireTriggers;
+
+		internal bool IsKeepNulls = false;
+
+		private bool trackingChanges = false;
+
+		internal bool IsOutputIdentity;
+
+		internal bool IsDisableParallel;
+
+		internal bool IsEnableStreaming;
+
+		internal bool IsIncludeOutput;
+
+		private bool suppressEvents;
+
+		internal AutoMapType AutoMapMode = AutoMapType.EmptyOnly;
+
+		internal string MatchColumnNames;
+
+		internal string IdentityColumnNames;
+
+		internal LambdaExpression MatchColumnExpression;
+
+		internal LambdaExpression IdentityColumnExpression;
+
+		internal Func<string, object, object> ValueConverter;
+
+		internal Action<string, ColumnMapping> ColumnMappingCallback;
+
+		internal int BatchSize3 = 100;
+
+		internal int BatchSize2 = 60;
+
+		internal int ConnectionTimeoutSeconds = -1;
+
+		internal bool HasNoTimeoutOverride;
+
+		internal bool IsAllowIdentityInsert = true;
+
+		internal List<BulkContext> ColumnList = new List<BulkContext>();
+
+		internal CaseSensitiveType CaseSensitivity;
+
+		internal bool IgnoreCase;
+
+		internal List<string> PrimaryKeyColumns = new List<string>();
+
+		internal List<string> IdentityColumns = new List<string>();
+
+		internal List<string> ComputedColumns = new List<string>();
+
+		internal List<string> OutputColumns = new List<string>();
+
+		internal List<string> IgnoredColumns = new List<string>();
+
+		internal List<string> UpdateColumns = new List<string>();
+
+		internal List<string> InsertColumns = new List<string>();
+
+		internal List<string> DeleteColumns = new List<string>();
+
+		internal List<string> MergeColumns = new List<string>();
+
+		internal List<string> SourceColumns = new List<string>();
+
+		internal List<string> TargetColumns = new List<string>();
+
+		internal List<string> SourceKeyColumns = new List<string>();
+
+		internal List<string> TargetKeyColumns = new List<string>();
+
+		internal List<string> ExcludedColumns = new List<string>();
+
+		internal List<string> ReadOnlyColumns = new List<string>();
+
+		internal List<string> WriteOnlyColumns = new List<string>();
+
+		internal List<string> DefaultColumns = new List<string>();
+
+		internal List<string> NullableColumns = new List<string>();
+
+		internal List<string> UniqueColumns = new List<string>();
+
+		internal List<string> IndexedColumns = new List<string>();
+
+		internal List<string> ForeignKeyColumns = new List<string>();
+
+		internal List<string> SortColumns = new List<string>();
+
+		internal List<string> FilterColumns = new List<string>();
+
+		internal List<string> GroupColumns = new List<string>();
+
+		internal List<string> SelectColumns = new List<string>();
+
+		internal List<string> CalculatedColumns = new List<string>();
+
+		internal List<string> TimestampColumns = new List<string>();
+
+		internal List<string> RowVersionColumns = new List<string>();
+
+		internal List<string> SpatialColumns = new List<string>();
+
+		internal List<string> XmlColumns = new List<string>();
+
+		internal List<string> JsonColumns = new List<string>();
+
+		internal List<string> BinaryColumns = new List<string>();
+
+		internal List<string> TextColumns = new List<string>();
+
+		internal List<string> DateColumns = new List<string>();
+
+		internal List<string> NumericColumns = new List<string>();
+
+		internal List<string> GuidColumns = new List<string>();
+
+		internal List<string> EnumColumns = new List<string>();
+
+		internal List<string> BooleanColumns = new List<string>();
+
+		internal List<string> CustomColumns = new List<string>();
+
+		internal List<string> ExtraColumns = new List<string>();
+
+		internal bool EscapeNames;
+
+		internal LambdaExpression ColumnInputExpression3;
+
+		internal LambdaExpression ColumnInputOutputExpression2;
+
+		internal LambdaExpression ColumnOutputExpression2;
+
+		internal LambdaExpression ColumnPrimaryKeyExpression2;
+
+		internal LambdaExpression DeleteConditionExpression;
+
+		internal LambdaExpression ColumnRemoveExpression;
+
+		internal LambdaExpression IdentityExpression;
+
+		internal LambdaExpression MappingExpression08;
+
+		internal LambdaExpression LoaFlagExpression;
+
+		internal LambdaExpression ComputedExpression;
+
+		internal LambdaExpression ColumnIgnoreExpression;
+
+		internal LambdaExpression CheckExpression;
+
+		internal LambdaExpression DefaultExpression;
+
+		internal LambdaExpression MappingExpression14;
+
+		internal LambdaExpression MappingExpression15;
+
+		internal LambdaExpression MappingExpression16;
+
+		internal LambdaExpression ForeignKeyExpression;
+
+		internal LambdaExpression MappingExpression18;
+
+		internal LambdaExpression IndexExpression;
+
+		internal LambdaExpression CollationExpression;
+
+		internal LambdaExpression MappingExpression21;
+
+		internal LambdaExpression MappingExpression22;
+
+		internal LambdaExpression MappingExpression23;
+
+		internal LambdaExpression MappingExpression24;
+
+		internal LambdaExpression IdentityInsertExpression;
+
+		internal LambdaExpression MappingExpression26;
+
+		internal LambdaExpression ColumnAliasExpression;
+
+		internal LambdaExpression MappingExpression28;
+
+		internal LambdaExpression LengthExpression;
+
+		internal LambdaExpression LogFlagExpression;
+
+		internal LambdaExpression MappingExpression31;
+
+		internal LambdaExpression MappingExpression32;
+
+		internal LambdaExpression MappingExpression33;
+
+		internal LambdaExpression InsertOnlyExpression;
+
+		internal LambdaExpression MappingExpression35;
+
+		internal LambdaExpression MappingExpression36;
+
+		internal LambdaExpression MappingExpression37;
+
+		internal LambdaExpression MappingExpression38;
+
+		internal LambdaExpression ColumnInputExpression2;
+
+		internal List<BasicColumnMapping> BasicMappings;
+
+		internal IEnumerable<BasicColumnMappingSource> ColumnAssignments = new List<BasicColumnMappingSource>();
+
+		internal IEnumerable<object> ObjectMappings = new List<object>();
+
+		internal bool IsRowCountEnabled;
+
+		internal bool IsPreserveOrder = true;
+
+		internal bool IsSkipDuplicates;
+
+		internal bool IsLogOperations;
+
+		internal bool IsValidateData;
+
+		internal bool IsTruncateFirst;
+
+		internal bool IsCreateTemporary;
+
+		internal bool IsDropTemporary = true;
+
+		internal bool IsLockTable = true;
+
+		internal string ConnectionString2;
+
+		internal string ProviderName;
+
+		internal bool IsCompiled;
+
+		internal bool IsConnectionOpened;
+
+		internal DbConnection Connection2;
+
+		internal Func<DbConnection> ConnectionFactory2;
+
+		internal string ConnectionName2;
+
+		internal string Collation;
+
+		internal CustomProvider CustomProviderSettings = new CustomProvider();
+
+		internal object DataSource7;
+
+		internal bool IsIgnoreErrors;
+
+		internal bool IsRetryOnFailure;
+
+		internal bool IsLogToConsole;
+
+		internal string DestinationName;
+
+		internal string LogFormat;
+
+		internal bool IsTrimStrings = true;
+
+		internal bool IsFormatDates;
+
+		internal bool IsUseBulkCopy = false;
+
+		internal bool IsUseMerge = true;
+
+		internal bool IsUseTempTable = false;
+
+		internal bool ExpandNestedProperties = true;
+
+		internal bool IsExtendedMode;
+
+		public bool _isDapperPlus;
+
+		public bool _isLinqToSql;
+
+		internal bool IsNoLock;
+
+		internal bool IsRowLock = false;
+
+		internal bool IsSerializable = false;
+
+		internal bool IsSnapshot;
+
+		internal bool IsReadCommitted = false;
+
+		internal bool IsRepeatableRead = false;
+
+		internal bool IsCheckProvider;
+
+		private bool hasChanges;
+
+		internal bool IsFinalized;
+
+		internal Action<BulkOperation> BeforeExecuteCallback;
+
+		private bool isPrepared;
+
+		private Dictionary<string, string> ColumnAliases = new Dictionary<string, string>();
+
+		internal bool IsAutoMapped;
+
+		internal bool IsBatchMode;
+
+		internal Action<BatchDelete> BatchDeleteCallback;
+
+		internal Action<BatchUpdate> BatchUpdateCallback;
+
+		internal Func<System.Data.Entity.DbContext, System.Data.Entity.DbContext> DbContextFactory;
+
+		public object _postConfiguration;
+
+		internal bool IsIncludeGraph;
+
+		internal bool? IsEnableCache;
+
+		public int _StreamSize = 4096;
+
+		private Type entityType;
+
+		internal bool IsVerbose;
+
+		internal ErrorModeType ErrorMode2 = ErrorModeType.Throw;
+
+		internal List<BulkOperationError> Errors2 = new List<BulkOperationError>();
+
+		internal Action<BulkOperation> BeforeExecute;
+
+		internal Action<BulkOperation> BeforeUpdateCallback;
+
+		internal Action<BulkOperation> BeforeDeleteCallback;
+
+		internal Action<BulkOperation> AfterExecuteCallback;
+
+		internal string SqlTemplate01;
+
+		internal string SqlTemplate02;
+
+		internal string SqlTemplate03;
+
+		internal string SqlTemplate04;
+
+		internal string SqlTemplate05;
+
+		internal string SqlTemplate06;
+
+		internal string SqlTemplate07;
+
+		internal string SqlTemplate08;
+
+		internal string SqlTemplate09;
+
+		internal string SqlTemplate10;
+
+		internal string SqlTemplate11;
+
+		internal string SqlTemplate12;
+
+		internal string SqlTemplate13;
+
+		internal string SqlTemplate14;
+
+		internal string SqlTemplate15;
+
+		internal string SqlTemplate16;
+
+		internal string SqlTemplate17;
+
+		internal string SqlTemplate18;
+
+		internal string SqlTemplate19;
+
+		internal string SqlTemplate20;
+
+		internal Type EntityClrType;
+
+		internal Action<string> LogCallback;
+
+		internal Action<string> DebugCallback;
+
+		internal StringBuilder SqlBuilder;
+
+		internal bool CaptureSql = false;
+
+		internal Stopwatch SqlStopwatch;
+
+		internal Action<object, StringBuilder> AppendValueCallback;
+
+		internal bool IsWarmedUp = true;
+
+		internal bool IsCacheHit = false;
+
+		internal bool IsMetadataLoaded;
+
+		internal bool IsSchemaLoaded;
+
+		internal bool IsTypeResolved;
+
+		internal int RetryCount2;
+
+		internal int RetryDelay;
+
+		internal bool IsCancelled;
+
+		internal bool IsTemporaryTable;
+
+		internal bool IsPartitioned;
+
+		internal bool IsSharded;
+
+		internal bool IsReplicated;
+
+		internal ProviderType Provider2 = ProviderType.SqlServer;
+
+		internal Assembly ProviderAssembly2;
+
+		internal ResolutionType ResolutionMode = ResolutionType.AtRuntime;
+
+		internal bool? IsCaseMatched;
+
+		internal bool IsNameQuoted;
+
+		internal bool IsSchemaQualified = true;
+
+		internal bool? IsNullableKey = false;
+
+		internal bool IsHeaderIncluded;
+
+		internal bool IsFooterIncluded;
+
+		internal bool IsSeparatorEnabled;
+
+		internal bool IsQuoteEnabled;
+
+		internal bool IsEscapeEnabled;
+
+		internal bool IsTrimEnabled;
+
+		internal bool IsUpperCase;
+
+		internal bool IsLowerCase;
+
+		internal bool IsSpaceAllowed;
+
+		internal bool IsNewlineAllowed;
+
+		internal bool IsCommentAllowed;
+
+		internal bool IsHintAllowed;
+
+		internal bool IsBracketed;
+
+		internal bool IsEmptyAsNull = false;
+
+		internal bool IsLogSilent = true;
+
+		internal string ConnectionAlias;
+
+		internal int? CommandTimeout = null;
+
+		internal bool? IsAsyncEnabled = false;
+
+		internal int MaxDegreeOfParallelism;
+
+		internal int MaxRetryAttempts;
+
+		internal string SourceTableAlias;
+
+		internal string TargetTableAlias;
+
+		internal bool IsRollbackOnError;
+
+		internal bool IsCommitOnSuccess;
+
+		internal bool IsSavepointUsed;
+
+		internal string TransactionName;
+
+		internal bool IsNestedTransaction = false;
+
+		internal bool IsExternalTransaction = false;
+
+		internal bool IsTransactionOwned = true;
+
+		internal InternalTransactionType TransactionMode = InternalTransactionType.SystemTransaction;
+
+		internal DbTransaction Transaction2;
+
+		internal System.Data.IsolationLevel? IsolationLevel;
+
+		internal int TransactionTimeout;
+
+		internal TimeSpan ElapsedTime = TimeSpan.Zero;
+
+		internal bool IsDryRun = true;
+
+		internal bool IsCancelRequested;
+
+		internal bool IsCompleted;
+
+		internal bool IsFailed;
+
+		internal BulkOperationActionType ActionType;
+
+		internal SubsetBulkOperationBase Executor;
+
+		internal bool IsSchemaCached;
+
+		internal BulkOperationContext Context = null;
+
+		/// <summary>
+		/// Resolves everything needed before running: destination name, connection, provider and
+		/// the target table layout. Validation runs before any connection or provider is touched,
+		/// so a missing or conflicting connection setting fails early instead of partway through
+		/// schema loading.
+		/// </summary>
+		internal Z.BulkOperations.Internal.InformationSchema.Table BuildSchemaTable()
+		{
+			// Clears state from a previous build so a reused or cached operation does not carry
+			// over a stale table layout.
+			ResetSchemaState();
+			// A name given explicitly wins; it is only derived when none was set.
+			if (!HasDestinationTableName())
+			{
+				ResolveDestinationTableName();
+			}
+			ValidateDestinationTableName();
+			ValidateConnectionSpecified();
+			ValidateExclusiveConnection();
+			if (IsEnabledFlag())
+			{
+				ValidateDynamicConnection();
+			}
+			// A named connection is looked up first so its connection string and provider are
+			// available to the provider detection below.
+			if (HasConnectionName())
+			{
+				ValidateConnectionNameExists();
+				LoadConnectionString();
+				if (HasProviderName())
+				{
+					// The provider named in configuration is used ahead of any later detection;
+					// the block below is skipped once a provider is known.
+					DetectProviderFromConfiguration();
+				}
+			}
+			if (HasConnection())
+			{
+				ValidateConnectionOpen();
+			}
+			// Provider detection runs only when no provider has been set, so an explicit or
+			// configured provider is never overridden.
+			if (!HasProvider())
+			{
+				if (HasTargetConnectionString())
+				{
+					DetectProviderByReflection();
+				}
+				else
+				{
+					ResolveProvider();
+				}
+			}
+			// Set before the writer is created so the writer is built with defaults skipped.
+			Context.SkipDefaults = true;
+			// The writer must exist before the table name is resolved and the schema key fetched,
+			// since both come after it in this sequence.
+			CreateProviderWriter();
+			ResolveTableName();
+			FetchInformationSchemaKey();
+			// On a cache hit the stored layout is reused and the database is not queried; on a
+			// miss the layout is read from the database and then stored, so later builds for the
+			// same key skip the query.
+			if (LoadInformationSchemaTable())
+			{
+				GetCachedInformationSchemaTable();
+			}
+			else
+			{
+				FetchInformationSchemaTable();
+				CacheInformationSchemaTable();
+			}
+			// Callers rely on the layout being present on the context after this returns.
+			return Context.TargetTable;
+		}
+
+		/// <summary>
+		/// Each sync action sets the action type and then runs Execute, so the action type read by
+		/// Execute is always the one most recently requested.
+		/// </summary>
+		public virtual void BulkDelete()
+		{
+			ActionType = BulkOperationActionType.Delete;
+			Execute();
+		}
+
+		/// <summary>
+		/// The data source is stored on the instance and stays there after the call, so a later
+		/// overload without arguments reuses it.
+		/// </summary>
+		public virtual void BulkDelete(object datasource)
+		{
+			DataSource7 = datasource;
+			BulkDelete();
+		}
+
+		/// <summary>
+		/// Only rows in the given state are sent; the result is materialized into a list so the row
+		/// filter is evaluated once, before execution.
+		/// </summary>
+		public virtual void BulkDelete(DataTable datasource, DataRowState dataRowState)
+		{
+			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			BulkDelete();
+		}
+
+		/// <summary>
+		/// The token is stored on the instance before the task starts and is also passed to
+		/// Task.Run, so a token already cancelled prevents the work from starting at all. Because
+		/// state lives on the instance, running two async calls on one instance at once lets them
+		/// overwrite each other's token and data source.
+		/// </summary>
+		public virtual Task BulkDeleteAsync(CancellationToken cancellationToken = default(CancellationToken))
+		{
+			OperationCancelToken = cancellationToken;
+			return Task.Run(DeleteInternal, cancellationToken);
+		}
+
+		/// <summary>
+		/// The wrapper carries the data source into the background task; the data source is not
+		/// assigned until the task runs.
+		/// </summary>
+		public virtual Task BulkDeleteAsync(object datasource, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			DeleteEntityCall deleteEntityCall = new DeleteEntityCall();
+			deleteEntityCall.Owner = this;
+			deleteEntityCall.Entity = datasource;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(deleteEntityCall.RunDelete, cancellationToken);
+		}
+
+		/// <summary>
+		/// Row filtering by state happens inside the task, not on the calling thread.
+		/// </summary>
+		public virtual Task BulkDeleteAsync(DataTable datasource, DataRowState dataRowState, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			DeleteTableCall deleteTableCall = new DeleteTableCall();
+			deleteTableCall.Owner = this;
+			deleteTableCall.Table = datasource;
+			deleteTableCall.State = dataRowState;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(deleteTableCall.RunDelete, cancellationToken);
+		}
+
+		public virtual void BulkInsert()
+		{
+			ActionType = BulkOperationActionType.Insert;
+			Execute();
+		}
+
+		public virtual void BulkInsert(object datasource)
+		{
+			DataSource7 = datasource;
+			BulkInsert();
+		}
+
+		public virtual void BulkInsert(DataTable datasource, DataRowState dataRowState)
+		{
+			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			BulkInsert();
+		}
+
+		public virtual Task BulkInsertAsync(CancellationToken cancellationToken = default(CancellationToken))
+		{
+			OperationCancelToken = cancellationToken;
+			return Task.Run(InsertInternal, cancellationToken);
+		}
+
+		public virtual Task BulkInsertAsync(object datasource, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			InsertEntityCall insertEntityCall = new InsertEntityCall();
+			insertEntityCall.Owner = this;
+			insertEntityCall.Entity = datasource;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(insertEntityCall.RunInsert, cancellationToken);
+		}
+
+		public virtual Task BulkInsertAsync(DataTable datasource, DataRowState dataRowState, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			InsertTableCall insertTableCall = new InsertTableCall();
+			insertTableCall.Owner = this;
+			insertTableCall.Table = datasource;
+			insertTableCall.State = dataRowState;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(insertTableCall.RunInsert, cancellationToken);
+		}
+
+		public virtual void BulkMerge()
+		{
+			ActionType = BulkOperationActionType.Merge;
+			Execute();
+		}
+
+		public virtual void BulkMerge(object datasource)
+		{
+			DataSource7 = datasource;
+			BulkMerge();
+		}
+
+		public virtual void BulkMerge(DataTable datasource, DataRowState dataRowState)
+		{
+			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			BulkMerge();
+		}
+
+		public virtual Task BulkMergeAsync(CancellationToken cancellationToken = default(CancellationToken))
+		{
+			OperationCancelToken = cancellationToken;
+			return Task.Run(MergeInternal, cancellationToken);
+		}
+
+		public virtual Task BulkMergeAsync(object datasource, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			MergeEntityCall mergeEntityCall = new MergeEntityCall();
+			mergeEntityCall.Owner = this;
+			mergeEntityCall.Entity = datasource;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(mergeEntityCall.RunMerge, cancellationToken);
+		}
+
+		public virtual Task BulkMergeAsync(DataTable datasource, DataRowState dataRowState, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			MergeTableCall mergeTableCall = new MergeTableCall();
+			mergeTableCall.Owner = this;
+			mergeTableCall.Table = datasource;
+			mergeTableCall.State = dataRowState;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(mergeTableCall.RunMerge, cancellationToken);
+		}
+
+		/// <summary>
+		/// Runs inserts, then updates, then deletes, each only when rows in that state exist. The
+		/// order means a delete runs after any insert or update in the same table. Each step is a
+		/// separate operation, so a failure in a later step leaves earlier steps already applied.
+		/// </summary>
+		public virtual void BulkSaveChanges(DataTable dt)
+		{
+			// Example: a table with 3 added, 0 modified and 2 deleted rows runs one insert of 3
+			// rows and one delete of 2 rows, with no update.
+			List<DataRow> source = DataRowConverter.GetRowsByState(dt, DataRowState.Added).ToList();
+			List<DataRow> list = DataRowConverter.GetRowsByState(dt, DataRowState.Deleted).ToList();
+			List<DataRow> list2 = DataRowConverter.GetRowsByState(dt, DataRowState.Modified).ToList();
+			if (source.Count() > 0)
+			{
+				// Each call replaces the stored data source and action type, so after this method
+				// the instance holds the last non-empty set.
+				BulkInsert(source);
+			}
+			if (list2.Count() > 0)
+			{
+				BulkUpdate(list2);
+			}
+			if (list.Count() > 0)
+			{
+				BulkDelete(list);
+			}
+		}
+
+		/// <summary>
+		/// The whole save sequence runs in one background task, so the insert, update and delete
+		/// steps still run in order.
+		/// </summary>
+		public virtual Task BulkSaveChangesAsync(DataTable dt, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			SaveChangesState saveChangesState = new SaveChangesState();
+			saveChangesState.Owner = this;
+			saveChangesState.Table = dt;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(saveChangesState.RunSaveChanges, cancellationToken);
+		}
+
+		public virtual void BulkSynchronize()
+		{
+			ActionType = BulkOperationActionType.Synchronize;
+			Execute();
+		}
+
+		public virtual void BulkSynchronize(object datasource)
+		{
+			DataSource7 = datasource;
+			BulkSynchronize();
+		}
+
+		public virtual Task BulkSynchronizeAsync(CancellationToken cancellationToken = default(CancellationToken))
+		{
+			OperationCancelToken = cancellationToken;
+			return Task.Run(SynchronizeInternal, cancellationToken);
+		}
+
+		public virtual Task BulkSynchronizeAsync(object datasource, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			SynchronizeEntityCall synchronizeEntityCall = new SynchronizeEntityCall();
+			synchronizeEntityCall.Owner = this;
+			synchronizeEntityCall.Entity = datasource;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(synchronizeEntityCall.RunSynchronize, cancellationToken);
+		}
+
+		public virtual void BulkUpdate()
+		{
+			ActionType = BulkOperationActionType.Update;
+			Execute();
+		}
+
+		public virtual void BulkUpdate(object datasource)
+		{
+			DataSource7 = datasource;
+			BulkUpdate();
+		}
+
+		public virtual void BulkUpdate(DataTable datasource, DataRowState dataRowState)
+		{
+			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			BulkUpdate();
+		}
+
+		public virtual Task BulkUpdateAsync(CancellationToken cancellationToken = default(CancellationToken))
+		{
+			OperationCancelToken = cancellationToken;
+			return Task.Run(UpdateInternal, cancellationToken);
+		}
+
+		public virtual Task BulkUpdateAsync(object datasource, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			UpdateEntityCall updateEntityCall = new UpdateEntityCall();
+			updateEntityCall.Owner = this;
+			updateEntityCall.Entity = datasource;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(updateEntityCall.RunUpdate, cancellationToken);
+		}
+
+		public virtual Task BulkUpdateAsync(DataTable datasource, DataRowState dataRowState, CancellationToken cancellationToken = default(CancellationToken))
+		{
+			UpdateTableCall updateTableCall = new UpdateTableCall();
+			updateTableCall.Owner = this;
+			updateTableCall.Table = datasource;
+			updateTableCall.State = dataRowState;
+			OperationCancelToken = cancellationToken;
+			return Task.Run(updateTableCall.RunUpdate, cancellationToken);
+		}
+
+		/// <summary>
+		/// Uses MemoryCache.Add semantics: if the key already exists the existing entry is kept and
+		/// the new operation is not stored. A null policy means the entry has no expiration.
+		/// </summary>
+		public static void Cache(string key, BulkOperation operation)
+		{
+			// The stored object is the same instance, not a copy, so later changes to it show up
+			// for every caller that gets it from the cache.
+			BulkOperationManager.Cache.Add(new CacheItem(key, operation), null);
+		}
+
+		/// <summary>
+		/// Removing a key that is not present does nothing.
+		/// </summary>
+		public static void RemoveFromCache(string key)
+		{
+			BulkOperationManager.Cache.Remove(key);
+		}
+
+		public static BulkOperation GetFromCache(string key)
+		{
+			return GetFromCache<BulkOperation>(key);
+		}
+
+		/// <summary>
+		/// Returns null when the key is missing. Throws InvalidCastException when the cached object
+		/// is a BulkOperation of a different subtype than T.
+		/// </summary>
+		public static T GetFromCache<T>(string key) where T : BulkOperation
+		{
+			object obj = BulkOperationManager.Cache.Get(key);
+			return (T)obj;
+		}
+
+		/// <summary>
+		/// Only clears the compiled flag; the work to rebuild happens on the next run that checks
+		/// it.
+		/// </summary>
+		public void Recompile()
+		{
+			IsCompiled = false;
+		}
+	}
+}

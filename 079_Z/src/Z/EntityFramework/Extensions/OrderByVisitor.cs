@@ -1,0 +1,23 @@
+using System.Linq.Expressions;
+
+namespace Z.EntityFramework.Extensions
+{
+    /// <summary>
+    /// Flags a query as ordered if any method call named OrderBy appears anywhere in the tree.
+    /// </summary>
+    internal class OrderByVisitor : ExpressionVisitor
+    {
+        public bool HasOrderBy { get; set; }
+
+        protected override Expression VisitMethodCall(MethodCallExpression node)
+        {
+            // Matches by name only, so ThenBy and OrderByDescending do not set the flag.
+            if (node.Method.Name == "OrderBy")
+            {
+                HasOrderBy = true;
+            }
+
+            return base.VisitMethodCall(node);
+        }
+    }
+}
