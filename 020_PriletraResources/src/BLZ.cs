@@ -63,6 +63,7 @@ namespace Priletra.Resources
             {
                 // The file is read as Windows-1252; a different encoding would corrupt umlauts in
                 // names and places.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 System.IO.StreamReader SR = new System.IO.StreamReader(MS, System.Text.Encoding.GetEncoding(1252));
 
                 while (!SR.EndOfStream)

@@ -30,14 +30,16 @@ namespace Priletra.WindowsService.Delegation.Services
             string? command = Config["command"];
             string? path = Config["path"];
             string? commandline = Config["commandline"];
+            // Shared key with the sender (Priletra.Setup.Helper); from the service's environment, never from the start arguments.
+            string? hmacKey = Environment.GetEnvironmentVariable("PRILETRA_DELEGATION_HMAC_KEY");
 
-            if (timestamp == null || hmac == null || command == null)
+            if (timestamp == null || hmac == null || command == null || string.IsNullOrEmpty(hmacKey))
                 return;
 
             // Dieselbe Reihenfolge wie im Client: Timestamp;Command;Path;CommandLine
             string message = $"{timestamp};{command};{path};{commandline}";
 
-            using var sha = new HMACSHA256("<HMAC_SECRET_KEY>"u8.ToArray());
+            using var sha = new HMACSHA256(Encoding.UTF8.GetBytes(hmacKey));
             byte[] computed = sha.ComputeHash(Encoding.UTF8.GetBytes(message));
             string computedBase64 = Convert.ToBase64String(computed);
 

@@ -66,8 +66,9 @@ public class VersionType : CommonValueTypeBase
 		}
 
 		// Version orders its parts as major.minor.build.revision, so Build goes before Revision
-		// here; null parts count as 0, e.g. Major 2 and Minor 5 alone give 2.5.0.0.
-		InternalVersion = new Version($"{Major ?? 0}.{Minor ?? 0}.{Build ?? 0}.{Revision ?? 0}");
+		// here; null parts count as 0, e.g. Major 2 and Minor 5 alone give 2.5.0.0; missing parts (-1) stay
+		// missing, so "1.2" gives 1.2 again.
+		InternalVersion = new Version(string.Join(".", new[] { Major ?? 0, Minor ?? 0, Build ?? 0, Revision ?? 0 }.TakeWhile(p => p >= 0)));
 	}
 
 	/// <summary>

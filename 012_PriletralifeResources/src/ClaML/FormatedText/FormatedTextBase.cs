@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
-using Priletra.life.Resources.ClaML.ICD_10_GM.Krankheiten;
+using static Priletra.life.Resources.ClaML.ICD_10_GM.Krankheiten;
 using static Priletra.life.Resources.ClaML.ClaMlParser;
 
 namespace Priletra.life.Resources.ClaML.FormatedText;
@@ -70,6 +70,14 @@ public class Text : FormatedTextBase
 	public Text(TextSpan InnerLines)
 	{
 		_inhalt = InnerLines;
+	}
+
+	/// <summary>
+	/// Creates a text object from the rubrics of a ClaML class
+	/// </summary>
+	internal Text(ClaMlRubriken[] Rubriken, out string KurzName, out string Bezeichnung, IListItem Parent)
+		: this(ParseKrankheitBeschreibung(Rubriken, out KurzName, out Bezeichnung, Parent))
+	{
 	}
 
 	public override uint LineCount => 0;
