@@ -88,14 +88,14 @@ namespace Priletra.cleverReach.Model
         }
 
         /// <summary>
-        /// Enum values below 3 sort by created and the rest by changed; even values are ASC and odd
-        /// ones DESC, e.g. 3 gives "changed DESC".
+        /// Enum values below 3 sort by created and the rest by changed; odd values are ASC and even
+        /// ones DESC, e.g. 3 gives "changed ASC".
         /// </summary>
         public async Task<IEnumerable<Group>> GetGroupListAsync(GroupSort SortDescending = GroupSort.CreatedASC)
         {
             var r = await Connector.GET<IEnumerable<Group>>("/v2/groups.json", await GetClientTokenAsync(), new
             {
-                order_by = ((int)SortDescending < 3 ? "created " : "changed ") + ((int)SortDescending % 2 == 0 ? "ASC" : "DESC"),
+                order_by = ((int)SortDescending < 3 ? "created " : "changed ") + ((int)SortDescending % 2 == 1 ? "ASC" : "DESC"),
             }, Array.Empty<Group>());
             foreach (var i in r)
                 i.Client = this;

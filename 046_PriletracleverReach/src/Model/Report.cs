@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 using Priletra.cleverReach.Converter;
-using Priletra.cleverReach.Extensions;
+using static Priletra.cleverReach.Extensions;
 
 namespace Priletra.cleverReach.Model;
 
