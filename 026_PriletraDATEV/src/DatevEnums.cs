@@ -165,7 +165,16 @@ namespace Priletra.DATEV
         [Description("Anlagenbuchführung - Buchungssätze")]
         AnlagenbuchführungBuchungssätze = 8,
         [Description("Anlagenbuchführung - Filialen")]
-        AnlagenbuchführungFilialen = 9
+        AnlagenbuchführungFilialen = 9,
+        // Names the wizards use; each is the same value (and label) as the format it names.
+        [Description("Buchungsstapel")]
+        EXTF_0 = Buchungsstapel,
+        [Description("Debitoren/Kreditoren")]
+        EXTF_92 = DebitorenKreditoren,
+        [Description("Kontenbeschriftungen")]
+        EXTF_125 = Kontenbeschriftungen,
+        [Description("Kontenbeschriftungen")]
+        KONTENBESCHR = Kontenbeschriftungen
     }
 
     #endregion
@@ -230,7 +239,9 @@ namespace Priletra.DATEV
     public enum Provider : int
     {
         DATEV = 1,
-        HS = 2
+        HS = 2,
+        Datev = DATEV,
+        Hamburger = HS
     }
 
     #endregion
@@ -286,7 +297,8 @@ namespace Priletra.DATEV
     public enum SollHaben : int
     {
         S = 0,
-        H = 1
+        H = 1,
+        Soll = S
     }
 
     #endregion

@@ -153,7 +153,7 @@ namespace Priletra.OutlookSync.Client {
                         }    
                     }
                 }
-            } catch (TaskCanceledException) {
+            } catch (OperationCanceledException) {
             } catch (Exception e) {
                 ErrorHappened=e;
             } finally {
@@ -399,11 +399,11 @@ namespace Priletra.OutlookSync.Client {
                             ExceptionMessage=JsonSerializer.Deserialize<string>(ref reader,options);
                             break;
                         case "Source":
-                            if (reader.TokenType != JsonTokenType.String) { throw new JsonException(); }
+                            if (reader.TokenType != JsonTokenType.String && reader.TokenType != JsonTokenType.Null) { throw new JsonException(); }
                             Source=JsonSerializer.Deserialize<string>(ref reader,options);
                             break;
                         case "StackTrace":
-                            if (reader.TokenType != JsonTokenType.String) { throw new JsonException(); }
+                            if (reader.TokenType != JsonTokenType.String && reader.TokenType != JsonTokenType.Null) { throw new JsonException(); }
                             stackTrace=JsonSerializer.Deserialize<string>(ref reader,options);
                             break;
                         case "InnerException":

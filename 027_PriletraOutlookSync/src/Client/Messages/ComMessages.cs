@@ -15,11 +15,11 @@ public class CalendarData{
         }else if(index==0) {
             EntryID=string.Empty;
             Path=CalendarID.EndsWith("\\")?CalendarID.Substring(0,CalendarID.Length-1):CalendarID;
-            Name=Path.Substring(Path.LastIndexOf("\\",StringComparison.Ordinal));
+            Name=Path.Substring(Path.LastIndexOf("\\",StringComparison.Ordinal)+1);
         }else {
             EntryID=CalendarID.Substring(0,index);
             Path=CalendarID.EndsWith("\\")?CalendarID.Substring(index,CalendarID.Length-1-index):CalendarID.Substring(index);
-            Name=Path.Substring(Path.LastIndexOf("\\",StringComparison.Ordinal));
+            Name=Path.Substring(Path.LastIndexOf("\\",StringComparison.Ordinal)+1);
         }
     }
     public string? EntryID{get;set;}

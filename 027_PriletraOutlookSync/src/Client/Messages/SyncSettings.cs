@@ -5,7 +5,7 @@ namespace Priletra.OutlookSync.Client.Messages
     public class SyncSettings
     {
         public int SyncID { get; set; }
-        public bool OneTime => RepeatDelayMS.HasValue;
+        public bool OneTime => !RepeatDelayMS.HasValue;
         public int ResourceID { get; set; }
         public string CalendarID { get; set; }
         public int ParentProcessID { get; set; }
