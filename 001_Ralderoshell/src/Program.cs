@@ -10,7 +10,7 @@ internal class Program
 {
     private static async Task Main(string[] args) 
     {
-        Parameter[] parameters = ValidateParams(args);
+        Parameter[] parameters = ValidateParams(Environment.GetCommandLineArgs());
         
         // Single throws if two URIs are given, and SingleOrDefault throws on two switches; a
         // missing switch means Auto.
@@ -22,8 +22,7 @@ internal class Program
 
     private static Parameter[] ValidateParams(string[] args)
     {
-        // Index 0 is skipped, so at least two arguments are needed; with an empty args array the
-        // range itself throws.
+        // Index 0 is the program's own path, so at least one argument must follow it.
         if (args[1..].Length == 0)
             throw new ArgumentException("no arguments");
 

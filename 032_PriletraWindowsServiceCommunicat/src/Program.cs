@@ -35,6 +35,7 @@ public class Program
       })
       .ConfigureWebHostDefaults(webBuilder =>
       {
+        if (OperatingSystem.IsWindows())
         webBuilder.UseNamedPipes(options =>
         {
           var security = new PipeSecurity();
@@ -91,7 +92,7 @@ public class Program
           {
             // fix for not Windows based http communication
             var socketPath = Path.Combine(Path.GetTempPath(), PipeName + ".tmp");
-            o.ListenUnixSocket(socketPath);
+            o.ListenUnixSocket(socketPath, lo => lo.Protocols = HttpProtocols.Http2);
           }
           o.ConfigureEndpointDefaults(listenOptions =>
           {

@@ -23,10 +23,10 @@ public class WebStartup
             ValidateAudience = true,
             ValidateLifetime = true,
             ValidateIssuerSigningKey = true,
-            ValidIssuer = "Sample Issuer Ltd",
-            ValidAudience = "https://account.sampleissuer.example",
+            ValidIssuer = "Seltania GmbH",
+            ValidAudience = "https://account.seltania.net",
             IssuerSigningKey = new SymmetricSecurityKey(
-                  Encoding.ASCII.GetBytes("JWT_SIGNING_KEY_PLACEHOLDER_REPLACE_WITH_REAL_SECRET")),
+                  Encoding.ASCII.GetBytes("PLACEHOLDER_SERVICE_JWT_SIGNING_KEY_REPLACE_WITH_REAL_SECRET_VALUE")),
             };
         });
   }

@@ -2,7 +2,7 @@ using Grpc.Core;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;
 using Priletra.Service.Model;
-using Priletra.Service.Model.AppService;
+using static Priletra.Service.Model.AppService;
 using System.Collections.Concurrent;
 using System.Text.RegularExpressions;
 
@@ -40,10 +40,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     var newId = RegisterToken(request.Token, request.Origin);
     await ProvideCommand(request.Origin, new Receiver
     {
-      Type = ReceiverTypes.AllClients
+      Type = ReceiverTypes.All
     }, new Command
     {
-      Id = Commands.ClientsStartTokenUpdate
+      Id = Commands.TokenListRefresh
     });
 
     return await Task.FromResult(new RegisterTokenResponse()
@@ -67,10 +67,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     UnregisterToken(request.Token, request.Origin);
     await ProvideCommand(request.Origin, new Receiver
     {
-      Type = ReceiverTypes.AllClients
+      Type = ReceiverTypes.All
     }, new Command
     {
-      Id = Commands.ClientsStartTokenUpdate
+      Id = Commands.TokenListRefresh
     });
 
     return await Task.FromResult(new RegisterTokenResponse()
@@ -94,10 +94,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     UpdateToken(request.Token, request.Origin);
     await ProvideCommand(request.Origin, new Receiver
     {
-      Type = ReceiverTypes.AllClientsExceptNotifier
+      Type = ReceiverTypes.All
     }, new Command
     {
-      Id = Commands.DoPulling,
+      Id = Commands.TokenRefresh,
       CommandParameter = request.Token.Id
     });
 
@@ -193,7 +193,7 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     {
       Command = new Command
       {
-        Id = Commands.Init,
+        Id = Commands.Hello,
       },
       Success = SubscribeClient(request, requestStream, responseStream),
     };
@@ -248,41 +248,40 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
       bool provide;
       switch (receiver.Type)
       {
-        case ReceiverTypes.All:
+        case ReceiverTypes.CustomReceiver:
           provide = (!receiver.HasName ||
             Regex.IsMatch(client.Value.Origin.Name, receiver.Name)) &&
             (!receiver.HasVersion ||
             Regex.IsMatch(client.Value.Origin.Version, receiver.Version));
           break;
-        case ReceiverTypes.AllClients:
-        case ReceiverTypes.AllClientsExceptNotifier:
+        case ReceiverTypes.All:
           provide = true;
           break;
-        case ReceiverTypes.Life:
+        case ReceiverTypes.PriletraLife:
           provide = client.Value.Origin.Name == "Priletra.life";
           break;
-        case ReceiverTypes.Life2:
+        case ReceiverTypes.PriletraNoneLife:
           provide = client.Value.Origin.Name != "Priletra.life";
           break;
-        case ReceiverTypes.Text:
+        case ReceiverTypes.PriletraText:
           provide = client.Value.Origin.Name == "Priletra.text";
           break;
-        case ReceiverTypes.Clipboard:
+        case ReceiverTypes.PriletraClip:
           provide = client.Value.Origin.Name == "Priletra.clip";
           break;
-        case ReceiverTypes.Favorites:
+        case ReceiverTypes.PriletraDrive:
           provide = client.Value.Origin.Name == "Priletra.drive";
           break;
-        case ReceiverTypes.Shell:
+        case ReceiverTypes.PriletraShell:
           provide = client.Value.Origin.Name == "Priletra.shell";
           break;
-        case ReceiverTypes.Email:
+        case ReceiverTypes.OutlookSync:
           provide = client.Value.Origin.Name == "Priletra.OutlookSync.client";
           break;
-        case ReceiverTypes.Update:
+        case ReceiverTypes.UpdateClient:
           provide = client.Value.Origin.Name == "Priletra.update.client";
           break;
-        case ReceiverTypes.Specific:
+        case ReceiverTypes.ProcessId:
           provide = receiver.ProcessId == client.Value.Origin.ProcessId;
           break;
         default:
@@ -396,7 +395,7 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     current.AdditionalInfo = token.AdditionalInfo;
     current.ValidTo = token.ValidTo;
     _tokenCache.Remove(token.Id);
-    TokenCacheSetItem(token.Id, token);
+    TokenCacheSetItem(token.Id, current);
   }
 
   /// <summary>

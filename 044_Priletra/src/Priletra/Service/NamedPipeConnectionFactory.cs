@@ -15,7 +15,7 @@ public class NamedPipeConnectionFactory : IDisposable
     {
         _clientStream = new NamedPipeClientStream(
             ServerName,
-            PipeName,
+            OperatingSystem.IsWindows() ? PipeName : Path.Combine(Path.GetTempPath(), PipeName + ".tmp"),
             PipeDirection.InOut,
             PipeOptions.WriteThrough | PipeOptions.Asynchronous, impersonationLevel: TokenImpersonationLevel.Anonymous);
     }

@@ -11,7 +11,7 @@ namespace Priletra.Service.Model
     /// <summary>
     /// Numbers are sent on the wire, so existing values must never be renumbered or reused.
     /// </summary>
-    [pbr::OriginalName("Commands")] public enum Commands {
+    public enum Commands {
       /// <summary>
       ///Custom Commands.
       /// </summary>
@@ -26,7 +26,7 @@ namespace Priletra.Service.Model
       [pbr::OriginalName("TextTransfer")] TextTransfer = 8,
     }
 
-    [pbr::OriginalName("ReceiverTypes")] public enum ReceiverTypes {
+    public enum ReceiverTypes {
       /// <summary>
       /// Zero is the protobuf default, so an unset receiver reads as CustomReceiver rather than
       /// All.

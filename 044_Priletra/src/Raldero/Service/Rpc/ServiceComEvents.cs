@@ -4,10 +4,20 @@ using System;
 namespace Raldero.Service.Rpc
 {
     /// <summary>
-    /// Handler slots for service commands; each slot is null until a handler is assigned.
+    /// Handler slots for service commands; a slot given null holds Default.
     /// </summary>
     public class ServiceComEvents
     {
+        public ServiceComEvents(Action<Command> navigate, Action<Command> close, Action<Command> logout, Action<Command> customCommand, Action<Command> tokenRefresh, Action<Command> tokenListRefresh)
+        {
+            Navigate = navigate ?? Default;
+            Close = close ?? Default;
+            Logout = logout ?? Default;
+            CustomCommand = customCommand ?? Default;
+            TokenRefresh = tokenRefresh ?? Default;
+            TokenListRefresh = tokenListRefresh ?? Default;
+        }
+
         public Action<Command> Navigate { get; set; }
         public Action<Command> Close { get; set; }
 
