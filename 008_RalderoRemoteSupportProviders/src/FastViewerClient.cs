@@ -12,7 +12,7 @@ namespace Raldero.RemoteSupport.Providers
 	public class FastViewerClient : IRemoteSupportProvider
 	{
 		public const string DefaultDownloadClient = "https://remote.support.example/client/Priletra.support.client.exe";
-        public const string EndpointAddress = "https://remote.support.example:5100/xmlrpcsecure";
+        public static string EndpointAddress = "https://remote.support.example:5100/xmlrpcsecure";
         public const string EndpointAddressInternal = "https://192.168.10.128:5100/xmlrpcsecure";
         public const string LicenseNo = "YOUR_LICENSE_NUMBER";
         public const string LicenseSec = "YOUR_LICENSE_PASSWORD";

@@ -44,7 +44,7 @@ namespace Priletra.sdk.DataAccess
 
 			// Platzdaten Anfragen
 			TryDeserializeResponse(Convert.ToString(
-			await ApiRequestAsJson(Datenbank.Connector.Proxy,
+			await ApiRequestAsJson<string>(Datenbank.Connector.Proxy,
 					MandantAccess.ApiUrl + "GetRessources",
 					Datenbank.Token,
 					Method._POST,
@@ -100,7 +100,7 @@ namespace Priletra.sdk.DataAccess
 
 			// Zuweisungen anfragen
 			TryDeserializeResponse(Convert.ToString(
-			await ApiRequestAsJson(Datenbank.Connector.Proxy,
+			await ApiRequestAsJson<string>(Datenbank.Connector.Proxy,
 					MandantAccess.ApiUrl + "GetZuweisungen",
 					Datenbank.Token,
 					Method._POST,
@@ -124,7 +124,7 @@ namespace Priletra.sdk.DataAccess
 				// All courts of the assignments are fetched in one request so that each assignment
 				// does not need its own round trip.
 				TryDeserializeResponse(
-				await ApiRequestAsJson(Datenbank.Connector.Proxy,
+				await ApiRequestAsJson<string>(Datenbank.Connector.Proxy,
 					MandantAccess.ApiUrl + "GetRessources",
 					Datenbank.Token,
 					Method._POST,

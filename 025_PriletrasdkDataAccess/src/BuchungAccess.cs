@@ -64,7 +64,7 @@ namespace Priletra.sdk.DataAccess
 									new Priletra.sdk.DataAccess.Models.Ressourcen.RequestModels.RessourcenZuweisungsQuelleRequestModel()
 									{
 										IDs = new Tuple<Int32, RessourcenZuweisungQuelleArten>[] { Tuple.Create(value.QuelleID.Value, value.QuelleArt.Value) }
-									})),
+									}, CancellationToken.None)),
 							out MultiResponseModel<RessourcenZuweisungsQuelleModel> Response);
 						if (Response.OK && Response.Count == 1)
 						{

@@ -24,7 +24,7 @@ namespace Priletra.sdk.DataAccess
     /// Static helpers for the service calls. EnableHtmlCompression is shared by every request, so
     /// changing it affects all callers at once.
     /// </summary>
-    public class Essentials
+    public static class Essentials
     {
         public static bool EnableHtmlCompression = true;
         /// <summary>
@@ -57,7 +57,7 @@ namespace Priletra.sdk.DataAccess
         /// <typeparam name="S">Type of the derived class</typeparam>
         /// <param name="baseObj">object of base class to be upcasted</param>
         /// <returns></returns>
-        public static B Upcast<B, S>(B baseObj) where B : new() where S : B, new()
+        public static B Upcast<B, S>(this B baseObj) where B : new() where S : B, new()
         {
             // Every property and field of B is copied by name onto a new B. Only members found by
             // that name on the result are set; S is not used in the body.

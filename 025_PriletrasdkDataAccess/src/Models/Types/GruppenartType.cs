@@ -1,0 +1,7 @@
+namespace Priletra.sdk.DataAccess.Models.Types
+{
+    public enum GruppenartType
+    {
+        Teilnehmer
+    }
+}
