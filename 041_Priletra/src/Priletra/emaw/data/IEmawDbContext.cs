@@ -1,0 +1,9 @@
+namespace Priletra.emaw.data
+{
+	/// <summary>
+	/// Marks the data context of the eMAW exchange database.
+	/// </summary>
+	public interface IEmawDbContext
+	{
+	}
+}
