@@ -1,6 +1,4 @@
 using System;
-using Raldero.Constants;
-using Raldero.Attributes;
 using System.Runtime.CompilerServices;
 
 namespace Raldero.Types

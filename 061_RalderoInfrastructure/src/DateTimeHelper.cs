@@ -11,7 +11,7 @@ namespace Raldero.Infrastructure {
         /// </summary>
         public static int GetCalendarWeek(this DateTime Date) {
             CultureInfo myCI = CultureInfo.CurrentCulture;
-            Calendar myCal = myCI.Calendar;
+            System.Globalization.Calendar myCal = myCI.Calendar;
 
             int CW = myCal.GetWeekOfYear(Date, myCI.DateTimeFormat.CalendarWeekRule, myCI.DateTimeFormat.FirstDayOfWeek);
 
@@ -34,7 +34,7 @@ namespace Raldero.Infrastructure {
 
             CultureInfo curCulture = CultureInfo.CurrentCulture;
 
-            Calendar myCal = CultureInfo.CurrentCulture.Calendar;
+            System.Globalization.Calendar myCal = CultureInfo.CurrentCulture.Calendar;
 
             // If the culture counts the first Thursday's week as week 1, weekNum is reduced so
             // week 1 adds no days to that Thursday.

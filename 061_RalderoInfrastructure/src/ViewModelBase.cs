@@ -67,17 +67,17 @@ namespace Raldero.Infrastructure
             // The "this" in the name is the view model's ToString result, by default its type
             // name.
             PageCommand = new RelayCommand<string>(
-                typeName: $"{this}PageCommand",
-                execute: PageCommandExecuted,
-                canExecute: PageCommandCanExecute
+                CommandName: $"{this}PageCommand",
+                ExecuteMethod: PageCommandExecuted,
+                CanExecuteFunction: PageCommandCanExecute
             );
 
           
             NavigationCommand = new AuthCommand<Type>(
-                moduleName: "NavigationCommand",
-                functionName: "NavigationCommand",
-                execute: NavigationCommandExecuted,
-                canExecute: NavigationCommandCanExecute);
+                CommandName: "NavigationCommand",
+                PermissionObjectName: "NavigationCommand",
+                ExecuteMethod: NavigationCommandExecuted,
+                CanExecuteFunction: NavigationCommandCanExecute);
         }
 
 

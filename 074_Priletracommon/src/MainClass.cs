@@ -270,9 +270,13 @@ namespace Priletra.common
                 return GetLastInnerException(Exception.InnerException);
         }
 
-        public static string SelectCase(Int32 Number, params string[] Args)
+        /// <summary>
+        /// Picks Args[Number], or the last entry for larger numbers, and puts the number in for
+        /// "{}": 3.SelectCase("keine", "ein Element", "{} Elemente") gives "3 Elemente".
+        /// </summary>
+        public static string SelectCase(this Int32 Number, params string[] Args)
         {
-            return Number.SelectCase(Args);
+            return Args[Math.Min(Number, Args.Length - 1)].Replace("{}", Number.ToString());
         }
 
         /// <summary>

@@ -72,6 +72,8 @@ namespace Priletra.common
                 this.Add(key, tst);
                 reader.ReadEndElement();
             }
+            // Consumes the wrapper's end tag, so the reader stands after this element.
+            reader.ReadEndElement();
         }
 
         public void WriteXml(XmlWriter writer)

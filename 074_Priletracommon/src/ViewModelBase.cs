@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Input;
 using System.Xml.Serialization;
+using Uitype = Priletra.common;
 
 namespace Priletra.common
 {

@@ -508,64 +508,64 @@ namespace Raldero.Types.Enums
         /// p-prefixed members list only the primary kind, and the w-prefixed members only the
         /// repeat. Values are implicit from 0, so inserting a member shifts every later one.
         /// </summary>
-        [PrüfungTyp(Berichtsanzeige: "Hauptschulabschlussprüfung - intelligent", Prüfungsarten.HSAPrüfung, Prüfungsarten.HSAPrüfungWdh)]
+        [PrüfungTyp(Name: "Hauptschulabschlussprüfung - intelligent", Prüfungsarten.HSAPrüfung, Prüfungsarten.HSAPrüfungWdh)]
         HSA = 0,
-        [PrüfungTyp(Berichtsanzeige: "Primäre Hauptschulabschlussprüfung", Prüfungsarten.HSAPrüfung)]
+        [PrüfungTyp(Name: "Primäre Hauptschulabschlussprüfung", Prüfungsarten.HSAPrüfung)]
         pHSA,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der Hauptschulabschlussprüfung", Prüfungsarten.HSAPrüfungWdh)]
+        [PrüfungTyp(Name: "Wiederholung der Hauptschulabschlussprüfung", Prüfungsarten.HSAPrüfungWdh)]
         wHSA,
-        [PrüfungTyp(Berichtsanzeige: "Probezeit", Prüfungsarten.Probezeit)]
+        [PrüfungTyp(Name: "Probezeit", Prüfungsarten.Probezeit)]
         Probe,
 
-        [PrüfungTyp(Berichtsanzeige: "Gestreckte Abschlussprüfung Teil 1 - intelligent", Prüfungsarten.AbschlussTeil1, Prüfungsarten.AbschlussTeil1Wdh)]
+        [PrüfungTyp(Name: "Gestreckte Abschlussprüfung Teil 1 - intelligent", Prüfungsarten.AbschlussTeil1, Prüfungsarten.AbschlussTeil1Wdh)]
         gAP1,
-        [PrüfungTyp(Berichtsanzeige: "Primäre gestreckte Abschlussprüfung Teil 1", Prüfungsarten.AbschlussTeil1)]
+        [PrüfungTyp(Name: "Primäre gestreckte Abschlussprüfung Teil 1", Prüfungsarten.AbschlussTeil1)]
         pgAP1,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der gestreckten Abschlussprüfung Teil 1", Prüfungsarten.AbschlussTeil1Wdh)]
+        [PrüfungTyp(Name: "Wiederholung der gestreckten Abschlussprüfung Teil 1", Prüfungsarten.AbschlussTeil1Wdh)]
         wgAP1,
 
-        [PrüfungTyp(Berichtsanzeige: "Gestreckte Abschlussprüfung Teil 2 - intelligent", Prüfungsarten.AbschlussTeil2, Prüfungsarten.AbschlussTeil2Wdh)]
+        [PrüfungTyp(Name: "Gestreckte Abschlussprüfung Teil 2 - intelligent", Prüfungsarten.AbschlussTeil2, Prüfungsarten.AbschlussTeil2Wdh)]
         gAP2,
-        [PrüfungTyp(Berichtsanzeige: "Primäre gestreckte Abschlussprüfung Teil 2", Prüfungsarten.AbschlussTeil2)]
+        [PrüfungTyp(Name: "Primäre gestreckte Abschlussprüfung Teil 2", Prüfungsarten.AbschlussTeil2)]
         pgAP2,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der gestreckten Abschlussprüfung Teil 2", Prüfungsarten.AbschlussTeil2Wdh)]
+        [PrüfungTyp(Name: "Wiederholung der gestreckten Abschlussprüfung Teil 2", Prüfungsarten.AbschlussTeil2Wdh)]
         wgAP2,
 
-        [PrüfungTyp(Berichtsanzeige: "Zwischenprüfung - intelligent", Prüfungsarten.Zwischenprüfung, Prüfungsarten.ZwischenprüfungWdh)]
+        [PrüfungTyp(Name: "Zwischenprüfung - intelligent", Prüfungsarten.Zwischenprüfung, Prüfungsarten.ZwischenprüfungWdh)]
         ZP,
-        [PrüfungTyp(Berichtsanzeige: "Primäre Zwischenprüfung", Prüfungsarten.Zwischenprüfung)]
+        [PrüfungTyp(Name: "Primäre Zwischenprüfung", Prüfungsarten.Zwischenprüfung)]
         pZP,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der Zwischenprüfung", Prüfungsarten.ZwischenprüfungWdh)]
+        [PrüfungTyp(Name: "Wiederholung der Zwischenprüfung", Prüfungsarten.ZwischenprüfungWdh)]
         wZP,
 
-        [PrüfungTyp(Berichtsanzeige: "Abschlussprüfung - intelligent", Prüfungsarten.Abschlussprüfung, Prüfungsarten.AbschlussprüfungWdh)]
+        [PrüfungTyp(Name: "Abschlussprüfung - intelligent", Prüfungsarten.Abschlussprüfung, Prüfungsarten.AbschlussprüfungWdh)]
         AP,
-        [PrüfungTyp(Berichtsanzeige: "Primäre Abschlussprüfung", Prüfungsarten.Abschlussprüfung)]
+        [PrüfungTyp(Name: "Primäre Abschlussprüfung", Prüfungsarten.Abschlussprüfung)]
         pAP,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der Abschlussprüfung", Prüfungsarten.AbschlussprüfungWdh)]
+        [PrüfungTyp(Name: "Wiederholung der Abschlussprüfung", Prüfungsarten.AbschlussprüfungWdh)]
         wAP,
 
-        [PrüfungTyp(Berichtsanzeige: "Gesellenprüfung - intelligent", Prüfungsarten.Gesellenprüfung, Prüfungsarten.GesellenprüfungWdh)]
+        [PrüfungTyp(Name: "Gesellenprüfung - intelligent", Prüfungsarten.Gesellenprüfung, Prüfungsarten.GesellenprüfungWdh)]
         GP,
-        [PrüfungTyp(Berichtsanzeige: "Primäre Gesellenprüfung", Prüfungsarten.Gesellenprüfung)]
+        [PrüfungTyp(Name: "Primäre Gesellenprüfung", Prüfungsarten.Gesellenprüfung)]
         pGP,
-        [PrüfungTyp(Berichtsanzeige: "Wiederholung der Gesellenprüfung", Prüfungsarten.GesellenprüfungWdh)]
+        [PrüfungTyp(Name: "Wiederholung der Gesellenprüfung", Prüfungsarten.GesellenprüfungWdh)]
         wGP,
 
-        [PrüfungTyp(Berichtsanzeige: "Deutschtest", Prüfungsarten.IntkDTZ)]
+        [PrüfungTyp(Name: "Deutschtest", Prüfungsarten.IntkDTZ)]
         DTZ,
-        [PrüfungTyp(Berichtsanzeige: "Leben in Deutschland", Prüfungsarten.IntkLiD)]
+        [PrüfungTyp(Name: "Leben in Deutschland", Prüfungsarten.IntkLiD)]
         LiD,
 
         /// <summary>
         /// HasSonstigeArt marks the three "sonstige" choices, which need an extra kind of exam
         /// beyond the Prüfungsarten value.
         /// </summary>
-        [PrüfungTyp(Berichtsanzeige: "schriftliche, sonstige Prüfung", Prüfungsarten.SonstigeSchriftlich, HasSonstigeArt = true)]
+        [PrüfungTyp(Name: "schriftliche, sonstige Prüfung", Prüfungsarten.SonstigeSchriftlich, HasSonstigeArt = true)]
         sSP,
-        [PrüfungTyp(Berichtsanzeige: "mündliche, sonstige Prüfung", Prüfungsarten.SonstigeMündlich, HasSonstigeArt = true)]
+        [PrüfungTyp(Name: "mündliche, sonstige Prüfung", Prüfungsarten.SonstigeMündlich, HasSonstigeArt = true)]
         mSP,
-        [PrüfungTyp(Berichtsanzeige: "sonstige Prüfung", Prüfungsarten.Sonstige, HasSonstigeArt = true)]
+        [PrüfungTyp(Name: "sonstige Prüfung", Prüfungsarten.Sonstige, HasSonstigeArt = true)]
         SP
     }
 

@@ -10,21 +10,21 @@ namespace Raldero.Types.Enums
         /// <summary>
         ///  Digitale Zertifikate für EMAW-Signatur von Anhängen und Dokumenten.
         /// </summary>
-        [EnumIcon(iconName: "EmawLogo")]
+        [EnumIcon(TemplateRessourceKeyName: "EmawLogo")]
         [Display2("Digitale Signatur von Dokumenten für EMAW")]
         EMAW = 0,
 
         /// <summary>
         /// Authentifizierung für LBR
         /// </summary>
-        [EnumIcon(iconName: "DrvLogo")]
+        [EnumIcon(TemplateRessourceKeyName: "DrvLogo")]
         [Display2("Authentifizierung für LBR")]
         LBR = 1,
 
         /// <summary>
         /// Authentifizierung für das BAMF
         /// </summary>
-        [EnumIcon(iconName: "BAMF")]
+        [EnumIcon(TemplateRessourceKeyName: "BAMF")]
         [Display2("Authentifizierung für BAMF")]
         BAMF = 2
     }

@@ -2,7 +2,6 @@ using Raldero.Infrastructure.ActionMenu;
 using Raldero.Infrastructure.Extensions;
 using System.Windows;
 using System.Windows.Input;
-using Raldero.Infrastructure.Types.Tools;
 
 namespace Raldero.Infrastructure.ActionMenu
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using Raldero.Infrastructure.ActionMenu;
-using Raldero.Infrastructure.Types.Tools;
 
 namespace Raldero.Infrastructure.ActionMenu
 {

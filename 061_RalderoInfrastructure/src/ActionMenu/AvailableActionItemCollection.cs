@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Reflection;
-using Raldero.Infrastructure.Types.Tools;
 
 namespace Raldero.Infrastructure.ActionMenu
 {

@@ -31,6 +31,8 @@ namespace Raldero.Infrastructure.BaseClasses
         public abstract bool LoadDataRequested(LoadEventMessage data);
         public abstract bool SaveDataRequested(SaveEventMessage data);
         public abstract bool SaveData(SaveEventMessage data);
+        public virtual void SaveDataEnded(SaveEventMessage data) { }
+        public bool IsLoaded { get; set; }
         #endregion
         #endregion
         #region Methods

@@ -9,10 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
-using Raldero.Infrastructure.Controls;
 using Raldero.Infrastructure.Logging;
 using Raldero.Infrastructure.Messages;
-using Raldero.Infrastructure.Types.Tools;
 
 namespace Raldero.Infrastructure.BaseClasses
 {

@@ -6,7 +6,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
+using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using NLog;
@@ -22,6 +24,11 @@ public abstract class ReportControllerBase
 {
     public const string Sec = "REPLACE_WITH_ENCRYPTION_KEY";
     public const string WebServiceAddress = "http://localhost:33030/api";
+
+    /// <summary>
+    /// Address the reports are posted to; WebServiceAddress unless set otherwise.
+    /// </summary>
+    public static string ServiceAddress { get; set; } = WebServiceAddress;
 
     /// <summary>
     /// Static, so every controller instance shares one client.
@@ -103,7 +110,7 @@ public abstract class ReportControllerBase
 
         try
         {
-            using (var request = InitializeWebRequest(WebServiceAddress))
+            using (var request = InitializeWebRequest(ServiceAddress))
             using (var sourceStream = Serialize(ReportMessage))
             {
                 request.Content = new ByteArrayContent(sourceStream.ToArray());
@@ -144,7 +151,7 @@ public abstract class ReportControllerBase
                     if (ResponseString.StartsWith("ERROR: "))
                     {
                         return new ReportResponseResult(
-                            new Exception(ResponseString.TrimStart("ERROR: ".ToCharArray())));
+                            new Exception(ResponseString.Substring("ERROR: ".Length)));
                     }
 
                     if (ResponseString.StartsWith("OK:"))
@@ -206,10 +213,22 @@ public abstract class ReportControllerBase
         return memStm;
     }
 
+    /// <summary>
+    /// System.Text.Json refuses reflection members such as Exception.TargetSite, so properties of
+    /// that kind are left out.
+    /// </summary>
+    private static readonly JsonSerializerOptions ExceptionJsonOptions = new()
+    {
+        TypeInfoResolver = new DefaultJsonTypeInfoResolver
+        {
+            Modifiers = { Info => { foreach (var Property in Info.Properties.Where(p => typeof(MemberInfo).IsAssignableFrom(p.PropertyType)).ToList()) Info.Properties.Remove(Property); } }
+        }
+    };
+
     internal string ObjectToBase64String(Exception obj)
     {
 
-        var JSON = JsonSerializer.Serialize(obj);
+        var JSON = JsonSerializer.Serialize(obj, ExceptionJsonOptions);
         return Convert.ToBase64String(Encoding.Default.GetBytes(JSON));
     }
 

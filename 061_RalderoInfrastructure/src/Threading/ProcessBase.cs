@@ -149,7 +149,7 @@ namespace Raldero.Infrastructure.Threading
         private static async void Run()
         {
             Thread.CurrentThread.Name = "Priletra.life.BeginLaterWaitThread";
-            IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority> Heap = (IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority>)_Heap.GetEnumerator();
+            Collections.IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority> Heap = (Collections.IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority>)_Heap.GetEnumerator();
             while (true)
             {
                 bool HasNext;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Concurrent;
+using Raldero.Components.Threading;
 
 namespace Raldero.Infrastructure.Threading
 {

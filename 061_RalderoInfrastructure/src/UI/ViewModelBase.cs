@@ -1,5 +1,6 @@
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Threading;
+using Raldero.Infrastructure.Extensions;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using DevExpress.Xpf.Core.Native;

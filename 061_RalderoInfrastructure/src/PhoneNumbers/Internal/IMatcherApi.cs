@@ -1,3 +1,5 @@
+using PhoneNumbers;
+
 namespace Raldero.Infrastructure.PhoneNumbers.Internal;
 
 /// <summary>
