@@ -213,7 +213,7 @@ class TokenHelper
     public async Task<string> GetAccessTokenAsync(HttpClient httpClient)
     {
         var request = new HttpRequestMessage(HttpMethod.Post,
-            "https://test.login.bamf.de/oauth2/rest/token");
+            Environment.GetEnvironmentVariable("BERD_TOKEN_URL") ?? "https://test.login.bamf.de/oauth2/rest/token");
         request.Headers.Add("X-OAuth-Identity-Domain-Name", "berd-Domain");
         request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 

@@ -27,6 +27,7 @@ namespace Raldero.Types
         [Display(ShortName = "Karte und Text", Name = "Karte und Text")]
         [Description("Karte und Text")]
         MapText,
+        AlleReisen = 3
 
     }
 }

@@ -105,11 +105,11 @@ namespace Priletra.renvaren
 				var encValueGZIP = new StringWithQualityHeaderValue("gzip");
 				var encValueDEFALTE = new StringWithQualityHeaderValue("deflate");
 				// 1. Accept-Encoding: Client: which encodings it knows
-				var encPreset = this.Headers.GetValues("AcceptEncoding")?.Any(x => x == encValueGZIP.ToString());
+				var encPreset = this.Headers.GetValues("Accept-Encoding")?.Any(x => x == encValueGZIP.ToString());
 				if (!(encPreset ?? false))
 					this.Headers.Add(HttpRequestHeader.AcceptEncoding, encValueGZIP.ToString());
 
-				encPreset = this.Headers.GetValues("AcceptEncoding")?.Any(x => x == encValueDEFALTE.ToString());
+				encPreset = this.Headers.GetValues("Accept-Encoding")?.Any(x => x == encValueDEFALTE.ToString());
 				if (!(encPreset ?? false))
 					this.Headers.Add(HttpRequestHeader.AcceptEncoding, encValueDEFALTE.ToString());
 			}

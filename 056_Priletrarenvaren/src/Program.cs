@@ -23,7 +23,7 @@ namespace Priletra.renvaren
         {
             SecureString password = new SecureString();
             foreach (char x in "<password>") { password.AppendChar(x); }
-            Connection connection = new Connection("https://jobmatching.portal.example/crm-ws/", "crm-user", "crm-ws", password);
+            Connection connection = new Connection(Environment.GetEnvironmentVariable("RENVAREN_URL") ?? "https://jobmatching.portal.example/crm-ws/", "crm-user", "crm-ws", password);
             Priletra.renvaren.Client client = new Priletra.renvaren.Client(connection);
 
             Priletra.renvaren.Models.TransferFile newXmlFile1 = null;
@@ -127,7 +127,7 @@ namespace Priletra.renvaren
                 textWriter.Flush();
 
                 // The name prefix selects the schema in SerializationHelper.Validate:
-                // "renvarensubadmin" minus its first 7 characters gives "subadmin".
+                // "renvarensubadmin" minus its first 8 characters gives "subadmin".
                 newXmlFile1 = new Priletra.renvaren.Models.TransferFile("renvarensubadmin_20180118_" + TransactionsID + "_0.xml", MemStream.ToArray());
                 Console.WriteLine("Uploading " + newXmlFile1.Name);
                 // Uploads run one after another; each later file refers to ids introduced by the

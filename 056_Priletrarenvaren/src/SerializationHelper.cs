@@ -40,9 +40,9 @@ namespace Priletra.renvaren
             {
                 var m_Documents = new XmlDocument();
                 // Example: "renvarenstammdaten_20180118_1_0.xml" splits to "renvarenstammdaten", and
-                // Substring(7) drops "renvaren" to leave "stammdaten". A first segment shorter than
-                // 7 characters throws ArgumentOutOfRangeException.
-                switch (filename.Split('_')[0].ToLower().Substring(7))
+                // Substring(8) drops "renvaren" to leave "stammdaten". A first segment shorter than
+                // 8 characters throws ArgumentOutOfRangeException.
+                switch (filename.Split('_')[0].ToLower().Substring(8))
                 {
                     case "stammdaten":
                         m_Documents.Schemas.Add("", XmlReader.Create(new MemoryStream(Resources.renvarenstammdaten)));

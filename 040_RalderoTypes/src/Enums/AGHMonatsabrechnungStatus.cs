@@ -44,6 +44,20 @@ namespace Raldero.Types.Enums
 
         [Display2("Nachmeldung", "Monatsabrechnung wurde von BA angefordert (Nachmeldung)")]
         AngefordertNachmeldung = 6,
+        AkzeptiertUnbeanstandetErstattet = 12,
+        Alle_abgerechnet = 13,
+        AlleTnAbgeschlossen = 14,
+        AutomatischKorrigiert = 15,
+        Beauftragt = 16,
+        Erledigt = 17,
+        ErstattungserzeugendAkzeptiert = 18,
+        Erstellt = 19,
+        GEvorbereitet = 20,
+        In = 21,
+        InTeilnehmerbearbeitung = 22,
+        Offene_TN_abzurechnen = 23,
+        ZurKorrekturFreigegeben = 24,
+        Zurueckgewiesen = 25
 
     }
 }

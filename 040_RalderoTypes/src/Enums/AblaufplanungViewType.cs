@@ -11,5 +11,6 @@ namespace Raldero.Types.Enums
 
         [Display2(Name = "Vorlagen", Description = "Vorlagen für die Planungsschritte eines Tn.")]
         Templates,
+        AblaufplanVorlagen = 2
     }
 }

@@ -13,6 +13,7 @@ namespace Raldero.Types.Enums
         Standard = 1,
         [Description("automatisch")]
         Automatic = 2,
+        SystemGenerated = 3
     }
 
 }

@@ -32,5 +32,8 @@ namespace Raldero.Types.Enums
         [Description("Manuell angemeldet")]
         [EnumIcon("button-ok-small", IconBrushRessourceKey = "QlYellowDark")]
         AngemeldetManuell = 3,
+        Abgebrochen = 4,
+        Abgeschlossen = 5,
+        MeldungserstellungAbgeschlossen = 6
     }
 }

@@ -18,5 +18,7 @@ namespace Raldero.Types.Enums
         [Description("Die Verarbeitung ist abgeschlossen.")]
         [EnumIcon("symbol-ok-small", IconBrushRessourceKey = "QlGreenDark")]
         Done = 1,
+        Asynchron = 2,
+        Synchron = 3
     }
 }

@@ -48,5 +48,26 @@ public enum BamfZulassungsstatus
     VorzeitigsEndeAngekündigt = 8,
 
     [Description("Vorzeitiges Ende gemeldet")]
-    VorzeitigsEndeGemeldet = 9
+    VorzeitigsEndeGemeldet = 9,
+    Abgebrochen = 10,
+    Abgeschlossen = 11,
+    AlsIntensivintegrationskursZugelassen = 12,
+    AlsUnterrichtsstundeZugelassen = 13,
+    Ausstehend = 14,
+    Beantragt = 15,
+    Beendet = 16,
+    Falsch = 17,
+    Gemeldet = 18,
+    Genehmigt = 19,
+    ImportEnddatum = 20,
+    keine = 21,
+    KeineAktion = 22,
+    ManuellAbgebrochen = 23,
+    MkdsEndmeldung = 24,
+    NichtDurchgefuehrt = 25,
+    Nichteroeffnet = 26,
+    Storniert = 27,
+    StorniertTnErfolg = 28,
+    Ungültig = 29,
+    Zugelassen = 30
 }

@@ -15,5 +15,8 @@ public enum BankverbindungMandatsart
     SEPABasisCORE = 2,
 
     [Description("SEPA-Firmenlastschrift (SEPA Business to business Direct Debit)")]
-    SEPAFirmen = 1
+    SEPAFirmen = 1,
+    B2BDirectDebitMandate = 3,
+    CoreDirectDebitMandate = 4,
+    CoreDirectDebitMandateBasedOnEbics = 5
 }

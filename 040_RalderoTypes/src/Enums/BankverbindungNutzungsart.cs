@@ -28,5 +28,26 @@ public enum BankverbindungNutzungsart
     /// </summary>
     [Display2(ShortName = "A", Name = "Allgemeiner Zweck", Description = "Diese Einstellung gibt an, dass es sich um die allgemeine Bankverbindung für sonstige Zwecke handelt.")]
     [Description("Allgemeiner Zweck")]
-    Sonst = 8
+    Sonst = 8,
+    Abbuchung = 16,
+    Abbuchungskonto = 32,
+    BankeinzugSepa = 64,
+    Debitor = 128,
+    Einzug = 256,
+    Geschäftskonto = 512,
+    Gutschriftkonto = 1024,
+    Haupt = 2048,
+    Kunde = 4096,
+    Lastschrift = 8192,
+    Lastschriftkonto = 16384,
+    LastschriftKreditor = 32768,
+    Mitgliedbeitraege = 65536,
+    Onlinebanking = 131072,
+    Payments = 262144,
+    Primaer = 524288,
+    primärGutschrift = 1048576,
+    SepaGutschriften = 2097152,
+    SepaLastschriften = 4194304,
+    Sonstige = 8388608,
+    Überweisung = 16777216
 }

@@ -62,4 +62,28 @@ public enum Berichtsarten
 
     [Display2("Nachweis zum Förderzielbereich")]
     NachweisFörderzielbereich = 8,
+    Arbeitsvertrag = 9,
+    AusbildungKooperationsvereinbarung = 10,
+    Ausbildungsplan = 11,
+    AusbildungsVertrag = 12,
+    AuslandserfolgskontrolleTraineeAbschlussbericht = 13,
+    AuslandserfolgskontrolleTraineeAusbildungsabschnitt = 14,
+    Bericht = 15,
+    Bescheinigung_Ausbildungseignung = 16,
+    ClientFile = 17,
+    Förderzielbereich = 18,
+    HilfeBerichtNameInKurswesenAlsDocs = 19,
+    IndividuellerFörderplan = 20,
+    KooperationsbetriebVereinbarung = 21,
+    KooperationsvertragEmployability = 22,
+    KooptionsBetrieb = 23,
+    NachweisFoerderzielbereich = 24,
+    TeilnahmerelevantesDokument = 25,
+    Vertrag_Ausbildung = 26,
+    Vertrag_Kooperation = 27,
+    Vertrag_Tn = 28,
+    ZeugnisAzubi = 29,
+    ZeugnisTN = 30,
+    ZuschussKosten = 31,
+    Zwischenbeurteilung = 32
 }

@@ -48,5 +48,7 @@ public enum Berichtsstatus
     [Description("ungültig und archiviert")]
     [Display(ShortName = "ungültig", Name = "ungültig und archiviert")]
     [EnumIcon("button-cancel-archive-box-small", IconToolTip = "Der Bericht ist ungültig.")]
-    ungültigGelöscht = 4
+    ungültigGelöscht = 4,
+    Angelegt = 6,
+    inBearbeitung = 7
 }

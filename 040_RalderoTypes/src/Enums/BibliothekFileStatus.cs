@@ -15,5 +15,8 @@ public enum BibliothekFileStatus
     
     [Display2("Ausgecheckt", "Die Datei wird momentan bearbeitet.")]
     [Description("Die Datei wird gerade bearbeitet|/Priletra.life;component/Images/document_edit.png")]
-    CheckedOut = 1
+    CheckedOut = 1,
+    Error = 2,
+    Local = 3,
+    OK = 4
 }

@@ -85,5 +85,9 @@ public enum Bildungsstand
     /// </summary>
     [Display2(Name = "keine Angabe", ShortName = "9", GroupName = "BAMF-Besonderheiten", Order = 110)]
     [Description("keine Angabe [9 - nur BAMF]")]
-    Level9 = 58
+    Level9 = 58,
+    Alevel_1_Basisausbildung = 339,
+    Alevel_1_LeichterArbeitsanforderungen = 340,
+    Level_01_UadU = 341,
+    Level_08_Forschung = 342
 }

@@ -30,5 +30,12 @@ public enum Buchungsstatus
     AG = 6,
 
     [Description("Generalumkehr (manuell)")]
-    MG = 7
+    MG = 7,
+    Frei = 8,
+    Korrekturfest = 9,
+    Korrigiert = 10,
+    Neu = 11,
+    Storniert = 12,
+    Storno = 13,
+    Unknown = 14
 }

@@ -95,5 +95,17 @@ public enum BwaKontofunktionen
     BestimmterSaldoJvzEb84 = 84,
 
     [Description("Blattwechsel")]
-    Blattwechsel = 89
+    Blattwechsel = 89,
+    Ausgabe__Summen_Konten = 90,
+    Ausgabe_der_Summen_Salden_Konten = 91,
+    Maximum = 92,
+    Minimum = 93,
+    Text = 94,
+    Überschrift = 95,
+    von_Konto_bis_Konto_einschließlich_MwSt = 96,
+    von_Konto_bis_Konto_ohne_MwSt = 97,
+    von_Nummer_bis_Nummer_einschließlich_MwSt = 98,
+    von_Nummer_bis_Nummer_ohne_MwSt = 99,
+    Wenn_Saldo = 100,
+    Zeileneigenschaften = 101
 }

@@ -88,5 +88,6 @@ namespace Raldero.Types.Enums
         [Display2(ShortName = "T", Name = "Termine", Description = "Die Kategorie Termine")]
         [Description("Termine")]
         Termine = 32768,
+        psbEM = 65536
     }
 }

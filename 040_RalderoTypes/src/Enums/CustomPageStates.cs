@@ -36,5 +36,22 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "In Bearbeitung")]
         Edit = 4,
+        Active = 5,
+        Bearbeitbar = 6,
+        Bearbeitung = 7,
+        Deactivated = 8,
+        Deleted = 9,
+        Development = 10,
+        Draft = 11,
+        Editing = 12,
+        Live = 13,
+        LiveLocked = 14,
+        Neu = 15,
+        Ready = 16,
+        Released = 17,
+        TemporärRevisionAnalyseTaskUI = 18,
+        Undeployed = 19,
+        Valid = 20,
+        Veröffentlicht = 21
     }
 }

@@ -21,5 +21,7 @@ namespace Raldero.Types.Enums
         [Display(ShortName = "IA", Name = "Inaktiv (Vertrag nicht mehr gültig)")]
         [EnumIcon("button-cancel-small")]
         Inaktiv = 2,
+        Active = 3,
+        Ended = 4
     }
 }

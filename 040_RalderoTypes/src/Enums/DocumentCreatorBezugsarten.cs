@@ -70,5 +70,10 @@ namespace Raldero.Types.Enums
         [EnumIcon("PersonIcon", IconBrushRessourceKey = "QlRedDark")]
         [Display(ShortName = "AP", Name = "Ansprechpartner")]
         Ansprechpartner,
+        Bankkonto = 9,
+        Kostentraeger = 10,
+        Tätigkeit = 11,
+        Versand = 12,
+        Vertrag = 13
     }
 }

@@ -19,5 +19,9 @@ namespace Raldero.Types.Enums
         /// The stored link value is a full document version URI.
         /// </summary>
         DocumentVersion = 2,
+        nichts = 3,
+        None = 4,
+        Template = 5,
+        Xxx = 6
     }
 }

@@ -42,5 +42,11 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "Kontaktdaten", Description = "Daten, die Kontakten zugeordnet sind.")]
         Kontakte = 5,
+        AnwesenheitRemote = 6,
+        Aufgaben = 7,
+        Journal = 8,
+        MedDat = 9,
+        Planung = 10,
+        Unterrichte = 11
     }
 }

@@ -35,5 +35,19 @@ namespace Raldero.Types.Enums
         [Display2(ShortName = "D", Name = "Dokumentation")]
         [Description("Dokumentation")]
         Dokumentation = 3,
+        Alle = 4,
+        EditUnterricht = 5,
+        Feinziele = 6,
+        Massnahmeplanung = 7,
+        None = 8,
+        Plan = 9,
+        Planung = 10,
+        Planungsschritt = 11,
+        Programmplanung = 12,
+        Standard = 13,
+        Teilnahmeverlauf = 14,
+        Tn = 15,
+        Ziele = 16,
+        Zielvereinbarung = 17
     }
 }

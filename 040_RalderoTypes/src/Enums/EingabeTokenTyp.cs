@@ -48,5 +48,10 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2(ShortName = "JN", Name = "Ja-Nein")]
         JaNein,
+        DatumZeit = 7,
+        TextListe = 8,
+        TrueFalse = 9,
+        Währung = 10,
+        Zahl = 11
     }
 }

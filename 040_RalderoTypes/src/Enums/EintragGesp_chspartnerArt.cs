@@ -35,6 +35,23 @@ namespace Raldero.Types.Enums
         /// Partner (extern)
         /// </summary>
         [Display2(ShortName = "E", Name = "Gesprächspartner (extern)")]
-        PartnerExtern
+        PartnerExtern,
+        Agentur = 5,
+        Ansprechpartner = 6,
+        ApKontakt = 7,
+        Eintragsteller = 8,
+        ExterneKontaktperson = 9,
+        ExtSozPaedAnsprechpartner = 10,
+        Freitext = 11,
+        Gesprächspartner = 12,
+        IntSozPaedAnsprechpartner = 13,
+        KommunikationsPartner = 14,
+        Kontakt = 15,
+        KontaktAnsprechpartner = 16,
+        Mitarbeiter = 17,
+        Mitarbeiter_des_SB = 18,
+        Person = 19,
+        Team = 20,
+        Teilnehmer = 21
     }
 }

@@ -168,5 +168,22 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "Auftrag signieren", ShortName = "Auftrag signieren")]
         FinDistSignatur = 0x1B,
+        AccountReclassing = 28,
+        Auslandsgutschrift = 29,
+        CustomerCreditTransfer = 30,
+        CustomerDirectDebit = 31,
+        Dauergutschrift = 32,
+        DirectDebit = 33,
+        EinmaligerLastschrift = 34,
+        eLastschrift = 35,
+        Electra = 36,
+        Gutschrift = 37,
+        Lastschrift = 38,
+        MultibankDebit = 39,
+        MultibankTransfer = 40,
+        SEPAGutschrift = 41,
+        SEPALastschrift = 42,
+        StatusInformation = 43,
+        Terminfunktion = 44
     }
 }

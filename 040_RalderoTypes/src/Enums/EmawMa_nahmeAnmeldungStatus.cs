@@ -50,5 +50,8 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Die Maßnahmenummer war bereits angemeldet.")]
         AngemeldetOhneAnmeldung = 6,
+        AntwortAnbieterBG1 = 7,
+        Eingang = 8,
+        EingangGeloescht = 9
     }
 }

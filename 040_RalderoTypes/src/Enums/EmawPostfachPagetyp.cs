@@ -24,5 +24,14 @@ namespace Raldero.Types.Enums
         /// Archiv
         /// </summary>
         Archiv,
+        Auftrag = 4,
+        Emaw = 5,
+        EmawArchiv = 6,
+        EmawTn = 7,
+        EmawTN = 8,
+        Massnahmepostfach = 9,
+        Mn = 10,
+        NeuenMassnahmen = 11,
+        Tn = 12
     }
 }

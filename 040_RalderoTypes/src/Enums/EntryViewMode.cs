@@ -14,5 +14,7 @@ namespace Raldero.Types.Enums
         /// Listenansicht für Kontrolle
         /// </summary>
         MultipleView = 1,
+        OnlyOwnerWriteable = 2,
+        ReadWrite = 3
     }
 }

@@ -51,6 +51,12 @@ namespace Raldero.Types.Enums
             Description("Der Eintrag wurde storniert."),
             EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlMagenta")]
         Storniert =          0b10000,
+        Angelegt = 32,
+        Erledigt = 64,
+        Fehlerhaft = 128,
+        InBearbeitung = 256,
+        Offen = 512,
+        Widerrufen = 1024
     }
 
     /// <summary>
@@ -103,7 +109,11 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2(ShortName = "W", Name = "Freigabe ausstehend", Description = "Der Benutzer wird erst aktiviert, wenn der Gültigkeitszeitrasum erreicht wurde."),
          EnumIcon("security-danger-small")]
-        Waiting = 5
+        Waiting = 5,
+        AdminLockedOut = 6,
+        Protokolliert = 7,
+        Unlocked = 8,
+        UserLock = 9
     }
 
     // Leistungs- und Verlaufseinschätzung für xml & EMAW
@@ -116,7 +126,8 @@ namespace Raldero.Types.Enums
         Angelegt = 0,
         Ungültig,
         Gesendet,
-        Abgeschlossen
+        Abgeschlossen,
+        Beantragt = 4
     }
 
     // Leistungs- und Verlaufseinschätzung für xml & EMAW
@@ -180,7 +191,122 @@ namespace Raldero.Types.Enums
         AusbildungBegleitungErläuterungBedarf,
         AngeboteAusbildungsbetriebBenötigt,
         AngeboteAusbildungsbetriebUmfang,
-        AngeboteAusbildungsbetriebErläuterungBedarf
+        AngeboteAusbildungsbetriebErläuterungBedarf,
+        AbschlussZusammenfassungErgebnis = 112,
+        AbschlussZV_AusblickNeuesJahr = 113,
+        Abweichung_vom_Zielvorschlag = 114,
+        AfgFöSchule = 115,
+        AfgFöUnterricht = 116,
+        AndereAspekte = 117,
+        AufgabenExtern = 118,
+        Ausbildungsbegleitung = 119,
+        AussagenVerbleib_Fix = 120,
+        AussagenVerbleib_Vermerk = 121,
+        Basiskompetenz = 122,
+        Bedarf = 123,
+        BedarfEinschaetzungBildungsberatung = 124,
+        BedarfstraegerZiel = 125,
+        Bedarfsträger = 126,
+        BedarfundUnterrichtszeiten = 127,
+        Begruendung = 128,
+        BegruendungFortsetzung = 129,
+        BegründungStufe = 130,
+        BeiBeschaefitgungArtBegruendung = 131,
+        Beratungsinhalte = 132,
+        BeschreibungMaßnahmeziel = 133,
+        BestehendeFoerderbedarfe = 134,
+        BeurteilungAusbilder = 135,
+        BeurteilungSonderpaedagoge = 136,
+        BezugTrp = 137,
+        BildungstraegerZiel = 138,
+        BildungsträgerZiel = 139,
+        CheckBox = 140,
+        Datumsangabe2 = 141,
+        DatumVon = 142,
+        EbenenUebergaenge = 143,
+        EmpfehlungMassnahmeBeendigung = 144,
+        EmpfehlungWeitereMaßnahmebeendigungUnzureichend = 145,
+        EntwicklungsbedarfeGesamt = 146,
+        ErgänzendeErläuterungen = 147,
+        Ergänzungstext = 148,
+        ErgebnisderMaßnahme = 149,
+        Erlaeuterungen = 150,
+        Erreichbar = 151,
+        ErweiterteHSAbschluesse = 152,
+        Foerderbedarf = 153,
+        Foerderstunden = 154,
+        FoerderungVonDatum = 155,
+        Förderzielbereiche_Modus = 156,
+        Freitextfeld1 = 157,
+        Freitextfeld2 = 158,
+        Freitextfeld3 = 159,
+        Freitextfeld4 = 160,
+        Freitextfeld5 = 161,
+        Freitextfeld6 = 162,
+        Freitextfeld7 = 163,
+        HauptschulabschluesseTexte = 164,
+        IndividuelleUnterrichtsfaecher = 165,
+        Information = 166,
+        LuA = 167,
+        MassnahmeNotiz = 168,
+        MaßnahmenZiel = 169,
+        Massnahmeziel = 170,
+        Maßnahmeziel = 171,
+        MassnahmezielNotiz = 172,
+        NachfolgeschritteBerufsvorbereitungHandwerk = 173,
+        NachkontrolleFoerderbedarf = 174,
+        NaechsterQualifizierungsschritt = 175,
+        Notiz = 176,
+        Notizfeld1 = 177,
+        Notizfeld2 = 178,
+        Notizfeld3 = 179,
+        NotizZiel = 180,
+        NotizZumZiel = 181,
+        PraktischeErprobung = 182,
+        Probezeit = 183,
+        Stufe = 184,
+        StufeZeitraum = 185,
+        StundenplanerAbhBegleitung = 186,
+        StundenplanerAngebotAusbildungsbetrieb = 187,
+        StundenplanerEntwicklungSozialpäd = 188,
+        StundenplanerFaecherStrings = 189,
+        StundenplanerFoerderunterricht = 190,
+        StundenplanerFragenAbhBegleitung = 191,
+        StundenplanerFragenAngebotAusbildungsbetrieb = 192,
+        StundenplanerFragenAngebotAusbildungsbetriebStunden = 193,
+        StundenplanerFragenBeschaeftigbarkeitEntwickeln = 194,
+        StundenplanerFragenEntwicklungStunden = 195,
+        StundenplanerFragenStuetzStunden = 196,
+        StundenplanerFragenStuetzUnterricht = 197,
+        StundenplanerStuetzuntericht = 198,
+        StundenplanerStundenStrings = 199,
+        StundenplanerText = 200,
+        StundenplanerZeitenStrings = 201,
+        Taetigkeit = 202,
+        Teilnahme = 203,
+        TeilnahmeAlternativeErläuterung = 204,
+        Übergang = 205,
+        ÜbergangAlternativeErläuterung = 206,
+        VereinbarteUnterrichtsfaecher = 207,
+        Verlaengertbis = 208,
+        VerlaengerungBis = 209,
+        Vermittlungsfoerderbedarf = 210,
+        WeiterePlanung = 211,
+        WeiterePlanungErläuterung = 212,
+        Ziel = 213,
+        Ziel_Vereinbarung = 214,
+        Zielbeschreibung = 215,
+        ZielNotiz = 216,
+        ZielvereinbarungAbweichungsgrundPruefschritt = 217,
+        ZielvereinbarungAenderungsbegruendung = 218,
+        ZielvereinbarungErgaenzung = 219,
+        ZielvereinbarungErlaeuterung = 220,
+        ZielvereinbarungTraegerziel = 221,
+        ZielvereinbarungZiel = 222,
+        ZielvereinbarungZielErreichtnotiz = 223,
+        ZielvereinbarungZielErreichtnotizpruefschrittCheckboxText = 224,
+        ZuvFoerderangebotAngebote = 225,
+        ZvAbschnitt = 226
     }
 
     // Typen von Textbereichen
@@ -191,7 +317,12 @@ namespace Raldero.Types.Enums
         /// </summary>
         Einschätzung = 1,
         Förderbedarf = 2,
-        Abschlussbeurteilung = 3
+        Abschlussbeurteilung = 3,
+        Einschaetzung = 4,
+        Flexibel = 5,
+        Foerderbedarf = 6,
+        Überschrift = 7,
+        Unterstützung = 8
     }
 
     /// <summary>
@@ -207,7 +338,41 @@ namespace Raldero.Types.Enums
         [Description("Verlauf-LuV")]
         Verlauf = 2,
         [Description("Abschluss-LuV")]
-        Abschluss = 3
+        Abschluss = 3,
+        Abschlussbericht = 4,
+        Abschlussgespräch = 5,
+        APR_ST = 6,
+        Aufgabe = 7,
+        Aufnahme = 8,
+        bildung = 9,
+        Einsehen = 10,
+        Ende = 11,
+        Gewerblich_besondere = 12,
+        Halbjahresgespräch = 13,
+        JMD_St = 14,
+        JMW_Gz = 15,
+        Kaufmännisch_besondere = 16,
+        LEV = 17,
+        LggOptionKfm_Kaufmännisches = 18,
+        LuV_Abschluss = 19,
+        LuV_Start = 20,
+        LuV_Verlauf = 21,
+        LuvBeiZuweisung = 22,
+        Maßnahmebeginn = 23,
+        Massnahmeende = 24,
+        None = 25,
+        Normal0815 = 26,
+        Praktikant = 27,
+        Regular = 28,
+        Teilnehmer = 29,
+        ThB_Assessment = 30,
+        Undefined = 31,
+        ZeugnisBA = 32,
+        Zwischen = 33,
+        Zwischenbericht = 34,
+        Zwischenbeurteilung_1 = 35,
+        Zwischenbeurteilung_2 = 36,
+        Zwischengespraech = 37
     }
 
     public enum LuvVersandarten
@@ -222,7 +387,8 @@ namespace Raldero.Types.Enums
         [Description("postalischer Versand an das JobCenter")]
         JC = 2,
         [Description("postalischer Versand an andere Empfänger")]
-        Post = 3
+        Post = 3,
+        Ausdruck = 4
     }
 
 
@@ -258,7 +424,12 @@ namespace Raldero.Types.Enums
         [Description("Nicht relevant"),
          EnumIcon("button-remove-gray-small"),
          Display(ShortName = "-", Name = "Nicht relevant")]
-        NotRelevant
+        NotRelevant,
+        Beantragt = 5,
+        Bewilligt = 6,
+        Frei = 7,
+        Neu = 8,
+        None = 9
     }
 
     /// <summary>
@@ -308,6 +479,9 @@ namespace Raldero.Types.Enums
         [EnumIcon("symbol-ok-small", IconBrushRessourceKey = "QlGreenDark"),
          Display(ShortName = "W", Name = "Beitrag in Soll gestellt")]
         Sollstellung = 10,
+        BerechnenOK = 11,
+        Geändert = 12,
+        SollstellungÜbergeben = 13
     }
 
     /// <summary>
@@ -333,6 +507,12 @@ namespace Raldero.Types.Enums
         [Description("Fördermitglied")]
         [Display2("Fördermitglied", ShortName = "Fördermitglied")]
         Fördermitglied = 4,
+        MitFA = 5,
+        MitStA = 6,
+        Pate = 7,
+        Pflegeeltern = 8,
+        unbekannt = 9,
+        Undefiniert = 10
     }
 
     /// <summary>
@@ -396,7 +576,158 @@ namespace Raldero.Types.Enums
         /// <summary>
         /// für die Suche nach aktiven FB-MN, die die gleiche AuftraggeberOId haben
         /// </summary>
-        AktivAuftragszuständigkeit =3
+        AktivAuftragszuständigkeit =3,
+        AbhängigVonGruppenzuständigkeit = 4,
+        AbTeilnahmeverlaufEbene = 5,
+        Abteilung = 6,
+        Admin = 7,
+        Adressbuchbezogen = 8,
+        alle = 9,
+        Alle = 10,
+        Allgemein = 11,
+        AmmTn = 12,
+        Andere = 13,
+        Anlage = 14,
+        Aufgabenbereich = 15,
+        Auftrag = 16,
+        AuftragBezogen = 17,
+        Auftragsart = 18,
+        AuftragsID = 19,
+        Auftragsseite = 20,
+        Auftragstyp = 21,
+        Ausgeschlossen = 22,
+        AutostartPageGlobal = 23,
+        Benutzer = 24,
+        Beteiligter = 25,
+        BezogenAufRollenID = 26,
+        BildungsträgerUndAuftraggeber = 27,
+        ByLehrveranstaltung = 28,
+        Controlling = 29,
+        Das_Gast_Fenster_ist_nur_das_Anzeigen_der_Gast_Daten = 30,
+        Datensatz = 31,
+        Deny = 32,
+        Dienststelle = 33,
+        Eigene = 34,
+        EigeneAbteilung = 35,
+        EigeneDaten = 36,
+        eigenerAuftrag = 37,
+        Einrichtung = 38,
+        Enabled_Disabled_WriteOwn = 39,
+        Ererbt_Nutzung = 40,
+        ERP = 41,
+        ExplizitNurZuständige = 42,
+        Extern = 43,
+        Feld = 44,
+        FirmaLogo = 45,
+        Forschung = 46,
+        ganzeAkademie = 47,
+        GeladenOhneMenü = 48,
+        geschlossen = 49,
+        Global = 50,
+        Gruppe = 51,
+        Identität = 52,
+        Ig = 53,
+        Immerverfügbar = 54,
+        Independent = 55,
+        Intern = 56,
+        Janein = 57,
+        Kartenherstellung = 58,
+        Kein = 59,
+        KEIN_AUFTRAG = 60,
+        KeinBearbeitungsrecht = 61,
+        keine = 62,
+        Keine = 63,
+        KeineRechte = 64,
+        KeinZuständiger = 65,
+        Kursbezogen = 66,
+        Lage = 67,
+        Länder = 68,
+        Leistungsbereich = 69,
+        Lesen = 70,
+        LeseZugriff = 71,
+        LifeZiele = 72,
+        Mandant = 73,
+        Mandanten = 74,
+        Maßnahme = 75,
+        MedBereich = 76,
+        Mitarbeiter = 77,
+        MitarbeiterAlsBearbeiterZuVerknupftemAuftrag = 78,
+        MitarbeiterUndVerwaltungundGruppen = 79,
+        Mitgliederverwaltung = 80,
+        Moderator = 81,
+        ModulRolle = 82,
+        näher = 83,
+        Nicht_Zuständig = 84,
+        NichtGeprüft = 85,
+        NichtRelevant = 86,
+        nichts = 87,
+        NichtZugeordneteDaten = 88,
+        NichtZuständig = 89,
+        No = 90,
+        NoConnectionRequired = 91,
+        None = 92,
+        Normal = 93,
+        Null = 94,
+        Nur_eigene_Aufträge = 95,
+        Nur_selbst_angelegte = 96,
+        Nur_selbst_angelegte_anhand_primäre_betreuer = 97,
+        Ohne = 98,
+        Operationsbezogen = 99,
+        Org = 100,
+        Org_Bereich_Klärung = 101,
+        PageConfigurator = 102,
+        PageUndTeilnehmer = 103,
+        Person = 104,
+        Personal = 105,
+        PersonBezogen = 106,
+        Pflicht = 107,
+        PraktischeTätigkeit = 108,
+        PRZart_nicht_zugelassen = 109,
+        Read = 110,
+        rzNone = 111,
+        Selbst = 112,
+        Self = 113,
+        Staff = 114,
+        Stammdaten = 115,
+        Standard = 116,
+        Standardberechtigung = 117,
+        Systembetrieb = 118,
+        SystemKRITIS = 119,
+        Team = 120,
+        TechnikGlobal = 121,
+        Teilnahmeverlauf = 122,
+        Teilnehmer = 123,
+        TeilnehmerBezogen = 124,
+        TeilnehmerEinzeln = 125,
+        TeilnehmerGeführtePage = 126,
+        TeilnehmerReadWriteRight = 127,
+        TeilnehmerSachbearbeit = 128,
+        Tn = 129,
+        TN_Fälle = 130,
+        TnEigene = 131,
+        tnID = 132,
+        tnvID = 133,
+        Träger = 134,
+        TrefferEinrichtung = 135,
+        Unbekannt = 136,
+        Unbenutzbar = 137,
+        Undefiniert = 138,
+        Union = 139,
+        Unverändert = 140,
+        User = 141,
+        UserControl = 142,
+        UserdataTnAdd = 143,
+        Verein = 144,
+        Verwaltung = 145,
+        voll = 146,
+        Vorgang = 147,
+        Welcome = 148,
+        Worker = 149,
+        ZuAuftragKursnetListeWithAusbilder = 150,
+        ZÜD = 151,
+        Zugriff = 152,
+        Zuständigkeit_es_gibt_keine = 153,
+        Zuständigkeiten_7K = 154
     }
 
     /// <summary>
@@ -422,7 +753,9 @@ namespace Raldero.Types.Enums
         [Display(Name = "Alphanumerisch (z.B. 5fU962e)")]
         AlphaNumeric,
         [Display(Name = "Alphanumerisch mit Sonderzeichen (z.B. d96-tr7?7r)")]
-        AlphaNumericEnhanced
+        AlphaNumericEnhanced,
+        All = 6,
+        Mixed = 7
     }
 
     /// <summary>
@@ -442,6 +775,9 @@ namespace Raldero.Types.Enums
         [Display2(ShortName = "G", Name = "Datenbestandsweit prüfen",
             Description = "Es wird mandantenübergreifend im gesamten Datenbestand nach ähnlichen Personen gesucht. Dies liefert die umfassendste Prüfung, kann jedoch mehr Zeit in Anspruch nehmen.")]
         Datenbestandsweit = 2,
+        AbsoluteSetMandant = 3,
+        DatabaseWide = 4,
+        Nothing = 5
     }
 
 
@@ -454,7 +790,41 @@ namespace Raldero.Types.Enums
         Teilnehmer,
         Mitarbeiter,
         Mitglieder,
-        Fälle
+        Fälle,
+        Abgänger = 5,
+        Alle = 6,
+        AlleMeine = 7,
+        AllePersonen = 8,
+        Benutzerdefiniert = 9,
+        BetriebsLeiter = 10,
+        Bewerber = 11,
+        Both = 12,
+        Egal = 13,
+        Faelle = 14,
+        Fall = 15,
+        Fälle1 = 16,
+        Förderlehrgänge = 17,
+        ImGanzenMandant = 18,
+        ImMeinStandort = 19,
+        Interessenten = 20,
+        Kontakte = 21,
+        Laufende = 22,
+        MA = 23,
+        Massnahmen = 24,
+        MaßnahmenRaus = 25,
+        MG = 26,
+        Mitarbeiter1 = 27,
+        Mitglied = 28,
+        Mitglieder1 = 29,
+        Patienten = 30,
+        Personal = 31,
+        Personen1 = 32,
+        Praktikanten = 33,
+        RV = 34,
+        Tn = 35,
+        TV = 36,
+        Unbekannt = 37,
+        Zuschauer = 38
     }
 
     /// <summary>
@@ -493,7 +863,10 @@ namespace Raldero.Types.Enums
         X64       = 2,
 
         [Display2(ShortName = "ARM64", Name = "ARM64 (64 Bit)")]
-        Arm64     = 3
+        Arm64     = 3,
+        ARM64 = 4,
+        Both = 5,
+        x64 = 6
     }
 
 
@@ -617,7 +990,14 @@ namespace Raldero.Types.Enums
         [Description("Keine EMAW-Nachrichten ohne Rückmeldung im Postausgang.")]
         PostausgangOhneStatus,
         [Description("Keine fehlerhaften oder unsignierten EMAW-Nachrichten vorhanden.")]
-        Fehler
+        Fehler,
+        Ausgehend = 7,
+        EmawMassnahme = 8,
+        EmawTn = 9,
+        Mn = 10,
+        Nachrichtentyp = 11,
+        Tn = 12,
+        Unverarbeitet = 13
     }
 
     /// <summary>
@@ -664,7 +1044,9 @@ namespace Raldero.Types.Enums
         Aufbau = 10,
         [Description("Festigungspraktikum"),
             Display2(ShortName = "FP", Name = "Festigungspraktikum")]
-        Festigung = 11
+        Festigung = 11,
+        Anlernen = 12,
+        Arbeitspraktikum = 13
     }
 
 

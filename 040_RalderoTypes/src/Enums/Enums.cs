@@ -161,7 +161,13 @@ namespace Raldero.Types.Enums
         /// Codes above 303 have no member here, so a cast yields an unnamed value whose ToString()
         /// is just the number.
         /// </summary>
-        ERROR_DELETE_PENDING = 303
+        ERROR_DELETE_PENDING = 303,
+        CBFS_ERROR_ACCESS_DENIED = ERROR_ACCESS_DENIED,
+        CBFS_ERROR_ALREADY_EXISTS = ERROR_ALREADY_EXISTS,
+        CBFS_ERROR_CANNOT_MAKE = ERROR_CANNOT_MAKE,
+        CBFS_ERROR_FILENAME_NOT_FOUND = ERROR_FILE_NOT_FOUND,
+        CBFS_ERROR_PATH_NOT_FOUND = ERROR_PATH_NOT_FOUND,
+        CBFS_ERROR_SUCCESS = Success
 
     }
 
@@ -205,6 +211,7 @@ namespace Raldero.Types.Enums
         [Display(ShortName = "A", Name = "Ziel hinfällig")]
         [EnumIcon("button-remove-gray-small")]
         Hinfällig = 4,
+        Abgebrochen = 5
     }
 
     /// <summary>
@@ -272,6 +279,18 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Sonstige Adressen")]
         Sonstige = 12,
+        Adressbuch = 13,
+        Einstufungssysteme = 14,
+        Flexspezifisches = 15,
+        GesetzLiches = 16,
+        Kampagnen = 17,
+        KeineListe = 18,
+        KrankenkassenInternExtern = 19,
+        Lieferanten = 20,
+        Sachbearbeiter = 21,
+        UnternehmensProfile = 22,
+        WirtschaftLiches = 23,
+        ZustaendigkeitenNichtAPBA = 24
     }
 
     /// <summary>
@@ -298,7 +317,11 @@ namespace Raldero.Types.Enums
         /// Gelöschte Fälle
         /// </summary>
         [Description("Gelöschte Fälle")]
-        Del = 100
+        Del = 100,
+        Abwesend_100 = 101,
+        Alle_02 = 102,
+        MeineFälle_01 = 103,
+        MeineMassnahmen_03 = 104
     }
 
     /// <summary>
@@ -367,7 +390,15 @@ namespace Raldero.Types.Enums
         /// Gelöschte Mitglieder
         /// </summary>
         [Description("Gelöschte Mitglieder")]
-        Del = 100
+        Del = 100,
+        AdressdatenReg = 205,
+        Mitgliedsdaten = 206,
+        ReinMitgliedsdaten = 207,
+        TL_ALLE_MitgliedschaftMG = 208,
+        TL_FUEHRER_STATUS_MG = 209,
+        TL_MITGLIED_STATUS_MG = 210,
+        TL_PATE_STATUS_MG = 211,
+        TL_PFLEGEELTERN_STATUS_MG = 212
     }
 
     /// <summary>
@@ -414,7 +445,15 @@ namespace Raldero.Types.Enums
         /// Gelöschte Teilnehmer
         /// </summary>
         [Description("Gelöschte Teilnehmer")]
-        Del = 100
+        Del = 100,
+        Abwesend_100 = 101,
+        Alle_02 = 102,
+        MeineMassnahmen_03 = 103,
+        MeineTeilnehmer_01 = 104,
+        NachAusbildungsberuf_04 = 105,
+        NachMigrationshintergrund_06 = 106,
+        NachRechtskreis_05 = 107,
+        NachReha_07 = 108
     }
 
     /// <summary>
@@ -487,6 +526,67 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Schlagworte")]
         Tokens = 13,
+        Boolean = 14,
+        Boolean_Ja = 15,
+        BoolPicker = 16,
+        Checkbox2 = 17,
+        Date = 18,
+        DatePicker = 19,
+        DatePickerZeitraum = 20,
+        DatePickerZeitZeitraum = 21,
+        DateRange = 22,
+        DateTime = 23,
+        DateTimePicker = 24,
+        DateTimePickerZeitraum = 25,
+        DateTimeRange = 26,
+        Datum_Uhrzeit = 27,
+        Datumsbereich = 28,
+        DatumStatisch = 29,
+        DatumUndUhrzeit = 30,
+        DatumUndZeitraum = 31,
+        Datumzeit = 32,
+        Datumzeitbereich = 33,
+        DatumZeitStatisch = 34,
+        DatumZeitVariabel = 35,
+        Decimal = 36,
+        Dezimale_Zahl = 37,
+        DoublePicker = 38,
+        Enum = 39,
+        Fließkommazahl = 40,
+        Ganze_Zahl = 41,
+        Integer = 42,
+        IntPicker = 43,
+        Klassifizierung = 44,
+        Kommazahl = 45,
+        Memo = 46,
+        Multiple = 47,
+        OneDate = 48,
+        OneTimeRangeDate = 49,
+        Password = 50,
+        PasswortText = 51,
+        Rich_Text = 52,
+        Standard = 53,
+        String = 54,
+        Textliste = 55,
+        Time = 56,
+        TimeDateRange = 57,
+        TimePicker = 58,
+        TimePickerZeitraum = 59,
+        TimeRange = 60,
+        Token = 61,
+        Uhrzeit = 62,
+        Uhrzeitraum = 63,
+        UhrzeitStatisch = 64,
+        UhrzeitUndZeitraum = 65,
+        Umschalter = 66,
+        Verschachtelte_Auswahl = 67,
+        Zeitintervall = 68,
+        ZeitIntervall = 69,
+        Zeitintervall_Datetime = 70,
+        Zeitintervall_Time = 71,
+        Zeitintervall_Time_Date = 72,
+        Zeitpunkt = 73,
+        Zeitraum = 74
     }
 
     /// <summary>
@@ -558,7 +658,24 @@ namespace Raldero.Types.Enums
         /// Ansprechpartner
         /// </summary>
         [Description("Ansprechpartner")]
-        Ansprechpartner = 105
+        Ansprechpartner = 105,
+        Adresse = 106,
+        AdresseFirmaPicker = 107,
+        Ansprechpartnerfirma = 108,
+        Branchen = 109,
+        Fachverband = 110,
+        FirmaPicker = 111,
+        Keine = 112,
+        LinkFirmen = 113,
+        LinkFirmenAbteilungen = 114,
+        LinkPersonen = 115,
+        PersonFirmaPicker = 116,
+        Sportart = 117,
+        Sprachen = 118,
+        Staaten = 119,
+        Staatsangehörigkeit = 120,
+        Standort = 121,
+        Tätigkeit = 122
     }
     /// <summary>
     /// Status für Formulare - Eintragungen.
@@ -750,7 +867,83 @@ namespace Raldero.Types.Enums
         /// BAMF 630.007u : Stand 1.1.2019; Stand  EINBAU: 08.02.2019
         /// </summary>
         [Display(Name = "BAMF 630.007u")]
-        BAMF_630_007u = 35
+        BAMF_630_007u = 35,
+        _7031_DafuerNein = 36,
+        _7031DafuerNein2 = 37,
+        _7041DafuerNein = 38,
+        _7043KontraPlus3EGZAkz = 39,
+        _7045FAV = 40,
+        _7046DafuerAlgebla = 41,
+        _7047Ausweisung = 42,
+        _7048NEG2CSMassnahmeverh = 43,
+        _7050DafuerKontraPLUS = 44,
+        _7051Einbuergerung = 45,
+        _7054NEG2CSBewerberWS = 46,
+        _7057Step2WorkAEPT = 47,
+        _7063KontraPLUS2 = 48,
+        _7067BerichtKOASelbststaendigkeit = 49,
+        _7067KOASelbststaendigkeitAbschlussbericht = 50,
+        _7067NEG2CSNichtGruen = 51,
+        _7069NEG2CSNichtGruen1 = 52,
+        _7100Alpbescheinigung = 53,
+        _7103Bescheinigung = 54,
+        _7104ZeitraumFzG = 55,
+        _7107Teilnahmebescheinigung = 56,
+        _7116Kinderbetreuung = 57,
+        _7119Entfernung = 58,
+        _7120Orientierungskurs = 59,
+        _7121Entfernungspauschale = 60,
+        _7126ASA4EGZ = 61,
+        _7127ASA4EGZ = 62,
+        _7129Testbescheinigung = 63,
+        _7131Coachinggruppen4EGZ = 64,
+        Abschlussprotokoll_Eingangsstatusanalyse_SBS = 65,
+        Abschlussprotokoll_Erstgespräch = 66,
+        AgentFragebogen = 67,
+        Anmeldebescheinigung = 68,
+        Anmeldung_IntKurs = 69,
+        Anmeldung_Leistung = 70,
+        Anwesenheitsliste_Anerkennung = 71,
+        Anwesenheitsliste_Konversion = 72,
+        Anwesenheitsliste_Massnahmebericht = 73,
+        Anwesenheitsliste_Neutral = 74,
+        Anwesenheitsliste_Teilzeit = 75,
+        Arbeitgeberfragenkatalog2 = 76,
+        Arbeitgeberkurzvorstellung = 77,
+        Beratungsergebnisbogen = 78,
+        EGV_Entwurf = 79,
+        EGV_SBS = 80,
+        Einladung_Orientierungskurs = 81,
+        Einlagedatei = 82,
+        Erstgespräch = 83,
+        Gesprächsvorbereitungshilfekarte = 84,
+        Hko_Antrag = 85,
+        Nachweis_Konversion = 86,
+        Nachweis_Leistung = 87,
+        Nachweis_Leistung_Pa = 88,
+        Nachweis_Neutral = 89,
+        Nachweis_Neutral_Det = 90,
+        Nachweis_Niederschwellig = 91,
+        Nachweis_Partizipation = 92,
+        Nachweis_Stadtteilmütter = 93,
+        Nachweis_Teilzeit = 94,
+        Potenzialbogen = 95,
+        Protokoll_Vermittlungsgespräch = 96,
+        Protokollnotizen_Beratungsgespräch = 97,
+        SBS_Meldung = 98,
+        TeilAghBericht = 99,
+        TeilAghNachweis = 100,
+        Teilbericht_Partizipation = 101,
+        Teilnahmeliste_Stadtteilmütter = 102,
+        Teilnehmerbericht = 103,
+        Teilnehmerbericht_KvT = 104,
+        Teilnehmerbericht_Teilzeit = 105,
+        Tnliste_Massnahmebericht = 106,
+        Tnliste_Neutral = 107,
+        Tnliste_Teilzeit = 108,
+        ULR_Liste = 109,
+        Unternehmensprofil = 110,
+        Wgz = 111
     }
 
     /// <summary>
@@ -777,7 +970,8 @@ namespace Raldero.Types.Enums
         /// Automatisch über Fristenregel angelegt.
         /// </summary>
         [Display2("Regel", "Die Frist wurde automatisch über eine definierte Fristenregel angelegt.")]
-        AutoRule = 3
+        AutoRule = 3,
+        Benutzer = 4
     }
 
     /// <summary>
@@ -867,6 +1061,7 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2("BerD-Nachricht", "Die Frist bezieht sich auf Transaktion im Rahmen der BerD-Schnittstelle für Berufssprachkurse des BAMF.")]
         BerdTransaktion = 50,
+        Nein = 51
     }
 
     /// <summary>
@@ -898,6 +1093,7 @@ namespace Raldero.Types.Enums
         [Display2("Storniert", "Die Frist wurde storniert und wird daher nicht bearbeitet.", Order = 4)]
         [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlGrayDark")]
         storniert = 99,
+        Offen = 100
     }
 
     /// <summary>
@@ -934,7 +1130,13 @@ namespace Raldero.Types.Enums
         /// Kontakt für Firmen/Organisationen
         /// </summary>
         [Display2("Kontakt", ShortName = "Kr")]
-        Kontakt = 5
+        Kontakt = 5,
+        Client = 6,
+        Kt = 7,
+        Mg = 8,
+        Project = 9,
+        Pt = 10,
+        Tn = 11
     }
 
     /// <summary>
@@ -976,7 +1178,15 @@ namespace Raldero.Types.Enums
         /// Zielvereinbarung
         /// </summary>
         [Display2("Zielvereinbarung", "Ein Eintrag in Ziele und Kompetenzen (Zielvereinbarung / Beurteilung).", ShortName = "Zv")]
-        ZieleKompetenzen = 6
+        ZieleKompetenzen = 6,
+        Bausteine = 7,
+        Berichte = 8,
+        Einträge = 9,
+        Feinziele = 10,
+        Planung = 11,
+        Taetigkeiten = 12,
+        Ziele = 13,
+        Zielvereinbarung = 14
     }
 
     /// <summary>
@@ -1013,7 +1223,8 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "veraltete Regel", ShortName = "veraltet", Description = "Diese Regel darf nicht mehr verwendet werden, weil sie veraltet ist.", Order = 21)]
         [EnumIcon("symbol-cancel-small")]
-        Obsolet = 8
+        Obsolet = 8,
+        neu = 16
     }
 
     /// <summary>

@@ -30,6 +30,14 @@ namespace Raldero.Types.Enums
 
         [System.ComponentModel.Description("Allgemeingültige Verpflegungspauschale für Dienstreisen im Inland (ab 2020)")]
         Verpflegungsmehraufwand2020 = 120,
+        Einfach = 121,
+        MehrTagige = 122,
+        Pauschal = 123,
+        PauschalDreigeteiltMitTageA = 124,
+        PauschalDreigeteiltMitTageD1 = 125,
+        PauschalDreigeteiltMitTageD2 = 126,
+        TagesRyhthmus = 127,
+        Zweifach = 128
     }
 
     /// <summary>
@@ -37,7 +45,7 @@ namespace Raldero.Types.Enums
     /// Gesendet | OhneBeanstandung = 1 + 8 + 64 = 73.
     /// </summary>
     [Flags()]
-    public enum AghAbrechnungTnStatus
+    public enum AghAbrechnungTnStatus : long
     {
         /// <summary>
         /// None is 0, so HasFlag(None) is always true; test for it with equality instead.
@@ -108,6 +116,33 @@ namespace Raldero.Types.Enums
         [Display(Name = "Tn wurde aus EMAW gelöscht", ShortName = "L")]
         [EnumIcon("symbol-cancel-small", IconToolTip = "Tn wurde aus EMAW gelöscht, bevor die Abrechnung korrekt gesendet wurde.", IconBrushRessourceKey = "QlRedDark")]
         Gelöscht = 2048,
+        Abgebrochen = 4096,
+        Abgelehnt = 8192,
+        Abgerechnet = 16384,
+        Abgeschlossen = 32768,
+        AblehnungMsg = 65536,
+        Abrechnung_Beanstandet = 131072,
+        Abrechnung_Gesendet = 262144,
+        Abrechnung_Korrigiert = 524288,
+        Abrechnung_OK = 1048576,
+        Ausgeschieden = 2097152,
+        Auszahlung_Auftrag = 4194304,
+        Auszahlung_Erledigt = 8388608,
+        Auszahlungsbestätigung_Erhalten = 16777216,
+        Beanstandet = 33554432,
+        Bezahlung = 67108864,
+        GeprüftMitWerternAusReport = 134217728,
+        Ignoriert = 268435456,
+        KeinRuecklauf_nicht_bezahlt = 536870912,
+        Komplett_nicht_bezahlt = 1073741824,
+        Komplett_nicht_bezahlt_Absagegrund_stock_risiko = 2147483648,
+        Komplett_nicht_bezahlt_AGH_Vertrag_im_Zeitraum_beendet = 4294967296,
+        Korrekt = 8589934592,
+        Meldung_Erinnerung = 17179869184,
+        Meldung_Erstanzeige = 34359738368,
+        Ruecklauf_bezahlt = 68719476736,
+        Tn_Ausgeschlossen = 137438953472,
+        Tn_Ignoriert = 274877906944
     }
 
     /// <summary>

@@ -25,6 +25,14 @@ namespace Raldero.Types.Enums
 
         [Display2(ShortName = "A", Name = "Alle Tn exportieren", Description = "Es werden alle Tn inklusive derer mit Null-Beträgen exportiert")]
         All = 2,
+        ExportAll = 4,
+        ExportAllActiveTn = 5,
+        ExportAllTn = 6,
+        ExportOnlyActiveThisMonth = 7,
+        ExportOnlyActiveTn = 8,
+        ExportOnlyWorkingTn = 9,
+        ExportWithHoursAndActiveThisMonth = 10,
+        ExportWithHoursInPeriod = 11
     }
 
     public enum AsaTemplateVersionMode
@@ -42,7 +50,8 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2(ShortName = "B", Name = "Die im Auswertungsmonat gültige Vorlage verwenden.", 
             Description = "Es wird die zum Auswertungszeitpunkt gültige Vorlage verwendet, abhängig vom Auswertungsmonat.")]
-        EvaluationDateTemplate = 1, // Es wird die Vorlage des Auswertungsmonats verwendet 
+        EvaluationDateTemplate = 1, // Es wird die Vorlage des Auswertungsmonats verwendet
+        ExportDate = 2 
        
     }
 

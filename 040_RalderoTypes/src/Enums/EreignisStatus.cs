@@ -72,5 +72,19 @@ namespace Raldero.Types.Enums
         [Display(ShortName = "NOK", Name = "Gesendet, Quittung: NOK")]
         [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
         NOK = 14,
+        ACTIVE = 15,
+        Bearbeitet = 16,
+        Fehler = 17,
+        Gelesen = 18,
+        Gesendet = 19,
+        INACTIVE = 20,
+        InBearbeitung = 21,
+        Message = 22,
+        Neu = 23,
+        New = 24,
+        Ungelesen = 25,
+        Verarbeitet = 26,
+        Verschickt = 27,
+        Versendet = 28
     }
 }

@@ -35,5 +35,7 @@ namespace Raldero.Types.Enums
         PersonKrank = 0,
         [System.ComponentModel.DataAnnotations.Display(ShortName = "K",Name = "betrifft das Kind")]
         KindKrank = 1,
+        Arbeitnehmer = 2,
+        Selbst = 3
     }
 }

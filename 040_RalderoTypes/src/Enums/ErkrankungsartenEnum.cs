@@ -30,5 +30,13 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Weitere Diagnosen")]
         WeitereDiagnosen = 3,
+        AmtlichAnerkannteSchwerbehindertenEigenschaft = 4,
+        BehinderungAmtlichAnerkannt = 5,
+        BehinderungPrimär = 6,
+        BehinderungSekundär = 7,
+        ChronischErkrankt = 8,
+        PrimärBehindertenrelevant = 9,
+        SekundärBehindertenrelevant = 10,
+        WeitereDiagnose = 11
     }
 }

@@ -11,5 +11,10 @@ public enum GenericMessageTypes
     ErrorSolutionInfo,
     RefreshStartPage,
     LicenseChanged,
-    PermissionManagerInitialized
+    PermissionManagerInitialized,
+    AnyChanged = 6,
+    EmawIndicationReload = 7,
+    GeneratePassword = 8,
+    PriletraInfo = 9,
+    RecheckRights = 10
 }

@@ -27,5 +27,33 @@ public enum Geschlecht
 
     [Display2("divers", ShortName = "D")]
     [Description("divers (D)")]
-    Divers = 2
+    Divers = 2,
+    andere = 3,
+    D = 4,
+    divers = 5,
+    Diverse = 6,
+    EinTeil = 7,
+    F = 8,
+    Firma = 9,
+    Frau = 10,
+    Keine = 11,
+    m = 12,
+    M = 13,
+    Man = 14,
+    Mann = 15,
+    männlich = 16,
+    NA = 17,
+    NochNichtEingetragen = 18,
+    Ohne = 19,
+    Sonstige = 20,
+    Sonstiges = 21,
+    unbekannt = 22,
+    Unbekannt = 23,
+    undefiniert = 24,
+    Ungeprüft = 25,
+    Unknown = 26,
+    w = 27,
+    W = 28,
+    weiblich = 29,
+    Woman = 30
 }

@@ -20,5 +20,11 @@ public enum GründeTypen
     Auftrag = 8,
 
     [Display(Name = "Abschnittsabhängige Gründe", ShortName = "Abschnittsabhängig")]
-    Abschnitt = 16
+    Abschnitt = 16,
+    Bild = 32,
+    DropOut = 64,
+    Nicht = 128,
+    None = 256,
+    Sonstiges = 512,
+    Unbestimmt = 1024
 }

@@ -11,7 +11,28 @@ public enum GruppenArt
     Teilnehmer,
     Mitarbeiter,
     Mitglieder,
-    Fälle
+    Fälle,
+    All = 4,
+    Bewerber = 5,
+    Club = 6,
+    Dynamisch = 7,
+    Fall = 8,
+    Fallgruppe = 9,
+    FallGruppen = 10,
+    Lernende = 11,
+    MA = 12,
+    Maßnahmeart = 13,
+    Mitarbeitende = 14,
+    Mitarbeitergruppe = 15,
+    MitarbeiterGruppen = 16,
+    Mitglied = 17,
+    Mitgliedergruppe = 18,
+    MitgliederGruppen = 19,
+    Offen = 20,
+    Person = 21,
+    Teilnehmergruppe = 22,
+    TeilnehmerGruppen = 23,
+    Tn_AlleReg_TnRegKat = 24
 }
 
 /// <summary>
@@ -29,7 +50,14 @@ public enum GruppenZuordnung
     Standort,
 
     [Description("Mandantenübergreifend")]
-    Global
+    Global,
+    Auftragsgebunden = 4,
+    Mandantweit = 5,
+    NachFirmenadressenID = 6,
+    Nicht = 7,
+    NichtZugordnet = 8,
+    Standortweit = 9,
+    Statisch = 10
 }
 
 /// <summary>
@@ -48,5 +76,6 @@ public enum GruppenZuordnungOrdered
     Standort,
 
     [Description("Auftragsabhängig")]
-    Auftrag
+    Auftrag,
+    MandantenUebergreifend = 4
 }

@@ -236,5 +236,8 @@ public enum ISCEDLevels
         ShortName = "9",
         Order = 110)]
     [Description("keine Angabe [9 - nur BAMF]")]
-    Level9 = 90
+    Level9 = 90,
+    DNA = 1991,
+    NochNichtZugeordnet = 1992,
+    Other_Undefined = 1993
 }

@@ -25,4 +25,5 @@ public enum InGeKursform
     [Display2(Name ="Virtuelles Klassenzimmer", ShortName = "Virtuell")]
     [Display(Name = "Virtuelles Klassenzimmer", ShortName = "Virtuell")]
     Virtuell = 1513,
+    Deaktiviert = 1514
 }

@@ -27,5 +27,6 @@ public enum InternalResourceType
          ShortName = "AGH",
         Name = "AGH-Einsatzstelle",
         Description = "Eine Ressourcenart vom Typ AGH-Einsatzstelle")]
-    AghEinsatzstelle = 2
+    AghEinsatzstelle = 2,
+    Undefined = 3
 }

@@ -10,6 +10,8 @@ namespace Raldero.Types.Enums
         [Description("Ausgangswerte sind Netto-Beträge")]
         Netto = 0,
         [Description("Ausgangswerte sind Brutto-Beträge")]
-        Brutto = 1
+        Brutto = 1,
+        BruttoBeträge = 2,
+        NetoBeträge = 3
     }
 }

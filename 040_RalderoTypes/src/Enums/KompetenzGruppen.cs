@@ -18,6 +18,11 @@ namespace Raldero.Types.Enums
         Sozialkompetenz = 2,
 
         [Description("Personale Kompetenz")]
-        Personalkompetenz = 3
+        Personalkompetenz = 3,
+        Fachkompetenz = 4,
+        MethodischeKompetenz = 5,
+        Persönlichkeitsmerkmal = 6,
+        SozialeKompetenz = 7,
+        Umsetzungskompetenz = 8
     }
 }

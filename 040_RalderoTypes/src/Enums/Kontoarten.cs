@@ -14,6 +14,13 @@ namespace Raldero.Types.Enums
         Debitorenkonto = 2,
 
         [Description("Kreditoren")]
-        Kreditorenkonto = 3
+        Kreditorenkonto = 3,
+        Anlagen = 4,
+        Aufwand = 5,
+        Debitor = 6,
+        Debitoren = 7,
+        Kreditor = 8,
+        Kreditoren = 9,
+        Letztkonto = 10
     }
 }

@@ -23,6 +23,8 @@ namespace Raldero.Types.Enums
         [Description("Nimmt nicht teil")]
         [Display(ShortName = "W", Name = "Nimmt nicht teil")]
         [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
-        nimmtNichtTeil = 2
+        nimmtNichtTeil = 2,
+        EingeladenWartendBestätigt = 3,
+        EntschuldigtBeurlaubt = 4
     }
 }

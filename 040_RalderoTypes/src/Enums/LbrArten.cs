@@ -74,7 +74,20 @@ namespace Raldero.Types.Enums
 
         [Display2("i.d.R.")]
         [EnumExclude]
-        Idr = 1001
+        Idr = 1001,
+        Andere = 1002,
+        Andere_Leistung_MN = 1003,
+        BGL_Berufsschulzeit = 1004,
+        BGL_Selbstlernen = 1005,
+        BGL_theor_periodischer_Unterricht = 1006,
+        Dokumentation = 1007,
+        keine_angabe_destatis_code_g145 = 1008,
+        LbrPflAtwSgbXi = 1009,
+        LbrTrkKonstellation3 = 1010,
+        MBN_Ausfallzeit = 1011,
+        SelbsterlernenBGL = 1012,
+        Systemfehler_KA_EB = 1013,
+        Unspezifisch = 1014
     }
 
     /// <summary>
@@ -148,5 +161,12 @@ namespace Raldero.Types.Enums
 
         [Display2("480 Minuten")]
         V = 480,
+        k = 481,
+        NotSet = 482,
+        Null = 483,
+        Tage = 484,
+        variable = 485,
+        Vierhundertachtzig = 486,
+        Zehn = 487
     }
 }

@@ -44,6 +44,24 @@ namespace Raldero.Types.Enums
         [Description("an die Testumgebung der DRV übermittelt - FEHLER")]
         [Display(ShortName = "ÜTF", Name = "übermittelt - Fehler (Test)")]
         [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
-        TestFailed = 5
+        TestFailed = 5,
+        Abgelehnt = 6,
+        ÄnderungsAntragGestellt = 7,
+        ÄnderungsAntragNichtManipuliert = 8,
+        Gesendet = 9,
+        GesendetError = 10,
+        Item2 = 11,
+        Item3 = 12,
+        Item4 = 13,
+        Item5 = 14,
+        kein = 15,
+        NichtÜbermittelt = 16,
+        Übermittelt = 17,
+        Uebermittelt = 18,
+        UnzutreffendDigital = 19,
+        Validiert = 20,
+        ValidiertError = 21,
+        Vorbereitung = 22,
+        WirdÜbermittelt = 23
     }
 }

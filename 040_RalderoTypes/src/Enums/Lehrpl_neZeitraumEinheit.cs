@@ -17,6 +17,13 @@ namespace Raldero.Types.Enums
         Tage = 2,
 
         [Description("Monate")]
-        Monate = 3
+        Monate = 3,
+        Minute = 4,
+        Monat = 5,
+        Stunde = 6,
+        Tag = 7,
+        Unterrichtsmonate = 8,
+        Unterrichtsstunden = 9,
+        Unterrichtstage = 10
     }
 }

@@ -49,6 +49,7 @@ namespace Raldero.Types.Enums
         [Description("mit gutem Erfolg abgeschlossen")]
         [Display(ShortName = "W", Name = "Mit gutem Erfolg abgeschlossen")]
         [EnumIcon("button-ok-small", IconBrushRessourceKey = "QlGreenDark")]
-        AbgeschlossenGuterErfolg = 6
+        AbgeschlossenGuterErfolg = 6,
+        offen = 7
     }
 }

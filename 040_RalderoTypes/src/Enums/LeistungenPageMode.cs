@@ -21,6 +21,13 @@ namespace Raldero.Types.Enums
         Allgemein = 2,
 
         [Display2("Leistungsübersicht (Auftrag)", "Dieser Programmbereich gestattet das Dokumentieren von erbrachten Leistungen von mehreren Personen eines Auftrags.")]
-        AuftragOverview = 3
+        AuftragOverview = 3,
+        Filter = 4,
+        Manuell = 5,
+        Massnahme = 6,
+        SingleUnterrichtEntry = 7,
+        Teilnehmer = 8,
+        Tn = 9,
+        Trainingsgruppe = 10
     }
 }

@@ -87,4 +87,26 @@ public enum Prüfungsarten
 		[Description("Test \"Leben in Deutschland\" (LiD)")]
 		[Display2(ShortName = "LiD", Name = "Test \"Leben in Deutschland\" (LiD)", GroupName = "Integrationskurse")]
 		IntkLiD = 18,
+	[Wiederholung(true)] AbschlussprüfungIIIWDH = 19,
+	[Wiederholung(true)] AbschlussprüfungIIWDH = 20,
+	[Wiederholung(true)] AbschlussprüfungNachholung = 21,
+	[Wiederholung(false)] DTZ = 22,
+	[Wiederholung(false)] GPTeil1 = 23,
+	[Wiederholung(false)] GPTeil2 = 24,
+	[Wiederholung(false)] Hauptschulabschluss = 25,
+	[Wiederholung(false)] HauptschulabschlussNoten = 26,
+	[Wiederholung(true)] HauptschulabschlussWDH = 27,
+	[Wiederholung(false)] LiD = 28,
+	[Wiederholung(false)] mSP = 29,
+	[Wiederholung(false)] Other = 30,
+	[Wiederholung(false)] SP = 31,
+	[Wiederholung(false)] sSP = 32,
+	[Wiederholung(false)] TELC_Deutsch = 33,
+	[Wiederholung(false)] ZP1 = 34,
+	[Wiederholung(true)] ZP1Nachholung = 35,
+	[Wiederholung(false)] ZP2 = 36,
+	[Wiederholung(true)] ZP2Nachholung = 37,
+	[Wiederholung(true)] ZwischenprüfungEbeneIIWDH = 38,
+	[Wiederholung(true)] ZwischenprüfungIIIWDH = 39,
+	[Wiederholung(true)] ZwischenprüfungNachholung = 40
 	}

@@ -34,5 +34,12 @@ namespace Raldero.Types.Enums
 
 		[Display(Name = "Datenbank bereitgestellt.")]
 		ReadyForUse,
+		Einrichtung = 9,
+		KeineDatenbank = 10,
+		MitErstellterStruktur = 11,
+		MitImportiertenStdDaten = 12,
+		MitQuallilifeDatenbank = 13,
+		MitStandardDatenDefinitionen = 14,
+		RollWestfalenLippeEinrichtung = 15
 	}
 }

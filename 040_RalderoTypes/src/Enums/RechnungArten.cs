@@ -31,4 +31,26 @@ public enum RechnungArten
 	[Display2(ShortName = "V", Name = "Belegvorlage", Description = "Vorlagen für alle Belegsarten")]
 	[Display(ShortName = "V", Name = "Belegvorlage", Description = "Vorlagen für alle Belegsarten", GroupName = "Belegvorlagen", Order = 7, Prompt = "QlPurpleLight")]
 	Vorlage = 5,
+	Abschlagsrechnung = 7,
+	AGH = 8,
+	Auftrag = 9,
+	Auftragsbestaetigung = 10,
+	Beihilfe = 11,
+	Eingangsrechnung = 12,
+	Einnahme = 13,
+	GuT = 14,
+	Inkassorechnung = 15,
+	InvoiceCancellation = 16,
+	Lieferschein = 17,
+	NebenverdienstOffen = 18,
+	NebenverdienstPauschal = 19,
+	Privatrechnung = 20,
+	Proforma = 21,
+	Re = 22,
+	Ruecklastschrift = 23,
+	RueckrechnungLeistung = 24,
+	SammelAGH = 25,
+	St = 26,
+	Stornorechnung = 27,
+	Vorgangsmappe = 28
 }

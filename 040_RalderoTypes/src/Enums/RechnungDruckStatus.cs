@@ -14,5 +14,6 @@ namespace Raldero.Types.Enums
 		[EnumIcon("printer-ok-small", IconBrushRessourceKey = "QlGrayMedium")]
 		[Display(ShortName = "D", Name = "Gedruckt")]
 		Gedruckt = 1,
+		NochNichtGedruckt = 2
 	}
 }

@@ -13,4 +13,5 @@ public enum RechnungFälligkeitsarten
 		LastInMonth = 1,
 		[Description("Manuell")]
 		Manuell = 2,
+		OffeneTage = 3
 	}

@@ -19,5 +19,6 @@ namespace Raldero.Types.Enums
 		StandardMailSubject = 4,
 		[Display2(Name = "Standard-Mail-Text")]
 		StandardMailBody = 5,
+		Nummernkreislauf = 6
 	}
 }

@@ -19,4 +19,15 @@ public enum RechnungKontext
 	AghAbrechnung = 5,
 	[Display2(Name = "Leistung", ShortName = "LST", Description = "Der Sachverhalt bezieht sich auf abgerechnet Leistung.")]
 	Leistung = 6,
+	Abrechnung = 7,
+	AghAbrechnungPersonenBezogen = 8,
+	AuftragAIS = 9,
+	Behoerde = 10,
+	Datenabrechnung = 11,
+	Einsatz = 12,
+	Massnahme = 13,
+	Ratenkauf = 14,
+	Sachleistung = 15,
+	Teilnahmeverlauf = 16,
+	TeilnahmeVerlauf = 17
 }

@@ -16,4 +16,12 @@ public enum RechnungStatus
 	[Display(ShortName = "X", Name = "Storniert"), 
 	 EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
 	Storno = 2,
+	Abgeschlossen = 3,
+	Aktiv = 4,
+	Draft = 5,
+	Festgeschrieben = 6,
+	OK = 7,
+	ready = 8,
+	Storniert = 9,
+	Verarbeitet = 10
 }

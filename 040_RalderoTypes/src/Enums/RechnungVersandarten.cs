@@ -16,4 +16,6 @@ public enum RechnungVersandarten
 	[Display(ShortName = "eM", Name = "E-Mail"), 
 	 EnumIcon("mail-small", IconBrushRessourceKey = "QlBlueDark")]
 	eMail = 2,
+	Papierform = 3,
+	Unbekannt = 4
 }

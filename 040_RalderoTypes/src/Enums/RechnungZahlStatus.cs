@@ -19,4 +19,11 @@ public enum RechnungZahlStatus
 		[Display2(ShortName = "X", Name = "Zahlungsausfall"), 
 		 EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
 		PayFault = 2,
+		Bezahlt = 4,
+		NichtBezahlt = 5,
+		Offen = 6,
+		TeilweiseBezahlt = 7,
+		Überfällig = 8,
+		Unbezahlt = 9,
+		Vollständig = 10
 	}

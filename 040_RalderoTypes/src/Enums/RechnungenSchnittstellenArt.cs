@@ -8,7 +8,7 @@ namespace Raldero.Types.Enums
 	/// ZUGFeRD | V23 | CII = 4 + 128 + 512 = 644.
 	/// </summary>
 	[Flags]
-	public enum RechnungenSchnittstellenArt
+	public enum RechnungenSchnittstellenArt : long
 	{
 		/// <summary>
 		/// -1 has every bit set, so it matches every flag under HasFlag or a bitwise AND; it has no
@@ -43,5 +43,58 @@ namespace Raldero.Types.Enums
 		CII = 512,
 		[Display2(ShortName = "UBL", GroupName = "Formate", Name = "UBL", Description = "optional, Format: Universal Business Language", Order = 101)]
 		UBL = 1024,
+		Comfort = 2048,
+		CrossIndustryInvoice2p3p = 4096,
+		Demo = 8192,
+		digitaleEingangsrechnung = 16384,
+		EMail = 32768,
+		ErpManuell = 65536,
+		Export_XRechnung = 131072,
+		ExportENet = 262144,
+		Extended = 524288,
+		FormatCii = 1048576,
+		FormatUblV21 = 2097152,
+		Ohne = 4194304,
+		OhnePDF = 8388608,
+		Online = 16777216,
+		PDF = 33554432,
+		PDFDokument = 67108864,
+		PDFErstelltImGUI = 134217728,
+		PEPPOL = 268435456,
+		PeppolBIS3p0 = 536870912,
+		Rg_None = 1073741824,
+		Rg_Nr = 2147483648,
+		Rg_Pdf = 4294967296,
+		Rg_Ubl = 8589934592,
+		Rg_Unsupported = 17179869184,
+		Rg_Xrechnung = 34359738368,
+		Rg_XrechnungUnset = 68719476736,
+		Rg_XRechnungV1 = 137438953472,
+		Rg_XRechnungV2 = 274877906944,
+		Rg_XRechnungV3 = 549755813888,
+		Rg_Zugferd = 1099511627776,
+		Rg_ZugferdUnset = 2199023255552,
+		Rg_ZugpferdV1 = 4398046511104,
+		Rg_ZugpferdV2 = 8796093022208,
+		Rg_ZugpferdV3 = 17592186044416,
+		Version1_0 = 35184372088832,
+		Version1_2 = 70368744177664,
+		Version2_2 = 140737488355328,
+		Version2_3 = 281474976710656,
+		Version3_0 = 562949953421312,
+		XRechnungOffiziel = 1125899906842624,
+		XRechnungV12 = 2251799813685248,
+		XRechnungV30 = 4503599627370496,
+		Zugferd = 9007199254740992,
+		ZugFeRD = 18014398509481984,
+		ZUGFERD_1 = 36028797018963968,
+		ZUGFERD_2 = 72057594037927936,
+		ZUGFeRD1 = 144115188075855872,
+		ZUGFeRD2 = 288230376151711744,
+		ZUGFeRDInternalXML = 576460752303423488,
+		ZugferdV1 = 1152921504606846976,
+		ZugferdV2 = 2305843009213693952,
+		ZugferdV23 = 4611686018427387904,
+		ZUGFeRDXLS = long.MinValue
 	}
 }

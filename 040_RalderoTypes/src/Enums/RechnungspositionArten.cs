@@ -17,4 +17,12 @@ public enum RechnungspositionArten
 	Kommentar = 3,
 	[Display2(Name = "Seitenumbruch", ShortName = "SU", Description = "An der Stelle dieser Position wird ein Seitenwechsel durchgeführt, sofern dieser unterstützt wird.")]
 	Seitenwechsel = 4,
+	Betestellung = 5,
+	Gruppenwechsel = 6,
+	Posten = 7,
+	PostenOhneProdReferenz = 8,
+	Seitenumbruch = 9,
+	Text = 10,
+	Textbaustein = 11,
+	Zwischensumme = 12
 }

@@ -10,4 +10,5 @@ public enum ReferenceNumberGenerationMode
 	Continuously = 0,
 	[Display2(Name = "alphabetisch gruppierte Nummerierung")]
 	Alphabetical = 1,
+	Numeric = 2
 }

@@ -9,6 +9,9 @@ namespace Raldero.Types.Enums
         Fahrtkosten = 0,
         Verpflegungskosten = 1,
         Übernachtungskosten = 2,
-        Reisenebenkosten = 3
+        Reisenebenkosten = 3,
+        Fahrkosten = 4,
+        Parkkosten = 5,
+        Verpflegung = 6
     }
 }

@@ -7,6 +7,11 @@ namespace Raldero.Types.Enums
     {
         General = 0,
         Person = 1,
-        Contract = 2
+        Contract = 2,
+        ContractGrid = 3,
+        Einzelvorgang = 4,
+        Mehrfachvorgang = 5,
+        PersonTab = 6,
+        UnmodifiableResource = 7
     }
 }

@@ -10,5 +10,12 @@ namespace Raldero.Types.Enums
         Contract = 2,
         Person = 3,
         VacancyResources = 4,
+        Abwesend = 5,
+        Anwesend = 6,
+        Disposability = 7,
+        Fehlend = 8,
+        Gesamtdarstellung = 9,
+        PlannedUsage = 10,
+        Vakanzkalender = 11
     }
 }

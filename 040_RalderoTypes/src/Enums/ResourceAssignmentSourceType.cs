@@ -35,6 +35,26 @@ namespace Raldero.Types.Enums
         /// Der Sachverhalt bezieht sich auf eine bestimmte Teilnahme einer Person.
         /// </summary>
         [Display2(ShortName = "Tn", Name = "Teilnahme", Order = 1, Description = "Der Sachverhalt bezieht sich auf eine bestimmte Teilnahme einer Person.")]
-        Teilnahmeverlauf
+        Teilnahmeverlauf,
+        ContactMember = 5,
+        Contracting = 6,
+        DefaultBooking = 7,
+        Event = 8,
+        EventboardParticipantSingle = 9,
+        Firmen = 10,
+        Kontakt = 11,
+        Manual = 12,
+        Massnahme = 13,
+        Maßnahme = 14,
+        Mitgliedschaft = 15,
+        Mitgliedschaften = 16,
+        None = 17,
+        NotSpecified = 18,
+        Organization = 19,
+        Participant = 20,
+        Personen = 21,
+        Resource = 22,
+        TeilnehmerverwaltungPerson = 23,
+        Undefined = 24
     }
 }

@@ -32,6 +32,21 @@ namespace Raldero.Types.Enums
         Canceled = 3,
         [Display2(ShortName = "A", Name = "Abgerechnet")]
         [EnumIcon("button-ok-small", IconBrushRessourceKey = EnumIconAttribute.QlPurpleDark)]
-        Billed = 4
+        Billed = 4,
+        Browsed = 5,
+        Cancelled = 6,
+        Charged = 7,
+        Completed = 8,
+        Deleted = 9,
+        EntryList = 10,
+        Ghost = 11,
+        Idle = 12,
+        InProgress = 13,
+        InputMask = 14,
+        NotSet = 15,
+        Request = 16,
+        Requested = 17,
+        Storno = 18,
+        Undefined = 19
     }
 }

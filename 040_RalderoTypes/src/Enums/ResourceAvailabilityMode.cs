@@ -15,6 +15,10 @@ namespace Raldero.Types.Enums
         Verfügbar = 0,
         [Display2(ShortName = "NV", Name = "Gesperrt")]
         [EnumIcon("button-cancel-small", IconBrushRessourceKey = EnumIconAttribute.QlRedDark)]
-        NichtVerfügbar = 1
+        NichtVerfügbar = 1,
+        Allowed = 2,
+        Default = 3,
+        Lock = 4,
+        Time = 5
     }
 }

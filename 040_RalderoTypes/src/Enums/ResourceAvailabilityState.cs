@@ -8,6 +8,8 @@ namespace Raldero.Types.Enums
         None = 0,
         Added = 1,
         Edited = 2,
-        Deleted = 3
+        Deleted = 3,
+        Modified = 4,
+        NotApproved = 5
     }
 }

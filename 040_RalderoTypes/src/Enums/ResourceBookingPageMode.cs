@@ -6,5 +6,6 @@ namespace Raldero.Types.Enums
     public enum ResourceBookingPageMode
     {
         Person = 0,
+        MassnahmenCalendar = 1
     }
 }

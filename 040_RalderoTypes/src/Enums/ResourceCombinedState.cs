@@ -50,6 +50,8 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2(ShortName = "A", Name = "Abgerechnet")]
         [EnumIcon("button-ok-small", IconBrushRessourceKey = EnumIconAttribute.QlPurpleDark)]
-        Billed = 42
+        Billed = 42,
+        Deactivated = 43,
+        NotAvailableSoon = 44
     }
 }

@@ -23,5 +23,23 @@ namespace Raldero.Types.Enums
         [System.ComponentModel.DataAnnotations.Display(ShortName = "NOk", Name = "Integritätsprüfung fehlgeschlagen")]
         [EnumIcon("button-error")]
         RequestDeclined = 3,
+        _1CheckWasRequestedByClient = 4,
+        _2CheckWasRequestedByServer = 5,
+        _3CheckFailed = 6,
+        _4CheckSuccessful = 7,
+        Deleted = 8,
+        Error = 9,
+        Fehler = 10,
+        Inactive = 11,
+        InProgress = 12,
+        Modified = 13,
+        Neu = 14,
+        New = 15,
+        Ok = 16,
+        Running = 17,
+        Undecided = 18,
+        Undefined = 19,
+        Unknown = 20,
+        Updating = 21
     }
 }

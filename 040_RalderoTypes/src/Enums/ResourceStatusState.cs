@@ -12,6 +12,10 @@ namespace Raldero.Types.Enums
         [Display(ShortName = "Ok", Name = "Statusänderung akzeptiert")]
         Accepted = 1,
         [Display(ShortName = "NOk", Name = "Statusänderung abgelehnt")]
-        Declined = 2
+        Declined = 2,
+        Locked = 3,
+        None = 4,
+        ReadOnly = 5,
+        Unknown = 6
     }
 }

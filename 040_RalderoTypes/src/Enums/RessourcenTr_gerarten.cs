@@ -27,6 +27,16 @@ namespace Raldero.Types.Enums
         Fall = 4,
         [System.ComponentModel.DataAnnotations.Display(ShortName = "TN", Name = nameof(Teilnehmer))]
         [EnumIcon("user-blue", IconBrushRessourceKey = EnumIconAttribute.QlBlueDark)]
-        Teilnehmer = 5
+        Teilnehmer = 5,
+        Adr = 6,
+        Auftrag = 7,
+        Extern = 8,
+        Firma = 9,
+        Firmen = 10,
+        FirmenProjekt = 11,
+        Intern = 12,
+        Kontakte = 13,
+        Mitglieder = 14,
+        Unknown = 15
     }
 }

@@ -16,6 +16,7 @@ namespace Raldero.Types.Enums
         [Display2("Nur Aufrunden", "Rundet eine Zahl grundsätzlich auf die nächst höhere Zahl auf.")]
         Ceiling = 1,
         [Display2("Nur Abrunden", "Rundet eine Zahl grundsätzlich auf die nächst niedrige Zahl ab.")]
-        Floor = 2
+        Floor = 2,
+        Standard = 3
     }
 }

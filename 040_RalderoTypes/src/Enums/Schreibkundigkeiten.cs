@@ -33,5 +33,6 @@ namespace Raldero.Types.Enums
         [System.ComponentModel.DataAnnotations.Display(Name = "Lateinisch alphabetisiert")]
         [Description("Lateinisch alphabetisiert")]
         Code63 = 63,
+        Zweitschriftlerner = 64
     }
 }

@@ -19,6 +19,7 @@ namespace Raldero.Types.Enums
         [Description("Privater Eintrag")]
         [System.ComponentModel.DataAnnotations.Display(ShortName = "P", Name = "Privater Eintrag")]
         [EnumIcon("padlock-filled-red")]
-        Privat = 2
+        Privat = 2,
+        Niemals = 3
     }
 }

@@ -24,6 +24,7 @@ namespace Raldero.Types.Enums
         [Description("Kleinster Wert")]
         [System.ComponentModel.DataAnnotations.Display(ShortName = "Kleinster Wert", Name = "Kleinster Wert")]
         [EnumIcon("SmallerIcon")]
-        KleinsterWert = 3
+        KleinsterWert = 3,
+        zeitpunkt = 4
     }
 }

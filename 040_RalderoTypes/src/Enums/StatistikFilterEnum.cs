@@ -27,6 +27,8 @@ namespace Raldero.Types.Enums
         /// GenauerZeitraum needs a start and end supplied elsewhere.
         /// </summary>
         [Description("Genauer Zeitraum")]
-        GenauerZeitraum = 8
+        GenauerZeitraum = 8,
+        Day = 9,
+        Keines = 10
     }
 }

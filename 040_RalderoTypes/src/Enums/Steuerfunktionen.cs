@@ -12,6 +12,8 @@ namespace Raldero.Types.Enums
         [Description("Allgemeiner Mehrwertsteuer")]
         AllgemeineSteuer = 1,
         [Description("Ermäßigte Mehrwertsteuer")]
-        ErmäßigteSteuer = 2
+        ErmäßigteSteuer = 2,
+        Mehrwertsteuer = 3,
+        Vorsteuer = 4
     }
 }

@@ -17,6 +17,9 @@ namespace Raldero.Types.Enums
         [Description("Beendet")]
         Beendet = 3,
         [Description("Wartet")]
-        Wartet = 4
+        Wartet = 4,
+        Heute = 5,
+        Interessent = 6,
+        Nachhinein = 7
     }
 }

@@ -13,5 +13,10 @@ namespace Raldero.Types.Enums
         ZieleKompetenzenLUV = 200,
         [Display2(Name = "AGH-Berichte", Description = "Berichtsvorlagen für AGH-Berichte.")]
         AghBerichte = 300,
+        AGHAnwaltsbericht = 301,
+        AghBericht = 302,
+        AuftragsIndikatorTemplate = 303,
+        LuvIntern = 304,
+        Rechnung = 305
     }
 }

@@ -36,5 +36,29 @@ namespace Raldero.Types.Enums
         [EnumExclude]
         [Display2(Name = "AsA flex-Leistungsabrechnung ab 2024", ShortName = "AsA-24")]
         Asa24 = 201, // AsA ab 2024
+        AnerkennungsVG7Abs2 = 202,
+        Asa2024GrundBildung2025 = 203,
+        Asa2024Heam2025 = 204,
+        AsaFlex = 205,
+        AsAFlex = 206,
+        AsaFlexU = 207,
+        AVG = 208,
+        Avgs = 209,
+        Bgs = 210,
+        Bildungsgutschein = 211,
+        Deaktiviert = 212,
+        FestbetragEinzelleistungen = 213,
+        FestbetragNebenkontakte = 214,
+        Gemischter = 215,
+        Gs = 216,
+        Kml = 217,
+        nichtAbrechenbar = 218,
+        NotSet = 219,
+        StandardLbr = 220,
+        StandardUE = 221,
+        Std = 222,
+        TnLbrBasierend = 223,
+        UEM = 224,
+        Unbekannt = 225
     }
 }

@@ -18,5 +18,8 @@ namespace Raldero.Types.Enums
         /// Entspricht der Filteroption mit LabelText "Nur Aktiv", bei der nur aktive Teilnehmer angezeigt werden.
         /// </summary>
         OnlyAktiv = 2,
+        QualyWebError = 3,
+        ShowAll = 4,
+        ShowSelectedOnly = 5
     }
 }

@@ -13,5 +13,11 @@ namespace Raldero.Types.Enums
         SbB = 1,
         [Display2(ShortName = "SuF", Name = "Stütz- und Förderunterricht")]
         SuF = 2,
+        Sbb = 3,
+        Suf = 4,
+        Ub = 5,
+        UB = 6,
+        UB_SBB = 7,
+        UB_SUF = 8
     }
 }

@@ -12,6 +12,8 @@ namespace Raldero.Types.Enums
         [Description("Fehlt")]
         abwesend = 1,
         [Description("Verspätet")]
-        verspätet = 2
+        verspätet = 2,
+        Anwesend = 3,
+        Verspätet = 4
     }
 }

@@ -18,5 +18,7 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2(Name = "Fehler")]
         Error = 1,
+        BlockOnBytesEdit = 2,
+        WarnOnBytesEdit = 3
     }
 }

@@ -24,5 +24,9 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Abschlussuntersuchung")]
         Abschluss = 2,
+        ABU = 3,
+        Erstuntersuchung = 4,
+        EU = 5,
+        Nachuntersuchung = 6
     }
 }

@@ -36,6 +36,11 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Abzug (AW-Liste, Synchronisation erforderlich)")]
         [EnumIcon("action-arrow-down-filled-small")]
-        AutoAbzugWithChanges = 2
+        AutoAbzugWithChanges = 2,
+        Anspruch = 3,
+        Erhalten = 4,
+        Urlaub = 5,
+        Vergangen = 6,
+        WerktageUmwandeln = 7
     }
 }

@@ -72,5 +72,6 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Sonstiger Verein")]
         Sonstiger = 99,
+        Betrieb = 100
     }
 }

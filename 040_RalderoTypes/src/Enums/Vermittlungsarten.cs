@@ -144,6 +144,21 @@ namespace Raldero.Types.Enums
        [DisplayAuftragstyp(Auftragstyp.BvBPro, IsVisible = false)]
        [DisplayAuftragstyp(Auftragstyp.BerEb, IsVisible = false)]
        [DisplayAuftragstyp(Auftragstyp.AsAflexV, IsVisible = false)]
-        VerbleibAusbildung = 100
+        VerbleibAusbildung = 100,
+        Anschluss = 101,
+        Arbeitsverhältnis = 102,
+        AV = 103,
+        Beratung = 104,
+        Beschäftigung = 105,
+        Beschäftigungsverhältnis = 106,
+        BV = 107,
+        Einarbeitung = 108,
+        Massnahme = 109,
+        MassnahmeOderVertrag = 110,
+        MV = 111,
+        NachVerteilung = 112,
+        Nichtvermittelt = 113,
+        NochVerrechtlicht = 114,
+        NV = 115
     }
 }

@@ -48,6 +48,12 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "Kreditkarte", ShortName = "KK")]
         [EnumIcon("payment-mastercard-small", IconBrushRessourceKey = "QlGreenDark")]
-        Kreditkarte = 5
+        Kreditkarte = 5,
+        Abbuchung = 6,
+        EC = 7,
+        Einmalzahler = 8,
+        Gutschrift = 9,
+        Quittung = 10,
+        Ueberweisung = 11
     }
 }

@@ -17,6 +17,8 @@ namespace Raldero.Types.Enums
         /// Die Zahlung ist ausgehend
         /// </summary>
         [Display2(Name = "Ausgehende Zahlung")]
-        Ausgehend = 1
+        Ausgehend = 1,
+        Rechnung = 2,
+        Überweisung = 3
     }
 }

@@ -42,5 +42,14 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Berechnung als Haben-Zeit (nicht geleistet)")]
         HabenNichtGeleistet = 5,
+        EinmaligMinus = 6,
+        EinmaligPlus = 7,
+        HabenChecken = 8,
+        HabenHäkchen = 9,
+        Minus = 10,
+        Plus = 11,
+        Reinerzeittausch = 12,
+        SollChecken = 13,
+        SollHäkchen = 14
     }
 }

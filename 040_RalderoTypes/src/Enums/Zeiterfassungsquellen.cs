@@ -30,5 +30,9 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Automatischer Zeitausgleich")]
         AutoAusgleich = 3,
+        Automatisch = 4,
+        Generiert = 5,
+        Importiert = 6,
+        Manuel = 7
     }
 }

@@ -16,6 +16,11 @@ namespace Raldero.Types.Enums
         Quartale = 5,
         Halbjahre = 6,
         Jahre = 7,
+        Halbjahr = 8,
+        Jahr = 9,
+        Quartal = 10,
+        Undefined = 11,
+        Woche = 12
     }
 
     /// <summary>
@@ -46,6 +51,12 @@ namespace Raldero.Types.Enums
         /// UE exists only here. Casting 8 to ZeitraumEinheiten gives an undefined value.
         /// </summary>
         [Display2("Unterrichtseinheiten", ShortName = "UE")]
-        UE = 8
+        UE = 8,
+        Jahr = 9,
+        Monat = 10,
+        Sitzungstage = 11,
+        Tag = 12,
+        UE45 = 13,
+        unknown = 14
     }
 }

@@ -219,5 +219,18 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Verhandlungspartner")]
         Verhandlungspartner = 257,
+        Ap = 258,
+        BA = 259,
+        BAF = 260,
+        Bildungstraeger = 261,
+        Geschäftsführung = 262,
+        InfoEmpfänger = 263,
+        Leistungsteilnehmer = 264,
+        Primär = 265,
+        Projekt = 266,
+        Seltania_Verträge_Infomail = 267,
+        Teilnehmer = 268,
+        Verantwortlicher = 269,
+        ZUST_INTERN = 270
     }
 }

@@ -21,6 +21,9 @@ namespace Raldero.Types.Enums
         VorJuli2026 = 1,
 
         [Display2(Name = "ab Juli 2026", Description = "Es werden die Vorlagen ab Juli 2026 verwendet.")]
-        AbJuli2026 = 2
+        AbJuli2026 = 2,
+        Auto = 3,
+        Legacy = 4,
+        New = 5
     }
 }

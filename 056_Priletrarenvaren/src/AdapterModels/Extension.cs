@@ -1,9 +1,5 @@
 using Priletra;
-using Priletra.renvaren.Core;
-using Priletra.renvaren.Data.Models;
-using Priletra.renvaren.Data.Vermittlungsangebot;
-using Priletra.renvaren.Data.Vermittlungsvorgang;
-using Priletra.ser.AdapterModels;
+using Priletra.renvaren.AdapterModels;
 using System;
 
 namespace Priletra.renvaren.AdapterModels

@@ -1,5 +1,4 @@
 using System.Text;
-using Lola2LeWeb;
 using Priletra.renvaren.Adapters;
 using Priletra.renvaren.AdapterModels;
 using Priletra.renvaren.Models;

@@ -60,6 +60,10 @@ public class TaskManagerTests
         try
         {
             Assert.True(WaitFor(() => Volatile.Read(ref runs) >= 2));
+            // Suspend between two runs: a run in progress drops out of the schedule.
+            int seen = Volatile.Read(ref runs);
+            Assert.True(WaitFor(() => Volatile.Read(ref runs) > seen));
+            Thread.Sleep(50);
 
             TaskManager.SuspendTasks(job);
             Thread.Sleep(100);

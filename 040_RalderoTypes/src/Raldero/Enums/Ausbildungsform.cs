@@ -40,5 +40,12 @@ namespace Raldero.Enums
         [Display(Name = "Fortgeführte Betreuung")]
         [Description("Fortgeführte Betreuung")]
         FortgeführteBetreuung,
+        Ausbildungsform_vollzeitschulisch = 8,
+        Ausbildungsformausbildungsbegleitend = 9,
+        F = 10,
+        KK = 11,
+        KL = 12,
+        Kombimodell = 13,
+        VAE = 14
     }
 }

@@ -77,5 +77,18 @@ namespace Raldero.Enums
         [FahrtkostenBerechnung(AnzahlBez1 = "Anzahl:", Einheit1 = "x")]
         [EnumIcon("cost")]
         Sonstiges = 99,
+        Charterflug = 100,
+        Flugzeug = 101,
+        Fuß = 102,
+        KFZ = 103,
+        KFZ_kWh = 104,
+        Kraftrad = 105,
+        Linienflug = 106,
+        Mitfahrt = 107,
+        ÖPNP = 108,
+        Parkkosten = 109,
+        Rad = 110,
+        Sonstige = 111,
+        Verpflegung = 112
     }
 }

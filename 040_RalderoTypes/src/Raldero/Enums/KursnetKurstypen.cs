@@ -30,4 +30,16 @@ public enum KursnetKurstypen
 
     [Description("Weiterbildungsangebot")]
     Weiterbildungsangebot = 5,
+    Aktivierungshilfen = 6,
+    Arbeitsamt = 7,
+    Beratung = 8,
+    Berufenet = 9,
+    BundesamtFürMigrationUndFlüchtlinge = 10,
+    DARK = 11,
+    Direktkurs = 12,
+    HochschulischeBildungOffenesStudium = 13,
+    Kurs = 14,
+    Offen = 15,
+    Schulung = 16,
+    Server2Server = 17
 }

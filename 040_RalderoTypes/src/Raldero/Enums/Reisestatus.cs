@@ -32,5 +32,7 @@ namespace Raldero.Enums
         [Display(Name = "Abgerechnet", ShortName = "Abgerechnet", Description = "Die Reise wurde abgerechnet.")]
         [EnumIcon("calc-ok-small", IconToolTip = "Die Reise wurde abgerechnet.")]
         Accounted,
+        Geplant = 5,
+        InPlanung = 6
     }
 }

@@ -12,5 +12,6 @@ namespace Raldero.Enums
 
         [Display2(Name = "Unbegrenzt", ShortName = "U", Description = "Die Ressourcen dieser Ressourcenart sind unbegrenzt und sind immer verfügbar.")]
         Unlimited = 1,
+        Available = 2
     }
 }

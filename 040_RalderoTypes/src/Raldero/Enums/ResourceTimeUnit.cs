@@ -13,5 +13,10 @@ namespace Raldero.Enums
 
         [Display2(Name = "Auf den Tag genau", ShortName = "Tage", Description = "Die Buchung erfolgt in ganzen Tagen.")]
         Days = 3,
+        Date = 4,
+        DateAndTime = 5,
+        Day = 6,
+        Hours = 7,
+        Minute = 8
     }
 }

@@ -10,5 +10,13 @@ namespace Raldero.Enums
         Feinziele = 1,
 
         Zielvereinbarungen = 20,
+        Agreement = 21,
+        Feinziel = 22,
+        Fine = 23,
+        LuvPlan = 24,
+        MP = 25,
+        Planung = 26,
+        Task = 27,
+        Zielvereinbarung = 28
     }
 }
