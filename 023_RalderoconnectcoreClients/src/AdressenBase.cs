@@ -8,7 +8,7 @@ using System.Linq;
 
 using Microsoft.OData.Client;
 
-[KeyAttribute("ID")]
+[Microsoft.OData.Client.KeyAttribute("ID")]
 public class AdressenBase: BaseEntityType
 {
     [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

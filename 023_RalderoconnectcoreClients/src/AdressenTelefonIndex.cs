@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations;
 
 using Microsoft.OData.Client;
 
-[KeyAttribute("ID")]
+[Microsoft.OData.Client.KeyAttribute("ID")]
 public class AdressenTelefonIndex: BaseEntityType
 {
     [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

@@ -9,7 +9,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// Es gibt für jeden Tag einen Eintrag - auch Wochenende und Ferien wie Fehltage (Unterbrechungen) werden eingetragen
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class BerichtshefteEinträge : BaseEntityType
     {
         [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

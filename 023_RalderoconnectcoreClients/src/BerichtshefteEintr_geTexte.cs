@@ -8,7 +8,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// Berichtshefte-Texte sind Zeilen zum jeweiligen Berichtshefteintrag. Das letzte Feld wird verwendet, um Vorschläge vor der Veröffentlichung zu unterbreiten. Im Zuge der Übernahme des Berichtshefteintrags aus den Vorschlägen wird es in den (ersten) Text-Block übernommen
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class BerichtshefteEinträgeTexte : BaseEntityType
     {
         [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

@@ -8,7 +8,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// Formatdefinitionen für Berichtshefte (Kopfzeile, Timelog, Fußzeile), ggf. differenziert nach verschiedenen Maßnahmetypen bzw. berichtenden Personengruppen (TN, Azubi, ...)
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class Berichtsprofile : BaseEntityType
     {
         [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

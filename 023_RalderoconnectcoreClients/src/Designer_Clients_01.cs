@@ -3,7 +3,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.OData.Client;
 using Raldero.connect.core.Clients;
-using Typen = Priletra.emaw.Types;
+using Typen = Raldero.emaw.Types;
 
 
 namespace Raldero.connect.core.Clients

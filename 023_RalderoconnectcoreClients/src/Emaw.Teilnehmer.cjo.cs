@@ -11,7 +11,7 @@ namespace Raldero.connect.core.Clients
     /// <KeyProperties>
     /// ID
     /// </KeyProperties>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class Teilnehmer : PersonenBase
     {
         /// <summary>

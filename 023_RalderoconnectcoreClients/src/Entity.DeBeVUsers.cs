@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace Raldero.connect.core.Clients
 {
-    [Key("UserID")]
+    [Microsoft.OData.Client.Key("UserID")]
     public class DeBeVUsers : global::Microsoft.OData.Client.BaseEntityType
     {
         #region Primitive Properties

@@ -1,5 +1,5 @@
 using Microsoft.OData.Client;
-using Priletra.emaw.Types;
+using Raldero.emaw.Types;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel.DataAnnotations;

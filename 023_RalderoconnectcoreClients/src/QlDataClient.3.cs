@@ -2,7 +2,7 @@ using Microsoft.OData.Client;
 using Microsoft.OData.Edm;
 using Microsoft.OData.Edm.Csdl;
 using Microsoft.OData.Edm.Validation;
-using Priletra.connect.DataClient.Extensions;
+using Raldero.connect.core.Clients.Extensions;
 using System.CodeDom.Compiler;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;
@@ -70,11 +70,11 @@ namespace Raldero.connect.core.Clients
 
             if (_responseMessage is HttpWebResponseMessage _response)
             {
-                this.RaiseWebRequestStartedEvent(null);
+                this.RaiseWebRequestEndedEvent(null);
             }
             else
             {
-                this.RaiseWebRequestStartedEvent(null);
+                this.RaiseWebRequestEndedEvent(null);
             }
         }
 

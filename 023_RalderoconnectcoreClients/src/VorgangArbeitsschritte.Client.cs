@@ -9,7 +9,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// There are no comments for Cysania.Core.DataModel.Vorgänge.Arbeitsschritte in the schema.
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class VorgängeArbeitsschritte : BaseEntityType
     {
         /// <summary>
@@ -435,7 +435,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// There are no comments for Cysania.Core.DataModel.Vorgänge.Arbeitsschritte.Status in the schema.
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class VorgängeArbeitsschritteStatus : BaseEntityType
     {
         /// <summary>

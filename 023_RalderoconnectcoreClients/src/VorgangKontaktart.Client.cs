@@ -94,7 +94,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// There are no comments for Cysania.Core.DataModel.Vorgänge.Kontaktarten in the schema.
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class VorgängeKontaktarten : BaseEntityType
     {
         /// <summary>

@@ -71,7 +71,7 @@ namespace Raldero.connect.core.Clients
     /// <summary>
     /// There are no comments for Cysania.Core.DataModel.Vorgänge.OutlookConversations in the schema.
     /// </summary>
-    [Key("ID")]
+    [Microsoft.OData.Client.Key("ID")]
     public class VorgängeOutlookConversations : BaseEntityType
     {
         /// <summary>

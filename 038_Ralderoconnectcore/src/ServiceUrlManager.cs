@@ -30,17 +30,24 @@ namespace Raldero.connect.core
         /// The dev host adds a "dev" prefix to the production host, for example
         /// "core.platform.example" becomes "devcore.platform.example".
         /// </summary>
-        public static string AnchorServerUrl => "https://" + (UseDevUrls ? "dev" : "") + "core.platform.example";
+        public static string AnchorServerUrl => Url("core");
 
-        public static string IdentityServerUrl => "https://" + (UseDevUrls ? "dev" : "") + "account.platform.example";
+        public static string IdentityServerUrl => Url("account");
 
-        public static string DataAccessServerUrl => "https://" + (UseDevUrls ? "dev" : "") + "data.platform.example";
+        public static string DataAccessServerUrl => Url("data");
 
-        public static string AiServerUrl => "https://" + (UseDevUrls ? "dev" : "") + "ai.platform.example";
+        public static string AiServerUrl => Url("ai");
 
         public static string ODataUrl => DataAccessServerUrl + "/odata";
 
-        public static string CentralServerUrl => "https://" + (UseDevUrls ? "dev" : "") + "central.platform.example";
+        public static string CentralServerUrl => Url("central");
+
+        /// <summary>
+        /// An environment variable RALDERO_URL_&lt;HOST&gt; (e.g. RALDERO_URL_ACCOUNT=http://127.0.0.1:5001)
+        /// points that service at another address, for local runs and tests.
+        /// </summary>
+        static string Url(string host) => Environment.GetEnvironmentVariable("RALDERO_URL_" + host.ToUpperInvariant())
+            ?? "https://" + (UseDevUrls ? "dev" : "") + host + ".platform.example";
 
         /// <summary>
         /// Rewrites anchor-server URLs to the host of the current environment and keeps the scheme,

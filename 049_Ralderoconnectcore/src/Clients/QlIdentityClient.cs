@@ -99,7 +99,7 @@ namespace Raldero.connect.core.Clients
             IEnumerable<string> Scopes, IBrowser BrowserWindow, int ClockSkewSeconds = 300) :
             this(RequireHttps, OfflineAccess, LoadProfile, Scopes, BrowserWindow, ClockSkewSeconds)
         {
-            this.Mode = LoginMode.Delegation;
+            this.Mode = LoginMode.Delegated;
 
             this.DelegatedQlAccessToken = qlAccessToken;
             this.DelegatedDbId = dbId;
@@ -111,11 +111,11 @@ namespace Raldero.connect.core.Clients
             IEnumerable<string> Scopes, IBrowser BrowserWindow, int ClockSkewSeconds = 300) :
             this(RequireHttps, OfflineAccess, LoadProfile, Scopes, BrowserWindow, ClockSkewSeconds)
         {
-            LoginMode Mode = LoginMode.Auto;
-            if (!string.IsNullOrEmpty(ActivationSecret)) Mode = LoginMode.ActivationSecret;
-            // Both values together give ActivationNoAndSecret, and only one of them gives its own
-            // mode. With neither, the mode stays Auto.
-            if (!string.IsNullOrEmpty(ActivationNo)) Mode = Mode == LoginMode.ActivationSecret ? LoginMode.ActivationNoAndSecret : LoginMode.ActivationNo;
+            LoginMode Mode = LoginMode.NoActivation;
+            if (!string.IsNullOrEmpty(ActivationSecret)) Mode = LoginMode.PartialActivation;
+            // Both values together give FullActivation, and only one of them gives
+            // PartialActivation. With neither, the mode stays NoActivation.
+            if (!string.IsNullOrEmpty(ActivationNo)) Mode = Mode == LoginMode.PartialActivation ? LoginMode.FullActivation : LoginMode.PartialActivation;
 
             this.Mode = Mode;
             this.ActivationNo = ActivationNo;
@@ -159,6 +159,7 @@ namespace Raldero.connect.core.Clients
                     }
                 },
                 BackchannelHandler = new WebProxyHandler(),
+                IdentityTokenValidator = new JwtIdentityTokenValidator(),
                 ClockSkew = TimeSpan.FromSeconds(ClockSkewSeconds)
             };
 
@@ -273,14 +274,14 @@ namespace Raldero.connect.core.Clients
                     if (LoginResult.Error.Contains("IDX10222") || LoginResult.Error.Contains("IDX10223"))
                         throw new Microsoft.IdentityModel.Tokens.SecurityTokenNotYetValidException(LoginResult.Error);
                 }
-                // "UserCancel" becomes a UserCanceled error; every other error becomes a Server
+                // "UserCancel" becomes a Cancel error; every other error becomes a Protocol
                 // error. A null error text is passed on as an empty string.
                 if (LoginResult.Error == "UserCancel")
                 {
-                    throw new ConnectionException(ResponseErrorType.UserCanceled, $"Anmeldung abgebrochen");
+                    throw new ConnectionException(ResponseErrorType.Cancel, $"Anmeldung abgebrochen");
                 }
                 else
-                    throw new ConnectionException(ResponseErrorType.Server, LoginResult.Error ?? "");
+                    throw new ConnectionException(ResponseErrorType.Protocol, LoginResult.Error ?? "");
             }
             else
             {
@@ -339,7 +340,7 @@ namespace Raldero.connect.core.Clients
             {
                 Result = new QlIdentityClientResult(UserInfoResult, null);
                 OnResultChanged(Result);
-                throw new ConnectionException(ResponseErrorType.Server, "Fehler beim Abrufen der Anmeldung vom Konto-Server:\r\n" + UserInfoResult.Error);
+                throw new ConnectionException(ResponseErrorType.Protocol, "Fehler beim Abrufen der Anmeldung vom Konto-Server:\r\n" + UserInfoResult.Error);
             }
             else
             {

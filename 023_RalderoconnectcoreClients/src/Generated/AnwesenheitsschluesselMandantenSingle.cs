@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for AnwesenheitsschluesselMandantenSingle in the schema.
+/// </summary>
+public partial class AnwesenheitsschluesselMandantenSingle : DataServiceQuerySingle<AnwesenheitsschluesselMandanten>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private AnwesenheitsschluesselSingle _Anwesenheitsschluessel;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private MandantenSingle _Mandant;
+
+    public AnwesenheitsschluesselMandantenSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public AnwesenheitsschluesselMandantenSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public AnwesenheitsschluesselMandantenSingle(DataServiceQuerySingle<AnwesenheitsschluesselMandanten> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual AnwesenheitsschluesselSingle Anwesenheitsschluessel
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Anwesenheitsschluessel == null))
+            {
+                this._Anwesenheitsschluessel = new AnwesenheitsschluesselSingle(Context, GetPath("Anwesenheitsschluessel"));
+            }
+            return this._Anwesenheitsschluessel;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual MandantenSingle Mandant
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Mandant == null))
+            {
+                this._Mandant = new MandantenSingle(Context, GetPath("Mandant"));
+            }
+            return this._Mandant;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for AuftraegeKonfigSingle in the schema.
+/// </summary>
+public partial class AuftraegeKonfigSingle : DataServiceQuerySingle<AuftraegeKonfig>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private AuftraegeSingle _Auftrag;
+
+    public AuftraegeKonfigSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public AuftraegeKonfigSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public AuftraegeKonfigSingle(DataServiceQuerySingle<AuftraegeKonfig> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual AuftraegeSingle Auftrag
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Auftrag == null))
+            {
+                this._Auftrag = new AuftraegeSingle(Context, GetPath("Auftrag"));
+            }
+            return this._Auftrag;
+        }
+    }
+}

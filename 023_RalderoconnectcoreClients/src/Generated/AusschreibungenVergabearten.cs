@@ -1,0 +1,78 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for AusschreibungenVergabearten in the schema.
+/// </summary>
+[Key("ID")]
+public partial class AusschreibungenVergabearten : BaseEntityType
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private int _ID;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private string _Bezeichnung;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private int _AusschreibungenID;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private Ausschreibungen _Ausschreibungen;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual int ID
+    {
+        get
+        {
+            return this._ID;
+        }
+        set
+        {
+            this._ID = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual string Bezeichnung
+    {
+        get
+        {
+            return this._Bezeichnung;
+        }
+        set
+        {
+            this._Bezeichnung = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual int AusschreibungenID
+    {
+        get
+        {
+            return this._AusschreibungenID;
+        }
+        set
+        {
+            this._AusschreibungenID = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual Ausschreibungen Ausschreibungen
+    {
+        get
+        {
+            return this._Ausschreibungen;
+        }
+        set
+        {
+            this._Ausschreibungen = value;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for FilterCategoriesBaseSingle in the schema.
+/// </summary>
+public partial class FilterCategoriesBaseSingle : DataServiceQuerySingle<FilterCategoriesBase>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private MandantenSingle _Mandant;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private DataServiceQuery<FilterfelderGruppen> _FilterfelderGruppen;
+
+    public FilterCategoriesBaseSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public FilterCategoriesBaseSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public FilterCategoriesBaseSingle(DataServiceQuerySingle<FilterCategoriesBase> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual MandantenSingle Mandant
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Mandant == null))
+            {
+                this._Mandant = new MandantenSingle(Context, GetPath("Mandant"));
+            }
+            return this._Mandant;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual DataServiceQuery<FilterfelderGruppen> FilterfelderGruppen
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._FilterfelderGruppen == null))
+            {
+                this._FilterfelderGruppen = Context.CreateQuery<FilterfelderGruppen>(GetPath("FilterfelderGruppen"));
+            }
+            return this._FilterfelderGruppen;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for KbDokumenteVorgängeSingle in the schema.
+/// </summary>
+public partial class KbDokumenteVorgängeSingle : DataServiceQuerySingle<KbDokumenteVorgänge>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private KbDokumenteSingle _KbDokument;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private VorgängeSingle _Vorgang;
+
+    public KbDokumenteVorgängeSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public KbDokumenteVorgängeSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public KbDokumenteVorgängeSingle(DataServiceQuerySingle<KbDokumenteVorgänge> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual KbDokumenteSingle KbDokument
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._KbDokument == null))
+            {
+                this._KbDokument = new KbDokumenteSingle(Context, GetPath("KbDokument"));
+            }
+            return this._KbDokument;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual VorgängeSingle Vorgang
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Vorgang == null))
+            {
+                this._Vorgang = new VorgängeSingle(Context, GetPath("Vorgang"));
+            }
+            return this._Vorgang;
+        }
+    }
+}

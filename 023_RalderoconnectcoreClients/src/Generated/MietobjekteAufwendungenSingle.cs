@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for MietobjekteAufwendungenSingle in the schema.
+/// </summary>
+public partial class MietobjekteAufwendungenSingle : DataServiceQuerySingle<MietobjekteAufwendungen>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private RechnungenSingle _Rechnung;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private MietobjekteSingle _Mietobjekt;
+
+    public MietobjekteAufwendungenSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public MietobjekteAufwendungenSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public MietobjekteAufwendungenSingle(DataServiceQuerySingle<MietobjekteAufwendungen> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual RechnungenSingle Rechnung
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Rechnung == null))
+            {
+                this._Rechnung = new RechnungenSingle(Context, GetPath("Rechnung"));
+            }
+            return this._Rechnung;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual MietobjekteSingle Mietobjekt
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Mietobjekt == null))
+            {
+                this._Mietobjekt = new MietobjekteSingle(Context, GetPath("Mietobjekt"));
+            }
+            return this._Mietobjekt;
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for PersonenFirmenadressenReg in the schema.
+/// </summary>
+[Key("ID")]
+public partial class PersonenFirmenadressenReg : BaseEntityType
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private int _ID;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private string _Bemerkungen;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private int _FirmenadresseID;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private bool _IstKorrespondenzanschrift;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private int _PersonID;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private TechDatenType _TechDaten;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private FirmenAdressen _Firmenadresse;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private PersonenBase _Person;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual int ID
+    {
+        get
+        {
+            return this._ID;
+        }
+        set
+        {
+            this._ID = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual string Bemerkungen
+    {
+        get
+        {
+            return this._Bemerkungen;
+        }
+        set
+        {
+            this._Bemerkungen = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual int FirmenadresseID
+    {
+        get
+        {
+            return this._FirmenadresseID;
+        }
+        set
+        {
+            this._FirmenadresseID = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual bool IstKorrespondenzanschrift
+    {
+        get
+        {
+            return this._IstKorrespondenzanschrift;
+        }
+        set
+        {
+            this._IstKorrespondenzanschrift = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual int PersonID
+    {
+        get
+        {
+            return this._PersonID;
+        }
+        set
+        {
+            this._PersonID = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual TechDatenType TechDaten
+    {
+        get
+        {
+            return this._TechDaten;
+        }
+        set
+        {
+            this._TechDaten = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual FirmenAdressen Firmenadresse
+    {
+        get
+        {
+            return this._Firmenadresse;
+        }
+        set
+        {
+            this._Firmenadresse = value;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual PersonenBase Person
+    {
+        get
+        {
+            return this._Person;
+        }
+        set
+        {
+            this._Person = value;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for ProfilingTnErgebnisse1Single in the schema.
+/// </summary>
+public partial class ProfilingTnErgebnisse1Single : DataServiceQuerySingle<ProfilingTnErgebnisse1>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private KompetenzenSingle _Kompetenz;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private ProfilingTnFormulareSingle _TnFormular;
+
+    public ProfilingTnErgebnisse1Single(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public ProfilingTnErgebnisse1Single(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public ProfilingTnErgebnisse1Single(DataServiceQuerySingle<ProfilingTnErgebnisse1> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual KompetenzenSingle Kompetenz
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Kompetenz == null))
+            {
+                this._Kompetenz = new KompetenzenSingle(Context, GetPath("Kompetenz"));
+            }
+            return this._Kompetenz;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual ProfilingTnFormulareSingle TnFormular
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._TnFormular == null))
+            {
+                this._TnFormular = new ProfilingTnFormulareSingle(Context, GetPath("TnFormular"));
+            }
+            return this._TnFormular;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using Microsoft.OData.Client;
+using Key = Microsoft.OData.Client.KeyAttribute;
+
+namespace Raldero.connect.core.Clients;
+
+/// <summary>
+/// There are no comments for TeamsSingle in the schema.
+/// </summary>
+public partial class TeamsSingle : DataServiceQuerySingle<Teams>
+{
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private DataServiceQuery<TeamZuordnung> _Zuordnungen;
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    private MandantenSingle _Mandant;
+
+    public TeamsSingle(DataServiceContext context, string path)
+        : base(context, path)
+    {
+    }
+
+    public TeamsSingle(DataServiceContext context, string path, bool isComposable)
+        : base(context, path, isComposable)
+    {
+    }
+
+    public TeamsSingle(DataServiceQuerySingle<Teams> query)
+        : base(query)
+    {
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual DataServiceQuery<TeamZuordnung> Zuordnungen
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Zuordnungen == null))
+            {
+                this._Zuordnungen = Context.CreateQuery<TeamZuordnung>(GetPath("Zuordnungen"));
+            }
+            return this._Zuordnungen;
+        }
+    }
+
+    [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+    public virtual MandantenSingle Mandant
+    {
+        get
+        {
+            if (!this.IsComposable)
+            {
+                throw new global::System.NotSupportedException("The previous function is not composable.");
+            }
+            if ((this._Mandant == null))
+            {
+                this._Mandant = new MandantenSingle(Context, GetPath("Mandant"));
+            }
+            return this._Mandant;
+        }
+    }
+}
