@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Priletra.life.Types.Enums;
 using Raldero.bamf.inge.InputMessages;
 using System.Linq;
 

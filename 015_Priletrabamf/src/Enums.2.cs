@@ -4,7 +4,7 @@ using Raldero.Types;
 using Raldero.Types.Attributes;
 using Raldero.Infrastructure.Attributes;
 
-namespace Priletra.bamf;
+namespace Raldero.bamf.inge;
 
 /// <summary>
 /// Course types as they come back in a query. Keep the numbers in step with BamfKursarten, because
@@ -237,48 +237,6 @@ public enum BamfKursarten
 }
 
 /// <summary>
-/// Values are codes from the migration office, not a ranking, so do not compare them as levels; the
-/// gap between 115 and 140 is part of the code list.
-/// </summary>
-public enum BamfSprachtestergebnisse
-{
-    [Display(Name = "unter A2")]
-    [Description("unter A2")]
-    unterA2 = 113,
-
-    [Display(Name = "A2")]
-    [Description("A2")]
-    A2 = 114,
-
-    [Display(Name = "B1")]
-    [Description("B1")]
-    B1 = 115,
-
-
-    [Display(Name = "unter B1")]
-    [Description("unter B1")]
-    unterB1 = 140,
-}
-
-/// <summary>
-/// Fixed code values from the migration office; do not renumber them.
-/// </summary>
-public enum BamfSprachtestarten
-{
-    [Display(Name = "A2-Test")]
-    [Description("A2-Test")]
-    A2Test = 126,
-
-    [Display(Name = "B1-Test")]
-    [Description("B1-Test")]
-    B1Test = 127,
-
-    [Display(Name = "DTZ")]
-    [Description("DTZ")]
-    DTZ = 128,
-}
-
-/// <summary>
 /// Starts at 1 and counts up, so adding a member between existing ones shifts every value after it.
 /// </summary>
 public enum BamfKursunterbrechungsgründe
@@ -396,101 +354,6 @@ public enum BamfRegionalstellen
 }
 
 /// <summary>
-/// Values are not in the order of the codes: Code1b is 10 while Code1b1 is 2. Look members up by
-/// name or ShortName, never by position.
-/// </summary>
-public enum BamfTeilnahmeberechtigungen
-{
-    [Description("Neuzuwanderer (Berechtigung durch ABH)")]
-    [Display2(Name="Neuzuwanderer (Berechtigung durch ABH)", ShortName = "1a")]
-    Code1a = 1,
-
-    [Description("Neuzuwanderer (Verpflichtung ABH)")]
-    [Display2(Name = "Neuzuwanderer (Verpflichtung ABH)", ShortName = "1b")]
-    Code1b = 10,
-
-    [Description("Neuzuwanderer (Verpflichtung durch ABH wegen fehlender einfacher Sprachkenntnisse)")]
-    [Display2(Name = "Neuzuwanderer (Verpflichtung durch ABH wegen fehlender einfacher Sprachkenntnisse)", ShortName = "1b1")]
-    Code1b1 = 2,
-
-    [Description("Neuzuwanderer (Verpflichtung durch ABH wegen fehlender ausreichender Sprachkenntnisse)")]
-    [Display2(Name = "Neuzuwanderer (Verpflichtung durch ABH wegen fehlender ausreichender Sprachkenntnisse)", ShortName = "1b2")]
-    Code1b2 = 3,
-
-    [Description("Altzuwanderer (Verpflichtung durch ABH weil in besonderer Weise integrationsbedürftig)")]
-    [Display2(Name = "Altzuwanderer (Verpflichtung durch ABH weil in besonderer Weise integrationsbedürftig)", ShortName = "2")]
-    Code2 = 4,
-
-    [Description("Altzuwanderer/EU-Bürger/Deutsche/Asylbewerber (Zulassung durch BAMF)")]
-    [Display2(Name = "Altzuwanderer/EU-Bürger/Deutsche/Asylbewerber (Zulassung durch BAMF)", ShortName = "3")]
-    Code3 = 5,
-
-    [Description("Spätaussiedler (Berechtigung durch BVA)")]
-    [Display2(Name = "Spätaussiedler (Berechtigung durch BVA)", ShortName = "4")]
-    Code4 = 6,
-
-    [Description("Leistungsbezieher nach SGB II (Verpflichtung durch TGS)")]
-    [Display2(Name = "Leistungsbezieher nach SGB II (Verpflichtung durch TGS)", ShortName = "5")]
-    Code5 = 7,
-
-    [Description("Kurswiederholer (Zulassung durch BAMF)")]
-    [Display2(Name = "Kurswiederholer (Zulassung durch BAMF)", ShortName = "6")]
-    Code6 = 8,
-
-    [Description("Leistungsempfänger nach AsylbLG (Verpflichtung durch TLA)")]
-    [Display2(Name = "Leistungsempfänger nach AsylbLG (Verpflichtung durch TLA)", ShortName = "7")]
-    [ValidityPeriodAttribute(StartDateAb:"01.01.2017", ErrorMessage = "Diese Berechtigung ist erst ab dem 01.01.2017 gültig")]
-    Code7 = 9,
-
-    /// <summary>
-    /// Shares ShortName "5" with Code5, so the short code alone cannot tell the two apart.
-    /// </summary>
-    [Description("Leistungsbezieher nach SGB II (Zulassung durch TGS)")]
-    [Display2(Name = "Leistungsbezieher nach SGB II (Zulassung durch TGS)", ShortName = "5")]
-    Code8 = 11
-}
-
-/// <summary>
-/// Numbering starts at 175, so the other members are 176 to 178.
-/// </summary>
-public enum BamfZeitlicheEinschränkungen
-{
-    [Display(Name = "ganztägig keine Teilnahme möglich", ShortName = "ganztägig")]
-    ganztägig = 175,
-
-    [Display(Name = "vormittags keine Teilnahme möglich", ShortName = "vormittags")]
-    vormittags,
-
-    [Display(Name = "nachmittags keine Teilnahme möglich", ShortName = "nachmittags")]
-    nachmittags,
-
-    [Display(Name = "abends keine Teilnahme möglich", ShortName = "abends")]
-    abends,
-}
-
-/// <summary>
-/// Monday is 1 and Sunday is 7, unlike DayOfWeek, where Sunday is 0; convert explicitly and never
-/// cast between the two.
-/// </summary>
-public enum BamfWochentage
-{
-    [Display(Name = "Montag", ShortName = "Mo")]
-    Montag = 1,
-    [Display(Name = "Dienstag", ShortName = "Di")]
-    Dienstag,
-    [Display(Name = "Mittwoch", ShortName = "Mi")]
-    Mittwoch,
-    [Display(Name = "Donnerstag", ShortName = "Do")]
-    Donnerstag,
-    [Display(Name = "Freitag", ShortName = "Fr")]
-    Freitag,
-    [Display(Name = "Samstag", ShortName = "Sa")]
-    Samstag,
-    [Display(Name = "Sonntag", ShortName = "So")]
-    Sonntag,
-}
-
-/// <summary>
 /// Reason codes for entering a course plan late; the values are fixed codes.
 /// </summary>
 public enum BamfKursplanNachträglicheErfassungGründe
@@ -514,78 +377,4 @@ public enum BamfKursplanStornoGründe
     [Description("Kurs wird nicht durchgeführt")]
     [Display(Name="Kurs wird nicht durchgeführt")]
     Versehentlich = 1352,
-}
-
-/// <summary>
-/// Values are not in display order; C2 is 8. JobBsk is valid only from 01.03.2024 and Einzelhandel
-/// only up to 29.02.2024, so the two never apply on the same date.
-/// </summary>
-public enum DeuFövKursarten
-{
-    [Display2(Name = "Berufssprachkurs Ziel A2")]
-    BerufssprachkursZielA2 = 0,
-
-    [Display2(Name = "Berufssprachkurs Ziel B1")]
-    BerufssprachkursZielB1 = 1,
-
-    [Display2(Name = "Berufssprachkurs Ziel B2")]
-    BerufssprachkursZielB2 = 2,
-
-    [Display2(Name = "Berufssprachkurs Ziel C1")]
-    BerufssprachkursZielC1 = 3,
-
-    [Display2(Name = "Berufssprachkurs Ziel C2")]
-    BerufssprachkursZielC2 = 8,
-
-    [Display2(Name = "Akademische Heilberufe (Anerkennungsverfahren)")]
-    AkademischeHeilberufe = 4,
-
-    [Display2(Name = "Gesundheitsfachberufe (Anerkennungsverfahren)")]
-    Gesundheitsfachberufe = 5,
-
-    [Display2(Name = "Job-BSK (fachspezifischer Unterricht)")]
-    [ValidityPeriod(StartDateAb: "01.03.2024")]
-    JobBsk = 9,
-
-    [Display2(Name = "Gewerbe / Technik (fachspezifischer Unterricht)")]
-    GewerbeTechnik = 7,
-
-    [Display2(Name = "Einzelhandel (fachspezifischer Unterricht)")]
-    [ValidityPeriod(EndDateBis: "29.02.2024")]
-    Einzelhandel = 6,
-}
-
-public enum DeuFövKursausprägungen
-{
-    [Display2(Name = "Berufssprachkurs Ziel B2 mit Brückenelement")]
-    BerufssprachkursZielB2Brückenelement = 0,
-
-    [Display2(Name = "Beschäftigten- oder Auszubildenden-Berufssprachkurs")]
-    BeschäftigtenAuszubildendenBerufssprachkurs = 1,
-
-    [Display2(Name = "Kombi-Maßnahme (z.B. BSK+ Berufsvorbereitende Maßnahme)")]
-    KombiMaßnahme = 2,
-
-    [Display2(Name = "Eltern Kind Kurs")]
-    ElternKindKurs = 3,
-
-    [Display2(Name = "Kurs für Menschen mit Behinderung")]
-    KursMenschenMitBehinderung = 4,
-}
-
-public enum DeuFövKursformen
-{
-    [Display2(Name = "Präsenzunterricht", ShortName = "Präsenz")]
-    Präsenzunterricht = 0,
-
-    /// <summary>
-    /// EnumExclude keeps this member out of the generated choice lists, but existing value 1 still
-    /// deserializes.
-    /// </summary>
-    [Display2(Name = "Präsenzunterricht und virtuelles Klassenzimmer", ShortName = "Präsenz und Virtuell")]
-    [EnumExclude]
-    PräsenzunterrichtUndVirtuellesKlassenzimmer = 1,
-
-    [Display2(Name = "Virtuelles Klassenzimmer", ShortName = "Virtuell")]
-    VirtuellesKlassenzimmer = 2,
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using Raldero.Infrastructure.Attributes;
 using Raldero.Types.Attributes;
 
-namespace Priletra.bamf
+namespace Raldero.bamf.inge
 {
     /// <summary>
     /// The numeric values identify report types and may be stored or compared elsewhere, so
@@ -72,6 +72,9 @@ namespace Priletra.bamf
         [EnumIcon("user-group-man-women-greyed-info")]
         [Description("LiD-Prüfung Auskunft")]
         LiDPruefungAuskunft = 18,
+        [EnumIcon("user-group-man-women-greyed-mail")]
+        [Description("Abrechnung Kursabschnitt melden")]
+        AbrechnungAbschnittMelden = 19,
 
     }
 

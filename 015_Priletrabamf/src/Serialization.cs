@@ -2,7 +2,7 @@ using System.IO;
 using System.Xml;
 using System.Text;
 
-namespace Priletra.bamf
+namespace Raldero.bamf.inge
 {
     public class Serialization
     {

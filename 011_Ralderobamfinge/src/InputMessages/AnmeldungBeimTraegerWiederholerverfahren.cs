@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Raldero.bamf.inge.Infrastructure;
 using Raldero.bamf.inge.OutputMessages;
 using System.Xml.Serialization;
 

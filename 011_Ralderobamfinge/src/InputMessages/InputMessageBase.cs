@@ -48,7 +48,8 @@ public abstract class InputMessageBase
         // DetermineVersion must run before CreateClient, because the endpoint path and the proxy
         // type to instantiate both come from the selected Version.
         DetermineVersion();
-        AddressPrefix = UseTestEnvironment ? PrefixTest : PrefixProductive;
+        // INGE_URL (e.g. https://127.0.0.1:5001/InGeOnline/traeger/) replaces both prefixes, for a local stand-in.
+        AddressPrefix = Environment.GetEnvironmentVariable("INGE_URL") ?? (UseTestEnvironment ? PrefixTest : PrefixProductive);
 
         CreateClient(Username, Password);
     }

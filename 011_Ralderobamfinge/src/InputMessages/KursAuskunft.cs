@@ -1,4 +1,3 @@
-using PriletraConnects.Types;
 using System;
 using System.Linq;
 using System.Xml.Serialization;
@@ -319,7 +318,7 @@ namespace Raldero.bamf.inge.InputMessages
 	        // mapped independently of which course sections were returned.
 	        if (om.transaktionsdaten != null)
 	        {
-				ret.transaktionsdaten = new InputMessages.Transaktionsdaten
+				ret.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = om.transaktionsdaten.kennung
 				};
@@ -528,7 +527,7 @@ namespace Raldero.bamf.inge.InputMessages
 			// present.
 			if (om.transaktionsdaten != null)
 			{
-				ret.transaktionsdaten = new InputMessages.Transaktionsdaten
+				ret.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = om.transaktionsdaten.kennung
 				};
@@ -727,7 +726,7 @@ namespace Raldero.bamf.inge.InputMessages
 			// Transaction id and messages, mapped as in the other versions.
 			if (om.transaktionsdaten != null)
 			{
-				ret.transaktionsdaten = new InputMessages.Transaktionsdaten
+				ret.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = om.transaktionsdaten.kennung
 				};
@@ -904,7 +903,7 @@ namespace Raldero.bamf.inge.InputMessages
 			// Transaction id and messages are mapped as in the other versions.
 			if (om.transaktionsdaten != null)
 			{
-				ret.transaktionsdaten = new InputMessages.Transaktionsdaten
+				ret.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = om.transaktionsdaten.kennung
 				};

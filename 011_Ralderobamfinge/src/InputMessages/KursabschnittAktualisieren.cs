@@ -1,8 +1,4 @@
 using System;
-using Priletra.life.Types.Enums;
-using Priletra.life.Infrastructure.Models;
-using Priletra.life.Infrastructure.Constants;
-using Priletra.life.Infrastructure.Abstract;
 using Raldero.bamf.inge.InputMessages;
 using Raldero.bamf.inge.OutputMessages;
 using System.Xml.Serialization;
@@ -14,7 +10,6 @@ using System.ServiceModel.Channels;
 using System.Xml;
 using System.ComponentModel.Design;
 using System.ServiceModel.Description;
-using Priletra.life.Types.Extensions;
 
 namespace Raldero.bamf.inge.InputMessages
 {
@@ -130,9 +125,9 @@ namespace Raldero.bamf.inge.InputMessages
 					nurSynchronSpecified = Transaktionssteuerung.nurSynchronFieldSpecified,
 					nurValidieren = Transaktionssteuerung.NurValidieren,
 					nurValidierenSpecified = Transaktionssteuerung.nurValidierenFieldSpecified,
-					hersteller = Constants.StaticData.Producer,
-					produkt = Constants.StaticData.Product,
-					version = Constants.StaticData.ProductVersion
+					hersteller = StaticData.Producer,
+					produkt = StaticData.Product,
+					version = StaticData.ProductVersion
 				},
 
 				kurs = new KursabschnittAktualisierenService23.KursIdentifikation
@@ -202,13 +197,13 @@ namespace Raldero.bamf.inge.InputMessages
 			// a null result from Send means an exception was handled.
 			if (response.transaktionsdaten != null)
 			{
-				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Data.Transaktionsdaten
+				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = response.transaktionsdaten.kennung,
 				};
 				// Messages are copied only when the reply contains any. Otherwise meldung stays
 				// unset on the mapped result.
-				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Data.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
+				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
 			}
 
 			return outputMessage;
@@ -233,9 +228,9 @@ namespace Raldero.bamf.inge.InputMessages
 					nurSynchronSpecified = Transaktionssteuerung.nurSynchronFieldSpecified,
 					nurValidieren = Transaktionssteuerung.NurValidieren,
 					nurValidierenSpecified = Transaktionssteuerung.nurValidierenFieldSpecified,
-					hersteller = Constants.StaticData.Producer,
-					produkt = Constants.StaticData.Product,
-					version = Constants.StaticData.ProductVersion
+					hersteller = StaticData.Producer,
+					produkt = StaticData.Product,
+					version = StaticData.ProductVersion
 				},
 
 				kurs = new KursabschnittAktualisierenService22.KursIdentifikation
@@ -288,11 +283,11 @@ namespace Raldero.bamf.inge.InputMessages
 			OriginalOutputMessage = response;
 			if (response.transaktionsdaten != null)
 			{
-				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Data.Transaktionsdaten
+				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = response.transaktionsdaten.kennung,
 				};
-				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Data.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
+				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
 			}
 
 			return outputMessage;
@@ -317,9 +312,9 @@ namespace Raldero.bamf.inge.InputMessages
 					nurSynchronSpecified = Transaktionssteuerung.nurSynchronFieldSpecified,
 					nurValidieren = Transaktionssteuerung.NurValidieren,
 					nurValidierenSpecified = Transaktionssteuerung.nurValidierenFieldSpecified,
-					hersteller = Constants.StaticData.Producer,
-					produkt = Constants.StaticData.Product,
-					version = Constants.StaticData.ProductVersion
+					hersteller = StaticData.Producer,
+					produkt = StaticData.Product,
+					version = StaticData.ProductVersion
 				},
 
 				kurs = new KursabschnittAktualisierenService21.KursIdentifikation
@@ -369,11 +364,11 @@ namespace Raldero.bamf.inge.InputMessages
 			OriginalOutputMessage = response;
 			if (response.transaktionsdaten != null)
 			{
-				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Data.Transaktionsdaten
+				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = response.transaktionsdaten.kennung,
 				};
-				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Data.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
+				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
 			}
 
 			return outputMessage;
@@ -398,9 +393,9 @@ namespace Raldero.bamf.inge.InputMessages
 					nurSynchronSpecified = Transaktionssteuerung.nurSynchronFieldSpecified,
 					nurValidieren = Transaktionssteuerung.NurValidieren,
 					nurValidierenSpecified = Transaktionssteuerung.nurValidierenFieldSpecified,
-					hersteller = Constants.StaticData.Producer,
-					produkt = Constants.StaticData.Product,
-					version = Constants.StaticData.ProductVersion
+					hersteller = StaticData.Producer,
+					produkt = StaticData.Product,
+					version = StaticData.ProductVersion
 				},
 
 				kurs = new KursabschnittAktualisierenService20.KursIdentifikation
@@ -447,11 +442,11 @@ namespace Raldero.bamf.inge.InputMessages
 			OriginalOutputMessage = response;
 			if (response.transaktionsdaten != null)
 			{
-				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Data.Transaktionsdaten
+				outputMessage.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
 				{
 					kennung = response.transaktionsdaten.kennung,
 				};
-				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Data.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
+				if (response.transaktionsdaten.meldung != null) outputMessage.transaktionsdaten.meldung = response?.transaktionsdaten?.meldung?.Select(x => new Raldero.bamf.inge.Meldung { kennung = x.kennung, beschreibung = x.beschreibung, meldung = x.meldung, sequenz = x.sequenz }).ToArray();
 			}
 
 			return outputMessage;

@@ -192,7 +192,7 @@ namespace Raldero.bamf.inge.InputMessages
             // itself.
             if (message.transaktionsdaten != null)
             {
-                result.transaktionsdaten = new Data.Transaktionsdaten
+                result.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
                 {
                     kennung = message.transaktionsdaten.kennung,
                 };
@@ -201,7 +201,7 @@ namespace Raldero.bamf.inge.InputMessages
                 // sequenz.
                 if (message.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Data.Meldung
+                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -313,13 +313,13 @@ namespace Raldero.bamf.inge.InputMessages
             // the result.
             if (message.transaktionsdaten != null)
             {
-                result.transaktionsdaten = new Data.Transaktionsdaten
+                result.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
                 {
                     kennung = message.transaktionsdaten.kennung,
                 };
                 if (message.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Data.Meldung
+                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -430,13 +430,13 @@ namespace Raldero.bamf.inge.InputMessages
             OriginalOutputMessage = message;
             if (message.transaktionsdaten != null)
             {
-                result.transaktionsdaten = new Data.Transaktionsdaten
+                result.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
                 {
                     kennung = message.transaktionsdaten.kennung,
                 };
                 if (message.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Data.Meldung
+                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -554,13 +554,13 @@ namespace Raldero.bamf.inge.InputMessages
             // null in the result.
             if (message.transaktionsdaten != null)
             {
-                result.transaktionsdaten = new Data.Transaktionsdaten
+                result.transaktionsdaten = new Raldero.bamf.inge.Transaktionsdaten
                 {
                     kennung = message.transaktionsdaten.kennung,
                 };
                 if (message.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Data.Meldung
+                    result.transaktionsdaten.meldung = message.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,

@@ -264,7 +264,7 @@ namespace Raldero.bamf.inge.InputMessages
                 if (originalOutput.transaktionsdaten.meldung != null)
                 {
                     // Messages keep their order and sequence numbers exactly as returned.
-                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Data.Meldung()
+                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung()
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -393,7 +393,7 @@ namespace Raldero.bamf.inge.InputMessages
 
                 if (originalOutput.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Data.Meldung()
+                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung()
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -520,7 +520,7 @@ namespace Raldero.bamf.inge.InputMessages
 
                 if (originalOutput.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Data.Meldung()
+                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung()
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,
@@ -655,7 +655,7 @@ namespace Raldero.bamf.inge.InputMessages
 
                 if (originalOutput.transaktionsdaten.meldung != null)
                 {
-                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Data.Meldung()
+                    result.transaktionsdaten.meldung = originalOutput.transaktionsdaten.meldung.Select(x => new Raldero.bamf.inge.Meldung()
                     {
                         kennung = x.kennung,
                         beschreibung = x.beschreibung,

@@ -264,22 +264,22 @@ namespace Raldero.bamf.inge.InputMessages {
                 {
                   code = x.code
                 }).ToArray();
-            if (tad.teilnehmerdaten.postadresse != null) {
+            if (tad.teilnehmerdaten.wohnadresse != null) {
               result.teilnehmerdaten.wohnadresse = new Data.AdresseAuskunft()
               {
-                adresszusatz = tad.teilnehmerdaten.postadresse.adresszusatz,
-                bundesland = tad.teilnehmerdaten.postadresse.bundesland,
-                careOf = tad.teilnehmerdaten.postadresse.careOf,
-                hausnummer = tad.teilnehmerdaten.postadresse.hausnummer,
-                ort = tad.teilnehmerdaten.postadresse.ort,
-                plz = tad.teilnehmerdaten.postadresse.plz,
-                postfach = tad.teilnehmerdaten.postadresse.postfach,
-                strasse = tad.teilnehmerdaten.postadresse.strasse
+                adresszusatz = tad.teilnehmerdaten.wohnadresse.adresszusatz,
+                bundesland = tad.teilnehmerdaten.wohnadresse.bundesland,
+                careOf = tad.teilnehmerdaten.wohnadresse.careOf,
+                hausnummer = tad.teilnehmerdaten.wohnadresse.hausnummer,
+                ort = tad.teilnehmerdaten.wohnadresse.ort,
+                plz = tad.teilnehmerdaten.wohnadresse.plz,
+                postfach = tad.teilnehmerdaten.wohnadresse.postfach,
+                strasse = tad.teilnehmerdaten.wohnadresse.strasse
               };
-              if (tad.teilnehmerdaten.postadresse.staat != null)
+              if (tad.teilnehmerdaten.wohnadresse.staat != null)
                 result.teilnehmerdaten.wohnadresse.staat = new Data.Staat()
                 {
-                  code = tad.teilnehmerdaten.postadresse.staat.code
+                  code = tad.teilnehmerdaten.wohnadresse.staat.code
                 };
             }
           }

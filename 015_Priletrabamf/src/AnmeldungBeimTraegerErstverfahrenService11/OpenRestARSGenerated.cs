@@ -1,4 +1,4 @@
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService11 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService11 {
     
     
     [System.Serializable()]

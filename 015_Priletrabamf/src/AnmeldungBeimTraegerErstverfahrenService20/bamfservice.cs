@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20 {
     using System.Xml.Serialization;
     
     
@@ -181,7 +181,7 @@ namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20 {
     }
 }
 
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20 {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -224,7 +224,7 @@ namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20 {
     /// <remarks/>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class AnmeldungBeimTraegerErstverfahrenClient : System.ServiceModel.ClientBase<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren>, Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren {
+    public class AnmeldungBeimTraegerErstverfahrenClient : System.ServiceModel.ClientBase<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren>, Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren {
 
         /// <remarks/>
         public AnmeldungBeimTraegerErstverfahrenClient() {
@@ -237,39 +237,39 @@ namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20 {
         
         /// <remarks/>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
+        Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmelden(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse AnmeldungBeimTraegerErstverfahrenService20_AnmeldungBeimTraegerErstverfahren_teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
-            return ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(request);
+        public Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse AnmeldungBeimTraegerErstverfahrenService20_AnmeldungBeimTraegerErstverfahren_teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(request);
         }
         
         /// <remarks/>
-        public Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenOutputMessage teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest();
+        public Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenOutputMessage teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest();
             inValue.teilnehmerErstverfahren = teilnehmerErstverfahren;
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse retVal = ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(inValue);
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse retVal = ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(inValue);
             return retVal.result;
         }
         
         /// <remarks/>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
+        System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmeldenAsync(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> AnmeldungBeimTraegerErstverfahrenService20_AnmeldungBeimTraegerErstverfahren_teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
-            return ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(request);
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> AnmeldungBeimTraegerErstverfahrenService20_AnmeldungBeimTraegerErstverfahren_teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest request) {
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(request);
         }
         
         /// <remarks/>
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest();
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.teilnehmerAnmeldenRequest();
             inValue.teilnehmerErstverfahren = teilnehmerErstverfahren;
-            return ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService20.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 
 #pragma warning disable
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23 
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23 
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9032.0")]
     [System.SerializableAttribute()]
@@ -945,11 +945,11 @@ namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23
     }
 }
 
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23 
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23 
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class AnmeldungBeimTraegerErstverfahrenClient : System.ServiceModel.ClientBase<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren>, Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren {
+    public class AnmeldungBeimTraegerErstverfahrenClient : System.ServiceModel.ClientBase<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren>, Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren {
         
         public AnmeldungBeimTraegerErstverfahrenClient() {
         }
@@ -959,26 +959,26 @@ namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest request) {
+        Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmelden(request);
         }
         
-        public Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenOutputMessage teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest();
+        public Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenOutputMessage teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest();
             inValue.teilnehmerErstverfahren = teilnehmerErstverfahren;
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse retVal = ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(inValue);
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse retVal = ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmelden(inValue);
             return retVal.result;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse> Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest request) {
+        System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse> Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren.teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmeldenAsync(request);
         }
         
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest();
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahrenInputMessage teilnehmerErstverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.teilnehmerAnmeldenRequest();
             inValue.teilnehmerErstverfahren = teilnehmerErstverfahren;
-            return ((Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23.AnmeldungBeimTraegerErstverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
         }
     }
 }

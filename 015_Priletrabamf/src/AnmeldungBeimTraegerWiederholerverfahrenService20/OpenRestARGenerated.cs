@@ -1,4 +1,4 @@
-namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20 {
     
     
     [System.Serializable()]
@@ -172,12 +172,12 @@ namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20 {
     public class teilnehmerAnmeldenRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://bamf.bund.de/InGeOnline/AnmeldungBeimTraegerWiederholerverfahrenSchema/2.0", Order=0)]
-        public Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren;
+        public Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren;
         
         public teilnehmerAnmeldenRequest() {
         }
         
-        public teilnehmerAnmeldenRequest(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
+        public teilnehmerAnmeldenRequest(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
             this.teilnehmerWiederholerverfahren = teilnehmerWiederholerverfahren;
         }
     }
@@ -189,19 +189,19 @@ namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20 {
     public class teilnehmerAnmeldenResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://bamf.bund.de/InGeOnline/AnmeldungBeimTraegerWiederholerverfahrenSchema/2.0", Order=0)]
-        public Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage result;
+        public Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage result;
         
         public teilnehmerAnmeldenResponse() {
         }
         
-        public teilnehmerAnmeldenResponse(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage result) {
+        public teilnehmerAnmeldenResponse(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage result) {
             this.result = result;
         }
     }
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class AnmeldungBeimTraegerWiederholerverfahrenClient : System.ServiceModel.ClientBase<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren>, Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren {
+    public class AnmeldungBeimTraegerWiederholerverfahrenClient : System.ServiceModel.ClientBase<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren>, Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren {
         
         public AnmeldungBeimTraegerWiederholerverfahrenClient() {
         }
@@ -211,36 +211,36 @@ namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20 {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
+        Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmelden(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse AnmeldungBeimTraegerWiederholerverfahrenService20_AnmeldungBeimTraegerWiederholerverfahren_teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
-            return ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(request);
+        public Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse AnmeldungBeimTraegerWiederholerverfahrenService20_AnmeldungBeimTraegerWiederholerverfahren_teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(request);
         }
         
-        public Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest();
+        public Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest();
             inValue.teilnehmerWiederholerverfahren = teilnehmerWiederholerverfahren;
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse retVal = ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(inValue);
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse retVal = ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(inValue);
             return retVal.result;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
+        System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmeldenAsync(request);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> AnmeldungBeimTraegerWiederholerverfahrenService20_AnmeldungBeimTraegerWiederholerverfahren_teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
-            return ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(request);
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> AnmeldungBeimTraegerWiederholerverfahrenService20_AnmeldungBeimTraegerWiederholerverfahren_teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest request) {
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(request);
         }
         
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest();
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.teilnehmerAnmeldenRequest();
             inValue.teilnehmerWiederholerverfahren = teilnehmerWiederholerverfahren;
-            return ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService20.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23 {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9032.0")]
@@ -797,14 +797,14 @@ namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23 {
         /// Anmeldung beim Kursträger für eine Weiterbildungsmaßnahme beim Wiederholerverfahren (Belegung)
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest request) {
+        Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmelden(request);
         }
         
-        public Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage teilnehmerAnmelden(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest();
+        public Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungbeimTraegerWiederholerverfahrenOutputMessage teilnehmerAnmelden(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest();
             inValue.teilnehmerWiederholerverfahren = teilnehmerWiederholerverfahren;
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse retVal = ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(inValue);
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse retVal = ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmelden(inValue);
             return retVal.result;
         }
         
@@ -812,19 +812,19 @@ namespace Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23 {
         /// Anmeldung beim Kursträger für eine Weiterbildungsmaßnahme beim Wiederholerverfahren (Belegung)
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse> Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest request) {
+        System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse> Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren.teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest request) {
             return base.Channel.teilnehmerAnmeldenAsync(request);
         }
         
-        public System.Threading.Tasks.Task<Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
-            Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest inValue = new Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest();
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenResponse> teilnehmerAnmeldenAsync(Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahrenInputMessage teilnehmerWiederholerverfahren) {
+            Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest inValue = new Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.teilnehmerAnmeldenRequest();
             inValue.teilnehmerWiederholerverfahren = teilnehmerWiederholerverfahren;
-            return ((Priletra.bamf.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
+            return ((Raldero.bamf.inge.AnmeldungBeimTraegerWiederholerverfahrenService23.AnmeldungBeimTraegerWiederholerverfahren)(this)).teilnehmerAnmeldenAsync(inValue);
         }
     }
 }
 
-namespace Priletra.bamf.AnmeldungBeimTraegerErstverfahrenService23 {
+namespace Raldero.bamf.inge.AnmeldungBeimTraegerErstverfahrenService23 {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9032.0")]

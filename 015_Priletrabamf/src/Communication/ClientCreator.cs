@@ -1,6 +1,6 @@
 using System;
 
-namespace Priletra.bamf.Communication
+namespace Raldero.bamf.inge.Communication
 {
     /// <summary>
     /// Holds the portal addresses for the live and test systems. Callers choose between them

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     using System.Xml.Serialization;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.0.30319.33440")]

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     using System.Xml.Serialization;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     using System.Collections.Generic;
     using System.Xml.Serialization;
 

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     using System.Xml.Serialization;
 
     public partial class TeilnahmeAuskunft {

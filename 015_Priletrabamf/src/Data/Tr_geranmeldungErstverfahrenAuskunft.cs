@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace Priletra.bamf.Data
+namespace Raldero.bamf.inge.Data
 {
     /// <summary>
     /// Payload for a provider enrolment in the first-time procedure. The XmlElement Order values

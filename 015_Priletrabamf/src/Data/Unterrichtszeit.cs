@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.0.30319.33440")]
     [System.SerializableAttribute()]

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace Priletra.bamf.Data {
+namespace Raldero.bamf.inge.Data {
     using System.Xml.Serialization;
     
     

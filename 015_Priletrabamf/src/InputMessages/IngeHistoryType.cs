@@ -1,7 +1,6 @@
-using Priletra.life.Types;
 using System;
 
-namespace Priletra.bamf.InputMessages
+namespace Raldero.bamf.inge.InputMessages
 {
     public class IngeHistoryType
     {
@@ -16,7 +15,7 @@ namespace Priletra.bamf.InputMessages
 
         private Type? _ClientDataType;
         private Type? _MessageType;
-        private Version? _Version;
+        private System.Version? _Version;
 
         #region Properties
         public DateTime ValidFromProductive { get => _ValidFromProductive; set => _ValidFromProductive = value; }
@@ -26,7 +25,7 @@ namespace Priletra.bamf.InputMessages
 
         public Type? ClientDataType { get => _ClientDataType; set => _ClientDataType = value; }
         public Type? MessageType { get => _MessageType; set => _MessageType = value; }
-        public Version? Version { get => _Version; set => _Version = value; }
+        public System.Version? Version { get => _Version; set => _Version = value; }
         #endregion Properties
 
         #region Business

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System;
 
-namespace Priletra.bamf.KursabschnittAktualisierenService23;
+namespace Raldero.bamf.inge.KursabschnittAktualisierenService23;
 
 [GeneratedCode("System.Xml", "4.8.9032.0")]
 [Serializable]

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System;
 
-namespace Priletra.bamf.KursabschnittbeginnMeldenService20;
+namespace Raldero.bamf.inge.KursabschnittbeginnMeldenService20;
 
 [GeneratedCode("System.Xml", "4.7.3190.0")]
 [Serializable]

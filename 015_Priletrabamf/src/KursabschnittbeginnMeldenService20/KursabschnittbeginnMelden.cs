@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.ServiceModel;
 using System.Threading.Tasks;
 
-namespace Priletra.bamf.KursabschnittbeginnMeldenService20;
+namespace Raldero.bamf.inge.KursabschnittbeginnMeldenService20;
 
 [DebuggerStepThrough]
 [GeneratedCode("System.ServiceModel", "4.0.0.0")]

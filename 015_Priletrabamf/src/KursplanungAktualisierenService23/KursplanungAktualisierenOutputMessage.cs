@@ -1,4 +1,4 @@
-namespace Priletra.bamf.KursplanungAktualisierenService23 {
+namespace Raldero.bamf.inge.KursplanungAktualisierenService23 {
     using System.Xml.Serialization;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.9032.0")]

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.KursplanungAuskunftService10 {
+namespace Raldero.bamf.inge.KursplanungAuskunftService10 {
     using System.Xml.Serialization;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3190.0")]

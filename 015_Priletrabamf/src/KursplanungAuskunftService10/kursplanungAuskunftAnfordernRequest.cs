@@ -1,4 +1,4 @@
-namespace Priletra.bamf.KursplanungAuskunftService10 {
+namespace Raldero.bamf.inge.KursplanungAuskunftService10 {
     using System.Diagnostics;
     using System.ComponentModel;
     using System.CodeDom.Compiler;

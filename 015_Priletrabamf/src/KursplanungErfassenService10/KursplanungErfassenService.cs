@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 
-namespace Priletra.bamf.KursplanungErfassenService10
+namespace Raldero.bamf.inge.KursplanungErfassenService10
 {
     /// <summary>
     ///  Eingabenachricht der Transaktion KursplanungErfassen V1.0

@@ -6,7 +6,7 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 
-namespace Priletra.bamf.KursplanungErfassenService20
+namespace Raldero.bamf.inge.KursplanungErfassenService20
 {
     [Serializable()]
     [DesignerCategory("code")]
@@ -828,7 +828,7 @@ namespace Priletra.bamf.KursplanungErfassenService20
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]
     [DebuggerStepThroughAttribute()]
-    public class KursplanungErfassenClient : System.ServiceModel.ClientBase<Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen>, Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen
+    public class KursplanungErfassenClient : System.ServiceModel.ClientBase<Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen>, Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen
     {
 
         public KursplanungErfassenClient()
@@ -841,42 +841,42 @@ namespace Priletra.bamf.KursplanungErfassenService20
         }
 
         [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-        Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen.kursplanungErfassen(Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest request)
+        Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen.kursplanungErfassen(Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest request)
         {
             return base.Channel.kursplanungErfassen(request);
         }
 
         [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-        public Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse KursplanungErfassenService20_KursplanungErfassen_kursplanungErfassen(Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest request)
+        public Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse KursplanungErfassenService20_KursplanungErfassen_kursplanungErfassen(Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest request)
         {
-            return ((Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassen(request);
+            return ((Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassen(request);
         }
 
-        public Priletra.bamf.KursplanungErfassenService20.KursplanungErfassenOutputMessage kursplanungErfassen(Priletra.bamf.KursplanungErfassenService20.KursplanungErfassenInputMessage kursplanung)
+        public Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassenOutputMessage kursplanungErfassen(Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassenInputMessage kursplanung)
         {
-            Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest inValue = new Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest();
+            Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest inValue = new Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest();
             inValue.kursplanung = kursplanung;
-            Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse retVal = ((Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassen(inValue);
+            Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse retVal = ((Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassen(inValue);
             return retVal.result;
         }
 
         [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse> Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen.kursplanungErfassenAsync(Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest request)
+        System.Threading.Tasks.Task<Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse> Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen.kursplanungErfassenAsync(Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest request)
         {
             return base.Channel.kursplanungErfassenAsync(request);
         }
 
         [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-        public System.Threading.Tasks.Task<Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse> KursplanungErfassenService20_KursplanungErfassen_kursplanungErfassenAsync(Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest request)
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse> KursplanungErfassenService20_KursplanungErfassen_kursplanungErfassenAsync(Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest request)
         {
-            return ((Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassenAsync(request);
+            return ((Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassenAsync(request);
         }
 
-        public System.Threading.Tasks.Task<Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenResponse> kursplanungErfassenAsync(Priletra.bamf.KursplanungErfassenService20.KursplanungErfassenInputMessage kursplanung)
+        public System.Threading.Tasks.Task<Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenResponse> kursplanungErfassenAsync(Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassenInputMessage kursplanung)
         {
-            Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest inValue = new Priletra.bamf.KursplanungErfassenService20.kursplanungErfassenRequest();
+            Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest inValue = new Raldero.bamf.inge.KursplanungErfassenService20.kursplanungErfassenRequest();
             inValue.kursplanung = kursplanung;
-            return ((Priletra.bamf.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassenAsync(inValue);
+            return ((Raldero.bamf.inge.KursplanungErfassenService20.KursplanungErfassen)(this)).kursplanungErfassenAsync(inValue);
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.SprachtestMeldenService10 {
+namespace Raldero.bamf.inge.SprachtestMeldenService10 {
     using System.Collections.Generic;
     using System.Xml.Serialization;
 

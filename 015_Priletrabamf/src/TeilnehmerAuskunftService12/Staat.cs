@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System;
 
-namespace Priletra.bamf.TeilnehmerAuskunftService12 {
+namespace Raldero.bamf.inge.TeilnehmerAuskunftService12 {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3190.0")]
     [System.SerializableAttribute()]

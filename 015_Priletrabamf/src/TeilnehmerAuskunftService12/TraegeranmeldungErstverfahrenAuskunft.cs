@@ -1,4 +1,4 @@
-namespace Priletra.bamf.TeilnehmerAuskunftService12
+namespace Raldero.bamf.inge.TeilnehmerAuskunftService12
 {
     using System;
     using System.ComponentModel;

@@ -1,4 +1,4 @@
-namespace Priletra.bamf.TeilnehmerAuskunftService20 {
+namespace Raldero.bamf.inge.TeilnehmerAuskunftService20 {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.3190.0")]
     [System.SerializableAttribute()]

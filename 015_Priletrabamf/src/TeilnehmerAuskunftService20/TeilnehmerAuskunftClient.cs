@@ -1,4 +1,4 @@
-namespace Priletra.bamf.TeilnehmerAuskunftService20 {
+namespace Raldero.bamf.inge.TeilnehmerAuskunftService20 {
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

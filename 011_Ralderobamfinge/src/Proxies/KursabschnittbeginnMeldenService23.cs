@@ -1,0 +1,266 @@
+// Proxy for the InGe web service KursabschnittbeginnMeldenService23, written from the calls its message class makes (the WSDL is not in the repo).
+namespace Raldero.bamf.inge.KursabschnittbeginnMeldenService23
+{
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Abschnitt
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public global::System.DateTime beginn { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public global::System.DateTime ende { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string kursabschnitt { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Exkursion
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public global::System.DateTime datum { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string ziel { get; set; }
+    }
+
+    [System.ServiceModel.MessageContractAttribute(WrapperName="KursabschnittbeginnMelden_kursabschnittbeginnMeldenElement", WrapperNamespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3", IsWrapped=true)]
+    public class kursabschnittbeginnMeldenRequest
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3", Order=0)]
+        public KursabschnittInputMessage nachricht;
+        public kursabschnittbeginnMeldenRequest() { }
+        public kursabschnittbeginnMeldenRequest(KursabschnittInputMessage nachricht) { this.nachricht = nachricht; }
+    }
+
+    [System.ServiceModel.MessageContractAttribute(WrapperName="KursabschnittbeginnMelden_kursabschnittbeginnMeldenResponseElement", WrapperNamespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3", IsWrapped=true)]
+    public class kursabschnittbeginnMeldenResponse
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3", Order=0)]
+        public KursabschnittOutputMessage result;
+        public kursabschnittbeginnMeldenResponse() { }
+        public kursabschnittbeginnMeldenResponse(KursabschnittOutputMessage result) { this.result = result; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursabschnittInputMessage
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Transaktionssteuerung transaktionssteuerung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public KursIdentifikation kurs { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public Kursabschnittsbeginn kursabschnitt { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursabschnittOutputMessage
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Transaktionsdaten transaktionsdaten { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Kursabschnittsbeginn
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public Abschnitt aktuellerKursabschnitt { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public int gesamteAnzahlTN { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public KursVerlauf kursdurchfuehrung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("kursleiter", Order=3)]
+        public LehrkraftIdentifikation[] kursleiter { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("kursortAenderungen", Order=4)]
+        public KursortAenderung[] kursortAenderungen { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("lehrmittel", Order=5)]
+        public LehrmittelIdentifikation[] lehrmittel { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string vorzeitigesKursende { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("exkursion", Order=7)]
+        public Exkursion[] exkursion { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursIdentifikation
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursortAenderung
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public global::System.DateTime gueltigAb { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public KursortIdentifikation kursort { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursortIdentifikation
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Kursunterbrechung
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public global::System.DateTime von { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public global::System.DateTime bis { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string grund { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class KursVerlauf
+    {
+        [System.Xml.Serialization.XmlElementAttribute("abschnittPlanung", Order=0)]
+        public Abschnitt[] abschnittPlanung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public KursortIdentifikation kursort { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public int maximaleAnzahlTN { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("teilnehmer", Order=3)]
+        public TeilnehmerIdentifikation[] teilnehmer { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("unterbrechungen", Order=4)]
+        public Kursunterbrechung[] unterbrechungen { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public bool unterbrechungInSchulferien { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool unterbrechungInSchulferienSpecified { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("unterrichtszeiten", Order=6)]
+        public Unterrichtszeit[] unterrichtszeiten { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public bool angabeKiBe { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool angabeKiBeSpecified { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string[] angabeBarrierefreiheit { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string angabeKursform { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class LehrkraftIdentifikation
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class LehrmittelIdentifikation
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Meldung
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string beschreibung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string meldung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public long sequenz { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class TeilnehmerIdentifikation
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string aktenzeichen { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string geburtsdatum { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Transaktionsdaten
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string kennung { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute("meldung", Order=1)]
+        public Meldung[] meldung { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Transaktionssteuerung
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string benutzer { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string fortzusetzendeTransaktion { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string mandant { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public bool nurSynchron { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool nurSynchronSpecified { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public bool nurValidieren { get; set; }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool nurValidierenSpecified { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string hersteller { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string produkt { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string version { get; set; }
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMeldenSchema/2.3")]
+    public class Unterrichtszeit
+    {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string von { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string bis { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string pauseVon { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string pauseBis { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public int stundenzahl { get; set; }
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string wochentag { get; set; }
+    }
+
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://bamf.bund.de/InGeOnline/KursabschnittbeginnMelden/2.3", ConfigurationName="KursabschnittbeginnMeldenService23.KursabschnittbeginnMelden")]
+    public interface KursabschnittbeginnMelden
+    {
+        [System.ServiceModel.OperationContractAttribute(Action="kursabschnittbeginnMelden", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
+        kursabschnittbeginnMeldenResponse kursabschnittbeginnMelden(kursabschnittbeginnMeldenRequest request);
+
+        [System.ServiceModel.OperationContractAttribute(Action="kursabschnittbeginnMelden", ReplyAction="*")]
+        System.Threading.Tasks.Task<kursabschnittbeginnMeldenResponse> kursabschnittbeginnMeldenAsync(kursabschnittbeginnMeldenRequest request);
+    }
+
+    public class KursabschnittbeginnMeldenClient : System.ServiceModel.ClientBase<KursabschnittbeginnMelden>, KursabschnittbeginnMelden
+    {
+        public KursabschnittbeginnMeldenClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress)
+        {
+        }
+
+        kursabschnittbeginnMeldenResponse KursabschnittbeginnMelden.kursabschnittbeginnMelden(kursabschnittbeginnMeldenRequest request)
+        {
+            return base.Channel.kursabschnittbeginnMelden(request);
+        }
+
+        public KursabschnittOutputMessage kursabschnittbeginnMelden(KursabschnittInputMessage nachricht)
+        {
+            kursabschnittbeginnMeldenRequest inValue = new kursabschnittbeginnMeldenRequest();
+            inValue.nachricht = nachricht;
+            kursabschnittbeginnMeldenResponse retVal = ((KursabschnittbeginnMelden)(this)).kursabschnittbeginnMelden(inValue);
+            return retVal.result;
+        }
+
+        System.Threading.Tasks.Task<kursabschnittbeginnMeldenResponse> KursabschnittbeginnMelden.kursabschnittbeginnMeldenAsync(kursabschnittbeginnMeldenRequest request)
+        {
+            return base.Channel.kursabschnittbeginnMeldenAsync(request);
+        }
+    }
+}
