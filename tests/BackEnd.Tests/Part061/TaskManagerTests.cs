@@ -56,19 +56,19 @@ public class TaskManagerTests
     {
         int runs = 0;
         Action job = () => Interlocked.Increment(ref runs);
-        TaskManager.AddScheduled(job, null, DateTime.Now, TimeSpan.FromMilliseconds(200));
+        TaskManager.AddScheduled(job, null, DateTime.Now, TimeSpan.FromMilliseconds(400));
         try
         {
             Assert.True(WaitFor(() => Volatile.Read(ref runs) >= 2));
             // Suspend between two runs: a run in progress drops out of the schedule.
             int seen = Volatile.Read(ref runs);
             Assert.True(WaitFor(() => Volatile.Read(ref runs) > seen));
-            Thread.Sleep(50);
+            Thread.Sleep(100);
 
             TaskManager.SuspendTasks(job);
             Thread.Sleep(100);
             int whenSuspended = Volatile.Read(ref runs);
-            Thread.Sleep(600);
+            Thread.Sleep(1000);
             Assert.Equal(whenSuspended, Volatile.Read(ref runs));
 
             TaskManager.ResumeTasks(job);
