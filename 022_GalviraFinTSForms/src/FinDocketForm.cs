@@ -131,7 +131,7 @@ namespace Galvira.FinTS.Forms
 			// ObjectDisposedException rather than a state error.
 			if (m_nState == FinDocketState.Closed)
 				throw new ObjectDisposedException("FinDocketForm");
-			if (m_nState != FinDocketState.Idle)
+			if (m_nState != FinDocketState.Null)
 				throw new InvalidOperationException();
 			
 			this.Text = sHeading;

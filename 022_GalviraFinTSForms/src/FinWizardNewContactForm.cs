@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Galvira.FinTS;
 using Galvira.FinTS.SmartCard;
+using Galvira.FinTS.Banks;
 
 namespace Galvira.FinTS.Forms
 {

@@ -11,6 +11,11 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+// Galvira.FinTS.Forms defines these names too; Admin uses its own copies.
+using FinAdmin = Priletra.cash.FinTS.Forms.FinAdmin;
+using FinAdminMainForm = Priletra.cash.FinTS.Forms.FinAdminMainForm;
+using FinScript = Priletra.cash.FinTS.Forms.FinScript;
+using FinScriptSendOrder = Priletra.cash.FinTS.Forms.FinScriptSendOrder;
 
 namespace Priletra.cash.fints
 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Priletra.Domain;
 using Galvira.FinTS;
-using Galvira.FinTS.Dialog;
 using Galvira.Sepa;
-using Galvira.Schema;
 using Galvira.Swift;
 using Priletra.cash.FinTS.Forms;
 
@@ -51,7 +48,7 @@ namespace Priletra.cash.fints
             this.Inhaber = Inhaber;
             this.Name = Name;
             this.Currency = Currency;
-            this.AccountClass = FinAccount.AcctTypeClass;
+            this.AccountClass = (AccountClasses)FinAccount.AcctTypeClass;
         }
 
         public List<Swift9xxBase> GetMovements()

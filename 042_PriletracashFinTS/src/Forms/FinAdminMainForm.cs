@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using Priletra.life.Types;
 using Galvira.FinTS;
 using Galvira.FinTS.Forms;
 using Galvira.FinTS.Banks;

@@ -162,7 +162,7 @@ namespace Priletra.cash.FinTS.Forms
         {
             if (m_nState == FinDocketState.Closed)
                 throw new ObjectDisposedException("FinDocketForm");
-            if (m_nState != FinDocketState.None)
+            if (m_nState != FinDocketState.Null)
                 throw new InvalidOperationException();
             Text = sHeading;
             _SwitchToState(FinDocketState.Ready);

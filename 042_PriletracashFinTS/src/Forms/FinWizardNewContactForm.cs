@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Galvira.FinTS;
+using Galvira.FinTS.Banks;
 
 namespace Priletra.cash.FinTS.Forms
 {

@@ -17,6 +17,14 @@ namespace Priletra.cash.FinTS.Forms
 
 		private bool    m_fFinish;
 
+		/// <summary>Top of a step's own controls, below the heading and the description.</summary>
+		protected const int WIZ_TAB_INSET = 60;
+
+		protected static Rectangle RECT(int x, int y, int nWidth, int nHeight)
+		{
+			return new Rectangle(x, y, nWidth, nHeight);
+		}
+
 		//------------------------------------------------------------------
 
 		public FinWizardPanel(string sHeading, string sContent)
