@@ -19,7 +19,7 @@ namespace Priletra.emaw.Core
 			this.Bezeichnung = Raldero.Infrastructure.EnumHelper<BeendigungTypUserFriendly>.GetDisplayName(this.Type);
 			this.Kürzel = Raldero.Infrastructure.EnumHelper<BeendigungTypUserFriendly>.GetShortName(this.Type);
 			this.Note = Raldero.Infrastructure.EnumHelper<BeendigungTypUserFriendly>.GetDescription(this.Type);
-			this.IsObsolete = Raldero.Infrastructure.EnumHelper<BeendigungTypUserFriendly>.GetIsValidInPeriod(DateTime.Now, this.Type, false);
+			this.IsObsolete = !Raldero.Infrastructure.EnumHelper<BeendigungTypUserFriendly>.GetIsValidInPeriod(DateTime.Now, this.Type, false);
 			// ObsoleteNote stays null unless the reason is obsolete.
 			if (this.IsObsolete)
 			{
@@ -27,9 +27,8 @@ namespace Priletra.emaw.Core
 			}
 
 			this.TypeText = this.Type.ToString();
-			// The cast maps by numeric value, so each member needs the same number as its
-			// BeendigungTyp counterpart.
-			this.OriginalType = (BeendigungTyp)this.Type;
+			// Mapped by member name: the two enums list their members in different orders.
+			this.OriginalType = Enum.Parse<BeendigungTyp>(this.Type.ToString());
 		}
 
 		public string Bezeichnung { get; set; }

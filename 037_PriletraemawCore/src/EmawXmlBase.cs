@@ -23,7 +23,7 @@ namespace Priletra.emaw.Core
 		protected static readonly object _xmlEmawDocument_sync = new object();
 		protected readonly static object _xmlEmawQuittungDocument_sync = new object();
 
-		public abstract (string Description, string Version) Info { get; }
+		public abstract (string EmawVersion, string QuittungVersion) Info { get; }
 
 		public abstract MemoryStream SchemaStream { get; }
 

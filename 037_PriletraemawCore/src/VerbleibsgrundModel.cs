@@ -16,7 +16,7 @@ namespace Priletra.emaw.Core
 			this.Bezeichnung = Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetDisplayName(this.Type);
 			this.Kürzel = Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetShortName(this.Type);
 			this.Note = Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetDescription(this.Type);
-			this.IsObsolete = Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetIsValidInPeriod(DateTime.Now, this.Type, false);
+			this.IsObsolete = !Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetIsValidInPeriod(DateTime.Now, this.Type, false);
 			// ObsoleteNote stays null unless the reason is obsolete.
 			if (this.IsObsolete)
 			{
@@ -24,9 +24,8 @@ namespace Priletra.emaw.Core
 			}
 
 			this.TypeText = this.Type.ToString();
-			// The cast maps by numeric value, so each member needs the same number as its
-			// VerbleibTyp counterpart.
-			this.OriginalType = (VerbleibTyp)this.Type;
+			// Mapped by member name: the two enums list their members in different orders.
+			this.OriginalType = Enum.Parse<VerbleibTyp>(this.Type.ToString());
 		}
 
 		public string Bezeichnung { get; set; }

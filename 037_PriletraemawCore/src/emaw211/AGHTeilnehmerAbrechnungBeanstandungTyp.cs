@@ -1,3 +1,4 @@
+using Priletra.emaw.Core.emaw212;
 namespace Priletra.emaw.Core.emaw211 {
     using System.Xml.Serialization;
 

@@ -1,3 +1,12 @@
+using Priletra.emaw.Core.emaw212;
+using AblehnungTyp = Priletra.emaw.Core.emaw214.AblehnungTyp;
+using AnmeldungABHTyp = Priletra.emaw.Core.emaw214.AnmeldungABHTyp;
+using AnmeldungAMPTyp = Priletra.emaw.Core.emaw214.AnmeldungAMPTyp;
+using AnmeldungBAETyp = Priletra.emaw.Core.emaw214.AnmeldungBAETyp;
+using AnmeldungBVBTyp = Priletra.emaw.Core.emaw214.AnmeldungBVBTyp;
+using AnmeldungKontaktTyp = Priletra.emaw.Core.emaw214.AnmeldungKontaktTyp;
+using AnmeldungREHATyp = Priletra.emaw.Core.emaw214.AnmeldungREHATyp;
+using FeststellungFoerderbedarfABHTyp = Priletra.emaw.Core.emaw214.FeststellungFoerderbedarfABHTyp;
 namespace Priletra.emaw.Core.emaw211
 {
     using System.Xml.Serialization;

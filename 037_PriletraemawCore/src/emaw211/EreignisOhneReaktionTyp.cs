@@ -1,3 +1,14 @@
+using Priletra.emaw.Core.emaw214;
+using AGHAblehnungAustrittTyp = Priletra.emaw.Core.emaw212.AGHAblehnungAustrittTyp;
+using AGHAblehnungTyp = Priletra.emaw.Core.emaw212.AGHAblehnungTyp;
+using AGHAenderungAnsprechpartnerTraegerteamTyp = Priletra.emaw.Core.emaw212.AGHAenderungAnsprechpartnerTraegerteamTyp;
+using AGHBestaetigungAustrittTyp = Priletra.emaw.Core.emaw212.AGHBestaetigungAustrittTyp;
+using AGHBestaetigungTyp = Priletra.emaw.Core.emaw212.AGHBestaetigungTyp;
+using AGHErledigungMassnahmeberichtTyp = Priletra.emaw.Core.emaw212.AGHErledigungMassnahmeberichtTyp;
+using AGHMassnahmeberichtTyp = Priletra.emaw.Core.emaw212.AGHMassnahmeberichtTyp;
+using AGHMitteilungLoeschungTeilnehmerTyp = Priletra.emaw.Core.emaw212.AGHMitteilungLoeschungTeilnehmerTyp;
+using KorrekturTyp = Priletra.emaw.Core.emaw212.KorrekturTyp;
+using MitteilungTyp = Priletra.emaw.Core.emaw212.MitteilungTyp;
 namespace Priletra.emaw.Core.emaw211 {
     using System.Xml.Serialization;
     

@@ -1,3 +1,28 @@
+using Priletra.emaw.Core.emaw212;
+using AGHAbsageAATyp = Priletra.emaw.Core.emaw214.AGHAbsageAATyp;
+using AGHAbsageTraegerTyp = Priletra.emaw.Core.emaw214.AGHAbsageTraegerTyp;
+using AGHAenderungAnsprechpartnerBetreuerteamTyp = Priletra.emaw.Core.emaw214.AGHAenderungAnsprechpartnerBetreuerteamTyp;
+using AGHAustrittVorzeitigVonJCTyp = Priletra.emaw.Core.emaw214.AGHAustrittVorzeitigVonJCTyp;
+using AGHZusageAATyp = Priletra.emaw.Core.emaw214.AGHZusageAATyp;
+using AblehnungTyp = Priletra.emaw.Core.emaw214.AblehnungTyp;
+using AenderungAnsprechpartnerBATyp = Priletra.emaw.Core.emaw214.AenderungAnsprechpartnerBATyp;
+using AenderungTeilnehmerdatenTyp = Priletra.emaw.Core.emaw214.AenderungTeilnehmerdatenTyp;
+using AnmeldungABHTyp = Priletra.emaw.Core.emaw214.AnmeldungABHTyp;
+using AnmeldungAMPTyp = Priletra.emaw.Core.emaw214.AnmeldungAMPTyp;
+using AnmeldungBAETyp = Priletra.emaw.Core.emaw214.AnmeldungBAETyp;
+using AnmeldungBVBTyp = Priletra.emaw.Core.emaw214.AnmeldungBVBTyp;
+using AnmeldungKontaktTyp = Priletra.emaw.Core.emaw214.AnmeldungKontaktTyp;
+using AnmeldungREHATyp = Priletra.emaw.Core.emaw214.AnmeldungREHATyp;
+using AusbildungsvertragVonTraegerTyp = Priletra.emaw.Core.emaw214.AusbildungsvertragVonTraegerTyp;
+using EintrittTyp = Priletra.emaw.Core.emaw214.EintrittTyp;
+using FeststellungFoerderbedarfABHTyp = Priletra.emaw.Core.emaw214.FeststellungFoerderbedarfABHTyp;
+using MitteilungAufstockungPlatzkapazitaetTyp = Priletra.emaw.Core.emaw214.MitteilungAufstockungPlatzkapazitaetTyp;
+using MitteilungPraktikumsverguetungTyp = Priletra.emaw.Core.emaw214.MitteilungPraktikumsverguetungTyp;
+using NichtantrittTyp = Priletra.emaw.Core.emaw214.NichtantrittTyp;
+using PhaseIEndeTyp = Priletra.emaw.Core.emaw214.PhaseIEndeTyp;
+using SVAnmeldungTyp = Priletra.emaw.Core.emaw214.SVAnmeldungTyp;
+using WochenFehlzeitTyp = Priletra.emaw.Core.emaw214.WochenFehlzeitTyp;
+using ZustimmungTyp = Priletra.emaw.Core.emaw214.ZustimmungTyp;
 namespace Priletra.emaw.Core.emaw211 {
     using System.Xml.Serialization;
     

@@ -1,3 +1,4 @@
+using Priletra.emaw.Core.emaw212;
 namespace Priletra.emaw.Core.emaw211;
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]

@@ -1,3 +1,5 @@
+using Priletra.emaw.Core.emaw214;
+using BAReferenzTyp = Priletra.emaw.Core.emaw212.BAReferenzTyp;
 namespace Priletra.emaw.Core.emaw211 {
 
     /// <remarks/>

@@ -1,4 +1,3 @@
-using Priletra.life.Infrastructure;
 using System;
 using System.IO;
 using System.Text;
@@ -10,7 +9,7 @@ namespace Priletra.emaw.Core.emaw211
     {
 
         MemoryStream _SchemaStream;
-        public override (string Version, string QuittungVersion) Info => ("2.11", "1.00");
+        public override (string EmawVersion, string QuittungVersion) Info => ("2.11", "1.00");
         public override MemoryStream SchemaStream { get => _SchemaStream ?? (_SchemaStream = new MemoryStream(Priletra.emaw.Core.My.Resources.Resources.emaw_v2_11)); }
         public override XmlDocument xmlEmawDocument
         {

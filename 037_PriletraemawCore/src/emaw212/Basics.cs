@@ -1,3 +1,5 @@
+using Priletra.emaw.Core.emaw211;
+using BezeichnungTyp = Priletra.emaw.Core.emaw214.BezeichnungTyp;
 using System;
 using System.ComponentModel;
 using System.Text.RegularExpressions;

@@ -3,7 +3,6 @@ namespace Priletra.emaw.Core.emaw214 {
     using System.Xml.Serialization;
     using System.ComponentModel;
     using System.Text.RegularExpressions;
-    using Priletra.life.Infrastructure.Types;
    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]

@@ -29,14 +29,14 @@ namespace Priletra.emaw.Core.emaw214
         /// Code 38 replaces the 400 and 450 Euro MiniJob entries. It has only a start date, so it
         /// stays valid with no end.
         /// </summary>
-        [Display(Name = "Arbeit - MiniJob", ShortName = "38"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "Gültig ab dem 17.07.2023.")]
+        [Display(Name = "Arbeit - MiniJob", ShortName = "38"), ValidityPeriod("17.07.2023", null, ErrorMessage = "Gültig ab dem 17.07.2023.")]
         ArbeitMiniJob,
 
         /// <summary>
         /// This is the first of the MiniJob entries. It has only an end date, and its message names
         /// the 450 Euro entry as the replacement.
         /// </summary>
-        [Display(Name = "Arbeit - MiniJob (-400 Euro)", ShortName = "01"), ValidityPeriod(bis: "16.08.2015", ErrorMessage = "Gültig bis zum 16.08.2015; Ersatz: MiniJob (-450 Euro)")]
+        [Display(Name = "Arbeit - MiniJob (-400 Euro)", ShortName = "01"), ValidityPeriod(null, "16.08.2015", ErrorMessage = "Gültig bis zum 16.08.2015; Ersatz: MiniJob (-450 Euro)")]
         ArbeitMiniJob400Euro,
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace Priletra.emaw.Core.emaw214
         /// separately from the von and bis arguments and are not derived from them, so change both
         /// together.
         /// </summary>
-        [Display(Name = "Arbeit - MiniJob (-450 Euro)", ShortName = "35"), ValidityPeriod(von: "17.08.2015", bis: "14.07.2023", ErrorMessage = "Gültig: 17.08.2015 - 16.07.2023; Ersatz: Minijob")]
+        [Display(Name = "Arbeit - MiniJob (-450 Euro)", ShortName = "35"), ValidityPeriod("17.08.2015", "14.07.2023", ErrorMessage = "Gültig: 17.08.2015 - 16.07.2023; Ersatz: Minijob")]
         ArbeitMiniJob450Euro,
 
         [Display(Name = "Selbständigkeit", ShortName = "28")]
@@ -54,44 +54,44 @@ namespace Priletra.emaw.Core.emaw214
         /// This is one of six entries with codes 39 to 44 that start on 17.07.2023. They carry
         /// wider legal references than the entries with codes 07 to 12, which end on 14.07.2023.
         /// </summary>
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG, AltPflG und 2. Teil des PflBG gefördert", ShortName = "39"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG, AltPflG und 2. Teil des PflBG gefördert", ShortName = "39"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungbetrieblicheAusbildungnach4BBiG25HWOSeeArbGAltPflGund2TeildesPflBGgefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG, AltPflG und 2. Teil des PflBG ungefördert", ShortName = "40"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG, AltPflG und 2. Teil des PflBG ungefördert", ShortName = "40"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungbetrieblicheAusbildungnach4BBiG25HWOSeeArbGAltPflGund2TeildesPflBGungefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 66 BBiG, § 42r HwO - gefördert", ShortName = "41"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 66 BBiG, § 42r HwO - gefördert", ShortName = "41"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungbetrieblicheAusbildungnach66BBiG42rHwOgefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 66 BBiG, § 42r HwO - ungefördert", ShortName = "42"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach § 66 BBiG, § 42r HwO - ungefördert", ShortName = "42"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungbetrieblicheAusbildungnach66BBiG42rHwOungefoerdert,
 
-        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG", ShortName = "43"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach § 4 BBiG, § 25 HWO, SeeArbG", ShortName = "43"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungausserbetrieblicheAusbildungnach4BBiG25HWOSeeArbG,
 
-        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach § 66 BBiG, § 42r HwO - gefördert", ShortName = "44"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach § 66 BBiG, § 42r HwO - gefördert", ShortName = "44"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         AusbildungausserbetrieblicheAusbildungnach66BBiG42rHwOgefoerdert,
 
         /// <summary>
         /// This older counterpart is kept so that records dated before its end date can still be
         /// shown and checked.
         /// </summary>
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §4 BBiG, §25 HWO - gefördert", ShortName = "09"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §4 BBiG, §25 HWO - gefördert", ShortName = "09"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungbetrieblicheAusbildungnach4BBiG25HWOgefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §4 BBiG, §25 HWO - ungefördert", ShortName = "10"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §4 BBiG, §25 HWO - ungefördert", ShortName = "10"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungbetrieblicheAusbildungnach4BBiG25HWOungefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §66 BBiG, §42m HWO - gefördert", ShortName = "11"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §66 BBiG, §42m HWO - gefördert", ShortName = "11"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungbetrieblicheAusbildungnach66BBiG42mHWOgefoerdert,
 
-        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §66 BBiG, §42m HWO - ungefördert", ShortName = "12"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - betriebliche Ausbildung nach §66 BBiG, §42m HWO - ungefördert", ShortName = "12"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungbetrieblicheAusbildungnach66BBiG42mHWOungefoerdert,
 
-        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach §4 BBiG, §25 HWO", ShortName = "07"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach §4 BBiG, §25 HWO", ShortName = "07"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungausserbetrieblicheAusbildungnach4BBiG25HWO,
 
-        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach §66 BBiG, §42m HWO", ShortName = "08"), ValidityPeriod(bis: "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+        [Display(Name = "Ausbildung - außerbetriebliche Ausbildung nach §66 BBiG, §42m HWO", ShortName = "08"), ValidityPeriod(null, "14.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
         AusbildungausserbetrieblicheAusbildungnach66BBiG42mHWO,
 
         [Display(Name = "Berufsbildende Schule mit dem Ziel Schulabschluss - Hauptschulabschluss", ShortName = "18")]
@@ -110,7 +110,7 @@ namespace Priletra.emaw.Core.emaw214
         /// Entries with only a "bis" date, such as this one, remain in the list for historical data
         /// and are not meant for new records after that date.
         /// </summary>
-        [Display(Name = "Berufsbildende Schule mit dem Ziel Berufsabschluss", ShortName = "14"), ValidityPeriod(bis: "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
+        [Display(Name = "Berufsbildende Schule mit dem Ziel Berufsabschluss", ShortName = "14"), ValidityPeriod(null, "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
         BerufsbildendeSchulemitdemZielBerufsabschluss,
 
         [Display(Name = "Schulische Berufsausbildung", ShortName = "36")]
@@ -122,7 +122,7 @@ namespace Priletra.emaw.Core.emaw214
         [Display(Name = "Berufsvorbereitung - nach BBiG", ShortName = "20")]
         BerufsvorbereitungnachBBiG,
 
-        [Display(Name = "Berufsvorbereitung - EQJ", ShortName = "19"), ValidityPeriod(bis: "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
+        [Display(Name = "Berufsvorbereitung - EQJ", ShortName = "19"), ValidityPeriod(null, "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
         BerufsvorbereitungEQJ,
 
         [Display(Name = "erneute Teilnahme/ Wechsel in andere Maßnahme - Maßnahmen nach SGB III", ShortName = "22")]
@@ -136,14 +136,14 @@ namespace Priletra.emaw.Core.emaw214
         /// validity dates. A code-to-member lookup must therefore take the record date into
         /// account.
         /// </summary>
-        [Display(Name = "Werkstatt für behinderte Menschen", ShortName = "31"), ValidityPeriod(bis: "16.07.2023", ErrorMessage = "gültig bis zum 16.07.2023; verwenden Sie \"Werkstatt für behinderte Menschen/andere Leistungsanbieter\"")]
+        [Display(Name = "Werkstatt für behinderte Menschen", ShortName = "31"), ValidityPeriod(null, "16.07.2023", ErrorMessage = "gültig bis zum 16.07.2023; verwenden Sie \"Werkstatt für behinderte Menschen/andere Leistungsanbieter\"")]
         WerkstattfuerbehinderteMenschen,
 
         /// <summary>
         /// The display name here has spaces around the slash, while the XML text in VerbleibTyp has
         /// none. Match on the member name, not on the label.
         /// </summary>
-        [Display(Name = "Werkstatt für behinderte Menschen / andere Leistungsanbieter", ShortName = "31"), ValidityPeriod(von: "17.07.2023", ErrorMessage = "gültig ab dem 17.07.2023")]
+        [Display(Name = "Werkstatt für behinderte Menschen / andere Leistungsanbieter", ShortName = "31"), ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
         WerkstattfuerbehinderteMenschenandereLeistungsanbieter,
 
         [Display(Name = "Mutterschutz/ Elternzeit", ShortName = "27")]
@@ -155,7 +155,7 @@ namespace Priletra.emaw.Core.emaw214
         [Display(Name = "Erwerbsunfähigkeit", ShortName = "24")]
         Erwerbsunfaehigkeit,
 
-        [Display(Name = "Grundwehrdienst/ Wehrersatzdienst", ShortName = "26"), ValidityPeriod(bis: "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
+        [Display(Name = "Grundwehrdienst/ Wehrersatzdienst", ShortName = "26"), ValidityPeriod(null, "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
         GrundwehrdienstWehrersatzdienst,
 
         [Display(Name = "Studium", ShortName = "29")]
@@ -167,7 +167,7 @@ namespace Priletra.emaw.Core.emaw214
         [Display(Name = "Au Pair", ShortName = "06")]
         AuPair,
 
-        [Display(Name = "Ausland", ShortName = "13"), ValidityPeriod(bis: "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
+        [Display(Name = "Ausland", ShortName = "13"), ValidityPeriod(null, "16.08.2015", ErrorMessage = "gültig bis zum 16.08.2015")]
         Ausland,
 
         [Display(Name = "unbekannter Verbleib", ShortName = "30")]

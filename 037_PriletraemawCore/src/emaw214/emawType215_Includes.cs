@@ -349,7 +349,7 @@ namespace Priletra.emaw.Core.emaw214
     public class emawXML : EmawXmlBase {
         private MemoryStream _SchemaStream;
 
-        public override (string emaw, string quit) Info => ("2.14", "1.00");
+        public override (string EmawVersion, string QuittungVersion) Info => ("2.14", "1.00");
 
         public override MemoryStream SchemaStream => this._SchemaStream ?? (this._SchemaStream = new MemoryStream(Priletra.emaw.Core.My.Resources.Resources.emaw_v2_14));
 

@@ -10,7 +10,7 @@ namespace Priletra.emaw.Core.emaw215
         /// <summary>
         /// Returns the schema versions this class handles, as (emaw, quit).
         /// </summary>
-        public override (string emaw, string quit) Info => (
+        public override (string EmawVersion, string QuittungVersion) Info => (
             global::Priletra.emaw.Core.emaw215.Info.EmawVersion.ToString(),
             global::Priletra.emaw.Core.emaw215.Info.QuittungVersion.ToString());
 

@@ -1,3 +1,4 @@
+using Priletra.emaw.Core.emaw216;
 namespace Priletra.emaw.Core.emaw215
 {
 

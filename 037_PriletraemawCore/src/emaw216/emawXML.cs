@@ -18,7 +18,7 @@ namespace Priletra.emaw.Core.emaw216 {
         /// </summary>
         private MemoryStream _SchemaStream;
 
-        public override (string emaw, string quit) Info { get => (global::Priletra.emaw.Core.emaw216.Info.EmawVersion.ToString(), global::Priletra.emaw.Core.emaw216.Info.QuittungVersion.ToString()); }
+        public override (string EmawVersion, string QuittungVersion) Info { get => (global::Priletra.emaw.Core.emaw216.Info.EmawVersion.ToString(), global::Priletra.emaw.Core.emaw216.Info.QuittungVersion.ToString()); }
 
         public override MemoryStream SchemaStream => _SchemaStream ??= new (Resources.emaw_v2_16);
 

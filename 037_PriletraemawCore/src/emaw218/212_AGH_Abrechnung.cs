@@ -1,3 +1,4 @@
+using Priletra.emaw.Core.emaw216;
 using System;
 
 namespace Priletra.emaw.Core.emaw218 {

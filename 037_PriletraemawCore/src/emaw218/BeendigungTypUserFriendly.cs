@@ -24,7 +24,7 @@ public enum BeendigungTypUserFriendly {
         
     /// <remarks/>
     [Display(Name="vorzeitig - Ausbildung außerbetrieblich", ShortName="24")]
-    [ValidityPeriod(validFrom:"17.07.2023", validUntil:null, ErrorMessage = "gültig ab dem 17.07.2023")]
+    [ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
     vorzeitigAusbildungausserbetrieblich,
         
     /// <remarks/>
@@ -65,42 +65,42 @@ public enum BeendigungTypUserFriendly {
         
     /// <remarks/>
     [Display(Name="vorzeitig - betriebsbedingte Kündigung", ShortName="08")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigbetriebsbedingteKuendigung,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Insolvenz des Trägers", ShortName="11")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigInsolvenzdesTraegers,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Sozialversicherungspflichtige Beschäftigung beim Entleiher", ShortName="17")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigSozialverspflBeschaeftbeimEntleiher,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Sozialversicherungspflichtige Beschäftigung bei anderem durch PSA vermittelten AG", ShortName="16")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigSozialverspflBeschaeftbeianderemdurchPSAvermitteltenAG,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Sozialversicherungspflichtige Beschäftigung ohne PSA-Beteiligung - Selbstsuche/andere", ShortName="18")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigSozialverspflBeschaeftohnePSABeteiligSelbstsucheandere,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Auflösung Arbeitsverhältnis/Kündigung durch PSA wegen FbW-Massnahme", ShortName="04")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigAufloesArbeitsverhKuenddurchPSAwegenFbWMassnahme,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Auflösung Arbeitsverhältnis/Kündigung durch PSA wegen anderer SGB III-Maßnahme", ShortName="03")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigAufloesArbeitsverhKuenddurchPSAwegenandererSGBIIIMassnahme,
         
     /// <remarks/>
     [Display(Name="vorzeitig - Kündigung durch Arbeitnehmer ohne Anschlussbeschäftigung", ShortName="12")]
-    [ValidityPeriod(validFrom:null, validUntil:"17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
+    [ValidityPeriod(null, "17.08.2015", ErrorMessage = "gültig bis zum 17.08.2015")]
     vorzeitigKuendigungdurchArbeitnehmerohneAnschlussbeschaeftigung,
         
     /// <remarks/>
@@ -109,10 +109,10 @@ public enum BeendigungTypUserFriendly {
         
     /// <remarks/>
     [Display(Name="vorzeitig - Werkstatt für behinderte Menschen", ShortName="23")]
-    [ValidityPeriod(validFrom:null, validUntil:"16.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
+    [ValidityPeriod(null, "16.07.2023", ErrorMessage = "gültig bis zum 14.07.2023")]
     vorzeitigWerkstattfuerbehinderteMenschen,
     /// <remarks/>
     [Display(Name="vorzeitig - fehlende Arbeitsmarkt-Fähigkeit (z. B. WfbM)", ShortName="25")]
-    [ValidityPeriod(validFrom:"17.07.2023", validUntil:null, ErrorMessage = "gültig ab dem 17.07.2023")]
+    [ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
     vorzeitigfehlendeArbeitsmarktFaehigkeitzBWfbM,
 }

@@ -1,3 +1,4 @@
+using Priletra.emaw.Core.emaw216;
 #pragma warning disable
 using System;
 using System.IO;
