@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.ComponentModel;
 using System.Collections;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Data;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -287,7 +287,7 @@ namespace Priletra.life.data
                     deleteQuery.AppendLine(fr.Table);
                     foreach (var item in props)
                     {
-                        if (UsedKeys.Any())
+                        if (item == props.First())
                         {
                             deleteQuery.Append("WHERE (");
                         }
@@ -720,7 +720,7 @@ namespace Priletra.life.data
                 this.param = paramname;
                 this.name = fieldname;
             }
-            internal System.Data.SqlClient.SqlParameter GetParam(object value)
+            internal Microsoft.Data.SqlClient.SqlParameter GetParam(object value)
             {
                 if (string.IsNullOrWhiteSpace(this.param) || this.param.StartsWith("@ID_"))
                 {

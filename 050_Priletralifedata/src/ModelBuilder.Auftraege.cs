@@ -54,7 +54,7 @@ namespace Priletra.life.data
             // Controlling is mapped as an optional complex value, so all its columns may be null;
             // Zeitraum below is required and must always be set before saving.
             config.ComplexPropertyValueType(p => p.Controlling, "Controlling");
-            config.ComplexPropertyValueType(p => p.Zeitraum, "Zeitraum", optional: false);
+            config.ComplexPropertyValueType(p => p.Zeitraum, "Zeitraum", false);
             config.ConfigureTechDatenProperty(true, false);
 
             config.HasOne(p => p.Angebot).WithMany(p => p.Auftraege).HasForeignKey(p => p.AngeboteID);

@@ -23,7 +23,7 @@ namespace Priletra.life.data
 
             // The validity range is required; a location row cannot be saved without both parts of
             // Gültigkeitszeitraum.
-            config.ComplexPropertyValueType(p => p.Gültigkeitszeitraum, "Gültigkeitszeitraum", optional: false);
+            config.ComplexPropertyValueType(p => p.Gültigkeitszeitraum, "Gültigkeitszeitraum", false);
             config.ConfigureTechDatenProperty(true, false);
 
             // One order has many delivery locations, and the same site can appear under many

@@ -23,8 +23,8 @@ namespace Priletra.life.data
 
             // Both break time and lesson time are required complex values; each weekly row must
             // carry both ranges.
-            config.ComplexPropertyValueType(p => p.Pausenzeit, "Pausenzeit", optional: false);
-            config.ComplexPropertyValueType(p => p.Unterrichtszeit, "Unterrichtszeit", optional: false);
+            config.ComplexPropertyValueType(p => p.Pausenzeit, "Pausenzeit", false);
+            config.ComplexPropertyValueType(p => p.Unterrichtszeit, "Unterrichtszeit", false);
 
             // Lesson times hang off the course details, not the order directly, so course details
             // must exist first.

@@ -8,7 +8,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
 using Priletra.life.data.Interfaces;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Infrastructure.Delegates;
+
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Network.Time;
 using System;
@@ -40,6 +40,10 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
         private static DateTime LastServerDateTime;
         
         public static bool EnableAsyncExecution = false;
+
+        /// <summary>The dispatcher of the running WPF application; LoadClassBase raises its change
+        /// notifications through it.</summary>
+        public static System.Windows.Threading.Dispatcher ApplicationDispatcher => System.Windows.Application.Current.Dispatcher;
 
 		/// <summary>A marker to block multiple thread use within Context. Potential future RuleBasedExecutionStrategy, not implemented at the moment.</summary>
         public static bool AllowParallelExecution = true;
@@ -155,7 +159,6 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
         /// <param name="sqlParams">Parameters to use in the SQL Query.</param>
         /// <returns>List of T, where T is an Entity Class. </returns>
 		public async Task<IEnumerable<TDto>> ExecuteStoreQueryAsync<TDto>(string sqlText, params object[] sqlParams)
-			where TDto : class
         {
 			return await Database.SqlQueryRaw<TDto>(sqlText, sqlParams).ToArrayAsync();
         }
@@ -168,7 +171,6 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
         /// <param name="sqlParams">Parameters inside SQL Query.</param>
         /// <returns>List of Entities</returns>
         public IEnumerable<TDto> ExecuteStoreQuery<TDto>(string sqlText, params object[] sqlParams)
-			where TDto : class
         {
             return Database.SqlQueryRaw<TDto>(sqlText, sqlParams).ToArray();
         }

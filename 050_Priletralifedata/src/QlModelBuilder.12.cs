@@ -1,3 +1,5 @@
+using Microsoft.EntityFrameworkCore;
+
 namespace Priletra.life.data;
 
 public partial class QlModelBuilder

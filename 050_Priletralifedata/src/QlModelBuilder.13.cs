@@ -3,12 +3,12 @@ using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.Extensions.DependencyInjection;
-using Raldero.Types.Messages;
+
 using Priletra.life.data.Extensions;
 using Priletra.life.data.EntityClasses;
-using Raldero.Types.AssemblyReflection;
+
 using Microsoft.EntityFrameworkCore.Metadata.Conventions;
-using Raldero.Types.Assemblies;
+
 using Raldero.Types.Enums;
 using Priletra.life.data.ValueTypeClasses;
 

@@ -58,7 +58,7 @@ namespace Priletra.life.data
 
 
             //parent: Value Type Properties -----------------------------------
-            config.ConfigureTechDatenProperty(useBenutzer: true, useDatum: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // --- Navigation: BasisProdukt ⇄ BasisQlVertragsBedingungen ---
             config.HasOne(t => t.BasisProdukt)
@@ -121,7 +121,7 @@ namespace Priletra.life.data
             config.Property(t => t.AdminArt);
             config.Property(t => t.Eigenschaften);
 
-            config.ConfigureTechDatenProperty(useBenutzer: true, useDatum: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // The composite key means a database row belongs to exactly one Vertrag version.
             // Deleting that version deletes its databases.

@@ -7,7 +7,7 @@ namespace Priletra.life.data
 	
 	using Priletra.life.data.EntityClasses;
 	using Priletra.life.data.ValueTypeClasses;
-	using Priletra.life.data.RelationClasses;
+	
 
 	/// <summary>
 	/// Configures Entity mappings for SqlServer.

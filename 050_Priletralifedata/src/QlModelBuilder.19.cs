@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure.Extensions;
+
 
 namespace Priletra.life.data;
 

@@ -162,7 +162,7 @@ namespace Priletra.life.data
             config.Property(t => t.PageInternalName).HasMaxLength(200).IsRequired();
             // Adds the shared technical data columns including the event field; the same call
             // appears on RibbonConfiguration and AghAbrechnungen.
-            config.ConfigureTechDatenProperty(withEreignis: true);
+            config.ConfigureTechDatenProperty(true);
             // Relationships
             config.HasOne(t => t.Mandant)
                 .WithMany(t => t.PageConfiguration)
@@ -184,7 +184,7 @@ namespace Priletra.life.data
             config.Property(t => t.ProfileDescription).IsRequired();
             config.Property(t => t.AvailableFormula);
             config.Property(t => t.LastSaveAppVersion).HasMaxLength(30);
-            config.ConfigureTechDatenProperty(withEreignis: true);
+            config.ConfigureTechDatenProperty(true);
             // Relationships
             config.HasOne(t => t.Mandant)
                 .WithMany(t => t.RibbonConfiguration)
@@ -223,7 +223,7 @@ namespace Priletra.life.data
             config.Property(t => t.IsEmawAbrechnung);
             config.Property(t => t.MKP).HasColumnType("decimal(18,2)");
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(withEreignis: true);
+            config.ConfigureTechDatenProperty(true);
             // Relationships
             config.HasOne(t => t.Auftrag)
                 .WithMany(t => t.AghAbrechnungen)

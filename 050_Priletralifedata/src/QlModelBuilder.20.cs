@@ -3,9 +3,9 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure;
-using Priletra.life.data.Model.Infrastructure;
-using Priletra.life.Types.StoreProcedures;
+
+
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data
@@ -48,7 +48,7 @@ namespace Priletra.life.data
             // With importFieldsOn set, the shared tracking columns also include the import fields;
             // the other tables here call this helper with different flags, so their tracking
             // columns differ.
-            config.ConfigureTechDatenProperty(importFieldsOn: true);
+            config.ConfigureTechDatenProperty(true);
         }
 
         #endregion Map Entity Meilensteine
@@ -139,7 +139,7 @@ namespace Priletra.life.data
             config.Property(p => p.Eigenschaften);
             // Only the person name is mapped with isAudible set; the name in PersonenAdressen uses
             // the default.
-            config.ComplexPropertyValueType(t => t.Name, "Name", isAudible: true);
+            config.ComplexPropertyValueType(t => t.Name, "Name", true);
             // Both flags are on here, unlike the other tables, so persons get the fullest set of
             // tracking columns.
             config.ConfigureTechDatenProperty(true, true);

@@ -1,9 +1,9 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.Journals;
-using Priletra.life.data.EntityClasses.Views;
-using Priletra.life.data.Types;
+
+
+
 using Priletra.life.data.ValueTypeClasses;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;

@@ -59,7 +59,7 @@ public partial class QlModelBuilder
             
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         // Foreign Keys
         config.HasOne(t => t.Mandant)
             .WithMany(t => t.Ressourcenarten)
@@ -131,7 +131,7 @@ public partial class QlModelBuilder
 
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         // Foreign Keys
         config.HasOne(t => t.Ressource)
             .WithMany(t => t.Verfügbarkeiten)
@@ -217,7 +217,7 @@ public partial class QlModelBuilder
 
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         // Foreign Keys
         config.HasOne(t => t.Ressource)
             .WithMany(t => t.Zuweisung)
@@ -267,7 +267,7 @@ public partial class QlModelBuilder
             
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         // Foreign Keys
         config.HasOne(t => t.Appointment)
             .WithMany(t => t.Participants)
@@ -352,7 +352,7 @@ public partial class QlModelBuilder
             
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         }
     #endregion
 
@@ -399,7 +399,7 @@ public partial class QlModelBuilder
             
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         }
     #endregion
 
@@ -446,7 +446,7 @@ public partial class QlModelBuilder
             
 
         // TechDaten property
-        config.ConfigureTechDatenProperty(customerTransactionSpecific: true, includeBilaterales: false);
+        config.ConfigureTechDatenProperty(true, false);
         // Foreign Keys
         config.HasOne(t => t.Mandant)
             .WithMany(t => t.Schulabschlüsse)

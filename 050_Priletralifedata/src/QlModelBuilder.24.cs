@@ -2,7 +2,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Types;
+
 
 namespace Priletra.life.data;
 

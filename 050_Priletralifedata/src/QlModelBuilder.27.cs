@@ -10,13 +10,8 @@ namespace Priletra.life.data
     /// Holds the mapping for the bank transaction entity; the method is virtual so a derived
     /// builder can replace it.
     /// </summary>
-    public class QlModelBuilder
+    public partial class QlModelBuilder
     {
-
-        /// <summary>
-        /// All tables mapped here live in this schema rather than the default one.
-        /// </summary>
-        private const string QcashSchemaName = "QCASH";
 
         protected virtual void MapBanktransaktionen(EntityTypeBuilder<Banktransaktionen> config)
         {

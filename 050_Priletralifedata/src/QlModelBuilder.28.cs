@@ -1,14 +1,12 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.EntityFrameworkCore.Metadata.Conventions;
-using Priletra.life.data.IntClasses;
+
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure.Types.Extensions;
-using Priletra.life.Types;
-using Priletra.life.Types.ValueType;
+
+
+
 using Ql = Priletra.life.data.EntityClasses;
-using EntityColumns = Priletra.life.data.QlCodeGenHelper.EntityColumns;
-using EntityMethods = Priletra.life.data.QlCodeGenHelper.EntityMethods;
 
 namespace Priletra.life.data
 {

@@ -8,9 +8,9 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.EntityFrameworkCore.Metadata.Conventions;
 
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.TechnicalClasses;
+
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types;
+
 
 
 public partial class QlModelBuilder

@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using System.Collections.Concurrent;
-using Priletra.life.data.Model;
+
 
 namespace Priletra.life.data
     {

@@ -45,7 +45,7 @@ public partial class QlModelBuilder {
             // A concurrency check runs on the row version only, so a save over a row changed
             // elsewhere throws DbUpdateConcurrencyException; the TechDaten values are not
             // compared.
-            config.ConfigureTechDatenProperty(checkRowVersion: true, checkTechDaten: false);
+            config.ConfigureTechDatenProperty(true, false);
             
             // Each relation's required-ness follows whether its foreign key property is nullable,
             // since none is marked required here.
@@ -75,7 +75,7 @@ public partial class QlModelBuilder {
             config.Property(t => t.LetzteAusführung);
             config.Property(t => t.MandantID);
             config.Property(t => t.Vorgangsart);
-            config.ConfigureTechDatenProperty(checkRowVersion: true, checkTechDaten: false);
+            config.ConfigureTechDatenProperty(true, false);
             config.HasOne(t => t.Mandant).WithMany(p => p.RechnungsvorlageGruppen)
                 .HasForeignKey(t => t.MandantID);
         }

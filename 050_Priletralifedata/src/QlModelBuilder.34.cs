@@ -1,7 +1,7 @@
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using Priletra.life.Types.DbEnums;
+
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
@@ -36,7 +36,7 @@ namespace Priletra.life.data
 			config.Property(t => t.Eigenschaften);
 			// Adds the shared audit fields, with event data on and row versioning off. Optimistic
 			// concurrency through a version column therefore does not apply here.
-			config.ConfigureTechDatenProperty(eventTechData:true, isVersioned:false);
+			config.ConfigureTechDatenProperty(true, false);
 			config.HasOne(t => t.Haushalt).WithMany(t => t.Positionen).HasForeignKey(t => t.HaushaltID);
 		}
 
@@ -67,7 +67,7 @@ namespace Priletra.life.data
 			// The date range becomes columns named with the "Zeitraum" prefix in this table, not a
 			// separate table.
 			config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum");
-			config.ConfigureTechDatenProperty(eventTechData:true, isVersioned:false);
+			config.ConfigureTechDatenProperty(true, false);
 			config.HasOne(t => t.Funktion).WithMany(t => t.Mitglieder).HasForeignKey(t => t.FunktionID);
 			config.HasOne(t => t.Mitglied).WithMany(t => t.Funktionen).HasForeignKey(t => t.MitgliedID);
 		}
@@ -88,7 +88,7 @@ namespace Priletra.life.data
 			// "Zeitraum" here would map two value types onto the same columns.
 			config.ComplexPropertyValueType(t => t.Beitragszeitraum, "Beitragszeitraum");
 			config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum");
-			config.ConfigureTechDatenProperty(eventTechData:true, isVersioned:false);
+			config.ConfigureTechDatenProperty(true, false);
 			config.HasOne(t => t.SollstellungFirma).WithMany(t => t.Mitgliedsbeiträge).HasForeignKey(t => t.SollstellungFirmaID);
 			config.HasOne(t => t.SollstellungPerson).WithMany(t => t.Mitgliedsbeiträge).HasForeignKey(t => t.SollstellungPersonID);
 			config.HasOne(t => t.Beitragsart).WithMany(t => t.Mitgliedsbeiträge).HasForeignKey(t => t.BeitragsartID);
@@ -123,7 +123,7 @@ namespace Priletra.life.data
 			config.Property(t => t.ZusatzbeitragBemerkung);
 			config.Property(t => t.Eigenschaften);
 			config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum");
-			config.ConfigureTechDatenProperty(eventTechData:true, isVersioned:false);
+			config.ConfigureTechDatenProperty(true, false);
 			// Several links go to related records. Each one names its own collection on the other
 			// side, so EF Core keeps them as separate relationships and does not merge them.
 			config.HasOne(t => t.BeziehungAbrechnung).WithMany(t => t.MitgliedschaftenAbrechnung).HasForeignKey(t => t.BeziehungAbrechnungID);

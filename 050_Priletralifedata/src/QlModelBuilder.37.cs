@@ -127,7 +127,7 @@ namespace Priletra.life.data
             config.Property(t => t.TagHerkunft);
 
             // Ausführen der globalen Konventionen für Entities mit Technischen Daten (Verwendung in LLBLgen-Models)
-            config.ConfigureTechDatenProperty(isTableEntity:true, isKonzernEntity:false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Konfiguration der Beziehungen (FKs)
             // N:1 Relation where this entity is dependent 
@@ -186,7 +186,7 @@ namespace Priletra.life.data
             config.Property(t => t.Eigenschaften);
 
             // Ausführen der globalen Konventionen für Entities mit Technischen Daten (Verwendung in LLBLgen-Models)
-            config.ConfigureTechDatenProperty(isTableEntity:true, isKonzernEntity:false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Konfiguration der Beziehungen (FKs)
             // N:1 Relation where this entity is dependent 
@@ -239,7 +239,7 @@ namespace Priletra.life.data
             config.Property(t => t.Eigenschaften);
 
             // Ausführen der globalen Konventionen für Entities mit Technischen Daten (Verwendung in LLBLgen-Models)
-            config.ConfigureTechDatenProperty(isTableEntity:true, isKonzernEntity:false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Konfiguration der Beziehungen (FKs)
             // N:1 Relation where this entity is dependent 
@@ -274,7 +274,7 @@ namespace Priletra.life.data
             config.Property(t => t.Eigenschaften);
 
             // Ausführen der globalen Konventionen für Entities mit Technischen Daten (Verwendung in LLBLgen-Models)
-            config.ConfigureTechDatenProperty(isTableEntity:true, isKonzernEntity:false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Konfiguration der Beziehungen (FKs)
             // N:1 Relation where this entity is dependent 

@@ -2,16 +2,15 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.Extensions.DependencyInjection;
 using System.Transactions;
-using Ql.Utils.Extensions;
-using Ql.Interfaces;
+
+
 using System.Runtime.CompilerServices;
-using Ql.AppUtils;
-using Ql.Attributes;
 
-using Ql.Diagnostics;
-using TD = Ql.Diagnostics.QlTraceCategories;
 
-using Ql.User;
+
+
+
+
 using Raldero.Enums;
 
 namespace Priletra.life.data
@@ -59,7 +58,7 @@ namespace Priletra.life.data
 			config.Property(t => t.Rolle).HasMaxLength(200).IsRequired();
 			config.Property(t => t.Eigenschaften);
 
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+			config.ConfigureTechDatenProperty(true,  false);
 
 			// Relationship, defined at EinträgeGesprächsnotizenPartner.
 			config.HasOne(t => t.Gesprächsnotizen)
@@ -93,7 +92,7 @@ namespace Priletra.life.data
 			config.Property(t => t.IstTBetreuung);
 			config.Property(t => t.IstPBetreuung);
 
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+			config.ConfigureTechDatenProperty(true,  false);
 
 			// Relationship, defined at Mandanten.
 			config.HasOne(t => t.Mandant)
@@ -169,7 +168,7 @@ namespace Priletra.life.data
 			config.Property(t => t.Nutzung);
 			config.Property(t => t.Eigenschaften);
 
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+			config.ConfigureTechDatenProperty(true,  false);
 
 			// Relationship, defined at Mandanten.
 			config.HasOne(t => t.Mandant)
@@ -203,7 +202,7 @@ namespace Priletra.life.data
 
 			config.Property(t => t.ParentEntryId);
 
-            config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+            config.ConfigureTechDatenProperty(true,  false);
 		#pragma warning restore 168
 		}
 				
@@ -242,7 +241,7 @@ namespace Priletra.life.data
 			config.Property(t => t.Ergebnis);
 			config.Property(t => t.Reihenfolge);
 
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+			config.ConfigureTechDatenProperty(true,  false);
 
 			// Relationship, defined at Feinziele.
 			config.HasOne(t => t.Feinziel)
@@ -273,7 +272,7 @@ namespace Priletra.life.data
 			config.Property(t => t.EnumID);
 			config.Property(t => t.Eigenschaften);
 
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: false);
+			config.ConfigureTechDatenProperty(true,  false);
 
 			// Relationship, defined at Mandanten.
 			config.HasOne(t => t.Mandant)
@@ -308,7 +307,7 @@ namespace Priletra.life.data
 			config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum", true);
 
 			// Unlike the other mappings in this class, this one passes useBezeichnung: true.
-			config.ConfigureTechDatenProperty(useAbbreviation: true,  useBezeichnung: true);
+			config.ConfigureTechDatenProperty(true,  true);
 
 			// Relationship, defined at Mandanten.
 			config.HasOne(t => t.Mandant)

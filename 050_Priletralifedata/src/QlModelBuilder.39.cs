@@ -47,7 +47,7 @@ public partial class QlModelBuilder
 
         // Metadata is included here and in Massnahmeplanung only. The participant-level tables
         // below do not call ConfigureTechDatenProperty.
-        config.ConfigureTechDatenProperty(includeMetaData: true);
+        config.ConfigureTechDatenProperty(true);
 
         // The time span is mapped as a complex value under the name "Zeitraum", so its parts land
         // in columns of this table, not in a separate table with its own key.
@@ -93,7 +93,7 @@ public partial class QlModelBuilder
         // plain scalar column, so the two can hold different kinds of period.
         config.ComplexPropertyValueType(t => t.AbsoluterZeitraum, "AbsoluterZeitraum");
 
-        config.ConfigureTechDatenProperty(includeMetaData: true);
+        config.ConfigureTechDatenProperty(true);
 
         config
             .HasOne(t => t.Auftrag)

@@ -3,8 +3,8 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure;
-using Priletra.life.Types;
+
+
 
 namespace Priletra.life.data;
 
@@ -30,7 +30,7 @@ public partial class QlModelBuilder
         config.Property(t => t.Eigenschaften);
         config.Property(t => t.Status);
         // Adds the shared technical columns, including a status column.
-        config.ConfigureTechDatenProperty(hasStatusProperty: true, false);
+        config.ConfigureTechDatenProperty(true, false);
 
         config.HasOne(t => t.Auftrag).WithMany(b => b.AsaAbrechnungen).HasForeignKey(t => t.AuftragId);
     }
@@ -62,7 +62,7 @@ public partial class QlModelBuilder
         config.Property(t => t.AntwortEreignisId);
         config.Property(t => t.Bemerkung);
         config.Property(t => t.Eigenschaften);
-        config.ConfigureTechDatenProperty(hasStatusProperty: true, false);
+        config.ConfigureTechDatenProperty(true, false);
 
         config.HasOne(t => t.Abrechnung).WithMany(b => b.Tn).HasForeignKey(t => t.AbrechnungId);
 
@@ -135,7 +135,7 @@ public partial class QlModelBuilder
         // separate tables.
         config.ComplexPropertyValueType(t => t.Massnahme, "Massnahme");
         config.ComplexPropertyValueType(t => t.Traeger, "Traeger");
-        config.ConfigureTechDatenProperty(hasStatusProperty: true, false);
+        config.ConfigureTechDatenProperty(true, false);
 
         config.HasOne(t => t.Verfahrenszweig)
             .WithMany(b => b.AuftraegeEmawNummern)
@@ -165,7 +165,7 @@ public partial class QlModelBuilder
         // Rows inserted without a value get order 0 from the database.
         config.Property(t => t.Reihenfolge).HasDefaultValue(0);
         config.Property(t => t.Eigenschaften);
-        config.ConfigureTechDatenProperty(hasStatusProperty: true, false);
+        config.ConfigureTechDatenProperty(true, false);
 
         config.HasOne(t => t.Auftrag).WithMany(b => b.Beendigungsgründe).HasForeignKey(t => t.AuftragID);
 

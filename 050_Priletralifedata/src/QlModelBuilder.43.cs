@@ -175,7 +175,7 @@ namespace Priletra.life.data
 
             // Only this mapping requests the additional Klasse properties from the shared
             // technical-data configuration.
-            config.ConfigureTechDatenProperty(includeKlasseProperties: true);
+            config.ConfigureTechDatenProperty(true);
 
             config.HasOne(t => t.Institut).WithMany(t => t.SchuldatenBase).HasForeignKey(t => t.InstitutID);
             config.HasOne(t => t.Schulabschluss).WithMany(t => t.SchuldatenBase).HasForeignKey(t => t.SchulabschlussID);

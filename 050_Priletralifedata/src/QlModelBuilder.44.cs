@@ -50,7 +50,7 @@ namespace Priletra.life.data
             config.Property(t => t.Beschreibung);
             config.Property(t => t.Eigenschaften);
             // Passes nullable: true, so the tech-data columns of this table may hold nulls.
-            config.ConfigureTechDatenProperty(nullable: true);
+            config.ConfigureTechDatenProperty(true);
 
 
             // Navigations
@@ -71,7 +71,7 @@ namespace Priletra.life.data
                 .IsRequired();
             config.Property(t => t.Reihenfolge);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nullable: true);
+            config.ConfigureTechDatenProperty(true);
 
 
             // Navigations
@@ -97,7 +97,7 @@ namespace Priletra.life.data
                 .HasColumnName("QPlan");
             config.Property(t => t.Reihenfolge);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nullable: true);
+            config.ConfigureTechDatenProperty(true);
 
 
             // Navigations
@@ -172,7 +172,7 @@ namespace Priletra.life.data
             config.Property(t => t.Bemerkungen);
             config.Property(t => t.PersonID);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nullable: true);
+            config.ConfigureTechDatenProperty(true);
 
 
             // Navigations

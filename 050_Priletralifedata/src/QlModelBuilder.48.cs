@@ -54,7 +54,7 @@ namespace Priletra.life.data
 
             // The ticket keeps creation tech data but no opened-at data; the flags must match the
             // columns that exist in the table.
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Beziehungen
             config.HasOne(t => t.PriletraDatenbank).WithMany(t => t.Vorgänge)
@@ -97,7 +97,7 @@ namespace Priletra.life.data
             // become columns of this table rather than a separate table.
             config.ComplexPropertyValueType(t => t.Bearbeitungszeitraum, "Bearbeitungszeitraum", false);
 
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Beziehungen
             config.HasOne(t => t.Zuständigkeit).WithMany(t => t.VorgängeArbeitsschritte)
@@ -129,7 +129,7 @@ namespace Priletra.life.data
             config.Property(t => t.MandantID);
             config.Property(t => t.Eigenschaften);
 
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Beziehungen
             config.HasOne(t => t.Mandant).WithMany(t => t.VorgängeKontaktarten)
@@ -145,7 +145,7 @@ namespace Priletra.life.data
             config.Property(t => t.ConversationID).HasMaxLength(50).IsRequired();
             config.Property(t => t.VorgangID);
 
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Beziehungen
             config.HasOne(t => t.Vorgang).WithMany(t => t.OutlookConversations)
@@ -162,7 +162,7 @@ namespace Priletra.life.data
             config.Property(t => t.MandantID);
             config.Property(t => t.Eigenschaften);
 
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
 
             // Beziehungen
             config.HasOne(t => t.Mandant).WithMany(t => t.VorgängeStatus)
@@ -181,7 +181,7 @@ namespace Priletra.life.data
             config.Property(t => t.AlterStatus);
             config.Property(t => t.NeuerStatus);
 
-            config.ConfigureTechDatenProperty(createdDataPropertyExists: true, openedDataPropertyExists: false);
+            config.ConfigureTechDatenProperty(true, false);
         }
 
         #endregion

@@ -129,7 +129,7 @@ namespace Priletra.life.data
 
             // useLob: true maps the technical data as a large object column rather than a
             // length-limited one.
-            config.ConfigureTechDatenProperty(useLob: true);
+            config.ConfigureTechDatenProperty(true);
 
             config
               .HasOne(t => t.Dokument)

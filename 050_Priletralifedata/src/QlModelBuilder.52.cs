@@ -6,7 +6,7 @@ using System.Collections.Concurrent;
 
 namespace Priletra.life.data;
 
-public class QlModelBuilder
+public partial class QlModelBuilder
 {
     /// <summary>
     /// Called with the model being configured; tables left out here keep the provider default,

@@ -44,7 +44,7 @@ config.Property(t => t.AnzahlUETeamteachingPraxisphase);
 config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum", false);
 // Adds the shared technical-data columns. AuftraegeTypen does not call this, so its rows have none
 // of these columns.
-config.ConfigureTechDatenProperty(haveDefault: true, chkDesignMode:false);
+config.ConfigureTechDatenProperty(true, false);
                         // Each stage belongs to one order through AuftraegeID. Loading
                         // Auftrag.Stufen is served by this foreign key.
                         config.HasOne(t => t.Auftrag)
@@ -148,7 +148,7 @@ config.Property(t => t.Eigenschaften);
 // Interruptions carry their own period in columns named like those of AuftraegeStufen, but in a
 // separate table.
 config.ComplexPropertyValueType(t => t.Zeitraum, "Zeitraum", false);
-config.ConfigureTechDatenProperty(haveDefault: true, chkDesignMode:false);
+config.ConfigureTechDatenProperty(true, false);
                         config.HasOne(t => t.Auftrag)
                    .WithMany(t => t.Unterbrechungen)
                    .HasForeignKey(t => t.AuftragID);
@@ -211,7 +211,7 @@ config.Property(t => t.ZuErledigenBisDatum);
 // Here the two-argument overload is used, unlike the calls with an explicit false for Zeitraum
 // elsewhere in this file.
 config.ComplexPropertyValueType(t => t.Controlling, "Controlling");
-config.ConfigureTechDatenProperty(haveDefault: true, chkDesignMode:false);
+config.ConfigureTechDatenProperty(true, false);
                         config.HasOne(t => t.Auftrag)
                    .WithMany(t => t.Checklisten)
                    .HasForeignKey(t => t.AuftraegeId);
@@ -236,7 +236,7 @@ config.ConfigureTechDatenProperty(haveDefault: true, chkDesignMode:false);
 config.Property(t => t.Id).ValueGeneratedOnAdd();
 config.Property(t => t.TeilnahmeverlaufId);
 config.ComplexPropertyValueType(t => t.Controlling, "Controlling");
-config.ConfigureTechDatenProperty(haveDefault: true, chkDesignMode:false);
+config.ConfigureTechDatenProperty(true, false);
                         // Per-participant entries hang off a checklist through
                         // AuftragschecklistenId. TeilnahmeverlaufId is mapped as a plain column,
                         // with no relation configured in this method.

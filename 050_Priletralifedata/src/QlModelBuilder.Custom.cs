@@ -8,10 +8,6 @@ namespace Priletra.life.data
 {
     public partial class QlModelBuilder
     {
-        /// <summary>
-        /// All three tables live in this schema.
-        /// </summary>
-        private const string ZallelioSchemaName = "ZALLELIO";
 
         /// <summary>
         /// Maps one placement result per row; several rows may point to the same Teilnahmeverlauf.
@@ -67,7 +63,7 @@ namespace Priletra.life.data
             config.Property(t => t.String3);
             config.Property(t => t.Ergebnis);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nested: false);
+            config.ConfigureTechDatenProperty(false);
             
             config.HasOne(t => t.Beendigungsgrund).WithMany(t => t.Massnahmeergebnisse).HasForeignKey(t => t.BeendigungsgrundID);
             config.HasOne(t => t.Verbleibsgrund).WithMany(t => t.Massnahmeergebnisse).HasForeignKey(t => t.VerbleibsgrundID);
@@ -130,7 +126,7 @@ namespace Priletra.life.data
             config.Property(t => t.String2);
             config.Property(t => t.String3);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nested: false);
+            config.ConfigureTechDatenProperty(false);
             
             config.HasOne(t => t.Beendigungsgrund)
                       .WithMany(t => t.MaßnahmeergebnisseWeitereEntwicklung)
@@ -167,7 +163,7 @@ namespace Priletra.life.data
             config.Property(t => t.Foerderbedarf);
             config.Property(t => t.KomplexerFoerderbedarf);
             config.Property(t => t.Eigenschaften);
-            config.ConfigureTechDatenProperty(nested: false);
+            config.ConfigureTechDatenProperty(false);
             
             // One-to-one with the foreign key on this side: the goals row depends on an existing
             // Teilnahmeverlauf and shares its key value.

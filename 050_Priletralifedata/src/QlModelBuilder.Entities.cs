@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Raldero.Types.Enums;
-using Priletra.life.Datenschutz.Data;
+
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
@@ -241,42 +241,42 @@ public partial class QlModelBuilder
 				ID = 1,
 				Bezeichnung = "Manuelle Frist",
 				AbstandVorfrist1_Value = (double?)null,
-				AbstandVorfrist1_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist1_Variable = (int)ZeitraumEinheiten.Tage,
 				AbstandVorfrist2_Value = (double?)null,
-				AbstandVorfrist2_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist2_Variable = (int)ZeitraumEinheiten.Tage,
 				Bemerkungen = "automatisch generierte Fristenart\r\nDie Fristen und Vorfristen werden nicht automatisch berechnet.",
 				FristdatumSichtbar = false,
 				Vorfrist1Sichtbar = false,
 				Vorfrist2Sichtbar = false,
-				Verschiebung = FristVerschiebungsarten.KeineVerschiebung
+				Verschiebung = FristVerschiebungsarten.keine
 			},
 			new
 			{
 				ID = 2,
 				Bezeichnung = "5-Tage-Frist",
 				AbstandVorfrist1_Value = 5,
-				AbstandVorfrist1_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist1_Variable = (int)ZeitraumEinheiten.Tage,
 				AbstandVorfrist2_Value = (double?)null,
-				AbstandVorfrist2_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist2_Variable = (int)ZeitraumEinheiten.Tage,
 				Bemerkungen = "automatisch generierte Fristenart\r\nDie Vorfrist beginnt fünf Tage vor dem Fristende.",
 				FristdatumSichtbar = true,
 				Vorfrist1Sichtbar = true,
 				Vorfrist2Sichtbar = false,
-				Verschiebung = FristVerschiebungsarten.NachVorne
+				Verschiebung = FristVerschiebungsarten.VorherigerWerktag
 			},
 			new
 			{
 				ID = 3,
 				Bezeichnung = "14-Tage-Frist mit 5-Tage-Vorfrist",
 				AbstandVorfrist1_Value = 14,
-				AbstandVorfrist1_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist1_Variable = (int)ZeitraumEinheiten.Tage,
 				AbstandVorfrist2_Value = 5,
-				AbstandVorfrist2_Variable = (int)ModellEigenschaftValueVariable.Tage,
+				AbstandVorfrist2_Variable = (int)ZeitraumEinheiten.Tage,
 				Bemerkungen = "automatisch generierte Fristenart\r\nDie erste Vorfrist beginnt 14 Tage, die zweite Vorfrist fünf Tage vor dem Fristende.",
 				FristdatumSichtbar = true,
 				Vorfrist1Sichtbar = true,
 				Vorfrist2Sichtbar = true,
-				Verschiebung = FristVerschiebungsarten.NachVorne
+				Verschiebung = FristVerschiebungsarten.VorherigerWerktag
 			});
 	}
 

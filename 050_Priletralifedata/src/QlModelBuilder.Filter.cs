@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using Priletra.life.data.Configurations;
+
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.data

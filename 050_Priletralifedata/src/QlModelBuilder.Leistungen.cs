@@ -2,8 +2,8 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
 using Raldero.Types.Enums;
-using Raldero.Types.Geo;
-using Ql.Data;
+
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data {

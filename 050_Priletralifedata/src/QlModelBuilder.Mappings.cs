@@ -4,17 +4,17 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Interfaces;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure.Datenbanken;
-using Priletra.life.Infrastructure.Geschäftsvorfälle;
-using Priletra.life.Types.Auftragswesen.Aktivitäten;
-using Priletra.life.Types.Auftragswesen.Angebote;
-using Priletra.life.Types.Auftragswesen.Aufträge;
-using Priletra.life.Types.Auftragswesen.Ausschreibungen;
-using Priletra.life.Types.Auftragswesen.Events;
-using Priletra.life.Types.Auftragswesen.Lehrpläne;
-using Priletra.life.Types.ToolBase.Ausschreibungen;
-using Priletra.life.Types.ValueTypeClasses;
-using Priletra.life.Types.Verträge;
+
+
+
+
+
+
+
+
+
+
+
 using Raldero.Enums;
 
 namespace Priletra.life.data;

@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Types;
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data
@@ -71,7 +71,7 @@ namespace Priletra.life.data
 
             // Gültigkeit is stored in two columns; isOptional false means both must hold a value
             // whenever a row is saved.
-            config.ComplexPropertyValueType(t => t.Gültigkeit, "GültigkeitVon", "GültigkeitBis", isOptional: false);
+            config.ComplexPropertyValueType(t => t.Gültigkeit, "GültigkeitVon", "GültigkeitBis", false);
 
             config.ConfigureTechDatenProperty();
 

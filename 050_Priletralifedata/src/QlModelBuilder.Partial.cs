@@ -1,10 +1,10 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure;
-using Priletra.life.Types;
+
+
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ComplextypeClasses;
+
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Priletra.life.data

@@ -1,13 +1,13 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Priletra.life.data.EntityClasses;
-using Ql.Data;
-using Ql.Data.StorageHelpers;
-using Ql.Shared.Configuration;
-using Ql.Shared.Globalization;
+
+
+
+
 using Raldero.Types;
 using Raldero.Types.Enums;
-using Raldero.Types.Geo;
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data

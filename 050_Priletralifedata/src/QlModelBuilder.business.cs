@@ -45,7 +45,7 @@ public partial class QlModelBuilder
 		{ config.Property(t => t.TeilnehmerID); };
 		{ config.Property(t => t.PictureData).IsRequired(); };
 		{ config.Property(t => t.Eigenschaften); };
-		{ config.ConfigureTechDatenProperty(technicalData: true, obsolete: false); };
+		{ config.ConfigureTechDatenProperty(true, false); };
 
 		// mapper to navigation properties
 		{
@@ -104,7 +104,7 @@ public partial class QlModelBuilder
 		{ config.ComplexPropertyValueType(t => t.KostenträgerWerkstattZeitraum, "KostenträgerWerkstattZeitraum", false); };
 		{ config.ComplexPropertyValueType(t => t.KostenträgerWohnheimZeitraum, "KostenträgerWohnheimZeitraum", false); };
 		{ config.ComplexPropertyValueType(t => t.UnterbringungZeitraum, "UnterbringungZeitraum", false); };
-		{ config.ConfigureTechDatenProperty(technicalData: true, obsolete: false); };
+		{ config.ConfigureTechDatenProperty(true, false); };
 
 		// mapper to navigation properties
 		{
@@ -217,6 +217,6 @@ public partial class QlModelBuilder
 		{ config.Property(t => t.Text).IsRequired(); };
 		{ config.Property(t => t.TextFormartiert); };
 		{ config.Property(t => t.Token).HasMaxLength(50); };
-		{ config.ConfigureTechDatenProperty(technicalData: true, obsolete: false); };
+		{ config.ConfigureTechDatenProperty(true, false); };
 	}
 }

@@ -251,19 +251,5 @@ namespace Priletra.life.data
                     b.IsRequired(required: true);
                 });
         }
-
-        /// <summary>
-        /// Nests a ZeitraumType inside another complex property, for example Gültigkeit within
-        /// BankkontoType, with columns "&lt;prefix&gt;Von" and "&lt;prefix&gt;Bis".
-        /// </summary>
-        internal static void ComplexPropertyValueType<TComplex>(ComplexPropertyBuilder<TComplex> b, Expression<Func<TComplex, ZeitraumType?>> complexPropertyExpression, string columnNamePrefix)
-        {
-            b.ComplexProperty(complexPropertyExpression, b =>
-            {
-                b.Property(x => x.Von).HasColumnName($"{columnNamePrefix}Von").IsRequired(false);
-                b.Property(x => x.Bis).HasColumnName($"{columnNamePrefix}Bis").IsRequired(false);
-                b.IsRequired(required: true);
-            });
-        }
     }
 }

@@ -179,22 +179,6 @@ namespace Priletra.life.data
         }
 
         [DebuggerStepThrough]
-        public static int ExecuteStoreCommandSafe(this System.Data.Entity.Core.Objects.ObjectContext context, string query, params object[] p)
-        {
-            // Parameters in p are passed to the store command, not concatenated into the SQL.
-            // Returns the affected row count the provider reports.
-            return QlDataContext.ExecuteFunction<System.Data.Entity.Core.Objects.ObjectContext, int>(context, x => x.ExecuteStoreCommand(query, p));
-        }
-
-        [DebuggerStepThrough]
-        public static T[] ExecuteStoreQuerySafe<T>(this System.Data.Entity.Core.Objects.ObjectContext context, string query, params object[] p)
-        {
-            // ObjectResult can be enumerated only once and reads lazily. ToArray drains it inside
-            // the executor so the reader is consumed before the call returns.
-            return QlDataContext.ExecuteFunction<System.Data.Entity.Core.Objects.ObjectContext, T[]>(context, x => x.ExecuteStoreQuery<T>(query, p).ToArray());
-        }
-
-        [DebuggerStepThrough]
         public static T2 AggregateSafe<T, T2>(this IQueryable<T> Enumeration, T2 Seed, Func<T2, T, T2> Func)
         {
             // Func is a delegate, not an expression, so this binds to Enumerable.Aggregate. Every

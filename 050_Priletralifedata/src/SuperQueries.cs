@@ -1,5 +1,5 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure;
+
 
 namespace Priletra.life.data;
 

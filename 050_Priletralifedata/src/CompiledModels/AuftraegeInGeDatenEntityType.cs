@@ -317,7 +317,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(Priletra.life.data.EntityClasses.AuftraegeInGeDaten).GetProperty("Auftrag", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(Priletra.life.data.EntityClasses.AuftraegeInGeDaten).GetField("<Auftrag>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             // Principal-side navigation on the order. It shares the same foreign key, so setting
@@ -329,7 +329,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(Priletra.life.data.EntityClasses.Auftraege).GetProperty("InGeDaten", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(Priletra.life.data.EntityClasses.Auftraege).GetField("<InGeDaten>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             return runtimeForeignKey;

@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 namespace Priletra.life.data.CompiledModels
 {
-    [EntityFrameworkInternal]
     public partial class BanktransaktionenEntityType
     {
         /// <summary>

@@ -10,7 +10,6 @@ using Priletra.life.data;
 
 namespace Priletra.life.data.CompiledModels
 {
-    [EntityFrameworkInternal]
     public partial class BanktransaktionenEntityType
     {
         /// <summary>

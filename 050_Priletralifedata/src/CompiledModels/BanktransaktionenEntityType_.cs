@@ -9,10 +9,10 @@ using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.Json;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
-using Priletra.life.data.Contexts;
-using Priletra.life.data.EntityClasses.Banktransaktionen;
+
+using static Priletra.life.data.EntityClasses.Banktransaktionen;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure;
+
 
 #pragma warning disable 219, 612, 618
 #nullable disable

@@ -10,7 +10,6 @@ using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.data.CompiledModels
 {
-    [EntityFrameworkInternal]
     public partial class BankverbindungenEntityType
     {
     }

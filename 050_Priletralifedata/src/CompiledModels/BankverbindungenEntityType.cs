@@ -14,7 +14,7 @@ using Microsoft.EntityFrameworkCore.ValueGeneration;
 namespace Priletra.life.data.CompiledModels
 {
     [global::Microsoft.EntityFrameworkCore.Infrastructure.EntityFrameworkInternal]
-    public class BankverbindungenEntityType
+    public partial class BankverbindungenEntityType
     {
         public static RuntimeEntityType Create(RuntimeModel model, RuntimeEntityType baseEntityType = null)
         {

@@ -13,7 +13,6 @@ using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data.CompiledModels
 {
-    [EntityFrameworkInternal]
     public partial class BankverbindungenUmsätzeEntityType
     {
         /// <summary>

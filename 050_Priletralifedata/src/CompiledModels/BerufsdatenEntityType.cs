@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types;
+
 
 #pragma warning disable 219, 612, 618
 #nullable disable

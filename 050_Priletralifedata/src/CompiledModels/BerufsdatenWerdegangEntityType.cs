@@ -155,7 +155,6 @@ namespace Priletra.life.data.CompiledModels
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.KontakteAnsprechpartner).GetField("<BerufsdatenWerdegang>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly)!);
             // Many entries may share one contact person, so the foreign key is not unique and the
             // index on AnsprechpartnerBetriebID may hold duplicates.
-            runtimeForeignKey.IsUnique = false;
 
             return runtimeForeignKey;
         }
@@ -175,7 +174,6 @@ namespace Priletra.life.data.CompiledModels
                 principalEntityType,
                 deleteBehavior: global::Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
                 required: true);
-            runtimeForeignKey.IsUnique = false;
 
             // Reference to the owning Berufsdaten. Because required is true, an orphaned tracked
             // entry, one whose Berufsdaten is removed from Werdegang, is deleted on save by
@@ -226,7 +224,6 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.Kontakte).GetProperty("BerufsdatenWerdegang", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.Kontakte).GetField("<BerufsdatenWerdegang>k__BackingField", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly)!);
             // Many entries may point to the same company, so the relationship is one-to-many.
-            runtimeForeignKey.IsUnique = false;
 
             return runtimeForeignKey;
         }

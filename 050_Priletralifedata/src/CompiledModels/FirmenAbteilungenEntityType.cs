@@ -111,14 +111,14 @@ namespace Priletra.life.data.CompiledModels
                 runtimeForeignKey,
                 onDependent: true,
                 typeof(FirmenBase),
-                propertyInfo: typeof(FirmenAbteilungen).GetProperty("Firma", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, typeof(FirmenBase), new Type[0]),
+                propertyInfo: typeof(FirmenAbteilungen).GetProperty("Firma", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, typeof(FirmenBase), new Type[0], null),
                 fieldInfo: typeof(FirmenAbteilungen).GetField("<Firma>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance));
 
             var abteilungen = principalEntityType.AddNavigation("Abteilungen",
                 runtimeForeignKey,
                 onDependent: false,
                 typeof(List<FirmenAbteilungen>),
-                propertyInfo: typeof(FirmenBase).GetProperty("Abteilungen", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, typeof(List<FirmenAbteilungen>), new Type[0]),
+                propertyInfo: typeof(FirmenBase).GetProperty("Abteilungen", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, typeof(List<FirmenAbteilungen>), new Type[0], null),
                 fieldInfo: typeof(FirmenBase).GetField("<Abteilungen>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance));
 
             return runtimeForeignKey;

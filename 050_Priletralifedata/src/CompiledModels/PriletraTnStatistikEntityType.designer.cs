@@ -231,7 +231,7 @@ namespace Priletra.life.data.CompiledModels
                     typeof(global::Priletra.life.data.ValueTypeClasses.ZeitraumType),
                     propertyInfo: typeof(global::Priletra.life.data.EntityClasses.PriletraTnStatistik).GetProperty("Zeitraum", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                     fieldInfo: typeof(global::Priletra.life.data.EntityClasses.PriletraTnStatistik).GetField("<Zeitraum>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.Metadata.PropertyAccessMode.FieldDuringConstruction,
+                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
                     nullable: false,
                     propertyCount: 2
                 );
@@ -241,7 +241,7 @@ namespace Priletra.life.data.CompiledModels
                     typeof(global::System.Nullable<global::System.DateTime>),
                     propertyInfo: typeof(global::Priletra.life.data.ValueTypeClasses.ZeitraumType).GetProperty("Bis", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                     fieldInfo: typeof(global::Priletra.life.data.ValueTypeClasses.ZeitraumType).GetField("bis", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.Metadata.PropertyAccessMode.FieldDuringConstruction
+                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction
                 );
                 bis.AddAnnotation("Relational:ColumnName", "ZeitraumBis");
                 bis.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
@@ -251,7 +251,7 @@ namespace Priletra.life.data.CompiledModels
                     typeof(global::System.Nullable<global::System.DateTime>),
                     propertyInfo: typeof(global::Priletra.life.data.ValueTypeClasses.ZeitraumType).GetProperty("Von", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
                     fieldInfo: typeof(global::Priletra.life.data.ValueTypeClasses.ZeitraumType).GetField("von", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly)!,
-                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.Metadata.PropertyAccessMode.FieldDuringConstruction
+                    propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction
                 );
                 von.AddAnnotation("Relational:ColumnName", "ZeitraumVon");
                 von.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);

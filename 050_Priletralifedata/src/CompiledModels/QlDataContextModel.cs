@@ -5,7 +5,7 @@
 
 namespace Priletra.life.data.CompiledModels
 {
-    [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(global::Priletra.life.data.Persistence.QlDataContext))]
+    [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(global::Priletra.life.data.QlDataContext))]
     public class QlDataContextModel : Microsoft.EntityFrameworkCore.Metadata.RuntimeModel
     {
         /// <summary>

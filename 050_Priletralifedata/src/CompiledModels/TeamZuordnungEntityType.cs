@@ -134,7 +134,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.TeamZuordnung).GetProperty("Person", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.TeamZuordnung).GetField("<Person>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             // This is the inverse collection on PersonenBase. It is a List, so EF adds loaded
@@ -146,7 +146,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.PersonenBase).GetProperty("Teamzuordnung", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.PersonenBase).GetField("<Teamzuordnung>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             return runtimeForeignKey;
@@ -175,7 +175,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.TeamZuordnung).GetProperty("Team", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.TeamZuordnung).GetField("<Team>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             // This is the inverse collection on Teams, holding every assignment of that team.
@@ -186,7 +186,7 @@ namespace Priletra.life.data.CompiledModels
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.Teams).GetProperty("Zuordnungen", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 fieldInfo: typeof(global::Priletra.life.data.EntityClasses.Teams).GetField("<Zuordnungen>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
                 propertyAccessMode: global::Microsoft.EntityFrameworkCore.PropertyAccessMode.FieldDuringConstruction,
-                eager: false,
+                eagerLoaded: false,
                 lazyLoadingEnabled: true);
 
             return runtimeForeignKey;

@@ -29,9 +29,9 @@ namespace Priletra.life.data.CompiledModels
                   // as well.
                   var runtimeProperty = declaringType.AddComplexProperty(
                       "Bezeichnung",
-                      propertyType: typeof(BezeichnungTyp),
-                      complexTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.Traeger#TraegerTyp.Bezeichnung#BezeichnungTyp",
-                      complexType: typeof(BezeichnungTyp),
+                      clrType: typeof(BezeichnungTyp),
+                      targetTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.Traeger#TraegerTyp.Bezeichnung#BezeichnungTyp",
+                      targetType: typeof(BezeichnungTyp),
                       propertyInfo: typeof(TraegerTyp).GetProperty("Bezeichnung", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                       fieldInfo: typeof(TraegerTyp).GetField("_bezeichnung", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                       propertyAccessMode: PropertyAccessMode.PreferField,
@@ -91,9 +91,9 @@ namespace Priletra.life.data.CompiledModels
                   // columns, so a provider number may be stored partly or entirely empty.
                   var runtimeProperty = declaringType.AddComplexProperty(
                       "Traegernummer",
-                      propertyType: typeof(TRF),
-                      complexTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.Traeger#TraegerTyp.Traegernummer#TRF",
-                      complexType: typeof(TRF),
+                      clrType: typeof(TRF),
+                      targetTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.Traeger#TraegerTyp.Traegernummer#TRF",
+                      targetType: typeof(TRF),
                       propertyInfo: typeof(TraegerTyp).GetProperty("Traegernummer", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                       fieldInfo: typeof(TraegerTyp).GetField("_traegernummer", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                       propertyAccessMode: PropertyAccessMode.PreferField,
@@ -152,9 +152,9 @@ namespace Priletra.life.data.CompiledModels
                 // private field.
                 var runtimeProperty = declaringType.AddComplexProperty(
                     "ZusageAA",
-                    propertyType: typeof(Ereignis),
-                    complexTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.ZusageAA#Ereignis",
-                    complexType: typeof(Ereignis),
+                    clrType: typeof(Ereignis),
+                    targetTypeName: "Priletra.life.data.EntityClasses.TeilnehmerEmawDaten.ZusageAA#Ereignis",
+                    targetType: typeof(Ereignis),
                     propertyInfo: typeof(TeilnehmerEmawDaten).GetProperty("ZusageAA", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                     fieldInfo: typeof(TeilnehmerEmawDaten).GetField("<ZusageAA>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     propertyAccessMode: PropertyAccessMode.PreferField,

@@ -9,7 +9,7 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Microsoft.EntityFrameworkCore.Storage;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
+
 using Priletra.life.data.ValueTypeClasses;
 
 #pragma warning disable 219, 612, 618
@@ -345,8 +345,8 @@ namespace Priletra.life.data.CompiledModels
                 var runtimeComplexProperty = declaringType.AddComplexProperty(
                     "TechDaten",
                     typeof(TechDatenType),
-                    complexTypeName: "Priletra.life.data.EntityClasses.Verbleibsgruende.TechDaten#TechDatenType",
-                    complexTypeClrType: typeof(TechDatenType),
+                    targetTypeName: "Priletra.life.data.EntityClasses.Verbleibsgruende.TechDaten#TechDatenType",
+                    targetType: typeof(TechDatenType),
                     propertyInfo: typeof(Verbleibsgruende).GetProperty("TechDaten", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                     fieldInfo: typeof(Verbleibsgruende).GetField("<TechDaten>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     propertyAccessMode: PropertyAccessMode.PreferField,

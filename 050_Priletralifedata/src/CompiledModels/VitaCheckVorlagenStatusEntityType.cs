@@ -117,8 +117,8 @@ namespace Priletra.life.data.CompiledModels
                 var runtimeComplexProperty = declaringType.AddComplexProperty(
                     "TechDaten",
                     typeof(TechDatenType),
-                    complexTypeName: "Priletra.life.data.EntityClasses.VitaCheckVorlagenStatus.TechDaten#TechDatenType",
-                    complexType: typeof(TechDatenType),
+                    targetTypeName: "Priletra.life.data.EntityClasses.VitaCheckVorlagenStatus.TechDaten#TechDatenType",
+                    targetType: typeof(TechDatenType),
                     propertyInfo: typeof(VitaCheckVorlagenStatus).GetProperty(
                         "TechDaten", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     fieldInfo: typeof(VitaCheckVorlagenStatus).GetField(

@@ -10,7 +10,7 @@ using Microsoft.EntityFrameworkCore.Storage.Json;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Microsoft.EntityFrameworkCore.ValueGeneration;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
+
 using Priletra.life.data.ValueTypeClasses;
 
 #pragma warning disable 219, 612, 618

@@ -9,7 +9,7 @@ using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Types;
+
 
 #pragma warning disable 219, 612, 618
 #nullable disable

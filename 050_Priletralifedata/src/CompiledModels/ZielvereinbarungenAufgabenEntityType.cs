@@ -249,8 +249,8 @@ namespace Priletra.life.data.CompiledModels
             {
                 var runtimeComplexProperty = declaringType.AddComplexProperty("TechDaten",
                     typeof(Priletra.life.data.ValueTypeClasses.TechDatenType),
-                    complexTypeName: "Priletra.life.data.EntityClasses.ZielvereinbarungenAufgaben.TechDaten#TechDatenType",
-                    complexTypeClrType: typeof(Priletra.life.data.ValueTypeClasses.TechDatenType),
+                    targetTypeName: "Priletra.life.data.EntityClasses.ZielvereinbarungenAufgaben.TechDaten#TechDatenType",
+                    targetType: typeof(Priletra.life.data.ValueTypeClasses.TechDatenType),
                     propertyInfo: typeof(Priletra.life.data.EntityClasses.ZielvereinbarungenAufgaben).GetProperty("TechDaten", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     fieldInfo: typeof(Priletra.life.data.EntityClasses.ZielvereinbarungenAufgaben).GetField("<TechDaten>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                     propertyCount: 12);

@@ -1,4 +1,4 @@
-using Raldero.Infrastructure.Logger;
+
 using Raldero.Infrastructure.UI;
 using Priletra.life.data.EntityClasses;
 using System;

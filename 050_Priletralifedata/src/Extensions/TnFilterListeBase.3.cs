@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types.Common;
+
 using Raldero.Infrastructure.UI;
 using Raldero.Types.Enums;
-using Priletra.life.data.Relations;
-using Priletra.life.Types.Interfaces;
-using System.Data.Entity;
+
+
+
 using Teilnahmeverlauf = Priletra.life.data.EntityClasses.Teilnahmeverlauf;
 
 namespace Priletra.life.data.Extensions

@@ -3,16 +3,16 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Infrastructure.UI;
 using Raldero.Types;
-using Raldero.Types.Abrechnung;
+
 using Raldero.Types.Enums;
-using Raldero.Types.Exceptions;
+
 using Raldero.Infrastructure.Core;
 using Priletra.life.data.Extensions;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Persistence.Extensions;
-using Priletra.life.data.Support;
+
+
+
 using System;
-using System.Data.Entity.Core;
+
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;

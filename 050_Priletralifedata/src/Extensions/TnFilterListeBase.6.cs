@@ -1,4 +1,4 @@
-using Priletra.life.lib;
+
 using Priletra.life.data;
 using System;
 using Raldero.Infrastructure.UI;
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using tmsg = Raldero.Infrastructure.Resources.Texts.Messages;
-using Raldero.Types.Util;
+
 using Raldero.Types.Enums;
 using kz=Priletra.life.data;
 

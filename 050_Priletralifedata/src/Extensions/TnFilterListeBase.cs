@@ -1,4 +1,4 @@
-using Ql.Common;
+
 using Raldero.Infrastructure.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

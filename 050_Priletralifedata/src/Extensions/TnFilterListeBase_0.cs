@@ -1,14 +1,14 @@
 using DevExpress.Mvvm.POCO;
-using Raldero.Infrastructure.Exceptions;
-using Ql.Services.Eventaggregator;
+
+
 using Priletra.life.data;
 using Priletra.life.data.Extensions;
-using Priletra.life.data.Model;
-using Priletra.life.data.Services;
-using Priletra.life.Infrastructure.ServiceImplementations;
+
+
+
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
+
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;

@@ -1,5 +1,5 @@
-using Priletra.life.Types.Enumerations;
-using Priletra.life.data.EnhancedProperties.Enumerations;
+
+
 using static Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties;
 
 namespace Priletra.life.data.EnhancedProperties

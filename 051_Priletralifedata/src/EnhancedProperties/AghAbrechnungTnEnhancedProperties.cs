@@ -1,6 +1,6 @@
-using Priletra.life.Types;
-using Priletra.life.Types.Enumerations;
-using Priletra.life.data.Entities;
+
+
+
 
 namespace Priletra.life.data.EnhancedProperties
 {

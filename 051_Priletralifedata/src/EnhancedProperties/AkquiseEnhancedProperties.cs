@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
-using Priletra.life.Types;
-using Priletra.life.Types.Enumerations;
-using Priletra.life.data.Entities;
-using Priletra.life.data.EnhancedProperties.Enumerations;
+
+
+
+
 
 namespace Priletra.life.data.EnhancedProperties
 {

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Ql.Extensions;
+
 using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
 
@@ -74,11 +74,11 @@ public class AuftraegeEnhancedProperties : EnhancedPropertiesBase
     /// <summary>
     /// Like AsaMnQuotaRounding, a missing key gives the enum's zero value.
     /// </summary>
-    [DefaultValue(AsaTemplateVersionMode.Automatisch)] public AsaTemplateVersionMode AsaTemplateVersionMode { get; set; }
+    [DefaultValue(AsaTemplateVersionMode.ActualTemplate)] public AsaTemplateVersionMode AsaTemplateVersionMode { get; set; }
     [DefaultValue(true)] public bool AsaRoundTransferBalance { get; set; } = true;
     [DefaultValue(true)] public bool AsaBillingUseEmaw { get; set; } = true;
     public decimal? AsaPricePerHour { get; set; }
-    [DefaultValue(AsaTnExportMode.Normal)] public AsaTnExportMode AsaTnExportMode { get; set; } = AsaTnExportMode.Normal;
+    [DefaultValue(AsaTnExportMode.IgnoreZeroBalances)] public AsaTnExportMode AsaTnExportMode { get; set; } = AsaTnExportMode.IgnoreZeroBalances;
     [DefaultValue(false)] public bool AsaSbbTnRoundSufHours { get; set; }
     [DefaultValue(true)] public bool AsaSettleLastTransferBalance { get; set; } = true;
     [DefaultValue(false)] public bool AsaTransferYearlyTransferBalance { get; set; }

@@ -7,10 +7,10 @@ namespace Priletra.life.data.EnhancedProperties;
 public class KursnetVeranstaltungProperties : EnhancedPropertiesBase
 {
     /// <summary>
-    /// The initializer supplies Präsenz when the key is missing.
+    /// The initializer supplies Präsenzveranstaltung when the key is missing.
     /// </summary>
-    [DefaultValue(Durchführungsform.Präsenz)]
-    public Durchführungsform Durchführungsform { get; set; } = Durchführungsform.Präsenz;
+    [DefaultValue(Durchführungsform.Präsenzveranstaltung)]
+    public Durchführungsform Durchführungsform { get; set; } = Durchführungsform.Präsenzveranstaltung;
 
     public bool IsBerufstaetigeGeeignet { get; set; }
     public bool? IstVeranstaltungsortBarrierefrei { get; set; }

@@ -110,7 +110,7 @@ public class PropertyManager
     }
 
     /// <summary>
-    /// Null new content keeps the original; null original takes the new. Otherwise both must share
+    /// Null new content keeps the original; a null or empty original takes the new. Otherwise both must share
     /// a container kind, or the original is returned and the new content dropped.
     /// </summary>
     private string MergeJsonString(string? originalJson, string? newContent)
@@ -120,7 +120,7 @@ public class PropertyManager
         if (newContent is null)
             return originalJson;
 
-        if (originalJson is null)
+        if (string.IsNullOrEmpty(originalJson))
             return newContent;
 
 

@@ -5,8 +5,8 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ListItemTypes;
-using Priletra.life.data.Accessors;
+
+
 using Priletra.life.data.EnhancedProperties;
 
 namespace Priletra.life.data.EntityClasses

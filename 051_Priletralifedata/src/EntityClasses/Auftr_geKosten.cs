@@ -5,9 +5,8 @@ using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations.Schema;
 
 using Priletra.life.data.ValueTypeClasses;
-using DialogValues = Priletra.life.data.Localization.DialogValues;
-using Priletra.life.Infrastructure.WPF.Grids;
-using Priletra.life.Infrastructure.WPF.Grids.DataGrids;
+
+
 
 namespace Priletra.life.data.EntityClasses
 {

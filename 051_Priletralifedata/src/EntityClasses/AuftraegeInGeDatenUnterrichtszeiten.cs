@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
-using Priletra.Infrastructure.DCore.Interfaces;
+
 
 namespace Priletra.life.data.EntityClasses
 {

@@ -8,9 +8,9 @@ using System.Xml.Serialization;
 
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Utils;
-using Priletra.life.localization;
-using Priletra.life.Exceptions;
+
+
+
 using Priletra.life.data.Extensions;
 
 
@@ -23,7 +23,7 @@ namespace Priletra.life.data.EntityClasses
 	/// </summary>
 	[System.SerializableAttribute()]
 	[DataContractAttribute(IsReference=true)]
-	public class BankverbindungenUmsätze : Priletra.life.data.EntityClasses.CommonEntityBase, Priletra.life.data.Support.ISupportTechDaten, Priletra.life.data.Support.IImportable
+	public class BankverbindungenUmsätze : Priletra.life.data.EntityClasses.CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten, Priletra.life.data.EntityClasses.IImportable
 	{
 		public BankverbindungenUmsätze()
 		{

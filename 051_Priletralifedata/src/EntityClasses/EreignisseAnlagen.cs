@@ -2,8 +2,8 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
-using Priletra.life.Infrastructure.Data;
-using Priletra.life.Exceptions;
+
+
 
 namespace Priletra.life.data.EntityClasses 
 {	

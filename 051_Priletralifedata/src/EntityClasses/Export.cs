@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure.Data;
-using Priletra.life.Exceptions;
+
+
 
 namespace Priletra.life.data.EntityClasses 
 {	

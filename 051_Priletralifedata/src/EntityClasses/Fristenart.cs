@@ -3,8 +3,8 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using Priletra.life.data.EnhancedProperties;
-using Priletra.life.data.EnhancedProperties.md;
-using Priletra.life.data.TechObjects;
+
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data.EntityClasses;

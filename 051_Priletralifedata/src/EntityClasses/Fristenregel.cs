@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using Raldero.Types.Enums;
 using Priletra.life.data.EnhancedProperties;
-using Priletra.life.data.EnhancedProperties.md;
+
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.data.EntityClasses;

@@ -12,7 +12,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class Jobnetzwerk : CommonEntityBase, Priletra.life.data.ISupportTechDaten
+	public class Jobnetzwerk : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten
         {
           /// <summary>
           /// Serialized with IsReference so that the Log entries and their Jobnetzwerk

@@ -13,7 +13,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class Kompetenzen : CommonEntityBase, Priletra.life.data.ISupportTechDaten, Priletra.life.Infrastructure.ISupportsEnhancedProperties, Priletra.life.data.IImportable, Priletra.life.Infrastructure.ISupportOptionalClientReference, Priletra.life.Infrastructure.ISupportClientReference<int?>
+	public class Kompetenzen : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten, Priletra.life.data.EntityClasses.ISupportsEnhancedProperties, Priletra.life.data.EntityClasses.IImportable, Priletra.life.data.EntityClasses.ISupportOptionalClientReference, Priletra.life.data.EntityClasses.ISupportClientReference<int?>
         {
           /// <summary>
           /// Every navigation list is created here, so code that adds children to a new instance

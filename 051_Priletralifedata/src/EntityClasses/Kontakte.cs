@@ -12,7 +12,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class Kontakte : Priletra.life.data.EntityClasses.FirmenBase, Priletra.life.data.IImportable
+	public class Kontakte : Priletra.life.data.EntityClasses.FirmenBase, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// Derives from FirmenBase, so a KontakteGesprächsnotizen can refer to it through its

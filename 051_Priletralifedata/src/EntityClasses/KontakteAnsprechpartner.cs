@@ -12,7 +12,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class KontakteAnsprechpartner : Priletra.life.data.EntityClasses.PersonenBase, Priletra.life.data.IImportable
+	public class KontakteAnsprechpartner : Priletra.life.data.EntityClasses.PersonenBase, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// Derives from PersonenBase, so a Gesprächsnotiz can reference it through Person. All

@@ -12,7 +12,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class KontakteGesprächsnotizen : EntryBase, Priletra.life.data.IImportable
+	public class KontakteGesprächsnotizen : EntryBase, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// A conversation note on a company that may also name a person.

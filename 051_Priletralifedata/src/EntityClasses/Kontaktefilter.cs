@@ -11,7 +11,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class Kontaktefilter : Priletra.life.data.EntityClasses.FilterCategoriesBase, Priletra.life.data.IImportable
+	public class Kontaktefilter : Priletra.life.data.EntityClasses.FilterCategoriesBase, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// Appears in imports as "Adressbücher". Its contacts are reached through

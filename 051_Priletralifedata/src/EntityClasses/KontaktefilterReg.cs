@@ -11,7 +11,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class KontaktefilterReg : CommonEntityBase, Priletra.life.data.IImportable
+	public class KontaktefilterReg : CommonEntityBase, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// A link row between one Kontaktefilter (Kategorie) and one Kontakte (Kontakt). It

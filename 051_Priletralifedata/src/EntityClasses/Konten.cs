@@ -13,7 +13,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class Konten : CommonEntityBase, Priletra.life.data.ISupportTechDaten, Priletra.life.data.IImportable
+	public class Konten : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten, Priletra.life.data.EntityClasses.IImportable
         {
           /// <summary>
           /// An account within a Wirtschaftsjahr. It is imported as "Kontenrahmen" under

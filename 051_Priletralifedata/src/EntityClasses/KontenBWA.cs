@@ -12,7 +12,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class KontenBWA : CommonEntityBase, Priletra.life.data.ISupportTechDaten
+	public class KontenBWA : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten
         {
           /// <summary>
           /// Groups KontenBWAEintraege for one Wirtschaftsjahr. Eintraege starts empty, so it is

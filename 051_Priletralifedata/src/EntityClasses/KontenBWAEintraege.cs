@@ -11,7 +11,7 @@ namespace Priletra.life.data.EntityClasses
         /// </summary>
         [System.Serializable]
         [System.Runtime.Serialization.DataContract(IsReference=true)]
-	public class KontenBWAEintraege : CommonEntityBase, Priletra.life.data.ISupportTechDaten
+	public class KontenBWAEintraege : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten
         {
           /// <summary>
           /// One entry of a KontenBWA, reached back through the BWA navigation.

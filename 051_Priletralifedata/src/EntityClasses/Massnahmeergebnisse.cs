@@ -8,7 +8,7 @@ namespace Priletra.life.data.EntityClasses {
 	/// </summary>
 	[Serializable]
 	[DataContract(IsReference=true)]
-	public class Massnahmeergebnisse : CommonEntityBase, Priletra.life.data.ISupportTechDaten, Priletra.life.data.ISupportsEnhancedProperties, data.IImportable   {
+	public class Massnahmeergebnisse : CommonEntityBase, Priletra.life.data.EntityClasses.ISupportTechDaten, Priletra.life.data.EntityClasses.ISupportsEnhancedProperties, Priletra.life.data.EntityClasses.IImportable   {
 
 
 

@@ -1,4 +1,4 @@
-using Priletra.life.Types;
+
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

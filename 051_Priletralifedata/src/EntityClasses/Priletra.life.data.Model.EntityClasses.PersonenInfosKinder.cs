@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.types;
+
 using System.ComponentModel;
 
 namespace Priletra.life.data.EntityClasses

@@ -16,15 +16,15 @@ namespace Priletra.life.data.EntityClasses
 	using System.Runtime.Serialization;
     using Microsoft.Extensions.DependencyInjection;
 
-    using Priletra.life.Types;
-    using Priletra.life.Types.Enums;
-    using Priletra.life.CommonUtilities;
-    using Priletra.life.CommonUtilities.Management;
-    using Priletra.life.CommonUtilities.Collections;
-    using Priletra.life.CommonUtilities.Comparer;
+    
+    
+    
+    
+    
+    
     using Priletra.life.data.ValueTypeClasses;
-    using Priletra.life.Contracts;
-    using Priletra.life.data.Helper.EntityHelper;
+    
+    
 
 	using Priletra.life.data.EnhancedProperties;
         //@entity_interface_implementation

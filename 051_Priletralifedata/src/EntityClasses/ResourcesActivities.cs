@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.JsonProperties;
+
 
 
 namespace Priletra.life.data.EntityClasses

@@ -6,7 +6,7 @@ using System.ComponentModel.Design;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Nodes;
-using Infrastructure.Interface;
+
 
 namespace Priletra.life.data.EntityClasses
 {

@@ -5,7 +5,7 @@ namespace Priletra.life.data.EntityClasses
     using System.ComponentModel.DataAnnotations.Schema;
     using System.ComponentModel.DataAnnotations;
     using System.Runtime.Serialization;
-    using Priletra.life.data.AdvancedFeatures;
+    
     using Priletra.life.data;
     using Priletra.life.data.ValueTypeClasses;
 

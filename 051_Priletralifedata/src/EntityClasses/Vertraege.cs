@@ -1,5 +1,5 @@
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types;
+
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using Raldero.Types.Enums;
-using Ql.Utils.Helpers;
+
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 

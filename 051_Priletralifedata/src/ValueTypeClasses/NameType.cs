@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 
-using Priletra.life.Framework;
 
-using Priletra.life.types;
+
+
 
 namespace Priletra.life.data.ValueTypeClasses
 {

@@ -522,7 +522,7 @@ namespace Priletra.life.data.ValueTypeClasses
             {
                 return 1;
             }
-            else if (!(obj is ZeitraumType zeitraumType))
+            if (!(obj is ZeitraumType zeitraumType))
             {
                 throw new ArgumentException("ZeitRaumType kann nicht mit " + obj.GetType().FullName + " verglichen werden", nameof(obj));
             }

@@ -18,7 +18,7 @@ namespace Priletra.life.data.Extensions.AtomicDBValues
         {
             // The SQL reads characters 1 to 19 for Von and 21 to 39 for Bis, so character 20 is
             // the separator. Changing the text layout means changing every fragment here as well.
-            return new AtomicDBZeitraum().CreateQuerys(
+            return new AtomicDBZeitraum().CreateQuerys<T, AtomicDBZeitraum>(
                 Table,
                 UniqueValue,
                 ZeitraumColumnName + "Von, " + ZeitraumColumnName + "Bis",

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.Serialization;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Enums;
+using Raldero.Types.Enums;
+
+#nullable disable
+
+namespace Priletra.life.data.EntityClasses
+{
+  /// <summary>
+  /// BerufsdatenPraktika
+  /// </summary>
+  [Serializable]
+  [DataContract(IsReference = true)]
+  public partial class BerufsdatenPraktika : CommonEntityBase, ISupportTechDaten
+  {
+    #region Konstruktoren
+
+    public BerufsdatenPraktika()
+    {
+    }
+    #endregion
+
+    #region Datenelement-Eigenschaften
+
+    [DataMember, Key] public int ID { get; set; }
+    [DataMember] public string Bemerkungen { get; set; }
+    [DataMember] public int BerufsdatenTeilnehmerID { get; set; }
+    [DataMember, StringLength(200)] public string Bezeichnung { get; set; }
+    [DataMember] public TechDatenType TechDaten { get; set; }
+    [DataMember] public ZeitraumType Zeitraum { get; set; }
+    #endregion
+
+    #region Navigations-Eigenschaften
+
+    [DataMember, Browsable(false)] public virtual Berufsdaten Berufsdaten { get; set; }
+    #endregion
+  }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.Serialization;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Enums;
+using Raldero.Types.Enums;
+
+#nullable disable
+
+namespace Priletra.life.data.EntityClasses
+{
+  /// <summary>
+  /// FilterfelderRessourcenarten
+  /// </summary>
+  [Serializable]
+  [DataContract(IsReference = true)]
+  public partial class FilterfelderRessourcenarten : CommonEntityBase
+  {
+    #region Konstruktoren
+
+    public FilterfelderRessourcenarten()
+    {
+      this.Einträge = new List<FilterfelderRessourcenEinträge>();
+    }
+    #endregion
+
+    #region Datenelement-Eigenschaften
+
+    [DataMember] public int FilterfeldID { get; set; }
+    [DataMember] public int RessourcenartID { get; set; }
+    [DataMember] public string Eintrag { get; set; }
+    #endregion
+
+    #region Navigations-Eigenschaften
+
+    [DataMember] public virtual List<FilterfelderRessourcenEinträge> Einträge { get; set; }
+    [DataMember, Browsable(false)] public virtual Filterfelder Filterfeld { get; set; }
+    [DataMember, Browsable(false)] public virtual Ressourcenarten Ressourcenart { get; set; }
+    #endregion
+  }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Priletra.life.data.EntityClasses
+{
+    public partial class ProfilingVorlagenKompetenzen
+    {
+        /// <summary>
+        /// Creates the collections of the class, so a new instance never exposes a null list.
+        /// </summary>
+        private void InitClassMembers()
+        {
+            this.Indikatoren = new List<ProfilingVorlagenIndikatoren>();
+        }
+    }
+}

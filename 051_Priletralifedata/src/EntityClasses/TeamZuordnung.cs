@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.Serialization;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Enums;
+using Raldero.Types.Enums;
+
+#nullable disable
+
+namespace Priletra.life.data.EntityClasses
+{
+  /// <summary>
+  /// TeamZuordnung
+  /// </summary>
+  [Serializable]
+  [DataContract(IsReference = true)]
+  public partial class TeamZuordnung : CommonEntityBase, ISupportsEnhancedProperties
+  {
+    #region Konstruktoren
+
+    public TeamZuordnung()
+    {
+    }
+    #endregion
+
+    #region Datenelement-Eigenschaften
+
+    [DataMember, Key] public int ID { get; set; }
+    [DataMember] public string Eigenschaften { get; set; }
+    [DataMember] public int PersonID { get; set; }
+    [DataMember] public int TeamID { get; set; }
+    #endregion
+
+    #region Navigations-Eigenschaften
+
+    [DataMember, Browsable(false)] public virtual PersonenBase Person { get; set; }
+    [DataMember, Browsable(false)] public virtual Teams Team { get; set; }
+    #endregion
+  }
+}

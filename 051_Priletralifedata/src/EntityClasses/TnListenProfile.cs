@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.Serialization;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Enums;
+using Raldero.Types.Enums;
+
+#nullable disable
+
+namespace Priletra.life.data.EntityClasses
+{
+  /// <summary>
+  /// TnListenProfile
+  /// </summary>
+  [Serializable]
+  [DataContract(IsReference = true)]
+  public partial class TnListenProfile : CommonEntityBase, ISupportTechDaten
+  {
+    #region Konstruktoren
+
+    public TnListenProfile()
+    {
+    }
+    #endregion
+
+    #region Datenelement-Eigenschaften
+
+    [DataMember, Key] public int ID { get; set; }
+    [DataMember] public string Bemerkungen { get; set; }
+    [DataMember, StringLength(200)] public string Bezeichnung { get; set; }
+    [DataMember] public int MandantID { get; set; }
+    [DataMember] public string Profildaten { get; set; }
+    [DataMember] public TechDatenType TechDaten { get; set; }
+    #endregion
+
+    #region Navigations-Eigenschaften
+
+    [DataMember, Browsable(false)] public virtual Mandanten Mandant { get; set; }
+    #endregion
+  }
+}

@@ -1,0 +1,42 @@
+using System.Text.Json;
+using Priletra.life.data.EnhancedProperties;
+using Priletra.life.data.EntityClasses;
+
+namespace BackEnd.Tests.Part050;
+
+public class PropertyManagerTests
+{
+    [Fact]
+    public void EnhancedPropsAreReadFromEigenschaftenAndWrittenBackMerged()
+    {
+        var produkt = new Produkte { Eigenschaften = "{\"IsSbbEnabled\":true,\"Altwert\":{\"a\":1},\"RespectUnknownValues\":1}" };
+
+        var props = produkt.EnhancedProps;
+        Assert.True(props.IsSbbEnabled);
+        Assert.False(props.IsSufEnabled);
+
+        props.IsSbbEnabled = false;
+        props.IsSufEnabled = true;
+        PropertyManager.SetPropertyString(produkt, props);
+
+        using var json = JsonDocument.Parse(produkt.Eigenschaften);
+        Assert.False(json.RootElement.GetProperty("IsSbbEnabled").GetBoolean());
+        Assert.True(json.RootElement.GetProperty("IsSufEnabled").GetBoolean());
+        // keys the typed settings do not know stay in the column
+        Assert.Equal(1, json.RootElement.GetProperty("Altwert").GetProperty("a").GetInt32());
+        // the cached settings follow the changed text
+        Assert.True(produkt.EnhancedProps.IsSufEnabled);
+    }
+
+    [Theory]
+    [InlineData(null, "{\"SourceDocumentId\":7}")]
+    [InlineData("", "{\"SourceDocumentId\":7}")]
+    [InlineData("{\"x\":{\"p\":1},\"SourceDocumentId\":2}", "{\"x\":{\"p\":1},\"SourceDocumentId\":7}")]
+    public void WritingMergesIntoTheStoredText(string stored, string expected)
+    {
+        var props = PropertyManager.GetEnhancedProperties<ReportEnhancedProperties>(stored);
+        props.SourceDocumentId = 7;
+
+        Assert.Equal(expected, PropertyManager.GetPropertyString(props));
+    }
+}
