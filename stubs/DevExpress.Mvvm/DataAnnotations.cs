@@ -3,7 +3,7 @@
 namespace DevExpress.Mvvm.DataAnnotations
 {
     [AttributeUsage(AttributeTargets.Method)]
-    public class CommandAttribute : Attribute
+    public partial class CommandAttribute : Attribute
     {
         public CommandAttribute() : this(true) { }
         public CommandAttribute(bool isCommand) { IsCommand = isCommand; }

@@ -2,7 +2,7 @@
 // module manager, with the members the parts use.
 namespace DevExpress.Mvvm.ModuleInjection
 {
-    public interface IModule
+    public partial interface IModule
     {
         string Key { get; }
         Func<object> ViewModelFactory { get; }
@@ -11,11 +11,11 @@ namespace DevExpress.Mvvm.ModuleInjection
         Type ViewType { get; }
     }
 
-    public interface IModuleManager
+    public partial interface IModuleManager
     {
     }
 
-    public class ModuleManager : IModuleManager
+    public partial class ModuleManager : IModuleManager
     {
         static IModuleManager defaultManager;
         public static IModuleManager DefaultManager

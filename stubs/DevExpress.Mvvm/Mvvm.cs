@@ -13,7 +13,7 @@ using Expression = System.Linq.Expressions.Expression;
 
 namespace DevExpress.Mvvm
 {
-    public abstract class BindableBase : INotifyPropertyChanged
+    public abstract partial class BindableBase : INotifyPropertyChanged
     {
         readonly Dictionary<string, object> propertyBag = new Dictionary<string, object>();
 
@@ -99,28 +99,28 @@ namespace DevExpress.Mvvm
             RaisePropertiesChanged(GetPropertyName(expression1), GetPropertyName(expression2), GetPropertyName(expression3));
     }
 
-    public interface ISupportParentViewModel
+    public partial interface ISupportParentViewModel
     {
         object ParentViewModel { get; set; }
     }
 
-    public interface ISupportParameter
+    public partial interface ISupportParameter
     {
         object Parameter { get; set; }
     }
 
-    public interface ISupportServices
+    public partial interface ISupportServices
     {
         IServiceContainer ServiceContainer { get; }
     }
 
-    public interface ISupportState<T>
+    public partial interface ISupportState<T>
     {
         T SaveState();
         void RestoreState(T state);
     }
 
-    public abstract class ViewModelBase : BindableBase, ISupportParentViewModel, ISupportServices, ISupportParameter
+    public abstract partial class ViewModelBase : BindableBase, ISupportParentViewModel, ISupportServices, ISupportParameter
     {
         static bool? isInDesignMode;
         IServiceContainer serviceContainer;
@@ -175,7 +175,7 @@ namespace DevExpress.Mvvm
 
     public enum ServiceSearchMode { PreferLocal, LocalOnly, PreferParents }
 
-    public interface IServiceContainer
+    public partial interface IServiceContainer
     {
         void Clear();
         void RegisterService(object service, bool yieldToParent = false);
@@ -187,7 +187,7 @@ namespace DevExpress.Mvvm
     }
 
     /// <summary>Holds services by type and key; a miss asks the owner's parent view model.</summary>
-    public class ServiceContainer : IServiceContainer
+    public partial class ServiceContainer : IServiceContainer
     {
         public static IServiceContainer Default { get; set; } = new ServiceContainer(null);
 
@@ -222,7 +222,7 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public static class ServiceContainerExtensions
+    public static partial class ServiceContainerExtensions
     {
         public static T GetRequiredService<T>(this IServiceContainer container) where T : class =>
             container.GetService<T>() ?? throw new InvalidOperationException($"Service {typeof(T).Name} is not found.");
@@ -230,12 +230,12 @@ namespace DevExpress.Mvvm
 
     #region Commands
 
-    public interface IDelegateCommand : ICommand
+    public partial interface IDelegateCommand : ICommand
     {
         void RaiseCanExecuteChanged();
     }
 
-    public interface IAsyncCommand : IDelegateCommand
+    public partial interface IAsyncCommand : IDelegateCommand
     {
         bool IsExecuting { get; }
         bool ShouldCancel { get; }
@@ -244,7 +244,7 @@ namespace DevExpress.Mvvm
         Task ExecuteAsync(object parameter);
     }
 
-    public abstract class CommandBase<T> : IDelegateCommand
+    public abstract partial class CommandBase<T> : IDelegateCommand
     {
         readonly bool? useCommandManager;
         EventHandler canExecuteChanged;
@@ -289,7 +289,7 @@ namespace DevExpress.Mvvm
         void ICommand.Execute(object parameter) => Execute(ConvertParameter(parameter));
     }
 
-    public abstract class DelegateCommandBase<T> : CommandBase<T>
+    public abstract partial class DelegateCommandBase<T> : CommandBase<T>
     {
         protected Action<T> executeMethod;
         protected Func<T, bool> canExecuteMethod;
@@ -311,14 +311,14 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public class DelegateCommand<T> : DelegateCommandBase<T>
+    public partial class DelegateCommand<T> : DelegateCommandBase<T>
     {
         public DelegateCommand(Action<T> executeMethod) : base(executeMethod, null, null) { }
         public DelegateCommand(Action<T> executeMethod, bool useCommandManager) : base(executeMethod, null, useCommandManager) { }
         public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(executeMethod, canExecuteMethod, useCommandManager) { }
     }
 
-    public class DelegateCommand : DelegateCommand<object>
+    public partial class DelegateCommand : DelegateCommand<object>
     {
         public DelegateCommand(Action executeMethod) : base(_ => executeMethod(), null, null) { }
         public DelegateCommand(Action executeMethod, bool useCommandManager) : base(_ => executeMethod(), null, useCommandManager) { }
@@ -329,7 +329,7 @@ namespace DevExpress.Mvvm
         public bool CanExecute() => CanExecute(null);
     }
 
-    public class AsyncCommand<T> : CommandBase<T>, IAsyncCommand, INotifyPropertyChanged
+    public partial class AsyncCommand<T> : CommandBase<T>, IAsyncCommand, INotifyPropertyChanged
     {
         readonly Func<T, Task> executeMethod;
         readonly Func<T, bool> canExecuteMethod;
@@ -370,7 +370,7 @@ namespace DevExpress.Mvvm
         Task IAsyncCommand.ExecuteAsync(object parameter) => ExecuteAsync(ConvertParameter(parameter));
     }
 
-    public class AsyncCommand : AsyncCommand<object>
+    public partial class AsyncCommand : AsyncCommand<object>
     {
         public AsyncCommand(Func<Task> executeMethod) : base(_ => executeMethod(), null, null) { }
         public AsyncCommand(Func<Task> executeMethod, bool useCommandManager) : base(_ => executeMethod(), null, useCommandManager) { }
@@ -383,7 +383,7 @@ namespace DevExpress.Mvvm
 
     #region Messenger
 
-    public interface IMessenger
+    public partial interface IMessenger
     {
         void Register<TMessage>(object recipient, object token, bool receiveInheritedMessages, Action<TMessage> action);
         void Send<TMessage>(TMessage message, Type messageTargetType, object token);
@@ -392,7 +392,7 @@ namespace DevExpress.Mvvm
     }
 
     /// <summary>Delivers each sent message to the actions registered for its type (and token).</summary>
-    public class Messenger : IMessenger
+    public partial class Messenger : IMessenger
     {
         static IMessenger defaultMessenger;
         public static IMessenger Default
@@ -459,7 +459,7 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public static class MessengerExtensions
+    public static partial class MessengerExtensions
     {
         public static void Register<TMessage>(this IMessenger messenger, object recipient, Action<TMessage> action) =>
             messenger.Register(recipient, null, false, action);

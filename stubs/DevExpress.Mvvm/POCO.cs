@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 
 namespace DevExpress.Mvvm.POCO
 {
-    public static class ViewModelSource
+    public static partial class ViewModelSource
     {
         public static T Create<T>(Expression<Func<T>> constructorExpression) where T : class =>
             constructorExpression.Compile()();

@@ -7,14 +7,15 @@ namespace DevExpress.Mvvm
 {
     public enum MessageButton { OK, OKCancel, YesNoCancel, YesNo }
     public enum MessageResult { None, OK, Cancel, Yes, No }
+    public enum DialogButtonAlignment { Left, Center, Right }
     public enum MessageIcon { None, Error, Question, Warning, Information }
 
-    public interface IMessageBoxService
+    public partial interface IMessageBoxService
     {
         MessageResult Show(string messageBoxText, string caption, MessageButton button, MessageIcon icon, MessageResult defaultResult);
     }
 
-    public static class MessageBoxServiceExtensions
+    public static partial class MessageBoxServiceExtensions
     {
         public static MessageBoxResult Show(this IMessageBoxService service, string messageBoxText) =>
             service.Show(messageBoxText, string.Empty);
@@ -63,13 +64,19 @@ namespace DevExpress.Mvvm
         };
     }
 
-    public class UICommand : BindableBase
+    public partial class UICommand : BindableBase
     {
         public UICommand() { }
-        public UICommand(object id, object caption, System.Windows.Input.ICommand command, bool isDefault, bool isCancel, object tag = null)
+        public UICommand(object id, object caption, System.Windows.Input.ICommand command, bool isDefault, bool isCancel, object tag = null,
+            bool allowCloseWindow = true, System.Windows.Controls.Dock placement = System.Windows.Controls.Dock.Right,
+            DialogButtonAlignment alignment = DialogButtonAlignment.Right)
         {
             Id = id; Caption = caption; Command = command; IsDefault = isDefault; IsCancel = isCancel; Tag = tag;
+            AllowCloseWindow = allowCloseWindow; Placement = placement; Alignment = alignment;
         }
+        public bool AllowCloseWindow { get => GetValue<bool>(); set => SetValue(value); }
+        public System.Windows.Controls.Dock Placement { get => GetValue<System.Windows.Controls.Dock>(); set => SetValue(value); }
+        public DialogButtonAlignment Alignment { get => GetValue<DialogButtonAlignment>(); set => SetValue(value); }
         public object Id { get => GetValue<object>(); set => SetValue(value); }
         public object Caption { get => GetValue<object>(); set => SetValue(value); }
         public System.Windows.Input.ICommand Command { get => GetValue<System.Windows.Input.ICommand>(); set => SetValue(value); }
@@ -91,17 +98,17 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public interface IMessageButtonLocalizer
+    public partial interface IMessageButtonLocalizer
     {
         string Localize(MessageResult button);
     }
 
-    public interface IDialogService
+    public partial interface IDialogService
     {
         UICommand ShowDialog(IEnumerable<UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel);
     }
 
-    public static class DialogServiceExtensions
+    public static partial class DialogServiceExtensions
     {
         public static MessageResult ShowDialog(this IDialogService service, MessageButton dialogButtons, string title, object viewModel) =>
             ShowDialog(service, dialogButtons, title, null, viewModel, null, null);
@@ -120,7 +127,7 @@ namespace DevExpress.Mvvm
             service.ShowDialog(dialogCommands, title, documentType, viewModel, null, null);
     }
 
-    public interface INavigationService
+    public partial interface INavigationService
     {
         void Navigate(string viewType, object viewModel, object param, object parentViewModel, bool saveToJournal);
         void GoBack(object param);
@@ -135,7 +142,7 @@ namespace DevExpress.Mvvm
         object Current { get; }
     }
 
-    public static class NavigationServiceExtensions
+    public static partial class NavigationServiceExtensions
     {
         public static void Navigate(this INavigationService service, string viewType, object viewModel, object param, object parentViewModel) =>
             service.Navigate(viewType, viewModel, param, parentViewModel, true);

@@ -7,7 +7,7 @@ namespace DevExpress.Xpf.Core
 {
     public enum BadgeKind { None, Information, Success, Warning, Error, New, Custom }
 
-    public static class ThemeManager
+    public static partial class ThemeManager
     {
         public static readonly DependencyProperty ThemeNameProperty =
             DependencyProperty.RegisterAttached("ThemeName", typeof(string), typeof(ThemeManager),

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 namespace DevExpress.Xpf.Docking
 {
-    public abstract class BaseLayoutItem : ContentControl
+    public abstract partial class BaseLayoutItem : ContentControl
     {
         public static readonly DependencyProperty CaptionProperty =
             DependencyProperty.Register(nameof(Caption), typeof(object), typeof(BaseLayoutItem));
@@ -17,11 +17,11 @@ namespace DevExpress.Xpf.Docking
         }
     }
 
-    public abstract class ContentItem : BaseLayoutItem
+    public abstract partial class ContentItem : BaseLayoutItem
     {
     }
 
-    public class LayoutPanel : ContentItem
+    public partial class LayoutPanel : ContentItem
     {
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace DevExpress.Xpf.Editors
 {
-    public class BaseEdit : Control
+    public partial class BaseEdit : Control
     {
         public static readonly DependencyProperty EditValueProperty =
             DependencyProperty.Register(nameof(EditValue), typeof(object), typeof(BaseEdit),
@@ -27,5 +27,28 @@ namespace DevExpress.Xpf.Editors
                     return edit;
             return null;
         }
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    using DevExpress.Xpf.Editors.Settings;
+
+    /// <summary>Keeps the editor and settings factories registered for each editor type.</summary>
+    public partial class EditorSettingsProvider
+    {
+        readonly Dictionary<Type, (Type SettingsType, Func<bool, BaseEdit> CreateEdit, Func<BaseEditSettings> CreateSettings)> editors =
+            new Dictionary<Type, (Type, Func<bool, BaseEdit>, Func<BaseEditSettings>)>();
+
+        public static EditorSettingsProvider Default { get; } = new EditorSettingsProvider();
+
+        public void RegisterUserEditor(Type editType, Type editSettingsType, Func<BaseEdit> createEditMethod, Func<BaseEditSettings> createEditSettingsMethod) =>
+            editors[editType] = (editSettingsType, _ => createEditMethod(), createEditSettingsMethod);
+
+        public void RegisterUserEditor2(Type editType, Type editSettingsType, Func<bool, BaseEdit> createEditMethod, Func<BaseEditSettings> createEditSettingsMethod) =>
+            editors[editType] = (editSettingsType, createEditMethod, createEditSettingsMethod);
+
+        public BaseEdit CreateEditor(Type editType, bool optimized) => editors.TryGetValue(editType, out var e) ? e.CreateEdit(optimized) : null;
+        public BaseEditSettings CreateEditorSettings(Type editType) => editors.TryGetValue(editType, out var e) ? e.CreateSettings() : null;
     }
 }

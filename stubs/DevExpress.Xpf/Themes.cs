@@ -6,7 +6,7 @@ using System.Windows;
 
 namespace DevExpress.Xpf.Utils.Themes
 {
-    public abstract class ThemeKeyExtensionBase<T> : ResourceKey
+    public abstract partial class ThemeKeyExtensionBase<T> : ResourceKey
     {
         public T ResourceKey { get; set; }
         public string ThemeName { get; set; }
@@ -29,7 +29,7 @@ namespace DevExpress.Xpf.Utils.Themes
     }
 
     /// <summary>Key of the lightweight themes, named by a string.</summary>
-    public abstract class LWKeyBaseExtension : ThemeKeyExtensionBase<string>
+    public abstract partial class LWKeyBaseExtension : ThemeKeyExtensionBase<string>
     {
         protected LWKeyBaseExtension(string key) { ResourceKey = key; }
     }

@@ -6,14 +6,14 @@ namespace DevExpress.Xpf.WindowsUI.Navigation
 {
     public enum NavigationMode { New, Back, Forward, Refresh }
 
-    public interface INavigationAware
+    public partial interface INavigationAware
     {
         void NavigatedTo(NavigationEventArgs e);
         void NavigatingFrom(NavigatingEventArgs e);
         void NavigatedFrom(NavigationEventArgs e);
     }
 
-    public class NavigationEventArgs : EventArgs
+    public partial class NavigationEventArgs : EventArgs
     {
         public NavigationEventArgs(object source, object content, object parameter, NavigationMode navigationMode = NavigationMode.New)
         {
@@ -25,7 +25,7 @@ namespace DevExpress.Xpf.WindowsUI.Navigation
         public NavigationMode NavigationMode { get; }
     }
 
-    public class NavigatingEventArgs : CancelEventArgs
+    public partial class NavigatingEventArgs : CancelEventArgs
     {
         public NavigatingEventArgs(object source, object content, object parameter, NavigationMode navigationMode = NavigationMode.New)
         {

@@ -1,0 +1,15 @@
+// Stand-in for DevExpress.Data (DevExpress.Data.Filtering.Helpers), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Data.Filtering.Helpers
+{
+    public enum ClauseType { BeginsWith, Contains, EndsWith, Greater, GreaterOrEqual, Less, LessOrEqual }
+    public partial class ExpressionEvaluator
+    {
+        public ExpressionEvaluator(global::System.ComponentModel.PropertyDescriptorCollection p0, global::DevExpress.Data.Filtering.CriteriaOperator p1) { }
+        public ExpressionEvaluator(object p0) { }
+        public ExpressionEvaluator(global::System.ComponentModel.PropertyDescriptorCollection p0, object p1, bool p2) { }
+        public ExpressionEvaluator() { }
+        public object Evaluate(object p0) {  return default; }
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for DevExpress.Data (DevExpress.Data), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Data
+{
+    public partial class ColumnSortOrder
+    {
+        public static global::DevExpress.Data.ColumnSortOrder Ascending { get; set; }
+        public static global::DevExpress.Data.ColumnSortOrder Descending { get; set; }
+        public static global::DevExpress.Data.ColumnSortOrder None { get; set; }
+    }
+    public partial class CustomSummaryProcess
+    {
+        public static object Calculate { get; set; }
+        public static object Start { get; set; }
+    }
+    public partial class SubstituteDisplayFilterEventArgs : System.EventArgs
+    {
+    }
+    public partial class SubstituteFilterEventArgs : System.EventArgs
+    {
+        public global::DevExpress.Data.Filtering.CriteriaOperator Filter { get; set; }
+    }
+    public partial class UnboundColumnType
+    {
+        public static global::DevExpress.Data.UnboundColumnType Boolean { get; set; }
+        public static global::DevExpress.Data.UnboundColumnType DateTime { get; set; }
+        public static global::DevExpress.Data.UnboundColumnType Decimal { get; set; }
+        public static global::DevExpress.Data.UnboundColumnType Integer { get; set; }
+        public static global::DevExpress.Data.UnboundColumnType Object { get; set; }
+        public static global::DevExpress.Data.UnboundColumnType String { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for DevExpress.Data (DevExpress.Drawing.Printing), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Drawing.Printing
+{
+    public enum DXPaperKind { A4 }
+}

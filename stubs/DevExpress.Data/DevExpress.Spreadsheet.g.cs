@@ -1,0 +1,238 @@
+// Stand-in for DevExpress.Data (DevExpress.Spreadsheet), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Spreadsheet
+{
+    public partial class AverageConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class Border
+    {
+        public System.Drawing.Color Color { get; set; }
+        public dynamic LineStyle { get; set; }
+    }
+    public partial class Borders
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook BottomBorder { get; set; }
+        public System.Drawing.Color DiagonalBorderColor { get; set; }
+        public dynamic DiagonalBorderLineStyle { get; set; }
+        public dynamic DiagonalBorderType { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook InsideHorizontalBorders { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook InsideVerticalBorders { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook LeftBorder { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook RightBorder { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook TopBorder { get; set; }
+    }
+    public partial class Cell : CellRange
+    {
+        public dynamic BeginUpdateFormatting() {  return default; }
+        public void Calculate() { }
+        public void CopyFrom(global::DevExpress.Spreadsheet.CellRange p0, object p1) { }
+        public dynamic CurrentRegion { get; set; }
+        public dynamic DisplayText { get; set; }
+        public void EndUpdateFormatting(object p0) { }
+        public void SetValueFromText(string p0) { }
+        public string Value { get; set; }
+    }
+    public partial class CellRange : Formatting
+    {
+        public int BottomRowIndex { get; set; }
+        public object ColumnCount { get; set; }
+        public string Formula { get; set; }
+        public dynamic GetMergedRanges() {  return default; }
+        public dynamic GetReferenceA1() {  return default; }
+        public dynamic GetReferenceA1(object p0) {  return default; }
+        public bool IsIntersecting(global::DevExpress.Spreadsheet.CellRange p0) {  return default; }
+        public bool IsMerged { get; set; }
+        public object LeftColumnIndex { get; set; }
+        public dynamic Precedents { get; set; }
+        public object RightColumnIndex { get; set; }
+        public int RowCount { get; set; }
+        public int TopRowIndex { get; set; }
+        public dynamic Worksheet { get; set; }
+    }
+    public partial class ColorScale2ConditionalFormatting : ConditionalFormatting
+    {
+    }
+    public partial class ColorScale3ConditionalFormatting : ColorScale2ConditionalFormatting
+    {
+    }
+    public partial class ConditionalFormatting
+    {
+    }
+    public partial class DataBarConditionalFormatting : ConditionalFormatting
+    {
+        public System.Drawing.Color AxisColor { get; set; }
+        public System.Drawing.Color BorderColor { get; set; }
+        public System.Drawing.Color Color { get; set; }
+        public System.Drawing.Color NegativeBarBorderColor { get; set; }
+        public System.Drawing.Color NegativeBarColor { get; set; }
+    }
+    public enum DocumentFormat { Csv, OpenXml, Text, Undefined, Xls, Xlsb, Xlsm, Xlsx, Xlt, Xltm, Xltx, XmlSpreadsheet2003 }
+    public partial class ExpressionConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class Fill
+    {
+        public System.Drawing.Color BackgroundColor { get; set; }
+        public System.Drawing.Color PatternColor { get; set; }
+    }
+    public partial class FormControl
+    {
+    }
+    public partial class Formatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Borders { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Fill { get; set; }
+        public dynamic Flags { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Font { get; set; }
+    }
+    public partial class FormulaExpressionConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial interface IWorkbook
+    {
+        object BackgroundColor { get; set; }
+        void BeginUpdate();
+        bool BuiltIn { get; set; }
+        void CalculateFull();
+        object Color { get; set; }
+        object ColorPalette { get; set; }
+        object CustomXmlParts { get; set; }
+        object DocumentProperties { get; set; }
+        object DocumentSettings { get; set; }
+        void EndUpdate();
+        void LoadDocument(global::System.IO.Stream p0, object p1);
+        void LoadDocument(object p0);
+        object Modified { get; set; }
+        string Name { get; set; }
+        object Range { get; set; }
+        void SaveDocument(global::System.IO.Stream p0, object p1);
+        void SaveDocument(string p0);
+        void SaveDocument(global::System.IO.MemoryStream p0, object p1);
+        object Sheets { get; set; }
+        object Styles { get; set; }
+        global::DevExpress.Spreadsheet.IWorkbook Theme { get; set; }
+        global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; }
+    }
+    public partial class IconSetConditionalFormatting : ConditionalFormatting
+    {
+    }
+    public partial class Picture
+    {
+        public System.Drawing.Color BorderColor { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Fill { get; set; }
+        public dynamic Image { get; set; }
+    }
+    public partial class RangeConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class RankConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class ShapeFormatBase
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Fill { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Outline { get; set; }
+    }
+    public partial class ShapeText
+    {
+        public dynamic Characters() {  return default; }
+    }
+    public partial class ShapeTextRange : ShapeFormatBase
+    {
+        public dynamic Font { get; set; }
+    }
+    public partial class SpecialConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class SpreadsheetFont
+    {
+        public System.Drawing.Color Color { get; set; }
+    }
+    public partial class Style : Formatting
+    {
+    }
+    public partial class Table
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook DataRange { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook HeaderRowRange { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Range { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook Style { get; set; }
+        public global::DevExpress.Spreadsheet.IWorkbook TotalRowRange { get; set; }
+    }
+    public partial class TableStyle : object
+    {
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
+        public dynamic TableStyleElements { get; set; }
+    }
+    public enum TableStyleElementType {  }
+    public partial class TextConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class ThemeColorScheme
+    {
+        public System.Drawing.Color Accent1 { get; set; }
+        public System.Drawing.Color Accent2 { get; set; }
+        public System.Drawing.Color Accent3 { get; set; }
+        public System.Drawing.Color Accent4 { get; set; }
+        public System.Drawing.Color Accent5 { get; set; }
+        public System.Drawing.Color Accent6 { get; set; }
+        public System.Drawing.Color Dark1 { get; set; }
+        public System.Drawing.Color Dark2 { get; set; }
+        public System.Drawing.Color FollowedHyperlink { get; set; }
+        public System.Drawing.Color Hyperlink { get; set; }
+        public System.Drawing.Color Light1 { get; set; }
+        public System.Drawing.Color Light2 { get; set; }
+    }
+    public partial class TimePeriodConditionalFormatting : ConditionalFormatting
+    {
+        public global::DevExpress.Spreadsheet.IWorkbook Formatting { get; set; }
+    }
+    public partial class Workbook
+    {
+        public Workbook() { }
+        public Workbook(global::System.IO.Stream p0, object p1) { }
+        public dynamic FormulaEngine { get; set; }
+        public void LoadDocument(global::System.IO.MemoryStream p0, object p1) { }
+        public void LoadDocument(global::System.IO.FileStream p0, object p1) { }
+        public void LoadDocument(object p0) { }
+        public dynamic Worksheets { get; set; }
+    }
+    public partial class WorkbookTheme
+    {
+        public global::DevExpress.Spreadsheet.ThemeColorScheme GetColors() {  return default; }
+        public void SetColors(global::DevExpress.Spreadsheet.ThemeColorScheme p0) { }
+    }
+    public partial class Worksheet
+    {
+        public dynamic Cells { get; set; }
+        public dynamic ConditionalFormattings { get; set; }
+        public dynamic FormControls { get; set; }
+        public dynamic GetCellValue(int p0, int p1) {  return default; }
+        public global::DevExpress.Spreadsheet.IWorkbook GetDataRange() {  return default; }
+        public dynamic GetExistingCells() {  return default; }
+        public global::DevExpress.Spreadsheet.IWorkbook GetPrintableRange() {  return default; }
+        public global::DevExpress.Spreadsheet.IWorkbook GetUsedRange() {  return default; }
+        public object Index { get; set; }
+        public string Name { get; set; }
+        public dynamic Pictures { get; set; }
+        public dynamic Range { get; set; }
+        public dynamic Rows { get; set; }
+        public void ScrollTo(int p0, int p1) { }
+        public dynamic Shapes { get; set; }
+        public dynamic Tables { get; set; }
+    }
+    public partial class WorksheetCollection
+    {
+        public global::DevExpress.Spreadsheet.Worksheet ActiveWorksheet { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for DevExpress.Data (DevExpress.XtraScheduler.Outlook), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.XtraScheduler.Outlook
+{
+    public partial class OutlookCalendarFolder
+    {
+        public dynamic Name { get; set; }
+        public dynamic Path { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for DevExpress.Data (DevExpress.XtraSpellChecker.Native), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.XtraSpellChecker.Native
+{
+    public partial class SpellCheckTextControllersManager
+    {
+        public static dynamic Default { get; set; }
+    }
+}

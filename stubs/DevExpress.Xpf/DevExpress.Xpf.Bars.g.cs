@@ -1,0 +1,74 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Bars), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Bars
+{
+    public partial class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+        public string Content { get; set; }
+    }
+    public partial class BarCheckItem : BarButtonItem
+    {
+        public BarCheckItem() { }
+        public bool IsChecked { get; set; }
+        public bool IsThreeState { get; set; }
+    }
+    public partial class BarItem : System.Windows.FrameworkContentElement
+    {
+        public dynamic Command { get; set; }
+        public object CommandParameter { get; set; }
+        public static readonly System.Windows.DependencyProperty CommandParameterProperty = System.Windows.DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem));
+        public object CreateLink() {  return default; }
+        public static readonly System.Windows.DependencyProperty IsVisibleProperty = System.Windows.DependencyProperty.Register("IsVisible", typeof(object), typeof(BarItem));
+    }
+    public partial class BarItemLink : System.Windows.FrameworkContentElement
+    {
+        public bool IsVisible { get; set; }
+        public object Item { get; set; }
+    }
+    public partial class BarItemLinkHolderBase : BarItem
+    {
+        public System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Bars.BarItemLink> ItemLinks { get; set; }
+    }
+    public partial class BarItemSeparator : BarItem
+    {
+        public BarItemSeparator() { }
+    }
+    public partial class BarLinkContainerItem : BarItem
+    {
+        public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(BarLinkContainerItem));
+        public object ItemTemplateSelector { get; set; }
+    }
+    public partial class BarManagerControllerActionBase
+    {
+        public object Container { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public void SetValue(object p0, string p1) { }
+        protected virtual void ExecuteCore(object context) { }
+        public virtual object GetObjectCore() { return default; }
+    }
+    public partial class BarPopupBase : System.Windows.Controls.Primitives.Popup
+    {
+        public static void ShowElementContextMenu(object p0) { }
+    }
+    public partial class CollectionActionHelper
+    {
+        public static dynamic Instance { get; set; }
+    }
+    public partial interface ILinksHolder
+    {
+        object CustomizedItems { get; set; }
+    }
+    public partial class PopupMenu : DevExpress.Xpf.Bars.BarPopupBase
+    {
+        public dynamic ItemLinks { get; set; }
+        public dynamic Items { get; set; }
+        public virtual void ClosePopup() { }
+    }
+    public enum RibbonItemStyles { Large, SmallWithText, SmallWithoutText }
+    public partial class ToolbarCustomizationMenuShowingEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic Menu { get; set; }
+    }
+}

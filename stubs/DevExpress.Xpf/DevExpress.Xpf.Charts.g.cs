@@ -1,0 +1,19 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Charts), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Charts
+{
+    public partial class ChartAnimationMode
+    {
+        public static global::DevExpress.Xpf.Charts.ChartAnimationMode None { get; set; }
+        public static global::DevExpress.Xpf.Charts.ChartAnimationMode OnDataChanged { get; set; }
+    }
+    public partial class Range
+    {
+        public Range() { }
+    }
+    public partial class Series
+    {
+        public bool CheckedInLegend { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Core.FilteringUI), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Core.FilteringUI
+{
+    public partial class FilterBehavior
+    {
+        public dynamic AssociatedObject { get; set; }
+        public dynamic Fields { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public dynamic ItemsSource { get; set; }
+        public void SetValue(object p0, object p1) { }
+        public global::System.Action SetValue(object p0, global::System.Action p1) {  return default; }
+        public global::System.Type SetValue(object p0, global::System.Type p1) {  return default; }
+        protected virtual void OnAttached() { }
+        protected virtual void OnDetaching() { }
+    }
+    public partial class FilterEditorControl : System.Windows.Controls.Control
+    {
+    }
+    public partial class FilterEditorOperatorItem
+    {
+        public FilterEditorOperatorItem(object p0, object p1) { }
+        public FilterEditorOperatorItem() { }
+    }
+    public partial class FilterField
+    {
+        public FilterField() { }
+        public string Caption { get; set; }
+        public dynamic EditSettings { get; set; }
+        public string FieldName { get; set; }
+    }
+}

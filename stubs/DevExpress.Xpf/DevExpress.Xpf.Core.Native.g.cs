@@ -1,0 +1,30 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Core.Native), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Core.Native
+{
+    public static partial class CommonThemeHelper
+    {
+        public static event System.EventHandler ApplicationThemeChanged;
+        public static event System.EventHandler ApplicationThemeChangedWeakEvent;
+    }
+    public partial class FrameworkRenderElementContext : object
+    {
+    }
+    public partial interface ILogicalChildrenContainer
+    {
+    }
+    public static partial class LayoutHelper
+    {
+        public static object FindElementByName(dynamic p0, string p1) {  return default; }
+        public static object FindParentObject<TM>(object p0) {  return default; }
+        public static void ForEachElement(object p0, global::System.Action<dynamic> p1) { }
+    }
+    public partial class RenderTemplate : object
+    {
+    }
+    public partial class RenderTemplateSelector
+    {
+        public virtual global::DevExpress.Xpf.Core.Native.RenderTemplate SelectTemplate(object chrome, global::DevExpress.Xpf.Core.Native.FrameworkRenderElementContext context, object content) { return default; }
+    }
+}

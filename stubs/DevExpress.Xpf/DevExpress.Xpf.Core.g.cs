@@ -1,0 +1,210 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Core), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Core
+{
+    public partial class Badge : System.Windows.Controls.ContentControl
+    {
+        public Badge() { }
+        public int AnimationDuration { get; set; }
+        public global::DevExpress.Xpf.Core.BadgeKind BadgeKind { get; set; }
+        public global::DevExpress.Xpf.Core.BadgeShape? BadgeShape { get; set; }
+        public object CornerRadius { get; set; }
+        public object HorizontalAnchor { get; set; }
+        public static void SetBadge(object p0, global::DevExpress.Xpf.Core.Badge p1) { }
+        public object VerticalAnchor { get; set; }
+    }
+    public enum BadgeShape {  }
+    public static partial class CommonThemeHelper
+    {
+        public static string ActualApplicationThemeName { get; set; }
+        public static event System.EventHandler ApplicationThemeChangedWeakEvent;
+    }
+    public partial class CompleteRecordDragDropEventArgs : System.Windows.RoutedEventArgs
+    {
+    }
+    public partial class DXDialogWindow : System.Windows.Window
+    {
+        public DXDialogWindow(string p0) { }
+        public DXDialogWindow(string p0, object p1) { }
+        public DXDialogWindow(string p0, object p1, object p2, object p3) { }
+        public DXDialogWindow() { }
+        public dynamic DarkEffectHelper { get; set; }
+        public global::DevExpress.Mvvm.UICommand ShowDialogWindow() {  return default; }
+        protected virtual void CloseCore(global::DevExpress.Mvvm.UICommand Command) { }
+    }
+    public partial class DXGridDataController
+    {
+        public static bool DisableThreadingProblemsDetection { get; set; }
+    }
+    public partial class DXMessageBox
+    {
+    }
+    public partial class DXTabControl : System.Windows.Controls.Primitives.Selector
+    {
+        public void InsertTabItem(global::DevExpress.Xpf.Core.DXTabItem p0, int p1) { }
+        public void RemoveTabItem(global::DevExpress.Xpf.Core.DXTabItem p0) { }
+    }
+    public partial class DXTabItem : System.Windows.Controls.HeaderedContentControl
+    {
+        public DXTabItem() { }
+    }
+    public partial class DefaultStyleKeyRegistrator
+    {
+    }
+    public partial class DialogService
+    {
+        public string Name { get; set; }
+    }
+    public partial class DragRecordOverEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic Data { get; set; }
+        public object DropPosition { get; set; }
+        public object Effects { get; set; }
+        public dynamic GetRecordType() {  return default; }
+        public bool IsFromOutside { get; set; }
+        public dynamic TargetRecord { get; set; }
+    }
+    public partial class DropDownButton : SimpleButton
+    {
+        public dynamic ActualPopup { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public void SetValue(object p0, object p1) { }
+        public global::System.Action SetValue(object p0, global::System.Action p1) {  return default; }
+        public global::System.Action<bool> SetValue(object p0, global::System.Action<bool> p1) {  return default; }
+        protected virtual void OnIsPopupOpenChanged(bool oldValue, bool newValue) { }
+        protected virtual void OnActualPopupChanged(global::DevExpress.Xpf.Bars.BarPopupBase oldValue) { }
+    }
+    public partial class DropPosition
+    {
+        public static object Append { get; set; }
+        public static object Before { get; set; }
+        public static object Inside { get; set; }
+    }
+    public partial class DropRecordEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic Data { get; set; }
+        public bool IsFromOutside { get; set; }
+        public dynamic TargetRecord { get; set; }
+        public dynamic TargetRowHandle { get; set; }
+    }
+    public partial class HeaderItemControl : System.Windows.Controls.Control
+    {
+    }
+    public partial class HierarchyEntry
+    {
+    }
+    public partial interface IExpandableChild
+    {
+    }
+    public partial interface ISelectable
+    {
+    }
+    public static partial class LightweightThemeManager
+    {
+        public static dynamic ActualApplicationThemeName { get; set; }
+        public static dynamic GetTheme(string p0) {  return default; }
+    }
+    public partial class Locker
+    {
+        public Locker() { }
+        public void Lock() { }
+        public void Unlock() { }
+    }
+    public partial class RecordDragDropData
+    {
+        public dynamic Records { get; set; }
+    }
+    public static partial class ScrollBarExtensions
+    {
+        public static void SetScrollBarMode(object p0, global::DevExpress.Xpf.Core.ScrollBarMode p1) { }
+    }
+    public enum ScrollBarMode { Standard, TouchOverlap }
+    public partial class SimpleButton : System.Windows.Controls.Button
+    {
+    }
+    public partial class SplashScreenManager
+    {
+        public static dynamic ActiveSplashScreens { get; set; }
+        public static void CloseAll() { }
+        public void Show(object p0, object p1, bool p2, object p3, int p4) { }
+        public dynamic ViewModel { get; set; }
+    }
+    public partial class StartRecordDragEventArgs : System.EventArgs
+    {
+        public bool AllowDrag { get; set; }
+        public object AllowedEffects { get; set; }
+        public bool Handled { get; set; }
+        public dynamic Records { get; set; }
+    }
+    public partial class SuperTip
+    {
+        public SuperTip() { }
+        public dynamic Items { get; set; }
+    }
+    public partial class SuperTipHeaderItem : SuperTipItem
+    {
+        public SuperTipHeaderItem() { }
+    }
+    public partial class SuperTipItem
+    {
+        public SuperTipItem() { }
+        public string Content { get; set; }
+    }
+    public partial class SuperTipItemSeparator : SuperTipItem
+    {
+        public SuperTipItemSeparator() { }
+    }
+    public partial class ThemedWindow : System.Windows.Window
+    {
+        public ThemedWindow(string p0, object p1) { }
+        public ThemedWindow(string p0, object p1, object p2) { }
+        public ThemedWindow() { }
+        public dynamic ActualDialogButtons { get; set; }
+        public static dynamic Beendigungstypen { get; set; }
+        public bool CheckCanSend(object p0) {  return default; }
+        public void CloseDialog(object p0) { }
+        public object ControlBoxButtonSet { get; set; }
+        public bool CreateEreignis() {  return default; }
+        public object DetectBezugAndNextPage() {  return default; }
+        public global::DevExpress.Mvvm.UICommand DialogButtonCommandResult { get; set; }
+        public object DialogButtonResult { get; set; }
+        public object FindResource(string p0) {  return default; }
+        public object GetValue(object p0) {  return default; }
+        public object HeaderItemsSource { get; set; }
+        public static dynamic HtmlToXamlConverter { get; set; }
+        public bool IsDialog { get; set; }
+        public void SetValue(object p0, bool p1) { }
+        public void SetValue(object p0, object p1) { }
+        public void SetValue(object p0, double p1) { }
+        public bool TnEreignisSent(global::System.Guid p0, string[] p1) {  return default; }
+        public static dynamic Verbleibstypen { get; set; }
+        protected virtual void OnContentChanged(object OldContent, object NewContent) { }
+        public virtual void OnApplyTemplate() { }
+    }
+    public partial class ThemedWindowDialogButton : System.Windows.Controls.Button
+    {
+        public ThemedWindowDialogButton() { }
+    }
+    public partial class ThemedWindowDialogButtonsControl : System.Windows.Controls.ItemsControl
+    {
+    }
+    public partial class ThicknessTypeDescriptor
+    {
+        public ThicknessTypeDescriptor(string p0, string p1, global::System.Attribute[] p2, object p3) { }
+        public ThicknessTypeDescriptor() { }
+    }
+    public partial class ValueChangedEventArgs<T> : System.EventArgs
+    {
+    }
+    public delegate void ValueChangedEventHandler<T>(object sender, ValueChangedEventArgs<T> e);
+    public partial class WindowKind
+    {
+        public static object ToolWindow { get; set; }
+    }
+    public partial class WorkspaceManager
+    {
+        public static dynamic GetWorkspaceManager(global::DevExpress.Xpf.Docking.DockLayoutManager p0) {  return default; }
+        public static object GetWorkspaceManager(object p0) {  return default; }
+    }
+}

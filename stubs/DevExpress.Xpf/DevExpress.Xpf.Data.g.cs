@@ -1,0 +1,11 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Data), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Data
+{
+    public partial class ValueAndCount : object
+    {
+        public ValueAndCount(object p0, int p1) { }
+        public ValueAndCount() { }
+    }
+}

@@ -1,0 +1,86 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Docking), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Docking
+{
+    public partial class BaseLayoutItem
+    {
+        public bool IsClosed { get; set; }
+    }
+    public enum ClosePageButtonShowMode { InAllTabPageHeaders }
+    public partial class DockItemActivatedEventArgs : System.Windows.RoutedEventArgs
+    {
+        public global::DevExpress.Xpf.Docking.DocumentPanel Item { get; set; }
+    }
+    public partial class DockLayoutManager : System.Windows.Controls.Control
+    {
+        public object ClosedPanelsBarVisibility { get; set; }
+        public dynamic DockController { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Docking.DockItemActivatedEventArgs> DockItemActivated;
+        public event System.EventHandler DockItemExpanded;
+        public event System.EventHandler<global::DevExpress.Xpf.Docking.Base.ItemEventArgs> DockItemHidden;
+        public event System.EventHandler<global::DevExpress.Xpf.Docking.DockOperationCompletedEventArgs> DockOperationCompleted;
+        public dynamic GetItems() {  return default; }
+        public void SelectItem(global::DevExpress.Xpf.Docking.DocumentPanel p0) { }
+        public event System.EventHandler<global::DevExpress.Xpf.Docking.ShowingDockHintsEventArgs> ShowingDockHints;
+    }
+    public partial class DockOperationCompletedEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic Item { get; set; }
+    }
+    public enum DockType { Fill }
+    public partial class DocumentGroup : DevExpress.Xpf.Docking.LayoutGroup
+    {
+        public global::DevExpress.Xpf.Docking.ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
+        public object ControlBoxContent { get; set; }
+        public object ControlBoxContentTemplate { get; set; }
+        public bool FloatOnDoubleClick { get; set; }
+        public int GetChildrenCount() {  return default; }
+        public object SelectedItem { get; set; }
+        public bool ShowDropDownButton { get; set; }
+        public bool ShowWhenEmpty { get; set; }
+    }
+    public partial class DocumentPanel : DevExpress.Xpf.Docking.LayoutPanel
+    {
+        public dynamic ActivateCommand { get; set; }
+        public bool AllowClose { get; set; }
+        public bool Closed { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsFloating { get; set; }
+    }
+    public partial class FloatGroup : DevExpress.Xpf.Docking.LayoutGroup
+    {
+        public object ActualVisibility { get; set; }
+        public void Add(object p0) { }
+        public bool AllowClose { get; set; }
+        public bool IsMaximized { get; set; }
+    }
+    public partial class LayoutGroup : DevExpress.Xpf.Docking.BaseLayoutItem
+    {
+        public System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Docking.BaseLayoutItem> Items { get; set; }
+        public global::DevExpress.Xpf.Docking.DocumentGroup TabGroup { get; set; }
+    }
+    public static partial class LayoutItemsHelper
+    {
+        public static global::DevExpress.Xpf.Docking.DockLayoutManager GetDockLayoutManager(global::DevExpress.Xpf.Docking.BaseLayoutItem p0) {  return default; }
+        public static dynamic GetDockLayoutManager(global::DevExpress.Xpf.Docking.FloatGroup p0) {  return default; }
+    }
+    public partial class LayoutPanel
+    {
+        public bool AutoHidden { get; set; }
+        public object AutoHideExpandState { get; set; }
+        public dynamic GetDockLayoutManager() {  return default; }
+        public bool IsSelectedItem { get; set; }
+        public bool IsTabPage { get; set; }
+    }
+    public partial class ShowingDockHintsEventArgs : System.Windows.RoutedEventArgs
+    {
+        public void Disable(object p0) { }
+        public global::DevExpress.Xpf.Docking.DocumentPanel DraggingSource { get; set; }
+        public dynamic DraggingTarget { get; set; }
+        public void Hide(object p0) { }
+    }
+    public partial class TabbedGroup : DevExpress.Xpf.Docking.LayoutGroup
+    {
+    }
+}

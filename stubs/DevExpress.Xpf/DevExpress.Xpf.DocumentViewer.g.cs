@@ -1,0 +1,11 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.DocumentViewer), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.DocumentViewer
+{
+    public enum CommandCheckItems { CheckState, Items }
+    public partial class CommandToggleButton : System.Windows.Controls.Primitives.ToggleButton
+    {
+        public int GroupIndex { get; set; }
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Editors.Settings), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Editors.Settings
+{
+    public partial class BaseEditSettings : System.Windows.FrameworkContentElement
+    {
+        public dynamic HorizontalContentAlignment { get; set; }
+    }
+    public partial class CheckEditSettings : BaseEditSettings
+    {
+        public bool AllowNullInput { get; set; }
+        public bool IsThreeState { get; set; }
+    }
+    public partial class ComboBoxEditSettings : PopupBaseEditSettings
+    {
+        public ComboBoxEditSettings() { }
+        public string DisplayMember { get; set; }
+        public object ItemTemplate { get; set; }
+        public object ItemsSource { get; set; }
+        public object StyleSettings { get; set; }
+        public string ValueMember { get; set; }
+    }
+    public partial class DateEditSettings : PopupBaseEditSettings
+    {
+        public DateEditSettings() { }
+        public dynamic MaxValue { get; set; }
+        public dynamic MinValue { get; set; }
+        public global::DevExpress.Xpf.Editors.DateEditCalendarStyleSettings StyleSettings { get; set; }
+    }
+    public enum EditSettingsHorizontalAlignment { Center, Default, Left, Right, Stretch }
+    public partial class PopupBaseEditSettings : TextEditSettings
+    {
+        public dynamic Editor { get; set; }
+        public void SetValueFromSettings(object p0, global::System.Action p1) { }
+        protected virtual void AssignToEditCore(global::DevExpress.Xpf.Editors.IBaseEdit edit) { }
+    }
+    public partial class RatingEditSettings : BaseEditSettings
+    {
+        public static dynamic EditorSettingsProvider { get; set; }
+    }
+    public partial class SpinEditSettings : TextEditSettings
+    {
+        public SpinEditSettings() { }
+        public bool IsFloatValue { get; set; }
+        public dynamic MaxValue { get; set; }
+        public dynamic MinValue { get; set; }
+    }
+    public partial class TextEditSettings : BaseEditSettings
+    {
+        public TextEditSettings() { }
+        public bool AllowNullInput { get; set; }
+        public string DisplayFormat { get; set; }
+        public string Mask { get; set; }
+        public dynamic MaskType { get; set; }
+        public bool MaskUseAsDisplayFormat { get; set; }
+        public int MaxLength { get; set; }
+        public string NullText { get; set; }
+        public double NullValue { get; set; }
+    }
+}

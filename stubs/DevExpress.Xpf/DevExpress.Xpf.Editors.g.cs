@@ -1,0 +1,363 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Editors), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Editors
+{
+    public partial class ActualPropertyProvider : System.Windows.DependencyObject
+    {
+    }
+    public partial class BaseEdit
+    {
+        public bool AllowNullInput { get; set; }
+        public static readonly System.Windows.DependencyProperty AllowNullInputProperty = System.Windows.DependencyProperty.Register("AllowNullInput", typeof(object), typeof(BaseEdit));
+        public bool DoValidate() {  return default; }
+        public event System.EventHandler<global::DevExpress.Xpf.Editors.EditValueChangedEventArgs> EditValueChanged;
+        public dynamic HasValidationError { get; set; }
+        public static readonly System.Windows.DependencyProperty NullTextProperty = System.Windows.DependencyProperty.Register("NullText", typeof(object), typeof(BaseEdit));
+        public static readonly System.Windows.DependencyProperty OwnerEditProperty = System.Windows.DependencyProperty.Register("OwnerEdit", typeof(object), typeof(BaseEdit));
+        public static readonly System.Windows.DependencyProperty ShowBorderProperty = System.Windows.DependencyProperty.Register("ShowBorder", typeof(object), typeof(BaseEdit));
+        public event System.EventHandler<global::DevExpress.Xpf.Editors.ValidationEventArgs> Validate;
+        public global::DevExpress.Xpf.Editors.Validation.BaseValidationError ValidationError { get; set; }
+        protected virtual global::DevExpress.Xpf.Editors.BaseEditStyleSettings CreateStyleSettings() { return default; }
+        protected virtual global::DevExpress.Xpf.Editors.EditStrategyBase CreateEditStrategy() { return default; }
+        protected virtual global::DevExpress.Xpf.Editors.ActualPropertyProvider CreateActualPropertyProvider() { return default; }
+    }
+    public partial class BaseEditStyleSettings : System.Windows.DependencyObject
+    {
+        public virtual void ApplyToEdit(global::DevExpress.Xpf.Editors.BaseEdit editor) { }
+    }
+    public partial class ButtonEdit : TextEdit
+    {
+        public bool AllowDefaultButton { get; set; }
+        public object DisplayTemplate { get; set; }
+        public object EditTemplate { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public object SetValue(object p0, object p1) {  return default; }
+        public bool SetValue(object p0, bool p1) {  return default; }
+    }
+    public partial class ButtonEditStrategy : EditStrategyBase
+    {
+        public ButtonEditStrategy(object p0) { }
+        public ButtonEditStrategy() { }
+    }
+    public partial class ButtonInfo : ButtonInfoBase
+    {
+        public ButtonInfo() { }
+        public global::DevExpress.Xpf.Editors.ButtonKind ButtonKind { get; set; }
+        public object Command { get; set; }
+        public object CommandTarget { get; set; }
+        public object Content { get; set; }
+        public object ContentTemplate { get; set; }
+        public static readonly System.Windows.DependencyProperty ContentTemplateProperty = System.Windows.DependencyProperty.Register("ContentTemplate", typeof(object), typeof(ButtonInfo));
+        public dynamic GlyphKind { get; set; }
+        public static readonly System.Windows.DependencyProperty IsCheckedProperty = System.Windows.DependencyProperty.Register("IsChecked", typeof(object), typeof(ButtonInfo));
+        public bool IsDefaultButton { get; set; }
+        public object Margin { get; set; }
+        public object Visibility { get; set; }
+        public global::DevExpress.Xpf.Editors.ButtonInfoBase With(global::System.Action<dynamic> p0) {  return default; }
+    }
+    public partial class ButtonInfoBase : System.Windows.FrameworkContentElement
+    {
+        public bool IsLeft { get; set; }
+        public static readonly System.Windows.DependencyProperty VisibilityProperty = System.Windows.DependencyProperty.Register("Visibility", typeof(object), typeof(ButtonInfoBase));
+    }
+    public partial class ButtonInfoCollection : System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Editors.ButtonInfoBase>
+    {
+        public ButtonInfoCollection() { }
+    }
+    public enum ButtonKind { Simple, Toggle }
+    public partial class CameraControl : System.Windows.Controls.Control
+    {
+        public CameraControl() { }
+        public bool AllowAutoStart { get; set; }
+        public DevExpress.Xpf.Editors.CameraDevice Device { get; set; }
+        public dynamic DeviceInfo { get; set; }
+        public System.Collections.Generic.List<DevExpress.Data.Camera.CameraDeviceInfo> GetAvailableDevices() {  return default; }
+        public void Start() { }
+        public object TakeSnapshot() {  return default; }
+        protected virtual void DeviceChanged(global::DevExpress.Xpf.Editors.CameraDevice oldValue, global::DevExpress.Xpf.Editors.CameraDevice newValue) { }
+    }
+    public partial class CameraDevice
+    {
+        public System.Collections.Generic.List<System.Windows.Size> GetAvailableResolutions() {  return default; }
+        public global::System.Drawing.Size Resolution { get; set; }
+    }
+    public partial class CheckEdit : BaseEdit
+    {
+        public global::System.Windows.Input.ICommand Command { get; set; }
+        public object CommandParameter { get; set; }
+        public object CommandTarget { get; set; }
+        public object Content { get; set; }
+        public dynamic DXErrorProvider { get; set; }
+        public dynamic DisplayGlyphOptions { get; set; }
+        public bool? IsChecked { get; set; }
+        public bool IsThreeState { get; set; }
+        public bool ReverseCheckOrder { get; set; }
+        protected virtual void OnAllowNullInputChanged() { }
+    }
+    public partial class CheckEditStrategy : EditStrategyBase
+    {
+        public CheckEditStrategy(object p0) { }
+        public CheckEditStrategy() { }
+    }
+    public enum ClauseType {  }
+    public partial class ClosePopupEventArgs : System.Windows.RoutedEventArgs
+    {
+    }
+    public partial class ClosingPopupEventArgs : System.Windows.RoutedEventArgs
+    {
+        public bool Cancel { get; set; }
+        public dynamic CloseMode { get; set; }
+    }
+    public partial class ColorEdit : BaseEdit
+    {
+        public dynamic ChipSize { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public DevExpress.Xpf.Editors.PaletteCollection Palettes { get; set; }
+        public object SetValue(object p0, object p1) {  return default; }
+        public bool SetValue(object p0, bool p1) {  return default; }
+        public bool ShowMoreColorsButton { get; set; }
+        public bool ShowNoColorButton { get; set; }
+    }
+    public partial class ColorPalette
+    {
+        public static dynamic CreateGradientPalette(object p0, object p1) {  return default; }
+        public string Name { get; set; }
+    }
+    public partial class ComboBoxEdit : PopupBaseEdit
+    {
+        public ComboBoxEdit() { }
+        public System.Collections.Generic.IList<DevExpress.Xpf.Editors.ButtonInfoBase> ActualButtons { get; set; }
+        public bool AllowRejectUnknownValues { get; set; }
+        public bool AutoComplete { get; set; }
+        public string DisplayMember { get; set; }
+        public dynamic GroupStyle { get; set; }
+        public bool IsTextEditable { get; set; }
+        public object ItemTemplate { get; set; }
+        public object ItemsSource { get; set; }
+        public object PopupElement { get; set; }
+        public event System.EventHandler SelectedIndexChanged;
+        public dynamic SelectedItem { get; set; }
+        public object ShowPopup() {  return default; }
+        public bool ValidateOnTextInput { get; set; }
+        protected virtual void ActualButtonsChanged() { }
+        protected virtual void OnAllowNullInputChanged() { }
+        protected virtual void OnPopupClosed() { }
+    }
+    public partial class CustomDisplayTextEventArgs : System.Windows.RoutedEventArgs
+    {
+        public object DisplayText { get; set; }
+        public dynamic EditValue { get; set; }
+    }
+    public partial class CustomPalette : ColorPalette
+    {
+        public CustomPalette(string p0, object p1) { }
+        public CustomPalette(object p0, object p1, bool p2) { }
+        public CustomPalette() { }
+    }
+    public partial class DateEdit : PopupBaseEdit
+    {
+        public dynamic MaxValue { get; set; }
+        public dynamic MinValue { get; set; }
+        public object NullValue { get; set; }
+        protected virtual void OnAllowNullInputChanged() { }
+    }
+    public partial class DateEditCalendarStyleSettings : DateEditStyleSettingsBase
+    {
+        public DateEditCalendarStyleSettings() { }
+    }
+    public partial class DateEditStyleSettingsBase : PopupBaseEditStyleSettings
+    {
+    }
+    public partial class DateRangeControl : System.Windows.Controls.Control
+    {
+        public DateRangeControl() { }
+    }
+    public enum DateRangeControlState { End, Start }
+    public enum EditMode { Standalone }
+    public partial class EditStrategyBase : object
+    {
+    }
+    public partial class EditStyleSettings : BaseEditStyleSettings
+    {
+        public void SetBinding(object p0, object p1) { }
+        public virtual void ApplyToEdit(global::DevExpress.Xpf.Editors.BaseEdit editor) { }
+    }
+    public partial class EditValueChangedEventArgs : System.Windows.RoutedEventArgs
+    {
+        public EditValueChangedEventArgs(object p0, object p1) { }
+        public EditValueChangedEventArgs() { }
+        public dynamic NewValue { get; set; }
+        public global::System.Collections.Generic.List<object> OldValue { get; set; }
+    }
+    public partial class EditorControl : System.Windows.Controls.Control
+    {
+    }
+    public enum GlyphKind { Apply, Cancel, Regular, User }
+    public partial interface IBaseEdit
+    {
+        object DataContext { get; set; }
+    }
+    public partial interface IBooleanExportSettings
+    {
+        bool? BooleanValue { get; set; }
+        string CheckText { get; set; }
+    }
+    public partial class ImageButtonInfo : ButtonInfo
+    {
+        public ImageButtonInfo() { }
+    }
+    public partial class ImageEdit : BaseEdit
+    {
+        public object CanLoad(object p0, object p1) {  return default; }
+        public object CanSave(object p0, object p1) {  return default; }
+        public bool IsReadOnly { get; set; }
+        protected virtual void OnIsReadOnlyChanged() { }
+    }
+    public partial class ImageEditPropertyProvider : ActualPropertyProvider
+    {
+        public ImageEditPropertyProvider(object p0) { }
+        public ImageEditPropertyProvider() { }
+    }
+    public partial class ImageEditStrategy : EditStrategyBase
+    {
+        public ImageEditStrategy(object p0) { }
+        public ImageEditStrategy() { }
+    }
+    public partial class InplaceBaseEdit : BaseEdit
+    {
+        public dynamic Settings { get; set; }
+    }
+    public partial class ListBoxEdit : BaseEdit
+    {
+    }
+    public partial class LoadingIndicatorButtonInfo : ButtonInfoBase
+    {
+        public object Padding { get; set; }
+    }
+    public enum MaskType { DateTimeAdvancingCaret, None, Numeric }
+    public partial class PaletteCollection : System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Editors.ColorPalette>
+    {
+        public PaletteCollection(string p0, global::DevExpress.Xpf.Editors.ColorPalette[] p1) { }
+        public PaletteCollection(string p0, global::DevExpress.Xpf.Editors.CustomPalette p1, global::DevExpress.Xpf.Editors.CustomPalette p2, global::DevExpress.Xpf.Editors.CustomPalette p3, object p4, global::DevExpress.Xpf.Editors.CustomPalette p5, global::DevExpress.Xpf.Editors.CustomPalette p6) { }
+        public PaletteCollection() { }
+    }
+    public partial class PasswordBoxEdit : TextEditBase
+    {
+        public static readonly System.Windows.DependencyProperty PasswordProperty = System.Windows.DependencyProperty.Register("Password", typeof(object), typeof(PasswordBoxEdit));
+        public static readonly System.Windows.DependencyProperty ShowCapsLockWarningToolTipProperty = System.Windows.DependencyProperty.Register("ShowCapsLockWarningToolTip", typeof(object), typeof(PasswordBoxEdit));
+    }
+    public partial class PopupBaseEdit : ButtonEdit
+    {
+        public void AddHandler(object p0, object p1) { }
+        public void ClosePopup() { }
+        public object EditStrategy { get; set; }
+        public object FindElementByName(string p0) {  return default; }
+        public object FindResource(string p0) {  return default; }
+        public bool IsPopupOpen { get; set; }
+        public bool IsReadOnly { get; set; }
+        public static object OnEditValueStartChanged { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
+        public event System.EventHandler PopupOpened;
+        public void RaiseEvent(object p0) { }
+        public void RemoveHandler(object p0, object p1) { }
+        public void SetCurrentValue(object p0, object p1) { }
+        public object StyleSettings { get; set; }
+        protected virtual global::System.Type StyleSettingsType { get; set; }
+        protected virtual void OnPopupOpened() { }
+        protected virtual global::DevExpress.Xpf.Editors.ButtonInfoBase CreateDefaultButtonInfo() { return default; }
+        protected virtual global::DevExpress.Xpf.Editors.ButtonInfoBase CreateNullValueButtonInfo() { return default; }
+        protected virtual global::DevExpress.Xpf.Editors.BaseEditStyleSettings CreateStyleSettings() { return default; }
+        protected virtual global::DevExpress.Xpf.Editors.EditStrategyBase CreateEditStrategy() { return default; }
+    }
+    public partial class PopupBaseEditStyleSettings : BaseEditStyleSettings
+    {
+        public dynamic DateTimeHelper { get; set; }
+        public virtual void ApplyToEdit(global::DevExpress.Xpf.Editors.BaseEdit editor) { }
+    }
+    public partial class PopupColorEdit : PopupBaseEdit
+    {
+        public dynamic ChipSize { get; set; }
+        public DevExpress.Xpf.Editors.PaletteCollection Palettes { get; set; }
+        public bool ShowMoreColorsButton { get; set; }
+        public bool ShowNoColorButton { get; set; }
+    }
+    public static partial class PredefinedColorCollections
+    {
+        public static object Office { get; set; }
+        public static object Standard { get; set; }
+    }
+    public partial class PredefinedDateRange
+    {
+        public PredefinedDateRange(string p0, global::System.DateTime p1, global::System.DateTime p2) { }
+        public PredefinedDateRange() { }
+    }
+    public partial class PredefinedRangeEventArgs : System.EventArgs
+    {
+        public dynamic Ranges { get; set; }
+    }
+    public partial class RatingEdit : BaseEdit
+    {
+        public global::DevExpress.Xpf.Editors.EditMode EditMode { get; set; }
+        public dynamic ItemsCount { get; set; }
+        public dynamic StyleSettings { get; set; }
+        protected virtual void StyleSettingsChanged(global::DevExpress.Xpf.Editors.BaseEditStyleSettings settings) { }
+        protected virtual void OnItemsCountChanged(int oldValue, int newValue) { }
+    }
+    public enum RatingPrecision { Exact, Full, Half }
+    public enum SpellCheckMode {  }
+    public partial class SpinEdit : TextEdit
+    {
+        public string DisplayText { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public dynamic MaxValue { get; set; }
+        public dynamic MinValue { get; set; }
+        public dynamic NullValue { get; set; }
+        public void SetValue(object p0, bool p1) { }
+        public void SetValue(object p0, string p1) { }
+        public void SetValue(object p0, object p1) { }
+        protected virtual void OnAllowNullInputChanged() { }
+    }
+    public partial class TextBlock : System.Windows.Controls.TextBlock
+    {
+    }
+    public partial class TextEdit : TextEditBase
+    {
+        public TextEdit() { }
+        public dynamic Buttons { get; set; }
+        public object ClearButtonVisibility { get; set; }
+        public void SelectAll() { }
+        public bool SelectAllOnGotFocus { get; set; }
+        public int SelectionLength { get; set; }
+        public int SelectionStart { get; set; }
+        public string Text { get; set; }
+    }
+    public partial class TextEditBase : BaseEdit
+    {
+        public static readonly System.Windows.DependencyProperty SelectAllOnGotFocusProperty = System.Windows.DependencyProperty.Register("SelectAllOnGotFocus", typeof(object), typeof(TextEditBase));
+    }
+    public partial class TrackBarEdit : BaseEdit
+    {
+        public object GetValue(object p0) {  return default; }
+        public double LargeStep { get; set; }
+        public int Maximum { get; set; }
+        public int Minimum { get; set; }
+        public void SetValue(object p0, bool p1) { }
+        public double SmallStep { get; set; }
+        public object StyleSettings { get; set; }
+        public object TickPlacement { get; set; }
+        protected virtual void StyleSettingsChanged(global::DevExpress.Xpf.Editors.BaseEditStyleSettings settings) { }
+    }
+    public partial class TrackBarStyleSettings : BaseEditStyleSettings
+    {
+    }
+    public partial class ValidationEventArgs : System.Windows.RoutedEventArgs
+    {
+        public string ErrorContent { get; set; }
+        public global::DevExpress.XtraEditors.DXErrorProvider.ErrorType ErrorType { get; set; }
+        public bool IsValid { get; set; }
+        public void SetError(string p0, global::DevExpress.XtraEditors.DXErrorProvider.ErrorType p1) { }
+        public void SetError(dynamic p0) { }
+        public dynamic Value { get; set; }
+    }
+}

@@ -1,0 +1,391 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Grid), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Grid
+{
+    public enum AutoFilterCondition {  }
+    public partial class BandBase : System.Windows.FrameworkContentElement
+    {
+    }
+    public partial class BandsLayoutBase : System.Windows.FrameworkContentElement
+    {
+    }
+    public partial class CanSelectCellEventArgs : System.EventArgs
+    {
+    }
+    public partial class CardView : DataViewBase
+    {
+        public dynamic GetRowElementByMouseEventArgs(object p0) {  return default; }
+        public bool PrintAutoCardWidth { get; set; }
+    }
+    public partial class ClipboardCopyMode
+    {
+        public static object IncludeHeader { get; set; }
+    }
+    public partial class ColumnBase : System.Windows.FrameworkContentElement
+    {
+        public static readonly System.Windows.DependencyProperty AutoFilterValueProperty = System.Windows.DependencyProperty.Register("AutoFilterValue", typeof(object), typeof(ColumnBase));
+        public object ColumnChooserHeaderCaption { get; set; }
+        public global::DevExpress.Xpf.Grid.ColumnFilterMode ColumnFilterMode { get; set; }
+        public dynamic FieldName { get; set; }
+        public global::System.Type FieldType { get; set; }
+        public object HeaderCaption { get; set; }
+        public string UnboundExpression { get; set; }
+        public static readonly System.Windows.DependencyProperty UnboundExpressionProperty = System.Windows.DependencyProperty.Register("UnboundExpression", typeof(object), typeof(ColumnBase));
+    }
+    public enum ColumnFilterMode { DisplayText, Value }
+    public partial class ColumnHeaderDockPanel : System.Windows.Controls.DockPanel
+    {
+    }
+    public partial class ColumnWrapper
+    {
+        public DevExpress.Xpf.Grid.ColumnBase Column { get; set; }
+    }
+    public partial class CustomCellAppearanceEventArgs : CustomRowAppearanceEventArgs
+    {
+    }
+    public partial class CustomRowAppearanceEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic ConditionalValue { get; set; }
+        public dynamic Property { get; set; }
+        public object Result { get; set; }
+        public dynamic RowSelectionState { get; set; }
+    }
+    public partial class CustomUniqueValuesEventArgs : System.EventArgs
+    {
+        public DevExpress.Xpf.Grid.ColumnBase Column { get; set; }
+        public bool Handled { get; set; }
+        public dynamic UniqueValuesAndCounts { get; set; }
+    }
+    public partial class DataControlBase : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty ColumnsSourceProperty = System.Windows.DependencyProperty.Register("ColumnsSource", typeof(object), typeof(DataControlBase));
+    }
+    public partial class DataControlDetailDescriptor : System.Windows.FrameworkContentElement
+    {
+    }
+    public partial class DataSourceRefreshEventArgs : System.EventArgs
+    {
+    }
+    public partial class DataViewBase : System.Windows.Controls.Control
+    {
+        public void ExportToCsv(string p0, global::DevExpress.XtraPrinting.CsvExportOptionsEx p1) { }
+        public void ExportToHtml(string p0, global::DevExpress.XtraPrinting.HtmlExportOptions p1) { }
+        public void ExportToImage(string p0, global::DevExpress.XtraPrinting.ImageExportOptions p1) { }
+        public void ExportToMht(string p0, global::DevExpress.XtraPrinting.MhtExportOptions p1) { }
+        public void ExportToPdf(string p0, global::DevExpress.XtraPrinting.PdfExportOptions p1) { }
+        public void ExportToRtf(string p0, global::DevExpress.XtraPrinting.RtfExportOptions p1) { }
+        public void ExportToText(string p0, global::DevExpress.XtraPrinting.TextExportOptions p1) { }
+        public void ExportToXlsx(string p0, global::DevExpress.XtraPrinting.XlsxExportOptionsEx p1) { }
+        public void ExportToXps(string p0, global::DevExpress.XtraPrinting.XpsExportOptions p1) { }
+        public int FocusedRowHandle { get; set; }
+        public dynamic IsColumnChooserVisible { get; set; }
+        public void MoveNextCell() { }
+        public void ScrollIntoView(int p0) { }
+        public dynamic ShowColumnChooser() {  return default; }
+        public void ShowEditor(bool p0) { }
+    }
+    public partial class DragDropManagerBase
+    {
+        public System.Collections.IList DraggingRows { get; set; }
+        public DevExpress.Xpf.Grid.DragDropViewInfo ViewInfo { get; set; }
+    }
+    public partial class DragDropViewInfo : System.Windows.DependencyObject
+    {
+        public System.Collections.IList DraggingRows { get; set; }
+        public object DropTargetRow { get; set; }
+        public dynamic FirstDraggingObject { get; set; }
+        public dynamic GroupInfo { get; set; }
+    }
+    public enum EditFormShowMode { Dialog, None }
+    public partial class EditGridCellData
+    {
+        public dynamic Row { get; set; }
+    }
+    public enum FixedStyle { Left }
+    public partial class GridColumn : ColumnBase
+    {
+        public void AddHandler(object p0, object p1) { }
+        public global::System.Func<object, bool> AutoFilterCriteria { get; set; }
+        public object AutoFilterValue { get; set; }
+        public object Binding { get; set; }
+        public dynamic EditSettings { get; set; }
+        public static readonly System.Windows.DependencyProperty EditSettingsProperty = System.Windows.DependencyProperty.Register("EditSettings", typeof(object), typeof(GridColumn));
+        public static readonly System.Windows.DependencyProperty FieldNameProperty = System.Windows.DependencyProperty.Register("FieldName", typeof(object), typeof(GridColumn));
+        public global::DevExpress.Xpf.Grid.FixedStyle Fixed { get; set; }
+        public bool FixedWidth { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public int GroupIndex { get; set; }
+        public object GroupInterval { get; set; }
+        public object Header { get; set; }
+        public string HeaderToolTip { get; set; }
+        public object HorizontalHeaderContentAlignment { get; set; }
+        public void RemoveHandler(object p0, object p1) { }
+        public void SetCurrentValue(object p0, object p1) { }
+        public void SetCurrentValue(object p0, string p1) { }
+        public object SetValue(object p0, object p1) {  return default; }
+        public int SetValue(object p0, int p1) {  return default; }
+        public string SetValue(object p0, string p1) {  return default; }
+        public bool ShowCriteriaInAutoFilterRow { get; set; }
+        public bool ShowInColumnChooser { get; set; }
+        public static readonly System.Windows.DependencyProperty UnboundDataTypeProperty = System.Windows.DependencyProperty.Register("UnboundDataType", typeof(object), typeof(GridColumn));
+        public global::DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public dynamic View { get; set; }
+        public bool Visible { get; set; }
+        public int VisibleIndex { get; set; }
+        public static readonly System.Windows.DependencyProperty VisibleProperty = System.Windows.DependencyProperty.Register("Visible", typeof(object), typeof(GridColumn));
+        public dynamic Width { get; set; }
+    }
+    public partial class GridColumnDataEventArgs : System.EventArgs
+    {
+        public DevExpress.Xpf.Grid.ColumnBase Column { get; set; }
+        public object GetListSourceFieldValue(string p0) {  return default; }
+        public bool IsGetData { get; set; }
+        public object ListSourceRowIndex { get; set; }
+        public dynamic Source { get; set; }
+        public object Value { get; set; }
+    }
+    public partial class GridColumnWidth
+    {
+        public GridColumnWidth(double p0) { }
+        public GridColumnWidth(int p0, object p1) { }
+        public GridColumnWidth(int p0) { }
+        public GridColumnWidth() { }
+        public object UnitType { get; set; }
+        public dynamic Value { get; set; }
+    }
+    public partial class GridControl : DataControlBase
+    {
+        public void AddHandler(object p0, object p1) { }
+        public bool AllowInfiniteGridSize { get; set; }
+        public void BeginDataUpdate() { }
+        public void BeginSelection() { }
+        public dynamic Columns { get; set; }
+        public static dynamic CriteriaOperator { get; set; }
+        public object CurrentItem { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomUniqueValuesEventArgs> CustomUniqueValues;
+        public dynamic DataController { get; set; }
+        public void EndDataUpdate() { }
+        public void EndSelection() { }
+        public dynamic ExportGrid(object p0) {  return default; }
+        public event System.EventHandler FilterChanged;
+        public object FilterCriteria { get; set; }
+        public dynamic GetCellDisplayText(object p0, string p1) {  return default; }
+        public dynamic GetCellValue(object p0, string p1) {  return default; }
+        public dynamic GetChildRowCount(object p0) {  return default; }
+        public dynamic GetRow(object p0) {  return default; }
+        public dynamic GetRow(int p0) {  return default; }
+        public dynamic GetRowByListIndex(object p0) {  return default; }
+        public dynamic GetRowHandleByVisibleIndex(int p0) {  return default; }
+        public int[] GetSelectedRowHandles() {  return default; }
+        public dynamic GetValue(object p0) {  return default; }
+        public dynamic HasVisibleRows { get; set; }
+        public dynamic InitialSettings { get; set; }
+        public static void InvalidateProperty(object p0) { }
+        public dynamic IsGroupRowHandle(int p0) {  return default; }
+        public bool IsGroupRowHandle(object p0) {  return default; }
+        public global::System.Collections.IList ItemsSource { get; set; }
+        public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+        public void RaisePropertyChanged(string p0) { }
+        public void RefreshData() { }
+        public void RemoveHandler(object p0, object p1) { }
+        public dynamic RestoreDefaultSettings(bool p0) {  return default; }
+        public void RestoreLayoutFromStream(global::System.IO.MemoryStream p0) { }
+        public void SaveLayoutToStream(global::System.IO.MemoryStream p0) { }
+        public dynamic SaveSettings() {  return default; }
+        public dynamic SelectAll() {  return default; }
+        public dynamic SelectedGroupRowValue { get; set; }
+        public dynamic SelectedItems { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.GridSelectionChangedEventArgs> SelectionChanged;
+        public static dynamic SelectionState { get; set; }
+        public string Settings { get; set; }
+        public System.Collections.Generic.List<dynamic> SortInfo { get; set; }
+        public event System.EventHandler<global::DevExpress.Data.SubstituteFilterEventArgs> SubstituteFilter;
+        public object TryFindResource(string p0) {  return default; }
+        public dynamic UnselectAll() {  return default; }
+        public void UnselectItem(int p0) { }
+        public void UpdateGroupSummary() { }
+        public void UpdateTotalSummary() { }
+        public DevExpress.Xpf.Grid.DataViewBase View { get; set; }
+        public System.Collections.IList VisibleItems { get; set; }
+        public object VisibleRowCount { get; set; }
+        protected virtual void OnItemsSourceChanged(object OldItemsSource, object NewItemsSource) { }
+        protected virtual void OnLoaded(object sender, object e) { }
+        protected virtual void OnViewChanged(global::DevExpress.Xpf.Grid.DataViewBase oldValue, global::DevExpress.Xpf.Grid.DataViewBase newValue) { }
+    }
+    public partial class GridControlBand : BandBase
+    {
+        public dynamic Columns { get; set; }
+        public object Fixed { get; set; }
+        public object Header { get; set; }
+        public bool OverlayHeaderByChildren { get; set; }
+        protected virtual global::DevExpress.Xpf.Grid.ColumnBase CreateColumn() { return default; }
+        protected virtual global::DevExpress.Xpf.Grid.BandBase CreateBand() { return default; }
+    }
+    public partial class GridControlBandsLayout : BandsLayoutBase
+    {
+    }
+    public partial class GridDragDropManager
+    {
+        public dynamic AssociatedObject { get; set; }
+        public dynamic Dispatcher { get; set; }
+        public object DragElementTemplate { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public object SetValue(object p0, object p1) {  return default; }
+        protected virtual bool CanStartDrag(object e) { return default; }
+        public virtual void OnDragOver(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, object source, object pt) { }
+        protected virtual void OnDrop(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, object source, object pt) { }
+    }
+    public partial class GridLayoutChangedBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<DevExpress.Xpf.Grid.GridControl>
+    {
+        public GridLayoutChangedBehavior() { }
+        public event System.EventHandler<global::DevExpress.Xpf.Core.Serialization.LayoutChangedEventArgs> LayoutChanged;
+    }
+    public partial class GridMenuEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic MenuType { get; set; }
+    }
+    public delegate void GridMenuEventHandler(object sender, GridMenuEventArgs e);
+    public partial class GridSelectionChangedEventArgs : System.Windows.RoutedEventArgs
+    {
+        public global::System.ComponentModel.CollectionChangeAction Action { get; set; }
+        public int ControllerRow { get; set; }
+    }
+    public partial class GridStoreAlwaysPropertyAttribute : System.Attribute
+    {
+        public GridStoreAlwaysPropertyAttribute() { }
+    }
+    public partial class GridUIPropertyAttribute : System.Attribute
+    {
+        public GridUIPropertyAttribute() { }
+    }
+    public partial class GridViewHitInfoBase
+    {
+        public static readonly System.Windows.DependencyProperty HitTestAcceptorProperty = System.Windows.DependencyProperty.Register("HitTestAcceptor", typeof(object), typeof(GridViewHitInfoBase));
+    }
+    public partial interface IChildNodesSelector
+    {
+    }
+    public partial class MasterNodeContainer
+    {
+    }
+    public partial class MasterRowsContainer
+    {
+    }
+    public partial class MultiSelectMode
+    {
+        public static global::DevExpress.Xpf.Grid.MultiSelectMode None { get; set; }
+        public static global::DevExpress.Xpf.Grid.MultiSelectMode Row { get; set; }
+        public static object RowAndCell { get; set; }
+    }
+    public partial class RowControl : System.Windows.Controls.Control
+    {
+    }
+    public partial class RowData : System.Windows.DependencyObject
+    {
+        public dynamic Row { get; set; }
+        public global::DevExpress.Xpf.Grid.RowHandle RowHandle { get; set; }
+    }
+    public partial class RowDoubleClickEventArgs : System.Windows.RoutedEventArgs
+    {
+        public dynamic HitInfo { get; set; }
+    }
+    public partial class RowHandle
+    {
+        public int Value { get; set; }
+    }
+    public partial class SelectedItemChangedEventArgs : System.Windows.RoutedEventArgs
+    {
+        public object NewItem { get; set; }
+    }
+    public enum SelectionState {  }
+    public partial class SortDirection
+    {
+    }
+    public partial class TableView : DataViewBase
+    {
+        public TableView(object p0, object p1, object p2) { }
+        public TableView() { }
+        public void AddHandler(object p0, object p1) { }
+        public void BestFitColumns() { }
+        public global::DevExpress.Data.Filtering.CriteriaOperator CreateAutoFilterCriteria(string p0, global::DevExpress.Xpf.Grid.AutoFilterCondition p1, object p2, object p3) {  return default; }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
+        public dynamic DataControl { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.DataSourceRefreshEventArgs> DataSourceRefresh;
+        public global::DevExpress.Xpf.Grid.EditFormShowMode EditFormShowMode { get; set; }
+        public dynamic FormatConditions { get; set; }
+        public dynamic Grid { get; set; }
+        public dynamic GroupedColumns { get; set; }
+        public bool IsTotalSummaryMenuEnabled { get; set; }
+        public bool PrintAutoWidth { get; set; }
+        public void RemoveHandler(object p0, object p1) { }
+        public dynamic RowCellMenuCustomizations { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.RowDoubleClickEventArgs> RowDoubleClick;
+        public static dynamic SearchControl { get; set; }
+        public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
+        public dynamic TableViewCommands { get; set; }
+        protected virtual void OnFocusedRowHandleChangedCore(int oldRowHandle) { }
+        protected virtual global::DevExpress.Data.Filtering.CriteriaOperator CreateAutoFilterCriteria(string fieldName, global::DevExpress.Xpf.Grid.AutoFilterCondition condition, object value, global::DevExpress.Data.Filtering.Helpers.ClauseType clauseType) { return default; }
+    }
+    public partial class TableViewCommands
+    {
+        public dynamic AddNewRow { get; set; }
+        public dynamic DeleteSelectedRows { get; set; }
+        public dynamic ShowEditForm { get; set; }
+    }
+    public partial class TreeListControl : DataControlBase
+    {
+        public TreeListControl() { }
+        protected virtual void ApplyNewView() { }
+    }
+    public partial class TreeListCustomSummaryEventArgs : System.Windows.RoutedEventArgs
+    {
+        public object FieldValue { get; set; }
+        public dynamic Node { get; set; }
+        public global::System.Action SummaryProcess { get; set; }
+        public double TotalValue { get; set; }
+    }
+    public partial class TreeListNode
+    {
+        public object RowHandle { get; set; }
+    }
+    public partial class TreeListNodeImageSelector
+    {
+        public virtual object Select(global::DevExpress.Xpf.Grid.TreeList.TreeListRowData rowData) { return default; }
+    }
+    public partial class TreeListNodeIterator
+    {
+        public TreeListNodeIterator(object p0) { }
+        public TreeListNodeIterator(object p0, bool p1) { }
+        public TreeListNodeIterator() { }
+        public global::DevExpress.Xpf.Grid.TreeListNode Current { get; set; }
+        public bool MoveNext() {  return default; }
+    }
+    public partial class TreeListUnboundColumnDataEventArgs : System.EventArgs
+    {
+        public DevExpress.Xpf.Grid.ColumnBase Column { get; set; }
+        public bool IsGetData { get; set; }
+        public dynamic Node { get; set; }
+        public object Value { get; set; }
+    }
+    public partial class TreeListView : DataViewBase
+    {
+        public TreeListView() { }
+        public void AddHandler(object p0, object p1) { }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.TreeListUnboundColumnDataEventArgs> CustomUnboundColumnData;
+        public dynamic FormatConditions { get; set; }
+        public dynamic GetNodeByRowHandle(dynamic p0) {  return default; }
+        public bool IsTotalSummaryMenuEnabled { get; set; }
+        public event System.EventHandler NodeCollapsing;
+        public event System.EventHandler NodeExpanding;
+        public dynamic Nodes { get; set; }
+        public bool PrintAutoWidth { get; set; }
+        public void RemoveHandler(object p0, object p1) { }
+        public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
+        public void UpdateNodeSummary() { }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.LayoutControl), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.LayoutControl
+{
+    public partial class LayoutControl : DevExpress.Xpf.LayoutControl.LayoutGroup
+    {
+    }
+    public partial class LayoutGroup : System.Windows.Controls.Panel
+    {
+        public object GetValue(object p0) {  return default; }
+        public string SetValue(object p0, string p1) {  return default; }
+        public void SetValue(object p0, object p1) { }
+    }
+}

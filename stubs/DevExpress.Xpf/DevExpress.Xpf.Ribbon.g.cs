@@ -1,0 +1,48 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Ribbon), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Ribbon
+{
+    public partial class BackstageItemBase
+    {
+    }
+    public partial class BackstageTabItem
+    {
+        public string Name { get; set; }
+    }
+    public partial class RibbonControl : System.Windows.Controls.Control
+    {
+        public global::DevExpress.Xpf.Ribbon.RibbonPageCategoryBase DefaultCategory { get; set; }
+        public object GetValue(object p0) {  return default; }
+        public event System.EventHandler RibbonPopupMenuShowing;
+        public void SetValue(object p0, object p1) { }
+        public void SetValue(object p0, global::System.Windows.Input.ICommand p1) { }
+        public global::DevExpress.Xpf.Bars.ILinksHolder Toolbar { get; set; }
+        public event System.EventHandler<global::DevExpress.Xpf.Bars.ToolbarCustomizationMenuShowingEventArgs> ToolbarCustomizationMenuShowing;
+        public object ToolbarItemLinksSource { get; set; }
+    }
+    public partial class RibbonPage
+    {
+        public dynamic PageCategory { get; set; }
+    }
+    public partial class RibbonPageCategory
+    {
+        public RibbonPageCategory() { }
+        public string Caption { get; set; }
+        public object Color { get; set; }
+        public string Name { get; set; }
+    }
+    public partial class RibbonPageCategoryBase : System.Windows.FrameworkContentElement
+    {
+        public bool IsVisible { get; set; }
+        public dynamic Pages { get; set; }
+    }
+    public partial class RibbonQuickAccessToolbarShowMode
+    {
+        public static global::DevExpress.Xpf.Ribbon.RibbonQuickAccessToolbarShowMode Default { get; set; }
+    }
+    public partial class RibbonStyle
+    {
+        public global::DevExpress.Xpf.Ribbon.RibbonStyle Office2007 { get; set; }
+    }
+}

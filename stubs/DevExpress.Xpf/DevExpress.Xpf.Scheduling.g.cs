@@ -1,0 +1,102 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.Scheduling), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Scheduling
+{
+    public partial class Appointment
+    {
+    }
+    public partial class AppointmentItem
+    {
+        public AppointmentItem() { }
+        public bool AllDay { get; set; }
+        public dynamic CreateNewReminder() {  return default; }
+        public global::System.DateTime End { get; set; }
+        public bool IsRecurring { get; set; }
+        public int LabelId { get; set; }
+        public string Location { get; set; }
+        public bool LongerThanADay { get; set; }
+        public int ResourceId { get; set; }
+        public object SourceObject { get; set; }
+        public dynamic Start { get; set; }
+        public int StatusId { get; set; }
+        public string TimeZoneId { get; set; }
+        public object Type { get; set; }
+    }
+    public partial class AppointmentLabelItem
+    {
+        public object Id { get; set; }
+        public object SourceObject { get; set; }
+    }
+    public partial class AppointmentWindowViewModel
+    {
+        public AppointmentWindowViewModel(object p0, object p1) { }
+        public AppointmentWindowViewModel() { }
+        public bool AllDay { get; set; }
+        public dynamic Appointment { get; set; }
+        public void ClearPropertiesChanged() { }
+        public dynamic CustomFields { get; set; }
+        public dynamic EditAppointment { get; set; }
+        public bool IsNewAppointment { get; set; }
+        public global::DevExpress.Xpf.Scheduling.AppointmentLabelItem Label { get; set; }
+        public void RaisePropertyChanged(global::System.Func<object> p0) { }
+        public dynamic Resource { get; set; }
+        public dynamic SaveAndCloseAppointmentCommand { get; set; }
+        public void SaveAppointment() { }
+        public dynamic TimeInterval { get; set; }
+    }
+    public partial class DayViewBase
+    {
+        public global::System.TimeSpan TopRowTime { get; set; }
+    }
+    public partial class ListView
+    {
+    }
+    public partial class SchedulerControl : System.Windows.Controls.Control
+    {
+        public SchedulerControl() { }
+        public static global::DevExpress.Xpf.Scheduling.DayViewBase ActiveView { get; set; }
+        public static global::DevExpress.Xpf.Scheduling.ViewType ActiveViewType { get; set; }
+        public static bool AllowReminders { get; set; }
+        public static event System.EventHandler AppointmentAdded;
+        public static event System.EventHandler AppointmentAdding;
+        public static event System.EventHandler AppointmentEdited;
+        public static event System.EventHandler AppointmentEditing;
+        public static dynamic AppointmentItems { get; set; }
+        public static event System.EventHandler AppointmentRemoved;
+        public static event System.EventHandler AppointmentRemoving;
+        public static event System.EventHandler AppointmentRestored;
+        public static event System.EventHandler AppointmentRestoring;
+        public static event System.EventHandler AppointmentWindowShowing;
+        public static dynamic Commands { get; set; }
+        public dynamic CreateAppointmentItem() {  return default; }
+        public static global::DevExpress.Xpf.Scheduling.AppointmentItem GetAppointmentItemBySourceObject(object p0) {  return default; }
+        public static dynamic GetAppointments(global::DevExpress.Mvvm.DateTimeRange p0, bool p1) {  return default; }
+        public static dynamic GetOccurrencesAndExceptions(object p0, global::DevExpress.Mvvm.DateTimeRange p1) {  return default; }
+        public dynamic GetPattern(global::DevExpress.Xpf.Scheduling.AppointmentItem p0) {  return default; }
+        public static global::DevExpress.XtraScheduler.SchedulerGroupType GroupType { get; set; }
+        public static event System.EventHandler InitNewAppointment;
+        public static event System.EventHandler RecurrenceWindowShowing;
+        public event System.EventHandler RemindersWindowShowing;
+        public dynamic ResourceItems { get; set; }
+        public static dynamic SelectedAppointments { get; set; }
+        public static dynamic SelectedResource { get; set; }
+        public void ShowAppointmentWindow(object p0) { }
+        public void SnoozeReminder(object p0, dynamic p1) { }
+        public static object Start { get; set; }
+        public static object TimeZone { get; set; }
+        public event System.EventHandler VisibleIntervalsChanged;
+        public static dynamic VisibleResources { get; set; }
+    }
+    public partial class TriggeredReminder
+    {
+        public object AlertTime { get; set; }
+        public global::DevExpress.Xpf.Scheduling.AppointmentItem Appointment { get; set; }
+        public object Reminder { get; set; }
+    }
+    public partial class ViewType
+    {
+        public static global::DevExpress.Xpf.Scheduling.ViewType Agenda { get; set; }
+        public static global::DevExpress.Xpf.Scheduling.ViewType Day { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.TextFormatting), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.TextFormatting
+{
+    public partial class FastFormattedTextPaintContext
+    {
+    }
+    public partial class FastTextRenderer
+    {
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.WindowsUI.Internal), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.WindowsUI.Internal
+{
+    public partial interface IGlyphElement
+    {
+    }
+    public partial interface ISelectable
+    {
+        void Do(global::System.Action<dynamic> p0);
+        bool IsSelected { get; set; }
+    }
+    public partial interface ISupportOwner<T>
+    {
+    }
+    public partial interface ISupportStandaloneSelection
+    {
+    }
+    public partial class TemplatedCollectionWithOwner<T1, T2>
+    {
+        public TemplatedCollectionWithOwner(object p0, object p1) { }
+        public TemplatedCollectionWithOwner() { }
+        public void SetItemsSourceCore(object p0) { }
+    }
+    public partial class TemplatedCollection<T>
+    {
+        public dynamic ContainerFromItem(object p0) {  return default; }
+        public object ItemFromContainer(global::DevExpress.Xpf.WindowsUI.IHamburgerMenuItem p0) {  return default; }
+    }
+}

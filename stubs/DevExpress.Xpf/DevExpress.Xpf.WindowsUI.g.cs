@@ -1,0 +1,31 @@
+// Stand-in for DevExpress.Xpf (DevExpress.Xpf.WindowsUI), not served here. Plain and compile-only: the types and members
+// that the parts use; properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.WindowsUI
+{
+    public enum HamburgerItemCompactModeVisibility { Visible }
+    public partial class HamburgerMenu : System.Windows.Controls.ItemsControl
+    {
+    }
+    public enum HamburgerMenuItemPlacement { Top }
+    public partial class HamburgerMenuNavigationButton : System.Windows.Controls.ContentControl, DevExpress.Xpf.WindowsUI.IHamburgerMenuItem
+    {
+        public HamburgerMenuNavigationButton() { }
+    }
+    public partial class HamburgerSubMenuButton : System.Windows.Controls.ContentControl, DevExpress.Xpf.WindowsUI.IHamburgerMenuItem
+    {
+        public event System.EventHandler Click;
+    }
+    public partial interface IHamburgerMenuItem
+    {
+    }
+    public partial class NavigationFrame : System.Windows.Controls.ContentControl
+    {
+    }
+    public partial class NavigationPage
+    {
+        protected virtual void OnNavigatedFrom(global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs e) { }
+        protected virtual void OnNavigatedTo(global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs e) { }
+        protected virtual void OnNavigatingFrom(global::DevExpress.Xpf.WindowsUI.Navigation.NavigatingEventArgs e) { }
+    }
+}
