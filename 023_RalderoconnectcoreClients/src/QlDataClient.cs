@@ -1,6 +1,5 @@
 using System.CodeDom.Compiler;
 using Microsoft.OData.Client;
-using Raldero.connect.core.DataModels;
 
 namespace Raldero.connect.core.Clients;
 
