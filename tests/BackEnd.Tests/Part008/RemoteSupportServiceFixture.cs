@@ -1,7 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using Raldero.RemoteSupport.Providers;
 
 namespace BackEnd.Tests.Part008;
@@ -18,44 +15,12 @@ public sealed class RemoteSupportServiceFixture : IDisposable
 
     public RemoteSupportServiceFixture()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
-        var start = new ProcessStartInfo("python3") { UseShellExecute = false };
-        foreach (var arg in new[] { FindStub("RemoteSupportService/remote_support_service.py"), "--port", port.ToString(),
-            "--license-no", FastViewerClient.LicenseNo, "--license-password", FastViewerClient.LicenseSec })
-            start.ArgumentList.Add(arg);
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("Remote support stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+        process = StandInProcess.Start("python3", [StandInProcess.FindStub("RemoteSupportService/remote_support_service.py"), "--port", port.ToString(),
+            "--license-no", FastViewerClient.LicenseNo, "--license-password", FastViewerClient.LicenseSec], port);
         BaseUrl = $"http://127.0.0.1:{port}";
         FastViewerClient.EndpointAddress = BaseUrl + "/xmlrpcsecure";
-    }
-
-    /// <summary>Finds stubs/&lt;path&gt; above the test output or above this source file.</summary>
-    internal static string FindStub(string path, [CallerFilePath] string source = "")
-    {
-        foreach (var from in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source)! })
-            for (var dir = new DirectoryInfo(from); dir != null; dir = dir.Parent)
-            {
-                var candidate = Path.Combine(dir.FullName, "stubs", path);
-                if (File.Exists(candidate))
-                    return candidate;
-            }
-        throw new FileNotFoundException("stand-in not found", path);
     }
 
     public void Dispose()

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
@@ -22,10 +21,7 @@ public sealed class IngeServiceFixture : IDisposable
 
     public IngeServiceFixture()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
         using var key = RSA.Create(2048);
         var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
@@ -44,26 +40,9 @@ public sealed class IngeServiceFixture : IDisposable
         }
 
         var packages = Environment.GetEnvironmentVariable("NUGET_PACKAGES") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var arg in new[] { "exec", "--additionalprobingpath", packages, Path.Combine(AppContext.BaseDirectory, "IngeService.dll"),
+        process = StandInProcess.Start(StandInProcess.Dotnet, ["exec", "--additionalprobingpath", packages, Path.Combine(AppContext.BaseDirectory, "IngeService.dll"),
             "--urls", $"https://127.0.0.1:{port}", $"--User={User}", $"--Password={Password}",
-            $"--Kestrel:Certificates:Default:Path={pfx}", "--Kestrel:Certificates:Default:Password=pfx" })
-            start.ArgumentList.Add(arg);
-        start.Environment["Logging__LogLevel__Default"] = "Warning";
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("InGe stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+            $"--Kestrel:Certificates:Default:Path={pfx}", "--Kestrel:Certificates:Default:Password=pfx"], port);
         Environment.SetEnvironmentVariable("INGE_URL", $"https://127.0.0.1:{port}/InGeOnline/traeger/");
     }
 

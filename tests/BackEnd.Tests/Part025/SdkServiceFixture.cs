@@ -1,7 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 
 namespace BackEnd.Tests.Part025;
 
@@ -44,43 +41,11 @@ public sealed class SdkServiceFixture : IDisposable
     public SdkServiceFixture()
     {
         File.WriteAllText(dataFile, Data);
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
-        var start = new ProcessStartInfo("python3") { UseShellExecute = false };
-        foreach (var arg in new[] { FindStub("SdkService/sdk_service.py"), "--port", port.ToString(), "--data", dataFile })
-            start.ArgumentList.Add(arg);
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("SDK stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+        process = StandInProcess.Start("python3", [StandInProcess.FindStub("SdkService/sdk_service.py"), "--port", port.ToString(), "--data", dataFile], port);
         // Ends with "/" like the production address.
         Url = $"http://127.0.0.1:{port}/";
-    }
-
-    /// <summary>Finds stubs/&lt;path&gt; above the test output or above this source file.</summary>
-    private static string FindStub(string path, [CallerFilePath] string source = "")
-    {
-        foreach (var from in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source)! })
-            for (var dir = new DirectoryInfo(from); dir != null; dir = dir.Parent)
-            {
-                var candidate = Path.Combine(dir.FullName, "stubs", path);
-                if (File.Exists(candidate))
-                    return candidate;
-            }
-        throw new FileNotFoundException("stand-in not found", path);
     }
 
     public void Dispose()

@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 
 namespace BackEnd.Tests.Part030;
 
@@ -16,30 +14,10 @@ public sealed class BerdServiceFixture : IDisposable
 
     public BerdServiceFixture()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "BerdService.dll"), "--urls", $"http://127.0.0.1:{port}",
-            "--Client:Id=<client-id>", "--Client:Secret=<client-secret>" })
-            start.ArgumentList.Add(arg);
-        start.Environment["Logging__LogLevel__Default"] = "Warning";
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("BERD stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+        process = StandInProcess.StartDotnet(port, "BerdService.dll", "--urls", $"http://127.0.0.1:{port}",
+            "--Client:Id=<client-id>", "--Client:Secret=<client-secret>");
         Root = $"http://127.0.0.1:{port}/";
         Environment.SetEnvironmentVariable("BERD_URL", Root);
         Environment.SetEnvironmentVariable("BERD_TOKEN_URL", Root + "oauth2/rest/token");

@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using Priletra.cleverReach.Model;
 
 namespace BackEnd.Tests.Part046;
@@ -19,30 +17,10 @@ public sealed class CleverReachServiceFixture : IDisposable
 
     public CleverReachServiceFixture()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "CleverReachService.dll"), "--urls", $"http://127.0.0.1:{port}",
-            $"--Account:Id={AccountId}", $"--Account:Login={Login}", $"--Account:Password={Password}" })
-            start.ArgumentList.Add(arg);
-        start.Environment["Logging__LogLevel__Default"] = "Warning";
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("CleverReach stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+        process = StandInProcess.StartDotnet(port, "CleverReachService.dll", "--urls", $"http://127.0.0.1:{port}",
+            $"--Account:Id={AccountId}", $"--Account:Login={Login}", $"--Account:Password={Password}");
         Connector.API_URL = $"http://127.0.0.1:{port}";
     }
 

@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 
 namespace BackEnd.Tests.Part056;
 
@@ -19,30 +17,10 @@ public sealed class RenvarenServiceFixture : IDisposable
 
     public RenvarenServiceFixture()
     {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        var port = StandInProcess.FreePort();
 
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "RenvarenService.dll"), "--urls", $"http://127.0.0.1:{port}",
-            "--Users:demo-ws=<PASSWORD>", "--Users:crm-ws=<password>", $"--Storage:Root={Storage}" })
-            start.ArgumentList.Add(arg);
-        start.Environment["Logging__LogLevel__Default"] = "Warning";
-        process = Process.Start(start)!;
-
-        for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
-        {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
-                throw new InvalidOperationException("job-portal stand-in did not start");
-            try
-            {
-                using var probe = new TcpClient();
-                probe.Connect(IPAddress.Loopback, port);
-                break;
-            }
-            catch (SocketException) { }
-        }
+        process = StandInProcess.StartDotnet(port, "RenvarenService.dll", "--urls", $"http://127.0.0.1:{port}",
+            "--Users:demo-ws=<PASSWORD>", "--Users:crm-ws=<password>", $"--Storage:Root={Storage}");
         Url = $"http://127.0.0.1:{port}/crm-ws/";
         Environment.SetEnvironmentVariable("RENVAREN_URL", Url);
     }
