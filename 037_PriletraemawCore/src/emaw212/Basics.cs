@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw211;
 using BezeichnungTyp = Priletra.emaw.Core.emaw214.BezeichnungTyp;
 using System;
 using System.ComponentModel;

@@ -1,16 +1,3 @@
-using Priletra.emaw.Core.emaw214;
-using AGHAenderungTeilnehmerdatenTyp = Priletra.emaw.Core.emaw211.AGHAenderungTeilnehmerdatenTyp;
-using AGHAustrittVorzeitigVonTraegerTyp = Priletra.emaw.Core.emaw211.AGHAustrittVorzeitigVonTraegerTyp;
-using AGHVerlaengerungTeilnahmeTyp = Priletra.emaw.Core.emaw211.AGHVerlaengerungTeilnahmeTyp;
-using AnmeldungBeiTraegerTyp = Priletra.emaw.Core.emaw211.AnmeldungBeiTraegerTyp;
-using AnmeldungTyp = Priletra.emaw.Core.emaw211.AnmeldungTyp;
-using AustrittBNFTyp = Priletra.emaw.Core.emaw211.AustrittBNFTyp;
-using AustrittBVBTyp = Priletra.emaw.Core.emaw211.AustrittBVBTyp;
-using AustrittTyp = Priletra.emaw.Core.emaw211.AustrittTyp;
-using FeststellungFoerderbedarfTyp = Priletra.emaw.Core.emaw211.FeststellungFoerderbedarfTyp;
-using KooperationBetriebTyp = Priletra.emaw.Core.emaw211.KooperationBetriebTyp;
-using RueckmeldungKontaktTyp = Priletra.emaw.Core.emaw211.RueckmeldungKontaktTyp;
-using WechselAusbildungsformTyp = Priletra.emaw.Core.emaw211.WechselAusbildungsformTyp;
 #pragma warning disable 1591
 
 namespace Priletra.emaw.Core.emaw212 {

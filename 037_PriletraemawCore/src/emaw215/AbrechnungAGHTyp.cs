@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

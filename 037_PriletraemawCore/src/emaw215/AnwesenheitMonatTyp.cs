@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;

@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 namespace Priletra.emaw.Core.emaw215
 {
     /// <remarks/>

@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 namespace Priletra.emaw.Core.emaw215 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.Serializable()]

@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw214;
 namespace Priletra.emaw.Core.emaw216 {
     using System;
     using System.Text.RegularExpressions;

@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 using System;
 
 namespace Priletra.emaw.Core.emaw218 {

@@ -1,4 +1,3 @@
-using Priletra.emaw.Core.emaw216;
 #pragma warning disable
 using System;
 using System.IO;

@@ -1,27 +1,3 @@
-using Priletra.emaw.Core.emaw216;
-using AGHAblehnungAustrittTyp = Priletra.emaw.Core.emaw214.AGHAblehnungAustrittTyp;
-using AGHAblehnungTyp = Priletra.emaw.Core.emaw214.AGHAblehnungTyp;
-using AGHAbsageAATyp = Priletra.emaw.Core.emaw214.AGHAbsageAATyp;
-using AGHAbsageTraegerTyp = Priletra.emaw.Core.emaw214.AGHAbsageTraegerTyp;
-using AGHAenderungAnsprechpartnerBetreuerteamTyp = Priletra.emaw.Core.emaw214.AGHAenderungAnsprechpartnerBetreuerteamTyp;
-using AGHAenderungAnsprechpartnerTraegerteamTyp = Priletra.emaw.Core.emaw214.AGHAenderungAnsprechpartnerTraegerteamTyp;
-using AGHAenderungTeilnehmerdatenTyp = Priletra.emaw.Core.emaw214.AGHAenderungTeilnehmerdatenTyp;
-using AGHAustrittVorzeitigVonJCTyp = Priletra.emaw.Core.emaw214.AGHAustrittVorzeitigVonJCTyp;
-using AGHAustrittVorzeitigVonTraegerTyp = Priletra.emaw.Core.emaw214.AGHAustrittVorzeitigVonTraegerTyp;
-using AGHBestaetigungAustrittTyp = Priletra.emaw.Core.emaw214.AGHBestaetigungAustrittTyp;
-using AGHBestaetigungTyp = Priletra.emaw.Core.emaw214.AGHBestaetigungTyp;
-using AGHErledigungMassnahmeberichtTyp = Priletra.emaw.Core.emaw214.AGHErledigungMassnahmeberichtTyp;
-using AGHMassnahmeberichtTyp = Priletra.emaw.Core.emaw214.AGHMassnahmeberichtTyp;
-using AGHMitteilungLoeschungTeilnehmerTyp = Priletra.emaw.Core.emaw214.AGHMitteilungLoeschungTeilnehmerTyp;
-using AGHNeuAuszahlungMonatsabrechnungTyp = Priletra.emaw.Core.emaw214.AGHNeuAuszahlungMonatsabrechnungTyp;
-using AGHNeuMonatsabrechnungOhneBeanstandungTyp = Priletra.emaw.Core.emaw214.AGHNeuMonatsabrechnungOhneBeanstandungTyp;
-using AGHVerlaengerungTeilnahmeTyp = Priletra.emaw.Core.emaw214.AGHVerlaengerungTeilnahmeTyp;
-using AGHZusageAATyp = Priletra.emaw.Core.emaw214.AGHZusageAATyp;
-using AenderungAnsprechpartnerBATyp = Priletra.emaw.Core.emaw214.AenderungAnsprechpartnerBATyp;
-using AenderungTeilnehmerdatenTyp = Priletra.emaw.Core.emaw214.AenderungTeilnehmerdatenTyp;
-using AsAZustimmungAenderungStundenanzahlTyp = Priletra.emaw.Core.emaw214.AsAZustimmungAenderungStundenanzahlTyp;
-using AsAZustimmungMeldungBegleitungsstundenTyp = Priletra.emaw.Core.emaw214.AsAZustimmungMeldungBegleitungsstundenTyp;
-using AusbildungsvertragVonTraegerTyp = Priletra.emaw.Core.emaw214.AusbildungsvertragVonTraegerTyp;
 #pragma warning disable 1591
 
 namespace Priletra.emaw.Core.emaw218 {

@@ -6,53 +6,75 @@ namespace BackEnd.Tests.Part037;
 
 public class EmawXmlTests
 {
-    private static EmawTyp Document(EreignisTyp Ereignis) => new()
-    {
-        version = "2.14",
-        daten = new DatenaustauschTyp { verfahrenszweig = "SGB III" },
-        ereignis = Ereignis,
-    };
+    /// <summary>A class of an eM@w version: "2.18" names the namespace Priletra.emaw.Core.emaw218.</summary>
+    private static Type Typ(string Version, string Name) => typeof(Priletra.emaw.Core.Helper).Assembly.GetType($"Priletra.emaw.Core.emaw{Version.Replace(".", "")}.{Name}", true);
 
-    private static EreignisTyp Ereignis(string Art) => Art switch
+    private static dynamic New(string Version, string Name, params object[] Args) => Activator.CreateInstance(Typ(Version, Name), Args);
+
+    private static dynamic Document(string Version, string Art)
     {
-        "Anmeldung" => new AnmeldungABHTyp
+        dynamic Ereignis;
+        if (Art == "Anmeldung")
         {
-            ereignisid = "4711",
-            datum = new DatumTyp(new DateTime(2024, 2, 1)),
-            foerderdauer = new DatumsbereichTyp(new DateTime(2024, 2, 1), new DateTime(2024, 7, 31)),
-            bemerkung = "Anmeldung",
-        },
-        _ => new AnwesenheitMonatTyp
+            Ereignis = New(Version, "AnmeldungABHTyp");
+            Ereignis.foerderdauer = New(Version, "DatumsbereichTyp", new DateTime(2024, 2, 1), new DateTime(2024, 7, 31));
+            Ereignis.bemerkung = "Anmeldung";
+        }
+        else
         {
-            ereignisid = "4712",
-            datum = new DatumTyp(new DateTime(2024, 3, 1)),
-            jahr = "2024",
-            Monat = 2,
-            Item = new AnwesenheitMonat28Oder29Typ
+            var Tage = Array.CreateInstance(Typ(Version, "AnwesenheitTagTyp"), 29);
+            for (var i = 0; i < Tage.Length; i++)
             {
-                tag = Enumerable.Range(1, 29).Select(_ => new AnwesenheitTagTyp { auspraegung = AnwesenheitAuspraegungTyp.Anwesenheit }).ToArray(),
-            },
-        },
-    };
+                dynamic Tag = New(Version, "AnwesenheitTagTyp");
+                Tag.auspraegung = (dynamic)Enum.Parse(Typ(Version, "AnwesenheitAuspraegungTyp"), "Anwesenheit");
+                Tage.SetValue(Tag, i);
+            }
+            Ereignis = New(Version, "AnwesenheitMonatTyp");
+            Ereignis.jahr = "2024";
+            Ereignis.Monat = 2;
+            Ereignis.Item = New(Version, "AnwesenheitMonat28Oder29Typ");
+            Ereignis.Item.tag = (dynamic)Tage;
+        }
+        Ereignis.ereignisid = "4711";
+        Ereignis.datum = New(Version, "DatumTyp", new DateTime(2024, 3, 1));
+        dynamic Emaw = New(Version, "EmawTyp");
+        Emaw.version = Version;
+        Emaw.daten = New(Version, "DatenaustauschTyp");
+        Emaw.daten.verfahrenszweig = "SGB III";
+        Emaw.ereignis = Ereignis;
+        return Emaw;
+    }
 
+    /// <summary>Per version: an Anmeldung and an Anwesenheit through its emawXML, each written, validated, read back, and an invalid copy refused.</summary>
     [Theory]
-    [InlineData("Anmeldung")]
-    [InlineData("Anwesenheit")]
-    public void Document_IsWrittenReadBackAndValidatedAgainstSchema(string Art)
+    [InlineData("2.12")]
+    [InlineData("2.14")]
+    [InlineData("2.15")]
+    [InlineData("2.16")]
+    [InlineData("2.18")]
+    public void Documents_AreWrittenReadBackAndValidatedAgainstTheVersionSchema(string Version)
     {
-        var Xml = new emawXML();
-        var Emaw = Document(Ereignis(Art));
+        var XmlType = Typ(Version, "emawXML");
+        var EmawType = Typ(Version, "EmawTyp");
+        dynamic Xml = Activator.CreateInstance(XmlType);
+        foreach (var Art in new[] { "Anmeldung", "Anwesenheit" })
+        {
+            var Emaw = Document(Version, Art);
 
-        using var Stream = emawXML.getXMLStreamFromEmaw(Emaw);
-        Xml.validateEmawStream(Stream);
-        Stream.Position = 0;
-        var Back = emawXML.getEmawFromXMLStream<EmawTyp>(Stream);
-        Assert.Equal(Emaw.ereignis.GetType(), Back.ereignis.GetType());
-        Assert.Equal(Emaw.ereignis.ereignisid, Back.ereignis.ereignisid);
+            using var Stream = (MemoryStream)XmlType.GetMethod("getXMLStreamFromEmaw").MakeGenericMethod(EmawType).Invoke(null, [Emaw]);
+            if (Art == "Anmeldung")
+                Xml.validateEmawAnmeldungStream(Stream);
+            else
+                Xml.validateEmawStream(Stream);
+            Stream.Position = 0;
+            dynamic Back = XmlType.GetMethod("getEmawFromXMLStream").MakeGenericMethod(EmawType).Invoke(null, [Stream]);
+            Assert.Equal(((object)Emaw.ereignis).GetType(), ((object)Back.ereignis).GetType());
+            Assert.Equal("4711", (string)Back.ereignis.ereignisid);
 
-        var Text = Xml.GetXMLString(Emaw);
-        Xml.ValidateEmawTypXML(Text);
-        Assert.Throws<Exception>(() => Xml.ValidateEmawTypXML(Text.Replace("<version>2.14</version>", "<version>2.14</version><unbekannt />")));
+            string Text = Xml.GetXMLString(Emaw);
+            Xml.ValidateEmawTypXML(Text);
+            Assert.Throws<Exception>(() => { Xml.ValidateEmawTypXML(Text.Replace($"<version>{Version}</version>", $"<version>{Version}</version><unbekannt />")); });
+        }
     }
 
     /// <summary>Per version: GetXMLString, ValidateEmawQuittungTypXML, getXMLStreamFromEmaw and getEmawFromXMLStream of its emawXML.</summary>
@@ -94,7 +116,7 @@ public class EmawXmlTests
     [Fact]
     public void Attendance_WriterCommentsEachDayWithItsDate()
     {
-        var Text = new emawXML().GetXMLString(Document(Ereignis("Anwesenheit")));
+        string Text = new Priletra.emaw.Core.emaw218.emawXML().GetXMLString(Document("2.18", "Anwesenheit"));
 
         Assert.Contains("<!--Anwesenheit vom: 01.02.2024-->", Text);
         Assert.Contains("<!--Anwesenheit vom: 29.02.2024-->", Text);

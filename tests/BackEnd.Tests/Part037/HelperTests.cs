@@ -46,7 +46,7 @@ public class HelperTests
     }
 
     [Theory]
-    [InlineData("AnmeldungABH", false, true)]
+    [InlineData("AnmeldungREHA", false, true)]
     [InlineData("AGHAnmeldung", false, true)]
     [InlineData("AnmeldungKontakt", false, false)]
     [InlineData("AnmeldungKontakt", true, true)]
