@@ -85,6 +85,7 @@ namespace Raldero.Types.Enums
         Virtuell = 150,
         Zeit_Persönlich = 151,
         Zeit_Wechselseitig = 152,
-        Zusammenfassung = 153
+        Zusammenfassung = 153,
+        DurchgehendeLernzeit = 154
     }
 }

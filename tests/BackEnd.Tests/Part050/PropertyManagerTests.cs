@@ -1,6 +1,9 @@
 using System.Text.Json;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Enums;
+using Raldero.Types.Enums;
 
 namespace BackEnd.Tests.Part050;
 
@@ -38,5 +41,30 @@ public class PropertyManagerTests
         props.SourceDocumentId = 7;
 
         Assert.Equal(expected, PropertyManager.GetPropertyString(props));
+    }
+
+    [Fact]
+    public void BillingItemsKeepTheirKindThroughTheStoredText()
+    {
+        CommonValueTypeBase.UserAcronym ??= "ABC";
+        var props = new TnEnhancedProperties { Abrechnungselemente = [new TnEnhancedProperties.BgsItem { Bezeichnung = "B" }, new TnEnhancedProperties.AvgsItem { Ziel = "Z" }] };
+
+        var back = PropertyManager.GetEnhancedProperties<TnEnhancedProperties>(PropertyManager.GetPropertyString(props));
+
+        Assert.Equal("B", Assert.IsType<TnEnhancedProperties.BgsItem>(back.Abrechnungselemente[0]).Bezeichnung);
+        Assert.Equal("Z", Assert.IsType<TnEnhancedProperties.AvgsItem>(back.Abrechnungselemente[1]).Ziel);
+    }
+
+    [Fact]
+    public void ConditionEnumListsShowDisplayThenDisplay2ThenMemberName()
+    {
+        string Name(Type type, Enum value) =>
+            TnEnhancedProperties.AbrechnungItemBase.EnumBedingung.EnumList.Single(x => x.EnumType == type).Values.Single(x => x.Key.Equals(value)).Value;
+
+        Assert.Equal("Offene Handelsgesellschaft", Name(typeof(Gesellschaftsform), Gesellschaftsform.OHG));
+        Assert.Equal("weiblich", Name(typeof(Geschlecht), Geschlecht.Weiblich));
+        Assert.Equal("TeilzeitVormittags", Name(typeof(ArbeitszeitForm), ArbeitszeitForm.TeilzeitVormittags));
+        // a value with alias names (Bvb = BvB) is listed once
+        Assert.NotNull(Name(typeof(Auftragstyp), Auftragstyp.BvB));
     }
 }

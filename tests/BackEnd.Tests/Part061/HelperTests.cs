@@ -3,6 +3,7 @@ using Raldero.Infrastructure;
 using Raldero.Infrastructure.Algorithms;
 using Raldero.Infrastructure.Calendar;
 using Raldero.Infrastructure.Xml;
+using Raldero.Types.Enums;
 
 namespace BackEnd.Tests.Part061;
 
@@ -101,5 +102,15 @@ public class HelperTests
 
         Assert.Equal("Anna", back.Name);
         Assert.Equal(new DateTime(1990, 5, 1), back.Born);
+    }
+
+    [Fact]
+    public void EnumShortNamesComeFromDisplay2AndUnknownTextsParseToDefault()
+    {
+        Assert.Equal(Geschlecht.Männlich, EnumHelper<Geschlecht>.GetFromShortName("M"));
+        Assert.Equal("X", EnumHelper<Geschlecht>.GetShortName(Geschlecht.KeineAngabe));
+        Assert.Throws<ArgumentException>(() => EnumHelper<Geschlecht>.GetFromShortName("?"));
+        Assert.Equal(Geschlecht.Weiblich, EnumHelper<Geschlecht>.TryParse("1"));
+        Assert.Equal(default(Geschlecht), EnumHelper<Geschlecht>.TryParse("keins"));
     }
 }

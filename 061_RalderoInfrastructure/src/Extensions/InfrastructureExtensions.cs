@@ -6,10 +6,9 @@ using System.Security;
 namespace Raldero.Infrastructure.Extensions
 {
     /// <summary>
-    /// Extension methods the data layer calls from Raldero.Infrastructure.Extensions (written from
-    /// their callers in 050/051/053).
+    /// Extension methods written from their callers (050, 051, 033, 053).
     /// </summary>
-    public static class DataLayerExtensions
+    public static class InfrastructureExtensions
     {
         /// <summary>True when Value equals one of Values.</summary>
         public static bool In<T>(this T Value, params T[] Values)
@@ -35,15 +34,15 @@ namespace Raldero.Infrastructure.Extensions
             }
         }
 
-        /// <summary>Trims the text and cuts it to MaxLength characters; null stays null.</summary>
-        public static string TrimString(this string Value, int MaxLength)
+        /// <summary>Trims the text and cuts it to maxLength characters; null stays null.</summary>
+        public static string TrimString(this string Value, int maxLength)
         {
             if (Value == null)
             {
                 return null;
             }
             Value = Value.Trim();
-            return Value.Length > MaxLength ? Value.Substring(0, MaxLength) : Value;
+            return Value.Length > maxLength ? Value.Substring(0, maxLength) : Value;
         }
 
         /// <summary>The IBAN in groups of four characters, e.g. "DE89 3704 0044 0532 0130 00".</summary>

@@ -17,7 +17,7 @@ namespace Raldero.Infrastructure.Json
 
         public override bool CanConvert(Type typeToConvert) => typeToConvert == typeof(TBase);
 
-        public override TBase? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+        public override TBase Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
             if (reader.TokenType == JsonTokenType.Null)
             {
@@ -32,7 +32,7 @@ namespace Raldero.Infrastructure.Json
             var type = typeof(TBase).Assembly.GetTypes()
                 .FirstOrDefault(t => !t.IsAbstract && typeof(TBase).IsAssignableFrom(t) && t.Name == name)
                 ?? throw new JsonException($"{typeof(TBase).Name}: unknown type {name}");
-            return (TBase?)document.RootElement.Deserialize(type, options);
+            return (TBase)document.RootElement.Deserialize(type, options);
         }
 
         public override void Write(Utf8JsonWriter writer, TBase value, JsonSerializerOptions options)
