@@ -1,91 +1,133 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+using System.Diagnostics;
+using System.Text.Json.Nodes;
+using BackEnd.Tests.Part050;
+using Microsoft.Data.Sqlite;
 using Microsoft.OData.Client;
+using Priletra.life.data;
 using Raldero.connect.core.Clients;
 using Raldero.connect.core.Clients.Extensions;
+using Data = Priletra.life.data.EntityClasses;
+using Values = Priletra.life.data.ValueTypeClasses;
 
 namespace BackEnd.Tests.Part023;
 
 /// <summary>
-/// QlDataClient against a small OData answerer on 127.0.0.1 (RALDERO_URL_DATA points the client at it):
-/// $metadata is the client's own embedded DataAccessServiceCsdl.xml, the Mandanten set answers one entity.
+/// stubs/ODataService, the OData service over QlDataContext on a SQLite file, which writes down the
+/// headers of each request.
 /// </summary>
-[Collection("connect.core statics")]
-public sealed class DataClientTests : IDisposable
+public sealed class ODataServer : IDisposable
 {
-    private readonly HttpListener listener = new();
-    private readonly List<(string Path, string Auth, string Source, string ApiAuth)> requests = new();
-    private readonly string url;
+    private readonly string folder = Directory.CreateTempSubdirectory("odata-").FullName;
+    private readonly Process process;
 
-    public DataClientTests()
+    public ODataServer()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
-        probe.Stop();
-        listener.Prefixes.Add(url + "/");
-        listener.Start();
-        _ = Task.Run(Answer);
-        Environment.SetEnvironmentVariable("RALDERO_URL_DATA", url);
+        var port = StandInProcess.FreePort();
+        Url = $"http://127.0.0.1:{port}";
+        process = StandInProcess.StartDotnet(port, "ODataService.dll", "--urls", Url, $"--Database={Database}", $"--Headers={Headers}", "--User=SRV");
     }
+
+    public string Url { get; }
+
+    public string Database => Path.Combine(folder, "odata.db");
+
+    public string Headers => Path.Combine(folder, "headers.jsonl");
+
+    public QlDataContext OpenDatabase()
+        => new(QlDataContextTests.SqliteOptions(new SqliteConnection($"Data Source={Database};Pooling=False"))) { UserAcronym = "TST" };
 
     public void Dispose()
     {
-        Environment.SetEnvironmentVariable("RALDERO_URL_DATA", null);
-        listener.Close();
+        process.Kill(true);
+        process.WaitForExit();
+        process.Dispose();
+        Directory.Delete(folder, true);
+    }
+}
+
+/// <summary>
+/// QlDataClient against stubs/ODataService, which RALDERO_URL_DATA points the client at.
+/// </summary>
+[Collection("connect.core statics")]
+public sealed class DataClientTests : IClassFixture<ODataServer>, IDisposable
+{
+    private readonly ODataServer odata;
+
+    public DataClientTests(ODataServer odata)
+    {
+        this.odata = odata;
+        Environment.SetEnvironmentVariable("RALDERO_URL_DATA", odata.Url);
     }
 
-    private async Task Answer()
-    {
-        var csdl = typeof(QlDataClient).Assembly.GetManifestResourceNames().Single(n => n.EndsWith("DataAccessServiceCsdl.xml"));
-        while (listener.IsListening)
-        {
-            HttpListenerContext context;
-            try { context = await listener.GetContextAsync(); } catch { return; }
-            var r = context.Request;
-            lock (requests) requests.Add((r.Url!.PathAndQuery, r.Headers["Authorization"], r.Headers["X-Source"], r.Headers["X-Priletra.life.ApiAuth"]));
-            var path = r.Url.AbsolutePath;
-            byte[] body;
-            if (path == "/odata/$metadata")
-            {
-                context.Response.ContentType = "application/xml";
-                using var ms = new MemoryStream();
-                typeof(QlDataClient).Assembly.GetManifestResourceStream(csdl)!.CopyTo(ms);
-                body = ms.ToArray();
-            }
-            else if (path.StartsWith("/odata/Mandanten"))
-            {
-                context.Response.ContentType = "application/json;odata.metadata=minimal";
-                body = Encoding.UTF8.GetBytes($$"""{"@odata.context":"{{url}}/odata/$metadata#Mandanten","value":[{"ID":5,"IstBg":true,"IstInterneBg":false,"SeltaniaDBNr":12}]}""");
-            }
-            else
-            {
-                context.Response.StatusCode = 404;
-                body = [];
-            }
-            context.Response.Headers["OData-Version"] = "4.0";
-            await context.Response.OutputStream.WriteAsync(body);
-            context.Response.Close();
-        }
-    }
+    public void Dispose() => Environment.SetEnvironmentVariable("RALDERO_URL_DATA", null);
 
     [Fact]
-    public async Task Reads_a_set_with_the_token_and_reports_each_request()
+    public async Task Reads_tenants_and_participants_changes_one_and_sends_the_headers()
     {
+        var nord = new Data.Mandanten { Anzeigename = "Bildungswerk Nord", IstBg = true };
+        var anna = new Data.Teilnehmer { Mandant = nord, Geburtsort = "Kiel", Name = new Values.NameType { Vorname = "Anna", Nachname = "Berg" } };
+        using (var db = odata.OpenDatabase())
+        {
+            db.AddRange(anna, new Data.Teilnehmer { Mandant = nord, Geburtsort = "Hamburg" },
+                new Data.Teilnehmer { Mandant = new Data.Mandanten { Anzeigename = "Süd" }, Geburtsort = "Kiel" });
+            db.SaveChanges();
+        }
         var client = new QlDataClient(() => "token-7", "api-1", "tests");
         var started = 0; var ended = 0;
         client.WebRequestStartedEvent += (s, e) => started++;
         client.WebRequestEndedEvent += (s, e) => ended++;
 
-        var found = await ((DataServiceQuery<Mandanten>)client.Mandanten.Where(m => m.ID == 5)).ToArrayAsync();
+        var found = await ((DataServiceQuery<Mandanten>)client.Mandanten.Expand2(m => m.Teilnehmer.Where(t => t.Geburtsort == "Kiel")).Where(m => m.IstBg)).ToArrayAsync();
+        var teilnehmer = await client.Teilnehmer.ByKey(anna.ID).Expand(t => t.Mandant).GetValueAsync();
+        teilnehmer.Geburtsort = "Lübeck";
+        client.UpdateObject(teilnehmer);
+        var response = await client.SaveChangesAsync();
 
         var mandant = Assert.Single(found);
-        Assert.Equal((5, true, 12), (mandant.ID, mandant.IstBg, mandant.SeltaniaDBNr));
-        Assert.Equal($"{url}/odata/Mandanten(5)", client.Mandanten.ByKey(5).RequestUri.ToString());
-        Assert.Contains(requests, x => x.Path.StartsWith("/odata/Mandanten?$filter=ID%20eq%205"));
-        Assert.All(requests, x => Assert.Equal(("Bearer token-7", "tests", "api-1"), (x.Auth, x.Source, x.ApiAuth)));
+        Assert.Equal(("Bildungswerk Nord", anna.ID), (mandant.Anzeigename, Assert.Single(mandant.Teilnehmer).ID));
+        Assert.Equal(("Berg", nord.ID), (teilnehmer.Name.Nachname, teilnehmer.Mandant.ID));
+        Assert.True(response.IsSuccess);
+        using (var db = odata.OpenDatabase())
+        {
+            var saved = db.Teilnehmer.Single(t => t.ID == anna.ID);
+            Assert.Equal(("Lübeck", "SRV"), (saved.Geburtsort, saved.TechDaten.GeaendertUser));
+        }
+        var received = File.ReadAllLines(odata.Headers).Select(l => JsonNode.Parse(l)!).ToArray();
+        Assert.Contains(received, x => (string)x["path"] == "/odata/Mandanten?$filter=IstBg&$expand=Teilnehmer($filter=Geburtsort%20eq%20'Kiel')");
+        Assert.Contains(received, x => (string)x["path"] == "/odata/$batch");
+        Assert.All(received, x => Assert.Equal(("Bearer token-7", "tests", "api-1"), ((string)x["Authorization"], (string)x["X-Source"], (string)x["X-Priletra.life.ApiAuth"])));
         Assert.True(started > 0);
         Assert.Equal(started, ended);
+    }
+
+    [Fact]
+    public async Task A_failed_change_in_the_batch_is_reported_and_the_others_are_saved()
+    {
+        var mandant = new Data.Mandanten { Anzeigename = "Nord" };
+        var gone = new Data.Teilnehmer { Mandant = mandant, Geburtsort = "Kiel" };
+        var kept = new Data.Teilnehmer { Mandant = mandant, Geburtsort = "Kiel" };
+        using (var db = odata.OpenDatabase())
+        {
+            db.AddRange(gone, kept);
+            db.SaveChanges();
+        }
+        var client = new QlDataClient(() => "token-7", "api-1", "tests");
+        var first = await client.Teilnehmer.ByKey(gone.ID).GetValueAsync();
+        var second = await client.Teilnehmer.ByKey(kept.ID).GetValueAsync();
+        using (var db = odata.OpenDatabase())
+        {
+            db.Remove(db.Teilnehmer.Single(t => t.ID == gone.ID));
+            db.SaveChanges();
+        }
+        first.Geburtsort = second.Geburtsort = "Lübeck";
+        client.UpdateObject(first);
+        client.UpdateObject(second);
+
+        var response = await client.SaveChangesAsync();
+
+        Assert.False(response.IsSuccess);
+        Assert.Single(response.Exceptions);
+        using var check = odata.OpenDatabase();
+        Assert.Equal("Lübeck", check.Teilnehmer.Single(t => t.ID == kept.ID).Geburtsort);
     }
 }
