@@ -1,5 +1,5 @@
 using System.Text.RegularExpressions;
-using Raldero.Infrastructure.PhoneNumbers;
+using PhoneNumbers;
 using Priletra.openQcat.Models.V1_1;
 
 namespace Priletra.openQcat.Controllers {

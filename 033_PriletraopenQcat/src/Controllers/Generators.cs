@@ -72,8 +72,8 @@ namespace Priletra.openQcat.Controllers {
         /// Each call returns a new client, which the caller must close or abort.
         /// </summary>
         public static UploadOpenqPortTypeClient CreateClient() {
-            // The endpoint is the constant address of the portal's upload service.
-            UploadOpenqPortTypeClient Client = new UploadOpenqPortTypeClient(GetChannelCustomBinding(), new System.ServiceModel.EndpointAddress(EndpointAddress));
+            // The endpoint is the constant address of the portal's upload service; KURSNET_URL replaces it (a local stand-in).
+            UploadOpenqPortTypeClient Client = new UploadOpenqPortTypeClient(GetChannelCustomBinding(), new System.ServiceModel.EndpointAddress(Environment.GetEnvironmentVariable("KURSNET_URL") ?? EndpointAddress));
             return Client;
         }
     }

@@ -1,4 +1,5 @@
 using Priletra.openQcat.KursnetServiceReference;
+using Priletra.openQcat.Models.V1_1;
 
 namespace Priletra.openQcat.Controllers {
     public class Test {

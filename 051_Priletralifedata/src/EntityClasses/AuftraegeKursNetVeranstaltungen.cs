@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
+using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Enums;
 using Raldero.Types.Enums;
@@ -36,6 +37,9 @@ namespace Priletra.life.data.EntityClasses
     [DataMember] public string Bemerkungen { get; set; }
     [DataMember, StringLength(255)] public string BestellnummerIntern { get; set; }
     [DataMember] public string Eigenschaften { get; set; }
+
+    /// <summary>Gets the "user defined properties" of the course date, read from Eigenschaften</summary>
+    [NotMapped] public KursnetVeranstaltungProperties EnhancedProps => PropertyManager.GetEnhancedProperties<KursnetVeranstaltungProperties>(this);
     [DataMember] public Nullable<DateTime> Freigabedatum { get; set; }
     [DataMember] public bool FürAzubisGeeignet { get; set; }
     [DataMember] public bool HatPraxisanteil { get; set; }

@@ -293,7 +293,11 @@ namespace Priletra.life.data.ValueTypeClasses
             [Description("Anrede Titel Vorname Nachname")]
             AnredeTitelVornameNachname,
             [Description("Nachname, Vorname (Titel)")]
-            NachnameVornameTitel
+            NachnameVornameTitel,
+            [Description("Firma")]
+            FirmaName,
+            [Description("Firma (Anschreiben)")]
+            DirectMailNameForAdultsCompany
         }
         #endregion
     }

@@ -41,7 +41,7 @@ namespace Priletra.openQcat.Adapters.KursNet
                 ORGANIZATIONAL_FORM = new typeSUPPLIEREXTENDED_INFOORGANIZATIONAL_FORM
                 {
                     type = ((int)Supplier.Client.BildungOrganisationsform.GetValueOrDefault()).ToString(),
-                    Value = EnumHelper<Organisationsform>.GetDescription(Supplier.Client.BildungOrganisationsform.GetValueOrDefault())
+                    Value = EnumHelper<Organisationsform>.GetDescription((Organisationsform)Supplier.Client.BildungOrganisationsform.GetValueOrDefault())
                 },
                 BANKING = BankingTypeAdapater.Adapt(Supplier.Client.Bankverbindungen),
                 input_type = "2"
