@@ -6,8 +6,6 @@ namespace Raldero.Update
     using System.Linq;
     using System.Windows.Data;
     using System.Xml.Serialization;
-    using Ql.InterCom;
-    using Ql.InterCom.Logging;
 
     [ValueConversion(typeof(Object), typeof(String))]
     public class EnumToDescriptionConverter : IValueConverter

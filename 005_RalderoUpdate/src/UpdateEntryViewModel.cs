@@ -376,7 +376,7 @@ namespace Raldero.Update
                                 // If there are no subfolders, or only names that are not versions,
                                 // no version is reported. A missing or unreadable folder also
                                 // returns null.
-                                if (realLatestVersion != default)
+                                if (realLatestVersion != default && realLatestVersion != new Version())
                                     return realLatestVersion.ToString();
                             }
                             catch { return null; }

@@ -21,7 +21,6 @@ using Microsoft.Win32;
 using Raldero.Update.Converters;
 using Raldero.Update.RelayCommand;
 
-using UiBindings;
 
 namespace Raldero.Update
 {

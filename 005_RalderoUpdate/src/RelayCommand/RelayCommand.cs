@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using UiBindings;
 
 namespace Raldero.Update.RelayCommand
 {

@@ -1,6 +1,6 @@
-using Raldero.galnemex.dyn.xsdSchema;
+using Raldero.emaw.dyn.xsdSchema;
 
-namespace Raldero.galnemex.dyn.xmlDocument;
+namespace Raldero.emaw.dyn.xmlDocument;
 
 public class XmlDocument
 {

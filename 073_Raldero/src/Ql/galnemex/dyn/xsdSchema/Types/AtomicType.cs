@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
-using Ql.galnemex.dyn.xmlDocument;
+using Raldero.emaw.dyn.xmlDocument;
 using System.Text;
-using Ql.galnemex.dyn.xsdSchema.Types.Constrains;
+using Raldero.emaw.dyn.xsdSchema.Types.Constrains;
 
-namespace Ql.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
     /// <summary>
     /// Atomic XSD simple type whose facets are checked when set, so a derived type can only narrow
@@ -126,9 +126,8 @@ namespace Ql.galnemex.dyn.xsdSchema.Types
                 if (newWhiteSpace != WhiteSpaceEnum.Collapse)
                 {
                     ElementType type = this;
-                    // The loop condition compares the constructor's name argument and never looks
-                    // at type, so it either never runs or never ends.
-                    while (type is AtomicType<T> && name != "{http://www.w3.org/2001/XMLSchema}:string")
+                    // Walks up the base types until xs:string; null means it does not derive from it.
+                    while (type is AtomicType<T> && type.Name != "{http://www.w3.org/2001/XMLSchema}:string")
                     {
                         type = type.BaseType;
                     }

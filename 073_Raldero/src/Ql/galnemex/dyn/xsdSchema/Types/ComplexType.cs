@@ -3,11 +3,11 @@ using System.ComponentModel.Design;
 using System.Linq;
 using System.Xml.Linq;
 using System.Collections.Generic;
-using Ql.galnemex.dyn.xmlDocument;
-using Ql.galnemex.dyn.xsdSchema.Parser.Model;
-using static Ql.galnemex.dyn.xsdSchema.Parser.Model.ComplexTypeModel;
+using Raldero.emaw.dyn.xmlDocument;
+using Raldero.emaw.dyn.xsdSchema.Parser.Model;
+using static Raldero.emaw.dyn.xsdSchema.Parser.Model.ComplexTypeModel;
 
-namespace Ql.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
     /// <summary>
     /// Builds XML for a complex type from its child definitions, in Sequence, All or Choice form.

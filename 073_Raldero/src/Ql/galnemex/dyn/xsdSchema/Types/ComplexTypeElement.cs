@@ -1,8 +1,8 @@
 using System;
-using Ql.galnemex.dyn.xsdSchema.Parser.Model;
-using static Ql.galnemex.dyn.xsdSchema.Parser.Model.ComplexTypeModel;
+using Raldero.emaw.dyn.xsdSchema.Parser.Model;
+using static Raldero.emaw.dyn.xsdSchema.Parser.Model.ComplexTypeModel;
 
-namespace Ql.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
     public class ComplexTypeElement
     {

@@ -2,11 +2,11 @@ using System;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Linq;
-using Raldero.galnemex.dyn.xsdSchema.Types;
-using Raldero.galnemex.dyn.xsdSchema.Types.Constrains;
-using Raldero.galnemex.dyn.xmlDocument;
+using Raldero.emaw.dyn.xsdSchema.Types;
+using Raldero.emaw.dyn.xsdSchema.Types.Constrains;
+using Raldero.emaw.dyn.xmlDocument;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
 	/// <summary>
 	/// Node in the type hierarchy; every type built with a base registers itself in that base's

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using Raldero.galnemex.dyn.xsdSchema.Types.Constrains;
+using Raldero.emaw.dyn.xsdSchema.Types.Constrains;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
 
 	/// <summary>

@@ -1,8 +1,8 @@
-using Raldero.galnemex.dyn.xsdSchema.Types.Constrains;
+using Raldero.emaw.dyn.xsdSchema.Types.Constrains;
 using System;
-using Raldero.galnemex.dyn.xsdSchema.Parser;
+using Raldero.emaw.dyn.xsdSchema.Parser;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
 	public class SimpleType : ElementType
 	{

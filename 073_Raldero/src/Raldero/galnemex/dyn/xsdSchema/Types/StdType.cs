@@ -1,4 +1,4 @@
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
 	/// <summary>
 	/// Built-in type with no base whose single pattern is set at construction.

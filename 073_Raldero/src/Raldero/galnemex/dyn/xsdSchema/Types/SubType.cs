@@ -1,4 +1,4 @@
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
     /// <summary>
     /// Atomic type derived from another atomic type without adding facets.

@@ -1,4 +1,4 @@
-namespace Raldero.galnemex.dyn.xsdSchema.Types
+namespace Raldero.emaw.dyn.xsdSchema.Types
 {
 	/// <summary>
 	/// Union of member types, placed directly below anyType.

@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Collections.Generic;
-using Raldero.galnemex.dyn.xsdSchema.Types;
+using Raldero.emaw.dyn.xsdSchema.Types;
 using System.Xml.Linq;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model
+namespace Raldero.emaw.dyn.xsdSchema.Parser.Model
 {
 
 

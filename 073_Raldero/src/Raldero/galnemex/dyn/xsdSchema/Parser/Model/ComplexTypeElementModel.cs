@@ -1,6 +1,7 @@
+using System.Linq;
 using System.Xml.Linq;
-using Raldero.galnemex.dyn.xsdSchema.Types;
-namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model
+using Raldero.emaw.dyn.xsdSchema.Types;
+namespace Raldero.emaw.dyn.xsdSchema.Parser.Model
 {
 	/// <summary>
 	/// Element declaration stored under an "Element_" prefix so it does not clash with type names.
@@ -18,6 +19,15 @@ namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model
 			Nullable = nullable;
 
 			Structure = structure;
+			MinOccurs = minOccurs;
+			MaxOccurs = maxOccurs;
+		}
+
+		internal ComplexTypeElementModel(XElement element, string @ref, int? minOccurs, int? maxOccurs)
+			: base(element, "Element_" + @ref.Split(':').Last())
+		{
+			NameRef = @ref.Split(':').Last();
+			IsReference = true;
 			MinOccurs = minOccurs;
 			MaxOccurs = maxOccurs;
 		}

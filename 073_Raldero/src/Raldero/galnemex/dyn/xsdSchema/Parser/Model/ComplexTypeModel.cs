@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model;
+namespace Raldero.emaw.dyn.xsdSchema.Parser.Model;
 /// <summary>
 /// Parses complex types and their element declarations into a flat list whose first entry is always
 /// the model for the node being parsed, followed by every inline type found beneath it.

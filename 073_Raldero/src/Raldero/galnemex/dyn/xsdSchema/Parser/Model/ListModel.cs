@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Parser.Model;
+namespace Raldero.emaw.dyn.xsdSchema.Parser.Model;
 
 class FixableConstraintParsedData
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Raldero.galnemex.dyn.xsdSchema.Types.Constrains
+namespace Raldero.emaw.dyn.xsdSchema.Types.Constrains
 {
 	/// <summary>
 	/// One facet of a simple type. TryGetValue returns false when nothing is set, and IsSetLocal
