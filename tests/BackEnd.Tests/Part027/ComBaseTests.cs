@@ -38,6 +38,7 @@ internal sealed class Gegenstelle : ComBase
     }
 }
 
+[Collection("connect.core statics")]
 public class ComBaseTests
 {
     private static readonly TimeSpan Frist = TimeSpan.FromSeconds(20);

@@ -9,6 +9,7 @@ using Priletra.life.data.ValueTypeClasses;
 
 namespace BackEnd.Tests.Part050;
 
+[Collection("connect.core statics")]
 public class QlDataContextTests
 {
     /// <summary>

@@ -62,7 +62,7 @@ public sealed class ServiceInstallerBackend : InstallerBackendBase
 
   private static String ComputeHmac(String message)
   {
-    using var hmac = new HMACSHA256("<HMAC_KEY_PLACEHOLDER>"u8.ToArray());
+    using var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(Environment.GetEnvironmentVariable("PRILETRA_DELEGATION_HMAC_KEY") ?? ""));
     var hash = hmac.ComputeHash(Encoding.UTF8.GetBytes(message));
     return Convert.ToBase64String(hash);
   }

@@ -9,5 +9,7 @@ public enum InstallLogType
   StartIndeterminate,
   Progress,
   Error,
-  Finish
+  Finish,
+  InstallationSuccess,
+  InstallationFailed
 }

@@ -15,5 +15,7 @@ public enum UpdatePriorität
   [Description("Normale Priorität")]
   Normal = 1,
   [Description("Hohe Priorität")]
-  Hoch = 2
+  Hoch = 2,
+  [Description("Unbekannte Priorität")]
+  Unbekannt = -1
 }

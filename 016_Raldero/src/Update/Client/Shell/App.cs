@@ -850,7 +850,7 @@ namespace Raldero.Update.Client.Shell
             try
             {
                 var res = new ServiceCom();
-                var req = new CommandRequest() { Origin = GetOrigin(), Command = new Command { Id = Commands.Close }, Receiver = new Receiver() { Type = ReceiverTypes.Seltania } };
+                var req = new CommandRequest() { Origin = GetOrigin(), Command = new Command { Id = Commands.Close }, Receiver = new Receiver() { Type = ReceiverTypes.All } };
                 await res.RequestCommandAsync(req, RequestCommandResponseHandler, CancellationToken.None);
             }
             catch
@@ -908,7 +908,7 @@ namespace Raldero.Update.Client.Shell
             {
                 try
                 {
-                    var result = await new HttpReader().GetJsonData("https://core.seltania.net/endpoints/");
+                    var result = await new HttpReader().GetJsonData(Settings.CoreEndpointsAddress);
                     return result;
                 }
                 catch (Exception ex)
@@ -975,7 +975,7 @@ namespace Raldero.Update.Client.Shell
         {
             try
             {
-                var qusService = new ServiceController("Priletra.WindowsService.Delegation");
+                var qusService = new ServiceController("Priletra.WindowsService.Communication");
                 var status = qusService.Status;
                 // Only a running service counts as available for sending commands.
                 return status == ServiceControllerStatus.Running;

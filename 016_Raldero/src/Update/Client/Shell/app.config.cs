@@ -26,6 +26,14 @@ namespace Raldero.Update.Client.Shell
         }
 
         [UserScopedSetting]
+        [DefaultSettingValue("https://core.seltania.net/endpoints/")]
+        public string CoreEndpointsAddress
+        {
+            get { return (string)(this[nameof(CoreEndpointsAddress)]); }
+            set { this[nameof(CoreEndpointsAddress)] = value; }
+        }
+
+        [UserScopedSetting]
         [DefaultSettingValue("")]
         public string UpdateServiceAddress
         {
@@ -34,7 +42,7 @@ namespace Raldero.Update.Client.Shell
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("Automatic")]
+        [DefaultSettingValue("Slow")]
         public AutoUpdateMode UpdateModus
         {
             get { return (AutoUpdateMode)(this[nameof(UpdateModus)]); }

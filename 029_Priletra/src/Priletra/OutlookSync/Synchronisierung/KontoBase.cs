@@ -55,9 +55,9 @@ namespace Priletra.OutlookSync.Synchronisierung
                 TimeZoneId = Appointment.TimeZoneId,
                 Type = (int)Type,
                 Label = LabelKey,
+                // The entity's constructor leaves TechDaten null, so it is created here.
+                TechDaten = new Priletra.life.data.ValueTypeClasses.TechDatenType(),
             };
-            // TechDaten is assumed to be created by the SchedulerAppointments constructor; if it
-            // is null, these assignments throw.
             termin.TechDaten.ErstelltUser = "SYNC";
             termin.TechDaten.ErstelltDatum = ErstelltDatum;
             termin.TechDaten.GeaendertUser = "SYNC";

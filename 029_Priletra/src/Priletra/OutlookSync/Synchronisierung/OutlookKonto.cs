@@ -655,25 +655,13 @@ namespace Priletra.OutlookSync.Synchronisierung
                         (o.Categories, (int?)Apt.LabelKey);
             }
 
-            // HTML descriptions are converted once to plain text for Body and once to RTF for
-            // RTFBody.
+            // HTML descriptions are converted to plain text for Body (HtmlAgilityPack in place of the
+            // document library, which is not used here; no RTFBody is written for them).
             if (Apt.Description.IndexOf("<html", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                Aspose.Words.Document doc = new Aspose.Words.Document(new MemoryStream(Encoding.UTF8.GetBytes(Apt.Description)),
-                    new Aspose.Words.Loading.LoadOptions() { LoadFormat = Aspose.Words.LoadFormat.Html });
-
-                using (MemoryStream Body = new MemoryStream(),
-                    RTFBody = new MemoryStream())
-                {
-                    doc.Save(Body, Aspose.Words.SaveFormat.Text);
-                    doc.Save(RTFBody, Aspose.Words.SaveFormat.Rtf);
-
-                    Body.Seek(0, SeekOrigin.Begin);
-                    RTFBody.Seek(0, SeekOrigin.Begin);
-
-                    o.Body = DevExpress.Xpf.Core.Native.StreamExtension.ReadToString(Body);
-                    o.RTFBody = RTFBody.ToArray();
-                }
+                var doc = new HtmlAgilityPack.HtmlDocument();
+                doc.LoadHtml(Apt.Description);
+                o.Body = HtmlAgilityPack.HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
             }
             else if (Apt.Description.IndexOf("\\rtf", StringComparison.OrdinalIgnoreCase) >= 0)
             {
@@ -1136,17 +1124,9 @@ namespace Priletra.OutlookSync.Synchronisierung
                     string RtfStr = new string(Encoding.UTF8.GetString(RtfBytes).ToArray());
                     if (!string.IsNullOrWhiteSpace(RtfStr))
                     {
-                        Aspose.Words.Document doc = new Aspose.Words.Document(new MemoryStream(Encoding.UTF8.GetBytes(RtfStr)),
-                            new Aspose.Words.Loading.LoadOptions() { LoadFormat = Aspose.Words.LoadFormat.Rtf });
-
-                        using (MemoryStream HtmlCode = new MemoryStream())
-                        {
-                            doc.Save(HtmlCode, Aspose.Words.SaveFormat.Html);
-
-                            HtmlCode.Seek(0, SeekOrigin.Begin);
-
-                            Apt.Description = DevExpress.Xpf.Core.Native.StreamExtension.ReadString(HtmlCode);
-                        }
+                        // Kept as RTF (no RTF-to-HTML converter here); UpdateAppointmentItem writes an
+                        // RTF description back to RTFBody.
+                        Apt.Description = RtfStr;
                     }
                     else
                         Apt.Description = Appointment.Body;

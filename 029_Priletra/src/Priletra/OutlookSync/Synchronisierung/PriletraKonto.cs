@@ -7,16 +7,14 @@ using Raldero.connect.core.Clients;
 using Priletra.OutlookSync.Client.Messages;
 
 using Priletra.life.data.EntityClasses;
+using SchedulerAppointments = Priletra.life.data.EntityClasses.SchedulerAppointments;
 using Priletra.life.data.ValueTypeClasses;
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.data.LinqProvider;
 using Microsoft.EntityFrameworkCore.Storage;
-using Priletra.life.data.Model;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.EntityFrameworkCore.Infrastructure;
-using Priletra.life.data.Persistence;
 using Priletra.OutlookSync.Client;
 using System.Timers;
 using Priletra.OutlookSync.Systems.Com;
@@ -48,8 +46,9 @@ namespace Priletra.OutlookSync.Synchronisierung
             // it gives "Konto_X_7".
             this.CalendarID = $"Konto_{IdClient.Result.User.DbName}_{ResourceID}";
             this.ConnectionString = IdClient.Result.User.CN;
+            this.db = NewDataContext("OutlookSync", ConnectionString);
             // 600000 ms is ten minutes. AutoReset makes the check repeat on a thread-pool thread.
-            CheckTokenTimer = new Timer(600000);
+            CheckTokenTimer = new System.Timers.Timer(600000);
             CheckTokenTimer.AutoReset = true;
             CheckTokenTimer.Elapsed += TimerElapsed;
             CheckTokenTimer.Start();
@@ -86,7 +85,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                             throw new Exception("Session wurde abgebrochen ohne die automatische Synchronisation zu beenden.");
                         // A new client replaces IdClient; the constructor's ConnectionString and
                         // CalendarID were built from the old one and are not recomputed.
-                        IdClient = new QlIdentityClient(true, true, true, QlIdentityConstants.AllApiScope.Append("Priletra.Id.CN").Append("Priletra.UserType.Employee"));
+                        IdClient = new QlIdentityClient(true, true, true, QlIdentityConstants.AllApiScope.Append("Priletra.Id.CN").Append("Priletra.UserType.Employee"), null);
                         if (!await IdClient.GetUserInfoAsync(Token, Cancel.Token, false))
                             continue;
                     }
@@ -137,7 +136,7 @@ namespace Priletra.OutlookSync.Synchronisierung
         public async static Task<PriletraKonto> ConnectToPriletraKonto(SyncPair sync, ClientConnected Connection, int ResourceID, string AccessToken)
         {
             sync.Log?.Enter(nameof(ConnectToPriletraKonto));
-            var client = new QlIdentityClient(true, true, true, QlIdentityConstants.AllApiScope.Append("Priletra.Id.CN").Append("Priletra.UserType.Employee"));
+            var client = new QlIdentityClient(true, true, true, QlIdentityConstants.AllApiScope.Append("Priletra.Id.CN").Append("Priletra.UserType.Employee"), null);
             var Cancel = new System.Threading.CancellationTokenSource();
             // Validates the token before the constructor runs, so the constructor can read
             // IdClient.Result.
@@ -206,23 +205,23 @@ namespace Priletra.OutlookSync.Synchronisierung
                                                              && x.Type.HasValue && (
                                                                                     (x.Type.Value > 1) ||
                                                                                    (x.Type.Value >= 1 && x.RecurrenceInfo != null && x.RecurrenceInfo.Contains("Id=\"")))
-                                                        select x).NoTracking().ToListAsync()));
+                                                        select x).AsNoTracking().ToListAsync()));
                     else
                         QLAppointments.AddRange((await (from x in db.SchedulerAppointments
                                                         where x.ResourceID != null && x.ResourceID.Value == this.ResourceID
                                                              && x.Type.HasValue && x.Type.Value >= 1
-                                                        select x).NoTracking().ToListAsync()));
+                                                        select x).AsNoTracking().ToListAsync()));
 
                 }
-                else
+                if (sync.SyncNonRecurring)
                 {
                     // Only non-recurring rows are limited to the time window: they must overlap
                     // the range from LastSync to CurrentSync.
                     QLAppointments.AddRange((await (from x in db.SchedulerAppointments
                                                     where x.ResourceID != null && x.ResourceID.Value == this.ResourceID
-                                                         && x.FromDate <= CurrentSync && x.ToDate >= LastSync
+                                                         && x.StartDate <= CurrentSync && x.EndDate >= LastSync
                                                          && x.Type.HasValue && x.Type.Value < 1
-                                                    select x).NoTracking().ToListAsync()));
+                                                    select x).AsNoTracking().ToListAsync()));
                 }
                 // Recurring and non-recurring queries can return the same row, so duplicates are
                 // removed by UniqueID and the first row of each group is kept.
@@ -273,6 +272,10 @@ namespace Priletra.OutlookSync.Synchronisierung
         internal async Task SetAppointments(IList<SchedulerAppointments> Appointments, DateTime syncTime)
         {
             bool commit = false;
+            // The loaded appointments are detached copies; the context takes this list (new ones are
+            // added, known ones updated) in place of anything it still tracks from earlier reads.
+            db.ChangeTracker.Clear();
+            db.UpdateRange(Appointments);
             // Loops until one pass leaves no Added entry whose TechDaten carries
             // OutlookCalendarIndex 0; such an entry sets commit to false and forces another
             // SaveChangesAsync.
@@ -334,10 +337,13 @@ namespace Priletra.OutlookSync.Synchronisierung
         }
         #endregion
 
+        /// <summary>Setting: builds the context for a connection string instead of SQL Server (tests use SQLite).</summary>
+        internal static Func<SecureString, QlDataContext>? DataContextFactory;
+
         public static QlDataContext NewDataContext(string ContainerName, SecureString ConnectionString, bool NoDebugLog = false)
         {
             // ContainerName and NoDebugLog have no effect.
-            QlDataContext db = new QlDataContext(ConnectionString);
+            QlDataContext db = DataContextFactory?.Invoke(ConnectionString) ?? new QlDataContext(ConnectionString);
             return db;
         }
 

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Text.RegularExpressions;
 using Raldero.OutlookSync;
-using Priletra.connect.core.Client;
-using Priletra.connect.core.Client.Messages;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.OutlookSync.Client;

@@ -23,7 +23,8 @@ namespace Raldero.OutlookSync.Synchronisierung
             {
                 if (Data != null)
                 {
-                    Marshal.FinalReleaseComObject(Data);
+                    // Only a COM object has a reference to release (the Outlook stand-in hands out plain objects).
+                    if (Marshal.IsComObject(Data)) Marshal.FinalReleaseComObject(Data);
                     // Clearing Data leaves nothing for a later finalizer run to release.
                     Data = default(T);
                 }

@@ -18,7 +18,8 @@ namespace Priletra.OutlookSync.Synchronisierung.Helper
         {
             if (Data != null)
             {
-                Marshal.FinalReleaseComObject(Data);
+                // Only a COM object has a reference to release (the Outlook stand-in hands out plain objects).
+                if (Marshal.IsComObject(Data)) Marshal.FinalReleaseComObject(Data);
                 Data = null;
             }
         }

@@ -1,0 +1,291 @@
+// Stand-in for the DevExpress scheduler core (DevExpress.XtraScheduler), which is not served here: the appointment
+// model, the RecurrenceInfo/Reminders XML and the occurrence calculation, with only the members Priletra.OutlookSync
+// calls. Own code.
+using System.Globalization;
+using System.Xml.Linq;
+
+namespace DevExpress.XtraScheduler
+{
+    public enum AppointmentType { Normal, Pattern, Occurrence, ChangedOccurrence, DeletedOccurrence }
+    public enum RecurrenceType { Daily, Weekly, Monthly, Yearly, Minutely, Hourly }
+    public enum RecurrenceRange { NoEndDate, OccurrenceCount, EndByDate }
+    public enum WeekOfMonth { None = 0, First = 1, Second = 2, Third = 3, Fourth = 4, Last = 5 }
+    [Flags]
+    public enum WeekDays
+    {
+        Sunday = 1, Monday = 2, Tuesday = 4, Wednesday = 8, Thursday = 16, Friday = 32, Saturday = 64,
+        WeekendDays = Sunday | Saturday, WorkDays = Monday | Tuesday | Wednesday | Thursday | Friday, EveryDay = 127
+    }
+
+    public class TimeInterval
+    {
+        public TimeInterval(DateTime start, TimeSpan duration) : this(start, start + duration) { }
+        public TimeInterval(DateTime start, DateTime end) { Start = start; End = end; }
+        public DateTime Start { get; }
+        public DateTime End { get; }
+    }
+
+    public class Reminder
+    {
+        public TimeSpan TimeBeforeStart { get; set; } = TimeSpan.FromMinutes(15);
+    }
+
+    public interface IRecurrenceInfo
+    {
+        Guid Id { get; }
+        DateTime Start { get; set; }
+        DateTime End { get; set; }
+        TimeSpan Duration { get; set; }
+        RecurrenceRange Range { get; set; }
+        int OccurrenceCount { get; set; }
+        RecurrenceType Type { get; set; }
+        int Periodicity { get; set; }
+        WeekDays WeekDays { get; set; }
+        WeekOfMonth WeekOfMonth { get; set; }
+        int DayNumber { get; set; }
+        int Month { get; set; }
+        void FromXml(string xml);
+        string ToXml();
+    }
+
+    public class RecurrenceInfo : IRecurrenceInfo
+    {
+        const string DateFormat = "MM/dd/yyyy HH:mm:ss";
+
+        public Guid Id { get; private set; } = Guid.NewGuid();
+        public DateTime Start { get; set; }
+        public DateTime End { get; set; }
+        public TimeSpan Duration { get; set; } = TimeSpan.FromDays(1);
+        public RecurrenceRange Range { get; set; }
+        public int OccurrenceCount { get; set; } = 1;
+        public RecurrenceType Type { get; set; }
+        public int Periodicity { get; set; } = 1;
+        public WeekDays WeekDays { get; set; } = WeekDays.EveryDay;
+        public WeekOfMonth WeekOfMonth { get; set; }
+        public int DayNumber { get; set; } = 1;
+        public int Month { get; set; } = 1;
+
+        public string ToXml()
+            => new XElement("RecurrenceInfo",
+                new XAttribute("Id", Id.ToString()),
+                new XAttribute("Start", Start.ToString(DateFormat, CultureInfo.InvariantCulture)),
+                new XAttribute("End", End.ToString(DateFormat, CultureInfo.InvariantCulture)),
+                new XAttribute("Type", (int)Type),
+                new XAttribute("Range", (int)Range),
+                new XAttribute("OccurrenceCount", OccurrenceCount),
+                new XAttribute("Periodicity", Periodicity),
+                new XAttribute("WeekDays", (int)WeekDays),
+                new XAttribute("WeekOfMonth", (int)WeekOfMonth),
+                new XAttribute("DayNumber", DayNumber),
+                new XAttribute("Month", Month),
+                new XAttribute("Version", 1)).ToString(SaveOptions.DisableFormatting);
+
+        public void FromXml(string xml)
+        {
+            XElement e = XElement.Parse(xml);
+            string A(string name) => e.Attribute(name)?.Value;
+            int I(string name, int fallback) => int.TryParse(A(name), out int v) ? v : fallback;
+            DateTime D(string name) => A(name) is string s ? DateTime.ParseExact(s, DateFormat, CultureInfo.InvariantCulture) : default;
+
+            if (Guid.TryParse(A("Id"), out Guid id)) Id = id;
+            Start = D("Start");
+            End = D("End");
+            Type = (RecurrenceType)I("Type", 0);
+            Range = (RecurrenceRange)I("Range", 0);
+            OccurrenceCount = I("OccurrenceCount", 1);
+            Periodicity = I("Periodicity", 1);
+            WeekDays = (WeekDays)I("WeekDays", (int)WeekDays.EveryDay);
+            WeekOfMonth = (WeekOfMonth)I("WeekOfMonth", 0);
+            DayNumber = I("DayNumber", 1);
+            Month = I("Month", 1);
+        }
+
+        internal RecurrenceInfo Share() => (RecurrenceInfo)MemberwiseClone();
+    }
+
+    public class Appointment
+    {
+        private bool hasReminder;
+
+        internal Appointment(AppointmentType type)
+        {
+            Type = type;
+            if (type == AppointmentType.Pattern) RecurrenceInfo = new RecurrenceInfo();
+        }
+
+        public AppointmentType Type { get; }
+        public DateTime Start { get; set; }
+        public DateTime End { get; set; }
+        public TimeSpan Duration { get => End - Start; set => End = Start + value; }
+        public bool AllDay { get; set; }
+        public string Subject { get; set; }
+        public string Location { get; set; }
+        public string Description { get; set; }
+        public object LabelKey { get; set; }
+        public object StatusKey { get; set; }
+        public string TimeZoneId { get; set; } = TimeZoneInfo.Local.Id;
+        public IRecurrenceInfo RecurrenceInfo { get; private set; }
+        public int RecurrenceIndex { get; private set; } = -1;
+        public Reminder Reminder { get; private set; }
+        public bool HasReminder
+        {
+            get => hasReminder;
+            set { hasReminder = value; Reminder = value ? Reminder ?? new Reminder() : null; }
+        }
+
+        /// <summary>A changed or deleted occurrence of this series at the given index, starting as the occurrence would.</summary>
+        public Appointment CreateException(AppointmentType type, int recurrenceIndex)
+        {
+            if (Type != AppointmentType.Pattern) throw new InvalidOperationException("Only a pattern has exceptions.");
+            DateTime start = OccurrenceCalculator.CreateInstance(RecurrenceInfo).CalcOccurrenceStartTime(recurrenceIndex);
+            return new Appointment(type)
+            {
+                RecurrenceInfo = ((RecurrenceInfo)RecurrenceInfo).Share(),
+                RecurrenceIndex = recurrenceIndex,
+                Start = start,
+                End = start + Duration,
+                AllDay = AllDay, Subject = Subject, Location = Location, Description = Description,
+                LabelKey = LabelKey, StatusKey = StatusKey, TimeZoneId = TimeZoneId, HasReminder = HasReminder
+            };
+        }
+    }
+
+    public class OccurrenceCalculator
+    {
+        const int Limit = 100000;
+        private readonly IRecurrenceInfo info;
+
+        private OccurrenceCalculator(IRecurrenceInfo info) { this.info = info; }
+
+        public static OccurrenceCalculator CreateInstance(IRecurrenceInfo info) => new OccurrenceCalculator(info);
+
+        public DateTime CalcOccurrenceStartTime(int index)
+            => index >= 0 ? Occurrences().Skip(index).Select(d => (DateTime?)d).FirstOrDefault() ?? throw new ArgumentOutOfRangeException(nameof(index)) : throw new ArgumentOutOfRangeException(nameof(index));
+
+        /// <summary>Index of the occurrence that starts at date, or -1.</summary>
+        public int FindOccurrenceIndex(DateTime date, Appointment pattern)
+        {
+            int i = 0;
+            foreach (DateTime d in Occurrences())
+            {
+                if (d == date) return i;
+                if (d > date) break;
+                i++;
+            }
+            return -1;
+        }
+
+        /// <summary>Index of the first occurrence that overlaps the interval, or -1.</summary>
+        public int FindFirstOccurrenceIndex(TimeInterval interval, Appointment pattern)
+        {
+            int i = 0;
+            foreach (DateTime d in Occurrences())
+            {
+                if (d >= interval.End) break;
+                if (d + info.Duration > interval.Start || d >= interval.Start) return i;
+                i++;
+            }
+            return -1;
+        }
+
+        private IEnumerable<DateTime> Occurrences()
+        {
+            int count = 0;
+            foreach (DateTime d in Candidates().Where(d => d >= info.Start).Take(Limit))
+            {
+                if (info.Range == RecurrenceRange.OccurrenceCount && count >= info.OccurrenceCount) yield break;
+                if (info.Range == RecurrenceRange.EndByDate && d.Date > info.End.Date) yield break;
+                count++;
+                yield return d;
+            }
+        }
+
+        private static bool Has(WeekDays days, DayOfWeek day) => ((int)days & (1 << (int)day)) != 0;
+
+        private static DateTime? DayInMonth(int year, int month, int dayNumber, WeekOfMonth week, WeekDays days)
+        {
+            int last = DateTime.DaysInMonth(year, month);
+            if (week == WeekOfMonth.None)
+                return dayNumber <= last ? new DateTime(year, month, Math.Max(1, dayNumber)) : null;
+            var matching = Enumerable.Range(1, last).Select(d => new DateTime(year, month, d)).Where(d => Has(days, d.DayOfWeek)).ToArray();
+            if (matching.Length == 0) return null;
+            return week == WeekOfMonth.Last ? matching[^1] : (int)week <= matching.Length ? matching[(int)week - 1] : null;
+        }
+
+        private IEnumerable<DateTime> Candidates()
+        {
+            DateTime start = info.Start;
+            TimeSpan time = start.TimeOfDay;
+            int period = Math.Max(1, info.Periodicity);
+            switch (info.Type)
+            {
+                case RecurrenceType.Minutely:
+                case RecurrenceType.Hourly:
+                    for (DateTime d = start; ; d = info.Type == RecurrenceType.Minutely ? d.AddMinutes(period) : d.AddHours(period))
+                        yield return d;
+                case RecurrenceType.Daily:
+                    for (DateTime d = start.Date; ; d = d.AddDays(info.WeekDays == WeekDays.EveryDay ? period : 1))
+                        if (info.WeekDays == WeekDays.EveryDay || Has(info.WeekDays, d.DayOfWeek))
+                            yield return d + time;
+                case RecurrenceType.Weekly:
+                    for (DateTime week = start.Date.AddDays(-(int)start.DayOfWeek); ; week = week.AddDays(7 * period))
+                        for (int i = 0; i < 7; i++)
+                            if (Has(info.WeekDays, week.AddDays(i).DayOfWeek))
+                                yield return week.AddDays(i) + time;
+                case RecurrenceType.Monthly:
+                    for (DateTime month = new DateTime(start.Year, start.Month, 1); ; month = month.AddMonths(period))
+                        if (DayInMonth(month.Year, month.Month, info.DayNumber, info.WeekOfMonth, info.WeekDays) is DateTime m)
+                            yield return m + time;
+                case RecurrenceType.Yearly:
+                    for (int year = start.Year; year < 9999; year += period)
+                        if (DayInMonth(year, info.Month, info.DayNumber, info.WeekOfMonth, info.WeekDays) is DateTime y)
+                            yield return y + time;
+                    yield break;
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraScheduler.Compatibility
+{
+    public static class StaticAppointmentFactory
+    {
+        public static Appointment CreateAppointment(AppointmentType type) => new Appointment(type);
+    }
+}
+
+namespace DevExpress.XtraScheduler.Native
+{
+    public static class TimeZoneEngine
+    {
+        public static DateTime ConvertTime(DateTime dateTime, TimeZoneInfo sourceTimeZone, TimeZoneInfo destinationTimeZone)
+            => TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(dateTime, DateTimeKind.Unspecified), sourceTimeZone, destinationTimeZone);
+    }
+}
+
+namespace DevExpress.XtraScheduler.Xml
+{
+    /// <summary>Writes and reads the reminders of an appointment as &lt;Reminders&gt; XML.</summary>
+    public class ReminderCollectionXmlPersistenceHelper
+    {
+        private readonly Appointment appointment;
+        private ReminderCollectionXmlPersistenceHelper(Appointment appointment) { this.appointment = appointment; }
+
+        public static ReminderCollectionXmlPersistenceHelper CreateSaveInstance(Appointment appointment) => new ReminderCollectionXmlPersistenceHelper(appointment);
+
+        public string ToXml()
+            => appointment.HasReminder
+                ? new XElement("Reminders", new XElement("Reminder",
+                    new XAttribute("AlertTime", (appointment.Start - appointment.Reminder.TimeBeforeStart).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture)),
+                    new XAttribute("TimeBeforeStart", appointment.Reminder.TimeBeforeStart.ToString("c", CultureInfo.InvariantCulture)))).ToString(SaveOptions.DisableFormatting)
+                : null;
+
+        public static void ObjectFromXml(Appointment appointment, string xml)
+        {
+            XElement reminder = XElement.Parse(xml).Element("Reminder");
+            appointment.HasReminder = reminder != null;
+            if (reminder != null)
+                appointment.Reminder.TimeBeforeStart = TimeSpan.Parse(reminder.Attribute("TimeBeforeStart").Value, CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,114 @@
+using BackEnd.Tests.Part049;
+using BackEnd.Tests.Part050;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Office.Interop.Outlook;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.OutlookSync.Client;
+using Priletra.OutlookSync.Client.Messages;
+using Priletra.OutlookSync.Synchronisierung;
+using Priletra.OutlookSync.Systems;
+using Raldero.connect.core;
+using QlIdentityClient = Raldero.connect.core.Clients.QlIdentityClient;
+using Raldero.OutlookSync;
+
+namespace BackEnd.Tests.Part029;
+
+/// <summary>
+/// The sync helper as Priletra.life drives it: its pipe server (ComSystem) in this process, the client of 027 on the
+/// other end, the Outlook stand-in as the calendar, QlDataContext on SQLite as the Priletra database and
+/// stubs/IdentityService as the account server that checks the access token.
+/// </summary>
+[Collection("connect.core statics")]
+public sealed class OutlookSyncTests
+{
+    [Fact]
+    public async Task Helper_lists_the_calendars_and_syncs_appointments_both_ways()
+    {
+        using var identity = new StandIn("IdentityService.dll", "--User=anna", "--Password=geheim");
+        Environment.SetEnvironmentVariable("RALDERO_URL_ACCOUNT", identity.Url);
+        try
+        {
+            WebProxyHandler.UserAgent = "Tests/1.0";
+            var login = new QlIdentityClient(false, true, true, new[] { QlIdentityConstants.ProfileScope }, new FormBrowser("anna", "geheim"));
+            Assert.True(await login.LoginAsync(false));
+            var token = login.Result.AccessToken;
+
+            var calendar = _NameSpace.Profile.Add("Anna").GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
+            var dentist = (AppointmentItem)calendar.Items.Add(OlItemType.olAppointmentItem);
+            dentist.Subject = "Zahnarzt";
+            dentist.Body = "Kontrolle";
+            // Priletra loads the single appointments that overlap the time since the last run.
+            var earlier = DateTime.Now.AddHours(-3);
+            dentist.Start = earlier.Date.AddHours(earlier.Hour);
+            dentist.End = dentist.Start.AddHours(1);
+            dentist.Save();
+
+            using var connection = QlDataContextTests.OpenDatabase();
+            using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "ABC" })
+            {
+                db.Add(new SchedulerAppointments
+                {
+                    ResourceID = 13, Type = 0, AllDay = false, Status = 2, Subject = "Kurs", Description = "Raum 4",
+                    StartDate = DateTime.Now.AddHours(-2), EndDate = DateTime.Now.AddHours(-1), TimeZoneId = TimeZoneInfo.Local.Id,
+                    TechDaten = new TechDatenType()
+                });
+                db.SaveChanges();
+            }
+            PriletraKonto.DataContextFactory = _ => new QlDataContext(QlDataContextTests.SqliteOptions(connection));
+
+            App.Log = new LogSystem();
+            var system = ComSystem.TryGetSystem();
+            Assert.NotNull(system);
+            _ = system.ComTask();
+            var client = await Client.TryConnect(e => { });
+            Assert.NotNull(client);
+            client.TokenRequested += _ => Task.FromResult<string?>(token);
+            var runs = new List<TaskCompletionSource<SyncData>> { new(), new() };
+            client.RecievedSync += d => { if (d.end != null || d.Exception != null) runs.First(r => !r.Task.IsCompleted).TrySetResult(d); };
+
+            var listed = Assert.Single(await client.GetCalendarListAsync());
+            Assert.Equal((@"\\Anna\Kalender", "Kalender", calendar.EntryID), (listed.Path, listed.Name, listed.EntryID));
+
+            var settings = new SyncSettings
+            {
+                SyncID = 1, ResourceID = 13, CalendarID = listed.CalendarID, AccessToken = token, LastSyncTime = DateTime.Today.AddDays(-1),
+                OutlookToPriletra = true, PriletraToOutlook = true, Recurring = true, NonRecurring = true, Private = true
+            };
+            Assert.True(await client.SendRequest<SyncSettings, bool>(settings, true));
+            var first = await runs[0].Task.WaitAsync(TimeSpan.FromSeconds(60));
+            Assert.Null(first.Exception);
+            Assert.Equal(("Konto_Priletra-1-LIFE_13", 1), (first.PriletraCalendarID, first.OLEntryCount));
+
+            // Priletra's appointment is now in Outlook, Outlook's in Priletra, both linked by the Outlook EntryID.
+            var course = Assert.Single(calendar.Items.OfType<AppointmentItem>(), i => i.Subject == "Kurs");
+            Assert.Equal("Raum 4", course.Body);
+            using (var check = new QlDataContext(QlDataContextTests.SqliteOptions(connection)))
+            {
+                var rows = check.SchedulerAppointments.AsNoTracking().OrderBy(a => a.Subject).ToArray();
+                Assert.Equal(["Kurs", "Zahnarzt"], rows.Select(a => a.Subject));
+                Assert.Equal([course.EntryID, dentist.EntryID], rows.Select(a => a.OutlookCalendarId));
+                Assert.Equal(("Kontrolle", dentist.Start), (rows[1].Description, rows[1].StartDate));
+            }
+
+            // Deleted in Outlook: the next run deletes the synced partner in Priletra.
+            dentist.Delete();
+            Assert.True(await client.SendRequest<SyncSettings, bool>(settings, true));
+            var second = await runs[1].Task.WaitAsync(TimeSpan.FromSeconds(60));
+            Assert.Null(second.Exception);
+            using (var check = new QlDataContext(QlDataContextTests.SqliteOptions(connection)))
+            {
+                var gone = check.SchedulerAppointments.AsNoTracking().Single(a => a.Subject == "Zahnarzt");
+                Assert.True(gone.TechDaten.Geloescht);
+                Assert.Equal("DEL_" + dentist.EntryID, gone.OutlookCalendarId);
+            }
+            client.Dispose();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("RALDERO_URL_ACCOUNT", null);
+            PriletraKonto.DataContextFactory = null;
+        }
+    }
+}
