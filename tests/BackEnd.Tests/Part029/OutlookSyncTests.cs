@@ -26,6 +26,7 @@ public sealed class OutlookSyncTests
     [Fact]
     public async Task Helper_lists_the_calendars_and_syncs_appointments_both_ways()
     {
+        ComSystem? system = null;
         using var identity = new StandIn("IdentityService.dll", "--User=anna", "--Password=geheim");
         Environment.SetEnvironmentVariable("RALDERO_URL_ACCOUNT", identity.Url);
         try
@@ -59,7 +60,7 @@ public sealed class OutlookSyncTests
             PriletraKonto.DataContextFactory = _ => new QlDataContext(QlDataContextTests.SqliteOptions(connection));
 
             App.Log = new LogSystem();
-            var system = ComSystem.TryGetSystem();
+            system = ComSystem.TryGetSystem();
             Assert.NotNull(system);
             _ = system.ComTask();
             var client = await Client.TryConnect(e => { });
@@ -104,9 +105,13 @@ public sealed class OutlookSyncTests
                 Assert.Equal("DEL_" + dentist.EntryID, gone.OutlookCalendarId);
             }
             client.Dispose();
+            Assert.True(await login.LogoutAsync());
         }
         finally
         {
+            // The helper process would end here and free the session's discovery pipe for the next helper.
+            if (system != null)
+                (typeof(ComSystem).GetField("pipeServer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(system) as IDisposable)?.Dispose();
             Environment.SetEnvironmentVariable("RALDERO_URL_ACCOUNT", null);
             PriletraKonto.DataContextFactory = null;
         }
