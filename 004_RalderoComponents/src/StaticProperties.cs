@@ -18,7 +18,7 @@ public static class StaticProperties
         DefaultStyleKeyRegistrator.Register(typeof(ImageEdit));
         DefaultStyleKeyRegistrator.Register(typeof(DateRangeControl));
         DefaultStyleKeyRegistrator.Register(typeof(CameraControl));
-        DefaultStyleKeyRegistrator.Register(typeof(HamburgerMenu));
+        DefaultStyleKeyRegistrator.Register(typeof(DevExpress.Xpf.WindowsUI.HamburgerMenu));
         DefaultStyleKeyRegistrator.Register(typeof(NavigationFrame));
         // custom
         DefaultStyleKeyRegistrator.Register(typeof(DevExpress.Xpf.Core.FilteringUI.FilterEditorControl));

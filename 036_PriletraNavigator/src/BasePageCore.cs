@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 namespace Priletra.Navigator;
 using DevExpress.Mvvm.UI;
 using DevExpress.Mvvm.UI.Native;

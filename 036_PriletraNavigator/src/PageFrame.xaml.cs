@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using DevExpress.Data.Helpers;
 using DevExpress.Xpf.Docking;
 using seltania.controlsWPF;

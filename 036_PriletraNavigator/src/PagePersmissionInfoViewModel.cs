@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using System.Windows;
 using DevExpress.Mvvm;
 using Raldero.Components.Extensions;

@@ -40,11 +40,9 @@ namespace DevExpress.Xpf.Bars
         public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(BarLinkContainerItem));
         public object ItemTemplateSelector { get; set; }
     }
-    public partial class BarManagerControllerActionBase
+    public partial class BarManagerControllerActionBase : System.Windows.DependencyObject
     {
         public object Container { get; set; }
-        public object GetValue(object p0) {  return default; }
-        public void SetValue(object p0, string p1) { }
         protected virtual void ExecuteCore(object context) { }
         public virtual object GetObjectCore() { return default; }
     }

@@ -3,15 +3,11 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Core.FilteringUI
 {
-    public partial class FilterBehavior
+    public partial class FilterBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
         public dynamic AssociatedObject { get; set; }
         public dynamic Fields { get; set; }
-        public object GetValue(object p0) {  return default; }
         public dynamic ItemsSource { get; set; }
-        public void SetValue(object p0, object p1) { }
-        public global::System.Action SetValue(object p0, global::System.Action p1) {  return default; }
-        public global::System.Type SetValue(object p0, global::System.Type p1) {  return default; }
         protected virtual void OnAttached() { }
         protected virtual void OnDetaching() { }
     }

@@ -8,11 +8,19 @@ namespace DevExpress.Xpf.Core.Native
         public static event System.EventHandler ApplicationThemeChanged;
         public static event System.EventHandler ApplicationThemeChangedWeakEvent;
     }
+    public static partial class DefaultStyleKeyRegistrator
+    {
+        /// <summary>Records that the type's default style is looked up under its own type key.</summary>
+        public static void Register(System.Type type) => Registered.Add(type);
+        private static readonly System.Collections.Generic.HashSet<System.Type> Registered = new();
+    }
     public partial class FrameworkRenderElementContext : object
     {
     }
     public partial interface ILogicalChildrenContainer
     {
+        void AddLogicalChild(object child);
+        void RemoveLogicalChild(object child);
     }
     public static partial class LayoutHelper
     {
@@ -25,6 +33,6 @@ namespace DevExpress.Xpf.Core.Native
     }
     public partial class RenderTemplateSelector
     {
-        public virtual global::DevExpress.Xpf.Core.Native.RenderTemplate SelectTemplate(object chrome, global::DevExpress.Xpf.Core.Native.FrameworkRenderElementContext context, object content) { return default; }
+        public virtual global::DevExpress.Xpf.Core.Native.RenderTemplate SelectTemplate(System.Windows.FrameworkElement chrome, global::DevExpress.Xpf.Core.Native.FrameworkRenderElementContext context, object content) { return default; }
     }
 }

@@ -6,8 +6,8 @@ namespace DevExpress.Xpf.Core.Serialization
     public partial class AllowPropertyEventArgs : System.Windows.RoutedEventArgs
     {
         public bool Allow { get; set; }
-        public object DependencyProperty { get; set; }
-        public dynamic Property { get; set; }
+        public System.Windows.DependencyProperty DependencyProperty { get; set; }
+        public System.ComponentModel.PropertyDescriptor Property { get; set; }
     }
     public delegate void AllowPropertyEventHandler(object sender, AllowPropertyEventArgs e);
     public partial class BeforeLoadLayoutEventArgs : System.Windows.RoutedEventArgs

@@ -49,9 +49,6 @@ namespace DevExpress.Xpf.Core
     {
         public DXTabItem() { }
     }
-    public partial class DefaultStyleKeyRegistrator
-    {
-    }
     public partial class DialogService
     {
         public string Name { get; set; }
@@ -68,10 +65,6 @@ namespace DevExpress.Xpf.Core
     public partial class DropDownButton : SimpleButton
     {
         public dynamic ActualPopup { get; set; }
-        public object GetValue(object p0) {  return default; }
-        public void SetValue(object p0, object p1) { }
-        public global::System.Action SetValue(object p0, global::System.Action p1) {  return default; }
-        public global::System.Action<bool> SetValue(object p0, global::System.Action<bool> p1) {  return default; }
         protected virtual void OnIsPopupOpenChanged(bool oldValue, bool newValue) { }
         protected virtual void OnActualPopupChanged(global::DevExpress.Xpf.Bars.BarPopupBase oldValue) { }
     }
@@ -157,31 +150,25 @@ namespace DevExpress.Xpf.Core
     }
     public partial class ThemedWindow : System.Windows.Window
     {
-        public ThemedWindow(string p0, object p1) { }
-        public ThemedWindow(string p0, object p1, object p2) { }
         public ThemedWindow() { }
         public dynamic ActualDialogButtons { get; set; }
-        public static dynamic Beendigungstypen { get; set; }
-        public bool CheckCanSend(object p0) {  return default; }
-        public void CloseDialog(object p0) { }
-        public object ControlBoxButtonSet { get; set; }
-        public bool CreateEreignis() {  return default; }
-        public object DetectBezugAndNextPage() {  return default; }
+        public ControlBoxButtons ControlBoxButtonSet { get; set; } = ControlBoxButtons.Default;
         public global::DevExpress.Mvvm.UICommand DialogButtonCommandResult { get; set; }
-        public object DialogButtonResult { get; set; }
-        public object FindResource(string p0) {  return default; }
-        public object GetValue(object p0) {  return default; }
+        public System.Windows.MessageBoxResult DialogButtonResult { get; set; }
+        public System.Windows.Controls.StyleSelector HeaderItemContainerStyleSelector { get; set; }
         public object HeaderItemsSource { get; set; }
-        public static dynamic HtmlToXamlConverter { get; set; }
         public bool IsDialog { get; set; }
-        public void SetValue(object p0, bool p1) { }
-        public void SetValue(object p0, object p1) { }
-        public void SetValue(object p0, double p1) { }
-        public bool TnEreignisSent(global::System.Guid p0, string[] p1) {  return default; }
-        public static dynamic Verbleibstypen { get; set; }
-        protected virtual void OnContentChanged(object OldContent, object NewContent) { }
-        public virtual void OnApplyTemplate() { }
+        /// <summary>Shows the window modally with the given dialog buttons; returns the command chosen.</summary>
+        public global::DevExpress.Mvvm.UICommand ShowDialog(System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> commands)
+        {
+            IsDialog = true;
+            ActualDialogButtons = commands;
+            ShowDialog();
+            return DialogButtonCommandResult;
+        }
     }
+    [System.Flags]
+    public enum ControlBoxButtons { None = 0, Close = 1, Minimize = 2, Maximize = 4, Default = Close | Minimize | Maximize }
     public partial class ThemedWindowDialogButton : System.Windows.Controls.Button
     {
         public ThemedWindowDialogButton() { }

@@ -3,17 +3,13 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Diagram
 {
-    public partial class DiagramContentItem
+    public partial class DiagramContentItem : System.Windows.Controls.ContentControl
     {
         public object BackgroundId { get; set; }
         public bool CanDelete { get; set; }
         public object Content { get; set; }
         public object ContentTemplate { get; set; }
-        public object GetValue(object p0) {  return default; }
         public int Height { get; set; }
-        public void SetValue(object p0, string p1) { }
-        public void SetValue(object p0, int p1) { }
-        public void SetValue(object p0, byte[] p1) { }
         public object ThemeStyleId { get; set; }
         public int Width { get; set; }
         protected virtual object CreateContentItemController() { return default; }
@@ -22,12 +18,8 @@ namespace DevExpress.Xpf.Diagram
     {
         public DiagramDesignerControl() { }
     }
-    public partial class DiagramShape
+    public partial class DiagramShape : System.Windows.Controls.Control
     {
-        public object GetValue(object p0) {  return default; }
-        public void SetValue(object p0, string p1) { }
-        public void SetValue(object p0, int p1) { }
-        public void SetValue(object p0, object p1) { }
         protected virtual object CreateShapeController() { return default; }
     }
 }

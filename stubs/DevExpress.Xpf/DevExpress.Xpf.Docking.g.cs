@@ -6,6 +6,8 @@ namespace DevExpress.Xpf.Docking
     public partial class BaseLayoutItem
     {
         public bool IsClosed { get; set; }
+        /// <summary>The group that holds this item (set by the group's Add/Remove).</summary>
+        public new LayoutGroup Parent { get; internal set; }
     }
     public enum ClosePageButtonShowMode { InAllTabPageHeaders }
     public partial class DockItemActivatedEventArgs : System.Windows.RoutedEventArgs
@@ -50,14 +52,21 @@ namespace DevExpress.Xpf.Docking
     }
     public partial class FloatGroup : DevExpress.Xpf.Docking.LayoutGroup
     {
-        public object ActualVisibility { get; set; }
-        public void Add(object p0) { }
+        public System.Windows.Visibility ActualVisibility { get; set; }
         public bool AllowClose { get; set; }
         public bool IsMaximized { get; set; }
     }
     public partial class LayoutGroup : DevExpress.Xpf.Docking.BaseLayoutItem
     {
-        public System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Docking.BaseLayoutItem> Items { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Docking.BaseLayoutItem> Items { get; set; } = new();
+        public BaseLayoutItem this[int index] => Items[index];
+        public void Add(BaseLayoutItem item) { Items.Add(item); item.Parent = this; }
+        public bool Remove(BaseLayoutItem item)
+        {
+            if (item == null || !Items.Remove(item)) return false;
+            item.Parent = null;
+            return true;
+        }
         public global::DevExpress.Xpf.Docking.DocumentGroup TabGroup { get; set; }
     }
     public static partial class LayoutItemsHelper

@@ -30,14 +30,14 @@ namespace DevExpress.Xpf.Editors.DateNavigator
     public partial interface INavigationService
     {
     }
-    public partial class MultipleSelectionNavigationStrategy
+    public partial class MultipleSelectionNavigationStrategy : INavigationService
     {
         public MultipleSelectionNavigationStrategy(global::DevExpress.Xpf.Editors.DateNavigator.DateNavigator p0) { }
         public MultipleSelectionNavigationStrategy() { }
         public bool Select(global::System.Collections.Generic.List<global::System.DateTime> p0, bool p1) {  return default; }
         public virtual bool Select(global::System.Collections.Generic.IList<global::System.DateTime> selectedDates, bool clearSelection) { return default; }
     }
-    public partial class SingleSelectionNavigationStrategy
+    public partial class SingleSelectionNavigationStrategy : INavigationService
     {
         public SingleSelectionNavigationStrategy(object p0) { }
         public SingleSelectionNavigationStrategy(global::DevExpress.Xpf.Editors.DateNavigator.DateNavigator p0) { }

@@ -6,19 +6,15 @@ namespace DevExpress.Xpf.Editors.Internal
     public partial class TakePictureControl : System.Windows.Controls.Control
     {
         public void Cancel() { }
-        public object GetValue(object p0) {  return default; }
-        public object SetValue(object p0, object p1) {  return default; }
     }
-    public partial class TakePictureViewModel
+    public partial class TakePictureViewModel : DevExpress.Mvvm.ViewModelBase
     {
         public TakePictureViewModel(object p0) { }
         public TakePictureViewModel() { }
         public string CancelCaption { get; set; }
         public string CaptureCaption { get; set; }
-        public object GetValue<TM>() {  return default; }
         public bool HasCapture { get; set; }
         public object Image { get; set; }
         public string SaveCaption { get; set; }
-        public object SetValue(object p0) {  return default; }
     }
 }

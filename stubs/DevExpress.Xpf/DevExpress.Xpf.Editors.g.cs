@@ -10,7 +10,7 @@ namespace DevExpress.Xpf.Editors
     {
         public bool AllowNullInput { get; set; }
         public static readonly System.Windows.DependencyProperty AllowNullInputProperty = System.Windows.DependencyProperty.Register("AllowNullInput", typeof(object), typeof(BaseEdit));
-        public bool DoValidate() {  return default; }
+        public virtual bool DoValidate() {  return default; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.EditValueChangedEventArgs> EditValueChanged;
         public dynamic HasValidationError { get; set; }
         public static readonly System.Windows.DependencyProperty NullTextProperty = System.Windows.DependencyProperty.Register("NullText", typeof(object), typeof(BaseEdit));
@@ -31,9 +31,6 @@ namespace DevExpress.Xpf.Editors
         public bool AllowDefaultButton { get; set; }
         public object DisplayTemplate { get; set; }
         public object EditTemplate { get; set; }
-        public object GetValue(object p0) {  return default; }
-        public object SetValue(object p0, object p1) {  return default; }
-        public bool SetValue(object p0, bool p1) {  return default; }
     }
     public partial class ButtonEditStrategy : EditStrategyBase
     {
@@ -45,7 +42,7 @@ namespace DevExpress.Xpf.Editors
         public ButtonInfo() { }
         public global::DevExpress.Xpf.Editors.ButtonKind ButtonKind { get; set; }
         public object Command { get; set; }
-        public object CommandTarget { get; set; }
+        public System.Windows.IInputElement CommandTarget { get; set; }
         public object Content { get; set; }
         public object ContentTemplate { get; set; }
         public static readonly System.Windows.DependencyProperty ContentTemplateProperty = System.Windows.DependencyProperty.Register("ContentTemplate", typeof(object), typeof(ButtonInfo));
@@ -86,7 +83,7 @@ namespace DevExpress.Xpf.Editors
     {
         public global::System.Windows.Input.ICommand Command { get; set; }
         public object CommandParameter { get; set; }
-        public object CommandTarget { get; set; }
+        public System.Windows.IInputElement CommandTarget { get; set; }
         public object Content { get; set; }
         public dynamic DXErrorProvider { get; set; }
         public dynamic DisplayGlyphOptions { get; set; }
@@ -112,10 +109,7 @@ namespace DevExpress.Xpf.Editors
     public partial class ColorEdit : BaseEdit
     {
         public dynamic ChipSize { get; set; }
-        public object GetValue(object p0) {  return default; }
         public DevExpress.Xpf.Editors.PaletteCollection Palettes { get; set; }
-        public object SetValue(object p0, object p1) {  return default; }
-        public bool SetValue(object p0, bool p1) {  return default; }
         public bool ShowMoreColorsButton { get; set; }
         public bool ShowNoColorButton { get; set; }
     }
@@ -132,11 +126,11 @@ namespace DevExpress.Xpf.Editors
         public bool AutoComplete { get; set; }
         public string DisplayMember { get; set; }
         public dynamic GroupStyle { get; set; }
-        public bool IsTextEditable { get; set; }
+        public bool? IsTextEditable { get; set; }
         public object ItemTemplate { get; set; }
         public object ItemsSource { get; set; }
         public object PopupElement { get; set; }
-        public event System.EventHandler SelectedIndexChanged;
+        public event System.Windows.RoutedEventHandler SelectedIndexChanged;
         public dynamic SelectedItem { get; set; }
         public object ShowPopup() {  return default; }
         public bool ValidateOnTextInput { get; set; }
@@ -200,8 +194,8 @@ namespace DevExpress.Xpf.Editors
     }
     public partial interface IBooleanExportSettings
     {
-        bool? BooleanValue { get; set; }
-        string CheckText { get; set; }
+        bool? BooleanValue { get; }
+        string CheckText { get; }
     }
     public partial class ImageButtonInfo : ButtonInfo
     {
@@ -249,19 +243,14 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class PopupBaseEdit : ButtonEdit
     {
-        public void AddHandler(object p0, object p1) { }
         public void ClosePopup() { }
         public object EditStrategy { get; set; }
         public object FindElementByName(string p0) {  return default; }
-        public object FindResource(string p0) {  return default; }
         public bool IsPopupOpen { get; set; }
         public bool IsReadOnly { get; set; }
         public static object OnEditValueStartChanged { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
         public event System.EventHandler PopupOpened;
-        public void RaiseEvent(object p0) { }
-        public void RemoveHandler(object p0, object p1) { }
-        public void SetCurrentValue(object p0, object p1) { }
         public object StyleSettings { get; set; }
         protected virtual global::System.Type StyleSettingsType { get; set; }
         protected virtual void OnPopupOpened() { }
@@ -309,13 +298,9 @@ namespace DevExpress.Xpf.Editors
     public partial class SpinEdit : TextEdit
     {
         public string DisplayText { get; set; }
-        public object GetValue(object p0) {  return default; }
         public dynamic MaxValue { get; set; }
         public dynamic MinValue { get; set; }
         public dynamic NullValue { get; set; }
-        public void SetValue(object p0, bool p1) { }
-        public void SetValue(object p0, string p1) { }
-        public void SetValue(object p0, object p1) { }
         protected virtual void OnAllowNullInputChanged() { }
     }
     public partial class TextBlock : System.Windows.Controls.TextBlock
@@ -324,6 +309,7 @@ namespace DevExpress.Xpf.Editors
     public partial class TextEdit : TextEditBase
     {
         public TextEdit() { }
+        public void Select(int start, int length) { }
         public dynamic Buttons { get; set; }
         public object ClearButtonVisibility { get; set; }
         public void SelectAll() { }
@@ -338,11 +324,9 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class TrackBarEdit : BaseEdit
     {
-        public object GetValue(object p0) {  return default; }
         public double LargeStep { get; set; }
         public int Maximum { get; set; }
         public int Minimum { get; set; }
-        public void SetValue(object p0, bool p1) { }
         public double SmallStep { get; set; }
         public object StyleSettings { get; set; }
         public object TickPlacement { get; set; }

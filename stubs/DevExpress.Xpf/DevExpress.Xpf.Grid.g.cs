@@ -85,7 +85,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic ShowColumnChooser() {  return default; }
         public void ShowEditor(bool p0) { }
     }
-    public partial class DragDropManagerBase
+    public partial class DragDropManagerBase : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
         public System.Collections.IList DraggingRows { get; set; }
         public DevExpress.Xpf.Grid.DragDropViewInfo ViewInfo { get; set; }
@@ -105,7 +105,6 @@ namespace DevExpress.Xpf.Grid
     public enum FixedStyle { Left }
     public partial class GridColumn : ColumnBase
     {
-        public void AddHandler(object p0, object p1) { }
         public global::System.Func<object, bool> AutoFilterCriteria { get; set; }
         public object AutoFilterValue { get; set; }
         public object Binding { get; set; }
@@ -114,18 +113,11 @@ namespace DevExpress.Xpf.Grid
         public static readonly System.Windows.DependencyProperty FieldNameProperty = System.Windows.DependencyProperty.Register("FieldName", typeof(object), typeof(GridColumn));
         public global::DevExpress.Xpf.Grid.FixedStyle Fixed { get; set; }
         public bool FixedWidth { get; set; }
-        public object GetValue(object p0) {  return default; }
         public int GroupIndex { get; set; }
         public object GroupInterval { get; set; }
         public object Header { get; set; }
         public string HeaderToolTip { get; set; }
         public object HorizontalHeaderContentAlignment { get; set; }
-        public void RemoveHandler(object p0, object p1) { }
-        public void SetCurrentValue(object p0, object p1) { }
-        public void SetCurrentValue(object p0, string p1) { }
-        public object SetValue(object p0, object p1) {  return default; }
-        public int SetValue(object p0, int p1) {  return default; }
-        public string SetValue(object p0, string p1) {  return default; }
         public bool ShowCriteriaInAutoFilterRow { get; set; }
         public bool ShowInColumnChooser { get; set; }
         public static readonly System.Windows.DependencyProperty UnboundDataTypeProperty = System.Windows.DependencyProperty.Register("UnboundDataType", typeof(object), typeof(GridColumn));
@@ -156,7 +148,6 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class GridControl : DataControlBase
     {
-        public void AddHandler(object p0, object p1) { }
         public bool AllowInfiniteGridSize { get; set; }
         public void BeginDataUpdate() { }
         public void BeginSelection() { }
@@ -179,7 +170,6 @@ namespace DevExpress.Xpf.Grid
         public dynamic GetRowByListIndex(object p0) {  return default; }
         public dynamic GetRowHandleByVisibleIndex(int p0) {  return default; }
         public int[] GetSelectedRowHandles() {  return default; }
-        public dynamic GetValue(object p0) {  return default; }
         public dynamic HasVisibleRows { get; set; }
         public dynamic InitialSettings { get; set; }
         public static void InvalidateProperty(object p0) { }
@@ -189,7 +179,6 @@ namespace DevExpress.Xpf.Grid
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
         public void RefreshData() { }
-        public void RemoveHandler(object p0, object p1) { }
         public dynamic RestoreDefaultSettings(bool p0) {  return default; }
         public void RestoreLayoutFromStream(global::System.IO.MemoryStream p0) { }
         public void SaveLayoutToStream(global::System.IO.MemoryStream p0) { }
@@ -202,16 +191,15 @@ namespace DevExpress.Xpf.Grid
         public string Settings { get; set; }
         public System.Collections.Generic.List<dynamic> SortInfo { get; set; }
         public event System.EventHandler<global::DevExpress.Data.SubstituteFilterEventArgs> SubstituteFilter;
-        public object TryFindResource(string p0) {  return default; }
         public dynamic UnselectAll() {  return default; }
         public void UnselectItem(int p0) { }
         public void UpdateGroupSummary() { }
         public void UpdateTotalSummary() { }
         public DevExpress.Xpf.Grid.DataViewBase View { get; set; }
         public System.Collections.IList VisibleItems { get; set; }
-        public object VisibleRowCount { get; set; }
+        public int VisibleRowCount { get; set; }
         protected virtual void OnItemsSourceChanged(object OldItemsSource, object NewItemsSource) { }
-        protected virtual void OnLoaded(object sender, object e) { }
+        protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
         protected virtual void OnViewChanged(global::DevExpress.Xpf.Grid.DataViewBase oldValue, global::DevExpress.Xpf.Grid.DataViewBase newValue) { }
     }
     public partial class GridControlBand : BandBase
@@ -226,16 +214,12 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControlBandsLayout : BandsLayoutBase
     {
     }
-    public partial class GridDragDropManager
+    public partial class GridDragDropManager : DragDropManagerBase
     {
-        public dynamic AssociatedObject { get; set; }
-        public dynamic Dispatcher { get; set; }
         public object DragElementTemplate { get; set; }
-        public object GetValue(object p0) {  return default; }
-        public object SetValue(object p0, object p1) {  return default; }
-        protected virtual bool CanStartDrag(object e) { return default; }
-        public virtual void OnDragOver(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, object source, object pt) { }
-        protected virtual void OnDrop(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, object source, object pt) { }
+        protected virtual bool CanStartDrag(System.Windows.Input.MouseButtonEventArgs e) { return default; }
+        public virtual void OnDragOver(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, System.Windows.UIElement source, System.Windows.Point pt) { }
+        protected virtual void OnDrop(global::DevExpress.Xpf.Grid.DragDropManagerBase sourceManager, System.Windows.UIElement source, System.Windows.Point pt) { }
     }
     public partial class GridLayoutChangedBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<DevExpress.Xpf.Grid.GridControl>
     {
@@ -244,7 +228,7 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class GridMenuEventArgs : System.Windows.RoutedEventArgs
     {
-        public dynamic MenuType { get; set; }
+        public DevExpress.Xpf.Grid.GridMenuType MenuType { get; set; }
     }
     public delegate void GridMenuEventHandler(object sender, GridMenuEventArgs e);
     public partial class GridSelectionChangedEventArgs : System.Windows.RoutedEventArgs
@@ -307,7 +291,6 @@ namespace DevExpress.Xpf.Grid
     {
         public TableView(object p0, object p1, object p2) { }
         public TableView() { }
-        public void AddHandler(object p0, object p1) { }
         public void BestFitColumns() { }
         public global::DevExpress.Data.Filtering.CriteriaOperator CreateAutoFilterCriteria(string p0, global::DevExpress.Xpf.Grid.AutoFilterCondition p1, object p2, object p3) {  return default; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
@@ -320,7 +303,6 @@ namespace DevExpress.Xpf.Grid
         public dynamic GroupedColumns { get; set; }
         public bool IsTotalSummaryMenuEnabled { get; set; }
         public bool PrintAutoWidth { get; set; }
-        public void RemoveHandler(object p0, object p1) { }
         public dynamic RowCellMenuCustomizations { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.RowDoubleClickEventArgs> RowDoubleClick;
         public static dynamic SearchControl { get; set; }
@@ -373,7 +355,6 @@ namespace DevExpress.Xpf.Grid
     public partial class TreeListView : DataViewBase
     {
         public TreeListView() { }
-        public void AddHandler(object p0, object p1) { }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.TreeListUnboundColumnDataEventArgs> CustomUnboundColumnData;
@@ -384,7 +365,6 @@ namespace DevExpress.Xpf.Grid
         public event System.EventHandler NodeExpanding;
         public dynamic Nodes { get; set; }
         public bool PrintAutoWidth { get; set; }
-        public void RemoveHandler(object p0, object p1) { }
         public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
         public void UpdateNodeSummary() { }
     }

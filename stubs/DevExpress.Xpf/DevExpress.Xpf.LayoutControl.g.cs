@@ -8,8 +8,5 @@ namespace DevExpress.Xpf.LayoutControl
     }
     public partial class LayoutGroup : System.Windows.Controls.Panel
     {
-        public object GetValue(object p0) {  return default; }
-        public string SetValue(object p0, string p1) {  return default; }
-        public void SetValue(object p0, object p1) { }
     }
 }

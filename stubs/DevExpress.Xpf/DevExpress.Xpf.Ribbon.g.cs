@@ -13,10 +13,7 @@ namespace DevExpress.Xpf.Ribbon
     public partial class RibbonControl : System.Windows.Controls.Control
     {
         public global::DevExpress.Xpf.Ribbon.RibbonPageCategoryBase DefaultCategory { get; set; }
-        public object GetValue(object p0) {  return default; }
         public event System.EventHandler RibbonPopupMenuShowing;
-        public void SetValue(object p0, object p1) { }
-        public void SetValue(object p0, global::System.Windows.Input.ICommand p1) { }
         public global::DevExpress.Xpf.Bars.ILinksHolder Toolbar { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Bars.ToolbarCustomizationMenuShowingEventArgs> ToolbarCustomizationMenuShowing;
         public object ToolbarItemLinksSource { get; set; }

@@ -37,7 +37,6 @@ namespace DevExpress.Xpf.RichEdit
         public event System.EventHandler EmptyDocumentCreated;
         public void EndUpdate() { }
         public dynamic ExportOptions { get; set; }
-        public object GetValue(object p0) {  return default; }
         public object HorizontalRulerOptions { get; set; }
         public string HtmlText { get; set; }
         public event System.EventHandler<global::DevExpress.XtraRichEdit.HyperlinkClickEventArgs> HyperlinkClick;
@@ -51,9 +50,6 @@ namespace DevExpress.Xpf.RichEdit
         public string RtfText { get; set; }
         public event System.EventHandler SelectionChanged;
         public void SetBinding(object p0, object p1) { }
-        public void SetValue(object p0, bool p1) { }
-        public void SetValue(object p0, object p1) { }
-        public void SetValue(object p0, string p1) { }
         public bool ShowBorder { get; set; }
         public global::DevExpress.XtraSpellChecker.ISpellChecker SpellChecker { get; set; }
         public string Text { get; set; }

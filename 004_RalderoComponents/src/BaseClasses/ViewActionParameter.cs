@@ -1,4 +1,5 @@
 using System;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Raldero.Components.BaseClasses
 {

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Core.Native;

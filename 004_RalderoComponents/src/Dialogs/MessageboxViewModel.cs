@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -16,6 +17,7 @@ using Raldero.Components.Commands;
 using Raldero.Types.Enums;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Raldero.Components.Dialogs.Messagebox;
 using Raldero.Infrastructure.Exceptions;
 using Raldero.Infrastructure.Messages;

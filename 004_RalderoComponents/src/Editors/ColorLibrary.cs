@@ -1,3 +1,4 @@
+using Raldero.Components.Media;
 using DevExpress.Xpf.Editors;
 
 namespace Raldero.Components.Editors {

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Data.Linq;

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;

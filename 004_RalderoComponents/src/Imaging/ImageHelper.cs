@@ -120,4 +120,3 @@ public static class ImageHelper
     }
 }
 
-public enum FlipAxis { Vertical, Horizontal }

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Converters;
 using Raldero.Components.Converters;
 using Raldero.Images;
 using System;

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.Extensions;
 using System.Windows;
 

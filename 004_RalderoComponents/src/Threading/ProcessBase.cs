@@ -1,3 +1,5 @@
+using Raldero.Infrastructure.Collections;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -298,7 +300,7 @@ namespace Raldero.Components.Threading
             Thread.CurrentThread.Name = ("Priletra.life.BeginLaterWaitThread");
             // One shared enumerator serves the whole process lifetime; the loop is its only
             // reader.
-            var Heap = (IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority>)_Heap.GetEnumerator();
+            var Heap = (Raldero.Infrastructure.Collections.IAsyncEnumerator<ReaderBlockHeapEnumeration<long>.IPriority>)_Heap.GetEnumerator();
             while (true) {
                 bool HasNext = false;
                 using (var dummy = new SafeThreadName()) {

@@ -1,3 +1,5 @@
+using Raldero.Infrastructure.Extensions;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

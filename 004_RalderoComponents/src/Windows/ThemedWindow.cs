@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.LayoutControl;
 using Raldero.Components.Converters;

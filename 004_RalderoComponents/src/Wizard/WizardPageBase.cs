@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 
 using Raldero.Components.Extensions;
-using static Raldero.Components.Extensions.DependencyExtensions;
-using static Raldero.Components.Extensions.BoolExtensions;
+// using static Raldero.Components.Extensions.DependencyExtensions;
+using static Raldero.Infrastructure.Extensions.BoolExtensions;
 
 
 namespace Raldero.Components.Wizard;

@@ -1,6 +1,7 @@
 namespace seltania.controlsWPF.ValueConverter
 {
 	using Raldero.Components.Extensions;
+	using Raldero.Infrastructure.Extensions;
 	using System;
 	using System.Windows;
 	using System.Windows.Data;

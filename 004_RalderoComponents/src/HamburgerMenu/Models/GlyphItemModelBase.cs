@@ -1,3 +1,4 @@
+using Raldero.Components.Media;
 using DevExpress.Xpf.Core;
 using Raldero.Components.Miscellaneous;
 using Raldero.Components.UI;
