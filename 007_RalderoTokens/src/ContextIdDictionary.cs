@@ -46,6 +46,12 @@ public class ContextIdDictionary : List<ContextId>
 		return this.Any(x => x.Type == Type) ? (Guid)this.Single(x => x.Type == Type).Value : Guid.Empty;
 	}
 
+	public bool TryGetValue(ReferenceType Type, out object value)
+	{
+		value = GetValue(Type);
+		return this.Any(x => x.Type == Type);
+	}
+
 	public object GetValue(ReferenceType Type)
 	{
 		return this.Any(x => x.Type == Type) ? this.Single(x => x.Type == Type).Value : null;

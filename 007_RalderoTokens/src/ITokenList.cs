@@ -7,6 +7,8 @@ namespace Raldero.Tokens
     /// Typed token list. CreateInstance builds a new list over the given data for a tokenizer;
     /// primaryKey is optional and defaults to null.
     /// </summary>
+    public interface ITokenList : IStringParameter0 { }
+
     public interface ITokenList<TToken> : ITokenList, IList<TToken> where TToken: TokenBase
     {
         ITokenList<TToken> CreateInstance(Tokenizer tokenizer, IList<TToken> data, object primaryKey = null);

@@ -48,8 +48,7 @@ public class TokenFormatProvider : IFormatProvider, ICustomFormatter
 				case "JJ":
 					return d.ToString("yy");
 				case "JJJJ":
-					// A lone "y" is the year-month pattern, not a four-digit year.
-					return d.ToString("y");
+					return d.ToString("yyyy");
 				default:
 
 					try { return HandleOtherFormats(format, arg); }

@@ -38,7 +38,7 @@ namespace Raldero.Tokens
 
                 // The pattern line always comes first in a block, and a block with no descriptions
                 // still gets this line and the blank separator.
-                sb.AppendLine($"Pattern: {attribute?.Name}");
+                sb.AppendLine($"Pattern: {attribute?.DatatypeName}");
 
                 // The description line is written only when the text is neither null nor empty.
                 if (string.IsNullOrEmpty(DescriptionAttribute?.Description) == false)

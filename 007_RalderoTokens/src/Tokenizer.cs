@@ -23,7 +23,7 @@ using System.Threading.Tasks;
 
 namespace Raldero.Tokens;
 
-public class Tokenizer
+public partial class Tokenizer
 {
     private const int EstimatedCountAllTokens = 200_000;
     private const int EstimatedCountBaseTokens = 25_000;

@@ -52,7 +52,7 @@ namespace Raldero.Tokens.Errors
         /// <summary>
         /// The element argument is not used in the message; only the token name and level appear.
         /// </summary>
-        internal TokenizerError No_Primary_Key_for_Type(string tokenname, int level, SerializedObjectData element)
+        internal TokenizerError No_Primary_Key_for_Type(string tokenname, int level, object element)
         {
             return new TokenizerError
             {

@@ -11,6 +11,6 @@ namespace Raldero.Tokens.Interfaces
     {
         bool HasTokenProperty(string name);
         DynamicPropertyToken GetTokenProperty(string name);
-        ValueTuple<string, DynamicPropertyToken>[] GetTokenProperties();
+        (string tokenName, DynamicPropertyToken value)[] GetTokenProperties();
     }
 }

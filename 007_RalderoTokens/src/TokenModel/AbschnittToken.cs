@@ -178,7 +178,7 @@ namespace Raldero.Tokens.TokenModel
 
 
         [Description("Stellt allgemeine Angaben zum Datensatz zur Verfügung.")]
-        [DirectoryVisibility(ignoreMID: false, ignoreSubToken: false)]
+        [DirectoryVisibility(true)]
         public TechDatenToken DsInfo => new TechDatenToken(Aktuell?.TechDaten);
 
         #endregion

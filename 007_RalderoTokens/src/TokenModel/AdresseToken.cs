@@ -5,7 +5,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.ComponentModel.DataAnnotations.Schema;
 
-using r = Priletra.Resources.Language.Resource;
 
 namespace Raldero.Tokens.TokenModel
 {

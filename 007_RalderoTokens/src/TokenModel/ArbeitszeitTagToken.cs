@@ -48,28 +48,28 @@ public sealed class ArbeitszeitTagToken : WochentagToken
     /// <summary>
     /// Exception days take AusnahmeZeit instead of Zeit; IstAusnahme null counts as a regular day.
     /// </summary>
-    [Raldero.Types.Attributes.Description("Der Zeitraum.")]
+    [Description("Der Zeitraum.")]
     public ZeitraumToken Zeit => new(Day?.IstAusnahme == true ?Day?.AusnahmeZeit : Day?.Zeit, "t");
 
-    [Raldero.Types.Attributes.Description("")]
+    [Description("")]
     public ZahlToken<int> Minuten => new (Day?.ZeitMin);
 
-    [Raldero.Types.Attributes.Description("Die Dauer der Pause.")]
+    [Description("Die Dauer der Pause.")]
     public ZahlToken<double> PauseDauer => new (Day?.PauseDauer);
 
-    [Raldero.Types.Attributes.Description("")]
+    [Description("")]
     public EnumToken<ZeiterfassungPauseBuchungsarten> PauseBuchungsart => new (Day?.PauseBuchungsart);
 
-    [Raldero.Types.Attributes.Description("Der Wochentag der regelmäßigen Arbeitszeit.")]
+    [Description("Der Wochentag der regelmäßigen Arbeitszeit.")]
     public EnumToken<WochentagEnum> Wochentag => new (this.Tag);
 
-    [Raldero.Types.Attributes.Description("Der Tag der Ausnahme.")]
+    [Description("Der Tag der Ausnahme.")]
     public DatumToken Datum => new (Tokenizer, Day?.Ausnahmedatum, "d");
 
-    [Raldero.Types.Attributes.Description("Der Tag der Ausnahme.")]
+    [Description("Der Tag der Ausnahme.")]
     public TextToken Bemerkung => new (Day?.Bemerkung);
 
-    [Raldero.Types.Attributes.Description("Stellt allgemeine Angaben zum Datensatz zur Verfügung.")]
+    [Description("Stellt allgemeine Angaben zum Datensatz zur Verfügung.")]
     [DirectoryVisibility(false,false)]
     public TechDatenToken DsInfo => new (Day?.TechDaten);
 

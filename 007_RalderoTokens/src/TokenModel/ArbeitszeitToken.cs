@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 
 namespace Raldero.Tokens.TokenModel;

@@ -13,7 +13,7 @@ namespace Raldero.Tokens.TokenModel
     /// Every other child token is built on first access and cached by the Auftrag ID, so loading a
     /// different Auftrag into the same instance rebuilds it.
     /// </summary>
-    [DataType("Auftrag (Maßnahme, Kurs, Projekt)", Models = ["Aufträge"], ModelName = "Auftrag")]
+    [DataType("Auftrag (Maßnahme, Kurs, Projekt)", "Aufträge", "Auftrag")]
     [Description("Bietet Zugriff auf Auftrags-/Maßnahmestammdaten.", ["Maßnahme", "Kurs", "Projekt"])]
     public class AufträgeToken : TokenBase, ISupportsListToken
     {
@@ -198,7 +198,7 @@ namespace Raldero.Tokens.TokenModel
 
         [Description("Ruft eine Zuständigkeit ab. Verwenden Sie als Parameter die Zuständigkeitsbezeichnung wie z.B. Koordinator. Als zweiten Parameter können Sie die Kursform angeben (nur Intk und DeuFöV).")]
         [DontShowInReport]
-        public ZuständigkeitToken<AuftraegeZustaendigkeiten> Zust => new ZuständigkeitToken<AuftraegeZustaendigkeiten>(Tokenizer, Auftrag?.Zustaendigkeiten?.Where(x => x.TechDaten.Geloescht == false && x.Zeitraum.Contains(Tokenizer.ReferenceDate) && x.Status == ZustaendigkeitStatusse.Zustaendig).ToArray());
+        public ZuständigkeitToken<AuftraegeZustaendigkeiten> Zust => new ZuständigkeitToken<AuftraegeZustaendigkeiten>(Tokenizer, Auftrag?.Zustaendigkeiten?.Where(x => x.TechDaten.Geloescht == false && x.Zeitraum.Contains(Tokenizer.ReferenceDate) && x.Status == 0).ToArray());
 
         AdresseToken sk;
         [Description("Der Durchführungsstandort des Auftrags. Dieser wird basierend auf dem aktuellem Datum bzw. dem Referenzdatum ermittelt.")]

@@ -51,7 +51,7 @@ namespace Raldero.Tokens.TokenModel
         [DontShowInReport]
         public override bool SupportsLoadData => false;
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Keine;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.None;
 
         /// <summary>
         /// Gets a value indicating whether this token is the root of a token tree.
@@ -174,7 +174,7 @@ namespace Raldero.Tokens.TokenModel
         }
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Keine;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.None;
 
         [Description("Die Bezeichnung für das Konto.", "Kontoname")]
         public TextToken Name => new(Current?.Bezeichnung);

@@ -64,7 +64,7 @@ public class BausteinToken : EntityTokenBase<BausteineTn>
     public ZeitraumToken Zeitraum => new ZeitraumToken(Entry?.Zeitraum, "d");
 
     [Description("Gibt an, welche Art von Teilnahmebescheinigung ausgegeben wird.")]
-    public ZahlToken<int> Wertung => new ZahlToken<int>(Entry?.Wertung);
+    public ZahlToken<int> Wertung => new ZahlToken<int>(int.TryParse(Entry?.Wertung, out var w) ? w : null);
 
     [Description("Eine Nummer, die die Reihenfolge der Aufgaben bestimmt.")]
     public ZahlToken<int> Sort => new ZahlToken<int>(Entry?.Reihenfolge);

@@ -66,7 +66,7 @@ namespace Raldero.Tokens.TokenModel
         }
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Keine;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.None;
         [DontShowInReport]
         public override bool SupportsLoadData => true;
 

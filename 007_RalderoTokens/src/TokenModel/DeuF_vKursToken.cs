@@ -66,13 +66,13 @@ namespace Raldero.Tokens.TokenModel
         if (Startpunkt != null)
           if (!(Startpunkt.Any(x => x.Form == 0) && Startpunkt.Any(x => x.Form == 2)))
             if (Startpunkt.Any(x => x.Form == 0))
-              eForm = DeuFövKursformen.Präsenz;
+              eForm = DeuFövKursformen.Präsenzunterricht;
             else
-              eForm = DeuFövKursformen.Virtuell;
+              eForm = DeuFövKursformen.VirtuellesKlassenzimmer;
           else
-            eForm = DeuFövKursformen.Hybrid;
+            eForm = DeuFövKursformen.PräsenzunterrichtUndVirtuellesKlassenzimmer;
         else
-          eForm = DeuFövKursformen.Präsenz;
+          eForm = DeuFövKursformen.Präsenzunterricht;
 
         return new EnumToken<DeuFövKursformen>(Tokenizer, eForm);
       }

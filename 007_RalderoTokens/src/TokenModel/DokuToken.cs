@@ -592,7 +592,7 @@ namespace Raldero.Tokens.TokenModel
                         return this.vl;
 
                     // Unknown source kinds give null, and the contact then prints as empty.
-                    vl = this.Data.Quelle switch
+                    vl = (Raldero.Types.Enums.EintragGespächspartnerArt)this.Data.Quelle switch
                     {
                         Raldero.Types.Enums.EintragGespächspartnerArt.Kontakt => new KontaktToken(this.Tokenizer),
                         Raldero.Types.Enums.EintragGespächspartnerArt.Ansprechpartner => new AnsprechpartnerToken(this.Tokenizer),

@@ -46,7 +46,7 @@ namespace Raldero.Tokens.TokenModel
         public override string PrimaryTokenname => "Eingabe";
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Keine;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.None;
         [DontShowInReport]
         public override bool SupportsLoadData => false;
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.TypedViewClasses;
 using Raldero.Infrastructure;
@@ -84,21 +85,22 @@ namespace Raldero.Tokens.TokenModel
             if (!(PrimaryKey is int id))
                 return;
 
-            using (var DB = this.Tokenizer.CreateNewConnection())
+            await using (var DB = Tokenizer.NewDataContext())
             {
                 // All goal links for the participant are read in one query, and the connection is
-                // disposed before the entries are loaded.
-                var objects = DB.GetQuery(new Raldero.data.QueryParameters(Qry => this.GetItems(Qry, id)));
+                // disposed after the entries are loaded.
+                dbItems = await DB.EntryLinksData.AsNoTracking()
+                    .Where(l => DB.Teilnahmeverlauf.Any(t => t.ID == l.TeilnahmeverlaufId && t.TeilnehmerID == id)).ToListAsync().ConfigureAwait(false);
 
-                dbItems = await DB.ExecuteQueryAsync<EntryLinkData>(objects).ConfigureAwait(false);
-            }
-
-            // Entries come in the tokenizer's sorted order, and this order is what Standard
-            // sorting returns. Each entry receives only the links whose ChildEntryId equals its
-            // own ID; an entry with no matching links gets an empty list.
-            internalList = (await this.Tokenizer.SortedTeilnahmeQueryAsync(Ref => Ref.Teilnahme.PersId == id).ConfigureAwait(false))
-                .Select(x => new TToken().SetInitialData(this.Tokenizer, x,
+            // Entries come in date order, and this order is what Standard sorting returns. Each
+            // entry receives only the links whose ChildEntryId equals its own ID; an entry with
+            // no matching links gets an empty list.
+            internalList = (await DB.Set<TEntity>().AsNoTracking()
+                    .Where(e => e.Teilnahmeverlauf.TeilnehmerID == id && !e.TechDaten.Geloescht)
+                    .OrderBy(e => e.Datum).ToListAsync().ConfigureAwait(false))
+                .Select(x => new TToken().SetInitialData<TToken>(this.Tokenizer, x,
                     dbItems.Where(c => c.ChildEntryId == x.ID).ToList())).ToList();
+            }
         }
 
         public IEnumerator<TToken> GetEnumerator()

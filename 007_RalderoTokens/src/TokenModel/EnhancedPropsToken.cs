@@ -39,7 +39,7 @@ namespace Raldero.Tokens.TokenModel
         #region Properties
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Keine;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.None;
 
         [DontShowInReport]
         public override bool SupportsLoadData => false;

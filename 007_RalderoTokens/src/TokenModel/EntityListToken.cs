@@ -14,7 +14,6 @@ using Raldero.Types.Attributes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Types;
-using WicHelper = Priletra.life.Types.Extensions.WicHelper;
 
 namespace Raldero.Tokens.TokenModel
 {

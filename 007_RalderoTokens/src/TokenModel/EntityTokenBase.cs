@@ -31,7 +31,7 @@ namespace Raldero.Tokens.TokenModel
 
         protected EntityTokenBase() { }
 
-        protected EntityTokenBase(Tokenizer Tokenizer, TEntity Entry) : base(Tokenizer)
+        protected EntityTokenBase(Tokenizer Tokenizer, TEntity Entry = default) : base(Tokenizer)
         {
             this.Entry = Entry;
         }

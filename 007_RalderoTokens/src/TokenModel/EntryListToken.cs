@@ -2,6 +2,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Tokens.Enums;
+using Raldero.Types.Enums;
 using Raldero.Infrastructure;
 using Priletra.life.Infrastructure;
 using Priletra.life.data.TypedViewClasses;
@@ -52,6 +53,21 @@ namespace Raldero.Tokens.TokenModel
                 internalList = x.Select(x => new TToken().SetInitialData<TToken>(this.Tokenizer, x, dbItems.Where(c => c.ChildEntryId == x.ID).ToList())).ToList();
             }
         }
+        /// <summary>
+        /// The link rows of the participation (TnId); each entry later takes the rows it is the child of.
+        /// </summary>
+        private Task<List<EntryLinkData>> GetEntryLinkFromDatabase(QlDataContext Context, object PrimaryKey)
+            => Context.EntryLinksData.AsNoTracking().Where(x => x.TeilnahmeverlaufId == (int)PrimaryKey).ToListAsync();
+
+        /// <summary>
+        /// The undeleted entries of this list's type that are linked to the participation (TnId).
+        /// </summary>
+        private IQueryable<TEntity> GetFilteredEntries(QlDataContext Context)
+        {
+            var ids = Context.EntryLinksData.Where(x => x.TeilnahmeverlaufId == TnId).Select(x => x.ChildEntryId);
+            return Context.Set<TEntity>().AsTracking(Tracking).Where(x => !x.TechDaten.Geloescht && ids.Contains(x.ID));
+        }
+
         public IEnumerator<TToken> GetEnumerator() => this.internalList.GetEnumerator();
         object? IStringParameter0.GetValue() => this.GetValue(null, null, "0");
 
@@ -188,7 +204,7 @@ namespace Raldero.Tokens.TokenModel
         {
         }
 
-        protected EntryTokenBase(Tokenizer tokenizer, TEntity Entry)
+        protected EntryTokenBase(Tokenizer tokenizer, TEntity Entry = default)
         : base(tokenizer, Entry)
         {
         }

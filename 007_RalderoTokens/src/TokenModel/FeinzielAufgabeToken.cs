@@ -1,4 +1,5 @@
 using Raldero.Tokens.Enums;
+using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.TypedViewClasses;
@@ -48,7 +49,7 @@ namespace Raldero.Tokens.TokenModel
         public TextToken Ergebnis => new TextToken(this.Entry?.Ergebnis);
 
         [Description("Gibt die Ausführenden an. Dieser Wert ist abhängig vom auftragstypen. Die Zahlen stehen für eine bestimmte Gruppe von Beteiligten.")]
-        public ZahlToken<int> Ausf => new ZahlToken<int>(this.Entry?.Ausfuehrender);
+        public ZahlToken<int> Ausf => new ZahlToken<int>(int.TryParse(this.Entry?.Ausfuehrender, out var a) ? a : null);
 
         [Description("Eine Nummer, die die Reihenfolge der Aufgaben bestimmt.")]
         public ZahlToken<int> Sort => new ZahlToken<int>(this.Entry?.Reihenfolge);

@@ -466,7 +466,7 @@ namespace Raldero.Tokens.TokenModel
         {
             // Renders the contact as a name in presentation format. Unlike the base class, this
             // returns null without throwing when nothing is loaded.
-            return Kontakt?.ToName(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Présentation);
+            return Kontakt?.ToName(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.FirmaName);
         }
     }
 

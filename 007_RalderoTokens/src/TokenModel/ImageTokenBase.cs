@@ -4,6 +4,7 @@ using System.Windows.Media.Imaging;
 
 using Raldero.Types.Attributes;
 using System.Runtime.Versioning;
+using System.IO;
 using System.Windows.Media;
 
 namespace Raldero.Tokens.TokenModel

@@ -42,12 +42,12 @@ public class KompetenzToken : EntityTokenBase<Kompetenzen>
 
 
     [Description("Die interne Basiskompetenz.")]
-    [DirectoryVisibility(CreateNewItem: false, Edit: false)]
+    [DirectoryVisibility(true)]
     public EnumToken<Basiskompetenz> BasisIntern => new EnumToken<Basiskompetenz>(Entry?.EnumID);
 
 
     [Description("DIe Reihenfolgennummer innerhalb einer Liste der Kompetenzen.")]
-    [DirectoryVisibility(CreateNewItem: false, Edit: false)]
+    [DirectoryVisibility(true)]
     public ZahlToken<int> Reihenfolge => new ZahlToken<int>(Entry?.Reihenfolge);
 
     public override ZahlToken<int> Id => new ZahlToken<int>(Entry?.ID);

@@ -19,6 +19,8 @@ namespace Raldero.Tokens.TokenModel
         [DontShowInReport]
         public override bool SupportsLoadData => false;
 
+        public override Task LoadData(object PrimaryKey) => throw new NotSupportedException();
+
         [DontShowInReport]
         public override bool IsRootToken => false;
 

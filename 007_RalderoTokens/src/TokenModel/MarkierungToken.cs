@@ -53,17 +53,17 @@ public class MarkierungToken : EntityTokenBase<EntryCategories>
 
     
     [Description("Gibt an, wie die Nutzung vorgesehen ist.")]
-    [DirectoryVisibility(CreateNewItem: false, Edit: false)]
+    [DirectoryVisibility(true)]
     public EnumToken<CategoryNutzung> Nutzung => new EnumToken<CategoryNutzung>(Entry?.Nutzung);
 
 
     [Description("Die interne Identifikationsnummer des Eintrags.")]
-    [DirectoryVisibility(CreateNewItem: false, Edit: false)]
+    [DirectoryVisibility(true)]
     public override ZahlToken<int> Id => new ZahlToken<int>(Entry?.ID);
 
 
     [Description("Stellt allgemeine Angaben zum Datensatz zur Verfügung.")]
-    [DirectoryVisibility(CreateNewItem: false, Edit: false)]
+    [DirectoryVisibility(true)]
     public override TechDatenToken DsInfo => new TechDatenToken(Entry?.TechDaten);
 
     [DontShowInReport]

@@ -53,7 +53,7 @@ namespace Raldero.Tokens.TokenModel
             // Date parsing is tried first, so a parameter that parses as a date never falls
             // through to the name match.
             if (DateTime.TryParse(Param, out DateTime ImpfDate))
-            { return new MedDatImpfungToken(Tokenizer, Data.FirstOrDefault(x => x.VerabreichtAm.Date == ImpfDate.Date)); }
+            { return new MedDatImpfungToken(Tokenizer, Data.FirstOrDefault(x => x.VerabreichtAm?.Date == ImpfDate.Date)); }
             var dataJ = Data.OrderBy(x => Levenshtein.ComputeDistance(x.Bezeichnung, Param)).FirstOrDefault();
 
             return new MedDatImpfungToken(Tokenizer, dataJ);

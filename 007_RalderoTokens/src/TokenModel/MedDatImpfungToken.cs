@@ -66,6 +66,6 @@ namespace Raldero.Tokens.TokenModel
         /// The protection suffix is left out when SchutzBis is null; a missing entry yields just ":
         /// ".
         /// </summary>
-        public override string ToString() => Entry?.VerabreichtAm.ToString("d") + ": " + Entry?.Bezeichnung + (Entry?.SchutzBis == null ? "" : $" (Schutz bis {Entry?.SchutzBis:d})");
+        public override string ToString() => Entry?.VerabreichtAm?.ToString("d") + ": " + Entry?.Bezeichnung + (Entry?.SchutzBis == null ? "" : $" (Schutz bis {Entry?.SchutzBis:d})");
     }
 }

@@ -84,17 +84,17 @@ namespace Raldero.Tokens.TokenModel
                 {
                     await using var db = Tokenizer.NewDataContext();
                     Zuständigkeiten = await db.MedDatZuständigkeiten.Where(x =>
-                        x.PersonId == Data.PersonId).ToArrayAsync();
+                        x.PersonID == Data.PersonId).ToArrayAsync();
                     var ZustArtIds = Zuständigkeiten.Select(x => x.ZustaendigkeitID).ToArray();
                     // These results are discarded; the queries only load the related
                     // responsibility kinds, staff and contacts into the same context, so the
                     // loaded responsibilities can reach them through their navigations.
-                    await db.Zustaendigkeiten.Where(x => ZustArtIds.Contains(x.ZustaendigkeitID)).ToArrayAsync();
+                    await db.Zustaendigkeiten.Where(x => ZustArtIds.Contains(x.ID)).ToArrayAsync();
                     var ZustIds = Zuständigkeiten.Where(x => x.MitarbeiterID != null).Select(x => x.MitarbeiterID.Value).ToArray();
-                    await db.Mitarbeiter.Where(x => ZustIds.Contains(x.MitarbeiterID)).ToArrayAsync();
+                    await db.Mitarbeiter.Where(x => ZustIds.Contains(x.ID)).ToArrayAsync();
                     // Reuses ZustIds for contact ids after the staff ids are done.
                     ZustIds = Zuständigkeiten.Where(x => x.KontaktID != null).Select(x => x.KontaktID.Value).ToArray();
-                    await db.Kontakte.Where(x => ZustIds.Contains(x.KontaktID)).ToArrayAsync();
+                    await db.Kontakte.Where(x => ZustIds.Contains(x.ID)).ToArrayAsync();
                 }).Wait();
                 // Keeps only responsibilities whose period contains the reference date, so ended
                 // or future assignments do not appear.

@@ -32,6 +32,13 @@ public abstract class MerkmalToken : TokenBase, IOptionalStringParameter2<TokenB
     public sealed override ReferenceType PrimaryKeyType { get; set; }
     [Raldero.Types.Attributes.DontShowInReport]
     public override bool SupportsLoadData => true;
+
+    // The value is read on demand by GetValue for the stored key.
+    public override Task LoadData(object PrimaryKey)
+    {
+        this.PrimaryKey = PrimaryKey;
+        return Task.CompletedTask;
+    }
     [Raldero.Types.Attributes.DontShowInReport]
     public override bool IsRootToken => false;
 

@@ -65,16 +65,16 @@ public class MrfToken : TokenBase, ISupportsListToken
    public TextToken Tv => new(Mrf?.Tv);
 
    [Description("Die einfache Ausgabe der Maßnahmenummer (AA-Nr/lfd. Nr./Jahr).")]
-   public TextToken Einfach => new(Mrf?.ToString(MrfFormat.Einfach));
+   public TextToken Einfach => new(Mrf?.ToString(MrfFormat.Simple));
 
    [Description("Die Darstellung der Maßnahmenummer gem. dem Infopaket der BA (AA-Nr/lfd. Nr./Jahr/Quelle/Teilverfahren).")]
-   public TextToken Std => new(Mrf?.ToString(MrfFormat.Std));
+   public TextToken Std => new(Mrf?.ToString(MrfFormat.Default));
 
    [Description("Die Darstellung der Maßnahmenummer gem. dem Infopaket der BA ohne Angabe für das Teilverfahren (AA-Nr/lfd. Nr./Jahr/Quelle).")]
-   public TextToken Emaw => new(Mrf?.ToString(MrfFormat.Emaw));
+   public TextToken Emaw => new(Mrf?.ToString(MrfFormat.EMAW));
 
    [Description("Die Darstellung der Maßnahmenummer wie sie heute noch häufig benutzt wird (AA-Nr/lfd. Nr./Quelle/Jahr).")]
-   public TextToken Klassisch => new(Mrf?.ToString(MrfFormat.Klassisch));
+   public TextToken Klassisch => new(Mrf?.ToString(MrfFormat.Classic));
 
    #endregion
 
@@ -91,7 +91,7 @@ public class MrfToken : TokenBase, ISupportsListToken
    public override string ToString()
    {
       // Null when no MRF is set.
-      return Mrf?.ToString(MrfFormat.Std);
+      return Mrf?.ToString(MrfFormat.Default);
    }
 
    public string GetListItemDisplayText()

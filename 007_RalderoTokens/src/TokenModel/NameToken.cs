@@ -73,19 +73,19 @@ namespace Raldero.Tokens.TokenModel
         [Description("Der vollständige Name in der Form: Titel Vorname Nachname, z.B. Dr. Max Mustermann.")]
         public TextToken Voll
         {
-            get { return new TextToken(Name?.ToString(NameType.NameFormat.Voll)); }
+            get { return new TextToken(Name?.ToString(NameType.NameFormat.TitelVornameNachname)); }
         }
 
         [Description("Der Name in der Form: Anrede Titel Nachname, z.B. Herr Dr. Mustermann.")]
         public TextToken Anrede2
         {
-            get { return new TextToken(Name?.ToString(NameType.NameFormat.Anrede2)); }
+            get { return new TextToken(Name?.ToString(NameType.NameFormat.AnredeTitelNachname)); }
         }
 
         [Description("Der Name in der Form: Anrede Titel Vorname Nachname, z.B. Herr Dr. Max Mustermann.")]
         public TextToken Anrede3
         {
-            get { return new TextToken(Name?.ToString(NameType.NameFormat.Anrede3)); }
+            get { return new TextToken(Name?.ToString(NameType.NameFormat.AnredeTitelVornameNachname)); }
         }
 
         internal NameType Name { get; }

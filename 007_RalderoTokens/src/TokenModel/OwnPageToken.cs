@@ -59,7 +59,7 @@ namespace Raldero.Tokens.TokenModel
             return Data.Single(x => x.ToolFieldName == name);
         }
 
-        public (string Key, DynamicPropertyToken Value)[]? GetTokenProperties()
+        public (string, DynamicPropertyToken)[]? GetTokenProperties()
         {
             // Returns the column definitions paired with their names, not this row's values.
             return PropContainers?.Select(x => (x.ToolFieldName, x)).ToArray();

@@ -30,6 +30,12 @@ namespace Raldero.Tokens.TokenModel
 		[DontShowInReport]
 		public override string PrimaryTokenname => "Prüfung";
 
+		public PrüfungToken() { }
+
+		public PrüfungToken(Tokenizer tokenizer) : base(tokenizer) { }
+
+		public PrüfungToken(Tokenizer tokenizer, Pruefungsergebnisse Entry) : base(tokenizer, Entry) { }
+
 
 		/// <summary>
 		/// The key is the participation, not the result, so all results of one participation share

@@ -331,9 +331,9 @@ public class PrüfungenToken : EntryListToken<PrüfungToken, Pruefungsergebnisse
 	/// </summary>
 	private bool StatusIstTeilnahme(Prüfungsstatus status)
 	{
-		return status == Prüfungsstatus.Teilnahme ||
-		       status == Prüfungsstatus.Bestanden ||
-		       status == Prüfungsstatus.NichtBestanden;
+		return status == Prüfungsstatus.teilgenommen ||
+		       status == Prüfungsstatus.bestanden ||
+		       status == Prüfungsstatus.nichtBestanden;
 	}
 
 	/// <summary>
@@ -342,23 +342,23 @@ public class PrüfungenToken : EntryListToken<PrüfungToken, Pruefungsergebnisse
 	/// </summary>
 	private bool StatusIstNichtTeilnahme(Prüfungsstatus status)
 	{
-		return status == Prüfungsstatus.Geplant ||
-		       status == Prüfungsstatus.NichtTeilnahme;
+		return status == Prüfungsstatus.geplant ||
+		       status == Prüfungsstatus.nichtTeilgenommen;
 	}
 
 	private bool StatusIstBestanden(Prüfungsstatus status)
 	{
-		return status == Prüfungsstatus.Bestanden;
+		return status == Prüfungsstatus.bestanden;
 	}
 
 	private bool StatusIstNichtBestanden(Prüfungsstatus status)
 	{
-		return status == Prüfungsstatus.NichtBestanden;
+		return status == Prüfungsstatus.nichtBestanden;
 	}
 
 	private bool StatusIstGeplant(Prüfungsstatus status)
 	{
-		return status == Prüfungsstatus.Geplant;
+		return status == Prüfungsstatus.geplant;
 	}
 
 

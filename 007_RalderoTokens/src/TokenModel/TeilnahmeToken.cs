@@ -15,7 +15,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Priletra.life.data.Persistence.ExchangeManager;
 
 namespace Raldero.Tokens.TokenModel
     {
@@ -170,7 +169,7 @@ namespace Raldero.Tokens.TokenModel
                     return null;
 
                 var Abschnitte = Abschnitt.Data
-                    .Where(x => x.Status == Teilnahmeverlaufsstufenstatus.Geplant)
+                    .Where(x => x.Status == (int)Teilnahmestatus.Geplant)
                     .ToArray();
 
                 var Von = Abschnitte
@@ -357,7 +356,7 @@ namespace Raldero.Tokens.TokenModel
                 // containing the tokenizer's ReferenceDate are exposed. The loaded list itself is
                 // left unfiltered for the ReferenceDate so it can be reused.
                 return zi = 
-                    new ZuständigkeitToken<TeilnehmerZustaendigkeiten>(Tokenizer!, TnZust.Where(x => !x.TechDaten.Geloescht && x.Zeitraum.Contains(Tokenizer.ReferenceDate) && x.Status == Priletra.life.data.EnumClasses.AktivGeplantFrei.Aktiv).ToArray()) { PrimaryKey = PrimaryKey };
+                    new ZuständigkeitToken<TeilnehmerZustaendigkeiten>(Tokenizer!, TnZust.Where(x => !x.TechDaten.Geloescht && x.Zeitraum.Contains(Tokenizer.ReferenceDate) && x.Status == 0).ToArray()) { PrimaryKey = PrimaryKey };
                 }
             }
 
@@ -835,7 +834,7 @@ namespace Raldero.Tokens.TokenModel
 
                 // The group names come from the tokenizer under the key "Tn.Gruppen", not from the
                 // participation record. A missing person returns null before the request is made.
-                List<string> gruppen = Tokenizer!.RequestExternTokenData("Tn.Gruppen");
+                List<string> gruppen = Tokenizer!.RequestExternTokenData("Tn.Gruppen") as List<string>;
 
                 return new ListToken<TextToken>(Tokenizer!, [.. gruppen.Select(x => new TextToken(x))]);
                 }

@@ -1,7 +1,7 @@
 using Raldero.Infrastructure;
 using Raldero.Types.Attributes;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
+using static Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 
 namespace Raldero.Tokens.TokenModel;
 

@@ -17,7 +17,7 @@ namespace Raldero.Tokens.TokenModel
     public class TnAbschnittToken : TokenBase, IStringParameter1<TnAbschnittToken>, IStringParameter0, ISupportsListToken
     {
         [DontShowInReport]
-        public override Priletra.life.data.Persistence.ReferenceType PrimaryKeyType { get; set; } = Priletra.life.data.Persistence.ReferenceType.Teilnahme;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Teilnahme;
 
         internal IEnumerable<TeilnahmeverlaufsStufen> Data;
 
@@ -295,7 +295,7 @@ namespace Raldero.Tokens.TokenModel
         private DateTime datum;
 
         [DontShowInReport]
-        public override Priletra.life.data.Persistence.ReferenceType PrimaryKeyType { get; set; } = Priletra.life.data.Persistence.ReferenceType.Auftrag;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Auftrag;
 
         public UnterrichtstagToken() : base() { }
 

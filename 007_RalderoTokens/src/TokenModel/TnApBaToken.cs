@@ -9,7 +9,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Ansprechpartner des Teilnehmers bei der BA (EMAW)
     /// </summary>
-    [DataType("Ansprechpartner BA (EMAW)", DataTypeNamePlural = "Ap-BA-EMAW")]
+    [DataType("Ansprechpartner BA (EMAW)", "Ap-BA-EMAW")]
     public class TnApBaToken : TokenBase
     {
         #region member variables

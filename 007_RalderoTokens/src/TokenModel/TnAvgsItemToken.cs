@@ -7,7 +7,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Repräsentiert einen AV-Gutschein eines Teilnehmers.
     /// </summary>
-    [DataType("AV-Gutschein", DataTypeNamePlural = "AV-Gutscheine")]
+    [DataType("AV-Gutschein", "AV-Gutscheine")]
     [Description("Parameter: Status (Erfasst, Beantragt, Bewilligt, Abgelehnt, Abgerechnet, Storniert)\nAufrufbeispiel: #Tn.AVGS(\"Bewilligt\"}.Seriennummer")]
     public class TnAvgsItemToken : TnAbrItemTokenBase<TnEnhancedProperties.AvgsItem>
     {

@@ -12,7 +12,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Repräsentiert einen Bildungsgutschein eines Teilnehmers.
     /// </summary>
-    [DataType("Bildungsgutschein", DataTypeNamePlural = "Bildungsgutscheine")]
+    [DataType("Bildungsgutschein", "Bildungsgutscheine")]
     [Description("Parameter: Status (Erfasst, Genehmigt, Bewilligt, Abgelehnt, Abgerechnet, Storniert)\nAufrufbeispiel: #Tn.BGS(\"Bewilligt\"}.Seriennummer")]
     public class TnBgsItemToken : TnAbrItemTokenBase<TnEnhancedProperties.BgsItem>
     {

@@ -61,7 +61,7 @@ namespace Raldero.Tokens.TokenModel
 		}
 
 		[DescriptionAttribute("Gibt die Art der Unterbringung an.")]
-		public EnumToken<Enums.Unterbringungsform> Unterbringungsform => new(this.Zusatzinfos?.Unterbringungsform);
+		public EnumToken<Raldero.Types.Enums.Unterbringungsform> Unterbringungsform => new(this.Zusatzinfos?.Unterbringungsform);
 
 		[DescriptionAttribute("Gibt den Zeitraum für die Unterbringung an.")]
 		public ZeitraumToken Zeitraum => new(this.Zusatzinfos?.UnterbringungZeitraum, "d");

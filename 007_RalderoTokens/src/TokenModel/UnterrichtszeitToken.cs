@@ -2,6 +2,7 @@ using Raldero.bamf.inge;
 using Raldero.Infrastructure;
 using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
+using DeuFövKursformen = Raldero.Types.Enums.DeuFövKursformen;
 using System.ComponentModel;
 
 namespace Raldero.Tokens.TokenModel

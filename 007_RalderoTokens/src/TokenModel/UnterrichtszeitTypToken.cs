@@ -8,7 +8,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Repräsentiert ein Unterrichtszeitmodell
     /// </summary>
-    [DataType("Unterrichtszeit", DataTypeNamePlural = "Unterrichtszeiten")]
+    [DataType("Unterrichtszeit", "Unterrichtszeiten")]
     [Description("Bietet Zugriff auf ein Unterrichtszeitmodell.")]
     public class UnterrichtszeitTypToken : ValueTypeTokenBase<UnterrichtszeitType>
     {

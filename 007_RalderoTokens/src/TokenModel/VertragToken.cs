@@ -157,7 +157,7 @@ public class VertragToken : TokenBase
         {
             var tok = new ZuständigkeitToken<VerträgeZuständigkeiten>(this.Tokenizer,
                 Vertrag?.Zuständigkeiten?.Where(x => x.TechDaten.Geloescht == false &&
-                x.Zeitraum.Contains(this.Tokenizer.ReferenceDate) && x.Status == Raldero.Types.Enums.ZustaendigkeitsStatus.Aktuell).ToArray());
+                x.Zeitraum.Contains(this.Tokenizer.ReferenceDate) && x.Status == 0).ToArray());
             tok.Tokenizer = this.Tokenizer;
             return tok;
         }

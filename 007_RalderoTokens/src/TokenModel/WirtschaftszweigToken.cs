@@ -12,7 +12,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Repräsentiert einen Wirtschaftszweig nach WZ 2008.
     /// </summary>
-    [DataType("Wirtschaftszweig (WZ 2008)", DataTypeNamePlural = "Wirtschaftszweige", DataTypeName = "Wirtschaftszweig")]
+    [DataType("Wirtschaftszweig (WZ 2008)", "Wirtschaftszweige", "Wirtschaftszweig")]
     public class WirtschaftszweigToken : TokenBase, ISupportsListToken
     {
         #region member variables

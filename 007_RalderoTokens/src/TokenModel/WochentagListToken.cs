@@ -9,7 +9,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Implementiert ein <see cref="ListToken"/> zur Darstellung einer wochentagsbezogenen Auflistungen.
     /// </summary>
-    [DataType(DataTypeName = "Wochentagsabhängige Auflistung")]
+    [DataType("Wochentagsabhängige Auflistung")]
     [Description("Parameter: Trennzeichen; Wochentag (Mo, Di, Mi, Do, Fr, Sa und So)\nEintragbereich: z.B. Liste(Mo) = der Montagswert, Liste(Di) = der Dienstagswert etc.")]
     public class WochentagListToken<TDataType> : ListToken<WochentagToken>
         where TDataType : WochentagToken, new()
@@ -71,7 +71,7 @@ namespace Raldero.Tokens.TokenModel
         /// Translates a weekday short name into a 1-based list index, e.g. the enum value 0 becomes
         /// "1"; anything unparseable passes through unchanged to the base parser.
         /// </summary>
-        internal override (int? start, int? end) ParseListRange(string Weekday)
+        internal override (int? ListStart, int? ListEnd) ParseListRange(string Weekday)
         {
             try
             {
@@ -84,7 +84,7 @@ namespace Raldero.Tokens.TokenModel
 
         public override string ToString()
         {
-            return GetValue(DefaultDelimiter).ToString();
+            return GetValue(DefaultDelimiter, null).ToString();
         }
     }
 }

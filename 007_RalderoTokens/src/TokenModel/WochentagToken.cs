@@ -11,7 +11,7 @@ namespace Raldero.Tokens.TokenModel
     /// <summary>
     /// Stellt ein Token dar, welches das Wochentag eines Datums beinhaltet.
     /// </summary>
-    [DataType("Wochentag", DataTypeName = "Wochentage", PropertyType = typeof(int))]
+    [DataType("Wochentag", "Wochentage", typeof(int))]
     public class WochentagToken : PrimitiveTokenBase, ISupportsListToken
     {
         #region public overrides

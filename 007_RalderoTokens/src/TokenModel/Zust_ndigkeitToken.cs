@@ -5,6 +5,7 @@ using Raldero.Tokens.TokenModel;
 using Raldero.Types;
 using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
+using DeuFövKursformen = Raldero.Types.Enums.DeuFövKursformen;
 using Priletra.life.data.EntityClasses;
 using Priletra.Localization;
 using System;
@@ -44,7 +45,7 @@ namespace Raldero.Tokens.TokenModel {
         /// Only the first matching entry is used. With no match, the token wraps a null entry, and
         /// its properties then produce empty values.
         /// </summary>
-        public ZuständigPersonToken GetValueAsToken(string Typ, string Kursform) {
+        public ZuständigPersonToken GetValueAsToken(string Typ, string Kursform = null) {
             return new ZuständigPersonToken(Tokenizer, GetValueAsEntity(Typ, Kursform)?.FirstOrDefault());
         }
 
@@ -95,7 +96,7 @@ namespace Raldero.Tokens.TokenModel {
                 if (Kursform != null) {
                     // The course-form filter only narrows entries of type
                     // AuftraegeZustaendigkeiten; entries of any other type always pass it.
-                    VorhandeneZuständigkeiten = [.. VorhandeneZuständigkeiten.Where(x => !(x is AuftraegeZustaendigkeiten) || ((AuftraegeZustaendigkeiten)x).Kursform == (int?)Kursform)];
+                    VorhandeneZuständigkeiten = [.. VorhandeneZuständigkeiten.Where(x => !(x is AuftraegeZustaendigkeiten) || ((AuftraegeZustaendigkeiten)(object)x).Kursform == (int?)Kursform)];
                 }
 
                 // A role type with no assigned entry on this record adds nothing, so the result
@@ -199,7 +200,7 @@ namespace Raldero.Tokens.TokenModel {
             if (VorhandeneZuständigkeiten.Any()) {
 
                 if (Kursform != null) {
-                    return VorhandeneZuständigkeiten.Where(x => !(x is AuftraegeZustaendigkeiten) || ((AuftraegeZustaendigkeiten)x).Kursform == (int?)Kursform).ToArray();
+                    return VorhandeneZuständigkeiten.Where(x => !(x is AuftraegeZustaendigkeiten) || ((AuftraegeZustaendigkeiten)(object)x).Kursform == (int?)Kursform).ToArray();
                 }
 
                 return VorhandeneZuständigkeiten;

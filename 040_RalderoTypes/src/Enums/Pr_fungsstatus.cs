@@ -35,10 +35,4 @@ public enum Prüfungsstatus
 	EnumIcon("cancelled-simple", IconBrushRessourceKey = "QlRedDark")]
 	[Description("nicht bestanden")]
 	nichtBestanden = 4,
-	Bestanden = 5,
-	Geplant = 6,
-	NichtBestanden = 7,
-	NichtTeilnahme = 8,
-	Passed = 9,
-	Teilnahme = 10
 }

@@ -83,7 +83,7 @@ class EntityRow : BaseRow<EntityColumn>
                     c.IsForeignKey = Column.IsForeignKey;
                     c.Value = Column.Value;
                 }
-                NewTable.SetRow(NewRow, ignoreErrors: false);
+                NewTable.SetRow(NewRow, false);
             }
         }
 

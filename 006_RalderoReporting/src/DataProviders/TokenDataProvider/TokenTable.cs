@@ -396,7 +396,7 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                     }
                     // Loading is never suppressed at this point; this branch runs only when
                     // loading was already allowed.
-                    SetRow(row, suppressDataLoading: false);  
+                    SetRow(row, SuppressDataLoading: false);  
                 }
             }
             else
@@ -466,7 +466,7 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                         data,
                         showPlaceholders);
                 }
-                SetRow(singleRow, suppressDataLoading: false);  
+                SetRow(singleRow, SuppressDataLoading: false);  
             }
         }
         
