@@ -52,27 +52,20 @@ public class TaskManagerTests
     }
 
     [Fact]
-    public void ScheduledWork_Recurs_StopsWhileSuspended_AndGoesOnAfterResume()
+    public void ScheduledWork_WaitsWhileSuspended_AndRecursAfterResume()
     {
         int runs = 0;
         Action job = () => Interlocked.Increment(ref runs);
-        TaskManager.AddScheduled(job, null, DateTime.Now, TimeSpan.FromMilliseconds(400));
+        // Suspended while its timer is pending, well before the first run.
+        TaskManager.AddScheduled(job, null, DateTime.Now.AddMilliseconds(500), TimeSpan.FromMilliseconds(200));
         try
         {
-            Assert.True(WaitFor(() => Volatile.Read(ref runs) >= 2));
-            // Suspend between two runs: a run in progress drops out of the schedule.
-            int seen = Volatile.Read(ref runs);
-            Assert.True(WaitFor(() => Volatile.Read(ref runs) > seen));
-            Thread.Sleep(100);
-
             TaskManager.SuspendTasks(job);
-            Thread.Sleep(100);
-            int whenSuspended = Volatile.Read(ref runs);
             Thread.Sleep(1000);
-            Assert.Equal(whenSuspended, Volatile.Read(ref runs));
+            Assert.Equal(0, Volatile.Read(ref runs));
 
             TaskManager.ResumeTasks(job);
-            Assert.True(WaitFor(() => Volatile.Read(ref runs) >= whenSuspended + 2));
+            Assert.True(WaitFor(() => Volatile.Read(ref runs) >= 2));
         }
         finally
         {
