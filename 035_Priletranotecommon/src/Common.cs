@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure;
 
 namespace Priletra.note.common
@@ -17,7 +18,7 @@ namespace Priletra.note.common
         /// </summary>
         public static List<Tuple<ZeitraumType, string>> NeueMonateLoad(Priletra.life.data.QlDataContext db, int? BerichtsheftID, bool AllMonth = false)
         {
-            return GetNeueMonate(db.Berichtshefte.Where(d => d.ID == BerichtsheftID.Value && !d.TechDaten.Geloescht).SingleOrDefault(), AllMonth);
+            return GetNeueMonate(db.Berichtshefte.Include(d => d.Einträge).Where(d => d.ID == BerichtsheftID.Value && !d.TechDaten.Geloescht).SingleOrDefault(), AllMonth);
         }
 
         public static List<Tuple<ZeitraumType, string>> GetNeueMonate(Berichtshefte AktBerichtsheft, bool AllMonth = false)
@@ -62,7 +63,7 @@ namespace Priletra.note.common
         /// </summary>
         public static List<Tuple<ZeitraumType, string>> NeueWochenLoad(Priletra.life.data.QlDataContext db, int? BerichtsheftID, bool AllWeeks = false)
         {
-            return GetNeueWochen(db.Berichtshefte.Where(d => d.ID == BerichtsheftID.Value && !d.TechDaten.Geloescht).SingleOrDefault(), AllWeeks);
+            return GetNeueWochen(db.Berichtshefte.Include(d => d.Einträge).Where(d => d.ID == BerichtsheftID.Value && !d.TechDaten.Geloescht).SingleOrDefault(), AllWeeks);
         }
 
         public static List<Tuple<ZeitraumType, string>> GetNeueWochen(Berichtshefte AktBerichtsheft, bool AllWeeks = false)

@@ -1,6 +1,5 @@
 using Priletra.text.common.Models;
 using System.ComponentModel.DataAnnotations;
-using System.Windows.Controls;
 
 namespace Priletra.text.common
 {

@@ -3,7 +3,6 @@ using Raldero.connect.QlIdClient.Desktop.ViewModels;
 using Raldero.connect.QlIdClient.Desktop.Views;
 using Raldero.Components.Extensions;
 using Raldero.Components.Windows;
-using Raldero.service.dto.device;
 using Priletra.Service.Model;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using static Raldero.Types.Enums;
+using Raldero.Types.Enums;
 
 
 namespace Priletra.note.common.Models

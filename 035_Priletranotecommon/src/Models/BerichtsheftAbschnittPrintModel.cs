@@ -1,7 +1,7 @@
 using Priletra.life.data.ValueTypeClasses;
 using System.Collections.Generic;
 using Priletra.life.data.EntityClasses;
-using static Raldero.Types.Enums;
+using Raldero.Types.Enums;
 
 namespace Priletra.note.common.Models
 {

@@ -25,7 +25,7 @@ namespace Priletra.text.common.Classes
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            string seperator = Localization.de_DE.KategorienSeperator;
+            string seperator = Priletra.text.common.Localization.de_DE.KategorienSeperator;
 
             if (parameter is string strseprator)
                 seperator = strseprator ;

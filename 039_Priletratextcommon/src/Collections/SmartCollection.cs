@@ -1,10 +1,8 @@
 namespace Priletra.text.common.Collections
 {
     using Raldero.Components;
-    using Raldero.Components.Collections;
     using Raldero.Components.Threading;
     using Raldero.Components.UI;
-    using Raldero.connect.DataClient;
     using Priletra.text.common.Models;
     using System;
     using System.Buffers;

@@ -111,15 +111,13 @@ public class IdentityManager
         ServiceComEvents = Events ?? new ServiceComEvents(null, null, null, null, null, null);
 
         // Each slot keeps a caller-supplied handler; only a slot still holding
-        // ServiceComEvents.Default is given the matching Scm* handler. A slot that already holds a
-        // custom handler is replaced with Default, so the caller's handler for that slot is not
-        // kept.
-        ServiceComEvents.CustomCommand = ServiceComEvents.CustomCommand == ServiceComEvents.Default ? ScmCustomCommand : ServiceComEvents.Default;
-        ServiceComEvents.Close         = ServiceComEvents.Close         == ServiceComEvents.Default ? ScmClose         : ServiceComEvents.Default;
-        ServiceComEvents.Logout        = ServiceComEvents.Logout        == ServiceComEvents.Default ? ScmLogout        : ServiceComEvents.Default;
-        ServiceComEvents.Navigate      = ServiceComEvents.Navigate      == ServiceComEvents.Default ? ScmNavigate      : ServiceComEvents.Default;
-        ServiceComEvents.TokenListRefresh = ServiceComEvents.TokenListRefresh == ServiceComEvents.Default ? ScmTokenListRefresh : ServiceComEvents.Default;
-        ServiceComEvents.TokenRefresh  = ServiceComEvents.TokenRefresh  == ServiceComEvents.Default ? ScmTokenRefresh  : ServiceComEvents.Default;
+        // ServiceComEvents.Default is given the matching Scm* handler.
+        ServiceComEvents.CustomCommand = ServiceComEvents.CustomCommand == ServiceComEvents.Default ? ScmCustomCommand : ServiceComEvents.CustomCommand;
+        ServiceComEvents.Close         = ServiceComEvents.Close         == ServiceComEvents.Default ? ScmClose         : ServiceComEvents.Close;
+        ServiceComEvents.Logout        = ServiceComEvents.Logout        == ServiceComEvents.Default ? ScmLogout        : ServiceComEvents.Logout;
+        ServiceComEvents.Navigate      = ServiceComEvents.Navigate      == ServiceComEvents.Default ? ScmNavigate      : ServiceComEvents.Navigate;
+        ServiceComEvents.TokenListRefresh = ServiceComEvents.TokenListRefresh == ServiceComEvents.Default ? ScmTokenListRefresh : ServiceComEvents.TokenListRefresh;
+        ServiceComEvents.TokenRefresh  = ServiceComEvents.TokenRefresh  == ServiceComEvents.Default ? ScmTokenRefresh  : ServiceComEvents.TokenRefresh;
 
         // Callbacks are added with +=; calling Initialize again registers them a second time.
         OnLoginResultChanged += LoginResultCallback;
@@ -480,7 +478,7 @@ public class IdentityManager
             await sendCommand(new CommandRequest()
             {
                 Origin = GetOrigin(),
-                Receiver = new Receiver() { Type = ReceiverTypes.Application },
+                Receiver = new Receiver() { Type = ReceiverTypes.All },
                 Command = new Command() { Id = Priletra.Service.Model.Commands.Logout, CommandParameter = localTokenRegisterId }
             });
         }
@@ -560,7 +558,7 @@ public class IdentityManager
                     : "Es trat ein Fehler bei der Verbindung zum Kontoserver auf. Dies kann vorkommen, wenn der Dienst zeitweise z.B. zu Wartungszwecken, deaktiviert wurde oder wenn ein anderes Problem vorliegt.<br/><br/>Warten Sie einige Zeit und wiederholen Sie dann den Vorgang.<br/>Prüfen Sie auch, ob Sie mit dem Internet verbunden sind.<br /><br />Details finden Sie in der Fehleranalyse.";
                 
                 var msgResult = Msg.Show("Identitätsmanager", "Verbindungsfehler", text, new MsgCustomButtons{ MsgButtons = MsgButtons.Custom, Button1Content = "Er_neut versuchen", Button2Content = "Be_enden"},
-                    MsgIcons.Error, MsgResult.Button1, ex);
+                    MsgIcons.ErrorMsg, MsgResult.Button1, ex);
 
                 if (msgResult == MsgResult.Button2)
                     Application.Current.Shutdown();
@@ -572,7 +570,7 @@ public class IdentityManager
                 string message;
                 switch (ex.ErrorType)
                 {
-                    case ResponseErrorType.Unknown:
+                    case ResponseErrorType.None:
                         // Unknown errors retry at once without asking the user, so a persistent
                         // Unknown error repeats without end.
                         continue;
@@ -586,10 +584,10 @@ public class IdentityManager
                     case ResponseErrorType.Exception:
                         message = "Es trat eine Ausnahme beim Verbindungsversuch auf. Dies kann auf ein Problem mit TLS hindeuten.";
                         break;
-                    case ResponseErrorType.Policy:
+                    case ResponseErrorType.PolicyViolation:
                         message = "Es trat ein Richtlinienverstoß beim Verbindungsversuch auf.";
                         break;
-                    case ResponseErrorType.UserCancel:
+                    case ResponseErrorType.Cancel:
                         browserView.Close();
                         return;
                     default:
@@ -599,7 +597,7 @@ public class IdentityManager
                 }
                 
                 var msgResult = Msg.Show("Identitätsmanager", "Verbindungsfehler", message, new MsgCustomButtons{ MsgButtons = MsgButtons.Custom, Button1Content = "Er_neut versuchen", Button2Content = "Be_enden"},
-                    MsgIcons.Error, MsgResult.Button1, ex);
+                    MsgIcons.ErrorMsg, MsgResult.Button1, ex);
                 
                 if (msgResult == MsgResult.Button2)
                     Application.Current.Shutdown();
@@ -610,7 +608,7 @@ public class IdentityManager
             {
                 var message = "Es trat ein unerwarteter Fehler bei der Verbindung zum Kontoserver auf.<br /><br />Details finden Sie in der Fehleranalyse.";
                 var msgResult = Msg.Show("Identitätsmanager", "Verbindungsfehler", message, new MsgCustomButtons{ MsgButtons = MsgButtons.Custom, Button1Content = "Er_neut versuchen", Button2Content = "Be_enden"},
-                    MsgIcons.Error, MsgResult.Button1, ex);
+                    MsgIcons.ErrorMsg, MsgResult.Button1, ex);
 
                 if (msgResult == MsgResult.Button2)
                     Application.Current.Shutdown();
@@ -665,12 +663,12 @@ public class IdentityManager
                 {
                     var msgResult = Msg.Show("Identitätsmanager", "Zugriff verweigert", 
                         "Die gewählte Authentifizierungsmethode wurde nicht akzeptiert. Das Authentifizierungstoken ist ungültig. Dies kann z.B. passieren, wenn die Anmeldung bereits einige Zeit vergangen ist.\n\nWählen Sie eine andere Anmeldung aus oder starten Sie eine neue.",
-                        MsgButtons.OK, MsgIcons.Error, MsgResult.OK, ex);
+                        MsgButtons.Ok, MsgIcons.ErrorMsg, MsgResult.Ok, ex);
                     
                     // After an Unauthorized error with OK, the method leaves the loop and closes
                     // the windows, so the user picks another login. A message with any other
                     // result shuts the application down and the loop retries once more.
-                    if(msgResult == MsgResult.OK)
+                    if(msgResult == MsgResult.Ok)
                         break;
                     else
                         Application.Current?.Shutdown();
@@ -680,7 +678,7 @@ public class IdentityManager
                     var msgResult = Msg.Show("Identitätsmanager", "Verbindungsfehler", 
                     "Es trat ein Fehler bei der Verbindung zum Kontoserver auf. Dies kann vorkommen wenn der Dienst zeitweise z.B. zu Wartungszwecken, deaktiviert wurde oder wenn ein anderes Problem vorliegt.<br/><br/>Warten Sie einige Zeit und wiederholen Sie dann den Vorgang.<br/>Prüfen Sie auch, ob Sie mit dem Internet verbunden sind.<br /><br />Details finden Sie in der Fehleranalyse.",
                     new MsgCustomButtons{ MsgButtons = MsgButtons.Custom, Button1Content = "Er_neut versuchen", Button2Content = "Be_enden"},
-                        MsgIcons.Error, MsgResult.Button1, ex);
+                        MsgIcons.ErrorMsg, MsgResult.Button1, ex);
 
                     if (msgResult == MsgResult.Button2)
                         Application.Current?.Shutdown();

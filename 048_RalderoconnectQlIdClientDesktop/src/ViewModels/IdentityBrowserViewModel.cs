@@ -1,8 +1,6 @@
 using DevExpress.Mvvm;
-using Raldero.connect.QlIdClient.Desktop.Managers;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
-using Raldero.Interfaces.External;
 using System.Windows;
 
 namespace Raldero.connect.QlIdClient.Desktop.ViewModels

@@ -1,6 +1,4 @@
-using Raldero.Client;
 using Raldero.Components.BaseClasses;
-using Raldero.connect.QlIdClient.Desktop.Managers;
 using Priletra.Service.Model;
 
 namespace Raldero.connect.QlIdClient.Desktop.ViewModels

@@ -1,7 +1,6 @@
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using Raldero.connect.QlIdClient.Desktop.Managers;
-using Raldero.Components.BaseFunctional;
 using Raldero.Components.Commands;
 using Priletra.Service.Model;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using Raldero.connect.QlIdClient.Desktop.Managers;
 using Raldero.connect.QlIdClient.Desktop.ViewModels;
-using Raldero.Components.BaseInterfaces;
 using Raldero.Components.Browser;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using System;
 using System.Windows.Controls;
 using System.Windows.Markup;
