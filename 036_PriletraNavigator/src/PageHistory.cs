@@ -518,7 +518,7 @@ namespace Priletra.Navigator
                         continue;
                     }
 
-                    if (page.CanSavePage() && page.SavePage(isClosing: isClosing))
+                    if (page.CanSavePage() && page.SavePage(Closing: isClosing))
                     {
                         continue;
                     }

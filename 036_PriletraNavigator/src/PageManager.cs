@@ -33,7 +33,7 @@ namespace Priletra.Navigator
         {
             // Only a frame hosted two levels up in a layout item takes part; any other frame makes
             // the command a no-op, matching the CanExecute check.
-            if (frame.Parent.Parent is BaseLayoutItem layoutItem)
+            if ((frame.Parent as ContentPresenter)?.Parent is BaseLayoutItem layoutItem)
             {
                 // The siblings are copied to an array first because closing a panel removes it
                 // from Parent.Items, which would break a live enumeration.
@@ -61,7 +61,7 @@ namespace Priletra.Navigator
         /// </summary>
         private bool CloseAllButThisCommandCanExecute(PageFrame frame)
         {
-            return frame.Parent.Parent is BaseLayoutItem layoutItem && !layoutItem.IsClosed && layoutItem.Parent != null && layoutItem.Parent.Items.Count > 1;
+            return (frame.Parent as ContentPresenter)?.Parent is BaseLayoutItem layoutItem && !layoutItem.IsClosed && layoutItem.Parent != null && layoutItem.Parent.Items.Count > 1;
         }
 
         #region "Frame/Page-Manager"
@@ -159,7 +159,7 @@ namespace Priletra.Navigator
                     if (previousFrame == null || previousFrame != _CurrentFrame)
                     {
                         currentPage.NavigatedTo(currentPage.LastParameter);
-                        currentPage.RefreshData(autoReload: currentPage.AutoReload || currentPage.Init || (currentPage.IsLoading && !currentPage.IsLoadedComplete));
+                        currentPage.RefreshData(ForceRefresh: currentPage.AutoReload || currentPage.Init || (currentPage.IsLoading && !currentPage.IsLoadedComplete));
                     }
                 }
                 PreCurrentFrameChanged?.Invoke(this, EventArgs.Empty);

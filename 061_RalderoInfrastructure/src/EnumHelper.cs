@@ -47,7 +47,7 @@ public static class EnumHelper
     /// <summary>
     /// The first attribute of type T on the member of EnumValue, or null when it has none.
     /// </summary>
-    public static T GetAttribute<T>(Enum EnumValue) where T : Attribute
+    public static T GetAttribute<T>(this Enum EnumValue) where T : Attribute
     {
         return GetAttributes<T>(EnumValue).FirstOrDefault();
     }

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using Raldero.Infrastructure.Threading;
+using Raldero.Components.Threading;
 
 namespace seltania.controlsWPF
 {

@@ -3,7 +3,8 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Raldero.Infrastructure;
-using Raldero.Infrastructure.Threading;
+using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace seltania.controlsWPF
 {

@@ -93,12 +93,6 @@ namespace DevExpress.XtraRichEdit.Mathematics { internal static class NamespaceM
 namespace DevExpress.XtraRichEdit.Model { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraRichEdit.Model.History { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraRichEdit.Services { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler.Drawing { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler.Native { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler.Outlook { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler.Services { internal static class NamespaceMarker { } }
-namespace DevExpress.XtraScheduler.Texts { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraSpellChecker { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraSpellChecker.Dictionaries { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraSpellChecker.Native { internal static class NamespaceMarker { } }

@@ -32,7 +32,7 @@ namespace DevExpress.Mvvm
     }
     public partial class EnumMemberInfo
     {
-        public EnumMemberInfo(object p0, object p1, object p2, object p3) { }
+        public EnumMemberInfo(string p0, string p1, object p2, object p3) { Name = p0; Description = p1; Id = p2; }
         public EnumMemberInfo() { }
         public string Description { get; set; }
         public string GroupName { get; set; }
@@ -43,7 +43,7 @@ namespace DevExpress.Mvvm
         public object IconTemplateRessource { get; set; }
         public object IconTemplateRessourceKey { get; set; }
         public object IconToolTip { get; set; }
-        public bool Id { get; set; }
+        public object Id { get; set; }
         public string Name { get; set; }
         public object Order { get; set; }
     }

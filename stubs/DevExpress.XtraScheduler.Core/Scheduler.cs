@@ -10,6 +10,8 @@ namespace DevExpress.XtraScheduler
     public enum RecurrenceType { Daily, Weekly, Monthly, Yearly, Minutely, Hourly }
     public enum RecurrenceRange { NoEndDate, OccurrenceCount, EndByDate }
     public enum WeekOfMonth { None = 0, First = 1, Second = 2, Third = 3, Fourth = 4, Last = 5 }
+    // How a scheduler view groups its appointments (the DevExpress.Xpf scheduler stand-in and 053's settings).
+    public enum SchedulerGroupType { None, Date, Resource }
     [Flags]
     public enum WeekDays
     {
@@ -261,7 +263,29 @@ namespace DevExpress.XtraScheduler.Native
         public static DateTime ConvertTime(DateTime dateTime, TimeZoneInfo sourceTimeZone, TimeZoneInfo destinationTimeZone)
             => TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(dateTime, DateTimeKind.Unspecified), sourceTimeZone, destinationTimeZone);
     }
+
+    // 053 passes the scheduler control's time zone, typed object by the DevExpress.Xpf stand-in.
+    public static class TimeZoneEngineBase
+    {
+        public static DateTime ConvertTime(DateTime dateTime, TimeZoneInfo sourceTimeZone, object destinationTimeZone)
+            => TimeZoneEngine.ConvertTime(dateTime, sourceTimeZone, (TimeZoneInfo)destinationTimeZone ?? TimeZoneInfo.Local);
+    }
 }
+
+namespace DevExpress.XtraScheduler.Outlook
+{
+    // An Outlook calendar as 053's calendar model holds it.
+    public class OutlookCalendarFolder
+    {
+        public string Name { get; set; }
+        public string Path { get; set; }
+    }
+}
+
+// Namespaces the parts import that hold nothing they use.
+namespace DevExpress.XtraScheduler.Drawing { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Services { internal static class NamespaceMarker { } }
+namespace DevExpress.XtraScheduler.Texts { internal static class NamespaceMarker { } }
 
 namespace DevExpress.XtraScheduler.Xml
 {

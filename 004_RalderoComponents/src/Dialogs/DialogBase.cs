@@ -79,6 +79,8 @@ namespace Raldero.Components.Dialogs
         RetryCancel,
         RetryIgnoreCancel,
         AcceptDeclineIgnore,
+        // the spelling 036's and 053's callers use
+        OK = Ok,
     }
 
 
@@ -92,7 +94,9 @@ namespace Raldero.Components.Dialogs
         ErrorMsg,
         SecurityOk,
         SecurityWarning,
-        SecurityError
+        SecurityError,
+        // the name 036's and 053's callers use
+        Error = ErrorMsg
     }
 
     /// <summary>
@@ -108,7 +112,9 @@ namespace Raldero.Components.Dialogs
         No,
         Accept,
         Decline,
-        Retry
+        Retry,
+        // the name 036's callers use for "no default button"
+        None = MsgDefault
     }
 
     /// <summary>

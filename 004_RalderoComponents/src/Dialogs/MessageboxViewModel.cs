@@ -21,6 +21,7 @@ using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Raldero.Components.Dialogs.Messagebox;
 using Raldero.Infrastructure.Exceptions;
 using Raldero.Infrastructure.Messages;
+using Priletra.common;
 
 namespace Raldero.Components.Dialogs
 {

@@ -8,7 +8,6 @@ namespace Priletra.life.Types { }
 namespace Priletra.life.Types.Contracts { }
 namespace Ql.Commands { }
 namespace Ql.Events { }
-namespace Raldero.Infrastructure.Exceptions { }
 namespace Raldero.Infrastructure.Models { }
 namespace Raldero.Components.Dialogs.Controls { }
 namespace Raldero.Components.Navigation { }

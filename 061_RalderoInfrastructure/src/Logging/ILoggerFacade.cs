@@ -16,7 +16,8 @@ namespace Raldero.Infrastructure.Logging
     {
         Low,
         Medium,
-        High
+        High,
+        Normal
     }
 
     public enum Categories
@@ -24,6 +25,7 @@ namespace Raldero.Infrastructure.Logging
         Debug,
         Exception,
         Info,
-        Warn
+        Warn,
+        UiMessages
     }
 }

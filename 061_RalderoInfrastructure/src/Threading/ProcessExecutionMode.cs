@@ -9,6 +9,12 @@ namespace Raldero.Infrastructure.Threading
     {
         Task,
         Thread,
-        Dispatcher
+        Dispatcher,
+        // Written from their callers: Normal (063: focus, collection-changed events) and
+        // Sequential (036: saving a page) touch the UI, so they run on the dispatcher, one after
+        // another; Overlapping (036: a delayed GC) needs no UI and runs as a pool task.
+        Normal = Dispatcher,
+        Sequential = Dispatcher,
+        Overlapping = Task
     }
 }

@@ -2,6 +2,7 @@ using System.Globalization;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Algorithms;
 using Raldero.Infrastructure.Calendar;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Xml;
 using Raldero.Types.Enums;
 
@@ -112,5 +113,36 @@ public class HelperTests
         Assert.Throws<ArgumentException>(() => EnumHelper<Geschlecht>.GetFromShortName("?"));
         Assert.Equal(Geschlecht.Weiblich, EnumHelper<Geschlecht>.TryParse("1"));
         Assert.Equal(default(Geschlecht), EnumHelper<Geschlecht>.TryParse("keins"));
+    }
+
+    [Theory]
+    [InlineData("2008-05-20", "2024-05-19", 15)]
+    [InlineData("2008-05-20", "2024-05-20", 16)]
+    [InlineData("2008-02-29", "2025-02-28", 16)]
+    public void ToAge_CountsOnlyBirthdaysReachedOnTheDay(string born, string day, int age)
+    {
+        Assert.Equal(age, DateTime.Parse(born, CultureInfo.InvariantCulture).ToAge(DateTime.Parse(day, CultureInfo.InvariantCulture)));
+    }
+
+    [Theory]
+    [InlineData("12,34", 12.34)]
+    [InlineData("12.34", 12.34)]
+    [InlineData("1250", 1250)]
+    public void ToDoubleInvariant_TakesCommaOrDotAsDecimalSeparator(string text, double value)
+    {
+        Assert.Equal(value, InGerman(() => text.ToDoubleInvariant()));
+    }
+
+    [Theory]
+    [InlineData("anna.meier@example.de", true)]
+    [InlineData("a_b-c+d@mail.example.com", true)]
+    [InlineData("anna.@mailhost.example", false)]
+    [InlineData("an na@mailhost.example", false)]
+    [InlineData("anna@localhost", false)]
+    [InlineData("anna.example.de", false)]
+    [InlineData(null, false)]
+    public void IsValidMailAddress_FollowsTheUserNameRule(string address, bool valid)
+    {
+        Assert.Equal(valid, address.IsValidMailAddress());
     }
 }

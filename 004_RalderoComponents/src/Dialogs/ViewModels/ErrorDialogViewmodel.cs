@@ -36,8 +36,8 @@ namespace Raldero.Components.Dialogs.ViewModels
 
             // Inserting at index 1 needs the base header items to already hold at least one entry,
             // otherwise it throws.
-            HeaderItems.Insert(1, new Controls.DialogHeaderButton(SwitchDetailViewCommand, "Fehlerdetails zur Analyse anzeigen", "Analysis", Brushes.Gray));
-            HeaderItems.Add(new Controls.DialogHeaderButton(SwitchReportViewCommand, "Fehlerbericht an den Support senden", "SendError", Brushes.Red));
+            HeaderItems.Insert(1, new DialogHeaderButton(SwitchDetailViewCommand, "Fehlerdetails zur Analyse anzeigen", "Analysis", Brushes.Gray));
+            HeaderItems.Add(new DialogHeaderButton(SwitchReportViewCommand, "Fehlerbericht an den Support senden", "SendError", Brushes.Red));
         }
 
         public ErrorDialogViewModes ViewMode
@@ -140,10 +140,10 @@ namespace Raldero.Components.Dialogs.ViewModels
         /// Toggles the view: pressing again while in the detail view returns to the text view. The
         /// report command below works the same way.
         /// </summary>
-        private void SwitchDetailViewCommandExecuted() => ViewMode = (ViewMode == ErrorDialogViewModes.DetailView ? ErrorDialogViewModes.TextView : ErrorDialogViewModes.DetailView);
+        private void SwitchDetailViewCommandExecuted() => ViewMode = (ViewMode == ErrorDialogViewModes.DetailView ? ErrorDialogViewModes.MainView : ErrorDialogViewModes.DetailView);
 
         public RelayCommand<object> SwitchReportViewCommand { get; private set; }
-        private void SwitchReportViewCommandExecuted() => ViewMode = (ViewMode == ErrorDialogViewModes.ReportView ? ErrorDialogViewModes.TextView : ErrorDialogViewModes.ReportView);
+        private void SwitchReportViewCommandExecuted() => ViewMode = (ViewMode == ErrorDialogViewModes.ReportView ? ErrorDialogViewModes.MainView : ErrorDialogViewModes.ReportView);
 
 
         #endregion
