@@ -81,6 +81,8 @@ namespace Raldero.Components.Dialogs
         AcceptDeclineIgnore,
         // the spelling 036's and 053's callers use
         OK = Ok,
+        // 048: buttons labelled only by MsgCustomButtons, answering Button1/Button2
+        Custom = AcceptDeclineIgnore + 1,
     }
 
 
@@ -114,7 +116,10 @@ namespace Raldero.Components.Dialogs
         Decline,
         Retry,
         // the name 036's callers use for "no default button"
-        None = MsgDefault
+        None = MsgDefault,
+        // the answers of MsgButtons.Custom (048)
+        Button1 = Retry + 1,
+        Button2
     }
 
     /// <summary>

@@ -429,6 +429,19 @@ namespace Raldero.Components.Dialogs
                         vm.Button3IsDefault = DefaultButton != MsgResult.MsgDefault && DefaultButton == MsgResult.Cancel;
                         vm.Button3IsCancel = true;
                         break;
+                    case MsgButtons.Custom:
+                        vm.Button1CommandParameter = MsgResult.Button1;
+                        vm.Button1Content = customButtons.Button1Content;
+                        vm.Button1Visibility = Visibility.Visible;
+                        vm.Button1IsDefault = DefaultButton == MsgResult.MsgDefault || DefaultButton == MsgResult.Button1;
+                        vm.Button1IsCancel = false;
+                        vm.Button2CommandParameter = MsgResult.Button2;
+                        vm.Button2Content = customButtons.Button2Content;
+                        vm.Button2Visibility = Visibility.Visible;
+                        vm.Button2IsDefault = DefaultButton == MsgResult.Button2;
+                        vm.Button2IsCancel = true;
+                        vm.Button3IsCancel = false;
+                        break;
                 }
 
                 mw.ViewModel.Icon = MsgIconDataTemplateKey;

@@ -30,8 +30,16 @@ namespace Raldero.Components.Threading
 
         public ICancelable StartAt(DateTime Time) => StartAtWith(default, Time);
 
+        /// <summary>
+        /// True while a started run has neither run nor been cancelled.
+        /// </summary>
+        public bool IsWaiting => Pending is { } Item && !Item.IsCompleted();
+
         public ICancelable StartWith(T Parameter, int? Delay = null, int? MaxDelay = null)
         {
+            // RunOnce: a run that is still waiting is kept as planned.
+            if (Mode == ProcessExecutionMode.RunOnce && !FireAndForget && Pending is { } Queued && !Queued.IsCompleted())
+                return Queued;
             var Now = DateTime.Now;
             var Previous = FireAndForget ? null : Pending;
             DateTime? Force = Previous != null && !Previous.IsCompleted() ? Previous.ForceRunTime : null;

@@ -153,9 +153,14 @@ namespace Raldero.Components.Threading
             try {
                 switch (Mode) {
                     case ProcessExecutionMode.Dispatcher:
+                    case ProcessExecutionMode.RunOnce:
+                    case ProcessExecutionMode.HaltAndReview:
                         // If there is no current Application, the null-conditional drops the
                         // action silently.
                         Application.Current?.Dispatcher.BeginInvoke(Action, Priority, Parameter);
+                        break;
+                    case ProcessExecutionMode.HaltUntilIdel:
+                        Application.Current?.Dispatcher.BeginInvoke(Action, DispatcherPriority.ApplicationIdle, Parameter);
                         break;
                     case ProcessExecutionMode.Task:
                         Task.Run(() => {

@@ -43,7 +43,7 @@ namespace Priletra.text.common.Collections
                     this.OnPropertyChanged(new PropertyChangedEventArgs("Count"));
                     this.OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
                     this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-                });
+                }).Start();
                 IsUpdating = false;
             });
             this.UpdateBeginLater = new DelayedSubProcess(ProcessExecutionMode.HaltAndReview, UpdateBeginLaterExecute);

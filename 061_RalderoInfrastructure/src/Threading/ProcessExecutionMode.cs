@@ -15,6 +15,13 @@ namespace Raldero.Infrastructure.Threading
         // another; Overlapping (036: a delayed GC) needs no UI and runs as a pool task.
         Normal = Dispatcher,
         Sequential = Dispatcher,
-        Overlapping = Task
+        Overlapping = Task,
+        // Written from their callers (039): all three touch bound models, so they run on the
+        // dispatcher. RunOnce keeps the first waiting start (later starts are dropped until it
+        // has run); HaltAndReview lets each start replace the waiting run; HaltUntilIdel runs
+        // at ApplicationIdle priority.
+        RunOnce = 3,
+        HaltAndReview = 4,
+        HaltUntilIdel = 5
     }
 }
