@@ -1,7 +1,7 @@
 using Raldero.connect.core;
 using Raldero.connect.core.Clients;
 using Priletra.clip.Controller;
-using Priletra.clip.Controller.LocalizationController;
+using static Priletra.clip.Controller.LocalizationController;
 using Priletra.clip.Interfaces;
 using Priletra.clip.Models;
 using System;

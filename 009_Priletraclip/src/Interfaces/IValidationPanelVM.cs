@@ -1,5 +1,5 @@
 using Priletra.clip.Common;
-using Priletra.clip.Controller.LocalizationController;
+using static Priletra.clip.Controller.LocalizationController;
 
 namespace Priletra.clip.Interfaces;
 
