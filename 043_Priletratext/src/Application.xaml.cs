@@ -8,7 +8,6 @@ using System.Windows;
 using System.Security.Principal;
 using System.Windows.Threading;
 using System.Reflection;
-using Raldero.Components.Controls;
 using Raldero.Components.Dialogs;
 using Raldero.Components;
 using System.Windows.Interop;
@@ -19,7 +18,6 @@ using Priletra.text.ExternalApi;
 using System.Security.AccessControl;
 using System.Security;
 using DevExpress.Xpf.PivotGrid;
-using DevExpress.Office.Internal;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf;
 using DevExpress.Xpf.Core;
@@ -28,13 +26,11 @@ using Raldero.Components.Browser;
 using Raldero.connect.QlIdClient.Desktop.Managers;
 using DevExpress.Data.XtraReports.Wizard.Views;
 using Microsoft.Win32;
-using Priletra.text.Api.Student;
 using Raldero.Components.SettingsProvider;
 using DevExpress.Mvvm.Native;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
 using DevExpress.XtraEditors;
-using Raldero.connect.DataClient.ApiClients;
 using Raldero.connect.core.DataModels;
 using DevExpress.Mvvm;
 using Newtonsoft.Json;
@@ -47,9 +43,7 @@ using static Raldero.connect.QlIdClient.Desktop.Managers.IdentityManager;
 using Grpc.Core;
 using Priletra.Service;
 using DevExpress.Xpf.WindowsUI;
-using Priletra.life.Infrastructure.Models.Desktop;
 using Priletra.text.Managers;
-using Priletra.connect.core.Clients;
 using DevExpress.Xpf.Dialogs;
 using System.Net.Http.Headers;
 using System.Windows.Markup;
@@ -282,7 +276,7 @@ namespace Priletra.text
             // On autostart no login is shown and the main window is created hidden.
             if (!StartedAsAutostart)
                 // Anmeldung starten
-                IdentityManager.StartLogin(promptForCredentials: false, updateDatabase: true);
+                IdentityManager.StartLogin(false, true);
             else
                 // Hauptfenster starten
                 StartMainApp(true);
@@ -326,7 +320,7 @@ namespace Priletra.text
             // Application.MainWindow.
             Window CurrentMainWindow = Application.Current.MainWindow;
 
-            IdentityManager.StartLogin(promptForCredentials: false, updateDatabase: true, loginWindowParent: null, AutoLogin, resetSettings: false);
+            IdentityManager.StartLogin(false, true, null, AutoLogin, false);
             App.MainWindow = (Window)IdentityManager.Instance.LoginWindow;
 
             // Altes Mainfenster evtl. schließen

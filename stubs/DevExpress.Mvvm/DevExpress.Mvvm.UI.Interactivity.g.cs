@@ -7,8 +7,4 @@ namespace DevExpress.Mvvm.UI.Interactivity
     {
         protected virtual bool AllowAttachInDesignMode { get; set; }
     }
-    public static partial class Interaction
-    {
-        public static global::DevExpress.Mvvm.UI.Interactivity.BehaviorCollection GetBehaviors(object p0) {  return default; }
-    }
 }

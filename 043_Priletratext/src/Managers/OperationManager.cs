@@ -168,7 +168,7 @@ namespace Priletra.text.Managers
                     },
                     Command = new Command()
                     {
-                        Id = Commands.SendtextToWindow,
+                        Id = Commands.TextTransfer,
                         CommandParameter = _Jsonstr
                     }
                 };
@@ -327,7 +327,7 @@ namespace Priletra.text.Managers
                         },
                         Command = new Command()
                         {
-                            Id = Commands.OpenDatabases,
+                            Id = Commands.Navigate,
                             CommandParameter = Url
                         }
                     };
@@ -365,7 +365,7 @@ namespace Priletra.text.Managers
             // SingleAsync throws unless exactly one non-deleted snippet has this id; being async
             // void, that exception is not caught here.
             var _textbaustein = await _client.Textbausteine.Where(x => (x.ID == TextbausteinID) && x.TechDaten.Geloescht == false).SingleAsync();
-            SendTextToWindow(new TextbausteinViewModel(_textbaustein));
+            SendTextToWindow(new TextbausteinViewModel(_textbaustein, null));
         }
 
         internal void OpenTextbausteinverwaltung()

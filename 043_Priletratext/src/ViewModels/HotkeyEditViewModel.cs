@@ -5,7 +5,7 @@ using Raldero.Infrastructure;
 using System.ComponentModel;
 using Priletra.text.common;
 using Priletra.text.ExternalApi;
-using static Priletra.text.common.Constants;
+using ViewModelBase = DevExpress.Mvvm.ViewModelBase;
 
 namespace Priletra.text.ViewModels
 {
@@ -34,7 +34,7 @@ namespace Priletra.text.ViewModels
             ModCtrl = Hotkey.Modifiers.HasFlag(ModifierKeys.Control);
             ModAlt = Hotkey.Modifiers.HasFlag(ModifierKeys.Alt);
             ModShift = Hotkey.Modifiers.HasFlag(ModifierKeys.Shift);
-            SelectedKey = Hotkey.Key;
+            SelectedKey = (HotkeyEnumeration)Hotkey.Key;
         }
         /// <summary>
         /// Each modifier is set or cleared on its own, so flags other than Control, Alt and Shift
@@ -45,7 +45,7 @@ namespace Priletra.text.ViewModels
             SetModifier(ModCtrl, ModifierKeys.Control);
             SetModifier(ModAlt, ModifierKeys.Alt);
             SetModifier(ModShift, ModifierKeys.Shift);
-            Hotkey.Key = SelectedKey;
+            Hotkey.Key = (Key)SelectedKey;
         }
         private void SetModifier(bool State, ModifierKeys Modifier)
         {

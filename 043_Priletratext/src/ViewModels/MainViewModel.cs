@@ -1,5 +1,4 @@
 using DevExpress.Mvvm;
-using Priletra.text.Helpers;
 using Priletra.text.Managers;
 using Priletra.text.Views;
 using System;

@@ -3,8 +3,6 @@ using Priletra.text.Managers;
 using System.Windows;
 using System.Windows.Media;
 using DevExpress.Mvvm.UI;
-using Priletra.text.Managers.Handlers;
-using Priletra.life.Infrastructure;
 using System.Windows.Controls;
 using Raldero.Components.BaseClasses;
 using Raldero.connect.core.Clients;

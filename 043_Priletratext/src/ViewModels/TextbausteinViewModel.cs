@@ -1,8 +1,6 @@
 using DevExpress.Mvvm;
 using Priletra.text.Managers;
 using System.Windows;
-using Priletra.life.Infrastructure.DataViewModels;
-using Priletra.life.Infrastructure;
 using Raldero.Components.BaseClasses;
 using Raldero.connect.core.Clients;
 

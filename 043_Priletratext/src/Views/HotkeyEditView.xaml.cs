@@ -2,7 +2,6 @@ using Raldero.Components.Editors;
 using Priletra.text.common;
 using System;
 using System.Windows.Controls;
-using static Priletra.text.common.Constants;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 
 namespace Priletra.text.Views
