@@ -25,11 +25,5 @@ namespace Raldero.Tokens
                 return value;
             }
         }
-
-        /// <summary>
-        /// The innermost exception of the chain.
-        /// </summary>
-        public static Exception GetLastInnerException(this Exception exception)
-            => exception.InnerException == null ? exception : exception.InnerException.GetLastInnerException();
     }
 }

@@ -1066,5 +1066,35 @@ namespace Raldero.connect.core.Clients
                 return this._FilterCategoriesBase;
             }
         }
+        /// <summary>
+        /// Rufen Sie die einzelnen Entitäten im Textbausteine-EntitySet ab.
+        /// </summary>
+        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual Microsoft.OData.Client.DataServiceQuery<global::Raldero.connect.core.Clients.Textbausteine> Textbausteine
+        {
+            get
+            {
+                if ((this._Textbausteine == null))
+                {
+                    this._Textbausteine = base.CreateQuery<global::Raldero.connect.core.Clients.Textbausteine>("Textbausteine");
+                }
+                return this._Textbausteine;
+            }
+        }
+        /// <summary>
+        /// Rufen Sie die einzelnen Entitäten im Textbausteinfilter-EntitySet ab.
+        /// </summary>
+        [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual Microsoft.OData.Client.DataServiceQuery<global::Raldero.connect.core.Clients.Textbausteinfilter> Textbausteinfilter
+        {
+            get
+            {
+                if ((this._Textbausteinfilter == null))
+                {
+                    this._Textbausteinfilter = base.CreateQuery<global::Raldero.connect.core.Clients.Textbausteinfilter>("Textbausteinfilter");
+                }
+                return this._Textbausteinfilter;
+            }
+        }
     }
 }

@@ -106,7 +106,7 @@ namespace Priletra.text
                     Button1Content = "Programm beenden",
                     Button2Content = "Fehler ignorieren",
                     MsgButtons = MsgButtons.Custom,
-                }, MsgIcons.QlError, exception: e.Exception))
+                }, MsgIcons.ErrorMsg, LastException: e.Exception))
                 {
                     case MsgResult.Button1:
                         e.Handled = true;
@@ -246,7 +246,7 @@ namespace Priletra.text
             if (string.IsNullOrEmpty(Settings.Default.ActivationNo))
             {
                 // An autostart launch shuts down without a dialog, so nothing pops up at logon.
-                if (!StartedAsAutostart) Msg.Show(ProduktName, "Ersteinrichtung erforderlich", "Bevor Sie diese App benutzen können, müssen Sie die Ersteinrichtung und Aktivierung von Priletra.life vornehmen.<br/><br/>Priletra.text wird jetzt beendet.", MsgButtons.OK, MsgIcons.QlInfo);
+                if (!StartedAsAutostart) Msg.Show(ProduktName, "Ersteinrichtung erforderlich", "Bevor Sie diese App benutzen können, müssen Sie die Ersteinrichtung und Aktivierung von Priletra.life vornehmen.<br/><br/>Priletra.text wird jetzt beendet.", MsgButtons.OK, MsgIcons.Information);
                 Current.Shutdown();
                 return;
             }
@@ -361,7 +361,7 @@ namespace Priletra.text
             }
 
             ErrorMessage message = CreateErrorMessage(EMail, Comment, Title, Description, ExceptionText, ErrorNo);
-            Raldero.connect.core.Clients.QlSpecialDataClient specialDataClient = new Raldero.connect.core.Clients.QlSpecialDataClient();
+            Raldero.connect.core.Clients.QlSpecialDataClient specialDataClient = new Raldero.connect.core.Clients.QlSpecialDataClient(IdentityManager.Instance?.IdClient?.GetAccessToken());
             // This call is outside the try, so any failure while sending reaches the caller
             // instead of the error dialog below.
             HttpResponseMessage response = await specialDataClient.SendErrorReportAsync(message);
@@ -385,7 +385,7 @@ namespace Priletra.text
                             if (!string.IsNullOrEmpty(ErrorNo) && !SendedErrorReports.Contains(ErrorNo)) SendedErrorReports.Add(ErrorNo);
 
                             Msg.Show("Problembehandlung", "Problembericht übermittelt", $"Ihre Nachricht und der Inhalt der Fehlermeldung wurden an den Support übermittelt. Dieser wird sich mit Ihnen in Verbindung setzen." +
-                                $"<br />Für Nachfragen beim Support geben Sie bitte folgende Ticket-Nr. an: <b>{ticketNo}</b><br /><br />Bei E-Mail-Anfragen sollte diese Nummer im Betreff stehen.", MsgButtons.OK, MsgIcons.QlInformation);
+                                $"<br />Für Nachfragen beim Support geben Sie bitte folgende Ticket-Nr. an: <b>{ticketNo}</b><br /><br />Bei E-Mail-Anfragen sollte diese Nummer im Betreff stehen.", MsgButtons.OK, MsgIcons.Information);
                         }
                         else
                         {
@@ -403,7 +403,7 @@ namespace Priletra.text
             }
             catch (Exception ex)
             {
-                Msg.Show("Problembehandlung", "Fehler bei der Übermittlung", ex.Message, MsgButtons.OK, MsgIcons.QlError, exception: ex);
+                Msg.Show("Problembehandlung", "Fehler bei der Übermittlung", ex.Message, MsgButtons.OK, MsgIcons.ErrorMsg, LastException: ex);
                 return false;
             }
         }

@@ -88,7 +88,7 @@ namespace Priletra.text.ViewModels
 		private async Task LoadTextbausteineByCategory(int CategoryId)
 		{
 			var datasvc = Raldero.connect.QlIdClient.Desktop.Managers.IdentityManager.Instance.IdClient.CreateDataClient();
-			var Result = await datasvc.Textbausteine.ExpandProperty(x => x.TextbausteinfilterReg).Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == CategoryId) && x.TechDaten.Geloescht.Value == false).OrderBy(x => x.Titel).ToArrayAsync();
+			var Result = await datasvc.Textbausteine.ExpandProperty(x => x.TextbausteinfilterReg).Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == CategoryId) && x.TechDaten.Geloescht == false).OrderBy(x => x.Titel).ToArrayAsync();
 
 			foreach (var Item in Result.Select(x => new TextbausteinViewModel(x, this)))
 			{
@@ -148,7 +148,7 @@ namespace Priletra.text.ViewModels
 			var datasvc = Raldero.connect.QlIdClient.Desktop.Managers.IdentityManager.Instance.IdClient.CreateDataClient();
 			// Matching is case-insensitive on title or text, done by lowering both sides inside
 			// the query.
-			var Result = await datasvc.Textbausteine.Where(x => x.TechDaten.Geloescht.Value == false && (x.Titel.ToLower().Contains(Text.ToLower()) || x.Text.ToLower().Contains(Text.ToLower()))).OrderBy(x => x.Titel).ToArrayAsync();
+			var Result = await datasvc.Textbausteine.Where(x => x.TechDaten.Geloescht == false && (x.Titel.ToLower().Contains(Text.ToLower()) || x.Text.ToLower().Contains(Text.ToLower()))).OrderBy(x => x.Titel).ToArrayAsync();
 
 			foreach (var Item in Result.Select(x => new TextbausteinViewModel(x, this)))
 			{
@@ -292,7 +292,7 @@ namespace Priletra.text.ViewModels
 
 			// Categories shared by all clients (null MandantID) are loaded along with those of the
 			// current client; deleted ones are skipped.
-			var Result = await datasvc.Textbausteinfilter.Where(x => (x.MandantID == null || x.MandantID.Value == ClientId) && x.TechDaten.Geloescht.Value == false).OrderBy(x => x.Bezeichnung).ToArrayAsync();
+			var Result = await datasvc.Textbausteinfilter.Where(x => (x.MandantID == null || x.MandantID.Value == ClientId) && x.TechDaten.Geloescht == false).OrderBy(x => x.Bezeichnung).ToArrayAsync();
 
 			Categories = new List<TextbausteinCategoryViewModel>(Result.Select(x => new TextbausteinCategoryViewModel(x, this)));
 			EvaluateSelectedCategory();

@@ -57,6 +57,10 @@ namespace Raldero.Infrastructure.Extensions
             return Value.Length > maxLength ? Value.Substring(0, maxLength - ellipsis.Length) + ellipsis : Value;
         }
 
+        /// <summary>The innermost exception of the chain.</summary>
+        public static Exception GetLastInnerException(this Exception exception)
+            => exception.InnerException == null ? exception : exception.InnerException.GetLastInnerException();
+
         /// <summary>The IBAN in groups of four characters, e.g. "DE89 3704 0044 0532 0130 00".</summary>
         public static string ToFormattedIBAN(this string IBAN)
         {
