@@ -132,11 +132,11 @@ namespace Raldero.Update
 
 			for (int i = 1; i <= 12; i++)
 			{
-				if (Ql.InterCom.Client.SetApp.GetClients().Any() == false)
+				if (Raldero.InterCom.Client.SetApp.GetClients().Any() == false)
 					break;
 				Thread.Sleep(250);
 			}
-			if (Ql.InterCom.Client.SetApp.GetClients().Any() && 
+			if (Raldero.InterCom.Client.SetApp.GetClients().Any() && 
 				MessageBox.Show(
 					"Es sind mehrere Instanzen dieser Anwendung gestartet. Sollen diese Instanzen geschlossen werden?",
 					"Mehrere Instanzen",
@@ -145,10 +145,10 @@ namespace Raldero.Update
 				CloseApplication(); 
 				return; 
 			}
-			foreach (Ql.InterCom.Client.SetApp scI in Ql.InterCom.Client.SetApp.GetClients())
+			foreach (Raldero.InterCom.Client.SetApp scI in Raldero.InterCom.Client.SetApp.GetClients())
 				scI.Close();
 
-			Ql.InterCom.Client.SetApp sc = Ql.InterCom.Client.SetApp.Instance;
+			SetApp sc = SetApp.Instance;
 		}
 
 		internal static void UninstallUpdateClient()

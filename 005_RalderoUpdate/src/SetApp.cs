@@ -4,12 +4,12 @@ using System.Text;
 namespace Raldero.Update
 {
     using System.Windows;
-    using Ql.InterCom;
+    using Raldero.InterCom;
 
     /// <summary>
     /// Pipe service that other tools query before starting and that can close this updater.
     /// </summary>
-    public class SetApp : Ql.InterCom.Server.ServerBase
+    public class SetApp : Raldero.InterCom.Server.ServerBase
     {
         public new static SetApp Singelton;
         public static new SetApp Instance
@@ -28,7 +28,7 @@ namespace Raldero.Update
         public override string ServiceName { get; } = nameof(SetApp);
         public override string ServiceVersion { get; } = "1.0";
 
-        private SetApp() : base(Ql.InterCom.Client.SetApp.ID)
+        private SetApp() : base(Raldero.InterCom.Client.SetApp.ID)
         {
         }
 

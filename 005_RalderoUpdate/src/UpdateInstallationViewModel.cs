@@ -151,7 +151,7 @@ namespace Raldero.Update
                         var PID = Int32.Parse(sr.ReadLine());
                         Pipe.Close();
                         if (PID == -1)
-                            throw new SetAppException("Das Setup konnte nicht im Systemkontext gestartet werden. (Prozess-ID: -1)", null);
+                            throw new SetAppException("Das Setup konnte nicht im Systemkontext gestartet werden. (Prozess-ID: -1)");
                         if (WaitForProcessExit)
                         {
                             try
@@ -182,7 +182,7 @@ namespace Raldero.Update
                 }
                 catch (Exception)
                 {
-                    throw new SetAppException("Das Setup benötigt Administratorrechte. Bitte wenden Sie sich an Ihren Administrator.", null);
+                    throw new SetAppException("Das Setup benötigt Administratorrechte. Bitte wenden Sie sich an Ihren Administrator.");
                 }
             }
         }

@@ -104,7 +104,7 @@ namespace Raldero.Update.Converters
                     break;
             }
 
-            Double val = ViewModels.MainViewModel.ToDouble(text) * Math.Pow(1024, i);
+            Double val = MainViewModel.ToDouble(text) * Math.Pow(1024, i);
 
             if (targetType == typeof(Double))
                 return val;
