@@ -3,7 +3,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using seltania.controlsWPF;
 using Priletra.life.Types;
 using Priletra.Security;
-using QLDbInterface;
+using static Priletra.life.drive.QLDbInterface;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

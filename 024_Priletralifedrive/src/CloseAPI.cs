@@ -1,7 +1,7 @@
-using Ql.InterCom;
-using Ql.InterCom.Client;
-using Ql.InterCom.Server;
-using DatenCache;
+using Raldero.InterCom;
+using Raldero.InterCom.Client;
+using Raldero.InterCom.Server;
+using static Priletra.life.drive.DatenCache;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -36,7 +36,7 @@ namespace Priletra.life.drive
     public static CloseAPI Singelton;
 
     private CloseAPI()
-      : base(Ql.InterCom.Client.CloseAPI.ID)
+      : base(Raldero.InterCom.Client.CloseAPI.ID)
     {
       _ServiceName = "Priletra.drive CloseAPI";
       _ServiceVersion = "1.0";
@@ -144,7 +144,7 @@ namespace Priletra.life.drive
       string Name = Pipe.ReadMessage();
       uint ID = uint.Parse(Pipe.ReadMessage());
       string Username = Pipe.ReadMessage();
-      Ql.InterCom.Client.CloseAPI.Mode Mode = (Ql.InterCom.Client.CloseAPI.Mode)System.Enum.Parse(typeof(Ql.InterCom.Client.CloseAPI.Mode), Pipe.ReadMessage(), true);
+      Raldero.InterCom.Client.CloseAPI.Mode Mode = (Raldero.InterCom.Client.CloseAPI.Mode)System.Enum.Parse(typeof(Raldero.InterCom.Client.CloseAPI.Mode), Pipe.ReadMessage(), true);
 
       var MyRegKeyPath = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
       var MyRegistry = MyRegKeyPath.OpenSubKey(@"SOFTWARE\Seltania GmbH\Priletra.drive", RegistryKeyPermissionCheck.ReadSubTree, System.Security.AccessControl.RegistryRights.ExecuteKey);
@@ -177,7 +177,7 @@ namespace Priletra.life.drive
         {
           switch (Mode)
           {
-            case Ql.InterCom.Client.CloseAPI.Mode.None:
+            case Raldero.InterCom.Client.CloseAPI.Mode.INFO:
               {
                 if (MainWindow.Singelton.ViewModel.Mandanten.Any(x => x.IsMounted && x.IsLoggedIn))
                   Pipe.WriteMessage(MountedDrive);
@@ -185,7 +185,7 @@ namespace Priletra.life.drive
                   Pipe.WriteMessage(CanClose);
               }
               return;
-            case Ql.InterCom.Client.CloseAPI.Mode.Ask:
+            case Raldero.InterCom.Client.CloseAPI.Mode.ASK:
               {
                 if (MainWindow.Singelton.ViewModel.Mandanten.Any(x => x.IsMounted && x.IsLoggedIn))
                 {
@@ -198,7 +198,7 @@ namespace Priletra.life.drive
                 }
               }
               return;
-            case Ql.InterCom.Client.CloseAPI.Mode.Force:
+            case Raldero.InterCom.Client.CloseAPI.Mode.CLOSE:
               {
                 Pipe.WriteMessage(Closing);
                 Close(true, Username);
@@ -208,7 +208,7 @@ namespace Priletra.life.drive
         }
         else
         {
-          if (Mode == Ql.InterCom.Client.CloseAPI.Mode.Ask || Mode == Ql.InterCom.Client.CloseAPI.Mode.None)
+          if (Mode == Raldero.InterCom.Client.CloseAPI.Mode.ASK || Mode == Raldero.InterCom.Client.CloseAPI.Mode.INFO)
           {
             if (MainWindow.Singelton.ViewModel.Mandanten.Any(x => x.IsMounted && x.IsLoggedIn))
             {
@@ -219,7 +219,7 @@ namespace Priletra.life.drive
               Pipe.WriteMessage(String.Format(WrongSessionID, WindowsIdentity.GetCurrent().Name));
             }
           }
-          else if (Mode == Ql.InterCom.Client.CloseAPI.Mode.Force)
+          else if (Mode == Raldero.InterCom.Client.CloseAPI.Mode.CLOSE)
           {
             Pipe.WriteMessage(Closing);
             Close(true, Username);

@@ -34,7 +34,7 @@ namespace Priletra.life.drive
       RestoreCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => WindowState = WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized), (object) null);
       // Close runs only while CanClose is true; setting CanClose raises PropertyChanged so the
       // condition can be re-evaluated.
-      CloseCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => Close()), (object) null).AddCondition((seltania.controlsWPF.ConditionBase) new seltania.controlsWPF.BooleanCondition<CustomWindow>(this, (System.Linq.Expressions.Expression<Func<CustomWindow, object, bool>>) ((win, parameter) => win.CanClose)));
+      CloseCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => Close()), (object) null).AddCondition((seltania.controlsWPF.ConditionBase) new seltania.controlsWPF.BooleanCondition<CustomWindow>(this, (Func<CustomWindow, object, bool>) ((win, parameter) => win.CanClose)));
     }
 
     static CustomWindow()

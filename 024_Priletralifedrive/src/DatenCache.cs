@@ -14,6 +14,7 @@ using Microsoft.VisualBasic;
 using Priletra.life.drive.My;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 
 namespace Priletra.life.drive
 {
@@ -48,7 +49,7 @@ namespace Priletra.life.drive
                     Msg.LoginName = string.Empty;
                     MainWindow.Singelton.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Erstellen des Cache-Verzeichnisses", "Das Verzeichnis für den Festplatten-Cache konnte nicht erstellt werden. Erstellen Sie das Verzeichnis manuell.<br /><br />Verzeichnis: " + value, DialogIcons.Error, DialogResult.Ok);
+                        DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Erstellen des Cache-Verzeichnisses", "Das Verzeichnis für den Festplatten-Cache konnte nicht erstellt werden. Erstellen Sie das Verzeichnis manuell.<br /><br />Verzeichnis: " + value, DialogIcons.ErrorMsg, DialogResult.Ok);
                     }));
                     CacheLog.AddLogEntry("Error changeing cachedirectory: " + ex.ToString());
                     return false;
@@ -112,7 +113,7 @@ namespace Priletra.life.drive
                 Msg.LoginName = string.Empty;
                 MainWindow.Singelton.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Verschieben", "Beim Verschieben des Caches in ein neues Verzeichnis ist ein Fehler aufgetreten. Bitte beachten Sie, dass aus Sicherheitsgründen während des Vorgangs die doppelte Menge an Festplatten-Cache genutzt wird.<br />Weitere Details entnehmen Sie der Fehleranalyse.", DialogIcons.Error, DialogResult.Ok);
+                    DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Verschieben", "Beim Verschieben des Caches in ein neues Verzeichnis ist ein Fehler aufgetreten. Bitte beachten Sie, dass aus Sicherheitsgründen während des Vorgangs die doppelte Menge an Festplatten-Cache genutzt wird.<br />Weitere Details entnehmen Sie der Fehleranalyse.", DialogIcons.ErrorMsg, DialogResult.Ok);
                 }));
                 Priletra.life.drive.My.MySettingsProperty.Settings.DriveCachePath = oldPath;
                 Priletra.life.drive.My.MySettingsProperty.Settings.Save();
@@ -140,7 +141,7 @@ namespace Priletra.life.drive
                 Msg.LoginName = string.Empty;
                 MainWindow.Singelton.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Löschen", "Beim Löschen der nicht mehr benötigten Cache-Dateien ist ein Fehler aufgetreten. Bitte räumen sie das alte Verzeichnis vom Cache \"" + oldPath + "\" manuell auf, um den Speicherplatz freizugeben.", DialogIcons.Error, DialogResult.Ok);
+                    DialogModern.Error(ex, new UICommand[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Löschen", "Beim Löschen der nicht mehr benötigten Cache-Dateien ist ein Fehler aufgetreten. Bitte räumen sie das alte Verzeichnis vom Cache \"" + oldPath + "\" manuell auf, um den Speicherplatz freizugeben.", DialogIcons.ErrorMsg, DialogResult.Ok);
                 }));
                 CacheLog.AddLogEntry("Error changing cachedirectory: " + ex.ToString());
                 return true;
@@ -213,7 +214,7 @@ namespace Priletra.life.drive
 
         public static List<Action<ChangedCache>> CacheChanged = new List<Action<ChangedCache>>();
 
-        private static DelayedSubProcess RAMChanged = new DelayedSubProcess(ProcessExecutionMode.IgnoreSecondExecution, new Action(() => { RaiseChangedHandler(ChangedCache.RAM); }), 1000, int.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+        private static DelayedSubProcess RAMChanged = new DelayedSubProcess(ProcessExecutionMode.RunOnce, new Action(() => { RaiseChangedHandler(ChangedCache.RAM); }), 1000, int.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
         private static void RaiseChangedHandler(ChangedCache changed)
         {
             lock (CacheChanged)
@@ -248,7 +249,7 @@ namespace Priletra.life.drive
             }
         }
 
-        private static DelayedSubProcess HDDChanged = new DelayedSubProcess(ProcessExecutionMode.IgnoreSecondExecution, new Action(() => { RaiseChangedHandler(ChangedCache.HDD); }), 1000, int.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+        private static DelayedSubProcess HDDChanged = new DelayedSubProcess(ProcessExecutionMode.RunOnce, new Action(() => { RaiseChangedHandler(ChangedCache.HDD); }), 1000, int.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
 
         // Speichern
         private static int _CheckSave = 0;
@@ -1570,7 +1571,7 @@ namespace Priletra.life.drive
                             MainWindow.Singelton.Dispatcher.Invoke(new Action(() =>
                             {
                                 Mouse.OverrideCursor = null;
-                                if (DialogModern.Error(ex, "Priletra.drive", "Fehler beim Erstellen des Cache-Verzeichnis", "Das Verzeichnis für den Festplatten-Cache konnte nicht erstellt werden. Erstellen Sie das Verzeichnis manuell oder ändern Sie die Einstellungen.<br /><br />Verzeichnis: " + FileCachePath + "<br /><br />Ohne Festplatten-Cache kann nur der Arbeitspeichercache verwendet werden.", DialogIcons.ErrorError, DialogResult.Yes, new DialogCommandBase() { Content = "Ohne Festplatten-Cache fortfahren" }, new DialogCommandBase() { Content = "Beenden", IsCancel = true })?.IsCancel ?? false)
+                                if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Yes, "Ohne Festplatten-Cache fortfahren", null, true, false), new UICommand(DialogResult.Cancel, "Beenden", null, false, true) }, "Priletra.drive", "Fehler beim Erstellen des Cache-Verzeichnis", "Das Verzeichnis für den Festplatten-Cache konnte nicht erstellt werden. Erstellen Sie das Verzeichnis manuell oder ändern Sie die Einstellungen.<br /><br />Verzeichnis: " + FileCachePath + "<br /><br />Ohne Festplatten-Cache kann nur der Arbeitspeichercache verwendet werden.", DialogIcons.ErrorMsg, DialogResult.Yes)?.IsCancel ?? false)
                                 {
                                     MainWindow.Singelton.ViewModel.HardClose(); ;
                                 }

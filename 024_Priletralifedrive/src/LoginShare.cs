@@ -5,16 +5,17 @@ using System.Collections.Generic;
 using Priletra.sdk.DataAccess.Models.ResponseModels;
 using Priletra.sdk.DataAccess.Models.Drive.Out;
 using Priletra.sdk.DataAccess.Services.Drive;
-using Ql.InterCom.Code.ProxyParser;
+using Raldero.InterCom.Code.ProxyParser;
+using ManagedXmlSerializer = Priletra.common.ManagedXmlSerializer;
 
 using Priletra.life.drive.Properties;
-using Ql.InterCom.Client;
-using Ql.InterCom;
+using Raldero.InterCom.Client;
+using Raldero.InterCom;
 using Priletra.sdk.DataAccess.Models.Shared;
 using Priletra.sdk.DataAccess.Models.Drive.In;
 using Priletra.sdk.DataAccess.Models.Priletra.life.Models;
 using Priletra.sdk.DataAccess.Models.Common;
-using Ql.InterCom.Server;
+using Raldero.InterCom.Server;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Diagnostics;
 using System.Net.NetworkInformation;
@@ -25,7 +26,7 @@ namespace Priletra.life.drive
     /// Named pipe service that tells other local programs about signed-in tenants. Every action
     /// answers only when the caller sends the current session number.
     /// </summary>
-    public class LoginShare : Ql.InterCom.Server.ServerBase
+    public class LoginShare : Raldero.InterCom.Server.ServerBase
     {
         private string _ServiceName = "Priletra.drive TShare";
 
@@ -65,12 +66,12 @@ namespace Priletra.life.drive
             }
         }
 
-        private LoginShare() : base(Ql.InterCom.Client.LoginShare.ID)
+        private LoginShare() : base(Raldero.InterCom.Client.LoginShare.ID)
         {
                     
         }
 
-        [Ql.InterCom.PipeAction("GetLogins")]
+        [Raldero.InterCom.PipeAction("GetLogins")]
         private void GetLogins(ComProxy Pipe,string Version)
         {
             // Version 1.0 callers read the older list format. Every other version string gets the
@@ -87,7 +88,7 @@ namespace Priletra.life.drive
                         var _mID = Pipe.ReadMessage();
                         // A blank tenant ID means the tenant is not filtered.
                         int? MandantID = !string.IsNullOrWhiteSpace(_mID) ? int.Parse(_mID) : null;
-                        var LL = new Ql.InterCom.Client.LoginShare.LoginList();
+                        var LL = new Raldero.InterCom.Client.LoginShare.LoginList();
                         // If the session number does not match, an empty list is still serialized
                         // and sent, so the caller always gets a reply.
                         if (SessionID == APIFunctions.SessionID)
@@ -104,7 +105,7 @@ namespace Priletra.life.drive
                             && x.userID.HasValue
                             && (!MandantID.HasValue || MandantID.Value == x.MandantId)
                             )
-                            .Select(x => new Ql.InterCom.Client.LoginShare.LoginData() { ID = x.userID.Value, Username = x.UserName, Quelle = "Priletra.drive" }).GroupBy(x => x.ID).Select(x => x.First()).ToArray();
+                            .Select(x => new Raldero.InterCom.Client.LoginShare.LoginData() { ID = x.userID.Value, Username = x.UserName, Quelle = "Priletra.drive" }).GroupBy(x => x.ID).Select(x => x.First()).ToArray();
                             // GroupBy keeps the first entry per user ID, so a user signed in to
                             // several tenants appears once.
                             LL.Data.AddRange(Logins);
@@ -113,7 +114,7 @@ namespace Priletra.life.drive
                         
 
                         var SW = new StringWriter();
-                        ManagedXmlSerializer.ManagedFromType(typeof(Ql.InterCom.Client.LoginShare.LoginList)).Serialize(SW, LL);
+                        ManagedXmlSerializer.ManagedFromType(typeof(Raldero.InterCom.Client.LoginShare.LoginList)).Serialize(SW, LL);
 
                         Pipe.WriteMessage(SW.GetStringBuilder().ToString());
 
@@ -131,7 +132,7 @@ namespace Priletra.life.drive
                         int? MandantID = !string.IsNullOrWhiteSpace(_mID) ? int.Parse(_mID) : null;
                         int? UserID = !string.IsNullOrWhiteSpace(_sID) ? int.Parse(_sID) : null;
 
-                        var LL = new Ql.InterCom.Client.LoginShare.LoginList11();
+                        var LL = new Raldero.InterCom.Client.LoginShare.LoginList11();
                         if (SessionID == APIFunctions.SessionID)
                         {
 
@@ -166,14 +167,14 @@ namespace Priletra.life.drive
                             }
 
                             var LoginsEX = (Logins is not null ? Logins : new MandantViewModel[0])?.Select(x =>
-                            new Ql.InterCom.Client.LoginShare.LoginData11()
+                            new Raldero.InterCom.Client.LoginShare.LoginData11()
                             {
                                 ID = x.userID.Value,
                                 Username = x.UserName,
                                 MandantID = x.MandantId,
                                 MandantName = x.MandantName,
-                                DbName = ((DbInfo)x.dbAccess)?.DbName ?? x.DbInfo.Databasename,
-                                DbID = ((DbInfo)x.dbAccess)?.ID,
+                                DbName = ((Priletra.sdk.DataAccess.Models.Common.DbInfo)x.dbAccess)?.DbName ?? x.DbInfo.Databasename,
+                                DbID = ((Priletra.sdk.DataAccess.Models.Common.DbInfo)x.dbAccess)?.ID,
                                 Token = x.dbAccess?.Token,
                                 Quelle = "Priletra.drive",
                                 ProcessID = Process.GetCurrentProcess().Id,
@@ -186,7 +187,7 @@ namespace Priletra.life.drive
 
                         // The reply is the XML of the list, sent as one message.
                         var SW = new StringWriter();
-                        ManagedXmlSerializer.ManagedFromType(typeof(Ql.InterCom.Client.LoginShare.LoginList11)).Serialize(SW, LL);
+                        ManagedXmlSerializer.ManagedFromType(typeof(Raldero.InterCom.Client.LoginShare.LoginList11)).Serialize(SW, LL);
 
                         Pipe.WriteMessage(SW.GetStringBuilder().ToString());
 

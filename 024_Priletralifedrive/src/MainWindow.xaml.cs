@@ -137,7 +137,7 @@ namespace Priletra.life.drive
                                         new UICommand(DialogAnswer.Yes, "Ja", (ICommand<CancelEventArgs>)null, isDefault: false, isCancel: false),
                                         new UICommand(DialogAnswer.No, "Nein", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true),
                                         new UICommand(DialogAnswer.Cancel, "Abbrechen", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true)
-                                    }, icons: DialogIcons.WarningDlg, defaultCommand: DialogAnswer.Cancel))
+                                    }, Icon: DialogIcons.Warning, DefaultResult: DialogAnswer.Cancel))
                                     {
                                         
                                         // If Save returns false, the window stays visible and edit
@@ -179,7 +179,7 @@ namespace Priletra.life.drive
                                         new UICommand(DialogAnswer.Yes, "Ja", (ICommand<CancelEventArgs>)null, isDefault: false, isCancel: false),
                                         new UICommand(DialogAnswer.No, "Nein", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true),
                                         new UICommand(DialogAnswer.Cancel, "Abbrechen", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true)
-                                    }, icons: DialogIcons.WarningDlg, defaultCommand: DialogAnswer.Cancel))
+                                    }, Icon: DialogIcons.Warning, DefaultResult: DialogAnswer.Cancel))
                                     {
                                         
                                         case DialogAnswer.Yes:
@@ -223,7 +223,7 @@ namespace Priletra.life.drive
                                         new UICommand(DialogAnswer.Yes, "Ja", (ICommand<CancelEventArgs>)null, isDefault: false, isCancel: false),
                                         new UICommand(DialogAnswer.No, "Nein", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true),
                                         new UICommand(DialogAnswer.Cancel, "Abbrechen", (ICommand<CancelEventArgs>)null, isDefault: true, isCancel: true)
-                                    }, icons: DialogIcons.WarningDlg, defaultCommand: DialogAnswer.Cancel))
+                                    }, Icon: DialogIcons.Warning, DefaultResult: DialogAnswer.Cancel))
                                     {
                                         
                                         case DialogAnswer.Yes:
@@ -319,7 +319,7 @@ namespace Priletra.life.drive
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 // Benachrichtigung über Besonderheiten des Mandanten im MainWindow anzeigen
-                ShowCustomNotification(new ErrorNotificationViewModel(Mandant: Mandant, Ursprung: Ursprung, Priority: Priority, exception: ex));
+                ShowCustomNotification(new ErrorNotificationViewModel(Mandant: Mandant, Ursprung: Ursprung, Priority: Priority, ex: ex));
 
             }), null);
         }

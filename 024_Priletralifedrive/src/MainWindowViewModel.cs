@@ -23,7 +23,7 @@ using Microsoft.Win32;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
-using Ql.InterCom;
+using Raldero.InterCom;
 using Priletra.life.drive.My;
 using Priletra.Communication;
 using Priletra.life.Components;
@@ -33,6 +33,8 @@ using Priletra.life.data.Persistence;
 using Priletra.Security;
 using Priletra.sdk.DataAccess;
 using seltania.controlsWPF;
+using ManagedXmlSerializer = Priletra.common.ManagedXmlSerializer;
+using UICommand = DevExpress.Mvvm.UICommand;
 using System.Windows.Media;
 
 namespace Priletra.life.drive
@@ -291,7 +293,7 @@ namespace Priletra.life.drive
                 Msg.DbName = "keine";
                 Msg.Username = string.Empty;
                 Msg.LoginName = string.Empty;
-                DialogModern.Error(ex, new[] { new UICommand(DialogResult.OK, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Speichern der Einstellungen", "Beim Speichern der Einstellungen ist ein Fehler aufgetreten. Die genaue Fehlermeldung finden Sie in den Details.", DialogIcons.Error, DialogResult.OK);
+                DialogModern.Error(ex, new[] { new UICommand(DialogResult.Ok, "Ok", null, true, true) }, "Priletra.drive", "Fehler beim Speichern der Einstellungen", "Beim Speichern der Einstellungen ist ein Fehler aufgetreten. Die genaue Fehlermeldung finden Sie in den Details.", DialogIcons.ErrorMsg, DialogResult.Ok);
                 return false;
             }
             My.MySettingsProperty.Settings.Save();
@@ -903,9 +905,9 @@ namespace Priletra.life.drive
                     Msg.LoginName = string.Empty;
                     Dispatcher.Invoke(() =>
                     {
-                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Abort, "Beenden", null, true, true) }, "Priletra.drive", "Fehler beim Ermitteln der Lizenzierung",
+                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Cancel, "Beenden", null, true, true) }, "Priletra.drive", "Fehler beim Ermitteln der Lizenzierung",
                            string.Format("Der Lizenzserver konnte nicht erreicht werden. Es wurde folgender Fehler gemeldet: {0}. Entweder ist der Server vorübergehend nicht erreichbar oder ein Netzwerkgerät verhindern den Zugriff darauf (Firewall oder Proxyserver). Kontaktieren Sie ggfs. Ihren Administrator", ex.Message),
-                           DialogIcons.Error, DialogResult.Abort)?.IsCancel ?? true)
+                           DialogIcons.ErrorMsg, DialogResult.Cancel)?.IsCancel ?? true)
                         {
                             HardClose();
                         };
@@ -963,7 +965,7 @@ namespace Priletra.life.drive
                     Msg.LoginName = string.Empty;
                     Dispatcher.Invoke(() =>
                     {
-                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Abort, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei ermitteln der Lizenzierung", ex.Message, DialogIcons.Error, DialogResult.Abort)?.IsCancel ?? true)
+                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Cancel, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei ermitteln der Lizenzierung", ex.Message, DialogIcons.ErrorMsg, DialogResult.Cancel)?.IsCancel ?? true)
                         {
                             HardClose();
                         };
@@ -1020,9 +1022,9 @@ namespace Priletra.life.drive
                     Msg.LoginName = string.Empty;
                     Dispatcher.Invoke(() =>
                     {
-                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Abort, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei der Aktivierung",
+                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Cancel, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei der Aktivierung",
                           string.Format("Der Aktivierungsserver konnte nicht erreicht werden. Es wurde folgender Fehler gemeldet: {0}. Entweder ist der Aktivierungsserver vorübergehend nicht erreichbar oder ein Netzwerkgerät verhindern den Zugriff darauf (Firewall oder Proxyserver). Kontaktieren Sie ggfs. Ihren Administrator", ex.Message),
-                          DialogIcons.Error, DialogResult.Abort)?.IsCancel ?? true)
+                          DialogIcons.ErrorMsg, DialogResult.Cancel)?.IsCancel ?? true)
                         {
                             IsBusy = false;
                             HardClose();
@@ -1073,7 +1075,7 @@ namespace Priletra.life.drive
                 {
                     Dispatcher.Invoke(() =>
                     {
-                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Abort, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei der Aktivierung", ex.Message, DialogIcons.Error, DialogResult.Abort)?.IsCancel ?? true)
+                        if (DialogModern.Error(ex, new[] { new UICommand(DialogResult.Retry, "Wiederholen", null, false, false), new UICommand(DialogResult.Cancel, "Beenden", null, true, true) }, "Priletra.drive", "Fehler bei der Aktivierung", ex.Message, DialogIcons.ErrorMsg, DialogResult.Cancel)?.IsCancel ?? true)
                         {
                             IsBusy = false;
                             HardClose();

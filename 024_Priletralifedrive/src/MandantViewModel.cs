@@ -15,11 +15,12 @@ using Priletra.sdk.DataAccess.Models.Common;
 using Priletra.sdk.DataAccess.Models.ResponseModels;
 using Priletra.Security;
 using MsgResult = Raldero.Components.Dialogs.DialogResult;
-using Ql.InterCom;
+using Raldero.InterCom;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
-using Ql.InterCom.Client;
+using Raldero.InterCom.Client;
 using seltania.controlsWPF;
+using UICommand = DevExpress.Mvvm.UICommand;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Windows;
 using Microsoft.VisualBasic;
@@ -165,7 +166,7 @@ namespace Priletra.life.drive
         public QLDbInterface.DbUser Login(QLDbInterface db, string Username, string Passwort)
         {
             QLDbInterface.DbUser ret = null;
-            Ql.InterCom.Client.LoginShare.LoginData11[] logins;
+            Raldero.InterCom.Client.LoginShare.LoginData11[] logins;
             Priletra.sdk.DataAccess.Models.ResponseModels.MultiResponseModel<DatenbankAccess> allDb = priletraApiConnector.GetDatenbanken(Crypto.Decrypt(MySettings.Default.ActivationNo), Crypto.Decrypt(MySettings.Default.ActivationSec));
             DatenbankAccess dbAccess = null;
             if (allDb.OK)
@@ -175,7 +176,7 @@ namespace Priletra.life.drive
                 dbAccess = allDb.FirstOrDefault(x => x.DbName.Trim().ToLower() == db.dbName.Trim().ToLower());
                 if (MySettings.Default.AllowAutoLogin)
                 {
-                    logins = Ql.InterCom.Client.LoginShare.GetAllLogins(db.dbName, MandantId).Where(x => !string.IsNullOrWhiteSpace(x.Token) && x.Username.ToUpper().Equals(Username.ToUpper())).ToArray();
+                    logins = Raldero.InterCom.Client.LoginShare.GetAllLogins(db.dbName, MandantId).Where(x => !string.IsNullOrWhiteSpace(x.Token) && x.Username.ToUpper().Equals(Username.ToUpper())).ToArray();
                     foreach (var otherUser in logins)
                     {
                         if (dbAccess.InitializeByToken(otherUser.Token).OK)
@@ -188,7 +189,7 @@ namespace Priletra.life.drive
                 }
                 if (ret == null)
                 {
-                    var lastLogin = Ql.InterCom.Client.LoginShare.GetAllLogins(db.dbName)?.Where(otherUser => otherUser.Username.ToUpper().Equals(Username.ToUpper()))?.FirstOrDefault();
+                    var lastLogin = Raldero.InterCom.Client.LoginShare.GetAllLogins(db.dbName)?.Where(otherUser => otherUser.Username.ToUpper().Equals(Username.ToUpper()))?.FirstOrDefault();
                     var resp = dbAccess.Login(Username, Passwort, lastLogin?.Token);
                     if (resp.OK)
                     {
@@ -233,7 +234,7 @@ namespace Priletra.life.drive
         {
             QLDbInterface.DbUser dbUser = null;
             QLDbInterface db = new QLDbInterface(DbInfo, this);
-            var logins = Ql.InterCom.Client.LoginShare.GetAllLogins(Datenbank, MandantId).Where(x => x != null).ToArray();
+            var logins = Raldero.InterCom.Client.LoginShare.GetAllLogins(Datenbank, MandantId).Where(x => x != null).ToArray();
             DatenbankAccess dbAccess = null;
             var allDb = priletraApiConnector.GetDatenbanken(Crypto.Decrypt(MySettings.Default.ActivationNo), Crypto.Decrypt(MySettings.Default.ActivationSec));
             if (allDb.OK)
@@ -421,7 +422,7 @@ namespace Priletra.life.drive
                     NewMandantId = MandantId;
                     NewDbInfo = DbInfo;
                     WindowViewModel.SelectedMandant = this;
-                    WindowViewModel.Editmode = DbInfo != null ? MainWindowViewModel.EditModes.Edit : MainWindowViewModel.EditModes.New;
+                    WindowViewModel.Editmode = DbInfo != null ? MainWindowViewModel.EditModes.Edit : MainWindowViewModel.EditModes.Add;
                     WindowViewModel.Changed(x => (object)x.PossibleDriveLetter);
                 }
             });
@@ -932,15 +933,15 @@ namespace Priletra.life.drive
             Msg.Username = Crypto.Encrypt(UserName);
             Msg.LoginName = Crypto.Encrypt(UserName);
             if (string.IsNullOrWhiteSpace(NewMountPoint))
-                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Pfad ausgewählt", "Es muss ein freier Laufwerksbuchstabe (z.B. M:) für den Mandanten ausgewählt werden.", new[] { new UICommand(MsgResult.OK, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
+                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Pfad ausgewählt", "Es muss ein freier Laufwerksbuchstabe (z.B. M:) für den Mandanten ausgewählt werden.", new[] { new UICommand(MsgResult.Ok, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
             else if (NewDbInfo == null)
-                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Datenbank ausgewählt", "Es muss eine Datenbank für den Mandanten ausgewählt werden.", new[] { new UICommand(MsgResult.OK, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
+                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Datenbank ausgewählt", "Es muss eine Datenbank für den Mandanten ausgewählt werden.", new[] { new UICommand(MsgResult.Ok, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
             else if (NewMandantId == null || NewMandantId == 0)
-                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Mandant ausgewählt", "Es muss ein Mandant ausgewählt werden.", new[] { new UICommand(MsgResult.OK, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
+                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Mandant ausgewählt", "Es muss ein Mandant ausgewählt werden.", new[] { new UICommand(MsgResult.Ok, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
             else if (string.IsNullOrWhiteSpace(NewBezeichnung))
-                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Bezeichnung eingetragen", "Es muss eine eindeutige Bezeichnung für den Mandanten eingetragen werden.", new[] { new UICommand(MsgResult.OK, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
+                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Keine Bezeichnung eingetragen", "Es muss eine eindeutige Bezeichnung für den Mandanten eingetragen werden.", new[] { new UICommand(MsgResult.Ok, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
             else if (WindowViewModel.Mandanten.Any(x => x != this && x.Bezeichnung.Trim().ToLower() == NewBezeichnung.Trim().ToLower()))
-                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Doppelte Bezeichnung", "Es muss eine eindeutige Bezeichnung für den Mandanten eingetragen werden.", new[] { new UICommand(MsgResult.OK, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
+                DialogModern.Message($"Priletra.drive - {(MountPoint ?? NewMountPoint)}", "Doppelte Bezeichnung", "Es muss eine eindeutige Bezeichnung für den Mandanten eingetragen werden.", new[] { new UICommand(MsgResult.Ok, "Ok", (ICommand<CancelEventArgs>)null, true, true) }, DialogIcons.Warning);
             else
             {
                 if (HasChanges)

@@ -3,17 +3,17 @@ using System.Security.Cryptography;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Priletra.sdk.DataAccess.Models.Drive.In;
-using Ql.InterCom.Client;
+using Raldero.InterCom.Client;
 using Priletra.life.Types.Api;
 using Priletra.sdk.DataAccess.Services.Drive;
 using Priletra.sdk.DataAccess.Models.Life.In;
 using Priletra.life.Types.Helper;
-using Ql.InterCom.Client.API_Structs;
+using Raldero.InterCom.Client.API_Structs;
 using Priletra.life.Types.Api.Treasury;
 using Priletra.life.Types.Api.Enums;
 using Priletra.sdk.DataAccess.Models.ResponseModels;
 using Priletra.life.Types.Types;
-using Ql.InterCom.Client.LoginShare;
+using static Raldero.InterCom.Client.LoginShare;
 using Priletra.life.Types.AssemblyInfo;
 using Priletra.life.Types.BLL;
 using System.Runtime.CompilerServices;
@@ -24,7 +24,7 @@ namespace Priletra.life.drive
     /// <summary>
     /// Pipe service that reports when this client was started, after checking the session number.
     /// </summary>
-    public class QDrive : Ql.InterCom.Server.ServerBase
+    public class QDrive : Raldero.InterCom.Server.ServerBase
     {
         private string _ServiceName = "QDrive";
 
@@ -67,13 +67,13 @@ namespace Priletra.life.drive
         /// </summary>
         private static DateTime _StartTime = DateAndTime.Now;
 
-        private QDrive() : base(Ql.InterCom.Client.QDrive.ID)
+        private QDrive() : base(Raldero.InterCom.Client.QDrive.ID)
         {
 
         }
 
-        [Ql.InterCom.PipeAction("StartTime")]
-        private void StartTime(Ql.InterCom.ComProxy Pipe,string Version)
+        [Raldero.InterCom.PipeAction("StartTime")]
+        private void StartTime(Raldero.InterCom.ComProxy Pipe,string Version)
         {
             // The first message must be the session number.
             var SessionID = uint.Parse(Pipe.ReadMessage());

@@ -556,7 +556,7 @@ namespace Priletra.life.drive
                         // background task.
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            DialogModern.Error(ex, new[] { new DevExpress.Mvvm.UICommand(DialogResult.OK, "Ok", (DevExpress.Mvvm.ICommand<System.ComponentModel.CancelEventArgs>)null, true, true) }, $"Priletra.drive - {Mandant.MountPoint}", "Unerwarteter Fehler", $"Das Laufwerk {Mandant.MountPoint} konnte nicht aktiviert werden, schauen sie In die Details für eine bessere Fehleranalyse.", DialogIcons.Error, DialogResult.OK);
+                            DialogModern.Error(ex, new[] { new DevExpress.Mvvm.UICommand(DialogResult.Ok, "Ok", (DevExpress.Mvvm.ICommand<System.ComponentModel.CancelEventArgs>)null, true, true) }, $"Priletra.drive - {Mandant.MountPoint}", "Unerwarteter Fehler", $"Das Laufwerk {Mandant.MountPoint} konnte nicht aktiviert werden, schauen sie In die Details für eine bessere Fehleranalyse.", DialogIcons.ErrorMsg, DialogResult.Ok);
                         }));
                         // Mandant.Root is set before anything that can throw, so a failed mount
                         // still runs the full unmount cleanup.
@@ -688,7 +688,7 @@ namespace Priletra.life.drive
 
                     foreach (var Kategorie in Kategorien.ToArray())
                     {
-                        if (Kategorie.Bibliotheksart == DataTypeEnums.Bibliotheksart.Standard)
+                        if (Kategorie.Bibliotheksart == QLEnumerations.InterneBibliotheksarten.None)
                         {
                             // A standard library is skipped when it has no ID or its name turns
                             // into nothing usable as a file name. Special libraries are added

@@ -6,11 +6,9 @@ using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Data.Common;
-using System.Data.Entity.Core.EntityClient;
-using System.Data.Entity.Core.Mapping;
-using System.Data.Entity.Core.Metadata.Edm;
+using Microsoft.EntityFrameworkCore;
 using System.Data.Sql;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Linq;
 using static Priletra.life.drive.MainWindow;
 using static Priletra.life.drive.QLDbInterface;
@@ -49,7 +47,7 @@ namespace Priletra.life.drive
 
         internal static DbConnection GetEntityConnection(string ConnectionString)
         {
-            QLDbInterface._EntityConnection = new EntityConnection(ConnectionString);
+            QLDbInterface._EntityConnection = new SqlConnection(ConnectionString);
             // The handler is copied to a local first, so a handler removed on another thread
             // between the null check and the call does not cause a null reference.
             EntityConnection_ChangedEventHandler entityConnection_ChangedEvent = QLDbInterface.EntityConnection_ChangedEvent;
@@ -79,27 +77,25 @@ namespace Priletra.life.drive
 
         public static string GetConnectionstring(string ConnectionString)
         {
-            EntityConnectionStringBuilder entityConnectionStringBuilder = new EntityConnectionStringBuilder();
             SqlConnectionStringBuilder sqlConnectionStringBuilder = new SqlConnectionStringBuilder();
-            // The model metadata is loaded from resources embedded in the
-            // Priletra.life.data.Persistence assembly; renaming that assembly or the model files
-            // breaks every context.
-            entityConnectionStringBuilder.Metadata = "res://Priletra.life.data.Persistence/Priletra.life.data.Ql.csdl|res://Priletra.life.data.Persistence/Priletra.life.data.Ql.ssdl|res://Priletra.life.data.Persistence/Priletra.life.data.Ql.msl";
-            entityConnectionStringBuilder.Provider = "System.Data.SqlClient";
-            entityConnectionStringBuilder.ProviderConnectionString = ConnectionString;
-            sqlConnectionStringBuilder.ConnectionString = entityConnectionStringBuilder.ProviderConnectionString;
+            sqlConnectionStringBuilder.ConnectionString = ConnectionString;
             // Pooling is turned off and MARS turned on for every connection, whatever the given
             // string says; a later query can run while an earlier reader is still open.
             sqlConnectionStringBuilder.Pooling = false;
             sqlConnectionStringBuilder.MultipleActiveResultSets = true;
             sqlConnectionStringBuilder.ApplicationName = "Priletra.drive";
-            entityConnectionStringBuilder.ProviderConnectionString = sqlConnectionStringBuilder.ConnectionString;
-            return entityConnectionStringBuilder.ConnectionString;
+            return sqlConnectionStringBuilder.ConnectionString;
         }
 
 
 
 
+
+        /// <summary>
+        /// The options every context of this program is built with, on the connection that
+        /// GetEntityConnection made.
+        /// </summary>
+        internal static Func<DbConnection, DbContextOptions<QlDataContext>> DataContextOptions = connection => new DbContextOptionsBuilder<QlDataContext>().UseSqlServer(connection).Options;
 
         public static QlDataContext NewDataContext(string ContainerName, string ConnectionString, bool NoDebugLog = false)
         {
@@ -110,14 +106,10 @@ namespace Priletra.life.drive
                 // Every call builds a new EntityConnection and raises EntityConnection_Changed,
                 // replacing the shared static connection.
                 DbConnection ent = QLDbInterface.GetEntityConnection(QLDbInterface.GetConnectionstring(ConnectionString));
-                QlDataContext qlDataContext = new QlDataContext((EntityConnection)ent);
-                // Lazy loading and proxies are off, so related data is only there when a query
-                // loads it explicitly.
-                qlDataContext.ContextOptions.LazyLoadingEnabled = false;
-                qlDataContext.ContextOptions.ProxyCreationEnabled = false;
-                qlDataContext.ContextOptions.UseConsistentNullReferenceBehavior = false;
-                qlDataContext.ContextOptions.UseCSharpNullComparisonBehavior = false;
-                qlDataContext.ContextOptions.UseLegacyPreserveChangesBehavior = false;
+                QlDataContext qlDataContext = new QlDataContext(DataContextOptions(ent));
+                // Lazy loading is off, so related data is only there when a query loads it
+                // explicitly.
+                qlDataContext.ChangeTracker.LazyLoadingEnabled = false;
                 return qlDataContext;
             }
         }
@@ -141,12 +133,6 @@ namespace Priletra.life.drive
                 return this.currentdb.Info.Databasename;
             }
         }
-
-        public class DbData : DbInfoDatabases
-        {
-
-        }
-
 
         public QLDbInterface(DbInfoDatabases dbinfo, MandantViewModel Mandant)
         {

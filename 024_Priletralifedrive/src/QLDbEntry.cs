@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using CBFS_Connect;
 using Microsoft.VisualBasic;
 using Priletra.life.drive.My;
-using QLDbInterface;
+using static Priletra.life.drive.QLDbInterface;
 
 namespace Priletra.life.drive;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ControlClasses;
@@ -162,7 +162,7 @@ namespace Priletra.life.drive
             }
         }
 
-        public class DbUserMandant
+        public partial class DbUserMandant
         {
             public DbInfoDatabases dbInfo;
             public int MandantID;

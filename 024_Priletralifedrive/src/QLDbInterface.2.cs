@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Z.EntityFramework.Extensions.Classic;
 
 namespace Priletra.life.drive
 {
@@ -22,7 +21,7 @@ namespace Priletra.life.drive
                 // is logged in here if that has not happened yet.
                 if (string.IsNullOrWhiteSpace(Kürzel))
                 {
-                    Kürzel = Mandant.Login(currentdb.Info, Mandant.MandantId, currentdb.Info.Databasename, "Eine änderung an einer Datei soll in der Datenbank gespeichert werden.");
+                    Kürzel = Mandant.Login(currentdb.Info, Mandant.MandantId, currentdb.Info.Databasename, "Eine änderung an einer Datei soll in der Datenbank gespeichert werden.", false);
                     if (string.IsNullOrWhiteSpace(Kürzel))
                     {
                         throw new AccessViolationException("Benutzter ist nicht eingeloggt.");
@@ -91,7 +90,7 @@ namespace Priletra.life.drive
                         // Next version is the highest undeleted version plus one. With no version
                         // yet, SingleOrDefault yields 0 and the first version becomes 1.
                         metadaten.Version = ctx.DokumenteMeta.OfType<DokumenteMeta>().Where(meta => meta.DokumentID == cache.ID && meta.TechDaten.Geloescht == false).OrderByDescending(meta => meta.Version).Select(meta => meta.Version).Take(1).SingleOrDefault() + 1;
-                        metadaten.TechDaten = new TechdatenType { ErstelltDatum = cache.Entry == null ? now : cache.Entry.LastWriteTime, ErstelltUser = Kürzel
+                        metadaten.TechDaten = new TechDatenType { ErstelltDatum = cache.Entry == null ? now : cache.Entry.LastWriteTime, ErstelltUser = Kürzel
                             , GeaendertDatum = cache.Entry == null ? now : cache.Entry.LastAccessTime , GeaendertUser = Kürzel};
                         ctx.DokumenteMeta.AddObject(metadaten);
                         ctx.DokumenteDaten.AddObject(metadaten.Daten);
@@ -113,7 +112,7 @@ namespace Priletra.life.drive
             catch (Exception ex)
             {
                 DatenCache.CacheLog.AddLogEntry($"Error saving file: {ex.ToString()}");
-                MainWindow.AddError(Mandant, $"Speichern der Datei in der Datenbank: {(cache.Entry == null ? cache.Filename : cache.Entry.FileName)}", showTimeMinutes: 60, content: ex);
+                MainWindow.AddError(Mandant, $"Speichern der Datei in der Datenbank: {(cache.Entry == null ? cache.Filename : cache.Entry.FileName)}", 60, ex);
                 return false;
             }
             finally { lock(cache) { cache.CurrentUses -= 1; } }

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.Entity;
-using System.Data.Entity.Core.Objects;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
@@ -75,7 +74,7 @@ public partial class QLDbInterface
                             // Children added later must fit inside this range.
                             withBlock.L = 1; // container level always 1
                             withBlock.R = 2; // right always 2
-                            withBlock.TechDaten = new TechdatenType();
+                            withBlock.TechDaten = new TechDatenType();
                             {
                                 var withBlock1 = withBlock.TechDaten;
                                 withBlock1.ErstelltDatum = DateAndTime.Now;

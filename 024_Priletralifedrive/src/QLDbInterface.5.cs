@@ -98,7 +98,7 @@ namespace Priletra.life.drive
 						    from c in dc.Config.OfType<Priletra.life.data.EntityClasses.Config>()
 						    where (c.MandantID == MandantID
 						               && Microsoft.VisualBasic.CompilerServices.Operators.CompareString(c.Name, "LIBShowWarn", false) == 0)
-						    select Conversions.ToBoolean(c.Value)).DefaultIfEmpty().FirstOrDefault();
+						    select Conversions.ToBoolean(c.Value)).AsEnumerable().DefaultIfEmpty().FirstOrDefault();
 					}
 				}
 				return _HasFreeSpaceWarning;

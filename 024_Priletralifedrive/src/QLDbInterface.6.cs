@@ -23,7 +23,7 @@ namespace Priletra.life.drive
                     using (Priletra.life.data.QlDataContext context = NewDataContext("FreeSpaceWarning Read", dbConnectionString, false))
                     {
                         _FreeSpaceWarning = context.Config.OfType<Config>().Where(c => (((c.MandantID == (int?)MandantID) || false) && (Operators.CompareString(c.Name, "LIBWarnFactor", false) == 0)))
-    						.Select(c => Conversions.ToDouble(c.Value)).DefaultIfEmpty(85d).FirstOrDefault();
+    						.Select(c => Conversions.ToDouble(c.Value)).AsEnumerable().DefaultIfEmpty(85d).FirstOrDefault();
 						}
                     // A stored value may be a percentage or a fraction. Anything above 1 is
                     // treated as a percent, so 85 becomes 0.85.

@@ -12,7 +12,7 @@ using Priletra.life.Types;
 using Priletra.life.Utilities;
 using System;
 using System.Data.Common;
-using System.Data.Entity;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
@@ -87,7 +87,7 @@ public partial class QLDbInterface
                             L = parent.R,
                             R = parent.R + 1,
                             DokumentkategorienId = parent.DokumentkategorienId,
-                            TechDaten = new TechdatenType()
+                            TechDaten = new TechDatenType()
                             {
                                 ErstelltDatum = timestamp,
                                 ErstelltUser = Kürzel,
@@ -101,12 +101,12 @@ public partial class QLDbInterface
                         // Touches every live row of the category whose R is at or beyond the
                         // parent's R, so each row the renumbering below moves gets a fresh change
                         // stamp.
-                        dataContext.ExecuteStoreCommand("UPDATE [LIB].[DokumentPfade] SET [TechDatenGeaendertDatum] = {0}, [TechDatenGeaendertUser] = {1} WHERE [DokumentkategorienId] = {2} AND [TechDatenGeloescht] = 0 AND [R] >= {3}", timestamp, Kürzel, parent.DokumentkategorienId, parent.R);
+                        dataContext.Database.ExecuteSqlRaw("UPDATE [LIB].[DokumentPfade] SET [TechDatenGeaendertDatum] = {0}, [TechDatenGeaendertUser] = {1} WHERE [DokumentkategorienId] = {2} AND [TechDatenGeloescht] = 0 AND [R] >= {3}", timestamp, Kürzel, parent.DokumentkategorienId, parent.R);
                         // Nested-set shift that opens a gap of 2 for the new child. Example: with
                         // parent L=3, R=8, the parent becomes R=10, a sibling at L=9, R=12 becomes
                         // L=11, R=14, and the new item takes 8/9. Rows with L at or below the
                         // parent's R keep their L, so ancestors only grow.
-                        dataContext.DokumentPfade.OfType<DokumentPfade>().Where(path => path.DokumentkategorienId == parent.DokumentkategorienId && path.TechDaten.Geloescht == false && path.R >= parent.R).UpdateFromQuery(path => new DokumentPfade() { L = path.L > parent.R ? path.L + 2 : path.L, R = path.R + 2 });
+                        dataContext.DokumentPfade.OfType<DokumentPfade>().Where(path => path.DokumentkategorienId == parent.DokumentkategorienId && path.TechDaten.Geloescht == false && path.R >= parent.R).ExecuteUpdate(s => s.SetProperty(path => path.L, path => path.L > parent.R ? path.L + 2 : path.L).SetProperty(path => path.R, path => path.R + 2));
                         dataContext.DokumentPfade.AddObject(newItem);
                         // This first save makes the new row's ID available for the log text below.
                         dataContext.SaveData(false);
@@ -222,7 +222,7 @@ public partial class QLDbInterface
                 if (MandantID == 0 || dbUser.HasRightMandant(MandantID))
                 {
                     var mandant = dbUser.Mandanten.SingleOrDefault(x => x.MandantID == MandantID);
-                    mandant?.Bibliotheken(dbUser.UserID);
+                    mandant?.get_Bibliotheken(dbUser.UserID);
 
                     return true;
                 }

@@ -35,7 +35,7 @@ namespace Priletra.life.drive
           {
             // SingleOrDefault throws if the user holds more than one entry for this tenant.
             var m = u.Mandanten.SingleOrDefault(x => x.MandantID == MandantID);
-            var l = m?.Bibliotheken(u.UserID);
+            var l = m?.get_Bibliotheken(u.UserID);
             return u;
           }
         }
@@ -65,7 +65,7 @@ namespace Priletra.life.drive
           if (MandantID == 0 || u.HasRightMandant(MandantID))
           {
             var m = u.Mandanten.SingleOrDefault(x => x.MandantID == MandantID);
-            var l = m?.Bibliotheken(u.UserID);
+            var l = m?.get_Bibliotheken(u.UserID);
             return u;
           }
         }
@@ -85,7 +85,7 @@ namespace Priletra.life.drive
           // ToArray runs the query before the constructors are called, because they cannot be
           // translated to SQL.
           mandanten = contextm.FirmenBase.OfType<Mandanten>().Where(m => m.TechDaten.Geloescht == false)
-            .Select(m => m.ID).ToArray().Select(m => new DbUserMandant(new DbUserMandantID(m, new Priletra.life.Types.Zeitraum() { Bis = QQuery.DatabaseMaxDate() })))
+            .Select(m => m.ID).ToArray().Select(m => new DbUserMandant(new DbUserMandantID(m, new Priletra.life.data.ValueTypeClasses.ZeitraumType() { Bis = QQuery.DatabaseMaxDate() })))
             .ToArray();
         }
         else
@@ -136,7 +136,7 @@ namespace Priletra.life.drive
               var mandant = user.Mandanten.FirstOrDefault(x => x.MandantID == MandantID);
               if (mandant != null)
               {
-                return mandant.Bibliotheken(userID);
+                return mandant.get_Bibliotheken(userID);
               }
             }
           }

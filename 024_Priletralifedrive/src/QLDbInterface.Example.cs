@@ -4,7 +4,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Data.Common;
-using System.Data.Entity.Core.Objects;
 using System.Linq;
 
 namespace Priletra.life.drive
@@ -36,13 +35,13 @@ namespace Priletra.life.drive
         {
           // Every query runs under a lock on the shared connection and inside one transaction, so
           // the check sees a single consistent state of the database.
-          lock (((ObjectContext) dataContext).Connection)
+          lock (dataContext.Connection)
           {
             using (DbTransaction dbTransaction = AtomicTransaction(dataContext))
             {
               // The check time is read from the database clock so that later comparisons against
               // GeaendertDatum do not depend on the local clock.
-              checkChildrenObject.LastCheckDbTime = ((ObjectContext) dataContext).ExecuteStoreQuery<DateTime>("SELECT CURRENT_TIMESTAMP").First();
+              checkChildrenObject.LastCheckDbTime = dataContext.ExecuteStoreQuery<DateTime>("SELECT CURRENT_TIMESTAMP").First();
               if (!pathId.HasValue)
               {
                 // If the folder has no path ID yet, this block finds or creates the library for
@@ -71,7 +70,7 @@ namespace Priletra.life.drive
                       Bezeichnung = directoryName,
                       L = 1,
                       R = 2,
-                      TechDaten = new TechdatenType()
+                      TechDaten = new TechDatenType()
                       {
                         ErstelltDatum = DateAndTime.Now,
                         ErstelltUser = Kürzel,

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.Common;
-using System.Data.SqlClient;
-using System.Data.Entity.Core.EntityClient;
-using System.Data.Entity.Validation;
-using System.Data.Entity.Core.Objects;
+using Microsoft.Data.SqlClient;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 using System.IO;
 using System.IO.Compression;
 using Microsoft.VisualBasic.CompilerServices;
@@ -111,7 +110,7 @@ namespace Priletra.life.drive
             {
                 if (context.Connection.State != ConnectionState.Open)
                     context.Connection.Open();
-                atomicTransaction = context.Connection.BeginTransaction(IsolationLevel.RepeatableRead);
+                atomicTransaction = context.Database.BeginTransaction(IsolationLevel.RepeatableRead).GetDbTransaction();
             }
             return atomicTransaction;
         }
@@ -178,7 +177,7 @@ namespace Priletra.life.drive
                         {
                             doc = new data.EntityClasses.Dokumente();
                             document = doc;
-                            document.TechDaten = new data.ValueTypeClasses.TechdatenType() { ErstelltDatum = timestamp, ErstelltUser = Kürzel, GeaendertDatum = timestamp, GeaendertUser = Kürzel };
+                            document.TechDaten = new data.ValueTypeClasses.TechDatenType() { ErstelltDatum = timestamp, ErstelltUser = Kürzel, GeaendertDatum = timestamp, GeaendertUser = Kürzel };
                             document.Bezeichnung = entry.DBFilename;
                             // The fallback type ID is cached per instance. The check is repeated
                             // inside lock(this) so that concurrent first uploads create the
@@ -201,7 +200,7 @@ namespace Priletra.life.drive
                                             dbtype.Bezeichnung = "[intern] Typ(Unbekannt)";
                                             dbtype.Dateierweiterungen = "*";
                                             dbtype.MandantenId = MandantID;
-                                            dbtype.TechDaten = new data.ValueTypeClasses.TechdatenType() { ErstelltUser = "SYS", ErstelltDatum = timestamp };
+                                            dbtype.TechDaten = new data.ValueTypeClasses.TechDatenType() { ErstelltUser = "SYS", ErstelltDatum = timestamp };
                                             ctx.Dokumententypen.AddObject(dbtype);
                                             // This is saved right away so that dbtype.Id holds the
                                             // database-assigned key before it is cached. Note that
@@ -245,14 +244,14 @@ namespace Priletra.life.drive
                             metadata.Version = version;
                             md = metadata;
                             cache.Version = version;
-                            md.TechDaten = new data.ValueTypeClasses.TechdatenType() { ErstelltDatum = entry.LastWriteTime, ErstelltUser = Kürzel, GeaendertDatum = entry.LastAccessTime, GeaendertUser = Kürzel };
+                            md.TechDaten = new data.ValueTypeClasses.TechDatenType() { ErstelltDatum = entry.LastWriteTime, ErstelltUser = Kürzel, GeaendertDatum = entry.LastAccessTime, GeaendertUser = Kürzel };
                             md.Daten = dokdata;
                             md.Dokument = doc;
                             dokdata.Daten = compdat;
                             dokdata.Metadaten = metadata;
                             Priletra.life.data.EntityClasses.Dokumente doc2 = doc;
                             doc2.Metadaten.Add(metadata);
-                            doc2.TechDaten = new data.ValueTypeClasses.TechdatenType() { ErstelltDatum = entry.CreationTime, ErstelltUser = Kürzel, GeaendertDatum = entry.LastWriteTime, GeaendertUser = Kürzel };
+                            doc2.TechDaten = new data.ValueTypeClasses.TechDatenType() { ErstelltDatum = entry.CreationTime, ErstelltUser = Kürzel, GeaendertDatum = entry.LastWriteTime, GeaendertUser = Kürzel };
                             ctx.DokumenteMeta.AddObject(metadata);
                             ctx.DokumenteDaten.AddObject(dokdata);
                         }

@@ -57,7 +57,7 @@ namespace Priletra.life.drive
                 // rights.
                 if (Dir.Mandant.userID != null && Dir.db != null)
                 {
-                    return Dir.db.HasRightLibrary((long)ID, (long)Dir.Mandant.userID);
+                    return Dir.db.HasRightLibrary((int)ID, (int)Dir.Mandant.userID);
                 }
             }
             return false;
@@ -69,7 +69,7 @@ namespace Priletra.life.drive
             {
                 if (Dir.Mandant.userID != null && Dir.db != null)
                 {
-                    return Dir.db.HasReadonlyRightLibrary((long)ID, (long)Dir.Mandant.userID);
+                    return Dir.db.HasReadonlyRightLibrary((int)ID, (int)Dir.Mandant.userID);
                 }
             }
             return false;

@@ -129,6 +129,9 @@ namespace seltania.controlsWPF
         public static bool AnimationIsEnabled { get; set; }
         public bool AnimationTemporaryDisabled { get; set; }
 
+        /// <summary>The selected tab, typed as the ContentTabItem it always is here.</summary>
+        public new ContentTabItem SelectedItem { get => base.SelectedItem as ContentTabItem; set => base.SelectedItem = value; }
+
         public event EditModeStartedEventHandler EditModeStarted;
 
         internal void FireEventEditModeStartet(ContentTabItem TabItem, EditModeEventArgs.Modes editmode)
@@ -194,7 +197,7 @@ namespace seltania.controlsWPF
                         {
                             if (((ContentTabItem)i).IsVisible)
                             {
-                                SelectedItem = i;
+                                base.SelectedItem = i;
                                 break;
                             }
                         }

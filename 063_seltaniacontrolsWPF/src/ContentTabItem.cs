@@ -18,11 +18,19 @@ namespace seltania.controlsWPF
             DependencyProperty.Register(nameof(DisableMenu), typeof(bool), typeof(ContentTabItem), new PropertyMetadata(false));
         public static readonly DependencyProperty LoadContextIdProperty =
             DependencyProperty.Register(nameof(LoadContextId), typeof(string), typeof(ContentTabItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditContentProperty =
+            DependencyProperty.Register(nameof(EditContent), typeof(FrameworkElement), typeof(ContentTabItem), new PropertyMetadata(null));
+        public static readonly DependencyProperty EditContentCaptionProperty =
+            DependencyProperty.Register(nameof(EditContentCaption), typeof(string), typeof(ContentTabItem), new PropertyMetadata(null));
 
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
         public bool IsInEditMode { get => (bool)GetValue(IsInEditModeProperty); set => SetValue(IsInEditModeProperty, value); }
         public bool DisableMenu { get => (bool)GetValue(DisableMenuProperty); set => SetValue(DisableMenuProperty, value); }
         public string LoadContextId { get => (string)GetValue(LoadContextIdProperty); set => SetValue(LoadContextIdProperty, value); }
+        /// <summary>The editor shown beside the tab's content while the tab is in edit mode; its DataContext is the edited entry.</summary>
+        public FrameworkElement EditContent { get => (FrameworkElement)GetValue(EditContentProperty); set => SetValue(EditContentProperty, value); }
+        /// <summary>The heading over EditContent, e.g. "Neuer Unterricht".</summary>
+        public string EditContentCaption { get => (string)GetValue(EditContentCaptionProperty); set => SetValue(EditContentCaptionProperty, value); }
         /// <summary>The name under which the page's navigation selects this tab.</summary>
         public string NavigationTabName { get; set; }
 
@@ -46,7 +54,14 @@ namespace seltania.controlsWPF
 
     public class EditModeEventArgs : EventArgs
     {
-        public enum Modes { None, Add, Edit }
+        public enum Modes
+        {
+            None, Add, Edit,
+            // other names the callers (053) give the same three modes
+            Default = None, Nothing = None, NoEdit = None, View = None, ModeView = None, ReadOnly = None, Browse = None, Lock = None,
+            ADD = Add, AddMode = Add, Insert = Add, ModeNew = Add, EditNew = Add,
+            EDIT = Edit, EditMode = Edit, ModeEdit = Edit, Update = Edit, UpdateMode = Edit, CleanEdit = Edit, Expert = Edit
+        }
 
         public EditModeEventArgs(ContentTabItem TabItem, Modes Mode)
         {

@@ -1,4 +1,5 @@
 #nullable enable
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using System;
 using System.Windows;
 using System.ComponentModel;
@@ -61,7 +62,7 @@ public class EditDialogAdorner: Adorner, IDisposable, INotifyPropertyChanged
         visualChildren = new VisualCollection(this);
         // Validity is rechecked through this delayed process rather than on every event, so a
         // burst of key and mouse events leads to deferred checks.
-        CheckValidAgain = new(ProcessExecutionMode.RestartDebounce, CheckValidProcess, 120, 800, false, DispatcherPriority.Normal);
+        CheckValidAgain = new(ProcessExecutionMode.HaltAndReview, CheckValidProcess, 120, 800, false, DispatcherPriority.Normal);
         ADParent = Parent;
         Window.DataContext = EditWindow;
         Window.Adorner = this;

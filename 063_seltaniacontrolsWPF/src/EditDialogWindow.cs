@@ -476,7 +476,15 @@ namespace seltania.controlsWPF
 
         // > EditMode
 
-        public enum EditModes { Add, Edit }
+        public enum EditModes
+        {
+            Add, Edit,
+            // other names the callers (053) give the same two modes: only Add shows AddTitel
+            New = Add, NewEntry = Add, NewMode = Add, AddNew = Add, AddEntry = Add, AddItem = Add, AddMode = Add, Adding = Add, AddingNew = Add,
+            Create = Add, Created = Add, Insert = Add, insert = Add, InsertMDI = Add, Neuanlage = Add, ViewAdd = Add,
+            EditEntry = Edit, EditItem = Edit, EditMode = Edit, EditNew = Edit, EditWithoutSaving = Edit, Editing = Edit, Bearbeiten = Edit,
+            Change = Edit, Update = Edit, update = Edit, View = Edit, ViewEdit = Edit, Copy = Edit, Modal = Edit, DisplayEntries = Edit
+        }
 
         
         #region " Titeltext: Bearbeiten/Neuanlegen " 

@@ -5,3 +5,5 @@ namespace Priletra.life.Types { }
 namespace Priletra.life.Components { }
 namespace Raldero.Components.Conversion { }
 namespace seltania.controlsWPF.Controller { }
+namespace QL.Life.Infrastructure { }
+namespace QL.Life.Infrastructure.Library { }

@@ -58,7 +58,8 @@ namespace seltania.controlsWPF
         public enum InputTypes
         {
             Text = 0,
-            Password
+            Password,
+            NewPassword
         }
 
         #endregion

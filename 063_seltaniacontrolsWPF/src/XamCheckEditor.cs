@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
+using DisplayGlyphOptions = Raldero.Components.Editors.DisplayGlyphOptions;
 
 namespace seltania.controlsWPF
 {

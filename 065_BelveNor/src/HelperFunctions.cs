@@ -94,7 +94,7 @@ namespace BelveNor
             // Task.Run with an already cancelled token never starts the action.
             // OperationCanceledException from the action is swallowed; any other exception is kept
             // for rethrow after the wait.
-            using (Task DoAction = Task.Run(() => { try { action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token))
+            Task DoAction = Task.Run(() => { try { action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token);
             {
                 // The second task completes only once the token is cancelled; with a token that
                 // can never be cancelled it never finishes, so the wait then ends only with the
@@ -153,7 +153,7 @@ namespace BelveNor
             // The parameter is captured, so the action's result overwrites it. Example: with
             // FallBackValue -1, an action returning 5 yields 5, while cancellation before it
             // finishes or an OperationCanceledException from it yields -1.
-            using (Task DoAction = Task.Run(() => { try { FallBackValue = action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token))
+            Task DoAction = Task.Run(() => { try { FallBackValue = action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token);
             {
                 await Task.WhenAny(DoAction, Task.Run(async () => { await Token; }, Token));
             }
@@ -183,7 +183,7 @@ namespace BelveNor
 
             // As in the synchronous overload, but the awaited result of the returned task is what
             // replaces FallBackValue.
-            using (Task DoAction = Task.Run(async() => { try { FallBackValue = await action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token))
+            Task DoAction = Task.Run(async() => { try { FallBackValue = await action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token);
             {
                 await Task.WhenAny(DoAction, Task.Run(async () => { await Token; }, Token));
             }
@@ -217,7 +217,7 @@ namespace BelveNor
 
             // Task.Run unwraps the async lambda, so DoAction finishes only after the action's
             // awaited task has completed, not at its first await.
-            using (Task DoAction = Task.Run(async () => { try { await action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token))
+            Task DoAction = Task.Run(async () => { try { await action.Invoke(); } catch (OperationCanceledException) { } catch (Exception ex) { LastException = ex; } }, Token);
             {
                 await Task.WhenAny(DoAction, Task.Run(async () => { await Token; }, Token));
             }

@@ -5,16 +5,13 @@ using BelveNor.EmawSim.ViewModels;
 
 using Raldero.Types.Enums;
 
-using Priletra.connect.core.Identity;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.NavigatorObjects;
 using Priletra.life.data.ValueTypeClasses;
 
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Entity;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;

@@ -9,7 +9,6 @@ using DevExpress.Xpf.Bars;
 using Prism.Ioc;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.PageParameter;
-using BelveNor.EmawSim.Services;
 using BelveNor.EmawSim.ViewModels;
 using BelveNor.EmawSim.Wizards;
 using BelveNor.Mvvm;
@@ -23,7 +22,6 @@ using Raldero.emaw.dyn.EditViewModels;
 using Raldero.connect.core.Identity;
 using Priletra.Security;
 using System.Windows.Threading;
-using BelveNor.EmawSim.Wizards.PageCreators;
 using System.Reflection;
 
 namespace BelveNor.EmawSim;

@@ -1,6 +1,4 @@
-using BelveNor.Interfaces.ViewModel;
 using BelveNor.Mvvm;
-using BelveNor.Services.PageNavigatorModule.Common;
 using BelveNor.Services.PageNavigatorModule.Service;
 using BelveNor.Services.PageNavigatorModule.Tab;
 using Prism.Ioc;
@@ -9,8 +7,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 using static BelveNor.HelperFunctions;
-using BelveNor.Service;
-using BelveNor.Dialogs;
 
 namespace BelveNor.Services.PageNavigatorModule
 {

@@ -5,8 +5,12 @@ namespace DevExpress.Data.Camera
 {
     public partial class CameraDeviceBase
     {
-        public CameraDeviceBase(object p0) { }
+        public CameraDeviceBase(CameraDeviceInfo deviceInfo) { }
         public CameraDeviceBase() { }
+    }
+    public static partial class DeviceHelper
+    {
+        public static global::System.Collections.Generic.List<CameraDeviceInfo> GetDevices() { return new global::System.Collections.Generic.List<CameraDeviceInfo>(); }
     }
     public partial class CameraDeviceInfo
     {

@@ -3,6 +3,7 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Data
 {
+    public delegate void OperationCompleted(object arguments);
     public partial class ColumnSortOrder
     {
         public static global::DevExpress.Data.ColumnSortOrder Ascending { get; set; }

@@ -11,14 +11,16 @@ namespace DevExpress.Export.Xl
     {
     }
     public enum XlHorizontalAlignment { Center, General, Justify, Left, Right }
+    public enum XlVerticalAlignment { Top, Center, Bottom, Justify, Distributed }
+    public enum XlPageUnits { Inches, Centimeters }
     public partial class XlPageMargins
     {
-        public dynamic Bottom { get; set; }
+        public double Bottom { get; set; }
         public double Footer { get; set; }
         public double Header { get; set; }
         public double Left { get; set; }
-        public object PageUnits { get; set; }
-        public dynamic Right { get; set; }
+        public XlPageUnits PageUnits { get; set; }
+        public double Right { get; set; }
         public double Top { get; set; }
     }
     public partial class XlPrintOptions

@@ -18,6 +18,11 @@ namespace DevExpress.Export
     {
         public dynamic Sheet { get; set; }
     }
+    public delegate void CustomizeCellEventHandler(CustomizeCellEventArgs e);
+    public delegate void CustomizeSheetEventHandler(CustomizeSheetEventArgs e);
+    public enum SheetAreaType { DataArea, Header, GroupHeader, GroupFooter, TotalFooter }
+    public enum GroupState { Default, ExpandAll, CollapseAll }
+    public enum UnboundExpressionExportMode { AsFormula, AsValue }
     public enum ExportType { DataAware, WYSIWYG }
     public enum LayoutMode { Standard, Table }
 }

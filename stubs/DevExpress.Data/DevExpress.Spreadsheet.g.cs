@@ -10,19 +10,21 @@ namespace DevExpress.Spreadsheet
     public partial class Border
     {
         public System.Drawing.Color Color { get; set; }
-        public dynamic LineStyle { get; set; }
+        public BorderLineStyle LineStyle { get; set; }
     }
+    public enum BorderLineStyle { None, Thin, Medium, Dashed, Dotted, Thick, Double, Hair, MediumDashed, DashDot, MediumDashDot, DashDotDot, MediumDashDotDot, SlantDashDot }
+    public enum DiagonalBorderType { None, Up, Down, UpAndDown }
     public partial class Borders
     {
-        public global::DevExpress.Spreadsheet.IWorkbook BottomBorder { get; set; }
+        public Border BottomBorder { get; set; }
         public System.Drawing.Color DiagonalBorderColor { get; set; }
-        public dynamic DiagonalBorderLineStyle { get; set; }
-        public dynamic DiagonalBorderType { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook InsideHorizontalBorders { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook InsideVerticalBorders { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook LeftBorder { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook RightBorder { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook TopBorder { get; set; }
+        public BorderLineStyle DiagonalBorderLineStyle { get; set; }
+        public DiagonalBorderType DiagonalBorderType { get; set; }
+        public Border InsideHorizontalBorders { get; set; }
+        public Border InsideVerticalBorders { get; set; }
+        public Border LeftBorder { get; set; }
+        public Border RightBorder { get; set; }
+        public Border TopBorder { get; set; }
     }
     public partial class Cell : CellRange
     {
@@ -79,7 +81,7 @@ namespace DevExpress.Spreadsheet
         public System.Drawing.Color BackgroundColor { get; set; }
         public System.Drawing.Color PatternColor { get; set; }
     }
-    public partial class FormControl
+    public partial class FormControl : Shape
     {
     }
     public partial class Formatting
@@ -100,7 +102,7 @@ namespace DevExpress.Spreadsheet
         bool BuiltIn { get; set; }
         void CalculateFull();
         object Color { get; set; }
-        object ColorPalette { get; set; }
+        global::System.Collections.Generic.IList<System.Drawing.Color> ColorPalette { get; }
         object CustomXmlParts { get; set; }
         object DocumentProperties { get; set; }
         object DocumentSettings { get; set; }
@@ -113,8 +115,8 @@ namespace DevExpress.Spreadsheet
         void SaveDocument(global::System.IO.Stream p0, object p1);
         void SaveDocument(string p0);
         void SaveDocument(global::System.IO.MemoryStream p0, object p1);
-        object Sheets { get; set; }
-        object Styles { get; set; }
+        global::System.Collections.Generic.IList<object> Sheets { get; }
+        global::System.Collections.Generic.IList<Style> Styles { get; }
         global::DevExpress.Spreadsheet.IWorkbook Theme { get; set; }
         global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; }
     }
@@ -137,16 +139,28 @@ namespace DevExpress.Spreadsheet
     }
     public partial class ShapeFormatBase
     {
-        public global::DevExpress.Spreadsheet.IWorkbook Fill { get; set; }
-        public global::DevExpress.Spreadsheet.IWorkbook Outline { get; set; }
+        public global::DevExpress.Spreadsheet.Drawings.ShapeFill Fill { get; set; }
+        public global::DevExpress.Spreadsheet.Drawings.ShapeOutline Outline { get; set; }
+    }
+    public partial class Shape : ShapeFormatBase
+    {
+        public ShapeText ShapeText { get; set; }
+    }
+    public partial class GradientStopCollection : global::System.Collections.ObjectModel.Collection<GradientStop>
+    {
+    }
+    public partial class GradientStop
+    {
+        public System.Drawing.Color Color { get; set; }
+        public double Position { get; set; }
     }
     public partial class ShapeText
     {
-        public dynamic Characters() {  return default; }
+        public ShapeTextRange Characters() {  return default; }
     }
     public partial class ShapeTextRange : ShapeFormatBase
     {
-        public dynamic Font { get; set; }
+        public SpreadsheetFont Font { get; set; }
     }
     public partial class SpecialConditionalFormatting : ConditionalFormatting
     {

@@ -55,8 +55,8 @@ namespace DevExpress.XtraPrinting
         public dynamic AllowLookupValues { get; set; }
         public dynamic AllowSortingAndFiltering { get; set; }
         public dynamic ApplyFormattingToEntireColumn { get; set; }
-        public event System.EventHandler CustomizeCell;
-        public event System.EventHandler CustomizeSheetSettings;
+        public event global::DevExpress.Export.CustomizeCellEventHandler CustomizeCell;
+        public event global::DevExpress.Export.CustomizeSheetEventHandler CustomizeSheetSettings;
         public global::System.Globalization.CultureInfo DocumentCulture { get; set; }
         public global::DevExpress.Export.ExportType ExportType { get; set; }
         public dynamic GroupState { get; set; }
@@ -68,6 +68,10 @@ namespace DevExpress.XtraPrinting
         public bool SuppressEmptyStrings { get; set; }
         public dynamic UnboundExpressionExportMode { get; set; }
     }
+    public enum HtmlExportMode { SingleFile, SingleFilePageByPage, DifferentFiles }
+    public enum ImageExportMode { SingleFile, SingleFilePageByPage, DifferentFiles }
+    public enum RtfExportMode { SingleFile, SingleFilePageByPage }
+    public enum PdfJpegImageQuality { Lowest, Low, Medium, High, Highest }
     public partial class XpsExportOptions
     {
         public XpsExportOptions() { }

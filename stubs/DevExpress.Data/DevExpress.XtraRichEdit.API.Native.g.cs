@@ -30,6 +30,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public void ApplySyntaxHighlight(global::System.Collections.Generic.List<global::DevExpress.XtraRichEdit.API.Native.SyntaxHighlightToken> p0) { }
         public void BeginUpdate() { }
         public dynamic BeginUpdateCharacters(object p0) {  return default; }
+        public global::DevExpress.XtraRichEdit.API.Native.CharacterProperties BeginUpdateCharacters(int start, int length) {  return default; }
         public dynamic BeginUpdateCharacters(global::DevExpress.XtraRichEdit.API.Native.DocumentRange p0) {  return default; }
         public global::DevExpress.XtraRichEdit.API.Native.ParagraphProperties BeginUpdateParagraphs(object p0) {  return default; }
         public dynamic CharacterStyles { get; set; }
@@ -74,7 +75,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class DocumentCheckBox : DocumentElementBase
     {
         public int Position { get; set; }
-        public object TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentCommentEnd : DocumentElementBase
     {
@@ -91,12 +92,12 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class DocumentEndnoteEmptyReference : DocumentElementBase
     {
         public int Position { get; set; }
-        public object TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentEndnoteReference : DocumentElementBase
     {
         public int Position { get; set; }
-        public object TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentFieldCodeEnd : DocumentElementBase
     {
@@ -113,12 +114,12 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class DocumentFootnoteEmptyReference : DocumentElementBase
     {
         public int Position { get; set; }
-        public object TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentFootnoteReference : DocumentElementBase
     {
         public int Position { get; set; }
-        public object TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentHyperlinkEnd : DocumentElementBase
     {
@@ -185,9 +186,9 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class DocumentText : DocumentElementBase
     {
-        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyParagraphProperties Length { get; set; }
+        public int Length { get; set; }
         public int Position { get; set; }
-        public dynamic TextProperties { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ReadOnlyTextProperties TextProperties { get; set; }
     }
     public partial class DocumentTextBox : DocumentElementBase
     {
@@ -229,21 +230,40 @@ namespace DevExpress.XtraRichEdit.API.Native
     public enum FillType { Gradient, Pattern, Solid }
     public partial class GradientStop
     {
-        public GradientStop(object p0, global::System.Drawing.Color p1) { }
+        public GradientStop(float position, global::System.Drawing.Color color) { Position = position; Color = color; }
         public GradientStop() { }
+        public float Position { get; set; }
+        public global::System.Drawing.Color Color { get; set; }
+    }
+    public enum GradientType { Linear, Radial, Rectangular, Path }
+    public enum PatternType { Percent5, Percent10, Percent20, Horizontal, Vertical, Cross }
+    public partial class GradientFillFormat
+    {
+        public GradientType GradientType { get; set; }
+        public global::System.Collections.Generic.IList<GradientStop> GradientStops { get; set; }
+    }
+    public partial class PatternFillFormat
+    {
+        public PatternType Pattern { get; set; }
+        public global::System.Drawing.Color ForegroundColor { get; set; }
+        public global::System.Drawing.Color BackgroundColor { get; set; }
+    }
+    public partial class SolidFillFormat
+    {
+        public global::System.Drawing.Color Color { get; set; }
     }
     public partial interface IDocumentTheme
     {
     }
     public partial class LineFillFormat
     {
-        public object FillType { get; set; }
-        public dynamic GradientFill { get; set; }
-        public dynamic PatternFill { get; set; }
-        public void SetGradientFill(object p0, object p1) { }
-        public void SetPatternFill(object p0, global::System.Drawing.Color p1, global::System.Drawing.Color p2) { }
+        public FillType FillType { get; set; }
+        public GradientFillFormat GradientFill { get; set; }
+        public PatternFillFormat PatternFill { get; set; }
+        public void SetGradientFill(GradientType p0, GradientStop[] p1) { }
+        public void SetPatternFill(PatternType p0, global::System.Drawing.Color p1, global::System.Drawing.Color p2) { }
         public void SetSolidFill(global::System.Drawing.Color p0) { }
-        public dynamic SolidFill { get; set; }
+        public SolidFillFormat SolidFill { get; set; }
     }
     public partial class Paragraph
     {
@@ -294,8 +314,8 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class Shape
     {
-        public global::DevExpress.XtraRichEdit.API.Native.Document Fill { get; set; }
-        public global::DevExpress.XtraRichEdit.API.Native.Document Line { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ShapeFill Fill { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ShapeLine Line { get; set; }
     }
     public partial class ShapeCollection : System.Collections.Generic.List<DevExpress.XtraRichEdit.API.Native.Shape>
     {
@@ -303,18 +323,18 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class ShapeFill
     {
         public System.Drawing.Color Color { get; set; }
-        public object FillType { get; set; }
-        public dynamic GradientFill { get; set; }
-        public dynamic PatternFill { get; set; }
-        public void SetGradientFill(object p0, object p1) { }
-        public void SetPatternFill(object p0, global::System.Drawing.Color p1, global::System.Drawing.Color p2) { }
+        public FillType FillType { get; set; }
+        public GradientFillFormat GradientFill { get; set; }
+        public PatternFillFormat PatternFill { get; set; }
+        public void SetGradientFill(GradientType p0, GradientStop[] p1) { }
+        public void SetPatternFill(PatternType p0, global::System.Drawing.Color p1, global::System.Drawing.Color p2) { }
         public void SetSolidFill(global::System.Drawing.Color p0) { }
-        public dynamic SolidFill { get; set; }
+        public SolidFillFormat SolidFill { get; set; }
     }
     public partial class ShapeLine
     {
         public System.Drawing.Color Color { get; set; }
-        public global::DevExpress.XtraRichEdit.API.Native.Document Fill { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.LineFillFormat Fill { get; set; }
     }
     public partial class SubDocument
     {

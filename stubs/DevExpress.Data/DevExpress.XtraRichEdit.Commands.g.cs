@@ -3,7 +3,7 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.XtraRichEdit.Commands
 {
-    public partial class CopySelectionCommand
+    public partial class CopySelectionCommand : RichEditCommand
     {
         public CopySelectionCommand(global::DevExpress.XtraRichEdit.IRichEditControl p0) { }
         public CopySelectionCommand() { }

@@ -4,6 +4,12 @@
 namespace DevExpress.XtraRichEdit
 {
     public enum DocumentCapability { Disabled, Enabled, Hidden }
+    public partial class DXRichEditBehaviorOptions
+    {
+        public DocumentCapability Copy { get; set; }
+        public DocumentCapability Cut { get; set; }
+        public DocumentCapability Paste { get; set; }
+    }
     public enum DocumentFormat { Docx, Dot, Dotm, Dotx, FlatOpc, FlatOpcTemplate, Html, PlainText, Rtf, Undefined, WordML }
     public partial class HyperlinkClickEventArgs : System.EventArgs
     {

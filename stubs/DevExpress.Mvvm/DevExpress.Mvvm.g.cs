@@ -3,15 +3,20 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Mvvm
 {
-    public partial class AsyncCommandBase<T>
+    public abstract partial class AsyncCommandBase<T> : CommandBase<T>, global::System.ComponentModel.INotifyPropertyChanged
     {
-        public AsyncCommandBase(object p0, object p1, bool p2) { }
-        public AsyncCommandBase() { }
-        public bool CanExecute(object p0) {  return default; }
-        public void RaiseCanExecuteChanged() { }
-        public void RaisePropertyChanged(string p0) { }
-        public virtual bool CanExecute(T parameter) { return default; }
-        public virtual void Execute(T parameter) { }
+        protected global::System.Func<T, global::System.Threading.Tasks.Task> executeMethod;
+        protected global::System.Func<T, bool> canExecuteMethod;
+        protected AsyncCommandBase(global::System.Func<T, global::System.Threading.Tasks.Task> executeMethod, global::System.Func<T, bool> canExecuteMethod, bool? useCommandManager = null) : base(useCommandManager)
+        {
+            this.executeMethod = executeMethod;
+            this.canExecuteMethod = canExecuteMethod;
+        }
+        public event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        protected void RaisePropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new global::System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        public override bool CanExecute(T parameter) => canExecuteMethod == null || canExecuteMethod(parameter);
+        public override void Execute(T parameter) => _ = ExecuteAsync(parameter);
+        public global::System.Threading.Tasks.Task ExecuteAsync(T parameter) => CanExecute(parameter) ? executeMethod(parameter) : global::System.Threading.Tasks.Task.CompletedTask;
     }
     public partial class BindableBase
     {
@@ -61,6 +66,7 @@ namespace DevExpress.Mvvm
     {
         string ResultPath { get; set; }
         string StartPath { get; set; }
+        bool ShowDialog();
     }
     public partial interface IMessenger
     {

@@ -42,6 +42,14 @@ namespace DevExpress.Mvvm.UI.Native
             Action<T, TProperty, TProperty> changedCallback, FrameworkPropertyMetadataOptions? frameworkOptions = null) =>
             Register(NameOf(getter), out property, defaultValue, changedCallback == null ? null : (d, e) => changedCallback(d, (TProperty)e.OldValue, (TProperty)e.NewValue), frameworkOptions);
 
+        public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> getter, out DependencyProperty property, TProperty defaultValue,
+            Func<T, TProperty, TProperty> coerceCallback, FrameworkPropertyMetadataOptions? frameworkOptions = null)
+        {
+            property = DependencyProperty.Register(NameOf(getter), typeof(TProperty), typeof(T),
+                new FrameworkPropertyMetadata(defaultValue, frameworkOptions ?? FrameworkPropertyMetadataOptions.None, null, (d, v) => coerceCallback((T)d, (TProperty)v)));
+            return this;
+        }
+
         public DependencyPropertyRegistrator<T> RegisterReadOnly<TProperty>(string name, out DependencyPropertyKey propertyKey, out DependencyProperty property, TProperty defaultValue,
             Action<T, DependencyPropertyChangedEventArgs> changedCallback = null, FrameworkPropertyMetadataOptions? frameworkOptions = null)
         {

@@ -19,3 +19,22 @@ namespace DevExpress.Xpf.Core
         public static string ApplicationThemeName { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Core
+{
+    /// <summary>
+    /// Markup extension and converter in one: true gives Visible, false Collapsed; Invert swaps them.
+    /// </summary>
+    public class BooleanToVisibilityConverterExtension : System.Windows.Markup.MarkupExtension, System.Windows.Data.IValueConverter
+    {
+        public bool Invert { get; set; }
+
+        public override object ProvideValue(System.IServiceProvider serviceProvider) => this;
+
+        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            => (value is true) != Invert ? Visibility.Visible : Visibility.Collapsed;
+
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            => (value is Visibility.Visible) != Invert;
+    }
+}

@@ -11,7 +11,7 @@ namespace DevExpress.Xpf.Bars
     public partial class BarCheckItem : BarButtonItem
     {
         public BarCheckItem() { }
-        public bool IsChecked { get; set; }
+        public bool? IsChecked { get; set; }
         public bool IsThreeState { get; set; }
     }
     public partial class BarItem : System.Windows.FrameworkContentElement
@@ -21,6 +21,7 @@ namespace DevExpress.Xpf.Bars
         public static readonly System.Windows.DependencyProperty CommandParameterProperty = System.Windows.DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem));
         public object CreateLink() {  return default; }
         public static readonly System.Windows.DependencyProperty IsVisibleProperty = System.Windows.DependencyProperty.Register("IsVisible", typeof(object), typeof(BarItem));
+        public bool IsVisible { get; set; }
     }
     public partial class BarItemLink : System.Windows.FrameworkContentElement
     {
@@ -56,7 +57,7 @@ namespace DevExpress.Xpf.Bars
     }
     public partial interface ILinksHolder
     {
-        object CustomizedItems { get; set; }
+        System.Collections.Generic.IList<object> CustomizedItems { get; }
     }
     public partial class PopupMenu : DevExpress.Xpf.Bars.BarPopupBase
     {

@@ -3,6 +3,7 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Core.ConditionalFormatting
 {
+    public enum ConditionRule { None, Equal, NotEqual, Between, NotBetween, Less, Greater, GreaterOrEqual, LessOrEqual, Expression }
     public partial class Format
     {
         public Format() { }

@@ -7,6 +7,7 @@ namespace DevExpress.Xpf.Core.Native
     {
         public static event System.EventHandler ApplicationThemeChanged;
         public static event System.EventHandler ApplicationThemeChangedWeakEvent;
+        public static string ActualApplicationThemeName { get; set; }
     }
     public static partial class DefaultStyleKeyRegistrator
     {
@@ -24,9 +25,14 @@ namespace DevExpress.Xpf.Core.Native
     }
     public static partial class LayoutHelper
     {
-        public static object FindElementByName(dynamic p0, string p1) {  return default; }
+        public static System.Windows.FrameworkElement FindElementByName(this System.Windows.FrameworkElement root, string name) { return default; }
         public static object FindParentObject<TM>(object p0) {  return default; }
         public static void ForEachElement(object p0, global::System.Action<dynamic> p1) { }
+        public static global::System.Collections.Generic.IEnumerable<System.Windows.DependencyObject> VisualParents(this System.Windows.DependencyObject node, bool includeStartNode)
+        {
+            for (var current = includeStartNode ? node : System.Windows.Media.VisualTreeHelper.GetParent(node); current != null; current = System.Windows.Media.VisualTreeHelper.GetParent(current))
+                yield return current;
+        }
     }
     public partial class RenderTemplate : object
     {

@@ -9,17 +9,14 @@ namespace DevExpress.Xpf.Core
         public int AnimationDuration { get; set; }
         public global::DevExpress.Xpf.Core.BadgeKind BadgeKind { get; set; }
         public global::DevExpress.Xpf.Core.BadgeShape? BadgeShape { get; set; }
+        public new System.Windows.Thickness? BorderThickness { get; set; }
+        public new System.Windows.Thickness? Padding { get; set; }
         public object CornerRadius { get; set; }
         public object HorizontalAnchor { get; set; }
         public static void SetBadge(object p0, global::DevExpress.Xpf.Core.Badge p1) { }
         public object VerticalAnchor { get; set; }
     }
     public enum BadgeShape {  }
-    public static partial class CommonThemeHelper
-    {
-        public static string ActualApplicationThemeName { get; set; }
-        public static event System.EventHandler ApplicationThemeChangedWeakEvent;
-    }
     public partial class CompleteRecordDragDropEventArgs : System.Windows.RoutedEventArgs
     {
     }

@@ -3,6 +3,14 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Data
 {
+    public partial class GridDataController
+    {
+        public bool IsFiltered { get; set; }
+        public bool IsSorted { get; set; }
+        public bool IsUpdateLocked { get; set; }
+        public global::System.Collections.IList GetAllFilteredAndSortedRows() { return default; }
+        public object GetRow(int rowHandle, global::DevExpress.Data.OperationCompleted operationCompleted, bool alwaysAsync) { return default; }
+    }
     public partial class ValueAndCount : object
     {
         public ValueAndCount(object p0, int p1) { }

@@ -3,8 +3,4 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Editors.Helpers
 {
-    public partial class RemoveDiacriticsFunction
-    {
-        public RemoveDiacriticsFunction() { }
-    }
 }

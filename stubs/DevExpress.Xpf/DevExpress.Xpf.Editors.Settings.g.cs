@@ -37,7 +37,6 @@ namespace DevExpress.Xpf.Editors.Settings
     }
     public partial class RatingEditSettings : BaseEditSettings
     {
-        public static dynamic EditorSettingsProvider { get; set; }
     }
     public partial class SpinEditSettings : TextEditSettings
     {

@@ -76,7 +76,7 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class CameraDevice
     {
-        public System.Collections.Generic.List<System.Windows.Size> GetAvailableResolutions() {  return default; }
+        public System.Collections.Generic.List<global::System.Drawing.Size> GetAvailableResolutions() {  return default; }
         public global::System.Drawing.Size Resolution { get; set; }
     }
     public partial class CheckEdit : BaseEdit
@@ -104,7 +104,7 @@ namespace DevExpress.Xpf.Editors
     public partial class ClosingPopupEventArgs : System.Windows.RoutedEventArgs
     {
         public bool Cancel { get; set; }
-        public dynamic CloseMode { get; set; }
+        public global::DevExpress.Xpf.Editors.PopupCloseMode CloseMode { get; set; }
     }
     public partial class ColorEdit : BaseEdit
     {
@@ -187,6 +187,7 @@ namespace DevExpress.Xpf.Editors
     public partial class EditorControl : System.Windows.Controls.Control
     {
     }
+    public enum PopupCloseMode { Normal, Cancel }
     public enum GlyphKind { Apply, Cancel, Regular, User }
     public partial interface IBaseEdit
     {
@@ -207,6 +208,7 @@ namespace DevExpress.Xpf.Editors
         public object CanSave(object p0, object p1) {  return default; }
         public bool IsReadOnly { get; set; }
         protected virtual void OnIsReadOnlyChanged() { }
+        protected System.Windows.Controls.Image Image { get; set; }
     }
     public partial class ImageEditPropertyProvider : ActualPropertyProvider
     {
@@ -244,11 +246,11 @@ namespace DevExpress.Xpf.Editors
     public partial class PopupBaseEdit : ButtonEdit
     {
         public void ClosePopup() { }
-        public object EditStrategy { get; set; }
+        public global::DevExpress.Xpf.Editors.EditStrategyBase EditStrategy { get; set; }
         public object FindElementByName(string p0) {  return default; }
+        public System.Windows.FrameworkElement PopupElement { get; set; }
         public bool IsPopupOpen { get; set; }
         public bool IsReadOnly { get; set; }
-        public static object OnEditValueStartChanged { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
         public event System.EventHandler PopupOpened;
         public object StyleSettings { get; set; }
@@ -342,6 +344,6 @@ namespace DevExpress.Xpf.Editors
         public bool IsValid { get; set; }
         public void SetError(string p0, global::DevExpress.XtraEditors.DXErrorProvider.ErrorType p1) { }
         public void SetError(dynamic p0) { }
-        public dynamic Value { get; set; }
+        public object Value { get; set; }
     }
 }

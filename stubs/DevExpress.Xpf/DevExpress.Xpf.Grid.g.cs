@@ -3,6 +3,13 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Grid
 {
+    public partial class FormatConditionBase : System.Windows.DependencyObject
+    {
+        public string FieldName { get; set; }
+    }
+    public partial class FormatConditionCollection : global::System.Collections.ObjectModel.ObservableCollection<FormatConditionBase>
+    {
+    }
     public enum AutoFilterCondition {  }
     public partial class BandBase : System.Windows.FrameworkContentElement
     {
@@ -55,7 +62,7 @@ namespace DevExpress.Xpf.Grid
     {
         public DevExpress.Xpf.Grid.ColumnBase Column { get; set; }
         public bool Handled { get; set; }
-        public dynamic UniqueValuesAndCounts { get; set; }
+        public global::DevExpress.Xpf.Data.ValueAndCount[] UniqueValuesAndCounts { get; set; }
     }
     public partial class DataControlBase : System.Windows.Controls.Control
     {
@@ -156,11 +163,11 @@ namespace DevExpress.Xpf.Grid
         public object CurrentItem { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomUniqueValuesEventArgs> CustomUniqueValues;
-        public dynamic DataController { get; set; }
+        public global::DevExpress.Xpf.Data.GridDataController DataController { get; set; }
         public void EndDataUpdate() { }
         public void EndSelection() { }
         public dynamic ExportGrid(object p0) {  return default; }
-        public event System.EventHandler FilterChanged;
+        public event System.Windows.RoutedEventHandler FilterChanged;
         public object FilterCriteria { get; set; }
         public dynamic GetCellDisplayText(object p0, string p1) {  return default; }
         public dynamic GetCellValue(object p0, string p1) {  return default; }
@@ -175,7 +182,7 @@ namespace DevExpress.Xpf.Grid
         public static void InvalidateProperty(object p0) { }
         public dynamic IsGroupRowHandle(int p0) {  return default; }
         public bool IsGroupRowHandle(object p0) {  return default; }
-        public global::System.Collections.IList ItemsSource { get; set; }
+        public object ItemsSource { get; set; }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
         public void RefreshData() { }
@@ -298,7 +305,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic DataControl { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.DataSourceRefreshEventArgs> DataSourceRefresh;
         public global::DevExpress.Xpf.Grid.EditFormShowMode EditFormShowMode { get; set; }
-        public dynamic FormatConditions { get; set; }
+        public global::DevExpress.Xpf.Grid.FormatConditionCollection FormatConditions { get; } = new global::DevExpress.Xpf.Grid.FormatConditionCollection();
         public dynamic Grid { get; set; }
         public dynamic GroupedColumns { get; set; }
         public bool IsTotalSummaryMenuEnabled { get; set; }
@@ -358,7 +365,7 @@ namespace DevExpress.Xpf.Grid
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.TreeListUnboundColumnDataEventArgs> CustomUnboundColumnData;
-        public dynamic FormatConditions { get; set; }
+        public global::DevExpress.Xpf.Grid.FormatConditionCollection FormatConditions { get; } = new global::DevExpress.Xpf.Grid.FormatConditionCollection();
         public dynamic GetNodeByRowHandle(dynamic p0) {  return default; }
         public bool IsTotalSummaryMenuEnabled { get; set; }
         public event System.EventHandler NodeCollapsing;

@@ -17,6 +17,8 @@ namespace DevExpress.Xpf.Ribbon
         public global::DevExpress.Xpf.Bars.ILinksHolder Toolbar { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Bars.ToolbarCustomizationMenuShowingEventArgs> ToolbarCustomizationMenuShowing;
         public object ToolbarItemLinksSource { get; set; }
+        protected global::DevExpress.Xpf.Bars.BarItem ShowToolbarBelowRibbonMenuItem { get; } = new global::DevExpress.Xpf.Bars.BarButtonItem();
+        protected global::DevExpress.Xpf.Bars.BarItem ShowToolbarAboveRibbonMenuItem { get; } = new global::DevExpress.Xpf.Bars.BarButtonItem();
     }
     public partial class RibbonPage
     {

@@ -22,6 +22,7 @@ namespace DevExpress.Xpf.RichEdit
     public partial class RichEditControl : System.Windows.Controls.Control, DevExpress.XtraRichEdit.IRichEditControl
     {
         public dynamic ActiveView { get; set; }
+        public global::DevExpress.XtraRichEdit.DXRichEditBehaviorOptions BehaviorOptions { get; } = new global::DevExpress.XtraRichEdit.DXRichEditBehaviorOptions();
         public event System.EventHandler ActiveViewChanged;
         public object ActiveViewType { get; set; }
         public static readonly System.Windows.DependencyProperty BarManagerProperty = System.Windows.DependencyProperty.Register("BarManager", typeof(object), typeof(RichEditControl));
@@ -60,6 +61,8 @@ namespace DevExpress.Xpf.RichEdit
         public virtual void SaveDocument(string fileName, global::DevExpress.XtraRichEdit.DocumentFormat documentFormat) { }
         public virtual void SaveDocument(global::System.IO.Stream stream, global::DevExpress.XtraRichEdit.DocumentFormat documentFormat) { }
         public virtual void SaveDocumentAs() { }
+        public virtual bool SaveDocument(global::System.Windows.Forms.IWin32Window parent) { return default; }
+        public virtual void SaveDocumentAs(global::System.Windows.Forms.IWin32Window parent) { }
     }
     public partial class RichEditUICommand
     {

@@ -21,6 +21,8 @@ namespace DevExpress.Xpf.Spreadsheet
         protected virtual void OnDocumentLoaded(object sender, global::System.EventArgs e) { }
         public virtual bool SaveDocument() { return default; }
         public virtual void SaveDocumentAs() { }
+        public virtual bool SaveDocument(global::System.Windows.Forms.IWin32Window parent) { return default; }
+        public virtual void SaveDocumentAs(global::System.Windows.Forms.IWin32Window parent) { }
         protected virtual void OnDocumentSaved(object sender, global::System.EventArgs e) { }
     }
     public partial class SpreadsheetDocumentSource

@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace DevExpress.Xpf.Editors
 {
-    public partial class BaseEdit : Control
+    public partial class BaseEdit : Control, IBaseEdit
     {
         public static readonly DependencyProperty EditValueProperty =
             DependencyProperty.Register(nameof(EditValue), typeof(object), typeof(BaseEdit),
@@ -34,6 +34,12 @@ namespace DevExpress.Xpf.Editors
 {
     using DevExpress.Xpf.Editors.Settings;
 
+}
+
+namespace DevExpress.Xpf.Editors.Helpers
+{
+    using DevExpress.Xpf.Editors;
+    using DevExpress.Xpf.Editors.Settings;
     /// <summary>Keeps the editor and settings factories registered for each editor type.</summary>
     public partial class EditorSettingsProvider
     {
@@ -51,4 +57,5 @@ namespace DevExpress.Xpf.Editors
         public BaseEdit CreateEditor(Type editType, bool optimized) => editors.TryGetValue(editType, out var e) ? e.CreateEdit(optimized) : null;
         public BaseEditSettings CreateEditorSettings(Type editType) => editors.TryGetValue(editType, out var e) ? e.CreateSettings() : null;
     }
+
 }

@@ -23,8 +23,15 @@ namespace DevExpress.XtraScheduler
     {
         public TimeInterval(DateTime start, TimeSpan duration) : this(start, start + duration) { }
         public TimeInterval(DateTime start, DateTime end) { Start = start; End = end; }
-        public DateTime Start { get; }
-        public DateTime End { get; }
+        public DateTime Start { get; set; }
+        public DateTime End { get; set; }
+
+        /// <summary>A new empty interval on each call; intervals compare by start and end.</summary>
+        public static TimeInterval Empty => new TimeInterval(DateTime.MinValue, DateTime.MinValue);
+        public override bool Equals(object obj) => obj is TimeInterval other && other.Start == Start && other.End == End;
+        public override int GetHashCode() => HashCode.Combine(Start, End);
+        public static bool operator ==(TimeInterval a, TimeInterval b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(TimeInterval a, TimeInterval b) => !(a == b);
     }
 
     public class Reminder

@@ -38,7 +38,7 @@ internal static class StandInProcess
 
         for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
         {
-            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(30))
+            if (process.HasExited || waited.Elapsed > TimeSpan.FromSeconds(60))
                 throw new InvalidOperationException($"stand-in {string.Join(' ', args)} did not start");
             try
             {

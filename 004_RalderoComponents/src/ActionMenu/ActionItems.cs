@@ -60,5 +60,9 @@ namespace Raldero.Components.ActionMenu
     public interface ISupportsActionMenu
     {
         ActionItemBase[] ActionMenuItems { get; }
+
+        ActionItemBase[] ContextMenuItems { get; }
+
+        Action<ISupportsActionMenu> UpdateActionMenuItems { get; set; }
     }
 }

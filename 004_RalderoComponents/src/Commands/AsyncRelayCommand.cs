@@ -6,6 +6,11 @@ namespace Raldero.Components.Commands
 {
     public class AsyncRelayCommand : AsyncRelayCommand<object>
     {
+        public AsyncRelayCommand(Func<Task> executeMethod, Func<bool> canExecuteFunction = null)
+            : base(_ => executeMethod(), canExecuteFunction == null ? null : _ => canExecuteFunction())
+        {
+        }
+
         public Task ExecuteAsync()
         {
             return ExecuteAsync(null);

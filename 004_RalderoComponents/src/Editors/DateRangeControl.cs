@@ -26,5 +26,7 @@ namespace Raldero.Components.Editors
             }
         }
 
+        public bool AlwaysNotifyIsValid { get; set; }
+
     }
 }

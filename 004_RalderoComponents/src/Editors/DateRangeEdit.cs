@@ -906,6 +906,22 @@ namespace Raldero.Components.Editors
             return DateRangeEditStrategy.CoerceEndValue(newValue, dateRangeEdit.EditValueStart);
         }
 
+        /// <summary>
+        /// Mirrors OnEditValueEndChanged for the start value.
+        /// </summary>
+        private static void OnEditValueStartChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            DateRangeEdit instance = (DateRangeEdit)d;
+            instance.UpdateUserFriendlyValueText();
+            if (instance.EditValue is not null)
+                ((IDateRangeEditValue)instance.EditValue).Start = (DateTime?)e.NewValue;
+            instance.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                instance.RaiseEvent(new DateRangeEditValueStartChangedEventArgs(e.OldValue, e.NewValue));
+                instance.RaiseEvent(new EditValueChangedEventArgs(instance.EditValue, instance.EditValue));
+            }), DispatcherPriority.Background);
+        }
+
         private static void OnEditValueEndChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             DateRangeEdit instance = (DateRangeEdit)d;

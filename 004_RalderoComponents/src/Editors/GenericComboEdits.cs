@@ -28,6 +28,7 @@ namespace Raldero.Components.Editors
         ActualYearMinus1,
         ActualYearMinus2,
         ActualYearMinus3,
+        ActualYearMinus4,
 
         ActualMonth,
         ActualMonthMinus1,
@@ -38,7 +39,9 @@ namespace Raldero.Components.Editors
         ActualQuarterPlus1,
         ActualQuarterMinus1,
         Tnv,
-        Custom
+        Custom,
+        All,
+        NoChoice
     }
 
 

@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Editors;
 using Raldero.Components.Interfaces;
-using Raldero.Components.Validation;
 using System;
 using System.Windows;
 

@@ -3,7 +3,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Validation;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Raldero.Components.Interfaces;
-using Raldero.Components.Validation;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -26,6 +26,11 @@ public class TimeSpanComboEditItemViewModel : ViewModelBase
 
     protected override bool ChangeTrackingEnabled => false;
 
+    public TimeSpanComboEditItemViewModel(TimeSpanComboEdit Editor)
+    {
+        InternalEditor = Editor;
+    }
+
     public string Name
     {
         get => _Name;

@@ -39,9 +39,9 @@ public class TimeSpanComboEditViewModel : ViewModelBase
         AddDateListEntry(Type, Name, Startdate, Enddate, IsTimespanVisible, null);
     }
 
-    internal void AddDateListEntry(PeriodType Type, string Name, DateTime Startdate, DateTime Enddate, string GroupName)
+    internal void AddDateListEntry(PeriodType Type, string Name, DateTime Startdate, DateTime Enddate, string groupName)
     {
-        AddDateListEntry(Type, Name, Startdate, Enddate, true, GroupName);
+        AddDateListEntry(Type, Name, Startdate, Enddate, true, groupName);
     }
 
     /// <summary>

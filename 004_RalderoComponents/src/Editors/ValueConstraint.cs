@@ -12,25 +12,25 @@ namespace Raldero.Components.Editors;
 /// </summary>
 public class ValueConstraint : FrameworkElement
 {
-    public object MinExclusive
+    public dynamic MinExclusive
     {
         get => GetValue(MinExclusiveProperty);
         set => SetValue(MinExclusiveProperty, value);
     }
 
-    public object MinInclusive
+    public dynamic MinInclusive
     {
         get => GetValue(MinInclusiveProperty);
         set => SetValue(MinInclusiveProperty, value);
     }
 
-    public object MaxExclusive
+    public dynamic MaxExclusive
     {
         get => GetValue(MaxExclusiveProperty);
         set => SetValue(MaxExclusiveProperty, value);
     }
 
-    public object MaxInclusive
+    public dynamic MaxInclusive
     {
         get => GetValue(MaxInclusiveProperty);
         set => SetValue(MaxInclusiveProperty, value);

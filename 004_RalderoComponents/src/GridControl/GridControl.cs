@@ -648,7 +648,7 @@ namespace Raldero.Components.GridControl {
 
           Binding visibileBinding = new Binding() {
             Path = new PropertyPath("HasItems"),
-            Source = new g<bool>(supportsActionMenu.ContextMenuItems?.Any() ?? false),
+            Source = new { HasItems = supportsActionMenu.ContextMenuItems?.Any() ?? false },
             Mode = BindingMode.OneWay,
           };
 
@@ -1275,7 +1275,7 @@ namespace Raldero.Components.GridControl {
         // An empty or whitespace stored layout falls back to InitialSettings, which may also be
         // null; LoadSettingsDo then leaves the layout unchanged.
         LoadSettings((string.IsNullOrWhiteSpace(CurrentSettings)) ? InitialSettings : CurrentSettings);
-      }, Milliseconds: 0, TimeoutMilliseconds: int.MaxValue, ImmediateExecution: false, Priority: DispatcherPriority.Normal);
+      }, StdDelay: 0, StdMaxDelay: int.MaxValue, FireAndForget: false, Priorität: DispatcherPriority.Normal);
 
       FilterChanged += this.GridControl_FilterChanged;
       PropertyChanged += GridControl_PropertyChanged;

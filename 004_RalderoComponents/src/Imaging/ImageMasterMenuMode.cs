@@ -27,6 +27,7 @@ namespace Raldero.Components.Imaging
         Crop,
         BrightContrast,
         Main,
+        ReadOnly,
         None
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using Raldero.Components.System;
 
 namespace Raldero.Components.Imaging;
 

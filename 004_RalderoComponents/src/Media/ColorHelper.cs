@@ -47,6 +47,16 @@ namespace Raldero.Components.Media
         }
 
         /// <summary>
+        /// The same for a System.Drawing colour, as document colours of the rich-text and
+        /// spreadsheet controls are.
+        /// </summary>
+        public static System.Drawing.Color GetThemedColor(System.Drawing.Color color, bool dark)
+        {
+            var themed = GetThemedColor(Color.FromArgb(color.A, color.R, color.G, color.B), dark);
+            return System.Drawing.Color.FromArgb(themed.A, themed.R, themed.G, themed.B);
+        }
+
+        /// <summary>
         /// A solid brush with its colour made brighter (0..1) or darker (-1..0); other brushes stay.
         /// </summary>
         public static Brush SetBrightness(this Brush brush, double brightness) =>

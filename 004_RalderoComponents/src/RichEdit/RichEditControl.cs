@@ -1,3 +1,5 @@
+using System.Windows;
+
 namespace Raldero.Components.RichEdit;
 
 /// <summary>
@@ -222,7 +224,7 @@ public class RichEditControl : DevExpress.Xpf.RichEdit.RichEditControl
         BeginUpdate();
         foreach (var item in ColorReplacements)
         {
-            item.Action(item.Color);
+            item.ReplacementAction(item.SourceColor);
         }
         EndUpdate();
 

@@ -21,7 +21,7 @@ namespace seltania.controlsWPF.ValueConverter
 			if (value != null && value != DBNull.Value && value is Type type && type.IsEnum) {
 				// Each entry pairs the numeric value, the enum value itself and its description
 				// text; the cast to int requires an int-backed enum.
-				var enumValues = Enum.GetValues(type).ToIEnumerable().Select(v => new f<int, object, object>((int)v, v, EnumToDiscriptionAttributeConverter.Instance.Convert(v, null, null, culture)));
+				var enumValues = Enum.GetValues(type).ToIEnumerable().Select(v => new EnumDescriptionItem<int, object, object>((int)v, v, EnumToDiscriptionAttributeConverter.Instance.Convert(v, null, null, culture)));
 
 				// Passing "value" (any casing) as ConverterParameter orders by numeric value;
 				// anything else orders by description.

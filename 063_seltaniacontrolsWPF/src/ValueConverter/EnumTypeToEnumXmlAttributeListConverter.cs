@@ -20,7 +20,7 @@ namespace seltania.controlsWPF.ValueConverter
 			if (value != null && value != DBNull.Value && value is Type type && type.IsEnum) {
 				// ChangeType lets non-int underlying types become int, but a value outside the int
 				// range throws.
-				var enumValues = Enum.GetValues(type).ToIEnumerable().Select(v => new f<object, object, object>(System.Convert.ChangeType(v, typeof(int)), v, EnumToXmlEnumAttributeConverter.Instance.Convert(v, null, null, culture)));
+				var enumValues = Enum.GetValues(type).ToIEnumerable().Select(v => new EnumDescriptionItem<object, object, object>(System.Convert.ChangeType(v, typeof(int)), v, EnumToXmlEnumAttributeConverter.Instance.Convert(v, null, null, culture)));
 
 				// Passing "value" (any casing) as ConverterParameter orders by numeric value;
 				// anything else orders by the XML name.

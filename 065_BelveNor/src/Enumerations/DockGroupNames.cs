@@ -52,4 +52,7 @@ public enum DockGroupNames
 
 	[Description("Der Dokumentbereich in der Mitte der Shell")]
 	PageTabGroup = 13,
+
+	[Description("Der Dokumentbereich in der Mitte der Shell")]
+	DocumentGroup = PageTabGroup,
 }

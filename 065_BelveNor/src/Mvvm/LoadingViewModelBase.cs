@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using BelveNor.Services;
-using BelveNor.Services.ViewManager;
 
 namespace BelveNor.Mvvm;
 

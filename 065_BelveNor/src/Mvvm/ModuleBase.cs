@@ -10,7 +10,6 @@ using Prism.Ioc;
 using BelveNor.Enumerations;
 using BelveNor.Services;
 using BelveNor.Services.RibbonManager;
-using Priletra.life.Interfaces;
 
 namespace BelveNor.Mvvm
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Entity;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,8 +9,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using BelveNor.EmawSim.Enumerationen;
-using BelveNor.EmawSim.Models;
-using BelveNor.EmawSim.Services;
 using BelveNor.Mvvm;
 using BelveNor.Services;
 

@@ -3,34 +3,18 @@ using System.Linq;
 
 using DevExpress.Mvvm;
 
-using MoonTools;
 
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.PageParameter;
-using BelveNor.EmawSim.Settings;
 using BelveNor.EmawSim.Views;
 using BelveNor.EmawSim.Wizards;
-using BelveNor.Services.MessageServices;
 using BelveNor.Services.PageNavigatorModule.Page;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.xEmaw.Data;
-using Priletra.emaw.Core.xEmaw.Data.Entity;
-using Priletra.emaw.Templates;
 
-using Priletra.life.Components.Data.CoTools;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
-using Priletra.life.Infrastructure;
-using Priletra.life.Types.ExchangeModel;
-using Priletra.life.Types.ExchangeModel.DataObjects;
-using Priletra.life.Types.ExchangeModel.Messages;
-using Priletra.life.Types.ExchangeModel.Messages.CoSachMessages;
 
-using Landanix.NewEmaw;
 
-using Z.EntityFramework.Plus;
 
 namespace BelveNor.EmawSim.ViewModels;
 public partial class MassnahmePageViewModel : PageViewModelBase<MassnahmePageView, MassnahmeParameter>

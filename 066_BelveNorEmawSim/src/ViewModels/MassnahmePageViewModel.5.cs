@@ -12,10 +12,8 @@ using BelveNor.EmawSim.Views;
 using BelveNor.EmawSim.HelperClasses;
 using Prism.Commands;
 using BelveNor.EmawSim.Enumerationen;
-using Priletra.life.data.Model;
 using DevExpress.Mvvm;
 using BelveNor.EmawSim.Wizards;
-using Priletra.life.Infrastructure;
 using System.Xml.Linq;
 using System.Collections;
 

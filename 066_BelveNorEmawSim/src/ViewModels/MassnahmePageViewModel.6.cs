@@ -4,11 +4,8 @@ using Prism.Regions;
 using DevExpress.Mvvm.UI.ModuleInjection;
 
 using Raldero.connect.core.Clients;
-using Raldero.connect.core.Contracts;
 
 using Priletra.life.data;
-using Priletra.life.data.DataImportHandler;
-using Priletra.life.data.Model;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
@@ -18,17 +15,10 @@ using Raldero.emaw.dyn.xsdSchema;
 
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.PageParameter;
-using BelveNor.EmawSim.Protocol;
-using BelveNor.EmawSim.Reports;
-using BelveNor.EmawSim.Units.EmawManager;
-using BelveNor.EmawSim.Units.EmawDataImport;
 using BelveNor.EmawSim.Views;
 using BelveNor.EmawSim.Wizards;
 using BelveNor.Services.PageNavigatorModule.Page;
 
-using BelveNor.DialogHostModule.PageContracts;
-using BelveNor.OperationContracts.Navigation.NavigationHandlers;
-using BelveNor.OperationContracts.Navigation.NavigationMessages;
 
 
 namespace BelveNor.EmawSim.ViewModels

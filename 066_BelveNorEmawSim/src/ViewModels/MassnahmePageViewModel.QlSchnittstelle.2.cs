@@ -3,7 +3,6 @@ using Raldero.emaw.dyn.EditViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.Data;
-using System.Data.Entity;
 using Raldero.emaw.dyn.xmlDocument;
 using BelveNor.EmawSim.Wizards;
 using System.Threading;
@@ -13,9 +12,6 @@ using BelveNor.Services;
 using System.Text;
 using BelveNor.Services.NorsaZaSimpleDataService;
 using BelveNor.EmawSim.Enumerationen;
-using Priletra.life.Types.BasicTypes;
-using BelveNor.EmawSim.Extensions;
-using Priletra.life.Types.EditViewModels;
 using System.ComponentModel.DataAnnotations;
 
 namespace BelveNor.EmawSim.ViewModels

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using BelveNor.EmawSim.Extensions;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.Wizards;
 using BelveNor.Services;

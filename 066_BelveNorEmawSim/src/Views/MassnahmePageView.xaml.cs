@@ -2,8 +2,6 @@ using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using BelveNor.Controls;
 using BelveNor.EmawSim.ViewModels;
-using BelveNor.Services.DialogBoxModule;
-using BelveNor.Services.ToastModule;
 using static BelveNor.EmawSim.EmawHelper;
 
 namespace BelveNor.EmawSim.Views;

@@ -199,12 +199,12 @@ namespace BelveNor.Services.PageNavigatorModule.Service
                         is not NavigationResult.NavResult.Cancelled)
                         break;
                     Tries--;
-                    var e3 = new AllPagesClosedEventArgs(Tab, CloseReason.TabClosed, result.Reason);
+                    var e3 = new AllPagesClosedEventArgs(Tab, CloseReason.UserClosedTab, result.Reason);
                     AllPagesClosed?.Invoke(this, e3);
                     if (e3.CloseTab)
                     {
                         await CloseTab(Tab,
-                            CloseReason.TabClosed,
+                            CloseReason.UserClosedTab,
                             result);
                         return;
                     }
@@ -419,7 +419,7 @@ namespace BelveNor.Services.PageNavigatorModule.Service
                                 item.Item1.OpenedWith(item.Item2);
                             await CloseAllPages(
                                 page => result.ClosedPages.Any(p => p.Item1 == page),
-                                CloseReason.Reload);
+                                CloseReason.UserClosedPageOnReload);
                         }
                         break;
                 }
@@ -459,7 +459,7 @@ namespace BelveNor.Services.PageNavigatorModule.Service
                 else
                 {
                     // A shutdown closes the pages even when the tab reports that it cannot close.
-                    if (Tab.CanClose || Reason == CloseReason.BelveNorShutDown)
+                    if (Tab.CanClose || Reason == CloseReason.ShutdownOrLogOut)
                     {
                         await Tab.CloseAllPages(Reason);
                     }
@@ -527,7 +527,7 @@ namespace BelveNor.Services.PageNavigatorModule.Service
         }
         public async Task<int> CloseAllPages(
             Func<PageViewModelBase, bool>? Predicate = null,
-            CloseReason Reason = CloseReason.Clicked,
+            CloseReason Reason = CloseReason.UserClosedPage,
             bool IgnoreWarnings = false)
         {
             using (var Tracer = Manager.Log.Tracer(Predicate, Reason, IgnoreWarnings))
@@ -550,7 +550,7 @@ namespace BelveNor.Services.PageNavigatorModule.Service
             using (var Tracer = Manager.Log.Tracer())
             {
                 foreach (var tab in Tabs.ToArray())
-                    if (!await CloseTab(tab, CloseReason.BelveNorShutDown, new()))
+                    if (!await CloseTab(tab, CloseReason.ShutdownOrLogOut, new()))
                         return Tracer.SetResult(false);
                 return Tracer.SetResult(true);
             }

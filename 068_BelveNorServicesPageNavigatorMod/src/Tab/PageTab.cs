@@ -282,7 +282,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
                     {
                         PagesClosed.Add(Page);
                     }
-                    else if (Reason != CloseReason.UserInterface)
+                    else if (Reason != CloseReason.UserClosedPage)
                     {
                         break;
                     }
@@ -418,7 +418,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
                 {
                     await Page.PageClosedAsync();
                     Page.PageClosed();
-                    Page.Dispose();
+                    ((IDisposable)Page).Dispose();
                 }
 
                 PrevPageCommand.Update();
@@ -566,7 +566,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
             else
             {
                 NavigationResult Result = new();
-                e.Cancel = !await Navigation.CloseTab(this, CloseReason.ApplicationInterface, Result);
+                e.Cancel = !await Navigation.CloseTab(this, CloseReason.UserClosedTab, Result);
             }
         }
 
@@ -697,7 +697,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
                 {
                     await page.PageClosedAsync();
                     page.PageClosed();
-                    page.Dispose();
+                    ((IDisposable)page).Dispose();
                 }
 
                 if (ProblemPages.Any())
@@ -732,7 +732,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
                         BackwardHistory.Add(OldPage);
                         // The forward flag is raised only when the forward stack was actually
                         // cleared.
-                        if (await ClearForwardHistory(CloseReason.UserInterface))
+                        if (await ClearForwardHistory(CloseReason.PageInLostForwardHistory))
                         {
                             RaisePropertiesChanged(nameof(HasForwardHistory), nameof(HasBackHistory));
                         }
@@ -781,7 +781,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
             {
                 PageViewModelBase DelPage = ActivePage;
 
-                Result<object, string> result = await DelPage.PrepareCloseAsync(CloseReason.CloseTab);
+                Result<object, string> result = await DelPage.PrepareCloseAsync(CloseReason.UserClosedTab);
 
                 if (result || (result.IsFalse(out string Message) && PageNavigatorModule.GetMsg().Show("Navigation", $"Programmbereich kann nicht geschlossen werden", Message, new MsgButtons("Schließen erzwingen", MsgResult.OK, "Abbrechen", MsgResult.Cancel), MsgIcon.Warning) == MsgResult.OK))
                 {
@@ -863,7 +863,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
                     // The page is disposed only after its replacement has been set and announced.
                     await DelPage.PageClosedAsync();
                     DelPage.PageClosed();
-                    DelPage.Dispose();
+                    ((IDisposable)DelPage).Dispose();
 
                     PrevPageCommand.Update();
                     NextPageCommand.Update();

@@ -22,5 +22,14 @@ public enum NavigationKind
 
     /// <summary>Navigiert zur <b>gewünschten</b> in einem beliebigen Tab. Ist die gewünschte Seite in keinem Tab geöffnet, wird sie im ersten Tab angezeigt.</summary>
     /// <remarks>Da dieses Verhalten immer zur bestehenden <see cref="NavigationKind.NavigateOrOpen"/>-Routine kommt, gibt es keinen Sinn hierfür eine eigene Routine zu kreieren.</remarks>
-    NavigateInAnyTabOrOpenInNewTab
+    NavigateInAnyTabOrOpenInNewTab,
+
+    // names the navigator module (068) and the EMAW simulator (066) use
+    NewTab = OpenInNewTab,
+    AddNewTab = OpenInNewTab,
+    DepentOnTabPreference = NavigateOrOpen,
+    OnlyThisTab = OpenInActiveTab,
+    SingleInstance = NavigateToOpened,
+    NewPage = 100,
+    OnlyNewOrEmptyTab
 }

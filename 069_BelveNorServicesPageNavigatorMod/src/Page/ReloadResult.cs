@@ -10,7 +10,14 @@ namespace BelveNor.Services.PageNavigatorModule.Page
       {
          Reloaded      = 0,
          PageClosed    = 100,
-         CannotReload  = 1000
+         CannotReload  = 1000,
+         // names the navigator module (068) uses
+         ReloadOk      = Reloaded,
+         ClosePage     = PageClosed,
+         PreventReload = CannotReload,
+         NotImplemented = 2000,
+         InfoMessage,
+         Render
       }
       public ResultValue Result;
 

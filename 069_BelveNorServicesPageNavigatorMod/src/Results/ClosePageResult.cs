@@ -16,7 +16,7 @@ namespace BelveNor.Services.PageNavigatorModule.Results
          this._Result  = Result;
       }
 
-      public bool GetBoolValue() => _Result.GetBoolValue();
+      public bool GetBoolValue() => ((IResult)_Result).GetBoolValue();
 
       /// <summary>
       /// Relies on Result's own bool conversion, so this is true exactly when the wrapped result

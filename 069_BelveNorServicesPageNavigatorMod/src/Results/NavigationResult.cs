@@ -14,7 +14,13 @@ namespace BelveNor.Services.PageNavigatorModule.Results
          Created,
          CreatedInNewTab,
          NavigationStopped,
-         Error
+         Error,
+         // names the navigator module (068) uses
+         Success = NavigatedTo,
+         Opened = Created,
+         Cancelled = NavigationStopped,
+         ClientNavigated = 100,
+         None
       }
       public NavResult Result;
       public PageViewModelBase PageViewModel;

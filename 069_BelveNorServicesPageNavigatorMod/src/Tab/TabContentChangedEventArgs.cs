@@ -4,7 +4,7 @@ namespace BelveNor.Services.PageNavigatorModule.Tab
    /// Carries the tab content before and after a change; either side may be null as far as this
    /// class is concerned, since nothing is checked.
    /// </summary>
-   public class TabContentChangedEventArgs : EventArgs
+   public class TabContentChangedEventArgs : System.EventArgs
    {
       public ITabContent OldContent { get; }
       public ITabContent NewContent { get; }

@@ -6,7 +6,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
+using Microsoft.EntityFrameworkCore;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
@@ -87,9 +87,9 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                            .DokumenteMeta
                            .OfType<QlClients.DokumenteMeta>()
                            .Where(meta => meta.TechDaten.Geloescht != default(bool?)
-                                       && meta.TechDaten.Geloescht.Value == false
+                                       && meta.TechDaten.Geloescht == false
                                        && meta.Dokument.TechDaten.Geloescht != default(bool?)
-                                       && meta.Dokument.TechDaten.Geloescht.Value == false
+                                       && meta.Dokument.TechDaten.Geloescht == false
                                        && meta.DokumentID == fileId
                                        && meta.Version != default(int?)
                                        && (version < 0 || meta.Version == version))
@@ -175,18 +175,18 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   MandantenId    = mandantId,
                   KategorieArt   = 9,
                   Reihenfolge    = -1,
-                  TechDaten      = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+                  TechDaten      = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
                };
 
                // The root folder is created with the library. Later lookups find the root folder
                // by L == 1.
-               newKategorie.DokumentPfade.Add(new DokumentPfade { Bezeichnung = "[intern] emaw_(EMAW-Nachrichten)", L = 1, R = 2, TechDaten = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel } });
-               // This is set before every SaveData in this class, with the same user acronym as
+               newKategorie.DokumentPfade.Add(new DokumentPfade { Bezeichnung = "[intern] emaw_(EMAW-Nachrichten)", L = 1, R = 2, TechDaten = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel } });
+               // This is set before every SaveChanges in this class, with the same user acronym as
                // ErstelltUser.
                CommonValueTypeBase.UserAcronym = Kürzel;
 
-               context.Dokumentkategorien.AddObject(newKategorie);
-               context.SaveData();
+               context.Dokumentkategorien.Add(newKategorie);
+               context.SaveChanges();
 
                // After saving, the lookup runs again. If it returns a library other than the one
                // just inserted, the new library and its folder are removed and the returned
@@ -228,12 +228,12 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                      Bezeichnung          = "[intern] emaw_(EMAW-Nachrichten)",
                      L                    = 1, 
                      R                    = 2, 
-                     TechDaten            = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+                     TechDaten            = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
                   };
                   CommonValueTypeBase.UserAcronym = Kürzel;
 
-                  context.DokumentPfade.AddObject(newRootPfad);
-                  context.SaveData();
+                  context.DokumentPfade.Add(newRootPfad);
+                  context.SaveChanges();
 
                   // As with the library, the new folder is kept only if the lookup after saving
                   // returns it.
@@ -267,11 +267,11 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   MandantenId = mandantId,
                   Bezeichnung = "[intern] Typ(Unbekannt)",
                   Dateierweiterungen = "*",
-                  TechDaten = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+                  TechDaten = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
                };
                CommonValueTypeBase.UserAcronym = Kürzel;
-               context.Dokumententypen.AddObject(newDokTyp);
-               context.SaveData();
+               context.Dokumententypen.Add(newDokTyp);
+               context.SaveChanges();
 
                // The new type is kept only if this lookup returns it.
                DokTypId = await context
@@ -298,7 +298,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                PfadId               = EmawPfadId.Value,
                Status               = 0,
                DokumententypId      = DokTypId.Value,
-               TechDaten            = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel },
+               TechDaten            = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel },
             };
 
             dokument.Metadaten.Add(
@@ -314,12 +314,12 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   GroesseCompressed                = data.Length >= stream.Length ? (int)stream.Length : data.Length,
                   CRCwert                          = Crc,
                   Daten                            = new DokumenteDaten { Daten =  (data.Length >= stream.Length ? stream.ToArray() : data)},
-                  TechDaten                        = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+                  TechDaten                        = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
                });
 
             CommonValueTypeBase.UserAcronym = Kürzel;
-            context.Dokumente.AddObject(dokument);
-            context.SaveData();
+            context.Dokumente.Add(dokument);
+            context.SaveChanges();
 
             // The returned file wraps the caller's own stream, not a copy read back from the
             // store.
@@ -346,7 +346,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                  .Where(kat => kat.MandantenId == mandantId &&
                                                kat.KategorieArt == 9 &&
                                                kat.TechDaten.Geloescht != default(bool?) && 
-                                               kat.TechDaten.Geloescht.Value == false)
+                                               kat.TechDaten.Geloescht == false)
                                  .Select(kat => new { kat.ID })
                                  .FirstOrDefault()
                                  ?.ID;
@@ -362,7 +362,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   Reihenfolge = -1,
                };
 
-               newKategorie.TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
+               newKategorie.TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
                QlClients.DokumentPfade? newPfad = new QlClients.DokumentPfade()
                {
                   Bezeichnung = "[intern] emaw_(EMAW-Nachrichten)", 
@@ -370,8 +370,8 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   R = 2
                };
 
-               newPfad.TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
-               context.AddToDokumentkategorien(newKategorie);
+               newPfad.TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
+               context.AddObject("Dokumentkategorien", newKategorie);
 
                // The library is saved first so that its generated ID exists before the folder
                // refers to it through DokumentkategorienId.
@@ -380,7 +380,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                {
                   newKategorie.DokumentPfade.Add(newPfad);
                   newPfad.DokumentkategorienId = newKategorie.ID;
-                  context.AddToDokumentPfade(newPfad);
+                  context.AddObject("DokumentPfade", newPfad);
                   await context.SaveChangesAsync(CancellationToken);
                }
                catch(Exception)
@@ -397,7 +397,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                  .Where(kat => kat.MandantenId == mandantId &&
                                                kat.KategorieArt == 9 &&
                                                kat.TechDaten.Geloescht != default(bool?) &&
-                                               kat.TechDaten.Geloescht.Value == false)
+                                               kat.TechDaten.Geloescht == false)
                                  .Select(kat => new { kat.ID })
                                  .FirstOrDefault()
                                  ?.ID;
@@ -424,7 +424,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                  .Where(pfad => pfad.DokumentkategorienId == KategorieId!.Value
                                                && pfad.L == 1
                                                && pfad.TechDaten.Geloescht != default(bool?)
-                                               && pfad.TechDaten.Geloescht.Value == false)
+                                               && pfad.TechDaten.Geloescht == false)
                                  .Select(pfad => new { pfad.ID })
                                  .FirstOrDefault()
                                  ?.ID;
@@ -439,8 +439,8 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   R = 2
                };
 
-               newRootPfad.TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
-               context.AddToDokumentPfade(newRootPfad);
+               newRootPfad.TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
+               context.AddObject("DokumentPfade", newRootPfad);
                await context.SaveChangesAsync(CancellationToken);
 
                EmawPfadId = context
@@ -448,7 +448,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                  .Where(pfad => pfad.DokumentkategorienId == KategorieId.Value 
                                              && pfad.L == 1
                                              && pfad.TechDaten.Geloescht != default(bool?)
-                                             && pfad.TechDaten.Geloescht.Value == false)
+                                             && pfad.TechDaten.Geloescht == false)
                                  .Select(pfad => new { pfad.ID })
                                  .FirstOrDefault()
                                  ?.ID;
@@ -470,7 +470,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                     .Where(typ => typ.Bezeichnung == "[intern] Typ(Unbekannt)" 
                                                && typ.Dateierweiterungen == "*" 
                                                && typ.TechDaten.Geloescht != default(bool?) 
-                                               && typ.TechDaten.Geloescht.Value == false)
+                                               && typ.TechDaten.Geloescht == false)
                                     .Select(typ => new { typ.Id })
                                     .FirstOrDefault()
                             ?.Id;
@@ -484,8 +484,8 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   Dateierweiterungen = "*"
                };
 
-               newDokTyp.TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
-               context.AddToDokumententypen(newDokTyp);
+               newDokTyp.TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
+               context.AddObject("Dokumententypen", newDokTyp);
                await context.SaveChangesAsync(CancellationToken);
 
                DokTypId = context
@@ -493,7 +493,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                                     .Where(typ => typ.Bezeichnung == "[intern] Typ(Unbekannt)" 
                                                && typ.Dateierweiterungen == "*" 
                                                && typ.TechDaten.Geloescht != default(bool?) 
-                                               && typ.TechDaten.Geloescht.Value == false)
+                                               && typ.TechDaten.Geloescht == false)
                                     .Select(typ => new { typ.Id })
                                     .FirstOrDefault()
                             ?.Id;
@@ -523,7 +523,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                DokumententypId = DokTypId.Value
             };
 
-            document.TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
+            document.TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel, };
             document.Metadaten.Add(
                new QlClients.DokumenteMeta
                {
@@ -537,14 +537,14 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   GroesseCompressed = data.Length >= stream.Length ? (int)stream.Length : data.Length,
                   CRCwert = Crc,
                   Daten = new QlClients.DokumenteDaten { Daten = (data.Length >= stream.Length ? stream.ToArray() : data) },
-                  TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+                  TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
                });
 
 
-            context.AddToDokumente(document);
+            context.AddObject("Dokumente", document);
             // The data row is added explicitly so it is saved together with the document. It then
             // gets the ID that the metadata row reuses below.
-            context.AddToDokumenteDaten(document.Metadaten.Single().Daten);
+            context.AddObject("DokumenteDaten", document.Metadaten.Single().Daten);
             await context.SaveChangesAsync(CancellationToken);
 
             try
@@ -555,7 +555,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                document.Metadaten.Single().ID = document.Metadaten.Single().Daten.ID;
                document.Metadaten.Single().DokumentID = document.ID;
 
-               context.AddToDokumenteMeta(document.Metadaten.Single());
+               context.AddObject("DokumenteMeta", document.Metadaten.Single());
                await context.SaveChangesAsync(CancellationToken);
             }
             catch(Exception)
@@ -566,7 +566,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                throw;
             }
 
-            return Tracer.SetResult(new ReadOnlySimpleFile(document.ID, document.Bezeichnung, (int)stream.Length, Crc, document.Metadaten.Single().Version ?? 1, document.Metadaten.Single().TechDaten.ErstelltDatum!.Value.DateTime, stream));
+            return Tracer.SetResult(new ReadOnlySimpleFile(document.ID, document.Bezeichnung, (int)stream.Length, Crc, document.Metadaten.Single().Version ?? 1, document.Metadaten.Single().TechDaten.ErstelltDatum.DateTime, stream));
          }
          catch(OperationCanceledException)
          {
@@ -610,13 +610,13 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                GroesseCompressed = data.Length >= stream.Length ? (int)stream.Length : data.Length,
                CRCwert = Crc,
                Daten = new DokumenteDaten { Daten = (data.Length >= stream.Length ? stream.ToArray() : data) },
-               TechDaten = new TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+               TechDaten = new TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
             };
 
 
             CommonValueTypeBase.UserAcronym = Kürzel;
-            context.DokumenteMeta.AddObject(metadata);
-            context.SaveData();
+            context.DokumenteMeta.Add(metadata);
+            context.SaveChanges();
 
             return Tracer.SetResult(new ReadOnlySimpleFile(fileId, dokumentenMeta.Bezeichnung, (int)stream.Length, Crc, metadata.Version, metadata.TechDaten.ErstelltDatum, stream));
          }
@@ -664,11 +664,11 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                GroesseCompressed = data.Length >= stream.Length ? (int)stream.Length : data.Length,
                CRCwert = Crc,
                Daten = new QlClients.DokumenteDaten { Daten = (data.Length >= stream.Length ? stream.ToArray() : data) },
-               TechDaten = new QlClients.TechdatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
+               TechDaten = new QlClients.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = Kürzel }
             };
 
 
-            context.AddToDokumenteDaten(metadata.Daten);
+            context.AddObject("DokumenteDaten", metadata.Daten);
             await context.SaveChangesAsync(CancellationToken);
 
             try
@@ -677,7 +677,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                // data row. So the data must be saved before the metadata.
                metadata.ID = metadata.Daten.ID;
 
-               context.AddToDokumenteMeta(metadata);
+               context.AddObject("DokumenteMeta", metadata);
                await context.SaveChangesAsync(CancellationToken);
             }
             catch(Exception)
@@ -687,7 +687,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                throw;
             }
 
-            return Tracer.SetResult(new ReadOnlySimpleFile(fileId, dokumentenMeta.Bezeichnung, (int)stream.Length, Crc, metadata.Version ?? 1, metadata.TechDaten.ErstelltDatum!.Value.DateTime, stream));
+            return Tracer.SetResult(new ReadOnlySimpleFile(fileId, dokumentenMeta.Bezeichnung, (int)stream.Length, Crc, metadata.Version ?? 1, metadata.TechDaten.ErstelltDatum.DateTime, stream));
          }
          catch(OperationCanceledException)
          {

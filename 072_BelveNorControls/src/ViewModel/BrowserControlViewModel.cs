@@ -18,8 +18,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using static BrowserControl;
+using static BelveNor.Controls.BrowserControl;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using BelveNor.HelperClasses;
 using DevExpress.Xpf.Docking;
 
@@ -133,14 +134,14 @@ namespace BelveNor.Controls.ViewModel
             // Delayed and abortable, so a rapid series of first navigations settles before the
             // home page is taken; an explicitly set HomeUrl always wins over the first visited
             // URL.
-            SetHomeUrl = new DelayedProcess<Uri>(ProcessExecutionMode.Abortable, delegate (Uri url)
+            SetHomeUrl = new DelayedProcess<Uri>(ProcessExecutionMode.HaltAndReview, delegate (Uri url)
             {
                 if (SetHomeUrl is not null)
                 {
                     WebView.NavigationCompleted -= SetHomeUrlOnFirstUrl;
                 }
                 SetValue(string.IsNullOrWhiteSpace(HomeUrl?.AbsoluteUri) ? url : HomeUrl, "HomeUrl");
-            }, 600, 1000, false, priority: DispatcherPriority.Normal);
+            }, 600, 1000, false, Priorität: DispatcherPriority.Normal);
             // The first successfully completed navigation becomes the home page when none was set.
             WebView.NavigationCompleted += SetHomeUrlOnFirstUrl;
             BrowserImage = new SmallImage() { Focusable = false };
@@ -270,9 +271,9 @@ namespace BelveNor.Controls.ViewModel
 
         private void NavigationStarting(object sender, CoreWebView2NavigationStartingEventArgs e)
         {
-            // Only result A cancels; a missing handler or any other result lets navigation
+            // Only result Ignore cancels; a missing handler or any other result lets navigation
             // continue.
-            e.Cancel = NavigationStartHandler?.Invoke(new BrowserControl.NavigationStartParameter() { Url = e.Uri, IsRedirect = e.IsRedirected }) is NavigationStartResult.A;
+            e.Cancel = NavigationStartHandler?.Invoke(new BrowserControl.NavigationStartParameter() { Url = e.Uri, IsRedirect = e.IsRedirected }) is NavigationStartResult.Ignore;
         }
 
         private void BrowserImage_ImageChange(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using DevExpress.Mvvm;
-using BelveNor.Interfaces.Presentation;
 using BelveNor.Mvvm;
 
 namespace BelveNor.Services.EventArgs;

@@ -14,6 +14,11 @@ public enum MsgResult
 	Ok = 1,
 
 	/// <summary>
+	/// wie Ok (Schreibweise des Navigator-Moduls)
+	/// </summary>
+	OK = Ok,
+
+	/// <summary>
 	/// Der Dialog wurde mit Cancel geschlossen
 	/// </summary>
 	Cancel = 2,
@@ -61,5 +66,18 @@ public enum MsgResult
 	/// <summary>
 	/// Der Dialog wurde mit Button 3 geschlossen
 	/// </summary>
-	MsgButton3 = 11
+	MsgButton3 = 11,
+
+	/// <summary>
+	/// Standard-Button (Button 1)
+	/// </summary>
+	StandardChoice = 12,
+
+	/// <summary>
+	/// Kurznamen für Button 1-3 und kein Ergebnis (Schreibweise des Browser-Moduls)
+	/// </summary>
+	A = MsgButton1,
+	B = MsgButton2,
+	C = MsgButton3,
+	None = MsgDefault
 }

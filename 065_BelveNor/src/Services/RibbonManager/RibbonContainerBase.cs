@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Bars;
 using BelveNor.Mvvm;
-using BelveNor.Services.MvvmBase;
 using System;
 using System.Windows;
 using System.Collections;
@@ -9,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection.Emit;
 using BelveNor.HelperClasses;
-using BelveNor.Mvvm.DependencyInjection;
 using System.Windows.Markup;
 
 namespace BelveNor.Services.RibbonManager;

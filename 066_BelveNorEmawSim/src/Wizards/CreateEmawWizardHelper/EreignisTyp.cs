@@ -1,6 +1,5 @@
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
-using Priletra.life.data.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

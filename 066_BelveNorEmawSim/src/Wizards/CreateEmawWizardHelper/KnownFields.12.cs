@@ -1,20 +1,12 @@
-using Raldero.Types.Interfaces;
 using System;
 using System.Linq;
 using BelveNor.EmawSim.ViewModels;
-using Priletra.Resources.Ressources.Ressourcen;
 using Raldero.emaw.dyn.xmlDocument;
-using Priletra.YqlAPIConnector.Types.YQL.Utilities;
 using System.Xml.Linq;
 using static BelveNor.EmawSim.HelperClasses.EmawVersionArtDictionary.FE;
-using Priletra.emaw.Core.Services;
-using Raldero.Types.DataTypes;
 using static Raldero.Types.Extensions.LanguageExtensions;
 using static Raldero.Types.Test.TestMoreExtended;
-using Raldero.Types.Credentials;
 using static Raldero.emaw.dyn.StaticClass1;
-using Raldero.Types.API;
-using Priletra.DiToolkit.Helpers;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.Enumerationen;
 

@@ -1,10 +1,6 @@
 using DevExpress.Mvvm.POCO;
 using Raldero.emaw.dyn.xmlDocument;
-using Raldero.Resources.Attributes;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
-using Raldero.Types.Helpers;
-using Raldero.Types.Javascript;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
@@ -14,7 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Net.Http.Json;
 using System.Text;
-using Z.EntityFramework.Classic;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 {

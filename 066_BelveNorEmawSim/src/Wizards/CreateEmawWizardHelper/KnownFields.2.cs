@@ -8,7 +8,6 @@ using System;
 using Raldero.emaw.dyn;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Priletra.connect.com;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.Wizards.CreateEmawWizardHelper.DynFieldModels;
 

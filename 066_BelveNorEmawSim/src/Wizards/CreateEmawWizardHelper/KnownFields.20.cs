@@ -3,8 +3,6 @@ using System.Linq.Expressions;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
-using Priletra.connect.core.Utility;
-using Priletra.Resources.Interfaces;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 {

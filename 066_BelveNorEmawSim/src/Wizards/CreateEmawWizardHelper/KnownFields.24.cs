@@ -2,7 +2,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using Raldero.Types.Enums;
-using Raldero.Types.Personen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
 using BelveNor.EmawSim.Enumerationen;

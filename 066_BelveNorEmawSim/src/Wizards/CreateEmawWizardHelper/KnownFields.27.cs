@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
-using BelveNor.EmawSim.Wizards.CreateEmawWizardViewModels;
 using Raldero.emaw.dyn.xmlDocument;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper

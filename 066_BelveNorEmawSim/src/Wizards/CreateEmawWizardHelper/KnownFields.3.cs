@@ -3,11 +3,8 @@ using System;
 using System.Linq;
 using System.Text;
 using DevExpress.Xpf.Grid;
-using BelveNor.EmawSim.ViewModels.ParameterViewModels;
-using BelveNor.EmawSim.Helper;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.Enumerationen;
-using BelveNor.EmawSim.Interfaces;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
-using BelveNor.EmawSim.WizardViewModels;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 {

@@ -5,17 +5,13 @@ using System.Reflection.Emit;
 using System.Text;
 using Raldero.emaw.dyn.xmlDocument;
 using Priletra.emaw.Core;
-using Priletra.life.data.Model;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
 using ValVal = Raldero.emaw.dyn.xmlDocument.XmlElement.ValidationPair;
 using static BelveNor.EmawSim.ViewModels.MainWindowViewModel;
-using BelveNor.BrowserModule.Core;
 using System.Linq.Expressions;
 using DevExpress.Mvvm;
-using Raldero.emaw.dyn.generatedDomain;
-using Priletra.life.Components.CustomizedDXControls;
 using DevExpress.Mvvm.Native;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper;

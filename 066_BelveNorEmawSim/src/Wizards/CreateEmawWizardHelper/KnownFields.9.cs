@@ -6,11 +6,8 @@ using BelveNor.EmawSim.Wizards.CreateEmawWizardHelper;
 using System.Xml.Linq;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.ViewModels;
-using Priletra.life.Components;
 using Raldero.emaw.dyn.xmlDocument;
 using Raldero.emaw.dyn;
-using BelveNor.EmawSim.New;
-using BelveNor.EmawSim.Helpers;
 using Prism.Regions;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper

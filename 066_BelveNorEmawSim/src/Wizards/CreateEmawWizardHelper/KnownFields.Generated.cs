@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using Raldero.emaw.dyn.xmlDocument;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.ViewModels;
-using Priletra.life.Types;
 using BelveNor.EmawSim.HelperClasses;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper

@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
-using Priletra.Resources.Diverses.R;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using static System.String;
 using AGHAnmeldemerkmal = Priletra.Resources.Diverses.R.AGHAnmeldemerkmal;
 using RictStammModell = Priletra.Resources.Diverses.R.RictStammModell;
 using Tarifangebots = Priletra.Resources.Diverses.R.Tarifangebots;
-using Priletra.Resources.ResAbRelease;
-using Priletra.life.data.Helper;
 using DevExpress.Mvvm.Native;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper

@@ -1,0 +1,220 @@
+// Stand-in for DevExpress.Xpf, not served here: the types and members that the BelveNor parts (055, 064-072, 075) use.
+// Plain and compile-only: properties keep the value set and read it back, methods do nothing.
+#pragma warning disable CS0067, CS0414
+namespace DevExpress.Xpf.Controls
+{
+    public partial class Wizard : System.Windows.Controls.Primitives.Selector
+    {
+        public bool AllowBack { get; set; }
+        public bool AllowNext { get; set; }
+        public bool AllowFinish { get; set; }
+        public bool AllowCancel { get; set; }
+        public event System.ComponentModel.CancelEventHandler Next;
+        public event System.ComponentModel.CancelEventHandler Finish;
+        public event System.ComponentModel.CancelEventHandler Cancel;
+    }
+
+    public partial class WizardPage : System.Windows.Controls.ContentControl
+    {
+        public object NextPage { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Docking
+{
+    public partial interface IMVVMDockingProperties
+    {
+        string TargetName { get; set; }
+    }
+
+    [System.Windows.Markup.ContentProperty("LayoutRoot")]
+    public partial class DockLayoutManager
+    {
+        public LayoutGroup LayoutRoot { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<AutoHideGroup> AutoHideGroups { get; } = new();
+        public bool DisposeOnWindowClosing { get; set; }
+        public event DockItemCancelEventHandler DockItemClosing;
+        public event DockOperationStartingEventHandler DockOperationStarting;
+        public event DockItemCollapsedEventHandler DockItemCollapsed;
+        public event DevExpress.Xpf.Docking.Base.DockItemEventHandler DockItemRestored;
+        public event DockItemDockingEventHandler DockItemEndDocking;
+    }
+
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class LayoutGroup
+    {
+        public System.Windows.Controls.Orientation Orientation { get; set; }
+    }
+
+    public enum DockOperation { Dock, Float, Hide, Close, Restore, Move, Reorder, Resize }
+
+    public partial class DockOperationCompletedEventArgs
+    {
+        public DockOperation DockOperation { get; set; }
+    }
+
+    public partial class DockOperationStartingEventArgs : DevExpress.Xpf.Docking.Base.ItemCancelEventArgs
+    {
+        public DockOperation DockOperation { get; set; }
+    }
+
+    public delegate void DockOperationStartingEventHandler(object sender, DockOperationStartingEventArgs e);
+    public delegate void DockItemCancelEventHandler(object sender, DevExpress.Xpf.Docking.Base.ItemCancelEventArgs e);
+    public delegate void DockItemExpandedEventHandler(object sender, DockItemExpandedEventArgs e);
+    public delegate void DockItemCollapsedEventHandler(object sender, DockItemCollapsedEventArgs e);
+    public delegate void DockItemDockingEventHandler(object sender, DockItemDockingEventArgs e);
+
+    public partial class DockItemExpandedEventArgs : DevExpress.Xpf.Docking.Base.ItemEventArgs
+    {
+    }
+
+    public partial class DockItemCollapsedEventArgs : DevExpress.Xpf.Docking.Base.ItemEventArgs
+    {
+    }
+
+    public partial class DockItemDockingEventArgs : DevExpress.Xpf.Docking.Base.ItemCancelEventArgs
+    {
+        public BaseLayoutItem DockTarget { get; set; }
+        public DockType DockType { get; set; }
+    }
+
+    public partial class AutoHideGroup : LayoutGroup
+    {
+        public System.Windows.Controls.Dock DockType { get; set; }
+    }
+
+    public abstract partial class BaseLayoutItem
+    {
+        public static readonly System.Windows.DependencyProperty ItemWidthProperty = System.Windows.DependencyProperty.Register("ItemWidth", typeof(System.Windows.GridLength), typeof(BaseLayoutItem));
+        public static readonly System.Windows.DependencyProperty ItemHeightProperty = System.Windows.DependencyProperty.Register("ItemHeight", typeof(System.Windows.GridLength), typeof(BaseLayoutItem));
+        public static readonly System.Windows.DependencyProperty ShowCloseButtonProperty = System.Windows.DependencyProperty.Register("ShowCloseButton", typeof(bool), typeof(BaseLayoutItem));
+    }
+}
+
+namespace DevExpress.Xpf.Bars
+{
+    public partial interface IBarItem
+    {
+    }
+
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class ToolBarControl : System.Windows.Controls.Control
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new();
+    }
+
+    public partial class BarStaticItem : BarItem
+    {
+    }
+
+    public partial class BarEditItem : BarItem
+    {
+        public DevExpress.Xpf.Editors.Settings.BaseEditSettings EditSettings { get; set; }
+        public object EditValue { get; set; }
+    }
+
+    public partial class BarSplitButtonItem : BarButtonItem
+    {
+        public IPopupControl PopupControl { get; set; }
+    }
+
+    [System.Windows.Markup.ContentProperty("Content")]
+    public partial class PopupControlContainer : System.Windows.FrameworkContentElement, IPopupControl
+    {
+        public System.Windows.UIElement Content { get; set; }
+        public void ShowPopup(System.Windows.UIElement control) { }
+    }
+
+    public abstract partial class BarItemLinkBase : System.Windows.FrameworkContentElement
+    {
+    }
+
+    public partial class LightweightBarItemLinkControl : System.Windows.Controls.Control
+    {
+    }
+
+    public partial class BarItemLinkControlToolTip : System.Windows.Controls.ToolTip
+    {
+    }
+
+    public partial class BarItem : IBarItem
+    {
+        public object Content { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.WindowsUI
+{
+    public partial class HamburgerMenu
+    {
+        private object _selectedItem;
+        public object SelectedItem
+        {
+            get => _selectedItem;
+            set
+            {
+                var old = _selectedItem;
+                _selectedItem = value;
+                OnSelectedItemChanged(old);
+            }
+        }
+        protected virtual void OnSelectedItemChanged(object oldValue) { }
+        public object Content { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Ribbon
+{
+    public enum BackstageItemPlacement { Top, Bottom }
+
+    public partial class BackstageItemBase : System.Windows.Controls.ContentControl
+    {
+        public BackstageItemPlacement Placement { get; set; }
+    }
+
+    public partial class BackstageTabItem : BackstageItemBase
+    {
+        public object ControlPane { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Docking.Base
+{
+    public partial class ItemCancelEventArgs : ItemEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void DockItemEventHandler(object sender, ItemEventArgs e);
+}
+
+namespace DevExpress.Xpf.Ribbon
+{
+    public partial class RibbonStatusBarControl : System.Windows.Controls.Control
+    {
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    public partial class ProcessNewValueEventArgs : System.Windows.RoutedEventArgs
+    {
+        public string DisplayText { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);
+
+    public partial class ComboBoxEdit
+    {
+        public event ProcessNewValueEventHandler ProcessNewValue;
+    }
+}
+
+namespace DevExpress.Xpf.Editors.Settings
+{
+    public partial class ComboBoxEditSettings
+    {
+        public bool? IsTextEditable { get; set; }
+    }
+}
