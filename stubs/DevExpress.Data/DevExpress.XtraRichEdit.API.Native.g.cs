@@ -36,7 +36,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public dynamic CharacterStyles { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.DocumentPosition CreatePosition(int p0) {  return default; }
         public dynamic CreateRange(object p0, object p1) {  return default; }
-        public object CreateRange(int p0, int p1) {  return default; }
+        public global::DevExpress.XtraRichEdit.API.Native.DocumentRange CreateRange(int p0, int p1) {  return default; }
         public dynamic DefaultCharacterProperties { get; set; }
         public dynamic DefaultParagraphProperties { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.Document DefaultTableProperties { get; set; }

@@ -38,6 +38,11 @@ namespace DevExpress.XtraSpellChecker
         public bool Handled { get; set; }
     }
     public enum SpellingFormType { Outlook }
+    public enum SpellCheckMode { OnDemand, AsYouType }
+    public partial class OptionsSpelling
+    {
+        public event System.EventHandler OptionChanged;
+    }
     public partial class WordAddedEventArgs : System.EventArgs
     {
     }

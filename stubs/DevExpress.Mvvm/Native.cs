@@ -30,6 +30,10 @@ namespace DevExpress.Mvvm.UI.Native
             return this;
         }
 
+        public DependencyPropertyRegistrator<T> Register<TProperty>(string name, out DependencyProperty property, TProperty defaultValue,
+            FrameworkPropertyMetadataOptions frameworkOptions) =>
+            Register(name, out property, defaultValue, null, frameworkOptions);
+
         public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> getter, out DependencyProperty property, TProperty defaultValue,
             Action<T, DependencyPropertyChangedEventArgs> changedCallback = null, FrameworkPropertyMetadataOptions? frameworkOptions = null) =>
             Register(NameOf(getter), out property, defaultValue, changedCallback, frameworkOptions);

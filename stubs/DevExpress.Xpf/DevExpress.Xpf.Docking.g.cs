@@ -19,10 +19,10 @@ namespace DevExpress.Xpf.Docking
         public object ClosedPanelsBarVisibility { get; set; }
         public dynamic DockController { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Docking.DockItemActivatedEventArgs> DockItemActivated;
-        public event System.EventHandler DockItemExpanded;
+        public event DockItemExpandedEventHandler DockItemExpanded;
         public event System.EventHandler<global::DevExpress.Xpf.Docking.Base.ItemEventArgs> DockItemHidden;
         public event System.EventHandler<global::DevExpress.Xpf.Docking.DockOperationCompletedEventArgs> DockOperationCompleted;
-        public dynamic GetItems() {  return default; }
+        public BaseLayoutItem[] GetItems() {  return default; }
         public void SelectItem(global::DevExpress.Xpf.Docking.DocumentPanel p0) { }
         public event System.EventHandler<global::DevExpress.Xpf.Docking.ShowingDockHintsEventArgs> ShowingDockHints;
     }
@@ -38,7 +38,7 @@ namespace DevExpress.Xpf.Docking
         public object ControlBoxContentTemplate { get; set; }
         public bool FloatOnDoubleClick { get; set; }
         public int GetChildrenCount() {  return default; }
-        public object SelectedItem { get; set; }
+        public BaseLayoutItem SelectedItem { get; set; }
         public bool ShowDropDownButton { get; set; }
         public bool ShowWhenEmpty { get; set; }
     }

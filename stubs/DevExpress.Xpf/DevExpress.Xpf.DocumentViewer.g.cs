@@ -3,7 +3,14 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.DocumentViewer
 {
-    public enum CommandCheckItems { CheckState, Items }
+    public partial class CommandCheckItems : System.Windows.Input.ICommand
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public object CheckState { get; set; }
+        public event System.EventHandler CanExecuteChanged;
+        public bool CanExecute(object parameter) => true;
+        public void Execute(object parameter) { }
+    }
     public partial class CommandToggleButton : System.Windows.Controls.Primitives.ToggleButton
     {
         public int GroupIndex { get; set; }

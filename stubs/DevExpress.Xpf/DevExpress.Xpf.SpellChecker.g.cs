@@ -13,10 +13,10 @@ namespace DevExpress.Xpf.SpellChecker
         public event System.EventHandler<global::DevExpress.XtraSpellChecker.FinishCheckingMainPartEventArgs> FinishCheckingMainPart;
         public bool KeepFocusOnControl { get; set; }
         public event System.EventHandler<global::DevExpress.XtraSpellChecker.FormShowingEventArgs> OptionsFormShowing;
-        public dynamic OptionsSpelling { get; set; }
+        public global::DevExpress.XtraSpellChecker.OptionsSpelling OptionsSpelling { get; } = new global::DevExpress.XtraSpellChecker.OptionsSpelling();
         public void RestoreFromStream(global::System.IO.MemoryStream p0) { }
         public void SaveToStream(global::System.IO.MemoryStream p0) { }
-        public object SpellCheckMode { get; set; }
+        public global::DevExpress.XtraSpellChecker.SpellCheckMode SpellCheckMode { get; set; }
         public global::DevExpress.XtraSpellChecker.SpellingFormType SpellingFormType { get; set; }
         public event System.EventHandler<global::DevExpress.XtraSpellChecker.SpellCheckerUnhandledExceptionEventArgs> UnhandledException;
         public event System.EventHandler<global::DevExpress.XtraSpellChecker.WordAddedEventArgs> WordAdded;

@@ -17,13 +17,13 @@ namespace DevExpress.Xpf.WindowsUI.Internal
     public partial interface ISupportStandaloneSelection
     {
     }
-    public partial class TemplatedCollectionWithOwner<T1, T2>
+    public partial class TemplatedCollectionWithOwner<T1, T2> : TemplatedCollection<T1>
     {
-        public TemplatedCollectionWithOwner(object p0, object p1) { }
+        public TemplatedCollectionWithOwner(T2 owner, global::System.Func<object, T1> defaultItemContainerGenerator) { }
         public TemplatedCollectionWithOwner() { }
         public void SetItemsSourceCore(object p0) { }
     }
-    public partial class TemplatedCollection<T>
+    public partial class TemplatedCollection<T> : global::System.Collections.ObjectModel.ObservableCollection<T>
     {
         public dynamic ContainerFromItem(object p0) {  return default; }
         public object ItemFromContainer(global::DevExpress.Xpf.WindowsUI.IHamburgerMenuItem p0) {  return default; }

@@ -14,7 +14,7 @@ namespace DevExpress.Xpf.WindowsUI
     }
     public partial class HamburgerSubMenuButton : System.Windows.Controls.ContentControl, DevExpress.Xpf.WindowsUI.IHamburgerMenuItem
     {
-        public event System.EventHandler Click;
+        public event System.Windows.RoutedEventHandler Click;
     }
     public partial interface IHamburgerMenuItem
     {

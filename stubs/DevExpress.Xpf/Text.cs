@@ -33,6 +33,7 @@ namespace DevExpress.Xpf.Core
         public string Name { get; }
 
         public static LightweightTheme Office2019System { get; } = new LightweightTheme("Office2019System");
+        public static LightweightTheme Office2019Colorful { get; } = new LightweightTheme("Office2019Colorful");
     }
 
     public static partial class LightweightThemeManager
