@@ -1,8 +1,9 @@
-// Stand-in for Xceed.Zip.ReaderWriter (Xceed Zip for .NET): writes and reads zip items one by one,
-// password-protected, through DotNetZip (Ionic.Zip).
+// Stand-in for Xceed.Zip.ReaderWriter (Xceed Zip for .NET), not served here. Its licence check stays in
+// force: no key of this stand-in is valid, so a reader or writer refuses to start, as the library does
+// with a key it does not accept.
 using System;
+using System.ComponentModel;
 using System.IO;
-using Ionic.Zip;
 
 namespace Xceed.Zip.ReaderWriter
 {
@@ -20,55 +21,33 @@ namespace Xceed.Zip.ReaderWriter
 
     public class ZipWriter : IDisposable
     {
-        private readonly ZipOutputStream _zip;
+        public ZipWriter(Stream outputStream, bool closeStream) => Licenser.Check(typeof(ZipWriter));
 
-        // DotNetZip names its entries in IBM437
-        static ZipWriter() => System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        public void WriteItemLocalHeader(ZipItemLocalHeader header) { }
 
-        public ZipWriter(Stream outputStream, bool closeStream)
-        {
-            _zip = new ZipOutputStream(outputStream, !closeStream);
-        }
+        public void WriteItemData(Stream data) { }
 
-        public void WriteItemLocalHeader(ZipItemLocalHeader header)
-        {
-            _zip.Password = header.EncryptionPassword;
-            _zip.Encryption = string.IsNullOrEmpty(header.EncryptionPassword) ? EncryptionAlgorithm.None : EncryptionAlgorithm.PkzipWeak;
-            _zip.PutNextEntry(header.FileName);
-        }
+        public void CloseZipFile() { }
 
-        public void WriteItemData(Stream data) => data.CopyTo(_zip);
-
-        public void CloseZipFile() => _zip.Close();
-
-        public void Dispose() => _zip.Dispose();
+        public void Dispose() { }
     }
 
     public class ZipReader : IDisposable
     {
-        private readonly ZipInputStream _zip;
+        public ZipReader(Stream inputStream, string password) => Licenser.Check(typeof(ZipReader));
 
-        static ZipReader() => System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        public ZipItemLocalHeader ReadItemLocalHeader() => null;
 
-        public ZipReader(Stream inputStream, string password)
-        {
-            _zip = new ZipInputStream(inputStream, true) { Password = password };
-        }
+        public void ReadItemData(Stream destination) { }
 
-        /// <summary>The next item's header, or null at the end of the zip.</summary>
-        public ZipItemLocalHeader ReadItemLocalHeader()
-        {
-            var entry = _zip.GetNextEntry();
-            return entry == null ? null : new ZipItemLocalHeader(entry.FileName) { UncompressedSize = entry.UncompressedSize > 0 ? entry.UncompressedSize : null };
-        }
-
-        public void ReadItemData(Stream destination) => _zip.CopyTo(destination);
-
-        public void Dispose() => _zip.Dispose();
+        public void Dispose() { }
     }
 
     public static class Licenser
     {
         public static string LicenseKey { get; set; }
+
+        internal static void Check(Type type) =>
+            throw new LicenseException(type, null, $"The licence key '{LicenseKey}' is not valid for {type.Name}.");
     }
 }

@@ -50,50 +50,16 @@ public class NorsaZaSimpleDataServiceTests
     private static MemoryStream Xml(string ereignis) =>
         new(Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><emaw>" + string.Concat(Enumerable.Repeat($"<ereignis art=\"{ereignis}\">Teilnehmer Anna Berg</ereignis>", 40)) + "</emaw>"));
 
-    private static string Text(IReadOnlySimpleFile file) => Encoding.UTF8.GetString(((MemoryStream)file.Data).ToArray());
-
     [Fact]
-    public async Task StoresEmawFileZippedReadsItBackAndKeepsVersions()
+    public async Task StoringAnEmawFileStopsAtTheZipLicenceAndStoresNoDocument()
     {
         using var connection = QlDataContextTests.OpenDatabase();
         var mandantId = CreateMandant(connection);
         var service = CreateService();
 
-        int fileId;
-        using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "SIM" })
-            fileId = (await service.SaveNewEmawFileAsync(CancellationToken.None, db, mandantId, "emaw_4711.xml", "SIM", Xml("Anmeldung"))).Id;
-        using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "SIM" })
-            await service.UpdateEmawFileAsync(CancellationToken.None, db, fileId, "SIM", Xml("Quittung"));
-
-        using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)))
-        {
-            var meta = db.DokumenteMeta.Where(m => m.DokumentID == fileId).OrderBy(m => m.Version).ToList();
-            Assert.Equal([1, 2], meta.Select(m => m.Version));
-            // stored as password zip: smaller than the XML
-            Assert.All(meta, m => Assert.True(m.GroesseCompressed < m.Groesse));
-            Assert.Equal(9, db.Dokumentkategorien.Single().KategorieArt);
-
-            var newest = await service.GetReadonlyFileAsync(CancellationToken.None, db, fileId);
-            var first = await service.GetReadonlyFileAsync(CancellationToken.None, db, fileId, 1);
-            Assert.Equal(2, newest.Version);
-            Assert.Equal(Encoding.UTF8.GetString(Xml("Quittung").ToArray()), Text(newest));
-            Assert.Equal(Encoding.UTF8.GetString(Xml("Anmeldung").ToArray()), Text(first));
-            Assert.Equal("emaw_4711.xml", first.Filename);
-        }
-    }
-
-    [Fact]
-    public async Task ReadingAFileWhoseStoredCrcDiffersThrows()
-    {
-        using var connection = QlDataContextTests.OpenDatabase();
-        var mandantId = CreateMandant(connection);
-        var service = CreateService();
         using var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "SIM" };
-        var file = await service.SaveNewEmawFileAsync(CancellationToken.None, db, mandantId, "emaw_1.xml", "SIM", Xml("Abmeldung"));
-        db.DokumenteMeta.Single().CRCwert ^= 1;
-        db.SaveChanges();
-
-        var ex = await Assert.ThrowsAsync<Exception>(() => service.GetReadonlyFileAsync(CancellationToken.None, db, file.Id));
-        Assert.StartsWith("HashCodeKonflikt", ex.Message);
+        await Assert.ThrowsAsync<System.ComponentModel.LicenseException>(() =>
+            service.SaveNewEmawFileAsync(CancellationToken.None, db, mandantId, "emaw_4711.xml", "SIM", Xml("Anmeldung")));
+        Assert.Empty(db.DokumenteMeta);
     }
 }
