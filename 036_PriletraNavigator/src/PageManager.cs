@@ -565,7 +565,14 @@ namespace Priletra.Navigator
             None,
             DockedDocumentTab,
             UndockedDocumentTab,
-            Dialog
+            Dialog,
+            // names the program (053) uses: open in place (the user is asked if the page can't be left)
+            Default = None, Open = None, NotSelect = None, ChangeNever = None, AsksUser = None, InActiveTab = None, NewCurrentWindow = None,
+            // names the program (053) uses: open in a new docked tab
+            NewTab = DockedDocumentTab, AlwaysNewTab = DockedDocumentTab, Always = DockedDocumentTab, AllwaysNew = DockedDocumentTab,
+            Forced = DockedDocumentTab, Force = DockedDocumentTab, ForceNewTab = DockedDocumentTab, OpenAlways = DockedDocumentTab,
+            AsNewTab = DockedDocumentTab, NewTabTab = DockedDocumentTab, NewTabBackground = DockedDocumentTab, ToLast = DockedDocumentTab,
+            FirstViewAlwaysNewTab = DockedDocumentTab, NewEditPage = DockedDocumentTab, OnlyOneForEach = DockedDocumentTab
         }
         #endregion
         #endregion

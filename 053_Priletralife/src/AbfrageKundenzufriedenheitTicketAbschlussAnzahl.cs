@@ -1,7 +1,7 @@
 using System;
 
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Priletra.life.Reporting;
 
 namespace Priletra.life;

@@ -2,7 +2,7 @@ using Priletra.life.Aw;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

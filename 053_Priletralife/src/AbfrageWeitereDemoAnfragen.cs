@@ -2,7 +2,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System;
 using System.Collections.Generic;
 using System.Linq;

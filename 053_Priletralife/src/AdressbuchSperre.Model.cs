@@ -1,5 +1,5 @@
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Priletra.life.annotations;
 using KontaktFilterReg = Priletra.life.data.EntityClasses.KontaktFilter_Reg;
 

@@ -1,16 +1,12 @@
 using DataModel.Priletra;
 using Microsoft.EntityFrameworkCore;
 using Priletra.Components.ExcelRequest.ExcelRequestModel;
-using Priletra.Helper;
 using Priletra.life;
-using Priletra.life.Components.Kontakte.SuchePage;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Priletra.life.Enumerations;
-using Priletra.life.Enumerations.Bookmark;
-using Priletra.life.Infrastructure.Helper;
 using Priletra.life.Interfaces;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
-using QZ = Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
+using QZ = Priletra.life.data;
 
 namespace Priletra.life
 {

@@ -9,12 +9,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 using Raldero.Components.Dialogs;
-using Priletra.Act.Data;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Resources;
-using Priletra.life.Types.Locations;
 
 namespace Priletra.life;
 

@@ -1,4 +1,3 @@
-using Priletra.life.data.Enums;
 using System.Linq;
 using System.Windows.Controls;
 

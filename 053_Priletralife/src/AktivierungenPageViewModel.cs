@@ -1,7 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using System.ComponentModel;
 using System.Linq;

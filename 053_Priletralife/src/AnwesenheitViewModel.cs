@@ -9,8 +9,6 @@ using Priletra.life.Identity;
 using Priletra.life.Resources;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
-using Raldero.Components.GridControl.Data;
-using Raldero.Components.GridControl.Layout.Helper;
 using Raldero.Components.UI;
 
 

@@ -41,7 +41,7 @@ using Priletra.life.Managers.Session;
 using Priletra.life.Navigation;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
-using Priletra.Navigator.Navigator;
+using static Priletra.Navigator.Navigator;
 using Priletra.Security;
 using Priletra.Setup.Helper.Update.Enums;
 using System;
@@ -68,6 +68,13 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Navigation;
 using System.Windows.Threading;
+using Strings = Priletra.life.Resources.Strings;
+using Version = System.Version;
+using TechDatenType = Priletra.life.data.ValueTypeClasses.TechDatenType;
+using Verbleibsgruende = Priletra.life.data.EntityClasses.Verbleibsgruende;
+using Beendigungsgruende = Priletra.life.data.EntityClasses.Beendigungsgruende;
+using ServiceHelper = Priletra.life.data.ServiceHelper;
+using LWKeyExtension = Raldero.Components.Miscellaneous.LWKeyExtension;
 
 namespace Priletra.life
 {
@@ -114,7 +121,7 @@ namespace Priletra.life
                 .ConfigureLogging(_startup.ConfigureLogging)
                 .Build();
 
-            AppServices.Provider = ServiceHelper.Provider = Host.Services;
+            Raldero.Infrastructure.Core.AppServices.Provider = ServiceHelper.Provider = Host.Services;
             QlIdentityClient.LoggerFactory = Host.Services.GetService<ILoggerFactory>();
 
             ConfigureLocalization();
@@ -205,7 +212,7 @@ namespace Priletra.life
         {
 
 
-            data.DbSettingsProvider.NewDataContextFunction = () => ConnectionManager.NewDataContext("LoadDbSettings", null);
+            data.DbSettingsProvider.NewDataContextFunction = () => ConnectionManager.NewDataContext("LoadDbSettings", (string)null);
 
             Msg.PriletraInfoDataUrl = Priletra.life.DbSettings.Default.PriletraInfoDataUrl;
             Msg.PriletraInfoLinkSchema = Priletra.life.DbSettings.Default.PriletraInfoLinkSchema;

@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Core;
 using Microsoft.EntityFrameworkCore;
-using Ql.BAMF.INGE;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;

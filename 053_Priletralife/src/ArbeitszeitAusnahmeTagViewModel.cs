@@ -1,5 +1,4 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.FormelEnvironment;
 

@@ -16,7 +16,6 @@ using Raldero.Types.Interfaces;
 
 using Priletra.license;
 using Priletra.life.Resources;
-using Priletra.life.data.Model.Extensions;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life {

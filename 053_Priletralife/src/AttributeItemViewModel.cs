@@ -11,7 +11,6 @@ using Raldero.Components.Extensions;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Wpf;
-using Ql.Resources.Languages;
 using Raldero.Types;
 using Raldero.Types.Enums;
 using Priletra.life.data;
@@ -19,7 +18,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Controls;
 using static Priletra.life.Enumerations.Listings;
 using Priletra.life.ViewModel.Attributes;
-using Priletra.life.Tokenizer;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life

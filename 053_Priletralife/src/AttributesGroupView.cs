@@ -1,8 +1,6 @@
 using DevExpress.Mvvm;
 using Microsoft.Win32;
-using Priletra.life.Common;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.UI.Reporting;
 using System.Windows;
 

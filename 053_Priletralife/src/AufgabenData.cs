@@ -1,5 +1,4 @@
 using Priletra.life.data;
-using Priletra.life.data.Model;
 using Priletra.life.Ziele;
 using Raldero.Types.Enums;
 using Raldero.Types.ValueTypeClasses;

@@ -1,5 +1,5 @@
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Ql.IDLists;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Priletra.life.Classes.Auftraege.Unterbrechungen.ViewModels;
 using Raldero.Components.BaseClasses;
 using Priletra.life.AppServices.Controls.Components;
 using System.Windows;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using DevExpress.Xpf.Grid;
-using seltania.HelperClasses.ExtensionMethods;
 using Priletra.connect.core;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

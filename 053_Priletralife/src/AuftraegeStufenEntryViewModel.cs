@@ -8,7 +8,6 @@ using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components;
-using Priletra.life.data.Persistence;
 using Raldero.Components.Commands;
 using Raldero.Types.Enums;
 using seltania.controlsWPF.ValueConverter;

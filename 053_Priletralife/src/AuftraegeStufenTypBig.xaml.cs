@@ -3,7 +3,6 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Windows;

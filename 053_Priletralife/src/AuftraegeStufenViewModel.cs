@@ -14,7 +14,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
 
 using Priletra.life.Components;
-using Priletra.life.Content.Teilnahmeverlauf;
 
 using DevExpress.Xpf.Grid;
 using DevExpress.Mvvm;
@@ -28,7 +27,7 @@ namespace Priletra.life
   /// View model for the sections of one course order, with optional participant statistics per
   /// section.
   /// </summary>
-  public class AuftraegeStufenViewModel : Components.UI.ViewModelBase
+  public class AuftraegeStufenViewModel : Raldero.Components.UI.ViewModelBase
 	{
 		public AuftraegeStufenViewModel()
 		{

@@ -17,7 +17,7 @@ namespace Priletra.life
     /// <summary>
     /// Edit wrapper around one course interruption; change tracking is off.
     /// </summary>
-    public class AuftragBamfUnterbrechungEditViewModel : Components.UI.ViewModelBase
+    public class AuftragBamfUnterbrechungEditViewModel : Raldero.Components.UI.ViewModelBase
 	{
 		protected override bool ChangeTrackingEnabled => false;
 

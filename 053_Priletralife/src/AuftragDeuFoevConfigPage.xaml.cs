@@ -11,7 +11,6 @@ using Priletra.Navigator;
 
 
 namespace Priletra.life;
-using Priletra.life.data.Model;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Priletra.life.data;
 using Priletra.life.Content.Auftrag;
-using Priletra.life.Modules.Auftrag;
 using Priletra.life.UiServices.WpfConverter;
 using Raldero.bamf.inge;
 using Raldero.Components.BaseClasses;

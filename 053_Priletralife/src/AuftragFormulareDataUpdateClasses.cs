@@ -4,20 +4,13 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Priletra.life.Content.Library.Templates;
 using Priletra.life.Spreadsheet;
-using Priletra.life.data.Core;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
-using Priletra.life.data.DatabaseSpecific;
 using System.Collections.Generic;
 using Priletra.life;
 using System.Windows.Controls;
 using Raldero.Types.Enums;
-using SD.LLBLGen.Pro.ORMSupportClasses;
 using Priletra.life.Evaluation;
-using Priletra.life.Export.Helpers;
 using Priletra.life.Formulare;
-using Priletra.life.Formulare.Helpers;
-using Priletra.life.Formulare.Import;
 
 namespace Priletra.life
 {

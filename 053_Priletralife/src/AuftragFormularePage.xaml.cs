@@ -18,7 +18,7 @@ using Priletra.life.Navigation;
 using Priletra.life.Resources;
 using Priletra.life.Spreadsheet;
 using Priletra.Navigator;
-using Priletra.Navigator.BasePageCore;
+using static Priletra.Navigator.BasePageCore;
 using System;
 using System.ComponentModel;
 using System.IO;

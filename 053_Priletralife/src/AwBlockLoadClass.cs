@@ -1,6 +1,6 @@
 using Priletra.life.Aw;
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life;
 
@@ -22,7 +22,7 @@ public class AwBlockLoadClass : LoadClassBase
 
     [COLUMN(ZALLELIO.AnwesenheitTn, nameof(Priletra.life.data.EntityClasses.AnwesenheitTn.Datum), ID = true)]
     public DateTime Datum { get; set; }
-    [COLUMN(QBASE.Auftraege, nameof(Priletra.life.data.EntityClasses.Auftrag.Anzeigename))]
+    [COLUMN(QBASE.Auftraege, nameof(Priletra.life.data.EntityClasses.Auftraege.Anzeigename))]
     public string? Auftrag { get; set; }
 
     [COLUMN(ZALLELIO.AnwesenheitTn, nameof(Priletra.life.data.EntityClasses.AnwesenheitTn.LetzteAenderung))]

@@ -1,4 +1,5 @@
 using evrilix.Reporting;
+using Priletra.life.data;
 
 using DevExpress.Xpf.Core.Native;
 
@@ -8,8 +9,6 @@ using NLog;
 
 using Priletra.life;
 using Priletra.life.Content.Personen.SchuleBeruf;
-using Priletra.life.Content.Personen.Teilnehmer;
-using Priletra.life.Data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Documents;
 using Priletra.life.Enumerations;
@@ -17,7 +16,6 @@ using Priletra.life.Infrastructure;
 using Priletra.life.Managers.IngeManager;
 using Priletra.life.Notes;
 using Priletra.life.Pages.Teilnehmer.BamfAnmeldedaten.ViewModels;
-using Priletra.life.Personen.Admin;
 using Priletra.life.Printing;
 using Priletra.life.Processes.ExportManager;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
@@ -28,7 +26,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 using Priletra.life.Utilities;
 using Priletra.life.Wizards;
-using Priletra.life.Wizards.TeilnehmerAuskunft;
 
 using System;
 using System.Collections;

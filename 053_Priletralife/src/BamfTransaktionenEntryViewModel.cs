@@ -11,7 +11,6 @@ using Priletra.life.Enumerations;
 using Priletra.life.Extensions;
 using Priletra.life.Extensions.ValueTypes;
 using Raldero.bamf.inge.InputMessages;
-using seltania.Controls.Modal.Windows.Base;
 using Raldero.Components.Extensions;
 using Priletra.life.Types.Annotations;
 

@@ -1,5 +1,4 @@
 using System;
-using seltania.Controls.Style;
 using System.ComponentModel;
 using System.Linq;
 using System.Security;

@@ -1,6 +1,7 @@
 namespace Priletra.life;
 
 using Raldero.Reporting.DataProviders.EntityDataProvider;
+using Raldero.Types.Enums;
 
 public partial class BeiträgePage : BasePage, IComponentConnector
 {

@@ -1,5 +1,4 @@
 #nullable enable
-using Priletra.life.Configuration;
 using Priletra.life.Global;
 using Priletra.life.Infrastructure;
 using Priletra.life.Identity;

@@ -1,6 +1,5 @@
 using DevExpress.Data.Filtering;
 using Raldero.Infrastructure;
-using Priletra.life.Data;
 using Priletra.life.data;
 using Priletra.life.Ziele;
 using System;

@@ -8,9 +8,7 @@ using DevExpress.Data.Filtering;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions;
-using Priletra.life.Foerderungen.Client;
 using Priletra.life.Identity;
-using Priletra.life.Tokenizer;
 using Priletra.life.UI;
 
 using Raldero.Infrastructure;

@@ -1,9 +1,6 @@
 using Raldero.Components.Dialogs;
-using Ql.DataModel.Extensions.Table;
-using Ql.DataModel.Modules.IO.Persistence;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

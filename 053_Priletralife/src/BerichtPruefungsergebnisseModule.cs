@@ -1,4 +1,3 @@
-using Priletra.Core.Ressourcen;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Raldero.Infrastructure;

@@ -4,9 +4,7 @@ using System;
 using System.Data;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
-using Priletra.Resources.Texts;
 using DevExpress.Data.Filtering;
-using Priletra.life.Resources.Texts;
 
 namespace Priletra.life
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Configuration;
 using Priletra.life.Global;
 using Priletra.life.Infrastructure;
 using Priletra.life.Identity;

@@ -1,6 +1,5 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Ressourcen;
 using Raldero.Infrastructure;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Media;
-using Priletra.Core.Ressourcen;
 using Priletra.Types;
 using Priletra.life.Navigation;
 using Priletra.life.Enumerations;

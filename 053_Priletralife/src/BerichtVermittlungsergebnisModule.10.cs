@@ -2,7 +2,6 @@ using Raldero.Types.Enums;
 using System;
 using Raldero.Reporting;
 using Microsoft.Extensions.Logging;
-using Priletra.life.Ressources.Dtos.Interface;
 using Priletra.life.Dummies;
 using Priletra.life.Enumerations;
 using Priletra.life.Wpf.Controls;

@@ -1,6 +1,5 @@
 using seltania.controlsWPF;
 using Raldero.Types.Enums;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
 using Priletra.life.Reporting;

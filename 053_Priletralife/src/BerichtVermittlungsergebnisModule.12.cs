@@ -1,14 +1,14 @@
 using System.Windows;
+using evrilix.Reporting.DataProviders;
 
-using evrilix.ListLabel31.DataProviders;
 
 using Raldero.Types.Interfaces;
 
 using Priletra.life.Enumerations;
 
 using System;
+using evrilix.Reporting;
 
-using evrilix.ListLabel31;
 
 using Raldero.Types.Enums;
 namespace Priletra.life;

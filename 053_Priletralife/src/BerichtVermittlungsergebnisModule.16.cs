@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 
-using Priletra.life.data.Model;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
 using Priletra.life.Persistence;

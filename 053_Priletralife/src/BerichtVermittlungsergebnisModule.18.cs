@@ -1,9 +1,6 @@
 using Priletra.life.data;
-using Priletra.life.data.Model;
 using Priletra.life.Extensions;
-using Priletra.life.Helpers;
 using Priletra.life.Enumerations;
-using Priletra.life.Components.Dialogs.Report;
 using Priletra.life.Infrastructure;
 using Priletra.life.Types;
 using Raldero.Types.Enums;

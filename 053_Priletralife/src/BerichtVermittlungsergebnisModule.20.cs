@@ -3,7 +3,6 @@
 namespace Priletra.life
 {
     using Raldero.Infrastructure.Logging;
-    using Priletra.life.data.Persistence.Context;
     using System;
     using System.Data;
     using System.Linq;

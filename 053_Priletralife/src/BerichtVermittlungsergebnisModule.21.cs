@@ -6,9 +6,8 @@ using System.Windows;
 using Priletra.life.Types.DataObjectKlassen;
 using Priletra.life.Types.DataClasses;
 using Priletra.life.Types;
-using Priletra.life.data.Model;
+using evrilix.Reporting;
 
-using evrilix.ListLabel31;
 using Priletra.emaw;
 using System.Text.Json;
 using DevExpress.Xpf.Grid;

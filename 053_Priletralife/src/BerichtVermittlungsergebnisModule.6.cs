@@ -2,7 +2,6 @@ using Priletra.life.Enumerations;
 using Raldero.Reporting;
 using System.Linq.Expressions;
 using DevExpress.DataAccess;
-using Priletra.life.data.Persistence.Dpos;
 
 namespace Priletra.life
 {

@@ -1,5 +1,4 @@
 using seltania.controlsWPF;
-using Priletra.life.data.Model.MasterData;
 using Priletra.life.Reporting;
 using Priletra.life.Resources;
 

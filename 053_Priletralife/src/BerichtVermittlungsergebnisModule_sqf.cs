@@ -4,13 +4,9 @@ using System.Windows;
 using Priletra.life.Enumerations;
 using Priletra.life.functions;
 using Priletra.life.DataPreparation;
-using Ql.Interfaces.Data.ISources;
 using Raldero.Types.CoreObjects;
 using Raldero.Types.Enums;
-using Raldero.Types.Data.IDataFilters;
 using Raldero.Types.FileContent;
-using Raldero.Types.Data.Factories.FilterDataFactory;
-using Raldero.Types.DataManager;
 
 namespace Priletra.life
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpf.Core.Serialization;
 using Raldero.Infrastructure;
-using Raldero.Types.Helper;
 using Raldero.Types.ValueLists;
 using Priletra.life.data;
 using Priletra.life.Ziele;

@@ -1,7 +1,6 @@
 using Raldero.Infrastructure;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ValueTypeClasses.Bericht;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

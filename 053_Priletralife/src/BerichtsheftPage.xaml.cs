@@ -12,8 +12,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
 using Priletra.life.Components;
 using Priletra.life.Resources;
@@ -109,7 +107,7 @@ namespace Priletra.life
 		/// </summary>
 		/// <param name="ChangeRights"> wenn diese Eigenschaft auf true gesetzt wurde, wird der Pagename als Parameter ausgewertet.</param>
 		/// <returns>Das Seitenrecht</returns>		
-		public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.UserdataTnAdd;
+		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.UserdataTnAdd;
 		/// <summary>
 		/// Liefert den Titel der Seite.
 		/// </summary>

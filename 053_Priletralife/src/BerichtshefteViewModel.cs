@@ -6,6 +6,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.UI;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -45,7 +45,7 @@ namespace Priletra.life
         public abstract string ModulBezeichnung { get; set; }
         public abstract string ModulBezeichnungIntern { get; set;  }
         public abstract Type GetDataType { get; }
-        public abstract IEnumerable GetData(data.QlDataContext db);
+        public virtual IEnumerable GetData(data.QlDataContext db) => Array.Empty<object>(); // a module without its own GetData (most override only LoadNewData) gives no rows
 
         private bool _AllowPrinting = true;
         public bool AllowPrinting { get { return _AllowPrinting; }

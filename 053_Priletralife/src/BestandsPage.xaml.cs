@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Input;
 using Raldero.Components.Dialogs;
-using Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
+using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enfi;

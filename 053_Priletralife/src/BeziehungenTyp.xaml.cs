@@ -8,7 +8,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Helper;
 using Priletra.life.Types;
 using System;
 using System.Collections.Generic;
@@ -844,9 +843,9 @@ namespace Priletra.life
 		/// Editable copy of one relationship type. The _original fields hold the last saved state
 		/// so that Cancel can restore it; rows marked deleted are not loaded.
 		/// </summary>
-		[data.ZottelOrm.FROM(data.ZottelOrm.QBASE.Beziehungsarten)]
-		[data.ZottelOrm.WHERE("TechDatenGeloescht = 0")]
-		public class BezEdit : data.ZottelOrm.LoadClassBase
+		[data.FROM(data.QBASE.Beziehungsarten)]
+		[data.WHERE("TechDatenGeloescht = 0")]
+		public class BezEdit : data.LoadClassBase
 		{
 
 			int _originalID;

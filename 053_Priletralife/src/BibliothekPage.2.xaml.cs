@@ -6,9 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Raldero.Components;
 using Raldero.Components.ActionMenu;
-using Priletra.connect.core.classes;
 using Raldero.Components.MessageBox;
-using Raldero.Components.Tokenizer;
 using Raldero.Components.GridControl;
 using System.Security.Principal;
 using Raldero.Types.Enums;
@@ -17,9 +15,7 @@ using Priletra.life.Documents;
 using Priletra.life.Identity;
 using Priletra.Navigator;
 using System.Windows.Interop;
-using Priletra.Installation.Helper.Utils;
 using Raldero.Types;
-using Priletra.life.helper;
 
 namespace Priletra.life
 {

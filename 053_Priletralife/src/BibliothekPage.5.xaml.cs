@@ -3,10 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Containers;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityRecativeClasses;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
-using Priletra.life.Document;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,7 +20,6 @@ using Raldero.Types.ValueTypes;
 using Priletra.life.Lightweight;
 using Priletra.life.data.ValueTypeClasses;
 using System.Windows.Controls.Primitives;
-using Raldero.Infrastructure.Extensions.StringExtensions;
 
 namespace Priletra.life
 {

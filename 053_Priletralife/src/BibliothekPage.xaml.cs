@@ -14,11 +14,8 @@ using Raldero.Components.Threading;
 using Priletra.ai.Desktop;
 using Priletra.emaw.Core;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.FactoryClasses;
 using Priletra.life.data.TypedListClasses;
-using Priletra.life.Export;
 using Priletra.life.Identity;
-using Priletra.life.Infrastructure.Extensions;
 using Priletra.life.Reporting.ExportExcel;
 using Priletra.life.QueryLibrary;
 using Priletra.Navigator;
@@ -31,14 +28,11 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpf.Grid;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.data.Connection;
 using Priletra.life.data.EntityClasses;
-using Raldero.Export;
 using Priletra.life.Reporting.Template;
-using Priletra.life.Infrastructure.Data;
 using DevExpress.Xpf.Grid.TreeList;
-using Priletra.life.data.FactoryClasses;
 using SelectionMode = Raldero.Components.GridControl.SelectionMode;
+using TreeListView = DevExpress.Xpf.Grid.TreeListView;
 
 namespace Priletra.life
 {

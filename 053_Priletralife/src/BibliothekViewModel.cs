@@ -6,8 +6,6 @@ using Raldero.Components.Tasks;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Persistence.Repository;
-using Priletra.life.data.Persistence.UnitOfWork;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 
 using seltania.controlsWPF;
 using seltania.framework;
-using seltania.framework.data;
 
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,7 +12,6 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Raldero.Components.Validation;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Tokens;

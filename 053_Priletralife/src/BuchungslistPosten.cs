@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
-using Priletra.life.data.Model;
 using Raldero.Types.Enums;
 
 namespace Priletra.life

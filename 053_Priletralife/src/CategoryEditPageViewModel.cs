@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
 
 using Priletra.life.data.EntityClasses;
 

@@ -7,7 +7,11 @@ namespace Priletra.life
     {
         Delete,
         Window,
-        Close
+        Close,
+        /// <summary>
+        /// Command will deselect all categories (no filter)
+        /// </summary>
+        DeselectAll
     }
   public enum CategorySelectionModes
   {

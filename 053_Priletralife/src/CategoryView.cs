@@ -10,8 +10,8 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.ValueConverter;
-using Priletra.life.ValueConverter.CategoryHandlungsbedarfConverter;
-using Priletra.life.ValueConverter.HandlungsbedarfViewModelConverter;
+using static Priletra.life.ValueConverter.CategoryHandlungsbedarfConverter;
+using static Priletra.life.ValueConverter.HandlungsbedarfViewModelConverter;
 
 namespace Priletra.life;
 public class CategoryView

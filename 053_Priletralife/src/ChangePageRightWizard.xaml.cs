@@ -1,13 +1,11 @@
 using DevExpress.Xpf.Core;
 using Raldero.Components;
-using Priletra.emaw.DbModel;
 using Priletra.life.Controls;
 using Priletra.life.Controls.DataControls;
 using Priletra.life.Controls.DataControls.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Tokenizer;
 using System;
 using System.Collections;
 using System.Collections.Generic;

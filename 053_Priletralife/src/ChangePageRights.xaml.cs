@@ -13,7 +13,6 @@ using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Managers.Data;
 using Priletra.life.Identity;
-using Priletra.life.Tokenizer.Token.Collection;
 
 
 using Raldero.Components;
@@ -24,7 +23,6 @@ using Raldero.Components.Cells;
 using Raldero.Infrastructure.Security;
 using Raldero.Types.Enums;
 using D = DevExpress.Xpf.Core;
-using Priletra.life.data.CustomData;
 using Priletra.Navigator;
 
 namespace Priletra.life
@@ -223,7 +221,6 @@ namespace Priletra.life
         }
 
         #region Command
-        public static RoutedCommand MandantCommand = new RoutedCommand();
         #endregion
 
         /// <summary>

@@ -10,7 +10,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Windows;
 using Priletra.life.Component.Trees;
-using Priletra.life.Windows.Auxiliary;
 
 namespace Priletra.life;
 

@@ -1,10 +1,8 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.LinqToEfCore;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Globals;
-using Priletra.life.Types.Extensions;
 using Priletra.Navigator;
 using System;
 using System.Collections;

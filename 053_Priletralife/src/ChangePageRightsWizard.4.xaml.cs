@@ -1,15 +1,12 @@
 using Raldero.Components.Windows;
 using Raldero.Infrastructure;
-using Raldero.Infrastructure.Windows;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.data.TypedListClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Windows;
-using Priletra.life.Windows.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

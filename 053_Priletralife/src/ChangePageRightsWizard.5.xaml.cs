@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ql.Windows;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;
 using System.ComponentModel;

@@ -13,7 +13,6 @@ using Priletra.life.Identity;
 using Priletra.life.Infrastructure.Models;
 using System.Security;
 using Priletra.life.Managers.Permissions;
-using Raldero.Components.Helper;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Types;
 

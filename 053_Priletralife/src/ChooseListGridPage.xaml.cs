@@ -1,14 +1,10 @@
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
-using seltania.controls.BindableBase;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 using Raldero.Components.UI;
 using Ql.ListMaker.Lib;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Helpers;
 using Priletra.life.Infrastructure.Model;
 using Priletra.life.Resources;
 using System;
@@ -47,12 +43,12 @@ namespace Priletra.life {
 
         }
 
-        static public Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
-            return Enums.PageRightZuständigkeitart.Keine;
+        static public Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
 
-        public override Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
-            return Enums.PageRightZuständigkeitart.Keine;
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
 
         public override void NavigatedTo(object[] Params) {

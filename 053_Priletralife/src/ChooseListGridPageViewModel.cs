@@ -1,4 +1,3 @@
-using seltania.controls.BindableBase;
 using Raldero.Components.UI;
 using Priletra.life.Infrastructure.Model;
 using System.Collections.Generic;

@@ -1,10 +1,7 @@
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 using Raldero.Components.UI;
-using Ql.Navigator.Configuration;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Common;
-using Priletra.life.Infrastructure.Helpers;
 using Priletra.life.Infrastructure.Model;
 using Priletra.life.Resources;
 using System;
@@ -108,14 +105,14 @@ namespace Priletra.life {
             this.List.SelectedItem = this.PreSelectedValue;
         }
 
-        public static Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
+        public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
 
-            return Enums.PageRightZuständigkeitart.Keine;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
 
-        public override Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
 
-            return Enums.PageRightZuständigkeitart.Keine;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
 
         public SelectionMode SelectionMode {

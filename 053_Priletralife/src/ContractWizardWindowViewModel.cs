@@ -1,6 +1,5 @@
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
-using Raldero.Components.Extensions.UI.Controls;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;

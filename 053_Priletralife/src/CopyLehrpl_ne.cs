@@ -1,3 +1,4 @@
+using Priletra.life.data.EntityClasses;
 namespace Priletra.life;
 
 public class CopyLehrpläne : CopyMandantBase

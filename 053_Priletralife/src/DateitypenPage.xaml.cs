@@ -2,7 +2,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Priletra.life.data;
 using Priletra.life.Resources;
-using Priletra.life.Types.Dokumente;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types.Dokumente;
 using System.Collections.ObjectModel;
 using System.Linq;
 
@@ -123,7 +122,7 @@ namespace Priletra.life
             }
         }
 
-        public TechdatenType TechDaten { get { return DbEntry.TechDaten; } }
+        public TechDatenType TechDaten { get { return DbEntry.TechDaten; } }
 
         public System.Collections.Generic.IEnumerable<DateitypIconViewModel> Icons { get; private set; }
 

@@ -18,15 +18,11 @@ using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
-using Ql.Navigator.Presentation;
 using Raldero.Types.Enums;
 
 using Priletra.life.data;
-using Priletra.life.data.DbSpecific;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Helpers;
-using Priletra.life.Licensing;
-using Priletra.life.Pages.Filter;
+using static Priletra.life.Licensing;
 using Priletra.life.Resources;
 
 namespace Priletra.life

@@ -1,6 +1,5 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.Resources;
 using DevExpress.Xpf.Scheduling;
 using DevExpress.Internal;

@@ -13,7 +13,6 @@ using Priletra.life.Classes.Zielzuordnung;
 using Priletra.life.Controls.Zielzuordnung;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Utils;
-using System.Data.Entity;
 
 
 namespace Priletra.life;

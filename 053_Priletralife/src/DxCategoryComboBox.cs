@@ -3,6 +3,7 @@ using DevExpress.Xpf.Core.Internal;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Scheduling;
 using Raldero.Components.UI;
+using Raldero.Components.Commands;
 using Priletra.life.data.EntityClasses;
 using System;
 using System.Collections.Generic;
@@ -12,17 +13,6 @@ using System.Windows.Controls;
 
 namespace Priletra.life
 {
-    public enum CategoryCommandTypes
-    {
-        /// <summary>
-        /// Command will deselect all categories (no filter)
-        /// </summary>
-        DeselectAll,
-        /// <summary>
-        /// Command will open a window that shows all categories.
-        /// </summary>
-        Window
-    }
     public class DxCategoryComboBox : ComboBoxEdit
     {
         public CategoryViewViewModel CategoryViewViewModel { get; set; }

@@ -288,8 +288,8 @@ namespace Priletra.life
         /// <summary>
         /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [0]
         /// </summary>
-        [qlData.ZottelOrm.JOIN(qlData.ZottelOrm.QBASE.PersonenBase, qlData.ZottelOrm.QBASE.Fälle, 12)]
-        [qlData.ZottelOrm.WHERE(qlData.ZottelOrm.QBASE.Fälle, "MandantID =", " @p0 ")]
+        [qlData.JOIN(qlData.QBASE.PersonenBase, qlData.QBASE.Fälle, 12)]
+        [qlData.WHERE(qlData.QBASE.Fälle, "MandantID =", " @p0 ")]
         public class LoadDeletedDynGruppenFl : DynGruppenPersonBase.LoadDeletedDynGruppenTv
         {
             public static IEnumerable<LoadDeletedDynGruppenFl> LoadSafe(int MandantID, DateTime LastCheck, qlData.QlDataContext db = null)
@@ -301,130 +301,130 @@ namespace Priletra.life
         /// <summary>
         /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [1]. Befüllt die für den Ladevorgang [0] benötigten SELECT-Unterabfrage. Siehe: LoadDynGruppenPersonTv_TeilnahmeverlaufSubQuery
         /// </summary>
-        [qlData.ZottelOrm.FROM(qlData.ZottelOrm.QBASE.Teilnahmeverlauf)]
-        [qlData.ZottelOrm.JOIN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, qlData.ZottelOrm.QBASE.Auftraege, 3)]
-        [qlData.ZottelOrm.JOIN(qlData.ZottelOrm.QBASE.Auftraege, qlData.ZottelOrm.QBASE.AuftraegeTypen, 4, qlData.ZottelOrm.JOIN.Jointype.LeftOuter)]
-        [qlData.ZottelOrm.WHERE(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "TechDatenGeloescht = 0", " AND ", qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "TechDatenArchiviert = 0")]
-        [qlData.ZottelOrm.WHERE(qlData.ZottelOrm.QBASE.Auftraege, "TechDatenGeloescht = 0", " AND ", qlData.ZottelOrm.QBASE.Auftraege, "TechDatenArchiviert = 0")]
-        public class LoadDynGruppenFl_TeilnahmeverlaufSubQuery : qlData.ZottelOrm.LoadClassBase
+        [qlData.FROM(qlData.QBASE.Teilnahmeverlauf)]
+        [qlData.JOIN(qlData.QBASE.Teilnahmeverlauf, qlData.QBASE.Auftraege, 3)]
+        [qlData.JOIN(qlData.QBASE.Auftraege, qlData.QBASE.AuftraegeTypen, 4, qlData.JOIN.Jointype.LeftOuter)]
+        [qlData.WHERE(qlData.QBASE.Teilnahmeverlauf, "TechDatenGeloescht = 0", " AND ", qlData.QBASE.Teilnahmeverlauf, "TechDatenArchiviert = 0")]
+        [qlData.WHERE(qlData.QBASE.Auftraege, "TechDatenGeloescht = 0", " AND ", qlData.QBASE.Auftraege, "TechDatenArchiviert = 0")]
+        public class LoadDynGruppenFl_TeilnahmeverlaufSubQuery : qlData.LoadClassBase
         {
             /// <summary>
             /// die ID des Verlaufssatzes
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "ID")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "ID")]
             public int TvId { get; set; }
 
             /// <summary>
             /// die ID des Teilnehmers
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "TeilnehmerID")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "TeilnehmerID")]
             public int? TeilnehmerID { get; set; }
 
             /// <summary>
             /// die AuftagsID mit der der Teilnehmer verknüpft ist
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "AuftragID")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "AuftragID")]
             public int? AuftragID { get; set; }
 
             /// <summary>
             /// der Status dieser Teilnehmer/Auftrag Verknüpfung
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "Status")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "Status")]
             public int Status { get; set; }
 
             /// <summary>
             /// Eintrittsdatum des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "ZeitraumVon")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "ZeitraumVon")]
             public DateTime? Eintritt { get; set; }
 
             /// <summary>
             /// Austrittsdatum des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "ZeitraumBis")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "ZeitraumBis")]
             public DateTime? Austritt { get; set; }
 
             /// <summary>
             /// Förderzeitraum ab des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "FoerderZeitraumVon")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "FoerderZeitraumVon")]
             public DateTime? FoerderZeitraumVon { get; set; }
 
             /// <summary>
             /// Förderzeitraum bis des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "FoerderZeitraumBis")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "FoerderZeitraumBis")]
             public DateTime? FoerderZeitraumBis { get; set; }
 
             /// <summary>
             /// Erstelldatum des Verlaufs
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "TechDatenErstelltDatum")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "TechDatenErstelltDatum")]
             public DateTime TechDatenErstelltDatum { get; set; }
 
             /// <summary>
             /// Änderungsdatum des Verlaufs
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Teilnahmeverlauf, "TechDatenGeaendertDatum")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Teilnahmeverlauf, "TechDatenGeaendertDatum")]
             public DateTime? TechDatenGeaendertDatum { get; set; }
 
             /// <summary>
             /// ID des Standorts des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("(SELECT TOP(1) StandortID FROM (SELECT ts.StandortID FROM (SELECT TOP(1) IstExtern, StandortID FROM QBASE.TeilnahmeverlaufsStufen WHERE TeilnahmeverlaufsStufen.TechDatenGeloescht = 0 AND NOT TeilnahmeverlaufsStufen.RealerZeitraumVon IS NULL AND TeilnahmeverlaufsStufen.RealerZeitraumVon <= CURRENT_TIMESTAMP AND TeilnahmeverlaufsStufen.TeilnahmeverlaufID = Teilnahmeverlauf.ID ORDER BY CASE WHEN (TeilnahmeverlaufsStufen.RealerZeitraumBis IS NULL OR TeilnahmeverlaufsStufen.RealerZeitraumBis >= CURRENT_TIMESTAMP) THEN 1 ELSE 0 END DESC, TeilnahmeverlaufsStufen.RealerZeitraumVon DESC, TeilnahmeverlaufsStufen.RealerZeitraumBis ASC, TeilnahmeverlaufsStufen.GeplanterZeitraumVon DESC, TeilnahmeverlaufsStufen.GeplanterZeitraumBis ASC) AS ts WHERE ts.IstExtern = 0 AND NOT ts.StandortID IS NULL UNION ALL SELECT TOP(1) StandortID FROM QBASE.AuftraegeDurchführungsorte WHERE AuftraegeDurchführungsorte.AuftragID = Auftraege.ID AND TechDatenGeloescht = 0 AND GültigkeitszeitraumVon > CURRENT_TIMESTAMP ORDER BY GültigkeitszeitraumVon ASC UNION ALL SELECT Auftraege.StandortID) AS _)")]
+            [qlData.LoadClassBase.COLUMN("(SELECT TOP(1) StandortID FROM (SELECT ts.StandortID FROM (SELECT TOP(1) IstExtern, StandortID FROM QBASE.TeilnahmeverlaufsStufen WHERE TeilnahmeverlaufsStufen.TechDatenGeloescht = 0 AND NOT TeilnahmeverlaufsStufen.RealerZeitraumVon IS NULL AND TeilnahmeverlaufsStufen.RealerZeitraumVon <= CURRENT_TIMESTAMP AND TeilnahmeverlaufsStufen.TeilnahmeverlaufID = Teilnahmeverlauf.ID ORDER BY CASE WHEN (TeilnahmeverlaufsStufen.RealerZeitraumBis IS NULL OR TeilnahmeverlaufsStufen.RealerZeitraumBis >= CURRENT_TIMESTAMP) THEN 1 ELSE 0 END DESC, TeilnahmeverlaufsStufen.RealerZeitraumVon DESC, TeilnahmeverlaufsStufen.RealerZeitraumBis ASC, TeilnahmeverlaufsStufen.GeplanterZeitraumVon DESC, TeilnahmeverlaufsStufen.GeplanterZeitraumBis ASC) AS ts WHERE ts.IstExtern = 0 AND NOT ts.StandortID IS NULL UNION ALL SELECT TOP(1) StandortID FROM QBASE.AuftraegeDurchführungsorte WHERE AuftraegeDurchführungsorte.AuftragID = Auftraege.ID AND TechDatenGeloescht = 0 AND GültigkeitszeitraumVon > CURRENT_TIMESTAMP ORDER BY GültigkeitszeitraumVon ASC UNION ALL SELECT Auftraege.StandortID) AS _)")]
             public int? StandortID { get; set; }
 
             /// <summary>
             /// Anzeigename der Maßnahme des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Auftraege, "Anzeigename")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Auftraege, "Anzeigename")]
             public string Maßnahmekurzname { get; set; }
 
             /// <summary>
             /// Gesetzliche Grundlage der Maßnahme des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Auftraege, "GesetzlicheGrundlage")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Auftraege, "GesetzlicheGrundlage")]
             public string GesetzlicheGrundlage { get; set; }
 
             /// <summary>
             /// Erstellt-Datum der Maßnahme des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Auftraege, "TechDatenErstelltDatum")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Auftraege, "TechDatenErstelltDatum")]
             public DateTime AuftragTechDatenErstelltDatum { get; set; }
 
             /// <summary>
             /// Änderungs-Datum der Maßnahme des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Auftraege, "TechDatenGeaendertDatum")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Auftraege, "TechDatenGeaendertDatum")]
             public DateTime? AuftragTechDatenGeaendertDatum { get; set; }
 
 
             /// <summary>
             /// Anzeigename des Maßnahmetyps des Falls
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.AuftraegeTypen, "Kurzname")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.AuftraegeTypen, "Kurzname")]
             public string Maßnahmetyp { get; set; }
         }
 
         /// <summary>
         /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [2]
         /// </summary>
-        [qlData.ZottelOrm.JOIN(qlData.ZottelOrm.QBASE.PersonenBase, qlData.ZottelOrm.QBASE.Fälle, 12)]
-        [qlData.ZottelOrm.JOIN(qlData.ZottelOrm.QBASE.Fälle, typeof(LoadDynGruppenFl_TeilnahmeverlaufSubQuery), "tv", "tv.TeilnehmerID = PersonenBase.ID", qlData.ZottelOrm.JOIN.Jointype.LeftOuter)]
-        [qlData.ZottelOrm.JOIN("tv", typeof(LoadDynGruppenTn_PrimärerBetreuerSubQuery), "pz", "tv.TvID = pz.TeilnahmeverlaufID", qlData.ZottelOrm.JOIN.Jointype.LeftOuter)]
-        [qlData.ZottelOrm.WHERE(qlData.ZottelOrm.QBASE.Fälle, "MandantID =", " @p0 ")]
+        [qlData.JOIN(qlData.QBASE.PersonenBase, qlData.QBASE.Fälle, 12)]
+        [qlData.JOIN(qlData.QBASE.Fälle, typeof(LoadDynGruppenFl_TeilnahmeverlaufSubQuery), "tv", "tv.TeilnehmerID = PersonenBase.ID", qlData.JOIN.Jointype.LeftOuter)]
+        [qlData.JOIN("tv", typeof(LoadDynGruppenTn_PrimärerBetreuerSubQuery), "pz", "tv.TvID = pz.TeilnahmeverlaufID", qlData.JOIN.Jointype.LeftOuter)]
+        [qlData.WHERE(qlData.QBASE.Fälle, "MandantID =", " @p0 ")]
         public class LoadDynGruppenFl : LoadDynGruppenPersonBase
         {
             /// <summary>
             /// QBASE.Teilnahmeverlauf.Fallbezeichnung oder wenn diese nicht gesetzt ist der Maßnahmekurzname
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Fälle, "Fallbezeichnung")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Fälle, "Fallbezeichnung")]
             public string Fallbezeichnung { get; set; }
 
             /// <summary>
             /// QBASE.Fälle.MandantID
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN(qlData.ZottelOrm.QBASE.Fälle, "MandantID")]
+            [qlData.LoadClassBase.COLUMN(qlData.QBASE.Fälle, "MandantID")]
             public int MandantID { get; set; }
 
             /// <summary>
@@ -432,45 +432,45 @@ namespace Priletra.life
             /// LoadDynGruppenFl_TeilnahmeverlaufSubQuery under the alias tv. Renaming a property
             /// there breaks these columns.
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.TvId")]
+            [qlData.LoadClassBase.COLUMN("tv.TvId")]
             public int? TvId { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.AuftragID")]
+            [qlData.LoadClassBase.COLUMN("tv.AuftragID")]
             public int? AuftragID { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.Eintritt")]
+            [qlData.LoadClassBase.COLUMN("tv.Eintritt")]
             public DateTime? Eintritt { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.Austritt")]
+            [qlData.LoadClassBase.COLUMN("tv.Austritt")]
             public DateTime? Austritt { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.FoerderZeitraumVon")]
+            [qlData.LoadClassBase.COLUMN("tv.FoerderZeitraumVon")]
             public DateTime? FoerderZeitraumVon { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.FoerderZeitraumBis")]
+            [qlData.LoadClassBase.COLUMN("tv.FoerderZeitraumBis")]
             public DateTime? FoerderZeitraumBis { get; set; }
 
             /// <summary>
             /// The created date is non-nullable in the subquery but nullable here for the same
             /// left-join reason.
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.TechDatenErstelltDatum")]
+            [qlData.LoadClassBase.COLUMN("tv.TechDatenErstelltDatum")]
             public DateTime? VerlaufErstelltDatum { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.TechDatenGeaendertDatum")]
+            [qlData.LoadClassBase.COLUMN("tv.TechDatenGeaendertDatum")]
             public DateTime? VerlaufGeaendertDatum { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.AuftragTechDatenErstelltDatum")]
+            [qlData.LoadClassBase.COLUMN("tv.AuftragTechDatenErstelltDatum")]
             public DateTime? AuftragErstelltDatum { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.AuftragTechDatenGeaendertDatum")]
+            [qlData.LoadClassBase.COLUMN("tv.AuftragTechDatenGeaendertDatum")]
             public DateTime? AuftragGeaendertDatum { get; set; }
 
             /// <summary>
             /// Status is non-nullable in the subquery but nullable here because of the left outer
             /// join.
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.Status")]
+            [qlData.LoadClassBase.COLUMN("tv.Status")]
             public int? Status { get; set; }
 
             /// <summary>
@@ -479,42 +479,42 @@ namespace Priletra.life
             /// still running and then the latest start; then the earliest future execution site of
             /// the programme; then the programme's own site. TOP(1) takes one row from this union.
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.StandortID")]
+            [qlData.LoadClassBase.COLUMN("tv.StandortID")]
             public int? StandortID { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.GesetzlicheGrundlage")]
+            [qlData.LoadClassBase.COLUMN("tv.GesetzlicheGrundlage")]
             public string GesetzlicheGrundlage { get; set; }
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.Maßnahmekurzname")]
+            [qlData.LoadClassBase.COLUMN("tv.Maßnahmekurzname")]
             public string Maßnahmekurzname { get; set; }
 
 
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("tv.Maßnahmetyp")]
+            [qlData.LoadClassBase.COLUMN("tv.Maßnahmetyp")]
             public string Maßnahmetyp { get; set; }
 
 
             /// <summary>
             /// PrimärerBetreuerTitel
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("pz.NameTitel")]
+            [qlData.LoadClassBase.COLUMN("pz.NameTitel")]
             public string PrimärerBetreuerTitel { get; set; }
 
             /// <summary>
             /// PrimärerBetreuerAnrede
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("pz.NameAnrede")]
+            [qlData.LoadClassBase.COLUMN("pz.NameAnrede")]
             public string PrimärerBetreuerAnrede { get; set; }
 
             /// <summary>
             /// PrimärerBetreuerVorname
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("pz.NameVorname")]
+            [qlData.LoadClassBase.COLUMN("pz.NameVorname")]
             public string PrimärerBetreuerVorname { get; set; }
 
             /// <summary>
             /// PrimärerBetreuerNachname
             /// </summary>
-            [qlData.ZottelOrm.LoadClassBase.COLUMN("pz.NameNachname")]
+            [qlData.LoadClassBase.COLUMN("pz.NameNachname")]
             public string PrimärerBetreuerNachname { get; set; }
 
             /// <summary>
@@ -536,7 +536,7 @@ namespace Priletra.life
             /// <summary>
             /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [4]
             /// </summary>
-            [qlData.ZottelOrm.WHERE("(", " NOT ", "tv.TvID IS NULL", " OR ", " NOT ", qlData.ZottelOrm.QBASE.PersonenBase, "ID IN", " (SELECT ID FROM @IDList1) ", ")", " AND ", "(", "tv.TvID IS NULL", " OR ", " NOT ", "tv.TvID IN", " (SELECT ID FROM @IDList2) ", ")")]
+            [qlData.WHERE("(", " NOT ", "tv.TvID IS NULL", " OR ", " NOT ", qlData.QBASE.PersonenBase, "ID IN", " (SELECT ID FROM @IDList1) ", ")", " AND ", "(", "tv.TvID IS NULL", " OR ", " NOT ", "tv.TvID IN", " (SELECT ID FROM @IDList2) ", ")")]
             public class LoadDynGruppenFlWithIDs : LoadDynGruppenFl
             {
             }
@@ -544,7 +544,7 @@ namespace Priletra.life
             /// <summary>
             /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [4]
             /// </summary>
-            [qlData.ZottelOrm.WHERE(" NOT ", "tv.TvID IS NULL", " OR ", " NOT ", qlData.ZottelOrm.QBASE.PersonenBase, "ID IN", " (SELECT ID FROM @IDList1) ")]
+            [qlData.WHERE(" NOT ", "tv.TvID IS NULL", " OR ", " NOT ", qlData.QBASE.PersonenBase, "ID IN", " (SELECT ID FROM @IDList1) ")]
             public class LoadDynGruppenFlWithTnIDs : LoadDynGruppenFl
             {
             }
@@ -552,7 +552,7 @@ namespace Priletra.life
             /// <summary>
             /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [4]
             /// </summary>
-            [qlData.ZottelOrm.WHERE("tv.TvID IS NULL", " OR ", " NOT ", "tv.TvID IN", " (SELECT ID FROM @IDList1) ")]
+            [qlData.WHERE("tv.TvID IS NULL", " OR ", " NOT ", "tv.TvID IN", " (SELECT ID FROM @IDList1) ")]
             public class LoadDynGruppenFlWithTvIDs : LoadDynGruppenFl
             {
             }
@@ -560,7 +560,7 @@ namespace Priletra.life
             /// <summary>
             /// Speicherklasse für den Ladevorgang generischer Gruppen mit Fällen [5]
             /// </summary>
-            [qlData.ZottelOrm.WHERE(qlData.ZottelOrm.QBASE.PersonenBase, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.ZottelOrm.QBASE.PersonenBase, "TechDatenGeaendertDatum >", " @p2 ", " OR ", "tv.TechDatenErstelltDatum >", " @p2 ", " OR ", "tv.TechDatenGeaendertDatum >", " @p2 ", " OR ", "tv.AuftragTechDatenErstelltDatum >", " @p2 ", " OR ", "tv.AuftragTechDatenGeaendertDatum >", " @p2 ", " OR ", qlData.ZottelOrm.QBASE.PersonenInfos, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.ZottelOrm.QBASE.PersonenInfos, "TechDatenGeaendertDatum >", " @p2 ", " OR ", qlData.ZottelOrm.ZALLELIO.BerufsdatenAusbildungen, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.ZottelOrm.ZALLELIO.BerufsdatenAusbildungen, "TechDatenGeaendertDatum >", " @p2 ")]
+            [qlData.WHERE(qlData.QBASE.PersonenBase, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.QBASE.PersonenBase, "TechDatenGeaendertDatum >", " @p2 ", " OR ", "tv.TechDatenErstelltDatum >", " @p2 ", " OR ", "tv.TechDatenGeaendertDatum >", " @p2 ", " OR ", "tv.AuftragTechDatenErstelltDatum >", " @p2 ", " OR ", "tv.AuftragTechDatenGeaendertDatum >", " @p2 ", " OR ", qlData.QBASE.PersonenInfos, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.QBASE.PersonenInfos, "TechDatenGeaendertDatum >", " @p2 ", " OR ", qlData.ZALLELIO.BerufsdatenAusbildungen, "TechDatenErstelltDatum >", " @p2 ", " OR ", qlData.ZALLELIO.BerufsdatenAusbildungen, "TechDatenGeaendertDatum >", " @p2 ")]
             public class LoadChangedDynGruppenFl : LoadDynGruppenFl
             {
             }

@@ -1,5 +1,5 @@
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Raldero.Types.Enums;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,6 @@
 using System.ComponentModel.DataAnnotations;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure.Utils;
 
 namespace Priletra.life

@@ -4,7 +4,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure.Collections;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;

@@ -1,4 +1,5 @@
 using NLog;
+using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life
 {

@@ -1,6 +1,7 @@
 #region Usings
 
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
 using Raldero.Components;
 using Raldero.Components.Commands;
 using Raldero.Components.Controls.Navigation;
@@ -11,14 +12,12 @@ using Raldero.Components.UI.RichText;
 using Raldero.Enums;
 using Raldero.Infrastructure;
 using Raldero.Types.Enums;
-using Priletra.connect.core.Extensions;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.connect.core;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ViewClasses;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers.Permissions;

@@ -6,7 +6,7 @@ using Priletra.life.Content.Aw;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties;
+using static Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers;

@@ -1,6 +1,6 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Raldero.Types.Enums;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using System;
-using Priletra.emaw.Core.Client;
-using Priletra.emaw.Core.Models.Responses;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Dialogs;
 using Ql.Tools;

@@ -9,7 +9,6 @@ using DevExpress.Xpf.Editors.Settings;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 

@@ -15,7 +15,6 @@ using Raldero.Types.ModelInterfaces;
 using Raldero.Types.Attributes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Types.Table;
 using Priletra.life.data;
 using Raldero.Components.UI;
 using Raldero.Components.Dialogs;
@@ -142,9 +141,9 @@ namespace Priletra.life
         public bool HasHandlungsbedarf => Handlungsbedarf?.ZustaendigkeitArt != null;
 
 
-        public TechdatenType TechDaten
+        public TechDatenType TechDaten
         {
-            get => GetValue<TechdatenType>();
+            get => GetValue<TechDatenType>();
             set => SetValue(value);
         }
 

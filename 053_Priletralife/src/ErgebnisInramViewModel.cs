@@ -4,7 +4,6 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.LayoutControl;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
-using Priletra.life.data.Dtos;
 using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Messages;

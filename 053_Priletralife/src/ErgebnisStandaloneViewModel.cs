@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Linq;
 using Raldero.Components.UI;
 using DevExpress.Mvvm;

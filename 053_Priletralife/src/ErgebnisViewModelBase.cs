@@ -22,7 +22,7 @@ using Priletra.life.Options;
 using Priletra.life.Resources;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life

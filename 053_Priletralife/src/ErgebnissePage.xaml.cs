@@ -7,7 +7,6 @@ using System.Windows.Input;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;
-using Priletra.life.data.Services;
 using Priletra.life.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.emawUi;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Grid;
 using System;
@@ -21,7 +22,6 @@ using Priletra.life.data.ValueTypeClasses;
 
 using Raldero.Components;
 using Raldero.Components.Commands;
-using Raldero.Components.Converter;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.HamburgerMenu;
@@ -30,13 +30,11 @@ using Raldero.Components.Miscellaneous;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
-using Ql.Tokenizer.Token;
 using Raldero.Types.Enums;
 
 
 using Priletra.life.data;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Extensions.EntityFrameworkCore;
 using Priletra.life.Managers;
 using Priletra.life.Identity;
 using Priletra.life.Ziele;

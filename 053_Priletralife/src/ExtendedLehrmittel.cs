@@ -1,6 +1,5 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Reflection;
 using System;
 using System.Collections.Generic;
 using System.Linq;

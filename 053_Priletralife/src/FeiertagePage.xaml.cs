@@ -1,14 +1,12 @@
 using BundesLand;
-using evrilix.ListLabel31;
+using evrilix.Reporting;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.Operations;
 using Priletra.life.Reporting;
-using Priletra.life.Tokenizer;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -18,7 +16,6 @@ using System.Windows.Input;
 using System.Xaml;
 using Raldero.Types;
 using Raldero.Types.Enums;
-using Priletra.Settings;
 using Priletra.life.Aw;
 using static seltania.controlsWPF.EditDialogWindow;
 using Priletra.life.Integration;
@@ -29,7 +26,6 @@ using Priletra.life.Resources;
 using Priletra.life.Printing;
 using Priletra.life.Infrastructure.Messaging;
 using Priletra.life.Infrastructure.Persistence.Contracts;
-using Priletra.emaw.Core.Integration;
 
 namespace Priletra.life
 {

@@ -21,9 +21,7 @@ using Priletra.life.Identity;
 using Priletra.life.Interfaces;
 using Priletra.life.Reporting;
 using Raldero.Components.Editors;
-using Priletra.life.data.EntityClasses.Base;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Pages.MenuEntires;
 
 namespace Priletra.life
 {

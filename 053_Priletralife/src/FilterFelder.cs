@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life;
 

@@ -10,7 +10,6 @@ using Priletra.life.Content.Orga;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Extensions.Components;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Responsibilities;

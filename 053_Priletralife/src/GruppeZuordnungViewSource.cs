@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;
 using Raldero.Types;
 using Raldero.Types.Enums;
-using Priletra.life.data.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,6 @@ using Raldero.Types.Enums;
 using Priletra.emaw.Core.Helper.Connections.CommandBase;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure.Validation.API;
 using Priletra.life.Pages.Gruppenzuordnung;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -1,16 +1,12 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.Communication;
 using Priletra.Communication.Desktop;
-using Priletra.life.data.Model;
 using Priletra.life.enums;
 using Priletra.Navigator;
-using Priletra.Navigator.Activities;
-using Priletra.Navigator.Notifications;
 using Raldero.Components;
 using Raldero.Components.Editors;
 using Raldero.Components.GridControl;
 using Raldero.Infrastructure.Infrastructure;
-using Raldero.Infrastructure.Licensing.Authentication;
 using Raldero.Types.Enums;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -7,7 +7,6 @@ namespace Priletra.life
     using System.Reflection;
     using Priletra.life.data.EntityClasses;
     using Priletra.life.Enumerations;
-    using Priletra.life.Helper;
     using Priletra.life.Identity;
 
     public class ImportZuordnungTargetDataTyp : ImportZuordnungTyp

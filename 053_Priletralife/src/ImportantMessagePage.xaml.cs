@@ -60,7 +60,7 @@ namespace Priletra.life
 		{
 			return PageRightZuständigkeitart.NoConnectionRequired;
 		}
-		public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 		{
 			return PageRightZuständigkeitart.NoConnectionRequired;
 		}

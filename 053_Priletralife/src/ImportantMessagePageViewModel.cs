@@ -1,6 +1,5 @@
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.GridControl.Columns;
 using Raldero.Components.UI;
 using Priletra.life.data;
 using Priletra.life.Resources;

@@ -1,3 +1,4 @@
+using Version = System.Version;
 using System;
 using System.IO;
 using System.Runtime;

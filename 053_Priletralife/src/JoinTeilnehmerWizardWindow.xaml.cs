@@ -14,7 +14,6 @@ using Raldero.Components.Utils;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Persistence.SQLServer;
 
 
 namespace Priletra.life

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life
 {

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,21 +18,17 @@ using DevExpress.Mvvm;
 using DevExpress.Xpf.Grid;
 using System.Windows.Automation;
 
-using Priletra.life.Data.Options;
 
 using Raldero.Assistenz;
-using Raldero.Assistenz.Data;
 
 using Raldero.Components;
 using Raldero.Components.Colorize;
-using Raldero.Components.Data;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.Miscellaneous;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
-using Raldero.Components.Validation;
 
 using Priletra.life;
 using Priletra.life.Global;

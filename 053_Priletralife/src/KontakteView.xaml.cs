@@ -1,5 +1,4 @@
 using Raldero.Components.BaseClasses;
-using Priletra.life.data.Enums;
 using System.Linq;
 using System.Windows.Controls;
 

@@ -17,7 +17,6 @@ using Priletra.life.Types;
 using Priletra.life.Printing;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
-using Priletra.life.data.EntityClasses.Addresses;
 using DevExpress.Spreadsheet;
 using System.ComponentModel;
 

@@ -1,8 +1,6 @@
 using Raldero.Components.Dialogs;
-using Raldero.emaw.Core;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
 using Priletra.life.Resources;

@@ -2,7 +2,6 @@ using Priletra.Controls;
 using Priletra.life.data;
 using Priletra.life.TSC;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Extensions;
 using Raldero.Types.Enums;
 using Microsoft.EntityFrameworkCore;
 using System;

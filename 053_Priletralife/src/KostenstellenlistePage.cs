@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
-using Raldero.Navigator;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;

@@ -1,4 +1,5 @@
 using System;
+using Priletra.life.Resources.ClaML.ICD_10_GM.Enumerationen;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;

@@ -3,7 +3,6 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Printing;
 using Newtonsoft.Json;
 using Priletra.life;
-using Priletra.life.Tokenizer;
 using Priletra.life.Types;
 using System;
 using System.ComponentModel;

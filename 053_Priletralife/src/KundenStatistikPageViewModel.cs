@@ -1,7 +1,4 @@
 using Priletra.Components.UI.Controls;
-using Priletra.connect.core.Report;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Resources;
 using System;
 using System.Collections.Concurrent;

@@ -1,10 +1,5 @@
 using DevExpress.Xpf.Grid;
 using Ql.Core.Calendar;
-using Ql.Core.Grid;
-using Ql.Data.Model.Bausteine;
-using Ql.Data.Persistence;
-using Ql.Extensions.Kotext;
-using Ql.Extensions.Schuljahr;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,11 +1,6 @@
 using DevExpress.Xpf.Grid;
 using Priletra.connect.core;
 using Ql.Core.Calendar;
-using Ql.Core.Grid;
-using Ql.Data.Model.Bausteine;
-using Ql.Data.Persistence;
-using Ql.Extensions.Schuljahr;
-using Priletra.emaw.Core.Services.Wrapper;
 using System.Windows;
 using System.Windows.Controls;
 

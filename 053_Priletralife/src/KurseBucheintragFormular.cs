@@ -1,6 +1,7 @@
 namespace Priletra.life
 {
     using Priletra.life.data.EntityClasses;
+    using Priletra.life.data.ValueTypeClasses;
     using System;
     using System.Collections.Generic;
     using System.Linq;

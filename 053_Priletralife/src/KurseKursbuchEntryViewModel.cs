@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -7,7 +8,6 @@ using System.Windows.Threading;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Raldero.Components.Threading;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Raldero.Components.UI;
 using Raldero.Components.Commands;
 using System.Windows.Controls;
-using Ql.Resources;
 
 namespace Priletra.life
 {

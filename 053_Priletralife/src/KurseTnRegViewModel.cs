@@ -2,7 +2,6 @@ using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.executor;
-using Priletra.life.executor.entity;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life

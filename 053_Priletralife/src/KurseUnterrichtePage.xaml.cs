@@ -11,18 +11,12 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.Navigator;
-using Priletra.emaw.Data.Routines;
 using Priletra.life;
 using Priletra.life.Content.Ablaufpläne;
-using Priletra.life.Content.Mitarbeiter;
-using Priletra.life.Content.Teilnehmer.Uebersichten;
 using Priletra.life.Content.Unterricht;
-using Priletra.life.Content.Unterricht.Teilnehmer;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ModelDesigner;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ViewModel;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers;
 using Priletra.life.Printing;
@@ -145,7 +139,7 @@ namespace Priletra.life
 		/// </summary>
 		/// <param name="ChangeRights"></param>
 		/// <returns></returns>
-		public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+		public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 		{
 			// Order mode limits rights to staff who work on the linked order.
 			if (ViewModel.AuftragID.HasValue)

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Commands;
@@ -7,13 +8,10 @@ using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.executor;
-using Priletra.life.executor.entity;
 using Priletra.life.executor.module;
 using Priletra.life.executor.request;
-using Priletra.life.executor.view;
 using Priletra.life.navigator;
 using Priletra.life.Tasks;
-using Priletra.life.ViewBase;
 using Priletra.life.ViewModels.HistorieViewModels;
 using Priletra.Navigator;
 using System;

@@ -8,7 +8,6 @@ using Priletra.life.data.EntityClasses;
 
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
-using Raldero.Types.Helpers;
 
 namespace Priletra.life {
     /// <summary>

@@ -16,20 +16,17 @@ using Raldero.connect;
 using Raldero.connect.Animations;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.ToMany;
 using Priletra.life.data.Extensions;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Pages.Auftragsbearbeitung.InGe;
 using Priletra.life.Pages.Auftragsbearbeitung.InGe.Meldungen;
 using Priletra.life.Pages.Auftragsbearbeitung.InGe.ViewModels;
-using Priletra.life.Resources.Types.Katalog;
 using Priletra.life.Types.Dialogs;
 using Priletra.life.Types.Interfaces;
 using Priletra.life.Vorlagen.Word;
 using Priletra.Navigator;
 using Priletra.relay.Model;
-using Priletra.relay.Model.DesktopViewModels.Pages.Auftragsbearbeitung;
 using DataType = Raldero.bamf.inge.OutputMessages.Antwortnachricht.Daten;
 
 namespace Priletra.life

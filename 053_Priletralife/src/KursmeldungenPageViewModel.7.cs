@@ -1,11 +1,8 @@
 using DevExpress.Mvvm;
 using Priletra.emaw.Core;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Types;
 using Priletra.life.Pages.Auftragsbearbeitung.InGe.ViewModels;
 using Raldero.Infrastructure.Attributes;
-using Raldero.Infrastructure.Tokenizer;
-using Raldero.Infrastructure.Tokenizer.Executors;
 using Raldero.bamf.inge;
 using Raldero.bamf.inge.Data;
 using Priletra.life.Pages;

@@ -25,7 +25,6 @@ using Priletra.life.Auftragsbearbeitung.KursplanungTN;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Helpers;
 using Priletra.life.Enumerations;
-using Priletra.life.Helpers;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Interfaces;
 

@@ -1,3 +1,4 @@
+using Version = System.Version;
 #region Usings
 
 using DevExpress.Mvvm;
@@ -11,13 +12,6 @@ using Raldero.Types.Events;
 using Priletra.life.Classes;
 using Priletra.life.Classes.Inge.Meldewesen.Quartalsmelden;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
-using Priletra.life.data.Model.TypedListClasses;
-using Priletra.life.data.Persistence.CollectionClasses;
-using Priletra.life.data.Persistence.FactoryClasses;
-using Priletra.life.data.Persistence.HelperClasses;
-using Priletra.life.data.Persistence.Linq;
-using Priletra.life.data.Persistence.RelationClasses;
 using Priletra.life.Managers;
 using Priletra.life.Pages;
 using Priletra.life.Pages.Auftragsbearbeitung.InGe.Meldungen;
@@ -88,27 +82,6 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
     public int AuftragID;
 
-    public AuftraegeStufen[] Abschnittsstufen { get; set; }
-    public Abschnitt[] Abschnitte { get; set; }
-
-    public bool IsKursplanErfassen { get; set; }
-    public bool IsAbschnittEnde { get; set; }
-    public bool IsAbschnittAusgelassen { get; set; }
-    public bool IsKursmeldung { get; set; }
-    public bool IsAbschnittsaktualisierung { get; set; }
-
-    public AuftraegeStufen AktualisierbareAbschnittsstufe { get; set; }
-    public AuftraegeStufen AktuelleAbschnittsstufe { get; set; }
-    public Abschnitt BeginnAbschnitt { get; set; }
-    public AuftraegeStufen VorherigeAbschnittsstufe { get; set; }
-    public IEnumerable<AuftraegeStufen> VorherigeAbschnittsstufen { get; set; }
-    public IEnumerable<AuftraegeStufen> ZukünftigeAbschnitteStufen { get; set; }
-
-    public Abschnitt AktufenveRixbschnitt { get; set; }
-    public Abschnitt[] ZukünftigeAbschnitte { get; set; }
-
-    public AuftraegeStufen SelektierteAbschnittstufe { get; set; }
-    public Abschnitt SelektierterAbschnitt { get; set; }
 
     /// <summary>
     /// Only the exact type code "LiD" selects LiD mode; every other code, null included, is treated

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -6,7 +7,6 @@ using DevExpress.Mvvm;
 using Raldero.Components.Commands;
 using Raldero.Components.UI;
 
-using Priletra.life.Kursnet;
 using Priletra.life.Navigation;
 
 namespace Priletra.life

@@ -5,7 +5,6 @@ using System.Linq;
 
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Kursnet;
 using Priletra.openQcat.Enumerations;
 using Priletra.openQcat.Models;
 using Priletra.Security;

@@ -13,7 +13,6 @@ using Raldero.Components.UI;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Internal;
 
-using Priletra.life.Kursnet;
 
 using Raldero.Infrastructure.Messages;
 

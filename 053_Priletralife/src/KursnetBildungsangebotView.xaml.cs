@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using DevExpress.Utils;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.Native;
-using Priletra.life.Kursnet;
 namespace Priletra.life;
 
 /// <summary>

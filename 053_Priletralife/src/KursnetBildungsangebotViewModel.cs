@@ -7,7 +7,6 @@ using Raldero.Infrastructure.Messages;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
-using Priletra.life.Kursnet;
 using Priletra.life.Navigation;
 using Priletra.openQcat.Enumerations;
 using System;

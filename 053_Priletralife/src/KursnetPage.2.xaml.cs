@@ -1,7 +1,6 @@
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Kursnet;
 using Priletra.openQcat.Controllers;
 using Priletra.openQcat.Enumerations;
 using Priletra.openQcat.KursnetServiceReference;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
@@ -8,7 +9,6 @@ using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Kursnet;
 using Priletra.life.Resources;
 using System;
 using System.Collections.Generic;

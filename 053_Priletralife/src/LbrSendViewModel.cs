@@ -13,8 +13,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using static Priletra.life.Extra.LbrService;
 using seltania.controlsWPF;
-using Priletra.life.data.luis003.pdm;
-using Priletra.life.data.luismapping.rel;
 using Priletra.life.Services.Menu.Shared;
 using System.Collections.ObjectModel;
 using Raldero.Types.Enums;

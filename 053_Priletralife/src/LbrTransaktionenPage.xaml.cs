@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using seltania.controlsWPF;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Types;
 using Raldero.Components;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Entity;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -1521,7 +1520,7 @@ namespace Priletra.life
         #region Techdaten
 
         [DontShowInReportAttribute]
-        public TechdatenType TechDaten => DbEntry.TechDaten;
+        public TechDatenType TechDaten => DbEntry.TechDaten;
 
         #endregion
 

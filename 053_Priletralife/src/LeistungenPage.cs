@@ -1,7 +1,6 @@
 using Priletra.life.Managers;
 using System;
 using System.Collections.Concurrent;
-using System.Data.Entity;
 using System.Linq.Expressions;
 using Priletra.life.Classes;
 using Priletra.life.Communication.Services;
@@ -11,13 +10,10 @@ using Priletra.life.ResourcesProvider;
 using Priletra.life.Services;
 using System.Xml.Linq;
 using Priletra.life.Components;
-using Priletra.life.Components.Validation;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Helpers;
 using Priletra.life.Navigation;
 using Priletra.life.Sperren;
-using Priletra.life.Tokenizer;
 using Priletra.life.Types;
 using Priletra.life.ViewModels;
 using Priletra.life.Xml;
@@ -37,11 +33,9 @@ using Priletra.life.ReportingManagement;
 using System.Linq;
 using System.Windows.Markup;
 using System.ComponentModel.Design.Serialization;
-using System.Data.Entity.Core.Metadata.Edm;
 using WINIO = seltania.controlsWPF.EditDialogWindow.EditModes;
 using System.Collections;
 using System.Windows;
-using Priletra.life.data.Persistence;
 using QECO = Priletra.emaw.Core.Classes;
 
 namespace Priletra.life

@@ -4,7 +4,6 @@ namespace Priletra.life
 {
     using System;
     using System.Data;
-    using System.Data.Entity;
     using System.Linq;
     using System.Text;
     using System.Xml.Serialization;
@@ -26,10 +25,10 @@ namespace Priletra.life
     using System.Collections.ObjectModel;
 
     using Priletra.life.data;
-    using Priletra.life.data.ZottelOrm;
+    using Priletra.life.data;
     using Priletra.connect.core;
     using Priletra.Communication;
-    using Priletra.life.Extra.LbrService;
+    using static Priletra.life.Extra.LbrService;
     using Priletra.life.Identity;
     using Priletra.life.Managers;
     using Priletra.life.data.EntityClasses;

@@ -6,18 +6,15 @@ using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Miscellaneous;
 using Raldero.Infrastructure.Messages;
-using Raldero.Infrastructure.Startup;
 using Raldero.Types.Enums;
 using System.Text.Json.Serialization;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Attributes;
 using Raldero.connect.core.DataModels;
 using Ql.Performance;
-using Raldero.Infrastructure.Extensions.TypeConvertExtensions;
 using NLog;
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
-using static Ql.Performance.TelemetryLog;
+using Priletra.life.data;
 namespace Priletra.life;
 
 public static class Licensing
@@ -447,7 +444,7 @@ public static class Licensing
     [WITHSUB(typeof(UsedSpaceLinkArt), "LinkArts")]
     [WITHSUB(typeof(UsedSpaceRest), "RestIDs")]
     [FROM(" #REPLACE2# ", "D")]
-    public class MetaIDClass : Priletra.life.data.ZottelOrm.LoadClassBase
+    public class MetaIDClass : Priletra.life.data.LoadClassBase
     {
         [COLUMN("MetaID")]
         public int ID { get; set; }
@@ -478,10 +475,10 @@ public static class Licensing
         }
     }
 
-    [FROM(Priletra.life.data.ZottelOrm.LIB.DokumentPfade)]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
-    [WHERE(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList1) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "Bezeichnung LIKE '[[]intern]%_%(%'", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "L > 1")]
-    public class UsedSpaceBezIDSubQuery : Priletra.life.data.ZottelOrm.LoadClassBase
+    [FROM(Priletra.life.data.LIB.DokumentPfade)]
+    [JOIN(Priletra.life.data.LIB.DokumentPfade, Priletra.life.data.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
+    [WHERE(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList1) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumentPfade, "Bezeichnung LIKE '[[]intern]%_%(%'", " AND ", Priletra.life.data.LIB.DokumentPfade, "L > 1")]
+    public class UsedSpaceBezIDSubQuery : Priletra.life.data.LoadClassBase
     {
         /// <summary>
         /// Takes the digits between the first "_" and either the first "\" or "(", then converts
@@ -490,89 +487,89 @@ public static class Licensing
         [COLUMN("convert(int, SUBSTRING(LEFT(DokumentPfade.Bezeichnung, CHARINDEX('(', DokumentPfade.Bezeichnung)), CHARINDEX('_', DokumentPfade.Bezeichnung)+1, CASE WHEN CHARINDEX('(', DokumentPfade.Bezeichnung) > CHARINDEX('\\', DokumentPfade.Bezeichnung) AND CHARINDEX('\\', DokumentPfade.Bezeichnung) > CHARINDEX('_', DokumentPfade.Bezeichnung)+1 THEN CHARINDEX('\\', DokumentPfade.Bezeichnung)-CHARINDEX('_', DokumentPfade.Bezeichnung)-1 WHEN CHARINDEX('(', DokumentPfade.Bezeichnung) > CHARINDEX('_', DokumentPfade.Bezeichnung)+1 THEN CHARINDEX('(', DokumentPfade.Bezeichnung)-CHARINDEX('_', DokumentPfade.Bezeichnung)-1 ELSE 0 END))")]
         public int BezID { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "ID")]
+        [COLUMN(Priletra.life.data.LIB.DokumentPfade, "ID")]
         public int ID { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "L")]
+        [COLUMN(Priletra.life.data.LIB.DokumentPfade, "L")]
         public int L { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "R")]
+        [COLUMN(Priletra.life.data.LIB.DokumentPfade, "R")]
         public int R { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "DokumentkategorienId")]
+        [COLUMN(Priletra.life.data.LIB.DokumentPfade, "DokumentkategorienId")]
         public int DokumentkategorienId { get; set; }
     }
 
-    [FROM(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta)]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, Priletra.life.data.ZottelOrm.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.Dokumente, Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, typeof(UsedSpaceBezIDSubQuery), "Parent", "Parent.DokumentkategorienId = DokumentPfade.DokumentkategorienId AND Parent.L <= DokumentPfade.L AND Parent.R >= DokumentPfade.R")]
-    [WHERE(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
-    public class UsedSpaceBezID : Priletra.life.data.ZottelOrm.LoadClassBase
+    [FROM(Priletra.life.data.LIB.DokumenteMeta)]
+    [JOIN(Priletra.life.data.LIB.DokumenteMeta, Priletra.life.data.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
+    [JOIN(Priletra.life.data.LIB.Dokumente, Priletra.life.data.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
+    [JOIN(Priletra.life.data.LIB.DokumentPfade, Priletra.life.data.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
+    [JOIN(Priletra.life.data.LIB.Dokumentkategorien, typeof(UsedSpaceBezIDSubQuery), "Parent", "Parent.DokumentkategorienId = DokumentPfade.DokumentkategorienId AND Parent.L <= DokumentPfade.L AND Parent.R >= DokumentPfade.R")]
+    [WHERE(Priletra.life.data.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
+    public class UsedSpaceBezID : Priletra.life.data.LoadClassBase
     {
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "Groesse")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "Groesse")]
         public long Groesse { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt")]
+        [COLUMN(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt")]
         public int KategorieArt { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "ID")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "ID")]
         public int MetaID { get; set; }
 
         [COLUMN("Parent.BezID")]
         public int BezID { get; set; }
     }
 
-    [FROM(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta)]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, Priletra.life.data.ZottelOrm.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.Dokumente, Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "Parent", "Dokumentkategorien.ID = Parent.DokumentkategorienId AND Parent.TechDatenGeloescht = 0  AND Parent.L <= DokumentPfade.L AND Parent.R >= DokumentPfade.R AND NOT Parent.LinkArt IS NULL")]
-    [WHERE(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList2) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
-    public class UsedSpaceLinkArt : Priletra.life.data.ZottelOrm.LoadClassBase
+    [FROM(Priletra.life.data.LIB.DokumenteMeta)]
+    [JOIN(Priletra.life.data.LIB.DokumenteMeta, Priletra.life.data.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
+    [JOIN(Priletra.life.data.LIB.Dokumente, Priletra.life.data.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
+    [JOIN(Priletra.life.data.LIB.DokumentPfade, Priletra.life.data.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
+    [JOIN(Priletra.life.data.LIB.Dokumentkategorien, Priletra.life.data.LIB.DokumentPfade, "Parent", "Dokumentkategorien.ID = Parent.DokumentkategorienId AND Parent.TechDatenGeloescht = 0  AND Parent.L <= DokumentPfade.L AND Parent.R >= DokumentPfade.R AND NOT Parent.LinkArt IS NULL")]
+    [WHERE(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList2) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
+    public class UsedSpaceLinkArt : Priletra.life.data.LoadClassBase
     {
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "Groesse")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "Groesse")]
         public long Groesse { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt")]
+        [COLUMN(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt")]
         public int KategorieArt { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "ID")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "ID")]
         public int MetaID { get; set; }
 
         [COLUMN("Parent.LinkArt")]
         public int LinkArt { get; set; }
     }
 
-    [FROM(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta)]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, Priletra.life.data.ZottelOrm.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.Dokumente, Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
-    [JOIN(Priletra.life.data.ZottelOrm.LIB.DokumentPfade, Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
-    [WHERE(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList3) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.ZottelOrm.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
-    public class UsedSpaceRest : Priletra.life.data.ZottelOrm.LoadClassBase
+    [FROM(Priletra.life.data.LIB.DokumenteMeta)]
+    [JOIN(Priletra.life.data.LIB.DokumenteMeta, Priletra.life.data.LIB.Dokumente, "DokumenteMeta.DokumentID = Dokumente.ID")]
+    [JOIN(Priletra.life.data.LIB.Dokumente, Priletra.life.data.LIB.DokumentPfade, "Dokumente.PfadId = DokumentPfade.ID")]
+    [JOIN(Priletra.life.data.LIB.DokumentPfade, Priletra.life.data.LIB.Dokumentkategorien, "DokumentPfade.DokumentkategorienId = Dokumentkategorien.ID")]
+    [WHERE(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt IN ", " (SELECT ID FROM @IDList3) ", " AND ", " #REPLACE1# ", " AND ", Priletra.life.data.LIB.Dokumentkategorien, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumenteMeta, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.DokumentPfade, "TechDatenGeloescht", " = 0 ", " AND ", Priletra.life.data.LIB.Dokumente, "TechDatenGeloescht", " = 0 ")]
+    public class UsedSpaceRest : Priletra.life.data.LoadClassBase
     {
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "Groesse")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "Groesse")]
         public long Groesse { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.Dokumentkategorien, "KategorieArt")]
+        [COLUMN(Priletra.life.data.LIB.Dokumentkategorien, "KategorieArt")]
         public int KategorieArt { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.DokumenteMeta, "ID")]
+        [COLUMN(Priletra.life.data.LIB.DokumenteMeta, "ID")]
         public int MetaID { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.Dokumente, "ID")]
+        [COLUMN(Priletra.life.data.LIB.Dokumente, "ID")]
         public int DokumentID { get; set; }
 
-        [COLUMN(Priletra.life.data.ZottelOrm.LIB.Dokumente, "LinkID")]
+        [COLUMN(Priletra.life.data.LIB.Dokumente, "LinkID")]
         public int LinkID { get; set; }
     }
 
     [FROM(" #REPLACE2# ", "D")]
     [GROUPBY("MetaID, Groesse")]
-    public class UsedSpaceGroupFilter : Priletra.life.data.ZottelOrm.LoadClassBase
+    public class UsedSpaceGroupFilter : Priletra.life.data.LoadClassBase
     {
         public long Groesse { get; set; }
     }
@@ -581,7 +578,7 @@ public static class Licensing
     [WITHSUB(typeof(UsedSpaceBezID), "BezIDs")]
     [WITHSUB(typeof(UsedSpaceLinkArt), "LinkArts")]
     [WITHSUB(typeof(UsedSpaceRest), "RestIDs")]
-    public class UsedSpaceClass : Priletra.life.data.ZottelOrm.LoadClassBase
+    public class UsedSpaceClass : Priletra.life.data.LoadClassBase
     {
         /// <summary>
         /// COALESCE returns 0 instead of NULL when nothing matches, so First() always gets a

@@ -1,4 +1,4 @@
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System.Linq;
 
 namespace Priletra.life

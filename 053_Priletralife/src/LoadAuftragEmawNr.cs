@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Priletra.life.data.ZottelOrm;
-using static Priletra.life.data.ZottelOrm.EMAW;
-using static Priletra.life.data.ZottelOrm.QBASE;
+using Priletra.life.data;
+using static Priletra.life.data.EMAW;
+using static Priletra.life.data.QBASE;
 using Ent=Priletra.life.data.EntityClasses;
-using zo=Priletra.life.data.ZottelOrm;
+using zo=Priletra.life.data;
 using Priletra.life.Identity;
 using Priletra.nav.core;
 

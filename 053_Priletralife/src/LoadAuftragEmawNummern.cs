@@ -1,6 +1,6 @@
 using Priletra.connect.core;
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System;
 
 namespace Priletra.life

@@ -1,4 +1,3 @@
-using Priletra.life.data.Persistence;
 
 namespace Priletra.life;
 

@@ -1,7 +1,7 @@
 using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life
 {

@@ -1,4 +1,4 @@
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Priletra.nav.core;
 using System.Collections.Generic;
 using System.Data.SqlClient;

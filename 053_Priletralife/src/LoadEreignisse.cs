@@ -1,7 +1,7 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
-using static Priletra.life.data.ZottelOrm.LoadClassBase;
+using Priletra.life.data;
+using static Priletra.life.data.LoadClassBase;
 
 namespace Priletra.life
 {

@@ -1,9 +1,9 @@
-using static Priletra.life.data.ZottelOrm.LoadClassBase;
+using static Priletra.life.data.LoadClassBase;
 
 namespace Priletra.life
 {
     using Priletra.life.data;
-    using Priletra.life.data.ZottelOrm;
+    using Priletra.life.data;
     using Priletra.life.Identity;
 
     /// <summary>

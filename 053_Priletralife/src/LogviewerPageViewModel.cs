@@ -5,7 +5,6 @@ using Raldero.Types.Enums;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Infrastructure.Extensions.TypeConvertExtensions;
 using Raldero.Components.UI;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;

@@ -1,5 +1,4 @@
 using Raldero.Types.Enums;
-using Priletra.life.Tokenizer.FilterElement;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -11,8 +11,6 @@ using Raldero.Components.Dialogs;
 using Priletra.life.Components;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Entities.Information;
-using Priletra.life.data.SpecializedTypes;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.DataSync;
 using Priletra.life.Enumerations;

@@ -1,7 +1,6 @@
 using System;
 using MsgBox = Raldero.Components.Dialogs.Msg;
 using Priletra.life.Content.Allgemein;
-using Priletra.life.Content.Dokumente;
 using Priletra.life.Content.Faktura;
 using Priletra.life.Content.Finanzen;
 using Priletra.life.Content.Finanzen.Buchhaltung;
@@ -17,7 +16,6 @@ using Priletra.life.Content.Sicherheit.Benutzer.Models;
 using Priletra.life.Content.Sicherheit.Benutzer.Views;
 using Priletra.life.Content.Sicherheit.Berechtigungen;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.emawUi;
 using Priletra.life.Identity;
 using Priletra.life.Managers;

@@ -15,7 +15,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Nav;
 using Raldero.Components.Threading;
 using Raldero.Infrastructure.Extensions;
-using Ql.Tokenizer;
 using Raldero.Types;
 using Raldero.ai;
 

@@ -1,27 +1,22 @@
+extern alias updateclient;
 using System.Windows.Controls;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using Priletra.cash.fints;
-using Priletra.emaw.Core.Reporting;
 using Priletra.renvaren;
 using Priletra.life.Attributes;
 using Priletra.life.Components.Journal;
 using Priletra.life.Content.SdKontakt;
-using Priletra.life.Controls.Browser.Views;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.My.Resources;
 using Priletra.life.Reporting.Model;
 using Priletra.life.Tools;
-using Priletra.life.Tools.Windows.Dialogs;
-using Priletra.life.Tools.Windows.ViewModel;
-using Priletra.life.Views.Controls;
 using Priletra.Navigator;
 using Raldero.bamf.inge;
 using Raldero.Components;
@@ -35,15 +30,7 @@ using Raldero.Components.RichEdit;
 using Raldero.Components.Spelling;
 using Raldero.connect.core;
 using Raldero.Infrastructure.Architecture.Notifications;
-using Raldero.Infrastructure.Configuration;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Resources;
-using Raldero.Infrastructure.WebProxy;
-using Ql.life.RangeCalculation.Enumerations;
-using Ql.life.SpendingBudgetSystem.Application.Services.BudgetStatistics;
-using Ql.life.SpendingBudgetSystem.Application.Services.SpendingBudget;
-using Ql.life.SpendingBudgetSystem.Application.Services.SpendingElementTree;
-using Ql.life.SpendingBudgetSystem.Application.Services.SpendingStatusAndApprovals;
 using Raldero.Types.Enums;
 using System.Collections;
 using System.ComponentModel;
@@ -63,6 +50,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using Helper = Priletra.cash.fints.Helper;
+using Priletra.life.Controls.Browser.Views;
+using Priletra.life.Components.Passwordview;
+using WebProxy = updateclient::Raldero.Infrastructure.WebProxy.WebProxy;
 
 namespace Priletra.life;
 
@@ -328,7 +319,7 @@ public static class MainModule
 
     public static void CopyScreenshotToClipboard(UIElement UiElement)
     {
-        Clipboard.SetImage(GetRenderTargetBitmap(UiElement, 1));
+        System.Windows.Clipboard.SetImage(GetRenderTargetBitmap(UiElement, 1));
     }
 
     public class CRC32

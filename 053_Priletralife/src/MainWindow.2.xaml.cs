@@ -17,7 +17,6 @@ using Raldero.Components.Windows;
 using Raldero.connect.QlIdClient.Desktop.Views;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.FileSystem;
 using Raldero.Infrastructure.Messages;
 using Raldero.Tokens;
 using Raldero.Types.Enums;
@@ -27,7 +26,6 @@ using Priletra.life.Content.Au.Manager;
 using Priletra.life.Content.Finanzen;
 using Priletra.life.Content.Library.Templates;
 using Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs;
-using Priletra.life.Controls.Browser.Views;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -43,6 +41,8 @@ using Priletra.life.Printing;
 using Priletra.life.Resources;
 using Priletra.life.Scheduler;
 using Priletra.Navigator;
+using Priletra.common;
+using PageManager = Priletra.Navigator.PageManager;
 using Priletra.Security;
 using System;
 using System.Collections.Generic;
@@ -67,6 +67,11 @@ using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using ThemedWindow = Raldero.Components.Windows.ThemedWindow;
+using RibbonCategory = Raldero.Components.Ribbon.Customization.RibbonCategory;
+using RibbonGroup = Raldero.Components.Ribbon.Customization.RibbonGroup;
+using LockReason = Priletra.life.Managers.Session.LockReason;
+using Priletra.life.Controls.Browser.Views;
+using Priletra.life.Components.Passwordview;
 
 namespace Priletra.life;
 
@@ -690,7 +695,7 @@ public partial class MainWindow : ThemedWindow
     this.Closed += new EventHandler(this.MainWindow_Closed);
     this.Closing += new CancelEventHandler(this.MainWindow_Closing);
     this.MainDockManager.DockItemClosing += new DockItemCancelEventHandler(this.MainDockManagerDockItemClosing);
-    this.Navigator.CantOpenPage += new Navigator.CantOpenPageEventHandler(this.OpenPageImpossible);
+    this.Navigator.CantOpenPage += new Priletra.Navigator.Navigator.CantOpenPageEventHandler(this.OpenPageImpossible);
     this.TnFilter.FilterModeChanged += new TeilnehmerFilter.FilterModeChangedEventHandler(this.TnFilter_FilterModeChanged);
     this.RootGrid.Loaded += new RoutedEventHandler(this.RootLoaded);
   }
@@ -1015,7 +1020,7 @@ public partial class MainWindow : ThemedWindow
     }
   }
 
-  [Obsolete("Stattdessen NavigationProvider.NavigateLink verwenden.")]
+  [System.Obsolete("Stattdessen NavigationProvider.NavigateLink verwenden.")]
   public static void NavigateLink(string Uri, bool newTab = false)
   {
     if (Application.Current.MainWindow is MainWindow)
@@ -1056,7 +1061,7 @@ public partial class MainWindow : ThemedWindow
     return false;
   }
 
-  private void OpenPageImpossible(object sender, Navigator.CantOpenPageEventArgs e)
+  private void OpenPageImpossible(object sender, Priletra.Navigator.Navigator.CantOpenPageEventArgs e)
   {
     if (string.IsNullOrWhiteSpace(e.Reason))
       e.OpenInNewTab = PageManager.NewTabOption.OpenAlways;
@@ -1504,7 +1509,7 @@ public partial class MainWindow : ThemedWindow
     bool flag = true;
     try
     {
-      BasePageCore o = MainWindow.GetNavigator().OpenPage(NewPageType, Params, Bereich, PageTitle, InNewTab);
+      BasePageCore o = MainWindow.GetNavigator().OpenPage(NewPageType, Params, Bereich, PageTitle, InNewTab, null);
       if (o != null && o.IsLoadedComplete)
       {
         ((BasePage) o).OpenTab(MainWindow.CurrentNavigation?.Tab);

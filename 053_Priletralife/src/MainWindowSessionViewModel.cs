@@ -1,5 +1,4 @@
 using Raldero.Components.UI;
-using Priletra.emaw.Core.Infrastructure;
 using Priletra.life;
 using Priletra.life.data.EntityClasses;
 using System.Collections.Generic;

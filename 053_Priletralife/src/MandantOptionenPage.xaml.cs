@@ -1,6 +1,5 @@
 #pragma warning disable IL2026, IL2067, IL2072
 
-using Priletra.Ql.Infrastructure.Extensions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -147,14 +146,14 @@ namespace Priletra.life
 
 		}
 
-		public static Priletra.Ql.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
+		public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
 		{
-			return default(Priletra.Ql.Types.Enums.PageRightZuständigkeitart);
+			return default(Raldero.Types.Enums.PageRightZuständigkeitart);
 		}
 
-		public override Priletra.Ql.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
+		public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 		{
-			return default(Priletra.Ql.Types.Enums.PageRightZuständigkeitart);
+			return default(Raldero.Types.Enums.PageRightZuständigkeitart);
 		}
 
 		public override object GetReturnValue() { return true; }

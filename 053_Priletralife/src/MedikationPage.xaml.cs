@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
@@ -12,7 +11,6 @@ using Priletra.life.Printing;
 using Priletra.life.Resources;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.GridControl.Columns;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 
@@ -62,7 +60,7 @@ namespace Priletra.life
 		{
 			return PageRightZuständigkeitart.MedBereich;
 		}
-		public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 		{
 			return PageRightZuständigkeitart.MedBereich;
 		}

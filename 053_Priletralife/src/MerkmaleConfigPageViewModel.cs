@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.Data;
 using DevExpress.Mvvm;
 
 using System;

@@ -10,10 +10,8 @@ namespace Priletra.life
     using Raldero.Types.Enums;
     using Priletra.Navigator;
     using Priletra.life.data;
-    using Priletra.life.Client;
     using Priletra.connect.core;
     using Priletra.life.data.EntityClasses;
-    using Priletra.life.Infrastructure.Helpers;
     using Priletra.life.Infrastructure.Packages;
     using Priletra.life.Messaging;
     using Raldero.Infrastructure.IO;
@@ -23,7 +21,6 @@ namespace Priletra.life
     using Priletra.life.Infrastructure.Enums;
     using Priletra.life.Components.Security;
     using Priletra.life.Components.Managers;
-    using Priletra.life.Components.Application;
     using Priletra.life.Infrastructure.DirectoryService;
 
     /// <summary>

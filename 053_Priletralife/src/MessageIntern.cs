@@ -7,7 +7,6 @@ namespace Priletra.life
 
     using Raldero.Types.Enums;
     using Priletra.life.data;
-    using Priletra.life.Client;
     using Priletra.life.data.EntityClasses;
     using Raldero.Infrastructure.IO;
     using Priletra.life.Components.Security;

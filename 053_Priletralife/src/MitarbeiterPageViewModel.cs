@@ -1,11 +1,9 @@
-using MitarbeiterPage;
-using Priletra.Resources.Model;
 using Priletra.life.data;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Pages.Mandant.Models;
 using System;
 using static Priletra.life.Namen;
+using static Priletra.life.MitarbeiterPage;
 using System.Collections.Generic;
 using Raldero.Types.Enums;
 using System.Collections.ObjectModel;

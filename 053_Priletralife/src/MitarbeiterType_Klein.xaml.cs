@@ -7,7 +7,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Enumerations;
 using Priletra.life.Infrastructure.Types;
 using Priletra.life.Infrastructure.Model;
 using Priletra.Resources;

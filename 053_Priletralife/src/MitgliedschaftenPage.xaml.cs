@@ -2,12 +2,10 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using seltania.controlsWPF;
 using Priletra.cleverReach;
-using Priletra.connect.core.Extensions;
 using Priletra.life.@Base.DataProvider;
 using Priletra.life.Cleverreach.ViewModels;
 using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
@@ -84,7 +82,7 @@ namespace Priletra.life
             return PageRightZuständigkeitart.Null;
         }
 
-        public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
             return PageRightZuständigkeitart.Null;
         }

@@ -1,4 +1,3 @@
-using Priletra.life.data.Model;
 using System;
 using System.Collections.Generic;
 

@@ -3,8 +3,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 using Raldero.Components.Wizard;
 using Priletra.life.data;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Identity;
 using Priletra.life.Types;
 using Priletra.life.Windows.Wizards;

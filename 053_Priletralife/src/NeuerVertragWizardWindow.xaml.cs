@@ -9,7 +9,6 @@ using Priletra.life.data;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Providers;
-using Priletra.life.data.ListClasses;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using System.Windows.Data;

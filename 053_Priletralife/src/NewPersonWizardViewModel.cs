@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
@@ -5,7 +6,6 @@ using Raldero.Components.UI.Desktop.WPF.Models;
 using Priletra.life.Content.Stammdaten.ViewModels.Items;
 using Priletra.life.Content.ViewModels.Items;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Windows.Wizards.Personen.ViewModels;
 using System.Collections.ObjectModel;
 using System.Linq;

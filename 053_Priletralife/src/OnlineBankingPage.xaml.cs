@@ -14,7 +14,6 @@ using Priletra.cash.fints;
 using Priletra.emaw.Core;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
@@ -72,9 +71,9 @@ namespace Priletra.life
 
 
 
-        public static Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
+        public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
-            return Enums.PageRightZuständigkeitart.Keine;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
 
         /// <summary>
@@ -82,9 +81,9 @@ namespace Priletra.life
         /// </summary>
         /// <param name="ChangeRights"></param>
         /// <returns></returns>
-        public override Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
-            return Enums.PageRightZuständigkeitart.Keine;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
         #endregion
 
@@ -142,7 +141,7 @@ namespace Priletra.life
             else
                 Entries = ViewModel.Options.Bankverbindungen.Where(x => x.IsOnlineKonto).ToList();
 
-            ElectronicBanking(this, db, ViewModel, Enums.ElectronicBankingOrders.ListeAbrufen, Entries);
+            ElectronicBanking(this, db, ViewModel, Raldero.Types.Enums.ElectronicBankingOrders.ListeAbrufen, Entries);
         }
 
         void GetOrderListCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -170,9 +169,9 @@ namespace Priletra.life
                 Entries = ViewModel.Options.Bankverbindungen.Where(x => x.IsOnlineKonto).ToList();
 
             if (object.Equals(e.Parameter, "BankNotices"))
-                ElectronicBanking(this, db, ViewModel, Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen, Entries);
+                ElectronicBanking(this, db, ViewModel, Raldero.Types.Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen, Entries);
             else
-                ElectronicBanking(this, db, ViewModel, Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen, Entries);
+                ElectronicBanking(this, db, ViewModel, Raldero.Types.Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen, Entries);
         }
 
         void UpdateSaldoCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -186,17 +185,17 @@ namespace Priletra.life
                 e.CanExecute = ViewModel != null && ViewModel.Options.Bankverbindungen.Any(x => x.IsOnlineKonto);
         }
 
-        internal static void ElectronicBanking(OnlineBankingPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(OnlineBankingPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
         {
             ElectronicBanking((BasePage)ParentPage, db, ViewModel, OrderType, Entries, EndAction, DistOrders);
         }
 
-        internal static void ElectronicBanking(KontomanagerPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(KontomanagerPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
         {
             ElectronicBanking((BasePage)ParentPage, db, ViewModel, OrderType, Entries, EndAction, DistOrders);
         }
 
-        internal static void ElectronicBanking(BasePage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(BasePage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
         {
             // Online banking runs only once a FinTS contact folder has been stored as Base64 in
             // the client settings. Without it the user is only told to set up bank access first.
@@ -249,10 +248,10 @@ namespace Priletra.life
 
                     switch (OrderType)
                     {
-                        case Enums.ElectronicBankingOrders.ListeAbrufen:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.ListeAbrufen:
                             admin.AddDistOrderListOrder(acct, false);
                             break;
-                        case Enums.ElectronicBankingOrders.Kontoumsatzliste:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.Kontoumsatzliste:
                             // With LastStatement set, year and numbers are all zero, so exactly
                             // one statement order with number 0 and year 0 is added.
                             if (ViewModel.LastStatement)
@@ -278,19 +277,19 @@ namespace Priletra.life
                                     admin.AddAccountStatementOrder(acct, StatementFormat.MT940, i, ViewModel.StatementYear);
                             }
                             break;
-                        case Enums.ElectronicBankingOrders.KontostandAbrufen:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.KontostandAbrufen:
                             admin.AddBalanceOrder(acct, false);
                             break;
-                        case Enums.ElectronicBankingOrders.UmsatzAbrufen:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.UmsatzAbrufen:
                             admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null);
                             break;
-                        case Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen:
                             // The bank notices parameter and the default case both land here, so
                             // movements and balance are always fetched together.
                             admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null);
                             admin.AddBalanceOrder(acct, false);
                             break;
-                        case Enums.ElectronicBankingOrders.AuftragFreigeben:
+                        case Raldero.Types.Enums.ElectronicBankingOrders.AuftragFreigeben:
                             // DistOrders is only passed in by the recursive release call below.
                             // For the other order types it stays null.
                             Account Acc = AllAccounts.FirstOrDefault(x => IsSameAccount(Entry, x));
@@ -330,7 +329,7 @@ namespace Priletra.life
 
                 // An order-list fetch turns into a second round trip. The user confirms each
                 // pending order, and only the confirmed ones are sent again as a release order.
-                if (OrderType == Enums.ElectronicBankingOrders.ListeAbrufen)
+                if (OrderType == Raldero.Types.Enums.ElectronicBankingOrders.ListeAbrufen)
                 {
                     MainModule.ActivateSplashScreen("Aufträge werden aufbereitet...", true, true, SplashScreenPosition.CenterPage);
                     bool found = false;
@@ -366,11 +365,11 @@ namespace Priletra.life
                         Msg.Show("Online-Banking", "Auftragsinfo", "Es liegen keine ausstehende Aufträge vor");
                     else
                         if (Orders.Any())
-                        ElectronicBanking(ParentPage, db, ViewModel, Enums.ElectronicBankingOrders.AuftragFreigeben, Entries, null, Orders);
+                        ElectronicBanking(ParentPage, db, ViewModel, Raldero.Types.Enums.ElectronicBankingOrders.AuftragFreigeben, Entries, null, Orders);
                 }
                 else
                 {
-                    if (OrderType == Enums.ElectronicBankingOrders.AuftragFreigeben)
+                    if (OrderType == Raldero.Types.Enums.ElectronicBankingOrders.AuftragFreigeben)
                     {
                         Msg.Show("Online-Banking", "Auftragsinfo", "Die Aufträge wurden freigegeben, sofern kein Fehler vorlag.");
                     }
@@ -842,7 +841,7 @@ namespace Priletra.life
 
             EditWindow.Close();
 
-            ElectronicBanking(this, db, ViewModel, Enums.ElectronicBankingOrders.Kontoumsatzliste, Entries);
+            ElectronicBanking(this, db, ViewModel, Raldero.Types.Enums.ElectronicBankingOrders.Kontoumsatzliste, Entries);
         }
 
         private void PrintoptionWindow_CloseButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)

@@ -3,7 +3,6 @@ using Priletra.life.data.EntityClasses;
 using System.Linq;
 using System;
 using System.Windows;
-using Priletra.life.data.Model;
 using Raldero.Components.Dialogs;
 using Priletra.life.Infrastructure.Appearance;
 using Priletra.life.Enumerations;
@@ -12,8 +11,6 @@ using Priletra.life.Resources;
 using Priletra.Resources;
 using Priletra.life.Infrastructure.Security;
 using Priletra.life.Infrastructure.Banking.Fints;
-using Priletra.life.data.Model.App;
-using Raldero.emaw.Core;
 using Microsoft.Extensions.Logging;
 using Win = System.Windows;
 

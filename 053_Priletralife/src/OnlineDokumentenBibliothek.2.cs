@@ -4,7 +4,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.FileSystem;
 using Priletra.life.WPF;
@@ -17,11 +16,8 @@ using Tracing = Priletra.life.Instrumentation.Tracing;
 
 namespace Priletra.life
 {
-    public class OnlineDokumentenBibliothek : DokumentenBibliothek
+    public partial class OnlineDokumentenBibliothek : DokumentenBibliothek
     {
-        readonly int KategorieArtID;
-        public int KategorieID;
-        public bool CheckSpace = false;
 
         DokumentPfade createDirectory(int parentID, string DirectoryName, long? LinkId = null)
         {

@@ -1,7 +1,6 @@
 using Priletra.connect.core;
 using Priletra.emaw.Core;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.Infrastructure;
 using System.Collections.Concurrent;
 using System.Linq;

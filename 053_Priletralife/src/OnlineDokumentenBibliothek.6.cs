@@ -11,7 +11,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Classes;
 using Priletra.life.Classes.Dokumente;
 using Priletra.life.Classes.Tree;
-using Priletra.life.Functions;
 using System.Collections;
 using Priletra.life.Types;
 using Priletra.life.Extensions;
@@ -19,20 +18,11 @@ using Raldero.Types.Enums;
 
 namespace Priletra.life
 {
-    public class OnlineDokumentenBibliothek : DokumentenBibliothek
+    public partial class OnlineDokumentenBibliothek : DokumentenBibliothek
     {
         #region FIELDS
 
-        public bool FixedMandant = false;
-        private int? KategorieMandantID;
-        private readonly int KategorieArtID;
-        public int KategorieID;
-        private int? rootID;
-        internal string KategorieBezeichnung;
 
-        public static int ContextVersion;
-        private int UsedContextVersion;
-        public bool CheckContext = false;
 
 
         #endregion
@@ -40,7 +30,6 @@ namespace Priletra.life
 
         #region METHODS
 
-        private DateTime lastLoadDatum; 
         public override bool MustReloadDirectory()
         {
             //Got to create a new connection if changing Mandant

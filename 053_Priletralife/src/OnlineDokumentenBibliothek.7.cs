@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure;
-using Ql.Navigator;
 using Raldero.Types;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure;

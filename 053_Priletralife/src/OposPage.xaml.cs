@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
 
 using Priletra.life.Dynamics365;
-using Priletra.life.Reporting.ListLabel;
 
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
@@ -35,7 +34,7 @@ namespace Priletra.life
 
             return RetVal;
         }
-        public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
             PageRightZuständigkeitart RetVal = 0;
 

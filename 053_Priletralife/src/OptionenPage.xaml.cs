@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using Microsoft.Win32;
 using seltania.controlsWPF;
-using Priletra.emaw.Shared.Interface;
 using Priletra.life.Enumerations;
 using Priletra.life.Resources;
 using Priletra.life.util.Internal;

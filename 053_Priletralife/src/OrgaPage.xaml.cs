@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using Priletra.life.Resources.Localize;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Layout;
 using DevExpress.Mvvm.Native;
@@ -14,12 +13,8 @@ using DevExpress.Xpf.Ribbon;
 using DevExpress.Xpf.Diagram.Commands;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Types;
-using Priletra.life.Infrastructure.Helpers;
 using Priletra.life.Infrastructure;
 using Priletra.life.Identity;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Model;
-using Priletra.life.Pages.Eigenorganisation;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
@@ -102,7 +97,7 @@ public partial class OrgaPage:BasePage
     /// <summary>
     /// Ermittelt die Seiten-Berechtigungsart.
     /// </summary>
-    public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Mandant;
+    public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Mandant;
 
     /// <summary>
     /// Registriert alle Objekttypen, die im Diagramm verwendet werden.

@@ -1,6 +1,5 @@
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Ql.Navigator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using Priletra.life;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.data.TypedViewClasses;
-using Priletra.life.Info.Auftraege;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers;
 using DevExpress.Mvvm;
@@ -19,7 +17,6 @@ using Excpt = Raldero.Infrastructure.ExceptionHandler;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Mvvm.Native;
 using DevExpress.Mvvm.UI;
-using Priletra.life.data.EntityClasses.HelperClasses;
 
 namespace Priletra.life
 {

@@ -5,7 +5,6 @@ using Priletra.life.data.Extensions;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Types.Enums;
-using Priletra.Resources.Properties;
 using Priletra.Security;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;

@@ -1,4 +1,3 @@
-using Priletra.li.Resources.Strings;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.ValueConverter;

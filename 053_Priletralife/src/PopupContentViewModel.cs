@@ -8,7 +8,7 @@ using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Managers.Produkte;
-using Priletra.life.Resources.ClaML.ICD_10_GM.Krankheiten;
+using static Priletra.life.Resources.ClaML.ICD_10_GM.Krankheiten;
 using static Priletra.life.MainModule;
 using static Raldero.Components.Threading.ThreadHelper;
 

@@ -6,7 +6,6 @@ namespace Priletra.life
     using Raldero.Components.GridControl;
     using Raldero.Components.Lib;
     using Raldero.Components.Threading;
-    using Ql.Configuration;
     using Ql.Datalib;
     using Ql.Datalib.Assert;
     using Ql.Net.Mail;
@@ -14,12 +13,9 @@ namespace Priletra.life
     using Raldero.Reporting;
     using Raldero.Reporting.Reporting;
     using Ql.Security;
-    using Ql.Settings;
     using Raldero.Types.Enums;
-    using Ql.Windows.Images;
     using Priletra.connect.core;
     using Priletra.connect.core.ViewModels;
-    using Priletra.connect.core.Views;
     using Priletra.life.Components;
     using Priletra.life.Dialoge;
     using Priletra.life.Duplicates;
@@ -29,10 +25,8 @@ namespace Priletra.life
     using Priletra.life.Identity;
     using Priletra.life.Infrastructure;
     using Priletra.life.Infrastructure.Caching;
-    using Priletra.life.Infrastructure.Licensing;
     using Priletra.life.Infrastructure.Misc;
     using Priletra.life.Infrastructure.Mitarbeite;
-    using Priletra.life.Infrastructure.Modules;
     using Priletra.life.Infrastructure.Navigation;
     using Priletra.life.Infrastructure.Setup;
     using Priletra.life.Infrastructure.Tags;
@@ -40,19 +34,12 @@ namespace Priletra.life
     using Priletra.life.Infrastructure.Updating;
     using Priletra.life.Infrastructure.Webservices;
     using Priletra.life.mWorkflow;
-    using Priletra.life.Resources.Images;
     using Priletra.life.Updating;
-    using Priletra.life.Views;
     using Priletra.life.Widgets;
     using Priletra.life.Infrastructure.Context;
     using Priletra.life.Models.PartialEntityClasses;
     using Priletra.life.data;
-    using Priletra.life.data.AbstractClasses;
     using Priletra.life.data.EntityClasses;
-    using Priletra.life.data.Model.CompiledQueries;
-    using Priletra.life.data.ModelClasses;
-    using Priletra.life.data.ModelClasses.Interface;
-    using Priletra.life.data.Persistence;
     using Priletra.life.data.TypedListClasses;
     using Priletra.life.data.ValueTypeClasses;
     using Priletra.life.Infrastructure.Context;
@@ -61,7 +48,6 @@ namespace Priletra.life
     using Priletra.life.Models.PartialEntityClasses;
     using Priletra.life.Properties;
     using Priletra.life.Services;
-    using Priletra.life.Tokenizer;
     using System;
     using System.Data;
     using System.Diagnostics.CodeAnalysis;
@@ -90,14 +76,9 @@ namespace Priletra.life
     // End: Automatically generated code! Do not change or remove preceding code fragment!
     #endregion Using Directives
     using Priletra.life.data.EntityClasses;
-    using Ql.Data.Tnsr;
-    using Ql.Data.Tnsr.EntityClasses;
     using Priletra.life;
     using Priletra.life.emawUi;
     using Priletra.life.data;
-    using Priletra.life.data.ModelClasses;
-    using Priletra.life.data.Persistence;
-    using Priletra.life.data.Relations;
     using Priletra.life.Infrastructure;
     using Priletra.life.Resources;
     using Priletra.life.Services.FileGeneratorService;
@@ -107,10 +88,7 @@ namespace Priletra.life
     using Priletra.life.Components;
     using Priletra.life.Enumerations;
     using Priletra.life.Identity;
-    using Priletra.life.Infrastructure.Licensing;
-    using Priletra.life.Infrastructure.Modules;
     using Priletra.life.Infrastructure.Navigation;
-    using Priletra.life.data.ModelClasses.Interface;
     using Priletra.life.Widgets;
     using Priletra.life.ControlWindows.WebSearch;
     using Priletra.life.Infrastructure.Caching;
@@ -119,7 +97,6 @@ namespace Priletra.life
     using Priletra.life.Services;
     using System.Windows.Input;
     using Priletra.life.Infrastructure.Security;
-    using Priletra.life.data.RelationClasses;
     using Priletra.life.Infrastructure.Context;
     using Raldero.Types.Enums;
     using Priletra.life.data.ValueTypeClasses;

@@ -6,7 +6,7 @@ using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.emawUi;
-using Priletra.life.Resources.Strings;
+using static Priletra.life.Resources.Strings;
 using System;
 using System.Linq;
 using System.Windows;

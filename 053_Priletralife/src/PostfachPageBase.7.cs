@@ -15,8 +15,6 @@ namespace Priletra.life
     using Priletra.Navigator;
     using Priletra.life.data;
     using Priletra.life.data.EntityClasses;
-    using Priletra.life.data.Helper;
-    using Priletra.life.data.Model;
     using Priletra.life.emawUi;
     using Priletra.life.Managers.Permissions;
     using Priletra.life.Resources;

@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Grid;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.data.ContextClasses;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.ValueTypeClasses;

@@ -12,7 +12,6 @@ using Priletra.life.ServiceMessaging;
 using Priletra.life.Types;
 using Priletra.life.Types.Aktenstruktur;
 using Priletra.life.Types.Businesslogic;
-using Priletra.life.Types.Settings;
 using Priletra.life.Widgets.DispatchWidget;
 using Priletra.life.Windows;
 using Priletra.life.WO.NET.WOOfficeControl;

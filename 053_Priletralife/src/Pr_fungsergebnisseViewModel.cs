@@ -271,7 +271,7 @@ namespace Priletra.life
 
             var NewItem = new PrüfungsergebnisViewModel(e, Categories)
             {
-                Status = Prüfungsstatus.Passed,
+                Status = Prüfungsstatus.bestanden,
                 Prüfungsart = Prüfungsarten.Other,
                 TechDaten = new(),
                 Handlungsbedarf = new()

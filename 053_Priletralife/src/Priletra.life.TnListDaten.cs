@@ -11,9 +11,7 @@ using seltania.controlsWPF.Runtime;
 using Raldero.Types;
 using Raldero.Types.Enums;
 
-using Priletra.life.data.Logic;
 using Priletra.life.Infrastructure;
-using Priletra.life.Resources.LocalizableStrings;
 using Priletra.life.Types.EF.Logic;
 using Priletra.life.Types.Enums;
 
@@ -85,7 +83,7 @@ namespace Priletra.life
                     Kategorie = "Stammdaten",
                     StandartOn = true,
                     StringFormat = "{0:0}",
-                    ALIGNMENT = (int)Column.ColumnAlignment.Right,
+                    ALIGNMENT = (int)System.Windows.HorizontalAlignment.Right,
                     SortOrder = 1000)]
         public TnListDaten Zeilennr { get; private set; }
 
@@ -95,7 +93,7 @@ namespace Priletra.life
         [CustomData(Name = "Status",
                     Kategorie = "Maßnahmedaten",
                     Width = 80,
-                    ALIGNMENT = (int)Column.ColumnAlignment.Center,
+                    ALIGNMENT = (int)System.Windows.HorizontalAlignment.Center,
                     ColumnValueType = typeof(Teilnahmestatus),
                     UseStichtag = true,
                     SortOrder = 1010,

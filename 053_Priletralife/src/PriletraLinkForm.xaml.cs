@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Priletra.life.Navigation;
 using Raldero.Components.Commands;
-using Raldero.Components.RichEdit.AdvancedRichEditControl;
 using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life

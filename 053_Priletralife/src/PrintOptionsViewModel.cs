@@ -1,6 +1,5 @@
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.Infrastructure.Library;
 using Priletra.life.Infrastructure.Reporting;
 using Priletra.life.Infrastructure.Security;

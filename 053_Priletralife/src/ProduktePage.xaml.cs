@@ -6,10 +6,7 @@ using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using seltania.controlsWPF;
 using Priletra.ai.Desktop;
 using Priletra.connect.core;
-using Priletra.life.Component.Pages;
-using Priletra.life.Component.Windows;
 using Priletra.life.Content.Auftrag.Stammdaten;
-using Priletra.life.Data.EntityClasses;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enums.Core;
@@ -24,10 +21,7 @@ using Priletra.life.Services.Oblicon.Core.Storage.Interfaces;
 using Priletra.life.Util;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
-using Ql.Emaw.Shared.Services.Converter;
-using Ql.Navigator;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
-using Ql.Resources.WPF.Icons;
 using PriletraDocuments;
 using System;
 using System.Collections.Generic;
@@ -107,16 +101,16 @@ namespace Priletra.life
         /// <summary>
         /// Always returns Enabled, whatever page name or flag is passed.
         /// </summary>
-        public static Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+        public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
         {
-            return Enums.PageRightZuständigkeitart.Enabled;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Enabled;
         }
         /// <summary>
         /// Always returns Enabled, whatever the flag.
         /// </summary>
-        public override Enums.PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
-            return Enums.PageRightZuständigkeitart.Enabled;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Enabled;
         }
         protected override void ActivateActionMenu()
         {

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using NLog;

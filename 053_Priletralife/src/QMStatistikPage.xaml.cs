@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Grid;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
-using Ql.Navigator.Core;
 using System;
 using System.Collections;
 using System.ComponentModel;

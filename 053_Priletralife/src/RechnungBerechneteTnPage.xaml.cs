@@ -6,15 +6,10 @@ using System.Linq;
 using System.Windows;
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
 using Priletra.connect.core.Interfaces;
-using Priletra.life.Classes.Pages.Kundendaten;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions;
-using Priletra.life.Functions;
 using Priletra.life.Logic;
 using Priletra.life.Resources;
 using Priletra.Navigator;
@@ -39,7 +34,7 @@ namespace Priletra.life
         }
 
 
-        public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
             return PageRightZuständigkeitart.PRZart_nicht_zugelassen;
         }

@@ -8,13 +8,11 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Logic;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using Raldero.Components.Dialogs;
 using System.Windows.Threading;
 using Raldero.Components.GridControl;
-using Raldero.Components.GridControl.Utils.Sorting.Extender;
 using Raldero.Types.Enums;
 using seltania.controlsWPF;
 

@@ -2,7 +2,6 @@ using DevExpress.Mvvm;
 using DevExpress.Xpf.Scheduling;
 using DevExpress.Xpf.Scheduling.VisualData;
 using DevExpress.XtraScheduler;
-using Priletra.life.Dxramik.Extensions;
 using Priletra.life.Dxramik.UI;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
@@ -15,8 +14,6 @@ using System.Windows;
 using Priletra.life.Dxramik.Serientermine;
 
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.Dxramik.Controls.Termine;
-using Priletra.life.Data.Model;
 
 
 namespace Priletra.life;

@@ -1,8 +1,6 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.References;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.persistence;
 using Priletra.life.Types;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -5,7 +5,6 @@ using DevExpress.Xpf.Editors;
 using System.Diagnostics.CodeAnalysis;
 using Raldero.Components;
 using Raldero.Components.Dragdrop;
-using Raldero.Types.Extension.ListControl;
 using Raldero.Components.Editors;
 using Priletra.life.Base;
 using Priletra.life.Content.Auftrag.Stammdaten;

@@ -2,8 +2,6 @@ using Raldero.Components.Editors;
 using Ql.Controllers;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Helper;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;

@@ -20,12 +20,10 @@ using Raldero.Types.Enums;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Enums;
-using Raldero.Module.EMAW.ViewModels;
 using Raldero.Module.Maps;
 using Raldero.Module.Maps.Models;
 using Raldero.Module.Maps.ViewModels;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
-using Priletra.Navigator.Reiseplaner.ValueConverter;
 using seltania.controlsWPF.ValueConverter;
 
 namespace Priletra.life

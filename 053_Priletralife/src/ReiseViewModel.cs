@@ -22,7 +22,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Commands;
 using NLog;
-using Priletra.life.data.ServiceModels;
 using System.Collections.ObjectModel;
 using System.Net;
 using System.Windows.Threading;

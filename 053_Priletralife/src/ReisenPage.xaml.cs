@@ -14,11 +14,9 @@ using Priletra.life.Resources;
 using Raldero.Components.Dialogs;
 using Raldero.Enums;
 using Priletra.Navigator;
-using Raldero.Components.Behavior;
 using DevExpress.ClipboardSource.SpreadsheetML;
 using DevExpress.Mvvm.Native;
 using Raldero.Types;
-using Priletra.life.data.Persistence;
 
 namespace Priletra.life
 {

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Raldero.Components.UI;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.StaticClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Raldero.Components.UI;

@@ -14,6 +14,7 @@ using System.ComponentModel;
 using Raldero.Components.Dialogs;
 using seltania.controlsWPF;
 using Raldero.Components.UI;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Raldero.Components.UI.Tools;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure;

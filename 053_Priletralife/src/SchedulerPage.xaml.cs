@@ -16,7 +16,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Resources;
 using Priletra.life.Scheduler;
 using Priletra.life.Teams;
-using Priletra.Navigator.Menu;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

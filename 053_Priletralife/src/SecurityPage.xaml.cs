@@ -18,7 +18,6 @@ namespace Priletra.life
     using seltania.controlsWPF;
     using Priletra.life;
     using Priletra.life.Resources;
-    using Priletra.life.Pages.Security.RightExplorer;
 
     /// <summary>
     /// Interaktionslogik für SecurityPage.xaml 
@@ -303,7 +302,7 @@ namespace Priletra.life
         public static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard) {
             return PageRightZuständigkeitart.Benutzer;
         }
-        public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights) {
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
             return PageRightZuständigkeitart.Benutzer;
         }
         protected override void ActivateActionMenu() {

@@ -3,7 +3,6 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Priletra.emaw.data.EntityClasses;
 using Priletra.life;
-using Priletra.life.data.QueryProvider;
 using System;
 using System.Collections;
 using System.Collections.Generic;

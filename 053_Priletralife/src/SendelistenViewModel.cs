@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Commands;
 using Raldero.Components.UI;
-using Priletra.life.code;
 using Priletra.life.data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -9,7 +9,6 @@ namespace Priletra.life
     using Priletra.life.data.ValueTypeClasses;
     using Priletra.life.Identity;
     using Priletra.life.Resources;
-    using Priletra.life.Views;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

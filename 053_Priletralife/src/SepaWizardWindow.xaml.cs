@@ -4,7 +4,6 @@ using Raldero.Components.Windows;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Reporting;
-using Raldero.Types.Converter;
 using Raldero.Types.Enums;
 using Priletra.cash.fints;
 using Priletra.life.Content.Auftrag.Agh;

@@ -3,7 +3,6 @@ using Raldero.connect.core.DataModels;
 using Priletra.life.Configurator;
 using Priletra.life.Configurator.Tools;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Identity;
 using System;
 using System.Collections.Generic;

@@ -1487,9 +1487,9 @@ namespace Priletra.life {
         [global::System.Configuration.SettingsProvider(typeof(Raldero.Components.SettingsProvider.RegistrySettingsProvider))]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SettingsManageability(global::System.Configuration.SettingsManageability.Roaming)]
-        public global::Raldero.Components.Collections.SerializableStringDictionary GridSettings {
+        public global::Priletra.common.SerializableStringDictionary GridSettings {
             get {
-                return ((global::Raldero.Components.Collections.SerializableStringDictionary)(this["GridSettings"]));
+                return ((global::Priletra.common.SerializableStringDictionary)(this["GridSettings"]));
             }
             set {
                 this["GridSettings"] = value;
@@ -1499,9 +1499,9 @@ namespace Priletra.life {
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.SettingsProvider(typeof(Raldero.Components.SettingsProvider.RegistrySettingsProvider))]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global::Raldero.Components.Collections.SerializableStringDictionary GridSettingsGlobal {
+        public global::Priletra.common.SerializableStringDictionary GridSettingsGlobal {
             get {
-                return ((global::Raldero.Components.Collections.SerializableStringDictionary)(this["GridSettingsGlobal"]));
+                return ((global::Priletra.common.SerializableStringDictionary)(this["GridSettingsGlobal"]));
             }
             set {
                 this["GridSettingsGlobal"] = value;
@@ -1753,9 +1753,9 @@ namespace Priletra.life {
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.SettingsProvider(typeof(Raldero.Components.SettingsProvider.RegistrySettingsProvider))]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public global::Raldero.Components.Collections.SerializableStringDictionary TaskBarList {
+        public global::Priletra.common.SerializableStringDictionary TaskBarList {
             get {
-                return ((global::Raldero.Components.Collections.SerializableStringDictionary)(this["TaskBarList"]));
+                return ((global::Priletra.common.SerializableStringDictionary)(this["TaskBarList"]));
             }
             set {
                 this["TaskBarList"] = value;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Input;
 
 using Raldero.Components.Extensions;
-using Raldero.Components.Input;
 using Raldero.Components.UI;
 
 namespace Priletra.life;

@@ -1,11 +1,7 @@
 using System;
 using Raldero.Components.Dialogs;
-using Ql.Persistence.Application;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions;
-using Priletra.life.Functions;
 using Priletra.life.Resources;
 
 namespace Priletra.life;

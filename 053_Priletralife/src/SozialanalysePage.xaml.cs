@@ -17,7 +17,6 @@ using Raldero.Types.Enums;
 using Raldero.Components;
 using Raldero.Components.Editors;
 using Raldero.Components.Events;
-using Raldero.Components.Grid;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 using Raldero.Components.Charts;

@@ -7,7 +7,6 @@ using seltania.controlsWPF;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Devexpress.Extensions;
 using Priletra.life.Identity;
 using Priletra.Navigator;
 using Raldero.Components.Colors;

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows;
 using Priletra.life.Options;
 using Priletra.life.Infrastructure;
-using Priletra.life.Enumerations.QAS;
 using Priletra.life.Navigation;
 using System.Collections;
 using Priletra.life.Logistic;

@@ -1,6 +1,5 @@
 using Raldero.Components;
 using Raldero.Components.Dialogs;
-using Ql.Navigator;
 using Raldero.Types.DynPropertySystem;
 using Raldero.Types.DynPropertySystem20;
 using Raldero.Types.DynTableConfiguration;
@@ -9,7 +8,6 @@ using Raldero.Types.Enums;
 using Raldero.Types.Interfaces;
 using Priletra.infrastructure.log;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
 using Priletra.life.Resources;
 using seltania.controlsWPF;

@@ -3,14 +3,11 @@ using Raldero.Components.UI;
 using Priletra.life.Types.Grunddaten;
 using Raldero.Components.Commands;
 using System.ComponentModel;
-using Priletra.life.Code.Extensions;
 using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure.Enums;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Infrastructure.UI;
-using Priletra.life.data.Util;
 using Priletra.life.Code;
-using Raldero.Infrastructure.Configuration;
 using Priletra.life.Interfaces.Ref;
 using Priletra.life.Interfaces.Ref.Entities;
 using Priletra.life.Infrastructure.Framework;
@@ -18,7 +15,6 @@ using Raldero.Infrastructure.Collection;
 using Raldero.Infrastructure.Messages;
 using Raldero.Components.Dialogs;
 using Priletra.life.Infrastructure;
-using Priletra.life.Kursnet;
 using Raldero.Infrastructure.Ref;
 
 namespace Priletra.life

@@ -1,10 +1,8 @@
 using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
-using Priletra.emaw.core;
 using Priletra.emaw.data;
 using Priletra.emaw.data.EntityClasses;
 using Priletra.emaw.data.ValueTypeClasses;
-using Priletra.emaw.Navigator.Rights;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

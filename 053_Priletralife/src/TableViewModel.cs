@@ -1,6 +1,5 @@
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Ql.Navigator;
 using System.Collections.ObjectModel;
 using System.Data;
 using Priletra.life.Extensions;

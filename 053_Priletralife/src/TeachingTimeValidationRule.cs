@@ -1,8 +1,5 @@
-using Priletra.life.data.Attributes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
-using Priletra.life.data.Model;
-using Priletra.life.data.Reflection;
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;

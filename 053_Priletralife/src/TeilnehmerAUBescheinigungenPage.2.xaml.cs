@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data.Entity.Core.Objects;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows;
@@ -22,7 +21,6 @@ using Raldero.Types.Enums;
 using DevExpress.XtraRichEdit.Layout;
 using System.IO;
 using DevExpress.Xpf.LayoutControl;
-using System.Data.Entity;
 
 namespace Priletra.life
 {

@@ -1,12 +1,7 @@
 using Priletra.Components;
 using Priletra.life.Applicative.Security;
 using Priletra.life.data;
-using Priletra.life.data.Model;
 using Priletra.life.ValueConverter;
-using Priletra.emaw.Core.Intern;
-using Priletra.emaw.Core.Stichtage;
-using Priletra.emaw.Core.Types;
-using Priletra.Infrastructure.Extensions;
 using Priletra.life.bnw;
 using Priletra.life.Components;
 using Priletra.life.dsr.Core;

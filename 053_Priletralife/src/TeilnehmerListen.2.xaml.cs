@@ -14,14 +14,11 @@ using Priletra;
 using Priletra.emaw;
 using Priletra.fuehrung;
 using Priletra.life;
-using Priletra.life.data.Model;
 using Priletra.life.Identity;
 using Priletra.life.Resources;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
-using Raldero.Infrastructure.Extensions.NumericExtensions;
 using Raldero.Types.Enums;
-using Priletra.life.data.Persistence;
 namespace Priletra.life
 {
     /// <summary>
@@ -29,8 +26,6 @@ namespace Priletra.life
     /// </summary>
     public partial class TeilnehmerListen : BasePage
     {
-        private TeilnehmerListenPropertyCheck[] PropertyList;
-        private Action? RestoreGridLayout;
 
         public async Task<IEnumerable<TnListDaten>> GetDataAsync(IEnumerable<PropertyInfo> PropertiesList, IEnumerable<int> TnIDs, IEnumerable<int>? TvIDs = null,
                                                                  IEnumerable<Zuständigkeitsarten>? Zuständigkeiten = null, DateTime? Stichtag = null)

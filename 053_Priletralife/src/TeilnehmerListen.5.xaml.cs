@@ -16,8 +16,6 @@ namespace Priletra.life
 {
     public partial class TeilnehmerListen : BasePage
     {
-        internal DistinctTnListDatenList Teilnehmer;
-        internal Raldero.Components.GridControl.GridControl TeilnehmerGrid;
 
         /// <summary>
         /// Adds one list column per membership filter field that is visible in lists, or several

@@ -6,18 +6,13 @@ using DevExpress.Xpf.Grid;
 using Raldero.Types;
 using Raldero.Types.Enums;
 using Priletra.life.data.Helpers;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.ModelObjectPool;
 using Raldero.Components.Threading;
-using Raldero.Components.Data;
 using Priletra.life.Resources;
-using Priletra.life.Helper;
-using Priletra.life.data.Model;
 using System.Windows;
 using Microsoft.Win32;
-using Priletra.life.data.Model.Reporting;
 using ListLabelDesigner;
 using DevExpress.Xpf.Grid.TreeList;
 using static LanguageStringResources;
@@ -30,9 +25,6 @@ namespace Priletra.life
     /// </summary>
     public partial class TeilnehmerListen : BasePage
     {
-        internal TeilnehmerListenViewModel ViewModel;
-        private bool BackgroundMode;
-        private DelayedProcess<object> RefreshDataProcess;
 
         public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {

@@ -16,20 +16,15 @@ using ql = Ql.Persistence.Classes.Ql;
 using Priletra.life.Enumerations;
 using Raldero.Reporting.Enums;
 using Priletra.life.Reporting;
-using Priletra.life.Ressourcen;
 using Raldero.Types.Attributes;
 using Ql.Persistence.Classes;
 using Raldero.Types.Enums;
-using Priletra.emaw.Model.Common;
 using Common = Priletra.life.data.EntityClasses.Common;
 using Raldero.Types;
 using DevExpress.Xpf.Core.ServerMode;
 using System.Security.Cryptography;
 using Priletra.Setup.Helper;
 using Raldero.Components;
-using Priletra.life.data.Model;
-using Ql.Text.Parser;
-using Priletra.life.data.Persistence;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Environment;
 using Raldero.Types.CustomPageAttributeTypes;
@@ -47,10 +42,6 @@ namespace Priletra.life
 
         #region Konstruktor
 
-        /// <summary>
-        /// Participant data for the list.
-        /// </summary>
-        internal DistinctTnListDatenList Teilnehmer;
         /// <summary>
         /// Set only by the constructor without UI. It tells the column setup that no XAML resources
         /// are available.

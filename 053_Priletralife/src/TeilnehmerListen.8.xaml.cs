@@ -1,18 +1,13 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.BaseClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Priletra.life.Events;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure;
-using Priletra.life.Navigator;
-using Priletra.life.Navigator.Pages;
 using Priletra.life.Printing;
 using Priletra.life.Sperrvermerke;
 using Priletra.life.Templating;
 using Raldero.Types.Enums;
-using Priletra.life.Types.Helper;
 using Priletra.life.ViewModel;
 using DevExpress.Data;
 using DevExpress.Spreadsheet;
@@ -44,11 +39,6 @@ namespace Priletra.life
 {
 	public partial class TeilnehmerListen : BasePage
 	{
-		internal DistinctTnListDatenList Teilnehmer;
-		internal TeilnehmerListenViewModel ViewModel;
-		private TeilnehmerListenPropertyCheck[] PropertyList;
-		private DataTable PrintData;
-		private DelayedProcess<object> RefreshDataProcess;
 
 		#region commands
 		private void ExportCommandExecuted(object sender, ExecutedRoutedEventArgs e)

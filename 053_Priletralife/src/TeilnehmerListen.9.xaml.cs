@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Data;
 using System.Reflection;
 using System.Windows;
@@ -13,7 +14,6 @@ using Priletra.life.data;
 using Priletra.life.Types;
 using Raldero.Types;
 using Ql.Events;
-using Ql.Helper;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using Ql.Inge.Components.IO;

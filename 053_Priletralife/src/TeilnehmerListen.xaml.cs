@@ -14,7 +14,6 @@ namespace Priletra.life {
         internal TeilnehmerListen.DistinctTnListDatenList Teilnehmer;
         internal TeilnehmerListenViewModel ViewModel;
         private TeilnehmerListenPropertyCheck[] PropertyList;
-        private bool BackgroundMode;
         /// <summary>
         /// Print data is held as a DataTable, separate from the participant list.
         /// </summary>

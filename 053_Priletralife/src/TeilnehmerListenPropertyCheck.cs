@@ -5,7 +5,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.Resources;
 using Raldero.Components.UI;
-using Raldero.Strings;
 using Raldero.Types;
 using System;
 using System.Linq;

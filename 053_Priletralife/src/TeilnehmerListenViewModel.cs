@@ -6,7 +6,6 @@ using System.Windows;
 using Raldero.Components.Collections;
 using Raldero.Types;
 using System.Windows.Controls;
-using Raldero.Types.Helper;
 using DevExpress.Xpf.Grid;
 using Raldero.Components.Extensions;
 

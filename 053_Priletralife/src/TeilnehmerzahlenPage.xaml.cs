@@ -16,7 +16,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Persistence;
 using Priletra.life.Identity;
 namespace Priletra.life;
 

@@ -79,6 +79,6 @@ namespace Priletra.life {
             }
         }
 
-        public override TechdatenType TechDaten => DbEntry?.TechDaten;
+        public override TechDatenType TechDaten => DbEntry?.TechDaten;
     }
 }

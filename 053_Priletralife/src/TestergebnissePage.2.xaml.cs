@@ -17,7 +17,6 @@ using Priletra.Navigator;
 using seltania.controlsWPF;
 using Raldero.Components.DataTools;
 using System.ComponentModel;
-using System.Data.Entity.Core.Objects;
 using Priletra.life.Resources;
 using Priletra.Resources;
 using Priletra.life.Types;

@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
+using RichEditControl = DevExpress.Xpf.RichEdit.RichEditControl;
 
 namespace Priletra.life;
 

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Classes;
 using System.Collections;
 
 #endregion Using directives

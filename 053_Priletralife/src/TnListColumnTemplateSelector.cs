@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Grid;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Strings;
 using System;
 using System.Collections.Generic;
 using System.Windows;

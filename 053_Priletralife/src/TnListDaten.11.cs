@@ -1,6 +1,3 @@
-using Priletra.life.data.Extension;
-using Priletra.life.data.ExtensionMethodClasses;
-using Priletra.life.data.Model;
 using Priletra.Tools;
 using System;
 using Raldero.Types;

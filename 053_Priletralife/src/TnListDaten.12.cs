@@ -2,13 +2,9 @@ using System;
 
 using Ql.Model;
 using Raldero.Types;
-using Raldero.emaw.Core;
-using Raldero.emaw.Extensions;
-using Ql.life.data.Persistence;
 
 using System.Security.Cryptography;
 
-using Ql.Resources;
 
 namespace Priletra.life
 {

@@ -9,8 +9,6 @@ using Components;
 using Raldero.Types;
 using Raldero.Types.Enums;
 
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 
 public partial class TnListDaten : ITnListDaten, IDisposable
 {

@@ -2,8 +2,6 @@ using System;
 using System.ServiceModel;
 using System.Windows;
 using System.Xml.Serialization;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Model;
 using Priletra.life.data.ValueTypeClasses;
 using DevExpress.Utils;
 

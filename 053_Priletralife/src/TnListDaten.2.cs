@@ -1,4 +1,3 @@
-using Ql.Tokenizer;
 using Raldero.Types;
 using System;
 using System.Collections.Generic;

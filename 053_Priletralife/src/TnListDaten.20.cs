@@ -22,10 +22,10 @@ namespace Priletra.life
             "TV",
             "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
             "AND lpe.TechDatenGeloescht = 0 "+
-            "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Abschlussprüfung).ToString() +","+
-            ((int)Prüfungsart.Abschlussprüfung_I).ToString() +","+
-            ((int)Prüfungsart.Abschlussprüfung_I_Wiederholung).ToString() +", "+
-            ((int)Prüfungsart.Abschlussprüfung_II).ToString()+ ") "+//Abschlussprüfung
+            "AND lp.Pruefungsart IN ("+"5" +","+
+            "8" +","+
+            "9" +", "+
+            "10"+ ") "+//Abschlussprüfung
             "AND lp.[Datum] < @StichtagNext "+
             "ORDER BY lp.Datum DESC) AS ape "
             })]
@@ -37,10 +37,10 @@ namespace Priletra.life
                 "TV",
                 "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Abschlussprüfung).ToString() +","+
-        ((int)Prüfungsart.Abschlussprüfung_I).ToString() +","+
-        ((int)Prüfungsart.Abschlussprüfung_I_Wiederholung).ToString() +", "+
-        ((int)Prüfungsart.Abschlussprüfung_II).ToString()+ ") "+//Abschlussprüfung
+        "AND lp.Pruefungsart IN ("+"5" +","+
+        "8" +","+
+        "9" +", "+
+        "10"+ ") "+//Abschlussprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS ape "
                 })]
@@ -52,10 +52,10 @@ namespace Priletra.life
                 "TV",
                 "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Abschlussprüfung).ToString() +","+
-        ((int)Prüfungsart.Abschlussprüfung_I).ToString() +","+
-        ((int)Prüfungsart.Abschlussprüfung_I_Wiederholung).ToString() +", "+
-        ((int)Prüfungsart.Abschlussprüfung_II).ToString()+ ") "+//Abschlussprüfung
+        "AND lp.Pruefungsart IN ("+"5" +","+
+        "8" +","+
+        "9" +", "+
+        "10"+ ") "+//Abschlussprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS ape "
                 })]
@@ -66,7 +66,7 @@ namespace Priletra.life
             JOIN = new string[] { "TV",
                 "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart = "+((int)Prüfungsart.Probezeit).ToString()+ " "+ //Probezeit
+        "AND lp.Pruefungsart = "+"12"+ " "+ //Probezeit
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS pbz "
             })]
@@ -83,7 +83,7 @@ namespace Priletra.life
                 "TV",
                 "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart = "+((int)Prüfungsart.Probezeit).ToString()+ " "+ //Probezeit
+        "AND lp.Pruefungsart = "+"12"+ " "+ //Probezeit
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS pbz "
                 })]
@@ -110,7 +110,7 @@ namespace Priletra.life
                 "TV",
                 "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart = "+((int)Prüfungsart.Probezeit).ToString()+ " "+ //Probezeit
+        "AND lp.Pruefungsart = "+"12"+ " "+ //Probezeit
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS pbz "
                 })]
@@ -127,8 +127,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]
@@ -146,8 +146,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]
@@ -156,7 +156,7 @@ namespace Priletra.life
             get
             {
                 if (GPruefungsart.HasValue)
-                    return GPruefungsart == (int)Prüfungsart.Gesellenprüfung_Wiederholung;
+                    return GPruefungsart == (int)Prüfungsarten.GesellenprüfungWdh;
                 else
                     return false;
             }
@@ -178,8 +178,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]
@@ -207,8 +207,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]
@@ -220,8 +220,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]
@@ -233,8 +233,8 @@ namespace Priletra.life
                         "TV",
                         "OUTER APPLY (SELECT TOP(1) lp.* FROM ZALLELIO.Pruefungsergebnisse as lp JOIN ZALLELIO.EntryBase as lpe ON lp.ID = lpe.ID WHERE lp.TeilnahmeverlaufID = tv.ID "+
         "AND lpe.TechDatenGeloescht = 0 "+
-        "AND lp.Pruefungsart IN ("+((int)Prüfungsart.Gesellenprüfung).ToString() +","+
-        ((int)Prüfungsart.Gesellenprüfung_Wiederholung).ToString()+ ") "+ //Gesellenprüfung
+        "AND lp.Pruefungsart IN ("+"13" +","+
+        "14"+ ") "+ //Gesellenprüfung
         "AND lp.[Datum] < @StichtagNext "+
         "ORDER BY lp.Datum DESC) AS gsp "
                     })]

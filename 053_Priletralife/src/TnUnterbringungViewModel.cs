@@ -1,7 +1,6 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.UI;
-using Ql.Result;
 using Ql.UI;
 using System;
 using System.Globalization;

@@ -21,7 +21,6 @@ using DevExpress.Xpf.RichEdit.Printing;
 using Priletra.life.Content.Doku;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Aw;
-using Priletra.life.data.EntityClasses.Triggers;
 
 namespace Priletra.life
 {

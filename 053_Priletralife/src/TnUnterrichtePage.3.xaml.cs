@@ -6,13 +6,11 @@ using System.Windows.Input;
 using DevExpress.Xpf.Grid;
 using seltania.controlsWPF;
 using Raldero.Components.Dialogs;
-using Priletra.connect.core.Extensions;
 using Priletra.life.Aw;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
-using Priletra.life.Shared.Extensions;
 using Priletra.life.UI.Controls;
 
 namespace Priletra.life

@@ -11,7 +11,6 @@ using Priletra.life.ViewModels.Entries;
 using Priletra.life.ViewModels.TN.Entries;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
 using System.Windows.Input;
 using System.Windows.Threading;

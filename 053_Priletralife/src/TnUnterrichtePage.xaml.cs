@@ -11,8 +11,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
-using System.Data.Entity;
-using System.Data.Entity.Core.Objects;
 using System.Security;
 using DevExpress.Xpf.Core;
 using DevExpress.Mvvm;
@@ -35,12 +33,9 @@ using Priletra.life.Datensuche;
 using Priletra.life.Printing;
 using Priletra.life.Behaviors;
 using Priletra.life.Aw;
-using Priletra.life.Auftrag;
 using Priletra.life.Content.TeilnahmeverlaufBereich.FinanzenUndVerguetung;
 using Priletra.life.Content.Qualifizierung;
 using Raldero.Enums;
-using Ql.Extensions;
-using Raldero.Components.Helpers.Wpf;
 using Raldero.Types.Enums;
 using Ql.Tables;
 using Raldero.Components.Dialogs;
@@ -52,7 +47,6 @@ using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types;
 using Raldero.Types.Paths;
 using Raldero.Components.Threading;
-using Raldero.Components.Settings;
 using Priletra.life.Controls.Zielzuordnung;
 using Priletra.life.Infrastructure;
 
@@ -134,318 +128,7 @@ namespace Priletra.life
         public static RoutedCommand CopyGeplantEntryCommand = new RoutedCommand("GeplantEntry_COPY|Geplante Unterrichte kopieren|Übernimmt die gewählten Unterrichte in die Dokumentation anderer Tn.", typeof(TnUnterrichtePage));
         #endregion
 
-        #region Members
-        internal static bool CancelSynchronizePending = false;
-
-        private readonly TnUnterrichteViewModel ViewModel;
-
-        private int? _ActiveUEMin;
-
-        private int _ActiveUEID;
-        #endregion
-
-        public TnUnterrichtePage()
-        {
-            this.InitializeComponent();
-            this.DataLoadingCanceled += new DataLoadingCanceledEventHandler(TnUnterrichtePage_DataLoadingCanceled);
-            this.ViewModel = (TnUnterrichteViewModel)this.FindResource("ViewModel");
-            this.ViewModel.SetParent(this);
-            this.ViewModel.RegisterDialogService(this.LeistungEditDialog.Name, this.LeistungEditDialog);          
-        }
-
-        /// <summary>
-        /// A new service (Id 0) is linked to this lesson, added and saved straight away, so it gets
-        /// an ID. An existing one only takes over the edited values.
-        /// </summary>
-        private void UpdateRelatedLeistung(TnDurchgeführterUnterrichtViewModel entry)
-        {
-            LeistungPersonBaseViewModel relatedLeistung = entry.RelatedLeistung;
-            if (relatedLeistung.Id == 0)
-            {
-                relatedLeistung.Quelle = LeistungserfassungQuellen.UnterrichtsdokuSchule;
-                // The lesson must already be saved, because its ID becomes the service's source
-                // ID.
-                relatedLeistung.QuelleId = (int)entry.DbEntry.ID;
-                relatedLeistung.AcceptValues();
-                db.Leistungen.AddObject(relatedLeistung.OriginalItem);
-                db.SaveChanges();
-                relatedLeistung.RestoreOriginalValues();
-            }
-            else
-            {
-                relatedLeistung.AcceptValues();
-            }
-        }
-
-        #region OkCommand
-        private void OkCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = true;
-        }
-        #endregion
-
-        #region CancelCommand
-        private void CancelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = true;
-        }
-
-        private void CancelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            if (this.MainTab.SelectedItem.EditMode == EditModeEventArgs.Modes.ModeEdit)
-            {
-                if (this.ViewModel.CurrentEditUnterricht is TnDurchgeführterUnterrichtViewModel entry)
-                {
-                    this.db.RejectChanges(entry.DbEntry);
-                    entry.PreselectedParents = null;
-                }
-                else
-                    this.db.RejectChanges(((TnGeplanterUnterrichtViewModel)this.ViewModel.SelectedUnterricht).DbEntry);
-
-                ((DokuHierarchieBox)(this.UnterrichtEdit.FindResource(new DataTemplateKey(this.UnterrichtEdit.Content.GetType())) as DataTemplate).FindName("DokuHierarchieBox", VisualTreeHelper.GetChild(this.UnterrichtEdit, 0) as ContentPresenter)).Refresh();
-            }
-            else
-            {
-                if (this.ViewModel.CurrentEditUnterricht is TnDurchgeführterUnterrichtViewModel)
-                    this.ViewModel.SelectedDurchgeführterUnterricht = null;
-                else
-                    this.ViewModel.SelectedGeplanterUnterricht = null;
-            }
-                        
-            this.MainTab.SelectedItem.EditMode = EditModeEventArgs.Modes.ModeView;
-        }
-        #endregion
-
-        #region BerechneUECommand
-        private void BerechneUECommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = e.Parameter != null;
-        }
-
-        private void BerechneUECommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            if (e.Parameter != null)
-            {
-                if (e.Parameter is TnDurchgeführterUnterrichtViewModel)
-                    ((TnDurchgeführterUnterrichtViewModel)e.Parameter).BerechneUE();
-                else if (e.Parameter is ZeitraumUEViewModel)
-                    ((ZeitraumUEViewModel)e.Parameter).BerechneUE();
-            }
-        }
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// The value is cached per registration and reloaded whenever the active registration ID
-        /// changes.
-        /// </summary>
-        public int ActiveUEMin
-        {
-            get
-            {
-                if (!_ActiveUEMin.HasValue || _ActiveUEID != ActiveRegistration.ID)
-                {
-                    _ActiveUEID = ActiveRegistration.ID;
-                    _ActiveUEMin = MerkmaleManager.GetUeFaktorTnv(_ActiveUEID);
-                }
-
-                return _ActiveUEMin.Value;
-            }
-        }
-
-        #endregion
-
-        #region CommandBindings
-
-        private void DUnterrichtAddCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ViewModel.SetDurchgeführterUnterrichteMode();
-
-            var oneHourAgo = DateTime.Now.AddHours(-1);
-
-            // A new lesson starts at the full hour one hour back and lasts one unit. At 14:37 with
-            // a 45‑minute factor, that gives 13:00–13:45.
-            var von = new DateTime(oneHourAgo.Year, oneHourAgo.Month, oneHourAgo.Day, oneHourAgo.Hour, 0, 0);
-
-            var newDbEntry = new Unterrichtsdurchführung
-            {
-                TeilnahmeverlaufID = ActiveRegistration.ID,
-                LehrkraftID = MainModule.ActUser.UserId,
-                UE = new UnterrichtszeitType
-                {
-                    UE = 1,
-                    UeBasis = ActiveUEMin,
-                    IstBerechnet = true,
-                    Zeitraum = new ZeitraumType
-                    {
-                        Bis = von.AddMinutes(ActiveUEMin),
-                        Von = von,
-                    },
-                },
-            };
-
-            ViewModel.SelectedDurchgeführterUnterricht = new TnDurchgeführterUnterrichtViewModel(ViewModel)
-            {
-                DbEntry = newDbEntry,
-                AwAbgleichVisible = ActiveRegistration.AuftragID != null ? Visibility.Visible : Visibility.Collapsed,
-                VorlageVisibility = Visibility.Visible,
-                SelectedAnwesenheit = App.Settings.LastCourseAwSyncSetting ? ViewModel.AnwesenheitValues.First() : null
-            };
-
-            if (ViewModel.SelectedGeplanterUnterricht != null)
-            {
-                if (ViewModel.SelectedKategorie == null || !ViewModel.SelectedKategorie.IsGeplanterUnterrichte)
-                    ViewModel.SelectedKategorie = ViewModel.Unterrichtskategorien.First();
-
-                // The call is not awaited, so the template is applied after the editor has opened.
-                _ = ViewModel.SelectedDurchgeführterUnterricht.SetVorlageAsync(ViewModel.SelectedKategorie, ViewModel.SelectedGeplanterUnterricht, true);
-            }
-                    
-            this.ViewModel.CurrentEditUnterricht = this.ViewModel.SelectedDurchgeführterUnterricht;
-            this.MainTab.SelectedItem.EditContentCaption = $"Neuer Unterricht";
-            if (!this.IsLoading && this.IsLoaded)
-                this.MainTab.SelectedItem.EditMode = EditModeEventArgs.Modes.ModeNew;
-        }
-
-        private void DUnterrichtAddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {           
-            if (e.Parameter == null)
-                e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode;
-            else if (e.Parameter.ToString() == "PERFORMPLANUNG")
-                e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel?.SelectedGeplanterUnterricht != null;
-        }
-
-        private void DUnterrichtDuplicateCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ViewModel.SetDurchgeführterUnterrichteMode();
-
-            var sourceEntry = this.ViewModel.SelectedDurchgeführterUnterricht.DbEntry;
-            var newDbEntry = CloneUnterrichtsdurchführung(sourceEntry);
-
-            ViewModel.CurrentEditUnterricht = new TnDurchgeführterUnterrichtViewModel(ViewModel) { DbEntry = newDbEntry, AwAbgleichVisible = ViewModel.SelectedDurchgeführterUnterricht.AwAbgleichVisible, VorlageVisibility = Visibility.Collapsed };
-
-            this.MainTab.SelectedItem.EditContentCaption = $"Neuer Unterricht";
-            if (!this.IsLoading && this.IsLoaded)
-                this.MainTab.SelectedItem.EditMode = EditModeEventArgs.Modes.ModeNew;
-        }
-
-        private void DUnterrichtDuplicateCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {          
-            e.CanExecute = this.ViewModel != null && !this.PageIsInEditMode && this.ViewModel.SelectedDurchgeführterUnterricht != null;
-        }
-         
-        private void DUnterrichtEditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && this.ViewModel.SelectedDurchgeführterUnterricht != null && ViewModel.IsDurchgeführteUnterrichteMode && ActiveRegistration != null;
-        }
-
-        private void DUnterrichtDelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && this.ViewModel.SelectedDurchgeführterUnterricht != null && ViewModel.IsDurchgeführteUnterrichteMode && ActiveRegistration != null;
-        }
-
-        private void GUnterrichtAddCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ViewModel.SetGeplanterUnterrichteMode();
-
-            var newDbEntry = new Unterrichtsplanung
-            {
-                TeilnahmeverlaufID = ActiveRegistration.ID,
-                LehrkraftID = MainModule.ActUser.UserId,
-                Zeitraum = new ZeitraumType { Von = DateTime.Now.Date },
-                Mo = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                Di = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                Mi = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                Do = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                Fr = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                Sa = new UnterrichtszeitType { Zeitraum = new ZeitraumType() },
-                So = new UnterrichtszeitType { Zeitraum = new ZeitraumType() }
-            };
-
-            ViewModel.CurrentEditUnterricht = new TnGeplanterUnterrichtViewModel(ViewModel) { DbEntry = newDbEntry };
-            this.MainTab.SelectedItem.EditContentCaption = $"Neuer geplanter Unterricht";
-            if (!this.IsLoading && this.IsLoaded)
-                this.MainTab.SelectedItem.EditMode = EditModeEventArgs.Modes.ModeNew;
-        }
-
-        private void GUnterrichtAddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && ActiveRegistration != null;
-        }
-
-        private void GUnterrichtDuplicateCommandExecuted(object sender, ExecutedRoutedEventArgs e)
-        {
-            ViewModel.SetGeplanterUnterrichteMode();
-
-            var sourceEntry = this.ViewModel.SelectedGeplanterUnterricht.DbEntry;
-            var newDbEntry = CloneUnterrichtsplanung(sourceEntry);
-
-            ViewModel.CurrentEditUnterricht = new TnGeplanterUnterrichtViewModel(ViewModel) { DbEntry = newDbEntry };
-
-            this.MainTab.SelectedItem.EditContentCaption = $"Neuer geplanter Unterricht";
-            if (!this.IsLoading && this.IsLoaded)
-                this.MainTab.SelectedItem.EditMode = EditModeEventArgs.Modes.ModeNew;
-        }
-
-        private void GUnterrichtDuplicateCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {  
-            e.CanExecute = this.ViewModel != null && !this.PageIsInEditMode && this.ViewModel.SelectedGeplanterUnterricht != null;
-        }
-         
-        private void GUnterrichtEditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && this.ViewModel.SelectedGeplanterUnterricht != null && ViewModel.IsGeplanteUnterrichteMode;
-        }
-
-        private void GUnterrichtDelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            // Deleting is only allowed for plans that belong to the active registration, even
-            // though the list can show plans from other registrations.
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && this.ViewModel.SelectedGeplanterUnterricht != null && ViewModel.IsGeplanteUnterrichteMode && this.ViewModel.SelectedGeplanterUnterricht.DbEntry != null && ActiveRegistration != null && this.ViewModel.SelectedGeplanterUnterricht.DbEntry.TeilnahmeverlaufID == ActiveRegistration.ID;
-        }
-
-        private void CopyEntryCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && DurchgeführteUnterrichtGrid.SelectedItems.OfType<TnDurchgeführterUnterrichtViewModel>().Any() && ViewModel.IsDurchgeführteUnterrichteMode;
-        }
-
-        private void CopyGeplantEntryCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-            e.CanExecute = !this.IsLoading && this.IsLoaded && !this.PageIsInEditMode && this.ViewModel != null && ViewModel.IsGeplanteUnterrichteMode && this.GeplanteUnterrichtGrid != null && GeplanteUnterrichtGrid.GetFilteredRows<TnGeplanterUnterrichtViewModel>().Count() > 0;
-        }
-        #endregion
-
         #region Methods
-
-        public static string getTitle(object[] Params)
-        {
-            return "Unterrichte";
-        }
-
-        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
-        {
-            return PageRightZuständigkeitart.Vorgang;
-        }
-
-        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
-        {
-            return PageRightZuständigkeitart.Vorgang;
-        }
-
-        protected override bool LoadDataAsyncBegin(object Argument)
-        {
-            this.BusyIndicator.BusyContent = "Unterrichte werden abgerufen...";
-            this.BusyIndicator.IsBusy = true;
-            this.ViewModel.SelectedDurchgeführterUnterricht = null;
-            this.ViewModel.SelectedGeplanterUnterricht = null;
-            this.DurchgeführteUnterrichtGrid.AllowLiveDataShaping = false;
-            this.GeplanteUnterrichtGrid.AllowLiveDataShaping = false;
-            this.ViewModel.DurchgeführtZielZuordnungenLoaded = false;
-            this.ViewModel.GeplantZielZuordnungenLoaded = false;
-            this.ViewModel.Clear();
-            return true;
-        }
 
         protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
         {
@@ -1335,7 +1018,7 @@ namespace Priletra.life
             return new object[] { data, originalDataP, ignoreAllFrozenDates };
         }
 
-        private static void UpdateTnUnterrichtLeistung(QlDataContext db, Leistungen KursbuchLeistung, Leistungen UnterrichtLeistung, TechdatenType KursbuchTechDaten, List<Leistungen> NewLeistungGroups, UnterrichteKlassenbuchAnwesenheiten Aw)
+        private static void UpdateTnUnterrichtLeistung(QlDataContext db, Leistungen KursbuchLeistung, Leistungen UnterrichtLeistung, TechDatenType KursbuchTechDaten, List<Leistungen> NewLeistungGroups, UnterrichteKlassenbuchAnwesenheiten Aw)
         {
             LeistungenManager.Instance.SynchronizeValues(UnterrichtLeistung, KursbuchLeistung);
 

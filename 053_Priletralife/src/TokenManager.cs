@@ -58,7 +58,7 @@ public class TokenManager
         };
     }
 
-    public static TokenBase? TokenDataByTypeRequested(Raldero.Tokens.Tokenizer Tokenizer, Type DataType, TokenModel.TokenBase SourceToken)
+    public static TokenBase? TokenDataByTypeRequested(Raldero.Tokens.Tokenizer Tokenizer, Type DataType, TokenBase SourceToken)
     {
         // Typed requests cover input placeholders and custom page placeholders. Any other token
         // type throws.

@@ -5,7 +5,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Cryptography;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ValueTypeModel;
 using System.Collections.ObjectModel;
 
 namespace Priletra.life

@@ -1,11 +1,9 @@
 using Ql.Base.String;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
-using Raldero.Components.Messages;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.Types;
 using Priletra.life.data.Extensions;
@@ -14,7 +12,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.Windows;
 using DevExpress.Mvvm;
-using Priletra.life.data.Model.Tables.Auftraege;
 using NLog;
 
 namespace Priletra.life

@@ -1,6 +1,5 @@
 using Priletra.life.data;
 using Raldero.Components.UI;
-using Priletra.life.Types.Kurse.Kursnet;
 using System;
 using Priletra.life.Infrastructure.MVVM;
 using Priletra.emaw.Core;

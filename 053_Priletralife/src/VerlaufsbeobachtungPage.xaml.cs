@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using seltania.controlsWPF;
-using seltania.controlsWPF.Filter;
 using Raldero.Components.UI;
 using Raldero.Types.Configurations;
 using Priletra.life.Enumerations;
 using Priletra.bamf.inge.Model;
-using Priletra.life.data.Structures.Historie;
 using MsgBox = Raldero.Components.Dialogs.Msg;
 using System.Windows;
 using Raldero.Components.Dialogs;
@@ -17,18 +15,12 @@ using Priletra.life.Core;
 using Priletra.life.Dialogs.Base;
 using Priletra.life.Services;
 using Priletra.life.Types;
-using Priletra.life.Validation;
 using Priletra.Navigator;
 using Priletra.Resources;
 using System.Windows.Controls;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Structures;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Components.UI;
-using Priletra.life.Pages.Base;
-using Priletra.life.Pages.Coaching;
-using Priletra.life.Pages.Dialogs.Base;
-using Priletra.Resources.PackIcons;
 using static Priletra.life.Pages.Dialogs.Base.DotBasePage;
 
 namespace Priletra.life
@@ -60,7 +52,7 @@ namespace Priletra.life
 
     public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Leistungsbereich;
 
-    public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+    public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
     {
         return Raldero.Types.Enums.PageRightZuständigkeitart.Leistungsbereich;
     }

@@ -1,21 +1,16 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
-using seltania.controlsWPF.Filter;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Types.Configurations;
 using Priletra.life.Core;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Structures;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Dialogs.Base;
-using Priletra.life.Validation;
 using Priletra.Resources;
 using MsgBox = Raldero.Components.Dialogs.Msg;
-using Priletra.life.Pages.Coaching;
 using Priletra.life.Enumerations;
-using Priletra.life.Pages.Dialogs.Base;
 
 namespace Priletra.life;
 

@@ -7,7 +7,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Attributes;
 using Priletra.life.Resources;
-using Priletra.life.Tokenizer.Data.Procedures;
 using DevExpress.Xpf.Core.ConditionalFormatting;
 using DevExpress.Xpf.Grid;
 using seltania.controlsWPF;

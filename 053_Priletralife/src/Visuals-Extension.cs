@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using Ql.ActionManager;
 using Raldero.Components.Dialogs;
-using Priletra.life.Functions;
 using Priletra.life.Resources;
 
 namespace Priletra.life

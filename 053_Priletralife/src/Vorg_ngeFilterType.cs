@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ModelClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Enumerations;
 using Raldero.Types.Enums;
 

@@ -1,3 +1,5 @@
+using Timer = System.Timers.Timer;
+using Priletra.Navigator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

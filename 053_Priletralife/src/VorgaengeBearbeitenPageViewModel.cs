@@ -2,8 +2,6 @@ using System.Windows.Input;
 using Ql.Core.XmlComments;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.GrundClasses;
-using Priletra.life.data.ViewClasses;
 using Raldero.Components.UI;
 
 namespace Priletra.life

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using seltania.controlsWPF.DataGrid.Filter;
 using Raldero.Components.UI;
 using Priletra.Connect.Core.Tokens;
 

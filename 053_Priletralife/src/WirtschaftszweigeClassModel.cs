@@ -1,6 +1,5 @@
 using Priletra.life.Enumerations;
 using Priletra.life.Resources;
-using Priletra.life.Tokenizer.AST;
 using Priletra.life.Types.Sammellisten;
 using Priletra.life.Types.Tables.Konzern;
 using Priletra.Resources.WKZ2008;

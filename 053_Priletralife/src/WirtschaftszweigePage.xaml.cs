@@ -1,8 +1,6 @@
 using seltania.controlsWPF;
 using Priletra.life.Enumerations;
 using Priletra.life.Resources;
-using Priletra.life.Types.Tables.Person;
-using Priletra.life.Views.Forms;
 using Priletra.Resources.WKZ2008;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -6,27 +6,17 @@ using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Mvvm;
 using Priletra.ai.Desktop;
-using Priletra.bamf.emaw5.contract;
-using Priletra.bamf.inge.contract;
 using Priletra.connect.core;
 using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw214;
-using Priletra.emaw.Core.errorlogging;
 using Priletra.life.Components;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Infrastructure;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Resources;
-using Priletra.life.data.System;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Resources;
 using Priletra.life.Windows;
-using Priletra.life.Windows.Dialoge;
 using Priletra.Navigator;
-using Priletra.Navigator.networking;
 using Priletra.Resources;
 
 namespace Priletra.life

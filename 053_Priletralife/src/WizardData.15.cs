@@ -13,6 +13,7 @@ using Priletra.life.Types;
 using seltania.controlsWPF;
 using Priletra.life.Reporting;
 using Priletra.emaw.Core;
+using emaw215 = Priletra.emaw.Core.emaw215;
 
 using Priletra.life.data.ValueTypeClasses;
 

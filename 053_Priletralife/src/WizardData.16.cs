@@ -17,26 +17,20 @@ using System.Linq;
 using Priletra.ai.Desktop;
 using Priletra.Resources;
 using Priletra.life;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
-using Priletra.life.Model.Extensions;
 
 using Priletra.life.Types;
-using Priletra.life.Tokenizer;
 using Priletra.life.UI;
 using Priletra.life.emawUi;
 using Priletra.emaw.Core.emaw215;
 using Priletra.life.data.EntityClasses;
 
-using Ql.DataAccess.Extensions;
 
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.Data;
 
 
 namespace Priletra.life

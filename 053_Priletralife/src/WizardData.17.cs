@@ -5,8 +5,6 @@ using System;
 using DevExpress.Mvvm.Native;
 using Ql._Extensions;
 using Ql.Core;
-using Priletra.ai.Desktop.Actions;
-using Priletra.emaw.Core.emaw010;
 using Priletra.emaw.Core.emaw215;
 using Priletra.emaw.Core.emaw216;
 using Priletra.connect;
@@ -18,14 +16,11 @@ using Priletra.life.Aw;
 using Priletra.life.Bilanzierung;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Events;
 using Priletra.life.Infrastructure;
 using Priletra.life.Jugendhilfe;
-using Priletra.life.Traeger;
 using Priletra.life.Types;
-using Priletra.life.Types.Ai.Actions;
 using Priletra.life.Types.Memory.Events;
 using Priletra.life.Types.Refactoring;
 using Priletra.life.Types.Refactoring.MireNia;
@@ -38,14 +33,12 @@ using System.Windows;
 using Supportbewilligungen = Priletra.life.Jugendhilfe.Supportbewilligungen;
 using Priletra.connect.Upload;
 using Priletra.life.Bewilligungen;
-using Priletra.emaw.Core.Common;
 using Priletra.Networking;
 using Priletra.life.Myents;
 using Priletra.life.TeilnehmerFoto;
 using Priletra.life.Types.Ai;
 using Raldero.Types.Enums;
 using DevExpress.Data;
-using Priletra.life.Types.Helper;
 
 namespace Priletra.life
 {

@@ -1,6 +1,5 @@
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Globalization;

@@ -9,7 +9,7 @@ using Priletra.emaw.Core.emaw216;
 using Priletra.life.Enumerations;
 using Priletra.life.Types;
 using Priletra.life.UserControls;
-using Priletra.life.Settings;
+using static Priletra.life.Settings;
 using DefinedTypes = Priletra.life.Types.DefinedTypes;
 
 namespace Priletra.life;

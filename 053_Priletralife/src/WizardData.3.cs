@@ -8,15 +8,8 @@ using DevExpress.Xpf.Core;
 
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.HelperClasses;
-using Priletra.life.data.FactoryClasses;
-using Priletra.life.data.RelationClasses;
-using Priletra.life.data.Comparer;
-using Priletra.life.data.CollectionClasses;
 using Priletra.Setup.Helper;
 using Priletra.life.Components;
-using Priletra.life.data.Model;
 using Priletra.life;
 
 namespace Priletra.life

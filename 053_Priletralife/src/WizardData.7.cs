@@ -1,6 +1,5 @@
 using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw211;
-using Priletra.emaw.Core.Utils;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.emawUi;

@@ -9,7 +9,6 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using Ql.Persistence.EF;
 using Priletra.emaw.Core.emaw212;
-using Priletra.life.data.Datenbank;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using EmawTntypen = Priletra.emaw.Core.emaw212.Tnart;
@@ -17,10 +16,8 @@ using Lernende = Priletra.life.data.EntityClasses.Lernende;
 using Priletra.ai.Applications;
 using Priletra.ai.Contracts;
 using Priletra.ai.Models;
-using Priletra.emaw.Core.AI;
 using Priletra.life.emawUi;
 using Priletra.life.Types;
-using Priletra.life.Resources.Properties;
 using typen = Priletra.emaw.Core.emaw212.typen;
 
 namespace Priletra.life

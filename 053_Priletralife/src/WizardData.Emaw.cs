@@ -3,8 +3,6 @@ using System.Linq;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
-using Priletra.life.data.Linq;
-using Priletra.life.data.Model;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw212;

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.emaw;
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityInterfaces;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Drawing;
 using static Priletra.life.Enumerations.Listings;
 using Priletra.life.emawUi;
-using Priletra.life.emawUi.emaw;
 using Priletra.life.emawUi.emaw218;
 using Priletra.life.Extensions;
 

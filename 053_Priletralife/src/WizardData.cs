@@ -3,7 +3,6 @@ using DevExpress.Utils.CommonDialogs;
 using DevExpress.Utils.CommonDialogs.Internal;
 using Raldero.Types.Enums;
 using Priletra.life.data;
-using Priletra.life.data.DataSetClasses.Temp;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.DataFunctions;
 using Priletra.life.emawUi;

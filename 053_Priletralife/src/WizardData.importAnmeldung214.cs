@@ -8,13 +8,10 @@ using DevExpress.Xpf.Dialogs;
 using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw214;
 using Priletra.Contracts;
-using Priletra.Contracts.Interaction;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.NonTableClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.emawUi;
 using Priletra.Setup.Helper;
-using Priletra.life.Helpers;
 
 
 namespace Priletra.life;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.data.Model;
 using Priletra.life.data.EntityClasses;
 using System.ComponentModel;
 

@@ -9,8 +9,6 @@ using Priletra.life.data.EntityClasses;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
-using Raldero.Components.Helper;
-using Priletra.life.data.Persistence;
 
 namespace Priletra.life
 {

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Commands;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 using Priletra.life.Ziele;
 
 namespace Priletra.life;

@@ -2,13 +2,10 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Layout.Core;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence.Views;
-using Raldero.emaw.Core;
 using Microsoft.Win32;
 using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life

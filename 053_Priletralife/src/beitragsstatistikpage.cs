@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Raldero.Components.Display;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using seltania.controlsWPF;

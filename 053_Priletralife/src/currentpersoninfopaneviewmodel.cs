@@ -19,8 +19,6 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 using System.Windows.Threading;
-using Priletra.life.data.Auftraege;
-using Priletra.life.data.BamfImports;
 
 namespace Priletra.life
 {

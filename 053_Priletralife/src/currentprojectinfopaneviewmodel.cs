@@ -5,7 +5,6 @@ using Priletra.life.data.EntityClasses;
 using Raldero.Components.UI;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.BamfImports;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Components.Extensions;
 using Priletra.life.Managers;

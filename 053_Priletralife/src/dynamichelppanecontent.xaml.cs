@@ -5,7 +5,7 @@ using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Docking.Base;
 using Priletra.life.Controls.Browser;
 using Priletra.Navigator;
-using Priletra.Navigator.PageFrame;
+using static Priletra.Navigator.PageFrame;
 
 namespace Priletra.life
 {

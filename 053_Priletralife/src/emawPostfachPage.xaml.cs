@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
-using Priletra.Navigator.BasePageCore;
+using static Priletra.Navigator.BasePageCore;
 using seltania.controlsWPF;
 using Raldero.Types.Enums;
 using Priletra.life.Identity;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life
 {

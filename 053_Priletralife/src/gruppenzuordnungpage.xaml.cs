@@ -18,8 +18,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Raldero.Components.GridControl;
 using Priletra.life.data;
-using Priletra.life.data.PersistenceClasses;
-using Priletra.life.data.Persistence;
 using DevExpress.Xpf.Grid;
 using Raldero.Types.Enums;
 using Raldero.Components.GridColumns;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life
 {

@@ -6,12 +6,10 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using MainModule;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
 using Raldero.Components.Editors.Text;
-using Raldero.Components.RichEdit.AdvancedRichEditControl;
 
 namespace Priletra.life
 {

@@ -5,11 +5,11 @@ namespace DevExpress.Portable
 {
     public partial class PortablePadding
     {
-        public PortablePadding(int p0, int p1, int p2, int p3) { }
+        public PortablePadding(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
         public PortablePadding() { }
-        public object Bottom { get; set; }
-        public object Left { get; set; }
-        public object Right { get; set; }
-        public object Top { get; set; }
+        public int Bottom { get; set; }
+        public int Left { get; set; }
+        public int Right { get; set; }
+        public int Top { get; set; }
     }
 }

@@ -280,7 +280,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class ParagraphPropertiesBase : CharacterPropertiesBase
     {
-        public global::DevExpress.XtraRichEdit.API.Native.ParagraphAlignment Alignment { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ParagraphAlignment? Alignment { get; set; }
     }
     public partial class ParagraphStyle : ParagraphPropertiesBase
     {

@@ -42,6 +42,12 @@ namespace DevExpress.XtraSpellChecker
     public partial class OptionsSpelling
     {
         public event System.EventHandler OptionChanged;
+        public global::DevExpress.Utils.DefaultBoolean IgnoreEmails { get; set; }
+        public global::DevExpress.Utils.DefaultBoolean IgnoreMixedCaseWords { get; set; }
+        public global::DevExpress.Utils.DefaultBoolean IgnoreRepeatedWords { get; set; }
+        public global::DevExpress.Utils.DefaultBoolean IgnoreUpperCaseWords { get; set; }
+        public global::DevExpress.Utils.DefaultBoolean IgnoreUri { get; set; }
+        public global::DevExpress.Utils.DefaultBoolean IgnoreWordsWithNumbers { get; set; }
     }
     public partial class WordAddedEventArgs : System.EventArgs
     {

@@ -31,8 +31,12 @@ namespace DevExpress.Mvvm.UI.Native
         }
 
         public DependencyPropertyRegistrator<T> Register<TProperty>(string name, out DependencyProperty property, TProperty defaultValue,
+            Action<T> changedCallback, FrameworkPropertyMetadataOptions? frameworkOptions = null) =>
+            Register(name, out property, defaultValue, changedCallback == null ? null : (d, e) => changedCallback(d), frameworkOptions);
+
+        public DependencyPropertyRegistrator<T> Register<TProperty>(string name, out DependencyProperty property, TProperty defaultValue,
             FrameworkPropertyMetadataOptions frameworkOptions) =>
-            Register(name, out property, defaultValue, null, frameworkOptions);
+            Register(name, out property, defaultValue, (Action<T, DependencyPropertyChangedEventArgs>)null, frameworkOptions);
 
         public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> getter, out DependencyProperty property, TProperty defaultValue,
             Action<T, DependencyPropertyChangedEventArgs> changedCallback = null, FrameworkPropertyMetadataOptions? frameworkOptions = null) =>
@@ -69,6 +73,18 @@ namespace DevExpress.Mvvm.UI.Native
             string name = body is MethodCallExpression call ? call.Method.Name.Replace("Get", "") : ((MemberExpression)(body is UnaryExpression u ? u.Operand : body)).Member.Name;
             property = DependencyProperty.RegisterAttached(name, typeof(TProperty), typeof(T),
                 new FrameworkPropertyMetadata(defaultValue, frameworkOptions ?? FrameworkPropertyMetadataOptions.None, changedCallback == null ? null : (d, e) => changedCallback((TOwner)d, e)));
+            return this;
+        }
+
+        public DependencyPropertyRegistrator<T> OverrideMetadata<TProperty>(DependencyProperty property, TProperty defaultValue)
+        {
+            property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(defaultValue));
+            return this;
+        }
+
+        public DependencyPropertyRegistrator<T> OverrideMetadata(DependencyProperty property, Action<T> changedCallback)
+        {
+            property.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata((d, e) => changedCallback((T)d)));
             return this;
         }
 

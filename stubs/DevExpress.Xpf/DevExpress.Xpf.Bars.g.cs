@@ -3,6 +3,11 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Bars
 {
+    public partial interface ILogicalChildrenContainer
+    {
+        void AddLogicalChild(object child);
+        void RemoveLogicalChild(object child);
+    }
     public partial class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
@@ -69,5 +74,13 @@ namespace DevExpress.Xpf.Bars
     public partial class ToolbarCustomizationMenuShowingEventArgs : System.Windows.RoutedEventArgs
     {
         public dynamic Menu { get; set; }
+    }
+}
+
+namespace DevExpress.Mvvm.UI.Native
+{
+    /// <summary>Control base typed by its own derived type.</summary>
+    public abstract partial class Control<T> : System.Windows.Controls.Control where T : Control<T>
+    {
     }
 }

@@ -18,11 +18,6 @@ namespace DevExpress.Xpf.Core.Native
     public partial class FrameworkRenderElementContext : object
     {
     }
-    public partial interface ILogicalChildrenContainer
-    {
-        void AddLogicalChild(object child);
-        void RemoveLogicalChild(object child);
-    }
     public static partial class LayoutHelper
     {
         public static System.Windows.FrameworkElement FindElementByName(this System.Windows.FrameworkElement root, string name) { return default; }

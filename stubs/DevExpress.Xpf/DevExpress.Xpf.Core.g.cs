@@ -173,11 +173,6 @@ namespace DevExpress.Xpf.Core
     public partial class ThemedWindowDialogButtonsControl : System.Windows.Controls.ItemsControl
     {
     }
-    public partial class ThicknessTypeDescriptor
-    {
-        public ThicknessTypeDescriptor(string p0, string p1, global::System.Attribute[] p2, object p3) { }
-        public ThicknessTypeDescriptor() { }
-    }
     public partial class ValueChangedEventArgs<T> : System.EventArgs
     {
     }

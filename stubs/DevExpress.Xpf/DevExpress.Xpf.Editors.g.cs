@@ -85,8 +85,6 @@ namespace DevExpress.Xpf.Editors
         public object CommandParameter { get; set; }
         public System.Windows.IInputElement CommandTarget { get; set; }
         public object Content { get; set; }
-        public dynamic DXErrorProvider { get; set; }
-        public dynamic DisplayGlyphOptions { get; set; }
         public bool? IsChecked { get; set; }
         public bool IsThreeState { get; set; }
         public bool ReverseCheckOrder { get; set; }

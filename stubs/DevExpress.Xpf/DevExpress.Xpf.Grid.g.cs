@@ -207,11 +207,21 @@ namespace DevExpress.Xpf.Grid
         public int VisibleRowCount { get; set; }
         protected virtual void OnItemsSourceChanged(object OldItemsSource, object NewItemsSource) { }
         protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
+        protected virtual void RaiseSelectedItemChanged(object oldItem) { }
+        public GridControlBandCollection Bands { get; } = new GridControlBandCollection();
+        public object SelectedItem { get; set; }
+        public GridColumn CurrentColumn { get; set; }
+        protected void SetBandsLayout(BandsLayoutBase layout) { }
+        protected virtual global::System.Type ColumnType => typeof(GridColumn);
+        protected virtual global::System.Type BandType => typeof(GridControlBand);
+        protected virtual BandBase CreateBand() => new GridControlBand();
+        protected virtual BandsLayoutBase CreateBandsLayout() => new GridControlBandsLayout();
+        protected virtual DataViewBase CreateDefaultView() => new TableView();
         protected virtual void OnViewChanged(global::DevExpress.Xpf.Grid.DataViewBase oldValue, global::DevExpress.Xpf.Grid.DataViewBase newValue) { }
     }
     public partial class GridControlBand : BandBase
     {
-        public dynamic Columns { get; set; }
+        public global::System.Collections.ObjectModel.ObservableCollection<GridColumn> Columns { get; } = new global::System.Collections.ObjectModel.ObservableCollection<GridColumn>();
         public object Fixed { get; set; }
         public object Header { get; set; }
         public bool OverlayHeaderByChildren { get; set; }
@@ -220,6 +230,11 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class GridControlBandsLayout : BandsLayoutBase
     {
+    }
+    public partial class GridControlBandCollection : global::System.Collections.ObjectModel.ObservableCollection<GridControlBand>
+    {
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
     }
     public partial class GridDragDropManager : DragDropManagerBase
     {

@@ -21,6 +21,7 @@ namespace DevExpress.Xpf.WindowsUI
     }
     public partial class NavigationFrame : System.Windows.Controls.ContentControl
     {
+        public event global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventHandler Navigated;
     }
     public partial class NavigationPage
     {

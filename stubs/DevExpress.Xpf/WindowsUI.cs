@@ -6,6 +6,8 @@ namespace DevExpress.Xpf.WindowsUI.Navigation
 {
     public enum NavigationMode { New, Back, Forward, Refresh }
 
+    public delegate void NavigationEventHandler(object sender, NavigationEventArgs e);
+
     public partial interface INavigationAware
     {
         void NavigatedTo(NavigationEventArgs e);

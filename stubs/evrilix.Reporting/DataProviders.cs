@@ -92,7 +92,13 @@ namespace evrilix.Reporting.DataProviders
 namespace evrilix.Reporting
 {
     [Flags]
-    public enum LlFieldType { Unknown = 0, String = 1, Numeric = 2, Date = 4, Boolean = 8, Drawing = 16, Barcode = 32, Html = 64, Expression = 0x100 }
+    public enum LlFieldType
+    {
+        Unknown = 0, String = 1, Numeric = 2, Date = 4, Boolean = 8, Drawing = 16, Barcode = 32, Html = 64, Expression = 0x100,
+        // further kinds the program's variables are declared with
+        Text = String, Char = 0x200, Number = Numeric, Numeric_Integer = 0x802, Date_yyyymmdd = 0x404, DateTime = 0x408,
+        Image = 0x1000, Blob = 0x2000, PDF = 0x4000, HTML = Html, ResultIllegal = 0x8000,
+    }
 
     public enum LogCategory { Data, DataProvider, DataBinding }
 
@@ -104,7 +110,7 @@ namespace evrilix.Reporting
     /// <summary>
     /// The print engine object; the data provider only registers table and relation descriptions for the designer.
     /// </summary>
-    public class ListLabel
+    public partial class ListLabel
     {
         public DesignerDictionary Dictionary { get; } = new();
     }

@@ -13,4 +13,3 @@ namespace Raldero.Components.Dialogs.Controls { }
 namespace Raldero.Components.Navigation { }
 namespace Raldero.Components.Contracts { }
 namespace Raldero.Components.Editors.Common { }
-namespace Raldero.Components.Triggers { }

@@ -18,7 +18,7 @@ namespace Raldero.Components.VacancyControl;
 /// Child elements written inside the control in XAML are added to PredefinedColumns.
 /// </summary>
 [ContentProperty(nameof(PredefinedColumns))]
-public class VacancyControl : GridControl
+public class VacancyControl : DevExpress.Xpf.Grid.GridControl
 {
     #region Constants
     private const string InternalDataRowFieldName = "RowData";

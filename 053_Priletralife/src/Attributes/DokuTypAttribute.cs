@@ -30,15 +30,15 @@ namespace Priletra.life.Attributes
             IsEintraegeBase = DbModelType.BaseType == typeof(EintraegeBase);
         }
 
-        public DokuTypAttribute(DokuCategories Category, Type DbModelType, string Bezeichnung, DokuTyp EnumType, Type EntryPageType) : this(Category, DbModelType, Bezeichnung, EnumType)
+        public DokuTypAttribute(DokuCategories Category, Type DbModelType, string Bezeichnung, DokuTyp EnumType, Type Page) : this(Category, DbModelType, Bezeichnung, EnumType)
         {
             // A null EntryPageType also fails this check and throws, so this overload always sets
             // a page type.
-            if (!typeof(BasePage).IsAssignableFrom(EntryPageType))
+            if (!typeof(BasePage).IsAssignableFrom(Page))
             {
                 throw new ArgumentException("EntryPageType must derrived from BasePage.");
             }
-            this.EntryPageType = EntryPageType;
+            this.EntryPageType = Page;
         }
 
         public static DokuTypAttribute GetAttribute(Priletra.life.Enumerations.DokuTyp Typ)

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.DatabaseSpecific;
 using Priletra.life.data.Extensions;
 using Priletra.life.Types.Augmentation;
 using Microsoft.EntityFrameworkCore;

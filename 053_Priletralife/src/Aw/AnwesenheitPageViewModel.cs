@@ -1,4 +1,6 @@
 using System;
+using EnumMemberInfo = Raldero.Components.Miscellaneous.EnumMemberInfo;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
@@ -22,7 +24,6 @@ using Priletra.life.Aw.Templates;
 using Priletra.life.Content.Library.Templates;
 using Priletra.life.Content.Library.Vorlagenverwaltung;
 using Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs;
-using Priletra.life.data.Helper;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
 
@@ -30,7 +31,6 @@ using Auftraege = Priletra.life.data.EntityClasses.Auftraege;
 using Anwesenheitsschluessel = Priletra.life.data.EntityClasses.Anwesenheitsschluessel;
 using Feiertage = Priletra.life.data.EntityClasses.Feiertage;
 
-using Raldero.Infrastructure.FileSystem;
 using Raldero.Types.Attributes;
 using Raldero.Infrastructure.Extensions;
 

@@ -7,7 +7,6 @@ using System.Data.SqlTypes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Enum;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.EntityFrameworkCore;
 

@@ -4,7 +4,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure.Plugin;
 using Priletra.life.Reporting.DataModels;
-using Priletra.life.Resources.Resources;
+using static Priletra.life.Resources.Resources;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ using System.Threading;
 
 namespace Priletra.life.Aw
 {
-    public static class Anwesenheiten
+    public static partial class Anwesenheiten
     {
 
         private static readonly Lock dbLock = new();

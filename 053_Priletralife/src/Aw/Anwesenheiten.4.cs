@@ -191,7 +191,7 @@ namespace Priletra.life.Aw
 
             var akeys = Teilnahmeverlauf.Auftrag.Anwesenheitsschluessel
                 .Where(a => Helper.GetEmawName(a.emawName,a.AnwesenheitsschluesselID)
-                == Helper.GetEmawName(EmawKeyname));
+                == Helper.GetEmawName(EmawKeyname, null));
 
             // For planning, a code with IstPlanung set is preferred among the matches; otherwise
             // the first match is used.

@@ -24,21 +24,16 @@ using Priletra.life.Components.Selectors;
 using Priletra.life.Compositions;
 using Priletra.life.Receive.Rest;
 using DevExpress.Xpf.RichEdit;
-using Priletra.life.data.Query;
 using System.IO.Compression;
 using Priletra.Tools;
 using Priletra.life.Images;
 using Priletra.life.Types;
 using Priletra.life.Receive.Lookups;
-using Priletra.life.Tokenizer;
-using Document = Priletra.life.data.Document;
 using System.Text.Json;
 using System.Xml.Linq;
 using ServiceReference;
 using Priletra.life.Dto;
-using Priletra.emaw.Core.Bo;
 using Priletra.connect.core.BO;
-using Priletra.life.Infrastructure.Helper;
 
 namespace Priletra.life.Aw
 {

@@ -3,7 +3,6 @@ using Priletra.emaw.Core;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.MiasEmaw;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.emawUi;
@@ -83,7 +82,7 @@ namespace Priletra.life.Aw
         {
             Datum = Datum?.Date;
             // Uses its own context and does not take dbLock.
-            using var db = ConnectionManager.NewDataContext(sessionId: "GetAnwesenheitKey");
+            using var db = ConnectionManager.NewDataContext(ContainerName: "GetAnwesenheitKey");
             {
                 int HerkunftInt = (int)Herkunft;
                 return db.AnwesenheitTn.AsNoTracking().Where(a => a.TeilnahmeverlaufID == TnvId &&
@@ -172,7 +171,7 @@ namespace Priletra.life.Aw
         /// </summary>
         public static bool HasAnwesenheitExcept(int TeilnahmeverlaufID, DateTime Von, DateTime bis, int Herkunft, long ID, bool checkArbeitszeiten = false, bool checkFeiertage = false, int? AuftragID = null)
         {
-            using var db = ConnectionManager.NewDataContext(sessionId: "HasAnwesenheitExcept");
+            using var db = ConnectionManager.NewDataContext(ContainerName: "HasAnwesenheitExcept");
             {
                 int HerkunftInt = Herkunft;
                 if (checkArbeitszeiten || checkFeiertage)

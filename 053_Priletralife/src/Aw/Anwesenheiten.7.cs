@@ -1,7 +1,4 @@
 using System.Linq;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Persistence.API;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.UIInterfaces;
 using Priletra.life.Infrastructure.UIInterfaces.Tokenize;
@@ -11,7 +8,6 @@ using Priletra.life.Types.Base;
 using Priletra.life.Types.Types;
 using Priletra.life.Types.Types.AW;
 using Priletra.life.Types.Types.TreeModel;
-using Priletra.life.Types.Types.Validation;
 
 namespace Priletra.life.Aw
 {

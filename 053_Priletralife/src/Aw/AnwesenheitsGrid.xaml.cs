@@ -18,8 +18,6 @@ using Point = System.Windows.Point;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using seltania.base_classes;
-using Priletra.life.Pages.Ausbildung;
-using AwBlockControl = Priletra.life.Controls.Aw.AwBlockControl;
 
 namespace Priletra.life.Aw
 {

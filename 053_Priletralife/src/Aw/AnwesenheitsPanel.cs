@@ -321,7 +321,7 @@ namespace Priletra.life.Aw
         /// Factories are shared by identifier. The cast relies on number identifiers only ever
         /// being stored as NumberToGlyphFactory.
         /// </summary>
-        public NumberToGlyphFactory GetNumberGlyphFactory(double Size, Boolean Bold)
+        public NumberToGlyphFactory GetNumberGlyphFactory(double Size, Boolean Bold = false)
         {
             string identifier = NumberToGlyphFactory.NumberIdentifier(Size, Bold);
             lock (GlyphCache)
@@ -334,7 +334,7 @@ namespace Priletra.life.Aw
             }
         }
 
-        public TextToGlyphFactory GetGlyphFactory(string text, double Size, Boolean Bold, double TrimToWidth = double.NaN, bool? UseFastTextRender = null)
+        public TextToGlyphFactory GetGlyphFactory(string text, double Size, Boolean Bold = false, double TrimToWidth = double.NaN, bool? UseFastTextRender = null)
         {
             string identifier = TextToGlyphFactory.CalcIdentifier(text, Size, Bold, TrimToWidth);
             lock (GlyphCache)

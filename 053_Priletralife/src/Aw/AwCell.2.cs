@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Types;
 using Priletra.life.Resources;
 using DevExpress.Xpf.Grid;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.Mvvm.Native;
 using Priletra.life.data.EntityClasses;
+using Tn_Text_Typ = Raldero.Types.Enums.AnwesenheitTextArt;
 
 namespace Priletra.life.Aw
 {
@@ -29,7 +30,7 @@ namespace Priletra.life.Aw
                         //neu anlegen
                         curAw = new AnwesenheitTn
                         {
-                            Herkunft = (int)Tn_FehlHerkunft.Anwesenheit,
+                            Herkunft = (int)AwHerkunft.User,
                             TeilnahmeverlaufID = this.TeilnahmeverlaufID,
                             Datum = this.Datum,
                             AnwesenheitsschluesselID = this.AnwesenheitsschluesselID,
@@ -71,7 +72,7 @@ namespace Priletra.life.Aw
                         // Only runs when the newest record is a manual one and an automatic entry
                         // exists. If the grid values agree with the automatic entry in every field
                         // it has fixed, the manual record adds nothing and is removed.
-                        if (AutoAw != null && curAw.Herkunft == (int)Tn_FehlHerkunft.Anwesenheit)
+                        if (AutoAw != null && curAw.Herkunft == (int)AwHerkunft.User)
                         {
                             var autoBemerkung = AktuellerText(AutoAw, Tn_Text_Typ.Bemerkung);
                             var autoAnhörung = AktuellerText(AutoAw, Tn_Text_Typ.Anhörung);
@@ -98,7 +99,7 @@ namespace Priletra.life.Aw
                         // A manual record is edited in place; if the newest record came from
                         // another source, that record is left as it is and the change goes into
                         // the automatic entry or into a separate manual record.
-                        if (curAw.Herkunft == (int)Tn_FehlHerkunft.Anwesenheit)
+                        if (curAw.Herkunft == (int)AwHerkunft.User)
                         {
                             // The manual record is only dropped when every value is empty and no
                             // automatic entry exists; otherwise the emptied values are written
@@ -130,12 +131,12 @@ namespace Priletra.life.Aw
                             {
                                 // Looks for an existing manual record of this participation, so a
                                 // second manual record is not created next to the automatic one.
-                                curAw = this.Anwesenheiten.Where(a => a.TeilnahmeverlaufID == this.TeilnahmeverlaufID && a.Herkunft == (int)Tn_FehlHerkunft.Anwesenheit).FirstOrDefault();
+                                curAw = this.Anwesenheiten.Where(a => a.TeilnahmeverlaufID == this.TeilnahmeverlaufID && a.Herkunft == (int)AwHerkunft.User).FirstOrDefault();
                                 if (curAw == null)
                                 {
                                     curAw = new AnwesenheitTn
                                     {
-                                        Herkunft = (int)Tn_FehlHerkunft.Anwesenheit,
+                                        Herkunft = (int)AwHerkunft.User,
                                         TeilnahmeverlaufID = this.TeilnahmeverlaufID,
                                         Datum = this.Datum,
                                     };

@@ -25,7 +25,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.HighRes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.python.MetaPXL;
-using Priletra.life.data.DataLevel;
 using Priletra.life.Enumerations;
 using TextEdit = Raldero.Components.Editors.TextEdit;
 

@@ -1,13 +1,11 @@
 using System.ComponentModel;
 using System.Windows;
 using DevExpress.Xpf.Core;
-using Priletra.life.data.Persistence;
 
 namespace Priletra.life.Aw
 {
     public partial class AwCell : DataCell, INotifyPropertyChanged, IAnwesenheitsCell
     {
-        public BasePage page;
 
         public void Save()
         {

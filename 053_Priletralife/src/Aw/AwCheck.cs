@@ -2,11 +2,10 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.Resources.Properties;
+using Raldero.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.Infrastructure.Messages;
 
 namespace Priletra.life.Aw
 {
@@ -117,7 +116,7 @@ namespace Priletra.life.Aw
             {
                 TeilnahmeverlaufID = AW1.TeilnahmeverlaufID,
                 Datum = AW1.Datum,
-                Herkunft = (int)Herkunft.LQAnwesenheit,
+                Herkunft = (int)AwHerkunft.User,
                 LetzteAenderungUser = MainModule.ActUser.UserId,
                 LetzteAenderung = DateTime.Now
             };
@@ -288,8 +287,8 @@ namespace Priletra.life.Aw
             // Only the first non-deleted management text of each record counts, and AW1's text
             // wins over Aw2's. The entry added to the merged record carries the source's ID and
             // its TechDaten.
-            var text1 = AW1.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTnTexteArt.Führung).FirstOrDefault();
-            var text2 = Aw2.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTnTexteArt.Führung).FirstOrDefault();
+            var text1 = AW1.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Bemerkung).FirstOrDefault();
+            var text2 = Aw2.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Bemerkung).FirstOrDefault();
 
             if (text1 == null && text2 != null)
                 newAW.Texte.Add(new AnwesenheitTnTexte()
@@ -310,8 +309,8 @@ namespace Priletra.life.Aw
 
             // Administration texts follow the same rule as management texts, with AW1's text
             // winning.
-            text1 = AW1.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTnTexteArt.Verwaltung).FirstOrDefault();
-            text2 = Aw2.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTnTexteArt.Verwaltung).FirstOrDefault();
+            text1 = AW1.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Anhörung).FirstOrDefault();
+            text2 = Aw2.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Anhörung).FirstOrDefault();
 
             if (text1 == null && text2 != null)
                 newAW.Texte.Add(new AnwesenheitTnTexte()

@@ -6,6 +6,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Raldero.Types.Enums;
 using Priletra.life.Types;
 using Raldero.Components.Media;
 
@@ -141,8 +142,8 @@ namespace Priletra.life.Aw
             if (Anwesenheit == null) return null;
             // Takes the first text that is not deleted. Unsaved texts (ID 0) sort last, so saved
             // texts come first.
-            var a1typ1 = Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == AnwesenheitTnTexteArten.Text).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
-            var a1typ2 = Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == AnwesenheitTnTexteArten.Text_AW).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
+            var a1typ1 = Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Bemerkung).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
+            var a1typ2 = Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Anhörung).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
             if (string.IsNullOrWhiteSpace(a1typ1))
             {
                if (string.IsNullOrWhiteSpace(a1typ2))
@@ -169,7 +170,7 @@ namespace Priletra.life.Aw
       }
       public string Anhörung
       {
-         get => Anwesenheit == null ? null : Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == AnwesenheitTnTexteArten.Text_AW).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
+         get => Anwesenheit == null ? null : Anwesenheit.Texte.Where(x => !x.TechDaten.Geloescht && x.Art == (int)AnwesenheitTextArt.Anhörung).OrderBy(x => x.ID == 0 ? int.MaxValue : x.ID).Select(x => x.Text).FirstOrDefault();
       }
       /// <summary>
       /// Writes this version into the context so the next save stores it. dbaw is the row as

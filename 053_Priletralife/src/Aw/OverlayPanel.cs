@@ -13,16 +13,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Raldero.Components.Editors;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Models;
-using Priletra.emaw.Core.Models.EntityClasses;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
-using Priletra.life.Navigator;
 using Priletra.life.Types;
 using Priletra.Navigator;
-using Priletra.Navigator.Helpers;
 
 namespace Priletra.life.Aw
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Priletra.BAMF.Controls;
-using Priletra.life.data.Data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 

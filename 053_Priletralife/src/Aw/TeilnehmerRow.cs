@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using Priletra.life.Aw.UserControls;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityExtensionsClasses;
 using Priletra.life.data.ValueTypeClasses;
 using static Priletra.life.Aw.AnwesenheitsPanel;
 

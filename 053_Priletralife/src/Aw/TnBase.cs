@@ -1,5 +1,4 @@
 using Priletra.life.data;
-using Priletra.life.data.Entities;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 

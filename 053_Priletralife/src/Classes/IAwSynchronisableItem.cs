@@ -1,5 +1,4 @@
 using Priletra.life.Aw;
-using Priletra.life.data.CollectionClasses;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 

@@ -12,7 +12,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Ribbon;
 using Ql.History;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
 using Priletra.life.Configurator.Tools;
 using Priletra.life.Content.Orga.Ressourcen.Views;
 using Priletra.life.data;

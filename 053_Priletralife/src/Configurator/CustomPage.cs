@@ -2,17 +2,13 @@ using System;
 using Priletra.life.data;
 using Priletra.life.Configurator.Controls;
 using Priletra.life.Configurator.Controls.Dialogs;
-using Priletra.life.Configurator.Resources;
 using Priletra.life.Configurator.Tools;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Configurator.Models;
-using ActionType = Priletra.life.Definitions.ActionType;
 using Microsoft.Win32;
 using Priletra.life.Configurator.Controls.ExtendedGrid;
-using Priletra.life.data.Persistence;
 using Priletra.life.Definitions;
-using static Priletra.life.Configurator.Controls.Trigger;
 using System.ComponentModel;
 using System.Windows;
 

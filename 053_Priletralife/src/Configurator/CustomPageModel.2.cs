@@ -1,6 +1,7 @@
 #nullable disable
 
 using System;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -20,15 +21,12 @@ using Priletra.life.Configurator.Tools.OtherElements;
 using Priletra.life.Configurator.Tools.TableNodes;
 using Priletra.life.Configurator.Tools.TableNodes.Columns;
 using Priletra.life.Configurator.Tools.TableNodes.Columns.ColumnTools;
-using Priletra.life.Configurator.Tools.TableNodes.CustomActions;
 using Priletra.life.Configurator.Tools.TableNodes.DelegatedPageNode;
 using Priletra.life.Configurator.ViewModels;
 using Priletra.life.Content.ModuleHelpers.Reporting;
 using Priletra.life.Content.Orga.Ressourcen.ViewModels;
-using Priletra.life.Core.DataBase.Functions;
 using Priletra.life.Core.Repositories;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ExtentionClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Fachwerte.Models.Personenliste;
 using Priletra.life.Managers.Permissions;
@@ -39,7 +37,6 @@ using Priletra.life.Types.UIExtensions;
 
 namespace Priletra.life.Configurator
 {
-    [XmlType(TypeName = "Priletra.common.ViewModelBase"), XmlRoot(ElementName = "CustomPage")]
     public partial class CustomPageModel : ViewModelBase, IContainerTool, ITreeViewable, ISupportTable
     {
         #region Properties

@@ -22,7 +22,6 @@ namespace Priletra.life.Configurator
 	using System.Windows;
 	using System.Xml;
 	using System.Xml.Serialization;
-	using static Raldero.Types.LogExtensions;
 	using StringWriter = System.IO.StringWriter;
 
 	/// <summary>

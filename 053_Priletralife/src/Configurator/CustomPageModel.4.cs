@@ -6,17 +6,11 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.emaw.Core;
 using Priletra.life.Configurator.Data;
 using Priletra.life.Configurator.Definition.Help;
-using Priletra.life.Configurator.Definition.Schema;
 using Priletra.life.Configurator.Printing;
 using Priletra.life.Configurator.Tools;
-using Priletra.life.Configurator.Views;
 using Priletra.life.data;
-using Priletra.life.data.Entities;
-using Priletra.life.data.Metadata;
 using Priletra.life.data.ValueTypeClasses;
 using static Priletra.life.Enumerations.Listings;
-using Priletra.life.Helper.Messages;
-using Priletra.life.Helper.UI;
 using Priletra.life.Infrastructure;
 using Priletra.life.Resolver;
 using Priletra.life.Types.Global;
@@ -24,8 +18,6 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;
-using static Priletra.life.data.Entities.PostkorbExtension;
-using StringToDouble = Priletra.life.Helper.Converters.StringToDoubleConverter;
 
 namespace Priletra.life.Configurator;
 

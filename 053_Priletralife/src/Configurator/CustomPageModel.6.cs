@@ -1,10 +1,10 @@
 using System;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using Priletra.life.Configurator.Configurator.Controls;
 using Priletra.life.Configurator.Tools;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;

@@ -16,7 +16,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Configurator.Models;
-using Priletra.life.Localization.Client;
 using Priletra.life.Resources;
 using Priletra.life.Managers.Permissions;
 using Raldero.Types.Enums;
@@ -24,7 +23,6 @@ using Microsoft.EntityFrameworkCore;
 using System.Diagnostics;
 using Priletra.life.Reporting.Models;
 using Priletra.life.Images.ImageResources;
-using Priletra.life.Types.Presentation.Registration.Map;
 using Priletra.life.Reporting.CustomPage;
 
 namespace Priletra.life.Configurator

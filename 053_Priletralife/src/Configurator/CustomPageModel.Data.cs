@@ -11,7 +11,6 @@ using Priletra.life.Identity;
 using Priletra.life.Messaging;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.FileSystem;
 using System.Data.Common;
 using System.Data.SqlTypes;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using DevExpress.Data.Filtering;
 using DevExpress.Mvvm;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Configurator
 {

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using DevExpress.Data.Filtering;
 using Op = DevExpress.Data.Filtering.Helpers.ClauseType;
 using System.Reflection;
-using Priletra.life.Configurator.Helpers;
 
 namespace Priletra.life.Configurator
 {

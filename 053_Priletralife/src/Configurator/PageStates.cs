@@ -1,6 +1,5 @@
 using DevExpress.Mvvm;
 using Raldero.Enums;
-using Raldero.Infrastructure.Helpers.PriletraConnect;
 using Priletra.life.Controls.Zielzuordnung;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;

@@ -16,7 +16,6 @@ using DevExpress.Xpf.Utils;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Configurator.Designer;
-using Priletra.life.Configurator.Helpers;
 using Priletra.life.Configurator.Models;
 using Priletra.connect.core;
 using Priletra.life.Configurator.Tools;

@@ -1,6 +1,5 @@
 using Raldero.Components.UI;
 using Priletra.life.Configurator.Tools;
-using Ql.Resources;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Xml.Serialization;

@@ -1,11 +1,8 @@
 using Raldero.Components.BaseClasses;
 using DevExpress.Mvvm;
-using Ql.Exceptions.DataExceptions;
-using Raldero.Infrastructure.Helper;
 using Raldero.Infrastructure.Messages;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Configurator
 {

@@ -1,8 +1,8 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Priletra.life.Managers;
 using Raldero.Components.Commands;
 using Raldero.Components.Models;
-using Raldero.Components.Types.Extensions;
 using Raldero.Components.UI;
 using System;
 using System.Windows;

@@ -1,7 +1,6 @@
 namespace Priletra.life.Documents
 {
     using Priletra.life.data.EntityClasses;
-    using Priletra.life.data.Model.OdataModel;
     using Priletra.life.data.ValueTypeClasses;
     using Priletra.life.Infrastructure.BusinessLayer;
     using Priletra.life.Infrastructure.DataBinding;
@@ -9,8 +8,6 @@ namespace Priletra.life.Documents
     using Priletra.life.Types;
     using Priletra.Navigator;
     using Ql.Adapter.MvvmSupport;
-    using Ql.Admin;
-    using Ql.Admin.ConfigurationProperties;
     using Raldero.Components.Calc;
     using Raldero.Components.Entities;
     using Raldero.Components.LicenseHandling;
@@ -18,7 +15,6 @@ namespace Priletra.life.Documents
     using Raldero.Components.Threading;
     using Raldero.Components.UI;
     using Raldero.Components.Utilities;
-    using Ql.Tokenizer;
     using Raldero.Tokens;
     using Raldero.Tokens.TokenModel;
     using Raldero.Types.Enums;

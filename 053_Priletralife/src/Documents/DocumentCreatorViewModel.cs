@@ -9,7 +9,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Windows.Wizards.Schriftguterstellung.ViewModels;
 using Priletra.Navigator;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;

@@ -1,6 +1,5 @@
 using System.Windows;
 using Ql.Connect;
-using Priletra.life.data.Model;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 

@@ -1,16 +1,12 @@
 using DevExpress.Xpf.RichEdit;
 using Raldero.Components.UI;
-using Ql.Extensions;
 using Ql.Logging;
 using Ql.Reflection;
-using Ql.Resources.Resources;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Priletra.life.Content.Allgemein.TokenizerControls;
-using Priletra.life.Database;
 using Priletra.life.Logging;
 using Priletra.life.Model;
-using Priletra.life.Resources.Controls.Dokumente.AuswahlVorlage;
 using System.IO;
 using System.Linq;
 using System.Resources;

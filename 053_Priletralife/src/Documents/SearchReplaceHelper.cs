@@ -6,7 +6,6 @@ using Aspose.Words;
 using Aspose.Words.Replacing;
 using Raldero.Components.UI;
 using Raldero.Tokens;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Documents;
 

@@ -10,6 +10,7 @@ using Priletra.life.Content.Personen;
 using Priletra.life.Content.Personen.Au.Views;
 using Priletra.life.Content.SdKontakt;
 using Priletra.life.Content.Ziele;
+using Priletra.life.Ziele;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Enumerations;

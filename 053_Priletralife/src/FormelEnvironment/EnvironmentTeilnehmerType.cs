@@ -1,4 +1,3 @@
-using Priletra.connect.core.Service.Info;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure.Entities;

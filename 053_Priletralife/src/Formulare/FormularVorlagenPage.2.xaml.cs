@@ -10,7 +10,6 @@ using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Dialoge;
 using Priletra.life.Identity;
@@ -36,24 +35,6 @@ namespace Priletra.life.Formulare
     /// </summary>
     public partial class FormularVorlagenPage : BasePage
     {
-        private readonly FormularVorlagenPageViewModel ViewModel;
-        private FormularCallback GetFormularCallback;
-        private Variable[] Variablen = null;
-
-        /// <summary>
-        /// Constant for UTF-8 code page.
-        /// </summary>
-        private const int CodePage_UTF8 = 65001;
-        private Formularvorlagen Vorlage = null;
-
-        //Commands
-        public static RoutedCommand AddCommand = new RoutedCommand();
-        internal static VorlagenModus[] AuftragVorlagenModi = new VorlagenModus[] { VorlagenModus.Auftrag, VorlagenModus.VorlagenmanagerAf };
-        public static RoutedCommand EditCommand = new RoutedCommand();
-        public static RoutedCommand DelCommand = new RoutedCommand();
-        public static RoutedCommand PrintAddCommand = new RoutedCommand();
-        public static RoutedCommand PrintEditCommand = new RoutedCommand();
-        public static RoutedCommand VorlageVerteilenCommand = new RoutedCommand();
 
         public FormularVorlagenPage()
         {

@@ -3,8 +3,6 @@ using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Containers;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.life.Tokenizer;
 using Priletra.life.Types;
 using System;
 using System.Linq;

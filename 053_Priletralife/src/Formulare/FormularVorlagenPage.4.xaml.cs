@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using Priletra.emaw.Core.DataStructures;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
 using Priletra.life.data;
@@ -15,7 +14,7 @@ using seltania.controlsWPF;
 using Raldero.Types.Enums;
 using System.Threading;
 using Priletra.life.data.ValueTypeClasses;
-using static MainModule;
+using static Priletra.life.MainModule;
 
 namespace Priletra.life.Formulare
 {

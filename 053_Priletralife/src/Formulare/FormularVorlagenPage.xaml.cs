@@ -8,17 +8,10 @@ using Priletra.bamf.inge;
 using Priletra.connect.core;
 using Priletra.emaw.Core;
 using Priletra.life.Arbeitgeberkontakte;
-using Priletra.life.Common.Model;
 using Priletra.life.data;
-using Priletra.life.data.Commands;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Reports;
 using Priletra.life.Documents;
-using Priletra.life.Funktionen;
 using Priletra.life.Resources;
-using Priletra.life.Tokenizer;
 using System;
 using System.Linq.Expressions;
 using System.Net.Mail;
@@ -59,6 +52,5 @@ namespace Priletra.life.Formulare
         /// </summary>
         private Formularvorlagen Vorlage;
 
-        internal DevExpress.Xpf.Core.DialogService EntryEditDialog;
     }
 }

@@ -8,12 +8,10 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Managers.Fristen;
-using Priletra.life.Managers.Options;
 using Priletra.life.Options;
 using Priletra.life.Resources;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Resources;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 

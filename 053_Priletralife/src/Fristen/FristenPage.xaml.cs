@@ -10,7 +10,6 @@ using Priletra.life.ReferenceLookup;
 using Priletra.life.Resources;
 using Priletra.Navigator;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Resources;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Strings = Priletra.life.Resources.Strings;

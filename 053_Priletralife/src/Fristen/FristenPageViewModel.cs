@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.Content.Orga.Fristen.Data;
 using Priletra.life.Content.Orga.Fristen.ViewModels;
 using Priletra.life.Identity;
 using Priletra.life.Managers;

@@ -11,7 +11,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using Priletra.Ql.Extensions;
 using Priletra.Security;
 using Raldero.connect.core;
 using Raldero.connect.core.Clients;

@@ -1,5 +1,6 @@
 #nullable enable
 using System.Runtime.CompilerServices;
+using JetBrains.Annotations;
 using nist.controls.Components;
 using DevExpress.Xpf.Core;
 using Raldero.Components.Extensions;
@@ -9,14 +10,9 @@ using Priletra.life.Configurator;
 using Priletra.life.Configurator.Tools;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.emaw.Core.Forms;
 using Priletra.life.Infrastructure;
 using System.Windows;
 using DevExpress.Mvvm.Xpf;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Persistence.Extensions;
-using Priletra.life.Configurator.Validation;
 
 namespace Priletra.life.Import;
 

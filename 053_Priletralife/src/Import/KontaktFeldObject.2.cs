@@ -1,7 +1,5 @@
 using System.Linq;
 using Priletra.life.data;
-using Priletra.life.data.Collections;
-using Priletra.life.data.Data.Library;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Types;
 

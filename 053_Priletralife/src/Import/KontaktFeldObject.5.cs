@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Enumerations.Listings;
+using static Priletra.life.Enumerations.Listings;
 
 namespace Priletra.life.Import
 {

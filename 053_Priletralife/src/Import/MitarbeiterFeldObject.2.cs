@@ -4,7 +4,6 @@ using Priletra.life.Enumerations;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.Linq.Expressions;
-using Priletra.life.data.Persistence;
 using Priletra.life.data;
 
 namespace Priletra.life.Import

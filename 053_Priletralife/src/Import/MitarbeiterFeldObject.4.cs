@@ -1,15 +1,11 @@
 using System.ComponentModel;
 using Priletra.life.Components.Wpf;
 using Priletra.life.data.Interfaces;
-using Priletra.life.data.Support;
 using Priletra.life.Enumerations;
-using Priletra.life.Enumerations.Listings;
-using Priletra.life.data.Model.Interfaces;
+using static Priletra.life.Enumerations.Listings;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Tokenizer;
 using Priletra.life.data;
 using Priletra.Resources;
-using Priletra.life.Components.Extensions;
 namespace Priletra.life.Import
 {
     public partial class MitarbeiterFeldObject : FeldObject

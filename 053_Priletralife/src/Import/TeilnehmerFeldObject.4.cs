@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Priletra.life.Configurator;
 using Priletra.life.Configurator.Tools;
-using Priletra.life.Data.Model;
 using Priletra.Resources;
 
 using Priletra.life.Model;

@@ -11,7 +11,6 @@ using Raldero.Infrastructure.Extensions;
 
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using static Priletra.life.Enumerations.Listings;

@@ -1,17 +1,13 @@
 using System.ComponentModel;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Enumerations.Listings;
+using static Priletra.life.Enumerations.Listings;
 using Priletra.life.Infrastructure.HelperClasses;
 using Priletra.life.Infrastructure.Import;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Enumerations;
-using Priletra.Infrastructure.DataManager;
-using static Priletra.life.Infrastructure.HelperClasses.QlAppManager;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using Raldero.Infrastructure;
 using Priletra.life.Infrastructure.Base;
-using EnumberableExtensions = Priletra.life.Enumerations.Listings.EnumberableExtensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Import

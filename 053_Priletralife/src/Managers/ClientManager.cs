@@ -10,7 +10,6 @@ using System.Windows;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
-using Priletra.life.Common;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

@@ -1,11 +1,9 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.AppCenter;
-using Priletra.life.Constants;
 using Priletra.life.Content.Faktura;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
-using Priletra.life.Infrastructure.Helper;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Models;
 using Priletra.life.Utilities;

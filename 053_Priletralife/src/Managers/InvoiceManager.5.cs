@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Priletra.Navigator;
-using Priletra.life.data.Tools;
 using System.Data;
 using Priletra.life.Types;
 using System.Windows;
@@ -20,14 +19,11 @@ using Raldero.Infrastructure.AsyncLock;
 using Raldero.Infrastructure.Extensions;
 using DevExpress.XtraRichEdit;
 using System.Windows.Documents;
-using Ql.Data;
 using System.Collections;
 using Raldero.Types.Models.Persistence;
 using Ql.Models.Persistence.DataChangesPersistence;
-using Priletra.life.data.Persistence;
 using Priletra.life.Models;
 using System.Windows.Threading;
-using Priletra.life.Models.Reminder;
 
 namespace Priletra.life.Managers
 {

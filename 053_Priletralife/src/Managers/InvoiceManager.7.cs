@@ -3,7 +3,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Invoicing;
 using Raldero.Types.Enums;
-using s2industries.ZUGFeRD;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

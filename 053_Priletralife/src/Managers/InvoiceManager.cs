@@ -9,7 +9,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Invoicing;
 using Priletra.life.Managers.Permissions;
-using s2industries.ZUGFeRD;
 using System.IO;
 using System.Linq;
 using System.Text;

@@ -1,6 +1,7 @@
 namespace Priletra.life.Managers
 {
     using Microsoft.EntityFrameworkCore;
+    using RibbonCategory = Raldero.Components.Ribbon.Customization.RibbonCategory;
     using Raldero.Components.Ribbon.Customization;
     using Raldero.Images;
     using Priletra.life.Configurator;

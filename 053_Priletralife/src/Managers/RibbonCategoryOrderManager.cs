@@ -9,10 +9,8 @@ using Priletra.life.Enumerations;
 using Priletra.life.Managers.Auftrag;
 using Priletra.life.Model.Auftragsbezogene_Daten;
 using Priletra.life.Ribbon.Customization;
-using Priletra.life.Tokenizer;
 using Priletra.life.Types;
 using Priletra.life.Types.Enums;
-using Priletra.life.Types.ViewModels.Auftrag;
 
 namespace Priletra.life.Managers
 {
@@ -181,7 +179,7 @@ namespace Priletra.life.Managers
             //Formulare
             this.AddCommand(RibbonCommandIdentifier.AuftragFormulare, new RibbonCommand("Formulare", "form-design-filled", "Formulare", "Bietet die Möglichkeit vordefinierte Formulare zum Auftrag zu erstellen und auszufüllen.", MainCommands.AuftragCommand, "BERICHTE"));
             //Fristen
-            this.AddCommand(RibbonCommandIdentifier.FristenProject, new RibbonCommand("Fristen", "alert-filled", "Fristen zum Auftrag", "Übersicht über die Fristen, die zum gewählten Auftrag gehören.", MainCommands.FristenCommand, Fristen.FristenPageModes.Project));
+            this.AddCommand(RibbonCommandIdentifier.FristenProject, new RibbonCommand("Fristen", "alert-filled", "Fristen zum Auftrag", "Übersicht über die Fristen, die zum gewählten Auftrag gehören.", MainCommands.FristenCommand, Priletra.life.Fristen.FristenPageModes.Project));
         }
 
         private void CreateGroupBamfCommands()

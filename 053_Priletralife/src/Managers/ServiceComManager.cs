@@ -80,7 +80,7 @@ class ServiceComManager
 			await call.ResponseStream.MoveNext();
 			// The first message must be the handshake reply; anything else is thrown and falls
 			// into the silent catch, which leads straight to a reconnect without delay.
-			if (call.ResponseStream.Current.Command.Id != Commands.CommHandshakeResponse)
+			if (call.ResponseStream.Current.Command.Id != Commands.Hello)
 			{
 				throw new Exception("Invalid response from server. Hello command requested.");
 			}
@@ -128,7 +128,7 @@ class ServiceComManager
 		switch (reply.Command.Id)
 		{
 
-			case Commands.NavigateCommand: // Navigate Command
+			case Commands.Navigate: // Navigate Command
 				if (reply.Command.HasCommandParameter)
 				{
 					HandleNavigateCommand(reply.Command.CommandParameter);
@@ -136,7 +136,7 @@ class ServiceComManager
 				}
 				break;
 
-			case Commands.TransferTextCommand: // TransferText Command
+			case Commands.TextTransfer: // TransferText Command
 				if (reply.Command.HasCommandParameter)
 				{
 					// Text transfer touches the main window, so it is marshalled onto the UI
@@ -149,7 +149,7 @@ class ServiceComManager
 				}
 				break;
 
-			case Commands.CloseCommand: // Close Command
+			case Commands.Close: // Close Command
 				if (reply.Command.HasCommandParameter)
 				{
 					HandleCloseCommand(reply.Command.CommandParameter);
@@ -162,7 +162,7 @@ class ServiceComManager
 				HandleCustomCommand(reply.Command);
 				return;
 
-			case Commands.LogoutCommand: // Logout Command
+			case Commands.Logout: // Logout Command
 				// A logout is acted on only when its parameter matches remoteTokenRegisterId; any
 				// other logout id is reported as invalid.
 				if (_Instance.remoteTokenRegisterId == reply.Command.CommandParameter)
@@ -172,7 +172,7 @@ class ServiceComManager
 				}
 				break;
 
-			case Commands.TokenUpdate:
+			case Commands.TokenRefresh:
 				if (reply.Command.CommandParameter == _Instance.remoteTokenRegisterId)
 				{
 					HandleTokenRefreshCommand();
@@ -180,7 +180,7 @@ class ServiceComManager
 				}
 				break;
 
-			case Commands.TokenListUpdate:
+			case Commands.TokenListRefresh:
 				HandleTokenListRefreshCommand();
 				return;
 
@@ -364,10 +364,10 @@ class ServiceComManager
 			await sendCommand(new CommandRequest
 			{
 				Origin = GetOrigin(),
-				Receiver = new Receiver { Type = ReceiverTypes.AllClients },
+				Receiver = new Receiver { Type = ReceiverTypes.All },
 				Command = new Command
 				{
-					Id = Commands.LogoutCommand,
+					Id = Commands.Logout,
 					CommandParameter = localTokenRegisterId
 				}
 			});

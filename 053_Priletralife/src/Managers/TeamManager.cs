@@ -1,12 +1,12 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using System.Collections.Generic;
 using System.Linq;
 using static Priletra.life.Identity.IdentityManager;
 
 namespace Priletra.life.Managers
 {
+	using Teams = Priletra.life.data.EntityClasses.Teams;
 	public class TeamManager
 	{
 		public IEnumerable<Teams> GetTeamForUser(int UserId)

@@ -27,7 +27,7 @@ public partial class TeilnahmeManager : ITnManager
 	/// </summary>
 	public static ZeitraumType GenerateTnZeitraum(int tnId, bool IsMaMode = false)
 	{
-		using QlDataContext db = ConnectionManager.NewDataContext(logcaller: nameof(GenerateTnZeitraum));
+		using QlDataContext db = ConnectionManager.NewDataContext(ContainerName: nameof(GenerateTnZeitraum));
 		ZeitraumType d = GenerateTnZeitraum(db.Teilnahmeverlauf.Single(x => x.ID == tnId), db, IsMaMode);
 		// Saves whatever GenerateTnZeitraum changed on the participation and on its last stage.
 		db.SaveChanges();
@@ -332,7 +332,7 @@ public partial class TeilnahmeManager : ITnManager
 	/// <returns>'Auftragstyp'</returns>
 	public static async Task<Auftragstyp> GetAuftragstypAsync(int tnvId)
 	{
-		await using QlDataContext db = ConnectionManager.NewDataContext(logcaller: nameof(GetAuftragstypAsync));
+		await using QlDataContext db = ConnectionManager.NewDataContext(ContainerName: nameof(GetAuftragstypAsync));
 		// SingleAsync throws when the participation does not exist, and aid.Value throws when it
 		// has no order.
 		int? aid = await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.ID == tnvId).Select(x => x.AuftragID).SingleAsync();
@@ -346,7 +346,7 @@ public partial class TeilnahmeManager : ITnManager
 
 	public static async Task<Teilnahmeverlauf> GetTn(int tnId)
 	{
-		await using QlDataContext db = ConnectionManager.NewDataContext(logcaller: nameof(GetTn));
+		await using QlDataContext db = ConnectionManager.NewDataContext(ContainerName: nameof(GetTn));
 		return await db.Teilnahmeverlauf.Include(x => x.Teilnehmer).SingleAsync(x => x.ID == tnId);
 	}
 
@@ -459,7 +459,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		// The context is created before the permission check so that the wizard edits entities
 		// tracked by the same context that later saves them.
-		await using QlDataContext db = ConnectionManager.NewDataContext(logcaller: nameof(MitarbeiterWizard));
+		await using QlDataContext db = ConnectionManager.NewDataContext(ContainerName: nameof(MitarbeiterWizard));
 		if (MeetsStartConditions() == false)
 		{
 			return;

@@ -42,13 +42,11 @@ using Priletra.life.Content.Personen.Au.Views;
 using Priletra.life.Content.Personen.Medikation.Views;
 using Priletra.life.Content.Personen.WeitereInfos.Views;
 using Priletra.life.Content.Sicherheit.Benutzer.Views;
-using Priletra.life.Content.Sicherheit.Zertifikate.Views;
 using Priletra.life.Content.SdKontakt;
 using Priletra.life.Content.IxraLix;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.Content.Ziele;
-using Priletra.life.Controls.Browser.Views;
 using Priletra.life.Controls.ProfileEdit;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
@@ -62,14 +60,12 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Options;
 using Priletra.life.Pages;
 using Priletra.life.Pages.Finanzen.Reisekosten;
-using Priletra.life.Pages.Kurs.Verlausfsbeobachtung;
-using Priletra.life.Pages.Menuband.View.ML;
-using Priletra.life.Pages.Tln.Tasks.Views;
 using Priletra.life.Spreadsheet;
 using Priletra.life.Teams;
 using Priletra.life.Ziele;
 using Priletra.life.Zeiterfassung;
 using Priletra.Navigator;
+using PageManager = Priletra.Navigator.PageManager;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
@@ -1424,7 +1420,7 @@ namespace Priletra.life.Navigation
 		/// first. The method then still continues below, with newTab read as false. A null or empty
 		/// Uri throws before anything else happens.
 		/// </summary>
-		public static void NavigateLink(String Uri, bool? newTab)
+		public static void NavigateLink(String Uri, bool? newTab = null)
 		{
 			if (String.IsNullOrEmpty(Uri)) throw new ArgumentNullException("Uri");
 

@@ -12,7 +12,6 @@ using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
-using Raldero.Components.UI.Dialog;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.Extensions;
 using Priletra.life;
 using Priletra.life.Identity;

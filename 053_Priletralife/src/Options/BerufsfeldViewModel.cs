@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using System.Windows;
 using Raldero.Components.Extensions;
 using System.ComponentModel.DataAnnotations;

@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
 
 namespace Priletra.life.Options;

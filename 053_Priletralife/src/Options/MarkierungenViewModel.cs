@@ -11,7 +11,6 @@ using Raldero.Components.UI;
 using Raldero.Components.Window;
 using Raldero.Types.Enums;
 using Raldero.Infrastructure.Messages;
-using Commands;
 using DevExpress.Mvvm;
 using System.Linq;
 

@@ -11,8 +11,7 @@ using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Navigation;
 using Priletra.life.Resources;
-using Priletra.Navigator.BasePageCore;
-using Priletra.life.data.Persistence;
+using static Priletra.Navigator.BasePageCore;
 using IconColors = Priletra.Navigator.BasePageCore.IconColors;
 using Icons = Raldero.Components.Icons.Icons;
 

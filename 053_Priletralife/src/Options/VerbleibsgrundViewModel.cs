@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 using System.Linq;
 using System.Windows;
 using Raldero.Components.Extensions;

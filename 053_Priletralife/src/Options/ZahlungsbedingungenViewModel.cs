@@ -8,7 +8,6 @@ using Priletra.life.Resources;
 
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
-using Raldero.Components.UI.Helpers;
 using Raldero.Components.Dialogs;
 
 namespace Priletra.life.Options;

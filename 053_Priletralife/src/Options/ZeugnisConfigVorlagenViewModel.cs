@@ -9,7 +9,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 
-using Priletra.life.Config.Factories;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;

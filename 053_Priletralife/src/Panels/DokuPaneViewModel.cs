@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Docking.Base;
-using Priletra.emaw.Core.Threading;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Data;
 using Raldero.Types.Enums;

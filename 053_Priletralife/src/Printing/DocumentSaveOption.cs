@@ -1,6 +1,5 @@
 using Raldero.Components.Commands;
 using Priletra.life.data;
-using Priletra.life.Infrastructure.Extensions;
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Priletra.life.emaw;
 using System.Windows.Controls;
 
 namespace Priletra.life.Printing

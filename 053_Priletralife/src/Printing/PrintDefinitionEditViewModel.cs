@@ -3,6 +3,7 @@ using System;
 using System.Windows;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Printing
 {

@@ -1,12 +1,9 @@
 using System.IO;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life.data;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Application;
 using Priletra.life.Managers.Reports;
 using System.Security;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.emaw;
 using System.Linq.Expressions;
 using Priletra.life.Content.Doku;
 using Priletra.life.Content.Doku.Berichte;

@@ -3,12 +3,11 @@ using evrilix.Reporting;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 
-using Priletra.life.Infrastructure.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Enumerations.Listings;
+using static Priletra.life.Enumerations.Listings;
 using Priletra.life.Printing.PrintModels;
 
 namespace Priletra.life.Printing;
@@ -29,7 +28,7 @@ partial class PrintManager {
         // One field is registered for every reference number type that passes the filter, even
         // when the person has no number of that type. This keeps layouts that use these fields
         // working for every record. Missing numbers print as an empty string.
-        foreach(var RefNrArt in EnumerationListing.ReferenzNrArten.Where(RefNrArten)) {
+        foreach(var RefNrArt in Listings.ReferenzNrArten.Where(RefNrArten)) {
             // The field name is the type's short name turned into a variable name. If several
             // numbers share a type, only the first match by Id is printed.
             LlVariablesAdd(
@@ -58,10 +57,10 @@ partial class PrintManager {
         LlVariablesAddAdressenType(LL, UsedIdentifiers, $"{prefix}.Anschrift", Address?.Anschrift);
         // A missing state id gives an empty string instead of null. SingleOrDefault throws if the
         // listing holds the same id twice.
-        LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Bundesland", Address?.BundeslandID is not null ? EnumerationListing.Bundesländer.SingleOrDefault(x => (x.ID == Address?.BundeslandID))?.Name : "");
+        LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Bundesland", Address?.BundeslandID is not null ? Listings.Bundesländer.SingleOrDefault(x => (x.ID == Address?.BundeslandID))?.Name : "");
         // The country is printed by its corrected short name, not its official name. The official
         // name is only offered as LandOffiziell among the compatibility entries.
-        LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Land", Address?.LandID is not null ? EnumerationListing.Länder.SingleOrDefault(x => (x.ID == Address!.LandID!))?.KurznameKorrigiert() : "");
+        LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Land", Address?.LandID is not null ? Listings.Länder.SingleOrDefault(x => (x.ID == Address!.LandID!))?.KurznameKorrigiert() : "");
         LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Gültigkeit.Von", Address?.Gueltigkeit.Von);
         LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Gültigkeit.Bis", Address?.Gueltigkeit.Bis);
         LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Gültigkeit.Text", Address?.Gueltigkeit.ToString());
@@ -80,13 +79,13 @@ partial class PrintManager {
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Ort", Address?.Anschrift.Ort);
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Zustellzusatz", Address?.Anschrift.Zustellzusatz);
 
-            var Land = Address?.LandID is not null ? EnumerationListing.Länder.SingleOrDefault(x => (x.ID == Address!.LandID!)) : null;
+            var Land = Address?.LandID is not null ? Listings.Länder.SingleOrDefault(x => (x.ID == Address!.LandID!)) : null;
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Land", Land?.KurznameKorrigiert());
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.LandOffiziell", Land?.Name);
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.LandCode2", Land?.Code2);
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.LandCode3", Land?.Code3);
 
-            var Bundesland = Address?.BundeslandID is not null ? EnumerationListing.Bundesländer.SingleOrDefault(x => (x.ID == Address!.BundeslandID!)) : null;
+            var Bundesland = Address?.BundeslandID is not null ? Listings.Bundesländer.SingleOrDefault(x => (x.ID == Address!.BundeslandID!)) : null;
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.Bundesland", Bundesland?.Name);
             LlVariablesAdd(LL, UsedIdentifiers, $"{prefix}.BundeslandSchlüssel", Bundesland?.Schlüssel);
         }

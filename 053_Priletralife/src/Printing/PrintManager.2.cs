@@ -13,16 +13,11 @@ using DevExpress.Xpf.Core;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Exceptions;
-using Raldero.Infrastructure.FileSystem;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life;
-using Priletra.life.Configuration;
-using Priletra.life.Database;
 using Priletra.life.Entities.Documents;
 using Priletra.life.Entities.Imports;
 using Priletra.life.Entities.Sys;
 using Priletra.life.Identity;
-using Priletra.life.Managers.Message;
 using Priletra.life.Managers.Reports;
 using Priletra.life.Managers.Sys;
 

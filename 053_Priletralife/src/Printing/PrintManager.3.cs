@@ -21,7 +21,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Media;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Exceptions;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Services;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Reporting.DataProviders.TokenDataProvider;

@@ -169,7 +169,7 @@ public partial class PrintManager : IDisposable
         // If no reference-number type matches the context filter and the Kurzname/Bezeichnung
         // lookup, idx is null and EnumID 0 is used, so an unknown type name still yields a number
         // of whatever kind value 0 maps to.
-        var art = Raldero.Infrastructure.EnumHelper<Raldero.Types.Enums.RefNrArten>.GetValue(idx ?? 0);
+        var art = Raldero.Infrastructure.EnumHelper<Raldero.Types.Enums.RefNrArten>.GetValue(idx ?? 0).Value;
 
         var nummer = e.Parameter1.ToString().ToLower() switch
         {

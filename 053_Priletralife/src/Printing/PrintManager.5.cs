@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-
 using evrilix.Reporting;
+
 
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.life.data.EntityClasses;
@@ -26,7 +26,7 @@ public partial class PrintManager : IDisposable
   /// SetAllVariables is set, or the template uses an identifier with the group's prefix. This keeps
   /// loading limited to what the report needs.
   /// </summary>
-  public static void LLAutoDefineNewPage(object sender, AutoDefineNewPageEventArgs e)
+  public static void LLAutoDefineNewPage(object sender, AutoDefineNewPageEventArgs e = null)
   {
     // Calls from any thread other than the main thread return at once, so the template gets no
     // variables from this handler in that case.

@@ -7,28 +7,22 @@ using Priletra.life.Types.Enums;
 using Priletra.life.data;
 using Raldero.Reporting.Emailings;
 using evrilix.Reporting;
-using evrilix.Reporting.Designer.Wpf;
 using System.Data.Common;
 using Priletra.life.EmailEngine;
-using Raldero.Reporting.Helpers;
 using evrilix.Reporting.DataProviders;
 using Raldero.Reporting.Pdf;
 using Raldero.Reporting.DataProviders.TokenDataProvider;
-using Priletra.life.data.Infrastructure;
-using Priletra.life.data.Base;
 using Priletra.life.Types.Interfaces.Doku.Teilnehmeransicht;
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.life.data.EntityClasses;
 using System.Windows.Threading;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.Auswahlfelder.Choices;
-using Priletra.life.Helper;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Teilnehmeransicht;
 using Priletra.life.Content.Doku.Assistent;
 using Priletra.life.Printing.PrintModels;
 using DevExpress.Xpf.Grid;
-using Priletra.life.Content.Dokumente.Pruefung;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Types.Enums;
 
@@ -244,7 +238,7 @@ namespace Priletra.life.Printing
 				LlVariablesAddEntity(LL, UsedIdentifiers, prefix, leistungItem, HelpText);
 			else if (item is TnPrintModel tnItem)
 				LlVariablesAddEntity(LL, UsedIdentifiers, prefix, tnItem, HelpText);
-			else if (item is AdressenTypePrintModel adressenTypeItem)
+			else if (item is PrintModels.AdressenTypePrintModel adressenTypeItem)
 				LlVariablesAddEntity(LL, UsedIdentifiers, prefix, adressenTypeItem, HelpText);
 			else
 				throw new ArgumentException("PrintModel not handled.");

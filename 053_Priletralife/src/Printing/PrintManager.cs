@@ -12,7 +12,6 @@ using evrilix.Reporting.DataProviders.Export;
 using evrilix.Reporting.DesignerExtensions;
 using DevExpress.Xpf.Core.ModalDialog;
 using JsonProvider;
-using MoreLinq;
 using NLog;
 using Raldero.Infrastructure.Library;
 using Raldero.Infrastructure.Reporting.Attributes;
@@ -21,10 +20,7 @@ using Raldero.Types.Enums;
 using Seltania.Controls.WPF.Markup;
 using Priletra.life.Components;
 using Priletra.life.Components.PrintAndExport;
-using Priletra.life.Core.Export.Excel;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
-using Priletra.life.Printing.Resources;
 using Priletra.life.Scripting.JsonProvider;
 using Priletra.life.Types;
 using Priletra.life.Types.Print;
@@ -32,13 +28,9 @@ using Priletra.life.Types.TypeAlias;
 using Priletra.Setup.Helper;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Infrastructure.ClientDbSettings;
-using Priletra.life.data.Model;
 using Raldero.Tokens;
-using master.Common.Infrastructure.Extensions;
 using master.Model;
-using Raldero.Tokens.Provider;
 using Raldero.Tokens.TokenModel;
-using Value = master.Metadata.Models.LookupTableValue;
 using HierarchyEntry = DevExpress.Xpf.Core.HierarchyEntry;
 using Message = DevExpress.Xpf.Core.ModalDialog.Message;
 
@@ -535,7 +527,7 @@ public partial class PrintManager : IDisposable {
         _PreloadedDefinition = Definition;
     }
 
-    [Obsolete("PrintManager(DataSource, PrintSettings, DefinitionSettings) verwenden.")]
+    [System.Obsolete("PrintManager(DataSource, PrintSettings, DefinitionSettings) verwenden.")]
     public PrintManager(object DataSource, PrintDocument PrintDocument, Dictionary<string, object> PrintVariables,
         bool Preview, bool Design, bool OnlyExport, bool allowPdfA, bool RemeberReportDefinition, bool ForcePDFA,
         bool ForceNoPDFA = false)
@@ -543,7 +535,7 @@ public partial class PrintManager : IDisposable {
             RemeberReportDefinition, ForcePDFA, ForceNoPDFA, null) {
     }
 
-    [Obsolete("PrintManager(DataSource, PrintSettings, DefinitionSettings) verwenden.")]
+    [System.Obsolete("PrintManager(DataSource, PrintSettings, DefinitionSettings) verwenden.")]
     public PrintManager(object DataSource, PrintDocument PrintDocument, int? PrintDocumentID,
         Dictionary<string, object> PrintVariables, bool Preview, bool Design, bool OnlyExport, bool AllowPdfA,
         bool saveFile, bool ForcePDFA, bool ForceNoPDFA = false, PrintDefinitionSettings DefinitionSettings = null)

@@ -6,7 +6,7 @@ namespace Priletra.life.Printing
     /// Report-level print options; the fields carry no initializers, so the sub-ID option starts
     /// off and both strings start null.
     /// </summary>
-    public class PrintSettings
+    public class PrintDefinitionSettings
     {
         public bool ShowReportSubIdOption;
         public string ReportSubIdAlias;

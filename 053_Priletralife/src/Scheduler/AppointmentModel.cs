@@ -1,4 +1,5 @@
 using DevExpress.Mvvm;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Xpf.Scheduling;
 using DevExpress.Xpf.Scheduling.CalendarImport;
 using DevExpress.XtraScheduler;

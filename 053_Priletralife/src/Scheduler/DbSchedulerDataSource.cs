@@ -8,7 +8,6 @@ using DevExpress.XtraScheduler.Outlook;
 using DevExpress.XtraScheduler.Services;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.PredicateBuilder;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Raldero.Components;
@@ -26,6 +25,19 @@ public class DbSchedulerDataSource : ISchedulerDataSource
 
   public void Initialize()
   {
+  }
+
+  /// <summary>
+  /// Reads the not deleted appointments of the given calendars that overlap one of the ranges;
+  /// recurring ones are read whatever their dates, the scheduler expands them.
+  /// </summary>
+  public IEnumerable<AppointmentModel> GetAppointments(int[] ResourceIds, DateTimeRange[] DateRanges)
+  {
+    using QlDataContext db = ConnectionManager.NewDataContext(nameof (GetAppointments));
+    var rows = db.SchedulerAppointments.AsNoTracking().Include("Participants")
+      .Where(x => !x.TechDaten.Geloescht && x.ResourceID != null && ResourceIds.Contains(x.ResourceID.Value)).ToList();
+    return rows.Where(x => x.RecurrenceInfo != null || DateRanges.Any(r => x.StartDate < r.End && x.EndDate > r.Start))
+      .Select(x => new AppointmentModel(x)).ToList();
   }
 
   public void DeleteAppointment(AppointmentModel Appointment)

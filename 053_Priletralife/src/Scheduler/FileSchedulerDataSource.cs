@@ -114,6 +114,9 @@ namespace Priletra.life.Scheduler
         }
 
 
+        /// <summary>Nothing is stored in the file, so there is nothing to read back.</summary>
+        public System.Collections.Generic.IEnumerable<AppointmentModel> GetAppointments(int[] ResourceIds, DevExpress.Mvvm.DateTimeRange[] DateRanges) => [];
+
         public void DeleteAppointment(AppointmentModel Appointment)
         {
             Log.Info($"DeleteAppointment: ID={Appointment.ID} deleted");

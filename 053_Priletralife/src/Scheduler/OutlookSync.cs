@@ -1,4 +1,3 @@
-using CoreWCF;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Session;
 using Priletra.OutlookSync.Client;

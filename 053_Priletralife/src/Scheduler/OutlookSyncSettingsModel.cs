@@ -3,7 +3,6 @@ using DevExpress.Xpf.Scheduling;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Raldero.emaw.Core.Session;
 using Raldero.Infrastructure.Extensions;
 using Priletra.ai.Desktop;
 using Priletra.life.Managers.Session;

@@ -1,11 +1,11 @@
 using DevExpress.Mvvm;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Xpf.Scheduling;
 using DevExpress.Xpf.Scheduling.UI;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Media;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using System.Windows.Threading;
 
 

@@ -21,9 +21,11 @@ using System.Windows;
 using System.Windows.Threading;
 using Priletra.life.Content.Orga.Scheduling;
 using Msg = Raldero.Components.Dialogs.Msg;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Scheduler
 {
+	using Teams = Priletra.life.data.EntityClasses.Teams;
 	/// <summary>
 	/// Businesslogik und Verwaltung der Datenbankanbindung.
 	/// </summary>

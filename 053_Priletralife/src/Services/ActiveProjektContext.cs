@@ -1,7 +1,4 @@
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Model;
 
-using Th = Raldero.Types.TypeConverter;
 
 namespace Priletra.life.Services;
 

@@ -1,4 +1,3 @@
-using Priletra.life.Ql.Infrastructure.Extension;
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using Priletra.life.Configurator.Models;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Windows.Data;

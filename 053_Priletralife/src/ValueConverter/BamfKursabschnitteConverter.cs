@@ -7,7 +7,6 @@ using DevExpress.Mvvm.Native;
 using seltania.controlsWPF.ValueConverter;
 using Raldero.bamf.inge;
 using Raldero.Infrastructure;
-using Raldero.Types.Extensions;
 using Priletra.life.BO;
 using Priletra.life.Content.Auftrag.InGe.ViewModels;
 using Priletra.life.data.EntityClasses;

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Windows.Data;
 using System.Collections.Generic;
-using Priletra.life.data.Persistence.LinqExtension;
 using Raldero.Components.UI;
 
 namespace Priletra.life.ValueConverter

@@ -1,6 +1,6 @@
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Enumerations.Listings;
+using static Priletra.life.Enumerations.Listings;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Priletra.life.Pages.Maintenance;
 using System.Windows.Data;
 
 

@@ -1,4 +1,5 @@
 using System;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -16,7 +17,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Collections;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Input;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;

@@ -58,10 +58,9 @@ using System.Collections.Frozen;
 using Raldero.Components.UI;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Threading;
-using static Priletra.life.Zeiterfassung.MainModule;
+using static Priletra.life.MainModule;
 using Raldero.Components.Dialogs;
 using Priletra.life.Resources;
-using Priletra.life.data.ValueTypes;
 
 namespace Priletra.life.Zeiterfassung;
 
@@ -164,7 +163,7 @@ public class NewKontenDialogViewModel : ViewModelBase
         var NowDate = DateTime.Now.Date;
 
         // A separate context is opened because this runs off the UI thread.
-        using var db = ConnectionManager.NewDataContext(CallerModule: nameof(CheckKonten));
+        using var db = ConnectionManager.NewDataContext(ContainerName: nameof(CheckKonten));
 
          //ein Konto muss für ein individuelles Arbeitszeitmodell also mindestens anlegbar sein
          //weil es eines gibt. Es kann aber auch auf kein passendes Arbeitszeitmodell reagiert werden

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Ql.Tokenizer;
 using Raldero.Types.Enums;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Aw;

@@ -349,7 +349,7 @@ public class ZeiterfassungPageViewModel : Raldero.Components.UI.ViewModelBase
 
         var NewKonten = new List<ZeiterfassungskontoViewModel>();
 
-        using (var db = ConnectionManager.NewDataContext(CallerModule: nameof(AddNewKonten)))
+        using (var db = ConnectionManager.NewDataContext(ContainerName: nameof(AddNewKonten)))
         {
             foreach (var Konto in _Parameter.Konten)
             {
@@ -552,7 +552,7 @@ public class ZeiterfassungPageViewModel : Raldero.Components.UI.ViewModelBase
             try
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                await using var db = ConnectionManager.NewDataContext(CallerModule: nameof(StartEditArtenByDialog));
+                await using var db = ConnectionManager.NewDataContext(ContainerName: nameof(StartEditArtenByDialog));
 
                 foreach (var MyItem in Zeiterfassungsarten)
                 {

@@ -4,7 +4,6 @@ using Raldero.Components.Commands;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryModel;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Warnings;
 using System;

@@ -1,5 +1,4 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryModel;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Diagnostics.CodeAnalysis;

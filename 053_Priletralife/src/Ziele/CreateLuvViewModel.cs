@@ -1,4 +1,3 @@
-using Priletra.life.data.Model;
 using Raldero.Components.UI;
 using Priletra.life.Ziele.Dialogs.LuV;
 using Priletra.life.data.ValueTypeClasses;

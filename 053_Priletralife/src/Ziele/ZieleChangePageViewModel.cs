@@ -10,7 +10,6 @@ using Raldero.Components.UI;
 using seltania.controlsWPF;
 using System.Security;
 using Raldero.Components.Threading;
-using Priletra.life.data.Persistence.Linq;
 
 namespace Priletra.life.Ziele;
 

@@ -12,27 +12,15 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Priletra.connect.core.Infrastructure;
-using Priletra.life.Data.Context;
-using Priletra.life.Data.DataServices;
-using Priletra.life.Data.Extensions;
-using Priletra.life.Data.Model;
-using Priletra.life.Data.Persistence.EF;
-using Priletra.Navigator.emaw;
-using Priletra.Resources.Helper;
 using Priletra.Setup.Helper;
-using Priletra.life.Data.Persistence;
 using Priletra.life.Reporting.DataViews;
-using Priletra.life.Tokenizer;
 using Raldero.Types.Enums;
 using Priletra.life.Infrastructure;
 using Priletra.life.Components.Documents;
 using Priletra.life.Components.WordServices.InMemory;
 using Priletra.life.Components.WordServices;
-using Priletra.life.Helper;
 using System.Windows.Media.Animation;
 using Priletra.bamf.inge.ausbildung;
-using Priletra.life.Components.emaw;
-using Priletra.life.Ziele.Messages;
 
 namespace Priletra.life.Ziele {
     /// <summary>

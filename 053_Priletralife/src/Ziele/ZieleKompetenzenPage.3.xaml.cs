@@ -14,8 +14,6 @@ namespace Priletra.life.Ziele
 {
     public partial class ZieleKompetenzenPage : BasePage
     {
-        Raldero.Tokens.Tokenizer _tokenizer;
-        Raldero.Types.Enums.Auftragstyp ActMT;
 		private LuvPrintModel GetLuvPrintModel(Zielvereinbarung ZV)
 		{
 			LuvPrintModel PrintObject = new LuvPrintModel { MaßnahmeTyp = (int)ActMT };

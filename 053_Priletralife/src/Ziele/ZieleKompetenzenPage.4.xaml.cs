@@ -5,7 +5,6 @@ using DevExpress.Xpf.Scheduling;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Reporting;
 using Priletra.life.Types;
-using Ql.Common.Extensions;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.DX.CustomEditors.FielddefinitionViewModel;

@@ -21,8 +21,6 @@ namespace Priletra.life.Ziele
   using Priletra.life.customizations.Editors;
   using Priletra.life.data.EntityClasses;
   using Priletra.life.data.ValueTypeClasses;
-  using Priletra.life.data.Model;
-  using Priletra.life.data.Persistence;
   using Priletra.life.Identity;
   using Priletra.life.Infrastructure;
   using Priletra.life.Managers;
@@ -31,14 +29,12 @@ namespace Priletra.life.Ziele
   using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
   using Priletra.life.Qualifizierung.ZieleKompetenzen;
   using Priletra.life.Resources;
-  using Priletra.life.Tokenizer;
   using Priletra.life.Types;
   using Raldero.Types.Enums;
   using seltania.EntityFramework.Core;
 
   using Raldero.Components.Dialogs;
   using Raldero.Components.Editors;
-  using Ql.TreeControl.Expressions;
   using DevExpress.Xpf.Editors;
   using DevExpress.Xpf.Editors.Settings;
   using DevExpress.Xpf.Grid;

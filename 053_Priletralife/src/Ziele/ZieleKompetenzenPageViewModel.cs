@@ -17,7 +17,6 @@ using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Priletra.life.Types;
 using Priletra.life.Ziele;
 using Raldero.Types.Enums;
-using Priletra.Database;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;

@@ -14,8 +14,6 @@ using Priletra.life.data.ValueTypeClasses;
 
 using Priletra.life.Types.Enums.LuV;
 using Priletra.life.Types.ValueTypeClasses;
-using Priletra.life.Types.Enums.LuV.Kompetenzen;
-using Priletra.life.Types.Extensions;
 
 using Priletra.life.Types.TvE;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;
@@ -23,7 +21,6 @@ using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.DevExpress.PropertyGrid;
-using Priletra.life.Infrastructure.DevExpress.RichEditControl;
 
 using Priletra.life.Images;
 
@@ -35,7 +32,6 @@ using Raldero.Components.Extensions;
 using Raldero.Types.Enums;
 
 using Raldero.Components.DevExpress.PropertyGrid;
-using Raldero.Components.DevExpress.RichEditControl;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen;
 using Raldero.Components.DevExpress.NotifyStringLookupEdit;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Raldero.life.Extensions;
 using System;
 using Raldero.life.Gebundene;
 using Raldero.Diagnostics;

@@ -1,11 +1,11 @@
 using Microsoft.EntityFrameworkCore;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Raldero.Components.UI;
 using Ql.Globalization;
 using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using Priletra.Gui;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Data.Webservice;
 using Priletra.life.Token;
 using System.Data;
 using System.Linq;

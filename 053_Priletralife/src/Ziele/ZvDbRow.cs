@@ -1,7 +1,5 @@
 using Priletra.life.data.ValueTypeClasses;
 using System.ComponentModel;
-using Priletra.life.data.Persistence;
-using Priletra.life.Globals.Converter;
 using Priletra.life.Managers;
 using System;
 using Priletra.life.Managers.Data.AtomicDBValues;

@@ -2,16 +2,10 @@ using System;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;
 using Priletra.life.Model;
-using Raldero.Infrastructure.Helpers;
 using Ql.Logging;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
-using Priletra.life.Views;
 using Priletra.life;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Persistence.Adapters.EntityAdapterFlags;
-using Priletra.life.data.Persistence.DbModel;
-using Priletra.life.Globals.Converter;
 using Priletra.life.Managers;
 using Priletra.life.Pages;
 

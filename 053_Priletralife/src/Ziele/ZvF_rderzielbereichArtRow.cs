@@ -1,6 +1,5 @@
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
-using Raldero.Types.Converter;
 using Raldero.Types.Enums;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
@@ -8,8 +7,6 @@ using Priletra.life.Managers.Data;
 using Priletra.life.Managers.Data.AtomicDBValues;
 using Priletra.life.Managers.ExecutionManagers;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Enums;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Kompetenzen;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Lernziele;
 using Priletra.life.ViewModels.ManualAuftrag;
 using System;
 

@@ -7,8 +7,6 @@ using Priletra.life.Managers.Data;
 using Priletra.life.Managers.Data.AtomicDBValues;
 using Priletra.life.Managers.ExecutionManagers;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Enums;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Kompetenzen;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Lernziele;
 using Priletra.life.ViewModels.ManualAuftrag;
 
 namespace Priletra.life.Ziele;

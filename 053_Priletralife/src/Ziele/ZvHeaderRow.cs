@@ -1,7 +1,5 @@
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Kompetenzen;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Lernziele;
 using Priletra.life.ViewModels.ManualAuftrag;
 using System;
 

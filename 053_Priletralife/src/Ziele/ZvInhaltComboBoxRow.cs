@@ -3,8 +3,6 @@ using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Enums;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Kompetenzen;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Lernziele;
 using Priletra.life.ViewModels.ManualAuftrag;
 using System;
 using System.Collections.Generic;

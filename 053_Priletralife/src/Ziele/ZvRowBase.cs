@@ -5,8 +5,6 @@ using Raldero.Components.UI;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Priletra.life.Managers.ExecutionManagers;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Kompetenzen;
-using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Lernziele;
 using Priletra.life.ViewModels.ManualAuftrag;
 using System;
 using System.Threading.Tasks;

@@ -1,5 +1,4 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Members;
 using System;
 using System.CodeDom.Compiler;

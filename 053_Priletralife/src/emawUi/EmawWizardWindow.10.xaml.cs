@@ -11,13 +11,11 @@ using System.Windows.Controls;
 using System.Windows;
 
 using System.Linq;
-using Priletra.life.data.ObjectVersions;
 using Priletra.life.Types.Enums;
-using Raldero.Infrastructure.Extensions.EnumExtensions;
+using static Raldero.Infrastructure.Extensions.EnumExtensions;
 using Raldero.Types.Enums;
 using Raldero.Types.Enums.Attributes;
 using Raldero.Types.Serializer;
-using Raldero.Components.Dialogs.Messages;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Dialogs.Filesystem;
 using DevExpress.Data.Filtering;

@@ -27,8 +27,6 @@ using Priletra.life.Infrastructure.DependencyInjection;
 using Priletra.life.Infrastructure.Projektspur;
 using Priletra.life.Reporting;
 using Priletra.life.ShellSystem;
-using Priletra.life.Windows.CrudControl.RahmendatenDokumente;
-using Priletra.life.Windows.CrudEditor;
 
 
 namespace Priletra.life.emawUi
@@ -344,8 +342,6 @@ namespace Priletra.life.emawUi
 
 		#region Private Members
 
-		private OnlineDokumentenBibliothek _Library;
-		private OnlineDokumentenBibliothek _BerichtLibrary;
 
 		/// <summary>
 		/// Created on first access and reused afterwards; ResetLibraries disposes the instance and
@@ -407,7 +403,6 @@ namespace Priletra.life.emawUi
 		private static readonly EmawSendTypes[] AghAbrTypen = new EmawSendTypes[] { EmawSendTypes.AGHMonatsabrechnung,
 			EmawSendTypes.AGHNeuMonatsabrechnung, EmawSendTypes.AGHKorrekturMonatsabrechnung, EmawSendTypes.AGHNeuKorrekturMonatsabrechnung };
 
-		private bool _IsKorrektur;
 
 		/// <summary>
 		/// Ereignisse die als üblich einen Bezug zwingend haben - alle bisherigen Ereignisse

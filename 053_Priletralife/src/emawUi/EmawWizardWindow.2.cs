@@ -24,7 +24,6 @@ using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.PersistenceClasses;
 using nmLibrary=Priletra.life.Infrastructure.DataHandling.Configuration;
 using Priletra.life.Identity;
 using Priletra.life.Messaging;
@@ -32,8 +31,6 @@ using Priletra.life.nTsmMas.TsmMasHelpers;
 using Priletra.life.Shared;
 using Priletra.life.Utils;
 using Priletra.life.Utils.FormTools;
-using Priletra.life.Utils.FormTools.Validation;
-using Priletra.life.Utils.FormTools.Validation.Rules;
 
 
 namespace Priletra.life.emawUi

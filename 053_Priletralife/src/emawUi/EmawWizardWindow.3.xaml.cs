@@ -16,14 +16,12 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;
 using Raldero.Components.Windows;
 using Raldero.Types.Enums;
-using Priletra.life.emaw.Data;
 
 using PersistedAnlagen = Priletra.life.data.EntityClasses.EreignisAnlage;
 using EmawAnlagen = Priletra.emaw.Core.emaw218.AnlageTyp;
 
 namespace Priletra.life.emawUi;
 
-using Priletra.life.emaw.Filesystem;
 
 /// <summary>
 /// Interaktionslogik für EmawWizardWindow.xaml
@@ -412,4 +410,3 @@ public partial class EmawWizardWindow : ThemedWindow
     }
 }
 
-public enum SpecialTyp { EintrittNichtantritt, Anfang, Verlauf, BeurteilungVOLLNF, BeurteilungAGH }

@@ -3,7 +3,6 @@ using Raldero.Components.Windows ;
 using Priletra.emaw.Core ;
 using Priletra.life.Content.Auftrag.Asa ;
 using Priletra.life.data.EntityClasses ;
-using Priletra.life.data.Persistence ;
 using Priletra.connect.core ;
 
 namespace Priletra.life.emawUi ;

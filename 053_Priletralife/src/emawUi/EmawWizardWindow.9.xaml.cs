@@ -6,7 +6,6 @@ using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Emaw;
 using Priletra.life.Emaw.XmlWrapper;
-using Priletra.life.Functions;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers;
 using Priletra.life.Windows.Wizards.EmawWizard.ViewModels;

@@ -1,4 +1,3 @@
-using Priletra.life.Messages;
 using System;
 using System.Collections;
 using System.Collections.Generic;

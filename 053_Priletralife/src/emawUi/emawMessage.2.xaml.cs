@@ -1,6 +1,5 @@
 using Ql.Islib.WPFInfrastructure;
 using Priletra.Resources;
-using Priletra.life.data.Persistence;
 using Priletra.life.Infrastructure;
 using Priletra.emaw.Core;
 using QlTxt = Priletra.life.emawStrings.egmLifeStrings<Priletra.Resources.internationalResources.UiDisplayElements>;

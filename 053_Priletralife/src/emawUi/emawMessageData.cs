@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Priletra.emaw.Core;
-using Priletra.life.config.Configuration;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -13,7 +12,6 @@ using Priletra.life.Enumerations;
 using Priletra.life.Managers;
 using Priletra.life.Resources;
 using Priletra.life.Setup;
-using Priletra.Navigator.Web.Internal;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
@@ -26,9 +24,7 @@ using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
 using NLog;
-using Priletra.emaw.Core.Can;
 using Priletra.emaw.Core.emaw218;
-using Priletra.life.Resources.Lernangebote;
 using Priletra.life.utils;
 
 namespace Priletra.life.emawUi

@@ -1,5 +1,4 @@
 using Ql.Islib.WPFInfrastructure;
-using Priletra.life.data.Persistence;
 using Priletra.emaw.Core;
 using System;
 using System.ComponentModel;

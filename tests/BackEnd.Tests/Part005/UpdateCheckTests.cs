@@ -2,6 +2,10 @@ using System.IO;
 using System.Xml.Serialization;
 using Ql.UpdateServer;
 using Raldero.Update;
+using UpdateStatus = Ql.UpdateServer.UpdateStatus;
+using UpdateTarget = Ql.UpdateServer.UpdateTarget;
+using AutoUpdateMode = Ql.UpdateServer.AutoUpdateMode;
+using UpdatePriorität = Ql.UpdateServer.UpdatePriorität;
 
 namespace BackEnd.Tests.Part005;
 

@@ -4,7 +4,6 @@ using Raldero.Model.Content;
 using Raldero.Model.Content.Zielzuordnung;
 using Raldero.Types.Enums;
 using Priletra.life.Classes.Bausteine;
-using Priletra.life.data.DatabaseSpecific;
 using Priletra.life.data.EntityClasses;
 using System;
 

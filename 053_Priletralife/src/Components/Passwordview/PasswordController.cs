@@ -8,7 +8,6 @@ using System.Web;
 using Raldero.connect.core;
 using Raldero.connect.core.Clients;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Types.Enums;
 using Priletra.life.Identity;
 

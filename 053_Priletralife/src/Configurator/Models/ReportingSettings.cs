@@ -7,7 +7,6 @@ using Raldero.Components.UI;
 using Priletra.life.Content.Library;
 using Priletra.life.Content.Library.Templates;
 using Priletra.life.data.EntityClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Attributes;
 // ReSharper disable SimplifyConditionalTernaryExpression

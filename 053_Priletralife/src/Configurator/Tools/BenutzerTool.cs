@@ -1,6 +1,8 @@
 #nullable enable
 
 using Ql.Base.Attributes;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types;

@@ -1,4 +1,6 @@
 using Priletra.life.Classes.ValueConverter;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using Priletra.life.Enumerations;
 using static Priletra.life.Enumerations.Listings;
 using Raldero.Tokens;

@@ -1,4 +1,6 @@
 using Raldero.Components;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using Raldero.Components.Extensions;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
@@ -61,7 +63,7 @@ namespace Priletra.life.Configurator.Tools {
         public Visibility InRuntimeModeVisibility => Parent?.InRuntimeModeVisibility ?? Visibility.Visible;
         [Browsable(false), XmlIgnore]
         public Visibility TopContentBarVisibility => Visibility.Visible;
-        [DisplayName("Horizontale Ausrichtung"), Category("Darstellung"), Description("Geben Sie hier an, wie der Inhalt ausgerichtet sein soll. \"getreckt\" ist der Standard. Dies hat nur Auswirkung, wenn die Breite des Kontainers begrenzt und auf dem Bildschirm mehr Platz ist."), DefaultValue(HorizontalAlignment.Stretch), PropertyEditor(nameof(AllowedToolValuesEnumTemplate))]
+        [DisplayName("Horizontale Ausrichtung"), Category("Darstellung"), Description("Geben Sie hier an, wie der Inhalt ausgerichtet sein soll. \"getreckt\" ist der Standard. Dies hat nur Auswirkung, wenn die Breite des Kontainers begrenzt und auf dem Bildschirm mehr Platz ist."), DefaultValue(HorizontalAlignment.Stretch), PropertyEditor("AllowedToolValuesEnumTemplate")]
         public HorizontalAlignment HorizontalAlignment {
             get => _HorizontalAlignment;
             set {

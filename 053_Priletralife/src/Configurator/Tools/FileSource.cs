@@ -1,8 +1,7 @@
-using evrilix.ListLabel31;
+using evrilix.Reporting;
 using seltania.controlsWPF;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
-using Priletra.life.App.Designer;
 using Priletra.life.Classes.Collections;
 using Priletra.life.Controls;
 using Priletra.life.Design;

@@ -1,4 +1,7 @@
 using Microsoft.WindowsAPICodePack.Dialogs;
+using UICommand = DevExpress.Mvvm.UICommand;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using seltania.controlsWPF;
 using Priletra.life.Classes;
 using Priletra.life.Classes.ValueConverter;

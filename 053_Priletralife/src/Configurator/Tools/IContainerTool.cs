@@ -1,13 +1,14 @@
 using System.ComponentModel;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
 using System.Windows;
 using System.Xml.Serialization;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Core.Native;
 using Ql.Bamf.Inge.Models;
 using Raldero.Tokens;
+using TokenModel = Raldero.Tokens.TokenModel;
 using Priletra.life.Configurator.Data;
 using Priletra.life.Configurator.Models;
-using Priletra.life.data.PersistenceClasses;
 
 namespace Priletra.life.Configurator.Tools;
 

@@ -1,9 +1,5 @@
 using Raldero.Types;
-using Priletra.Types.Extensions;
 using Priletra.life.Enumerations;
-using Priletra.life.Extensions.Xml;
-using Priletra.life.Managers.Kontakte;
-using Priletra.life.Tokenizer;
 using Priletra.life.Tokens.Techdaten;
 using System;
 using System.ComponentModel;

@@ -1,9 +1,6 @@
 using Raldero.Types;
-using Priletra.Types.Extensions;
 using Priletra.life.Enumerations;
-using Priletra.life.Extensions.Xml;
 using Priletra.life.Identity;
-using Priletra.life.Managers.Kontakte.Mitarbeiter;
 using Priletra.life.Managers.Produkte;
 using Priletra.life.Tokens.Techdaten;
 using System;

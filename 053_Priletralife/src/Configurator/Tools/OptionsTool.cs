@@ -1,4 +1,6 @@
 using System;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -14,11 +16,8 @@ using Priletra.Life.Richtext;
 using Priletra.Life.Types;
 using Priletra.Resources;
 using Raldero.Components.UI;
-using Ql.Enumerations;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Extensions.TypeExtensions;
 using Ql.Life.Customization;
-using Ql.Life.Infrastructure.Extensions.SerializerExtensions;
 using Ql.Logging;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;

@@ -2,12 +2,10 @@ using Raldero.Types;
 using Priletra.bamf.inge;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions;
-using Priletra.life.Extensions.Xml;
 using Priletra.life.Interfaces;
 using Priletra.life.Managers.Produkte;
 using Priletra.life.Model;
 using Priletra.life.Persistence;
-using Priletra.life.Tokenizer;
 using Priletra.life.Tokens.PageModel;
 using Priletra.life.Tokens.Techdaten;
 using System;
@@ -17,7 +15,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using Priletra.life.Managers.Produkte.RechnungsProdukte;
 using System.Xml.Serialization;
 
 namespace Priletra.life.Configurator.Tools

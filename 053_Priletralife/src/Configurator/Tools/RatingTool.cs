@@ -1,4 +1,6 @@
 using DevExpress.Xpf.Editors;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Windows.Media;
@@ -21,15 +23,12 @@ using Raldero.Tokens.TokenModel;
 using Raldero.Components.Behaviors;
 using Raldero.Components.Editors;
 using Priletra.life.Components.Theme;
-using Priletra.life.Controls.View.Other.Editor;
-using Priletra.life.Controls.View.SpellCheck;
 using Priletra.life.Properties;
 using Priletra.life.EvaluationEngine;
 using System.Windows.Controls;
 using System.Windows;
 using Priletra.life.Configurator.Model;
 using Priletra.life.Configurator.Tools.DynamicLabel;
-using ImageHelper = Priletra.life.Classes.ImageHelper;
 using Media = System.Windows.Media;
 
 namespace Priletra.life.Configurator.Tools

@@ -16,13 +16,7 @@ using Raldero.Types.Internal;
 using Priletra;
 using Priletra.life.Classes.ValueConverter;
 using Priletra.life.data;
-using Priletra.life.data.Model;
-using Priletra.life.data.Model.SystemTypes;
-using Priletra.life.data.Types;
-using Priletra.life.data.Views;
 using Priletra.life.Enumerations;
-using static Ql.DX;
-using static Raldero.Components.Layout.Layouts;
 
 namespace Priletra.life.Configurator.Tools;
 

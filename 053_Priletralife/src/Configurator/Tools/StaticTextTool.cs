@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Priletra.life.Classes.ValueConverter;
 using Priletra.life.Configurator.Components;
 using Priletra.life.Configurator.Components.Designer;
-using Priletra.life.Configurator.Items;
 using Priletra.life.Configurator.Tokens;
 using Priletra.life.Enumerations;
 

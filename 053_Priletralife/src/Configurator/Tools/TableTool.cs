@@ -1,4 +1,6 @@
 using DevExpress.Xpf.Grid;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using System;

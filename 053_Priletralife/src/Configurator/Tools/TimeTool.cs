@@ -1,4 +1,6 @@
 using System;
+using CategoryAttribute = System.ComponentModel.CategoryAttribute;
+using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using System.ComponentModel;
 using System.Data;
 using System.Text;

@@ -12,7 +12,6 @@ using Priletra.life.Enumerations;
 using Raldero.Infrastructure;
 using Raldero.Types;
 using Raldero.Tokens.TokenModel;
-using static Priletra.life.Configurator.PropertyEditors.Editors.Color;
 
 namespace Priletra.life.Configurator.Tools
 {

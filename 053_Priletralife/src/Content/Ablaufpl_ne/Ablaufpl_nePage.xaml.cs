@@ -1,5 +1,3 @@
-using Ql.Navigator;
-using Ql.Navigator.Controls;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -8,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Priletra.life.Content.Orga.UI.ViewModels;
 using Priletra.life.data.EntityClasses;
-using BasePage = Priletra.life.Navigation.BasePage;
+using BasePage = Priletra.life.BasePage;
 using Raldero.Infrastructure.Attributes;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
@@ -27,7 +25,7 @@ namespace Priletra.life.Content.Ablaufpläne
     /// <summary>
     /// Interaction logic for AblaufplänePage.xaml
     /// </summary>
-    [Permission(nameof(Page_Enum.LehrplänePage))]
+    [Permission("LehrplänePage")]
     public partial class AblaufplänePage : BasePage
     {
         private readonly AblaufplänePageViewModel ViewModel;

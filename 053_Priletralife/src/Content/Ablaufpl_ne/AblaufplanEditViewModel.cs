@@ -1,6 +1,5 @@
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Ql.Extensions;
 using Reflection = System.Reflection;
 
 namespace Priletra.life.Content.Ablaufpläne

@@ -4,9 +4,7 @@ using Priletra.life.Content.Models;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Content.Pds.Lookups;
 using Raldero.Components;
-using Ql.Navigator.Controls;
 using Raldero.Components.Behaviors;
-using Ql.Navigator;
 
 
 namespace Priletra.life.Content.Ablaufpläne

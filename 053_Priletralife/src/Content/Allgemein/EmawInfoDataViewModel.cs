@@ -3,7 +3,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.Interfaces;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.emawUi;
 using Priletra.life.tnWizard;
 using System.Windows;

@@ -9,7 +9,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
-using static Priletra.life.Content.TeilnehmerPage;
+using static Priletra.life.TeilnehmerPage;
 using ql = Priletra.life.data;
 using Priletra.life.Resources;
 

@@ -14,7 +14,6 @@ using Priletra.life;
 using Priletra.life.Controls.Browser;
 using Priletra.life.Content;
 using Priletra.life.Content.Allgemein;
-using Priletra.life.Controls.Browser.Views;
 using Priletra.Navigator;
 
 namespace Priletra.life.Content.Allgemein

@@ -3,8 +3,6 @@ using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Xml;
-using seltania.Extensions.Comparison;
-using seltania.Extensions.Reflection;
 using seltania.controlsWPF.ValueConverter;
 
 namespace Priletra.life.Content.Allgemein

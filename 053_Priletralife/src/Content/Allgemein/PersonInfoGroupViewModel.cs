@@ -1,11 +1,8 @@
 using Ql.Configurator;
 using Ql.Configurator.Dynamic;
-using Ql.Configurator.Validation;
-using Ql.Configurator.Validation.Outcome;
 using Raldero.Infrastructure.Sculpting;
 using Ql.StateManagement;
 using Ql.StateManagement.DataState;
-using Ql.StateManagement.Validation.Results;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 

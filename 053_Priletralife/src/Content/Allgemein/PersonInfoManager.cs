@@ -13,7 +13,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Settings;
+using static Priletra.life.Settings;
 
 using Referenznummerarten = Priletra.life.data.EntityClasses.Referenznummerarten;
 

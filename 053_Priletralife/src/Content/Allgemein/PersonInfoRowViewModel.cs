@@ -3,12 +3,9 @@ using Priletra.life.ValueConverter;
 using Raldero.Components.UI;
 using Ql.Configurator;
 using Ql.Configurator.Dynamic;
-using Ql.Configurator.Validation;
-using Ql.Configurator.Validation.Outcome;
 using Raldero.Infrastructure.Sculpting;
 using Ql.StateManagement;
 using Ql.StateManagement.DataState;
-using Ql.StateManagement.Validation.Results;
 using System;
 using System.ComponentModel.DataAnnotations;
 

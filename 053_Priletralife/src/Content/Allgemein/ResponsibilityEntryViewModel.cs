@@ -1,5 +1,4 @@
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Rollen.Person;
 
 namespace Priletra.life.Content.Allgemein
 {

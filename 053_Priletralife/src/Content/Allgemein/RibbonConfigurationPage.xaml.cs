@@ -5,7 +5,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Ribbon;
 using DevExpress.Xpf.Ribbon.Customization;
-using Ql.BAMF.Command;
 using Raldero.Components.Dialogs;
 using Priletra.life.Infrastructure.NLogger;
 using Priletra.life.Ribbon;

@@ -1,3 +1,4 @@
+using Priletra.common;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
@@ -11,7 +12,6 @@ using Priletra.Navigator;
 using Priletra.life.Controls;
 using Priletra.life.Resources;
 using Priletra.life.Managers.Layout;
-using Priletra.Navigator.Adds;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;

@@ -1,3 +1,6 @@
+using DeuFövKursausprägungen = Raldero.bamf.inge.DeuFövKursausprägungen;
+using DeuFövKursarten = Raldero.bamf.inge.DeuFövKursarten;
+using DeuFövKursformen = Raldero.bamf.inge.DeuFövKursformen;
 using System;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using Raldero.Components.UI;
 using Raldero.Types.Enums;
 
 using Priletra.life.data.EntityClasses; 
-using Priletra.life.data.ExtensionMethods;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Auftrag

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,29 +14,19 @@ using Raldero.Components.Global.UI;
 using Raldero.Components.IO;
 using Raldero.Components.Secretary;
 using Raldero.Components.UI;
-using Raldero.Components.UI.Messages;
 using Raldero.Components.UI.Messsages;
 using Raldero.Components.Utilities;
 using Raldero.Infrastructure;
 using Priletra.life.Applications;
-using Priletra.life.Common;
 using Priletra.life.Content.Anmeldung.Context;
 using Priletra.life.Content.Aufsichtsrats;
 using Priletra.life.Content.Aw;
-using Priletra.life.data.Executors;
-using Priletra.life.data.ExtensionMethods;
-using Priletra.life.data.Helper;
-using Priletra.life.data.Model;
-using Priletra.life.data.Predicates;
 using Priletra.life.Extensions;
-using Priletra.life.Functional.Pruefung;
 using Priletra.life.Services;
 using Priletra.life.Services.Attendance;
 using Priletra.life.Services.Privileges;
-using Priletra.life.Tokenizer;
 using Priletra.life.Types;
 using Priletra.life.Types.Enums;
-using Priletra.life.Types.Exceptions;
 
 namespace Priletra.life.Content.Aw
 {

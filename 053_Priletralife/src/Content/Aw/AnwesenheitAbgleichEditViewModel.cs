@@ -1,12 +1,10 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Priletra.life.Aw;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Data.Measures;
-using Priletra.life.data.ModelBase;
-using Priletra.life.data.Queries;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Resources;

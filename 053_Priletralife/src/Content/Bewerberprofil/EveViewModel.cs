@@ -1,10 +1,6 @@
 using System.Linq;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Logging;
-using Priletra.life.Common;
-using Priletra.life.Common.ViewModels;
-using Priletra.life.Common.ViewModels.Navigation;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;

@@ -4,30 +4,19 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Logging;
 using Priletra.enums;
-using Priletra.life.Commands;
-using Priletra.life.Common;
-using Priletra.life.Common.ViewModels;
-using Priletra.life.Common.ViewModels.Navigation;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.datamodel.EntityClasses.Items;
-using Priletra.life.datamodel.EntityClasses.Items.Kenntnisse;
 using Priletra.life.FilteredLists.Filters;
 using Priletra.life.FilteredLists.Filters.Base;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Messenger;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Tokenizer;
 
 using Raldero.Components;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.DataNavigation;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Exceptions.EntityExceptions;
-using Raldero.Components.Helpers.Extensions;
 using Raldero.Components.OData;
 using Raldero.Components.UI;
 

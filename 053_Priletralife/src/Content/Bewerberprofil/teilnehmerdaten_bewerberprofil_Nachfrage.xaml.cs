@@ -4,7 +4,6 @@ using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Login;
-using Raldero.Infrastructure.Configuration;
 using Raldero.Infrastructure.Enums;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Bewerberprofil.ViewModels.Items;

@@ -5,8 +5,6 @@ using Priletra.life.Content.Auftrag.Asa;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Kontingente;
-using System.Data.Entity;
 
 namespace Priletra.life.Content.Doku
 {

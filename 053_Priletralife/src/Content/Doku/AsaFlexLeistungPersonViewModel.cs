@@ -1,3 +1,4 @@
+using Priletra.life.Content.Doku.Leistungserfassung;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Auftrag.AsA;
 using Priletra.life.Managers;
@@ -62,7 +63,7 @@ namespace Priletra.life.Content.Doku
             this.RaisePropertiesChanged(nameof(DauerAuto), nameof(HasKontGroup));
         }
 
-        public void ApplyProductType(AuftragEnhancedProperties projectProperties)
+        public void ApplyProductType(AuftraegeEnhancedProperties projectProperties)
         {
             // A product matching neither the SBB nor the SUF product keeps its previous
             // ProductType.

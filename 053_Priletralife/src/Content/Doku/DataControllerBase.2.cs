@@ -1,14 +1,12 @@
 using System.Runtime.Caching;
 using DevExpress.Mvvm;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence.LinqToRelational;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Resources;
 using Ql.Source;
 using Ql.Source.Trace;
 using Raldero.Types.Enums;
-using Ql.Source.Extensions;
 using Priletra.life.Content.ViewModels.DataItems;
 using Priletra.life.Content.Doku.Interfaces;
 

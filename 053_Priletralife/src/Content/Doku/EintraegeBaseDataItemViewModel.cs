@@ -3,7 +3,6 @@ using Priletra.life.data.EntityClasses;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Persistence.LinqToRelational.FetchClasses;
 
 namespace Priletra.life.Content.Doku;
 

@@ -2,12 +2,9 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
 using Priletra.life.Content.Doku.Managers;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure.Patterns.Scopes;
-using Priletra.life.Managers.Tn;
 using Priletra.life.Controls;
 using Priletra.life.Infrastructure;
 using Raldero.Components.Services;
-using Raldero.Infrastructure.Commands;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.Doku

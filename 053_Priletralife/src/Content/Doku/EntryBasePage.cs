@@ -1,14 +1,11 @@
 using System.Xml.Serialization;
 using Raldero.Components.BaseClasses;
-using Raldero.Components.Scopes;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Controls;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.TypedViewClasses;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Messages;
-using Priletra.life.Managers.Tn;
 
 namespace Priletra.life.Content.Doku;
 

@@ -16,7 +16,6 @@ using Raldero.Components.BaseClasses;
 using Priletra.life.Infrastructure;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Managers.Tn;
 
 namespace Priletra.life.Content.Doku;
 

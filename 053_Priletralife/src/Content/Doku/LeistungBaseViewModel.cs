@@ -1,12 +1,9 @@
 namespace Priletra.life.Content.Doku {
+    using Priletra.life.data.EnhancedProperties;
     using Raldero.Components.Extensions;
-    using Priletra.connect.core.Data;
     using Priletra.connect.core.Manager;
-    using Priletra.connect.core.Spec.Data;
-    using Priletra.emaw.Core.ViewModels.Interfaces;
     using Priletra.life.Content.Auftrag.Stammdaten;
     using Priletra.life.data;
-    using Priletra.life.data.Model;
     using Priletra.life.Infrastructure.Providers;
     using Priletra.life.Infrastructure.SqlServerManager;
     using Priletra.life.Infrastructure.TagSystem;
@@ -16,7 +13,6 @@ namespace Priletra.life.Content.Doku {
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Data;
-    using System.Data.Entity;
     using System.Linq;
     using System.Linq.Expressions;
     using System.Threading.Tasks;

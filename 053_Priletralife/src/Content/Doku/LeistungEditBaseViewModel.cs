@@ -18,10 +18,7 @@ using Priletra.life.Content.Klientenpflege;
 using Priletra.life.Enumerations;
 using Priletra.life.Utilities;
 using Priletra.life.Types;
-using Priletra.life.Types.Leistungen;
-using Priletra.life.Types.Produkte;
 using Raldero.Types.Enums;
-using static Priletra.context.Navigator.Navigator;
 
 
 namespace Priletra.life.Content.Doku

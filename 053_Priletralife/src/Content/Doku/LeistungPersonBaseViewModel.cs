@@ -1,4 +1,3 @@
-using Raldero.Components.Validation;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types;
 using Priletra.life.data.EntityClasses;

@@ -1,5 +1,4 @@
 using Raldero.Components.Binding.DevExpress;
-using Raldero.Components.Validation;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types;
 using Priletra.life.Communication;

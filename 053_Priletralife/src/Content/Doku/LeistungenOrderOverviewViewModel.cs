@@ -1,4 +1,3 @@
-using Ds.Helpers.Extensions;
 using Raldero.Components.Dialogs;
 using Raldero.Components.DynamicBinding;
 using Raldero.Infrastructure.Messages;

@@ -1,3 +1,4 @@
+using Priletra.life.Content.Doku.Leistungserfassung;
 using DevExpress.Xpf.Grid;
 using Raldero.Components.GridControl;
 using System.Windows;

@@ -1,3 +1,4 @@
+using Priletra.life.Content.Doku.Leistungserfassung;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Runtime.Caching;
-using Ql.App.Logging;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Microsoft.EntityFrameworkCore;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Manager;
 using Raldero.Types.Enums;
-using Priletra.life.Helpers;
 using Raldero.Components.UI;
 
 namespace Priletra.life.Content.Faktura

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Types.Enums;
-using Priletra.life.data.Common;
+using static Priletra.life.data.Common;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.Windows;

@@ -1,6 +1,5 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Result = Raldero.Components.Validation.IValidationResult;
 
 namespace Priletra.life.Content.Faktura
 {

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.WindowsUI.Navigation;
 using Raldero.Components.BaseClasses;
-using Priletra.life.Content.Konto.Views.BookingLine;
 
 namespace Priletra.life.Content.Faktura;
 

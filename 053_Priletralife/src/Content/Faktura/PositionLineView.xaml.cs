@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Priletra.life.Content.Crm.Produkt.Views;
 
 namespace Priletra.life.Content.Faktura;
 

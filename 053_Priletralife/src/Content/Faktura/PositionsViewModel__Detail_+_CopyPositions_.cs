@@ -37,7 +37,7 @@ namespace Priletra.life.Content.Faktura {
                     // Any other argument is treated as a position type name; if it cannot be
                     // parsed the command is disabled instead of throwing.
                     try {
-                        Infrastructure.EnumHelper<Types.Enums.RechnungspositionArten>.Parse(Arg);
+                        Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
                         return !Invoice.IsReadOnly;
                     }
                     catch (Exception) {
@@ -67,7 +67,7 @@ namespace Priletra.life.Content.Faktura {
                     break;
                 default:
                     try {
-                        Types.Enums.RechnungspositionArten PosArt = Infrastructure.EnumHelper<Types.Enums.RechnungspositionArten>.Parse(Arg);
+                        Raldero.Types.Enums.RechnungspositionArten PosArt = Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
                         StartAddPosition(PosArt);
                     }
                     catch (Exception) {
@@ -132,7 +132,7 @@ namespace Priletra.life.Content.Faktura {
             PositionEditViewModel Active = EditedPosition;
             // Tenant-required fields are checked only for Part and Simple positions; other types
             // skip validation entirely.
-            if (Active.Art == Types.Enums.RechnungspositionArten.Part || Active.Art == Types.Enums.RechnungspositionArten.Simple) {
+            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Part || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Simple) {
                 if (App.ClientDbSettings.CashRechnungKontoZwang) {
                     if (!Active.Konto.HasValue) {
                         Raldero.Components.Dialogs.Msg.Show("Fehlende Angaben", "Buchungskonto fehlt", "Dieser Mandant verwendet den Zwang zur Eingabe eines Buchungskontos.<br/>Füllen Sie das Feld \"Konto\", bevor Sie fortfahren.", Raldero.Components.Dialogs.MsgButtons.OK, Raldero.Components.Dialogs.MsgIcons.Warning);
@@ -154,7 +154,7 @@ namespace Priletra.life.Content.Faktura {
             // The wait cursor is reset only at the end of this method; an exception between here
             // and there leaves it showing.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            if (Active.Art == Types.Enums.RechnungspositionArten.Part || Active.Art == Types.Enums.RechnungspositionArten.Simple) {
+            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Part || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Simple) {
                 if (Active.SteuerartID != null) {
                     // Single throws if the selected tax type is no longer in Steuerarten, for
                     // example after a reload that dropped it.
@@ -228,12 +228,12 @@ namespace Priletra.life.Content.Faktura {
             decimal Total = 0;
             decimal TotalTaxless = 0;
             decimal TotalVat = 0;
-            Types.Enums.Kalkulationsmodi Mode = Invoice.Kalkulationsmodus;
-            bool IsNet = Mode == Types.Enums.Kalkulationsmodi.Netto;
-            bool IsGross = Mode == Types.Enums.Kalkulationsmodi.Brutto;
+            Raldero.Types.Enums.Kalkulationsmodi Mode = Invoice.Kalkulationsmodus;
+            bool IsNet = Mode == Raldero.Types.Enums.Kalkulationsmodi.Netto;
+            bool IsGross = Mode == Raldero.Types.Enums.Kalkulationsmodi.Brutto;
 
             // Only Part and Simple positions that are not flagged as deleted count toward totals.
-            var PosValid = Items.Where(x => (x.Art is Types.Enums.RechnungspositionArten.Part || x.Art is Types.Enums.RechnungspositionArten.Simple) && !x.TechDaten.Geloescht).ToArray();
+            var PosValid = Items.Where(x => (x.Art is Raldero.Types.Enums.RechnungspositionArten.Part || x.Art is Raldero.Types.Enums.RechnungspositionArten.Simple) && !x.TechDaten.Geloescht).ToArray();
             foreach (var Pos in PosValid) {
                 decimal PosQuantity = (decimal)(Pos.Anzahl ?? 0);
                 decimal PosDiscount = (decimal)(Pos.Rabatt ?? 0);
@@ -266,10 +266,10 @@ namespace Priletra.life.Content.Faktura {
         }
 
         private void StartAddPosition() {
-            StartAddPosition(Types.Enums.RechnungspositionArten.Part);
+            StartAddPosition(Raldero.Types.Enums.RechnungspositionArten.Part);
         }
 
-        private void StartAddPosition(Types.Enums.RechnungspositionArten PosArt) {
+        private void StartAddPosition(Raldero.Types.Enums.RechnungspositionArten PosArt) {
             Log.Info($"Start add position from type {PosArt}.");
             EditMode = EditModes.Add;
             StartEdit(CreatePosition(PosArt));
@@ -281,7 +281,7 @@ namespace Priletra.life.Content.Faktura {
             StartEdit(CreatePosition(SourcePos));
         }
 
-        private PositionViewModel CreatePosition(Types.Enums.RechnungspositionArten PosArt) {
+        private PositionViewModel CreatePosition(Raldero.Types.Enums.RechnungspositionArten PosArt) {
             // Prefers the tax type whose Funktion is 1. If Steuerarten is empty, MostlyUsedMwST is
             // null and the initializer throws.
             data.EntityClasses.Steuerarten MostlyUsedMwST = Steuerarten.FirstOrDefault(x => x.Funktion == 1) ?? Steuerarten.FirstOrDefault();

@@ -44,7 +44,7 @@ namespace Priletra.life.Content.Faktura {
                 EditedPosition.Positionstext = Product.Beschreibung;
             // For credit notes (Gutschrift), the product's revenue account, booking key and cost
             // centre are not applied.
-            if (Invoice.Art != Types.Enums.RechnungArten.Gutschrift) {
+            if (Invoice.Art != Raldero.Types.Enums.RechnungArten.Gutschrift) {
                     if (Product.Erlöskonto.HasValue)
                         EditedPosition.Konto = Product.Erlöskonto;
                     if (Product.Buchungsschlüssel.HasValue)

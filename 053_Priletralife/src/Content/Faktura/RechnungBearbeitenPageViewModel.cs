@@ -1,9 +1,6 @@
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
-using Priletra.life.Content.Artikeldaten.ArtikelStammdaten.Views;
-using Priletra.life.Content.Artikeldaten.ArtikelStammdaten.Views.Belege;
 using Priletra.life.Content.Faktura;
-using Priletra.life.Content.Faktura.Common;
 using Priletra.life.Content.Faktura.Mahnung;
 using Priletra.Services.Exchange.Schnittstellen;
 using Priletra.life.Extensions;
@@ -18,7 +15,6 @@ using Raldero.Components.HamburgerMenu;
 using Priletra.connect.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Infrastructure.Messages;
 using Raldero.Infrastructure.Security;
 using Priletra.life.Types;
 using Raldero.Types.Enums;

@@ -2,7 +2,6 @@ using DevExpress.Mvvm.DataAnnotations;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Ql.Connection.Database.Models;
 using Raldero.Types.Enums;
 using Ql.Universal.ViewModels;
 using System;

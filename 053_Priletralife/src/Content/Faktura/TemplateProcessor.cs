@@ -10,7 +10,7 @@ using Priletra.life.Managers.Produkte;
 using Priletra.Resources;
 using System.Data;
 using System.Security;
-using static Priletra.life.Content.Finanzen.Faktura.TeilnehmerZahlenPage;
+using static Priletra.life.TeilnehmerZahlenPage;
 
 namespace Priletra.life.Content.Faktura;
 

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Content.Crm.Personengruppe.Views;
 
 namespace Priletra.life.Content.Faktura;
 

@@ -12,27 +12,19 @@ using ErrorReporting;
 using Microsoft.EntityFrameworkCore;
 
 using Priletra.ai.Desktop.EntityClasses.Prompt;
-using Priletra.ai.Desktop.EntityClasses.User;
 using Priletra.ai.Desktop.Models;
 using Priletra.ai.Desktop.Services.Implementations;
-using Priletra.connect.core.Configuration;
 using Priletra.connect.core.ODataClasses;
-using Priletra.emaw.Core.Mail;
 using Priletra.Forms;
 using Priletra.life.Components;
-using Priletra.life.Content.Common;
 using Priletra.life.Content.CommonControls;
-using Priletra.life.Content.Faktura.SyncData;
 using Priletra.life.Content.UI.Elements;
 using Priletra.life.data;
-using Priletra.life.data.Base.Interfaces;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Managers.Permissions.Exceptions;
 using Priletra.life.Models;
-using Priletra.life.Types.Extensions;
 using Priletra.Resources;
 
 using Raldero.Components.Dialogs;

@@ -1,8 +1,6 @@
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.TypedViewClasses;
-using Priletra.life.data.QueryModel;
-using Priletra.life.data.VirtualClasses;
 using Microsoft.OData.Client;
 using System.Windows.Controls;
 using Raldero.Infrastructure.Controls.General;

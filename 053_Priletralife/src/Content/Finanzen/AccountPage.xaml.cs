@@ -1,8 +1,6 @@
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
 using Raldero.Types.Enums;
-using Priletra.emaw.Bp;
-using Priletra.life.Commands;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions;

@@ -3,16 +3,13 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;
 using System;
 using System.ComponentModel.DataAnnotations;
-using Priletra.life.data.CustomEntityInterfaces;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.CustomEntityClasses;
 
 namespace Priletra.life.Content.Finanzen
 {

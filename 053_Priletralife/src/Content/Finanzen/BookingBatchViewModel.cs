@@ -1,3 +1,4 @@
+using ViewModelBase = DevExpress.Mvvm.ViewModelBase;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
@@ -5,7 +6,6 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
@@ -18,7 +18,6 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.ValueTypeClasses;
 using DevExpress.Mvvm.UI;
-using Priletra.life.data.CustomEntityInterfaces;
 
 namespace Priletra.life.Content.Finanzen
 {

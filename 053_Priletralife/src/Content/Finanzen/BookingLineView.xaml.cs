@@ -1,6 +1,4 @@
 using Raldero.Types.Casting;
-using Priletra.emaw.Core.Utils;
-using Priletra.emaw.Core.Utils.Converter;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;

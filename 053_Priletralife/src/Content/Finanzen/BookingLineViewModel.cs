@@ -5,7 +5,6 @@ using Raldero.Components.Dialogs;
 using System;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
-using static Raldero.Infrastructure.Extensions.TypeConvertExtensions;
 using static Raldero.Components.Dialogs.Msg;
 using Priletra.life.data.EntityClasses;
 

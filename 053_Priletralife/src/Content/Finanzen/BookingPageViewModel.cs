@@ -1,3 +1,4 @@
+using UICommand = DevExpress.Mvvm.UICommand;
 using DevExpress.Data;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;

@@ -1,5 +1,4 @@
 using Priletra.life.Content.Gruppenzuordnung.Models;
-using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 using Priletra.life.Identity;
 using Raldero.Components.UI;
 using System.Linq;

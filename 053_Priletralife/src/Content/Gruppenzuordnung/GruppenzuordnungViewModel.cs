@@ -7,8 +7,6 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Gruppenzuordnung.Models;
-using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
-using Priletra.life.Data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Types.Enums;
-using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;

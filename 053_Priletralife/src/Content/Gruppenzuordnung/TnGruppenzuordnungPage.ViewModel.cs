@@ -7,7 +7,6 @@ using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
-using Priletra.life.Content.Anwesenheit;
 using Priletra.life.Content.Gruppenzuordnung.Models;
 using Priletra.life.Content.Gruppenzuordnung.Models.Printing;
 using Priletra.life.Content.Stammdaten;

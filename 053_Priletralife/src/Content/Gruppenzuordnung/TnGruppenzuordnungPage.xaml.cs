@@ -7,7 +7,6 @@ using Priletra.life.Resources;
 using System.Windows.Controls;
 using System.Windows.Input;
 using static Raldero.Components.Dialogs.Msg;
-using static Priletra.life.Content.Gruppenzuordnung.Models.Printing.Extensions;
 using static Priletra.Navigator.BasePageCore.Icons;
 using static Priletra.Navigator.BasePageCore.IconColors;
 

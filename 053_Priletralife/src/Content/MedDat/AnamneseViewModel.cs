@@ -4,7 +4,6 @@ using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 
-using static Raldero.Types.Globals;
 
 namespace Priletra.life.Content.MedDat;
 

@@ -7,7 +7,7 @@ using Raldero.Types.Enums;
 namespace Priletra.life.Content.MedDat;
 
 public class DiagnoseViewModel(MedDatDiagnosen Item, EntryCategories[] Categories, bool isReadOnly = false, bool isVorgängerTn = false)
-    : EntryBaseDataItemViewModel<MedDatDiagnosen>(Item, Categories, isReadOnly, isVorgängerTn)
+    : Doku.EntryBaseDataItemViewModel<MedDatDiagnosen>(Item, Categories, isReadOnly, isVorgängerTn)
 {
     public override DokuDataType DataType => DokuDataType.EntryBase;
 

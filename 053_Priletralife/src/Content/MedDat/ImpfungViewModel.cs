@@ -12,7 +12,7 @@ namespace Priletra.life.Content.MedDat;
 
 public class ImpfungViewModel (
     MedDatImpfungen Item, EntryCategories[] Categories, bool isReadOnly = false, bool isVorgängerTn = false)
-    : EntryBaseDataItemViewModel<MedDatImpfungen>(Item, Categories, isReadOnly, isVorgängerTn)
+    : Doku.EntryBaseDataItemViewModel<MedDatImpfungen>(Item, Categories, isReadOnly, isVorgängerTn)
 {
     public override DokuDataType DataType => DokuDataType.EntryBase;
 

@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
 using Raldero.Infrastructure.Collections;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.extenders;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Managers.Responsibilities;

@@ -1,13 +1,10 @@
-using Priletra.Helpers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 
 using Raldero.Components.Extensions;
-using Raldero.Infrastructure.Resources;
 using Raldero.Types.Enums;
 
-using static Raldero.Types.Globals;
 
 namespace Priletra.life.Content.MedDat;
 

@@ -25,7 +25,7 @@ namespace Priletra.life.Content.MedDat
         /// </summary>
         private readonly Action<UntersuchungViewModel, UntersuchungsartenEnum> changeArtAction;
 
-        public override Interfaces.DokuDataType DataType => Interfaces.DokuDataType.EntryBase;
+        public override Doku.Interfaces.DokuDataType DataType => Doku.Interfaces.DokuDataType.EntryBase;
 
         public RelayCommand<UntersuchungsartenEnum> UntersuchungsartChangedCommand { get; set; }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using Priletra.life.data;
@@ -11,8 +10,6 @@ using Priletra.life.ErrorHandling;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Responsibilities;
 using Priletra.life.Types;
-using System.Data.Entity.Core.Objects;
-using System.Data.Entity.Infrastructure;
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
 

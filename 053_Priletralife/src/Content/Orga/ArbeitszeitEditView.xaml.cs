@@ -1,12 +1,9 @@
 using DevExpress.Xpf.Scheduling;
 using Priletra.life.Classes.Controls;
 using Priletra.life.Classes.Enums;
-using Priletra.life.Classes.Helper;
 using Priletra.life.Classes.Infos;
 using Priletra.life.Datamodel;
 using Priletra.life.Content.Orga.Abwesenheit.EditPages;
-using Priletra.life.Content.Orga.Arbeitszeit.EditPages;
-using Priletra.life.data.Model.Services;
 using Priletra.life.Datamodel.Services;
 using Priletra.life.Properties;
 using Priletra.life.Images;

@@ -2,18 +2,14 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Datamodel;
 using Priletra.life.Datamodel.Services;
 using Priletra.life.Resources;
-using Q.life.Pages;
 using Raldero.Types.Enums;
-using Priletra.life.Allgemein.MemoryCache;
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
-using Priletra.life.Classes.Data;
 using DevExpress.Mvvm.DataAnnotations;
 using Raldero.Components.Dialogs;
 using System.Windows;
 using Ql.Navigation;
-using Priletra.life.Content.Orga.Mandant;
 using Raldero.connect.core.Clients;
 using Raldero.Infrastructure.Collections;
 

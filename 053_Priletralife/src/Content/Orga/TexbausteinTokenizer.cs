@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Priletra.life.Allgemein.Localizers;
 
 namespace Priletra.life.Content.Orga {
     public class TexbausteinTokenizer {

@@ -2,7 +2,7 @@ namespace Priletra.life.Content.Overview;
 public partial class DokuHubPage : Priletra.life.Content.Doku.EntryBasePage
     {
     //------------------------- 
-        public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights) => Zuständigkeitart("DokuHub", true);
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => Zuständigkeitart("DokuHub", true);
         /// <summary>
         /// The page name and guard flag are ignored, so every caller gets Welcome regardless of
         /// arguments.

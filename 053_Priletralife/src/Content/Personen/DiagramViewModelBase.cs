@@ -1,3 +1,4 @@
+using Range = DevExpress.Xpf.Charts.Range;
 using DevExpress.Xpf.Charts;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;

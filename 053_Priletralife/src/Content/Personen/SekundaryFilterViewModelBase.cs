@@ -1,3 +1,4 @@
+using Raldero.Components.UI;
 namespace Priletra.life.Content.Personen
 {
 	internal class SekundaryFilterViewModelBase : ViewModelBase

@@ -1,3 +1,4 @@
+using Raldero.Components.BaseClasses;
 using Priletra.life.Types.ComponentSettings.Personen;
 
 namespace Priletra.life.Content.Personen

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Extensions.ValueTypes;
 using System;
 using System.Linq;

@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Doku;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
 using System;
@@ -18,7 +17,7 @@ namespace Priletra.life.Content.Personen;
 /// View model for one certificate. It tracks entries that were soft-deleted since loading so they
 /// can still be written on save.
 /// </summary>
-public class ZeugnisDataViewModel : EntryBaseDataItemViewModel<Zeugnisse>
+public class ZeugnisDataViewModel : Doku.EntryBaseDataItemViewModel<Zeugnisse>
 {
     /// <summary>
     /// Entries removed from Eintraege that already exist in the database. They stay here so their

@@ -11,7 +11,7 @@ namespace Priletra.life.Content.Personen;
 /// View model for one graded subject entry of a certificate. It maps to and from a
 /// ZeugnisseEintraege entity.
 /// </summary>
-public class ZeugnisEintragViewModel : EntryBaseDataItemViewModel<ZeugnisseEintraege>
+public class ZeugnisEintragViewModel : Doku.EntryBaseDataItemViewModel<ZeugnisseEintraege>
 {
     public ZeugnisEintragViewModel(ZeugnisseEintraege item, EntryCategories[] categories)
         : base(item, categories)

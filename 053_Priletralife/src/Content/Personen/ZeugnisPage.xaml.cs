@@ -1,8 +1,6 @@
 using DevExpress.Xpf.Editors;
 using Priletra.Navigator;
 using Priletra.Resources;
-using Priletra.life.data.Model.Abwesenheiten;
-using Priletra.life.data.Model.Personen.Zeugnisse;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
 using Priletra.life.Terminplaner;
@@ -57,14 +55,14 @@ public partial class ZeugnisPage : BasePage
 	/// This returns RZ_Personen for every page name and flag, so the page always falls under person
 	/// responsibility.
 	/// </summary>
-	public new static Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
+	public new static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
 	{
-		return Types.Enums.PageRightZuständigkeitart.RZ_Personen;
+		return Raldero.Types.Enums.PageRightZuständigkeitart.RZ_Personen;
 	}
 
-	public override Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
+	public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 	{
-		return Types.Enums.PageRightZuständigkeitart.RZ_Personen;
+		return Raldero.Types.Enums.PageRightZuständigkeitart.RZ_Personen;
 	}
 
 	protected override void ActivateActionMenu()

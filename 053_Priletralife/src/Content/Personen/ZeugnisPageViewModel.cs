@@ -21,7 +21,6 @@ using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 
 using Priletra.life.Managers;
-using Priletra.life.Managers.MainWindow.TableViewMenuSubItems;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Navigation;
 using Priletra.life.Options;

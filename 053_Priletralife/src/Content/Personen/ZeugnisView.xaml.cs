@@ -1,8 +1,6 @@
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.WindowsUI.Navigation;
-using Priletra.life.data.Model.Personen.Zeugnisse;
-using Priletra.life.data.Persistence;
 using Priletra.life.Dialogs;
 using Priletra.life.Enumerations;
 using System.Windows;

@@ -1,3 +1,4 @@
+using UICommand = DevExpress.Mvvm.UICommand;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
-using Priletra.life.Tokenizer;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.ViewModels.Items;
 

@@ -17,7 +17,6 @@ using Priletra.life.Infrastructure.Infrastructure.PageNavigation.ViewModels;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.BaseClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.SdKontakt

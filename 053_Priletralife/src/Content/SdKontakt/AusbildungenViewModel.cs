@@ -7,7 +7,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Content.SdKontakt.ViewModels.Items;
-using Priletra.life.Functions;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.Components.Basic.ValidationRuleEntityDictionary;
 using Priletra.life.Infrastructure.Infrastructure.LoadQueueSystem.DataFlow;
@@ -18,7 +17,6 @@ using Priletra.life.Reporting.Preview.Undo.ViewModels.GroupPages;
 using Priletra.life.Reporting.Templates;
 using Priletra.Resources;
 using Raldero.Components.BaseClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.SdKontakt

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Raldero.Components.BaseClasses;
 
 namespace Priletra.life.Content.SdKontakt;

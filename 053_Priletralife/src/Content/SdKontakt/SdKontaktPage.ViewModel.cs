@@ -55,7 +55,7 @@ namespace Priletra.life.Content.SdKontakt
 
         #region Settings
 
-        public const string ClassicPageName = nameof(KontaktBearbeitenPage);
+        public const string ClassicPageName = "KontaktBearbeitenPage";
 
         public const string ViewPermissionId = @"61B39B33-B356-4D09-9572-DE61D76F582A";
         public const string AdrViewPermissionId = @"02E5FE2E-152E-4A92-ADD3-94863DDA61F9";

@@ -2,7 +2,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Priletra.life.Content.SdKontakt.ViewModels;
 using Priletra.life.Resources;
-using Priletra.Navigator.Pages;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Attributes;

@@ -1,7 +1,6 @@
 using Priletra.life.Content.SdKontakt.ViewModels;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityMetaData;
 using Priletra.life.Enums;
 using System;
 using System.Runtime.CompilerServices;

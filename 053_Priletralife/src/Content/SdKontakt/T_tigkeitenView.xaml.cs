@@ -1,6 +1,5 @@
 using DevExpress.Xpf.WindowsUI.Navigation;
 using Priletra.life.Documents.Models;
-using Priletra.life.Documents.View;
 using Priletra.life.Documents.ViewModel;
 using Priletra.life.Enums;
 using System.Windows.Controls;

@@ -1,11 +1,9 @@
 using Priletra.life.Content.SdKontakt.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityMetaData;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
-using Priletra.Navigator.Pages;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;

@@ -7,7 +7,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
-using Priletra.life.Infrastructure.Helpers;
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
 

@@ -1,7 +1,7 @@
+using Priletra.life.data;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Stammdaten.ViewModels.Items;
 using Priletra.life.Content.ViewModelExtender;

@@ -16,7 +16,6 @@ using Priletra.emaw.Core.emaw218;
 using Priletra.life.data;
 using Priletra.life.emawUi;
 using Priletra.life.Extensions.ValueTypes;
-using Priletra.life.Helpers;
 using Priletra.Navigator;
 using System;
 using System.ComponentModel;

@@ -7,7 +7,6 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Resources;
-using Priletra.life.Resources.Icons;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Microsoft.EntityFrameworkCore;

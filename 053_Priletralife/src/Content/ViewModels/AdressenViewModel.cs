@@ -1,12 +1,9 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.BaseClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Content.Views.Components.AdressenEdit;
+using static Priletra.life.Content.Views.Components.AdressenEdit;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityFactories;
-using Priletra.life.Extensions.EntityTypes;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Managers.Permissions;

@@ -1,5 +1,4 @@
 using Priletra.life.Content.Auftrag.Stammdaten;
-using Priletra.life.data.Model;
 using System;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.Infrastructure.Extensions;
 using System.Linq;
 using Raldero.Components.Dialogs;
 using Galvira.Sepa;

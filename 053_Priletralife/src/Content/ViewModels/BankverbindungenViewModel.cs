@@ -1,12 +1,9 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.SdKontakt;
-using Priletra.life.Content.ViewModels.Messages;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.SdKontakt;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;

@@ -13,7 +13,6 @@ using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions.ValueTypes;

@@ -1,10 +1,6 @@
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Raldero.Components.UI;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life.Content.SdKontakt;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.SdKontakt.Components;
 using Priletra.life.data;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Managers;

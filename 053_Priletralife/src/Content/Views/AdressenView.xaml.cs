@@ -1,5 +1,4 @@
 using Ql.Connect.Core;
-using Ql.Connect.Core.Messages;
 using Raldero.Infrastructure.Messages;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,7 +13,6 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.TreeList;
 using Raldero.Components;
 using Priletra.life.Content.Views.Components;
-using Priletra.life.Content.Adresse;
 
 namespace Priletra.life.Content.Views
 {

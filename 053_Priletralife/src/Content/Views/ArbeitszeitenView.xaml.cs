@@ -1,5 +1,4 @@
 using Ql.Connect.Core;
-using Ql.Connect.Core.Messages;
 using Raldero.Infrastructure.Messages;
 using System.Windows;
 using System.Windows.Controls;

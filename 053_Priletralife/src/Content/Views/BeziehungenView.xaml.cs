@@ -13,12 +13,10 @@ using Raldero.Infrastructure.Messages;
 using System.Diagnostics.CodeAnalysis;
 using Ql.Connect.Core.ViewModels;
 using Ql.Connect.Core;
-using Ql.Connect.Core.Messages;
 using Priletra.life.Content.Models;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.Content.Orga.UI.ViewModels;
 using DevExpress.XtraReports.Parameters;
-using BasePage = Priletra.life.Navigation.BasePage;
 
 namespace Priletra.life.Content.Views
 {

@@ -13,7 +13,7 @@ using Sichtbarkeit = Raldero.Types.Enums.Sichtbarkeit;
 
 namespace Priletra.life.Content.Ziele;
 
-public class PlanungsschrittViewModel : EntryBaseDataItemViewModel<MassnahmeplanungTn>,
+public class PlanungsschrittViewModel : Doku.EntryBaseDataItemViewModel<MassnahmeplanungTn>,
 	IZuordnungableItem,
 	ISupportsTeilnahmeverlaufId
 {
@@ -136,8 +136,8 @@ public class PlanungsschrittViewModel : EntryBaseDataItemViewModel<Massnahmeplan
 	/// <summary>
 	/// This is the only parent list without ChangeTrackerExclude, so editing it counts as a change.
 	/// </summary>
-	public (long Id, EntryType ItemType)[]? EditedParents { get => GetValue<(long, EntryType)[]?>(); set => SetValue(value); }
+	public (long, EntryType)[]? EditedParents { get => GetValue<(long, EntryType)[]?>(); set => SetValue(value); }
 
 	[ChangeTrackerExclude]
-	public (long Id, EntryType ItemType)[]? PreselectedParents { get => GetValue<(long, EntryType)[]?>(); set => SetValue(value); }
+	public (long, EntryType)[]? PreselectedParents { get => GetValue<(long, EntryType)[]?>(); set => SetValue(value); }
 }

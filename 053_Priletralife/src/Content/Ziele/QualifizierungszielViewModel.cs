@@ -1,16 +1,13 @@
 using DevExpress.Mvvm.POCO;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.BaseClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Messages;
 using Raldero.Types.Enums;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using IContainer = Raldero.Components.UI.IContainer;
 
 namespace Priletra.life.Content.Ziele;
 

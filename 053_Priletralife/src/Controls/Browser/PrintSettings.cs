@@ -53,5 +53,5 @@ public class PrintSettings
 	/// </summary>
 	public Dictionary<string, object> PrintVariables = new();
 
-	internal Windows.Window OwnerWindow;
+	internal System.Windows.Window OwnerWindow;
 }

@@ -13,7 +13,6 @@ using Raldero.Components;
 using Raldero.Components.Browser;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Printing;
-using Priletra.life.data.Model.Other;
 
 namespace Priletra.life.Controls.Browser
 {

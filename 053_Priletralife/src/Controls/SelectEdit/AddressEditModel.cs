@@ -1,5 +1,4 @@
 using Raldero.Components.Editors;
-using Ql.Data;
 
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;

@@ -1,6 +1,5 @@
 using Raldero.Infrastructure.Components.Models;
-using Priletra.life.data.Model.Planning;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life.Controls.Zielzuordnung
 {

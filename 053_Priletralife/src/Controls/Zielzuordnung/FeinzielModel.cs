@@ -2,7 +2,7 @@ using System;
 
 
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using static Priletra.life.data.JOIN;
 using Raldero.Enums;
 using Raldero.Types.Enums;
 

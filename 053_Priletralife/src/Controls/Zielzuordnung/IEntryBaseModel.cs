@@ -1,5 +1,5 @@
 using System;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life.Controls.Zielzuordnung
 {

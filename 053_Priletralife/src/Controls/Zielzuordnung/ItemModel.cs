@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Raldero.Enums;
 using Raldero.Types.Enums;
 

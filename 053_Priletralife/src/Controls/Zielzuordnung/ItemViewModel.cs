@@ -7,7 +7,7 @@ using DevExpress.Xpf.Bars;
 using Priletra.life.data;
 using Priletra.life.Infrastructure;
 using Priletra.life.Content;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Raldero.Enums;
 using Priletra.life.Components;
 

@@ -1,5 +1,4 @@
 using Priletra.life.data;
-using Priletra.life.data.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

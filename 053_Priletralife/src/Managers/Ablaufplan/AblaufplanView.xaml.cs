@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Grid;
 using Raldero.Components.CommandParameter;
-using Priletra.life.Commands;
 using System.Windows.Controls;
 
 namespace Priletra.life.Managers.Ablaufplan;

@@ -4,7 +4,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 

@@ -5,7 +5,6 @@ using Priletra.life.Resources;
 using Priletra.life.Identity;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 

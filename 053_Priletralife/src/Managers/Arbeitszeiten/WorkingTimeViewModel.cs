@@ -7,7 +7,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Resources;
 using System;
-using System.Data.Entity;
 using System.Runtime.CompilerServices;
 
 namespace Priletra.life.Managers.Arbeitszeiten

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using DevExpress.Xpf.Ribbon;
 using Raldero.Components.Commands;
-using Priletra.life.source.Messaging;
 
 namespace Priletra.life.Managers.Attributes
 {

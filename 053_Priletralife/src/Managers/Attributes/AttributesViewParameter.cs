@@ -1,4 +1,3 @@
-using Priletra.life.data.Utilities;
 using System;
 using System.Text.Json;
 using Priletra.life.Content.LookupServices;
@@ -11,9 +10,6 @@ using Priletra.life.data;
 using System.Windows;
 using Raldero.Components.Commands;
 using Priletra.life.Navigation;
-using Priletra.life.data.Enumerations;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.SearchTreeClasses;
 using Priletra.connect.core.Versioning;
 using Priletra.life.Content.ViewModels;
 

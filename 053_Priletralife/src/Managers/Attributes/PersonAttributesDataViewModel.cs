@@ -1,10 +1,7 @@
 using System.Data;
-using Priletra.life.source.Messaging;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.FilterEntries;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.QueryModels;
 using Priletra.life.Enumerations;
 using System.Windows;
 using Raldero.Components.Dialogs;

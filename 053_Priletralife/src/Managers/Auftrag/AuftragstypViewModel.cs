@@ -10,34 +10,26 @@ using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
 using Priletra.life.Enumerations;
 using Priletra.life.data.Interfaces;
-using Ql.Tokenizer;
 using Priletra.Navigator;
 using Priletra.life.Navigation;
-using Priletra.life.data.Persistence;
 using Priletra.Setup.Interface;
 using Raldero.Components.UI.Controls;
-using Priletra.life.data.SearchQueryClasses.AusgabtenLehrgang;
 using Priletra.life.Reporting.Axel;
 using Raldero.Types.Types;
-using Raldero.Components.UI.Controls.Enumerations;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.data;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.LookupServices;
-using Priletra.life.data.SearchTreeClasses;
-using Priletra.life.data.Reporting;
 using Priletra.life.Managers.Reporting;
 using Priletra.life.Managers.Lehrgang;
 using Raldero.Components.UI.Events;
 using Priletra.life.Content.ViewModels;
 using Raldero.Components.UI.Services;
 using Priletra.life.Managers.Wawi;
-using Priletra.life.data.Scheduling;
 using Priletra.life.Reporting;
 using System.Windows;
 using Priletra.life.Managers.AuftragsAnlage;
 using Priletra.life.Dialogs.Controls;
-using Priletra.life.data.Enumerations;
 
 namespace Priletra.life.Managers.Auftrag
 {

@@ -3,7 +3,6 @@ using System;
 using DevExpress.Mvvm;
 
 using Ql;
-using Common;
 
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -60,7 +59,7 @@ namespace Priletra.life.Managers.Cases
 
 		#region Technische Daten
 
-		public TechdatenType TechDaten { get { return GetValue<TechdatenType>(); } set { SetValue( value ); } }
+		public TechDatenType TechDaten { get { return GetValue<TechDatenType>(); } set { SetValue( value ); } }
 
 		public override Boolean SupportsTechDaten { get { return true; } }
 
@@ -96,9 +95,12 @@ namespace Priletra.life.Managers.Cases
 
 			// TechDaten gets a new object that WriteTechDaten then fills from the entity's
 			// technical data.
-			TechDaten = new TechdatenType();
+			TechDaten = new TechDatenType();
 			WriteTechDaten( TechDaten, item.TechDaten );
 		}
+
+		/// <summary>Display view of an address: nothing is written back.</summary>
+		public override void WriteValues( TAddressType item ) { }
 
 		#endregion // Methoden
 	}

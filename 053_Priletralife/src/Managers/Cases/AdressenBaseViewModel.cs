@@ -13,7 +13,6 @@ using Priletra.life.data.ValueTypeClasses;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using Raldero.Types.Enums;
-using Priletra.life.data.EntityClasses.Grid;
 
 namespace Priletra.life.Managers.Cases
 {

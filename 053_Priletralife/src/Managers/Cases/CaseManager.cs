@@ -128,7 +128,7 @@ namespace Priletra.life.Managers.Cases
                 // the order of ids.
                 var persons = await (
                     from x in db.Set<TPersonType>()
-                    where ids.Contains(x.Id)
+                    where ids.Contains(x.ID)
                     select x).ToArrayAsync();
 
                 var personViewModels = persons.Select(x => new PersonViewModelBase<TPersonType>(x)).ToArray();
@@ -152,12 +152,12 @@ namespace Priletra.life.Managers.Cases
 
                 if (includeAddresses)
                 {
-                    // Country, salutation style and address type are loaded in the same query
+                    // The country is loaded in the same query
                     // because the context is disposed before the view models are used.
                     var loadedAddresses = await (
                         from x in db.Set<PersonenAdressen>()
                         where ids.Contains(x.PersonID)
-                        select x).Include(x => x.Land).Include(x => x.AnredeStil).Include(x => x.AddressType).ToArrayAsync();
+                        select x).Include(x => x.Land).ToArrayAsync();
 
                     foreach (PersonViewModelBase<TPersonType> person in personViewModels)
                     {
@@ -186,7 +186,7 @@ namespace Priletra.life.Managers.Cases
             {
                 var loadedCompanies = await (
                     from x in db.Kontakte
-                    where ids.Contains(x.Id)
+                    where ids.Contains(x.ID)
                     select x).ToArrayAsync();
 
                 CompanyViewModel[] companyViewModels = loadedCompanies.Select(x => new CompanyViewModel(x)).ToArray();
@@ -198,7 +198,7 @@ namespace Priletra.life.Managers.Cases
                     var loadedAddresses = await (
                         from x in db.FirmenAdressen
                         where ids.Contains(x.FirmaId)
-                        select x).Include(x => x.Land).Include(x => x.AnredeStil).Include(x => x.AddressType).ToArrayAsync();
+                        select x).Include(x => x.Land).ToArrayAsync();
 
                     foreach (CompanyViewModel company in companyViewModels)
                     {

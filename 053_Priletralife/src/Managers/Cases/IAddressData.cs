@@ -21,6 +21,6 @@ namespace Priletra.life.Managers.Cases
         /// </summary>
         bool IstHauptanschrift { get; set; }
         bool IstKorrespondenzanschrift { get; set; }
-        TechdatenType TechDaten { get; set; }
+        TechDatenType TechDaten { get; set; }
     }
 }

@@ -210,5 +210,8 @@ namespace Priletra.life.Managers.Cases
         }
 
         public override bool SupportsTechDaten => true;
+
+        /// <summary>Display view of a person: nothing is written back.</summary>
+        public override void WriteValues(TPersonType item) { }
     }
 }

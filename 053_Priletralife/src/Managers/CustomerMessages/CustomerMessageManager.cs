@@ -10,13 +10,13 @@ using Raldero.Components.Dialogs;
 using Raldero.connect.core.Clients;
 using Priletra.life.Identity;
 using Raldero.connect.core.DataModels;
-using Priletra.life.data.Model.Infrastructure;
 using System.Net.Http;
 using System.Collections.Generic;
 using Priletra.life.Infrastructure;
 
 namespace Priletra.life.Managers.CustomerMessages
 {
+    using FirmenBase = Priletra.life.data.EntityClasses.FirmenBase;
     public class CustomerMessageManager
     {
         const string HtmlEnter = "<br />";

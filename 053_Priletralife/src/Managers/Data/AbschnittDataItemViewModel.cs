@@ -55,6 +55,9 @@ public class AbschnittDataItemViewModel : SingleDbDataItemViewModel<Teilnahmever
     /// </summary>
     public override bool SupportsTechDaten => true;
 
+    /// <summary>Display view of a stage: nothing is written back.</summary>
+    public override void WriteValues(TeilnahmeverlaufsStufen Item) { }
+
     /// <inheritdoc />
     public override void ReadValues(TeilnahmeverlaufsStufen Item)
     {

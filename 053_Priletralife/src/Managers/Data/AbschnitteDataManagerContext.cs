@@ -1,7 +1,8 @@
+using Raldero.Infrastructure;
+using DevExpress.Mvvm;
 using Priletra.life.Managers.Data.Application.Commands;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using Priletra.life.Managers.Data.Exceptions;
-using Priletra.life.Managers.Data.ViewModels;
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using System.ComponentModel.DataAnnotations;

@@ -1,12 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Raldero.Components.Threading;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Data;
-using Priletra.life.Types.Constants;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Managers.Data;
 

@@ -2,14 +2,11 @@ using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence.QlDbContext;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Data.Abstractions;
-using Priletra.life.Managers.Data.Abstractions.PrintContexts;
 using Priletra.life.Managers.Data.Application.Commands;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using Priletra.life.Managers.Data.Exceptions;
-using Priletra.BAMF.INGE;
 
 namespace Priletra.life.Managers.Data;
 

@@ -1,4 +1,5 @@
 using DevExpress.Mvvm;
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.Editors.Filtering;
 using NLog;

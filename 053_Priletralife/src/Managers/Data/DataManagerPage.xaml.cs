@@ -1,8 +1,5 @@
 using Raldero.Components.ActionMenu;
 using Raldero.Components.Dialogs;
-using Raldero.life.data.Database.DataMigration;
-using Raldero.life.data.Model;
-using Raldero.life.data.References;
 using Raldero.life.Infrastructure.Components.BackgroundTasks;
 using Raldero.Types.Enums;
 using Priletra.life.Managers.Data.Exceptions;

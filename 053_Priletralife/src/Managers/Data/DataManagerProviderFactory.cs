@@ -1,8 +1,5 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Managers.Data.Abschnitt;
-using Priletra.life.Managers.Data.Dokumentation;
-using Priletra.life.Managers.Data.Person;
 
 namespace Priletra.life.Managers.Data;
 

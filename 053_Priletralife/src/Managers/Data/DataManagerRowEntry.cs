@@ -1,7 +1,6 @@
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 

@@ -1,8 +1,7 @@
+using Raldero.Infrastructure;
 using System.ComponentModel.DataAnnotations;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
-using Priletra.life.Managers.Data.Dokumentation;
-using Priletra.life.Managers.Data.Person;
 
 namespace Priletra.life.Managers.Data;
 

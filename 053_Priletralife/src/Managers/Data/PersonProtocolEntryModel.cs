@@ -1,4 +1,3 @@
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Managers.Data;

@@ -1,4 +1,3 @@
-using Priletra.life.data.ListLabel;
 
 namespace Priletra.life.Managers.Data;
 

@@ -1,7 +1,7 @@
+using Priletra.life.data.EntityClasses;
 using Raldero.Components.ModernUI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.life.Administration;
-using Raldero.life.data.EntityClasses;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;

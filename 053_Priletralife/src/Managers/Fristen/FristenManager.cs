@@ -3,11 +3,9 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Orga.Fristen.ViewModels;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityFramework;
 using Priletra.life.data.Interfaces;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Enumerations.Orga;
 using Priletra.life.Fristen;
 using Priletra.life.Infrastructure;
 
@@ -135,7 +133,7 @@ public class FristenManager
     /// </summary>
     public static async Task<bool> Update(FristViewModel item)
    {
-       await using(var ctx = Priletra.life.Infrastructure.ConnectionManager.NewDataContext())
+       await using(var ctx = Priletra.life.ConnectionManager.NewDataContext())
        {
            var isNew = item.ID == 0;
            Frist entity;

@@ -1,3 +1,5 @@
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Interop;
 
 namespace Priletra.life.Managers.HttpManager;

@@ -1,3 +1,7 @@
+using Raldero.Infrastructure.Extensions;
+using System.Windows;
+using System.Windows.Media;
+using Raldero.Components.UI;
 using Priletra.life.Resources;
 
 namespace Priletra.life.Managers.Info;

@@ -1,3 +1,4 @@
+using DevExpress.Mvvm;
 namespace Priletra.life.Managers.Info;
 
 public class InfoManager

@@ -1,5 +1,4 @@
 using Ql;
-using Common;
 
 using Priletra.life.data.EnhancedProperties;
 

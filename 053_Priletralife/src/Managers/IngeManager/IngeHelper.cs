@@ -1,8 +1,5 @@
 using Raldero.bamf.inge;
 using Raldero.bamf.inge.Data;
-using Raldero.bamf.inge.Exceptions.Avrdb;
-using Raldero.bamf.inge.Exceptions.Ge;
-using Raldero.bamf.inge.Exceptions.Io;
 using Raldero.Components.Dialogs;
 using Priletra.Resources;
 using Priletra.emaw.Core;
@@ -18,6 +15,8 @@ using System.Windows;
 using Raldero.Types.Enums;
 
 namespace Priletra.life.Managers.IngeManager;
+using Helper = Priletra.emaw.Core.Helper;
+using Strings = Priletra.life.Resources.Strings;
 
 public static class IngeHelper
 {

@@ -1,5 +1,4 @@
 using System.IO;
-using s2industries.ZUGFeRD;
 
 namespace Priletra.life.Managers.Invoicing {
     public class InvoiceModel {

@@ -6,10 +6,11 @@ namespace Priletra.life.Managers.Permissions {
     {
 
 
-        /// <summary>
-        /// PermissionType keeps its default here, since no constructor shown assigns it.
-        /// </summary>
         public PermissionException() : this(PermissionTypes.Undefined) {
+        }
+
+        public PermissionException(PermissionTypes PermissionType) {
+            this.PermissionType = PermissionType;
         }
 
 

@@ -29,7 +29,6 @@ using Priletra.life.Content.SdKontakt;
 using Priletra.life.Content.IxraLix;
 using Priletra.life.Content.IxraLix.Views;
 using Priletra.life.Content.Sicherheit.Benutzer.Views;
-using Priletra.life.Content.Sicherheit.Zertifikate.Views;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.Content.Views;

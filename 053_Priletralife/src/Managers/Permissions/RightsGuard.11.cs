@@ -8,6 +8,5 @@ namespace Priletra.life.Managers.Permissions {
         /// Handler signature for the event raised when the substitution user list changes; sender
         /// is the guard.
         /// </summary>
-        public delegate void SubstitutionUserListChangedEventHandler(object sender, EventArgs e);
     }
 }

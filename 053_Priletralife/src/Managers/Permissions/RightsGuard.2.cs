@@ -13,16 +13,10 @@ using Raldero.connect.core.Identity;
 using Raldero.connect.infrastructure.Backstage.ExtendedOptions;
 using Raldero.connect.infrastructure.Backstage.ExtendedOptions.Rights;
 using Raldero.Types.Enums;
-using Priletra.connect.client.Infrastructure.Extensions;
 using Priletra.ai.Desktop;
 using Priletra.bamf.inge;
 using Priletra.life.common.Relations;
-using Priletra.life.data.EEntityFieldsManual;
 using Priletra.life.Identity;
-using static Raldero.connect.infrastructure.Backstage.PermissionAdmin.PermissionsAdminPage;
-using static Priletra.life.data.DbLinq.EntityFieldsDbEnum.Bezeichnungstabellen;
-using static Priletra.life.data.DbLinq.EntityFieldsDbEnum.Zuständigkeiten;
-using static Priletra.life.Resources.Pages.Resources;
 
 namespace Priletra.life.Managers.Permissions;
 

@@ -20,11 +20,8 @@ using Raldero.connect.core.Identity;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Types.PermissionsModel;
 using Priletra.life.data;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using System.Runtime.Caching;
 using System.Data;
-using Priletra.life.Pages.Wizard;
 using System.Reflection;
 using System.Xml.Linq;
 

@@ -12,7 +12,6 @@ namespace Priletra.life.Managers.Permissions;
 
 public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
 {
-  private IEnumerable<WritableTuple<int, AccessLevelKonten>> Konten { get; }
 
   private List<ZuständigkeitClass>? Zuständigkeiten = null;
   /// <summary>
@@ -315,7 +314,6 @@ public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
     }
   }
 
-  private readonly Dictionary<int, int> AuftragstypenDict;
   /// <summary>
   /// A null argument means the active registration's order; an unknown order or a missing type
   /// gives 0. The cache is reached under a lock, so concurrent callers run at most one query per

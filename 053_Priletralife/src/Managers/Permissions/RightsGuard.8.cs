@@ -10,16 +10,13 @@ using Raldero.Infrastructure;
 using Priletra.Navigator;
 using Priletra.life.Core;
 using Priletra.life.data;
-using Priletra.life.data.ContractClasses;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Specifications;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Reporting;
 using Priletra.life.WPF.Converters;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
-using static Priletra.life.Managers.RelationshipUpdater;
 
 namespace Priletra.life.Managers.Permissions;
 

@@ -11,14 +11,11 @@ using seltania.controlsWPF;
 using Raldero.connect.core.Identity;
 using Raldero.Infrastructure;
 using Priletra.bamf.inge;
-using Priletra.life.data.DataModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Identity;
 using Priletra.life.Types;
 using Priletra.life.Types.Models;
 using Priletra.Navigator;
-using PriletraTab = Priletra.emaw.Core.PriletraTabPage;
 using BPC = Priletra.Navigator.BasePageCore;
 using Raldero.Types.Enums;
 
@@ -60,7 +57,6 @@ namespace Priletra.life.Managers.Permissions
         DateTime lastZuständigkeitenloadServer;
         int lastZuständigkeitenloadUserID;
         int lastZuständigkeitenloadMandantID;
-        List<ZuständigkeitClass> Zuständigkeiten;
 
         int? _LastloadMandantIDKonto;
         DateTime _LastKontoload;

@@ -7,7 +7,6 @@ using Priletra.life.Identity;
 using Raldero.Infrastructure.Security;
 using Priletra.life.Managers.Permissions.Models;
 using Priletra.life.Plugin;
-using Priletra.life.Shared.Extensions;
 
 namespace Priletra.life.Managers.Permissions;
 

@@ -1,3 +1,5 @@
+using System.Windows;
+using System.Windows.Controls;
 namespace Priletra.life.Managers.Responsibilities;
 
 public class LinkedResponsiblityTemplateSelector : DataTemplateSelector

@@ -1,3 +1,4 @@
+using Priletra.life.data.EntityClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;

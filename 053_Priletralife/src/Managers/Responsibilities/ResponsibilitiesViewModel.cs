@@ -1,3 +1,11 @@
+using Priletra.life.Content.ViewModels.Components;
+using Priletra.life.Printing;
+using Raldero.Components.ActionMenu;
+using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.Interfaces;
+using Raldero.Infrastructure.Messages;
+using Raldero.Reporting.DataProviders.EntityDataProvider;
+using Raldero.Types.Enums;
 namespace Priletra.life.Managers.Responsibilities;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Runtime.Versioning;
 using System.Windows;
 using System.Windows.Controls;
-using Priletra.Windows;
 using DevExpress.Xpf.Grid;
 
 namespace Priletra.life.Managers.Responsibilities

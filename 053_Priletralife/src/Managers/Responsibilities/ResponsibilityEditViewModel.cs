@@ -1,3 +1,8 @@
+using Raldero.Infrastructure.Extensions;
+using Priletra.life.data.EntityClasses;
+using System.Collections.ObjectModel;
+using System.Windows;
+using Raldero.Components.UI;
 namespace Priletra.life.Managers.Responsibilities;
 
 /// <summary>

@@ -1,3 +1,7 @@
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.openQcat.Enumerations;
+using Raldero.Types.Enums;
 using Priletra.life.Managers.Cases;
 
 namespace Priletra.life.Managers.Responsibilities;

@@ -1,3 +1,5 @@
+using Priletra.life.data.EntityClasses;
+using Raldero.Types.Enums;
 namespace Priletra.life.Managers.Responsibilities;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using Priletra.life.auth;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
-using Priletra.life.data.QueryClasses;
 using Priletra.life.Identity;
 
 namespace Priletra.life.Managers.Session

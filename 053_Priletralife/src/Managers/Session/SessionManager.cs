@@ -14,7 +14,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Raldero.Components.SystemUtils;
 using Priletra.life.Identity;
-using Priletra.life.Licensing;
+using static Priletra.life.Licensing;
 
 #endregion
 

@@ -11,12 +11,12 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Listings;
 using Priletra.life.Setups;
 using Priletra.life.Types;
 using Priletra.life.Windows;
 
 namespace Priletra.life.Managers.Vorgänge;
+using Vorgänge = Priletra.life.data.EntityClasses.Vorgänge;
 
 /// <summary>
 /// Fluent builder for loading Vorgänge: each Mit…/Where call only sets state and returns the same

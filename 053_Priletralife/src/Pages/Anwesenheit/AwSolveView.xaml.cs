@@ -4,7 +4,6 @@ using DevExpress.Xpf.Editors.Helpers;
 using DevExpress.Xpf.Grid;
 
 using Priletra.life.Aw;
-using Priletra.life.Pages.Anwesenheit.ViewModels;
 
 using static DevExpress.Printing.Native.PageFooter;
 

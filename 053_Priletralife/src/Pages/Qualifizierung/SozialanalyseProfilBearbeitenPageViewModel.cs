@@ -3,7 +3,6 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Handler;
 using Priletra.life.Enumerations;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,8 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.ViewModels.Items;
-using Priletra.life.Printing.BeziehungenTyp;
 using System.Collections.Generic;
+using static Priletra.life.BeziehungenTyp;
 
 namespace Priletra.life.Printing.PrintModels
 {

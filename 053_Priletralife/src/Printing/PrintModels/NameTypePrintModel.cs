@@ -16,9 +16,9 @@ namespace Priletra.life.Printing.PrintModels
             Titel = item.Titel;
             Vorname = item.Vorname;
             Nachname = item.Nachname;
-            NachnameVorname = item.ToString(NameType.NameFormat.Nachname_Vorname);
-            VornameNachname = item.ToString(NameType.NameFormat.Vorname_Nachname);
-            AnredeNachname = item.ToString(NameType.NameFormat.Anrede_Nachname);
+            NachnameVorname = item.ToString(NameType.NameFormat.NachnameVorname);
+            VornameNachname = item.ToString(NameType.NameFormat.VornameNachname);
+            AnredeNachname = item.ToString(NameType.NameFormat.AnredeNachname);
         }
 
         public string Anrede { get;}

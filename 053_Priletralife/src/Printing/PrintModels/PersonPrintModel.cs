@@ -24,7 +24,7 @@ public class PersonPrintModel : PrintModelBase
         if (person is not null)
         {
             Id = person.ID;
-            NachnameVorname = person.Name.ToString(NameType.NameFormat.NachnameKommaVorname);
+            NachnameVorname = person.Name.ToString(NameType.NameFormat.NachnameVorname);
             VornameNachname = person.Name.ToString(NameType.NameFormat.VornameNachname);
             AnredeNachname = person.Name.ToString(NameType.NameFormat.AnredeNachname);
             Name_Anrede = person.Name.Anrede;
@@ -73,7 +73,7 @@ public class PersonPrintModel : PrintModelBase
             return;
 
         Id = person.ID;
-        NachnameVorname = person.Name.ToString(NameType.NameFormat.NachnameKommaVorname);
+        NachnameVorname = person.Name.ToString(NameType.NameFormat.NachnameVorname);
         VornameNachname = person.Name.ToString(NameType.NameFormat.VornameNachname);
         AnredeNachname = person.Name.ToString(NameType.NameFormat.AnredeNachname);
         Name_Anrede = person.Name.Anrede;

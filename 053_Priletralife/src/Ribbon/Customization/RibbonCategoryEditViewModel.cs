@@ -1,6 +1,5 @@
 using DevExpress.Mvvm;
 using Raldero.Components.Ribbon.Customization;
-using Priletra.life.Commands;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Windows;

@@ -25,9 +25,8 @@ namespace Priletra.life.Ribbon.Customization
     using DevExpress.Xpf.Editors;
     using Microsoft.EntityFrameworkCore;
 
-    using static Raldero.Infrastructure.Data.Connection.ConnectionManager;
+    using static Priletra.life.ConnectionManager;
     using Priletra.life.Identity;
-    using data.CustomTypes;
 
     /// <summary>
     /// View model for the ribbon configuration page. It lists the profiles of the current client

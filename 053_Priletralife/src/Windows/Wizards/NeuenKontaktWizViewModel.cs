@@ -1,4 +1,3 @@
-using Raldero.Components.Converter;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 

@@ -1,6 +1,5 @@
 using Raldero.InterCom;
 using Raldero.InterCom.Client;
-using Raldero.InterCom.Server;
 using Raldero.Update;
 using System;
 using System.Windows.Threading;

@@ -3,13 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Raldero.connect.core.NUserManagement;
-using Ql.InterCom;
-using Ql.InterCom.Server;
+using Raldero.InterCom;
 using Priletra.life;
 using Priletra.life.data;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
-using static Ql.InterCom.Client.LoginShare;
+using static Raldero.InterCom.Client.LoginShare;
 
 namespace Beltalix.InterCom.Client
 {

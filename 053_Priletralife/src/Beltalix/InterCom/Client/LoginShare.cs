@@ -1,5 +1,4 @@
 using Raldero.InterCom.Client;
-using Raldero.InterCom.Server;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows;

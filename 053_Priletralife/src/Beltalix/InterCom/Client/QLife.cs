@@ -7,11 +7,10 @@ using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.RichEdit;
 using DevExpress.Xpf.RichEdit.Controls.Internal;
 using DevExpress.XtraRichEdit;
-using Ql.InterCom;
-using Ql.InterCom.Server;
+using Raldero.InterCom;
 using Priletra.life.Content.Orga;
 using Priletra.life.Managers;
-using static Ql.InterCom.Client.QLife;
+using static Raldero.InterCom.Client.QLife;
 
 namespace Beltalix.InterCom.Client
 {

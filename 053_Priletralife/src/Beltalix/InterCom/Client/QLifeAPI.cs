@@ -1,6 +1,5 @@
 using Raldero.InterCom;
 using Raldero.InterCom.Client;
-using Raldero.InterCom.Server;
 using System;
 using System.IO.Pipes;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;

@@ -6,7 +6,6 @@ using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Au.Manager;
 using Priletra.life.Content.Au.ViewModels;
 using Priletra.life.Content.Doku;
-using Priletra.life.Content.Teilnehmer;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Models.Documents;

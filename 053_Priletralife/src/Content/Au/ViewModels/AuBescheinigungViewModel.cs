@@ -15,7 +15,7 @@ namespace Priletra.life.Content.Au.ViewModels
     /// One certificate entry, mapped to and from an AnwesenheitAUB record; it also feeds attendance
     /// syncing through ISupportsAwSync.
     /// </summary>
-    public class AuBescheinigungViewModel : EntryBaseDataItemViewModel<AnwesenheitAUB>, ISupportsTeilnahmeverlaufId, ISupportsAwSync
+    public class AuBescheinigungViewModel : Doku.EntryBaseDataItemViewModel<AnwesenheitAUB>, ISupportsTeilnahmeverlaufId, ISupportsAwSync
     {
         #region Construction
         public AuBescheinigungViewModel(AnwesenheitAUB dbItem, EntryCategories[] categories, bool hasScan, bool isReadOnly = false, bool isVorgängerTn = false)

@@ -2,19 +2,16 @@ using DevExpress.Mvvm;
 using System.Collections;
 using Priletra.life.Content.Au.Controller;
 using Priletra.life.Content.Au.Models;
-using Priletra.life.Content.Au.Views;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Messages;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Printing;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
 
 namespace Priletra.life.Content.Au.ViewModels
 {

@@ -17,8 +17,6 @@ using Priletra.life.Resources;
 using Raldero.Types.Enums;
 using Priletra.emaw.Core.Enums.Ereignisse;
 using Priletra.life.emawUi;
-using static Raldero.Infrastructure.Extensions.DateExtensions;
-using static Raldero.Infrastructure.Extensions.IntegerExtensions;
 using Priletra.Navigator;
 using Priletra.life.Reporting;
 using Raldero.Components.Dialogs;
@@ -63,7 +61,7 @@ namespace Priletra.life.Content.Auftrag.Agh
          return PageRightZuständigkeitart.Dienststelle;
       }
 
-      public override PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+      public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
       {
          return PageRightZuständigkeitart.Dienststelle;
       }

@@ -21,7 +21,6 @@ using Raldero.Components.OData;
 using Raldero.Components.UI;
 using Raldero.Types.Converters;
 using Raldero.Types.Enums;
-using Raldero.Types.Extensions;
 using Raldero.Types.Utilities.Reporting;
 using Priletra.life.data;
 using Priletra.life.data.Interfaces;
@@ -42,7 +41,6 @@ using System.Windows.Documents;
 using System.Security;
 using UICommand = DevExpress.Mvvm.UICommand;
 using System.Windows.Controls.Primitives;
-using static Priletra.life.Authorisation.AuthorisationManager.DataController;
 
 namespace Priletra.life.Content.Auftrag.Agh
 {

@@ -10,8 +10,8 @@ using FirmenAdressen = Priletra.life.data.EntityClasses.FirmenAdressen;
 
 namespace Priletra.life.Content.Auftrag.Agh;
 
-public partial class AghAbrechnungViewModel(AghAbrechnungen dataItem) : 
-    SingleDbDataItemViewModel<AghAbrechnungen>(dataItem)
+public partial class AghAbrechnungViewModel : 
+    SingleDbDataItemViewModel<AghAbrechnungen>
 {
     private async Task<InvoiceViewModel?> CreateConsolidatedInvoiceAsync()
     {

@@ -6,7 +6,6 @@ using Priletra.life.Content.Auftrag.Agh;
 using Priletra.life.Content.Faktura;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.Interfaces;
 using Priletra.life.Managers;
 using Priletra.life.Resources;

@@ -8,14 +8,11 @@ using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ModelBinder.ViewModel;
-using Priletra.life.data.Readers;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Images;
 using Priletra.life.Infrastructure;
 using Priletra.life.Interfaces;
 using Priletra.life.Managers;
-using Priletra.life.Resources.Agh;
 using Priletra.life.Types;
 using Priletra.Navigator;
 using System;
@@ -30,7 +27,7 @@ using System.Windows;
 
 namespace Priletra.life.Content.Auftrag.Agh;
 
-public class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrechnungen>
+public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrechnungen>
 {
     /// <summary>
     /// Only this constructor creates the dialog buttons; the DbEntry constructor leaves both

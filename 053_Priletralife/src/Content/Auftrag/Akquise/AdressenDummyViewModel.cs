@@ -1,6 +1,5 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ValueTypeClasses.Helper;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Content.ViewModels;
 using Raldero.Infrastructure.Clonable;

@@ -5,6 +5,7 @@ using Priletra.life.Managers;
 
 namespace Priletra.life.Content.Auftrag.Akquise
 {
+    using Akquise = Priletra.life.data.EntityClasses.Akquise;
     internal class AkquiseAsaDataViewModel : AkquiseBaseDataViewModel<AkquisitionAsaflexViewModel>
     {
         public AkquiseAsaDataViewModel()

@@ -9,8 +9,6 @@ using DevExpress.Xpf.Core;
 using Microsoft.EntityFrameworkCore;
 
 using Priletra.life.Dialogs;
-using Priletra.life.Commands;
-using Priletra.life.Data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Printing;
@@ -24,18 +22,13 @@ using Raldero.Components.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.Auftragsdaten;
-using Priletra.life.Reporting.Data;
 
 using Priletra.life.Content.Auftrag.Akquise.Models;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
-using Priletra.life.data.QlObjectQueries;
 using Priletra.life.data;
 using Priletra.life.Reporting;
-using Priletra.life.Reporting.Data.Auftrag;
 using Priletra.life.Auftragsdaten.Models;
 using Priletra.life.Dialogs.PDF;
-using Priletra.life.data.QlObjectQueries.Contacts;
-using Priletra.life.Content.Auftrag.Akquise.Asaflex;
 using Priletra.life.Content.Auftrag.Akquise;
 using Raldero.Components;
 using Priletra.life.infrastructure;

@@ -9,7 +9,6 @@ using Raldero.Infrastructure;
 using Raldero.Infrastructure.Messages;
 using Priletra.Resources;
 using Priletra.life.Content.Auftrag.Akquise.Models;
-using Priletra.life.Content.Auftrag.Models;
 using Priletra.life.Content.Personen.SchuleBeruf.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

@@ -1,7 +1,6 @@
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Core;
 using Priletra.life.Content.MasterData.AnsprechpartnerAdressen;
-using Priletra.life.Managers.Messages;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,12 +1,8 @@
-using Priletra.ai.Desktop.Views.Dialogs;
-using Priletra.life.Content.Auftrag.Akquise.Views;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.ViewModels.Controls;
 using Priletra.life.Content.Widgets;
 using Priletra.life.Content.Widgets.VM.Tooltip;
-using Priletra.life.Content.Widgets.Views;
 using Priletra.life.Infrastructure.Aop;
-using Priletra.life.Types.Extensions;
 using System.Windows;
 using System.Windows.Controls;
 

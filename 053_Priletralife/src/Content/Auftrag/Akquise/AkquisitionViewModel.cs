@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Content.Stammdaten;
-using Priletra.life.Content.Auftrag.FoeFoederungen;
 using Priletra.life.Content.ViewModels;
 using Raldero.Types.Enums;
 using Priletra.life.Content.ViewModels.Items;
@@ -17,8 +16,6 @@ using Priletra.life.data.ValueTypeClasses;
 using System.Collections.ObjectModel;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Types.Exceptions;
-using Priletra.life.Types.Extensions;
 using Raldero.Types.Errors;
 
 namespace Priletra.life.Content.Auftrag.Akquise

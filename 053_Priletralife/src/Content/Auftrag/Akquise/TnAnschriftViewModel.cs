@@ -11,7 +11,7 @@ namespace Priletra.life.Content.Auftrag.Akquise;
 /// <summary>
 /// Edits the postal fields of an AdressenType. Tech data is not supported for this item.
 /// </summary>
-public class TnAnschriftViewModel : SingleDbDataItemViewModel<AdressenType>
+public class TnAnschriftViewModel : SingleDbValueTypeViewModel<AdressenType>
 {
 	public TnAnschriftViewModel(AdressenType dbItem) : base(dbItem)
 	{

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 
-using Priletra.life.Content.Auftrag.Reports;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;

@@ -2,7 +2,6 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.Xpf;
 using DevExpress.Utils;
 using DevExpress.Xpf.Grid.Native;
-using Priletra.emaw.Core.Applications.Live;
 using Priletra.life.Content.Reisemanagement;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;

@@ -3,11 +3,8 @@ using Priletra.life.data.EntityClasses;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Priletra.life.data.EntityClasses.Helpers;
 using Raldero.Components.Dialogs;
 using Raldero.Components.BaseClasses;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Model.Aghz;
 
 namespace Priletra.life.Content.Auftrag.Inge
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using DevExpress.Xpf.Core;
 using Raldero.bamf.inge;
 using Raldero.Components.Dialogs;
-using Raldero.Components.UI.Helper;
 using Raldero.Infrastructure.DataAccess;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;

@@ -15,7 +15,6 @@ using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Enums;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;

@@ -11,7 +11,6 @@ using Raldero.Components.UI;
 using Raldero.Components.UI.Flyouts;
 using Priletra.life.Content.Standort;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.Helpers;
 using Priletra.life.data.TypedListClasses;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.MvvmFramework.ViewModel.Base;
@@ -19,8 +18,7 @@ using Priletra.life.data;
 using System.Collections.Generic;
 using DevExpress.Xpf.Grid.Native;
 using DevExpress.Xpf.Grid;
-using Priletra.life.data.Model.ImportExport;
-using Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties;
+using static Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {

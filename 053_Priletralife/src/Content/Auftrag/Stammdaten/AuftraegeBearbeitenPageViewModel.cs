@@ -10,7 +10,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryableExtensions;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
@@ -19,7 +18,6 @@ using Raldero.Components.Ribbon;
 using Priletra.life.Content.Views;
 using DevExpress.Mvvm.Native;
 using DevExpress.Mvvm;
-using Priletra.life.Content.Settings.User;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Attributes;
 using Priletra.life.Managers.Ablaufplan;
@@ -34,7 +32,6 @@ using Raldero.Components.Miscellaneous;
 using System.Windows.Threading;
 using Raldero.Types.Enums;
 using System.Windows;
-using Raldero.Infrastructure.Helpers;
 using Priletra.life.ApplicationCore;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten

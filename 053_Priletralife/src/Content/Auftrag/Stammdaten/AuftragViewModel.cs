@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Components.Auftrag;
 using Priletra.life.Content.Auftrag.InGe.ViewModels;
 using Raldero.bamf.inge;
 using Raldero.Components.Attributes;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Priletra.life.Content.Auftrag.Stammdaten.ViewModels;
-using Priletra.Resources.Resources;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;
 

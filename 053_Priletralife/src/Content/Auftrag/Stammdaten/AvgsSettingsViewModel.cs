@@ -5,8 +5,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
-using Priletra.life.Content.Auftrag.Dashboard;
-using Priletra.life.Content.Auftrag.App_Models;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;

@@ -4,7 +4,6 @@ using System.Linq;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.BaseClasses;
-using Priletra.life.Types.Extensions;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;

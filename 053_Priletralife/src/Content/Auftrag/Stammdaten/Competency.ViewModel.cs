@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Types.Extensions;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;
 

@@ -1,7 +1,5 @@
 using DevExpress.Xpf.WindowsUI.Navigation;
 using Raldero.Components.Dialogs;
-using Priletra.life.Content.Auftrag.Konfiguration.ViewModels;
-using Priletra.Resources.Resources;
 using System.Windows.Controls;
 using System.Windows.Input;
 using seltania.controlsWPF;

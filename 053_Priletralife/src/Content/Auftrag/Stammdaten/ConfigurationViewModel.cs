@@ -1,6 +1,5 @@
 using DevExpress.Mvvm.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Auftrag.CCoaching;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;

@@ -1,8 +1,6 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Extensions.ActiveQuery;
-using Priletra.life.data.mq;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Resources;
 using Priletra.life.Types;
@@ -11,7 +9,6 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Tokenizer;
 using Priletra.Resources;
 using System;
 using System.Collections.ObjectModel;

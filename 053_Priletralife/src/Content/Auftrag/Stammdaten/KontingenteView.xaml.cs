@@ -1,4 +1,3 @@
-using Priletra.life.Content.Auftrag.Stammdaten.ViewModels;
 using System.Windows.Controls;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;

@@ -14,19 +14,15 @@ using Priletra.connect.core.UserControls;
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.Bars;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Repositories;
-using Priletra.life.data.Repositories.Extensions;
 using Priletra.life.Managers;
 using Priletra.life.Reporting.BaseClasses;
 using Priletra.life.Reporting.ProductionSheet;
 using Priletra.life.Scenes;
-using Priletra.life.Scenes.Auftraege;
 using Priletra.life.Themes.Primary;
 using Priletra.life.Tools;
 using Priletra.life.Types;
 using Priletra.life.Types.Process;
 using Priletra.life.Types.ViewModel;
-using Priletra.Navigator.Tools;
 using Priletra.Resources;
 
 using Raldero.Components.BaseClasses;
@@ -36,8 +32,6 @@ using Raldero.Components.Miscellaneous;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 
-using QlColors = Priletra.life.Resources.Colors;
-using QlColorScheme = Priletra.connect.core.ColorScheme;
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten

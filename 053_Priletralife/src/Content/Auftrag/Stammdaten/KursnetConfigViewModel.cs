@@ -1,8 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Kursnet;
 using System;
-using Priletra.life.Kursnet;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {

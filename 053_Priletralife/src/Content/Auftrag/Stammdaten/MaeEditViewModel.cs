@@ -3,7 +3,6 @@ using DevExpress.Xpf.Bars;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ProductEntrypointClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Miscellaneous;
 using System;
@@ -13,7 +12,6 @@ using System.Linq;
 using Raldero.Types.Enums;
 using System.Windows.Threading;
 using Raldero.Components.UI;
-using Priletra.life.data.Linq.Expressions;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {

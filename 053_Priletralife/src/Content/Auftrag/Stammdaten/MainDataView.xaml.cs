@@ -2,15 +2,10 @@ using DevExpress.Mvvm;
 using DevExpress.Xpf.WindowsUI.Navigation;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.UI.Interfaces;
-using Priletra.life.Content.Auftrag.Konfiguration.ViewModels;
-using Priletra.life.Content.Auftrag.Konfiguration.WebApiServices;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
-using Priletra.life.data.FelderClasses;
 using Priletra.life.Managers.Permissions;
-using Priletra.Resources.Resources;
 using System.Windows.Controls;
-using Priletra.life.Content.Common.BusinessProcess.ViewModels;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;
 

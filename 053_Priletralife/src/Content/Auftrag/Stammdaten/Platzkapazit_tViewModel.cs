@@ -3,7 +3,6 @@ using DevExpress.Xpf.Grid.Native;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Shared.Services;
 using System.Windows;
 using DevExpress.Spreadsheet.Charts;
 using DevExpress.Xpf.Scheduling;

@@ -2,10 +2,8 @@ using DevExpress.Mvvm;
 using DevExpress.Xpf.Grid.Native;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Linq.LinqProvider;
 using Priletra.life.Content.Stammdaten.StandardSchulungVM;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.Shared.Services;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -13,7 +11,6 @@ using System.Windows;
 using DevExpress.Spreadsheet.Charts;
 using DevExpress.Xpf.Scheduling;
 using Priletra.life.Services.Plan;
-using Priletra.life.data.Linq.Expressions;
 using Priletra.life.Content.Spezial;
 using Raldero.Components.Miscellaneous;
 

@@ -1,4 +1,3 @@
-using Priletra.Resources.Resources;
 using System.Windows.Controls;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;

@@ -7,7 +7,6 @@ using Priletra.life;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;
-using Priletra.life.data.Rules;
 using Priletra.life.Extensions;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;

@@ -14,9 +14,7 @@ using Raldero.Components.ActionMenu;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Extensions.WindowsBase;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Resources.Views.Club;
 
 namespace Priletra.life.Content.Club.ViewModels
 {

@@ -7,7 +7,6 @@ using Raldero.Types.Enums;
 using Priletra.life.Content.Doku.Berichte;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Tokenizer;
 
 namespace Priletra.life.Content.Doku.Bausteine
 {

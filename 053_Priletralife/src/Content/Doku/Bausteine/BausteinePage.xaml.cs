@@ -13,7 +13,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Manager;
 using Priletra.life.Resources;
 using Priletra.Navigator;
-using Priletra.Navigator.DataConnect;
 using System;
 using System.ComponentModel;
 using System.Linq;

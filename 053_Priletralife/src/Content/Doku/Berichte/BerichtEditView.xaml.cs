@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure.Common;
 
 namespace Priletra.life.Content.Doku.Berichte
 {

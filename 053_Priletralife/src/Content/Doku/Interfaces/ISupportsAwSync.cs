@@ -4,7 +4,6 @@ using Priletra.life.Aw;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.PersistenceClasses;
 
 namespace Priletra.life.Content.Doku.Interfaces;
 

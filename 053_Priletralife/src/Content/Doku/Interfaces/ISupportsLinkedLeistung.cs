@@ -4,7 +4,6 @@ using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.Content.ViewModels.Types;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.PersistenceClasses;
 
 namespace Priletra.life.Content.Doku.Interfaces;
 

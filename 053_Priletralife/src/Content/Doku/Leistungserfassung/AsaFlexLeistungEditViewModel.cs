@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Teilnahme;
-using Priletra.life.Content.Teilnahme.Dialogs;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;

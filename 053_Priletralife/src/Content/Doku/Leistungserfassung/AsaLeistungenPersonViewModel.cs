@@ -7,7 +7,6 @@ using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Infrastructure.Helpers;
 using Priletra.life.Managers;
 using Priletra.life.Printing;
 using Priletra.life.Printing.PrintModels;

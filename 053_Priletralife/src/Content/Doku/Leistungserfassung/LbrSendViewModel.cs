@@ -16,13 +16,12 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.Content.Doku.Leistungserfassung.LBR;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Methods;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Ctx;
 using Priletra.life.Enumerations;
 using static Priletra.life.Extra.LbrService;
 using Raldero.Types.Enums;
-using Raldero.XRepo.Extra.extra13.LBR;
+using Ql.XRepo.Extra.extra13.LBR;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung
 {
@@ -108,7 +107,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         /// </summary>
         public enum RV_Träger {
             [Display(Description = "02 - DRV Nord (Mecklenburg-Vorpommern)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item0,"DRV Nord")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item02,"DRV Nord")]
             DRV_Nord_MV = 2,
             [Display(Description = "03 - DRV Mitteldeutschland (Thüringen)")]
             DRV_Mitteldeutschland_T = 3,
@@ -117,53 +116,53 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             [Display(Description = "08 - DRV Mitteldeutschland (Sachsen-Anhalt)")]
             DRV_Mitteldeutschland_SA = 8,
             [Display(Description = "09 - DRV Mitteldeutschland (Sachsen)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item1,"DRV Mitteldeutschland")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item09,"DRV Mitteldeutschland")]
             DRV_Mitteldeutschland_S = 9,
             [Display(Description = "10 - DRV Braunschweig-Hannover (Hannover)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item2,"DRV Braunschweig-Hannover")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item10,"DRV Braunschweig-Hannover")]
             DRV_Braunschweig_Hannover_H = 10,
             [Display(Description = "11 - DRV Westfalen")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item3,"DRV Westfalen")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item11,"DRV Westfalen")]
             DRV_Westfalen = 11,
             [Display(Description = "12 - DRV Hessen")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item4,"DRV Hessen")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item12,"DRV Hessen")]
             DRV_Hessen = 12,
             [Display(Description = "13 - DRV Rheinland (Rheinprovinz)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item5,"DRV Rheinland")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item13,"DRV Rheinland")]
             DRV_Rheinland = 13,
             [Display(Description = "14 - DRV Bayern Süd (Oberbayern)")]
             DRV_Bayern_Süd = 14,
             [Display(Description = "15 - DRV Niederbayern-Oberpfalz")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item6,"DRV Bayern Süd")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item15,"DRV Bayern Süd")]
             DRV_Bayern = 15,
             [Display(Description = "16 - DRV Rheinland-Pfalz")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item7,"DRV Rheinland-Pfalz")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item16,"DRV Rheinland-Pfalz")]
             DRV_Rheinland_Pfalz = 16,
             [Display(Description = "17 - DRV Saarland")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item8,"DRV Saarland")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item17,"DRV Saarland")]
             DRV_Saarland = 17,
             [Display(Description = "18 - DRV Nordbayern (Ober- und Mittelfranken)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item9,"DRV Nordbayern")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item18,"DRV Nordbayern")]
             DRV_Nordbayern_O = 18,
             [Display(Description = "19 - DRV Nord (Hamburg)")]
             DRV_Nord_H = 19,
             [Display(Description = "20 - DRV Nordbayern (Unterfranken)")]
             DRV_Nordbayern_U = 20,
             [Display(Description = "21 - DRV Schwaben")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item10,"DRV Schwaben")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item21,"DRV Schwaben")]
             DRV_Schwaben = 21,
             [Display(Description = "23 - DRV Baden-Württemberg (Württemberg)")]
             DRV_Baden_Württemberg_W = 23,
             [Display(Description = "24 - DRV Baden-Württemberg (Baden)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item11,"DRV Baden-Württemberg")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item24,"DRV Baden-Württemberg")]
             DRV_Baden_Württemberg_B = 24,
             [Display(Description = "25 - DRV Berlin-Brandenburg (Berlin)")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item12,"DRV Berlin-Brandenburg")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item25,"DRV Berlin-Brandenburg")]
             DRV_Berlin_Brandenburg_Be = 25,
             [Display(Description = "26 - DRV Nord (Schleswig-Holstein)")]
             DRV_Nord_SH = 26,
             [Display(Description = "28 - DRV Oldenburg-Bremen")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item13,"DRV Oldenburg-Bremen")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item28,"DRV Oldenburg-Bremen")]
             DRV_Oldenburg_Bremen = 28,
             [Display(Description = "29 - DRV Braunschweig-Hannover (Braunschweig)")]
             DRV_Braunschweig_Hannover_B = 29,
@@ -225,7 +224,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             [Display(Description = "69 - DRV Bund (Braunschweig)", GroupName = "DRV Bund")]
             DRV_Bund_Braunschweig = 69,
             [Display(Description = "70 - DRV Bund (nur für LBR)", GroupName = "DRV Bund")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item14,"DRV Bund")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item70,"DRV Bund")]
             DRV_Bund = 70,
 
             [Display(Description = "78 - DRV Knappschaft-Bahn-See Bund (Wirtschaftsbereich Bahn)", GroupName = "DRV Knappschaft-Bahn-See Bund")]
@@ -234,7 +233,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             DRV_Bund_Knappschaft_See = 79,
 
             [Display(Description = "80 - DRV Knappschaft-Bahn-See (Berlin, Bremen, Hamburg, Niedersachsen, Westfahlen und Schleswig-Holstein)", GroupName = "DRV Knappschaft-Bahn-See")]
-            [IsInLbrSchemaAttribute(BRNRADType.Item15,"DRV Knappschaft-Bahn-See")]
+            [IsInLbrSchemaAttribute(BRNRADType.Item80,"DRV Knappschaft-Bahn-See")]
             DRV_Knappschaft_Bahn_See_Nord = 80,
             [Display(Description = "81 - DRV Knappschaft-Bahn-See (Hessen und Reihnprovinz)", GroupName = "DRV Knappschaft-Bahn-See")]
             DRV_Knappschaft_Bahn_See_West = 81,

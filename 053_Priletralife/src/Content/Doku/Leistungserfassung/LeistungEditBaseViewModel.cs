@@ -1,10 +1,9 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Security;
 
 using DevExpress.Mvvm;
 
 using Priletra.life.Content.Auftrag.Stammdaten;
-using Priletra.life.Content.Mitarbeiter;
-using Priletra.life.data.Model;
 using Priletra.life.Enumerations;
 using Priletra.life.Managers;
 

@@ -4,7 +4,6 @@ using DevExpress.Xpf.Core;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Interfaces;
-using Raldero.Reporting.Templating.Modules;
 using Raldero.Types.Enums;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;

@@ -1,7 +1,7 @@
 using System;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
-using Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties;
+using static Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties;
 using Priletra.life.local;
 using Raldero.Types.Enums;
 using Raldero.Components;

@@ -1,7 +1,6 @@
 using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.FactoryClasses.EntityCollections;
 using System.Collections.ObjectModel;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;

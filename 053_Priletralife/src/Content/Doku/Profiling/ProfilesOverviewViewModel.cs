@@ -11,7 +11,6 @@ using DevExpress.Xpf.WindowsUI.Navigation;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Doku.Profiling.ViewModels;
 using Priletra.life.data;
-using Priletra.life.data.Design;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.StoredProcedureClasses;
 using Priletra.life.Extensions.ValueTypes;

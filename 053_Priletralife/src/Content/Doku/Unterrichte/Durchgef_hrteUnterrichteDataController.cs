@@ -10,7 +10,6 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.BackgroundProgress;
 using Raldero.Components.Dialogs;
-using Priletra.connect.core.Messages;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 using System;

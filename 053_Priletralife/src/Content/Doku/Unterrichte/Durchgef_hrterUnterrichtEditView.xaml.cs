@@ -4,8 +4,6 @@ using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Helpers;
 using DevExpress.Xpo.Metadata.Helpers;
-using Raldero.Infrastructure.Interaction;
-using Priletra.life.Shared.Extensions;
 using DevExpress.Xpf.Core;
 using DevExpress.UI.Xaml.Export.IRM;
 using Raldero.Infrastructure.Extensions;

@@ -4,19 +4,16 @@ using Raldero.Components.ActionMenu;
 using Raldero.Components.Dialogs;
 using Raldero.Enums;
 using Raldero.Types.Enums;
-using Raldero.Types.Resources;
 using Priletra.life.Aw;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Shared;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
-using Priletra.life.Content.Tn.Partizipation;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.Content.ViewModels.Verwaltung;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Enums;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Resources;
 using Raldero.Components.UI;
@@ -330,14 +327,14 @@ namespace Priletra.life.Content.Doku.Unterrichte
       set => SetValue(value);
     }
 
-    public (long id, EntryType referenceType)[] EditedParents
+    public (long, EntryType)[] EditedParents
     {
       get => GetValue<(long id, EntryType referenceType)[]>();
       set => SetValue(value);
     }
 
     [ChangeTrackerExcludeAttribute]
-    public (long id, EntryType referenceType)[] PreselectedParents
+    public (long, EntryType)[] PreselectedParents
     {
       get => GetValue<(long id, EntryType referenceType)[]>();
       set => SetValue(value);

@@ -1,3 +1,4 @@
+using System.Collections;
 using Microsoft.EntityFrameworkCore;
 using Ql;
 using Raldero.Components.ActionMenu;
@@ -9,9 +10,7 @@ using Raldero.Infrastructure.Trace;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using Priletra.life.Clipboard;
-using Priletra.life.Components.ActionMenu;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
-using Priletra.life.data.Model;
 using Priletra.life.Managers.Transmission;
 using Priletra.life.Printing;
 

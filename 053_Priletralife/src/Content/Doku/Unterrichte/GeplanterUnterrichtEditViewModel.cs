@@ -3,11 +3,7 @@ using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Shared;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Unterricht = Priletra.life.Content.Partizipation.PhasenPlanung.UnterrichtModel;
-using Raldero.Types.Extensions;
 using Raldero.Types.Enums;
-using Priletra.life.data.EntityHelper;
-using Institution = Priletra.life.Content.Partizipation.Einstellung.InstitutionModel.InstitutionDataModel;
 using Priletra.life.Content.Doku.Zielzuordnung.Enums;
 
 namespace Priletra.life.Content.Doku.Unterrichte

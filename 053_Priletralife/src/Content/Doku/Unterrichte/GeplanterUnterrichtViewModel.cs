@@ -1,11 +1,11 @@
+using Raldero.Components.Dialogs;
+using Raldero.Types.Enums;
+using Priletra.life.data.EntityClasses;
 using System.ComponentModel.DataAnnotations;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.ActionMenu.Tags;
 using Raldero.Components.UI;
 using Raldero.Enums;
-using Priletra.life.Components.ActionMenu.Tags;
 using Priletra.life.Content.Doku.Dialogs.Modus3;
-using Priletra.life.Content.Doku.Dialogs.Tn;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
@@ -26,7 +26,7 @@ public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrich
 {
     public override bool SupportsTechDaten { get; } = true;
 
-    public GeplanterUnterrichtViewModel(Unterrichtsplanung dbItem, EntityClasses.EntryCategories[] categories, bool isReadOnly = false, bool isVorgängerTn = false) : base(dbItem, categories, isReadOnly, isVorgängerTn)
+    public GeplanterUnterrichtViewModel(Unterrichtsplanung dbItem, EntryCategories[] categories, bool isReadOnly = false, bool isVorgängerTn = false) : base(dbItem, categories, isReadOnly, isVorgängerTn)
     {
     }
 
@@ -61,12 +61,12 @@ public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrich
         get => GetValue<EntryLinkDataViewModel[]>();
         set => SetValue(value);
     }
-    public (long Id, EntryType Type)[] EditedParents
+    public (long, EntryType)[] EditedParents
     {
         get => GetValue<(long Id, EntryType Type)[]>();
         set => SetValue(value);
     }
-    [ChangeTrackerExclude] public (long Id, EntryType Type)[] PreselectedParents
+    [ChangeTrackerExclude] public (long, EntryType)[] PreselectedParents
     {
         get => GetValue<(long Id, EntryType Type)[]>();
         set => SetValue(value);
@@ -117,39 +117,39 @@ public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrich
         get => GetValue<ZeitraumTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel So
+    public UnterrichtszeitTypeViewModel So
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Mo
+    public UnterrichtszeitTypeViewModel Mo
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Di
+    public UnterrichtszeitTypeViewModel Di
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Mi
+    public UnterrichtszeitTypeViewModel Mi
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Do
+    public UnterrichtszeitTypeViewModel Do
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Fr
+    public UnterrichtszeitTypeViewModel Fr
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
-    public UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel Sa
+    public UnterrichtszeitTypeViewModel Sa
     {
-        get => GetValue<UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel>();
+        get => GetValue<UnterrichtszeitTypeViewModel>();
         set => SetValue(value);
     }
 
@@ -191,13 +191,13 @@ public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrich
         Methoden = item.Methoden;
         StandortId = item.StandortID;
         Zeitraum = new ZeitraumTypeViewModel(item.Zeitraum);
-        So = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.So, this);
-        Mo = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Mo, this);
-        Di = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Di, this);
-        Mi = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Mi, this);
-        Do = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Do, this);
-        Fr = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Fr, this);
-        Sa = new UnterrichteUOZ.ViewModels.UnterrichtszeitTypeViewModel(item.Sa, this);
+        So = new UnterrichtszeitTypeViewModel(item.So, this);
+        Mo = new UnterrichtszeitTypeViewModel(item.Mo, this);
+        Di = new UnterrichtszeitTypeViewModel(item.Di, this);
+        Mi = new UnterrichtszeitTypeViewModel(item.Mi, this);
+        Do = new UnterrichtszeitTypeViewModel(item.Do, this);
+        Fr = new UnterrichtszeitTypeViewModel(item.Fr, this);
+        Sa = new UnterrichtszeitTypeViewModel(item.Sa, this);
 
         // Recomputes the total once after all seven slots exist, because the slots were replaced
         // without each raising a change.

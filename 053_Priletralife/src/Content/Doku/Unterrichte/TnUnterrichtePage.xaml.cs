@@ -13,7 +13,7 @@ namespace Priletra.life.Content.Doku.Unterrichte
   ///   Interaction logic for TnUnterrichtePage.xaml
   /// </Summary>
   [ExcludeFromCodeCoverage]
-  public partial class TnUnterrichtePage : Priletra.life.Content.ViewModels.EntryBasePage
+  public partial class TnUnterrichtePage : Priletra.life.Content.Doku.EntryBasePage
   {
     /// <summary>
     /// Identifier that the permission check uses for this page; changing it separates the page from

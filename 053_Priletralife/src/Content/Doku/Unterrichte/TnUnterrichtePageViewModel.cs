@@ -5,7 +5,6 @@ using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Components.Miscellaneous;
-using Priletra.life.Content.Infrastructure.Pages;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
 

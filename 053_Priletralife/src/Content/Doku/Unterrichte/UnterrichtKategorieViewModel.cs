@@ -3,7 +3,6 @@ using Raldero.Components.UI;
 using Raldero.Enums;
 using Priletra.life.Content.Doku.QLPlan.Infrastructure;
 using Priletra.life.data;
-using Priletra.life.Shared.Extensions;
 using Priletra.life.ViewModels;
 
 namespace Priletra.life.Content.Doku.Unterrichte

@@ -17,6 +17,7 @@ using Priletra.life.ViewModels;
 
 namespace Priletra.life.Content.Doku.Unterrichte
 {
+    using Unterrichte = Priletra.life.data.EntityClasses.Unterrichte;
   /// <summary>
   /// Represents the user interface component that models a unterricht vorlage.
   /// </summary>

@@ -7,7 +7,6 @@ using Raldero.Enums;
 using Priletra.life.Components.UI;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data;
-using Priletra.life.data.Shared.Helpers;
 using Priletra.life.data.ValueTypeClasses;
 using static System.Net.Mime.MediaTypeNames;
 

@@ -12,7 +12,6 @@ using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Views;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.enums;
 using Priletra.life.Managers;
 using Priletra.Resources;
 using Priletra.life.Resources;

@@ -1,7 +1,6 @@
 using Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;
 using DevExpress.Xpf.Core;
 using Priletra.Resources;
-using Priletra.Resources.Forms.KontenKostenstellen;
 using Priletra.bamf.inge.KontenKostenstellen;
 using Raldero.Infrastructure.Attributes;
 

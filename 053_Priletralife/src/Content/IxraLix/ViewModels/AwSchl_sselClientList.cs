@@ -266,7 +266,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
 
     private CancellationTokenSource LoadCancellationTokenSource;
 
-    public override async void LoadData(Infrastructure.Messages.LoadEventMessage ldata)
+    public override async void LoadData(Raldero.Infrastructure.Messages.LoadEventMessage ldata)
     {
         SetBusy("Schlüssel werden abgerufen...");
         LoadCancellationTokenSource = new CancellationTokenSource();
@@ -291,10 +291,10 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
     }
 
     #region Speichern
-    public override bool LoadDataRequested(Infrastructure.Messages.LoadEventMessage data) => true;
-    public override bool SaveDataRequested(Infrastructure.Messages.SaveEventMessage data) => true;
+    public override bool LoadDataRequested(Raldero.Infrastructure.Messages.LoadEventMessage data) => true;
+    public override bool SaveDataRequested(Raldero.Infrastructure.Messages.SaveEventMessage data) => true;
 
-    public override bool SaveData(Infrastructure.Messages.SaveEventMessage data)
+    public override bool SaveData(Raldero.Infrastructure.Messages.SaveEventMessage data)
     {
         using var db = ConnectionManager.NewDataContext();
         // Sum groups that no key references any more are deleted on every save of this screen.

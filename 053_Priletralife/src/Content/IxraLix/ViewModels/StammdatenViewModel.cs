@@ -4,7 +4,6 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.SdKontakt;
 using Priletra.life.Content.IxraLix.ViewModels.Items;

@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 namespace Priletra.life.Content.Library.Templates;
 
 /// <summary>

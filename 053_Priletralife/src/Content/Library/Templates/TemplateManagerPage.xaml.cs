@@ -1,3 +1,6 @@
+using Raldero.Types.Enums;
+using System.Windows;
+using System.ComponentModel;
 namespace Priletra.life.Content.Library.Templates;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 
 using Priletra.life.Aw;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.UIClasses.Aw;
 using Priletra.life.data.ValueTypeClasses;
 
 using Raldero.Tokens.TokenModel;

@@ -1,4 +1,3 @@
-using Priletra.connect.core.Exceptions;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Content.Library.Templates

@@ -1,4 +1,4 @@
-using static Priletra.life.views.TeilnehmerPage.TeilnehmerPageViewModel;
+using static Priletra.life.TeilnehmerPage;
 
 namespace Priletra.life.Content.Library.Templates
 {

@@ -1,3 +1,4 @@
+using Priletra.life.data;
 using System.Linq.Expressions;
 
 using DevExpress.Mvvm;

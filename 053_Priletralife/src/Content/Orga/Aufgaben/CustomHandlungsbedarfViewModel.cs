@@ -9,8 +9,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.StoredProcedureClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Entity;
-using Priletra.life.Helpers.Converter;
-using Priletra.life.Messages;
 using Priletra.life.Navigation;
 using System;
 using System.Collections;

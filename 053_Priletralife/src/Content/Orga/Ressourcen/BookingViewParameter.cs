@@ -1,11 +1,7 @@
 using DevExpress.Mvvm;
 using Raldero.Components.UI;
-using Priletra.life.Configuration;
-using Priletra.life.Configuration.Model;
 using Priletra.life.data;
-using Priletra.life.data.BusinessLogic;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.l10n;
 using Priletra.Types;
 using System;
 using Microsoft.EntityFrameworkCore;

@@ -1,6 +1,5 @@
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Attributes;
-using Raldero.Infrastructure.Extension;
 using Raldero.Types.Enums;
 using Priletra.life.Resources;
 using System;
@@ -8,8 +7,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Res = Priletra.life.Resources;
-using respos = Priletra.life.Components.Orga.ResourcenControls;
-using resops = Priletra.life.Components.Orga.ResourcenControls.Positionen;
 
 namespace Priletra.life.Content.Orga.Ressourcen{
 

@@ -17,8 +17,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Content.Personen.Adressen.Messages;
-using Priletra.life.Content.Personen.Kommunikation.Messages;
 using Priletra.life.Content.Personen.SchuleBeruf.Models;
 using Priletra.life.Content.Personen.SchuleBeruf.ViewModels;
 using Priletra.life.data;

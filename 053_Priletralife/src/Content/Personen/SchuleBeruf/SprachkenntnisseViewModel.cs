@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Collections.ObjectModel;
 using System.Security;
-using Priletra.life.Commands;
 using Priletra.life;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Components.Models;

@@ -16,7 +16,7 @@ public partial class VerträgePage : BasePage
     public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(String Pagename, Boolean RightsGuard) {
       return Raldero.Types.Enums.PageRightZuständigkeitart.voll;
     }
-    public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(Boolean ChangeRights) => Raldero.Types.Enums.PageRightZuständigkeitart.voll;
+    public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(Boolean ChangeRights) => Raldero.Types.Enums.PageRightZuständigkeitart.voll;
 
     /// <summary>
     /// Loading is started with reason DataLoaded and this page as sender; the method always reports

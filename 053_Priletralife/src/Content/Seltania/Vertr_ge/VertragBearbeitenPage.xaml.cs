@@ -38,7 +38,7 @@ public partial class VertragBearbeitenPage : BasePage
     public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(String Pagename, Boolean RightsGuard) {
       return Raldero.Types.Enums.PageRightZuständigkeitart.voll;
     }
-    public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(Boolean ChangeRights) => Raldero.Types.Enums.PageRightZuständigkeitart.voll;
+    public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(Boolean ChangeRights) => Raldero.Types.Enums.PageRightZuständigkeitart.voll;
 
     protected override Boolean LoadDataAsyncBegin(Object Argument)
     {

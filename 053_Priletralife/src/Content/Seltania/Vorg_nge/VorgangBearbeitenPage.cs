@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Resources;
 
-using ClosedXML.Excel;
 using D = DocumentFormat.OpenXml;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using DO = DocumentFormat.OpenXml.Office2013.WebExtension;
@@ -27,11 +26,9 @@ using Raldero.Types.Converters;
 using Raldero.Types.Enums;
 using Raldero.Types.Attributes;
 
-using Priletra.Navigator.Reporting.UserControls;
 
 using seltania.controlsWPF;
 
-using Priletra.core.Common;
 using Priletra.emaw.Core;
 using Priletra.life;
 using Priletra.life.Pages.Seltania.Vorgänge.Views;

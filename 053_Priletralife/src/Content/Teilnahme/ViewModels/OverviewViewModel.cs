@@ -4,7 +4,6 @@ using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Personen.Teilnahme.Models;
-using Priletra.life.Content.Personen.Tn.ViewModels;
 using Priletra.life.data;
 using Priletra.life.Identity;
 using Priletra.life.Printing;

@@ -21,7 +21,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
-using Priletra.life.data.Model.DataTypes;
 using Priletra.life.Enumerations;
 using Microsoft.EntityFrameworkCore;
 using Priletra.ai.Models;

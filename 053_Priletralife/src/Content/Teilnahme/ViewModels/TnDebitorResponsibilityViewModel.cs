@@ -1,9 +1,7 @@
-using Priletra.connect.core.Extensions;
 using Priletra.life.Content.Orientations.Commissions.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Managers.Responsibilities;
-using Priletra.life.Resources.DevExpress;
 using Priletra.life.Types;
 using Raldero.Infrastructure.Extensions;
 using Microsoft.EntityFrameworkCore;

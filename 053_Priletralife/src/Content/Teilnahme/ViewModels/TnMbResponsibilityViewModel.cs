@@ -1,5 +1,4 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model.DataTypes;
 using Priletra.life.Managers.Cases;
 using System;
 

@@ -15,7 +15,6 @@ using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ViewClasses;
 using Priletra.life.Managers.Cases;
 using Priletra.life.Managers.Cases.Managers;
 using Priletra.life.Managers.Permissions;

@@ -1,7 +1,6 @@
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Pages;
 using Priletra.life.Content.EmawConnect;
 using Priletra.life.Content.Personen.Teilnahme.Models;
 using Priletra.life.Content.Personen.Teilnahme.ViewModels;
@@ -11,7 +10,6 @@ using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Printing;
-using Priletra.life.Teilnahmeverlauf.Managers;
 
 namespace Priletra.life.Content.Teilnahme.ViewModels;
 
@@ -31,7 +29,6 @@ using data;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Xpf;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Persistence;
 
 public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISupportsActionMenu, ISupportPrinting
 {

@@ -2,7 +2,6 @@ using DevExpress.Utils.Extensions;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Settings;
-using Priletra.life.Content.Teilnahme.Model;
 using Priletra.life.Content.Teilnahme.ViewModels;
 using Priletra.life.Managers;
 using Priletra.life.Resources;

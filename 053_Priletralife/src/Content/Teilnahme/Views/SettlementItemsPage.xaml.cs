@@ -1,6 +1,5 @@
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
-using Priletra.life.Content.Personen.Teilnehmer.ViewModels;
 using Priletra.life.Content.Teilnahme.ViewModels;
 using Priletra.life.Resources;
 using Raldero.Infrastructure.Messages;

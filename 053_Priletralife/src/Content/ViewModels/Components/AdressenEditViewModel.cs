@@ -3,7 +3,6 @@ using DevExpress.Xpf.Grid;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using Priletra.life.data.Persistence;
 using Priletra.life.Content.Views.Components;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Cases;

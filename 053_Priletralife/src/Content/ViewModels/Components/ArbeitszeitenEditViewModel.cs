@@ -6,9 +6,7 @@ using Raldero.Infrastructure.Collections;
 using Priletra.life.Content.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.Helpers;
 using Priletra.life.Extensions.ValueTypes;
-using Priletra.life.Infrastructure.Session;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,7 +15,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Model.Values;
 using Strings = Priletra.life.Resources.Strings;
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 

@@ -2,7 +2,7 @@ using DevExpress.Mvvm;
 using Raldero;
 using Raldero.Components.Commands;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ValueTypeClasses.NameType;
+using static Priletra.life.data.ValueTypeClasses.NameType;
 using Priletra.life.Content.Stammdaten;
 
 namespace Priletra.life.Content.ViewModels.Items

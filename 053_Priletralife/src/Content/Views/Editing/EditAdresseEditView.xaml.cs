@@ -7,7 +7,6 @@ using Raldero.Types.Enums;
 using Priletra.life.Components.Collections;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.ValidationRules;
 using Priletra.life.Infrastructure.XAML.Converters;
 
 namespace Priletra.life.Content.Views.Editing

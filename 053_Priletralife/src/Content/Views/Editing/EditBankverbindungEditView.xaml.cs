@@ -5,7 +5,6 @@ using Raldero.Components.Editors;
 using Raldero.Components.Miscellaneous;
 using Raldero.Types.Enums;
 using Priletra.life.Content.ViewModels;
-using Priletra.life.Types.Extensions;
 
 namespace Priletra.life.Content.Views.Editing
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Priletra.life.Managers.Data.Models.PrintModels;
-using Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
+using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 
 namespace Priletra.life.Managers.Data.Abstractions;
 

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Data.Common;
-using Priletra.life.Managers.Data.ConPool;
 using NLog;
 using System.Runtime.CompilerServices;
 using System.Threading;

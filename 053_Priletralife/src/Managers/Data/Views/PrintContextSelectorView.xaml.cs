@@ -2,7 +2,6 @@ using Raldero.Components.ActionMenu;
 using Raldero.Components.BaseClasses;
 using Raldero.life.Administration.Components;
 using Raldero.life.Administration.Roles;
-using Raldero.life.Damap.Views;
 using Raldero.life.Infrastructure.Components.BackgroundTasks;
 using Raldero.life.Migration.SchemaRedesign.Migrators;
 using Priletra.life.Managers.Data.Exceptions;

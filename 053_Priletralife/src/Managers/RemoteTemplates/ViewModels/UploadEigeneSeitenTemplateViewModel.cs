@@ -1,4 +1,5 @@
 using Raldero.connect.core.Clients;
+using PageConfiguration = Priletra.life.data.EntityClasses.PageConfiguration;
 using Raldero.connect.core.DataModels;
 using Raldero.Types.Enums;
 using Raldero.Types.Versions;

@@ -1,5 +1,4 @@
 using Raldero.Components.Dialogs;
-using Raldero.Components.Exceptions;
 using Raldero.Enums;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;

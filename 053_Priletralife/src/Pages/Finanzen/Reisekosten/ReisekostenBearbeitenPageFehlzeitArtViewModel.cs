@@ -13,7 +13,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
         public string Bezeichnung { get; set; }
         public int Schlüssel { get; set; }
-        public Priletra.life.data.EntityClasses.LID_FehlzeitenartenEnum.Fehlzeitenarten Art { get; set; }
+        public Fehlzeitenarten Art { get; set; }
         public IEnumerable<DateTime> LoadedAwEntries { get; set; }
         public int? AuftragID { get; set; }
     }

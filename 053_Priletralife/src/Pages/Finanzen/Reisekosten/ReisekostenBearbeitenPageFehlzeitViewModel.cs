@@ -1,9 +1,7 @@
-using Priletra.life.data.Model;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.UI;
 using Raldero.Types.Attributes;
 using System.Linq;
-using static Priletra.life.data.EntityClasses.LID_FehlzeitenartenEnum;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten
 {

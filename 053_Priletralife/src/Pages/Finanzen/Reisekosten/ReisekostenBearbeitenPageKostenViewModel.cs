@@ -6,14 +6,12 @@ using System.Linq;
 using System.Reflection;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.Entities;
-using Priletra.life.Functions;
 using Priletra.life.Infrastructure;
 using Raldero.Types;
 using Raldero.Enums;
 using Raldero.Types.Attributes;
 using Ql.Content.ViewModels;
 using Raldero.Types.Enums;
-using Ql.Helper;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten

@@ -6,7 +6,6 @@ using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryExtensions;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure.Concurrency;
 using System;

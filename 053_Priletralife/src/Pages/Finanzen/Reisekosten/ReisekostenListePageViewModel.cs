@@ -1,6 +1,5 @@
 using Raldero.Components.Enums;
 using Raldero.Components.UI;
-using Priletra.life.Pages.Controls;
 using Priletra.life.Prozesse.Aufwände.Reisekostenabrechnung.AddEditItemRecords;
 using Priletra.life.Prozesse.Aufwände.Reisekostenabrechnung.AddEditZusatzkosten;
 using Priletra.life.Reporting;

@@ -8,8 +8,6 @@ using Raldero.Reporting;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Modules;
-using Priletra.life.Pages.RechnungenPage;
 using Priletra.life.Reporting.Entites;
 using Priletra.life.Resources;
 using Raldero.Types.Enums;
@@ -56,7 +54,7 @@ public partial class ReisekostenTnPage : BasePage
         return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
     }
 
-    public override Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(bool ChangeRights)
+    public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
     {
         return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
     }

@@ -10,10 +10,8 @@ using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
 
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.RelationClasses;
 using Priletra.life.data.ValueTypeClasses;
 
-using SD.Tools.Algorithmia.GeneralDataStructures;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten
 {

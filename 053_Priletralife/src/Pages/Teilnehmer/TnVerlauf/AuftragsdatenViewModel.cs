@@ -1,5 +1,4 @@
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Pages.Content.Debitorverwaltung;
 using System.Collections.ObjectModel;
 
 namespace Priletra.life.Pages.Teilnehmer.TnVerlauf

@@ -8,7 +8,6 @@ using System.Windows.Threading;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Grid;
 using Priletra.Navigator;
-using Priletra.life.Commands;
 using Priletra.life.Content.Personen.Teilnahme;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

@@ -3,7 +3,6 @@ using DevExpress.Xpf.Scheduling.Visual.Internal;
 using Microsoft.Extensions.Logging;
 using Priletra.emaw.Core;
 using Priletra.life.Content.Personen.Teilnahme;
-using Priletra.life.Controls.Teilnahme;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

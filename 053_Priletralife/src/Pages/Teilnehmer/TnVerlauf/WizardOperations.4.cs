@@ -4,12 +4,9 @@ using System.Windows;
 using System.Linq;
 using Priletra.life.Content.Personen.Teilnahme;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Pages.Teilnehmer.TnVerlauf.Wizards;
-using Priletra.life.data.Persistence;
 using Priletra.life.Operations.TNRollbackEvents;
 using DevExpress.Mvvm;
 using Raldero.Types.Enums;
-using Priletra.life.data.Queries;
 using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Pages.Teilnehmer.TnVerlauf

@@ -2,7 +2,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Model;
 using System.Linq;
-using static MainModule;
+using static Priletra.life.MainModule;
 
 namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Priletra.life.Content.Doku.Profiling.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using System.ComponentModel.DataAnnotations.Schema;
 using Raldero.Tokens;
 using Raldero.Types.Enums;

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Doku.Profiling.ViewModels;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Raldero.Tokens;
 using Raldero.Types.Enums;
 using Raldero.Types.Attributes;

@@ -2,7 +2,6 @@ using Priletra.life;
 using Priletra.life.Aw;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Tokens;
 using Raldero.Types.Attributes;
 using Raldero.Types.Enums;

@@ -10,7 +10,6 @@ using Raldero.Types.Attributes;
 using Priletra.life;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Infrastructure.Tokenizer;
 using Priletra.life.Ziele;
 
 namespace Raldero.Tokens.TokenModel;

@@ -8,7 +8,6 @@ using Raldero.Types.Enums;
 using System.ComponentModel;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Content.Doku.Profiling.ViewModels;
-using Priletra.life.data.Model;
 using Raldero.Infrastructure.Extensions;
 
 

@@ -2,7 +2,6 @@ namespace Raldero.Tokens.TokenModel
 {
     using Raldero.Tokens;
     using Raldero.Infrastructure.Extensions;
-    using Priletra.emaw.Tools;
     using Priletra.life.Configurator;
     using Priletra.life.Configurator.Data;
     using Priletra.life.Configurator.Tools;

@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Tokens.Interfaces;
 using Raldero.Types.Enums;
 using Priletra.life;

@@ -1,3 +1,4 @@
+using AdressenTypePrintModel = Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes.AdressenTypePrintModel;
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.emaw.Core;
 using Priletra.life.data.EnhancedProperties;

@@ -1,9 +1,6 @@
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ValueTypeClasses.EmailType;
-using Priletra.life.data.ValueTypeClasses.NameType;
-using Priletra.life.data.ValueTypeClasses.TelefonType;
-using Priletra.life.data.ValueTypeClasses.WebType;
+using static Priletra.life.data.ValueTypeClasses.NameType;
 using Raldero.Types.Enums;
 using Priletra.life.Printing.PrintModels;
 

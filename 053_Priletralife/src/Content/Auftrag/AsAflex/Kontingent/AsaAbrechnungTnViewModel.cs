@@ -1,5 +1,4 @@
 using System;
-using Raldero.Components.Data;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

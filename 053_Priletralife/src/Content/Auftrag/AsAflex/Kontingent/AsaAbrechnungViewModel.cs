@@ -2,7 +2,6 @@ using seltania.controls;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Tokenizer;
 
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;

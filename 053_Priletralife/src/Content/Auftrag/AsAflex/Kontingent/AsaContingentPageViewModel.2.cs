@@ -18,7 +18,6 @@ using Priletra.ai.Attributes;
 using Priletra.ai.Queries.Search;
 using Priletra.connect.core;
 using Priletra.emaw.Core;
-using Priletra.emaw.Types;
 using Priletra.life.Components.Forms;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
@@ -28,8 +27,6 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Projects.Documents;
 using Priletra.life.Resources;
 using Priletra.life.Services;
-using Priletra.life.Views.Auftrag.AsAflex.Kontingent;
-using Priletra.life.Views.Components.Dialogs;
 using Layout = Raldero.Components.Extensions.Layout;
 using Priletra.life.emawUi;
 

@@ -1,3 +1,5 @@
+using LeistungBaseViewModel = Priletra.life.Content.Doku.Leistungserfassung.LeistungBaseViewModel;
+using System.IO;
 using System.Collections.Concurrent;
 
 using Aspose.Cells;
@@ -5,7 +7,6 @@ using Aspose.Cells;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.FileSystem;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Types.Enums;
 
@@ -18,7 +19,6 @@ using Priletra.life.Documents;
 using Priletra.life.Infrastructure.Services;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
-using Priletra.life.Model.Extensions;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent {
     public partial class AsaContingentPageViewModel

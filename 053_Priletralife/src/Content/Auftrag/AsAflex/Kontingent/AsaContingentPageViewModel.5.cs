@@ -13,7 +13,6 @@ using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Components.Miscellaneous;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.FileSystem;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 using System;

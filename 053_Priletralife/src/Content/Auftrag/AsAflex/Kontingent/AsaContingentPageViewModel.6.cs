@@ -19,9 +19,6 @@ using Priletra.life.Identity;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Logging;
 using Raldero.Components.ActionMenu;
-using Priletra.life.ContentTypes.Abrechnung.AsaAbrechnungen;
-using Priletra.life.ContentTypes.Auftrag.AsAflex.Kontingent;
-using Priletra.life.Content.Auftrag.AsAflex.Common;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Editors;
-using Priletra.life.Content.Auftrag.Asa.TN;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,11 +1,9 @@
 using DevExpress.Xpf.Grid;
-using seltania.controls.Core.Common.ProductSettings;
 using seltania.controls.UIElements;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.FactoryClasses;
 
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;

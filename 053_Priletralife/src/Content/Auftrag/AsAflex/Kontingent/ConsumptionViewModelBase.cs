@@ -1,4 +1,3 @@
-using Raldero.Components.Data;
 using Raldero.Components.UI;
 using System;
 

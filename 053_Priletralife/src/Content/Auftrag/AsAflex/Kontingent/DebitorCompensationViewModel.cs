@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using Raldero.Components.Attributes;
-using Raldero.Components.Data;
 using Raldero.Components.UI;
 using Priletra.life.Erfassung.Ausgabe;
-using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

@@ -1,7 +1,6 @@
 using System;
 using Raldero.Components.Attributes;
 using Raldero.Components.UI;
-using Priletra.life.Managers.Kontingente;
 using System.Data;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent

@@ -1,9 +1,7 @@
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
-using Priletra.emaw.Core.Models;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using System.Windows;
 
 

@@ -1,9 +1,7 @@
 using Microsoft.Extensions.Logging;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Helper;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Kontingente;
 using Priletra.life.Resources;
 using Priletra.life.Services.ElimSync;
 

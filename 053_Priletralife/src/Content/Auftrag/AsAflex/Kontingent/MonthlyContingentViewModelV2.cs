@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using DevExpress.Mvvm.Native;
-using Priletra.life.Managers.Kontingente;
-using Priletra.Resources.Properties;
 using Raldero.Components.Attributes;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Descriptors;

@@ -1,16 +1,9 @@
 using Raldero.Components.Attributes;
-using Raldero.Components.Exceptions;
 using Raldero.Components.Helpers;
-using Raldero.Components.Tokenizer.Base;
-using Raldero.Components.Tokenizer.Enums;
-using Raldero.Components.Tokenizer.Parsers;
 using Raldero.Components.UI;
 using Priletra.life.Content.Lb;
-using Priletra.life.Helper.Extensions;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Kontingente;
 using Priletra.life.Resources;
-using Priletra.life.View.Pdf;
 using System.Collections;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;

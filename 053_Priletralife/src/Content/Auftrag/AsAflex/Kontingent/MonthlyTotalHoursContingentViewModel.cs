@@ -1,10 +1,7 @@
 using Raldero.Components.Attributes;
 using Raldero.Components.Attributes.Aspects;
 using Raldero.Components.BaseClasses;
-using Raldero.Components.Exceptions;
-using Priletra.life.Helper.Extensions;
 using Priletra.life.Managers;
-using Priletra.life.Managers.Kontingente;
 using Priletra.life.Resources;
 using System.Windows;
 using System.Windows.Forms;

@@ -1,9 +1,7 @@
 #nullable disable
 using Raldero.Types.Enums;
 using Priletra.life.Content.Auftrag.Stammdaten;
-using Priletra.life.Managers.Kontingente;
 using Priletra.life.Types.Auftrage.Stammdaten;
-using Priletra.life.Types.Helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

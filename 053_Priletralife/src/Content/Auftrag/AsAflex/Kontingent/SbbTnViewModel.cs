@@ -170,15 +170,15 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         }
     }
 
-    [ExcelCell(MappingColumn: "B27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Name")]
+    [ExcelCell(ColumnRowName: "B27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Name")]
     public string Lastname
     {
         get => GetValue<string>();
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "D27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Vorname", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "C27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Vorname", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "D27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Vorname", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "C27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Vorname", VersionFrom = 2)]
     public string Firstname
     {
         get => GetValue<string>();
@@ -191,16 +191,16 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "F27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Kd-Nr.", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "D27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Kd-Nr.", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "F27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Kd-Nr.", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "D27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Kd-Nr.", VersionFrom = 2)]
     public string ClientNumber
     {
         get => GetValue<string>();
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "G27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Stütz- und Förderunterricht (SuF)", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "E27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Stütz- und Förderunterricht (SuF)", VersionFrom = 2, VersionTo = 2)]
+    [ExcelCell(ColumnRowName: "G27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Stütz- und Förderunterricht (SuF)", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "E27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Stütz- und Förderunterricht (SuF)", VersionFrom = 2, VersionTo = 2)]
     public decimal SufHours
     {
         get => GetValue<decimal>();
@@ -250,8 +250,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "H27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Stabilisierung betriebliche Berufsausbildung (SbB)", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "F27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Stabilisierung betriebliche Berufsausbildung (SbB)", VersionFrom = 2, VersionTo = 2)]
+    [ExcelCell(ColumnRowName: "H27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Stabilisierung betriebliche Berufsausbildung (SbB)", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "F27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Stabilisierung betriebliche Berufsausbildung (SbB)", VersionFrom = 2, VersionTo = 2)]
     public decimal SbbHours
     {
         get => GetValue<decimal>();
@@ -281,8 +281,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "I27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "davon Ausbildungs-begleitung", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "G27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "davon Ausbildungs-begleitung", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "I27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "davon Ausbildungs-begleitung", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "G27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "davon Ausbildungs-begleitung", VersionFrom = 2)]
     public decimal EducationSupportHours
     {
         get => GetValue<decimal>();
@@ -295,8 +295,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "J27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "darunter mit AG-Kontakt", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "H27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "darunter mit AG-Kontakt", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "J27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "darunter mit AG-Kontakt", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "H27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "darunter mit AG-Kontakt", VersionFrom = 2)]
     public decimal EducationSupportAgContactHours
     {
         get => GetValue<decimal>();
@@ -309,8 +309,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "K27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "davon Sozialpädagoge/in", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "I27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "davon Sozialpädagoge/in", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "K27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "davon Sozialpädagoge/in", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "I27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "davon Sozialpädagoge/in", VersionFrom = 2)]
     public decimal SocialEducationHours
     {
         get => GetValue<decimal>();
@@ -323,8 +323,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
         set => SetValue(value);
     }
 
-    [ExcelCell(MappingColumn: "L27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "darunter mit AG-Kontakt", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "J27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "darunter mit AG-Kontakt", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "L27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "darunter mit AG-Kontakt", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "J27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "darunter mit AG-Kontakt", VersionFrom = 2)]
     public decimal SocialEducationAgContactHours
     {
         get => GetValue<decimal>();
@@ -387,8 +387,8 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
 
     public IEnumerable<IGrouping<double, LeistungBaseViewModel>> GroupMentoring { get; set; }
 
-    [ExcelCell(MappingColumn: "M27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Bemerkung", VersionTo = 1)]
-    [ExcelCell(MappingColumn: "K27", SheetName: "TN-bezogene Stunden_und_SbB", ExportField: "Bemerkung", VersionFrom = 2)]
+    [ExcelCell(ColumnRowName: "M27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Bemerkung", VersionTo = 1)]
+    [ExcelCell(ColumnRowName: "K27", SheetName: "TN-bezogene Stunden_und_SbB", Description: "Bemerkung", VersionFrom = 2)]
     public string Comment
     {
         get => GetValue<string>();

@@ -2,9 +2,7 @@ using DevExpress.Mvvm.Native;
 using Raldero.Components.Attributes;
 using Raldero.Components.BaseClasses;
 using Raldero.Types.Enums;
-using Priletra.life.Managers.Kontingente;
 using Priletra.life.Types.Enums;
-using Priletra.life.Types.Helpers;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

@@ -1,5 +1,4 @@
 using Raldero.Components.BaseClasses;
-using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

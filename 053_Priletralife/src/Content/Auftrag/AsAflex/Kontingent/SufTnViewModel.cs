@@ -1,6 +1,5 @@
 using Raldero.Components.Attributes;
 using Raldero.Components.BaseClasses;
-using Priletra.life.Content.Auftrag.Kontingent;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Collections.Generic;

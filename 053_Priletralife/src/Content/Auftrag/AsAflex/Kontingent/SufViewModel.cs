@@ -1,6 +1,5 @@
 using Raldero.Components.Attributes;
 using Priletra.life.Content.Auftrag.AsAflex.Kontingent;
-using Priletra.life.Content.Auftrag.Kontingent;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Priletra.life.data;
-using Priletra.life.data.Model;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Content.Auftrag.AsAflex.Anforderung;
-using Priletra.life.Content.Auftrag.AsAflex.Teilnahme;
 using Priletra.Resources;
-using Priletra.life.Types.Resources;
 using Raldero.Types.Enums;
-using Priletra.life.Messages;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Raldero.Infrastructure.Extensions;
 

@@ -1,7 +1,6 @@
 using System;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

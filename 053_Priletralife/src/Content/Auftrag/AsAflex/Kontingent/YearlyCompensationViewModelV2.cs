@@ -6,16 +6,12 @@ using Raldero.Components.ViewHelpers;
 using Raldero.Components.ViewModelHelper;
 using Raldero.Components.Wizard;
 using Ql.life.Components.ViewHelpers;
-using Ql.life.Content.Auftrag.AsAflex.Zahlungsanforderung;
-using Priletra.Infrastructure.Extensions;
 using Priletra.life.Content.Auftrag;
 using Priletra.life.Content.Factories;
-using Priletra.life.Content.Factories.Auftrag;
 using Priletra.life.Content.TemplateHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Priletra.life.Content.Auftrag.AsAflex.Kontingent.EvalMonthlyController;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

@@ -11,7 +11,6 @@ using Priletra.life.Content.Auftrag.InGe.Models;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.IngeManager;
-using Priletra.life.ViewModels.Auftrag.InGe;
 
 
 namespace Priletra.life.Content.Auftrag.InGe.Managers;

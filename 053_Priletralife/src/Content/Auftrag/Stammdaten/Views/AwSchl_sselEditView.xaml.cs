@@ -1,6 +1,4 @@
-using Priletra.life.Content.Auftrag.Stammdaten.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.Resources.Resources;
 using System.Windows.Controls;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten.Views;

@@ -1,5 +1,3 @@
-using Priletra.life.Content.Auftrag.Stammdaten.ViewModels;
-using Priletra.Resources.Resources;
 using System.Windows.Controls;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten.Views;

@@ -15,7 +15,6 @@ using Raldero.Components.Dialogs;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Priletra.life.Content.Doku.Bausteine.Views;
-using Priletra.life.data.Persistence;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;

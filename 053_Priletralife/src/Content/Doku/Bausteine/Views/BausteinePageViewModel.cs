@@ -5,9 +5,7 @@ using ComponentsCommands = Raldero.Components.Commands;
 using Dialogs = Raldero.Components.Dialogs;
 using HamburgerMenu = Raldero.Components.HamburgerMenu;
 using Infrastructure = Raldero.Infrastructure.Messages;
-using ManagedExtensions = Raldero.Components.UI.ManagedExtensions;
 using Messaging = Raldero.Components.Messaging;
-using Localization = Ql.Localization;
 using LogFrame = Ql.Logging;
 using Miscellaneous = Raldero.Components.Miscellaneous;
 using Printing = Priletra.life.Printing;
@@ -16,7 +14,6 @@ using Models = Priletra.life.Content.Doku.Bausteine.Models;
 using System;
 using System.Collections.ObjectModel;
 using UiManaged = Priletra.life.Content.Doku.Bausteine.ViewModels.BausteinViewModel;
-using GridHandlings = Priletra.life.GridHandling;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 using evrilix.Reporting;
 using System.Collections.Generic;
@@ -42,8 +39,8 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 		private static SolidColorBrush GreenBrush = (SolidColorBrush)App.GetBrush("QlGreenLight");
 		private static readonly SolidColorBrush OrangeBrush = (SolidColorBrush)App.GetBrush("QlYellowDark");
 
-		private readonly Windows.Thickness DefaultBorderThickness = new (1);
-		private readonly Windows.CornerRadius DefaultCornerRadius = new (4);
+		private readonly System.Windows.Thickness DefaultBorderThickness = new (1);
+		private readonly System.Windows.CornerRadius DefaultCornerRadius = new (4);
 
 		private List<UiManaged> Bausteine;
 		private int ActiveTnId;
@@ -54,7 +51,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 
 		#region Printing
 
-		public Types.Enums.PrintDocument PrintDocument { get; set; } = Types.Enums.PrintDocument.Bausteinplanung;
+		public Raldero.Types.Enums.PrintDocument PrintDocument { get; set; } = Raldero.Types.Enums.PrintDocument.Bausteinplanung;
 		public Printing.PrintDataTypes PrintDataType { get; set; } = Printing.PrintDataTypes.Teilnahme;
 
 		#endregion
@@ -192,7 +189,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 										LehrplanabschnittID = x.ID,
 										Methode = x.Methode,
 										Reihenfolge = x.Reihenfolge,
-										Status = (int)Types.Enums.Lernabschnittstatus.Keine_Auswahl,
+										Status = (int)Raldero.Types.Enums.Lernabschnittstatus.Keine_Auswahl,
 										Thema = x.Thema,
 									})
 								)
@@ -225,10 +222,10 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 
 			// The trainee selection offers only records with status Aktiv or Keine_Auswahl.
 			// Records in exceptedTnIds are passed along to the dialog.
-			var stati = new Types.Enums.Teilnahmestatus[]
+			var stati = new Raldero.Types.Enums.Teilnahmestatus[]
 			{
-				Types.Enums.Teilnahmestatus.Aktiv,
-				Types.Enums.Teilnahmestatus.Keine_Auswahl
+				Raldero.Types.Enums.Teilnahmestatus.Aktiv,
+				Raldero.Types.Enums.Teilnahmestatus.Keine_Auswahl
 			};
 			
 			var ret = Dialog.ShowSelectDialog<IEnumerable<Content.TeilnehmerPage.TeilnehmerAnschrift>>(
@@ -483,7 +480,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 		}
 
 		#region LoadData
-		public async void LoadData(Infrastructure.LoadEventMessage data)
+		public async void LoadData(Raldero.Infrastructure.Messages.LoadEventMessage data)
 		{
 			SetBusy("Bausteine werden abgerufen...");
 
@@ -561,7 +558,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 		/// <summary>
 		/// Every load request is accepted.
 		/// </summary>
-		public bool LoadDataRequested(Infrastructure.LoadEventMessage data)
+		public bool LoadDataRequested(Raldero.Infrastructure.Messages.LoadEventMessage data)
 		{
 			return true;
 		}

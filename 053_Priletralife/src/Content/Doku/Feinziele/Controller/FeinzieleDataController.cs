@@ -1,9 +1,7 @@
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityClasses.Helper;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Dokumentationsverwaltung.Controller;
 using Priletra.life.Identity;
@@ -15,8 +13,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Raldero.Types.Enums;
-using MainModule;
-using Ql.Validation.Validators;
 using Priletra.life.Content.Browser.Classes;
 
 namespace Priletra.life.Content.Doku.Feinziele.Controller

@@ -1,5 +1,4 @@
 using NLog.Targets.Wrappers;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;

@@ -1,4 +1,3 @@
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Feinziele.Views
 {

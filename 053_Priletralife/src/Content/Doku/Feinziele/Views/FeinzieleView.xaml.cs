@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Feinziele.Views
 {

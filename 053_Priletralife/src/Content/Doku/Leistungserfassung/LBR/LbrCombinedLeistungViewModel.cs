@@ -7,11 +7,10 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using Priletra.life.Types.Enums;
 using Priletra.life.Infrastructure;
 using Priletra.life.Content.ViewModels;
-using Priletra.life.Core.Extensions;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
 {

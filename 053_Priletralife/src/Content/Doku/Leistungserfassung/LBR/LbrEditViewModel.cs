@@ -1,11 +1,8 @@
 using Raldero.Components.UI;
-using Priletra.emaw.Core.Data.DB.Entities;
-using Priletra.life.Common.VerwaltungAdmin;
 using Priletra.life.Content.ViewModels;
-using Priletra.life.Core.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 using System;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung.LBR

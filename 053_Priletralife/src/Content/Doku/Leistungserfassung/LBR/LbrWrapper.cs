@@ -1,16 +1,14 @@
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 
-using Priletra.emaw.Desktop.DataAccess;
 
-using Priletra.life.Extra.LbrService;
+using static Priletra.life.Extra.LbrService;
 
 using Ql.XRepo.Extra.extra;
 using Ql.XRepo.Extra.extra13;
 using Ql.XRepo.Extra.extra13.LBR;
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
-using Priletra.life.data.ZottelOrm.Extensions;
+using Priletra.life.data;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
 {

@@ -1,12 +1,10 @@
+using Priletra.life.data.EntityClasses;
 using System;
 using System.Linq;
 
 using Priletra.life.data;
-using Priletra.life.data.ZottelOrm;
-using static Priletra.life.data.EntityClasses.GenCodeBase;
-using Priletra.life.data.ZottelOrm.Extensions;
+using Priletra.life.data;
 using Priletra.life.Core.ValueObjects;
-using Priletra.life.Core.Constants;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
 {

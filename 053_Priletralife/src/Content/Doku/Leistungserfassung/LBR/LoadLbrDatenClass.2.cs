@@ -1,6 +1,5 @@
 using Priletra.life.data;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.ZottelOrm;
+using Priletra.life.data;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
 {

@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Grid;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 using Priletra.life.Content.Doku.Overview.ViewModels;
 using Priletra.life.Content.Ziele;
 using System.Windows;

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Doku.Feinziele.Controller;
-using Priletra.life.Content.Doku.Feinziele.ViewModels;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Praktika.Controller;
 using Priletra.life.Content.Doku.Unterrichte;

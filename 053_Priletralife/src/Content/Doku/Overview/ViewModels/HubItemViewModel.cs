@@ -1,6 +1,6 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Markierungen;
-using Priletra.life.Content.Doku.Markierungen.Commands;
 using Priletra.life.Content.Doku.Markierungen.Controls;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Ql;

@@ -7,7 +7,6 @@ using Raldero.Types.Enums;
 using Raldero.Types.Ist;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Markierungen;
-using Priletra.life.Content.Doku.Markierungen.Commands;
 using Priletra.life.Content.Doku.Markierungen.Controls;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;

@@ -1,18 +1,13 @@
 using System;
 using System.Threading.Tasks;
 
-using Priletra.life.Content.Doku.Praktika.Bll;
 using Priletra.life.Content.Doku.Praktika.Models;
-using Priletra.life.Content.Doku.Praktika.Properties;
 using Priletra.life.Content.Doku.Praktika.ViewModels;
-using Priletra.life.Types.Extensions;
 using Raldero.Types.Enums;
 
-using static Priletra.life.DataAccess.qlsystem50vEntityContext;
 using Raldero.Infrastructure;
 using Raldero.Types.SortFilter;
 using Raldero.Infrastructure.Logging;
-using Raldero.Types.Pagination;
 using Ql.DataAccess.Federation;
 using DevExpress.Mvvm;
 using System.Windows;

@@ -1,3 +1,4 @@
+using Priletra.life.data.EntityClasses;
 using Priletra.life.Options;
 using Raldero.Infrastructure.Security;
 using Raldero.Types.Enums;

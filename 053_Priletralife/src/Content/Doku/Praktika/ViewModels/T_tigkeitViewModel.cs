@@ -8,7 +8,6 @@ using Priletra.life.Components.Content.UI;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.Models;
 using Priletra.life.Core.WpfComponents;
-using Priletra.life.Resources.Components.Forms.Doku.Programm;
 using System;
 using System.Windows;
 using Priletra.life.Infrastructure.Doku;
@@ -18,8 +17,6 @@ using Raldero.Types;
 using Priletra.connect.core;
 using Raldero.Types.Enums;
 using Priletra.life.Managers;
-using Ql.Text;
-using Priletra.life.data.Persistence;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Kennzeichnen.ViewModels;
 using Priletra.life.Content.ViewModels;
@@ -29,7 +26,6 @@ using Priletra.life.Content.SdKontakt.Models.Printing;
 using Priletra.life.Content.SdKontakt.Interfaces;
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.life.Managers.Materialien;
-using Priletra.life.Content.Doku.ZielformulierungReferenz.Views;
 using Priletra.life.Aw;
 
 

@@ -1,3 +1,5 @@
+using Raldero.Components.Commands;
+using Raldero.Types.Enums;
 using System.Collections;
 using Priletra.life.Content.Doku.Praktika.Controller;
 using Priletra.life.Content.Doku.Praktika.Models;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 
-using Priletra.Navigator.Areas.TnFilter.Controls;
 using Priletra.life.Content.Workbench;
 using Priletra.life.Content.Doku.Praktika.ViewModels;
 

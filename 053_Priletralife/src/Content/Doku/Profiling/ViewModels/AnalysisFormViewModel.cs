@@ -1,3 +1,5 @@
+using Raldero.Types.Enums;
+using Raldero.Types.Attributes;
 using DevExpress.Xpf.WindowsUI.Internal;
 
 using Priletra.life.data.EntityClasses;

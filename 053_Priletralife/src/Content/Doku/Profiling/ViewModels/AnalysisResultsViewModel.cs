@@ -1,7 +1,6 @@
 using Priletra.life.Managers.Permissions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Components;
-using Priletra.life.data.Context;
 using Priletra.life.Content.Doku.Interfaces;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels;

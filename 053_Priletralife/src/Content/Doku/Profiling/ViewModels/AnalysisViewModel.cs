@@ -16,8 +16,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Priletra.life.data.Model;
-using Priletra.life.Content.Doku.ViewModels.Entry;
 using Priletra.life.Resources;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels

@@ -2,7 +2,6 @@ using Priletra.life.Content.Doku.Profiling.ViewModels;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Attributes;
-using Raldero.Types.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ISelectable = DevExpress.Xpf.WindowsUI.Internal.ISelectable;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.WindowsUI.Internal;
 using Raldero.Components.UI;

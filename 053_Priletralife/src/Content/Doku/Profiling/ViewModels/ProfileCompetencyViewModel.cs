@@ -1,3 +1,4 @@
+using ISelectable = DevExpress.Xpf.WindowsUI.Internal.ISelectable;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -11,12 +11,10 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.TreeCommands;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.Content.Doku.Profiling.Commands;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.roes.Services;
-using Priletra.life.Views;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels
 {

@@ -5,7 +5,6 @@ using Raldero.Components.Localization;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.Content.Views.Editieren.Varianten;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;

@@ -2,7 +2,6 @@ using DevExpress.Mvvm.Native;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.UI;
-using Raldero.Components.UI.Grid;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;

@@ -4,7 +4,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
     /// Print choice between the current form and all forms; the two flags are independent and set
     /// separately.
     /// </summary>
-    public class SsaPrintSettings : UI.ViewModelBase
+    public class SsaPrintSettings : Raldero.Components.UI.ViewModelBase
     {
         private bool _AllForms = false;
 

@@ -1,3 +1,5 @@
+using Raldero.Types.Enums;
+using System.ComponentModel;
 namespace Priletra.life.Content.Doku.Profiling.Views
 {
     /// <summary>

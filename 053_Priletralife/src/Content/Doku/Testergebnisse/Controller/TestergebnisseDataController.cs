@@ -12,12 +12,13 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.Controller;
 using Priletra.life.Identity;
-using Priletra.life.MainModule;
+using static Priletra.life.MainModule;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Managers.Permissions;
 using DevExpress.Mvvm;
 
 namespace Priletra.life.Content.Doku.Testergebnisse.Controller;
+using TestergebnisViewModel = Priletra.life.Content.Doku.Testergebnisse.ViewModels.TestergebnisViewModel;
 
 using Testergebnisse = Priletra.life.data.EntityClasses.Testergebnisse;
 

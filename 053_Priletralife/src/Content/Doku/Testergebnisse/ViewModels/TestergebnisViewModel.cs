@@ -4,6 +4,7 @@ using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Content.Doku.Testergebnisse.ViewModels;
+using Testergebnisse = Priletra.life.data.EntityClasses.Testergebnisse;
 
 /// <summary>
 /// One test result entry, mapped to and from the Testergebnisse entity.

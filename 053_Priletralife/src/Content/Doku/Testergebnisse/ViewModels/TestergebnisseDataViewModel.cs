@@ -74,7 +74,7 @@ public partial class TestergebnisseDataViewModel : ListDataItemsViewModel<Tester
     /// <summary>
     /// Tags are held by the controller; this class only forwards them and keeps no copy.
     /// </summary>
-    public Models.CategoryDisplayViewModel[] AvailableTags {
+    public Priletra.life.CategoryDisplayViewModel[] AvailableTags {
         get => Controller.AvailableTags;
         set => Controller.AvailableTags = value;
     }

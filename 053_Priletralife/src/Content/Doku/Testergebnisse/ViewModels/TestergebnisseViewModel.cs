@@ -235,7 +235,7 @@ public class TestergebnisseViewModel : NavigationAwareDataViewModelBase, ISuppor
 
     #region ISupportsTagsList Implementation
 
-    public Models.CategoryDisplayViewModel[]? AvailableTags {
+    public Priletra.life.CategoryDisplayViewModel[]? AvailableTags {
         get => Data?.AvailableTags;
         // The setter assumes Data exists; it is set during the first LoadData.
         set => Data.AvailableTags = value!;

@@ -22,7 +22,6 @@ using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Helpers;
-using Enums = Priletra.life.Shared.Schema.TestergebnisKategorie;
 
 namespace Priletra.life.Content.Doku.Testergebnisse.Views
 {
@@ -30,7 +29,7 @@ namespace Priletra.life.Content.Doku.Testergebnisse.Views
   ///   Interaction logic for TestergebnissePage.xaml
   /// </Summary>
   [ExcludeFromCodeCoverage]
-  public partial class TestergebnissePage : Priletra.life.Content.ViewModels.EntryBasePage
+  public partial class TestergebnissePage : Priletra.life.Content.Doku.EntryBasePage
   {
 
     /// <summary>

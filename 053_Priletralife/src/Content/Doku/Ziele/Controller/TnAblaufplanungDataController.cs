@@ -1,7 +1,11 @@
+using LehrpläneInhalte = Priletra.life.data.EntityClasses.LehrpläneInhalte;
+using Teilnahmeverlauf = Priletra.life.data.EntityClasses.Teilnahmeverlauf;
+using EntryCategories = Priletra.life.data.EntityClasses.EntryCategories;
 using DevExpress.Mvvm;
 using Raldero.Components.Dialogs;
 using Raldero.connect.core;
 using Raldero.connect.core.Clients;
+using MassnahmeplanungTn = Priletra.life.data.EntityClasses.MassnahmeplanungTn;
 using Priletra.emaw.Core;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
@@ -9,7 +13,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Content.Ablaufpläne;
 using Priletra.life.Content.Ziele;
 using Priletra.life.Identity;
-using Priletra.life.Types.Exceptions;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
@@ -27,7 +30,7 @@ namespace Priletra.life.Content.Doku.Ziele.Controller;
 
 public partial class TnAblaufplanungDataController : EntryBaseDataControllerBase<MassnahmeplanungTn, PlanungsschrittViewModel, PlanungsschrittEditViewModel>
 {
-    Managers.KompetenzModel[]? Kompetenzen;
+    Priletra.life.Managers.KompetenzModel[]? Kompetenzen;
 
     public TnAblaufplanungDataController(Teilnahmeverlauf tn, Func<IDialogService?> getDialogAction) : base(tn, getDialogAction)
     {

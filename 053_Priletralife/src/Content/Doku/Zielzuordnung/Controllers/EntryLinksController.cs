@@ -5,7 +5,6 @@ using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.HelperClasses;
 using Priletra.life.data.TypedViewClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Raldero.Components.Dialogs;

@@ -7,6 +7,7 @@ using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
 {
+    using Feinziele = Priletra.life.data.EntityClasses.Feinziele;
     /// <summary>
     /// Flat, untracked snapshot of one possible parent entry (plan, fine goal or agreed plan) that
     /// a documentation entry can be linked to.

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using DevExpress.Mvvm.DataAnnotations;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;

@@ -2,7 +2,6 @@ using System.Windows;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.Controls;
-using Priletra.life.Infrastructure.Messages;
 using Raldero.Components.Editors;
 
 namespace Priletra.life.Content.Doku.Zielzuordnung.Views

@@ -2,17 +2,14 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.UI;
-using Priletra.life.data.Tools.Generic;
 using Priletra.life.data;
 using Priletra.life.Infrastructure.Persistence;
 using Priletra.life.Infrastructure;
 using Raldero.Components.Dialogs;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Finanzen.KontenKostenstellen.Commands;
 using Priletra.life.Extensions.ValueTypes;
 
 namespace Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels

@@ -1,3 +1,4 @@
+using NavigationEventArgs = DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs;
 using DevExpress.Utils.Helpers;
 using DevExpress.Xpf.Bars.Themes.TouchSupport;
 using DevExpress.Xpf.Core;

@@ -1,4 +1,3 @@
-using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.data.EntityClasses;
 using System.Collections.Generic;

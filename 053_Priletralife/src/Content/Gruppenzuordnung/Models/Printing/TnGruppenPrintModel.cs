@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Content.Gruppenzuordnung.Models.Printing;

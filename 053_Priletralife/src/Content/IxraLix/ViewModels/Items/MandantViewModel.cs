@@ -10,7 +10,6 @@ using Msg = Raldero.Components.Dialogs.Msg;
 using MsgButton = Raldero.Components.Dialogs.MsgButtons;
 using MsgIcon = Raldero.Components.Dialogs.MsgIcons;
 using MsgResult = Raldero.Components.Dialogs.MsgResult;
-using MsgTitle = Raldero.Components.Dialogs.MsgTitle;
 using Raldero.Components.Extensions;
 using Raldero.Enums;
 using Priletra.life.Content.Stammdaten;

@@ -11,7 +11,6 @@ using Raldero.Components;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using Raldero.Types.Enums;
-using Ql.Tokenizer;
 
 namespace Priletra.life.Content.Library.FileDragDrop.ViewModels;
 

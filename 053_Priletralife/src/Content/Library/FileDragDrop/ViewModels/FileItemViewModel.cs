@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,13 +10,9 @@ using Raldero.Infrastructure.Shell;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data;
-using ServiceLocator = Raldero.Infrastructure.ServiceLocator;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components;
-using Raldero.Components.Validation.Rules;
-using Raldero.Components.Validation;
 using Raldero.Components.UI;
-using Raldero.Components.Interaction;
 
 namespace Priletra.life.Content.Library.FileDragDrop.ViewModels;
 

@@ -1,3 +1,6 @@
+using DevExpress.Mvvm;
+using System.Windows;
+using System.IO;
 using DevExpress.Pdf;
 using DevExpress.Xpf.DocumentViewer;
 using DevExpress.Xpf.PdfViewer;
@@ -7,7 +10,7 @@ using Raldero.Reporting.Pdf;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 
-using Priletra.emaw.Core.Helper;
+using static Priletra.emaw.Core.Helper;
 using Priletra.life.Content.Library.Templates;
 using Priletra.life.Documents;
 using Priletra.life.Formulare;

@@ -3,7 +3,6 @@ using DevExpress.Xpf.Grid;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Functions;
 using System;
 using System.Linq;
 

@@ -5,7 +5,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Orga.Ressourcen.Models;
 using Priletra.life.Content.Orga.Ressourcen.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Shared.Extensions;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Types.QlTypes;
 

@@ -10,7 +10,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Context;
 
-using RessMan = Priletra.life.Managers.Ressourcen.RessourcenManager;
 
 namespace Priletra.life.Content.Orga.Ressourcen.Managers
 {

@@ -1,8 +1,6 @@
 using System.Text;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Threading;
-using Ql.Locales.Extensions;
-using Raldero.Types.Text;
 
 namespace Priletra.life.Content.Orga.Ressourcen.Managers
 {

@@ -3,15 +3,11 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Util;
-using Priletra.life.Content.Orga.Ressourcen.Enums;
 using Priletra.life.Content.Orga.Ressourcen.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Managers.Ressourcen;
 using Priletra.life.Types.ValueTypeClasses;
 
-using PriletraContextManager = Priletra.life.Managers.Context.ContextManager;
 using RessMan = Priletra.life.Managers.Ressourcen.RessourcenManager;
 
 namespace Priletra.life.Content.Orga.Ressourcen.Managers

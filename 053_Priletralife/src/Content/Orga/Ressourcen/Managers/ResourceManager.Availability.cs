@@ -1,9 +1,6 @@
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Orga.Ressourcen.Miscellaneous;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.EntityExtensions;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.data.ViewModelClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Orga.Module.Views;
 using Priletra.life.Content.Orga.Ressourcen.Models;
 using Priletra.life.Content.Orga.Ressourcen.ViewModels;
 using Priletra.life.Content.Orga.Ressourcen.Views;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
@@ -7,8 +8,6 @@ using Priletra.life.data.EntityClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
-using TextboxWithChoosing;
-using Ql.Obsolete.Extensions;
 using Priletra.life.Infrastructure.Framework;
 using Priletra.life.Infrastructure.Managers;
 using Raldero.Types.Enums;
@@ -19,6 +18,7 @@ using DevExpress.Xpf.Editors;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {
+    using ContentModes = Priletra.life.TextboxWithChoosing.ContentModes;
     /// <summary>
     /// Dialog model that edits one AssignmentViewModel in place; the state change and dialog close
     /// happen only after CheckUpdateRequirements passes.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Priletra.life.Content.Orga.Ressourcen.Models;
-using Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 using Priletra.life.Content.Ressourcen;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;

@@ -397,7 +397,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         #endregion
 
         #region Implementation of BaseSingleItemViewModel
-        private static readonly Dictionary<string, Media.SolidColorBrush> BrushCache = new Dictionary<string, Media.SolidColorBrush>();
+        private static readonly Dictionary<string, System.Windows.Media.SolidColorBrush> BrushCache = new Dictionary<string, System.Windows.Media.SolidColorBrush>();
         #endregion
 
         #region Implementation of DbDataItemViewModel
@@ -616,14 +616,14 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             }
         }
 
-        internal Media.SolidColorBrush GetBrush(string key)
+        internal System.Windows.Media.SolidColorBrush GetBrush(string key)
         {
             // The cache is static and shared by all instances, so each brush key is fetched from
             // the application once and the same brush object is reused. Nothing in it is
             // synchronised, so it assumes access from one thread.
             if (!BrushCache.ContainsKey(key))
             {
-                BrushCache[key] = (Media.SolidColorBrush)App.GetBrush(key, true);
+                BrushCache[key] = (System.Windows.Media.SolidColorBrush)App.GetBrush(key, true);
             }
 
             return BrushCache[key];

@@ -6,9 +6,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Utils;
 using Priletra.connect.core;
-using Priletra.life.Content.MassenAdressen.Messages;
 using Priletra.life.Content.Orga.Ressourcen.Managers;
 
 using DevExpress.Xpf.Grid;
@@ -17,8 +15,6 @@ using DevExpress.Xpf.Scheduling;
 using DevExpress.Xpf.RichEdit;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Basis.UI;
-using Priletra.life.Infrastructure.Extensions;
-using Priletra.life.Infrastructure.Messages;
 using Raldero.Types;
 using Raldero.Types.Enums;
 using Raldero.Components.UI;

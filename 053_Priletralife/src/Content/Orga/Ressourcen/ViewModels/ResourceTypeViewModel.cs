@@ -6,7 +6,6 @@ using System.Windows;
 using Raldero.Types.Enums;
 using Raldero.Enums;
 
-using Priletra.life.Tokenizer;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;

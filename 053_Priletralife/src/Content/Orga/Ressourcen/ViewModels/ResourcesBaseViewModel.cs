@@ -8,7 +8,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
 using Priletra.emaw.Core;
-using Priletra.emaw.Core.Utils;
 using Priletra.life.Content.Orga.Ressourcen.Managers;
 
 using DevExpress.Xpf.Grid;
@@ -17,8 +16,6 @@ using DevExpress.Xpf.Core.Themes;
 using Priletra.connect.core;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Basis.UI;
-using Priletra.life.Infrastructure.Extensions;
-using Priletra.life.Infrastructure.Messages;
 using Raldero.Types.Enums;
 using System.Threading.Tasks;
 using Raldero.Components.BaseClasses;

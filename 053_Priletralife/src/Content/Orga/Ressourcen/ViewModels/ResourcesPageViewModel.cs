@@ -22,7 +22,7 @@ using Priletra.life.Managers;
 using Priletra.life.Managers.Attributes;
 using Priletra.life.Navigation;
 using Priletra.life.Resources;
-using Priletra.life.Settings;
+using static Priletra.life.Settings;
 using Priletra.Navigator;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;

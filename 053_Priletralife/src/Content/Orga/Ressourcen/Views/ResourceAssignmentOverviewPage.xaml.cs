@@ -3,7 +3,6 @@ using Priletra.life.Content.Orga.Ressourcen.ViewModels;
 using Priletra.life.Resources;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Attributes;
-using Raldero.Infrastructure.Extension;
 using Raldero.Types.Enums;
 using System;
 using System.ComponentModel;

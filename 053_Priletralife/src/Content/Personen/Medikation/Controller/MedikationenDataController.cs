@@ -4,10 +4,9 @@ using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Doku;
 using Priletra.life.Content.Personen.Medikation.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence.Queries;
-using Priletra.life.data.QueryExtensions;
 
 namespace Priletra.life.Content.Personen.Medikation.Controller;
+using MedikationViewModel = Priletra.life.Content.Personen.Medikation.ViewModels.MedikationViewModel;
 
 /// <summary>
 /// Medication entries of one person, loaded, created, duplicated and saved through the shared entry

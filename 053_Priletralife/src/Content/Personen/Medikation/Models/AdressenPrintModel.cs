@@ -1,3 +1,4 @@
+using AdressenTypePrintModel = Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes.AdressenTypePrintModel;
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Printing.PrintModels;

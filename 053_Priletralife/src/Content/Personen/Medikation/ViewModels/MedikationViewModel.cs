@@ -4,7 +4,6 @@ using Priletra.life.Content.Doku;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.ViewModels;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QueryController;
 using System.ComponentModel.DataAnnotations;
 
 namespace Priletra.life.Content.Personen.Medikation.ViewModels;
@@ -13,7 +12,7 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels;
 /// Edit model for one medication entry, copying the fields between MedDatMedikation and bindable
 /// properties.
 /// </summary>
-public class MedikationViewModel : EntryBaseDataItemViewModel<MedDatMedikation>
+public class MedikationViewModel : Doku.EntryBaseDataItemViewModel<MedDatMedikation>
 {
     public override DokuDataType DataType => DokuDataType.EntryBase;
 

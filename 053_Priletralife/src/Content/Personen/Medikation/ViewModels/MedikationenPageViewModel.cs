@@ -7,18 +7,14 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Attributes;
 using Raldero.Infrastructure.Messages;
 using Raldero.Infrastructure.Security;
-using Raldero.Types.Constants;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Doku;
 using Priletra.life.Content.Personen.Content;
-using Priletra.life.Content.Personen.Data;
 using Priletra.life.Content.Personen.Medikation.Views;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Security.Rights;
 using Priletra.life.dbLayer.Controller.Content.Documents;
 using Priletra.life.dbLayer.Types.Content.Documents;
 using Priletra.life.Main.Datalists.Content;
-using Priletra.life.Main.Pages;
 using Raldero.Components.Localization;
 
 namespace Priletra.life.Content.Personen.Medikation.ViewModels;

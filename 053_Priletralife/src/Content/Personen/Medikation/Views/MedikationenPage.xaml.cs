@@ -2,7 +2,6 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Attributes;
 using Priletra.life.Content.Doku;
 using Priletra.life.Content.Personen.Medikation.ViewModels;
-using Priletra.life.Main.Pages;
 
 namespace Priletra.life.Content.Personen.Medikation.Views;
 

@@ -1,6 +1,5 @@
 using Ql.APIExtensions;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.MetadataPartialClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
 using System;

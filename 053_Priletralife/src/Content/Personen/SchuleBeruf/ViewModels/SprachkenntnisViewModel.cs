@@ -9,6 +9,7 @@ using System.Windows;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {
+    using Sprachkenntnisse = Priletra.life.data.EntityClasses.Sprachkenntnisse;
 	/// <summary>
 	/// Screen model for one language skill of a person, with optional remarks and the list of
 	/// language names offered for selection.

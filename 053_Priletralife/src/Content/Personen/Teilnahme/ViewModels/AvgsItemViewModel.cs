@@ -9,9 +9,7 @@ using Raldero.Components.UI;
 
 using Priletra.connect.dienste.services;
 using Priletra.life.Api;
-using Priletra.life.Application;
 using Priletra.life.data.EnhancedProperties;
-using Priletra.life.Data.EnhancedProperties;
 
 using System.ComponentModel.DataAnnotations;
 using CA = System.ComponentModel.DataAnnotations;
@@ -20,11 +18,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
 {
+    using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
     public class AvgsItemViewModel : SettlementItemViewModel
     {
         /// <summary>

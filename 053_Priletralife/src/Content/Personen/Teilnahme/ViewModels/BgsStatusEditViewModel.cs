@@ -2,7 +2,6 @@ using Raldero.Components.UI;
 
 using Priletra.connect.dienste.services;
 using Priletra.life.Api;
-using Priletra.life.Application;
 using Priletra.life.data.EnhancedProperties;
 
 using CA = System.ComponentModel.DataAnnotations;
@@ -12,11 +11,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
 {
+    using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
     public class BgsStatusEditViewModel : ViewModelBase
     {
         /// <summary>

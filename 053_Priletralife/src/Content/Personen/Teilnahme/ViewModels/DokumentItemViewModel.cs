@@ -1,7 +1,6 @@
 using Raldero.Components.Commands;
 using Raldero.Components.UI;
 
-using Priletra.life.Application;
 using Priletra.life.data.EnhancedProperties;
 
 using CA = System.ComponentModel.DataAnnotations;
@@ -9,13 +8,13 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows;
 using System.Windows.Controls;
 
-using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 
 
 
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
 {
+    using Auftrag = Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
     public class DokumentItemViewModel : ViewModelBase
     {
         /// <summary>

@@ -1,5 +1,6 @@
 #region
 
+using static Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 using System.Runtime.CompilerServices;
 using DevExpress.Mvvm.Xpf;
 using Microsoft.EntityFrameworkCore;
@@ -7,7 +8,6 @@ using Priletra.life.Content.Teilnahme.ViewModels;
 using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.QljsonSupport;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Pages.Teilnehmer.TnVerlauf;
 using Raldero.Components.ActionMenu;
@@ -17,7 +17,7 @@ using Raldero.Components.WPF.Navigation.MainMenu;
 using Raldero.Infrastructure.Messages;
 using Raldero.Infrastructure.Messaging;
 using Raldero.Types.Enums;
-using TeilnehmerPage = Priletra.life.Content.Teilnehmer.TeilnehmerPage;
+using TeilnehmerPage = Priletra.life.TeilnehmerPage;
 
 #endregion
 

@@ -1,13 +1,9 @@
 using System;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.UI;
-using Raldero.Components.Data;
 using Raldero.Infrastructure;
 using Priletra.life.Types;
-using Priletra.life.data.Persistence;
 using System.Windows.Markup;
-using Priletra.life.data.Persistence.Repository;
-using Priletra.life.Content.Personen.Teilnahme.EditModels;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels

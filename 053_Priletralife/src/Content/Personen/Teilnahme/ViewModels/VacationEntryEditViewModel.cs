@@ -1,18 +1,16 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 using Raldero.Components.UI;
-using Raldero.Components.Data;
 using Raldero.Types;
 using Raldero.Types.Enums;
 using Raldero.Types.DataObjects;
 using Raldero.Infrastructure;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using NLog.Fluent;
 using System.Threading.Tasks;
-using Priletra.life.data.Persistence;
 using Priletra.life.Aw;
 using Priletra.life.Api;
 using System.Security;

@@ -7,8 +7,6 @@ using Priletra.life.Content.Personen.Teilnahme.Models;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.LinqExtensions;
-using Priletra.life.data.Mapping;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
 using System;

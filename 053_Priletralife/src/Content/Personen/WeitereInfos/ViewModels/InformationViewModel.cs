@@ -12,8 +12,6 @@ using Raldero.Components;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.ViewModels;
 using Raldero.Infrastructure.Messages;
-using Raldero.Infrastructure.Messages.Values;
-using Ql.Navigator;
 using Raldero.Types;
 using Raldero.Types.Enums;
 
@@ -21,7 +19,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
-using static Raldero.Components.Extensions.BoolExtensions;
+using static Raldero.Infrastructure.Extensions.BoolExtensions;
 
 namespace Priletra.life.Content.Personen.WeitereInfos.ViewModels
 {

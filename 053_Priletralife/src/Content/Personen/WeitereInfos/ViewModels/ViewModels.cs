@@ -1,16 +1,13 @@
 using System;
 using System.Windows;
 using Priletra.life.Components;
-using Priletra.life.Components.Extensions;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Collections;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
-using Priletra.life.data.Model;
 
 namespace Priletra.life.Content.Personen.WeitereInfos.ViewModels;
 

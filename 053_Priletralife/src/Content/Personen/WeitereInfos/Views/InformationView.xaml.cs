@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.WindowsUI.Navigation;
-using Priletra.life.data.Types.Enums;
 using Priletra.life.Utilities;
 using System.Windows;
 using System.Windows.Controls;

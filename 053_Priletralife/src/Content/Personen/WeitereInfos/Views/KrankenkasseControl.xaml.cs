@@ -1,6 +1,5 @@
 using DevExpress.Utils.Filtering;
 using Priletra.Navigator;
-using Priletra.life.data.Types.Enums;
 using Priletra.life.Enumerations;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

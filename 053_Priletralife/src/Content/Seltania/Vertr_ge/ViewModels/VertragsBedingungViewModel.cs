@@ -4,7 +4,6 @@ using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.ViewModels;
 using Priletra.life.Types;
 
-using Priletra.life.data.Model;
 using Priletra.emaw.Core;
 
 namespace Priletra.life.Content.Seltania.Verträge.ViewModels;

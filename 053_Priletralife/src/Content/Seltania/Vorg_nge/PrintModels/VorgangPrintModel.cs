@@ -5,6 +5,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Seltania.Vorgänge.PrintModels;
+using Vorgänge = Priletra.life.data.EntityClasses.Vorgänge;
 
 /// <summary>
 /// Read-only snapshot of one Vorgang for printing. Built only through CreateAsync, which sets

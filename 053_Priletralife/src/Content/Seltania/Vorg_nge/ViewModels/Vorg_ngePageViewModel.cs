@@ -19,6 +19,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers.Vorgänge;
 
 namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels;
+using Vorgänge = Priletra.life.data.EntityClasses.Vorgänge;
 #pragma warning disable CA1416
 internal class VorgängePageViewModel : ListDataItemsViewModel<VorgangRowViewModel>
 {

@@ -8,14 +8,11 @@ using Priletra.life.Resources;
 using Raldero.Components.Extensions;
 using Priletra.life.data.Extensions;
 using Priletra.life.Infrastructure.ViewModels;
-using Priletra.life.data.CodeGen;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Types.Enumerations;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Content.Views.Editing.ViewModels;
 using System.Security;
 using System.Windows;
-using Priletra.life.GUI.Pages.MobileSupport;
 using Raldero.Components.Dialogs;
 
 namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels

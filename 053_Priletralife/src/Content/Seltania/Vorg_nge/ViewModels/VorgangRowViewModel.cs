@@ -17,6 +17,7 @@ using Raldero.Types;
 
 namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
 {
+    using Vorgänge = Priletra.life.data.EntityClasses.Vorgänge;
     internal class VorgangRowViewModel : SingleDbDataItemViewModel<Vorgänge>
     {
         #region Ctor/Fields

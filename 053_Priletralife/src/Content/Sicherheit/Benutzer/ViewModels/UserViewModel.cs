@@ -9,7 +9,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;
-using Priletra.Security.Password;
+using static Priletra.Security.Password;
 using Raldero.Types.Enums;
 
 namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels;

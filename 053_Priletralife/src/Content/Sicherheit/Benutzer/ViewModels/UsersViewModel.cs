@@ -1,6 +1,5 @@
 using DevExpress.Mvvm;
 using Priletra.connect.core;
-using Priletra.Configuration.Environment;
 using Priletra.life.Content.FahrtenForm.ViewModels;
 using Priletra.life.Content.Sicherheit.Benutzer.Models;
 using Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs;
@@ -8,8 +7,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.ViewModels;
-using Priletra.Security.Password;
-using Priletra.Security.Password.Authentication;
+using static Priletra.Security.Password;
 using Priletra.Navigator;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Tokenizer;
 using Priletra.life.Content.Sicherheit.Zertifikate.ViewModels;
 using Microsoft.EntityFrameworkCore;
 using System;

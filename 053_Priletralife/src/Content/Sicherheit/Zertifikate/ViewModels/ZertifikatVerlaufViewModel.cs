@@ -1,4 +1,3 @@
-using Priletra.life.data.Persistence.Infrastructure.Data.ViewModels;
 using Priletra.life.data.EntityClasses;
 using System;
 

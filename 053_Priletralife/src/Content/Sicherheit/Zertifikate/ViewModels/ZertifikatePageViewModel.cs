@@ -5,7 +5,7 @@ using Priletra.life.Content.Sicherheit.Zertifikate.Managers;
 using Priletra.life.Content.Sicherheit.Zertifikate.Models;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Licensing;
+using static Priletra.life.Licensing;
 using Priletra.life.Managers.FileSystem;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Services;

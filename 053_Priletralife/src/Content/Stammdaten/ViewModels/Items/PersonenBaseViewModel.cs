@@ -4,7 +4,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.PrintHandler;
-using Priletra.life.Types.Extensions;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;

@@ -3,7 +3,6 @@ using Raldero.Infrastructure.Controls;
 using Raldero.Infrastructure.Interfaces;
 using Priletra.life.Content.Stammdaten.ViewModels.Editing;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Model;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Permissions;
 using System;

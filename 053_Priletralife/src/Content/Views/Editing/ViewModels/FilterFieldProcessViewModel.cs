@@ -2,7 +2,6 @@ using System.Data;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
-using Priletra.life.Resources.Enums;
 
 namespace Priletra.life.Content.Views.Editing.ViewModels
 {

@@ -1,3 +1,4 @@
+using Timer = System.Timers.Timer;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using System;

@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions;
-using Priletra.life.Extensions.Linq;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers.Data.Abstractions;
 using Priletra.life.Managers.Data.Models.PrintModels;

@@ -1,3 +1,4 @@
+using Raldero.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

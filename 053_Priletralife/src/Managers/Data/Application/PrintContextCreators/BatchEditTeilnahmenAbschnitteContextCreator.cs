@@ -1,16 +1,15 @@
+using Raldero.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
-using Priletra.life.data.Persistence;
 using Priletra.life.Managers.Data.Abstractions;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using Priletra.life.Managers.Data.Models;
 using Priletra.life.Managers.Data.Models.PrintModels;
 using Raldero.Types.Enums;
 using Raldero.Infrastructure.Extensions;
-using Priletra.life.data.Model;
 using Priletra.life.Managers.Data.Models.PrintModels.Teilnahmen;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 

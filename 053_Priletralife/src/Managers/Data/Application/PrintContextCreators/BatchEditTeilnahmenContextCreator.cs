@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.data.Persistence;
-using Priletra.life.data.Persistence.Security;
 using Priletra.life.Managers.Data.Abstractions;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using Priletra.life.Managers.Data.Models;
 using Priletra.life.Managers.Data.Models.PrintModels;
 using Raldero.Types.Enums;
-using Priletra.life.data.Model;
 using Priletra.life.Managers.Data.Models.PrintModels.Teilnahmen;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 

@@ -1,15 +1,12 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Data.Abstractions;
-using Priletra.life.Managers.Data.Application.Extensions;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using Priletra.life.Managers.Data.Models.PrintModels;
 using Priletra.life.Managers.Data.Models.PrintModels.Teilnahmen;
-using Priletra.life.Services.Data.Models;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using System.Linq;
-using static Priletra.life.Managers.Data.Application.PrintContextManager;
 
 namespace Priletra.life.Managers.Data.Application.PrintContextCreators;
 

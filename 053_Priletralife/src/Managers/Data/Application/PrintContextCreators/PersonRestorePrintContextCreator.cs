@@ -1,7 +1,6 @@
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static Priletra.life.Managers.Data.Application.PrintContextManager;
 
 namespace Priletra.life.Managers.Data.Application.PrintContextCreators;
 

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Managers.Data.Abstractions;
 using Priletra.life.Managers.Data.Application.PrintContextPayloads;
-using Priletra.life.Managers.Data.Definitions.ReportCollection.Definitions.Modules.Teilnahme;
 using Priletra.life.Managers.Data.Models.PrintModels;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;

@@ -5,4 +5,4 @@ namespace Priletra.life.Managers.Data.Application.PrintContextPayloads;
 /// <summary>
 /// Plain set of record ids, so duplicate ids collapse to one entry.
 /// </summary>
-public record IdsPayload(HashSet<int> Ids, string Reason, bool IsDesign) : IPrintContextCreatorPayload;
+public record IdsPayload(HashSet<int> Ids, string Reason, bool IsDesign = false) : IPrintContextCreatorPayload;

@@ -7,9 +7,9 @@ namespace Priletra.life.Managers.Data.Application.PrintContextPayloads;
 /// Base for person-based payloads, so a handler written for this type also accepts the derived
 /// records below.
 /// </summary>
-public record PersonIdsPayload(HashSet<int> Ids, string Reason, bool IsDesign) : IPrintContextCreatorPayload { }
+public record PersonIdsPayload(HashSet<int> Ids, string Reason, bool IsDesign = false) : IPrintContextCreatorPayload { }
 
-public record TeilnehmerIdsPayload(HashSet<int> Ids, string Reason, bool IsDesign) : PersonIdsPayload(Ids, Reason, IsDesign) { }
+public record TeilnehmerIdsPayload(HashSet<int> Ids, string Reason, bool IsDesign = false) : PersonIdsPayload(Ids, Reason, IsDesign) { }
 
 public record FreeEmawPersonsPayload(HashSet<int> Ids, string Reason, bool DeleteSend, bool IsDesign) : PersonIdsPayload(Ids, Reason, IsDesign)
 {

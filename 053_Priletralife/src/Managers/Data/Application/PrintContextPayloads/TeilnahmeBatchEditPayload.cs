@@ -7,4 +7,4 @@ namespace Priletra.life.Managers.Data.Application.PrintContextPayloads;
 /// Carries the rows and the one property being batch-edited, along with the reason for the print
 /// job.
 /// </summary>
-public record TeilnahmeBatchEditPayload(IEnumerable<DataManagerRowEntry> Items, EditableProperty Property, string Reason, bool IsDesign) : IPrintContextCreatorPayload;
+public record TeilnahmeBatchEditPayload(IEnumerable<DataManagerRowEntry> Items, EditableProperty Property, string Reason, bool IsDesign = false) : IPrintContextCreatorPayload;

@@ -23,7 +23,7 @@ public class AbhMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvType>(zv)
 	/// Each role lists the agreement kinds it takes tasks in; no role appears in the final
 	/// agreement.
 	/// </summary>
-	internal override (AufgabenArten aufgabenArt, string name, Type[]? luvType)[] Ausführende => [
+	internal override (AufgabenArten id, string text, Type[]? luvTypen)[] Ausführende => [
 		new(AufgabenArten.Teilnehmende, "Teilnehmer/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
 		new(AufgabenArten.Ausbildungsbegleitende, "Ausbildungsbegleiter/-in",
 			[typeof(StartLuv), typeof(VerlaufLuv)]),
@@ -35,7 +35,7 @@ public class AbhMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvType>(zv)
 	/// <summary>
 	/// All six core skills are always active for this measure type.
 	/// </summary>
-	internal override (Basiskompetenz kompetenz, string name, Func<bool> isActive)[] Kompetenzen => [
+	internal override (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen => [
 		(Basiskompetenz.Schulische, "Schulische Basiskompetenzen", () => true),
 		(Basiskompetenz.Personale, "Personale Kompetenzen", () => true),
 		(Basiskompetenz.Methodische, "Methodische Basiskompetenzen", () => true),

@@ -8,7 +8,6 @@ using Priletra.life.Ziele;
 using Raldero.Types.Enums;
 using Priletra.life.Infrastructure;
 using Priletra.life.data;
-using Priletra.life.data.Persistence;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen

@@ -1,4 +1,5 @@
 using Raldero.Types.Enums;
+using Priletra.life.Ziele;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using ValueType = (Raldero.Types.Enums.AufgabenArten Ausfuehrender, string Name, System.Type[] ActiveLuvs);
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;

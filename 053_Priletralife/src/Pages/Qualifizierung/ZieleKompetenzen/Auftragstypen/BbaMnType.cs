@@ -1,6 +1,5 @@
 using Raldero.Types.Enums;
 using Priletra.Resources;
-using Priletra.life.Application;
 using Priletra.life.Ziele;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 

@@ -1,7 +1,6 @@
 using DevExpress.Mvvm;
 using Raldero.Types.Enums;
 using Priletra.Resources;
-using Priletra.life.Application;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Ziele;
 using Priletra.life.Components;

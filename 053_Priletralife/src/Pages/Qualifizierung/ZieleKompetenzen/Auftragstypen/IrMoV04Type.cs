@@ -60,7 +60,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         }
 
 
-        internal override (AufgabenArten Aufgabe, string ShortName, Type[] LuvResult)[] Ausführende 
+        internal override (AufgabenArten id, string text, Type[] luvTypen)[] Ausführende 
             => new[]
             {
                 GetAufgabenArtElement(AufgabenArten.BildungstraegerTeilnehmer, typeof(VerlaufLuv)),
@@ -72,7 +72,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
                 GetAufgabenArtElement(AufgabenArten.Teilnehmer, typeof(VerlaufLuv))
             };
 
-        internal override (Basiskompetenz Id, string ShortName, Func<bool> Predicate)[] Kompetenzen
+        internal override (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen
             => new[]
             {
                 GetKompetenzElement(Basiskompetenz.BK065, () => true),

@@ -1,10 +1,8 @@
 using Raldero.Types.Enums;
-using Priletra.life.Allgemein;
 using Priletra.life.Datenhaltung;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Reporting.Models;
 using Priletra.life.Ziele;
-using Priletra.life.Ziele.Provider;
 
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
 {
@@ -44,7 +42,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
 		/// der Lehrkräfte und weiterer Funktionsgruppen (Dozent/-innen etc.) 
 		/// sowie der aktiven/inaktiven Aufgabentypen im Auftrag, gruppiert nach Funktionsgruppen.
 		/// </summary>
-		internal override (AufgabenArten Gruppe, string Name, System.Type[] Aktiv)[] Ausführende =>
+		internal override (AufgabenArten id, string text, System.Type[] luvTypen)[] Ausführende =>
 		[
 			(AufgabenArten.Teilnehmer, "Teilnehmer/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
 			(AufgabenArten.Ausbildungsbegleiter, "Ausbildungsbegleiter/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
@@ -56,7 +54,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
 		/// <summary>
 		/// Liefert die aktiven und inaktiven Basiskompetenzen im Auftrag.
 		/// </summary>
-		internal override (Basiskompetenz Typ, string Name, System.Func<bool> Aktiv)[] Kompetenzen =>
+		internal override (Basiskompetenz id, string text, System.Func<bool> istErforderlich)[] Kompetenzen =>
 		[
 			(Basiskompetenz.SchulischeBasiskompetenzen, "Schulische Basiskompetenzen", () => true),
 			(Basiskompetenz.Personale, "Personale Kompetenzen", () => true),

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Types.Enums;
-using Priletra.life.Allgemein;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.data.Persistence;
 using Priletra.life.Images;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Reporting.Models;
@@ -87,7 +85,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
 		/// der Lehrkräfte und weiterer Funktionsgruppen (Dozent/-innen etc.) 
 		/// sowie der aktiven/inaktiven Aufgabentypen im Auftrag, gruppiert nach Funktionsgruppen.
 		/// </summary>
-		internal override (AufgabenArten Gruppe, string Name, System.Type[] Aktiv)[] Ausführende =>
+		internal override (AufgabenArten id, string text, System.Type[] luvTypen)[] Ausführende =>
 		[
 			(AufgabenArten.Teilnehmer, "Teilnehmer/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
 			(AufgabenArten.Ausbildungsbegleiter, "Ausbildungsbegleiter/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
@@ -99,7 +97,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
 		/// <summary>
 		/// Liefert die aktiven und inaktiven Basiskompetenzen im Auftrag.
 		/// </summary>
-		internal override (Basiskompetenz Typ, string Name, System.Func<bool> Aktiv)[] Kompetenzen =>
+		internal override (Basiskompetenz id, string text, System.Func<bool> istErforderlich)[] Kompetenzen =>
 		[
 			(Basiskompetenz.SchulischeBasiskompetenzen, "Schulische Basiskompetenzen", () => true),
 			(Basiskompetenz.Personale, "Personale Kompetenzen", () => true),

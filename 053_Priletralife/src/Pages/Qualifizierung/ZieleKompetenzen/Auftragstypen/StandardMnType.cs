@@ -1,9 +1,7 @@
 using DevExpress.Xpo.DB.Helpers;
 using Priletra.connect.services;
-using Priletra.emaw.client;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Ziele;
-using Priletra.Resources.Values.GraphikNamen;
 using Raldero.Types.Enums;
 
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
@@ -22,7 +20,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         /// Only stages after the start need the previous goal agreement.
         /// </summary>
         public override bool NeedsPrevZv => !IsStartLuv;
-        override internal (Raldero.Types.Enums.AufgabenArten Typ, string Title, Type[] LuvTypes)[] Ausführende =>
+        override internal (Raldero.Types.Enums.AufgabenArten id, string text, Type[] luvTypen)[] Ausführende =>
         [
             (Raldero.Types.Enums.AufgabenArten.Teilnehmer, "Teilnehmer/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
             (Raldero.Types.Enums.AufgabenArten.Ausbildungsbegleiter, "Ausbildungsbegleiter/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
@@ -31,7 +29,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
             (AufgabenArten.GemeinsameAufgaben, "Gemeinsame Aufgaben", [typeof(StartLuv), typeof(VerlaufLuv)])
         ];
 
-        override internal (Basiskompetenz Type, string Title, Func<bool> IsEnabled)[] Kompetenzen =>
+        override internal (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen =>
         [
             (Basiskompetenz.Schulisch, "Schulische Basiskompetenzen", () => true),
             (Basiskompetenz.Personal, "Personale Kompetenzen", () => true),

@@ -2,6 +2,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;
 
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Ziele;
+using System.Diagnostics.CodeAnalysis;
 
 using Raldero.Types.Enums;
 
@@ -23,7 +24,7 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 	/// </summary>
 	public override bool NeedsPrevZv => !IsStartLuv;
 
-	internal override (AufgabenArten Type, string Title, Type[] Luv)[] Ausführende =>
+	internal override (AufgabenArten id, string text, Type[] luvTypen)[] Ausführende =>
 	[
 		( AufgabenArten.Teilnehmende, "Aufgaben der teilnehmenden Person", [ typeof(StartLuv) ] ),
 		( AufgabenArten.Ausbildungsbegleiter, "Ausbilderin/Ausbilder", [ typeof(StartLuv) ] ),
@@ -37,7 +38,7 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 	/// Empty on purpose: tasks for this programme are grouped by staff group, not by competence
 	/// area.
 	/// </summary>
-	internal override (Basiskompetenz Typ, string Title, Func<bool> isVisible)[] Kompetenzen => [];
+	internal override (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen => [];
 
 	/// <summary>
 	/// Lists the occasions offered for the current review kind; each branch returns a fresh array.

@@ -2,6 +2,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;
 
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Ziele;
+using System.Diagnostics.CodeAnalysis;
 
 using Raldero.Types.Enums;
 
@@ -25,7 +26,7 @@ public class ThbMnType<TLuvType>( Zielvereinbarung zv, int? ModuleNumber ) : MnT
 	/// <summary>
 	/// Here each staff group takes part in both the start and the progress review.
 	/// </summary>
-	internal override (AufgabenArten Type, string Title, Type[] Luv)[] Ausführende =>
+	internal override (AufgabenArten id, string text, Type[] luvTypen)[] Ausführende =>
 	[
 		( AufgabenArten.Teilnehmende, "Teilnehmer/-in", [ typeof(StartLuv), typeof(VerlaufLuv) ] ),
 		( AufgabenArten.Ausbildungsbegleiter, "Ausbildungsbegleiter/-in", [ typeof(StartLuv), typeof(VerlaufLuv) ] ),
@@ -37,7 +38,7 @@ public class ThbMnType<TLuvType>( Zielvereinbarung zv, int? ModuleNumber ) : MnT
 	/// <summary>
 	/// All six competence areas are always visible.
 	/// </summary>
-	internal override (Basiskompetenz Typ, string Title, Func<bool> isVisible)[] Kompetenzen =>
+	internal override (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen =>
 	[
 		( Basiskompetenz.Schulische, "Schulische Basiskompetenzen", () => true ),
 		( Basiskompetenz.Personale, "Personale Kompetenzen", () => true ),

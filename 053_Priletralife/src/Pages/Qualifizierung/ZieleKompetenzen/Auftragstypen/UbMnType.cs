@@ -39,7 +39,7 @@ public class UbMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvType>(zv) 
     /// Every executor area applies to both start and progress agreements, so a closing agreement
     /// shows none of them.
     /// </summary>
-    internal override (AufgabenArten Art, string BereichName, Type[] LuvTypen)[] Ausführende =>
+    internal override (AufgabenArten id, string text, Type[] luvTypen)[] Ausführende =>
     [
         (AufgabenArten.Member, "Teilnehmer/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
         (AufgabenArten.Ausbildungsbegleiter, "Ausbildungsbegleiter/-in", [typeof(StartLuv), typeof(VerlaufLuv)]),
@@ -52,7 +52,7 @@ public class UbMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvType>(zv) 
     /// All focus predicates return true, so every competence area is always offered for this
     /// placement type.
     /// </summary>
-    internal override (Basiskompetenz Kompetenz, string Kompetenzbereich, Func<bool> XwithFocusset)[] Kompetenzen =>
+    internal override (Basiskompetenz id, string text, Func<bool> istErforderlich)[] Kompetenzen =>
     [
         (Basiskompetenz.Schulische, "Schulische Basiskompetenzen", () => true),
         (Basiskompetenz.Personale, "Personale Kompetenzen", () => true),

@@ -1,4 +1,5 @@
 using System.Windows;
+using Priletra.life.data;
 using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
 using Raldero.Components.BaseClasses;

@@ -1,3 +1,4 @@
+using Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 using Raldero.Infrastructure.Messages;
 using System;
 using System.ComponentModel;

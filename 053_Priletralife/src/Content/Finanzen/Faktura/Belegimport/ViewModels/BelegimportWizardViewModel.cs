@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using Priletra.life.Managers.Invoicing;
-using s2industries.ZUGFeRD;
 using Raldero.Components.Wizard;
 
 namespace Priletra.life.Content.Finanzen.Faktura.Belegimport.ViewModels;

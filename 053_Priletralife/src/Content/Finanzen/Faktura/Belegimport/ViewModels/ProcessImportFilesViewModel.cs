@@ -6,7 +6,6 @@ using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using s2industries.ZUGFeRD;
 using Raldero.connect.core.Clients;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
@@ -20,7 +19,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 using Raldero.Components.Wizard;
 using Raldero.Infrastructure.Extensions;
-using Raldero.Infrastructure.Helpers;
 using Raldero.Types.Enums;
 
 

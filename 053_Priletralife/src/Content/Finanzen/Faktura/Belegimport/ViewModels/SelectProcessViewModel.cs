@@ -1,3 +1,4 @@
+using NavigatingEventArgs = Raldero.Components.Wizard.NavigatingEventArgs;
 using SystemLib.MVVM;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

@@ -1,7 +1,6 @@
 using System.Windows;
 using Priletra.life.Content.Finanzen.Faktura.Belegimport.ViewModels;
 using Priletra.life.Managers.Invoicing;
-using s2industries.ZUGFeRD;
 using Raldero.Components.Wizard;
 using Raldero.Components.Windows;
 

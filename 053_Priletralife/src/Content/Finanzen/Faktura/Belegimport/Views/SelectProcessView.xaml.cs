@@ -3,7 +3,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using Priletra.life.Content.Finanzen.Faktura.Belegimport.ViewModels;
-using Priletra.life.Managers.Invoicing.Validation;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -1,7 +1,6 @@
 using DevExpress.Mvvm;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.Resources.EN_en.Misc;
 using System;
 
 namespace Priletra.life.Content.Orga.IxraLix.ViewModels.Items

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media;
-using Raldero.Components.VacancyControl.Interfaces;
 using Raldero.Components.UI;
 using Priletra.life.data.ValueTypeClasses;
 

@@ -1,5 +1,4 @@
 using Raldero.Components.UI;
-using Raldero.Components.VacancyControl.Interfaces;
 using System.Linq;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;

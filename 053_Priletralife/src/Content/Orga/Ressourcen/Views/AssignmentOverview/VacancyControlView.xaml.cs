@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Grid;
 using Raldero.Components.VacancyControl;
-using Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,3 +1,4 @@
+using ViewModelBase = DevExpress.Mvvm.ViewModelBase;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.BusinessPartners.Persons.Models;
@@ -7,7 +8,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.Security.Password;
+using static Priletra.Security.Password;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;

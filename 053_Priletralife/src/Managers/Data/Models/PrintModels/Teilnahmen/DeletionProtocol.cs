@@ -1,4 +1,3 @@
-using Priletra.life.data.Model.DAL;
 using System;
 using System.Collections.Generic;
 using System.Linq;

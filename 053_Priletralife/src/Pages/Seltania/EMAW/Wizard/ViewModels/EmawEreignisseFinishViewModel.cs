@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
 using Priletra.life.Content.Seltania.EMAW.Wizard.ViewModels;
-using Priletra.life.Pages.Kursplanung.Datenmodelle;
-using Priletra.life.Pages.Kursplanung.Entries;
 using Raldero.Components.Wizard;
 using Raldero.Types.Enums;
 

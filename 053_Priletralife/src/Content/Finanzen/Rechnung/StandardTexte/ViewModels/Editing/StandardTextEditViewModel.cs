@@ -1,3 +1,4 @@
+using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;
 using Raldero.Types.Attributes;

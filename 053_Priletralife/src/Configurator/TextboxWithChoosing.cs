@@ -1,0 +1,38 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Priletra.life;
+
+/// <summary>
+/// Text box with a chooser: its ContentModes name what can be chosen (contacts, staff,
+/// participants, ...), the chosen item is the <see cref="ContentControl.Content"/> and its key the
+/// <see cref="SelectedValue"/>; the text shows it.
+/// </summary>
+public class TextboxWithChoosing : ContentControl
+{
+    public enum ContentModes
+    {
+        Unknown,
+        AghAbrechnung, Auftragstyp, Ausbildung, Benutzer, Berufsfelder, Datei, DatenbankString, ExecuteCommand, Fall, Formel,
+        InvoiceTemplate, Kompetenz, Kompetenzen, Kontakt, KontakteAdressen, KontakteAnsprechpartner,
+        KontakteAnsprechpartnerWithoutParent, Konto, Kostenstelle, Krankenkasse, Krankheit, KundenDbMandanten, Leistungen,
+        Massnahme, Mitarbeiter, MitarbeiterAnzeige, Mitglieder, Mitgliedschaft, Person, Produkt, Qualifizierungsstufe,
+        Ressourcen, Seite, Standort, TeilnahmeverlaufInklMitarbeiter, Teilnehmer, Tätigkeit, Tätigkeitsschlüssel,
+        Vertragsarten, Verträge, Verzeichnis, Weiterbildung, Wirtschaftszweig
+    }
+
+    public delegate void SelectedValueHasChangedEventHandler(object sender, EventArgs e);
+
+    public event SelectedValueHasChangedEventHandler? SelectedValueHasChanged;
+
+    public static readonly DependencyProperty TextProperty = DependencyProperty.Register(nameof(Text), typeof(string), typeof(TextboxWithChoosing),
+        new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+    public static readonly DependencyProperty SelectedValueProperty = DependencyProperty.Register(nameof(SelectedValue), typeof(object), typeof(TextboxWithChoosing),
+        new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+            (d, e) => ((TextboxWithChoosing)d).SelectedValueHasChanged?.Invoke(d, EventArgs.Empty)));
+
+    public string? Text { get => (string?)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+
+    public object? SelectedValue { get => GetValue(SelectedValueProperty); set => SetValue(SelectedValueProperty, value); }
+}
