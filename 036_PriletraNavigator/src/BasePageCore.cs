@@ -306,7 +306,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         return this.AddMenuItem(ClickEventHandler, ref nullORcmd, ref nullORobject, Header, this.GetIconResourceKey(Icon), BeginGroup, Foreground.ToString(), Background.ToString(), ForceLoadInModal);
     }
 
-    public ActionMenuItem AddMenuItem(ICommand Command, string Header, string Icon, bool BeginGroup = false)
+    public ActionMenuItem AddMenuItem(ICommand Command, string Header, string Icon = null, bool BeginGroup = false)
     {
         RoutedEventHandler NULL = null;
         object nullORobject = null;
@@ -1177,7 +1177,18 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         OutlookIcon,
         OutlookDarkIcon,
         PersonIcon,
-        History
+        History,
+        // Names used by the 053 pages for the icons above (same values, same icon keys).
+        [EnumIcon("symbol-cancel-small")]
+        Close = CloseIcon,
+        [EnumIcon("symbol-cancel-small")]
+        Cancel = CloseIcon,
+        [EnumIcon("symbol-cancel-small")]
+        Discard = CloseIcon,
+        [EnumIcon("link-arrow-left-2-small")]
+        Zurück = LinkFromIcon,
+        [EnumIcon("button-remove-small")]
+        Block = IgnoreIcon
     }
     public enum IconColors
     {

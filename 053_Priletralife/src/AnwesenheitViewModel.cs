@@ -3,7 +3,6 @@ using System.Windows;
 using DevExpress.Mvvm.POCO;
 using Priletra.Navigator;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Dialogs;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.Resources;

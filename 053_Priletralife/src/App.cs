@@ -86,7 +86,7 @@ namespace Priletra.life
             return NewDataContext(ContainerName: ContainerName, ConnectionString: ConnectionString != null ? ConnectionString.ToSecure() : null);
         }
 
-        [DebuggerStepThrough]
+        [DebuggerStepThrough, OverloadResolutionPriority(1)]
         public static QlDataContext NewDataContext([CallerMemberName] string ContainerName = "", SecureString ConnectionString = null)
         {
             try

@@ -18,6 +18,7 @@ using Raldero.Components.Miscellaneous;
 using Raldero.Components.SettingsProvider;
 using Raldero.Components.SystemUtils;
 using Raldero.Components.Threading;
+using Priletra.life.Managers.Tasks;
 using Raldero.connect.core;
 using Raldero.connect.core.Clients;
 using Raldero.Images.Theming;
@@ -195,7 +196,7 @@ namespace Priletra.life
         /// </summary>
         private void InitializeAi()
         {
-            AiManager.Instance.Initialize(GetRequiredService<DesktopAiService>());
+            AiManager.Instance = GetRequiredService<DesktopAiService>();
             AiBehaviorSettings.CanAttach = () =>
                 IdentityManager.IsLoggedIn
                 && Licensing.IsLicensed(Licensing.Modules.ai)

@@ -1,5 +1,4 @@
 using Raldero.Components.BaseClasses;
-using Priletra.life.AppServices.Controls.Components;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Controls;

@@ -12,7 +12,6 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Helpers;
-using Priletra.life.Dialogs;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;

@@ -169,7 +169,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 	{
 		this.ExceptFromDisposing = new List<System.Type>();
 		// Debounces read-only notifications to at most one every 200 ms, at ContextIdle priority.
-		this.UpdateReadonly = new DelayedSubProcess(ProcessExecutionMode.WPF_Dispatcher, delegate()
+		this.UpdateReadonly = new DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.Dispatcher, delegate()
 		{
 			base.IsReadOnlyHasChanged();
 			base.PropChanged("ReadonlyTvStatus");
@@ -800,6 +800,14 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 		}
 	}
 
+	private void TnGroupBeginOpening(object sender, PersonOperations.BeginOpeningEventArgs e)
+	{
+		if (e.GroupId == base.GroupID)
+		{
+			this.TNBeginOpening(sender, e);
+		}
+	}
+
 	private void TnGroupOpenCanceled(object sender, PersonOperations.OpenCanceledEventArgs e)
 	{
 		if (e.GroupId == base.GroupID)
@@ -1260,7 +1268,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 
 	internal virtual void TNClosed(object sender, PersonOperations.ClosedEventArgs e)
 	{
-		base.Dispatcher.BeginInvoke(new Action(this.rvc), DispatcherPriority.Background, null);
+		base.Dispatcher.BeginInvoke(new Action(() => base.ClosePage(false)), DispatcherPriority.Background, null);
 	}
 
 	internal virtual void TNGroupClosed(object sender, PersonOperations.ClosedEventArgs e)
@@ -2067,7 +2075,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 	{
 		get
 		{
-			return base.IsReadOnly || this.ReadonlyTnStatus || this.OverrideReadOnly;
+			return base.IsReadOnly || this.ReadonlyTvStatus || this.OverrideReadOnly;
 		}
 	}
 
@@ -2113,7 +2121,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 				{
 					return "aufgrund Ihrer Berechtigungen";
 				}
-				if (this.ReadonlyTnStatus)
+				if (this.ReadonlyTvStatus)
 				{
 					return "aufgrund des Teilnahmestatus";
 				}
@@ -2121,7 +2129,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 			}
 			else
 			{
-				if (this.ReadonlyTnStatus)
+				if (this.ReadonlyTvStatus)
 				{
 					return "aufgrund des Teilnahmestatus";
 				}

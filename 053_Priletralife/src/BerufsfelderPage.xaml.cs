@@ -15,7 +15,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.Resources;
-using Priletra.life.Themes;
 using Raldero.Types.Enums;
 using Priletra.life.UserManagement;
 using Raldero.Components.UI;

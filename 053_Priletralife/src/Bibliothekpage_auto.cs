@@ -24,7 +24,6 @@ using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using Priletra.life.Context;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Dialogs.Elements;
 using Priletra.life.Extensions;
 using Priletra.life.FunctionTypes;
 using Priletra.life.Identity;

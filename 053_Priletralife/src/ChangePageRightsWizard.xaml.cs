@@ -11,7 +11,6 @@ using seltania.controlsWPF;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Dialogs;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Data;
 using Priletra.life.Managers.Permissions;

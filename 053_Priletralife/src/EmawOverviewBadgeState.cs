@@ -1,6 +1,5 @@
 using System;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Dialogs;
 using Ql.Tools;
 
 namespace Priletra.life

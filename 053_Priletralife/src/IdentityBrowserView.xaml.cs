@@ -63,6 +63,15 @@ public partial class IdentityBrowserView : UserControl
         App.Dispatcher.BeginInvoke(new Action(() => { FocusManager.SetFocusedElement(Instance!, BrowserView); }), DispatcherPriority.Input);
     }
 
+    public void Close()
+    {
+        if (Content != null)
+        {
+            (Content as IDisposable)?.Dispose();
+            Content = null;
+        }
+    }
+
     public void Hide(string InfoText)
     {
         // Close runs before the text is changed and the view model shown again.

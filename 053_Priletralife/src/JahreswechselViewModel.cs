@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Dialogs;
 using Priletra.life.Identity;
 using Raldero.Types.Enums;
 using Raldero.Components.Dialogs;

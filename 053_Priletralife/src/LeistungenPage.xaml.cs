@@ -729,7 +729,7 @@ namespace Priletra.life
                 // of TvUEDict.
                 if (AuftragID.HasValue)
                 {
-                    var ueFaktor = MerkmaleManager.GetUeFaktorAuftrag(AuftragID.Value);
+                    var ueFaktor = Task.Run(() => MerkmaleManager.GetUeFaktorAuftrag(AuftragID.Value)).Result;
                     if (TvIDs != null)
                     {
                         foreach (var tvid in TvIDs)

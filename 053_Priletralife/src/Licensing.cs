@@ -15,6 +15,7 @@ using Ql.Performance;
 using NLog;
 using Priletra.life.data;
 using Priletra.life.data;
+using Priletra.common;
 namespace Priletra.life;
 
 public static class Licensing
@@ -83,7 +84,7 @@ public static class Licensing
                     && Application.Current.MainWindow is MainWindow
                     && Application.Current.MainWindow.Visibility == Visibility.Visible)
                 {
-                    if (Dialog.ShowSelectDialog(typeof(Startup.OptionenPage), "Lokale Einstellungen", false))
+                    if (Dialog.ShowSelectDialog(typeof(OptionenPage), "Lokale Einstellungen", false))
                     {
                         MainModule.LoadSettings();
                         continue;
@@ -91,7 +92,7 @@ public static class Licensing
 
                 }
                 else if (Erg == MsgResult.Button1
-                    && new WindowForPages(typeof(Startup.OptionenPage), [], "Lokale Einstellungen") { Titelzusatz = "" }.ShowDialog(false) ?? false)
+                    && (new WindowForPages(typeof(OptionenPage), [], "Lokale Einstellungen") { Titelzusatz = "" }.ShowDialog(false) ?? false))
                 {
                     MainModule.LoadSettings();
                     continue;
@@ -451,9 +452,9 @@ public static class Licensing
 
         public static IEnumerable<int> Load(QlDataContext db, int MandantID)
         {
-            return Load<MetaIDClass>(db, replaces:
+            return Load<MetaIDClass>(db, IDListen:
                 [Raldero.Types.Attributes.PayAttribute.BezLibs, Raldero.Types.Attributes.PayAttribute.LinkArtLibs, Raldero.Types.Attributes.PayAttribute.RestLibs],
-                filter: [$"Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).Select(x => x.ID);
+                Replaces: [$"Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).Select(x => x.ID);
         }
 
         public static IEnumerable<int> LoadSafe(QlDataContext db, int MandantID)
@@ -464,9 +465,9 @@ public static class Licensing
 
         public static IEnumerable<int> LoadAll(QlDataContext db, int MandantID)
         {
-            return Load<MetaIDClass>(db, replaces:
+            return Load<MetaIDClass>(db, IDListen:
                 [Raldero.Types.Attributes.PayAttribute.BezLibs, Raldero.Types.Attributes.PayAttribute.LinkArtLibs, Raldero.Types.Attributes.PayAttribute.RestLibs],
-                filter: [$"Dokumentkategorien.MandantenId Is NULL OR Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.AllLibSQLConditions]).Select(x => x.ID);
+                Replaces: [$"Dokumentkategorien.MandantenId Is NULL OR Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.AllLibSQLConditions]).Select(x => x.ID);
         }
 
         public static IEnumerable<int> LoadAllSafe(QlDataContext db, int MandantID)
@@ -591,9 +592,9 @@ public static class Licensing
         {
             using (var db = ConnectionManager.NewDataContext("Speicherplatzberechnung Verbrauch:[" + (MandantID == null ? "Global" : "Mandant") + "]"))
             {
-                return Load<UsedSpaceClass>(db, replaces:
+                return Load<UsedSpaceClass>(db, IDListen:
                     [Raldero.Types.Attributes.PayAttribute.BezLibs, Raldero.Types.Attributes.PayAttribute.LinkArtLibs, Raldero.Types.Attributes.PayAttribute.RestLibs],
-                    filter: [MandantID == null ? $"Dokumentkategorien.MandantenId Is NULL" : $"Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).First().Groesse;
+                    Replaces: [MandantID == null ? $"Dokumentkategorien.MandantenId Is NULL" : $"Dokumentkategorien.MandantenId = {MandantID}", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).First().Groesse;
             }
         }
 
@@ -604,9 +605,9 @@ public static class Licensing
 
         public static long GetUsedSpace(QlDataContext db)
         {
-            return Load<UsedSpaceClass>(db, replaces:
+            return Load<UsedSpaceClass>(db, IDListen:
                 [Raldero.Types.Attributes.PayAttribute.BezLibs, Raldero.Types.Attributes.PayAttribute.LinkArtLibs, Raldero.Types.Attributes.PayAttribute.RestLibs],
-                filter: ["Dokumentkategorien.MandantenId Is NULL OR Dokumentkategorien.MandantenId IN (SELECT ID FROM QBASE.FirmenBase WHERE TechDatenGeloescht=0)", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).First().Groesse;
+                Replaces: ["Dokumentkategorien.MandantenId Is NULL OR Dokumentkategorien.MandantenId IN (SELECT ID FROM QBASE.FirmenBase WHERE TechDatenGeloescht=0)", Raldero.Types.Attributes.PayAttribute.LibSQLConditions]).First().Groesse;
         }
 
         public static long GetUsedSpaceSafe(QlDataContext db)

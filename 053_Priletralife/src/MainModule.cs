@@ -905,7 +905,7 @@ public static class MainModule
 
         GridCommands.RegisterClassCommandBindings();
 
-        Settings.EnableHtmlCompression = App.Settings.EnableHtmlCompression;
+        Priletra.renvaren.Settings.EnableHtmlCompression = App.Settings.EnableHtmlCompression;
         // Null settings become empty collections so the grids never receive null.
         GridControl.SettingsCollectionLocal = App.Settings.GridAppeareancesLocal ?? [];
         GridControl.SettingsCollectionGlobal = App.Settings.GridAppeareancesGlobal ?? [];

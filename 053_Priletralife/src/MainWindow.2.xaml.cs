@@ -13,6 +13,7 @@ using Raldero.Components.Extensions;
 using Raldero.Components.Ribbon.Customization;
 using Raldero.Components.RichEdit;
 using Raldero.Components.Threading;
+using Priletra.life.Managers.Tasks;
 using Raldero.Components.Windows;
 using Raldero.connect.QlIdClient.Desktop.Views;
 using Raldero.Infrastructure;
@@ -1795,7 +1796,7 @@ public partial class MainWindow : ThemedWindow
   {
     EditWindowsForPages.ParentGrid = this.RootGrid;
     EditWindowsForPages.ZoomValue = App.Settings.ZoomFaktor;
-    Dialog.SetOwner((Window) this);
+    Raldero.Components.Dialogs.Dialog.SetOwner((Window) this);
   }
 
   private void MainDockManagerDockItemActivated(

@@ -19,6 +19,7 @@ using Raldero.Components.Extensions;
 using Raldero.Components.Imaging;
 using Raldero.Components.Ribbon.Customization;
 using Raldero.Components.Threading;
+using Priletra.life.Managers.Tasks;
 using Raldero.Components.Windows;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Network.Time;

@@ -57,11 +57,11 @@ namespace Priletra.life
             {
                 // Uses the reference type currently chosen in the participant filter list, so the
                 // value shown follows that shared setting and not this row.
-                return this[TnFilterListe.RefNrArt.ID];
+                return this[TeilnehmerFilter.TnFilterListe.RefNrArt.ID];
             }
             public string GetActualReferenceNoType()
             {
-                return TnFilterListe.RefNrArt.Bezeichnung;
+                return TeilnehmerFilter.TnFilterListe.RefNrArt.Bezeichnung;
             }
             public int ID { get; set; }
             public string Nachname { get; set; }

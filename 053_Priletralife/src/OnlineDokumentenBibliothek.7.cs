@@ -7,8 +7,6 @@ using Priletra.life.Identity;
 using Priletra.life.Infrastructure;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Dialogs;
-using Priletra.life.Dialogs.ListOfServices;
 using Priletra.life.Types;
 using System;
 using System.Linq;

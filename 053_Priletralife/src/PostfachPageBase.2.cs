@@ -51,7 +51,6 @@ using DevExpress.Xpf.Core.ServerMode;
 using System.Globalization;
 using DevExpress.Spreadsheet.Export.Xlsx;
 using Priletra.ai.Desktop.Messaging;
-using Priletra.life.Expression;
 using DevExpress.Xpf.Scheduling;
 using AppointmentItem = Priletra.life.Scheduling.AppointmentItem;
 using System.Security;

@@ -1,5 +1,4 @@
 using DevExpress.Mvvm;
-using Priletra.life.Dialogs;
 using Priletra.life.Editor;
 using Priletra.life.emawUi;
 using Priletra.life.data.EntityClasses;

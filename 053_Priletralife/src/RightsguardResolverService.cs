@@ -2,13 +2,10 @@ using DevExpress.Mvvm.UI;
 
 using Priletra.Navigator;
 
-using Priletra.life.AppServices.BaseClasses;
 
 using System.Windows;
 using System.Windows.Input;
 
-using Priletra.life.AppServices;
-using Priletra.life.AppServices.Controls.Components.BaseClasses;
 
 namespace Priletra.life
 {

@@ -107,7 +107,7 @@ partial class TeilnehmerFilter : UserControl, INotifyPropertyChanged
     /// SelectedItemChanging does not try to open that person again and loop.
     /// </summary>
     private bool SelectActive;
-    public static TnFilterListe TnFilterListe;
+    public static TnFilterListe TnFilterListe = new();
 
     /// <summary>
     /// Gibt die Möglichkeit auf Ereignisse zu reagieren welche sich infolge des Filtervorgangs ergeben.

@@ -21,7 +21,6 @@ using Raldero.Components.GridControl;
 using Raldero.Components.Messaging;
 using Raldero.Components.Threading;
 using Raldero.Infrastructure;
-using Raldero.Infrastructure.Control.ViewModel;
 using Raldero.Infrastructure.Extensions;
 using System;
 using System.Collections.Generic;

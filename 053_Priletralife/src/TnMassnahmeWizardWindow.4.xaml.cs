@@ -28,7 +28,6 @@ using NLog;
 using System.Windows.Threading;
 using System.Windows.Documents;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Theme;
 using Priletra.life.Qualifizierung;
 
 namespace Priletra.life;

@@ -40,7 +40,6 @@ using Raldero.Types.Enums;
 using Ql.Tables;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Controls;
-using Raldero.Components.Wpf.Theme;
 using Raldero.Components.ValueSelectDialog;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Reporting.DataProviders.EntityDataProvider;

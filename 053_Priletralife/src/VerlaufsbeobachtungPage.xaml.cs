@@ -12,7 +12,6 @@ using Raldero.Components.Dialogs;
 using Priletra.connect.core.Navigation;
 using Priletra.life;
 using Priletra.life.Core;
-using Priletra.life.Dialogs.Base;
 using Priletra.life.Services;
 using Priletra.life.Types;
 using Priletra.Navigator;

@@ -7,7 +7,6 @@ using Raldero.Types.Configurations;
 using Priletra.life.Core;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Dialogs.Base;
 using Priletra.Resources;
 using MsgBox = Raldero.Components.Dialogs.Msg;
 using Priletra.life.Enumerations;

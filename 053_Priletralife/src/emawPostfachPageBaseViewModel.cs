@@ -52,7 +52,6 @@ using Priletra.life.Controls.Browser.Print;
 using Priletra.life.Controls.Browser.Queue;
 using Priletra.life.Components.Designtime;
 using Priletra.life.Communication.Online;
-using Priletra.life.MsgBox;
 using System.Windows.Threading;
 using Priletra.life.Areas.Sachbearbeitung.Model;
 using Priletra.life.Misc;

@@ -20,7 +20,6 @@ using Raldero.Components.Windows;
 using Raldero.Types.Enums;
 using Priletra.life.Props.Web;
 using Priletra.life.Communication;
-using Priletra.life.MsgBox;
 using Priletra.Navigator;
 using Priletra.life.Types.Enums;
 using Priletra.life.Types.Models;

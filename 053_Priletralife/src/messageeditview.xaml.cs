@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Storage;
 using Raldero.Components.RichEdit;
 using Raldero.Components.Threading;
 using Priletra.life.data;
-using Priletra.life.Dialogs;
 using Priletra.life.Signatures;
 using System;
 using System.Collections;

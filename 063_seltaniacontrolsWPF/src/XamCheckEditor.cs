@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using DisplayGlyphOptions = Raldero.Components.Editors.DisplayGlyphOptions;
+using DXErrorProvider = DevExpress.XtraEditors.DXErrorProvider;
 
 namespace seltania.controlsWPF
 {

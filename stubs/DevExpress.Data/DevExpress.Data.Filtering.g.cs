@@ -10,7 +10,7 @@ namespace DevExpress.Data.Filtering
     {
         public dynamic LegacyToString() {  return default; }
         public static dynamic Or(global::DevExpress.Data.Filtering.BinaryOperator p0, global::DevExpress.Data.Filtering.BinaryOperator p1) {  return default; }
-        public static object Or(global::System.Collections.Generic.IEnumerable<global::DevExpress.Data.Filtering.BinaryOperator> p0) {  return default; }
+        public static CriteriaOperator Or(global::System.Collections.Generic.IEnumerable<global::DevExpress.Data.Filtering.CriteriaOperator> operands) => new GroupOperator(GroupOperatorType.Or, operands);
     }
     public partial class OperandProperty : CriteriaOperator
     {

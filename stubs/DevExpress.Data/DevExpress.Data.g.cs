@@ -17,6 +17,9 @@ namespace DevExpress.Data
     }
     public partial class SubstituteDisplayFilterEventArgs : System.EventArgs
     {
+        public string DisplayText { get; set; }
+        public global::DevExpress.Data.Filtering.CriteriaOperator DisplayFilter { get; set; }
+        public bool Handled { get; set; }
     }
     public partial class SubstituteFilterEventArgs : System.EventArgs
     {

@@ -46,6 +46,7 @@ namespace DevExpress.Spreadsheet
         public dynamic GetReferenceA1() {  return default; }
         public dynamic GetReferenceA1(object p0) {  return default; }
         public bool IsIntersecting(global::DevExpress.Spreadsheet.CellRange p0) {  return default; }
+        public bool Contains(global::DevExpress.Spreadsheet.CellRange range) {  return default; }
         public bool IsMerged { get; set; }
         public object LeftColumnIndex { get; set; }
         public dynamic Precedents { get; set; }
@@ -119,6 +120,7 @@ namespace DevExpress.Spreadsheet
         global::System.Collections.Generic.IList<Style> Styles { get; }
         global::DevExpress.Spreadsheet.IWorkbook Theme { get; set; }
         global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; }
+        global::DevExpress.Spreadsheet.FormulaEngine FormulaEngine { get; }
     }
     public partial class IconSetConditionalFormatting : ConditionalFormatting
     {
@@ -245,8 +247,63 @@ namespace DevExpress.Spreadsheet
         public dynamic Shapes { get; set; }
         public dynamic Tables { get; set; }
     }
-    public partial class WorksheetCollection
+    public partial class WorksheetCollection : global::System.Collections.Generic.IEnumerable<global::DevExpress.Spreadsheet.Worksheet>
     {
+        readonly global::System.Collections.Generic.List<global::DevExpress.Spreadsheet.Worksheet> sheets = new global::System.Collections.Generic.List<global::DevExpress.Spreadsheet.Worksheet>();
+        public global::DevExpress.Spreadsheet.Worksheet this[int index] => sheets[index];
+        public global::DevExpress.Spreadsheet.Worksheet this[string name] => sheets.Find(x => x.Name == name);
+        public global::System.Collections.Generic.IEnumerator<global::DevExpress.Spreadsheet.Worksheet> GetEnumerator() => sheets.GetEnumerator();
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => sheets.GetEnumerator();
         public global::DevExpress.Spreadsheet.Worksheet ActiveWorksheet { get; set; }
     }
+}
+
+namespace DevExpress.Spreadsheet
+{
+    /// <summary>Evaluates formulas against a workbook.</summary>
+    public partial class FormulaEngine
+    {
+        public CellValue Evaluate(string formula) { return default; }
+    }
+    public partial class CellValue
+    {
+        public bool BooleanValue { get; set; }
+    }
+}
+
+namespace DevExpress.Spreadsheet
+{
+    public partial class Workbook : IWorkbook, global::System.IDisposable
+    {
+        public void Dispose() { }
+        object IWorkbook.BackgroundColor { get => default; set { } }
+        void IWorkbook.BeginUpdate() { }
+        bool IWorkbook.BuiltIn { get => default; set { } }
+        void IWorkbook.CalculateFull() { }
+        object IWorkbook.Color { get => default; set { } }
+        global::System.Collections.Generic.IList<System.Drawing.Color> IWorkbook.ColorPalette => default;
+        object IWorkbook.CustomXmlParts { get => default; set { } }
+        object IWorkbook.DocumentProperties { get => default; set { } }
+        object IWorkbook.DocumentSettings { get => default; set { } }
+        void IWorkbook.EndUpdate() { }
+        void IWorkbook.LoadDocument(global::System.IO.Stream p0, object p1) { }
+        void IWorkbook.LoadDocument(object p0) => LoadDocument(p0);
+        object IWorkbook.Modified { get => default; set { } }
+        string IWorkbook.Name { get => default; set { } }
+        object IWorkbook.Range { get => default; set { } }
+        void IWorkbook.SaveDocument(global::System.IO.Stream p0, object p1) { }
+        void IWorkbook.SaveDocument(string p0) { }
+        void IWorkbook.SaveDocument(global::System.IO.MemoryStream p0, object p1) { }
+        global::System.Collections.Generic.IList<object> IWorkbook.Sheets => default;
+        global::System.Collections.Generic.IList<Style> IWorkbook.Styles => default;
+        global::DevExpress.Spreadsheet.IWorkbook IWorkbook.Theme { get => default; set { } }
+        global::DevExpress.Spreadsheet.WorksheetCollection IWorkbook.Worksheets { get => Worksheets; set => Worksheets = value; }
+        global::DevExpress.Spreadsheet.FormulaEngine IWorkbook.FormulaEngine => FormulaEngine;
+    }
+}
+
+namespace DevExpress.Spreadsheet
+{
+    public enum SpreadsheetHorizontalAlignment { General, Left, Center, Right, Fill, Justify, CenterContinuous, Distributed }
+    public enum SpreadsheetVerticalAlignment { Top, Center, Bottom, Justify, Distributed }
 }

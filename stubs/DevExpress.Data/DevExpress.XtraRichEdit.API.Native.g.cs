@@ -19,7 +19,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class CharacterStyleCollection : System.Collections.Generic.List<DevExpress.XtraRichEdit.API.Native.CharacterStyle>
     {
     }
-    public partial class Document
+    public partial class Document : SubDocument
     {
         public Document(global::System.IO.Stream p0) { }
         public Document(object p0) { }
@@ -377,4 +377,15 @@ namespace DevExpress.XtraRichEdit.API.Native
     {
     }
     public enum UnderlineType { None, Single }
+}
+
+namespace DevExpress.XtraRichEdit.API.Native
+{
+    public partial class Document
+    {
+        public DocumentPosition CaretPosition { get; set; }
+        public void Replace(object range, string text) { }
+        public void UpdateAllFields() { }
+        public void UnlinkAllFields() { }
+    }
 }

@@ -5,3 +5,8 @@ namespace DevExpress.XtraSpreadsheet
 {
     public enum DocumentCapability { Default, Hidden }
 }
+
+namespace DevExpress.XtraSpreadsheet
+{
+    public enum CellEditorEnterValueMode { Default, ActiveCell, SelectedCells, ArrayFormula }
+}

@@ -11,10 +11,6 @@ namespace DevExpress.Mvvm.UI
     {
         public dynamic ActualWindow { get; set; }
     }
-    public partial class DialogService
-    {
-        public DialogService() { }
-    }
     public partial class FocusBehavior : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
         public FocusBehavior() { }

@@ -13,7 +13,7 @@ namespace DevExpress.Mvvm.Xpf
         public bool IsTotalSummary { get; set; }
         public dynamic Path { get; set; }
         public dynamic SummaryItem { get; set; }
-        public object SummaryProcess { get; set; }
+        public SummaryProcess SummaryProcess { get; set; }
         public double TotalValue { get; set; }
         public bool TotalValueReady { get; set; }
     }
@@ -30,8 +30,9 @@ namespace DevExpress.Mvvm.Xpf
         public object Item { get; set; }
         public global::DevExpress.Mvvm.Xpf.ValidationErrorInfo Result { get; set; }
     }
-    public partial class UnboundColumnDataArgs
+    public partial class UnboundColumnDataArgs : UnboundColumnRowArgs
     {
+        public object Item { get; set; }
     }
     public partial class UnboundColumnRowArgs
     {
@@ -48,4 +49,9 @@ namespace DevExpress.Mvvm.Xpf
         public ValidationErrorInfo(object p0, object p1) { }
         public ValidationErrorInfo() { }
     }
+}
+
+namespace DevExpress.Mvvm.Xpf
+{
+    public enum SummaryProcess { Start, Calculate }
 }

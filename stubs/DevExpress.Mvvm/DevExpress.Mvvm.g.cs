@@ -57,6 +57,7 @@ namespace DevExpress.Mvvm
         void Close();
         object Close(global::DevExpress.Mvvm.MessageResult p0);
         void Close(global::DevExpress.Mvvm.UICommand p0);
+        global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> UICommands { get; }
     }
     public partial interface ICurrentWindowService
     {
@@ -78,6 +79,7 @@ namespace DevExpress.Mvvm
         object File { get; set; }
         string Filter { get; set; }
         int FilterIndex { get; set; }
+        bool ShowDialog(global::System.Action<global::System.ComponentModel.CancelEventArgs> fileOK = null, string directoryName = null, string fileName = null);
     }
     public enum OpenFileDialogMode { File, Folder }
     public partial class UICommand

@@ -311,7 +311,7 @@ namespace DevExpress.Mvvm
         }
     }
 
-    public partial class DelegateCommand<T> : DelegateCommandBase<T>
+    public partial class DelegateCommand<T> : DelegateCommandBase<T>, ICommand<T>
     {
         public DelegateCommand(Action<T> executeMethod) : base(executeMethod, null, null) { }
         public DelegateCommand(Action<T> executeMethod, bool useCommandManager) : base(executeMethod, null, useCommandManager) { }

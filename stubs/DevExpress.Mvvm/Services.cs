@@ -6,7 +6,7 @@ using System.Windows;
 namespace DevExpress.Mvvm
 {
     public enum MessageButton { OK, OKCancel, YesNoCancel, YesNo }
-    public enum MessageResult { None, OK, Cancel, Yes, No }
+    public enum MessageResult { None, OK, Cancel, Yes, No, Continue }
     public enum DialogButtonAlignment { Left, Center, Right }
     public enum MessageIcon { None, Error, Question, Warning, Information }
 

@@ -46,7 +46,7 @@ namespace DevExpress.Xpf.Bars
         public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(BarLinkContainerItem));
         public object ItemTemplateSelector { get; set; }
     }
-    public partial class BarManagerControllerActionBase : System.Windows.DependencyObject
+    public partial class BarManagerControllerActionBase : System.Windows.DependencyObject, IControllerAction
     {
         public object Container { get; set; }
         protected virtual void ExecuteCore(object context) { }
@@ -82,5 +82,40 @@ namespace DevExpress.Mvvm.UI.Native
     /// <summary>Control base typed by its own derived type.</summary>
     public abstract partial class Control<T> : System.Windows.Controls.Control where T : Control<T>
     {
+    }
+}
+
+namespace DevExpress.Xpf.Bars
+{
+    /// <summary>A bar (toolbar) that a BarManager holds; docked into the container its DockInfo names.</summary>
+    public partial class Bar : System.Windows.FrameworkContentElement
+    {
+        public bool UseWholeRow { get; set; }
+        public BarDockInfo DockInfo { get; set; }
+    }
+    public partial class BarDockInfo : System.Windows.DependencyObject
+    {
+        public string ContainerName { get; set; }
+    }
+    public partial class BarContainerControl : System.Windows.Controls.Control
+    {
+    }
+    public partial class BarItem
+    {
+        protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
+    }
+    /// <summary>An action run on a bar or ribbon element.</summary>
+    public partial interface IControllerAction
+    {
+    }
+    public partial class UpdateAction : BarManagerControllerActionBase
+    {
+        public string ElementName { get; set; }
+        public string PropertyName { get; set; }
+        public object Value { get; set; }
+    }
+    public partial class RemoveAction : BarManagerControllerActionBase
+    {
+        public string ElementName { get; set; }
     }
 }

@@ -11,6 +11,9 @@ namespace DevExpress.Xpf.Charts
     public partial class Range
     {
         public Range() { }
+        public object MinValue { get; set; }
+        public object MaxValue { get; set; }
+        public void SetMinMaxValues(object minValue, object maxValue) { MinValue = minValue; MaxValue = maxValue; }
     }
     public partial class Series
     {

@@ -27,3 +27,8 @@ namespace DevExpress.Xpf.Core.FilteringUI
         public string FieldName { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Core.FilteringUI
+{
+    public enum FilterEditorOperatorType { BinaryNullCheck, BinaryNotNullCheck, BinaryContainsCheck, BinaryNotContainsCheck }
+}

@@ -46,8 +46,9 @@ namespace DevExpress.Xpf.Core
     {
         public DXTabItem() { }
     }
-    public partial class DialogService
+    public partial class DialogService : global::DevExpress.Mvvm.UI.ServiceBase, global::DevExpress.Mvvm.IDialogService
     {
+        public global::DevExpress.Mvvm.UICommand ShowDialog(global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) { return default; }
         public string Name { get; set; }
     }
     public partial class DragRecordOverEventArgs : System.Windows.RoutedEventArgs
@@ -155,6 +156,9 @@ namespace DevExpress.Xpf.Core
         public System.Windows.Controls.StyleSelector HeaderItemContainerStyleSelector { get; set; }
         public object HeaderItemsSource { get; set; }
         public bool IsDialog { get; set; }
+        public WindowKind WindowKind { get; set; }
+        public bool ShowStatusPanel { get; set; }
+        public void CloseDialog(global::DevExpress.Mvvm.UICommand command) { DialogButtonCommandResult = command; Close(); }
         /// <summary>Shows the window modally with the given dialog buttons; returns the command chosen.</summary>
         public global::DevExpress.Mvvm.UICommand ShowDialog(System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> commands)
         {
@@ -164,6 +168,7 @@ namespace DevExpress.Xpf.Core
             return DialogButtonCommandResult;
         }
     }
+    public enum WindowKind { Normal, ToolWindow }
     [System.Flags]
     public enum ControlBoxButtons { None = 0, Close = 1, Minimize = 2, Maximize = 4, Default = Close | Minimize | Maximize }
     public partial class ThemedWindowDialogButton : System.Windows.Controls.Button
@@ -177,10 +182,6 @@ namespace DevExpress.Xpf.Core
     {
     }
     public delegate void ValueChangedEventHandler<T>(object sender, ValueChangedEventArgs<T> e);
-    public partial class WindowKind
-    {
-        public static object ToolWindow { get; set; }
-    }
     public partial class WorkspaceManager
     {
         public static dynamic GetWorkspaceManager(global::DevExpress.Xpf.Docking.DockLayoutManager p0) {  return default; }

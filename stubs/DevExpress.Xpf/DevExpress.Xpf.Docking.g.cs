@@ -21,10 +21,11 @@ namespace DevExpress.Xpf.Docking
         public event System.EventHandler<global::DevExpress.Xpf.Docking.DockItemActivatedEventArgs> DockItemActivated;
         public event DockItemExpandedEventHandler DockItemExpanded;
         public event System.EventHandler<global::DevExpress.Xpf.Docking.Base.ItemEventArgs> DockItemHidden;
-        public event System.EventHandler<global::DevExpress.Xpf.Docking.DockOperationCompletedEventArgs> DockOperationCompleted;
+        public event global::DevExpress.Xpf.Docking.Base.DockOperationCompletedEventHandler DockOperationCompleted;
         public BaseLayoutItem[] GetItems() {  return default; }
         public void SelectItem(global::DevExpress.Xpf.Docking.DocumentPanel p0) { }
-        public event System.EventHandler<global::DevExpress.Xpf.Docking.ShowingDockHintsEventArgs> ShowingDockHints;
+        public event global::DevExpress.Xpf.Docking.Base.ShowingDockHintsEventHandler ShowingDockHints;
+        public event global::DevExpress.Xpf.Docking.Base.DockItemClosedEventHandler DockItemClosed;
     }
     public partial class DockOperationCompletedEventArgs : System.Windows.RoutedEventArgs
     {
@@ -48,7 +49,6 @@ namespace DevExpress.Xpf.Docking
         public bool AllowClose { get; set; }
         public bool Closed { get; set; }
         public bool IsActive { get; set; }
-        public bool IsFloating { get; set; }
     }
     public partial class FloatGroup : DevExpress.Xpf.Docking.LayoutGroup
     {
@@ -85,6 +85,7 @@ namespace DevExpress.Xpf.Docking
     public partial class ShowingDockHintsEventArgs : System.Windows.RoutedEventArgs
     {
         public void Disable(object p0) { }
+        public void Hide(DockGuide guide) { }
         public global::DevExpress.Xpf.Docking.DocumentPanel DraggingSource { get; set; }
         public dynamic DraggingTarget { get; set; }
         public void Hide(object p0) { }
@@ -92,4 +93,24 @@ namespace DevExpress.Xpf.Docking
     public partial class TabbedGroup : DevExpress.Xpf.Docking.LayoutGroup
     {
     }
+}
+
+namespace DevExpress.Xpf.Docking
+{
+    public abstract partial class BaseLayoutItem
+    {
+        public bool IsFloating { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Docking.Base
+{
+    public delegate void ShowingDockHintsEventHandler(object sender, global::DevExpress.Xpf.Docking.ShowingDockHintsEventArgs e);
+    public delegate void DockItemClosedEventHandler(object sender, DockItemClosedEventArgs e);
+    public delegate void DockOperationCompletedEventHandler(object sender, global::DevExpress.Xpf.Docking.DockOperationCompletedEventArgs e);
+}
+
+namespace DevExpress.Xpf.Docking
+{
+    public enum DockGuide { Left, Top, Right, Bottom, Center }
 }

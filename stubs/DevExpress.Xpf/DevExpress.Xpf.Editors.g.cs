@@ -345,3 +345,38 @@ namespace DevExpress.Xpf.Editors
         public object Value { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Editors
+{
+    public partial class BaseEdit
+    {
+        public string NullText { get; set; }
+    }
+    public partial class TextEdit
+    {
+        public bool AcceptsReturn { get; set; }
+        public bool AcceptsTab { get; set; }
+        public System.Windows.TextWrapping TextWrapping { get; set; }
+    }
+    public partial class ComboBoxEdit
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+    }
+    public partial class DateEdit
+    {
+        public global::System.DateTime DateTime { get; set; }
+    }
+    public partial class PopupBaseEdit
+    {
+        protected virtual void BeforePopupOpened() { }
+        protected virtual void AcceptPopupValue() { }
+    }
+    /// <summary>A flyout that shows its content next to a target element.</summary>
+    public partial class FlyoutControl : System.Windows.Controls.ContentControl
+    {
+    }
+    /// <summary>A search box.</summary>
+    public partial class SearchControl : System.Windows.Controls.Control
+    {
+    }
+}

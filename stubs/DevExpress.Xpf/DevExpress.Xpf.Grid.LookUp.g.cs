@@ -7,3 +7,11 @@ namespace DevExpress.Xpf.Grid.LookUp
     {
     }
 }
+
+namespace DevExpress.Xpf.Grid.LookUp
+{
+    public partial class LookUpEdit
+    {
+        public global::DevExpress.Xpf.Grid.GridControl GetGridControl() { return default; }
+    }
+}

@@ -66,6 +66,8 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class DataControlBase : System.Windows.Controls.Control
     {
+        public void BeginDataUpdate() { }
+        public void EndDataUpdate() { }
         public static readonly System.Windows.DependencyProperty ColumnsSourceProperty = System.Windows.DependencyProperty.Register("ColumnsSource", typeof(object), typeof(DataControlBase));
     }
     public partial class DataControlDetailDescriptor : System.Windows.FrameworkContentElement
@@ -107,12 +109,13 @@ namespace DevExpress.Xpf.Grid
     public enum EditFormShowMode { Dialog, None }
     public partial class EditGridCellData
     {
+        public RowData RowData { get; set; }
         public dynamic Row { get; set; }
     }
     public enum FixedStyle { Left }
     public partial class GridColumn : ColumnBase
     {
-        public global::System.Func<object, bool> AutoFilterCriteria { get; set; }
+        public global::DevExpress.Data.Filtering.Helpers.ClauseType AutoFilterCriteria { get; set; }
         public object AutoFilterValue { get; set; }
         public object Binding { get; set; }
         public dynamic EditSettings { get; set; }
@@ -146,7 +149,8 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class GridColumnWidth
     {
-        public GridColumnWidth(double p0) { }
+        public GridColumnWidth(double p0) { Value = p0; }
+        public static explicit operator GridColumnWidth(double value) => new GridColumnWidth(value);
         public GridColumnWidth(int p0, object p1) { }
         public GridColumnWidth(int p0) { }
         public GridColumnWidth() { }
@@ -156,7 +160,6 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControl : DataControlBase
     {
         public bool AllowInfiniteGridSize { get; set; }
-        public void BeginDataUpdate() { }
         public void BeginSelection() { }
         public dynamic Columns { get; set; }
         public static dynamic CriteriaOperator { get; set; }
@@ -164,7 +167,6 @@ namespace DevExpress.Xpf.Grid
         public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomUniqueValuesEventArgs> CustomUniqueValues;
         public global::DevExpress.Xpf.Data.GridDataController DataController { get; set; }
-        public void EndDataUpdate() { }
         public void EndSelection() { }
         public dynamic ExportGrid(object p0) {  return default; }
         public event System.Windows.RoutedEventHandler FilterChanged;
@@ -193,7 +195,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
         public dynamic SelectedItems { get; set; }
-        public event System.EventHandler<global::DevExpress.Xpf.Grid.GridSelectionChangedEventArgs> SelectionChanged;
+        public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
         public string Settings { get; set; }
         public System.Collections.Generic.List<dynamic> SortInfo { get; set; }
@@ -389,5 +391,56 @@ namespace DevExpress.Xpf.Grid
         public bool PrintAutoWidth { get; set; }
         public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
         public void UpdateNodeSummary() { }
+    }
+}
+
+namespace DevExpress.Xpf.Grid
+{
+    public partial class ColumnBase
+    {
+        public global::DevExpress.Utils.DefaultBoolean AllowEditing { get; set; }
+        public bool TabStop { get; set; } = true;
+    }
+    public partial class DataViewBase
+    {
+        public bool IsEditing { get; set; }
+        public System.Windows.FrameworkElement GetRowElementByRowHandle(int rowHandle) { return default; }
+    }
+    public partial class GridControl
+    {
+        public event CustomColumnSortEventHandler CustomColumnSort;
+        public int GetRowHandleByListIndex(int listIndex) { return listIndex; }
+    }
+    public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+    public partial class CustomColumnSortEventArgs : System.EventArgs
+    {
+        public GridColumn Column { get; set; }
+        public object Value1 { get; set; }
+        public object Value2 { get; set; }
+        public int Result { get; set; }
+        public bool Handled { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Grid
+{
+    public delegate void GridSelectionChangedEventHandler(object sender, GridSelectionChangedEventArgs e);
+    public partial class GridRowValidationEventArgs : System.Windows.RoutedEventArgs
+    {
+        public object Row { get; set; }
+        public int RowHandle { get; set; }
+        public bool IsValid { get; set; } = true;
+        public object ErrorContent { get; set; }
+        public global::DevExpress.XtraEditors.DXErrorProvider.ErrorType ErrorType { get; set; }
+    }
+    public partial class TableViewHitInfo
+    {
+        public bool InRow { get; set; }
+        public int RowHandle { get; set; }
+        public ColumnBase Column { get; set; }
+    }
+    public partial class TableView
+    {
+        public TableViewHitInfo CalcHitInfo(System.Windows.DependencyObject d) { return new TableViewHitInfo(); }
     }
 }

@@ -12,3 +12,28 @@ namespace DevExpress.Xpf.PdfViewer
         public PdfViewerControl() { }
     }
 }
+
+namespace DevExpress.Xpf.PdfViewer
+{
+    public partial interface IPdfPage
+    {
+        int PageNumber { get; }
+    }
+    public partial interface IPdfDocument
+    {
+        bool IsLoaded { get; }
+        global::System.Collections.Generic.IEnumerable<IPdfPage> Pages { get; }
+    }
+    public partial class PdfViewerControl
+    {
+        public IPdfDocument Document { get; set; }
+        public string DocumentProducer { get; set; }
+        public string DocumentCreator { get; set; }
+        public global::System.Windows.Input.ICommand CloseDocumentCommand { get; set; }
+        public global::DevExpress.Pdf.PdfDocumentFacade GetDocumentFacade() { return default; }
+        public void SaveDocument(global::System.IO.Stream stream) { }
+        public void SaveDocument(string fileName) { }
+        public void ScrollIntoView(global::DevExpress.Pdf.PdfDocumentArea area, global::DevExpress.Xpf.DocumentViewer.ScrollIntoViewMode mode) { }
+        public void Select(global::DevExpress.Pdf.PdfDocumentArea area) { }
+    }
+}

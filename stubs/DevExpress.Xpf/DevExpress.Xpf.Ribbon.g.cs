@@ -24,7 +24,7 @@ namespace DevExpress.Xpf.Ribbon
     {
         public dynamic PageCategory { get; set; }
     }
-    public partial class RibbonPageCategory
+    public partial class RibbonPageCategory : RibbonPageCategoryBase
     {
         public RibbonPageCategory() { }
         public string Caption { get; set; }
@@ -43,5 +43,19 @@ namespace DevExpress.Xpf.Ribbon
     public partial class RibbonStyle
     {
         public global::DevExpress.Xpf.Ribbon.RibbonStyle Office2007 { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Ribbon
+{
+    public partial class RibbonControl
+    {
+        public object ApplicationMenu { get; set; }
+    }
+    /// <summary>The backstage view (application menu) of a ribbon; holds its tab items.</summary>
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class BackstageViewControl : System.Windows.Controls.Control
+    {
+        public System.Collections.ObjectModel.ObservableCollection<BackstageItemBase> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BackstageItemBase>();
     }
 }

@@ -69,3 +69,24 @@ namespace DevExpress.Xpf.RichEdit
         public RichEditUICommand() { }
     }
 }
+
+namespace DevExpress.Xpf.RichEdit
+{
+    public partial class RichEditControl
+    {
+        public RichEditCommandProvider CommandProvider { get; } = new RichEditCommandProvider();
+        public RichEditMailMergeOptions MailMergeOptions { get; } = new RichEditMailMergeOptions();
+        public void ExportToPdf(global::System.IO.Stream stream) { }
+        public void ScrollToCaret() { }
+    }
+    public partial class RichEditCommandProvider
+    {
+        public global::System.Windows.Input.ICommand MailMergeShowAllFieldCodes { get; set; }
+        public global::System.Windows.Input.ICommand MailMergeShowAllFieldResults { get; set; }
+    }
+    public partial class RichEditMailMergeOptions
+    {
+        public object DataSource { get; set; }
+        public bool ViewMergedData { get; set; }
+    }
+}

@@ -5,6 +5,7 @@ namespace DevExpress.Xpf.Scheduling.VisualData
 {
     public partial class GotoDateWindowViewModel
     {
+        public global::System.Windows.Input.ICommand GoToDateCommand { get; set; }
     }
     public partial class RemindersWindowViewModel
     {

@@ -33,3 +33,14 @@ namespace DevExpress.Xpf.Spreadsheet
         public SpreadsheetDocumentSource() { }
     }
 }
+
+namespace DevExpress.Xpf.Spreadsheet
+{
+    public partial class SpreadsheetControl
+    {
+        public bool ShowFormulaBar { get; set; }
+        public object ActiveSheet { get; set; }
+        public void CloseCellEditor(global::DevExpress.XtraSpreadsheet.CellEditorEnterValueMode mode) { }
+        public void CreateNewDocument() { }
+    }
+}

@@ -30,3 +30,18 @@ namespace DevExpress.Xpf.WindowsUI
         protected virtual void OnNavigatingFrom(global::DevExpress.Xpf.WindowsUI.Navigation.NavigatingEventArgs e) { }
     }
 }
+
+namespace DevExpress.Xpf.WindowsUI
+{
+    public enum HamburgerMenuViewState { Inline, Overlay, Hidden }
+    public partial class HamburgerMenuViewStateChangedEventArgs : System.EventArgs
+    {
+        public HamburgerMenuViewState OldState { get; set; }
+        public HamburgerMenuViewState NewState { get; set; }
+    }
+    public partial class HamburgerMenu
+    {
+        public HamburgerMenuViewState ViewState { get; set; }
+        public event System.EventHandler<HamburgerMenuViewStateChangedEventArgs> ViewStateChanged;
+    }
+}

@@ -1,4 +1,5 @@
-// Stand-in for DevExpress WPF (not served here): members used by Priletra.text. Plain: values are kept.
+// Stand-in for DevExpress WPF (not served here): theme and compatibility settings, splash screen and bar
+// manager members that the parts use (Priletra.text, Priletra.life). Plain: values are kept.
 using System.Collections.ObjectModel;
 
 namespace DevExpress.Xpf.Core
@@ -9,6 +10,7 @@ namespace DevExpress.Xpf.Core
 
     public static class DXSplashScreen
     {
+        public static int UIThreadDelay { get; set; }
         public static bool IsActive { get; private set; }
         public static void Close() { IsActive = false; }
     }
@@ -16,7 +18,20 @@ namespace DevExpress.Xpf.Core
     public static class CompatibilitySettings
     {
         public static bool UseLightweightThemes { get; set; }
+        public static CompatibilityMode CompatibilityMode { get; set; }
+        public static bool AllowThemePreload { get; set; }
+        public static bool UseLightweightBarItems { get; set; }
+        public static bool UseLegacySchedulerCellDecoration { get; set; }
+        public static bool UseLightweightTemplatesInStandardButtons { get; set; }
+        public static bool UseLegacyFilterEditor { get; set; }
+        public static bool UseLegacyFilterPanel { get; set; }
+        public static bool AllowRecyclingRibbonItems { get; set; }
+        public static bool UseThemedMessageBoxInServices { get; set; }
+        public static bool UseThemedWaitIndicatorInSplashScreen { get; set; }
+        public static bool UseThemedWindowInServices { get; set; }
     }
+
+    public enum CompatibilityMode { Default }
 
     public static class ApplicationThemeHelper
     {
@@ -34,6 +49,7 @@ namespace DevExpress.Xpf.Core
 
         public static LightweightTheme Office2019System { get; } = new LightweightTheme("Office2019System");
         public static LightweightTheme Office2019Colorful { get; } = new LightweightTheme("Office2019Colorful");
+        public static LightweightTheme Office2019Black { get; } = new LightweightTheme("Office2019Black");
     }
 
     public static partial class LightweightThemeManager
@@ -57,6 +73,9 @@ namespace DevExpress.Xpf.Bars
     public interface IPopupControl
     {
         void ShowPopup(UIElement control);
+        void ClosePopup();
+        bool IsPopupOpen { get; }
+        UIElement PlacementTarget { get; set; }
     }
 
     public partial class BarPopupBase : IPopupControl
@@ -66,10 +85,26 @@ namespace DevExpress.Xpf.Bars
             PlacementTarget = control;
             IsOpen = true;
         }
+        public void ClosePopup() { IsOpen = false; }
+        public bool IsPopupOpen => IsOpen;
     }
 
-    public static class BarManager
+    public partial class PopupControlContainer
     {
+        public UIElement PlacementTarget { get; set; }
+        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
+        public bool IsPopupOpen { get; private set; }
+        public event System.ComponentModel.CancelEventHandler Opening;
+        public void ClosePopup() { IsPopupOpen = false; }
+    }
+
+    /// <summary>Holds the bars of a window and the content they belong to.</summary>
+    public class BarManager : System.Windows.Controls.Decorator
+    {
+        public static bool CheckBarItemNames { get; set; } = true;
+        public bool AllowUIAutomationSupport { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<Bar> Bars { get; } = new System.Collections.ObjectModel.ObservableCollection<Bar>();
+
         public static readonly DependencyProperty DXContextMenuProperty =
             DependencyProperty.RegisterAttached("DXContextMenu", typeof(IPopupControl), typeof(BarManager));
 

@@ -53,6 +53,8 @@ namespace DevExpress.XtraScheduler
         WeekOfMonth WeekOfMonth { get; set; }
         int DayNumber { get; set; }
         int Month { get; set; }
+        bool AllDay { get; set; }
+        DayOfWeek FirstDayOfWeek { get; set; }
         void FromXml(string xml);
         string ToXml();
     }
@@ -73,6 +75,9 @@ namespace DevExpress.XtraScheduler
         public WeekOfMonth WeekOfMonth { get; set; }
         public int DayNumber { get; set; } = 1;
         public int Month { get; set; } = 1;
+        public bool AllDay { get; set; }
+        /// <summary>The day a week starts on, for weekly recurrences every n weeks.</summary>
+        public DayOfWeek FirstDayOfWeek { get; set; } = DayOfWeek.Sunday;
 
         public string ToXml()
             => new XElement("RecurrenceInfo",
@@ -142,6 +147,13 @@ namespace DevExpress.XtraScheduler
             set { hasReminder = value; Reminder = value ? Reminder ?? new Reminder() : null; }
         }
 
+        internal static Appointment Occurrence(Appointment pattern, int recurrenceIndex, DateTime start) => new Appointment(AppointmentType.Occurrence)
+        {
+            RecurrenceInfo = pattern.RecurrenceInfo, RecurrenceIndex = recurrenceIndex, Start = start, End = start + pattern.Duration,
+            AllDay = pattern.AllDay, Subject = pattern.Subject, Location = pattern.Location, Description = pattern.Description,
+            LabelKey = pattern.LabelKey, StatusKey = pattern.StatusKey, TimeZoneId = pattern.TimeZoneId
+        };
+
         /// <summary>A changed or deleted occurrence of this series at the given index, starting as the occurrence would.</summary>
         public Appointment CreateException(AppointmentType type, int recurrenceIndex)
         {
@@ -197,6 +209,21 @@ namespace DevExpress.XtraScheduler
             return -1;
         }
 
+        /// <summary>The occurrences of the pattern that overlap the interval, in order.</summary>
+        public List<Appointment> CalcOccurrences(TimeInterval interval, Appointment pattern)
+        {
+            var result = new List<Appointment>();
+            int i = 0;
+            foreach (DateTime d in Occurrences())
+            {
+                if (d >= interval.End) break;
+                if (d + pattern.Duration > interval.Start || d >= interval.Start)
+                    result.Add(Appointment.Occurrence(pattern, i, d));
+                i++;
+            }
+            return result;
+        }
+
         private IEnumerable<DateTime> Occurrences()
         {
             int count = 0;
@@ -237,7 +264,7 @@ namespace DevExpress.XtraScheduler
                         if (info.WeekDays == WeekDays.EveryDay || Has(info.WeekDays, d.DayOfWeek))
                             yield return d + time;
                 case RecurrenceType.Weekly:
-                    for (DateTime week = start.Date.AddDays(-(int)start.DayOfWeek); ; week = week.AddDays(7 * period))
+                    for (DateTime week = start.Date.AddDays(-(((int)start.DayOfWeek - (int)info.FirstDayOfWeek + 7) % 7)); ; week = week.AddDays(7 * period))
                         for (int i = 0; i < 7; i++)
                             if (Has(info.WeekDays, week.AddDays(i).DayOfWeek))
                                 yield return week.AddDays(i) + time;

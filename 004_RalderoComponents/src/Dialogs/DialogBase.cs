@@ -83,6 +83,12 @@ namespace Raldero.Components.Dialogs
         OK = Ok,
         // 048: buttons labelled only by MsgCustomButtons, answering Button1/Button2
         Custom = AcceptDeclineIgnore + 1,
+        // the spellings 053's callers use; "Abbrechen" is both abort and cancel
+        OKCancel = OkCancel,
+        AbortRetryIgnore = RetryIgnoreCancel,
+        IgnoreCancelRetry = RetryIgnoreCancel,
+        RetryCancelIgnore = RetryIgnoreCancel,
+        CancelRetry = RetryCancel,
     }
 
 
@@ -98,7 +104,19 @@ namespace Raldero.Components.Dialogs
         SecurityWarning,
         SecurityError,
         // the name 036's and 053's callers use
-        Error = ErrorMsg
+        Error = ErrorMsg,
+        // the names 053's callers use
+        Exclamation = Warning,
+        Warnung = Warning,
+        Info = Information,
+        Frage = Question,
+        Success = Ok,
+        Stop = ErrorMsg,
+        Fehler = ErrorMsg,
+        Critical = ErrorMsg,
+        PowerError = ErrorMsg,
+        // 053: a message without an icon (an empty template in Msg.xaml)
+        None = SecurityError + 1,
     }
 
     /// <summary>
@@ -117,6 +135,11 @@ namespace Raldero.Components.Dialogs
         Retry,
         // the name 036's callers use for "no default button"
         None = MsgDefault,
+        // the names 053's callers use; the abort button is the "Abbrechen" (cancel) one
+        OK = Ok,
+        Abort = Cancel,
+        Abbrechen = Cancel,
+        Wiederholen = Retry,
         // the answers of MsgButtons.Custom (048)
         Button1 = Retry + 1,
         Button2

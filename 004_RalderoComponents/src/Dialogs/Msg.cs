@@ -34,6 +34,7 @@ namespace Raldero.Components.Dialogs
             { MsgIcons.SecurityOk, "secure-ok"},
             { MsgIcons.SecurityWarning, "security-warning"},
             { MsgIcons.Warning, "warning"},
+            { MsgIcons.None, "no-icon"},
         };
 
         /// <summary>
@@ -597,6 +598,42 @@ namespace Raldero.Components.Dialogs
         {
             return Show(WindowTitle, Caption, DetailText, customButtons, IconDictionary[MsgIcon], DefaultButton, LastException);
         }
+
+        // The shorter forms and parameter names 053's callers use; buttons and icon default to
+        // the first members (Ok, Information), the rest to the defaults of the overloads above.
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgIcons icon = MsgIcons.Information,
+            MsgButtons buttons = MsgButtons.Ok, MsgResult defaultButton = MsgResult.MsgDefault, Exception? exception = null)
+            => Show(WindowTitle, Caption, DetailText, buttons, icon, defaultButton, exception);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgButtons MsgButton)
+            => Show(WindowTitle, Caption, DetailText, MsgButton, MsgIcons.Information);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgCustomButtons customButtons)
+            => Show(WindowTitle, Caption, DetailText, customButtons, MsgIcons.Information);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgButtons buttons, MsgIcons icon, Exception? exception,
+            MsgResult defaultButton = MsgResult.MsgDefault)
+            => Show(WindowTitle, Caption, DetailText, buttons, icon, defaultButton, exception);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, Exception? detail, MsgIcons icon = MsgIcons.Information,
+            MsgButtons buttons = MsgButtons.Ok, MsgResult defaultButton = MsgResult.MsgDefault)
+            => Show(WindowTitle, Caption, DetailText, buttons, icon, defaultButton, detail);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgCustomButtons customButtons, MsgIcons icon, Exception? detail,
+            MsgResult defaultButton = MsgResult.MsgDefault)
+            => Show(WindowTitle, Caption, DetailText, customButtons, icon, defaultButton, detail);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgIcons Type)
+            => Show(WindowTitle, Caption, DetailText, MsgButtons.Ok, Type);
+
+        public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgIcons Type, Exception? Details)
+            => Show(WindowTitle, Caption, DetailText, MsgButtons.Ok, Type, MsgResult.MsgDefault, Details);
+
+        public static void ShowThread(string WindowTitle, string Caption, string DetailText, MsgIcons icon = MsgIcons.Information, MsgButtons buttons = MsgButtons.Ok)
+            => ShowThread(WindowTitle, Caption, DetailText, buttons, icon);
+
+        public static MsgResult ShowThreadWait(string WindowTitle, string Caption, string DetailText, MsgButtons MsgButton)
+            => ShowThreadWait(WindowTitle, Caption, DetailText, MsgButton, MsgIcons.Information);
 
         public static void ShowSuccess(string WindowTitle, string Caption, string DetailText)
         {

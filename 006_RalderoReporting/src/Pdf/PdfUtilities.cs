@@ -6,7 +6,7 @@ namespace Raldero.Reporting.Pdf;
 /// Static helpers that map PDF format identifiers between the local enum, Aspose.PDF and List &amp;
 /// Label, and convert or check PDF/A documents.
 /// </summary>
-public static class PdfUtilities
+public static partial class PdfUtilities
 {
     /// <summary>
     /// The PDF/A levels accepted as archival; PDF/UA and plain versions are excluded, so CheckPdfA
@@ -15,15 +15,6 @@ public static class PdfUtilities
     private static readonly PdfFormat[] AllowedPdfaFormats =
         [ PdfFormat.PDF_A_1A, PdfFormat.PDF_A_1B, PdfFormat.PDF_A_2A, PdfFormat.PDF_A_2B, 
             PdfFormat.PDF_A_2U, PdfFormat.PDF_A_3A, PdfFormat.PDF_A_3B, PdfFormat.PDF_A_3U ];
-
-    /// <summary>
-    /// Must list the same levels as AllowedPdfaFormats, in the local enum; IsPdfA depends on it.
-    /// </summary>
-    private static readonly SupportedPdfFormat[] pdfAModes =
-    [
-        SupportedPdfFormat.PdfA1a, SupportedPdfFormat.PdfA1b, SupportedPdfFormat.PdfA2a, SupportedPdfFormat.PdfA2b,
-        SupportedPdfFormat.PdfA2u, SupportedPdfFormat.PdfA3a, SupportedPdfFormat.PdfA3b, SupportedPdfFormat.PdfA3u
-    ];
 
     /// <summary>
     /// Writes the converted document into PdfaStream and rewinds it to 0 so the caller can read it
@@ -53,11 +44,6 @@ public static class PdfUtilities
         PdfaStream.Seek(0, SeekOrigin.Begin);
 
     }
-
-    /// <summary>
-    /// Linear search over eight entries.
-    /// </summary>
-    public static bool IsPdfA(SupportedPdfFormat format) => pdfAModes.Contains(format);
 
     /// <summary>
     /// Any read failure, including an unreadable stream, gives false rather than an exception.
@@ -151,27 +137,5 @@ public static class PdfUtilities
         PdfFormat.PDF_A_3U => SupportedPdfFormat.PdfA3u,
         PdfFormat.PDF_UA_1 => SupportedPdfFormat.PdfUa1,
         _ => throw new ArgumentOutOfRangeException(nameof(format), format, @"Nicht unterstütztes PDF-Format.")
-    };
-
-    /// <summary>
-    /// PdfUa1 has no report-engine identifier and therefore throws here, though the Aspose mapping
-    /// accepts it.
-    /// </summary>
-    public static string ToListLabelPdfFormat(SupportedPdfFormat format) => format switch
-    {
-        SupportedPdfFormat.Pdf14 => "pdf14",
-        SupportedPdfFormat.Pdf15 => "pdf15",
-        SupportedPdfFormat.Pdf16 => "pdf16",
-        SupportedPdfFormat.Pdf17 => "pdf17",
-        SupportedPdfFormat.Pdf20 => "pdf20",
-        SupportedPdfFormat.PdfA1a => "pdfa1a",
-        SupportedPdfFormat.PdfA1b => "pdfa1b",
-        SupportedPdfFormat.PdfA2a => "pdfa2a",
-        SupportedPdfFormat.PdfA2b => "pdfa2b",
-        SupportedPdfFormat.PdfA2u => "pdfa2u",
-        SupportedPdfFormat.PdfA3a => "pdfa3a",
-        SupportedPdfFormat.PdfA3b => "pdfa3b",
-        SupportedPdfFormat.PdfA3u => "pdfa3u",
-        _ => throw new ArgumentOutOfRangeException(nameof(format), format, @"Diese PDF-Version wird zurzeit vom Auswertungssystem nicht unterstützt.")
     };
 }

@@ -1015,7 +1015,9 @@ namespace Raldero.Types.Enums
         Vortrag = 2504,
         Zeiterfassung_Monatsauswertung = 2505,
         Zeiterfassung_Personenansicht = 2506,
-        ZieleKompetenzen_Antrag = 2507
+        ZieleKompetenzen_Antrag = 2507,
+        // No document (the fallback of pages without a printable view), the enum's default.
+        None = 0
     }
 
 }

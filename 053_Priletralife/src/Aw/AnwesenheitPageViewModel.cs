@@ -18,6 +18,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.Miscellaneous;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using Raldero.Components.UI;
 
 using Priletra.life.Aw.Templates;

@@ -17,6 +17,7 @@ using seltania.controlsWPF;
 using Point = System.Windows.Point;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using static Priletra.common.MainClass;
 using seltania.base_classes;
 
 namespace Priletra.life.Aw

@@ -1,4 +1,5 @@
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using Priletra.life.data.EntityClasses;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using DevExpress.Xpf.Scheduling.Visual;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace Priletra.life.Aw
 {

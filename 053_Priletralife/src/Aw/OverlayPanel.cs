@@ -128,7 +128,7 @@ namespace Priletra.life.Aw
         Interval = TimeSpan.FromMilliseconds(50)
       };
       Render = new Raldero.Components.Threading.DelayedSubProcess(
-          Raldero.Components.Threading.ProcessExecutionMode.Delayed,
+          Raldero.Infrastructure.Threading.ProcessExecutionMode.Delayed,
           InvalidateVisual,
           15,
           40,

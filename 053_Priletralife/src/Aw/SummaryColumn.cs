@@ -91,9 +91,9 @@ public class SummaryColumn : DataColumn
       }
       else
       {
-         // Raises the request only to TextUpdate and never lowers a stronger GlyphUpdate request
+         // Raises the request only to TextUpdate and never lowers a stronger request
          // that is already pending.
-         if (!string.IsNullOrWhiteSpace(Summe) && NeedsUpdate < UpdateForm.GlyphUpdate)
+         if (!string.IsNullOrWhiteSpace(Summe) && NeedsUpdate < UpdateForm.TextUpdate)
          {
             NeedsUpdate = UpdateForm.TextUpdate;  // Sollte sich der Text geändert haben aber nicht als Glyph Existieren, zum erzeugen des notwendigen Glyphs einen ReRender anfordern.
          }

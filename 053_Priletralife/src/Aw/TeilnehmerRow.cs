@@ -97,7 +97,7 @@ public class TeilnehmerRow : DataRow
          }
          else
          {
-            if (!string.IsNullOrWhiteSpace(Name) && NeedsUpdate < UpdateForm.GlyphUpdate)
+            if (!string.IsNullOrWhiteSpace(Name) && NeedsUpdate < UpdateForm.TextUpdate)
             {
                NeedsUpdate = AnwesenheitsPanel.UpdateForm.TextUpdate;
             }
@@ -106,7 +106,7 @@ public class TeilnehmerRow : DataRow
       else
       {
          // With no number factory the name is not drawn either, even when its factory exists.
-         if (NeedsUpdate < UpdateForm.GlyphUpdate)
+         if (NeedsUpdate < UpdateForm.TextUpdate)
          {
             NeedsUpdate = AnwesenheitsPanel.UpdateForm.TextUpdate;
          }

@@ -9,6 +9,7 @@ using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Threading;
 using Raldero.Infrastructure;
+using Priletra.life.Configurator.Helpers;
 
 namespace Priletra.life.Configurator
 {

@@ -202,7 +202,7 @@ namespace Priletra.life.Configurator
         [DisplayName("Abstände")]
         [Category("Darstellung")]
         [Description("Bestimmt die Ränder dieses Elements und damit die Abstände zu anderen Elementen.")]
-        [TypeConverter(typeof(Raldero.Components.TypeConverters.ThicknessConverter))]
+        [TypeConverter(typeof(Raldero.Infrastructure.TypeConverters.ThicknessConverter))]
         [PropertyEditor("AllowedToolValuesEnumTemplate")]
         public Thickness Margin
         {
@@ -226,7 +226,7 @@ namespace Priletra.life.Configurator
         [DisplayName("Abstände des Eingabefeldes")]
         [Category("Darstellung")]
         [Description("Bestimmt die Ränder des Eingabefeldes dieses Elements. Eine Anpassung kann sinnvoll sein, wenn die bezeichnung oberhalb angezeigt werden soll.")]
-        [TypeConverter(typeof(Raldero.Components.TypeConverters.ThicknessConverter))]
+        [TypeConverter(typeof(Raldero.Infrastructure.TypeConverters.ThicknessConverter))]
         [PropertyEditor("AllowedToolValuesEnumTemplate")]
         public Thickness EditorMargin
         {

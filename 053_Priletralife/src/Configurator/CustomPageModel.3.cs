@@ -1,7 +1,7 @@
 namespace Priletra.life.Configurator
 {
 	using Raldero.Components.Dialogs;
-	using Raldero.Components.Extensions;
+	using Raldero.Infrastructure.Extensions;
 	using Raldero.Components.UI;
 	using Raldero.Types;
 	using Priletra.life.Configurator.Data;

@@ -5,6 +5,7 @@ using DevExpress.Xpf.Grid.Native;
 using DevExpress.Utils;
 using System.Linq;
 using Priletra.life.Configurator.Tools;
+using Priletra.life.Configurator.Helpers;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using DevExpress.Mvvm;
 using Raldero.Infrastructure.Messages;
 using System.Collections.ObjectModel;

@@ -16,7 +16,7 @@ namespace Priletra.life.Configurator
 	{
 		IList<ToolBasePropertyDescriptor> _listImplementation;
 
-		public ToolPresentationInfo(ToolBasePropertyDescriptor[] Data)
+		public ToolPresentationInfo(params ToolBasePropertyDescriptor[] Data)
 		{
 			// The array is used directly, not copied, so Add, Insert and Remove throw because an
 			// array has a fixed size.

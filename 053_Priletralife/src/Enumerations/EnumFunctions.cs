@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 
 namespace Priletra.life.Enumerations {
-    public class EnumFunctions {
+    public static class EnumFunctions {
         /// <summary>
         /// Returns null only for a null description; the NotSupportedException is thrown before
         /// that check.
@@ -36,7 +36,7 @@ namespace Priletra.life.Enumerations {
                     orderby value.ToString() != Description
                     select value).FirstOrDefault();
         }
-        public static string GetEmawEnumDescription(Enum Value, bool ResultNameIfEmpty = true) {
+        public static string GetEmawEnumDescription(this Enum Value, bool ResultNameIfEmpty = true) {
             // A combined flag value or an undefined number has no field of that name, so the
             // fallback below is taken. Enum.GetName returns null for such values.
             var field = Value.GetType().GetField(Value.ToString());
@@ -58,7 +58,7 @@ namespace Priletra.life.Enumerations {
             }
             return Enum.GetName(Value.GetType(), Value).Replace("AE", "Ä").Replace("OE", "Ö").Replace("UE", "Ü").Replace("Ae", "Ä").Replace("Oe", "Ö").Replace("Ue", "Ü").Replace("ae", "ä").Replace("oe", "ö").Replace("ue", "ü").Replace("AÜ", "AUE").Replace("Aü", "Aue").Replace("aü", "aue").Replace("EÜ", "EUE").Replace("Eü", "Eue").Replace("eü", "eue");
         }
-        public static string GetXMLEnumDescription(Enum Value, bool ResultNameIfEmpty = true) {
+        public static string GetXMLEnumDescription(this Enum Value, bool ResultNameIfEmpty = true) {
             var field = Value.GetType().GetField(Value.ToString());
             if (field == null) { return ResultNameIfEmpty ? Enum.GetName(Value.GetType(), Value) : string.Empty; }
             var XmlEnumAttribute = (XmlEnumAttribute)System.Attribute.GetCustomAttribute(field, typeof(XmlEnumAttribute));
@@ -70,7 +70,7 @@ namespace Priletra.life.Enumerations {
             }
             return string.Empty;
         }
-        public static string GetXMLEnumDescription(int Value, Type Type, bool ResultNameIfEmpty = true) {
+        public static string GetXMLEnumDescription(this int Value, Type Type, bool ResultNameIfEmpty = true) {
             // Single throws when no member or more than one member has this value. The cast to int
             // assumes an int-backed enum.
             var value = Enum.GetValues(Type).Cast<object>().Where(s => (int)s == Value).Single();
@@ -83,7 +83,7 @@ namespace Priletra.life.Enumerations {
             }
             return string.Empty;
         }
-        public static string GetEnumDescription(int Value, Type Type, bool ResultNameIfEmpty = true) {
+        public static string GetEnumDescription(this int Value, Type Type, bool ResultNameIfEmpty = true) {
             // Same rule as above: exactly one member must have this value.
             var value = Enum.GetValues(Type).Cast<object>().Where(s => (int)s == Value).Single();
             // Unlike the other overloads, the field is not checked for null here.
@@ -94,7 +94,7 @@ namespace Priletra.life.Enumerations {
             }
             return string.Empty;
         }
-        public static string GetEnumDescription(Enum Value, bool ResultNameIfEmpty = true)
+        public static string GetEnumDescription(this Enum Value, bool ResultNameIfEmpty = true)
         {
             var field = Value.GetType().GetField(Value.ToString());
             if (field == null) { return ResultNameIfEmpty ? Enum.GetName(Value.GetType(), Value) : string.Empty; }
@@ -120,7 +120,7 @@ namespace Priletra.life.Enumerations {
 
 
         }
-        public static DisplayAttribute GetEnumDisplayAttribute(Enum Value) {
+        public static DisplayAttribute GetEnumDisplayAttribute(this Enum Value) {
             var field = Value.GetType().GetField(Value.ToString());
 
             // For a value with no matching field, field is null and GetCustomAttribute throws.
@@ -128,7 +128,7 @@ namespace Priletra.life.Enumerations {
             return (DisplayAttribute)System.Attribute.GetCustomAttribute(field, typeof(DisplayAttribute));
 
         }
-        public static T GetEnumAttribute<T>(Enum Value) where T : System.Attribute {
+        public static T GetEnumAttribute<T>(this Enum Value) where T : System.Attribute {
             var field = Value.GetType().GetField(Value.ToString());
             if (field == null) { return null; }
             return System.Attribute.GetCustomAttribute(field, typeof(T)) as T;
@@ -215,7 +215,7 @@ namespace Priletra.life.Enumerations {
         /// This is an instance method, unlike the other helpers, so a caller needs an EnumFunctions
         /// object.
         /// </summary>
-        public IDictionary<string, int> GetValue(Type enumType) {
+        public static IDictionary<string, int> GetValue(Type enumType) {
             var dict = new Dictionary<string, int>();
             foreach (var item in Enum.GetValues(enumType)) {
                 var field = enumType.GetField(item.ToString());

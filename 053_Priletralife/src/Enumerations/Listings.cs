@@ -264,7 +264,7 @@ public class Listings
         /// </summary>
         public override string ToString() => (Kurzname ?? Name)?.Trim() ?? Code2;
 
-        public static IEnumerable<Land> Load(QlDataContext db) => LoadClassBase.Load<Land>(db);
+        public static IEnumerable<Land> Load(QlDataContext db) => LoadClassBase.Load<Land>(db, new object[0]);
 
         public static IEnumerable<Land> LoadSafe(QlDataContext db) =>
             QlDataContext.ExecuteFunction(db, x => Load(x));
@@ -305,10 +305,10 @@ public class Listings
                 // The list is created first and then filled through a cast, so Data can be cached
                 // as a List while the property exposes IEnumerable.
                 Data = new List<Staatsangehörigkeit>();
-                ((List<Priletra.life.data.Staatsangehörigkeit>)Data).AddRange(Länder
+                ((List<Staatsangehörigkeit>)Data).AddRange(Länder
                    .Where(l =>string.IsNullOrEmpty(l.Adjektiv) is false)
                    .OrderBy(l => l.Adjektiv)
-                   .Select(l => new Priletra.life.data.Staatsangehörigkeit
+                   .Select(l => new Staatsangehörigkeit
                    {
                        LandId = l.ID,
                        IsStaatenlos = l.InGeCode == 997,
@@ -348,7 +348,7 @@ public class Listings
     {
         [ORDER] public string NameGerman { get; set; }
 
-        public static IEnumerable<Sprache> Load(QlDataContext db) => LoadClassBase.Load<Sprache>(db);
+        public static IEnumerable<Sprache> Load(QlDataContext db) => LoadClassBase.Load<Sprache>(db, new object[0]);
 
         public static IEnumerable<Sprache> LoadSafe(QlDataContext db) =>
             QlDataContext.ExecuteFunction(db, x => Load(x));
@@ -495,7 +495,7 @@ public class Listings
         public int Feldsortierung { get; set; }
 
         public static IEnumerable<LoadFilterFeld> Load(int MandantID, QlDataContext db) =>
-            LoadClassBase.Load<LoadFilterFeld>(db, MandantID);
+            LoadClassBase.Load<LoadFilterFeld>(db, new object[] { MandantID });
     }
 
     [FROM(FILTER.FilterfelderEintraege)]
@@ -566,7 +566,7 @@ public class Listings
         public string TechDatenV5DbName { get; set; }
 
         public static IEnumerable<LoadBerufsfeld> Load(int MandantID, QlDataContext db) =>
-            LoadClassBase.Load<LoadBerufsfeld>(db, MandantID);
+            LoadClassBase.Load<LoadBerufsfeld>(db, new object[] { MandantID });
 
         public static IEnumerable<LoadBerufsfeld> LoadSafe(int MandantID, QlDataContext db) =>
             QlDataContext.ExecuteFunction(new Tuple<int, QlDataContext>(MandantID, db), x => Load(x.Item1, x.Item2));
@@ -673,7 +673,7 @@ public class Listings
         [ORDER] public int Reihenfolge { get; set; }
 
         public static IEnumerable<Schulabschluss> Load(int MandantID, QlDataContext db) =>
-            LoadClassBase.Load<Schulabschluss>(db, MandantID);
+            LoadClassBase.Load<Schulabschluss>(db, new object[] { MandantID });
 
         public static IEnumerable<Schulabschluss> LoadSafe(int MandantID, QlDataContext db) =>
             QlDataContext.ExecuteFunction(new Tuple<int, QlDataContext>(MandantID, db), x => Load(x.Item1, x.Item2));

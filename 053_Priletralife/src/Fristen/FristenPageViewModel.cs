@@ -12,7 +12,7 @@ using Priletra.life.Managers.Responsibilities;
 
 namespace Priletra.life.Fristen;
 
-internal class FristenPageViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<FristViewModel>
+internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<FristViewModel>
 {
 	internal FristenPageModes PageMode;
 
@@ -22,7 +22,7 @@ internal class FristenPageViewModel : Raldero.Components.BaseClasses.ListDataIte
 		this.ActionCommand = new Raldero.Components.Commands.RelayCommand<string>(this.ActionCommandExecuted, this.ActionCommandCanExecute);
 		// Raises CustomPeriods once a day from the end of today, so the period list is rebuilt
 		// with the new date while the page stays open.
-		Raldero.Components.Threading.TaskManager.AddScheduled(new System.Action(this.UpdatePeriods), () => true, Raldero.Infrastructure.DateTimeHelper.EndOfDay(System.DateTime.Now), System.TimeSpan.FromHours(24.0));
+		Raldero.Infrastructure.Threading.TaskManager.AddScheduled(new System.Action(this.UpdatePeriods), () => true, Raldero.Infrastructure.DateTimeHelper.EndOfDay(System.DateTime.Now), System.TimeSpan.FromHours(24.0));
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ internal class FristenPageViewModel : Raldero.Components.BaseClasses.ListDataIte
 	/// </summary>
 	~FristenPageViewModel()
 	{
-		Raldero.Components.Threading.TaskManager.RemoveScheduled(new System.Action(this.UpdatePeriods));
+		Raldero.Infrastructure.Threading.TaskManager.RemoveScheduled(new System.Action(this.UpdatePeriods));
 	}
 
 	private void UpdatePeriods()

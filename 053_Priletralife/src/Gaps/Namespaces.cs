@@ -226,10 +226,6 @@ namespace Priletra.life.AdoTables { }
 namespace Priletra.life.Algorithms { }
 namespace Priletra.life.Api { }
 namespace Priletra.life.AppCenter { }
-namespace Priletra.life.AppServices { }
-namespace Priletra.life.AppServices.BaseClasses { }
-namespace Priletra.life.AppServices.Controls.Components { }
-namespace Priletra.life.AppServices.Controls.Components.BaseClasses { }
 namespace Priletra.life.ApplicationCore { }
 namespace Priletra.life.ApplicationSettingsService { }
 namespace Priletra.life.Applications { }
@@ -353,7 +349,6 @@ namespace Priletra.life.Components.Security { }
 namespace Priletra.life.Components.Selectors { }
 namespace Priletra.life.Components.SourceData.Binding { }
 namespace Priletra.life.Components.Terminplaner.Appointments { }
-namespace Priletra.life.Components.Theme { }
 namespace Priletra.life.Components.Threading { }
 namespace Priletra.life.Components.Toolbox { }
 namespace Priletra.life.Components.Translation { }
@@ -404,7 +399,6 @@ namespace Priletra.life.Configurator.VO { }
 namespace Priletra.life.Configurator.ViewModels { }
 namespace Priletra.life.Connect { }
 namespace Priletra.life.Connect.Services { }
-namespace Priletra.life.Connectivity { }
 namespace Priletra.life.Connectors { }
 namespace Priletra.life.Containers { }
 namespace Priletra.life.Content.AI { }
@@ -461,7 +455,6 @@ namespace Priletra.life.Content.Doku.Int { }
 namespace Priletra.life.Content.Doku.Kennzeichnen.ViewModels { }
 namespace Priletra.life.Content.Doku.Leistungserfassung.Controls { }
 namespace Priletra.life.Content.Doku.Leistungserfassung.Int { }
-namespace Priletra.life.Content.Doku.Leistungserfassung.ObjectDataProvider { }
 namespace Priletra.life.Content.Doku.Managers { }
 namespace Priletra.life.Content.Doku.Markierungen.Controls { }
 namespace Priletra.life.Content.Doku.Models { }
@@ -703,13 +696,6 @@ namespace Priletra.life.Diagnostics { }
 namespace Priletra.life.Diagramm { }
 namespace Priletra.life.Diagrams { }
 namespace Priletra.life.Dialoge { }
-namespace Priletra.life.Dialogs { }
-namespace Priletra.life.Dialogs.Base { }
-namespace Priletra.life.Dialogs.Controls { }
-namespace Priletra.life.Dialogs.Elements { }
-namespace Priletra.life.Dialogs.ListOfServices { }
-namespace Priletra.life.Dialogs.PDF { }
-namespace Priletra.life.Dialogs.SystemDialogs { }
 namespace Priletra.life.Dock { }
 namespace Priletra.life.Dock.Controls { }
 namespace Priletra.life.Dock.Documents { }
@@ -767,7 +753,6 @@ namespace Priletra.life.ExportImport { }
 namespace Priletra.life.ExportProfiles.Controls { }
 namespace Priletra.life.Exporter { }
 namespace Priletra.life.Expr { }
-namespace Priletra.life.Expression { }
 namespace Priletra.life.Expressions { }
 namespace Priletra.life.ExternalReport { }
 namespace Priletra.life.Fachwerte.Models.Personenliste { }
@@ -962,7 +947,6 @@ namespace Priletra.life.Lightweight { }
 namespace Priletra.life.Liquid { }
 namespace Priletra.life.Localizable { }
 namespace Priletra.life.Localization { }
-namespace Priletra.life.LocalizationManagement.ObjectBase { }
 namespace Priletra.life.Logfile { }
 namespace Priletra.life.Loggin { }
 namespace Priletra.life.Logging { }
@@ -1088,7 +1072,6 @@ namespace Priletra.life.ModulApi { }
 namespace Priletra.life.Module.Locking { }
 namespace Priletra.life.Motivation { }
 namespace Priletra.life.Motor { }
-namespace Priletra.life.MsgBox { }
 namespace Priletra.life.My { }
 namespace Priletra.life.Myents { }
 namespace Priletra.life.MzPflege { }
@@ -1313,9 +1296,6 @@ namespace Priletra.life.Templates { }
 namespace Priletra.life.Templates.Tokens { }
 namespace Priletra.life.Templating { }
 namespace Priletra.life.Terminplaner { }
-namespace Priletra.life.Theme { }
-namespace Priletra.life.Themes { }
-namespace Priletra.life.Themes.Primary { }
 namespace Priletra.life.TnImages { }
 namespace Priletra.life.Token { }
 namespace Priletra.life.TokenConfig { }
@@ -1469,7 +1449,6 @@ namespace Priletra.life.UserControls { }
 namespace Priletra.life.UserInterface { }
 namespace Priletra.life.UserInterface.ExtendedMVVM { }
 namespace Priletra.life.UserManagement { }
-namespace Priletra.life.UserManager { }
 namespace Priletra.life.UserSettings { }
 namespace Priletra.life.UserSettings.MyOutlook { }
 namespace Priletra.life.Users { }
@@ -1640,7 +1619,6 @@ namespace Priletra.life.nTsmMas.TsmMasHelpers { }
 namespace Priletra.life.navi.Models { }
 namespace Priletra.life.navi.UserControls.AuftragleistungenControl { }
 namespace Priletra.life.navi.UserControls.Calendar { }
-namespace Priletra.life.navi.UserControls.Control { }
 namespace Priletra.life.navi.UserControls.Documents { }
 namespace Priletra.life.navi.UserControls.Messaging { }
 namespace Priletra.life.navi.UserControls.Messaging.List { }
@@ -1821,7 +1799,6 @@ namespace Ql.StateManagement { }
 namespace Ql.StateManagement.DataState { }
 namespace Ql.Tables { }
 namespace Ql.Tasks.Persistence { }
-namespace Ql.Themes { }
 namespace Ql.Tokenization.TokenBasedSql { }
 namespace Ql.Tools { }
 namespace Ql.Trace.Component { }
@@ -1957,7 +1934,6 @@ namespace Raldero.Components.Lists { }
 namespace Raldero.Components.Localization { }
 namespace Raldero.Components.Log4Net.Logging { }
 namespace Raldero.Components.Logging { }
-namespace Raldero.Components.Login { }
 namespace Raldero.Components.LookupEdit { }
 namespace Raldero.Components.MVVM { }
 namespace Raldero.Components.MailMerge { }
@@ -2039,7 +2015,6 @@ namespace Raldero.Components.WPF.Navigation.MainMenu { }
 namespace Raldero.Components.WebExtractor { }
 namespace Raldero.Components.Widgets { }
 namespace Raldero.Components.Window { }
-namespace Raldero.Components.Wpf.Theme { }
 namespace Raldero.DataInterface { }
 namespace Raldero.Diagnostics { }
 namespace Raldero.Domain.Context { }
@@ -2056,7 +2031,6 @@ namespace Raldero.Infrastructure.CommonTypes { }
 namespace Raldero.Infrastructure.ComponentModel { }
 namespace Raldero.Infrastructure.Components.Models { }
 namespace Raldero.Infrastructure.Contracts { }
-namespace Raldero.Infrastructure.Control.ViewModel { }
 namespace Raldero.Infrastructure.Controls { }
 namespace Raldero.Infrastructure.Controls.General { }
 namespace Raldero.Infrastructure.CustomEventArgs { }

@@ -486,8 +486,8 @@ public class IdentityManager
         // for the current client, or stays as is when no access list exists.
         User.IsClientAdmin=User.IsGlobalAdmin||(User.ClientAccess?.Any (c => c.Id==User.ClientId&&c.IsUserAdmin)??User.IsClientAdmin);
         var refreshTokenInfo = await Client.GetAadRefreshToken (User.Id);
-        User.ExtRefreshToken=refreshTokenInfo.refreshToken;
-        User.ExtRtExpiresAt=refreshTokenInfo.expiresAt;
+        User.ExtRefreshToken=refreshTokenInfo.RefreshToken;
+        User.ExtRtExpiresAt=refreshTokenInfo.ExpiresAtUtc;
 
         ServiceComManager.RegisterOrUpdateLogin (
             Client.Result.AccessToken,

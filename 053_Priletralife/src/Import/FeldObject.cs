@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
 using nist.controls.Components;
 using DevExpress.Xpf.Core;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.UI;
 using Priletra.life.Components;
 using Priletra.life.Configurator;
@@ -11,6 +11,7 @@ using Priletra.life.Configurator.Tools;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Infrastructure;
+using Raldero.Types.Enums;
 using System.Windows;
 using DevExpress.Mvvm.Xpf;
 
@@ -72,7 +73,7 @@ public abstract class FeldObject : ViewModelBase
     /// Zuordnung or CanConnect.
     /// </summary>
     public Visibility KeyMappingVisibility
-        => (ImportObject?.Zuordnung != default(ZuordnungsMethod) && CanConnect ||
+        => (ImportObject?.Zuordnung != default(FieldMappingType) && CanConnect ||
                            (this is TeilnehmerFeldObject { CustomPageIsTable: true }))
             .ToVisibility();
 

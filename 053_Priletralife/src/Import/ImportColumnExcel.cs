@@ -9,5 +9,5 @@ using DevExpress.Spreadsheet;
 /// </summary>
 public class ImportColumnExcel : ImportColumn
 {
-    public List<(Worksheet, Column)> Tabellen;
+    public List<(Worksheet WS, Column Column)> Tabellen;
 }

@@ -51,7 +51,7 @@ public abstract class ImportDataObject : ViewModelBase
     List<string> als = new();
     int ln = 0;
     Dictionary<string, int> likegroups = new();
-    if (Settings.MappingType != FieldMappingType.Disabled)
+    if (Settings.MappingType != FieldMappingType.ImportAsNew)
     {
       // This iterates over a snapshot, because rows are removed from _Rows during the loop.
       foreach (ImportRow ir in FTableViewModel.Rows.ToList())

@@ -255,7 +255,7 @@ namespace Priletra.life.Import
                     // A key field is only needed when records are matched, that is when
                     // MappingType is not None. A key field counts only if it can connect, has a
                     // target and uses a key mapping.
-                    if (Settings.MappingType == FieldMappingType.None || NotIgnoredFelder.Any(f => f.CanConnect && f.Ziel is not null && f.Art != KeyMappingType.None))
+                    if (Settings.MappingType == FieldMappingType.ImportAsNew || NotIgnoredFelder.Any(f => f.CanConnect && f.Ziel is not null && f.Art != KeyMappingType.None))
                     {
                         _NichtZugeordnetGrund = "Es wird für jede Tabelle mindestens ein zuordnungsfähiges Feld (Schlüsselfeld) benötigt, um die Tabellen miteinander verknüpfen zu können,";
                         // With more than one sheet in use, every used sheet must hold at least one
@@ -263,16 +263,16 @@ namespace Priletra.life.Import
                         // Otherwise the sheets could not be joined row by row.
                         if (SourceData is ExcelObject ExcelData && ExcelData.Worksheets.Where(w => w.UseSheet).Count() > 1)
                         {
-                            if (Settings.MappingType != FieldMappingType.None)
+                            if (Settings.MappingType != FieldMappingType.ImportAsNew)
                             {
                                 // ColumnSheetMapping is indexed by the field name. Every field
                                 // that is not ignored is expected to have an entry there.
-                                if (ExcelData.Worksheets.Where(w => w.UseSheet).Any(w => !NotIgnoredFelder.Where(f => f.CanConnect).Any(f => ExcelData.ColumnSheetMapping[f.Bezeichnung].Where(t => t.Worksheet == w.Worksheet).Any())))
+                                if (ExcelData.Worksheets.Where(w => w.UseSheet).Any(w => !NotIgnoredFelder.Where(f => f.CanConnect).Any(f => ExcelData.ColumnSheetMapping[f.Bezeichnung].Where(t => t.WS == w.Worksheet).Any())))
                                     goto NotMapped;
                             }
                             else
                             {
-                                if (ExcelData.Worksheets.Where(w => w.UseSheet).Any(w => !NotIgnoredFelder.Any(f => ExcelData.ColumnSheetMapping[f.Bezeichnung].Where(t => t.Worksheet == w.Worksheet).Any())))
+                                if (ExcelData.Worksheets.Where(w => w.UseSheet).Any(w => !NotIgnoredFelder.Any(f => ExcelData.ColumnSheetMapping[f.Bezeichnung].Where(t => t.WS == w.Worksheet).Any())))
                                     goto NotMapped;
                             }
                         }
@@ -369,7 +369,7 @@ namespace Priletra.life.Import
         /// The quota field only matters when records are matched and at least one field uses
         /// similarity matching.
         /// </summary>
-        public Visibility QuotaVisibility => (Settings.MappingType != FieldMappingType.None && Felder is not null && Felder.Where(x => x.Art == KeyMappingType.Like).Any()).ToVisibility();
+        public Visibility QuotaVisibility => (Settings.MappingType != FieldMappingType.ImportAsNew && Felder is not null && Felder.Where(x => x.Art == KeyMappingType.Like).Any()).ToVisibility();
 
         /// <summary>
         /// Writes the rows marked for import in three stages. First it builds entities per row and

@@ -57,7 +57,6 @@ using Priletra.life.DataTables;
 using Priletra.life.Collections;
 using Priletra.life.CockpitExtensionsCore;
 using Priletra.life.Cockpit_AutomationService_ClientDriver_Tenant;
-using Priletra.life.LocalizationManagement.ObjectBase;
 using Priletra.life.Network;
 using Priletra.life.Notification;
 using Priletra.life.Activation;

@@ -10,7 +10,6 @@ using Priletra.life.Content.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Dialogs.SystemDialogs;
 using static Priletra.life.Enumerations.Listings;
 using Priletra.life.Events;
 using Priletra.life.Events.Args;

@@ -219,7 +219,7 @@ namespace Priletra.life.Managers
             AddCommand(RibbonCommandIdentifier.FristenTn,
                 new RibbonCommand("Fristen", "alert-filled", "Fristen zum Tn",
                 "Übersicht über die Fristen, die zum gewählten Tn gehören.",
-                MainCommands.FristenCommand, Fristen.FristenPageModes.Tn));
+                MainCommands.FristenCommand, Priletra.life.Fristen.FristenPageModes.Tn));
 
             // The primary action reuses MassnahmedatenCommand, the same command as the
             // Teilnahmeverlauf leaf. Clicking the upper part and choosing the first dropdown entry

@@ -364,7 +364,7 @@ class ServiceComManager
 			await sendCommand(new CommandRequest
 			{
 				Origin = GetOrigin(),
-				Receiver = new Receiver { Type = ReceiverTypes.All },
+				Receiver = new Receiver { Type = Priletra.Service.Model.ReceiverTypes.All },
 				Command = new Command
 				{
 					Id = Commands.Logout,

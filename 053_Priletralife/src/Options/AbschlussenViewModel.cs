@@ -19,7 +19,7 @@ namespace Priletra.life.Options;
 /// List view model for school-leaving qualifications; global admins may edit every entry, client
 /// admins only entries of their own tenant, and system entries (no tenant) only by global admins.
 /// </summary>
-public class AbschlüsseViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<AbschlussViewModel>
+public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<AbschlussViewModel>
 {
     /// <summary>
     /// Lazily filled by AccessableClientIDs; LoadData resets it to null so a reload picks up a

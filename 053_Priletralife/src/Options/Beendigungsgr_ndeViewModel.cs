@@ -16,7 +16,7 @@ using Priletra.life.Managers.Navigation;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
 using static Priletra.life.Settings;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -15,7 +15,7 @@ using Raldero.Components.UI;
 
 namespace Priletra.life.Options
 {
-    public class BerufsfelderViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<BerufsfeldViewModel>
+    public class BerufsfelderViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<BerufsfeldViewModel>
     {
         Dictionary<int, string> Mandanten { get; set; } = new();
 

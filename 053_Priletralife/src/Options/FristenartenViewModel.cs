@@ -20,7 +20,7 @@ using Priletra.life.UI.UI;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Components.Commands;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Options;

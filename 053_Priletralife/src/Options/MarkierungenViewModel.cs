@@ -1,6 +1,6 @@
 using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 namespace Priletra.life.Options;
 
 using System.Collections.ObjectModel;

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Priletra.life.Options;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Window;
 using Raldero.Infrastructure.Messages;

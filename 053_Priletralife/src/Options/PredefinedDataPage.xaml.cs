@@ -108,7 +108,7 @@ public partial class PredefinedDataPage : BasePage
     /// </summary>
     protected override bool SaveData(bool Cancel, bool Closing = false)
     {
-        var currentViewModel = ViewModel.GetCurrentViewModel<Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase>();
+        var currentViewModel = ViewModel.GetCurrentViewModel<Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase>();
 
         if (currentViewModel != null)
         {

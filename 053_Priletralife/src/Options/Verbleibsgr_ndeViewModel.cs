@@ -9,7 +9,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers.Auftrag;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

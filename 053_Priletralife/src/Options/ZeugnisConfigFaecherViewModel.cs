@@ -2,7 +2,7 @@ using System.Linq;
 using System.Security;
 using System.Threading.Tasks;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life.Scheduler
 {

@@ -10,7 +10,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Media;
-using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -9,7 +9,7 @@ using Priletra.life.Identity;
 using Priletra.OutlookSync.Client;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using Raldero.Infrastructure.Collections;
 using Raldero.Infrastructure.Extensions;
 using static Priletra.OutlookSync.Client.ComBase;

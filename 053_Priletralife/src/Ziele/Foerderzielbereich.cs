@@ -6,7 +6,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Enums;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;

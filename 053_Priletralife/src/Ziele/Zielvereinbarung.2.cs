@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Raldero.Components.Commands;
-using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using Raldero.Enums;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;

@@ -27,7 +27,7 @@ using Priletra.life.Images;
 using Priletra.Resources;
 
 using Raldero.Components.UI;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 using Raldero.Types.Enums;
 

@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using Raldero.Infrastructure;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types;

@@ -4,7 +4,7 @@ using Priletra.life.Managers;
 using System;
 using Priletra.life.Managers.Data.AtomicDBValues;
 using System.Windows;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Ziele
 {

@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using Raldero.Components.UI;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;

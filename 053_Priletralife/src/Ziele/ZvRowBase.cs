@@ -1,6 +1,7 @@
 using Raldero.Components.Commands;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using Raldero.Components.UI;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;

@@ -35,7 +35,6 @@ using Priletra.life.Content.Dialoge.Emaw;
 using Priletra.life.Content.JaSoNeinPages;
 using Priletra.life.Content.Mitteilungen;
 using Priletra.life.data;
-using Priletra.life.Dialogs;
 using Priletra.life.Entities;
 using Priletra.life.Infrastructure;
 using Priletra.life.Infrastructure.Enums;

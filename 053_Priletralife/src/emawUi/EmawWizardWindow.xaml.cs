@@ -52,7 +52,6 @@ using Priletra.life.Content.Doku.Leistungserfassung.Controls;
 using Zertifikat = Priletra.emaw.Core.emaw218.Zertifikaten;
 using SWS = System.Windows.Shapes;
 using DevExpress.Xpf.RichEdit;
-using Priletra.life.Content.Doku.Leistungserfassung.ObjectDataProvider;
 using DatenaustauschTyp =Priletra.emaw.Core.emaw218.DatenaustauschTyp;
 
 using System.Data.SqlTypes;

@@ -9,6 +9,7 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using System.Collections.ObjectModel;
+using System.Net.Http;
 
 namespace Raldero.ai.Desktop.ViewModels;
 
@@ -16,7 +17,7 @@ namespace Raldero.ai.Desktop.ViewModels;
 /// Dialog model for reworking one text entry through a sequence of AI steps. Items always holds the
 /// original entry first, then the results in order, then the action selection row last.
 /// </summary>
-public sealed class AiRequestViewModel : ViewModelBase, IDisposable
+public sealed class AiRequestViewModel : Components.UI.ViewModelBase, IDisposable
 {
     private readonly IAiService aiService;
     /// <summary>
@@ -59,8 +60,8 @@ public sealed class AiRequestViewModel : ViewModelBase, IDisposable
         CancelCommand = new RelayCommand(_ => Cancel(), _ => !isClosed);
         DialogCommands =
         [
-            new UICommand(MessageResult.OK, "Übernehmen", AcceptCommand) { AllowCloseWindow = false },
-            new UICommand(MessageResult.Cancel, "Abbrechen", CancelCommand) { IsCancel = true, AllowCloseWindow = false }
+            new UICommand(MessageResult.OK, "Übernehmen", AcceptCommand, false, false) { AllowCloseWindow = false },
+            new UICommand(MessageResult.Cancel, "Abbrechen", CancelCommand, false, false) { IsCancel = true, AllowCloseWindow = false }
         ];
         FunctionChoices = AiFunctionChoiceViewModel.Create(null, FunctionsCommand);
         ResultActions =
@@ -407,7 +408,7 @@ public sealed class AiRequestViewModel : ViewModelBase, IDisposable
         lastRequestFailed = true;
         RefreshState();
         // The message is HTML-encoded because Msg.Show receives it as markup-capable text.
-        Msg.Show("KI-Bearbeitung", "KI-Anfrage fehlgeschlagen", System.Net.WebUtility.HtmlEncode(message), MsgButtons.Ok, MsgIcons.Error, exception: exception);
+        Msg.Show("KI-Bearbeitung", "KI-Anfrage fehlgeschlagen", System.Net.WebUtility.HtmlEncode(message), MsgButtons.Ok, MsgIcons.Error, LastException: exception);
     }
 
     /// <summary>

@@ -33,6 +33,31 @@ namespace Raldero.Infrastructure.BaseClasses
         public abstract bool SaveData(SaveEventMessage data);
         public virtual void SaveDataEnded(SaveEventMessage data) { }
         public bool IsLoaded { get; set; }
+        /// <summary>
+        /// Saves on request, as before navigating away: true when nothing was to be saved (or
+        /// writing is off), else the result of SaveData; SaveDataEnded follows a save.
+        /// </summary>
+        public bool RequestSaveData(SaveEventMessage data)
+        {
+            if (!CanWriteData || !SaveDataRequested(data))
+                return true;
+            var saved = SaveData(data);
+            SaveDataEnded(data);
+            return saved;
+        }
+        /// <summary>
+        /// Loads on request, as when navigated to, after the caller has gone on (on the caller's
+        /// synchronization context, i.e. the UI thread).
+        /// </summary>
+        public async System.Threading.Tasks.Task RequestLoadDataAsync(LoadEventMessage data)
+        {
+            await System.Threading.Tasks.Task.Yield();
+            if (CanReadData && LoadDataRequested(data))
+            {
+                HasChanges = false;
+                LoadData(data);
+            }
+        }
         #endregion
         #endregion
         #region Methods

@@ -22,6 +22,11 @@ namespace Raldero.Infrastructure.Threading
         // at ApplicationIdle priority.
         RunOnce = 3,
         HaltAndReview = 4,
-        HaltUntilIdel = 5
+        HaltUntilIdel = 5,
+        // Written from their callers (053): OnlyOne (a debounced update of a bound model) keeps
+        // the first waiting start like RunOnce; OnlyDrawing (clearing a drawing cache under its
+        // lock) needs no UI and runs as a pool task.
+        OnlyOne = RunOnce,
+        OnlyDrawing = Task
     }
 }

@@ -54,9 +54,16 @@ namespace Raldero.Infrastructure.UI
         }
 
         [System.Diagnostics.DebuggerStepThrough]
-        public void Changed(string PropertyName)
+        public void Changed([System.Runtime.CompilerServices.CallerMemberName] string PropertyName = null)
         {
             this.RaisePropertyChanged(PropertyName);
+        }
+
+        /// <summary>Raises the change of the property read in the expression, e.g. () => Status.</summary>
+        public void Changed<TProperty>(System.Linq.Expressions.Expression<Func<TProperty>> Property)
+        {
+            var body = Property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : Property.Body;
+            Changed(((System.Linq.Expressions.MemberExpression)body).Member.Name);
         }
 
         private bool hasChanges = false;

@@ -9,6 +9,7 @@ using Priletra.life.Content.Library.Templates;
 using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Attributes;
+using static Priletra.common.MainClass;
 // ReSharper disable SimplifyConditionalTernaryExpression
 
 namespace Priletra.life.Configurator.Models

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Raldero.Infrastructure.Extensions;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life.Configurator.Models
 {

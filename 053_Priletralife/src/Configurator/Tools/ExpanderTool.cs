@@ -1,7 +1,7 @@
 using Raldero.Components;
 using CategoryAttribute = System.ComponentModel.CategoryAttribute;
 using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Priletra.life.Configurator.Models;

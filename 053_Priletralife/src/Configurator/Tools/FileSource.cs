@@ -12,6 +12,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Interop;
 using System.Xml.Serialization;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life.Configurator.Tools {
     /// <summary>

@@ -22,6 +22,7 @@ using Ql.Logging;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life.Configurator.Tools
 {

@@ -42,7 +42,7 @@ namespace Priletra.life.Configurator.Tools
                 // nothing.
                 return OptionsTool.Style switch
                 {
-                    OptionsToolStyles.RadioButtonList => ProcessSelection(val as string),
+                    OptionsToolStyles.RadioList => ProcessSelection(val as string),
                     OptionsToolStyles.CheckBoxList => val switch
                     {
                         string[] vals => string.Join(Environment.NewLine,

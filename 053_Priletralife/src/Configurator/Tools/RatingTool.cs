@@ -22,7 +22,6 @@ using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Components.Behaviors;
 using Raldero.Components.Editors;
-using Priletra.life.Components.Theme;
 using Priletra.life.Properties;
 using Priletra.life.EvaluationEngine;
 using System.Windows.Controls;

@@ -64,7 +64,7 @@ public abstract class SelectEditTool : ToolBase, IColorable, IProvideViewConditi
     [Browsable(false), XmlIgnore()]
     public override Type ValueType { get => typeof(string); }
 
-    private SqlFieldDescription[] _SqlMapping;
+    protected SqlFieldDescription[] _SqlMapping;
     public override SqlFieldDescription[] SqlMapping { get => _SqlMapping; set { _SqlMapping = value; Changed(); } }
 
     /// <summary>

@@ -14,7 +14,7 @@ using System.Xml.Serialization;
 using Priletra.life.Classes;
 using Priletra.life.Configurator.Data;
 using Priletra.life.Configurator.Models;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.GridControl;
 using GridControl = Raldero.Components.GridControl.GridControl;
 using LayoutChangedEventArgs = Raldero.Components.GridControl.LayoutChangedEventArgs;

@@ -22,7 +22,7 @@ namespace Priletra.life.Configurator.Tools
     /// <para>IPageConfigurationTool-implementing Base-class for all tool-models.</para>
     /// </summary>
     [Serializable]
-    public abstract class ToolBase : ViewModelBase, IPageConfigurationTool, Configurator.Models.ISupportViewCondition
+    public abstract class ToolBase : ViewModelBase, Raldero.Types.IPageConfigurationTool, ISupportViewCondition
     {
         internal const string PageConfigColorAddText = "Farbangaben müssen immer für das helle Design ausgelegt sein.";
 

@@ -15,12 +15,15 @@ using Priletra.life.Identity;
 using Priletra.life.Infrastructure.EventMessaging;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
+using ValueTypeClasses = Priletra.life.data.ValueTypeClasses;
+using EntityClasses = Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Content.Ablaufpläne
 {

@@ -48,7 +48,7 @@ namespace Priletra.life.Content.Ablaufpläne
 				// If the user declines, the value is not stored and the data stays as it is.
 				if (OnPurposeChanging())
 				{
-					SetValue(value, Changed: () => OnPurposeChanged());
+					SetValue(value, () => OnPurposeChanged());
 				}
 			}
 		}

@@ -16,7 +16,7 @@ namespace Priletra.life.Content.Ablaufpläne
             SetValue(Data.Properties.AuftragstypId, nameof(AuftragstypId));
 		}
 
-		public int AuftragstypId { get => GetValue<int>(); set => SetValue<int>(value, Changed: () => OnAuftragstypIdChanged()); }
+		public int AuftragstypId { get => GetValue<int>(); set => SetValue<int>(value, () => OnAuftragstypIdChanged()); }
 
         /// <summary>
         /// Async void: exceptions from the lookup are not returned to any caller.

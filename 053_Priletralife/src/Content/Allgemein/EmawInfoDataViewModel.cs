@@ -16,6 +16,7 @@ using Microsoft.EntityFrameworkCore.Query;
 using System.Linq.Expressions;
 using System.Collections;
 using System.Security;
+using Raldero.Infrastructure.Extensions;
 using Path = System.IO.Path;
 
 namespace Priletra.life.Content.Allgemein;

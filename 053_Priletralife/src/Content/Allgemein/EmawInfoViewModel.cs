@@ -7,7 +7,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.emawUi;
 using Raldero.Components.Dialogs;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using static Priletra.life.TeilnehmerPage;
 using ql = Priletra.life.data;

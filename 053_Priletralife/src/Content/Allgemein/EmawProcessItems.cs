@@ -39,6 +39,7 @@ using Priletra.life.Types;
 using DevExpress.Mvvm.Native;
 using Microsoft.Extensions.Logging.Abstractions;
 using System.Security;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Allgemein;
 

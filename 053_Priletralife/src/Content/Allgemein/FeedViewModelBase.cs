@@ -15,6 +15,8 @@ using Priletra.life.Controls.Browser;
 using Priletra.life.Content;
 using Priletra.life.Content.Allgemein;
 using Priletra.Navigator;
+using Raldero.Infrastructure.Extensions;
+using Priletra.life.Controls.Browser.Views;
 
 namespace Priletra.life.Content.Allgemein
 {
@@ -22,7 +24,7 @@ namespace Priletra.life.Content.Allgemein
     /// Shared base for RSS list views: loads the feed from FeedUrl() through an asynchronous
     /// XmlDataProvider and refreshes it hourly.
     /// </summary>
-    public class FeedViewModelBase : Raldero.Components.BaseClasses.ListDataItemsViewModel<NewsItemViewModel>
+    public class FeedViewModelBase : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<NewsItemViewModel>
 	{
 		private XmlDataProvider RssFeedProvider;
 		private DispatcherTimer FeedRefreshtimer;

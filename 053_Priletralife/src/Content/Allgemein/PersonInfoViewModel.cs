@@ -11,7 +11,7 @@ using Priletra.life.Configurator;
 using Raldero.Infrastructure;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Ziele;
 

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Raldero.Tokens;
+using Priletra.life.Content.Allgemein.TokenizerControls;
 
 namespace Priletra.life.Content.Allgemein
 {

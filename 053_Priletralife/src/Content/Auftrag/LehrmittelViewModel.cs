@@ -11,12 +11,13 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Auftrag
 {

@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;
@@ -155,7 +155,7 @@ namespace Priletra.life.Content.Bewerberprofil
             // The dialog's result is null when it is cancelled, and then nothing is copied.
             TeilnehmerPage.TeilnehmerAnschrift[]? tns = Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Dokumentationen auswählen", 0, receivedParameters.Item2.GetActiveRegistrationIDs())?.ToArray();
 
-            using QlDataContext db = ConnectionManager.NewDataContext($"{nameof(CopyCommandExecuted)}", null);
+            using QlDataContext db = ConnectionManager.NewDataContext($"{nameof(CopyCommandExecuted)}");
             // Unlike the target query below, this lookup does not filter out deleted profiles. If
             // the source has no profile, the copy is skipped without a message.
             Teilnehmerprofil tnvSource = db.Teilnehmerprofil.SingleOrDefault(x => x.TeilnahmeverlaufID == receivedParameters.Item1.ActiveRegistrationId)!;
@@ -302,7 +302,7 @@ namespace Priletra.life.Content.Bewerberprofil
             // LoadData must run before printing.
             int activeRegId = receivedParameters.Item1.ActiveRegistrationId;
 
-            await using QlDataContext db = ConnectionManager.NewDataContext($"{nameof(GetPrintDataAsync)}", null);
+            await using QlDataContext db = ConnectionManager.NewDataContext($"{nameof(GetPrintDataAsync)}");
             // No profile, or only a deleted one, leads to a null result instead of an exception.
             Teilnehmerprofil? dbProfil = await db.Teilnehmerprofil.SingleOrDefaultAsync(x => x.TeilnahmeverlaufID == activeRegId && !x.TechDaten.Geloescht);
 

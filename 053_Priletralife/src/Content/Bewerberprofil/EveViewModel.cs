@@ -10,7 +10,7 @@ using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;

@@ -13,7 +13,7 @@ using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.DataNavigation;
 using Raldero.Components.Dialogs;

@@ -1,5 +1,5 @@
 using DevExpress.Mvvm;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.MessageBus;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Bewerberprofil.ViewModels.Items;

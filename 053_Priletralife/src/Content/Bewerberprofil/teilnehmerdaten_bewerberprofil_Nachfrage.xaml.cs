@@ -1,9 +1,8 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Login;
 using Raldero.Infrastructure.Enums;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Bewerberprofil.ViewModels.Items;

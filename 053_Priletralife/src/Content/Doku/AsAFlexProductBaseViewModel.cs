@@ -31,6 +31,8 @@ using Priletra.life.managers;
 using Raldero.Components;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
+using Priletra.common;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Content.Doku
 {

@@ -20,6 +20,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Priletra.life.Managers.Kontingente;
+using Priletra.life.Content.Doku.Leistungserfassung;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Content.Doku
 {

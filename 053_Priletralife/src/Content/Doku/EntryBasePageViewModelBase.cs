@@ -12,7 +12,7 @@ using Raldero.Components.ActionMenu;
 using Raldero.Components.HamburgerMenu;
 using Priletra.life.data.EntityClasses;
 using Raldero.Types.Enums;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Priletra.life.Infrastructure;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Infrastructure.Messages;

@@ -1,3 +1,5 @@
+using Raldero.Infrastructure.Extensions;
+using Microsoft.EntityFrameworkCore;
 namespace Priletra.life.Content.Doku {
     using Priletra.life.data.EnhancedProperties;
     using Raldero.Components.Extensions;

@@ -19,12 +19,18 @@ using Priletra.life.Enumerations;
 using Priletra.life.Utilities;
 using Priletra.life.Types;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 
 
 namespace Priletra.life.Content.Doku
 {
 	public abstract class LeistungEditBaseViewModel : ViewModelBase, ISupportsProductSelection
 	{
+		protected LeistungEditBaseViewModel(LeistungBaseViewModel Item)
+		{
+			Leistung = Item;
+		}
+
 		public LeistungBaseViewModel Leistung
 		{
 			get => GetValue<LeistungBaseViewModel>(nameof(Leistung));

@@ -28,7 +28,7 @@ using System.Windows.Controls;
 
 namespace Priletra.life.Content.Doku
 {
-	public abstract partial class LeistungenBaseViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<LeistungBaseViewModel>, ILeistungenViewModel
+	public abstract partial class LeistungenBaseViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<LeistungBaseViewModel>, ILeistungenViewModel
 	{
 		#region Backing Fields ...
 		internal LeistungenPageViewModel Parent;

@@ -5,6 +5,7 @@ using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.Printing;
 using Raldero.Infrastructure.Messages;
+using Raldero.Types;
 using static Raldero.Infrastructure.EnumHelper;
 using static Priletra.life.Managers.AufträgeManager;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;

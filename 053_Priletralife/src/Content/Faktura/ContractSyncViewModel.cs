@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Distributor;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure.Extensions;
@@ -14,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Priletra.common;
 
 namespace Priletra.life.Content.Faktura
 {
@@ -62,7 +63,7 @@ namespace Priletra.life.Content.Faktura
             // The expiry check uses local time, taken once so every contract is compared against
             // the same instant.
             var dateNow = DateTime.Now;
-            await using(var db = ConnectionManager.NewDataContext($"{nameof(ContractSyncViewModel)}::{nameof(LoadContractsAsync)}", null))
+            await using(var db = ConnectionManager.NewDataContext($"{nameof(ContractSyncViewModel)}::{nameof(LoadContractsAsync)}"))
             {
                 // Only rows that are not deleted are fetched, and expiry and versioning are then
                 // filtered in memory.
@@ -186,7 +187,7 @@ namespace Priletra.life.Content.Faktura
         }
         private async Task<Vertragsarten[]> LoadDataAsync(LoadEventMessage data)
         {
-            await using (QlDataContext db = ConnectionManager.NewDataContext($"{nameof(ContractSyncViewModel)}::{nameof(LoadDataAsync)}", null))
+            await using (QlDataContext db = ConnectionManager.NewDataContext($"{nameof(ContractSyncViewModel)}::{nameof(LoadDataAsync)}"))
             {
                 // The load is read-only and not tracked, with deleted types excluded and the list
                 // sorted by name for display.

@@ -11,7 +11,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Enums;
@@ -24,6 +24,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura
 {

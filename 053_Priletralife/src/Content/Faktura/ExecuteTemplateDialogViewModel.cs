@@ -2,6 +2,7 @@ using Raldero.Components.Extensions;
 using Raldero.Components.UI;
 using Priletra.life.data.ValueTypeClasses;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura
 {

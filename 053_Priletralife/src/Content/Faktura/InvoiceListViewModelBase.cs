@@ -24,7 +24,7 @@ using System.Security;
 using System.Threading.Tasks;
 using System.Windows;
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
@@ -37,6 +37,7 @@ using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;
 using Raldero.Types.Interfaces;
 using Raldero.Types.ViewModels;
+using Priletra.common;
 namespace Priletra.life.Content.Faktura
 {
     /// <summary>

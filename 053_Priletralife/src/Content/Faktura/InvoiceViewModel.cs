@@ -16,6 +16,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura;
 

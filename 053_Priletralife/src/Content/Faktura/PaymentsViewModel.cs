@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Input;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -11,6 +11,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Finanzen;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura
 {
@@ -58,7 +59,7 @@ namespace Priletra.life.Content.Faktura
 
 			WritableTuple<Int32, string> fiscalYearCheck = null;
 
-			using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKonto", null))
+			using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKonto"))
 			{
 				// Deleted accounts are skipped, so an account marked deleted counts as missing.
 				fiscalYearCheck = sdc.Konten.Where(k => k.WirtschaftsjahrID == WirtschaftsjahrID &&
@@ -72,7 +73,7 @@ namespace Priletra.life.Content.Faktura
 
 			if (fiscalYearCheck == null)
 			{
-				using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKonto", null))
+				using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKonto"))
 				{
 					var KoRaID = sdc.Wirtschaftsjahre.Where(d => d.ID == WirtschaftsjahrID)
 						.Select(d => d.KontenrahmenID)
@@ -140,7 +141,7 @@ namespace Priletra.life.Content.Faktura
 			string CurrentKostNr = Kost;
 			Boolean Exists = false;
 
-			using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKostenstelle", null))
+			using (QlDataContext sdc = ConnectionManager.NewDataContext("ValidateKostenstelle"))
 			{
 				Exists = sdc.Kostenstellen.Where(k => k.WirtschaftsjahrID == WirtschaftsjahrID && k.KostNr == CurrentKostNr && k.TechDaten.Geloescht == false)
 										  .Any();

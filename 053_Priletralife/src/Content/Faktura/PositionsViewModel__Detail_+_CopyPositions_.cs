@@ -1,5 +1,5 @@
 namespace Priletra.life.Content.Faktura {
-    public partial class PositionsViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
+    public partial class PositionsViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
 
         /// <summary>
         /// Live list item whose values are overwritten on Confirm in edit mode; EditedPosition is a

@@ -1,5 +1,6 @@
+using Microsoft.EntityFrameworkCore;
 namespace Priletra.life.Content.Faktura {
-    public partial class PositionsViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
+    public partial class PositionsViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
 
         public InvoiceViewModel Invoice { get => GetValue<InvoiceViewModel>(); set => SetValue(value); }
         public bool HasContextPositions { get => GetValue<bool>(); set => SetValue(value); }

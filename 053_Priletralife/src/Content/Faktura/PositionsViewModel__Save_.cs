@@ -1,5 +1,6 @@
+using Microsoft.EntityFrameworkCore;
 namespace Priletra.life.Content.Faktura {
-    public partial class PositionsViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
+    public partial class PositionsViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<PositionViewModel> {
 
 
         /// <summary>

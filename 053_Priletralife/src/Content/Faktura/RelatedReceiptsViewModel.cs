@@ -14,6 +14,7 @@ using Microsoft.EntityFrameworkCore;
 
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura
 {
@@ -87,7 +88,7 @@ namespace Priletra.life.Content.Faktura
 
 		private async Task<Rechnungen[]> LoadDataAsync(int VorlageId)
 		{
-			await using (var db = ConnectionManager.NewDataContext("RelatedReceiptsViewModel::LoadDataAsync", null))
+			await using (var db = ConnectionManager.NewDataContext("RelatedReceiptsViewModel::LoadDataAsync"))
 			{
 				// Loads the follow-up receipts whose predecessor is the given base document,
 				// skipping those flagged as deleted, newest (highest ID) first, with their payment

@@ -31,6 +31,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
+using Priletra.common;
 
 namespace Priletra.life.Content.Faktura
 {

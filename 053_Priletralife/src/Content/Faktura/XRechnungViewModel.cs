@@ -6,12 +6,13 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Aspose.Pdf;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Extensions;
 using Raldero.connect.core;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Faktura
 {

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.TypedViewClasses;
 using Microsoft.OData.Client;

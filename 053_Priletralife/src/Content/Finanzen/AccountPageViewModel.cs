@@ -19,6 +19,7 @@ using Raldero.Components.CollectionViewState;
 using Raldero.Infrastructure;
 using DevExpress.Mvvm.UI;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Finanzen
 {

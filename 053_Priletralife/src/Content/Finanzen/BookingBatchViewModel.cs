@@ -18,6 +18,7 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.ValueTypeClasses;
 using DevExpress.Mvvm.UI;
+using Priletra.common;
 
 namespace Priletra.life.Content.Finanzen
 {

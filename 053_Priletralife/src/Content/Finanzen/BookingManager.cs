@@ -367,11 +367,11 @@ namespace Priletra.life.Content.Finanzen
             using (var db = ConnectionManager.NewDataContext("CreateBatch"))
             {
                 // Every batch created here is marked as an import by its name prefix and starts in
-                // the Entered state.
+                // the editable state.
                 var newBatch = new Buchungsstapel
                 {
                     Bezeichnung = "[Import] " + Name,
-                    Status = (int)BookingBatchStates.Entered,
+                    Status = (int)BookingBatchState.Edit,
                     WirtschaftsjahrID = CurrentFiscalYear.ID,
                     Zeitraum = new Priletra.life.data.ValueTypeClasses.ZeitraumType(BookingPeriodFrom, BookingPeriodTo)
                 };

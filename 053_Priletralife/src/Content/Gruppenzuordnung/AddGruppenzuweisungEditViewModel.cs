@@ -3,6 +3,7 @@ using Priletra.life.Identity;
 using Raldero.Components.UI;
 using System.Linq;
 using System.Collections.Generic;
+using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 
 namespace Priletra.life.Content.Gruppenzuordnung;
 

@@ -2,7 +2,7 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
@@ -14,6 +14,7 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Managers.TeilnehmerData;
 using Priletra.life.Resources;
 using System.Collections.ObjectModel;
+using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 
 namespace Priletra.life.Content.Gruppenzuordnung;
 

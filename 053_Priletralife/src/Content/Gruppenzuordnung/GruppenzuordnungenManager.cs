@@ -5,6 +5,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
 using System.Linq.Expressions;
+using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 
 namespace Priletra.life.Content.Gruppenzuordnung
 {

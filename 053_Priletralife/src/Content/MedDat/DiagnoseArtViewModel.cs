@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using Priletra.life.Content.Personen.MedDat.Models;
 using Priletra.life.Enumerations;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
@@ -81,7 +81,7 @@ public class DiagnoseArtViewModel : ListDataItemsViewModel<DiagnoseViewModel>
 
     internal void StartEdit()
     {
-        _ = Controller.StartEditAsync(SelectedItem);
+        Controller.StartEditAsync(SelectedItem);
     }
 
     internal async void StartDelete()

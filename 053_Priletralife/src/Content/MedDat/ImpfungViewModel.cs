@@ -7,6 +7,7 @@ using Priletra.life.Enumerations;
 
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.MedDat;
 

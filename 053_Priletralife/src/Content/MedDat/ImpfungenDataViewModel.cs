@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 
 using Raldero.Components.Commands;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.MedDat;
@@ -27,7 +27,7 @@ public class ImpfungenDataViewModel(Controller.ImpfungenDataController controlle
 
     internal void StartEdit()
     {
-        _ = Controller.StartEditAsync(SelectedItem);
+        Controller.StartEditAsync(SelectedItem);
     }
 
     internal async void StartDelete()

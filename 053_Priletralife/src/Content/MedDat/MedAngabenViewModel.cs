@@ -1,7 +1,7 @@
 namespace Priletra.life.Content.MedDat
 {
     using Microsoft.EntityFrameworkCore;
-    using Raldero.Components.BaseClasses;
+    using Raldero.Infrastructure.BaseClasses;
     using Raldero.Infrastructure.Messages;
     using Priletra.life.data;
     using Priletra.life.Managers.Permissions;

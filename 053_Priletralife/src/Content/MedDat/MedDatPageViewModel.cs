@@ -7,7 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.Resources;
 
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Facts.Chips;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;

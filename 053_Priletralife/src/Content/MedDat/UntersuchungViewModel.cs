@@ -1,3 +1,4 @@
+using Raldero.Infrastructure.Extensions;
 namespace Priletra.life.Content.MedDat
 {
     using Raldero.Components.Commands;

@@ -1,6 +1,6 @@
 using System.Linq;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 

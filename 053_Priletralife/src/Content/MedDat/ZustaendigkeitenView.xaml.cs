@@ -1,5 +1,5 @@
 using DevExpress.Xpf.Bars;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Priletra.life.Components;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;

@@ -10,8 +10,9 @@ using Priletra.life.ErrorHandling;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Responsibilities;
 using Priletra.life.Types;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Content.MedDat
 {

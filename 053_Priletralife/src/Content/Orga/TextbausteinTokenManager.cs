@@ -46,7 +46,7 @@ namespace Priletra.life.Content.Orga {
                 return ResultItem;
 
             try {
-                await using (var db = ConnectionManager.NewDataContext(nameof(GetItemByTokenAsync), null)) {
+                await using (var db = ConnectionManager.NewDataContext(nameof(GetItemByTokenAsync))) {
                     var Item = await db.Textbausteine.Where(x => x.Token == Token && !x.TechDaten.Geloescht).FirstOrDefaultAsync();
                     if (Item is null)
                         return null;

@@ -12,7 +12,7 @@ using Priletra.life.data.Extensions;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.data;
 using Raldero.Types.Enums;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Priletra.life.Content.Orga
 {

@@ -2,7 +2,7 @@ using UICommand = DevExpress.Mvvm.UICommand;
 using DevExpress.Mvvm;
 using seltania.controlsWPF;
 using Ql.components.Behaviors;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen
 {

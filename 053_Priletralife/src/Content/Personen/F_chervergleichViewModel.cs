@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 
 using System.Linq.Expressions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen
 {

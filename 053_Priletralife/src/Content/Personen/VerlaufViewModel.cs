@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Extensions;
 using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen;
 

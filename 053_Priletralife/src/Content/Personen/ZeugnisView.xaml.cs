@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.WindowsUI.Navigation;
-using Priletra.life.Dialogs;
 using Priletra.life.Enumerations;
 using System.Windows;
 using System.Windows.Controls;

@@ -17,7 +17,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 using seltania.controlsWPF;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;

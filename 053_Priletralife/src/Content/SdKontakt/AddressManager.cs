@@ -16,7 +16,7 @@ namespace Priletra.life.Content.SdKontakt
     /// </summary>
     public class AddressManager : Singleton<AddressManager>
     {
-        private const NameType.NameFormat BeziehungenNameFormat = NameType.NameFormat.LastFirst;
+        private const NameType.NameFormat BeziehungenNameFormat = NameType.NameFormat.NachnameVorname;
 
         public async Task<Kontakte> LoadContact(QlDataContext db, int kontaktId, bool asNoTracking = true)
         {

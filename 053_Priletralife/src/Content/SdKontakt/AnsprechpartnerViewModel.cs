@@ -16,7 +16,7 @@ using Priletra.life.Infrastructure.Infrastructure.LoadQueueSystem.DataFlow;
 using Priletra.life.Infrastructure.Infrastructure.PageNavigation.ViewModels;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.SdKontakt

@@ -16,7 +16,7 @@ using Priletra.life.Modelle;
 using Priletra.life.Reporting.Preview.Undo.ViewModels.GroupPages;
 using Priletra.life.Reporting.Templates;
 using Priletra.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.SdKontakt

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Priletra.life.Content.SdKontakt;
 

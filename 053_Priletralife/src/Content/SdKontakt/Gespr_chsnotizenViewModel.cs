@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;

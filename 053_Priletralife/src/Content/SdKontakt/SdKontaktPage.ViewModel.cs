@@ -6,7 +6,7 @@ using System.Security;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;

@@ -4,7 +4,7 @@ using Priletra.life.Content.Doku.Praktika.ViewModels;
 using Priletra.life.Printing;
 using Priletra.life.Printing.Descriptions;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;

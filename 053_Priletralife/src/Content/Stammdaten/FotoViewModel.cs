@@ -25,7 +25,7 @@ namespace Priletra.life.Content.Stammdaten
     /// <summary>
     /// ViewModel für das Foto des Teilnehmers
     /// </summary>
-    public class FotoViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase
+    public class FotoViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
     {
         public const string ViewPermissionId = "48E1251F-F3A8-40CB-B6F5-74376EDAF35A";
 

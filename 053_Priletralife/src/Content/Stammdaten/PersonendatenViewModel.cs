@@ -22,7 +22,7 @@ using System.Security;
 
 namespace Priletra.life.Content.Stammdaten
 {
-    public class PersonendatenViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase
+    public class PersonendatenViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
     {
         public Priletra.life.Content.Stammdaten.ViewModels.Items.PersonenBaseViewModel Teilnehmer
         {

@@ -19,7 +19,7 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Printing;
 using Priletra.life.Printing.PrintModels;
 using Priletra.Navigator;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Extensions;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;

@@ -98,7 +98,7 @@ namespace Priletra.life.Content.Stammdaten
 			}).ToArray();
 
 		public const NameType.NameFormat FALL_BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.Nachname_Vorname_Mrkg_Org,
-			BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.Nachname_Vorname;
+			BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.NachnameVorname;
 
 		public List<BeziehungData> LoadBeziehungen(QlDataContext db, PersonenBase person)
 		{

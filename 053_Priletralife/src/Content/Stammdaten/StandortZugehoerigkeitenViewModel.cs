@@ -10,7 +10,7 @@ using Priletra.life.Resources;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Components.Dialogs;

@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using static Priletra.life.Content.Views.Components.AdressenEdit;
 using Priletra.life.data;

@@ -3,6 +3,7 @@ using Raldero.Components.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.ViewModels
 {

@@ -307,7 +307,7 @@ public class RefNrEditViewModel : ViewModelBase
                 // Company: the first letter comes from the company name. If that is empty, it
                 // comes from the contact's first and last name.
                 value = ((KontaktViewModel)ForeignKey).Firmenname.ToString();
-                if (string.IsNullOrEmpty(value)) value = ((KontaktViewModel)ForeignKey).Name.ToString(NameType.NameFormat.FirstLastName);
+                if (string.IsNullOrEmpty(value)) value = ((KontaktViewModel)ForeignKey).Name.ToString(NameType.NameFormat.VornameNachname);
 
                 // Each branch keeps only numbers owned by an undeleted record of the same owner
                 // kind. Person numbers then never affect company numbers.
@@ -319,7 +319,7 @@ public class RefNrEditViewModel : ViewModelBase
                     nameType = personBase.Name.OriginalItem;
                 else if (ForeignKey is IPersonData personData) nameType = personData.Name.OriginalItem;
 
-                value = nameType.ToString(NameType.NameFormat.FirstLastName);
+                value = nameType.ToString(NameType.NameFormat.VornameNachname);
 
                 isAssignedToKontakt = x => x.PersonID.HasValue && !x.Person.TechDaten.Geloescht;
                 break;

@@ -83,7 +83,7 @@ public class MassnahmezielViewModel(Massnahmeziele item) : SingleDbDataItemViewM
 		{
 			try
 			{
-				await using (var db = ConnectionManager.NewDataContext("UpdateItemAsync", null))
+				await using (var db = ConnectionManager.NewDataContext("UpdateItemAsync"))
 				{
 					// SingleAsync throws when there is no row or more than one for this
 					// participation; the catch below then offers a retry.

@@ -1,6 +1,6 @@
 using DevExpress.Mvvm.POCO;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Managers;
 using Raldero.Types.Enums;
@@ -54,7 +54,7 @@ public class QualifizierungszielViewModel : NavigationAwareDataViewModelBase
 	{
 		int tnId;
 
-		await using (var db = ConnectionManager.NewDataContext("LoadDataAsync", null))
+		await using (var db = ConnectionManager.NewDataContext("LoadDataAsync"))
 		{
 			var ActiveRegistration = MainModule.TeilnehmerOperations.GetActiveRegistration();
 			tnId = ActiveRegistration.ID;

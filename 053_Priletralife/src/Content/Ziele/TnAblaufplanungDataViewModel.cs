@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 using Priletra.life.Content.Doku.Ziele.Controller;
 using Priletra.life.data.EntityClasses;

@@ -14,7 +14,7 @@ namespace Priletra.life.Content.Ziele;
 /// Planning view hosted by the page; it chooses the data view model and the print variant from the
 /// order type of the active registration.
 /// </summary>
-public class TnAblaufplanungViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase, ISupportPrinting, ISupportsActionMenu, ISupportsTagsList
+public class TnAblaufplanungViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase, ISupportPrinting, ISupportsActionMenu, ISupportsTagsList
 {
     internal const string ViewPermissionId = "53A22C38-7B05-41F4-8C56-012871AC2A95";
 

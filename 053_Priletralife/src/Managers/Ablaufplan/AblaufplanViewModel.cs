@@ -6,7 +6,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Infrastructure.Navigation;
 using Priletra.life.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using System;

@@ -1,4 +1,3 @@
-using Priletra.life.Dialogs;
 using Priletra.life.Navigation;
 using Priletra.life.controls.Attributes;
 using Raldero.Components.UI;

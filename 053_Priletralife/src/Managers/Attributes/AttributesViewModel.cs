@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Raldero.Components.ActionMenu;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Printing;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Types.Enums;
 
 namespace Priletra.life.Managers.Attributes;

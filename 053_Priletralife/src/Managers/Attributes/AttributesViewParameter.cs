@@ -5,7 +5,6 @@ using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
 using DevExpress.Xpf.Grid;
 using Raldero.Types.Enums;
-using Priletra.life.Dialogs;
 using Priletra.life.data;
 using System.Windows;
 using Raldero.Components.Commands;

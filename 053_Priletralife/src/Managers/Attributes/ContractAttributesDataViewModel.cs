@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;

@@ -1,5 +1,5 @@
 using Raldero.Components.Dialogs;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;

@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Enumerations;
 using System.Windows;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Managers.Attributes
 {

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Priletra.life.Dialogs;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;
 using Raldero.Types.Enums;
@@ -29,7 +28,6 @@ using Priletra.life.Managers.Wawi;
 using Priletra.life.Reporting;
 using System.Windows;
 using Priletra.life.Managers.AuftragsAnlage;
-using Priletra.life.Dialogs.Controls;
 
 namespace Priletra.life.Managers.Auftrag
 {

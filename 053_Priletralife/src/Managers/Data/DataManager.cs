@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Data;
 using Microsoft.EntityFrameworkCore;

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;

@@ -1,4 +1,5 @@
 using DevExpress.Mvvm;
+using Raldero.Infrastructure.Threading;
 namespace Priletra.life.Managers.Info;
 
 public class InfoManager

@@ -489,6 +489,10 @@ namespace Priletra.life.Managers.Permissions
             ProtectView(Access, PermissionCommandId, SupportViewPermission, null, ThrowPermissionException, true);
         }
 
+        // callers pass NavigationAwareDataViewModelBase.NavigationViewModel (061 types it as ViewModelBase)
+        public static void ProtectView(AccessLevelPage Access, string PermissionId, Raldero.Infrastructure.UI.ViewModelBase NavigationViewModel, Action HasPermissionCallback, Action HasNoPermissionCallback = null, bool SuppressMsg = false) => ProtectView(Access, PermissionId, (ISupportViewPermission)NavigationViewModel, HasPermissionCallback, HasNoPermissionCallback, SuppressMsg);
+        public static void ProtectView(AccessLevelPage Access, string PermissionCommandId, Raldero.Infrastructure.UI.ViewModelBase NavigationViewModel) => ProtectView(Access, PermissionCommandId, (ISupportViewPermission)NavigationViewModel);
+
         /// <summary>
         /// Kept as a separate method so it can be passed as the Action for the no-permission case.
         /// </summary>

@@ -10,7 +10,7 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -1,7 +1,7 @@
 using Priletra.life.Content.ViewModels.Components;
 using Priletra.life.Printing;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;

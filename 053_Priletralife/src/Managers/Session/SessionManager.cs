@@ -2,7 +2,7 @@
 
 using Raldero.Components.Dialogs;
 using Raldero.Components.Log4Net.Logging;
-using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.data;
 using System;

@@ -17,7 +17,7 @@ namespace Priletra.life.Ribbon.Customization
     using System.Linq;
     using Priletra.life.data;
     using Priletra.life.data.EntityClasses;
-    using Raldero.Components.BaseClasses;
+    using Raldero.Infrastructure.BaseClasses;
     using Raldero.Components.Extensions;
     using System;
     using Raldero.Components.Commands;

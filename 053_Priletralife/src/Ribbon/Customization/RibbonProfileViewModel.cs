@@ -2,7 +2,7 @@ using DevExpress.Data.Filtering;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
-using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 using Raldero.Components.Media;
 using Raldero.Components.Ribbon.Customization;
 using Priletra.life.data;

@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using Raldero.ai.core.Models.FineTuning;
 using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 

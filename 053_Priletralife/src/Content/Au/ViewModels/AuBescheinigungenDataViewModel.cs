@@ -2,7 +2,7 @@ using DevExpress.Mvvm;
 using Priletra.life.Content.Au.Controller;
 using Priletra.life.Content.Au.Manager;
 using Priletra.life.Content.ViewModels;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Collections;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;

@@ -5,7 +5,7 @@ using Priletra.life.Content.Au.Models;
 using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;

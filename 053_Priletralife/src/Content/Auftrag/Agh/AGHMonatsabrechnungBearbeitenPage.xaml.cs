@@ -32,6 +32,7 @@ using System.Data;
 using Priletra.life.data;
 using System.ComponentModel;
 using DevExpress.Mvvm.Native;
+using Priletra.common;
 using Dialogs = Raldero.Components.Dialogs;
 
 namespace Priletra.life.Content.Auftrag.Agh

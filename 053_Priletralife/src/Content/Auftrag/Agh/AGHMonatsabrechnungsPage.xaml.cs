@@ -20,6 +20,8 @@ using Priletra.life.emawUi;
 using Priletra.Navigator;
 using Priletra.life.Reporting;
 using Raldero.Components.Dialogs;
+using Priletra.common;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Auftrag.Agh
 {

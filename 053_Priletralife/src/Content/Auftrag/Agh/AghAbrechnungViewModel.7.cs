@@ -27,6 +27,7 @@ using Raldero.Types;
 using Priletra.life.Managers.Datenexport;
 using Priletra.life.Reporting;
 using Priletra.life.Tools.Events;
+using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Auftrag.Agh;
 

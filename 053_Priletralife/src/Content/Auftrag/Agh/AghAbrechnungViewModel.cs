@@ -22,6 +22,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 #nullable enable
 

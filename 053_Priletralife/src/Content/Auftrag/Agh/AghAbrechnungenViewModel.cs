@@ -17,13 +17,16 @@ using Priletra.life.Managers;
 using Priletra.life.Managers.Produkte;
 using Priletra.life.Properties;
 using Priletra.Ql;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Priletra.Ql.Model;
 using Raldero.Types.Enums;
 using Priletra.Ql.Types.Enums.Mda;
 using Priletra.Ql.Utils;
+using Priletra.common;
+using Raldero.Infrastructure.Extensions;
+using Raldero.Infrastructure;
 
 namespace Priletra.life.Content.Auftrag.Agh
 {

@@ -8,7 +8,6 @@ using DevExpress.Xpf.Core;
 
 using Microsoft.EntityFrameworkCore;
 
-using Priletra.life.Dialogs;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Printing;
@@ -28,7 +27,6 @@ using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.life.data;
 using Priletra.life.Reporting;
 using Priletra.life.Auftragsdaten.Models;
-using Priletra.life.Dialogs.PDF;
 using Priletra.life.Content.Auftrag.Akquise;
 using Raldero.Components;
 using Priletra.life.infrastructure;

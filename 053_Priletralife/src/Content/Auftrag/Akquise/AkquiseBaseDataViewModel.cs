@@ -1,7 +1,7 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -260,7 +260,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
             Name = new NameTypeViewModel(Item.TnName);
             // Display name precomputed as "surname, first name"; it is not refreshed when Name
             // changes later.
-            NachnameVorname = Name.ToString(NameType.NameFormat.NachnameKommaVorname);
+            NachnameVorname = Name.ToString(NameType.NameFormat.NachnameVorname);
             adressenDummy = new AdressenDummyViewModel(Item.TnAnschrift);
             Anschrift = adressenDummy.Anschrift;
             Kommunikation = new KommunikationTypeViewModel(Item.TnKommunikation);

@@ -6,7 +6,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using Priletra.life.Navigation;
 using Priletra.Navigator;
 
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.PageHeader;

@@ -3,7 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure.Messages;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using System;
 using System.Collections.Generic;

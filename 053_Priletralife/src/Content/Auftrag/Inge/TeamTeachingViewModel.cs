@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Raldero.Components.Dialogs;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Priletra.life.Content.Auftrag.Inge
 {

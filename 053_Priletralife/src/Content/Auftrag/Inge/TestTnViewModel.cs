@@ -1,7 +1,7 @@
 using DevExpress.Mvvm;
 using Raldero.Components;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -26,6 +26,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Auftrag.InGe {
     class TestTnViewModel : ListDataItemsViewModel<BamfSprachtestTnViewModel>, ISupportsActionMenu

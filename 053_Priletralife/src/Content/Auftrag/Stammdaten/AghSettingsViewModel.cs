@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.EnhancedProperties;

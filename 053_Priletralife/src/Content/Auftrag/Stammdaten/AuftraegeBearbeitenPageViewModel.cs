@@ -10,7 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Resources;

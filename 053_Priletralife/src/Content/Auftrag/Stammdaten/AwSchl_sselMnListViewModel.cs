@@ -10,13 +10,14 @@ using Priletra.emaw.Core;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using DevExpress.Mvvm;
+using Priletra.common;
 
 #nullable disable
 namespace Priletra.life.Content.Auftrag.Stammdaten;

@@ -3,7 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.Infrastructure;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -12,7 +12,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Resources;
 using Priletra.Resources;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;

@@ -3,13 +3,14 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
+using Priletra.common;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten;
 

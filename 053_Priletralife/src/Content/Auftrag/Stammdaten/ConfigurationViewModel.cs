@@ -20,7 +20,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
    /// Edits the configuration of one contract. Its own properties hold the flat settings, and the
    /// EMAW, KursNet, competency and debtor sections are separate view models rebuilt on every load.
    /// </summary>
-   public class ConfigurationViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase
+   public class ConfigurationViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
    {
       internal AuftraegeBearbeitenPageViewModel PageViewModel = null!;
       internal int AuftragId;

@@ -16,6 +16,7 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
+using Raldero.Infrastructure.Extensions;
 using static Priletra.life.data.EntityClasses.Verfahrenszweige;
 
 

@@ -11,7 +11,7 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Editors.Settings;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Priletra.life.data;
 using Priletra.life.data.EnhancedProperties;
@@ -28,6 +28,7 @@ using Raldero.Components.Miscellaneous;
 using Raldero.Infrastructure.Messages;
 using Strings=Priletra.life.Resources.Strings;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {

@@ -76,6 +76,7 @@ using DevExpress.Spreadsheet.Charts;
 using DevExpress.Xpf.Scheduling;
 using Priletra.Navigator;
 using Priletra.life.Loggin;
+using Raldero.Infrastructure.Extensions;
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {
     /// <summary>

@@ -18,14 +18,13 @@ using Priletra.life.Managers;
 using Priletra.life.Reporting.BaseClasses;
 using Priletra.life.Reporting.ProductionSheet;
 using Priletra.life.Scenes;
-using Priletra.life.Themes.Primary;
 using Priletra.life.Tools;
 using Priletra.life.Types;
 using Priletra.life.Types.Process;
 using Priletra.life.Types.ViewModel;
 using Priletra.Resources;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Miscellaneous;

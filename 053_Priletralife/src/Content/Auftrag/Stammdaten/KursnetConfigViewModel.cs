@@ -1,6 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using System;
+using Priletra.life.Kursnet;
 
 namespace Priletra.life.Content.Auftrag.Stammdaten
 {

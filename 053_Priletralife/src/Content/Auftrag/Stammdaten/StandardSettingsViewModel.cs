@@ -1,6 +1,6 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Priletra.life;
@@ -115,7 +115,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         /// </summary>
         private async void LoadProductAsync(int ProductId)
         {
-            await using var db = ConnectionManager.NewDataContext("AghSettingsViewModel::LoadProductAsync", null);
+            await using var db = ConnectionManager.NewDataContext("AghSettingsViewModel::LoadProductAsync");
             var product = await db.Produkte
                 .SingleOrDefaultAsync(x => x.ID == ProductId && x.TechDaten.Geloescht == false);
             // An unknown or deleted product leaves the previous account values in place; only a
@@ -148,7 +148,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         /// </summary>
         private async void DetermineCurrentFiscalYearAsync()
         {
-            await using (var db = ConnectionManager.NewDataContext("AghSettingsViewModel::DetermineCurrentFiscalYearAsync", null))
+            await using (var db = ConnectionManager.NewDataContext("AghSettingsViewModel::DetermineCurrentFiscalYearAsync"))
             {
                 // The fiscal year with the latest start (Zeitraum.Von) for the current client
                 // counts as current, even if that start lies in the future.
@@ -245,7 +245,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 return true;
 
             MainModule.ActivateSplashScreen("Speichern...", true, true, SplashScreenPosition.CenterPage);
-            using var db = ConnectionManager.NewDataContext("SaveData", null);
+            using var db = ConnectionManager.NewDataContext("SaveData");
             var Entyty = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
             WriteValues(Entyty);
             AufträgeManager.SetEnhancedProperties(Entyty, Properties);

@@ -11,7 +11,7 @@ using System.Collections.ObjectModel;
 using Microsoft.EntityFrameworkCore;
 
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;

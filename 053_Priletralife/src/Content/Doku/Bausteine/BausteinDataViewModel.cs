@@ -6,6 +6,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Bausteine
 {

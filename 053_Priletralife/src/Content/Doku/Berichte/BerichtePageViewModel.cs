@@ -11,7 +11,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
 using Raldero.Infrastructure.Messages;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;

@@ -14,6 +14,7 @@ using Priletra.life.Resources;
 using Raldero.Types.Enums;
 using System.Windows;
 using System.Windows.Controls;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;
 

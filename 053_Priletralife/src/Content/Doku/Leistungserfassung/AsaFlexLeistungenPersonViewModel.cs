@@ -31,6 +31,8 @@ using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.ActionMenu;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;
 

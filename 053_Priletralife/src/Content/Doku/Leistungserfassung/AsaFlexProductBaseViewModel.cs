@@ -30,6 +30,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Priletra.life.Resources;
+using Priletra.common;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;
 

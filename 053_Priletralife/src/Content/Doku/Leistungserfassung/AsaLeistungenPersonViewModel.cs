@@ -20,6 +20,7 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;
 
@@ -522,7 +523,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
             // take name, recipient and order from that first entry.
             foreach (var g in absGroups[tnId])
             {
-                g.Bezeichnung = firstEntry!.Leistungsempfänger.ToName(NameType.NameFormat.NameVorname);
+                g.Bezeichnung = firstEntry!.Leistungsempfänger.ToName(NameType.NameFormat.NachnameVorname);
                 g.Leistungsempfänger = firstEntry.Leistungsempfänger;
                 g.PersonId = firstEntry.PersonId;
                 g.AuftragId = firstEntry.AuftragId;

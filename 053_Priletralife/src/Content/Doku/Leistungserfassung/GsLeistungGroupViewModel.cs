@@ -51,36 +51,36 @@ public class GsLeistungGroupViewModel : GsLeistungPersonViewModel, ILeistungsgru
    /// The group's own value is added only when it is not a Soll entry; Soll sums use the opposite
    /// flag.
    /// </summary>
-   public override double? GesamtDauerMinutenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerMinutenIst,
+   public override double? GesamtDauerMinutenIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerMinutenIst,
                               x => x.GesamtDauerMinutenIst);
 
-   public override double? GesamtDauerMinutenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerMinutenSoll,
+   public override double? GesamtDauerMinutenSoll => CalcSum(IsSoll, true, Children, base.GesamtDauerMinutenSoll,
                              x => x.GesamtDauerMinutenSoll);
 
    public override double? GesamtDauerStunden => base.GesamtDauerStunden;
-   public override double? GesamtDauerStundenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerStundenIst,
+   public override double? GesamtDauerStundenIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerStundenIst,
                               x => x.GesamtDauerStundenIst);
 
-   public override double? GesamtDauerStundenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerStundenSoll,
+   public override double? GesamtDauerStundenSoll => CalcSum(IsSoll, true, Children, base.GesamtDauerStundenSoll,
                              x => x.GesamtDauerStundenSoll);
 
    public override double? GesamtDauerUE => base.GesamtDauerUE;
-   public override double? GesamtDauerUEIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerUEIst,
+   public override double? GesamtDauerUEIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerUEIst,
                               x => x.GesamtDauerUEIst);
 
-   public override double? GesamtDauerUESoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerUESoll,
+   public override double? GesamtDauerUESoll => CalcSum(IsSoll, true, Children, base.GesamtDauerUESoll,
                              x => x.GesamtDauerUESoll);
 
    /// <summary>
    /// Shares have no base value of their own and come only from the children.
    /// </summary>
-   public override double? AnteilGesamtDauerMinutenIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerMinutenIst => CalcSum<GsLeistungPersonViewModel>(!IsSoll, false, Children, null,
                          x => x.AnteilGesamtDauerMinutenIst);
 
-   public override double? AnteilGesamtDauerStundenIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerStundenIst => CalcSum<GsLeistungPersonViewModel>(!IsSoll, false, Children, null,
                             x => x.AnteilGesamtDauerStundenIst);
 
-   public override double? AnteilGesamtDauerUEIst => CalcSum<GsLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerUEIst => CalcSum<GsLeistungPersonViewModel>(!IsSoll, false, Children, null,
                         x => x.AnteilGesamtDauerUEIst);
 
    #endregion

@@ -19,6 +19,7 @@ using Raldero.Infrastructure.Messages;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 using static Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;

@@ -46,36 +46,36 @@ public class LbrLeistungGroupViewModel : LbrLeistungPersonViewModel, ILeistungsg
    /// <summary>
    /// The group's own value is included only when it is not a Soll entry.
    /// </summary>
-   public override double? GesamtDauerMinutenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerMinutenIst,
+   public override double? GesamtDauerMinutenIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerMinutenIst,
                               x => x.GesamtDauerMinutenIst);
 
-   public override double? GesamtDauerMinutenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerMinutenSoll,
+   public override double? GesamtDauerMinutenSoll => CalcSum(IsSoll, true, Children, base.GesamtDauerMinutenSoll,
                              x => x.GesamtDauerMinutenSoll);
 
    public override double? GesamtDauerStunden => base.GesamtDauerStunden;
-   public override double? GesamtDauerStundenIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerStundenIst,
+   public override double? GesamtDauerStundenIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerStundenIst,
                               x => x.GesamtDauerStundenIst);
 
-   public override double? GesamtDauerStundenSoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerStundenSoll,
+   public override double? GesamtDauerStundenSoll => CalcSum(IsSoll, true, Children, base.GesamtDauerStundenSoll,
                              x => x.GesamtDauerStundenSoll);
 
    public override double? GesamtDauerUE => base.GesamtDauerUE;
-   public override double? GesamtDauerUEIst => CalcSum(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: base.GesamtDauerUEIst,
+   public override double? GesamtDauerUEIst => CalcSum(!IsSoll, false, Children, base.GesamtDauerUEIst,
                               x => x.GesamtDauerUEIst);
 
-   public override double? GesamtDauerUESoll => CalcSum(isAdd: IsSoll, isSoll: true, children: Children, baseValue: base.GesamtDauerUESoll,
+   public override double? GesamtDauerUESoll => CalcSum(IsSoll, true, Children, base.GesamtDauerUESoll,
                              x => x.GesamtDauerUESoll);
 
    /// <summary>
    /// Shares come only from the children; there is no base value.
    /// </summary>
-   public override double? AnteilGesamtDauerMinutenIst => CalcSum<LbrLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerMinutenIst => CalcSum<LbrLeistungPersonViewModel>(!IsSoll, false, Children, null,
                          x => x.AnteilGesamtDauerMinutenIst);
 
-   public override double? AnteilGesamtDauerStundenIst => CalcSum<LbrLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerStundenIst => CalcSum<LbrLeistungPersonViewModel>(!IsSoll, false, Children, null,
                             x => x.AnteilGesamtDauerStundenIst);
 
-   public override double? AnteilGesamtDauerUEIst => CalcSum<LbrLeistungPersonViewModel>(isAdd: !IsSoll, isSoll: false, children: Children, baseValue: null,
+   public override double? AnteilGesamtDauerUEIst => CalcSum<LbrLeistungPersonViewModel>(!IsSoll, false, Children, null,
                         x => x.AnteilGesamtDauerUEIst);
 
    #endregion

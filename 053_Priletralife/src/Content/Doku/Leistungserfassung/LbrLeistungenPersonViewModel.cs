@@ -16,7 +16,6 @@ using Priletra.life.Content.Doku.Leistungserfassung.LBR;
 using Priletra.life.Content.SdKontakt.Models.Printing.ValueTypes;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Priletra.life.Dialogs;
 using static Priletra.life.Extra.LbrService;
 using Priletra.life.Managers;
 using Priletra.life.Navigation;
@@ -46,6 +45,7 @@ using Priletra.life.Reporting.Planning.TableKonzept;
 using Raldero.Components.ProgressInfo;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Reporting.Engine.DataProviders;
+using Priletra.life.data;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung

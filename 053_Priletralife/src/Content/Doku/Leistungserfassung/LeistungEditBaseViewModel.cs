@@ -12,6 +12,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung;
 
@@ -300,6 +301,11 @@ public abstract class LeistungEditBaseViewModel<TViewModel, TGroupViewModel> : L
 	where TViewModel : LeistungBaseViewModel
 	where TGroupViewModel : TViewModel, ILeistungsgruppe
 {
+	protected LeistungEditBaseViewModel(TViewModel Item)
+	{
+		base.Leistung = Item;
+	}
+
 	public abstract System.Collections.ObjectModel.ObservableCollection<TGroupViewModel> Gruppen { get; set; }
 
 	/// <summary>

@@ -5,7 +5,7 @@ using DevExpress.Mvvm.Xpf;
 using DevExpress.Xpf.Bars;
 using DevExpress.XtraScheduler;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;

@@ -34,6 +34,7 @@ using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
 using Priletra.Setup.Helper;
 using Raldero.Reporting;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Leistungserfassung
 {

@@ -1,10 +1,9 @@
 using DevExpress.Mvvm.UI;
-using Priletra.life.Connectivity;
 using Priletra.life.data;
 using Priletra.life.Identity;
 using static Priletra.life.MainModule;
 using Priletra.life.props;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using System;
 using System.Collections.Generic;

@@ -14,7 +14,7 @@ using Priletra.life.Identity;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -22,6 +22,7 @@ using Raldero.Components.HamburgerMenu;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;
+using Priletra.common;
 using LoadEventMessage = Raldero.Infrastructure.Messages.LoadEventMessage;
 using SaveEventMessage = Raldero.Infrastructure.Messages.SaveEventMessage;
 
@@ -422,7 +423,7 @@ namespace Priletra.life.Content.Doku.Profiling
         /// Wording switches to plural only with more than one analysis; when Analyses is null the
         /// comparison is false and the singular text is used.
         /// </summary>
-        public string DescriptionTextOpen => $"Aktuell {(Analyses?.Count() > 1 ? "sind" : "ist")} bei {ParentData.PersonData.Data.Name.ToString(NameType.NameFormat.LastnameFirstname)} folgende {(Analyses?.Count() > 1 ? "Analysen" : "Analyse")} erstellt worden. Wählen Sie {(Analyses?.Count() > 1 ? "eine" : "die")} Analyse aus, um die Bearbeitung fortzusetzen:";
+        public string DescriptionTextOpen => $"Aktuell {(Analyses?.Count() > 1 ? "sind" : "ist")} bei {ParentData.PersonData.Data.Name.ToString(NameType.NameFormat.NachnameVorname)} folgende {(Analyses?.Count() > 1 ? "Analysen" : "Analyse")} erstellt worden. Wählen Sie {(Analyses?.Count() > 1 ? "eine" : "die")} Analyse aus, um die Bearbeitung fortzusetzen:";
 
         public Visibility NewVisibility => (Profiles?.Any() == true).ToVisibility();
 

@@ -18,7 +18,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -27,6 +27,7 @@ using Raldero.Components.UI;
 using Raldero.Components.UI.DataErrorInfoSupport;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Doku.Profiling;
 

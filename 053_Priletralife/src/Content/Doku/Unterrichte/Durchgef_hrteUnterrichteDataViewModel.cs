@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Ql;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Ql.Comm;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Shared;

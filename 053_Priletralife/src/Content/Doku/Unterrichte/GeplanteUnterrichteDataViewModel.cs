@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using Ql;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Services;
 using Raldero.Infrastructure.Messages;

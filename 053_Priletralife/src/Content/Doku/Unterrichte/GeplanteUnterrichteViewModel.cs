@@ -2,7 +2,7 @@ using System.Collections;
 using Microsoft.EntityFrameworkCore;
 using Ql;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Services;
 using Raldero.Infrastructure.Messages;

@@ -7,6 +7,7 @@ using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Components.Miscellaneous;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
+using Raldero.Infrastructure.ActionMenu;
 
 namespace Priletra.life.Content.Doku.Unterrichte;
 

@@ -155,7 +155,7 @@ namespace Priletra.life.Content.Doku.Unterrichte
       this.LehrkraftName = dbItem.Lehrkraft?.Name;
       // Falls back to the free-text teacher name when no linked teacher exists, otherwise to an
       // empty string, so Details never starts from null.
-      this.Lehrkraft = this.LehrkraftName != null ? this.LehrkraftName.ToString(NameType.NameFormat.FirstName) 
+      this.Lehrkraft = this.LehrkraftName != null ? this.LehrkraftName.ToString(NameType.NameFormat.Vorname) 
         : (string.IsNullOrEmpty(dbItem.LehrkraftQL5) ? "" : dbItem.LehrkraftQL5);
       this.Details = this.Lehrkraft.ConcatString(dbItem.Zeitraum.ToString(), ", ");
       this.Lerninhalte = dbItem.Lerninhalte;

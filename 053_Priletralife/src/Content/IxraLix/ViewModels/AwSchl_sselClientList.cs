@@ -1,7 +1,7 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.CustomerAdmin;
 using Raldero.Components.Dialogs;
@@ -15,6 +15,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using System.Security.Authentication;
+using Priletra.common;
 
 namespace Priletra.life.Content.IxraLix.ViewModels;
 public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüsselClientEditViewModel>, ISupportsActionMenu

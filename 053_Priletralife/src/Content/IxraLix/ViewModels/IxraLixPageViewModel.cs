@@ -8,7 +8,7 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Printing;
 using Priletra.life.Printing.Reporting;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Infrastructure.Messages;

@@ -1,3 +1,4 @@
+using Raldero.Components.GridControl;
 namespace Priletra.life.Content.Library.Templates;
 
 /// <summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using Priletra.life.Content.Library.Templates.DragDrop;
 using Priletra.life.Identity;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Components.UI;

@@ -38,7 +38,7 @@ public class ImpfungenDataController(int personId, Teilnahmeverlauf tn, Func<IDi
     protected override string CopyToTnPermissionId => string.Empty;
     protected override async Task<ImpfungViewModel[]> LoadDataCoreAsync(Raldero.Infrastructure.Messages.LoadEventMessage? parameter)
     {
-        var db = ConnectionManager.NewDataContext(parameter: nameof(LoadDataCoreAsync));
+        var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync));
         try
         {
 

@@ -14,7 +14,7 @@ using Priletra.life.Navigation;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;

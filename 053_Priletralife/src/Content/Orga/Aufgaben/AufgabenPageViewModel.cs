@@ -1,6 +1,6 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Messages;
@@ -23,6 +23,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
+using Priletra.life.Ziele;
 
 namespace Priletra.life.Content.Orga.Aufgaben {
     

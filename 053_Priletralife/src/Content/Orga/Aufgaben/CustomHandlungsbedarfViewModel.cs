@@ -56,7 +56,7 @@ namespace Priletra.life.Content.Orga.Aufgaben
 			{
 				if (BezugName != null)
 				{
-					return BezugName.ToString(NameType.NameFormat.LastName);
+					return BezugName.ToString(NameType.NameFormat.Nachname);
 				}
 				return string.Empty;
 			}
@@ -79,7 +79,7 @@ namespace Priletra.life.Content.Orga.Aufgaben
 				var id = Handlungsbedarf.ZustaendigkeitUser.Value;
 				// A user id missing from Parent.CustomerNames gives an empty text instead of a
 				// lookup exception.
-				ZuständigkeitDisplayText = Parent.CustomerNames.ContainsKey(id) ? Parent.CustomerNames[id].ToString(NameType.NameFormat.LastName) : string.Empty;
+				ZuständigkeitDisplayText = Parent.CustomerNames.ContainsKey(id) ? Parent.CustomerNames[id].ToString(NameType.NameFormat.Nachname) : string.Empty;
 			}
 			else if (Handlungsbedarf.ZustaendigkeitArt.HasValue)
 			{

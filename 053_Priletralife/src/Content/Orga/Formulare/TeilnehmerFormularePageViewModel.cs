@@ -16,7 +16,7 @@ using Raldero.Infrastructure;
 using Raldero.Infrastructure.Events;
 using Raldero.Infrastructure.Messages;
 using Raldero.Infrastructure.Rechte;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Docking;
 using Raldero.Types.Enums;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
 using Raldero.Components.Services.RTFWriterService;
@@ -19,6 +19,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Resources;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Orga.Ressourcen;
 

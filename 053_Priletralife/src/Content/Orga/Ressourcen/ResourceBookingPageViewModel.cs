@@ -10,7 +10,6 @@ using Priletra.life.Content.People;
 using Priletra.life.Content.Ressourcen;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Dialogs;
 using Priletra.life.Printing;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;

@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Orga.Scheduling
 {

@@ -14,7 +14,7 @@ using DevExpress.Xpf.Grid;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -28,6 +28,7 @@ using Priletra.life.Content.Personen.SchuleBeruf.ViewModels;
 using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Infrastructure;
 using Priletra.life.Managers.Permissions;
+using Raldero.Infrastructure.Extensions;
 using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf

@@ -7,7 +7,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
     /// View model for a participant's school data, current occupation and language skills; change
     /// tracking is on, so saving is offered only when something differs from what was loaded.
     /// </summary>
-    public class AllgemeineInfosViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase
+    public class AllgemeineInfosViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
     {
         /// <summary>
         /// Key of the occupation as loaded; comparing keys, not objects, decides whether the

@@ -11,7 +11,7 @@ using System.Windows;
 using DevExpress.Data.Filtering;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -27,6 +27,7 @@ using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
 using Priletra.life.ViewModels;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf
 {

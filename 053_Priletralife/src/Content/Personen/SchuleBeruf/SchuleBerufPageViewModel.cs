@@ -1,6 +1,6 @@
 using DevExpress.Xpf.Scheduling.Common;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Infrastructure.Messages;

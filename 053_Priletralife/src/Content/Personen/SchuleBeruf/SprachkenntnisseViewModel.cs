@@ -87,7 +87,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
         /// </summary>
         public void LoadData(Basics.LoadEventMessage? data)
         {
-            using QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadData), null)!;
+            using QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadData))!;
 
             int personId = MainModule.TeilnehmerOperations.GetActive().ID;
             LoadSprachkenntnisse(db, personId);
@@ -118,7 +118,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
             // changes.
             if (Sprachkenntnisse.Any(x => x.HasChanges))
             {
-                using QlDataContext db = ConnectionManager.NewDataContext(nameof(SaveData), null)!;
+                using QlDataContext db = ConnectionManager.NewDataContext(nameof(SaveData))!;
 
                 // aktuelle PersonID holen
                 int personId = MainModule.TeilnehmerOperations.GetActive().ID;
@@ -306,7 +306,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                 // the entity.
                 item.TechDaten.DeletedNow();
 
-                using (QlDataContext db = ConnectionManager.NewDataContext("DelCommandExecutedCore",null))
+                using (QlDataContext db = ConnectionManager.NewDataContext("DelCommandExecutedCore"))
                 {
                     // Class holen
                     var sprachkenntnis = db.Sprachkenntnisse.Single(x => x.ID == item.ID);

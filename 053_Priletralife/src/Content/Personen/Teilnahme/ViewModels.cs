@@ -6,7 +6,7 @@ using Priletra.life.Components;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Infrastructure;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Collections;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Ql.life.Main.NavigationLogic;
@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Raldero.Infrastructure.ActionMenu;
 
 namespace Priletra.life.Content.Teilnahme.ViewModels
 {

@@ -1,7 +1,7 @@
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Core;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Components.Models;

@@ -11,7 +11,7 @@ using Priletra.life.Printing;
 using Priletra.life.Printing.PrintModels;
 using Ql;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.MenuBands;
 using Raldero.Infrastructure.Messages;

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Priletra.life.Content.EmawConnect;
@@ -10,6 +10,7 @@ using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Printing;
+using Priletra.life.Aw;
 
 namespace Priletra.life.Content.Teilnahme.ViewModels;
 

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Priletra.life.Content.Teilnahme.ViewModels;
 using Priletra.life.Resources;

@@ -8,6 +8,7 @@ using Priletra.life.Content.ViewModels.Components;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.ViewModels.Items;
 

@@ -563,7 +563,7 @@ namespace Priletra.life.Content.ViewModels.Items
             {
                 // Ansprechpartner are persons too. Their parent contact ID is kept in ParentValue
                 // as well.
-                Name = edit.Name.ToString(NameFormat.NachnameFirstname);
+                Name = edit.Name.ToString(NameFormat.NachnameVorname);
                 Geschlecht = edit.Geschlecht;
 
                 if (person is KontakteAnsprechpartner ss)

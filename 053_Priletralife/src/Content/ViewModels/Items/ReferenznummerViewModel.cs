@@ -6,6 +6,7 @@ using Raldero.Types.Enums;
 using Raldero.Components.Extensions;
 using System.Windows;
 using Priletra.life.Content.Stammdaten;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.ViewModels.Items
 {

@@ -3,7 +3,7 @@ using Priletra.emaw.Core.emaw218;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Types.Enums;
 using System;

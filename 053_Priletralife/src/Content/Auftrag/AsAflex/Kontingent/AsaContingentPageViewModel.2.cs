@@ -29,6 +29,7 @@ using Priletra.life.Resources;
 using Priletra.life.Services;
 using Layout = Raldero.Components.Extensions.Layout;
 using Priletra.life.emawUi;
+using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

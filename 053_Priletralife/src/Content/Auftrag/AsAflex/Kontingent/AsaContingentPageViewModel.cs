@@ -30,6 +30,8 @@ using System.Security.Permissions;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
+using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

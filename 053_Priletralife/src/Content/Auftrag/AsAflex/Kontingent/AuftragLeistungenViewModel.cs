@@ -1,7 +1,7 @@
 using DevExpress.Xpf.Grid;
 using seltania.controls.UIElements;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data.EntityClasses;
 

@@ -1,6 +1,7 @@
 using Raldero.Components.Extensions;
 using System;
 using System.Windows.Media;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

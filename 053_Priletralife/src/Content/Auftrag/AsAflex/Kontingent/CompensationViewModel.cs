@@ -1,5 +1,5 @@
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using System;
 

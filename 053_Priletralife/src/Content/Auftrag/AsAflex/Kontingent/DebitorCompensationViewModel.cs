@@ -3,6 +3,7 @@ using System.Data;
 using Raldero.Components.Attributes;
 using Raldero.Components.UI;
 using Priletra.life.Erfassung.Ausgabe;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

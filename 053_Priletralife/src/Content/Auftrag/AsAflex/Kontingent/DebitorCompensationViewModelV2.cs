@@ -2,6 +2,7 @@ using System;
 using Raldero.Components.Attributes;
 using Raldero.Components.UI;
 using System.Data;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

@@ -3,6 +3,7 @@ using Raldero.Components.UI;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;

@@ -7,6 +7,7 @@ using Raldero.Components.Attributes;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Descriptors;
 using Raldero.Components.UI;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

@@ -5,6 +5,7 @@ using Priletra.life.Types.Auftrage.Stammdaten;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {

@@ -7,6 +7,7 @@ using Raldero.Types.Classes;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data.ValueTypeClasses;
+using Priletra.common;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 
@@ -166,7 +167,7 @@ public class SbbTnViewModel : SingleDataItemViewModel<SbbTnModel>
     {
         get
         {
-            return Name.ToString(NameType.NameFormat.LastnameFirstname);
+            return Name.ToString(NameType.NameFormat.NachnameVorname);
         }
     }
 

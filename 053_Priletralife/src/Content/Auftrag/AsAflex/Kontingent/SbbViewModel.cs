@@ -3,6 +3,7 @@ using Raldero.Components.Attributes;
 using Raldero.Components.BaseClasses;
 using Raldero.Types.Enums;
 using Priletra.life.Types.Enums;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

@@ -1,4 +1,5 @@
 using Raldero.Components.BaseClasses;
+using Priletra.life.Managers.Kontingente;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

@@ -75,7 +75,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
             get
             {
                 // Name must be set before this is read.
-                return Name.ToString(NameType.NameFormat.LastName);
+                return Name.ToString(NameType.NameFormat.Nachname);
             }
         }
 

@@ -7,6 +7,7 @@ using Priletra.Resources;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Raldero.Infrastructure.Extensions;
+using Priletra.common;
 
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent

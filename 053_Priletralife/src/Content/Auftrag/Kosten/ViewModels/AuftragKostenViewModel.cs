@@ -1,6 +1,6 @@
 using DevExpress.Mvvm;
 using DevExpress.Xpf.Grid;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Extensions;

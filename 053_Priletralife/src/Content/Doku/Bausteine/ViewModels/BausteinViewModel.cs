@@ -15,7 +15,7 @@ using Raldero.Components.Dialogs;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Priletra.life.Content.Doku.Bausteine.Views;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Messages;

@@ -14,6 +14,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Browser.Classes;
+using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Feinziele.Controller
 {
@@ -49,7 +50,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
                     // Goals whose participation is not among the current ones are passed on
                     // flagged for the view model.
                     var activeTnIds = msgTn.GetAktuelleTeilnahmeverläufeIds();
-                    await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync), null))
+                    await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync)))
                     {
                         // Loads the goals of every participation under the same contract, limited
                         // to those without visibility or with visibility "Niemals".
@@ -116,7 +117,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
                 neu.Bemerkungen = template.Bemerkungen;
             }
 
-            await using (var db = ConnectionManager.NewDataContext(nameof(DuplicateItemAsync), null))
+            await using (var db = ConnectionManager.NewDataContext(nameof(DuplicateItemAsync)))
             {
                 var vm_Aufgaben = new AufgabenViewModel(template.Id, Auftragstyp.Value);
                 var aufgaben = await vm_Aufgaben.LoadDataAsync();

@@ -5,6 +5,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
 using Priletra.life.Printing.Models;
 using System.Linq;
+using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Feinziele.Models
 {

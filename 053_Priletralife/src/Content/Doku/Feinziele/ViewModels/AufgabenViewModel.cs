@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security;
 using System.Runtime.Caching;
 using System.Threading.Tasks;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure;

@@ -15,6 +15,7 @@ using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvid
 using Raldero.Types.Enums;
 using System;
 using System.Threading.Tasks;
+using Raldero.Infrastructure.Extensions;
 
 
 namespace Priletra.life.Content.Doku.Feinziele.ViewModels

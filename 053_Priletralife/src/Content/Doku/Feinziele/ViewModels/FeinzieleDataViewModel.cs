@@ -2,7 +2,7 @@ using System.Linq;
 
 using Priletra.life.Content.Doku.Feinziele.Controller;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.Doku.Feinziele.ViewModels

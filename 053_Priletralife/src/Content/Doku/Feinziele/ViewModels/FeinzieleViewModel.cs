@@ -12,7 +12,7 @@ using Priletra.life.Printing;
 
 using Microsoft.Extensions.DependencyInjection;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu.Models;
 using Raldero.Infrastructure.Interfaces;

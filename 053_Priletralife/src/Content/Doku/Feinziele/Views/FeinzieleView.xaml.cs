@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Feinziele.Views
 {

@@ -3,6 +3,7 @@ using Priletra.life.Content.Doku.Overview.ViewModels;
 using Priletra.life.Content.Ziele;
 using System.Windows;
 using System.Windows.Controls;
+using Priletra.life.Content.Doku.Feinziele.ViewModels;
 
 namespace Priletra.life.Content.Doku.Overview.Helpers
 {

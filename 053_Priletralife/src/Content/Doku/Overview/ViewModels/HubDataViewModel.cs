@@ -11,7 +11,7 @@ using Priletra.life.data.TypedViewClasses;
 
 namespace Priletra.life.Content.Doku.Overview.ViewModels
 {
-    public class HubDataViewModel : Raldero.Components.BaseClasses.ListDataItemsViewModel<HubItemViewModel>
+    public class HubDataViewModel : Raldero.Infrastructure.BaseClasses.ListDataItemsViewModel<HubItemViewModel>
     {
         readonly HubViewModel Parent;
         List<IDataControllerBase<IDokuDataItem>>? Controllers;

@@ -28,7 +28,6 @@ using Raldero.Components.Dialogs;
 using Ql.Shared.DataAccess;
 using Priletra.Navigator;
 using Raldero.Infrastructure;
-using Ql.Themes;
 using QlLib;
 using Raldero.Types.Enums;
 using Priletra.life.data.ValueTypeClasses;

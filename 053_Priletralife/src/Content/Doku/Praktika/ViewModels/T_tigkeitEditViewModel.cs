@@ -2,6 +2,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Options;
 using Raldero.Infrastructure.Security;
 using Raldero.Types.Enums;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Content.Doku.Praktika.ViewModels;
 

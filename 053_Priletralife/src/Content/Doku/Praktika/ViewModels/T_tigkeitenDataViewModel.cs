@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using Priletra.life.Content.Doku.Praktika.Controller;
 using Priletra.life.emawUi;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.Doku.Praktika.ViewModels;

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using Priletra.life.Content.Doku.Praktika.Controller;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 
 namespace Priletra.life.Content.Doku.Praktika.ViewModels;

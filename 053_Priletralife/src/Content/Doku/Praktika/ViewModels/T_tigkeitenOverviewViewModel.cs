@@ -6,6 +6,7 @@ using Priletra.life.Content.Doku.Praktika.Models;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Printing;
 using Raldero.Components.ActionMenu;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 

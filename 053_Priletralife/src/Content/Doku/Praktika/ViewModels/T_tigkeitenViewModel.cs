@@ -7,7 +7,7 @@ using Priletra.life.emawUi;
 using Priletra.life.Reporting;
 using Priletra.life.Managers;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
@@ -21,6 +21,7 @@ using System.Linq.Expressions;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Windows;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Content.Doku.Praktika.ViewModels;
 

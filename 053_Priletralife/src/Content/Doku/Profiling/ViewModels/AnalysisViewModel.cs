@@ -17,6 +17,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Priletra.life.Resources;
+using Priletra.common;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels
 {

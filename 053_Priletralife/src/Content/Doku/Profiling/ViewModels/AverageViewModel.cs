@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Attributes;
 using System.Collections.ObjectModel;

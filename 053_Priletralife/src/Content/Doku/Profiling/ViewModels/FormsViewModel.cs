@@ -17,7 +17,7 @@ using System.Windows.Controls;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels
 {
-    public class FormsViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase
+    public class FormsViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
     {
         internal const string ViewPermissionId = "5F32EE04-3629-4B0B-8ACE-1FFFBD526684";
 

@@ -12,7 +12,7 @@ using NLog;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Data;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;

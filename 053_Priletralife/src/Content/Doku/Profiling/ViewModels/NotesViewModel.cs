@@ -2,7 +2,7 @@ using DevExpress.Xpf.WindowsUI.Navigation;
 
 using Microsoft.EntityFrameworkCore;
 
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.UI;

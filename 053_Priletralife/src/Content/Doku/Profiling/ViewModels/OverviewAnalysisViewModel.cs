@@ -7,6 +7,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types;
 using Raldero.Types.Enums;
+using Priletra.common;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels;
 

@@ -3,6 +3,7 @@ using DevExpress.Xpf.WindowsUI.Internal;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.StoredProcedureClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Priletra.common;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.TreeCommands;

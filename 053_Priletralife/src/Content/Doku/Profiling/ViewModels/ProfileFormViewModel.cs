@@ -11,6 +11,7 @@ using Priletra.life.Managers.Permissions;
 using Raldero.Components.Commands;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
+using Priletra.common;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels;
 
@@ -53,7 +54,7 @@ public class ProfileFormViewModel : SingleDbDataItemViewModel<ProfilingVorlagenF
 
         Log.Info($"Profiling Formular Id {editedForm.Id} hat Änderungen.");
 
-        await using var db = ConnectionManager.NewDataContext("UpdateItemAsync", null);
+        await using var db = ConnectionManager.NewDataContext("UpdateItemAsync");
 
         // SingleAsync throws if no row or more than one row has this ID.
         var dbItem = isAdd ? new ProfilingVorlagenFormulare() : await db.ProfilingVorlagenFormulare.SingleAsync(x => x.ID == editedForm.Id);

@@ -18,6 +18,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Raldero.Infrastructure.Threading;
 
 namespace Priletra.life.Content.Doku.Profiling.ViewModels
 {

@@ -1,6 +1,6 @@
 using DevExpress.Mvvm.Native;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.data;

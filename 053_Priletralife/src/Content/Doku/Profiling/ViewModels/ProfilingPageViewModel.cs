@@ -17,7 +17,7 @@ using Priletra.life.Infrastructure.Utils;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Presenters;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Components.HamburgerMenu.Models;

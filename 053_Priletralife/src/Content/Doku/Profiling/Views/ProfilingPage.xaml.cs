@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Controls;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Infrastructure.Attributes;

@@ -1,4 +1,4 @@
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Priletra.life.Content.Doku.Testergebnisse.ViewModels;
 

@@ -1,7 +1,7 @@
 using System.Collections;
 
 using Raldero.Components.Commands;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.Dialogs;
 using Raldero.Reporting.DataProviders.EntityDataProvider;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.Content.Doku.Zielzuordnung;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Enums;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;

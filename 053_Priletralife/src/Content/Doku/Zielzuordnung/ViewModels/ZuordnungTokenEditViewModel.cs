@@ -3,7 +3,7 @@ using DevExpress.Mvvm.DataAnnotations;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Enums;
 using Raldero.Infrastructure.Messages;

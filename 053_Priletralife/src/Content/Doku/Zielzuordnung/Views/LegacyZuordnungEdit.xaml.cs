@@ -3,7 +3,7 @@ using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.Controls;
 using Raldero.Infrastructure.Messages;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Editors;
 
 namespace Priletra.life.Content.Doku.Zielzuordnung.Views

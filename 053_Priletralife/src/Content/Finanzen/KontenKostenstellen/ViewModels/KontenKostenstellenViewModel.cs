@@ -22,7 +22,7 @@ using Priletra.life.Panels;
 using Priletra.life.Printing;
 using Priletra.life.Reporting.Printing;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.HamburgerMenu;
@@ -33,6 +33,7 @@ using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using DevExpress.Mvvm;
 using Priletra.Navigator;
+using Raldero.Infrastructure.ActionMenu;
 
 namespace Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;
 

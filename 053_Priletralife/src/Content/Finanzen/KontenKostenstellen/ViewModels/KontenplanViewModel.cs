@@ -8,11 +8,12 @@ using DevExpress.Mvvm;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.ActionMenu;
 
 namespace Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;
 

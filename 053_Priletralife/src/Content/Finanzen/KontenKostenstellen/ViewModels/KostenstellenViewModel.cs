@@ -10,7 +10,7 @@ using Priletra.life.Printing;
 using Priletra.life.Properties;
 
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
@@ -18,6 +18,7 @@ using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using Priletra.life.Content.Finanzen.KontenKostenstellen.Models;
 using Raldero.Components.UI;
+using Raldero.Infrastructure.ActionMenu;
 
 
 namespace Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;

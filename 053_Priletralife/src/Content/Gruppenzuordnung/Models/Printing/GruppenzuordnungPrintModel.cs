@@ -1,6 +1,7 @@
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.data.EntityClasses;
 using System.Collections.Generic;
+using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 
 namespace Priletra.life.Content.Gruppenzuordnung.Models.Printing;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.Content.Gruppenzuordnung.ViewModels.Items;
 
 namespace Priletra.life.Content.Gruppenzuordnung.Models.Printing;
 

@@ -15,6 +15,7 @@ using Raldero.Enums;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.Stammdaten.ViewModels;
 using Priletra.life.Content.ViewModels;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.IxraLix.ViewModels.Items;
 

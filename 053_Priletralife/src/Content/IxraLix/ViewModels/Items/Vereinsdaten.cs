@@ -14,6 +14,7 @@ using Priletra.life.Content.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Extensions.ValueTypes;
+using Raldero.Infrastructure.Extensions;
 using Vereinsarten = Raldero.Types.Enums.Vereinsarten;
 
 namespace Priletra.life.Content.IxraLix.ViewModels.Items;

@@ -9,6 +9,7 @@ using Priletra.life.Core.Framework;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Context;
+using Priletra.life.Managers.Permissions;
 
 
 namespace Priletra.life.Content.Orga.Ressourcen.Managers

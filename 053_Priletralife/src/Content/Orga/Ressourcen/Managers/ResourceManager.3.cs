@@ -7,6 +7,7 @@ using Priletra.life.Content.Orga.Ressourcen.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Types.ValueTypeClasses;
+using Raldero.Infrastructure.ContextManager;
 
 using RessMan = Priletra.life.Managers.Ressourcen.RessourcenManager;
 

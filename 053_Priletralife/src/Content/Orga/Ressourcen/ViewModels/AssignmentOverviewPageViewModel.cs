@@ -6,6 +6,7 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
+using Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {

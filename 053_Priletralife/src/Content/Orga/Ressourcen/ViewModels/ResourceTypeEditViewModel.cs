@@ -19,6 +19,7 @@ using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using FieldEditList;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {
@@ -52,7 +53,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             // database check is skipped and the field is removed without asking.
             if (ResourceType.Id > 0)
             {
-                var db = ConnectionManager.NewDataContext(nameof(DeleteFieldCommandExecuted), null);
+                var db = ConnectionManager.NewDataContext(nameof(DeleteFieldCommandExecuted));
                 try
                 {
                     // Only resources of this type that are not flagged deleted count; an entry for

@@ -13,6 +13,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {

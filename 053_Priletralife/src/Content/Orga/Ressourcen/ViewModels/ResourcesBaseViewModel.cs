@@ -18,7 +18,7 @@ using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Basis.UI;
 using Raldero.Types.Enums;
 using System.Threading.Tasks;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {

@@ -24,13 +24,14 @@ using Priletra.life.Navigation;
 using Priletra.life.Resources;
 using static Priletra.life.Settings;
 using Priletra.Navigator;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Utils.Extensions;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Messages;

@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Qlife.Infrastructure;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
@@ -12,6 +12,7 @@ using Priletra.life.Content.Personen.Medikation.Models;
 using Priletra.life.Printing;
 using System.Collections;
 using System.Linq;
+using Raldero.Infrastructure.ActionMenu;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 
 namespace Priletra.life.Content.Personen.Medikation.ViewModels

@@ -6,6 +6,7 @@ using Raldero.Infrastructure;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {

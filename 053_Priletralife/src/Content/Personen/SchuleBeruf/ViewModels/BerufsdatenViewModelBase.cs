@@ -3,6 +3,7 @@ using Priletra.life.Content.Personen.SchuleBeruf.Models;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {

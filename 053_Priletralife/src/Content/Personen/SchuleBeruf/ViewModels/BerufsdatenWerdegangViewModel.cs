@@ -3,6 +3,7 @@ using Raldero.Components.Extensions;
 using Priletra.life.data.ValueTypeClasses;
 
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {

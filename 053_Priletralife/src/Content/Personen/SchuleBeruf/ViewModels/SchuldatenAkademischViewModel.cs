@@ -1,6 +1,7 @@
 using Raldero.Components.Extensions;
 using Priletra.life.data.EntityClasses;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {

@@ -6,6 +6,7 @@ using Priletra.life.Global;
 using Raldero.Components.Extensions;
 using Raldero.Infrastructure;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels;
 

@@ -1,6 +1,7 @@
 using System.Windows;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Extensions;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels;
 /// <summary>

@@ -23,7 +23,7 @@ using TeilnehmerPage = Priletra.life.TeilnehmerPage;
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels;
 
-public class SettlementViewModel : Raldero.Components.BaseClasses.NavigationAwareDataViewModelBase, ISupportsActionMenu
+public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase, ISupportsActionMenu
 {
     #region Construction
 

@@ -9,7 +9,7 @@ using DevExpress.Xpf.Grid.LookUp;
 using Microsoft.EntityFrameworkCore;
 
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.ViewModels;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types;

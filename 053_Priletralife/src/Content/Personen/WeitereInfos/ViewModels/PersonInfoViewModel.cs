@@ -6,6 +6,7 @@ using Raldero.Components.DataBinding.ViewModels;
 using Raldero.Components.Extensions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Personen.WeitereInfos.ViewModels;
 

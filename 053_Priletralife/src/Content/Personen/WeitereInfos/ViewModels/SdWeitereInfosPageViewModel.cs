@@ -10,7 +10,7 @@ using Priletra.life.Content.Views;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.HamburgerMenu;
 using Raldero.Infrastructure.Messages;
 using Raldero.Infrastructure.Security;

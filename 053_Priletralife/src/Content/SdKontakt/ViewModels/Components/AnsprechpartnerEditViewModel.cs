@@ -87,7 +87,7 @@ namespace Priletra.life.Content.SdKontakt.ViewModels.Components
             var newAp = dialog.NewAnsprechpartner;
 
             // A separate data context saves the new person at once, outside the parent's save.
-            var dataContext = ConnectionManager.NewDataContext(nameof(AddNewItemByDialog), null);
+            var dataContext = ConnectionManager.NewDataContext(nameof(AddNewItemByDialog));
             // The navigation to the contact is cleared so that Add does not also track and insert
             // the contact again.
             newAp.Kontakt = null;

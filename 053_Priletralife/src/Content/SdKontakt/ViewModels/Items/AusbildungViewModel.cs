@@ -106,7 +106,7 @@ namespace Priletra.life.Content.SdKontakt.ViewModels.Items
             var name = item.Berufsdaten.Person.Name;
             // With no name, TeilnehmerDisplayText keeps its earlier value and is not cleared.
             if (name is not null)
-                TeilnehmerDisplayText = name.ToString(data.ValueTypeClasses.NameType.NameFormat.Nachname_Vorname);
+                TeilnehmerDisplayText = name.ToString(data.ValueTypeClasses.NameType.NameFormat.NachnameVorname);
  
             ResetChangeTracker();
         }

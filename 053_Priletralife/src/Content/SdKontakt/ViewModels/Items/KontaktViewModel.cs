@@ -9,6 +9,7 @@ using Priletra.life.data.EntityClasses;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.SdKontakt.ViewModels.Items
 {

@@ -7,7 +7,7 @@ using Priletra.life.Identity;
 using Priletra.life.Windows.Wizards.Vertragserstellung;
 using Priletra.ai.Desktop;
 using Raldero.Components.ActionMenu;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;

@@ -19,7 +19,7 @@ using Priletra.life.Printing;
 using Priletra.life.Resources;
 using Priletra.life.Managers.Responsibilities;
 using Raldero.Components;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
 using Raldero.Components.HamburgerMenu;
@@ -32,6 +32,7 @@ using Raldero.Infrastructure.Security;
 using Raldero.Components.ActionMenu;
 using Priletra.life.Identity;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
 using VertragEntity = Priletra.life.data.EntityClasses.Verträge;
 
 namespace Priletra.life.Content.Seltania.Verträge.ViewModels;

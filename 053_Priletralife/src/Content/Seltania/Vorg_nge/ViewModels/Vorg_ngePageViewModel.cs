@@ -6,7 +6,7 @@ using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Seltania.Vorgänge.Cache;
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;

@@ -14,6 +14,7 @@ using Priletra.life.Content.Views.Editing.ViewModels;
 using System.Security;
 using System.Windows;
 using Raldero.Components.Dialogs;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
 {

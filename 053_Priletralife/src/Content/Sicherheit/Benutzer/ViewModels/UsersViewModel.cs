@@ -17,9 +17,10 @@ using System.Threading.Tasks;
 using Priletra.life.Identity;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.ObjectModel;
-using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.Dialogs;
+using Priletra.life.Components.Passwordview;
 
 namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 {

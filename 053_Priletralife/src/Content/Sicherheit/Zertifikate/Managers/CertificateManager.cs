@@ -41,19 +41,19 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.Managers
         {
             // Each call opens its own data context and disposes it on return, so entities are
             // detached afterwards.
-            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificateAndHistoryAsync), null);
+            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificateAndHistoryAsync));
             return await GetCertificateAndHistoryAsync(db, userId, purpose, asNoTracking);
         }
 
         private async Task<CertificatesHistory[]> GetCertificateHistoriesAsync(int certificateUserId, ZertifikatVerwendungszweck? purpose, bool asNoTracking = false)
         {
-            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificateHistoriesAsync), null);
+            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificateHistoriesAsync));
             return await GetCertHistoryQuery(db, certificateUserId, purpose, asNoTracking).ToArrayAsync();
         }
 
         private async Task<Certificates[]> GetCertificatesAsync(int userId, ZertifikatVerwendungszweck? purpose, bool asNoTracking = false)
         {
-            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificatesAsync), null);
+            await using var db = ConnectionManager.NewDataContext(nameof(GetCertificatesAsync));
             return await GetCertQuery(db, userId, purpose, asNoTracking).ToArrayAsync();
         }
 

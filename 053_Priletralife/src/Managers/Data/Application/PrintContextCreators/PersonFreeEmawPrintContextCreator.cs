@@ -92,7 +92,7 @@ public class PersonFreeEmawPrintContextCreator : PrintContextCreatorBase<FreeEma
 			NavigationProperties = GetNavigationProperties(input),
 			OneTimeDefinitionRequest = false,
 			Preview = false,
-			PrintSubId = (int)PrintSubIds.EmawFreeDelete,
+			PrintSubId = (int)PrintSubIds.PersonEMAWFree,
 			PrintVariables = GetPrintVariables(input),
 			Title = "EMAW-Freigabeprotokoll",
 			Export = !input.IsDesign

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 
 namespace Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
 

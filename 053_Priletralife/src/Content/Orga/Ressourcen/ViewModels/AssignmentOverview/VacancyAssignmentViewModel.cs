@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media;
 using Raldero.Components.UI;
 using Priletra.life.data.ValueTypeClasses;
+using Raldero.Components.VacancyControl.Interfaces;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 

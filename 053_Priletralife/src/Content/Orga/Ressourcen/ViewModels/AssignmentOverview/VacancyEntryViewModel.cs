@@ -1,5 +1,6 @@
 using Raldero.Components.UI;
 using System.Linq;
+using Raldero.Components.VacancyControl.Interfaces;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 

@@ -38,6 +38,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
+using Raldero.Infrastructure.Extensions;
+using Raldero.Components.VacancyControl.Data;
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 
 namespace Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;

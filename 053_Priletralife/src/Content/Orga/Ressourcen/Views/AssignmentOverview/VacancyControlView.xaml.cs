@@ -2,6 +2,7 @@ using DevExpress.Xpf.Grid;
 using Raldero.Components.VacancyControl;
 using System.Windows;
 using System.Windows.Controls;
+using Priletra.life.Content.Orga.Ressourcen.ViewModels.AssignmentOverview;
 
 namespace Priletra.life.Content.Orga.Ressourcen.Views.AssignmentOverview
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
 using Priletra.life.data.EntityClasses;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.SdKontakt.ViewModels.Items.Filter
 {

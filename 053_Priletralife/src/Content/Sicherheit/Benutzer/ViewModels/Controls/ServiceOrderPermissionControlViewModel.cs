@@ -8,6 +8,7 @@ using Priletra.emaw.Core;
 using Priletra.life.Content.Sicherheit.Benutzer.Views.Controls;
 using System.ComponentModel.DataAnnotations;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
 
 namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Controls;
 

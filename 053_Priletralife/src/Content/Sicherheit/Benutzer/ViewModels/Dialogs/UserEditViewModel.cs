@@ -17,6 +17,8 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using System.Security;
 using System.Windows;
+using Raldero.Infrastructure.Extensions;
+using Priletra.life.Components.Passwordview;
 
 namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
 {

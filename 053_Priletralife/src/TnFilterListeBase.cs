@@ -30,8 +30,6 @@ namespace Priletra.life.data.Extensions
         protected abstract bool MandantDbSettingsEnableSecurity { get; }
         protected abstract bool MandantDbSettingsUseGroupResponsibilities { get; }
 
-        public static double CacheTimeSec = 0;
-
         /// <summary>
         /// static method for sorting a list of AccessRights by there user-context-quality, which specifies if a right should be assumed to be more important or not
         /// </summary>
@@ -162,9 +160,9 @@ namespace Priletra.life.data.Extensions
 
             switch (Settings.Modus)
             {
-                case Raldero.Types.Enums.PersonenFilterMode.Both:
-                case Raldero.Types.Enums.PersonenFilterMode.TV:
-                case Raldero.Types.Enums.PersonenFilterMode.RV:
+                case Raldero.Types.Enums.PersonenFilterMode.Teilnehmer:
+                case Raldero.Types.Enums.PersonenFilterMode.Fälle:
+                case Raldero.Types.Enums.PersonenFilterMode.Mitglieder:
                     {
                         var qNames = BuildQueryDo(db, Filterstatus, Settings, ref ShouldWait, WithArchiviert, Zeitraum);
                         qName = qNames.Item1;
@@ -172,9 +170,9 @@ namespace Priletra.life.data.Extensions
                     }
 
                     break;
-                // Supervisor mode uses only the name query; no enrolment query is passed on.
+                // Staff mode uses only the name query; no enrolment query is passed on.
                 // Unknown modes leave both queries null.
-                case Raldero.Types.Enums.PersonenFilterMode.BetriebsLeiter: qName = BuildQueryDo(db, Filterstatus, Settings, ref ShouldWait, WithArchiviert, Zeitraum).Item1; tvq = null; break;
+                case Raldero.Types.Enums.PersonenFilterMode.Mitarbeiter: qName = BuildQueryDo(db, Filterstatus, Settings, ref ShouldWait, WithArchiviert, Zeitraum).Item1; tvq = null; break;
                 default: break;
             }
 

@@ -37,7 +37,7 @@ namespace Priletra.life.data.Extensions
         {
             // Only the date part is used, so status checks compare against the start of today as
             // reported by the database.
-            var time = db.CallGetCurrentDateTime().Date;
+            var time = db.ServerTime.Date;
             // Tells the caller that this branch takes the status-filtered path.
             ShouldWait = true;
 
@@ -47,7 +47,7 @@ namespace Priletra.life.data.Extensions
 
         private void BuildQueryDo_TN_Fall_MassnahmeOhneStufe(QlDataContext db, ref IQueryable<TnFilterListInternObject> Query, ref IQueryable<Teilnahmeverlauf> regQuery, ref bool GruppeFiltered, int[] Filterstatus, ref bool ShouldWait, FilterSettings Settings, ZeitraumType Zeitraum = null)
         {
-            var time = db.CallGetCurrentDateTime().Date;
+            var time = db.ServerTime.Date;
             ShouldWait = true;
 
             // Filtern nach Status und Gruppe
@@ -170,7 +170,7 @@ namespace Priletra.life.data.Extensions
 
         private void BuildQueryDo_MA_Alle(QlDataContext db, ref IQueryable<TnFilterListInternObject> Query, ref IQueryable<Teilnahmeverlauf> regQuery, ref bool GruppeFiltered, int[] Filterstatus, ref bool ShouldWait, FilterSettings Settings, ZeitraumType Zeitraum = null)
         {
-            var time = db.CallGetCurrentDateTime().Date;
+            var time = db.ServerTime.Date;
 
             // When the status selection covers all participants, regQuery is cleared so no status
             // or group filter is added at all; otherwise both are applied as usual.

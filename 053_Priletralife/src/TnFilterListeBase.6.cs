@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using tmsg = Raldero.Infrastructure.Resources.Texts.Messages;
 
 using Raldero.Types.Enums;
 using kz=Priletra.life.data;
@@ -131,9 +130,9 @@ namespace Priletra.life.data.Extensions
                             return (FilterModeTn)_FilterMode;
                         case PersonenFilterMode.Mitarbeiter:
                             return (FilterModeMA)_FilterMode;
-                        case PersonenFilterMode.MaßnahmenRaus:
+                        case PersonenFilterMode.Mitglieder:
                             return (FilterModeMG)_FilterMode;
-                        case PersonenFilterMode.Förderlehrgänge:
+                        case PersonenFilterMode.Fälle:
                             return (FilterModeFl)_FilterMode;
                         default:
                             // Any Modus without its own FilterMode enum makes reading this
@@ -154,11 +153,11 @@ namespace Priletra.life.data.Extensions
                         // The runtime type of the enum decides Modus. For example, a FilterModeMA
                         // value switches the settings to Mitarbeiter.
                         if (value is FilterModeFl)
-                            Modus = PersonenFilterMode.Förderlehrgänge;
+                            Modus = PersonenFilterMode.Fälle;
                         else if (value is FilterModeMA)
                             Modus = PersonenFilterMode.Mitarbeiter;
                         else if (value is FilterModeMG)
-                            Modus = PersonenFilterMode.MaßnahmenRaus;
+                            Modus = PersonenFilterMode.Mitglieder;
                         else if (value is FilterModeTn)
                             Modus = PersonenFilterMode.Teilnehmer;
                     }
@@ -201,10 +200,10 @@ namespace Priletra.life.data.Extensions
             public bool AlleTn(int[] Filterstatus)
             {
                 int zCount = Filterstatus.Count(x => x < 0);
-                if ((Modus == PersonenFilterMode.Teilnehmer || Modus == PersonenFilterMode.Förderlehrgänge)
+                if ((Modus == PersonenFilterMode.Teilnehmer || Modus == PersonenFilterMode.Fälle)
                     && Filterstatus.Count() == Enum.GetValues(typeof(TeilnahmestatusBase)).Length + zCount)
                     return true;
-                else if (Modus == PersonenFilterMode.MaßnahmenRaus && Filterstatus.Contains((int)TeilnahmestatusBase.Heute) && Filterstatus.Contains((int)TeilnahmestatusBase.Nachhinein))
+                else if (Modus == PersonenFilterMode.Mitglieder && Filterstatus.Contains((int)TeilnahmestatusBase.Heute) && Filterstatus.Contains((int)TeilnahmestatusBase.Nachhinein))
                         return true;
                 else if (Modus == PersonenFilterMode.Mitarbeiter && Filterstatus.Contains((int)TeilnahmestatusBase.Heute) && Filterstatus.Contains((int)TeilnahmestatusBase.Interessent) && Filterstatus.Contains((int)TeilnahmestatusBase.Nachhinein))
                         return true;

@@ -77,7 +77,7 @@ namespace Priletra.life.data.Extensions
             #endregion
 
             #region Mitglieder-Query
-            else if (Settings.Modus == Raldero.Types.Enums.PersonenFilterMode.Mitglied)
+            else if (Settings.Modus == Raldero.Types.Enums.PersonenFilterMode.Mitglieder)
             {
                 // Same shape as the staff branch, applied to the Mitglieder subtype.
                 if (TnIds != null) baseQuery = db.PersonenBase.OfType<Priletra.life.data.EntityClasses.Mitglieder>().Where(x => x.TechDaten.Geloescht == false && TnIds.Contains(x.ID) && x.MandantID == this.GetActMandant.ID)
@@ -96,9 +96,9 @@ namespace Priletra.life.data.Extensions
             #endregion
 
             #region Kontakte-Query
-            else if (Settings.Modus == Raldero.Types.Enums.PersonenFilterMode.Kontakte)
+            else if (Settings.Modus == Raldero.Types.Enums.PersonenFilterMode.Fälle)
             {
-                // Contacts mode queries the Fälle subtype, not a type named after contacts.
+                // Cases mode queries the Fälle subtype.
                 if (TnIds != null) baseQuery = db.PersonenBase.OfType<Priletra.life.data.EntityClasses.Fälle>().Where(x => x.TechDaten.Geloescht == false && TnIds.Contains(x.ID) && x.MandantID == this.GetActMandant.ID)
                                         .Select(x => new TnFilterListInternObject()
                                         {

@@ -13,10 +13,6 @@ namespace Priletra.life.data.Extensions
 	public abstract partial class TnFilterListeBase<T>: ViewModelBase
 	{
 
-		/// <summary>
-		/// Every query compares against this unit's ID, so it must not be null when a query runs.
-		/// </summary>
-		protected abstract Mandanten GetActMandant { get; }
 
 		/// <summary>
 		/// Returns ID and name of one person type, chosen by Settings.Modus. Deleted and archived
@@ -28,7 +24,7 @@ namespace Priletra.life.data.Extensions
 			switch (Settings.Modus)
 			{
 				// TN
-				case PersonenFilterMode.Tn:
+				case PersonenFilterMode.Teilnehmer:
 					// A null TnIds means no ID restriction; an empty list is still a restriction
 					// and yields no rows.
 					if (TnIds != null)
@@ -64,7 +60,7 @@ namespace Priletra.life.data.Extensions
 					}
 
 				// MA
-				case PersonenFilterMode.MA:
+				case PersonenFilterMode.Mitarbeiter:
 					if (TnIds != null)
 						{
 						return
@@ -95,7 +91,7 @@ namespace Priletra.life.data.Extensions
 					}
 
 				// MG
-				case PersonenFilterMode.MG:
+				case PersonenFilterMode.Mitglieder:
 					if (TnIds != null)
 						{
 						return
@@ -126,7 +122,7 @@ namespace Priletra.life.data.Extensions
 					}
 
 				// Fälle
-				case PersonenFilterMode.Faelle:
+				case PersonenFilterMode.Fälle:
 					if (TnIds != null)
 						{
 						return

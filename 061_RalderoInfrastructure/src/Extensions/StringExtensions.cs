@@ -1,0 +1,63 @@
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Raldero.Infrastructure.Extensions
+{
+    /// <summary>
+    /// Name helpers written from their callers in 053 (field, table, token and file names).
+    /// </summary>
+    public static class StringExtensions
+    {
+        /// <summary>
+        /// A file or folder name made from a label: double quotes become single quotes, the
+        /// characters \ / : | become "-", and ? * ^ &lt; &gt; are dropped (a "b"/c? gives a 'b'-c).
+        /// Null gives an empty name. Same rule as Priletra.life.drive's QLEnumerations.AsFilenameName.
+        /// </summary>
+        public static string AsFilenameName(this string Value)
+        {
+            if (Value == null)
+            {
+                return string.Empty;
+            }
+            return Regex.Replace(Regex.Replace(Value.Replace("\"", "'"), @"[\\/:|]", "-"), "[?*^<>]", "");
+        }
+
+        /// <summary>
+        /// A variable name made from a label, as used in tokens, field names and report variables:
+        /// the text is split into words at every character that is not a letter or digit, and the
+        /// words are joined again.
+        /// camelCase: each word after the first starts upper case ("Anzahl der Tage" gives
+        /// "AnzahlDerTage"); otherwise the words keep their case.
+        /// upperCase: the whole name is upper case.
+        /// allowSpaces: the words are joined with one space; otherwise without separator.
+        /// keepUmlauts: ä ö ü ß stay; otherwise they become ae oe ue ss (Ä gives Ae).
+        /// isTechnicalName: a name that starts with a digit gets a leading "_".
+        /// </summary>
+        public static string AsVariableName(this string Value, bool camelCase = true, bool upperCase = false, bool allowSpaces = false, bool keepUmlauts = false, bool isTechnicalName = false)
+        {
+            if (!keepUmlauts)
+            {
+                Value = new StringBuilder(Value)
+                    .Replace("ä", "ae").Replace("ö", "oe").Replace("ü", "ue")
+                    .Replace("Ä", "Ae").Replace("Ö", "Oe").Replace("Ü", "Ue").Replace("ß", "ss")
+                    .ToString();
+            }
+            var words = Regex.Split(Value, @"[^\p{L}\p{Nd}]+").Where(w => w.Length > 0).ToArray();
+            if (camelCase)
+            {
+                words = words.Select((w, i) => i == 0 ? w : char.ToUpper(w[0]) + w.Substring(1)).ToArray();
+            }
+            var name = string.Join(allowSpaces ? " " : string.Empty, words);
+            if (upperCase)
+            {
+                name = name.ToUpper();
+            }
+            if (isTechnicalName && name.Length > 0 && char.IsDigit(name[0]))
+            {
+                name = "_" + name;
+            }
+            return name;
+        }
+    }
+}
