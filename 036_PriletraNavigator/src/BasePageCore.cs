@@ -1188,7 +1188,25 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         [EnumIcon("link-arrow-left-2-small")]
         Zurück = LinkFromIcon,
         [EnumIcon("button-remove-small")]
-        Block = IgnoreIcon
+        Block = IgnoreIcon,
+        [EnumIcon("tool-pencil-filled-small")]
+        Edit = EditIcon,
+        [EnumIcon("symbol-add-small")]
+        Add = AddIcon,
+        [EnumIcon("symbol-add-small")]
+        New = AddIcon,
+        [EnumIcon("symbol-add-small")]
+        Plus = AddIcon,
+        [EnumIcon("trash-small")]
+        Delete = DeleteIcon,
+        [EnumIcon("save-small")]
+        Save = SaveIcon,
+        [EnumIcon("save-small")]
+        Speichern = SaveIcon,
+        [EnumIcon("clipboard-copy-add-filled-small")]
+        Copy = CopyIcon,
+        [EnumIcon("clipboard-copy-add-filled-small")]
+        Duplicate = CopyIcon
     }
     public enum IconColors
     {

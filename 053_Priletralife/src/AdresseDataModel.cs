@@ -22,6 +22,9 @@ namespace Priletra.life
     [QZ.WHERE(QZ.WHERE.WhereMode.Both, new object[] { QBASE.AdressenBase, "ID = ", QBASE.FirmenAdressen, "ID", " AND ", QBASE.AdressenBase, "TechDatenGeloescht", " = 0 ", " AND ", QBASE.FirmenBase, "TechDatenGeloescht", " = 0 " })]
     public class AdresseDataModel : QZ.LoadClassBase, IAdressbuchDataModel<FilterFelderAdressenDataModel>
     {
+        /// <summary>CHAR(30), the separator of the packed columns below; the readers split on it.</summary>
+        public const char SEPARATOR = '\u001E';
+
         #region Kundenreferenzen
         private string _Kundennummer; // = 2
         public string Kundennummer { get { return _Kundennummer; } }

@@ -636,7 +636,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
         // Fee types are printed with the highest total first.
         Beitragsarten = Beitragsarten.OrderByDescending(x => x.Summe).ToList();
         var printdata = new { PrintData = data, PrintArten = Beitragsarten };
-        base.Print(PrintDocument.Übersicht_Beiträge, printdata, naviProps, Dialogparameter, Preview, Design);
+        base.Print(PrintDocument.VereinMitgliedsbeiträge, printdata, naviProps, Dialogparameter, Preview, Design);
     }
 
     private void EditWindow_CloseButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)

@@ -770,7 +770,7 @@ namespace Priletra.life
         {
             try
             {
-                BerichtTextModule.tkn = new Tokenizer(Bericht.TvID, ReferenceType.Teilnahmeverlauf);
+                BerichtTextModule.tkn = new Tokenizer(Bericht.TvID, ReferenceType.Teilnahme);
                 
                 var ds = new DataSet("Berichtsdaten");
                 Dictionary<string, int> subItemTables = new Dictionary<string, int>();

@@ -9,6 +9,7 @@ using Priletra.Navigator;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.UI;
 using Priletra.life.Resources;
+using Strings = Priletra.life.Resources.Strings;
 using Raldero.Components.Dialogs;
 using Raldero.Security;
 using Raldero.Types.Enums;

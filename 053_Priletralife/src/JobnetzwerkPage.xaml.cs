@@ -15,6 +15,7 @@ using Priletra.life.Extensions;
 using Priletra.life.Reporting.DataProviders;
 using Priletra.life.Reporting.JasperReports;
 using Priletra.life.Resources;
+using Strings = Priletra.life.Resources.Strings;
 using Priletra.Navigator;
 
 namespace Priletra.life;

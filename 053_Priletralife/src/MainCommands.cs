@@ -54,7 +54,6 @@ using System.Windows;
 using System.Windows.Input;
 using DevExpress.Xpf.Core;
 using LicenseData = Priletra.life.LicenseData;
-using UnterrichtHelper = Priletra.life.navi.UserControls.Teilnehmer.Unterricht.UnterrichtHelper;
 using EmawSendTypes = Priletra.life.emawUi.EmawSendTypes;
 
 
@@ -68,7 +67,7 @@ namespace Priletra.life
         /// <summary>
         /// Rootcontrolsteuerung
         /// </summary>
-        private static readonly MainWindow Parent = ((App)Application.Current).RootView;
+        private static readonly MainWindow Parent = App.MainWindow;
 
         #region LicenseData
 
@@ -270,20 +269,11 @@ namespace Priletra.life
         private static bool ExportingFiles;
 
         /// <summary>
-        /// The mail send types in this array are the only ones accepted where it is consulted. It
-        /// holds six kinds: participant, contact, other, serial letter, the SARGENRECHNUNG type and
-        /// certificate mail. Adding a new send type requires adding it here before it can pass that
-        /// check.
+        /// The send types in this array are the only ones accepted where it is consulted; the static
+        /// constructor (MainCommands.2.cs) fills it. Adding a new send type requires adding it there
+        /// before it can pass that check.
         /// </summary>
-        private static readonly EmawSendTypes[] AllowedTypes =
-        [
-            EmawSendTypes.TN_EMAIL,
-            EmawSendTypes.KONTAKT_EMAIL,
-            EmawSendTypes.SONST_EMAIL,
-            EmawSendTypes.SERIENBRIEF_EMAIL,
-            EmawSendTypes.SARGENRECHNUNG_EMAIL,
-            EmawSendTypes.ZERT_EMAIL
-        ];
+        private static readonly EmawSendTypes[] AllowedTypes;
 
         /// <summary>
         /// Matches a directory name ending in 5 to 9 digits, then exactly three underscores, then 1

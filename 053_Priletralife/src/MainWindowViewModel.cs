@@ -47,6 +47,7 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Ribbon;
 using seltania.controlsWPF;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life;
 
@@ -99,7 +100,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
                     HttpUtility.UrlEncode(MainModule.ActUser.UserName);
             if (App.Settings.TaskBarList == null)
             {
-                App.Settings.TaskBarList = new SerializableStringDictionary();
+                App.Settings.TaskBarList = new Priletra.common.SerializableStringDictionary();
             }
             if (App.Settings.TaskBarList.ContainsKey(id))
             {
@@ -603,7 +604,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
                     {
                         MainModule.ActUser.UserId
                     },
-                    SdPersonPage.GetTitel(MainModule.ActUser.FullName));
+                    SdPersonPage.GetTitel([MainModule.ActUser.FullName]));
             MainWindow.CloseApplicationMenu();
         }
     }
@@ -663,7 +664,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
             DefaultProfile = new RibbonProfileViewModel
                                  {
                                      Name = DefaultProfileName,
-                                     Color = ColorHelper.ColorFromHex("#FF92CBEE"),
+                                     Color = Raldero.Components.Media.ColorHelper.ColorFromHex("#FF92CBEE"),
                                      GroupName = DefaultGroupName
                                  };
             InitializeToolbarItems();
@@ -1181,7 +1182,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
         HeaderItems.Add(new RibbonSelectProfileItemViewModel(this));
         HeaderItems.Add(new HiddenPanelsItemViewModel());
         HeaderItems.Add(new ThemeSwitchItemViewModel(this));
-        ((ThemedWindow)MainModule.GetMainWindow()).HeaderItemsSource = HeaderItems;
+        ((Raldero.Components.Windows.ThemedWindow)MainModule.GetMainWindow()).HeaderItemsSource = HeaderItems;
     }
 
     #endregion
@@ -1966,7 +1967,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
         {
             _Scheduler = new SchedulerManager();
             _Scheduler.DataLoaded += SchedulerDataLoaded;
-            OutlookSync.RecievedSync += _Scheduler.SyncEventHandler;
+            Priletra.life.Scheduler.OutlookSync.RecievedSync += _Scheduler.SyncEventHandler;
         }
         return _Scheduler;
     }

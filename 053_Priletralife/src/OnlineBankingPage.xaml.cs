@@ -17,6 +17,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Resources;
+using Strings = Priletra.life.Resources.Strings;
 using Priletra.life.Types.SessionObjects;
 using Priletra.Navigator;
 using Priletra.Resources;

@@ -45,6 +45,16 @@ public class PriletraCommand : CommandBase<object>
         AddCommandToInstanceList();
     }      
 
+    /// <summary>
+    /// The placeholder the property initializers in MainCommands.cs create; the static constructor
+    /// in MainCommands.2.cs replaces each one with its handlers before first use.
+    /// </summary>
+    public PriletraCommand(string Name = null, bool UseCommandManager = false)
+        : base(UseCommandManager)
+    {
+        this.Name = Name;
+    }
+
     private void AddCommandToInstanceList()
     {
         InstanceList.Add(this);

@@ -15,6 +15,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
+using Strings = Priletra.life.Resources.Strings;
 using Priletra.Navigator;
 using Raldero.Types.Enums;
 using Raldero.Components;

@@ -13,6 +13,7 @@ using Priletra.life.Identity;
 using Priletra.life.Images;
 using Priletra.life.Reporting;
 using Priletra.life.Resources;
+using Strings = Priletra.life.Resources.Strings;
 using Galvira.Sepa;
 using System;
 using System.Collections.Generic;

@@ -126,14 +126,14 @@ namespace Priletra.life
                 Rows = Rows.Where(t => !t.TvID.HasValue).ToArray();
                 Model.Liste = Rows.Select(t => new TnListeExportRowModel(t)).ToArray();
                 Model.TokenizerIDs = Rows.Select(t => t.ID).ToArray();
-                Model.TokenizerReferenceType = ReferenceType.PersonenAbschnitt;
+                Model.TokenizerReferenceType = ReferenceType.Abschnitt;
             }
             else
             {
                 Rows = Rows.Where(t => t.TvID.HasValue).ToArray();
                 Model.Liste = Rows.Select(t => new TnListeExportRowModel(t)).ToArray();
                 Model.TokenizerIDs = Rows.Select(t => t.TvID.GetValueOrDefault()).ToArray();
-                Model.TokenizerReferenceType = ReferenceType.Teilnehmerverlauf;
+                Model.TokenizerReferenceType = ReferenceType.Teilnahme;
             }
             return Model;
         }

@@ -378,6 +378,7 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class TreeListView : DataViewBase
     {
+        public void ExpandAllNodes() { }
         public TreeListView() { }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;

@@ -115,7 +115,7 @@ namespace DevExpress.Mvvm.UI
 
 namespace DevExpress.Xpf.DocumentViewer
 {
-    public enum ScrollIntoViewMode { Edge, TopLeft, Center }
+    public enum ScrollIntoViewMode { Edge, TopLeft, Center, Position, Reset }
 
     public partial class DocumentViewerPanel : Panel
     {

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.Xpf (Core, Docking.Base, Diagram, Grid, Editors.Settings), not served here. Plain and compile-only:
-// the types and members that 053's main window, pages and bars use; properties keep the value set and read it back.
+// Stand-in for DevExpress.Xpf (Core, Docking.Base, Diagram, Grid, Editors.Settings, RichEdit), not served here. Plain and compile-only:
+// the types and members that 053's main window, start, pages and bars use; properties keep the value set and read it back.
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Docking.Base
 {
@@ -16,6 +16,26 @@ namespace DevExpress.Xpf.Core
 
     public partial class SplashScreenWindow : System.Windows.Window
     {
+    }
+
+    public partial class SplashScreenManager
+    {
+        public static SplashScreenManager Create(System.Func<System.Windows.Window> windowCreator, DevExpress.Mvvm.DXSplashScreenViewModel defaultViewModel = null) => new SplashScreenManager { ViewModel = defaultViewModel };
+    }
+
+    public enum InputBlockMode { None, Owner, Window, WindowContent }
+
+    public interface IWorkspaceManager
+    {
+        bool CaptureWorkspace(string name);
+        bool ApplyWorkspace(string name);
+        bool LoadWorkspace(string name, object path);
+        bool SaveWorkspace(string name, object path);
+    }
+
+    public partial class WorkspaceManager
+    {
+        public static IWorkspaceManager GetWorkspaceManager(System.Windows.FrameworkElement p0) { return default; }
     }
 }
 
@@ -45,5 +65,12 @@ namespace DevExpress.Xpf.Editors.Settings
         public double Maximum { get; set; }
         public System.Windows.Controls.Primitives.TickPlacement TickPlacement { get; set; }
         public DevExpress.Xpf.Editors.TrackBarStyleSettings StyleSettings { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.RichEdit.Controls.Internal
+{
+    public partial class KeyCodeConverter : System.Windows.Controls.TextBox
+    {
     }
 }

@@ -79,5 +79,7 @@ namespace DevExpress.Xpf.Scheduling
 
     public class ResourceTreeControl : global::System.Windows.Controls.Control
     {
+        public global::DevExpress.Xpf.Grid.TreeListView TreeView { get; set; }
+        public void RefreshData() { }
     }
 }

@@ -815,7 +815,7 @@ namespace Priletra.life.Aw
 					TokenizerIDs = Rows.OfType<TeilnehmerRow>()
 						.Select(cRow => cRow.TvID)
 						.ToArray(),
-					TokenizerReferenceType = Raldero.Tokens.ReferenceType.Column
+					TokenizerReferenceType = Raldero.Tokens.ReferenceType.Teilnahme
 				};
 
 			// Dates come from the selected section's period when one is selected, and otherwise

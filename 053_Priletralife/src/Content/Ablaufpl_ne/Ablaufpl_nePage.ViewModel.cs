@@ -39,7 +39,7 @@ namespace Priletra.life.Content.Ablaufpläne
 
         #region ISupportPrinting
 
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.Ablaufplan;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.DLLehrpläne;
 
         public int? PrintSubId { get; set; }
 

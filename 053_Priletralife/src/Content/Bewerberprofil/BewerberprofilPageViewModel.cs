@@ -25,7 +25,7 @@ namespace Priletra.life.Content.Bewerberprofil
     {
         private (CommonViewParameters, AutoLoadPerson) receivedParameters;
 
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.Bewerber;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.TnProfil;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Person;
 
         public BewerberprofilPageViewModel()

@@ -46,16 +46,16 @@ namespace Priletra.life.Content.Doku
                 case LeistungenPageMode.Person:
                     // In Person mode the funded-service view gets the social budget report; every
                     // other person view gets the individual participant list.
-                    this.PrintDocument = CurrentViewModel is AsaFlexLeistungenPersonViewModel ? PrintDocument.SozialBudgetBericht : PrintDocument.LeistungsverzeichnisteilnehmerIndividuell;
+                    this.PrintDocument = CurrentViewModel is AsaFlexLeistungenPersonViewModel ? PrintDocument.TnLeistungenAsa : PrintDocument.TnLeistungen;
                     break;
                 case LeistungenPageMode.Auftrag:
-                    this.PrintDocument = PrintDocument.AuftragsLeistungsverzeichnis;
+                    this.PrintDocument = PrintDocument.VAuftragLeistungen;
                     break;
                 case LeistungenPageMode.Allgemein:
-                    this.PrintDocument = PrintDocument.AllgemeineLeistungserbringungstable;
+                    this.PrintDocument = PrintDocument.LeistungenAllgemein;
                     break;
                 case LeistungenPageMode.AuftragOverview:
-                    this.PrintDocument = PrintDocument.AuftragsLeistungsverzeichnis;
+                    this.PrintDocument = PrintDocument.VAuftragLeistungen;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -42,7 +42,7 @@ public class TnGruppenzuordnungPageViewModel : HamburgerMenuViewModelBase, ILoad
     private GruppenzuordnungPageParams receivedParameters;
     private bool showMerkmale;
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnGruppenzuweisung_Teilnahme;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnGruppenzuordnung;
 
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 

@@ -39,7 +39,7 @@ public class MedDatPageViewModel : PermissionHamburgerMenuViewModelBase,  ILoadD
     private int PersonId;
 
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.Patient;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnMediStammdaten;
 
     public Priletra.life.Printing.PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Person;
 

@@ -69,7 +69,7 @@ public class ZeugnisPageViewModel : HamburgerMenuViewModelBase, ILoadDataAware, 
 
 
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.LeistungszeitreihePerson;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnZeugnisse;
 
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Person;
 

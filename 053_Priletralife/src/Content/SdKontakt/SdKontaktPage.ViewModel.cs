@@ -35,7 +35,7 @@ namespace Priletra.life.Content.SdKontakt
 {
     public class SdKontaktPageViewModel : PermissionHamburgerMenuViewModelBase, ISupportPrinting, ISupportsActionMenu
     {
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.SdKontaktPage;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.VAdressenStammblatt;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Mandant;
 
         public SdKontaktPageViewModel(SdKontaktPage page)

@@ -547,20 +547,20 @@ public class SdPersonPageViewModel : PermissionHamburgerMenuViewModelBase, ILoad
         switch (CachedPrintTn)
         {
             case Mitarbeiter:
-                PrintDocument = PrintDocument.Mitarbeiter;
+                PrintDocument = PrintDocument.TnStammdatenMitarbeiter;
                 break;
             case KontakteAnsprechpartner:
-                PrintDocument = PrintDocument.Ansprechpartner;
+                PrintDocument = PrintDocument.TnStammdatenAnsprechpartner;
                 break;
             case Fälle:
-                PrintDocument = PrintDocument.Fall;
+                PrintDocument = PrintDocument.TnStammdatenFälle;
                 var fallBeziehungen = await dataManager.LoadFallBeziehungen(db, CachedPrintTn);
                 // A case returns its own shape with the root property "Fall" and never reaches the
                 // PersonPrintModel below; the names of the anonymous properties must match the
                 // navigation roots used for printing.
                 return new { Fall = CachedPrintTn, Beziehungen = fallBeziehungen, Zuordnungen = filterfelder };
             default:
-                PrintDocument = PrintDocument.Teilnehmer;
+                PrintDocument = PrintDocument.TnStammdaten;
                 break;
         }
 

@@ -270,7 +270,7 @@ public class TnAblaufplanungViewModel : Raldero.Infrastructure.BaseClasses.Navig
         return Data.SaveData(data);
     }
 
-    public Raldero.Types.Enums.PrintDocument PrintDocument { get; set; } = PrintDocument.Ablaufplanung;
+    public Raldero.Types.Enums.PrintDocument PrintDocument { get; set; } = PrintDocument.TnMaßnahmeplanung;
 
     public int? PrintSubId { get; set; }
 

@@ -109,10 +109,10 @@ public class AttributesViewModel : NavigationAwareDataViewModelBase, ISupportsAc
     {
         get => Data switch
         {
-            Content.Teilnahme.ViewModels.TnAttributesDataViewModel => PrintDocument.Teilnahme_Merkmale,
-            ContactAttributesDataViewModel => PrintDocument.Mandant_Merkmale,
-            OrderAttributesDataViewModel => PrintDocument.Auftrag_Merkmale,
-            PersonAttributesDataViewModel => PrintDocument.Person_Merkmale,
+            Content.Teilnahme.ViewModels.TnAttributesDataViewModel => PrintDocument.TnMerkmale,
+            ContactAttributesDataViewModel => PrintDocument.KontaktMerkmale,
+            OrderAttributesDataViewModel => PrintDocument.AuftragMerkmale,
+            PersonAttributesDataViewModel => PrintDocument.PersonMerkmale,
             _ => throw new ArgumentOutOfRangeException()
         };
         // Setter is empty because the document is derived from the current Data type.

@@ -209,11 +209,11 @@ namespace Priletra.life.Content.Au.ViewModels
 
             if (selectedTN.IsMitarbeiter)
             {
-                PrintDocument = PrintDocument.Mitarbeiter_AU_Bescheinigung;
+                PrintDocument = PrintDocument.TnAUBMitarbeiter;
             }
             else if (selectedTN.IsTeilnehmer || selectedTN.IsFall)
             {
-                PrintDocument = PrintDocument.Teilnehmer_AU_Bescheinigung;
+                PrintDocument = PrintDocument.TnAUB;
             }
         }
 

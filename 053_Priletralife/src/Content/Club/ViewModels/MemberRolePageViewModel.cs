@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 namespace Priletra.life.Content.Club.ViewModels {
   internal class MemberRolePageViewModel : Raldero.Components.UI.ViewModelBase, ISupportsActionMenu, ISupportPrinting {
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.MemberRollList; 
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.VereinFunktionen; 
 
     public MemberRolePageViewModel() {
       Data = new MemberRolesViewModel();

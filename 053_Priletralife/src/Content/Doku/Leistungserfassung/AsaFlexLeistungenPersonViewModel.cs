@@ -54,7 +54,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
     private readonly Brush GlyphAlertBrush = App.GetBrush("QlRedLight");
 
     // implement ISupportPrinting
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.PersL;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnLeistungenAsa;
 
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 

@@ -42,7 +42,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 	{
 		private ActionItemBase[] ActionItems;
 		
-		public PrintDocument PrintDocument { get; set; } = PrintDocument.InhaltsverzeichnisLeistungenPersonBezogen;
+		public PrintDocument PrintDocument { get; set; } = PrintDocument.TnLeistungen;
 		
 		public StdLeistungenPersonViewModel(LeistungenPageViewModel parent) : base(parent) 
 		{

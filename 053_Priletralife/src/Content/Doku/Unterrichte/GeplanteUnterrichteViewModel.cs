@@ -32,7 +32,7 @@ public class GeplanteUnterrichteViewModel : NavigationAwareDataViewModelBase, IS
     public IEnumerable FilteredItems { get => GetValue<IEnumerable>(); set => SetValue(value); }
     
     // Druck
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.PlanungDructsReport;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnGeplanteUnterrichte;
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 
     ActionItemBase[] actionMenuItems;

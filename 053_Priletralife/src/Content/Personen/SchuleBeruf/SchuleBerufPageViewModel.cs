@@ -374,7 +374,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
         /// <summary>
         /// Identifies this page's report template and marks the data as person-related.
         /// </summary>
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.Schule_Beruf;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.TnAusbildung;
 
         public bool OneTimeDefinitionRequest { get; set; } = false;
 

@@ -30,7 +30,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
         private int CurrentPersonId;
 
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.TnUebersicht;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.Teilnahmen;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Person;
 
         public OverviewViewModel()

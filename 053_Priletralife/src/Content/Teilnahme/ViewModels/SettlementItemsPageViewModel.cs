@@ -52,8 +52,8 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
     public abstract class SettlementItemsPageViewModel : NavigationAwareDataViewModelBase, ISupportsActionMenu, ISupportPrinting
     {
-        const PrintDocument docAvgs = PrintDocument.AkteApAbrechnung;
-        const PrintDocument docBgs = PrintDocument.AkteBgsAbrechnung;
+        const PrintDocument docAvgs = PrintDocument.GutscheineAvgs;
+        const PrintDocument docBgs = PrintDocument.GutscheineBgs;
 
         /// <summary>
         /// Each participation maps to all of its billing items. The keys are created during

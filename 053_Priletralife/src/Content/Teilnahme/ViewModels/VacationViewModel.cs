@@ -42,7 +42,7 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
     private bool         CurrentEmawAktiv;
     private Anwesenheitsschluessel? CurrentAwVacationKey;
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.L24_Urlaub_uebersicht_P6D;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.Urlaub;
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 
     public VacationViewModel()

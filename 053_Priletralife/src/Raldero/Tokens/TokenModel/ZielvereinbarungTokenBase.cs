@@ -29,7 +29,7 @@ namespace Raldero.Tokens.TokenModel
 		/// Data is loaded for the participation record (Teilnahmeverlauf) found in the tokenizer's
 		/// context ids, not for a key of its own.
 		/// </summary>
-		public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Teilnahmeverlauf;
+		public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Teilnahme;
 
 		/// <summary>
 		/// Each subclass picks the LuV type (start, progress or final) that LoadZvData asks the

@@ -36,7 +36,7 @@ public class ZielvereinbarungenToken(
     private Priletra.life.Ziele.ZieleKompetenzenPageViewModel? ZkViewModel;
 
     [DontShowInReport]
-    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Teilnahmeverlauf;
+    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Teilnahme;
 
     private AuftraegeTypen InternalAuftragstyp;
     private string? InternalRechtskreis;

@@ -25,7 +25,7 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 {
 	public class FeinzieleViewModel : NavigationAwareDataViewModelBase, ISupportPrinting, ISupportsActionMenu, ISupportsTagsList
 	{
-		public PrintDocument PrintDocument { get; set; } = PrintDocument.Feinziele;
+		public PrintDocument PrintDocument { get; set; } = PrintDocument.TnFeinziele;
 		public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 
 		public FeinzieleViewModel()

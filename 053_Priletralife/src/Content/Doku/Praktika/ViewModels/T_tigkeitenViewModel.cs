@@ -27,7 +27,7 @@ namespace Priletra.life.Content.Doku.Praktika.ViewModels;
 
 public class TätigkeitenViewModel : NavigationAwareDataViewModelBase, ISupportPrinting, ISupportsActionMenu, ISupportsTagsList
 {
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.PraktikaTaetigkeiten;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.TnPraktika;
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Teilnahme;
 
     public TätigkeitenViewModel()
@@ -182,7 +182,7 @@ public class TätigkeitenViewModel : NavigationAwareDataViewModelBase, ISupportP
 
         var printManager = new PrintManager(
             /* dataSource: */ new EntityDataProvider(printData, navigationParameter),
-            /* reportDocument: */ PrintDocument.PraktikaTaetigkeit,
+            /* reportDocument: */ PrintDocument.TnPraktikum,
             /* variables: */ new Dictionary<string, object>(),
                               /* allowDesignMode: */ false,
                               ctrlIsDown: KeyboardManager.HoldsShortcutForReportDesigner(),

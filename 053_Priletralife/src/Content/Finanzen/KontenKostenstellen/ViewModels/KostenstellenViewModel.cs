@@ -29,7 +29,7 @@ namespace Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;
 /// </summary>
 public class KostenstellenViewModel : ListDataItemsViewModel<KostenstelleViewModel>, ISupportsActionMenu, ISupportPrinting
 {
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.Kostenstellen;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.BKostenstellen;
 
     public KostenstellenViewModel(KontenKostenstellenViewModel kontenKostenstellenViewModel)
     {

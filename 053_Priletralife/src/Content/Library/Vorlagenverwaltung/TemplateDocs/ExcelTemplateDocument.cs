@@ -505,7 +505,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                 // null result is not retried.
                 if (TnTables.HasTnTable && TokenizerReferenceType == null && TnTables.HasContent)
                 {
-                    TokenizerReferenceType = ReferenceType.Teilnahmeverlauf;
+                    TokenizerReferenceType = ReferenceType.Teilnahme;
 
                     var TvIds = TeilnehmerFilter.GetFilteredTvIDsOrderedByName();
                     TokenizerIDs = TvIds?.Take(MaxTnTableRows).ToArray();

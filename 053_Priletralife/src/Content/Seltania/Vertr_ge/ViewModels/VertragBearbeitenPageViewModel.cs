@@ -44,7 +44,7 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
     private List<VertragsBedingungViewModel> DeletedVertragsbedingungen = [];
     private List<PriletraVertragsBedingungViewModel> DeletedPriletraBedingungen = [];
 
-    public PrintDocument PrintDocument { get; set; } = PrintDocument.Vertrag;
+    public PrintDocument PrintDocument { get; set; } = PrintDocument.VSVertrag;
     public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Mandant;
 
 
