@@ -428,6 +428,7 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 				throw;
 			}
 		}
+		public T ExecuteFunction<T>(Func<QlDataContext, T> Func) => ExecuteFunction(this, Func);
 		
 		public void LoadProperty(object Entity, string NavigationProperty)
 		{

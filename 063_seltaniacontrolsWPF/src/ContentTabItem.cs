@@ -33,6 +33,9 @@ namespace seltania.controlsWPF
         public string EditContentCaption { get => (string)GetValue(EditContentCaptionProperty); set => SetValue(EditContentCaptionProperty, value); }
         /// <summary>The name under which the page's navigation selects this tab.</summary>
         public string NavigationTabName { get; set; }
+        /// <summary>The application's accent colours, set once at start from StaticProperties.</summary>
+        public static System.Windows.Media.Color AppAccentColor { get; set; }
+        public static System.Windows.Media.Color AppAccentContrastColor { get; set; }
 
         private EditModeEventArgs.Modes _EditMode;
         /// <summary>

@@ -25,5 +25,24 @@ namespace Raldero.Components.Editors
         /// Entries shown in the editor's context flyout beside the standard ones.
         /// </summary>
         public ObservableCollection<ActionItemBase> FlyoutItemsSource { get; } = new();
+
+        // As in ComboBoxEdit and AdvancedRichEditControl: static events, so one call reaches every subscriber.
+        public static event ValidateControlEventHandler ValidateControl;
+
+        public delegate void ValidateControlEventHandler(ref bool IsControlValid, FrameworkElement Page);
+
+        public static bool RaiseValidateControl(FrameworkElement Page = null)
+        {
+            var IsControlValid = true;
+            ValidateControl?.Invoke(ref IsControlValid, Page);
+            return IsControlValid;
+        }
+
+        public static event System.Action ApplySpellcheckOptionsEvent;
+
+        public static void ApplySpellcheckingOptions()
+        {
+            ApplySpellcheckOptionsEvent?.Invoke();
+        }
     }
 }

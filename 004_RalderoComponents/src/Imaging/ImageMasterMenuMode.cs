@@ -10,7 +10,10 @@ namespace Raldero.Components.Imaging
     {
         Man,
         Woman,
-        Neutral
+        Neutral,
+        Male,
+        Female,
+        Other
     }
 
     public enum FlipAxis

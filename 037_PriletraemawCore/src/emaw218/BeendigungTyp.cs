@@ -107,4 +107,7 @@ public enum BeendigungTyp {
     /// <remarks/>
     [System.Xml.Serialization.XmlEnumAttribute("vorzeitig - fehlende Arbeitsmarkt-Faehigkeit (z. B. WfbM)")]
     vorzeitigfehlendeArbeitsmarktFaehigkeitzBWfbM,
+    // Codes of the later eM@w list (since 17.07.2023) that Priletra.life's database upgrade adds; the schemas here have no text or number for them.
+    k_A,
+    SozialAbg,
 }

@@ -115,4 +115,7 @@ public enum BeendigungTypUserFriendly {
     [Display(Name="vorzeitig - fehlende Arbeitsmarkt-Fähigkeit (z. B. WfbM)", ShortName="25")]
     [ValidityPeriod("17.07.2023", null, ErrorMessage = "gültig ab dem 17.07.2023")]
     vorzeitigfehlendeArbeitsmarktFaehigkeitzBWfbM,
+    // Codes of the later eM@w list (since 17.07.2023) that Priletra.life's database upgrade adds; the schemas here have no text or number for them.
+    k_A,
+    SozialAbg,
 }

@@ -136,6 +136,14 @@ namespace Priletra.emaw.Core.emaw218
 
         [XmlEnum("Berufsvorbereitung EQ")]
         BerufsvorbereitungEQ,
+        // Codes of the later eM@w list (since 17.07.2023) that Priletra.life's database upgrade adds; the schemas here have no text or number for them.
+        Ausreise,
+        Beendet0,
+        Beendet,
+        Rbaus,
+        Entwziels,
+        Re_Darl,
+        Re_Rig,
     }
 
     public enum VerbleibTypUserFriendly
@@ -297,5 +305,13 @@ namespace Priletra.emaw.Core.emaw218
 
         [Display( Name="Berufsvorbereitung EQ", ShortName = "37" )]
         BerufsvorbereitungEQ,
+        // Codes of the later eM@w list (since 17.07.2023) that Priletra.life's database upgrade adds; the schemas here have no text or number for them.
+        Ausreise,
+        Beendet0,
+        Beendet,
+        Rbaus,
+        Entwziels,
+        Re_Darl,
+        Re_Rig,
     }
 }

@@ -17,7 +17,7 @@ namespace Priletra.life.data.EntityClasses
   /// </summary>
   [Serializable]
   [DataContract(IsReference = true)]
-  public partial class EntryCategories : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties
+  public partial class EntryCategories : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties, ISupportClientReference
   {
     #region Konstruktoren
 

@@ -17,7 +17,7 @@ namespace Priletra.life.data.EntityClasses
   /// </summary>
   [Serializable]
   [DataContract(IsReference = true)]
-  public partial class Feiertage : CommonEntityBase, ISupportTechDaten
+  public partial class Feiertage : CommonEntityBase, ISupportTechDaten, ISupportClientReference
   {
     #region Konstruktoren
 

@@ -17,7 +17,7 @@ namespace Priletra.life.data.EntityClasses
   /// </summary>
   [Serializable]
   [DataContract(IsReference = true)]
-  public partial class FirmenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties
+  public partial class FirmenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties, ISupportReferenceNumbers
   {
     #region Konstruktoren
 
@@ -89,6 +89,7 @@ namespace Priletra.life.data.EntityClasses
     [DataMember, Browsable(false)] public virtual NameType Name { get; set; }
     [DataMember] public virtual List<Rechnungen> Firmenrechnungen { get; set; }
     [DataMember] public virtual List<Referenznummern> Referenznummern { get; set; }
+    [NotMapped] List<Referenznummern> ISupportReferenceNumbers.Numbers => this.Referenznummern;
     [DataMember] public virtual List<RegisteredCodes> RegisteredCodes { get; set; }
     [DataMember] public virtual List<Ressourcen> DebitorRessourcen { get; set; }
     [DataMember] public virtual List<Ressourcen> Ressourcen { get; set; }

@@ -17,7 +17,7 @@ namespace Priletra.life.data.EntityClasses
   /// </summary>
   [Serializable]
   [DataContract(IsReference = true)]
-  public partial class PersonenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties
+  public partial class PersonenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties, ISupportReferenceNumbers
   {
     #region Konstruktoren
 
@@ -120,6 +120,7 @@ namespace Priletra.life.data.EntityClasses
     [DataMember, Browsable(false)] public virtual PersonenInfos Infos { get; set; }
     [DataMember] public virtual List<Rechnungen> Rechnungen { get; set; }
     [DataMember] public virtual List<Referenznummern> Referenznummern { get; set; }
+    [NotMapped] List<Referenznummern> ISupportReferenceNumbers.Numbers => this.Referenznummern;
     [DataMember] public virtual List<Reisende> Reisende { get; set; }
     [DataMember] public virtual List<Ressourcen> DebitorAnsprechpartnerRessourcen { get; set; }
     [DataMember] public virtual List<Ressourcen> DebitorPersonRessourcen { get; set; }
