@@ -2,13 +2,13 @@ using System;
 using System.Reflection;
 using System.Windows;
 
-namespace Priletra.life.emaw.desktop
+namespace Priletra.life
 {
     /// <summary>
     /// WPF allows one metadata override per type and property; this removes the override of a
     /// type so OverrideMetadata can set it again.
     /// </summary>
-    internal static class DependencyPropertyHelper2
+    public static class DependencyPropertyHelper2
     {
         public static void UnOverrideMetadata(DependencyProperty property, Type forType)
         {
