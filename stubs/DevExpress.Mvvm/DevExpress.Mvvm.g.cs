@@ -81,7 +81,7 @@ namespace DevExpress.Mvvm
         int FilterIndex { get; set; }
         bool ShowDialog(global::System.Action<global::System.ComponentModel.CancelEventArgs> fileOK = null, string directoryName = null, string fileName = null);
     }
-    public enum OpenFileDialogMode { File, Folder }
+    public enum OpenFileDialogMode { File, Folder, Open }
     public partial class UICommand
     {
     }

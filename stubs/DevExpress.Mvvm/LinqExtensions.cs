@@ -13,6 +13,12 @@ namespace DevExpress.Mvvm.Native
             foreach (var item in source)
                 action(item);
         }
+
+        public static string ConcatStringsWithDelimiter(this IEnumerable<string> source, string delimiter) =>
+            string.Join(delimiter, source);
+
+        public static System.Collections.ObjectModel.ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source) =>
+            new(source);
     }
 }
 
@@ -22,5 +28,11 @@ namespace DevExpress.Mvvm.Native
     {
         public static TR Return<TI, TR>(this TI input, System.Func<TI, TR> evaluator, System.Func<TR> fallback) where TI : class =>
             input != null ? evaluator(input) : fallback != null ? fallback() : default;
+
+        public static TI Do<TI>(this TI input, System.Action<TI> action) where TI : class
+        {
+            if (input != null) action(input);
+            return input;
+        }
     }
 }

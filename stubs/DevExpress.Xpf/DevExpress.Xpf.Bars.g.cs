@@ -70,7 +70,7 @@ namespace DevExpress.Xpf.Bars
         public dynamic Items { get; set; }
         public virtual void ClosePopup() { }
     }
-    public enum RibbonItemStyles { Large, SmallWithText, SmallWithoutText }
+    [System.Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = Large | SmallWithText | SmallWithoutText }
     public partial class ToolbarCustomizationMenuShowingEventArgs : System.Windows.RoutedEventArgs
     {
         public dynamic Menu { get; set; }

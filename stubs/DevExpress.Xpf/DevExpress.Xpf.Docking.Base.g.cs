@@ -3,11 +3,7 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Docking.Base
 {
-    public partial class AutoHideExpandState
-    {
-        public static object Hidden { get; set; }
-        public static object Minimized { get; set; }
-    }
+    public enum AutoHideExpandState { Hidden, Visible, Expanded, Minimized }
     public partial class ClosedPanelsBarVisibility
     {
         public static object Auto { get; set; }

@@ -77,7 +77,7 @@ namespace DevExpress.Xpf.Docking
     public partial class LayoutPanel
     {
         public bool AutoHidden { get; set; }
-        public object AutoHideExpandState { get; set; }
+        public global::DevExpress.Xpf.Docking.Base.AutoHideExpandState AutoHideExpandState { get; set; }
         public dynamic GetDockLayoutManager() {  return default; }
         public bool IsSelectedItem { get; set; }
         public bool IsTabPage { get; set; }

@@ -59,6 +59,12 @@ namespace DevExpress.Xpf.Core
     public static partial class LightweightThemeManager
     {
         public static event ValueChangedEventHandler<LightweightTheme> CurrentThemeChanging;
+        public static bool AllowStandardControlsTheming { get; set; }
+    }
+
+    public partial class SplashScreenManager
+    {
+        public void ShowOnStartup(bool autoClose = true) { }
     }
 
     public partial class ValueChangedEventArgs<T>
@@ -78,6 +84,18 @@ namespace DevExpress.Xpf.Core.Native
             {
                 if (current is T found) return found;
                 if (current == stopSearchNode) break;
+            }
+            return null;
+        }
+
+        /// <summary>The first element of the given type below element in the visual tree (depth first); else null.</summary>
+        public static FrameworkElement FindElementByType(FrameworkElement element, System.Type type, object stopSearchNode = null)
+        {
+            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(element); i++)
+            {
+                if (System.Windows.Media.VisualTreeHelper.GetChild(element, i) is not FrameworkElement child) continue;
+                if (type.IsInstanceOfType(child)) return child;
+                if (FindElementByType(child, type, stopSearchNode) is { } found) return found;
             }
             return null;
         }
@@ -177,6 +195,183 @@ namespace DevExpress.Xpf.PdfViewer
 
     public partial class PdfThumbnailPageControlItem : ContentControl
     {
+        public int PageNumber { get; set; }
+        public bool IsHighlighted { get; set; }
+    }
+
+    public partial class PdfViewerControl
+    {
+        public event RoutedEventHandler CurrentPageNumberChanged;
+        public int CurrentPageNumber { get; set; }
+        public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode { get; set; }
+        public double ZoomFactor { get; set; } = 1;
+        public DevExpress.Pdf.PdfPageLayout PageLayout { get; set; }
+        public DevExpress.Xpf.DocumentViewer.CommandProvider CommandProvider { get; set; }
+        public System.Collections.Generic.IEnumerable<DevExpress.Pdf.PdfFileAttachment> Attachments { get; set; }
+        public ICommand ShowFindTextCommand { get; set; }
+        public ICommand NextPageCommand { get; set; }
+        public ICommand PreviousPageCommand { get; set; }
+        public ICommand ZoomInCommand { get; set; }
+        public ICommand ZoomOutCommand { get; set; }
+        public ICommand SetZoomModeCommand { get; set; }
+        public ICommand SetZoomFactorCommand { get; set; }
+        public ICommand SetPageLayoutCommand { get; set; }
+        public ICommand ShowCoverPageCommand { get; set; }
+        public ICommand PrintDocumentCommand { get; set; }
+    }
+
+    public partial class PdfCommandProvider : DevExpress.Xpf.DocumentViewer.CommandProvider
+    {
+    }
+
+    public class PdfPageViewModel
+    {
+        public Size PageSize { get; set; }
+    }
+
+    public class PdfPageWrapper : DevExpress.Xpf.DocumentViewer.PageWrapper
+    {
+        public PdfPageWrapper() : base(null) { }
+        public System.Collections.Generic.IEnumerable<PdfPageViewModel> Pages { get; set; } = [];
+    }
+
+    public class PdfPresenterControl : DevExpress.Xpf.DocumentViewer.DocumentPresenterControl
+    {
+        public DevExpress.Xpf.DocumentViewer.PageDisplayMode PageDisplayMode { get; set; }
+        public int ColumnsCount { get; set; } = 1;
+        public bool ShowCoverPage { get; set; }
+        public bool ShowSingleItem { get; set; }
+        public DevExpress.Xpf.DocumentViewer.BehaviorProvider BehaviorProvider { get; set; }
+    }
+
+    public class GetDocumentPasswordEventArgs : RoutedEventArgs
+    {
+        public System.Security.SecureString Password { get; set; }
+        public string FileName { get; set; }
+        public int TryNumber { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.PdfViewer.Themes
+{
+    internal static class NamespaceMarker { }
+}
+
+namespace DevExpress.Xpf.PdfViewer.Internal
+{
+    internal static class NamespaceMarker { }
+}
+
+namespace DevExpress.Xpf.DocumentViewer
+{
+    public enum ZoomMode { ActualSize, PageLevel, FitToWidth, FitToVisible, Custom }
+    public enum PageDisplayMode { Single, Columns, Wrap }
+
+    public class CommandProvider
+    {
+    }
+
+    public class BehaviorProvider
+    {
+        public double RotateAngle { get; set; }
+    }
+
+    public class DocumentViewerControl : Control
+    {
+    }
+}
+
+namespace DevExpress.Xpf.DocumentViewer.Native
+{
+    internal static class NamespaceMarker { }
+}
+
+namespace DevExpress.Xpf.Bars
+{
+    public static class ElementRegistrator
+    {
+        public static bool GlobalSkipUniquenessCheck { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Bars.Native
+{
+    public static class TreeHelper
+    {
+        /// <summary>The first T below parent in the visual tree (depth first) that matches the predicate; else null.</summary>
+        public static T GetChild<T>(DependencyObject parent, System.Func<T, bool> predicate = null) where T : DependencyObject
+        {
+            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent); i++)
+            {
+                var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
+                if (child is T found && (predicate == null || predicate(found))) return found;
+                if (GetChild(child, predicate) is { } deeper) return deeper;
+            }
+            return null;
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Ribbon
+{
+    public class RibbonPopupMenuShowingEventArgs : RoutedEventArgs
+    {
+        public DevExpress.Xpf.Bars.PopupMenu Menu { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Printing.Native
+{
+    public static class ColorExtensions
+    {
+        public static System.Drawing.Color ToColor(this System.Windows.Media.Color color) =>
+            System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
+    }
+}
+
+namespace DevExpress.Xpf.Core.Native
+{
+    public static class DoubleExtensions
+    {
+        public static bool GreaterThan(this double value, double other) => value > other && !AreClose(value, other);
+
+        private static bool AreClose(double a, double b) => System.Math.Abs(a - b) < 1.53E-06;
+    }
+}
+
+namespace DevExpress.Xpf.Dialogs
+{
+    /// <summary>Opens the system's file dialog.</summary>
+    public class DXOpenFileDialog
+    {
+        public DevExpress.Mvvm.OpenFileDialogMode OpenFileDialogMode { get; set; }
+        public string Filter { get; set; }
+        public int FilterIndex { get; set; }
+        public bool Multiselect { get; set; }
+        public bool AppendExtensionsToFilterDescriptions { get; set; }
+        public string InitialDirectory { get; set; }
+        public string[] FileNames { get; private set; } = [];
+
+        public bool? ShowDialog(Window owner)
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog
+            {
+                Filter = Filter, FilterIndex = FilterIndex, Multiselect = Multiselect, InitialDirectory = InitialDirectory,
+            };
+            var result = dialog.ShowDialog(owner);
+            FileNames = dialog.FileNames;
+            FilterIndex = dialog.FilterIndex;
+            return result;
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Docking
+{
+    public partial class DockLayoutManager
+    {
+        public void SaveLayoutToStream(System.IO.Stream stream) { }
+        public void RestoreLayoutFromStream(System.IO.Stream stream) { }
     }
 }
 

@@ -31,7 +31,7 @@ namespace DevExpress.Xpf.Core
         public static bool UseThemedWindowInServices { get; set; }
     }
 
-    public enum CompatibilityMode { Default }
+    public enum CompatibilityMode { Default, LegacyEditors }
 
     public static class ApplicationThemeHelper
     {

@@ -96,7 +96,7 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
         // instead of the shell.
         if (e.Uri.StartsWith("blob:"))
         {  
-            await CoreWebView2.ExecuteScriptAsync(Resources.BlobUrlScript.Replace("{Uri}", e.Uri));
+            await CoreWebView2.ExecuteScriptAsync(Properties.Resources.BlobUrlScript.Replace("{Uri}", e.Uri));
             return;
         }
 

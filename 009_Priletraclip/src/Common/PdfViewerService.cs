@@ -146,6 +146,16 @@ public class PdfViewerService : ServiceBaseGeneric<PdfViewerControl>, IPdfViewer
         }
     }
 
+    /// <summary>
+    /// The attachments of the shown document by their object number (the ids the attachment list shows).
+    /// </summary>
+    public Dictionary<int, DevExpress.Pdf.PdfFileSpecification> GetAttachments() =>
+        (this.AssociatedObject?.Attachments ?? [])
+            .Select(x => x.GetFileSpecification())
+            .Where(x => x != null)
+            .GroupBy(x => x.GetObjectID())
+            .ToDictionary(x => x.Key, x => x.First());
+
     public int CurrentPageNumber 
     {
         get

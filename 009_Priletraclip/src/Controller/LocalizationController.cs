@@ -18,7 +18,7 @@ namespace Priletra.clip.Controller;
 
 public class LocalizationController : Priletra.clip.Common.WeakBindingUpdater
 {
-    public record FormattedText(string Format, string[] Errors);
+    public record FormattedText(string Format, params string[] Errors);
 
     public class LocalizationStringConverter : IValueConverter
     {

@@ -33,7 +33,7 @@ using Raldero.Infrastructure.Extensions;
 
 using Priletra.clip.Common;
 using Priletra.clip.Common.BaseClasses;
-using Priletra.clip.Common.VirtualFileDataObject;
+using static Priletra.clip.Common.VirtualFileDataObject;
 using Priletra.clip.Controller.DocumentManipulations;
 using Priletra.clip.Controller.Documents;
 using Priletra.clip.Interfaces;

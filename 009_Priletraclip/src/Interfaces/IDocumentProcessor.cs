@@ -1,7 +1,7 @@
 using Aspose.Pdf;
 using System;
 using System.Threading.Tasks;
-using Priletra.clip.Controller.LocalizationController;
+using static Priletra.clip.Controller.LocalizationController;
 using Priletra.clip.Models;
 
 namespace Priletra.clip.Interfaces;

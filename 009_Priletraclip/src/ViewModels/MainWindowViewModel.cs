@@ -19,6 +19,8 @@ using static Priletra.clip.Common.VirtualFileDataObject;
 using System.Buffers.Text;
 using System.Buffers;
 
+using ViewModelBase = Priletra.clip.Common.ViewModelBase;
+
 namespace Priletra.clip.ViewModels
 {
     /// <summary>
@@ -138,7 +140,7 @@ namespace Priletra.clip.ViewModels
             ResetLayoutButton ??= new BarButtonItem
             {
                 Command = ResetLayoutCommand,
-                Content = LocalizationController.Instance.GetString(x => x.ResetLayout)
+                Content = LocalizationController.Instance.GetString(x => nameof(x.ResetLayout))
             };
             e.Menu.Items.Add(ResetLayoutButton);
         }

@@ -11,6 +11,8 @@ using System.IO;
 using Aspose.Pdf.Facades;
 using System.Text.RegularExpressions;
 
+using ViewModelBase = Priletra.clip.Common.ViewModelBase;
+
 namespace Priletra.clip.ViewModels
 {
     /// <summary>
@@ -68,8 +70,8 @@ namespace Priletra.clip.ViewModels
                 if (_patterns is not null && _patterns.Any(x => NumberRegex.Matches(x).Cast<Match>().Any(y => int.Parse(y.Value) > this.PageCount)))
                 {
                     e.IsValid = false;
-                    e.ErrorType = DXErrorProvider.ErrorType.Critical;
-                    e.ErrorContent = LocalizationController.Instance.GetString(x => x.SplitWizardErrorOverPageCount);
+                    e.ErrorType = ErrorType.Critical;
+                    e.ErrorContent = LocalizationController.Instance.GetString(x => nameof(x.SplitWizardErrorOverPageCount));
                 }
             }
         }

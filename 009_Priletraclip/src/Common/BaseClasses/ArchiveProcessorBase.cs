@@ -29,7 +29,7 @@ public abstract class ArchiveProcessorBase : ProcessorBase
     }
 
 
-    public record TreeDirectory(string ParentFullName, string Name, string FullName, string Extension = "directory") : ITreeEntry;
+    public record TreeDirectory(string ParentFullName, string Name, string FullName = "", string Extension = "directory") : ITreeEntry;
 
     public record TreeFile(
          string ParentFullName,
@@ -38,7 +38,7 @@ public abstract class ArchiveProcessorBase : ProcessorBase
          string Extension,
          ulong CompressedSize,
          ulong UnCompressedSize,
-         string Comment,
+         string Comment = null,
          bool IsEncrypted = false)
         : ITreeEntry
     {
@@ -124,7 +124,7 @@ public abstract class ArchiveProcessorBase : ProcessorBase
         IsInitialized = false;
 
         // Deletion is queued at SystemIdle priority so it runs after pending UI work.
-        Application.Current.Dispatcher.BeginInvoke(
+        System.Windows.Application.Current.Dispatcher.BeginInvoke(
             System.Windows.Threading.DispatcherPriority.SystemIdle,
             new Action<string>(MainController.Instance.Delete), TempDirectoryPath);
     }
@@ -137,7 +137,7 @@ public abstract class ArchiveProcessorBase : ProcessorBase
 public class FileIconService : IPdfFileIconService
 {
     private static readonly Dictionary<string, byte[]> IconCache = new();
-    private static readonly ImageConverter Converter = new();
+    private static readonly System.Drawing.ImageConverter Converter = new();
     private static FileIconService _Instance;
 
 

@@ -30,7 +30,7 @@ public record AddDocument(int Index, IDocumentProcessor DocProc, bool disposeDoc
 
         await DocProc.InitAsync(false);
 
-        if (DocProc.LoadError != LoadError.NoError)
+        if (DocProc.LoadError != Models.LoadErrorEnum.None)
         {
             var msg   = LocalizationController.Instance.GetString(x => "LoadingError");
             var title = LocalizationController.Instance.GetString(x => "ErrorTitle");

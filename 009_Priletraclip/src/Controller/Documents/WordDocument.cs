@@ -5,7 +5,7 @@ using Aspose.Words.Saving;
 using System.IO;
 using System.Threading.Tasks;
 using Priletra.clip.Common;
-using Priletra.clip.Common.VirtualFileDataObject;
+using static Priletra.clip.Common.VirtualFileDataObject;
 using Priletra.clip.Interfaces;
 using Priletra.clip.Models;
 

@@ -71,7 +71,7 @@ public class eInvoiceXmlPdfDocument : DocumentProcessorBase
                                                         });
         // Validation and the preview request run concurrently; WhenAll rethrows if either fails,
         // so a validation exception also aborts the preview.
-        var validationTask = InvoiceValidationAsync(fileContent, autoFix: false);
+        var validationTask = InvoiceValidationAsync(fileContent, retry: false);
 
         var postTask   = ws.PostAsync(serviceEndpoint, payload);
         await Task.WhenAll(validationTask, postTask);

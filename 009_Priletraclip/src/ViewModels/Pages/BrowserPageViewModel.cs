@@ -76,7 +76,7 @@ public class BrowserPageViewModel : PageViewModelBase, IValidationPanelVM
         get => GetValue<bool>();
         // Validation busy and page busy both use OnIsBusyChanged so the validate command is
         // queried again.
-        set => SetValue(value, onValueChanged: OnIsBusyChanged);
+        set => SetValue(value, changedAction: OnIsBusyChanged);
     }
     protected override void OnIsBusyChanged(bool newValue, bool oldValue)
     {

@@ -48,6 +48,8 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml.Linq;
 
+using IBarItem = Priletra.clip.Interfaces.IBarItem;
+
 namespace Priletra.clip.ViewModels.Pages
 {
     public class FilePageViewModel : PageViewModelBase, ISupportServices, IBarGlyphItem, IPasswordEntry, IValidationPanelVM
@@ -1917,7 +1919,7 @@ namespace Priletra.clip.ViewModels.Pages
         public bool HasEmbeddedInvoice
         {
             get => GetValue<bool>();
-            set => SetValue(value, changedCallback: OnHasEmbeddedInvoiceChanged);
+            set => SetValue(value, changedAction: OnHasEmbeddedInvoiceChanged);
         }
         /// <summary>
         /// Interne Abfrage, wenn Wert <see cref="HasEmbeddedInvoice"/> geändert wurde. Zudem wird auch eine Anpassung des Icons vorgenommen.
@@ -1951,7 +1953,7 @@ namespace Priletra.clip.ViewModels.Pages
         /// <summary>
         /// Gibt an, ob die Validierung aktiv ist.
         /// </summary>
-        public new bool IsBusyValidation { get => GetValue<bool>(); set => SetValue(value, changedCallback: IsBusyValidationChanged); }
+        public new bool IsBusyValidation { get => GetValue<bool>(); set => SetValue(value, changedAction: IsBusyValidationChanged); }
         private void IsBusyValidationChanged(bool newValue, bool oldValue)
         {
             _ValidateInvoiceCommand?.InvokeCanExecuteChanged(this);

@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Priletra.clip.Enums;
 
+using ViewModelBase = Priletra.clip.Common.ViewModelBase;
+
 namespace Priletra.clip.ViewModels.Ribbon
 {
     /// <summary>

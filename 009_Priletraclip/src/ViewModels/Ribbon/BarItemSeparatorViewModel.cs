@@ -1,6 +1,8 @@
 using DevExpress.Xpf.Bars;
 using Priletra.clip.Interfaces;
 
+using IBarItem = Priletra.clip.Interfaces.IBarItem;
+
 namespace Priletra.clip.ViewModels.Ribbon;
 
 public class BarItemSeparatorViewModel : IBarItem
