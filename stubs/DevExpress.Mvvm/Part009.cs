@@ -33,3 +33,47 @@ namespace DevExpress.Mvvm.UI
         public void Deserialize(string state) => State = state;
     }
 }
+
+namespace DevExpress.Mvvm.UI
+{
+    /// <summary>Runs Command when the associated object raises the event EventName (with its event args if asked).</summary>
+    public class EventToCommand : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.DependencyObject>
+    {
+        public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register(
+            nameof(Command), typeof(System.Windows.Input.ICommand), typeof(EventToCommand));
+
+        public string EventName { get; set; }
+        public bool PassEventArgsToCommand { get; set; }
+
+        public System.Windows.Input.ICommand Command
+        {
+            get => (System.Windows.Input.ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        private System.Reflection.EventInfo Event;
+        private Delegate Handler;
+
+        protected override void OnAttached()
+        {
+            Event = AssociatedObject.GetType().GetEvent(EventName);
+            if (Event == null) return;
+            var invoke = GetType().GetMethod(nameof(Invoke), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var args = Event.EventHandlerType.GetMethod("Invoke").GetParameters();
+            var sender = System.Linq.Expressions.Expression.Parameter(args[0].ParameterType);
+            var e = System.Linq.Expressions.Expression.Parameter(args[1].ParameterType);
+            Handler = System.Linq.Expressions.Expression.Lambda(Event.EventHandlerType,
+                System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(this), invoke, System.Linq.Expressions.Expression.Convert(e, typeof(object))),
+                sender, e).Compile();
+            Event.AddEventHandler(AssociatedObject, Handler);
+        }
+
+        protected override void OnDetaching() => Event?.RemoveEventHandler(AssociatedObject, Handler);
+
+        private void Invoke(object eventArgs)
+        {
+            var parameter = PassEventArgsToCommand ? eventArgs : null;
+            if (Command?.CanExecute(parameter) == true) Command.Execute(parameter);
+        }
+    }
+}

@@ -202,6 +202,7 @@ namespace DevExpress.Xpf.PdfViewer
     public partial class PdfViewerControl
     {
         public event RoutedEventHandler CurrentPageNumberChanged;
+        public object DocumentSource { get; set; }
         public int CurrentPageNumber { get; set; }
         public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode { get; set; }
         public double ZoomFactor { get; set; } = 1;

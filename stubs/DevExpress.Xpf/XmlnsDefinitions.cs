@@ -27,3 +27,4 @@ using System.Windows.Markup;
 [assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/propertygrid", "DevExpress.Xpf.PropertyGrid")]
 [assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/reportsdesigner", "DevExpress.Xpf.Reports.ReportDesigner")]
 [assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/reportsdesigner.userdesigner", "DevExpress.Xpf.Reports.ReportDesigner")]
+[assembly: XmlnsDefinition("http://schemas.devexpress.com/winfx/2008/xaml/pdf", "DevExpress.Xpf.PdfViewer")]
