@@ -1,0 +1,14 @@
+// Stand-in for Aspose.Pdf.License. The licence check stays in force: this stand-in knows no valid key, so
+// SetLicense refuses every licence it is given.
+using System;
+using System.IO;
+
+namespace Aspose.Pdf
+{
+    public class License
+    {
+        public void SetLicense(Stream stream) => throw new InvalidOperationException("Aspose.Pdf: the licence is not valid.");
+
+        public void SetLicense(string licenseName) => throw new InvalidOperationException("Aspose.Pdf: the licence is not valid.");
+    }
+}
