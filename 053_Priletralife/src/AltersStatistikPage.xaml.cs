@@ -98,7 +98,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Strings.MenuActionSchliessen, Navigator.BasePageCore.Icons.Close, false);
+            AddMenuItem(CloseAndSaveActionMenu, Strings.MenuActionSchliessen, BasePageCore.Icons.Close, false);
         }
 
         protected override bool LoadDataAsyncBegin(object Argument)

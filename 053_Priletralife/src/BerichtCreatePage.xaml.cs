@@ -375,12 +375,12 @@ namespace Priletra.life
         protected override void ActivateActionMenu()
         {
             AddMenuItem(PrintReportCommand, "Berichtsvorschau anzeigen", "printer-small");
-            AddMenuItem(SaveReportCommand, "Bericht jetzt generieren", Navigator.BasePageCore.Icons.Toggle, false, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);
-            AddMenuItem(CancelActionMenu, "Abbrechen & schließen", Navigator.BasePageCore.Icons.Cancel, false, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);
-            AddMenuItem(SaveProfilCommand, "Strukturänderungen im Profil speichern", Navigator.BasePageCore.Icons.Download, true, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);
-            AddMenuItem(SaveAsProfilCommand, "Struktur als neues Profil speichern", Navigator.BasePageCore.Icons.Download, false, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);
-            AddMenuItem(EditProfilCommand, "Berichtsprofil bearbeiten", Navigator.BasePageCore.Icons.Document, true, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);
-            AddMenuItem(DelProfilCommand, "Berichtsprofil löschen", Navigator.BasePageCore.Icons.Cross, false, Navigator.BasePageCore.IconColors.Custom, Navigator.BasePageCore.IconColors.Custom);           
+            AddMenuItem(SaveReportCommand, "Bericht jetzt generieren", BasePageCore.Icons.Toggle, false, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);
+            AddMenuItem(CancelActionMenu, "Abbrechen & schließen", BasePageCore.Icons.Cancel, false, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);
+            AddMenuItem(SaveProfilCommand, "Strukturänderungen im Profil speichern", BasePageCore.Icons.Download, true, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);
+            AddMenuItem(SaveAsProfilCommand, "Struktur als neues Profil speichern", BasePageCore.Icons.Download, false, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);
+            AddMenuItem(EditProfilCommand, "Berichtsprofil bearbeiten", BasePageCore.Icons.Document, true, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);
+            AddMenuItem(DelProfilCommand, "Berichtsprofil löschen", BasePageCore.Icons.Cross, false, BasePageCore.IconColors.Custom, BasePageCore.IconColors.Custom);           
         }
 
         /// <summary>

@@ -602,8 +602,8 @@ namespace Priletra.life
 			{
 				// Retry returns false so that the base class loads again. Ignore leaves the busy
 				// indicator showing, and only Cancel hides it.
-				switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden,
-					Resources.Strings.TextFehlerLaden,
+				switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden,
+					Priletra.life.Resources.Strings.TextFehlerLaden,
 					MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
 				{
 					case MsgResult.Cancel:
@@ -662,7 +662,7 @@ namespace Priletra.life
 			// method saves nothing and returns true.
 			while (true)
 			{
-				BusyIndicator.BusyContent = Resources.Strings.BusySaveData;
+				BusyIndicator.BusyContent = Priletra.life.Resources.Strings.BusySaveData;
 				BusyIndicator.IsBusy = true;
 				try
 				{
@@ -679,8 +679,8 @@ namespace Priletra.life
 				catch (Exception Error)
 				{
 					BusyIndicator.IsBusy = false;
-					switch (Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle,
-						Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, Error))
+					switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle,
+						Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, Error))
 					{
 						case MsgResult.Ignore:
 							return true;

@@ -251,7 +251,7 @@ namespace Priletra.life
                 }
                 catch (Exception ex)
                 {
-                    switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.IgnoreAbortRetry, MsgIcons.Error, MsgResult.Abort, ex))
+                    switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.IgnoreAbortRetry, MsgIcons.Error, MsgResult.Abort, ex))
                     {
                         case MsgResult.Abort:
                             return false;
@@ -280,7 +280,7 @@ namespace Priletra.life
                 }
                 catch (Exception ex)
                 {
-                    switch (Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle, Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreAbortRetry, MsgIcons.Error, MsgResult.Abort, ex))
+                    switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreAbortRetry, MsgIcons.Error, MsgResult.Abort, ex))
                     {
                         case MsgResult.Abort:
                             return false;

@@ -114,16 +114,16 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, "Schließen", Navigator.BasePageCore.Icons.Save, false, Navigator.BasePageCore.IconColors.Green, Navigator.BasePageCore.IconColors.White);
-            AddMenuItem(AddEntryCommand, "Prüfung hinzufügen", Navigator.BasePageCore.Icons.Add, true, Navigator.BasePageCore.IconColors.Green, Navigator.BasePageCore.IconColors.White);
-            AddMenuItem(EditEntryCommand, "Prüfung bearbeiten", Navigator.BasePageCore.Icons.Edit, false, Navigator.BasePageCore.IconColors.Blue, Navigator.BasePageCore.IconColors.White);
+            AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Save, false, BasePageCore.IconColors.Green, BasePageCore.IconColors.White);
+            AddMenuItem(AddEntryCommand, "Prüfung hinzufügen", BasePageCore.Icons.Add, true, BasePageCore.IconColors.Green, BasePageCore.IconColors.White);
+            AddMenuItem(EditEntryCommand, "Prüfung bearbeiten", BasePageCore.Icons.Edit, false, BasePageCore.IconColors.Blue, BasePageCore.IconColors.White);
 
-            AddMenuItem(CopyEntryCommand, "Prüfung(en) in andere Tn übernehmen", Navigator.BasePageCore.Icons.Copy, true, Navigator.BasePageCore.IconColors.Yellow, Navigator.BasePageCore.IconColors.White);
+            AddMenuItem(CopyEntryCommand, "Prüfung(en) in andere Tn übernehmen", BasePageCore.Icons.Copy, true, BasePageCore.IconColors.Yellow, BasePageCore.IconColors.White);
 
-            AddMenuItem(DeleteEntryCommand, "Prüfung löschen", Navigator.BasePageCore.Icons.Del, true, Navigator.BasePageCore.IconColors.Red, Navigator.BasePageCore.IconColors.White);
+            AddMenuItem(DeleteEntryCommand, "Prüfung löschen", BasePageCore.Icons.Del, true, BasePageCore.IconColors.Red, BasePageCore.IconColors.White);
 
-            AddMenuItem(SendESFCommand, "Fragebogen ESF senden", Navigator.BasePageCore.Icons.Mail, true, Navigator.BasePageCore.IconColors.Blue, Navigator.BasePageCore.IconColors.White);
-            AddMenuItem(ViewModel.ShowObsoleteFieldsCommand, "Obsolete Felder ein-/ausblenden", Navigator.BasePageCore.Icons.Hide, true, Navigator.BasePageCore.IconColors.Yellow, Navigator.BasePageCore.IconColors.White);
+            AddMenuItem(SendESFCommand, "Fragebogen ESF senden", BasePageCore.Icons.Mail, true, BasePageCore.IconColors.Blue, BasePageCore.IconColors.White);
+            AddMenuItem(ViewModel.ShowObsoleteFieldsCommand, "Obsolete Felder ein-/ausblenden", BasePageCore.Icons.Hide, true, BasePageCore.IconColors.Yellow, BasePageCore.IconColors.White);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Priletra.life
 
                         if (dialogResponse.HasValue && dialogResponse.Value)
                         {
-                            Msg.ShowThread("EMAW-Nachricht versenden", Resources.Strings.NachrichtErfolgreichErstellt, Resources.Strings.NachrichtErfolgreichErstelltDetails);
+                            Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails);
 
                             // Die neue Nachricht muss vor dem erneuten Laden der Ergebnisse gespeichert werden, da ansonsten bestehende
                             // Änderungen in der Ergebnisdarstellung nicht gesichert werden.
@@ -224,7 +224,7 @@ namespace Priletra.life
                 }
                 else
                 {
-                    Msg.Show(Resources.Strings.EmawSchnittstelle, "Fehlende Angaben",
+                    Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, "Fehlende Angaben",
                         "Jede Ausprägung des ESF-Fragenbogens muss angegeben werden." +
                         "<br/><br/>Treffen Sie für jede Ausprägung eine Auswahl und wiederholen Sie den Vorgang.",
                         IconPriletra: Raldero.Components.Dialogs.MsgIcons.Exclamation);
@@ -232,7 +232,7 @@ namespace Priletra.life
             }
             else
             {
-                Msg.Show(Resources.Strings.EmawSchnittstelle, "Keine Berechtigung",
+                Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, "Keine Berechtigung",
                     "Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.",
                     IconPriletra: Raldero.Components.Dialogs.MsgIcons.Lock);
             }
@@ -274,7 +274,7 @@ namespace Priletra.life
             {
                 // Retry clears the busy state and returns true, Cancel returns false; in both
                 // cases the loaded data is ignored.
-                switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, Raldero.Components.Dialogs.MsgButtons.RetryCancel, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, Exception))
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, Raldero.Components.Dialogs.MsgButtons.RetryCancel, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, Exception))
                 {
                     case Raldero.Components.Dialogs.MsgResult.Retry:
                         ViewModel.ClearBusy();

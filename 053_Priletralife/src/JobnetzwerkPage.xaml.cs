@@ -243,13 +243,13 @@ public partial class JobnetzwerkPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", Navigator.BasePageCore.Icons.Checked_1_16x24, true);
-        AddMenuItem(CancelActionMenu, "Abbrechen", Navigator.BasePageCore.Icons.Close_1_16x24, true, Navigator.BasePageCore.IconColors.Red);
+        AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", BasePageCore.Icons.Checked_1_16x24, true);
+        AddMenuItem(CancelActionMenu, "Abbrechen", BasePageCore.Icons.Close_1_16x24, true, BasePageCore.IconColors.Red);
 
-        AddMenuItem(OperationCommand, "ACTIVATE", $"Für {ViewModel.PortalnameWithArtikel} freigeben", Navigator.BasePageCore.Icons.Checked_4_16x24, true);
-        AddMenuItem(OperationCommand, "DEACTIVATE", "Freigabe aufheben", Navigator.BasePageCore.Icons.Close_2_16x24);
-        AddMenuItem(OperationCommand, "AUTO", "(De-)Aktivierung der Freigabeautomatik", Navigator.BasePageCore.Icons.GenAsistent_16x24, true, Navigator.BasePageCore.IconColors.Gold);
-        AddMenuItem(OperationCommand, "COPY", "Freigabe auf andere Tn übertragen", Navigator.BasePageCore.Icons.Copy_16x24, true, Navigator.BasePageCore.IconColors.Turquoise);
+        AddMenuItem(OperationCommand, "ACTIVATE", $"Für {ViewModel.PortalnameWithArtikel} freigeben", BasePageCore.Icons.Checked_4_16x24, true);
+        AddMenuItem(OperationCommand, "DEACTIVATE", "Freigabe aufheben", BasePageCore.Icons.Close_2_16x24);
+        AddMenuItem(OperationCommand, "AUTO", "(De-)Aktivierung der Freigabeautomatik", BasePageCore.Icons.GenAsistent_16x24, true, BasePageCore.IconColors.Gold);
+        AddMenuItem(OperationCommand, "COPY", "Freigabe auf andere Tn übertragen", BasePageCore.Icons.Copy_16x24, true, BasePageCore.IconColors.Turquoise);
     }
 
     protected override bool LoadDataAsyncBegin(object Argument)

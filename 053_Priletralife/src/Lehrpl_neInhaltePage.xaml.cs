@@ -80,10 +80,10 @@ namespace Priletra.life
         /// </summary>
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), Priletra.life.Resources.Strings.CloseButton, Navigator.BasePageCore.Icons.Close, false, IconColors.Default, IconColors.LighterGray);
-            AddMenuItem(AddCommand, "Neuen Abschnitt hinzufügen", Priletra.life.Resources.Strings.Icons.NewButton, true, Navigator.BasePageCore.IconColors.Default, Navigator.BasePageCore.IconColors.LighterGray);
-            AddMenuItem(EditCommand, "Abschnitt bearbeiten", Priletra.life.Resources.Strings.Icons.EditButton, false, Navigator.BasePageCore.IconColors.Green, Navigator.BasePageCore.IconColors.LighterGray);
-            AddMenuItem(DelCommand, "Abschnitt(e) löschen", Priletra.life.Resources.Strings.Icons.DeleteButton, false, Navigator.BasePageCore.IconColors.Red, Navigator.BasePageCore.IconColors.LighterGray);
+            AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), Priletra.life.Resources.Strings.CloseButton, BasePageCore.Icons.Close, false, IconColors.Default, IconColors.LighterGray);
+            AddMenuItem(AddCommand, "Neuen Abschnitt hinzufügen", Priletra.life.Resources.Strings.Icons.NewButton, true, BasePageCore.IconColors.Default, BasePageCore.IconColors.LighterGray);
+            AddMenuItem(EditCommand, "Abschnitt bearbeiten", Priletra.life.Resources.Strings.Icons.EditButton, false, BasePageCore.IconColors.Green, BasePageCore.IconColors.LighterGray);
+            AddMenuItem(DelCommand, "Abschnitt(e) löschen", Priletra.life.Resources.Strings.Icons.DeleteButton, false, BasePageCore.IconColors.Red, BasePageCore.IconColors.LighterGray);
 
         }
 

@@ -330,9 +330,9 @@ namespace Priletra.life
             {
                 // < Standardfehlerbehandlung, Zeile nicht löschen >
                 // Anzeige Fehlermeldung
-                switch (Dialogs.Msg.Show(Resources.Strings.TopError, // Überschrift (Muss überall angelegt sein)
-                                         Resources.Strings.TopFehlerLaden,
-                                         Resources.Strings.TextFehlerLaden,
+                switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, // Überschrift (Muss überall angelegt sein)
+                                         Priletra.life.Resources.Strings.TopFehlerLaden,
+                                         Priletra.life.Resources.Strings.TextFehlerLaden,
                                          Dialogs.MsgButtons.ReportClose,
                                          Dialogs.MsgIcons.Error,
                                          Dialogs.MsgResult.Close,
@@ -388,9 +388,9 @@ namespace Priletra.life
                     BusyIndicator.IsBusy = false;
 
                     // Anzeige Fehlermeldung
-                    switch (Dialogs.Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte,
-                                             Resources.Strings.SaveErrorMessageTitle,
-                                             Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
+                    switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte,
+                                             Priletra.life.Resources.Strings.SaveErrorMessageTitle,
+                                             Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
                                              Dialogs.MsgButtons.CancelRetryIgnore, Dialogs.MsgIcons.Error,
                                              Dialogs.MsgResult.Close,
                                              Exception))

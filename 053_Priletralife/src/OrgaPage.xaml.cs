@@ -498,7 +498,7 @@ public partial class OrgaPage:BasePage
     {
         if (Exception!=null) {
             // Ausnahme abfangen
-            switch (Dialogs.Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Cancel, Exception)) {
+            switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Cancel, Exception)) {
                 case MsgResult.Cancel:
                     // Busy zurücksetzen
                     ViewModel.ClearBusy();
@@ -716,7 +716,7 @@ public partial class OrgaPage:BasePage
 
                 return true;
             } catch (Exception ex) {
-                switch (Dialogs.Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle, Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex)) {
+                switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex)) {
                     case MsgResult.Ignore:
                         // Änderungen ignorieren (umgehen)
                         return true;

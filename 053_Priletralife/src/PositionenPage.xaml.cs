@@ -158,8 +158,8 @@ public partial class PositionenPage : BasePage
     protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
     {
         if (Exception != null)
-            switch (Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden,
-                   Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error,
+            switch (Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden,
+                   Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error,
                    MsgResult.Cancel, Exception))
             {
                 case MsgResult.Cancel:
@@ -191,9 +191,9 @@ public partial class PositionenPage : BasePage
             catch (Exception E)
             {
                 _ = ViewModel.ClearBusy();
-                switch (Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte,
-                        Resources.Strings.SaveErrorMessageTitle,
-                        Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
+                switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte,
+                        Priletra.life.Resources.Strings.SaveErrorMessageTitle,
+                        Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
                             MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, exception: E))
                 {
                     case MsgResult.Ignore: return true;

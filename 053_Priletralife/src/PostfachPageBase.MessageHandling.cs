@@ -353,7 +353,7 @@ public abstract partial class PostfachPageBase
                         }
 
                         Raldero.Components.Dialogs.Msg.Show(
-                            Resources.Strings.EmawSchnittstelle,
+                            Priletra.life.Resources.Strings.EmawSchnittstelle,
                             "Nachrichten verarbeitet",
                             "Die Nachrichten wurden verarbeitet, alle ausgewählten Aktionen wurden ausgeführt.<br/><br/>Sofern keine Fehlermeldung angezeigt wurde war die Verarbeitung erfolgreich."
                             );
@@ -393,7 +393,7 @@ public abstract partial class PostfachPageBase
                                 this.PageIsInEditMode = mee;
                         }
 
-                        Raldero.Components.Dialogs.Msg.Show(Resources.Strings.EmawSchnittstelle,
+                        Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle,
                             "Anmeldungen verarbeitet",
                             "Die Anmeldungen wurden verarbeitet, alle ausgewählten Aktionen wurden ausgeführt.<br/><br/>Sofern keine Fehlermeldung angezeigt wurde war die Verarbeitung erfolgreich."
                             );
@@ -620,7 +620,7 @@ public abstract partial class PostfachPageBase
 
 
                     Raldero.Components.Dialogs.Msg.Show(
-                          Resources.Strings.EmawSchnittstelle,
+                          Priletra.life.Resources.Strings.EmawSchnittstelle,
                           "Tn bereits zugeordnet",
                           ("Die Tn ist bereits einer Maßnahme mit diesen Ereignissen zugeordnet." +
                             "<br/>Möglicherweise wurden die Maßnahmenummern in 2 verschiedenen Maßnahmen hinterlegt oder ein anderer Benutzer hat den Tn gerade zugeordnet."),

@@ -140,7 +140,7 @@ namespace Priletra.life
                   {
                     if (new emawUi.EmawWizardWindow(eMsg.getEmawData().GetTn(co), emawUi.EmawSendTypes.RueckmeldungKontakt, anmeldungKontakt).ShowDialog(false).GetValueOrDefault())
                     {
-                      Dialogs.Msg.ShowThread("EMAW-Nachricht versenden", Resources.Strings.NachrichtErfolgreichErstellt, Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Information);
+                      Dialogs.Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Information);
                     }
                   }
                   // This line is skipped if the wizard throws, which leaves the cursor at its

@@ -196,7 +196,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, "Schließen", Navigator.BasePageCore.Icons.Cancel);
+            AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Cancel);
             AddMenuItem(EditCommand, "ADD", "Neuer Kalendereintrag...", "appointment-add-small", true);
             AddMenuItem(EditCommand, "EDIT", "Element ändern...", "calendar-day-edit-small");
             AddMenuItem(EditCommand, "DELETE", "Element(e) löschen...", "calendar-day-cancel-small");
@@ -209,14 +209,14 @@ namespace Priletra.life
             AddMenuItem(ChangeViewCommand, typeof(MonthView), "Monatsansicht", "calendar-monthview-small");
             AddMenuItem(ChangeViewCommand, typeof(TimelineView), "Planungsansicht", "planning-small");
 
-            AddMenuItem(EditCommand, "IntegrateHolidays", "Feiertage übernehmen", Navigator.BasePageCore.Icons.save, true);
-            AddMenuItem(GotoFeiertage, "Feiertage konfigurieren", Navigator.BasePageCore.Icons.setings, false, Navigator.BasePageCore.IconColors.TextGray);
+            AddMenuItem(EditCommand, "IntegrateHolidays", "Feiertage übernehmen", BasePageCore.Icons.save, true);
+            AddMenuItem(GotoFeiertage, "Feiertage konfigurieren", BasePageCore.Icons.setings, false, BasePageCore.IconColors.TextGray);
 
-            AddMenuItem(EditCommand, "EditOutlookSyncSettingsDialog", "Microsoft Outlook - Schnittstelle", Navigator.BasePageCore.Icons.outlook, advanced: true);
+            AddMenuItem(EditCommand, "EditOutlookSyncSettingsDialog", "Microsoft Outlook - Schnittstelle", BasePageCore.Icons.outlook, advanced: true);
 
-            AddMenuItem(TeamConfigCommand, null, "Team-Konfigurator", Navigator.BasePageCore.Icons.setings, false, Navigator.BasePageCore.IconColors.CalreniaBlue);
+            AddMenuItem(TeamConfigCommand, null, "Team-Konfigurator", BasePageCore.Icons.setings, false, BasePageCore.IconColors.CalreniaBlue);
 
-            AddMenuItem(SchedulerManager.Data.ActionCommand, "SHAREPERMISSIONS", "Kalenderfreigaben...", Navigator.BasePageCore.Icons.CalendarSettings, false, Navigator.BasePageCore.IconColors.TextGray, false, true);
+            AddMenuItem(SchedulerManager.Data.ActionCommand, "SHAREPERMISSIONS", "Kalenderfreigaben...", BasePageCore.Icons.CalendarSettings, false, BasePageCore.IconColors.TextGray, false, true);
 
             if (MainModule.ActUser.IsSeltaniaSupport)
                 AddMenuItem(EditCommand, "CORRECT", "Doppelte Serien-Elemente korrigieren");

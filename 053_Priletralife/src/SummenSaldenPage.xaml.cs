@@ -247,9 +247,9 @@ namespace Priletra.life
         // Aktions-Menü erstellen
         protected override void ActivateActionMenu()
 		{
-			base.AddMenuItem(this.CloseAndSaveActionMenu, "Speichern & schließen", Navigator.BasePageCore.Icons.Save, false, Navigator.BasePageCore.IconColors.Transparent, Navigator.BasePageCore.IconColors.Dark, false);
-			base.AddMenuItem(this.CancelActionMenu, "Abbrechen", Navigator.BasePageCore.Icons.Error, false, Navigator.BasePageCore.IconColors.Transparent, Navigator.BasePageCore.IconColors.Dark, false);
-            base.AddMenuItem(SummenSaldenPage.EditBWACommand, "BWA konfigurieren (Expertenmodus)", Navigator.BasePageCore.Icons.Filter_alt, true, Navigator.BasePageCore.IconColors.Master, Navigator.BasePageCore.IconColors.Dark, false);
+			base.AddMenuItem(this.CloseAndSaveActionMenu, "Speichern & schließen", BasePageCore.Icons.Save, false, BasePageCore.IconColors.Transparent, BasePageCore.IconColors.Dark, false);
+			base.AddMenuItem(this.CancelActionMenu, "Abbrechen", BasePageCore.Icons.Error, false, BasePageCore.IconColors.Transparent, BasePageCore.IconColors.Dark, false);
+            base.AddMenuItem(SummenSaldenPage.EditBWACommand, "BWA konfigurieren (Expertenmodus)", BasePageCore.Icons.Filter_alt, true, BasePageCore.IconColors.Master, BasePageCore.IconColors.Dark, false);
         }
 
 		// Daten laden

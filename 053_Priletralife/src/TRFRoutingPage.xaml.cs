@@ -49,9 +49,9 @@ namespace Priletra.life
         public static RoutedCommand CancelCommand = new RoutedCommand();
 
         protected override void ActivateActionMenu () {
-            AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", Navigator.BasePageCore.Icons.Save,
-                        false, Navigator.BasePageCore.IconColors.Silver, Navigator.BasePageCore.IconColors.White, false);
-            AddMenuItem(AddEntryCommand, "Neue Route hinzufügen", Navigator.BasePageCore.Icons.Add, true, Navigator.BasePageCore.IconColors.Silver, Navigator.BasePageCore.IconColors.White);
+            AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", BasePageCore.Icons.Save,
+                        false, BasePageCore.IconColors.Silver, BasePageCore.IconColors.White, false);
+            AddMenuItem(AddEntryCommand, "Neue Route hinzufügen", BasePageCore.Icons.Add, true, BasePageCore.IconColors.Silver, BasePageCore.IconColors.White);
             }
 
         private void AddEntryCommandExecuted (object sender, ExecutedRoutedEventArgs e) {

@@ -120,7 +120,7 @@ namespace Priletra.life
     }    
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Resources.Strings.Schliessen, BasePageCore.Icons.ArrowRight);
+        AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.Schliessen, BasePageCore.Icons.ArrowRight);
     }
     /// <summary>
     /// Runs before every load; returning false stops the background load.

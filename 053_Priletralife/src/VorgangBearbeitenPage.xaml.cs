@@ -663,7 +663,7 @@ namespace Priletra.life
 			{
 				// Retry does nothing here and falls through to return true, the same as Ignore.
 				// Only Abort returns false.
-				MsgResult result = Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Retry, Exception);
+				MsgResult result = Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Retry, Exception);
 				if (result == MsgResult.Retry)
 				{
 					// Platzhalter: try again not possible
@@ -789,7 +789,7 @@ namespace Priletra.life
 				}
 				catch (Exception ex)
 				{
-					MsgResult result = Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle, Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreAbortRetry, MsgIcons.Exclamation, MsgResult.Retry, ex);
+					MsgResult result = Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreAbortRetry, MsgIcons.Exclamation, MsgResult.Retry, ex);
 					if (result == MsgResult.Ignore)
 					{
 						return true;

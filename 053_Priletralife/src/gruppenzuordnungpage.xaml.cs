@@ -553,7 +553,7 @@ namespace Priletra.life
             {
                 if (ViewModel is { } gpvm)
                 {
-                    switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: ex))
+                    switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: ex))
                     {
                         case MsgResult.Abort:
                             gpvm.ClearBusy();
@@ -579,7 +579,7 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: Exception))
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: Exception))
                 {
                     case MsgResult.Abort: ViewModel.ClearBusy(); break;
                     case MsgResult.Retry: return false;
@@ -715,7 +715,7 @@ namespace Priletra.life
             {
                 // Ignore reports success and lets the page close without saving. Any other answer
                 // keeps the page open so the save can be tried again.
-                if (Msg.Show(Resources.Strings.TopError, "Fehler beim Speichern", "Die Daten konnten nicht gespeichert werden. Dies kann u.a. vorkommen, wenn Ihre Netzwerkverbindung instabil ist.", MsgButtons.AbortRetryIgnore, MsgIcons.Exclam, MsgResult.Abort, ex) == MsgResult.Ignore)
+                if (Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Speichern", "Die Daten konnten nicht gespeichert werden. Dies kann u.a. vorkommen, wenn Ihre Netzwerkverbindung instabil ist.", MsgButtons.AbortRetryIgnore, MsgIcons.Exclam, MsgResult.Abort, ex) == MsgResult.Ignore)
                     return true;
                 else
                     return false; // Warten bis verbindung wieder steht

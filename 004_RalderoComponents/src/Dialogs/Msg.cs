@@ -442,6 +442,13 @@ namespace Raldero.Components.Dialogs
                         vm.Button2IsDefault = DefaultButton == MsgResult.Button2;
                         vm.Button2IsCancel = true;
                         vm.Button3IsCancel = false;
+                        if (customButtons.Button3Content != null)
+                        {
+                            vm.Button3CommandParameter = MsgResult.Button3;
+                            vm.Button3Content = customButtons.Button3Content;
+                            vm.Button3Visibility = Visibility.Visible;
+                            vm.Button3IsDefault = DefaultButton == MsgResult.Button3;
+                        }
                         break;
                 }
 

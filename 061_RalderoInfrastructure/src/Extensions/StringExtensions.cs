@@ -59,5 +59,24 @@ namespace Raldero.Infrastructure.Extensions
             }
             return name;
         }
+
+        /// <summary>
+        /// The form 053's callers use for field lengths: the text loses the padding character at both
+        /// ends and is cut to maxLength characters; trimSide 0 keeps the start (cuts the end), any
+        /// other value keeps the end. Null stays null.
+        /// </summary>
+        public static string TrimString(this string Value, int maxLength, int trimSide = 0, char padding = ' ')
+        {
+            if (Value == null)
+            {
+                return null;
+            }
+            Value = Value.Trim(padding);
+            if (Value.Length <= maxLength)
+            {
+                return Value;
+            }
+            return trimSide == 0 ? Value.Substring(0, maxLength) : Value.Substring(Value.Length - maxLength);
+        }
     }
 }

@@ -223,7 +223,7 @@ namespace Priletra.life.Content.Ablaufpläne
         {
             if (Exception != null)
             {
-                if (Raldero.Components.Dialogs.Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden,
+                if (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden,
                        Raldero.Components.Dialogs.MsgButtons.RetryCancel, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Cancel, Exception) == Raldero.Components.Dialogs.MsgResult.Retry)
                 {
                     return false;
@@ -247,7 +247,7 @@ namespace Priletra.life.Content.Ablaufpläne
                 }
                 catch (Exception ex)
                 {
-                    var r = Raldero.Components.Dialogs.Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle, Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex);
+                    var r = Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex);
                     if (r == MsgResult.Ignore)
                         return true;
                     else if (r == MsgResult.Cancel)

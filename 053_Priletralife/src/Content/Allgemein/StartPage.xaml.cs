@@ -50,7 +50,7 @@ namespace Priletra.life.Content.Allgemein
 
         protected override void ActivateActionMenu()
         {
-            _ = AddMenuItem(CloseAndSaveActionMenu, Resources.Strings.Close, Icons.PopupClose, false, IconColors.Blue, IconColors.White, false);
+            _ = AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.Close, Icons.PopupClose, false, IconColors.Blue, IconColors.White, false);
         }
 
         // PersonOperations

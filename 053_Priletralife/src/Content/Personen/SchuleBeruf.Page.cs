@@ -41,11 +41,11 @@ namespace Priletra.life.Content.Personen
         {
             this.AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", true, true);
             this.AddMenuItem(CancelActionMenu, "Abbrechen", true, false);
-            this.AddMenuItem(ViewModel.ActionCommand, "Schule_ADD", "Neuer Eintrag (akademisch)", true, false, Navigator.BasePageCore.Icons.Plus);
-            this.AddMenuItem(ViewModel.ActionCommand, "Beruf_ADD", "Neuer Eintrag (beruflich)", true, false, Navigator.BasePageCore.Icons.Plus);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.KooperationBetrieb, "Kooperationsbetrieb melden", true, false, Navigator.BasePageCore.Icons.UploadHand);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsform, "Wechsel der Ausbildungsform melden", true, false, Navigator.BasePageCore.Icons.UploadHand);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsformV2, "Antrag auf Wechsel der Ausbildungsform", true, false, Navigator.BasePageCore.Icons.UploadHand);
+            this.AddMenuItem(ViewModel.ActionCommand, "Schule_ADD", "Neuer Eintrag (akademisch)", true, false, BasePageCore.Icons.Plus);
+            this.AddMenuItem(ViewModel.ActionCommand, "Beruf_ADD", "Neuer Eintrag (beruflich)", true, false, BasePageCore.Icons.Plus);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.KooperationBetrieb, "Kooperationsbetrieb melden", true, false, BasePageCore.Icons.UploadHand);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsform, "Wechsel der Ausbildungsform melden", true, false, BasePageCore.Icons.UploadHand);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsformV2, "Antrag auf Wechsel der Ausbildungsform", true, false, BasePageCore.Icons.UploadHand);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using Raldero.ai.core.Models.FineTuning;
 using Raldero.Components.BaseClasses;
-using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
 

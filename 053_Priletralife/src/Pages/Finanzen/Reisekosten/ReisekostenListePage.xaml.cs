@@ -75,16 +75,16 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 		/// </summary>
 		protected override void ActivateActionMenu()
 		{
-			base.AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), "Schließen", Navigator.BasePageCore.Icons.Close, false
-				, Navigator.BasePageCore.IconColors.Default, Navigator.BasePageCore.IconColors.Default);
-			base.AddMenuItem(OpenCommand, "Kostenliste öffnen", Navigator.BasePageCore.Icons.View, true
-				, Navigator.BasePageCore.IconColors.Green, Navigator.BasePageCore.IconColors.Default);
-			base.AddMenuItem(AddCommand, "Neue Kostenliste erstellen", Navigator.BasePageCore.Icons.Add, true
-				, Navigator.BasePageCore.IconColors.Default, Navigator.BasePageCore.IconColors.Default);
-			base.AddMenuItem(EditCommand, "Einstellungen der Kostenliste bearbeiten", Navigator.BasePageCore.Icons.Edit, false
-				, Navigator.BasePageCore.IconColors.Orange, Navigator.BasePageCore.IconColors.Default);
-			base.AddMenuItem(DelCommand, "Kostenliste(n) löschen", Navigator.BasePageCore.Icons.Delete, false
-				, Navigator.BasePageCore.IconColors.Red, Navigator.BasePageCore.IconColors.Default);
+			base.AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), "Schließen", BasePageCore.Icons.Close, false
+				, BasePageCore.IconColors.Default, BasePageCore.IconColors.Default);
+			base.AddMenuItem(OpenCommand, "Kostenliste öffnen", BasePageCore.Icons.View, true
+				, BasePageCore.IconColors.Green, BasePageCore.IconColors.Default);
+			base.AddMenuItem(AddCommand, "Neue Kostenliste erstellen", BasePageCore.Icons.Add, true
+				, BasePageCore.IconColors.Default, BasePageCore.IconColors.Default);
+			base.AddMenuItem(EditCommand, "Einstellungen der Kostenliste bearbeiten", BasePageCore.Icons.Edit, false
+				, BasePageCore.IconColors.Orange, BasePageCore.IconColors.Default);
+			base.AddMenuItem(DelCommand, "Kostenliste(n) löschen", BasePageCore.Icons.Delete, false
+				, BasePageCore.IconColors.Red, BasePageCore.IconColors.Default);
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Resources.Strings.ButtonSchliessen, Icons.Exit, false, IconColors.Default, IconColors.Red, false);
+            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.ButtonSchliessen, Icons.Exit, false, IconColors.Default, IconColors.Red, false);
         }
 
         protected override bool LoadDataAsyncBegin(object Argument)
@@ -53,7 +53,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views
             {
                 // Retry clears the busy state and returns true; Ignore returns false; Abort falls
                 // through and returns true like Retry without clearing busy.
-                switch (Msg.Show(Resources.Strings.TopError, Resources.Strings.TopFehlerLaden, Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, Exception))
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, Exception))
                 {
                     case MsgResult.Retry:
                         ViewModel.ClearBusy();

@@ -29,7 +29,7 @@ namespace Priletra.life.Content.Personen.WeitereInfos.Views
 			this.AddMenuItem(CloseAndSaveActionMenu,
 				"Schließen",
 				Icons.Discard,
-				Navigator.BasePageCore.IconColors.Orange);
+				BasePageCore.IconColors.Orange);
 		}
 
 		/// <summary>
