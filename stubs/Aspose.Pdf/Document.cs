@@ -53,6 +53,11 @@ namespace Aspose.Pdf
             LogFileName = outputLogFileName;
         }
 
+        public PdfFormatConversionOptions(System.IO.Stream outputLog, PdfFormat format, ConvertErrorAction action) : this(format, action)
+        {
+            LogStream = outputLog;
+        }
+
         public PdfFormat Format { get; set; }
 
         public ConvertErrorAction ErrorAction { get; set; }

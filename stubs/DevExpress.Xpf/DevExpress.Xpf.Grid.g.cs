@@ -161,7 +161,7 @@ namespace DevExpress.Xpf.Grid
     {
         public bool AllowInfiniteGridSize { get; set; }
         public void BeginSelection() { }
-        public dynamic Columns { get; set; }
+        public GridColumnCollection Columns { get; } = new();
         public static dynamic CriteriaOperator { get; set; }
         public object CurrentItem { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;

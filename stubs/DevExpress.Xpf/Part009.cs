@@ -380,3 +380,12 @@ namespace DevExpress.Xpf.PdfViewer.Native
 {
     internal static class NamespaceMarker { }
 }
+
+namespace DevExpress.Xpf.Grid
+{
+    /// <summary>The grid's columns, filled from XAML or code; a column is also found by its field name.</summary>
+    public class GridColumnCollection : System.Collections.ObjectModel.ObservableCollection<GridColumn>
+    {
+        public GridColumn this[string fieldName] => System.Linq.Enumerable.FirstOrDefault(this, x => x.FieldName == fieldName);
+    }
+}

@@ -86,7 +86,7 @@ namespace Priletra.clip.ViewModels
         public ZUGFeRDVersion ZUGFeRDVersion
         {
             get { return GetValue<ZUGFeRDVersion>(); }
-            set { SetValue(value, changedMethod: VersionChanged); }
+            set { SetValue(value, changedAction: VersionChanged); }
         }
         /// <summary>
         /// The trailing space keeps the version apart from the text that follows it in the
