@@ -9,14 +9,20 @@ namespace BackEnd.Tests.Part009;
 /// <summary>
 /// Priletra.clip's document jobs as far as they run without WPF: a document processor ends every successful load by
 /// handing its document to the UI dispatcher (CloseDoc), and the manipulations take their folder from MainController,
-/// which reads the App's settings; those paths need Windows. What runs here: the attachment lookup, the refusal of a
-/// file the Word loader cannot read, and the e-invoice view of a ZUGFeRD invoice.
+/// which reads the App's settings; those paths need Windows. What runs here: the attachment lookup, the listing of a
+/// dropped archive, the refusal of a file the Word loader cannot read, and the e-invoice view of a ZUGFeRD invoice.
 /// </summary>
 public class ClipDocumentTests : IDisposable
 {
     private readonly string dir = Directory.CreateTempSubdirectory("clip").FullName;
 
     public void Dispose() => Directory.Delete(dir, true);
+
+    /// <summary>An archive loader whose temp folder is given (the program takes it from MainController).</summary>
+    private sealed class ArchiveLoader : ArchiveProcessor
+    {
+        public ArchiveLoader(string tempDirectory) => TempDirectoryPath = tempDirectory;
+    }
 
     /// <summary>A Word loader whose temp folder is given (the program takes it from MainController).</summary>
     private sealed class WordLoader : WordDocument
@@ -43,6 +49,35 @@ public class ClipDocumentTests : IDisposable
         Assert.Equal("note.txt", spec.Name);
         using var reader = new StreamReader(spec.Contents);
         Assert.Equal("Hallo", reader.ReadToEnd());
+    }
+
+    [Fact]
+    public async Task ADroppedZip_IsListedAsATreeWithItsSizes()
+    {
+        var zip = new MemoryStream();
+        using (var archive = new System.IO.Compression.ZipArchive(zip, System.IO.Compression.ZipArchiveMode.Create, true))
+        {
+            foreach (var (name, size) in new[] { ("Belege/rechnung.pdf", 300), ("notiz.txt", 40) })
+            {
+                using var entry = archive.CreateEntry(name).Open();
+                entry.Write(new byte[size]);
+            }
+        }
+        zip.Position = 0;
+        var loader = new ArchiveLoader(dir);
+        loader.SetFileData(new VirtualFileDataObject.FileData { Name = "belege.zip", Data = zip });
+
+        await loader.InitAsync();
+        var tree = loader.CreateTree().ToArray();
+
+        Assert.Equal(LoadErrorEnum.None, loader.LoadError);
+        var root = Assert.IsType<ArchiveProcessor.TreeDirectory>(tree[0]);
+        Assert.Equal("belege.zip", root.Name);
+        var files = tree.OfType<ArchiveProcessor.TreeFile>().ToArray();
+        Assert.Equal(["Belege/", ""], files.Select(x => x.ParentFullName));
+        Assert.Equal(["rechnung.pdf", "notiz.txt"], files.Select(x => x.Name));
+        Assert.Equal(["pdf", "txt"], files.Select(x => x.Extension));
+        Assert.Equal(340UL, loader.UnCompressedSize);
     }
 
     [Fact]
