@@ -313,40 +313,38 @@ namespace Priletra.renvaren
 
 			IsUploading = true;
 
-			string apiRequestTemplate = "rest/files/upload/{user}";
-			var orgUri = new Uri(this.Connection.WebServiceAddressBE?.ToString() + apiRequestTemplate.Replace("{user}", this.Connection.ProviderBE));
-			var UploadRequest = base.GetWebRequest( orgUri ) as HttpWebRequest;
-			UploadRequest.Method = "POST";  // Required WebHeaderApp.WEBHEADER_METHOD_GET, WebHeaderApp.WEBHEADER_METHOD_POST or WebHeaderApp.WEBHEADER_METHOD_PUT
-
-			// Generate boundary
-			string Boundary = Guid.NewGuid().ToString();
-
-			// Create form required for POST
-			var buffer = await CreateFormBufferAsync(Files, Boundary);
-
-			// Set required request headers
-			UploadRequest.ContentType = "multipart/form-data; boundary=" + Boundary;
-			// The form is fully built in memory so its exact length can be sent before the body.
-			UploadRequest.ContentLength = buffer.Length;
-
-			// Create stream & post data
+			// The flag is cleared however the upload ends.
+			WebResponse webResponse;
 			try
 			{
+				string apiRequestTemplate = "rest/files/upload/{user}";
+				var orgUri = new Uri(this.Connection.WebServiceAddressBE?.ToString() + apiRequestTemplate.Replace("{user}", this.Connection.ProviderBE));
+				var UploadRequest = base.GetWebRequest( orgUri ) as HttpWebRequest;
+				UploadRequest.Method = "POST";  // Required WebHeaderApp.WEBHEADER_METHOD_GET, WebHeaderApp.WEBHEADER_METHOD_POST or WebHeaderApp.WEBHEADER_METHOD_PUT
+
+				// Generate boundary
+				string Boundary = Guid.NewGuid().ToString();
+
+				// Create form required for POST
+				var buffer = await CreateFormBufferAsync(Files, Boundary);
+
+				// Set required request headers
+				UploadRequest.ContentType = "multipart/form-data; boundary=" + Boundary;
+				// The form is fully built in memory so its exact length can be sent before the body.
+				UploadRequest.ContentLength = buffer.Length;
+
+				// Create stream & post data
 				System.IO.Stream Stream = UploadRequest.GetRequestStream();
 				Stream.Write(buffer, 0, buffer.Length);
 				Stream.Close();
+				// Get response
+				webResponse = await UploadRequest.GetResponseAsync();
 			}
-			catch (Exception)
+			finally
 			{
-				// Clears the flag so the instance can upload again after a write error.
 				IsUploading = false;
-				throw;
 			}
-			// Get response
-			WebResponse webResponse = await UploadRequest.GetResponseAsync();
 			var Response = webResponse as HttpWebResponse;
-
-			IsUploading = false;
 
 			// If problem uploading info to file
 			if (Response.StatusCode == HttpStatusCode.OK)

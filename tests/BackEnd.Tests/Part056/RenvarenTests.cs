@@ -116,6 +116,11 @@ public class RenvarenTests(RenvarenServiceFixture portal)
         var client = new Client(new Connection(portal.Url, "crm-demo", "demo-ws", Secure("falsch")));
         var e = await Assert.ThrowsAsync<WebException>(() => client.GetVersion());
         Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)e.Response).StatusCode);
+
+        // A refused upload leaves the client free for the next one, which is refused the same way.
+        for (var i = 0; i < 2; i++)
+            e = await Assert.ThrowsAsync<WebException>(() => client.PostUploadAsync([new TransferFile("sbh_id.csv", [1])]));
+        Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)e.Response).StatusCode);
     }
 
     [Fact]
