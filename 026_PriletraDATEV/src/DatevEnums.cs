@@ -291,8 +291,7 @@ namespace Priletra.DATEV
     #region Enumeration "SollHaben"
 
     /// <summary>
-    /// S is 0 and H is 1. Both are exported as numbers, so swapping them reverses the meaning of
-    /// every booking line.
+    /// S is 0 and H is 1; a file carries the mark as the letter S or H.
     /// </summary>
     public enum SollHaben : int
     {

@@ -174,11 +174,27 @@ public class Schnittstelle
         }
     }
 
+    // The columns stand in the order their properties are declared, except these, which the EXTF
+    // layout places right after the named property.
+    private static readonly Dictionary<string, string> Plätze = new()
+    {
+        [nameof(SchnittstellenBuchungsdaten.Beleginfo)] = nameof(SchnittstellenBuchungsdaten.Beleglink),
+        [nameof(SchnittstellenBuchungsdaten.Zusatzinfo)] = nameof(SchnittstellenBuchungsdaten.Bu49Funktionsergänzung),
+        [nameof(SchnittstellenBuchungsdaten.Festschreibung)] = nameof(SchnittstellenBuchungsdaten.KennzeichenSoBilBuchung),
+        [nameof(SchnittstellenDebitorenKreditoren.Bankkonten)] = nameof(SchnittstellenDebitorenKreditoren.BemerkungSonstige),
+    };
+
     private static List<Spalte> SpaltenVon(Type Satzart)
     {
         var Muster = Activator.CreateInstance(Satzart);
         var Spalten = new List<Spalte>();
-        foreach (var P in Satzart.GetProperties(BindingFlags.Public | BindingFlags.Instance).OrderBy(y => y.MetadataToken))
+        var Eigenschaften = Satzart.GetProperties(BindingFlags.Public | BindingFlags.Instance).OrderBy(y => y.MetadataToken).ToList();
+        foreach (var P in Eigenschaften.Where(y => Plätze.ContainsKey(y.Name)).ToList())
+        {
+            Eigenschaften.Remove(P);
+            Eigenschaften.Insert(Eigenschaften.FindIndex(y => y.Name == Plätze[P.Name]) + 1, P);
+        }
+        foreach (var P in Eigenschaften)
         {
             var Name = P.GetCustomAttribute<DisplayNameAttribute>()?.DisplayName;
             if (Name == null) continue;
@@ -197,7 +213,7 @@ public class Schnittstelle
     }
 
     /// <summary>
-    /// Text in quotes, yes/no as 1/0, enums as their number, amounts with a decimal comma, dates
+    /// Text in quotes, yes/no as 1/0, the Soll/Haben mark as "S"/"H", other enums as their number, amounts with a decimal comma, dates
     /// as TTMMJJJJ except the Belegdatum, which is TTMM (its year comes from the header).
     /// </summary>
     private static string Feld(object? W, Spalte Spalte) => W switch
@@ -205,6 +221,7 @@ public class Schnittstelle
         null => string.Empty,
         string T => Q(T),
         bool B => B ? "1" : "0",
+        SollHaben SH => Q(SH == SollHaben.H ? "H" : "S"),
         Enum => System.Convert.ToInt32(W).ToString(CultureInfo.InvariantCulture),
         DateTime D => D.ToString(Spalte.Feld.Name == nameof(SchnittstellenBuchungsdaten.Belegdatum) ? "ddMM" : "ddMMyyyy", CultureInfo.InvariantCulture),
         IFormattable F => F.ToString(null, Zahlen),

@@ -57,6 +57,14 @@ public class SchnittstelleTests
             Assert.Equal((50.5m, SollHaben.H, new DateTime(2025, 1, 31)), (Daten[1].Umsatz, Daten[1].SHKennzeichen, Daten[1].Belegdatum));
             Assert.Empty(Daten[1].Beleginfo);
         }
+
+        // EXTF fixes each column by its position and writes the mark as S or H.
+        var Zeilen = Encoding.GetEncoding(1252).GetString(Speichern(Sn, Provider.Datev)).Split("\r\n");
+        var Spalten = Zeilen[1].Split(';');
+        Assert.Equal(["Umsatz (ohne Soll/Haben-Kz)", "Soll/Haben-Kennzeichen", "Beleginfo - Art 1", "KOST1 - Kostenstelle", "Zusatzinfo - Art 1", "Stück", "Festschreibung", "Leistungsdatum", "Land"],
+            new[] { 0, 1, 20, 36, 47, 87, 113, 114, 119 }.Select(i => Spalten[i]));
+        Assert.StartsWith("119,00;\"S\";", Zeilen[2]);
+        Assert.StartsWith("50,5;\"H\";", Zeilen[3]);
     }
 
     [Fact]
