@@ -63,4 +63,29 @@ public class XsdSchemaTests
         Assert.True(vm.IsValid);
         Assert.Equal(2, kennung.XmlElement.GetCount());
     }
+
+    [Fact]
+    public async Task Reads_and_writes_back_what_037_writes_against_037s_schema()
+    {
+        var core = typeof(Priletra.emaw.Core.Helper).Assembly;
+        using var xsd = new StreamReader(core.GetManifestResourceStream("Priletra.emaw.Core.Schemas.emaw_v2_15.xsd")!);
+        var schema = EmawSchema.Load(xsd.ReadToEnd());
+        var emaw = new Priletra.emaw.Core.emaw215.EmawTyp
+        {
+            version = "2.15",
+            daten = new Priletra.emaw.Core.emaw215.DatenaustauschTyp { verfahrenszweig = "SGB III" },
+            ereignis = new Priletra.emaw.Core.emaw215.AnmeldungABHTyp { ereignisid = "4711", datum = new Priletra.emaw.Core.emaw215.DatumTyp(new DateTime(2024, 3, 1)), bemerkung = "Anmeldung" }
+        };
+        var xml = new Priletra.emaw.Core.emaw215.emawXML();
+
+        var doc = await schema.ParseXml(xml.GetXMLString(emaw), CancellationToken.None);
+        Assert.Equal("{http://ba.emaw.types}AnmeldungABHTyp", doc.Root["ereignis"].CurrentType);
+        var text = doc.GetXmlText();
+
+        // The derived type is written as a prefixed name whose prefix is declared, so 037 reads it.
+        var ereignis = XElement.Parse(text).Element(XName.Get("ereignis", "http://ba.emaw.types"))!;
+        var type = ereignis.Attribute(XName.Get("type", "http://www.w3.org/2001/XMLSchema-instance"))!.Value.Split(':');
+        Assert.Equal(("http://ba.emaw.types", "AnmeldungABHTyp"), (ereignis.GetNamespaceOfPrefix(type[0])?.NamespaceName, type[1]));
+        xml.ValidateEmawTypXML(text);
+    }
 }

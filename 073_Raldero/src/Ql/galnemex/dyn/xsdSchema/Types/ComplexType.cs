@@ -27,11 +27,13 @@ namespace Raldero.emaw.dyn.xsdSchema.Types
         {
             var list = new List<XObject>();
             // When the instance type differs from the declared type, xsi:type is written so a
-            // reader can resolve the derived type.
+            // reader can resolve the derived type: a prefixed name whose prefix is declared here.
             if (rootElement.BaseType != rootElement.CurrentType)
             {
+                var type = XName.Get(rootElement.CurrentType);
                 list.Add(new XAttribute(XNamespace.Xmlns + "xsi", "http://www.w3.org/2001/XMLSchema-instance"));
-                list.Add(new XAttribute("{http://www.w3.org/2001/XMLSchema-instance}type", rootElement.CurrentType));
+                list.Add(new XAttribute(XNamespace.Xmlns + "tns", type.NamespaceName));
+                list.Add(new XAttribute("{http://www.w3.org/2001/XMLSchema-instance}type", "tns:" + type.LocalName));
             }
             XmlStructure currentStructure;
 
