@@ -100,11 +100,13 @@ namespace evrilix.Reporting
         Image = 0x1000, Blob = 0x2000, PDF = 0x4000, HTML = Html, ResultIllegal = 0x8000,
     }
 
-    public enum LogCategory { Data, DataProvider, DataBinding }
+    public enum LogCategory { Data, DataProvider, DataBinding, Infrastructure, Other }
 
     public interface ILlLogger
     {
         void Debug(LogCategory category, string message);
+        void Warn(LogCategory category, string message) => Debug(category, message);
+        void Error(LogCategory category, string message) => Debug(category, message);
     }
 
     /// <summary>
@@ -119,5 +121,29 @@ namespace evrilix.Reporting
     {
         public Dictionary<string, string> Tables { get; } = new();
         public Dictionary<string, string> Relations { get; } = new();
+    }
+}
+
+namespace evrilix.Reporting
+{
+    public static class LoggingHelper
+    {
+        /// <summary>The logger that writes to the debug output; the stand-in's writes to System.Diagnostics.Debug.</summary>
+        public static ILlLogger LlCoreDebugOutputLogger { get; } = new DebugOutputLogger();
+
+        class DebugOutputLogger : ILlLogger
+        {
+            public void Debug(LogCategory category, string message) => System.Diagnostics.Debug.WriteLine($"{category}: {message}");
+        }
+    }
+}
+
+namespace evrilix.Reporting.DataProviders
+{
+    /// <summary>A parameter that a data source takes (name and value).</summary>
+    public class DatasourceParameter
+    {
+        public string Name { get; set; }
+        public object Value { get; set; }
     }
 }

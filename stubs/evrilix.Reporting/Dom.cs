@@ -1,7 +1,8 @@
 // Stand-in for the report engine "evrilix.Reporting" (List & Label), not served here: the project object model
-// (Dom) with the members the program calls. Nothing is read from or written to a real project file: Open starts
-// an empty project and Save writes nothing into the stream; the objects, tables, lines and fields hold the values
-// the caller sets and CopyFrom copies them.
+// (Dom) with the members the program calls. Nothing is read from a real project file: Open starts an empty
+// project; Save writes nothing into a stream, and a project opened on a file name is saved as the plain list of
+// the values set in it (Dom.Adhoc.cs); the objects, tables, lines and fields hold the values the caller sets and
+// CopyFrom copies them.
 using System.Reflection;
 
 namespace evrilix.Reporting.Dom
@@ -55,7 +56,7 @@ namespace evrilix.Reporting.Dom
     public class UserVariableCollection : DomCollection<PropertyGroup> { }
     public class LayerCollection : DomCollection<PropertyGroup> { }
     public class ProjectTemplateCollection : DomCollection<PropertyGroup> { }
-    public class RegionCollection : DomCollection<PropertyGroup> { }
+    public class RegionCollection : DomCollection<Region> { }
     public class ReportSectionCollection : DomCollection<PropertyGroup> { }
     public class SumVariableCollection : DomCollection<PropertyGroup> { }
     public class ProjectLayout : PropertyGroup { }
@@ -66,10 +67,12 @@ namespace evrilix.Reporting.Dom
         public string Value { get; set; }
     }
 
-    public class ProjectParameterItemCollection : DomCollection<ProjectParameterItem> { }
+    public partial class ProjectParameterItemCollection : DomCollection<ProjectParameterItem> { }
 
     /// <summary>A list project opened for editing through the object model.</summary>
-    public class ProjectList(ListLabel listLabel) : IDisposable
+    public class ProjectList(ListLabel listLabel) : ProjectBase(listLabel) { }
+
+    public partial class ProjectBase(ListLabel listLabel) : IDisposable
     {
         public ListLabel ListLabel { get; } = listLabel;
         public ObjectCollection Objects { get; private set; } = new();
@@ -89,11 +92,11 @@ namespace evrilix.Reporting.Dom
         public void Open(Stream projectStream, Stream printerSettingsStream, LlDomSettings settings = LlDomSettings.Default)
         {
             ProjectStream = projectStream;
-            Objects = new();
+            Objects = new() { Project = this };
         }
 
-        /// <summary>Writes nothing: the stand-in has no project file format.</summary>
-        public void Save() { }
+        /// <summary>Writes nothing into a stream: the stand-in has no project file format (see SaveToFile for a file).</summary>
+        public void Save() => SaveToFile();
 
         public void Close() => ProjectStream = null;
 
@@ -102,7 +105,7 @@ namespace evrilix.Reporting.Dom
 
     public abstract class ObjectBase : DomItem { }
 
-    public class ObjectCollection : DomCollection<ObjectBase>
+    public partial class ObjectCollection : CollectionObjectBases
     {
         public ObjectBase this[string name] => Items.FirstOrDefault(o => o.Name == name);
 
@@ -129,7 +132,7 @@ namespace evrilix.Reporting.Dom
     public class ObjectPdf : ObjectBase { }
     public class ObjectRectangle : ObjectBase { }
     public class ObjectRtf : ObjectBase { }
-    public class ObjectText : ObjectBase { }
+    public partial class ObjectText : ObjectBase { }
     public class ObjectDataGraphic : ObjectBase { }
     public class ObjectBarcode : ObjectBase { }
     public class ObjectInputButton : ObjectBase { }
@@ -137,7 +140,7 @@ namespace evrilix.Reporting.Dom
     public class ObjectInputCombobox : ObjectBase { }
     public class ObjectInputEdit : ObjectBase { }
 
-    public class Position : DomItem
+    public partial class Position : DomItem
     {
         public string Left { get; set; }
         public string Top { get; set; }
@@ -146,11 +149,11 @@ namespace evrilix.Reporting.Dom
     }
 
     /// <summary>The report container: the tables of a list project, one below the other.</summary>
-    public class ObjectReportContainer : ObjectBase
+    public partial class ObjectReportContainer : ObjectBase
     {
         public ObjectReportContainer() { }
 
-        public ObjectReportContainer(ObjectCollection objects) => objects.Add(this);
+        public ObjectReportContainer(ObjectCollection objects) => (Parent = objects).Add(this);
 
         public Position Position { get; } = new();
         public SubItemCollection SubItems { get; } = new();
@@ -168,14 +171,14 @@ namespace evrilix.Reporting.Dom
         public string DistanceTop { get; set; }
     }
 
-    public class TableLines : DomItem
+    public partial class TableLines : DomItem
     {
         public TableLineCollection Header { get; } = new();
         public TableLineCollection Data { get; } = new();
         public TableLineCollection Footer { get; } = new();
     }
 
-    public class SubItemTable : SubItemCore
+    public partial class SubItemTable : SubItemCore
     {
         public TableLines Lines { get; } = new();
         public SubItemCollection SubItems { get; } = new();
@@ -186,7 +189,7 @@ namespace evrilix.Reporting.Dom
         public TableLines Lines { get; } = new();
     }
 
-    public class TableLineCollection : DomCollection<TableLine> { }
+    public class TableLineCollection : DomCollection<TableLineBase> { }
 
     public class Spacing : DomItem
     {
@@ -202,29 +205,30 @@ namespace evrilix.Reporting.Dom
         public string Level { get; set; }
     }
 
-    public abstract class TableLine : DomItem
+    public abstract class TableLineBase : DomItem
     {
-        protected TableLine(TableLineCollection lines) => lines.Add(this);
+        protected TableLineBase(TableLineCollection lines) => lines.Add(this);
 
         public Spacing ReservedSpace { get; } = new();
         public TableFieldCollection Fields { get; } = new();
         public Bookmark Bookmark { get; } = new();
     }
 
-    public class TableLineHeader(TableLineCollection lines) : TableLine(lines) { }
+    public class TableLineHeader(TableLineCollection lines) : TableLineBase(lines) { }
 
-    public class TableLineData(TableLineCollection lines) : TableLine(lines) { }
+    public class TableLineData(TableLineCollection lines) : TableLineBase(lines) { }
 
-    public class TableFieldCollection : DomCollection<TableField>
+    public class TableFieldCollection : DomCollection<TableFieldBase>
     {
         public TableFieldText AddNewText() => AddNew(new TableFieldText(null));
     }
 
-    public abstract class TableField : DomItem
+    public abstract class TableFieldBase : DomItem
     {
-        protected TableField(TableFieldCollection fields) => fields?.Add(this);
+        protected TableFieldBase(TableFieldCollection fields) => fields?.Add(this);
 
         public string Width { get; set; }
+        public Frame Frame { get; } = new();
     }
 
     public class Filling : DomItem
@@ -235,9 +239,12 @@ namespace evrilix.Reporting.Dom
         public string Style { get; set; }
     }
 
-    public class Font : DomItem
+    public class PropertyFontExt : DomItem
     {
         public string Default { get; set; }
+        public string FaceName { get; set; }
+        public string Size { get; set; }
+        public string Color { get; set; }
         public string Bold { get; set; }
         public string Italic { get; set; }
         public string Underline { get; set; }
@@ -252,6 +259,7 @@ namespace evrilix.Reporting.Dom
     public class FrameSide : DomItem
     {
         public Line Line { get; } = new();
+        public string Space { get; set; }
     }
 
     public class Frame : DomItem
@@ -263,11 +271,10 @@ namespace evrilix.Reporting.Dom
         public FrameSide Right { get; } = new();
     }
 
-    public class TableFieldText(TableFieldCollection fields) : TableField(fields)
+    public partial class TableFieldText(TableFieldCollection fields) : TableFieldBase(fields)
     {
         public string Contents { get; set; }
         public Filling Filling { get; } = new();
-        public Font Font { get; } = new();
-        public Frame Frame { get; } = new();
+        public PropertyFontExt Font { get; } = new();
     }
 }

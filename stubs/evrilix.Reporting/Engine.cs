@@ -24,7 +24,7 @@ namespace evrilix.Reporting
     [Flags]
     public enum LlBoxType { None = 0, Warning = 1, MessageBeep = 2, NormalMeter = 4 }
 
-    public enum LlExportTarget { File, Stream, Pdf, Preview }
+    public enum LlExportTarget { File, Stream, Pdf, Preview, Emf }
 
     public enum LlExtensionType { Export }
 
@@ -35,12 +35,12 @@ namespace evrilix.Reporting
     public enum LlOption
     {
         PreviewAllowLoadSave, XlatVarnames, ConvertCRLF, AddVarsToFields, ImageShowRefreshStatus, ProjectBackup, DelayTableHeader,
-        PropDelayTableHeader, NoParameterCheck, PrinterlessScaling, Codepage, BarCodeCodePage,
+        PropDelayTableHeader, NoParameterCheck, PrinterlessScaling, Codepage, BarCodeCodePage, ConvertToSingleLineStrings,
     }
 
     public enum LlOptionString { ExportsAllowed, ExportsAllowedInPreview, SaveAsPath }
 
-    public enum LlPrintOptionString { OutputMode, JobName }
+    public enum LlPrintOptionString { OutputMode, JobName, ActivePrintoptions }
 
     public enum LlProjectParameter { OrientationProjectLanguage }
 
@@ -50,7 +50,7 @@ namespace evrilix.Reporting
         PdfExportKeywords, PdfExportAuthor, PdfExportProducer, PdfExportEncrypt, PdfExportPermissionPrinting,
         PdfExportPermissionChangeContent, PdfExportPermissionCopyContent, PdfExportFormat, EmailMailer, EmailSocketTimeout,
         EmailServer, EmailPort, EmailServerUser, EmailServerPassword, EmailSenderName, EmailSenderAddress, EmailSubject,
-        EmailAttachAsBodyType, EmailAttachAsBody,
+        EmailAttachAsBodyType, EmailAttachAsBody, EmfResolutionDpi,
     }
 
     /// <summary>Export options keyed by <see cref="LlExportOption"/> or by the option's name.</summary>
@@ -67,6 +67,14 @@ namespace evrilix.Reporting
         public Stream ProjectStream { get; } = projectStream;
         public ExportOptionCollection ExportOptions { get; } = new();
         public LlBoxType BoxType { get; set; }
+
+        /// <summary>An export of the project file into the export file.</summary>
+        public ExportConfiguration(LlExportTarget exportTarget, string exportFile, string projectFile) : this(exportTarget, (Stream)null, null)
+            => (ExportFile, ProjectFile) = (exportFile, projectFile);
+
+        public string ExportFile { get; }
+        public string ProjectFile { get; }
+        public LlProject ProjectType { get; set; }
     }
 
     /// <summary>Named elements (variables or fields) with their values and field types.</summary>
@@ -129,6 +137,22 @@ namespace evrilix.Reporting
         public List<string> Tables { get; } = new();
 
         public static int LlGetVersion(LlVersion part) => part == LlVersion.Major ? 30 : 0;
+
+        /// <summary>Asks a running print or export to stop; the stand-in runs none, so it is only noted.</summary>
+        public void LlPrintAbort() => PrintAbortRequested = true;
+
+        public bool PrintAbortRequested { get; private set; }
+
+        /// <summary>The engine's string table is not part of the stand-in: every string is empty.</summary>
+        public string LoadString(int id) => string.Empty;
+
+        /// <summary>Makes an identifier from an original (table, field) name: characters other than letters,
+        /// digits, '_' and '.' become '_', and a leading digit gets a '_' before it.</summary>
+        public static string LlUtilsIDFromOrgIDStatic(string originalName, int flags)
+        {
+            var id = new string((originalName ?? "").Select(c => char.IsLetterOrDigit(c) || c is '_' or '.' ? c : '_').ToArray());
+            return id.Length > 0 && char.IsDigit(id[0]) ? "_" + id : id;
+        }
     }
 
     public delegate void AutoDefineElementHandler(object sender, AutoDefineElementEventArgs e);
@@ -167,6 +191,10 @@ namespace evrilix.Reporting
         public bool Printerless { get; set; }
         public LlDebug Debug { get; set; }
         public object DataSource { get; set; }
+        public bool UseTableSchemaForDesignMode { get; set; }
+        public int GenericMaximumRecordCount { get; set; } = -1;
+
+        public static bool IsRunningInDockerContainer() => Environment.GetEnvironmentVariable("DOTNET_RUNNING_IN_CONTAINER") == "true";
         public string DataMember { get; set; }
 
         public LlCore Core { get; } = new();

@@ -254,7 +254,7 @@ namespace evrilix.Reporting.AdhocDesign.Converter
         /// Creates a text object with a single paragraph. The text is stored as a paragraph
         /// formula, so plain strings should go through TextToFormula first.
         /// </summary>
-        public Dom.ObjectText CreateText(Dom.CollectionObjectBases parent, string text, bool onlyOnFirstPage)
+        public Dom.ObjectText CreateText(Dom.CollectionObjectBases parent, string text, bool onlyOnFirstPage = false)
         {
             Dom.Paragraph paragraph;
             var result = new Dom.ObjectText(parent);

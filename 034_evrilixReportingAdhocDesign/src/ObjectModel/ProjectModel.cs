@@ -162,7 +162,7 @@ namespace evrilix.Reporting.AdhocDesign.ObjectModel
                 {
                     new Dom.PropertyOutputFormatterPercentage(target) { CountOfDecimals = this.DecimalPlaces.ToString() };
                 }
-                else if (Formatting == NumericColumnFormats.General)
+                else if (Formatting == NumericColumnFormats.Numeric)
                 {
                     new Dom.PropertyOutputFormatterDouble(target) { CountOfDecimals = this.DecimalPlaces.ToString() };
                 }
