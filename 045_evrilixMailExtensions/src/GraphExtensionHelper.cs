@@ -5,6 +5,7 @@ using System.Net;
 using System.Runtime.InteropServices.ComTypes;
 using System.Text.RegularExpressions;
 using Microsoft.Graph;
+using Microsoft.Graph.Models;
 using Microsoft.Win32;
 using evrilix.Reporting;
 using Microsoft.Identity.Client;
@@ -51,6 +52,8 @@ namespace evrilix.MailExtensions
         public static bool _bShowFullExceptionMessage = false;
         public static uint  _nDelaySendMS = 0;
         public static uint _nDelayMaxRetry = 0;
+        // Graph's address (e.g. http://127.0.0.1:PORT/v1.0); without the setting the client's own, graph.microsoft.com
+        public static string GraphBaseUrl => Environment.GetEnvironmentVariable("GRAPH_URL");
 #endregion
 
 // helper
@@ -212,7 +215,7 @@ namespace evrilix.MailExtensions
                 // stays set.
                 if (MS._GSC == null)
                 {
-                    MS._GSC = new GraphServiceClient(MS.Auth());
+                    MS._GSC = new GraphServiceClient(MS.Auth(), GraphBaseUrl);
                 }
                 MS.SafePopStateInfoMain(null);
 

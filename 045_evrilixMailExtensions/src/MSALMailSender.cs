@@ -2,6 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Graph;
+using Microsoft.Graph.Models;
+using AttachmentInfo = evrilix.MailExtensions.GraphExtensionHelper.AttachmentInfo;
+using PublicClientApplication = Microsoft.Identity.Client.PublicClientApplication;
+using Prompt = Microsoft.Identity.Client.Prompt;
+using Microsoft.Graph.Users.Item.Messages.Item.Attachments.CreateUploadSession;
+using Microsoft.Kiota.Abstractions;
+using Microsoft.Kiota.Abstractions.Authentication;
 using Microsoft.Identity.Client;
 using Azure.Core;
 using Azure.Identity;
@@ -141,7 +148,7 @@ namespace evrilix.MailExtensions
             }
 
 
-            public Task AuthenticateRequestAsync(HttpRequestMessage request)
+            public Task AuthenticateRequestAsync(RequestInformation request, Dictionary<string, object> additionalAuthenticationContext = null, CancellationToken cancellationToken = default)
             {
                 // Scope is never assigned in this class, so the silent and client requests here
                 // pass a null scope entry unless a subclass sets it.
@@ -153,7 +160,7 @@ namespace evrilix.MailExtensions
                     IAccount account = accounts.FirstOrDefault();
                     AuthenticationResult authResult = ClientApplication.AcquireTokenSilent(new[] { Scope }, account)
                         .ExecuteAsync().Result;
-                    request.Headers.Authorization = new AuthenticationHeaderValue("bearer", authResult.AccessToken);
+                    request.Headers.Add("Authorization", "bearer " + authResult.AccessToken);
 
                     return Task.CompletedTask;
                 }
@@ -161,7 +168,7 @@ namespace evrilix.MailExtensions
                 {
                     AuthenticationResult authResult = ConfClientApplication.AcquireTokenForClient(new[] { Scope })
                         .ExecuteAsync().Result;
-                    request.Headers.Authorization = new AuthenticationHeaderValue("bearer", authResult.AccessToken);
+                    request.Headers.Add("Authorization", "bearer " + authResult.AccessToken);
 
                     return Task.CompletedTask;
                 }
@@ -169,7 +176,7 @@ namespace evrilix.MailExtensions
                 // it expires.
                 if ((MS.authType == AuthType.AuthUserPassword || MS.authType == AuthType.AuthToken) && ClientApplication != null)
                 {
-                    request.Headers.Authorization = new AuthenticationHeaderValue("bearer", MS.bearerToken);
+                    request.Headers.Add("Authorization", "bearer " + MS.bearerToken);
                     return Task.CompletedTask;
                 }
                 // Any other combination sends the request without an Authorization header.
@@ -417,7 +424,7 @@ namespace evrilix.MailExtensions
                         string sUserKey = GetUserKey();
                         // Listing the mailbox messages is used as a probe. It fails when the token
                         // cannot reach this user's mailbox.
-                        _GSC.Users[sUserKey].Messages.Request().GetAsync().Wait();
+                        _GSC.Users[sUserKey].Messages.GetAsync().Wait();
                         fOk = true;
                     }
                     catch(Exception ex)
@@ -442,7 +449,7 @@ namespace evrilix.MailExtensions
         {
             if (_connection != null)
             {
-                _GSC = new GraphServiceClient(Auth());
+                _GSC = new GraphServiceClient(Auth(), GraphExtensionHelper.GraphBaseUrl);
                 object value = new object();
                 if (_connection.GetOption("Graph.ImmediateCheckTokenGraphAccessOnConnect", out value) >= 0 && value != null && int.Parse(value.ToString()) > 0)
                 {
@@ -571,7 +578,7 @@ namespace evrilix.MailExtensions
                 fs.Close();
                 atinfo._fileSize = new System.IO.FileInfo(atinfo._tempfilename).Length;
 
-                atinfo.AttachmentType = Microsoft.Graph.AttachmentType.File;
+                atinfo.AttachmentType = Microsoft.Graph.Models.AttachmentType.File;
                 atinfo.Size = atinfo._fileSize;
                 // Uses only the file name part of the attachment name. If that is empty, the full
                 // name is kept.
@@ -720,8 +727,7 @@ namespace evrilix.MailExtensions
             var message = graphServiceClient
             .Users[GetUserKey()]
             .Messages
-            .Request()
-            .AddAsync(Msg);
+            .PostAsync(Msg);
             message.Wait();
             SafePopStateInfoMain();
             Msg = message.Result;
@@ -767,13 +773,13 @@ namespace evrilix.MailExtensions
                             Dictionary<string, int> sensitivity = new Dictionary<string, int>() { { "personal", 1 }, { "private", 2 }, { "confidential", 3 } };
                             if (sensitivity.ContainsKey(sResult))
                             {
-                                var notPrivate = new Microsoft.Graph.SingleValueLegacyExtendedProperty
+                                var notPrivate = new Microsoft.Graph.Models.SingleValueLegacyExtendedProperty
                                 {
                                     Id = "Integer 0x0036",
                                     Value = sensitivity[sResult].ToString()
                                 };
                                 if(Msg.SingleValueExtendedProperties==null)
-                                    Msg.SingleValueExtendedProperties=new MessageSingleValueExtendedPropertiesCollectionPage();
+                                    Msg.SingleValueExtendedProperties=new List<SingleValueLegacyExtendedProperty>();
                                     
                                 Msg.SingleValueExtendedProperties.Add(notPrivate);
                             }
@@ -802,11 +808,9 @@ namespace evrilix.MailExtensions
             SafePushStateInfoMain(EExceptionStateInfoMain.SendDraftMail);
             graphServiceClient
               .Users[client.GetUserKey()]
-              .MailFolders
-              .Drafts
+              .MailFolders["drafts"]
               .Messages[Msg.Id]
-              .Send()
-              .Request()
+              .Send
               .PostAsync().Wait();
             SafePopStateInfoMain();
         }
@@ -816,8 +820,7 @@ namespace evrilix.MailExtensions
             graphServiceClient
                .Users[GetUserKey()]
                .Messages[msg.Id]
-               .Request()
-               .UpdateAsync(msg).Wait();
+               .PatchAsync(msg).Wait();
         }
 
 
@@ -887,9 +890,8 @@ namespace evrilix.MailExtensions
                 using Stream stream = System.IO.File.OpenRead(atinfo._tempfilename);
                 var msgattachment = graphServiceClient.Users[GetUserKey()].Messages[msg.Id]
                     .Attachments
-                    .CreateUploadSession(atinfo)
-                    .Request()
-                    .PostAsync();
+                    .CreateUploadSession
+                    .PostAsync(new CreateUploadSessionPostRequestBody { AttachmentItem = atinfo });
                 msgattachment.Wait();
                 var msgattachmentresult = msgattachment.Result;
 
@@ -917,7 +919,7 @@ namespace evrilix.MailExtensions
             {
                 // This replaces any attachment page on the message object. The small attachments
                 // are posted one at a time to the draft below, not through this page.
-                msg.Attachments = new MessageAttachmentsCollectionPage();
+                msg.Attachments = new List<Attachment>();
                 foreach (var atinfo in smallAttachments)
                 {
 
@@ -937,12 +939,10 @@ namespace evrilix.MailExtensions
                         stream.Read(attachment.ContentBytes, 0, (int)atinfo.Size);
                         var x = graphServiceClient
                             .Users[GetUserKey()]
-                            .MailFolders
-                            .Drafts
+                            .MailFolders["drafts"]
                             .Messages[msg.Id]
                             .Attachments
-                            .Request()
-                            .AddAsync(attachment);
+                            .PostAsync(attachment);
                         x.Wait();
                         _ = x.Id;
                     }
