@@ -236,7 +236,9 @@ public partial class BrowserControl : UserControl, IDisposable
     public enum NavigationStartResult
     {
         Ignore = 0,
-        Start = 1
+        Start = 1,
+        Cancel = Ignore,
+        Continue = Start
     }
     #endregion
 

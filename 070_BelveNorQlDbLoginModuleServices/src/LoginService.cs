@@ -6,6 +6,7 @@ using System.Data.Common;
 using System.Data.Entity.Core.EntityClient;
 using System.Data.SqlClient;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
@@ -17,7 +18,8 @@ using System.Windows.Threading;
 
 using IdentityModel.OidcClient.Browser;
 
-using BelveNor.Controls.BrowserControl;
+using BelveNor.Controls;
+using static BelveNor.Controls.BrowserControl;
 using BelveNor.Mvvm;
 using BelveNor.QlDbLoginModule.ViewModels;
 using BelveNor.QlDbLoginModule.Views;
@@ -28,7 +30,7 @@ using Raldero.connect.core;
 using Raldero.connect.core.Clients;
 using Raldero.connect.core.Identity;
 using Raldero.connect.QlIdClient.Desktop.Communication;
-using Ql.InterCom.Client;
+using Raldero.InterCom.Client;
 
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
@@ -75,7 +77,7 @@ internal class LoginService : IQlDbLoginService, ILoginService<QlUser, string>, 
       LoadingEndPage = @$"data:text/html;base64,{Convert.ToBase64String(Encoding.UTF8.GetBytes("<!DOCTYPE html><html><head> <meta name=\"viewport\" content=\"width=device-width, initial-scale=1, maximum-scale=1\"><style> html, body { height: 100%; Background-Color: #F8F8F8; padding: 0; margin: 0; font-family: \"Segoe UI\", tahoma, arial; } .container { height: 100%; display: flex; } .container .inner {width: 100%;align-self: center;text-align: center; padding: 0 15px;} .container .inner span { font-size: 1em; } h1 { font-size: 1.4em;font-weight: normal; color: #295370;margin: 0 0 5px 0; } </style></head><body><div class=\"container\"> <div class=\"inner\"><h1>Einen Augenblick bitte...</h1><span>Authentifizierung wird abgeschlossen.</span></div></div></body></html>"))}";
       Crypto.Key = "CRYPTO_KEY_PLACEHOLDER";
       DbProviderFactories.RegisterFactory("System.Data.SqlClient", SqlClientFactory.Instance);
-      Licensing.SetLicense();
+      // (the licence registration of Z.EntityFramework.Classic went here: the data context is EF Core now, 050)
     }
 
     public LoginService(LoginModule Module, IMainWindowManager MainWindowManager)
@@ -228,7 +230,7 @@ internal class LoginService : IQlDbLoginService, ILoginService<QlUser, string>, 
                                                    IdClient.ActivationSecret = ActivationSecret;
                                                    IdClient.PreselectedDatabase = PreselectedDatabase;
                                                    IdClient.PreselectedClient = PreselectedClient;
-                                                   IdClient.Mode = string.IsNullOrEmpty(ActivationSecret) ? LoginMode.Client : string.IsNullOrEmpty(ActivationNo) ? LoginMode.User : LoginMode.Client_User;
+                                                   IdClient.Mode = string.IsNullOrEmpty(ActivationSecret) && string.IsNullOrEmpty(ActivationNo) ? LoginMode.NoActivation : string.IsNullOrEmpty(ActivationSecret) || string.IsNullOrEmpty(ActivationNo) ? LoginMode.PartialActivation : LoginMode.FullActivation;
                                                    User = null;
                                                  }
                                                  catch(Exception e)
@@ -247,7 +249,7 @@ internal class LoginService : IQlDbLoginService, ILoginService<QlUser, string>, 
           IdClient.ActivationSecret = ActivationSecret;
           IdClient.PreselectedDatabase = PreselectedDatabase;
           IdClient.PreselectedClient = PreselectedClient;
-          IdClient.Mode = string.IsNullOrEmpty(ActivationSecret) ? LoginMode.Client : string.IsNullOrEmpty(ActivationNo) ? LoginMode.User : LoginMode.Client_User;
+          IdClient.Mode = string.IsNullOrEmpty(ActivationSecret) && string.IsNullOrEmpty(ActivationNo) ? LoginMode.NoActivation : string.IsNullOrEmpty(ActivationSecret) || string.IsNullOrEmpty(ActivationNo) ? LoginMode.PartialActivation : LoginMode.FullActivation;
           User = null;
         }
 
@@ -363,13 +365,13 @@ internal class LoginService : IQlDbLoginService, ILoginService<QlUser, string>, 
     public QlDataClient GetNewDataClient(string ContainerName)
     {
       using var Tracer = MainWindowManager.Log.Tracer(ContainerName);
-      return Tracer.SetResult(IdClient.CreateDataClient("https://data.service.example/odata"));
+      return Tracer.SetResult(IdClient.CreateDataClient());
     }
 
     public QlSpecialDataClient GetNewQlSpecialDataClient(string ContainerName)
     {
       using var Tracer = MainWindowManager.Log.Tracer(ContainerName);
-      return Tracer.SetResult(IdClient.CreateSpecialDataClient("https://data.service.example/odata"));
+      return Tracer.SetResult(IdClient.CreateSpecialDataClient());
     }
 
     [Obsolete("OData über GetNewDataClient() benutzen")]
@@ -378,14 +380,11 @@ internal class LoginService : IQlDbLoginService, ILoginService<QlUser, string>, 
       using var Tracer = MainWindowManager.Log.Tracer(ContainerName);
       if(User?.CN is { } s)
       {
-        var qlDataContext = new QlDataContext(ToUnSecure(IsEntityConnectionString(s) ? s : GetConnectionString(s))) { ContextName = ContainerName };
-        qlDataContext.ContextOptions.LazyLoadingEnabled = false;
-        qlDataContext.ContextOptions.ProxyCreationEnabled = false;
-        qlDataContext.ContextOptions.UseConsistentNullReferenceBehavior = false;
-        qlDataContext.ContextOptions.UseCSharpNullComparisonBehavior = false;
-        qlDataContext.ContextOptions.UseLegacyPreserveChangesBehavior = false;
-        qlDataContext.CommandTimeout = qlDataContext.Connection.ConnectionTimeout * 4;
-        qlDataContext.ContextOptions.BatchSaveChanges.UseBatchForSaveChanges = true;
+        // the EF Core context (050) takes the provider part of the entity connection string; proxies, EF6 null
+        // semantics and batch saving are no options there
+        var qlDataContext = new QlDataContext(ToSecure(new EntityConnectionStringBuilder(ToUnSecure(IsEntityConnectionString(s) ? s : GetConnectionString(s))).ProviderConnectionString)) { ContextName = ContainerName };
+        qlDataContext.ChangeTracker.LazyLoadingEnabled = false;
+        qlDataContext.Database.SetCommandTimeout(qlDataContext.Database.GetDbConnection().ConnectionTimeout * 4);
         return Tracer.SetResult(qlDataContext);
       }
 

@@ -6,7 +6,7 @@ namespace BelveNor.Services.QlDbLoginService.EventArgs
 {
   public class LoginChangedEventArgs : System.EventArgs
   {
-    public LoginChangedEventArgs(QlUser User, string AccessToken)
+    public LoginChangedEventArgs(QlUser User, string AccessToken = null)
     {
       this.User = User;
       this.AccessToken = AccessToken;
