@@ -1,6 +1,9 @@
 global using MsgResult = BelveNor.Services.MsgService.MsgResult;
 global using MsgButtons = BelveNor.Services.MsgService.MsgButtons;
 global using MsgIcon = BelveNor.Services.MsgService.MsgIcon;
+global using CreateEmawWizardHelper = BelveNor.EmawSim.Wizards.CreateEmawWizardHelper;
+global using MsgService = BelveNor.Services.MsgService;
+global using Microsoft.EntityFrameworkCore;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -18,6 +21,7 @@ using BelveNor.Services.PageNavigatorModule.EventArgs;
 using BelveNor.Services.PageNavigatorModule.Page;
 using BelveNor.Services.PageNavigatorModule.Results;
 using Raldero.emaw.dyn.EditViewModels;
+using BelveNor.Services.NorsaZaSimpleDataService;
 
 using Raldero.connect.core.Identity;
 using Priletra.Security;

@@ -21,7 +21,6 @@ namespace BelveNor.EmawSim.ViewModels
 {
   public partial class MassnahmePageViewModel : PageViewModelBase<MassnahmePageView, MassnahmeParameter>
   {
-    public DateTime CurrentDay { get; set; }
     #region static data
     /// <summary>
     /// Complete page packed as a base64 data URI, so it can be shown without a file or server. The
@@ -141,15 +140,6 @@ namespace BelveNor.EmawSim.ViewModels
     /// </summary>
     private bool IsBlowUpKundendatensatz(Erg s) => !PostausgangEreignisse.Any(o => o.DokumentId > 0 && s.EreignisID == o.EreignisCoSachId);
 
-    #region LoadData
-    /// <summary>
-    /// Loading runs entirely through DoProcessAsync. The cancellation token is not passed on.
-    /// </summary>
-    protected override async Task OnLoadingAsync(MassnahmeParameter parameter, CancellationToken cancellationToken)
-    {
-      await this.DoProcessAsync();
-    }
-    #endregion
     #region TnOhneBeanstandung
     /// <summary>
     /// Replays the events in the given order to work out, per cosachid, whether the latest monthly
@@ -193,9 +183,6 @@ namespace BelveNor.EmawSim.ViewModels
     /// notification.
     /// </summary>
     public void RaisePossibleEreignisseChange() => this.RaisePropertyChanged(nameof(PossibleEreignisse));
-    #endregion
-    #region PossibleEreignisse
-    public IEnumerable<CreateEmawWizardHelper.EreignisTyp> PossibleEreignisse { get; }
     #endregion
     #region HatTnOhneBeanstandung
     /// <summary>
@@ -409,12 +396,6 @@ namespace BelveNor.EmawSim.ViewModels
         return ezs.Take(TnPathCount + 1).ToArray();
       }
       return default;
-    }
-    #endregion
-    #region DoProcessAsync
-    private async Task DoProcessAsync()
-    {
-      
     }
     #endregion
   }

@@ -3,6 +3,7 @@ using Raldero.emaw.dyn.EditViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using System.Data;
+using System.IO;
 using Raldero.emaw.dyn.xmlDocument;
 using BelveNor.EmawSim.Wizards;
 using System.Threading;
@@ -277,10 +278,10 @@ namespace BelveNor.EmawSim.ViewModels
                         },
                         KundeCosachID = pvm.Teilnahme?.Daten?.Kundendaten?.CoSachID?.ToString(),
                         Uebertragungszeit = pvm.TransferDatum,
-                        TechDaten = new TechdatenType{ ErstelltUser = EmawSimModule.LoginUser.Acronym, ErstelltDatum = DateTime.Now }
+                        TechDaten = new TechDatenType{ ErstelltUser = EmawSimModule.LoginUser.Acronym, ErstelltDatum = DateTime.Now }
                     };
 
-                    ctx!.Ereignisse.AddObject(eint);
+                    ctx!.Ereignisse.Add(eint);
 
                     pvm.DokumentId = res.Id;
                     pvm.Transfer = true;
@@ -289,7 +290,7 @@ namespace BelveNor.EmawSim.ViewModels
 
             // All acknowledgement changes and new event records are saved together. This happens
             // after every file write, so file writes are not undone if saving fails.
-            ctx!.SaveData(forceChangesToBeSaved:true);
+            ctx!.SaveChanges();
 
             // The day advances again here, so a run that acknowledged linked events moves the
             // simulated day by two days.

@@ -17,7 +17,7 @@ namespace BelveNor.EmawSim.ViewModels;
 public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmePageView, PageParameter.MassnahmeParameter>
 {
     #region OnLoadingAsync
-    public override async Task OnLoadingAsync(PageParameter.MassnahmeParameter parameter, CancellationToken cancellationToken = default)
+    protected override async Task OnLoadingAsync(PageParameter.MassnahmeParameter parameter, CancellationToken cancellationToken = default)
     {
         using var tracer = Log.Tracer(parameter, cancellationToken);
 
