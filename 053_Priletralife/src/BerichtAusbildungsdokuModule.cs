@@ -29,6 +29,9 @@ namespace Priletra.life
 
         #region Vorbelegung der Filter
 
+        // the section's entries, through the filters of BerichtEintraegeModule
+        public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.EintraegeAusbildungsdoku, db);
+
         /// <summary>
         /// Die Prüfmatrix der Kompetenzen
         /// </summary>

@@ -2,6 +2,7 @@ using System.Collections;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
+using Raldero.Types.Enums;
 
 namespace Priletra.life;
 
@@ -109,6 +110,59 @@ public abstract partial class BerichtEintraegeModule(BerichtsmodulGruppe gruppe)
         }
 
         return null;
+    }
+
+    /// <summary>
+    /// What a row shows: the topic, the content, or both (one digit in the saved settings).
+    /// </summary>
+    public enum Berichtstyp
+    {
+        Title = 0,
+        Content = 1,
+        All = 2,
+    }
+
+    /// <summary>
+    /// IDs of the filters above that the sections look up by name.
+    /// </summary>
+    public enum EnumBerichtsmodulTextfilterFilterID
+    {
+        Kompetenzen = 4,
+    }
+
+    /// <summary>
+    /// The entries of the report's participation that the section lets through: the visibility kinds switched on,
+    /// the date chosen by filter 2 (entry date, created or changed) within the period of filter 3, the topics of
+    /// filter 4 and every marking of filter 1; oldest first.
+    /// </summary>
+    public IQueryable<EintraegeBase> GetQueryFromQuery(IQueryable<EintraegeBase> query, QlDataContext db)
+    {
+        var tvId = this.Report.TvID;
+        bool standard = this.IsStandartEintraegeSichtbar, intern = this.IsInterneEintraegeSichtbar, privat = this.IsPrivateEintraegeSichtbar;
+        query = query.Where(e => e.TechDaten.Geloescht == false && e.TeilnahmeverlaufID == tvId
+            && ((standard && (e.Sichtbarkeit == null || e.Sichtbarkeit == (int)Sichtbarkeit.Standard))
+                || (intern && e.Sichtbarkeit == (int)Sichtbarkeit.Intern)
+                || (privat && e.Sichtbarkeit == (int)Sichtbarkeit.Privat)));
+
+        var zeitraum = this.Filter.OfType<BerichtsmodulZeitraumfilter>().FirstOrDefault()?.GetFilterZeitraum();
+        if (zeitraum != null)
+        {
+            DateTime? von = zeitraum.Von, bis = zeitraum.Bis;
+            switch (this.Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 2).Select(f => f.Selected).FirstOrDefault())
+            {
+                case 1: query = query.Where(e => (von == null || e.TechDaten.ErstelltDatum >= von) && e.TechDaten.ErstelltDatum < bis); break;
+                case 2: query = query.Where(e => (von == null || e.TechDaten.GeaendertDatum >= von) && e.TechDaten.GeaendertDatum < bis); break;
+                default: query = query.Where(e => (von == null || e.Datum >= von) && e.Datum < bis); break;
+            }
+        }
+
+        var themen = this.Filter.OfType<BerichtsmodulTextAuswahlFilter>().Where(f => f.FilterID == 4).Select(f => f.Selected).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+        if (themen.Any()) query = query.Where(e => themen.Contains(e.Thema));
+
+        foreach (var markierung in this.Filter.OfType<BerichtsmodulMarkierungsfilter>().SelectMany(f => f.TagLinks).Select(l => l.CategoryID).Distinct().ToArray())
+            query = query.Where(e => e.Categories.Any(c => c.CategoryID == markierung));
+
+        return query.OrderBy(e => e.Datum);
     }
 
     public class DataClass

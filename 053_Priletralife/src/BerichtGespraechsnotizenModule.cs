@@ -15,6 +15,9 @@ public class BerichtGespraechsnotizenModule : BerichtEintraegeModule
 
     }
 
+    // the section's entries, through the filters of BerichtEintraegeModule
+    public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.EintraegeGespraechsnotizen, db);
+
     public override void LoadNewData(QlDataContext db)
     {
         var kompetenzfilter = PossibleFilter.OfType<Berichtsmodul.CountFilterDiscriptor>().Where(f => f.FilterID == 4).FirstOrDefault();

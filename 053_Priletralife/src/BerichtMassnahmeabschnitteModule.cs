@@ -7,7 +7,6 @@ using DevExpress.Data.Filtering;
 
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
-using Priletra.life.Extensions;
 using Priletra.life.Identity;
 using Priletra.life.UI;
 
@@ -15,7 +14,6 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 
 
-using MA = Priletra.life.Resources.LifeResources.Berichte;
 
 namespace Priletra.life;
 

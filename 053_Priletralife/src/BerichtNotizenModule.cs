@@ -21,6 +21,9 @@ namespace Priletra.life
         {
         }
 
+        // the section's entries, through the filters of BerichtEintraegeModule
+        public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.EintraegeNotizen, db);
+
         public override void LoadNewData(QlDataContext db)
         {
             // When no count filter with ID 4 is present this is null, and setting Count below then

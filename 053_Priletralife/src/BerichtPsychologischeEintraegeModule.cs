@@ -19,6 +19,9 @@ namespace Priletra.life
 
         public BerichtPsychologischeEintraegeModule(BerichtsmodulGruppe gruppe) : base(gruppe) { }
 
+        // the section's entries, through the filters of BerichtEintraegeModule
+        public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.MedDatPBetreuung, db);
+
         public override void LoadNewData(data.QlDataContext db)
         {
             // The topic list is written to the Kompetenzen filter. The code assumes it exists, so

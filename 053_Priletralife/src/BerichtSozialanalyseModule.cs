@@ -185,6 +185,34 @@ namespace Priletra.life
                 (Globalfilter ? "1" + Globalfiltername + "\u001F" : "0");
         }
 
+        /// <summary>
+        /// Reads what SerializePropertys writes: analysis id, the tags (ids, or names for a profile of all clients),
+        /// the three visibility flags and the shared-filter flag with its name.
+        /// </summary>
+        protected override void DeSerializePropertys(string modul)
+        {
+            var teile = modul.Split('\u001F');
+            AnalyseID = long.TryParse(teile[0], out var id) ? id : null;
+            _EntryCategories.Clear();
+            if (teile[1].Length > 0)
+            {
+                if (teile[1].Contains('\u001A') || !teile[1].Split(',').All(t => int.TryParse(t, out _)))
+                {
+                    var namen = teile[1].Split('\u001A');
+                    foreach (var c in Gruppe.Report.db.EntryCategories.Where(c => namen.Contains(c.Bezeichnung.ToLower().Trim())).Select(c => c.ID).ToArray())
+                        _EntryCategories.Add(new EntryBaseCategoryLinks() { CategoryID = c });
+                }
+                else
+                    foreach (var c in teile[1].Split(','))
+                        _EntryCategories.Add(new EntryBaseCategoryLinks() { CategoryID = int.Parse(c) });
+            }
+            IsStandartEintraegeSichtbar = teile[2][0] == '1';
+            IsInterneEintraegeSichtbar = teile[2][1] == '1';
+            IsPrivateEintraegeSichtbar = teile[2][2] == '1';
+            _Globalfilter = teile[2].Length > 3 && teile[2][3] == '1';
+            if (_Globalfilter) _Globalfiltername = teile[2][4..];
+        }
+
         public override Type GetDataType => typeof(DataClassBereich);
 
         public class DataClassIndikator

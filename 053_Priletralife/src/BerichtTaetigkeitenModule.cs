@@ -7,7 +7,6 @@ using Raldero.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Priletra.life.Reporting.ReportDataDefinition;
 
 
 namespace Priletra.life

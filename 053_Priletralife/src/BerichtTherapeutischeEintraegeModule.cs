@@ -19,6 +19,9 @@ namespace Priletra.life
 
         public BerichtTherapeutischeEintraegeModule(BerichtsmodulGruppe gruppe) : base(gruppe) { }
 
+        // the section's entries, through the filters of BerichtEintraegeModule
+        public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.MedDatTBetreuung, db);
+
         /// <summary>
         /// Same steps as the base module, but reads therapeutic entries and topics flagged
         /// IstTBetreuung. A change here likely needs the same change in the base module.

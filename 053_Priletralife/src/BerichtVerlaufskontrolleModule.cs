@@ -23,6 +23,9 @@ namespace Priletra.life
         {
         }
 
+        // the section's entries, through the filters of BerichtEintraegeModule
+        public override System.Collections.IEnumerable GetData(Priletra.life.data.QlDataContext db) => GetDataFromQuery(db.EintraegeVerlaufsErfolgskontrolle, db);
+
         public override void LoadNewData(QlDataContext db)
         {
             // FirstOrDefault yields null when no count filter with ID 4 exists. The assignments

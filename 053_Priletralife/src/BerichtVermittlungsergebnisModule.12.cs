@@ -18,37 +18,7 @@ namespace Priletra.life;
 public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
 {
 
-    /// <summary>
-    /// One switch per field and Vermittlungsart. Each Show_ flag in a row reads only the switch for
-    /// that row's own kind, so these must be set before the rows are built; changing them
-    /// afterwards does not touch rows already made.
-    /// </summary>
-    public bool IsVermittlungsfähigkeitNVSichtbar { get; set; } // VERMITTLUNGSART NV
-    public bool IsVermittlungsfähigkeitMVSichtbar { get; set; } // VERMITTLUNGSART MV
-    public bool IsVermittlungsfähigkeitAVSichtbar { get; set; } // VERMITTLUNGSART AV
-    public bool IsVermittlungsfähigkeitBVSichtbar { get; set; } // VERMITTLUNGSART BV
-    public bool IsKurzbeurteilungNVSichtbar { get; set; }       // VERMITTLUNGSART NV
-    public bool IsKurzbeurteilungMVSichtbar { get; set; }       // VERMITTLUNGSART MV
-    public bool IsKurzbeurteilungAVSichtbar { get; set; }       // VERMITTLUNGSART AV
-    public bool IsKurzbeurteilungBVSichtbar { get; set; }       // VERMITTLUNGSART BV
-    /// <summary>
-    /// Whereabouts can only be switched on for NV and MV. Rows of kind AV or BV never show it.
-    /// </summary>
-    public bool IsVerbleibSichtbarNV { get; set; }              // VERMITTLUNGSART NV
-    public bool IsVerbleibSichtbarMV { get; set; }              // VERMITTLUNGSART MV
-    /// <summary>
-    /// Facility, activity and start have switches only for AV, BV and MV. No NV switch exists, so a
-    /// row of kind 0 never shows these three fields.
-    /// </summary>
-    public bool IsEinrichtungSichtbarAV { get; set; }           // VERMITTLUNGSART AV
-    public bool IsTätigkeitSichtbarAV { get; set; }             // VERMITTLUNGSART AV
-    public bool IsBeginnSichtbarAV { get; set; }                // VERMITTLUNGSART AV
-    public bool IsEinrichtungSichtbarBV { get; set; }           // VERMITTLUNGSART BV
-    public bool IsTätigkeitSichtbarBV { get; set; }             // VERMITTLUNGSART BV
-    public bool IsBeginnSichtbarBV { get; set; }                // VERMITTLUNGSART BV
-    public bool IsEinrichtungSichtbarMV { get; set; }           // VERMITTLUNGSART MV
-    public bool IsTätigkeitSichtbarMV { get; set; }            // VERMITTLUNGSART MV
-    public bool IsBeginnSichtbarMV { get; set; }                // VERMITTLUNGSART MV
+    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.21.cs
 
 
     #region Datenquelle erzeugen

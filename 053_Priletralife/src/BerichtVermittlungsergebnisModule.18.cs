@@ -1,5 +1,4 @@
 using Priletra.life.data;
-using Priletra.life.Extensions;
 using Priletra.life.Enumerations;
 using Priletra.life.Infrastructure;
 using Priletra.life.Types;

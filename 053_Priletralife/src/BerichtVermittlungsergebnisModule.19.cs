@@ -3,25 +3,13 @@ using System;
 using Ql.Persistence.Entity.Types;
 using Ql.Persistence.EntityFramework.Repositories.Querries;
 
-using Priletra.life.Extensions;
 
 using DataClass = Priletra.life.BerichtVermittlungsergebnisModule.DataClass;
 namespace Priletra.life
 {
     public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
     {
-        /// <summary>
-        /// Each pair of flags covers one placement type: AV goes with type 1, BV with type 2 and MV
-        /// with type 3.
-        /// </summary>
-        public bool IsTätigkeitSichtbarAV { get; set; }
-        public bool IsBeginnSichtbarAV { get; set; }
-
-        public bool IsTätigkeitSichtbarBV { get; set; }
-        public bool IsBeginnSichtbarBV { get; set; }
-
-        public bool IsTätigkeitSichtbarMV { get; set; }
-        public bool IsBeginnSichtbarMV { get; set; }
+        // the switches IsTätigkeitSichtbarAV ... IsBeginnSichtbarMV stand once, in BerichtVermittlungsergebnisModule.21.cs
 
         /// <summary>
         /// Builds a row from a result that carries both the activity and the start date, so both

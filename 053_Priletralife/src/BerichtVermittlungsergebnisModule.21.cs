@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 
 using Priletra.life.Types.DataObjectKlassen;
@@ -120,5 +121,17 @@ namespace Priletra.life {
     /// The data class the report uses for this section.
     /// </summary>
     public override Type GetDataType { get => typeof(DataClass); }
+
+    /// <summary>
+    /// The placement results of the report's participation, each row built with all its fields; the Show_ flags
+    /// decide per placement kind what prints.
+    /// </summary>
+    public override IEnumerable GetData(Priletra.life.data.QlDataContext db) {
+      return db.Massnahmeergebnisse.Where(e => e.TechDaten.Geloescht == false && e.TeilnahmeverlaufID == this.Report.TvID)
+        .Select(e => new { e.Vermittlungsart, e.VermittlungDatum, e.Kurzbeurteilung, e.AussagenVermittlungsfaehigkeit, e.Kontakt.Anzeigename, e.VermittlungBegruendung, e.AussagenVerbleib, e.VermittlungWirksamAb, e.Taetigkeit })
+        .ToArray()
+        .Select(e => ErstelleDataClassMitTaetigkeitUndBeginn((e.Vermittlungsart, e.VermittlungDatum, e.Kurzbeurteilung, e.AussagenVermittlungsfaehigkeit, e.Anzeigename, e.VermittlungBegruendung, e.AussagenVerbleib, e.VermittlungWirksamAb, e.Taetigkeit)))
+        .ToArray();
+    }
   }
 }

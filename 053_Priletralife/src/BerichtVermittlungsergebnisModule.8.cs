@@ -5,42 +5,7 @@ using Priletra.life.Enumerations;
 namespace Priletra.life;
 public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
 {
-    #region Properties
-
-    /// <summary>
-    /// Each switch applies only to records whose Vermittlungsart matches the suffix (NV, MV, AV or
-    /// BV). A switch for one type has no effect on rows of another type. Properties without a
-    /// switch for a given type cannot make that field visible for that type.
-    /// </summary>
-    public bool IsVermittlungsfähigkeitNVSichtbar { get; set; }
-    public bool IsVermittlungsfähigkeitMVSichtbar { get; set; }
-    public bool IsVermittlungsfähigkeitAVSichtbar { get; set; }
-    public bool IsVermittlungsfähigkeitBVSichtbar { get; set; }
-    public bool IsKurzbeurteilungNVSichtbar { get; set; }
-    public bool IsKurzbeurteilungMVSichtbar { get; set; }
-    public bool IsKurzbeurteilungAVSichtbar { get; set; }
-    public bool IsKurzbeurteilungBVSichtbar { get; set; }
-    /// <summary>
-    /// Verbleib has switches only for NV and MV. Rows of type AV or BV therefore never show
-    /// Verbleib, whatever else is set.
-    /// </summary>
-    public bool IsVerbleibSichtbarNV { get; set; }
-    public bool IsVerbleibSichtbarMV { get; set; }
-    /// <summary>
-    /// Einrichtung, Tätigkeit and Beginn have switches only for AV, BV and MV. NV rows therefore
-    /// never show these three fields.
-    /// </summary>
-    public bool IsEinrichtungSichtbarAV { get; set; }
-    public bool IsTätigkeitSichtbarAV { get; set; }
-    public bool IsBeginnSichtbarAV { get; set; }
-    public bool IsEinrichtungSichtbarBV { get; set; }
-    public bool IsTätigkeitSichtbarBV { get; set; }
-    public bool IsBeginnSichtbarBV { get; set; }
-    public bool IsEinrichtungSichtbarMV { get; set; }
-    public bool IsTätigkeitSichtbarMV { get; set; }
-    public bool IsBeginnSichtbarMV { get; set; } 
-
-    #endregion
+    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.21.cs
 
     #region Private Methods
 

@@ -45,6 +45,19 @@ namespace Priletra.life
         public abstract string ModulBezeichnung { get; set; }
         public abstract string ModulBezeichnungIntern { get; set;  }
         public abstract Type GetDataType { get; }
+
+        /// <summary>
+        /// How many rows a section reads (Take); no setting limits it, so every row is read.
+        /// </summary>
+        protected int CalculateRows => int.MaxValue;
+
+        /// <summary>
+        /// Filter IDs the sections look their filters up by.
+        /// </summary>
+        public enum BerichtFilterEnum
+        {
+            Ausbildungsdoku_Kompetenz = 4,
+        }
         public virtual IEnumerable GetData(data.QlDataContext db) => Array.Empty<object>(); // a module without its own GetData (most override only LoadNewData) gives no rows
 
         private bool _AllowPrinting = true;
@@ -168,7 +181,7 @@ namespace Priletra.life
             Changed("GetPossibleFilter");
         }
 
-        protected void Changed(string Propertyname)
+        protected void Changed([System.Runtime.CompilerServices.CallerMemberName] string Propertyname = null)
         {
             if (PropertyChanged != null)
             {

@@ -19,6 +19,9 @@ namespace Raldero.Infrastructure {
         }
         #endregion
 
+        // the report sections write their choice lists as (number, text) pairs
+        public static implicit operator WritableTuple<T1, T2>((T1, T2) tuple) => new WritableTuple<T1, T2>(tuple.Item1, tuple.Item2);
+
         #region Public Properties
         public T1 Item1 {
             get {
