@@ -313,27 +313,26 @@ namespace Priletra.renvaren
 
 			IsUploading = true;
 
-			// The flag is cleared however the upload ends.
+			string apiRequestTemplate = "rest/files/upload/{user}";
+			var orgUri = new Uri(this.Connection.WebServiceAddressBE?.ToString() + apiRequestTemplate.Replace("{user}", this.Connection.ProviderBE));
+			var UploadRequest = base.GetWebRequest( orgUri ) as HttpWebRequest;
+			UploadRequest.Method = "POST";  // Required WebHeaderApp.WEBHEADER_METHOD_GET, WebHeaderApp.WEBHEADER_METHOD_POST or WebHeaderApp.WEBHEADER_METHOD_PUT
+
+			// Generate boundary
+			string Boundary = Guid.NewGuid().ToString();
+
+			// Create form required for POST
+			var buffer = await CreateFormBufferAsync(Files, Boundary);
+
+			// Set required request headers
+			UploadRequest.ContentType = "multipart/form-data; boundary=" + Boundary;
+			// The form is fully built in memory so its exact length can be sent before the body.
+			UploadRequest.ContentLength = buffer.Length;
+
+			// Create stream & post data
 			WebResponse webResponse;
 			try
 			{
-				string apiRequestTemplate = "rest/files/upload/{user}";
-				var orgUri = new Uri(this.Connection.WebServiceAddressBE?.ToString() + apiRequestTemplate.Replace("{user}", this.Connection.ProviderBE));
-				var UploadRequest = base.GetWebRequest( orgUri ) as HttpWebRequest;
-				UploadRequest.Method = "POST";  // Required WebHeaderApp.WEBHEADER_METHOD_GET, WebHeaderApp.WEBHEADER_METHOD_POST or WebHeaderApp.WEBHEADER_METHOD_PUT
-
-				// Generate boundary
-				string Boundary = Guid.NewGuid().ToString();
-
-				// Create form required for POST
-				var buffer = await CreateFormBufferAsync(Files, Boundary);
-
-				// Set required request headers
-				UploadRequest.ContentType = "multipart/form-data; boundary=" + Boundary;
-				// The form is fully built in memory so its exact length can be sent before the body.
-				UploadRequest.ContentLength = buffer.Length;
-
-				// Create stream & post data
 				System.IO.Stream Stream = UploadRequest.GetRequestStream();
 				Stream.Write(buffer, 0, buffer.Length);
 				Stream.Close();
@@ -342,6 +341,7 @@ namespace Priletra.renvaren
 			}
 			finally
 			{
+				// Clears the flag however the upload ends, so the instance can upload again.
 				IsUploading = false;
 			}
 			var Response = webResponse as HttpWebResponse;
