@@ -26,8 +26,10 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class _NameSpace
     {
-        /// <summary>The stores of the one mail profile of this process.</summary>
+        /// <summary>The stores of the one mail profile of this process; like every profile it has its default store.</summary>
         public static readonly Stores Profile = new Stores();
+
+        static _NameSpace() => Profile.Add("Persönliche Ordner");
 
         public Stores Stores => Profile;
 
@@ -56,7 +58,12 @@ namespace Microsoft.Office.Interop.Outlook
         {
             this.DisplayName = DisplayName;
             root = new MAPIFolder(DisplayName, @"\\" + DisplayName);
+            // The default folders of a store, the calendar among them.
+            foreach (var Name in new[] { "Posteingang", "Postausgang", "Gesendete Elemente", "Gelöschte Elemente", "Entwürfe" })
+                root.Folders.Add(Name);
             calendar = root.Folders.Add("Kalender");
+            foreach (var Name in new[] { "Kontakte", "Aufgaben", "Notizen" })
+                root.Folders.Add(Name);
         }
 
         public string DisplayName { get; }

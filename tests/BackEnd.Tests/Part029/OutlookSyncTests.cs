@@ -36,7 +36,8 @@ public sealed class OutlookSyncTests
             Assert.True(await login.LoginAsync(false));
             var token = login.Result.AccessToken;
 
-            var calendar = _NameSpace.Profile.Add("Anna").GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
+            // The profile's default store, as Outlook has it from the start.
+            var calendar = _NameSpace.Profile.OfType<Store>().Single().GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
             var dentist = (AppointmentItem)calendar.Items.Add(OlItemType.olAppointmentItem);
             dentist.Subject = "Zahnarzt";
             dentist.Body = "Kontrolle";
@@ -70,7 +71,7 @@ public sealed class OutlookSyncTests
             client.RecievedSync += d => { if (d.end != null || d.Exception != null) runs.First(r => !r.Task.IsCompleted).TrySetResult(d); };
 
             var listed = Assert.Single(await client.GetCalendarListAsync());
-            Assert.Equal((@"\\Anna\Kalender", "Kalender", calendar.EntryID), (listed.Path, listed.Name, listed.EntryID));
+            Assert.Equal((@"\\Persönliche Ordner\Kalender", "Kalender", calendar.EntryID), (listed.Path, listed.Name, listed.EntryID));
 
             var settings = new SyncSettings
             {
