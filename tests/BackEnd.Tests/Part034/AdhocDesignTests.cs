@@ -147,6 +147,52 @@ public class AdhocDesignTests : IDisposable
     }
 
     [Fact]
+    public void BarChartWithRowDefinitionsGetsOneRowPerDefinition()
+    {
+        using var session = new AdhocDesignerSessionFileBased(Path.Combine(_dir, "balken.lst"), SessionOptions(AdhocProjectType.SimpleChart));
+        var project = new SimpleChartProject
+        {
+            Title = "Umsatz",
+            ChartDefinition = new BarChartDefinition
+            {
+                SourceTablePath = "Auftraege()",
+                SubType = LineBarAreaChartSubTypes.Clustered,
+                Enable3D = true,
+                AxisX = new AxisDefinitionX { Content = "Auftraege.Datum", GroupingFunction = GroupingFunctions.Date_ByYear },
+                AxisY = new AxisDefinitionY { Content = "Auftraege.Betrag", AggregateFunction = ChartAggregateFunctions.Sum, Label = "Umsatz" },
+                AxisZ = new AxisDefinitionZ(),
+                UseRowDefinitionsForZ = true,
+                RowDefinitions =
+                [
+                    new RowDefinition { Caption = "Summe", Content = "Auftraege.Betrag", Aggregate = ChartAggregateFunctions.Sum },
+                    new RowDefinition { Caption = "Anzahl", Content = "Auftraege.Betrag", Aggregate = ChartAggregateFunctions.Count },
+                ],
+                AutoFilterDefinitions = [],
+            },
+        };
+        var llFile = Path.Combine(_dir, "balken.converted.lst");
+        session.GetJobProcessor().ConvertAdhocProject(project, llFile, new ProjectConverterContext(session.Options.GetDesignProvider(), session.GetDataSchema(), new ProjectConverterOutputOptions()));
+
+        var converted = File.ReadAllText(llFile, Encoding.Unicode);
+        Assert.Contains("ChartEngine.Type=PropertyChartEngineBar3DExtendedBase", converted);
+        Assert.Contains("ChartEngine.XRotation=30", converted);
+        Assert.Contains("ChartEngine.YAxis.SourceMode=1", converted);
+        Assert.Contains("ChartEngine.YAxis.Rows.0.Value=Sum(Auftraege.Betrag)", converted);
+        Assert.Contains("ChartEngine.YAxis.Rows.1.Value=Count(Auftraege.Betrag)", converted);
+        Assert.Contains("ChartEngine.YAxis.Rows.1.CoordinateLabel=\"Anzahl\"", converted);
+        Assert.DoesNotContain("ChartEngine.YAxis.Rows.2.", converted);
+    }
+
+    [Fact]
+    public void SessionWithoutDataSourceIsRefused()
+    {
+        var options = SessionOptions(AdhocProjectType.SimpleTable);
+        options.DataSource = null;
+        var ex = Assert.Throws<ArgumentException>(() => new AdhocDesignerSessionFileBased(Path.Combine(_dir, "z.lst"), options));
+        Assert.Contains("DataSource", ex.Message);
+    }
+
+    [Fact]
     public void ProjectNamingAFieldTheSourceLacksFailsValidation()
     {
         using var session = new AdhocDesignerSessionFileBased(Path.Combine(_dir, "x.lst"), SessionOptions(AdhocProjectType.SimpleTable));
