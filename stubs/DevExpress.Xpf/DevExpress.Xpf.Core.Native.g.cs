@@ -21,7 +21,7 @@ namespace DevExpress.Xpf.Core.Native
     public static partial class LayoutHelper
     {
         public static System.Windows.FrameworkElement FindElementByName(this System.Windows.FrameworkElement root, string name) { return default; }
-        public static object FindParentObject<TM>(object p0) {  return default; }
+        public static TM FindParentObject<TM>(object p0) where TM : class {  return default; }
         public static void ForEachElement(object p0, global::System.Action<dynamic> p1) { }
         public static global::System.Collections.Generic.IEnumerable<System.Windows.DependencyObject> VisualParents(this System.Windows.DependencyObject node, bool includeStartNode)
         {

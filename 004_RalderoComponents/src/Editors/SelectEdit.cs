@@ -11,6 +11,20 @@ namespace Raldero.Components.Editors;
 /// </summary>
 public class SelectEdit : SelectEditBase<SelectEditBaseModel>
 {
+    public static readonly DependencyProperty ItemsSourceProperty =
+        DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable<SelectEditBaseModel>), typeof(SelectEdit), new FrameworkPropertyMetadata(null));
+
+    /// <summary>
+    /// The items the dialog offers; they are queried each time the dialog opens.
+    /// </summary>
+    public IEnumerable<SelectEditBaseModel>? ItemsSource
+    {
+        get => (IEnumerable<SelectEditBaseModel>?)GetValue(ItemsSourceProperty);
+        set => SetValue(ItemsSourceProperty, value);
+    }
+
+    public override IQueryable<SelectEditBaseModel>? ItemsQuery => ItemsSource?.AsQueryable();
+
     public override string DialogTitle { get; set; }
     public override string? DialogDescription { get; set; }
     

@@ -17,6 +17,8 @@ namespace Raldero.Components.Media
 
         public static double GetRelativeLuminance(this Color color) => Raldero.Infrastructure.Media.ColorHelper.GetRelativeLuminance(color);
 
+        public static System.Drawing.Color ToDrawingColor(this Color color) => System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
+
         /// <summary>
         /// For the dark theme a light colour gets the mirrored lightness (1 - L) with the same hue
         /// and saturation; for the light theme a dark colour does. Other colours and alpha stay.

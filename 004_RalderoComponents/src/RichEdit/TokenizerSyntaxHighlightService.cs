@@ -52,7 +52,7 @@ namespace Raldero.Components.RichEdit
         void DeclareKeywords() {
             // A null tokenizer falls back to a new one so the patterns are still built.
             Tokenizer tokenizer = Tokenizer ?? new();
-            Dictionary<string, Tokens.TokenModel.TokenDisplayModel> tokenModels = tokenizer.DetermineAvailableDisplayTokens();
+            Dictionary<string, Tokens.TokenModel.TokenDisplayModel> tokenModels = tokenizer.DetermineAvailableDisplayTokens(true, true, false);
             Tokens.TokenModel.TokenDisplayModel[] alltokens = tokenModels.Select(x => x.Value).ToArray();
             string[] roottokens = alltokens.Where(x => !phFunctions.Contains(x.FullTokenname) && x.ParentTokenname == null).Select(x => x.FullTokenname).Distinct().ToArray();
             string[] functiontokens = phFunctions.ToArray();
