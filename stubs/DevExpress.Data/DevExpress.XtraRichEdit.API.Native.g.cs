@@ -56,9 +56,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         public int Length { get; set; }
         public dynamic ParagraphStyles { get; set; }
         public dynamic Paragraphs { get; set; }
-        public dynamic Range { get; set; }
         public string RtfText { get; set; }
-        public object Selection { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.DocumentRange Selection { get; set; }
         public dynamic Selections { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.Document Shapes { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.Document TableStyles { get; set; }
@@ -348,6 +347,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string GetText(global::DevExpress.XtraRichEdit.API.Native.DocumentRange p0) {  return default; }
         public string GetText(object p0) {  return default; }
         public void InsertSingleLineText(object p0, string p1) { }
+        public void Replace(global::DevExpress.XtraRichEdit.API.Native.DocumentRange range, string text) { }
+        public dynamic Range { get; set; }
         public dynamic Paragraphs { get; set; }
     }
     public partial class SyntaxHighlightProperties
@@ -385,6 +386,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     {
         public DocumentPosition CaretPosition { get; set; }
         public void Replace(object range, string text) { }
+        public bool IsDocumentProtected { get; set; }
         public void UpdateAllFields() { }
         public void UnlinkAllFields() { }
     }

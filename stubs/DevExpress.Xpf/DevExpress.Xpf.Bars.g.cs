@@ -13,6 +13,11 @@ namespace DevExpress.Xpf.Bars
         public BarButtonItem() { }
         public string Content { get; set; }
     }
+    public partial class BarSubItem : BarItem
+    {
+        public string Content { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<BarItem> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BarItem>();
+    }
     public partial class BarCheckItem : BarButtonItem
     {
         public BarCheckItem() { }

@@ -248,7 +248,6 @@ namespace DevExpress.Xpf.Editors
         public object FindElementByName(string p0) {  return default; }
         public System.Windows.FrameworkElement PopupElement { get; set; }
         public bool IsPopupOpen { get; set; }
-        public bool IsReadOnly { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
         public event System.EventHandler PopupOpened;
         public object StyleSettings { get; set; }
@@ -351,9 +350,11 @@ namespace DevExpress.Xpf.Editors
     public partial class BaseEdit
     {
         public string NullText { get; set; }
+        public System.Windows.FrameworkElement EditCore { get; set; }
     }
     public partial class TextEdit
     {
+        public bool IsReadOnly { get; set; }
         public bool AcceptsReturn { get; set; }
         public bool AcceptsTab { get; set; }
         public System.Windows.TextWrapping TextWrapping { get; set; }

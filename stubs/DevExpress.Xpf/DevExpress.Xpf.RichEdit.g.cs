@@ -78,6 +78,11 @@ namespace DevExpress.Xpf.RichEdit
         public RichEditMailMergeOptions MailMergeOptions { get; } = new RichEditMailMergeOptions();
         public void ExportToPdf(global::System.IO.Stream stream) { }
         public void ScrollToCaret() { }
+        public event System.EventHandler<PopupMenuShowingEventArgs> PopupMenuShowing;
+    }
+    public partial class PopupMenuShowingEventArgs : System.EventArgs
+    {
+        public System.Collections.ObjectModel.Collection<object> Customizations { get; } = new System.Collections.ObjectModel.Collection<object>();
     }
     public partial class RichEditCommandProvider
     {

@@ -462,6 +462,15 @@ public sealed class AiRequestViewModel : Components.UI.ViewModelBase, IDisposabl
         }
     }
 
+    /// <summary>
+    /// The dialog was closed while a request ran: the request is dropped and the model closed.
+    /// </summary>
+    public Task CancelCurrentRequestAsync()
+    {
+        Dispose();
+        return Task.CompletedTask;
+    }
+
     private void Accept()
     {
         if (!CanAccept)

@@ -53,7 +53,7 @@ public partial class AiRequestWindow : ThemedDialogWindow
         // Falls der Benutzer das Fenster über das normale X schließt, sollte die
         // laufende AI-Anfrage abgebrochen werden, damit kein unnötiger Request
         // im Hintergrund weiterläuft.
-        if (ViewModel.IsBusy)
+        if (ViewModel.IsRequestRunning)
         {
             await ViewModel.CancelCurrentRequestAsync();
         }
