@@ -104,6 +104,13 @@ namespace Priletra.life
 
         private void OnCheckedCategoryChanged() => UpdateCheckedCategoryAction?.Invoke();        
 
+        // set by the category combo box while its list is open
+        public bool IsPopupOpened
+        {
+            get { return GetValue<bool>(nameof(IsPopupOpened)); }
+            set { SetValue(value, nameof(IsPopupOpened)); }
+        }
+
         public CategorySelectionModes SelectionMode
         {
             get { return _SelectionMode; }

@@ -16,6 +16,8 @@ namespace Priletra.life
     public class DxCategoryComboBox : ComboBoxEdit
     {
         public CategoryViewViewModel CategoryViewViewModel { get; set; }
+        // the part of the template that shows the chosen category
+        private ContentControl OuterSettings => (ContentControl)GetTemplateChild(nameof(OuterSettings));
         /// <summary>
         /// The view model is reapplied as DataContext each time a template is applied, so
         /// CategoryViewViewModel must be set before then or the null reference throws.

@@ -87,6 +87,15 @@ namespace Priletra.life
         ShortName = "Gelöscht",
         Name = "Gelöschte Nachricht")]
     [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
-    Gelöscht
+    Gelöscht,
+    // the states the mailbox's filters name besides the ones above
+    [Description("Die Nachricht kann keinem Ereignis zugeordnet werden.")]
+    Nichtzugeordnet,
+    [Description("Die Antwort bezieht sich auf eine Nachricht, die es hier nicht gibt.")]
+    NichtzuordenbareAntwort,
+    [Description("Die Nachricht wurde gesendet und von der BA als fehlerhaft zurückgewiesen.")]
+    FehlerHaftgesendet,
+    [Description("Die Nachricht wurde empfangen, ihre Verarbeitung schlug fehl.")]
+    FehlerVerarbeitet
   }
 }

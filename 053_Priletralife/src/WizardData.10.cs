@@ -26,6 +26,7 @@ using Mailbox = Priletra.emaw.Core.Mailbox;
 using PriletraSettings = Priletra.ai.Applications.PriletraSettings;
 using Priletra.life.Aw;
 using Raldero.Types.Enums;
+using emaw212 = Priletra.emaw.Core.emaw212;
 
 namespace Priletra.life
 {

@@ -39,6 +39,8 @@ using Priletra.life.TeilnehmerFoto;
 using Priletra.life.Types.Ai;
 using Raldero.Types.Enums;
 using DevExpress.Data;
+using emaw215 = Priletra.emaw.Core.emaw215;
+using emaw216 = Priletra.emaw.Core.emaw216;
 
 namespace Priletra.life
 {

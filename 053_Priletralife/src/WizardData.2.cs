@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life
 {

@@ -54,6 +54,7 @@ using static Priletra.life.To;
 using ClrTypeMap = Priletra.life.data.Persistence.ClrTypeMap;
 using Csv = Priletra.life.data.csv.Csv;
 using Timer = System.Windows.Threading.DispatcherTimer;
+using emaw211 = Priletra.emaw.Core.emaw211;
 
 
 namespace Priletra.life;

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using emaw211 = Priletra.emaw.Core.emaw211;
+using emaw212 = Priletra.emaw.Core.emaw212;
 
 
 

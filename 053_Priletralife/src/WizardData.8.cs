@@ -19,6 +19,7 @@ using Priletra.ai.Models;
 using Priletra.life.emawUi;
 using Priletra.life.Types;
 using typen = Priletra.emaw.Core.emaw212.typen;
+using emaw212 = Priletra.emaw.Core.emaw212;
 
 namespace Priletra.life
 {

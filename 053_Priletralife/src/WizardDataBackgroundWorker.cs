@@ -18,6 +18,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
 using Base = Priletra.emaw.Soap.Core.Base;
+using emaw212 = Priletra.emaw.Core.emaw212;
 
 namespace Priletra.life
 {

@@ -9,6 +9,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Raldero.Components.UI;
 using AnwesenheitTagTyp = Priletra.emaw.Core.emaw218.AnwesenheitTagTyp;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi
 {

@@ -19,6 +19,7 @@ using Raldero.Types.Enums;
 
 using PersistedAnlagen = Priletra.life.data.EntityClasses.EreignisAnlage;
 using EmawAnlagen = Priletra.emaw.Core.emaw218.AnlageTyp;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi;
 

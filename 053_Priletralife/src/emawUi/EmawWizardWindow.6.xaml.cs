@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi
 {

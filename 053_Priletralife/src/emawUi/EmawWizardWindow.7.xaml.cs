@@ -30,6 +30,10 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using FileAttributes = System.IO.FileAttributes;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.connect.core.http;
+using emaw212 = Priletra.emaw.Core.emaw212;
+using emaw214 = Priletra.emaw.Core.emaw214;
+using emaw215 = Priletra.emaw.Core.emaw215;
+using emaw216 = Priletra.emaw.Core.emaw216;
 
 namespace Priletra.life.emawUi {
     public partial class EmawWizardWindow : Raldero.Components.Windows.ThemedWindow {

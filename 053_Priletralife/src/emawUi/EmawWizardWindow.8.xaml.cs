@@ -4,6 +4,11 @@ using Priletra.emaw.Core ;
 using Priletra.life.Content.Auftrag.Asa ;
 using Priletra.life.data.EntityClasses ;
 using Priletra.connect.core ;
+using emaw212 = Priletra.emaw.Core.emaw212;
+using emaw214 = Priletra.emaw.Core.emaw214;
+using emaw215 = Priletra.emaw.Core.emaw215;
+using emaw216 = Priletra.emaw.Core.emaw216;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi ;
 

@@ -13,6 +13,11 @@ using Priletra.life.Windows.Wizards.EmawWizard.Views;
 using System;
 using System.Linq;
 using System.Windows;
+using emaw212 = Priletra.emaw.Core.emaw212;
+using emaw214 = Priletra.emaw.Core.emaw214;
+using emaw215 = Priletra.emaw.Core.emaw215;
+using emaw216 = Priletra.emaw.Core.emaw216;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi
 {

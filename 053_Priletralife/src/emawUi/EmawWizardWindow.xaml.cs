@@ -67,6 +67,7 @@ using Priletra.life.Infrastructure.Persistence.Queries;
 using Priletra.life.Infrastructure.Persistence.Intern.Queries;
 using config = Priletra.life.Infrastructure.LifeHelper.QlConfig;
 using TagTypen = Priletra.life.Types.TagTypen;
+using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi;
 
