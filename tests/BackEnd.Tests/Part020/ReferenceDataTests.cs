@@ -32,6 +32,18 @@ public class ReferenceDataTests
     }
 
     [Fact]
+    public void SpellCheckDictionaryKnowsARightWordAndNotAWrongOne()
+    {
+        // The two streams as 004's spell checker hands them to its Hunspell dictionary.
+        using var dic = Dictionaries.GetOpenOfficeDictionary();
+        using var aff = Dictionaries.GetOpenOfficeGrammar();
+        var words = WeCantSpell.Hunspell.WordList.CreateFromStreams(dic, aff);
+
+        Assert.True(words.Check("Teilnehmern"));
+        Assert.False(words.Check("Teilnehmr"));
+    }
+
+    [Fact]
     public void BankListKeepsMainOfficesOnlyAndReadsIbanRuleWhenPresent()
     {
         var banken = new BLZ().Bankleitzahlen;
