@@ -87,5 +87,6 @@ public class XsdSchemaTests
         var type = ereignis.Attribute(XName.Get("type", "http://www.w3.org/2001/XMLSchema-instance"))!.Value.Split(':');
         Assert.Equal(("http://ba.emaw.types", "AnmeldungABHTyp"), (ereignis.GetNamespaceOfPrefix(type[0])?.NamespaceName, type[1]));
         xml.ValidateEmawTypXML(text);
+        Assert.Equal("{http://ba.emaw.types}AnmeldungABHTyp", (await schema.ParseXml(text, CancellationToken.None)).Root["ereignis"].CurrentType);
     }
 }
