@@ -67,7 +67,11 @@ namespace Aspose.Words
 
         public Node Clone(bool isCloneChildren) => Wrap(Doc, isCloneChildren ? El.CloneNode(true) : El.CloneNode(false));
 
-        public void Remove() => El.Remove();
+        public void Remove()
+        {
+            if (El.Parent != null)
+                El.Remove();
+        }
 
         public override bool Equals(object obj) => obj is Node other && ReferenceEquals(other.El, El);
 
@@ -214,13 +218,14 @@ namespace Aspose.Words
 
         public Node RemoveChild(Node oldChild)
         {
-            oldChild.El.Remove();
+            oldChild.Remove();
             return oldChild;
         }
 
         private OpenXmlElement Adopt(Node node)
         {
-            node.El.Remove();
+            if (node.El.Parent != null)
+                node.El.Remove();
             node.Doc = Doc;
             return node.El;
         }
@@ -729,18 +734,25 @@ namespace Aspose.Words
             {
                 case SaveFormat.Docx or SaveFormat.Docm or SaveFormat.Dotx or SaveFormat.Dotm:
                     WriteCustomProperties();
-                    using (var copy = (WordprocessingDocument)Package.Clone(stream, true))
+                    var type = saveFormat switch
                     {
-                        var type = saveFormat switch
-                        {
-                            SaveFormat.Docm => DocumentFormat.OpenXml.WordprocessingDocumentType.MacroEnabledDocument,
-                            SaveFormat.Dotx => DocumentFormat.OpenXml.WordprocessingDocumentType.Template,
-                            SaveFormat.Dotm => DocumentFormat.OpenXml.WordprocessingDocumentType.MacroEnabledTemplate,
-                            _ => DocumentFormat.OpenXml.WordprocessingDocumentType.Document,
-                        };
-                        if (copy.DocumentType != type)
-                            copy.ChangeDocumentType(type);
+                        SaveFormat.Docm => DocumentFormat.OpenXml.WordprocessingDocumentType.MacroEnabledDocument,
+                        SaveFormat.Dotx => DocumentFormat.OpenXml.WordprocessingDocumentType.Template,
+                        SaveFormat.Dotm => DocumentFormat.OpenXml.WordprocessingDocumentType.MacroEnabledTemplate,
+                        _ => DocumentFormat.OpenXml.WordprocessingDocumentType.Document,
+                    };
+                    Package.Save();
+                    var bytes = _data.ToArray();
+                    if (Package.DocumentType == type)
+                    {
+                        stream.Write(bytes, 0, bytes.Length);
+                        break;
                     }
+                    var data = new MemoryStream();
+                    data.Write(bytes, 0, bytes.Length);
+                    using (var copy = WordprocessingDocument.Open(data, true))
+                        copy.ChangeDocumentType(type);
+                    data.WriteTo(stream);
                     break;
                 case SaveFormat.Text:
                     var text = Encoding.UTF8.GetBytes(Range.Text.Replace("\r", Environment.NewLine).Replace("\v", Environment.NewLine).Replace("\a", "\t"));

@@ -1,0 +1,50 @@
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Raldero.Reporting.Pdf;
+
+namespace BackEnd.Tests.Part006;
+
+public class PdfUtilitiesTests
+{
+    private static MemoryStream PlainPdf()
+    {
+        using var doc = new PdfDocument();
+        doc.AddPage();
+        var stream = new MemoryStream();
+        doc.Save(stream, false);
+        stream.Position = 0;
+        return stream;
+    }
+
+    // The archive step stamps creator and dates and hands the converted document back rewound.
+    [Fact]
+    public void ConvertToPdfA_StampsTheCreator_AndRewindsTheResult()
+    {
+        using var source = PlainPdf();
+        using var target = new MemoryStream();
+
+        PdfUtilities.ConvertToPdfA(source, target, SupportedPdfFormat.Pdf17, SupportedPdfFormat.PdfA2b, "Priletra.life", "Priletra.life 2026");
+
+        Assert.Equal(0, target.Position);
+        using var written = PdfReader.Open(target, PdfDocumentOpenMode.ReadOnly);
+        Assert.Equal("Priletra.life", written.Info.Creator);
+        Assert.Equal(1, written.PageCount);
+    }
+
+    [Fact]
+    public void CheckPdfA_PlainPdfOrNoPdf_IsFalse()
+    {
+        using var plain = PlainPdf();
+        Assert.False(PdfUtilities.CheckPdfA(plain));
+        Assert.False(PdfUtilities.CheckPdfA(new MemoryStream(new byte[] { 1, 2, 3 })));
+    }
+
+    [Fact]
+    public void CheckSignature_UnsignedPdf_IsFalse_AndTheCallersStreamIsRewound()
+    {
+        using var plain = PlainPdf();
+
+        Assert.False(PdfUtilities.CheckSignature(plain));
+        Assert.Equal(0, plain.Position);
+    }
+}
