@@ -429,6 +429,36 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 			}
 		}
 		public T ExecuteFunction<T>(Func<QlDataContext, T> Func) => ExecuteFunction(this, Func);
+
+		/// <summary>
+		/// The stored change history of one row (procedure GetHistoryEntries on SQL Server): one row
+		/// per stored version, column 0 the change date, column 4 the stored data.
+		/// </summary>
+		public DataTable GetHistoryEntriesResults(string SchemeName, string TableName, string IdentifierName, long Id)
+		{
+			var connection = Database.GetDbConnection();
+			using var command = connection.CreateCommand();
+			command.CommandText = "GetHistoryEntries";
+			command.CommandType = CommandType.StoredProcedure;
+			foreach (var (name, value) in new (string, object)[] { ("@SchemeName", SchemeName), ("@TableName", TableName), ("@IdentifierName", IdentifierName), ("@Id", Id) })
+			{
+				var parameter = command.CreateParameter();
+				parameter.ParameterName = name;
+				parameter.Value = value;
+				command.Parameters.Add(parameter);
+			}
+			Database.OpenConnection();
+			try
+			{
+				var result = new DataTable();
+				using (var reader = command.ExecuteReader()) result.Load(reader);
+				return result;
+			}
+			finally
+			{
+				Database.CloseConnection();
+			}
+		}
 		
 		public void LoadProperty(object Entity, string NavigationProperty)
 		{

@@ -314,7 +314,7 @@ namespace Priletra.life
                 // The mode argument is only appended when the user asked for the check and the
                 // effective mode is not Suppressed. In that case the shell reports any available
                 // update instead of updating silently.
-                string overrideUpdateModeArgs = $"/mode:{AutoUpdateMode.Auto}"; // fallback
+                string overrideUpdateModeArgs = "/mode:Auto"; // fallback: a mode the update shell does not know, so it keeps its own
                 if (isExplicitUpdateRequest && GetUpdateModus()!=AutoUpdateMode.Suppressed)
                 {
                     // Manual or suppressed request

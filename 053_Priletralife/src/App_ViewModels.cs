@@ -138,7 +138,7 @@ namespace Priletra.life {
         public List<object> SelectedGroups { get { return _SelectedGroups; } set { _SelectedGroups = value; Changed(nameof(SelectedGroups)); } }
         public List<GruppeViewModel> AvailableGroups { get { return _AvailableGroups; } set { _AvailableGroups = value; Changed(nameof(AvailableGroups)); } }
 
-        public Decimal Betrag { get { return DbEntryBeitrag.Betrag; } set { DbEntryBeitrag.Betrag = value; Changed(nameof(Betrag)); } }
+        public Decimal Betrag { get { return DbEntryBeitrag.Betrag ?? 0; } set { DbEntryBeitrag.Betrag = value; Changed(nameof(Betrag)); } }
         public ZeitraumEinheiten Intervall { get { return (ZeitraumEinheiten)DbEntryBeitrag.Intervall; } set { DbEntryBeitrag.Intervall = (Int32)value; Changed(nameof(Intervall)); } }
         /// <summary>
         /// Unknown or unmapped interval values fall back to "???" instead of throwing.
@@ -172,7 +172,7 @@ namespace Priletra.life {
         public Int32? Konto { get { return DbEntryBeitrag.Konto; } set { DbEntryBeitrag.Konto = value; Changed(nameof(Konto)); } }
         public Int32? Buchungsschlüssel { get { return DbEntryBeitrag.Buchungsschlüssel; } set { DbEntryBeitrag.Buchungsschlüssel = value; Changed(nameof(Buchungsschlüssel)); } }
 
-        public Boolean Zusatzbeitrag { get { return DbEntryBeitrag.BedingungZusatzbeitrag; } set { DbEntryBeitrag.BedingungZusatzbeitrag = value; Changed(nameof(Zusatzbeitrag)); } }
+        public Boolean Zusatzbeitrag { get { return DbEntryBeitrag.BedingungZusatzbeitrag ?? false; } set { DbEntryBeitrag.BedingungZusatzbeitrag = value; Changed(nameof(Zusatzbeitrag)); } }
 
         /// <summary>
         /// Archive date and user are stamped only when the flag switches to true. Un-archiving

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Raldero.Components.Threading;
+using Raldero.Infrastructure.Threading;
 using Raldero.connect.core.DataModels;
 using System.Windows;
 using System.Windows.Threading;
@@ -23,7 +24,7 @@ namespace Priletra.life
             {
                 PropertyChanged?.Invoke(this, new(nameof(Visibility)));
                 PropertyChanged?.Invoke(this, new(nameof(IsVisible)));
-            }, 80, DispatcherPriority: DispatcherPriority.Normal);
+            }, 80, Priorität: DispatcherPriority.Normal);
             // Subscribes to a static event, so every instance stays referenced by it and keeps
             // reacting for the rest of the process.
             LicenseCheck += CheckLicense;

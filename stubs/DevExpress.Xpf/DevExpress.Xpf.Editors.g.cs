@@ -42,6 +42,7 @@ namespace DevExpress.Xpf.Editors
         public ButtonInfo() { }
         public global::DevExpress.Xpf.Editors.ButtonKind ButtonKind { get; set; }
         public object Command { get; set; }
+        public object CommandParameter { get; set; }
         public System.Windows.IInputElement CommandTarget { get; set; }
         public object Content { get; set; }
         public object ContentTemplate { get; set; }

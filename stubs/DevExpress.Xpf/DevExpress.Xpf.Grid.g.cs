@@ -161,7 +161,7 @@ namespace DevExpress.Xpf.Grid
     {
         public bool AllowInfiniteGridSize { get; set; }
         public void BeginSelection() { }
-        public dynamic Columns { get; set; }
+        public GridColumnCollection Columns { get; set; } = new GridColumnCollection();
         public static dynamic CriteriaOperator { get; set; }
         public object CurrentItem { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;
@@ -311,8 +311,15 @@ namespace DevExpress.Xpf.Grid
     public partial class SortDirection
     {
     }
+    // the grid's columns as XAML lists them; a column is found by its field name
+    public partial class GridColumnCollection : global::System.Collections.ObjectModel.ObservableCollection<GridColumn>
+    {
+        public GridColumn this[string fieldName] => global::System.Linq.Enumerable.FirstOrDefault(this, c => (string)c.FieldName == fieldName);
+    }
     public partial class TableView : DataViewBase
     {
+        public static readonly System.Windows.DependencyProperty SearchStringProperty = System.Windows.DependencyProperty.Register("SearchString", typeof(string), typeof(TableView));
+        public string SearchString { get => (string)GetValue(SearchStringProperty); set => SetValue(SearchStringProperty, value); }
         public TableView(object p0, object p1, object p2) { }
         public TableView() { }
         public void BestFitColumns() { }

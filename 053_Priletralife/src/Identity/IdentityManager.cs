@@ -369,7 +369,7 @@ public class IdentityManager
                         Button2Content="Be_enden"
                     },
                     MsgIcons.Erroricon,
-                    MsgResult.Option2,innerException: ex);
+                    MsgResult.Option2,LastException: ex);
 
                 // Choosing "Beenden" shuts the application down; any other answer retries.
                 if (result==MsgResult.No)
@@ -390,7 +390,7 @@ public class IdentityManager
                         Button2Content="Be_enden"
                     },
                     MsgIcons.Erroricon,
-                    MsgResult.Option2,innerException: ex);
+                    MsgResult.Option2,LastException: ex);
 
                 if (result==MsgResult.No)
                     App.ShutdownApplication ();
@@ -412,7 +412,7 @@ public class IdentityManager
                         Button2Content="Be_enden"
                     },
                     MsgIcons.Erroricon,
-                    MsgResult.Option2,innerException: ex);
+                    MsgResult.Option2,LastException: ex);
 
                 if (result==MsgResult.No)
                     App.ShutdownApplication ();

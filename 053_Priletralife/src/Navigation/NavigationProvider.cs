@@ -118,7 +118,7 @@ namespace Priletra.life.Navigation
 		/// Pattern: priletra://...[<version 2.0+>/<db-nr not used in 1.0>]/<Page>[/<Page(optional)>]/<subfolder 1>[/<subfolder ...>][/<data instance(optional)>[?<query param 1>=<value 1>[&<query param ...>=<value ...>]]]
 		/// </summary>
 		private static readonly Regex QLLinkRegEx = new Regex(
-			@"^priletra:\/\/(app\.priletra\.life|v(?<Version>[0-9\.]+)\.priletra\.de|(?<DatenbankNr>[0-9A-z-_]+)\.priletra\.life)(\/(?<Page>[a-z]{2}[^\/ ?]*)(\/(?<Tab>[^\/ ?]+))?)?(\/b(?<Datenbank>[0-9A-z-_]+))?(\/m(?<Mandant>[0-9]+))?(\/(?<IDTyp>[pva])(?<ID>[0-9]*))?(\?(titel=(?<Titel>[^& ]+)|user=(?<Username>[^& ]+)|(?<Parameter>param[0-9]+([ielbt]=[^& ]+|_)))(&(titel=(?<Titel>[^& ]+)|user=(?<Username>[^& ]+)|(?<Parameter>param[0-9]+([ielbt]=[^& ]+|_))))*)?$",
+			@"^priletra:\/\/(app\.priletra\.life|v(?<Version>[0-9\.]+)\.priletra\.de|(?<DatenbankNr>[0-9A-z-_]+)\.priletra\.life)(\/(?<Page>[a-z]{2}[^\/ ?]*)(\/(?<Tab>(?!(m[0-9]+|[pva][0-9]*)(\/|\?|$))[^\/ ?]+))?)?(\/b(?<Datenbank>[0-9A-z-_]+))?(\/m(?<Mandant>[0-9]+))?(\/(?<IDTyp>[pva])(?<ID>[0-9]*))?(\?(titel=(?<Titel>[^& ]+)|user=(?<Username>[^& ]+)|(?<Parameter>param[0-9]+([ielbt]=[^& ]+|_)))(&(titel=(?<Titel>[^& ]+)|user=(?<Username>[^& ]+)|(?<Parameter>param[0-9]+([ielbt]=[^& ]+|_))))*)?$",
 			RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
 
 		/// <summary>

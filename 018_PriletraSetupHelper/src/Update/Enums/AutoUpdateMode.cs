@@ -53,4 +53,14 @@ public enum AutoUpdateMode
   [Display(Name = "Entwicklermodus", Description = "Entwicklermodus - nicht für den produktiven Einsatz!")]
   [Description("Entwicklermodus - nicht für den produktiven Einsatz!")]
   Test = 99,
+
+  // the names Priletra.life's update check uses: "kein Update" is None, "erzwungen" is Force
+  NoUpdate = None,
+  Forced = Force,
+
+  /// <summary>
+  /// Updatemodus = 5: updates are not installed silently; a manual check still reports them.
+  /// </summary>
+  [Description("Keine stillen Aktualisierungen")]
+  Suppressed = 5,
 }
