@@ -330,23 +330,21 @@ namespace Priletra.renvaren
 			UploadRequest.ContentLength = buffer.Length;
 
 			// Create stream & post data
+			WebResponse webResponse;
 			try
 			{
 				System.IO.Stream Stream = UploadRequest.GetRequestStream();
 				Stream.Write(buffer, 0, buffer.Length);
 				Stream.Close();
+				// Get response
+				webResponse = await UploadRequest.GetResponseAsync();
 			}
-			catch (Exception)
+			finally
 			{
-				// Clears the flag so the instance can upload again after a write error.
+				// Clears the flag however the upload ends, so the instance can upload again.
 				IsUploading = false;
-				throw;
 			}
-			// Get response
-			WebResponse webResponse = await UploadRequest.GetResponseAsync();
 			var Response = webResponse as HttpWebResponse;
-
-			IsUploading = false;
 
 			// If problem uploading info to file
 			if (Response.StatusCode == HttpStatusCode.OK)

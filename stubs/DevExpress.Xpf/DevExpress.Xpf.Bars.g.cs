@@ -13,6 +13,11 @@ namespace DevExpress.Xpf.Bars
         public BarButtonItem() { }
         public string Content { get; set; }
     }
+    public partial class BarSubItem : BarItem
+    {
+        public string Content { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<BarItem> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BarItem>();
+    }
     public partial class BarCheckItem : BarButtonItem
     {
         public BarCheckItem() { }
@@ -70,7 +75,7 @@ namespace DevExpress.Xpf.Bars
         public dynamic Items { get; set; }
         public virtual void ClosePopup() { }
     }
-    public enum RibbonItemStyles { Large, SmallWithText, SmallWithoutText }
+    [System.Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = Large | SmallWithText | SmallWithoutText }
     public partial class ToolbarCustomizationMenuShowingEventArgs : System.Windows.RoutedEventArgs
     {
         public dynamic Menu { get; set; }

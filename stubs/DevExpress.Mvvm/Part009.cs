@@ -1,0 +1,79 @@
+// Stand-in for DevExpress.Mvvm, not served here: the enum source and layout serialization service that 009
+// (Priletra.clip) uses. The enum source lists the enum's members; the service keeps the layout text it is given.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DevExpress.Mvvm
+{
+    public static class EnumSourceHelper
+    {
+        public static IEnumerable<EnumMemberInfo> GetEnumSource(Type enumType) =>
+            Enum.GetValues(enumType).Cast<object>().Select(x => new EnumMemberInfo(Enum.GetName(enumType, x), null, x, null)).ToArray();
+    }
+}
+
+namespace DevExpress.Mvvm.UI
+{
+    public interface ILayoutSerializationService
+    {
+        string Serialize();
+        void Deserialize(string state);
+    }
+
+    public class LayoutSerializationService : ServiceBase, ILayoutSerializationService
+    {
+        private string State;
+
+        /// <summary>The layout as it was when the service was attached.</summary>
+        public string InitialState { get; private set; } = "";
+
+        public string Serialize() => State ?? InitialState;
+
+        public void Deserialize(string state) => State = state;
+    }
+}
+
+namespace DevExpress.Mvvm.UI
+{
+    /// <summary>Runs Command when the associated object raises the event EventName (with its event args if asked).</summary>
+    public class EventToCommand : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.DependencyObject>
+    {
+        public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register(
+            nameof(Command), typeof(System.Windows.Input.ICommand), typeof(EventToCommand));
+
+        public string EventName { get; set; }
+        public bool PassEventArgsToCommand { get; set; }
+
+        public System.Windows.Input.ICommand Command
+        {
+            get => (System.Windows.Input.ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        private System.Reflection.EventInfo Event;
+        private Delegate Handler;
+
+        protected override void OnAttached()
+        {
+            Event = AssociatedObject.GetType().GetEvent(EventName);
+            if (Event == null) return;
+            var invoke = GetType().GetMethod(nameof(Invoke), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var args = Event.EventHandlerType.GetMethod("Invoke").GetParameters();
+            var sender = System.Linq.Expressions.Expression.Parameter(args[0].ParameterType);
+            var e = System.Linq.Expressions.Expression.Parameter(args[1].ParameterType);
+            Handler = System.Linq.Expressions.Expression.Lambda(Event.EventHandlerType,
+                System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(this), invoke, System.Linq.Expressions.Expression.Convert(e, typeof(object))),
+                sender, e).Compile();
+            Event.AddEventHandler(AssociatedObject, Handler);
+        }
+
+        protected override void OnDetaching() => Event?.RemoveEventHandler(AssociatedObject, Handler);
+
+        private void Invoke(object eventArgs)
+        {
+            var parameter = PassEventArgsToCommand ? eventArgs : null;
+            if (Command?.CanExecute(parameter) == true) Command.Execute(parameter);
+        }
+    }
+}
