@@ -107,7 +107,7 @@ namespace Priletra.life
 			var Kompetenzfilter = PossibleFilter.OfType<CountFilterDiscriptor>().Where(f => f.FilterID == 4).FirstOrDefault();
 			// Ordered by Reihenfolge, then ID, so entries with equal order still appear in a
 			// stable order.
-			var KompetenzListe = db.Kompetenzen.Where(z => (z.MandantID == null || z.MandantID==IdentityManager.ClientId.Value) && z.TechDaten.Geloescht == false).OrderBy(z => z.Reihenfolge).ThenBy(z=>z.ID).Select(z => new WritableTuple<int, string>() { Item1 = z.ID, Item2 = z.Bezeichnung }).ToArray();
+			var KompetenzListe = db.Kompetenzen.Where(z => (z.MandantID == null || z.MandantID==IdentityManager.ClientId) && z.TechDaten.Geloescht == false).OrderBy(z => z.Reihenfolge).ThenBy(z=>z.ID).Select(z => new WritableTuple<int, string>() { Item1 = z.ID, Item2 = z.Bezeichnung }).ToArray();
 			Kompetenzfilter.Count = KompetenzListe.Length;
 			Kompetenzfilter.AuswahlList = KompetenzListe;
 

@@ -108,10 +108,12 @@ public class BerichtModuleTests
             new EintraegeNotizen { TeilnahmeverlaufID = Tv, Datum = new DateTime(2025, 3, 10), Thema = "Bewerbung", Eintrag = "im Zeitraum" },
             new EintraegeNotizen { TeilnahmeverlaufID = Tv, Datum = new DateTime(2025, 3, 11), Thema = "Start", Eintrag = "anderes Thema" });
         var section = Section(g => new BerichtNotizenModule(g) { IsPrivateEintraegeSichtbar = true });
-        var zeitraum = new BerichtsmodulZeitraumfilter(section.Gruppe.Report) { Gemeinsammerfilter = false, Zeitraum = new ZeitraumType(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31)) };
-        var thema = new BerichtsmodulTextAuswahlFilter(section.Gruppe.Report, section) { FilterID = 4, Gemeinsammerfilter = false, Selected = "Bewerbung" };
-        section.Filter.Add(zeitraum);
-        section.Filter.Add(thema);
+        // the user adds a period of this section only (not the report's shared one) and a topic
+        var zeitraum = (BerichtsmodulZeitraumfilter)section.Add(section.GetPossibleFilter.Single(f => f.Bezeichnung == "Zeitraum"));
+        zeitraum.Gemeinsammerfilter = false;
+        zeitraum.Zeitraum = new ZeitraumType(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
+        var thema = (BerichtsmodulTextAuswahlFilter)section.Add(section.GetPossibleFilter.Single(f => f.Bezeichnung == "Thema"));
+        thema.Selected = "Bewerbung";
 
         using var db = Db(connection);
 
