@@ -55,7 +55,7 @@ namespace Priletra.life
     public abstract bool IsNewPageType { get; }
 
 
-    internal OnlineDokumentenBibliothek EmawLibrary;
+    // EmawLibrary stands once, with its library, in PostfachPageBase.7.cs
 
     /// <summary>
     /// Diese Methode findet in einer angegebenen Liste von EmawObject-Elementen das erste EmawEreignis, dessen Status mindestens 10 beträgt 
