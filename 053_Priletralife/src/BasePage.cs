@@ -118,7 +118,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 	internal BasePage.NeededTnTeilnahmestatus ThreadSafeNeededTnStatus;
 	internal bool IsExport;
 	private bool PrintManagerEventsInitialized;
-	private PrintManager PrintManager;
+	protected PrintManager PrintManager;
 	private bool _IsPrinting;
 	private TnOpenStatus LastknownLoadState = TnOpenStatus.Disposed;
 	private List<CommandBinding> LoggedCommands = new List<CommandBinding>();

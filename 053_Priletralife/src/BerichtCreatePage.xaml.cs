@@ -31,6 +31,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using seltania.controlsWPF;
 
 namespace Priletra.life
 {
@@ -1005,6 +1006,18 @@ namespace Priletra.life
                     });
                 }
             }
+        }
+
+        /// <summary>
+        /// Binds a copy of a module's table to the copy's own data table: the table and every field of its lines
+        /// that names the module's table.
+        /// </summary>
+        private static void RenameDataSource(SubItemTable Table, string Name, string NewName)
+        {
+            Table.TableId = NewName;
+            foreach (var line in Table.Lines.Header.Concat(Table.Lines.Data).Concat(Table.Lines.Footer))
+                foreach (var field in line.Fields.OfType<TableFieldText>().Where(f => f.Contents != null))
+                    field.Contents = field.Contents.Replace(Name + ".", NewName + ".");
         }
 
         public override void Print(bool Preview, bool Design)
