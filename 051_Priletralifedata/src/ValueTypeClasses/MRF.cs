@@ -229,7 +229,17 @@ namespace Priletra.life.data.ValueTypeClasses
                     returnValue = $"{AANr}/{LfdNr}/{Quelle}/{Jahr}";
                     break;
                 case MrfFormat.EMAW:
+                case MrfFormat.MrfInteger:
                     returnValue = $"{AANr}/{LfdNr}/{Jahr}/{Quelle}";
+                    break;
+                case MrfFormat.Lang:
+                case MrfFormat.VollStellen:
+                case MrfFormat.MrfnrOnly:
+                case MrfFormat.Ohne:
+                case MrfFormat.Maßnahme:
+                case MrfFormat.Mit2stelligemJahr:
+                case MrfFormat.CompleteWithDash:
+                    returnValue = $"{AANr.GetValueOrDefault():000}/{LfdNr}/{Jahr.GetValueOrDefault():00}/{Quelle}";
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(Format), Format, null);

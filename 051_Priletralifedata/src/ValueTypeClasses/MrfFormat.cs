@@ -9,6 +9,16 @@ namespace Priletra.life.data.ValueTypeClasses
         Simple,
         Default,
         Classic,
-        EMAW
+        EMAW,
+        /// <summary>The eM@w measure number AAA/LfdNr/JJ/Q, padded as ToString() but without Tv (the names the eM@w simulator uses).</summary>
+        Lang,
+        VollStellen,
+        MrfnrOnly,
+        Ohne,
+        Maßnahme,
+        Mit2stelligemJahr,
+        CompleteWithDash,
+        /// <summary>AANr/LfdNr/Jahr/Quelle as plain numbers (as EMAW).</summary>
+        MrfInteger
     }
 }

@@ -299,4 +299,13 @@ public enum BAEreignisse
     [Obsolete]
     [EmawTyp("AGH - Beanstandung Monatsabrechnung")]
     AGHBeanstandungMonatsabrechnung = 42,
+
+    //<!-- AGH Beendigung: aller Tn / des nächsten Tn -->
+    [TnEreignis]
+    [BezugEreignis]
+    AGHBeendetAlle = 43,
+
+    [TnEreignis]
+    [BezugEreignis]
+    AGHBeendetNaechsten = 44,
 }

@@ -24,4 +24,13 @@ public enum CoSachStatus
     /// Last state in the sequence; new states should take 7 upward rather than renumbering.
     /// </summary>
     Gelöscht = 6,
+
+    /// <summary>
+    /// Bounds the view models compare against: sending runs from Erzeugt up to Beendet, a participant
+    /// is on the way until AufDemWeg and still counted up to KurzZeitigAusgefallen.
+    /// </summary>
+    Erzeugt = Erstellt,
+    AufDemWeg = Angemeldet,
+    KurzZeitigAusgefallen = Ausgetreten,
+    Beendet = Gelöscht,
 }

@@ -22,7 +22,6 @@ using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid.TreeList;
 using Control = System.Windows.Controls.Control;
-using BelveNor.EmawSim.Wizards.CreateEmawWizard.Ereignisse;
 using Priletra.connect.DataClient;
 
 namespace BelveNor.EmawSim.ViewModels
@@ -546,8 +545,8 @@ namespace BelveNor.EmawSim.ViewModels
                             // Branch "01" uses AnmeldungAbH when the measure type contains "abh"
                             // in any case, and AnmeldungBaE otherwise.
                             anmeldungTyp = PageParameter.Massnahme.Typ.ToLower().Contains("abh")
-                                ? BAEreignisse.AnmeldungAbH
-                                : BAEreignisse.AnmeldungBaE;
+                                ? BAEreignisse.AnmeldungABH
+                                : BAEreignisse.AnmeldungBAE;
                             break;
                         default:
                             anmeldungTyp = BAEreignisse.AnmeldungAMP;

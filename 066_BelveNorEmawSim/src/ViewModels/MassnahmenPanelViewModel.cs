@@ -67,7 +67,7 @@ namespace BelveNor.EmawSim.ViewModels
 
         public static MassnahmenPanelViewModel Instance;
 
-        public MassnahmenPanelViewModel() : base("Maßnahmen", DockGroupNames.Module)
+        public MassnahmenPanelViewModel() : base("Maßnahmen", DockGroupNames.LeftSideGroupDocked)
         {
             Instance = this;
             PanelWidth = new System.Windows.GridLength(285);

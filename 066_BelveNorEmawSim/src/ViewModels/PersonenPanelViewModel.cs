@@ -14,7 +14,7 @@ public class PersonenPanelViewModel : PanelViewModelBase<PersonenPanelView>
 {
 	#region Constructors
 
-	public PersonenPanelViewModel() : base("Teilnehmende")
+	public PersonenPanelViewModel() : base("Teilnehmende", BelveNor.Enumerations.DockGroupNames.LeftSideGroupDocked)
 	{
 		// The last constructed panel becomes the static Instance.
 		Instance = this;
@@ -71,7 +71,7 @@ public class PersonenPanelViewModel : PanelViewModelBase<PersonenPanelView>
 		// The page's selection is captured before the list is replaced, then restored after it.
 		var CurrentTn = ActivePage?.SelectedTn;
 		// With no measure page active, the list becomes empty instead of null.
-		Teilnehmer = ActivePage?.Teilnehmer ?? new TeilnehmerViewModel[] { };
+		Teilnehmer = (IEnumerable<TeilnehmerViewModel>)ActivePage?.Teilnehmer ?? new TeilnehmerViewModel[] { };
 		SelectedTeilnehmer = CurrentTn;
 
 		if (ActivePage != null)

@@ -2,7 +2,6 @@ using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using BelveNor.Controls;
 using BelveNor.EmawSim.ViewModels;
-using static BelveNor.EmawSim.EmawHelper;
 
 namespace BelveNor.EmawSim.Views;
 

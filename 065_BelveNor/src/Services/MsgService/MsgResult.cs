@@ -79,5 +79,11 @@ public enum MsgResult
 	A = MsgButton1,
 	B = MsgButton2,
 	C = MsgButton3,
-	None = MsgDefault
+	None = MsgDefault,
+
+	/// <summary>
+	/// Ergebnis nach Nummer und kein Ergebnis (Schreibweise des EMAW-Simulators)
+	/// </summary>
+	id5 = No,
+	Nothing = MsgDefault
 }

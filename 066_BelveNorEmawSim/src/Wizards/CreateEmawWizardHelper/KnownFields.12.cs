@@ -3,10 +3,6 @@ using System.Linq;
 using BelveNor.EmawSim.ViewModels;
 using Raldero.emaw.dyn.xmlDocument;
 using System.Xml.Linq;
-using static BelveNor.EmawSim.HelperClasses.EmawVersionArtDictionary.FE;
-using static Raldero.Types.Extensions.LanguageExtensions;
-using static Raldero.Types.Test.TestMoreExtended;
-using static Raldero.emaw.dyn.StaticClass1;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.Enumerationen;
 

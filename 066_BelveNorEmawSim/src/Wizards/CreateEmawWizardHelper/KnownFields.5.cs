@@ -10,12 +10,7 @@ using System.Data.Common;
 using System.Runtime.CompilerServices;
 using System.Dynamic;
 using DevExpress.Mvvm.Native;
-using static BelveNor.EmawSim.ViewModels.EmawViewModelHelpers;
-using static DevExpress.ClipboardSource.SpreadsheetML.ExcelContentTypes;
-using DataBinding = DevExpress.Xpf.Editors.DataBinding;
-using static BelveNor.EmawSim.HelperClasses.EmawCreateHelpers;
 using System.Runtime.ExceptionServices;
-using static BelveNor.EmawSim.ViewModels.EmawEreignisState;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper;
 

@@ -8,8 +8,6 @@ using Priletra.emaw.Core;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using BelveNor.EmawSim.ViewModels;
-using ValVal = Raldero.emaw.dyn.xmlDocument.XmlElement.ValidationPair;
-using static BelveNor.EmawSim.ViewModels.MainWindowViewModel;
 using System.Linq.Expressions;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;

@@ -3,9 +3,6 @@ using System.Linq;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
 using static System.String;
-using AGHAnmeldemerkmal = Priletra.Resources.Diverses.R.AGHAnmeldemerkmal;
-using RictStammModell = Priletra.Resources.Diverses.R.RictStammModell;
-using Tarifangebots = Priletra.Resources.Diverses.R.Tarifangebots;
 using DevExpress.Mvvm.Native;
 
 namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
