@@ -1,6 +1,9 @@
 global using MsgResult = BelveNor.Services.MsgService.MsgResult;
 global using MsgButtons = BelveNor.Services.MsgService.MsgButtons;
 global using MsgIcon = BelveNor.Services.MsgService.MsgIcon;
+global using CreateEmawWizardHelper = BelveNor.EmawSim.Wizards.CreateEmawWizardHelper;
+global using MsgService = BelveNor.Services.MsgService;
+global using Microsoft.EntityFrameworkCore;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -18,6 +21,7 @@ using BelveNor.Services.PageNavigatorModule.EventArgs;
 using BelveNor.Services.PageNavigatorModule.Page;
 using BelveNor.Services.PageNavigatorModule.Results;
 using Raldero.emaw.dyn.EditViewModels;
+using BelveNor.Services.NorsaZaSimpleDataService;
 
 using Raldero.connect.core.Identity;
 using Priletra.Security;
@@ -316,7 +320,7 @@ public partial class EmawSimModule
 
         // Each page is asked whether it may close for a logoff, and the refusals are collected
         // with their reasons. Without an Ignore from the user, the logout does not happen.
-        var Results = (await NavigationService.CanCloseAllPages(closeReason: CloseReason.LogOff))
+        var Results = (await NavigationService.CanCloseAllPages(closeReason: CloseReason.ShutdownOrLogOut))
             .Where(x => !x)
             .Select(x =>
             {
@@ -419,7 +423,7 @@ public partial class EmawSimModule
                         // Prüfen ob Datenbank oder Mandant geändert wurde:
                         if (LoginUser.DbName != LastDatabase || LoginUser.ClientId != LastClient)
                         {
-                            await NavigationService.CloseAllPages(closeReason: CloseReason.LogOff, OpenStartPage: true);
+                            await NavigationService.CloseAllPages(closeReason: CloseReason.ShutdownOrLogOut, OpenStartPage: true);
                             LastDatabase = LoginUser.DbName;
                             LastClient = LoginUser.ClientId;
                         }
