@@ -1,8 +1,9 @@
 // Stand-in for s2industries.ZUGFeRD's InvoiceDescriptor (not served). It holds the invoice the project fills and
 // writes and reads the Cross Industry Invoice (CII) XML with 028's Raldero.zugferd2 EN 16931 classes: document
-// context (profile), number, kind, date and notes, seller and buyer with their addresses, the buyer reference,
-// the currency and the totals. The rest of the descriptor (line items, tax breakdown, payment data, references)
-// is kept in memory only: 028's classes hold no elements for it.
+// context (profile), number, kind, date and notes, line items, seller and buyer with their addresses, the buyer
+// reference, the delivery date, the payment reference, means and terms, the tax breakdown, the billing period and
+// the totals. Parties' tax registrations and contacts and the referenced documents are kept in memory only:
+// 028's classes hold no elements for them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -181,15 +182,76 @@ namespace s2industries.ZUGFeRD
                 },
                 SupplyChainTradeTransaction = new SupplyChainTradeTransactionType
                 {
+                    IncludedSupplyChainTradeLineItem = TradeLineItems.Count == 0 ? null : TradeLineItems.Select(l => new SupplyChainTradeLineItemType
+                    {
+                        AssociatedDocumentLineDocument = new DocumentLineDocumentType
+                        {
+                            LineID = Helpers.GetID(l.LineID),
+                            IncludedNote = string.IsNullOrEmpty(l.Comment) ? null : new[] { new NoteType { Content = Helpers.GetText(l.Comment) } },
+                        },
+                        SpecifiedTradeProduct = new TradeProductType
+                        {
+                            SellerAssignedID = string.IsNullOrEmpty(l.SellerAssignedID) ? null : Helpers.GetID(l.SellerAssignedID),
+                            Name = Helpers.GetText(l.Name),
+                            Description = string.IsNullOrEmpty(l.Description) ? null : Helpers.GetText(l.Description),
+                        },
+                        SpecifiedLineTradeAgreement = new LineTradeAgreementType
+                        {
+                            GrossPriceProductTradePrice = l.GrossUnitPrice == null ? null : new TradePriceType { ChargeAmount = Amount(l.GrossUnitPrice) },
+                            NetPriceProductTradePrice = new TradePriceType { ChargeAmount = Amount(l.NetUnitPrice ?? 0m) },
+                        },
+                        SpecifiedLineTradeDelivery = new LineTradeDeliveryType { BilledQuantity = new QuantityType { unitCode = l.UnitCode.ToString(), Value = l.BilledQuantity } },
+                        SpecifiedLineTradeSettlement = new LineTradeSettlementType
+                        {
+                            ApplicableTradeTax = new TradeTaxType { TypeCode = Helpers.GetCode(l.TaxType.ToString()), CategoryCode = Helpers.GetCode(l.TaxCategoryCode.ToString()), RateApplicablePercent = l.TaxPercent },
+                            SpecifiedTradeSettlementLineMonetarySummation = new TradeSettlementLineMonetarySummationType { LineTotalAmount = Amount(l.LineTotalAmount ?? l.NetUnitPrice * l.BilledQuantity) },
+                        },
+                    }).ToArray(),
                     ApplicableHeaderTradeAgreement = new HeaderTradeAgreementType
                     {
                         BuyerReference = string.IsNullOrEmpty(ReferenceOrderNo) ? null : Helpers.GetText(ReferenceOrderNo),
                         SellerTradeParty = ToTradeParty(Seller),
                         BuyerTradeParty = ToTradeParty(Buyer),
                     },
+                    ApplicableHeaderTradeDelivery = new HeaderTradeDeliveryType
+                    {
+                        ActualDeliverySupplyChainEvent = ActualDeliveryDate == null ? null : new SupplyChainEventType { OccurrenceDateTime = Helpers.GetDateTime(ActualDeliveryDate.Value) },
+                    },
                     ApplicableHeaderTradeSettlement = new HeaderTradeSettlementType
                     {
+                        PaymentReference = string.IsNullOrEmpty(PaymentReference) ? null : Helpers.GetText(PaymentReference),
                         InvoiceCurrencyCode = new CurrencyCodeType { Value = currency },
+                        SpecifiedTradeSettlementPaymentMeans = PaymentMeans == null || PaymentMeans.TypeCode == PaymentMeansTypeCodes.Unknown ? null : new[]
+                        {
+                            new TradeSettlementPaymentMeansType
+                            {
+                                TypeCode = Helpers.GetCode(((int)PaymentMeans.TypeCode).ToString()),
+                                Information = string.IsNullOrEmpty(PaymentMeans.Information) ? null : Helpers.GetText(PaymentMeans.Information),
+                                PayerPartyDebtorFinancialAccount = DebitorBankAccounts.FirstOrDefault() is { } debit ? new DebtorFinancialAccountType { IBANID = Helpers.GetID(debit.IBAN) } : null,
+                                PayeePartyCreditorFinancialAccount = CreditorBankAccounts.FirstOrDefault() is { } credit ? new CreditorFinancialAccountType { IBANID = Helpers.GetID(credit.IBAN), AccountName = string.IsNullOrEmpty(credit.Name) ? null : Helpers.GetText(credit.Name) } : null,
+                                PayeeSpecifiedCreditorFinancialInstitution = CreditorBankAccounts.FirstOrDefault()?.BIC is { Length: > 0 } bic ? new CreditorFinancialInstitutionType { BICID = Helpers.GetID(bic) } : null,
+                            },
+                        },
+                        ApplicableTradeTax = Taxes.Count == 0 ? null : Taxes.Select(t => new TradeTaxType
+                        {
+                            CalculatedAmount = Amount(t.TaxAmount),
+                            TypeCode = Helpers.GetCode(t.TypeCode.ToString()),
+                            ExemptionReason = string.IsNullOrEmpty(t.ExemptionReason) ? null : Helpers.GetText(t.ExemptionReason),
+                            BasisAmount = Amount(t.BasisAmount),
+                            CategoryCode = Helpers.GetCode(t.CategoryCode.ToString()),
+                            RateApplicablePercent = t.Percent,
+                        }).ToArray(),
+                        BillingSpecifiedPeriod = BillingPeriodStart == null && BillingPeriodEnd == null ? null : new SpecifiedPeriodType
+                        {
+                            StartDateTime = BillingPeriodStart == null ? null : Helpers.GetDateTime(BillingPeriodStart.Value),
+                            EndDateTime = BillingPeriodEnd == null ? null : Helpers.GetDateTime(BillingPeriodEnd.Value),
+                        },
+                        SpecifiedTradePaymentTerms = _paymentTerms.Count == 0 ? null : _paymentTerms.Select(t => new TradePaymentTermsType
+                        {
+                            Description = string.IsNullOrEmpty(t.Description) ? null : Helpers.GetText(t.Description),
+                            DueDateDateTime = t.DueDate == null ? null : Helpers.GetDateTime(t.DueDate.Value),
+                            DirectDebitMandateID = string.IsNullOrEmpty(PaymentMeans?.SEPAMandateReference) ? null : Helpers.GetID(PaymentMeans.SEPAMandateReference),
+                        }).ToArray(),
                         SpecifiedTradeSettlementHeaderMonetarySummation = new TradeSettlementHeaderMonetarySummationType
                         {
                             LineTotalAmount = Amount(LineTotalAmount),
@@ -273,6 +335,9 @@ namespace s2industries.ZUGFeRD
             return Load(file);
         }
 
+        private static DateTime? ParseDate(DateTimeType value)
+            => value?.Item?.Value is { } text && DateTime.TryParseExact(text, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
+
         /// <summary>Reads a CII invoice; anything else gives IllegalStreamException.</summary>
         public static InvoiceDescriptor Load(Stream stream)
         {
@@ -289,11 +354,10 @@ namespace s2industries.ZUGFeRD
             var agreement = invoice.SupplyChainTradeTransaction?.ApplicableHeaderTradeAgreement;
             var settlement = invoice.SupplyChainTradeTransaction?.ApplicableHeaderTradeSettlement;
             var sums = settlement?.SpecifiedTradeSettlementHeaderMonetarySummation;
-            var date = document?.IssueDateTime?.Item?.Value;
             var result = new InvoiceDescriptor
             {
                 InvoiceNo = document?.ID?.Value,
-                InvoiceDate = date != null && DateTime.TryParseExact(date, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : null,
+                InvoiceDate = ParseDate(document?.IssueDateTime),
                 Type = document?.TypeCode != null && int.TryParse(document.TypeCode.Value.ToString().Substring(4), out var t) ? (InvoiceType)t : InvoiceType.Unknown,
                 Profile = ProfileOf(invoice.ExchangedDocumentContext?.GuidelineSpecifiedDocumentContextParameter?.ID?.Value),
                 BusinessProcess = invoice.ExchangedDocumentContext?.BusinessProcessSpecifiedDocumentContextParameter?.ID?.Value,
@@ -310,6 +374,46 @@ namespace s2industries.ZUGFeRD
                 TotalPrepaidAmount = sums?.TotalPrepaidAmount?.Value,
                 DuePayableAmount = sums?.DuePayableAmount?.Value,
             };
+            foreach (var line in invoice.SupplyChainTradeTransaction?.IncludedSupplyChainTradeLineItem ?? Array.Empty<SupplyChainTradeLineItemType>())
+            {
+                var tax = line.SpecifiedLineTradeSettlement?.ApplicableTradeTax;
+                var quantity = line.SpecifiedLineTradeDelivery?.BilledQuantity;
+                result.AddTradeLineItem(line.AssociatedDocumentLineDocument?.LineID?.Value, line.SpecifiedTradeProduct?.Name?.Value, line.SpecifiedTradeProduct?.Description?.Value,
+                    Enum.TryParse<QuantityCodes>(quantity?.unitCode, out var unit) ? unit : QuantityCodes.Unknown, null,
+                    line.SpecifiedLineTradeAgreement?.GrossPriceProductTradePrice?.ChargeAmount?.Value, line.SpecifiedLineTradeAgreement?.NetPriceProductTradePrice?.ChargeAmount?.Value,
+                    quantity?.Value ?? 0m, line.SpecifiedLineTradeSettlement?.SpecifiedTradeSettlementLineMonetarySummation?.LineTotalAmount?.Value,
+                    Enum.TryParse<TaxTypes>(tax?.TypeCode?.Value, out var taxType) ? taxType : TaxTypes.Unknown,
+                    Enum.TryParse<TaxCategoryCodes>(tax?.CategoryCode?.Value, out var category) ? category : TaxCategoryCodes.Unknown, tax?.RateApplicablePercent ?? 0m,
+                    line.AssociatedDocumentLineDocument?.IncludedNote?.FirstOrDefault()?.Content?.Value, null, line.SpecifiedTradeProduct?.SellerAssignedID?.Value);
+            }
+            foreach (var tax in settlement?.ApplicableTradeTax ?? Array.Empty<TradeTaxType>())
+                result.Taxes.Add(new Tax
+                {
+                    BasisAmount = tax.BasisAmount?.Value ?? 0m,
+                    Percent = tax.RateApplicablePercent ?? 0m,
+                    TypeCode = Enum.TryParse<TaxTypes>(tax.TypeCode?.Value, out var tt) ? tt : TaxTypes.Unknown,
+                    CategoryCode = Enum.TryParse<TaxCategoryCodes>(tax.CategoryCode?.Value, out var tc) ? tc : TaxCategoryCodes.Unknown,
+                    ExemptionReason = tax.ExemptionReason?.Value,
+                });
+            if (settlement?.SpecifiedTradeSettlementPaymentMeans?.FirstOrDefault() is { } means)
+            {
+                result.PaymentMeans = new PaymentMeans
+                {
+                    TypeCode = int.TryParse(means.TypeCode?.Value, out var code) ? (PaymentMeansTypeCodes)code : PaymentMeansTypeCodes.Unknown,
+                    Information = means.Information?.Value,
+                    SEPAMandateReference = settlement.SpecifiedTradePaymentTerms?.FirstOrDefault()?.DirectDebitMandateID?.Value,
+                };
+                if (means.PayeePartyCreditorFinancialAccount?.IBANID?.Value is { } creditIban)
+                    result.AddCreditorFinancialAccount(creditIban, means.PayeeSpecifiedCreditorFinancialInstitution?.BICID?.Value, name: means.PayeePartyCreditorFinancialAccount.AccountName?.Value);
+                if (means.PayerPartyDebtorFinancialAccount?.IBANID?.Value is { } debitIban)
+                    result.AddDebitorFinancialAccount(debitIban, null);
+            }
+            foreach (var terms in settlement?.SpecifiedTradePaymentTerms ?? Array.Empty<TradePaymentTermsType>())
+                result.AddTradePaymentTerms(terms.Description?.Value, ParseDate(terms.DueDateDateTime));
+            result.PaymentReference = settlement?.PaymentReference?.Value;
+            result.BillingPeriodStart = ParseDate(settlement?.BillingSpecifiedPeriod?.StartDateTime);
+            result.BillingPeriodEnd = ParseDate(settlement?.BillingSpecifiedPeriod?.EndDateTime);
+            result.ActualDeliveryDate = ParseDate(invoice.SupplyChainTradeTransaction?.ApplicableHeaderTradeDelivery?.ActualDeliverySupplyChainEvent?.OccurrenceDateTime);
             foreach (var note in document?.IncludedNote ?? Array.Empty<NoteType>())
                 result.AddNote(note.Content?.Value, Enum.TryParse<SubjectCodes>(note.SubjectCode?.Value, out var s) ? s : SubjectCodes.Unknown);
             return result;

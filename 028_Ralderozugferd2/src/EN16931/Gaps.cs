@@ -30,7 +30,10 @@ namespace Raldero.zugferd2.EN16931
 	[Serializable]
 	public class SupplyChainTradeTransactionType
 	{
+		[XmlElement("IncludedSupplyChainTradeLineItem")]
+		public SupplyChainTradeLineItemType[] IncludedSupplyChainTradeLineItem { get; set; }
 		public HeaderTradeAgreementType ApplicableHeaderTradeAgreement { get; set; }
+		public HeaderTradeDeliveryType ApplicableHeaderTradeDelivery { get; set; }
 		public HeaderTradeSettlementType ApplicableHeaderTradeSettlement { get; set; }
 	}
 
@@ -47,7 +50,15 @@ namespace Raldero.zugferd2.EN16931
 	[Serializable]
 	public class HeaderTradeSettlementType
 	{
+		public TextType PaymentReference { get; set; }
 		public CurrencyCodeType InvoiceCurrencyCode { get; set; }
+		[XmlElement("SpecifiedTradeSettlementPaymentMeans")]
+		public TradeSettlementPaymentMeansType[] SpecifiedTradeSettlementPaymentMeans { get; set; }
+		[XmlElement("ApplicableTradeTax")]
+		public TradeTaxType[] ApplicableTradeTax { get; set; }
+		public SpecifiedPeriodType BillingSpecifiedPeriod { get; set; }
+		[XmlElement("SpecifiedTradePaymentTerms")]
+		public TradePaymentTermsType[] SpecifiedTradePaymentTerms { get; set; }
 		public TradeSettlementHeaderMonetarySummationType SpecifiedTradeSettlementHeaderMonetarySummation { get; set; }
 	}
 
