@@ -1,4 +1,4 @@
-// Namespaces the files import without using any type of them (their types were moved elsewhere).
+// Namespaces the files import without using a type of them; no part holds any type in them.
 namespace Priletra.clip.Enums { }
 namespace Priletra.clip.Properties.Localizations { }
 namespace Priletra.clip.Common.Helpers { }
