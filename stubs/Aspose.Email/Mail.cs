@@ -118,7 +118,7 @@ namespace Aspose.Email.Clients.Smtp
 
     public class SmtpClient : IDisposable
     {
-        private readonly MailKit.Net.Smtp.SmtpClient _client = new();
+        private MailKit.Net.Smtp.SmtpClient _client;
 
         public SmtpClient(string host, int port, string username, string password, SecurityOptions securityOptions)
             : this(host, port, username, password, false, securityOptions) { }
@@ -157,6 +157,10 @@ namespace Aspose.Email.Clients.Smtp
 
         private async Task ConnectAsync()
         {
+            // The protocol log is written when logging is on and a log file is named (the setting is read on the first connect).
+            _client ??= EnableLogger && !string.IsNullOrEmpty(LogFileName)
+                ? new MailKit.Net.Smtp.SmtpClient(new MailKit.ProtocolLogger(LogFileName))
+                : new MailKit.Net.Smtp.SmtpClient();
             if (_client.IsConnected)
                 return;
             if (!string.IsNullOrEmpty(HelloMessage))
@@ -214,6 +218,8 @@ namespace Aspose.Email.Clients.Smtp
 
         public void Dispose()
         {
+            if (_client == null)
+                return;
             if (_client.IsConnected)
                 _client.Disconnect(true);
             _client.Dispose();
