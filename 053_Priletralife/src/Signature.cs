@@ -1,7 +1,6 @@
 using Aspose.Pdf;
 using Aspose.Pdf.Facades;
 using Aspose.Pdf.Forms;
-using CoreWCF;
 using seltania.controlsWPF;
 using Raldero.connect.core.DataModels;
 using Raldero.Components.Dialogs;
