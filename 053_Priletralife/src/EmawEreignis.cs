@@ -51,9 +51,20 @@ namespace Priletra.life
         public bool IsGroup => false;
 
         /// <summary>
-        /// The state stored with the message.
+        /// The state stored with the message (its status code, Raldero.Types.Enums.EreignisStatus): received, read,
+        /// processed, or on its way out (created and queued are still to send, unless their attachment is
+        /// unsigned), sent, acknowledged or refused.
         /// </summary>
-        public EreignisState EmawEreignisStatus => (EreignisState)Data.Status;
+        public EreignisState EmawEreignisStatus => (Raldero.Types.Enums.EreignisStatus)Data.Status switch
+        {
+            Raldero.Types.Enums.EreignisStatus.Readed => EreignisState.Gelesen,
+            Raldero.Types.Enums.EreignisStatus.Processed => EreignisState.Verarbeitet,
+            Raldero.Types.Enums.EreignisStatus.Created or Raldero.Types.Enums.EreignisStatus.Send => Data.Unsigned ? EreignisState.Unsigniert : EreignisState.Senden,
+            Raldero.Types.Enums.EreignisStatus.SENT => EreignisState.Gesendet,
+            Raldero.Types.Enums.EreignisStatus.OK => EreignisState.Erfolgreichgesendet,
+            Raldero.Types.Enums.EreignisStatus.NOK => EreignisState.Fehler,
+            _ => EreignisState.Empfangen,
+        };
 
         /// <summary>
         /// The state the mailbox shows: deleted and unsigned messages first, then a message it can tie to no
@@ -85,6 +96,7 @@ namespace Priletra.life
         #endregion
 
         #region what may be done with it
+        // received messages are processed (again), messages on their way out that are not yet sent may be deleted
         public bool CanProcess => EmawEreignisStatus == EreignisState.Empfangen || EmawEreignisStatus == EreignisState.Gelesen;
         public bool CanReProcess => EmawEreignisStatus == EreignisState.Verarbeitet;
         public bool CanDelete => EmawEreignisStatus is EreignisState.Senden or EreignisState.Unsigniert or EreignisState.Fehler;

@@ -93,8 +93,8 @@ namespace Priletra.life
     Nichtzugeordnet,
     [Description("Die Antwort bezieht sich auf eine Nachricht, die es hier nicht gibt.")]
     NichtzuordenbareAntwort,
-    [Description("Die Nachricht wurde gesendet und von der BA als fehlerhaft zurückgewiesen.")]
-    FehlerHaftgesendet,
+    // a sent message the BA refused: the name the mailbox's filter uses for Fehler
+    FehlerHaftgesendet = Fehler,
     [Description("Die Nachricht wurde empfangen, ihre Verarbeitung schlug fehl.")]
     FehlerVerarbeitet
   }
