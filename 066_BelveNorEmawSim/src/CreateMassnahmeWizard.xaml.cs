@@ -357,7 +357,7 @@ Wizards
       public String[] Vz;
     }
 
-    private void TrägerAuswahl_ProcessNewValue(DependencyObject sender, ProcessNewValueEventArgs e)
+    private void TrägerAuswahl_ProcessNewValue(object sender, ProcessNewValueEventArgs e)
     {
       var liste = (IList<TrägerViewModel>)TrägerAuswahl.ItemsSource;
       // Typed text matching an existing provider selects it and drops any provisional new entry.

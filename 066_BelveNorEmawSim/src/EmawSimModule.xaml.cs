@@ -320,7 +320,7 @@ public partial class EmawSimModule
 
         // Each page is asked whether it may close for a logoff, and the refusals are collected
         // with their reasons. Without an Ignore from the user, the logout does not happen.
-        var Results = (await NavigationService.CanCloseAllPages(closeReason: CloseReason.ShutdownOrLogOut))
+        var Results = (await NavigationService.CanCloseAllPages(Reason: CloseReason.ShutdownOrLogOut))
             .Where(x => !x)
             .Select(x =>
             {
@@ -423,7 +423,7 @@ public partial class EmawSimModule
                         // Prüfen ob Datenbank oder Mandant geändert wurde:
                         if (LoginUser.DbName != LastDatabase || LoginUser.ClientId != LastClient)
                         {
-                            await NavigationService.CloseAllPages(closeReason: CloseReason.ShutdownOrLogOut, OpenStartPage: true);
+                            await NavigationService.CloseAllPages(Reason: CloseReason.ShutdownOrLogOut);
                             LastDatabase = LoginUser.DbName;
                             LastClient = LoginUser.ClientId;
                         }

@@ -20,6 +20,13 @@ public enum ColumnType
     Number,
     Number25,
     IntNumber,
-    TextMitVorschlag
+    TextMitVorschlag,
+    Table,
+
+    // names of the schema walk (KnownFields)
+    String = Text,
+    Double = Number,
+    Double025 = Number25,
+    Int = IntNumber
 
 }

@@ -16,4 +16,9 @@ public enum FieldDisplay
 	/// when combined.
 	/// </summary>
 	DontShowField = 4, //nicht in Datenstruktur holen, auch Ausgeblendet wenn ein anderer Enum-Wert gesetzt ist
+	IgnoreColumns = 8, // keine eigene Spalte im Raster
+	HoldValue = 16, // ein Wert für alle Ereignisse (FixedValue)
+	NotSelectable = 32, // Abschnitt, der nicht an- oder abgewählt wird
+	Default = ShowField,
+	Hidden = HideField,
 }

@@ -15,5 +15,7 @@ namespace BelveNor.EmawSim.Enumerationen
 		NurFrauen = 2,
 		[Display2(Name = "Zufällig", ShortName = "Zufällig")]
 		Zufällig = 3,
+		[Display2(Name = "Prüfungsquoten genau erfüllen", ShortName = "Quoten genau")]
+		PrüfungsquotenGenauErfüllen = 4,
 	}
 }

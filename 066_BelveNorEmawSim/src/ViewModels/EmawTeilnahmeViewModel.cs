@@ -36,6 +36,7 @@ namespace BelveNor.EmawSim.ViewModels
             }
         }
         private readonly string Auftragsname;
+        public string Auftrag => Auftragsname;
         internal decimal AghWochenstunden;
         internal TeilnehmerViewModel Tn;
         public EmawTeilnahmeViewModel(

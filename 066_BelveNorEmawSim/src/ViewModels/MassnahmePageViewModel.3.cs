@@ -191,7 +191,7 @@ namespace BelveNor.EmawSim.ViewModels
         /// </summary>
         private void MassnahmeDayChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(MassnahmendbEreignisse.CurrentDay))
+            if (e.PropertyName == nameof(MassnahmeViewModel.CurrentDay))
             {
                 RaisePropertiesChanged(nameof(CurrentDay), nameof(CurrentDayUi));
             }

@@ -553,7 +553,7 @@ namespace BelveNor.EmawSim.ViewModels
                             break;
                     }
 
-                    var anmeldungen = new CreateEmawWizardHelper.EreignisTyp(anmeldungTyp, bezeichnung: "verkürztes Anmeldeverfahren", beschreibung: "Maßnahmeanmeldung ohne vorherige Kontaktanmeldung für einen Tn erstellen.", hauptBeschreibung: false);
+                    var anmeldungen = new CreateEmawWizardHelper.EreignisTyp(anmeldungTyp, Bezeichnung: "verkürztes Anmeldeverfahren", Beschreibung: "Maßnahmeanmeldung ohne vorherige Kontaktanmeldung für einen Tn erstellen.");
                     var langeAnmeldungArt = EmawTypAttribute.GetEmawArt(BAEreignisse.AnmeldungKontakt);
                     var AnmeldungArt = EmawTypAttribute.GetEmawArt(anmeldungTyp);
                     // A new participation qualifies only when each other participation of the Tn

@@ -120,7 +120,7 @@ namespace BelveNor.EmawSim.ViewModels
       public Guid EreignisID => this.DbEreignis?.EreignisID ?? this.DcEreignis.EreignisID;
       public DateTime EreignisDatum
       {
-        get => this.DbEreignis?.EreignisDatum ?? this.DcEreignis.EreignisDatum.Value.DateTime;
+        get => this.DbEreignis?.EreignisDatum ?? this.DcEreignis.EreignisDatum.DateTime;
         // Writes only to the source that is set. If neither source is set, the value is ignored.
         set
         {

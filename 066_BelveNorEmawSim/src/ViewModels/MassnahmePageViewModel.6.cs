@@ -42,7 +42,7 @@ namespace BelveNor.EmawSim.ViewModels
 				{
                     // When only the service event is present, its transfer time must have a value.
                     // DateTime keeps the clock time and drops the offset.
-                    return DbEreignis?.Uebertragungszeit ?? DcEreignis.Uebertragungszeit.Value.DateTime;
+                    return DbEreignis?.Uebertragungszeit ?? DcEreignis.Uebertragungszeit.DateTime;
                 }
                 set
 				{
@@ -62,7 +62,7 @@ namespace BelveNor.EmawSim.ViewModels
             public int Status
 			{
                 // The service event's status must have a value when there is no database event.
-                get { return DbEreignis?.Status ?? DcEreignis.Status.Value; }
+                get { return DbEreignis?.Status ?? DcEreignis.Status; }
                 set
                 { 
                     if (DbEreignis != null)

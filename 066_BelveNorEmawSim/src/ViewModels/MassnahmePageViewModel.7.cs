@@ -31,7 +31,7 @@ namespace BelveNor.EmawSim.ViewModels
         /// </summary>
         sealed record EreignisZeile(Guid EreignisID, Guid? BezugID, string Bezeichnung, string Namenszusatz,
             DateTime Uebertragungszeit, DateTime EreignisDatum, KundeTyp Kunde, string MassnahmeNr, int DokumentID,
-            int EreignisArt, int Status, TrackableCollection<EreignisseAnlagen> Anlagen);
+            string EreignisArt, int Status, TrackableCollection<EreignisseAnlagen> Anlagen);
 
         async Task DelayedSetter()
         {
@@ -260,7 +260,7 @@ namespace BelveNor.EmawSim.ViewModels
             {
                 Teilnahme = e.Kunde.CoSachID.HasValue
                     ? Teilnehmer.Concat(TeilnehmerList).SelectMany(GetTeilnahmen2)
-                        .FirstOrDefault(tn => tn.Daten.CoSachID == e.Kunde.CoSachID)
+                        .FirstOrDefault(tn => tn.Daten.Kundendaten.CoSachID == e.Kunde.CoSachID)
                     : null,
                 Dateiname = e.Bezeichnung,
                 DokumentId = e.DokumentID,

@@ -54,7 +54,8 @@ namespace BelveNor.EmawSim.ViewModels
                     "Simulator", 
                     "Unerwarteter Vorgang", 
                     "Mindestens ein Ereignis aus Priletra.life hat einen unerwarteten Status (z.B. quittiert oder gelöscht).\n\n" +
-                        "Benutzen Sie nur eine Simulator-Instanz pro Maßnahme, da der Prozessablauf ansonsten nicht gesichert eingehalten werden kann.");
+                        "Benutzen Sie nur eine Simulator-Instanz pro Maßnahme, da der Prozessablauf ansonsten nicht gesichert eingehalten werden kann.",
+                    MsgService.MsgButtons.Ok, MsgService.MsgIcon.Warning);
                 return;
             }
 
@@ -79,7 +80,7 @@ namespace BelveNor.EmawSim.ViewModels
                     new MsgService.MsgButtons(
                         "Mit OK quittieren", MsgService.MsgResult.Ok,
                         "Nicht quittieren", MsgService.MsgResult.Yes,
-                        "Abbrechen", MsgService.MsgResult.Cancel)))
+                        "Abbrechen", MsgService.MsgResult.Cancel), MsgService.MsgIcon.Question))
                 {
                     case MsgService.MsgResult.Yes:
                         //ok: das ist erlaubt aber nicht zu empfehlen: der herkömmliche Aktenarbeiter wird oft Quittung in QlWeb absenden, obwohl der Emaw-Satz fehlerhaft

@@ -353,7 +353,7 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
                 // VerlaufCoSachId. The last element of each group is taken and then only the first
                 // group's pick is used. A participant with no data gets null.
                 foreach (var teilnehmer in TeilnehmerList)
-                    teilnehmer.SelectedEmawDaten = teilnehmer.Daten?.OrderByDescending(d => d.Auftrag).ThenByDescending(d => d.ÄnderungZeitpunkt)
+                    teilnehmer.SelectedData = teilnehmer.Daten?.OrderByDescending(d => d.Auftrag).ThenByDescending(d => d.ÄnderungZeitpunkt)
                     .GroupBy(d => d.Daten.VerlaufCoSachId).Select(d => d.Last()).FirstOrDefault();
             }), System.Array.Empty<object>());
             foreach (var pvm in this.PostausgangEreignisse)

@@ -386,14 +386,14 @@ namespace BelveNor.EmawSim.ViewModels
                             EmawSimModule.Msg.Show("Aktualisieren", "Möglicher Datenverlust",
                             $"Sie haben Ereignisse erstellt, jedoch nicht durch die Stapelverarbeitung gesendet.<br />" +
                             $"Sollen diese Ereignisse verworfen werden?",
-                            MsgService.MsgButtons.YesNo, MsgService.MsgIcon.Delete, defaultResult: MsgService.MsgResult.id5) == MsgService.MsgResult.id5;
+                            MsgService.MsgButtons.YesNo, MsgService.MsgIcon.Delete, DefaultButton: MsgService.MsgResult.id5) == MsgService.MsgResult.id5;
                 // If new messages are kept, new participants are kept too without asking, as those
                 // messages belong to them.
                 parameter.KeepNewTn = KeepTn &&
                             (parameter.KeepNewEreignisse || 
                             EmawSimModule.Msg.Show("Aktualisieren", "Möglicher Datenverlust",
                             $"Sie haben Tn erstellt, jedoch keine Anmeldungen dazu generiert bzw. durch die Stapelverarbeitung gesendet. Sollen die neu erstellten, nicht gespeicherten Tn verworfen werden?",
-                            MsgService.MsgButtons.YesNo, MsgService.MsgIcon.Delete, defaultResult: MsgService.MsgResult.id5) == MsgService.MsgResult.id5);
+                            MsgService.MsgButtons.YesNo, MsgService.MsgIcon.Delete, DefaultButton: MsgService.MsgResult.id5) == MsgService.MsgResult.id5);
             }
         }
 

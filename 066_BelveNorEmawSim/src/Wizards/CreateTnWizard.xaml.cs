@@ -623,7 +623,7 @@ namespace BelveNor.EmawSim.Wizards
     {
       using (Log.Tracer())
       {
-        StartLoading();
+        StartLoading(null);
       }
     }
 

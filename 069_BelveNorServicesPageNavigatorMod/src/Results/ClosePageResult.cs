@@ -38,5 +38,8 @@ namespace BelveNor.Services.PageNavigatorModule.Results
       }
 
       public bool IsTrue() => _Result;
+
+      /// <summary>True when the page may not close; Reason then tells why.</summary>
+      public bool IsFalse(out string Reason) => _Result.IsFalse(out Reason);
    }
 }

@@ -91,6 +91,62 @@ public class PossibleEreignis : INotifyPropertyChanged
 
     public event PropertyChangedEventHandler PropertyChanged;
 
+    #region Werte der Standardfelder (KnownFields' schema walk reads and writes them for the known element types)
+
+    /// <summary>Date and time of an event section (eintritt, beginn, austritt).</summary>
+    public class Zeitpunkt
+    {
+        public DateTime? Datum { get; set; }
+        public string Uhrzeit { get; set; }
+    }
+
+    /// <summary>The working days of a regular working time.</summary>
+    public class Arbeitstage
+    {
+        public bool Montag { get; set; } = true;
+        public bool Dienstag { get; set; } = true;
+        public bool Mittwoch { get; set; } = true;
+        public bool Donnerstag { get; set; } = true;
+        public bool Freitag { get; set; } = true;
+        public bool Samstag { get; set; }
+        public bool Sonntag { get; set; }
+    }
+
+    public class Person
+    {
+        public Geburt Geburtsdata { get; set; }
+    }
+
+    public class Geburt
+    {
+        public DateTime? Geburtsdatum { get; set; }
+    }
+
+    public Arbeitstage ArbeitstageAn { get; set; } = new();
+    public Zeitpunkt EreignisEintritt { get; set; }
+    public Zeitpunkt EreignisBeginn { get; set; }
+    public Zeitpunkt EreignisAustritt { get; set; }
+    public DateTime? ereignis_Eintritt_Datum { get; set; }
+    public string ereignis_Eintritt_Uhrzeit { get; set; }
+    public DateTime? Person_Geburt_Datum { get; set; }
+    public Person BezogenePerson { get; set; }
+    public MassnahmeViewModel BezugErg { get; set; }
+    public decimal? Geldbetrag { get; set; }
+
+    /// <summary>Street (address) or DKZ (occupation).</summary>
+    public string Ebene3 { get; set; }
+
+    /// <summary>Occupation name.</summary>
+    public string Ebene4 { get; set; }
+
+    /// <summary>Post box.</summary>
+    public string Ebene5 { get; set; }
+    public string Ebene5Text { get; set; }
+    public string Ebene5plz { get; set; }
+    public string Hausnummer { get; set; }
+
+    #endregion
+
     /// <summary>
     /// The participant is kept only for participant event types. BezugTnUse is copied, so toggling
     /// it on the clone leaves the original alone. The other arrays and the dictionary stay shared.

@@ -118,7 +118,7 @@ public class XsdSchema
 					? baseComplex?.ElementStructure ?? ComplexTypeModel.ComplexElementStructure.Sequence
 					: ct.ElementStructure;
 				return new ComplexType(ct.Name, GetType(ct.BaseType), structure,
-					ct.ExtendsBaseType && baseComplex != null ? baseComplex.Elemente.Concat(elements).ToArray() : elements);
+					ct.ExtendsBaseType && baseComplex != null ? baseComplex.Elemente.Concat(elements).ToArray() : elements) { ToSerialize = !ct.IsAbstract };
 		}
 		throw new Exception($"Der Typ {model.Name} ist nicht implementiert.");
 	}

@@ -14,7 +14,7 @@ namespace Raldero.emaw.dyn.xsdSchema.Types
     /// </summary>
     public class ComplexType : ElementType
     {
-        public readonly IEnumerable<ComplexTypeElement> Elemente;
+        public new readonly IEnumerable<ComplexTypeElement> Elemente;
         internal readonly ComplexElementStructure ElementStructure;
 
         internal ComplexType(string name, ElementType baseType, ComplexElementStructure elementStructure, IEnumerable<ComplexTypeElement> elemente) : base(name, baseType)

@@ -39,6 +39,12 @@ namespace Raldero.emaw.dyn.xsdSchema.Types
 			}
 		}
 
+		/// <summary>False for an abstract complex type: no element is written with it.</summary>
+		public bool ToSerialize { get; internal set; } = true;
+
+		/// <summary>The child elements; only a complex type has any.</summary>
+		public IEnumerable<ComplexTypeElement> Elemente => (this as ComplexType)?.Elemente ?? [];
+
 		public IEnumerable<ElementType> AllSubTypes()
 		{
 			// Depth-first walk that yields this type first, then every descendant.

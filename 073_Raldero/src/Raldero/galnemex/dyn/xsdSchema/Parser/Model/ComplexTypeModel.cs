@@ -21,6 +21,7 @@ internal class ComplexTypeModel : ElementTypeModel
 
 	public readonly ComplexElementStructure ElementStructure;
 	public readonly bool                    ExtendsBaseType;
+	public readonly bool                    IsAbstract;
 
 	public IEnumerable<ComplexTypeElementModel> Elements = null;
 
@@ -34,6 +35,7 @@ internal class ComplexTypeModel : ElementTypeModel
 	protected ComplexTypeModel(XElement element, string name, string baseType, ComplexElementStructure elementStructure, bool extendsBaseType) : base(element, name, baseType)
 	{
 		ExtendsBaseType  = extendsBaseType;
+		IsAbstract       = element?.Attribute("abstract")?.Value == "true";
 		ElementStructure = elementStructure;
 	}
 
