@@ -35,4 +35,9 @@ public class TextboxWithChoosing : ContentControl
     public string? Text { get => (string?)GetValue(TextProperty); set => SetValue(TextProperty, value); }
 
     public object? SelectedValue { get => GetValue(SelectedValueProperty); set => SetValue(SelectedValueProperty, value); }
+
+    /// <summary>Whether the list of choices is open; <see cref="OpenPopupCommand"/> opens it.</summary>
+    public bool IsPopupOpen { get; set; }
+
+    public ICommand OpenPopupCommand => new Raldero.Components.Commands.RelayCommand<object>(() => IsPopupOpen = true);
 }
