@@ -50,6 +50,7 @@ namespace DevExpress.Xpf.Core
     {
         public global::DevExpress.Mvvm.UICommand ShowDialog(global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) { return default; }
         public string Name { get; set; }
+        public System.Windows.DataTemplate ViewTemplate { get; set; }
     }
     public partial class DragRecordOverEventArgs : System.Windows.RoutedEventArgs
     {
