@@ -594,7 +594,7 @@ public partial class MainWindow : ThemedWindow
   public async void ExcelTemplateExport(Auftraege Auftrag, int? AbschnittID, (int[], bool) ViewModel)
   {
     TemplateManagerPageViewModel TemplateManager = new TemplateManagerPageViewModel(true, TemplateUsageType.Personenfilter);
-    ((NavigationAwareDataViewModelBase) TemplateManager).LoadData(null);
+    ((Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase) TemplateManager).LoadData(null);
     if (TemplateManager.Items.Count == 0)
     {
       Msg.Show("Vorlagenmanager", "Vorlagen nicht verfügbar", "Es liegen im Moment keine Vorlagen vor, die für die Personenliste verwendet werden können.<br/><br/>Vorlagen müssen mit Hilfe des Vorlagenmanagers konfiguriert werden, bevor Sie hier einsetzbar sind.<br/>Informieren Sie ggfs. Ihren Administrator hierüber.", MsgButtons.OK, MsgIcons.None);

@@ -1793,7 +1793,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
     {
         get
         {
-            if(this.IsInDesignMode())
+            if(this.IsInDesignMode)
             {
                 return Visibility.Collapsed;
             }

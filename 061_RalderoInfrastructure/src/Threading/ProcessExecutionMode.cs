@@ -27,6 +27,9 @@ namespace Raldero.Infrastructure.Threading
         // the first waiting start like RunOnce; OnlyDrawing (clearing a drawing cache under its
         // lock) needs no UI and runs as a pool task.
         OnlyOne = RunOnce,
-        OnlyDrawing = Task
+        OnlyDrawing = Task,
+        // 053's licence status refresh: each start waits for the previous one, one after another
+        // on the dispatcher like Sequential.
+        WaitForPreviousTask = Dispatcher
     }
 }
