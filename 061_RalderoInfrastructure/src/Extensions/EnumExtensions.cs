@@ -11,5 +11,13 @@ namespace Raldero.Infrastructure.Extensions
         {
             return EnumHelper.GetAttribute<DescriptionAttribute>(Value)?.Description;
         }
+
+        /// <summary>
+        /// The flags value with the given flags removed.
+        /// </summary>
+        public static T Without<T>(this T Value, T Flags) where T : struct, Enum
+        {
+            return (T)Enum.ToObject(typeof(T), Convert.ToInt64(Value) & ~Convert.ToInt64(Flags));
+        }
     }
 }

@@ -58,7 +58,7 @@ public class VacancyAssignmentViewModel : ViewModelBase, IVacancyTimeRange
 
     private void OnTimespanChanged()
     {
-        TimespanDisplayText = Timespan.ToString(withNull: true);
+        TimespanDisplayText = Timespan.ToString(withTime: true);
     }
 
     public string TimespanDisplayText
