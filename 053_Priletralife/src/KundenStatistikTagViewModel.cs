@@ -159,6 +159,11 @@ namespace Priletra.life {
 
 		protected override bool ChangeTrackingEnabled => false;
 
+		/// <summary>
+		/// An order with the number of its participants active on the day.
+		/// </summary>
+		private record rx<T1, T2>(T1 a, T2 Count);
+
 	}
 
 }
