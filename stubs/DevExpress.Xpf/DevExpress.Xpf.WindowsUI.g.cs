@@ -23,7 +23,7 @@ namespace DevExpress.Xpf.WindowsUI
     {
         public event global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventHandler Navigated;
     }
-    public partial class NavigationPage
+    public partial class NavigationPage : System.Windows.Controls.UserControl
     {
         protected virtual void OnNavigatedFrom(global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs e) { }
         protected virtual void OnNavigatedTo(global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs e) { }
