@@ -18,6 +18,9 @@ namespace BelveNor
     /// </summary>
     public static class HelperFunctions
     {
+        /// <summary>Text made safe to put into HTML (null stays null).</summary>
+        public static string HtmlEncode(string text) => System.Net.WebUtility.HtmlEncode(text);
+
         /// <summary>
         /// Ruft eine Async Methode in einem Synchronen Kontext auf, dabei wird weiterhin der Nachrichtenverabeitungsthread verwendet
         /// </summary>

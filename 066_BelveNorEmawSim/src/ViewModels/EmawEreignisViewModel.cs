@@ -122,6 +122,24 @@ public class EmawEreignisViewModel : ViewModelBase
         return Enum.GetValues<BAEreignisse>().Where(e => BezugEreignisAttribute.IsBezugEreignis(e));
     }
 
+    /// <summary>
+    /// The participant entries (teilnehmer) of a billing event that name the participant with this reference
+    /// (its CoSachID in lower case), with the reference asked for.
+    /// </summary>
+    public (XmlElement[] XmlWerte, string Refernr) GetApAa(string refernr)
+    {
+        var teilnehmer = GetXmlData()?.Root["ereignis"]["teilnehmer"] ?? XmlElement.XmlEmpty;
+        var entries = teilnehmer is XmlList list ? list.ToArray() : teilnehmer.IsNull() ? new XmlElement[0] : new[] { teilnehmer };
+        return (entries.Where(e => e.GetReference(null) == refernr).ToArray(), refernr);
+    }
+
+    /// <summary>The participant the event names (its CoSachID in lower case), as the event view looks it up.</summary>
+    public string ReferenceId => TnGroup?.CoSachId?.ToString().ToLower();
+
+    /// <summary>Time of the event and of its transfer (the event view's file name holds both).</summary>
+    public DateTime Zeitstempel => EreignisDatum;
+    public DateTime Quedate => TransferDatum;
+
     public XmlDocument GetXmlData() => XmlData ??= EreignisDatenCache.TryXmlStructure(DokumentId);
 
     public async Task<XmlDocument> GetXmlDataAsync(CancellationToken CancellationToken)

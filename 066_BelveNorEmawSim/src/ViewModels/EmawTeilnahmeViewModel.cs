@@ -9,6 +9,7 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using BelveNor.EmawSim.Enumerationen;
+using BelveNor.EmawSim.HelperClasses;
 using BelveNor.Mvvm;
 using BelveNor.Services;
 
@@ -37,6 +38,24 @@ namespace BelveNor.EmawSim.ViewModels
         }
         private readonly string Auftragsname;
         public string Auftrag => Auftragsname;
+        public TeilnehmerViewModel Teilnehmer => Tn;
+
+        /// <summary>The participant's reference in the messages: its CoSachID in lower case.</summary>
+        public string Refernr => Daten?.Kundendaten?.CoSachID?.ToString().ToLower();
+
+        /// <summary>Time of the last change: the date of its latest event.</summary>
+        public DateTime? ÄnderungZeitpunkt => Ereignisse.Any() ? Ereignisse.Max(e => e.EreignisDatum) : null;
+
+        /// <summary>
+        /// A stored participation of the loaded measure with the kinds of its events (id, reference, kind); an
+        /// SV registration among them marks it as sent.
+        /// </summary>
+        public EmawTeilnahmeViewModel(TeilnehmerViewModel tn, TeilnehmerEmawDaten daten, (Guid id, Guid? bezug, string typ)[] ereignisse)
+            : this(tn, tn.MassnahmePageViewModel.Massnahme.AuftragName, tn.MassnahmePageViewModel.Massnahme, null, daten)
+        {
+            NewDaten = false;
+            SvGesendet = ereignisse.Any(e => e.typ == EmawTypAttribute.GetEmawArt(BAEreignisse.SVAnmeldung));
+        }
         internal decimal AghWochenstunden;
         internal TeilnehmerViewModel Tn;
         public EmawTeilnahmeViewModel(

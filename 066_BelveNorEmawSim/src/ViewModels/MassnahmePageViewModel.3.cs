@@ -252,16 +252,8 @@ namespace BelveNor.EmawSim.ViewModels
                                 // reference id, and Tn may stay null.
                                 if (SelectedEreignis.Teilnahme != null)
                                     Tn = SelectedEreignis.Teilnahme.Tn;
-                                else if (SelectedEreignis.MassnahmeVm != null && (SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt?.Ja != null))
-                                {
-                                    await SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt.Ja.LoadAsync();
-                                    Tn = SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt.Ja.FirstOrDefault(op => op.ReferenceId == SelectedEreignis.ReferenceId);
-                                }
-                                else if (SelectedEreignis.MassnahmeVm != null && (SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt?.Nein != null))
-                                {
-                                    await SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt.Nein.LoadAsync();
-                                    Tn = SelectedEreignis.MassnahmeVm.Hoehrgeschaedigt.Nein.FirstOrDefault(op => op.ReferenceId == SelectedEreignis.ReferenceId);
-                                }
+                                else if (SelectedEreignis.MassnahmeVm != null)
+                                    Tn = SelectedEreignis.MassnahmeVm.Teilnehmer.FirstOrDefault(op => op.ReferenceId == SelectedEreignis.ReferenceId);
 
                                 var viewerStrings = new ViewerStrings
                                 {
@@ -283,7 +275,7 @@ namespace BelveNor.EmawSim.ViewModels
                                 if (!LastStarted.Token.IsCancellationRequested)
                                 {
                                     // Each user gets their own folder under the system temp path.
-                                    var tmpDir = (System.IO.Path.GetTempPath() + "EmawSim/" + _currentUser.Name + "/");
+                                    var tmpDir = (System.IO.Path.GetTempPath() + "EmawSim/" + EmawSimModule.LoginUser.UserName + "/");
                                     if (!System.IO.Directory.Exists(tmpDir))
                                         System.IO.Directory.CreateDirectory(tmpDir);
 

@@ -31,7 +31,7 @@ namespace BelveNor.EmawSim.ViewModels
         /// </summary>
         sealed record EreignisZeile(Guid EreignisID, Guid? BezugID, string Bezeichnung, string Namenszusatz,
             DateTime Uebertragungszeit, DateTime EreignisDatum, KundeTyp Kunde, string MassnahmeNr, int DokumentID,
-            string EreignisArt, int Status, TrackableCollection<EreignisseAnlagen> Anlagen);
+            string EreignisArt, int Status, List<EreignisseAnlagen> Anlagen);
 
         async Task DelayedSetter()
         {

@@ -35,7 +35,8 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
         {
             await Log.DebugAsync("Begin Loading...");
 
-            var TeilnehmerList = new List<TeilnehmerViewModel>();
+            this.parameter = parameter;
+            TeilnehmerList = new List<TeilnehmerViewModel>();
             using var client = EmawSimModule.LoginService.GetNewDataClient("Lade Teilnehmer von Maßnahme");
 
             using var entities = EmawSimModule.LoginService.GetNewDatabaseContext("Lade Teilnehmer von Maßnahme");
@@ -44,7 +45,7 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
                 (this.SelectedTn?.Id, this.SelectedTn?.SelectedData?.Daten?.Kundendaten?.CoSachID, this.SelectedEreignis?.EreignisCoSachId);
 
             // Every query below filters on this ID, so a measure without one cannot be loaded.
-            var MCoSachId = parameter.Massnahme.Massnahme.CoSachID ?? throw new ArgumentException("Maßnahme ohne CoSachID");
+            MCoSachId = parameter.Massnahme.Massnahme.CoSachID ?? throw new ArgumentException("Maßnahme ohne CoSachID");
             if (FirstLoad)
                 await Log.DebugAsync("Lade Datum...");
 
@@ -163,7 +164,7 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
             await Log.DebugAsync("Lade Ereignisse...");
 
             // Events with status 11 are left out of the per-customer lists.
-            var LoadEreignisse = (await entities.Ereignisse.OfType<Priletra.life.data.EntityClasses.Ereignisse>().
+            LoadEreignisse = (await entities.Ereignisse.OfType<Priletra.life.data.EntityClasses.Ereignisse>().
                     Where(e => e.Kunde.CoSachID != null
                     && e.Status != 11
                     && !e.TechDaten.Geloescht
@@ -318,7 +319,8 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
                     e.Anlagen
                 })
                 .ToArrayAsync(cancellationToken))
-                .Select(a => (Quittung: false, QuittungOld: false, EVm: LoadEreignisse.ToEmawEreignisViewModel(a))).ToArray();
+                .Select(a => (Quittung: false, QuittungOld: false, EVm: ToEreignisViewModel(new EreignisZeile(a.EreignisID, a.BezugID, a.Bezeichnung, a.Namenszusatz,
+                    a.Uebertragungszeit, a.EreignisDatum, a.Kunde, a.MassnahmeNr, a.DokumentID, a.EreignisArt, a.Status, a.Anlagen)).Ereignis)).ToArray();
 
             // The tuples above always set Quittung to false, so this array stays empty and every
             // event lands in EreignisseOhneQuittung.
@@ -354,7 +356,7 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
                 // group's pick is used. A participant with no data gets null.
                 foreach (var teilnehmer in TeilnehmerList)
                     teilnehmer.SelectedData = teilnehmer.Daten?.OrderByDescending(d => d.Auftrag).ThenByDescending(d => d.ÄnderungZeitpunkt)
-                    .GroupBy(d => d.Daten.VerlaufCoSachId).Select(d => d.Last()).FirstOrDefault();
+                    .GroupBy(d => d.Daten.RegistrierungID).Select(d => d.Last()).FirstOrDefault();
             }), System.Array.Empty<object>());
             foreach (var pvm in this.PostausgangEreignisse)
             {

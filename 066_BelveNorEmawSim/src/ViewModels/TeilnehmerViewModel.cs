@@ -48,6 +48,12 @@ public class TeilnehmerViewModel : ViewModelBase
 
 	public DateTime? Geburtsdatum { get; set; }
 
+	/// <summary>The participant as the events name it (CoSachID of the selected participation, lower case).</summary>
+	public string ReferenceId => SelectedData?.Refernr;
+
+	/// <summary>The participant as the event view shows it: the XML of its latest event, or null.</summary>
+	public string XmlStr => SelectedData?.Ereignisse.OrderByDescending(e => e.EreignisDatum).Select(e => e.GetXmlData()?.Element).FirstOrDefault(x => x is not null)?.ToString();
+
 	public EmawTeilnahmeViewModel SelectedData
 	{
 		get => this.GetValue<EmawTeilnahmeViewModel>();

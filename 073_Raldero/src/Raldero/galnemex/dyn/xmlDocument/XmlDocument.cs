@@ -15,6 +15,9 @@ public class XmlDocument
 		this.Root = Root ?? XmlElement.XmlEmpty;
 	}
 
+	/// <summary>The document as XML element; null when no root has been set.</summary>
+	public System.Xml.Linq.XElement Element => GetXmlText() is { } text ? System.Xml.Linq.XElement.Parse(text) : null;
+
 	public string GetXmlText()
 	{
 		// Returns null when no root has been set, instead of asking the schema for text.
