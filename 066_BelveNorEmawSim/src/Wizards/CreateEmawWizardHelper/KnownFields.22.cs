@@ -60,7 +60,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 										Expression.Equal(
 											Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
 											Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
-										Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung"), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+										Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 								e)
 						}));
 
@@ -97,7 +97,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 											Expression.Equal(
 												Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
 												Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
-											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung"), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 									e)
 							}), typeof(EmawEreignisViewModel).GetMethod("GetXmlData"), new Expression[0]), typeof(XmlDocument).GetMethod("get_Root")), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("ereignis")), typeof(XmlElement).GetMethod("Select", new[] { typeof(string[]) }), Expression.NewArrayInit(typeof(string), Expression.Constant("ereignisneu"), Expression.Constant("."))), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("massnahmeziel")),
 								typeof(XmlElement).GetMethod("GetString", new Type[0]))), p);
@@ -118,7 +118,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 										Expression.Equal(
 											Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
 											Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
-										Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung"), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+										Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 								e)
 						}));
 
@@ -142,7 +142,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 											Expression.Equal(
 												Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
 												Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
-											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung"), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 									e)
 							}), typeof(EmawEreignisViewModel).GetMethod("GetXmlData"), new Expression[0]), typeof(XmlDocument).GetMethod("get_Root")), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("ereignis")), typeof(XmlElement).GetMethod("Select", new[] { typeof(string[]) }), Expression.NewArrayInit(typeof(string), Expression.Constant("ereignisneu"), Expression.Constant("."))), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("foerderzielABH")),
 								typeof(XmlElement).GetMethod("GetString", new Type[0]))), p);
@@ -170,7 +170,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 											Expression.Equal(
 												Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
 												Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
-											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung"), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 									e)
 							}), typeof(EmawEreignisViewModel).GetMethod("GetXmlData"), new Expression[0]), typeof(XmlDocument).GetMethod("get_Root")), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("ereignis")), typeof(XmlElement).GetMethod("Select", new[] { typeof(string[]) }), Expression.NewArrayInit(typeof(string), Expression.Constant("ereignisneu"), Expression.Constant("."))), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("bemerkungcosach")),
 								typeof(XmlElement).GetMethod("GetString", new Type[0])), p);

@@ -108,7 +108,8 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
             var Mask = typ.GetCustomAttributes(false).OfType<MaskAttribute>().SingleOrDefault();
             var Range = typ.GetCustomAttributes(false).OfType<RangeAttribute>().SingleOrDefault();
             var Column = typ.GetCustomAttributes(false).OfType<ColumnAttribute>().SingleOrDefault();
-            var Optional = typ.GetCustomAttributes(false).OfType<OptionalOnAttribute>().SingleOrDefault();
+            // Partial pieces of one rule class may each repeat its OptionalOn; equal attributes count once.
+            var Optional = typ.GetCustomAttributes(false).OfType<OptionalOnAttribute>().Distinct().SingleOrDefault();
             var IgnoreSelected = typ.GetCustomAttributes(false).OfType<IgnoreSelectedOnSetAttribute>().Any();
             var IgnoreLastSelector = typ.GetCustomAttributes(false).OfType<IgnoreLastSelectorAttribute>().Any();
             var UpdateMessages = typ.GetCustomAttributes(false).OfType<UpdateAllMessagesAttribute>().Any();
