@@ -87,6 +87,15 @@ namespace Priletra.life
         ShortName = "Gelöscht",
         Name = "Gelöschte Nachricht")]
     [EnumIcon("symbol-cancel-small", IconBrushRessourceKey = "QlRedDark")]
-    Gelöscht
+    Gelöscht,
+    // the states the mailbox's filters name besides the ones above
+    [Description("Die Nachricht kann keinem Ereignis zugeordnet werden.")]
+    Nichtzugeordnet,
+    [Description("Die Antwort bezieht sich auf eine Nachricht, die es hier nicht gibt.")]
+    NichtzuordenbareAntwort,
+    // a sent message the BA refused: the name the mailbox's filter uses for Fehler
+    FehlerHaftgesendet = Fehler,
+    [Description("Die Nachricht wurde empfangen, ihre Verarbeitung schlug fehl.")]
+    FehlerVerarbeitet
   }
 }
