@@ -380,3 +380,5 @@ namespace DevExpress.Xpf.PdfViewer.Native
 {
     internal static class NamespaceMarker { }
 }
+
+

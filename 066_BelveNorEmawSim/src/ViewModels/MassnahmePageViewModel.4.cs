@@ -22,7 +22,6 @@ using DevExpress.Xpf.Printing;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid.TreeList;
 using Control = System.Windows.Controls.Control;
-using BelveNor.EmawSim.Wizards.CreateEmawWizard.Ereignisse;
 using Priletra.connect.DataClient;
 
 namespace BelveNor.EmawSim.ViewModels
@@ -546,15 +545,15 @@ namespace BelveNor.EmawSim.ViewModels
                             // Branch "01" uses AnmeldungAbH when the measure type contains "abh"
                             // in any case, and AnmeldungBaE otherwise.
                             anmeldungTyp = PageParameter.Massnahme.Typ.ToLower().Contains("abh")
-                                ? BAEreignisse.AnmeldungAbH
-                                : BAEreignisse.AnmeldungBaE;
+                                ? BAEreignisse.AnmeldungABH
+                                : BAEreignisse.AnmeldungBAE;
                             break;
                         default:
                             anmeldungTyp = BAEreignisse.AnmeldungAMP;
                             break;
                     }
 
-                    var anmeldungen = new CreateEmawWizardHelper.EreignisTyp(anmeldungTyp, bezeichnung: "verkürztes Anmeldeverfahren", beschreibung: "Maßnahmeanmeldung ohne vorherige Kontaktanmeldung für einen Tn erstellen.", hauptBeschreibung: false);
+                    var anmeldungen = new CreateEmawWizardHelper.EreignisTyp(anmeldungTyp, Bezeichnung: "verkürztes Anmeldeverfahren", Beschreibung: "Maßnahmeanmeldung ohne vorherige Kontaktanmeldung für einen Tn erstellen.");
                     var langeAnmeldungArt = EmawTypAttribute.GetEmawArt(BAEreignisse.AnmeldungKontakt);
                     var AnmeldungArt = EmawTypAttribute.GetEmawArt(anmeldungTyp);
                     // A new participation qualifies only when each other participation of the Tn
