@@ -1,4 +1,3 @@
-using CoreWCF;
 using DevExpress.Data.Filtering;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;

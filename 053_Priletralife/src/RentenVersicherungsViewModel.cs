@@ -1,5 +1,4 @@
 using ConcurrentDataLocking;
-using CoreWCF;
 using KBSTools.DLMS;
 using Raldero.Components.Forms;
 using Raldero.Components.UI;

@@ -72,7 +72,6 @@ using Priletra.life.Core;
 using System.Security;
 using Priletra.life.MainWin.Menu.LeftStatusIcons;
 using Priletra.life.CfgReport;
-using CoreWCF;
 using System.Windows.Xps.Packaging;
 using DevExpress.Xpf.Scheduling;
 using System.ServiceModel;

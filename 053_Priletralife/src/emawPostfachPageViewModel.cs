@@ -1,4 +1,3 @@
-using CoreWCF;
 using Priletra.ai.Desktop;
 using Priletra.life.Controls.Browser;
 using Priletra.life.Controls.Tree;
