@@ -39,7 +39,7 @@ namespace Priletra.life
         /// <remarks>
         /// Zu benutzen, wenn die initialisierung schon gelaufen ist. Ansonsten in app.cs
         /// </remarks>
-        internal static async void StartChangeClient(object TargetPath)
+        internal static async void StartChangeClient(object TargetPath = null)
         {
             await using (var testContext = ConnectionManager.NewDataContext("MainCommands::StartChangeClient"))
             {

@@ -342,7 +342,7 @@ public static partial class MainCommands
         }
     }
 
-    private static void NavigateLinkCopy(BasePage page, bool Alg)
+    private static void NavigateLinkCopy(BasePage page, bool Alg = false)
     {
         // Alg selects the relative link instead of the absolute one.
         string CreateLink = Alg ? page.CreateRelLink : page.CreateLink;

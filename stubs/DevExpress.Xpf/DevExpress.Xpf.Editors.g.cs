@@ -363,6 +363,7 @@ namespace DevExpress.Xpf.Editors
     public partial class ComboBoxEdit
     {
         public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public int SelectedIndex { get; set; }
     }
     public partial class DateEdit
     {

@@ -61,6 +61,9 @@ namespace Priletra.life.Managers
             return Task.Run(async () => await LoadAuftragDataAsync(AuftragID, Settings)).GetAwaiter().GetResult();
         }
 
+        /// <summary>The order with its data, as LoadAuftragData loads it (AuftragContainer activates it).</summary>
+        public static Auftraege GetAuftrag(Int32 AuftragID) => LoadAuftragData(AuftragID);
+
         public static async Task<Auftraege> LoadAuftragDataAsync(Int32? AuftragID, Action<LoadAuftragSettings> SettingsBuilder = null)
         {
             var Settings = new LoadAuftragSettings();

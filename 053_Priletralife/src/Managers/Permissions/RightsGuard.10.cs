@@ -454,7 +454,7 @@ namespace Priletra.life.Managers.Permissions
 		/// <summary>
 		/// Only the page type is used. The parameters do not affect the permission looked up.
 		/// </summary>
-		public Raldero.Infrastructure.Security.ViewPermission GetViewPermission(Type pageType, object[] parameter)
+		public Raldero.Infrastructure.Security.ViewPermission GetViewPermission(Type pageType, params object[] parameter)
 		{
 			return PermissionManager.GetViewPermission(pageType);
 		}

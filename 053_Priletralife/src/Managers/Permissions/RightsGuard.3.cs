@@ -259,6 +259,19 @@ namespace Priletra.life.Managers.Permissions
         }
 
 
+        /// <summary>
+        /// Whether the participant TnID may be opened (link navigation): with security off or as
+        /// admin always, otherwise only when one of the user's responsibilities names that person.
+        /// </summary>
+        public bool AllowOpenTn(int TnID)
+        {
+            if (MainModule.ActMandant != null && !App.ClientDbSettings.EnableSecurity) return true;
+            if (User.IsGlobalAdmin || User.IsClientAdmin) return true;
+            ZuständigkeitenUpdate();
+            return Zuständigkeiten?.Any(z => z.LinkArt == PageRightLinkArt.tnID && z.LinkID == TnID ||
+                                              z.LinkArt == PageRightLinkArt.persID && z.PersonenIDs.Contains(TnID)) == true;
+        }
+
         public bool AllowChangeRights(String Pagename, Raldero.Types.Enums.PageRightZuständigkeitart? OverrideZuständigkeitart = null)
         {
             if (MainModule.ActMandant != null && !App.ClientDbSettings.EnableSecurity)

@@ -164,7 +164,7 @@ public partial class RightsGuard :IPageRightsManager, INotifyPropertyChanged
         // If the user holds a current responsibility for this order type, the stored levels are
         // ignored and only StandartBlockedRights can deny access. The null result is treated as an
         // empty list here but not in the string overload.
-        if ((get_aktZuständigkeiten2(Zuständigkeitart, null, null, null) ?? []).Where(x => x.T2 == aktAuftragsTypID).Any())
+        if ((get_aktZuständigkeiten2(Zuständigkeitart, null, null, null) ?? []).Where(x => x.Item2 == aktAuftragsTypID).Any())
         {
             return (StandartBlockedRights.Contains(Pagename) is false);
             
@@ -214,7 +214,7 @@ public partial class RightsGuard :IPageRightsManager, INotifyPropertyChanged
         var aktAuftragsTypID = Zuständigkeitart == PageRightZuständigkeitart.Kartenherstellung ? AuftragContainer.AktivAuftragTypID : get_aktAuftragsTypID();
         // get_aktZuständigkeiten2 is dereferenced without a null guard here, unlike in the page
         // overload.
-        if (get_aktZuständigkeiten2(Zuständigkeitart, null, null, null).Where(x => x.T2 == aktAuftragsTypID).Any())
+        if (get_aktZuständigkeiten2(Zuständigkeitart, null, null, null).Where(x => x.Item2 == aktAuftragsTypID).Any())
         {
             return (StandartBlockedRights.Contains(PermissionIdentifier) is false);
 

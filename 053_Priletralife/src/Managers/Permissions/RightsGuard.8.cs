@@ -204,7 +204,7 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
         return Bibliotheken.Select(x => x.Item1).Distinct();
     }
 
-    public void Changed(string propertyname)
+    public void Changed([System.Runtime.CompilerServices.CallerMemberName] string propertyname = null)
     {
         this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyname));
     }

@@ -54,7 +54,7 @@ public class SessionManager
         // await.
         InitializeSessionObserver();
 
-        await Licensing.Licensing.GetLicense();
+        await Licensing.GetLicense();
 
         InitializeDependedServices();
     }
@@ -112,7 +112,7 @@ public class SessionManager
 
                 // Multiple logins are only reported when the license is not user-dependent;
                 // otherwise the user limit is named as the reason.
-                if (!Licensing.Licensing.IsUserDependendLicensed() && otherSessionActive) IdentityManager.Logout(LockReason.MultipleLogins);
+                if (!Licensing.IsUserDependendLicensed() && otherSessionActive) IdentityManager.Logout(LockReason.MultipleLogins);
                 else IdentityManager.Logout(LockReason.NumberLicensedUserExceeded);
                 return;
             }
@@ -218,7 +218,7 @@ public class SessionManager
                             // A maximum user count of zero, or another open session of the same
                             // name elsewhere, means the loss is due to a second login rather than
                             // the user limit.
-                            if (Licensing.Licensing.GetMaxUserCount() == 0
+                            if (Licensing.GetMaxUserCount() == 0
                                 || db.Sessions
                                     .Where(x => !(x.Computername == CurrentSession.Computername
                                                   && x.ComputerDomain == CurrentSession.ComputerDomain
@@ -238,7 +238,7 @@ public class SessionManager
             }
 
             // does the user have a NSUP in his name and a license that limits the number of users
-            if (!IdentityManager.User.IsSeltaniaSupport && Licensing.Licensing.GetMaxUserCount() > 0)
+            if (!IdentityManager.User.IsSeltaniaSupport && Licensing.GetMaxUserCount() > 0)
             {
                 var db_date = db.ServerTime;
                 // Only two ping intervals of silence are tolerated here; with 1500 ms that is 3
@@ -247,7 +247,7 @@ public class SessionManager
 
                 if (SleepModeActive) return;
 
-                var maxUserCount = Licensing.Licensing.GetMaxUserCount();
+                var maxUserCount = Licensing.GetMaxUserCount();
 
                 var minLastPingDate = db_date.Date;
                 // Sessions are grouped by user name after loading, since the anonymous projection
@@ -362,13 +362,13 @@ public class SessionManager
         // separator are stored.
         var Username = string.IsNullOrWhiteSpace(IdentityManager.User.UserName) ? IdentityManager.User.Acronym + "\u001e" : IdentityManager.User.Acronym + "\u001e|" + IdentityManager.User.UserName.TrimString(198 - IdentityManager.User.Acronym.Length);
 
-        if (!IdentityManager.User.IsSeltaniaSupport && Licensing.Licensing.HasUserLicensedModules() && Licensing.Licensing.GetMaxUserCount() > 0)
+        if (!IdentityManager.User.IsSeltaniaSupport && Licensing.HasUserLicensedModules() && Licensing.GetMaxUserCount() > 0)
         {
             var time = db.ServerTime.AddMilliseconds((double)(-2 * App.DbSettings.PingTime));
 
             // Counts distinct other users with a ping in the last two intervals; the user's own
             // name is excluded so logging in again on another machine does not count twice.
-            if (db.Sessions.Where(s => s.Logoff == null && s.LastPing > time && !s.Name.StartsWith("NSUP") && s.Name != Username).Select(s => s.Name).Distinct().Count() >= Licensing.Licensing.GetMaxUserCount())
+            if (db.Sessions.Where(s => s.Logoff == null && s.LastPing > time && !s.Name.StartsWith("NSUP") && s.Name != Username).Select(s => s.Name).Distinct().Count() >= Licensing.GetMaxUserCount())
             {
                 Log.Warn("Cannot create new session because licensing limit exceeded.");
                 return false;
