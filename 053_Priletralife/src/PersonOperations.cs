@@ -114,9 +114,9 @@ namespace Priletra.life
                 tn.StatusChanged += StatusChanged;
             }
 
-            // An instance whose status fell below Started is not reused; a fresh instance is
+            // An instance whose status fell below Created is not reused; a fresh instance is
             // created and subscribed instead.
-            if (tn.Status < TnOpenStatus.Started)
+            if (tn.Status < TnOpenStatus.Created)
             {
                 // Wurde bereits einmal public geschlossen
                 tn = new AutoLoadPerson(PersonId);
@@ -310,7 +310,7 @@ namespace Priletra.life
                 // Clears the wait cursor that partial loading steps set.
                 System.Windows.Input.Mouse.OverrideCursor = null;
             }
-            else if(e.NewStatus > TnOpenStatus.Started)
+            else if(e.NewStatus > TnOpenStatus.Created)
             {
                 PartialOpened?.Invoke(this, new PartialOpenedEventArgs(ActivePersonenList.get_GetGroupIDsOfTn(TN), TN, e.NewStatus));
                 System.Windows.Input.Mouse.OverrideCursor = Cursors.AppStarting;

@@ -174,7 +174,7 @@ public partial class RightsGuard :IPageRightsManager, INotifyPropertyChanged
         // Of the rights for the current order type, the one SortRights ranks first wins, with ties
         // going to the higher level. Only that single level is passed to Bedingung.
         var first = (complexAccessRights ?? new AccessRights[] {})
-            .Where(c => c.AuftragTypID == aktAuftragsTypID)
+            .Where(c => c.AuftragstypID == aktAuftragsTypID)
             .OrderBy(c => SortRights(c))
             .ThenByDescending(c => c.Level)
             .FirstOrDefault();
@@ -221,7 +221,7 @@ public partial class RightsGuard :IPageRightsManager, INotifyPropertyChanged
         }
 
         var first = permissionItem.Rights
-            .Where(c => c.AuftragTypID == aktAuftragsTypID)
+            .Where(c => c.AuftragstypID == aktAuftragsTypID)
             .OrderBy(c => SortRights(c))
             .ThenByDescending(c => c.Level)
             .FirstOrDefault();

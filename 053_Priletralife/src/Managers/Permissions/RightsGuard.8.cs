@@ -26,10 +26,10 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
     /// Both lists are copied with ToArray, so callers keep a snapshot even after a reload.
     /// </summary>
     public IEnumerable<int> KontenWithPublicEntryVisibility => Konten.Where(x => x.Item2 >= AccessLevelKonten.ShowPublicEntries).Select(x => x.Item1).ToArray();
-    public IEnumerable<int> KontenWithPrivateEntryVisibility => Konten.Where(x => x.Item2 >= AccessLevelKonten.ShowPrivateEntries).Select(x => x.Item1).ToArray();
+    public IEnumerable<int> KontenWithPrivateEntryVisibility => Konten.Where(x => x.Item2 >= AccessLevelKonten.ShowAllEntries).Select(x => x.Item1).ToArray();
 
     public bool PublicKontoEntriesVisible(int ID) => Konten.Any(x => x.Item1 == ID && x.Item2 >= AccessLevelKonten.ShowPublicEntries);
-    public bool PrivateKontoEntriesVisible(int ID) => Konten.Any(x => x.Item1 == ID && x.Item2 >= AccessLevelKonten.ShowPrivateEntries);
+    public bool PrivateKontoEntriesVisible(int ID) => Konten.Any(x => x.Item1 == ID && x.Item2 >= AccessLevelKonten.ShowAllEntries);
 
 
     IEnumerable<WritableTuple<int, AccessLevelKonten>> Konten
