@@ -26,7 +26,7 @@ namespace Priletra.life
     /// <summary>
     /// Interaktionslogik für AktivierungenPage.xaml
     /// </summary>
-    public partial class AktivierungenPage
+    public partial class AktivierungenPage : BasePage
     {
         public static RoutedCommand OkCommand = new RoutedCommand();
         public static RoutedCommand CancelCommand = new RoutedCommand();

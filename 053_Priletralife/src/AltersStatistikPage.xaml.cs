@@ -5,6 +5,7 @@ using Priletra.life.Support;
 using Priletra.life.ViewModel;
 using System.ComponentModel;
 using System.Windows;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {

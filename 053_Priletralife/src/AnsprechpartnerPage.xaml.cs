@@ -12,6 +12,7 @@ using Priletra.life.Resources;
 using Microsoft.EntityFrameworkCore.ChangeTracking.Internal;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.EntityFrameworkCore.Update.Internal;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {

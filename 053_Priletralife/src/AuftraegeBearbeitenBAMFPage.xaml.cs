@@ -14,7 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using static Raldero.Components.Properties.Resources;
+
 
 namespace Priletra.life;
 
@@ -49,9 +49,9 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        this.AddMenuItem(CloseAndSaveActionMenu, Strings.SaveAndClose, Icons.Speichern, false, IconColors.Grün, IconColors.Weiß);
-        this.AddMenuItem(CancelActionMenu, Strings.Cancel, Icons.Abbrechen, false, IconColors.Rot, IconColors.Weiß);
-        this.AddMenuItem(ViewModel.BamfActionCommand, Strings.MenuBamfKursdaten, Icons.Anlegen, true, IconColors.Blau, IconColors.Weiß);
+        this.AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.ButtonTextSaveAndClose, Icons.Speichern, false, IconColors.Grün, IconColors.Weiß);
+        this.AddMenuItem(CancelActionMenu, Priletra.life.Resources.Strings.ButtonTextCancelAndDiscard, Icons.Abbrechen, false, IconColors.Rot, IconColors.Weiß);
+        this.AddMenuItem(ViewModel.BamfActionCommand, "BAMF-Kursdaten", Icons.Anlegen, true, IconColors.Blau, IconColors.Weiß);
     }
 
     public Auftraege ActAuftrag
@@ -287,7 +287,7 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
                     db.SaveChanges();
                 }
                 // save this last...
-                ViewModel.LehrmittelData.SaveData();
+                ViewModel.LehrmittelData.SaveData(null);
 
                 // reload enties that have been changed 
                 foreach (var item in ViewModel.Unterrichtszeiten)
@@ -374,7 +374,7 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
         // hours are always set here.
         foreach (var item in allUnterrichtszeiten)
         {
-            switch (item.Wochentag)
+            switch ((WochentagEnum)item.Wochentag)
             {
                 case WochentagEnum.Montag:
                     parameters["Unterrichtszeiten.Montag.AnzahlStunden"] = new WritableTuple<dynamic, LlFieldType>() { Item1 = item.Stundenzahl, Item2 = LlFieldType.Numeric };

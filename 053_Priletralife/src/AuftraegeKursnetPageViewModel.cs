@@ -12,6 +12,7 @@ using Raldero.Components.Miscellaneous;
 using Priletra.openQcat;
 using Priletra.openQcat.Enumerations;
 using Raldero.Infrastructure;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Extensions;
 using Priletra.life.data.EntityClasses;
 using Microsoft.EntityFrameworkCore;

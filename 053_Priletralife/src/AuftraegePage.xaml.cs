@@ -19,6 +19,7 @@ using Priletra.life.Extensions.ValueTypes;
 using Priletra.life.Managers;
 using Priletra.life.Navigation;
 using Priletra.life.Resources;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {

@@ -4,6 +4,7 @@ using Priletra.life.Content.Auftrag;
 using Priletra.life.UiServices.WpfConverter;
 using Raldero.bamf.inge;
 using Raldero.Components.BaseClasses;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.DataClasses;
 using Raldero.Infrastructure.Messages;
 
@@ -164,66 +165,4 @@ public class AuftragDeuFövConfigViewModel : SingleDbDataItemViewModel<data.Enti
 public abstract class AuftragUnterrichtszeitViewModel : SingleDbDataItemViewModel<data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten>
 {
     protected AuftragUnterrichtszeitViewModel() { }
-}
-
-public class AuftragUnterrichtszeitViewModel<TFormat> : AuftragUnterrichtszeitViewModel
-where TFormat : struct
-{
-    private IStundenzahlChanged _parent;
-
-    public ObservableCollection<AuftragUnterrichtszeitGruppenViewModel<TFormat>> Gruppen { get { return GetValue<ObservableCollection<AuftragUnterrichtszeitGruppenViewModel<TFormat>>>(); } private set { SetValue(value); } }
-    public TFormat? Format { get { return GetValue<TFormat?>(); } set { SetValue(value); } }
-    public int? Stundenzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
-    public int? Fortgeschrittenenstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
-    public int? Orientierungskursstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
-    public int? Abstimmungskursstunden { get { return GetValue<int?>(); } set { SetValue(value); } }
-
-    public AuftragUnterrichtszeitViewModel(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item, IStundenzahlChanged parent)
-    {
-        _parent = parent;
-        Gruppen = [];
-
-        ReadValues(Item);
-    }
-    public AuftragUnterrichtszeitViewModel(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item) : this(Item, null!)
-    {
-    }
-    public AuftragUnterrichtszeitViewModel()
-    { }
-
-    public override void ReadValues(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item)
-    {
-        // Groups are emptied on each read and are not filled from the entity.
-        Gruppen.Clear();
-        // The boxing cast requires TFormat to be an enum (or int) with an int underlying type.
-        // Otherwise it throws at runtime.
-        Format = Item.Format.HasValue ? (TFormat?)(object)Item.Format : null;
-        Stundenzahl = Item.Unterrichtszeiten;
-        Fortgeschrittenenstunden = Item.Fortgeschrittenenstunden;
-        Orientierungskursstunden = Item.Orientierungskursstunden;
-    }
-
-    public override void WriteValues(data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten Item)
-    {
-        // The stored value is the enum's int value. It is compared as int? so that a null Format
-        // clears the column.
-        if (!Equals(Item.Format, Format is not null ? (int?)(int)(object)Format : null)) Item.Format = Format is not null ? (int)(object)Format : null;
-        if (!Equals(Item.Unterrichtszeiten, Stundenzahl)) Item.Unterrichtszeiten = Stundenzahl;
-        if (!Equals(Item.Fortgeschrittenenstunden, Fortgeschrittenenstunden)) Item.Fortgeschrittenenstunden = Fortgeschrittenenstunden;
-        if (!Equals(Item.Orientierungskursstunden, Orientierungskursstunden)) Item.Orientierungskursstunden = Orientierungskursstunden;
-    }
-}
-
-public class AuftragUnterrichtszeitGruppenViewModel<Format> : ViewModelBase
-where Format : struct
-{
-    public AuftragUnterrichtszeitGruppenVorlagenViewModel Vorlage { get { return GetValue<AuftragUnterrichtszeitGruppenVorlagenViewModel>(); } set { SetValue(value); } }
-    public int? GruppenAnzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
-    public int? TeilnahmenAnzahl { get { return GetValue<int?>(); } set { SetValue(value); } }
-    public bool? Colormerge { get { return GetValue<bool?>(); } set { SetValue(value); } }
-
-    public AuftragUnterrichtszeitGruppenViewModel()
-    {
-        Vorlage = new AuftragUnterrichtszeitGruppenVorlagenViewModel();
-    }
 }

@@ -13,7 +13,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using static Priletra.Navigator.BasePageCore;
-using ChangeManager = Raldero.Components.UI.ChangeManager;
 using Enums = Raldero.Types.Enums;
 
 #pragma warning disable 612, 618

@@ -26,6 +26,7 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using DevExpress.Xpf.PropertyGrid;
 using Priletra.life.Enumerations;
 using Priletra.life.data.ValueTypeClasses;
+using Priletra.Navigator;
 
 namespace Priletra.life.Configurator
 {

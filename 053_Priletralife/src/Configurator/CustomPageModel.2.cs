@@ -42,7 +42,7 @@ namespace Priletra.life.Configurator
         #region Properties
 
         [XmlIgnore, Browsable(false)]
-        public bool IsExpanded { get => tpn; set { tpn = value; Changed(nameof(IsExpanded)); } }
+        public bool IsExpanded { get => _IsExpanded; set { _IsExpanded = value; Changed(nameof(IsExpanded)); } }
 
         /// <summary>
         /// Speichert die Version, in der diese Seite erstellt wurde.
@@ -50,8 +50,8 @@ namespace Priletra.life.Configurator
         [XmlAttribute, Browsable(false)]
         public string AppVersion
         {
-            get { return tpo; }
-            set { if (tpo != value) { tpo = value; Changed(nameof(AppVersion)); } }
+            get { return _AppVersion; }
+            set { if (_AppVersion != value) { _AppVersion = value; Changed(nameof(AppVersion)); } }
         }
 
         /// <summary>
@@ -64,8 +64,8 @@ namespace Priletra.life.Configurator
          DefaultValue(0)]
         public int Reihenfolge
         {
-            get { return tpp; }
-            set { tpp = value; Changed(nameof(Reihenfolge)); }
+            get { return _Reihenfolge; }
+            set { _Reihenfolge = value; Changed(nameof(Reihenfolge)); }
         }
 
         /// <summary>
@@ -121,21 +121,21 @@ namespace Priletra.life.Configurator
             // An explicit internal name wins. Otherwise the name is derived from the page title,
             // or from the ribbon title when the page title is null. An empty but non-null page
             // title is used as it is and does not fall back to the ribbon title.
-            get { return !string.IsNullOrWhiteSpace(tpq) ? tpq : (_PageTitle ?? _RibbonTitle).AsVariableName(); }
+            get { return !string.IsNullOrWhiteSpace(_PageInternalName) ? _PageInternalName : (_PageTitle ?? _RibbonTitle).AsVariableName(); }
             // A blank value is replaced by the derived name, so clearing the field restores the
             // default. The value is compared and stored after AsVariableName, so setting an
             // already-normalized equal name raises no change.
-            set { if (string.IsNullOrWhiteSpace(value)) value = (_PageTitle ?? _RibbonTitle)?.AsVariableName(); if (tpq != (value?.AsVariableName())) { tpq = value?.AsVariableName(); Changed(nameof(PageInternalName)); } }
+            set { if (string.IsNullOrWhiteSpace(value)) value = (_PageTitle ?? _RibbonTitle)?.AsVariableName(); if (_PageInternalName != (value?.AsVariableName())) { _PageInternalName = value?.AsVariableName(); Changed(nameof(PageInternalName)); } }
         }
 
 
         [XmlIgnore, Browsable(false)]
         public string PageDescription
         {
-            get { return tpr; }
+            get { return _Description; }
             // PageDescription holds the numeric ID for the person-list-profile and resource-type
             // categories, so a change must also refresh whichever ID property reads from it.
-            set { if (tpr != value) { tpr = value; Changed(nameof(PageDescription)); if (DataCategory == DataCategories.PersonenListeProfil) Changed(nameof(PersonListProfileID)); if (DataCategory == DataCategories.Ressourcenart) Changed(nameof(RessourcenArtId)); } }
+            set { if (_Description != value) { _Description = value; Changed(nameof(PageDescription)); if (DataCategory == DataCategories.PersonenListeProfil) Changed(nameof(PersonListProfileID)); if (DataCategory == DataCategories.Ressourcenart) Changed(nameof(RessourcenArtId)); } }
         }
 
         /// <summary>
@@ -146,8 +146,8 @@ namespace Priletra.life.Configurator
         [PropertyEditor("MemoTemplate")]
         public string PageToolTip
         {
-            get { return tps; }
-            set { if (tps != value) { tps = value; Changed(nameof(PageToolTip)); } }
+            get { return _PageToolTip; }
+            set { if (_PageToolTip != value) { _PageToolTip = value; Changed(nameof(PageToolTip)); } }
         }
         /// <summary>
         /// Gets/sets the kind of data stored on this page.
@@ -158,19 +158,19 @@ namespace Priletra.life.Configurator
         [PropertyEditor("DataCategoryTemplate")]
         public DataCategories DataCategory
         {
-            get { return tpt; }
+            get { return _DataCategories; }
             set
             {
-                if (tpt != value)
+                if (_DataCategories != value)
                 {
-                    tpt = value;
+                    _DataCategories = value;
                     // Categories listed in ForceTableLayoutCategories always switch to table
                     // layout. Switching to another category later does not restore the previous
                     // layout.
-                    if (ForceTableLayoutCategories.Contains(tpt)) PageLayout = PageLayouts.Tabelle;
+                    if (ForceTableLayoutCategories.Contains(_DataCategories)) PageLayout = PageLayouts.Tabelle;
                     // The profile ID editor becomes writable only in the person-list-profile
                     // category, which matches the setter's guard.
-                    ChangeReadOnly(nameof(PersonListProfileID), tpt != DataCategories.PersonenListeProfil);
+                    ChangeReadOnly(nameof(PersonListProfileID), _DataCategories != DataCategories.PersonenListeProfil);
                     Changed(nameof(DataCategory)); Changed(nameof(PersonListProfileVisibility)); Changed(nameof(SeitenlayoutVisibility)); Changed(nameof(MandantenVisibility));
                     Changed(nameof(RessourcenartVisibility)); Changed(nameof(EigeneSeiteVisibility));
                     Changed(nameof(IsPagelayoutEditable));
@@ -184,13 +184,13 @@ namespace Priletra.life.Configurator
         [DefaultValue(false)]
         public bool UsePreviousData
         {
-            get { return tpu; }
-            set { if (tpu != value) { tpu = value; Changed(nameof(UsePreviousData)); } }
+            get { return _UsePreviousData; }
+            set { if (_UsePreviousData != value) { _UsePreviousData = value; Changed(nameof(UsePreviousData)); } }
         }
 
 
         [XmlIgnore, Browsable(false)]
-        public IList<ResourceTypeViewModel> Ressourcenarten => tpv ?? (tpv = GetRessourcenarten());
+        public IList<ResourceTypeViewModel> Ressourcenarten => _ResourceTypes ?? (_ResourceTypes = GetRessourcenarten());
 
         [XmlIgnore, Browsable(false)]
         public Visibility PersonListProfileVisibility => (DataCategory == DataCategories.PersonenListeProfil).ToVisibility();
@@ -283,27 +283,27 @@ namespace Priletra.life.Configurator
         [Category("Darstellung"), DisplayName("Layout"), Description("Gibt an, wie die Seite aussehen soll. Im Formularlayout kann genau ein Datensatz gespeichert werden, in Tabellen beliebig viele. Im Tabellenlayout können Sie Anpassungen am Tabellendesign in der Seitenvorschau vornehmen und als Voreinstellung speichern.")]
         public PageLayouts PageLayout
         {
-            get { return tpw; }
+            get { return _PageLayouts; }
             // LayoutSettings is notified first because its getter swaps the settings object to
             // match the new layout.
-            set { if (tpw != value) { tpw = value; Changed(nameof(LayoutSettings)); Changed(nameof(PageLayout)); Changed(nameof(TableDesignNoteVisibility)); } }
+            set { if (_PageLayouts != value) { _PageLayouts = value; Changed(nameof(LayoutSettings)); Changed(nameof(PageLayout)); Changed(nameof(TableDesignNoteVisibility)); } }
         }
 
         [Category("Auswertung, Formulare und Ausgabe"), DisplayName("Einstellungen"), Description("Dies sind Eigenschaften, die sich auf das Auswertungssystem, also das Füllen von Formularen, die Ausgabe und den Druck betreffen."),
          ReadOnly(true), TypeConverter(typeof(ExpandableObjectConverter))]
         public ReportingSettings ReportingSettings
         {
-            get => tpx;
+            get => _ReportingSettings;
             set
             {
-                if (tpx != value)
+                if (_ReportingSettings != value)
                 {
                     // Unsubscribes from the old templates collection before replacing it, so the
                     // old settings object no longer triggers tool-change notifications.
-                    if (tpx != null) tpx.Templates.CollectionChanged -= ReportingSettingsTemplatesCollectionChanged;
+                    if (_ReportingSettings != null) _ReportingSettings.Templates.CollectionChanged -= ReportingSettingsTemplatesCollectionChanged;
 
-                    tpx = value;
-                    if (tpx != null) tpx.Templates.CollectionChanged += ReportingSettingsTemplatesCollectionChanged;
+                    _ReportingSettings = value;
+                    if (_ReportingSettings != null) _ReportingSettings.Templates.CollectionChanged += ReportingSettingsTemplatesCollectionChanged;
                     // Notifies PageLayout rather than ReportingSettings, so bindings depending on
                     // layout re-evaluate. A null value leaves no subscription.
                     Changed(nameof(PageLayout)); Changed(nameof(TableDesignNoteVisibility));
@@ -332,24 +332,24 @@ namespace Priletra.life.Configurator
                 // Lazily replaces the settings whenever their type does not fit the current
                 // layout. Switching the layout back and forth discards previously edited settings.
                 // Other layouts return whatever is stored, possibly null.
-                if (PageLayout == PageLayouts.Formular && (tpy == null || !(tpy is FormLayoutSettings)))
-                    tpy = new FormLayoutSettings();
-                if (PageLayout == PageLayouts.Tabelle && (tpy == null || !(tpy is TableLayoutSettings)))
-                    tpy = new TableLayoutSettings();
-                return tpy;
+                if (PageLayout == PageLayouts.Formular && (_LayoutSettings == null || !(_LayoutSettings is FormLayoutSettings)))
+                    _LayoutSettings = new FormLayoutSettings();
+                if (PageLayout == PageLayouts.Tabelle && (_LayoutSettings == null || !(_LayoutSettings is TableLayoutSettings)))
+                    _LayoutSettings = new TableLayoutSettings();
+                return _LayoutSettings;
             }
-            set { if (tpy != value) { tpy = value; Changed(nameof(LayoutSettings)); } }
+            set { if (_LayoutSettings != value) { _LayoutSettings = value; Changed(nameof(LayoutSettings)); } }
         }
 
         [Category("Daten"), DisplayName("Mandantenübergreifend"), Description("Gibt an, ob diese Seite auch anderen Mandanten zur Verfügung steht oder nicht. Standardwert: Nein")]
-        public bool IsGlobal { get { return tpz; } set { if (tpz != value) { tpz = value; Changed(nameof(IsGlobal)); } } }
+        public bool IsGlobal { get { return _IsGlobal; } set { if (_IsGlobal != value) { _IsGlobal = value; Changed(nameof(IsGlobal)); } } }
 
 
         /// <summary>
         /// Contains compiled language code to define availability rules of this page in "live" state.
         /// </summary>
         [XmlIgnore, Browsable(false)]
-        public string AvailableFormula { get { return tqa; } set { if (tqa != value) { tqa = value; Changed(nameof(AvailableFormula)); } } }
+        public string AvailableFormula { get { return _AvailableFormula; } set { if (_AvailableFormula != value) { _AvailableFormula = value; Changed(nameof(AvailableFormula)); } } }
 
         /// <summary>
         /// Gets/sets the ribbon icon which will be shown for this page if it is configured to show in the ribbon.
@@ -359,8 +359,8 @@ namespace Priletra.life.Configurator
         public string Icon
         {
             // A blank icon falls back to "page" both on read and on write, so Icon is never empty.
-            get { return !string.IsNullOrWhiteSpace(tqb) ? tqb : "page"; }
-            set { tqb = string.IsNullOrWhiteSpace(value) ? "page" : value; Changed(nameof(Icon)); Changed(nameof(NodeImage)); }
+            get { return !string.IsNullOrWhiteSpace(_Icon) ? _Icon : "page"; }
+            set { _Icon = string.IsNullOrWhiteSpace(value) ? "page" : value; Changed(nameof(Icon)); Changed(nameof(NodeImage)); }
         }
 
         /// <summary>
@@ -369,12 +369,12 @@ namespace Priletra.life.Configurator
         [Category("Allgemein"), DisplayName("Status"), Description("Der Status der Seite bestimmt, inwiefern eine Seite bearbeitbar und verwendbar ist."), XmlIgnore, ReadOnly(true), PropertyEditor("PageStateTemplate")]
         public CustomPageStates State
         {
-            get { return tqc; }
+            get { return _State; }
             set
             {
                 // There is no equality check, so every assignment recomputes read-only state and
                 // raises all dependent edit-state notifications.
-                tqc = value;
+                _State = value;
                 UpdateReadOnly();
                 Changed(nameof(State));
                 Changed(nameof(IsEditEnabled));
@@ -387,7 +387,7 @@ namespace Priletra.life.Configurator
         }
 
         [XmlIgnore, Browsable(false)]
-        public bool IsPreview { get => tqd; set { tqd = value; Changed(nameof(IsPreview)); } }
+        public bool IsPreview { get => _IsPreview; set { _IsPreview = value; Changed(nameof(IsPreview)); } }
 
         /// <summary>
         /// Controls the display of the allow-users-to-save-config button, saving the tools settings (aka InitialSettings) on the local machine.
@@ -395,8 +395,8 @@ namespace Priletra.life.Configurator
         [Category("Tabelleneinstellungen"), DisplayName("Benutzerdefinierte Einstellungen erlaubt"), Description("Gestattet es den Benutzern, geänderte Tabelleneinstellungen als Standard für dessen Endgerät zu speichern. Gilt nur im Tabellen-Layout.")]
         public bool UserCanSaveSettings
         {
-            get { return tqe; }
-            set { if (tqe != value) { tqe = value; Changed(nameof(UserCanSaveSettings)); Changed(nameof(SettingsName)); } }
+            get { return _UserCanSaveSettings; }
+            set { if (_UserCanSaveSettings != value) { _UserCanSaveSettings = value; Changed(nameof(UserCanSaveSettings)); Changed(nameof(SettingsName)); } }
         }
 
         /// <summary>
@@ -489,16 +489,16 @@ namespace Priletra.life.Configurator
         public double MaxWidth
         {
             // A stored NaN, such as an unset or deserialized value, is reported as no limit.
-            get { return tqf.Equals(Double.NaN) ? Double.PositiveInfinity : tqf; }
+            get { return _MaxWidth.Equals(Double.NaN) ? Double.PositiveInfinity : _MaxWidth; }
             set
             {
                 // Values within 1e-05 of the current width count as unchanged and raise no
                 // notification.
-                if (!(Math.Abs(tqf - value) < 1e-05))
+                if (!(Math.Abs(_MaxWidth - value) < 1e-05))
                 {
                     // Zero means no limit and is stored as PositiveInfinity, which matches the
                     // declared default.
-                    tqf = value == 0 ? Double.PositiveInfinity : value;
+                    _MaxWidth = value == 0 ? Double.PositiveInfinity : value;
                     Changed(nameof(MaxWidth));
                 }
             }
@@ -512,14 +512,14 @@ namespace Priletra.life.Configurator
          XmlIgnore]
         public GridLength Width
         {
-            get { return tqg; }
+            get { return _Width; }
             set
             {
-                if (!tqg.Equals(value))
+                if (!_Width.Equals(value))
                 {
                     // A width of zero in any unit, including 0*, becomes 1*. For example, setting
                     // 0 pixels yields a star width that fills the parent.
-                    tqg = Math.Abs(value.Value).Equals(0) ? new GridLength(1, GridUnitType.Star) : value;
+                    _Width = Math.Abs(value.Value).Equals(0) ? new GridLength(1, GridUnitType.Star) : value;
                     Changed(nameof(Width));
                     Changed(nameof(NumericWidth));
                 }
@@ -550,12 +550,12 @@ namespace Priletra.life.Configurator
             {
                 // Creates the collection on first access and attaches the change handler once.
                 // Replacing the field directly would lose that subscription.
-                if (tqh == null)
+                if (_Tools == null)
                 {
-                    tqh = new ToolCollection();
-                    tqh.CollectionChanged += ToolsCollectionChanged;
+                    _Tools = new ToolCollection();
+                    _Tools.CollectionChanged += ToolsCollectionChanged;
                 }
-                return tqh;
+                return _Tools;
             }
         }
 

@@ -180,10 +180,10 @@ namespace Priletra.life.Configurator
 		[Browsable(false)]
 		public string ReferenceToolId
 		{
-			get => tqi;
+			get => _ReferenceToolId;
 			set
 			{
-				tqi = value;
+				_ReferenceToolId = value;
 				SetValue(value, ReferenceToolIdChanged);
 			}
 		}
@@ -242,10 +242,10 @@ namespace Priletra.life.Configurator
 		[ChangeTrackerExclude]
 		public DataTable Data
 		{
-			get => tqj;
+			get => _Data;
 			set
 			{
-				tqj = value;
+				_Data = value;
 				Changed(nameof(Data));
 				Changed(nameof(TableColumns));
 				InitialSettingsLoaded = false;
@@ -275,10 +275,10 @@ namespace Priletra.life.Configurator
 		[XmlIgnore]
 		public object SelectedItem
 		{
-			get => tqk;
+			get => _SelectedItem;
 			set
 			{
-				tqk = value;
+				_SelectedItem = value;
 				Changed(nameof(SelectedItem));
 			}
 		}
@@ -438,13 +438,13 @@ namespace Priletra.life.Configurator
 		[ChangeTrackerExclude]
 		public bool HasToolChanges
 		{
-			get => tql;
+			get => _HasChanges;
 			set
 			{
-				if (tql != value)
+				if (_HasChanges != value)
 				{
-					tql = value;
-					Log.Debug(tql ? $"Page '{PageTitle}' has changes!" : $"Page '{PageTitle}' has no changes!");
+					_HasChanges = value;
+					Log.Debug(_HasChanges ? $"Page '{PageTitle}' has changes!" : $"Page '{PageTitle}' has no changes!");
 				}
 			}
 		}
@@ -521,10 +521,10 @@ namespace Priletra.life.Configurator
 		[PropertyEditor("AllowedToolValuesEnumTemplate")]
 		public HorizontalAlignment HorizontalAlignment
 		{
-			get => tqm;
+			get => _HorizontalAlignment;
 			set
 			{
-				tqm = value;
+				_HorizontalAlignment = value;
 				Changed(nameof(HorizontalAlignment));
 			}
 		}

@@ -131,6 +131,17 @@ namespace Priletra.life.Configurator
         public AdvancedObservableCollection<DataVersion> ValueVersions { get; } = new AdvancedObservableCollection<DataVersion>(c => c.OrderByDescending(i => i.ReferenceDate).ThenByDescending(i => i.ReferencePeriod));
 
         private HorizontalAlignment _HorizontalAlignment = HorizontalAlignment.Stretch;
+        private bool _IsExpanded;
+        private string _AppVersion;
+        private int _Reihenfolge;
+        private string _PageInternalName;
+        private string _PageToolTip;
+        private bool _UsePreviousData;
+        private bool _IsGlobal;
+        private string _AvailableFormula;
+        private bool _IsPreview;
+        private bool _UserCanSaveSettings;
+        private string _ReferenceToolId;
 
         private ObjectCache CurrentDataCache = MemoryCache.Default;
         private readonly Lock viewConditionUpdateLock = new Lock();

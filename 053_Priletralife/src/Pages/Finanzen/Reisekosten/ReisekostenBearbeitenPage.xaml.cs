@@ -26,7 +26,7 @@ using Priletra.Navigator;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten
 {
-    public partial class ReisekostenBearbeitenPage
+    public partial class ReisekostenBearbeitenPage : BasePage
     {
         #region Commands
         public static RoutedCommand AddFahrtkostenCommand = new RoutedCommand("Fahrtkosten_ADD|Fahrtkosten hinzufügen|Ermöglicht es Fahrtkosten hinzuzufügen.", typeof(ReisekostenBearbeitenPage));

@@ -19,6 +19,7 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Priletra.Navigator;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten
 {

@@ -21,6 +21,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Priletra.Navigator;
 
 namespace Priletra.life.Pages.Finanzen.Reisekosten;
 

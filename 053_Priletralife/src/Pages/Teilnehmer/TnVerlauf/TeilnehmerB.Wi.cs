@@ -38,6 +38,12 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             );
         }
 
+        // The last active stage is looked for among the stages other than the current and the waiting one.
+        internal static bool IstVorrangigeStufe((Teilnahmeverlauf tv, TeilnahmeverlaufsStufen aktuelleStufe, TeilnahmeverlaufsStufen warteStufe) flö, TeilnahmeverlaufsStufen stufe)
+        {
+            return stufe != flö.aktuelleStufe && stufe != flö.warteStufe;
+        }
+
         internal static bool HatZweitenWert((int, int?) x)
         {
             return x.Item2.HasValue;

@@ -25,8 +25,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             MainModule.ActivateSplashScreen("Teilnahme-Assistent wird geladen...", true, true, SplashScreenPosition.CenterPage);
             try
             {
-                using (PriletraLifeContext db = ConnectionManager.NewDataContext("StartWizard"))
+                using (QlDataContext db = ConnectionManager.NewDataContext("StartWizard"))
                 {
+                    c.db = db;
                     c.AktiveStufe = null;
                     c.AktAuftragsStufe = null;
                     c.AuftragEmawDaten = null;
@@ -153,7 +154,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                         if (c.Result)
                         {
                             var Neu = c.TnEditObj.NeueWerte;
-                            App.Dispatcher.Invoke(() => ApplyNewValues(Neu));
+                            App.Dispatcher.Invoke(() => new WizardOperations { NeueTNV = NeueTNV, NeueTNVZwischenStufe = NeueTNVZwischenStufe, NeueTNVStufe = NeueTNVStufe, Ergebnis = c.TnEditObj.Ergebnis }.Execute(c, c.TnEditObj, c.dlg));
                         }
 
                         // Rebuilds the programme period even when the dialog was cancelled.
@@ -174,6 +175,37 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         }
     }
 
+    internal partial class WizardOperations
+    {
+        private static void ShowTnEditDialog(WizardOperationsContext c, QlDataContext db, Teilnahmeverlauf NeueTNV, TeilnahmeverlaufsStufen NeueTNVZwischenStufe, TeilnahmeverlaufsStufen NeueTNVStufe,
+            TnEditModel.StufenwechselStufe[] TnStufen, TeilnehmerEmawDaten emdata, Massnahmeergebnisse Ergebnis, bool AsaPhase1, bool AsaPhase1Running)
+        {
+            var g = new gvl { bbrv = c, TnStufen = TnStufen, emdata = emdata, Ergebnis = Ergebnis, AsaPhase1 = AsaPhase1, AsaPhase1Running = AsaPhase1Running };
+            g.bbsa();
+            c.dlg = g.dlg;
+            c.Result = g.Result;
+            c.TnEditObj = g.TnEditObj;
+        }
+
+        private Teilnahmeverlauf NeueTNV;
+        private TeilnahmeverlaufsStufen NeueTNVZwischenStufe;
+        private TeilnahmeverlaufsStufen NeueTNVStufe;
+        private Massnahmeergebnisse Ergebnis;
+
+        private sealed partial class gvl
+        {
+            public WizardOperationsContext bbrv;
+            public TnEditModel TnEditObj;
+            public TnEditModel.StufenwechselStufe[] TnStufen;
+            public TeilnehmerEmawDaten emdata;
+            public Massnahmeergebnisse Ergebnis;
+            public bool AsaPhase1;
+            public bool AsaPhase1Running;
+            public TnMassnahmeWizardWindow dlg;
+            public bool Result;
+        }
+    }
+
     internal class WizardOperationsContext
     {
         public int PersonID;
@@ -190,8 +222,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         public DateTime Time;
         public PersonenBase Tn;
         public Teilnahmeverlauf[] TVerläufe;
-        public storageMaßnahmeAssistant? dlg;
+        public TnMassnahmeWizardWindow? dlg;
         public bool Result;
-        public TnEditPageModel TnEditObj;
+        public TnEditModel TnEditObj;
+        public QlDataContext db;
     }
 }

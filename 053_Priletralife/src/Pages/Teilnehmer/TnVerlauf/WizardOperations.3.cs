@@ -1,5 +1,6 @@
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Scheduling.Visual.Internal;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Priletra.emaw.Core;
 using Priletra.life.Content.Personen.Teilnahme;

@@ -34,7 +34,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                                 .Select(b => b.MitarbeiterID).FirstOrDefault()
                             : MainModule.ActUser.UserId,
                     },
-                    IsWaiting = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.Status == (int)Massnahmestatus.WARTET,
+                    IsWaiting = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.Status == (int)Teilnahmestatus.Wartet,
                     IsAgh = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.EmawAktiv
                         && bbrv.db.AuftraegeTypen.Where(ed => ed.Kuerzel.StartsWith("AGH") && ed.ID == bbrv.AktiveMaßnahme.Auftrag.TypID).Any(),
                     IsAsa = AsaPhase1,
@@ -72,7 +72,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     VorMassnahmenInkl = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, true, false),
                     DokuMassnahmen = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
                     DokuMassnahmenChange = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
-                    Teilnahmeverläufe = bbrv.TVerläufe.Select(WizardOperations.gud.bbcn.bbmt).ToArray()
+                    Teilnahmeverläufe = bbrv.TVerläufe.Select(WizardOperations.ToTvData).ToArray()
                 };
 
                 // Needs to run after the initializer, because it reads IsAgh set there. A measure
@@ -92,7 +92,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 // counts as still running.
                 TnEditObj.NeedsAGHAustritt =
                     TnEditObj.IsAgh
-                    && (bbrv.bbrn.IsInProfiMode
+                    && (bbrv.IsInProfiMode
                         || bbrv.AktiveMaßnahme.FoerderZeitraum.Bis == null
                         || DateTime.Now < bbrv.AktiveMaßnahme.FoerderZeitraum.Bis)
                     && emdata != null && emdata.ZusageAA.Erledigt
@@ -107,7 +107,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 TnEditObj.NeedsRueckmeldungKontakt =
                     bbrv.AktiveMaßnahme != null
                     && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.bbrn.IsInProfiMode
+                    && (bbrv.IsInProfiMode
                         || emdata is not null
                             && (emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue && !emdata.Anmeldung.ID.HasValue
                                 || emdata.Anmeldung.Erledigt && !emdata.ZusageTräger.ID.HasValue && !emdata.AbsageTräger.ID.HasValue
@@ -116,14 +116,14 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 TnEditObj.CanSendRueckmeldungKontakt =
                     bbrv.AktiveMaßnahme != null
                     && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.bbrn.IsInProfiMode
+                    && (bbrv.IsInProfiMode
                         || emdata is not null
                             && emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue
                             && !TnEditObj.IsAgh);
                 TnEditObj.NeedsEintrittNichtAntritt =
                     bbrv.AktiveMaßnahme != null
                     && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.bbrn.IsInProfiMode
+                    && (bbrv.IsInProfiMode
                         || emdata is not null
                             && emdata.Anmeldung.Erledigt
                             && !emdata.Eintritt.ID.HasValue
@@ -135,10 +135,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     TnEditObj.IsAsa
                     ? TnStufen.OrderByDescending(x => x.Kürzel == "AP").ThenBy(x => !x.ID.HasValue).ToArray()
                     : TnStufen;
-                // The ordering key comes from bbrr, highest first, and ties go to the earliest
+                // New stages (no ID of their own) come first, and ties go to the earliest
                 // start date. The result is null when there are no stages.
                 TnEditObj.NeueStufe = TnEditObj.StufenwechselStufen
-                    .OrderByDescending(bbrv.bbrr)
+                    .OrderByDescending(IstNeueStufe)
                     .ThenBy(x => x.Zeitraum.Von)
                     .FirstOrDefault();
 
@@ -150,7 +150,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     db = bbrv.db,
                 };           
                 // The start page has to be chosen before the dialog is shown.
-                dlg.EvaluateStartPage(bbrv.bbrn.StartMode, bbrv.bbrn.SendCorrection);
+                dlg.EvaluateStartPage(bbrv.StartMode, bbrv.SendCorrection);
                 // A null dialog result is treated as cancelled.
                 Result = dlg.ShowDialog(false) ?? false;
                 // The edited model is read back from the dialog's DataContext, not from the object

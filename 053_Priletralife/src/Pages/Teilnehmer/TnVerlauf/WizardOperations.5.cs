@@ -16,10 +16,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         /// Runs the step chosen in the wizard. Every case except RückmeldungKontakt ends in the
         /// view refresh at the bottom; that case returns early, and an unknown mode throws.
         /// </summary>
-        public void Execute(TnEditViewRelatedVars viewVars, TnEditModel TnEditObj, TnWizard dlg)
+        public void Execute(WizardOperationsContext viewVars, TnEditModel TnEditObj, TnMassnahmeWizardWindow dlg)
         {
             TnEditModus m = dlg.Modus;
-            TnWizard.Model Neu = TnEditObj.NeueWerte;
+            NeueWerte Neu = TnEditObj.NeueWerte;
 
 			switch (m)
             {

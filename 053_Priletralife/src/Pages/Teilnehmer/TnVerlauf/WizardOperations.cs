@@ -6,7 +6,7 @@ using static Priletra.life.MainModule;
 
 namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 {
-    internal class WizardOperations
+    internal partial class WizardOperations
     {
         /// <summary>
         /// Returns an array of anonymous objects (id, beschreibung, mt), so callers can only bind
@@ -19,8 +19,8 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 var r = (from x in MainModule.TeilnehmerOperations.GetActive().Registrierungen select x.ID).ToArray();
 
                 // The filter uses <=, so the active measure and any ending on the same date are
-                // included; mt is true when the Maßnahmetyp flags contain beschäftigt.
-                var mtrxLookUps = (from x in TnVerläufe where x.Abschlussdatum <= AktiveMaßnahme.Abschlussdatum select new { id = x.ID, beschreibung = x.Kursstufe.Maßnahme.Beschreibung, mt = x.Maßnahmetyp.HasFlag(MaßnahmeTypen.beschäftigt) });
+                // included; mt is true when the measure is active.
+                var mtrxLookUps = (from x in TnVerläufe where x.Zeitraum.Bis <= AktiveMaßnahme.Zeitraum.Bis select new { id = x.ID, beschreibung = x.Auftrag?.Anzeigename, mt = x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv });
                 return mtrxLookUps.ToArray();
             }
 
