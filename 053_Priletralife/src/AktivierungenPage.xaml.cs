@@ -383,7 +383,7 @@ namespace Priletra.life
             try
             {
                 // The clipboard text has two lines: the activation number, then the password.
-                Clipboard.SetText($"Aktivierungsnummer: {link.Aktivierungsnummer}{Environment.NewLine}Kennwort: {link.AktivierungsSec}");
+                System.Windows.Clipboard.SetText($"Aktivierungsnummer: {link.Aktivierungsnummer}{Environment.NewLine}Kennwort: {link.AktivierungsSec}");
             }
             catch (Exception ex)
             {

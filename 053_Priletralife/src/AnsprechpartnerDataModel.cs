@@ -4,6 +4,7 @@ using Priletra.life.data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 
@@ -322,6 +323,20 @@ namespace Priletra.life
         [WHERE(QBASE.KontakteAnsprechpartner, "KontakteId =", " @p1 ")]
         public class AnsprechpartnerDataModelByKontaktID : AnsprechpartnerDataModel
         { }
+        public static System.Collections.Generic.IEnumerable<AnsprechpartnerDataModel> LoadByKontaktID(QlDataContext db, AdressbuchViewModel Adressbuch, int KontaktID)
+        {
+            // As AdresseDataModel.LoadByKontaktID: @p0 is the address book category, @p1 the company.
+            var Model = Load<AnsprechpartnerDataModelByKontaktID>(db, new object[] { Adressbuch.ID, KontaktID }).ToArray();
+            var Ids = Model.Select(x => x.ID).ToArray();
+            if (Ids.Any())
+            {
+                var Merkmal = Load<FilterFelderTnDataModel>(db, Array.Empty<object>(), new[] { Ids });
+                var Referenznummern = db.Referenznummern.Include("Art").Where(x => (x.FirmaID.HasValue && x.FirmaID.Value == KontaktID || x.PersonID.HasValue && Ids.Contains(x.PersonID.Value)) && x.TechDaten.Geloescht == false).AsNoTracking().ToArray();
+                foreach (var Ap in Model)
+                    Ap.SetData(Adressbuch, Merkmal.Where(x => x.PersonID == Ap.ID).ToDictionary(x => x.FilterfeldID), Referenznummern);
+            }
+            return Model;
+        }
         public static System.Collections.Generic.IEnumerable<AnsprechpartnerDataModel> LoadSafeByKontaktID(QlDataContext db, AdressbuchViewModel Adressbuch, int KontaktID)
             => QlDataContext.ExecuteFunction(db, x => LoadByKontaktID(x, Adressbuch, KontaktID));
 
@@ -356,5 +371,44 @@ namespace Priletra.life
             foreach (FilterFelderTnDataModel FF in Filterfelder.Values)
                 FF.Save(db);
         }
+    }
+}
+
+namespace Priletra.life
+{
+    /// <summary>
+    /// The reference number kinds a contact (Firmen*) or a contact person (Menschen*) carries,
+    /// as Referenznummerarten.EnumID stores them (the values of RefNrArten).
+    /// </summary>
+    public enum RefArten
+    {
+        FirmenKundennummer = (int)Raldero.Types.Enums.RefNrArten.KundenNr,
+        FirmenBamfKennung = (int)Raldero.Types.Enums.RefNrArten.BamfKennung,
+        FirmenAktenzeichen = (int)Raldero.Types.Enums.RefNrArten.Aktenzeichen,
+        FirmenDebitorNr = (int)Raldero.Types.Enums.RefNrArten.DebitorNr,
+        FirmenKreditorNr = (int)Raldero.Types.Enums.RefNrArten.KreditorNr,
+        FirmenBetriebsnummer = (int)Raldero.Types.Enums.RefNrArten.Betriebsnummer,
+        FirmenGkvBetriebsnummer = (int)Raldero.Types.Enums.RefNrArten.GkvBetriebsnummer,
+        FirmenSteuernummer = (int)Raldero.Types.Enums.RefNrArten.SteuerNr,
+        FirmenUmsatzsteuerIdentifikationsnummer = (int)Raldero.Types.Enums.RefNrArten.UStIdNr,
+        FirmenArbeitsamtnummer = (int)Raldero.Types.Enums.RefNrArten.BANr,
+        FirmenRegisterinformationen = (int)Raldero.Types.Enums.RefNrArten.Register,
+        FirmenDUNSNummer = (int)Raldero.Types.Enums.RefNrArten.DUNS,
+        FirmenGLNNummer = (int)Raldero.Types.Enums.RefNrArten.GLN,
+        FirmenSWIFT = (int)Raldero.Types.Enums.RefNrArten.SWIFT,
+        FirmenInstitutionskennzeichen = (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen,
+        MenschenBANr = (int)Raldero.Types.Enums.RefNrArten.BAKundenNr,
+        MenschenKundenNrAp = (int)Raldero.Types.Enums.RefNrArten.KundenNr,
+        MenschenBAMFAz = (int)Raldero.Types.Enums.RefNrArten.BamfAz,
+        MenschenBAMFAzEv = (int)Raldero.Types.Enums.RefNrArten.BamfAzEV,
+        MenschenBAMFAzWv = (int)Raldero.Types.Enums.RefNrArten.BamfAzWV,
+        MenschenAktenzeichenAp = (int)Raldero.Types.Enums.RefNrArten.Aktenzeichen,
+        MenschenDebitorNrAp = (int)Raldero.Types.Enums.RefNrArten.DebitorNr,
+        MenschenKreditorNrAp = (int)Raldero.Types.Enums.RefNrArten.KreditorNr,
+        MenschenPersonalnummer = (int)Raldero.Types.Enums.RefNrArten.Personalnummer,
+        MenschenAbhAz = (int)Raldero.Types.Enums.RefNrArten.AbhAz,
+        MenschenBvaAz = (int)Raldero.Types.Enums.RefNrArten.BvaAz,
+        MenschenTgsAz = (int)Raldero.Types.Enums.RefNrArten.TgsAz,
+        MenschenSteuernummerAp = (int)Raldero.Types.Enums.RefNrArten.SteuerNr,
     }
 }

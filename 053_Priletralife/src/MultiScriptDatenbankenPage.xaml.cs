@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Raldero.Components;
+using Dialogs = Raldero.Components.Dialogs;
 
 namespace Priletra.life
 {
@@ -282,7 +283,7 @@ namespace Priletra.life
             {
                 if (take < 1000)
                     take = take * 2;
-                var databases = new List<Viewmodels.CheckableDatenbankenViewModel>();
+                var databases = new List<CheckableDatenbankenViewModel>();
                 using (dbLock.EnterScope())
                 {
                     // The OrderBy on DbName gives Skip/Take a stable order. Without it, rows could
@@ -290,7 +291,7 @@ namespace Priletra.life
                     databases = db.PriletraVerträgeDatenbanken
                     .Where(x => x.TechDaten.Geloescht == false && x.Status == 1)
                     .OrderBy(x => x.DbName)
-                    .Select(db => new Viewmodels.CheckableDatenbankenViewModel
+                    .Select(db => new CheckableDatenbankenViewModel
                     {
                         DbName = db.DbName,
                         Server = db.Server,
@@ -320,7 +321,7 @@ namespace Priletra.life
 
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
-            MultiScriptManagerView.AddRange((List<Viewmodels.CheckableDatenbankenViewModel>)PartialLoadedData);
+            MultiScriptManagerView.AddRange((List<CheckableDatenbankenViewModel>)PartialLoadedData);
         }
 
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)

@@ -24,6 +24,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using DevExpress.Xpf.PropertyGrid;
+using DevExpress.Mvvm;
 using Priletra.life.Enumerations;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.Navigator;
@@ -121,7 +122,7 @@ namespace Priletra.life.Configurator
 
             if (LocalPage != null)
             {
-                if (Data.MessageType == PageConfigMessage.MessageTypes.SaveInitialSettings)
+                if (Data.MessageType == PageConfigMessageType.NewTableLayoutInitialSettings)
                 {
                     LocalPage.InitialSettings = Data.Page.InitialSettings;
                     LocalPage.Save(LocalPage.State);
@@ -145,7 +146,7 @@ namespace Priletra.life.Configurator
                 {
                     try
                     {
-                        page = CustomPageModel.Load(page);
+                        page = CustomPageModel.Load(page, true);
                     }
                     catch (Exception ex)
                     {
@@ -214,7 +215,7 @@ namespace Priletra.life.Configurator
                     if (d.ShowDialog() == CommonFileDialogResult.Ok)
                     {
                         RibbonGroup group = ViewModel.LastSelectedGroup;
-                        CustomPageModel page = CustomPageModel.Load(d.FileName, group);
+                        CustomPageModel page = CustomPageModel.Load(d.FileName, group, true);
                         // An imported page always starts as Created with tool changes flagged, so
                         // that the save below writes it as new.
                         page.State = CustomPageStates.Created;
@@ -1275,7 +1276,7 @@ namespace Priletra.life.Configurator
             CopyToolToClipboard();
             // Only the action marker goes to the system clipboard. The tool itself is kept in the
             // static ClipboardCache, which all instances of this page share.
-            Clipboard.SetData("Ql.Configurator.Tool", "Ql.Action.Copy");
+            System.Windows.Clipboard.SetData("Ql.Configurator.Tool", "Ql.Action.Copy");
         }
 
         private void ClipboardCutCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -1287,7 +1288,7 @@ namespace Priletra.life.Configurator
         private void ClipboardCutCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             CopyToolToClipboard();
-            Clipboard.SetData("Ql.Configurator.Tool", "Ql.Action.Cut");
+            System.Windows.Clipboard.SetData("Ql.Configurator.Tool", "Ql.Action.Cut");
             RemoveTools([(ToolBase)ViewModel.SelectedItem]);
         }
 
@@ -1301,12 +1302,12 @@ namespace Priletra.life.Configurator
             e.CanExecute = ViewModel?.SelectedItem is ToolBase && ViewModel?.LastSelectedPage != null && CustomPageModel.EditingStates.Contains(ViewModel.LastSelectedPage.State);
             // Paste needs both the cached tool and the clipboard marker. If another program
             // replaces the clipboard, paste is disabled.
-            e.CanExecute &= ClipboardCache != null && Clipboard.ContainsData("Ql.Configurator.Tool");
+            e.CanExecute &= ClipboardCache != null && System.Windows.Clipboard.ContainsData("Ql.Configurator.Tool");
         }
 
         private void ClipboardPasteCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            string Action = Clipboard.GetData("Ql.Configurator.Tool") as string;
+            string Action = System.Windows.Clipboard.GetData("Ql.Configurator.Tool") as string;
             if (Action == null) return;
 
             ToolBase SelectedItem = ClipboardCache;

@@ -173,7 +173,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 {
                     return DbEntry.Preis1 ?? 0;
                 }
-                return DbEntry.Gesamtpreis;
+                return DbEntry.Gesamtpreis ?? 0;
             }
         }
 
@@ -181,7 +181,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
         {
             get
             {
-                return DbEntry.Gesamtpreis;
+                return DbEntry.Gesamtpreis ?? 0;
             }
         }
 
@@ -214,9 +214,9 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         // dates only.
                         switch (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart)
                         {
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage24h:
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h:
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Veranstaltung16h:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD1:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD2:
                                 return "g";
                             default:
                                 return "d";
@@ -295,11 +295,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case Reisekostenarten.Fahrtkosten:
                         return Berechnung?.AnzahlBez1;
                     case Reisekostenarten.Verpflegungskosten:
-                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage24h || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Veranstaltung16h)
+                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD1 || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD2)
                         {
                             return "Ganztägig:";
                         }
-                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h)
+                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA)
                         {
                             return "Anzahl (24h):";
                         }
@@ -322,11 +322,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case Reisekostenarten.Fahrtkosten:
                         return Berechnung?.AnzahlBez2;
                     case Reisekostenarten.Verpflegungskosten:
-                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage24h || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Veranstaltung16h)
+                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD1 || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD2)
                         {
                             return "An-/Abreise:";
                         }
-                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h)
+                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA)
                         {
                             return "Anzahl (min. 14h):";
                         }
@@ -346,11 +346,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case Reisekostenarten.Fahrtkosten:
                         return Berechnung?.AnzahlBez3;
                     case Reisekostenarten.Verpflegungskosten:
-                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage24h || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Veranstaltung16h)
+                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD1 || Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD2)
                         {
                             return "o. Übernachtung:";
                         }
-                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h)
+                        else if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA)
                         {
                             return "Anzahl (min. 8h):";
                         }
@@ -406,7 +406,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case Reisekostenarten.Fahrtkosten:
                         return Berechnung?.Einheit2;
                     case Reisekostenarten.Verpflegungskosten:
-                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.ReisetageKnappeHöhe)
+                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.Pauschal)
                         {
                             return "";
                         }
@@ -426,7 +426,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case Reisekostenarten.Fahrtkosten:
                         return Berechnung?.Einheit3;
                     case Reisekostenarten.Verpflegungskosten:
-                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.ReisetageKnappeHöhe)
+                        if(Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.Pauschal)
                         {
                             return "";
                         }
@@ -460,7 +460,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             {
                 if (DbEntry != null)
                 {
-                    DbEntry.Beförderungsmittel = (int?)value;
+                    DbEntry.Beförderungsmittel = (int)(value ?? default);
                     if (value != null)
                     {
                         FieldInfo fi = typeof(Fahrtkostenarten).GetField(value.ToString());
@@ -483,7 +483,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         {
                             if (_Anzahl1 != null)
                             {
-                                DbEntry.Anzahl = _Anzahl1.Value;
+                                DbEntry.Anzahl = (decimal)_Anzahl1.Value;
                             }
                             else
                             {
@@ -519,7 +519,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             get
             {
                 // Meal allowances are flat in every settlement mode except "knappe Höhe".
-                if (Art == Reisekostenarten.Verpflegungskosten && Parent.DbEntry?.Fahrkostenliste != null && Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart != (int)FahrkostenlistenVerpflAbrechnungsarten.ReisetageKnappeHöhe)
+                if (Art == Reisekostenarten.Verpflegungskosten && Parent.DbEntry?.Fahrkostenliste != null && Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart != (int)AbrechnungsartenVerpflegung.Pauschal)
                 {
                     return true;
                 }
@@ -535,16 +535,16 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
         /// Setting a value marks it as a manual override and stores it directly. Null returns the
         /// count to automatic, and 0 is stored until the next recalculation.
         /// </summary>
-        public double? Anzahl1 { get => _Anzahl1 ?? CalculateCount(1); set { _Anzahl1 = value == null ? new double?() : value; DbEntry.Anzahl = _Anzahl1 ?? 0; Changed(nameof(Anzahl1)); Changed(nameof(this.AnzahlEinheit1)); Changed(nameof(Einzelpreis)); } }
+        public double? Anzahl1 { get => _Anzahl1 ?? CalculateCount(1); set { _Anzahl1 = value == null ? new double?() : value; DbEntry.Anzahl = (decimal)(_Anzahl1 ?? 0); Changed(nameof(Anzahl1)); Changed(nameof(this.AnzahlEinheit1)); Changed(nameof(Einzelpreis)); } }
 
         private double? _Anzahl2;
-        public double? Anzahl2 { get => _Anzahl2 ?? CalculateCount(2); set { _Anzahl2 = value == null ? new double?() : value; DbEntry.Zahl1 = _Anzahl2 ?? 0; Changed(nameof(Anzahl2)); Changed(nameof(this.AnzahlEinheit2)); Changed(nameof(Einzelpreis)); } }
+        public double? Anzahl2 { get => _Anzahl2 ?? CalculateCount(2); set { _Anzahl2 = value == null ? new double?() : value; DbEntry.Zahl1 = (decimal)(_Anzahl2 ?? 0); Changed(nameof(Anzahl2)); Changed(nameof(this.AnzahlEinheit2)); Changed(nameof(Einzelpreis)); } }
 
         private double? _Anzahl3;
-        public double? Anzahl3 { get => _Anzahl3 ?? CalculateCount(3); set { _Anzahl3 = value == null ? new double?() : value; DbEntry.Zahl2 = _Anzahl3 ?? 0; Changed(nameof(Anzahl3)); Changed(nameof(this.AnzahlEinheit3)); Changed(nameof(Einzelpreis)); } }
+        public double? Anzahl3 { get => _Anzahl3 ?? CalculateCount(3); set { _Anzahl3 = value == null ? new double?() : value; DbEntry.Zahl2 = (decimal)(_Anzahl3 ?? 0); Changed(nameof(Anzahl3)); Changed(nameof(this.AnzahlEinheit3)); Changed(nameof(Einzelpreis)); } }
 
         private double? _Anzahl4;
-        public double? Anzahl4 { get => _Anzahl4 ?? CalculateCount(4); set { _Anzahl4 = value == null ? new double?() : value; DbEntry.Zahl3 = _Anzahl4 ?? 0; Changed(nameof(Anzahl4)); Changed(nameof(this.AnzahlEinheit4)); Changed(nameof(Einzelpreis)); } }
+        public double? Anzahl4 { get => _Anzahl4 ?? CalculateCount(4); set { _Anzahl4 = value == null ? new double?() : value; DbEntry.Zahl3 = (decimal)(_Anzahl4 ?? 0); Changed(nameof(Anzahl4)); Changed(nameof(this.AnzahlEinheit4)); Changed(nameof(Einzelpreis)); } }
 
         private decimal CalculatePrice(int PreisNr, bool Initialize = false)
         {
@@ -563,9 +563,9 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         // In the "knappe Höhe" mode only count 1 times Preis1 is charged. In the
                         // other modes count 2 is charged at Preis2, and count 3 at Preis3 (8h
                         // mode) or Preis4 (24h/16h modes).
-                        var abreisekosten = (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.ReisetageKnappeHöhe) ? 0
+                        var abreisekosten = (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.Pauschal) ? 0
                             : (decimal)(Anzahl2 ?? 0) * (Parent.DbEntry.Fahrkostenliste.VerpflPreis2 ?? 0)
-                            + (decimal)(Anzahl3 ?? 0) * (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h ?
+                            + (decimal)(Anzahl3 ?? 0) * (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA ?
                                 (Parent.DbEntry.Fahrkostenliste.VerpflPreis3 ?? 0) : (Parent.DbEntry.Fahrkostenliste.VerpflPreis4 ?? 0));
                         newPreis = firstpart + abreisekosten;
                         break;
@@ -636,7 +636,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                 case 2:
                                     // A second flight count without a stored value falls back to
                                     // the last distance, which starts at 1.
-                                    newAnzahl = DbEntry.Zahl1 ?? Lastkm;
+                                    newAnzahl = (double?)DbEntry.Zahl1 ?? Lastkm;
                                     break;
                                 default:
                                     break;
@@ -684,7 +684,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         TimeSpan diff = this.DbEntry.Zeitraum.Bis.Value - this.DbEntry.Zeitraum.Von.Value;
                         switch (Parent.DbEntry.Fahrkostenliste.VerpflAbrechnungsart)
                         {
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.ReisetageKnappeHöhe:
+                            case (int)AbrechnungsartenVerpflegung.Pauschal:
                                 if (CountNr != 1)
                                 {
                                     newAnzahl = 0;
@@ -702,7 +702,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                     newAnzahl = Math.Max(0, diff.TotalDays + 1 - FehltageBerechnen);
                                 }
                                 break;
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage8h:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA:
                                 {
                                     DateTime[] FehltageBerechnen = Parent.FreieTage
                                             .Concat(Parent.Fehlzeiten.Select(x => x.DbEntry.Tag))
@@ -797,8 +797,8 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                     }
                                     break;
                                 }
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Reisetage24h:
-                            case (int)FahrkostenlistenVerpflAbrechnungsarten.Veranstaltung16h:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD1:
+                            case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageD2:
                                 // Trips under 8 hours get nothing. Same-day trips, and overnight
                                 // trips under 16 hours that start at 16:00 or later and end before
                                 // 08:00, count only as one day without an overnight stay (count
@@ -867,7 +867,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 switch (CountNr)
                 {
                     case 1:
-                        _Anzahl1 = DbEntry.Anzahl == newAnzahl ? null : newAnzahl;
+                        _Anzahl1 = (double?)DbEntry.Anzahl == newAnzahl ? null : newAnzahl;
                         break;
                     case 2:
                         _Anzahl2 = DbEntry.Zahl1 == newAnzahl ? null : newAnzahl;
@@ -889,25 +889,25 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     case 1:
                         if (_Anzahl1 == null)
                         {
-                            DbEntry.Anzahl = newAnzahl;
+                            DbEntry.Anzahl = (decimal)newAnzahl;
                         }
                         break;
                     case 2:
                         if (_Anzahl2 == null)
                         {
-                            DbEntry.Zahl1 = newAnzahl;
+                            DbEntry.Zahl1 = (decimal)newAnzahl;
                         }
                         break;
                     case 3:
                         if (_Anzahl3 == null)
                         {
-                            DbEntry.Zahl2 = newAnzahl;
+                            DbEntry.Zahl2 = (decimal)newAnzahl;
                         }
                         break;
                     case 4:
                         if (_Anzahl4 == null)
                         {
-                            DbEntry.Zahl3 = newAnzahl;
+                            DbEntry.Zahl3 = (decimal)newAnzahl;
                         }
                         break;
                 }
@@ -917,17 +917,17 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
         protected virtual void RefreshCalc()
         {
-            double Anzahl1 = DbEntry.Anzahl;
-            double? Anzahl2 = DbEntry.Zahl1;
-            double? Anzahl3 = DbEntry.Zahl2;
-            double? Anzahl4 = DbEntry.Zahl3;
-            decimal Preis1 = DbEntry.Einzelpreis;
+            double Anzahl1 = (double)(DbEntry.Anzahl ?? 0);
+            double? Anzahl2 = (double?)DbEntry.Zahl1;
+            double? Anzahl3 = (double?)DbEntry.Zahl2;
+            double? Anzahl4 = (double?)DbEntry.Zahl3;
+            decimal Preis1 = DbEntry.Einzelpreis ?? 0;
             // Keeps a stored count as manual when it differs from the computed one. A stored 0 is
             // still kept unless the computed value is NaN. Otherwise the count goes back to
             // automatic and is recomputed into DbEntry.
             if (Anzahl1 != CalculateCount(1) && (Anzahl1 != 0 || double.IsNaN(CalculateCount(1)) == false))
             {
-                DbEntry.Anzahl = Anzahl1;
+                DbEntry.Anzahl = (decimal)Anzahl1;
                 _Anzahl1 = Anzahl1;
             }
             else
@@ -937,7 +937,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             }
             if (Anzahl2 != CalculateCount(2) && (Anzahl2 != 0 || double.IsNaN(CalculateCount(2)) == false))
             {
-                DbEntry.Zahl1 = Anzahl2;
+                DbEntry.Zahl1 = (decimal?)Anzahl2;
                 _Anzahl2 = Anzahl2;
             }
             else
@@ -947,7 +947,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             }
             if (Anzahl3 != CalculateCount(3) && (Anzahl3 != 0 || double.IsNaN(CalculateCount(3)) == false))
             {
-                DbEntry.Zahl2 = Anzahl3;
+                DbEntry.Zahl2 = (decimal?)Anzahl3;
                 _Anzahl3 = Anzahl3;
             }
             else
@@ -957,7 +957,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             }
             if (Anzahl4 != CalculateCount(4) && (Anzahl4 != 0 || double.IsNaN(CalculateCount(4)) == false))
             {
-                DbEntry.Zahl3 = Anzahl4;
+                DbEntry.Zahl3 = (decimal?)Anzahl4;
                 _Anzahl4 = Anzahl4;
             }
             else
