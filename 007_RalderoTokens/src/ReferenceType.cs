@@ -75,5 +75,8 @@ namespace Raldero.Tokens
         [Display(Name = "Zielvereinbarung", ShortName = "ZV", Description = "Eine bestimmte Zielvereinbarung aus Ziele und Kompetenzen.")]
         [EnumExclude]
         Zielvereinbarung,
+        [Display(Name = "Anwesenheitsliste", ShortName = "AW", Description = "Die Anwesenheitsliste eines bestimmten Auftrags.")]
+        [EnumExclude]
+        AwListe,
     }
 }

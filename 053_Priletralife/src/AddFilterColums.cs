@@ -430,4 +430,13 @@ public class AddFilterColums {
         }
     }
 
+
+    /// <summary>
+    /// An enum list entry with its number, for the Min/Max filter above.
+    /// </summary>
+    private sealed class qr<T1, T2>(T1 value, T2 Int)
+    {
+        public T1 value { get; } = value;
+        public T2 Int { get; } = Int;
+    }
 }

@@ -305,14 +305,14 @@ namespace Priletra.life
         {
             public AltersStatistikViewModel? ViewModel;
 
-            public ValueTypeClasses.ZeitraumType  Zeitraum     { get; set; } = null!;
-            public ValueTypeClasses.NameType      Name         { get; set; } = null!;
+            public Priletra.life.data.ValueTypeClasses.ZeitraumType  Zeitraum     { get; set; } = null!;
+            public Priletra.life.data.ValueTypeClasses.NameType      Name         { get; set; } = null!;
             public string?                        Anzeigename  { get; set; }
             public DateTime?                      Geburtstag   { get; set; }
             public int?                           Geschlecht   { get; set; }
 
             public string ResolvedName
-                => !string.IsNullOrWhiteSpace(Anzeigename) ? Anzeigename : Name.ToString(ValueTypeClasses.NameType.NameFormat.VornameNachname)!;
+                => !string.IsNullOrWhiteSpace(Anzeigename) ? Anzeigename : Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname)!;
 
 
             public string ResolvedGeschlechtLong

@@ -244,7 +244,7 @@ namespace Priletra.life
             // Fall: #37001: Formular aus einem Context der Maßnahme erstellen
             //
 
-            FormularPage = (FormularVorlagenPage)EditWindowsForPages.GetPage(typeof(FormularVorlagenPage), new object[] { FormularVorlagenPage.AuftragVorlagenModi }, "Formular auswählen");
+            FormularPage = (FormularVorlagenPage)EditWindowsForPages.GetPage(typeof(FormularVorlagenPage), new object[] { FormularVorlagenPage.AuftragVorlagenModi }, "Formular auswählen", false);
 
             // Edit mode is entered only when a selection exists and it is not an AGH report
             // request. With no selection or an AGH request, IsCreating stays false, so this guard
@@ -457,7 +457,7 @@ namespace Priletra.life
             var logEntry = $"Neues Formular (Aufträge, extern) aus Vorlage \"{PreferredEntry?.Bezeichnung}\" (Id {PreferredEntry?.OriginalItem?.ID}) erstellt.";
             Log.Info(logEntry);
 
-            _ = MainModule.DeactivateSplashScreen();
+            MainModule.DeactivateSplashScreen();
 
             // The custom buttons map "Öffnen" to OK and "Ok" to Cancel. So an OK result means the
             // user asked to open the file, and it opens for editing.
@@ -543,7 +543,7 @@ namespace Priletra.life
             var logEntry = $"Neues Formular (Aufträge) aus Vorlage \"{Vorlage?.Bezeichnung}\" erstellt.";
             Log.Info(logEntry, null, null);
 
-            _ = MainModule.DeactivateSplashScreen();
+            MainModule.DeactivateSplashScreen();
             var res = Msg.Show("Formular erstellen", "Formularerstellung abgeschlossen", $"Das angeforderte Formular wurde erfolgreich erstellt.<br/><br/>Sie finden es zukünftig im Programmbereich AUFTRAG{'→'}Formulare und können es von dort aus verarbeiten oder fortschreiben.<br/><br/>Sie können das Formular nun öffnen lassen oder diesen Dialog bestätigen.", new MsgCustomButtons(MsgButtons.OKCancel, "Ö_ffnen", "_Ok"), MsgIcons.Information, MsgResult.OK, null);
             if (res == MsgResult.OK)
             {
@@ -800,7 +800,7 @@ namespace Priletra.life
                 // example, give both flags.
                 var usageType = templateFile.Tags
                     .Where(t => t != null)
-                    .Select(Content.Library.Templates.TemplateViewModel.TagToUsageType)
+                    .Select(Priletra.life.Content.Library.Templates.TemplateViewModel.TagToUsageType)
                     .OfType<TemplateUsageType>().Where(x => x > 0)
                     .Aggregate((TemplateUsageType)0, (Current, Item) => Current | Item);
 

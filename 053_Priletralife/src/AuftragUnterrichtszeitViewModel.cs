@@ -166,7 +166,7 @@ public class AuftragUnterrichtszeitViewModel<TKursform> : AuftragUnterrichtszeit
             // DeuFövKursformen.
             WriteValue(EnumHelper<TKursform>.GetIntValue(Kursform) ?? (int)InGeKursform.Deaktiviert, Item.Form, v => Item.Form = v);
         }
-        else if (typeof(TKursform) == typeof(DeuFövKursformen))
+        else if (typeof(TKursform) == typeof(Raldero.bamf.inge.DeuFövKursformen))
         {
             WriteValue(EnumHelper<TKursform>.GetIntValue(Kursform) ?? 0, Item.Form, v => Item.Form = v);
         }

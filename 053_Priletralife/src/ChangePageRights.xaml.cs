@@ -174,7 +174,7 @@ namespace Priletra.life
                 {
                     Data.PersonID = mitarbeiter.ID;
                     Data.Changed("Settings");
-                    Person.ObjectInstance = mitarbeiter.Name.ToString(NameType.NameFormat.Nachname_komma_Vorname);
+                    Person.ObjectInstance = mitarbeiter.Name.ToString(NameType.NameFormat.NachnameVorname);
                     // With responsibilities, the next step after the client page is the per-person
                     // responsibility page. Without any, the wizard goes straight to Configuration.
                     if (Zuständigkeiten.Any())

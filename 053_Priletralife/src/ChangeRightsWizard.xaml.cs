@@ -204,4 +204,17 @@ namespace Priletra.life
 
 
     }
+
+    /// <summary>
+    /// The ranges of Zustaendigkeiten.InternArt (as ChangePageRightsWizard marks them): below 50 person,
+    /// 50-99 medical, 100-149 order, 150-199 group responsibilities.
+    /// </summary>
+    public enum IntZustaendigkeitsTyp
+    {
+        Medizinisch = 50,
+        Personal = 100,
+        IntZustaendigkeitDef = 150,
+        InternGruppe = 150,
+        InternGruppeDef = 200,
+    }
 }

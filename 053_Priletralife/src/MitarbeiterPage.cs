@@ -489,7 +489,7 @@ namespace Priletra.life
             private void FelderfelderSet(FilterfelderTn[] value)
             {
                 _Filterfelder = value ?? _Filterfelder;
-                Merkmale = _Filterfelder.ToDictionary(x => x.FilterfeldID, x => x.Eintrag);
+                Merkmale = _Filterfelder.ToDictionary(x => x.FilterfeldID.GetValueOrDefault(), x => x.Eintrag);
             }
             public string GetAttributeValue(int attributeId)
             {

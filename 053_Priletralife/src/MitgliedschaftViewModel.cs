@@ -124,7 +124,7 @@ namespace Priletra.life
 			{
 				if (DbEntryMitgliedschaft == null) return null;
 				if (DbEntryMitgliedPerson != null)
-					return DbEntryMitgliedPerson.Name.ToString(NameType.NameFormat.Vorname_Nachname);
+					return DbEntryMitgliedPerson.Name.ToString(NameType.NameFormat.VornameNachname);
 				if (DbEntryMitgliedFirma != null) return DbEntryMitgliedFirma.Anzeigename;
 				else return null;
 			}
@@ -489,9 +489,9 @@ namespace Priletra.life
 				if (HasKostenträger)
 				{
 					if (!KostenträgerIsMitglied)
-						return DbEntryMitgliedschaft.KostenträgerFirma?.ToName(NameType.NameFormat.Firmenname) + " (Kt)";
+						return DbEntryMitgliedschaft.KostenträgerFirma?.ToName(NameType.NameFormat.FirmaName) + " (Kt)";
 					else
-						return DbEntryMitgliedschaft.KostenträgerPerson?.ToName(NameType.NameFormat.Vorname_Nachname) + " (Mg)";
+						return DbEntryMitgliedschaft.KostenträgerPerson?.ToName(NameType.NameFormat.VornameNachname) + " (Mg)";
 				}
 				else return null;
 			}

@@ -12,9 +12,10 @@ namespace DevExpress.Xpf.Editors.Filtering
     public partial class FilterControl : System.Windows.Controls.Control
     {
         public void ApplyFilter() { }
-        public object BeforeShowValueEditor { get; set; }
+        public event ShowValueEditorEventHandler BeforeShowValueEditor;
         public global::System.Collections.Generic.List<global::DevExpress.Xpf.Editors.Filtering.FilterColumn> FilterColumns { get; set; }
     }
+    public delegate void ShowValueEditorEventHandler(object sender, ShowValueEditorEventArgs e);
     public partial class ShowValueEditorEventArgs : System.EventArgs
     {
         public dynamic CurrentNode { get; set; }

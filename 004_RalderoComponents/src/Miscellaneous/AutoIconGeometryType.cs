@@ -28,7 +28,9 @@ namespace Raldero.Components.Miscellaneous
         ByEnumValueDescending,
         ByEnumDescriptionAscending,
         ByEnumDescriptionDescending,
-        ByEnumOrderNumber
+        ByEnumOrderNumber,
+        /// <summary>By the shown name (display name).</summary>
+        Caption
     }
 
     /// <summary>

@@ -52,6 +52,9 @@ namespace Raldero.Types.Enums
         TemporärRevisionAnalyseTaskUI = 18,
         Undeployed = 19,
         Valid = 20,
-        Veröffentlicht = 21
+        Veröffentlicht = 21,
+        Release = 22,
+        Undefiniert = 23,
+        Changed = 24
     }
 }

@@ -1,5 +1,6 @@
 // For 051 (Priletra.life.data, EntityClasses/PersonenBase*.cs): the age helper that 007's DatumToken
-// and 053 (PersonPrintModel, DynGruppenPerson) call as PersonenBase.Alter(Stichtag, Geburtsdatum).
+// and 053 (PersonPrintModel, DynGruppenPerson) call as PersonenBase.Alter(Stichtag, Geburtsdatum),
+// and 053's MitgliedschaftViewModel as person.Alter(Stichtag) / person.Alter().
 namespace Priletra.life.data.EntityClasses
 {
   public partial class PersonenBase
@@ -14,5 +15,10 @@ namespace Priletra.life.data.EntityClasses
       if (Stichtag.Date < geburt.Date.AddYears(alter)) alter--;
       return alter;
     }
+
+    /// <summary>
+    /// This person's completed years on the reference date (today when none is given).
+    /// </summary>
+    public int? Alter(DateTime? Stichtag = null) => Alter(Stichtag ?? DateTime.Today, Geburtsdatum);
   }
 }

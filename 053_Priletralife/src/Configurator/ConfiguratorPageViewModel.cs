@@ -13,6 +13,7 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Managers.RemoteTemplates.ViewModels;
 using Priletra.life.Resources;
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
+using UICommand = DevExpress.Mvvm.UICommand;
 
 namespace Priletra.life.Configurator;
 
@@ -688,7 +689,7 @@ public class ConfiguratorPageViewModel : ViewModelBase
         {
             // Neue Kategorie hinzufügen
             case "ADDCATEGORY":
-                if (Input.Show("Neue Kategorie", "Geben Sie den Titel der neuen Kategorie ein:", ref entryString, Input.InputTypes.PlainText, 100))
+                if (Input.Show("Neue Kategorie", "Geben Sie den Titel der neuen Kategorie ein:", ref entryString, Input.InputTypes.Text, 100))
                 {
                     var Category = new RibbonCategory(this)
                     {
@@ -702,7 +703,7 @@ public class ConfiguratorPageViewModel : ViewModelBase
 
             // Neue Gruppe hinzufügen
             case "ADDGROUP":
-                if (Input.Show("Neue Gruppe", "Geben Sie den Titel der neuen Gruppe ein:", ref entryString, Input.InputTypes.PlainText, 200))
+                if (Input.Show("Neue Gruppe", "Geben Sie den Titel der neuen Gruppe ein:", ref entryString, Input.InputTypes.Text, 200))
                 {
                     var Group = new RibbonGroup(LastSelectedCategory) {RibbonTitle = entryString, IsNewGroup = true};
                     // Assumes a category is selected. LastSelectedCategory must not be null when a

@@ -362,7 +362,7 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                                     row["ForeignDataObjectReferenceValues"].DataBaseValue =
                                         ReferenzNrArten.Where(x => x.ShowInDisplayDataSet)
                                             .Select(x => ReferenceNo.FirstOrDefault(y => y.ArtID == x.ID && y.PersonID == forignID));
-                                    row["Name#SD"].DataBaseValue = StammDaten.Value.Name.ToString(NameType.NameFormat.Komplett);
+                                    row["Name#SD"].DataBaseValue = StammDaten.Value.Name.ToString(NameType.NameFormat.AnredeTitelVornameNachname);
                                     if (StammDaten.Value.Name.Nachname != null)
                                         row["Nachname#SD"].DataBaseValue = StammDaten.Value.Name.Nachname;
                                     if (StammDaten.Value.Name.Vorname != null)

@@ -26,7 +26,7 @@ namespace Priletra.life.Configurator
     {
         #region ISupportTable Members
 
-        public void SaveUserData(object AddedEntry, int? CopyFromKey)
+        public void SaveUserData(object AddedEntry = null, int? CopyFromKey = null)
         {
             if (!HasToolChanges)
                 return;

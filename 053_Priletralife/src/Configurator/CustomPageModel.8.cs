@@ -151,7 +151,7 @@ namespace Priletra.life.Configurator
             return Tool.Value ?? NullValue;
         }
 
-        internal object GetDefaultValue(string SqlFieldName, object NullValue)
+        internal object GetDefaultValue(string SqlFieldName, object NullValue = null)
         {
             var Tool = FindToolBySqlFieldName(this, SqlFieldName);
             var PropertyName = Tool.SqlMapping.Single(x => x.SqlFieldName == SqlFieldName).MappedToolPropertyName;

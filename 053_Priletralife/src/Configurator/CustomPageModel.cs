@@ -194,16 +194,16 @@ namespace Priletra.life.Configurator
 
         internal SqlColumn[] TechDatenColumns =
         [
-            new SqlColumn(unit: null, "TechDatenArchiviert", false, "'0'", "BIT"),
-            new SqlColumn(unit: null, "TechDatenGeloescht", false, "'0'", "BIT"),
-            new SqlColumn(unit: null, "TechDatenArchiviertDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenGeloeschtDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenErstelltDatum", false, "GetDate()", "datetime"),
-            new SqlColumn(unit: null, "TechDatenGeaendertDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenArchiviertUser", true, null, "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenGeloeschtUser", true, null, "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenErstelltUser", false, "'SYS'", "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenGeaendertUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenArchiviert", false, "'0'", "BIT"),
+            new SqlColumn(Tool: null, "TechDatenGeloescht", false, "'0'", "BIT"),
+            new SqlColumn(Tool: null, "TechDatenArchiviertDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenGeloeschtDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenErstelltDatum", false, "GetDate()", "datetime"),
+            new SqlColumn(Tool: null, "TechDatenGeaendertDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenArchiviertUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenGeloeschtUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenErstelltUser", false, "'SYS'", "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenGeaendertUser", true, null, "NVARCHAR(4)", 4),
         ];
 
         private SqlDbType[] SqlGetDateCompatibleDbTypes =
@@ -359,7 +359,7 @@ namespace Priletra.life.Configurator
                     // Assume new record and create a new datasest based on template dataset.
                     Data.Rows.Add(row);
 
-                    ApplyDataVersion(nextVersion: null);
+                    ApplyDataVersion(null);
 
                     // CurrentID is cleared after ApplyDataVersion, so the undated row counts as a
                     // new record.

@@ -9,7 +9,7 @@ namespace Priletra.life.Configurator
 	public class SqlColumn
 	{
 		/// <param name="FieldName">Der Name des Feldes innerhalb der Datenbanktabelle.</param>
-		public SqlColumn(ToolBase Tool, string FieldName, bool AllowNull, object DefaultValue, string DataType, int MaxLength)
+		public SqlColumn(ToolBase Tool, string FieldName, bool AllowNull, object DefaultValue, string DataType, int MaxLength = 0)
 		{
 			SqlFieldName = FieldName;
 			this.DefaultValue = DefaultValue;

@@ -30,5 +30,9 @@ public enum VorlagenModus
    /// <summary>
    /// Vorlage auf teilnahmebezogene Daten beschränken. Es werden ausschließlich Vorlagen, die in der Ziel-Vorlagenkategorie ('Sammeln für Massumprint') angelegt sind, angezeigt.
    /// </summary>
-   [Display(Name = "Vorlagenmanager (teilnahmebezogen, vorkonfiguriert)")]    VorlagenmanagerTn
+   [Display(Name = "Vorlagenmanager (teilnahmebezogen, vorkonfiguriert)")]    VorlagenmanagerTn,
+   /// <summary>
+   /// Externe Vorlage: das Formular wird nicht über den Vorlagenmanager erstellt.
+   /// </summary>
+   [Display(Name = "Extern")]                            Extern
 }

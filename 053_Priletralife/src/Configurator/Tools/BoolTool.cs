@@ -168,19 +168,19 @@ namespace Priletra.life.Configurator.Tools
 
     #region Properties von IColorable
     [System.ComponentModel.Browsable(false)]
-    public Brush EditorForegroundResolved { get { return EditorForeground.Convert() ?? (App.GetBrush("Theme.Foreground", true)); } }
+    public Brush EditorForegroundResolved { get { return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorForeground) ?? (App.GetBrush("Theme.Foreground", true)); } }
 
     [System.ComponentModel.Browsable(false)]
-    public Brush EditorBackgroundResolved { get { return EditorBackground.Convert() ?? Brushes.Transparent; } }
+    public Brush EditorBackgroundResolved { get { return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBackground) ?? Brushes.Transparent; } }
     
     [System.ComponentModel.Browsable(false)]
-    public Brush EditorBorderBrushResolved { get { return EditorBorderBrush.Convert() ?? (App.GetBrush("Theme.Border", true)); } }
+    public Brush EditorBorderBrushResolved { get { return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ?? (App.GetBrush("Theme.Border", true)); } }
     
     [System.ComponentModel.Browsable(false)]
-    public Brush LabelForegroundResolved { get { return LabelForeground.Convert() ?? (App.GetBrush("QlGrayDark", true)); } }
+    public Brush LabelForegroundResolved { get { return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? (App.GetBrush("QlGrayDark", true)); } }
     
     [System.ComponentModel.Browsable(false)]
-    public Brush LabelBackgroundResolved { get { return LabelBackground.Convert() ?? Brushes.Transparent; } }
+    public Brush LabelBackgroundResolved { get { return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent; } }
 
 
     [System.ComponentModel.DisplayName("Editor-Schriftfarbe")]

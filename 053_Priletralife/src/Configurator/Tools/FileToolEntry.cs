@@ -282,16 +282,16 @@ namespace Priletra.life.Configurator.Tools
         /// falls back to a theme brush; the label background falls back to transparent.
         /// </summary>
         [Browsable(false)]
-        public System.Windows.Media.Brush EditorForegroundResolved => EditorForeground.Convert() ?? App.GetBrush("Theme.Foreground", true);
+        public System.Windows.Media.Brush EditorForegroundResolved => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorForeground) ?? App.GetBrush("Theme.Foreground", true);
 
         [Browsable(false)]
-        public System.Windows.Media.Brush EditorBackgroundResolved => EditorBackground.Convert() ?? App.GetBrush("Theme.Editor.Background", true);
+        public System.Windows.Media.Brush EditorBackgroundResolved => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBackground) ?? App.GetBrush("Theme.Editor.Background", true);
         [Browsable(false)]
-        public System.Windows.Media.Brush EditorBorderBrushResolved => EditorBorderBrush.Convert() ?? App.GetBrush("Theme.Border", true);
+        public System.Windows.Media.Brush EditorBorderBrushResolved => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ?? App.GetBrush("Theme.Border", true);
         [Browsable(false)]
-        public System.Windows.Media.Brush LabelForegroundResolved => LabelForeground.Convert() ?? App.GetBrush("QlGrayDark", true);
+        public System.Windows.Media.Brush LabelForegroundResolved => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark", true);
         [Browsable(false)]
-        public System.Windows.Media.Brush LabelBackgroundResolved => LabelBackground.Convert() ?? System.Windows.Media.Brushes.Transparent;
+        public System.Windows.Media.Brush LabelBackgroundResolved => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? System.Windows.Media.Brushes.Transparent;
 
         [DisplayName("Editor-Schriftfarbe"), Category("Darstellung"), Description("Legt die Textfarbe des Eingabefeldes fest. Farbangaben müssen immer für das helle Design ausgelegt sein."), PropertyEditor("SelectColorTemplate")]
         public System.Windows.Media.Brush EditorForeground { get => _EditorForeground; set { _EditorForeground = value; Changed("EditorForeground"); } }

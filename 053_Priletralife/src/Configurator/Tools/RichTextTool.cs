@@ -267,7 +267,7 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
     /// </summary>
     [Browsable(false)]
     public Brush EditorForegroundResolved =>
-        ValueConverter.ThemedColorConverter.Convert(EditorForeground) ??
+        Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorForeground) ??
         App.GetBrush("Theme.Foreground");
 
     private Brush _EditorBackground;
@@ -289,7 +289,7 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
 
     [Browsable(false)]
     public Brush EditorBackgroundResolved =>
-        ValueConverter.ThemedColorConverter.Convert(EditorBackground) ??
+        Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBackground) ??
         App.GetBrush("Theme.Editor.Background");
 
     private Brush _EditorBorderBrush;
@@ -311,7 +311,7 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
 
     [Browsable(false)]
     public Brush EditorBorderBrushResolved =>
-        ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ??
+        Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ??
         App.GetBrush("Theme.Border");
 
     private Brush _LabelForeground;
@@ -333,7 +333,7 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
 
     [Browsable(false)]
     public Brush LabelForegroundResolved =>
-        ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark");
+        Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark");
 
     private Brush _LabelBackground;
 
@@ -359,7 +359,7 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
     /// </summary>
     [Browsable(false)]
     public Brush LabelBackgroundResolved =>
-        ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent;
+        Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent;
 
     /// <summary>
     /// Builds the report column for one of the two mapped columns. Removing FieldName from the

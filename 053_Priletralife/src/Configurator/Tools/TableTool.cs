@@ -279,28 +279,28 @@ namespace Priletra.life.Configurator.Tools
         {
             // A brush that is not set, or that cannot be converted, falls back to the theme brush.
             // The other resolved brushes below follow the same rule.
-            get => ValueConverter.ThemedColorConverter.Convert(EditorForeground) ?? App.GetBrush("Theme.Foreground", true);
+            get => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorForeground) ?? App.GetBrush("Theme.Foreground", true);
         }
         [Browsable(false)]
         public Brush EditorBackgroundResolved
         {
-            get => ValueConverter.ThemedColorConverter.Convert(EditorBackground) ?? App.GetBrush("Theme.Editor.Background", true);
+            get => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBackground) ?? App.GetBrush("Theme.Editor.Background", true);
         }
         [Browsable(false)]
         public Brush EditorBorderBrushResolved
         {
-            get => ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ?? App.GetBrush("Theme.Border", true);
+            get => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(EditorBorderBrush) ?? App.GetBrush("Theme.Border", true);
         }
         [Browsable(false)]
         public Brush LabelForegroundResolved
         {
-            get => ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark", true);
+            get => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark", true);
         }
         [Browsable(false)]
         public Brush LabelBackgroundResolved
         {
             // An unset label background falls back to transparent rather than a theme brush.
-            get => ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent;
+            get => Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent;
         }
         [Browsable(false),DisplayName("Editor-Schriftfarbe"), Category("Darstellung"), Description("Diese Eigenschaft hat keine Auswirkung in Tabellen."), PropertyEditor("SelectColorTemplate")]
         public Brush EditorForeground

@@ -376,7 +376,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             FahrkostenlistenTnPositionen[] VerpflegungPositionen;
             lock (db)
             {
-                VerpflegungPositionen = db.FahrkostenlistenTnPositionen.Where((x) => x.FahrkostenlistenTnID == ViewModel.TnKostenID && x.Art == (int)Reisekostenarten.Verpflegung && !x.TechDaten.Geloescht).ToArray();
+                VerpflegungPositionen = db.FahrkostenlistenTnPositionen.Where((x) => x.FahrkostenlistenTnID == ViewModel.TnKostenID && x.Art == (int)Reisekostenarten.Verpflegungskosten && !x.TechDaten.Geloescht).ToArray();
             }
             foreach (FahrkostenlistenTnPositionen Item in VerpflegungPositionen)
             {
@@ -392,7 +392,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             FahrkostenlistenTnPositionen[] FahrkostenPositionen;
             lock (db)
             {
-                FahrkostenPositionen = db.FahrkostenlistenTnPositionen.Where((x) => x.FahrkostenlistenTnID == ViewModel.TnKostenID && x.Art == (int)Reisekostenarten.Fahrkosten && !x.TechDaten.Geloescht).ToArray();
+                FahrkostenPositionen = db.FahrkostenlistenTnPositionen.Where((x) => x.FahrkostenlistenTnID == ViewModel.TnKostenID && x.Art == (int)Reisekostenarten.Fahrtkosten && !x.TechDaten.Geloescht).ToArray();
             }
             foreach (FahrkostenlistenTnPositionen Item in FahrkostenPositionen)
             {
@@ -615,12 +615,26 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
         #region DataCreation
 
+        private void AddFahrtkostenEntry()
+        {
+            FahrtkostenPageItem.IsSelected = true;
+            ReisekostenBearbeitenPageKostenViewModel NewVM = new ReisekostenBearbeitenPageKostenViewModel(ViewModel, new FahrkostenlistenTnPositionen()
+            {
+                Art = (int)Reisekostenarten.Fahrtkosten,
+                Zeitraum = new ZeitraumType(ViewModel.DbEntry.Zeitraum),
+                FahrkostenlistenTnID = ViewModel.TnKostenID
+            });
+            NewVM.CalculateValues();
+            EditWindow.DataContext = NewVM;
+            EditWindow.Show(EditDialogWindow.EditModes.Add);
+        }
+
         private void AddVerpflegungskostenEntry()
         {
             VerpflegungskostenPageItem.IsSelected = true;
             ReisekostenBearbeitenPageKostenViewModel NewVM = new ReisekostenBearbeitenPageKostenViewModel(ViewModel, new FahrkostenlistenTnPositionen()
             {
-                Art = (int)Reisekostenarten.Verpflegung,
+                Art = (int)Reisekostenarten.Verpflegungskosten,
                 Zeitraum = new ZeitraumType(ViewModel.DbEntry.Zeitraum),
                 FahrkostenlistenTnID = ViewModel.TnKostenID
             });
@@ -646,7 +660,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             }
             if (EditWindow.EditMode == EditDialogWindow.EditModes.Add)
             {
-                if (NewVM.Art == Reisekostenarten.Fahrkosten)
+                if (NewVM.Art == Reisekostenarten.Fahrtkosten)
                 {
                     ViewModel.SelectedFahrtkosten = NewVM;
                     ViewModel.Fahrtkosten.Add(ViewModel.SelectedFahrtkosten);
@@ -668,7 +682,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             }
             else if (e.EditMode == EditDialogWindow.EditModes.Add)
             {
-                if (NewVM.Art == Reisekostenarten.Fahrkosten)
+                if (NewVM.Art == Reisekostenarten.Fahrtkosten)
                 {
                     ViewModel.Fahrtkosten.Remove(ViewModel.SelectedFahrtkosten);
                 }
@@ -749,7 +763,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 ReisekostenBearbeitenPageKostenViewModel NewTrip = new ReisekostenBearbeitenPageKostenViewModel(ViewModel, new FahrkostenlistenTnPositionen()
                 {
                     Bezeichnung = NewVM.IstDienstreise ? "Hin- und Rückfahrt" : "Fahrtkostenerstattung",
-                    Art = (int)Reisekostenarten.Fahrkosten,
+                    Art = (int)Reisekostenarten.Fahrtkosten,
                     Beförderungsmittel = (int)NewVM.Beförderungsmittel,
                     Zeitraum = new ZeitraumType(Zeitraum),
                     FahrkostenlistenTnID = ViewModel.TnKostenID
@@ -792,7 +806,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         NewTrip.Einzelpreis = NewVM.Preis;
                         break;
                 }
-                NewTrip.Calculate();
+                NewTrip.CalculateValues();
                 NewVMs.Add(NewTrip);
 
                 // The meal entry reuses the trip's stored range, so both entries cover the same
@@ -804,7 +818,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     ReisekostenBearbeitenPageKostenViewModel NewVerpfl = new ReisekostenBearbeitenPageKostenViewModel(ViewModel, new FahrkostenlistenTnPositionen()
                     {
                         Bezeichnung = NewVM.BezeichnungVerpflegung,
-                        Art = (int)Reisekostenarten.Verpflegung,
+                        Art = (int)Reisekostenarten.Verpflegungskosten,
                         Zeitraum = Zeitraum,
                         FahrkostenlistenTnID = ViewModel.TnKostenID
                     });
@@ -977,7 +991,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     // setting, not from the dialog's choice.
                     NewVerpfl.Einzelpreis = ((decimal)NewVerpfl.Anzahl1.GetValueOrDefault() * ViewModel.DbEntry.Fahrkostenliste.VerpflPreis1.GetValueOrDefault())
                         + (ViewModel.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.Pauschal ? 0 : ((decimal)NewVerpfl.Anzahl2.GetValueOrDefault() * ViewModel.DbEntry.Fahrkostenliste.VerpflPreis2.GetValueOrDefault()) + ((decimal)NewVerpfl.Anzahl3.GetValueOrDefault() * (ViewModel.DbEntry.Fahrkostenliste.VerpflAbrechnungsart == (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA ? ViewModel.DbEntry.Fahrkostenliste.VerpflPreis3.GetValueOrDefault() : ViewModel.DbEntry.Fahrkostenliste.VerpflPreis4.GetValueOrDefault())));
-                    NewVerpfl.Calculate();
+                    NewVerpfl.CalculateValues();
                     NewVMs.Add(NewVerpfl);
                 }
             }
@@ -994,11 +1008,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 {
                     foreach (ReisekostenBearbeitenPageKostenViewModel NewCostPoint in NewVMs)
                     {
-                        if (NewCostPoint.Art == Reisekostenarten.Fahrkosten)
+                        if (NewCostPoint.Art == Reisekostenarten.Fahrtkosten)
                         {
                             ViewModel.Fahrtkosten.Add(NewCostPoint);
                         }
-                        else if (NewCostPoint.Art == Reisekostenarten.Verpflegung)
+                        else if (NewCostPoint.Art == Reisekostenarten.Verpflegungskosten)
                         {
                             ViewModel.Verpflegungskosten.Add(NewCostPoint);
                         }
@@ -1063,9 +1077,9 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
         {
             // The selected entries are recalculated first so that their Gesamtpreis is current
             // before it is summed.
-            ViewModel.SelectedFahrtkosten?.Calculate();
-            ViewModel.SelectedVerpflegungskosten?.Calculate();
-            decimal GesamtVerpflegungskosten = ViewModel.Verpflegungskosten.Select((x) => x.DbEntry.Gesamtpreis).Sum();
+            ViewModel.SelectedFahrtkosten?.CalculateValues();
+            ViewModel.SelectedVerpflegungskosten?.CalculateValues();
+            decimal GesamtVerpflegungskosten = ViewModel.Verpflegungskosten.Select((x) => x.DbEntry.Gesamtpreis ?? 0).Sum();
             // A missing cap is treated as int.MaxValue, so no cap applies. Otherwise the meal
             // total is clamped to the cap.
             if (GesamtVerpflegungskosten > (ViewModel.KostenListe.VerpflPreisMaxAbrechnung ?? int.MaxValue))
@@ -1076,14 +1090,14 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             // A missing cap or a cap of zero or less means the per-km trip costs are not limited.
             if (ViewModel.KostenListe.KmPreisMaxAbrechnung == null || ViewModel.KostenListe.KmPreisMaxAbrechnung <= 0)
             {
-                GesamtFahrtkosten = ViewModel.Fahrtkosten.Where((x) => x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis).Sum();
+                GesamtFahrtkosten = ViewModel.Fahrtkosten.Where((x) => x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis ?? 0).Sum();
             }
             else
             {
-                GesamtFahrtkosten = Math.Min(ViewModel.KostenListe.KmPreisMaxAbrechnung.Value, ViewModel.Fahrtkosten.Where((x) => x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis).Sum());
+                GesamtFahrtkosten = Math.Min(ViewModel.KostenListe.KmPreisMaxAbrechnung.Value, ViewModel.Fahrtkosten.Where((x) => x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis ?? 0).Sum());
             }
             // Trip costs that are not billed per km are always added on top, outside the cap.
-            GesamtFahrtkosten = GesamtFahrtkosten + (ViewModel.Fahrtkosten.Where((x) => !x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis).Sum());
+            GesamtFahrtkosten = GesamtFahrtkosten + (ViewModel.Fahrtkosten.Where((x) => !x.IsKMkosten).Select((x) => x.DbEntry.Gesamtpreis ?? 0).Sum());
             decimal GesamtKosten = GesamtVerpflegungskosten + GesamtFahrtkosten;
             // The totals are written back and the overview page is told to reload only when a
             // value actually changed, which avoids needless reloads.

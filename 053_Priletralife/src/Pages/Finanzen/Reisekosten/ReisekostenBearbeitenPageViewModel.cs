@@ -254,7 +254,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 				// For Berechnungsart 1, Preis1 is taken when set and Gesamtpreis otherwise. All
 				// other types always use Gesamtpreis. This sum is compared with the capped total
 				// to detect capping.
-				return Fahrtkosten.Where(x => x.DbEntry.Berechnungsart.GetValueOrDefault() == 1).Select(x => x.DbEntry.Preis1?? x.DbEntry.Gesamtpreis).Sum() + Fahrtkosten.Where(x => x.DbEntry.Berechnungsart.GetValueOrDefault() != 1).Select(x => x.DbEntry.Gesamtpreis).Sum();
+				return Fahrtkosten.Where(x => x.DbEntry.Berechnungsart == 1).Select(x => x.DbEntry.Preis1 ?? x.DbEntry.Gesamtpreis ?? 0).Sum() + Fahrtkosten.Where(x => x.DbEntry.Berechnungsart != 1).Select(x => x.DbEntry.Gesamtpreis ?? 0).Sum();
 			}
 		}
 		public Decimal GesamtFahrtkosten
@@ -333,6 +333,15 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 		}
 
 		[DontShowInReport]
+		/// <summary>
+		/// One group of the absence overview: its kind and its entries.
+		/// </summary>
+		private class ql<T1, T2>(T1 Key, T2 Items)
+		{
+			public T1 Key { get; } = Key;
+			public T2 Items { get; } = Items;
+		}
+
 		public List<Object> FehlzeitenOverview
 		{
 			get
@@ -561,6 +570,35 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			}
 
 			return NewItems;
+		}
+
+		/// <summary>
+		/// Loads, for the participation of this entry, the attendance days of each absence type
+		/// (FehlzeitArten[].LoadedAwEntries) and returns the keys of those types; an error is
+		/// returned as the Exception, which GetAwDatesAsyncEnded reports.
+		/// </summary>
+		private Object GetAwDatesAsync(Object Parameter)
+		{
+			try
+			{
+				using(var _Context = ConnectionManager.NewDataContext("GetAwDatesAsync", null))
+				{
+					int? tvID = DbEntry?.TeilnahmeverlaufID;
+					var keyIDs = FehlzeitArten.Select(x => x.Schlüssel).Distinct().ToArray();
+					var days = tvID == null ? []
+						: _Context.AnwesenheitTn.Where(x => x.TeilnahmeverlaufID == tvID.Value && x.AnwesenheitsschluesselID != null && keyIDs.Contains(x.AnwesenheitsschluesselID.Value))
+							.Select(x => new { Key = x.AnwesenheitsschluesselID.Value, x.Datum }).ToArray();
+					foreach(var art in FehlzeitArten)
+					{
+						art.LoadedAwEntries = days.Where(x => x.Key == art.Schlüssel).Select(x => x.Datum).OrderBy(x => x).ToArray();
+					}
+					return _Context.Anwesenheitsschluessel.Where(x => keyIDs.Contains(x.ID)).ToArray();
+				}
+			}
+			catch(Exception ex)
+			{
+				return ex;
+			}
 		}
 
 		private void GetAwDatesAsyncEnded(Object Result)

@@ -274,7 +274,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 					// A new list goes into the grid only after it has been saved. If it has an
 					// order, the dialog stays open until the participants have been booked.
 					ViewModel.Kostenliste.Add(ViewModel.SelectedEntry);
-					if (ViewModel.SelectedEntry.DbEntry.AuftragID.HasValue)
+					if (ViewModel.SelectedEntry.DbEntry.AuftragID != 0)
 					{
 						ViewModel.SelectedEntry.SetBusy("Tn werden eingebucht...");
 						// The context and the entry are passed in as an array. AddTn unpacks them
@@ -314,14 +314,14 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			var db = (QlDataContext)argArr[0];
 			var viewModel = (ReisekostenListePageItemViewModel)argArr[1];
 
-			int auftrag_ID = viewModel.DbEntry.AuftragID.Value;
+			int auftrag_ID = viewModel.DbEntry.AuftragID;
 			var zeitraum = viewModel.DbEntry.Zeitraum;
 
 			using (dbLock.EnterScope())
 			{
 				foreach (var verlauf in db.Teilnahmeverlauf.Where(x => x.AuftragID == auftrag_ID == true
 					&& x.TechDaten.Geloescht == false
-					&& x.Status == (int)Raldero.Types.Enums.Teilnahmeverlaufstatus.Aktiv 
+					&& x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv 
 					&& x.Teilnehmer.TechDaten.Geloescht==false)
 					.Select(x => new { TeilnehmerID = x.TeilnehmerID, ID = x.ID, Zeitraum = x.Zeitraum })
 					.ToArray())
@@ -426,7 +426,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			// The order can only be changed while the list has no entries. The order picker is
 			// shown if an order is set or the list is empty.
 			ViewModel.SelectedEntry.CanChangeAuftrag = ViewModel.SelectedEntry.EinträgeCount == 0;
-			ViewModel.SelectedEntry.AuftragChooseVisibility = ((ViewModel.SelectedEntry.DbEntry.AuftragID.HasValue || ViewModel.SelectedEntry.EinträgeCount == 0)).ToVisibility();
+			ViewModel.SelectedEntry.AuftragChooseVisibility = ((ViewModel.SelectedEntry.DbEntry.AuftragID != 0 || ViewModel.SelectedEntry.EinträgeCount == 0)).ToVisibility();
 			EditWindow.Show(seltania.controlsWPF.EditDialogWindow.EditModes.EditEntry);
 		}
 

@@ -58,7 +58,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 // Without an entity the assignment is dropped silently and no change is raised.
                 if (DbEntry != null)
                 {
-                    DbEntry.AuftragID = value;
+                    DbEntry.AuftragID = value ?? 0;
                     Changed(nameof(MaßnahmeID));
                     // Maßnahme is derived from the ID, so it must be raised as well or the label
                     // stays stale.

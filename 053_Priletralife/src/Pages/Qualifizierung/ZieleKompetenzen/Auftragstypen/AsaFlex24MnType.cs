@@ -1,6 +1,7 @@
 using DevExpress.Mvvm;
 using Microsoft;
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
 using Priletra.life.Ziele;

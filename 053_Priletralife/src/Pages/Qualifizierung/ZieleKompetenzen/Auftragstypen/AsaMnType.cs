@@ -1,7 +1,8 @@
 using Raldero.Types.Enums;
 using Priletra.life.Ziele;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
-using ValueType = (Raldero.Types.Enums.AufgabenArten Ausfuehrender, string Name, System.Type[] ActiveLuvs);
+using ValueType = (Raldero.Types.Enums.AufgabenArten id, string text, System.Type[] luvTypen);
+using KompetenzType = (Raldero.Types.Enums.Basiskompetenz id, string text, System.Func<bool> istErforderlich);
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;
 
 /// <summary>
@@ -50,7 +51,7 @@ public class AsaMnType<TLuvType> : MnTypeBase<TLuvType> where TLuvType : LuvType
         new(Basiskompetenz.Arbeitshaltung, "Arbeitsverhalten", () => IsStartLuv || IsVerlaufLuv)
     ];
 
-    private ZvRowBase[] CreateAufgabenFields((AufgabenArten Ausfuehrender, string Name, Type[] ActiveLuvs)[] Ausführende)
+    private ZvRowBase[] CreateAufgabenFields(ValueType[] Ausführende)
     {
         return Ausführende.Select(CreateAufgabenField).ToArray();
     }
@@ -59,24 +60,24 @@ public class AsaMnType<TLuvType> : MnTypeBase<TLuvType> where TLuvType : LuvType
     /// Picks only the tasks that are tied to neither a competence nor an alternative, so the same
     /// task never shows both here and under a competence row.
     /// </summary>
-    private ZvRowBase CreateAufgabenField((AufgabenArten Ausfuehrender, string Name, Type[] ActiveLuvs) Ausführender)
+    private ZvRowBase CreateAufgabenField(ValueType Ausführender)
     {
         var aufgaben = zv.LoadAufgaben
-                         .Where(Aufgabe => Aufgabe.Ausfuehrender == (int)Ausführender.Ausfuehrender &&
+                         .Where(Aufgabe => Aufgabe.Ausfuehrender == (int)Ausführender.id &&
                                              !Aufgabe.BasiskompetenzID.HasValue && !Aufgabe.AlternativeID.HasValue)
                          .ToArray();
 
         // 22 and 1000 are passed through as they stand; the load object carries the agreement and
         // executor so new tasks are saved under the same role.
-        return new ZvStandAloneAufgabenTableRow(Ausführender.Name, zv, new AufgabenLoadObject
+        return new ZvStandAloneAufgabenTableRow(Ausführender.text, zv, new AufgabenLoadObject
         {
-            ZielvereinbarungID = zv.ID, Ausfuehrender = (int)Ausführender.Ausfuehrender
+            ZielvereinbarungID = zv.ID, Ausfuehrender = (int)Ausführender.id
         },aufgaben, 22, 1000)
         {
             // Zero marks a row as independent of any competence, matching the filter above that
             // excludes tasks with a BasiskompetenzID.
             BasiskompetenzID = 0,
-            Ausführender = Ausführender.Ausfuehrender
+            Ausführender = Ausführender.id
         };
     }
 
@@ -97,7 +98,7 @@ public class AsaMnType<TLuvType> : MnTypeBase<TLuvType> where TLuvType : LuvType
 
         // Single throws unless exactly one entry has the Teilnehmer role, so that role must stay
         // in Ausführende exactly once.
-        var teilnehTuple = Ausführende.Single(x => x.Ausfuehrender == AufgabenArten.Teilnehmer);
+        var teilnehTuple = Ausführende.Single(x => x.id == AufgabenArten.Teilnehmer);
 
         AfterZielvereinbarungFields.Add(CreateAufgabenField(teilnehTuple));
 
@@ -116,7 +117,7 @@ public class AsaMnType<TLuvType> : MnTypeBase<TLuvType> where TLuvType : LuvType
         AfterZielvereinbarungFields.Add(new ZvHeaderRow("Aufgaben Team/Trägerpersonal", zv));
         // The participant is excluded because its row was already added above, so it is not listed
         // twice.
-        foreach (var value in Ausführende.Where(x => x.Ausfuehrender != AufgabenArten.Teilnehmer))
+        foreach (var value in Ausführende.Where(x => x.id != AufgabenArten.Teilnehmer))
         {
             AfterZielvereinbarungFields.Add(CreateAufgabenField(value));
         }

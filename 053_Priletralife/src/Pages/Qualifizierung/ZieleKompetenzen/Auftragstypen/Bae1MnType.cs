@@ -1,6 +1,7 @@
 using Raldero.Types.Enums;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
-using ValueType = (Raldero.Types.Enums.AufgabenArten Ausfuehrender, string Name, System.Type[] ActiveLuvs);
+using ValueType = (Raldero.Types.Enums.AufgabenArten id, string text, System.Type[] luvTypen);
+using KompetenzType = (Raldero.Types.Enums.Basiskompetenz id, string text, System.Func<bool> istErforderlich);
 
 namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen;
 

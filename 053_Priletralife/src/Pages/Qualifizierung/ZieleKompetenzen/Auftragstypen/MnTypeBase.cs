@@ -90,7 +90,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         {
             // SingleOrDefault throws if an enum value carries two display attributes for the same
             // contract type; no attribute yields a null text.
-            var attr = kompetenz.GetAttributes<DisplayAuftragstypAttribute>().SingleOrDefault(y => y.Auftragstyp == AuftragstypMT);
+            var attr = Raldero.Infrastructure.EnumHelper.GetAttributes<DisplayAuftragstypAttribute>(kompetenz).SingleOrDefault(y => y.Auftragstyp == AuftragstypMT);
             return attr?.Name;
         }
 

@@ -118,16 +118,16 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.ViewModels
 			// Anlass, Status and Versandart are stored as ints and cast to enums. The casts do not
 			// check that the stored value is a defined member.
 			Anlass = (AnlassTyp?)Item.Anlass;
-			Ausgehändigt = Item.Ausgehändigt;
-			AusgehändigtAm = Item.AusgehändigtAm;
-			DatumVorgängerLuV = Item.DatumVorgängerLuV;
+			Ausgehändigt = Item.Ausgehändigt ?? false;
+			AusgehändigtAm = Item.AusgehändigtAm?.DateTime;
+			DatumVorgängerLuV = Item.DatumVorgängerLuV?.DateTime;
 			DokumentId = Item.DokumentID;
 			Entscheidungsvorschlag = Item.Entscheidungsvorschlag;
 			Gültigkeitszeitraum = new ZeitraumType(Item.Gültigkeit);
 			SonstigerAnlass = Item.SonstigerAnlass;
 			Status = (LuVStatus)Item.Status;
 			Versandart = (LuvVersandarten)Item.Versandart;
-			ZielvereinbarungId = Item.ZielvereinbarungID;
+			ZielvereinbarungId = Item.ZielvereinbarungID ?? 0;
 			// The reference to the entity's EnhancedProps is kept as it is, so changes to
 			// Properties act on the item's own object.
 			Properties = GetEnhancedProperties(Item);
