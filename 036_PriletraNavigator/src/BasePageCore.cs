@@ -1441,6 +1441,12 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         user_delete = DeleteIcon,
         user_edit = EditIcon,
         view = eye,
+        Checked_1_16x24 = CheckIcon,
+        Checked_4_16x24 = CheckIcon,
+        Close_1_16x24 = CloseIcon,
+        Close_2_16x24 = CloseIcon,
+        Copy_16x24 = CopyIcon,
+        GenAsistent_16x24 = WizardIcon,
     }
     public enum IconColors
     {
@@ -1533,6 +1539,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         ThemeEdit = QlBlueDark,
         ThemeOK = QlGreenDark,
         Turquise = QlBlueDark,
+        Turquoise = QlBlueDark,
         Weiß = White,
         WhiteSmoke = White,
         Yellow = QlYellowDark,

@@ -42,6 +42,10 @@ namespace Priletra.life
     public class Dialog
     {
         public static DialogSettings DefaultSettings = new DialogSettings();
+        /// <summary>
+        /// The size and padding of the next Raldero.Components.Dialogs.Dialog window (cleared after it).
+        /// </summary>
+        public static DialogSettings Settings => Raldero.Components.Dialogs.Dialog.Settings;
         
         /// <summary>
         /// Only ShowFileDialog and ShowSaveFileDialog set this flag. It is read whenever a

@@ -774,9 +774,9 @@ public static class MainModule
         }
     }
 
-    public static IPageRightsManager RightManager()
+    public static RightsGuard RightManager()
     {
-        return Priletra.Navigator.Navigator.PageManager.RightManager;
+        return (RightsGuard)Priletra.Navigator.Navigator.PageManager.RightManager;
     }
 
     public static Mandanten? ActMandant { get; set; }

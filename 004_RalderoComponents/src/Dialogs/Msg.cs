@@ -642,6 +642,14 @@ namespace Raldero.Components.Dialogs
         public static MsgResult ShowThreadWait(string WindowTitle, string Caption, string DetailText, MsgButtons MsgButton)
             => ShowThreadWait(WindowTitle, Caption, DetailText, MsgButton, MsgIcons.Information);
 
+        /// <summary>
+        /// Queues Show on the UI dispatcher; the task ends with the answer.
+        /// </summary>
+        public static System.Threading.Tasks.Task<MsgResult> ShowAsync(string WindowTitle, string Caption, string DetailText, MsgButtons buttons = MsgButtons.Ok, MsgIcons icon = MsgIcons.Information)
+            => System.Windows.Application.Current == null
+                ? System.Threading.Tasks.Task.FromResult(MsgResult.MsgDefault)
+                : System.Windows.Application.Current.Dispatcher.InvokeAsync(() => Show(WindowTitle, Caption, DetailText, buttons, icon)).Task;
+
         public static void ShowSuccess(string WindowTitle, string Caption, string DetailText)
         {
             Msg.Show(WindowTitle, Caption, DetailText, Components.Dialogs.MsgButtons.Ok, MsgIcons.Ok, MsgResult.Ok);

@@ -20,6 +20,18 @@ namespace Raldero.Components.Media
         public static System.Drawing.Color ToDrawingColor(this Color color) => System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
 
         /// <summary>
+        /// A colour as the print designer's functions and fields take it: a Windows COLORREF,
+        /// red in the low byte (0x00BBGGRR).
+        /// </summary>
+        public static int ToListLabelRgb(byte r, byte g, byte b) => r | (g << 8) | (b << 16);
+
+        public static int ToListLabelRgb(this string hex)
+        {
+            var color = ColorFromHex(hex);
+            return ToListLabelRgb(color.R, color.G, color.B);
+        }
+
+        /// <summary>
         /// For the dark theme a light colour gets the mirrored lightness (1 - L) with the same hue
         /// and saturation; for the light theme a dark colour does. Other colours and alpha stay.
         /// </summary>

@@ -30,6 +30,14 @@ namespace Raldero.Infrastructure.Threading
         OnlyDrawing = Task,
         // 053's licence status refresh: each start waits for the previous one, one after another
         // on the dispatcher like Sequential.
-        WaitForPreviousTask = Dispatcher
+        WaitForPreviousTask = Dispatcher,
+        // Written from their callers (053): SingleExecution (a goal row's debounced save) keeps
+        // the first waiting start like RunOnce; IndividualExecution (a goal result's save),
+        // Delayed (redrawing the attendance overlay) and InteractiveOnly (refreshing the
+        // attendance page's data) touch the UI and run on the dispatcher.
+        SingleExecution = RunOnce,
+        IndividualExecution = Dispatcher,
+        Delayed = Dispatcher,
+        InteractiveOnly = Dispatcher
     }
 }
