@@ -84,7 +84,7 @@ namespace Priletra.life
             ViewModel.RegisterDialogService(SheetSelectionDialog);
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             // AGH orders name this page "Maßnahmeberichte". All other order types use "Formulare".
             if (AuftragContainer.AktivAuftragTypKürzel == "AGH")

@@ -64,7 +64,7 @@ namespace Priletra.life
 		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 			=> PageRightZuständigkeitart.Personal;
 
-		public static string getTitle(object[] Params)
+		public static string getTitle(params object[] Params)
 		{
 			return "Einstufungstest und Anmeldedaten (BAMF)";
 		}

@@ -151,7 +151,7 @@ namespace Priletra.life
             }
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             if (Params != null && Params.Length > 0 && Params[0] is Auftraege eventAuftrag)
             {

@@ -453,13 +453,14 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 			return;
 		case MainModule.PossibleGlobalEvents.Print:
 		case MainModule.PossibleGlobalEvents.PrintPreview:
+		case MainModule.PossibleGlobalEvents.ReporthdesginerPreview:
 		case MainModule.PossibleGlobalEvents.Reportdesginer:
 			if (base.IsLoading)
 			{
 				Msg.Show("Drucken", "Drucken noch nicht möglich", "Es sind noch keine bzw. nicht alle Daten geladen worden. Warten Sie mit dem Druck, bis der Ladevorgang abgeschlossen ist und versuchen Sie es dann noch einmal.", MsgButtons.OK, MsgIcons.Warning, MsgResult.None, null);
 				return;
 			}
-			base.PrintPage(eventtype == MainModule.PossibleGlobalEvents.PrintPreview, eventtype == MainModule.PossibleGlobalEvents.Reportdesginer, false);
+			base.PrintPage(eventtype is MainModule.PossibleGlobalEvents.PrintPreview or MainModule.PossibleGlobalEvents.ReporthdesginerPreview, eventtype == MainModule.PossibleGlobalEvents.Reportdesginer, false);
 			return;
 		case MainModule.PossibleGlobalEvents.Mandant_opened:
 			this.MandantOpened();

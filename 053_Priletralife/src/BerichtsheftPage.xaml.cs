@@ -113,7 +113,7 @@ namespace Priletra.life
 		/// </summary>
 		/// <param name="Params">Die Parameter für den daten des Titles</param>
 		/// <returns>Der Titel der Seite</returns>
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Berichtsheft(e)";
         }

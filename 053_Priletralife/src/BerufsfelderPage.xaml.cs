@@ -267,7 +267,7 @@ namespace Priletra.life
         }
         #endregion
 
-        #region public static String getTitle(object[] Params)
+        #region public static String getTitle(params object[] Params)
 
         /// <summary>
         /// Hier kommen die Parameter der Page nach der Initialisierung rein, 
@@ -277,7 +277,7 @@ namespace Priletra.life
         /// </summary>
         /// <param name="Params"></param>
         /// <returns></returns>
-        public static String getTitle(object[] Params)
+        public static String getTitle(params object[] Params)
         {
             return (String.Empty);
         }

@@ -120,7 +120,7 @@ namespace Priletra.life
         /// gives an empty string. A single parameter that is neither Kontakte nor long is cast to
         /// bool and throws for other types.
         /// </summary>
-        public static string getTitle(object[] parameter)
+        public static string getTitle(params object[] parameter)
         {
             if (parameter.Length == 1)
             {

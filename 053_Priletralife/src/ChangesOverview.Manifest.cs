@@ -113,7 +113,7 @@ public partial class ChangesOverviewPage : BasePage
     }
 
     #region Strings
-    public static string GetTitle(object[] Params)
+    public static string GetTitle(params object[] Params)
     {
         // Params[0] is read as the contract-mode flag; an empty array falls back to the
         // participant title.

@@ -50,7 +50,7 @@ namespace Priletra.life
             return PageRightZuständigkeitart.Personal;
         }
 
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Kompetenzen/Qualifizierungssequenzen";
         }

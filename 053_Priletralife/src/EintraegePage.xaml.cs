@@ -122,7 +122,7 @@ namespace Priletra.life
             set { }
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return EnumFunctions.GetEnumDescription((Raldero.Types.Enums.Eintragstypen)Params[0], true);
         }

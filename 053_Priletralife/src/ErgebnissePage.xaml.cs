@@ -90,7 +90,7 @@ namespace Priletra.life
             return "Ergebnisse";
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "Ergebnisse";
         }

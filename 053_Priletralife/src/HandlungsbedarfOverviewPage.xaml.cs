@@ -80,7 +80,7 @@ namespace Priletra.life
 			Content = Main;
 		}
 
-		public static string GetTitel(object[] parameter) => "Handlungsbedarfe";
+		public static string GetTitel(params object[] parameter) => "Handlungsbedarfe";
 
 		protected override void ActivateActionMenu()
 		{

@@ -37,7 +37,7 @@ public partial class JobnetzwerkPage : BasePage
     public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.ModulRolle;
     public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.ModulRolle;
 
-    public static string GetTitle(object[] Params)
+    public static string GetTitle(params object[] Params)
     {
         // The title depends on the client's configured portal interface. Any other value produces
         // the "unbekannt" title.

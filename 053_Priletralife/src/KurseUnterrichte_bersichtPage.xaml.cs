@@ -90,7 +90,7 @@ namespace Priletra.life
 
         #region Methods (33)
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return Priletra.life.Resources.Strings.TitleKurseUnterrichteÜbersichtPage;
         }

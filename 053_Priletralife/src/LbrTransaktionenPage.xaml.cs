@@ -37,7 +37,7 @@ public partial class LbrTransaktionenPage : BasePage
 
     public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Ohne;
 
-    public static string getTitle(object[] Params) => "LBR-Transaktionen";
+    public static string getTitle(params object[] Params) => "LBR-Transaktionen";
 
     protected override void ActivateActionMenu()
     {

@@ -204,7 +204,7 @@ namespace Priletra.life
 
         #region Methods
 
-        public static String getTitle(object[] Params)
+        public static String getTitle(params object[] Params)
         {
             switch ((PageMode)Params[0])
             {

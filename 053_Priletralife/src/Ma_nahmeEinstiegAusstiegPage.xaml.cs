@@ -28,7 +28,7 @@ namespace Priletra.life
         /// <summary>
         /// Gibt den Titel der Page für den übergebenen PageMode zurück.
         /// </summary>
-        public static string GetTitel(object[] parameter)
+        public static string GetTitel(params object[] parameter)
         {
             // Only parameter[0] is read and must be a boxed PageModes; an empty array throws
             // before the switch, and any other enum value reaches the default and throws.

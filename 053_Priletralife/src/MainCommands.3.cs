@@ -356,7 +356,7 @@ public static partial class MainCommands
             Titel = page.Title,
             Link = CreateLink
         });
-        Clipboard.SetDataObject(dataObject);
+        System.Windows.Clipboard.SetDataObject(dataObject);
     }
 
     /// <summary>
@@ -483,7 +483,7 @@ public static partial class MainCommands
     /// </summary>
     private static void RessourcenZuweisungCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
     {
-        NavigationProvider.NavigateToPage<ResourceBookingPage>("Ressourcen-Buchungen", parameters: [new BookingViewParameter(ResourceBookingPageMode.MassnahmenCalendar)]);
+        NavigationProvider.NavigateToPage<ResourceBookingPage>("Ressourcen-Buchungen", Params: [new BookingViewParameter(ResourceBookingPageMode.MassnahmenCalendar)]);
     }
     /// <summary>
     /// Wird ausgelöst, wenn das Command AnwesenheitTN ausgeführt wurde.

@@ -107,7 +107,7 @@ namespace Priletra.life
                 || MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID == o.Id)
                 NavigationProvider.NavigateToPage<TnPage>("Teilnahme");
             else
-                NavigationProvider.NavigateLink(new NavigationProvider().CreateLink(NavigationProvider.PageTypeNameMapping[typeof(TnPage)], targetIsNewTab: true, requiresTnRegistration: BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations, personId: o.Person.Id, activeRegistrationId: o.Id), true);
+                NavigationProvider.NavigateLink(new NavigationProvider().CreateLink(NavigationProvider.PageTypeNameMapping[typeof(TnPage)], null, true, BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations, o.Person.Id, o.Id), true);
         }
 
         private static void ArbeitsverhaeltnisCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
@@ -219,7 +219,7 @@ namespace Priletra.life
                         // fails on this path.
                         Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, "Externer Prozess",
                         $"Es trat ein Fehler beim Starten des Standardbrowsers auf.<br/><br/><u>Fehler:</u><br/>{ex.Message}",
-                        Raldero.Components.Dialogs.MsgButtons.Ok, Raldero.Components.Dialogs.MsgIcons.Error, ex: ex);
+                        Raldero.Components.Dialogs.MsgButtons.Ok, Raldero.Components.Dialogs.MsgIcons.Error, exception: ex);
                     }
                     break;
 
@@ -357,11 +357,11 @@ namespace Priletra.life
             // go to the social-pedagogical entries if that command may run. If it may not, nothing
             // opens. GetActiveRegistration is called without a null check, so this assumes an
             // active registration exists.
-            if (MainModule.TeilnehmerOperations.GetActiveRegistration().Status == TnTeilnahmestatus.Abgeschlossen)
+            if (MainModule.TeilnehmerOperations.GetActiveRegistration().Status == (int)Teilnahmestatus.Abgeschlossen)
             {
                 MainWindow.PageManager.OpenPage(typeof(EintraegePage), new object[] { Eintragstypen.Notizen }, EintraegePage.getTitle(Eintragstypen.Notizen), Navigator.PageManager.NewTabOption.Default, null, null);
             }
-            else if (MainModule.TeilnehmerOperations.GetActiveRegistration().Status == TnTeilnahmestatus.Profiling)
+            else if (MainModule.TeilnehmerOperations.GetActiveRegistration().Status == (int)Teilnahmestatus.Profiling)
             {
                 MainWindow.PageManager.OpenPage(typeof(EintraegePage), new object[] { Eintragstypen.Übersicht }, EintraegePage.getTitle(Eintragstypen.Übersicht), Navigator.PageManager.NewTabOption.Default, null, null);
             }
@@ -375,17 +375,17 @@ namespace Priletra.life
 
         private static void MassnahmeleistungenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungserfassung Tn", param: LeistungenPageMode.Massnahme);
+            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungserfassung Tn", Params: [LeistungenPageMode.Massnahme]);
         }
 
         private static void AuftragleistungenOverviewCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen (Tn-Liste des Auftrags)", param: LeistungenPageMode.AuftragOverview);
+            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen (Tn-Liste des Auftrags)", Params: [LeistungenPageMode.AuftragOverview]);
         }
 
         private static void FilterleistungenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen", param: LeistungenPageMode.Filter);
+            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen", Params: [LeistungenPageMode.Filter]);
         }
 
         private static void AbrechnungListeCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)

@@ -85,7 +85,7 @@ public static partial class MainCommands
     internal static void CustomCommandCanExecute(object Sender, PriletraCommandCanExecuteRoutedEventArgs e)
     {
         var cpDef = (CustomPageRibbonViewModel)e.Parameter;
-        e.CanExecute = MainWindow.IsLoggedIn && cpDef?.state == CustomPageStates.menu;
+        e.CanExecute = MainWindow.IsLoggedIn && cpDef?.state == Raldero.Types.Enums.CustomPageStates.menu;
         if(e.CanExecute)
         {
             // Die angeforderte Page gibt es natürlich nur, wenn ein Mandant aktiv ist..
@@ -159,12 +159,12 @@ public static partial class MainCommands
         switch (e.Parameter)
         {
             case "TEAMCONFIG":
-                MainWindow.PageManager.OpenPage(typeof(TeamKonfigPage), title: "Teams konfigurieren");
+                MainWindow.PageManager.OpenPage(typeof(TeamKonfigPage), null, "Teams konfigurieren");
                 break;
 
 
             case "PAGECONFIG":
-                MainWindow.PageManager.OpenPage(typeof(ConfiguratorPage), title: Strings.Names_SeitenKonfigurator);
+                MainWindow.PageManager.OpenPage(typeof(ConfiguratorPage), null, Strings.Names_SeitenKonfigurator);
                 break;
 
             case "RIBBONCONFIG":
@@ -196,19 +196,19 @@ public static partial class MainCommands
                 break;
 
             case "SOZPROFILE":
-                MainWindow.PageManager.OpenPage(typeof(SozialanalyseProfilBearbeitenPage), title: "Profile für die Sozialanalyse");
+                MainWindow.PageManager.OpenPage(typeof(SozialanalyseProfilBearbeitenPage), null, "Profile für die Sozialanalyse");
                 break;
 
             case "SSAPROFILE":
-                MainWindow.PageManager.OpenPage(typeof(ProfilingProfilesPage), title: "SSA-Profile");
+                MainWindow.PageManager.OpenPage(typeof(ProfilingProfilesPage), null, "SSA-Profile");
                 break;
 
             case "PRODUKTE":
-                MainWindow.PageManager.OpenPage(typeof(ProduktePage), title: "Produkte");
+                MainWindow.PageManager.OpenPage(typeof(ProduktePage), null, "Produkte");
                 break;
 
             case "ABSCHLÜSSE":
-                MainWindow.PageManager.OpenPage(typeof(SchulabschlüssePage), title: "Schulabschlüsse");
+                MainWindow.PageManager.OpenPage(typeof(SchulabschlüssePage), null, "Schulabschlüsse");
                 break;
 
             case "KOMPETENZEN":
@@ -217,7 +217,7 @@ public static partial class MainCommands
                 break;
 
             case "BERUFSFELDER":
-                MainWindow.PageManager.OpenPage(typeof(BerufsfelderPage), title: "Berufsfelder");
+                MainWindow.PageManager.OpenPage(typeof(BerufsfelderPage), null, "Berufsfelder");
                 break;
 
             case "MERKMALE":
@@ -229,11 +229,11 @@ public static partial class MainCommands
                 break;
 
             case "PrefinedData":
-                MainWindow.PageManager.OpenPage(typeof(PredefinedDataPage), title: "Voreinstellungen für Auswahllisten");
+                MainWindow.PageManager.OpenPage(typeof(PredefinedDataPage), null, "Voreinstellungen für Auswahllisten");
                 break;
 
             case "TemplateManager":
-                MainWindow.PageManager.OpenPage(typeof(TemplateManagerPage), title: "Vorlagenmanager");
+                MainWindow.PageManager.OpenPage(typeof(TemplateManagerPage), null, "Vorlagenmanager");
                 break;
 
             case "FormTemplates":
@@ -275,17 +275,17 @@ public static partial class MainCommands
             // tracked entities does not change the sequence being enumerated.
             foreach (var item in ctx.PersonenBase.OfType<Mitarbeiter>().Where(x => !x.Registrierungen.Any()).ToArray())
             {
-                var reg = TeilnahmeManager.CreateNewTeilnahmeverlauf(item);
-                reg.Status = (int)RegistrationState.Aktiv;
+                var reg = TeilnahmeManager.CreateNewTeilnahmeverlauf(item.ID);
+                reg.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                 reg.StatusSeit = DateTime.Now;
                 reg.Qualifizierungsstufen.Add(new TeilnahmeverlaufsStufen
                 {
-                    Status = (int)RegistrationState.Aktiv,
-                    RealerZeitraum = new ZeitraumType
+                    Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv,
+                    RealerZeitraum = new Priletra.life.data.ValueTypeClasses.ZeitraumType
                     {
                         Von = item.TechDaten.ErstelltDatum
                     },
-                    GeplanterZeitraum = new ZeitraumType
+                    GeplanterZeitraum = new Priletra.life.data.ValueTypeClasses.ZeitraumType
                     {
                         Von = item.TechDaten.ErstelltDatum
                     },
@@ -520,7 +520,7 @@ public static partial class MainCommands
             case BasePage page:
                 // The page is opened again by its runtime type; only the title is taken from the
                 // given instance.
-                MainWindow.PageManager.OpenPage(e.Parameter.GetType(), title: page.Title);
+                MainWindow.PageManager.OpenPage(e.Parameter.GetType(), null, page.Title);
                 break;
 
             case Type type:
@@ -530,7 +530,7 @@ public static partial class MainCommands
                 string title = type.GetMethods(BindingFlags.Public | BindingFlags.Static)
                                            .FirstOrDefault(p => string.Compare(p.Name, "getTitle", StringComparison.OrdinalIgnoreCase) == 0)
                                            ?.Invoke(null, null)?.ToString() ?? type.Name;
-                MainWindow.PageManager.OpenPage(type, title: title);
+                MainWindow.PageManager.OpenPage(type, null, title);
                 break;
 
             case string value:
@@ -587,7 +587,7 @@ public static partial class MainCommands
     private static void MandantOptionenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
     {
         MainWindow.CloseApplicationMenu();
-        MainWindow.PageManager.OpenPage(typeof(MandantOptionenPage), title: "Mandanteneinstellungen");
+        MainWindow.PageManager.OpenPage(typeof(MandantOptionenPage), null, "Mandanteneinstellungen");
     }
 
     private static void OptionenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
@@ -617,11 +617,11 @@ public static partial class MainCommands
 
             if (MainWindow.IsLoggedIn)
             {
-                MainWindow.PageManager.OpenPage(typeof(DbOptionenPage), title: title);
+                MainWindow.PageManager.OpenPage(typeof(DbOptionenPage), null, title);
             }
             else
             {
-                Dialog.ShowSelectDialog(typeof(DbOptionenPage), title, p: null);
+                Dialog.ShowSelectDialog(typeof(DbOptionenPage), title, null);
             }
         }
         else
@@ -633,7 +633,7 @@ public static partial class MainCommands
 
     private static void StartseiteCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
     {
-        MainWindow.PageManager.OpenPage(typeof(StartPage), title: StartPage.GetTitle());
+        MainWindow.PageManager.OpenPage(typeof(StartPage), null, StartPage.GetTitle());
     }
 
     private static void BibliothekenUpdateCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)

@@ -375,12 +375,12 @@ namespace Priletra.life
         /// </summary>
         private static void MedDatSplitCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            if (AUBescheinigungenCommand.CanExecute())
+            if (AUBescheinigungenCommand.CanExecute(null))
             {
-                AUBescheinigungenCommand.Execute();
+                AUBescheinigungenCommand.Execute(null);
                 return;
             }
-            MedDatCommand.Execute();
+            MedDatCommand.Execute(null);
         }
 
         #endregion
@@ -521,7 +521,7 @@ namespace Priletra.life
                     return;
                 // Permission to create a new message is checked only after the menu has closed, so
                 // the no-access message appears over the page.
-                if (!MainWindow.PageManager.RightManager.AllowCommand(PostfachPage.GetPageName(), "Emaw_NEW", PostfachPage.Zuständigkeitart))
+                if (!MainWindow.PageManager.RightManager.AllowCommand(typeof(PostfachPage), "Emaw_NEW", null))
                 {
                     MainWindow.PageManager.RightManager.ShowNoAccess();
                     return;
@@ -572,7 +572,7 @@ namespace Priletra.life
                 if (MainWindow.PageManager?.RightManager == null)
                     return;
 
-                if (!MainWindow.PageManager.RightManager.AllowCommand(PostfachPage.GetPageName(), "Emaw_NEW", PostfachPage.Zuständigkeitart))
+                if (!MainWindow.PageManager.RightManager.AllowCommand(typeof(PostfachPage), "Emaw_NEW", null))
                 {
                     MainWindow.PageManager.RightManager.ShowNoAccess();
                     return;

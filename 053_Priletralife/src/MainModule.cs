@@ -1028,7 +1028,8 @@ public static class MainModule
         CurrentAuftragChanged,
         DbContextMustDetectChanges,
         RefreshSpecialDataType,
-        OpenMandant
+        OpenMandant,
+        ReporthdesginerPreview
     }
 
     public static void FireGlobalEvent(PossibleGlobalEvents EventType, object Parameter = null)

@@ -44,7 +44,7 @@ namespace Priletra.life
         {
         }
 
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Mitgliedschaftstatistik";
         }

@@ -40,7 +40,7 @@ namespace Priletra.life
 
         private bool LoadTnFromPersonenFilter = true;
 
-        public static string GetTitle(object[] Parameter)
+        public static string GetTitle(params object[] Parameter)
         {
             // The first parameter must be an EmawPostfachPagetyp, otherwise an ArgumentException
             // is thrown.

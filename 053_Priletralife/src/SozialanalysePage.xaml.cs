@@ -66,7 +66,7 @@ namespace Priletra.life {
         public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
             return PageRightZuständigkeitart.Lesen;
         }
-        public static string getTitle(object[] Params) {
+        public static string getTitle(params object[] Params) {
             return "Sozialanalyse";
         }
         #endregion

@@ -139,7 +139,7 @@ namespace Priletra.life
             RefreshData(null, false);
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return ((StatistikMapPage.Statistiken)Params[0]).ToString();
         }

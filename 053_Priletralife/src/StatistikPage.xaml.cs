@@ -130,7 +130,7 @@ namespace Priletra.life
             ViewModel.Modus = ((Statistiken)Params[0]);
             RefreshData(null);
         }
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return ((Statistiken)Params[0]).ToString();
         }

@@ -77,7 +77,7 @@ namespace Priletra.life
         }
 
 
-        public new static string getTitle(object[] Params)
+        public new static string getTitle(params object[] Params)
         {
             return "AU-Bescheinigungen";
         }

@@ -57,7 +57,7 @@ namespace Priletra.life
         /// </summary>
         /// <param name="Params">Seitenparameter</param>
         /// <returns>Der Titel der Seite.</returns>
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "AU-Bescheinigungen";
         }

@@ -96,7 +96,7 @@ namespace Priletra.life
         /// Static counterpart of RightsTitle that ignores its parameter and any title override, so
         /// it always returns the person-type title.
         /// </summary>
-        public static string GetTitel(object[] parameter)
+        public static string GetTitel(params object[] parameter)
         {
             var cp = TeilnehmerFilter.TnFilterListe.CurrentPersonType;
             if (cp == Raldero.Types.Enums.PersonenFilterMode.Tn)

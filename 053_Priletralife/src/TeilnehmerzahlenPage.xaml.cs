@@ -83,7 +83,7 @@ public partial class TeilnehmerZahlenPage : BasePage
   /// </summary>
   /// <param name="Params">Einsprungsparamter</param>
   /// <returns>Seitentitel</returns>
-  public static string getTitle(object[] Params)
+  public static string getTitle(params object[] Params)
   {
       return "Teilnehmerzahlen";
   }

@@ -89,7 +89,7 @@ namespace Priletra.life
     #endregion PageRightManagment
     #region Event-Handler
 
-    public static string getTitle(object[] Params)
+    public static string getTitle(params object[] Params)
     {
       return "Testergebnisse";
     }

@@ -335,7 +335,7 @@ namespace Priletra.life
             return "";
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "";
         }

@@ -149,7 +149,7 @@ namespace Priletra.life
         /// <summary>
         /// Holt den Titel der Seite der sich im Seitenreiter auch anzeigt
         /// </summary>
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Vertrag bearbeiten";
         }

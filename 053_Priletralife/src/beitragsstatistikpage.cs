@@ -57,7 +57,7 @@ namespace Priletra.life
         {
         }
 
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Beitragsart-Statistik";
         }

@@ -95,7 +95,7 @@ namespace Priletra.life
             }
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             if (Params?.FirstOrDefault() != null && Params.First() is GruppenArt)
             {

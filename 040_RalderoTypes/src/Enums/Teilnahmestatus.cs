@@ -92,6 +92,7 @@ namespace Raldero.Types.Enums
         Waitinglist = 58,
         Warteliste = 59,
         Wartend = 60,
-        Zurückgewiesen = 61
+        Zurückgewiesen = 61,
+        Profiling = 62
     }
 }

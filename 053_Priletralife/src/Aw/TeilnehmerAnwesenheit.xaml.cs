@@ -78,7 +78,7 @@ namespace Priletra.life.Aw
             AwGrid.ShowBlockFunction();
         }
 
-        public static string GetTitel(object[] parameter)
+        public static string GetTitel(params object[] parameter)
         {
             return "Anwesenheiten";
         }

@@ -19,10 +19,10 @@ namespace Priletra.life.Managers {
 			// Only the split menus and top-level buttons go into the group. Plain entries such as
 			// Anwesenheitsliste or Leistungen appear only inside their split menus.
 			var reportsGroup = new Raldero.Components.Ribbon.Customization.RibbonGroup(
-				label: "Listen & Auswertungen",
-				persistable: true,
-				icon: "table-cell-user-group",
-				items: GetCommands(
+				Caption: "Listen & Auswertungen",
+				IsDefault: true,
+				IconKey: "table-cell-user-group",
+				Commands: GetCommands(
 					RibbonCommandIdentifier.AnwesenheitSplit,
 					RibbonCommandIdentifier.CustomPersonenliste,
 					RibbonCommandIdentifier.LeistungenSplit,
@@ -30,10 +30,10 @@ namespace Priletra.life.Managers {
 				);
 
 			var statisticsGroup = new Raldero.Components.Ribbon.Customization.RibbonGroup(
-				label: "Statistiken",
-				persistable: true,
-				icon: "charts-pie-color",
-				items: GetCommands(
+				Caption: "Statistiken",
+				IsDefault: true,
+				IconKey: "charts-pie-color",
+				Commands: GetCommands(
 					RibbonCommandIdentifier.SsaAuswertung,
 					RibbonCommandIdentifier.Maßnahmeerfolg,
 					RibbonCommandIdentifier.Teilnehmerzahlen,
@@ -70,56 +70,56 @@ namespace Priletra.life.Managers {
 			// parameter differs. Without a parameter the command uses the person filter, and with
 			// "AUFTRAG" it uses the persons booked into the active assignment.
 			AddCommand(RibbonCommandIdentifier.Anwesenheitsliste, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Anwesenheitsliste",
-				icon: "table-cell-user-group",
-				title: "Anwesenheitsliste",
-				description: "Erfassen von Anwesenheiten für Personengruppen gemäß dem Personenfilter.",
+				Caption: "Anwesenheitsliste",
+				IconKey: "table-cell-user-group",
+				SuperTipHeader: "Anwesenheitsliste",
+				SuperTipContent: "Erfassen von Anwesenheiten für Personengruppen gemäß dem Personenfilter.",
 				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
-				command: MainCommands.AnwesenheitCommand)
+				Command: MainCommands.AnwesenheitCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.AnwesenheitslisteAuftrag, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Anwesenheitsliste",
-				icon: "table-cell-user-group-green",
-				title: "Anwesenheitsliste",
-				description: "Erfassen von Anwesenheiten für in den aktiven Auftrag eingebuchte Personen.",
+				Caption: "Anwesenheitsliste",
+				IconKey: "table-cell-user-group-green",
+				SuperTipHeader: "Anwesenheitsliste",
+				SuperTipContent: "Erfassen von Anwesenheiten für in den aktiven Auftrag eingebuchte Personen.",
 				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
-				command: MainCommands.AnwesenheitCommand,
-				param: "AUFTRAG")
+				Command: MainCommands.AnwesenheitCommand,
+				CommandParameter: "AUFTRAG")
 			);
 
 			AddCommand(RibbonCommandIdentifier.Anwesenheiten, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Anwesenheiten",
-				icon: "table-cell-user",
-				title: "Anwesenheiten",
-				description: "Erfassen von Anwesenheiten für die aktuell gewählte Person.",
+				Caption: "Anwesenheiten",
+				IconKey: "table-cell-user",
+				SuperTipHeader: "Anwesenheiten",
+				SuperTipContent: "Erfassen von Anwesenheiten für die aktuell gewählte Person.",
 				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
-				command: MainCommands.AnwesenheitTnCommand)
+				Command: MainCommands.AnwesenheitTnCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Zeiterfassung, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Zeiterfassung",
-				icon: "report-open-time",
-				title: "Zeiterfassung",
-				description: "Erfassen von Arbeitszeiten und Führen von Arbeitszeitkonten.",
+				Caption: "Zeiterfassung",
+				IconKey: "report-open-time",
+				SuperTipHeader: "Zeiterfassung",
+				SuperTipContent: "Erfassen von Arbeitszeiten und Führen von Arbeitszeitkonten.",
 				attention: "Auswirkung auf Abrechnungen",
-				command: MainCommands.ZeiterfassungCommand)
+				Command: MainCommands.ZeiterfassungCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Maßnahmeeinstieg, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Maßnahmeeinstieg",
-				icon: "contract-media-play",
-				title: "Maßnahmeeinstieg",
-				description: "Liste der Maßnahmeeinstiege im gewählten Zeitraum.",
-				command: MainCommands.MaßnahmeeinstiegslisteCommand)
+				Caption: "Maßnahmeeinstieg",
+				IconKey: "contract-media-play",
+				SuperTipHeader: "Maßnahmeeinstieg",
+				SuperTipContent: "Liste der Maßnahmeeinstiege im gewählten Zeitraum.",
+				Command: MainCommands.MaßnahmeeinstiegslisteCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Maßnahmeausstieg, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Maßnahmeausstieg",
-				icon: "contract-media-stop",
-				title: "Maßnahmeausstieg",
-				description: "Liste der Maßnahmeausstiege im gewählten Zeitraum.",
-				command: MainCommands.MaßnahmeausstiegslisteCommand)
+				Caption: "Maßnahmeausstieg",
+				IconKey: "contract-media-stop",
+				SuperTipHeader: "Maßnahmeausstieg",
+				SuperTipContent: "Liste der Maßnahmeausstiege im gewählten Zeitraum.",
+				Command: MainCommands.MaßnahmeausstiegslisteCommand)
 			);
 
 			// The sub-entries have to be registered above this line, because GetCommand reads them
@@ -127,12 +127,12 @@ namespace Priletra.life.Managers {
 			// returns for an identifier that is not registered yet. The separator splits the
 			// attendance and time entries from the entry and exit lists.
 			AddCommand(RibbonCommandIdentifier.AnwesenheitSplit, new Raldero.Components.Ribbon.Customization.RibbonSplitCommand(
-				label: "Anwesenheit",
-				icon: "table-cell-user-group",
-				title: "Anwesenheiten/Fehlzeiten",
-				description: "Dieses Menü enthält alle Programmbereiche bzgl. Anwesenheiten, Fehlzeiten, Zeiterfassung, Maßnahmeein- und ausstieg. Die obere Schaltfläche öffnet die Anwesenheiten für Personengruppen gemäß dem Personenfilter.",
-				command: MainCommands.AnwesenheitCommand,
-				items: new Raldero.Components.Ribbon.Customization.RibbonItemBase[] {
+				Caption: "Anwesenheit",
+				IconKey: "table-cell-user-group",
+				SuperTipHeader: "Anwesenheiten/Fehlzeiten",
+				SuperTipContent: "Dieses Menü enthält alle Programmbereiche bzgl. Anwesenheiten, Fehlzeiten, Zeiterfassung, Maßnahmeein- und ausstieg. Die obere Schaltfläche öffnet die Anwesenheiten für Personengruppen gemäß dem Personenfilter.",
+				Command: MainCommands.AnwesenheitCommand,
+				Commands: new Raldero.Components.Ribbon.Customization.RibbonItemBase[] {
 					GetCommand(RibbonCommandIdentifier.Anwesenheitsliste),
 					GetCommand(RibbonCommandIdentifier.Anwesenheiten),
 					GetCommand(RibbonCommandIdentifier.Zeiterfassung),
@@ -142,61 +142,61 @@ namespace Priletra.life.Managers {
 				}));
 
 			AddCommand(RibbonCommandIdentifier.CustomPersonenliste, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Tn-Listen",
-				icon: "list-user-group",
-				title: "Tn-Listen",
-				description: "Erstellen von beliebigen Personenlisten (Tn, Mitarbeiter etc).",
-				command: MainCommands.TeilnehmerListeCommand)
+				Caption: "Tn-Listen",
+				IconKey: "list-user-group",
+				SuperTipHeader: "Tn-Listen",
+				SuperTipContent: "Erstellen von beliebigen Personenlisten (Tn, Mitarbeiter etc).",
+				Command: MainCommands.TeilnehmerListeCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Leistungen, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Leistungen",
-				icon: "sheet-calculate",
-				title: "Leistungsdokumentation",
-				description: $"Führt die zu den einzelnen Personen erfassten Leistungen zusammen und ermöglicht diverse Berechnungen.{Environment.NewLine}Ermöglicht auch die Leistungserfassung.",
-				command: MainCommands.FilterleistungenCommand)
+				Caption: "Leistungen",
+				IconKey: "sheet-calculate",
+				SuperTipHeader: "Leistungsdokumentation",
+				SuperTipContent: $"Führt die zu den einzelnen Personen erfassten Leistungen zusammen und ermöglicht diverse Berechnungen.{Environment.NewLine}Ermöglicht auch die Leistungserfassung.",
+				Command: MainCommands.FilterleistungenCommand)
 			);
 
 			// The voucher and education-voucher lists share AbrechnungListeCommand. The
 			// TnAbrechnungModus parameter (AVG or BGS) picks which vouchers are listed.
 			AddCommand(RibbonCommandIdentifier.AbrechnungAvgsListe, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "AV-Gutscheine",
-				icon: "check",
-				title: "Gutscheinübersicht",
-				description: $"Biete eine Übersicht über die unter TEILNEHMER→Teilnahme→Abrechnung erfassten Aktivierungs- und Vermittlungsgutscheine.",
-				command: MainCommands.AbrechnungListeCommand,
-				param: Raldero.Types.Enums.TnAbrechnungModus.AVG)
+				Caption: "AV-Gutscheine",
+				IconKey: "check",
+				SuperTipHeader: "Gutscheinübersicht",
+				SuperTipContent: $"Biete eine Übersicht über die unter TEILNEHMER→Teilnahme→Abrechnung erfassten Aktivierungs- und Vermittlungsgutscheine.",
+				Command: MainCommands.AbrechnungListeCommand,
+				CommandParameter: Raldero.Types.Enums.TnAbrechnungModus.AVG)
 			);
 
 			AddCommand(RibbonCommandIdentifier.AbrechnungBgsListe, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Bildungsgutscheine",
-				icon: "check",
-				title: "Gutscheinübersicht",
-				description: $"Biete eine Übersicht über die unter TEILNEHMER→Teilnahme→Abrechnung erfassten Bildungsgutscheine.",
-				command: MainCommands.AbrechnungListeCommand,
-				param: Raldero.Types.Enums.TnAbrechnungModus.BGS)
+				Caption: "Bildungsgutscheine",
+				IconKey: "check",
+				SuperTipHeader: "Gutscheinübersicht",
+				SuperTipContent: $"Biete eine Übersicht über die unter TEILNEHMER→Teilnahme→Abrechnung erfassten Bildungsgutscheine.",
+				Command: MainCommands.AbrechnungListeCommand,
+				CommandParameter: Raldero.Types.Enums.TnAbrechnungModus.BGS)
 			);
 
 			// The top button of the split runs the same command as the Leistungen entry inside it,
 			// so clicking the button and picking the first entry open the same view.
 			AddCommand(RibbonCommandIdentifier.LeistungenSplit, new Raldero.Components.Ribbon.Customization.RibbonSplitCommand(
-				label: "Leistungen",
-				icon: "sheet-calculate",
-				title: "Leistungsdokumentation",
-				description: $"Führt die zu den einzelnen Personen erfassten Leistungen zusammen und ermöglicht diverse Berechnungen.{Environment.NewLine}Ermöglicht auch die Leistungserfassung.",
-				command: MainCommands.FilterleistungenCommand,
-				items: new Raldero.Components.Ribbon.Customization.RibbonItemBase[]{
+				Caption: "Leistungen",
+				IconKey: "sheet-calculate",
+				SuperTipHeader: "Leistungsdokumentation",
+				SuperTipContent: $"Führt die zu den einzelnen Personen erfassten Leistungen zusammen und ermöglicht diverse Berechnungen.{Environment.NewLine}Ermöglicht auch die Leistungserfassung.",
+				Command: MainCommands.FilterleistungenCommand,
+				Commands: new Raldero.Components.Ribbon.Customization.RibbonItemBase[]{
 					GetCommand(RibbonCommandIdentifier.Leistungen),
 					GetCommand(RibbonCommandIdentifier.AbrechnungAvgsListe),
 					GetCommand(RibbonCommandIdentifier.AbrechnungBgsListe),
 				}));
 
 			AddCommand(RibbonCommandIdentifier.Praktikaliste, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Praktikaliste",
-				icon: "people-worker-text-box",
-				title: "Praktikaliste",
-				description: "Liste aus den Einträgen des Programmbereichs \"Praktische Tätigkeiten\"",
-				command: MainCommands.PraktikaListeCommand)
+				Caption: "Praktikaliste",
+				IconKey: "people-worker-text-box",
+				SuperTipHeader: "Praktikaliste",
+				SuperTipContent: "Liste aus den Einträgen des Programmbereichs \"Praktische Tätigkeiten\"",
+				Command: MainCommands.PraktikaListeCommand)
 			);
 			#endregion
 		}
@@ -206,65 +206,65 @@ namespace Priletra.life.Managers {
 			// Maßnahmeerfolg and Verbleibsbilanz both use VerbleibsbilanzCommand. The string
 			// parameter picks the evaluation, so it has to match what that command expects.
 			AddCommand(RibbonCommandIdentifier.Maßnahmeerfolg, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Maßnahmeerfolg",
-				icon: "report-print",
-				title: "Maßnahmeerfolg",
-				description: "Statistik zum Maßnahmeerfolg. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
-				command: MainCommands.VerbleibsbilanzCommand,
-				param: "Maßnahmeerfolg")
+				Caption: "Maßnahmeerfolg",
+				IconKey: "report-print",
+				SuperTipHeader: "Maßnahmeerfolg",
+				SuperTipContent: "Statistik zum Maßnahmeerfolg. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
+				Command: MainCommands.VerbleibsbilanzCommand,
+				CommandParameter: "Maßnahmeerfolg")
 			);
 
 			AddCommand(RibbonCommandIdentifier.Teilnehmerzahlen, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Teilnehmerzahlen",
-				icon: "report-customer",
-				title: "Tn-Zahlen",
-				description: "Statistik zu den Teilnehmerzahlen. Es werden die Daten des Programmbereichs \"Maßnahmedaten\" analysiert.",
-				command: MainCommands.TeilnehmerZahlenCommand)
+				Caption: "Teilnehmerzahlen",
+				IconKey: "report-customer",
+				SuperTipHeader: "Tn-Zahlen",
+				SuperTipContent: "Statistik zu den Teilnehmerzahlen. Es werden die Daten des Programmbereichs \"Maßnahmedaten\" analysiert.",
+				Command: MainCommands.TeilnehmerZahlenCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Vermittlungserfolg, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Vermittlungserfolg",
-				icon: "charts-pie-color",
-				title: "Vermittlungserfolg",
-				description: "Statistik zum Vermittlungserfolg. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
-				command: MainCommands.VermittlungserfolgCommand)
+				Caption: "Vermittlungserfolg",
+				IconKey: "charts-pie-color",
+				SuperTipHeader: "Vermittlungserfolg",
+				SuperTipContent: "Statistik zum Vermittlungserfolg. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
+				Command: MainCommands.VermittlungserfolgCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Beendigungsbilanz, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Beendigungsbilanz",
-				icon: "charts-pie-color",
-				title: "Beendigungsbilanz",
-				description: "Statistik zur Beendigungsart. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
-				command: MainCommands.BeendigungsbilanzCommand)
+				Caption: "Beendigungsbilanz",
+				IconKey: "charts-pie-color",
+				SuperTipHeader: "Beendigungsbilanz",
+				SuperTipContent: "Statistik zur Beendigungsart. Es werden die Daten des Programmbereichs \"Ergebnisse\" analysiert.",
+				Command: MainCommands.BeendigungsbilanzCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.Verbleibsbilanz, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Verbleibsbilanz",
-				icon: "charts-pie-color",
-				title: "Verbleibsbilanz",
-				description: "Statistik zum Verbleib. Es werden die Daten des Programmbereichs &quot;Ergebnisse&quot; analysiert.",
-				command: MainCommands.VerbleibsbilanzCommand,
-				param: "Verbleibsbilanz")
+				Caption: "Verbleibsbilanz",
+				IconKey: "charts-pie-color",
+				SuperTipHeader: "Verbleibsbilanz",
+				SuperTipContent: "Statistik zum Verbleib. Es werden die Daten des Programmbereichs &quot;Ergebnisse&quot; analysiert.",
+				Command: MainCommands.VerbleibsbilanzCommand,
+				CommandParameter: "Verbleibsbilanz")
 			);
 
 			// The "ALTERFACT" parameter picks the age evaluation inside VereinStatistikCommand.
 			// Herkunftsstatistik instead runs StatistikCommand with its own key.
 			AddCommand(RibbonCommandIdentifier.Altersstruktur, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Altersstruktur",
-				icon: "charts-color",
-				title: "Altersstruktur",
-				description: "Statistik zur Altersstruktur der Tn. Es werden die Daten des Programmbereichs \"Stammdaten\" analysiert.",
-				command: MainCommands.VereinStatistikCommand,
-				param: "ALTERFACT")
+				Caption: "Altersstruktur",
+				IconKey: "charts-color",
+				SuperTipHeader: "Altersstruktur",
+				SuperTipContent: "Statistik zur Altersstruktur der Tn. Es werden die Daten des Programmbereichs \"Stammdaten\" analysiert.",
+				Command: MainCommands.VereinStatistikCommand,
+				CommandParameter: "ALTERFACT")
 			);
 
 			AddCommand(RibbonCommandIdentifier.Herkunftsstatistik, new Raldero.Components.Ribbon.Customization.RibbonCommand(
-				label: "Herkunftsstatistik",
-				icon: "globe-user-group-filled",
-				title: "Herkunftsstatistik",
-				description: "Eine Statistik, die die Herkunft der Personen visualisiert. Es werden die Staatsangehörigkeiten des Programmbereichs \"Stammdaten\" analysiert.",
-				command: MainCommands.StatistikCommand,
-				param: "Herkunftsstatistik")
+				Caption: "Herkunftsstatistik",
+				IconKey: "globe-user-group-filled",
+				SuperTipHeader: "Herkunftsstatistik",
+				SuperTipContent: "Eine Statistik, die die Herkunft der Personen visualisiert. Es werden die Staatsangehörigkeiten des Programmbereichs \"Stammdaten\" analysiert.",
+				Command: MainCommands.StatistikCommand,
+				CommandParameter: "Herkunftsstatistik")
 			);
 			#endregion
 		}

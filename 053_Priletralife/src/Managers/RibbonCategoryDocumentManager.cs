@@ -18,8 +18,8 @@ namespace Priletra.life.Managers {
 			// Dateitypen is requested here but not registered in this class. It appears only if
 			// another manager has registered that identifier.
 			RibbonOnlineLibrariesGroup onlineLibrariesGroup = new RibbonOnlineLibrariesGroup(
-				persistable: true,
-				items: base.GetCommands(
+				IsDefault: true,
+				RibbonItems: base.GetCommands(
 					RibbonCommandIdentifier.OnlineBibliotheken,
 					RibbonCommandIdentifier.OnlineBibliothekenConfig,
 					RibbonCommandIdentifier.DokumentErstellen,
@@ -40,42 +40,42 @@ namespace Priletra.life.Managers {
 			// A gallery has no command or icon of its own. It only displays the online libraries
 			// it is given.
 			AddCommand(RibbonCommandIdentifier.OnlineBibliotheken, new RibbonGallery(
-				label: "Online-Bibliotheken",
-				description: "Zeigt die zur Verfügung stehenden Online-Bibliotheken an."
+				Caption: "Online-Bibliotheken",
+				Description: "Zeigt die zur Verfügung stehenden Online-Bibliotheken an."
 			));
 
 			AddCommand(RibbonCommandIdentifier.OnlineBibliothekenConfig, new RibbonCommand(
-				label: "Bibliotheken",
-				icon: "folder-gear",
-				title: "Bibliotheken konfigurieren",
-				description: "Hier können Sie Bibliotheken hinzufügen, ändern und entfernen.",
-				command: MainCommands.BibliothekenKonfigCommand
+				Caption: "Bibliotheken",
+				IconKey: "folder-gear",
+				SuperTipHeader: "Bibliotheken konfigurieren",
+				SuperTipContent: "Hier können Sie Bibliotheken hinzufügen, ändern und entfernen.",
+				Command: MainCommands.BibliothekenKonfigCommand
 			));
 
 			AddCommand(RibbonCommandIdentifier.DokumentErstellen, new RibbonCommand(
-				label: "Dokument erstellen",
-				icon: "document-text-gear",
-				title: "Schriftgut-Assistent",
-				description: "Legen Sie, mit Unterstützung des Assistenten, ein neues, vorlagenbasiertes Dokument oder Seriendokument an.",
-				command: MainCommands.DocumentCreatorCommand
+				Caption: "Dokument erstellen",
+				IconKey: "document-text-gear",
+				SuperTipHeader: "Schriftgut-Assistent",
+				SuperTipContent: "Legen Sie, mit Unterstützung des Assistenten, ein neues, vorlagenbasiertes Dokument oder Seriendokument an.",
+				Command: MainCommands.DocumentCreatorCommand
 			));
 
 			// Document search reuses BibliothekCommand with no parameter, while the person
 			// documents on the staff tab pass a library type.
 			AddCommand(RibbonCommandIdentifier.DokumentFinden, new RibbonCommand(
-				label: "Dokument finden",
-				icon: "tab-find",
-				title: "Dokumentensuche",
-				description: "Ermöglicht es, Dokumente in den Online-Bibliotheken zu finden.",
-				command: MainCommands.BibliothekCommand)
+				Caption: "Dokument finden",
+				IconKey: "tab-find",
+				SuperTipHeader: "Dokumentensuche",
+				SuperTipContent: "Ermöglicht es, Dokumente in den Online-Bibliotheken zu finden.",
+				Command: MainCommands.BibliothekCommand)
 			);
 
 			AddCommand(RibbonCommandIdentifier.BibliothekÜbersicht, new RibbonCommand(
-				label: "Übersicht",
-				icon: "folder-info",
-				title: "Übersicht über den Speicherplatz",
-				description: "Gibt Ihnen eine Übersicht über die Bibliotheken, deren Dateien und Speicherplatzverbrauch.",
-				command: MainCommands.BibliothekenUebersichtCommand
+				Caption: "Übersicht",
+				IconKey: "folder-info",
+				SuperTipHeader: "Übersicht über den Speicherplatz",
+				SuperTipContent: "Gibt Ihnen eine Übersicht über die Bibliotheken, deren Dateien und Speicherplatzverbrauch.",
+				Command: MainCommands.BibliothekenUebersichtCommand
 			));
 			#endregion
 		}

@@ -16,32 +16,32 @@ namespace Priletra.life.Managers {
 		/// </summary>
 		public override Raldero.Components.Ribbon.Customization.RibbonCategory CreateDefaultRibbonCategory() {
 			var personenPane = new Priletra.life.Ribbon.Customization.RibbonActualPersonGroup(
-				persistable: true,
-				command: base.GetCommand(RibbonCommandIdentifier.ActualPersonPane)
+				IsDefault: true,
+				RibbonItem: base.GetCommand(RibbonCommandIdentifier.ActualPersonPane)
 				);
 
 			var allgemeinGroup = new Raldero.Components.Ribbon.Customization.RibbonGroup(
-				label: "Allgemein",
-				persistable: true,
-				icon: "form-list-user",
-				items: GetCommands(
+				Caption: "Allgemein",
+				IsDefault: true,
+				IconKey: "form-list-user",
+				Commands: GetCommands(
 					RibbonCommandIdentifier.AllgemeineStammdatenSplit,
 					RibbonCommandIdentifier.WeitereInformationen)
 				);
 
 			var teilnahmeGroup = new Raldero.Components.Ribbon.Customization.RibbonGroup(
-				label: "Teilnahmeverlauf",
-				persistable: true,
-				icon: "relations-list",
-				items: GetCommands(
+				Caption: "Teilnahmeverlauf",
+				IsDefault: true,
+				IconKey: "relations-list",
+				Commands: GetCommands(
 					RibbonCommandIdentifier.TeilnahmeverlaufSplit)
 				);
 
 			var schnittstellenGroup = new Raldero.Components.Ribbon.Customization.RibbonGroup(
-				label: "Schnittstellen",
-				persistable: true,
-				icon: "internet-link",
-				items: GetCommands(
+				Caption: "Schnittstellen",
+				IsDefault: true,
+				IconKey: "internet-link",
+				Commands: GetCommands(
 					RibbonCommandIdentifier.EmawSplit,
 					RibbonCommandIdentifier.BamfTransaktionSplit,
 					RibbonCommandIdentifier.DrvTransaktionen,
@@ -65,8 +65,8 @@ namespace Priletra.life.Managers {
 			// The check avoids registering the person pane twice, since the staff tab registers
 			// the same identifier.
 			if (GetCommand(RibbonCommandIdentifier.ActualPersonPane) == null) AddCommand(RibbonCommandIdentifier.ActualPersonPane, new Raldero.Components.Ribbon.Customization.ActualPersonPaneItem(
-				label: "Aktuelle Person",
-				description: "Zeigt die aktuell gewählte Person mit Profilbild, Namen und zugeordnetem Auftrag an.")
+				Caption: "Aktuelle Person",
+				Description: "Zeigt die aktuell gewählte Person mit Profilbild, Namen und zugeordnetem Auftrag an.")
 			);
 		}
 	}

@@ -13,7 +13,6 @@ using Priletra.life.Navigation;
 using Priletra.life.Resources;
 using static Priletra.Navigator.BasePageCore;
 using IconColors = Priletra.Navigator.BasePageCore.IconColors;
-using Icons = Raldero.Components.Icons.Icons;
 
 namespace Priletra.life.Options;
 

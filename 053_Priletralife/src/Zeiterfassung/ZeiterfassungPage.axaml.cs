@@ -61,7 +61,7 @@ public partial class ZeiterfassungPage : BasePage
         return Strings.TitleZeiterfassungPage;
     }
 
-    public static string getTitle(object[] Params)
+    public static string getTitle(params object[] Params)
     {
         return Strings.TitleZeiterfassungPage;
     }

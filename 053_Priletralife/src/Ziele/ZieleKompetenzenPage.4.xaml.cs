@@ -86,7 +86,7 @@ public partial class ZieleKompetenzenPage : BasePage
         return PageRightZuständigkeitart.ZÜD;
     }
 
-    public static string getTitle(object[] Params) => "Ziele und Kompetenzen";
+    public static string getTitle(params object[] Params) => "Ziele und Kompetenzen";
 
     /// <summary>
     /// The current order type starts as Auftragstyp.Null until a type is chosen.

@@ -21,5 +21,16 @@ namespace Raldero.Infrastructure.Extensions
         }
 
         public static void CopyProperties<T>(this T Source, T Target, BindingFlags Flags) => CopyProperties(Source, Target, null, Flags);
+
+        /// <summary>
+        /// A new TTarget holding Source's values of the TSource properties; a null value does not
+        /// overwrite what TTarget's constructor set.
+        /// </summary>
+        public static TTarget As<TTarget, TSource>(this TSource Source) where TTarget : TSource, new()
+        {
+            var target = new TTarget();
+            CopyProperties(Source, (TSource)target, p => p.GetValue(Source) is not null);
+            return target;
+        }
     }
 }

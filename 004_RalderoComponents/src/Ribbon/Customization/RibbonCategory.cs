@@ -28,6 +28,10 @@ namespace Raldero.Components.Ribbon.Customization
             this.IsDefault = IsDefault;
         }
 
+        public RibbonCategory(string Caption, bool IsDefault, params RibbonGroup[] Groups) : this(Caption, IsDefault, (IEnumerable<RibbonGroup>)Groups)
+        {
+        }
+
         public ObservableCollection<RibbonGroup> Groups
         {
             get => GetProperty(() => Groups);

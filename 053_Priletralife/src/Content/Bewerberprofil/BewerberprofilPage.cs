@@ -53,7 +53,7 @@ namespace Priletra.life.Content.Bewerberprofil
             InitializeComponent();
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "Bewerberprofil";
         }

@@ -29,7 +29,7 @@ public partial class TnGruppenzuordnungPage
         InitializeComponent();
     }
 
-    public static string getTitle(object[] Params) => "Gruppenzuordnung";
+    public static string getTitle(params object[] Params) => "Gruppenzuordnung";
 
     public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) =>
         PageRightZuständigkeitart.TeilnehmerReadWriteRight;

@@ -100,7 +100,7 @@ public partial class ZeugnisPage : BasePage
 		return true;
 	}
 
-	public static string getTitle(object[] Params)
+	public static string getTitle(params object[] Params)
 	{
 		return "Zeugnisse";
 	}

@@ -128,7 +128,7 @@ namespace Priletra.life.Content.Stammdaten
         /// With no parameter the title is generic. A person or a string gives "Stammdaten: name".
         /// Any other first parameter yields an empty title.
         /// </summary>
-        public static string GetTitel(object[] parameter)
+        public static string GetTitel(params object[] parameter)
         {
             if (parameter.Length == 0)
                 return "Stammdaten";

@@ -17,7 +17,6 @@ using System.Runtime.Versioning;
 using System.Windows;
 using System.Windows.Controls;
 using PrintDialog = System.Windows.Controls.PrintDialog;
-using MessageBox = prize.UI.XPF.MessageBox;
 using Ql.Hypermedia;
 using QL.life.Controls.Browser;
 using Ql.life.Controls.Browser;

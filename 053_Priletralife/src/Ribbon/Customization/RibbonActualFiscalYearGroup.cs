@@ -25,6 +25,6 @@ public class RibbonActualFiscalYearGroup : RibbonGroup
         // The caption command does nothing when run; it only reports whether a current fiscal year
         // exists, so the caption is enabled only while one is set.
         CaptionCommand = new Raldero.Components.Commands.RelayCommand((o) => { }, (o) => { return BookingManager.GetInstance()?.CurrentFiscalYear != null; });
-        SpecialFunction = RibbonSpecialGroupFunction.ActualFiscalYear;
+        SpecialFunction = RibbonSpecialGroupFunction.ActualFiscalYearPane;
     }
 }

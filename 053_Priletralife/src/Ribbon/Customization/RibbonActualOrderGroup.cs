@@ -26,6 +26,6 @@ public class RibbonActualOrderGroup : RibbonGroup
         {
             Priletra.life.AuftragContainer.ChooseAuftrag();
         });
-        SpecialFunction = RibbonSpecialGroupFunction.ActualOrder;
+        SpecialFunction = RibbonSpecialGroupFunction.ActualOrderPane;
     }
 }

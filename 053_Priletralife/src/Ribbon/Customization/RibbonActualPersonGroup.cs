@@ -23,6 +23,6 @@ public class RibbonActualPersonGroup : RibbonGroup
         // Reuses the command of the current person info pane, so its enabled state follows that
         // pane.
         CaptionCommand = Priletra.life.Windows.CurrentPersonInfoPane.ViewModel.AuftragAuswahlCommand;
-        SpecialFunction = RibbonSpecialGroupFunction.ActualPerson;
+        SpecialFunction = RibbonSpecialGroupFunction.ActualPersonPane;
     }
 }

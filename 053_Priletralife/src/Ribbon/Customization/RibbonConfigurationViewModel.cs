@@ -987,10 +987,10 @@ namespace Priletra.life.Ribbon.Customization
         {
             switch (Group.SpecialFunction)
             {
-                case RibbonSpecialGroupFunction.ActualOrders:
+                case RibbonSpecialGroupFunction.ActualOrderPane:
                     Group = this.ChangeGroupType<RibbonActualOrderGroup>(Group);
                     break;
-                case RibbonSpecialGroupFunction.ActualPerson:
+                case RibbonSpecialGroupFunction.ActualPersonPane:
                     Group = this.ChangeGroupType<RibbonActualPersonGroup>(Group);
                     break;
                 case RibbonSpecialGroupFunction.OnlineLibraries:

@@ -31,6 +31,6 @@ public class RibbonOnlineLibrariesGroup : RibbonGroup
     private void InitCommand()
     {
         CaptionCommand = MainCommands.BibliothekenUpdateCommand;
-        SpecialFunction = RibbonSpecialGroupFunction.Aktualisieren;
+        SpecialFunction = RibbonSpecialGroupFunction.OnlineLibraries;
     }
 }

@@ -1,5 +1,6 @@
 using Raldero.InterCom;
 using Raldero.InterCom.Client;
+using Raldero.InterCom.Server;
 using Raldero.Update;
 using System;
 using System.Windows.Threading;
@@ -9,13 +10,10 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows;
 using Raldero.Update.Converters;
-using CheckConnectionQuality = Priletra.life.Components.CheckConnectionQuality;
 using PipeSecurity = System.IO.Pipes.PipeSecurity;
 using PipeStream = Raldero.InterCom.PipeStream;
 using PipeTransmissionMode = Raldero.InterCom.PipeTransmissionMode;
-using User = Priletra.life.Managers.Session.User;
 using Log = Priletra.life.Log;
-using SQLServerConnection = Priletra.life.data.Persistence.SQLServerConnection;
 using SessionManager = Priletra.life.Managers.Session.SessionManager;
 using App = Priletra.life.App;
 namespace Beltalix.InterCom.Client;
@@ -111,7 +109,7 @@ public class CloseAPI : ServerBase
             // The shutdown is only queued, so the pipe handler returns and the answer can be
             // written first. The flag is reset after ShutdownApplication returns, so a cancelled
             // close can be tried again.
-            var task = Application.Current.Dispatcher.BeginInvoke(() =>
+            var task = System.Windows.Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 // close this async to allow pipe to send answer
                 App.ShutdownApplication();

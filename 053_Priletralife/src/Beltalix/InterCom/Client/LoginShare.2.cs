@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Raldero.connect.core.NUserManagement;
 using Raldero.InterCom;
+using Raldero.InterCom.Server;
 using Priletra.life;
 using Priletra.life.data;
 using Priletra.life.Identity;
@@ -63,7 +64,7 @@ namespace Beltalix.InterCom.Client
                     });
 
                 StringWriter textWriter = new StringWriter();
-                ManagedXmlSerializer.ManagedFromType(typeof(LoginList)).Serialize(textWriter, r);
+                Priletra.common.ManagedXmlSerializer.ManagedFromType(typeof(LoginList)).Serialize(textWriter, r);
                 Pipe.WriteMessage(textWriter.GetStringBuilder().ToString());
             }
             else
@@ -128,7 +129,7 @@ namespace Beltalix.InterCom.Client
                     
 
                 StringWriter textWriter = new StringWriter();
-                ManagedXmlSerializer.ManagedFromType(typeof(LoginList11)).Serialize(textWriter, r);
+                Priletra.common.ManagedXmlSerializer.ManagedFromType(typeof(LoginList11)).Serialize(textWriter, r);
                 Pipe.WriteMessage(textWriter.GetStringBuilder().ToString());
             }
         }

@@ -8,6 +8,7 @@ using DevExpress.Xpf.RichEdit;
 using DevExpress.Xpf.RichEdit.Controls.Internal;
 using DevExpress.XtraRichEdit;
 using Raldero.InterCom;
+using Raldero.InterCom.Server;
 using Priletra.life.Content.Orga;
 using Priletra.life.Managers;
 using static Raldero.InterCom.Client.QLife;

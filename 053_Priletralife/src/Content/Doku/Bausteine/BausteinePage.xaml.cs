@@ -68,7 +68,7 @@ namespace Priletra.life.Content.Doku.Bausteine
             
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "Bausteine und Abschnitte";
         }

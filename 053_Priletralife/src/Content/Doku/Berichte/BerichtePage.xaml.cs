@@ -88,7 +88,7 @@ namespace Priletra.life.Content.Doku.Berichte
 
         #region Page_Context_Methods
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "Berichte";
         }

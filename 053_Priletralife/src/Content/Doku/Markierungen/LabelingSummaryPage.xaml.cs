@@ -28,7 +28,7 @@ namespace Priletra.life.Content.Doku.Markierungen {
 			InitializeComponent();
 		}
 
-		public static string GetTitel(object[] parameter) => "Markierte Einträge";
+		public static string GetTitel(params object[] parameter) => "Markierte Einträge";
 
 		internal LabelingSummaryPageViewModel ViewModel => (LabelingSummaryPageViewModel) DataContext;
 

@@ -61,7 +61,7 @@ namespace Priletra.life.Content.Orga.Formulare
         }
 
         // ---------- Aufruf -------------------------
-        public static string getTitle(object[] Params) => "Formulare";
+        public static string getTitle(params object[] Params) => "Formulare";
 
         protected override void ActivateActionMenu()
         {

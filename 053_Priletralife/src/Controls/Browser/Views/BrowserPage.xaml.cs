@@ -104,7 +104,7 @@ public partial class BrowserPage
 	/// Only a single Uri parameter gets a specific title; any other shape, including a string URL,
 	/// gives "Browser".
 	/// </summary>
-	public static string getTitle(object[] Params)
+	public static string getTitle(params object[] Params)
 	{
 		if (Params != null && Params.Length == 1)
 		{

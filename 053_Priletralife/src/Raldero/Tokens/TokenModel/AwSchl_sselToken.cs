@@ -28,6 +28,7 @@ namespace Raldero.Tokens.TokenModel {
         /// </summary>
         [DontShowInReport]
         public override bool SupportsLoadData => false;
+        public override System.Threading.Tasks.Task LoadData(object PrimaryKey) => throw new NotSupportedException();
 
         /// <summary>
         /// Never a root token, so it is reached only from another token that supplies the key.

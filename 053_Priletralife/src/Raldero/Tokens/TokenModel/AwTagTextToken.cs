@@ -50,6 +50,7 @@ namespace Raldero.Tokens.TokenModel
         /// </summary>
         [DontShowInReport]
         public override bool SupportsLoadData => false;
+        public override System.Threading.Tasks.Task LoadData(object PrimaryKey) => throw new NotSupportedException();
 
 
         [DontShowInReport]

@@ -126,6 +126,7 @@ namespace Raldero.Tokens.TokenModel
 
         [DontShowInReport]
         public override bool SupportsLoadData => false;
+        public override System.Threading.Tasks.Task LoadData(object PrimaryKey) => throw new NotSupportedException();
 
 
         [DontShowInReport]

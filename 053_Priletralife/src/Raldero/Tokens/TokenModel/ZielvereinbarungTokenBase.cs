@@ -85,7 +85,7 @@ namespace Raldero.Tokens.TokenModel
 		protected internal ZeitraumType InternZeitraum => this.Data?.Zeitraum;
 
 		[Description("Gibt an, ob es sich um eine Start-, Verlauf- oder Abschluss-LuV handelt.")]
-		[DirectoryVisibility(section: false, directory: false)]
+		[DirectoryVisibility(false)]
 		public EnumToken<LuvTypen> Typ => new EnumToken<LuvTypen>(this.Data?.LuvTyp);
 
 		[Description("Hier wird eine Liste der Kompetenzen ausgegeben.")]

@@ -53,7 +53,7 @@ public partial class ProfilingPage
         /// </summary>
         /// <param name="Params">Die übergebenen Parameter</param>
         /// <returns>Der anzuzeigende Titel</returns>
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
                 return "Stärken-/Schwächenanalyse";
         }

@@ -23,7 +23,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views
 
         public static string getTitle() => "SSA-Profile";
 
-        public static string getTitle(object[] Params) => "SSA-Profile";
+        public static string getTitle(params object[] Params) => "SSA-Profile";
 
         protected override void ActivateActionMenu()
         {

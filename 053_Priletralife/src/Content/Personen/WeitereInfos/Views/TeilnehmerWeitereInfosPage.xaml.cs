@@ -19,7 +19,7 @@ namespace Priletra.life.Content.Personen.WeitereInfos.Views
 			InitializeComponent();
 		}
 
-		internal static string GetTitel(object[] p)
+		internal static string GetTitel(params object[] p)
 		{
 			return "Weitere Informationen";
 		}
