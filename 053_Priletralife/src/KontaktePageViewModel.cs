@@ -72,18 +72,18 @@ namespace Priletra.life
 			#region 'SearchHelper erstellen'
 			_AdressenSearchHelper = new SearchHelper<AdresseDataModel>
 				  (
-					GetCollection: () => SelectedKategorie?.GetAdressen(true),
-					IsEquivalent: (x, y) => x.ID == y.ID
+					GetBaseCollection: () => SelectedKategorie?.GetAdressen(true),
+					EqualFunc: (x, y) => x.ID == y.ID
 				  );
 			_KontakteSearchHelper = new SearchHelper<KontaktDataModel>
 				  (
-					GetCollection: () => SelectedKategorie?.GetKontakte(true),
-					IsEquivalent: (x, y) => x.ID == y.ID
+					GetBaseCollection: () => SelectedKategorie?.GetKontakte(true),
+					EqualFunc: (x, y) => x.ID == y.ID
 				  );
 			_AnsprechpartnerSearchHelper = new SearchHelper<AnsprechpartnerDataModel>
 				  (
-					GetCollection: () => SelectedKategorie?.GetAnsprechpartner(true),
-					IsEquivalent: (x, y) => x.ID == y.ID
+					GetBaseCollection: () => SelectedKategorie?.GetAnsprechpartner(true),
+					EqualFunc: (x, y) => x.ID == y.ID
 				  );
 			#endregion
 
@@ -93,15 +93,15 @@ namespace Priletra.life
 			_Standorte = new AdressbuchDataModelLazyLoadObservableCollection<AdresseDataModel, AdresseDataModel.AdresseDataModelActMandant, FilterFelderAdressenDataModel>("Adressen", this);
 			_StandorteSearchHelper = new SearchHelper<AdresseDataModel>
 				  (
-					GetCollection: () => GetStandorte(true),
-					IsEquivalent: (x, y) => x.ID == y.ID
+					GetBaseCollection: () => GetStandorte(true),
+					EqualFunc: (x, y) => x.ID == y.ID
 				  );
 			#endregion
 
 			// Verzögerung für die Suche
 			Search = new DelayedSubProcess(ProcessExecutionMode.Single, StartSearch,
-						AutostartDelayMSEC: 500, SuspendAfterMSEC: 2000, Autostart: false, 
-						DispatcherPriority: DispatcherPriority.Normal);
+						StdDelay: 500, StdMaxDelay: 2000, 
+						Priorität: DispatcherPriority.Normal);
 
 			// The menu is built here with the default Modus; later changes to Modus adjust it in
 			// OnModusChanged.
@@ -137,7 +137,7 @@ namespace Priletra.life
 				LastSelectedMenuItem = HamburgerMenuSelectedItem;
 				// The view is remembered in the settings only in the cross-book mode; the modal
 				// selection modes do not overwrite the stored choice.
-				if (Modus == KontaktePage.ModalModus.DatenBuchÜbergreifend && LastSelectedMenuItem is NavigationItem)
+				if (Modus == KontaktePage.ModalModus.None && LastSelectedMenuItem is NavigationItem)
 				{
 					App.Settings.AdressBuchView = ((NavigationItem)LastSelectedMenuItem).Content.ToString();
 				}
@@ -172,7 +172,7 @@ namespace Priletra.life
 			// The remembered view is only restored in the cross-book mode. An item chosen earlier
 			// in this session wins over the stored setting, and an unknown stored name falls back
 			// to the first menu item.
-			if ((Modus == KontaktePage.ModalModus.DatenBuchÜbergreifend) && !string.IsNullOrWhiteSpace(App.Settings.AdressBuchView))
+			if ((Modus == KontaktePage.ModalModus.None) && !string.IsNullOrWhiteSpace(App.Settings.AdressBuchView))
 			{
 				// die bei der letzten Nutzung klappe aktivieren
 				HamburgerMenuSelectedItem = LastSelectedMenuItem ??
@@ -275,8 +275,8 @@ namespace Priletra.life
 			}
 		}
 		public AdressbuchViewModel SelectedKategorie { get => GetValue<AdressbuchViewModel>(); set => SetValue(value, OnSelectedKategorieChanged); }
-		public bool BetriebVisible => SelectedKategorie?.KategorieArt == (int)AdressbuchArt.Betrieb;
-		public bool KKasseVisible => SelectedKategorie?.KategorieArt == (int)AdressbuchArt.Krankenkasse;
+		public bool BetriebVisible => SelectedKategorie?.KategorieArt == (int)Raldero.Types.Enums.FilterKategorieArten.Kooperationsbetriebe;
+		public bool KKasseVisible => SelectedKategorie?.KategorieArt == (int)Raldero.Types.Enums.FilterKategorieArten.Krankenkassen;
 		public bool SearchVisible 
 		{ 
 			get => _SearchVisible; 
@@ -533,7 +533,7 @@ namespace Priletra.life
 		{
 			// Switching to the configuration page is only allowed from the non-modal cross-book
 			// page; in every other case a message is shown.
-			if ((Page?.IsModal ?? false) || Modus != KontaktePage.ModalModus.DatenBuchÜbergreifend)
+			if ((Page?.IsModal ?? false) || Modus != KontaktePage.ModalModus.None)
 			{
 				Msg.Show(Page.Title, "Navigation nicht möglich", "Die Navigation zur Adressbuchkonfiguration ist hier nicht möglich. Rufen Sie dazu die Seite Adressverwaltung auf, um von dort aus zu navigieren. Alternativ können Sie über PRILETRA→Einstellungen→Voreinstellungen für Auswahllisten die Adressbuchkonfiguration öffnen.");
 			}

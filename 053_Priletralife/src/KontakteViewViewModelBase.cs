@@ -14,7 +14,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Hlp;
 using Priletra.life.Lage;
 using static Priletra.life.Message;
-using Priletra.life.Message.Messages;
+using Raldero.Infrastructure.BaseClasses;
 using Priletra.life.Navigation;
 using Priletra.life.Services.Archive;
 using Priletra.life.Services.ArchiveNav;

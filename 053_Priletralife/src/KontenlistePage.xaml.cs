@@ -84,8 +84,8 @@ public partial class KontenlistePage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        base.AddMenuItem(this.CloseAndSaveActionMenu, Strings.ActionMenuItemCloseAndSave, Icons.ActionMenuSave, false, IconColors.ActionMenuSaveColor);
-        base.AddMenuItem(this.CancelActionMenu, Strings.ActionMenuItemCancel, Icons.ActionMenuCancel, false, IconColors.ActionMenuCancelColor);
+        base.AddMenuItem(this.CloseAndSaveActionMenu, Strings.ButtonTextSaveAndClose, Icons.ActionMenuSave, false, IconColors.ActionMenuSaveColor);
+        base.AddMenuItem(this.CancelActionMenu, Strings.ButtonTextCancelAndDiscard, Icons.ActionMenuCancel, false, IconColors.ActionMenuCancelColor);
     }
 
     #endregion

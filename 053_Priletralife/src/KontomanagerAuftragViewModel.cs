@@ -71,7 +71,7 @@ namespace Priletra.life
                     IBAN = x.Konto.IBAN,
                     Accountname = x.Bezeichnung,
                     Name = string.IsNullOrWhiteSpace(x.Konto.Inhaber)
-                         ? x.Firma.ToName(NameType.NameFormat.Firma)
+                         ? x.Firma.ToName(NameType.NameFormat.FirmaName)
                          : x.Konto.Inhaber
 
                 }).ToArray())
@@ -131,7 +131,7 @@ namespace Priletra.life
                                      BankverbindungID = x.ID,
                                      Name = string.IsNullOrWhiteSpace(x.Konto.Inhaber)
                                           ? x.Firma != null ? x.Firma.Anzeigename
-                                            : x.Person.Name.ToString(NameType.NameFormat.ZeileMitAnrede)
+                                            : x.Person.Name.ToString(NameType.NameFormat.AnredeVornameNachname)
                                           : x.Konto.Inhaber,
                                      IBAN = x.Konto.IBAN,
                                      BIC = x.Konto.SWIFT,

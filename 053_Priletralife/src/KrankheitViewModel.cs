@@ -9,7 +9,7 @@ using System.Windows.Media.TextFormatting;
 using Priletra.life.Resources;
 using Priletra.life.Resources.ClaML.FormatedText;
 using Priletra.life.Resources.ClaML.ICD_10_GM;
-using static Priletra.life.Resources.ClaML.ICD_10_GM.Enumerationen;
+using Enumerationen = Priletra.life.Resources.ClaML.ICD_10_GM.Enumerationen;
 using static Priletra.life.Resources.ClaML.ICD_10_GM.Krankheiten;
 using Raldero.Components.Converters;
 using Raldero.Types.Enums;
@@ -60,20 +60,20 @@ namespace Priletra.life
 
         public String MorbLCode => (Item as IKrankheit)?.MorbLCode;
 
-        public Visibility GeschlechtsbezugVisibility => (Item is IKrankheit) && (Geschlechtsbezug != null) && (Geschlechtsbezug != Enumerationen.Geschlechtsbezug.Irrelevant) ? Visibility.Visible : Visibility.Collapsed;
+        public Visibility GeschlechtsbezugVisibility => (Item is IKrankheit) && (Geschlechtsbezug != null) && (Geschlechtsbezug != Enumerationen.Geschlechtsbezug.Geschlecht9) ? Visibility.Visible : Visibility.Collapsed;
         public Enumerationen.Geschlechtsbezug? Geschlechtsbezug => (Item as IKrankheit)?.Geschlechtsbezug;
-        public Visibility GeschlechtsbezugFehlerIrrelevantVisibility => !(Item is IKrankheit) || (Geschlechtsbezug == null) || Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Irrelevant || (GeschlechtsbezugFehler != Enumerationen.GeschlechtsbezugFehler.Keiner) ? Visibility.Collapsed : Visibility.Visible;
-        public Visibility GeschlechtsbezugFehlerVisibility => (Item is IKrankheit) && (GeschlechtsbezugFehler != Enumerationen.GeschlechtsbezugFehler.Keiner) ? Visibility.Visible : Visibility.Collapsed;
-        public Enumerationen.GeschlechtsbezugFehler GeschlechtsbezugFehler => (Item as IKrankheit)?.GeschlechtsbezugFehler ?? Enumerationen.GeschlechtsbezugFehler.Keiner;
+        public Visibility GeschlechtsbezugFehlerIrrelevantVisibility => !(Item is IKrankheit) || (Geschlechtsbezug == null) || Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Geschlecht9 || (GeschlechtsbezugFehler != Enumerationen.GeschlechtsbezugFehler.Fehler9) ? Visibility.Collapsed : Visibility.Visible;
+        public Visibility GeschlechtsbezugFehlerVisibility => (Item is IKrankheit) && (GeschlechtsbezugFehler != Enumerationen.GeschlechtsbezugFehler.Fehler9) ? Visibility.Visible : Visibility.Collapsed;
+        public Enumerationen.GeschlechtsbezugFehler GeschlechtsbezugFehler => (Item as IKrankheit)?.GeschlechtsbezugFehler ?? Enumerationen.GeschlechtsbezugFehler.Fehler9;
         public Visibility UntereAltersgrenzeVisibility => (Item is IKrankheit) && (UntereAltersgrenze != null) && (UntereAltersgrenze != "Irrelevant") ? Visibility.Visible : Visibility.Collapsed;
         public String? UntereAltersgrenze => (Item as IKrankheit)?.UntereAltersgrenze;
         public Visibility ObereAltersgrenzeVisibility => (Item is IKrankheit) && (ObereAltersgrenze != null) && (ObereAltersgrenze != "Irrelevant") ? Visibility.Visible : Visibility.Collapsed;
         public String? ObereAltersgrenze => (Item as IKrankheit)?.ObereAltersgrenze;
-        public Visibility UntereAltersgrenzeFehlerIrrelevantVisibility => !(Item is IKrankheit) || (UntereAltersgrenze == null) || UntereAltersgrenze == "Irrelevant" || (AltersbezugFehler != Enumerationen.AltersbezugFehler.Keiner) ? Visibility.Collapsed : Visibility.Visible;
-        public Visibility ObereAltersgrenzeFehlerIrrelevantVisibility => !(Item is IKrankheit) || (ObereAltersgrenze == null) || ObereAltersgrenze == "Irrelevant" || (AltersbezugFehler != Enumerationen.AltersbezugFehler.Keiner) ? Visibility.Collapsed : Visibility.Visible;
-        public Visibility UntereAltersgrenzeFehlerVisibility => !(Item is IKrankheit) || (UntereAltersgrenze == null) || (UntereAltersgrenze == "Irrelevant") || (AltersbezugFehler == Enumerationen.AltersbezugFehler.Keiner) ? Visibility.Collapsed : Visibility.Visible;
-        public Visibility ObereAltersgrenzeFehlerVisibility => !(Item is IKrankheit) || (ObereAltersgrenze == null) || (ObereAltersgrenze == "Irrelevant") || (AltersbezugFehler == Enumerationen.AltersbezugFehler.Keiner) ? Visibility.Collapsed : Visibility.Visible;
-        public Enumerationen.AltersbezugFehler AltersbezugFehler => (Item as IKrankheit)?.AltersbezugFehler ?? Enumerationen.AltersbezugFehler.Keiner;
+        public Visibility UntereAltersgrenzeFehlerIrrelevantVisibility => !(Item is IKrankheit) || (UntereAltersgrenze == null) || UntereAltersgrenze == "Irrelevant" || (AltersbezugFehler != Enumerationen.AltersbezugFehler.Fehler9) ? Visibility.Collapsed : Visibility.Visible;
+        public Visibility ObereAltersgrenzeFehlerIrrelevantVisibility => !(Item is IKrankheit) || (ObereAltersgrenze == null) || ObereAltersgrenze == "Irrelevant" || (AltersbezugFehler != Enumerationen.AltersbezugFehler.Fehler9) ? Visibility.Collapsed : Visibility.Visible;
+        public Visibility UntereAltersgrenzeFehlerVisibility => !(Item is IKrankheit) || (UntereAltersgrenze == null) || (UntereAltersgrenze == "Irrelevant") || (AltersbezugFehler == Enumerationen.AltersbezugFehler.Fehler9) ? Visibility.Collapsed : Visibility.Visible;
+        public Visibility ObereAltersgrenzeFehlerVisibility => !(Item is IKrankheit) || (ObereAltersgrenze == null) || (ObereAltersgrenze == "Irrelevant") || (AltersbezugFehler == Enumerationen.AltersbezugFehler.Fehler9) ? Visibility.Collapsed : Visibility.Visible;
+        public Enumerationen.AltersbezugFehler AltersbezugFehler => (Item as IKrankheit)?.AltersbezugFehler ?? Enumerationen.AltersbezugFehler.Fehler9;
         public Boolean? Ansteckend => (Item as IKrankheit)?.Ansteckend;
         public Boolean? Exotisch => (Item as IKrankheit)?.Exotisch;
         public Boolean? LaborausschlusszifferDesEMBErlaubt => (Item as IKrankheit)?.LaborausschlusszifferDesEMBErlaubt;
@@ -92,9 +92,9 @@ namespace Priletra.life
         public void ChangeTn(DateTime? Geburtsdatum, Geschlecht? Geschlecht)
         {
             if (Krankheit != null)
-                IstGültigFürTn = Krankheit.ImAltersbezug.Invoke(Geburtsdatum) && ((Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Irrelevant)
-                                                                                        || (Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Männlich && Geschlecht != Raldero.Types.Enums.Geschlecht.Weiblich)
-                                                                                        || (Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Weiblich && Geschlecht != Raldero.Types.Enums.Geschlecht.Männlich)) ;
+                IstGültigFürTn = Krankheit.ImAltersbezug.Invoke(Geburtsdatum) && ((Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.Geschlecht9)
+                                                                                        || (Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.GeschlechtM && Geschlecht != Raldero.Types.Enums.Geschlecht.Weiblich)
+                                                                                        || (Krankheit.Geschlechtsbezug == Enumerationen.Geschlechtsbezug.GeschlechtW && Geschlecht != Raldero.Types.Enums.Geschlecht.Männlich)) ;
         }
 
         #region RepairingAlgo
@@ -312,20 +312,20 @@ namespace Priletra.life
                         {
                             TextWrapping = TextWrapping.Wrap,
                             VerticalAlignment = VerticalAlignment.Top,
-                            HorizontalAlignment = b.columnSpan > 1?HorizontalAlignment.Center:HorizontalAlignment.Left
+                            HorizontalAlignment = b.ColSpan > 1?HorizontalAlignment.Center:HorizontalAlignment.Left
                         };
                         Border brdr = new Border()
                         {
                             Child = InnerTextBlock,
                             Padding = new Thickness(4, 2, 4, 2),
-                            BorderThickness = ((b.row == 0) ?((b.column == 0)? new Thickness(0) : new Thickness(1, 0, 0, 0)) : ((b.column == 0) ? new Thickness(0, 1, 0, 0) : new Thickness(1, 1, 0, 0))),
+                            BorderThickness = ((b.Index == 0) ?((b.Column == 0)? new Thickness(0) : new Thickness(1, 0, 0, 0)) : ((b.Column == 0) ? new Thickness(0, 1, 0, 0) : new Thickness(1, 1, 0, 0))),
                             BorderBrush = App.GetBrush("Theme.Border")
                         };
-                        InnerTextBlock.Inlines.AddRange(ToInline(b.span.TrimEnd(), InnerTextBlock, InHeader: InHeader));
-                        Grid.SetRow(brdr, b.row);
-                        Grid.SetRowSpan(brdr, b.rowSpan);
-                        Grid.SetColumn(brdr, b.column);
-                        Grid.SetColumnSpan(brdr, b.columnSpan);
+                        InnerTextBlock.Inlines.AddRange(ToInline(b.Text.TrimEnd(), InnerTextBlock, InHeader: InHeader));
+                        Grid.SetRow(brdr, b.Index);
+                        Grid.SetRowSpan(brdr, b.RowSpan);
+                        Grid.SetColumn(brdr, b.Column);
+                        Grid.SetColumnSpan(brdr, b.ColSpan);
                         g.Children.Add(brdr);
                     }
                     return new[] { new InlineUIContainer(new Border() { Child = g, BorderThickness = new Thickness(1), BorderBrush = App.GetBrush("Theme.Border") }) { BaselineAlignment = BaselineAlignment.Center } };
@@ -375,7 +375,7 @@ namespace Priletra.life
                         {
                             Source = ParentBlock,
                             Path = new PropertyPath(nameof(ParentBlock.ActualWidth)),
-                            Converter = SubstractValueConverter.Instance,
+                            Converter = Raldero.Infrastructure.Converters.SubstractValueConverter.Instance,
                             ConverterParameter = 35.0
                         });
                     Border bordr = new Border()

@@ -30,7 +30,7 @@ namespace Priletra.life
         {
             // For Day and Week view the print period is taken from the selected calendar week. In
             // any other mode Zeitraum keeps its previous value, which may be null on first use.
-            if (this.Parent.KursbuchViewMode == KursbuchViewModes.Day | (int)this.Parent.KursbuchViewMode == (int)KursbuchViewModes.Week)
+            if (this.Parent.KursbuchViewMode == KursbuchViewModes.Day | (int)this.Parent.KursbuchViewMode == (int)KursbuchViewModes.CalendarWeek)
             {
                 this.Zeitraum = new ZeitraumType(this.Parent.SelectedKalenderwoche.From, this.Parent.SelectedKalenderwoche.To);
             }

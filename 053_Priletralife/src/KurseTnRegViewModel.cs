@@ -115,7 +115,7 @@ namespace Priletra.life
         /// <summary>
         /// Ruft den formatierten Namen des Kursteilnehmers ab.
         /// </summary>
-        public string Teilnehmer => TeilnehmerName == null ? string.Empty : TeilnehmerName.ToString(NameType.NameFormat.Name);
+        public string Teilnehmer => TeilnehmerName == null ? string.Empty : TeilnehmerName.ToString(NameType.NameFormat.VornameNachname);
 
         /// <summary>
         /// Ruft den primären Betreuer ab oder legt ihn fest.

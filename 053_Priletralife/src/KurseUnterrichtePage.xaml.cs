@@ -929,7 +929,7 @@ namespace Priletra.life
 								x.MitarbeiterID != null)
 							.FirstOrDefault();
 						if (mitarbeiter != null)
-							vm.PrimärerBetreuer = mitarbeiter.Mitarbeiter!.Name.ToString(NameType.NameFormat.FullName);
+							vm.PrimärerBetreuer = mitarbeiter.Mitarbeiter!.Name.ToString(NameType.NameFormat.VornameNachname);
                         ViewModel.TnRegistrations.Add(vm);
 					}
 				}
@@ -1381,9 +1381,9 @@ namespace Priletra.life
 			var Tn = TnListe.First();
 
 			// Fortschritt berichten:
-			MainModule.UpdateSplashScreenDisplayText("Kursbucheinträge und Dokumentation von " + Tn.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.FullName) + " werden abgeglichen...");
+			MainModule.UpdateSplashScreenDisplayText("Kursbucheinträge und Dokumentation von " + Tn.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname) + " werden abgeglichen...");
 
-			await UnterrichteManager.Instance.SynchronizeUnterrichteAsync(Tn.TeilnahmeverlaufID, $"von {Tn.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.FullName)} in den Auftrag {Tn.Teilnahmeverlauf.Auftrag.Anzeigename}",
+			await UnterrichteManager.Instance.SynchronizeUnterrichteAsync(Tn.TeilnahmeverlaufID, $"von {Tn.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname)} in den Auftrag {Tn.Teilnahmeverlauf.Auftrag.Anzeigename}",
 				Tn.Teilnahmeverlauf.AuftragID.GetValueOrDefault(), UnterrichtID, IgnoreAllFrozenDates,
 				Result =>
 				{

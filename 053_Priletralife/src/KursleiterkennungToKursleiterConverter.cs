@@ -32,7 +32,7 @@ namespace Priletra.life {
 
                 // When a teacher is found the result is "code - Name", with the name shown last
                 // name first. Otherwise only the code is returned.
-                return (Lehrkraft == null ? LehrkraftKennung : $"{LehrkraftKennung} - {Lehrkraft.Mitarbeiter.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.LastFirstName)}") ?? "";
+                return (Lehrkraft == null ? LehrkraftKennung : $"{LehrkraftKennung} - {Lehrkraft.Mitarbeiter.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname)}") ?? "";
             }
             return string.Empty;
         }

@@ -1,3 +1,4 @@
+using DisplayAttributeHelper = System.ComponentModel.DataAnnotations.DisplayAttribute;
 using seltania.controlsWPF.ValueConverter;
 using Raldero.bamf.inge;
 using Raldero.bamf.inge.Base;

@@ -75,7 +75,7 @@ namespace Priletra.life
                 Bamf.Geburtsdatum = tn.Geburtsdatum?.ToShortDateString();
                 if (string.IsNullOrEmpty(Bamf.Aktenzeichen))
                 {
-                    Notes.Add(KursNoteTypes.Error, "Fehlendes Aktenzeichen", $"Beim Tn {tn.TnV?.Teilnehmer?.Name.ToString(NameType.NameFormat.nf2)} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.", false,
+                    Notes.Add(KursNoteTypes.Error, "Fehlendes Aktenzeichen", $"Beim Tn {tn.TnV?.Teilnehmer?.Name.ToString(NameType.NameFormat.VornameNachname)} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.", false,
                         "Tn-Stammdaten öffnen", MainCommands.NavigateLinkCommand, PersonNavLink(tn.Tn.ID));
                 }
                 // The birth date written to the report comes from the linked person record and
@@ -83,7 +83,7 @@ namespace Priletra.life
                 // value from tn stays but an error note is still raised.
                 if (tn.TnV?.Teilnehmer?.Geburtsdatum == null)
                 {
-                    Notes.Add(KursNoteTypes.Error, "Fehlendes Geburtsdatum", $"Beim Tn {tn.TnV?.Teilnehmer?.Name.ToString(NameType.NameFormat.nf2) ?? tn.Aktenzeichen} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.", false,
+                    Notes.Add(KursNoteTypes.Error, "Fehlendes Geburtsdatum", $"Beim Tn {tn.TnV?.Teilnehmer?.Name.ToString(NameType.NameFormat.VornameNachname) ?? tn.Aktenzeichen} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.", false,
                         "Tn-Stammdaten öffnen", MainCommands.NavigateLinkCommand, PersonNavLink(tn.Tn.ID));
                 }
                 else
@@ -302,7 +302,7 @@ namespace Priletra.life
                     kennung = MainModule.GetReferenzNr(RefNrArten.BamfAktenzeichen, Zaehler.Mitarbeiter)?.Trim()
                 };
                 if (string.IsNullOrEmpty(Lehrkraft.kennung))
-                    Notes.Add(KursNoteTypes.Error, "Fehlende Kursleiterkennung", $"Die Kennung beim Kursleiter {Zaehler.Mitarbeiter.Name.ToString(NameType.NameFormat.nf2)} fehlt. Diese ist jedoch unbedingt erforderlich, wenn dieser Mitarbeiter als Kursleiter eingesetzt werden soll. Erfassen Sie die Kennung in den Stammdaten des Mitarbeiters als Referenznummer vom Typ \"BAMF-Aktenzeichen\". Ersatzweise können Sie auch einen anderen Kursleiter in den Zuständigkeiten zu diesem Auftrag eingeben.", false,
+                    Notes.Add(KursNoteTypes.Error, "Fehlende Kursleiterkennung", $"Die Kennung beim Kursleiter {Zaehler.Mitarbeiter.Name.ToString(NameType.NameFormat.VornameNachname)} fehlt. Diese ist jedoch unbedingt erforderlich, wenn dieser Mitarbeiter als Kursleiter eingesetzt werden soll. Erfassen Sie die Kennung in den Stammdaten des Mitarbeiters als Referenznummer vom Typ \"BAMF-Aktenzeichen\". Ersatzweise können Sie auch einen anderen Kursleiter in den Zuständigkeiten zu diesem Auftrag eingeben.", false,
                         "Mitarbeiterstammdaten öffnen", MainCommands.NavigateLinkCommand, PersonNavLink(Zaehler.Mitarbeiter.ID));
                 // A teacher without an ID number is still added, which keeps the "missing teacher"
                 // error from firing. The missing ID is reported as its own error instead.

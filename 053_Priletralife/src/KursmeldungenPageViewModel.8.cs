@@ -87,8 +87,8 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
                 if (BamfStatus == BamfZulassungsstatus.Gemeldet)
                 {
                     Notes.Add(KursNoteTypes.Info, "Anmeldung erfolgreich", "Diese Prüfung wurde erfolgreich gemeldet. Sie können die Angaben zur Prüfung aktualisieren oder Teilnehmende melden.",
-                              new KursNotesAction("Zu Prüfung aktualisieren", new RelayCommand("KursNotesAction3", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidUpdate))!)),
-                              new KursNotesAction("Zu Teilnehmende melden", new RelayCommand("KursNotesAction5", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidTn))!)),
+                              new KursNotesAction("Zu Prüfung aktualisieren", new RelayCommand("KursNotesAction3", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidUpdate))),
+                              new KursNotesAction("Zu Teilnehmende melden", new RelayCommand("KursNotesAction5", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidTn))),
                               new KursNotesAction("Prüfung stornieren", KursmeldungenPage.BamfMessageCommand, "LIDSTORNO", Parent));
                 }
                 else
@@ -103,12 +103,12 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
                 {
                     Notes.Add(KursNoteTypes.Info, "Prüfungsangaben aktualisieren", "Diese Prüfung wurde gemeldet. Sollte es Änderungen an den Daten zur Prüfung geben, korrigieren Sie dies und Melden Sie die Aktualisierung an das BAMF.",
                               new KursNotesAction("Prüfung jetzt aktualisieren", KursmeldungenPage.BamfMessageCommand, "LIDAKTUALISIEREN", Parent),
-                              new KursNotesAction("Zu Teilnehmende melden", new RelayCommand("KursNotesAction5", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidTn))!)),
+                              new KursNotesAction("Zu Teilnehmende melden", new RelayCommand("KursNotesAction5", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidTn))),
                               new KursNotesAction("Prüfung stornieren", KursmeldungenPage.BamfMessageCommand, "LIDSTORNO", Parent));
                 }
                 else
                     Notes.Add(KursNoteTypes.Warning, "Prüfung melden erforderlich", "Diese Prüfung wurde noch nicht gemeldet.",
-                              new KursNotesAction("Zu Prüfung erfassen", new RelayCommand("KursNotesAction5", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidNew))!)));
+                              new KursNotesAction("Zu Prüfung erfassen", new RelayCommand("KursNotesAction5", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidNew))));
             }
             else if (SelectedItem.Action == BamfActionTypes.LidTn)
             {
@@ -128,12 +128,12 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
                     Notes.Add(KursNoteTypes.Warning, "Teilnehmende melden", "Diese Prüfung wurde bereits gemeldet. Sie können nun die Teilnehmenden melden. Dabei müssen geförderte und ungeförderte Tn erfasst werden.",
                               new KursNotesAction("Tn jetzt melden", KursmeldungenPage.BamfMessageCommand, "LIDMELDEN", Parent),
-                              new KursNotesAction("Zu Prüfung aktualisieren", new RelayCommand("KursNotesAction5", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidUpdate))!)));
+                              new KursNotesAction("Zu Prüfung aktualisieren", new RelayCommand("KursNotesAction5", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidUpdate))));
                 }
                 else
                 {
                     Notes.Add(KursNoteTypes.Error, "Prüfung melden", "Bevor Sie Teilnehmende melden können, muss diese Prüfung angemeldet werden.",
-                              new KursNotesAction("Zu LiD-Prüfung erfassen", new RelayCommand("KursNotesAction4", () => (SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidNew))!)));
+                              new KursNotesAction("Zu LiD-Prüfung erfassen", new RelayCommand("KursNotesAction4", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == BamfActionTypes.LidNew))));
                 }
             }
         }
@@ -172,13 +172,13 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
                     if (string.IsNullOrEmpty(tnVm.Data.Aktenzeichen))
                         Notes.Add(KursNoteTypes.Error, "Fehlendes Aktenzeichen",
-                            $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Beim Tn", "Bei der Tn", "Bei Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname) ?? tnVm.Data.Aktenzeichen} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.",
+                            $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Beim Tn", "Bei der Tn", "Bei Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname) ?? tnVm.Data.Aktenzeichen} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
 
                     // Without a birth date the date field stays unset and no age check can run.
                     if (teilnehmer.TnV?.Teilnehmer?.Geburtsdatum is null)
                         Notes.Add(KursNoteTypes.Error, "Fehlendes Geburtsdatum",
-                            $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Beim Tn", "Bei der Tn", "Bei Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname) ?? tnVm.Data.Aktenzeichen} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.",
+                            $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Beim Tn", "Bei der Tn", "Bei Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname) ?? tnVm.Data.Aktenzeichen} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                     else
                     {
@@ -188,7 +188,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
                         // in the participant tables.
                         if (teilnehmer.TnV.Teilnehmer.Geburtsdatum.Value.ToAge(Prüfungstag) < 16)
                             Notes.Add(KursNoteTypes.Warning, "Tn ist zu jung",
-                                $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Der Tn", "Die Tn", "Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname) ?? tnVm.Data.Aktenzeichen} ist zu jung für die Teilnahme an einer LiD-Prüfung. Es zählt das Alter am Prüfungstag. In den Tn-Tabellen auf dieser Seite wird das Alter am Prüfungstag dargestellt. Wenn Sie trotzdem senden, wird die Meldung höchstwahrscheinlich abgelehnt.");                        
+                                $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Der Tn", "Die Tn", "Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname) ?? tnVm.Data.Aktenzeichen} ist zu jung für die Teilnahme an einer LiD-Prüfung. Es zählt das Alter am Prüfungstag. In den Tn-Tabellen auf dieser Seite wird das Alter am Prüfungstag dargestellt. Wenn Sie trotzdem senden, wird die Meldung höchstwahrscheinlich abgelehnt.");                        
                     }
 
                     // The participant is added even when data is missing.
@@ -217,7 +217,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
                     // participant is missing.
                     if (teilnehmer.TnV?.Teilnehmer?.Geburtsdatum is null)
                         Notes.Add(KursNoteTypes.Error, "Fehlendes Geburtsdatum",
-                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.",
+                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum in die Stammdaten des Tn ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                     else
                     {
@@ -225,24 +225,24 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
                         if (teilnehmer.TnV.Teilnehmer.Geburtsdatum.Value.ToAge(Prüfungstag) < 16)
                             Notes.Add(KursNoteTypes.Warning, "Tn ist zu jung",
-                                $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Der Tn", "Die Tn", "Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} ist zu jung für die Teilnahme an einer LiD-Prüfung. Es zählt das Alter am Prüfungstag. In den Tn-Tabellen auf dieser Seite wird das Alter am Prüfungstag dargestellt. Wenn Sie trotzdem senden, wird die Meldung höchstwahrscheinlich abgelehnt.");                      
+                                $"{((Geschlecht?)teilnehmer.Tn.Geschlecht).GetGeschlechtText("Der Tn", "Die Tn", "Tn")} {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} ist zu jung für die Teilnahme an einer LiD-Prüfung. Es zählt das Alter am Prüfungstag. In den Tn-Tabellen auf dieser Seite wird das Alter am Prüfungstag dargestellt. Wenn Sie trotzdem senden, wird die Meldung höchstwahrscheinlich abgelehnt.");                      
                     }
 
                     if (string.IsNullOrWhiteSpace(teilnehmer.Tn.Geburtsort))
                         Notes.Add(KursNoteTypes.Error, "Fehlender Geburtsort",
-                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} fehlt der Geburtsort. Geben Sie diesen in die Stammdaten des Tn ein.",
+                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} fehlt der Geburtsort. Geben Sie diesen in die Stammdaten des Tn ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                     else
                         tnVm.Data.geburtsort = teilnehmer.Tn.Geburtsort;
 
                     if (tnVm.Data.staatsangehoerigkeit is null)
                         Notes.Add(KursNoteTypes.Error, "Fehlender Staatsangehörigkeit",
-                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} fehlt die Staatsangehörigkeit. Geben Sie diese in die Stammdaten des Tn ein.",
+                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} fehlt die Staatsangehörigkeit. Geben Sie diese in die Stammdaten des Tn ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
 
                     if (tnVm.Data.adresse is null)
                         Notes.Add(KursNoteTypes.Error, "Fehlende oder unvollständige Adresse",
-                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} ist die Adresse unvollständig. Straße, Postleitzahl und Ort sind Pflichtfelder. Geben Sie diese in die Stammdaten des Tn (Hauptanschrift/Wohnort) ein.",
+                            $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} ist die Adresse unvollständig. Straße, Postleitzahl und Ort sind Pflichtfelder. Geben Sie diese in die Stammdaten des Tn (Hauptanschrift/Wohnort) ein.",
                             hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                     else
                     {
@@ -250,12 +250,12 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
                         // address already has its own note.
                         if (string.IsNullOrWhiteSpace(tnVm.Data.adresse.plz))
                             Notes.Add(KursNoteTypes.Error, "Fehlende Postleitzahl",
-                                $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} fehlt die Postleitzahl in der Wohnortadresse. Geben Sie diese in die Stammdaten des Tn ein.",
+                                $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} fehlt die Postleitzahl in der Wohnortadresse. Geben Sie diese in die Stammdaten des Tn ein.",
                                 hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                         
                         if (string.IsNullOrWhiteSpace(tnVm.Data.adresse.ort))
                             Notes.Add(KursNoteTypes.Error, "Fehlender Wohnort",
-                                $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VollerVorname)} fehlt der Ort in der Wohnortadresse. Geben Sie diesen in die Stammdaten des Tn ein.",
+                                $"Beim Tn {teilnehmer.TnV?.Teilnehmer?.Name.ToString(NameFormat.VornameNachname)} fehlt der Ort in der Wohnortadresse. Geben Sie diesen in die Stammdaten des Tn ein.",
                                 hyperlink: "Tn-Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, commandParameter: PersonNavLink(teilnehmer.Tn.ID));
                     }
 

@@ -233,6 +233,20 @@ namespace Priletra.life
             Add(new KursNotesItem(Type, Caption, Description, IsCommonNote, Actions));
         }
 
+        /// <summary>
+        /// The forms the exam checks call: a note that is not common, with one link or a list of
+        /// actions.
+        /// </summary>
+        public void Add(KursNoteTypes Type, string Caption, string Description, string hyperlink = null, ICommand command = null, object commandParameter = null, IInputElement commandTarget = null)
+        {
+            Add(Type, Caption, Description, false, hyperlink, command, commandParameter, commandTarget);
+        }
+
+        public void Add(KursNoteTypes Type, string Caption, string Description, params KursNotesAction[] Actions)
+        {
+            Add(Type, Caption, Description, false, Actions);
+        }
+
         public void RemoveNonCommonNotes()
         {
             // ToArray snapshots the matches first, because removing while enumerating the

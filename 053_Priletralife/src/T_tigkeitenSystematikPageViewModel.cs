@@ -288,7 +288,7 @@ namespace Priletra.life
             BerufskundlicheGruppen = gruppen;
             // A mode may be chosen before the groups finish loading, so it is applied here once
             // they arrive.
-            if (StdFilterMode != TätigkeitenSystematikPage.Modus.FilterOFF)
+            if (StdFilterMode != TätigkeitenSystematikPage.Modus.Alle)
             {
                 BerufskundlicheGruppenFilter = gruppen.Where(x => x.ID == (int)StdFilterMode).Select(x => x.SubIDs).FirstOrDefault();
             }

@@ -1,7 +1,4 @@
 using System.Net.Mail;
-using static Priletra.life.AdressenPage;
-using static Priletra.life.FälleDetailPage;
-using static Priletra.life.HomePage;
 using static Priletra.life.MitarbeiterPage;
 using static Priletra.life.TeilnehmerPage;
 

@@ -82,7 +82,7 @@ namespace Priletra.life
         private string GetHtmlCode(MemoryStream Stream)
         {
             var HistoryType = Raldero.bamf.inge.Version.GetVersion<Raldero.bamf.inge.InputMessages.TeilnehmerAuskunft>(App.ClientDbSettings.EnableBamfTestEnvironment);
-            var Html = IngeHtmlHelper.GenerateHtmlCode(Stream, BamfDatentypen.Element, HistoryType.Version);
+            var Html = IngeHtmlHelper.GenerateHtmlCode(Stream, BamfDatentypen.Teilnehmerauskunft, HistoryType.Version);
             KursmeldungenPage.ReplaceCodeTokens(ref Html, HistoryType.Version, DateTime.Now.Date);
             return Html;
         }
@@ -144,7 +144,7 @@ namespace Priletra.life
         /// <summary>
         /// Null when no participant or no participant data is loaded, so the binding shows nothing.
         /// </summary>
-        public string TnName => TnData != null && TnData.TeilnehmerData != null ? TnData.TeilnehmerData.Name.ToString(NameType.NameFormat.FullInitial) : null;
+        public string TnName => TnData != null && TnData.TeilnehmerData != null ? TnData.TeilnehmerData.Name.ToString(NameType.NameFormat.VornameNachname) : null;
 
         public Visibility HasTnVisibility => (TnData?.TeilnehmerData != null).ToVisibility();
 

@@ -36,7 +36,7 @@ namespace Priletra.life
             {
                 throw new ArgumentOutOfRangeException("Es werden nur Properties von der Klasse TnListData unterstützt.");
             }
-            IEnumerable<SmallTeilnehmerListenPropertyCheck> LocalPropertyList = await Task.Run(() => CreatePropertyList(PropertiesList, Zuständigkeiten: Zuständigkeiten, Pwd: null));
+            IEnumerable<SmallTeilnehmerListenPropertyCheck> LocalPropertyList = await Task.Run(() => CreatePropertyList(PropertiesList, Zuständigkeiten: Zuständigkeiten, DbConnectionString: null));
             if (LocalPropertyList.Any())
             {
                 using var QueryObject = new ListSQLQuery();

@@ -411,11 +411,11 @@ namespace Priletra.life
                     // nur bei Bedarf
                     if (pi_Filterfelder != null)
                     {
-                        ffs = Listings.Filterfelder;
+                        ffs = Listings.Filterfelder.ToArray();
                     }
                     if ((TnRefnummern ?? AuRefnummern ?? MdRefnummern) != null)
                     {
-                        rzns = Listings.ReferenzNrArten;
+                        rzns = Listings.ReferenzNrArten.ToArray();
                     }
                 }
                 else
@@ -428,7 +428,7 @@ namespace Priletra.life
                         // nur bei Bedarf
                         if (pi_Filterfelder != null)
                         {
-                            ffs = Listings.Filterfelder;
+                            ffs = Listings.Filterfelder.ToArray();
                         }
                         if ((TnRefnummern ?? AuRefnummern ?? MdRefnummern) != null)
                         {

@@ -725,7 +725,7 @@ public partial class TeilnehmerZahlenPage : BasePage
             {
                 // A missing name shows as an empty string rather than throwing.
                 if (_TnName == null) { return string.Empty; }
-                return _TnName.ToString(NameType.NameFormat.Standard);
+                return _TnName.ToString(NameType.NameFormat.VornameNachname);
             }
         }
         public String Auftraege { get; set; }

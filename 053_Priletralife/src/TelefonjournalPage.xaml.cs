@@ -40,7 +40,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            this.AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.End, BasePageCore.Icons.Close, false, BasePageCore.IconColors.Regular,
+            this.AddMenuItem(CloseAndSaveActionMenu, "Beenden", BasePageCore.Icons.Close, false, BasePageCore.IconColors.Regular,
                 BasePageCore.IconColors.Red, false);
         }
 

@@ -628,7 +628,7 @@ namespace Priletra.life
         /// Caches each type's public static TryParse(string, out T) lookup, storing null when a
         /// type has none. It is static, shared by all instances and not locked.
         /// </summary>
-        private static readonly Dictionary<Type, MethodInfo> TryParseTypeMethodCache = new Dictionary<Type, MethodInfo>();
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, MethodInfo> TryParseTypeMethodCache = new();
         private static object DefaultConverter(string Value, Type TargetType)
         {
             if (TargetType == typeof(string))

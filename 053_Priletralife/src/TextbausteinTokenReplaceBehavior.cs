@@ -32,21 +32,21 @@ public class TextbausteinTokenReplaceBehavior : Behavior<DevExpress.Xpf.Editors.
     {
         DelayedReplace = new DelayedDispatcherSubTask<object>(
 
-           ProcessOriginator: () =>
+           action: () =>
            {
                return null;
            },
 
-           ProcessAction: (Parameter, ex) =>
+           DispatcherAction: (Parameter, ex) =>
            {
                // Uses the pattern that demands a trailing character, so a code still being typed
                // at the very end of the text is not replaced mid-word.
                ReplaceToken(FindTextbausteinToken);
            },
 
-           DelayInMilliseconds: 600,
-           MaxWaitingMilisecond: 3000,
-           TaskPriority: DispatcherPriority.Normal
+           StdDelay: 600,
+           StdMaxDelay: 3000,
+           Priorität: DispatcherPriority.Normal
        );
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using DevExpress.Xpf.Editors.Flyout;
+using DevExpress.Xpf.Editors;
 
 namespace Priletra.life;
 

@@ -26,7 +26,7 @@ namespace Priletra.life
                     }
                     return "";
                 }
-                return LehrkraftName.ToString(NameType.NameFormat.LastnameCommaFirstName);
+                return LehrkraftName.ToString(NameType.NameFormat.NachnameVorname);
             }
         }
         /// <summary>

@@ -247,7 +247,7 @@ public partial class TnListDaten : ITnListDaten, IDisposable
        Kategorie = "Stammdaten",
        JOIN = [$"LEFT OUTER JOIN QBASE.TeilnehmerFotos As {TNF} On {TNF}.TeilnehmerID = {PS}.ID And {TNF}.TechDatenGeloescht = 0 "],
        SortOrder = 1420)]
-    public BitmapFrame? Foto => (BitmapFrame?)ValueConverter.JpegByteArrayToBitmapSourceConverter.Instance.Convert(FotoData, typeof(BitmapFrame), null, null);
+    public BitmapFrame? Foto => (BitmapFrame?)ValueConverter::JpegByteArrayToBitmapSourceConverter.Instance.Convert(FotoData, typeof(BitmapFrame), null, null);
 
     /// <summary>
     /// Backing data for Foto. It has no column attribute of its own, so it is filled only through

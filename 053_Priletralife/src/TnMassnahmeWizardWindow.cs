@@ -15,7 +15,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
-using static Ql.CodeGenerator.CodeGenInstructions;
 
 namespace Priletra.life
 {

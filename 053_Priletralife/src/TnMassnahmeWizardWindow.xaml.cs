@@ -28,7 +28,7 @@ using System.Windows.Threading;
 #nullable disable
 namespace Priletra.life;
 
-public partial class TnMassnahmeWizardWindow : ThemedWindow, IComponentConnector
+public partial class TnMassnahmeWizardWindow : ThemedWindow
 {
   private QlDataContext _db;
   public BasePage page;

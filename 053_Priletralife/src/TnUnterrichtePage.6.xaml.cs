@@ -46,7 +46,7 @@ namespace Priletra.life
         {
             if (_Vorlagen == null)
             {
-                Priletra.life.Components.Threading.ThreadHelper.BeginAsyncThenDispatcher(LoadVorlagen, LoadVorlagenComplete);
+                Raldero.Components.Threading.ThreadHelper.BeginAsyncThenDispatcher(LoadVorlagen, LoadVorlagenComplete, null);
             }
         }
 

@@ -91,7 +91,7 @@ namespace Priletra.life
                     Raldero.Components.Wizard.WizardCommands.GoToPage.Execute("End4Page", ParentWizard.wizard);
                     break;
 
-                case MrfModes.BietergemeinschaftNebenbieterMultiQalliDb:
+                case MrfModes.BietergemeinschaftNebenbieterMultiGallavikDb:
                     Raldero.Components.Wizard.WizardCommands.GoToPage.Execute("End4Page", ParentWizard.wizard);
                     break;
 
@@ -119,7 +119,7 @@ namespace Priletra.life
                     case MrfModes.BietergemeinschaftNebenbieter:        return "MRF gehört zu einer Bietergemeinschaft. Kunde ist Nebenbieter.";
                     case MrfModes.BietergemeinschaftNebenbieterEineDb:  return "MRF gehört zu einer Bietergemeinschaft. Kunde ist Nebenbieter. Hauptbieter verwendet auch QL. Verwenden nur einen QL-Mandanten.";
                     case MrfModes.BietergemeinschaftNebenbieterMultiProvider:  return "MRF gehört zu einer Bietergemeinschaft. Kunde ist Nebenbieter. Hauptbieter verwendet andere Software.";
-                    case MrfModes.BietergemeinschaftNebenbieterMultiQalliDb:  return "MRF gehört zu einer Bietergemeinschaft. Kunde ist Nebenbieter. Hauptbieter verwendet auch QL. Verwenden mehrere QL-DBs bzw. Mandanten.";
+                    case MrfModes.BietergemeinschaftNebenbieterMultiGallavikDb:  return "MRF gehört zu einer Bietergemeinschaft. Kunde ist Nebenbieter. Hauptbieter verwendet auch QL. Verwenden mehrere QL-DBs bzw. Mandanten.";
                     default:                                            return "FEHLER! Modus nicht mit Namen versehen. Modus: " + Mode;
                 }
             }

@@ -4,12 +4,7 @@
 namespace DevExpress.Data
 {
     public delegate void OperationCompleted(object arguments);
-    public partial class ColumnSortOrder
-    {
-        public static global::DevExpress.Data.ColumnSortOrder Ascending { get; set; }
-        public static global::DevExpress.Data.ColumnSortOrder Descending { get; set; }
-        public static global::DevExpress.Data.ColumnSortOrder None { get; set; }
-    }
+    public enum ColumnSortOrder { None, Ascending, Descending }
     public partial class CustomSummaryProcess
     {
         public static object Calculate { get; set; }

@@ -125,6 +125,12 @@ namespace DevExpress.Mvvm
             service.ShowDialog(dialogCommands, title, null, viewModel, null, null);
         public static UICommand ShowDialog(this IDialogService service, IEnumerable<UICommand> dialogCommands, string title, string documentType, object viewModel) =>
             service.ShowDialog(dialogCommands, title, documentType, viewModel, null, null);
+        // The WPF button set and result, matched to MessageButton/MessageResult by name.
+        public static MessageBoxResult ShowDialog(this IDialogService service, MessageBoxButton dialogButtons, string title, object viewModel)
+        {
+            MessageResult r = ShowDialog(service, Enum.Parse<MessageButton>(dialogButtons.ToString()), title, null, viewModel, null, null);
+            return r == MessageResult.Continue ? MessageBoxResult.None : Enum.Parse<MessageBoxResult>(r.ToString());
+        }
     }
 
     public partial interface INavigationService

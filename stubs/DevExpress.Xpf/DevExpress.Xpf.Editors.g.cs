@@ -377,6 +377,8 @@ namespace DevExpress.Xpf.Editors
     /// <summary>A flyout that shows its content next to a target element.</summary>
     public partial class FlyoutControl : System.Windows.Controls.ContentControl
     {
+        public System.Windows.UIElement PlacementTarget { get; set; }
+        public bool IsOpen { get; set; }
     }
     /// <summary>A search box.</summary>
     public partial class SearchControl : System.Windows.Controls.Control

@@ -13,7 +13,11 @@ namespace Raldero.Components.Miscellaneous
         None,
         // ReSharper disable once InconsistentNaming
         Elipse,
-        Rectangle
+        Rectangle,
+        // The second and third shape of a page's auto icons (Zeugnis pages) and a geometric one (address book).
+        Second,
+        Third,
+        Geometric
     }
 
     /// <summary>

@@ -82,7 +82,7 @@ namespace Priletra.life.Content.Bewerberprofil
         {
             // Loading happens synchronously here on the UI thread; the asynchronous load below
             // returns nothing.
-            var parameters = (CommonViewParameters, AutoLoadPerson)(new CommonViewParameters(ActiveRegistration.ID), TnData);
+            (CommonViewParameters, AutoLoadPerson) parameters = (new CommonViewParameters(ActiveRegistration.ID), TnData);
             viewModel.LoadData(new LoadEventMessage(this, LoadReasons.Activated, parameters));
             return true;
         }

@@ -336,7 +336,7 @@ namespace Priletra.life.Content.Bewerberprofil
                 // LoadProperty needs an entity to work on.
                 if (tnRegistration!.Debitor != null)
                 {
-                    db.LoadProperty(tnRegistration.Debitor, nameof(Debitor.Debitor));
+                    db.LoadProperty(tnRegistration.Debitor, nameof(AuftraegeDebitoren.Debitor));
                 }
                 db.LoadProperty(tnRegistration!, nameof(Teilnahmeverlauf.DebitorAnsprechpartner));
                 db.LoadProperty(tnRegistration!, nameof(Teilnahmeverlauf.Zustaendigkeiten));

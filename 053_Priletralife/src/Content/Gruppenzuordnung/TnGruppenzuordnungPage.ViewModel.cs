@@ -150,7 +150,7 @@ public class TnGruppenzuordnungPageViewModel : HamburgerMenuViewModelBase, ILoad
         var gArt = typeTn ? GruppenArt.Teilnehmer : GruppenArt.Mitarbeiter;
         var pageTitle = typeTn ? "Tn-Gruppen konfigurieren" : $"Mitarbeitergruppen konfigurieren";
 
-        MainModule.NavigateTo(typeof(GruppenzuordnungPage), arguments: [gArt], pageTitle);
+        MainModule.NavigateTo(typeof(GruppenzuordnungPage), [gArt], pageTitle);
     }
 
     #endregion NavigationHelpers

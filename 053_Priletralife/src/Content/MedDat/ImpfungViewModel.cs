@@ -82,7 +82,7 @@ public class ImpfungViewModel (
         this.Eigenschaften = Item.Eigenschaften;
         this.MitarbeiterID = Item.MitarbeiterID;
         this.SchutzBis = Item.SchutzBis;
-        this.VerabreichtAm = Item.VerabreichtAm;
+        this.VerabreichtAm = Item.VerabreichtAm.GetValueOrDefault();
 
         // Needed because the change callbacks may not fire when a value set equals the previous
         // one.

@@ -30,7 +30,7 @@ namespace Priletra.life.Content.MedDat
         {
             SetBusy("Medizinische Angaben werden geladen...");
 
-            PersonId = NavigationParameter();
+            PersonId = ((Func<int>)NavigationParameter)();
             await LoadDataAsync();
 
             ClearBusy();

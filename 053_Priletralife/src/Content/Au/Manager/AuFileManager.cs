@@ -152,13 +152,13 @@ public class AuFileManager
             TreeNode node = auLibrary.DirectoryRootTreeNode;
             string filePath = of.Bezeichnung;
 
-            using MemoryStream ms = of.ToStream(includeMetData: true);
+            using MemoryStream ms = of.ToStream();
             // The file name comes from the last part of Bezeichnung.
             node.CreateFile(ms, Path.GetFileName(filePath), auId);
         }
         else
         {
-            using MemoryStream ms = of.ToStream(includeMetData: true);
+            using MemoryStream ms = of.ToStream();
             file.FillWithStream(ms);
         }
     }

@@ -68,7 +68,7 @@ namespace Priletra.life.Content.MedDat.Controller
 
             // Every row becomes a view model bound to the same Markierungen collection, so tag
             // lookups resolve against the categories loaded for this controller.
-            return data.Select(i => new DiagnoseViewModel(i, Markierungen, isBegleitperson: false, boltAuswahlFlg: false)).ToArray();
+            return data.Select(i => new DiagnoseViewModel(i, Markierungen)).ToArray();
         }
 
         internal override void AddObject(QlDataContext db, MedDatDiagnosen item)
@@ -100,7 +100,7 @@ namespace Priletra.life.Content.MedDat.Controller
 
         internal override DiagnoseViewModel CreateItem(MedDatDiagnosen item)
         {
-            return new DiagnoseViewModel(item, Markierungen, isBegleitperson: false, boltAuswahlFlg: false);
+            return new DiagnoseViewModel(item, Markierungen);
         }
 
         internal override Task<DiagnoseViewModel> DuplicateItemAsync(DiagnoseViewModel template, object? parameter)
@@ -128,7 +128,7 @@ namespace Priletra.life.Content.MedDat.Controller
                 });
             }
 
-            return Task.FromResult(new DiagnoseViewModel(entity, Markierungen, isBegleitperson: false, boltAuswahlFlg: false));
+            return Task.FromResult(new DiagnoseViewModel(entity, Markierungen));
         }
 
         internal override Task<DiagnoseEditViewModel> CreateEditItem(DiagnoseViewModel item)

@@ -123,7 +123,7 @@ namespace Priletra.life.Content.MedDat.Controller
             // undeleted examination yet. Otherwise it becomes a follow-up examination.
             var isErstuntersuchung = !(await db.MedDatUntersuchungen.AnyAsync(u => u.MedDatTeilnehmerID == PersonId && !u.TechDaten.Geloescht));
 
-            var r = new MedDatUntersuchungen { MedDatTeilnehmerID = PersonId, Datum = DateTime.Now, Art = isErstuntersuchung ? UntersuchungsartenEnum.Erstuntersuchung : UntersuchungsartenEnum.Nachuntersuchung };
+            var r = new MedDatUntersuchungen { MedDatTeilnehmerID = PersonId, Datum = DateTime.Now, Art = (int)(isErstuntersuchung ? UntersuchungsartenEnum.Erstuntersuchung : UntersuchungsartenEnum.Nachuntersuchung) };
             return CreateItem(r);
         }
 

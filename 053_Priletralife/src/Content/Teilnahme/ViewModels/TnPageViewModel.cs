@@ -122,6 +122,8 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
         /// </summary>
         private NavigationItem GetNavigationItem<T>() where T : UserControl => HamburgerMenuItems.OfType<NavigationItem>().SingleOrDefault(x => x.NavigationTarget == typeof(T));
 
+        public override IList<IHamburgerMenuBottomBarItem> InitializeBottomBarItems() => null;
+
         /// <summary>
         /// Erstellt die Navigationseinträge für diese Seite.
         /// Sofern die Person ein Mitarbeiter ist, werden bestimmte Einträge weggelassen.
@@ -187,7 +189,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
         {
             base.ViewChanged();
             // Hilfenavigation anpassen
-            Messenger.Send(new HelpNavigationMessage(null, HamburgerMenuSelectedItem?.HelpUrl));
+            Messenger.Send(new HelpNavigationMessage(null, (HamburgerMenuSelectedItem as NavigationItem)?.HelpUrl));
         }
 
         public void LoadData(LoadEventMessage data)

@@ -10,7 +10,7 @@ class ImpfungPrintModel
 	public ImpfungPrintModel(MedDatImpfungen DbImpfung)
 	{
 		Bezeichnung = DbImpfung.Bezeichnung;
-		VerabreichtAm = DbImpfung.VerabreichtAm;
+		VerabreichtAm = DbImpfung.VerabreichtAm.GetValueOrDefault();
 		SchutzBis = DbImpfung.SchutzBis;
 		Bemerkungen = DbImpfung.Bemerkungen;
 	}

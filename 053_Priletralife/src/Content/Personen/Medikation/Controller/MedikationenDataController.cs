@@ -108,7 +108,7 @@ public class MedikationenDataController : EntryBaseDataControllerBase<MedDatMedi
         // duplicates.
         if (!await db.MedDat.AnyAsync(x => x.PersonId == PersonId))
         {
-            await db.MedDat.AddAsync(new MedDat { PersonId = PersonId });
+            await db.MedDat.AddAsync(new Priletra.life.data.EntityClasses.MedDat { PersonId = PersonId });
 
             await db.SaveChangesAsync();
         }

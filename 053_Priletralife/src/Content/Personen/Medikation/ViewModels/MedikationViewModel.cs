@@ -34,9 +34,9 @@ public class MedikationViewModel : Doku.EntryBaseDataItemViewModel<MedDatMedikat
     /// </summary>
     public bool IstAbgesetzt => AbsetzungAm.HasValue ? AbsetzungAm.Value <= DateTime.Now.Date : false;
 
-    public string Bedarfsmedikation
+    public bool Bedarfsmedikation
     {
-        get { return GetValue<string>(); }
+        get { return GetValue<bool>(); }
         set { SetValue(value); }
     }
 

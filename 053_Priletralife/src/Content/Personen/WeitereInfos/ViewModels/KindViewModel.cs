@@ -65,7 +65,7 @@ namespace Priletra.life.Content.Personen.WeitereInfos.ViewModels
 			if (!Equals(Item.ID, ID)) Item.ID = ID;
 			if (!Equals(Item.Geburtsdatum, Geburtsdatum)) Item.Geburtsdatum = Geburtsdatum;
 			// Names are compared by their full formatted text, ordinally and case-sensitively.
-			if (string.CompareOrdinal(Item.Name.ToString(NameType.NameFormat.Full), Name.ToString(NameType.NameFormat.Full)) != 0) Item.Name = new NameType(Name);
+			if (string.CompareOrdinal(Item.Name.ToString(NameType.NameFormat.VornameNachname), Name.ToString(NameType.NameFormat.VornameNachname)) != 0) Item.Name = new NameType(Name);
 			// The enum is stored as its integer value.
 			if (!Equals(Item.Status, Status)) Item.Status = (int)Status;
 			WriteTechDaten(Item.TechDaten, TechDaten);
