@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using Raldero.Components.Dialogs;
 using System.Windows.Controls;
-using Excpt = Raldero.Infrastructure.ExceptionHandler;
 using DevExpress.Mvvm.POCO;
 using DevExpress.Mvvm.Native;
 using DevExpress.Mvvm.UI;
@@ -36,20 +35,20 @@ namespace Priletra.life
             string[]? emails = MerkmaleManager.GetValueAuftrag<string?>("BamfLidMails", AuftragContainer.AktivAuftragID)?.Split(',');
 
             if (string.IsNullOrWhiteSpace(RaumNr))
-                this.Notes.Add(KursNoteTypes.Error, "Raumnummer fehlt", "Im Auftrag wurden die Raumnummer nicht angegeben. Diese ist jedoch obligatorisch. Erfassen Sie diese Information unter AUFTRAG&rarr;Auftragsstammdaten&rarr;Merkmale.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Error, "Raumnummer fehlt", "Im Auftrag wurden die Raumnummer nicht angegeben. Diese ist jedoch obligatorisch. Erfassen Sie diese Information unter AUFTRAG&rarr;Auftragsstammdaten&rarr;Merkmale.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
 
             // Delivery and billing notes only appear once an exam location exists, because both
             // addresses fall back to the course location identifier.
             if (!StoPrüfungId.HasValue)
             {
-                this.Notes.Add(KursNoteTypes.Error, "Prüfungsort fehlt", "Im Auftrag wurden kein Prüfungsort angegeben. Dieser ist jedoch obligatorisch. Erfassen Sie diese Information unter AUFTRAG&rarr;Auftragsstammdaten&rarr;Auftragsdaten.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Error, "Prüfungsort fehlt", "Im Auftrag wurden kein Prüfungsort angegeben. Dieser ist jedoch obligatorisch. Erfassen Sie diese Information unter AUFTRAG&rarr;Auftragsstammdaten&rarr;Auftragsdaten.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
             }
             else
             {
                 if (!StoLieferungId.HasValue)
-                    this.Notes.Add(KursNoteTypes.Info, "Lieferadresse fehlt", "Im Auftrag wurden keine Lieferadresse angegeben. Daher wird die Adresse des Prüfungsorts als Lieferstandort gemeldet.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                    this.Notes.Add(KursNoteTypes.Info, "Lieferadresse fehlt", "Im Auftrag wurden keine Lieferadresse angegeben. Daher wird die Adresse des Prüfungsorts als Lieferstandort gemeldet.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
                 if (!StoRechnungId.HasValue)
-                    this.Notes.Add(KursNoteTypes.Info, "Rechnungsadresse fehlt", "Im Auftrag wurden keine Rechnungsadresse angegeben. Daher wird die Adresse des Prüfungsorts als Rechnungsstandort gemeldet.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                    this.Notes.Add(KursNoteTypes.Info, "Rechnungsadresse fehlt", "Im Auftrag wurden keine Rechnungsadresse angegeben. Daher wird die Adresse des Prüfungsorts als Rechnungsstandort gemeldet.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
             }
             // The time is sent as hours and minutes only. For example, 14:30:45 becomes "14:30".
             LiDPrüfung? result = new LiDPrüfung()
@@ -77,9 +76,9 @@ namespace Priletra.life
             // These checks run after construction because they test the identifier actually read
             // from the chosen address, not just whether an address was set.
             if (StoLieferungId.HasValue && string.IsNullOrWhiteSpace(result.lieferungStandort.kennung))
-                this.Notes.Add(KursNoteTypes.Error, "Lieferadresse fehlt", "Im Auftrag wurden eine Lieferadresse angegeben, jedoch fehlt dazu die BAMF-Kennung. Geben Sie die Kennung zum Standort ein oder ändern Sie die Lieferadresse.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Error, "Lieferadresse fehlt", "Im Auftrag wurden eine Lieferadresse angegeben, jedoch fehlt dazu die BAMF-Kennung. Geben Sie die Kennung zum Standort ein oder ändern Sie die Lieferadresse.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
             if (StoRechnungId.HasValue && string.IsNullOrWhiteSpace(result.rechnungStandort.kennung))
-                this.Notes.Add(KursNoteTypes.Error, "Rechnungsadresse fehlt", "Im Auftrag wurden eine Rechnungsadresse angegeben, jedoch fehlt dazu die BAMF-Kennung. Geben Sie die Kennung zum Standort ein oder ändern Sie die Rechnungsadresse.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Error, "Rechnungsadresse fehlt", "Im Auftrag wurden eine Rechnungsadresse angegeben, jedoch fehlt dazu die BAMF-Kennung. Geben Sie die Kennung zum Standort ein oder ändern Sie die Rechnungsadresse.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
 
             string[]? d = emails?.Where(x => x.Trim().IsValidMailAddress()).Select(x => x.Trim()).ToArray();
             // Fallback only when the order's mail setting is absent or yields no valid address
@@ -97,12 +96,12 @@ namespace Priletra.life
             // result is still returned.
             if (!d.Any())
             {
-                this.Notes.Add(KursNoteTypes.Error, "E-Mail-Adresse fehlt", "Es muss eine E-Mail-Adresse als Ansprechpartner für die Prüfung angegeben werden. Diese wird normalerweise dem Leiter der Prüfung (Zuständigkeit: Koordinator) entnommen. Prüfen Sie die Zuständigkeiten und erfassen Sie ggfs. eine E-Mail-Adresse beim zuständigen Mitarbeiter.", navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Error, "E-Mail-Adresse fehlt", "Es muss eine E-Mail-Adresse als Ansprechpartner für die Prüfung angegeben werden. Diese wird normalerweise dem Leiter der Prüfung (Zuständigkeit: Koordinator) entnommen. Prüfen Sie die Zuständigkeiten und erfassen Sie ggfs. eine E-Mail-Adresse beim zuständigen Mitarbeiter.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
             }
             else
             {
                 result.email = d!;
-                this.Notes.Add(KursNoteTypes.Info, "E-Mail-Adresse", (result.email.Length == 1 ? "Die Adresse \"" + String.Join(", ", result.email) + "\" wird als Ansprechpartner für die Prüfung angegeben." : "Die Adressen \"" + String.Join(", ", result.email) + "\" werden als Ansprechpartner für die Prüfung angegeben."), navigateArg: AuftragNavLink, navigateActionText: "Auftragsstammdaten öffnen", navigateCommand: MainCommands.NavigateLinkCommand);
+                this.Notes.Add(KursNoteTypes.Info, "E-Mail-Adresse", (result.email.Length == 1 ? "Die Adresse \"" + String.Join(", ", result.email) + "\" wird als Ansprechpartner für die Prüfung angegeben." : "Die Adressen \"" + String.Join(", ", result.email) + "\" werden als Ansprechpartner für die Prüfung angegeben."), false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
             }
             return result;
         }

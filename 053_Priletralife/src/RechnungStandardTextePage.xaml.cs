@@ -132,7 +132,7 @@ namespace Priletra.life
             // neither touched.
             if (((ContentTabItem)MainTab.SelectedItem).EditMode == EditModeEventArgs.Modes.Add)
             {
-                db.Rechnungskonfig.AddObject(entry);
+                db.Rechnungskonfig.Add(entry);
                 ((SiteDataClass)SiteData.ObjectInstance).KonfigCollection.Add(entry);
             }
 
@@ -236,7 +236,7 @@ namespace Priletra.life
 			if (Msg.Show("Konfig löschen", "Wirklich löschen?", "Wollen Sie diese Standard-Konfig wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No, null) == MsgResult.Yes)
 			{
 				// Löschen
-				TechdatenType td = entryToDel.TechDaten;
+				TechDatenType td = entryToDel.TechDaten;
 				td.Geloescht = true;
 				td.GeloeschtDatum = DateTime.Now;
                 // The user's acronym and the local time record who deleted the entry and when.

@@ -63,7 +63,7 @@ namespace Priletra.life
             // still leaves it in both.
             if (MainTab.SelectedItem.EditMode == EditModeEventArgs.Modes.Insert)
             {
-                db.RechnungenZahlungsbedingungen.AddObject(Daten);
+                db.RechnungenZahlungsbedingungen.Add(Daten);
                 DataCollection.Add(Daten);
             }
             // Edit mode is only left after a successful or ignored save, and a cancelled save

@@ -418,7 +418,7 @@ namespace Priletra.life
                     // Dann den ersten Buchstaben des Firmennamens holen...
                     string fname = ((FirmenBase)ForeignKey).Firmenname.ToString(" ");
                     if (string.IsNullOrEmpty(fname))
-                        fname = ((FirmenBase)ForeignKey).Name.ToString(NameType.NameFormat.F_N);
+                        fname = ((FirmenBase)ForeignKey).Name.ToString(NameType.NameFormat.VornameNachname);
                     if (!string.IsNullOrEmpty(fname))
                     {
                         // For a name starting with "Müller", 'M' maps to 23, so only stored values
@@ -446,7 +446,7 @@ namespace Priletra.life
                     break;
                 case ContentTypes.Person:
                     // Dann den ersten Buchstaben des Personennamens holen...
-                    string pname = ((PersonenBase)ForeignKey).Name.ToString(NameType.NameFormat.F_N);
+                    string pname = ((PersonenBase)ForeignKey).Name.ToString(NameType.NameFormat.VornameNachname);
                     if (!string.IsNullOrEmpty(pname))
                     {
                         int StartCharNo = CharToNumber(pname.First());

@@ -43,7 +43,7 @@ namespace Priletra.life
 		{
 			// After a reorder the first row must be the start point; promoting it rebuilds the
 			// route, so a rebuild is only needed when it already was the start.
-			if (ViewModel.Targets.First().WaypointType != RouteWaypointTypes.StartPoint)
+			if (ViewModel.Targets.First().WaypointType != Raldero.Infrastructure.BasicTypes.RouteWaypointTypes.Start)
 			{
 				ViewModel.SetAsStartWaypoint(ViewModel.Targets.First());
 			}

@@ -11,6 +11,7 @@ using Microsoft.Maps.MapControl.WPF;
 using Ql;
 using Raldero.Components.Dialogs;
 using Raldero.Enums;
+using Raldero.Infrastructure.BasicTypes;
 using Raldero.Module.Maps.Models;
 using Raldero.Module.Maps.ViewModels;
 using Raldero.Components.UI;
@@ -374,7 +375,7 @@ namespace Priletra.life
 
             // Reuses the existing start address object when there is one, so Anschrift, LandID and
             // the other fields are overwritten in place rather than replaced.
-            var Address = FirstTarget?.ZielAdresse ?? new AdressenBase(this.StartAddressItem.Anzeigename);
+            var Address = FirstTarget?.ZielAdresse ?? new AdressenBase() { Anzeigename = this.StartAddressItem.Anzeigename };
 
             Address.Anschrift = Anschrift;
             Address.LandID = StartAddressItem.LandID;
@@ -392,9 +393,9 @@ namespace Priletra.life
                 Targets.Insert(0, FirstTarget);
             }
             // Walking maps to Fuß and every other mode to Sonstige.
-            FirstTarget.Beförderungsmittel = RoutingMode == BingTravelMode.Walking ? Fahrtkostenarten.Fuß : Fahrtkostenarten.Sonstige;
-            FirstTarget.RouteModus = RoutingMode;
-            FirstTarget.RouteOptimierung = RoutingOptimization;
+            FirstTarget.Beförderungsmittel = RoutingMode == DevExpress.Xpf.Map.BingTravelMode.Walking ? Fahrtkostenarten.Fuß : Fahrtkostenarten.Sonstige;
+            FirstTarget.RouteModus = (Raldero.Enums.BingTravelMode)RoutingMode;
+            FirstTarget.RouteOptimierung = (Raldero.Enums.BingRouteOptimization)RoutingOptimization;
             FirstTarget.ZielAdresse = Address;
             FirstTarget.Positionsnummer = 1;
             FirstTarget.Bezeichnung = Address.Anzeigename;
@@ -402,7 +403,7 @@ namespace Priletra.life
             // ClearLocationOnTargets then resets every stop, so the whole route is geocoded from
             // scratch.
             FirstTarget.SelectedLocation = null;
-            FirstTarget.Location = null;
+            FirstTarget.MapItem.Location = null;
 
 
             IsRouteCalced = false;
@@ -424,8 +425,8 @@ namespace Priletra.life
             // SetProperty is used, most likely so RoutingOptimizationChangedCallback and
             // RoutingModeChangedCallback do not push the stored values back onto every target. The
             // Is…Mode notifications below keep the mode toggles in sync.
-            SetProperty(() => RoutingOptimization, FirstTarget.RouteOptimierung);
-            SetProperty(() => RoutingMode, FirstTarget.RouteModus);
+            SetProperty(() => RoutingOptimization, (DevExpress.Xpf.Map.BingRouteOptimization)FirstTarget.RouteOptimierung);
+            SetProperty(() => RoutingMode, (DevExpress.Xpf.Map.BingTravelMode)FirstTarget.RouteModus);
 
             RaisePropertiesChanged(new[] {
                 "IsWalkingMode",
@@ -453,9 +454,9 @@ namespace Priletra.life
                 case "ADD":
                     return true;
                 case "START":
-                    return HasSelection && SelectedTarget.WaypointType != RouteWaypointTypes.Departure;
+                    return HasSelection && SelectedTarget.WaypointType != RouteWaypointTypes.Start;
                 case "TARGET":
-                    return HasSelection && SelectedTarget.WaypointType != RouteWaypointTypes.Arrival;
+                    return HasSelection && SelectedTarget.WaypointType != RouteWaypointTypes.End;
                 case "CALC":
                     // A route needs at least two waypoints.
                     return (Route?.Count ?? 0) > 1;
@@ -533,7 +534,7 @@ namespace Priletra.life
                             AllTargets.ForEach(x => { Route.Add(x); });
                             StartSearchAndCalcRoute();
                         }
-                        else if (!AllTargets.Where(x => x.SelectedLocation != null).Any(x => x.SelectedLocation.MatchCode == BingMatchCode.Ambiguous))
+                        else if (!AllTargets.Where(x => x.SelectedLocation != null).Any(x => x.SelectedLocation.MatchCode == "Ambiguous"))
                         {
                             IsRouteCalced = true;
                             TryCalculateRoute();
@@ -598,7 +599,7 @@ namespace Priletra.life
             Targets.ForEach(x =>
             {
                 x.SelectedLocation = null;
-                x.Location = null;
+                x.MapItem.Location = null;
                 x.Locations.Clear();
             });
         }
@@ -724,8 +725,9 @@ namespace Priletra.life
                         Zustellzusatz = x.Address.Anschrift.Zustellzusatz
                     };
 
-                    var NewZieladresse = new AdressenBase(x.Address.Anzeigename)
+                    var NewZieladresse = new AdressenBase()
                     {
+                        Anzeigename = x.Address.Anzeigename,
                         Anschrift = Address,
                         LandID = x.Address.LandID,
                         BundeslandID = x.Address.BundeslandID,
@@ -734,9 +736,9 @@ namespace Priletra.life
 
                     this.Targets.Add(new ReisezielViewModel(this)
                     {
-                        Beförderungsmittel = RoutingMode == BingTravelMode.Walking ? Fahrtkostenarten.Fuß : Fahrtkostenarten.Sonstige,
-                        RouteModus = RoutingMode,
-                        RouteOptimierung = RoutingOptimization,
+                        Beförderungsmittel = RoutingMode == DevExpress.Xpf.Map.BingTravelMode.Walking ? Fahrtkostenarten.Fuß : Fahrtkostenarten.Sonstige,
+                        RouteModus = (Raldero.Enums.BingTravelMode)RoutingMode,
+                        RouteOptimierung = (Raldero.Enums.BingRouteOptimization)RoutingOptimization,
                         ZielAdresse = NewZieladresse,
                         Bezeichnung = NewZieladresse.Anzeigename
 
@@ -762,7 +764,7 @@ namespace Priletra.life
             this.AllTargets.ForEach(x =>
             {
                 x.Positionsnummer = x.PositionNumber ?? 0;
-                ViewModelBase.Log.Debug($"{x.Bezeichnung} PositionNumber: {x.PositionNumber} Postionsnummer: {x.Positionsnummer} PositionsnummerAnzeige: {x.PositionsnummerAnzeige}");
+                Raldero.Components.UI.ViewModelBase.Log.Debug($"{x.Bezeichnung} PositionNumber: {x.PositionNumber} Postionsnummer: {x.Positionsnummer} PositionsnummerAnzeige: {x.PositionsnummerAnzeige}");
             });
 
             this.AllTargets.ForEach(x => { x.UpdatePositionNumberDisplay(); });
@@ -774,14 +776,14 @@ namespace Priletra.life
             // collection while it is being enumerated.
             foreach (var Target in AllTargets.ToArray())
             {
-                Target.RouteOptimierung = RoutingOptimization;
+                Target.RouteOptimierung = (Raldero.Enums.BingRouteOptimization)RoutingOptimization;
             }
         }
         public void OnRoutingModeChanged()
         {
             foreach (var Target in AllTargets.ToArray())
             {
-                Target.RouteModus = RoutingMode;
+                Target.RouteModus = (Raldero.Enums.BingTravelMode)RoutingMode;
             }
         }
         /// <summary>
@@ -1348,7 +1350,7 @@ namespace Priletra.life
                         // geocoded. Single throws if the person is missing from Personen.
                         Adressen.Where(d => d.PersonID == ID.Value && !string.IsNullOrEmpty(d.Anschrift.Plz) && !string.IsNullOrEmpty((d.Anschrift.Ort))).ForEach(x =>
                         {
-                            Recipients.Add(new RecipientSourceViewModel(ReferenceType.ReisezielImDokument, Personen.Single(d => d.ID == ID.Value).ToName(), Source, x, ID.Value, NameOverride));
+                            Recipients.Add(new RecipientSourceViewModel(ReferenceType.Person, Personen.Single(d => d.ID == ID.Value).ToName(), Source, x, ID.Value, NameOverride));
                         });
                     });
                 }
@@ -1365,7 +1367,7 @@ namespace Priletra.life
                     {
                         Adressen.Where(d => d.FirmaId == ID.Value && !string.IsNullOrEmpty(d.Anschrift.Plz) && !string.IsNullOrEmpty((d.Anschrift.Ort))).ForEach(x =>
                         {
-                            Recipients.Add(new RecipientSourceViewModel(ReferenceType.ReisezielImDokument, Firmen.Single(d => d.ID == ID.Value).ToName(), Source, x, ID.Value, NameOverride));
+                            Recipients.Add(new RecipientSourceViewModel(ReferenceType.Kontakt, Firmen.Single(d => d.ID == ID.Value).ToName(), Source, x, ID.Value, NameOverride));
 
                         });
                     });

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Priletra.common;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Resources;
 using Raldero.Components.Dialogs;

@@ -2,6 +2,7 @@
 using Raldero.Components.Commands;
 using Raldero.Components.Extensions;
 using Raldero.Enums;
+using Raldero.Infrastructure.BasicTypes;
 using Raldero.Infrastructure.Xml;
 using Raldero.Module.Maps.Models;
 using Priletra.life.data.EntityClasses;
@@ -31,6 +32,7 @@ namespace Priletra.life
         }
 
         public ReisezielViewModel(Reiseziele DbEntry, ReiseViewModel Parent)
+            : base(new MapItemModel(), 0, RouteWaypointTypes.None)
         {
             ActionCommand = new RelayCommand<Object>(ActionCommandExecuted);
 
@@ -288,8 +290,8 @@ namespace Priletra.life
 
                 if (value != null)
                 {
-                    this.Location = value.Location;
-                    this.Name = value.Name;
+                    this.MapItem.Location = value.Location;
+                    this.MapItem.Name = value.Name;
                     SerializeLocationData(value);
                     this.AlternativesExpanded = false;
                 }

@@ -17,7 +17,6 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Data;
-using static Priletra.life.Content.DashBoard.BorderlineViewModel;
 
 namespace Priletra.life
 {

@@ -154,23 +154,23 @@ namespace Priletra.life
             // recipient.
             this._Buchungen = Buchungen.ToArray();
 
-            ReferenceType ReferenceType = ReferenceType.Undefined;
+            ReferenceType ReferenceType = ReferenceType.None;
 
             switch(QuelleArt)
             {
                 case ResourceAssignmentSourceType.Undefined:
-                    ReferenceType = ReferenceType.Global;
+                    ReferenceType = ReferenceType.None;
                     break;
                 case ResourceAssignmentSourceType.Personen:
-                    ReferenceType = ReferenceType.PersonId;
+                    ReferenceType = ReferenceType.Person;
                     PersonID = QuelleID;
                     break;
                 case ResourceAssignmentSourceType.Firmen:
-                    ReferenceType = ReferenceType.FirmaId;
+                    ReferenceType = ReferenceType.Kontakt;
                     FirmaID = QuelleID;
                     break;
                 case ResourceAssignmentSourceType.Mitgliedschaften:
-                    ReferenceType = ReferenceType.MitgliedschaftId;
+                    ReferenceType = ReferenceType.Mitgliedschaft;
 
                     using (QlDataContext DataContext = ConnectionManager.NewDataContext())
                     {
@@ -196,8 +196,8 @@ namespace Priletra.life
             Tokenizer Platzhalter = new Tokenizer(QuelleID, ReferenceType);
 
             // A missing ID is passed as 0, so the context always holds both keys.
-            Platzhalter.ContextIds.AddOrUpdate(ReferenceType.PersonId, PersonID ?? 0);
-            Platzhalter.ContextIds.AddOrUpdate(ReferenceType.FirmaId, FirmaID ?? 0);
+            Platzhalter.ContextIds.AddOrUpdate(ReferenceType.Person, PersonID ?? 0);
+            Platzhalter.ContextIds.AddOrUpdate(ReferenceType.Kontakt, FirmaID ?? 0);
 
             // #Datum is renamed to #ReDatum before resolution, and the callbacks below rename it
             // back, so the final texts show #Datum again wherever #ReDatum came back from
@@ -309,7 +309,7 @@ namespace Priletra.life
 
                     this.PersonID = ((PersonenBase)Parent.Debitor).ID;
                     this.Personname = ((PersonenBase)Parent.Debitor).Name;
-                    this.Anzeigename = this.Personname.ToString(NameType.NameFormat.VorAchtung);
+                    this.Anzeigename = this.Personname.ToString(NameType.NameFormat.VornameNachname);
                 }
             }
             else
@@ -430,10 +430,10 @@ namespace Priletra.life
                 // resolved display name first, then the person name when both company name lines
                 // are blank, and otherwise both name lines joined by a space.
                 Anzeigename = FirmaID == null ?
-                    this.Personname.ToString(NameType.NameFormat.VorAchtung) :
+                    this.Personname.ToString(NameType.NameFormat.VornameNachname) :
                     !String.IsNullOrWhiteSpace(x[13]) ? x[13] :
                     String.IsNullOrWhiteSpace(this.Firmenname.Name1) && String.IsNullOrWhiteSpace(this.Firmenname.Name2) ?
-                    this.Personname.ToString(NameType.NameFormat.VorAchtung) :
+                    this.Personname.ToString(NameType.NameFormat.VornameNachname) :
                     this.Firmenname.ToString(" ");
             }
 
@@ -451,7 +451,7 @@ namespace Priletra.life
                     // Direct debit needs the first account with a SEPA mandate. Any other payment
                     // method takes the first primary account. If none matches, Bankkonto keeps its
                     // previous value.
-                    if (x.Zahlungsweise == (int)RechnungenZahlungsweise.Lastschrift)
+                    if (x.Zahlungsweise == (int)Zahlarten.Lastschrift)
                     {
                         SelectedBankverbindung = Bankverbindungen.Where(x=>x.Konto.SepaLastschriftmandat).FirstOrDefault();
                     }
@@ -487,16 +487,16 @@ namespace Priletra.life
         {
             Rechnungen NewRechnung = new Rechnungen
             {
-                Art = RechnungenArt.Rechnung,
+                Art = (int)RechnungArten.Rechnung,
                 DatumRe = DateTime.Now.Date,
-                DruckStatus = RechnungenDruckStatus.Nicht,
-                Status = RechnungenStatus.Normal,
+                DruckStatus = (int)RechnungDruckStatus.NochNichtGedruckt,
+                Status = (int)RechnungStatus.OK,
                 Kalkulationsmodus = (Int32)Parent.CalcMode,
                 KreditorAdresseID = Parent.KreditorAdresseID,
                 SteuerNr = Parent.SteuerNr,
                 MandantID = IdentityManager.ClientId,
                 UStIdNr = Parent.UStIdNr,
-                ZahlStatus = (Int32)RechnungenZahlStatus.Offen,
+                ZahlStatus = (Int32)RechnungZahlStatus.Offen,
                 Versandart = (Int32)this.Parent.Versandart,
                 LsKonto = this.Bankkonto,
                 ZahlungsbedingungID = this._ZahlungsbedingungenID!.Value,
@@ -525,7 +525,7 @@ namespace Priletra.life
             }
             else if(App.ClientDbSettings.GenerateZugferdInvoices)
             {
-                NewRechnung.SchnittstellenArt |= (Int32)RechnungenSchnittstellenArt.Zugferd;
+                NewRechnung.SchnittstellenArt |= (Int32)RechnungenSchnittstellenArt.ZUGFeRD;
             }
 
             // Requires a selected payment term that is still present in the parent's list.

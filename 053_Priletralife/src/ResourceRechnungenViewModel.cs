@@ -68,7 +68,7 @@ namespace Priletra.life
                 {
                     return DbEntry.Firmenname.ToString(" ");
                 }
-                return DbEntry.Personname.ToString(data.ValueTypeClasses.NameType.NameFormat.NachnameUndVorname);
+                return DbEntry.Personname.ToString(data.ValueTypeClasses.NameType.NameFormat.NachnameVorname);
             }
         }
 

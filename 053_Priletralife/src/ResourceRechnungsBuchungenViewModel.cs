@@ -357,7 +357,7 @@ public class ResourceRechnungsBuchungenViewModel : ViewModelBase
                             || y.MitgliedPersonID.HasValue && y.PsTechDaten.Geloescht)
                             res = "- gelöschte Mitgliedschaft -";
                         else res = y.MitgliedPersonID.HasValue
-                            ? y.PsName.ToString(NameType.NameFormat.Normal)
+                            ? y.PsName.ToString(NameType.NameFormat.VornameNachname)
                             : y.Anzeigename;
                     }
 
@@ -376,7 +376,7 @@ public class ResourceRechnungsBuchungenViewModel : ViewModelBase
                     else if (x.Geloescht)
                         res = "- gelöschte Person -";
                     else
-                        res = x.Name.ToString(NameType.NameFormat.Normal);
+                        res = x.Name.ToString(NameType.NameFormat.VornameNachname);
                     break;
                 case 1:
                     res = con.FirmenBase.AsNoTracking().Where(a => a.ID == Name.QuelleID)

@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 using Raldero.Components.Windows;
@@ -123,7 +124,7 @@ namespace Priletra.life
                     // and saves them. Single requires exactly one wizard entry per ID and throws
                     // otherwise.
                     p.Konto = ViewModel.Bankverbindungen.Where(x => x.Bankverbindung.ID == BankverbindungId).Single().Bankverbindung.Konto;
-                    TechdatenType t = p.TechDaten;
+                    TechDatenType t = p.TechDaten;
                     // The change timestamp and user are set on every saved record, even if its
                     // Konto did not change.
                     t.GeaendertDatum = DateTime.Now;
@@ -150,7 +151,7 @@ namespace Priletra.life
             // earlier are ignored.
             if (ViewModel is null) return;
 
-            if (e.SelectionFlags.HasFlag(WizardSelectedPageChangeFlags.IsForwardStep))
+            if (e.SelectionFlags.HasFlag(WizardPageSelectionFlags.ForwardProgress))
             {
                 if (e.NewSelectedPage == DatenPage)
                 {
@@ -183,7 +184,7 @@ namespace Priletra.life
         {
             if (ViewModel is null) return;
 
-            if (e.SelectionFlags.HasFlag(WizardSelectedPageChangeFlags.IsForwardStep))
+            if (e.SelectionFlags.HasFlag(WizardPageSelectionFlags.ForwardProgress))
             {
                 if (e.NewSelectedPage == FinishPage)
                 {
@@ -383,11 +384,11 @@ namespace Priletra.life
                     else
                     {
                         // Normale Berechnung ausführen
-                        switch (BankverbindungenTyp.AutoDetectBankCodes(bv.Bankverbindung, true))
+                        switch (BankverbindungenTyp.AutoDetectBankCodes(bv.Bankverbindung.Konto, true))
                         {
                             // A successful calculation is the only result that keeps the entry
                             // selected.
-                            case Galvira.Sepa.SepaGermanIBANResult.Successful:
+                            case Galvira.Sepa.SepaGermanIBANResult.Success:
                                 bv.InfoText = "IBAN und BIC konnten berechnet werden";
                                 bv.IsSelected = true;
 
@@ -406,15 +407,15 @@ namespace Priletra.life
                                     bv.Bankverbindung.Konto.Ausführungsmodalität = 1;
                                 }
                                 break;
-                            case Galvira.Sepa.SepaGermanIBANResult.UnexpectedError:
-                            case Galvira.Sepa.SepaGermanIBANResult.BankCodesNotFound:
+                            case Galvira.Sepa.SepaGermanIBANResult.InvalidAccount:
+                            case Galvira.Sepa.SepaGermanIBANResult.InvalidBankCode:
                                 bv.HasError = true;
                                 // The message is read right after the call, so it belongs to this
                                 // entry's calculation.
                                 bv.InfoText = "Berechnung fehlgeschlagen: " + BankverbindungenTyp.LastAutoDetectBankCodesExceptionMessage;
                                 bv.IsSelected = false;
                                 break;
-                            case Galvira.Sepa.SepaGermanIBANResult.BankCodesEstimated:
+                            case Galvira.Sepa.SepaGermanIBANResult.NormalizedAccount:
                                 bv.HasWarning = true;
                                 // Estimated codes still need a manual review, so the entry is
                                 // deselected and not saved by default.

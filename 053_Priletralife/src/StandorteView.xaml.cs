@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Controls;
 using DevExpress.Xpf.Grid;
-using static Priletra.life.Mvvm.AllViewModels;
 
 namespace Priletra.life;
 

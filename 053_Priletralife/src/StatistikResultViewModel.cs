@@ -12,7 +12,7 @@ public class StatistikResultViewModel
     /// <summary>
     /// Throws when Name is null, so Name must be set before the grid binds.
     /// </summary>
-    public string PersonName => Name.ToString(NameType.NameFormat.FirstNameFirst);
+    public string PersonName => Name.ToString(NameType.NameFormat.VornameNachname);
     public string Auftrag { get; set; }
     public int AuftragID { get; set; }
     public int? PersonID { get; set; }

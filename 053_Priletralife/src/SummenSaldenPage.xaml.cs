@@ -11,6 +11,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Resources;
 using seltania.controlsWPF;
+using Priletra.Navigator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -93,6 +93,7 @@ namespace DevExpress.Mvvm
             foreach (string name in propertyNames)
                 RaisePropertyChanged(name);
         }
+        protected void RaisePropertiesChanged<T>(Expression<Func<T>> expression) => RaisePropertyChanged(GetPropertyName(expression));
         protected void RaisePropertiesChanged<T1, T2>(Expression<Func<T1>> expression1, Expression<Func<T2>> expression2) =>
             RaisePropertiesChanged(GetPropertyName(expression1), GetPropertyName(expression2));
         protected void RaisePropertiesChanged<T1, T2, T3>(Expression<Func<T1>> expression1, Expression<Func<T2>> expression2, Expression<Func<T3>> expression3) =>

@@ -10,6 +10,34 @@ namespace Raldero.Infrastructure.Extensions
     public static class StringExtensions
     {
         /// <summary>
+        /// Wildcard match of the whole text, as VB's Like with text comparison: * any run, ? one
+        /// character, # one digit, [..] one of the listed characters ([!..] none of them); case is
+        /// ignored. "*ball*" matches "Fußball". A null text matches nothing.
+        /// </summary>
+        public static bool Like(this string Value, string Pattern)
+        {
+            if (Value == null || Pattern == null)
+                return false;
+            StringBuilder sb = new StringBuilder("^");
+            for (int i = 0; i < Pattern.Length; i++)
+            {
+                char c = Pattern[i];
+                int close = c == '[' ? Pattern.IndexOf(']', i + 1) : -1;
+                if (c == '*') sb.Append(".*");
+                else if (c == '?') sb.Append('.');
+                else if (c == '#') sb.Append("[0-9]");
+                else if (close > i)
+                {
+                    string set = Pattern.Substring(i + 1, close - i - 1);
+                    sb.Append(set.StartsWith("!") ? "[^" + Regex.Escape(set.Substring(1)) + "]" : "[" + Regex.Escape(set) + "]");
+                    i = close;
+                }
+                else sb.Append(Regex.Escape(c.ToString()));
+            }
+            return Regex.IsMatch(Value, sb.Append('$').ToString(), RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant);
+        }
+
+        /// <summary>
         /// A file or folder name made from a label: double quotes become single quotes, the
         /// characters \ / : | become "-", and ? * ^ &lt; &gt; are dropped (a "b"/c? gives a 'b'-c).
         /// Null gives an empty name. Same rule as Priletra.life.drive's QLEnumerations.AsFilenameName.
