@@ -197,7 +197,7 @@ namespace Priletra.life
 
             // A reached goal overrides the end reason. For example, beendigung Abbruch with
             // zielerreicht ja still ends as abgeschlossen.
-            if (austritt.zielerreicht == BooleanStringTyp.ja)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 statusneu = Teilnahmestatus.abgeschlossen;
             }
@@ -240,7 +240,7 @@ namespace Priletra.life
             }
 
 
-            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.ja;
+            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.J;
 
             if (austritt.kuendigung != null)
             {
@@ -277,7 +277,7 @@ namespace Priletra.life
                     break;
             }
 
-            if (austritt.zielerreicht == BooleanStringTyp.ja)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 statusneu = Teilnahmestatus.abgeschlossen;
             }
@@ -315,7 +315,7 @@ namespace Priletra.life
             }
 
 
-            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.ja;
+            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.J;
 
             if (austritt.kuendigung != null)
             {
@@ -352,7 +352,7 @@ namespace Priletra.life
                     break;
             }
 
-            if (austritt.zielerreicht == BooleanStringTyp.ja)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 statusneu = Teilnahmestatus.abgeschlossen;
             }
@@ -371,7 +371,7 @@ namespace Priletra.life
             }
 
 
-            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.ja;
+            currentverlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == BooleanStringTyp.J;
 
             if (austritt.kuendigung != null)
             {

@@ -306,7 +306,7 @@ namespace Priletra.life
 			}
 			// Set on every call. An unspecified value resets the flag to false.
 			Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != KundeAllgemeinTyp.nein;
-			if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.ja)
+			if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.J)
 			{
 				// Boarding sets the accommodation type only. A "no" leaves any earlier value in
 				// place.
@@ -328,7 +328,7 @@ namespace Priletra.life
 				Tnv.FoerderZeitraum.Bis = Kundendaten.foerderdauer.bis.ToDate();
 			}
 
-			if (Kundendaten.statuswartet == BooleanStringTyp.ja)
+			if (Kundendaten.statuswartet == BooleanStringTyp.J)
 			{
 				// Waiting-list status. The status date starts at the event date and is replaced by
 				// the agency's capture date when that is given.

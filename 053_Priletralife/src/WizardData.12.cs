@@ -1,4 +1,5 @@
 using System;
+using EreignisStatus = Raldero.Types.Enums.EreignisStatus;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;

@@ -206,7 +206,7 @@ namespace Priletra.life
             }
             // A reached goal overrides the ending reason, so an exit that would otherwise be
             // INACTIVE_ENDED is still stored as ENDED.
-            if (austritt.zielerreicht == BooleanStringTyp.JA)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
             }
@@ -243,7 +243,7 @@ namespace Priletra.life
             // Without a last day the planned end of the first stage is kept as it was.
             if (austritt.letztertag != null)
                 registration.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.JA);
+            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.J);
             // The notice note replaces any earlier text in Bemerkungen of the first stage instead
             // of appending to it.
             if (austritt.kuendigung != null)
@@ -288,7 +288,7 @@ namespace Priletra.life
                     status = Raldero.Types.Enums.Teilnahmestatus.INACTIVE_ENDED;
                     break;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.JA)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
             }
@@ -326,7 +326,7 @@ namespace Priletra.life
             registration.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag != null)
                 registration.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.JA);
+            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.J);
             if (austritt.kuendigung != null)
             {
                 registration.Qualifizierungsstufen[0].Bemerkungen = @"Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + @" zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
@@ -369,7 +369,7 @@ namespace Priletra.life
                     status = Raldero.Types.Enums.Teilnahmestatus.INACTIVE_ENDED;
                     break;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.JA)
+            if (austritt.zielerreicht == BooleanStringTyp.J)
             {
                 status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
             }
@@ -379,7 +379,7 @@ namespace Priletra.life
             registration.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag != null)
                 registration.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.JA);
+            registration.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == BooleanStringTyp.J);
             if (austritt.kuendigung != null)
             {
                 registration.Qualifizierungsstufen[0].Bemerkungen = @"Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + @" zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();

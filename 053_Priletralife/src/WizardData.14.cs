@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using EreignisStatus = Raldero.Types.Enums.EreignisStatus;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.Contracts;
@@ -83,7 +84,7 @@ namespace Priletra.life
                 if (anmeldung.kundendaten.adresse != null || anmeldung.kundendaten.kommunikation != null)
                 {
                     customer.Teilnehmer.Adressen.AddAdresse(
-                        anmeldung.kundendaten.adresse.CreateAdresse(anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.Value1));
+                        anmeldung.kundendaten.adresse.CreateAdresse(anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.N));
                     if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz))
                     {
                         // Relies on AddAdresse appending, so Last() is the address just created.
@@ -99,9 +100,9 @@ namespace Priletra.life
                 // or Bvb from this flag.
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != RehaTeilnehmermarkierung.Kein;
 
-                // In this method BooleanStringTyp.Value0 is read as "yes" for guardian flags and
+                // In this method BooleanStringTyp.J is read as "yes" for guardian flags and
                 // the ABH/BVB booleans, and the guardian gets its own, non-primary address entry.
-                if (anmeldung.kundendaten.betreuer == BooleanStringTyp.Value0 && anmeldung.kundendaten.betreuerdaten != null)
+                if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
                 {
                     customer.Teilnehmer.Adressen.AddAdresse(anmeldung.kundendaten.betreuerdaten.adresse.CreateAdresse(anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
                 }
@@ -220,8 +221,8 @@ namespace Priletra.life
                     // flags survive.
                     reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten
                     {
-                        AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.Value0,
-                        AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.Value0,
+                        AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.J,
+                        AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.J,
                         AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich,
                         AbhStundenGesamt = abh.abhdaten.stunden_gesamt,
                         AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung,
@@ -275,7 +276,7 @@ namespace Priletra.life
                                 // The complex-need flag is only read when a need text is present.
                                 if (bvb.bvbdaten.komplexerfoerderbedarfSpecified)
                                 {
-                                    reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.Value0;
+                                    reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
                                 }
                             }
 

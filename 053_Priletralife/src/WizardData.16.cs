@@ -1,6 +1,7 @@
 #pragma warning disable CA1416, CA1050
 
 using System;
+using EreignisStatus = Raldero.Types.Enums.EreignisStatus;
 using System.Windows;
 using System.ComponentModel;
 using System.IO;

@@ -216,7 +216,7 @@ namespace Priletra.life
                 Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)
             {
                 Ergebnis = Teilnahmestatus.Vorzeitig;
             }
@@ -243,7 +243,7 @@ namespace Priletra.life
             // keeps its previous value.
             if (austritt.letztertag != null)
                 tnVerlauf.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f;
+            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.J;
             // The notice text replaces the remarks of the first qualification stage. The dates are
             // formatted with the current culture's short date pattern.
             if (austritt.kuendigung != null)
@@ -264,7 +264,7 @@ namespace Priletra.life
                 Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)
             {
                 Ergebnis = Teilnahmestatus.Vorzeitig;
             }
@@ -291,7 +291,7 @@ namespace Priletra.life
             tnVerlauf.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag != null)
                 tnVerlauf.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f;
+            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.J;
             if (austritt.kuendigung != null)
                 tnVerlauf.Qualifizierungsstufen[0].Bemerkungen = $"Kündigung am {austritt.kuendigung.kuendigungam.ToDate().ToShortDateString()} zum {austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString()}";
         }
@@ -312,7 +312,7 @@ namespace Priletra.life
                 Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)
             {
                 Ergebnis = Teilnahmestatus.Vorzeitig;
             }
@@ -322,7 +322,7 @@ namespace Priletra.life
             tnVerlauf.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag != null)
                 tnVerlauf.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.f;
+            tnVerlauf.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N;
             if (austritt.kuendigung != null)
                 tnVerlauf.Qualifizierungsstufen[0].Bemerkungen = $"Kündigung am {austritt.kuendigung.kuendigungam.ToDate().ToShortDateString()} zum {austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString()}";
         }

@@ -46,7 +46,7 @@ namespace Priletra.life {
                     anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation,
                     NeuesEreignis.EreignisDatum,
                     true,
-                    anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.Item1,
+                    anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.N,
                     "Wohnort"
                     ));
                     // Relies on AddAdresse leaving the new address last in the list, so that the
@@ -63,7 +63,7 @@ namespace Priletra.life {
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw216.AllgemeinerTeilnehmerTyp.reguläreRehabilitanden;
                 // Guardian data is imported only when betreuer is Item0 and the guardian details
                 // are present. betreuerkontakt is dereferenced without a check.
-                if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.Item0 && anmeldung.kundendaten.betreuerdaten != null) {
+                if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
                     AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(
                         anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
                         NeuesEreignis.EreignisDatum,
@@ -145,7 +145,7 @@ namespace Priletra.life {
                     customer.Teilnehmer.Berufsdaten.Ausbildungen.Add(a);
                     // This replaces any existing Maßnahmedaten object entirely. Item0 is read as
                     // true for the two flags.
-                    reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == emaw216.BooleanStringTyp.Item0, AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == emaw216.BooleanStringTyp.Item0, AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich, AbhStundenGesamt = abh.abhdaten.stunden_gesamt, AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung};
+                    reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == emaw216.BooleanStringTyp.J, AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == emaw216.BooleanStringTyp.J, AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich, AbhStundenGesamt = abh.abhdaten.stunden_gesamt, AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung};
                 }
             } else if (anmeldung is Priletra.emaw.Core.emaw216.AnmeldungBAETyp bae) {
                 customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.BaE);
@@ -176,7 +176,7 @@ namespace Priletra.life {
                         if (bvb.bvbdaten.komplexerfoerderbedarfSpecified) {
                             // The complex-need flag is read only when a support need text was
                             // sent.
-                            reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == emaw216.BooleanStringTyp.Item0;
+                            reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == emaw216.BooleanStringTyp.J;
                         }
                     }
 

@@ -256,8 +256,8 @@ namespace Priletra.life {
             }
             // Marked as a rehab case only when the flag is specified and not "ja"; an unspecified
             // flag always clears it.
-            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != BooleanStringTyp.ja;
-            if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.ja)
+            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != BooleanStringTyp.J;
+            if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.J)
             {
                 // Boarding sets the accommodation form; a "nein" leaves any earlier value as it
                 // is.
@@ -272,7 +272,7 @@ namespace Priletra.life {
                 Tnv.FoerderZeitraum.Von = Kundendaten.foerderdauer.von.ToDate();
                 Tnv.FoerderZeitraum.Bis = Kundendaten.foerderdauer.bis.ToDate();
             }
-            if (Kundendaten.statuswartet == BooleanStringTyp.ja)
+            if (Kundendaten.statuswartet == BooleanStringTyp.J)
             {
                 // Waiting list sets status 4. StatusSeit is the event date unless a waiting-list
                 // date is sent, which then wins and also overwrites the remarks.

@@ -279,9 +279,9 @@ namespace Priletra.life
             }
             // RehaFall is true only when allgemeinerteilnehmer is specified and not true. If it is
             // unspecified, the result is false.
-            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != BooleanStringTyp.true_;
+            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != BooleanStringTyp.J;
 
-            if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.true_)
+            if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.J)
             {
                 // Unterbringungsform is only set when internat is true and is never reset
                 // otherwise, so an earlier value remains.
@@ -303,7 +303,7 @@ namespace Priletra.life
             // Status 4 is set with the event date as its start. When a waiting-list entry date is
             // supplied, StatusSeit is overwritten with that date, and Bemerkungen is replaced
             // rather than extended.
-            if (Kundendaten.statuswartet == emaw.Core.emaw218.BooleanStringTyp.true_)
+            if (Kundendaten.statuswartet == emaw.Core.emaw218.BooleanStringTyp.J)
             {
                 Tnv.Status = 4;
                 Tnv.StatusSeit = EreignisDatum;

@@ -142,7 +142,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 
         // A missed goal overrides the reason, so the result is properly finished only when the
         // reason is not a contract end and the goal was not reported as missed.
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -178,7 +178,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             // The notice text overwrites any existing remarks on the first qualification stage
@@ -217,7 +217,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 break;
         }
 
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -249,7 +249,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             Registrierung.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
@@ -286,7 +286,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 break;
         }
 
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -304,7 +304,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             Registrierung.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
@@ -358,8 +358,8 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             }
 
             // True only when the flag was sent and is not ja; an unsent flag always gives false.
-            customer.Teilnehmer.Zusatzinfos.RehaFall = ((anmeldung.kundendaten.allgemeinerteilnehmerSpecified == true) && (anmeldung.kundendaten.allgemeinerteilnehmer != emawObjects.BooleanStringTyp.ja));
-            if ((anmeldung.kundendaten.internatSpecified == true) && (anmeldung.kundendaten.internat == emawObjects.BooleanStringTyp.ja))
+            customer.Teilnehmer.Zusatzinfos.RehaFall = ((anmeldung.kundendaten.allgemeinerteilnehmerSpecified == true) && (anmeldung.kundendaten.allgemeinerteilnehmer != emawObjects.BooleanStringTyp.J));
+            if ((anmeldung.kundendaten.internatSpecified == true) && (anmeldung.kundendaten.internat == emawObjects.BooleanStringTyp.J))
             {
                 // Only sets boarding; a message without it leaves any existing accommodation value
                 // unchanged.
@@ -376,7 +376,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 Registrierung.FoerderZeitraum.Von = anmeldung.kundendaten.foerderdauer.von.ToDate();
                 Registrierung.FoerderZeitraum.Bis = anmeldung.kundendaten.foerderdauer.bis.ToDate();
             }
-            if (anmeldung.kundendaten.statuswartet == emawObjects.BooleanStringTyp.ja)
+            if (anmeldung.kundendaten.statuswartet == emawObjects.BooleanStringTyp.J)
             {
                 // Status 4 is set only for waiting participants; otherwise the registration status
                 // is left as it was.

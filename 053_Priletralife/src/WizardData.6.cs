@@ -50,7 +50,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			if (anmeldung.kundendaten.adresse != null || anmeldung.kundendaten.kommunikation != null) {
 				AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.adresse,
 						anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true,
-						anmeldung.kundendaten.betreuer == BooleanStringTyp.false_, "Wohnort", null));
+						anmeldung.kundendaten.betreuer == BooleanStringTyp.N, "Wohnort", null));
 				if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz)) {
 					// Last() takes the final list entry. The suffix reaches the address created
 					// above only if that address sits at the end of the list.
@@ -60,7 +60,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			}
 			customer.Teilnehmer.Zusatzinfos.RehaFall =
 					anmeldung.kundendaten.allgemeinerteilnehmer != AllgemeinerTeilnehmerTyp.keine;
-			if (anmeldung.kundendaten.betreuer == BooleanStringTyp.true_ && anmeldung.kundendaten.betreuerdaten != null) {
+			if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
 				AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse,
 						anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum,
 						false, true,
@@ -186,9 +186,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 				// Any existing Maßnahmedaten object is replaced, not merged.
 				Lebenslauf.Maßnahmedaten = new TeilnehmerMaßnahmedaten();
 				Lebenslauf.Maßnahmedaten.AbhBerufspraktischeInhalte =
-						abhAnmeldung.abhdaten.berufspraktische_inhalte == BooleanStringTyp.true_;
+						abhAnmeldung.abhdaten.berufspraktische_inhalte == BooleanStringTyp.J;
 				Lebenslauf.Maßnahmedaten.AbhSozPädBetreuung =
-						abhAnmeldung.abhdaten.soz_paed_betreuung == BooleanStringTyp.true_;
+						abhAnmeldung.abhdaten.soz_paed_betreuung == BooleanStringTyp.J;
 				Lebenslauf.Maßnahmedaten.AbhStundenFörderbereich = abhAnmeldung.abhdaten.stunden_foerderbereich;
 				Lebenslauf.Maßnahmedaten.AbhStundenGesamt = abhAnmeldung.abhdaten.stunden_gesamt;
 				Lebenslauf.Maßnahmedaten.AbhStundenLageVerteilung = abhAnmeldung.abhdaten.stunden_lage_verteilung;
@@ -250,7 +250,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 					// Without one, both keep their previous values.
 					if (bvbAnmeldung.bvbdaten.komplexerfoerderbedarfSpecified) {
 						Lebenslauf.Massnahmeziele.KomplexerFoerderbedarf =
-								bvbAnmeldung.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.true_;
+								bvbAnmeldung.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
 					}
 				}
 				// A stage with status 0 counts as the existing entry stage. Without one, a new

@@ -60,7 +60,7 @@ namespace Priletra.life
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 // A goal reached (zielerreicht Item0) forces Beendet and overrides the abort
                 // status derived from beendigung just above, so this check must stay after the
                 // beendigung branch.
@@ -101,7 +101,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 // Overwrites any earlier remarks on the first qualification level; the dates are
@@ -142,7 +142,7 @@ namespace Priletra.life
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 neuerStatus = Teilnahmestatus.Beendet;
             }
 
@@ -171,7 +171,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 registrierung.Qualifizierungsstufen[0].Bemerkungen =
@@ -211,7 +211,7 @@ namespace Priletra.life
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 neuerStatus = Teilnahmestatus.Beendet;
             }
 
@@ -227,7 +227,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 registrierung.Qualifizierungsstufen[0].Bemerkungen =

@@ -71,7 +71,7 @@ namespace Priletra.life {
                         anmeldung.kundendaten.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         true,
-                        anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.nein, "Wohnort", null
+                        anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.N, "Wohnort", null
                         )
                       );
                     
@@ -91,7 +91,7 @@ namespace Priletra.life {
                 // Anything other than an explicit Nein, including unset values, marks the
                 // participant as a rehabilitation case.
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw212.AllgTeilnehmerTyp.Nein;
-                if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.ja) {
+                if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.J) {
                     if (anmeldung.kundendaten.betreuerdaten != null) {
                         // The guardian address is added only when both the guardian flag is ja and
                         // guardian data is present. Its contact block is dereferenced without a
@@ -183,8 +183,8 @@ namespace Priletra.life {
                     customer.Teilnehmer.Berufsdaten.Ausbildungen.Add(Priletra);
                     // The programme data is replaced entirely, which discards any earlier values.
                     reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {
-                        AbhBerufspraktischeInhalte = AbhAnmeldung.abhdaten.berufspraktische_inhalte == emaw212.BooleanStringTyp.ja,
-                        AbhSozPädBetreuung = AbhAnmeldung.abhdaten.soz_paed_betreuung == emaw212.BooleanStringTyp.ja,
+                        AbhBerufspraktischeInhalte = AbhAnmeldung.abhdaten.berufspraktische_inhalte == emaw212.BooleanStringTyp.J,
+                        AbhSozPädBetreuung = AbhAnmeldung.abhdaten.soz_paed_betreuung == emaw212.BooleanStringTyp.J,
                         AbhStundenFörderbereich = AbhAnmeldung.abhdaten.stunden_foerderbereich,
                         AbhStundenGesamt = AbhAnmeldung.abhdaten.stunden_gesamt,
                         AbhStundenLageVerteilung = AbhAnmeldung.abhdaten.stunden_lage_verteilung
@@ -216,7 +216,7 @@ namespace Priletra.life {
                     if (!string.IsNullOrEmpty(BvbAnmeldung.bvbdaten.foerderbedarf)) {
                         reg.Massnahmeziele.Foerderbedarf = BvbAnmeldung.bvbdaten.foerderbedarf;
                         if (BvbAnmeldung.bvbdaten.komplexerfoerderbedarfSpecified) {
-                            reg.Massnahmeziele.KomplexerFoerderbedarf = BvbAnmeldung.bvbdaten.komplexerfoerderbedarf == emaw212.BooleanStringTyp.ja;
+                            reg.Massnahmeziele.KomplexerFoerderbedarf = BvbAnmeldung.bvbdaten.komplexerfoerderbedarf == emaw212.BooleanStringTyp.J;
                         }
                     }
                     // A new running stage is created only if none is running yet. When

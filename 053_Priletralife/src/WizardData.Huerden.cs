@@ -8,7 +8,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Drawing;
 using static Priletra.life.Enumerations.Listings;
 using Priletra.life.emawUi;
-using Priletra.life.emawUi.emaw218;
 using Priletra.life.Extensions;
 
 namespace Priletra.life;
@@ -65,7 +64,7 @@ public partial class WizardData
                         anmeldung.kundendaten.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         true,
-                        anmeldung.kundendaten.betreuer == BooleanStringTyp.Item1,
+                        anmeldung.kundendaten.betreuer == BooleanStringTyp.N,
                         "Wohnort",
                         null));
 
@@ -87,7 +86,7 @@ public partial class WizardData
             // A guardian address is added only for Item0, the value that makes the main address
             // below be created with its fourth flag false. A null betreuerkontakt throws when its
             // kommunikation is read.
-            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.Item0
+            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J
                 && anmeldung.kundendaten.betreuerdaten is not null)
             {
                 AddAdresse(customer.Teilnehmer.Adressen,
@@ -212,8 +211,8 @@ public partial class WizardData
 
                 reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten
                 {
-                    AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.Item0,
-                    AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.Item0,
+                    AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.J,
+                    AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.J,
                     AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich,
                     AbhStundenGesamt = abh.abhdaten.stunden_gesamt,
                     AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung
@@ -265,7 +264,7 @@ public partial class WizardData
                     // The complex-needs flag is read only when a needs text is present.
                     if (bvb.bvbdaten.komplexerfoerderbedarfSpecified)
                     {
-                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.Item0;
+                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
                     }
                 }
 

@@ -128,7 +128,7 @@ namespace Priletra.life
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
             // A reached goal overrides the mapping above, even for an early ending.
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // Each processed exit adds a new exam entry rather than updating one, so importing the
@@ -161,7 +161,7 @@ namespace Priletra.life
             // previous value.
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             // The notice text replaces any existing remarks on the first qualification stage
             // rather than appending. The dates are formatted with the current culture's short date
             // format.
@@ -190,7 +190,7 @@ namespace Priletra.life
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // bestanden, nichtbestanden and keinePruefungsmoeglichkeit each add one final-exam
@@ -218,7 +218,7 @@ namespace Priletra.life
             qv.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             if (austritt.kuendigung is not null)
                 qv.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
         }
@@ -244,7 +244,7 @@ namespace Priletra.life
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // ProgStat setzen
@@ -256,7 +256,7 @@ namespace Priletra.life
             qv.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             if (austritt.kuendigung is not null)
                 qv.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
         }

@@ -214,8 +214,8 @@ namespace Priletra.life
             }
             // The flag counts as rehab only when the field was sent and says something other than
             // yes; an unsent field clears it to false.
-            Tn.Zusatzinfos.RehaFall = (Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != emaw.Core.emaw212.BooleanStringTyp.ja);
-            if (Kundendaten.internatSpecified && Kundendaten.internat == emaw.Core.emaw212.BooleanStringTyp.ja)
+            Tn.Zusatzinfos.RehaFall = (Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != emaw.Core.emaw212.BooleanStringTyp.J);
+            if (Kundendaten.internatSpecified && Kundendaten.internat == emaw.Core.emaw212.BooleanStringTyp.J)
                 Tn.Zusatzinfos.Unterbringungsform = 1;
             if (Kundendaten.betreuerdaten != null)
             {
@@ -228,7 +228,7 @@ namespace Priletra.life
                 Tnv.FoerderZeitraum.Von = Kundendaten.foerderdauer.von.ToDate();
                 Tnv.FoerderZeitraum.Bis = Kundendaten.foerderdauer.bis.ToDate();
             }
-            if (Kundendaten.statuswartet == emaw.Core.emaw212.BooleanStringTyp.ja)
+            if (Kundendaten.statuswartet == emaw.Core.emaw212.BooleanStringTyp.J)
             {
                 // Waiting status takes its start from the event date unless a waiting-list entry
                 // date is sent, which then overrides it.

@@ -130,13 +130,13 @@ public class NavigationController
             NavigateToPage(page, null, WizardPageSelectionFlags.ForwardProgress);
         }
     }
-    public void NavigateForward()
+    public void NavigateForward(WizardPageSelectionFlags how = WizardPageSelectionFlags.None)
     {
         // Requires a selected page. An unknown NextPage name gives a null target.
         var page = GetNextPage();
-        NavigateToPage(page, null, WizardPageSelectionFlags.ForwardProgress);
+        NavigateToPage(page, null, WizardPageSelectionFlags.ForwardProgress | how);
     }
-    public void NavigateBackward()
+    public void NavigateBackward(WizardPageSelectionFlags how = WizardPageSelectionFlags.None)
     {           
         // The top is the current page, so going back needs at least two entries.
         var canRollback = NavigationStack.Count > 1;
@@ -147,7 +147,7 @@ public class NavigationController
             // was collected, nothing navigates and the popped entry stays removed.
             var toPageRef = NavigationStack.Peek();
             if (toPageRef.TryGetTarget(out var page))
-                if (!NavigateToPage(page, null, WizardPageSelectionFlags.BackwardProgress))
+                if (!NavigateToPage(page, null, WizardPageSelectionFlags.BackwardProgress | how))
                     NavigationStack.Push(fromPage);
         }
     }
@@ -157,7 +157,7 @@ public class NavigationController
         // The first call may navigate to the first page before this request runs.
         Initialize();
 
-        var selectionEventArgs = new WizardSelectedPageChangeEventArgs(SelectedPage, page, selectionFlags);
+        var selectionEventArgs = new WizardSelectedPageChangeEventArgs(SelectedPage, page, selectionFlags | WizardPageSelectionFlags.OnSelecting);
 
         // Either Wizard event can cancel before the history changes.
         Wizard.RaiseUnselectedPageChanging(selectionEventArgs);
@@ -173,6 +173,7 @@ public class NavigationController
             NavigationStack.Push(new WeakReference<WizardPageBase>(selectionEventArgs.NewSelectedPage));
 
         SetSelectedPage(selectionEventArgs, parameter);
+        selectionEventArgs.SelectionFlags = selectionEventArgs.SelectionFlags & ~WizardPageSelectionFlags.OnSelecting | WizardPageSelectionFlags.OnSelected;
 
         Wizard.RaiseUnselectedPageChanged(selectionEventArgs);
         Wizard.RaiseSelectedPageChanged(selectionEventArgs);

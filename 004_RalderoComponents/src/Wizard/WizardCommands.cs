@@ -110,7 +110,7 @@ public static class WizardCommands
         var wizard = (Wizard)sender;
         // CanBackCommand gates this call, so it relies on the controller being created in the
         // Wizard constructor.
-        wizard.NavigationController.NavigateBackward();
+        wizard.NavigationController.NavigateBackward(WizardPageSelectionFlags.UserClicked);
     }
 
     private static void OnCancelCommand(object sender, ExecutedRoutedEventArgs e)
@@ -135,7 +135,7 @@ public static class WizardCommands
     private static void OnNextCommand(object sender, ExecutedRoutedEventArgs e)
     {
         var wizard = (Wizard)sender;
-        wizard.NavigationController.NavigateForward();
+        wizard.NavigationController.NavigateForward(WizardPageSelectionFlags.UserClicked);
     }
 
     #endregion Methods

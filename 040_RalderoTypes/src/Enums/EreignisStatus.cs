@@ -85,6 +85,12 @@ namespace Raldero.Types.Enums
         Ungelesen = 25,
         Verarbeitet = 26,
         Verschickt = 27,
-        Versendet = 28
+        Versendet = 28,
+        // the history import's (WizardData) and the eM@w wizard's names for the stored states
+        Empfangen = Recieved,
+        AnmeldungEingegangen = Recieved,
+        Durchgeführt = Processed,
+        AendernGesendet = SENT,
+        Bearbeitung = InBearbeitung
     }
 }

@@ -1592,7 +1592,6 @@ namespace Priletra.life.emawUi.Model.Email.ReceiveMessage { }
 namespace Priletra.life.emawUi.Outlook { }
 namespace Priletra.life.emawUi.Tools { }
 namespace Priletra.life.emawUi.Ui { }
-namespace Priletra.life.emawUi.emaw218 { }
 namespace Priletra.life.enums { }
 namespace Priletra.life.everywhere { }
 namespace Priletra.life.exceptions { }

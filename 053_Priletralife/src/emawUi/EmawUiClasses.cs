@@ -268,13 +268,13 @@ namespace Priletra.life.emawUi
         {
             // Assumes a non-null BooleanStringTyp; any value other than Ja, Nein included, shows
             // as false.
-            return (BooleanStringTyp)value == BooleanStringTyp.Ja;
+            return (BooleanStringTyp)value == BooleanStringTyp.J;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
-            return ((bool)value) ? BooleanStringTyp.Ja : BooleanStringTyp.Nein;
+            return ((bool)value) ? BooleanStringTyp.J : BooleanStringTyp.N;
         }
     }
 
@@ -303,14 +303,14 @@ namespace Priletra.life.emawUi
        System.Globalization.CultureInfo culture)
         {
             // Every value other than Ja is displayed as "Nein".
-            return ((BooleanStringTyp)value != BooleanStringTyp.Ja) ? "Nein" : "Ja";
+            return ((BooleanStringTyp)value != BooleanStringTyp.J) ? "Nein" : "Ja";
         }
 
         public object ConvertBack(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
             // Only the exact text "Ja" maps to Ja; null or other text becomes Nein.
-            return (value?.ToString() == "Ja") ? BooleanStringTyp.Ja : BooleanStringTyp.Nein;
+            return (value?.ToString() == "Ja") ? BooleanStringTyp.J : BooleanStringTyp.N;
         }      
     }
 

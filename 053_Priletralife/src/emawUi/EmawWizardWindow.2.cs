@@ -2,6 +2,7 @@
 #nullable disable
 
 using System;
+using EreignisStatus = Raldero.Types.Enums.EreignisStatus;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -640,10 +640,10 @@ public partial class EmawWizardWindow : ThemedWindow
                             {
                                 // Each ESF answer is stored as true only for Ja. Any other value
                                 // gives false.
-                                Massnahmeergebnis.EsfArbeitssuchend = ((FragebogenESFTyp)EmawTyp.ereignis).arbeitssuchend == BooleanStringTyp.Ja;
-                                Massnahmeergebnis.EsfBildung = ((FragebogenESFTyp)EmawTyp.ereignis).bildung == BooleanStringTyp.Ja;
-                                Massnahmeergebnis.EsfQualifizierung = ((FragebogenESFTyp)EmawTyp.ereignis).qualifizierung == BooleanStringTyp.Ja;
-                                Massnahmeergebnis.EsfArbeit = ((FragebogenESFTyp)EmawTyp.ereignis).arbeit == BooleanStringTyp.Ja;
+                                Massnahmeergebnis.EsfArbeitssuchend = ((FragebogenESFTyp)EmawTyp.ereignis).arbeitssuchend == BooleanStringTyp.J;
+                                Massnahmeergebnis.EsfBildung = ((FragebogenESFTyp)EmawTyp.ereignis).bildung == BooleanStringTyp.J;
+                                Massnahmeergebnis.EsfQualifizierung = ((FragebogenESFTyp)EmawTyp.ereignis).qualifizierung == BooleanStringTyp.J;
+                                Massnahmeergebnis.EsfArbeit = ((FragebogenESFTyp)EmawTyp.ereignis).arbeit == BooleanStringTyp.J;
                                 BasePage.MustReload(typeof(ErgebnissePage));
                             }
                             break;

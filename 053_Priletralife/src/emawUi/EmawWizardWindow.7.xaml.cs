@@ -72,8 +72,8 @@ namespace Priletra.life.emawUi {
                     // reduzierung. Any other value throws ArgumentOutOfRangeException, even if the
                     // matching Specified flag is false and the value would not be serialized.
                     var isf = X.stabilisierungberufaufstockungreduzierung switch {
-                        emaw212.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw212.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw212.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw212.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stabilisierungberufaufstockungreduzierung = isf;
@@ -90,8 +90,8 @@ namespace Priletra.life.emawUi {
                         nachkomma = X.stabilisierungberufstundenanzahl.nachkomma
                     };
                     var sf = X.stuetzfoerderunterrichtaufstockungreduzierung switch {
-                        emaw212.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw212.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw212.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw212.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stuetzfoerderunterrichtaufstockungreduzierung = sf;
@@ -122,8 +122,8 @@ namespace Priletra.life.emawUi {
                     var D = M;
                     var N = new AsAMitteilungAenderungStundenanzahlTyp();
                     var isf = X.stabilisierungberufaufstockungreduzierung switch {
-                        emaw214.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw214.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw214.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw214.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stabilisierungberufaufstockungreduzierung = isf;
@@ -134,8 +134,8 @@ namespace Priletra.life.emawUi {
                         nachkomma = X.stabilisierungberufstundenanzahl.nachkomma
                     };
                     var sf = X.stuetzfoerderunterrichtaufstockungreduzierung switch {
-                        emaw214.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw214.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw214.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw214.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stuetzfoerderunterrichtaufstockungreduzierung = sf;
@@ -165,8 +165,8 @@ namespace Priletra.life.emawUi {
                     var D = M;
                     var N = new AsAMitteilungAenderungStundenanzahlTyp();
                     var isf = X.stabilisierungberufaufstockungreduzierung switch {
-                        emaw215.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw215.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw215.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw215.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stabilisierungberufaufstockungreduzierung = isf;
@@ -177,8 +177,8 @@ namespace Priletra.life.emawUi {
                         nachkomma = X.stabilisierungberufstundenanzahl.nachkomma
                     };
                     var sf = X.stuetzfoerderunterrichtaufstockungreduzierung switch {
-                        emaw215.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw215.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw215.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw215.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stuetzfoerderunterrichtaufstockungreduzierung = sf;
@@ -191,8 +191,8 @@ namespace Priletra.life.emawUi {
                     // Same name-based translation as above. An undefined value throws here as
                     // well, regardless of unterstuetzungsbudgetaufstockungreduzierungSpecified.
                     var ubf = X.unterstuetzungsbudgetaufstockungreduzierung switch {
-                        emaw215.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw215.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw215.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw215.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.unterstuetzungsbudgetaufstockungreduzierung = ubf;
@@ -219,8 +219,8 @@ namespace Priletra.life.emawUi {
                     var D = M;
                     var N = new AsAMitteilungAenderungStundenanzahlTyp();
                     var isf = X.stabilisierungberufaufstockungreduzierung switch {
-                        emaw216.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw216.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw216.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw216.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stabilisierungberufaufstockungreduzierung = isf;
@@ -231,8 +231,8 @@ namespace Priletra.life.emawUi {
                         nachkomma = X.stabilisierungberufstundenanzahl.nachkomma
                     };
                     var sf = X.stuetzfoerderunterrichtaufstockungreduzierung switch {
-                        emaw216.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw216.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw216.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw216.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.stuetzfoerderunterrichtaufstockungreduzierung = sf;
@@ -243,8 +243,8 @@ namespace Priletra.life.emawUi {
                         nachkomma = X.stuetzfoerderunterrichtstundenanzahl.nachkomma
                     };
                     var ubf = X.unterstuetzungsbudgetaufstockungreduzierung switch {
-                        emaw216.AufstockungReduzierungTyp.aufstockung => AufstockungReduzierungTyp.aufstockung,
-                        emaw216.AufstockungReduzierungTyp.reduzierung => AufstockungReduzierungTyp.reduzierung,
+                        emaw216.AufstockungReduzierungTyp.Aufstockung => AufstockungReduzierungTyp.Aufstockung,
+                        emaw216.AufstockungReduzierungTyp.Reduzierung => AufstockungReduzierungTyp.Reduzierung,
                         _ => throw new ArgumentOutOfRangeException()
                     };
                     N.unterstuetzungsbudgetaufstockungreduzierung = ubf;

@@ -46,7 +46,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				begleitungsmonatBis1.jahr = exists1 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Year.ToString ( ) : item1.begleitungsmonatbis.jahr ;
 				begleitungsmonatBis1.monat = exists1 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Month.ToString ( ) : item1.begleitungsmonatbis.monat ;
 				gegenvorschlag1.begleitungsmonatbis = begleitungsmonatBis1 ;
-				var isEinzelfall1 = item1.begleitungselement == emaw212.UnterstuetzungsElementTyp.Item1 ;
+				var isEinzelfall1 = item1.begleitungselement == emaw212.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 				// Before 2.15 every report has a support element, so only two cases exist: Item1
 				// takes the hours target, anything else the UE target. Without a counter-proposal,
 				// or with a null target, the value is 0.
@@ -72,11 +72,11 @@ public partial class EmawWizardWindow : ThemedWindow
 				// outside Item0 and Item1 aborts the whole preparation.
 				switch ( item1.begleitungselement )
 				{
-					case emaw212.UnterstuetzungsElementTyp.Item0 :
-						ereignis1.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item0 ;
+					case emaw212.UnterstuetzungsElementTyp.StuetzuFoerderunterricht :
+						ereignis1.begleitungselement = emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht ;
 						break ;
-					case emaw212.UnterstuetzungsElementTyp.Item1 :
-						ereignis1.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item1 ;
+					case emaw212.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung :
+						ereignis1.begleitungselement = emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
@@ -108,7 +108,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				begleitungsmonatBis2.jahr = exists2 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Year.ToString ( ) : item2.begleitungsmonatbis.jahr ;
 				begleitungsmonatBis2.monat = exists2 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Month.ToString ( ) : item2.begleitungsmonatbis.monat ;
 				gegenvorschlag2.begleitungsmonatbis = begleitungsmonatBis2 ;
-				var isEinzelfall2 = item2.begleitungselement == emaw214.UnterstuetzungsElementTyp.Item1 ;
+				var isEinzelfall2 = item2.begleitungselement == emaw214.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 				double gesamtDauer2 = exists2 ? (!isEinzelfall2 ? AsaAblehnungGegenvorschlagItem.GesamtDauerUESoll : AsaAblehnungGegenvorschlagItem.GesamtDauerStundenSoll) ?? 0 : 0 ;
 				M.begleitungsstundenmonat = gesamtDauer2.ToString ( new System.Globalization.CultureInfo ( "de-DE" ) ) ;
 				if ( exists2 )
@@ -123,11 +123,11 @@ public partial class EmawWizardWindow : ThemedWindow
 				emaw218.AsAMeldungBegleitungsstundenTyp ereignis2 = new emaw218.AsAMeldungBegleitungsstundenTyp ( ) ;
 				switch ( item2.begleitungselement )
 				{
-					case emaw214.UnterstuetzungsElementTyp.Item0 :
-						ereignis2.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item0 ;
+					case emaw214.UnterstuetzungsElementTyp.StuetzuFoerderunterricht :
+						ereignis2.begleitungselement = emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht ;
 						break ;
-					case emaw214.UnterstuetzungsElementTyp.Item1 :
-						ereignis2.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item1 ;
+					case emaw214.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung :
+						ereignis2.begleitungselement = emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
@@ -158,7 +158,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				// From 2.15 on the element may be absent; isEinzelfall3 then stays false, and
 				// absence marks an open-ended case that uses a total budget instead of a monthly
 				// figure.
-				var isEinzelfall3 = item3.begleitungselementSpecified && item3.begleitungselement == emaw215.UnterstuetzungsElementTyp.Item1 ;
+				var isEinzelfall3 = item3.begleitungselementSpecified && item3.begleitungselement == emaw215.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 				var isUnbefristet3 = ! item3.begleitungselementSpecified ;
 				// Open-ended cases take the hours target like Item1 cases; only a specified
 				// non-Item1 element uses the UE target.
@@ -189,11 +189,11 @@ public partial class EmawWizardWindow : ThemedWindow
 				// here and then marked specified, so the embedded copy always carries an element.
 				switch ( item3.begleitungselement )
 				{
-					case emaw215.UnterstuetzungsElementTyp.Item0 :
-						ereignis3.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item0 ;
+					case emaw215.UnterstuetzungsElementTyp.StuetzuFoerderunterricht :
+						ereignis3.begleitungselement = emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht ;
 						break ;
-					case emaw215.UnterstuetzungsElementTyp.Item1 :
-						ereignis3.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item1 ;
+					case emaw215.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung :
+						ereignis3.begleitungselement = emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
@@ -221,7 +221,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				begleitungsmonatBis4.jahr = exists4 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Year.ToString ( ) : item4.begleitungsmonatbis.jahr ;
 				begleitungsmonatBis4.monat = exists4 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Month.ToString ( ) : item4.begleitungsmonatbis.monat ;
 				gegenvorschlag4.begleitungsmonatbis = begleitungsmonatBis4 ;
-				bool isEinzelfall4 = item4.begleitungselementSpecified && item4.begleitungselement == emaw216.UnterstuetzungsElementTyp.Item1 ;
+				bool isEinzelfall4 = item4.begleitungselementSpecified && item4.begleitungselement == emaw216.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 				bool isUnbefristet4 = ! item4.begleitungselementSpecified ;
 				// Same selection as in 2.15 and 2.18, written with the condition negated and the
 				// operands swapped.
@@ -242,11 +242,11 @@ public partial class EmawWizardWindow : ThemedWindow
 				emaw218.AsAMeldungBegleitungsstundenTyp ereignis4 = new emaw218.AsAMeldungBegleitungsstundenTyp ( ) ;
 				switch ( item4.begleitungselement )
 				{
-					case emaw216.UnterstuetzungsElementTyp.Item0 :
-						ereignis4.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item0 ;
+					case emaw216.UnterstuetzungsElementTyp.StuetzuFoerderunterricht :
+						ereignis4.begleitungselement = emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht ;
 						break ;
-					case emaw216.UnterstuetzungsElementTyp.Item1 :
-						ereignis4.begleitungselement = emaw218.UnterstuetzungsElementTyp.Item1 ;
+					case emaw216.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung :
+						ereignis4.begleitungselement = emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
@@ -274,7 +274,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				begleitungsmonatBis5.jahr = exists5 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Year.ToString ( ) : item5.begleitungsmonatbis.jahr ;
 				begleitungsmonatBis5.monat = exists5 ? AsaAblehnungGegenvorschlagItem.Zeitraum.Bis!.Value.Month.ToString ( ) : item5.begleitungsmonatbis.monat ;
 				gegenvorschlag5.begleitungsmonatbis = begleitungsmonatBis5 ;
-				var isEinzelfall5 = item5.begleitungselementSpecified && item5.begleitungselement == emaw218.UnterstuetzungsElementTyp.Item1 ;
+				var isEinzelfall5 = item5.begleitungselementSpecified && item5.begleitungselement == emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung ;
 				bool isUnbefristetUe5 = ! item5.begleitungselementSpecified ;
 				double gesamtDauer5 = exists5 ? (!isEinzelfall5 && !isUnbefristetUe5 ? AsaAblehnungGegenvorschlagItem.GesamtDauerUESoll : AsaAblehnungGegenvorschlagItem.GesamtDauerStundenSoll) ?? 0 : 0 ;
 				if ( isUnbefristetUe5 )

@@ -66,11 +66,11 @@ namespace Priletra.life.emawUi
                     // guessed value.
                     switch (aufforderungDm212.begleitungselement)
                     {
-                        case Priletra.emaw.Core.emaw212.UnterstuetzungsElementTyp.q01bsf:
-                            UnterstuetzungselementDm212 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q01bsf;
+                        case Priletra.emaw.Core.emaw212.UnterstuetzungsElementTyp.StuetzuFoerderunterricht:
+                            UnterstuetzungselementDm212 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht;
                             break;
-                        case Priletra.emaw.Core.emaw212.UnterstuetzungsElementTyp.q03bsf:
-                            UnterstuetzungselementDm212 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q03bsf;
+                        case Priletra.emaw.Core.emaw212.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung:
+                            UnterstuetzungselementDm212 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung;
                             break;
 
                         default:
@@ -123,11 +123,11 @@ namespace Priletra.life.emawUi
                     Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp UnterstuetzungselementDm214;
                     switch (aufforderungDm214.begleitungselement)
                     {
-                        case Priletra.emaw.Core.emaw214.UnterstuetzungsElementTyp.q01bsf:
-                            UnterstuetzungselementDm214 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q01bsf;
+                        case Priletra.emaw.Core.emaw214.UnterstuetzungsElementTyp.StuetzuFoerderunterricht:
+                            UnterstuetzungselementDm214 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht;
                             break;
-                        case Priletra.emaw.Core.emaw214.UnterstuetzungsElementTyp.q03bsf:
-                            UnterstuetzungselementDm214 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q03bsf;
+                        case Priletra.emaw.Core.emaw214.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung:
+                            UnterstuetzungselementDm214 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung;
                             break;
 
                         default:
@@ -176,11 +176,11 @@ namespace Priletra.life.emawUi
                     Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp UnterstuetzungselementDm215;
                     switch (aufforderungDm215.begleitungselement)
                     {
-                        case Priletra.emaw.Core.emaw215.UnterstuetzungsElementTyp.q01bsf:
-                            UnterstuetzungselementDm215 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q01bsf;
+                        case Priletra.emaw.Core.emaw215.UnterstuetzungsElementTyp.StuetzuFoerderunterricht:
+                            UnterstuetzungselementDm215 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht;
                             break;
-                        case Priletra.emaw.Core.emaw215.UnterstuetzungsElementTyp.q03bsf:
-                            UnterstuetzungselementDm215 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q03bsf;
+                        case Priletra.emaw.Core.emaw215.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung:
+                            UnterstuetzungselementDm215 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung;
                             break;
 
                         default:
@@ -230,11 +230,11 @@ namespace Priletra.life.emawUi
                     Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp UnterstuetzungselementDm216;
                     switch (aufforderungDm216.begleitungselement)
                     {
-                        case Priletra.emaw.Core.emaw216.UnterstuetzungsElementTyp.q01bsf:
-                            UnterstuetzungselementDm216 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q01bsf;
+                        case Priletra.emaw.Core.emaw216.UnterstuetzungsElementTyp.StuetzuFoerderunterricht:
+                            UnterstuetzungselementDm216 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StuetzuFoerderunterricht;
                             break;
-                        case Priletra.emaw.Core.emaw216.UnterstuetzungsElementTyp.q03bsf:
-                            UnterstuetzungselementDm216 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.q03bsf;
+                        case Priletra.emaw.Core.emaw216.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung:
+                            UnterstuetzungselementDm216 = Priletra.emaw.Core.emaw218.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung;
                             break;
 
                         default:
@@ -415,13 +415,13 @@ namespace Priletra.life.emawUi
             // used for both flags.
             bestätigungElement.ich_bestaetige_die_vollstaendigkeit_und_richtigkeit_der_angaben =
                 viewModel.IstRichtig
-                    ? BooleanStringTyp.Item0
-                    : BooleanStringTyp.Item1;
+                    ? BooleanStringTyp.J
+                    : BooleanStringTyp.N;
 
             bestätigungElement.kenntnisnahme_erklaerung_zur_uebermittlung_der_monatsabrechnung =
                 viewModel.IstZurKenntnisGenommen
-                    ? BooleanStringTyp.Item0
-                    : BooleanStringTyp.Item1;
+                    ? BooleanStringTyp.J
+                    : BooleanStringTyp.N;
 
             bestätigungElement.signaturberechtigter_name = viewModel.SignaturName;
             bestätigungElement.signaturberechtigter_vorname = viewModel.SignaturVorname;
@@ -445,8 +445,8 @@ namespace Priletra.life.emawUi
 
             bestätigungElement.ich_bestaetige_die_vollstaendigkeit_und_richtigkeit_der_angaben =
                 viewModel.IstRichtig
-                    ? BooleanStringTyp.Item0
-                    : BooleanStringTyp.Item1;
+                    ? BooleanStringTyp.J
+                    : BooleanStringTyp.N;
 
             bestätigungElement.signaturberechtigter_name = viewModel.SignaturName;
             bestätigungElement.signaturberechtigter_vorname = viewModel.SignaturVorname;

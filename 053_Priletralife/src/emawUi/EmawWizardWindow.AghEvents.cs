@@ -11,6 +11,13 @@ namespace Priletra.life.emawUi
     using Priletra.emaw.Core.emaw218;
     using Priletra.life.data.EntityClasses;
 
+    using emaw211 = Priletra.emaw.Core.emaw211;
+    using emaw212 = Priletra.emaw.Core.emaw212;
+    using emaw214 = Priletra.emaw.Core.emaw214;
+    using emaw215 = Priletra.emaw.Core.emaw215;
+    using emaw216 = Priletra.emaw.Core.emaw216;
+    using emaw218 = Priletra.emaw.Core.emaw218;
+
     public partial class EmawWizardWindow
     {
         /// <summary>
@@ -46,12 +53,6 @@ namespace Priletra.life.emawUi
             // keeps the stream open until the method returns, so also during the confirmation
             // dialog.
             using var file = this.Library.GetFileByID(e.DokumentID, false).ToStream(false, true, true);
-using emaw211 = Priletra.emaw.Core.emaw211;
-using emaw212 = Priletra.emaw.Core.emaw212;
-using emaw214 = Priletra.emaw.Core.emaw214;
-using emaw215 = Priletra.emaw.Core.emaw215;
-using emaw216 = Priletra.emaw.Core.emaw216;
-using emaw218 = Priletra.emaw.Core.emaw218;
 
             var emaw = EmawData.CreateEmawData(file);
 

@@ -89,8 +89,8 @@ namespace Priletra.life.emawUi
                             // This mapping is lenient. Item0 stays Item0, and every other value
                             // becomes Item1. The copy of the original event below throws on
                             // unknown values instead.
-                            M.stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung == emaw212.AufstockungReduzierungTyp.Item0 ? emaw218.AufstockungReduzierungTyp.Item0 : emaw218.AufstockungReduzierungTyp.Item1;
-                            M.stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung == emaw212.AufstockungReduzierungTyp.Item0 ? emaw218.AufstockungReduzierungTyp.Item0 : emaw218.AufstockungReduzierungTyp.Item1;
+                            M.stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung == emaw212.AufstockungReduzierungTyp.Aufstockung ? emaw218.AufstockungReduzierungTyp.Aufstockung : emaw218.AufstockungReduzierungTyp.Reduzierung;
+                            M.stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung == emaw212.AufstockungReduzierungTyp.Aufstockung ? emaw218.AufstockungReduzierungTyp.Aufstockung : emaw218.AufstockungReduzierungTyp.Reduzierung;
                             // ToDecimal converts the original pre-decimal and post-decimal parts
                             // into one decimal, which is then split again in the 2.18 type.
                             M.stabilisierungberufstundenanzahl = new emaw218.VorkommaNachkommaTyp(currEvt.stabilisierungberufstundenanzahl.ToDecimal());
@@ -111,8 +111,8 @@ namespace Priletra.life.emawUi
                         {
                             stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung switch
                             {
-                                emaw212.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw212.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw212.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw212.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stabilisierungberufaufstockungreduzierungSpecified = currEvt.stabilisierungberufaufstockungreduzierungSpecified,
@@ -126,8 +126,8 @@ namespace Priletra.life.emawUi
                                 },
                             stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung switch
                             {
-                                emaw212.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw212.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw212.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw212.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stuetzfoerderunterrichtaufstockungreduzierungSpecified = currEvt.stuetzfoerderunterrichtaufstockungreduzierungSpecified,
@@ -177,8 +177,8 @@ namespace Priletra.life.emawUi
                         {
                             // Item0 is kept and any other value maps to Item1, unlike the throwing
                             // switch in the copy below.
-                            M.stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung == emaw214.AufstockungReduzierungTyp.Item0 ? emaw218.AufstockungReduzierungTyp.Item0 : emaw218.AufstockungReduzierungTyp.Item1;
-                            M.stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung == emaw214.AufstockungReduzierungTyp.Item0 ? emaw218.AufstockungReduzierungTyp.Item0 : emaw218.AufstockungReduzierungTyp.Item1;
+                            M.stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung == emaw214.AufstockungReduzierungTyp.Aufstockung ? emaw218.AufstockungReduzierungTyp.Aufstockung : emaw218.AufstockungReduzierungTyp.Reduzierung;
+                            M.stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung == emaw214.AufstockungReduzierungTyp.Aufstockung ? emaw218.AufstockungReduzierungTyp.Aufstockung : emaw218.AufstockungReduzierungTyp.Reduzierung;
                             M.stabilisierungberufstundenanzahl = new emaw218.VorkommaNachkommaTyp(currEvt.stabilisierungberufstundenanzahl.ToDecimal());
                             M.stuetzfoerderunterrichtstundenanzahl = new emaw218.VorkommaNachkommaTyp(currEvt.stuetzfoerderunterrichtstundenanzahl.ToDecimal());
                         }
@@ -194,8 +194,8 @@ namespace Priletra.life.emawUi
                         {
                             stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung switch
                             {
-                                emaw214.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw214.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw214.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw214.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stabilisierungberufaufstockungreduzierungSpecified = currEvt.stabilisierungberufaufstockungreduzierungSpecified,
@@ -209,8 +209,8 @@ namespace Priletra.life.emawUi
                                 },
                             stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung switch
                             {
-                                emaw214.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw214.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw214.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw214.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stuetzfoerderunterrichtaufstockungreduzierungSpecified = currEvt.stuetzfoerderunterrichtaufstockungreduzierungSpecified,
@@ -286,8 +286,8 @@ namespace Priletra.life.emawUi
                         {
                             stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung switch
                             {
-                                emaw215.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw215.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw215.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw215.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stabilisierungberufaufstockungreduzierungSpecified = currEvt.stabilisierungberufaufstockungreduzierungSpecified,
@@ -301,8 +301,8 @@ namespace Priletra.life.emawUi
                                 },
                             stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung switch
                             {
-                                emaw215.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw215.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw215.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw215.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stuetzfoerderunterrichtaufstockungreduzierungSpecified = currEvt.stuetzfoerderunterrichtaufstockungreduzierungSpecified,
@@ -316,8 +316,8 @@ namespace Priletra.life.emawUi
                                 },
                             unterstuetzungsbudgetaufstockungreduzierung = currEvt.unterstuetzungsbudgetaufstockungreduzierung switch
                             {
-                                emaw215.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw215.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw215.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw215.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             unterstuetzungsbudgetaufstockungreduzierungSpecified = currEvt.unterstuetzungsbudgetaufstockungreduzierungSpecified,
@@ -387,8 +387,8 @@ namespace Priletra.life.emawUi
                         {
                             stabilisierungberufaufstockungreduzierung = currEvt.stabilisierungberufaufstockungreduzierung switch
                             {
-                                emaw216.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw216.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw216.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw216.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stabilisierungberufaufstockungreduzierungSpecified = currEvt.stabilisierungberufaufstockungreduzierungSpecified,
@@ -402,8 +402,8 @@ namespace Priletra.life.emawUi
                                 },
                             stuetzfoerderunterrichtaufstockungreduzierung = currEvt.stuetzfoerderunterrichtaufstockungreduzierung switch
                             {
-                                emaw216.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw216.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw216.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw216.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             stuetzfoerderunterrichtaufstockungreduzierungSpecified = currEvt.stuetzfoerderunterrichtaufstockungreduzierungSpecified,
@@ -417,8 +417,8 @@ namespace Priletra.life.emawUi
                                 },
                             unterstuetzungsbudgetaufstockungreduzierung = currEvt.unterstuetzungsbudgetaufstockungreduzierung switch
                             {
-                                emaw216.AufstockungReduzierungTyp.Item0 => emaw218.AufstockungReduzierungTyp.Item0,
-                                emaw216.AufstockungReduzierungTyp.Item1 => emaw218.AufstockungReduzierungTyp.Item1,
+                                emaw216.AufstockungReduzierungTyp.Aufstockung => emaw218.AufstockungReduzierungTyp.Aufstockung,
+                                emaw216.AufstockungReduzierungTyp.Reduzierung => emaw218.AufstockungReduzierungTyp.Reduzierung,
                                 _ => throw new ArgumentOutOfRangeException()
                             },
                             unterstuetzungsbudgetaufstockungreduzierungSpecified = currEvt.unterstuetzungsbudgetaufstockungreduzierungSpecified,

@@ -72,7 +72,7 @@ namespace Priletra.life.emawUi
                                     plz = value.BetriebAdresse.Plz.TrimString(15),
                                     postort = value.BetriebAdresse.Ort.TrimString(64)
                                 },
-                                postfach = postfach ? BooleanStringTyp.ja : BooleanStringTyp.nein,
+                                postfach = postfach ? BooleanStringTyp.J : BooleanStringTyp.N,
                                 postfachSpecified = true,
                                 str = postfach ?
                                     new StrasseTyp { strasse = $"Postfach {value.BetriebAdresse.Postfach}".TrimString(64) } :
