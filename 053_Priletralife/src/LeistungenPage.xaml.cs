@@ -122,6 +122,18 @@ namespace Priletra.life
 
         }
 
+        private void Filterchanged(object sender, TnFilterListe.ListLoadedEventArgs e)
+        {
+            // Only a change in the participant selection reloads; a hidden page reloads when shown.
+            if (e.TeilnehmerChanged)
+            {
+                if (this.IsVisible)
+                    this.RefreshData();
+                else
+                    this.Init = false;
+            }
+        }
+
         private void PeriodChanged(object sender, EventArgs e)
         {
             this.RefreshData();
@@ -1027,7 +1039,7 @@ namespace Priletra.life
                         this.db.SaveData();
                         // Another LeistungenPage type, in Content.Doku, shows the same data, so it
                         // is marked to reload after a save.
-                        BasePage.MustReload(typeof(Priletra.life.Content.Doku.LeistungenPage));
+                        BasePage.MustReload(typeof(Priletra.life.Content.Doku.Leistungserfassung.LeistungenPage));
                     }
 
                     this.ViewModel.ClearBusy();
@@ -1057,11 +1069,10 @@ namespace Priletra.life
             e.CanExecute = (ViewModel != null) && (TvIDs != null) && (ViewModel.Modus == PageMode.Person) && TvIDs.Count() == 1 && ViewModel.get_IstLbrAktiv(TvIDs.First()) && ViewModel.CanSend;
         }
 
-        public async void SendLBRCommandExecuted(object sender, RoutedEventArgs e)
+        public void SendLBRCommandExecuted(object sender, RoutedEventArgs e)
         {
-            var TnDaten = LoadLBRDatenClass.Load(db, this.TvIDs.First());
-            var Tomorow = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
-            var TodayDate = DateTime.Now.Date;
+            // The checks and the send dialog are SendToLbr's.
+            this.SendToLbr();
         }
         
         private async Task<String> DetermineInstitutionskennzeichenAsync()
@@ -1160,6 +1171,28 @@ namespace Priletra.life
         #endregion SendLBR
 
         #region CopyEntry-Handling
+
+        public void LeistungEditWindow_OkButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
+        {
+            // A new entry joins the context and the list; then the values kept beside the entity
+            // are written back and the page saves. The dialog closes only after a save.
+            var Entry = this.ViewModel.CurrentLeistung;
+            bool IsNew = e.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.Add;
+            lock (this.db)
+            {
+                if (IsNew)
+                    this.db.Leistungen.Add(Entry.DbEntry);
+                Entry.WriteAdditionalProperties(Entry.DbEntry);
+            }
+            if (IsNew)
+                this.ViewModel.Leistungen.Add(Entry);
+
+            if (this.SaveData(false))
+            {
+                this.ViewModel.Changed(nameof(this.ViewModel.VisibleLeistungen));
+                this.LeistungEditWindow.Close();
+            }
+        }
 
         public void LeistungEditWindow_CancelButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
         {

@@ -440,7 +440,6 @@ namespace Priletra.life.Content.Dialoge.Emaw { }
 namespace Priletra.life.Content.Die_Verwaltung { }
 namespace Priletra.life.Content.Dienstleistungen.Partner.Models { }
 namespace Priletra.life.Content.Doku.Assistent { }
-namespace Priletra.life.Content.Doku.Dialogs.Modus3 { }
 namespace Priletra.life.Content.Doku.Dtos { }
 namespace Priletra.life.Content.Doku.Einschaetzung.ViewModels { }
 namespace Priletra.life.Content.Doku.Eintraege { }

@@ -13,6 +13,8 @@ using Priletra.life.Clipboard;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
 using Priletra.life.Managers.Transmission;
 using Priletra.life.Printing;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life.Content.Doku.Unterrichte;
 
@@ -175,15 +177,15 @@ public class GeplanteUnterrichteViewModel : NavigationAwareDataViewModelBase, IS
     /// </summary>
     public EntityDataProvider.NavigationProperties GetPrintNavigationParameter()
     {
-        var props = new EntityDataProvider.NavigationProperties(nameof(Teilnahmeverlaufe.Unterrichte));
-        props.Add(nameof(Unterrichtsplanung.Lehrkraft)).Add(nameof(HasNameBase.Name));
-        props.Add(nameof(Unterrichtsplanung.Mo)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.Di)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.Mi)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.Do)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.Fr)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.Sa)).Add(nameof(Unterrichtszeit.Zeitraum));
-        props.Add(nameof(Unterrichtsplanung.So)).Add(nameof(Unterrichtszeit.Zeitraum));
+        var props = new EntityDataProvider.NavigationProperties("Unterrichte");
+        props.Add(nameof(Unterrichtsplanung.Lehrkraft)).Add(nameof(PersonenBase.Name));
+        props.Add(nameof(Unterrichtsplanung.Mo)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.Di)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.Mi)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.Do)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.Fr)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.Sa)).Add(nameof(UnterrichtszeitType.Zeitraum));
+        props.Add(nameof(Unterrichtsplanung.So)).Add(nameof(UnterrichtszeitType.Zeitraum));
         props.Add(nameof(Unterrichtsplanung.Zeitraum));
         return props;
     }

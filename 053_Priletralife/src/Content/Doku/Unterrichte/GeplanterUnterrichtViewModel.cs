@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 using Raldero.Components.ActionMenu;
 using Raldero.Components.UI;
 using Raldero.Enums;
-using Priletra.life.Content.Doku.Dialogs.Modus3;
 using Priletra.life.Content.Doku.Interfaces;
 using Priletra.life.Content.Doku.Zielzuordnung.Models;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;

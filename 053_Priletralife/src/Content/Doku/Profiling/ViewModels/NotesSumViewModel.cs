@@ -29,6 +29,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
     /// </summary>
     public class NotesSumViewModel : NavigationAwareDataViewModelBase, ISupportsActionMenu
     {
+        // set while a load or a save runs, so neither starts twice
+        internal bool IsLoading;
+        internal bool IsSaving;
 
         internal const string ViewPermissionId = "9D3B231D-AFBB-421B-BBDE-9CCB63B49797";
         internal const string SumResultsPermissionId = "D727CFD3-2790-4E46-9787-5E57BA2D638C";

@@ -25,6 +25,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels;
 /// </summary>
 public class NotesViewModel : NavigationAwareDataViewModelBase
 {
+    // set while a load or a save runs, so neither starts twice
+    internal bool IsLoading;
+    internal bool IsSaving;
 
     #region view wide properties
     
