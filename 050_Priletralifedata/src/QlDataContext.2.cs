@@ -324,6 +324,9 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 		{
 			return SaveChangesAsync(true);
 		}
+
+		/// <summary>The name 053's pages and view models save under: the same as SaveChanges.</summary>
+		public int SaveData() => this.SaveChanges();
 		#endregion
 		
 		#region Class Methods

@@ -80,22 +80,22 @@ public class LbrSendViewModel : ViewModelBase
 	public enum Leistungsdurchführung
 	{
 		[Display(Description = "1 - internatsmäßig (stationär)")]
-		[IsInLbrSchemaAttribute(DFType.Item0, "internatsmäßig (stationär)")]
+		[IsInLbrSchemaAttribute(DFType.Item1, "internatsmäßig (stationär)")]
 		Internat = 1,
 		[Display(Description = "2 - Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
-		[IsInLbrSchemaAttribute(DFType.Item1, "Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
+		[IsInLbrSchemaAttribute(DFType.Item2, "Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
 		AusbildungsortReha = 2,
 		[Display(Description = "3 - Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
-		[IsInLbrSchemaAttribute(DFType.Item2, "Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
+		[IsInLbrSchemaAttribute(DFType.Item3, "Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
 		AusbildungsortTräger = 3,
 		[Display(Description = "4 - Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
-		[IsInLbrSchemaAttribute(DFType.Item3, "Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
+		[IsInLbrSchemaAttribute(DFType.Item4, "Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
 		WohnortReha = 4,
 		[Display(Description = "5 - Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
-		[IsInLbrSchemaAttribute(DFType.Item4, "Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
+		[IsInLbrSchemaAttribute(DFType.Item5, "Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
 		WohnortTräger = 5,
 		[Display(Description = "6 - Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
-		[IsInLbrSchemaAttribute(DFType.Item5, "Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
+		[IsInLbrSchemaAttribute(DFType.Item6, "Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
 		AusbildungsortSelbstzahler = 6
 	}
 
@@ -596,7 +596,7 @@ public class LbrSendViewModel : ViewModelBase
 
 	public LBRResponse SendLBR()
 	{
-		Ql.XRepo.Extra.extra13.LBR.LBRFORM LBR = null;
+		global::Ql.XRepo.Extra.extra13.LBR.LBRFORM LBR = null;
 		IEnumerable<LeistungViewModel> Leistungen = null;
 		LBRResponse ret = null;
 
@@ -616,7 +616,7 @@ public class LbrSendViewModel : ViewModelBase
 			// period dates are written as dd.MM.yyyy, and Zeitraum.Von and Bis must both have
 			// values, or the catch-all handler returns Unbekannt. APName has no null guard, unlike
 			// the phone, fax and e-mail fields.
-			LBR = new Ql.XRepo.Extra.extra13.LBR.LBRFORM
+			LBR = new global::Ql.XRepo.Extra.extra13.LBR.LBRFORM
 			{
 				Absender = Absender.TrimString(30, 0, ' '),
 				Datum = Datum.Date,
@@ -658,7 +658,7 @@ public class LbrSendViewModel : ViewModelBase
 					{
 						TeilnehmerID = TnID
 					};
-					ctx.Berufsdaten.AddObject(th);
+					ctx.Berufsdaten.Add(th);
 				}
 				th.AktTätigkeit = Tätigkeit;
 				ctx.SaveData();
@@ -673,7 +673,7 @@ public class LbrSendViewModel : ViewModelBase
 
 			using (var ms = new MemoryStream())
 			{
-				XmlSerializer xml = new(typeof(Ql.XRepo.Extra.extra13.LBR.LBRFORM), new XmlRootAttribute("LBRFORM"));
+				XmlSerializer xml = new(typeof(global::Ql.XRepo.Extra.extra13.LBR.LBRFORM), new XmlRootAttribute("LBRFORM"));
 				xml.Serialize(ms, LBR);
 				ms.Flush();
 				ms.Position = 0;
@@ -721,7 +721,7 @@ public class LbrSendViewModel : ViewModelBase
 			// A missing response counts as KeinCode, which maps to an error status. When the LBR
 			// test environment is enabled, the Validiert states are recorded instead of the
 			// Gesendet states.
-			LbrStatus status = ((ret?.ReturnCode ?? LBRReturnCodes.KeinCode) == LBRReturnCodes.OK) ? (App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.Validiert : LbrStatus.Gesendet) : (App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.ValidiertError : LbrStatus.GesendetError);
+			LbrStatus status = ((ret?.ReturnCode ?? LBRReturnCodes.KeinCode) == LBRReturnCodes.E00) ? (App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.Validiert : LbrStatus.Gesendet) : (App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.ValidiertError : LbrStatus.GesendetError);
 
 			foreach (var item in Leistungen)
 				item.LbrÜbermittelt(File.ID!.Value, status);

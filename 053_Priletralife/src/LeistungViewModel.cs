@@ -23,11 +23,21 @@ using Raldero.Components.UI;
 using Raldero.Components.Extensions;
 using Raldero.Types.Attributes;
 using Raldero.Types.Enums;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life
 {
     public partial class LeistungViewModel : ViewModelBase, ISupportsProductSelection
     {
+        /// <summary>A choice row of the LBR lists: shown text, value and a note.</summary>
+        private class aaz<T1, T2, T3>
+        {
+            public aaz(T1 Text, T2 Wert, T3 Hinweis) { this.Text = Text; this.Wert = Wert; this.Hinweis = Hinweis; }
+            public T1 Text { get; }
+            public T2 Wert { get; }
+            public T3 Hinweis { get; }
+        }
+
 
         private Leistungen _DbEntry;
         private bool _IsFrozen;
@@ -94,7 +104,7 @@ namespace Priletra.life
                                                x => new aaz<string, LbrArten, string>(x.GetEnumDescription(), x, ""))
                                            .ToArray();
 
-            LeistungserbringerRoles = LeistungenManager.Instance.DefaultLeistungserbringerRoles;
+            LeistungserbringerRoles = LeistungenManager.DefaultLeistungserbringerRoles;
         }
 
         public LeistungViewModel(Leistungen Leistung, bool LbrAktiv, bool IsFrozen = false) : this()
@@ -135,7 +145,7 @@ namespace Priletra.life
 
         public static string GetLeistungsEmpfänger(NameType Name, int Status, ZeitraumType Zeitraum, string Auftrag)
         {
-            return $"{Name.ToString(NameType.NameFormat.Normal)} ({(string.IsNullOrWhiteSpace(Auftrag) ? "" : Auftrag + " - ")}{(Teilnahmestatus)Status}: {Zeitraum})";
+            return $"{Name.ToString(NameType.NameFormat.VornameNachname)} ({(string.IsNullOrWhiteSpace(Auftrag) ? "" : Auftrag + " - ")}{(Teilnahmestatus)Status}: {Zeitraum})";
         }
 
         public bool IsFrozen
@@ -201,7 +211,7 @@ namespace Priletra.life
                                 == MsgResult.Yes)
                             {
                                 DbEntry.TeilnahmeverlaufID = value.Value;
-                                IsLbrVisible = Parent.IstLbrAktiv(value.Value);
+                                IsLbrVisible = Parent.get_IstLbrAktiv(value.Value);
                             }
                         }
                     }
@@ -247,7 +257,7 @@ namespace Priletra.life
                         x.Art == (int)Leistungsart.Gruppe
                         && x.ProduktId.HasValue && x.ProduktId.Value == ProduktId.Value
                         && x.Quelle.HasValue && x.QuelleID.HasValue
-                        && x.Quelle.Value == (int)EintragQuelle.Unterricht
+                        && x.Quelle.Value == (int)LeistungserfassungQuellen.Unterricht
                         && x.QuelleID.Value == UnterrichtId.Value);
                 }
             
@@ -259,7 +269,7 @@ namespace Priletra.life
                         LbrAnzahl = "-1",
                         Bezeichnung = Produkt.Bezeichnung,
                         ProduktId = Produkt.ID,
-                        Quelle = (int)EintragQuelle.Unterricht
+                        Quelle = (int)LeistungserfassungQuellen.Unterricht
                     };
 
                     if (UnterrichtId.HasValue) Group.QuelleID = UnterrichtId.Value;
@@ -274,6 +284,28 @@ namespace Priletra.life
             Changed("GruppeId");
         }
 
+        /// <summary>
+        /// An entry that takes its group from its product gets that group before the editor opens.
+        /// </summary>
+        internal async Task EvaluateAutomaticGroupsAsync()
+        {
+            if (ApplyGroupFromProdukt && !IsGruppe)
+                await CreateGroupFromProduktAsync();
+        }
+
+        /// <summary>
+        /// The read-only state follows IsFrozen and the entry's source; the editor is told to read it
+        /// again.
+        /// </summary>
+        internal Task EvaluateReadOnlyStateAsync()
+        {
+            Changed(nameof(IsEnabled));
+            Changed(nameof(IsReadOnly));
+            Changed(nameof(ReadOnlyReason));
+            Changed(nameof(ReadOnlyReasonVisibility));
+            return Task.CompletedTask;
+        }
+
         internal LeistungViewModel CheckAutomaticGroupSelection(QlDataContext db)
         {
             if (GruppeId.HasValue)
@@ -285,7 +317,7 @@ namespace Priletra.life
                 if (grp != null && grp.Id < 0)
                 {
                     grp.DbEntry.ID = 0;
-                    db.Leistungen.AddObject(grp.DbEntry);
+                    db.Leistungen.Add(grp.DbEntry);
                     DbEntry.Gruppe = grp.DbEntry;
 
                     return grp;
@@ -488,7 +520,7 @@ namespace Priletra.life
         {
             foreach (int Id in SourceIds)
             {
-                var EntryModel = new LeistungserbringerModel(Id, Type, null);
+                var EntryModel = new LeistungEnhancedProperties.LeistungserbringerModel(Id, Type, null);
                 // Each provider gets the visibility callback, so changes to it re-evaluate whether
                 // the default provider is shown.
                 AdditionalLeistungserbringer.Add(new LeistungserbringerViewModel(EntryModel, EvaluateDefaultLeistungserbringerVisibility));
@@ -512,7 +544,7 @@ namespace Priletra.life
             // end.
             EnhancedProperties = PropertyManager.Instance.Deserialize<LeistungEnhancedProperties>(OriginalItem.Eigenschaften);
 
-            _Gruppengröße = EnhancedProperties.Gruppengröße;
+            _Gruppengröße = (int)EnhancedProperties.Gruppengröße;
             _IsNotProvided = EnhancedProperties.IsNotProvided;
             _IsNotProvidedReason = EnhancedProperties.IsNotProvidedReason;
 
@@ -653,7 +685,7 @@ namespace Priletra.life
                         .AsNoTracking()
                         .SingleOrDefaultAsync();
 
-                    if (name != null) Leistungserbringer = name.ToString(NameType.NameFormat.Normal);
+                    if (name != null) Leistungserbringer = name.ToString(NameType.NameFormat.VornameNachname);
                 }        
             }
         }
@@ -1103,6 +1135,17 @@ namespace Priletra.life
 
         [DontShowInReportAttribute]
         public Visibility ReadOnlyReasonVisibility => string.IsNullOrEmpty(ReadOnlyReason).ToVisibilityReverse();
+
+        /// <summary>An entry that another source (a lesson, a documentation) wrote is edited there.</summary>
+        private bool IsSourceTypeReadOnly => DbEntry?.Quelle != null;
+
+        public bool IsEnabled => !IsFrozen && !IsSourceTypeReadOnly;
+
+        /// <summary>The source the entry came from, shown before its name.</summary>
+        public LeistungserfassungQuellen? Quelle => (LeistungserfassungQuellen?)DbEntry?.Quelle;
+
+        /// <summary>Products are offered as valid at the start of the entry.</summary>
+        public DateTime? PredefinedReferenceDate => Zeitraum?.Von;
 
         public bool IsAutomaticUnterricht
         {

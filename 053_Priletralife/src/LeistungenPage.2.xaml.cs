@@ -41,7 +41,6 @@ using DataFormats = System.Windows.DataFormats;
 using DragDropEffects = System.Windows.DragDropEffects;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using TextBox = System.Windows.Controls.TextBox;
-using PriletraLifeModule = Priletra.life.data.TypedViewClasses.PriletraLifeModule;
 
 namespace Priletra.life
 {
@@ -64,7 +63,7 @@ namespace Priletra.life
             // throws if TvIDs is empty.
             var isLbrAktiv = ViewModel.Modus == PageMode.Auftrag
                 ? ViewModel.IsOrderLbrActive
-                : ViewModel.IstLbrAktiv(TvIDs.First());
+                : ViewModel.get_IstLbrAktiv(TvIDs.First());
 
             // The kind comes from the command parameter first, then from the last selected kind
             // unless that was a group, and otherwise from whether LBR is active. A non-null

@@ -301,7 +301,7 @@ namespace Priletra.life
                                     else
                                     {
                                         Msg.Show("DRV-Schnittstelle", "Fehlende Angaben",
-                                            $"Die E-Mail-Adresse für den Ansprechpartner \"{pak.Name.ToString(NameType.NameFormat.LfNmVn)}\" fehlt oder ist ungültig." +
+                                            $"Die E-Mail-Adresse für den Ansprechpartner \"{pak.Name.ToString(NameType.NameFormat.NachnameVorname)}\" fehlt oder ist ungültig." +
                                             "<br/><br/>Tragen Sie beim zuständigen Ansprechpartner unter \"Allgemeine Stammdaten\" > \"Adressen\" eine gültige E-Mail-Adresse ein." +
                                             "<br/><br/>Der Vorgang wird abgebrochen.", MsgButtons.OK, MsgIcons.Question, MsgResult.OK);
                                         return;

@@ -30,6 +30,7 @@ using System.ComponentModel.Design.Serialization;
 using WINIO = seltania.controlsWPF.EditDialogWindow.EditModes;
 using System.Collections;
 using System.Windows;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life
 {

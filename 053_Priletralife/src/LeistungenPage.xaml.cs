@@ -36,6 +36,7 @@ namespace Priletra.life
     using Raldero.Components.Dialogs;
     using Priletra.life.Content;
     using Priletra.life.Printing.PrintModels;
+    using Microsoft.EntityFrameworkCore;
     
     public partial class LeistungenPage : BasePage
     {
@@ -415,8 +416,8 @@ namespace Priletra.life
                             // translation matches the target TnV and the old group ID.
                             if (NewEntry.GruppeId.HasValue)
                             {
-                                var Item = GroupIdTranslation.Single(x => x.Item1 == NewEntry.TeilnahmeverlaufID.GetValueOrDefault() && x.Item2 == NewEntry.GruppeId.Value);
-                                NewEntry.GruppeId = Item.Item3;
+                                var Item = GroupIdTranslation.Single(x => x.TnvId == NewEntry.TeilnahmeverlaufID.GetValueOrDefault() && x.SourceGroupId == NewEntry.GruppeId.Value);
+                                NewEntry.GruppeId = Item.TargetGroupId;
                             }
                          }).OfType<Leistungen>().Where((x) => TvIDs.Contains(x.TeilnahmeverlaufID.GetValueOrDefault())).Select(x => x.ID).Distinct().ToArray();
                     }
@@ -673,7 +674,7 @@ namespace Priletra.life
             // (Auftrag) returns null. LoadDataAsyncComplete then casts that null to bool, which
             // throws.
             if (worker.CancellationPending || ((this.ViewModel.Modus != PageMode.Auftrag) && (this.ActiveRegistration == null)) ||
-                (this.ViewModel.Modus == PageMode.Auftrag && this.AuftragContainer.HasAuftrag == false))
+                (this.ViewModel.Modus == PageMode.Auftrag && AuftragContainer.HasAuftrag == false))
             {
                 return null;
             }
@@ -698,7 +699,7 @@ namespace Priletra.life
                     // Period "Any" that does not depend on the TnV, with a complete registration
                     // period, asks the UI thread (code -1) to move the time span to the
                     // registration's dates.
-                    if (this.ViewModel.TimeSpanEditValue?.Type == Raldero.Components.Editors.PeriodType.Any && this.ViewModel.TimeSpanEditValue?.IsTnvIndepending == true && ActiveRegistration?.Zeitraum.Von != default && ActiveRegistration?.Zeitraum.Bis != default)
+                    if (this.ViewModel.TimeSpanEditValue?.Type == Raldero.Components.Editors.PeriodType.All && this.ViewModel.TimeSpanEditValue?.IsTnvIndepending == true && ActiveRegistration?.Zeitraum.Von != default && ActiveRegistration?.Zeitraum.Bis != default)
                     {
                         base.PartialdataLoaded(this.ActiveRegistration, -1);
                     }
@@ -711,7 +712,7 @@ namespace Priletra.life
                     break;
 
                 case PageMode.Auftrag:
-                    AuftragID = this.AuftragContainer.AktivAuftragID;
+                    AuftragID = AuftragContainer.AktivAuftragID;
                     break;
             }
 
@@ -781,7 +782,7 @@ namespace Priletra.life
 
             if (IsGroupView)
             {
-                GroupIds = this.db.GetGetLeistungenByGroupIdResultTypedView(groupId, " → ").Select(x => x.Id.Value).ToArray();
+                GroupIds = this.db.GetLeistungenByGroupIdResultTypedView(groupId, " → ").Select(x => x.Id.Value).ToArray();
             }
 
             lock (this.db)
@@ -963,7 +964,7 @@ namespace Priletra.life
 
                 foreach (var item in this.ViewModel.Leistungen.Where(x => x.LeistungserbringerID.HasValue ? x.LeistungserbringerID.Value == Person.ID : false).ToArray())
                 {
-                    item.Leistungserbringer = Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname_Sort);
+                    item.Leistungserbringer = Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname);
                 }
             }
             else if (PercentageLoaded == 3)
@@ -1081,7 +1082,7 @@ namespace Priletra.life
             var ActAuftragId = TnData.ActiveRegistration.AuftragID.Value;
 
             var BaseQuery = this.db.Referenznummern.OfType<Referenznummern>()
-                                                            .Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.Referenzart.Institutionskennzeichen && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != string.Empty);
+                                                            .Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != string.Empty);
             
 
             string ReturnValue = await BaseQuery.Where(x => x.AuftragID.HasValue && x.AuftragID.Value == ActAuftragId).Select(x => x.Wert).FirstOrDefaultAsync();
@@ -1140,7 +1141,7 @@ namespace Priletra.life
                     case LBRReturnCodes.KeinCode:
                         Msg.Show("LBR-Datenübermittlung", "Übermittlungsfehler", response.ErrorText, MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
                         return;
-                    case LBRReturnCodes.OK:
+                    case LBRReturnCodes.E00:
                         // Only a successful transmission saves the context (the transmission
                         // status fields) and the client settings, and then refreshes the sent
                         // entries.

@@ -203,7 +203,7 @@ namespace Priletra.life
             // period", independent of a single registration, and ActiveRegistration is set. If Von
             // or Bis is null, the preset keeps its previous dates.
             if (TimeSpanEditValue != null &&
-                TimeSpanEditValue?.Type == PeriodType.GesamterTeilnahmezeitraum &&
+                TimeSpanEditValue?.Type == PeriodType.Tnv &&
                 TimeSpanEditValue?.IsTnvIndepending == true &&
                 ActiveRegistration != null)
             {

@@ -22,6 +22,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Ziele;
 

@@ -47,5 +47,28 @@ namespace Priletra.life.Content.Doku
         [Display2("Leistungsübersicht (Auftrag)", "Dieser Programmbereich gestattet das Dokumentieren von erbrachten Leistungen von mehreren Personen eines Auftrags.")]
         AuftragOverview,
 
+        // the modes that the Leistungserfassung pages, their view models and callers name
+        AuftragLeistung,
+        AuftragPersonLeistungen,
+        Filter,
+        FilteredTn,
+        Global,
+        Intern,
+        Mandant,
+        Massnahme,
+        Maßnahme,
+        OrgaVorgang,
+        PersonLeistung,
+        Produktprojekt,
+        Project,
+        SingleTn,
+        SingleUnterrichtEntry,
+        StandaloneDialog,
+        Teilnahme,
+        TeilnahmeLeistung,
+        Teilnehmer,
+        Tnk,
+        Trainingsgruppe,
+
     }
 }
