@@ -75,5 +75,32 @@ namespace Raldero.Tokens
         [Display(Name = "Zielvereinbarung", ShortName = "ZV", Description = "Eine bestimmte Zielvereinbarung aus Ziele und Kompetenzen.")]
         [EnumExclude]
         Zielvereinbarung,
+        /// <summary>
+        /// The tenant a letter is written for (DocumentCreator's tenant reference).
+        /// </summary>
+        [EnumExclude]
+        Mandant,
+        /// <summary>
+        /// An invoice or other receipt of the invoicing (Faktura).
+        /// </summary>
+        [EnumExclude]
+        Rechnung,
+        /// <summary>
+        /// Data contexts of a token argument: what the argument popup lists for the user to choose
+        /// (an index number, a participation, an address of the person, a placement, a resource
+        /// assignment, an activity).
+        /// </summary>
+        [EnumExclude]
+        DataContext_NoReferenceIndexNr,
+        [EnumExclude]
+        DataContext_Tnv,
+        [EnumExclude]
+        Person_AdresseRelation,
+        [EnumExclude]
+        DataContext_TnvUndPraktika,
+        [EnumExclude]
+        DataContext_Ressourcenzuweisung,
+        [EnumExclude]
+        DataContext_Tätigkeit,
     }
 }

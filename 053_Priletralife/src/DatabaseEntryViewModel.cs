@@ -1,3 +1,4 @@
+using Priletra.life.Components.Passwordview;
 using DevExpress.Mvvm.Native;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
@@ -165,7 +166,7 @@ namespace Priletra.life
                     case "NORMAL":
                         // The normal database password uses all character kinds and 20 characters;
                         // admin and support passwords use the generator's defaults.
-                        pass = await PasswordController.GenerateAsync(passwordGenerationStrategy:PasswordGenerationStrategies.All, length: 20);
+                        pass = await PasswordController.GenerateAsync(PasswordGenerationStrategies.All, 20);
                         Passwort = pass;
                         break;
                     case "ADMIN":

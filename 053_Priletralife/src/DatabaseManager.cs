@@ -433,9 +433,9 @@ namespace Priletra.life
                 {
                     sPassword.AppendChar(c1);
                 }
-                string password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.BcryptSalt, sPassword, salt);
+                string password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.UTF16, sPassword, salt);
 
-                Admin.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.BcryptSalt;
+                Admin.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.UTF16;
                 Admin.User.UserSec = password;
                 Admin.User.UserSecSalt = salt;
                 Admin.User.LastPasswordChangeDate = DateTime.Now;
@@ -486,9 +486,9 @@ namespace Priletra.life
                 {
                     sPassword.AppendChar(c1);
                 }
-                password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.BcryptSalt, sPassword, salt);
+                password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.UTF16, sPassword, salt);
 
-                Support.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.BcryptSalt;
+                Support.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.UTF16;
                 Support.User.UserSec = password;
                 Support.User.UserSecSalt = salt;
                 Support.User.LastPasswordChangeDate = DateTime.Now;
@@ -542,9 +542,9 @@ namespace Priletra.life
                     {
                         sPassword.AppendChar(c1);
                     }
-                    password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.BcryptSalt, sPassword, salt);
+                    password = Password.EncodePassword(Priletra.Security.Password.PasswortModus.UTF16, sPassword, salt);
 
-                    UserSbhadmin.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.BcryptSalt;
+                    UserSbhadmin.User.PasswordMode = (byte)Priletra.Security.Password.PasswortModus.UTF16;
                     UserSbhadmin.User.UserSec = password;
                     UserSbhadmin.User.UserSecSalt = salt;
                     UserSbhadmin.User.LastPasswordChangeDate = DateTime.Now;

@@ -1,3 +1,4 @@
+using Priletra.life.Components.Passwordview;
 using System;
 using System.Collections.Generic;
 using Microsoft.Data.SqlClient;

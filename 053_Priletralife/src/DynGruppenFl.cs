@@ -136,7 +136,7 @@ namespace Priletra.life
         /// Name des primären Betreuers
         /// </summary>
         [FilterColumnInfo(253)]
-        public string PrimärerBetreuer => _PrimärerBetreuer?.ToString(qlData.ValueTypeClasses.NameType.NameFormat.SalutationVornameNachname);
+        public string PrimärerBetreuer => _PrimärerBetreuer?.ToString(qlData.ValueTypeClasses.NameType.NameFormat.AnredeVornameNachname);
 
         /// <summary>
         /// QBASE.Teilnahmeverlauf.Fallbezeichnung oder wenn diese nicht gesetzt ist der Maßnahmekurzname

@@ -51,11 +51,11 @@ namespace Priletra.life
 
 
         /// <summary>
-        /// Shown as "surname, title" through NameFormat.NachnameTitel. The name object is always
+        /// Shown as "surname, title" through NameFormat.NachnameVornameTitel. The name object is always
         /// built, so with no primary supervisor its parts are all null.
         /// </summary>
         [FilterColumnInfo(253)]
-        public string? PrimärerBetreuer => _PrimärerBetreuer?.ToString(NameType.NameFormat.NachnameTitel);
+        public string? PrimärerBetreuer => _PrimärerBetreuer?.ToString(NameType.NameFormat.NachnameVornameTitel);
 
         public string? Beendigungsgrund { get; set; }
         public bool IstLehrkraft { get; set; }

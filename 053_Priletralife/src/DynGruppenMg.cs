@@ -1,6 +1,10 @@
 using Priletra.life.data;
 using Priletra.life.data;
 using Raldero.Types.Enums;
+using Priletra.life.data.EntityClasses;
+using Mitgliedschaft = Priletra.life.data.EntityClasses.Mitgliedschaften;
+using FilterfeldMitgliedschaft = Priletra.life.data.EntityClasses.FilterfelderMitgliedschaften;
+using Mitglied = Priletra.life.data.EntityClasses.Mitglieder;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -270,10 +274,10 @@ namespace Priletra.life
             [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.ID))]
             public int? MgID { get; set; }
 
-            [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.ZeitraumVon))]
+            [COLUMN(QCLUB.Mitgliedschaften, "ZeitraumVon")]
             public DateTime? Eintritt { get; set; }
 
-            [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.ZeitraumBis))]
+            [COLUMN(QCLUB.Mitgliedschaften, "ZeitraumBis")]
             public DateTime? Austritt { get; set; }
 
             [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.Kündigungsdatum))]
@@ -300,9 +304,9 @@ namespace Priletra.life
 
             [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.BildungsgutscheinZusage))]
             public bool? BildungsgutscheinZusage { get; set; }
-            [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.TechDatenErstelltDatum))]
+            [COLUMN(QCLUB.Mitgliedschaften, "TechDatenErstelltDatum")]
             public DateTime? MitgliedschaftErstelltDatum { get; set; }
-            [COLUMN(QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.TechDatenGeaendertDatum))]
+            [COLUMN(QCLUB.Mitgliedschaften, "TechDatenGeaendertDatum")]
             public DateTime? MitgliedschaftGeaendertDatum { get; set; }
 
 
@@ -364,14 +368,14 @@ namespace Priletra.life
             /// <summary>
             /// Ladeklasse die nur aktualisierte Personen-Datensätze umfasst.
             /// </summary>
-            [WHERE(QBASE.PersonenBase, nameof(PersonenBase.TechDatenErstelltDatum) + " >", " @p2 ",
-                " OR ", QBASE.PersonenBase, nameof(PersonenBase.TechDatenGeaendertDatum) + " >", " @p2 ",
-                " OR ", QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.TechDatenErstelltDatum) + " >", " @p2 ",
-                " OR ", QCLUB.Mitgliedschaften, nameof(Mitgliedschaft.TechDatenGeaendertDatum) + " >", " @p2 ",
-                " OR ", QBASE.PersonenInfos, nameof(PersonenInfo.TechDatenErstelltDatum) + " >", " @p2 ",
-                " OR ", QBASE.PersonenInfos, nameof(PersonenInfo.TechDatenGeaendertDatum) + " >", " @p2 ",
-                " OR ", ZALLELIO.BerufsdatenAusbildungen, nameof(BerufsdatenAusbildung.TechDatenErstelltDatum) + " >", " @p2 ",
-                " OR ", ZALLELIO.BerufsdatenAusbildungen, nameof(BerufsdatenAusbildung.TechDatenGeaendertDatum) + " >", " @p2 ")]
+            [WHERE(QBASE.PersonenBase, "TechDatenErstelltDatum" + " >", " @p2 ",
+                " OR ", QBASE.PersonenBase, "TechDatenGeaendertDatum" + " >", " @p2 ",
+                " OR ", QCLUB.Mitgliedschaften, "TechDatenErstelltDatum" + " >", " @p2 ",
+                " OR ", QCLUB.Mitgliedschaften, "TechDatenGeaendertDatum" + " >", " @p2 ",
+                " OR ", QBASE.PersonenInfos, "TechDatenErstelltDatum" + " >", " @p2 ",
+                " OR ", QBASE.PersonenInfos, "TechDatenGeaendertDatum" + " >", " @p2 ",
+                " OR ", ZALLELIO.BerufsdatenAusbildungen, "TechDatenErstelltDatum" + " >", " @p2 ",
+                " OR ", ZALLELIO.BerufsdatenAusbildungen, "TechDatenGeaendertDatum" + " >", " @p2 ")]
             public class LoadChangedDynGruppenMg : LoadDynGruppenMg
             {
             }

@@ -83,7 +83,7 @@ namespace Priletra.life
         public NameType _PrimärerBetreuer;
 
         [FilterColumnInfo(253)]
-        public string PrimärerBetreuer => _PrimärerBetreuer?.ToString(NameType.NameFormat.Vorname_Nachname);
+        public string PrimärerBetreuer => _PrimärerBetreuer?.ToString(NameType.NameFormat.VornameNachname);
         /// <summary>
         /// Kurzname der Maßnahme
         /// </summary>

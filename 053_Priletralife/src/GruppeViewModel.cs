@@ -419,7 +419,7 @@ namespace Priletra.life
 			public NameType TnName;
 			private string adzx;
 
-			public string Name { get { return TnName.ToString(NameType.NameFormat.LnVn); } }
+			public string Name { get { return TnName.ToString(NameType.NameFormat.NachnameVorname); } }
 			public int PersonID;
 			public int? TeilnahmeverlaufID;
 

@@ -88,7 +88,7 @@ namespace Priletra.life {
         /// Falls back to the stored text only while no structured name is set; once Name is
         /// assigned, writes here no longer show.
         /// </summary>
-        public string NameString { get => Name is null ? ske : Name.ToString(NameType.NameFormat.Normal); set => ske = value; }
+        public string NameString { get => Name is null ? ske : Name.ToString(NameType.NameFormat.VornameNachname); set => ske = value; }
 
         public Priletra.life.data.ValueTypeClasses.NameType Name { get; set; }
 

@@ -78,7 +78,7 @@ namespace Priletra.life {
 
                 // Case-insensitive match against three name formats, so a term in first-last or
                 // last-first order, or one matching the last-name filter format, finds the group.
-                if (grp.Tn.Any(x => x.TnName.ToString(NameType.NameFormat.LastNameFirstName).ToLower().Contains(SearchText) || x.TnName.ToString(NameType.NameFormat.Normal).ToLower().Contains(SearchText) || x.TnName.ToString(NameType.NameFormat.LastNameFilter).ToLower().Contains(SearchText))) {
+                if (grp.Tn.Any(x => x.TnName.ToString(NameType.NameFormat.NachnameVorname).ToLower().Contains(SearchText) || x.TnName.ToString(NameType.NameFormat.VornameNachname).ToLower().Contains(SearchText) || x.TnName.ToString(NameType.NameFormat.NachnameVorname).ToLower().Contains(SearchText))) {
                     _SearchGruppen.Add(grp);
                 }
             }

@@ -273,7 +273,7 @@ namespace Priletra.life
                                         userId,
                                         name == null
                                             ? "gelöschte Person"
-                                            : name.ToString(NameType.NameFormat.NachnameCommaTitelVornameZwsTitel)
+                                            : name.ToString(NameType.NameFormat.NachnameVornameTitel)
                                     );
                                 }
                             }

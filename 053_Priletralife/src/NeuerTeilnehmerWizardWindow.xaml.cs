@@ -421,7 +421,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     }
 
                     string salt = Password.GenerateSalt();
-                    string pass = Password.EncodePassword(Password.PasswortModus.PasswordSalted, this.Pass.EditValue?.ToString()!, salt);
+                    string pass = Password.EncodePassword(Password.PasswortModus.UTF16, this.Pass.EditValue?.ToString()!, salt);
 
                     MA.User.PasswordMode = Convert.ToBoolean(this.PassChange.EditValue) ? 3 : 2;
                     MA.User.UserSec = pass;

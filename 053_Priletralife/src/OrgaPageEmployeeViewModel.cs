@@ -31,7 +31,7 @@ public class OrgaPageEmployeeViewModel : OrgaPageViewModelBase
 	public override string? FullName
 	{
 		// Falls back to a fixed placeholder name when no database entry is set.
-		get => DbEntry is null ? "unbekannt" : DbEntry.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.FirstnameLastname);
+		get => DbEntry is null ? "unbekannt" : DbEntry.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname);
 		set { throw new NotSupportedException("FullName is ReadOnly in OrgaPageEmployeeViewModel"); }
 	}
 

@@ -692,7 +692,7 @@ namespace Priletra.life
             {
                 var Name = Zuständigkeit.Mitarbeiter!.Name;
 
-                _DisplayName = Name.ToString(NameType.NameFormat.VollName);
+                _DisplayName = Name.ToString(NameType.NameFormat.VornameNachname);
             }
         }
 

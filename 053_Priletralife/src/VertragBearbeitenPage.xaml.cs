@@ -1,3 +1,4 @@
+using Priletra.life.Components.Passwordview;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -63,7 +63,7 @@ namespace Priletra.life
         public int ArbeitsschritteStatus1Count = default;
         public int ArbeitsschritteStatus2Count = default;
 
-        public string ZuständigkeitNameString => ZuständigkeitName?.ToString(NameType.NameFormat.FirstnameLastname);
+        public string ZuständigkeitNameString => ZuständigkeitName?.ToString(NameType.NameFormat.VornameNachname);
         private NameType _ZuständigkeitName = default!;
         public NameType ZuständigkeitName
         {
@@ -120,7 +120,7 @@ namespace Priletra.life
             }
         }
 
-        public string AnsprechpartnerString => Ansprechpartner?.ToString(NameType.NameFormat.FirstnameLastname);
+        public string AnsprechpartnerString => Ansprechpartner?.ToString(NameType.NameFormat.VornameNachname);
 
         private NameType _Ansprechpartner = default!;
         public NameType Ansprechpartner

@@ -369,7 +369,7 @@ namespace Priletra.life
 						OldClipboardContent = "TEXT";
 					// The salutation becomes "Sehr geehrter" when Anrede is "herr", ignoring case.
 					// For every other value it is "Sehr geehrte".
-					Clipboard.SetText("Sehr geehrte" + (Vorgang.Vorgang.KundeAnsprechpartner.Name.Anrede.ToLower() == "herr" ? "r" : "") + " " + Vorgang.Vorgang.KundeAnsprechpartner.Name.ToString(NameType.NameFormat.FormalSchuss) + "," + Environment.NewLine + Environment.NewLine + OldClipboardContent + Environment.NewLine);
+					Clipboard.SetText("Sehr geehrte" + (Vorgang.Vorgang.KundeAnsprechpartner.Name.Anrede.ToLower() == "herr" ? "r" : "") + " " + Vorgang.Vorgang.KundeAnsprechpartner.Name.ToString(NameType.NameFormat.AnredeTitelNachname) + "," + Environment.NewLine + Environment.NewLine + OldClipboardContent + Environment.NewLine);
 				}
 				catch (Exception) { }
 			}
@@ -886,7 +886,7 @@ namespace Priletra.life
 				// The priority number is printed as its VorgangsPrioritäten name. A number that is
 				// not defined in the enum is printed as the number.
 				pars.Add("Vorgang.Priorität", ((VorgangsPrioritäten?)Vorgang.Vorgang.Priorität).ToString());
-				pars.Add("Vorgang.GeschlossenMitarbeiter", pBearbeiter?.Name.ToString(NameType.NameFormat.LastComaFirstMandatory) ?? "");
+				pars.Add("Vorgang.GeschlossenMitarbeiter", pBearbeiter?.Name.ToString(NameType.NameFormat.NachnameVorname) ?? "");
 				// If the category filter is not assigned, an empty string is printed.
 				pars.Add("Vorgang.Kategorie", Vorgang.Vorgang.VorgangsfilterReg.Where(f => f.VorgangsfilterID == Vorgang.Kategorie).Select(f => f.Vorgangsfilter.Bezeichnung).DefaultIfEmpty(string.Empty).FirstOrDefault());
 

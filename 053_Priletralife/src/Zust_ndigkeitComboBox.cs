@@ -97,7 +97,7 @@ public partial class ZuständigkeitComboBox : Raldero.Components.Editors.ComboBo
 						_HandlungsbedarfViewModel.ZuständigkeitsID = -obj.ID;
 					}
 					UsernameID = obj.ID;
-					Username = obj.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Both);
+					Username = obj.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname);
 				}
 				else
 				{

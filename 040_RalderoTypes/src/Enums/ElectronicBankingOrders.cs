@@ -184,6 +184,12 @@ namespace Raldero.Types.Enums
         SEPAGutschrift = 41,
         SEPALastschrift = 42,
         StatusInformation = 43,
-        Terminfunktion = 44
+        Terminfunktion = 44,
+        ListeAbrufen = 45,
+        Kontoumsatzliste = 46,
+        KontostandAbrufen = 47,
+        UmsatzAbrufen = 48,
+        BenachrichtigungenAbrufen = 49,
+        AuftragFreigeben = 50
     }
 }

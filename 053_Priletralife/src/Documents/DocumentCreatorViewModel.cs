@@ -204,7 +204,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         ActualOrderString = actOrder?.Anzeigename;
         // The participation's order name is appended only when the start person has an active
         // registration with an order.
-        ActualPersonString = ((_StartPerson?.Data != null) ? _StartPerson.Data.ToName(NameType.NameFormat.KommaTitel) : "Keine Person geladen") + ((_StartTeilnahmeverlauf?.Auftrag != null) ? (", Teilnahme: " + _StartTeilnahmeverlauf?.Auftrag?.Anzeigename) : "");
+        ActualPersonString = ((_StartPerson?.Data != null) ? _StartPerson.Data.ToName(NameType.NameFormat.NachnameVornameTitel) : "Keine Person geladen") + ((_StartTeilnahmeverlauf?.Auftrag != null) ? (", Teilnahme: " + _StartTeilnahmeverlauf?.Auftrag?.Anzeigename) : "");
 
         Log.Info("DocumentCreatorViewModel - Initialized with Client: " + ActualClientString + ", ActualOrder: " + ActualOrderString + ", ActualPerson: " + ActualPersonString + $", Bezugsart: {Bezugsart} - END");
     }
@@ -347,7 +347,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
             {
                 RecipientAddressID = tokenReference.AddressID,
                 RecipientID = tokenReference.TnvID ?? tokenReference.ID,
-                RecipientReferenceType = (tokenReference.TnvID.HasValue ? ReferenceType.Tnv : tokenReference.TokenReferenceType),
+                RecipientReferenceType = (tokenReference.TnvID.HasValue ? ReferenceType.Teilnahme : tokenReference.TokenReferenceType),
                 TätigkeitID = tokenReference.TätigkeitID,
                 RessourcenzuweisungID = tokenReference.RessourcenzuweisungID,
                 TnvAuftragId = tokenReference.TnvAuftragId
@@ -1263,7 +1263,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
         // Records whether any reference still asks for an address, which later decides the
         // recipient step.
-        ContainsAddressArgument = MissingArguments.Where(d => d.Arguments.Any(y => y.ReferenceType == ReferenceType.Address)).Any();
+        ContainsAddressArgument = MissingArguments.Where(d => d.Arguments.Any(y => y.ReferenceType == ReferenceType.Adresse)).Any();
         EndAction?.Invoke();
     }
 
@@ -1307,7 +1307,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         // A participation (TnvID) takes precedence over the plain reference ID and switches the
         // lookup type to Tnv.
         var PrimaryId = CurrentReference.TnvID ?? CurrentReference.ID;
-        var PrimaryIdType = CurrentReference.TnvID.HasValue ? ReferenceType.Tnv : CurrentReference.TokenReferenceType;
+        var PrimaryIdType = CurrentReference.TnvID.HasValue ? ReferenceType.Teilnahme : CurrentReference.TokenReferenceType;
 
         // Tokens are only collected here (ApplyTemplate false); nothing in the template is
         // replaced yet.
@@ -1431,7 +1431,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         var AsFormLetter = TemplateDocuments.All(x => x.IsFormLetter) || DocData == DocData.FilteredPersons;
 
         var PrimaryId = CurrentReference.TnvID ?? CurrentReference.ID;
-        var PrimaryIdType = CurrentReference.TnvID.HasValue ? ReferenceType.Tnv : CurrentReference.TokenReferenceType;
+        var PrimaryIdType = CurrentReference.TnvID.HasValue ? ReferenceType.Teilnahme : CurrentReference.TokenReferenceType;
         // For an order reference the participation order ID is withheld, so tokens resolve against
         // the order itself.
         var TnvAuftragId = PrimaryIdType == ReferenceType.Auftrag ? null : CurrentReference.TnvAuftragId;
@@ -1531,8 +1531,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         switch (CurrentReference?.TokenReferenceType)
         {
             case ReferenceType.Person:
-            case ReferenceType.Tnv:
-            case ReferenceType.Teilnehmer:
+            case ReferenceType.Teilnahme:
                 // For a single person, a participation from the reference, or else from the start,
                 // selects that participation's file; otherwise the person's file is used.
                 if (DocData != DocData.FilteredPersons)
@@ -1831,7 +1830,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         {
             // At most one address argument per reference is expected; SingleOrDefault throws on
             // more.
-            var AddressArgument = TnvController.Arguments.Where(d => d.ReferenceType == ReferenceType.Address).SingleOrDefault();
+            var AddressArgument = TnvController.Arguments.Where(d => d.ReferenceType == ReferenceType.Adresse).SingleOrDefault();
 
             if (AddressArgument?.SelectedItem != null)
             {
@@ -1854,7 +1853,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     {
         if (ID.HasValue && Adressen.Any(d => d.FirmaId == ID.Value))
         {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firmen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.KommaTitel), Source, Adressen.Single(d => d.FirmaId == ID.Value), ID.Value, NameOverride));
+            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firmen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adressen.Single(d => d.FirmaId == ID.Value), ID.Value, NameOverride));
         }
     }
 
@@ -1862,7 +1861,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     {
         if (ID.HasValue && Adressen.Any(d => d.PersonID == ID.Value))
         {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Personen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.KommaTitel), Source, Adressen.Single(d => d.PersonID == ID.Value), ID.Value, NameOverride));
+            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Personen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adressen.Single(d => d.PersonID == ID.Value), ID.Value, NameOverride));
         }
     }
 
@@ -1870,7 +1869,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     {
         if (ID.HasValue)
         {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.KommaTitel), Source, Adresse, ID.Value, NameOverride));
+            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adresse, ID.Value, NameOverride));
         }
     }
 
@@ -1891,7 +1890,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         {
             foreach (var item in Adressen)
             {
-                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.KommaTitel), Source, item, Person.ID));
+                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.NachnameVornameTitel), Source, item, Person.ID));
             }
         }
     }
@@ -1902,7 +1901,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         {
             foreach (var item in Adressen)
             {
-                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firma.ToName(NameType.NameFormat.KommaTitel), Source, item, Firma.ID));
+                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firma.ToName(NameType.NameFormat.NachnameVornameTitel), Source, item, Firma.ID));
             }
         }
     }

@@ -268,7 +268,7 @@ namespace Priletra.life.Documents
             }
             if (TätigkeitID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Taetigkeit, TätigkeitID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value);
             }
             if (AdressId.HasValue)
             {
@@ -276,17 +276,17 @@ namespace Priletra.life.Documents
             }
             if (ResourcenzuweisungID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Resourcenzuweisung, ResourcenzuweisungID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value);
             }
             if (TnvAuftragId.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TNVAuftrag, TnvAuftragId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value);
             }
             // TemplateDocId comes from the instance, not from the caller, so it is the same for
             // every sheet.
             if (TemplateDocId.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Vorlage, TemplateDocId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value);
             }
             if (MitgliedschaftId.HasValue)
             {
@@ -383,7 +383,7 @@ namespace Priletra.life.Documents
             }
             if (TätigkeitID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Taetigkeit, TätigkeitID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value);
             }
             if (AdressId.HasValue)
             {
@@ -391,15 +391,15 @@ namespace Priletra.life.Documents
             }
             if (ResourcenzuweisungID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Resourcenzuweisung, ResourcenzuweisungID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value);
             }
             if (TnvAuftragId.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TNVAuftrag, TnvAuftragId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value);
             }
             if (TemplateDocId.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Vorlage, TemplateDocId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value);
             }
             if (MitgliedschaftId.HasValue)
             {

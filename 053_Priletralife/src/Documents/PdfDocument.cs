@@ -412,7 +412,7 @@ namespace Priletra.life.Documents
             // before it is copied, so every recipient copy starts from that state. A set TnvID
             // takes precedence over ID and switches the reference type to Tn.
             if (!MultiDocumentMode)
-                await ReplaceTokens(InternalDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID == null ? TokenReference.TokenReferenceType : ReferenceType.Tn, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, tokenizerReference: tokenizerReference);
+                await ReplaceTokens(InternalDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID == null ? TokenReference.TokenReferenceType : ReferenceType.Teilnahme, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, tokenizerReference: tokenizerReference);
             // The template snapshot is taken before the loop, so it does not yet contain the first
             // recipient's data. Each later recipient is rebuilt from this unfilled state.
             var TemplateStream = GetStream();
@@ -534,12 +534,12 @@ namespace Priletra.life.Documents
             var Tokenizer = new Raldero.Tokens.Tokenizer();
             this.ApplyReferences(Tokenizer, tokenizerReference);
             if (ID != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType, ID.Value);
-            if (TätigkeitID != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Job, TätigkeitID.Value);
-            if (AdressId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Address, AdressId.Value);
-            if (ResourcenzuweisungID != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Resource, ResourcenzuweisungID.Value);
-            if (TnvAuftragId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Project, TnvAuftragId.Value);
-            if (TemplateDocId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Document, TemplateDocId.Value);
-            if (MitgliedschaftId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Member, MitgliedschaftId.Value);
+            if (TätigkeitID != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value);
+            if (AdressId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value);
+            if (ResourcenzuweisungID != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value);
+            if (TnvAuftragId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value);
+            if (TemplateDocId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value);
+            if (MitgliedschaftId != null) Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value);
             var Texts = SearchReplaceHelper.FindTextInDocument(Document);
             Tokenizer.BeginCollection();
             foreach (var Entry in Texts)
@@ -571,7 +571,7 @@ namespace Priletra.life.Documents
             {
                 // AdressInhaberId must be set whenever form-letter tokens are not ignored, because
                 // .Value throws InvalidOperationException on null.
-                var CompanyTokenizer = new Raldero.Tokens.Tokenizer(AdressInhaberId.Value, ReferenceType.Contact, null);
+                var CompanyTokenizer = new Raldero.Tokens.Tokenizer(AdressInhaberId.Value, ReferenceType.Kontakt, null);
                 // Address-relative company tokens are rewritten to the contact context,
                 // case-insensitively. For example "#Adresse.SD…" and "#a.SD…" both become "#SD…".
                 var Regex = new Regex(@"\#(Adresse|A)\.SD", RegexOptions.IgnoreCase);
@@ -646,20 +646,20 @@ namespace Priletra.life.Documents
                 {
                     ReferenceType.None => "priletra:NoneId",
                     ReferenceType.Person => "priletra:PersonId",
-                    ReferenceType.Tn => "priletra:TnId",
-                    ReferenceType.Member => "priletra:MemberId",
-                    ReferenceType.Contact => "priletra:ContactId",
-                    ReferenceType.Project => "priletra:ProjectId",
-                    ReferenceType.Address => "priletra:AddressId",
-                    ReferenceType.User => "priletra:UserId",
-                    ReferenceType.Job => "priletra:JobId",
-                    ReferenceType.Resource => "priletra:ResourceId",
-                    ReferenceType.Ticket => "priletra:TicketId",
-                    ReferenceType.Contract => "priletra:ContractId",
-                    ReferenceType.ProjectPart => "priletra:ProjectPartId",
-                    ReferenceType.AghAbr => "priletra:AghAbrId",
-                    ReferenceType.Document => "priletra:DocumentId",
-                    ReferenceType.DocuEntry => "priletra:DocuEntryId",
+                    ReferenceType.Teilnahme => "priletra:TnId",
+                    ReferenceType.Mitgliedschaft => "priletra:MemberId",
+                    ReferenceType.Kontakt => "priletra:ContactId",
+                    ReferenceType.Auftrag => "priletra:ProjectId",
+                    ReferenceType.Adresse => "priletra:AddressId",
+                    ReferenceType.Benutzer => "priletra:UserId",
+                    ReferenceType.Praktikum => "priletra:JobId",
+                    ReferenceType.Ressource => "priletra:ResourceId",
+                    ReferenceType.Vorgang => "priletra:TicketId",
+                    ReferenceType.Vertrag => "priletra:ContractId",
+                    ReferenceType.Abschnitt => "priletra:ProjectPartId",
+                    ReferenceType.AghAbrechnung => "priletra:AghAbrId",
+                    ReferenceType.Dokument => "priletra:DocumentId",
+                    ReferenceType.DokuEintrag => "priletra:DocuEntryId",
                 };
                 // Each resolved context id is also written to the XMP metadata, so the saved file
                 // records which records it was filled from.
@@ -667,32 +667,32 @@ namespace Priletra.life.Documents
             }
             if (TätigkeitID != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Job, TätigkeitID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value);
                 AddOrUpdateXmp("priletra:addJobId", TätigkeitID.Value.ToString());
             }
             if (AdressId != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Address, AdressId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value);
                 AddOrUpdateXmp("priletra:addAddressId", AdressId.Value.ToString());
             }
             if (ResourcenzuweisungID != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Resource, ResourcenzuweisungID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value);
                 AddOrUpdateXmp("priletra:addResourceId", ResourcenzuweisungID.Value.ToString());
             }
             if (TnvAuftragId != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Project, TnvAuftragId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value);
                 AddOrUpdateXmp("priletra:addProjectId", TnvAuftragId.ToString());
             }
             if (TemplateDocId != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Document, TemplateDocId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value);
                 AddOrUpdateXmp("priletra:addTemplateDocId", TemplateDocId.ToString());
             }
             if (MitgliedschaftId != null)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Member, MitgliedschaftId.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value);
                 AddOrUpdateXmp("priletra:addMemberId", MitgliedschaftId.ToString());
             }
 
@@ -732,7 +732,7 @@ namespace Priletra.life.Documents
             {
                 // The same precondition applies: AdressInhaberId must not be null here. Company
                 // tokens are resolved with it as a Contact context.
-                var CompanyTokenizer = new Raldero.Tokens.Tokenizer(AdressInhaberId.Value, ReferenceType.Contact, null);
+                var CompanyTokenizer = new Raldero.Tokens.Tokenizer(AdressInhaberId.Value, ReferenceType.Kontakt, null);
                 AddOrUpdateXmp("priletra:addContactAddressId", AdressInhaberId.ToString());
                 var Regex = new Regex(@"\#(Adresse|A)\.SD", RegexOptions.IgnoreCase);
                 CompanyTokenizer.BeginCollection();

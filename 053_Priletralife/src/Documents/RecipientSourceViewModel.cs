@@ -78,7 +78,7 @@ namespace Priletra.life.Documents
 			get
 			{
 				// 'real' name of the recipient of the letter
-				string name = Address.ToName(NameType.NameFormat.name1onlyCommaName2);
+				string name = Address.ToName(NameType.NameFormat.NachnameVorname);
 
 				// The formatted address name wins; the name given to the constructor is used only
 				// when that comes back null or empty.

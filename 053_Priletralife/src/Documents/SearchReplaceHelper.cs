@@ -211,9 +211,9 @@ public class TokenReferenceModel : ViewModelBase
     /// ID is read as a person ID only for Member or Person references and is null for every other
     /// kind.
     /// </summary>
-    public int? PersonID => TokenReferenceType is ReferenceType.Member or ReferenceType.Person ? ID : (int?)null;
+    public int? PersonID => TokenReferenceType is ReferenceType.Mitgliedschaft or ReferenceType.Person ? ID : (int?)null;
     public int? AuftragID => TokenReferenceType is ReferenceType.Practice ? ID : (int?)null;
-    public int? KontaktID => TokenReferenceType is ReferenceType.Contact ? ID : (int?)null;
+    public int? KontaktID => TokenReferenceType is ReferenceType.Kontakt ? ID : (int?)null;
     public int? MitgliedschaftID { get; set; }
 
 

@@ -474,7 +474,7 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		if (!MultiDocumentMode)
 		{
 			var MainDocument = InternalDocument;
-			await ReplaceTokens(MainDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID.HasValue ? ReferenceType.Tnv : TokenReference.TokenReferenceType, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, null, tokenizerReference);
+			await ReplaceTokens(MainDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID.HasValue ? ReferenceType.Teilnahme : TokenReference.TokenReferenceType, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, null, tokenizerReference);
 		}
 
 		// Snapshot of the document before any recipient data is filled in. It is taken here,
@@ -608,11 +608,11 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		ApplyReferences(Tokenizer, tokenizerReference);
 
 		if (ID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType, ID.Value); }
-		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Tätigkeit, TätigkeitID.Value); }
+		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value); }
 		if (AdressId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value); }
-		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressourcenzuweisung, ResourcenzuweisungID.Value); }
-		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TnvAuftrag, TnvAuftragId.Value); }
-		if (VorlageDokId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.VorlageDok, VorlageDokId.Value); }
+		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value); }
+		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value); }
+		if (VorlageDokId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, VorlageDokId.Value); }
 		if (MitgliedschaftId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value); }
 
 		// Find all Text-Tokens
@@ -654,12 +654,12 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 
 		// Prepare TokenReferences
 		if (ID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType, ID.Value); }
-		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Tätigkeit, TätigkeitID.Value); }
+		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value); }
 		if (AdressId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value); }
-		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressourcenzuweisung, ResourcenzuweisungID.Value); }
-		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TnvAuftrag, TnvAuftragId.Value); }
+		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value); }
+		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value); }
 		// The template document id comes from the instance, not from a parameter.
-		if (TemplateDocId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.VorlageDok, TemplateDocId.Value); }
+		if (TemplateDocId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value); }
 		if (MitgliedschaftId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value); }
 
 		// Find all Text-Tokens

@@ -166,7 +166,7 @@ namespace Priletra.life.Formulare
         private AuftragFormularExportModel CreateExportModel(Auftraege Auftrag, int[] TnIds, DateTime ReferenceDate)
         {
             // Each participant ID becomes one export row; the header starts empty.
-            AuftragFormularExportModel templateModel = new AuftragFormularExportModel(Raldero.Tokens.ReferenceType.Teilnehmer, TnIds)
+            AuftragFormularExportModel templateModel = new AuftragFormularExportModel(Raldero.Tokens.ReferenceType.Teilnahme, TnIds)
             {
                 Auftrag = Auftrag,
                 Referenzdatum = ReferenceDate,

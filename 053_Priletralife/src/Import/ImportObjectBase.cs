@@ -834,7 +834,7 @@ namespace Priletra.life.Import
                         bool UsePersonId = ForeignKeyFieldName == "PersonID";
                         int? ForeignValue = UsePersonId ? Person?.ID : Teilnahme?.ID;
                         if (UsePersonId && Personen.Length > 1)
-                            throw new EntityNotUniqueException($"Zeile: {row.DataNr}. Die Person konnte nicht eindeutig identifiziert werden. Es existieren {Personen.Length} Einträge mit folgenden Id's: {String.Join(", ", Personen.Select(x => $"{x.ID} [{x.Name.ToString(NameType.NameFormat.ReverseName)}]"))}");
+                            throw new EntityNotUniqueException($"Zeile: {row.DataNr}. Die Person konnte nicht eindeutig identifiziert werden. Es existieren {Personen.Length} Einträge mit folgenden Id's: {String.Join(", ", Personen.Select(x => $"{x.ID} [{x.Name.ToString(NameType.NameFormat.NachnameVorname)}]"))}");
                         else if (!UsePersonId && Teilnahmeverlaeufe.Length > 1)
                             throw new EntityNotUniqueException($"Zeile: {row.DataNr}. Die Teilnahme konnte nicht eindeutig identifiziert werden. Es existieren {Teilnahmeverlaeufe.Length} Einträge mit folgenden Id's: {String.Join(", ", Teilnahmeverlaeufe.Select(x => $"{x.ID}"))}");
 

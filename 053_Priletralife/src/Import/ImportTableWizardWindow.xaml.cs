@@ -418,7 +418,7 @@ public class LoadEntry {
 			// The formatted name is built once and cached in _Name. The quota suffix is added on
 			// every read, e.g. Quota 12.34 gives " (12.3)".
 			if (_Name == null) {
-				_Name = Name.ToString(NameType.NameFormat.AddressFormat);
+				_Name = Name.ToString(NameType.NameFormat.VornameNachname);
 			}
 			return _Name + (Quota == null ? "" : $" ({Quota:0.0})");
 		}

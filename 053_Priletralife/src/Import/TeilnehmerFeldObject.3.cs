@@ -101,10 +101,10 @@ namespace Priletra.life.Import
                     // The combined name is formatted by NameType.ToString. The shown code does not
                     // show whether the query provider can translate this call or evaluates it on
                     // the client.
-                    l = qlTeilnehmer.Select(tn => new LikeObject { Art = this.ZielArtInt, Name = tn.Name, ID = tn.ID, Value = tn.Name.ToString(NameType.NameFormat.NamePrefixFirstName) });
+                    l = qlTeilnehmer.Select(tn => new LikeObject { Art = this.ZielArtInt, Name = tn.Name, ID = tn.ID, Value = tn.Name.ToString(NameType.NameFormat.VornameNachname) });
                     break;
                 case FeldZielTeilnehmer.VornameNachname:
-                    l = qlTeilnehmer.Select(tn => new LikeObject { Art = this.ZielArtInt, Name = tn.Name, ID = tn.ID, Value = tn.Name.ToString(NameType.NameFormat.FirstNamePrefix) });
+                    l = qlTeilnehmer.Select(tn => new LikeObject { Art = this.ZielArtInt, Name = tn.Name, ID = tn.ID, Value = tn.Name.ToString(NameType.NameFormat.VornameNachname) });
                     break;
                 case FeldZielTeilnehmer.Rechtskreis:
                     l = qlTeilnehmer.Where(tn => tn.Zusatzinfos != null).Select(tn => new LikeObject { Art = this.ZielArtInt, Name = tn.Name, ID = tn.ID, Value = tn.Zusatzinfos.Rechtskreis });

@@ -1,7 +1,7 @@
 namespace Priletra.life.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class Strings {
+    public partial class Strings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

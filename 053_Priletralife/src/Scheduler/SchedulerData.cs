@@ -810,7 +810,7 @@ namespace Priletra.life.Scheduler
 				}
 				else if (Item.StartsWith("USER"))
 				{
-					ResourceName = DB.PersonenBase.AsNoTracking().Where(x => x.ID == OrgResourceID).Select(x => x.Name).Single().ToString(NameType.NameFormat.f);
+					ResourceName = DB.PersonenBase.AsNoTracking().Where(x => x.ID == OrgResourceID).Select(x => x.Name).Single().ToString(NameType.NameFormat.VornameNachname);
 					
 					ResourceLongName = "Kalender von " + ResourceName;
 				}

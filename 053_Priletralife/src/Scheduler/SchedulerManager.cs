@@ -543,7 +543,7 @@ namespace Priletra.life.Scheduler
                     {
                         Type = AppointmentParticipantTypes.Teilnehmer,
                         ParticipantID = akutalDieserWinPerson.ID,
-                        Name = akutalDieserWinPerson.Data.ToName(NameType.NameFormat.DatenName_Komma_Vorname)
+                        Name = akutalDieserWinPerson.Data.ToName(NameType.NameFormat.NachnameVorname)
                     });
                 }
 

@@ -32,7 +32,7 @@ namespace Priletra.life.Zeiterfassung
 		{ 
 			// Null only when OriginalItem is null; a loaded account without Teilnahmeverlauf or
 			// Teilnehmer throws here.
-			get => OriginalItem?.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.Forename_NamePart); 
+			get => OriginalItem?.Teilnahmeverlauf.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname); 
 		}
 
 		public DateTime? PersonGeburtsdatum

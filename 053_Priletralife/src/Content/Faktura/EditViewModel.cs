@@ -499,7 +499,7 @@ namespace Priletra.life.Content.Faktura
                 {
                     NameType Name = await db.PersonenBase.AsNoTracking().Where(x => x.ID == (Invoice.PersonID.Value)).Select(x => x.Name).SingleAsync();
                     // Persons are shown with their birth name.
-                    DebitorName = Name.ToString(NameType.NameFormat.BirthName);
+                    DebitorName = Name.ToString(NameType.NameFormat.NachnameVorname);
                 }
             }
 

@@ -538,11 +538,11 @@ namespace Priletra.life.Content.Faktura
             Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Benutzer, Identity.IdentityManager.User.UserId);
             if (Re.FirmaID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.PersonenFirmen, Re.FirmaID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Kontakt, Re.FirmaID.Value);
             }
             if (Re.PersonID.HasValue)
             {
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Personen, Re.PersonID.Value);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Person, Re.PersonID.Value);
             }
             return Tokenizer;
         }
