@@ -8,7 +8,8 @@ namespace DevExpress.Xpf.WindowsUI.Internal
     }
     public partial interface ISelectable
     {
-        void Do(global::System.Action<dynamic> p0);
+        // the selected/unselected action runs on the item itself, so implementers add nothing
+        void Do(global::System.Action<dynamic> p0) => p0(this);
         bool IsSelected { get; set; }
     }
     public partial interface ISupportOwner<T>

@@ -69,6 +69,9 @@ namespace DevExpress.Xpf.Core
 
     public partial class ValueChangedEventArgs<T>
     {
+        public ValueChangedEventArgs() { }
+        public ValueChangedEventArgs(T oldValue, T newValue) { OldValue = oldValue; NewValue = newValue; }
+        public T OldValue { get; set; }
         public T NewValue { get; set; }
     }
 }

@@ -25,6 +25,9 @@ public class TnAblaufplanungDataViewModel : ListDataItemsViewModel<Planungsschri
 
     internal readonly TnAblaufplanungDataController Controller;
 
+    /// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+    internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
+
     public string GridSettingsName
     {
         get => GetValue<string>();

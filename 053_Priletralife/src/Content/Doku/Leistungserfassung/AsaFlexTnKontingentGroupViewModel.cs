@@ -151,8 +151,8 @@ public class AsaFlexTnKontingentGroupViewModel
                 ? ContingentGroupState.ActionRequired
                 : IsCanceled
                     ? ContingentGroupState.Canceled
-                    : ContingentGroupState.Normal
-            : ContingentGroupState.New;
+                    : ContingentGroupState.Ok
+            : ContingentGroupState.Free;
     }
 
     public ObservableCollection<AsaFlexTnKontingentDeltaViewModel> Deltas

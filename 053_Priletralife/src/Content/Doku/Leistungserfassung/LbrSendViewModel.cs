@@ -684,7 +684,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 LbrStatus status;
                 // A missing response counts as not Ok. Success and failure each get a separate
                 // status in the test environment and in production.
-                if ((Result?.ReturnCode ?? LBRReturnCodes.KeinCode) == LBRReturnCodes.Ok)
+                if ((Result?.ReturnCode ?? LBRReturnCodes.KeinCode) == LBRReturnCodes.E00)
                     status = App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.Item3 : LbrStatus.Item2;
                 else
                     status = App.ClientDbSettings.EnableLbrTestEnvironment ? LbrStatus.Item5 : LbrStatus.Item4;

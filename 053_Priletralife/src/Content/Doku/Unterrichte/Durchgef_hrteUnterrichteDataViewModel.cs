@@ -20,6 +20,9 @@ namespace Priletra.life.Content.Doku.Unterrichte
   {
     internal readonly DurchgeführteUnterrichteDataController Controller;
 
+    /// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+    internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
+
     public DurchgeführteUnterrichteDataViewModel(DurchgeführteUnterrichteDataController controller)
     {
       this.Controller = controller;

@@ -17,6 +17,9 @@ public class GeplanteUnterrichteDataViewModel : ListDataItemsViewModel<Geplanter
 {
     internal readonly GeplanteUnterrichteDataController Controller;
 
+    /// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+    internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
+
     public GeplanteUnterrichteDataViewModel(GeplanteUnterrichteDataController controller)
     {
         Controller = controller;

@@ -12,6 +12,9 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 		private readonly FeinzieleViewModel Parent;
 		internal readonly FeinzieleDataController Controller;
 
+		/// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+		internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
+
 		public FeinzieleDataViewModel(
 			FeinzieleViewModel parent,
 			FeinzieleDataController controller)

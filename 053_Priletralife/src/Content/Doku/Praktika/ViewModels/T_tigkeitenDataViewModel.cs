@@ -13,6 +13,9 @@ namespace Priletra.life.Content.Doku.Praktika.ViewModels;
 public class TätigkeitenDataViewModel : ListDataItemsViewModel<TätigkeitViewModel>, ISupportsTagsList
 {
     internal readonly TätigkeitenDataController Controller;
+
+    /// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+    internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
         
     public TätigkeitenDataViewModel(TätigkeitenDataController controller)
     {

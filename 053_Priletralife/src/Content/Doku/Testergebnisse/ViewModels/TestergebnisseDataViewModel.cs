@@ -6,6 +6,9 @@ public partial class TestergebnisseDataViewModel : ListDataItemsViewModel<Tester
 
     internal readonly Controller.TestergebnisseDataController Controller;
 
+    /// <summary>Copies the selected entries to other participants (the controller asks which).</summary>
+    internal void StartCopyToTn() => Controller.StartCopyToTnAsync(SelectedItems.ToArray(), null);
+
     public TestergebnisseDataViewModel(Controller.TestergebnisseDataController controller) {
         Controller = controller;
     }
