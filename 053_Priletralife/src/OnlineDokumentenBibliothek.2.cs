@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using Tracing = Priletra.life.Instrumentation.Tracing;
 
 namespace Priletra.life
 {
@@ -158,7 +157,7 @@ SELECT convert(int, SCOPE_IDENTITY())"
             // evaluated.
             if (CheckSpace)
             {
-                Licensing.CheckSpaceAvailable(KategorieArtID == (int)DokumentkategorienTypes.ERP);
+                Licensing.CheckSpaceAvailable(KategorieArtID == (int)Raldero.Types.Enums.InterneBibliotheksarten.MitarbeiterPostfach);
             }
             return true;
         }
@@ -223,7 +222,7 @@ SELECT convert(int, SCOPE_IDENTITY())"
             }
             if (CheckSpace)
             {
-                Licensing.CheckSpaceAvailable(KategorieArtID == (int)DokumentkategorienTypes.ERP);
+                Licensing.CheckSpaceAvailable(KategorieArtID == (int)Raldero.Types.Enums.InterneBibliotheksarten.MitarbeiterPostfach);
             }
             return NewLastMeta;
         }

@@ -227,7 +227,7 @@ namespace Priletra.life
            }
            else
            {
-             data.EntityClasses.Dokumententypen tDokTyp = GetDokumententyp(file.DokumententypId);
+             data.EntityClasses.Dokumententypen tDokTyp = GetDokumententyp(file.DokumententypId, null);
              FileTyp = tDokTyp.Bezeichnung;
              FileIcon = tDokTyp.Icon;
            }

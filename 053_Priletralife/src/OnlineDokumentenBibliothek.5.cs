@@ -216,7 +216,7 @@ WHERE copy_pfad.ID = @SourceID AND new_parent.ID = @TargetID AND
             TreeNode OldParentNode = DirectoryEntry.ParentTreeNode;
             // Both libraries count as the same store only when their connection strings match. In
             // that case the file row is updated in place rather than copied.
-            if (DestinyTreeNode.Bibliothek is OnlineDokumentenBibliothek && ((OnlineDokumentenBibliothek)DestinyTreeNode.Bibliothek).dbConnectionString.StringEquals(dbConnectionString))
+            if (DestinyTreeNode.Bibliothek is OnlineDokumentenBibliothek && ((OnlineDokumentenBibliothek)DestinyTreeNode.Bibliothek).dbConnectionString.ToUnsecure() == dbConnectionString.ToUnsecure())
             {
                 OnlineDirectoryEntryFile OnlineFile = (OnlineDirectoryEntryFile)DirectoryEntry;
                 OnlineFile.File.PfadId = DestinyTreeNode.ID;

@@ -192,5 +192,59 @@ namespace Priletra.life.Resources {
                 return ResourceManager.GetString("TopNavigationAbbruch", resourceCulture);
             }
         }
+        
+        public static string Close {
+            get {
+                return ResourceManager.GetString("Close", resourceCulture);
+            }
+        }
+        
+        public static string FehlerbeiSpeichernTopic {
+            get {
+                return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
+            }
+        }
+        
+        public static string Ja {
+            get {
+                return ResourceManager.GetString("Ja", resourceCulture);
+            }
+        }
+        
+        public static string MenuClose {
+            get {
+                return ResourceManager.GetString("MenuClose", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryAdd {
+            get {
+                return ResourceManager.GetString("MenuEntryAdd", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryDel {
+            get {
+                return ResourceManager.GetString("MenuEntryDel", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryOpen {
+            get {
+                return ResourceManager.GetString("MenuEntryOpen", resourceCulture);
+            }
+        }
+        
+        public static string Nein {
+            get {
+                return ResourceManager.GetString("Nein", resourceCulture);
+            }
+        }
+        
+        public static string TopClose {
+            get {
+                return ResourceManager.GetString("TopClose", resourceCulture);
+            }
+        }
     }
 }

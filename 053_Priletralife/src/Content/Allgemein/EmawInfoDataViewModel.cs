@@ -208,7 +208,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
                 StartMode = TnOrderWizardStartModes.ContactFeedback;
             else if ( ProcessItem is EntryProcessItem)
             {
-                if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != TeilnahmeverlaufsStatus.NonEntry)
+                if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.NichtAngetreten)
                     SendType = SpecialTyp.EintrittNichtantritt;
 
                 // An Ereignis already marked Erledigt means the message exists, so the wizard or
@@ -221,7 +221,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
             {
                     // With the registration still Registered the phase-one exit runs through the
                     // wizard; in any other status only the message is sent.
-                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != TeilnahmeverlaufsStatus.Registered)
+                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet)
                         SendType = EmawSendTypes.PhaseIEnde;
                     else
                         StartMode = TnOrderWizardStartModes.AsaExitPhaseOne;
@@ -230,7 +230,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
             }
             else if ( ProcessItem is ExitProcessItem)
             {
-                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != TeilnahmeverlaufsStatus.Registered)
+                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet)
                         SendType = EmawSendTypes.Austritt;
                     else
                         StartMode = TnOrderWizardStartModes.ExitOrder;
@@ -326,7 +326,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
         OrderMrfNumber = Item.Massnahme.Massnahmenummer.ToString();
         // Only received comments with text are kept; an empty Bemerkungen gives null, not an empty
         // list.
-        Comments = string.IsNullOrWhiteSpace( Item.Bemerkungen) ? null : EreignisBemerkung.Parse( Item.Bemerkungen).Where( x => !string.IsNullOrWhiteSpace( x.Bemerkungen) && x.Direction != EmawMessageDirection.Sended);
+        Comments = string.IsNullOrWhiteSpace( Item.Bemerkungen) ? null : EreignisBemerkung.Parse( Item.Bemerkungen).Where( x => !string.IsNullOrWhiteSpace( x.Bemerkungen) && x.Direction != emawUi.EmawMessageDirection.Sended);
         ArbeitsamtNumber = Item.Kundendaten.Arbeitsamtsnummer;
         OrderName = Item.Massnahme.Bezeichnung;
         // The company addition goes on a second line only when it is not empty.
@@ -387,7 +387,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
     private void InitializeAghProcess( TeilnehmerEmawDaten Item)
     {
             // 1) Anmeldung AA
-            ProcessItems.Add( new OrderRegistrationProcessItem( Item.Anmeldung));
+            ProcessItems.Add( new OrderRegistrationProcessItem( Item.Anmeldung, null));
             /*
              * 2) Rückmeldung AA
              * Absage => AbsageTräger

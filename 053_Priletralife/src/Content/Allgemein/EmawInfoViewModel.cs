@@ -53,7 +53,7 @@ namespace Priletra.life.Content.Allgemein
                     // Each item gets whether the enrolment is completed and whether more than one
                     // record exists.
                     DataItems = TnEmawData
-                        .Select(x => new EmawInfoDataViewModel(x, ActiveReg.Status == Tnstatus.Abgeschlossen, TnEmawData.Length > 1))
+                        .Select(x => new EmawInfoDataViewModel(x, ActiveReg.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Abgeschlossen, TnEmawData.Length > 1))
                         .ToList();
 
                     HasMultipleDataItems = DataItems.Count > 1;

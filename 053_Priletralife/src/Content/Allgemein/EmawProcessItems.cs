@@ -567,7 +567,7 @@ public class ContactFeedbackProcessItem : EmawProcessItemBase, ISupportEmawAccep
 		// The cast assumes the stored document is a contact feedback message.
 		var oContact = (RueckmeldungKontaktTyp) oEmaw.ereignis;
 
-		Result = oContact.teilnahme == ZusageAbsageTyp.z;
+		Result = oContact.teilnahme == ZusageAbsageTyp.Zusage;
 	}
 
 	internal override void ApplyToolTip()
@@ -837,6 +837,8 @@ public class EsfProcessItem : EmawProcessItemBase
 public class ExitPhaseOneProcessItem : EmawProcessItemBase
 {
 	internal bool IsInPhase2;
+
+	public EmawInfoDataViewModel EmawInfoData { get; set; }
 
 	public override EmawMessageDirection MessageDirection => EmawMessageDirection.Outgoing;
 

@@ -15,6 +15,6 @@ namespace Priletra.life.Content.Allgemein
 		/// Prefers the structured name, then the plain name, then the placeholder text when neither
 		/// is set.
 		/// </summary>
-		public string Name { get { return Name1?.ToString(NameType.NameFormat.NameVorherigerSpeziell) ?? Name2 ?? "kein Mitarbeiter ausgewählt"; } }
+		public string Name { get { return Name1?.ToString(NameType.NameFormat.VornameNachname) ?? Name2 ?? "kein Mitarbeiter ausgewählt"; } }
 	}
 }

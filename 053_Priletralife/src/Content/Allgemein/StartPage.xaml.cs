@@ -43,7 +43,7 @@ namespace Priletra.life.Content.Allgemein
             InitializeComponent();
 
             // Ich registriere diese Seite beim Messenger
-            Messenger.Default.Register<GenericMessage>(this, OnExternalRefresh);
+            DevExpress.Mvvm.Messenger.Default.Register<GenericMessage>(this, OnExternalRefresh);
         }
 
         // Aktionsmenü
@@ -83,14 +83,14 @@ namespace Priletra.life.Content.Allgemein
                 ViewModel.RefreshCurrentView();
 
             else if (GenericMessageObj.Type == GenericMessageTypes.EmawIndicationReload)
-                StartPageViewModel.EvaluateEmawMenuItemVisibility(ViewModel.TnData?.ActiveRegistration?.EmawAktiv ?? false, ViewModel.SwitchEmawVisibility);
+                StartPageViewModel.EvaluateEmawMenuItemVisibility(MainModule.TeilnehmerOperations.GetActiveRegistration()?.EmawAktiv ?? false, ViewModel.SwitchEmawVisibility);
         }
 
         /// <summary>
         /// Any registered start page refreshes through OnExternalRefresh, so callers need no
         /// reference to an instance.
         /// </summary>
-        public static void ExternalRefresh() => Messenger.Default.Send(new GenericMessage(null, GenericMessageTypes.AnyChanged));
+        public static void ExternalRefresh() => DevExpress.Mvvm.Messenger.Default.Send(new GenericMessage(null, GenericMessageTypes.AnyChanged));
 
         protected override bool LoadDataAsyncBegin(object Argument) 
         {

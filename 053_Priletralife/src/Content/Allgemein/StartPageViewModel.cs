@@ -140,7 +140,7 @@ namespace Priletra.life.Content.Allgemein
         {
             if (personInfoViewModel.ViewParameter.PersonID != personId)
             {
-                personInfoViewModel.LoadData();
+                personInfoViewModel.LoadData(null);
             }
         }
 
@@ -161,12 +161,12 @@ namespace Priletra.life.Content.Allgemein
                     {
                         // Kümmern uns hier um den EMAW, da wir keine NavigationArgs haben, die uns die EmawInfoView anfliegt
                         if (NavigationService.Current is PersonInfoViewModel)
-                            ((PersonInfoViewModel)NavigationService.Current).LoadData();
+                            ((PersonInfoViewModel)NavigationService.Current).LoadData(null);
                         // ist das aktiver Teilnahme- bzw. Personenobjekt von der Emawansicht aber nicht selektierten das passende Teilnahmeobjekt setzen wir uns auf die PersonInfoView
                         // sonst  finden wir die Emawnode gar nicht.
                         else if (e.Tn.ActiveRegistration is {EmawAktiv: true} &&
                                  NavigationService.Current is EmawInfoViewModel)
-                            ((EmawInfoViewModel)NavigationService.Current).LoadData();
+                            ((EmawInfoViewModel)NavigationService.Current).LoadData(null);
                         else
                             NavigateToPersonInfoView();
 
@@ -185,7 +185,7 @@ namespace Priletra.life.Content.Allgemein
         {
             if (NavigationService?.Current != null && NavigationService.Current is NavigationAwareDataViewModelBase)
             {
-                ((NavigationAwareDataViewModelBase)NavigationService.Current).LoadData();
+                ((NavigationAwareDataViewModelBase)NavigationService.Current).LoadData(null);
                 // Not awaited, so the badge updates after LoadData returns, and any failure in it
                 // does not reach this method.
                 EvaluateEmawBadgeStateAsync(HamburgerMenuItems, MainModule.TeilnehmerOperations.GetActiveRegistration());
@@ -224,7 +224,7 @@ namespace Priletra.life.Content.Allgemein
                     // Dami saven wir und die Objekte dürfen noch integrer sein. Ansonsten wird eine Exception geworfen
                     if (emapView != null && !(ReferenceEquals(e.OldActiveRegistration, e.NewActiveRegistration)) &&
                         (e.NewActiveRegistration != null))
-                        emapView.LoadData();
+                        emapView.LoadData(null);
 
                     #endregion
                 }
@@ -238,7 +238,7 @@ namespace Priletra.life.Content.Allgemein
                     if (view.ViewParameter != null && (e.NewActiveRegistration != null) &&
                         (!view.ViewParameter.TeilnahmeverlaufID.HasValue ||
                          view.ViewParameter.TeilnahmeverlaufID.Value != e.NewActiveRegistration.ID))
-                        view.LoadData();
+                        view.LoadData(null);
 
                     #endregion
                 }
@@ -667,7 +667,7 @@ namespace Priletra.life.Content.Allgemein
                             var positions = alleZust.Where(x =>
                                     x.Zustaendigkeit.InternArt.HasValue &&
                                     x.Zustaendigkeit.InternArt.Value == (int)item && x.MitarbeiterID.HasValue)
-                                .Select(x => x.Mitarbeiter.Name.ToString(NameType.NameFormat.Official));
+                                .Select(x => x.Mitarbeiter.Name.ToString(NameType.NameFormat.VornameNachname));
 
                             var adr = new ResponsibilityEntryViewModel()
                             {
@@ -879,8 +879,8 @@ namespace Priletra.life.Content.Allgemein
                 .Where(f => ActiveRegistrationID.HasValue
                     ? (f.TeilnahmeverlaufID != null &&
                        f.TeilnahmeverlaufID.Value == ActiveRegistrationID.Value) ||
-                      (f.PersonID != null && f.PersonID.Value == ActivePersonID)
-                    : f.PersonID != null && f.PersonID.Value == ActivePersonID)
+                      (f.PersonID != null && f.PersonID == ActivePersonID)
+                    : f.PersonID != null && f.PersonID == ActivePersonID)
                 .ToArrayAsync();
 
             for (int index = 0; index < personMerkmale.Length; index++)

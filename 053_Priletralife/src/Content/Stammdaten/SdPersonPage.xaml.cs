@@ -107,7 +107,7 @@ namespace Priletra.life.Content.Stammdaten
             // through and also returns true.
             if (Exception != null)
             {
-                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Retry, Exception))
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Retry, Exception))
                 {
                     case MsgResult.Retry:
                         viewModel.ClearBusy();
@@ -290,7 +290,7 @@ namespace Priletra.life.Content.Stammdaten
                 };
                 // The success message appears only when the wizard returns true.
                 if (new EmawWizardWindow(ActiveRegistration, emawmsg).ShowDialog() ?? false)
-                    Msg.ShowThread(Strings.EmawSchnittstelle, Strings.NachrichtErfolgreichErstellt, Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Success);
+                    Msg.ShowThread(Priletra.life.Resources.Strings.EmawSchnittstelle, Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Success);
             }
             else
                 throw new NotSupportedException($"Parameter {e.Parameter} nicht unterstützt.");

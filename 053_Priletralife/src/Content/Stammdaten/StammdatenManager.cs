@@ -97,7 +97,7 @@ namespace Priletra.life.Content.Stammdaten
 				};
 			}).ToArray();
 
-		public const NameType.NameFormat FALL_BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.Nachname_Vorname_Mrkg_Org,
+		public const NameType.NameFormat FALL_BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.NachnameVorname,
 			BEZIEHUNG_NAME_FORMAT = NameType.NameFormat.NachnameVorname;
 
 		public List<BeziehungData> LoadBeziehungen(QlDataContext db, PersonenBase person)

@@ -25,7 +25,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
 {
     private const string EditDialogName = "EditBeziehungDialog";
 
-    private const NameType.NameFormat BeziehungNameFormat = NameType.NameFormat.Kombiniert_1;
+    private const NameType.NameFormat BeziehungNameFormat = NameType.NameFormat.NachnameVorname;
 
     #region Fields
 
@@ -324,22 +324,22 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
                 if (ergebnis.Tn != null)
                 {
                     mode = TextboxWithChoosing.ContentModes.Teilnehmer;
-                    value = ergebnis.Tn.ToString(NameType.NameFormat.Kombiniert_1);
+                    value = ergebnis.Tn.ToString(BeziehungNameFormat);
                 }
                 else if (ergebnis.Ma != null)
                 {
                     mode = TextboxWithChoosing.ContentModes.Mitarbeiter;
-                    value = ergebnis.Ma.ToString(NameType.NameFormat.Kombiniert_1);
+                    value = ergebnis.Ma.ToString(BeziehungNameFormat);
                 }
                 else if (ergebnis.Mg != null)
                 {
                     mode = TextboxWithChoosing.ContentModes.Mitglieder;
-                    value = ergebnis.Mg.ToString(NameType.NameFormat.Kombiniert_1);
+                    value = ergebnis.Mg.ToString(BeziehungNameFormat);
                 }
                 else if (ergebnis.Ka != null)
                 {
                     mode = TextboxWithChoosing.ContentModes.KontakteAnsprechpartner;
-                    value = ergebnis.Ka.ToString(NameType.NameFormat.Kombiniert_1);
+                    value = ergebnis.Ka.ToString(BeziehungNameFormat);
                 }
                 else
                 {
@@ -350,23 +350,23 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
                     {
                         case Teilnehmer tn:
                             mode = TextboxWithChoosing.ContentModes.Teilnehmer;
-                            value = tn.Name.ToString(NameType.NameFormat.Kombiniert_1);
+                            value = tn.Name.ToString(BeziehungNameFormat);
                             break;
                         case Mitarbeiter mitarbeiter:
                             mode = TextboxWithChoosing.ContentModes.Mitarbeiter;
-                            value = mitarbeiter.Name.ToString(NameType.NameFormat.Kombiniert_1);
+                            value = mitarbeiter.Name.ToString(BeziehungNameFormat);
                             break;
                         case Mitglieder mitglieder:
                             mode = TextboxWithChoosing.ContentModes.Mitglieder;
-                            value = mitglieder.Name.ToString(NameType.NameFormat.Kombiniert_1);
+                            value = mitglieder.Name.ToString(BeziehungNameFormat);
                             break;
                         case KontakteAnsprechpartner ansprechpartner:
                             mode = TextboxWithChoosing.ContentModes.KontakteAnsprechpartner;
-                            value = ansprechpartner.Name.ToString(NameType.NameFormat.Kombiniert_1);
+                            value = ansprechpartner.Name.ToString(BeziehungNameFormat);
                             break;
                         case FirmenBase firma:
                             mode = TextboxWithChoosing.ContentModes.Kontakt;
-                            value = firma.Name.ToString(NameType.NameFormat.Kombiniert_1);
+                            value = firma.Name.ToString(BeziehungNameFormat);
                             break;
                         default:
                             mode = TextboxWithChoosing.ContentModes.Teilnehmer;

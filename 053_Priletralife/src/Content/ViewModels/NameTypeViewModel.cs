@@ -110,7 +110,7 @@ namespace Priletra.life.Content.ViewModels
             switch (useCase)
             {
                 case NameUseCases.MandantenstammdatenName:
-                    return nameBuilder.ToString(NameType.NameFormat.Kompakt);
+                    return nameBuilder.ToString(NameType.NameFormat.VornameNachname);
                 case NameUseCases.MandantenstammdatenFirmennameKombo:
                     return GetStringMandantestammdatenNameKombo();
             }

@@ -65,9 +65,9 @@ namespace Priletra.life.Content.Auftrag.Agh
 
                 // Name falls back from company name, to formal personal name, to display name.
                 if(kont.Firmenname != null)
-                    keys.Add("Auftrag.gE.Name", kont.Firmenname.ConcatString(Environment.NewLine));
+                    keys.Add("Auftrag.gE.Name", kont.Firmenname.ToString(Environment.NewLine));
                 else if (kont.Name != null)
-                    keys.Add("Auftrag.gE.Name", kont.Name.ToString(NameType.NameFormat.Formell));
+                    keys.Add("Auftrag.gE.Name", kont.Name.ToString(NameType.NameFormat.NachnameVorname));
                 else
                     keys.Add("Auftrag.gE.Name", kont.Anzeigename);
 

@@ -17,7 +17,7 @@ namespace Priletra.life.Content.Auftrag.Agh
         /// <summary>
         /// Formell output is used for the last-name-first display.
         /// </summary>
-        public string NachnameVorname => Name?.ToString(NameType.NameFormat.Formell);
+        public string NachnameVorname => Name?.ToString(NameType.NameFormat.NachnameVorname);
         public DateTime? Geburtsdatum { get; set; }
         public string KdNr { get; set; }
         public decimal BetragMaE { get; set; }

@@ -157,7 +157,7 @@ internal class BamfSprachtestTnViewModel : SingleDbDataItemViewModel<Teilnahmeve
         DtzStatus = (BamfDtzAnmeldungStatus?)Item.Maßnahmedaten.DtzStatus;
         DtzTestdatum = Item.Maßnahmedaten.DtzTestdatum;
         TeilnehmerId = Item.Teilnehmer.ID;
-        Teilnehmername = Item.Teilnehmer.Name.ToString(NameType.NameFormat.VollerName);
+        Teilnehmername = Item.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname);
 
         TeilnahmeverlaufId = Item.ID;
         // Throws if the row has no AuftragID; every row shown here must belong to an order.

@@ -175,7 +175,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
         var result = dialog.ShowDialog(false);
         // Only a confirmed wizard shows the success message. Cancel or close returns false.
         if (result != true) return false;
-        Msg.Show(Strings.EmawSchnittstelle, Strings.NachrichtErfolgreichErstellt, Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Info);
+        Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Info);
         return true;
     }
 

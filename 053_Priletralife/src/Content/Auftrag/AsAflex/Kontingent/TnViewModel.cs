@@ -318,7 +318,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
         /// <summary>
         /// Returns the way the name should be displayed in the UI
         /// </summary>
-        public string NameDisplayText => Name.ToString(NameType.NameFormat.INVERTED_FAMILYNAME_FIRSTNAME);
+        public string NameDisplayText => Name.ToString(NameType.NameFormat.NachnameVorname);
 
         /// <summary>
         /// The ExcelCell attributes give the target cell and sheet for each exported value; rows
