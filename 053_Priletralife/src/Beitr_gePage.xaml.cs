@@ -2,6 +2,12 @@ namespace Priletra.life;
 
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
+using Priletra.life.Identity;
+using Priletra.life.Resources;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Components.Dialogs;
+using Raldero.Components.Threading;
 
 public partial class BeiträgePage : BasePage, IComponentConnector
 {

@@ -32,6 +32,7 @@ using System.Windows.Input;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using seltania.controlsWPF;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {

@@ -13,6 +13,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Security;
 using System.Windows.Documents;
+using Raldero.Types.Enums;
 
 public partial class BerichtshefteViewModel : ViewModelBase
 	{

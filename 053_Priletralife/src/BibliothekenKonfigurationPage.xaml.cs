@@ -23,6 +23,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Priletra.life.data.ValueTypeClasses;
 
 namespace Priletra.life
 {

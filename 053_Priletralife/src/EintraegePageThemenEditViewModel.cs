@@ -1,5 +1,6 @@
 using NLog;
 using Priletra.life.data.EntityClasses;
+using Priletra.openQcat.KURSNET;
 
 namespace Priletra.life
 {

@@ -23,6 +23,7 @@ using Priletra.life.Resources;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data;
+using Raldero.Infrastructure.BaseClasses;
 using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life

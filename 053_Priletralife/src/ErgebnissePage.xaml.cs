@@ -22,6 +22,7 @@ using Priletra.life.Ziele;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.life.Managers.PageHelpers;
 using Raldero.Types.Enums;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {

@@ -20,6 +20,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Dialogs.Filesystem;
 using DevExpress.Data.Filtering;
 using Raldero.Components.Wizard;
+using Priletra.life;
 
 namespace Priletra.life.emawUi
 {

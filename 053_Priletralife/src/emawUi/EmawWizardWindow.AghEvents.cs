@@ -68,11 +68,11 @@ namespace Priletra.life.emawUi
                         // 2.18 enum. Any other value leaves berichttyp unchanged.
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -83,11 +83,11 @@ namespace Priletra.life.emawUi
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -98,11 +98,11 @@ namespace Priletra.life.emawUi
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -113,11 +113,11 @@ namespace Priletra.life.emawUi
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -128,11 +128,11 @@ namespace Priletra.life.emawUi
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -143,11 +143,11 @@ namespace Priletra.life.emawUi
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
 
