@@ -102,5 +102,8 @@ namespace Raldero.Tokens
         DataContext_Ressourcenzuweisung,
         [EnumExclude]
         DataContext_Tätigkeit,
+        [Display(Name = "Anwesenheitsliste", ShortName = "AW", Description = "Die Anwesenheitsliste eines bestimmten Auftrags.")]
+        [EnumExclude]
+        AwListe,
     }
 }
