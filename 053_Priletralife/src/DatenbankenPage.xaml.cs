@@ -19,7 +19,7 @@ namespace Priletra.life;
 /// <summary>
 /// Interaction logic for DatenbankenPage.xaml
 /// </summary>
-public partial class DatenbankenPage
+public partial class DatenbankenPage : BasePage
 {
     public static RoutedCommand NavigateCommand = new();
     public static RoutedCommand SqlActionCommand = new();

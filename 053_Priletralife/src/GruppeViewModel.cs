@@ -117,7 +117,7 @@ namespace Priletra.life
 			}
 		}
 
-		internal GruppenZuordnung _GruppenZuordnung = GruppenZuordnung.Keine;
+		internal GruppenZuordnung _GruppenZuordnung = GruppenZuordnung.Global;
 
 		public IEnumerable<GruppenTnViewModel> Members
 		{
@@ -171,14 +171,14 @@ namespace Priletra.life
 		{
 			get
 			{
-				return GruppenZuordnung == GruppenZuordnung.Maßnahmen;
+				return GruppenZuordnung == GruppenZuordnung.Auftrag;
 			}
 		}
 		public bool MandantenVisible
 		{
 			get
 			{
-				return GruppenZuordnung == GruppenZuordnung.Mandaten;
+				return GruppenZuordnung == GruppenZuordnung.Mandant;
 			}
 		}
 		public bool StandorteVisible
@@ -268,7 +268,7 @@ namespace Priletra.life
 			{
 				// Global admins can always edit. Other users can edit only groups restricted to a
 				// tenant, location or contract.
-				return IdentityManager.User.IsGlobalAdmin || GruppenZuordnung != GruppenZuordnung.Keine;
+				return IdentityManager.User.IsGlobalAdmin || GruppenZuordnung != GruppenZuordnung.Global;
 			}
 		}
 
@@ -288,33 +288,33 @@ namespace Priletra.life
 				// values on either side map to the contract (Maßnahme) kind.
 				switch (GruppenZuordnung)
 				{
-					case GruppenZuordnung.Keine:
-						return GruppenZuordnungOrdered.Keine;
-					case GruppenZuordnung.Mandaten:
+					case GruppenZuordnung.Global:
+						return GruppenZuordnungOrdered.Global;
+					case GruppenZuordnung.Mandant:
 						return GruppenZuordnungOrdered.Mandant;
 					case GruppenZuordnung.Standort:
 						return GruppenZuordnungOrdered.Standort;
-					case GruppenZuordnung.Maßnahmen:
+					case GruppenZuordnung.Auftrag:
 					default:
-						return GruppenZuordnungOrdered.Maßnahme;
+						return GruppenZuordnungOrdered.Auftrag;
 				}
 			}
 			set
 			{
 				switch (value)
 				{
-					case GruppenZuordnungOrdered.Keine:
-						GruppenZuordnung = GruppenZuordnung.Keine;
+					case GruppenZuordnungOrdered.Global:
+						GruppenZuordnung = GruppenZuordnung.Global;
 						break;
 					case GruppenZuordnungOrdered.Mandant:
-						GruppenZuordnung = GruppenZuordnung.Mandaten;
+						GruppenZuordnung = GruppenZuordnung.Mandant;
 						break;
 					case GruppenZuordnungOrdered.Standort:
 						GruppenZuordnung = GruppenZuordnung.Standort;
 						break;
-					case GruppenZuordnungOrdered.Maßnahme:
+					case GruppenZuordnungOrdered.Auftrag:
 					default:
-						GruppenZuordnung = GruppenZuordnung.Maßnahmen;
+						GruppenZuordnung = GruppenZuordnung.Auftrag;
 						break;
 				}
 			}
@@ -333,7 +333,7 @@ namespace Priletra.life
 
 				// An unassigned group holding a member from another tenant cannot be narrowed to
 				// the current tenant.
-				if (GruppenZuordnung == GruppenZuordnung.Keine)
+				if (GruppenZuordnung == GruppenZuordnung.Global)
 				{
 					return Mitglieder.Any(x => x.MandantID != IdentityManager.ClientId);
 				}
@@ -367,22 +367,22 @@ namespace Priletra.life
 		{
 			get
 			{
-				if (_GruppenZuordnung == GruppenZuordnung.Keine)
+				if (_GruppenZuordnung == GruppenZuordnung.Global)
 				{
 					if (DbEntry != null && DbEntry.Filterzuordnung != null && DbEntry.Filterzuordnung.Any())
 					{
 						var autozuordnung = DbEntry.Filterzuordnung.First();
 						if (autozuordnung.MandantID != null)
-							_GruppenZuordnung = GruppenZuordnung.Mandaten;
+							_GruppenZuordnung = GruppenZuordnung.Mandant;
 						else if (autozuordnung.StandortID != null)
 							_GruppenZuordnung = GruppenZuordnung.Standort;
 						else if (autozuordnung.AuftragID != null)
-							_GruppenZuordnung = GruppenZuordnung.Maßnahmen;
-						else if (DbEntry.ID == 0 && !IdentityManager.User.IsGlobalAdmin) _GruppenZuordnung = GruppenZuordnung.Mandaten;
+							_GruppenZuordnung = GruppenZuordnung.Auftrag;
+						else if (DbEntry.ID == 0 && !IdentityManager.User.IsGlobalAdmin) _GruppenZuordnung = GruppenZuordnung.Mandant;
 					}
 					else
 					{
-						if (DbEntry != null && DbEntry.ID == 0 && !IdentityManager.User.IsGlobalAdmin) _GruppenZuordnung = GruppenZuordnung.Mandaten;
+						if (DbEntry != null && DbEntry.ID == 0 && !IdentityManager.User.IsGlobalAdmin) _GruppenZuordnung = GruppenZuordnung.Mandant;
 					}
 				}
 

@@ -14,7 +14,7 @@ namespace Priletra.life;
 /// <summary>
 /// Interaktionslogik für JahreswechselWizardWindow.xaml
 /// </summary>
-public partial class JahreswechselWizardWindow
+public partial class JahreswechselWizardWindow : Raldero.Components.Windows.ThemedWindow
 {
     readonly JahreswechselViewModel ViewModel;
 

@@ -25,7 +25,7 @@ namespace Priletra.life
     /// Verwaltung der Einstellungen des Kontakt-Assistent (<see cref="WizardWindow"/>). Hier können die Felder angezeigt, verarbeitet und
     /// geprüft werden. 
     /// </summary>
-    public partial class NeuerKontaktWizardWindow : INotifyPropertyChanged
+    public partial class NeuerKontaktWizardWindow : Raldero.Components.Windows.ThemedWindow, INotifyPropertyChanged
     {
 
         public static RoutedCommand AddAnCommand = new RoutedCommand();

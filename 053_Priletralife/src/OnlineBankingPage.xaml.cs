@@ -1,4 +1,5 @@
 using System;
+using Priletra.common;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;

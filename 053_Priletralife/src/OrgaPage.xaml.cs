@@ -1,3 +1,4 @@
+using Priletra.common;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -16,6 +17,8 @@ using Priletra.life.Types;
 using Priletra.life.Infrastructure;
 using Priletra.life.Identity;
 using Raldero.Components.Dialogs;
+using Raldero.Components;
+using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using seltania.controlsWPF;

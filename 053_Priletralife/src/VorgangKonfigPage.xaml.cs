@@ -15,7 +15,7 @@ using Raldero.Types.Enums;
 
 namespace Priletra.life
 {
-    public partial class VorgangKonfigPage
+    public partial class VorgangKonfigPage : BasePage
     {
         /// <summary>
         /// The command text is split on "|" into an id, a caption and a description; keep three

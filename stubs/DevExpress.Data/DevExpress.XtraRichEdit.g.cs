@@ -10,7 +10,7 @@ namespace DevExpress.XtraRichEdit
         public DocumentCapability Cut { get; set; }
         public DocumentCapability Paste { get; set; }
     }
-    public enum DocumentFormat { Docx, Dot, Dotm, Dotx, FlatOpc, FlatOpcTemplate, Html, PlainText, Rtf, Undefined, WordML }
+    public enum DocumentFormat { Docx, Dot, Dotm, Dotx, FlatOpc, FlatOpcTemplate, Html, PlainText, Rtf, Undefined, WordML, Doc, Docm, Odt, ePub }
     public partial class HyperlinkClickEventArgs : System.EventArgs
     {
         public bool Handled { get; set; }

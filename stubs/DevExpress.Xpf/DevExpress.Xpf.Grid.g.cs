@@ -147,14 +147,15 @@ namespace DevExpress.Xpf.Grid
         public dynamic Source { get; set; }
         public object Value { get; set; }
     }
+    public enum GridColumnUnitType { Auto, Pixel, Star }
     public partial class GridColumnWidth
     {
         public GridColumnWidth(double p0) { Value = p0; }
         public static explicit operator GridColumnWidth(double value) => new GridColumnWidth(value);
-        public GridColumnWidth(int p0, object p1) { }
+        public GridColumnWidth(int p0, object p1) { Value = p0; if (p1 is GridColumnUnitType unit) UnitType = unit; }
         public GridColumnWidth(int p0) { }
         public GridColumnWidth() { }
-        public object UnitType { get; set; }
+        public GridColumnUnitType UnitType { get; set; }
         public dynamic Value { get; set; }
     }
     public partial class GridControl : DataControlBase

@@ -58,16 +58,16 @@ namespace DevExpress.Xpf.Scheduling
         public static global::DevExpress.Xpf.Scheduling.DayViewBase ActiveView { get; set; }
         public static global::DevExpress.Xpf.Scheduling.ViewType ActiveViewType { get; set; }
         public static bool AllowReminders { get; set; }
-        public static event System.EventHandler AppointmentAdded;
-        public static event System.EventHandler AppointmentAdding;
-        public static event System.EventHandler AppointmentEdited;
-        public static event System.EventHandler AppointmentEditing;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddedEventArgs> AppointmentAdded;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddingEventArgs> AppointmentAdding;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentEditedEventArgs> AppointmentEdited;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentEditingEventArgs> AppointmentEditing;
         public static dynamic AppointmentItems { get; set; }
-        public static event System.EventHandler AppointmentRemoved;
-        public static event System.EventHandler AppointmentRemoving;
-        public static event System.EventHandler AppointmentRestored;
-        public static event System.EventHandler AppointmentRestoring;
-        public static event System.EventHandler AppointmentWindowShowing;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRemovedEventArgs> AppointmentRemoved;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRemovingEventArgs> AppointmentRemoving;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRestoredEventArgs> AppointmentRestored;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRestoringEventArgs> AppointmentRestoring;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentWindowShowingEventArgs> AppointmentWindowShowing;
         public static dynamic Commands { get; set; }
         public dynamic CreateAppointmentItem() {  return default; }
         public static global::DevExpress.Xpf.Scheduling.AppointmentItem GetAppointmentItemBySourceObject(object p0) {  return default; }
@@ -75,9 +75,9 @@ namespace DevExpress.Xpf.Scheduling
         public static dynamic GetOccurrencesAndExceptions(object p0, global::DevExpress.Mvvm.DateTimeRange p1) {  return default; }
         public dynamic GetPattern(global::DevExpress.Xpf.Scheduling.AppointmentItem p0) {  return default; }
         public static global::DevExpress.XtraScheduler.SchedulerGroupType GroupType { get; set; }
-        public static event System.EventHandler InitNewAppointment;
-        public static event System.EventHandler RecurrenceWindowShowing;
-        public event System.EventHandler RemindersWindowShowing;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentItemEventArgs> InitNewAppointment;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.RecurrenceWindowShowingEventArgs> RecurrenceWindowShowing;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.RemindersWindowShowingEventArgs> RemindersWindowShowing;
         public dynamic ResourceItems { get; set; }
         public static dynamic SelectedAppointments { get; set; }
         public static dynamic SelectedResource { get; set; }
@@ -85,7 +85,7 @@ namespace DevExpress.Xpf.Scheduling
         public void SnoozeReminder(object p0, dynamic p1) { }
         public static object Start { get; set; }
         public static object TimeZone { get; set; }
-        public event System.EventHandler VisibleIntervalsChanged;
+        public event System.EventHandler<global::DevExpress.Xpf.Scheduling.VisibleIntervalsChangedEventArgs> VisibleIntervalsChanged;
         public static dynamic VisibleResources { get; set; }
     }
     public partial class TriggeredReminder

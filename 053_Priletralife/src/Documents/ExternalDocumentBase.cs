@@ -118,7 +118,7 @@ namespace Priletra.life.Documents
         {
             // A WordDocument with an Undefined load format is not reported as Word, unlike
             // IsPdfFormat, which needs only the type.
-            get { return this is WordDocument && ((WordDocument)this).WordLoadFormat != global::Priletra.life.Documents.DocumentFormat.Undefined; }
+            get { return this is WordDocument && ((WordDocument)this).WordLoadFormat != Aspose.Words.LoadFormat.Unknown; }
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Priletra.life.Documents
         {
             // Same rule as IsWordFormat: an ExcelDocument whose load format is Undefined yields
             // false.
-            get { return this is ExcelDocument && ((ExcelDocument)this).ExcelLoadFormat != global::Priletra.life.Documents.DocumentFormat.Undefined; }
+            get { return this is ExcelDocument && ((ExcelDocument)this).ExcelLoadFormat != Aspose.Cells.LoadFormat.Unknown; }
         }
 
         /// <summary>
@@ -279,6 +279,15 @@ namespace Priletra.life.Documents
         /// Starts as an empty array, never null, so callers can enumerate it without a check.
         /// </summary>
         public IEnumerable<ReferenceType> UsedTokenTypes { get; set; } = Array.Empty<ReferenceType>();
+
+        /// <summary>
+        /// Notes which kinds of record the collected tokens read (their primary key types), so the
+        /// document creator knows which references a template needs.
+        /// </summary>
+        protected void DetermineUsedTokenTypes(Tokenizer Tokenizer, TokenBase[] Tokens)
+        {
+            UsedTokenTypes = Tokens.Where(x => x != null).Select(x => x.PrimaryKeyType).Distinct().ToArray();
+        }
 
         #endregion
 

@@ -29,7 +29,6 @@ using System.Windows.Documents;
 using System.Windows.Documents.Serialization;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps.Serialization;
-using static Priletra.life.Types.Ressourcenzuweisung.ZuteilungService;
 
 namespace Priletra.life.Documents;
 
@@ -290,36 +289,36 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		}
 	}
 
-	public static DocumentFormat GetDocumentFormatFromFileExtension(string FileExt)
+	public static DevExpress.XtraRichEdit.DocumentFormat GetDocumentFormatFromFileExtension(string FileExt)
 	{
 		switch (FileExt)
 		{
 			case ".docm":
-				return DocumentFormat.Docm;
+				return DevExpress.XtraRichEdit.DocumentFormat.Docm;
 			case ".docx":
-				return DocumentFormat.Docx;
+				return DevExpress.XtraRichEdit.DocumentFormat.Docx;
 			case ".dotx":
-				return DocumentFormat.Dotx;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dotx;
 			case ".doc":
-				return DocumentFormat.Doc;
+				return DevExpress.XtraRichEdit.DocumentFormat.Doc;
 			case ".dot":
-				return DocumentFormat.Dot;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dot;
 			case ".dotm":
-				return DocumentFormat.Dotm;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dotm;
 			case ".fods":
-				return DocumentFormat.FlatOpc;
+				return DevExpress.XtraRichEdit.DocumentFormat.FlatOpc;
 			case ".odt":
-				return DocumentFormat.Odt;
+				return DevExpress.XtraRichEdit.DocumentFormat.Odt;
 			case ".epub":
-				return DocumentFormat.ePub;
+				return DevExpress.XtraRichEdit.DocumentFormat.ePub;
 			case ".html":
-				return DocumentFormat.Html;
+				return DevExpress.XtraRichEdit.DocumentFormat.Html;
 			case ".rtf":
-				return DocumentFormat.Rtf;
+				return DevExpress.XtraRichEdit.DocumentFormat.Rtf;
 			case ".txt":
-				return DocumentFormat.PlainText;
+				return DevExpress.XtraRichEdit.DocumentFormat.PlainText;
 			default:
-				return DocumentFormat.Undefined;
+				return DevExpress.XtraRichEdit.DocumentFormat.Undefined;
 		}
 	}
 

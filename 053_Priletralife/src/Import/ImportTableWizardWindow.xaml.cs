@@ -34,7 +34,7 @@ namespace Priletra.life.Import;
 /// <summary>
 /// Interaktionslogik für ImportTableWizardWindow.xaml
 /// </summary>
-public partial class ImportTableWizardWindow {
+public partial class ImportTableWizardWindow : Raldero.Components.Windows.ThemedWindow {
 	
 
 	[StructLayout(LayoutKind.Explicit)]

@@ -1,4 +1,5 @@
 using System;
+using Priletra.common;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ namespace Priletra.life.Content.Faktura;
 
 using DevExpress.Xpf.WindowsUI.Navigation;
 
-public partial class PositionsView : INavigationAware
+public partial class PositionsView : System.Windows.Controls.UserControl, INavigationAware
 {
 	private readonly PositionsViewModel ViewModel;
 

@@ -10,7 +10,7 @@ using Raldero.Types.Enums;
 using Priletra.Navigator;
 using Priletra.life.Resources;
 
-public partial class RechnungBearbeitenPage
+public partial class RechnungBearbeitenPage : BasePage
 {
 	public static RoutedCommand EditReceiptCommand = new RoutedCommand("EditReceiptCommand|Beleg bearbeiten|Ermöglicht das Bearbeiten der Belegangaben und Positionen.", typeof(RechnungBearbeitenPage));
 	public static RoutedCommand EditPaymentCommand = new RoutedCommand("EditPaymentCommand|Zahlungen bearbeiten|Ermöglicht das Bearbeiten von Zahlungen in den Belegen wie z.B. Rechnungen.", typeof(RechnungBearbeitenPage));

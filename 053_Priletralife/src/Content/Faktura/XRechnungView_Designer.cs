@@ -2,7 +2,7 @@ namespace Priletra.life.Content.Faktura;
 
 using DevExpress.Xpf.WindowsUI.Navigation;
 
-public partial class XRechnungView : INavigationAware
+public partial class XRechnungView : System.Windows.Controls.UserControl, INavigationAware
 {
 	private readonly XRechnungViewModel ViewModel;
 

@@ -3,7 +3,7 @@ using Priletra.life.ViewModels.Design.Finanzen;
 using Raldero.Components.Dialogs;
 namespace Priletra.life.Content.Finanzen.Faktura.Belegimport.Views;
 
-public partial class FilesFromLibraryView
+public partial class FilesFromLibraryView : System.Windows.Controls.UserControl
 {
     /// <summary>
     /// The data context is set before InitializeComponent so bindings resolve against this model

@@ -9,7 +9,7 @@ using Raldero.Components.UI;
 
 namespace Priletra.life.Content.Finanzen.Faktura.Belegimport.Views;
 
-public partial class SelectProcessView
+public partial class SelectProcessView : System.Windows.Controls.UserControl
 {
     /// <summary>
     /// The data context is set before the XAML loads; the radio buttons bind to its three selection
