@@ -816,7 +816,7 @@ namespace Priletra.life
                                                 {
                                                     // Entries with auspraegung Item10 write no
                                                     // attendance record for that day.
-                                                    if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.Item10)
+                                                    if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
                                                         Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
@@ -835,7 +835,7 @@ namespace Priletra.life
                                                 var Anwesenheit = tag!.Length >= h ? tag[h - 1] : null;
                                                 if (Anwesenheit != null)
                                                 {
-                                                    if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.Item10)
+                                                    if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
                                                         Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
@@ -854,7 +854,7 @@ namespace Priletra.life
                                                 var Anwesenheit = tag!.Length >= h ? tag[h - 1] : null;
                                                 if (Anwesenheit != null)
                                                 {
-                                                    if (Anwesenheit.auspraegung != (emaw218.AnwesenheitAuspraegungTyp.Item10))
+                                                    if (Anwesenheit.auspraegung != (emaw218.AnwesenheitAuspraegungTyp.keinTermin))
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
                                                         Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);

@@ -119,7 +119,7 @@ namespace Priletra.life
                         {
                             // Days marked keineAngabeAusfall are not written, so any attendance
                             // already stored for that date stays as it was.
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -134,7 +134,7 @@ namespace Priletra.life
                         AnwesenheitTagTyp TagMit = monat30.tag.Length >= tag ? monat30.tag[tag - 1] : null;
                         if (TagMit != null)
                         {
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -150,7 +150,7 @@ namespace Priletra.life
 
                         if (TagMit != null)
                         {
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -184,10 +184,10 @@ namespace Priletra.life
             // including members added to BeendigungTyp later, falls to abgebrochen.
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:
@@ -205,11 +205,11 @@ namespace Priletra.life
             // The planned lower secondary certificate is recorded as an exam result. ja is stored
             // as passed and erwägung as not passed. nein adds nothing. Each exit message adds a
             // new entry rather than replacing an earlier one.
-            if (austritt.hsaziel == HSAZielTyp.ja)
+            if (austritt.hsaziel == HSAZielTyp.HSAerworben)
             {
                 currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_BestandenImportColumn });
             }
-            else if (austritt.hsaziel == HSAZielTyp.erwägung)
+            else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_NichtBestandenImportColumn });
 
@@ -218,7 +218,7 @@ namespace Priletra.life
 
 
             // Both ja and erwägung mark the certificate as planned. Only nein clears the flag.
-            currentverlauf.Massnahmeziele.HSAvorgesehen = !(austritt.hsaziel == HSAZielTyp.nein);
+            currentverlauf.Massnahmeziele.HSAvorgesehen = !(austritt.hsaziel == HSAZielTyp.HSAnichtangestrebt);
 
 
             currentverlauf.Status = (int)statusneu;
@@ -266,10 +266,10 @@ namespace Priletra.life
             Teilnahmestatus statusneu;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:
@@ -284,15 +284,15 @@ namespace Priletra.life
 
             // keinStatusAlter is stored as a passed vocational exam, Status1 as failed, and
             // Status2 as partial qualification. Other values add no exam result.
-            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.keinStatusAlter)
+            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht)
             {
                 currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Bestanden });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Status1)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
                 currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Nichtbestanden });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Status2)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Teilqualifizierung });
 
@@ -341,10 +341,10 @@ namespace Priletra.life
             Teilnahmestatus statusneu;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:

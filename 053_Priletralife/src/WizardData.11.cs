@@ -90,7 +90,7 @@ namespace Priletra.life
 					if (AghAnmeldedaten.kontaktagtraegerteam != null)
 					{
 						// Salutations other than woman or man give an empty string.
-						ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.herr ? "Herr" : "";
+						ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Herr ? "Herr" : "";
 						if (AghAnmeldedaten.kontaktagtraegerteam.kommunikation != null)
 						{
 							ed.ApTelefon = AghAnmeldedaten.kontaktagtraegerteam.kommunikation.telefon;
@@ -114,7 +114,7 @@ namespace Priletra.life
 						{
 							Vorname = AghAnmeldedaten.kontaktbetreuerteam.vorname,
 							Nachname = AghAnmeldedaten.kontaktbetreuerteam.name,
-							Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.herr ? "Herr" : ""
+							Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Herr ? "Herr" : ""
 						};
 						ak.Anzeigename += $" (Org.-Zeichen: {AghAnmeldedaten.kontaktbetreuerteam.orgzeichen})";
 					}
@@ -236,7 +236,7 @@ namespace Priletra.life
 			{
 				a.Name = new NameType()
 				{
-					Anrede = Kontakt.anrede == AnredeTyp.frau ? "Frau" : Kontakt.anrede == AnredeTyp.herr ? "Herr" : "",
+					Anrede = Kontakt.anrede == AnredeTyp.Frau ? "Frau" : Kontakt.anrede == AnredeTyp.Herr ? "Herr" : "",
 					Nachname = Kontakt.name,
 					Vorname = Kontakt.vorname
 				};

@@ -287,9 +287,9 @@ namespace Priletra.life {
                 var aust = emaw.Ereignis<AGHAblehnungAustrittTyp>(false);
                 // Only these two refusal reasons add a note. Any other reason leaves the notes
                 // unchanged.
-                if (aust.begruendung == AustrittAblehnungAGHTyp.ausserhalbzeitraum)
+                if (aust.begruendung == AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum)
                     registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
-                else if (aust.begruendung == AustrittAblehnungAGHTyp.abrechnungverschickt)
+                else if (aust.begruendung == AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt)
                     registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
                 registrierung.EmawDaten[0].AustrittAblehnung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                 registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = null;

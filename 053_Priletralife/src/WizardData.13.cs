@@ -65,7 +65,7 @@ namespace Priletra.life
             // already have one.
             var d = Tn.EmawDaten[0];
             // Any salutation other than FRAU or HERR is stored as an empty string.
-            d.ApAnrede = Kontakt.anrede == emaw214.AnredeTyp.FRAU ? "Frau" : (Kontakt.anrede == emaw214.AnredeTyp.HERR ? "Herr" : "");
+            d.ApAnrede = Kontakt.anrede == emaw214.AnredeTyp.Frau ? "Frau" : (Kontakt.anrede == emaw214.AnredeTyp.Herr ? "Herr" : "");
             if (Kontakt.kommunikation != null)
             {
                 d.ApTelefon = Kontakt.kommunikation.telefon;
@@ -116,7 +116,7 @@ namespace Priletra.life
                             // Item00 marks a day without an entry and is not written, so an
                             // existing attendance for that day stays unchanged instead of being
                             // overwritten.
-                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.Item00)
+                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(registration, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(tag.auspraegung, true), new DateTime(Int32.Parse(anwesenheit.jahr), anwesenheit.Monat, t), false);
                             }
@@ -131,7 +131,7 @@ namespace Priletra.life
                         var tag = tage.Length >= t ? tage[t - 1] : null;
                         if (tag != null)
                         {
-                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.Item00)
+                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(registration, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(tag.auspraegung, true), new DateTime(Int32.Parse(anwesenheit.jahr), anwesenheit.Monat, t), false);
                             }
@@ -146,7 +146,7 @@ namespace Priletra.life
                         var tag = tage.Length >= t ? tage[t - 1] : null;
                         if (tag != null)
                         {
-                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.Item00)
+                            if (tag.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(registration, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(tag.auspraegung, true), new DateTime(Int32.Parse(anwesenheit.jahr), anwesenheit.Monat, t), false);
                             }
@@ -194,10 +194,10 @@ namespace Priletra.life
             // including unknown ones, gives INACTIVE_ENDED unless the goal was reached.
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.TN_ORDENTLICH:
+                case BeendigungTyp.regulaer:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
-                case BeendigungTyp.PERSONLICH_UN_MOEGLICH:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
                 default:
@@ -212,7 +212,7 @@ namespace Priletra.life
             }
             // A HSA exam entry is added on every call, so importing the same exit twice leaves two
             // results in Pruefungsergebnisse.
-            if (austritt.hsaziel == HSAZielTyp.JA)
+            if (austritt.hsaziel == HSAZielTyp.HSAerworben)
             {
                 //Das ist etwas illegal, da hier ein Eintrag für eine noch nicht
                 //beendete Ausbildung eingetragen wird, die Tn aber als predendet markiert wurde.
@@ -222,7 +222,7 @@ namespace Priletra.life
                         Status = (int)Raldero.Types.Enums.Pruefungstatus.bestanden
                     });
             }
-            else if (austritt.hsaziel == HSAZielTyp.NEIN)
+            else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                     {
@@ -232,7 +232,7 @@ namespace Priletra.life
             }
             // NOT_SET is the only value that leaves HSAvorgesehen false; both JA and NEIN mark the
             // HSA as planned.
-            registration.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != HSAZielTyp.NOT_SET;
+            registration.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != HSAZielTyp.HSAnichtangestrebt;
             registration.Status = (int)status;
             registration.StatusSeit = emaw.EreignisDatum;
             // Single throws if no reason or more than one reason carries this TypEmaw, so every
@@ -278,10 +278,10 @@ namespace Priletra.life
             Raldero.Types.Enums.Teilnahmestatus status;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.TN_ORDENTLICH:
+                case BeendigungTyp.regulaer:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
-                case BeendigungTyp.PERSONLICH_UN_MOEGLICH:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
                 default:
@@ -294,7 +294,7 @@ namespace Priletra.life
             }
             // Only the three listed outcomes create an IHK exam entry; any other value adds none,
             // and each call adds a new entry.
-            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.NICHT_BESTANDEN)
+            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
                 //Das ist etwas illegal, da hier ein Eintrag für eine noch nicht
                 //beendete Ausbildung eingetragen wird, die Tn aber als beendet markiert wurde.
@@ -304,7 +304,7 @@ namespace Priletra.life
                     Status = (int)Raldero.Types.Enums.Pruefungstatus.nicht_bestanden
                 });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.BESTANDEN)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                 {
@@ -312,7 +312,7 @@ namespace Priletra.life
                     Status = (int)Raldero.Types.Enums.Pruefungstatus.bestanden
                 });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.ENTFALLEN)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                 {
@@ -359,10 +359,10 @@ namespace Priletra.life
             Raldero.Types.Enums.Teilnahmestatus status;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.TN_ORDENTLICH:
+                case BeendigungTyp.regulaer:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
-                case BeendigungTyp.PERSONLICH_UN_MOEGLICH:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
                     break;
                 default:

@@ -166,7 +166,7 @@ namespace Priletra.life
                 {
                     // Only Value0 maps to "SGB II"; every other specified value becomes "SGB III".
                     // When nothing is specified, the stored value stays as it was.
-                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = (anmeldung.kundendaten.rechtskreis == RechtskreisTyp.Value0 ? "SGB II" : "SGB III");
+                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = (anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGBII ? "SGB II" : "SGB III");
                 }
 
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer))
@@ -191,12 +191,12 @@ namespace Priletra.life
                     // current target.
                     reg.Massnahmeziele.Ziel = abh.foerderzielABH switch
                     {
-                        FoerderzielABHTyp.Value0 => string.Empty,
-                        FoerderzielABHTyp.Value1 => "Integration in Ausbildung",
-                        FoerderzielABHTyp.Value2 => "Verbleib in Ausbildung",
-                        FoerderzielABHTyp.Value3 => "Wiederaufnahme der Ausbildung",
-                        FoerderzielABHTyp.Value4 => "Festigung des Arbeitsverhältnisses",
-                        FoerderzielABHTyp.Value5 => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        FoerderzielABHTyp.Item => string.Empty,
+                        FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele.Ziel
                     };
                 }
@@ -292,15 +292,15 @@ namespace Priletra.life
                                 AuftraegeStufen stufe = null;
                                 switch (bvb.bvbdaten.massnahmeeinstieg)
                                 {
-                                    case MassnahmeEinstiegTyp.Value0:
+                                    case MassnahmeEinstiegTyp.EA:
                                         // First() throws InvalidOperationException when the order
                                         // has no stage with this code.
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                         break;
-                                    case MassnahmeEinstiegTyp.Value1:
+                                    case MassnahmeEinstiegTyp.GS:
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                         break;
-                                    case MassnahmeEinstiegTyp.Value2:
+                                    case MassnahmeEinstiegTyp.UQ:
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                         break;
                                 }
@@ -317,17 +317,17 @@ namespace Priletra.life
                                 {
                                     switch (bvb.bvbdaten.massnahmeeinstieg)
                                     {
-                                        case MassnahmeEinstiegTyp.Value0:
+                                        case MassnahmeEinstiegTyp.EA:
                                             // Choosing an entry stage clears the reason for having
                                             // no stage, keeping the two fields mutually exclusive.
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                             break;
-                                        case MassnahmeEinstiegTyp.Value1:
+                                        case MassnahmeEinstiegTyp.GS:
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                             break;
-                                        case MassnahmeEinstiegTyp.Value2:
+                                        case MassnahmeEinstiegTyp.UQ:
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                             break;

@@ -73,7 +73,7 @@ namespace Priletra.life
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
-                        ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw215.AnredeTyp.F ? "Frau" : (AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw215.AnredeTyp.H ? "Herr" : "");
+                        ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw215.AnredeTyp.Frau ? "Frau" : (AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw215.AnredeTyp.Herr ? "Herr" : "");
                         if (AghAnmeldedaten.kontaktagtraegerteam.kommunikation != null)
                         {
                             ed.ApTelefon = AghAnmeldedaten.kontaktagtraegerteam.kommunikation.telefon;
@@ -94,7 +94,7 @@ namespace Priletra.life
                         {
                             Vorname = AghAnmeldedaten.kontaktbetreuerteam.vorname,
                             Nachname = AghAnmeldedaten.kontaktbetreuerteam.name,
-                            Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw215.AnredeTyp.F ? "Frau" : (AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw215.AnredeTyp.H ? "Herr" : ""),
+                            Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw215.AnredeTyp.Frau ? "Frau" : (AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw215.AnredeTyp.Herr ? "Herr" : ""),
                         };
                         // The suffix is appended even when orgzeichen is empty, giving "Kontakt
                         // Betreuerteam (Org.-Zeichen: )".
@@ -227,7 +227,7 @@ namespace Priletra.life
             {
                 addr.Name = new NameType
                 {
-                    Anrede = Kontakt.anrede == emaw215.AnredeTyp.F ? "Frau" : (Kontakt.anrede == emaw215.AnredeTyp.H ? "Herr" : ""),
+                    Anrede = Kontakt.anrede == emaw215.AnredeTyp.Frau ? "Frau" : (Kontakt.anrede == emaw215.AnredeTyp.Herr ? "Herr" : ""),
                     Nachname = Kontakt.name,
                     Vorname = Kontakt.vorname
                 };
@@ -298,8 +298,8 @@ namespace Priletra.life
 
             // RehaFall is set only when the flag is present and not true, so an absent flag always
             // clears it to false instead of keeping the earlier value.
-            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != emaw215.BooleanStringTyp.@true;
-            if (Kundendaten.internatSpecified && Kundendaten.internat == emaw215.BooleanStringTyp.@true)
+            Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != emaw215.BooleanStringTyp.J;
+            if (Kundendaten.internatSpecified && Kundendaten.internat == emaw215.BooleanStringTyp.J)
             {
                 // Only a true internat flag sets the accommodation type; false or absent leaves
                 // the existing value untouched.
@@ -323,7 +323,7 @@ namespace Priletra.life
                 Tnv.FoerderZeitraum.Bis = Kundendaten.foerderdauer.bis.ToDate();
             }
 
-            if (Kundendaten.statuswartet == emaw215.BooleanStringTyp.@true)
+            if (Kundendaten.statuswartet == emaw215.BooleanStringTyp.J)
             {
                 // Waiting status starts at the event date unless the agency supplied its own
                 // capture date, which then replaces it and is also written into the remarks.

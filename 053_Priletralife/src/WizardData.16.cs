@@ -393,11 +393,11 @@ namespace Priletra.life
                 var aghAblehnungAustrittTyp = emaw.Ereignis<AGHAblehnungAustrittTyp>();
                 // Only the two known reasons add a remark. Any other reason is recorded through
                 // the flag alone.
-                if (aghAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.NICHT_IM_TEILNAHMEZEITRAUM)
+                if (aghAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum)
                 {
                     tnV.Bemerkungen = (tnV.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
                 }
-                else if (aghAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.BEREITS_ABGERECHNET)
+                else if (aghAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt)
                 {
                     tnV.Bemerkungen = (tnV.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
                 }

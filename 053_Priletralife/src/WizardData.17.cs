@@ -100,7 +100,7 @@ namespace Priletra.life
             data.EntityClasses.TeilnehmerEmawDaten EmawDaten = Tn.EmawDaten[0];
             // AnredeTyp._2 maps to "Frau" and _1 to "Herr". Any other value gives an empty
             // salutation.
-            EmawDaten.ApAnrede = Kontakt.anrede == Priletra.emaw.Core.emaw215.AnredeTyp._2 ? "Frau" : Kontakt.anrede == Priletra.emaw.Core.emaw215.AnredeTyp._1 ? "Herr" : "";
+            EmawDaten.ApAnrede = Kontakt.anrede == Priletra.emaw.Core.emaw215.AnredeTyp.Frau ? "Frau" : Kontakt.anrede == Priletra.emaw.Core.emaw215.AnredeTyp.Herr ? "Herr" : "";
             if (Kontakt.kommunikation != null)
             {
                 EmawDaten.ApTelefon = Kontakt.kommunikation.telefon;
@@ -212,26 +212,26 @@ namespace Priletra.life
             // completed. A "false" zielerreicht below overrides this to early.
             var Ergebnis = austritt.beendigung switch
             {
-                Priletra.emaw.Core.emaw216.BeendigungTyp._0  => Teilnahmestatus.Vorzeitig,
-                Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.regulaer  => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)
             {
                 Ergebnis = Teilnahmestatus.Vorzeitig;
             }
-            if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp._1)
+            if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp.HSAerworben)
             {
                 // A value of _1 records the Hauptschulabschluss exam as passed, and _2 records it
                 // as failed. Any other value adds no exam result.
                 tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)PruefungsStatus.Bestanden });
             }
-            else if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp._2)
+            else if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)PruefungsStatus.Nichtbestanden });
             }
             // The Hauptschulabschluss counts as planned for every hsaziel value except _0.
-            tnVerlauf.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw216.HSAZielTyp._0;
+            tnVerlauf.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw216.HSAZielTyp.HSAnichtangestrebt;
             tnVerlauf.Status = (int)Ergebnis;
             tnVerlauf.StatusSeit = emaw.EreignisDatum;
             // The reason is matched by the enum's ToString name against TypEmaw. Single throws
@@ -260,8 +260,8 @@ namespace Priletra.life
             tnVerlauf.EmawDaten[0].Austritt = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             var Ergebnis = austritt.beendigung switch
             {
-                Priletra.emaw.Core.emaw216.BeendigungTyp._0  => Teilnahmestatus.Vorzeitig,
-                Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.regulaer  => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)
@@ -272,13 +272,13 @@ namespace Priletra.life
             // unchanged.
             switch (austritt.ergebnisausbildung)
             {
-                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp._0:
+                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp.Abschlusserreicht:
                     tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = 5, Status = 3 });
                     break;
-                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp._1:
+                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp.Abschlussnichterreicht:
                     tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = 5, Status = 4 });
                     break;
-                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp._2:
+                case Priletra.emaw.Core.emaw216.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet:
                     tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = 5, Status = 2 });
                     break;
             }
@@ -308,8 +308,8 @@ namespace Priletra.life
             // BNF variants, but records no exam results.
             var Ergebnis = austritt.beendigung switch
             {
-                Priletra.emaw.Core.emaw216.BeendigungTyp._0  => Teilnahmestatus.Vorzeitig,
-                Priletra.emaw.Core.emaw216.BeendigungTyp._22 => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.regulaer  => Teilnahmestatus.Vorzeitig,
+                Priletra.emaw.Core.emaw216.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht => Teilnahmestatus.Vorzeitig,
                 _ => Teilnahmestatus.Abgeschlossen
             };
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw216.BooleanStringTyp.N)

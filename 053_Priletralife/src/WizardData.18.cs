@@ -101,7 +101,7 @@ namespace Priletra.life {
                 }
                 if (anmeldung.kundendaten.rechtskreisSpecified) {
                     // Item0 maps to SGB II, and every other value maps to SGB III.
-                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == Priletra.emaw.Core.emaw216.RechtskreisTyp.Item0 ? "SGB II" : "SGB III";
+                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == Priletra.emaw.Core.emaw216.RechtskreisTyp.SGBII ? "SGB II" : "SGB III";
                 }
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer)) {
                     // The same number is stored both as the social insurance number and as the
@@ -124,12 +124,12 @@ namespace Priletra.life {
                     // Item0 clears the target. Unknown values keep whatever target was set before,
                     // for example from massnahmeziel.
                     reg.Massnahmeziele.Ziel = abh.foerderzielABH switch {
-                        emaw216.FoerderzielABHTyp.Item0 => string.Empty,
-                        emaw216.FoerderzielABHTyp.IntegrationinAusbildung => "Integration in Ausbildung",
-                        emaw216.FoerderzielABHTyp.VerbleibinAusbildung => "Verbleib in Ausbildung",
-                        emaw216.FoerderzielABHTyp.WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
-                        emaw216.FoerderzielABHTyp.FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
-                        emaw216.FoerderzielABHTyp.ErfolgreicherVerlaufderEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        emaw216.FoerderzielABHTyp.Item => string.Empty,
+                        emaw216.FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        emaw216.FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele.Ziel
                     };
 
@@ -191,13 +191,13 @@ namespace Priletra.life {
                         // leaves st null and the Add on st throws. Each First also throws if the
                         // contract has no stage with that code.
                         switch (bvb.bvbdaten.massnahmeeinstieg) {
-                            case emaw216.MassnahmeEinstiegTyp.Item0: // "EA":
+                            case emaw216.MassnahmeEinstiegTyp.EA: // "EA":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw216.MassnahmeEinstiegTyp.Item1: //"GS":
+                            case emaw216.MassnahmeEinstiegTyp.GS: //"GS":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw216.MassnahmeEinstiegTyp.Item2: // "ÜQ":
+                            case emaw216.MassnahmeEinstiegTyp.UQ: // "ÜQ":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;
                         }
@@ -207,15 +207,15 @@ namespace Priletra.life {
                         reg.Qualifizierungsstufen[0].GeplanterZeitraum.Von = reg.Zeitraum.Von;
                         if (bvb.bvbdaten.massnahmeeinstiegSpecified) {
                             switch (bvb.bvbdaten.massnahmeeinstieg) {
-                                case emaw216.MassnahmeEinstiegTyp.Item0: // "EA": Eignungsanalytik
+                                case emaw216.MassnahmeEinstiegTyp.EA: // "EA": Eignungsanalytik
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                     break;
-                                case emaw216.MassnahmeEinstiegTyp.Item1: //"GS": Grundstufe
+                                case emaw216.MassnahmeEinstiegTyp.GS: //"GS": Grundstufe
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                     break;
-                                case emaw216.MassnahmeEinstiegTyp.Item2: // "ÜQ": Übergang in Qualifizierung
+                                case emaw216.MassnahmeEinstiegTyp.UQ: // "ÜQ": Übergang in Qualifizierung
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                     break;

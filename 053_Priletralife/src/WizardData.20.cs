@@ -324,11 +324,11 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 
             // Only reason codes Item0 and Item1 add a remark. Other codes record the refusal
             // without explaining it.
-            if (Inhalt.begruendung == AustrittAblehnungAGHTyp.Item0)
+            if (Inhalt.begruendung == AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum)
             {
                 tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
             }
-            else if (Inhalt.begruendung == AustrittAblehnungAGHTyp.Item1)
+            else if (Inhalt.begruendung == AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt)
             {
                 tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
             }

@@ -79,7 +79,7 @@ namespace Priletra.life
 			// be empty.
 			var EmawDaten = Tn.EmawDaten[0];
 			// Anrede w maps to "Frau", m to "Herr", and any other value to an empty string.
-			EmawDaten.ApAnrede = Kontakt.anrede == AnredeTyp.w ? "Frau" : Kontakt.anrede == AnredeTyp.m ? "Herr" : "";
+			EmawDaten.ApAnrede = Kontakt.anrede == AnredeTyp.Frau ? "Frau" : Kontakt.anrede == AnredeTyp.Herr ? "Herr" : "";
 			if (Kontakt.kommunikation != null)
 			{
 				EmawDaten.ApTelefon = Kontakt.kommunikation.telefon;

@@ -371,11 +371,11 @@ public partial class WizardData
             var ereignis = emaw.Ereignis<emaw211.AGHAblehnungAustrittTyp>(false);
             // Only the two known reasons add a remark. Any other reason still records the
             // rejection and clears the real end date.
-            if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.AustrittAusserhalbTeilnahmeBildungsangebot)
+            if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum)
             {
                 registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
             }
-            else if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.AustrittBereisAbgerechnet)
+            else if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt)
             {
                 registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
             }

@@ -49,7 +49,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
                         // Days marked sonstige are not written at all, so any attendance already
                         // stored for that date is left unchanged.
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             // The XML enum name, not the C# member name, is passed as the
                             // attendance code, so renaming enum members does not change stored
@@ -70,7 +70,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                     if (anwesenheitsTag != null)
                     {
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(Registrierung, Enumerations.EnumFunctions.GetXMLEnumDescription(anwesenheitsAuspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                         }
@@ -88,7 +88,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                     if (anwesenheitsTag != null)
                     {
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(Registrierung, Enumerations.EnumFunctions.GetXMLEnumDescription(anwesenheitsAuspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                         }
@@ -151,17 +151,17 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         // entries; keine_vorgesehen adds none.
         switch (austritt.hsaziel)
         {
-            case emawObjects.HSAZielTyp.ja:
+            case emawObjects.HSAZielTyp.HSAerworben:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 1, Status = 4 });
                 break;
-            case emawObjects.HSAZielTyp.nein:
+            case emawObjects.HSAZielTyp.HSAangestrebtabernichterworben:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 1, Status = 3 });
                 break;
             default:
                 break;
         }
         // True for both ja and nein, since either means the certificate was planned.
-        Registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != emawObjects.HSAZielTyp.keine_vorgesehen);
+        Registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != emawObjects.HSAZielTyp.HSAnichtangestrebt);
         Registrierung.Status = (int)TeilnahmeStatus;
         Registrierung.StatusSeit = emaw.EreignisDatum;
 
@@ -225,13 +225,13 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         // Any other outcome value adds no exam result; as above, repeated imports add duplicates.
         switch (austritt.ergebnisausbildung)
         {
-            case emawObjects.ErgebnisAusbildungTyp.Abschluss:
+            case emawObjects.ErgebnisAusbildungTyp.Abschlusserreicht:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 3 });
                 break;
-            case emawObjects.ErgebnisAusbildungTyp.Pruefungsergebnisse:
+            case emawObjects.ErgebnisAusbildungTyp.Abschlussnichterreicht:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 4 });
                 break;
-            case emawObjects.ErgebnisAusbildungTyp.Teilergebnisse:
+            case emawObjects.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 2 });
                 break;
             default:

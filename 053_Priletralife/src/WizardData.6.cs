@@ -133,9 +133,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			_ = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig,
 					ref Aufträge, DefinedTypes.abH);
 			if (abhAnmeldung.ansprechpartnerba != null) {
-				emawStamm.ApAnrede = abhAnmeldung.ansprechpartnerba.anrede == AnredeTyp.weiblich
+				emawStamm.ApAnrede = abhAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"
-						: abhAnmeldung.ansprechpartnerba.anrede == AnredeTyp.männlich
+						: abhAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Herr
 								? "Herr"
 								: "";
 				if (abhAnmeldung.ansprechpartnerba.kommunikation != null) {
@@ -151,22 +151,22 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			// value keine clears it to an empty string.
 			if (abhAnmeldung.foerderzielABHSpecified) {
 				switch (abhAnmeldung.foerderzielABH) {
-					case FoerderzielABHTyp.keine:
+					case FoerderzielABHTyp.Item:
 						Lebenslauf.Massnahmeziele.Ziel = string.Empty;
 						break;
-					case FoerderzielABHTyp.IA:
+					case FoerderzielABHTyp.Item1IntegrationinAusbildung:
 						Lebenslauf.Massnahmeziele.Ziel = "Integration in Ausbildung";
 						break;
-					case FoerderzielABHTyp.VA:
+					case FoerderzielABHTyp.Item2VerbleibinAusbildung:
 						Lebenslauf.Massnahmeziele.Ziel = "Verbleib in Ausbildung";
 						break;
-					case FoerderzielABHTyp.WA:
+					case FoerderzielABHTyp.Item3WiederaufnahmederAusbildung:
 						Lebenslauf.Massnahmeziele.Ziel = "Wiederaufnahme der Ausbildung";
 						break;
-					case FoerderzielABHTyp.FA:
+					case FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses:
 						Lebenslauf.Massnahmeziele.Ziel = "Festigung des Arbeitsverhältnisses";
 						break;
-					case FoerderzielABHTyp.EQ:
+					case FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung:
 						Lebenslauf.Massnahmeziele.Ziel = "Erfolgreicher Verlauf der Einstiegsqualifizierung";
 						break;
 				}
@@ -197,9 +197,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge,
 					DefinedTypes.BaE);
 			if (baeAnmeldung.ansprechpartnerba != null) {
-				emawStamm.ApAnrede = baeAnmeldung.ansprechpartnerba.anrede == AnredeTyp.weiblich
+				emawStamm.ApAnrede = baeAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"
-						: baeAnmeldung.ansprechpartnerba.anrede == AnredeTyp.männlich
+						: baeAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Herr
 								? "Herr"
 								: "";
 				if (baeAnmeldung.ansprechpartnerba.kommunikation != null) {
@@ -231,9 +231,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge,
 					customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BVB);
 			if (bvbAnmeldung.ansprechpartnerba != null) {
-				emawStamm.ApAnrede = bvbAnmeldung.ansprechpartnerba.anrede == AnredeTyp.weiblich
+				emawStamm.ApAnrede = bvbAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"
-						: bvbAnmeldung.ansprechpartnerba.anrede == AnredeTyp.männlich
+						: bvbAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Herr
 								? "Herr"
 								: "";
 				if (bvbAnmeldung.ansprechpartnerba.kommunikation != null) {
@@ -271,7 +271,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 						case MassnahmeEinstiegTyp.GS:
 							stf = Lebenslauf.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
 							break;
-						case MassnahmeEinstiegTyp.ÜQ:
+						case MassnahmeEinstiegTyp.UQ:
 							stf = Lebenslauf.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
 							break;
 					}
@@ -292,7 +292,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 							Lebenslauf.Qualifizierungsstufen[0].Auftragsstufe = Lebenslauf.Auftrag.Stufen
 									.Where(a => a.Kuerzel == "GS").First();
 							break;
-						case MassnahmeEinstiegTyp.ÜQ:
+						case MassnahmeEinstiegTyp.UQ:
 							Lebenslauf.Qualifizierungsstufen[0].GrundKeineStufe = null;
 							Lebenslauf.Qualifizierungsstufen[0].Auftragsstufe = Lebenslauf.Auftrag.Stufen
 									.Where(a => a.Kuerzel == "ÜQ").First();
@@ -304,9 +304,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			_ = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig,
 					ref Aufträge, DefinedTypes.REHA);
 			if (rehaAnmeldung.ansprechpartnerba != null) {
-				emawStamm.ApAnrede = rehaAnmeldung.ansprechpartnerba.anrede == AnredeTyp.weiblich
+				emawStamm.ApAnrede = rehaAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"
-						: rehaAnmeldung.ansprechpartnerba.anrede == AnredeTyp.männlich
+						: rehaAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Herr
 								? "Herr"
 								: "";
 				if (rehaAnmeldung.ansprechpartnerba.kommunikation != null) {
@@ -325,9 +325,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			_ = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig,
 					ref Aufträge, DefinedTypes.AMP);
 			if (ampAnmeldung.ansprechpartnerba != null) {
-				emawStamm.ApAnrede = ampAnmeldung.ansprechpartnerba.anrede == AnredeTyp.weiblich
+				emawStamm.ApAnrede = ampAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"
-						: ampAnmeldung.ansprechpartnerba.anrede == AnredeTyp.männlich
+						: ampAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Herr
 								? "Herr"
 								: "";
 				if (ampAnmeldung.ansprechpartnerba.kommunikation != null) {

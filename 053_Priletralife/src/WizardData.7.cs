@@ -316,7 +316,7 @@ namespace Priletra.life
                         {
                             // Absence days are not booked. Those days keep whatever attendance
                             // they already had.
-                            if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.AUA2_0Fehltag)
+                            if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 // The attendance code passed on is the XML enum name of the value,
                                 // not the C# member name.
@@ -335,7 +335,7 @@ namespace Priletra.life
                             var tag = a30.tag.Length >= day ? a30.tag[day - 1] : null;
                             if (tag != null)
                             {
-                                if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.AUA2_0Fehltag)
+                                if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.keinTermin)
                                 {
                                     Aw.Anwesenheiten.SetAnwesenheitImport(reg, EnumFunctions.GetXMLEnumDescription(tag.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, day), false);
                                 }
@@ -352,7 +352,7 @@ namespace Priletra.life
                                 var tag = a31.tag.Length >= day ? a31.tag[day - 1] : null;
                                 if (tag != null)
                                 {
-                                    if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.AUA2_0Fehltag)
+                                    if (tag.auspraegung != Priletra.emaw.Core.emaw212.AnwesenheitAuspraegungTyp.keinTermin)
                                     {
                                         Aw.Anwesenheiten.SetAnwesenheitImport(reg, EnumFunctions.GetXMLEnumDescription(tag.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, day), false);
                                     }

@@ -53,9 +53,9 @@ namespace Priletra.life
             Teilnahmestatus neuerStatus;
             // Beendigung Item0 and Item21 count as a regular end; every other code counts as
             // Abgebrochen unless the goal check below overrides it.
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
@@ -70,17 +70,17 @@ namespace Priletra.life
             // hsaziel Item1 and Item2 each add one exam result of type 1 with different status
             // values; Item0 adds none and also leaves HSAvorgesehen false below. Each import adds
             // a new entry, so reimporting the same message adds a duplicate.
-            if (austritt.hsaziel == HSAZielTyp.Item1) {
+            if (austritt.hsaziel == HSAZielTyp.HSAerworben) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 1, Status = 4});
-            } else if (austritt.hsaziel == HSAZielTyp.Item2) {
+            } else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 1, Status = 3});
             }
 
 
 
-            registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != HSAZielTyp.Item0);
+            registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != HSAZielTyp.HSAnichtangestrebt);
             registrierung.Status = (int)neuerStatus;
             registrierung.StatusSeit = emaw.EreignisDatum;
             // Single() throws unless exactly one end reason has a TypEmaw equal to the enum name
@@ -135,9 +135,9 @@ namespace Priletra.life
                 Erledigt = true
             };
             Teilnahmestatus neuerStatus;
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
@@ -148,13 +148,13 @@ namespace Priletra.life
 
             // Item0, Item1 and Item2 map to status 3, 4 and 2; any other value adds no exam
             // result.
-            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item0) {
+            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 3});
-            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item1) {
+            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 4});
-            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item2) {
+            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 2});
             }
@@ -204,9 +204,9 @@ namespace Priletra.life
                 Erledigt = true
             };
             Teilnahmestatus neuerStatus;
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;

@@ -163,12 +163,12 @@ namespace Priletra.life {
                 //Ziele bilden
                 if (AbhAnmeldung.foerderzielABHSpecified) {
                     reg.Massnahmeziele.Ziel = AbhAnmeldung.foerderzielABH switch {
-                        emaw212.FoerderzielABHTyp.Kein => string.Empty,
-                        emaw212.FoerderzielABHTyp.Integration_in_Ausbildung => "Integration in Ausbildung",
-                        emaw212.FoerderzielABHTyp.Verbleib_in_Ausbildung => "Verbleib in Ausbildung",
-                        emaw212.FoerderzielABHTyp.Wiederaufnahme_der_Ausbildung => "Wiederaufnahme der Ausbildung",
-                        emaw212.FoerderzielABHTyp.Festigung_Arbeitsverhältnis => "Festigung des Arbeitsverhältnisses",
-                        emaw212.FoerderzielABHTyp.Erfolgreicher_Verlauf_Einstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        emaw212.FoerderzielABHTyp.Item => string.Empty,
+                        emaw212.FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        emaw212.FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele!.Ziel,
                     };
                 }
@@ -229,14 +229,14 @@ namespace Priletra.life {
                         };
                         AuftraegeStufen aufstufe = null;
                         switch (BvbAnmeldung.bvbdaten.massnahmeeinstieg) {
-                            case emaw212.MassnahmeEinstiegTyp.EinstiegsQualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.EA:
                                 // First throws if the order has no stage with this short code.
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Grundstufe:
+                            case emaw212.MassnahmeEinstiegTyp.GS:
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Überbetriebliche_Qualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.UQ:
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;
                         }
@@ -245,15 +245,15 @@ namespace Priletra.life {
                     } else {
                         reg.Qualifizierungsstufen[0].GeplanterZeitraum.Von = reg.Zeitraum.Von;
                         switch (BvbAnmeldung.bvbdaten.massnahmeeinstieg) {
-                            case emaw212.MassnahmeEinstiegTyp.EinstiegsQualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.EA:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Grundstufe:
+                            case emaw212.MassnahmeEinstiegTyp.GS:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Überbetriebliche_Qualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.UQ:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;

@@ -366,11 +366,11 @@ public partial class WizardData
             AGHAblehnungAustrittTyp aGHAblehnungAustrittTyp = emaw.Ereignis<AGHAblehnungAustrittTyp>(false);
             // Only the two listed reasons produce a remark. Any other reason still records the
             // rejection.
-            if (aGHAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.Item1) // Austrittsdatum liegt nicht im Teilnahmezeitraum
+            if (aGHAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum) // Austrittsdatum liegt nicht im Teilnahmezeitraum
             {
                 reg_acc_abl.Bemerkungen = (reg_acc_abl.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
             }
-            else if (aGHAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.Item2) // Abrechnung
+            else if (aGHAblehnungAustrittTyp.begruendung == AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt) // Abrechnung
             {
                 reg_acc_abl.Bemerkungen = (reg_acc_abl.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
             }

@@ -158,7 +158,7 @@ public partial class WizardData
             {
                 // Only explicit Item0 maps to SGB II; every other value maps to SGB III.
                 customer.Teilnehmer.Zusatzinfos.Rechtskreis = 
-                    anmeldung.kundendaten.rechtskreis == RechtskreisTyp.Item0 ? "SGB II" : "SGB III"; // RechtskreisTyp: 0 = SGB II, 1 = SGB III
+                    anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGBII ? "SGB II" : "SGB III"; // RechtskreisTyp: 0 = SGB II, 1 = SGB III
             }
 
             if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer))
@@ -187,12 +187,12 @@ public partial class WizardData
                 // above.
                 reg.Massnahmeziele.Ziel = abh.foerderzielABH switch
                 {
-                    FoerderzielABHTyp.Item0 => string.Empty,
-                    FoerderzielABHTyp.Item1 => "Integration in Ausbildung",
-                    FoerderzielABHTyp.Item2 => "Verbleib in Ausbildung",
-                    FoerderzielABHTyp.Item3 => "Wiederaufnahme der Ausbildung",
-                    FoerderzielABHTyp.Item4 => "Festigung des Arbeitsverhältnisses",
-                    FoerderzielABHTyp.Item5 => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                    FoerderzielABHTyp.Item => string.Empty,
+                    FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                    FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                    FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                    FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                    FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                     _ => reg.Massnahmeziele.Ziel,
                 };
             }
@@ -279,13 +279,13 @@ public partial class WizardData
                     AuftraegeStufen? NeueStufe = null;
                     switch (bvb.bvbdaten.massnahmeeinstieg)
                     {
-                        case MassnahmeEinstiegTyp.Item0: // Eignungsanalyse
+                        case MassnahmeEinstiegTyp.EA: // Eignungsanalyse
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                             break;
-                        case MassnahmeEinstiegTyp.Item1: // Grundstufe
+                        case MassnahmeEinstiegTyp.GS: // Grundstufe
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                             break;
-                        case MassnahmeEinstiegTyp.Item2: // Übergangsqualifizierung
+                        case MassnahmeEinstiegTyp.UQ: // Übergangsqualifizierung
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                             break;
                     }
@@ -305,17 +305,17 @@ public partial class WizardData
                     {
                         switch (bvb.bvbdaten.massnahmeeinstieg)
                         {
-                            case MassnahmeEinstiegTyp.Item0: // Eignungsanalyse
+                            case MassnahmeEinstiegTyp.EA: // Eignungsanalyse
                                 // Clearing the reason for having no stage must go with assigning a
                                 // stage, so the record does not show both at once.
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case MassnahmeEinstiegTyp.Item1: // Grundstufe
+                            case MassnahmeEinstiegTyp.GS: // Grundstufe
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case MassnahmeEinstiegTyp.Item2: // Übergangsqualifizierung
+                            case MassnahmeEinstiegTyp.UQ: // Übergangsqualifizierung
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;

@@ -53,7 +53,7 @@ namespace Priletra.life
                     {
                         // Nichteintrag means "no entry", so existing attendance for that day is
                         // left as it is rather than overwritten.
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             // The XML enum name of the attendance value is passed on as text, and
                             // the date is built from the message's year and month plus the loop
@@ -72,7 +72,7 @@ namespace Priletra.life
                     Priletra.emaw.Core.emaw218.AnwesenheitTagTyp dat = tage.Length >= tag ? tage[tag - 1] : null;
                     if (dat is not null)
                     {
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(qv, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(dat.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                         }
@@ -88,7 +88,7 @@ namespace Priletra.life
                     Priletra.emaw.Core.emaw218.AnwesenheitTagTyp dat = tage.Length >= tag ? tage[tag - 1] : null;
                     if (dat is not null)
                     {
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(qv, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(dat.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                         }
@@ -121,9 +121,9 @@ namespace Priletra.life
             Raldero.Types.Enums.Teilnahmestatus qvStati;
             // Both regular endings (completion or interruption) map to a regular exit, and every
             // other ending maps to the alternative status.
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
@@ -133,19 +133,19 @@ namespace Priletra.life
 
             // Each processed exit adds a new exam entry rather than updating one, so importing the
             // same message twice yields two HSA results. keinHSA adds nothing.
-            if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.erreicht)
+            if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAerworben)
             {
                 // Prüfung der HSA in den Status bestanden versetzen
                 qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
             }
-            else if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.nichterreicht)
+            else if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 // Prüfung der HSA in den Status nicht bestanden versetzen
                 qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
             }
 
             // Hauptschulabschluss
-            qv.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw218.HSAZielTyp.keinHSA;
+            qv.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw218.HSAZielTyp.HSAnichtangestrebt;
 
             // ProgStat setzen
             qv.Status = Convert.ToInt32(qvStati);
@@ -184,9 +184,9 @@ namespace Priletra.life
             qv.EmawDaten[0].Austritt = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
@@ -195,15 +195,15 @@ namespace Priletra.life
 
             // bestanden, nichtbestanden and keinePruefungsmoeglichkeit each add one final-exam
             // entry. Any other value records no exam.
-            if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.bestanden)
+            if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlusserreicht)
             {
                 qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
             }
-            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.nichtbestanden)
+            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
                 qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
             }
-            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.keinePruefungsmoeglichkeit)
+            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 // "No chance to sit the exam" is stored as not discussed, not as failed.
                 qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichteroertert) });
@@ -238,9 +238,9 @@ namespace Priletra.life
             qv.EmawDaten[0].Austritt = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;

@@ -69,7 +69,7 @@ public partial class WizardData
                 // The residence address is built whenever either the postal address or the
                 // communication data is present, so one of the two may be null when passed in.
                 var wohnortAdresse = CreateAdresse(anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true,
-                    anmeldung.kundendaten.betreuer == BooleanStringTyp.@true, "Wohnort", null);
+                    anmeldung.kundendaten.betreuer == BooleanStringTyp.N, "Wohnort", null);
                 customer!.Teilnehmer!.Adressen.AddAdresse(wohnortAdresse);
                 // The additional address line is written to the last entry of the address list.
                 // This relies on AddAdresse appending the address that was just added.
@@ -88,7 +88,7 @@ public partial class WizardData
 
             // The guardian address is added only when betreuer is @false. betreuerkontakt is used
             // without a null check.
-            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.@false && anmeldung.kundendaten.betreuerdaten != null)
+            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
             {
                 var customerAdresse = CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true,
                     "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt);
@@ -138,7 +138,7 @@ public partial class WizardData
             if (anmeldung.kundendaten.rechtskreisSpecified)
             {
                 // Any value other than SGB_II is stored as SGB III.
-                customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGB_II ? "SGB II" : "SGB III";
+                customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGBII ? "SGB II" : "SGB III";
             }
             if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer))
             {
@@ -165,11 +165,11 @@ public partial class WizardData
                 reg.Massnahmeziele.Ziel = anmeldungABH.foerderzielABH switch
                 {
                     default(FoerderzielABHTyp) => string.Empty,
-                    FoerderzielABHTyp.integrationinausbildung => "Integration in Ausbildung",
-                    FoerderzielABHTyp.verbleibinausbildung => "Verbleib in Ausbildung",
-                    FoerderzielABHTyp.wiederaufnahmedesausbildung => "Wiederaufnahme der Ausbildung",
-                    FoerderzielABHTyp.festigungdesarbeitsverhaltnisses => "Festigung des Arbeitsverhältnisses",
-                    FoerderzielABHTyp.erfolgreicherverlaufdereinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                    FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                    FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                    FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                    FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                    FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                     _ => reg.Massnahmeziele.Ziel,
                 };
             }
@@ -190,8 +190,8 @@ public partial class WizardData
                 // when its message value is @false.
                 reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten
                 {
-                    AbhBerufspraktischeInhalte = abhdaten.berufspraktische_inhalte == BooleanStringTyp.@false,
-                    AbhSozPädBetreuung = abhdaten.soz_paed_betreuung == BooleanStringTyp.@false,
+                    AbhBerufspraktischeInhalte = abhdaten.berufspraktische_inhalte == BooleanStringTyp.J,
+                    AbhSozPädBetreuung = abhdaten.soz_paed_betreuung == BooleanStringTyp.J,
                     AbhStundenFörderbereich = abhdaten.stunden_foerderbereich,
                     AbhStundenGesamt = abhdaten.stunden_gesamt,
                     AbhStundenLageVerteilung = abhdaten.stunden_lage_verteilung
@@ -240,7 +240,7 @@ public partial class WizardData
                     {
                         // Complex support need is only evaluated when a support need text is
                         // present. The flag is true only when the value is @false.
-                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.@false;
+                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
                     }
                 }
 
@@ -256,13 +256,13 @@ public partial class WizardData
                     AuftraegeStufen aufträgeStufen = null!;
                     switch (bvbdaten.massnahmeeinstieg)
                     {
-                        case MassnahmeEinstiegTyp.Eingangsabschnitt:
+                        case MassnahmeEinstiegTyp.EA:
                             aufträgeStufen = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                             break;
-                        case MassnahmeEinstiegTyp.GrundstufeStufeA:
+                        case MassnahmeEinstiegTyp.GS:
                             aufträgeStufen = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                             break;
-                        case MassnahmeEinstiegTyp.Übergangsqualifizierung:
+                        case MassnahmeEinstiegTyp.UQ:
                             aufträgeStufen = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                             break;
                         default:
@@ -279,15 +279,15 @@ public partial class WizardData
                     reg.Qualifizierungsstufen[0].GeplanterZeitraum.Von = reg.Zeitraum.Von;
                     switch (bvbdaten.massnahmeeinstieg)
                     {
-                        case MassnahmeEinstiegTyp.Eingangsabschnitt:
+                        case MassnahmeEinstiegTyp.EA:
                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                             break;
-                        case MassnahmeEinstiegTyp.GrundstufeStufeA:
+                        case MassnahmeEinstiegTyp.GS:
                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                             break;
-                        case MassnahmeEinstiegTyp.Übergangsqualifizierung:
+                        case MassnahmeEinstiegTyp.UQ:
                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                             break;

@@ -291,13 +291,13 @@ namespace Priletra.life.emawUi
             // A missing gender maps to the schema's "unknown" value and not to null, so this
             // method never returns null.
             if (!geschlecht.HasValue)
-                return GeschlTyp.Item4; // XMl-Schema-Eigenart: Der Enum-Wert "Item4" steht für "unbekannt" 
+                return GeschlTyp.U; // XMl-Schema-Eigenart: Der Enum-Wert "Item4" steht für "unbekannt" 
 
             return geschlecht switch
             {
-                Geschlecht.Sonstiges => GeschlTyp.anderes,
-                Geschlecht.Männlich => GeschlTyp.maennlich,
-                Geschlecht.Weiblich => GeschlTyp.weiblich,
+                Geschlecht.Sonstiges => GeschlTyp.D,
+                Geschlecht.Männlich => GeschlTyp.M,
+                Geschlecht.Weiblich => GeschlTyp.W,
                 Geschlecht.Divers => GeschlTyp.X,
                 _ => throw new NotSupportedException("Die Enum ist nicht enthalten."),
             };
@@ -318,11 +318,11 @@ namespace Priletra.life.emawUi
 
             return emawGeschlecht switch
             {
-                GeschlTyp.maennlich => Geschlecht.Männlich,
-                GeschlTyp.weiblich => Geschlecht.Weiblich,
-                GeschlTyp.anderes => Geschlecht.Sonstiges,
+                GeschlTyp.M => Geschlecht.Männlich,
+                GeschlTyp.W => Geschlecht.Weiblich,
+                GeschlTyp.D => Geschlecht.Sonstiges,
                 GeschlTyp.X => Geschlecht.Divers,
-                GeschlTyp.Item4 => (Geschlecht?)null, // unbekanntes Geschlecht
+                GeschlTyp.U => (Geschlecht?)null, // unbekanntes Geschlecht
                 _ => throw new NotSupportedException("Die Enum ist nicht enthalten."),
             };
         }

@@ -162,15 +162,15 @@ namespace Priletra.life.emawUi
                     AnwesenheitTagTyp tag = new AnwesenheitTagTyp()
                     {
                         auspraegung = ((tinfo == null) || tinfo.AWEmpty)
-                                        ? AnwesenheitAuspraegungTyp.AAG
+                                        ? AnwesenheitAuspraegungTyp.keinTermin
                                         : EnumFunctions.GetEnumFromDescription<AnwesenheitAuspraegungTyp>(
                                                 EmawAw ?? throw new ArgumentException($"Einem verwendeten Anwesenheitsschlüssel wurde kein EMAW-Äquivalent zugewiesen. Der betroffene Tag befindet sich im Parameter."
                                                     , $"{CheckDate:d}")).Value
                     };
 
                     // AG is never stored; it is always replaced by AP before submission.
-                    if(tag.auspraegung == AnwesenheitAuspraegungTyp.AG)
-                        tag.auspraegung = AnwesenheitAuspraegungTyp.AP;
+                    if(tag.auspraegung == AnwesenheitAuspraegungTyp.Anwesenheit)
+                        tag.auspraegung = AnwesenheitAuspraegungTyp.AnwesenheitPraesenz;
                     // A Herkunft of 1 links the day to a sick note row through HerkunftID; deleted
                     // notes are filtered out and leave the day without a detail.
                     if (tinfo?.Herkunft == 1)
@@ -238,7 +238,7 @@ namespace Priletra.life.emawUi
                     .Select(x => new
                     {
                         x.a,
-                        Auspraegung = EnumFunctions.GetXMLEnumDescription(x.tag?.auspraegung ?? AnwesenheitAuspraegungTyp.AAG, true),
+                        Auspraegung = EnumFunctions.GetXMLEnumDescription(x.tag?.auspraegung ?? AnwesenheitAuspraegungTyp.keinTermin, true),
                         detail = x.tag?.detail,
                         Leer = x.tag?.auspraegung == null,
                         EmAw = GetEmawAwSchlüssel(x.tag?.auspraegung),
@@ -256,22 +256,22 @@ namespace Priletra.life.emawUi
             return Auspraegung switch
             {
                 null => null,
-                AnwesenheitAuspraegungTyp.AAG => null,
-                AnwesenheitAuspraegungTyp.AG => "A",
-                AnwesenheitAuspraegungTyp.AP => "AP",
-                AnwesenheitAuspraegungTyp.AO => "AO",
-                AnwesenheitAuspraegungTyp.F => "F",
-                AnwesenheitAuspraegungTyp.S => "S",
-                AnwesenheitAuspraegungTyp.P => "P",
-                AnwesenheitAuspraegungTyp.PT => "PT",
-                AnwesenheitAuspraegungTyp.PE => "PE",
-                AnwesenheitAuspraegungTyp.KG => "K",
-                AnwesenheitAuspraegungTyp.KP => "K",
-                AnwesenheitAuspraegungTyp.KK => "K",
-                AnwesenheitAuspraegungTyp.E => "E",
-                AnwesenheitAuspraegungTyp.UE => "UE",
-                AnwesenheitAuspraegungTyp.UU => "U-",
-                AnwesenheitAuspraegungTyp.M => "M",
+                AnwesenheitAuspraegungTyp.keinTermin => null,
+                AnwesenheitAuspraegungTyp.Anwesenheit => "A",
+                AnwesenheitAuspraegungTyp.AnwesenheitPraesenz => "AP",
+                AnwesenheitAuspraegungTyp.AnwesenheitOnline => "AO",
+                AnwesenheitAuspraegungTyp.Ferien => "F",
+                AnwesenheitAuspraegungTyp.Berufsschule => "S",
+                AnwesenheitAuspraegungTyp.Praktikum => "P",
+                AnwesenheitAuspraegungTyp.Pruefungstag => "PT",
+                AnwesenheitAuspraegungTyp.BekanntgabePruefungsergebnis => "PE",
+                AnwesenheitAuspraegungTyp.FehlzeitkrankErstbescheinigung => "K",
+                AnwesenheitAuspraegungTyp.FehlzeitkrankFolgebescheinigung => "K",
+                AnwesenheitAuspraegungTyp.FehlzeitkrankKindkrank => "K",
+                AnwesenheitAuspraegungTyp.FehlzeitentschuldigtesFehlenohneAU => "E",
+                AnwesenheitAuspraegungTyp.FehlzeitunentschuldigtesFehlenSachverhaltsaufklaerungdenGrundsaetzendes20SGBXentsprechenderfolgt => "UE",
+                AnwesenheitAuspraegungTyp.FehlzeitunentschuldigtesFehlenSachverhaltsaufklaerungdenGrundsaetzendes20SGBXentsprechendnichterfolgt => "U-",
+                AnwesenheitAuspraegungTyp.MuSchGElternzeit => "M",
                 _ => throw new ArgumentOutOfRangeException(nameof(Auspraegung), Auspraegung, null)
             };
         }

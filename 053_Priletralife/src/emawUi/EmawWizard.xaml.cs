@@ -328,7 +328,7 @@ public partial class EmawWizardWindow : ThemedWindow
 
 			// Only whole numbers reach this line, so the cast drops nothing.
 			M.stundenzahlmonat = $"{(int) stundenzahlMonat}";
-			M.element = item.IsSbb ? UnterstuetzungsElementTyp.eSbb : UnterstuetzungsElementTyp.eUES;
+			M.element = item.IsSbb ? UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung : UnterstuetzungsElementTyp.StuetzuFoerderunterricht;
 			M.elementSpecified = true;
 		}
 

@@ -357,7 +357,7 @@ public partial class EmawWizardWindow : ThemedWindow
     /// </summary>
     void ValidateAndFinish(WizardSelectedPageChangeEventArgs e, RueckmeldungKontaktTyp o)
     {
-        o.grundSpecified = o.teilnahme == ZusageAbsageTyp.X__unberechtigt_abgesagt;
+        o.grundSpecified = o.teilnahme == ZusageAbsageTyp.Absage;
     }
 
     /// <summary>

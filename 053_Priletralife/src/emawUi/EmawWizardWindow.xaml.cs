@@ -331,7 +331,7 @@ public partial class EmawWizardWindow : ThemedWindow
         {
             // Reset first, so values from a previously chosen report do not remain when the new
             // report has no assessment or leaves fields empty.
-            typ.anlass = AnlassTyp.Undefiniert;
+            typ.anlass = AnlassTyp.SonstigerAnlass;
             typ.zeitraum = new DatumsbereichTyp();
             typ.entscheidungsvorschlag = null;
             var beurteilung = db.Beurteilungen.AsNoTracking().FirstOrDefault(b => b.DokumentID == Bericht.DokumentID);

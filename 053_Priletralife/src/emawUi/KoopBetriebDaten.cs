@@ -49,7 +49,7 @@ namespace Priletra.life.emawUi
                         case KooperationBetriebTyp kbt:
                             kbt.ansprechpartner = new KontaktTyp
                             {
-                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.Ohne,
+                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.ohne,
                                 name = value.ApName.Nachname?.TrimString(64),
                                 vorname = value.ApName.Vorname?.TrimString(64),
                                 kommunikation = new KommunikationswegeTyp
@@ -106,7 +106,7 @@ namespace Priletra.life.emawUi
                         case KooperationBetriebV2Typ kbt2:
                             kbt2.ansprechpartner = new KontaktOptionalTyp
                             {
-                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.Ohne,
+                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.ohne,
                                 name = value.ApName.Nachname?.TrimString(64),
                                 vorname = value.ApName.Vorname?.TrimString(64),
                                 kommunikation = new KommunikationswegeTyp
@@ -143,7 +143,7 @@ namespace Priletra.life.emawUi
                         case WechselAusbildungsformTyp wat:
                             wat.ansprechpartner = new KontaktTyp
                             {
-                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.Ohne,
+                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.ohne,
                                 name = value.ApName.Nachname.TrimString(64),
                                 vorname = value.ApName.Vorname?.TrimString(64),
                                 kommunikation = new KommunikationswegeTyp
@@ -181,7 +181,7 @@ namespace Priletra.life.emawUi
                         case WechselAusbildungsformV2Typ wat2:
                             wat2.ansprechpartner = new KontaktOptionalTyp
                             {
-                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.Ohne,
+                                anrede = anrede != null && (anrede.Contains("fr") || anrede.Contains("ms") || anrede.Contains("mi")) ? AnredeTyp.Frau : anrede != null && (anrede.Contains("herr") || anrede.Contains("mr") || anrede.Contains("sir")) ? AnredeTyp.Herr : AnredeTyp.ohne,
                                 name = value.ApName.Nachname.TrimString(64),
                                 vorname = value.ApName.Vorname?.TrimString(64),
                                 kommunikation = new KommunikationswegeTyp
