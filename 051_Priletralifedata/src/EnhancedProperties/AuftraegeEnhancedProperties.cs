@@ -35,7 +35,13 @@ public class AuftraegeEnhancedProperties : EnhancedPropertiesBase
         [Display2(Name = "Gebuchte Ressource mit Produkt Mkp", ShortName = "Ressource Mkp",
             Description =
                 "Die Tn, die zur Abrechnung herangezogen werden, müssen mindestens eine Ressource gebucht haben, die als Produkt dasselbe Produkt hinterlegt hat, wie im Abrechnungsprofil unter \"Produkt Mkp\" eingestellt.")]
-        [EnumIcon("resource")] RessourceGebuchtProduktMkp = 16
+        [EnumIcon("resource")] RessourceGebuchtProduktMkp = 16,
+        /// <summary>
+        /// Creates the positions that are missing; the billing profile allows it alone and in one
+        /// profile only.
+        /// </summary>
+        [Display2(Name = "Fehlende Positionen anlegen", ShortName = "Fehlende anlegen")]
+        CreateMissing = 32
     }
 
     public Raldero.Types.Enums.TnAbrechnungModus StandardAbrechnungsmodus { get; set; }

@@ -149,5 +149,17 @@ namespace Raldero.Infrastructure.BaseClasses
         /// </summary>
         public bool HasSelectedItems => SelectedItems?.Any() ?? false;
         public bool HasItems => Items?.Any() ?? false;
+        /// <summary>
+        /// Whether an item is shown: ApplyFilter filters the default view of Items by it.
+        /// </summary>
+        public virtual bool FilterPredicate(T data) => true;
+        public void ApplyFilter()
+        {
+            var view = System.Windows.Data.CollectionViewSource.GetDefaultView(Items);
+            if (view == null)
+                return;
+            view.Filter = o => FilterPredicate((T)o);
+            view.Refresh();
+        }
     }
 }

@@ -134,11 +134,11 @@ namespace Priletra.life.Content.Auftrag
 					var Lehrmittel = new AuftraegeLehrmittel
 					{
 						AuftragID = ActiveAuftragId,
-						Art = Lehrwerktype.DE.Value.AsInt(),
+						Art = (int)Raldero.Types.Enums.Lehrmittelarten.Allgemein,
 						TechDaten = new TechDatenType
 						{
-							AngelegtUser = MainModule.ActUser.Acronym,
-							AngelegtDatum = DateTime.Now
+							ErstelltUser = MainModule.ActUser.Acronym,
+							ErstelltDatum = DateTime.Now
 						}
 					};
 

@@ -17,6 +17,7 @@ using System.Collections.ObjectModel;
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Types.Errors;
+using Priletra.life.Extensions.ValueTypes;
 
 namespace Priletra.life.Content.Auftrag.Akquise
 {
@@ -332,6 +333,35 @@ namespace Priletra.life.Content.Auftrag.Akquise
         public async void SaveData(bool isAdd = false)
         {
             await SaveDataAsync(isAdd);
+        }
+
+        /// <summary>
+        /// Writes the record (a new one when isAdd) with its reference numbers: empty ones are
+        /// dropped, new ones added, changed ones written, the ones in DeletedRefNumIds marked deleted.
+        /// </summary>
+        private async System.Threading.Tasks.Task SaveDataAsync(bool isAdd)
+        {
+            RemoveEmptyReferenznummern();
+            using var db = ConnectionManager.NewDataContext(nameof(SaveDataAsync));
+            var entity = isAdd ? new data.EntityClasses.Akquise() : await db.Akquise.Include(x => x.Referenznummern).SingleAsync(x => x.ID == Id);
+            WriteValues(entity);
+            if (isAdd)
+                db.Akquise.Add(entity);
+            foreach (var refNr in Referenznummern)
+            {
+                var dbRef = refNr.ID == 0 ? null : entity.Referenznummern.SingleOrDefault(x => x.ID == refNr.ID);
+                if (dbRef == null)
+                {
+                    dbRef = new Referenznummern();
+                    entity.Referenznummern.Add(dbRef);
+                }
+                refNr.WriteValues(dbRef);
+            }
+            foreach (var refNr in entity.Referenznummern.Where(x => DeletedRefNumIds.Contains(x.ID)))
+                refNr.TechDaten.DeletedNow();
+            await db.SaveChangesAsync();
+            DeletedRefNumIds.Clear();
+            Id = entity.ID;
         }
 
         /// <summary>

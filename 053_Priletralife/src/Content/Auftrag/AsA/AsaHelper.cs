@@ -39,6 +39,12 @@ namespace Priletra.life.Content.Auftrag.Asa
         private static readonly Regex BegleitungsstundenBemerkungenRexeg = new Regex(@"^Begleitung: Teilnehmer (?:(?<Dauer>\d+?[.,]\d+?)|(?<Faktor>(0[,.]0008|2[,.]8056))\s*\*\s*(?<Dauer>[0-9]+[,.]?[0-9]*))\s(?<unit>Stunden|Minuten)");
 
         /// <summary>
+        /// The two named support elements of a deletion notice ("Stabilisierung Berufsausbildung",
+        /// "Stütz- und Förderunterricht").
+        /// </summary>
+        internal const string ValBeglElementPattern = @"(?:Stabilisierung\sBerufsausbildung|Stütz-\sund\sFörderunterricht)";
+
+        /// <summary>
         /// Layout before the 2024-08 change: hours per month, a flat-rate element, or a total, plus
         /// an optional per-hour minute limit.
         /// </summary>

@@ -47,6 +47,15 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             this.Profile = Profile;
         }
 
+        /// <summary>
+        /// The profile of an order; without a stored profile a default profile named DefaultName.
+        /// </summary>
+        public AghBillingProfileViewModel(AghSettingsViewModel ParentSettings, Auftraege Project, AghBillingProfile Profile, string DefaultName)
+            : this(ParentSettings, Profile ?? new AghBillingProfile { Name = DefaultName, IsDefaultProfile = true })
+        {
+            this.Project = Project;
+        }
+
         public RelayCommand<string> ActionCommand { get => GetValue<RelayCommand<string>>(); set => SetValue(value); }
 
         /// <summary>

@@ -328,7 +328,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         {
             // A missing parent order passes a null ID; ReadValues then returns early if the load
             // yields null, and SaveData skips saving.
-            OriginalItem = await AufträgeManager.LoadAuftragDataAsync(Parent?.ActAuftrag?.ID, x =>
+            OriginalItem = await AufträgeManager.LoadAuftragDataAsync(Parent?.OriginalItem?.ID, x =>
             {
                 x.IncludeAghSettings = true;
                 x.EnhancedProperties = true;

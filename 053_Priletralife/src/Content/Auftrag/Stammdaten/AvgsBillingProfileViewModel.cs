@@ -33,6 +33,15 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             this.Profile = Profile;
         }
 
+        /// <summary>
+        /// The profile of an order; without a stored profile a default profile named DefaultName.
+        /// </summary>
+        public AvgsBillingProfileViewModel(AvgsSettingsViewModel ParentSettings, Auftraege Project, AuftraegeEnhancedProperties.AvgsBillingProfile Profile, string DefaultName)
+            : this(ParentSettings, Profile ?? new AuftraegeEnhancedProperties.AvgsBillingProfile { Name = DefaultName, IsDefaultProfile = true })
+        {
+            this.Project = Project;
+        }
+
         #region --- Commands ---
 
         public RelayCommand<string?> ActionCommand
@@ -192,8 +201,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public bool HasNote => string.IsNullOrWhiteSpace(Note) == false;
 
         /// <summary>
-        /// Project is never assigned in the shown constructors, so this is null unless Project is
-        /// set some other way.
+        /// Null for a profile made without its order (Project).
         /// </summary>
         public DateTime? PredefinedReferenceDate => Project?.Zeitraum?.Von ?? Project?.Zeitraum?.Bis ?? Project?.Auftragsdatum;
 

@@ -29,6 +29,15 @@ public class BgsBillingProfileViewModel : ViewModelBase, ISupportsProductSelecti
         this.Profile = Profile;
     }
 
+    /// <summary>
+    /// The profile of an order; without a stored profile a default profile named DefaultName.
+    /// </summary>
+    public BgsBillingProfileViewModel(BgsSettingsViewModel ParentSettings, Auftraege Project, AuftraegeEnhancedProperties.BgsBillingProfile Profile, string DefaultName)
+        : this(ParentSettings, Profile ?? new AuftraegeEnhancedProperties.BgsBillingProfile { Name = DefaultName, IsDefaultProfile = true })
+    {
+        this.Project = Project;
+    }
+
     public RelayCommand<string> ActionCommand
     {
         get => base.GetValue<RelayCommand<string>>()!;

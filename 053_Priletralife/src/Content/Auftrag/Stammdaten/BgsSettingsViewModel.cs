@@ -210,9 +210,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public override async void LoadData(LoadEventMessage data)
         {
             // Parent must already be set via SetActualAuftrag, otherwise this throws.
-            if (this.Parent.Item != null)
+            if (this.Parent.OriginalItem != null)
             {
-                var auftrag = this.Parent.Item;
+                var auftrag = this.Parent.OriginalItem;
                 {
                     ReadValues(auftrag);
                     this.OriginalItem = auftrag;
@@ -285,6 +285,15 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         {
             this.ParentSettings = ParentSettings;
             this.Profile = Profile;
+        }
+
+        /// <summary>
+        /// The profile of an order; without a stored profile a default profile named DefaultName.
+        /// </summary>
+        public StandardBillingProfileViewModel(StandardSettingsViewModel ParentSettings, data.EntityClasses.Auftraege Project, AuftraegeEnhancedProperties.StandardBillingProfile Profile, string DefaultName)
+            : this(ParentSettings, Profile ?? new AuftraegeEnhancedProperties.StandardBillingProfile { Name = DefaultName, IsDefaultProfile = true })
+        {
+            this.Project = Project;
         }
 
         public RelayCommand<String> ActionCommand

@@ -310,7 +310,7 @@ internal class BamfSprachtestManager
         {
             // Send fills the ref arguments. sentMessage is then stored back into the request file,
             // overwriting the content saved before sending.
-            outputMessage = (Raldero.bamf.inge.OutputMessages.SprachtestMelden)inputMessage.Send(ref sentMessage, ref response);
+            outputMessage = (Raldero.bamf.inge.OutputMessages.SprachtestMelden)inputMessage.Send(out sentMessage, out response);
             var serializedResponse = serializer.GetString(sentMessage);
 
             var outputStream = new MemoryStream(new UTF8Encoding().GetBytes(serializedResponse));
