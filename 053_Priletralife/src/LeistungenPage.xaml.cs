@@ -36,6 +36,7 @@ namespace Priletra.life
     using Raldero.Components.Dialogs;
     using Priletra.life.Content;
     using Priletra.life.Printing.PrintModels;
+    using Microsoft.EntityFrameworkCore;
     
     public partial class LeistungenPage : BasePage
     {
@@ -120,6 +121,18 @@ namespace Priletra.life
             this.ViewModel.PeriodChanged += new LeistungenViewModel.PeriodChangedEventHandler(PeriodChanged);
             this.ViewModel.GroupChanged += new LeistungenViewModel.GroupChangedEventHandler(GroupChanged);
 
+        }
+
+        private void Filterchanged(object sender, TnFilterListe.ListLoadedEventArgs e)
+        {
+            // Only a change in the participant selection reloads; a hidden page reloads when shown.
+            if (e.TeilnehmerChanged)
+            {
+                if (this.IsVisible)
+                    this.RefreshData();
+                else
+                    this.Init = false;
+            }
         }
 
         private void PeriodChanged(object sender, EventArgs e)
@@ -403,8 +416,8 @@ namespace Priletra.life
                             // translation matches the target TnV and the old group ID.
                             if (NewEntry.GruppeId.HasValue)
                             {
-                                var Item = GroupIdTranslation.Single(x => x.Item1 == NewEntry.TeilnahmeverlaufID.GetValueOrDefault() && x.Item2 == NewEntry.GruppeId.Value);
-                                NewEntry.GruppeId = Item.Item3;
+                                var Item = GroupIdTranslation.Single(x => x.TnvId == NewEntry.TeilnahmeverlaufID.GetValueOrDefault() && x.SourceGroupId == NewEntry.GruppeId.Value);
+                                NewEntry.GruppeId = Item.TargetGroupId;
                             }
                          }).OfType<Leistungen>().Where((x) => TvIDs.Contains(x.TeilnahmeverlaufID.GetValueOrDefault())).Select(x => x.ID).Distinct().ToArray();
                     }
@@ -661,7 +674,7 @@ namespace Priletra.life
             // (Auftrag) returns null. LoadDataAsyncComplete then casts that null to bool, which
             // throws.
             if (worker.CancellationPending || ((this.ViewModel.Modus != PageMode.Auftrag) && (this.ActiveRegistration == null)) ||
-                (this.ViewModel.Modus == PageMode.Auftrag && this.AuftragContainer.HasAuftrag == false))
+                (this.ViewModel.Modus == PageMode.Auftrag && AuftragContainer.HasAuftrag == false))
             {
                 return null;
             }
@@ -686,7 +699,7 @@ namespace Priletra.life
                     // Period "Any" that does not depend on the TnV, with a complete registration
                     // period, asks the UI thread (code -1) to move the time span to the
                     // registration's dates.
-                    if (this.ViewModel.TimeSpanEditValue?.Type == Raldero.Components.Editors.PeriodType.Any && this.ViewModel.TimeSpanEditValue?.IsTnvIndepending == true && ActiveRegistration?.Zeitraum.Von != default && ActiveRegistration?.Zeitraum.Bis != default)
+                    if (this.ViewModel.TimeSpanEditValue?.Type == Raldero.Components.Editors.PeriodType.All && this.ViewModel.TimeSpanEditValue?.IsTnvIndepending == true && ActiveRegistration?.Zeitraum.Von != default && ActiveRegistration?.Zeitraum.Bis != default)
                     {
                         base.PartialdataLoaded(this.ActiveRegistration, -1);
                     }
@@ -699,7 +712,7 @@ namespace Priletra.life
                     break;
 
                 case PageMode.Auftrag:
-                    AuftragID = this.AuftragContainer.AktivAuftragID;
+                    AuftragID = AuftragContainer.AktivAuftragID;
                     break;
             }
 
@@ -769,7 +782,7 @@ namespace Priletra.life
 
             if (IsGroupView)
             {
-                GroupIds = this.db.GetGetLeistungenByGroupIdResultTypedView(groupId, " → ").Select(x => x.Id.Value).ToArray();
+                GroupIds = this.db.GetLeistungenByGroupIdResultTypedView(groupId, " → ").Select(x => x.Id.Value).ToArray();
             }
 
             lock (this.db)
@@ -951,7 +964,7 @@ namespace Priletra.life
 
                 foreach (var item in this.ViewModel.Leistungen.Where(x => x.LeistungserbringerID.HasValue ? x.LeistungserbringerID.Value == Person.ID : false).ToArray())
                 {
-                    item.Leistungserbringer = Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname_Sort);
+                    item.Leistungserbringer = Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname);
                 }
             }
             else if (PercentageLoaded == 3)
@@ -1027,7 +1040,7 @@ namespace Priletra.life
                         this.db.SaveData();
                         // Another LeistungenPage type, in Content.Doku, shows the same data, so it
                         // is marked to reload after a save.
-                        BasePage.MustReload(typeof(Priletra.life.Content.Doku.LeistungenPage));
+                        BasePage.MustReload(typeof(Priletra.life.Content.Doku.Leistungserfassung.LeistungenPage));
                     }
 
                     this.ViewModel.ClearBusy();
@@ -1057,11 +1070,10 @@ namespace Priletra.life
             e.CanExecute = (ViewModel != null) && (TvIDs != null) && (ViewModel.Modus == PageMode.Person) && TvIDs.Count() == 1 && ViewModel.get_IstLbrAktiv(TvIDs.First()) && ViewModel.CanSend;
         }
 
-        public async void SendLBRCommandExecuted(object sender, RoutedEventArgs e)
+        public void SendLBRCommandExecuted(object sender, RoutedEventArgs e)
         {
-            var TnDaten = LoadLBRDatenClass.Load(db, this.TvIDs.First());
-            var Tomorow = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
-            var TodayDate = DateTime.Now.Date;
+            // The checks and the send dialog are SendToLbr's.
+            this.SendToLbr();
         }
         
         private async Task<String> DetermineInstitutionskennzeichenAsync()
@@ -1070,7 +1082,7 @@ namespace Priletra.life
             var ActAuftragId = TnData.ActiveRegistration.AuftragID.Value;
 
             var BaseQuery = this.db.Referenznummern.OfType<Referenznummern>()
-                                                            .Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.Referenzart.Institutionskennzeichen && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != string.Empty);
+                                                            .Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != string.Empty);
             
 
             string ReturnValue = await BaseQuery.Where(x => x.AuftragID.HasValue && x.AuftragID.Value == ActAuftragId).Select(x => x.Wert).FirstOrDefaultAsync();
@@ -1129,7 +1141,7 @@ namespace Priletra.life
                     case LBRReturnCodes.KeinCode:
                         Msg.Show("LBR-Datenübermittlung", "Übermittlungsfehler", response.ErrorText, MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
                         return;
-                    case LBRReturnCodes.OK:
+                    case LBRReturnCodes.E00:
                         // Only a successful transmission saves the context (the transmission
                         // status fields) and the client settings, and then refreshes the sent
                         // entries.
@@ -1160,6 +1172,28 @@ namespace Priletra.life
         #endregion SendLBR
 
         #region CopyEntry-Handling
+
+        public void LeistungEditWindow_OkButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
+        {
+            // A new entry joins the context and the list; then the values kept beside the entity
+            // are written back and the page saves. The dialog closes only after a save.
+            var Entry = this.ViewModel.CurrentLeistung;
+            bool IsNew = e.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.Add;
+            lock (this.db)
+            {
+                if (IsNew)
+                    this.db.Leistungen.Add(Entry.DbEntry);
+                Entry.WriteAdditionalProperties(Entry.DbEntry);
+            }
+            if (IsNew)
+                this.ViewModel.Leistungen.Add(Entry);
+
+            if (this.SaveData(false))
+            {
+                this.ViewModel.Changed(nameof(this.ViewModel.VisibleLeistungen));
+                this.LeistungEditWindow.Close();
+            }
+        }
 
         public void LeistungEditWindow_CancelButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
         {

@@ -46,7 +46,7 @@ namespace Priletra.life {
                     anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation,
                     NeuesEreignis.EreignisDatum,
                     true,
-                    anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.Item1,
+                    anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.N,
                     "Wohnort"
                     ));
                     // Relies on AddAdresse leaving the new address last in the list, so that the
@@ -63,7 +63,7 @@ namespace Priletra.life {
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw216.AllgemeinerTeilnehmerTyp.reguläreRehabilitanden;
                 // Guardian data is imported only when betreuer is Item0 and the guardian details
                 // are present. betreuerkontakt is dereferenced without a check.
-                if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.Item0 && anmeldung.kundendaten.betreuerdaten != null) {
+                if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
                     AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(
                         anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
                         NeuesEreignis.EreignisDatum,
@@ -101,7 +101,7 @@ namespace Priletra.life {
                 }
                 if (anmeldung.kundendaten.rechtskreisSpecified) {
                     // Item0 maps to SGB II, and every other value maps to SGB III.
-                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == Priletra.emaw.Core.emaw216.RechtskreisTyp.Item0 ? "SGB II" : "SGB III";
+                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = anmeldung.kundendaten.rechtskreis == Priletra.emaw.Core.emaw216.RechtskreisTyp.SGBII ? "SGB II" : "SGB III";
                 }
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer)) {
                     // The same number is stored both as the social insurance number and as the
@@ -124,12 +124,12 @@ namespace Priletra.life {
                     // Item0 clears the target. Unknown values keep whatever target was set before,
                     // for example from massnahmeziel.
                     reg.Massnahmeziele.Ziel = abh.foerderzielABH switch {
-                        emaw216.FoerderzielABHTyp.Item0 => string.Empty,
-                        emaw216.FoerderzielABHTyp.IntegrationinAusbildung => "Integration in Ausbildung",
-                        emaw216.FoerderzielABHTyp.VerbleibinAusbildung => "Verbleib in Ausbildung",
-                        emaw216.FoerderzielABHTyp.WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
-                        emaw216.FoerderzielABHTyp.FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
-                        emaw216.FoerderzielABHTyp.ErfolgreicherVerlaufderEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        emaw216.FoerderzielABHTyp.Item => string.Empty,
+                        emaw216.FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        emaw216.FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        emaw216.FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele.Ziel
                     };
 
@@ -145,7 +145,7 @@ namespace Priletra.life {
                     customer.Teilnehmer.Berufsdaten.Ausbildungen.Add(a);
                     // This replaces any existing Maßnahmedaten object entirely. Item0 is read as
                     // true for the two flags.
-                    reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == emaw216.BooleanStringTyp.Item0, AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == emaw216.BooleanStringTyp.Item0, AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich, AbhStundenGesamt = abh.abhdaten.stunden_gesamt, AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung};
+                    reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == emaw216.BooleanStringTyp.J, AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == emaw216.BooleanStringTyp.J, AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich, AbhStundenGesamt = abh.abhdaten.stunden_gesamt, AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung};
                 }
             } else if (anmeldung is Priletra.emaw.Core.emaw216.AnmeldungBAETyp bae) {
                 customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.BaE);
@@ -176,7 +176,7 @@ namespace Priletra.life {
                         if (bvb.bvbdaten.komplexerfoerderbedarfSpecified) {
                             // The complex-need flag is read only when a support need text was
                             // sent.
-                            reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == emaw216.BooleanStringTyp.Item0;
+                            reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == emaw216.BooleanStringTyp.J;
                         }
                     }
 
@@ -191,13 +191,13 @@ namespace Priletra.life {
                         // leaves st null and the Add on st throws. Each First also throws if the
                         // contract has no stage with that code.
                         switch (bvb.bvbdaten.massnahmeeinstieg) {
-                            case emaw216.MassnahmeEinstiegTyp.Item0: // "EA":
+                            case emaw216.MassnahmeEinstiegTyp.EA: // "EA":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw216.MassnahmeEinstiegTyp.Item1: //"GS":
+                            case emaw216.MassnahmeEinstiegTyp.GS: //"GS":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw216.MassnahmeEinstiegTyp.Item2: // "ÜQ":
+                            case emaw216.MassnahmeEinstiegTyp.UQ: // "ÜQ":
                                 st = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;
                         }
@@ -207,15 +207,15 @@ namespace Priletra.life {
                         reg.Qualifizierungsstufen[0].GeplanterZeitraum.Von = reg.Zeitraum.Von;
                         if (bvb.bvbdaten.massnahmeeinstiegSpecified) {
                             switch (bvb.bvbdaten.massnahmeeinstieg) {
-                                case emaw216.MassnahmeEinstiegTyp.Item0: // "EA": Eignungsanalytik
+                                case emaw216.MassnahmeEinstiegTyp.EA: // "EA": Eignungsanalytik
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                     break;
-                                case emaw216.MassnahmeEinstiegTyp.Item1: //"GS": Grundstufe
+                                case emaw216.MassnahmeEinstiegTyp.GS: //"GS": Grundstufe
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                     break;
-                                case emaw216.MassnahmeEinstiegTyp.Item2: // "ÜQ": Übergang in Qualifizierung
+                                case emaw216.MassnahmeEinstiegTyp.UQ: // "ÜQ": Übergang in Qualifizierung
                                     reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                     reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                     break;

@@ -53,14 +53,14 @@ namespace Priletra.life
             Teilnahmestatus neuerStatus;
             // Beendigung Item0 and Item21 count as a regular end; every other code counts as
             // Abgebrochen unless the goal check below overrides it.
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 // A goal reached (zielerreicht Item0) forces Beendet and overrides the abort
                 // status derived from beendigung just above, so this check must stay after the
                 // beendigung branch.
@@ -70,17 +70,17 @@ namespace Priletra.life
             // hsaziel Item1 and Item2 each add one exam result of type 1 with different status
             // values; Item0 adds none and also leaves HSAvorgesehen false below. Each import adds
             // a new entry, so reimporting the same message adds a duplicate.
-            if (austritt.hsaziel == HSAZielTyp.Item1) {
+            if (austritt.hsaziel == HSAZielTyp.HSAerworben) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 1, Status = 4});
-            } else if (austritt.hsaziel == HSAZielTyp.Item2) {
+            } else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 1, Status = 3});
             }
 
 
 
-            registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != HSAZielTyp.Item0);
+            registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != HSAZielTyp.HSAnichtangestrebt);
             registrierung.Status = (int)neuerStatus;
             registrierung.StatusSeit = emaw.EreignisDatum;
             // Single() throws unless exactly one end reason has a TypEmaw equal to the enum name
@@ -101,7 +101,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 // Overwrites any earlier remarks on the first qualification level; the dates are
@@ -135,26 +135,26 @@ namespace Priletra.life
                 Erledigt = true
             };
             Teilnahmestatus neuerStatus;
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 neuerStatus = Teilnahmestatus.Beendet;
             }
 
             // Item0, Item1 and Item2 map to status 3, 4 and 2; any other value adds no exam
             // result.
-            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item0) {
+            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 3});
-            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item1) {
+            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 4});
-            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Item2) {
+            } else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet) {
                 registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() {
                     Pruefungsart = 5, Status = 2});
             }
@@ -171,7 +171,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 registrierung.Qualifizierungsstufen[0].Bemerkungen =
@@ -204,14 +204,14 @@ namespace Priletra.life
                 Erledigt = true
             };
             Teilnahmestatus neuerStatus;
-            if (austritt.beendigung == BeendigungTyp.Item0) {
+            if (austritt.beendigung == BeendigungTyp.regulaer) {
                 neuerStatus = Teilnahmestatus.Beendet;
-            } else if (austritt.beendigung == BeendigungTyp.Item21) {
+            } else if (austritt.beendigung == BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht) {
                 neuerStatus = Teilnahmestatus.Beendet;
             } else {
                 neuerStatus = Teilnahmestatus.Abgebrochen;
             }
-            if (austritt.zielerreicht == BooleanStringTyp.Item0) {
+            if (austritt.zielerreicht == BooleanStringTyp.J) {
                 neuerStatus = Teilnahmestatus.Beendet;
             }
 
@@ -227,7 +227,7 @@ namespace Priletra.life
             }
 
             registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht =
-                (austritt.zielerreicht == BooleanStringTyp.Item0);
+                (austritt.zielerreicht == BooleanStringTyp.J);
 
             if (austritt.kuendigung != null) {
                 registrierung.Qualifizierungsstufen[0].Bemerkungen =

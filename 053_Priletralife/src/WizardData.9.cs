@@ -71,7 +71,7 @@ namespace Priletra.life {
                         anmeldung.kundendaten.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         true,
-                        anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.nein, "Wohnort", null
+                        anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.N, "Wohnort", null
                         )
                       );
                     
@@ -91,7 +91,7 @@ namespace Priletra.life {
                 // Anything other than an explicit Nein, including unset values, marks the
                 // participant as a rehabilitation case.
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw212.AllgTeilnehmerTyp.Nein;
-                if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.ja) {
+                if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.J) {
                     if (anmeldung.kundendaten.betreuerdaten != null) {
                         // The guardian address is added only when both the guardian flag is ja and
                         // guardian data is present. Its contact block is dereferenced without a
@@ -163,12 +163,12 @@ namespace Priletra.life {
                 //Ziele bilden
                 if (AbhAnmeldung.foerderzielABHSpecified) {
                     reg.Massnahmeziele.Ziel = AbhAnmeldung.foerderzielABH switch {
-                        emaw212.FoerderzielABHTyp.Kein => string.Empty,
-                        emaw212.FoerderzielABHTyp.Integration_in_Ausbildung => "Integration in Ausbildung",
-                        emaw212.FoerderzielABHTyp.Verbleib_in_Ausbildung => "Verbleib in Ausbildung",
-                        emaw212.FoerderzielABHTyp.Wiederaufnahme_der_Ausbildung => "Wiederaufnahme der Ausbildung",
-                        emaw212.FoerderzielABHTyp.Festigung_Arbeitsverhältnis => "Festigung des Arbeitsverhältnisses",
-                        emaw212.FoerderzielABHTyp.Erfolgreicher_Verlauf_Einstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        emaw212.FoerderzielABHTyp.Item => string.Empty,
+                        emaw212.FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        emaw212.FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        emaw212.FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele!.Ziel,
                     };
                 }
@@ -183,8 +183,8 @@ namespace Priletra.life {
                     customer.Teilnehmer.Berufsdaten.Ausbildungen.Add(Priletra);
                     // The programme data is replaced entirely, which discards any earlier values.
                     reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten() {
-                        AbhBerufspraktischeInhalte = AbhAnmeldung.abhdaten.berufspraktische_inhalte == emaw212.BooleanStringTyp.ja,
-                        AbhSozPädBetreuung = AbhAnmeldung.abhdaten.soz_paed_betreuung == emaw212.BooleanStringTyp.ja,
+                        AbhBerufspraktischeInhalte = AbhAnmeldung.abhdaten.berufspraktische_inhalte == emaw212.BooleanStringTyp.J,
+                        AbhSozPädBetreuung = AbhAnmeldung.abhdaten.soz_paed_betreuung == emaw212.BooleanStringTyp.J,
                         AbhStundenFörderbereich = AbhAnmeldung.abhdaten.stunden_foerderbereich,
                         AbhStundenGesamt = AbhAnmeldung.abhdaten.stunden_gesamt,
                         AbhStundenLageVerteilung = AbhAnmeldung.abhdaten.stunden_lage_verteilung
@@ -216,7 +216,7 @@ namespace Priletra.life {
                     if (!string.IsNullOrEmpty(BvbAnmeldung.bvbdaten.foerderbedarf)) {
                         reg.Massnahmeziele.Foerderbedarf = BvbAnmeldung.bvbdaten.foerderbedarf;
                         if (BvbAnmeldung.bvbdaten.komplexerfoerderbedarfSpecified) {
-                            reg.Massnahmeziele.KomplexerFoerderbedarf = BvbAnmeldung.bvbdaten.komplexerfoerderbedarf == emaw212.BooleanStringTyp.ja;
+                            reg.Massnahmeziele.KomplexerFoerderbedarf = BvbAnmeldung.bvbdaten.komplexerfoerderbedarf == emaw212.BooleanStringTyp.J;
                         }
                     }
                     // A new running stage is created only if none is running yet. When
@@ -229,14 +229,14 @@ namespace Priletra.life {
                         };
                         AuftraegeStufen aufstufe = null;
                         switch (BvbAnmeldung.bvbdaten.massnahmeeinstieg) {
-                            case emaw212.MassnahmeEinstiegTyp.EinstiegsQualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.EA:
                                 // First throws if the order has no stage with this short code.
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Grundstufe:
+                            case emaw212.MassnahmeEinstiegTyp.GS:
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Überbetriebliche_Qualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.UQ:
                                 aufstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;
                         }
@@ -245,15 +245,15 @@ namespace Priletra.life {
                     } else {
                         reg.Qualifizierungsstufen[0].GeplanterZeitraum.Von = reg.Zeitraum.Von;
                         switch (BvbAnmeldung.bvbdaten.massnahmeeinstieg) {
-                            case emaw212.MassnahmeEinstiegTyp.EinstiegsQualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.EA:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Grundstufe:
+                            case emaw212.MassnahmeEinstiegTyp.GS:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case emaw212.MassnahmeEinstiegTyp.Überbetriebliche_Qualifizierung:
+                            case emaw212.MassnahmeEinstiegTyp.UQ:
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;

@@ -8,7 +8,6 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Drawing;
 using static Priletra.life.Enumerations.Listings;
 using Priletra.life.emawUi;
-using Priletra.life.emawUi.emaw218;
 using Priletra.life.Extensions;
 
 namespace Priletra.life;
@@ -65,7 +64,7 @@ public partial class WizardData
                         anmeldung.kundendaten.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         true,
-                        anmeldung.kundendaten.betreuer == BooleanStringTyp.Item1,
+                        anmeldung.kundendaten.betreuer == BooleanStringTyp.N,
                         "Wohnort",
                         null));
 
@@ -87,7 +86,7 @@ public partial class WizardData
             // A guardian address is added only for Item0, the value that makes the main address
             // below be created with its fourth flag false. A null betreuerkontakt throws when its
             // kommunikation is read.
-            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.Item0
+            if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J
                 && anmeldung.kundendaten.betreuerdaten is not null)
             {
                 AddAdresse(customer.Teilnehmer.Adressen,
@@ -159,7 +158,7 @@ public partial class WizardData
             {
                 // Only explicit Item0 maps to SGB II; every other value maps to SGB III.
                 customer.Teilnehmer.Zusatzinfos.Rechtskreis = 
-                    anmeldung.kundendaten.rechtskreis == RechtskreisTyp.Item0 ? "SGB II" : "SGB III"; // RechtskreisTyp: 0 = SGB II, 1 = SGB III
+                    anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGBII ? "SGB II" : "SGB III"; // RechtskreisTyp: 0 = SGB II, 1 = SGB III
             }
 
             if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer))
@@ -188,12 +187,12 @@ public partial class WizardData
                 // above.
                 reg.Massnahmeziele.Ziel = abh.foerderzielABH switch
                 {
-                    FoerderzielABHTyp.Item0 => string.Empty,
-                    FoerderzielABHTyp.Item1 => "Integration in Ausbildung",
-                    FoerderzielABHTyp.Item2 => "Verbleib in Ausbildung",
-                    FoerderzielABHTyp.Item3 => "Wiederaufnahme der Ausbildung",
-                    FoerderzielABHTyp.Item4 => "Festigung des Arbeitsverhältnisses",
-                    FoerderzielABHTyp.Item5 => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                    FoerderzielABHTyp.Item => string.Empty,
+                    FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                    FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                    FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                    FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                    FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                     _ => reg.Massnahmeziele.Ziel,
                 };
             }
@@ -212,8 +211,8 @@ public partial class WizardData
 
                 reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten
                 {
-                    AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.Item0,
-                    AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.Item0,
+                    AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.J,
+                    AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.J,
                     AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich,
                     AbhStundenGesamt = abh.abhdaten.stunden_gesamt,
                     AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung
@@ -265,7 +264,7 @@ public partial class WizardData
                     // The complex-needs flag is read only when a needs text is present.
                     if (bvb.bvbdaten.komplexerfoerderbedarfSpecified)
                     {
-                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.Item0;
+                        reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
                     }
                 }
 
@@ -280,13 +279,13 @@ public partial class WizardData
                     AuftraegeStufen? NeueStufe = null;
                     switch (bvb.bvbdaten.massnahmeeinstieg)
                     {
-                        case MassnahmeEinstiegTyp.Item0: // Eignungsanalyse
+                        case MassnahmeEinstiegTyp.EA: // Eignungsanalyse
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                             break;
-                        case MassnahmeEinstiegTyp.Item1: // Grundstufe
+                        case MassnahmeEinstiegTyp.GS: // Grundstufe
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                             break;
-                        case MassnahmeEinstiegTyp.Item2: // Übergangsqualifizierung
+                        case MassnahmeEinstiegTyp.UQ: // Übergangsqualifizierung
                             NeueStufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                             break;
                     }
@@ -306,17 +305,17 @@ public partial class WizardData
                     {
                         switch (bvb.bvbdaten.massnahmeeinstieg)
                         {
-                            case MassnahmeEinstiegTyp.Item0: // Eignungsanalyse
+                            case MassnahmeEinstiegTyp.EA: // Eignungsanalyse
                                 // Clearing the reason for having no stage must go with assigning a
                                 // stage, so the record does not show both at once.
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                 break;
-                            case MassnahmeEinstiegTyp.Item1: // Grundstufe
+                            case MassnahmeEinstiegTyp.GS: // Grundstufe
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                 break;
-                            case MassnahmeEinstiegTyp.Item2: // Übergangsqualifizierung
+                            case MassnahmeEinstiegTyp.UQ: // Übergangsqualifizierung
                                 reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                 reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                 break;

@@ -440,7 +440,6 @@ namespace Priletra.life.Content.Dialoge.Emaw { }
 namespace Priletra.life.Content.Die_Verwaltung { }
 namespace Priletra.life.Content.Dienstleistungen.Partner.Models { }
 namespace Priletra.life.Content.Doku.Assistent { }
-namespace Priletra.life.Content.Doku.Dialogs.Modus3 { }
 namespace Priletra.life.Content.Doku.Dtos { }
 namespace Priletra.life.Content.Doku.Einschaetzung.ViewModels { }
 namespace Priletra.life.Content.Doku.Eintraege { }
@@ -1592,7 +1591,6 @@ namespace Priletra.life.emawUi.Model.Email.ReceiveMessage { }
 namespace Priletra.life.emawUi.Outlook { }
 namespace Priletra.life.emawUi.Tools { }
 namespace Priletra.life.emawUi.Ui { }
-namespace Priletra.life.emawUi.emaw218 { }
 namespace Priletra.life.enums { }
 namespace Priletra.life.everywhere { }
 namespace Priletra.life.exceptions { }

@@ -11,6 +11,13 @@ namespace Priletra.life.emawUi
     using Priletra.emaw.Core.emaw218;
     using Priletra.life.data.EntityClasses;
 
+    using emaw211 = Priletra.emaw.Core.emaw211;
+    using emaw212 = Priletra.emaw.Core.emaw212;
+    using emaw214 = Priletra.emaw.Core.emaw214;
+    using emaw215 = Priletra.emaw.Core.emaw215;
+    using emaw216 = Priletra.emaw.Core.emaw216;
+    using emaw218 = Priletra.emaw.Core.emaw218;
+
     public partial class EmawWizardWindow
     {
         /// <summary>
@@ -46,12 +53,6 @@ namespace Priletra.life.emawUi
             // keeps the stream open until the method returns, so also during the confirmation
             // dialog.
             using var file = this.Library.GetFileByID(e.DokumentID, false).ToStream(false, true, true);
-using emaw211 = Priletra.emaw.Core.emaw211;
-using emaw212 = Priletra.emaw.Core.emaw212;
-using emaw214 = Priletra.emaw.Core.emaw214;
-using emaw215 = Priletra.emaw.Core.emaw215;
-using emaw216 = Priletra.emaw.Core.emaw216;
-using emaw218 = Priletra.emaw.Core.emaw218;
 
             var emaw = EmawData.CreateEmawData(file);
 
@@ -67,11 +68,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
                         // 2.18 enum. Any other value leaves berichttyp unchanged.
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw211.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -82,11 +83,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw212.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -97,11 +98,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw214.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -112,11 +113,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw215.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -127,11 +128,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw216.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
                         break;
@@ -142,11 +143,11 @@ using emaw218 = Priletra.emaw.Core.emaw218;
 
                         switch (eingangsdaten.berichttyp)
                         {
-                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.Fachkraft:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Fachkraft;
+                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ZwischenberichtnachderHaelftederbewilligtenFoerderzeit;
                                 break;
-                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.Tn:
-                                EreignisNeu.berichttyp = AGHBerichtTyp.Tn;
+                            case Priletra.emaw.Core.emaw218.AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme:
+                                EreignisNeu.berichttyp = AGHBerichtTyp.ErgebnisberichtzumEndederMassnahme;
                                 break;
                         }
 
