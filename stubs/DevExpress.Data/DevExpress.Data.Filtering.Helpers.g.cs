@@ -3,7 +3,7 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Data.Filtering.Helpers
 {
-    public enum ClauseType { BeginsWith, Contains, EndsWith, Greater, GreaterOrEqual, Less, LessOrEqual }
+    public enum ClauseType { BeginsWith, Contains, EndsWith, Greater, GreaterOrEqual, Less, LessOrEqual, Equals }
     public partial class ExpressionEvaluator
     {
         public ExpressionEvaluator(global::System.ComponentModel.PropertyDescriptorCollection p0, global::DevExpress.Data.Filtering.CriteriaOperator p1) { }

@@ -176,7 +176,7 @@ namespace Priletra.life.Content.Ablaufpläne
             {
                 ModalReturnValue = GetReturnValue();
             } else {
-				Priletra.life.Navigation.NavigationProvider.NavigateToPage<LehrpläneInhaltePage>($"Ablaufplan '{ViewModel.SelectedItem.Bezeichnung}'", PageManager.NewTabOption.NewTabTab, ViewModel.SelectedItem.GetOriginalItem(), ViewModel.IsTemplateMode);
+				Priletra.life.Navigation.NavigationProvider.NavigateToPage<LehrpläneInhaltePage>($"Ablaufplan '{ViewModel.SelectedItem.Bezeichnung}'", Priletra.Navigator.PageManager.NewTabOption.NewTabTab, ViewModel.SelectedItem.GetOriginalItem(), ViewModel.IsTemplateMode);
             }
         }
 

@@ -109,15 +109,15 @@ namespace Priletra.life.Content.Orga
       private TechDatenType CreateTechDaten(Raldero.connect.core.Clients.TechDatenType item)
       {
          TechDatenType Value = new TechDatenType();
-         Value.Archiviert = item.Archiviert ?? false;
+         Value.Archiviert = item.Archiviert;
          Value.ArchiviertDatum = item.ArchiviertDatum?.DateTime;
          Value.ArchiviertUser = item.ArchiviertUser;
          Value.GeaendertDatum = item.GeaendertDatum?.DateTime;
          Value.GeaendertUser = item.GeaendertUser;
-         Value.Geloescht = item.Geloescht ?? false;
+         Value.Geloescht = item.Geloescht;
          Value.GeloeschtDatum = item.GeloeschtDatum?.DateTime;
          Value.GeloeschtUser = item.GeloeschtUser;
-         Value.ErstelltDatum = item.ErstelltDatum?.DateTime ?? default(DateTime);
+         Value.ErstelltDatum = item.ErstelltDatum.DateTime;
          Value.ErstelltUser = item.ErstelltUser;
 
          return Value;

@@ -245,7 +245,7 @@ public class SdPersonPageViewModel : PermissionHamburgerMenuViewModelBase, ILoad
         PhotoData = null;
 
         //Photo als Platzhalter unisex übergeben
-        EmptyPhotoSign = EmptyImageSign.Unisex;
+        EmptyPhotoSign = EmptyImageSign.Neutral;
 
         using (var db = ConnectionManager.NewDataContext())
         {
@@ -264,7 +264,7 @@ public class SdPersonPageViewModel : PermissionHamburgerMenuViewModelBase, ILoad
             {
                 (int)Geschlecht.männlich => EmptyImageSign.Male,
                 (int)Geschlecht.weiblich => EmptyImageSign.Female,
-                _ => EmptyImageSign.Unisex
+                _ => EmptyImageSign.Neutral
             };
 
             // The menu is built only after Person is loaded, because the entries depend on its

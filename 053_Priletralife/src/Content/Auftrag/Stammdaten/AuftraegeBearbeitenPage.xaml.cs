@@ -214,7 +214,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 
 		private void GotoFormulareCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
-			MainModule.NavigateTo(typeof(AuftragFormularePage), new object[] { }, AuftragFormularePage.getTitle(), false);
+			MainModule.NavigateTo(typeof(AuftragFormularePage), new object[] { }, AuftragFormularePage.getTitle(null), false);
 		}
 
 		private void GotoFormulareCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -401,7 +401,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				if (result == MsgResult.Abort)
 				{
 					ViewModel.ClearBusy();
-					ClosePage();
+					ClosePage(false);
 				}
 				else if (result == MsgResult.Retry) return false;
 			}

@@ -58,11 +58,11 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                     switch (Parent)
                     {
                         case AwSchlüsselMnListViewModel am:
-                            am.Summen.LoadData();
+                            am.Summen.LoadData(null);
                             break;
 
                         case AwSchlüsselClientListViewModel ab:
-                            ab.Summen.LoadData();
+                            ab.Summen.LoadData(null);
                             break;
                     }
                 }
@@ -84,7 +84,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             while (true)
             {
                 var awListe = new AwSummeListViewModel();
-                awListe.LoadData();
+                awListe.LoadData(null);
                 // Closing the dialog with Cancel reports no change and no selection, so the caller
                 // neither reloads the totals nor touches SummeId.
                 if (service.ShowDialog(MessageButton.OK, "Statistik-Summen konfigurieren", awListe) == MessageResult.Cancel)

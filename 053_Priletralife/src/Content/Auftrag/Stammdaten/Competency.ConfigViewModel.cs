@@ -62,7 +62,7 @@ public class CompetencyConfigViewModel : ListDataItemsViewModel<CompetencyViewMo
         // Move case: moving an item from 2 to 4 renumbers the others at ranks 3 and 4 to 2 and 3.
         if (affected.Any())
         {
-            int CorrectValue = OldValue + upd.ToByte();
+            int CorrectValue = OldValue + (upd ? 1 : 0);
             foreach (var x in affected)
             {
                 x.CorrectOrderAbs(CorrectValue);

@@ -159,7 +159,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 		/// The "add first item" hint is shown only while no row is left that is not soft-deleted,
 		/// so it comes back after every row is deleted.
 		/// </summary>
-		public Visibility AddFirstItemVisibility => !this.Any ( x => x.TechDaten.Geloescht == false ).ToVisibility ( );
+		public Visibility AddFirstItemVisibility => (!this.Any ( x => x.TechDaten.Geloescht == false )).ToVisibility ( );
 
 		public RelayCommand<EmawNoItemViewModel> AddCommand { get; }
 		private void AddCommandExecuted ( EmawNoItemViewModel arg )
@@ -245,7 +245,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 						Temp.Status = ( int ) Raldero.Types.Enums.EmawMaßnahmeAnmeldungStatus.AntwortAnbieterBG1;
 						break;
 
-					case MrfModes.BietergemeinschaftNebenbieterMultiQalliDb:
+					case MrfModes.BietergemeinschaftNebenbieterMultiGallavikDb:
 						Temp.Status = ( int ) Raldero.Types.Enums.EmawMaßnahmeAnmeldungStatus.AntwortAnbieterBG1;
 						break;
 				}

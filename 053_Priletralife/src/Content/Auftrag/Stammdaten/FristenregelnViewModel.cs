@@ -83,7 +83,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 		/// </summary>
 		public override async void LoadData ( LoadEventMessage data )
 		{
-			Items = ( await LoadDataAsync ( ) ) . ToList ( );
+			Items = new System.Collections.ObjectModel.ObservableCollection<FristenregelViewModel> ( await LoadDataAsync ( ) );
 		}
 		private async Task<FristenregelViewModel[ ]> LoadDataAsync ( )
 		{

@@ -86,7 +86,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             {
                 // Errors are shown to the user and not rethrown, because this runs from an async
                 // void load.
-                MsgOLD.ErrorShow(e);
+                Msg.Show("Kontingente", "Fehler beim Laden", e.Message, e, MsgIcons.Error);
             }
             finally
             {

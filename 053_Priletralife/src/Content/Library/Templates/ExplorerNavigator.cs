@@ -198,7 +198,7 @@ public class ExplorerNavigator<T> : ViewModelBase
             }
 
             Folders.Add(entry);
-            var entries = node.GetFileList(direct: false)
+            var entries = node.GetFileList(false)
                 .OfType<DirectoryEntryFile>()
                 .Where(x => x.Bezeichnung != "[ .. ]")
                 .Where(ExternalValidate)

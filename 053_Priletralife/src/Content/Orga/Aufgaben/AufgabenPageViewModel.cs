@@ -341,7 +341,7 @@ namespace Priletra.life.Content.Orga.Aufgaben {
 
         public override async void LoadData(LoadEventMessage data) {
             this.IsLoading = true;
-            this.SetBusy(message: "Aufgaben und Handlungsbedarfe werden abgerufen...");
+            this.SetBusy("Aufgaben und Handlungsbedarfe werden abgerufen...");
             // Filters are created once, before the first data load, because the collection view
             // filter built in InitializeViewItems reads SelectedFilterItem. Later loads keep the
             // filter the user chose.

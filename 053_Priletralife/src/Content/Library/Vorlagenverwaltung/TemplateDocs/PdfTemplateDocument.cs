@@ -149,7 +149,7 @@ public class PdfTemplateDocument : TemplateDocumentBase
 
 	public override Task UpdateDataPreview(ITemplateDataSettings Settings)
 	{
-		switch (TemplateItem.Usage ?? TemplateUsageType.FormBarcode)
+		switch (TemplateItem.Usage ?? TemplateUsageType.TnFormulare)
 		{
 			default:
 				return UpdateDataPreview(Settings as TemplateDataSettings);
@@ -158,7 +158,7 @@ public class PdfTemplateDocument : TemplateDocumentBase
 
 	async Task UpdateDataPreview(TemplateDataSettings Settings)
 	{
-		MainModule.ActivateSplashScreen("Platzhalter werden verarbeitet...", isIndeterminate: true, useFadeIn: true, position: SplashScreenPosition.CenterPage);
+		MainModule.ActivateSplashScreen("Platzhalter werden verarbeitet...", isIndeterminate: true, position: SplashScreenPosition.CenterPage);
 		var Tokenizer = Settings.PredefinedTokenizer;
 		Tokenizer.BeginCollection();
 		foreach (var ci in TemplateItem.ContentItems)
@@ -176,7 +176,7 @@ public class PdfTemplateDocument : TemplateDocumentBase
 		}
 		await Tokenizer.ExecuteCollection();
 
-		MainModule.ActivateSplashScreen("Inhaltselemente werden verarbeitet...", isIndeterminate: true, useFadeIn: true, position: SplashScreenPosition.CenterPage);
+		MainModule.ActivateSplashScreen("Inhaltselemente werden verarbeitet...", isIndeterminate: true, position: SplashScreenPosition.CenterPage);
 		var Document = ServerMode ? PdfDoc.DocumentFacade : PdfViewer.GetDocumentFacade();
 		foreach (var ci in TemplateItem.ContentItems)
 		{

@@ -640,7 +640,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             var resource = new ResourceViewModel(new ResourceTypeViewModel(loadedResourceType), loadedResource);
             // Display values are filled in before the resource is returned, so Resource is
             // assigned only once it is complete.
-            await resource.UpdateDisplayValuesAsync();
+            await resource.UpdateDisplayValuesAsync(false);
             return resource;
         }
 

@@ -744,14 +744,14 @@ public class ResourceViewModel : SingleDbDataItemViewModel<data.EntityClasses.Re
 
     private void ApplyWorkingState()
     {
-        foreach (var availability in Availabilities.Where(x => x.Status != ResourceStatusState.Unknown))
+        var working = Availabilities.Where(x => x.StatusState != ResourceStatusState.Unknown).ToArray();
+        foreach (var availability in working)
         {
             availability.StatusState = ResourceStatusState.Unknown;
             availability.ServerStatus = ResourceServerState.Running;
         }
-        // Runs after the reset loop, which sets only StatusState; the message appears when Status
-        // still reports a known state.
-        if (Availabilities.Any(x => x.Status != ResourceStatusState.Unknown))
+        // The message appears when an availability was reset to the working state.
+        if (working.Any())
         {
             ServerInfo = "Die Integritätsprüfung wird gerade durchgeführt und die entsprechenden Verfügbarkeiten bzw. Ausnahmen sind schreibgeschützt. Dieser Vorgang kann mehrere Minuten in Anspruch nehmen.";
         }

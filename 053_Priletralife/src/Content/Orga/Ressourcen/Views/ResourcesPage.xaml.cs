@@ -377,7 +377,7 @@ public partial class ResourcesPage : BasePage
     /// </summary>
     protected override bool LoadDataAsyncBegin(object Argument)
     {
-        ViewModel.LoadData();
+        ViewModel.LoadData(null);
 
         return (true);
     }

@@ -124,10 +124,10 @@ namespace Priletra.life.Content.SdKontakt.ViewModels.Items {
             // divers and any unknown or unset value both show the neutral person placeholder.
             EmptyPhotoSign = item.Geschlecht switch
             {
-                (int)Raldero.Types.Enums.Geschlecht.männlich => EmptyImageSign.männlich,
-                (int)Raldero.Types.Enums.Geschlecht.divers   => EmptyImageSign.Person,
-                (int)Raldero.Types.Enums.Geschlecht.weiblich => EmptyImageSign.weiblich,
-                _ => EmptyImageSign.Person
+                (int)Raldero.Types.Enums.Geschlecht.männlich => EmptyImageSign.Man,
+                (int)Raldero.Types.Enums.Geschlecht.divers   => EmptyImageSign.Neutral,
+                (int)Raldero.Types.Enums.Geschlecht.weiblich => EmptyImageSign.Woman,
+                _ => EmptyImageSign.Neutral
             };
 
             // The tracker is reset after all assignments so that loading does not count as a user

@@ -228,7 +228,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
         /// InvalidCastException.
         /// </summary>
         public VertragBearbeitenPageViewModel ParentVm => (VertragBearbeitenPageViewModel)this.Parent.Parent;
-        public override Type SourceEntityType => typeof(Verträge);
+        public override Type SourceEntityType => typeof(data.EntityClasses.Verträge);
 
         public override ActionItemBase[] ActionMenuItems
         {

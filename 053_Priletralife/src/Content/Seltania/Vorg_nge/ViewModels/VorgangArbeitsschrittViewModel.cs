@@ -211,7 +211,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
         /// <summary>
         /// Sichtbarkeit für Remote Support Controls.
         /// </summary>
-        public Visibility RemotesupportVisibility => !string.IsNullOrEmpty(this.ActualSessionId).ToVisibility();
+        public Visibility RemotesupportVisibility => (!string.IsNullOrEmpty(this.ActualSessionId)).ToVisibility();
 
         /// <summary>
         /// Sichtbarkeit für RemoteIcon.

@@ -298,7 +298,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
 				throw new ArgumentException("Nur Properties erlaubt.");
 
 			// Objektinstanz bestimmen
-			var target = Expression.Lambda(memberExpr.Expression).Compile().DynamicInvoke();
+			var target = System.Linq.Expressions.Expression.Lambda(memberExpr.Expression).Compile().DynamicInvoke();
 			if (target == null)
 				throw new InvalidOperationException("Target-Objekt darf nicht null sein.");
 
