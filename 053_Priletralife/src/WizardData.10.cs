@@ -97,7 +97,7 @@ namespace Priletra.life
         {
             // The event is marked done before the registration lookup. If anything below throws,
             // the event object already carries this status.
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             // This call passes true as the last argument, whereas the exit and contact handlers
             // pass false.
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, true);
@@ -167,7 +167,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBvb214(IEmawData emaw, AustrittBVBTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             // Exit handling sets the customer's exit flags and date from the message date. The
             // exit event is recorded on the first EmawDaten entry as already done.
@@ -207,11 +207,11 @@ namespace Priletra.life
             // new entry rather than replacing an earlier one.
             if (austritt.hsaziel == HSAZielTyp.HSAerworben)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_BestandenImportColumn });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
             else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_NichtBestandenImportColumn });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
 
             }
 
@@ -253,7 +253,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBnf214(IEmawData emaw, AustrittBNFTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
@@ -286,15 +286,15 @@ namespace Priletra.life
             // Status2 as partial qualification. Other values add no exam result.
             if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Bestanden });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
             else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Nichtbestanden });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
             }
             else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Teilqualifizierung });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.teilgenommen });
 
             }
 
@@ -328,7 +328,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustritt214(IEmawData emaw, AustrittTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
@@ -385,7 +385,7 @@ namespace Priletra.life
 
             // Unlike attendance and exit messages, a contact registration leaves the event waiting
             // for further information, not done.
-            NeuesEreignis.Status = (int)EreignisZustaende.WeitereInformationenBenötigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Recieved;
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             customer.AnmeldungKontakt = true;

@@ -111,7 +111,7 @@ namespace Priletra.life {
                 customer.ZusageTrägerAm = emaw.EreignisDatum;
                 // Both the provider's acceptance and its refusal set the registration to
                 // Angenommen. Only the customer flags and the note tell the two apart.
-                registrierung.Status = (int)TeilnahmeState.Angenommen;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
                 // The note is appended on a new line, and a null note counts as empty, so earlier
                 // remarks are kept.
@@ -127,7 +127,7 @@ namespace Priletra.life {
                 var registrierung = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
                 customer.AbsageTräger = true;
                 customer.AbsageTrägerAm = emaw.EreignisDatum;
-                registrierung.Status = (int)TeilnahmeState.Angenommen;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
                 registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("AGH-Absage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
                 registrierung.EmawDaten[0].AbsageTräger = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -140,7 +140,7 @@ namespace Priletra.life {
                 customer.Eintritt = false;
                 customer.AbsageAA = true;
                 customer.AbsageAAAm = emaw.EreignisDatum;
-                registrierung.Status = (int)TeilnahmeState.Angenommen;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
                 registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("AGH-Absage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
                 registrierung.EmawDaten[0].AbsageAA = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -154,7 +154,7 @@ namespace Priletra.life {
                 customer.ZusageAAAm = emaw.EreignisDatum;
                 // Acceptance starts the registration as running, and the check below may close it
                 // again straight away.
-                registrierung.Status = (int)TeilnahmeState.Lauft;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                 registrierung.StatusSeit = emaw.EreignisDatum;
                 var zu = emaw.Ereignis<AGHZusageAATyp>(false);
                 registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("AGH-Zusage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
@@ -188,7 +188,7 @@ namespace Priletra.life {
                 // throws.
                 if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == (EreignisArtTyp)65)
                 {
-                    registrierung.Status = (int)TeilnahmeState.Angenommen;
+                    registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                     registrierung.StatusSeit = emaw.EreignisDatum;
                     registrierung.EmawDaten[0].NichtantrittBestätigung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                 }
@@ -243,7 +243,7 @@ namespace Priletra.life {
                 customer.AustrittVorzeitigAAAm = emaw.EreignisDatum;
                 var aust = emaw.Ereignis<AGHAustrittVorzeitigVonJCTyp>(false);
                 registrierung.EmawDaten[0].AustrittVorzeitigAA = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
-                registrierung.Status = (int)TeilnahmeState.Abgeschlossen;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Beendet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
                 // The real end date is changed only when the message carries an exit date.
                 // Otherwise the existing value stays.
@@ -272,7 +272,7 @@ namespace Priletra.life {
                 customer.AustrittVorzeitigBestätigung = true;
                 customer.AustrittVorzeitigBestätigungAm = emaw.EreignisDatum;
                 registrierung.EmawDaten[0].AustrittBestätigung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
-                registrierung.Status = (int)TeilnahmeState.Abgeschlossen;
+                registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Beendet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
             }
             else if (emaw.EreignisTyp == typeof(AGHAblehnungAustrittTyp))
@@ -313,7 +313,7 @@ namespace Priletra.life {
                     // Otherwise status 3 stays, dated at the new end.
                     if (registrierung.FoerderZeitraum.Bis.Value > DateTime.Today)
                     {
-                        registrierung.Status = (int)TeilnahmeState.Lauft;
+                        registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                         // A missing real start falls back to the default DateTime.
                         registrierung.StatusSeit = registrierung.Qualifizierungsstufen[0].RealerZeitraum.Von.GetValueOrDefault();
                         registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = null;

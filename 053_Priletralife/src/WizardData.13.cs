@@ -218,16 +218,16 @@ namespace Priletra.life
                 //beendete Ausbildung eingetragen wird, die Tn aber als predendet markiert wurde.
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                     {
-                        Pruefungsart = (int)Raldero.Types.Enums.Pruefungsart.HSA_Pruefung,
-                        Status = (int)Raldero.Types.Enums.Pruefungstatus.bestanden
+                        Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung,
+                        Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden
                     });
             }
             else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                     {
-                        Pruefungsart = (int)Raldero.Types.Enums.Pruefungsart.HSA_Pruefung,
-                        Status = (int)Raldero.Types.Enums.Pruefungstatus.nicht_bestanden
+                        Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung,
+                        Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden
                     });
             }
             // NOT_SET is the only value that leaves HSAvorgesehen false; both JA and NEIN mark the
@@ -300,24 +300,24 @@ namespace Priletra.life
                 //beendete Ausbildung eingetragen wird, die Tn aber als beendet markiert wurde.
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                 {
-                    Pruefungsart = (int)Raldero.Types.Enums.Pruefungsart.Externe_Pruefung_IHK,
-                    Status = (int)Raldero.Types.Enums.Pruefungstatus.nicht_bestanden
+                    Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung,
+                    Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden
                 });
             }
             else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                 {
-                    Pruefungsart = (int)Raldero.Types.Enums.Pruefungsart.Externe_Pruefung_IHK,
-                    Status = (int)Raldero.Types.Enums.Pruefungstatus.bestanden
+                    Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung,
+                    Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden
                 });
             }
             else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 registration.Pruefungsergebnisse.Add(new Pruefungsergebnisse()
                 {
-                    Pruefungsart = (int)Raldero.Types.Enums.Pruefungsart.Externe_Pruefung_IHK,
-                    Status = (int)Raldero.Types.Enums.Pruefungstatus.abgebrochen
+                    Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung,
+                    Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtTeilgenommen
                 });
             }
             registration.Status = (int)status;

@@ -262,7 +262,7 @@ namespace Priletra.life
                     if (anmeldung is AnmeldungBVBTyp bvb)
                     {
                         customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge,
-                            customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvbReha : DefinedTypes.Bvb);
+                            customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BvB);
 
                         if (bvb.ansprechpartnerba != null)
                         {

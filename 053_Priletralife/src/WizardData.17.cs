@@ -115,7 +115,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAnwesenheit216(Priletra.life.emawUi.IEmawData emaw, Priletra.emaw.Core.emaw216.AnwesenheitMonatTyp anwesenheit, ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)Raldero.Types.Enums.Eintragestatus.Angenommen;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             // Here GetRegistrierung is called without create: false, unlike in the exit and
             // contact handlers.
             data.EntityClasses.Teilnahmeverlauf tnVerlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
@@ -199,7 +199,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBvb216(Priletra.life.emawUi.IEmawData emaw, Priletra.emaw.Core.emaw216.AustrittBVBTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)Raldero.Types.Enums.Eintragestatus.Angenommen;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             // create: false is passed because an exit refers to an existing participation.
             data.EntityClasses.Teilnahmeverlauf tnVerlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, create: false);
             customer.Austritt = true;
@@ -224,11 +224,11 @@ namespace Priletra.life
             {
                 // A value of _1 records the Hauptschulabschluss exam as passed, and _2 records it
                 // as failed. Any other value adds no exam result.
-                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)PruefungsStatus.Bestanden });
+                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
             else if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp.HSAangestrebtabernichterworben)
             {
-                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)PruefungsStatus.Nichtbestanden });
+                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
             }
             // The Hauptschulabschluss counts as planned for every hsaziel value except _0.
             tnVerlauf.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw216.HSAZielTyp.HSAnichtangestrebt;
@@ -252,7 +252,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBnf216(Priletra.life.emawUi.IEmawData emaw, Priletra.emaw.Core.emaw216.AustrittBNFTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)Raldero.Types.Enums.Eintragestatus.Angenommen;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             data.EntityClasses.Teilnahmeverlauf tnVerlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, create: false);
             customer.Austritt = true;
             customer.Austrittsmeldung = true;
@@ -298,7 +298,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustritt216(Priletra.life.emawUi.IEmawData emaw, Priletra.emaw.Core.emaw216.AustrittTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)Raldero.Types.Enums.Eintragestatus.Angenommen;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             data.EntityClasses.Teilnahmeverlauf tnVerlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, create: false);
             customer.Austritt = true;
             customer.Austrittsmeldung = true;
@@ -331,7 +331,7 @@ namespace Priletra.life
         {
             // A contact registration stays open, unlike exits and attendance, which are set to
             // accepted.
-            NeuesEreignis.Status = (int)Raldero.Types.Enums.Eintragestatus.Offen;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Recieved;
             data.EntityClasses.Teilnahmeverlauf tnVerlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, create: false);
             customer.AnmeldungKontakt = true;
             customer.AnmeldungKontaktAm = emaw.EreignisDatum;

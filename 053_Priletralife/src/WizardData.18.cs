@@ -165,7 +165,7 @@ namespace Priletra.life {
                 // The BvB type depends on RehaFall, which is set from kundendaten further up. This
                 // branch must therefore run after the kundendaten block, and without kundendaten
                 // RehaFall keeps its previous value.
-                customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvCB : DefinedTypes.BvC);
+                customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BvB);
 
                 if (bvb.ansprechpartnerba != null) {
                     IntegrateKontaktTyp216(reg, bvb.ansprechpartnerba);

@@ -229,7 +229,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			// kundendaten is present. Moving this call before that block would base the choice on
 			// the older value.
 			customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge,
-					customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BVB);
+					customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BvB);
 			if (bvbAnmeldung.ansprechpartnerba != null) {
 				emawStamm.ApAnrede = bvbAnmeldung.ansprechpartnerba.anrede == AnredeTyp.Frau
 						? "Frau"

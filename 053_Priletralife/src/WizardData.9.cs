@@ -207,7 +207,7 @@ namespace Priletra.life {
             } else if (anmeldung is emaw212.AnmeldungBVBTyp BvbAnmeldung) {
                 // The REHA/BvE choice depends on RehaFall, which was set earlier from kundendaten.
                 // When kundendaten is missing, RehaFall keeps its stored value.
-                customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.REHA : DefinedTypes.BvE);
+                customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.REHA : DefinedTypes.BvB);
                 //Ansprechpartner
                 if (BvbAnmeldung.ansprechpartnerba != null) {
                     IntegrateKontaktTyp212(reg, BvbAnmeldung.ansprechpartnerba);

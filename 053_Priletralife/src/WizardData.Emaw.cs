@@ -115,7 +115,7 @@ public partial class WizardData
             Priletra.life.data.EntityClasses.Teilnahmeverlauf registrationAgh = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, art: DefinedTypes.AGH);
             AGHAnmeldungTyp aghAnmeldungTyp = emaw.Ereignis<AGHAnmeldungTyp>(false);
 
-            registrationAgh.Status = ParticipationStateAGH.Anmeldung.ToInt();
+            registrationAgh.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
             registrationAgh.StatusSeit = emaw.EreignisDatum;
 
             // EmawDaten[0] and Qualifizierungsstufen[0] are indexed directly throughout, so the
@@ -137,7 +137,7 @@ public partial class WizardData
             customer.ZusageTräger = true;
             customer.ZusageTrägerAm = emaw.EreignisDatum;
 
-            registration_t_zusage.Status = ParticipationStateAGH.ZusageTräger.ToInt();
+            registration_t_zusage.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
             registration_t_zusage.StatusSeit = emaw.EreignisDatum;
             // ConcatString appends the note to the existing remarks separated by a newline. A null
             // remark is first treated as empty so the first note can be added.
@@ -156,7 +156,7 @@ public partial class WizardData
             customer.AbsageTräger = true;
             customer.AbsageTrägerAm = emaw.EreignisDatum;
 
-            aghAbsageRegistration.Status = ParticipationStateAGH.AbsageTräger.ToInt();
+            aghAbsageRegistration.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
             aghAbsageRegistration.StatusSeit = emaw.EreignisDatum;
             aghAbsageRegistration.Bemerkungen = (aghAbsageRegistration.Bemerkungen ?? "").ConcatString("AGH-Absage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
 
@@ -173,7 +173,7 @@ public partial class WizardData
             customer.AbsageAA = true;
             customer.AbsageAAAm = emaw.EreignisDatum;
 
-            reg_aa_abs.Status = ParticipationStateAGH.AbsageAmtJC.ToInt();
+            reg_aa_abs.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
             reg_aa_abs.StatusSeit = emaw.EreignisDatum;
             reg_aa_abs.Bemerkungen = (reg_aa_abs.Bemerkungen ?? "").ConcatString("AGH-Absage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
 
@@ -188,7 +188,7 @@ public partial class WizardData
             customer.ZusageAA = true;
             customer.ZusageAAAm = emaw.EreignisDatum;
 
-            reg_aa_zus.Status = ParticipationStateAGH.Zusage.ToInt();
+            reg_aa_zus.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
             reg_aa_zus.StatusSeit = emaw.EreignisDatum;
             reg_aa_zus.Bemerkungen = (reg_aa_zus.Bemerkungen ?? "").ConcatString("AGH-Zusage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
 
@@ -205,7 +205,7 @@ public partial class WizardData
             // keeps Zusage.
             if (reg_aa_zus.Qualifizierungsstufen[0].RealerZeitraum.Bis != null && reg_aa_zus.Qualifizierungsstufen[0].RealerZeitraum.Bis.Value < DateTime.Today)
             {
-                reg_aa_zus.Status = ParticipationStateAGH.Abbruch.ToInt();
+                reg_aa_zus.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Beendet;
                 reg_aa_zus.StatusSeit = reg_aa_zus.Qualifizierungsstufen[0].RealerZeitraum.Bis.Value;
             }
         }
@@ -232,7 +232,7 @@ public partial class WizardData
             // the customer flags set just above still remain on the object.
             if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.Item162)
             {
-                reg_t_best.Status = ParticipationStateAGH.ZusageTräger.ToInt();
+                reg_t_best.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 reg_t_best.StatusSeit = emaw.EreignisDatum;
                 var agh_teilnehmer_daten_nichtantrittbestätigung = reg_t_best.EmawDaten[0];
                 agh_teilnehmer_daten_nichtantrittbestätigung.NichtantrittBestätigung = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -312,7 +312,7 @@ public partial class WizardData
 
             // The status is set to one past NachAustritt. The same value is used when the exit is
             // confirmed at line 296.
-            reg_aa_aus_vor.Status = ParticipationStateAGH.NachAustritt.ToInt() + 1;
+            reg_aa_aus_vor.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Abgebrochen + 1;
             reg_aa_aus_vor.StatusSeit = emaw.EreignisDatum;
 
             // The real end date is moved only when the message gives an exit date. Otherwise the
@@ -351,7 +351,7 @@ public partial class WizardData
             var emaw_daten_reg_aa_aus_best = reg_aa_aus_best.EmawDaten[0];
             emaw_daten_reg_aa_aus_best.AustrittBestätigung = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
-            reg_aa_aus_best.Status = ParticipationStateAGH.NachAustritt.ToInt() + 1;
+            reg_aa_aus_best.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Abgebrochen + 1;
             reg_aa_aus_best.StatusSeit = emaw.EreignisDatum;
         }
         else if (emaw.EreignisTyp == typeof(AGHAblehnungAustrittTyp))
@@ -394,11 +394,11 @@ public partial class WizardData
             // An aborted participation is revived only when the new end lies after today. It then
             // counts as confirmed from the real start, and the real end is cleared. A missing real
             // start yields default(DateTime).
-            if (reg_v_t_tn.Status == ParticipationStateAGH.Abbruch.ToInt())
+            if (reg_v_t_tn.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Beendet)
             {
                 if (reg_v_t_tn.FoerderZeitraum.Bis.Value > DateTime.Today)
                 {
-                    reg_v_t_tn.Status = ParticipationStateAGH.Zusage.ToInt();
+                    reg_v_t_tn.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                     reg_v_t_tn.StatusSeit = reg_v_t_tn.Qualifizierungsstufen[0].RealerZeitraum.Von.GetValueOrDefault();
                     reg_v_t_tn.Qualifizierungsstufen[0].RealerZeitraum.Bis = null;
                 }

@@ -251,7 +251,7 @@ public partial class WizardData
             // The registration type depends on RehaFall, which the kundendaten block sets earlier;
             // that block must stay before this branch. A null RehaFall counts as not rehab.
             customer
-                .GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall ?? false ? DefinedTypes.BvB_Reha : DefinedTypes.BvB);
+                .GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall ?? false ? DefinedTypes.BvBReha : DefinedTypes.BvB);
             if (bvb.ansprechpartnerba is not null)
             {
                 IntegrateKontaktTyp218(reg, bvb.ansprechpartnerba);

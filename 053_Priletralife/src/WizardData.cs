@@ -31,7 +31,7 @@ namespace Priletra.life
         private static void IntegrateEmawAnwesenheit218(IEmawData emaw, Priletra.emaw.Core.emaw218.AnwesenheitMonatTyp anwesenheit, ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
             // einlesen Anwesenheiten
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, true);
 
             // Exactly one of three month shapes is expected (28/29, 30 or 31 days). The three
@@ -105,7 +105,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBvb218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittBVBTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -136,12 +136,12 @@ namespace Priletra.life
             if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAerworben)
             {
                 // Prüfung der HSA in den Status bestanden versetzen
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.bestanden) });
             }
             else if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 // Prüfung der HSA in den Status nicht bestanden versetzen
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtBestanden) });
             }
 
             // Hauptschulabschluss
@@ -174,7 +174,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustrittBnf218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittBNFTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -197,16 +197,16 @@ namespace Priletra.life
             // entry. Any other value records no exam.
             if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlusserreicht)
             {
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.bestanden) });
             }
             else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtBestanden) });
             }
             else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 // "No chance to sit the exam" is stored as not discussed, not as failed.
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichteroertert) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtTeilgenommen) });
             }
 
             // ProgStat setzen
@@ -228,7 +228,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustritt218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -267,7 +267,7 @@ namespace Priletra.life
         private static void IntegrateEmawAnmeldungKontakt218(IEmawData emaw, Priletra.emaw.Core.emaw218.AnmeldungKontaktTyp anmeldung, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
             // Kontaktdaten einlesen
-            NeuesEreignis.Status = (int)DefinedTypes.bestätigteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.OK;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Kontakt

@@ -224,7 +224,7 @@ public partial class WizardData
         }
         else if (anmeldung is AnmeldungBVBTyp anmeldungBVB)
         {
-            customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvB_Reha : DefinedTypes.BvB);
+            customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BvB);
             if (anmeldungBVB.ansprechpartnerba != null)
             {
                 IntegrateKontaktTyp214(reg, anmeldungBVB.ansprechpartnerba);
