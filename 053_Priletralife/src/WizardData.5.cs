@@ -49,7 +49,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
                         // Days marked sonstige are not written at all, so any attendance already
                         // stored for that date is left unchanged.
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             // The XML enum name, not the C# member name, is passed as the
                             // attendance code, so renaming enum members does not change stored
@@ -70,7 +70,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                     if (anwesenheitsTag != null)
                     {
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(Registrierung, Enumerations.EnumFunctions.GetXMLEnumDescription(anwesenheitsAuspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                         }
@@ -88,7 +88,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                     if (anwesenheitsTag != null)
                     {
                         var anwesenheitsAuspraegung = anwesenheitsTag.auspraegung;
-                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.sonstige)
+                        if (anwesenheitsAuspraegung != emawObjects.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(Registrierung, Enumerations.EnumFunctions.GetXMLEnumDescription(anwesenheitsAuspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                         }
@@ -142,7 +142,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 
         // A missed goal overrides the reason, so the result is properly finished only when the
         // reason is not a contract end and the goal was not reported as missed.
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -151,17 +151,17 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         // entries; keine_vorgesehen adds none.
         switch (austritt.hsaziel)
         {
-            case emawObjects.HSAZielTyp.ja:
+            case emawObjects.HSAZielTyp.HSAerworben:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 1, Status = 4 });
                 break;
-            case emawObjects.HSAZielTyp.nein:
+            case emawObjects.HSAZielTyp.HSAangestrebtabernichterworben:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 1, Status = 3 });
                 break;
             default:
                 break;
         }
         // True for both ja and nein, since either means the certificate was planned.
-        Registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != emawObjects.HSAZielTyp.keine_vorgesehen);
+        Registrierung.Massnahmeziele.HSAvorgesehen = (austritt.hsaziel != emawObjects.HSAZielTyp.HSAnichtangestrebt);
         Registrierung.Status = (int)TeilnahmeStatus;
         Registrierung.StatusSeit = emaw.EreignisDatum;
 
@@ -178,7 +178,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             // The notice text overwrites any existing remarks on the first qualification stage
@@ -217,7 +217,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 break;
         }
 
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -225,13 +225,13 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         // Any other outcome value adds no exam result; as above, repeated imports add duplicates.
         switch (austritt.ergebnisausbildung)
         {
-            case emawObjects.ErgebnisAusbildungTyp.Abschluss:
+            case emawObjects.ErgebnisAusbildungTyp.Abschlusserreicht:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 3 });
                 break;
-            case emawObjects.ErgebnisAusbildungTyp.Pruefungsergebnisse:
+            case emawObjects.ErgebnisAusbildungTyp.Abschlussnichterreicht:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 4 });
                 break;
-            case emawObjects.ErgebnisAusbildungTyp.Teilergebnisse:
+            case emawObjects.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet:
                 Registrierung.Pruefungsergebnisse.Add(new Pruefungsergebnisse() { Pruefungsart = 5, Status = 2 });
                 break;
             default:
@@ -249,7 +249,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             Registrierung.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
@@ -286,7 +286,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 break;
         }
 
-        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.nein)
+        if (austritt.zielerreicht == emawObjects.BooleanStringTyp.N)
         {
             TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
         }
@@ -304,7 +304,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             Registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
         }
 
-        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.ja);
+        Registrierung.Massnahmeergebnisse.First().MassnahmzielErreicht = (austritt.zielerreicht == emawObjects.BooleanStringTyp.J);
         if (austritt.kuendigung != null)
         {
             Registrierung.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
@@ -358,8 +358,8 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             }
 
             // True only when the flag was sent and is not ja; an unsent flag always gives false.
-            customer.Teilnehmer.Zusatzinfos.RehaFall = ((anmeldung.kundendaten.allgemeinerteilnehmerSpecified == true) && (anmeldung.kundendaten.allgemeinerteilnehmer != emawObjects.BooleanStringTyp.ja));
-            if ((anmeldung.kundendaten.internatSpecified == true) && (anmeldung.kundendaten.internat == emawObjects.BooleanStringTyp.ja))
+            customer.Teilnehmer.Zusatzinfos.RehaFall = ((anmeldung.kundendaten.allgemeinerteilnehmerSpecified == true) && (anmeldung.kundendaten.allgemeinerteilnehmer != emawObjects.BooleanStringTyp.J));
+            if ((anmeldung.kundendaten.internatSpecified == true) && (anmeldung.kundendaten.internat == emawObjects.BooleanStringTyp.J))
             {
                 // Only sets boarding; a message without it leaves any existing accommodation value
                 // unchanged.
@@ -376,7 +376,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 Registrierung.FoerderZeitraum.Von = anmeldung.kundendaten.foerderdauer.von.ToDate();
                 Registrierung.FoerderZeitraum.Bis = anmeldung.kundendaten.foerderdauer.bis.ToDate();
             }
-            if (anmeldung.kundendaten.statuswartet == emawObjects.BooleanStringTyp.ja)
+            if (anmeldung.kundendaten.statuswartet == emawObjects.BooleanStringTyp.J)
             {
                 // Status 4 is set only for waiting participants; otherwise the registration status
                 // is left as it was.
