@@ -114,7 +114,10 @@ namespace Priletra.life
         /// Without a message, or with a carrier number outside RV_Träger, the report counts as DRV
         /// Bund.
         /// </summary>
-        public bool IsDRVBund => LbrMessage == null || !Enum.IsDefined(typeof(LbrSendViewModel.RV_Träger), (int)LbrMessage.BRNRAD) || LbrSendViewModel.IsTrägerDRVBund(LbrMessage.BRNRAD);
+        public bool IsDRVBund => LbrMessage == null || !Enum.IsDefined(typeof(LbrSendViewModel.RV_Träger), BRNRADNummer) || LbrSendViewModel.IsTrägerDRVBund((LbrSendViewModel.RV_Träger)BRNRADNummer);
+
+        /// <summary>The carrier's area number, as the schema code (Item02 is 2) and the RV_Träger values give it.</summary>
+        private int BRNRADNummer => int.Parse(LbrMessage.BRNRAD.ToString().Substring("Item".Length));
 
         /// <summary>
         /// Falls back to a text naming the raw value when the enum member carries no XmlEnum name.

@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
 using System.Linq;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {
@@ -15,6 +16,14 @@ namespace Priletra.life
     /// </summary>
     public partial class LehrpläneInhaltePage : BasePage
     {
+        /// <summary>The report's data: the sections under "Inhalte", the plan's own fields under "Ablaufplan".</summary>
+        private class nm<T1, T2>
+        {
+            public nm(T1 Inhalte, T2 Ablaufplan) { this.Inhalte = Inhalte; this.Ablaufplan = Ablaufplan; }
+            public T1 Inhalte { get; }
+            public T2 Ablaufplan { get; }
+        }
+
         private readonly LehrpläneInhaltePageViewModel ViewModel;
  
 
@@ -81,9 +90,9 @@ namespace Priletra.life
         protected override void ActivateActionMenu()
         {
             AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), Priletra.life.Resources.Strings.CloseButton, BasePageCore.Icons.Close, false, IconColors.Default, IconColors.LighterGray);
-            AddMenuItem(AddCommand, "Neuen Abschnitt hinzufügen", Priletra.life.Resources.Strings.Icons.NewButton, true, BasePageCore.IconColors.Default, BasePageCore.IconColors.LighterGray);
-            AddMenuItem(EditCommand, "Abschnitt bearbeiten", Priletra.life.Resources.Strings.Icons.EditButton, false, BasePageCore.IconColors.Green, BasePageCore.IconColors.LighterGray);
-            AddMenuItem(DelCommand, "Abschnitt(e) löschen", Priletra.life.Resources.Strings.Icons.DeleteButton, false, BasePageCore.IconColors.Red, BasePageCore.IconColors.LighterGray);
+            AddMenuItem(AddCommand, "Neuen Abschnitt hinzufügen", BasePageCore.Icons.New, true, BasePageCore.IconColors.Default, BasePageCore.IconColors.LighterGray);
+            AddMenuItem(EditCommand, "Abschnitt bearbeiten", BasePageCore.Icons.Edit, false, BasePageCore.IconColors.Green, BasePageCore.IconColors.LighterGray);
+            AddMenuItem(DelCommand, "Abschnitt(e) löschen", BasePageCore.Icons.Delete, false, BasePageCore.IconColors.Red, BasePageCore.IconColors.LighterGray);
 
         }
 
@@ -131,7 +140,7 @@ namespace Priletra.life
         /// </summary>
         protected override bool LoadDataAsyncBegin(object Argument)
         {
-            ViewModel.LoadData();
+            ViewModel.LoadData(null);
             return true;
         }
         protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
@@ -202,7 +211,7 @@ namespace Priletra.life
         {
             // The navigation paths must match the member names of the report data objects below,
             // or the report designer cannot reach the nested section data.
-            var NProps = new EntityDataProvider.NavigationProperties(DetailTableName: "Ablaufplan");
+            var NProps = new EntityDataProvider.NavigationProperties("Ablaufplan");
             NProps.Add("Inhalte").Add("Ablaufplaninhalt");
             NProps.Add("Ablaufplan");
 

@@ -727,7 +727,12 @@ namespace Raldero.Types.Enums
         ZÜD = 151,
         Zugriff = 152,
         Zuständigkeit_es_gibt_keine = 153,
-        Zuständigkeiten_7K = 154
+        Zuständigkeiten_7K = 154,
+        // the scopes that further 053 pages give
+        Enabled = 155,
+        GrundsätzlichNamentlich = 156,
+        RZ_Personen = 157,
+        SelbstSachbearbeiter = 158
     }
 
     /// <summary>

@@ -454,7 +454,6 @@ namespace Priletra.life.Content.Doku.Int { }
 namespace Priletra.life.Content.Doku.Kennzeichnen.ViewModels { }
 namespace Priletra.life.Content.Doku.Leistungserfassung.Controls { }
 namespace Priletra.life.Content.Doku.Leistungserfassung.Int { }
-namespace Priletra.life.Content.Doku.Managers { }
 namespace Priletra.life.Content.Doku.Markierungen.Controls { }
 namespace Priletra.life.Content.Doku.Models { }
 namespace Priletra.life.Content.Doku.OtherDataItem { }

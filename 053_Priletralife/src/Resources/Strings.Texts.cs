@@ -46,5 +46,15 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        public static string AddBaustein => "Baustein hinzufügen";
+        public static string AddBausteinAbschnitt => "Abschnitt hinzufügen";
+        public static string ButtonSchliessen => "Schließen";
+        public static string CloseAndSave => "Speichern und schließen";
+        public static string CloseButton => "Schließen";
+        public static string CopyBaustein => "Baustein kopieren";
+        public static string DeleteBaustein => "Baustein löschen";
+        public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
+        public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
+        public static string MenuSchließenDialog => "Schließen";
     }
 }

@@ -451,7 +451,7 @@ namespace Priletra.life.Ziele
 
             var cc = new[]
             {
-                new UICommand { IsDefault = true,  Caption = "LuV erstellen", IsCancel = false, Id = MessageResult.OK },
+                new DevExpress.Mvvm.UICommand { IsDefault = true,  Caption = "LuV erstellen", IsCancel = false, Id = MessageResult.OK },
                 new GlyphUiCommand(
                     App.IsInDarkTheme() ? "QlGreenLight" : "QlGreenDark",
                     "save-unicolor-small")
@@ -463,7 +463,7 @@ namespace Priletra.life.Ziele
                     IsDefault = false,
                     ForegroundColor = App.GetBrush(App.IsInDarkTheme() ? "Black" : "White", true)
                 },
-                 new UICommand { IsDefault = false,  Caption = "Abbrechen", IsCancel = true, Id = MessageResult.Cancel },
+                 new DevExpress.Mvvm.UICommand { IsDefault = false,  Caption = "Abbrechen", IsCancel = true, Id = MessageResult.Cancel },
                  new GlyphUiCommand(
                     App.IsInDarkTheme() ? "QlBlueLight" : "QlBlueDark",
                     "printer-unicolor")
@@ -589,7 +589,7 @@ namespace Priletra.life.Ziele
             // Provide tokenizer with data
             tm.ReferenceDate = DateTimeHelper.EndOfDay(DateTime.Now);
             tm.ReferenceBirthday = TnData.Data.Geburtsdatum;
-            tm.ReferenceType = ReferenceType.ReferenceTypeTeilnehmer;
+            tm.ReferenceType = ReferenceType.Teilnahme;
             tm.ReferencePeriodBegin = zv.Zeitraum.Von;
             tm.ReferencePeriodEnd = zv.Zeitraum.Bis;
             // Token resolution runs on a worker thread to keep the UI responsive; the agreement's
@@ -598,8 +598,8 @@ namespace Priletra.life.Ziele
             await Task.Run(async () =>
             {
                 var nextTokenizer = tm.CreateReferenceTokenizer(TnData.ActiveRegistration.ID,
-                                                                ReferenceType.ReferenceTypeTeilnehmer);
-                nextTokenizer.ContextIds.AddOrUpdate(ReferenceType.ReferenceTypeZV, zv.Id);
+                                                                ReferenceType.Teilnahme);
+                nextTokenizer.ContextIds.AddOrUpdate(ReferenceType.Zielvereinbarung, zv.Id);
 
                 await tm.UpdateDataPreview(new TemplateDataSettings
                 {

@@ -611,7 +611,7 @@ namespace Priletra.life.Ziele
         return;
       }
 
-      Log.Info($"Ziele und Kompetenzen - Übernahme der Gesamteinschätzung '{page.SelectedAnalyse.Bezeichnung}'");
+      Priletra.life.Log.Info($"Ziele und Kompetenzen - Übernahme der Gesamteinschätzung '{page.SelectedAnalyse.Bezeichnung}'");
       foreach (ZielePageMappingFieldViewModel EditorMapping in page.FieldMapping)
       {
         EditorMapping.AcceptValues();

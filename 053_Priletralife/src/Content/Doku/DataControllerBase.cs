@@ -53,7 +53,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 	async Task DeleteAnwesenheitenAsync(ISupportsAwSync item)
 	{
 		await using var db = ConnectionManager.NewDataContext(nameof(DeleteAnwesenheitenAsync));
-		await Task.Run(() => Aw.Anwesenheiten.RemoveAnwesenheit(db, item));
+		await Task.Run(() => Priletra.life.Aw.Anwesenheiten.RemoveAnwesenheit(db, item));
 		await db.SaveChangesAsync();
 	}
 
@@ -298,7 +298,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 
 		var itemName = itemsToDelete.Length == 1 ? $"{EntitySingularName} löschen" : $"{EntityPluralName} löschen";
 		var messageText = $"Möchten Sie {(itemsToDelete.Length == 1 ? "den ausgewählten Eintrag" : $"die ausgewählten {itemsToDelete.Length} Einträge")} wirklich löschen?";
-		if (Msg.Show(EntityPluralName, itemName, messageText, buttons: MsgButtons.YesNo, icon: MsgIcons.Delete, pressedBtn: MsgResult.None) != MsgResult.Yes) yield break;
+		if (Msg.Show(EntityPluralName, itemName, messageText, buttons: MsgButtons.YesNo, icon: MsgIcons.Delete, defaultButton: MsgResult.None) != MsgResult.Yes) yield break;
 
 		await foreach (var deletedItem in DeleteItemsAsync(itemsToDelete))
 		{
@@ -432,7 +432,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 					{
 						await transaction.RollbackAsync();
 						Log.Info($"{GetType().Name}::{nameof(UpdateItemAsync)} - Exception: {ex.Message}");
-						retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, pressedBtn: MsgResult.Details, exception: ex) == MsgResult.Details;
+						retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) == MsgResult.Details;
 					}
 				});
 				if (successful) return true;
@@ -574,14 +574,14 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 					// ausgewählten Einträge" fills the placeholder.
 					var itemCountText = itemsToCopy.Length.SelectCase(string.Empty, "des ausgewählten Eintrags", "der {} ausgewählten Einträge");
 					var tnCountText = targetTn.Length.SelectCase(string.Empty, "die ausgewählte Dokumentation", "die {} ausgewählten Dokumentationen");
-					Msg.Show(EntityPluralName, "Kopiervorgang erfolgreich abgeschlossen", $"Das Kopieren {itemCountText}, auf die {tnCountText}, ist abgeschlossen.", buttons: MsgButtons.OK, icon: MsgIcons.Information, pressedBtn: MsgResult.None);
+					Msg.Show(EntityPluralName, "Kopiervorgang erfolgreich abgeschlossen", $"Das Kopieren {itemCountText}, auf die {tnCountText}, ist abgeschlossen.", buttons: MsgButtons.OK, icon: MsgIcons.Information, defaultButton: MsgResult.None);
 					retry = false;
 				}
 				catch (Exception ex)
 				{
 					await transaction.RollbackAsync();
 					Log.Error(ex, $"{GetType().Name}::{nameof(CopyToTnAsync)} - Exception: {ex.Message}");
-					retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, pressedBtn: MsgResult.Details, exception: ex) == MsgResult.Details;
+					retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) == MsgResult.Details;
 				}
 			} while (retry);
 		});
@@ -594,7 +594,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 	protected void AddReminderAppointment(int sourceId, AppointmentParticipantTypes sourceType, string sourceNote, DateTime startDate, string title, string description)
 	{
 		var sche = MainWindowViewModel.Scheduler;
-		sche?.AddTermin(sourceId, sourceType, EntitySingularName, sourceNote, title: title, start_Date: startDate, reminder_Info: description, reminder_timespan: new TimeSpan(0, 15, 0), category: "wiedervorlage");
+		sche?.AddTermin(sourceId, sourceType, EntitySingularName, sourceNote, ShowTermin: false, Titel: title, Startzeit: startDate, Beschreibung: description, Erinnerung: new TimeSpan(0, 15, 0), KategorisierungContains: "wiedervorlage");
 	}
 	internal virtual Task StartAddReminderAppointment(TItemViewModelType item) => throw new NotImplementedException("Diese Funktion wurde für den spezifischen Controller nicht überschrieben!");
 
@@ -656,7 +656,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 			catch (Exception ex)
 			{
 				Log.Info($"LinkLeistungEditViewModel::UpdateItemAsync - Exception: {ex.Message}");
-				if (Msg.Show("Leistungen", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, pressedBtn: MsgResult.Details, exception: ex) != MsgResult.Details)
+				if (Msg.Show("Leistungen", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) != MsgResult.Details)
 					return false;
 			}
 		}
@@ -769,7 +769,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 
 		if (!hasLeistung) return false;
 
-		if (Msg.Show(EntityPluralName, "Leistung übernehmen", "Mindestens einer der ausgewählten Einträge hat eine zugeordnete Leistung.<br/><br/>Sollen diese Leistungen mit übernommen werden?", buttons: MsgButtons.YesNo, icon: MsgIcons.Question, pressedBtn: MsgResult.Yes) == MsgResult.Yes)
+		if (Msg.Show(EntityPluralName, "Leistung übernehmen", "Mindestens einer der ausgewählten Einträge hat eine zugeordnete Leistung.<br/><br/>Sollen diese Leistungen mit übernommen werden?", buttons: MsgButtons.YesNo, icon: MsgIcons.Question, defaultButton: MsgResult.Yes) == MsgResult.Yes)
 		{
 			copyLinkedLeistungen = true;
 		}
@@ -956,10 +956,10 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 			{
 				db.Add(new EntryLinks
 				{
-					ParentEntryType = parent.Item2,
-					ParentEntryId = parent.Item1,
-					ChildEntryId = zItem.Id,
-					ChildEntryType = zItem.ItemType,
+					ParentEntryType = (int)parent.Item2,
+					ParentEntryId = (int)parent.Item1,
+					ChildEntryId = (int)zItem.Id,
+					ChildEntryType = (int)zItem.ItemType,
 				});
 			}
 		}
@@ -979,7 +979,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 			var messageText = $"{query} mindestens einmal als übergeordnetes Ziel (Ziel-Zuordnung) verwendet.<br /><br />Wenn Sie den Löschvorgang fortsetzen, werden diese Zuordnungen entfernt.<br /><br />Wollen Sie fortfahren?";
 			// Only an explicit No cancels; closing the message any other way lets the deletion go
 			// on.
-			if (Msg.Show(EntityPluralName, "Ziel-Zuordnung vorhanden", messageText, buttons: MsgButtons.YesNo, icon: MsgIcons.Warning, pressedBtn: MsgResult.Yes) == MsgResult.No)
+			if (Msg.Show(EntityPluralName, "Ziel-Zuordnung vorhanden", messageText, buttons: MsgButtons.YesNo, icon: MsgIcons.Warning, defaultButton: MsgResult.Yes) == MsgResult.No)
 			{
 				return false;
 			}

@@ -1,6 +1,5 @@
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.DataAnnotations;
-using Priletra.life.Content.Doku.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Controls;
 using Priletra.life.Infrastructure;

@@ -641,7 +641,7 @@ namespace Priletra.life.Content.Doku
 		/// Returns true when the item was saved or nothing needed saving, and false when the user
 		/// ends the error dialog with OK. Choosing Analyse retries the whole attempt.
 		/// </summary>
-		internal async Task<bool> UpdateItemAsync(LeistungBaseViewModel Item, Action<LeistungBaseViewModel, bool> successfulUpdateCallback,
+		internal async Task<bool> UpdateItemAsync(LeistungBaseViewModel Item, Action<LeistungBaseViewModel, bool> successfulUpdateCallback = null,
 			Func<QlDataContext, Task> AdditionalUpdateProcess = null, QlDataContext dbExist = null)
 		{
 			while (true)

@@ -108,7 +108,7 @@ namespace Priletra.life.Content.Doku.Berichte
         {
             // The right is checked under "Emaw_NEW", not the command's own "Emaw_SEND" name, so
             // the CanExecute state alone does not guarantee the user may send.
-            if (!MainWindow.PageManager.RightManager.AllowCommand(GetPageName(), "Emaw_NEW", GetZuständigkeitart()))
+            if (!MainWindow.PageManager.RightManager.AllowCommand(GetType().Name, "Emaw_NEW", get_Zuständigkeitart(false)))
             {
                 Msg.Show(Strings.EmawSchnittstelle, "Keine Berechtigung",
                     "Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.", icon: MsgIcons.Stop);
@@ -126,7 +126,7 @@ namespace Priletra.life.Content.Doku.Berichte
                     // The message type switches on the current local date, not on the report's
                     // date, so the same entry sends as a different event depending on the day it
                     // is sent.
-                    foo = DateTime.Now.Date >= emaw218.Info.Day18112023 ?
+                    foo = DateTime.Now.Date >= Priletra.emaw.Core.emaw218.Info.Day18112023 ?
                         EmawSendTypes.AusbildungsRelevantesDokument
                         : EmawSendTypes.TeilnehmerdokumentAusbildungPraktikumFachpraktikum;
                     break;
@@ -138,7 +138,7 @@ namespace Priletra.life.Content.Doku.Berichte
                     break;
                 case Raldero.Types.Enums.Berichtsarten.Vertrag_Kooperation:
                 case Raldero.Types.Enums.Berichtsarten.Bescheinigung_Ausbildungseignung:
-                    foo = DateTime.Now.Date >= emaw218.Info.Day18112023 ?
+                    foo = DateTime.Now.Date >= Priletra.emaw.Core.emaw218.Info.Day18112023 ?
                         EmawSendTypes.KooperationBetriebV2
                         : EmawSendTypes.TeilnehmerdokumentFachdienstKompetenzfeststellungBeschäftigung;
 

@@ -60,7 +60,7 @@ public abstract class AsaFlexProductBaseViewModel :
     {
         // The unit view model is handed delegates rather than values, so it reads the current SUF
         // state lazily and can trigger a full reload when the user switches the time unit.
-        Unit = new AsaTimeUnitViewModel(() => IsSufView, () => LoadData());
+        Unit = new AsaTimeUnitViewModel(() => IsSufView, () => LoadData(null));
         Kontingente = [];
     }
 
@@ -194,8 +194,8 @@ public abstract class AsaFlexProductBaseViewModel :
                         $"Das Anlegen eines Kontingents ist bei Maßnahmen, die die Elektronische Maßnahmeabwicklung (EMAW) unterstützen, nicht vorgesehen. " +
                         $"Die Kontingente sollten durch die BA an den Träger übermittelt werden (Meldung Begleitungsstunden).<br><br>" +
                         $"In Ausnahmefällen kann eine manuelle Anlage des Kontingents sinnvoll sein. Prüfen Sie, ob dies in diesem Fall so ist.",
-                        new() { Button1Content = "Fortfahren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.MessageBoxOkCancel }
-                        , icon: MsgIcons.MessageWarning);
+                        new MsgCustomButtons() { Button1Content = "Fortfahren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.MessageBoxOkCancel }
+                        , MsgIcons.MessageWarning);
                     // Any answer other than OK cancels the add, including closing the dialog.
                     if (result != MsgResult.Ok)
                     {
@@ -880,8 +880,8 @@ public abstract class AsaFlexProductBaseViewModel :
                     "<u>Später entscheiden („Später“)</u><br/><br/>Ihre Änderung am Kontingent wird gespeichert, es wird keine Nachricht an die BA übermittelt. Das Kontingent wird mit einem Handlungsbedarf gekennzeichnet.<br/><br/>" +
                     "<u>Keine Nachricht senden („Speichern“)</u><br/><br/>Ihre Kontingentänderung wird gespeichert und akzeptiert. Damit wird das Kontingent gültig, die BA wird hierüber nicht informiert. Dieses Vorgehen dient insbesondere der Korrektur der Stundenzahl, wenn dies nicht auf elektronischem Wege möglich ist.<br/><br/>" +
                     $"Wie möchten Sie fortfahren?",
-                new() { Button1Content = "Senden", Button2Content = "Später", Button3Content = "Speichern", MsgButtons = MsgButtons.YesNoCancel },
-                icon: MsgIcons.MessageQuestion);
+                new MsgCustomButtons() { Button1Content = "Senden", Button2Content = "Später", Button3Content = "Speichern", MsgButtons = MsgButtons.YesNoCancel },
+                MsgIcons.MessageQuestion);
             switch (result)
             {
                 case MsgResult.Button1:

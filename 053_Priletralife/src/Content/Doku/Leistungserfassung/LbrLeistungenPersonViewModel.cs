@@ -457,18 +457,18 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
             ActionItems = new ActionItemBase[]
             {
-                new ActionItem("Leistung erfassen...", "symbol-add-small", ActionCommand,parameter:"ADD"),
-                new ActionItem("Leistungsgruppe hinzufügen...", "symbol-add-small", ActionCommand, parameter: "ADDGROUP"),
-                new ActionItem("Eintrag duplizieren...", "clipboard-copy-add-filled-small", ActionCommand,parameter:"DUPLICATE"),
-                new ActionItem("Eintrag bearbeiten...", "tool-pencil-small", ActionCommand,parameter:"EDIT"),
+                new ActionItem("Leistung erfassen...", "symbol-add-small", ActionCommand, CommandParameter: "ADD"),
+                new ActionItem("Leistungsgruppe hinzufügen...", "symbol-add-small", ActionCommand, CommandParameter: "ADDGROUP"),
+                new ActionItem("Eintrag duplizieren...", "clipboard-copy-add-filled-small", ActionCommand, CommandParameter: "DUPLICATE"),
+                new ActionItem("Eintrag bearbeiten...", "tool-pencil-small", ActionCommand, CommandParameter: "EDIT"),
                 new ActionSeparatorItem(),
-                new ActionItem("Auswahl löschen...", "trash-small", ActionCommand,parameter:"DEL"),
+                new ActionItem("Auswahl löschen...", "trash-small", ActionCommand, CommandParameter: "DEL"),
                 new ActionSeparatorItem(),
-                new ActionItem("Ansicht auf diese Gruppe beschränken", "filter-small", ActionCommand, parameter: "FILTERGROUP"),
+                new ActionItem("Ansicht auf diese Gruppe beschränken", "filter-small", ActionCommand, CommandParameter: "FILTERGROUP"),
                 new ActionHeaderItem("Übernahme-Aktionen"),
-                new ActionItem("Auswahl in andere Dokumentation übergeben...", "clipboard-copy-add-filled-small", ActionCommand,parameter:"COPYTOTN"),
+                new ActionItem("Auswahl in andere Dokumentation übergeben...", "clipboard-copy-add-filled-small", ActionCommand, CommandParameter: "COPYTOTN"),
                 new ActionHeaderItem("LBR-Aktionen"),
-                new ActionItem("Leistungsdokumentation senden...", "send-small", ActionCommand, parameter: "OpenSendDialog"),
+                new ActionItem("Leistungsdokumentation senden...", "send-small", ActionCommand, CommandParameter: "OpenSendDialog"),
                 new ActionItem("Transaktionslogbuch öffnen", "link-arrow-right-2-small", new RelayCommand(_ => NavigationProvider.NavigateToPage<LbrTransaktionenPage>("LBR-Transaktionen")))
             };
 

@@ -640,7 +640,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         /// class overrides the totals.
         /// </summary>
         public double? GesamtDauerMinutenSollIst => (GesamtDauerMinutenSoll ?? 0) != 0 &&
-            !((double)GesamtDauerMinutenSoll!).IsNaN() ?
+            !double.IsNaN((double)GesamtDauerMinutenSoll!) ?
             (GesamtDauerMinutenIst ?? 0) / GesamtDauerMinutenSoll : null;
 
         public virtual double? GesamtDauerUE => DauerUE * (LbrAnzahl ?? 0);
@@ -1704,7 +1704,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             set => SetValue(value, () => RaisePropertyChanged(nameof(LeistungserbringerDisplayName)));
         }
 
-        public string LeistungserbringerDisplayName => Leistungserbringer?.Name?.ToString(NameType.NameFormat.Normal);
+        public string LeistungserbringerDisplayName => Leistungserbringer?.Name?.ToString(NameType.NameFormat.VornameNachname);
 
         public Priletra.life.data.EntityClasses.PersonenBase Leistungsempfänger
         {
@@ -1712,6 +1712,6 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             set => SetValue(value, () => RaisePropertyChanged(nameof(LeistungsempfängerDisplayName)));
         }
 
-        public string LeistungsempfängerDisplayName => Leistungsempfänger?.Name?.ToString(NameType.NameFormat.Normal);
+        public string LeistungsempfängerDisplayName => Leistungsempfänger?.Name?.ToString(NameType.NameFormat.VornameNachname);
     }
 }

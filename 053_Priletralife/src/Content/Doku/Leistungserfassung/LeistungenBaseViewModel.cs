@@ -1038,7 +1038,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
 
 
-        internal async Task<bool> UpdateItemAsync(TViewModel Item, Action<TViewModel, bool> successfulUpdateCallback, Func<QlDataContext, Task> AdditionalUpdateProcess = null, QlDataContext dbExist = null)
+        internal async Task<bool> UpdateItemAsync(TViewModel Item, Action<TViewModel, bool> successfulUpdateCallback = null, Func<QlDataContext, Task> AdditionalUpdateProcess = null, QlDataContext dbExist = null)
         {
             // This loops until the save succeeds or the user picks something other than Retry in
             // the error message. Only that second case returns false.

@@ -15,6 +15,7 @@ using Raldero.Types.Enums;
 using Priletra.life.Options;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
+using Priletra.Navigator;
 
 namespace Priletra.life.Content.Doku.Markierungen {
 	/// <summary>

@@ -86,7 +86,7 @@ namespace Priletra.life.Content.Doku.Profiling
                 // Closing with OK makes the caller save the analysis and then open the comparison
                 // view for the selected forms.
                 case "Ok":
-                    EditedAnalysis.GetService<ICurrentDialogService>().Close(MessageResult.OK);
+                    ((ISupportServices)EditedAnalysis).ServiceContainer.GetService<ICurrentDialogService>().Close(MessageResult.OK);
                     break;
                 case "Edit":
                     OpenAnalysisBaseDataDialog(EditedAnalysis);
@@ -130,13 +130,13 @@ namespace Priletra.life.Content.Doku.Profiling
                 }
                 // The analysis dialog closes with Cancel after deletion so its caller resets
                 // pending changes instead of saving them.
-                EditedAnalysis.GetService<ICurrentDialogService>().Close(MessageResult.Cancel);
+                ((ISupportServices)EditedAnalysis).ServiceContainer.GetService<ICurrentDialogService>().Close(MessageResult.Cancel);
             }
             else
             {
                 // On refusal the analysis dialog is brought back to the front, since the
                 // confirmation box took focus.
-                EditedAnalysis.GetService<ICurrentWindowService>().Activate();
+                ((ISupportServices)EditedAnalysis).ServiceContainer.GetService<ICurrentWindowService>().Activate();
             }
         }
 
@@ -163,13 +163,13 @@ namespace Priletra.life.Content.Doku.Profiling
                         Analyses = Analyses.Where(x => x.TnProfileId != analysis.Id).ToArray();
                     }
                 }
-                analysis.GetService<ICurrentDialogService>().Close(MessageResult.Cancel);
+                ((ISupportServices)analysis).ServiceContainer.GetService<ICurrentDialogService>().Close(MessageResult.Cancel);
             }
             else
             {
                 // This uses EditedAnalysis, not the parameter, so it assumes the analysis dialog
                 // opened by OpenAnalysisDialog is still the active one.
-                EditedAnalysis.GetService<ICurrentWindowService>().Activate();
+                ((ISupportServices)EditedAnalysis).ServiceContainer.GetService<ICurrentWindowService>().Activate();
             }
         }
 
@@ -302,6 +302,17 @@ namespace Priletra.life.Content.Doku.Profiling
         }
 
         public ProfileViewModel Profile { get; set; }
+
+        /// <summary>
+        /// Loads the analysis with its forms and categories from a context of its own and hands it
+        /// to the callback (the overview, the page and its view model rebuild their view of it).
+        /// </summary>
+        internal static async Task LoadAnalysisCore(long analysisId, Action<ProfilingTn> LoadCallback)
+        {
+            await using var db = ConnectionManager.NewDataContext();
+            var analysis = await db.ProfilingTn.Include("FormulareTn").Include("Categories").SingleAsync(x => x.ID == analysisId);
+            LoadCallback?.Invoke(analysis);
+        }
 
         private async void LoadAnalysis(long analysisId, Action<ProfilingTn> LoadCallback)
         {
@@ -492,14 +503,14 @@ namespace Priletra.life.Content.Doku.Profiling
         private ProfilingTemplate[] LoadProfilingTemplates()
         {
             using var db = ConnectionManager.NewDataContext();
-            return db.GetProfilingTemplatesResults(IdentityManager.ClientId);
+            return db.GetProfilingTemplatesResults(IdentityManager.ClientId, false);
         }
         private ProfilingTnAnalysis[] LoadProfilingAnalysis()
         {
             using var db = ConnectionManager.NewDataContext();
             // Analyses for all of the person's active registrations are requested at once, passed
             // as one semicolon-separated list.
-            return db.GetProfilingTnAnalsysisResults(string.Join(";", PersonData.GetActiveRegistrationIDs()));
+            return db.GetProfilingTnAnalsysisResults(string.Join(";", PersonData.GetActiveRegistrationIDs()), false);
         }
         /// <summary>
         /// Null when no parent view model has been set yet, so LoadProfilingAnalysis would then

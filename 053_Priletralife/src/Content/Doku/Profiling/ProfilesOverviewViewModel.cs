@@ -552,7 +552,7 @@ public class ProfilesOverviewViewModel : NavigationAwareDataViewModelBase, ISupp
     private ProfilingTemplate[] LoadProfilingTemplates()
     {
         using var db = ConnectionManager.NewDataContext("LoadProfilingTemplates");
-        return db.GetProfilingTemplatesResults(IdentityManager.ClientId);
+        return db.GetProfilingTemplatesResults(IdentityManager.ClientId, false);
     }
 
     public override bool LoadDataRequested(LoadEventMessage data) => true;

@@ -154,7 +154,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         /// <summary>
         /// Null is stored as NichtDefiniert, which hides the status text and badge.
         /// </summary>
-        public ProfilingFormState? Status { get => Eigenschaften?.Status; set { if (!object.Equals(value, Eigenschaften.Status)) { Eigenschaften.Status = value ?? ProfilingFormState.NichtDefiniert; RaisePropertiesChanged("Eigenschaften", "StatusText", "StatusVisibility"); } } }
+        public ProfilingFormState? Status { get => Eigenschaften?.Status; set { if (!object.Equals(value, Eigenschaften.Status)) { Eigenschaften.Status = value ?? ProfilingFormState.None; RaisePropertiesChanged("Eigenschaften", "StatusText", "StatusVisibility"); } } }
 
         /// <summary>
         /// Null is stored as DateTime.MinValue, so a cleared date reads back as MinValue rather
@@ -162,9 +162,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         /// </summary>
         public DateTime? Datum { get => Eigenschaften?.Datum; set { if (!object.Equals(value, Eigenschaften.Datum)) { Eigenschaften.Datum = value ?? DateTime.MinValue; RaisePropertyChanged("Eigenschaften"); } } }
 
-        public string StatusText => Eigenschaften?.Status == ProfilingFormState.NichtDefiniert ? null : Eigenschaften?.Status.GetDisplayName();
+        public string StatusText => Eigenschaften?.Status == ProfilingFormState.None ? null : Eigenschaften?.Status.GetDisplayName();
 
-        public Visibility StatusVisibility => Eigenschaften?.Status == ProfilingFormState.NichtDefiniert ? Visibility.Hidden : Visibility.Visible;
+        public Visibility StatusVisibility => Eigenschaften?.Status == ProfilingFormState.None ? Visibility.Hidden : Visibility.Visible;
 
         public override void WriteValues(ProfilingTnFormulare Item)
         {

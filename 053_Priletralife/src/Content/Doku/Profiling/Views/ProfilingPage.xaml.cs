@@ -25,7 +25,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views;
 /// Nutzeroberfläche für die Stärken-/Schwächenanalyse
 /// </summary>
 [PermissionAttribute("StärkenSchwächenanalysePage")]
-public partial class ProfilingPage
+public partial class ProfilingPage : BasePage
 {
         /// <summary>
         /// Das ViewModel der Seite

@@ -1,3 +1,4 @@
+using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using System.ComponentModel;
 namespace Priletra.life.Content.Doku.Profiling.Views

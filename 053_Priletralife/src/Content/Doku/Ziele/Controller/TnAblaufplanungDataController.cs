@@ -1,5 +1,7 @@
 using LehrpläneInhalte = Priletra.life.data.EntityClasses.LehrpläneInhalte;
 using Teilnahmeverlauf = Priletra.life.data.EntityClasses.Teilnahmeverlauf;
+using ZeitraumType = Priletra.life.data.ValueTypeClasses.ZeitraumType;
+using AuftraegeTypen = Priletra.life.data.EntityClasses.AuftraegeTypen;
 using EntryCategories = Priletra.life.data.EntityClasses.EntryCategories;
 using DevExpress.Mvvm;
 using Raldero.Components.Dialogs;
@@ -370,7 +372,7 @@ public partial class TnAblaufplanungDataController : EntryBaseDataControllerBase
                 // falls all diese Felder leer sind...
                 newItem.Thema = "Planungsschritt";
 
-            newItem.Status = (int)Status.Offen;
+            newItem.Status = (int)MassnahmePlanungStatus.Waiting;
             newItem.KompetenzID = abschnitt.KompetenzID;
             newItem.Inhalt = abschnitt.Thema;
             newItem.Methoden = abschnitt.Methode;
@@ -579,7 +581,7 @@ public partial class TnAblaufplanungDataController : EntryBaseDataControllerBase
         // wir kopieren in mehrere Ziel-TNs
         Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Tn auswählen (Liste gem. Personenfilter)", async (x) =>
         {
-            await CopyOrFillToTnAsync(items, x.ToArray(), copyLinkedLeistungen);
+            await CopyToTnAsync(items, x.ToArray(), copyLinkedLeistungen);
             completedAction?.Invoke();
         }, 0, new[] { Tn.ID }, new Teilnahmestatus[1]);
     }

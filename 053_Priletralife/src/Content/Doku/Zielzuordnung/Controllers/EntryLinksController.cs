@@ -102,14 +102,14 @@ public class EntryLinksController
 			.Where(x => zielvereinbarungenIds.Contains(x.ZielvereinbarungID) && !x.TechDaten.Geloescht)
 			.ToArrayAsync();
 
-		var temp = zielvereinbarungen.ToArray(ParentDataViewModel.Create);
+		var temp = zielvereinbarungen.Select(ParentDataViewModel.Create).ToArray();
 		foreach (var item in temp)
 		{
 			// Only the first content row of an agreement is used as its details text; agreements
 			// without content keep their default text.
 			var parent = ziih.FirstOrDefault(x => x.ZielvereinbarungID == item.Id);
 			if (parent is not null)
-				item.DetailsText = parent.Bezeichnung;
+				item.DetailsText = parent.Wert;
 		}
 
 		parents.AddRange(temp);
@@ -223,7 +223,7 @@ public class EntryLinksController
 				{
 					// Links are matched on both id and entry type because ids are only unique
 					// within one entry type.
-					var existingLinks = await db.EntryLinks.Where(x => x.ChildEntryId == item.Id && x.ChildEntryType == item.ItemType && !x.TechDaten.Geloescht)
+					var existingLinks = await db.EntryLinks.Where(x => x.ChildEntryId == item.Id && x.ChildEntryType == (int)item.ItemType && !x.TechDaten.Geloescht)
 							.ToArrayAsync();
 					// Links whose parent (Item1 id, Item2 type) is no longer selected are
 					// soft-deleted, not removed; the parents that have no live link yet are added.
@@ -242,10 +242,10 @@ public class EntryLinksController
 					{
 						db.EntryLinks.Add(new EntryLinks()
 						{
-							ParentEntryType = newLink.Item2,
-							ParentEntryId = newLink.Item1,
-							ChildEntryId = item.Id,
-							ChildEntryType = item.ItemType
+							ParentEntryType = (int)newLink.Item2,
+							ParentEntryId = (int)newLink.Item1,
+							ChildEntryId = (int)item.Id,
+							ChildEntryType = (int)item.ItemType
 						});
 					}
 
@@ -299,7 +299,7 @@ public class EntryLinksController
 			// Deletes links on both sides, where the item is the child and where it is the parent,
 			// so no link keeps pointing at a removed entry.
 			var items = await db.EntryLinks
-				.Where(x => x.ChildEntryId == item.Id && x.ChildEntryType == item.ItemType || x.ParentEntryId == item.Id && x.ParentEntryType == item.ItemType)
+				.Where(x => x.ChildEntryId == item.Id && x.ChildEntryType == (int)item.ItemType || x.ParentEntryId == item.Id && x.ParentEntryType == (int)item.ItemType)
 				.Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
 			Log.Info($"{GetType().Name}::{nameof(DeleteItemsAsync)} - EntryLink-Ids {string.Join(",", items.Select(x => x.Id))}");
 			foreach (var entryLink in items)

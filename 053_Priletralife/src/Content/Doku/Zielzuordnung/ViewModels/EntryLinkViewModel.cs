@@ -55,11 +55,11 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
     public override void ReadValues(EntryLinks item)
     {
       Id = item.Id;
-      ParentEntryId = item.ParentEntryId;
-      ParentEntryType = item.ParentEntryType;
-      ChildEntryId = item.ChildEntryId;
-      ChildEntryType = item.ChildEntryType;
-      Status = item.Status;
+      ParentEntryId = item.ParentEntryId ?? 0;
+      ParentEntryType = (EntryType)item.ParentEntryType;
+      ChildEntryId = item.ChildEntryId ?? 0;
+      ChildEntryType = (EntryType)item.ChildEntryType;
+      Status = (EntryLinkStatus)item.Status;
       Bemerkungen = item.Bemerkungen;
       // A fresh instance is filled from the entity so edits do not change the entity's technical
       // data directly.
@@ -70,11 +70,11 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
     {
       // Each field is only assigned when it differs, so unchanged values do not mark the entity as
       // modified; the Id is never written.
-      if (!Equals(ParentEntryId, item.ParentEntryId)) item.ParentEntryId = ParentEntryId;
-      if (!Equals(ParentEntryType, item.ParentEntryType)) item.ParentEntryType = ParentEntryType;
-      if (!Equals(ChildEntryId, item.ChildEntryId)) item.ChildEntryId = ChildEntryId;
-      if (!Equals(ChildEntryType, item.ChildEntryType)) item.ChildEntryType = ChildEntryType;
-      if (!Equals(Status, item.Status)) item.Status = Status;
+      if (!Equals((int?)ParentEntryId, item.ParentEntryId)) item.ParentEntryId = (int?)ParentEntryId;
+      if (!Equals((int)ParentEntryType, item.ParentEntryType)) item.ParentEntryType = (int)ParentEntryType;
+      if (!Equals((int?)ChildEntryId, item.ChildEntryId)) item.ChildEntryId = (int?)ChildEntryId;
+      if (!Equals((int)ChildEntryType, item.ChildEntryType)) item.ChildEntryType = (int)ChildEntryType;
+      if (!Equals((int)Status, item.Status)) item.Status = (int)Status;
       if (!Equals(Bemerkungen, item.Bemerkungen)) item.Bemerkungen = Bemerkungen;
       WriteTechDaten(item.TechDaten, TechDaten);
     }
