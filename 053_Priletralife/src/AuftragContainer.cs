@@ -96,7 +96,7 @@ namespace Priletra.life
 
         public static void ChooseAuftrag()
         {
-            Auftraege _Auftrag = Raldero.Components.UI.Dialog
+            Auftraege _Auftrag = Priletra.life.Dialog
                 .ShowSelectDialog<Auftraege>(typeof(AuftraegePage), "Auftrag auswählen" );
             if (_Auftrag != null)
             {
@@ -146,7 +146,7 @@ namespace Priletra.life
         /// <summary>
         /// Hidden when there is no Auftrag, no type, or the type is _gs_emaw.
         /// </summary>
-        public Visibility AuftragTypVisibility => Raldero.Components.Extensions.BoolExtensions.ToVisibility((HasAuftrag && Auftrag.Typ != null && !(AufträgeManager.GetAuftragstyp(Auftrag.Typ) == Auftragstyp._gs_emaw)));
+        public Visibility AuftragTypVisibility => Raldero.Infrastructure.Extensions.BoolExtensions.ToVisibility((HasAuftrag && Auftrag.Typ != null && !(AufträgeManager.GetAuftragstyp(Auftrag.Typ) == Auftragstyp._gs_emaw)));
 
         #endregion
 

@@ -24,7 +24,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Attribute = Priletra.life.data.Attribute;
 using Cursors = System.Windows.Input.Cursors;
 using Priletra.life.Controls;
 using Priletra.life.Controls.HinzufuegenControl;

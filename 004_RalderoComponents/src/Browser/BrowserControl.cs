@@ -1,6 +1,7 @@
 namespace Raldero.Components.Browser;
 
 using System.Windows;
+using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.Wpf;
 using NLog;
 
@@ -19,6 +20,10 @@ public class BrowserControl : WebView2
         {
             if (e.IsSuccess)
             {
+                if (UserAgent != null)
+                    CoreWebView2.Settings.UserAgent = UserAgent;
+                AddHandlers();
+                CreateZoomScaleTransform();
                 Initialize();
                 Navigate();
             }
@@ -37,6 +42,49 @@ public class BrowserControl : WebView2
 
     protected bool IsDisposingOrDisposed { get; private set; }
 
+    /// <summary>The user agent the control sends; null keeps WebView2's own.</summary>
+    public virtual string? UserAgent => null;
+
+    /// <summary>Whether the requests carry the signed-in user's token (derived controls add it).</summary>
+    public bool UseQlIdAuthentication { get; set; } = true;
+
+    /// <summary>Domain endings (e.g. "example.org") whose pages a new window opens as trusted.</summary>
+    public string[] AllowedExternalSldTldDomains { get; set; } = [];
+
+    public static readonly DependencyProperty ZoomLevelProperty = DependencyProperty.Register(
+        nameof(ZoomLevel), typeof(double), typeof(BrowserControl), new PropertyMetadata(1d, (d, e) => ((BrowserControl)d).ZoomFactor = (double)e.NewValue));
+
+    /// <summary>The page zoom (1 = 100 %).</summary>
+    public double ZoomLevel
+    {
+        get => (double)GetValue(ZoomLevelProperty);
+        set => SetValue(ZoomLevelProperty, value);
+    }
+
+    /// <summary>Called once the core is ready, before Initialize; hooks the core's events.</summary>
+    protected virtual void AddHandlers()
+    {
+        CoreWebView2.NewWindowRequested += OnNewWindowRequested;
+    }
+
+    protected virtual void RemoveHandlers()
+    {
+        if (CoreWebView2 != null)
+            CoreWebView2.NewWindowRequested -= OnNewWindowRequested;
+    }
+
+    /// <summary>A page's request for a new window opens the address in the system's browser.</summary>
+    protected virtual void OnNewWindowRequested(object? sender, CoreWebView2NewWindowRequestedEventArgs e)
+    {
+        e.Handled = true;
+        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(e.Uri) { UseShellExecute = true });
+    }
+
+    /// <summary>Called once the core is ready; derived controls scale the control with the program's zoom.</summary>
+    protected virtual void CreateZoomScaleTransform()
+    {
+    }
+
     /// <summary>Called once the core is ready; derived controls hook their events here.</summary>
     public virtual void Initialize()
     {
@@ -51,6 +99,7 @@ public class BrowserControl : WebView2
     protected override void Dispose(bool disposing)
     {
         IsDisposingOrDisposed = true;
+        RemoveHandlers();
         base.Dispose(disposing);
     }
 }

@@ -368,6 +368,9 @@ public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataI
     {
         return true;
     }
+
+    // The edit and delete commands write each change at once; the list holds nothing unsaved.
+    public override bool SaveData(SaveEventMessage data) => true;
     #endregion Event handling
     private static readonly UICommand OkDialogCommand = new UICommand
     {

@@ -282,7 +282,7 @@ namespace Priletra.life.Options
                         Item.ReadValues(DbItem);
                         // The display names are filled in again because the tenant, order or
                         // section IDs may have changed.
-                        LoadAdditionalData(Item);
+                        _ = LoadAdditionalData(Item);
                     }
                     return true;
                 }
@@ -295,7 +295,29 @@ namespace Priletra.life.Options
             return false;
         }
 
-        private async void LoadAdditionalData(VerbleibsgrundViewModel item)
+        /// <summary>
+        /// Loads the reasons the user may see (every one for a global admin, else those of the
+        /// accessible clients; deleted ones not), then each one's display names.
+        /// </summary>
+        private async void LoadDataAsync()
+        {
+            await using var db = ConnectionManager.NewDataContext();
+            var items = await db.Verbleibsgruende
+                .AsNoTracking()
+                .Where(b => (MainModule.GetRightsManager().User.IsGlobalAdmin || (b.MandantID.HasValue && AccessableClientIDs.Contains(b.MandantID.Value)))
+                            && (b.TechDaten == null || b.TechDaten.Geloescht == false))
+                .OrderBy(g => g.MandantID)
+                .ThenBy(g => g.Bezeichnung)
+                .ToArrayAsync();
+
+            foreach (var item in items.Select(b => new VerbleibsgrundViewModel(b)))
+            {
+                Items.Add(item);
+                await LoadAdditionalData(item);
+            }
+        }
+
+        private async Task LoadAdditionalData(VerbleibsgrundViewModel item)
         {
             await using var db = ConnectionManager.NewDataContext();
 
@@ -355,8 +377,8 @@ namespace Priletra.life.Options
 
         #region Private fields
 
-        private static readonly UICommand OkDialogCommand = new() { Id = MessageResult.OK, Caption = Strings.ButtonTextSaveAndClose, IsCancel = false, IsDefault = true };
-        private static readonly UICommand CancelDialogCommand = new() { Id = MessageResult.Cancel, Caption = Strings.ButtonTextCancelAndDiscard, IsCancel = true, IsDefault = false };
+        private static readonly UICommand OkDialogCommand = new() { Id = MessageResult.OK, Caption = Priletra.life.Resources.Strings.ButtonTextSaveAndClose, IsCancel = false, IsDefault = true };
+        private static readonly UICommand CancelDialogCommand = new() { Id = MessageResult.Cancel, Caption = Priletra.life.Resources.Strings.ButtonTextCancelAndDiscard, IsCancel = true, IsDefault = false };
 
         #endregion
     }

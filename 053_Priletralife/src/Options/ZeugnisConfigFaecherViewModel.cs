@@ -346,7 +346,7 @@ namespace Priletra.life.Options
             // The primary subject's entries are loaded too, so it is known which templates already
             // contain it.
             var einträge = await db.ZeugnisseVorlagenEintraege
-                .Include(x => x.ZeugnisseVorlagen)
+                .Include(x => x.Zeugnisvorlage)
                 .Where(x => (primärId == x.FachID || sekundärIds.Contains(x.FachID)) && !x.TechDaten.Geloescht)
                 .ToArrayAsync();
 
@@ -354,10 +354,10 @@ namespace Priletra.life.Options
             // ID marks it as taken, so each template ends up with exactly one entry for the
             // primary. For example, if template 7 holds both secondary A and secondary B, A is
             // moved to the primary and B is soft-deleted.
-            var vorlagenDieFachEnthalten = einträge.Where(x => x.FachID == primärId).Select(x => x.ZeugnisseVorlagen.ID).ToHashSet();
+            var vorlagenDieFachEnthalten = einträge.Where(x => x.FachID == primärId).Select(x => x.Zeugnisvorlage.ID).ToHashSet();
             foreach (var eintrag in einträge.Where(x => x.FachID != primärId))
             {
-                if (vorlagenDieFachEnthalten.Add(eintrag.ZeugnisseVorlagen.ID))
+                if (vorlagenDieFachEnthalten.Add(eintrag.Zeugnisvorlage.ID))
                 {
                     eintrag.FachID = primärId;
                     eintrag.TechDaten.ChangedNow();
@@ -486,11 +486,11 @@ namespace Priletra.life.Options
                 return contextMenu;
 
             contextMenu = [
-                new ActionItem("Fach hinzufügen...", "symbol-add-small", ActionCommand, parameter: AddParameter),
-                new ActionItem("Fach bearbeiten...", "tool-pencil-small", ActionCommand, parameter: EditParameter),
-                new ActionItem("Fächer zusammenführen", "magic-wand-small", ActionCommand, parameter: JoinParameter),
+                new ActionItem("Fach hinzufügen...", "symbol-add-small", ActionCommand, CommandParameter: AddParameter),
+                new ActionItem("Fach bearbeiten...", "tool-pencil-small", ActionCommand, CommandParameter: EditParameter),
+                new ActionItem("Fächer zusammenführen", "magic-wand-small", ActionCommand, CommandParameter: JoinParameter),
                 new ActionSeparatorItem(),
-                new ActionItem("Fächer löschen...", "trash-small", ActionCommand, parameter: DeleteParameter)
+                new ActionItem("Fächer löschen...", "trash-small", ActionCommand, CommandParameter: DeleteParameter)
                 ];
             return contextMenu;
         }

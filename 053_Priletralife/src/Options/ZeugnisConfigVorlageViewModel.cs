@@ -30,9 +30,9 @@ public class ZeugnisConfigVorlageViewModel(ZeugnisseVorlagen dbItem) : SingleDbD
         set => this.SetValue(value, nameof(Id));
     }
 
-    public int MandantId
+    public int? MandantId
     {
-        get => this.GetValue<int>(nameof(MandantId));
+        get => this.GetValue<int?>(nameof(MandantId));
         set => this.SetValue(value, nameof(MandantId));
     }
 

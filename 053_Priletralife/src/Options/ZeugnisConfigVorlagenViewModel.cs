@@ -177,12 +177,12 @@ public class ZeugnisConfigVorlagenViewModel : ListDataItemsViewModel<ZeugnisConf
             : string.Format("Sie haben die Vorlage \"{0}\" zum Löschen ausgewählt.<br/><br/>Wollen Sie fortfahren?", vorlagen?.First().Bezeichnung);
 
         if (Msg.Show(
-            ressourceId: ressourceId,
-            caption: caption,
-            text: text,
+            ressourceId,
+            caption,
+            text,
                 buttons: MsgButtons.YesNo,
                 icon: MsgIcons.Question,
-                defaultResult: MsgResult.No) != MsgResult.Yes)
+                defaultButton: MsgResult.No) != MsgResult.Yes)
         {
             return;
         }
@@ -279,7 +279,7 @@ public class ZeugnisConfigVorlagenViewModel : ListDataItemsViewModel<ZeugnisConf
                     "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.",
                     buttons: MsgButtons.RetryCancel,
                     icon: MsgIcons.Error,
-                    defaultResult: MsgResult.Retry,
+                    defaultButton: MsgResult.Retry,
                     exception: ex) == MsgResult.Retry;
             }
         }

@@ -50,8 +50,8 @@ namespace Priletra.life.Panels
             // later loads until it is found.
             if (!DockEventsInitialized && ViewModel?.Parent?.Pane != null && ViewModel.Parent.Pane.GetDockLayoutManager() != null)
             {
-                ViewModel.Parent.Pane.GetDockLayoutManager().DockItemActivated += PaneActivated;
-                ViewModel.Parent.Pane.GetDockLayoutManager().DockItemHidden += PaneHidden;
+                ((DevExpress.Xpf.Docking.DockLayoutManager)ViewModel.Parent.Pane.GetDockLayoutManager()).DockItemActivated += PaneActivated;
+                ((DevExpress.Xpf.Docking.DockLayoutManager)ViewModel.Parent.Pane.GetDockLayoutManager()).DockItemHidden += PaneHidden;
                 DockEventsInitialized = true;
             }
         }

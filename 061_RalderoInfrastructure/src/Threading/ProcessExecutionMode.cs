@@ -38,6 +38,11 @@ namespace Raldero.Infrastructure.Threading
         SingleExecution = RunOnce,
         IndividualExecution = Dispatcher,
         Delayed = Dispatcher,
-        InteractiveOnly = Dispatcher
+        InteractiveOnly = Dispatcher,
+        // Written from their callers (053): ExecuteLastCall (the participant filter's popup check)
+        // and DelayStart (a debounced name shown in a responsibility) run only the last waiting
+        // start, like HaltAndReview.
+        ExecuteLastCall = HaltAndReview,
+        DelayStart = HaltAndReview
     }
 }

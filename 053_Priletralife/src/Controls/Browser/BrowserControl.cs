@@ -172,7 +172,7 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
 		var ZoomTransform = new ScaleTransform();
 		var ZoomBinding = new Binding
 		{
-			Path = new PropertyPath(nameof(App.AppZoomValueReversed)),
+			Path = new PropertyPath(nameof(DynamicProperties.AppZoomValueReversed)),
 			Source = MainModule.DynamicProperties,
 			Mode = BindingMode.OneWay
 		};
@@ -184,7 +184,7 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
 
 	private void CreateZoomLevelBinding()
 	{
-		var ZoomLevelBinding = new Binding(nameof(App.BrowserZoomLevel))
+		var ZoomLevelBinding = new Binding(nameof(DynamicProperties.BrowserZoomLevel))
 		{
 			Source = MainModule.DynamicProperties,
 			Mode = BindingMode.OneWay

@@ -13,7 +13,7 @@ using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
-using FilterEditorControl = Raldero.Components.Miscellaneous.FilterEditorControl;
+using FilterEditorControl = DevExpress.Xpf.Core.FilteringUI.FilterEditorControl;
 
 namespace Priletra.life.Ribbon.Customization;
 
@@ -51,7 +51,7 @@ public class RibbonFilterControlBehaviour : FilterBehavior
         var itemSource = new Raldero.Components.Miscellaneous.EnumItemsSource()
         {
             EnumType = typeof(Raldero.Types.Enums.PersonenFilterMode),
-            SortMode = Raldero.Components.Miscellaneous.EnumItemsSortModes.ByDefault,
+            SortMode = Raldero.Components.Miscellaneous.EnumItemsSortModes.Default,
         }.ProvideValue(null) as IEnumerable<Raldero.Components.Miscellaneous.EnumMemberInfo>;
 
         // Drops the Egal member always, and drops Zuschauer unless the club module is licensed, so

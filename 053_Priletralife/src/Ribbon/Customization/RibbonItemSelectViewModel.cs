@@ -134,4 +134,6 @@ public class RibbonItemSelectViewModel : ListDataItemsViewModel<RibbonItemBase>
         // The selection is never persisted.
         return false;
     }
+
+    public override bool SaveData(SaveEventMessage data) => true;
 }

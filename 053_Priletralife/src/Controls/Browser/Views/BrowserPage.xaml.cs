@@ -14,7 +14,6 @@ using System.Windows.Input;
 using static Priletra.life.Controls.Browser.ViewModels.BrowserPageViewModel;
 using static Priletra.life.MainModule;
 
-using DataException = Ql.Data.BasicDataException;
 
 
 

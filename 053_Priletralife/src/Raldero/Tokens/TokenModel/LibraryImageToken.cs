@@ -134,7 +134,7 @@ public class MandantImagesToken : TokenBase, IExternalImagesToken, IDynamicToken
         return cachedTokenProperties.Single(x => string.Compare(x.name, name, StringComparison.OrdinalIgnoreCase) == 0).token;
     }
 
-    public (string name, DynamicPropertyToken token)[] GetTokenProperties()
+    public (string tokenName, DynamicPropertyToken value)[] GetTokenProperties()
     {
         // Each configured image becomes one LibraryImageToken keyed by its DocumentID. The images
         // themselves are not loaded at this point.

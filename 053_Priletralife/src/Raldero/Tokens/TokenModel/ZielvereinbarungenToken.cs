@@ -100,11 +100,11 @@ public class ZielvereinbarungenToken(
         await ZkViewModel.LoadZielvereinbarungenAsync();
         List<ZielvereinbarungTokenBase> result = new(ZkViewModel.Zielvereinbarungen.Count);
 
-        // Only links of type Verlauf for this participation are read once here; each entry below
-        // receives the subset whose ChildEntryId matches its ID.
+        // Only links whose child is a goals-and-competences entry of this participation are read
+        // once here; each entry below receives the subset whose ChildEntryId matches its ID.
         var dbItems = db.EntryLinksData
             .AsNoTracking()
-            .Where(x => x.ChildEntryType == LuvTypen.Verlauf && x.TeilnahmeverlaufId == PrimaryKeyInt)
+            .Where(x => x.ChildEntryType == Raldero.Enums.EntryType.ZieleKompetenzen && x.TeilnahmeverlaufId == PrimaryKeyInt)
             .ToList();
 
         foreach (Priletra.life.Ziele.Zielvereinbarung? item in ZkViewModel.Zielvereinbarungen)

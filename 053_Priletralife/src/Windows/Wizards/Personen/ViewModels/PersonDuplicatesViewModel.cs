@@ -19,6 +19,7 @@ public class PersonDuplicatesViewModel : ListDataItemsViewModel<PersonDuplicateI
     private const double ProbabilityThreshold = 65.0;
     private static readonly Levenshtein Lev = new();
     private const int MaxPersonCount = 20;
+    private const string CHECK = "CHECK";
 
     private PersonenBase[] Candidates;
 
