@@ -1,3 +1,5 @@
+using BrowserPage = Priletra.life.Controls.Browser.Views.BrowserPage;
+using AsaContingentPage = Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage;
 using System;
 using System.Collections.Generic;
 using System.Web;

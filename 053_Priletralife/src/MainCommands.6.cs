@@ -72,7 +72,7 @@ public static partial class MainCommands
             default:
                 // Every other category opens the generic CustomPage. The category is also passed
                 // as the page parameter.
-                MainWindow.PageManager.OpenPage(typeof(CustomPage), new object[] { cpDef.iD, cpDef.dataCategory }, cpDef.pageTitle, parameter: cpDef.dataCategory);
+                MainWindow.PageManager.OpenPage(typeof(CustomPage), new object[] { cpDef.iD, cpDef.dataCategory }, cpDef.pageTitle, staticParameter: cpDef.dataCategory);
                 break;
         }
     }
@@ -85,7 +85,7 @@ public static partial class MainCommands
     internal static void CustomCommandCanExecute(object Sender, PriletraCommandCanExecuteRoutedEventArgs e)
     {
         var cpDef = (CustomPageRibbonViewModel)e.Parameter;
-        e.CanExecute = MainWindow.IsLoggedIn && cpDef?.state == Raldero.Types.Enums.CustomPageStates.menu;
+        e.CanExecute = MainWindow.IsLoggedIn && cpDef?.state == Raldero.Types.Enums.CustomPageStates.Published;
         if(e.CanExecute)
         {
             // Die angeforderte Page gibt es natürlich nur, wenn ein Mandant aktiv ist..
@@ -621,7 +621,7 @@ public static partial class MainCommands
             }
             else
             {
-                Dialog.ShowSelectDialog(typeof(DbOptionenPage), title, null);
+                Dialog.ShowSelectDialog(typeof(DbOptionenPage), title);
             }
         }
         else

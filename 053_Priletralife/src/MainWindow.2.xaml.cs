@@ -588,7 +588,8 @@ public partial class MainWindow : ThemedWindow
 
   public void StartVorlagenManager()
   {
-    this.ExcelTemplateExport();
+    // Opened from the menu: no order and no participants chosen.
+    this.ExcelTemplateExport(null, null, (Array.Empty<int>(), false));
   }
 
   public async void ExcelTemplateExport(Auftraege Auftrag, int? AbschnittID, (int[], bool) ViewModel)

@@ -1,3 +1,4 @@
+using UiElementToDrawingImageConverter = seltania.controlsWPF.ValueConverter.UiElementToDrawingImageConverter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -861,7 +862,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
 
         if (iLinksHolder.CustomizedItems.Any())
         {
-            links.AddRange(iLinksHolder.CustomizedItems.OfType<BarItemLink>().Select(x => ((RibbonCommandBase)x.Item.DataContext).BarItemName));
+            links.AddRange(iLinksHolder.CustomizedItems.OfType<BarItemLink>().Select(x => ((RibbonCommandBase)((System.Windows.FrameworkContentElement)x.Item).DataContext).BarItemName));
             iLinksHolder.CustomizedItems.Clear();
         }
 
@@ -1793,7 +1794,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
     {
         get
         {
-            if(this.IsInDesignMode)
+            if(IsInDesignMode)
             {
                 return Visibility.Collapsed;
             }

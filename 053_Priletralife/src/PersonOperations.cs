@@ -191,7 +191,7 @@ namespace Priletra.life
                 {
                     if (Tn.Status > TnOpenStatus.Created)
                     {
-                        ActivePersonenList.set_ActiveReg(Tn, GroupID, TnV);
+                        ActivePersonenList.SetActiveReg(Tn, GroupID, TnV);
                         // The finally makes ActiveRegistrationChanged fire even if starting the
                         // delayed order activation throws.
                         try
@@ -241,7 +241,7 @@ namespace Priletra.life
         {
             if (Tn is null) return null;
 
-            return ActivePersonenList.get_ActiveReg(Tn, GroupID);
+            return ActivePersonenList.ActiveReg(Tn, GroupID);
         }
 
         public int[] GetActiveRegistrationIDs()
@@ -296,7 +296,7 @@ namespace Priletra.life
             var TN = (AutoLoadPerson)sender;
             if (e.NewStatus == TnOpenStatus.Created)
             {
-                BeginReload?.Invoke(this, new BeginReloadEventArgs(ActivePersonenList.get_GetGroupIDsOfTn(TN), TN));
+                BeginReload?.Invoke(this, new BeginReloadEventArgs(ActivePersonenList.GetGroupIDsOfTn(TN), TN));
             }
             else if (e.NewStatus == TnOpenStatus.Completed)
             {
@@ -304,7 +304,7 @@ namespace Priletra.life
                 // left deleted or restored; for other users Opened is always raised.
                 if (!Identity.IdentityManager.User.IsSeltaniaSupport || CheckDeletedPerson(TN))
                 {
-                    Opened?.Invoke(this, new OpenedEventArgs(ActivePersonenList.get_GetGroupIDsOfTn(TN), TN));
+                    Opened?.Invoke(this, new OpenedEventArgs(ActivePersonenList.GetGroupIDsOfTn(TN), TN));
                 }
 
                 // Clears the wait cursor that partial loading steps set.
@@ -312,7 +312,7 @@ namespace Priletra.life
             }
             else if(e.NewStatus > TnOpenStatus.Created)
             {
-                PartialOpened?.Invoke(this, new PartialOpenedEventArgs(ActivePersonenList.get_GetGroupIDsOfTn(TN), TN, e.NewStatus));
+                PartialOpened?.Invoke(this, new PartialOpenedEventArgs(ActivePersonenList.GetGroupIDsOfTn(TN), TN, e.NewStatus));
                 System.Windows.Input.Mouse.OverrideCursor = Cursors.AppStarting;
             }
             else if (e.NewStatus == TnOpenStatus.Disposed)
@@ -439,7 +439,7 @@ namespace Priletra.life
 
             if (projectType == null) return false;
 
-            return projectTypeValues.Contains(projectType.Typ.GetAuftragstyp());
+            return projectTypeValues.Contains(AufträgeManager.GetAuftragstyp(projectType.Typ));
         }
 
         public AuftraegeEnhancedProperties GetEnhancedProperties()
@@ -447,7 +447,7 @@ namespace Priletra.life
             var projectType = GetActiveRegistration()?.Auftrag;
             if (projectType == null) return null;
 
-            return projectType.GetEnhancedProperties();
+            return AufträgeManager.GetEnhancedProperties(projectType);
         }
 
         protected override bool ChangeTrackingEnabled => false;

@@ -2,6 +2,7 @@ namespace Priletra.life.Managers
 {
     using Microsoft.EntityFrameworkCore;
     using RibbonCategory = Raldero.Components.Ribbon.Customization.RibbonCategory;
+    using RibbonGroup = Raldero.Components.Ribbon.Customization.RibbonGroup;
     using Raldero.Components.Ribbon.Customization;
     using Raldero.Images;
     using Priletra.life.Configurator;
@@ -49,7 +50,7 @@ namespace Priletra.life.Managers
                                                 .AsNoTracking()
                                                 .Where(x => (x.MandantID == null || x.MandantID.Value == IdentityManager.User.ClientId) &&
                                                              x.TechDaten.Geloescht == false &&
-                                                             (x.State == (Int16)DataStates.Gültig || x.State == (Int16)DataStates.Neu))
+                                                             (x.State == (Int16)Raldero.Types.Enums.CustomPageStates.Valid || x.State == (Int16)Raldero.Types.Enums.CustomPageStates.Neu))
                                                 .Select(x => new CustomPageRibbonViewModel()
                                                 {
                                                     ribbonProperties = x.RibbonProperties,

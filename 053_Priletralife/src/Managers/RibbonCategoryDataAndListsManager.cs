@@ -74,7 +74,7 @@ namespace Priletra.life.Managers {
 				IconKey: "table-cell-user-group",
 				SuperTipHeader: "Anwesenheitsliste",
 				SuperTipContent: "Erfassen von Anwesenheiten für Personengruppen gemäß dem Personenfilter.",
-				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
+				SuperTipFooter: "EMAW-relevant und Auswirkung auf Abrechnungen",
 				Command: MainCommands.AnwesenheitCommand)
 			);
 
@@ -83,7 +83,7 @@ namespace Priletra.life.Managers {
 				IconKey: "table-cell-user-group-green",
 				SuperTipHeader: "Anwesenheitsliste",
 				SuperTipContent: "Erfassen von Anwesenheiten für in den aktiven Auftrag eingebuchte Personen.",
-				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
+				SuperTipFooter: "EMAW-relevant und Auswirkung auf Abrechnungen",
 				Command: MainCommands.AnwesenheitCommand,
 				CommandParameter: "AUFTRAG")
 			);
@@ -93,7 +93,7 @@ namespace Priletra.life.Managers {
 				IconKey: "table-cell-user",
 				SuperTipHeader: "Anwesenheiten",
 				SuperTipContent: "Erfassen von Anwesenheiten für die aktuell gewählte Person.",
-				attention: "EMAW-relevant und Auswirkung auf Abrechnungen",
+				SuperTipFooter: "EMAW-relevant und Auswirkung auf Abrechnungen",
 				Command: MainCommands.AnwesenheitTnCommand)
 			);
 
@@ -102,7 +102,7 @@ namespace Priletra.life.Managers {
 				IconKey: "report-open-time",
 				SuperTipHeader: "Zeiterfassung",
 				SuperTipContent: "Erfassen von Arbeitszeiten und Führen von Arbeitszeitkonten.",
-				attention: "Auswirkung auf Abrechnungen",
+				SuperTipFooter: "Auswirkung auf Abrechnungen",
 				Command: MainCommands.ZeiterfassungCommand)
 			);
 

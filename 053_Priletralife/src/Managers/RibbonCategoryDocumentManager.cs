@@ -41,7 +41,9 @@ namespace Priletra.life.Managers {
 			// it is given.
 			AddCommand(RibbonCommandIdentifier.OnlineBibliotheken, new RibbonGallery(
 				Caption: "Online-Bibliotheken",
-				Description: "Zeigt die zur Verfügung stehenden Online-Bibliotheken an."
+				Description: "Zeigt die zur Verfügung stehenden Online-Bibliotheken an.",
+				Items: [],
+				ItemTemplateKey: null
 			));
 
 			AddCommand(RibbonCommandIdentifier.OnlineBibliothekenConfig, new RibbonCommand(

@@ -57,7 +57,7 @@ namespace Priletra.life.Managers {
 				schnittstellenGroup);
 			// This is the presentation condition ActualPersonType = Teilnehmer, written as a
 			// DevExpress criteria operator. The tab hides for every other person type.
-			result.SetPresentationCondition(new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandProperty("ActualPersonType"), new DevExpress.Data.Filtering.OperandValue(Raldero.Types.Enums.PersonType.Teilnehmer), DevExpress.Data.Filtering.BinaryOperatorType.Equal));
+			result.SetPresentationCondition(new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandProperty("ActualPersonType"), new DevExpress.Data.Filtering.OperandValue(Raldero.Types.Enums.PersonenFilterMode.Teilnehmer), DevExpress.Data.Filtering.BinaryOperatorType.Equal));
 			return result;
 		}
 

@@ -81,7 +81,7 @@ namespace Priletra.life.Managers {
 				schnittstellenGroup);
 			// Shown only when ActualPersonType equals Mitarbeiter, which mirrors the condition on
 			// the participant tab.
-			result.SetPresentationCondition(new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandProperty("ActualPersonType"), new DevExpress.Data.Filtering.OperandValue(Raldero.Types.Enums.PersonType.Mitarbeiter), DevExpress.Data.Filtering.BinaryOperatorType.Equal));
+			result.SetPresentationCondition(new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandProperty("ActualPersonType"), new DevExpress.Data.Filtering.OperandValue(Raldero.Types.Enums.PersonenFilterMode.Mitarbeiter), DevExpress.Data.Filtering.BinaryOperatorType.Equal));
 			return result;
 		}
 
@@ -179,7 +179,7 @@ namespace Priletra.life.Managers {
 			IconKey: "education-tools",
 			SuperTipHeader: "Schule und Beruf",
 			SuperTipContent: "Enthält Angaben zur schulischen Vorbildung und dem schulischen / beruflichen Werdegang (auch den aktuellen Schulbesuch bzw. die aktuelle Ausbildung).",
-			attention: "Wird je nach Maßnahmeart vielfältig verwendet.",
+			SuperTipFooter: "Wird je nach Maßnahmeart vielfältig verwendet.",
 			Command: MainCommands.AusbildungCommand)
 			);
 

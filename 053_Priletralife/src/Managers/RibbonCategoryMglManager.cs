@@ -47,7 +47,7 @@ namespace Priletra.life.Managers
             Category.SetPresentationCondition(
                 new BinaryOperator(
                     new OperandProperty( "ActualPersonType" ),
-                    new OperandValue( ( int ) ActualPersonType.Mitglied ),
+                    new OperandValue( ( int ) Raldero.Types.Enums.PersonenFilterMode.Mitglieder ),
                     BinaryOperatorType.Equal
                 )
             );

@@ -1,3 +1,5 @@
+using BrowserPage = Priletra.life.Controls.Browser.Views.BrowserPage;
+using AsaContingentPage = Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage;
 using DevExpress.Xpf.Core;
 using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
@@ -1097,7 +1099,7 @@ namespace Priletra.life.Navigation
 		/// <param name="PageTitle">Seitentitel</param>
 		/// <param name="OpenInNewTab">Wenn kein offener Dialog erzwungen wird, hier einstellen ob eine neue Seite oder ein neuer Reiter aufgemacht werden soll.</param>
 		/// <param name="Params"><paramref name="PageType"/>-spezifischeParameter.</param>
-		public static bool NavigateToPage(Type PageType, string PageTitle, PageManager.NewTabOption OpenInNewTab, params object[] Params)
+		public static bool NavigateToPage(Type PageType, string PageTitle, PageManager.NewTabOption OpenInNewTab = PageManager.NewTabOption.NotSelect, params object[] Params)
 		{
 			// Dialogs go through OpenPageAsDialogDelegate so that the page type reloads after a
 			// confirmed dialog. This overload returns false in both branches.
@@ -1115,7 +1117,7 @@ namespace Priletra.life.Navigation
 		private static void OpenPageAsDialogDelegate(Type PageType, string PageTitle, object[] Params)
 		{
 			// Only a confirmed dialog (true) marks open pages of this type for reload.
-			if (Dialog.ShowSelectDialog(PageType, PageTitle, isDialog: true, defaultFormatParams: Params))
+			if (Dialog.ShowSelectDialog(PageType, PageTitle, false, Params))
 				BasePage.MustReload(PageType);
 		}
 

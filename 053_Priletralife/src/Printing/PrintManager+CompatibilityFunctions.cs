@@ -35,7 +35,7 @@ partial class PrintManager {
                 LL,
                 UsedIdentifiers,
                 $"{prefix}.{RefNrArt.Kurzname.AsVariableName()}",
-                Referenznummern?.FirstOrDefault(x => x.Referenznummerarten.Id == RefNrArt.Id)?.Wert ?? string.Empty,
+                Referenznummern?.FirstOrDefault(x => x.ArtId == RefNrArt.ID)?.Wert ?? string.Empty,
                 RefNrArt.Bezeichnung
             );
         }

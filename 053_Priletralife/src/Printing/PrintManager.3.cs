@@ -411,7 +411,7 @@ namespace Priletra.life.Printing {
           "Kontaktieren Sie Ihren Administrator, um das Problem beheben zu lassen.<br /><br />" +
           "Dieser Fehler tritt beispielsweise auf, wenn der Windows-Dienst \"Druckerwarteschlange\" nicht zur Verfügung steht."
          ,
-          details: wex);
+          wex);
       }
       catch (Exception ex) {
 
@@ -424,7 +424,7 @@ namespace Priletra.life.Printing {
           "<br/><br />" +
           "Kontaktieren Sie den Support, um das Problem beheben zu lassen."
          ,
-          details: ex);
+          ex);
       }
     }
 
@@ -607,9 +607,9 @@ namespace Priletra.life.Printing {
       if (aktivTN?.ActiveRegistration != null)
         PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Teilnahme, aktivTN.ActiveRegistration.ID);
       if (aktivTN?.MitgliedData != null)
-        PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitglied, aktivTN.MitgliedData.ID);
+        PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, aktivTN.MitgliedData.ID);
       if (AuftragContainer.HasAuftrag)
-        PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Maßnahme, AuftragContainer.AktivAuftragID);
+        PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, AuftragContainer.AktivAuftragID);
       if (IdentityManager.IsLoggedIn)
         PrintTokenizer.ContextIds.AddOrUpdate(ReferenceType.Benutzer, IdentityManager.User.UserId);
     }
@@ -637,7 +637,7 @@ namespace Priletra.life.Printing {
           PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Teilnahme, Convert.ToInt32(e.Parameter3));
         }
         else if (s == "auftrag") {
-          PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Maßnahme, Convert.ToInt32(e.Parameter3));
+          PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Auftrag, Convert.ToInt32(e.Parameter3));
         }
         else if (s == "kontakt") {
           PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Kontakt, Convert.ToInt32(e.Parameter3));
@@ -646,7 +646,7 @@ namespace Priletra.life.Printing {
           PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Benutzer, Convert.ToInt32(e.Parameter3));
         }
         else if (s == "mitglied") {
-          PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Mitglied, Convert.ToInt32(e.Parameter3));
+          PrintTokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Mitgliedschaft, Convert.ToInt32(e.Parameter3));
         }
       }
     }

@@ -48,11 +48,11 @@ public partial class PrintManager : IDisposable
 
         var result = e.Parameter1.ToString().ToLower() switch
         {
-            "person" => Ql.Managers.MerkmaleManager.GetValueSd(endString, end, out type),
-            "tn" => Ql.Managers.MerkmaleManager.GetValueTnv(endString, end, out type),
-            "auftrag" => Ql.Managers.MerkmaleManager.GetValueAuftrag(endString, end, out type),
-            "adresse" => Ql.Managers.MerkmaleManager.GetValueAdresse(endString, end, out type),
-            "kontakt" => Ql.Managers.MerkmaleManager.GetValueKontakt(endString, end, out type),
+            "person" => MerkmaleManager.GetValueSd(endString, end, out type),
+            "tn" => MerkmaleManager.GetValueTnv(endString, end, out type),
+            "auftrag" => MerkmaleManager.GetValueAuftrag(endString, end, out type),
+            "adresse" => MerkmaleManager.GetValueAdresse(endString, end, out type),
+            "kontakt" => MerkmaleManager.GetValueKontakt(endString, end, out type),
             _ => "Fehlerhafter Kontext: " + e.Parameter1,
         };
 

@@ -45,8 +45,8 @@ public partial class PrintManager : IDisposable
     // This is stored in a static field, so the last page definition decides design mode for all
     // later checks in PrintManager. A null event args counts as print mode.
     PrintManager.IsDesignMode = e?.IsDesignMode ?? false;
-    PrintManager.LlVariablesAdd<Bitmap>(LL, UsedIdentifiers, "Images.Checked", Priletra.life.My.Resources.Resources.Checked20, "das Aktiviert-Bild für ein Kontrollkästchen");
-    PrintManager.LlVariablesAdd<Bitmap>(LL, UsedIdentifiers, "Images.Unchecked", Priletra.life.My.Resources.Resources.Unchecked20, "das Deaktiviert-Bild für ein Kontrollkästchen");
+    PrintManager.LlVariablesAdd<byte[]>(LL, UsedIdentifiers, "Images.Checked", Priletra.life.My.Resources.Resources.Checked20, "das Aktiviert-Bild für ein Kontrollkästchen");
+    PrintManager.LlVariablesAdd<byte[]>(LL, UsedIdentifiers, "Images.Unchecked", Priletra.life.My.Resources.Resources.Unchecked20, "das Deaktiviert-Bild für ein Kontrollkästchen");
     PrintManager.LlVariablesAdd<byte[]>(LL, UsedIdentifiers, "Images.Standard.BA_Logo", Priletra.life.Resources.Resources.BA_Logo, "das Logo das Bundesagentur für Arbeit in Farbe");
     PrintManager.LlVariablesAdd<byte[]>(LL, UsedIdentifiers, "Images.Standard.BA_Logo_SW", Priletra.life.Resources.Resources.BA_Logo_SW, "das Logo das Bundesagentur für Arbeit in Schwarz/Weiß");
     PrintManager.LlVariablesAdd<byte[]>(LL, UsedIdentifiers, "Images.Standard.BAMF_Logo", Priletra.life.Resources.Resources.BAMF_Logo, "das Logo des Bundesamts für Migration und Flüchtlinge");

@@ -54,7 +54,7 @@ namespace Priletra.life.Printing
             LlVariablesAddReferenceNo(LL, UsedIdentifiers, $"{prefix}.Referenznummern",
                 x => x.IstAuftrag, item?.Referenznummern?.Select(x => x.OriginItem));
             // This passes false as the help text argument, so the location gets no help text.
-            LlVariablesAddEntity(LL, UsedIdentifiers, $"{prefix}.Standort", AufträgeManager.GetDurchführungsort(item?.OriginItem), false);
+            LlVariablesAddEntity(LL, UsedIdentifiers, $"{prefix}.Standort", AufträgeManager.GetDurchführungsort(item?.OriginItem, DateTime.Today), false);
 
             LlVariablesAddMerkmale(LL, UsedIdentifiers, $"{prefix}.Merkmale", item?.Merkmale);
 
@@ -278,7 +278,7 @@ namespace Priletra.life.Printing
                 // numbers of one type only the first is used.
                 LlVariablesAdd(LL, UsedIdentifiers,
                     $"{prefix}.{RefNrArt.Kurzname.AsVariableName()}",
-                    Referenznummern?.FirstOrDefault(x => x.ArtId == RefNrArt.ID)?.Wert ?? string.Empty,
+                    Referenznummern?.FirstOrDefault(x => x.ArtID == RefNrArt.ID)?.Wert ?? string.Empty,
                     RefNrArt.Bezeichnung);
             }
         }

@@ -46,5 +46,7 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
+        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
     }
 }

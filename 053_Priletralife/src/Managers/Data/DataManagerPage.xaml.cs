@@ -28,7 +28,7 @@ namespace Priletra.life.Managers.Data
 
     public override PageRightZuständigkeitart get_Zuständigkeitart( bool ChangeRights ) => default;
 
-    public new static string GetTitle( object[] Params ) => "Bestandsmanager";
+    public new static string GetTitle( params object[] Params ) => "Bestandsmanager";
 
     protected override bool LoadDataAsyncBegin( object Argument )
     {

@@ -100,10 +100,12 @@ public enum AccessLevelTnFilter
 }
 
 /// <summary>
-/// Inverted like AccessLevelKontakt: 5 is read-only, 10 no access; there is no write level.
+/// Inverted like AccessLevelKontakt: 0 full access, 5 read-only, 10 no access.
 /// </summary>
 public enum AccessLevelSchedulerResources
 {
+    [Description("Zugriff erlaubt")]
+    AccessAllowed = 0,
     [Description("Nur lesen")]
     ReadAccess = 5,
     [Description("Kein Zugriff")]

@@ -200,14 +200,14 @@ namespace Priletra.life.Managers.Permissions
         }
 
         /// <summary>
-        /// Reading requires at least AccessLevelPage.L05_DataView for the page id within the given
+        /// Reading requires at least AccessLevelPage.L01_ReadAccess for the page id within the given
         /// Zuständigkeitsart.
         /// </summary>
         bool CanReadViewData(string Id, PageRightZuständigkeitart Zuständigkeitart = PageRightZuständigkeitart.Alle)
         {
             // The predicate receives the stored level as an int and compares it with the enum's
             // numeric value.
-            return MainModule.GetRightsManager().AllowPage(Id, x => x >= (int)AccessLevelPage.L05_DataView, Zuständigkeitart);
+            return MainModule.GetRightsManager().AllowPage(Id, x => x >= (int)AccessLevelPage.L01_ReadAccess, Zuständigkeitart);
         }
 
         bool CanReadViewData(ViewPermission ViewPermission)
@@ -267,9 +267,9 @@ namespace Priletra.life.Managers.Permissions
         /// <returns><c>true</c>, wenn der Benutzer die nötige Berechtigung hat, sonst <c>false</c>.</returns>
         public bool CanWriteViewData(string Id, PageRightZuständigkeitart Zuständigkeitart = PageRightZuständigkeitart.Alle)
         {
-            // Writing requires at least AccessLevelPage.L12_DataEdit, which is a stricter
+            // Writing requires at least AccessLevelPage.L02_WriteAccess, which is a stricter
             // threshold than the L05_DataView used for reading.
-            return MainModule.GetRightsManager().AllowPage(Id, x => x >= (int)AccessLevelPage.L12_DataEdit, Zuständigkeitart);
+            return MainModule.GetRightsManager().AllowPage(Id, x => x >= (int)AccessLevelPage.L02_WriteAccess, Zuständigkeitart);
         }
 
         /// <summary> Überprüft, ob der aktuelle Benutzer die nötige Berechtigung besitzt, um schreibend auf die Seite "ViewPermission" zugreifen zu dürfen.</summary>
@@ -458,8 +458,8 @@ namespace Priletra.life.Managers.Permissions
             // L05_DataView is always denied, whatever rights the user has. For example,
             // L00_NoAccess always yields accessDenied = true.
             bool accessDenied =
-                 !((Access >= AccessLevelPage.L12_DataEdit && Instance.CanWriteViewData(Permission))
-                 || (Access < AccessLevelPage.L12_DataEdit && Access >= AccessLevelPage.L05_DataView && Instance.CanReadViewData(Permission)));
+                 !((Access >= AccessLevelPage.L02_WriteAccess && Instance.CanWriteViewData(Permission))
+                 || (Access < AccessLevelPage.L02_WriteAccess && Access >= AccessLevelPage.L01_ReadAccess && Instance.CanReadViewData(Permission)));
             if (!accessDenied)
             {
                 // The callback is optional; a granted check with no callback simply returns.

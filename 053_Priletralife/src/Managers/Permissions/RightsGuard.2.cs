@@ -39,6 +39,8 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
         User = user;
     }
 
+    private QlUser? _User;
+
     /// <inheritdoc />
     public QlUser? User
     {

@@ -97,8 +97,8 @@ namespace Priletra.life.Managers.Permissions
                         (r.TechDaten.Geloescht == false) &&
                         (r.Zeitraum.Von == null || r.Zeitraum.Von < CurrentTime) &&
                         (r.Zeitraum.Bis == null || r.Zeitraum.Bis > CurrentTime) &&
-                        (r.Object.Objecttype == (int)ObjectType.Programm || 
-                             r.Object.Objecttype == (int)ObjectType.Programmfunktion) && (
+                        (r.Object.Objecttype == (int)ObjectTypen.Page || 
+                             r.Object.Objecttype == (int)ObjectTypen.Command) && (
                         viewPermissionObjectId != null
                             ? r.Object.Objectname.Contains(viewPermissionObjectId)
                             : r.Object.Objectname.StartsWith(normalizedPageName) ||
@@ -131,7 +131,7 @@ namespace Priletra.life.Managers.Permissions
                         // array. That still fills the cache, so the next call does not query the
                         // database again for this page.
                         var permissions =
-                            modelDataContext.Objects.AsNoTracking().Where(o => (o.Objecttype == (int)ObjectType.Programm || o.Objecttype == (int)ObjectType.Programmfunktion) && (
+                            modelDataContext.Objects.AsNoTracking().Where(o => (o.Objecttype == (int)ObjectTypen.Page || o.Objecttype == (int)ObjectTypen.Command) && (
                         viewPermissionObjectId != null
                             ? o.Objectname.Contains(viewPermissionObjectId)
                             : o.Objectname.StartsWith(normalizedPageName) ||
@@ -161,7 +161,7 @@ namespace Priletra.life.Managers.Permissions
                             modelDataContext.Objects.Add(new Objects()
                             {
                                 Objectname = PageName,
-                                Objecttype = (int)ObjectType.Programm,
+                                Objecttype = (int)ObjectTypen.Page,
                                 Displayname = "Bibliothek: " + name,
                                 IsStandard = false,
                                 Description = "Dieser Programmbereich entspricht einer Online-Dokumentenbibliothek"
@@ -173,7 +173,7 @@ namespace Priletra.life.Managers.Permissions
                                 modelDataContext.Objects.Add(new Objects()
                                 {
                                     Objectname = PageName + "#" + docCommand.First,
-                                    Objecttype = (int)ObjectType.Programmfunktion,
+                                    Objecttype = (int)ObjectTypen.Command,
                                     Displayname = docCommand.Second,
                                     IsStandard = false,
                                     Description = docCommand.Third
@@ -248,13 +248,13 @@ namespace Priletra.life.Managers.Permissions
                     (c.PersonID == null || c.PersonID == this.User.UserId) &&
                     (c.Zeitraum.Von == null || c.Zeitraum.Von <= time) &&
                     (c.Zeitraum.Bis == null || c.Zeitraum.Bis >= time) &&
-                    (c.Object.Objecttype == (int)ObjectType.Programmfunktion) &&
+                    (c.Object.Objecttype == (int)ObjectTypen.Command) &&
                     (c.Object.Objectname == "Teilnehmer")).ToArray()
                         .OrderBy(k => SortRights(k));
 
                 // With no matching right, the null-lifted comparison is false and access is
                 // denied.
-                return (rights.FirstOrDefault()?.Level >= (int)Rights.Change);
+                return (rights.FirstOrDefault()?.Level >= (int)AccessLevelCommand.ExecuteAccess);
             }
         }
 
@@ -325,7 +325,7 @@ namespace Priletra.life.Managers.Permissions
                                      d.Zuständigkeit.TypID ==  (int?)Raldero.Types.Enums.Auftragstypen.EduSTRUCT || d.Zuständigkeit.TypID == null)))
                             : true)).OrderBy(k => SortRights(k)).ThenByDescending(c => c.Level);
 
-            return rights.FirstOrDefault()?.Level >= (int)Rights.Change;
+            return rights.FirstOrDefault()?.Level >= (int)AccessLevelPage.L10_AdminAccess;
         }
 
 

@@ -309,12 +309,12 @@ namespace Priletra.life.Managers.Permissions
       // type.
       var AuftragsTypID = Zuständigkeitart == PageRightZuständigkeitart.Auftragsart
         ? AuftragContainer.AktivAuftragTypID
-        : aktAuftragsTypID();
+        : get_aktAuftragsTypID();
       // A null field in a right acts as a wildcard. Every non-null field must match the current
       // user, client, groups, order type, scope and the current time.
       var RellevantRight = dict[PageName].Rights.Where(c =>
         (c.ZuständigkeitID == null ||
-         aktZuständigkeiten(c.MandantID == null, Zuständigkeitart).Contains(c.ZuständigkeitID.Value)) &&
+         get_aktZuständigkeiten(c.MandantID == null, Zuständigkeitart).Contains(c.ZuständigkeitID.Value)) &&
         (c.TeilnehmerfilterID == null || GruppenIDs.Contains(c.TeilnehmerfilterID.Value)) &&
         (c.AuftragstypID == null || AuftragsTypID == c.AuftragstypID) &&
         (c.MandantID == null || c.MandantID == IdentityManager.ClientId) &&

@@ -6,6 +6,8 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.Identity;
+using Microsoft.EntityFrameworkCore;
 using Priletra.Navigator;
 
 namespace Priletra.life.Managers.Permissions;
@@ -14,6 +16,40 @@ public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
 {
 
   private List<ZuständigkeitClass>? Zuständigkeiten = null;
+
+  /// <summary>
+  /// Loads the user's responsibilities again when none are loaded, the last load is older than
+  /// CacheTimeSec, or the user or client changed: the registration and order rows (not deleted)
+  /// that name the user or one of the user's groups. A registration's row links by its
+  /// registration, an order's by its order; ID is the responsibility, InternID its global kind.
+  /// </summary>
+  private void ZuständigkeitenUpdate()
+  {
+    lock (SyncObject)
+    {
+      var userId = User?.UserId ?? 0;
+      var clientId = IdentityManager.ClientId;
+      if (Zuständigkeiten != null && (DateTime.Now - lastZuständigkeitenload).TotalSeconds <= CacheTimeSec
+          && lastZuständigkeitenloadUserID == userId && lastZuständigkeitenloadMandantID == clientId)
+        return;
+
+      using var db = ConnectionManager.NewDataContext(nameof(ZuständigkeitenUpdate));
+      var groups = GruppenIDs.ToArray();
+      var registrations = db.TeilnehmerZustaendigkeiten.AsNoTracking()
+        .Where(z => z.TechDaten.Geloescht == false && (z.MitarbeiterID == userId || (z.GruppeID != null && groups.Contains(z.GruppeID.Value))))
+        .Select(z => new ZuständigkeitClass { ID = z.ZustaendigkeitID, InternID = z.Zustaendigkeit.InternArt, LinkArt = PageRightLinkArt.tnvID, LinkID = z.TeilnahmeverlaufID })
+        .ToList();
+      var orders = db.AuftraegeZustaendigkeiten.AsNoTracking()
+        .Where(z => z.TechDaten.Geloescht == false && (z.MitarbeiterID == userId || (z.GruppeID != null && groups.Contains(z.GruppeID.Value))))
+        .Select(z => new ZuständigkeitClass { ID = z.ZustaendigkeitID, InternID = z.Zustaendigkeit.InternArt, LinkArt = PageRightLinkArt.auftragID, LinkID = z.AuftragID })
+        .ToList();
+
+      Zuständigkeiten = [.. registrations, .. orders];
+      lastZuständigkeitenload = DateTime.Now;
+      lastZuständigkeitenloadUserID = userId;
+      lastZuständigkeitenloadMandantID = clientId;
+    }
+  }
   /// <summary>
   /// Pairs every responsibility with every given participant and emits one record per match, so a
   /// participant matched by several responsibilities appears several times. tnID matching is
@@ -150,16 +186,16 @@ public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
 
             ZuständigkeitenUpdate();
 
-            int? tnid = hasTn ? AktTnId ?? MainModule.TeilnehmerOperations.GetActive().ID : null;
+            int? optTnId = hasTn ? AktTnId ?? MainModule.TeilnehmerOperations.GetActive().ID : null;
             int? auftragId = hasAuftrag ? AktAuftragID ?? AuftragContainer.AktivAuftragID : null;
 
             // With no registration, both the participant and the order are optional filters. When
             // both are present, an entry must pass both tests, and no single link type can match a
             // participant and an order at once, so this then returns nothing. The `&&` binds
-            // tighter than `||`, so the persID test sits outside `!hasTn`; the `tnid.Value` there
+            // tighter than `||`, so the persID test sits outside `!hasTn`; the `optTnId.Value` there
             // is only reached when hasTn is true, because otherwise `!hasTn` has already matched.
-            var result = Zuständigkeiten.Where(z => (!hasTn || z.LinkArt == PageRightLinkArt.tnID && z.LinkID == tnid ||
-                                                               z.LinkArt == PageRightLinkArt.persID && z.PersonenIDs.Contains(tnid.Value)) &&
+            var result = Zuständigkeiten.Where(z => (!hasTn || z.LinkArt == PageRightLinkArt.tnID && z.LinkID == optTnId ||
+                                                               z.LinkArt == PageRightLinkArt.persID && z.PersonenIDs.Contains(optTnId.Value)) &&
                                                     (!hasAuftrag || z.LinkArt == PageRightLinkArt.auftragID && z.LinkID == auftragId));
 
             if (GlobalID) {
@@ -265,14 +301,14 @@ public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
 
             if (!hasTn && !hasAuftrag) { return Array.Empty<WritableTuple<int, int?>>(); }
 
-            int? tnid = hasTn ? AktTnId ?? MainModule.TeilnehmerOperations.GetActive().ID : null;
+            int? optTnId = hasTn ? AktTnId ?? MainModule.TeilnehmerOperations.GetActive().ID : null;
             int? auftragId = hasAuftrag ? AktAuftragID ?? AuftragContainer.AktivAuftragID : null;
 
             ZuständigkeitenUpdate();
 
             return Zuständigkeiten
-              .Where(z => (!hasTn || z.LinkArt == PageRightLinkArt.tnID && z.LinkID == tnid ||
-                                     z.LinkArt == PageRightLinkArt.persID && z.PersonenIDs.Contains(tnid.Value)) &&
+              .Where(z => (!hasTn || z.LinkArt == PageRightLinkArt.tnID && z.LinkID == optTnId ||
+                                     z.LinkArt == PageRightLinkArt.persID && z.PersonenIDs.Contains(optTnId.Value)) &&
                           (!hasAuftrag || z.LinkArt == PageRightLinkArt.auftragID && z.LinkID == auftragId))
               .Select(z => new WritableTuple<int, int?> { Item1 = z.ID, Item2 = z.InternID })
               .Distinct()

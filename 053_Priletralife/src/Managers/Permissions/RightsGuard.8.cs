@@ -192,7 +192,7 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
 
         // A library is readonly unless an entry for it has at least ReadAccess; unknown IDs are
         // readonly.
-        return !Bibliotheken.Where(x => x.Item1 == ID && x.Item2 >= AccessLevelPage.ReadAccess).Any();
+        return !Bibliotheken.Where(x => x.Item1 == ID && x.Item2 >= AccessLevelPage.L01_ReadAccess).Any();
     }
     
     public IEnumerable<int> GetBibliothekIDs()

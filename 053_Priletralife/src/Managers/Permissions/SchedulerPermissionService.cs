@@ -51,7 +51,7 @@ public partial class SchedulerPermissionService : PermissionServiceBase, ISchedu
 		// that resource.
 		qResourcesUsers = qResourcesUsers.Where(x => users.Any(y => x.ResourceID.Contains(y.ToString()))).ToArray();
 
-		var objects = dc.Objects.AsNoTracking().Where(x => x.Objecttype == (int)ObjectTypen.SchedulerResource).ToList();
+		var objects = dc.Objects.AsNoTracking().Where(x => x.Objecttype == (int)ObjectTypen.SchedulerResources).ToList();
 		// Runs before the filtering below, which only finds resources whose permission object is
 		// already in this list.
 		EnsurePermissionObjects(dc, qResourcesUsers, objects);
@@ -75,12 +75,37 @@ public partial class SchedulerPermissionService : PermissionServiceBase, ISchedu
 			.GroupBy(c => c.ObjectID)
 			.ToArray()
 			.Select(a => new { Key = a.Key, Value = a.OrderBy(g => RightsGuard.SortRights(g)).FirstOrDefault() })
-			.Where(a => a.Value.Level <= (int)AccessLevelSchedulerResources.LimitedReadOnly)
+			.Where(a => a.Value.Level <= (int)AccessLevelSchedulerResources.ReadAccess)
 			.ToArray()
 			.Select(x => new Tuple<int, AccessLevelSchedulerResources>(
 				int.Parse(relevantPermissionObjects.Single(y => y.ID == x.Key).Objectname), (AccessLevelSchedulerResources)x.Value.Level));
 
 		return accessibleResources;
+	}
+
+	/// <summary>
+	/// Registers a permission object (with the default permission) for each resource that has
+	/// none yet, named by the resource's UniqueID; the new objects are added to the list.
+	/// </summary>
+	private void EnsurePermissionObjects(Priletra.life.data.QlDataContext dc, IEnumerable<SchedulerResources> resources, List<Objects> objects)
+	{
+		var missing = resources.Where(r => !objects.Any(o => o.Objectname == r.UniqueID.ToString())).ToArray();
+		if (missing.Length == 0)
+			return;
+		foreach (var resource in missing)
+		{
+			var permissionObject = new Objects
+			{
+				Objectname = resource.UniqueID.ToString(),
+				Objecttype = (int)ObjectTypen.SchedulerResources,
+				Displayname = resource.ResourceName,
+				IsStandard = false
+			};
+			EnsureDefaultPermissions(permissionObject);
+			dc.Objects.Add(permissionObject);
+			objects.Add(permissionObject);
+		}
+		dc.SaveChanges();
 	}
 
 	/// <summary>

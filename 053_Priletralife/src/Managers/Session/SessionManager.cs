@@ -7,6 +7,7 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.data;
 using System;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Security.Principal;
@@ -66,7 +67,7 @@ public class SessionManager
 
     private static void InitializeSessionObserver()
     {
-        _ = TaskManager.AddScheduled(Instance.CheckSession, Instance.GetSessionCheckResult,
+        TaskManager.AddScheduled(Instance.CheckSession, Instance.GetSessionCheckResult,
             DateTime.Now.AddMinutes(CheckSessionInterval), TimeSpan.FromMinutes(CheckSessionInterval));
 
         Log.Debug("CheckSession scheduled.");
@@ -124,7 +125,7 @@ public class SessionManager
             // Ignore both shut the application down.
             if (Msg.Show("Sitzungsmanager", "Datenzugriffsfehler", "Beim Zugriff auf den Datenbestand trat ein Fehler auf. Der Server kann derzeit nicht erreicht werden." +
                                                                    "<br/><br/>Warten Sie etwas und wiederholen Sie dann den Vorgang.",
-                    MsgButtons.AbortRetryIgnore, MsgIcons.Error, e: ex) == MsgResult.Retry)
+                    MsgButtons.AbortRetryIgnore, MsgIcons.Error, exception: ex) == MsgResult.Retry)
                 goto StartCheckLogoff;
 
             App.ShutdownApplication(false, false);
@@ -135,7 +136,7 @@ public class SessionManager
             Console.WriteLine(ex);
             if (Msg.Show("Sitzungsmanager", "Datenzugriffsfehler", "Beim Zugriff auf den Datenbestand trat ein Fehler auf. Der Server kann derzeit nicht erreicht werden. Zu viele Wiederholungsversuche." +
                                                                    "<br/><br/>Warten Sie etwas und wiederholen Sie dann den Vorgang.",
-                    MsgButtons.AbortRetryIgnore, MsgIcons.Error, e: ex.InnerException) == MsgResult.Retry)
+                    MsgButtons.AbortRetryIgnore, MsgIcons.Error, exception: ex.InnerException) == MsgResult.Retry)
                 goto StartCheckLogoff;
 
             App.ShutdownApplication(false, false);

@@ -1,3 +1,4 @@
+using UiElementToDrawingImageConverter = seltania.controlsWPF.ValueConverter.UiElementToDrawingImageConverter;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Grid.TreeList;
 using Raldero.Components.Converters;
