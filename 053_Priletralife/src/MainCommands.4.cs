@@ -1,3 +1,4 @@
+using ZielePage = Priletra.life.Ziele.ZielePage;
 using System;
 using System.Diagnostics;
 using System.Windows;

@@ -18,8 +18,6 @@ using Raldero.Infrastructure.Extensions;
 using Raldero.Types;
 using Raldero.ai;
 
-using LifeModel = Ql.life.data.Model;
-using OnlineService = Ql.life.data.Persistence.Service;
 using Priletra.connect;
 
 namespace Priletra.life {

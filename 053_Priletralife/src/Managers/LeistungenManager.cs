@@ -92,7 +92,7 @@ namespace Priletra.life.Managers
 
         private async Task<Leistungen[]> LoadTnLeistungsgruppenAsync(int tnvId, Expression<Func<Leistungen, bool>> wherePredicate)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(LoadTnLeistungsgruppenAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(LoadTnLeistungsgruppenAsync));
 
             return await LoadTnLeistungsgruppenAsync(db, tnvId, wherePredicate, false);
         }
@@ -112,7 +112,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexLeistungPersonViewModel> CreateTnSbbLeistungAsync(int tnvId, Leistungen template = null, Action<Leistungen> createOptions = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CreateTnSbbLeistungAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CreateTnSbbLeistungAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId);
 
@@ -128,7 +128,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexLeistungPersonViewModel> CreateTnSufLeistungAsync(int tnvId, Leistungen template = null, Action<Leistungen> createOptions = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CreateTnSufLeistungAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CreateTnSufLeistungAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId);
 
@@ -222,7 +222,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel> CreateTnSbbKontingentAsync(int tnvId, Action<Leistungen> createOptions = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CreateTnSbbKontingentAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CreateTnSbbKontingentAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId);
 
@@ -236,7 +236,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel> CreateTnSufKontingentAsync(int tnvId, Action<Leistungen> createOptions = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CreateTnSufKontingentAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CreateTnSufKontingentAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId);
 
@@ -269,7 +269,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentDeltaViewModel> CreateTnKontingentDeltaAsync(int tnKontingentId, double deltaHours, double deltaAmount, Action<Leistungen> createOptions = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CreateTnKontingentDeltaAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CreateTnKontingentDeltaAsync));
 
             var original = await db.Leistungen.AsNoTracking().SingleAsync(x => x.ID == tnKontingentId);
             return CreateTnKontingentDelta(original, deltaHours, deltaAmount, createOptions); ;
@@ -392,7 +392,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel[]> GetTnSufKontingenteAsync(int tnvId, int? orderId = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetTnSufKontingenteAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetTnSufKontingenteAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId, orderId);
 
@@ -406,7 +406,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel[]> GetTnSbbKontingenteAsync(int tnvId, int? orderId = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetTnSbbKontingenteAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetTnSbbKontingenteAsync));
 
             var asaProps = await GetSufSbbOrderPropertiesAsync(db, tnvId, orderId);
 
@@ -420,7 +420,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel[]> GetTnUbKontingenteAsync(int tnvId, int? orderId = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetTnUbKontingenteAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetTnUbKontingenteAsync));
 
             //
             //  Get data from current And upper level
@@ -439,7 +439,7 @@ namespace Priletra.life.Managers
 
         public async Task<AsaFlexTnKontingentViewModel[]> GetTnKontingenteByProductIdAsync(int tnvId, int? productId, bool? isSbb = null)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetTnKontingenteByProductIdAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetTnKontingenteByProductIdAsync));
 
             //
             //  Get data from current And upper level
@@ -648,14 +648,14 @@ namespace Priletra.life.Managers
                 Bezeichnung = template.Bezeichnung,
                 GruppeId = template.GruppeId,
                 Eigenschaften = template.Eigenschaften,
-                LbrÜbermittlungStatus = art == Leistungsart.RehaLeistung ? (int)LbrÜbermittlungStatus.ExportableLbr1Leistung : (int)LbrÜbermittlungStatus.None
+                LbrÜbermittlungStatus = art == Leistungsart.RehaLeistung ? (int)Raldero.Types.Enums.LbrStatus.Created : (int)Raldero.Types.Enums.LbrStatus.None
             } : new Leistungen
             {
                 Art = (int)art,
                 PersonID = MainModule.ActUser.UserId,
                 Zeitraum = new ZeitraumType(),
                 LbrAnzahl = (isAnzahlAbsolute ? 1 : -1).ToString(),
-                LbrÜbermittlungStatus = art == Leistungsart.RehaLeistung ? (int)LbrÜbermittlungStatus.ExportableLbr1Leistung : (int)LbrÜbermittlungStatus.None
+                LbrÜbermittlungStatus = art == Leistungsart.RehaLeistung ? (int)Raldero.Types.Enums.LbrStatus.Created : (int)Raldero.Types.Enums.LbrStatus.None
             };
 
             createOptions?.Invoke(item);
@@ -1128,7 +1128,7 @@ namespace Priletra.life.Managers
         /// </summary>
         private bool CheckLbrDeletability(IEnumerable<Leistungen> Entries, bool IsMultipleDeletion, string DeleteTitle, string DeleteType)
 		{
-            if (Entries.Any(x => x.LbrÜbermittlungStatus.HasValue && x.LbrÜbermittlungStatus.Value == (int)LbrÜbermittlungStatus.Transmitted))
+            if (Entries.Any(x => x.LbrÜbermittlungStatus.HasValue && x.LbrÜbermittlungStatus.Value == (int)Raldero.Types.Enums.LbrStatus.Sent))
             {
                 Msg.Show(DeleteTitle, DeleteTitle, "Der Löschvorgang kann nicht durchgeführt werden, da es " + (IsMultipleDeletion ? DeleteType : "eine " + DeleteType) + " gibt, die bereits an die DRV übermittelt wurde." + "<br/><br/>Der Vorgang wird abgebrochen.", MsgButtons.OK, MsgIcons.Warning);
                 return false;
@@ -1169,7 +1169,7 @@ namespace Priletra.life.Managers
 
             var TnvIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.TeilnahmeverlaufID!.Value);
 
-            using var db = Connection.ConnectionManager.NewDataContext(nameof(GetFrozenTnEntries));
+            using var db = ConnectionManager.NewDataContext(nameof(GetFrozenTnEntries));
 
             var tnvs = db.Teilnahmeverlauf.AsNoTracking().Where(x => x.AuftragID != null && TnvIds.Contains(x.ID)).Select(x => new
             {
@@ -1220,7 +1220,7 @@ namespace Priletra.life.Managers
             var tnIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.BasisID ?? 0).ToArray();
             var projectIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.ProjektID ?? 0).ToArray();
 
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetFrozenTnItemsAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetFrozenTnItemsAsync));
 
             var tnvs = await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.AuftragID != null && tnIds.Contains(x.BasisID) && projectIds.Contains(x.ProjektID))
                 .Select(x => new
@@ -1271,7 +1271,7 @@ namespace Priletra.life.Managers
 
             var OrderIds = Entries.Where(x => x.AuftragID.HasValue).Select(x => x.AuftragID!.Value);
 
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(GetFrozenProjectEntriesAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(GetFrozenProjectEntriesAsync));
 
             var properties = await db.AuftraegeKonfig.AsNoTracking().Where(x => OrderIds.Contains(x.AuftragID)).Select(x => new
             {
@@ -1298,7 +1298,7 @@ namespace Priletra.life.Managers
 
         public async Task<bool> CheckIsFrozenAsync(DateTime? checkDate, int OrderId)
         {
-            await using var db = Connection.ConnectionManager.NewDataContext(nameof(CheckIsFrozenAsync));
+            await using var db = ConnectionManager.NewDataContext(nameof(CheckIsFrozenAsync));
 
             var props = await db.AuftraegeKonfig.AsNoTracking().Where(x => x.AuftragID == OrderId).Select(x => new
             {

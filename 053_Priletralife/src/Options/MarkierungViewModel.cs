@@ -48,7 +48,7 @@ public class MarkierungViewModel : SingleDbDataItemViewModel<EntryCategories>
 	if (string.IsNullOrEmpty(Farbe))
 	    FarbeBrush = new SolidColorBrush(Colors.Black);
 	else
-	    FarbeBrush = new SolidColorBrush(ColorHelper.CreateColorFromString(Farbe));
+	    FarbeBrush = new SolidColorBrush(Raldero.Components.Media.ColorHelper.ConvertFromString(Farbe));
     }
 
     public Brush FarbeBrush

@@ -15,7 +15,7 @@ public class MarkierungenEditViewModel : Raldero.Components.UI.ViewModelBase
 	Data = data;
 
 	// Holds the colour picker's value; its setter writes the hex string back to Data.Farbe.
-	Color = ColorHelper.CreateColorFromString(data.Farbe);
+	Color = Raldero.Components.Media.ColorHelper.ConvertFromString(data.Farbe);
 
 	var current = data.Nutzung;
 	// Alle CategoryNutzung-Werte durchgehenne. Sobald eines der Werte mit dem

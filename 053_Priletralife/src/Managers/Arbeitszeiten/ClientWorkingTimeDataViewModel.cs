@@ -76,7 +76,7 @@ namespace Priletra.life.Managers.Arbeitszeiten
 			foreach (var Tag in Args.Entry.DbEntry.Tage.ToArray())
 			{
 				// Rows added since loading have nothing to revert to, so they are deleted.
-				if (db.GetState(Tag) == System.Data.Entity.EntityState.Added)
+				if (db.GetState(Tag) == Microsoft.EntityFrameworkCore.EntityState.Added)
 				{
 					db.DeleteObject(Tag);
 					if (!Tag.TechDaten.Geloescht)

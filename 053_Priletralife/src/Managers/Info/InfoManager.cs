@@ -1,4 +1,5 @@
 using DevExpress.Mvvm;
+using Priletra.life.Identity;
 using Raldero.Infrastructure.Threading;
 namespace Priletra.life.Managers.Info;
 

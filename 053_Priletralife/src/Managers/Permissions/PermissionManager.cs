@@ -1,3 +1,5 @@
+using AsaContingentPage = Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage;
+using ZielePage = Priletra.life.Ziele.ZielePage;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -920,12 +922,12 @@ namespace Priletra.life.Managers.Permissions
         {
             return new Raldero.Infrastructure.Security.ViewPermission[]
             {
-                new Raldero.Infrastructure.Security.ViewPermission(new Guid("2F9FA882-235D-4FCF-A744-AF4E7A2D8A71"), typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.StammdatenView), "Monatliche Stundenabrechnung", "Ermöglicht die Einsicht und Auswertung der monatlichen Gesamtstunden."),
+                new Raldero.Infrastructure.Security.ViewPermission(new Guid("2F9FA882-235D-4FCF-A744-AF4E7A2D8A71"), typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.StammdatenView), "Monatliche Stundenabrechnung", "Ermöglicht die Einsicht und Auswertung der monatlichen Gesamtstunden."),
                 new Raldero.Infrastructure.Security.ViewPermission(new Guid("23789023-F8D2-4CD7-805B-238374F047AB"), typeof(AuftragLeistungenView), "Maßnahmebezogene Leistungen", $"Ermöglicht die Einsicht und Bearbeitung der maßnahmebezogenen Leistungen.", new Raldero.Infrastructure.Security.CommandPermission[]{
                     new Raldero.Infrastructure.Security.CommandPermission(new Guid("E4D3A3AA-A5DA-4BDF-A5EE-BFD2F09E91A5"), "Leistung bearbeiten", $"Ermöglicht das Bearbeiten von Leistungen."),
                     new Raldero.Infrastructure.Security.CommandPermission(new Guid("FE812EB7-85E2-4D98-B61A-C62C4B3123A1"), "Leistung löschen", $"Ermöglicht das Löschen von Leistungen.")
                 }),
-                new Raldero.Infrastructure.Security.ViewPermission(new Guid("7B33475A-C739-4DA9-ADD3-62A236ABDCF1"), typeof(CompensationView), $"Jährliche Ausgleichszahlung", $"Ermöglicht die Einsicht und Auswertung der jährlichen Gesamtstunden."),
+                new Raldero.Infrastructure.Security.ViewPermission(new Guid("7B33475A-C739-4DA9-ADD3-62A236ABDCF1"), typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.CompensationView), $"Jährliche Ausgleichszahlung", $"Ermöglicht die Einsicht und Auswertung der jährlichen Gesamtstunden."),
             };
         }
 
@@ -1056,8 +1058,8 @@ namespace Priletra.life.Managers.Permissions
 
         public static Raldero.Infrastructure.Security.ViewPermission[] GetTnViewPermissions() => new Raldero.Infrastructure.Security.ViewPermission[]
             {
-                new Raldero.Infrastructure.Security.ViewPermission(new Guid("C8DF647C-1B69-41B0-9D74-BA2539E2C552"), typeof(OverviewView), "Übersicht", "Ermöglicht die Einsicht aller Teilnahmen der Person."),
-                new Raldero.Infrastructure.Security.ViewPermission(new Guid("600C8679-7CB1-4784-926D-1489D15C0E74"), typeof(TnView), "Teilnahme", "Ermöglicht die Einsicht und Bearbeitung der aktuellen Teilnahme der Person.", new Raldero.Infrastructure.Security.CommandPermission[] {
+                new Raldero.Infrastructure.Security.ViewPermission(new Guid("C8DF647C-1B69-41B0-9D74-BA2539E2C552"), typeof(Priletra.life.Content.Teilnahme.Views.OverviewView), "Übersicht", "Ermöglicht die Einsicht aller Teilnahmen der Person."),
+                new Raldero.Infrastructure.Security.ViewPermission(new Guid("600C8679-7CB1-4784-926D-1489D15C0E74"), typeof(Priletra.life.Content.Teilnahme.Views.TnView), "Teilnahme", "Ermöglicht die Einsicht und Bearbeitung der aktuellen Teilnahme der Person.", new Raldero.Infrastructure.Security.CommandPermission[] {
                     new Raldero.Infrastructure.Security.CommandPermission(new Guid("69064429-D19B-4A60-B0C5-76A9FA9860B2"), "Abschnittswechsel durchführen", "Ermöglicht die Ausführung den Wechsel des Abschnitts.", "Stufe_CHANGE", "TeilnehmerMassnahmedatenPage"),
                     new Raldero.Infrastructure.Security.CommandPermission(new Guid("96214636-9D86-4BC5-AED4-148A4FDBA6F6"), "Abschnitt bearbeiten", "Ermöglicht das Bearbeiten von Abschnitten.", "Stufe_EDIT", "TeilnehmerMassnahmedatenPage"),
                     new Raldero.Infrastructure.Security.CommandPermission(new Guid("920F07E9-2AE3-4165-9294-8384BF723B80"), "Abschnitt löschen", "Ermöglicht das Löschen von Abschnitten.", "Stufe_DEL", "TeilnehmerMassnahmedatenPage"),

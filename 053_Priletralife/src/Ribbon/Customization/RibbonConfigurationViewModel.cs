@@ -551,7 +551,7 @@ namespace Priletra.life.Ribbon.Customization
                 NewItem = new RibbonProfileViewModel
                 {
                     TechDaten = new TechDatenType { GeaendertUser = MainModule.ActUser.Acronym },
-                    Color = ColorHelper.ColorFromHex("#FF92CBEE")
+                    Color = Raldero.Components.Media.ColorHelper.ColorFromHex("#FF92CBEE")
                 };
             }
             else

@@ -31,7 +31,7 @@ namespace Priletra.life.Managers.RemoteTemplates.ViewModels {
             Verwendung = TemplateInternalUsageType.Rechnung;
             // Only major, minor and build of the running app are taken; revision is fixed at 0 so
             // the filter compares against whole releases.
-            QlVersion = new VersionType(Managers.App.Info.Version.Major, Managers.App.Info.Version.Minor, Managers.App.Info.Version.Build, 0);
+            QlVersion = new VersionType(Priletra.life.App.Info.Version.Major, Priletra.life.App.Info.Version.Minor, Priletra.life.App.Info.Version.Build, 0);
 
             // The command parameter is a string action name; only "ADD" and "REPLACE" are
             // recognised.
