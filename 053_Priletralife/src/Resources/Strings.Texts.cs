@@ -56,5 +56,7 @@ namespace Priletra.life.Resources {
         public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
         public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
         public static string MenuSchließenDialog => "Schließen";
+        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
+        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
     }
 }
