@@ -196,8 +196,8 @@ namespace Priletra.life
 		/// </summary>
 		public KontaktDataModel AddNewKontakt(Kontakte kontakt)
 		{
-			var DebitorArtID = Listings.ReferenzNrArten.FirstOrDefault(x => x.EnumID == (int)ReferenzNrArtEnum.DebitorNr).ID;
-			var GvkArtID = Listings.ReferenzNrArten.FirstOrDefault(x => x.EnumID == (int)ReferenzNrArtEnum.GKVBetriebsnummer).ID;
+			var DebitorArtID = Listings.ReferenzNrArten.FirstOrDefault(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr).ID;
+			var GvkArtID = Listings.ReferenzNrArten.FirstOrDefault(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.GkvBetriebsnummer).ID;
 			NameType nameType = new();
 
 			// Postal and communication fields of the contact come from the first main address that
@@ -380,7 +380,7 @@ namespace Priletra.life
 						DebitorNr = kontakt.Referenznummern.Where(x => x.ArtID == DebitorArtID).Select(x => x.Wert).FirstOrDefault(),
 						EMail1 = AKorrespondenz.Kommunikation.EMail1,
 						EMail2 = AKorrespondenz.Kommunikation.EMail2,
-						Filterfelder = Ap.FilterfelderTn.ToDictionary(x => x.FilterfeldID, x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID, PersonID = x.PersonID ?? Ap.ID, Eintrag = x.Eintrag }),
+						Filterfelder = Ap.FilterfelderTn.ToDictionary(x => x.FilterfeldID.GetValueOrDefault(), x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID.GetValueOrDefault(), PersonID = x.PersonID ?? Ap.ID, Eintrag = x.Eintrag }),
 						FirmennameName1 = kontakt.Firmenname.Name1,
 						FirmennameName2 = kontakt.Firmenname.Name2,
 						GkvBetriebsnummer = kontakt.Referenznummern.Where(x => x.ArtID == GvkArtID).Select(x => x.Wert).FirstOrDefault(),
@@ -454,7 +454,7 @@ namespace Priletra.life
 					DebitorNr = oldAnsprechpartner.DebitorNr,
 					EMail1 = AKorrespondenz.Kommunikation.EMail1,
 					EMail2 = AKorrespondenz.Kommunikation.EMail2,
-					Filterfelder = Ansprechpartner.FilterfelderTn.ToDictionary(x => x.FilterfeldID, x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID, PersonID = x.PersonID ?? Ansprechpartner.ID, Eintrag = x.Eintrag }),
+					Filterfelder = Ansprechpartner.FilterfelderTn.ToDictionary(x => x.FilterfeldID.GetValueOrDefault(), x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID.GetValueOrDefault(), PersonID = x.PersonID ?? Ansprechpartner.ID, Eintrag = x.Eintrag }),
 					FirmennameName1 = oldAnsprechpartner.FirmennameName1,
 					FirmennameName2 = oldAnsprechpartner.FirmennameName2,
 					GkvBetriebsnummer = oldAnsprechpartner.GkvBetriebsnummer,
@@ -522,7 +522,7 @@ namespace Priletra.life
 					DebitorNr = Kontakt.DebitorNr,
 					EMail1 = AKorrespondenz.Kommunikation.EMail1,
 					EMail2 = AKorrespondenz.Kommunikation.EMail2,
-					Filterfelder = Ansprechpartner.FilterfelderTn.ToDictionary(x => x.FilterfeldID, x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID, PersonID = x.PersonID ?? Ansprechpartner.ID, Eintrag = x.Eintrag }),
+					Filterfelder = Ansprechpartner.FilterfelderTn.ToDictionary(x => x.FilterfeldID.GetValueOrDefault(), x => new FilterFelderTnDataModel() { ID = x.ID, FilterfeldID = x.FilterfeldID.GetValueOrDefault(), PersonID = x.PersonID ?? Ansprechpartner.ID, Eintrag = x.Eintrag }),
 					FirmennameName1 = Kontakt.FirmennameName1,
 					FirmennameName2 = Kontakt.FirmennameName2,
 					GkvBetriebsnummer = Kontakt.GkvBetriebsnummer,

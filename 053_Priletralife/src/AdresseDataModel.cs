@@ -36,7 +36,7 @@ namespace Priletra.life
         public string Aktenzeichen { get { return _Aktenzeichen; } }
 
         internal string _DebitorNr; // = 10
-        public string DebitorNr { get { return _DebitorNr; } }
+        public string DebitorNr { get { return _DebitorNr; } set { _DebitorNr = value; } }
 
         private string _KreditorNr; // = 11
         public string KreditorNr { get { return _KreditorNr; } }
@@ -45,7 +45,7 @@ namespace Priletra.life
         public string Betriebsnummer { get { return _Betriebsnummer; } }
 
         internal string _GkvBetriebsnummer; // = 18
-        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } }
+        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } set { _GkvBetriebsnummer = value; } }
 
         private string _Steuernummer; // = 19
         public string Steuernummer { get { return _Steuernummer; } }

@@ -51,14 +51,14 @@ namespace Priletra.life
         public string Aktenzeichen { get { return _Aktenzeichen; } }
 
         internal string _DebitorNr;
-        public string DebitorNr { get { return _DebitorNr; } }
+        public string DebitorNr { get { return _DebitorNr; } set { _DebitorNr = value; } }
         private string _KreditorNr;
         public string KreditorNr { get { return _KreditorNr; } }
 
         private string _Betriebsnummer;
         public string Betriebsnummer { get { return _Betriebsnummer; } }
         internal string _GkvBetriebsnummer;
-        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } }
+        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } set { _GkvBetriebsnummer = value; } }
         private string _Steuernummer, _UmsatzsteuerIdentifikationsnummer;
         public string Steuernummer { get { return _Steuernummer; } }
         public string UmsatzsteuerIdentifikationsnummer { get { return _UmsatzsteuerIdentifikationsnummer; } }

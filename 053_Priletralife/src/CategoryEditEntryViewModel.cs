@@ -94,6 +94,11 @@ namespace Priletra.life
                 }
                 return (CategoryNutzung)DbEntry.Nutzung;
             }
+            set
+            {
+                DbEntry.Nutzung = (long)value;
+                Changed("Nutzung");
+            }
         }
 
         /// <summary>

@@ -124,7 +124,7 @@ namespace Priletra.life
                 {
                     // Soft delete: the row stays in the database, marked as deleted with user and
                     // time, and the loader skips it.
-                    var techdaten = entry.TechDaten;
+                    var techdaten = entry.DbEntry.TechDaten;
                     techdaten.Geloescht = true;
                     techdaten.GeloeschtUser = MainModule.ActUser.Acronym;
                     techdaten.GeloeschtDatum = DateTime.Now;
@@ -154,7 +154,7 @@ namespace Priletra.life
                 // never reaches the database.
                 lock (db)
                 {
-                    db.EntryCategories.AddObject(ViewModel.SelectedItem.DbEntry);
+                    db.EntryCategories.Add(ViewModel.SelectedItem.DbEntry);
                 }
             }
             if (SaveData(false))
@@ -302,7 +302,7 @@ namespace Priletra.life
                         {
                             // Checked before SaveData, because after saving the entries are no
                             // longer in the Modified or Added state.
-                            var Objekte = db.ObjCtx.ObjectStateManager.GetObjectStateEntries(System.Data.Entity.EntityState.Modified | System.Data.Entity.EntityState.Added).ToArray();
+                            var Objekte = db.ChangeTracker.Entries().Where(x => x.State == Microsoft.EntityFrameworkCore.EntityState.Modified || x.State == Microsoft.EntityFrameworkCore.EntityState.Added).ToArray();
                             for (int i = 0; i < Objekte.Length; i++)
                             {
                                 var Objekt = Objekte[i];
@@ -323,7 +323,7 @@ namespace Priletra.life
                         MustReload(typeof(EintraegePage));
                         MustReload(typeof(Priletra.life.Content.MedDat.MedDatPage));
                         MustReload(typeof(ErgebnissePage));
-                        MustReload(typeof(Priletra.life.Content.Ziele.ZielePage));
+                        MustReload(typeof(Priletra.life.Ziele.ZielePage));
                         MustReload(typeof(TnUnterrichtePage));
                         MustReload(typeof(BerichtCreatePage));
                         MustReload(typeof(MedikationPage));

@@ -241,7 +241,7 @@ namespace Priletra.life
         public string Aktenzeichen { get { return _Aktenzeichen; } }
 
         internal string _DebitorNr = null;
-        public string DebitorNr { get { return _DebitorNr; } }
+        public string DebitorNr { get { return _DebitorNr; } set { _DebitorNr = value; } }
 
         private string _KreditorNr = null;
         public string KreditorNr { get { return _KreditorNr; } }
@@ -250,7 +250,7 @@ namespace Priletra.life
         public string Betriebsnummer { get { return _Betriebsnummer; } }
 
         internal string _GkvBetriebsnummer = null;
-        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } }
+        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } set { _GkvBetriebsnummer = value; } }
 
         private string _Steuernummer = null;
         public string Steuernummer { get { return _Steuernummer; } }

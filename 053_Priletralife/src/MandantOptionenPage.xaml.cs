@@ -33,7 +33,7 @@ namespace Priletra.life
 				// space allocated to all clients plus space shared back. Example: 1000 - 600 + 50
 				// = 450. Read once here, so later allocation changes elsewhere are not reflected
 				// until the page reloads.
-				using (var Context = Managers.ConnectionManager.NewDataContext()) canAllocate = (Licensing.OnlineLibrarySize(false) - Licensing.get_AllocatedSpace(Context) + Licensing.get_SharedSpace(Context));
+				using (var Context = ConnectionManager.NewDataContext()) canAllocate = (Licensing.OnlineLibrarySize(false) - Licensing.get_AllocatedSpace(Context) + Licensing.get_SharedSpace(Context));
 
 				// Licence share of this client; SharedSize is clamped to it, so MandantSize never
 				// goes below zero through the setter.
@@ -173,7 +173,7 @@ namespace Priletra.life
 			((System.Windows.Data.CollectionViewSource)FindResource("Images")).Source = Images;
 			((System.Windows.Data.ObjectDataProvider)FindResource("LicSize")).ObjectInstance = new LibSize();
 
-			((System.Windows.Data.CollectionViewSource)FindResource("ListeZuständigkeiten")).Source = (from z in ((Priletra.Ql.Types.Enums.Zuständigkeitsarten[])Enum.GetValues(typeof(Priletra.Ql.Types.Enums.Zuständigkeitsarten)))
+			((System.Windows.Data.CollectionViewSource)FindResource("ListeZuständigkeiten")).Source = (from z in ((Raldero.Types.Enums.Zuständigkeitsarten[])Enum.GetValues(typeof(Raldero.Types.Enums.Zuständigkeitsarten)))
 					where (int)z < 50 || ((int)z >= 100 && (int)z < 150)
 					select new {
 							// The text after the first parenthesis of the description is dropped
@@ -182,7 +182,7 @@ namespace Priletra.life
 							Name = Enumerations.EnumFunctions.GetEnumDescription(z, true).Split(new char[1] { '(' })[0].TrimEnd() +
 							((int)z < 50 ? " (Teilnehmer)" : " (Auftrag)"), Value = (int)z }).ToArray();
 
-			((System.Windows.Data.CollectionViewSource)FindResource("ListeAlleZuständigkeiten")).Source = (from z in ((Priletra.Ql.Types.Enums.Zuständigkeitsarten[])Enum.GetValues(typeof(Priletra.Ql.Types.Enums.Zuständigkeitsarten)))
+			((System.Windows.Data.CollectionViewSource)FindResource("ListeAlleZuständigkeiten")).Source = (from z in ((Raldero.Types.Enums.Zuständigkeitsarten[])Enum.GetValues(typeof(Raldero.Types.Enums.Zuständigkeitsarten)))
 						where (int)z < 250
 						select new {
 								// All types below 250 are listed, each tagged with its group by
@@ -318,7 +318,7 @@ namespace Priletra.life
 		{
 			var img = ((ImageListEntryClass)e.Parameter);
 
-			if (Priletra.Ql.Components.Dialogs.Msg.Show("Einstellungen", "Bild löschen?",
+			if (Raldero.Components.Dialogs.Msg.Show("Einstellungen", "Bild löschen?",
 				"Wollen Sie das Bild \"" + img.Name + "\" wirklich entfernen und die dazugehörige Bilddatei aus der Dokumentenverwaltung löschen? " +
 				"Beachten Sie dabei, dass Auswertungsdefinitionen, die diese Bild verwenden, überarbeitet werden müssen, bevor sie weiter verwendet werden können.",
 				new Raldero.Components.Dialogs.MsgCustomButtons()

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using System.Windows.Input;
 using Priletra.life.Identity;
@@ -71,11 +72,11 @@ namespace Priletra.life
       var medDat = db.MedDat.OfType<MedDat>().Where(MedDat => MedDat.PersonId == TnData.ID).SingleOrDefaultSafe();
       if (medDat == null) {
         medDat = new MedDat { PersonId = TnData.ID };
-        db.MedDat.AddObject(medDat);
+        db.MedDat.Add(medDat);
       }
       medi.MedDat = medDat;
 
-      db.EntryBase.AddObject(medi);
+      db.EntryBase.Add(medi);
 
       // Setting SelectedItem rebinds the dialog's DataContext to the new entity. Categories.OfType
       // is deferred, so the view model sees the collection as it is when enumerated, not a copy.
@@ -182,7 +183,7 @@ namespace Priletra.life
       // Lookups are read before medications. A query's position in this array plus one is the tag
       // handed to PartialdataLoaded, so reordering the array swaps categories and
       // responsibilities.
-      Func<QlDataContext, int, IQueryable<object>>[] dataquerys = new[] {
+      Func<QlDataContext, int, IEnumerable<object>>[] dataquerys = new[] {
         // [0] 
         MainModule.Queries.QueryMarkierungenForMedikationPage,
         // [1] 
@@ -227,7 +228,7 @@ namespace Priletra.life
           // Only this person's medications that are not soft-deleted are read. Ordering by ID
           // keeps the Skip/Take pages consistent from batch to batch, and Categories is loaded
           // with each entry.
-          data = ((ObjectQuery<EntryBase>)db.EntryBase).OfType<MedDatMedikation>().Include("Categories")
+          data = db.EntryBase.OfType<MedDatMedikation>().Include("Categories")
             .Where((MedDatMedikation Medi) => !Medi.TechDaten.Geloescht && Medi.MedDatTeilnehmerID == TnData.ID)
             .OrderBy((MedDatMedikation Medi) => Medi.ID)
             .Skip(totalcount).Take(takecount).ToArraySafe();
@@ -299,7 +300,7 @@ namespace Priletra.life
               var entry = (MedDatMedikation)EditWindow.DataContext;
               // Only the entry open in the dialog gets the change stamp, and only when the context
               // holds it as changed.
-              if (entry != null && db.GetState(entry) != EntityState.Unchanged) {
+              if (entry != null && db.GetState(entry) != Microsoft.EntityFrameworkCore.EntityState.Unchanged) {
                 entry.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
                 entry.TechDaten.GeaendertDatum = DateTime.Now;
               }
@@ -403,7 +404,7 @@ namespace Priletra.life
         data2.Add(new printmedikament {
           AbsetzungAm = TempMed.AbsetzungAm,
           IstAbgesetzt = TempMed.AbsetzungAm.HasValue,
-          Bedarfsmedikation = TempMed.Bedarfsmedikation,
+          Bedarfsmedikation = TempMed.Bedarfsmedikation ? "Ja" : "Nein",
           Bemerkungen = TempMed.Bemerkungen,
           Darreichungsform = TempMed.Darreichungsform,
           Depotpraeparat = TempMed.Depotpraeparat,

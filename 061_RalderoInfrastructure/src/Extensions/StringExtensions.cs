@@ -78,5 +78,18 @@ namespace Raldero.Infrastructure.Extensions
             }
             return trimSide == 0 ? Value.Substring(0, maxLength) : Value.Substring(Value.Length - maxLength);
         }
+
+        /// <summary>
+        /// The name an SMTP client announces in its greeting (HELO/EHLO): the host name with every
+        /// character other than a letter, digit, '-' or '.' replaced by '-'. Null or empty stays as it is.
+        /// </summary>
+        public static string ToSmtpHostName(this string HostName)
+        {
+            if (string.IsNullOrEmpty(HostName))
+            {
+                return HostName;
+            }
+            return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
+        }
     }
 }
