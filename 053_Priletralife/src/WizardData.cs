@@ -31,7 +31,7 @@ namespace Priletra.life
         private static void IntegrateEmawAnwesenheit218(IEmawData emaw, Priletra.emaw.Core.emaw218.AnwesenheitMonatTyp anwesenheit, ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
             // einlesen Anwesenheiten
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, true);
 
             // Exactly one of three month shapes is expected (28/29, 30 or 31 days). The three
@@ -53,7 +53,7 @@ namespace Priletra.life
                     {
                         // Nichteintrag means "no entry", so existing attendance for that day is
                         // left as it is rather than overwritten.
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             // The XML enum name of the attendance value is passed on as text, and
                             // the date is built from the message's year and month plus the loop
@@ -72,7 +72,7 @@ namespace Priletra.life
                     Priletra.emaw.Core.emaw218.AnwesenheitTagTyp dat = tage.Length >= tag ? tage[tag - 1] : null;
                     if (dat is not null)
                     {
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(qv, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(dat.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                         }
@@ -88,7 +88,7 @@ namespace Priletra.life
                     Priletra.emaw.Core.emaw218.AnwesenheitTagTyp dat = tage.Length >= tag ? tage[tag - 1] : null;
                     if (dat is not null)
                     {
-                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.Nichteintrag)
+                        if (dat.auspraegung != Priletra.emaw.Core.emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                         {
                             Priletra.life.Aw.Anwesenheiten.SetAnwesenheitImport(qv, Priletra.life.Enumerations.EnumFunctions.GetXMLEnumDescription(dat.auspraegung, true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                         }
@@ -105,7 +105,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBvb218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittBVBTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -121,31 +121,31 @@ namespace Priletra.life
             Raldero.Types.Enums.Teilnahmestatus qvStati;
             // Both regular endings (completion or interruption) map to a regular exit, and every
             // other ending maps to the alternative status.
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
             // A reached goal overrides the mapping above, even for an early ending.
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // Each processed exit adds a new exam entry rather than updating one, so importing the
             // same message twice yields two HSA results. keinHSA adds nothing.
-            if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.erreicht)
+            if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAerworben)
             {
                 // Prüfung der HSA in den Status bestanden versetzen
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.bestanden) });
             }
-            else if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.nichterreicht)
+            else if (austritt.hsaziel == Priletra.emaw.Core.emaw218.HSAZielTyp.HSAangestrebtabernichterworben)
             {
                 // Prüfung der HSA in den Status nicht bestanden versetzen
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.HSA7), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtBestanden) });
             }
 
             // Hauptschulabschluss
-            qv.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw218.HSAZielTyp.keinHSA;
+            qv.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw218.HSAZielTyp.HSAnichtangestrebt;
 
             // ProgStat setzen
             qv.Status = Convert.ToInt32(qvStati);
@@ -161,7 +161,7 @@ namespace Priletra.life
             // previous value.
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             // The notice text replaces any existing remarks on the first qualification stage
             // rather than appending. The dates are formatted with the current culture's short date
             // format.
@@ -174,7 +174,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustrittBnf218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittBNFTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -184,29 +184,29 @@ namespace Priletra.life
             qv.EmawDaten[0].Austritt = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // bestanden, nichtbestanden and keinePruefungsmoeglichkeit each add one final-exam
             // entry. Any other value records no exam.
-            if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.bestanden)
+            if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlusserreicht)
             {
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.bestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.bestanden) });
             }
-            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.nichtbestanden)
+            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichtBestanden) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtBestanden) });
             }
-            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.keinePruefungsmoeglichkeit)
+            else if (austritt.ergebnisausbildung == Priletra.emaw.Core.emaw218.ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
                 // "No chance to sit the exam" is stored as not discussed, not as failed.
-                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = Convert.ToInt32(DefinedTypes.abschlusspruefungBA), Status = Convert.ToInt32(Raldero.Types.Enums.Pruefungsergebnis.nichteroertert) });
+                qv.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = Convert.ToInt32(Raldero.Types.Enums.Prüfungsstatus.nichtTeilgenommen) });
             }
 
             // ProgStat setzen
@@ -218,7 +218,7 @@ namespace Priletra.life
             qv.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             if (austritt.kuendigung is not null)
                 qv.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
         }
@@ -228,7 +228,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustritt218(IEmawData emaw, Priletra.emaw.Core.emaw218.AustrittTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)DefinedTypes.verarbeiteteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Austritt
@@ -238,13 +238,13 @@ namespace Priletra.life
             qv.EmawDaten[0].Austritt = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
-            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichDurchfuehrung)
+            if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
-            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.ordentlichUnterbrechung)
+            else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
             else
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
-            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja)
+            if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
                 qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
 
             // ProgStat setzen
@@ -256,7 +256,7 @@ namespace Priletra.life
             qv.Massnahmeergebnisse.First().VerbleibsgrundID = Verbleibsgründe.Where(a => a.TypEmaw == austritt.verbleib.ToString()).Select(a => a.ID).Single();
             if (austritt.letztertag is not null)
                 qv.Qualifizierungsstufen[0].RealerZeitraum.Bis = austritt.letztertag.ToDate();
-            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.ja;
+            qv.Massnahmeergebnisse.First().MassnahmzielErreicht = austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J;
             if (austritt.kuendigung is not null)
                 qv.Qualifizierungsstufen[0].Bemerkungen = "Kündigung am " + austritt.kuendigung.kuendigungam.ToDate().ToShortDateString() + " zum " + austritt.kuendigung.kuendigungzum.ToDate().ToShortDateString();
         }
@@ -267,7 +267,7 @@ namespace Priletra.life
         private static void IntegrateEmawAnmeldungKontakt218(IEmawData emaw, Priletra.emaw.Core.emaw218.AnmeldungKontaktTyp anmeldung, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
             // Kontaktdaten einlesen
-            NeuesEreignis.Status = (int)DefinedTypes.bestätigteNachricht;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.OK;
             Teilnahmeverlauf qv = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             // Kontakt

@@ -1,7 +1,7 @@
 namespace Priletra.life.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public class Strings {
+    public partial class Strings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -190,6 +190,60 @@ namespace Priletra.life.Resources {
         public static string TopNavigationAbbruch {
             get {
                 return ResourceManager.GetString("TopNavigationAbbruch", resourceCulture);
+            }
+        }
+        
+        public static string Close {
+            get {
+                return ResourceManager.GetString("Close", resourceCulture);
+            }
+        }
+        
+        public static string FehlerbeiSpeichernTopic {
+            get {
+                return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
+            }
+        }
+        
+        public static string Ja {
+            get {
+                return ResourceManager.GetString("Ja", resourceCulture);
+            }
+        }
+        
+        public static string MenuClose {
+            get {
+                return ResourceManager.GetString("MenuClose", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryAdd {
+            get {
+                return ResourceManager.GetString("MenuEntryAdd", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryDel {
+            get {
+                return ResourceManager.GetString("MenuEntryDel", resourceCulture);
+            }
+        }
+        
+        public static string MenuEntryOpen {
+            get {
+                return ResourceManager.GetString("MenuEntryOpen", resourceCulture);
+            }
+        }
+        
+        public static string Nein {
+            get {
+                return ResourceManager.GetString("Nein", resourceCulture);
+            }
+        }
+        
+        public static string TopClose {
+            get {
+                return ResourceManager.GetString("TopClose", resourceCulture);
             }
         }
     }
