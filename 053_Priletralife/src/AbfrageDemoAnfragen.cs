@@ -67,19 +67,19 @@ namespace Priletra.life
             [COLUMN(VALDELOR.Vorgänge, nameof(ID))]
             public int ID { get; set; }
 
-            [COLUMN(QBASE.FirmenBase, nameof(PriletraAdressen.Anzeigename))]
+            [COLUMN(QBASE.FirmenBase, "Anzeigename")]
             public string Kunde { get; set; }
 
-            [COLUMN(VALDELOR.Vorgänge, nameof(VALDELOR_Vorgänge.KundeID))]
+            [COLUMN(VALDELOR.Vorgänge, "KundeID")]
             public int? KundeID { get; set; }
 
-            [COLUMN(VALDELOR.Vorgänge, nameof(VALDELOR_Vorgänge.Titel))]
+            [COLUMN(VALDELOR.Vorgänge, "Titel")]
             public string Titel { get; set; }
 
             public static IEnumerable<LoadDemoAnfragen> LoadWert(DateTime Von, DateTime Bis)
             {
                 using (var db = ConnectionManager.NewDataContext())
-                    return Load<LoadDemoAnfragen>(db, Von, Bis);
+                    return Load<LoadDemoAnfragen>(db, new object[] { Von, Bis });
             }
         }
     }

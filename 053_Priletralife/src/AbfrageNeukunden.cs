@@ -21,7 +21,7 @@ namespace Priletra.life
             .Select(x => new BaseSubEntry
             {
                 ID = x.VertragsNr,
-                Beschreibung = $"{x.Kunde?.Trim()} (#{x.KundeID}) {new ValueTypeClasses.ZeitraumType(x.Vertragsbegin, x.Vertragsende)}"
+                Beschreibung = $"{x.Kunde?.Trim()} (#{x.KundeID}) {new Priletra.life.data.ValueTypeClasses.ZeitraumType(x.Vertragsbegin, x.Vertragsende)}"
             })
             .OrderByDescending(x => x.ID)
             .ToArray();

@@ -57,7 +57,7 @@ namespace Priletra.life
             public String Einheit { get; set; }
 
             public static IEnumerable<LoadSupport> LoadWert(DateTime Von, DateTime Bis) =>
-                            ConnectionManager.NewDataContext("LoadWert", null).Use(d => Load<LoadSupport>(d, Von, Bis));
+                            ConnectionManager.NewDataContext("LoadWert", null).Use(d => Load<LoadSupport>(d, new object[] { Von, Bis }));
 
         }
     }

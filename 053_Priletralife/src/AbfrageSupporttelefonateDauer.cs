@@ -119,7 +119,7 @@ ROLLBACK TRANSACTION";
             public static IEnumerable<LoadSupport> LoadWert(DateTime Von, DateTime Bis)
             {
                 using QlDataContext mContext = ConnectionManager.NewDataContext(nameof(LoadWert));
-                return LoadClassBase.Load<LoadSupport>(mContext, Von, Bis);
+                return LoadClassBase.Load<LoadSupport>(mContext, new object[] { Von, Bis });
             }
         }
     }

@@ -90,7 +90,7 @@ namespace Priletra.life
                 using QlDataContext mContext = ConnectionManager.NewDataContext(nameof(LoadWerte));
                 // One row is kept per customer, so several demo items from the same customer count
                 // once; rows without a customer form one group of their own.
-                return LoadClassBase.Load<LoadWeitereDemoAnfragen>(mContext, Von, Bis)
+                return LoadClassBase.Load<LoadWeitereDemoAnfragen>(mContext, new object[] { Von, Bis })
                     .GroupBy(vorgang => vorgang.KundeID)  // Gruppieren nach der eindeutigen Eigenschaft
                     .Select(group => group.First())  // Wählt das erste Element jeder Gruppe
                     .ToArray();

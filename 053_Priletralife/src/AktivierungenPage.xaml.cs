@@ -19,6 +19,7 @@ using System.Linq;
 using System.Timers;
 using System.Windows;
 using System.Windows.Input;
+using Priletra.life.Components.Passwordview;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 
 namespace Priletra.life
@@ -56,7 +57,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Priletra.Resources.Strings.Close, Icons.BecSave, false, IconColors.White, IconColors.Red);
+            AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.BecSave, false, IconColors.White, IconColors.Red);
         }
 
         private void OkCommandExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -94,7 +95,7 @@ namespace Priletra.life
                     }
                 }
 
-                if (SaveData())
+                if (SaveData(false))
                 {
                     // Aktuellen Datensatz in ViewModel ändern
                     if (EditWindow.EditMode == EditDialogWindow.EditModes.Add)
@@ -159,7 +160,7 @@ namespace Priletra.life
                     TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
                 }
 
-                if (SaveData())
+                if (SaveData(false))
                 {
                     if (EditWindow.EditMode == EditDialogWindow.EditModes.Add)
                     {
@@ -311,7 +312,7 @@ namespace Priletra.life
                         TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
                     }
 
-                    if (SaveData())
+                    if (SaveData(false))
                     {
                         ViewModel.Remove(Entry);
                     }
@@ -340,7 +341,7 @@ namespace Priletra.life
                         TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
                     }
 
-                    if (SaveData())
+                    if (SaveData(false))
                     {
                         foreach (var item in Entries)
                         {

@@ -6,7 +6,7 @@ using Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
 
 namespace Priletra.life {
-    public partial class AnschriftTypBig {
+    public partial class AnschriftTypBig : System.Windows.Controls.UserControl {
 
         public delegate void DataChangedEventHandler(object sender, EventArgs e);
         public event DataChangedEventHandler DataChanged;

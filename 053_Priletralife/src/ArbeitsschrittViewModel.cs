@@ -17,6 +17,7 @@ using System.Windows.Input;
 using System.Xml;
 using ExtendedVorgangType = Priletra.life.data.ExtendedVorgangType;
 using Priletra.life;
+using Priletra.life.Components.Passwordview;
 
 namespace Priletra.life;
 

@@ -3,7 +3,7 @@ namespace Priletra.life;
 /// <summary>
 /// Interaction logic for ArbeitszeitEditWindowControl.xaml
 /// </summary>
-public partial class ArbeitszeitEditWindowControl
+public partial class ArbeitszeitEditWindowControl : seltania.controlsWPF.EditDialogWindow
 {
     public ArbeitszeitEditWindowControl()
     {

@@ -158,11 +158,3 @@ public class AuftragDeuFövConfigViewModel : SingleDbDataItemViewModel<data.Enti
         );
     }
 }
-
-/// <summary>
-/// A non-generic base, so rows can be referenced without knowing the format type.
-/// </summary>
-public abstract class AuftragUnterrichtszeitViewModel : SingleDbDataItemViewModel<data.EntityClasses.AuftraegeInGeDatenUnterrichtszeiten>
-{
-    protected AuftragUnterrichtszeitViewModel() { }
-}

@@ -170,7 +170,7 @@ namespace Priletra.life
                                  .CountAsync(x => x.AuftragID.HasValue && x.AuftragID.Value == AuftragID &&
                                                   x.TechDaten.Geloescht == false &&
                                                   x.Teilnehmer.TechDaten.Geloescht == false &&
-                                                  x.Status != (int)TeilnehmerStatus.Abgewiesen);
+                                                  x.Status != (int)Raldero.Types.Enums.Teilnahmestatus.Zurückgewiesen);
                 TnZahlGesamt = ID;
             }
         }
@@ -187,7 +187,7 @@ namespace Priletra.life
                                                   x.AuftragID.Value == AuftragID &&
                                                   x.TechDaten.Geloescht == false &&
                                                   x.Teilnehmer.TechDaten.Geloescht == false &&
-                                                  x.Status == (int)TeilnehmerStatus.InArbeit);
+                                                  x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv);
                 TnZahlAkt = ID;
             }
         }

@@ -11,6 +11,14 @@ using Priletra.life.data.EntityClasses;
 namespace Priletra.life;
 
 /// <summary>
+/// A non-generic base, so rows can be referenced without knowing the format type.
+/// </summary>
+public abstract class AuftragUnterrichtszeitViewModel : SingleDbDataItemViewModel<AuftraegeInGeDatenUnterrichtszeiten>
+{
+    protected AuftragUnterrichtszeitViewModel() { }
+}
+
+/// <summary>
 /// View model for one weekday row of the course schedule, generic over the course-form enum so the
 /// same row serves more than one order type.
 /// </summary>

@@ -31,7 +31,7 @@ namespace Priletra.life
 		/// </summary>
 		public string Name
 		{
-			get { return ValueConverter.EnumToDiscriptionAttributeConverter.Instance.Convert(Type, null, typeof(Eintragstypen), null).ToString(); }
+			get { return seltania.controlsWPF.ValueConverter.EnumToDiscriptionAttributeConverter.Instance.Convert(Type, null, typeof(Eintragstypen), null).ToString(); }
 		}
 	}
 }

@@ -11,7 +11,7 @@ using Priletra.life.Scheduler;
 namespace Priletra.life
 {
 
-    public partial class CalendarPaneContent
+    public partial class CalendarPaneContent : UserControl
     {
         /// <summary>
         /// Stays null in the designer, so every use must tolerate null.

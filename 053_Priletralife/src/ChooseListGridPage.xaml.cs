@@ -16,7 +16,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
-using ChangeManager = Raldero.Components.UI.ChangeManager;
 using Enums = Raldero.Types.Enums;
 
 namespace Priletra.life {
@@ -175,7 +174,7 @@ namespace Priletra.life {
         /// </summary>
         private void DblClickCommandExecuted(object sender, ExecutedRoutedEventArgs e) {
 
-            ModalReturnValue = new long[] { Ql.ListMaker.Lib.MainModule.GetIdFromAnonymousTypeLong(ViewModel.SelectedItem) };
+            ModalReturnValue = new long[] { MainModule.GetIdFromAnonymousTypeLong(ViewModel.SelectedItem) };
         }
 
         private void DblClickCommandCanExecute(object sender, CanExecuteRoutedEventArgs e) {
@@ -205,7 +204,7 @@ namespace Priletra.life {
                 else {
                     var returnList = new List<long>();
                     foreach (var selektierteZeile in ViewModel.SelectedItems.ToArray()) {
-                        returnList.Add(Ql.ListMaker.Lib.MainModule.GetIdFromAnonymousTypeLong(selektierteZeile));
+                        returnList.Add(MainModule.GetIdFromAnonymousTypeLong(selektierteZeile));
                     }
                     return returnList.ToArray();
                 }

@@ -49,7 +49,7 @@ public abstract class CopyBase : INotifyPropertyChanged
     {
     }
 
-    public void Changed(string Propertyname)
+    public void Changed([System.Runtime.CompilerServices.CallerMemberName] string Propertyname = null)
 	{
 		PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Propertyname));
 	}

@@ -24,11 +24,11 @@ public abstract class CopyMandantBase: CopyBase
             // compared case-insensitively; First throws if no user matches.
             var up = ParentViewModel.CopyUser.UserName.Split('@');
             var CopyUsername = up[0];
-            var user = this.targetdb.User.AsNoTracking().Include(x => x.MandantAccess.Where(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today))).First(u => u.Username.Trim().ToLower() == CopyUsername.Trim().ToLower());
+            var user = targetdb.User.AsNoTracking().Include(x => x.MandantAccess.Where(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today))).First(u => u.Username.Trim().ToLower() == CopyUsername.Trim().ToLower());
             var userId = user.ID;
             var userIsGlobalAdmin = user.IsGlobalAdmin;
 
-            var fq = this.targetdb.Mandanten
+            var fq = targetdb.Mandanten
                 .Include(x => x.MandantAccess.Where(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today) && a.UserID == userId))
                 .WhereNotDeleted()
                 .Where(m => m.ID != Identity.IdentityManager.ClientId)

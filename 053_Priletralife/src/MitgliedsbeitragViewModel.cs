@@ -41,7 +41,7 @@ public class MitgliedsbeitragViewModel : ViewModelBase
             }
             else if (DbEntryBeitrag != null && DbEntryBeitrag.Mitgliedschaft.MitgliedPerson != null)
             {
-                return DbEntryBeitrag.Mitgliedschaft.MitgliedPerson.Name.ToString(NameType.NameFormat.AnredeFormal);
+                return DbEntryBeitrag.Mitgliedschaft.MitgliedPerson.Name.ToString(NameType.NameFormat.AnredeTitelNachname);
             }
             else if (DbEntryBeitrag != null && DbEntryBeitrag.Mitgliedschaft.MitgliedFirma != null)
             {
@@ -106,7 +106,7 @@ public class MitgliedsbeitragViewModel : ViewModelBase
             {
                 return DbEntryBeitrag.SollstellungFirma.Anzeigename;
             }
-            return DbEntryBeitrag.SollstellungPerson.Name.ToString(NameType.NameFormat.AnredeFormal);
+            return DbEntryBeitrag.SollstellungPerson.Name.ToString(NameType.NameFormat.AnredeTitelNachname);
         }
     }
 

@@ -5,7 +5,9 @@ namespace DevExpress.Mvvm.DataAnnotations
 {
     public partial class NewItemInstanceInitializerAttribute : System.Attribute
     {
-        public NewItemInstanceInitializerAttribute(global::System.Type p0, string p1) { }
+        public NewItemInstanceInitializerAttribute(global::System.Type p0, string p1 = null) { Type = p0; Name = p1; }
+        public global::System.Type Type { get; }
+        public string Name { get; }
         public virtual object CreateInstance() { return default; }
     }
 }

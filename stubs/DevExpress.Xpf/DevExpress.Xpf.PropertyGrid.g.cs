@@ -6,4 +6,22 @@ namespace DevExpress.Xpf.PropertyGrid
     public partial class CellValueChangedEventArgs : System.Windows.RoutedEventArgs
     {
     }
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+    public partial class PropertyGridControl : System.Windows.Controls.Control
+    {
+        public object SelectedObject { get; set; }
+        public event CellValueChangedEventHandler CellValueChanged;
+        public void PostEditor() { }
+    }
+    public partial class PropertyDefinition : System.Windows.FrameworkElement
+    {
+    }
+    public partial class RowData : System.Windows.DependencyObject
+    {
+        public PropertyDefinition Definition { get; set; }
+    }
+    public partial class PropertyDefinitionDescriptor
+    {
+        public System.ComponentModel.PropertyDescriptor PropertyDescriptor { get; set; }
+    }
 }

@@ -311,7 +311,7 @@ namespace Priletra.life.Configurator
             }
             if (VerlaufId is not null)
             {
-                tokenizer.ContextIds.Add(ReferenceType.Verlauf, VerlaufId.Value);
+                tokenizer.ContextIds.Add(ReferenceType.Teilnahme, VerlaufId.Value);
             }
             // All expressions are gathered first and then evaluated together in ExecuteCollection.
             // Each callback writes its result back into the token property.

@@ -298,7 +298,7 @@ namespace Priletra.life.Configurator
 
                         // With a single-record layout the root table's ID becomes the current
                         // record; with several rows the last one read wins.
-                        if (IsRootTable && ViewModel.PageLayout == PageLayouts.Single)
+                        if (IsRootTable && ViewModel.PageLayout == PageLayouts.Formular)
                             ViewModel.CurrentID = result.GetInt32(0);
 
                         var row = table.NewRow();

@@ -30,7 +30,7 @@ public class PageManager
                 (from x in db.PageConfiguration
                     where x.DataCategory == (int)DataCategory &&
                           (IncludeGlobal && x.MandantID is null || x.MandantID.Value == IdentityManager.ClientId) &&
-                          x.State == QsState.Active
+                          x.State == Raldero.Types.Enums.CustomPageStates.Active
                     orderby x.RibbonTitle
                     select new { x.RibbonTitle, PageId = x.ID })
                 .ToArray()

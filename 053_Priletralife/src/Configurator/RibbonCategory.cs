@@ -80,7 +80,7 @@ namespace Priletra.life.Configurator
 		/// serialized.
 		/// </summary>
 		[XmlIgnore, Browsable(false)]
-		public System.Windows.DataTemplate NodeImage => ConfiguratorPageViewModel.GetIcon("tabs").Value.Template;
+		public System.Windows.DataTemplate NodeImage => ConfiguratorPageViewModel.GetIcon("tabs").Value.Item2;
 
 		[Browsable(false)]
 		public bool IsExpanded

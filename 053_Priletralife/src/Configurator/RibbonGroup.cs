@@ -79,7 +79,7 @@ namespace Priletra.life.Configurator
 		/// tree.
 		/// </summary>
 		[XmlIgnore, Browsable(false)]
-		public System.Windows.DataTemplate NodeImage => ConfiguratorPageViewModel.GetIcon("tabs-group").Value.Template;
+		public System.Windows.DataTemplate NodeImage => ConfiguratorPageViewModel.GetIcon("tabs-group").Value.Item2;
 
 		[Browsable(false)]
 		public bool IsExpanded

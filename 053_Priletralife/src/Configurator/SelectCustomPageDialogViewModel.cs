@@ -37,7 +37,7 @@ namespace Priletra.life.Configurator
         /// </summary>
         private async void LoadDataAsync(Action<CustomPageDescModel[]> EndAction)
         {
-            await using var Context = Priletra.life.data.QlDataContext.CreateQlDataContext();
+            await using var Context = ConnectionManager.NewDataContext();
             var CustomPages = await Task.Run(() =>
             {
                 List<CustomPageDescModel> ReturnCustomPages = new();

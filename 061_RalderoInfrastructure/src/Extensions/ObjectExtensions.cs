@@ -32,5 +32,17 @@ namespace Raldero.Infrastructure.Extensions
             CopyProperties(Source, (TSource)target, p => p.GetValue(Source) is not null);
             return target;
         }
+
+        /// <summary>
+        /// Runs Function with Resource and disposes Resource afterwards (a using block as an
+        /// expression), returning Function's result.
+        /// </summary>
+        public static TResult Use<T, TResult>(this T Resource, Func<T, TResult> Function) where T : IDisposable
+        {
+            using (Resource)
+            {
+                return Function(Resource);
+            }
+        }
     }
 }

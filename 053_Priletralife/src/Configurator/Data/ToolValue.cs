@@ -34,6 +34,11 @@ namespace Priletra.life.Configurator.Data
             set { SetValue(value, nameof(DisplayText)); }
         }
 
+        /// <summary>
+        /// A copy of this value whose stored value is itself deep-cloned.
+        /// </summary>
+        public ToolValue DeepClone() => new ToolValue(DataBaseValue.DeepClone()) { DisplayText = DisplayText };
+
         public override string ToString()
         {
             // Display text wins; otherwise the stored value, and the type name when both are null.
@@ -42,5 +47,19 @@ namespace Priletra.life.Configurator.Data
                 result = DataBaseValue?.ToString() ?? base.ToString();
             return result;
         }
+    }
+
+    internal static class DeepCloneExtensions
+    {
+        /// <summary>
+        /// A copy of a stored tool value: a ToolValue is copied with its value, anything cloneable
+        /// is cloned, values and strings are returned as they are.
+        /// </summary>
+        public static object DeepClone(this object Value) => Value switch
+        {
+            ToolValue toolValue => toolValue.DeepClone(),
+            ICloneable cloneable => cloneable.Clone(),
+            _ => Value,
+        };
     }
 }

@@ -232,7 +232,7 @@ namespace Priletra.life.Configurator.Tools {
             get {
                 // With no colour set, or one the converter cannot resolve, the heading falls back
                 // to the theme brush "QlBlueDark".
-                return Classes.ValueConverter.ThemedColorConverter.Convert(this.Foreground) ?? App.GetBrush("QlBlueDark");
+                return Priletra.life.Classes.ValueConverter.ThemedColorConverter.Convert(this.Foreground) ?? App.GetBrush("QlBlueDark");
             }
         }
         /// <summary>

@@ -69,7 +69,7 @@ namespace Priletra.life.Configurator.Tools
             if (value is int intVal)
             {
 
-                using var db = ConnectionManager.NewDataContext(nameof(ValueToDisplayText), accessMode: Data.Model.CoreDataAccessMode.NONE);
+                using var db = ConnectionManager.NewDataContext(nameof(ValueToDisplayText));
                 // Deleted or archived contacts yield null here, which matches the join filter, so
                 // the designer and reports agree on what shows.
                 var result = db.Kontakte.Where(x => x.ID == intVal && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false).Select(x => x.Anzeigename).FirstOrDefault();
@@ -99,7 +99,7 @@ namespace Priletra.life.Configurator.Tools
         }
         public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
         {
-            XTextblock xTextblock = new KontaktTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
+            var xTextblock = new KontaktTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
 
             return xTextblock;
         }

@@ -78,7 +78,7 @@ namespace Priletra.life.Configurator.Tools
             if (value is int intVal)
             {
 
-                using var db = ConnectionManager.NewDataContext(nameof(ValueToDisplayText), accessMode: Data.Model.CoreDataAccessMode.NONE);
+                using var db = ConnectionManager.NewDataContext(nameof(ValueToDisplayText));
                 // An employee is shown only if it belongs to the current client or grants that
                 // client access rights, has a linked User and is not deleted. Archived employees
                 // are still shown, unlike the contact and product fields.
@@ -111,7 +111,7 @@ namespace Priletra.life.Configurator.Tools
         }
         public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
         {
-            XTextblock xTextblock = new MitarbeiterTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
+            var xTextblock = new MitarbeiterTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
 
             return xTextblock;
         }

@@ -105,7 +105,7 @@ namespace Priletra.life.Configurator.Tools
         }
         public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
         {
-            XTextblock xTextblock = new ProduktTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
+            var xTextblock = new ProduktTool { FieldName = FieldName, Caption = FieldName, Parent = Parent };
 
             return xTextblock;
         }

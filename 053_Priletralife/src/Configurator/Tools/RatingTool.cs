@@ -64,9 +64,9 @@ namespace Priletra.life.Configurator.Tools
         /// Default colours for empty, filled, hover and border, used until the user picks others.
         /// </summary>
         Media.Brush two = new Media.SolidColorBrush(Media.Colors.White);
-        Media.Brush twp = new Media.SolidColorBrush(ColorHelper.ColorFromHex("#FFF7DA8E"));
-        Media.Brush twq = new Media.SolidColorBrush(ColorHelper.ColorFromHex("#99E42D2C"));
-        Media.Brush twr = new Media.SolidColorBrush(ColorHelper.ColorFromHex("#FFE57428"));
+        Media.Brush twp = new Media.SolidColorBrush(Raldero.Components.Media.ColorHelper.ColorFromHex("#FFF7DA8E"));
+        Media.Brush twq = new Media.SolidColorBrush(Raldero.Components.Media.ColorHelper.ColorFromHex("#99E42D2C"));
+        Media.Brush twr = new Media.SolidColorBrush(Raldero.Components.Media.ColorHelper.ColorFromHex("#FFE57428"));
         double tws = 1d;
 
         Media.Brush twt;
@@ -195,7 +195,7 @@ namespace Priletra.life.Configurator.Tools
         [DisplayName("Symbol")]
         [Category("Darstellung")]
         [Description("Legt fest, welches Symbol angezeigt wird. In Tabellen nicht relevant. Hier wird ausschließlich der Stern angezeigt.")]
-        [DefaultValue(Raldero.Components.Editors.Rating.ItemGlyphType.DefaultGlyph)]
+        [DefaultValue(Raldero.Components.Editors.Rating.ItemGlyphType.Star)]
         public Raldero.Components.Editors.Rating.ItemGlyphType ItemGlyph
         {
             get { return twh; }

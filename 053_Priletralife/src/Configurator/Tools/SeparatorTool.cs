@@ -348,7 +348,7 @@ public class SeparatorTool : ToolBase, IColorable
 	[DisplayName("Linienstil")]
 	[Category("Darstellung")]
 	[Description("Legt das Aussehen der Linie fest. Es stehen diverse Stile zur Auswahl.")]
-	[DefaultValue(SeparatorLineStyle.Default)]
+	[DefaultValue(SeparatorLineStyle.None)]
 	public SeparatorLineStyle LineStyle
 	{
 		get
@@ -366,7 +366,7 @@ public class SeparatorTool : ToolBase, IColorable
 	[DisplayName("Textstil")]
 	[Category("Darstellung")]
 	[Description("Legt fest, wie der Text dargestellt wird.")]
-	[DefaultValue(SeparatorTextStyle.Default)]
+	[DefaultValue(SeparatorTextStyle.Normal)]
 	public SeparatorTextStyle TextStyle
 	{
 		get

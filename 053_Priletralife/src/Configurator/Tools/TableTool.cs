@@ -17,7 +17,7 @@ using Priletra.life.Configurator.Models;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Components.GridControl;
 using GridControl = Raldero.Components.GridControl.GridControl;
-using LayoutChangedEventArgs = Raldero.Components.GridControl.LayoutChangedEventArgs;
+using LayoutChangedEventArgs = DevExpress.Xpf.Core.Serialization.LayoutChangedEventArgs;
 
 namespace Priletra.life.Configurator.Tools
 {

@@ -25,7 +25,7 @@ namespace Priletra.life.Configurator.Tools {
         private string _DisplayText;
 
         [NonSerialized]
-        private Priletra.life.data.ValueTypeClasses.NameType.NameFormat _NameFormat = Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Default;
+        private Priletra.life.data.ValueTypeClasses.NameType.NameFormat _NameFormat = Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname;
 
         public TeilnehmerTool() {
             // Unlike the base class, the value column is mapped as Int because the stored value is

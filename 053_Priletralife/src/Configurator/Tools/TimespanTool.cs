@@ -431,13 +431,13 @@ namespace Priletra.life.Configurator.Tools
 		Brush labelBackground;
 
 		[Browsable(false)]
-		public Brush EditorForegroundResolved => ThemedColorConverter.Convert(EditorForeground) ?? App.GetBrush("Theme.Foreground", fromDesignInfo: true);
+		public Brush EditorForegroundResolved => ThemedColorConverter.Convert(EditorForeground) ?? App.GetBrush("Theme.Foreground", true);
 		[Browsable(false)]
-		public Brush EditorBackgroundResolved => ThemedColorConverter.Convert(EditorBackground) ?? App.GetBrush("Theme.Editor.Background", fromDesignInfo: true);
+		public Brush EditorBackgroundResolved => ThemedColorConverter.Convert(EditorBackground) ?? App.GetBrush("Theme.Editor.Background", true);
 		[Browsable(false)]
-		public Brush EditorBorderBrushResolved => ThemedColorConverter.Convert(EditorBorderBrush) ?? App.GetBrush("Theme.Border", fromDesignInfo: true);
+		public Brush EditorBorderBrushResolved => ThemedColorConverter.Convert(EditorBorderBrush) ?? App.GetBrush("Theme.Border", true);
 		[Browsable(false)]
-		public Brush LabelForegroundResolved => ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark", fromDesignInfo: true);
+		public Brush LabelForegroundResolved => ThemedColorConverter.Convert(LabelForeground) ?? App.GetBrush("QlGrayDark", true);
 		[Browsable(false)]
 		public Brush LabelBackgroundResolved => ThemedColorConverter.Convert(LabelBackground) ?? Brushes.Transparent;
 

@@ -199,7 +199,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 			// when the view lacks write access, so both cases stop here before the command check.
 			if (!HasWritePermission()) return;
 
-			if (!Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "96214636-9D86-4BC5-AED4-148A4FDBA6F6")) return;
+			if (!Managers.Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "96214636-9D86-4BC5-AED4-148A4FDBA6F6")) return;
 			EditAbschnitt(item);
         }
 
@@ -499,7 +499,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 		{
 			if (!HasWritePermission()) return;
 
-			if (!Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "69064429-D19B-4A60-B0C5-76A9FA9860B2")) return;
+			if (!Managers.Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "69064429-D19B-4A60-B0C5-76A9FA9860B2")) return;
 			TeilnahmeManager.TeilnahmeWizard(OriginalItem, Keyboard.IsKeyDown(Key.LeftCtrl), true);
 		}
 		
@@ -522,7 +522,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 		{
 			if (!HasWritePermission()) return;
 
-			if (!Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "920F07E9-2AE3-4165-9294-8384BF723B80")) return;
+			if (!Managers.Permissions.PermissionManager.ProtectCommand("600C8679-7CB1-4784-926D-1489D15C0E74", "920F07E9-2AE3-4165-9294-8384BF723B80")) return;
 			
             // The last remaining section cannot be deleted; the user is told to correct it
             // instead.
@@ -541,9 +541,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 		/// </summary>
 		private static bool HasWritePermission()
 		{
-			if (!Permissions.PermissionManager.AllowSavePage<TnPage>())
-				throw new Permissions.PermissionException("Sie besitzen nicht die erforderliche Berechtigung um diese Aktion auszuführen.");
-			return Permissions.PermissionManager.ProtectView(Permissions.AccessLevelPage.L02_WriteAccess, "600C8679-7CB1-4784-926D-1489D15C0E74");
+			if (!Managers.Permissions.PermissionManager.AllowSavePage<TnPage>())
+				throw new Managers.Permissions.PermissionException("Sie besitzen nicht die erforderliche Berechtigung um diese Aktion auszuführen.");
+			return Managers.Permissions.PermissionManager.ProtectView(Managers.Permissions.AccessLevelPage.L02_WriteAccess, "600C8679-7CB1-4784-926D-1489D15C0E74");
 		}
 
 		private async void DeleteAbschnittByDialog(TeilnahmeAbschnittModel item)

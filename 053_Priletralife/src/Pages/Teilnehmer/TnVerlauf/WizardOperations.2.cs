@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
