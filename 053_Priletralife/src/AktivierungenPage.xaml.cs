@@ -57,7 +57,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.BecSave, false, IconColors.White, IconColors.Red);
+            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.Close, Icons.BecSave, false, IconColors.White, IconColors.Red);
         }
 
         private void OkCommandExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -46,5 +46,16 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        // read by the pages of h2's part (Mitglieder, Ansprechpartner, Medikation, Altersstatistik, Mitarbeiter)
+        public static string ActionCloseClose => "Schließen";
+        public static string ActionEditMember => "Mitglied bearbeiten";
+        public static string AddAnsprechpartner => "Ansprechpartner hinzufügen";
+        public static string ButtonAddMember => "Mitglied hinzufügen";
+        public static string MenuActionSchliessen => "Schließen";
+        public static string MenuCloseAndSave => "Speichern und schließen";
+        public static string iconClosePage => "Schließen";
+        public static string itemADDMedikation => "Medikation hinzufügen";
+        public static string itemEditMedikation => "Medikation bearbeiten";
+        public static string itemDeleteMedikation => "Medikation löschen";
     }
 }
