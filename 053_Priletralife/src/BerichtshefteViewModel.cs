@@ -205,7 +205,7 @@ public partial class BerichtshefteViewModel : ViewModelBase
 			if (AktBerichtsheft != null)
 			{
 				var zw = AktBerichtsheft.Einträge.ToList();
-				if (AktBerichtsheft.Intervall == (int)Intervall.Monthly)
+				if (AktBerichtsheft.Intervall == (int)Intervall.Monat)
 				{
 					if (!zw.Where(IstImPagingMonat).Any() && zw.Count > 0)
 					{
@@ -216,7 +216,7 @@ public partial class BerichtshefteViewModel : ViewModelBase
 							.First()!.Value;
 					}
 				}
-				else if (AktBerichtsheft.Intervall == (int)Intervall.Yearly)
+				else if (AktBerichtsheft.Intervall == (int)Intervall.Jahr)
 				{
 					if (!zw.Where(IstImPagingJahr).Any() && zw.Count > 0)
 					{
@@ -258,7 +258,7 @@ public partial class BerichtshefteViewModel : ViewModelBase
 			{
 				if (AktBerichtsheft != null)
 				{
-					if (AktBerichtsheft.Intervall == (int)Intervall.Monthly)
+					if (AktBerichtsheft.Intervall == (int)Intervall.Monat)
 					{
 						return AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).Where(x => 
 							x.Zeitraum!.Von!.Value.Month == this.PagingDate.Month
@@ -268,7 +268,7 @@ public partial class BerichtshefteViewModel : ViewModelBase
 							x.TechDaten.Geloescht == false
 							).ToList();
 					}
-					else if (AktBerichtsheft.Intervall == (int)Intervall.Yearly)
+					else if (AktBerichtsheft.Intervall == (int)Intervall.Jahr)
 					{
 						return AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).Where(x =>
 							x.Zeitraum!.Von!.Value.Year == this.PagingDate.Year
@@ -295,14 +295,14 @@ public partial class BerichtshefteViewModel : ViewModelBase
 		/// </summary>
 		public void NextPage()
 		{
-			if (AktBerichtsheft!.Intervall == (int)Intervall.Monthly)
+			if (AktBerichtsheft!.Intervall == (int)Intervall.Monat)
 			{
 				// Year*12+Month gives months a single ordered key, e.g. March 2024 gives 24291.
 				// The first entry in a later month becomes the new paging date. First() throws
 				// when no such entry exists, so check HasNextPage before calling.
 				this.PagingDate = AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year * 12 + x.Zeitraum.Von.Value.Month > this.PagingDate.Year * 12 + this.PagingDate.Month).First().Zeitraum!.Von!.Value;
 			}
-			else if (AktBerichtsheft!.Intervall == (int)Intervall.Yearly)
+			else if (AktBerichtsheft!.Intervall == (int)Intervall.Jahr)
 			{
 				this.PagingDate = AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year > this.PagingDate.Year).First().Zeitraum!.Von!.Value;
 			}
@@ -331,11 +331,11 @@ public partial class BerichtshefteViewModel : ViewModelBase
 					return false;
 				}
 
-				if (AktBerichtsheft.Intervall == (int)Intervall.Monthly)
+				if (AktBerichtsheft.Intervall == (int)Intervall.Monat)
 				{
 					return zw.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year * 12 + x.Zeitraum.Von.Value.Month > this.PagingDate.Year * 12 + this.PagingDate.Month).Any();
 				}
-				else if (AktBerichtsheft.Intervall == (int)Intervall.Yearly)
+				else if (AktBerichtsheft.Intervall == (int)Intervall.Jahr)
 				{
 					return zw.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year > this.PagingDate.Year).Any();
 				}
@@ -352,13 +352,13 @@ public partial class BerichtshefteViewModel : ViewModelBase
 		public void PreviousPage()
 		{
 
-			if (AktBerichtsheft!.Intervall == (int)Intervall.Monthly)
+			if (AktBerichtsheft!.Intervall == (int)Intervall.Monat)
 			{
 				// This walks backwards by the same month key as NextPage. It throws if no earlier
 				// entry exists, so check HasPreviousPage first.
 				this.PagingDate = AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).OrderByDescending(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year * 12 + x.Zeitraum.Von.Value.Month < this.PagingDate.Year * 12 + this.PagingDate.Month).First().Zeitraum!.Von!.Value;
 			}
-			else if (AktBerichtsheft!.Intervall == (int)Intervall.Yearly)
+			else if (AktBerichtsheft!.Intervall == (int)Intervall.Jahr)
 			{
 				this.PagingDate = AktBerichtsheft.Einträge.Where(x => x.Zeitraum?.Von.HasValue == true).OrderByDescending(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year < this.PagingDate.Year).First().Zeitraum!.Von!.Value;
 			}
@@ -386,11 +386,11 @@ public partial class BerichtshefteViewModel : ViewModelBase
 					return false;
 				}
 
-				if (AktBerichtsheft.Intervall == (int)Intervall.Monthly)
+				if (AktBerichtsheft.Intervall == (int)Intervall.Monat)
 				{
 					return zw.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year * 12 + x.Zeitraum.Von.Value.Month < this.PagingDate.Year * 12 + this.PagingDate.Month).Any();
 				}
-				else if (AktBerichtsheft.Intervall == (int)Intervall.Yearly)
+				else if (AktBerichtsheft.Intervall == (int)Intervall.Jahr)
 				{
 					return zw.Where(x => x.Zeitraum?.Von.HasValue == true).OrderBy(x => x.Zeitraum!.Von).Where(x => x.Zeitraum!.Von!.Value.Year < this.PagingDate.Year).Any();
 				}

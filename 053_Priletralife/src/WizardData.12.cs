@@ -434,7 +434,7 @@ namespace Priletra.life {
             // logged.
             if (emaw.Kunde.CoSachID != null)
                 customer[emaw.Kunde.CoSachID.Value].Add(emaw.EreignisID, emawUi.EmawData.ArtToText(emaw.Ereignisart) + (String.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum,
-                    NeuesEreignis.Status == (int)EreignisStatus.Gesendet ? EmawMessageDirection.Received : NeuesEreignis.Status == (int)EreignisStatus.Empfangen ? EmawMessageDirection.Sended : EmawMessageDirection.Unknown, emaw.Bemerkung);
+                    NeuesEreignis.Status == (int)EreignisStatus.Gesendet ? Priletra.life.emawUi.EmawMessageDirection.Received : NeuesEreignis.Status == (int)EreignisStatus.Empfangen ? Priletra.life.emawUi.EmawMessageDirection.Sended : Priletra.life.emawUi.EmawMessageDirection.Unknown, emaw.Bemerkung);
         }
     }
 }

@@ -253,12 +253,12 @@ namespace Priletra.life
                 customer.AGHNichtantrittBestätigtAm = emaw.EreignisDatum;
 
                 var aghBestaetigungTyp = emaw.Ereignis<AGHBestaetigungTyp>();
-                // Only a confirmation of the first funding event is handled. Any other event kind
+                // Only a confirmation of the provider's non-start is handled. Any other event kind
                 // throws, so the flag already set on the customer above stays in memory, but no
                 // note is written.
                 switch (aghBestaetigungTyp.ereignis.art)
                 {
-                    case EreignisArtTyp.AGH_ERSTMAL_FOERDERUNG:
+                    case EreignisArtTyp.AGHNichtantrittVonTraeger:
                         tnV.Status = 1; tnV.StatusSeit = emaw.EreignisDatum;
                         tnV.EmawDaten[0].NichtantrittBestätigung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                         break;
@@ -277,7 +277,7 @@ namespace Priletra.life
                 var aghAblehnungTyp = emaw.Ereignis<AGHAblehnungTyp>();
                 switch (aghAblehnungTyp.ereignis.art)
                 {
-                    case EreignisArtTyp.AGH_ERSTMAL_FOERDERUNG:
+                    case EreignisArtTyp.AGHNichtantrittVonTraeger:
                         tnV.EmawDaten[0].NichtantrittAblehnung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                         // A rejected non-start reopens the provider's non-start entry. It is
                         // marked not done and its date is cleared, so the non-start can be
@@ -588,9 +588,9 @@ namespace Priletra.life
                 emaw.EreignisDatum,
                  NeuesEreignis.Status switch
                 {
-                     2 => EmawMessageDirection.Received,
-                     13 => EmawMessageDirection.Sended,
-                     _ => EmawMessageDirection.Unknown
+                     2 => Priletra.life.emawUi.EmawMessageDirection.Received,
+                     13 => Priletra.life.emawUi.EmawMessageDirection.Sended,
+                     _ => Priletra.life.emawUi.EmawMessageDirection.Unknown
                  }, notiz: emaw.Bemerkung);
             }
         }

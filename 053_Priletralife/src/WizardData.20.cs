@@ -187,7 +187,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             // Only confirmations that refer to event kind Item65 are handled. Any other kind
             // throws, and the customer flags set just above are not saved if the caller drops the
             // changes on error.
-            if (bestätigung.ereignis.art == EreignisArtTyp.Item65)
+            if (bestätigung.ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 tn.Status = 1;
                 tn.StatusSeit = emaw.EreignisDatum;
@@ -208,7 +208,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             customer.AGHNichtantrittAbgelehntAm = emaw.EreignisDatum;
             var bestätigung = emaw.Ereignis<AGHAblehnungTyp>();
 
-            if (bestätigung.ereignis.art == EreignisArtTyp.Item65)
+            if (bestätigung.ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 Priletra.life.data.EntityClasses.TeilnehmerEmawDaten daten = tn.EmawDaten[0];
                 daten.NichtantrittAblehnung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };

@@ -264,7 +264,7 @@ public partial class WizardData
             // Item63 is the non-entry event (AGH-Nichtantritt), and only that event is supported.
             // A confirmation of any other event throws, and the customer flags set above stay set
             // on the in-memory object.
-            if (ereignis.ereignis.art == emaw211.EreignisArtTyp.Item63) // AGH-Nichtantritt
+            if (ereignis.ereignis.art == emaw211.EreignisArtTyp.AGHNichtantrittVonTraeger) // AGH-Nichtantritt
             {
                 registrierung.Status = (int)MessageStatus.UnVerarbeitet;
                 registrierung.StatusSeit = emaw.EreignisDatum;
@@ -283,7 +283,7 @@ public partial class WizardData
             // A rejected non-entry reopens the provider's non-entry notice by clearing its date
             // and done flag. This requires that a NichtantrittTräger event was stored before, or
             // the assignment throws.
-            if (ereignis.ereignis.art == emaw211.EreignisArtTyp.Item63) // AGH-Nichtantritt
+            if (ereignis.ereignis.art == emaw211.EreignisArtTyp.AGHNichtantrittVonTraeger) // AGH-Nichtantritt
             {
                 var emawDaten = registrierung.EmawDaten[0];
                 emawDaten.NichtantrittAblehnung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -595,6 +595,6 @@ public partial class WizardData
         // changes the status therefore also changes how its remark is classified. Only the part of
         // NamenZusatz before the first '[' is appended to the text. No remark is written when the
         // message carries no CoSachID.
-        if (emaw.Kunde.CoSachID != null) customer.get_Bemerkungen(emaw.Kunde.CoSachID.Value).Add(emaw.EreignisID, EmawData.ArtToText(emaw.Ereignisart) + (string.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum, (NeuesEreignis.Status == (int)MessageStatus.Archiviert ? EmawMessageDirection.OutgoingMessage : (NeuesEreignis.Status == (int)MessageStatus.UnBearbeitet ? EmawMessageDirection.IncomingMessage : EmawMessageDirection.UnknwonMessage)), emaw.Bemerkung);
+        if (emaw.Kunde.CoSachID != null) customer.get_Bemerkungen(emaw.Kunde.CoSachID.Value).Add(emaw.EreignisID, EmawData.ArtToText(emaw.Ereignisart) + (string.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum, (NeuesEreignis.Status == (int)MessageStatus.Archiviert ? Priletra.life.emawUi.EmawMessageDirection.Sended : (NeuesEreignis.Status == (int)MessageStatus.UnBearbeitet ? Priletra.life.emawUi.EmawMessageDirection.Received : Priletra.life.emawUi.EmawMessageDirection.Unknown)), emaw.Bemerkung);
     }
 }

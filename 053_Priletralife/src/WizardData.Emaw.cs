@@ -230,7 +230,7 @@ public partial class WizardData
 
             // Only confirmations of the event kind Item162 are handled. Any other kind throws, so
             // the customer flags set just above still remain on the object.
-            if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.Item162)
+            if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 reg_t_best.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 reg_t_best.StatusSeit = emaw.EreignisDatum;
@@ -250,7 +250,7 @@ public partial class WizardData
 
             // As with the confirmation, only event kind Item162 is handled and any other kind
             // throws after the customer flags were set.
-            if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == EreignisArtTyp.Item162)
+            if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 var agh_teilnehmer_daten_nichtantrittabgelehnung = reg_t_abl.EmawDaten[0];
                 agh_teilnehmer_daten_nichtantrittabgelehnung.NichtantrittAblehnung = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -562,9 +562,9 @@ public partial class WizardData
                 EmawData.ArtToText(emaw.Ereignisart) + (string.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]),
                 emaw.EreignisDatum, NeuesEreignis.Status switch
                 {
-                    (int)MessageStatus.ResponseWaiting => EmawMessageDirection.Received,
-                    (int)MessageStatus.MessageCompleted => EmawMessageDirection.Sended,
-                    _ => EmawMessageDirection.Unknown,
+                    (int)MessageStatus.ResponseWaiting => Priletra.life.emawUi.EmawMessageDirection.Received,
+                    (int)MessageStatus.MessageCompleted => Priletra.life.emawUi.EmawMessageDirection.Sended,
+                    _ => Priletra.life.emawUi.EmawMessageDirection.Unknown,
                 }, emaw.Bemerkung, null);
         }
     }

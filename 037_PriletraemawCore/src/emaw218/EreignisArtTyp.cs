@@ -263,4 +263,27 @@ public enum EreignisArtTyp {
     
     /// <remarks/>
     NachweisFoerderzielbereich,
+    // Event kinds that Priletra.life's mailbox names (its block lists, its AGH billing and notice kinds); the schemas here have no text or number for them.
+    Stundenabrechnung,
+    AnforderungAGH,
+    AnforderungMassnahme,
+    AnforderungMassnahmeUebersicht,
+    MassnahmeMonatsabrechnungUebersicht,
+    MassnahmeMonatsabrechnungTeilnehmer,
+    MassnahmeMonatsabrechnungKorrektur,
+    MassnahmeMonatsabrechnungTeilnehmerKorrektur,
+    MitteilungBNF,
+    RueckmeldungBNF,
+    AGH_Hinweis,
+    AGH_Mitteilung,
+    AGH_Rueckmeldung,
+    AGH_Terminmitteilung,
+    AGH_Unterlagenanforderung,
+    AGHAbrechnungAnlegen,
+    AGHAbrechnungAendern,
+    AGHMAFinalnachMAEnde,
+    AGHNichterstellbarkeitAbrechnung,
+    AGHAnforderungAbrechnung,
+    AblehnungNachVollpruefung,
+    allgemeineMitteilung,
 }

@@ -27,6 +27,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.python.MetaPXL;
 using Priletra.life.Enumerations;
 using TextEdit = Raldero.Components.Editors.TextEdit;
+using TextBlock = System.Windows.Controls.TextBlock;
 
 namespace Priletra.life.Aw
 {

@@ -17,6 +17,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Infrastructure;
 using Priletra.life.Types;
 using Priletra.Navigator;
+using TextBlock = System.Windows.Controls.TextBlock;
 
 namespace Priletra.life.Aw
 {

@@ -35,6 +35,7 @@ using Priletra.Resources;
 using Priletra.Setup.Helper;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Windows;
+using UICommand = DevExpress.Mvvm.UICommand;
 
 namespace Priletra.life.emawUi
 {

@@ -68,6 +68,8 @@ using Priletra.life.Infrastructure.Persistence.Intern.Queries;
 using config = Priletra.life.Infrastructure.LifeHelper.QlConfig;
 using TagTypen = Priletra.life.Types.TagTypen;
 using emaw218 = Priletra.emaw.Core.emaw218;
+using Strings = Priletra.life.Resources.Strings;
+using KundeTyp = Priletra.life.data.ValueTypeClasses.KundeTyp;
 
 namespace Priletra.life.emawUi;
 
