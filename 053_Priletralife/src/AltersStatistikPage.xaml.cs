@@ -5,6 +5,7 @@ using Priletra.life.Support;
 using Priletra.life.ViewModel;
 using System.ComponentModel;
 using System.Windows;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {
@@ -91,7 +92,7 @@ namespace Priletra.life
         }
 
 
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Altersstatistik";
         }

@@ -8,6 +8,7 @@ using Priletra.life.Identity;
 using Priletra.life.Resources;
 using Priletra.life.SearchAndReplace;
 using Priletra.life.ViewObjects;
+using Priletra.Navigator;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,7 +23,6 @@ using Priletra.life.Options;
 using Priletra.life.data.ValueTypeClasses;
 using System.Collections.Specialized;
 using Priletra.life.data.EntityClasses;
-using static Priletra.life.data.Persistence.Events.DatabaseAccess.StatistikEvents;
 using DevExpress.XtraScheduler;
 using DevExpress.Data.Entity;
 using DevExpress.Data.Mvvm.Native;
@@ -130,7 +130,7 @@ namespace Priletra.life
             ViewModel.Modus = ((Statistiken)Params[0]);
             RefreshData(null);
         }
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return ((Statistiken)Params[0]).ToString();
         }

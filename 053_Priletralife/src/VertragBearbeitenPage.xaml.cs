@@ -1,3 +1,4 @@
+using Priletra.life.Components.Passwordview;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -149,7 +150,7 @@ namespace Priletra.life
         /// <summary>
         /// Holt den Titel der Seite der sich im Seitenreiter auch anzeigt
         /// </summary>
-        public static string GetTitle(object[] Params)
+        public static string GetTitle(params object[] Params)
         {
             return "Vertrag bearbeiten";
         }

@@ -29,7 +29,6 @@ using System.Windows.Documents;
 using System.Windows.Documents.Serialization;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps.Serialization;
-using static Priletra.life.Types.Ressourcenzuweisung.ZuteilungService;
 
 namespace Priletra.life.Documents;
 
@@ -290,36 +289,36 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		}
 	}
 
-	public static DocumentFormat GetDocumentFormatFromFileExtension(string FileExt)
+	public static DevExpress.XtraRichEdit.DocumentFormat GetDocumentFormatFromFileExtension(string FileExt)
 	{
 		switch (FileExt)
 		{
 			case ".docm":
-				return DocumentFormat.Docm;
+				return DevExpress.XtraRichEdit.DocumentFormat.Docm;
 			case ".docx":
-				return DocumentFormat.Docx;
+				return DevExpress.XtraRichEdit.DocumentFormat.Docx;
 			case ".dotx":
-				return DocumentFormat.Dotx;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dotx;
 			case ".doc":
-				return DocumentFormat.Doc;
+				return DevExpress.XtraRichEdit.DocumentFormat.Doc;
 			case ".dot":
-				return DocumentFormat.Dot;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dot;
 			case ".dotm":
-				return DocumentFormat.Dotm;
+				return DevExpress.XtraRichEdit.DocumentFormat.Dotm;
 			case ".fods":
-				return DocumentFormat.FlatOpc;
+				return DevExpress.XtraRichEdit.DocumentFormat.FlatOpc;
 			case ".odt":
-				return DocumentFormat.Odt;
+				return DevExpress.XtraRichEdit.DocumentFormat.Odt;
 			case ".epub":
-				return DocumentFormat.ePub;
+				return DevExpress.XtraRichEdit.DocumentFormat.ePub;
 			case ".html":
-				return DocumentFormat.Html;
+				return DevExpress.XtraRichEdit.DocumentFormat.Html;
 			case ".rtf":
-				return DocumentFormat.Rtf;
+				return DevExpress.XtraRichEdit.DocumentFormat.Rtf;
 			case ".txt":
-				return DocumentFormat.PlainText;
+				return DevExpress.XtraRichEdit.DocumentFormat.PlainText;
 			default:
-				return DocumentFormat.Undefined;
+				return DevExpress.XtraRichEdit.DocumentFormat.Undefined;
 		}
 	}
 
@@ -474,7 +473,7 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		if (!MultiDocumentMode)
 		{
 			var MainDocument = InternalDocument;
-			await ReplaceTokens(MainDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID.HasValue ? ReferenceType.Tnv : TokenReference.TokenReferenceType, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, null, tokenizerReference);
+			await ReplaceTokens(MainDocument, TokenReference.TnvID ?? TokenReference.ID, TokenReference.TnvID.HasValue ? ReferenceType.Teilnahme : TokenReference.TokenReferenceType, TokenReference.TätigkeitID, TokenReference.AddressID, null, true, TokenReference.RessourcenzuweisungID, TokenReference.TnvAuftragId, null, tokenizerReference);
 		}
 
 		// Snapshot of the document before any recipient data is filled in. It is taken here,
@@ -608,11 +607,11 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		ApplyReferences(Tokenizer, tokenizerReference);
 
 		if (ID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType, ID.Value); }
-		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Tätigkeit, TätigkeitID.Value); }
+		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value); }
 		if (AdressId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value); }
-		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressourcenzuweisung, ResourcenzuweisungID.Value); }
-		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TnvAuftrag, TnvAuftragId.Value); }
-		if (VorlageDokId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.VorlageDok, VorlageDokId.Value); }
+		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value); }
+		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value); }
+		if (VorlageDokId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, VorlageDokId.Value); }
 		if (MitgliedschaftId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value); }
 
 		// Find all Text-Tokens
@@ -654,12 +653,12 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 
 		// Prepare TokenReferences
 		if (ID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType, ID.Value); }
-		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Tätigkeit, TätigkeitID.Value); }
+		if (TätigkeitID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Praktikum, TätigkeitID.Value); }
 		if (AdressId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Adresse, AdressId.Value); }
-		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressourcenzuweisung, ResourcenzuweisungID.Value); }
-		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.TnvAuftrag, TnvAuftragId.Value); }
+		if (ResourcenzuweisungID != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Ressource, ResourcenzuweisungID.Value); }
+		if (TnvAuftragId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, TnvAuftragId.Value); }
 		// The template document id comes from the instance, not from a parameter.
-		if (TemplateDocId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.VorlageDok, TemplateDocId.Value); }
+		if (TemplateDocId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateDocId.Value); }
 		if (MitgliedschaftId != null) { Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Mitgliedschaft, MitgliedschaftId.Value); }
 
 		// Find all Text-Tokens

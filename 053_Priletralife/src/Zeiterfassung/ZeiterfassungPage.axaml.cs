@@ -1,4 +1,5 @@
 using System;
+using Priletra.common;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;
@@ -61,7 +62,7 @@ public partial class ZeiterfassungPage : BasePage
         return Strings.TitleZeiterfassungPage;
     }
 
-    public static string getTitle(object[] Params)
+    public static string getTitle(params object[] Params)
     {
         return Strings.TitleZeiterfassungPage;
     }
