@@ -8,7 +8,7 @@ namespace DevExpress.Pdf
         public PdfDocumentProcessor() { }
         public void CloseDocument() { }
         public dynamic Document { get; set; }
-        public dynamic DocumentFacade { get; set; }
+        public PdfDocumentFacade DocumentFacade { get; } = new PdfDocumentFacade();
         public void LoadDocument(object p0) { }
         public void RemoveFormField(object p0) { }
         public void SaveDocument(object p0) { }

@@ -105,7 +105,7 @@ namespace DevExpress.Xpf.Core
     }
     public partial class RecordDragDropData
     {
-        public dynamic Records { get; set; }
+        public object[] Records { get; set; }
     }
     public static partial class ScrollBarExtensions
     {

@@ -162,6 +162,9 @@ namespace DevExpress.Xpf.Editors
     public partial class DateEditStyleSettingsBase : PopupBaseEditStyleSettings
     {
     }
+    public partial class DateEditPickerStyleSettings : DateEditStyleSettingsBase
+    {
+    }
     public partial class DateRangeControl : System.Windows.Controls.Control
     {
         public DateRangeControl() { }

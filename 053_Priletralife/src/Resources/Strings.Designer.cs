@@ -246,5 +246,11 @@ namespace Priletra.life.Resources {
                 return ResourceManager.GetString("TopClose", resourceCulture);
             }
         }
+        
+        public static string TextSchließen {
+            get {
+                return ResourceManager.GetString("TextSchließen", resourceCulture);
+            }
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace Priletra.life.Content.SdKontakt
         /// </summary>
         internal SdKontaktPageViewModel Parent;
 
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.PrakTaetigkeitA;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.TnPraktika;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Mandant;
 
         public TätigkeitenViewModel()

@@ -154,7 +154,7 @@ namespace Priletra.life.Content.IxraLix.ViewModels
         #endregion
 
         #region ISupportPrinting
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.Mandant;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.VStammdaten;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Mandant;
         public bool IsExport { get; set; } = false;
         public int? PrintSubId { get; set; }

@@ -34,9 +34,9 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
     /// <summary>
     /// Mandantendaten
     /// </summary>
-    public MandantViewModel Mandant
+    public Priletra.life.Content.IxraLix.ViewModels.Items.MandantViewModel Mandant
     {
-        get => GetValue<MandantViewModel>(nameof(Mandant));
+        get => GetValue<Priletra.life.Content.IxraLix.ViewModels.Items.MandantViewModel>(nameof(Mandant));
         set => SetValue(value);
     }
 
@@ -112,7 +112,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
         var alleSportarten = await db.Sportarten.OrderBy(x => x.Bezeichnung).ToArrayAsync();
         AvailableSportarten = new List<Sportarten>(alleSportarten);
 
-        Mandant = new MandantViewModel(mandant, GetDialogService(nameof(SportartEditDialog)));
+        Mandant = new Priletra.life.Content.IxraLix.ViewModels.Items.MandantViewModel(mandant, GetDialogService(nameof(SportartEditDialog)));
     }
 
     public override bool SaveDataRequested(SaveEventMessage data)

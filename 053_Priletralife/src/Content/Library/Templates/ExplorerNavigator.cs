@@ -507,7 +507,7 @@ public class ExplorerNavigator<T> : ViewModelBase
         try
         {
             viewModel.SelectedItem = entry.OriginalItem;
-            model.GetService<ICurrentWindowService>().Close();
+            ((ISupportServices)model).ServiceContainer.GetService<ICurrentWindowService>().Close();
         }
         catch (Exception e)
         {

@@ -1,6 +1,14 @@
 using Raldero.Types.Enums;
 using System.Windows;
 using System.ComponentModel;
+using System;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.PdfViewer;
+using DevExpress.Xpf.RichEdit;
+using DevExpress.Xpf.Spreadsheet;
+using Priletra.life.Resources;
+using Raldero.Components.Dialogs;
+using Raldero.Infrastructure.Threading;
 namespace Priletra.life.Content.Library.Templates;
 
 /// <summary>
@@ -80,7 +88,7 @@ public partial class TemplateManagerPage : BasePage
             // View is assigned before LoadData, and only when loading neither failed nor was
             // canceled.
             ViewModel.View = this;
-            ViewModel.LoadData();
+            ViewModel.LoadData(null);
         }
 
         return true;
@@ -213,7 +221,7 @@ public partial class TemplateManagerPage : BasePage
         ViewModel.TrySelectContentElement((RichEditControl)sender, !ViewModel.IsUserInitiatedTextSelection);
         // 500 ms after each selection change the flag returns to true; Invoke runs the assignment
         // on the UI thread.
-        TaskManager.AddScheduled(() => App.Dispatcher.Invoke(() => ViewModel.IsUserInitiatedTextSelection = true), DateTime.Now.AddMilliseconds(500));
+        TaskManager.AddScheduled(() => App.Dispatcher.Invoke(() => ViewModel.IsUserInitiatedTextSelection = true), null, DateTime.Now.AddMilliseconds(500));
     }
 
     private void PdfViewerControl_Loaded(object sender, RoutedEventArgs e)

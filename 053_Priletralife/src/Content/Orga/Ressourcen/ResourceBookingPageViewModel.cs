@@ -29,7 +29,7 @@ namespace Priletra.life.Content.Orga.Ressourcen
     {
         #region Printing
 
-        public PrintDocument PrintDocument { get; set; } = PrintDocument.Priletra_life_Content_System_ResourceFilterMaintenance;
+        public PrintDocument PrintDocument { get; set; } = PrintDocument.VRessourcen;
         public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Mandant;
 
         #endregion

@@ -228,10 +228,10 @@ public class MandantViewModel: SingleDbDataItemViewModel<Mandanten> {
     {
         if (!string.IsNullOrEmpty(Firmenname.Name1))
         {
-            newItems.Add(Firmenname.ToString(useFirma: true));
+            newItems.Add(Firmenname.ToString(true));
             if (!string.IsNullOrEmpty(Firmenname.Name2))
             {
-                newItems.Add(Firmenname.ToString(useFirma: false));
+                newItems.Add(Firmenname.ToString(false));
             }
 
             AddFirmennameWithNameChoice(newItems);

@@ -300,7 +300,7 @@ public class VereinsdatenViewModel: SingleDbDataItemViewModel<Vereinsdaten>
     {
         this.Id = item.ID;
         this.Vereinsart = (Vereinsarten)item.Vereinsart;
-        this.Gemeinnützig = item.Gemeinnützig;
+        this.Gemeinnützig = item.Gemeinnützig ?? false;
         this.LsbVereinsnummer = item.LsbVereinsnummer;
         this.Vereinsjahr = new(item.Vereinsjahr);
         Sportarten = new(item.VereinsdatenSportarten.Select(vsa => new VereinsdatenSportartViewModel(vsa)).ToArray());

@@ -21,6 +21,31 @@ namespace Priletra.life.Content.SdKontakt.Views.Components
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        // The dependency properties of the properties above; Mask, the read-only flags and the
+        // validation text call their handlers below.
+        public static readonly DependencyProperty IsFromVisibleProperty = DependencyProperty.Register(nameof(IsFromVisible), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(true));
+        public static readonly DependencyProperty IsToVisibleProperty = DependencyProperty.Register(nameof(IsToVisible), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(true));
+        public static readonly DependencyProperty MaskProperty = DependencyProperty.Register(nameof(Mask), typeof(string), typeof(ZeitraumEdit), new PropertyMetadata(null, MaskChanged));
+        public static readonly DependencyProperty StyleSettingsProperty = DependencyProperty.Register(nameof(StyleSettings), typeof(DateEditStyleSettingsBase), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty FormatProperty = DependencyProperty.Register(nameof(Format), typeof(string), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty SelectedValueProperty = DependencyProperty.Register(nameof(SelectedValue), typeof(ZeitraumTypeViewModel), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty IsVonValidProperty = DependencyProperty.Register(nameof(IsVonValid), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(true));
+        public static readonly DependencyProperty ShowEditorButtonsProperty = DependencyProperty.Register(nameof(ShowEditorButtons), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(true));
+        public static readonly DependencyProperty IsBisValidProperty = DependencyProperty.Register(nameof(IsBisValid), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(true));
+        public static readonly DependencyProperty IsValidTextBindingProperty = DependencyProperty.Register(nameof(IsValidTextBinding), typeof(string), typeof(ZeitraumEdit), new PropertyMetadata(null, DoValidate));
+        public static readonly DependencyProperty VonMaxValueProperty = DependencyProperty.Register(nameof(VonMaxValue), typeof(DateTime?), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty VonMinValueProperty = DependencyProperty.Register(nameof(VonMinValue), typeof(DateTime?), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty BisMaxValueProperty = DependencyProperty.Register(nameof(BisMaxValue), typeof(DateTime?), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty BisMinValueProperty = DependencyProperty.Register(nameof(BisMinValue), typeof(DateTime?), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty VonIsReadOnlyProperty = DependencyProperty.Register(nameof(VonIsReadOnly), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(false, VonIsReadOnlyChanged));
+        public static readonly DependencyProperty BisIsReadOnlyProperty = DependencyProperty.Register(nameof(BisIsReadOnly), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(false, BisIsReadOnlyChanged));
+        public static readonly DependencyProperty IsReadOnlyProperty = DependencyProperty.Register(nameof(IsReadOnly), typeof(bool), typeof(ZeitraumEdit), new PropertyMetadata(false));
+        public static readonly DependencyProperty ParseMonthTimespanProperty = DependencyProperty.Register(nameof(ParseMonthTimespan), typeof(ZeitraumType), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty NullTextFromProperty = DependencyProperty.Register(nameof(NullTextFrom), typeof(string), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty NullTextToProperty = DependencyProperty.Register(nameof(NullTextTo), typeof(string), typeof(ZeitraumEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty VonMarginProperty = DependencyProperty.Register(nameof(VonMargin), typeof(Thickness), typeof(ZeitraumEdit), new PropertyMetadata(new Thickness()));
+        public static readonly DependencyProperty BisMarginProperty = DependencyProperty.Register(nameof(BisMargin), typeof(Thickness), typeof(ZeitraumEdit), new PropertyMetadata(new Thickness()));
+
         public bool IsFromVisible
         {
             get { return (bool)GetValue(IsFromVisibleProperty); }
@@ -215,8 +240,8 @@ namespace Priletra.life.Content.SdKontakt.Views.Components
             InitializeComponent();
             
             // Both editors share one handler, so listeners cannot tell which date changed.
-            this.FromDateEdit.EditValueChanged += new EditValueChangedEventHandler(this.DateChanged);
-            this.ToDateEdit.EditValueChanged += new EditValueChangedEventHandler(this.DateChanged);
+            this.FromDateEdit.EditValueChanged += this.DateChanged;
+            this.ToDateEdit.EditValueChanged += this.DateChanged;
             this.Loaded += EditorLoaded;
         }
 
