@@ -22,6 +22,7 @@ using Priletra.life.Ziele;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Priletra.life.Managers.PageHelpers;
 using Raldero.Types.Enums;
+using Priletra.Navigator;
 
 namespace Priletra.life
 {
@@ -90,7 +91,7 @@ namespace Priletra.life
             return "Ergebnisse";
         }
 
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
             return "Ergebnisse";
         }

@@ -90,7 +90,7 @@ namespace Priletra.life
 					if (AghAnmeldedaten.kontaktagtraegerteam != null)
 					{
 						// Salutations other than woman or man give an empty string.
-						ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.herr ? "Herr" : "";
+						ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Herr ? "Herr" : "";
 						if (AghAnmeldedaten.kontaktagtraegerteam.kommunikation != null)
 						{
 							ed.ApTelefon = AghAnmeldedaten.kontaktagtraegerteam.kommunikation.telefon;
@@ -114,7 +114,7 @@ namespace Priletra.life
 						{
 							Vorname = AghAnmeldedaten.kontaktbetreuerteam.vorname,
 							Nachname = AghAnmeldedaten.kontaktbetreuerteam.name,
-							Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.herr ? "Herr" : ""
+							Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Herr ? "Herr" : ""
 						};
 						ak.Anzeigename += $" (Org.-Zeichen: {AghAnmeldedaten.kontaktbetreuerteam.orgzeichen})";
 					}
@@ -236,7 +236,7 @@ namespace Priletra.life
 			{
 				a.Name = new NameType()
 				{
-					Anrede = Kontakt.anrede == AnredeTyp.frau ? "Frau" : Kontakt.anrede == AnredeTyp.herr ? "Herr" : "",
+					Anrede = Kontakt.anrede == AnredeTyp.Frau ? "Frau" : Kontakt.anrede == AnredeTyp.Herr ? "Herr" : "",
 					Nachname = Kontakt.name,
 					Vorname = Kontakt.vorname
 				};
@@ -306,7 +306,7 @@ namespace Priletra.life
 			}
 			// Set on every call. An unspecified value resets the flag to false.
 			Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != KundeAllgemeinTyp.nein;
-			if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.ja)
+			if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.J)
 			{
 				// Boarding sets the accommodation type only. A "no" leaves any earlier value in
 				// place.
@@ -328,7 +328,7 @@ namespace Priletra.life
 				Tnv.FoerderZeitraum.Bis = Kundendaten.foerderdauer.bis.ToDate();
 			}
 
-			if (Kundendaten.statuswartet == BooleanStringTyp.ja)
+			if (Kundendaten.statuswartet == BooleanStringTyp.J)
 			{
 				// Waiting-list status. The status date starts at the event date and is replaced by
 				// the agency's capture date when that is given.

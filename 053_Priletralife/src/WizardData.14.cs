@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using EreignisStatus = Raldero.Types.Enums.EreignisStatus;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.Contracts;
@@ -83,7 +84,7 @@ namespace Priletra.life
                 if (anmeldung.kundendaten.adresse != null || anmeldung.kundendaten.kommunikation != null)
                 {
                     customer.Teilnehmer.Adressen.AddAdresse(
-                        anmeldung.kundendaten.adresse.CreateAdresse(anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.Value1));
+                        anmeldung.kundendaten.adresse.CreateAdresse(anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.N));
                     if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz))
                     {
                         // Relies on AddAdresse appending, so Last() is the address just created.
@@ -99,9 +100,9 @@ namespace Priletra.life
                 // or Bvb from this flag.
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != RehaTeilnehmermarkierung.Kein;
 
-                // In this method BooleanStringTyp.Value0 is read as "yes" for guardian flags and
+                // In this method BooleanStringTyp.J is read as "yes" for guardian flags and
                 // the ABH/BVB booleans, and the guardian gets its own, non-primary address entry.
-                if (anmeldung.kundendaten.betreuer == BooleanStringTyp.Value0 && anmeldung.kundendaten.betreuerdaten != null)
+                if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
                 {
                     customer.Teilnehmer.Adressen.AddAdresse(anmeldung.kundendaten.betreuerdaten.adresse.CreateAdresse(anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
                 }
@@ -165,7 +166,7 @@ namespace Priletra.life
                 {
                     // Only Value0 maps to "SGB II"; every other specified value becomes "SGB III".
                     // When nothing is specified, the stored value stays as it was.
-                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = (anmeldung.kundendaten.rechtskreis == RechtskreisTyp.Value0 ? "SGB II" : "SGB III");
+                    customer.Teilnehmer.Zusatzinfos.Rechtskreis = (anmeldung.kundendaten.rechtskreis == RechtskreisTyp.SGBII ? "SGB II" : "SGB III");
                 }
 
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.svnummer))
@@ -190,12 +191,12 @@ namespace Priletra.life
                     // current target.
                     reg.Massnahmeziele.Ziel = abh.foerderzielABH switch
                     {
-                        FoerderzielABHTyp.Value0 => string.Empty,
-                        FoerderzielABHTyp.Value1 => "Integration in Ausbildung",
-                        FoerderzielABHTyp.Value2 => "Verbleib in Ausbildung",
-                        FoerderzielABHTyp.Value3 => "Wiederaufnahme der Ausbildung",
-                        FoerderzielABHTyp.Value4 => "Festigung des Arbeitsverhältnisses",
-                        FoerderzielABHTyp.Value5 => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
+                        FoerderzielABHTyp.Item => string.Empty,
+                        FoerderzielABHTyp.Item1IntegrationinAusbildung => "Integration in Ausbildung",
+                        FoerderzielABHTyp.Item2VerbleibinAusbildung => "Verbleib in Ausbildung",
+                        FoerderzielABHTyp.Item3WiederaufnahmederAusbildung => "Wiederaufnahme der Ausbildung",
+                        FoerderzielABHTyp.Item4FestigungdesArbeitsverhältnisses => "Festigung des Arbeitsverhältnisses",
+                        FoerderzielABHTyp.Item5ErfolgreicherVerlaufEinstiegsqualifizierung => "Erfolgreicher Verlauf der Einstiegsqualifizierung",
                         _ => reg.Massnahmeziele.Ziel
                     };
                 }
@@ -220,8 +221,8 @@ namespace Priletra.life
                     // flags survive.
                     reg.Maßnahmedaten = new TeilnehmerMaßnahmedaten
                     {
-                        AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.Value0,
-                        AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.Value0,
+                        AbhBerufspraktischeInhalte = abh.abhdaten.berufspraktische_inhalte == BooleanStringTyp.J,
+                        AbhSozPädBetreuung = abh.abhdaten.soz_paed_betreuung == BooleanStringTyp.J,
                         AbhStundenFörderbereich = abh.abhdaten.stunden_foerderbereich,
                         AbhStundenGesamt = abh.abhdaten.stunden_gesamt,
                         AbhStundenLageVerteilung = abh.abhdaten.stunden_lage_verteilung,
@@ -261,7 +262,7 @@ namespace Priletra.life
                     if (anmeldung is AnmeldungBVBTyp bvb)
                     {
                         customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge,
-                            customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvbReha : DefinedTypes.Bvb);
+                            customer.Teilnehmer.Zusatzinfos.RehaFall == true ? DefinedTypes.BvBReha : DefinedTypes.BvB);
 
                         if (bvb.ansprechpartnerba != null)
                         {
@@ -275,7 +276,7 @@ namespace Priletra.life
                                 // The complex-need flag is only read when a need text is present.
                                 if (bvb.bvbdaten.komplexerfoerderbedarfSpecified)
                                 {
-                                    reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.Value0;
+                                    reg.Massnahmeziele.KomplexerFoerderbedarf = bvb.bvbdaten.komplexerfoerderbedarf == BooleanStringTyp.J;
                                 }
                             }
 
@@ -291,15 +292,15 @@ namespace Priletra.life
                                 AuftraegeStufen stufe = null;
                                 switch (bvb.bvbdaten.massnahmeeinstieg)
                                 {
-                                    case MassnahmeEinstiegTyp.Value0:
+                                    case MassnahmeEinstiegTyp.EA:
                                         // First() throws InvalidOperationException when the order
                                         // has no stage with this code.
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                         break;
-                                    case MassnahmeEinstiegTyp.Value1:
+                                    case MassnahmeEinstiegTyp.GS:
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                         break;
-                                    case MassnahmeEinstiegTyp.Value2:
+                                    case MassnahmeEinstiegTyp.UQ:
                                         stufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                         break;
                                 }
@@ -316,17 +317,17 @@ namespace Priletra.life
                                 {
                                     switch (bvb.bvbdaten.massnahmeeinstieg)
                                     {
-                                        case MassnahmeEinstiegTyp.Value0:
+                                        case MassnahmeEinstiegTyp.EA:
                                             // Choosing an entry stage clears the reason for having
                                             // no stage, keeping the two fields mutually exclusive.
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "EA").First();
                                             break;
-                                        case MassnahmeEinstiegTyp.Value1:
+                                        case MassnahmeEinstiegTyp.GS:
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "GS").First();
                                             break;
-                                        case MassnahmeEinstiegTyp.Value2:
+                                        case MassnahmeEinstiegTyp.UQ:
                                             reg.Qualifizierungsstufen[0].GrundKeineStufe = null;
                                             reg.Qualifizierungsstufen[0].Auftragsstufe = reg.Auftrag.Stufen.Where(a => a.Kuerzel == "ÜQ").First();
                                             break;

@@ -131,6 +131,17 @@ namespace Priletra.life.Configurator
         public AdvancedObservableCollection<DataVersion> ValueVersions { get; } = new AdvancedObservableCollection<DataVersion>(c => c.OrderByDescending(i => i.ReferenceDate).ThenByDescending(i => i.ReferencePeriod));
 
         private HorizontalAlignment _HorizontalAlignment = HorizontalAlignment.Stretch;
+        private bool _IsExpanded;
+        private string _AppVersion;
+        private int _Reihenfolge;
+        private string _PageInternalName;
+        private string _PageToolTip;
+        private bool _UsePreviousData;
+        private bool _IsGlobal;
+        private string _AvailableFormula;
+        private bool _IsPreview;
+        private bool _UserCanSaveSettings;
+        private string _ReferenceToolId;
 
         private ObjectCache CurrentDataCache = MemoryCache.Default;
         private readonly Lock viewConditionUpdateLock = new Lock();
@@ -183,16 +194,16 @@ namespace Priletra.life.Configurator
 
         internal SqlColumn[] TechDatenColumns =
         [
-            new SqlColumn(unit: null, "TechDatenArchiviert", false, "'0'", "BIT"),
-            new SqlColumn(unit: null, "TechDatenGeloescht", false, "'0'", "BIT"),
-            new SqlColumn(unit: null, "TechDatenArchiviertDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenGeloeschtDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenErstelltDatum", false, "GetDate()", "datetime"),
-            new SqlColumn(unit: null, "TechDatenGeaendertDatum", true, null, "datetime"),
-            new SqlColumn(unit: null, "TechDatenArchiviertUser", true, null, "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenGeloeschtUser", true, null, "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenErstelltUser", false, "'SYS'", "NVARCHAR(4)", 4),
-            new SqlColumn(unit: null, "TechDatenGeaendertUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenArchiviert", false, "'0'", "BIT"),
+            new SqlColumn(Tool: null, "TechDatenGeloescht", false, "'0'", "BIT"),
+            new SqlColumn(Tool: null, "TechDatenArchiviertDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenGeloeschtDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenErstelltDatum", false, "GetDate()", "datetime"),
+            new SqlColumn(Tool: null, "TechDatenGeaendertDatum", true, null, "datetime"),
+            new SqlColumn(Tool: null, "TechDatenArchiviertUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenGeloeschtUser", true, null, "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenErstelltUser", false, "'SYS'", "NVARCHAR(4)", 4),
+            new SqlColumn(Tool: null, "TechDatenGeaendertUser", true, null, "NVARCHAR(4)", 4),
         ];
 
         private SqlDbType[] SqlGetDateCompatibleDbTypes =
@@ -348,7 +359,7 @@ namespace Priletra.life.Configurator
                     // Assume new record and create a new datasest based on template dataset.
                     Data.Rows.Add(row);
 
-                    ApplyDataVersion(nextVersion: null);
+                    ApplyDataVersion(null);
 
                     // CurrentID is cleared after ApplyDataVersion, so the undated row counts as a
                     // new record.
