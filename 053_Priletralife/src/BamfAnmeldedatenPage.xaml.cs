@@ -396,8 +396,8 @@ namespace Priletra.life
 			string TrägerKennung = string.Empty;
 			string TeilnehmerKennung = string.Empty;
 			string LogonTrägerKennung = string.Empty;
-			bool IsErsterVersuch = Verfahren == BamfDatentypen.Erstverfahren;
-			bool IsWieder = Verfahren == BamfDatentypen.Wiederholerverfahren;
+			bool IsErsterVersuch = Verfahren == BamfDatentypen.AnmeldungErstverfahren;
+			bool IsWieder = Verfahren == BamfDatentypen.AnmeldungWiederholverfahren;
 			int? LernerOrt = null;
 
 			// The mandant's provider id is always required, even when a separate provider is
@@ -487,13 +487,13 @@ namespace Priletra.life
 			}
 
 			// Auswerten der eingestellten Version
-			var VS = Raldero.bamf.inge.Version.GetVersion(App.ClientDbSettings.EnableBamfTestEnvironment, Verfahren == BamfDatentypen.Erstverfahren ? typeof(AnmeldungBeimTrägerErstverfahren) : typeof(AnmeldungBeimTrägerWiederholerverfahren)).Version;
+			var VS = Raldero.bamf.inge.Version.GetVersion(App.ClientDbSettings.EnableBamfTestEnvironment, Verfahren == BamfDatentypen.AnmeldungErstverfahren ? typeof(AnmeldungBeimTrägerErstverfahren) : typeof(AnmeldungBeimTrägerWiederholerverfahren)).Version;
 
 			// Create Input Message
 			InputMessageBase Anmeldung;
 
 			// Meldung erstellen
-			if (Verfahren == BamfDatentypen.Erstverfahren)
+			if (Verfahren == BamfDatentypen.AnmeldungErstverfahren)
 			{
 				AnmeldungBeimTrägerErstverfahren Ersterversuch = new AnmeldungBeimTrägerErstverfahren(
 					App.ClientDbSettings.EnableBamfTestEnvironment,
@@ -656,7 +656,7 @@ namespace Priletra.life
 
 				Anmeldung = Ersterversuch;
 			}
-			else if (Verfahren == BamfDatentypen.Wiederholerverfahren)
+			else if (Verfahren == BamfDatentypen.AnmeldungWiederholverfahren)
 			{
 				AnmeldungBeimTrägerWiederholerverfahren Wiederholung = new AnmeldungBeimTrägerWiederholerverfahren(
 					App.ClientDbSettings.EnableBamfTestEnvironment,
@@ -715,11 +715,11 @@ namespace Priletra.life
 
 			Serialization Ser = new Raldero.bamf.inge.Serialization();
 			string SerializedString = string.Empty;
-			if (Verfahren == BamfDatentypen.Erstverfahren)
+			if (Verfahren == BamfDatentypen.AnmeldungErstverfahren)
 			{
 				SerializedString = Ser.GetString<AnmeldungBeimTrägerErstverfahren>((AnmeldungBeimTrägerErstverfahren)Anmeldung);
 			}
-			else if (Verfahren == BamfDatentypen.Wiederholerverfahren)
+			else if (Verfahren == BamfDatentypen.AnmeldungWiederholverfahren)
 			{
 				SerializedString = Ser.GetString<AnmeldungBeimTrägerWiederholerverfahren>((AnmeldungBeimTrägerWiederholerverfahren)Anmeldung);
 			}
@@ -776,14 +776,14 @@ namespace Priletra.life
 
 			object SendSerializedError = null;
 			object SendError = null;
-			if (Verfahren == BamfDatentypen.Erstverfahren)
+			if (Verfahren == BamfDatentypen.AnmeldungErstverfahren)
 			{
 				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren)((AnmeldungBeimTrägerErstverfahren)Anmeldung).Send(ref SendSerializedError, ref SendError);
 				TransaktionsDaten = response.transaktionsdaten;
 				bamfAktenzeichen = response.bamfAktenzeichen;
 				AntwortString = Ser.GetString(SendError ?? response);
 			}
-			else if (Verfahren == BamfDatentypen.Wiederholerverfahren)
+			else if (Verfahren == BamfDatentypen.AnmeldungWiederholverfahren)
 			{
 				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren)((AnmeldungBeimTrägerWiederholerverfahren)Anmeldung).Send(ref SendSerializedError, ref SendError);
 				TransaktionsDaten = response.transaktionsdaten;
@@ -906,12 +906,12 @@ namespace Priletra.life
 
 		private void SendErstanmeldung(bool IsRefreshAsync, Transaktionen OriginalTransaction)
 		{
-			SendBamfMessage(BamfDatentypen.Erstverfahren, IsRefreshAsync, OriginalTransaction);
+			SendBamfMessage(BamfDatentypen.AnmeldungErstverfahren, IsRefreshAsync, OriginalTransaction);
 		}
 
 		private void SendWiederholungAnmeldung(bool IsRefreshAsync, Transaktionen OriginalTransaction)
 		{
-			SendBamfMessage(BamfDatentypen.Wiederholerverfahren, IsRefreshAsync, OriginalTransaction);
+			SendBamfMessage(BamfDatentypen.AnmeldungWiederholverfahren, IsRefreshAsync, OriginalTransaction);
 		}
 
 		private void BamfMessageCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -958,7 +958,7 @@ namespace Priletra.life
 				// transaction decides it, and 1 is used when there is none.
 				if (Schulisch.BamfVerfahren == 0)
 				{
-					var actTrx = Transaktionen.Where(t => new int[] { (int)BamfDatentypen.Erstverfahren, (int)BamfDatentypen.Wiederholerverfahren }.Contains(t.Datentyp)).OrderByDescending(t => t.TechDaten.ErstelltDatum).FirstOrDefault();
+					var actTrx = Transaktionen.Where(t => new int[] { (int)BamfDatentypen.AnmeldungErstverfahren, (int)BamfDatentypen.AnmeldungWiederholverfahren }.Contains(t.Datentyp)).OrderByDescending(t => t.TechDaten.ErstelltDatum).FirstOrDefault();
 					if (actTrx != null)
 					{
 						Schulisch.BamfVerfahren = actTrx.Datentyp;

@@ -31,7 +31,6 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Reporting.Template;
 using DevExpress.Xpf.Grid.TreeList;
-using SelectionMode = Raldero.Components.GridControl.SelectionMode;
 using TreeListView = DevExpress.Xpf.Grid.TreeListView;
 
 namespace Priletra.life

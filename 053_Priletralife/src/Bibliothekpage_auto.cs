@@ -41,7 +41,6 @@ using Priletra.life.ViewModels.Authors;
 using Priletra.life.ViewModels.Emaw;
 using Priletra.life.ViewModels.Emaw.Rechtsdokumente;
 using Priletra.life.Windows;
-using Common = global::Priletra.life.data.DataLogic.Common;
 
 namespace Priletra.life {
 public partial class BibliothekPage : BasePage {

@@ -31,7 +31,6 @@ using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using System.Windows;
-using static Priletra.life.Content.Doku.Leistungserfassung.BasePage;
 
 #endregion Usings
 

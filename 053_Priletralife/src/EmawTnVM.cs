@@ -427,7 +427,7 @@ namespace Priletra.life
 						TechDaten = new TechDatenType(),
 						Status = 0,
 					});
-					if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Mitarbeiter) neuetv.MitarbeiterID = MainModule.ActUser.UserId;
+					if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Employee) neuetv.MitarbeiterID = MainModule.ActUser.UserId;
 					// This First() throws if the client has no Maßnahme-type responsibility
 					// configured.
 					neuetv.Zustaendigkeit = Zuständigkeitlist.Where(m => m.InternArt == (int)ZustaendigkeitInternArt.Maßnahme).First();
@@ -540,7 +540,7 @@ namespace Priletra.life
 								TechDaten = new TechDatenType(),
 								Status = 0
 							};
-							if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Mitarbeiter) tz.MitarbeiterID = MainModule.ActUser.UserId;
+							if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Employee) tz.MitarbeiterID = MainModule.ActUser.UserId;
 							tz.Zustaendigkeit = pbZustaendigkeit;
 							emawData.Registrierung.Zustaendigkeiten.Add(tz);
 						}
@@ -568,7 +568,7 @@ namespace Priletra.life
 							Status = 0,
 							TeilnahmeverlaufID = emawData.RegistrierungID
 						};
-                        if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Mitarbeiter) tz.MitarbeiterID = MainModule.ActUser.UserId;
+                        if (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Employee) tz.MitarbeiterID = MainModule.ActUser.UserId;
                         tz.Zustaendigkeit = pbZustaendigkeit;
 						_Zuständigkeiten.Add(tz);
 					}

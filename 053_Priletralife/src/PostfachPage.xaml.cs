@@ -4,7 +4,6 @@ using seltania.extensions;
 using seltania.util;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.emawUi;
-using Priletra.life.Ereignisse.Infrastructure;
 using Priletra.life.Infrastructure;
 using Priletra.life.Printing;
 using Raldero.Components.Dialogs;

@@ -6,13 +6,8 @@ namespace Priletra.life
     using Raldero.Components.GridControl;
     using Raldero.Components.Lib;
     using Raldero.Components.Threading;
-    using Ql.Datalib;
-    using Ql.Datalib.Assert;
-    using Ql.Net.Mail;
-    using Ql.Net.Ole.Outlook;
     using Raldero.Reporting;
     using Raldero.Reporting.Reporting;
-    using Ql.Security;
     using Raldero.Types.Enums;
     using Priletra.connect.core;
     using Priletra.connect.core.ViewModels;
@@ -71,7 +66,6 @@ namespace Priletra.life
     using MsgButtons = Raldero.Components.Dialogs.MsgButtons;
     using MsgIcons = Raldero.Components.Dialogs.MsgIcons;
     using MsgResult = Raldero.Components.Dialogs.MsgResult;
-    using Timer = Raldero.Components.Lib.Timer;
 
     // End: Automatically generated code! Do not change or remove preceding code fragment!
     #endregion Using Directives
@@ -93,7 +87,6 @@ namespace Priletra.life
     using Priletra.life.ControlWindows.WebSearch;
     using Priletra.life.Infrastructure.Caching;
     using Priletra.life.ModelExtensions;
-    using Ql.Net.Mail;
     using Priletra.life.Services;
     using System.Windows.Input;
     using Priletra.life.Infrastructure.Security;

@@ -11,6 +11,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life
 {

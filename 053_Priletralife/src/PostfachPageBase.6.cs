@@ -415,16 +415,16 @@ namespace Priletra.life
                 // Signing is never offered in the archive view. On the new page type it also needs
                 // a client admin or support user.
                 if (e.Parameter?.ToString() == "ALL")
-                    e.CanExecute = !ViewModel.ShowArchiv && !IsProcessing && (MainModule.ActUser.Type == UserType.ClientAdmin || MainModule.ActUser?.IsSeltaniaSupport == true) && ViewModel.GetUnsigned().Any();
+                    e.CanExecute = !ViewModel.ShowArchiv && !IsProcessing && (MainModule.ActUser.IsClientAdmin || MainModule.ActUser?.IsSeltaniaSupport == true) && ViewModel.GetUnsigned().Any();
                 else
-                    e.CanExecute = !ViewModel.ShowArchiv && !IsProcessing && (MainModule.ActUser.Type == UserType.ClientAdmin || MainModule.ActUser?.IsSeltaniaSupport == true) && ViewModel.SelectedEreignisse.Any(x => !x.DeniedSign && x.Unsigned && x.Data?.HatAnlagen == true);
+                    e.CanExecute = !ViewModel.ShowArchiv && !IsProcessing && (MainModule.ActUser.IsClientAdmin || MainModule.ActUser?.IsSeltaniaSupport == true) && ViewModel.SelectedEreignisse.Any(x => !x.DeniedSign && x.Unsigned && x.Data?.HatAnlagen == true);
             }
             else
             {
                 if (e.OriginalSource is FrameworkElement fe && fe.DataContext is data.ViewClasses.EmawEreignis ev)
-                    e.CanExecute = !IsProcessing && ev.Unsigned && !ev.DeniedSign && MainModule.ActUser.Type == UserType.ClientAdmin;
+                    e.CanExecute = !IsProcessing && ev.Unsigned && !ev.DeniedSign && MainModule.ActUser.IsClientAdmin;
                 else
-                    e.CanExecute = !IsProcessing && ViewModel.GetUnsigned() != null && ViewModel.GetUnsigned().Any() && MainModule.ActUser.Type == UserType.ClientAdmin;
+                    e.CanExecute = !IsProcessing && ViewModel.GetUnsigned() != null && ViewModel.GetUnsigned().Any() && MainModule.ActUser.IsClientAdmin;
             }
         }
 

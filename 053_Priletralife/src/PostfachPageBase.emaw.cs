@@ -18,12 +18,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static Priletra.life.data.DatabaseSpecific.QueryFactory;
-using static Priletra.life.UI.ProgressWindow;
-using static Priletra.life.Views.DMSView.DMSControl;
 using DEntity = Priletra.life.data.EntityClasses;
-using Field = Priletra.life.data.EntityClasses.QlFields;
-using LQ = Priletra.life.Linq.QLinqExtentions;
 
 namespace Priletra.life
 {

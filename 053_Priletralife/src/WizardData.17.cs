@@ -30,7 +30,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Caching;
 using System.Windows;
-using Supportbewilligungen = Priletra.life.Jugendhilfe.Supportbewilligungen;
 using Priletra.connect.Upload;
 using Priletra.life.Bewilligungen;
 using Priletra.Networking;

@@ -10,7 +10,6 @@ using Priletra.life.Enumerations;
 using Priletra.life.Types;
 using Priletra.life.UserControls;
 using static Priletra.life.Settings;
-using DefinedTypes = Priletra.life.Types.DefinedTypes;
 using emaw216 = Priletra.emaw.Core.emaw216;
 
 namespace Priletra.life;

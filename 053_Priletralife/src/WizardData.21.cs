@@ -32,7 +32,6 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Media.Effects;
 
-using static Priletra.life.data.EnhancedProperties.dbType;
 
 namespace Priletra.life
 {

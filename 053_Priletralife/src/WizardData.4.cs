@@ -49,10 +49,6 @@ using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Markup;
-using static Priletra.life.emawUi.EmawUiEreignisBase;
-using static Priletra.life.To;
-using ClrTypeMap = Priletra.life.data.Persistence.ClrTypeMap;
-using Csv = Priletra.life.data.csv.Csv;
 using Timer = System.Windows.Threading.DispatcherTimer;
 using emaw211 = Priletra.emaw.Core.emaw211;
 
@@ -187,7 +183,7 @@ public partial class WizardData
             registrierung.StatusSeit = emaw.EreignisDatum;
             // Remarks are appended line by line with Environment.NewLine. A null Bemerkungen is
             // treated as empty, so the first entry has no leading separator.
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Zusage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Zusage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.ZusageTräger = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             var ereignis = emaw.Ereignis<emaw211.AGHZusageTraegerTyp>(false);
@@ -202,7 +198,7 @@ public partial class WizardData
             registrierung.Status = (int)MessageStatus.UnVerarbeitet;
             registrierung.StatusSeit = emaw.EreignisDatum;
             var ereignis = emaw.Ereignis<emaw211.AGHAbsageTraegerTyp>(false);
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Absage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Absage übermittelt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.AbsageTräger = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
         }
@@ -216,7 +212,7 @@ public partial class WizardData
             registrierung.Status = (int)MessageStatus.UnVerarbeitet;
             registrierung.StatusSeit = emaw.EreignisDatum;
             var ereignis = emaw.Ereignis<emaw211.AGHAbsageAATyp>(false);
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Absage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Absage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.AbsageAA = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
         }
@@ -230,7 +226,7 @@ public partial class WizardData
             registrierung.Status = (int)MessageStatus.WirdGestartet;
             registrierung.StatusSeit = emaw.EreignisDatum;
             var ereignis = emaw.Ereignis<emaw211.AGHZusageAATyp>(false);
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Zusage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "AGH-Zusage durch JC bestätigt am " + emaw.EreignisDatum.ToShortDateString(), Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.ZusageAA = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             // The trailing true marks this as the acceptance pass over the registration data,
@@ -343,7 +339,7 @@ public partial class WizardData
             var ereignis = emaw.Ereignis<emaw211.AGHAustrittVorzeitigVonTraegerTyp>(false);
             // This line calls ToDate on austrittsdatum before the null check further down, so it
             // needs the date to be present.
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt zum " + ereignis.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt zum " + ereignis.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.AustrittVorzeitigTräger = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             if (ereignis.austrittsdatum != null) registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = (DateTime?)ereignis.austrittsdatum.ToDate();
@@ -373,11 +369,11 @@ public partial class WizardData
             // rejection and clears the real end date.
             if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum)
             {
-                registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
+                registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
             }
             else if (ereignis.begruendung == emaw211.AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt)
             {
-                registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.StringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
+                registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
             }
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.AustrittAblehnung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };

@@ -131,7 +131,7 @@ namespace Priletra.life
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
-                        ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == AnredeTyp.Herr ? "Herr" : "";
+                        ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw212.AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw212.AnredeTyp.Herr ? "Herr" : "";
                         if (AghAnmeldedaten.kontaktagtraegerteam.kommunikation != null)
                         {
                             ed.ApTelefon = AghAnmeldedaten.kontaktagtraegerteam.kommunikation.telefon;
@@ -149,7 +149,7 @@ namespace Priletra.life
                         adrneu.Name = new NameType();
                         adrneu.Name.Vorname = AghAnmeldedaten.kontaktbetreuerteam.vorname;
                         adrneu.Name.Nachname = AghAnmeldedaten.kontaktbetreuerteam.name;
-                        adrneu.Name.Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == AnredeTyp.Herr ? "Herr" : "";
+                        adrneu.Name.Anrede = AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw212.AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktbetreuerteam.anrede == emaw212.AnredeTyp.Herr ? "Herr" : "";
                         // The display name becomes, for example, "Kontakt Betreuerteam (OrgZ:
                         // X1)".
                         adrneu.Anzeigename = adrneu.Anzeigename + " (OrgZ: " + AghAnmeldedaten.kontaktbetreuerteam.orgzeichen + ")";

@@ -11,14 +11,11 @@ using Ql.Persistence.EF;
 using Priletra.emaw.Core.emaw212;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using EmawTntypen = Priletra.emaw.Core.emaw212.Tnart;
-using Lernende = Priletra.life.data.EntityClasses.Lernende;
 using Priletra.ai.Applications;
 using Priletra.ai.Contracts;
 using Priletra.ai.Models;
 using Priletra.life.emawUi;
 using Priletra.life.Types;
-using typen = Priletra.emaw.Core.emaw212.typen;
 using emaw212 = Priletra.emaw.Core.emaw212;
 
 namespace Priletra.life

@@ -23,7 +23,6 @@ using System.Windows.Threading;
 using System.Xml.Serialization;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
-using TypeHelper = Priletra.life.Types.TypeHelper;
 using emaw212 = Priletra.emaw.Core.emaw212;
 using Priletra.life.subwin.CaGhHelper;
 

@@ -112,7 +112,7 @@ public partial class WizardData
             customer.Anmeldung = true;
             customer.AnmeldungAm = emaw.EreignisDatum;
 
-            Priletra.life.data.EntityClasses.Teilnahmeverlauf registrationAgh = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, art: DefinedTypes.AGH);
+            Priletra.life.data.EntityClasses.Teilnahmeverlauf registrationAgh = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTyp: DefinedTypes.AGH);
             AGHAnmeldungTyp aghAnmeldungTyp = emaw.Ereignis<AGHAnmeldungTyp>(false);
 
             registrationAgh.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;

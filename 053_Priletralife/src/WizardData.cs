@@ -13,7 +13,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Controls;
 using System.Xml.Serialization;
-using static Priletra.life.WindowBase;
 using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life

@@ -17,7 +17,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
-using Base = Priletra.emaw.Soap.Core.Base;
 using emaw212 = Priletra.emaw.Core.emaw212;
 
 namespace Priletra.life

@@ -31,6 +31,8 @@ namespace Raldero.Components.Wizard
         Previous = BackwardProgress,
         Button = UserClicked,
         FromNavigation = UserClicked,
-        NavigationContext = UserClicked
+        NavigationContext = UserClicked,
+        NavigateForward = ForwardProgress,
+        NavigateBackward = BackwardProgress
     }
 }

@@ -76,6 +76,13 @@ namespace Priletra.life.data.ValueTypeClasses
         }
 
         /// <summary>
+        /// A range from From on, with an open end.
+        /// </summary>
+        public ZeitraumType(DateTime? From) : this(From, null)
+        {
+        }
+
+        /// <summary>
         /// Dates go through DateTime.Parse with the current culture, so text that is not a date
         /// throws FormatException. "ab dem" and "seit dem" both give an open end; the wording only
         /// reflects whether the start lay in the future when the text was written.

@@ -24,6 +24,7 @@ using Priletra.life;
 
 namespace Priletra.life.emawUi
 {
+    using Formulare = Priletra.life.data.EntityClasses.Formulare;
     public partial class EmawWizardWindow : ThemedWindow
     {
         #region Vorbelegungsmethoden

@@ -13,15 +13,14 @@ using System.Windows.Controls;
 using Priletra.emaw.Core;
 using Priletra.emaw.Core.emaw218;
 using Priletra.life.Verwalten.EmploymentHistory;
-using static Priletra.life.data.Helper.EntityExtensions.TeilnehmerHelper;
 using Raldero.Components.Support.Buttons;
-using static Priletra.life.Verwalten.QualifizierungsButton.Tools.TeilnehmerSucheReturn;
 using Priletra.life.Verwalten.DokumentenManager.Models;
-using HistoryCategory = Priletra.life.Verwalten.EmploymentHistory.HistoryCategory;
 using Priletra.life.Models;
 using Raldero.Components.Controls.BindingModels;
 
 namespace Priletra.life.emawUi;
+
+using Formulare = Priletra.life.data.EntityClasses.Formulare;
 
 public partial class EmawWizardWindow : ThemedWindow
 {

@@ -31,6 +31,7 @@ using Priletra.life.ShellSystem;
 
 namespace Priletra.life.emawUi
 {
+    using Formulare = Priletra.life.data.EntityClasses.Formulare;
 	public partial class EmawWizardWindow : ThemedWindow
 	{
 		private static readonly int[] StatusGesendet = new int[] { 10, 11, 12, 13 };

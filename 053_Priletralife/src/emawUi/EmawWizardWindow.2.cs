@@ -25,7 +25,6 @@ using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
-using nmLibrary=Priletra.life.Infrastructure.DataHandling.Configuration;
 using Priletra.life.Identity;
 using Priletra.life.Messaging;
 using Priletra.life.nTsmMas.TsmMasHelpers;
@@ -36,6 +35,7 @@ using Priletra.life.Utils.FormTools;
 
 namespace Priletra.life.emawUi
 {
+    using Formulare = Priletra.life.data.EntityClasses.Formulare;
     /// <summary>
     /// EmawWizardWindow.xaml ist eine dynamische Bildschirmdarstellung für das neue eMAW-Meldewesen.
     /// Es gibt verschiedene Schalter für interaktives und/oder automatisches Ausfüllen.

@@ -17,8 +17,6 @@ using Priletra.life.Resources;
 using Raldero.Components.Windows;
 using Raldero.Types.Enums;
 
-using PersistedAnlagen = Priletra.life.data.EntityClasses.EreignisAnlage;
-using EmawAnlagen = Priletra.emaw.Core.emaw218.AnlageTyp;
 using emaw218 = Priletra.emaw.Core.emaw218;
 
 namespace Priletra.life.emawUi;
@@ -31,7 +29,7 @@ public partial class EmawWizardWindow : ThemedWindow
 {
     #region private Methods
     private static Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>[] GetMnEmawDaten(
-        EmawRefAuftragMapping[] auftragEmawDaten, Guid? MnCosachId
+        IEnumerable<EmawRefAuftragMapping> auftragEmawDaten, Guid? MnCosachId = null
     )
     {
         // A null MnCosachId means no filtering; every mapping is returned. Only measure-level data
@@ -70,7 +68,7 @@ public partial class EmawWizardWindow : ThemedWindow
             .ToArray();
     }
     private static Triple<TeilnehmerEmawDaten, DatenaustauschTyp, string>[] GetTnEmawDaten(
-        EmawRefAuftragMapping[] tnEmawDaten, Guid? TnCosachId
+        IEnumerable<EmawRefAuftragMapping> tnEmawDaten, Guid? TnCosachId = null
     )
     {
         // Same shape as the measure list, but the participant's own data is taken from TnEd and
@@ -320,12 +318,12 @@ public partial class EmawWizardWindow : ThemedWindow
     /// </summary>
     private bool IsForwardProgress(WizardSelectedPageChangeEventArgs e)
     {
-        return (e.SelectionFlags & WizardSelectionFlags.NavigateForward) == WizardSelectionFlags.NavigateForward;
+        return (e.SelectionFlags & WizardPageSelectionFlags.NavigateForward) == WizardPageSelectionFlags.NavigateForward;
     }
 
     private bool IsBackwardProgress(WizardSelectedPageChangeEventArgs e)
     {
-        return (e.SelectionFlags & WizardSelectionFlags.NavigateBackward) == WizardSelectionFlags.NavigateBackward;
+        return (e.SelectionFlags & WizardPageSelectionFlags.NavigateBackward) == WizardPageSelectionFlags.NavigateBackward;
     }
 
     private Ereignisse GetEreignis(Guid EreignisId)

@@ -70,6 +70,8 @@ using Priletra.life.Types.Enums.Search;
 using Priletra.LifeTokenizer;
 namespace Priletra.life.emawUi;
 
+using Formulare = Priletra.life.data.EntityClasses.Formulare;
+
 /// <summary>
 /// Interaktionslogik für EmawWizardWindow.xaml
 /// </summary>

@@ -10,7 +10,6 @@ using Priletra.emaw.Core.emaw218;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Infrastructure;
 
-using static Priletra.life.Infrastructure.ASPList.ASPListDataContainer;
 using Priletra.life.Types;
 using Priletra.ai.Desktop;
 using DevExpress.Xpf.Grid;

@@ -99,7 +99,7 @@ namespace Priletra.life.emawUi
                         // with a null value, the registration's integer and decimal parts are
                         // copied unchanged.
                         EreignisNeu.individuellewochenstundenneu = Zuletzt?.Wochenstunden is not null ? new emaw218.VorkommaNachkommaTyp((double)Zuletzt.Wochenstunden) : new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
-                        EreignisNeu.zeitverteilung = Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
+                        EreignisNeu.zeitverteilung = (emaw218.KundeZeitverteilungTyp)Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
                         // The new time distribution is always marked as present, because one of
                         // the two sources below always supplies a value.
                         EreignisNeu.zeitverteilungneuSpecified = true;
@@ -110,7 +110,7 @@ namespace Priletra.life.emawUi
                         // The old working-time form keeps the registration's Specified flag, so an
                         // unset form stays unset in the new event.
                         EreignisNeu.arbeitszeitformSpecified = Anmeldung.anmeldedaten.kundendaten.arbeitszeitformSpecified;
-                        EreignisNeu.arbeitszeitform = Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
+                        EreignisNeu.arbeitszeitform = (emaw218.ArbeitszeitFormTyp)Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
                         // Order of precedence for the new form: the stored record first, then the
                         // registration's form if it was set. If neither applies,
                         // arbeitszeitformneu and its Specified flag keep whatever EreignisNeu held
@@ -189,14 +189,14 @@ namespace Priletra.life.emawUi
                         EreignisNeu.foerderdauerneu = new emaw218.DatumsbereichTyp { von = new emaw218.DatumTyp(Zeitraum.Von.GetValueOrDefault()), bis = new emaw218.DatumTyp(Zeitraum.Bis.GetValueOrDefault()) };
                         EreignisNeu.individuellewochenstunden = new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
                         EreignisNeu.individuellewochenstundenneu = Zuletzt?.Wochenstunden is not null ? new emaw218.VorkommaNachkommaTyp((double)Zuletzt.Wochenstunden) : new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
-                        EreignisNeu.zeitverteilung = Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
+                        EreignisNeu.zeitverteilung = (emaw218.KundeZeitverteilungTyp)Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
                         EreignisNeu.zeitverteilungneuSpecified = true;
                         // The 2.12 distribution is cast through int, so it needs the same numeric
                         // values as the 2.18 enum.
                         EreignisNeu.zeitverteilungneu = (emaw218.KundeZeitverteilungTyp)(Zuletzt?.Zeitverteilung ?? (int)Anmeldung.anmeldedaten.kundendaten.zeitverteilung);
 
                         EreignisNeu.arbeitszeitformSpecified = Anmeldung.anmeldedaten.kundendaten.arbeitszeitformSpecified;
-                        EreignisNeu.arbeitszeitform = Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
+                        EreignisNeu.arbeitszeitform = (emaw218.ArbeitszeitFormTyp)Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
                         if (Zuletzt?.ArbeitszeitForm is not null)
                         {
                             EreignisNeu.arbeitszeitformneuSpecified = true;
@@ -256,12 +256,12 @@ namespace Priletra.life.emawUi
                         EreignisNeu.foerderdauerneu = new emaw218.DatumsbereichTyp { von = new emaw218.DatumTyp(Zeitraum.Von.GetValueOrDefault()), bis = new emaw218.DatumTyp(Zeitraum.Bis.GetValueOrDefault()) };
                         EreignisNeu.individuellewochenstunden = new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
                         EreignisNeu.individuellewochenstundenneu = Zuletzt?.Wochenstunden is not null ? new emaw218.VorkommaNachkommaTyp((double)Zuletzt.Wochenstunden) : new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
-                        EreignisNeu.zeitverteilung = Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
+                        EreignisNeu.zeitverteilung = (emaw218.KundeZeitverteilungTyp)Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
                         EreignisNeu.zeitverteilungneuSpecified = true;
                         EreignisNeu.zeitverteilungneu = (emaw218.KundeZeitverteilungTyp)(Zuletzt?.Zeitverteilung ?? (int)Anmeldung.anmeldedaten.kundendaten.zeitverteilung);
 
                         EreignisNeu.arbeitszeitformSpecified = Anmeldung.anmeldedaten.kundendaten.arbeitszeitformSpecified;
-                        EreignisNeu.arbeitszeitform = Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
+                        EreignisNeu.arbeitszeitform = (emaw218.ArbeitszeitFormTyp)Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
                         if (Zuletzt?.ArbeitszeitForm is not null)
                         {
                             EreignisNeu.arbeitszeitformneuSpecified = true;
@@ -318,12 +318,12 @@ namespace Priletra.life.emawUi
                         EreignisNeu.foerderdauerneu = new emaw218.DatumsbereichTyp { von = new emaw218.DatumTyp(Zeitraum.Von.GetValueOrDefault()), bis = new emaw218.DatumTyp(Zeitraum.Bis.GetValueOrDefault()) };
                         EreignisNeu.individuellewochenstunden = new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
                         EreignisNeu.individuellewochenstundenneu = Zuletzt?.Wochenstunden is not null ? new emaw218.VorkommaNachkommaTyp((double)Zuletzt.Wochenstunden) : new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
-                        EreignisNeu.zeitverteilung = Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
+                        EreignisNeu.zeitverteilung = (emaw218.KundeZeitverteilungTyp)Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
                         EreignisNeu.zeitverteilungneuSpecified = true;
                         EreignisNeu.zeitverteilungneu = (emaw218.KundeZeitverteilungTyp)(Zuletzt?.Zeitverteilung ?? (int)Anmeldung.anmeldedaten.kundendaten.zeitverteilung);
 
                         EreignisNeu.arbeitszeitformSpecified = Anmeldung.anmeldedaten.kundendaten.arbeitszeitformSpecified;
-                        EreignisNeu.arbeitszeitform = Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
+                        EreignisNeu.arbeitszeitform = (emaw218.ArbeitszeitFormTyp)Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
                         if (Zuletzt?.ArbeitszeitForm is not null)
                         {
                             EreignisNeu.arbeitszeitformneuSpecified = true;
@@ -380,12 +380,12 @@ namespace Priletra.life.emawUi
                         EreignisNeu.foerderdauerneu = new emaw218.DatumsbereichTyp { von = new emaw218.DatumTyp(Zeitraum.Von.GetValueOrDefault()), bis = new emaw218.DatumTyp(Zeitraum.Bis.GetValueOrDefault()) };
                         EreignisNeu.individuellewochenstunden = new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
                         EreignisNeu.individuellewochenstundenneu = Zuletzt?.Wochenstunden is not null ? new emaw218.VorkommaNachkommaTyp((double)Zuletzt.Wochenstunden) : new emaw218.VorkommaNachkommaTyp() { vorkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.vorkomma, nachkomma = Anmeldung.anmeldedaten.kundendaten.individuellewochenstunden.nachkomma };
-                        EreignisNeu.zeitverteilung = Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
+                        EreignisNeu.zeitverteilung = (emaw218.KundeZeitverteilungTyp)Anmeldung.anmeldedaten.kundendaten.zeitverteilung;
                         EreignisNeu.zeitverteilungneuSpecified = true;
                         EreignisNeu.zeitverteilungneu = (emaw218.KundeZeitverteilungTyp)(Zuletzt?.Zeitverteilung ?? (int)Anmeldung.anmeldedaten.kundendaten.zeitverteilung);
 
                         EreignisNeu.arbeitszeitformSpecified = Anmeldung.anmeldedaten.kundendaten.arbeitszeitformSpecified;
-                        EreignisNeu.arbeitszeitform = Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
+                        EreignisNeu.arbeitszeitform = (emaw218.ArbeitszeitFormTyp)Anmeldung.anmeldedaten.kundendaten.arbeitszeitform;
                         if (Zuletzt?.ArbeitszeitForm is not null)
                         {
                             EreignisNeu.arbeitszeitformneuSpecified = true;

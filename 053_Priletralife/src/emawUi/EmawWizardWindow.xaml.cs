@@ -38,18 +38,13 @@ using Priletra.life.Infrastructure.Init;
 using Priletra.life.Reporting;
 using Priletra.life.Resources;
 using Priletra.life.Types;
-using ManiTestAuftrag = Priletra.life.data.EntityClasses.ManiTest.Auftrag;
 using Priletra.life.emawUi;
 using Priletra.life.Infrastructure.Controls;
 using Priletra.life.Infrastructure.Services;
 using Priletra.life.Infrastructure.Ui;
-using EmawSgbPflichtVermerk = Priletra.emaw.Core.emaw218.SozialgesetzbuchPflichtenVermerkFüTnART;
-using FlexChangeBezugTyp = Priletra.life.data.EntityClasses.FlexChangeBezugTyp;
-using ReportDocumentEnum = Priletra.life.Types.ReportDocumentEnum;
 using Raldero.Components.ModelComponents;
 using Priletra.life.Infrastructure.Services.Grids;
 using Priletra.life.Content.Doku.Leistungserfassung.Controls;
-using Zertifikat = Priletra.emaw.Core.emaw218.Zertifikaten;
 using SWS = System.Windows.Shapes;
 using DevExpress.Xpf.RichEdit;
 using DatenaustauschTyp =Priletra.emaw.Core.emaw218.DatenaustauschTyp;
@@ -59,19 +54,18 @@ using System.IO;
 using Raldero.Components;
 using static System.Net.Mime.MediaTypeNames;
 using Priletra.life.Infrastructure.Loader;
-using ActivityKategorieTypes = Priletra.life.data.EntityClasses.ActivityKategorieTypes;
-using OnlineDokuGruppen = Priletra.life.data.EntityClasses.OnlineDokuGruppen;
 using WindowStartupLocation = System.Windows.WindowStartupLocation;
 using Priletra.life.Infrastructure.Persistence;
 using Priletra.life.Infrastructure.Persistence.Queries;
 using Priletra.life.Infrastructure.Persistence.Intern.Queries;
-using config = Priletra.life.Infrastructure.LifeHelper.QlConfig;
-using TagTypen = Priletra.life.Types.TagTypen;
 using emaw218 = Priletra.emaw.Core.emaw218;
 using Strings = Priletra.life.Resources.Strings;
 using KundeTyp = Priletra.life.data.ValueTypeClasses.KundeTyp;
 
 namespace Priletra.life.emawUi;
+
+using Formulare = Priletra.life.data.EntityClasses.Formulare;
+using Microsoft.EntityFrameworkCore;
 
 public partial class EmawWizardWindow : ThemedWindow
 {

@@ -2,7 +2,6 @@ using Ql.Islib.WPFInfrastructure;
 using Priletra.Resources;
 using Priletra.life.Infrastructure;
 using Priletra.emaw.Core;
-using QlTxt = Priletra.life.emawStrings.egmLifeStrings<Priletra.Resources.internationalResources.UiDisplayElements>;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -10,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Raldero.Types.Enums;
 using Raldero.Infrastructure;
-using QlRes = Priletra.life.emawStrings.egmLifeStrings<Priletra.Resources.internationalResources.UiDisplayElements>;
 
 namespace Priletra.life.emawUi
 {

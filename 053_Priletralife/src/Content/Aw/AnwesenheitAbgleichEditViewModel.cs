@@ -433,8 +433,8 @@ namespace Priletra.life.Content.Aw
                     Period.Bis!.Value.Date,
                     (Int32)Origin,
                     OriginId,
-                    ignoreWeekends: !IsIgnoreWorkTimeChecked,
-                    ignoreHolidays: !IsIgnoreWorkTimeChecked,
+                    checkArbeitszeiten: !IsIgnoreWorkTimeChecked,
+                    checkFeiertage: !IsIgnoreWorkTimeChecked,
                     AuftragId))
                 {
                     Msg.Show(
