@@ -179,7 +179,7 @@ namespace Priletra.life
             auftraege.Referenznummern.Add(new Referenznummern()
             {
                 ArtID = Listings.ReferenzNrArten
-                    .Where(r => r.EnumID == (int)ENUM_ReferenzNrArten.VergabeNrMassnahme)
+                    .Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.VergabeNr)
                     .Select(r => r.ID)
                     .FirstOrDefault(),
                 Wert = emawDaten.Maßnahme.VergabeNr
@@ -188,7 +188,7 @@ namespace Priletra.life
             auftraege.Referenznummern.Add(new Referenznummern()
             {
                 ArtID = Listings.ReferenzNrArten
-                    .Where(r => r.EnumID == (int)ENUM_ReferenzNrArten.LosNummer)
+                    .Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.LosNr)
                     .Select(r => r.ID)
                     .FirstOrDefault(),
                 Wert = emawDaten.Maßnahme.LosNr?.ToString() ?? ""
@@ -197,7 +197,7 @@ namespace Priletra.life
             auftraege.Referenznummern.Add(new Referenznummern()
             {
                 ArtID = Listings.ReferenzNrArten
-                    .Where(r => r.EnumID == (int)ENUM_ReferenzNrArten.LosLaufendeNummer)
+                    .Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.LfdLosNr)
                     .Select(r => r.ID)
                     .FirstOrDefault(),
                 Wert = emawDaten.Maßnahme.LosLfdNr?.ToString() ?? ""

@@ -103,7 +103,7 @@ namespace Priletra.life
 		{
 			// A received "Mitteilung" on the new page type runs the entry command first, and the
 			// answer wizard follows in the same call.
-			if (IsNewPageType && ViewModel.SelectedEreignis.EreignisStatus == EmawStatusTyp.emawStatusEingegangen
+			if (IsNewPageType && ViewModel.SelectedEreignis.EreignisStatus == EreignisState.Empfangen
 				&& ViewModel.SelectedEreignis.EreignisArt == "Mitteilung")
 			{
 				DoEntryCommand.Execute(null, this);

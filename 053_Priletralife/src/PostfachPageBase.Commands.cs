@@ -256,7 +256,7 @@ namespace Priletra.life
 
                         // Billing links are left untouched when the event row has the error
                         // status.
-                        if (EreignisIsEntityRelevant<AghAbrechnungen>(row.Data.EreignisArt) && row.Status != (int)Ereignissestatus.Fehler)
+                        if (EreignisIsEntityRelevant<AghAbrechnungen>(row.Data.EreignisArt) && row.Status != (int)Raldero.Types.Enums.EreignisStatus.NOK)
                         {
                             // Picks the newest billing that is not deleted and is linked to this
                             // event through the join table. It also collects only that billing's

@@ -25,7 +25,7 @@ public abstract partial class PostfachPageBase : BasePage
         {
             // Only messages in a final state (sent, or not deliverable) are queued again. Any
             // other status falls through to the else branch, which only reloads the message.
-            if( db.Ereignisse.Any( DataItem => DataItem.EreignisID == data.Data.EreignisID && (DataItem.Status == (int) NachrichtenStatus.AbschlussFemgesendet || DataItem.Status == (int) NachrichtenStatus.AbschlussNichtZustellbar) ) )
+            if( db.Ereignisse.Any( DataItem => DataItem.EreignisID == data.Data.EreignisID && (DataItem.Status == (int) Raldero.Types.Enums.EreignisStatus.OK || DataItem.Status == (int) Raldero.Types.Enums.EreignisStatus.NOK) ) )
             {
                 // These kinds are tied to steps of a participant record, so they need re-linking
                 // before being queued. Matching is case-insensitive because every kind is lowered
@@ -399,7 +399,7 @@ public abstract partial class PostfachPageBase : BasePage
 
                 // Reached by every other kind in a final state, including the ones that found no
                 // record to link. Saving this status is what queues the message again.
-                data.Data.Status = (int) NachrichtenStatus.AbschlussWirdGesendetNeugeplant;
+                data.Data.Status = (int) Raldero.Types.Enums.EreignisStatus.Send;
                 data.Data.Save( db );
             }
             else

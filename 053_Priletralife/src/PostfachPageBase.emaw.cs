@@ -19,6 +19,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
 using DEntity = Priletra.life.data.EntityClasses;
+using Dialogs = Raldero.Components.Dialogs;
 
 namespace Priletra.life
 {

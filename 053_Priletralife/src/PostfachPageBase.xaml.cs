@@ -46,11 +46,11 @@ public abstract partial class PostfachPageBase : BasePage
         InternalAuftragChooseWindow.DataContext = new Tuple<LoadEmawEreignis, AuftraegeEmawNummern>(ereignis, emawNn);
         // Reference-number kind ids are looked up first so the database query compares plain
         // integers; if a kind is not configured, FirstOrDefault gives 0.
-        int losId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)ReferenznummerArten.Los)
+        int losId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)Raldero.Types.Enums.RefNrArten.LosNr)
             .Select(ra => ra.ID).FirstOrDefault();
-        int lfdLosId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)ReferenznummerArten.LaufendeLosnummer)
+        int lfdLosId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)Raldero.Types.Enums.RefNrArten.LfdLosNr)
             .Select(ra => ra.ID).FirstOrDefault();
-        int vergabeId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)ReferenznummerArten.Vergabenummer)
+        int vergabeId = Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)Raldero.Types.Enums.RefNrArten.VergabeNr)
             .Select(ra => ra.ID).FirstOrDefault();
         // Only the client's cases that are neither deleted nor archived are listed; each case's
         // lot, running lot and award numbers are the first value of that kind, or null if there is

@@ -119,7 +119,7 @@ namespace Priletra.life.Aw {
     public bool IsIntk { get => Auftrag?.Typ?.Kuerzel == "IntK"; }
 
     private async Task<bool> ExcelTemplateExport(TemplateManagerPageViewModel TemplateManager, Auftraege Auftrag, int? AbschnittID, AnwesenheitPageViewModel ViewModel) {
-      TemplateManager.LoadData();
+      TemplateManager.LoadData(null);
       ClearBusy();
 
       if (TemplateManager.Items.Count == 0) {
@@ -182,7 +182,7 @@ namespace Priletra.life.Aw {
     internal async void CreateFromTemplate(Auftraege Auftrag, int? AbschnittID, AnwesenheitPageViewModel ViewModel) {
       SetBusy("Der Vorlagenmanager wird initalisiert...");
 
-      var TemplateManager = new TemplateManagerPageViewModel(isSubPage: true
+      var TemplateManager = new TemplateManagerPageViewModel(true
         , TemplateUsageType.AwListe | TemplateUsageType.AwListeGefiltert);
 
 
@@ -208,7 +208,7 @@ namespace Priletra.life.Aw {
     internal async void CreateFormular(Auftraege Auftrag, int? AbschnittID, AnwesenheitPageViewModel ViewModel) {
       SetBusy("Der Vorlagenmanager wird initalisiert...");
 
-      var TemplateManager = new TemplateManagerPageViewModel(isSubPage: true
+      var TemplateManager = new TemplateManagerPageViewModel(true
         , TemplateUsageType.AwListe | TemplateUsageType.AwListeGefiltert);
 
 

@@ -22,7 +22,7 @@ using seltania.base_classes;
 
 namespace Priletra.life.Aw
 {
-    public partial class AnwesenheitsGrid
+    public partial class AnwesenheitsGrid : UserControl
     {
         protected DispatcherFrame DispatcherFrame;
         private List<AwCheck> _Conflicts;
@@ -123,9 +123,9 @@ namespace Priletra.life.Aw
         /// The effective zoom is the environment zoom times the grid's own factor. For example,
         /// 1.25 × 1.2 gives 1.5.
         /// </summary>
-        public static double ZoomValue => (EnvironmentZoomValue * App.Settings.AwZoomFaktor).InversableDouble();
+        public static double ZoomValue => ZoomBarEditItem.InversableDouble(EnvironmentZoomValue * App.Settings.AwZoomFaktor);
 
-        public static double EnvironmentZoomValue => (App.Settings.ZoomFaktor * App.Settings.PageZoomFaktor).InversableDouble();
+        public static double EnvironmentZoomValue => ZoomBarEditItem.InversableDouble(App.Settings.ZoomFaktor * App.Settings.PageZoomFaktor);
 
         public Transform TransformMatrix
         {

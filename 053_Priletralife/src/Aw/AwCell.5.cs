@@ -41,7 +41,7 @@ namespace Priletra.life.Aw
                 // The user is shown by full name or by upper-case initials, depending on the
                 // client setting. An unknown id gets a placeholder text with that id.
                 LetzteAenderungUser = App.ClientDbSettings.EnableEmployeeNames ?
-                    Listings.Mitarbeiter[UserId].ToName(NameFormat.Nachname_Vorname) :
+                    Listings.Mitarbeiter[UserId].ToName(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname) :
                     Listings.Mitarbeiter[UserId].User?.Kürzel.ToUpper();
             }
             else

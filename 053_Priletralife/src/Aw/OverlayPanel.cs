@@ -213,7 +213,7 @@ namespace Priletra.life.Aw
         var panel = (OverlayPanel)d;
         // Switching mode drops an open editor when the page is missing or the keyboard permission
         // for the new mode is not granted.
-        if (panel.Page == null || !Navigator.PageManager.RightManager.AllowCommand(panel.Page, (bool)e.NewValue
+        if (panel.Page == null || !Navigator.Navigator.PageManager.RightManager.AllowCommand(panel.Page, (bool)e.NewValue
             ? FakePLKeyboardCommand
             : FakeAWKeyboardCommand))
         {
@@ -443,7 +443,7 @@ namespace Priletra.life.Aw
         // The left menu content depends on the mode. Planning uses the Planung permission and
         // attendance uses the Anwesenheit permission. Without the permission only a text is shown
         // instead of keys.
-        if (Page != null && !Navigator.PageManager.RightManager.AllowCommand(Page, PlanningMode ? FakePlanungsContextCommand : FakeAnwesenheitsContextCommand))
+        if (Page != null && !Navigator.Navigator.PageManager.RightManager.AllowCommand(Page, PlanningMode ? FakePlanungsContextCommand : FakeAnwesenheitsContextCommand))
         {
           controls = new[] { new TextBlock { Text = "Keine ausreichenden Berechtigungen" } };
         }
@@ -629,7 +629,7 @@ namespace Priletra.life.Aw
         }
 
         IEnumerable<FrameworkElement> control2;
-        if (Page != null && !Navigator.PageManager.RightManager.AllowCommand(Page, FakeRightContextCommand))
+        if (Page != null && !Navigator.Navigator.PageManager.RightManager.AllowCommand(Page, FakeRightContextCommand))
         {
           control2 = new[] { new TextBlock { Text = "Keine ausreichenden Berechtigungen." } };
         }
@@ -708,7 +708,7 @@ namespace Priletra.life.Aw
           ContextPopup.Closed += PopupClosed;
           Children.Add(ContextPopup);
         }
-        ContextPopup.DataContext = new AwPopupViewModel(controls, control2, e.ChangedButton);
+        ContextPopup.DataContext = new AwPopupViewModel(controls, control2, (AwPopupViewModel.PopupMode)e.ChangedButton);
         // Only the backing field is set here. UpdateContextMenuOpen opens the popup later, when
         // the dispatcher is idle.
         _ContextOpen = true;
@@ -2233,7 +2233,7 @@ namespace Priletra.life.Aw
 
         // Inline editing requires the keyboard permission for the current mode. This check does
         // not test Page for null, unlike the menu checks.
-        if (Navigator.PageManager.RightManager.AllowCommand(Page, PlanningMode
+        if (Navigator.Navigator.PageManager.RightManager.AllowCommand(Page, PlanningMode
             ? FakePLKeyboardCommand
             : FakeAWKeyboardCommand))
         {
