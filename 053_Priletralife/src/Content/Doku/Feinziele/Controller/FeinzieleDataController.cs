@@ -200,7 +200,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
         internal override Task StartAddReminderAppointment(FeinzielViewModel item)
         {
             var relatedInfo = $"Eintrag vom {item.TechDaten.ErstelltDatum.ToShortDateString()}|{item.TechDaten.ErstelltUser.ToUpper()} zum Ziel \"{item.Ziel}\"";
-            var teilnehmerName = Tn.Teilnehmer.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.Verheiratet);
+            var teilnehmerName = Tn.Teilnehmer.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.VornameNachname);
             var subject = $"Wv.: Feinziel \"{item.Ziel}\"{teilnehmerName}";
             // The reminder falls on the end of the period, else its start, else tomorrow.
             var showAt = item.Zeitraum.Bis ?? item.Zeitraum.Von ?? DateTime.Now.Date.AddDays(1);

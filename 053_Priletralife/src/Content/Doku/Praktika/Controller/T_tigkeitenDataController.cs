@@ -179,7 +179,7 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
         {
             foreach (var dataItem in dataItems.Where(x => x.TeilnahmeverlaufId == item.ID))
             {
-                dataItem.TeilnehmerAnzeigename = $"{item.Name.ToString(NameType.NameFormat.Semantic)}";
+                dataItem.TeilnehmerAnzeigename = $"{item.Name.ToString(NameType.NameFormat.VornameNachname)}";
                 dataItem.TeilnehmerZeitraum = item.Zeitraum.ToString();
             }
         }
@@ -438,8 +438,8 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
                       $"{item.TechDaten.ErstelltUser.ToUpper()} zur praktischen Tätigkeit \"{item.Bezeichnung}\"";
         // This uses Tn without a null check, so reminders need an open participation rather than
         // the overview.
-        var title = $"Wv.: Prakt. Tätigkeit \"{item.Bezeichnung}\" {Tn.Teilnehmer.Name.ToString(NameType.NameFormat.Semantic)}";
-        var bodyHtml = $"<p>{Tn.Teilnehmer.Name.ToString(NameType.NameFormat.Semantic)}</p>" +
+        var title = $"Wv.: Prakt. Tätigkeit \"{item.Bezeichnung}\" {Tn.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname)}";
+        var bodyHtml = $"<p>{Tn.Teilnehmer.Name.ToString(NameType.NameFormat.VornameNachname)}</p>" +
                        $"{(string.IsNullOrWhiteSpace(Tn?.Auftrag?.Anzeigename) ? string.Empty : $"<p>{Tn.Auftrag.Anzeigename}</p>")}" +
                        $"Tätigkeit: {item.Ziel}" +
                        $"{(item.Berufsfeld != null ? $"<p>Berufsfeld: {item.Berufsfeld.Bezeichnung}</p>" : string.Empty)}" +
