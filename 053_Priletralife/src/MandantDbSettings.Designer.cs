@@ -536,6 +536,22 @@ namespace Priletra.life {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.SettingsProviderAttribute(typeof(global::Priletra.life.data.MandantDbSettingsProvider))]
+        [global::System.Configuration.DefaultSettingValueAttribute("Pain_001_001_03")]
+        public global::Galvira.Sepa.SepaWellKnownMessageInfos SepaDefaultPainVersionCreditTransfer {
+            get { return ((global::Galvira.Sepa.SepaWellKnownMessageInfos)(this["SepaDefaultPainVersionCreditTransfer"])); }
+            set { this["SepaDefaultPainVersionCreditTransfer"] = value; }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.SettingsProviderAttribute(typeof(global::Priletra.life.data.MandantDbSettingsProvider))]
+        [global::System.Configuration.DefaultSettingValueAttribute("Pain_008_001_02")]
+        public global::Galvira.Sepa.SepaWellKnownMessageInfos SepaDefaultPainVersionDirectDebit {
+            get { return ((global::Galvira.Sepa.SepaWellKnownMessageInfos)(this["SepaDefaultPainVersionDirectDebit"])); }
+            set { this["SepaDefaultPainVersionDirectDebit"] = value; }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.SettingsProviderAttribute(typeof(global::Priletra.life.data.MandantDbSettingsProvider))]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool ShowAuftragszuständigkeitenInTnInfo {
             get { return ((bool)(this["ShowAuftragszuständigkeitenInTnInfo"])); }

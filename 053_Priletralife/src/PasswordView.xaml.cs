@@ -1,3 +1,4 @@
+using Priletra.life.Components.Passwordview;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
@@ -220,10 +221,10 @@ namespace Priletra.life
                     // OK, Kennwort ändern
                     var result = Priletra.Security.Password.EncodePassword((Priletra.Security.Password.PasswortModus)U.PasswordMode, New);
 
-                    // einen eingeloggten DVP-Account darf man per Defnaition nicht ändern, daher wandelt man ihn in einen Login ohne DVP um.
-                    if (U.PasswordMode == (int)Priletra.Security.Password.PasswortModus.PwDvp)
+                    // Ein Konto mit vorläufigem Kennwort wird nach der Änderung zu einem normalen Login.
+                    if (U.PasswordMode == (int)Priletra.Security.Password.PasswortModus.UTF16_Temp)
                     {
-                        U.PasswordMode = (int)Priletra.Security.Password.PasswortModus.PwUni;
+                        U.PasswordMode = (int)Priletra.Security.Password.PasswortModus.UTF16;
                     }
                     U.UserSec = result.Item1;
                     U.UserSecSalt = result.Item2;

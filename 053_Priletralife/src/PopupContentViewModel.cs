@@ -301,7 +301,7 @@ namespace Priletra.life
             else if (TextboxContent == null && SelectedValue != null && SelectedValue is CommonEntityBase id)
             {
                 LoadType = SelectedValue.GetType();
-                var pi = SelectedValue.GetType().GetProperty(nameof(id.ID));
+                var pi = SelectedValue.GetType().GetProperty("ID");
                 if (pi != null && pi.CanWrite == false)
                 {
                     var idValue = pi.GetValue(SelectedValue);

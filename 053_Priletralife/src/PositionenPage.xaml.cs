@@ -3,6 +3,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.Resources;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -163,14 +164,14 @@ public partial class PositionenPage : BasePage
                    MsgResult.Cancel, Exception))
             {
                 case MsgResult.Cancel:
-                    _ = ViewModel.ClearBusy();
+                    ViewModel.ClearBusy();
                     break;
                 case MsgResult.Retry:
                     return false;
                 default: break;
             }
-        else if (Canceled) _ = ViewModel.ClearBusy();
-        else _ = ViewModel.ClearBusy();
+        else if (Canceled) ViewModel.ClearBusy();
+        else ViewModel.ClearBusy();
         return true;
     }
     /// <summary>
@@ -185,12 +186,12 @@ public partial class PositionenPage : BasePage
             try
             {
                 if (!Cancel) db.SaveChanges();
-                _ = ViewModel.ClearBusy();
+                ViewModel.ClearBusy();
                 break;
             }
             catch (Exception E)
             {
-                _ = ViewModel.ClearBusy();
+                ViewModel.ClearBusy();
                 switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte,
                         Priletra.life.Resources.Strings.SaveErrorMessageTitle,
                         Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry,

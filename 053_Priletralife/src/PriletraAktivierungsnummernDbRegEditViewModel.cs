@@ -25,7 +25,7 @@ namespace Priletra.life
         {
             if (obj is EventToCommand event_to_command)
             {
-                if (event_to_command.Source is TextboxWithChoosing k)
+                if (event_to_command.AssociatedObject is TextboxWithChoosing k)
                 {
                     await using (var db = ConnectionManager.NewDataContext())
                     {

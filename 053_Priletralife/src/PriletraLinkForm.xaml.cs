@@ -62,9 +62,9 @@ namespace Priletra.life
                 string texttodisplay =  cont.TextToDisplay?.Trim()?.ToLower();
 
                 //INTERNE LINKS
-                if (Clipboard.ContainsData("QL_Link"))
+                if (System.Windows.Clipboard.ContainsData("QL_Link"))
                 {
-                    QLLink link = (QLLink)Clipboard.GetData("QL_Link");
+                    Raldero.Components.RichEdit.AdvancedRichEditControl.QLLink link = (Raldero.Components.RichEdit.AdvancedRichEditControl.QLLink)System.Windows.Clipboard.GetData("QL_Link");
 
                     //[URLANZEIGE OHNE INHALT] ODER [GLEICH WIE CLIPBOARDINHALT] ODER [URLANZEIGE EXTERN]
                     if (string.IsNullOrWhiteSpace(texttodisplay)  || texttodisplay == link.Link || !(texttodisplay.StartsWith("priletra://") || texttodisplay.StartsWith("http://") || texttodisplay.StartsWith("https://") || texttodisplay.StartsWith("www.")))
@@ -108,9 +108,9 @@ namespace Priletra.life
                     }
 
                     //NORMAL TEXT
-                    if (Clipboard.ContainsText())
+                    if (System.Windows.Clipboard.ContainsText())
                     {
-                        string cont1 = Clipboard.GetText();
+                        string cont1 = System.Windows.Clipboard.GetText();
                         // Trimmed and lowered only for the prefix test; the untouched clipboard
                         // text is stored.
                         string cliptext = cont1.Trim().ToLower();

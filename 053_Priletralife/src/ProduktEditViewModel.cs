@@ -33,6 +33,18 @@ namespace Priletra.life
         /// </summary>
         protected override bool ChangeTrackingEnabled => false;
 
+        /// <summary>
+        /// The editor for a product of a group with the given order type; only the AFlex order
+        /// types have product fields of their own (see ProduktAuftragstypTemplateSelector).
+        /// </summary>
+        public ProduktEditViewModel(Auftragstyp? OrderTypeMT)
+        {
+            AllowedOrderTypes = new[] { Auftragstyp.AFlex30, Auftragstyp.AFlex40, Auftragstyp.AFlex40Demo };
+            Versions = new ObservableCollection<ProductVersion>();
+            VersionsToDelete = new List<ProductVersion>();
+            this.OrderTypeMT = OrderTypeMT;
+        }
+
         public Auftragstyp? OrderTypeMT
         {
             get => GetValue<Auftragstyp?>();

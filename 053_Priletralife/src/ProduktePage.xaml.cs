@@ -99,18 +99,18 @@ namespace Priletra.life
 
 
         /// <summary>
-        /// Always returns Enabled, whatever page name or flag is passed.
+        /// Always returns Keine, whatever page name or flag is passed.
         /// </summary>
         public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
         {
-            return Raldero.Types.Enums.PageRightZuständigkeitart.Enabled;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
         /// <summary>
-        /// Always returns Enabled, whatever the flag.
+        /// Always returns Keine, whatever the flag.
         /// </summary>
         public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
-            return Raldero.Types.Enums.PageRightZuständigkeitart.Enabled;
+            return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }
         protected override void ActivateActionMenu()
         {
@@ -526,7 +526,7 @@ namespace Priletra.life
             
             var dataDict = new Dictionary<string, object>();
 
-            base.Print(Enums.PrintDocument.ListeProdukte_EN14094, produkteMitKostenstellen, p, dataDict,Preview, Design);
+            base.Print(Raldero.Types.Enums.PrintDocument.VProdukteListe, produkteMitKostenstellen, p, dataDict,Preview, Design);
         }
 
         public override object GetReturnValue()

@@ -1,5 +1,6 @@
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using DevExpress.Mvvm;
+using DevExpress.Mvvm.Native;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 using System;

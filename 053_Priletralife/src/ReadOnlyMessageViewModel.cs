@@ -82,7 +82,7 @@ namespace Priletra.life
         {
           case (int)Raldero.Types.Enums.Geschlecht.Weiblich: return EmptyImageSign.Woman;
           case (int)Raldero.Types.Enums.Geschlecht.Männlich: return EmptyImageSign.Man;
-            default: return EmptyImageSign.Person;
+            default: return EmptyImageSign.Neutral;
         }
       }
     }

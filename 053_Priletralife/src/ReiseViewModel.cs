@@ -727,7 +727,6 @@ namespace Priletra.life
 
                     var NewZieladresse = new AdressenBase()
                     {
-                        Anzeigename = x.Address.Anzeigename,
                         Anschrift = Address,
                         LandID = x.Address.LandID,
                         BundeslandID = x.Address.BundeslandID,

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Priletra.common;
 using Raldero.Infrastructure.Extensions;
 using Priletra.life.Scheduler;
 using DevExpress.Mvvm;

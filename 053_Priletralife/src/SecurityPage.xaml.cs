@@ -331,7 +331,7 @@ namespace Priletra.life
         
         private void TnRightsCommandExecuted(object sender, ExecutedRoutedEventArgs e) {
             if (this.RightsGuard.AllowTnChangeRights()) {
-                this.ChangeRightsCommand.Execute(Priletra.Navigator.IPageRightsManager.NonePageModus.None, this);
+                this.ChangeRightsCommand.Execute(Priletra.Navigator.IPageRightsManager.NonePageModus.Teilnehmer, this);
             } else {
                 this.RightsGuard.ShowNoTnAccess();
             }

@@ -378,6 +378,74 @@ public partial class SepaWizardViewModel : ViewModelBase
     }
 
     /// <summary>
+    /// "FILE" writes the generated payment file(s) to the file the user picks (more than one get
+    /// a number after the name) and remembers its folder. With ZahlungenSpeichern, each selected
+    /// invoice then gets its payment booked for today in the mode's payment kind. Anything else
+    /// throws.
+    /// </summary>
+    private void SaveCommandExecuted(string parameter)
+    {
+        if (parameter != "FILE")
+            throw new ArgumentException("Parameter is not allowed", "CommandParameter");
+
+        using CommonSaveFileDialog dialog = new CommonSaveFileDialog
+        {
+            Title = "Zahlungsdatei speichern",
+            DefaultExtension = "xml",
+            AlwaysAppendDefaultExtension = true,
+            DefaultFileName = $"SEPA-{Modus}-{DateTime.Now:yyyyMMdd-HHmm}.xml",
+        };
+        dialog.Filters.Add(new CommonFileDialogFilter("SEPA-XML - Dateien", "*.xml"));
+        try
+        {
+            dialog.InitialDirectory = FileSystemManager.GetDirectoryIfExists(App.Settings.SepaExportDirectory, Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
+        }
+        catch (Exception)
+        {
+        }
+        if (dialog.ShowDialog() != CommonFileDialogResult.Ok)
+            return;
+
+        try
+        {
+            for (int i = 0; i < SepaStreams.Count; i++)
+            {
+                string fileName = SepaStreams.Count == 1 ? dialog.FileName
+                    : Path.Combine(Path.GetDirectoryName(dialog.FileName)!, $"{Path.GetFileNameWithoutExtension(dialog.FileName)}-{i + 1}{Path.GetExtension(dialog.FileName)}");
+                Stream stream = SepaStreams[i].Item2;
+                stream.Position = 0;
+                using (FileStream file = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+                    stream.CopyTo(file);
+            }
+            App.Settings.SepaExportDirectory = Path.GetDirectoryName(dialog.FileName);
+
+            if (ZahlungenSpeichern && Source == SepaWizardSources.Rechnungsschreibung)
+            {
+                int zahlungsweise = (int)(Modus == SepaWizardModi.Lastschrift ? Raldero.Types.Enums.Zahlarten.Lastschrift : Raldero.Types.Enums.Zahlarten.Überweisung);
+                using var ctx = ConnectionManager.NewDataContext("SepaWizardZahlungen");
+                foreach (SepaWizardRechnung rechnung in Rechnungen.Where(x => x.IsSelected && x.Rechnung != null))
+                {
+                    ctx.RechnungenZahlungen.Add(new data.EntityClasses.RechnungenZahlungen
+                    {
+                        RechnungID = rechnung.Rechnung.ID,
+                        Betrag = rechnung.Betrag,
+                        Datum = DateTime.Now.Date,
+                        Zahlungsweise = zahlungsweise,
+                        Bemerkungen = "SEPA-Assistent",
+                        TechDaten = new data.ValueTypeClasses.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = MainModule.ActUser.Acronym },
+                    });
+                }
+                ctx.SaveChanges();
+            }
+            ParentWizard.NavigationController.NavigateForward();
+        }
+        catch (Exception ex)
+        {
+            Msg.Show("SEPA-Assistent", "Fehler beim Speichern", "Die Zahlungsdatei konnte nicht gespeichert werden. Die Fehleranalyse gibt Aufschluss über die Ursache.", MsgButtons.OK, MsgIcons.Error, MsgResult.OK, ex);
+        }
+    }
+
+    /// <summary>
     /// Parses a WinForms-style "Name|Pattern|Name|Pattern" string into filter pairs, e.g.
     /// "A|*.sta|B|*.*" gives two filters. A trailing name with no pattern is ignored; a null or
     /// blank string adds nothing.

@@ -615,13 +615,13 @@ namespace Priletra.life
             return new Priletra.life.data.ValueTypeClasses.SepaPartyIdentification()
             {
                 Name = SepaParty.Name,
-                BIC = SepaParty.BIC.BIC,
+                BIC = SepaParty.BIC?.BIC,
                 CreditorSchemeIdentification = SepaParty.CreditorSchemeIdentification,
                 EBICSPartnerId = SepaParty.EBICSPartnerId,
-                OtherIdentification = SepaParty.OtherIdentification.Identification,
-                Issuer = SepaParty.OtherIdentification.Issuer,
-                SchemeNameCode = SepaParty.OtherIdentification.SchemeNameCode,
-                SchemeNameProprietary = SepaParty.OtherIdentification.SchemeNameProprietary
+                OtherIdentification = SepaParty.OtherIdentification?.Identification,
+                Issuer = SepaParty.OtherIdentification?.Issuer,
+                SchemeNameCode = SepaParty.OtherIdentification?.SchemeNameCode,
+                SchemeNameProprietary = SepaParty.OtherIdentification?.SchemeNameProprietary
             };
         }
 
@@ -1060,6 +1060,107 @@ namespace Priletra.life
             }
 
             return Result;
+        }
+
+        /// <summary>
+        /// Runs on a worker thread and lists the current client's open invoices that the chosen
+        /// mode settles: invoices paid by direct debit for a direct debit, credit notes paid out
+        /// by transfer for a transfer; with the option set, only the invoices chosen on the
+        /// invoice page, and with a payment term, only those due within it. Payments already
+        /// booked are taken off the amount, which then counts as a balance. An entry without the
+        /// IBAN or, for a direct debit, without a mandate is listed but not selected.
+        /// </summary>
+        private IEnumerable<SepaWizardRechnung> LoadRechnungen(object Parameter)
+        {
+            var ViewModel = (SepaWizardViewModel)Parameter;
+            bool Lastschrift = ViewModel.Modus == SepaWizardModi.Lastschrift;
+            int Art = (int)(Lastschrift ? RechnungArten.Rechnung : RechnungArten.Gutschrift);
+            int Zahlungsweise = (int)(Lastschrift ? Zahlarten.Lastschrift : Zahlarten.Überweisung);
+            int[] Ids = ViewModel.Optionen.SelektierteRechnungen ? (ViewModel.Optionen.SelektierteRechnungenIds ?? new int[0]) : null;
+            DateTime? FälligBis = ViewModel.Optionen.RechnungenMitZahlungsziel ? DateTime.Now.Date.AddDays(ViewModel.Optionen.ZahlungszielTage) : null;
+
+            using (var ctx = ConnectionManager.NewDataContext())
+            {
+                var q = ctx.Rechnungen.Include(x => x.Positionen).Include(x => x.Zahlungen).Include(x => x.Zahlungsbedingung)
+                    .Where(x => x.MandantID == IdentityManager.ClientId && x.TechDaten.Geloescht == false && x.Art == Art && x.ReNr != null
+                        && x.Zahlungsbedingung.Zahlungsweise == Zahlungsweise
+                        && x.ZahlStatus != (int)RechnungZahlStatus.Bezahlt && x.ZahlStatus != (int)RechnungZahlStatus.Paid);
+                if (Ids != null)
+                    q = q.Where(x => Ids.Contains(x.ID));
+                if (FälligBis.HasValue)
+                    q = q.Where(x => x.Fälligkeitsdatum == null || x.Fälligkeitsdatum <= FälligBis.Value);
+
+                var Result = new List<SepaWizardRechnung>();
+                foreach (var Rechnung in q.AsNoTracking().OrderBy(x => x.ReNr).ToList())
+                {
+                    decimal Bezahlt = Rechnung.Zahlungen.Where(x => x.TechDaten.Geloescht == false).Sum(x => x.Betrag);
+                    decimal Betrag = Rechnung.GesamtbetragBrutto - Bezahlt;
+                    if (Betrag <= 0)
+                        continue;
+
+                    var Konto = Rechnung.LsKonto;
+                    var Eintrag = new SepaWizardRechnung()
+                    {
+                        VorgangsNr = Rechnung.ReNr,
+                        Vorgangsart = (RechnungArten)Rechnung.Art,
+                        KundenNr = Rechnung.DebitorNr,
+                        DebitorNr = Rechnung.DebitorNr,
+                        Kunde = Rechnung.FirmaID.HasValue ? Rechnung.Firmenname?.ToString(" ") : Rechnung.Personname?.ToString(),
+                        Betrag = Betrag,
+                        IsVerrechnung = Bezahlt != 0,
+                        Rechnung = Rechnung,
+                        Konto = Konto,
+                    };
+                    if (string.IsNullOrWhiteSpace(Konto?.IBAN))
+                        Eintrag.NotSelectedInfo = "Keine IBAN hinterlegt.";
+                    else if (Lastschrift && Konto.SepaLastschriftmandat == false)
+                        Eintrag.NotSelectedInfo = "Kein SEPA-Lastschriftmandat vorhanden.";
+                    Eintrag.IsSelected = Eintrag.NotSelectedInfo == null;
+                    Result.Add(Eintrag);
+                }
+                return Result;
+            }
+        }
+
+        /// <summary>
+        /// Runs on a worker thread and lists the payouts of the AGH settlement: one entry per
+        /// participant who is paid by transfer and has an amount to be paid, to the participant's
+        /// first bank account with an IBAN. Payouts already done are left out; an entry without
+        /// an account is listed but not selected.
+        /// </summary>
+        private IEnumerable<SepaWizardRechnung> LoadAghAbrechnungen(object Parameter)
+        {
+            var ViewModel = (SepaWizardViewModel)Parameter;
+            var Einträge = ViewModel.AghAbrechnung.Einträge
+                .Where(x => x.TechDaten?.Geloescht != true && !x.IsAuszahlungErledigt && x.Zahlungsbedingung == Zahlarten.Überweisung && (x.AuszahlungGesamtKalk ?? 0) > 0)
+                .ToList();
+            int[] PersonIds = Einträge.Select(x => x.TnData.Id).Distinct().ToArray();
+
+            using (var ctx = ConnectionManager.NewDataContext())
+            {
+                var Konten = ctx.Bankverbindungen.AsNoTracking()
+                    .Where(x => x.PersonID.HasValue && PersonIds.Contains(x.PersonID.Value) && x.TechDaten.Geloescht == false && x.Konto.IBAN != null && x.Konto.IBAN != "")
+                    .OrderBy(x => x.ID).ToList();
+
+                var Result = new List<SepaWizardRechnung>();
+                foreach (var Eintrag in Einträge)
+                {
+                    var Konto = Konten.FirstOrDefault(x => x.PersonID == Eintrag.TnData.Id)?.Konto;
+                    var Zeile = new SepaWizardRechnung()
+                    {
+                        VorgangsNr = Eintrag.TnData.TnvId,
+                        Vorgangsart = RechnungArten.AGH,
+                        Kunde = Eintrag.TnData.NachnameVorname,
+                        Betrag = Eintrag.AuszahlungGesamtKalk.Value,
+                        AbhAbrechnung = Eintrag,
+                        Konto = Konto,
+                        NotSelectedInfo = Konto == null ? "Keine Bankverbindung mit IBAN hinterlegt." : null,
+                    };
+                    Zeile.IsSelected = Konto != null;
+                    Result.Add(Zeile);
+                }
+                return Result;
+            }
         }
 
         /// <summary>

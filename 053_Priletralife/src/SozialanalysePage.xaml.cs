@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Data;
+using Microsoft.EntityFrameworkCore;
 
 using seltania.controlsWPF;
 

@@ -32,6 +32,40 @@ public partial class StringZeitraumConverter : FrameworkElement
         set => SetValue(StringProperty, value);
     }
 
+    /// <summary>
+    /// Reads the text back into Zeitraum: with OnlySaveTime the times "08:00 - 10:30" (or a single
+    /// time for both ends) on the range's dates, otherwise a range as ZeitraumType writes it. An
+    /// empty text clears the range; text that is not understood leaves it as it is.
+    /// </summary>
+    private static void StringChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        var This = (StringZeitraumConverter)d;
+        string? text = e.NewValue as string;
+        if (string.IsNullOrWhiteSpace(text))
+        {
+            if (This.Zeitraum.Von != null || This.Zeitraum.Bis != null)
+                This.Zeitraum = new ZeitraumType();
+            return;
+        }
+        if (This.OnlySaveTime)
+        {
+            string[] parts = text.Split('-');
+            if (parts.Length > 2 || !TimeSpan.TryParse(parts[0].Trim(), out TimeSpan von))
+                return;
+            TimeSpan bis = von;
+            if (parts.Length == 2 && !TimeSpan.TryParse(parts[1].Trim(), out bis))
+                return;
+            DateTime tag = This.Zeitraum.Von?.Date ?? This.Zeitraum.Bis?.Date ?? DateTime.Today;
+            This.Zeitraum = new ZeitraumType(tag + von, (This.Zeitraum.Bis?.Date ?? tag) + bis);
+        }
+        else
+        {
+            ZeitraumType? zeitraum = null;
+            if (ZeitraumType.TryParseString(text, ref zeitraum!))
+                This.Zeitraum = zeitraum;
+        }
+    }
+
     private static void OnlySaveTimeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         var This = (StringZeitraumConverter)d;

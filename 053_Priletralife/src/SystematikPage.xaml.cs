@@ -7,7 +7,7 @@ using Priletra.life.Resources;
 
 namespace Priletra.life
 {
-	public partial class SystematikPage
+	public partial class SystematikPage : BasePage
 	{
 		/// <summary>
 		/// Repräsentiert die aktuelle Instanz des ViewModels

@@ -12,12 +12,12 @@ namespace DevExpress.Xpf.Scheduling.VisualData
         public RemindersWindowViewModel(object p0) { }
         public RemindersWindowViewModel() { }
         public string Description { get; set; }
-        public dynamic DismissAllCommand { get; set; }
-        public dynamic DismissCommand { get; set; }
+        public global::System.Windows.Input.ICommand DismissAllCommand { get; set; }
+        public global::System.Windows.Input.ICommand DismissCommand { get; set; }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
-        public dynamic SelectedReminders { get; set; }
+        public global::System.Collections.IList SelectedReminders { get; set; } = new global::System.Collections.ArrayList();
         public dynamic SnoozeValue { get; set; }
-        public dynamic TriggeredReminders { get; set; }
+        public global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Scheduling.TriggeredReminder> TriggeredReminders { get; set; } = new();
     }
 }

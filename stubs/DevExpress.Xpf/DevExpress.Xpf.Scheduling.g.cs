@@ -21,7 +21,7 @@ namespace DevExpress.Xpf.Scheduling
         public dynamic Start { get; set; }
         public int StatusId { get; set; }
         public string TimeZoneId { get; set; }
-        public object Type { get; set; }
+        public global::DevExpress.XtraScheduler.AppointmentType Type { get; set; }
     }
     public partial class AppointmentLabelItem
     {

@@ -16,6 +16,10 @@ namespace DevExpress.Xpf.Core
 
     public partial class SplashScreenWindow : System.Windows.Window
     {
+        public SplashScreenWindow() { }
+        /// <summary>A splash window in the named theme.</summary>
+        public SplashScreenWindow(string themeName) { ThemeName = themeName; }
+        public string ThemeName { get; set; }
     }
 
     public partial class SplashScreenManager

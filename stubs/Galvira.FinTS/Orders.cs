@@ -125,6 +125,20 @@ namespace Galvira.FinTS
         public SwiftDate ValueDate { get; set; }
         public SwiftBalance Value { get; set; }
         public string Text { get; set; }
+        /// <summary>The booking as the bank's card statement gives it: its date, reference, the
+        /// receipt's date, the text lines and the signed amount in the account's currency.</summary>
+        public SwiftDate BookingDate { get; set; }
+        public string BookingRef { get; set; }
+        public SwiftDate ReceiptDate { get; set; }
+        public string[] TransactionText { get; set; } = new string[0];
+        public FinAmount BookedAmount { get; set; }
+    }
+
+    /// <summary>A signed amount and its currency.</summary>
+    public class FinAmount
+    {
+        public decimal Value { get; set; }
+        public string Currency { get; set; }
     }
 
     public class FinCreditCardMvmts : FinOrder

@@ -97,7 +97,7 @@ namespace Galvira.Sepa
     }
 
     /// <summary>A SEPA document (pain XML) handed on to a SEPA order as it is.</summary>
-    public class SepaDocument
+    public partial class SepaDocument
     {
         public SepaDocument(string sXml) { Xml = sXml; }
 

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using Galvira.Sepa;
 
 namespace Galvira.Swift
 {
@@ -21,6 +22,7 @@ namespace Galvira.Swift
         public SwiftDate(int nYear, int nMonth, int nDay) { m_tDate = new DateTime(nYear, nMonth, nDay); }
 
         public bool IsEmpty { get { return m_tDate == default(DateTime); } }
+        public bool IsNull { get { return IsEmpty; } }
 
         public DateTime ToDateTime() { return m_tDate; }
 
@@ -43,6 +45,9 @@ namespace Galvira.Swift
         public decimal Value { get; set; }
         /// <summary>Signed amount: negative for debit balances.</summary>
         public decimal DecValue { get { return DebitCreditMark == "D" ? -Value : Value; } }
+        public decimal Amount { get { return Value; } }
+        /// <summary>C or D.</summary>
+        public string DebitCreditFlag { get { return DebitCreditMark; } }
 
         internal static SwiftBalance Parse(string s)
         {
@@ -58,7 +63,7 @@ namespace Galvira.Swift
 
     /// <summary>One booking: the :61: field and the :86: field after it (German ZKA layout with
     /// ?nn subfields).</summary>
-    public class SwiftStatementLine
+    public partial class SwiftStatementLine
     {
         public SwiftDate ValueDate { get; set; }
         public SwiftDate EntryDate { get; set; }
@@ -74,6 +79,29 @@ namespace Galvira.Swift
         public string EndToEndId { get; set; }
         public string PayeePayerBankCode { get; set; }
         public string PayeePayerAcctNo { get; set; }
+        /// <summary>?32 and ?33 of the :86: field.</summary>
+        public string PayeePayerName { get; set; }
+        /// <summary>?34: the text key extension.</summary>
+        public string TextKeyExt { get; set; }
+        /// <summary>The :61: transaction type (e.g. NTRF), the customer's and the bank's reference
+        /// and the supplementary details on the field's second line.</summary>
+        public string TranTypeIdCode { get; set; }
+        public string OwnerRef { get; set; }
+        public string BankRef { get; set; }
+        public string SupplementaryDetails { get; set; }
+        /// <summary>The statement's currency (the opening balance's).</summary>
+        public string Currency { get; set; }
+        /// <summary>SEPA purpose tags: CRED+, MREF+, ABWA+ (ultimate originator), ABWE+ (ultimate
+        /// payee).</summary>
+        public string CreditorId { get; set; }
+        public string MandateId { get; set; }
+        public string UltimateOriginatorName { get; set; }
+        public string UltimatePayeePayerName { get; set; }
+        /// <summary>D and RD book on the debit side (as the mark's "C" books on the credit side).</summary>
+        public bool IsDebit { get { return DebitCreditMark != null && DebitCreditMark.Contains("D"); } }
+        public bool IsReversal { get { return DebitCreditMark != null && DebitCreditMark.StartsWith("R"); } }
+        /// <summary>Signed amount: negative on the debit side.</summary>
+        public decimal DecValue { get { return IsDebit ? -Value : Value; } }
 
         private static readonly Regex g_r61 = new Regex(@"^(\d{6})(\d{4})?(RC|RD|C|D)([A-Z])?(\d+,\d*)([NFS][A-Z0-9]{3})([^/\r\n]{0,16})(?://([^\r\n]{0,16}))?", RegexOptions.Compiled);
         private static readonly Regex g_rSepaTag = new Regex(@"^[A-Z]{4}\+", RegexOptions.Compiled);
@@ -103,6 +131,12 @@ namespace Galvira.Swift
             }
             aLine.DebitCreditMark = m.Groups[3].Value;
             aLine.Value = ParseAmount(m.Groups[5].Value);
+            aLine.TranTypeIdCode = m.Groups[6].Value;
+            aLine.OwnerRef = m.Groups[7].Value;
+            aLine.BankRef = m.Groups[8].Success ? m.Groups[8].Value : null;
+            int nBreak = s61.IndexOf('\n');
+            if (nBreak >= 0 && nBreak < s61.Length - 1)
+                aLine.SupplementaryDetails = s61.Substring(nBreak + 1).Trim();
             if (s86 != null)
                 aLine._Parse86(s86);
             return aLine;
@@ -133,15 +167,28 @@ namespace Galvira.Swift
                 else if ((nCode >= 20 && nCode <= 29) || (nCode >= 60 && nCode <= 63)) vPurpose.Add(sValue);
                 else if (nCode == 30) PayeePayerBankCode = sValue;
                 else if (nCode == 31) PayeePayerAcctNo = sValue;
+                else if (nCode == 32 || nCode == 33) PayeePayerName += sValue;
+                else if (nCode == 34) TextKeyExt = sValue;
             }
             PaymtPurpose = vPurpose.ToArray();
             if (vPurpose.Count > 0 && g_rSepaTag.IsMatch(vPurpose[0]))
             {
                 SepaPaymtPurpose = string.Concat(vPurpose);
-                Match e = Regex.Match(SepaPaymtPurpose, @"EREF\+(.*?)(?=[A-Z]{4}\+|$)");
-                if (e.Success)
-                    EndToEndId = e.Groups[1].Value.Trim();
+                EndToEndId = SepaTag("EREF");
+                CreditorId = SepaTag("CRED");
+                MandateId = SepaTag("MREF");
+                UltimateOriginatorName = SepaTag("ABWA");
+                UltimatePayeePayerName = SepaTag("ABWE");
             }
+        }
+    }
+
+    public partial class SwiftStatementLine
+    {
+        private string SepaTag(string sTag)
+        {
+            Match e = Regex.Match(SepaPaymtPurpose, sTag + @"\+(.*?)(?=[A-Z]{4}\+|$)");
+            return e.Success ? e.Groups[1].Value.Trim() : null;
         }
     }
 
@@ -196,9 +243,22 @@ namespace Galvira.Swift
     /// <summary>One MT940 (or MT942) message.</summary>
     public class Swift9xxBase
     {
-        public string StatementNumber { get; private set; }
-        public string SequenceNumber { get; private set; }
+        /// <summary>:28C: statement and sheet number; 0 and null where the bank gives none.</summary>
+        public int StatementNumber { get; private set; }
+        public int? SequenceNumber { get; private set; }
+        /// <summary>:20: and :21:.</summary>
+        public string TransactionReference { get; private set; }
+        public string RelatedReference { get; private set; }
+        /// <summary>:25: as written ("bank code/account number" or "BIC/IBAN"), and its parts.</summary>
+        public string AccountIdentification { get; private set; }
+        public string AccountBankCode { get; private set; }
+        public string AccountNumber { get; private set; }
+        public string AccountBIC { get; private set; }
+        public string AccountIBAN { get; private set; }
         public SwiftBalance OpeningBalance { get; private set; }
+        /// <summary>:62F:/:62M: and :64:.</summary>
+        public SwiftBalance ClosingBalance { get; private set; }
+        public SwiftBalance ClosingAvailableBalance { get; private set; }
         public ArrayList StatementLines { get; } = new ArrayList();
 
         public static Swift9xxBase[] ReadAllMessages(Stream aStream, int nMessageType)
@@ -221,7 +281,8 @@ namespace Galvira.Swift
                 switch (f.Key)
                 {
                     case "20":
-                        aMsg = new Swift9xxBase();
+                        aMsg = new SwiftStatement();
+                        aMsg.TransactionReference = f.Value.Trim();
                         vMessages.Add(aMsg);
                         break;
                     case "-":
@@ -232,12 +293,17 @@ namespace Galvira.Swift
                             throw new FormatException("Feld :" + f.Key + ": ausserhalb einer Nachricht.");
                         switch (f.Key)
                         {
+                            case "21": aMsg.RelatedReference = f.Value.Trim(); break;
+                            case "25": aMsg._SetAccount(f.Value.Trim()); break;
                             case "28C":
                                 string[] v = f.Value.Trim().Split('/');
-                                aMsg.StatementNumber = v[0];
-                                aMsg.SequenceNumber = v.Length > 1 ? v[1] : null;
+                                int n;
+                                aMsg.StatementNumber = int.TryParse(v[0], out n) ? n : 0;
+                                aMsg.SequenceNumber = v.Length > 1 && int.TryParse(v[1], out n) ? n : (int?)null;
                                 break;
                             case "60F": case "60M": aMsg.OpeningBalance = SwiftBalance.Parse(f.Value.Trim()); break;
+                            case "62F": case "62M": aMsg.ClosingBalance = SwiftBalance.Parse(f.Value.Trim()); break;
+                            case "64": aMsg.ClosingAvailableBalance = SwiftBalance.Parse(f.Value.Trim()); break;
                             case "61": s61 = f.Value; break;
                             case "86":
                                 if (s61 != null)
@@ -252,8 +318,39 @@ namespace Galvira.Swift
             }
             if (s61 != null)
                 aMsg.StatementLines.Add(SwiftStatementLine.Parse(s61, null));
+            foreach (Swift9xxBase m in vMessages)
+                foreach (SwiftStatementLine l in m.StatementLines)
+                    l.Currency = m.OpeningBalance?.Currency;
             return vMessages.ToArray();
         }
+
+        private void _SetAccount(string s)
+        {
+            AccountIdentification = s;
+            string[] v = s.Split('/');
+            string sLeft = v[0].Trim(), sRight = v.Length > 1 ? v[1].Trim() : null;
+            if (sRight == null)
+            {
+                if (SepaIBAN.IsValid(sLeft)) AccountIBAN = sLeft;
+                else AccountNumber = sLeft;
+            }
+            else if (SepaIBAN.IsValid(sRight))
+            {
+                AccountIBAN = sRight;
+                if (SepaBIC.IsValid(sLeft)) AccountBIC = sLeft;
+            }
+            else
+            {
+                AccountBankCode = sLeft;
+                // The account number may carry the currency after it (e.g. 0532013000EUR).
+                AccountNumber = Regex.Replace(sRight, "[A-Z]{3}$", "");
+            }
+        }
+    }
+
+    /// <summary>One MT940 statement as ReadAllMessages gives it.</summary>
+    public class SwiftStatement : Swift9xxBase
+    {
     }
 
     /// <summary>Splits a text into lines of at most the given width.</summary>

@@ -40,4 +40,20 @@ public class TextboxWithChoosing : ContentControl
     public bool IsPopupOpen { get; set; }
 
     public ICommand OpenPopupCommand => new Raldero.Components.Commands.RelayCommand<object>(() => IsPopupOpen = true);
+
+    /// <summary>What the box chooses.</summary>
+    public ContentModes ContentMode { get; set; }
+
+    /// <summary>A box inside a wizard, whose info button opens the wizard's own info.</summary>
+    public bool IsWizardBox { get; set; }
+
+    public Visibility EditButtonVisibility { get; set; } = Visibility.Visible;
+
+    public Visibility ClearButtonVisibility { get; set; } = Visibility.Visible;
+
+    /// <summary>Opens the chosen item for editing; its list checks it with the box as target.</summary>
+    public RoutedCommand? EditButtonCommand { get; set; }
+
+    /// <summary>The key of the owner the choices belong to (e.g. the account holder of Konto).</summary>
+    public object? ParentValue { get; set; }
 }

@@ -10,6 +10,37 @@ namespace Raldero.Infrastructure.Extensions
     public static class StringExtensions
     {
         /// <summary>
+        /// The text in English letters: umlauts and ß written out (Ä as Ae, ö as oe, ß as ss), other
+        /// accents dropped (é as e); everything else stays. "Müller Straße" gives "Mueller Strasse".
+        /// Null gives null.
+        /// </summary>
+        public static string AsEnglishName(this string Value)
+        {
+            if (Value == null)
+                return null;
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in Value)
+            {
+                switch (c)
+                {
+                    case 'Ä': sb.Append("Ae"); break;
+                    case 'Ö': sb.Append("Oe"); break;
+                    case 'Ü': sb.Append("Ue"); break;
+                    case 'ä': sb.Append("ae"); break;
+                    case 'ö': sb.Append("oe"); break;
+                    case 'ü': sb.Append("ue"); break;
+                    case 'ß': sb.Append("ss"); break;
+                    default:
+                        foreach (char d in c.ToString().Normalize(NormalizationForm.FormD))
+                            if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(d) != System.Globalization.UnicodeCategory.NonSpacingMark)
+                                sb.Append(d);
+                        break;
+                }
+            }
+            return sb.ToString().Normalize(NormalizationForm.FormC);
+        }
+
+        /// <summary>
         /// Wildcard match of the whole text, as VB's Like with text comparison: * any run, ? one
         /// character, # one digit, [..] one of the listed characters ([!..] none of them); case is
         /// ignored. "*ball*" matches "Fußball". A null text matches nothing.
