@@ -8,6 +8,7 @@ using Priletra.life.Enumerations;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Raldero.Components.Commands;
+using Raldero.Infrastructure.Threading;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;

@@ -9,6 +9,7 @@ using Raldero.Components.UI;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Security;
+using Log = Priletra.life.data.EntityClasses.Log;
 
 namespace Priletra.life
 {

@@ -53,5 +53,5 @@ namespace DevExpress.Mvvm.Xpf
 
 namespace DevExpress.Mvvm.Xpf
 {
-    public enum SummaryProcess { Start, Calculate }
+    public enum SummaryProcess { Start, Calculate, Finalize }
 }

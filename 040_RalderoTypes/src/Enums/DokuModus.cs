@@ -48,6 +48,8 @@ namespace Raldero.Types.Enums
         Teilnahmeverlauf = 14,
         Tn = 15,
         Ziele = 16,
-        Zielvereinbarung = 17
+        Zielvereinbarung = 17,
+        // a planned lesson documents goals of the participant's section (053's GeplanterUnterrichtViewModel)
+        ZielDokumentierenTnAbz = 18
     }
 }

@@ -38,6 +38,9 @@ namespace Raldero.Infrastructure.Threading
         SingleExecution = RunOnce,
         IndividualExecution = Dispatcher,
         Delayed = Dispatcher,
-        InteractiveOnly = Dispatcher
+        InteractiveOnly = Dispatcher,
+        // 053's LBR code search: while typing, each start replaces the waiting one (the one before
+        // the last is dropped), like HaltAndReview.
+        SecondFromLastIgnored = HaltAndReview
     }
 }

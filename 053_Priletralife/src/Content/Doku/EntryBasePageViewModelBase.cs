@@ -81,13 +81,13 @@ public abstract class EntryBasePageViewModelBase
         {
           // Without read permission for the target the whole page is closed instead of showing an
           // empty view.
-          MainWindow.PageManager.CurrentFrame.ClosePage();
+          MainWindow.PageManager.CurrentFrame.ClosePage(false);
         }
       }
     }
   }
 
-  internal void SaveCurrentView() => GetCurrentViewModel<NavigationAwareDataViewModelBase>()?.SaveData();
+  internal void SaveCurrentView() => GetCurrentViewModel<NavigationAwareDataViewModelBase>()?.SaveData(null);
   #region print
 
   /// <summary>

@@ -45,7 +45,7 @@ public class QualifizierungszielViewModel : NavigationAwareDataViewModelBase
 	/// </summary>
 	public override async void LoadData(LoadEventMessage data)
 	{
-		SetBusy(t: "Qualifizierungsziel wird abgerufen...");
+		SetBusy("Qualifizierungsziel wird abgerufen...");
 		await LoadDataAsync(data);
 		ClearBusy();
 	}

@@ -1245,11 +1245,11 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             // tracking.
             return !personIds.Any() && !tnIds.Any()
                 ? []
-                : await db.Teilnahmen
+                : await db.Teilnahmeverlauf
                     .AsNoTracking()
                     .Where(x => tnIds.Contains(x.ID))
                     .Select(x => (PersonenBase)x.Teilnehmer)
-                    .Concat(db.Personen
+                    .Concat(db.PersonenBase
                         .AsNoTracking()
                         .Where(x => personIds.Contains(x.ID)))
                     .ToArrayAsync();

@@ -249,7 +249,7 @@ public partial class LeistungenPage : BasePage
 	{
 		if (ViewModel.CheckLoadPrerequisites())
 		{
-			_ = ViewModel.StartLoadData();
+			_ = ViewModel.StartLoadData(true);
 			return true;
 		}
 

@@ -170,7 +170,7 @@ public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrich
     public void ApplyLehrkraft(PersonenBase item)
     {
         OriginalLehrkraft = item;
-        LehrkraftName = item?.Name.ToString() ?? ProjectResources.BlankOther;
+        LehrkraftName = item?.Name.ToString() ?? string.Empty;
     }
     
     /// <summary>

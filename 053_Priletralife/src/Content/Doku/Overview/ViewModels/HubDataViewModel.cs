@@ -46,7 +46,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels
                     x.TeilnahmeverlaufID == Parent.ActiveTn.ID &&
                     !x.TechDaten!.Geloescht)
                 .ToArrayAsync())
-                .Select(x => new PlanungsschrittViewModel(x))
+                .Select(x => new PlanungsschrittViewModel(x, []))
                 .ToArray());
 
             allItems.AddRange(

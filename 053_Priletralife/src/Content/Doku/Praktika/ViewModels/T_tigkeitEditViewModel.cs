@@ -89,8 +89,8 @@ public class TätigkeitEditViewModel : EntryBaseAwSyncEditViewModel<TätigkeitVi
     /// </summary>
     public override bool DefaultAwSyncValue
     {
-        get { return Infrastructure.App.Settings.LastPraticalAwSyncSetting; }
-        set { Infrastructure.App.Settings.LastPraticalAwSyncSetting = value; }
+        get { return App.Settings.LastPraticalAwSyncSetting; }
+        set { App.Settings.LastPraticalAwSyncSetting = value; }
     }
 
     protected override async Task<Anwesenheitsschluessel> GetAnwesenheitsschlüsselAsync(int? auftragId)

@@ -27,7 +27,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         /// is null and selection changes are not reported.
         /// </summary>
         public AnalysisFormViewModel(ProfilingTnFormulare Item, EntryCategories[] Categories)
-            : this(Item.ProfilTn == null ? null : new AnalysisViewModel(Item.ProfilTn), Item, Categories)
+            : this(Item.ProfilTn == null ? null : new AnalysisViewModel(Item.ProfilTn, Categories), Item, Categories)
         {
         }
 
@@ -162,7 +162,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         /// </summary>
         public DateTime? Datum { get => Eigenschaften?.Datum; set { if (!object.Equals(value, Eigenschaften.Datum)) { Eigenschaften.Datum = value ?? DateTime.MinValue; RaisePropertyChanged("Eigenschaften"); } } }
 
-        public string StatusText => Eigenschaften?.Status == ProfilingFormState.None ? null : Eigenschaften?.Status.GetDisplayName();
+        public string StatusText => Eigenschaften == null || Eigenschaften.Status == ProfilingFormState.None ? null : Raldero.Infrastructure.EnumHelper<ProfilingFormState>.GetDisplayName(Eigenschaften.Status);
 
         public Visibility StatusVisibility => Eigenschaften?.Status == ProfilingFormState.None ? Visibility.Hidden : Visibility.Visible;
 

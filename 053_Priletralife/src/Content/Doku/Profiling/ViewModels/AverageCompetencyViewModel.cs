@@ -92,7 +92,7 @@ public class AverageCompetencyViewModel : ViewModelBase
                 {
                     // One shared entry per base competency and form. Later rows overwrite it with
                     // the same result.
-                    var Competencylevel = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new());
+                    var Competencylevel = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new DurchschnittViewModel());
                     Competencylevel.DurchschnittText = double.IsNaN(FormArtihmeticMean) ? null : FormAveragePoint!.Bezeichnung;
                     Competencylevel.DurchschnittAkronym = double.IsNaN(FormArtihmeticMean) ? null : FormAveragePoint!.Kürzel;
                     Competencylevel.Durchschnitt = FormAverageValue;
@@ -156,7 +156,7 @@ public class AverageCompetencyViewModel : ViewModelBase
                 var FormAveragePoint = double.IsNaN(FormAverage) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - FormRoundedAverageValue) < .001).Key);
                 if (!double.IsNaN(FormAverage))
                 {
-                    var Competencylevel = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new());
+                    var Competencylevel = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new DurchschnittViewModel());
                     Competencylevel.DurchschnittText = double.IsNaN(FormAverage) ? null : FormAveragePoint!.Bezeichnung;
                     Competencylevel.DurchschnittAkronym = double.IsNaN(FormAverage) ? null : FormAveragePoint!.Kürzel;
                     Competencylevel.Durchschnitt = FormRoundedAverageValue;

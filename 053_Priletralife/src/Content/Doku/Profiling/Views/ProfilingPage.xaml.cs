@@ -251,7 +251,7 @@ public partial class ProfilingPage : BasePage
                     {
                         // There is one entry per base competency and form. GetOrAdd reuses it, so
                         // the last competency processed sets the final value.
-                        var FormAvg = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new());
+                        var FormAvg = form.Durchschnitte.GetOrAdd(Competency.Basiskompetenz, new DurchschnittViewModel());
                         FormAvg.DurchschnittText = double.IsNaN(FormProfileAvg) ? null : FormAkronym.Bezeichnung;
                         FormAvg.DurchschnittAkronym = double.IsNaN(FormProfileAvg) ? null : FormAkronym.Kürzel;
                         FormAvg.Durchschnitt = FormRoundedAverageValue;

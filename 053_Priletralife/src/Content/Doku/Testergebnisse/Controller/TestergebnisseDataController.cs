@@ -47,7 +47,7 @@ public class TestergebnisseDataController : EntryBaseDataControllerBase<Testerge
         // Refreshes ActiveRegistrationIDs before it is read; a null result falls back to an empty
         // list so only the current participant's rows match.
         MainModule.TeilnehmerOperations.GetActiveRegistrationIDs();
-        var activeTvIds = MainModule.TeilnehmerOperations.ActiveRegistrationIDs ?? [];
+        var activeTvIds = MainModule.TeilnehmerOperations.GetActiveRegistrationIDs() ?? [];
         int tnId = Tn.ID;
 
         await using var db = ConnectionManager.NewDataContext("Testergebnisse-LoadData");

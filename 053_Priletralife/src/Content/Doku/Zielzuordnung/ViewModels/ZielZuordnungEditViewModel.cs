@@ -235,8 +235,8 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
                 ) || AssociatedItem.PreselectedParents != null &&
                     AssociatedItem.PreselectedParents.Any(
                         x =>
-                            x.EntryType == item.EntryType &&
-                                x.Id == item.Id
+                            x.ParentType == item.EntryType &&
+                                x.ParentId == item.Id
                     );
 
                 var relation = new ZielZuordnungModel(isSelected);
