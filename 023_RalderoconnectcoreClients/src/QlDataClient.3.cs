@@ -131,6 +131,30 @@ namespace Raldero.connect.core.Clients
 
 
         /// <summary>
+        /// There are no comments for Textbausteine in the schema.
+        /// </summary>
+        [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual void AddToTextbausteine(Textbausteine textbausteine)
+        {
+            base.AddObject("Textbausteine", textbausteine);
+        }
+        /// <summary>
+        /// There are no comments for Textbausteinfilter in the schema.
+        /// </summary>
+        [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual void AddToTextbausteinfilter(Textbausteinfilter textbausteinfilter)
+        {
+            base.AddObject("Textbausteinfilter", textbausteinfilter);
+        }
+        /// <summary>
+        /// There are no comments for TextbausteinfilterReg in the schema.
+        /// </summary>
+        [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]
+        public virtual void AddToTextbausteinfilterReg(TextbausteinfilterReg textbausteinfilterReg)
+        {
+            base.AddObject("TextbausteinfilterReg", textbausteinfilterReg);
+        }
+        /// <summary>
         /// There are no comments for ZeugnisseEintraege in the schema.
         /// </summary>
         [GeneratedCode("Microsoft.OData.Client.Design.T4", "#VersionNumber#")]

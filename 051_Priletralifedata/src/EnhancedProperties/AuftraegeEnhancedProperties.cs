@@ -37,10 +37,10 @@ public class AuftraegeEnhancedProperties : EnhancedPropertiesBase
                 "Die Tn, die zur Abrechnung herangezogen werden, müssen mindestens eine Ressource gebucht haben, die als Produkt dasselbe Produkt hinterlegt hat, wie im Abrechnungsprofil unter \"Produkt Mkp\" eingestellt.")]
         [EnumIcon("resource")] RessourceGebuchtProduktMkp = 16,
         /// <summary>
-        /// Creates the positions that are missing; the billing profile allows it alone and in one
-        /// profile only.
+        /// The statement is created even without positions; the billing profile allows it alone
+        /// and in one profile only.
         /// </summary>
-        [Display2(Name = "Fehlende Positionen anlegen", ShortName = "Fehlende anlegen")]
+        [Display2(Name = "Abrechnung auch ohne Tn", ShortName = "ohne Tn")]
         CreateMissing = 32
     }
 

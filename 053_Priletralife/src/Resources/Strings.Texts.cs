@@ -46,5 +46,14 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
     }
 }

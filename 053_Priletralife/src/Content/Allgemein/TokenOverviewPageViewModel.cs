@@ -14,6 +14,9 @@ namespace Priletra.life.Content.Allgemein
     /// </summary>
     public class TokenOverviewPageViewModel : ListDataItemsViewModel<TokenDisplayViewModel>
     {
+        /// <summary>True while LoadData runs; the filter setters then only notify.</summary>
+        private bool IsLoading;
+
         bool _IsDetermineTokenValues;
 
         public Tokenizer Tokenizer { get; private set; }
@@ -360,7 +363,7 @@ namespace Priletra.life.Content.Allgemein
             }
             else
             {
-                reference.ReferenceType = ReferenceType.Unknown;
+                reference.ReferenceType = ReferenceType.None;
             }
 
             if (reference.ReferenceType != ReferenceType.Person)
@@ -376,11 +379,11 @@ namespace Priletra.life.Content.Allgemein
                     }
                 }
             }
-            if (reference.ReferenceType != ReferenceType.Teilnehmer)
+            if (reference.ReferenceType != ReferenceType.Teilnahme)
             {
                 if (ActiveTeilnahmeId.HasValue)
                 {
-                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Teilnehmer, ActiveTeilnahmeId.Value);
+                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Teilnahme, ActiveTeilnahmeId.Value);
                 }
             }
             if (reference.ReferenceType != ReferenceType.Auftrag)
@@ -391,11 +394,11 @@ namespace Priletra.life.Content.Allgemein
                 }
             }
             // The active user is stored under the Control reference type.
-            if (reference.ReferenceType != ReferenceType.Control)
+            if (reference.ReferenceType != ReferenceType.Benutzer)
             {
                 if (ActiveUserId.HasValue)
                 {
-                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Control, ActiveUserId.Value);
+                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Benutzer, ActiveUserId.Value);
                 }
             }
         }

@@ -204,7 +204,7 @@ namespace Priletra.life.Content.Orga
                 // Categories with no client ID are shared by all clients. Soft-deleted categories
                 // are left out.
                 Textbausteinfilter[] Result = await DataClient.Textbausteinfilter
-                    .Where(x => (x.MandantID == null || x.MandantID.Value == MandantId) && x.TechDaten.Geloescht.Value == false)
+                    .Where(x => (x.MandantID == null || x.MandantID.Value == MandantId) && x.TechDaten.Geloescht == false)
                     .ToArrayAsync();
                 InitializeCategories(Result.Select(x => new TextbausteinCategoryViewModel(x)));
                 ClearBusy();
@@ -281,7 +281,7 @@ namespace Priletra.life.Content.Orga
                 {
                     Results = await DataClient.Textbausteine
                         .Expand2(x => x.TextbausteinfilterReg)
-                        .Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == CategoryId) && x.TechDaten.Geloescht.Value == false)
+                        .Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == CategoryId) && x.TechDaten.Geloescht == false)
                         .OrderBy(x => x.Titel)
                         .ToArrayAsync();
                 }
@@ -289,7 +289,7 @@ namespace Priletra.life.Content.Orga
                 {
                     Results = await DataClient.Textbausteine
                         .Expand2(x => x.TextbausteinfilterReg)
-                        .Where(x => !x.TextbausteinfilterReg.Any() && x.TechDaten.Geloescht.Value == false)
+                        .Where(x => !x.TextbausteinfilterReg.Any() && x.TechDaten.Geloescht == false)
                         .OrderBy(x => x.Titel)
                         .ToArrayAsync();
                 }                                
@@ -440,7 +440,7 @@ namespace Priletra.life.Content.Orga
                         .Where(x => x.Token != null &&
                                     x.ID != TextbausteinEditEntry.Textbaustein.ID &&
                                     x.Token.ToLower() == TextbausteinEditEntry.Textbaustein.Token.ToLower() &&
-                                    x.TechDaten.Geloescht.Value == false)
+                                    x.TechDaten.Geloescht == false)
                         .FirstOrDefaultAsync();
                     if(existingTextbaustein != null)
                     {
@@ -989,7 +989,7 @@ namespace Priletra.life.Content.Orga
             {
                  var Items = await DataClient.Textbausteine
                     .Expand2(x => x.TextbausteinfilterReg)
-                    .Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == SelectedCategory.ID) && x.TechDaten.Geloescht.Value == false)
+                    .Where(x => x.TextbausteinfilterReg.Any(f => f.TextbausteinfilterID == SelectedCategory.ID) && x.TechDaten.Geloescht == false)
                     .ToArrayAsync();
                 string Message = $"Es wird die Kategorie \"{SelectedCategory.Name}\" gelöscht. Die Zuordnung der Textbausteine zu dieser Kategorie wird ebenfalls entfernt.<br/><br/>Soll der Vorgang fortgesetzt werden?";
 

@@ -113,9 +113,9 @@ namespace Priletra.life.Content.Stammdaten
                     // A missing person or an unknown gender falls back to the neutral placeholder.
                     EmptyPhotoSign = (Geschlecht?)sex switch
                     {
-                        Geschlecht.Frau => EmptyImageSign.Frau,
-                        Geschlecht.Mann => EmptyImageSign.Mann,
-                        _ => EmptyImageSign.Kein_Geschlecht,
+                        Geschlecht.Frau => EmptyImageSign.Woman,
+                        Geschlecht.Mann => EmptyImageSign.Man,
+                        _ => EmptyImageSign.Neutral,
                     };
                 }
             }

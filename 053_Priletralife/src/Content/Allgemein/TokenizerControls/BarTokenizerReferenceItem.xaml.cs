@@ -54,7 +54,7 @@ namespace Priletra.life.Content.Allgemein.TokenizerControls
     /// </summary>
     void InitializeReferenceTypes()
     {
-      var value = new Raldero.Components.Miscellaneous.EnumItemsSource() { EnumType = typeof(Raldero.Tokens.ReferenceType), SortMode = Raldero.Components.Miscellaneous.EnumItemsSortModes.None }.ProvideValue(null) as IEnumerable<Raldero.Components.Miscellaneous.EnumMemberInfo>;
+      var value = new Raldero.Components.Miscellaneous.EnumItemsSource() { EnumType = typeof(Raldero.Tokens.ReferenceType), SortMode = Raldero.Components.Miscellaneous.EnumItemsSortModes.Default }.ProvideValue(null) as IEnumerable<Raldero.Components.Miscellaneous.EnumMemberInfo>;
       // Each entry's Id is cast back to ReferenceType, so filtering depends on Id carrying the
       // enum value.
       if (InitializeWithReferenceTypes.Any())
@@ -93,7 +93,7 @@ namespace Priletra.life.Content.Allgemein.TokenizerControls
     #endregion ReferenceContentMode
 
     #region ReferenceType
-    public static readonly DependencyProperty ReferenceTypeProperty = DependencyProperty.Register("ReferenceType", typeof(Raldero.Tokens.ReferenceType), typeof(BarTokenizerReferenceItem), new FrameworkPropertyMetadata(Raldero.Tokens.ReferenceType.Teilnehmer, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnReferenceTypeChanged));
+    public static readonly DependencyProperty ReferenceTypeProperty = DependencyProperty.Register("ReferenceType", typeof(Raldero.Tokens.ReferenceType), typeof(BarTokenizerReferenceItem), new FrameworkPropertyMetadata(Raldero.Tokens.ReferenceType.Teilnahme, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnReferenceTypeChanged));
     public Raldero.Tokens.ReferenceType ReferenceType { get => (Raldero.Tokens.ReferenceType)GetValue(ReferenceTypeProperty); set => SetValue(ReferenceTypeProperty, value); }
 
     /// <summary>
@@ -128,18 +128,18 @@ namespace Priletra.life.Content.Allgemein.TokenizerControls
       ReferenceContentMode = ReferenceType switch
       {
         Raldero.Tokens.ReferenceType.Person => TextboxWithChoosing.ContentModes.Person,
-        Raldero.Tokens.ReferenceType.Teilnehmer => TextboxWithChoosing.ContentModes.Teilnehmer,
+        Raldero.Tokens.ReferenceType.Teilnahme => TextboxWithChoosing.ContentModes.Teilnehmer,
         Raldero.Tokens.ReferenceType.Mitgliedschaft => TextboxWithChoosing.ContentModes.Mitgliedschaft,
         Raldero.Tokens.ReferenceType.Kontakt => TextboxWithChoosing.ContentModes.Kontakt,
-        Raldero.Tokens.ReferenceType.Massnahme => TextboxWithChoosing.ContentModes.Massnahme,
+        Raldero.Tokens.ReferenceType.Auftrag => TextboxWithChoosing.ContentModes.Massnahme,
         Raldero.Tokens.ReferenceType.Adresse => TextboxWithChoosing.ContentModes.KontakteAdressen,
         Raldero.Tokens.ReferenceType.Benutzer => TextboxWithChoosing.ContentModes.Benutzer,
-        Raldero.Tokens.ReferenceType.Tätigkeit => TextboxWithChoosing.ContentModes.Tätigkeit,
+        Raldero.Tokens.ReferenceType.Praktikum => TextboxWithChoosing.ContentModes.Tätigkeit,
         Raldero.Tokens.ReferenceType.Ressource => TextboxWithChoosing.ContentModes.Ressourcen,
         Raldero.Tokens.ReferenceType.Vertrag => TextboxWithChoosing.ContentModes.Verträge,
         Raldero.Tokens.ReferenceType.AghAbrechnung => TextboxWithChoosing.ContentModes.AghAbrechnung,
-        Raldero.Tokens.ReferenceType.Leistungen => TextboxWithChoosing.ContentModes.Leistungen,
-        Raldero.Tokens.ReferenceType.EigeneSeite => TextboxWithChoosing.ContentModes.Seite,
+        Raldero.Tokens.ReferenceType.Leistung => TextboxWithChoosing.ContentModes.Leistungen,
+        Raldero.Tokens.ReferenceType.Seite => TextboxWithChoosing.ContentModes.Seite,
         _ => TextboxWithChoosing.ContentModes.Unknown,
       };
     }
@@ -153,18 +153,18 @@ namespace Priletra.life.Content.Allgemein.TokenizerControls
       ReferenceLabelText = this.ReferenceType switch
       {
         Raldero.Tokens.ReferenceType.Person => "Person:",
-        Raldero.Tokens.ReferenceType.Teilnehmer => "Teilnahme:",
+        Raldero.Tokens.ReferenceType.Teilnahme => "Teilnahme:",
         Raldero.Tokens.ReferenceType.Mitgliedschaft => "Mitgliedschaft:",
         Raldero.Tokens.ReferenceType.Kontakt => "Kontakt",
-        Raldero.Tokens.ReferenceType.Massnahme => "Auftrag:",
+        Raldero.Tokens.ReferenceType.Auftrag => "Auftrag:",
         Raldero.Tokens.ReferenceType.Adresse => "Adresse:",
         Raldero.Tokens.ReferenceType.Benutzer => "Benutzer:",
-        Raldero.Tokens.ReferenceType.Tätigkeit => "Tätigkeit:",
+        Raldero.Tokens.ReferenceType.Praktikum => "Tätigkeit:",
         Raldero.Tokens.ReferenceType.Ressource => "Ressource:",
         Raldero.Tokens.ReferenceType.Vertrag => "Vertrag:",
         Raldero.Tokens.ReferenceType.AghAbrechnung => "AGH-Abrechnung:",
-        Raldero.Tokens.ReferenceType.Leistungen => "Leistung:",
-        Raldero.Tokens.ReferenceType.EigeneSeite => "Eigene Seite:",
+        Raldero.Tokens.ReferenceType.Leistung => "Leistung:",
+        Raldero.Tokens.ReferenceType.Seite => "Eigene Seite:",
         _ => "Bezug:",
       };
     }

@@ -161,7 +161,7 @@ public class TokenDisplayEditViewModel : ViewModelBase, ISupportsTokenizerRefere
         // "ShortText" copies each name as "##" plus the property name; any other parameter copies
         // the full token names.
         bool useShort = Param == "ShortText";
-        Clipboard.SetText(string.Join(Environment.NewLine, selectedItems.Select(x => useShort ? "##" + x.PropertyName : x.FullTokenname).ToArray()));
+        System.Windows.Clipboard.SetText(string.Join(Environment.NewLine, selectedItems.Select(x => useShort ? "##" + x.PropertyName : x.FullTokenname).ToArray()));
     }
 
 

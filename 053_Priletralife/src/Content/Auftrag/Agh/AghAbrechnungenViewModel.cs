@@ -356,9 +356,9 @@ namespace Priletra.life.Content.Auftrag.Agh
                         profile.DataSource = Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.Emaw;
                     }
                     else
-                    if (!Profiles.Any(x => x != profile && x.DataSource.HasValue && x.DataSource.Value.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.Tn)))
+                    if (!Profiles.Any(x => x != profile && x.DataSource.HasValue && x.DataSource.Value.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.TeilnahmeAuftrag)))
                     {
-                        profile.DataSource = Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.Tn;
+                        profile.DataSource = Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.TeilnahmeAuftrag;
                     }
                 }
 
@@ -374,14 +374,14 @@ namespace Priletra.life.Content.Auftrag.Agh
                     }
                     else
                     {
-                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.Tn))
+                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.TeilnahmeAuftrag))
                         {
                             GetData = await GetTnFromAuftrag(Data.Zeitraum);
                         }
 
                         // If a profile carries several source flags, each matching branch
                         // overwrites GetData. Mkp wins over MaE, and MaE wins over Tn.
-                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.ResourceProductMae))
+                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.RessourceGebuchtProduktMae))
                         {
                             if (profile.ProduktMaeId is int maeId)
                             {
@@ -393,7 +393,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                             }
                         }
 
-                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.ResourceProductMkp))
+                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.RessourceGebuchtProduktMkp))
                         {
                             if (profile.ProduktMkpId is int mkpId)
                             {
@@ -405,7 +405,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                             }
                         }
 
-                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.ContinueWithoutData))
+                        if (dataSource.HasFlag(Priletra.life.data.EnhancedProperties.AuftraegeEnhancedProperties.AghBillingPositionSources.CreateMissing))
                         {
                             doBill = true;
                         }
@@ -546,7 +546,7 @@ namespace Priletra.life.Content.Auftrag.Agh
             {
                 FilterTimespan = new ZeitraumType(DateTimeHelper.FirstDayInMonth(Year, Month),
                     DateTimeHelper.EndOfDay(DateTimeHelper.LastDayInMonth(Year, Month))),
-                FilterSourceTypes = new[] { ResourceAssignmentSourceType.Projekt },
+                FilterSourceTypes = new[] { ResourceAssignmentSourceType.Contract },
                 FilterProjectId = AuftragId
             };
 

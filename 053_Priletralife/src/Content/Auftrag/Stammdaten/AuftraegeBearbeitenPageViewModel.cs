@@ -56,7 +56,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				NavigationTargetParameter = this,
 				Glyph = "AGH",
 				IsAutoGlyph = true,
-				AutoGlyphType = AutoIconGeometryType.RoundedSquare,
+				AutoGlyphType = AutoIconGeometryType.Rectangle,
 				GlyphBackground = GlyphBackground,
 				GlyphForeground = GlyphForeground,
 				GlyphBorderThickness = Thickness,
@@ -70,7 +70,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				NavigationTargetParameter = this,
 				Glyph = "AsA",
 				IsAutoGlyph = true,
-				AutoGlyphType = AutoIconGeometryType.RoundedSquare,
+				AutoGlyphType = AutoIconGeometryType.Rectangle,
 				GlyphBackground = GlyphBackground,
 				GlyphForeground = GlyphForeground,
 				GlyphBorderThickness = Thickness,
@@ -84,7 +84,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				NavigationTargetParameter = this,
 				Glyph = "AVGS",
 				IsAutoGlyph = true,
-				AutoGlyphType = AutoIconGeometryType.RoundedSquare,
+				AutoGlyphType = AutoIconGeometryType.Rectangle,
 				GlyphFontSize = 12,
 				GlyphBackground = GlyphBackground,
 				GlyphForeground = GlyphForeground,
@@ -99,7 +99,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				NavigationTargetParameter = this,
 				Glyph = "BGS",
 				IsAutoGlyph = true,
-				AutoGlyphType = AutoIconGeometryType.RoundedSquare,
+				AutoGlyphType = AutoIconGeometryType.Rectangle,
 				GlyphBackground = GlyphBackground,
 				GlyphForeground = GlyphForeground,
 				GlyphBorderThickness = Thickness,
@@ -113,7 +113,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				NavigationTargetParameter = this,
 				Glyph = "Abr",
 				IsAutoGlyph = true,
-				AutoGlyphType = AutoIconGeometryType.RoundedSquare,
+				AutoGlyphType = AutoIconGeometryType.Rectangle,
 				GlyphBackground = GlyphBackground,
 				GlyphForeground = GlyphForeground,
 				GlyphBorderThickness = Thickness,
@@ -378,7 +378,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				// the list.
 				EvaluateSelectedMenuItem();
 				if (RefreshView)
-					RefreshCurrentView();
+					RefreshCurrentView(null);
 			}
 		}
 
@@ -397,12 +397,12 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				// count once. Interested parties and deleted records, either of the participation
 				// or of the participant, are excluded.
 				int ActualTnCount = await (from t in db.Teilnahmeverlauf
-										   where t.AuftragID == ActAuftrag.ID && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false && t.Status != Teilnahmestatus.Interessent
+										   where t.AuftragID == ActAuftrag.ID && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false && t.Status != (int)Teilnahmestatus.Interessent
 										   select t.TeilnehmerID).Distinct().CountAsync();
 				// Reserved participants are counted separately. They are also included in the
 				// first count, since only interested parties are excluded there.
 				int VomorgemerkteTn = await (from t in db.Teilnahmeverlauf
-											 where t.AuftragID == ActAuftrag.ID && t.Status == Teilnahmestatus.Vorgemerkt && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false
+											 where t.AuftragID == ActAuftrag.ID && t.Status == (int)Teilnahmestatus.Vorgemerkt && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false
 											 select t.TeilnehmerID).Distinct().CountAsync();
 				ActAuftrag.UpdateTnCount(ActualTnCount, VomorgemerkteTn);
 			}
@@ -515,12 +515,12 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				var kompetenzenList = await db.Teilnahmeverlauf
 					.Where(t => t.AuftragID == ActAuftrag.ID
 					   && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false
-					   && (t.Status == Teilnahmestatus.Teilnehmer
-					   || t.Status == Teilnahmestatus.Abgebrochen
-					   || t.Status == Teilnahmestatus.VorzeitigAbgebrochen
-					   || t.Status == Teilnahmestatus.Prüfungsanwärter
-					   || t.Status == Teilnahmestatus.Abwesend
-					   || t.Status == Teilnahmestatus.Ausstiegsqualifiziert)
+					   && (t.Status == (int)Teilnahmestatus.Teilnehmer
+					   || t.Status == (int)Teilnahmestatus.Abgebrochen
+					   || t.Status == (int)Teilnahmestatus.VorzeitigAbgebrochen
+					   || t.Status == (int)Teilnahmestatus.Prüfungsanwärter
+					   || t.Status == (int)Teilnahmestatus.Abwesend
+					   || t.Status == (int)Teilnahmestatus.Ausstiegsqualifiziert)
 					   && t.Teilnehmer.TechDaten.Geloescht == false)
 					   .Select(i => new { i.ID, i.TeilnehmerID, i.AuftragID, i.TnMaßnahmedaten }).ToListAsync();
 				var teilnehmerInDerMaßnahmeOhneMae = kompetenzenList.Where(i => i.TnMaßnahmedaten is null).Select(i => i.ID).ToArray();
@@ -536,10 +536,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				var tnIDList = kompetenzenList.Where(i => i.TnMaßnahmedaten != null).Select(i => new { Key = i.ID, Value = i.TnMaßnahmedaten! }).ToArray();
 				foreach (var item in tnIDList)
 				{
-					// A null value leaves every amount unchanged; the save then writes nothing,
-					// yet the message still reports all listed participants.
-					if (EditItem.Wert is not null)
-						item.Value.AghBetragMAE = EditItem.Wert;
+					item.Value.AghBetragMAE = EditItem.Mae;
 				}
 
 				// Counts the rows actually changed. Participants whose amount already equals the

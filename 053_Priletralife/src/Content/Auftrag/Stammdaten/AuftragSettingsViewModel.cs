@@ -131,17 +131,17 @@ public class AuftragSettingsViewModel : SingleDataItemViewModel<AuftragViewModel
     public override void ReadValues(AuftragViewModel Item)
     {
         AutoCorrection = true;
-        Code1500 = Properties.AngabeBarrierefreiheit != null && Properties.AngabeBarrierefreiheit.FirstOrDefault() == BamfBarrierefreiheit.Item1500.ToNumString();
+        Code1500 = Properties.AngabeBarrierefreiheit != null && Properties.AngabeBarrierefreiheit.FirstOrDefault() == BamfBarrierefreiheit.Keine.ToNumString();
         if (!Code1500)
         {
             if (Properties.AngabeBarrierefreiheit != null)
             {
-                Code1501 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1501).ToNumString());
-                Code1502 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1502).ToNumString());
-                Code1503 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1503).ToNumString());
-                Code1504 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1504).ToNumString());
-                Code1505 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1505).ToNumString());
-                Code1506 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Item1506).ToNumString());
+                Code1501 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.ErreichbarkeitKursort).ToNumString());
+                Code1502 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.ZugangGebäude).ToNumString());
+                Code1503 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Räumlichkeiten).ToNumString());
+                Code1504 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.Toilette).ToNumString());
+                Code1505 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.BeschriftungenBrailleschrift).ToNumString());
+                Code1506 = Properties.AngabeBarrierefreiheit.Contains((BamfBarrierefreiheit.BeschriftungenKontrastreich).ToNumString());
             }
         }
         AutoCorrection = false;
@@ -155,33 +155,33 @@ public class AuftragSettingsViewModel : SingleDataItemViewModel<AuftragViewModel
         Properties.AngabeBarrierefreiheit = [];
         if (Code1500)
         {
-            EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1500.ToNumString());
+            EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Keine.ToNumString());
         }
         else
         {
             if (Code1501)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1501.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.ErreichbarkeitKursort.ToNumString());
             }
             if (Code1502)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1502.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.ZugangGebäude.ToNumString());
             }
             if (Code1503)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1503.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Räumlichkeiten.ToNumString());
             }
             if (Code1504)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1504.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Toilette.ToNumString());
             }
             if (Code1505)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1505.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.BeschriftungenBrailleschrift.ToNumString());
             }
             if (Code1506)
             {
-                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.Item1506.ToNumString());
+                EnsureBarrierefreiheitEntry(BamfBarrierefreiheit.BeschriftungenKontrastreich.ToNumString());
             }
         }
         Properties.AngabeKiBe = Kinderbetreuung;

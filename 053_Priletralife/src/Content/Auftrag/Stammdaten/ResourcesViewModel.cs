@@ -324,7 +324,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 
             ContractId = currentPage.ActAuftrag.ID;
 
-            var entries = await ResourceManager.Instance.LoadAssignmentsBySourceAsync((ResourceAssignmentSourceType.Contract, [ContractId]));
+            var entries = await ResourceManager.Instance.LoadAssignmentsBySourceAsync(new[] { (ResourceAssignmentSourceType.Contract, new[] { ContractId }) });
             Data.Items = new ObservableCollection<AssignmentViewModel>(entries);
 
             ClearBusy();

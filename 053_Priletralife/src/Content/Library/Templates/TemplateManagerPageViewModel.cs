@@ -261,7 +261,7 @@ namespace Priletra.life.Content.Library.Templates
 
             if (PreloadedCustomPage != null)
             {
-                if (Type == ReferenceType.CustomPage)
+                if (Type == ReferenceType.Seite)
                 {
                     if (Id is string pageName)
                     {
@@ -327,27 +327,27 @@ namespace Priletra.life.Content.Library.Templates
                 tokenizer.SetReferenceBirthday(ActivePersonBirthday.Value);
             }
 
-            if (reference.ReferenceType != ReferenceType.Admission)
+            if (reference.ReferenceType != ReferenceType.Teilnahme)
             {
                 if (ActiveTeilnahmeId != null)
                 {
-                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Admission, ActiveTeilnahmeId.Value);
+                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Teilnahme, ActiveTeilnahmeId.Value);
                 }
             }
 
-            if (reference.ReferenceType != ReferenceType.Job)
+            if (reference.ReferenceType != ReferenceType.Auftrag)
             {
                 if (ActiveAuftragId != null)
                 {
-                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Job, ActiveAuftragId.Value);
+                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, ActiveAuftragId.Value);
                 }
             }
 
-            if (reference.ReferenceType != ReferenceType.User)
+            if (reference.ReferenceType != ReferenceType.Benutzer)
             {
                 if (ActiveUserId != null)
                 {
-                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.User, ActiveUserId.Value);
+                    tokenizer.ContextIds.AddOrUpdate(ReferenceType.Benutzer, ActiveUserId.Value);
                 }
             }
         }

@@ -12,6 +12,10 @@ namespace Priletra.life.Content.Library.Templates;
 public enum TemplateUsageType
 {
 	/// <summary>
+	/// No scenario: the empty combination the usage filters start from.
+	/// </summary>
+	Ungenutzt = 0,
+	/// <summary>
 	/// Order is the display order and differs from bit order: AwListeGefiltert (32) has Order 2 and
 	/// shows before TnFormulare (4).
 	/// </summary>

@@ -448,7 +448,7 @@ public class TemplateViewModel : SingleDataItemViewModel<OnlineDirectoryEntryFil
     [XmlIgnore]
     public object SupportedUsageTypes
         => EnumSourceHelperCore.GetEnumSource<TemplateUsageType>(false,
-            ItemsSortMode: EnumItemsSortModes.ValueAscending | EnumItemsSortModes.DisplayNameDescending,
+            ItemsSortMode: EnumItemsSortModes.ByEnumValueAscending | EnumItemsSortModes.DisplayNameDescending,
             Exclude: EnumHelper<TemplateUsageType>.GetValues()
                 .Where(x => !EnumHelper.GetAttribute<TemplateUsageAttribute>(x).ContainsType(Type)).Cast<object>()
                 .ToArray());
@@ -456,14 +456,14 @@ public class TemplateViewModel : SingleDataItemViewModel<OnlineDirectoryEntryFil
     [XmlIgnore]
     public object SupportedContentTypes
         => EnumSourceHelperCore.GetEnumSource<ContentTypes>(false,
-            ItemsSortMode: EnumItemsSortModes.ValueAscending | EnumItemsSortModes.DisplayNameDescending,
+            ItemsSortMode: EnumItemsSortModes.ByEnumValueAscending | EnumItemsSortModes.DisplayNameDescending,
             Exclude: EnumHelper<ContentTypes>.GetValues()
                 .Where(x => !EnumHelper.GetAttribute<TemplateUsageAttribute>(x).ContainsType(Type)).Cast<object>()
                 .ToArray());
 
     [XmlIgnore]
     public object SupportedProcessModes
-        => EnumSourceHelperCore.GetEnumSource<ContentProcessMode>(false, ItemsSortMode: EnumItemsSortModes.ValueAscending,
+        => EnumSourceHelperCore.GetEnumSource<ContentProcessMode>(false, ItemsSortMode: EnumItemsSortModes.ByEnumValueAscending,
             Exclude: EnumHelper<ContentTypes>.GetValues()
                 .Where(x => EnumHelper.GetAttribute<TemplateUsageAttribute>(x)?.ContainsType(Type) ?? true)
                 .Cast<object>()

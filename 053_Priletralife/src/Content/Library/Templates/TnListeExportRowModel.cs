@@ -82,19 +82,19 @@ namespace Priletra.life.Content.Library.Templates
             TnID = TnModel.ID.ToString();
             TnvID = TnModel.TvID?.ToString();
             // The reference numbers come from the model's indexer, keyed by the
-            // ÜbersichtsFelderBezeichner value cast to int.
-            BAKundenNr = TnModel[(int)ÜbersichtsFelderBezeichner.BAKundenNr];
-            AbhAz = TnModel[(int)ÜbersichtsFelderBezeichner.AbgebendeStelleAbhängigkeitsZeitraum];
-            Aktenzeichen = TnModel[(int)ÜbersichtsFelderBezeichner.AZ];
-            BamfAz = TnModel[(int)ÜbersichtsFelderBezeichner.BAMFAktenzeichen];
-            BamfAzEV = TnModel[(int)ÜbersichtsFelderBezeichner.BAMFAktenzeichenEV];
-            BamfAzWV = TnModel[(int)ÜbersichtsFelderBezeichner.BAMFAktenzeichenWV];
-            BvaAz = TnModel[(int)ÜbersichtsFelderBezeichner.AbgebendeStelleBvABescheinigungStandort];
-            DebitorNr = TnModel[(int)ÜbersichtsFelderBezeichner.DebitorenNr];
-            KreditorNr = TnModel[(int)ÜbersichtsFelderBezeichner.KreditorenNr];
-            KundenNr = TnModel[(int)ÜbersichtsFelderBezeichner.KundenNr];
-            Personalnummer = TnModel[(int)ÜbersichtsFelderBezeichner.Personalnummer];
-            TgsAz = TnModel[(int)ÜbersichtsFelderBezeichner.TgSAktenzeichen];
+            // RefNrArten value cast to int.
+            BAKundenNr = TnModel[(int)Raldero.Types.Enums.RefNrArten.BAKundenNr];
+            AbhAz = TnModel[(int)Raldero.Types.Enums.RefNrArten.AbhAz];
+            Aktenzeichen = TnModel[(int)Raldero.Types.Enums.RefNrArten.Aktenzeichen];
+            BamfAz = TnModel[(int)Raldero.Types.Enums.RefNrArten.BamfAz];
+            BamfAzEV = TnModel[(int)Raldero.Types.Enums.RefNrArten.BamfAzEV];
+            BamfAzWV = TnModel[(int)Raldero.Types.Enums.RefNrArten.BamfAzWV];
+            BvaAz = TnModel[(int)Raldero.Types.Enums.RefNrArten.BvaAz];
+            DebitorNr = TnModel[(int)Raldero.Types.Enums.RefNrArten.DebitorNr];
+            KreditorNr = TnModel[(int)Raldero.Types.Enums.RefNrArten.KreditorNr];
+            KundenNr = TnModel[(int)Raldero.Types.Enums.RefNrArten.KundenNr];
+            Personalnummer = TnModel[(int)Raldero.Types.Enums.RefNrArten.Personalnummer];
+            TgsAz = TnModel[(int)Raldero.Types.Enums.RefNrArten.TgsAz];
         }
     }
 }

@@ -17,13 +17,13 @@ namespace Priletra.life.Content.Seltania.Vorgänge.Controls
         public static readonly DependencyProperty EditTypeProperty =
         DependencyProperty.Register(
             nameof(EditType),
-            typeof(Content.Views.Editing.EditType),
+            typeof(Priletra.life.Content.Views.Editing.EditType),
             typeof(MerkmaleEditor),
-            new FrameworkPropertyMetadata(Content.Views.Editing.EditType.Teilnehmer));
+            new FrameworkPropertyMetadata(Priletra.life.Content.Views.Editing.EditType.Teilnehmer));
 
-        public Content.Views.Editing.EditType EditType
+        public Priletra.life.Content.Views.Editing.EditType EditType
         {
-            get => (Content.Views.Editing.EditType)GetValue(EditTypeProperty);
+            get => (Priletra.life.Content.Views.Editing.EditType)GetValue(EditTypeProperty);
             set => SetValue(EditTypeProperty, value);
         }
 
@@ -94,25 +94,25 @@ namespace Priletra.life.Content.Seltania.Vorgänge.Controls
         /// Maps each edit type to its field filter. Maßnahme reuses the person filter. Resource
         /// matches fields by the ids of resource entries found in EditValue.
         /// </summary>
-        private Func<Filterfelder, bool> GetPredicate(Content.Views.Editing.EditType type) => type switch
+        private Func<Filterfelder, bool> GetPredicate(Priletra.life.Content.Views.Editing.EditType type) => type switch
         {
-            Content.Views.Editing.EditType.Teilnehmer => (x) => x.IstPersonenfilter || x.IstTeilnehmerfilter,
-            Content.Views.Editing.EditType.Mitarbeiter => (x) => x.IstMitarbeiterfilter,
-            Content.Views.Editing.EditType.Fall => (x) => x.IstFallfilter,
-            Content.Views.Editing.EditType.Mitglied => (x) => x.IstMitgliederfilter,
-            Content.Views.Editing.EditType.Ansprechpartner => (x) => x.IstAnsprechpartnerfilter,
-            Content.Views.Editing.EditType.Maßnahme => (x) => x.IstPersonenfilter,
-            Content.Views.Editing.EditType.Kontakt => (x) => x.IstKontaktefilter,
-            Content.Views.Editing.EditType.Gruppe => (x) => x.IstGruppenfilter,
-            Content.Views.Editing.EditType.Mitgliedschaft => (x) => x.IstMitgliedschaftsfilter,
-            Content.Views.Editing.EditType.Vorgang => (x) => x.IstVorgängefilter,
-            Content.Views.Editing.EditType.Arbeitsschritt => (x) => x.IstVorgängeArbeitsschrittefilter,
-            Content.Views.Editing.EditType.Unterricht => (x) => x.IstUnterrichtsfilter,
-            Content.Views.Editing.EditType.Vertrag => (x) => x.IstVerträgefilter,
-            Content.Views.Editing.EditType.Auftrag => (x) => x.IstAuftragsfilter,
-            Content.Views.Editing.EditType.Resource => (x) => EditValue.OfType<FilterfelderRessourcenEinträge>().Select(z => z.RessourcenartEintragFilterfeldID).ToArray().Contains(x.ID),
-            Content.Views.Editing.EditType.PersonenAdresse => (x) => x.IstPersonenAdressfilter,
-            Content.Views.Editing.EditType.FirmenaAdresse => (x) => x.IstFirmenAdressfilter,
+            Priletra.life.Content.Views.Editing.EditType.Teilnehmer => (x) => x.IstPersonenfilter || x.IstTeilnehmerfilter,
+            Priletra.life.Content.Views.Editing.EditType.Mitarbeiter => (x) => x.IstMitarbeiterfilter,
+            Priletra.life.Content.Views.Editing.EditType.Fall => (x) => x.IstFallfilter,
+            Priletra.life.Content.Views.Editing.EditType.Mitglied => (x) => x.IstMitgliederfilter,
+            Priletra.life.Content.Views.Editing.EditType.Ansprechpartner => (x) => x.IstAnsprechpartnerfilter,
+            Priletra.life.Content.Views.Editing.EditType.Maßnahme => (x) => x.IstPersonenfilter,
+            Priletra.life.Content.Views.Editing.EditType.Kontakt => (x) => x.IstKontaktefilter,
+            Priletra.life.Content.Views.Editing.EditType.Gruppe => (x) => x.IstGruppenfilter,
+            Priletra.life.Content.Views.Editing.EditType.Mitgliedschaft => (x) => x.IstMitgliedschaftsfilter,
+            Priletra.life.Content.Views.Editing.EditType.Vorgang => (x) => x.IstVorgängefilter,
+            Priletra.life.Content.Views.Editing.EditType.Arbeitsschritt => (x) => x.IstVorgängeArbeitsschrittefilter,
+            Priletra.life.Content.Views.Editing.EditType.Unterricht => (x) => x.IstUnterrichtsfilter,
+            Priletra.life.Content.Views.Editing.EditType.Vertrag => (x) => x.IstVerträgefilter,
+            Priletra.life.Content.Views.Editing.EditType.Auftrag => (x) => x.IstAuftragsfilter,
+            Priletra.life.Content.Views.Editing.EditType.Resource => (x) => EditValue.OfType<FilterfelderRessourcenEinträge>().Select(z => z.RessourcenartEintragFilterfeldID).ToArray().Contains(x.ID),
+            Priletra.life.Content.Views.Editing.EditType.PersonenAdresse => (x) => x.IstPersonenAdressfilter,
+            Priletra.life.Content.Views.Editing.EditType.FirmenaAdresse => (x) => x.IstFirmenAdressfilter,
             _ => null
         };
     }

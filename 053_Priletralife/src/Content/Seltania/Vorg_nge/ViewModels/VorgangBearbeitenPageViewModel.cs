@@ -359,13 +359,13 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         switch (command)
         {
             case "COPYID":
-                Clipboard.SetText(Id.ToString());
+                System.Windows.Clipboard.SetText(Id.ToString());
                 break;
             case "OPENDB":
                 if (Vorgang.PriletraDatenbankID.HasValue)
                 {
                     MainWindow.PageManager.OpenPage(typeof(DatenbankenPage), [Vorgang.PriletraDatenbankID.Value], "Datenbanken",
-                        PageManager.NewTabOption.Always);
+                        Priletra.Navigator.PageManager.NewTabOption.Always);
                 }
 
                 break;
@@ -535,14 +535,14 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
                 // Whatever text is on the clipboard is wrapped in a greeting and written back, so
                 // the user can paste a ready letter into the mail program. An empty clipboard is
                 // replaced by the word "TEXT".
-                var text = Clipboard.GetText();
+                var text = System.Windows.Clipboard.GetText();
                 if (String.IsNullOrEmpty(text)) text = "TEXT";
 
                 // The salutation ending depends on Anrede: "herr", or an empty value, gives "Sehr
                 // geehrter"; any other value gives "Sehr geehrte".
                 var salutation = ((Ansprechpartner as Priletra.life.data.EntityClasses.PersonenBase)?.Name.Anrede ?? "herr").ToLower() == "herr" ? "r " : " ";
-                Clipboard.SetText(
-                    $"Sehr geehrte{salutation}{(Ansprechpartner as Priletra.life.data.EntityClasses.PersonenBase)?.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Lange)}," + Environment.NewLine +
+                System.Windows.Clipboard.SetText(
+                    $"Sehr geehrte{salutation}{(Ansprechpartner as Priletra.life.data.EntityClasses.PersonenBase)?.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname)}," + Environment.NewLine +
                     Environment.NewLine + text + Environment.NewLine
                 );
             }
@@ -995,13 +995,13 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         validator.AddCondition(new IsTrueCondition<VorgangBearbeitenPageViewModel>(x => !string.IsNullOrWhiteSpace(x.SelectedWorkStep.Titel), "Es ist kein Titel für den Arbeitsschritt angegeben."));
         var result = validator.Validate(this);
 
-        if (!result.Valid)
+        if (!result.IsValid)
         {
-            string error = process + $":<br/><br/>{String.Join("<br/>", result.ErrorMessages.Select(e => $"• {e}"))}";
+            string error = process + $":<br/><br/>{String.Join("<br/>", result.Errors.Select(e => $"• {e}"))}";
             Msg.Show("Test", "Validierungsfehler", error, MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
         }
 
-        return result.Valid;
+        return result.IsValid;
     }
 
     public bool ValidateVorgang(string process)
@@ -1017,12 +1017,12 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         validator.AddCondition(new OrCondition<VorgangBearbeitenPageViewModel>(new IsTrueCondition<VorgangBearbeitenPageViewModel>(x => x.Vorgang.KundeAnsprechpartnerID.HasValue, "Es ist ein Ansprechpartner des Kunden ausgewählt."),
             new IsTrueCondition<VorgangBearbeitenPageViewModel>(x => !string.IsNullOrWhiteSpace(x.Vorgang.Ansprechpartner), "Es ist ein Ansprechpartnerhinweis als Text erfasst.")));
         var result = validator.Validate(this);
-        if (!result.Valid)
+        if (!result.IsValid)
         {
-            string error = process + $":<br/><br/>{String.Join("<br/>", result.ErrorMessages.Select(e => $"• {e}"))}";
+            string error = process + $":<br/><br/>{String.Join("<br/>", result.Errors.Select(e => $"• {e}"))}";
             Msg.Show("Test", "Validierungsfehler", error, MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
         }
-        return result.Valid;
+        return result.IsValid;
     }
 
     private async Task RevalidateAPAsync(int? apID)
