@@ -24,11 +24,11 @@ namespace Priletra.life
 		private void AdressenGrid_CustomUnboundColumnData(object sender, DevExpress.Xpf.Grid.GridColumnDataEventArgs e)
 		{
 			// The row number column is computed by the grid itself.
-			if (e.Column.FieldName == nameof(Raldero.Components.GridControl.ManagedGrid.RowNumber)) return;
+			if (e.Column.FieldName == "RowNumber") return;
 			var firmenAdresse = (AdresseDataModel)((DevExpress.Xpf.Grid.GridControl)sender).GetRowByListIndex(e.ListSourceRowIndex);
 			var splitted = e.Column.FieldName.Split('_');
 
-			if (splitted[0] == nameof(AdresseDataModel.FilterFeld))
+			if (splitted[0] == "FilterFeld")
 			{
 				// int.Parse throws if the part after the underscore is not a number. An ID missing
 				// from Merkmale shows an empty cell.

@@ -18,6 +18,11 @@ public class AdressenViewViewModel : KontakteViewViewModelBase<AdresseDataModel>
     /// </summary>
     public AdressenViewViewModel() : base("Adressen", x => x.AdresseMerkmale) { }
 
+    /// <summary>
+    /// The dialog service of the view that shows this list (the edit dialogs below).
+    /// </summary>
+    private IDialogService DialogService => this.GetService<IDialogService>();
+
     private static readonly UICommand OkDialogCommand = new()
     {
         Id = MessageResult.OK,

@@ -430,17 +430,17 @@ namespace Priletra.life
                     switch (Datenquelle)
                     {
                         case FilterfeldDatentypLink.Sprachen:
-                            return Sprachen.Select(x => x.NameGerman).OrderBy(x => x).ToArray();
+                            return Listings.Sprachen.Select(x => x.NameGerman).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Sportart:
-                            return Sportarten.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Listings.Sportarten.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Fachverbände:
-                            return Fachverbände.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Listings.Fachverbände.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Staatsangehörigkeit:
-                            return Staatsangehörigkeiten.Select(x => x.Name).OrderBy(x => x).ToArray();
+                            return Listings.Staatsangehörigkeiten.Select(x => x.Name).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Staaten:
                             return Länder.Select(x => x.Kurzname).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Branchen:
-                            return Berufsfelder.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Listings.Berufsfelder.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         default:
                             // Sources with their own chooser control return null, because that
                             // control supplies its values. Any other unlisted source throws.
@@ -506,6 +506,64 @@ namespace Priletra.life
         #endregion
 
         #region Public Methods
+        public AttributeItemViewModel() : base() { }
+
+        public AttributeItemViewModel(Filterfelder Item) : base(Item) { }
+
+        /// <summary>
+        /// The mirror of ReadValues: a linked field stores its source in the Datentyp column, any
+        /// other field its data type; the entries write themselves.
+        /// </summary>
+        public override void WriteValues(Filterfelder Item)
+        {
+            if (Item == null)
+                return;
+            WriteSelectedTokenValues();
+            Item.Bezeichnung = Bezeichnung;
+            Item.Eigenschaften = Eigenschaften;
+            Item.Feldname = Feldname;
+            Item.Feldsortierung = Feldsortierung;
+            Item.FreieEingabe = FreieEingabe;
+            Item.Gruppensortierung = Gruppensortierung;
+            Item.Gruppierung = Gruppierung;
+            Item.InFilterSichtbar = InFilterSichtbar;
+            Item.InListenSichtbar = InListenSichtbar;
+            Item.InterneBemerkungen = InterneBemerkungen;
+            Item.IstAnsprechpartnerfilter = IstAnsprechpartnerfilter;
+            Item.IstAuftragsfilter = IstAuftragsfilter;
+            Item.IstFallfilter = IstFallfilter;
+            Item.IstFirmenAdressfilter = IstFirmenAdressfilter;
+            Item.IstGruppenfilter = IstGruppenfilter;
+            Item.IstKontaktefilter = IstKontaktefilter;
+            Item.IstMitarbeiterfilter = IstMitarbeiterfilter;
+            Item.IstMitgliederfilter = IstMitgliederfilter;
+            Item.IstMitgliedschaftsfilter = IstMitgliedschaftsfilter;
+            Item.IstPersonenAdressfilter = IstPersonenAdressfilter;
+            Item.IstPersonenfilter = IstPersonenfilter;
+            Item.IstRessourcenartFilter = IstRessourcenartFilter;
+            Item.IstTeilnehmerfilter = IstTeilnehmerfilter;
+            Item.IstUnterrichtsfilter = IstUnterrichtsfilter;
+            Item.IstVerträgefilter = IstVerträgefilter;
+            Item.IstVorgängeArbeitsschrittefilter = IstVorgängeArbeitsschrittefilter;
+            Item.IstVorgängefilter = IstVorgängefilter;
+            Item.Kurzname = Kurzname;
+            Item.MandantID = MandantID;
+            Item.Nutzungshinweis = Nutzungshinweis;
+            Item.Standardwert = DefaultValue;
+            Item.TechDaten = TechDaten;
+            Item.Datentyp = DatentypIsLink ? (int)Datenquelle : (int)(Datentyp ?? FilterfeldDatentyp.Text);
+            Item.Typ = (int)Typ;
+            Item.DatentypIsLink = DatentypIsLink;
+            foreach (var entry in ItemEntries)
+                entry.WriteValues(entry.OriginalItem);
+        }
+
+        /// <summary>
+        /// Shown on read-only (system-generated or fixed) fields.
+        /// </summary>
+        public Visibility ReadOnlyHintVisibility => IsReadOnly.ToVisibility();
+        public string ReadOnlyHint => IsReadOnly ? "Dieses Merkmal wird vom System verwaltet und kann nicht geändert werden." : null;
+
         public override void ReadValues(Filterfelder Item)
         {
             // A null item leaves all current values unchanged.

@@ -30,5 +30,10 @@ namespace Priletra.life
         public bool get_IsSelected(AttributeItemViewModel Item) { return (bool)Prop.GetValue(Item, null); }
         public void set_IsSelected(AttributeItemViewModel Item, bool value) { Prop.SetValue(Item, value, null); }
 
+        /// <summary>
+        /// IsSelected of Item in the indexer form the edit view model uses.
+        /// </summary>
+        public bool this[AttributeItemViewModel Item] { get => get_IsSelected(Item); set => set_IsSelected(Item, value); }
+
     }
 }

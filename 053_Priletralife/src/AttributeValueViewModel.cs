@@ -103,7 +103,7 @@ namespace Priletra.life
                             DbEntry = new data.EntityClasses.FilterfelderUnterrichte { FilterfeldID = ID };
                             break;
                         case var _ when ZuordnungsArt == typeof(data.EntityClasses.FilterfelderRessourcenEinträge):
-                            DbEntry = new data.EntityClasses.FilterfelderRessourcenEinträge { FilterfeldID = ID };
+                            DbEntry = new data.EntityClasses.FilterfelderRessourcenEinträge { RessourcenartEintragFilterfeldID = ID };
                             break;
                         case var _ when ZuordnungsArt == typeof(data.EntityClasses.FilterfelderAdressen):
                             DbEntry = new data.EntityClasses.FilterfelderAdressen { FilterfeldID = ID };

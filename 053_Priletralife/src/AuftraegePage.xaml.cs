@@ -394,7 +394,7 @@ namespace Priletra.life
                 {
                     // The change goes through the manager with the page's context, and the view is
                     // updated only when the user confirmed.
-                    AufträgeManager.ArchiveAuftrag(ViewModel.SelectedItem.DbEntry, db);
+                    AufträgeManager.ArchiveAuftrag(ViewModel.SelectedItem.DbEntry, db, false);
                     ViewModel.Auftraege.Remove(ViewModel.SelectedItem);
 
                     Msg.Show("Auftrag archivieren",
@@ -1138,7 +1138,7 @@ namespace Priletra.life
                     // throws.
                     e.Value = Row.GetType()
                                  .GetMethod("get_" + ArgumentsProp[0])
-                                 .Invoke(Row, [int.Parse(ArgumentsProp[1])]);
+                                 .Invoke(Row, new object[] { int.Parse(ArgumentsProp[1]) });
                 }
             }
         }

@@ -56,15 +56,15 @@ namespace Priletra.life
             Dialog.Settings.Padding = new Thickness(0);
 
             var DialogResult = Raldero.Components.Dialogs.Dialog.ShowDialog( new DevExpress.Mvvm.UICommand[] {
-                    new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.OK, Caption = "Bestätigen", IsDefault = true },
+                    new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.Ok, Caption = "Bestätigen", IsDefault = true },
                     new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.Cancel, Caption = "Abbrechen", IsCancel = true }
                 },
                     "Abschnitt hinzufügen",
                     new AbschnittEditView(),
-                    vm: vm
+                    DataContext: vm
                     );
 
-            if (DialogResult == Raldero.Components.Dialogs.DialogResult.OK)
+            if (DialogResult == Raldero.Components.Dialogs.DialogResult.Ok)
             {
                 // Only on OK is the new entity filled and added; on Cancel it is dropped.
                 vm.ApplyViewModelValues();
@@ -91,15 +91,15 @@ namespace Priletra.life
             Dialog.Settings.Padding = new Thickness(0);
 
             var DialogResult = Raldero.Components.Dialogs.Dialog.ShowDialog(new DevExpress.Mvvm.UICommand[] {
-                    new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.OK, Caption = "Bestätigen", IsDefault = true },
+                    new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.Ok, Caption = "Bestätigen", IsDefault = true },
                     new DevExpress.Mvvm.UICommand { Id = Raldero.Components.Dialogs.DialogResult.Cancel, Caption = "Abbrechen", IsCancel = true }
                  },
     "Abschnitt bearbeiten",
     new AbschnittEditView(),
-    vm: vm
+    DataContext: vm
     );
 
-            if (DialogResult == Raldero.Components.Dialogs.DialogResult.OK)
+            if (DialogResult == Raldero.Components.Dialogs.DialogResult.Ok)
             {
                 // ApplyViewModelValues raises no notices, so Zeitraum is signalled by hand before
                 // reordering, which depends on the period.

@@ -234,7 +234,7 @@ namespace Priletra.life
         public bool IsUpload
         {
             get => GetValue<bool>();
-            set => SetValue(value, delegate { RaisePropertyChanged(nameof(IsUploadVisibility)); });
+            set => SetValue(value, () => RaisePropertyChanged(nameof(IsUploadVisibility)));
         }
 
         public Visibility IsUploadVisibility => IsUpload.ToVisibility();
@@ -293,7 +293,7 @@ namespace Priletra.life
 
                 using MemoryStream TempPdf = new();
                 Version AsposeVersion = typeof(Aspose.Pdf.Document).Assembly.GetName().Version;
-                PdfUtilities.ConvertToPdfA(File.ToStream(), TempPdf, App.ClientDbSettings.DefaultPdfFormat, SupportedPdfFormat.PDF_A_1A, "Priletra.life - Beispielsoftware GmbH", $"Priletra.life Version {App.Info.Version}; Aspose {AsposeVersion}");
+                PdfUtilities.ConvertToPdfA(File.ToStream(), TempPdf, App.ClientDbSettings.DefaultPdfFormat, SupportedPdfFormat.PdfA1a, "Priletra.life - Beispielsoftware GmbH", $"Priletra.life Version {App.Info.Version}; Aspose {AsposeVersion}");
                 File.FillWithStream(TempPdf);
             }
 
@@ -310,7 +310,7 @@ namespace Priletra.life
         /// Adding the document in this dialog already counts as sent, before the report itself is
         /// marked as done.
         /// </summary>
-        public bool IsAghBerichtGesendet => IsAghBerichtAnforderung && (AnforderungAGH.Bericht.Erledigt || Status == FormularStatus.Hinzugefügt);
+        public bool IsAghBerichtGesendet => IsAghBerichtAnforderung && (AnforderungAGH.Bericht.Erledigt || Status == FormularStatus.Gesendet);
 
         /// <summary>
         /// Only changed fields are assigned, so unchanged entity fields stay unmodified; a null
@@ -325,7 +325,7 @@ namespace Priletra.life
                 if (!Equals(Item.Bemerkungen, Bemerkungen))
                     Item.Bemerkungen = Bemerkungen;
                 if (!Equals(Item.Referenzzeitraum.Von, Referenzdatum))
-                    Item.Referenzzeitraum = new ZeitraumType(Referenzdatum);
+                    Item.Referenzzeitraum = new ZeitraumType(Referenzdatum, null);
                 if (!Equals(Item.DokumentID, DokumentId))
                     Item.DokumentID = DokumentId ?? 0;
                 if (!Equals(Item.Status, (int)Status))

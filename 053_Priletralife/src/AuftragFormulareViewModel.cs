@@ -215,7 +215,7 @@ public class AuftragFormulareViewModel : ViewModelBase
     {
         // The order ID must be set before LoadUserData, because the data loaded depends on these
         // references.
-        customPageModel.SetReferences(null, null, null, AuftragID);
+        customPageModel.SetReferences(null, null, null, AuftragID, null);
         customPageModel.Data = customPageModel.LoadUserData() as DataTable;
         if (customPageModel.Data != null)
         {
@@ -274,7 +274,7 @@ public class AuftragFormulareViewModel : ViewModelBase
 
                             var asposePdfVersion = typeof(Aspose.Pdf.Document).Assembly.GetName().Version;
                             PdfUtilities.ConvertToPdfA(resultStream, encryptedStream, App.ClientDbSettings.DefaultPdfFormat,
-                                SupportedPdfFormat.UnchangeablePdf_v1, "Priletra.life - Seltania GmbH",
+                                SupportedPdfFormat.PdfA1a, "Priletra.life - Seltania GmbH",
                                 $"Priletra.life Version {App.Info.Version}; Aspose {asposePdfVersion}");
                             encryptedStream.Position = 0;
 
@@ -356,7 +356,7 @@ public class AuftragFormulareViewModel : ViewModelBase
         {
             await tm.UpdateDataPreview(new TemplateDataSettings
             {
-                PredefinedTokenizer = tm.CreateReferenceTokenizer(customPage.TableID, Raldero.Tokens.ReferenceType.Individuell, customPage)
+                PredefinedTokenizer = tm.CreateReferenceTokenizer(customPage.TableID, Raldero.Tokens.ReferenceType.Seite, customPage)
             });
         });
 
@@ -370,7 +370,7 @@ public class AuftragFormulareViewModel : ViewModelBase
         await using var pdfA1aStream = new MemoryStream();
         var asposePdfVersion = typeof(Aspose.Pdf.Document).Assembly.GetName().Version;
         PdfUtilities.ConvertToPdfA(stream, pdfA1aStream, App.ClientDbSettings.DefaultPdfFormat,
-            SupportedPdfFormat.UnchangeablePdf_v1, "Priletra.life - Seltania GmbH",
+            SupportedPdfFormat.PdfA1a, "Priletra.life - Seltania GmbH",
             $"Priletra.life Version {App.Info.Version}; Aspose {asposePdfVersion}");
 
         // Only the non-preview path stores the PDF and updates the database. A preview is shown
@@ -417,7 +417,7 @@ public class AuftragFormulareViewModel : ViewModelBase
 
         // This cast assumes CreateFile returns an OnlineDirectoryEntryFile that already has an ID.
         formular.DokumentID = ((OnlineDirectoryEntryFile)fileEntry).ID.Value;
-        formular.Status = (int)AGHBerichtStatus.Vorbereitet;
+        formular.Status = (int)Raldero.Types.Enums.FormularStatus.Erstellt;
         formular.Referenzzeitraum = referenzZeitraum;
         formular.Bezeichnung = templateName;
 

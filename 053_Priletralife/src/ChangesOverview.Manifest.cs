@@ -280,11 +280,11 @@ public partial class ChangesOverviewPage : BasePage
 
         if (ViewModel.IsAuftragModus)
         {
-            Print(document: PrintDocument.Übersicht_Eintraege_Maßnahme, LoadedData: viewModels, OwnParameters: navigationProperties, Infos: parameters, Preview: Preview, Design: Design);
+            Print(PrintDocument.Übersicht_Eintraege_Maßnahme, viewModels, navigationProperties, parameters, Preview, Design);
         }
         else
         {
-            Print(document: PrintDocument.Übersicht_Eintraege_TeilnehmerMulti, LoadedData: viewModels, OwnParameters: navigationProperties, Infos: parameters, Preview: Preview, Design: Design);
+            Print(PrintDocument.Übersicht_Eintraege_TeilnehmerMulti, viewModels, navigationProperties, parameters, Preview, Design);
         }
     }
     #endregion

@@ -299,9 +299,7 @@ namespace Priletra.life
             #region Fill Datasources
 
             // Suchdaten
-            var navigationProps = new Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider.NavigationProperties(
-                DataName: "Daten",
-                DisplayName: "");
+            var navigationProps = new Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider.NavigationProperties("Daten", "");
             navigationProps.Add("TnName", "Teilnehmer");
 
 
@@ -309,7 +307,7 @@ namespace Priletra.life
             var layoutSettings = new Dictionary<string, object>();
 
             //Referenznummer
-            var refNr = Listings.ReferenzNrArten.Where(art => art.IstPerson == true && art.EnumID == 2).Select(art => new nx<string, string>(art.Kurzname, art.Bezeichnung)).Single();
+            var refNr = Listings.ReferenzNrArten.Where(art => art.IstPerson == true && art.EnumID == 2).Select(art => new { art.Kurzname, art.Bezeichnung }).Single();
             layoutSettings.Add("Referenznummer.Lang", refNr.Bezeichnung);
             layoutSettings.Add("Referenznummer.Kurz", refNr.Kurzname);
 
@@ -341,12 +339,12 @@ namespace Priletra.life
             #endregion Fill Datasources
 
             base.Print(
-                documentLayout: Raldero.Types.Enums.PrintDocument.MethodenÜbersichtProOrganisation,
-                dataSource: list,
-                navigationProperties: navigationProps,
-                layoutSettings: layoutSettings,
-                Preview: Preview,
-                Design: Design
+                Raldero.Types.Enums.PrintDocument.MethodenÜbersichtProOrganisation,
+                list,
+                navigationProps,
+                layoutSettings,
+                Preview,
+                Design
                 );
         }
     }

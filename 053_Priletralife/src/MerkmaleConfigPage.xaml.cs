@@ -217,6 +217,18 @@ namespace Priletra.life
 
         #region DelCommand
 
+        /// <summary>
+        /// False when a resource already holds an entry of one of the attributes.
+        /// </summary>
+        private bool CanDelete(AttributeItemViewModel[] Items)
+        {
+            var ids = Items.Select(x => x.ID).ToArray();
+            using (var context = ConnectionManager.NewDataContext(nameof(CanDelete)))
+            {
+                return !context.FilterfelderRessourcenEinträge.Any(x => ids.Contains(x.RessourcenartEintragFilterfeldID));
+            }
+        }
+
         private void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             // The selection is copied to an array because items are removed from Items inside the

@@ -12,7 +12,6 @@ using Raldero.Components;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
 using Ql.ConsolidatedTypes.Types;
-using Ql.Connect.Client;
 using Raldero.Reporting.DataProviders;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
 using Raldero.Types.Enums;
@@ -27,8 +26,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
-using static Priletra.life.Content.Logistik.TeilnehmerFilter;
-using static Priletra.life.Content.Stammdaten.Adressverwaltung.AnschriftenPage;
+using static Priletra.life.TeilnehmerFilter;
 
 namespace Priletra.life
 {
