@@ -1,7 +1,7 @@
 using Priletra.life.data;
 using Priletra.life.data;
 using Priletra.life.annotations;
-using KontaktFilterReg = Priletra.life.data.EntityClasses.KontaktFilter_Reg;
+using KontaktFilterReg = Priletra.life.data.EntityClasses.KontaktefilterReg;
 
 namespace Priletra.life
 {

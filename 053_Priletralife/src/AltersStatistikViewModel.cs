@@ -13,6 +13,7 @@ using Raldero.Components.Commands;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Threading;
 
 
 namespace Priletra.life

@@ -395,7 +395,7 @@ namespace Priletra.life
         FirmenRegisterinformationen = (int)Raldero.Types.Enums.RefNrArten.Register,
         FirmenDUNSNummer = (int)Raldero.Types.Enums.RefNrArten.DUNS,
         FirmenGLNNummer = (int)Raldero.Types.Enums.RefNrArten.GLN,
-        FirmenSWIFT = (int)Raldero.Types.Enums.RefNrArten.SWIFT,
+        FirmenSWIFT_BIC = (int)Raldero.Types.Enums.RefNrArten.SWIFT,
         FirmenInstitutionskennzeichen = (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen,
         MenschenBANr = (int)Raldero.Types.Enums.RefNrArten.BAKundenNr,
         MenschenKundenNrAp = (int)Raldero.Types.Enums.RefNrArten.KundenNr,

@@ -20,7 +20,7 @@ public class AnsprechpartnerViewModel : ViewModelBase
 
     public NameType Name { get; set; }
 
-    public string NameString => Name?.ToString(NameType.NameFormat.FirstLastnameOnly);
+    public string NameString => Name?.ToString(NameType.NameFormat.VornameNachname);
 
     public PersonenAdressen Korrespondenzanschrift { get; set; }
 

@@ -272,7 +272,7 @@ namespace Priletra.life
 			// mode adds nothing to an owner but still saves.
 			switch (ContentMode)
 			{
-				case ContentModes.Teilnehmer:
+				case ContentModes.Teilnahmeverlauf:
 
 					((Teilnahmeverlauf)Parent.DataContext).Arbeitszeiten.Add(Entry.DbEntry);
 

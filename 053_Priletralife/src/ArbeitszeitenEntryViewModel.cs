@@ -180,7 +180,7 @@ namespace Priletra.life
 					{
 						if (DbEntry.HatRegelarbeitszeit)
 						{
-							if (Parent.ContentMode == ContentModes.Teilnehmer)
+							if (Parent.ContentMode == ContentModes.Teilnahmeverlauf)
 								return "Derzeit wird die Arbeitszeitregelung vom Auftrag bzw. vom Mandanten verwendet.";
 							else
 								return "Derzeit wird die Arbeitszeitregelung vom Mandanten verwendet.";

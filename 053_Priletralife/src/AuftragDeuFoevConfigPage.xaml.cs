@@ -279,7 +279,7 @@ public partial class AuftragDeuFövConfigPage : BasePage
         // Both collections are passed as navigation properties so the report can reach the
         // schedule rows and the teaching materials.
         NavigationProperties.Add(nameof(AuftraegeInGeDaten.Unterrichtszeiten));
-        NavigationProperties.Add(nameof(AuftraegeInGeDaten.Lehrmittel));
+        NavigationProperties.Add("Lehrmittel");
 
         // Parameter setzen
         Parameter.Add("Kursart", PrintModel.KursartAnzeige);

@@ -109,7 +109,7 @@ public class AuftragTypSelectViewModel : ListDataItemsViewModel<AuftragstypViewM
 
       // The context is disposed before Items are filled, so everything the view models need must
       // be loaded here.
-      await using (var db = ConnectionManager.NewDataContext(owner: nameof(LoadDataAsync))) {
+      await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync))) {
          // A null branch means no preselection: all types are listed and the branch choice is
          // shown.
          if (this.PreselectedVerfahrenszweig is null) {

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using DevExpress.Mvvm;
+using Raldero.Infrastructure.Threading;
 namespace Priletra.life;
 
 public class ChangesViewModel : Raldero.Components.UI.ViewModelBase, ISupportServices, ISupportsTagsList

@@ -344,7 +344,7 @@ namespace Priletra.life
         public class AnsprechpartnerCheck
         {
             public KontakteAnsprechpartner Ansprechpartner;
-            public String Bezeichnung { get { return Ansprechpartner.Name.ToString(NameType.NameFormat.VornameBenennPrefixNachname); } }
+            public String Bezeichnung { get { return Ansprechpartner.Name.ToString(NameType.NameFormat.VornameNachname); } }
             private IEnumerable<AdressenCheck> _Adressen;
             public IEnumerable<AdressenCheck> Adressen
             {

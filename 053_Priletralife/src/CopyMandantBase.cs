@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data.Extensions;
 namespace Priletra.life;
 
 public abstract class CopyMandantBase: CopyBase

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data.Extensions;
 using Priletra.life.data.EntityClasses;
 using Raldero.Infrastructure.Extensions;
 using System.Reflection;

@@ -30,7 +30,7 @@ namespace Priletra.life
         {
             get
             {
-                return TnName?.ToString(NameType.NameFormat.VornameNname);
+                return TnName?.ToString(NameType.NameFormat.VornameNachname);
             }
         }
 

@@ -200,7 +200,7 @@ namespace Priletra.life
           // SaveData and PrintDo lock the same context, so the worker touches it only under this
           // lock.
           lock (db) {
-            data = dataquerys[i-1](db, IdentityManager.ClientId).Skip(totalcount).Take(takecount).ToArraySafe();
+            data = dataquerys[i-1](db, IdentityManager.ClientId).Skip(totalcount).Take(takecount).ToArray();
           }
           foreach (var entry in data) {
             // Cancelling here returns before any medication is read.

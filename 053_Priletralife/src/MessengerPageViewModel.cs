@@ -155,7 +155,7 @@ namespace Priletra.life
           case Geschlecht.Weiblich: return EmptyImageSign.Woman;
           case Geschlecht.Männlich: return EmptyImageSign.Man;
           case Geschlecht.Firma: return EmptyImageSign.Woman;
-          default: return EmptyImageSign.Person;
+          default: return EmptyImageSign.Neutral;
         }
       }
     }

@@ -357,7 +357,7 @@ namespace Priletra.life
             public DateTime? Geburtstag { get; set; }
             public int? Geschlecht { get; set; }
 
-            public string ResolvedName => string.IsNullOrWhiteSpace(Anzeigename) ? Name.ToString(NameType.NameFormat.mail) : Anzeigename ;
+            public string ResolvedName => string.IsNullOrWhiteSpace(Anzeigename) ? Name.ToString(NameType.NameFormat.VornameNachname) : Anzeigename ;
             public string ResolvedGeschlechtLong => Geschlecht is null ? "ohne" : ((Raldero.Types.Enums.Geschlecht)Geschlecht.Value).ToString();
             public Raldero.Types.Enums.Geschlecht? ResolvedGeschlecht => Geschlecht is null ? null : (Raldero.Types.Enums.Geschlecht?)Geschlecht;
             /// <summary>

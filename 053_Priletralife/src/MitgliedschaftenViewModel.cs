@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using FilterfelderMitgliedschaften = Priletra.life.data.EntityClasses.FilterfelderMitgliedschaften;
-using Mitgliedschaftsart = Priletra.life.data.EntityClasses.Mitgliedschaftsart;
 
 
 namespace Priletra.life

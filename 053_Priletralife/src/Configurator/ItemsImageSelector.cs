@@ -14,7 +14,7 @@ namespace Priletra.life.Configurator
             if (rowData.Row is not ITreeViewable viewable)
                 return null;
 
-            return UiElementToDrawingImageConverter.Instance.Convert(viewable.NodeImage);
+            return seltania.controlsWPF.ValueConverter.UiElementToDrawingImageConverter.Instance.Convert(viewable.NodeImage);
         }
     }
 }

@@ -29,7 +29,7 @@ public class PageManager
             return
                 (from x in db.PageConfiguration
                     where x.DataCategory == (int)DataCategory &&
-                          (IncludeGlobal && x.MandantID is null || x.MandantID.Value == IdentityManager.ClientId) &&
+                          (IncludeGlobal && x.MandantID == null || x.MandantID.Value == IdentityManager.ClientId) &&
                           x.State == Raldero.Types.Enums.CustomPageStates.Active
                     orderby x.RibbonTitle
                     select new { x.RibbonTitle, PageId = x.ID })

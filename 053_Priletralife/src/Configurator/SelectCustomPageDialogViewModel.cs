@@ -44,9 +44,9 @@ namespace Priletra.life.Configurator
 
                 // The query runs on a worker thread via Task.Run; EndAction is called after the
                 // await returns.
-                foreach (var customPage in Context.CustomPageDefinitions
+                foreach (var customPage in Context.PageConfiguration
                     .Where(x => ValidDataCategories.Contains(x.DataCategory))
-                    .Where(x => ((x.MandantID ?? -1) == Context.GetUser().IniData.MandantID.Value))
+                    .Where(x => ((x.MandantID ?? -1) == Priletra.life.Identity.IdentityManager.ClientId))
                     .Where(x => x.State == Raldero.Types.Enums.CustomPageStates.Active)
 
                     )

@@ -41,6 +41,10 @@ namespace Raldero.Infrastructure.Threading
         InteractiveOnly = Dispatcher,
         // 053's LBR code search: while typing, each start replaces the waiting one (the one before
         // the last is dropped), like HaltAndReview.
-        SecondFromLastIgnored = HaltAndReview
+        SecondFromLastIgnored = HaltAndReview,
+        // 053's change overview reload and age statistics refresh: both update bound models, and a
+        // new start replaces the waiting one (only the last runs), like HaltAndReview.
+        UIThreadDelayedLast = HaltAndReview,
+        BackgroundCancelPrevious = HaltAndReview
     }
 }

@@ -226,12 +226,12 @@ public class RichTextTool : ToolBase, IColorable, ISupportsTokenTool
         }
     }
 
-    private ToolbarModes _ToolbarMode = ToolbarModes.AlwaysShown;
+    private ToolbarModes _ToolbarMode = ToolbarModes.Standard;
 
     [DisplayName("Werkzeugleiste")]
     [Category("Allgemein")]
     [Description("Gibt an, wie die Werkzeugleiste für die Textformatierung angezeigt wird.")]
-    [DefaultValue(ToolbarModes.AlwaysShown)]
+    [DefaultValue(ToolbarModes.Standard)]
     public ToolbarModes ToolbarMode
     {
         get { return _ToolbarMode; }

@@ -34,8 +34,8 @@ namespace Priletra.life.Pages.Adressen
       Inhalt = Item.Inhalt;
       Person = Item.Person;
       // Both name formats are null when the note has no person.
-      PersonName = Item.Person?.ToString(NameType.NameFormat.vn_zw_nn_til);
-      PersonNachnameVorname = Item.Person?.ToString(NameType.NameFormat.nn_vn_til);
+      PersonName = Item.Person?.ToString(NameType.NameFormat.TitelVornameNachname);
+      PersonNachnameVorname = Item.Person?.ToString(NameType.NameFormat.NachnameVornameTitel);
       Thema = Item.Thema;
       Zeitraum = Item.Zeitraum;
     }
