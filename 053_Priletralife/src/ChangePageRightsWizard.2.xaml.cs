@@ -96,9 +96,9 @@ public partial class ChangePageRightsWizard : ThemedWindow
                     // An object is included when its type is none of the three command types, or
                     // when its name is listed in NonePageObjects for all tenants (Third null) or
                     // for the selected tenant. Other command objects are skipped.
-                    if ((o.Objecttype != (int)ObjectType.COMMAND &&
-                        o.Objecttype != (int)ObjectType.COMMAND_EVENT &&
-                        o.Objecttype != (int)ObjectType.COMMAND_EXECUTE) ||
+                    if ((o.Objecttype != (int)Priletra.life.Managers.Permissions.ObjectTypen.Command &&
+                        o.Objecttype != (int)Priletra.life.Managers.Permissions.ObjectTypen.Command &&
+                        o.Objecttype != (int)Priletra.life.Managers.Permissions.ObjectTypen.Command) ||
                         NonePageObjects.Where(k => k.First == o.Objectname && (k.Third is null || k.Third == MandantenID)).Any()
                         )
                     {

@@ -238,7 +238,7 @@ namespace Priletra.life
                     {
                         // The first argument marks the tree as a participant tree only when the
                         // page object's type is TeilnehmerObject.
-                        return new RightsTreeNode(pageobj.Objecttype == (int)Objects.ObjectType.TeilnehmerObject, this, "Übersicht über die Berechtigungen", list, null, null, null, null, null, null);
+                        return new RightsTreeNode(pageobj.Objecttype == (int)Priletra.life.Managers.Permissions.ObjectTypen.Teilnehmer, this, "Übersicht über die Berechtigungen", list, null, null, null, null, null, null);
                     }
 
                     return null;

@@ -73,12 +73,12 @@ namespace Priletra.life
                     // listed here leaves parentLevel at its default.
                     if (parent == null)
                     {
-                        if (Obj.Objecttype == (int)Objecttype.AdditionalItem) { this.parentLevel = 0; }
-                        else if (Obj.Objecttype == (int)Objecttype.Page) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 20; }
-                        else if (Obj.Objecttype == (int)Objecttype.Command) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 10; }
-                        else if (Obj.Objecttype == (int)Objecttype.SpecialOption) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 10 : 0; }
-                        else if (Obj.Objecttype == (int)Objecttype.ExtendedContent) { this.parentLevel = 10; }
-                        else if (Obj.Objecttype == (int)Objecttype.ObjectRight) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 10; }
+                        if (Obj.Objecttype == (int)ObjectTypen.Teilnehmer) { this.parentLevel = 0; }
+                        else if (Obj.Objecttype == (int)ObjectTypen.Page) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 20; }
+                        else if (Obj.Objecttype == (int)ObjectTypen.Command) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 10; }
+                        else if (Obj.Objecttype == (int)ObjectTypen.Kontakt) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 10 : 0; }
+                        else if (Obj.Objecttype == (int)ObjectTypen.SchedulerResources) { this.parentLevel = 10; }
+                        else if (Obj.Objecttype == (int)ObjectTypen.Konten) { this.parentLevel = RightsGuard.StandartBlockedRights.Contains(Obj.Objectname) ? 0 : 10; }
                     }
                     else
                     {
@@ -256,14 +256,14 @@ namespace Priletra.life
 
                     // LevelEnum fixes which enumeration the level choices come from for this
                     // object type.
-                    if (Obj.Objecttype == (int)Objecttype.AdditionalItem)
+                    if (Obj.Objecttype == (int)ObjectTypen.Teilnehmer)
                     {
                         LevelEnum = (AccessLevelTnFilter)AccessLevelTnFilter.Hide;
                         this.newLevel = current == null || current.Level == (int)AccessLevelPage.L00_NoAccess
-                            ? (int)AccessLevelTnFilter.Normal
+                            ? (int)AccessLevelTnFilter.Show
                             : (int)AccessLevelTnFilter.Hide;
                     }
-                    else if (Obj.Objecttype == (int)Objecttype.Page)
+                    else if (Obj.Objecttype == (int)ObjectTypen.Page)
                     {
                         LevelEnum = (AccessLevelPage)AccessLevelPage.L00_NoAccess;
                         // For pages, the proposal toggles between level 10 and no access. Without
@@ -275,66 +275,66 @@ namespace Priletra.life
                         else
                             this.newLevel = 10;
                     }
-                    else if (Obj.Objecttype == (int)Objecttype.Command)
+                    else if (Obj.Objecttype == (int)ObjectTypen.Command)
                     {
                         LevelEnum = (AccessLevelCommand)AccessLevelCommand.NoAccess;
                         // For commands, the proposal toggles between ShowEnable and no access.
                         // Without a current right it proposes no access.
-                        if (current == null || current.Level == (int)AccessLevelCommand.ShowEnable)
+                        if (current == null || current.Level == (int)AccessLevelCommand.ExecuteAccess)
                             this.newLevel = (int)AccessLevelCommand.NoAccess;
                         else
-                            this.newLevel = (int)AccessLevelCommand.ShowEnable;
+                            this.newLevel = (int)AccessLevelCommand.ExecuteAccess;
                     }
-                    else if (Obj.Objecttype == (int)Objecttype.SpecialOption)
+                    else if (Obj.Objecttype == (int)ObjectTypen.Kontakt)
                     {
                         LevelEnum = (AccessLevelKontakt)AccessLevelKontakt.NoAccess;
                         if (current == null)
-                            this.newLevel = (int)AccessLevelKontakt.FullAccessMax;
+                            this.newLevel = (int)AccessLevelKontakt.WriteAccess;
                         else
                         {
                             // A current level that matches no case leaves newLevel unchanged.
                             switch (current.Level)
                             {
-                                case (int)AccessLevelKontakt.RestrictedAccess:
-                                    this.newLevel = (int)AccessLevelKontakt.FullAccessMax;
+                                case (int)AccessLevelKontakt.ReadAccess:
+                                    this.newLevel = (int)AccessLevelKontakt.WriteAccess;
                                     break;
                                 case (int)AccessLevelKontakt.NoAccess:
                                     // No access stays no access here. It is not stepped up.
                                     this.newLevel = (int)AccessLevelKontakt.NoAccess;
                                     break;
-                                case (int)AccessLevelKontakt.FullAccessMax:
-                                    this.newLevel = (int)AccessLevelKontakt.RestrictedAccess;
+                                case (int)AccessLevelKontakt.WriteAccess:
+                                    this.newLevel = (int)AccessLevelKontakt.ReadAccess;
                                     break;
                             }
                         }
                     }
-                    else if (Obj.Objecttype == (int)Objecttype.ExtendedContent)
+                    else if (Obj.Objecttype == (int)ObjectTypen.SchedulerResources)
                     {
                         LevelEnum = (AccessLevelSchedulerResources)AccessLevelSchedulerResources.NoAccess;
                         if (current == null)
-                            this.newLevel = (int)AccessLevelSchedulerResources.FullAccessMAX;
+                            this.newLevel = (int)AccessLevelSchedulerResources.AccessAllowed;
                         else
                         {
                             // Only RestrictedAccess and FullAccessMAX are switched. Any other
                             // current level leaves newLevel unchanged.
                             switch (current.Level)
                             {
-                                case (int)AccessLevelSchedulerResources.RestrictedAccess:
-                                    this.newLevel = (int)AccessLevelSchedulerResources.FullAccessMAX;
+                                case (int)AccessLevelSchedulerResources.ReadAccess:
+                                    this.newLevel = (int)AccessLevelSchedulerResources.AccessAllowed;
                                     break;
 
-                                case (int)AccessLevelSchedulerResources.FullAccessMAX:
-                                    this.newLevel = (int)AccessLevelSchedulerResources.RestrictedAccess;
+                                case (int)AccessLevelSchedulerResources.AccessAllowed:
+                                    this.newLevel = (int)AccessLevelSchedulerResources.ReadAccess;
                                     break;
 
                             }
                         }
                     }
-                    else if (Obj.Objecttype == (int)Objecttype.ObjectRight)
+                    else if (Obj.Objecttype == (int)ObjectTypen.Konten)
                     {
                         LevelEnum = (AccessLevelKonten)AccessLevelKonten.Hide;
                         if (current == null)
-                            this.newLevel = (int)AccessLevelKonten.Normal;
+                            this.newLevel = (int)AccessLevelKonten.ShowKonto;
                         else
                         {
                             // Levels step from Hide to Normal, then to Messages, then to Archiv.
@@ -343,16 +343,16 @@ namespace Priletra.life
                             switch (current.Level)
                             {
                                 case (int)AccessLevelKonten.Hide:
-                                    this.newLevel = (int)AccessLevelKonten.Normal;
+                                    this.newLevel = (int)AccessLevelKonten.ShowKonto;
                                     break;
-                                case (int)AccessLevelKonten.Normal:
-                                    this.newLevel = (int)AccessLevelKonten.Messages;
+                                case (int)AccessLevelKonten.ShowKonto:
+                                    this.newLevel = (int)AccessLevelKonten.ShowPublicEntries;
                                     break;
-                                case (int)AccessLevelKonten.Messages:
-                                    this.newLevel = (int)AccessLevelKonten.Archiv;
+                                case (int)AccessLevelKonten.ShowPublicEntries:
+                                    this.newLevel = (int)AccessLevelKonten.ShowAllEntries;
                                     break;
-                                case (int)AccessLevelKonten.Archiv:
-                                    this.newLevel = (int)AccessLevelKonten.Messages;
+                                case (int)AccessLevelKonten.ShowAllEntries:
+                                    this.newLevel = (int)AccessLevelKonten.ShowPublicEntries;
                                     break;
                             }
                         }

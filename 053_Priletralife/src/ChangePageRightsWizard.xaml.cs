@@ -154,10 +154,10 @@ namespace Priletra.life
                 // Loads the page object, its sub-objects named "PageName#...", and the classic
                 // commands that ViewPermission redirects to. Only Page and Command object types
                 // are included.
-                obj = db.Objects.Where(o => (o.Objectname == PageName || o.Objectname.StartsWith(PageName + "#") || redirectedFullCommandNames.Any(x => o.Objectname == x)) && (o.Objecttype == ObjectTypes.Page || o.Objecttype == ObjectTypes.Command)).ToList();
+                obj = db.Objects.Where(o => (o.Objectname == PageName || o.Objectname.StartsWith(PageName + "#") || redirectedFullCommandNames.Any(x => o.Objectname == x)) && (o.Objecttype == (int)Priletra.life.Managers.Permissions.ObjectTypen.Page || o.Objecttype == (int)Priletra.life.Managers.Permissions.ObjectTypen.Command)).ToList();
                 // The page object is picked only from entries matching the page name itself, never
                 // from redirected commands.
-                pageobj = obj.Where(o => (o.Objectname == PageName || o.Objectname.StartsWith(PageName + "#")) && o.Objecttype == ObjectTypes.Page).FirstOrDefault();
+                pageobj = obj.Where(o => (o.Objectname == PageName || o.Objectname.StartsWith(PageName + "#")) && o.Objecttype == (int)Priletra.life.Managers.Permissions.ObjectTypen.Page).FirstOrDefault();
                 var objids = obj.Select(o => o.ID).ToList();
 
                 // Drops rights that are flagged deleted, and rights whose Mandant, Person or
@@ -282,7 +282,7 @@ namespace Priletra.life
                 var PageName = Page == null ? this.PageName : RightsGuard.GetName(Page);
                 // Read without tracking, because this context exists only to find the object to
                 // lock. The match is by prefix on the page name.
-                var obj = context.Objects.AsNoTracking().FirstOrDefault(x => x.Objectname.StartsWith(PageName) && x.Objecttype == ObjectTypes.Page);
+                var obj = context.Objects.AsNoTracking().FirstOrDefault(x => x.Objectname.StartsWith(PageName) && x.Objecttype == (int)Priletra.life.Managers.Permissions.ObjectTypen.Page);
                 // If the page has no object there is nothing to lock, and editing is allowed
                 // without setting CurrentLock.
                 if (obj == null)

@@ -23,6 +23,11 @@ namespace Priletra.life.Configurator;
 
 public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, IContainerTool, ITreeViewable, ISupportTable
 {
+    /// <summary>
+    /// Raised on the UI thread after each table of the page has been loaded (table name, rows).
+    /// </summary>
+    public event Action<string, DataTable> LoadTableAdapters;
+
     #region Load/Save UserData
     internal object? LoadUserData(Action<object?>? CompletedAction = null, bool IsInLlContext = false)
     {
@@ -39,7 +44,7 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                 {
                     // The page table is loaded first, then each embedded table tool in the order
                     // it appears; the first entry is treated as the root table below.
-                    string[] TableIds = new[] { TableID }.Concat(Tools.OfType<TableTool>().Select(x => x.Table)).ToArray();
+                    string[] TableIds = new[] { TableID }.Concat(Tools.OfType<TableTool>().Select(x => x.TableId)).ToArray();
 
                     // tnIds or tnvIds filter mode
                     DataTable? Table = null;
@@ -95,7 +100,7 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                         var SubTableId = TableName.Split('.').Last();
 
                         // This expression's result is never used and it has no effect on the load.
-                        Tools.OfType<TableTool>().Where(x => x.TableName == SubTableId)
+                        Tools.OfType<TableTool>().Where(x => x.TableId == SubTableId)
                             .OfType<IPredefinedLookupTableTool>().Any();
 
                         // create sql command: prefix primary id if table is non-specified
@@ -405,10 +410,10 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                         // has taken the table, before the next table is loaded.
                         if (IsInLlContext)
                             App.Dispatcher.BeginInvoke(() =>
-                            LoadTableAdaptersEvent(TableName, Table)
+                            LoadTableAdapters?.Invoke(TableName, Table)
                             );
                         else
-                            App.Dispatcher.Invoke(() => LoadTableAdaptersEvent(TableName, Table));
+                            App.Dispatcher.Invoke(() => LoadTableAdapters?.Invoke(TableName, Table));
                     }
                 }
 

@@ -34,7 +34,7 @@ namespace Priletra.life.Configurator
             CustomPageModel ViewModel = this;
             // The page's own table always comes first; each TableTool's table follows, so the
             // first name marks the whole-page pass.
-            string[] TableNames = new string[] { TableID }.Concat(Tools.OfType<TableTool>().Select(x => x.TableID)).ToArray();
+            string[] TableNames = new string[] { TableID }.Concat(Tools.OfType<TableTool>().Select(x => x.TableId)).ToArray();
             using (IdLock.EnterScope())
             {
                 foreach (string TableName in TableNames)
@@ -78,7 +78,7 @@ namespace Priletra.life.Configurator
 
                         // A predefined lookup table is written only when an entry was handed in;
                         // without one the loop moves on to the next table.
-                        bool IsPreset = Tools.OfType<TableTool>().Where(x => x.TableID == SubTableId).OfType<IPredefinedLookupTableTool>().Any();
+                        bool IsPreset = Tools.OfType<TableTool>().Where(x => x.TableId == SubTableId).OfType<IPredefinedLookupTableTool>().Any();
 
                         if (IsPreset && AddedEntry == null)
                             continue;
@@ -125,14 +125,14 @@ namespace Priletra.life.Configurator
                         if (!UseSelect)
                         {
                             if (EntirePage)
-                                Parameters.AddRange(AddedTools.Select(x => ToolsOfName(x).AddSqlParameter(x)));
+                                Parameters.AddRange(AddedTools.Select(x => FindToolBySqlFieldName(this, x).AddSqlParameter(x)));
                             else if (IsPreset)
                             {
                                 Type ReflectionType = AddedEntry.GetType();
                                 Parameters.AddRange(AddedTools.Select(x => ToolsOfName2(ReflectionType, x).AddSqlParameter(x)));
                             }
                             else
-                                Parameters.AddRange(AddedTools.Select(x => Tools.OfType<TableTool>().First(x => x.TableName == TableName).AddSqlParameter(x)));
+                                Parameters.AddRange(AddedTools.Select(x => Tools.OfType<TableTool>().First(x => x.TableId == TableName).AddSqlParameter(x)));
                         }
 
                         using (QlDataContext Context = ConnectionManager.NewDataContext("SaveUserData"))
@@ -229,7 +229,7 @@ namespace Priletra.life.Configurator
 
         internal void Save(CustomPageStates NewState, bool OnlyDbEntry = false)
         {
-            if (SaveMode == SaveModes.Db)
+            if (SaveMode == CustomPageSaveModes.Database)
             {
                 // Saving runs only when the page already has a stored entry or its state is 0.
                 if (DbEntry != null || State == 0)

@@ -139,7 +139,7 @@ namespace Priletra.life.Configurator
             return Tool.GetType().GetProperty(PropertyName).GetValue(Tool) ?? NullValue;
         }
 
-        internal object GetValue2(IContainerTool ContainerTool, string InternalFieldName, object NullValue)
+        internal object GetValue2(IContainerTool ContainerTool, string InternalFieldName, object NullValue = null)
         {
             var Tool = FindToolByInternalFieldName(ContainerTool, InternalFieldName);
             return Tool.Value ?? NullValue;
@@ -182,7 +182,7 @@ namespace Priletra.life.Configurator
             return Tool.DisplayText ?? NullValue;
         }
 
-        internal object GetDisplayText2(IContainerTool ContainerTool, string InternalFieldName, object NullValue)
+        internal object GetDisplayText2(IContainerTool ContainerTool, string InternalFieldName, object NullValue = null)
         {
             var Tool = FindToolByInternalFieldName(ContainerTool, InternalFieldName);
             return Tool.DisplayText ?? NullValue;
