@@ -45,6 +45,11 @@ namespace Raldero.Infrastructure.Threading
         // 053's change overview reload and age statistics refresh: both update bound models, and a
         // new start replaces the waiting one (only the last runs), like HaltAndReview.
         UIThreadDelayedLast = HaltAndReview,
-        BackgroundCancelPrevious = HaltAndReview
+        BackgroundCancelPrevious = HaltAndReview,
+        // Written from their callers (053): ExecuteLastCall (the participant filter's popup check)
+        // and DelayStart (a debounced name shown in a responsibility) run only the last waiting
+        // start, like HaltAndReview.
+        ExecuteLastCall = HaltAndReview,
+        DelayStart = HaltAndReview
     }
 }
