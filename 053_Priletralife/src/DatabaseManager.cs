@@ -6,6 +6,7 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using Priletra.emaw;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Identity;
@@ -753,13 +754,13 @@ namespace Priletra.life
                                     //haben noch Änderungen, die zusätzlich sind
                                     else if (tfile.LastMeta.Version > sfile.LastMeta.Version)
                                     {
-                                        tfile.FillWithStream(filestream, newVersion: sfile.LastMeta.Version);
+                                        tfile.FillWithStream(filestream, version: sfile.LastMeta.Version);
                                         tfile.NextVersion(true);
                                     }
                                     // nur am Ende der Leiter, als neue Version fügen wir hinzu (mit neuer Version)
                                     else
                                     {
-                                        tfile.FillWithStream(filestream, newVersion: sfile.LastMeta.Version);
+                                        tfile.FillWithStream(filestream, version: sfile.LastMeta.Version);
                                     }
                                 }
                             }

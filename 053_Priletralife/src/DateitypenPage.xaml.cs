@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static Raldero.Types.Enums;
+using Raldero.Types.Enums;
 using Enumerable = System.Linq.Enumerable;
 
 namespace Priletra.life

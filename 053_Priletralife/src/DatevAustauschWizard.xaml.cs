@@ -52,7 +52,7 @@ namespace Priletra.life
 		{
 			// Page changes can fire during InitializeComponent, before the view model exists.
 			if (ViewModel == null) return;
-			if ((e.SelectionFlags & WizardSelectionFlags.External) == WizardSelectionFlags.External)
+			if ((e.SelectionFlags & WizardPageSelectionFlags.Programmatic) == WizardPageSelectionFlags.Programmatic)
 			{
 				if (e.NewSelectedPage == this.GetDataPage)
 				{

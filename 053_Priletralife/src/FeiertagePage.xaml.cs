@@ -110,7 +110,7 @@ namespace Priletra.life
             };
 
             ViewModel.SelectedFeiertag.UpdateBundesländer();
-            EditDialogWindow.Show(EditModes.New);
+            EditDialogWindow.Show(seltania.controlsWPF.EditDialogWindow.EditModes.Add);
         }
 
         private void EditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -121,7 +121,7 @@ namespace Priletra.life
         private void EditCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             ViewModel.SelectedFeiertag.UpdateBundesländer();
-            EditDialogWindow.Show(EditModes.Optional);
+            EditDialogWindow.Show(seltania.controlsWPF.EditDialogWindow.EditModes.Edit);
         }
 
         private void DelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -365,7 +365,7 @@ namespace Priletra.life
             // fails or is cancelled, the dialog stays open.
             if (SavePage(false) == true)
             {
-                if (EditDialogWindow.EditMode == EditModes.New)
+                if (EditDialogWindow.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.Add)
                     ViewModel.Feiertage.Add(ViewModel.SelectedFeiertag);
                 
                 EditDialogWindow.Close();               

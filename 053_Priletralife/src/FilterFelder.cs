@@ -42,24 +42,24 @@ public class FilterFelderAdressenDataModel : LoadClassBase, IAdressbuchFilterFel
     public void SetEintragDisplayText(string? DisplayText) { EintragDisplayText = DisplayText; }
 
 
-    public void Refresh(QlDataContext db) { this.Reload(db); }
+    public void Refresh(QlDataContext db) { this.Reload<FilterFelderAdressenDataModel>(db); }
     /// <summary>
     /// Stores the current values as the baseline for HasChanges, so Save writes nothing until they
     /// change again.
     /// </summary>
-    public void KeepChanges() { this.SaveValues(); }
+    public void KeepChanges() { this.SaveValues<FilterFelderAdressenDataModel>(); }
 
     public void Save(QlDataContext db)
     {
         // A new record with a blank entry is never written, so empty filter fields leave no row.
-        if (ID == 0) { if (!string.IsNullOrWhiteSpace(Eintrag)) this.Insert(db); }
-        else if (this.HasChanges())
+        if (ID == 0) { if (!string.IsNullOrWhiteSpace(Eintrag)) this.Insert<FilterFelderAdressenDataModel>(db); }
+        else if (this.HasChanges<FilterFelderAdressenDataModel>())
         {
-            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update(db);
+            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update<FilterFelderAdressenDataModel>(db);
             else
             {
                 // Clearing the entry removes the row instead of storing an empty value.
-                this.Delete(db);
+                this.Delete<FilterFelderAdressenDataModel>(db);
                 // Resetting ID marks the record as new, so a later Save with a filled entry
                 // inserts again instead of updating a deleted row.
                 ID = 0;
@@ -110,8 +110,8 @@ public class FilterFelderKontakteDataModel : LoadClassBase, IAdressbuchFilterFel
 
     }
 
-    public void Refresh(QlDataContext db) { this.Reload(db); }
-    public void KeepChanges() { this.SaveValues(); }
+    public void Refresh(QlDataContext db) { this.Reload<FilterFelderKontakteDataModel>(db); }
+    public void KeepChanges() { this.SaveValues<FilterFelderKontakteDataModel>(); }
 
     /// <summary>
     /// There is no ID to tell new from stored rows, so a changed, filled entry always goes through
@@ -119,10 +119,10 @@ public class FilterFelderKontakteDataModel : LoadClassBase, IAdressbuchFilterFel
     /// </summary>
     public void Save(QlDataContext db)
     {
-        if (this.HasChanges())
+        if (this.HasChanges<FilterFelderKontakteDataModel>())
         {
-            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update(db);
-            else this.Delete(db);
+            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update<FilterFelderKontakteDataModel>(db);
+            else this.Delete<FilterFelderKontakteDataModel>(db);
         }
     }
 }
@@ -156,18 +156,18 @@ public class FilterFelderTnDataModel : LoadClassBase, IAdressbuchFilterFeldDataM
 
     public void SetEintragDisplayText(string? DisplayText) { EintragDisplayText = DisplayText; }
 
-    public void Refresh(QlDataContext db) { this.Reload(db); }
-    public void KeepChanges() { this.SaveValues(); }
+    public void Refresh(QlDataContext db) { this.Reload<FilterFelderTnDataModel>(db); }
+    public void KeepChanges() { this.SaveValues<FilterFelderTnDataModel>(); }
 
     public void Save(QlDataContext db)
     {
-        if (ID == 0) { if (!string.IsNullOrWhiteSpace(Eintrag)) this.Insert(db); }
-        else if (this.HasChanges())
+        if (ID == 0) { if (!string.IsNullOrWhiteSpace(Eintrag)) this.Insert<FilterFelderTnDataModel>(db); }
+        else if (this.HasChanges<FilterFelderTnDataModel>())
         {
             // Unlike the address record, ID is kept after Delete, so a later Save tries an Update
             // on the deleted row.
-            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update(db);
-            else this.Delete(db);
+            if (!string.IsNullOrWhiteSpace(Eintrag)) this.Update<FilterFelderTnDataModel>(db);
+            else this.Delete<FilterFelderTnDataModel>(db);
         }
     }
 }

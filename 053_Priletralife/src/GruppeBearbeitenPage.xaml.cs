@@ -190,7 +190,7 @@ namespace Priletra.life
             UpdateCanSave();
             // When the page closes, the save went through and no message is needed. Each message
             // below explains why it stayed open.
-            if (ClosePage())
+            if (ClosePage(false))
                 return;
             if (!this.IsLoaded)
                 Msg.Show("Gruppe bearbeiten", "Speichern nicht möglich", "Die Gruppe kann nicht gespeichert werden, weil Sie noch geladen wird.", MsgButtons.Continue, MsgIcons.Warning, MsgResult.Ok, null);

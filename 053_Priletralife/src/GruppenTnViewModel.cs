@@ -4,7 +4,6 @@ using Raldero.Components.Extensions;
 using Raldero.Infrastructure;
 using Raldero.Types;
 using Raldero.Types.Enums;
-using Priletra.emaw.Core.Helper.Connections.CommandBase;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Pages.Gruppenzuordnung;
@@ -155,5 +154,15 @@ namespace Priletra.life {
             this.RowNumberColumWidth = RowNumberColumWidth;
             Changed(nameof(HistoryIndentMargin));
         }
+    }
+}
+
+namespace Priletra.life {
+    /// <summary>
+    /// Marks a property of a group membership that every stored membership has (its ids and period).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class MandatoryPropertyAttribute : Attribute
+    {
     }
 }

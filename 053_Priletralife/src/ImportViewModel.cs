@@ -79,7 +79,7 @@ namespace Priletra.life
                 // succeeded.
                 this.IsBusy = false;
 
-            });
+            }, null);
         }
 
         public RelayCommand SaveCommand { get; set; }

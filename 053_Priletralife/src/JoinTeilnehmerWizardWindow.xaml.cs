@@ -405,7 +405,7 @@ namespace Priletra.life
 		private void Mitgliedschaften_Selected(object sender, WizardSelectedPageChangeEventArgs e)
 		{
 			// The list is built only when the selection flags include Last.
-			if ((e.SelectionFlags & WizardSelectionFlags.Last) == WizardSelectionFlags.Last)
+			if ((e.SelectionFlags & WizardPageSelectionFlags.Max) == WizardPageSelectionFlags.Max)
 			{
 				var mgs = MainTn.Mitgliedschaften.ToList();
 				foreach (var s in SecTns)

@@ -258,7 +258,7 @@ namespace Priletra.life
         private void wizard_SelectedPageChanging(object sender, WizardSelectedPageChangeEventArgs e)
         {
             // Vorwärts
-            if ((e.SelectionFlags & SelectionFlags.Forward) == SelectionFlags.Forward)
+            if ((e.SelectionFlags & WizardPageSelectionFlags.Forward) == WizardPageSelectionFlags.Forward)
             {
                 // Wenn von Wizardseite 1 weiter
                 if (e.OldSelectedPage == KontaktPath)

@@ -236,7 +236,7 @@ namespace Priletra.life
         {
             // Only user navigation away from the name page is checked; programmatic jumps pass
             // without a surname.
-            if (((e.SelectionFlags & SelectionFlags.User) == SelectionFlags.User) && e.OldSelectedPage == manuellPath)
+            if (((e.SelectionFlags & WizardPageSelectionFlags.UserClicked) == WizardPageSelectionFlags.UserClicked) && e.OldSelectedPage == manuellPath)
             {
                 if (NewAnsprechpartner.Name == null || string.IsNullOrWhiteSpace(NewAnsprechpartner.Name.Nachname))
                 {

@@ -496,7 +496,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                 {
                     Titel = "Fall",
                     Vorname = ((Fälle)NewTn).Fallbezeichnung.Length > 100 ? ((Fälle)NewTn).Fallbezeichnung.Substring(100) : "",
-                    Nachname = ((Fälle)NewTn).Fallbezeichnung.TrimString(MaxLength: 100, Pos: StringExtensions.TruncatedTextPosition.Start)
+                    Nachname = ((Fälle)NewTn).Fallbezeichnung.TrimString(100)
                 };
             }
         }

@@ -283,12 +283,12 @@ namespace Priletra.life
                             admin.AddBalanceOrder(acct, false);
                             break;
                         case Raldero.Types.Enums.ElectronicBankingOrders.UmsatzAbrufen:
-                            admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null);
+                            admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null, null);
                             break;
                         case Raldero.Types.Enums.ElectronicBankingOrders.BenachrichtigungenAbrufen:
                             // The bank notices parameter and the default case both land here, so
                             // movements and balance are always fetched together.
-                            admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null);
+                            admin.AddMovementOrder(acct, !ab_ersten_umsatz ? valuta : (DateTime?)null, null);
                             admin.AddBalanceOrder(acct, false);
                             break;
                         case Raldero.Types.Enums.ElectronicBankingOrders.AuftragFreigeben:
@@ -462,7 +462,7 @@ namespace Priletra.life
             // Credit card and building savings loan accounts are matched by account number. All
             // other accounts are matched by IBAN, either plain or formatted. An account without an
             // IBAN in those other classes never matches.
-            return ((Account.AccountClass == AccountClasses.CreditCard && Account.Konto == Entry.Konto.Nummer) || (Account.AccountClass == AccountClasses.BausparSchuldkonto && Account.Konto == Entry.Konto.Nummer)) ||
+            return ((Account.AccountClass == AccountClasses.CreditCard && Account.Konto == Entry.Konto.Nummer) || (Account.AccountClass == AccountClasses.BuildingSaving && Account.Konto == Entry.Konto.Nummer)) ||
                 (Account.IBAN != null && ((Account.IBAN == Entry.Konto.IBAN) || (Account.IBAN == Entry.Konto.FormattedIBAN)));
         }
         #endregion
@@ -561,7 +561,7 @@ namespace Priletra.life
                 // count is read but not used.
                 using (FinBanking banking = new FinBanking(admin.ContactFolder.Contacts.First(), cm))
                 {
-                    FinResult result = banking.BeginDialog();
+                    FinDialogResult result = banking.BeginDialog(null);
 
                     if (result.IsSuccess)
                     {
@@ -594,14 +594,14 @@ namespace Priletra.life
                         switch (Account.AccountClass)
                         {
                             case AccountClasses.CreditCard: Frage = $"Das Kreditkartenkonto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Depot: Frage = $"Das Wertpapierdepot \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Sparkonto: Frage = $"Das Sparkonto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.BausparSchuldkonto: Frage = $"Der Bausparvertrag \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Termingeldkonto: Frage = $"Das Festgeldkonto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Fonds: Frage = $"Das Fond-Depot \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Undefined: Frage = $"Das Konto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Versicherung: Frage = $"Der Versicherungsvertrag \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
-                            case AccountClasses.Sonstige: Frage = $"Das sonstige Konto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.Portfolio: Frage = $"Das Wertpapierdepot \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.Savings: Frage = $"Das Sparkonto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.BuildingSaving: Frage = $"Der Bausparvertrag \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.FixedtermDeposit: Frage = $"Das Festgeldkonto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.FondsPortfolio: Frage = $"Das Fond-Depot \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.Giro: Frage = $"Das Konto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.Insurance: Frage = $"Der Versicherungsvertrag \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
+                            case AccountClasses.Other: Frage = $"Das sonstige Konto \"{Account.Name}\" mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
                             default: Frage = $"Das Konto mit der Nummer {Account.Konto} wurde in den Bankverbindungen des aktuellen Mandanten nicht gefunden.<br/><br/>Soll das Konto übernommen werden?"; break;
                         }
 

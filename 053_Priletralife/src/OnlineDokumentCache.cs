@@ -903,13 +903,13 @@ namespace Priletra.life
 														 }).FirstOrDefault();
 											if (file != null)
 											{
-												if (file.f.Status == (int)data.NetworkStates.Checkout && file.Version == Version && CheckOutString == file.ArbeitsbereichDomain + ":" + file.ArbeitsbereichHost + ":" + file.ArbeitsbereichUsername + ":" + file.ArbeitsbereichPath + ":" + file.ArbeitsbereichFilename)
+												if (file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut && file.Version == Version && CheckOutString == file.ArbeitsbereichDomain + ":" + file.ArbeitsbereichHost + ":" + file.ArbeitsbereichUsername + ":" + file.ArbeitsbereichPath + ":" + file.ArbeitsbereichFilename)
 												{
 													Log.Debug($"OnlineDokumentCache::CheckIn() - CheckOutString: {CheckOutString} - {FullPath}");
 													using (FileStream fs = new(FullPath, FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Write | FileShare.Delete))
 														if (OnlineDokumentenBibliothek.CreateVersion(queue, fs, file.f, Version + 1))
 														{
-															file.f.Status = (int)data.NetworkStates.Online;
+															file.f.Status = (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedIn;
 															queue.SaveChanges();
 															Version = Version + 1;
 															CheckOutString = null;
@@ -925,7 +925,7 @@ namespace Priletra.life
 														ptitle = "Zugriffskonflikt";
 														pinstruction = "Die Datei wird momentan von einem anderen Ort aus bearbeitet.<br/><br/>Wählen sie das weitere Vorgehen.";
 													}
-													else if (file.f.Status == (int)data.NetworkStates.Checkout)
+													else if (file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut)
 													{
 														ptitle = "Zugriffs- und Versionskonflikt";
 														pinstruction = "Die Datei liegt auf dem Datenbestand in einer neueren Version vor und wird momentan von einem anderen Ort aus bearbeitet.<br/><br/>Wählen sie das weitere Vorgehen.";
@@ -1050,7 +1050,7 @@ namespace Priletra.life
 												if (file != null)
 												{
 													Log.Debug($"OnlineDokumentCache::CheckIn() - file != null {FullPath}");
-													if (file.Version == Version && file.CRCwert == oldCRC32 && file.f.Status == (int)data.NetworkStates.Online)
+													if (file.Version == Version && file.CRCwert == oldCRC32 && file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedIn)
 													{
 														using (FileStream fs = new(FullPath, FileMode.Open, FileAccess.Read, FileShare.Read | FileShare.Write | FileShare.Delete))
 															if (OnlineDokumentenBibliothek.CreateVersion(queue, fs, file.f, (file.Version + 1)))
@@ -1065,12 +1065,12 @@ namespace Priletra.life
 													{
 														string ptitle;
 														string pinstruction;
-														if (file.Version == Version && file.CRCwert == oldCRC32 && file.f.Status == (int)data.NetworkStates.Checkout)
+														if (file.Version == Version && file.CRCwert == oldCRC32 && file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut)
 														{
 															ptitle = "Zugriffskonflikt";
 															pinstruction = "Die Datei wird gerade auf einem anderen PC bearbeitet.<br />{0}Wählen Sie das weitere Vorgehen.";
 														}
-														else if (file.f.Status == (int)data.NetworkStates.Checkout)
+														else if (file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut)
 														{
 															ptitle = "Zugriffs- und Versionskonflikt";
 															pinstruction = "Die Datei liegt auf dem Datenbestand in einer neueren Version vor und wird zudem gerade auf einem anderen PC bearbeitet.<br />{0}Wählen Sie das weitere Vorgehen.";
@@ -1081,7 +1081,7 @@ namespace Priletra.life
 															pinstruction = "Die Datei liegt auf dem Datenbestand in einer neueren Version vor.<br />{0}Wählen Sie das weitere Vorgehen.";
 														}
 														// Jemand anderes hat diese Datei bearbeitet
-														if (!string.IsNullOrEmpty(pinstruction) && file.f.Status == (int)data.NetworkStates.Checkout)
+														if (!string.IsNullOrEmpty(pinstruction) && file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut)
 														{
 															string details = "Datei: " + file.Meta.ArbeitsbereichFilename + "<br/>Bearbeitung durch: " + file.Meta.TechDaten.GeaendertUser + " (" + file.Meta.ArbeitsbereichUsername + ")<br/>Arbeitsplatz: " + file.Meta.ArbeitsbereichHost + "@" + file.Meta.ArbeitsbereichDomain;
 															pinstruction = string.Format(pinstruction, "<br/>" + details + "<br/><br/>");
@@ -1245,9 +1245,9 @@ namespace Priletra.life
 											ArbeitsbereichPath = v.ArbeitsbereichPath,
 											ArbeitsbereichUsername = v.ArbeitsbereichUsername
 										}).FirstOrDefault();
-							if (file != null && file.f.Status == (int)data.NetworkStates.Checkout && file.Version == Version && CheckOutString == file.ArbeitsbereichDomain + ":" + file.ArbeitsbereichHost + ":" + file.ArbeitsbereichUsername + ":" + file.ArbeitsbereichPath + ":" + file.ArbeitsbereichFilename)
+							if (file != null && file.f.Status == (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedOut && file.Version == Version && CheckOutString == file.ArbeitsbereichDomain + ":" + file.ArbeitsbereichHost + ":" + file.ArbeitsbereichUsername + ":" + file.ArbeitsbereichPath + ":" + file.ArbeitsbereichFilename)
 							{
-								file.f.Status = (int)data.NetworkStates.Online;
+								file.f.Status = (int)Raldero.Types.Enums.BibliothekFileStatus.CheckedIn;
 								queue.SaveChanges();
 							}
 							if ((file != null && IsChanged) || System.IO.File.Exists(FullPath))

@@ -76,7 +76,7 @@ namespace Priletra.life
 
                 // A minimum version that no longer exists among the new product's updates is reset
                 // to the empty version.
-                if (MinVersion > new() && !(Parent.ProduktUpdates.Any(x => x.Version == MinVersion)))
+                if (MinVersion > new VersionType() && !(Parent.ProduktUpdates.Any(x => x.Version == MinVersion)))
                     MinVersion = new();
 
                 Changed(nameof(Produkt));
@@ -369,7 +369,7 @@ namespace Priletra.life
 				// Only text carrying the marker is treated as wrapped: the body content is
 				// extracted and HTML-decoded for editing; anything else is shown as stored.
 				return DbEntry.Beschreibung?.Contains("<!--QL-->") == true
-					? Web.HttpUtility.HtmlDecode(BeschreibungsRegEx.Match(DbEntry.Beschreibung).Groups["Text"].Value)
+					? System.Web.HttpUtility.HtmlDecode(BeschreibungsRegEx.Match(DbEntry.Beschreibung).Groups["Text"].Value)
 					: DbEntry.Beschreibung;
 			}
             set
@@ -379,7 +379,7 @@ namespace Priletra.life
 				if (value.ToLower().Contains("<body"))
 					DbEntry.Beschreibung = value;
 				else
-					DbEntry.Beschreibung = BeschreibungsHeader + Web.HttpUtility.HtmlEncode(value) + BeschreibungsFooter;
+					DbEntry.Beschreibung = BeschreibungsHeader + System.Web.HttpUtility.HtmlEncode(value) + BeschreibungsFooter;
 
 				Changed(nameof(Beschreibung));
 			}
@@ -518,7 +518,7 @@ namespace Priletra.life
                 {
                     // The hash is written from both downloads, so the later one determines the
                     // stored value.
-                    DownloadHash = FileHelper.ComputeSHA256(strm);
+                    DownloadHash = Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(strm);
 
                     if (primär)
                     {

@@ -44,7 +44,7 @@ namespace Priletra.life
 
 			// Redirects and checks run only for navigation-controller page changes. Any other
 			// change with a target page just shows the Next button again.
-			if ((e.SelectionFlags & WizardSelectionFlags.ChangedByNavigationController) == WizardSelectionFlags.ChangedByNavigationController)
+			if ((e.SelectionFlags & WizardPageSelectionFlags.FromNavigation) == WizardPageSelectionFlags.FromNavigation)
 			{
 				// ChooseDataPage is swapped for the mode's own selection page. Modes without a
 				// case here keep the generic page.

@@ -106,17 +106,17 @@ namespace DevExpress.Spreadsheet
         global::System.Collections.Generic.IList<System.Drawing.Color> ColorPalette { get; }
         object CustomXmlParts { get; set; }
         object DocumentProperties { get; set; }
-        object DocumentSettings { get; set; }
+        global::DevExpress.Spreadsheet.DocumentSettings DocumentSettings { get; set; }
         void EndUpdate();
         void LoadDocument(global::System.IO.Stream p0, object p1);
         void LoadDocument(object p0);
-        object Modified { get; set; }
+        bool Modified { get; set; }
         string Name { get; set; }
         object Range { get; set; }
         void SaveDocument(global::System.IO.Stream p0, object p1);
         void SaveDocument(string p0);
         void SaveDocument(global::System.IO.MemoryStream p0, object p1);
-        global::System.Collections.Generic.IList<object> Sheets { get; }
+        global::DevExpress.Spreadsheet.SheetCollection Sheets { get; }
         global::System.Collections.Generic.IList<Style> Styles { get; }
         global::DevExpress.Spreadsheet.IWorkbook Theme { get; set; }
         global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; }
@@ -221,7 +221,8 @@ namespace DevExpress.Spreadsheet
         public void LoadDocument(global::System.IO.MemoryStream p0, object p1) { }
         public void LoadDocument(global::System.IO.FileStream p0, object p1) { }
         public void LoadDocument(object p0) { }
-        public dynamic Worksheets { get; set; }
+        public void LoadDocument(global::System.IO.Stream p0, object p1) { }
+        public global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; } = new global::DevExpress.Spreadsheet.WorksheetCollection();
     }
     public partial class WorkbookTheme
     {
@@ -284,17 +285,20 @@ namespace DevExpress.Spreadsheet
         global::System.Collections.Generic.IList<System.Drawing.Color> IWorkbook.ColorPalette => default;
         object IWorkbook.CustomXmlParts { get => default; set { } }
         object IWorkbook.DocumentProperties { get => default; set { } }
-        object IWorkbook.DocumentSettings { get => default; set { } }
+        private global::DevExpress.Spreadsheet.DocumentSettings documentSettings = new global::DevExpress.Spreadsheet.DocumentSettings();
+        global::DevExpress.Spreadsheet.DocumentSettings IWorkbook.DocumentSettings { get => documentSettings; set => documentSettings = value; }
         void IWorkbook.EndUpdate() { }
         void IWorkbook.LoadDocument(global::System.IO.Stream p0, object p1) { }
         void IWorkbook.LoadDocument(object p0) => LoadDocument(p0);
-        object IWorkbook.Modified { get => default; set { } }
+        private bool modified;
+        bool IWorkbook.Modified { get => modified; set => modified = value; }
         string IWorkbook.Name { get => default; set { } }
         object IWorkbook.Range { get => default; set { } }
         void IWorkbook.SaveDocument(global::System.IO.Stream p0, object p1) { }
         void IWorkbook.SaveDocument(string p0) { }
         void IWorkbook.SaveDocument(global::System.IO.MemoryStream p0, object p1) { }
-        global::System.Collections.Generic.IList<object> IWorkbook.Sheets => default;
+        private readonly global::DevExpress.Spreadsheet.SheetCollection sheetCollection = new global::DevExpress.Spreadsheet.SheetCollection();
+        global::DevExpress.Spreadsheet.SheetCollection IWorkbook.Sheets => sheetCollection;
         global::System.Collections.Generic.IList<Style> IWorkbook.Styles => default;
         global::DevExpress.Spreadsheet.IWorkbook IWorkbook.Theme { get => default; set { } }
         global::DevExpress.Spreadsheet.WorksheetCollection IWorkbook.Worksheets { get => Worksheets; set => Worksheets = value; }
@@ -306,4 +310,20 @@ namespace DevExpress.Spreadsheet
 {
     public enum SpreadsheetHorizontalAlignment { General, Left, Center, Right, Fill, Justify, CenterContinuous, Distributed }
     public enum SpreadsheetVerticalAlignment { Top, Center, Bottom, Justify, Distributed }
+    public partial class SheetCollection : global::System.Collections.Generic.List<object>
+    {
+        public global::DevExpress.Spreadsheet.Worksheet ActiveSheet { get; set; }
+    }
+    public partial class DocumentSettings
+    {
+        public global::DevExpress.Spreadsheet.CalculationOptions Calculation { get; } = new global::DevExpress.Spreadsheet.CalculationOptions();
+    }
+    public partial class CalculationOptions
+    {
+        public global::DevExpress.Spreadsheet.CalculationMode Mode { get; set; }
+        public bool FullCalculationOnLoad { get; set; }
+        public bool EnableMultiThreading { get; set; }
+    }
+    public enum CalculationMode { Automatic, AutomaticExceptTables, Manual }
+    public enum CalculationEngineType { ChainBased, Recursive }
 }

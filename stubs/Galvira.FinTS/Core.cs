@@ -127,6 +127,8 @@ namespace Galvira.FinTS
         public string FingerprintHashAlgorithm { get { return SecurityProcVersion >= 5 ? "SHA256" : "RIPEMD160"; } }
         public bool IsPinTan { get { return SecurityMediaType == FinSecurityMediaType.None; } }
         public bool IsRSA { get { return !IsPinTan; } }
+        /// <summary>Signs with a key file (RDH) rather than PIN/TAN or a chip card.</summary>
+        public bool IsRDH { get { return SecurityMediaType == FinSecurityMediaType.Keyfile; } }
         /// <summary>True once the bank has sent its parameter data (BPD).</summary>
         public bool IsSynchronised { get { return BPD != null; } }
         /// <summary>The PIN used for the next dialog only; it is never stored.</summary>
@@ -273,6 +275,7 @@ namespace Galvira.FinTS
         public string IBAN { get; set; }
         public string BIC { get; set; }
         public string Currency { get; set; }
+        public string HolderName { get; set; }
     }
 
     public class FinAcctInfo
@@ -420,6 +423,14 @@ namespace Galvira.FinTS
             TanMediaForm = aTanMediaForm;
         }
 
+        /// <summary>A manager with a known PIN (e.g. one stored in the settings); no form asks for it.</summary>
+        public FinCredentialManager(string sPin) : this(null, null, null, null)
+        {
+            m_sPin = string.IsNullOrEmpty(sPin) ? null : sPin;
+        }
+
+        private readonly string m_sPin;
+
         public IFinTanProcForm TanProcForm { get; private set; }
         public IFinTanMediaForm TanMediaForm { get; private set; }
 
@@ -428,6 +439,8 @@ namespace Galvira.FinTS
         {
             if (aContact.PIN != null)
                 return aContact.PIN;
+            if (m_sPin != null)
+                return m_sPin;
             string sPin = m_aPinStore == null ? null : m_aPinStore.GetPin(aContact);
             if (sPin != null)
                 return sPin;

@@ -156,6 +156,9 @@ namespace Galvira.FinTS.Online
     public class FinBanking : FinDialog, IDisposable
     {
         public FinBanking(FinContact aContact, FinCredentialManager aCredMgr, IFinDocket aDocket) : base(aContact, aCredMgr, aDocket) { }
+        public FinBanking(FinContact aContact, FinCredentialManager aCredMgr) : this(aContact, aCredMgr, null) { }
+        /// <summary>The bank's notices (HIRMG/HIRMS texts) received in this dialog.</summary>
+        public List<string> BankNotices { get; } = new List<string>();
 
         public FinDialogResult SyncContact() { return RunAdminDialog("Synchronisierung (BPD/UPD abholen)"); }
         public FinDialogResult ChangePin() { return RunAdminDialog("PIN-Änderung (HKPAE)"); }

@@ -23,6 +23,8 @@ namespace Galvira.FinTS
         public Dictionary<string, object> Parameters { get; } = new Dictionary<string, object>();
         /// <summary>Set when the order went through a bank dialog.</summary>
         public FinDialogResult Result { get; set; }
+        /// <summary>The order's total amount (transfers and debits), as it is shown for confirmation.</summary>
+        public FinAmount OrderAmount { get; set; }
 
         public override string ToString() { return OrderType + " " + (OrderAcct == null ? "" : OrderAcct.IBAN ?? OrderAcct.AcctNo); }
     }
@@ -209,6 +211,10 @@ namespace Galvira.FinTS
     {
         public string FileName { get; set; }
         public string OrderType { get; set; }
+        public string OriginatorName { get; set; }
+        public DateTime CreationTimestamp { get; set; }
+        public int NumberOfTransactions { get; set; }
+        public FinAmount ControlSum { get; set; }
     }
 
     public class FinDistOrderInfo
@@ -216,6 +222,17 @@ namespace Galvira.FinTS
         public string OrderID { get; set; }
         public string OrderType { get; set; }
         public FinDistFileInfo[] Files { get; set; }
+        /// <summary>The account the order is held for.</summary>
+        public FinAcct Account { get; set; }
+        /// <summary>The order's (first) file, as the release dialog shows it.</summary>
+        public FinDistFileInfo FileInfo { get { return Files == null || Files.Length == 0 ? null : Files[0]; } }
+    }
+
+    /// <summary>An amount with its currency.</summary>
+    public class FinAmount
+    {
+        public decimal Value { get; set; }
+        public string Currency { get; set; }
     }
 
     public class FinDistOrderList : FinOrder

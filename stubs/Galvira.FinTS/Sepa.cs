@@ -127,6 +127,12 @@ namespace Galvira.Sepa.VerificationOfPayee
         Unavailable = 3,
         NotApplicable = 4,
         Pending = 5,
+        // the names 053's payee check reads: match, close match, no match, not possible, not offered
+        Verified = Success,
+        Close = ClosestMatch,
+        Different = Decline,
+        Undetermined = Unavailable,
+        NotSupported = NotApplicable,
     }
 
     public class VopTransactionResult
@@ -136,6 +142,10 @@ namespace Galvira.Sepa.VerificationOfPayee
         public string Caption { get; set; }
         public string OriginalCreditorName { get; set; }
         public SepaIBAN OriginalCreditorAccountIBAN { get; set; }
+        /// <summary>The name the payee's bank holds, sent back on a close match.</summary>
+        public string CorrectCreditorName { get; set; }
+        /// <summary>The bank's explanatory text.</summary>
+        public string Description { get; set; }
     }
 
     public class VopResult
@@ -143,6 +153,7 @@ namespace Galvira.Sepa.VerificationOfPayee
         public string Narrative { get; set; }
         public List<VopTransactionResult> TransactionResults { get; } = new List<VopTransactionResult>();
         public int StatusCount { get { return TransactionResults.Count; } }
+        public bool HaveTransactionResults { get { return TransactionResults.Count > 0; } }
         public int GetStatusCount(VopStatusCode nCode) { return TransactionResults.Count(t => t.StatusCode == nCode); }
     }
 }

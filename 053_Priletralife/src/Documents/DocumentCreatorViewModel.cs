@@ -16,6 +16,7 @@ using Raldero.Components.Extensions;
 using Raldero.Components.Threading;
 using Raldero.Components.UI;
 using Raldero.Components.Wizard;
+using Priletra.life.Windows.Wizards.Schriftguterstellung.ViewModels;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
@@ -393,17 +394,19 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
     internal void CreateEmptyExcelDocument()
     {
-        NewDocuments.Add(ExcelDocument.CreateDocument(App.ClientDbSettings.DefaultExcelFormat));
+        // The tenant's standard spreadsheet format, by its name; one the stand-in does not write gives Xlsx.
+        NewDocuments.Add(ExcelDocument.CreateDocument(Enum.TryParse<Aspose.Cells.SaveFormat>(App.ClientDbSettings.StandardExcelFormat.ToString(), out var Format) ? Format : Aspose.Cells.SaveFormat.Xlsx));
     }
 
     internal void CreateEmptyWordDocument()
     {
-        NewDocuments.Add(WordDocument.CreateDocument(App.ClientDbSettings.DefaultWordFormat));
+        // The tenant settings hold no word-processing format: new letters are .docx.
+        NewDocuments.Add(WordDocument.CreateDocument(Aspose.Words.SaveFormat.Docx));
     }
 
     internal void CreateEmptyPdfDocument()
     {
-        NewDocuments.Add(PdfDocument.CreateDocument());
+        NewDocuments.Add(PdfDocument.CreateDocument(Aspose.Pdf.SaveFormat.Pdf));
     }
 
     public DocumentSelectionViewModel TemplateSelector
@@ -1311,7 +1314,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
         // Tokens are only collected here (ApplyTemplate false); nothing in the template is
         // replaced yet.
-        var TokensForPreview = TemplateDocuments.SelectMany(x => x.GetTokens(PrimaryId, PrimaryIdType, PrimaryIds: CurrentReference.TätigkeitID, OtherId: CurrentReference.AddressID, OtherId2: PrimaryId, ApplyTemplate: false, ResourceId: CurrentReference.RessourcenzuweisungID, TnvAuftragId: PrimaryIdType == ReferenceType.Auftrag ? null : CurrentReference.TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, documentCreatorViewModel: this)).ToArray();
+        var TokensForPreview = TemplateDocuments.SelectMany(x => x.GetTokens(PrimaryId, PrimaryIdType, TätigkeitID: CurrentReference.TätigkeitID, AdressId: CurrentReference.AddressID, AdressInhaberId: PrimaryId, IgnoreFormLetterTokens: false, ResourcenzuweisungID: CurrentReference.RessourcenzuweisungID, TnvAuftragId: PrimaryIdType == ReferenceType.Auftrag ? null : CurrentReference.TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, tokenizerReference: this)).ToArray();
 
         if (TokensForPreview.Any())
         {
@@ -1451,23 +1454,23 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
             // The first pass applies the template for the main reference and returns the tokens
             // used for the preview list.
-            TokensForPreview = await Doc.ReplaceTokens(PrimaryId: PrimaryId, PrimaryIdType: PrimaryIdType, PrimaryIds: CurrentReference.TätigkeitID, OtherId: CurrentReference.AddressID, OtherId2: null, ApplyTemplate: true,
-                ResourceId: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, documentCreatorViewModel: this);
+            TokensForPreview = await Doc.ReplaceTokens(ID: PrimaryId, ReferenceType: PrimaryIdType, TätigkeitID: CurrentReference.TätigkeitID, AdressId: CurrentReference.AddressID, AdressInhaberId: null, IgnoreFormLetterTokens: true,
+                ResourcenzuweisungID: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, tokenizerReference: this);
 
-            // The second pass fills recipient-specific tokens from the first recipient; OtherId2
+            // The second pass fills recipient-specific tokens from the first recipient; AdressInhaberId
             // carries the holder of that recipient's address.
-            await Doc.ReplaceTokens(PrimaryId: FirstRecipient.RecipientID, PrimaryIdType: FirstRecipient.RecipientReferenceType, PrimaryIds: FirstRecipient.TätigkeitID, OtherId: FirstRecipient.RecipientAddressID, OtherId2: FirstRecipient.RecipientAddressHolderId, ApplyTemplate: false,
-                ResourceId: FirstRecipient.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: null, documentCreatorViewModel: this);
+            await Doc.ReplaceTokens(ID: FirstRecipient.RecipientID, ReferenceType: FirstRecipient.RecipientReferenceType, TätigkeitID: FirstRecipient.TätigkeitID, AdressId: FirstRecipient.RecipientAddressID, AdressInhaberId: FirstRecipient.RecipientAddressHolderId, IgnoreFormLetterTokens: false,
+                ResourcenzuweisungID: FirstRecipient.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: null, tokenizerReference: this);
         }
         else
         {
-            TokensForPreview = await Doc.ReplaceTokens(PrimaryId: PrimaryId, PrimaryIdType: PrimaryIdType, PrimaryIds: CurrentReference.TätigkeitID, OtherId: CurrentReference.AddressID, OtherId2: null, ApplyTemplate: true,
-                ResourceId: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, documentCreatorViewModel: this);
+            TokensForPreview = await Doc.ReplaceTokens(ID: PrimaryId, ReferenceType: PrimaryIdType, TätigkeitID: CurrentReference.TätigkeitID, AdressId: CurrentReference.AddressID, AdressInhaberId: null, IgnoreFormLetterTokens: true,
+                ResourcenzuweisungID: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: CurrentReference.MitgliedschaftID, tokenizerReference: this);
 
             // Outside form letters the second pass reuses the main reference, with its own ID as
             // the secondary ID.
-            await Doc.ReplaceTokens(PrimaryId: PrimaryId, PrimaryIdType: PrimaryIdType, PrimaryIds: CurrentReference.TätigkeitID, OtherId: CurrentReference.AddressID, OtherId2: PrimaryId, ApplyTemplate: false,
-                ResourceId: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: null, documentCreatorViewModel: this);
+            await Doc.ReplaceTokens(ID: PrimaryId, ReferenceType: PrimaryIdType, TätigkeitID: CurrentReference.TätigkeitID, AdressId: CurrentReference.AddressID, AdressInhaberId: PrimaryId, IgnoreFormLetterTokens: false,
+                ResourcenzuweisungID: CurrentReference.RessourcenzuweisungID, TnvAuftragId: TnvAuftragId, MitgliedschaftId: null, tokenizerReference: this);
         }
 
         return (TokensForPreview, Doc);

@@ -212,7 +212,7 @@ public class TokenReferenceModel : ViewModelBase
     /// kind.
     /// </summary>
     public int? PersonID => TokenReferenceType is ReferenceType.Mitgliedschaft or ReferenceType.Person ? ID : (int?)null;
-    public int? AuftragID => TokenReferenceType is ReferenceType.Practice ? ID : (int?)null;
+    public int? AuftragID => TokenReferenceType is ReferenceType.Auftrag ? ID : (int?)null;
     public int? KontaktID => TokenReferenceType is ReferenceType.Kontakt ? ID : (int?)null;
     public int? MitgliedschaftID { get; set; }
 

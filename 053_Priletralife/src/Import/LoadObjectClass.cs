@@ -147,7 +147,7 @@ namespace Priletra.life.Import
         public bool IsWorking => BW?.IsBusy == true;
 
         public string StdBezeichnung => ImportArt == ImportArten.Kontakt ? "Adressbuch auswählen" : null;
-        public TextboxWithChoosing.ContentModes? StdContentMode => ImportArt == ImportArten.Auftag ? TextboxWithChoosing.ContentModes.Massnahme : null;
+        public TextboxWithChoosing.ContentModes? StdContentMode => ImportArt == ImportArten.Teilnehmer ? TextboxWithChoosing.ContentModes.Massnahme : null;
 
         public int? StdID
         {
@@ -326,7 +326,7 @@ namespace Priletra.life.Import
                         switch (File)
                         {
                             case OnlineDirectoryEntryFile oorfile:
-                                wb.LoadDocument(oorfile.ToStream(true, false, true), DocumentFormat.OpenXml);
+                                wb.LoadDocument(oorfile.ToStream(true, false, true), DevExpress.Spreadsheet.DocumentFormat.OpenXml);
 
                                 // Settings of the matching type are kept, so a previously loaded
                                 // configuration survives re-analysis of a file of the same kind;
@@ -354,7 +354,7 @@ namespace Priletra.life.Import
                                     using (var fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read,
                                                FileShare.ReadWrite))
                                     {
-                                        wb.LoadDocument(fs, DocumentFormat.OpenXml);
+                                        wb.LoadDocument(fs, DevExpress.Spreadsheet.DocumentFormat.OpenXml);
                                     }
 
                                     if (!(ImportObject.Settings is ExcelImportSettings))
@@ -404,7 +404,7 @@ namespace Priletra.life.Import
                                 using (var fs = new FileStream(filepath, FileMode.Open, FileAccess.Read,
                                            FileShare.ReadWrite))
                                 {
-                                    wb.LoadDocument(fs, DocumentFormat.OpenXml);
+                                    wb.LoadDocument(fs, DevExpress.Spreadsheet.DocumentFormat.OpenXml);
                                 }
 
                                 if (!(ImportObject.Settings is ExcelImportSettings))

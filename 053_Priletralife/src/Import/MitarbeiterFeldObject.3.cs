@@ -593,7 +593,7 @@ namespace Priletra.life.Import
                                     // listing by its enum value. If the listing has no matching
                                     // entry, FirstOrDefault returns 0, and the number is then
                                     // stored with type ID 0.
-                                    int banr = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where( ( k ) => k.EnumID == (int)Referenznummeruntergruppen.BundesagenturFürArbeit ).Select( k => k.ID ).FirstOrDefault();
+                                    int banr = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where( ( k ) => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr ).Select( k => k.ID ).FirstOrDefault();
                                     // At most one reference number of this type is updated per
                                     // person. If there are several, the first one found in the
                                     // collection is used.
@@ -706,13 +706,13 @@ namespace Priletra.life.Import
                                         // instead of updating the existing one.
                                         Teilnahmeverlauf teilnahmeverlauf = Managers.TeilnahmeManager.CreateNewTeilnahmeverlauf();
                                         teilnahmeverlauf.Auftrag = m;
-                                        teilnahmeverlauf.Status = (byte)Teilnahmestatus.Registriert;
+                                        teilnahmeverlauf.Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
                                         teilnahmeverlauf.StatusSeit = DateTime.Now;
 
                                         TeilnahmeverlaufsStufen Verlaufsstufe = new TeilnahmeverlaufsStufen()
                                         {
                                             GrundKeineStufe = "Teilnahme",
-                                            Status = (byte)Teilnahmestatus.Registriert,
+                                            Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Angemeldet,
                                         };
 
                                         // The start date of the programme is taken from
@@ -898,7 +898,7 @@ namespace Priletra.life.Import
                                     // name contains the lower-cased cell text. The listed names
                                     // are compared as they are stored, so the result depends on
                                     // how their case matches the cell text.
-                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Name1.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
+                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Bezeichnung.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
                                     if ( SchulabschlussID == null )
                                     {
                                         // If nothing contains the text, the qualification with the
@@ -906,7 +906,7 @@ namespace Priletra.life.Import
                                         // difference stays below 20. A closer name always wins
                                         // over a more distant one.
                                         SchulabschlussID = Listings.Schulabschlüsse
-                                            .Select( a => new { s = a, l = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                                            .Select( a => new { s = a, l = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Bezeichnung ) } )
                                             .Where( a => a.l < 20 )
                                             .OrderBy( a => a.l ).Select( a => a.s.ID ).Cast<int?>().FirstOrDefault();
                                     }
@@ -1051,11 +1051,11 @@ namespace Priletra.life.Import
                                     // The qualification matching works exactly as for general
                                     // schools: first a contains match, then the nearest name below
                                     // 20 differing characters, then a new entry.
-                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Name1.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
+                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Bezeichnung.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
                                     if ( SchulabschlussID == null )
                                     {
                                         SchulabschlussID = Listings.Schulabschlüsse
-                                            .Select( a => new { s = a, l = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                                            .Select( a => new { s = a, l = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Bezeichnung ) } )
                                             .Where( a => a.l < 20 )
                                             .OrderBy( a => a.l ).Select( a => a.s.ID ).Cast<int?>().FirstOrDefault();
                                     }
@@ -1174,11 +1174,11 @@ namespace Priletra.life.Import
                                     // This uses the same three steps as the school cases, so
                                     // university degrees and school qualifications share one list
                                     // and one sort order.
-                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Name1.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
+                                    SchulabschlussID = Listings.Schulabschlüsse.Where( b => b.Bezeichnung.Contains( Value.ToLower() ) ).Select( s => (int?)s.ID ).Cast<int?>().FirstOrDefault();
                                     if ( SchulabschlussID == null )
                                     {
                                         SchulabschlussID = Listings.Schulabschlüsse
-                                            .Select( a => new { s = a, l = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                                            .Select( a => new { s = a, l = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Bezeichnung ) } )
                                             .Where( a => a.l < 20 )
                                             .OrderBy( a => a.l ).Select( a => a.s.ID ).Cast<int?>().FirstOrDefault();
                                     }
@@ -1890,9 +1890,9 @@ namespace Priletra.life.Import
                                 {
                                     // The country is the listed entry with the smallest difference
                                     // value above 0. Entries with a value of 0 are never chosen,
-                                    // so the result depends on what DiffCharacters returns for an
+                                    // so the result depends on what LevenshteinDistance returns for an
                                     // identical name.
-                                    int? match = Listings.Länder.Select( a => new { ID = a.ID, d = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                                    int? match = Listings.Länder.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
                                     .Where( a => a.d > 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                                     int? LandID;
@@ -1928,7 +1928,7 @@ namespace Priletra.life.Import
                                 {
                                     // The federal state is chosen by the same nearest-name rule
                                     // and the same change logic as the country.
-                                    int? match = Listings.Bundesländer.Select( a => new { ID = a.ID, d = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                                    int? match = Listings.Bundesländer.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
                                     .Where( a => a.d > 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                                     int? BundeslandID;
@@ -1966,7 +1966,7 @@ namespace Priletra.life.Import
                     {
                         // Nationality has no inner target. The whole cell is matched to a country
                         // by the same nearest-name rule used for addresses.
-                        int? match = Listings.Länder.Select( a => new { ID = a.ID, d = DbFunctions.DiffCharacters( a.Name1, Value ) } )
+                        int? match = Listings.Länder.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
                         .Where( a => a.d > 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                         // Unlike the address country, a missing match leaves the stored

@@ -1372,13 +1372,13 @@ namespace Priletra.life.Import
                             ((PersonenAdressen)Entity).Kommunikation.Homepage = homepage;
                             break;
                         case FeldZielAdresse.Land:
-                            // The country ID comes only from the listing and
-                            // LänderAnzeige.PLZManuell. The imported Value is not passed in, so
-                            // every row receives the same country.
+                            // The country is the listed one whose name is nearest to the imported
+                            // value (as the employee import picks it); an exact name (distance 0)
+                            // is not taken by this rule.
                             int? nullable1 = Listings.Länder.Select(b => new
                             {
-                                ID = (int)b.Länderkennung,
-                                d = LänderAnzeige.PLZManuell(b.Länderkennung)
+                                ID = b.ID,
+                                d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
                             }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable2 = ((PersonenAdressen)Entity).LandID;
                             // Two empty IDs count as unchanged, one empty ID counts as changed,
@@ -1393,12 +1393,12 @@ namespace Priletra.life.Import
                             ((PersonenAdressen)Entity).LandID = nullable1;
                             break;
                         case FeldZielAdresse.Bundesland:
-                            // The state ID, like the country, is found without using Value;
-                            // BundeslandAnzeige.Gueltig decides on the listing alone.
+                            // The state, like the country, is the listed one whose name is nearest
+                            // to the imported value.
                             int? nullable5 = Listings.Bundesländer.Select(b => new
                             {
-                                ID = (int)b.Bundeslandnummer,
-                                d = BundeslandAnzeige.Gueltig(b.Bundeslandnummer)
+                                ID = b.ID,
+                                d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
                             }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable6 = ((PersonenAdressen)Entity).BundeslandID;
                             if (!nullable6.HasValue && !nullable5.HasValue)
@@ -1423,12 +1423,12 @@ namespace Priletra.life.Import
                         break;
                     }
 
-                    // Among the countries that StaatsangehörigkeitManuell scores above 0 for the
-                    // text, the one with the lowest score wins.
+                    // Among the countries whose names differ from the
+                    // text, the one with the smallest edit distance wins.
                     int? num1 = Listings.Länder.Select(b => new
                     {
-                        ID = (int)b.Länderkennung,
-                        d = LänderAnzeige.StaatsangehörigkeitManuell(b.Länderkennung, Value)
+                        ID = b.ID,
+                        d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
                     }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                     // Text that matches no country leaves LandID unchanged and reports no change.
                     if (!num1.HasValue)

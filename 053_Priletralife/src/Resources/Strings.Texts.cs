@@ -2,7 +2,6 @@
 // (no .resx of these strings is in the part): the German texts themselves.
 namespace Priletra.life.Resources {
     public partial class Strings {
-        public static string Close => "Schließen";
         public static string ActionButtonClose => "Schließen";
         public static string ActionMenuClosePageLink => "Seite schließen";
         public static string Add => "Hinzufügen";

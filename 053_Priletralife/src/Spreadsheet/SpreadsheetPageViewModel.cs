@@ -369,14 +369,14 @@ namespace Priletra.life.Spreadsheet
             // Lower-cased extension picks the save format; anything not listed, including names
             // without an extension, is saved as xlsx.
             var ext = FileEntry.Bezeichnung.AsFilenameName().Split('.').DefaultIfEmpty("xlsx").Last()?.ToLower();
-            DocumentFormat documentFormat = ext switch
+            DevExpress.Spreadsheet.DocumentFormat documentFormat = ext switch
             {
-                "xlsm" => DocumentFormat.Xlsm,
-                "xls" => DocumentFormat.Xls,
-                "xlt" => DocumentFormat.Xlt,
-                "xltm" => DocumentFormat.Xltm,
-                "xlsb" => DocumentFormat.Xlsb,
-                _ => DocumentFormat.Xlsx,
+                "xlsm" => DevExpress.Spreadsheet.DocumentFormat.Xlsm,
+                "xls" => DevExpress.Spreadsheet.DocumentFormat.Xls,
+                "xlt" => DevExpress.Spreadsheet.DocumentFormat.Xlt,
+                "xltm" => DevExpress.Spreadsheet.DocumentFormat.Xltm,
+                "xlsb" => DevExpress.Spreadsheet.DocumentFormat.Xlsb,
+                _ => DevExpress.Spreadsheet.DocumentFormat.Xlsx,
             };
 
             MainModule.ActivateSplashScreen("Die Arbeitsmappe wird gespeichert...");
@@ -438,7 +438,7 @@ namespace Priletra.life.Spreadsheet
             this.FileEntry = FileEntry;
 
             // Format Undefined leaves detection of the format to the spreadsheet control.
-            ExcelDocumentSource = new SpreadsheetDocumentSource(FileEntry.ToStream(true, false, true), DocumentFormat.Undefined);
+            ExcelDocumentSource = new SpreadsheetDocumentSource(FileEntry.ToStream(true, false, true), DevExpress.Spreadsheet.DocumentFormat.Undefined);
 
             // Calculation mode is manual, so a full recalculation is forced once after loading.
             SpreadSheetControl.Document.CalculateFull();

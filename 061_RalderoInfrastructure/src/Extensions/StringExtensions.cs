@@ -78,5 +78,30 @@ namespace Raldero.Infrastructure.Extensions
             }
             return trimSide == 0 ? Value.Substring(0, maxLength) : Value.Substring(Value.Length - maxLength);
         }
+
+        /// <summary>
+        /// Edit distance of two texts (insertions, deletions and substitutions of single characters),
+        /// compared case-insensitively, as the imports use it to find the nearest catalogue name; a
+        /// null text counts as empty.
+        /// </summary>
+        public static int LevenshteinDistance(string First, string Second)
+        {
+            var a = (First ?? "").ToLowerInvariant();
+            var b = (Second ?? "").ToLowerInvariant();
+            var previous = new int[b.Length + 1];
+            var current = new int[b.Length + 1];
+            for (var j = 0; j <= b.Length; j++) previous[j] = j;
+            for (var i = 1; i <= a.Length; i++)
+            {
+                current[0] = i;
+                for (var j = 1; j <= b.Length; j++)
+                {
+                    var cost = a[i - 1] == b[j - 1] ? 0 : 1;
+                    current[j] = Math.Min(Math.Min(current[j - 1] + 1, previous[j] + 1), previous[j - 1] + cost);
+                }
+                (previous, current) = (current, previous);
+            }
+            return previous[b.Length];
+        }
     }
 }

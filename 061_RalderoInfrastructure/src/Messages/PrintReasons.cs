@@ -10,5 +10,6 @@ public enum PrintReasons
 {
     GlobalInteractiveCall,
     GlobalInteractiveCallBackstage,
-    Programmatic
+    Programmatic,
+    ExportDocument
 }

@@ -12,6 +12,7 @@ public class ReportingEventArgs : EventArgs
 /// </summary>
 public class ReportSettings
 {
+    public ReportModes Mode { get; set; }
 }
 
 /// <summary>

@@ -70,7 +70,7 @@ public class ChooseAccountDialogViewModel: ContentViewModel
     /// </summary>
     private void DetermineSelectedAccount()
     {
-        if (SelectedZahlungsbedingung is not null && SelectedZahlungsbedingung.Zahlungsweise == (int)Zahlungsweisen.Basislastschrift)
+        if (SelectedZahlungsbedingung is not null && SelectedZahlungsbedingung.Zahlungsweise == (int)Zahlarten.Lastschrift)
         {
             // For direct debit only accounts flagged for membership fees are considered; if none
             // qualifies, SelectedAccount becomes null.

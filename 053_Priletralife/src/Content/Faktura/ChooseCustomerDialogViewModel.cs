@@ -217,7 +217,7 @@ namespace Priletra.life.Content.Faktura
         /// </summary>
         private async void DetermineDebitorID()
         {
-            int DebitorArt = (int)ReferenznummernArten.Debitornummer;
+            int DebitorArt = (int)RefNrArten.DebitorNr;
 
             int? InternDebitorID = null;
 
@@ -254,7 +254,7 @@ namespace Priletra.life.Content.Faktura
         /// </summary>
         private async void DetermineDebitorNumber()
         {
-            int DebitorArt = (int)ReferenznummernArten.Debitornummer;
+            int DebitorArt = (int)RefNrArten.DebitorNr;
 
             string? InternDebitorNr = null;
 

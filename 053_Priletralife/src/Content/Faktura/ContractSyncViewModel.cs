@@ -91,7 +91,7 @@ namespace Priletra.life.Content.Faktura
                 // returned.
                 var customers = await db.Kontakte
                     .Where(t => customerIds.Contains(t.ID))
-                    .ToDictionaryAsync(t => t.ID, t => new { Name = t.Firmenname.Name1, t.Anzeigename, KdNr = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Referenznummer.Kundennummer && !k.TechDaten.Geloescht)?.Wert, Steuernummer = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Referenznummer.Steuernummer && !k.TechDaten.Geloescht)?.Wert, UstId = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Referenznummer.UstId && !k.TechDaten.Geloescht)?.Wert });
+                    .ToDictionaryAsync(t => t.ID, t => new { Name = t.Firmenname.Name1, t.Anzeigename, KdNr = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr && !k.TechDaten.Geloescht)?.Wert, Steuernummer = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.SteuerNr && !k.TechDaten.Geloescht)?.Wert, UstId = t.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.UStIdNr && !k.TechDaten.Geloescht)?.Wert });
 
                 var products = await db.Produkte
                     .Where(t => productIds.Contains(t.ID))

@@ -233,14 +233,14 @@ namespace Priletra.life.Content.Faktura
                 }
 
                 // Header, Fußzeile und Titel einspielen.
-                Invoice.Titel = StandardTexte.Where((st) => st.KonfigArt == (Int32)KonfigurationsArt.Schlagezeile).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Titel).SingleOrDefault();
+                Invoice.Titel = StandardTexte.Where((st) => st.KonfigArt == (Int32)RechnungKonfigArten.StandardTitel).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Titel).SingleOrDefault();
                 // `DefaultIfEmpty` keeps the current value when the client has no standard text of
                 // this kind for the invoice type. `SingleOrDefault` throws if more than one
                 // non-deleted entry of the same kind exists.
-                Invoice.Rechnungstext = StandardTexte.Where((st) => st.KonfigArt == (Int32)KonfigurationsArt.Rechnungstext).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Rechnungstext).SingleOrDefault();
+                Invoice.Rechnungstext = StandardTexte.Where((st) => st.KonfigArt == (Int32)RechnungKonfigArten.StandardText).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Rechnungstext).SingleOrDefault();
                 // Same rule for the footer: with no entry the current footer stays, and with two
                 // or more entries an exception is thrown.
-                Invoice.Fußtext = StandardTexte.Where((st) => st.KonfigArt == (Int32)KonfigurationsArt.Fußtext).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Fußtext).SingleOrDefault();
+                Invoice.Fußtext = StandardTexte.Where((st) => st.KonfigArt == (Int32)RechnungKonfigArten.StandardFußtext).Select((st) => st.Wert).DefaultIfEmpty(Invoice.Fußtext).SingleOrDefault();
 
                 ClearBusy();
             }

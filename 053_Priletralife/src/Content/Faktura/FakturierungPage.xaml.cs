@@ -73,9 +73,9 @@ namespace Priletra.life.Content.Faktura
         {
             // Only print-preview requests are handled, and only while the DataContext supports
             // printing. Other modes are ignored.
-            if (Data.Settings.Mode == ReportModes.PrintPreview && DataContext is ISupportPrinting Context)
+            if (Data.Settings.Mode == ReportModes.Preview && DataContext is ISupportPrinting Context)
             {
-                Print(false);
+                Print(false, false);
             }
         }
         #region Unterstützung von Navigator-Berechtigungsprüfungen

@@ -941,11 +941,11 @@ namespace Priletra.life.Content.Faktura
                         || ((x.VertragsNr != null) && (x.VertragsNr.Value == QuickSearchNumber.Value))
                         || (x.Titel.Contains(QuickSearchNumber.ToString()))
                     )
-                    && (!QuickSearchTextHasValue || EF.Functions.Like(x.Titel + " " + x.Fußtext + " " + x.Rechnungstext, LocalQuickSearchText)
-                        || EF.Functions.Like(x.LsKonto.IBAN + " " + x.LsKonto.SWIFT, LocalQuickSearchText)
-                        || ((x.FirmaID != null) && EF.Functions.Like(x.Firmenname.Name1 + " " + x.Firmenname.Name2, LocalQuickSearchText))
-                        || EF.Functions.Like(x.Personname.Vorname + " " + x.Personname.Nachname, LocalQuickSearchText)
-                        || (useDetailsSearch && x.Positionen.Any(p => EF.Functions.Like(p.Bezeichnung + " " + p.Positionstext, LocalQuickSearchText))));
+                    && (!QuickSearchTextHasValue || Microsoft.EntityFrameworkCore.EF.Functions.Like(x.Titel + " " + x.Fußtext + " " + x.Rechnungstext, LocalQuickSearchText)
+                        || Microsoft.EntityFrameworkCore.EF.Functions.Like(x.LsKonto.IBAN + " " + x.LsKonto.SWIFT, LocalQuickSearchText)
+                        || ((x.FirmaID != null) && Microsoft.EntityFrameworkCore.EF.Functions.Like(x.Firmenname.Name1 + " " + x.Firmenname.Name2, LocalQuickSearchText))
+                        || Microsoft.EntityFrameworkCore.EF.Functions.Like(x.Personname.Vorname + " " + x.Personname.Nachname, LocalQuickSearchText)
+                        || (useDetailsSearch && x.Positionen.Any(p => Microsoft.EntityFrameworkCore.EF.Functions.Like(p.Bezeichnung + " " + p.Positionstext, LocalQuickSearchText))));
             }
             // Newest IDs come first. Rows are untracked because the list only displays them.
             return await dataContext.Rechnungen.AsNoTracking()

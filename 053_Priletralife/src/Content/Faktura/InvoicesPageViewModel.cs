@@ -211,7 +211,7 @@ namespace Priletra.life.Content.Faktura
                         ExportStream,
                         SavePdfDocumentDirectoryTreeNode,
                         $"{(string.IsNullOrWhiteSpace(Re.Titel) ? "Beleg" : Re.Titel.AsVariableName(false, false, true))} #{Re.ReNr}.pdf",
-                        linkid: Re.ID, IsCommittet: true);
+                        LinkId: Re.ID, Save: true);
                 }
                 else
                 {
@@ -236,7 +236,7 @@ namespace Priletra.life.Content.Faktura
             {
                 if (ReceiptPrintList.Count > 0)
                 {
-                    Parent.SendPrintMessage(new Raldero.Infrastructure.Messages.PrintEventMessage(this, Raldero.Infrastructure.Messages.PrintReasons.ExportDocument, Raldero.Infrastructure.Reporting.ReportModes.PrintJob));
+                    Parent.SendPrintMessage(new Raldero.Infrastructure.Messages.PrintEventMessage(this, Raldero.Infrastructure.Messages.PrintReasons.ExportDocument, Raldero.Infrastructure.Reporting.ReportModes.Print));
                 }
                 else
                 {
@@ -258,7 +258,7 @@ namespace Priletra.life.Content.Faktura
             PrintManager.DropSavedDefinition();
             var vm = GetCurrentVm();
             vm.UnlockExistingLocks();
-            ((ViewModelBase)vm).ClearBusy();
+            ((Raldero.Infrastructure.UI.ViewModelBase)vm).ClearBusy();
 
             MainModule.DeactivateSplashScreen();
         }
@@ -380,7 +380,7 @@ namespace Priletra.life.Content.Faktura
                 OneTimeDefinitionRequest = true;
                 IsExport = true;
                 ExportCounter = 0;
-                Parent.SendPrintMessage(new Raldero.Infrastructure.Messages.PrintEventMessage(this, Raldero.Infrastructure.Messages.PrintReasons.ExportDocument, Raldero.Infrastructure.Reporting.ReportModes.PrintJob));
+                Parent.SendPrintMessage(new Raldero.Infrastructure.Messages.PrintEventMessage(this, Raldero.Infrastructure.Messages.PrintReasons.ExportDocument, Raldero.Infrastructure.Reporting.ReportModes.Print));
             }
         }
 
@@ -493,6 +493,11 @@ namespace Priletra.life.Content.Faktura
 
         // Liste der Rechnungs- bzw. Belegsarten, die nachgeladen werden müssen, wenn die Seite erneut aufgerufen wird.
         private System.Collections.Generic.HashSet<Raldero.Types.Enums.RechnungArten> MustReloadDic = new System.Collections.Generic.HashSet<Raldero.Types.Enums.RechnungArten>();
+
+        /// <summary>The page has no bottom bar entries.</summary>
+
+        public override IList<IHamburgerMenuBottomBarItem> InitializeBottomBarItems() => null;
+
 
         public override IList<IHamburgerMenuItem> InitializeMenuItems()
         {

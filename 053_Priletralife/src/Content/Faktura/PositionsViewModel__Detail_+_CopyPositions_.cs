@@ -37,7 +37,7 @@ namespace Priletra.life.Content.Faktura {
                     // Any other argument is treated as a position type name; if it cannot be
                     // parsed the command is disabled instead of throwing.
                     try {
-                        Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
+                        Raldero.Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
                         return !Invoice.IsReadOnly;
                     }
                     catch (Exception) {
@@ -67,7 +67,7 @@ namespace Priletra.life.Content.Faktura {
                     break;
                 default:
                     try {
-                        Raldero.Types.Enums.RechnungspositionArten PosArt = Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
+                        Raldero.Types.Enums.RechnungspositionArten PosArt = Raldero.Infrastructure.EnumHelper<Raldero.Types.Enums.RechnungspositionArten>.Parse(Arg);
                         StartAddPosition(PosArt);
                     }
                     catch (Exception) {
@@ -92,7 +92,7 @@ namespace Priletra.life.Content.Faktura {
             // would change the collection being read.
             PositionViewModel[] DelItems = Items.ToArray();
             int ItemCount = DelItems.Length;
-            if (Raldero.Components.Dialogs.Msg.Show("Belege", Infrastructure.Extensions.IntegerExtensions.SelectCaseNz(ItemCount, "Belegposition löschen", "Belegpositionen löschen"), "Möchten Sie die " + Infrastructure.Extensions.IntegerExtensions.SelectCaseNz(ItemCount, "ausgewählte Position", "{} ausgewählten Positionen") + " wirklich löschen?<br/><br/>Dieser Vorgang kann nicht rückgängig gemacht werden.", Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes) {
+            if (Raldero.Components.Dialogs.Msg.Show("Belege", Raldero.Infrastructure.Extensions.IntegerExtensions.SelectCaseNz(ItemCount, "Belegposition löschen", "Belegpositionen löschen"), "Möchten Sie die " + Raldero.Infrastructure.Extensions.IntegerExtensions.SelectCaseNz(ItemCount, "ausgewählte Position", "{} ausgewählten Positionen") + " wirklich löschen?<br/><br/>Dieser Vorgang kann nicht rückgängig gemacht werden.", Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes) {
                 Log.Info($"Belegpositionen aus Beleg Id {Invoice.ID} gelöscht: " + string.Join(", ", DelItems.Select(x => x.ID)));
                 foreach (PositionViewModel Item in DelItems) {
                     base.Items.Remove(Item);
@@ -130,9 +130,9 @@ namespace Priletra.life.Content.Faktura {
 
         private void ConfirmActPosition() {
             PositionEditViewModel Active = EditedPosition;
-            // Tenant-required fields are checked only for Part and Simple positions; other types
+            // Tenant-required fields are checked only for Produkt and Manuell positions; other types
             // skip validation entirely.
-            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Part || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Simple) {
+            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Produkt || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Manuell) {
                 if (App.ClientDbSettings.CashRechnungKontoZwang) {
                     if (!Active.Konto.HasValue) {
                         Raldero.Components.Dialogs.Msg.Show("Fehlende Angaben", "Buchungskonto fehlt", "Dieser Mandant verwendet den Zwang zur Eingabe eines Buchungskontos.<br/>Füllen Sie das Feld \"Konto\", bevor Sie fortfahren.", Raldero.Components.Dialogs.MsgButtons.OK, Raldero.Components.Dialogs.MsgIcons.Warning);
@@ -154,7 +154,7 @@ namespace Priletra.life.Content.Faktura {
             // The wait cursor is reset only at the end of this method; an exception between here
             // and there leaves it showing.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Part || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Simple) {
+            if (Active.Art == Raldero.Types.Enums.RechnungspositionArten.Produkt || Active.Art == Raldero.Types.Enums.RechnungspositionArten.Manuell) {
                 if (Active.SteuerartID != null) {
                     // Single throws if the selected tax type is no longer in Steuerarten, for
                     // example after a reload that dropped it.
@@ -233,7 +233,7 @@ namespace Priletra.life.Content.Faktura {
             bool IsGross = Mode == Raldero.Types.Enums.Kalkulationsmodi.Brutto;
 
             // Only Part and Simple positions that are not flagged as deleted count toward totals.
-            var PosValid = Items.Where(x => (x.Art is Raldero.Types.Enums.RechnungspositionArten.Part || x.Art is Raldero.Types.Enums.RechnungspositionArten.Simple) && !x.TechDaten.Geloescht).ToArray();
+            var PosValid = Items.Where(x => (x.Art is Raldero.Types.Enums.RechnungspositionArten.Produkt || x.Art is Raldero.Types.Enums.RechnungspositionArten.Manuell) && !x.TechDaten.Geloescht).ToArray();
             foreach (var Pos in PosValid) {
                 decimal PosQuantity = (decimal)(Pos.Anzahl ?? 0);
                 decimal PosDiscount = (decimal)(Pos.Rabatt ?? 0);
@@ -266,7 +266,7 @@ namespace Priletra.life.Content.Faktura {
         }
 
         private void StartAddPosition() {
-            StartAddPosition(Raldero.Types.Enums.RechnungspositionArten.Part);
+            StartAddPosition(Raldero.Types.Enums.RechnungspositionArten.Produkt);
         }
 
         private void StartAddPosition(Raldero.Types.Enums.RechnungspositionArten PosArt) {

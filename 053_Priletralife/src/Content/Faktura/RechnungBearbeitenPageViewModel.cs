@@ -102,6 +102,9 @@ namespace Priletra.life.Content.Faktura
         /// E-invoices open on XRechnungView as overview. Credit notes (GuT) that are e-invoices get
         /// no edit or position sections, and proforma invoices get no payment or check sections.
         /// </summary>
+        /// <summary>The page has no bottom bar entries.</summary>
+        public override IList<IHamburgerMenuBottomBarItem> InitializeBottomBarItems() => null;
+
         public override IList<IHamburgerMenuItem> InitializeMenuItems()
         {
             var menuItems = new List<IHamburgerMenuItem>();

@@ -250,7 +250,7 @@ public partial class TemplateProcessor
 		var Pos = new Rechnungspositionen()
 		{
 			Anzahl = 1,
-			Art = Bedingung.BasisProduktId == null ? (int)Artikelart.NormalePosition : (int)Artikelart.SollPosition,
+			Art = Bedingung.BasisProduktId == null ? (int)RechnungspositionArten.Manuell : (int)RechnungspositionArten.Produkt,
 			ProduktID = Bedingung.BasisProduktId,
 			Bezeichnung = Bedingung.BasisProdukt?.Bezeichnung ?? "Priletra.fact Grundgebühr",
 			Einheit = Bedingung.BasisProdukt?.Einheit ?? "Pausch.",

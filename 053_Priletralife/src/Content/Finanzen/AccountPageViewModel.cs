@@ -1,4 +1,4 @@
-using ViewModelBase = DevExpress.Mvvm.ViewModelBase;
+using ViewModelBase = Raldero.Infrastructure.UI.ViewModelBase;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using Raldero.Components.Commands;

@@ -130,7 +130,7 @@ namespace Priletra.life.Content.Finanzen
         /// recalculated whenever the parent or its ActiveView changes.
         /// </summary>
         public Visibility KontoansichtVisibility =>
-            (Parent?.ActiveView == BookingViewType.Faelligkeitsansicht).ToVisibility();
+            (Parent?.ActiveView == BookingViewType.Opos).ToVisibility();
 
         #region CurrentAccountName
 

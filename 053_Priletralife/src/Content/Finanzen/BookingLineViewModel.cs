@@ -315,7 +315,7 @@ namespace Priletra.life.Content.Finanzen
                 {
                     Booking = this.AsBase<BookingLineViewModel, BookingViewModel>(),
                     Operation = Mode == BookingLineModes.Add ?
-                    Operation.Insert : Operation.Update
+                    Operation.Add : Operation.Edit
                 });
         }
 

@@ -83,15 +83,15 @@ namespace Priletra.life.Content.Finanzen
 
 		protected override void ActivateActionMenu()
 		{
-			base.AddMenuItem(new RoutedEventHandler(this.CloseAndSaveActionMenu), "Schließen", PriletraComponents.Common.Icons.back, false, IconColors.Black, IconColors.White, false);
-			base.AddMenuItem(BatchCommand, "Buchungsstapel wechseln", PriletraComponents.Common.Icons.change);
+			base.AddMenuItem(new RoutedEventHandler(this.CloseAndSaveActionMenu), "Schließen", Priletra.Navigator.BasePageCore.Icons.Back, false, IconColors.Black, IconColors.White, false);
+			base.AddMenuItem(BatchCommand, "Buchungsstapel wechseln", Priletra.Navigator.BasePageCore.Icons.Settings2);
 			base.AddMenuItem(ViewCommand, BookingViewType.Buchungskonto, "Ansicht: Kontoblatt", "Buchungen-small");
 			base.AddMenuItem(ViewCommand, BookingViewType.Primanota, "Ansicht: Primanota", "Primanota-small", true, false);
-			base.AddMenuItem(BookingCommand, "Add", "Neue Buchung", PriletraComponents.Common.Icons.add, true, IconColors.White, IconColors.White, false);
-			base.AddMenuItem(BookingCommand, "Edit", "Buchung bearbeiten", PriletraComponents.Common.Icons.edit, false);
-			base.AddMenuItem(BookingCommand, "Delete", "Buchung löschen", PriletraComponents.Common.Icons.remove, false);
-			base.AddMenuItem(GotoCommand, typeof(ProduktePage), "Produkte bearbeiten", PriletraComponents.Common.Icons.addItem, true, IconColors.Blue);
-			base.AddMenuItem(GotoCommand, typeof(OptionenPage), "Einstellungen ändern", PriletraComponents.Common.Icons.address);
+			base.AddMenuItem(BookingCommand, "Add", "Neue Buchung", Priletra.Navigator.BasePageCore.Icons.add, true, IconColors.White, IconColors.White, false);
+			base.AddMenuItem(BookingCommand, "Edit", "Buchung bearbeiten", Priletra.Navigator.BasePageCore.Icons.edit, false);
+			base.AddMenuItem(BookingCommand, "Delete", "Buchung löschen", Priletra.Navigator.BasePageCore.Icons.Remove, false);
+			base.AddMenuItem(GotoCommand, typeof(ProduktePage), "Produkte bearbeiten", Priletra.Navigator.BasePageCore.Icons.AddItem, true, IconColors.Blue);
+			base.AddMenuItem(GotoCommand, typeof(OptionenPage), "Einstellungen ändern", Priletra.Navigator.BasePageCore.Icons.Settings);
 		}
 
 		private void GotoCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -119,7 +119,7 @@ namespace Priletra.life.Content.Finanzen
 				}
 				pageTitle = "Lokale Einstellungen";
 			}
-			NavigationProvider.NavigateToPage(type, pageTitle, PageManager.NewTabOption.NewTabBackground, Array.Empty<object>());
+			NavigationProvider.NavigateToPage(type, pageTitle, Priletra.Navigator.PageManager.NewTabOption.NewTabBackground, Array.Empty<object>());
 		}
 
 		/// <summary>
@@ -230,13 +230,13 @@ namespace Priletra.life.Content.Finanzen
 			switch ((BookingViewType)e.Parameter)
 			{
 				case BookingViewType.Buchungskonto:
-					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Kontoblatt", PageManager.NewTabOption.NewTabBackground, BookingViewType.Buchungskonto);
+					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Kontoblatt", Priletra.Navigator.PageManager.NewTabOption.NewTabBackground, BookingViewType.Buchungskonto);
 					break;
 				case BookingViewType.Opos:
-					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Offene Posten", PageManager.NewTabOption.NewTabBackground, BookingViewType.Opos);
+					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Offene Posten", Priletra.Navigator.PageManager.NewTabOption.NewTabBackground, BookingViewType.Opos);
 					break;
 				case BookingViewType.Primanota:
-					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Primanota", PageManager.NewTabOption.NewTabBackground, BookingViewType.Primanota);
+					NavigationProvider.NavigateToPage<BookingPage>("Buchungen - Primanota", Priletra.Navigator.PageManager.NewTabOption.NewTabBackground, BookingViewType.Primanota);
 					break;
 				default:
 					throw new NotImplementedException();
@@ -263,9 +263,9 @@ namespace Priletra.life.Content.Finanzen
 
 		private void BatchCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
 		{
-			// A batch change is only allowed while the booking line is in Erfassung mode. A null
+			// A batch change is only allowed while the booking line is in Add (Erfassung) mode. A null
 			// BookingLine gives false.
-			e.CanExecute = (this.ViewModel.BookingLine?.Mode == BookingLineModes.Erfassung);
+			e.CanExecute = (this.ViewModel.BookingLine?.Mode == BookingLineModes.Add);
 		}
 
 		private void BatchCommandExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -239,7 +239,7 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 			Caption = "Wirtschaftsjahr löschen",
 			IsCancel = false,
 			IsDefault = false,
-			Tag = new DxDialogCommandViewModel(background: "QlRedDark", glyph: "trash-small"),
+			Tag = new DxDialogCommandViewModel("QlRedDark", "trash-small"),
 			AllowCloseWindow = true,
 			Command = new RelayCommand<string>(() => ActionCommandExecuted(DelWJCommand))
 		};

@@ -20,6 +20,13 @@ using Raldero.Components.Threading;
 using Raldero.Components.Wizard;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Threading;
+using Rechnungen = Priletra.life.data.EntityClasses.Rechnungen;
+using Rechnungspositionen = Priletra.life.data.EntityClasses.Rechnungspositionen;
+using AdressenType = Priletra.life.data.ValueTypeClasses.AdressenType;
+using FirmennameType = Priletra.life.data.ValueTypeClasses.FirmennameType;
+using ZeitraumType = Priletra.life.data.ValueTypeClasses.ZeitraumType;
+using BankkontoType = Priletra.life.data.ValueTypeClasses.BankkontoType;
 
 
 namespace Priletra.life.Content.Finanzen.Faktura.Belegimport.ViewModels;

@@ -142,7 +142,7 @@ namespace Priletra.life.Content.Finanzen.Faktura.Belegimport.ViewModels
 			// failure here is ignored.
 			try
 			{
-				dlg.InitialDirectory = App.Settings.LastOpenFilePath.GetDirectoryIfExists(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
+				dlg.InitialDirectory = Managers.FileSystem.FileSystemManager.GetDirectoryIfExists(App.Settings.LastOpenFilePath, Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
 			}
 			catch
 			{
