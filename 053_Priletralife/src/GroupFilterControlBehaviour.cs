@@ -12,11 +12,20 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
+using Raldero.Types.Enums;
 
 namespace Priletra.life;
 
 public class GroupFilterControlBehaviour : FilterBehavior
 {
+   /// <summary>An enum member as the combo box of an enum filter field lists it: value and name.</summary>
+   private class eu<T1, T2>
+   {
+      public eu(T1 ID, T2 Name) { this.ID = ID; this.Name = Name; }
+      public T1 ID { get; }
+      public T2 Name { get; }
+   }
+
    public static readonly DependencyProperty ApplyFilterActionProperty =
        DependencyProperty.Register(nameof(ApplyFilterAction), typeof(Action), typeof(GroupFilterControlBehaviour), new PropertyMetadata());
 

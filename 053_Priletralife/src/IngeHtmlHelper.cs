@@ -89,121 +89,121 @@ namespace Priletra.life {
                     // built from exactly two parts. A value like 2.0.0 would fall to the else
                     // branch.
                     if (Version.ToString() == "2.0")
-                        demformatresource = Resources.AnmeldungErstverfahren_2_0;
+                        demformatresource = My.Resources.Resources.AnmeldungErstverfahren_2_0;
                     else
-                        demformatresource = Resources.AnmeldungErstverfahren_2_3;
+                        demformatresource = My.Resources.Resources.AnmeldungErstverfahren_2_3;
                     break;
-                case BamfDatentypen.AnmeldungWiederholung:
+                case BamfDatentypen.AnmeldungWiederholverfahren:
                     if (Version.ToString() == "2.0")
-                        demformatresource = Resources.AnmeldungWdhVerfahren_2_0;
+                        demformatresource = My.Resources.Resources.AnmeldungWdhVerfahren_2_0;
                     else
-                        demformatresource = Resources.AnmeldungWdhVerfahren_2_3;
+                        demformatresource = My.Resources.Resources.AnmeldungWdhVerfahren_2_3;
                     break;
-                case BamfDatentypen.KursBeginnMelden:
+                case BamfDatentypen.Kursbeginn:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursbeginnMelden_2_0;
+                            demformatresource = My.Resources.Resources.KursbeginnMelden_2_0;
                             break;
                         case "2.1":
-                            demformatresource = Resources.KursbeginnMelden_2_1;
+                            demformatresource = My.Resources.Resources.KursbeginnMelden_2_1;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursbeginnMelden_2_2;
+                            demformatresource = My.Resources.Resources.KursbeginnMelden_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursbeginnMelden_2_3;
+                            demformatresource = My.Resources.Resources.KursbeginnMelden_2_3;
                             break;
                     }
                     break;
-                // TnHistorie, SprachtestMelden, KursPlanStonieren, KursplanAuskunft and
-                // KursortAenderung have a single stylesheet each, so the version is ignored for
+                // Teilnehmerauskunft, Sprachtest, KursplanStornieren, KursplanAuskunft and
+                // Kursortänderung have a single stylesheet each, so the version is ignored for
                 // them.
-                case BamfDatentypen.TnHistorie:
-                    demformatresource = Resources.TeilnehmerAuskunft_2_0;
+                case BamfDatentypen.Teilnehmerauskunft:
+                    demformatresource = My.Resources.Resources.TeilnehmerAuskunft_2_0;
                     break;
-                case BamfDatentypen.SprachtestMelden:
-                    demformatresource = Resources.SprachtestMelden_2_0;
+                case BamfDatentypen.Sprachtest:
+                    demformatresource = My.Resources.Resources.SprachtestMelden_2_0;
                     break;
                 case BamfDatentypen.KursplanErfassen:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursplanErfassen_2_0;
+                            demformatresource = My.Resources.Resources.KursplanErfassen_2_0;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursplanErfassen_2_2;
+                            demformatresource = My.Resources.Resources.KursplanErfassen_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursplanErfassen_2_3;
+                            demformatresource = My.Resources.Resources.KursplanErfassen_2_3;
                             break;
                     }
                     break;
                 case BamfDatentypen.KursplanAktualisieren:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursplanAktualisieren_2_0;
+                            demformatresource = My.Resources.Resources.KursplanAktualisieren_2_0;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursplanAktualisieren_2_2;
+                            demformatresource = My.Resources.Resources.KursplanAktualisieren_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursplanAktualisieren_2_3;
+                            demformatresource = My.Resources.Resources.KursplanAktualisieren_2_3;
                             break;
                     }
                     break;
-                case BamfDatentypen.KursPlanStonieren:
-                    demformatresource = Resources.KursplanStornieren_2_0;
+                case BamfDatentypen.KursplanStornieren:
+                    demformatresource = My.Resources.Resources.KursplanStornieren_2_0;
                     break;
                 case BamfDatentypen.KursplanAuskunft:
-                    demformatresource = Resources.KursplanAuskunft;
+                    demformatresource = My.Resources.Resources.KursplanAuskunft;
                     break;
-                case BamfDatentypen.KursabschnittBeginnMelden:
+                case BamfDatentypen.Kursabschnittsbeginn:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursabschnittsbeginnMelden_2_0;
+                            demformatresource = My.Resources.Resources.KursabschnittsbeginnMelden_2_0;
                             break;
                         case "2.1":
-                            demformatresource = Resources.KursabschnittsbeginnMelden_2_1;
+                            demformatresource = My.Resources.Resources.KursabschnittsbeginnMelden_2_1;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursabschnittsbeginnMelden_2_2;
+                            demformatresource = My.Resources.Resources.KursabschnittsbeginnMelden_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursabschnittsbeginnMelden_2_3;
+                            demformatresource = My.Resources.Resources.KursabschnittsbeginnMelden_2_3;
                             break;
                     }
                     break;
-                case BamfDatentypen.KursabschnittAktualiseren:
+                case BamfDatentypen.Kursabschnittsaktualisierung:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursabschnittAktualisieren_2_0;
+                            demformatresource = My.Resources.Resources.KursabschnittAktualisieren_2_0;
                             break;
                         case "2.1":
-                            demformatresource = Resources.KursabschnittAktualisieren_2_1;
+                            demformatresource = My.Resources.Resources.KursabschnittAktualisieren_2_1;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursabschnittAktualisieren_2_2;
+                            demformatresource = My.Resources.Resources.KursabschnittAktualisieren_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursabschnittAktualisieren_2_3;
+                            demformatresource = My.Resources.Resources.KursabschnittAktualisieren_2_3;
                             break;
                     }
                     break;
-                case BamfDatentypen.KursortAenderung:
-                    demformatresource = Resources.KursortÄnderung_2_0;
+                case BamfDatentypen.Kursortänderung:
+                    demformatresource = My.Resources.Resources.KursortÄnderung_2_0;
                     break;
-                case BamfDatentypen.KursAuskunft:
+                case BamfDatentypen.Kursauskunft:
                     switch (Version.ToString()) {
                         case "2.0":
-                            demformatresource = Resources.KursAuskunft_2_0;
+                            demformatresource = My.Resources.Resources.KursAuskunft_2_0;
                             break;
                         case "2.1":
-                            demformatresource = Resources.KursAuskunft_2_1;
+                            demformatresource = My.Resources.Resources.KursAuskunft_2_1;
                             break;
                         case "2.2":
-                            demformatresource = Resources.KursAuskunft_2_2;
+                            demformatresource = My.Resources.Resources.KursAuskunft_2_2;
                             break;
                         default:
-                            demformatresource = Resources.KursAuskunft_2_3;
+                            demformatresource = My.Resources.Resources.KursAuskunft_2_3;
                             break;
                     }
                     break;
@@ -211,39 +211,39 @@ namespace Priletra.life {
                     // For the LiD and Abrechnung types both branches load the 2.3 stylesheet, so
                     // every version is rendered with it.
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.LiDPruefungErfassen_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungErfassen_2_3;
                     else
-                        demformatresource = Resources.LiDPruefungErfassen_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungErfassen_2_3;
                     break;
                 case BamfDatentypen.LiDPruefungAktualisieren:
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.LiDPruefungAktualisieren_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungAktualisieren_2_3;
                     else
-                        demformatresource = Resources.LiDPruefungAktualisieren_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungAktualisieren_2_3;
                     break;
                 case BamfDatentypen.LiDPruefungStornieren:
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.LiDPruefungStornieren_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungStornieren_2_3;
                     else
-                        demformatresource = Resources.LiDPruefungStornieren_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungStornieren_2_3;
                     break;
                 case BamfDatentypen.LiDPruefungAuskunft:
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.LiDPruefungAuskunft_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungAuskunft_2_3;
                     else
-                        demformatresource = Resources.LiDPruefungAuskunft_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungAuskunft_2_3;
                     break;
                 case BamfDatentypen.LiDPruefungTeilnehmendeMelden:
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.LiDPruefungTeilnehmendeMelden_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungTeilnehmendeMelden_2_3;
                     else
-                        demformatresource = Resources.LiDPruefungTeilnehmendeMelden_2_3;
+                        demformatresource = My.Resources.Resources.LiDPruefungTeilnehmendeMelden_2_3;
                     break;
                 case BamfDatentypen.AbrechnungAbschnittMelden:
                     if (Version.ToString() == "2.3")
-                        demformatresource = Resources.AbrechnungAbschnittMeldenSchema_2_3;
+                        demformatresource = My.Resources.Resources.AbrechnungAbschnittMeldenSchema_2_3;
                     else
-                        demformatresource = Resources.AbrechnungAbschnittMeldenSchema_2_3;
+                        demformatresource = My.Resources.Resources.AbrechnungAbschnittMeldenSchema_2_3;
                     break;
                 default:
                     // A type with no stylesheet stops the conversion here, before anything is

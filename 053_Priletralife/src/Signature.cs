@@ -235,7 +235,7 @@ public class Signature
         PKCS7 Value = null;
         // Each call uses a unique GUID file name, so parallel calls do not share a temp file. The
         // finally block removes it even when loading fails, and delete errors are ignored.
-        var TempFile = Path.Combine(Raldero.Infrastructure.FileSystem.FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.temp"), $"{Guid.NewGuid()}.tmp");
+        var TempFile = Path.Combine(FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.temp"), $"{Guid.NewGuid()}.tmp");
         try
         {
             using (var f = new FileStream(TempFile, FileMode.Create))
@@ -277,7 +277,7 @@ public class Signature
             return null;
 
         X509Certificate2 Value;
-        var TempFile = Path.Combine(Raldero.Infrastructure.FileSystem.FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.temp"), $"{Guid.NewGuid()}.tmp");
+        var TempFile = Path.Combine(FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.temp"), $"{Guid.NewGuid()}.tmp");
         try
         {
             // The PKCS#12 bytes are loaded directly from the database field with the decrypted

@@ -13,6 +13,23 @@ namespace DevExpress.Xpf.Core.FilteringUI
     }
     public partial class FilterEditorControl : System.Windows.Controls.Control
     {
+        public event System.EventHandler<global::DevExpress.Xpf.Core.FilteringUI.QueryFieldsEventArgs> QueryFields;
+        public event System.EventHandler<global::DevExpress.Xpf.Core.FilteringUI.FilterEditorQueryOperatorsEventArgs> QueryOperators;
+        public void ApplyFilter() { }
+    }
+    public partial class FieldItem
+    {
+        public string Caption { get; set; }
+        public string FieldName { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Core.FilteringUI.FieldItem> Children { get; } = new System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Core.FilteringUI.FieldItem>();
+    }
+    public partial class QueryFieldsEventArgs : System.EventArgs
+    {
+        public System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Core.FilteringUI.FieldItem> Fields { get; } = new System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Core.FilteringUI.FieldItem>();
+    }
+    public partial class FilterEditorQueryOperatorsEventArgs : System.EventArgs
+    {
+        public string FieldName { get; set; }
     }
     public partial class FilterEditorOperatorItem
     {

@@ -250,7 +250,7 @@ namespace DevExpress.Xpf.Editors
         public System.Windows.FrameworkElement PopupElement { get; set; }
         public bool IsPopupOpen { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
-        public event System.EventHandler PopupOpened;
+        public event System.Windows.RoutedEventHandler PopupOpened;
         public object StyleSettings { get; set; }
         protected virtual global::System.Type StyleSettingsType { get; set; }
         protected virtual void OnPopupOpened() { }

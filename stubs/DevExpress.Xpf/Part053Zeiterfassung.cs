@@ -14,3 +14,19 @@ namespace DevExpress.Xpf.Grid
         public ColumnBase Column { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Editors.Popups
+{
+    /// <summary>The list a combo box edit shows in its popup.</summary>
+    public class PopupListBox : global::System.Windows.Controls.ListBox
+    {
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    /// <summary>A multi-line text editor with a popup.</summary>
+    public partial class MemoEdit : PopupBaseEdit
+    {
+    }
+}

@@ -28,7 +28,12 @@ namespace Raldero.Components.Miscellaneous
         ByEnumValueDescending,
         ByEnumDescriptionAscending,
         ByEnumDescriptionDescending,
-        ByEnumOrderNumber
+        ByEnumOrderNumber,
+        // other names 053 gives the same orders: as declared, by name, by display order
+        Unsorted = Default,
+        SortByName = ByEnumNameAscending,
+        Caption = ByEnumNameAscending,
+        ByDisplayOrder = ByEnumOrderNumber
     }
 
     /// <summary>

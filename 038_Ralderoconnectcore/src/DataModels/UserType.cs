@@ -16,5 +16,10 @@ public enum UserType
 	[Display(Name="Mitglied", ShortName = "Mgl")]
 	Member = 3,
 	[Display(Name="Kontakt", ShortName = "Kt")]
-    Contact = 4
+    Contact = 4,
+	// the accounts that may sign documents (Signature.AllowSign)
+	[Display(Name="Trust-Center", ShortName = "TC")]
+    TrustCenter = 5,
+	[Display(Name="Partner", ShortName = "P")]
+    Partner = 6
 }

@@ -1,7 +1,7 @@
 namespace Priletra.life.My.Resources {
     /// <summary>
     /// Gap: the program's binary resources (licence file, placeholder picture, check images, eM@w
-    /// style sheets), read like Strings from the assembly's "Priletra.life.Resources" resources
+    /// and InGe style sheets), read like Strings from the assembly's "Priletra.life.Resources" resources
     /// with the members the callers use. The part ships none of these files, so each reads null:
     /// without the licence file no Office licence is set (MainModule.LoadComponentLicenses reports
     /// the licence error).
@@ -37,5 +37,43 @@ namespace Priletra.life.My.Resources {
         public static byte[] Unchecked20 => GetBytes(nameof(Unchecked20));
         public static byte[] Emaw_Styles_css => GetBytes(nameof(Emaw_Styles_css));
         public static byte[] Emaw_Styles_xslt => GetBytes(nameof(Emaw_Styles_xslt));
+        // the XSL style sheets that show the BAMF InGe messages of each type and version as HTML
+        public static byte[] AbrechnungAbschnittMeldenSchema_2_3 => GetBytes(nameof(AbrechnungAbschnittMeldenSchema_2_3));
+        public static byte[] AnmeldungErstverfahren_2_0 => GetBytes(nameof(AnmeldungErstverfahren_2_0));
+        public static byte[] AnmeldungErstverfahren_2_3 => GetBytes(nameof(AnmeldungErstverfahren_2_3));
+        public static byte[] AnmeldungWdhVerfahren_2_0 => GetBytes(nameof(AnmeldungWdhVerfahren_2_0));
+        public static byte[] AnmeldungWdhVerfahren_2_3 => GetBytes(nameof(AnmeldungWdhVerfahren_2_3));
+        public static byte[] KursAuskunft_2_0 => GetBytes(nameof(KursAuskunft_2_0));
+        public static byte[] KursAuskunft_2_1 => GetBytes(nameof(KursAuskunft_2_1));
+        public static byte[] KursAuskunft_2_2 => GetBytes(nameof(KursAuskunft_2_2));
+        public static byte[] KursAuskunft_2_3 => GetBytes(nameof(KursAuskunft_2_3));
+        public static byte[] KursabschnittAktualisieren_2_0 => GetBytes(nameof(KursabschnittAktualisieren_2_0));
+        public static byte[] KursabschnittAktualisieren_2_1 => GetBytes(nameof(KursabschnittAktualisieren_2_1));
+        public static byte[] KursabschnittAktualisieren_2_2 => GetBytes(nameof(KursabschnittAktualisieren_2_2));
+        public static byte[] KursabschnittAktualisieren_2_3 => GetBytes(nameof(KursabschnittAktualisieren_2_3));
+        public static byte[] KursabschnittsbeginnMelden_2_0 => GetBytes(nameof(KursabschnittsbeginnMelden_2_0));
+        public static byte[] KursabschnittsbeginnMelden_2_1 => GetBytes(nameof(KursabschnittsbeginnMelden_2_1));
+        public static byte[] KursabschnittsbeginnMelden_2_2 => GetBytes(nameof(KursabschnittsbeginnMelden_2_2));
+        public static byte[] KursabschnittsbeginnMelden_2_3 => GetBytes(nameof(KursabschnittsbeginnMelden_2_3));
+        public static byte[] KursbeginnMelden_2_0 => GetBytes(nameof(KursbeginnMelden_2_0));
+        public static byte[] KursbeginnMelden_2_1 => GetBytes(nameof(KursbeginnMelden_2_1));
+        public static byte[] KursbeginnMelden_2_2 => GetBytes(nameof(KursbeginnMelden_2_2));
+        public static byte[] KursbeginnMelden_2_3 => GetBytes(nameof(KursbeginnMelden_2_3));
+        public static byte[] KursortÄnderung_2_0 => GetBytes(nameof(KursortÄnderung_2_0));
+        public static byte[] KursplanAktualisieren_2_0 => GetBytes(nameof(KursplanAktualisieren_2_0));
+        public static byte[] KursplanAktualisieren_2_2 => GetBytes(nameof(KursplanAktualisieren_2_2));
+        public static byte[] KursplanAktualisieren_2_3 => GetBytes(nameof(KursplanAktualisieren_2_3));
+        public static byte[] KursplanAuskunft => GetBytes(nameof(KursplanAuskunft));
+        public static byte[] KursplanErfassen_2_0 => GetBytes(nameof(KursplanErfassen_2_0));
+        public static byte[] KursplanErfassen_2_2 => GetBytes(nameof(KursplanErfassen_2_2));
+        public static byte[] KursplanErfassen_2_3 => GetBytes(nameof(KursplanErfassen_2_3));
+        public static byte[] KursplanStornieren_2_0 => GetBytes(nameof(KursplanStornieren_2_0));
+        public static byte[] LiDPruefungAktualisieren_2_3 => GetBytes(nameof(LiDPruefungAktualisieren_2_3));
+        public static byte[] LiDPruefungAuskunft_2_3 => GetBytes(nameof(LiDPruefungAuskunft_2_3));
+        public static byte[] LiDPruefungErfassen_2_3 => GetBytes(nameof(LiDPruefungErfassen_2_3));
+        public static byte[] LiDPruefungStornieren_2_3 => GetBytes(nameof(LiDPruefungStornieren_2_3));
+        public static byte[] LiDPruefungTeilnehmendeMelden_2_3 => GetBytes(nameof(LiDPruefungTeilnehmendeMelden_2_3));
+        public static byte[] SprachtestMelden_2_0 => GetBytes(nameof(SprachtestMelden_2_0));
+        public static byte[] TeilnehmerAuskunft_2_0 => GetBytes(nameof(TeilnehmerAuskunft_2_0));
     }
 }

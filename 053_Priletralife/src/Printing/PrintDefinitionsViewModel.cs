@@ -48,6 +48,31 @@ namespace Priletra.life.Printing
 
         #endregion
 
+        #region NavigationAware Members
+
+        /// <summary>The definitions come with the constructor; the dialog loads nothing more.</summary>
+        public override void LoadData(Raldero.Infrastructure.Messages.LoadEventMessage data)
+        {
+        }
+
+        public override bool LoadDataRequested(Raldero.Infrastructure.Messages.LoadEventMessage data)
+        {
+            return true;
+        }
+
+        public override bool SaveDataRequested(Raldero.Infrastructure.Messages.SaveEventMessage data)
+        {
+            return true;
+        }
+
+        /// <summary>A definition is stored by its own command (SavePrintCommand), not by the dialog.</summary>
+        public override bool SaveData(Raldero.Infrastructure.Messages.SaveEventMessage data)
+        {
+            return true;
+        }
+
+        #endregion NavigationAware Members
+
         #region Local properties and commands
 
         public string HeaderText
@@ -509,7 +534,7 @@ namespace Priletra.life.Printing
 
             while (ShowSaveDialog(saveSettings) == MessageResult.OK)
             {
-                MainModule.ActivateSplashScreen("Auswertung wird erstellt und gespeichert...", checkVisivilityChange: true, allowClose: true, SplashScreenPosition.CenterPage);
+                MainModule.ActivateSplashScreen("Auswertung wird erstellt und gespeichert...", position: SplashScreenPosition.CenterPage);
 
                 if (!saveSettings.HasSelectedOptions)
                 {

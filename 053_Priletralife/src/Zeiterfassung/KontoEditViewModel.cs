@@ -711,7 +711,7 @@ namespace Priletra.life.Zeiterfassung
 			lock (db)
 			{
 				// Update Bestands-Datensätze
-				foreach (ZeiterfassungskontoBuchungenViewModel day in VirtualBuchungen.Where(x => x.State.HasFlag(EditStates.Modified)))
+				foreach (ZeiterfassungskontoBuchungenViewModel day in VirtualBuchungen.Where(x => x.State.HasFlag(EditStates.Edited)))
 				{
 
 					// Only rows flagged Modified are written. A row that misses a required field

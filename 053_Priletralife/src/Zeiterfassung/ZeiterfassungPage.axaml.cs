@@ -139,15 +139,15 @@ public partial class ZeiterfassungPage : BasePage
             int MaID = sm.ID;
             // A plain list row carries only the ID, so the full employee is read with its
             // registrations.
-            Mitarbeiter m = db.Mitarbeiter.Include(x => x.Registrierungen).FirstOrDefault(y => y.ID == MaID);
-            if (m != null)
+            Mitarbeiter ma = db.Mitarbeiter.Include(x => x.Registrierungen).FirstOrDefault(y => y.ID == MaID);
+            if (ma != null)
             {
-                if ((m.Registrierungen == null) || (!m.Registrierungen.Any()))
+                if ((ma.Registrierungen == null) || (!ma.Registrierungen.Any()))
                 {
                     using var lck = dbLock.EnterScope();
-                    db.LoadProperty(m, x => x.Registrierungen);
+                    db.LoadProperty(ma, x => x.Registrierungen);
                 }
-                ViewModel.NewKonten.Konten.Add(new ZeiterfassungNewKontoViewModel(m.ID, m.Registrierungen.First().ID, null, m.Name));
+                ViewModel.NewKonten.Konten.Add(new ZeiterfassungNewKontoViewModel(ma.ID, ma.Registrierungen.First().ID, null, ma.Name));
             }
         }
         else
@@ -156,9 +156,9 @@ public partial class ZeiterfassungPage : BasePage
             // different type fails here with an invalid cast.
             var TMAs = (IEnumerable<MitarbeiterPage.SimpleMitarbeiter>)r;
             List<int> IDs = TMAs.Select(y => y.ID).ToList();
-            foreach (Mitarbeiter m in db.Mitarbeiter.Include(x => x.Registrierungen).Where(y => IDs.Contains(y.ID)).ToArray())
+            foreach (Mitarbeiter ma in db.Mitarbeiter.Include(x => x.Registrierungen).Where(y => IDs.Contains(y.ID)).ToArray())
             {
-                ViewModel.NewKonten.Konten.Add(new ZeiterfassungNewKontoViewModel(m.ID, m.Registrierungen.First().ID, null, m.Name));
+                ViewModel.NewKonten.Konten.Add(new ZeiterfassungNewKontoViewModel(ma.ID, ma.Registrierungen.First().ID, null, ma.Name));
             };
         }
         ViewModel.StartNewKontenDialog();

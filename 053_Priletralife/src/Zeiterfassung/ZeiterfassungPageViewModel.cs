@@ -224,7 +224,7 @@ public class ZeiterfassungPageViewModel : Raldero.Components.UI.ViewModelBase
         }
     }
 
-    private ZeiterfassungViewModes _ViewMode = ZeiterfassungViewModes.Account;
+    private ZeiterfassungViewModes _ViewMode = ZeiterfassungViewModes.Accounts;
     public ZeiterfassungViewModes ViewMode
     {
         get
@@ -247,7 +247,7 @@ public class ZeiterfassungPageViewModel : Raldero.Components.UI.ViewModelBase
     {
         get
         {
-            if (ViewMode == ZeiterfassungViewModes.Account)
+            if (ViewMode == ZeiterfassungViewModes.Accounts)
                 return Visibility.Visible;
             else
                 return Visibility.Collapsed;

@@ -180,7 +180,7 @@ namespace Priletra.life.Content.Faktura
                 // Only templates carry a group. The cast relies on every template list being a
                 // VorlageViewModel with a selected group.
                 var GroupId = (VM.Type == RechnungArten.Vorlage ? (int?)((VorlageViewModel)VM).SelectedGroup.Id : null);
-                var Receipt = await InvoiceManager.Instance.CreateNewInvoice(VM.Type, GroupId, Prototype);
+                var Receipt = await InvoiceManager.Instance.CreateNewInvoice(Prototype, VM.Type, GroupId);
                 // The new receipt goes to the top of the list, where the ID-descending order would
                 // place it, and is selected so that StartReceiptEdit opens it.
                 VM.Items.Insert(0, new InvoiceViewModel(Receipt));
@@ -515,7 +515,7 @@ namespace Priletra.life.Content.Faktura
             this.SetBusy(TypeName + " wird generiert...");
             // The selected receipt serves as the prototype. The target type's list is flagged so
             // that it reloads on next display.
-            var NewDbItem = await InvoiceManager.Instance.CreateNewInvoice(NewType, null, this.SelectedItem);
+            var NewDbItem = await InvoiceManager.Instance.CreateNewInvoice(this.SelectedItem, NewType, null);
             OpenReceiptEditPage(new InvoiceViewModel(NewDbItem));
             PageVm.SetMustRefresh(NewType);
             this.ClearBusy();
@@ -710,7 +710,7 @@ namespace Priletra.life.Content.Faktura
         /// Builds the header from the short name and the uppercased group name, plus the process
         /// type of the selected template group in brackets.
         /// </summary>
-        public string TypeNamePluralizedCapitalized => TypeShortName + " - " + EnumHelper<RechnungArten>.GetGroupName(Type).ToUpper() + ((Type == RechnungArten.Vorlage && this is VorlageViewModel vm && vm.SelectedGroup != null) ? " (" + EnumHelper<RechnungArten>.GetShortName(vm.SelectedGroup.Vorgangsart) + ")" : "");
+        public string TypeNamePluralizedCapitalized => TypeShortName + " - " + EnumHelper<RechnungArten>.GetGroupName(Type).ToUpper() + ((Type == RechnungArten.Vorlage && this is VorlageViewModel vm && vm.SelectedGroup != null) ? " (" + EnumHelper<RechnungVorlageArten>.GetShortName(vm.SelectedGroup.Vorgangsart) + ")" : "");
         public string TypeShortName => EnumHelper<RechnungArten>.GetShortName(Type);
         /// <summary>
         /// The grid layout is stored per document type under a name derived from the type's display

@@ -100,7 +100,7 @@ namespace Priletra.life.Content.Faktura
         return;
       }
 
-      Tuple<Int32, RechnungArten> tpl = new Tuple<Int32, RechnungArten>(SelectedItem.ID, SelectedGroup.Vorgangsart);
+      Tuple<Int32, RechnungArten> tpl = new Tuple<Int32, RechnungArten>(SelectedItem.ID, (RechnungArten)SelectedGroup.Vorgangsart);
       RelatedReceiptsVM.LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload, tpl));
     }
 
