@@ -16,6 +16,7 @@ using Priletra.Licencing;
 using Priletra.Logging;
 using Priletra.Security;
 using Priletra.Setup.Helper;
+using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;

@@ -342,7 +342,7 @@ namespace Priletra.life
 									var Booking = new BookingViewModel();
 									Booking.Batch = Batch;
 									Booking.BuchungsstapelID = Batch.DbEntry.ID;
-									Booking.Herkunft = BuchungsherkunftArts.Exportdatei;
+									Booking.Herkunft = (int)BuchungsherkunftArts.Exportdatei;
 									Booking.Belegfeld1 = Record.Belegfeld1;
 									Booking.Belegfeld2 = Record.Belegfeld2;
 									if (string.IsNullOrEmpty(Record.BuSchlüssel) == false)
@@ -528,7 +528,7 @@ namespace Priletra.life
 									// The source stream is disposed by ToStream itself. Navigation
 									// and remembering the folder happen only after the copy
 									// succeeds.
-									ExportFile.ToStream(Start: true, disposeSender: true, disposeTarget: true).CopyTo(S); S.Flush(); S.Close();
+									ExportFile.ToStream(true, true, true).CopyTo(S); S.Flush(); S.Close();
 									this.ParentWizard.ActivePage.NextButtonEnabled = true;
 									this.ParentWizard.NavigationController.NavigateForward();
 									App.Settings.DatevExportDirectory = new FileInfo(dlg.FileName).DirectoryName;

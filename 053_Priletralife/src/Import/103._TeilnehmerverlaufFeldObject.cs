@@ -9,6 +9,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Priletra.life.Managers;
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -146,7 +147,7 @@ namespace Priletra.life.Import
                 else
                 {
                     // The result is not used further.
-                    var Felder = db.FilterfelderTn.Where(f => f.TeilnahmeverlaufID != null && f.TeilnahmeverlaufID.Value == Tnv.ID).ToArray();
+                    var Felder = db.FilterfelderTn.Where(f => f.TeilnahmeverlaufID != null && f.TeilnahmeverlaufID == Tnv.ID).ToArray();
                 }
             }
             return Tnv;
@@ -340,7 +341,7 @@ namespace Priletra.life.Import
                     case FeldZielArtWithAuftrag.Seite:
                         // Internal pages are included, restricted to pages for participants with a
                         // booking.
-                        return PageManager.Instance.GetPublicPages(includeInternal:true, DataCategories.TeilnehmerMitAuftrag);
+                        return PageManager.Instance.GetPublicPages(true, DataCategories.TeilnehmerMitAuftrag);
                     default:
                         return base.Ziele;
                 }

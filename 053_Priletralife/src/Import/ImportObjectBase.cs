@@ -431,7 +431,7 @@ namespace Priletra.life.Import
                             {
                                 // The main record is loaded by DataID or created new (DataID
                                 // null). It is marked as connectable.
-                                Rows.Add(row.Key, new SaveDataModel(null, c.columns.First().Feld, c.columns.First().Feld.GetObject(db, DataID: row.DataID), true));
+                                Rows.Add(row.Key, new SaveDataModel(null, c.columns.First().Feld, c.columns.First().Feld.GetObject(db, null, Id: row.DataID), true));
                             }
                             else
                             {
@@ -440,7 +440,7 @@ namespace Priletra.life.Import
                                 // main record is created from the first (connectable) group. Its
                                 // entity is not yet in Rows when parent is read above, so parent
                                 // is null here.
-                                Rows.Add(row.Key, new SaveDataModel(null, columns.First().columns.First().Feld, columns.First().columns.First().Feld.GetObject(db, null, DataID: row.DataID), true));
+                                Rows.Add(row.Key, new SaveDataModel(null, columns.First().columns.First().Feld, columns.First().columns.First().Feld.GetObject(db, null, Id: row.DataID), true));
                                 if (parent != null)
                                     Rows.Add(Key, new SaveDataModel(row.Key, c.columns.First().Feld, c.columns.First().Feld.GetObject(db, parent), false));
                             }

@@ -518,7 +518,7 @@ namespace Priletra.life.Import
 				case FeldZielArtWithAuftrag.Merkmal:
 					
 					if (!string.IsNullOrWhiteSpace(vc))
-						ViewModelBase.Log.Debug(vc);
+						Raldero.Components.UI.ViewModelBase.Log.Debug(vc);
 					((FilterfelderTn) Entity).FilterfeldID = FilterFeldID ?? 0;
 					var eintrag=((FilterfelderTn) Entity).Eintrag;
 					isDirty = SetValue(ref eintrag, vc);

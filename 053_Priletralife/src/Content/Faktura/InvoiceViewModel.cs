@@ -277,7 +277,7 @@ public class InvoiceViewModel : SingleDbDataItemViewModel<Rechnungen>, ISupportL
         // The null-forgiving operator only silences the compiler; IsNotNullOrEmpty is expected to
         // handle a missing icon attribute, in which case the previous icon stays.
         var icon = EnumHelper.GetAttribute<EnumIconAttribute>(ZahlStatus!.Value)?.TemplateRessourceKey;
-        if (icon!.IsNotNullOrEmpty())
+        if (!string.IsNullOrEmpty(icon))
             ZahlStatusIcon = (DataTemplate)Application.Current.FindResource(icon);
 
         // Throws if the payment status value carries no Display2Attribute.
@@ -541,5 +541,5 @@ public class InvoiceViewModel : SingleDbDataItemViewModel<Rechnungen>, ISupportL
 	/// A footer starting with "&lt;?xml", in any letter case, counts as an electronic invoice; a
 	/// null footer does not.
 	/// </summary>
-	public bool IsElectronicInvoice => Fußtext?.StartsWithInvariantCultureIgnoreCase("<?xml") ?? false;
+	public bool IsElectronicInvoice => Fußtext?.StartsWith("<?xml", StringComparison.InvariantCultureIgnoreCase) ?? false;
 }

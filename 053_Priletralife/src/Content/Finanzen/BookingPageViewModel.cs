@@ -591,7 +591,7 @@ namespace Priletra.life.Content.Finanzen
                     // is empty, as the starting text.
                     var Name = string.IsNullOrEmpty(Account.Beschriftung) ? Account.Kontenzweck : Account.Beschriftung;
 
-                    if (Input.Show("Kontobeschriftung", $"Das Konto {Manager.GetAccountNumber(ex.Account)} wurde bisher nicht beschriftet. Wenn Sie es verwenden wollen, geben Sie jetzt die Beschriftung ein:", ref Name, Input.InputTypes.Normal, 0))
+                    if (Input.Show("Kontobeschriftung", $"Das Konto {Manager.GetAccountNumber(ex.Account)} wurde bisher nicht beschriftet. Wenn Sie es verwenden wollen, geben Sie jetzt die Beschriftung ein:", ref Name, Input.InputTypes.Text, 0))
 
                     {
                         Manager.CreateAccount(ex.Account, Name, Account);

@@ -115,7 +115,7 @@ namespace Priletra.life.Content.Finanzen.Rechnung.StandardTexte.ViewModels
 			// Dummy für ersten Default-Wert erstellen
 			var konfig = new Rechnungskonfig {
 				MandantID = IdentityManager.ClientId,
-				KonfigArt = RechnungKonfigArten.Nummernkreislauf,
+				KonfigArt = (int)RechnungKonfigArten.Nummernkreislauf,
 				Rechnungsart = 0
 			};
 			// Template verwenden, falls vorhanden
