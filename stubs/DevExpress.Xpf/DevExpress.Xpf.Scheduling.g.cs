@@ -62,7 +62,7 @@ namespace DevExpress.Xpf.Scheduling
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddingEventArgs> AppointmentAdding;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentEditedEventArgs> AppointmentEdited;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentEditingEventArgs> AppointmentEditing;
-        public static dynamic AppointmentItems { get; set; }
+        public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.AppointmentItem> AppointmentItems { get; set; } = [];
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRemovedEventArgs> AppointmentRemoved;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRemovingEventArgs> AppointmentRemoving;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRestoredEventArgs> AppointmentRestored;
@@ -71,8 +71,8 @@ namespace DevExpress.Xpf.Scheduling
         public static dynamic Commands { get; set; }
         public dynamic CreateAppointmentItem() {  return default; }
         public static global::DevExpress.Xpf.Scheduling.AppointmentItem GetAppointmentItemBySourceObject(object p0) {  return default; }
-        public static dynamic GetAppointments(global::DevExpress.Mvvm.DateTimeRange p0, bool p1) {  return default; }
-        public static dynamic GetOccurrencesAndExceptions(object p0, global::DevExpress.Mvvm.DateTimeRange p1) {  return default; }
+        public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.AppointmentItem> GetAppointments(global::DevExpress.Mvvm.DateTimeRange p0, bool p1) { return []; }
+        public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.AppointmentItem> GetOccurrencesAndExceptions(object p0, global::DevExpress.Mvvm.DateTimeRange p1) { return []; }
         public dynamic GetPattern(global::DevExpress.Xpf.Scheduling.AppointmentItem p0) {  return default; }
         public static global::DevExpress.XtraScheduler.SchedulerGroupType GroupType { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentItemEventArgs> InitNewAppointment;

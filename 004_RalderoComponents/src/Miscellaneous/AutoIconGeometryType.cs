@@ -13,7 +13,11 @@ namespace Raldero.Components.Miscellaneous
         None,
         // ReSharper disable once InconsistentNaming
         Elipse,
-        Rectangle
+        Rectangle,
+        // The second and third shape of a page's auto icons (Zeugnis pages) and a geometric one (address book).
+        Second,
+        Third,
+        Geometric
     }
 
     /// <summary>
@@ -29,10 +33,11 @@ namespace Raldero.Components.Miscellaneous
         ByEnumDescriptionAscending,
         ByEnumDescriptionDescending,
         ByEnumOrderNumber,
+        /// <summary>By the shown name (display name).</summary>
+        Caption,
         // other names 053 gives the same orders: as declared, by name, by display order
         Unsorted = Default,
         SortByName = ByEnumNameAscending,
-        Caption = ByEnumNameAscending,
         ByDisplayOrder = ByEnumOrderNumber
     }
 

@@ -1,63 +1,61 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Markup;
+using Raldero.Infrastructure;
 
 namespace Raldero.Components.Miscellaneous
 {
+    // Written from its callers in Priletra.life (view models that list an enum's members as
+    // choices); the texts come from EnumSourceHelperCore / Raldero.Infrastructure.EnumHelper.
+
     /// <summary>
-    /// The members of an enum as list choices (EnumMemberInfo with the member itself as Id), in the
-    /// order SortMode gives, without the values excluded for that enum type (for instance context
-    /// kinds whose module is not licensed). Usable from XAML as a markup extension and from code
-    /// through ProvideValue(null).
+    /// Provides the members of EnumType as EnumMemberInfo items (Id is the enum value itself),
+    /// without the ExcludedValues, in the order SortMode names.
     /// </summary>
     public class EnumItemsSource : MarkupExtension
     {
-        private static readonly ConcurrentDictionary<Type, object[]> ExcludedItems = new ConcurrentDictionary<Type, object[]>();
-
         public Type EnumType { get; set; }
-
         public EnumItemsSortModes SortMode { get; set; }
+        /// <summary>Shows the Display attribute's ShortName as the name where one is set.</summary>
+        public bool UseShortName { get; set; }
+        public object[] ExcludedValues { get; set; } = [];
 
-        /// <summary>False (the default): Id is the enum member; true: its underlying number.</summary>
-        public bool UseUnderlyingEnumValue { get; set; }
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, object[]> ExcludedItems = new();
 
-        /// <summary>Sets the values of an enum type that no list offers (replacing earlier ones).</summary>
+        /// <summary>Sets the values of an enum type that no list offers (replacing earlier ones), e.g. the context kinds whose module is not licensed.</summary>
         public static void AddOrUpdateExcludeItem(Type EnumType, object[] Items)
         {
-            ExcludedItems[EnumType] = Items ?? Array.Empty<object>();
+            ExcludedItems[EnumType] = Items ?? [];
         }
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            if (EnumType == null) return Array.Empty<EnumMemberInfo>();
-            var type = Nullable.GetUnderlyingType(EnumType) ?? EnumType;
-            var excluded = ExcludedItems.TryGetValue(type, out var items) ? items : Array.Empty<object>();
-            var source = EnumSourceHelperCore.GetEnumSource(type, UseUnderlyingEnumValue)
-                .Where(x => !excluded.Any(e => Equals(e, x.Id) || (e != null && x.Id != null && Convert.ToInt64(e) == Convert.ToInt64(x.Id))))
-                .ToArray();
+            var items = EnumSourceHelperCore.GetEnumSource(EnumType, false)
+                .Where(x => !ExcludedValues.Contains(x.Id) && !(ExcludedItems.TryGetValue(EnumType, out var excluded) && excluded.Contains(x.Id)))
+                .ToList();
+            if (UseShortName)
+            {
+                foreach (var item in items)
+                {
+                    string shortName = EnumType.GetField(item.Id.ToString())?.GetCustomAttribute<DisplayAttribute>(false)?.GetShortName();
+                    if (!string.IsNullOrEmpty(shortName)) item.Name = shortName;
+                }
+            }
             IEnumerable<EnumMemberInfo> sorted = SortMode switch
             {
-                EnumItemsSortModes.ByEnumNameAscending => source.OrderBy(x => x.Name, StringComparer.CurrentCulture),
-                EnumItemsSortModes.ByEnumNameDescending => source.OrderByDescending(x => x.Name, StringComparer.CurrentCulture),
-                EnumItemsSortModes.ByEnumValueAscending => source.OrderBy(x => Convert.ToInt64(x.Id)),
-                EnumItemsSortModes.ByEnumValueDescending => source.OrderByDescending(x => Convert.ToInt64(x.Id)),
-                EnumItemsSortModes.ByEnumDescriptionAscending => source.OrderBy(x => x.Description, StringComparer.CurrentCulture),
-                EnumItemsSortModes.ByEnumDescriptionDescending => source.OrderByDescending(x => x.Description, StringComparer.CurrentCulture),
-                EnumItemsSortModes.ByEnumOrderNumber => source.OrderBy(x => DisplayOrder(type, x.Id)),
-                _ => source,
+                EnumItemsSortModes.ByEnumNameAscending => items.OrderBy(x => x.Id.ToString()),
+                EnumItemsSortModes.ByEnumNameDescending => items.OrderByDescending(x => x.Id.ToString()),
+                EnumItemsSortModes.ByEnumValueAscending => items.OrderBy(x => Convert.ToInt64(x.Id)),
+                EnumItemsSortModes.ByEnumValueDescending => items.OrderByDescending(x => Convert.ToInt64(x.Id)),
+                EnumItemsSortModes.ByEnumDescriptionAscending => items.OrderBy(x => x.Description),
+                EnumItemsSortModes.ByEnumDescriptionDescending => items.OrderByDescending(x => x.Description),
+                EnumItemsSortModes.Caption => items.OrderBy(x => x.Name),
+                _ => items,
             };
             return sorted.ToArray();
-        }
-
-        /// <summary>The member's Display(Order), else its position in the declaration.</summary>
-        private static int DisplayOrder(Type EnumType, object Value)
-        {
-            Value = Enum.ToObject(EnumType, Value);
-            var field = EnumType.GetField(Enum.GetName(EnumType, Value) ?? "");
-            var display = field?.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false).OfType<System.ComponentModel.DataAnnotations.DisplayAttribute>().FirstOrDefault();
-            return display?.GetOrder() ?? Array.IndexOf(Enum.GetValues(EnumType), Value);
         }
     }
 }

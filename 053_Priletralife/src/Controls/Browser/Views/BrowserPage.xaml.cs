@@ -14,7 +14,6 @@ using System.Windows.Input;
 using static Priletra.life.Controls.Browser.ViewModels.BrowserPageViewModel;
 using static Priletra.life.MainModule;
 
-using DataException = Ql.Data.BasicDataException;
 
 
 
@@ -104,7 +103,7 @@ public partial class BrowserPage
 	/// Only a single Uri parameter gets a specific title; any other shape, including a string URL,
 	/// gives "Browser".
 	/// </summary>
-	public static string getTitle(object[] Params)
+	public static string getTitle(params object[] Params)
 	{
 		if (Params != null && Params.Length == 1)
 		{
