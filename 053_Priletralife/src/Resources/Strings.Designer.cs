@@ -193,7 +193,7 @@ namespace Priletra.life.Resources {
             }
         }
         
-
+        
         public static string FehlerbeiSpeichernTopic {
             get {
                 return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);

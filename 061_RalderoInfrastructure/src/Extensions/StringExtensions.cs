@@ -131,5 +131,18 @@ namespace Raldero.Infrastructure.Extensions
             }
             return previous[b.Length];
         }
+
+        /// <summary>
+        /// The name an SMTP client announces in its greeting (HELO/EHLO): the host name with every
+        /// character other than a letter, digit, '-' or '.' replaced by '-'. Null or empty stays as it is.
+        /// </summary>
+        public static string ToSmtpHostName(this string HostName)
+        {
+            if (string.IsNullOrEmpty(HostName))
+            {
+                return HostName;
+            }
+            return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
+        }
     }
 }
