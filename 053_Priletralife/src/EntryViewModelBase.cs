@@ -24,6 +24,21 @@ namespace Priletra.life{
 			InitializeCategories(Categories.ToArray());
 		}
 
+		/// <summary>
+		/// As above, keeping the responsibilities the page offers for its entries.
+		/// </summary>
+		protected EntryViewModelBase(IEnumerable<EntryCategories> Categories, IEnumerable<object> Responsibilities) : this(Categories)
+		{
+			this.Responsibilities = Responsibilities?.ToArray() ?? [];
+		}
+
+		public object[] Responsibilities { get; } = [];
+
+		/// <summary>
+		/// The entity's own category links; null where the entry has none.
+		/// </summary>
+		protected virtual IList<EntryBaseCategoryLinks> EntryCategoryLinks => null;
+
 		public CategoryDisplayViewModel[] AvailableTags
 		{
 			get { return GetValue<CategoryDisplayViewModel[]>("AvailableTags"); }

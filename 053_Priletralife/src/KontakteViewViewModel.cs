@@ -56,7 +56,7 @@ namespace Priletra.life
 			var model = await LoadContactAsync(SelectedItem.ID);
 			// The loaded entity is passed as the navigation parameter and also supplies the tab
 			// title.
-			NavigationProvider.NavigateToPage<BibliothekPage>(BibliothekPage.getTitle(model), Priletra.Navigator.PageManager.NewTabOption.NewTab, model);
+			NavigationProvider.NavigateToPage<BibliothekPage>(BibliothekPage.getTitle([model]), Priletra.Navigator.PageManager.NewTabOption.NewTab, model);
 
 			this.ClearBusy();
 		}

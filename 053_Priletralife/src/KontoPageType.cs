@@ -15,7 +15,7 @@ public class KontoPageType : ViewModelBase
     private bool _isF12ReadOnly = true;
 
     private bool _isBebucht = false;
-    private KontoPageAnsicht _ansicht = KontoPageAnsicht.SachKonten;
+    private KontoPageAnsicht _ansicht = KontoPageAnsicht.Konten;
     private Kontoarten _kontoArtFilter = Kontoarten.Letztkonto;
 
     #endregion Members
@@ -59,7 +59,7 @@ public class KontoPageType : ViewModelBase
 
             // A refresh is only requested when the list for the newly chosen view is empty, e.g.
             // after IsBebucht cleared Konten; a filled list is reused as is.
-            if (_ansicht == KontoPageAnsicht.SachKonten && Konten.Count == 0 || _ansicht == KontoPageAnsicht.Kostenstellen && Kostenstellen.Count == 0)
+            if (_ansicht == KontoPageAnsicht.Konten && Konten.Count == 0 || _ansicht == KontoPageAnsicht.Kostenstellen && Kostenstellen.Count == 0)
             {
                 // Raised before Changed(), so handlers see the new Ansicht value while the old
                 // view is still displayed.
@@ -83,7 +83,7 @@ public class KontoPageType : ViewModelBase
             }
 
             // Accounts loaded under the previous IsBebucht value no longer match, so they are
-            // dropped; switching back to SachKonten then triggers HasToRefresh.
+            // dropped; switching back to Konten then triggers HasToRefresh.
             Konten.Clear();
 
             _isBebucht = value;

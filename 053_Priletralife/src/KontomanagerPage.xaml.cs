@@ -116,11 +116,11 @@ namespace Priletra.life
 			switch ((string)e.Parameter)
 			{
 				case "ADD-DIRECTDEBIT":
-					ViewModel.SelectedAuftrag = new KontomanagerAuftragViewModel(new data.EntityClasses.Banktransaktionen { Auftragstyp = ElectronicBankingOrders.DirectDebit, Status = 0 }) { Parent = ViewModel };
+					ViewModel.SelectedAuftrag = new KontomanagerAuftragViewModel(new data.EntityClasses.Banktransaktionen { Auftragstyp = (int)ElectronicBankingOrders.DirectDebit, Status = 0 }) { Parent = ViewModel };
 					OrderEditWindow.Show(EditDialogWindow.EditModes.Add);
 					break;
 				case "ADD-REMITT":
-					ViewModel.SelectedAuftrag = new KontomanagerAuftragViewModel(new data.EntityClasses.Banktransaktionen { Auftragstyp = ElectronicBankingOrders.CustomerCreditTransfer, Status = 0 }) { Parent = ViewModel };
+					ViewModel.SelectedAuftrag = new KontomanagerAuftragViewModel(new data.EntityClasses.Banktransaktionen { Auftragstyp = (int)ElectronicBankingOrders.CustomerCreditTransfer, Status = 0 }) { Parent = ViewModel };
 					OrderEditWindow.Show(EditDialogWindow.EditModes.Add);
 					break;
 				case "Movements":

@@ -211,8 +211,8 @@ namespace Priletra.life
     Changed(nameof(NotAllowNullableLeistung));
    }
   }
-  private Pages.Daten_und_Listen.KurseUnterrichte.ViewModels.Leistungsart _Leistungsart;
-  public Pages.Daten_und_Listen.KurseUnterrichte.ViewModels.Leistungsart Leistungsart
+  private Raldero.Types.Enums.Leistungsart _Leistungsart;
+  public Raldero.Types.Enums.Leistungsart Leistungsart
   {
    get { return _Leistungsart; }
    set

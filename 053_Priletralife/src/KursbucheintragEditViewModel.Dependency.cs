@@ -45,6 +45,6 @@ namespace Priletra.life
         /// <summary>
         /// The override, when set, takes precedence over the course's service type.
         /// </summary>
-        bool IstLBRAktiv => this.IsLbrActiveOverride ?? (KursViewModel.Leistungsart == Leistungsart.RehaLeistung);
+        bool IstLBRAktiv => this.IsLbrActiveOverride ?? (KursViewModel.Leistungsart == Raldero.Types.Enums.Leistungsart.RehaLeistung);
     }
 }

@@ -252,7 +252,7 @@ namespace Priletra.life
             // to the ViewModel, which serves as both DataContext and Content.
             ViewModel.SelectedCopyKategorie = ViewModel.SelectedKategorie;
             // Dialog zur Kategorieauswahl mit OK-Schaltfläche erstellen
-            var buttons = new UICommand[] { new UICommand { Id = MessageResult.OK, Caption = "Dialog bestätigen", IsDefault = true, IsCancel = false } };
+            var buttons = new DevExpress.Mvvm.UICommand[] { new DevExpress.Mvvm.UICommand { Id = MessageResult.OK, Caption = "Dialog bestätigen", IsDefault = true, IsCancel = false } };
             var dialog = new DXDialogWindow("Kategorie wählen", buttons);
             dialog.Width = 500d;
             dialog.Height = 250d;

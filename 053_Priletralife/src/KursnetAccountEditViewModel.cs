@@ -55,18 +55,18 @@ namespace Priletra.life
       object res = Dialog.ShowSelectDialog<object>(typeof(MitarbeiterPage), "Mitarbeiter auswählen", IDs, false);
 
       // The selection dialog may return one SimpleMitarbeiter or a sequence of them; both add
-      // entries with role Hauptzuständiger.
+      // entries with role Gesamtansprechpartner.
       if (res != null)
       {
         if (res is MitarbeiterPage.SimpleMitarbeiter m)
         {
-          AddEmployee(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Hauptzuständiger, m.ID);
+          AddEmployee(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Gesamtansprechpartner, m.ID);
         }
         else
         {
           foreach (MitarbeiterPage.SimpleMitarbeiter n in (IEnumerable<MitarbeiterPage.SimpleMitarbeiter>)res)
           {
-            AddEmployee(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Hauptzuständiger, n.ID);
+            AddEmployee(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Gesamtansprechpartner, n.ID);
           }
         }
       }

@@ -182,9 +182,9 @@ namespace Priletra.life
       // undecided.
       NewItem.ReadValues(null);
 
-      // A new account starts with the current user as Direktion, so the
+      // A new account starts with the current user as Leiter, so the
       // at-least-one-responsibility rule holds from the beginning.
-      NewItem.Responsibilities.Add(new KursnetAccountZuständigkeitViewModel(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Direktion, MainModule.ActUser.UserId));
+      NewItem.Responsibilities.Add(new KursnetAccountZuständigkeitViewModel(Priletra.openQcat.Enumerations.AnsprechpartnerRollen.Leiter, MainModule.ActUser.UserId));
 
       while (true)
       {

@@ -30,7 +30,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Track = Priletra.Setup.Helper.Track;
 
 namespace Priletra.life
 {
@@ -39,7 +38,7 @@ namespace Priletra.life
     using Raldero.Types;
     using Raldero.Types.Enums;
 
-    public partial class TeilnehmerListen : BasePage, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class TeilnehmerListen : BasePage
     {
         #region Attached Property DataFields
 

@@ -14,7 +14,7 @@ namespace Priletra.life
 	/// <summary>
 	/// Interaction logic for TeilnehmerListen.xaml
 	/// </summary>
-	public partial class TeilnehmerListen : BasePage, IComponentConnector, IStyleConnector
+	public partial class TeilnehmerListen : BasePage
 	{
 		public class AddressMerkmalAttribute : Attribute
 		{

@@ -15,7 +15,6 @@ using System.Windows;
 using Microsoft.Win32;
 using ListLabelDesigner;
 using DevExpress.Xpf.Grid.TreeList;
-using static LanguageStringResources;
 
 
 namespace Priletra.life

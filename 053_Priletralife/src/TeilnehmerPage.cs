@@ -835,7 +835,7 @@ namespace Priletra.life
             if (auftragID == null && ViewModel.Teilnehmer.GroupBy(x => x.AuftragID ?? 0).Count() == 1)
                 auftragID = ViewModel.Teilnehmer.First().AuftragID;
 
-            ViewModel.ExcelTemplateExport(AufträgeManager.LoadAuftragData(auftragID), ViewModel: ViewModel);
+            ViewModel.ExcelTemplateExport(AufträgeManager.LoadAuftragData(auftragID), null, ViewModel: ViewModel);
         }
 
         private void ExportCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -1022,7 +1022,7 @@ namespace Priletra.life
         {
             // Opens the person record of the current row; EditCommandCanExecute ensures a row is
             // selected.
-            MainModule.NavigateTo(typeof(SdPersonPage), ViewModel.SelectedItem.ID, SdPersonPage.GetTitel($"{ViewModel.SelectedItem.Vorname} {ViewModel.SelectedItem.Nachname}"));
+            MainModule.NavigateTo(typeof(SdPersonPage), [ViewModel.SelectedItem.ID], SdPersonPage.GetTitel($"{ViewModel.SelectedItem.Vorname} {ViewModel.SelectedItem.Nachname}"));
         }
 
         private void EditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)

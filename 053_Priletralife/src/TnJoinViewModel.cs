@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using static Priletra.life.DashboardPage;
-using static Priletra.life.FälleDetailPage;
 using static Priletra.life.MitarbeiterPage;
 
 namespace Priletra.life
@@ -107,12 +105,12 @@ namespace Priletra.life
                         if (WindowRueckgabe2 is SimpleMitarbeiter)
                         {
                             var Mitarbeiter = (SimpleMitarbeiter)WindowRueckgabe2;
-                            SecTns.Add(new Tuple<int, string>(Mitarbeiter.ID, Mitarbeiter.Name.ToString(NameType.NameFormat.MiddleInitial)));
+                            SecTns.Add(new Tuple<int, string>(Mitarbeiter.ID, Mitarbeiter.Name.ToString(NameType.NameFormat.VornameNachname)));
                         }
                         else if (WindowRueckgabe2 is IEnumerable<SimpleMitarbeiter> && ((IEnumerable<SimpleMitarbeiter>)WindowRueckgabe2).Any())
                         {
                             foreach (var item in (IEnumerable<SimpleMitarbeiter>)WindowRueckgabe2)
-                                SecTns.Add(new Tuple<int, string>(item.ID, item.Name.ToString(NameType.NameFormat.MiddleInitial)));
+                                SecTns.Add(new Tuple<int, string>(item.ID, item.Name.ToString(NameType.NameFormat.VornameNachname)));
                         }
                         Changed(nameof(SecTnIDs));
                         Changed(nameof(NextEnabled));

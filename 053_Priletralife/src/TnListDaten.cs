@@ -12,6 +12,18 @@ namespace Priletra.life
     public partial class TnListDaten : Raldero.Types.ITnListDaten, IDisposable
     {
         private DateTime Stichtag;
+
+        public TnListDaten()
+        {
+        }
+
+        /// <summary>
+        /// A row read for the given reference day (the list query's Stichtag); without one, today.
+        /// </summary>
+        public TnListDaten(DateTime? Stichtag)
+        {
+            this.Stichtag = Stichtag ?? DateTime.Today;
+        }
         #region cache für langlebige Dictionary
         /// <summary>
         /// Per-instance caches keyed by ID. Entries loaded once are reused and never refreshed

@@ -146,12 +146,12 @@ namespace Priletra.life
 						// A day attendance stored with lesson ID 0 is taken off this date. When no
 						// attendance was chosen for this lesson, it is set again with the same
 						// key, but now bound to Entry.ID.
-						if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.Massnahmenverlauf, 0, Entry.UE.Zeitraum.Von.Value.Date))
+						if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date))
 						{
-							var key = Anwesenheiten.GetAnwesenheitKey(db, ActiveRegistration.ID, AwHerkunft.Massnahmenverlauf, 0, Entry.UE.Zeitraum.Von.Value.Date);
-							Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.Massnahmenverlauf, 0, Entry.UE.Zeitraum.Von.Value.Date, true);
+							var key = Anwesenheiten.GetAnwesenheitKey(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date);
+							Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date, true);
 							if (key != null && item.SelectedAnwesenheit == null)
-								Anwesenheiten.SetAnwesenheit(db, ActiveRegistration.ID, Entry.UE.Zeitraum.Von.Value.Date, Entry.UE.Zeitraum.Von.Value.Date, AwHerkunft.Massnahmenverlauf, Entry.ID, new AwData { AWKey = key }, false, false, ActiveRegistration.AuftragID, true, true, null);
+								Anwesenheiten.SetAnwesenheit(db, ActiveRegistration.ID, Entry.UE.Zeitraum.Von.Value.Date, Entry.UE.Zeitraum.Von.Value.Date, AwHerkunft.EinträgeBase, Entry.ID, new AwData { AWKey = key }, false, false, ActiveRegistration.AuftragID, true, true, null);
 						}
 
 
@@ -163,7 +163,7 @@ namespace Priletra.life
 							{
 								if (Entry.UE.Zeitraum.Von != null)
 								{
-									if (!Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.Massnahmenverlauf, Entry.ID, Entry.UE.Zeitraum.Von.Value.Date))
+									if (!Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, Entry.ID, Entry.UE.Zeitraum.Von.Value.Date))
 									{
 										// Only the first key flagged for lessons in the
 										// participant's measure is used. Without such a key
@@ -179,16 +179,16 @@ namespace Priletra.life
 										else
 											for (; ; )
 											{
-												((System.Data.Entity.Core.Objects.ObjectContext)db).DetectChanges();
+												db.ChangeTracker.DetectChanges();
 												//Objectmanagerinhalte, die sich auf nicht persistierbare änderungen beziehen werden gelöscht und gelten danach als zusätzlich eingefügt. Sie müssen für kommende SavePage-calls entfernt werden.
-												foreach (var item2 in ((System.Data.Entity.Core.Objects.ObjectContext)db).ObjectStateManager.GetObjectStateEntries(System.Data.Entity.EntityState.Added))
+												foreach (var item2 in db.ChangeTracker.Entries().Where(e => e.State == Microsoft.EntityFrameworkCore.EntityState.Added).ToArray())
 													db.Remove(item2.Entity);
 												var err = Anwesenheiten.SetAnwesenheit(
 													db,
 													ActiveRegistration.ID,
 													Entry.UE.Zeitraum.Von.Value.Date,
 													Entry.UE.Zeitraum.Von.Value.Date,
-													AwHerkunft.Massnahmenverlauf,
+													AwHerkunft.EinträgeBase,
 													Entry.ID,
 													new AwData { AWKey = auto, FzMinuten = null },
 													false,
@@ -223,10 +223,10 @@ namespace Priletra.life
 
 							if (item.SelectedAnwesenheit != null && !item.SelectedAnwesenheit.IsAnwesend)
 							{
-								if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.Massnahmenverlauf, Entry.ID))
+								if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, Entry.ID))
 									for (; ; )
 									{
-										var err = Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.Massnahmenverlauf, Entry.ID, null, false);
+										var err = Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.EinträgeBase, Entry.ID, null, false);
 										if (err.Exception == null && !err.FrozenRemoveDates.Any())
 											break;
 										var result = Msg.Show("Anwesenheiten",

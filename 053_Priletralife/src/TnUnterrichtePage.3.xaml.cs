@@ -161,7 +161,7 @@ namespace Priletra.life
             {
                 if (dbDurchUnterricht.UE.UE != null)
                 {
-                    if (Anwesenheiten.HasAnwesenheit(this.db, ActiveRegistration.ID, AwHerkunft.Unterricht, dbDurchUnterricht.ID, dbDurchUnterricht.UE.Zeitraum.Von.Value))
+                    if (Anwesenheiten.HasAnwesenheit(this.db, ActiveRegistration.ID, AwHerkunft.Unterrichte, dbDurchUnterricht.ID, dbDurchUnterricht.UE.Zeitraum.Von.Value))
                     {
                         // Single() needs exactly one attendance value with IsAnwesend among
                         // AnwesenheitValues.
@@ -281,7 +281,7 @@ namespace Priletra.life
                         do
                         {
                             var anwRem =
-                                Anwesenheiten.RemoveAnwesenheit(this.db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.Unterricht, viewEntry.DbEntry.ID, null, false);                            
+                                Anwesenheiten.RemoveAnwesenheit(this.db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.Unterrichte, viewEntry.DbEntry.ID, null, false);                            
 
                             // Frozen dates that could not be removed count as a failure, the same
                             // as an exception. Both lead to the Abort/Retry/Ignore prompt.

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using System.Windows.Threading;
-using TeilnehmerPage = Priletra.life.HObjekt.TeilnehmerPage;
 using Unterrichtsvorbereitung = Priletra.life.data.EntityClasses.Unterrichtsplanung;
 
 namespace Priletra.life
@@ -82,7 +81,7 @@ namespace Priletra.life
                 // originals are not changed on save.
                 var LstgEntries = db.Leistungen.AsNoTracking().Where(x => x.Quelle.HasValue
                                                                           && x.QuelleID.HasValue
-                                                                          && x.Quelle.Value == (int)LeistungenSourceEnum.Unterricht
+                                                                          && x.Quelle.Value == (int)LeistungserfassungQuellen.TnUnterricht
                                                                           && EntriesToCopyIds.Contains((long)x.QuelleID.Value)
                                                                           && x.TechDaten.Geloescht == false).ToArray();
 
@@ -106,7 +105,7 @@ namespace Priletra.life
                     .Where(x => x.TvID.HasValue)
                     .Select(x => x.TvID.Value);
                 
-                List<Tuple<int, int, int>> CopyLstgGroupsResult = null;
+                List<Priletra.life.Managers.LeistungGroupIdTranslation> CopyLstgGroupsResult = null;
                 
                 //checking every selected Doku that will receive an entry copy.
                 foreach (var Tna in TeilnehmerAnschriften)
@@ -160,7 +159,7 @@ namespace Priletra.life
                                 {
                                     var newLstg = LeistungenManager.Instance.Duplicate(lstg);
                                     newLstg.TeilnahmeverlaufID = Tna.TvID.Value;
-                                    newLstg.Quelle = (int)LeistungenSourceEnum.Unterricht;
+                                    newLstg.Quelle = (int)LeistungserfassungQuellen.TnUnterricht;
 
                                     // This keeps the source group ID for now. It is swapped for
                                     // the copied group's ID after saving.
@@ -214,8 +213,8 @@ namespace Priletra.life
                                 // the result has no pair, or more than one pair, for this record
                                 // and group. The result is never null here, because LstgCopy is
                                 // only filled when TransferLstg is true.
-                                var group = CopyLstgGroupsResult.Single(x => x.Item1 == Leistung.TeilnahmeverlaufID.Value && x.Item2 == Leistung.GruppeId.Value);
-                                Leistung.GruppeId = group.Item3;
+                                var group = CopyLstgGroupsResult.Single(x => x.TnvId == Leistung.TeilnahmeverlaufID.Value && x.SourceGroupId == Leistung.GruppeId.Value);
+                                Leistung.GruppeId = group.TargetGroupId;
                             }
 
                             db.Leistungen.AddObject(item.Item2);

@@ -30,7 +30,6 @@ using Raldero.Components.NativeActiveDocument;
 using Raldero.Types.VisualTokens;
 using Priletra.life.Logic;
 using Priletra.life.PageWeb.Models;
-using Integration = Priletra.bamf.Integration;
 
 namespace Priletra.life
 {

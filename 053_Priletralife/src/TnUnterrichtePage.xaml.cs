@@ -2,6 +2,8 @@
 
 using System;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Priletra.common;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -192,7 +194,7 @@ namespace Priletra.life
 
             ViewModel.IstLBRAktiv = db.Teilnahmeverlauf.OfType<Teilnahmeverlauf>().AsNoTracking().Where(x => x.ID == TnVID).Select(x => x.Auftrag == null || x.Auftrag.Konfig == null ? false : x.Auftrag.Konfig.IsLbrActive).FirstOrDefaultSafe();
 
-            var Queries = new Func<QlDataContext, int, System.Linq.IQueryable<object>>[]
+            var Queries = new Func<QlDataContext, int, System.Collections.Generic.IEnumerable<object>>[]
             {
                 MainModule.Queries.QueryMarkierungenForTnUnterrichtePage,
                 MainModule.Queries.QueryZuständigkeitenSmall,
@@ -247,7 +249,7 @@ namespace Priletra.life
                     // Plans come in ascending date order, while lessons further down come in
                     // descending date order. ID is the tie-breaker, which keeps the skip/take
                     // pages stable.
-                    fetchedDataArray = ((ObjectQuery<EntryBase>)db.EntryBase).OfType<Unterrichtsplanung>().Include(nameof(Unterrichtsplanung.Categories))
+                    fetchedDataArray = db.EntryBase.OfType<Unterrichtsplanung>().Include(nameof(Unterrichtsplanung.Categories))
                         .Where(u => TnVIDs.Contains(u.TeilnahmeverlaufID) && u.TechDaten.Geloescht == false)
                         .OrderBy(u => u.Zeitraum.Von)
                         .ThenByDescending(u => u.ID)
@@ -307,7 +309,7 @@ namespace Priletra.life
                     if (worker.CancellationPending)
                         return null;
 
-                    fetchedDataArray = ((ObjectQuery<EntryBase>)db.EntryBase).OfType<Unterrichtsdurchführung>().Include(nameof(Unterrichtsdurchführung.Categories))
+                    fetchedDataArray = db.EntryBase.OfType<Unterrichtsdurchführung>().Include(nameof(Unterrichtsdurchführung.Categories))
                         .Where(u => TnVIDs.Contains(u.TeilnahmeverlaufID) && u.TechDaten.Geloescht == false)
                         .OrderByDescending(u => u.UE.Zeitraum.Von)
                         .ThenByDescending(u => u.ID)
@@ -624,7 +626,7 @@ namespace Priletra.life
                     IEnumerable<Unterrichtsdurchführung> fetchedData;
                     lock (db)
                     {
-                        fetchedData = ((ObjectQuery<EntryBase>)db.EntryBase).OfType<Unterrichtsdurchführung>().Include(nameof(Unterrichtsdurchführung.Categories)).Where(u => u.TeilnahmeverlaufID == TnVID && u.KursbuchID.HasValue)
+                        fetchedData = db.EntryBase.OfType<Unterrichtsdurchführung>().Include(nameof(Unterrichtsdurchführung.Categories)).Where(u => u.TeilnahmeverlaufID == TnVID && u.KursbuchID.HasValue)
                         .OrderBy(u => u.UE.Zeitraum.Von)
                         .ThenByDescending(u => u.ID)
                         .Skip(skip)
@@ -790,9 +792,9 @@ namespace Priletra.life
                     if (!LehrkraftIDs.Contains(klassenbuch.LehrkraftID.Value))
                         LehrkraftIDs.Add(klassenbuch.LehrkraftID.Value);
 
-                if (klassenbuchAnwesenheit.Status != (int)KlassenbuchAw_Status.Abwesend)
+                if (klassenbuchAnwesenheit.Status != (int)UnterrichtAnwesenheitenStatus.abwesend)
                 {
-                    if (klassenbuchAnwesenheit.Status == (int)KlassenbuchAw_Status.Verspätet)
+                    if (klassenbuchAnwesenheit.Status == (int)UnterrichtAnwesenheitenStatus.verspätet)
                     {
                         if (klassenbuchAnwesenheit.Verspätungszeit != null)
                         {
@@ -812,7 +814,7 @@ namespace Priletra.life
                 // ones. Those are later used to remove attendance.
                 createdEntries.Add(klassenbuchAnwesenheit, newEntry);
 
-                if (klassenbuchAnwesenheit.Status == (int)KlassenbuchAw_Status.Abwesend)
+                if (klassenbuchAnwesenheit.Status == (int)UnterrichtAnwesenheitenStatus.abwesend)
                 {
                     // An absent participant gets the planned content kept inside a notice, and
                     // zero units. Comparing before assigning keeps repeated syncs from changing
@@ -825,7 +827,7 @@ namespace Priletra.life
                     if (newEntry.UE.UE != 0)
                         newEntry.UE.UE = 0;
                 }
-                else if (klassenbuchAnwesenheit.Status == (int)KlassenbuchAw_Status.Verspätet)
+                else if (klassenbuchAnwesenheit.Status == (int)UnterrichtAnwesenheitenStatus.verspätet)
                 {
                     // For a late arrival, the note is only written on new entries or when the
                     // remark is empty. Otherwise an existing remark would get the prefix added
@@ -884,7 +886,7 @@ namespace Priletra.life
                             if (CancelSynchronizePending)
                                 return false;
 
-                            if (!createdEntry.Value.TechDaten.Geloescht && createdEntry.Key.Status != (int)KlassenbuchAw_Status.Abwesend)
+                            if (!createdEntry.Value.TechDaten.Geloescht && createdEntry.Key.Status != (int)UnterrichtAnwesenheitenStatus.abwesend)
                             {
                                 // Attendance is set for a single day, the lesson's start date, and
                                 // the lesson ID is passed as reference. A lesson without a start
@@ -900,7 +902,7 @@ namespace Priletra.life
                                     break;
                                 }
                             }
-                            else if (createdEntry.Value.TechDaten.Geloescht || createdEntry.Key.Status == (int)KlassenbuchAw_Status.Abwesend)
+                            else if (createdEntry.Value.TechDaten.Geloescht || createdEntry.Key.Status == (int)UnterrichtAnwesenheitenStatus.abwesend)
                             {
                                 var currentExc = Priletra.life.Aw.Anwesenheiten.RemoveAnwesenheit(db, TnVID, MaßnahmeID, 2, createdEntry.Value.ID, createdEntry.Value.UE.Zeitraum.Von.Value.Date);
                                 exc.FrozenRemoveDates.AddRange(currentExc.FrozenRemoveDates);
@@ -1032,9 +1034,9 @@ namespace Priletra.life
             // Otherwise the class book values are copied.
             if (kursbuchEnhancedProperties.IsNotProvided == null)
             {
-                if (unterrichtsEnhancedProperties.IsNotProvided != (Aw.Status == (int)KlassenbuchAw_Status.Abwesend))
+                if (unterrichtsEnhancedProperties.IsNotProvided != (Aw.Status == (int)UnterrichtAnwesenheitenStatus.abwesend))
                 {
-                    unterrichtsEnhancedProperties.IsNotProvided = Aw.Status == (int)KlassenbuchAw_Status.Abwesend;
+                    unterrichtsEnhancedProperties.IsNotProvided = Aw.Status == (int)UnterrichtAnwesenheitenStatus.abwesend;
                     changedProperties = true;
                 }
 
@@ -1104,7 +1106,7 @@ namespace Priletra.life
 
             // A value from the class book takes precedence, and the attendance status is used only
             // when that value is null.
-            unterrichtsEnhancedProperties.IsNotProvided = kursbuchEnhancedProperties.IsNotProvided ?? Aw.Status == (int)KlassenbuchAw_Status.Abwesend;
+            unterrichtsEnhancedProperties.IsNotProvided = kursbuchEnhancedProperties.IsNotProvided ?? Aw.Status == (int)UnterrichtAnwesenheitenStatus.abwesend;
 
             unterrichtsEnhancedProperties.IsNotProvidedReason = kursbuchEnhancedProperties.IsNotProvidedReason ?? Aw.Bemerkungen;
 

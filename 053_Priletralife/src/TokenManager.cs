@@ -33,11 +33,10 @@ public class TokenManager
         // Each ID is null when nothing of that kind is active, so placeholders needing it fail or
         // fall back later.
         return new Tokenizer(
-                    ContextId: new ContextIdDictionary(
                         PersonId: MainModule.TeilnehmerOperations?.Active?.ID,
                         TeilnahmeId: MainModule.TeilnehmerOperations?.GetActiveRegistration()?.ID,
                         AuftragId: AuftragContainer.AktivAuftrag?.ID,
-                        UserId: MainModule.ActUser.UserId)
+                        BenutzerId: MainModule.ActUser.UserId
                );
     }
 
@@ -48,12 +47,12 @@ public class TokenManager
         return DataType switch
         {
             "SD.Gruppen" => GetGruppen(
-                pPersonId: Tokenizer.ContextIds[ReferenceType.Person]),
+                pPersonId: Tokenizer.ContextIds.GetIntValue(ReferenceType.Person)),
             "Tn.Gruppen" => GetGruppen(
-                pTeilnahmeId: Tokenizer.ContextIds[ReferenceType.Teilnahme],
-                pPersonId: Tokenizer.ContextIds[ReferenceType.Person]),
+                pTeilnahmeId: Tokenizer.ContextIds.GetIntValue(ReferenceType.Teilnahme),
+                pPersonId: Tokenizer.ContextIds.GetIntValue(ReferenceType.Person)),
             "Mg.Gruppen" => GetGruppen(
-                pMitgliedschaftId: Tokenizer.ContextIds[ReferenceType.Mitgliedschaft]),
+                pMitgliedschaftId: Tokenizer.ContextIds.GetIntValue(ReferenceType.Mitgliedschaft)),
             _ => throw new NotImplementedException($"Der Datentyp '{DataType}' wurde nicht implementiert.")
         };
     }
@@ -161,7 +160,7 @@ public class TokenManager
         int? pPersonId = null,
         int? pMitgliedschaftId = null)
     {
-        using data.QlDataContext db = ConnectionManager.NewDataContext(returnFunktion: "GetGruppen");
+        using data.QlDataContext db = ConnectionManager.NewDataContext("GetGruppen");
         if (pTeilnahmeId.HasValue)
         {
             // This includes groups of this participation plus person-wide groups (no
@@ -304,10 +303,10 @@ public class TokenManager
 
     internal static TokenBase GetEigeneSeite(SeitenToken SourceToken, Tokenizer Tokenizer)
     {
-        var AuftragID = Tokenizer.ContextIds[ReferenceType.Auftrag];
-        var pTeilnahmeId = Tokenizer.ContextIds[ReferenceType.Teilnahme];
-        var pPersonId = Tokenizer.ContextIds[ReferenceType.Person];
-        var pMitgliedschaftId = Tokenizer.ContextIds[ReferenceType.Mitgliedschaft];
+        var AuftragID = Tokenizer.ContextIds.GetIntValue(ReferenceType.Auftrag);
+        var pTeilnahmeId = Tokenizer.ContextIds.GetIntValue(ReferenceType.Teilnahme);
+        var pPersonId = Tokenizer.ContextIds.GetIntValue(ReferenceType.Person);
+        var pMitgliedschaftId = Tokenizer.ContextIds.GetIntValue(ReferenceType.Mitgliedschaft);
         var ReferenceDate = Tokenizer.ReferenceDate;
 
         // Parameter 0 holds the path "Page.Field", and parameter 1 holds the optional date column
@@ -333,7 +332,7 @@ public class TokenManager
         // ignores case. Stray leading or trailing dots and spaces are removed.
         var FieldNavString = string.Join(".", splPath.Skip(1)).Trim().Trim('.').Trim().ToLower();
 
-        using data.QlDataContext db = ConnectionManager.NewDataContext(returnFunktion: "GetEigeneSeite");
+        using data.QlDataContext db = ConnectionManager.NewDataContext("GetEigeneSeite");
         // Load page definition.
         data.EntityClasses.PageConfiguration CustomPageConfig = FromCache(CacheKey: $"{sPageName}Config",
                             DefaultValue: () =>
@@ -352,7 +351,7 @@ public class TokenManager
             throw new Exception($"Die Seite \"{sPageName}\" ist aktuell nicht veröffentlicht. Deshalb kann der gewünschte Wert nicht abgerufen werden.");
 
         // A table page holds several rows per owner, so a date column is needed to choose one row.
-        if (GetReferenceDateRowFromTable == false && CustomPageConfig.PageLayout == (int)PageLayouts.Table)
+        if (GetReferenceDateRowFromTable == false && CustomPageConfig.PageLayout == (int)PageLayouts.Tabelle)
             throw new Exception($"Die Seite \"{CustomPageConfig.PageTitle}\" ist eine Tabelle. Daher wird ein Parameter für die Stichtag-Spalte und ein Stichtag benötigt.");
 
         // The ID that the page's rows are keyed by depends on the page's data category. If no ID
@@ -429,7 +428,7 @@ public class TokenManager
         var FieldList = PageModel.GetSqlFieldList();
         // The field is looked up by its internal navigation path first. If that fails, the first
         // tool whose SQL field names contain the path is used.
-        var DataTool = CustomPageModel.FindToolByInternalFieldName(PageModel, navigationPath: FieldNavString, ignoreProjectContext: true);
+        var DataTool = CustomPageModel.FindToolByInternalFieldName(PageModel, FieldNavString, IgnoreCase: true);
 
         if (DataTool == null)
         {

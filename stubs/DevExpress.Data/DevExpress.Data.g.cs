@@ -20,13 +20,5 @@ namespace DevExpress.Data
     {
         public global::DevExpress.Data.Filtering.CriteriaOperator Filter { get; set; }
     }
-    public partial class UnboundColumnType
-    {
-        public static global::DevExpress.Data.UnboundColumnType Boolean { get; set; }
-        public static global::DevExpress.Data.UnboundColumnType DateTime { get; set; }
-        public static global::DevExpress.Data.UnboundColumnType Decimal { get; set; }
-        public static global::DevExpress.Data.UnboundColumnType Integer { get; set; }
-        public static global::DevExpress.Data.UnboundColumnType Object { get; set; }
-        public static global::DevExpress.Data.UnboundColumnType String { get; set; }
-    }
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }

@@ -12,6 +12,7 @@ using Priletra.Navigator;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Messages;
 using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life.Fristen {

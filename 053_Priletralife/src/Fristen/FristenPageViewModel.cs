@@ -9,6 +9,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Fristen;
 using Priletra.life.Managers.Responsibilities;
+using DevExpress.Mvvm;
 
 namespace Priletra.life.Fristen;
 
@@ -100,7 +101,8 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 
 	private void OnTnDataChanged()
 	{
-		base.Changed("TnBegin", "TnEnd");
+		base.Changed("TnBegin");
+		base.Changed("TnEnd");
 	}
 
 	public System.DateTime? TnBegin => TnData?.ActiveRegistration?.Zeitraum.Von;
@@ -240,7 +242,7 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 				};
 		fristViewModel.ReferenceEntityName=this.PageMode switch
 				{
-					FristenPageModes.Tn => tn.ToName(data.ValueTypeClasses.NameType.NameFormat.FamFamVorFirFir), 
+					FristenPageModes.Tn => tn.ToName(data.ValueTypeClasses.NameType.NameFormat.NachnameVorname), 
 					FristenPageModes.Project => AufträgeManager.CurrentId.ToString(), 
 					_ => null, 
 				};
@@ -303,6 +305,9 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 			this.LoadDataAsync(this.LoadDataCompleted);
 		}
 	}
+
+	// Set while a load runs (LoadDataAsync drops a request that comes meanwhile).
+	private bool IsLoading;
 
 	private async void LoadDataAsync(System.Action<System.Exception, data.EntityClasses.Frist[]> CompletedAction)
 	{

@@ -193,12 +193,6 @@ namespace Priletra.life.Resources {
             }
         }
         
-        public static string Close {
-            get {
-                return ResourceManager.GetString("Close", resourceCulture);
-            }
-        }
-        
         public static string FehlerbeiSpeichernTopic {
             get {
                 return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);

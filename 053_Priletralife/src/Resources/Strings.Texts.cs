@@ -3,6 +3,13 @@
 namespace Priletra.life.Resources {
     public partial class Strings {
         public static string Close => "Schließen";
+        // FristenPage: the action keys its view model switches on, and the menu titles.
+        public static string AddNew => "AddNew";
+        public static string AddCopy => "AddCopy";
+        public static string FristAddTitle => "Neue Frist";
+        public static string FristAddCopyTitle => "Frist kopieren";
+        public static string FristEditTitle => "Frist bearbeiten";
+        public static string FristDelTitle => "Frist löschen";
         public static string ActionButtonClose => "Schließen";
         public static string ActionMenuClosePageLink => "Seite schließen";
         public static string Add => "Hinzufügen";

@@ -198,7 +198,7 @@ public class GruppenzuordnungViewModel : NavigationAwareDataViewModelBase, ICont
         } else {
             vm.SelectedGruppenArt = TnGruppenArt.Mandant;
         }
-        if (dialogService.ShowDialog(DialogCommands, "Einer Gruppe zuweisen", vm).Id != MessageResult.OK) return;
+        if (dialogService.ShowDialog(DialogCommands, "Einer Gruppe zuweisen", vm).Id is not MessageResult.OK) return;
 
         var newAssignment = new TeilnehmerfilterReg() {
             TeilnahmeverlaufID = navParams.ActiveRegistration?.ID,

@@ -57,12 +57,12 @@ public partial class ZeugnisPage : BasePage
 	/// </summary>
 	public new static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
 	{
-		return Raldero.Types.Enums.PageRightZuständigkeitart.RZ_Personen;
+		return Raldero.Types.Enums.PageRightZuständigkeitart.Person;
 	}
 
 	public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 	{
-		return Raldero.Types.Enums.PageRightZuständigkeitart.RZ_Personen;
+		return Raldero.Types.Enums.PageRightZuständigkeitart.Person;
 	}
 
 	protected override void ActivateActionMenu()

@@ -259,7 +259,7 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
                 // Tage2 falls back to Tage when it was never set.
                 u.Tage2 ??= u.Tage;
 
-                if (u.Richtung == Urlaubsanspruch.Urlaub)
+                if (u.Richtung == (int)Urlaubsanspruch.Urlaub)
                 {
                     // Booked vacation ranges go into zList so that attendance days they already
                     // cover are not turned into derived entries and counted a second time.
