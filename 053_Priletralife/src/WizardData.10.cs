@@ -97,7 +97,7 @@ namespace Priletra.life
         {
             // The event is marked done before the registration lookup. If anything below throws,
             // the event object already carries this status.
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
             // This call passes true as the last argument, whereas the exit and contact handlers
             // pass false.
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, true);
@@ -119,7 +119,7 @@ namespace Priletra.life
                         {
                             // Days marked keineAngabeAusfall are not written, so any attendance
                             // already stored for that date stays as it was.
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -134,7 +134,7 @@ namespace Priletra.life
                         AnwesenheitTagTyp TagMit = monat30.tag.Length >= tag ? monat30.tag[tag - 1] : null;
                         if (TagMit != null)
                         {
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -150,7 +150,7 @@ namespace Priletra.life
 
                         if (TagMit != null)
                         {
-                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keineAngabeAusfall)
+                            if (TagMit.auspraegung != AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(currentverlauf, TagMit.auspraegung.GetXMLEnumDescription(true), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, tag), false);
                             }
@@ -167,7 +167,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBvb214(IEmawData emaw, AustrittBVBTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             // Exit handling sets the customer's exit flags and date from the message date. The
             // exit event is recorded on the first EmawDaten entry as already done.
@@ -184,10 +184,10 @@ namespace Priletra.life
             // including members added to BeendigungTyp later, falls to abgebrochen.
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:
@@ -205,20 +205,20 @@ namespace Priletra.life
             // The planned lower secondary certificate is recorded as an exam result. ja is stored
             // as passed and erwägung as not passed. nein adds nothing. Each exit message adds a
             // new entry rather than replacing an earlier one.
-            if (austritt.hsaziel == HSAZielTyp.ja)
+            if (austritt.hsaziel == HSAZielTyp.HSAerworben)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_BestandenImportColumn });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
-            else if (austritt.hsaziel == HSAZielTyp.erwägung)
+            else if (austritt.hsaziel == HSAZielTyp.HSAangestrebtabernichterworben)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Hauptschulabschluss, Status = (int)Pruefungsauspraegung.Angetreten_NichtBestandenImportColumn });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
 
             }
 
 
 
             // Both ja and erwägung mark the certificate as planned. Only nein clears the flag.
-            currentverlauf.Massnahmeziele.HSAvorgesehen = !(austritt.hsaziel == HSAZielTyp.nein);
+            currentverlauf.Massnahmeziele.HSAvorgesehen = !(austritt.hsaziel == HSAZielTyp.HSAnichtangestrebt);
 
 
             currentverlauf.Status = (int)statusneu;
@@ -253,7 +253,7 @@ namespace Priletra.life
 
         private static void IntegrateEmawAustrittBnf214(IEmawData emaw, AustrittBNFTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
@@ -266,10 +266,10 @@ namespace Priletra.life
             Teilnahmestatus statusneu;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:
@@ -284,17 +284,17 @@ namespace Priletra.life
 
             // keinStatusAlter is stored as a passed vocational exam, Status1 as failed, and
             // Status2 as partial qualification. Other values add no exam result.
-            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.keinStatusAlter)
+            if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlusserreicht)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Bestanden });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Status1)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Abschlussnichterreicht)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Nichtbestanden });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
             }
-            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.Status2)
+            else if (austritt.ergebnisausbildung == ErgebnisAusbildungTyp.TeilnahmevorAbschlusspruefungbeendet)
             {
-                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Pruefungsarten.Berufsausbildung, Status = (int)Pruefungsauspraegung.Teilqualifizierung });
+                currentverlauf.Pruefungsergebnisse.Add(new Pruefungsergebnisse { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.Abschlussprüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.teilgenommen });
 
             }
 
@@ -328,7 +328,7 @@ namespace Priletra.life
         /// </summary>
         private static void IntegrateEmawAustritt214(IEmawData emaw, AustrittTyp austritt, ref ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
         {
-            NeuesEreignis.Status = (int)EreignisZustaende.Erledigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Processed;
 
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
@@ -341,10 +341,10 @@ namespace Priletra.life
             Teilnahmestatus statusneu;
             switch (austritt.beendigung)
             {
-                case BeendigungTyp.Qualifizierung_regulaer_beendet:
+                case BeendigungTyp.regulaer:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
-                case BeendigungTyp.subsidiär:
+                case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
                     statusneu = Teilnahmestatus.abgeschlossen;
                     break;
                 default:
@@ -385,7 +385,7 @@ namespace Priletra.life
 
             // Unlike attendance and exit messages, a contact registration leaves the event waiting
             // for further information, not done.
-            NeuesEreignis.Status = (int)EreignisZustaende.WeitereInformationenBenötigt;
+            NeuesEreignis.Status = (int)Raldero.Types.Enums.EreignisStatus.Recieved;
             Teilnahmeverlauf currentverlauf = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTypes.none, false);
 
             customer.AnmeldungKontakt = true;
