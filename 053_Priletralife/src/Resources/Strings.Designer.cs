@@ -193,11 +193,6 @@ namespace Priletra.life.Resources {
             }
         }
         
-        public static string Close {
-            get {
-                return ResourceManager.GetString("Close", resourceCulture);
-            }
-        }
         
         public static string FehlerbeiSpeichernTopic {
             get {
@@ -244,6 +239,12 @@ namespace Priletra.life.Resources {
         public static string TopClose {
             get {
                 return ResourceManager.GetString("TopClose", resourceCulture);
+            }
+        }
+        
+        public static string TextSchließen {
+            get {
+                return ResourceManager.GetString("TextSchließen", resourceCulture);
             }
         }
     }
