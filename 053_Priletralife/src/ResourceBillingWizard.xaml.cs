@@ -4,6 +4,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.Windows;
 using Raldero.Components.Wizard;
 using Priletra.life.Enumerations;
+using Raldero.Types.Enums;
 namespace Priletra.life;
 
 public partial class ResourceBillingWizard
@@ -73,7 +74,7 @@ public partial class ResourceBillingWizard
 						"Es gibt mindestens einen Debitor bei dem keine Zahlungsbedingung ausgewählt wurde. Wählen Sie eine Zahlungsbedingung oder wählen Sie den Debitor ab, um fortzufahren.");
 				}
 				else if (ViewModel.Debitoren.Any(x => x.IsChecked && (x.SelectedZahlungsbedingung == null
-					|| x.SelectedZahlungsbedingung.Zahlungsweise == (int)eRechnungenZahlungsbedingungenZahlungsweise.Lastschrift && !x.Bankkonto.SepaLastschriftmandat)))
+					|| x.SelectedZahlungsbedingung.Zahlungsweise == (int)Zahlarten.Lastschrift && !x.Bankkonto.SepaLastschriftmandat)))
 				{
 					Msg.Show("Ressourcen abrechnen", "Fehlendes SEPA-Lastschriftmandat",
 						"Es gibt mindestens einen Debitor mit einer Lastschrift als Zahlungsbedingung, jedoch ohne ein Lastschriftmandat. Wenn Ihnen ein Mandat vorliegt, geben Sie dieses an, ansonsten wechseln Sie die Zahlungsbedingung.");
@@ -85,7 +86,7 @@ public partial class ResourceBillingWizard
 					// may run on another thread.
 					wizard.ActivePage.NextButtonEnabled = false;
 					wizard.ActivePage.BackButtonEnabled = false;
-					ViewModel.LoadProfilAsync().ContinueWith(_ => Dispatcher.BeginInvoke(() =>
+					ViewModel.LoadProfilAsync(null).ContinueWith(_ => Dispatcher.BeginInvoke(() =>
 					{
 						wizard.ActivePage.NextButtonEnabled = true;
 						wizard.ActivePage.BackButtonEnabled = true;
@@ -146,15 +147,15 @@ public partial class ResourceBillingWizard
 			var zahlungsbedingungen = dataContext.RechnungenZahlungsbedingungen.Where(s => s.TechDaten.Geloescht == false).ToArray();
 			ViewModel.Zahlungsbedingungen = dataContext.RechnungenZahlungsbedingungen.Where(s => s.TechDaten.Geloescht == false).ToArray();
 
-			var key = dataContext.Rechnungskonfig.Where(k => k.MandantID == Identity.IdentityManager.ClientId && k.Rechnungsart == (int)eRechnungsarten.Rechnung
+			var key = dataContext.Rechnungskonfig.Where(k => k.MandantID == Identity.IdentityManager.ClientId && k.Rechnungsart == (int)RechnungArten.Rechnung
 				&& k.TechDaten.Geloescht == false).ToArray();
 			// The configured value replaces the view model's default when it exists;
 			// SingleOrDefault throws if more than one row of this kind is configured.
-			ViewModel.Titel = key.Where(st => st.KonfigArt == (int)eRechnungKonfigArt.Titel).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Titel)
+			ViewModel.Titel = key.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardTitel).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Titel)
 				.SingleOrDefault();
-			ViewModel.Rechnungstext = key.Where(st => st.KonfigArt == (int)eRechnungKonfigArt.TitelUnterText).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Rechnungstext)
+			ViewModel.Rechnungstext = key.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardText).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Rechnungstext)
 				.SingleOrDefault();
-			ViewModel.Fußtext = key.Where(st => st.KonfigArt == (int)eRechnungKonfigArt.Schluss).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Fußtext)
+			ViewModel.Fußtext = key.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardFußtext).Select(st => st.Wert).DefaultIfEmpty(ViewModel.Fußtext)
 				.SingleOrDefault();
 
 			// Takes the business year with the latest start; with none for this client, the ID
@@ -177,9 +178,9 @@ public partial class ResourceBillingWizard
 			.FirstOrDefault();
 		ViewModel.CalcMode = App.ClientDbSettings.CashRechnungKalkulationsmodus;
 
-		var UStIdNrArtID = Listings.ReferenzNrArten.Where(x => x.EnumID == (int)Listings.ReferenzNrEnum.UstIdNr)
+		var UStIdNrArtID = Listings.ReferenzNrArten.Where(x => x.EnumID == (int)RefNrArten.UStIdNr)
 			.Select(x => x.ID).FirstOrDefault();
-		var SteuerNrArtID = Listings.ReferenzNrArten.Where(x => x.EnumID == (int)Listings.ReferenzNrEnum.Steuernummer)
+		var SteuerNrArtID = Listings.ReferenzNrArten.Where(x => x.EnumID == (int)RefNrArten.SteuerNr)
 			.Select(x => x.ID).FirstOrDefault();
 
 		ViewModel.UStIdNr = MainModule.ActMandant.Referenznummern

@@ -126,7 +126,7 @@ public class ResourceRechnungsBuchungenViewModel : ViewModelBase
 
                         return true;
                     },
-                    x => Changed("Debitor"));
+                    x => Changed("Debitor"), null);
             }
 
             return dname.Name;

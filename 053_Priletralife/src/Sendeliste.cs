@@ -157,8 +157,9 @@ namespace Priletra.life
         }
         public SendModes SendeMode
         {
-            get { return (SendModes)DbEntry.Sendemodus; }
-            set { DbEntry.Sendemodus = (int)value; Changed(nameof(SendeMode)); }
+            // The column holds the mode's number as text; an empty one is read as Mail.
+            get { return int.TryParse(DbEntry.Sendemodus, out int Modus) ? (SendModes)Modus : SendModes.Mail; }
+            set { DbEntry.Sendemodus = ((int)value).ToString(); Changed(nameof(SendeMode)); }
         }
         public SendStates State
         {

@@ -73,7 +73,7 @@ namespace Priletra.life
         {
             if (ViewModel == null) { return; }
 
-            if (e.SelectionFlags.HasFlag(Raldero.Components.Wizard.WizardPageSelectionChangeSource.Navigation))
+            if ((e.SelectionFlags & (Raldero.Components.Wizard.WizardPageSelectionFlags.ForwardProgress | Raldero.Components.Wizard.WizardPageSelectionFlags.BackwardProgress)) != 0)
             {
                 // Bankverbindungen für die Auswahl in den Optionen holen.
                 if (e.NewSelectedPage == this.OptionsPage || e.NewSelectedPage == this.UmsatzOptionsPage || e.NewSelectedPage == this.ZahlungsimportOptionsPage || e.NewSelectedPage == this.AghOptionsPage)
@@ -1369,7 +1369,7 @@ namespace Priletra.life
         {
             if (ViewModel == null) { return; }
 
-            if (e.SelectionFlags.HasFlag(Raldero.Components.Wizard.WizardPageSelectionChangeSource.Navigation) || e.SelectionFlags.HasFlag(Raldero.Components.Wizard.WizardPageSelectionChangeSource.WizardFinish))
+            if ((e.SelectionFlags & (Raldero.Components.Wizard.WizardPageSelectionFlags.ForwardProgress | Raldero.Components.Wizard.WizardPageSelectionFlags.BackwardProgress)) != 0)
             {
                 // In import modes, moving to the general options page is redirected to that mode's
                 // own options page.

@@ -41,7 +41,7 @@ namespace Priletra.life
         /// every Bildungsart. Single() throws if any of the four child elements is missing or
         /// repeated. A missing type attribute also throws.
         /// </summary>
-        internal IEnumerable<SystematikViewModel> GetXmlViewData(Priletra.openQcat.Enumerations.Bildungsart Bildungsart = Priletra.openQcat.Enumerations.Bildungsart.Beruflich, Raldero.Enums.KursnetKurstypen Kurstyp = Raldero.Enums.KursnetKurstypen.Offen)
+        internal IEnumerable<SystematikViewModel> GetXmlViewData(Priletra.openQcat.Enumerations.Bildungsart Bildungsart = Priletra.openQcat.Enumerations.Bildungsart.FortbildungQualifizierung, Raldero.Enums.KursnetKurstypen Kurstyp = Raldero.Enums.KursnetKurstypen.Offen)
         {
             XDocument File = Priletra.openQcat.KURSNET.Data.GetSystematik();
             ArrayList Data = new ArrayList();
@@ -68,7 +68,7 @@ namespace Priletra.life
                     continue;
                 }
 
-                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.Aktivierungshilfen || Kurstyp == Raldero.Enums.KursnetKurstypen.Aktivierungshilfen)
+                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.AktivierungBeruflicheEingliederung || Kurstyp == Raldero.Enums.KursnetKurstypen.Aktivierungshilfen)
                 {
                     if (sNr.StartsWith(CategoryActivationOfferKey))
                     {
@@ -77,7 +77,7 @@ namespace Priletra.life
                     continue;
                 }
 
-                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.BundesamtFuerMigrationUndFlüchtlinge || Kurstyp == Raldero.Enums.KursnetKurstypen.BundesamtFürMigrationUndFlüchtlinge)
+                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.IntegrationssprachkurseBAMF || Kurstyp == Raldero.Enums.KursnetKurstypen.BundesamtFürMigrationUndFlüchtlinge)
                 {
                     // Besides groups starting with M, this keeps the root entry exactly "A" and
                     // groups under "A 8".
@@ -88,8 +88,8 @@ namespace Priletra.life
                     continue;
                 }
 
-                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.HochschulischeBildung 
-                    || Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.OffenesStudium 
+                if (Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.StudienangebotGrundständig 
+                    || Bildungsart == Priletra.openQcat.Enumerations.Bildungsart.StudienangebotWeiterführend 
                     || Kurstyp == Raldero.Enums.KursnetKurstypen.HochschulischeBildungOffenesStudium)
                 {
                     if (sNr.StartsWith(CategoryStudyOfferKey))
@@ -278,6 +278,18 @@ namespace Priletra.life
             {
                 return false;
             }
+        }
+
+        /// <summary>A search hit: the entry and its score.</summary>
+        private class mm<T1, T2>
+        {
+            public mm(T1 Entry, T2 Like)
+            {
+                this.Entry = Entry;
+                this.Like = Like;
+            }
+            public T1 Entry { get; }
+            public T2 Like { get; }
         }
     }
 }

@@ -6,6 +6,7 @@ using Raldero.Components.BaseClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
 using Raldero.Components.UI;
+using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Dtos;
 using Raldero.Infrastructure.Messages;
 using Raldero.Reporting.Meldungsexport;
@@ -134,7 +135,7 @@ namespace Priletra.life
                         // for both reason lists.
                         DataItem.InitializeLists(Teilnahmeverlauf.Auftrag.TypID, Teilnahmeverlauf.Auftrag.ID, null,
                             (GründeTypen?)ConfigTypen?.BeendigungsgründeType ?? GründeTypen.Sonstiges,
-                            (GründeTypen?)ConfigTypen?.VerbleibsgründeType ?? GründeTypen.Sonstiges);
+                            (GründeTypen?)ConfigTypen?.VerbleibsgründeType ?? GründeTypen.Sonstiges, null);
                     }
 
                     // Set before SetData so the item already knows the order type while taking

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using Raldero.Components.Dialogs;
 using Priletra.life.Resources;
 
@@ -20,6 +21,22 @@ namespace Priletra.life.Configurator
         public CustomPage()
         {
             InitializeComponent();
+        }
+
+        /// <summary>Set by a view that shows the page inside itself and loads it (InitializeViewModel).</summary>
+        public bool PageLoadedExternal { get; set; }
+
+        /// <summary>
+        /// Shows the page the configuration describes (its PageDescription), without navigating to
+        /// it; Preview as the navigation parameter of the same name.
+        /// </summary>
+        public Task InitializeViewModel(Priletra.life.data.EntityClasses.PageConfiguration Configuration, bool Preview)
+        {
+            IsPreview = Preview;
+            Page = CustomPageModel.Load(Configuration, null, false);
+            DataContext = Page;
+            Viewer.ParentContainer = Page;
+            return Task.CompletedTask;
         }
 
 
