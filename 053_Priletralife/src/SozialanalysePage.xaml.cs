@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Data;
+using Microsoft.EntityFrameworkCore;
 
 using seltania.controlsWPF;
 
@@ -66,7 +67,7 @@ namespace Priletra.life {
         public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {
             return PageRightZuständigkeitart.Lesen;
         }
-        public static string getTitle(object[] Params) {
+        public static string getTitle(params object[] Params) {
             return "Sozialanalyse";
         }
         #endregion

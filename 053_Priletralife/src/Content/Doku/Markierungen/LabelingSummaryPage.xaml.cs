@@ -15,6 +15,7 @@ using Raldero.Types.Enums;
 using Priletra.life.Options;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
+using Priletra.Navigator;
 
 namespace Priletra.life.Content.Doku.Markierungen {
 	/// <summary>
@@ -28,7 +29,7 @@ namespace Priletra.life.Content.Doku.Markierungen {
 			InitializeComponent();
 		}
 
-		public static string GetTitel(object[] parameter) => "Markierte Einträge";
+		public static string GetTitel(params object[] parameter) => "Markierte Einträge";
 
 		internal LabelingSummaryPageViewModel ViewModel => (LabelingSummaryPageViewModel) DataContext;
 

@@ -25,7 +25,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views;
 /// Nutzeroberfläche für die Stärken-/Schwächenanalyse
 /// </summary>
 [PermissionAttribute("StärkenSchwächenanalysePage")]
-public partial class ProfilingPage
+public partial class ProfilingPage : BasePage
 {
         /// <summary>
         /// Das ViewModel der Seite
@@ -53,7 +53,7 @@ public partial class ProfilingPage
         /// </summary>
         /// <param name="Params">Die übergebenen Parameter</param>
         /// <returns>Der anzuzeigende Titel</returns>
-        public static string getTitle(object[] Params)
+        public static string getTitle(params object[] Params)
         {
                 return "Stärken-/Schwächenanalyse";
         }

@@ -1,3 +1,4 @@
+using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using System.ComponentModel;
 namespace Priletra.life.Content.Doku.Profiling.Views
@@ -23,7 +24,7 @@ namespace Priletra.life.Content.Doku.Profiling.Views
 
         public static string getTitle() => "SSA-Profile";
 
-        public static string getTitle(object[] Params) => "SSA-Profile";
+        public static string getTitle(params object[] Params) => "SSA-Profile";
 
         protected override void ActivateActionMenu()
         {
