@@ -63,5 +63,14 @@ namespace Priletra.life.Resources {
         public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
         public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
         public static string MenuSchließenDialog => "Schließen";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
     }
 }
