@@ -2,6 +2,14 @@
 // (no .resx of these strings is in the part): the German texts themselves.
 namespace Priletra.life.Resources {
     public partial class Strings {
+        public static string Close => "Schließen";
+        // FristenPage: the action keys its view model switches on, and the menu titles.
+        public static string AddNew => "AddNew";
+        public static string AddCopy => "AddCopy";
+        public static string FristAddTitle => "Neue Frist";
+        public static string FristAddCopyTitle => "Frist kopieren";
+        public static string FristEditTitle => "Frist bearbeiten";
+        public static string FristDelTitle => "Frist löschen";
         public static string ActionButtonClose => "Schließen";
         public static string ActionMenuClosePageLink => "Seite schließen";
         public static string Add => "Hinzufügen";
@@ -55,5 +63,14 @@ namespace Priletra.life.Resources {
         public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
         public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
         public static string MenuSchließenDialog => "Schließen";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
     }
 }
