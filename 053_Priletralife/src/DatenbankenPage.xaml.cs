@@ -248,7 +248,7 @@ public partial class DatenbankenPage : BasePage
         try
         {
             var cnnStr = sb.ConnectionString;
-            Clipboard.SetText(cnnStr);
+            System.Windows.Clipboard.SetText(cnnStr);
         }
         catch (Exception ex)
         {

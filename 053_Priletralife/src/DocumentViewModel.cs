@@ -270,7 +270,7 @@ namespace Priletra.life
         private void CreateDocument(string Parameter)
         {
             DocumentCreatorParameter p;
-            DocCreatorPreselectPathInfo preselectPath = new DocCreatorPreselectPathInfo(Library.DirectoryRootTreeNode);
+            DocCreatorPreselectPathInfo preselectPath = new DocCreatorPreselectPathInfo(Library.DirectoryRootTreeNode?.Path, Library.DirectoryRootTreeNode?.IsOnlineTreeNode ?? false, Library.DirectoryRootTreeNode?.IsOnlineTreeNode == true ? Library.DirectoryRootTreeNode.ID : null);
             // The command parameter picks the creator mode; any value other than EXCEL, WORD or
             // TEMPLATE throws.
             switch (Parameter.ToString()) // Tags

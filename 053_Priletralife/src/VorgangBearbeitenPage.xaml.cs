@@ -364,12 +364,12 @@ namespace Priletra.life
 					// The salutation is put in front of the current clipboard text, because mailto
 					// carries only the subject. If the clipboard is empty, "TEXT" stands in as the
 					// body. Clipboard errors are swallowed so that the mail client still opens.
-					string OldClipboardContent = Clipboard.GetText();
+					string OldClipboardContent = System.Windows.Clipboard.GetText();
 					if (string.IsNullOrEmpty(OldClipboardContent))
 						OldClipboardContent = "TEXT";
 					// The salutation becomes "Sehr geehrter" when Anrede is "herr", ignoring case.
 					// For every other value it is "Sehr geehrte".
-					Clipboard.SetText("Sehr geehrte" + (Vorgang.Vorgang.KundeAnsprechpartner.Name.Anrede.ToLower() == "herr" ? "r" : "") + " " + Vorgang.Vorgang.KundeAnsprechpartner.Name.ToString(NameType.NameFormat.AnredeTitelNachname) + "," + Environment.NewLine + Environment.NewLine + OldClipboardContent + Environment.NewLine);
+					System.Windows.Clipboard.SetText("Sehr geehrte" + (Vorgang.Vorgang.KundeAnsprechpartner.Name.Anrede.ToLower() == "herr" ? "r" : "") + " " + Vorgang.Vorgang.KundeAnsprechpartner.Name.ToString(NameType.NameFormat.AnredeTitelNachname) + "," + Environment.NewLine + Environment.NewLine + OldClipboardContent + Environment.NewLine);
 				}
 				catch (Exception) { }
 			}

@@ -56,7 +56,7 @@ public static class EnumHelper
     /// All attributes of type T on the member of EnumValue; empty for a value that is no named
     /// member.
     /// </summary>
-    public static T[] GetAttributes<T>(Enum EnumValue) where T : Attribute
+    public static T[] GetAttributes<T>(this Enum EnumValue) where T : Attribute
     {
         var Field = EnumValue.GetType().GetField(EnumValue.ToString());
         return Field == null ? Array.Empty<T>() : Field.GetCustomAttributes<T>(false).ToArray();

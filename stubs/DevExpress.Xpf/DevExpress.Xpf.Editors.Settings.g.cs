@@ -26,12 +26,13 @@ namespace DevExpress.Xpf.Editors.Settings
         public DateEditSettings() { }
         public dynamic MaxValue { get; set; }
         public dynamic MinValue { get; set; }
-        public global::DevExpress.Xpf.Editors.DateEditCalendarStyleSettings StyleSettings { get; set; }
+        public global::DevExpress.Xpf.Editors.DateEditStyleSettingsBase StyleSettings { get; set; }
     }
     public enum EditSettingsHorizontalAlignment { Center, Default, Left, Right, Stretch }
     public partial class PopupBaseEditSettings : TextEditSettings
     {
         public dynamic Editor { get; set; }
+        public global::DevExpress.Xpf.Editors.BaseEditStyleSettings StyleSettings { get; set; }
         public void SetValueFromSettings(object p0, global::System.Action p1) { }
         protected virtual void AssignToEditCore(global::DevExpress.Xpf.Editors.IBaseEdit edit) { }
     }

@@ -159,6 +159,12 @@ namespace DevExpress.Xpf.Editors
     {
         public DateEditCalendarStyleSettings() { }
     }
+    public partial class DateEditNavigatorStyleSettings : DateEditStyleSettingsBase
+    {
+    }
+    public partial class DateEditNavigatorWithTimePickerStyleSettings : DateEditStyleSettingsBase
+    {
+    }
     public partial class DateEditStyleSettingsBase : PopupBaseEditStyleSettings
     {
     }

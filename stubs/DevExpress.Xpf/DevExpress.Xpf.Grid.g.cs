@@ -115,7 +115,7 @@ namespace DevExpress.Xpf.Grid
     public enum FixedStyle { Left }
     public partial class GridColumn : ColumnBase
     {
-        public global::DevExpress.Data.Filtering.Helpers.ClauseType AutoFilterCriteria { get; set; }
+        public global::DevExpress.Data.Filtering.Helpers.ClauseType? AutoFilterCriteria { get; set; }
         public object AutoFilterValue { get; set; }
         public object Binding { get; set; }
         public dynamic EditSettings { get; set; }

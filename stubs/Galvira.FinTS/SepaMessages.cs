@@ -14,15 +14,6 @@ using System.Xml.Linq;
 
 namespace Galvira.Sepa
 {
-    public enum SepaGermanIBANResult
-    {
-        Success,
-        NormalizedAccount,
-        InvalidAccount,
-        InvalidBankCode,
-        Error,
-    }
-
     public enum SepaMessageType
     {
         Unknown,

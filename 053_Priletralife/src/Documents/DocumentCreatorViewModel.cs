@@ -1282,7 +1282,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     {
         TokenCache.Clear();
 
-        ThreadHelper.BeginAsyncThenDispatcher(GetTokensForPreviewBegin, GetTokensForPreviewEnded, [LoadTokenData, EndAction]);
+        ThreadHelper.BeginAsyncThenDispatcher(GetTokensForPreviewBegin, GetTokensForPreviewEnded, new object[] { LoadTokenData, EndAction });
     }
 
     internal void GetTokensForPreview(Action EndAction = null)

@@ -292,7 +292,7 @@ namespace Priletra.life.Documents
 			{
 				// Static field, so the folder is suggested again only while this process keeps
 				// running.
-				DocumentCreatorViewModel.LastUsedTargetDirectory = new DocCreatorPreselectPathInfo(ViewModel.DestinationDirectory);
+				DocumentCreatorViewModel.LastUsedTargetDirectory = new DocCreatorPreselectPathInfo(ViewModel.DestinationDirectory?.Path, ViewModel.DestinationDirectory?.IsOnlineTreeNode ?? false, ViewModel.DestinationDirectory?.IsOnlineTreeNode == true ? ViewModel.DestinationDirectory.ID : null);
 			}
 			Log.Info("Schriftgut wird fertiggestellt.");
 			ViewModel.SetBusy("Schriftguterstellung...");

@@ -13,13 +13,6 @@ public class DocCreatorPreselectPathInfo(string Path, bool IsOnline, int? TreeNo
     public string Path { get; set; } = Path;
     public bool IsOnline { get; set; } = IsOnline;
     public int? TreeNodeID { get; set; } = TreeNodeID;
-
-    /// <summary>
-    /// The place of a library folder: its local path, or for an online folder (no path) its node id.
-    /// </summary>
-    public DocCreatorPreselectPathInfo(TreeNode Node) : this(Node?.Path, Node?.IsOnlineTreeNode ?? false, Node?.IsOnlineTreeNode == true ? Node.ID : null)
-    {
-    }
 }
 
 /// <summary>
