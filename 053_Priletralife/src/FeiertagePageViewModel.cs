@@ -1,6 +1,6 @@
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
-using Priletra.common;
+using static Priletra.common.MainClass;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -17,7 +17,7 @@ using Priletra.life.Printing;
 using Priletra.life.Resources;
 using Priletra.Navigator;
 using System;
-using Priletra.common;
+using static Priletra.common.MainClass;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

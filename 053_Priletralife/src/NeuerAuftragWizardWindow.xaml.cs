@@ -12,6 +12,7 @@ using Ql.UnitOfWork;
 using Priletra.life.Aw;
 using Priletra.life.Content.Auftrag.InGe.ViewModels;
 using Priletra.life.Content.Auftrag.Stammdaten;
+using Priletra.life.Content.Stammdaten;
 using Priletra.life.Content.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
@@ -83,8 +84,8 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
                         .ToArray()
                         .Select(x => db.Referenznummern
                             .SingleOrDefault(y => y.ArtID == x.ID && y.FirmaID == MainModule.ActMandant!.ID && !y.TechDaten.Geloescht)
-                        ).WhereNotNull()
-                        .Select(x => new ReferenznummerViewModel(x))
+                        ).Where(x => x != null)
+                        .Select(x => new ReferenznummerViewModel(x, RefNumOwnerType.AktMandant))
                         .ToObservableCollection();
         ViewModel.InitReferenznummern();
 
@@ -209,7 +210,7 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
     {
         var selected = (Verfahrenszweige?)VerfahrenszweigeListbox.SelectedItem;
 
-        await ViewModel.AuftragTypViewModel.LoadDataAsync(new LoadEventMessage { Publisher = this, Parameters = new AuftragTypSelectViewParameter(selected?.Nummer) });
+        await ViewModel.AuftragTypViewModel.LoadDataAsync(LoadEventMessage.DefaultSelfRequest(this, new AuftragTypSelectViewParameter(selected?.Nummer)));
         // If the branch allows only one contract type, that type is chosen and its page is
         // skipped.
         if (ViewModel.AuftragTypViewModel.Items.Count == 1)
@@ -360,8 +361,8 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
 
     private void Wizard_SelectedPageChanging(object? sender, WizardSelectedPageChangeEventArgs e)
     {
-        bool isReverseNavigation = e.SelectionFlags.HasFlag(WizardSelectedPageChangeEventArgs.SelectionFlag.IsBackNavigationOrNull);
-        bool isCustomNavigation = e.SelectionFlags.HasFlag(WizardSelectedPageChangeEventArgs.SelectionFlag.IsCustomNavigation);
+        bool isReverseNavigation = e.SelectionFlags.HasFlag(WizardPageSelectionFlags.BackwardProgress);
+        bool isCustomNavigation = e.SelectionFlags.HasFlag(WizardPageSelectionFlags.Programmatic);
         if (isCustomNavigation)
         {
             if (e.OldSelectedPage == ManuellPage4 && ViewModel.Auftrag != null)

@@ -1,5 +1,5 @@
 using System;
-using Priletra.common;
+using static Priletra.common.MainClass;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -665,8 +665,8 @@ namespace Priletra.life
         protected override void ActivateActionMenu()
         {
             AddMenuItem(CloseAndSaveActionMenu, Strings.ActionMenuClosePageLink, Icons.Warten);
-            AddMenuItem(EditCommand, Localisation.ResourceManager.GetString("DeFinancesOnlineBankingPageEditCommand"), Icons.Datei);
-            AddMenuItem(SepaCommand, Localisation.ResourceManager.GetString("DeFinancesOnlineBankingPageSepaCommand"), Icons.PositionShowAll);
+            AddMenuItem(EditCommand, Strings.DeFinancesOnlineBankingPageEditCommand, Icons.Datei);
+            AddMenuItem(SepaCommand, Strings.DeFinancesOnlineBankingPageSepaCommand, Icons.PositionShowAll);
         }
         #endregion
         #region SepaCommand
@@ -813,7 +813,7 @@ namespace Priletra.life
                         "Kontoauszügelib"
                       , MainModule.DbConnectionString
                       , "[intern] konto_(Kontoauszüge)"
-                      , Enums.InterneBibliotheksarten.Kontoauszüge
+                      , Raldero.Types.Enums.InterneBibliotheksarten.Kontoauszüge
                     );
 
                 return _Library;

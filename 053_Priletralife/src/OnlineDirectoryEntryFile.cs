@@ -73,7 +73,7 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
                     // new type in turn.
                     if (NoLoop)
                     {
-                        var typ = _Bibliothek.GetDokumententyp(value);
+                        var typ = _Bibliothek.GetDokumententyp(value, Path.GetExtension(Bezeichnung));
                         if (typ != null)
                         {
                             // The internal unknown type is not shown; the library is asked to
@@ -203,7 +203,7 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
             {
                 // Streaming is allowed only for users with the extract right on this category;
                 // otherwise a SecurityException is raised.
-                if (MainModule.RightManager().AllowCommand(typeof(BibliothekPage), BibliothekPage.ExtractCommand.Name, _KatID, _KatBez))
+                if (MainModule.RightManager().AllowCommand(typeof(BibliothekPage), BibliothekPage.ExtractCommand.Name, new object[] { _KatID, _KatBez }))
                 {
                     // Reads through the file cache without keeping a copy in Daten, so large files
                     // are not held in RAM.

@@ -1,4 +1,4 @@
-using Priletra.common;
+using static Priletra.common.MainClass;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -18,6 +18,7 @@ using Priletra.life.Infrastructure;
 using Priletra.life.Identity;
 using Raldero.Components.Dialogs;
 using Raldero.Components;
+using Priletra.life.Printing;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
@@ -173,7 +174,7 @@ public partial class OrgaPage:BasePage
     /// <param name="e">Eigenschaften des Ereignisses</param>
     private void DiagramExceptionHandler(object sender, DiagramExceptionMessageEventArgs e)
     {
-        Dialogs.Msg.Show("Diagramm", "Fehler im Diagramm", "Es trat ein Verarbeitungsfehler im Diagrammsystem auf:<br />"+e.Message, MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, e.Exception);
+        Msg.Show("Diagramm", "Fehler im Diagramm", "Es trat ein Verarbeitungsfehler im Diagrammsystem auf:<br />"+e.Message, MsgButtons.Ok, MsgIcons.Error, MsgResult.Ok, e.Exception);
         // Marking the event handled prevents the diagram control's own handling of the error after
         // the message is shown.
         e.Handled=true;
@@ -231,7 +232,7 @@ public partial class OrgaPage:BasePage
     /// <param name="e">Eigenschaften des Ereignisses</param>
     private void ResetCommandExecuted(object sender, ExecutedRoutedEventArgs e)
     {
-        if (Dialogs.Msg.Show("Zurücksetzen", "Auf Standard zurücksetzen", "Wenn Sie das Design des Organigrams auf den Standard zurücksetzen, werden alle Anpassungen, die bisher vergenommen wurden, entfernt. Die Abteilungen, Positionen und Mitarbeiter bleiben erhalten. Fortfahren?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.None) == MsgResult.Yes) {
+        if (Msg.Show("Zurücksetzen", "Auf Standard zurücksetzen", "Wenn Sie das Design des Organigrams auf den Standard zurücksetzen, werden alle Anpassungen, die bisher vergenommen wurden, entfernt. Die Abteilungen, Positionen und Mitarbeiter bleiben erhalten. Fortfahren?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.None) == MsgResult.Yes) {
             // Das Dokument zurücksetzen
             ResetDiagramControlDocument();
         }
@@ -257,7 +258,7 @@ public partial class OrgaPage:BasePage
             MainModule.NavigateTo(typeof(OrgaPage), [false], "Organisationsstruktur");
         } else {
             if (!App.ClientDbSettings.HasCustomizedOrgChart) {
-                if (Dialogs.Msg.Show("Info", "Organigramm bearbeiten", "Wenn Sie das Organigram bearbeiten, wird die automatische Anordnung deaktiviert. D.h. Sie müssen zukünftig alle Beziehungen selbst einzeichnen. Dies gibt Ihnen jedoch auch eine weitreichende Flexibilität. Möchten Sie fortfahren?", MsgButtons.YesNo, MsgIcons.Information, MsgResult.Yes) != MsgResult.Yes) {
+                if (Msg.Show("Info", "Organigramm bearbeiten", "Wenn Sie das Organigram bearbeiten, wird die automatische Anordnung deaktiviert. D.h. Sie müssen zukünftig alle Beziehungen selbst einzeichnen. Dies gibt Ihnen jedoch auch eine weitreichende Flexibilität. Möchten Sie fortfahren?", MsgButtons.YesNo, MsgIcons.Information, MsgResult.Yes) != MsgResult.Yes) {
                     // Abbruch
                     return;
                 }
@@ -501,7 +502,7 @@ public partial class OrgaPage:BasePage
     {
         if (Exception!=null) {
             // Ausnahme abfangen
-            switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Cancel, Exception)) {
+            switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Cancel, Exception)) {
                 case MsgResult.Cancel:
                     // Busy zurücksetzen
                     ViewModel.ClearBusy();
@@ -719,7 +720,7 @@ public partial class OrgaPage:BasePage
 
                 return true;
             } catch (Exception ex) {
-                switch (Dialogs.Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex)) {
+                switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Cancel, ex)) {
                     case MsgResult.Ignore:
                         // Änderungen ignorieren (umgehen)
                         return true;
@@ -743,7 +744,7 @@ public partial class OrgaPage:BasePage
     public override void Print(bool Preview, bool Design)
     {
         var Data = new Dictionary<string, object>();
-        Data.Add("ScreenshotJPG", MainModule.GetJpgImage(DiagramControl));
+        Data.Add("ScreenshotJPG", MainModule.GetJpgImage(DiagramControl, 1d, 100));
         Data.Add("Page", "Organisationsstruktur");
         Data.Add("Titel", "Organisationsstruktur "+MainModule.ActMandant.Anzeigename);
         Print(PrintDocument.OrgChartDocument, new PrintParameter<string>("Organisationsstruktur"), Data, Preview, Design);
@@ -836,7 +837,7 @@ public partial class OrgaPage:BasePage
                         var Mitarbeiter = db.Mitarbeiter.Single(y => y.ID==BenutzerID);
                         // Prüfen, ob der Person bereits eingefügt wurde
                         if (Mitarbeiter.VorgesetzteAbteilungID!=null || Mitarbeiter.VorgesetztePersonID!=null) {
-                            Dialogs.Msg.Show("Organigramm", "Person vorhanden", "Diese Person ist in diesem Diagramm bereits enthalten. Jede Person kann nur einmal hinzugefügt werden.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.None);
+                            Msg.Show("Organigramm", "Person vorhanden", "Diese Person ist in diesem Diagramm bereits enthalten. Jede Person kann nur einmal hinzugefügt werden.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.None);
                         } else {
                             // Eine Person hinzufügen
                             if (Entry is OrgaPageEmployeeViewModel) {
@@ -857,7 +858,7 @@ public partial class OrgaPage:BasePage
                 // Prüfen, ob das Element noch Kindelemente hat
                 if (Entry.Children.Any()) {
                     // Nicht möglich
-                    Dialogs.Msg.Show("Organigramm", "Element nicht entfernbar", "Diese Element besitzt noch "+Entry.Children.Count.SelectCase("", $"das untergeordnete Element \"{Entry.Children.First().FullName}\"", $"{{}} untergeordnete Elemente. Das erste ist \"{Entry.Children.First().FullName}\"")+". Aus diesem Grund kann es nicht gelöscht werden.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.None);
+                    Msg.Show("Organigramm", "Element nicht entfernbar", "Diese Element besitzt noch "+Entry.Children.Count.SelectCase("", $"das untergeordnete Element \"{Entry.Children.First().FullName}\"", $"{{}} untergeordnete Elemente. Das erste ist \"{Entry.Children.First().FullName}\"")+". Aus diesem Grund kann es nicht gelöscht werden.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.None);
                 } else {
                     // Element löschen
                     if (Entry is OrgaPageDepartmentViewModel) {

@@ -33,7 +33,7 @@ public class ZertifiziererEntryViewModel : ViewModelBase
         }
     }
 
-    public ZertifiziererEntryViewModel(ZertifiziererViewModel Zertifizierer, ZertStatus Status = ZertStatus.None)
+    public ZertifiziererEntryViewModel(ZertifiziererViewModel Zertifizierer, ZertStatus Status = ZertStatus.NichtZugelassen)
     {
         this.Zertifizierer = Zertifizierer;
         this.Status = Status;

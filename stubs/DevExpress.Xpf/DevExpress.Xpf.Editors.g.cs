@@ -162,6 +162,12 @@ namespace DevExpress.Xpf.Editors
     public partial class DateEditNavigatorStyleSettings : DateEditStyleSettingsBase
     {
     }
+    public partial class DateEditTimePickerStyleSettings : DateEditStyleSettingsBase
+    {
+    }
+    public partial class TrackBarZoomStyleSettings : TrackBarStyleSettings
+    {
+    }
     public partial class DateEditNavigatorWithTimePickerStyleSettings : DateEditStyleSettingsBase
     {
     }

@@ -57,7 +57,7 @@ namespace DevExpress.Xpf.Scheduling
         public SchedulerControl() { }
         public static global::DevExpress.Xpf.Scheduling.DayViewBase ActiveView { get; set; }
         public static global::DevExpress.Xpf.Scheduling.ViewType ActiveViewType { get; set; }
-        public static bool AllowReminders { get; set; }
+        public bool AllowReminders { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddedEventArgs> AppointmentAdded;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddingEventArgs> AppointmentAdding;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentEditedEventArgs> AppointmentEdited;

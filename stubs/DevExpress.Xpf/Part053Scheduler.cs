@@ -83,3 +83,11 @@ namespace DevExpress.Xpf.Scheduling
         public void RefreshData() { }
     }
 }
+
+namespace DevExpress.Xpf.Scheduling
+{
+    /// <summary>The window that lists the due reminders.</summary>
+    public class RemindersWindow : global::DevExpress.Xpf.Core.ThemedWindow
+    {
+    }
+}

@@ -23,4 +23,18 @@ namespace Priletra.life.Printing
 			this.DocumentID = DocumentID;
 		}
 	}
+
+	/// <summary>
+	/// A single value handed to a report as its data source (one row with the field Value), for
+	/// pages whose print shows no list, e.g. the organisation chart with its title.
+	/// </summary>
+	public class PrintParameter<T>
+	{
+		public T Value { get; }
+
+		public PrintParameter(T Value)
+		{
+			this.Value = Value;
+		}
+	}
 }

@@ -2,6 +2,8 @@
 // (no .resx of these strings is in the part): the German texts themselves.
 namespace Priletra.life.Resources {
     public partial class Strings {
+        public static string DeFinancesOnlineBankingPageEditCommand => "Bankzugänge bearbeiten";
+        public static string DeFinancesOnlineBankingPageSepaCommand => "Zahlungsverkehr";
         public static string Close => "Schließen";
         // FristenPage: the action keys its view model switches on, and the menu titles.
         public static string AddNew => "AddNew";

@@ -234,6 +234,58 @@ namespace Priletra.life.Scheduler
             Log.Info($"AddAppointment: Added with ID={Appointment.ID}");
         }
 
+        /// <summary>
+        /// Reads the appointments of the given resources' folders that overlap one of the ranges;
+        /// recurring ones are read whatever their dates, as the database source does.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<AppointmentModel> GetAppointments(int[] ResourceIds, DevExpress.Mvvm.DateTimeRange[] DateRanges)
+        {
+            var result = new System.Collections.Generic.List<AppointmentModel>();
+            foreach (int ResourceId in ResourceIds)
+            {
+                FolderInfo resFolder = GetResourceFolder(ResourceId);
+                if (resFolder == null)
+                    continue;
+
+                PersonalStorageQueryBuilder mailQuery = new PersonalStorageQueryBuilder();
+                mailQuery.MessageClass.Equals(MessageClassAppointments);
+
+                foreach (MessageInfo appointmentMessageInfo in resFolder.GetContents(mailQuery.GetQuery()))
+                {
+                    if (Storage.ExtractMessage(appointmentMessageInfo).ToMapiMessageItem() is not MapiCalendar appointment)
+                        continue;
+
+                    string recurrence = appointment.NamedProperties[RecurenceInfoDescriptor]?.GetString();
+                    if (recurrence == null && !System.Linq.Enumerable.Any(DateRanges, r => appointment.StartDate < r.End && appointment.EndDate > r.Start))
+                        continue;
+
+                    result.Add(new AppointmentModel
+                    {
+                        ID = appointment.NamedProperties[QlIdDescriptor]?.GetInt32() ?? -1,
+                        ResourceID = ResourceId,
+                        AllDay = appointment.IsAllDay,
+                        StartDate = appointment.StartDate,
+                        EndDate = appointment.EndDate,
+                        TimeZoneId = appointment.StartDateTimeZone?.TimeZoneId,
+                        Subject = appointment.Subject,
+                        Location = appointment.Location,
+                        DescriptionHtml = appointment.Body,
+                        StatusId = appointment.NamedProperties[StatusIdDescriptor]?.GetInt32(),
+                        ParticipantsSerialized = appointment.NamedProperties[ParticipantsDescriptor]?.GetString(),
+                        RecurrenceInfo = recurrence,
+                        ReminderInfo = appointment.NamedProperties[ReminderInfoDescriptor]?.GetString(),
+                    });
+                }
+            }
+            return result;
+        }
+
+        /// <summary>Stores a value as a named property of the appointment; null removes it.</summary>
+        private static void SetMapiProperty(ref MapiCalendar Appointment, PropertyDescriptor Descriptor, object Value)
+        {
+            Appointment.SetProperty(Descriptor, Value);
+        }
+
         public void UpdateAppointment(AppointmentModel Appointment)
         {
             if (!Appointment.IsNewItem)

@@ -190,7 +190,7 @@ namespace Priletra.life.Scheduler
 		private void ShowSharePermissionDialog()
 		{
             SharePermissionEditViewModel Model = new();
-            Model.LoadData();
+            Model.LoadData(Raldero.Infrastructure.Messages.LoadEventMessage.DefaultSelfRequest(this));
 
             MessageResult Result = (MessageResult)GetDialogService("SharePermissionsEditDialog").ShowDialog(
 				dialogCommands: [OkDialogCommand, CancelDialogCommand],
@@ -203,7 +203,7 @@ namespace Priletra.life.Scheduler
 		if (Result != MessageResult.OK)
 			return;
 
-		Model.SaveData();
+		Model.SaveData(Raldero.Infrastructure.Messages.SaveEventMessage.DefaultSelfRequest(this));
 		}
 
 		#endregion
@@ -659,7 +659,7 @@ namespace Priletra.life.Scheduler
 			Log.Debug(DateTime.Now.ToShortTimeString() + ": LoadAppointmentsEnded END");
 			Log.Info("SchedulerData - LoadAppointmentsEnded finished");
 
-			Messenger.Send(new SchedulerMessage(SchedulerMessageAction.LoadAppointmentsEnded, null));
+			Messenger.Send(new SchedulerMessage(SchedulerMessageAction.LoadAppointmentsEnded, (Action)null));
 		}
 
 		private static void AnalyseAppointmentLoadErrors(List<AppointmentErrorModel> ExceptionCollection)
@@ -754,7 +754,7 @@ namespace Priletra.life.Scheduler
 
 			Log.Info("SchedulerData - LoadResourcesEnded finished");
 
-			Messenger.Send(new SchedulerMessage(SchedulerMessageAction.LoadResourcesEnded, null));
+			Messenger.Send(new SchedulerMessage(SchedulerMessageAction.LoadResourcesEnded, (Action)null));
 			if (callback != null)
 				callback();
 

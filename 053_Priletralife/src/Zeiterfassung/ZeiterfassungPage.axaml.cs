@@ -1,5 +1,5 @@
 using System;
-using Priletra.common;
+using static Priletra.common.MainClass;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;

@@ -205,7 +205,7 @@ namespace Priletra.life.Content.Faktura
                 throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Öffnen von Belegen.");
             }
             // Always opens a new tab, keyed by receipt ID.
-            Navigation.NavigationProvider.NavigateToPage<RechnungBearbeitenPage>(InvoiceManager.Instance.GetPageTitle(VM), Priletra.Navigator.PageManager.NewTabOption.Always, VM.ID);
+            Priletra.life.Navigation.NavigationProvider.NavigateToPage<RechnungBearbeitenPage>(InvoiceManager.Instance.GetPageTitle(VM), Priletra.Navigator.PageManager.NewTabOption.Always, VM.ID);
         }
         private void StartReceiptCopy()
         {

@@ -129,7 +129,7 @@ namespace Priletra.life.Content.Faktura {
                             this.Invoice.RestoreOriginalValues(); // OriginalItem -> ViewModel
 
                             // Update Pos. Liste
-                            DevExpress.Mvvm.Messenger.Default.Send(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.Service, $"Refresh:{this.Invoice.ID}"), this.Invoice.Art);
+                            DevExpress.Mvvm.Messenger.Default.Send(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.Service, $"Refresh:{this.Invoice.ID}"), null, this.Invoice.Art);
                         }
                     }
 

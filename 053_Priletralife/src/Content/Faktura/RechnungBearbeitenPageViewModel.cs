@@ -312,7 +312,7 @@ namespace Priletra.life.Content.Faktura
 
         void OpenReceiptEditPage(InvoiceViewModel VM)
         {
-            NavigationProvider.NavigateToPage<RechnungBearbeitenPage>(InvoiceManager.Instance.GetPageTitle(VM), model: VM.ID);
+            NavigationProvider.NavigateToPage<RechnungBearbeitenPage>(InvoiceManager.Instance.GetPageTitle(VM), Priletra.Navigator.PageManager.NewTabOption.Always, VM.ID);
         }
 
         void Clear()

@@ -383,7 +383,7 @@ namespace Priletra.life.Content.Faktura
       Tuple<Int32, int>[] usedContracts = Items.Where(x => x.VertragsNr != null).Select(x => new Tuple<int, int>(x.VertragsNr.Value, x.VertragVersion.Value)).ToArray();
 
       ContractSyncViewModel Model = new ContractSyncViewModel(usedContracts);
-      Model.LoadData();
+      Model.LoadData(Raldero.Infrastructure.Messages.LoadEventMessage.DefaultSelfRequest(this));
 
       while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
                           , "Vorlagen-Synchronisierung"
