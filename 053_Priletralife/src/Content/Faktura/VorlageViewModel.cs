@@ -100,7 +100,7 @@ namespace Priletra.life.Content.Faktura
         return;
       }
 
-      Tuple<Int32, RechnungArten> tpl = new Tuple<Int32, RechnungArten>(SelectedItem.ID, SelectedGroup.Vorgangsart);
+      Tuple<Int32, RechnungArten> tpl = new Tuple<Int32, RechnungArten>(SelectedItem.ID, (RechnungArten)SelectedGroup.Vorgangsart);
       RelatedReceiptsVM.LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload, tpl));
     }
 
@@ -383,7 +383,7 @@ namespace Priletra.life.Content.Faktura
       Tuple<Int32, int>[] usedContracts = Items.Where(x => x.VertragsNr != null).Select(x => new Tuple<int, int>(x.VertragsNr.Value, x.VertragVersion.Value)).ToArray();
 
       ContractSyncViewModel Model = new ContractSyncViewModel(usedContracts);
-      Model.LoadData();
+      Model.LoadData(Raldero.Infrastructure.Messages.LoadEventMessage.DefaultSelfRequest(this));
 
       while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
                           , "Vorlagen-Synchronisierung"
