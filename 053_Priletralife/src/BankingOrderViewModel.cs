@@ -55,7 +55,7 @@ namespace Priletra.life
                 Bankverbindungen = accounts.Select(y => new KontoViewModel
                 {
                     ID = y.ID,
-                    DisplayName = y.Firma != null ? y.Firma.Anzeigename : y.Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Vornachname),
+                    DisplayName = y.Firma != null ? y.Firma.Anzeigename : y.Person.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname),
                     Iban = y.Konto.IBAN,
                     Bic = y.Konto.SWIFT,
                     Bankname = y.Konto.Institut,

@@ -198,7 +198,7 @@ namespace Priletra.life
     [WHERE(EMAW.Ereignisse, "EreignisID IN ", " (SELECT ID FROM @IDList1) ")]
     public class LoadEmawEreignisByEreignisID : LoadEmawEreignis
     {
-        public static LoadEmawEreignis? FirstOrDefault(QlDataContext db, Guid EreignisID, bool GelöschteLaden, bool ArchiviertLaden)
+        public static LoadEmawEreignis? FirstOrDefault(QlDataContext db, Guid EreignisID, bool GelöschteLaden = false, bool ArchiviertLaden = false)
             => LoadClassBase.Load<LoadEmawEreignisByEreignisID>(db, [-1, GelöschteLaden, ArchiviertLaden], [[EreignisID]]).FirstOrDefault();
 
         public static LoadEmawEreignis? FirstOrDefaultSafe(QlDataContext db, Guid EreignisID, bool GelöschteLaden, bool ArchiviertLaden)

@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungAsaflexvViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.AsAFlex };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.AsAflexV };
     }
 }

@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungBbaViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.bbA, Auftragstyp.NachBbA };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.bbA_A, Auftragstyp.NachBbA };
     }
 }

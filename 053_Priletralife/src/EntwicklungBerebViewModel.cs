@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungBerebViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BEReb };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BerEb };
     }
 }

@@ -5,5 +5,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungBvb1ViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
+        public System.Collections.Generic.IEnumerable<Raldero.Types.Enums.Auftragstyp> Auftragstypen => new[] { Raldero.Types.Enums.Auftragstyp.BvB1 };
     }
 }

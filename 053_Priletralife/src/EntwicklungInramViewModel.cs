@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungInramViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.inRam };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.InRAM };
     }
 }

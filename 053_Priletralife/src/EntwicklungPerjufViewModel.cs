@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungPerjufViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuF };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuF_H };
     }
 }

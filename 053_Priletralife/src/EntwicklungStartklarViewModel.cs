@@ -8,6 +8,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungStartklarViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.StartKlar };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.Startklar };
     }
 }

@@ -5,5 +5,6 @@ namespace Priletra.life
     /// </summary>
     public class EntwicklungThbViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
+        public System.Collections.Generic.IEnumerable<Raldero.Types.Enums.Auftragstyp> Auftragstypen => new[] { Raldero.Types.Enums.Auftragstyp.THB };
     }
 }

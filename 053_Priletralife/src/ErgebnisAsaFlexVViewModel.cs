@@ -9,6 +9,6 @@ namespace Priletra.life
     public class ErgebnisAsaflexvViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
     {
         public override string Title => "Abschlussergebnis AsA flex Vorphase";
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.AsAFlex };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.AsAflexV };
     }
 }

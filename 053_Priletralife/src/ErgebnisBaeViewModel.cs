@@ -7,6 +7,7 @@ namespace Priletra.life
     /// </summary>
     public class ErgebnisBaeViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
     {
+        public System.Collections.Generic.IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BaE };
         public override string Title => "Abschlussergebnis BaE";
     }
 }

@@ -9,6 +9,6 @@ namespace Priletra.life
     public class ErgebnisBbaViewModel : ErgebnisGesamtViewModel, IAuftragstypAbhängig
     {
         public override string Title => "Abschlussergebnis bbA";
-        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.bbA, Auftragstyp.NachBbA };
+        public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.bbA_A, Auftragstyp.NachBbA };
     }
 }

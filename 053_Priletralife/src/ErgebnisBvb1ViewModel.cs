@@ -23,6 +23,8 @@ namespace Priletra.life
 
 		#region Properties
 
+		public System.Collections.Generic.IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BvB, Auftragstyp.Unbesetzt33, Auftragstyp.BvBReha_Ausschreibung, Auftragstyp.BvBReha_Preisverhandlung };
+
 		/// <summary>
 		/// The title depends on the programme type at runtime. BvB and Unbesetzt33 both show "BvB".
 		/// </summary>

@@ -30,7 +30,7 @@ namespace Priletra.life
 		/// <summary>
 		/// Covers only the PerjuFH programme type, and a new array is returned on each read.
 		/// </summary>
-		public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuFH };
+		public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuF_H };
 
 		#endregion
 	}

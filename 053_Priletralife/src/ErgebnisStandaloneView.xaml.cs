@@ -186,7 +186,7 @@ public partial class ErgebnisStandaloneView : UserControl, IErgebnisChange
     /// </summary>
     private void InitializeView(bool IsOverride)
     {
-        using QlDataContext QlModel = ConnectionManager.NewDataContext(operationTitle: nameof(InitializeView));
+        using QlDataContext QlModel = ConnectionManager.NewDataContext(ContainerName: nameof(InitializeView));
 
         Auftragstyp eintritt;
 

@@ -23,10 +23,10 @@ namespace Priletra.life
 		#region Properties
 
 		/// <summary>
-		/// Final-result screen for THB. This class declares no Auftragstypen list of its own,
-		/// unlike the other final-result screens.
+		/// Final-result screen for THB.
 		/// </summary>
 		public override string Title => "Abschlussergebnis THB";
+		public System.Collections.Generic.IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.THB };
 		#endregion
 	}
 }

@@ -2,7 +2,6 @@ using System.Linq;
 using Raldero.Components.List;
 using Raldero.Components.List.Groups;
 using Priletra.life.data;
-using ZottelOrm = Priletra.life.data;
 
 namespace Priletra.life
 {

@@ -330,7 +330,7 @@ public partial class EmawWizardWindow : ThemedWindow
     {
         // A separate short-lived context is used here, and only events not marked as deleted are
         // found.
-        using var db = ConnectionManager.NewDataContext(callSource: $"{nameof(GetEreignis)}", null)!;
+        using var db = ConnectionManager.NewDataContext(ContainerName: $"{nameof(GetEreignis)}", null)!;
         return db.Ereignisse
             .AsNoTracking()
             .FirstOrDefault(er => er.EreignisID == EreignisId && er.TechDaten.Geloescht == false)!;

@@ -36,7 +36,7 @@ namespace Priletra.life.emawUi
                 EreignisArtTyp.AGHKorrekturMonatsabrechnung => EmawSendTypes.AGHKorrekturMonatsabrechnung,
                 EreignisArtTyp.AGHNeuMonatsabrechnung => EmawSendTypes.AGHNeuMonatsabrechnung,
                 EreignisArtTyp.AGHNeuKorrekturMonatsabrechnung => EmawSendTypes.AGHNeuKorrekturMonatsabrechnung,
-                EreignisArtTyp.Anwesenheit => EmawSendTypes.Anwesenheit,
+                EreignisArtTyp.AnwesenheitMonat => EmawSendTypes.Anwesenheit,
                 EreignisArtTyp.Austritt => EmawSendTypes.Austritt,
                 EreignisArtTyp.AustrittBNF => EmawSendTypes.AustrittBNF,
                 EreignisArtTyp.AustrittBVB => EmawSendTypes.AustrittBVB,

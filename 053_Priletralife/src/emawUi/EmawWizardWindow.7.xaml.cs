@@ -45,7 +45,7 @@ namespace Priletra.life.emawUi {
         /// the method returns false.
         /// </summary>
         private bool Prepare(AsAZustimmungAenderungStundenanzahlTyp M) {
-            var ereignisguid = new Guid(M.ereignis.bezugsid);
+            var ereignisguid = new Guid(M.bezugsid);
             var E = GetEreignis(ereignisguid);
             IEmawData EM;
             // The stream is disposed as soon as the document has been read into EM; everything
