@@ -29,7 +29,7 @@ public partial class BestandsPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, resources.Strings.PopMenuCloseSave, BasePageCore.Icons.Save);
+        AddMenuItem(CloseAndSaveActionMenu, Resources.Strings.PopMenuCloseSave, BasePageCore.Icons.Save);
     }
 
     public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)

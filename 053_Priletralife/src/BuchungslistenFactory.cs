@@ -382,14 +382,14 @@ namespace Priletra.life
                     Gegenkonto = Posten.Debitor,
                     LeistungsartID = Posten.LeistungsartID,
                     LeistungsfaktorID = Posten.kfID,
-                    TechDaten = new TechdatenType(),
+                    TechDaten = new TechDatenType(),
                     Anzahl = (double)Posten.Anzahl,
                     Betrag = (double)Posten.Betrag,
                     Buchungstext = Posten.Bezeichnung,
                     Datum = Posten.Datum,
                     LfdNr = Posten.LfNr.Value,
                 };
-                db.BuchungslistenBuchungen.AddObject(dbb);
+                db.BuchungslistenBuchungen.Add(dbb);
                 db.SaveData();
                 // The generated ID is only available after SaveData, so it is copied back before
                 // the entity is detached.

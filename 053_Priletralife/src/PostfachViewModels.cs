@@ -12,7 +12,7 @@ namespace Priletra.life
   /// </summary>
   public class PostfachAttribute : System.Attribute
   {
-    public PostfachAttribute(string[] Pfade)
+    public PostfachAttribute(params string[] Pfade)
     {
       this.Pfade = Pfade;
     }

@@ -480,7 +480,7 @@ public partial class WizardData
             // participant's full name.
             CreateBeurteilung(emaw, customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge),
                 emaw.EreignisDatum, emaw.Ereignis<BeurteilungTyp>(false).anlass.GetEmawEnumDescription(true), memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis,
-                customer.Teilnehmer.Name.ToString(NameType.NameFormat.Gesamt));
+                customer.Teilnehmer.Name.ToString(NameType.NameFormat.TitelVornameNachname));
         }
         else if (emaw.EreignisTyp == typeof(MitteilungTyp))
         {
@@ -523,14 +523,14 @@ public partial class WizardData
             ZustimmungTyp zustimmung = emaw.Ereignis<ZustimmungTyp>(false);
             // Consent and refusal update the existing assessment with the stated reason. Only the
             // zustimmung flag differs between the two calls.
-            UpdateBeurteilung(emaw, ZustimmungReg, zustimmung.begruendung, zustimmung: true);
+            UpdateBeurteilung(emaw, ZustimmungReg, zustimmung.begruendung, Zugestimmt: true);
         }
         else if (emaw.EreignisTyp == typeof(AblehnungTyp))
         {
             NeuesEreignis.Status = (int)MessageStatus.ResponseWaiting;
             Priletra.life.data.EntityClasses.Teilnahmeverlauf AblehnungReg = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
             AblehnungTyp ablehnung = emaw.Ereignis<AblehnungTyp>(false);
-            UpdateBeurteilung(emaw, AblehnungReg, ablehnung.begruendung, zustimmung: false);
+            UpdateBeurteilung(emaw, AblehnungReg, ablehnung.begruendung, Zugestimmt: false);
         }
         else if (emaw.EreignisTyp == typeof(PhaseIVerlaengerungTyp))
         {

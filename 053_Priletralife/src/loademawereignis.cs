@@ -217,18 +217,18 @@ namespace Priletra.life
 
         public void Refresh(QlDataContext db)
         {
-            Reload(db);
+            Reload<LoadEmawEreignis>(db);
         }
 
         public void Save(QlDataContext db)
         {
             // Only changed records get the change user and time stamped, so an unchanged save
             // writes nothing.
-            if (HasChanges())
+            if (HasChanges<LoadEmawEreignis>())
             {
                 TechDatenGeaendertUser = MainModule.ActUser.Acronym;
                 TechDatenGeaendertDatum = DateTime.Now;
-                Update(db);
+                Update<LoadEmawEreignis>(db);
             }
         }
 

@@ -50,7 +50,7 @@ namespace Priletra.life.Aw
                 {
                     _Feiertag = Column is DayColumn
                         ? Row is MonthRow
-                            ? (Grid.Panel._Feiertage).Where(x => x.Datum.Date == Datum.Date).Select(x => x.Bezeichnung).FirstOrDefault()
+                            ? (Grid.Panel._Feiertage).Where(x => x.Tag.Date == Datum.Date).Select(x => x.Bezeichnung).FirstOrDefault()
                             : null
                         : Column is DatumsColumn
                             ? ((DatumsColumn) Column).Feiertag
@@ -72,7 +72,7 @@ namespace Priletra.life.Aw
                 {
                     _IstFeiertag = Column is DayColumn
                         ? Row is MonthRow
-                            ? (Grid.Panel._Feiertage).Any(x => x.Datum.Date == Datum.Date)
+                            ? (Grid.Panel._Feiertage).Any(x => x.Tag.Date == Datum.Date)
                             : false
                         : Column is DatumsColumn
                             ? ((DatumsColumn) Column).IstFeiertag

@@ -24,6 +24,7 @@ namespace Priletra.life.Resources {
         public static string OfferToRefund => "Angebot in Gutschrift umwandeln";
         public static string PdfRenew => "PDF neu erstellen";
         public static string PdfShow => "PDF anzeigen";
+        public static string PopMenuCloseSave => "Speichern und schließen";
         public static string Priletra_life_Logviewer_OpenPage => "Protokoll anzeigen";
         public static string Priletra_life_MultiSqlMng => "SQL-Verwaltung";
         public static string Priletra_life_Startpfadekonfigurieren => "Startpfade konfigurieren";

@@ -180,7 +180,7 @@ namespace Priletra.life.emawUi
         Formulare[] GetFormulare()
         {
             return db.Formulare.OfType<Formulare>()
-                .Where(b => b.AuftragID == AuftragId && b.TechDaten.Geloescht == false && b.Status != (int)Status.Bestätigt)
+                .Where(b => b.AuftragID == AuftragId && b.TechDaten.Geloescht == false && b.Status != (int)Raldero.Types.Enums.FormularStatus.Gesendet)
                 .ToArray();
         }
         /// <summary>
@@ -363,8 +363,8 @@ namespace Priletra.life.emawUi
                 {
                     Gesendet = false,
                     Signiert = !App.DbSettings.EmawSignatureEnabled,
-                    Bezeichnung = AdditionalAghBerichtFile.Value.fileName.TrimString(100),
-                    DokumentID = AdditionalAghBerichtFile.Value.id,
+                    Bezeichnung = AdditionalAghBerichtFile.Value.Bericht.TrimString(100),
+                    DokumentID = AdditionalAghBerichtFile.Value.ReportId,
                     DokumentTyp = "PDF"
                 });
             }

@@ -618,13 +618,13 @@ public partial class EmawWizardWindow : ThemedWindow
                                         anlBericht = db.Formulare.FirstOrDefault(x =>
                                             x.ID == anlBericht.ID);
                                         anlBericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        anlBericht.Status = (byte)FormulareStatus.Emailed;
+                                        anlBericht.Status = (byte)Raldero.Types.Enums.FormularStatus.Gesendet;
                                     }
 
                                     if (anlBericht is not null)
                                     {
                                         anlBericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        anlBericht.Status = (byte)FormulareStatus.Emailed;
+                                        anlBericht.Status = (byte)Raldero.Types.Enums.FormularStatus.Gesendet;
                                         BasePage.MustReload(typeof(AuftragFormularePage));
                                     }
                                 }
@@ -676,7 +676,7 @@ public partial class EmawWizardWindow : ThemedWindow
                                 // Only the first AGH report of the form receives the event id.
                                 Formular.AghBerichte.First().Bericht.ID = Guid.Parse(EmawTyp.ereignis.ereignisid);
                                 Formular.AghBerichte.First().Bericht.Datum = DateTime.Now;
-                                Formular.Status = (byte)FormulareStatus.Emailed;
+                                Formular.Status = (byte)Raldero.Types.Enums.FormularStatus.Gesendet;
 
                                 BasePage.MustReload(typeof(AuftragFormularePage));
                             }
