@@ -94,6 +94,12 @@ namespace Raldero.Components.UI {
             PropertyNames.ForEach(Changed);
         }
 
+        /// <summary>Raises the change of the property read in the expression, e.g. () => Status.</summary>
+        public void Changed<TProperty>(System.Linq.Expressions.Expression<Func<TProperty>> Property) {
+            var body = Property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : Property.Body;
+            Changed(((System.Linq.Expressions.MemberExpression)body).Member.Name);
+        }
+
         #region Changetracking
         /// <summary>
         /// Returns true if anything within this object was changed since the last reset cycle

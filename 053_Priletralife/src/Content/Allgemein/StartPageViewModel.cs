@@ -878,7 +878,7 @@ namespace Priletra.life.Content.Allgemein
                 .AsNoTracking()
                 .Where(f => ActiveRegistrationID.HasValue
                     ? (f.TeilnahmeverlaufID != null &&
-                       f.TeilnahmeverlaufID.Value == ActiveRegistrationID.Value) ||
+                       f.TeilnahmeverlaufID == ActiveRegistrationID.Value) ||
                       (f.PersonID != null && f.PersonID == ActivePersonID)
                     : f.PersonID != null && f.PersonID == ActivePersonID)
                 .ToArrayAsync();
@@ -892,7 +892,7 @@ namespace Priletra.life.Content.Allgemein
                 if (Listings.Filterfelder.Any(m =>
                     FilterFeldFilter(m) && m.ID == item.FilterfeldID))
                 {
-                    var additionalProperty = CreateAdditionalPropertyEntry(item.FilterfeldID, item.Eintrag);
+                    var additionalProperty = CreateAdditionalPropertyEntry(item.FilterfeldID.Value, item.Eintrag);
                     AdditionalProperties.Add(additionalProperty);
                 }
             }

@@ -173,7 +173,7 @@ namespace Priletra.life.Content.Stammdaten
 
             // Both dialogs default to the non-destructive answer, and anything other than Yes or
             // OK aborts.
-            if (Msg.Show("Bestandsmanager", "Personendaten löschen", $"Möchten sie die Person \"{Tn.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.Full)}\" wirklich löschen?<br/><br>" + Hinweise, MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+            if (Msg.Show("Bestandsmanager", "Personendaten löschen", $"Möchten sie die Person \"{Tn.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.VornameNachname)}\" wirklich löschen?<br/><br>" + Hinweise, MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
                 return;
             if (Msg.Show("Bestandsmanager", "Person wird gelöscht", "Wenn Sie diese Aktion nicht abbrechen, werden die Daten nun unwiederbringlich gelöscht.", MsgButtons.OKCancel, MsgIcons.Exclamation, MsgResult.OK) != MsgResult.OK)
                 return;

@@ -33,7 +33,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
     /// This is set from the navigation parameter in LoadData. The commands must not run before
     /// that.
     /// </summary>
-    private BeziehungenViewParams ReceivedParameters = null!;
+    private BeziehungenViewParams ReceivedParameters;
 
     private readonly DevExpress.Mvvm.UICommand[] DialogCommands;
 
@@ -122,7 +122,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
 
     private async void LoadDataAsync()
     {
-        await using var db = this.ConnectionManager.NewDataContext(nameof(this.LoadDataAsync));
+        await using var db = ConnectionManager.NewDataContext(nameof(this.LoadDataAsync));
 
         // Types are keyed by ID so that each BeziehungViewModel can look up its type directly.
         this.Arten = Listings.Beziehungsarten.ToDictionary(x => x.ID);
@@ -147,7 +147,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
     {
         this.SetBusy("Beziehungen werden gespeichert...");
 
-        using var db = this.ConnectionManager.NewDataContext(nameof(this.SaveData));
+        using var db = ConnectionManager.NewDataContext(nameof(this.SaveData));
 
         // Deletions are only queued and run here, when the view is saved. IDs whose rows no longer
         // exist are skipped without error.
@@ -481,14 +481,14 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
         {
             if (beziehungVm.Person2 == null && beziehungVm.Person2ID.HasValue)
             {
-                using var db = this.ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
+                using var db = ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
 
                 beziehungVm.Person2 = db.PersonenBase.AsNoTracking().SingleOrDefault(x =>
                     x.ID == beziehungVm.Person2ID);
             }
             else if (beziehungVm.Firma2 == null && beziehungVm.Firma2ID.HasValue)
             {
-                using var db = this.ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
+                using var db = ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
 
                 beziehungVm.Firma2 = db.FirmenBase.AsNoTracking().SingleOrDefault(x =>
                     x.ID == beziehungVm.Firma2ID);
@@ -500,14 +500,14 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
         {
             if (beziehungVm.Person1 == null && beziehungVm.Person1ID.HasValue)
             {
-                using var db = this.ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
+                using var db = ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
 
                 beziehungVm.Person1 = db.PersonenBase.AsNoTracking().SingleOrDefault(x =>
                     x.ID == beziehungVm.Person1ID);
             }
             else if (beziehungVm.Firma1 == null && beziehungVm.Firma1ID.HasValue)
             {
-                using var db = this.ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
+                using var db = ConnectionManager.NewDataContext(nameof(this.OnCloseEditWindowClick));
 
                 beziehungVm.Firma1 = db.FirmenBase.AsNoTracking().SingleOrDefault(x =>
                     x.ID == beziehungVm.Firma1ID);
@@ -663,7 +663,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
     {
         var art = this.CurrentEditingItem!.EditArt!;
 
-        using var db = this.ConnectionManager.NewDataContext(nameof(this.DeleteArtCommandExecuted));
+        using var db = ConnectionManager.NewDataContext(nameof(this.DeleteArtCommandExecuted));
 
         // Check if this type is used somewhere
         var count =
@@ -758,7 +758,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
             {
                 // A new context is created on each attempt, so a retry starts from freshly loaded
                 // data.
-                using var db = this.ConnectionManager.NewDataContext(nameof(this.SaveArtCommandExecuted));
+                using var db = ConnectionManager.NewDataContext(nameof(this.SaveArtCommandExecuted));
 
                 // Single throws if the type no longer exists. That ends up in the retry prompt
                 // instead of being skipped.
@@ -824,7 +824,7 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
             Bezeichnung2Weiblich = art.Bezeichnung2Weiblich
         };
 
-        using var db = this.ConnectionManager.NewDataContext(nameof(this.AddArtCommandExecuted));
+        using var db = ConnectionManager.NewDataContext(nameof(this.AddArtCommandExecuted));
         db.Beziehungsarten.Add(dbart);
 
         while (true)

@@ -563,7 +563,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
 					message = $"Beim aktuellen Benutzer wurden Zugangsdaten aus der Delegierten Benutzerverwaltung (DeBeV) angelegt, jedoch konnte das Kennwort nicht entschlüsselt werden. Geben Sie Ihre Zugangsdaten in Ihrem Konto (PRILETRA&rarr;Mein Benutzerkonto) erneut ein.";
 					break;
 			}
-			Notes.Add(type: KursNoteTypes.Error, title, message, false, "Zugangsdaten eingeben", new RelayCommand(_ => Messenger.Default.Send(new BackstageNavigationMessage("Benutzerkonto")), _ => true));
+			Notes.Add(KursNoteTypes.Error, title, message, false, "Zugangsdaten eingeben", new RelayCommand(_ => Messenger.Default.Send(new BackstageNavigationMessage("Benutzerkonto")), _ => true));
 			return;
 		}
 
@@ -571,14 +571,14 @@ namespace Priletra.life.Content.Auftrag.InGe {
 		{
 			if (string.IsNullOrEmpty(trägerkennung))
             {
-                Notes.Add(type: KursNoteTypes.Error, "Trägerkennung fehlt", $"Beim Kursträger (der aktuelle Mandant) wurde keine Trägerkennung (Kennziffer BAMF) hinterlegt. Diese ist jedoch unbedingt erforderlich. Öffnen Sie die Stammdaten des Mandanten und fügen Sie die Trägerkennung als \"Kennziffer BAMF\" den Referenznummern hinzu.", false, "Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: "priletra://app.priletra.life/Mandantenstammdaten?titel=Stammdaten%3a+Mandant");
+                Notes.Add(KursNoteTypes.Error, "Trägerkennung fehlt", $"Beim Kursträger (der aktuelle Mandant) wurde keine Trägerkennung (Kennziffer BAMF) hinterlegt. Diese ist jedoch unbedingt erforderlich. Öffnen Sie die Stammdaten des Mandanten und fügen Sie die Trägerkennung als \"Kennziffer BAMF\" den Referenznummern hinzu.", false, "Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: "priletra://app.priletra.life/Mandantenstammdaten?titel=Stammdaten%3a+Mandant");
 			}
 		}
         private void AddAuftragsNrNote(string? auftragsNr)
         {
 			if (string.IsNullOrEmpty(auftragsNr))
 			{
-				Notes.Add(type: KursNoteTypes.Error, "Auftragsnummer fehlt", $"Beim Sprachtest wurde keine Auftragsnummer hinterlegt. Diese ist jedoch unbedingt erforderlich.<br/>Öffnen Sie die Auftragsdaten dieses Sprachtests und fügen Sie die Auftragsnummer als \"Auftrags-Nr\" den Referenznummern hinzu.", false, "Auftragsstammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: AuftragNavLink);
+				Notes.Add(KursNoteTypes.Error, "Auftragsnummer fehlt", $"Beim Sprachtest wurde keine Auftragsnummer hinterlegt. Diese ist jedoch unbedingt erforderlich.<br/>Öffnen Sie die Auftragsdaten dieses Sprachtests und fügen Sie die Auftragsnummer als \"Auftrags-Nr\" den Referenznummern hinzu.", false, "Auftragsstammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: AuftragNavLink);
 			}
 		}
 
@@ -636,7 +636,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
 
             var tnText = GetTnText(tns);
 
-			Notes.Add(type: KursNoteTypes.Error, "Testdatum fehlt", $"{tnText} fehlt das Testdatum. Geben Sie das Datum des Tages, an dem der Test stattfindet oder stattfand ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "Testdatum fehlt", $"{tnText} fehlt das Testdatum. Geben Sie das Datum des Tages, an dem der Test stattfindet oder stattfand ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 
 		private void AddTestdatumZukunftNote(BamfSprachtestTnViewModel[] tns)
@@ -644,7 +644,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
 			if (tns.Length == 0) return;
 
 			var tnText = GetTnText(tns);
-			Notes.Add(type: KursNoteTypes.Error, "Frühzeitige Meldung", $"{tnText} handelt es sich um eine frühzeitige Meldung. Das Testdatum darf nicht in der Zukunft liegen. Melden Sie den Sprachtest frühestens an dem Tag, an dem er stattfindet. Korrigieren Sie das Testdatum, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "Frühzeitige Meldung", $"{tnText} handelt es sich um eine frühzeitige Meldung. Das Testdatum darf nicht in der Zukunft liegen. Melden Sie den Sprachtest frühestens an dem Tag, an dem er stattfindet. Korrigieren Sie das Testdatum, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 
 		private void AddBogennummerNote(BamfSprachtestTnViewModel[] tns)
@@ -652,28 +652,28 @@ namespace Priletra.life.Content.Auftrag.InGe {
 			if (tns.Length == 0) return;
 
 			var tnText = GetTnText(tns);
-			Notes.Add(type: KursNoteTypes.Error, "Bogennummer fehlt", $"{tnText} fehlt die Bogennummer. Geben Sie die Nummer des an diesen Tn ausgegebenen Prüfbogens ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "Bogennummer fehlt", $"{tnText} fehlt die Bogennummer. Geben Sie die Nummer des an diesen Tn ausgegebenen Prüfbogens ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 		private void AddGeburtsdatumNote(BamfSprachtestTnViewModel[] tns)
 		{
 			if (tns.Length == 0) return;
 
 			var tnText = GetTnText(tns);
-			Notes.Add(type: KursNoteTypes.Error, "Geburtsdatum fehlt", $"{tnText} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum des Tn ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "Geburtsdatum fehlt", $"{tnText} fehlt das Geburtsdatum. Geben Sie das Geburtsdatum des Tn ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 		private void AddAktenzeichenNote(BamfSprachtestTnViewModel[] tns)
 		{
 			if (tns.Length == 0) return;
 
 			var tnText = GetTnText(tns);
-			Notes.Add(type: KursNoteTypes.Error, "BAMF-Aktenzeichen fehlt", $"{tnText} fehlt das BAMF-Aktenzeichen. Geben Sie das vom BAMF erhaltene Aktenzeichen ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "BAMF-Aktenzeichen fehlt", $"{tnText} fehlt das BAMF-Aktenzeichen. Geben Sie das vom BAMF erhaltene Aktenzeichen ein, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 		private void AddAusweisnummerNote(BamfSprachtestTnViewModel[] tns)
 		{
 			if (tns.Length == 0) return;
 
 			var tnText = GetTnText(tns);
-			Notes.Add(type: KursNoteTypes.Error, "Ausweisnummer fehlt", $"{tnText} fehlt die Ausweisnummer. Geben Sie die Nummer des Ausweise an, mit dem sich der Tn legitimiert hat, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
+			Notes.Add(KursNoteTypes.Error, "Ausweisnummer fehlt", $"{tnText} fehlt die Ausweisnummer. Geben Sie die Nummer des Ausweise an, mit dem sich der Tn legitimiert hat, indem Sie in der Tn-Tabelle auf den betroffenen Tn doppelklicken.");
 		}
 
 		private void AdressenNotes(BamfSprachtestTnViewModel[] addr, BamfSprachtestTnViewModel[] straße, BamfSprachtestTnViewModel[] hnr, bool isHa)
@@ -683,19 +683,19 @@ namespace Priletra.life.Content.Auftrag.InGe {
 			if (addr.Length > 0)
             {
                 var tnText = GetTnText(addr);
-                Notes.Add(type: KursNoteTypes.Warning, $"{addrStr} fehlt", $"{tnText} ist die {addrStr} nicht angegeben. Für Testzwecke kann dies korrekt sein.");
+                Notes.Add(KursNoteTypes.Warning, $"{addrStr} fehlt", $"{tnText} ist die {addrStr} nicht angegeben. Für Testzwecke kann dies korrekt sein.");
             }
 
 			if (straße.Length > 0)
             {
                 var tnText = GetTnText(straße);
-                Notes.Add(type: KursNoteTypes.Warning, $"{addrStr}: Straße fehlt", $"{tnText} fehlt in der {addrStr} die Angabe \"Straße\". Für Testzwecke kann dies korrekt sein.");
+                Notes.Add(KursNoteTypes.Warning, $"{addrStr}: Straße fehlt", $"{tnText} fehlt in der {addrStr} die Angabe \"Straße\". Für Testzwecke kann dies korrekt sein.");
             }
 
 			if (hnr.Length > 0)
             {
                 var tnText = GetTnText(hnr);
-                Notes.Add(type: KursNoteTypes.Warning, $"{addrStr}: Hausnummer fehlt", $"{tnText} fehlt in der {addrStr} die Angabe \"Hausnummer\". Bitte beachten Sie, dass die Hausnummer ein eigenes Feld hat. Für Testzwecke kann dies korrekt sein.");
+                Notes.Add(KursNoteTypes.Warning, $"{addrStr}: Hausnummer fehlt", $"{tnText} fehlt in der {addrStr} die Angabe \"Hausnummer\". Bitte beachten Sie, dass die Hausnummer ein eigenes Feld hat. Für Testzwecke kann dies korrekt sein.");
             }
 		}
 		/// <summary>

@@ -159,7 +159,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public class MaeTn
         {
             public NameType _Name = default!;
-            public string Name => _Name.ToString(NameType.NameFormat.LNameFirstI);
+            public string Name => _Name.ToString(NameType.NameFormat.NachnameVorname);
             public decimal? Mae { get; set; }
 
         }

@@ -153,7 +153,7 @@ public class ArbeitszeitViewModel : SingleDbDataItemViewModel<Arbeitszeiten> {
 		}
 
 		Info = Parent.ContentMode switch {
-			FromContentMode.Auftrag => "Derzeit wird die Arbeitszeitregelung vom Auftrag bzw. vom Mandanten verwendet.",
+			ArbeitszeitenOwnerType.Auftrag => "Derzeit wird die Arbeitszeitregelung vom Auftrag bzw. vom Mandanten verwendet.",
 			_ => "Derzeit wird die Arbeitszeitregelung vom Mandanten verwendet."
 		};
 
@@ -177,18 +177,18 @@ public class ArbeitszeitViewModel : SingleDbDataItemViewModel<Arbeitszeiten> {
 
 	void OnIstRegelmäßigeArbeitszeitChanged () {
 		foreach (AzWochenTagViewModel tag in Tage) {
-			foreach (AzTagViewModel Zeit in tag.Zeiten.Where(Zeit => !Zeit.OriginalItem.IstAusnahme)) {
+			foreach (AzTagViewModel slot in tag.Zeiten.Where(z => !z.OriginalItem.IstAusnahme)) {
 
 				// Switching regular hours off fills only slots where both Von and Bis are empty
 				// with the last regular hours, so slots already entered are kept.
 				if (!IstRegelmäßigeArbeitszeit) {
-					if (!Zeit.Zeitraum.Von.HasValue && !Zeit.Zeitraum.Bis.HasValue) {
-						Zeit.Zeitraum.Von = RegelmäßigeArbeitszeit.Von;
-						Zeit.Zeitraum.Bis = RegelmäßigeArbeitszeit.Bis;
+					if (!slot.Zeitraum.Von.HasValue && !slot.Zeitraum.Bis.HasValue) {
+						slot.Zeitraum.Von = RegelmäßigeArbeitszeit.Von;
+						slot.Zeitraum.Bis = RegelmäßigeArbeitszeit.Bis;
 					}
 				}
-				Zeit.IsReadOnly = IstRegelmäßigeArbeitszeit;
-				Zeit.Changed(nameof(Zeit.Zeitraum));
+				slot.IsReadOnly = IstRegelmäßigeArbeitszeit;
+				slot.Changed(nameof(slot.Zeitraum));
 			}
 		}
 		if (IstRegelmäßigeArbeitszeit) {

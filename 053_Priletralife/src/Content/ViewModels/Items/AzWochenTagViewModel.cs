@@ -61,7 +61,7 @@ namespace Priletra.life.Content.ViewModels.Items
         {
             // Always removes the newest slot.
             var zeit = Zeiten.Last();
-            DeletedNow(zeit.Techdaten);
+            zeit.Techdaten.DeletedNow();
             Zeiten.Remove(Zeiten.Last());
 
             // When the editable slot goes, the first remaining slot on any weekday becomes the

@@ -369,7 +369,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             // Customers, payment terms, products and contract types are loaded in one batch each
             // for the distinct IDs, instead of one query per contract. The customer number is the
             // first active reference number of the customer kind, or null if there is none.
-            var neededCustomers = await dc.Kontakte.Where(x => customerIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Name = x.Firmenname.Name1, x.Anzeigename, KdNr = x.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)ReferenznummernArtEnum.KundeKlient && !k.TechDaten.Geloescht)?.Wert });
+            var neededCustomers = await dc.Kontakte.Where(x => customerIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Name = x.Firmenname.Name1, x.Anzeigename, KdNr = x.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr && !k.TechDaten.Geloescht)?.Wert });
             var neededPaymentConditions = await dc.RechnungenZahlungsbedingungen.Where(x => zahlungsbedIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => x.Bezeichnung);
             var neededProducts = await dc.Produkte.Where(x => productIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Bezeichnung = x.Kurzbezeichnung, ProduktNr = x.ProduktNr ?? "N/A" });
             var neededContractTypes = await dc.Vertragsarten.Where(x => artIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => x.Bezeichnung);

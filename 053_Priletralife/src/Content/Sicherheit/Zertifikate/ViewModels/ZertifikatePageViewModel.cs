@@ -287,7 +287,7 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
             var item = new NavigationItem(new NavigationItemContent(verwendungszweck))
             {
                 ToolTipText = toolTip,
-                AutoGlyphType = AutoIconGeometryType.Regular,
+                AutoGlyphType = AutoIconGeometryType.Rectangle,
                 IsAutoGlyph = false,
                 Glyph = icon,
                 NavigationTarget = typeof(Priletra.life.Content.Sicherheit.Zertifikate.Views.ZertifikatView),
@@ -574,7 +574,7 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
             {
                 // The new password is encrypted before it is stored, like the PIN. An empty
                 // password is passed on if the input dialog allows it.
-                zertifikat.ChangeFreigabekennwort(Priletra.Security.Crypto.Encrypt(newPassword));
+                zertifikat.ChangeFreigabekennwort(Priletra.Security.Crypto.Encrypt(newPassword), true);
 
                 SaveZertifikat(zertifikat);
             }

@@ -50,7 +50,7 @@ namespace Priletra.life.Content.Stammdaten.ViewModels.Items
             string fname = fadr.Firmenname.ToString(" ");
             if (String.IsNullOrWhiteSpace(fname))
             {
-                fname = fadr.Name.ToString(NameType.NameFormat.LastName_FirstName_TitleUp);
+                fname = fadr.Name.ToString(NameType.NameFormat.NachnameVorname);
                 if (String.IsNullOrWhiteSpace(fname))
                 {
                     // The linked company is optional, so a null Firma leaves fname as the blank
@@ -60,7 +60,7 @@ namespace Priletra.life.Content.Stammdaten.ViewModels.Items
                         fname = fadr.Firma.Firmenname.ToString(" ");
                         if (String.IsNullOrWhiteSpace(fname))
                         {
-                            fname = fadr.Firma.Name.ToString(NameType.NameFormat.LastName_FirstName_TitleUp);
+                            fname = fadr.Firma.Name.ToString(NameType.NameFormat.NachnameVorname);
                         }
                     }
                 }

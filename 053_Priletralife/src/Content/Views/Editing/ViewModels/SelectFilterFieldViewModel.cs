@@ -26,7 +26,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
         {
             get
             {
-                switch (this.OriginalItem.Datentyp)
+                switch ((FilterfeldDatentypLink)this.OriginalItem.Datentyp)
                 {
                     case FilterfeldDatentypLink.Sprache:
                         return Listings.Sprachen.Select(x => x.NameGerman).Select(x => x).OrderBy(x => x).ToArray();

@@ -21,7 +21,7 @@ public partial class ServiceOrderPermissionControl : UserControl
         nameof(PermissionLevel),
         typeof(ServiceOrderPermissionLevels),
         typeof(ServiceOrderPermissionControl),
-        new PropertyMetadata(ServiceOrderPermissionLevels.keine, OnPermissionLevelChanged));
+        new PropertyMetadata(ServiceOrderPermissionLevels.None, OnPermissionLevelChanged));
 
     public ServiceOrderPermissionControl()
     {
