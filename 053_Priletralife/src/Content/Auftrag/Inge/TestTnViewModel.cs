@@ -479,7 +479,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
 			if (App.ClientDbSettings.EnableBamfTestEnvironment)
             {
                 Notes.Add(
-                    type: KursNoteTypes.Warning,
+                    KursNoteTypes.Warning,
                     title: "Testumgebung aktiviert",
                     formattedText: "Sie haben zurzeit die Testumgebung beim aktuellen Mandanten aktiviert. Dies sollte ein Testmandant sein. Alle Meldungen erfolgen ausschließlich an die Testserver des BAMF. Es dürfen keine produktiven Daten übermittelt werden.",
                     showOnEveryData: true,
@@ -571,14 +571,14 @@ namespace Priletra.life.Content.Auftrag.InGe {
 		{
 			if (string.IsNullOrEmpty(trägerkennung))
             {
-                Notes.Add(KursNoteTypes.Error, "Trägerkennung fehlt", $"Beim Kursträger (der aktuelle Mandant) wurde keine Trägerkennung (Kennziffer BAMF) hinterlegt. Diese ist jedoch unbedingt erforderlich. Öffnen Sie die Stammdaten des Mandanten und fügen Sie die Trägerkennung als \"Kennziffer BAMF\" den Referenznummern hinzu.", false, "Stammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: "priletra://app.priletra.life/Mandantenstammdaten?titel=Stammdaten%3a+Mandant");
+                Notes.Add(KursNoteTypes.Error, "Trägerkennung fehlt", $"Beim Kursträger (der aktuelle Mandant) wurde keine Trägerkennung (Kennziffer BAMF) hinterlegt. Diese ist jedoch unbedingt erforderlich. Öffnen Sie die Stammdaten des Mandanten und fügen Sie die Trägerkennung als \"Kennziffer BAMF\" den Referenznummern hinzu.", false, "Stammdaten öffnen", MainCommands.NavigateLinkCommand, "priletra://app.priletra.life/Mandantenstammdaten?titel=Stammdaten%3a+Mandant");
 			}
 		}
         private void AddAuftragsNrNote(string? auftragsNr)
         {
 			if (string.IsNullOrEmpty(auftragsNr))
 			{
-				Notes.Add(KursNoteTypes.Error, "Auftragsnummer fehlt", $"Beim Sprachtest wurde keine Auftragsnummer hinterlegt. Diese ist jedoch unbedingt erforderlich.<br/>Öffnen Sie die Auftragsdaten dieses Sprachtests und fügen Sie die Auftragsnummer als \"Auftrags-Nr\" den Referenznummern hinzu.", false, "Auftragsstammdaten öffnen", command: MainCommands.NavigateLinkCommand, param: AuftragNavLink);
+				Notes.Add(KursNoteTypes.Error, "Auftragsnummer fehlt", $"Beim Sprachtest wurde keine Auftragsnummer hinterlegt. Diese ist jedoch unbedingt erforderlich.<br/>Öffnen Sie die Auftragsdaten dieses Sprachtests und fügen Sie die Auftragsnummer als \"Auftrags-Nr\" den Referenznummern hinzu.", false, "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
 			}
 		}
 

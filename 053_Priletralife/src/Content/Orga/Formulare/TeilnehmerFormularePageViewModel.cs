@@ -91,6 +91,18 @@ namespace Priletra.life.Content.Orga.Formulare
             base.ClearBusy();
         }
 
+        /// <summary>
+        /// The person's forms that are not deleted, each with its template.
+        /// </summary>
+        private async System.Threading.Tasks.Task<Priletra.life.data.EntityClasses.Formulare[]> LoadDataAsync(AutoLoadPerson Person, CancellationToken Token)
+        {
+            await using var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
+            return await db.Formulare.AsNoTracking()
+                .Include(x => x.Formularvorlage)
+                .Where(x => x.PersonID == Person.ID && x.TechDaten.Geloescht == false)
+                .ToArrayAsync(Token);
+        }
+
         /// <inheritdoc/>
         public override bool LoadDataRequested(LoadEventMessage data)
         {
@@ -170,16 +182,16 @@ namespace Priletra.life.Content.Orga.Formulare
                             DokumentID = file.ID.Value,
                             FormularvorlageID = Vorlage.ID,
                             PersonID = PersonId,
-                            Status = Formularstatus.None
+                            Status = (int)Raldero.Types.Enums.FormularStatus.Erstellt
                         };
                         // Participant forms keep the person and add the participation history.
                         // Order forms drop the person and are bound to the active order instead.
-                        switch (Vorlage.Modus)
+                        switch ((Priletra.life.Formulare.VorlagenModus)Vorlage.Modus)
                         {
-                            case Formularmodus.Teilnehmer:
+                            case Priletra.life.Formulare.VorlagenModus.Tv:
                                 item.TeilnahmeverlaufID = tvid;
                                 break;
-                            case Formularmodus.Auftrag:
+                            case Priletra.life.Formulare.VorlagenModus.Auftrag:
                                 item.PersonID = null;
                                 item.AuftragID = AuftragContainer.AktivAuftragID;
                                 break;
