@@ -480,12 +480,12 @@ namespace Priletra.life.Content.Auftrag.InGe {
             {
                 Notes.Add(
                     KursNoteTypes.Warning,
-                    title: "Testumgebung aktiviert",
-                    formattedText: "Sie haben zurzeit die Testumgebung beim aktuellen Mandanten aktiviert. Dies sollte ein Testmandant sein. Alle Meldungen erfolgen ausschließlich an die Testserver des BAMF. Es dürfen keine produktiven Daten übermittelt werden.",
-                    showOnEveryData: true,
-                    buttonText: "Mandanteneinstellungen öffnen",
-                    command: MainCommands.NavigateLinkCommand,
-                    param: ClientNavLink
+                    "Testumgebung aktiviert",
+                    "Sie haben zurzeit die Testumgebung beim aktuellen Mandanten aktiviert. Dies sollte ein Testmandant sein. Alle Meldungen erfolgen ausschließlich an die Testserver des BAMF. Es dürfen keine produktiven Daten übermittelt werden.",
+                    true,
+                    "Mandanteneinstellungen öffnen",
+                    MainCommands.NavigateLinkCommand,
+                    ClientNavLink
                 );
             }
         }

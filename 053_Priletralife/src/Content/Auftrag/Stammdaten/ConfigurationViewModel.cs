@@ -302,6 +302,50 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
          return !isLoading;
       }
 
+      /// <summary>
+      /// Writes the order's configuration and its extra indicators back, the way LoadDataEnded
+      /// read them.
+      /// </summary>
+      public override bool SaveData(SaveEventMessage data)
+      {
+         isSaving = true;
+         try
+         {
+            using var db = ConnectionManager.NewDataContext(nameof(ConfigurationViewModel));
+            var auftrag = db.Auftraege.Include(x => x.Konfig).Single(x => x.ID == AuftragId);
+            var konfig = auftrag.Konfig!;
+            konfig.Nachbearbeitungsmodus = (int)Nachbearbeitungsmodus;
+            konfig.BeendigungsgründeType = (int)BeendigungsgründeType;
+            konfig.VerbleibsgründeType = (int)VerbleibsgründeType;
+            konfig.IsEmawActive = EmawAktiv;
+            konfig.IsLbrActive = LbrAktiv;
+            konfig.IsInGeActive = IngeAktiv;
+            konfig.IsKursNetActive = KursNetAktiv;
+            konfig.UseOwnDocPath = UseOwnDocPath;
+            konfig.DocPathTN = DocPathTn;
+            konfig.DocPathTemplates = DocPathTemplates;
+            konfig.DocPathOther = DocPathOther;
+            konfig.FreezeAWList = FreezeAwList;
+            konfig.FreezeAWListDay = FreezeAwListDay;
+            konfig.FreezeLeistungen = FreezeLeistungen;
+            konfig.FreezeLeistungenDay = FreezeLeistungenDay;
+            konfig.UseOwnKompetenzen = UseOwnKompetenzen;
+
+            Properties.ZusatzAngabeAgh = ZusatzAngabeAgh;
+            Properties.ZusatzAngabeAbh = ZusatzAngabeAbh;
+            Properties.ZusatzAngabeBaeReha = ZusatzAngabeBaeReha;
+            Properties.ZusatzAngabeDtz = ZusatzAngabeDtz;
+            PropertyManager.SetPropertyString<Auftraege, AuftraegeEnhancedProperties>(auftrag, Properties);
+
+            db.SaveChanges();
+            return true;
+         }
+         finally
+         {
+            isSaving = false;
+         }
+      }
+
       public override bool SaveDataRequested(SaveEventMessage data)
       {
          // Saving is offered only while no save is running and when this view, the EMAW section or

@@ -274,6 +274,34 @@ namespace Priletra.life.Content.Orga.Scheduling
 			return true;
 		}
 		
+		/// <summary>
+		/// Writes the shares: new entries are added, the listed ones written back, the deleted
+		/// ones stored with their deletion data.
+		/// </summary>
+		public override bool SaveData(SaveEventMessage data)
+		{
+			using (var db = ConnectionManager.NewDataContext("SaveData"))
+			{
+				foreach (var Entry in Items.Concat(DeletedItems))
+				{
+					var Item = Entry.ID == 0 ? null : db.AccessRights.SingleOrDefault(x => x.ID == Entry.ID);
+					if (Item == null)
+					{
+						if (Entry.TechDaten.Geloescht)
+							continue;
+						// A new share is its own row (level, calendar object and person as made in AddAsync).
+						Item = Entry.OriginalItem;
+						Item.TechDaten ??= new Priletra.life.data.ValueTypeClasses.TechDatenType();
+						db.AccessRights.Add(Item);
+					}
+					Entry.WriteValues(Item);
+				}
+				db.SaveChanges();
+			}
+			DeletedItems.Clear();
+			return true;
+		}
+
 		public override bool SaveDataRequested(SaveEventMessage data)
 		{
 			return true;
