@@ -33,6 +33,7 @@ namespace Priletra.life.Resources {
         public static string OfferToRefund => "Angebot in Gutschrift umwandeln";
         public static string PdfRenew => "PDF neu erstellen";
         public static string PdfShow => "PDF anzeigen";
+        public static string PopMenuCloseSave => "Speichern und schließen";
         public static string Priletra_life_Logviewer_OpenPage => "Protokoll anzeigen";
         public static string Priletra_life_MultiSqlMng => "SQL-Verwaltung";
         public static string Priletra_life_Startpfadekonfigurieren => "Startpfade konfigurieren";
@@ -76,6 +77,8 @@ namespace Priletra.life.Resources {
         public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
         public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
         public static string MenuSchließenDialog => "Schließen";
+        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
+        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
         public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
         public static string Ja => "Ja";
         public static string MenuClose => "Schließen";
@@ -85,7 +88,5 @@ namespace Priletra.life.Resources {
         public static string Nein => "Nein";
         public static string TopClose => "Schließen";
         public static string TextSchließen => "Schließen";
-        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
-        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
     }
 }
