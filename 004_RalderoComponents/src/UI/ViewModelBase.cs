@@ -94,6 +94,12 @@ namespace Raldero.Components.UI {
             PropertyNames.ForEach(Changed);
         }
 
+        // The expression forms 053's view models use: the property is named by a lambda (() => Name).
+        [DebuggerStepThrough]
+        public void Changed<T>(Expression<Func<T>> Property) => Changed(GetPropertyName(Property));
+
+        protected T GetValue<T>(Expression<Func<T>> Property) => GetProperty(Property);
+
         #region Changetracking
         /// <summary>
         /// Returns true if anything within this object was changed since the last reset cycle

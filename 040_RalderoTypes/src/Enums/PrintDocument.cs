@@ -1016,6 +1016,11 @@ namespace Raldero.Types.Enums
         Zeiterfassung_Monatsauswertung = 2505,
         Zeiterfassung_Personenansicht = 2506,
         ZieleKompetenzen_Antrag = 2507,
+        // the Leistungen and Praktika pages' documents (053's Leistungserfassung and Praktika view models)
+        DdOpLeistungKonto = 2508,
+        DocLbrPerson = 2509,
+        LeistungenMaUnterpunkt = 2510,
+        PraktikaÜbersicht = 2511,
         // No document (the fallback of pages without a printable view), the enum's default.
         None = 0
     }

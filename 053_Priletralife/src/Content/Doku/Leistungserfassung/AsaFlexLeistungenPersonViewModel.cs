@@ -437,7 +437,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
     {
         // do not keep a reference to any entitybase object!
         var auftragEntity = await db.Auftraege.AsNoTracking().SingleAsync(x => x.ID == orderId);
-        var order = new AuftragViewModel(auftragEntity);
+        var order = new AuftragViewModel(auftragEntity, null);
         var ueFaktor = await MerkmaleManager.GetUeFaktorAuftrag(orderId);
         Dictionary<int, int> orderUe = new();
         orderUe.Add(orderId, ueFaktor);

@@ -622,7 +622,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
             .Where(x => x.Leistungserbringer != null)
             .Select(x => x.Leistungserbringer!)
             .Distinct()
-            .Select(x => new PersonenBaseViewModel(x))
+            .Select(x => new PersonenBaseViewModel(x, null))
             .ToArray();
 
         var providers2 = Items
@@ -631,7 +631,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
             .Where(x => x.Quelle == EintragGespächspartnerArt.Person && x.QuelleId > 0)
             .Select(x => x.QuelleId).Distinct()
             .Select(x => persons.Single(p => p.ID == x))
-            .Select(x => new PersonenBaseViewModel(x))
+            .Select(x => new PersonenBaseViewModel(x, null))
             .ToArray();
 
         Providers = new ObservableCollection<PersonenBaseViewModel>(providers1.Concat(providers2).OrderBy(x => x.OriginalItem.Name));
@@ -719,26 +719,26 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
         var leistungen = result.Add("Leistungsempfänger", "Leistungsempfänger");
         leistungen.Add("Zeitraum");
         leistungen.Add("Förderzeitraum");
-        leistungen.Add("Zusatzangaben", description: "Zusatzangaben.");
+        leistungen.Add("Zusatzangaben", "Zusatzangaben", "Zusatzangaben.");
 
-        var person = leistungen.Add("Person", description: "Person.");
-        person.Add("Referenznummer", description: "Person.Referenznummer.");
-        person.Add("HA", description: "Person.HA.");
-        person.Add("KA", description: "Person.KA.");
+        var person = leistungen.Add("Person", "Person", "Person.");
+        person.Add("Referenznummer", "Referenznummer", "Person.Referenznummer.");
+        person.Add("HA", "HA", "Person.HA.");
+        person.Add("KA", "KA", "Person.KA.");
 
-        var aufträge = leistungen.Add("Auftrag", description: "Auftrag.");
-        aufträge.Add("Typ", description: "Auftrag.Typ.");
+        var aufträge = leistungen.Add("Auftrag", "Auftrag", "Auftrag.");
+        aufträge.Add("Typ", "Typ", "Auftrag.Typ.");
         aufträge.Add("Zeitraum");
 
-        aufträge.Add("Produkt", description: "Auftrag.Produkt.");
+        aufträge.Add("Produkt", "Produkt", "Auftrag.Produkt.");
 
-        var leistungenChild = leistungen.Add("Leistungen", description: "Leistungen.");
+        var leistungenChild = leistungen.Add("Leistungen", "Leistungen", "Leistungen.");
         leistungenChild.Add("Zeitraum");
-        leistungenChild.Add("Produkt", description: "Produkt.");
-        var leistungserbringer = leistungenChild.Add("Leistungserbringer", description: "Leistungserbringer.");
-        leistungserbringer.Add("Referenznummer", description: "Leistungserbringer.Referenznummer.");
-        leistungserbringer.Add("HA", description: "Leistungserbringer.HA.");
-        leistungserbringer.Add("KA", description: "Leistungserbringer.KA.");
+        leistungenChild.Add("Produkt", "Produkt", "Produkt.");
+        var leistungserbringer = leistungenChild.Add("Leistungserbringer", "Leistungserbringer", "Leistungserbringer.");
+        leistungserbringer.Add("Referenznummer", "Referenznummer", "Leistungserbringer.Referenznummer.");
+        leistungserbringer.Add("HA", "HA", "Leistungserbringer.HA.");
+        leistungserbringer.Add("KA", "KA", "Leistungserbringer.KA.");
 
         return result;
     }

@@ -186,14 +186,14 @@ public partial class LeistungenPageViewModel : ViewModelBase, ISupportPrinting, 
             case TnAbrechnungModus.Asa2024Heam2025 when !isMultipleTnMode:
                 if (this.CurrentViewModel is not AsaFlexLeistungenPersonViewModel { IsAsaFlex2024: false }) {
                     this.CurrentViewModel = new AsaFlexLeistungenPersonViewModel(this, true) {
-                        Order = new(AuftragContainer.AktivAuftrag)
+                        Order = new(AuftragContainer.AktivAuftrag, null)
                     };
                 }
                 break;
             case TnAbrechnungModus.Asa2024GrundBildung2025 when !isMultipleTnMode:
                 if (this.CurrentViewModel is not AsaFlexLeistungenPersonViewModel { IsAsaFlex2024: true }) {
                     this.CurrentViewModel = new AsaFlexLeistungenPersonViewModel(this, true) {
-                        Order = new(AuftragContainer.AktivAuftrag)
+                        Order = new(AuftragContainer.AktivAuftrag, null)
                     };
                 }
                 break;

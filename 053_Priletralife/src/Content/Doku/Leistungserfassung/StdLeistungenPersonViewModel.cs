@@ -364,10 +364,10 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 			var entityPersons = Persons ?? GetRelatedPersons(Items);
 
             // Start with the providers
-            var temp1 = Items.Where(x => x.Leistungserbringer is not null).Select(x => x.Leistungserbringer).Distinct().Select(x => new PersonenBaseViewModel(x)).ToArray();
+            var temp1 = Items.Where(x => x.Leistungserbringer is not null).Select(x => x.Leistungserbringer).Distinct().Select(x => new PersonenBaseViewModel(x, null)).ToArray();
             // Additional providers are taken only from communication partners with a positive
             // source id; Single throws if such a person is missing from the loaded persons.
-            var temp2 = Items.Where(x => x.AdditionalLeistungserbringer is not null).SelectMany(x => x.AdditionalLeistungserbringer).Where(x => x.Quelle == EintragGespächspartnerArt.KommunikationsPartner && x.QuelleId > 0).Select(x => x.QuelleId).Distinct().ToArray().Select(x => entityPersons.Single(p => p.ID == x)).Select(x => new PersonenBaseViewModel(x)).ToArray();
+            var temp2 = Items.Where(x => x.AdditionalLeistungserbringer is not null).SelectMany(x => x.AdditionalLeistungserbringer).Where(x => x.Quelle == EintragGespächspartnerArt.KommunikationsPartner && x.QuelleId > 0).Select(x => x.QuelleId).Distinct().ToArray().Select(x => entityPersons.Single(p => p.ID == x)).Select(x => new PersonenBaseViewModel(x, null)).ToArray();
             // Direct providers and communication partners are merged and sorted by name; a person
             // appearing in both lists shows up twice.
             Providers = new ObservableCollection<PersonenBaseViewModel>(temp1.Concat(temp2)

@@ -39,18 +39,18 @@ public class AverageViewModel : NavigationAwareDataViewModelBase
             {
                 if (previous is not null)
                 {
-                    displayRows.Add(new AverageCompetencyViewModel(previous, SelectedForms, null, isAverageui: true) { BaseCompetency = previous.Basiskompetenz });
+                    displayRows.Add(new AverageCompetencyViewModel(previous, SelectedForms, null, isSummary: true) { BaseCompetency = previous.Basiskompetenz });
                 }
-                displayRows.Add(new AverageCompetencyViewModel(null, SelectedForms, null, isAverageui: false) { BaseCompetency = competency.Basiskompetenz });
+                displayRows.Add(new AverageCompetencyViewModel(null, SelectedForms, null, isSummary: false) { BaseCompetency = competency.Basiskompetenz });
                 previous = competency;
             }
-            displayRows.Add(new AverageCompetencyViewModel(competency, SelectedForms, MainData.SelectedFullAnalysis, isAverageui: false));
+            displayRows.Add(new AverageCompetencyViewModel(competency, SelectedForms, MainData.SelectedFullAnalysis, isSummary: false));
         }
         // The last group has no following group to close it, so its average row is added after the
         // loop; with no competencies nothing is added.
         if (previous is not null)
         {
-            displayRows.Add(new AverageCompetencyViewModel(previous, SelectedForms, null, isAverageui: true) { BaseCompetency = previous.Basiskompetenz });
+            displayRows.Add(new AverageCompetencyViewModel(previous, SelectedForms, null, isSummary: true) { BaseCompetency = previous.Basiskompetenz });
         }
         return displayRows.ToArray();
     }
