@@ -193,7 +193,7 @@ namespace Priletra.life.Resources {
             }
         }
         
-        
+
         public static string FehlerbeiSpeichernTopic {
             get {
                 return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
@@ -239,12 +239,6 @@ namespace Priletra.life.Resources {
         public static string TopClose {
             get {
                 return ResourceManager.GetString("TopClose", resourceCulture);
-            }
-        }
-        
-        public static string TextSchließen {
-            get {
-                return ResourceManager.GetString("TextSchließen", resourceCulture);
             }
         }
     }

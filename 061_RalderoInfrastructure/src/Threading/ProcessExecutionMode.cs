@@ -39,6 +39,11 @@ namespace Raldero.Infrastructure.Threading
         IndividualExecution = Dispatcher,
         Delayed = Dispatcher,
         InteractiveOnly = Dispatcher,
+        // Written from their callers (053): ExecuteLastCall (the participant filter's popup check)
+        // and DelayStart (a debounced name shown in a responsibility) run only the last waiting
+        // start, like HaltAndReview.
+        ExecuteLastCall = HaltAndReview,
+        DelayStart = HaltAndReview,
         // 053's LBR code search: while typing, each start replaces the waiting one (the one before
         // the last is dropped), like HaltAndReview.
         SecondFromLastIgnored = HaltAndReview
