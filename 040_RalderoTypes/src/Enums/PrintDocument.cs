@@ -1021,6 +1021,7 @@ namespace Raldero.Types.Enums
         DocLbrPerson = 2509,
         LeistungenMaUnterpunkt = 2510,
         PraktikaÜbersicht = 2511,
+        Auswertungsediteur_Export = 2512,
         // No document (the fallback of pages without a printable view), the enum's default.
         None = 0
     }

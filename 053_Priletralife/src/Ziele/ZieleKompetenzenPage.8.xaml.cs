@@ -143,9 +143,9 @@ namespace Priletra.life.Ziele {
 			// Printed output is filed as Luv and every other dispatch type as Luv_Elektronisch;
 			// the remarks list the occasion and the decision proposal, each only when it is not
 			// blank.
-			var bericht = new data.EntityClasses.Berichte{Art = this.LuvConfigObject.Versandart == LuvVersandarten.Ausdruck ? (int) BerichtArten.Luv : (int) BerichtArten.Luv_Elektronisch, 
+			var bericht = new data.EntityClasses.Berichte{Art = this.LuvConfigObject.Versandart == LuvVersandarten.Ausdruck ? (int) Berichtsarten.Beurteilung : (int) Berichtsarten.BeurteilungEmaw, 
 				Bezeichnung = "Leistungs- und Verhaltensbeurteilung",					
-				Bemerkungen = $"{(!string.IsNullOrWhiteSpace(this.LuvConfigObject.Anlass)? "Anlass: " + this.LuvConfigObject.Anlass + Environment.NewLine : string.Empty)}{(!string.IsNullOrWhiteSpace(this.LuvConfigObject.Entscheidungsvorschlag) ? "Entscheidungsvorschlag: " + this.LuvConfigObject.Entscheidungsvorschlag : string.Empty)}", Status = (int)BerichtStati.Erstellt, Datum = LuvConfigObject.Ausstellungsdatum??DateTime.Now.Date
+				Bemerkungen = $"{(!string.IsNullOrWhiteSpace(this.LuvConfigObject.Anlass)? "Anlass: " + this.LuvConfigObject.Anlass + Environment.NewLine : string.Empty)}{(!string.IsNullOrWhiteSpace(this.LuvConfigObject.Entscheidungsvorschlag) ? "Entscheidungsvorschlag: " + this.LuvConfigObject.Entscheidungsvorschlag : string.Empty)}", Status = (int)Berichtsstatus.angelegt, Datum = LuvConfigObject.Ausstellungsdatum??DateTime.Now.Date
 			};
 
 			// The PDF must be in the library before the assessment is filled, because its document
@@ -203,7 +203,7 @@ namespace Priletra.life.Ziele {
 			MainModule.DeactivateSplashScreen();
 			var result = Msg.Show("Ziele & Kompetenzen", "Berichtserstellung abgeschlossen",
 				$"Der angeforderte Bericht wurde erstellt und gespeichert.<br/><br/>Sie finden ihn im Programmbereich QUALIFIZIERUNG{'→'}Berichte unter dem Namen<br/><br/><b>{bericht.Bezeichnung}</b>",
-				new MsgCustomButtons(MsgButtons.YesNo, "Berichte öffnen", "Ok"), icon: MsgIcons.Information,defaultButton:MsgResult.No);
+				new MsgCustomButtons(MsgButtons.YesNo, "Berichte öffnen", "Ok"), MsgIcons.Information, MsgResult.No);
 			// Only the custom "Berichte öffnen" button, returned as Yes, navigates; the default is
 			// No.
 			if(result == MsgResult.Yes)

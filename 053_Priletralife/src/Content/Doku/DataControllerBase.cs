@@ -432,7 +432,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 					{
 						await transaction.RollbackAsync();
 						Log.Info($"{GetType().Name}::{nameof(UpdateItemAsync)} - Exception: {ex.Message}");
-						retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) == MsgResult.Details;
+						retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.OkDetails, MsgIcons.Error, MsgResult.Details, ex) == MsgResult.Details;
 					}
 				});
 				if (successful) return true;
@@ -581,7 +581,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 				{
 					await transaction.RollbackAsync();
 					Log.Error(ex, $"{GetType().Name}::{nameof(CopyToTnAsync)} - Exception: {ex.Message}");
-					retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) == MsgResult.Details;
+					retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.OkDetails, MsgIcons.Error, MsgResult.Details, ex) == MsgResult.Details;
 				}
 			} while (retry);
 		});
@@ -656,7 +656,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 			catch (Exception ex)
 			{
 				Log.Info($"LinkLeistungEditViewModel::UpdateItemAsync - Exception: {ex.Message}");
-				if (Msg.Show("Leistungen", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", buttons: MsgButtons.OkDetails, icon: MsgIcons.Error, defaultButton: MsgResult.Details, exception: ex) != MsgResult.Details)
+				if (Msg.Show("Leistungen", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.OkDetails, MsgIcons.Error, MsgResult.Details, ex) != MsgResult.Details)
 					return false;
 			}
 		}

@@ -108,7 +108,7 @@ namespace Priletra.life.Content.Doku.Berichte
         {
             // The right is checked under "Emaw_NEW", not the command's own "Emaw_SEND" name, so
             // the CanExecute state alone does not guarantee the user may send.
-            if (!MainWindow.PageManager.RightManager.AllowCommand(GetType().Name, "Emaw_NEW", get_Zuständigkeitart(false)))
+            if (!MainModule.RightManager().AllowCommand(GetType().Name, "Emaw_NEW", get_Zuständigkeitart(false)))
             {
                 Msg.Show(Strings.EmawSchnittstelle, "Keine Berechtigung",
                     "Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.", icon: MsgIcons.Stop);
@@ -457,13 +457,13 @@ namespace Priletra.life.Content.Doku.Berichte
                 tm.ReferenceDate = reportSettings.ReferenceDate.EndOfDay();
             else tm.ReferenceDate = DateTime.Now.EndOfDay();
             tm.ReferenceBirthday = TnData.Data.Geburtsdatum;
-            tm.ReferenceType = ReferenceType.Registrierung;
+            tm.ReferenceType = ReferenceType.Teilnahme;
             tm.ReferencePeriodBegin = reportSettings.Period.Von;
             tm.ReferencePeriodEnd = reportSettings.Period.Bis;
 
             await tm.UpdateDataPreview(new TemplateDataSettings
             {
-                PredefinedTokenizer = CreateReferenceTokenizer(reportSettings, tm.CreateReferenceTokenizer(TnData.ActiveRegistration.ID, ReferenceType.Registrierung))
+                PredefinedTokenizer = CreateReferenceTokenizer(reportSettings, tm.CreateReferenceTokenizer(TnData.ActiveRegistration.ID, ReferenceType.Teilnahme))
             });
 
             // All three supported template types share the same extension logic; any other type
@@ -520,19 +520,19 @@ namespace Priletra.life.Content.Doku.Berichte
         {
             var categoryIds = reportSettings.TagLinks.Select(x => x.CategoryID).ToArray();
             // SuppressExceptions lets the report run even when some token data cannot be loaded.
-            var tokenizer = new Tokenizer(TnData.ActiveRegistration.ID, ReferenceType.Registrierung, null)
+            var tokenizer = new Tokenizer(TnData.ActiveRegistration.ID, ReferenceType.Teilnahme, null)
             {
                 SuppressExceptions = true,
                 CategoryIds = categoryIds
             };
             
-            tokenizer.ContextIds.Add(ReferenceType.Klient, TnData.ID);
+            tokenizer.ContextIds.Add(ReferenceType.Person, TnData.ID);
             tokenizer.ContextIds.Add(ReferenceType.Auftrag, AuftragContainer.AktivAuftragID);
-            tokenizer.ContextIds.Add(ReferenceType.Mitarbeiter, IdentityManager.User.UserId);
+            tokenizer.ContextIds.Add(ReferenceType.Benutzer, IdentityManager.User.UserId);
             if (reportSettings.ProfilingId.HasValue)
-                tokenizer.ContextIds.Add(ReferenceType.Profiling, reportSettings.ProfilingId.Value);
+                tokenizer.ContextIds.Add(ReferenceType.ProfilingTnFormulare, reportSettings.ProfilingId.Value);
             if (reportSettings.SozialanalyseId.HasValue)
-                tokenizer.ContextIds.Add(ReferenceType.Sozialanalyse, reportSettings.SozialanalyseId.Value);
+                tokenizer.ContextIds.Add(ReferenceType.SozialanalyseTn, reportSettings.SozialanalyseId.Value);
 
             tokenizer.SetReferenceDate(reportSettings.ReferenceDate);
 
@@ -611,7 +611,7 @@ namespace Priletra.life.Content.Doku.Berichte
             // the export stream in the entry and saves it.
             IsExport = true;
             LastReportSettings = reportSettings;
-            Print(PrintDocument.Auswertungsediteur_Export, (int)orderId, collection, printVariables, true, IsDesignMode, printDefinitionSettings: settings);
+            Print(Raldero.Types.Enums.PrintDocument.Auswertungsediteur_Export, (int)orderId, collection, printVariables, true, IsDesignMode, printDefinitionSettings: settings);
             MainModule.DeactivateSplashScreen();
         }
 
@@ -671,7 +671,7 @@ namespace Priletra.life.Content.Doku.Berichte
         {
             ViewModel.Changed(nameof(ViewModel.AdminMode));
             ViewModel.IsReadOnly = IsReadOnly;
-            ViewModel.LoadData(new LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.Reload, ActiveRegistrationIDs));
+            ViewModel.LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.Reload, ActiveRegistrationIDs));
             return true;
         }
 

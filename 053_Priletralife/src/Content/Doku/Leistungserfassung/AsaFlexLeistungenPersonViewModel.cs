@@ -100,7 +100,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
 
     private void OnPeriodChanged()
     {
-        RefreshCurrentView();
+        RefreshCurrentView(null);
     }
 
     // implement ILeistungenViewModel
@@ -152,7 +152,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
         // Only views that implement ISaveDataAware save anything. Others are ignored.
         if (NavigationService is { Current: ISaveDataAware aware })
         {
-            aware.SaveData();
+            aware.SaveData(null);
         }
     }
 

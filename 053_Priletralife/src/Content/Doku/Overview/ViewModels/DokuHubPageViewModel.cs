@@ -77,7 +77,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels {
 
 			// Red marks test results; the yellow items below form the goal and lesson group.
 			items.Add(new NavigationItem("Testergebnisse") {
-				Glyph = "TE", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rect,
+				Glyph = "TE", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rectangle,
 				GlyphBackground = RedDarkBrush, GlyphForeground = RedLightBrush,
 				GlyphBorderThickness = DefaultBorderThickness, GlyphCornerRadius = DefaultCornerRadius,
 				NavigationTarget = typeof(TestergebnisseView),
@@ -88,7 +88,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels {
 			});
 
 			items.Add(new NavigationItem("Feinziele") {
-				Glyph = "FZ", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rect,
+				Glyph = "FZ", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rectangle,
 				GlyphBackground = YellowDarkBrush, GlyphForeground = YellowLightBrush,
 				GlyphBorderThickness = DefaultBorderThickness, GlyphCornerRadius = DefaultCornerRadius,
 				NavigationTarget = typeof(FeinzieleView),
@@ -99,7 +99,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels {
 
 			// This item and the next set no Description, unlike the others.
 			items.Add(new NavigationItem("Durchgeführte Unterrichte") {
-				Glyph = "U", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rect,
+				Glyph = "U", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rectangle,
 				GlyphBackground = YellowDarkBrush, GlyphForeground = YellowLightBrush,
 				GlyphBorderThickness = DefaultBorderThickness, GlyphCornerRadius = DefaultCornerRadius,
 				NavigationTarget = typeof(DurchgeführteUnterrichteView),
@@ -108,7 +108,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels {
 			});
 
 			items.Add(new NavigationItem("Geplante Unterrichte") {
-				Glyph = "UP", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rect,
+				Glyph = "UP", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rectangle,
 				GlyphBackground = YellowDarkBrush, GlyphForeground = YellowLightBrush,
 				GlyphBorderThickness = DefaultBorderThickness, GlyphCornerRadius = DefaultCornerRadius,
 				NavigationTarget = typeof(GeplanteUnterrichteView),
@@ -117,7 +117,7 @@ namespace Priletra.life.Content.Doku.Overview.ViewModels {
 			});
 
 			items.Add(new NavigationItem("Praktische Tätigkeiten") {
-				Glyph = "PT", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rect,
+				Glyph = "PT", IsAutoGlyph = true, AutoGlyphType = Raldero.Components.Miscellaneous.AutoIconGeometryType.Rectangle,
 				GlyphBackground = YellowDarkBrush, GlyphForeground = YellowLightBrush,
 				GlyphBorderThickness = DefaultBorderThickness, GlyphCornerRadius = DefaultCornerRadius,
 				NavigationTarget = typeof(TätigkeitenView),

@@ -102,15 +102,9 @@ public class EntryLinksController
 			.Where(x => zielvereinbarungenIds.Contains(x.ZielvereinbarungID) && !x.TechDaten.Geloescht)
 			.ToArrayAsync();
 
-		var temp = zielvereinbarungen.Select(ParentDataViewModel.Create).ToArray();
-		foreach (var item in temp)
-		{
-			// Only the first content row of an agreement is used as its details text; agreements
-			// without content keep their default text.
-			var parent = ziih.FirstOrDefault(x => x.ZielvereinbarungID == item.Id);
-			if (parent is not null)
-				item.DetailsText = parent.Wert;
-		}
+		// Only the first content row of an agreement is used as its details text; agreements
+		// without content keep none.
+		var temp = zielvereinbarungen.Select(x => ParentDataViewModel.Create(x, ziih.FirstOrDefault(y => y.ZielvereinbarungID == x.ID))).ToArray();
 
 		parents.AddRange(temp);
 	}
@@ -229,9 +223,9 @@ public class EntryLinksController
 					// soft-deleted, not removed; the parents that have no live link yet are added.
 					// With existing {A,B} and edited {B,C}, A is deleted and C is added.
 					var obsoleteLinks = existingLinks
-						.Where(x => !item.EditedParents.Any(y => x.ParentEntryType == y.Item2 && x.ParentEntryId == y.Item1)).ToArray();
+						.Where(x => !item.EditedParents.Any(y => x.ParentEntryType == (int)y.Item2 && x.ParentEntryId == y.Item1)).ToArray();
 
-					var newLinks = item.EditedParents.Where(y => !existingLinks.Any(x => x.ParentEntryType == y.Item2 && x.ParentEntryId == y.Item1)).ToArray();
+					var newLinks = item.EditedParents.Where(y => !existingLinks.Any(x => x.ParentEntryType == (int)y.Item2 && x.ParentEntryId == y.Item1)).ToArray();
                     // Nothing changed, so no save and no display refresh happen.
                     if (!obsoleteLinks.Any() && !newLinks.Any())
 						return true;
