@@ -194,6 +194,7 @@ namespace Priletra.life.Resources {
         }
         
         
+
         
         
         
