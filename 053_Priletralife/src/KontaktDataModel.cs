@@ -3,6 +3,7 @@ using DevExpress.XtraSpellChecker;
 using DevExpress.XtraSpellChecker.Dictionaries;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using System;
 using System.Collections.Generic;
@@ -15,9 +16,6 @@ using Priletra.life.annotations.tools;
 using DevExpress.XtraRichEdit.Import.Html;
 using DevExpress.XtraRichEdit.API.Native.Implementation;
 using Priletra.life.Modelle;
-using Adressfilter_Reg = Priletra.life.data.EntityClasses.AdressFilter_Reg;
-using Attachment = Priletra.life.data.EntityClasses.Attachment;
-using KontaktFilterReg = Priletra.life.data.EntityClasses.KontaktFilter_Reg;
 
 namespace Priletra.life
 {
@@ -291,14 +289,14 @@ namespace Priletra.life
         /// Must run after the ORM load, because ApplyReferenceNumbers matches entries against the
         /// already loaded ID.
         /// </summary>
-        public void SetData(AdressbuchViewModel Adressbuch, Dictionary<int, FilterFelderKontakteDataModel> Filterfelder, IEnumerable<EntityClasses.Referenznummern> ReferenceNumbers)
+        public void SetData(AdressbuchViewModel Adressbuch, Dictionary<int, FilterFelderKontakteDataModel> Filterfelder, IEnumerable<Referenznummern> ReferenceNumbers)
         {
             this.Adressbuch = Adressbuch;
             this.Filterfelder = Filterfelder;
             ApplyReferenceNumbers(ReferenceNumbers);
         }
 
-        private void ApplyReferenceNumbers(IEnumerable<EntityClasses.Referenznummern> ReferenceNumbers)
+        private void ApplyReferenceNumbers(IEnumerable<Referenznummern> ReferenceNumbers)
         {
             // SingleOrDefault throws if the list holds more than one entry of the same kind for
             // this ID. FirmaID.Value also throws on a null FirmaID, so the list must contain only

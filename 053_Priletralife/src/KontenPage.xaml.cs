@@ -7,6 +7,7 @@ using Priletra.life.Managers.FileSystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows.Input;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Priletra.life.Globals;
@@ -953,7 +954,7 @@ namespace Priletra.life
 						else if (Referenznummer.PersonID != null)
 						{
 							PersonenBase Ergebnis = db.PersonenBase.Where(x => x.ID == Referenznummer.PersonID.Value && x.TechDaten.Geloescht == false).SingleOrDefault();
-							if (Ergebnis != null) Beschriftung = string.Concat(": " + Ergebnis.Name.ToString(NameType.NameFormat.VornameNochnameFirma));
+							if (Ergebnis != null) Beschriftung = string.Concat(": " + Ergebnis.Name.ToString(NameType.NameFormat.VornameNachname));
 						}
 						else if (Referenznummer.AuftragID != null)
 						{

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
+using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;

@@ -23,7 +23,7 @@ using Priletra.life.Printing;
 using Priletra.life.Printing.Reports;
 using Priletra.life.Printing.Reports.Kurse;
 using Priletra.life.Resources;
-using Priletra.life.Types.Enums;
+using Raldero.Types.Enums;
 using Priletra.tokenizer;
 using System;
 using System.Collections;

@@ -1,3 +1,9 @@
+using AbrechnungAbschnittMelden = Raldero.bamf.inge.InputMessages.AbrechnungAbschnittMelden;
+using KursbeginnMelden = Raldero.bamf.inge.InputMessages.KursbeginnMelden;
+using KursplanungAktualisieren = Raldero.bamf.inge.InputMessages.KursplanungAktualisieren;
+using KursplanungStornieren = Raldero.bamf.inge.InputMessages.KursplanungStornieren;
+using LiDPruefungTeilnehmendeMelden = Raldero.bamf.inge.InputMessages.LiDPruefungTeilnehmendeMelden;
+using LiDPruefungStornieren = Raldero.bamf.inge.InputMessages.LiDPruefungStornieren;
 using LiDPruefungAuskunft = Raldero.bamf.inge.OutputMessages.LiDPruefungAuskunft;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using LiDPruefungAuskunft = Raldero.bamf.inge.InputMessages.LiDPruefungAuskunft;
 using DisplayAttributeHelper = System.ComponentModel.DataAnnotations.DisplayAttribute;
 using seltania.controlsWPF.ValueConverter;
 using Raldero.bamf.inge;

@@ -472,7 +472,7 @@ namespace Priletra.life
                             "Bei folgend aufgeführten Selbstzahlern fehlt der Vorname." +
                             "<br/><br/>Bestätigen Sie, dass dieser wirklich nicht vorliegt und Sie die" +
                             " Meldung so an das BAMF senden möchten." +
-                            "<br/><br/>" + string.Join("<br/>", selbstZ.Select(x => x.Tn.Name.ToString(NameType.NameFormat.Lang))),
+                            "<br/><br/>" + string.Join("<br/>", selbstZ.Select(x => x.Tn.Name.ToString(NameType.NameFormat.VornameNachname))),
                             buttons: new MsgCustomButtons(MsgButtons.OKCancel, captionYes: "Bestätigt", captionNo: "Abbruch"),
                             icon: MsgIcons.Info,
                             defaultButton: MsgResult.Cancel) == MsgResult.Cancel)

@@ -1,3 +1,7 @@
+using KursortAenderungenMelden = Raldero.bamf.inge.InputMessages.KursortAenderungenMelden;
+using LiDPruefungErfassen = Raldero.bamf.inge.InputMessages.LiDPruefungErfassen;
+using LiDPruefungAktualisieren = Raldero.bamf.inge.InputMessages.LiDPruefungAktualisieren;
+using KursplanungErfassen = Raldero.bamf.inge.OutputMessages.KursplanungErfassen;
 using System.IO;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
@@ -118,7 +122,7 @@ public partial class KursmeldungenPage
           OutputMessageBase O = (OutputMessageBase) null;
           try
           {
-            O = InputMessage.Send(ref ResponseRaw, ref ResponseDetails);
+            O = InputMessage.Send(out ResponseRaw, out ResponseDetails);
             // document is only non-null on the first pass, so the raw reply is written into the
             // request file only then; later attempts keep the first stored content.
             if (document != null)

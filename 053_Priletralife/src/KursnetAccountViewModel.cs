@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -290,7 +291,7 @@ namespace Priletra.life
 
         IEnumerable<int> PersonIDs = Responsibilities.Where(x => x.MitarbeiterID.HasValue).Select(x => x.MitarbeiterID.Value);
 
-        IEnumerable<string> ResponsibilitiesDisplayNames = (await db.PersonenBase.AsNoTracking().Where(d => PersonIDs.Contains(d.ID)).Select(d => d.Name).ToArrayAsync()).Select(x => x.ToString(NameType.NameFormat.Name_Vorname));
+        IEnumerable<string> ResponsibilitiesDisplayNames = (await db.PersonenBase.AsNoTracking().Where(d => PersonIDs.Contains(d.ID)).Select(d => d.Name).ToArrayAsync()).Select(x => x.ToString(NameType.NameFormat.NachnameVorname));
 
         foreach (string s in ResponsibilitiesDisplayNames)
         {

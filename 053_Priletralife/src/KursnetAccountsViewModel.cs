@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using System;
 using System.Collections.Generic;
 using System.Linq;

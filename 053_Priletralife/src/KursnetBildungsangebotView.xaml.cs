@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using System.Windows.Controls;
 using DevExpress.Utils;
 using DevExpress.Xpf.Grid;

@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.Commands;

@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;

@@ -1,3 +1,4 @@
+using Priletra.life.Kursnet;
 using DevExpress.Xpf.Core.ConditionalFormatting;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Printing;

@@ -119,7 +119,7 @@ namespace Priletra.life
         {
             var p = (TeilnehmerAuskunftWizardViewModel)Parameter;
 
-            using (QlDataContext dcContext = ConnectionManager.NewDataContext(StaticHelper.CurrentMethodName()!))
+            using (QlDataContext dcContext = ConnectionManager.NewDataContext())
             {
                 try
                 {
@@ -483,7 +483,7 @@ namespace Priletra.life
         {
             var p = (TeilnehmerAuskunftWizardViewModel)Parameter;
 
-            using (QlDataContext dcContext = ConnectionManager.NewDataContext(StaticHelper.CurrentMethodName()))
+            using (QlDataContext dcContext = ConnectionManager.NewDataContext())
             {
             var az = p.Aktenzeichen;
 
@@ -553,9 +553,9 @@ namespace Priletra.life
                               };
                 tnPers.Geschlecht = teilnehmerdaten.geschlecht?.ToLower() switch
                                     {
-                                        "w" => (int)GeschlechtStufen.Weiblich,
-                                        "m" => (int)GeschlechtStufen.Männlich,
-                                        "d" => (int)GeschlechtStufen.Divers,
+                                        "w" => (int)Geschlecht.Weiblich,
+                                        "m" => (int)Geschlecht.Männlich,
+                                        "d" => (int)Geschlecht.Divers,
                                         _   => (int?)null,
                                     };
                 if (teilnehmerdaten.fruehererName != null)
@@ -724,7 +724,7 @@ namespace Priletra.life
                 {
                     tnPers.Schuldaten = new Schuldaten()
                                         {
-                                            BamfVerfahren = (int) BamfVerfahrensarten.Erstverfahren,
+                                            BamfVerfahren = (int) Priletra.life.Enumerations.BamfVerfahrensart.Erstverfahren,
                                         };
                 }
 
@@ -736,7 +736,7 @@ namespace Priletra.life
 
                     // Schuldaten is set above only for new participants; on update the included
                     // row must exist, or this line throws.
-                    tnPers.Schuldaten!.BamfVerfahren = (int?)BamfVerfahrensarten.Erstverfahren;
+                    tnPers.Schuldaten!.BamfVerfahren = (int?)Priletra.life.Enumerations.BamfVerfahrensart.Erstverfahren;
                     tnPers.Schuldaten!.BamfAnmeldedatum = trageranmeldung.anmeldedatum;
                     if (trageranmeldung.anzahlSchuljahreSpecified)
                         tnPers.Schuldaten!.AnzahlSchuljahre = trageranmeldung.anzahlSchuljahre;
@@ -763,7 +763,7 @@ namespace Priletra.life
 
                     // Set to admitted on every registration reply, whatever status the participant
                     // had before.
-                    tnPers.Schuldaten!.BamfZulassungsstatus = (int?)BamfTeilnehmerzulaessigkeit.Zugelassen; // o.k. auch bei gesperrt bzw. abgelehnt da beim letzten Test angelegt bzw. trageranmeldung von BAMF nicht mitgeliefert/verworfen
+                    tnPers.Schuldaten!.BamfZulassungsstatus = (int?)BamfZulassungsstatus.ZugelassenAutomatisch; // o.k. auch bei gesperrt bzw. abgelehnt da beim letzten Test angelegt bzw. trageranmeldung von BAMF nicht mitgeliefert/verworfen
 
                     if (trageranmeldung.traeger != null)
                     {
@@ -832,10 +832,10 @@ namespace Priletra.life
 
                     // When both registrations are present, this block runs second, so the repeat
                     // procedure wins.
-                    tnPers.Schuldaten!.BamfVerfahren = (int?)BamfVerfahrensarten.Wiederholerverfahren;
+                    tnPers.Schuldaten!.BamfVerfahren = (int?)Priletra.life.Enumerations.BamfVerfahrensart.Wiederholerverfahren;
                     tnPers.Schuldaten!.BamfAnmeldedatumWdh = an.anmeldedatum;
 
-                    tnPers.Schuldaten!.BamfZulassungsstatus = (int?)BamfTeilnehmerzulaessigkeit.Zugelassen; // o.k. auch bei gesperrt bzw. abgelehnt da beim letzten Test angelegt bzw. trageranmeldung von BAMF nicht mitgeliefert/verworfen
+                    tnPers.Schuldaten!.BamfZulassungsstatus = (int?)BamfZulassungsstatus.ZugelassenAutomatisch; // o.k. auch bei gesperrt bzw. abgelehnt da beim letzten Test angelegt bzw. trageranmeldung von BAMF nicht mitgeliefert/verworfen
 
                     if (an.traeger != null)
                     {
@@ -955,7 +955,7 @@ namespace Priletra.life
         {
             int BamfTrägerKennung = (int)RefNrArten.BamfKennung;
 
-            using (QlDataContext dcContext = ConnectionManager.NewDataContext(StaticHelper.CurrentMethodName()!))
+            using (QlDataContext dcContext = ConnectionManager.NewDataContext())
             {
                 int? bamfTrägerId = null;
                 Kontakte? k = null;
@@ -1009,7 +1009,7 @@ namespace Priletra.life
         {
 			var p = (TeilnehmerAuskunftWizardViewModel)Parameter;
 
-            using (QlDataContext dcContext = ConnectionManager.NewDataContext(StaticHelper.CurrentMethodName()!))
+            using (QlDataContext dcContext = ConnectionManager.NewDataContext())
             {
            // The DeBeV credentials of the rights manager's user are used when there is one,
            // otherwise those of the logged-in user.
@@ -1131,7 +1131,7 @@ namespace Priletra.life
                 object? responseRaw = null;
                 object? correctedRaw = null;
 
-                var om = (TeilnehmerAuskunft) am.Send(ref responseRaw, ref correctedRaw);
+                var om = (TeilnehmerAuskunft) am.Send(out responseRaw, out correctedRaw);
 
                 // Aufruf gespiegelt
 

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using Raldero.Components.Dialogs;
 using Raldero.Components.GridControl;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Raldero.Types.Enums;
 using Raldero.Reporting.DataProviders.EntityDataProvider;
@@ -327,7 +329,7 @@ namespace Priletra.life
 			
 			// Markings and responsibilities are read before the results because every
 			// TestergebnisViewModel is built from the Categories and Responsibilities lists.
-			Func<QlDataContext, int, IQueryable<dynamic>>[] SmallDatasets = new Func<QlDataContext, int, IQueryable<dynamic>>[]{
+			Func<QlDataContext, int, IEnumerable<dynamic>>[] SmallDatasets = new Func<QlDataContext, int, IEnumerable<dynamic>>[]{
 				MainModule.Queries.QueryMarkierungenForTestergebnissePage,
 				MainModule.Queries.QueryZuständigkeitenSmall
 			};

@@ -395,9 +395,9 @@ public partial class TnMassnahmeWizardWindow
 										// status, or no check at all, is reported as not passed.
 										var ia = letzteKundebzPruef.Where(x => x.TeilnahmeverlaufID == tn).FirstOrDefault()?.Status switch
 										{
-											3 => emaw218.ErgebnisAusbildungTyp.BestandenOK,
-											4 => emaw218.ErgebnisAusbildungTyp.BestandenMG,
-											_ => emaw218.ErgebnisAusbildungTyp.Nichtbestanden
+											3 => emaw218.ErgebnisAusbildungTyp.Abschlusserreicht,
+											4 => emaw218.ErgebnisAusbildungTyp.Abschlusserreicht,
+											_ => emaw218.ErgebnisAusbildungTyp.Abschlussnichterreicht
 										};
 										// Dictionary.Add throws on a key that is already present,
 										// so tvids must hold each ID only once and the dictionary
@@ -410,8 +410,8 @@ public partial class TnMassnahmeWizardWindow
 											letztertag = new emaw218.DatumTyp(editObject.NeueWerte.Ausstiegsdatum.Value),
 											verbleib = verbleibsgrund,
 											zielerreicht = editObject.Ergebnis.MassnahmzielErreicht == true
-												? emaw218.BooleanStringTyp.True
-												: emaw218.BooleanStringTyp.False
+												? emaw218.BooleanStringTyp.J
+												: emaw218.BooleanStringTyp.N
 										});
 									}
 								}
@@ -445,13 +445,13 @@ public partial class TnMassnahmeWizardWindow
 											letztertag = new emaw218.DatumTyp(editObject.NeueWerte.Ausstiegsdatum.Value),
 											verbleib = verbleibsgrund,
 											zielerreicht = editObject.Ergebnis.MassnahmzielErreicht == true
-												? emaw218.BooleanStringTyp.True
-												: emaw218.BooleanStringTyp.False,
+												? emaw218.BooleanStringTyp.J
+												: emaw218.BooleanStringTyp.N,
 											hsaziel = resultdata != null && resultdata.HSA
 												? resultdata.HSABes
-													? emaw218.HSAZielTyp.ja
-													: emaw218.HSAZielTyp.nein
-												: emaw218.HSAZielTyp.ohne
+													? emaw218.HSAZielTyp.HSAerworben
+													: emaw218.HSAZielTyp.HSAangestrebtabernichterworben
+												: emaw218.HSAZielTyp.HSAnichtangestrebt
 										});
 									}
 								}
@@ -467,8 +467,8 @@ public partial class TnMassnahmeWizardWindow
 										letztertag = new emaw218.DatumTyp(editObject.NeueWerte.Ausstiegsdatum.Value),
 										verbleib = verbleibsgrund,
 										zielerreicht = editObject.Ergebnis.MassnahmzielErreicht == true
-											? emaw218.BooleanStringTyp.True
-											: emaw218.BooleanStringTyp.False
+											? emaw218.BooleanStringTyp.J
+											: emaw218.BooleanStringTyp.N
 									};
 								}
 

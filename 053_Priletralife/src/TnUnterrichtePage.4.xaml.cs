@@ -12,6 +12,7 @@ using Priletra.life.ViewModels.TN.Entries;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows.Input;
 using System.Windows.Threading;
 using Unterrichtsvorbereitung = Priletra.life.data.EntityClasses.Unterrichtsplanung;

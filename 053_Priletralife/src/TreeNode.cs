@@ -651,4 +651,18 @@ namespace Priletra.life
 			return false;
 		}
 	}
+	/// <summary>
+	/// Written from TreeNode's Children (no part holds it): the single node a tree shows in place
+	/// of its children while a search text is set; the owning node keeps its Search in step. Its
+	/// own children are its Items, so it never nests a further search node.
+	/// </summary>
+	public class SearchTreeNode : TreeNode
+	{
+		public SearchTreeNode(string Search, string Title) : base(null, Title)
+		{
+			this.Search = Search;
+		}
+
+		public override IList<TreeNode> Children => Items;
+	}
 }

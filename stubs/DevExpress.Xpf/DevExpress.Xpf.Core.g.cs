@@ -150,7 +150,7 @@ namespace DevExpress.Xpf.Core
     public partial class ThemedWindow : System.Windows.Window
     {
         public ThemedWindow() { }
-        public dynamic ActualDialogButtons { get; set; }
+        public System.Collections.IEnumerable ActualDialogButtons { get; set; }
         public ControlBoxButtons ControlBoxButtonSet { get; set; } = ControlBoxButtons.Default;
         public global::DevExpress.Mvvm.UICommand DialogButtonCommandResult { get; set; }
         public System.Windows.MessageBoxResult DialogButtonResult { get; set; }

@@ -242,13 +242,6 @@ namespace Galvira.FinTS
         public FinDistFileInfo FileInfo { get { return Files == null || Files.Length == 0 ? null : Files[0]; } }
     }
 
-    /// <summary>An amount with its currency.</summary>
-    public class FinAmount
-    {
-        public decimal Value { get; set; }
-        public string Currency { get; set; }
-    }
-
     public class FinDistOrderList : FinOrder
     {
         public FinDistOrderList(FinAcct aAcct) : base("HKDSI", aAcct) { }

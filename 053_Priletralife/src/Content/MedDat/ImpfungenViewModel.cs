@@ -51,6 +51,28 @@ public class ImpfungenViewModel : NavigationAwareDataViewModelBase, ISupportsAct
             _ => false,
         };
     }
+    /// <summary>
+    /// The list and its controller are built on the first load for the active person and
+    /// registration (as the anamnesis does); later loads repoint the controller at the ones
+    /// active now.
+    /// </summary>
+    public override void LoadData(LoadEventMessage data)
+    {
+        var person = MainModule.TeilnehmerOperations.GetActive();
+        var registration = MainModule.TeilnehmerOperations.GetActiveRegistration();
+        if (Data == null)
+        {
+            Data = new ImpfungenDataViewModel(new Controller.ImpfungenDataController(person.ID, registration, () => DialogService));
+        }
+        else
+        {
+            Data.Controller.ActivateTn(registration);
+            Data.Controller.ActivatePerson(person.ID);
+        }
+        data.Parameters = person.ID;
+        Data.LoadData(data);
+    }
+
     public override bool LoadDataRequested(LoadEventMessage data)
     {
         return true;

@@ -193,7 +193,7 @@ public class TnResponsibilitiesDataViewModel
 			case "EDIT":
 				// Editing the primary caregiver needs its own permission; every other type uses
 				// the general edit permission.
-				if (SelectedItem?.Type?.Typ == Enums.Zuständigkeitsarten.Primary)
+				if (SelectedItem?.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer)
 				{
 					PermissionManager.ProtectCommand(EditPbViewPermissionId, Parent.Parent, callback, false);
 				}
@@ -249,11 +249,11 @@ public class TnResponsibilitiesDataViewModel
 
 	internal override bool CanUpdateItem(TnResponsibilityViewModel item)
 	{
-		if (item.Type?.Typ == Enums.Zuständigkeitsarten.Primary)
+		if (item.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer)
 		{
 			// The item itself is excluded so saving an existing primary caregiver unchanged still
 			// passes.
-			if (Items.Any(x => x != item && x.Type?.Typ == Enums.Zuständigkeitsarten.Primary))
+			if (Items.Any(x => x != item && x.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer))
 			{
 				// only one primary type ist allowed
 				Msg.Show("Zuständigkeiten",
@@ -271,7 +271,7 @@ public class TnResponsibilitiesDataViewModel
 	internal override void DeleteByDialog(TnResponsibilityViewModel[] itemsToDelete)
 	{
 		// primary type is not allowed to delete
-		if (itemsToDelete.Any(x => x.Type?.Typ == Enums.Zuständigkeitsarten.Primary))
+		if (itemsToDelete.Any(x => x.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer))
 		{
 			Msg.Show("Zuständigkeiten",
 				"Vorgehensweise nicht möglich",
@@ -299,7 +299,7 @@ public class TnResponsibilitiesDataViewModel
 		// The warning appears only when the selection spans more than one responsibility type.
 		if (Items.Select(x => x.ZuständigkeitId).Distinct().Count() > 1)
 		{
-			var varyingResponsibilities = Enums.Zuständigkeitsarten.Betreuer.DisplayName(true);
+			var varyingResponsibilities = Raldero.Types.Enums.Zuständigkeitsarten.Betreuer.DisplayName(true);
 			// zuständigkeit
 			string msg = "Zuständigkeitinnen";
 			if (SelectedItems.Count == 1)
@@ -360,7 +360,7 @@ public class TnResponsibilitiesDataViewModel
 				await QlDataContext.SaveChangesAsync();
 
 				// sync with primary member if an applicant
-				if (targetItem.Type?.Typ == Enums.Zuständigkeitsarten.Primary && targetTeilnahme.PersonID != null)
+				if (targetItem.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer && targetTeilnahme.PersonID != null)
 				{
 					// The primary caregiver is mirrored onto the person only when the target
 					// enrolment has a person; a primary entry without an employee throws here,

@@ -284,7 +284,7 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
             if (this.CurrentAwVacationKey != null)
             {
                 var tempList = new List<WritableTuple<ZeitraumType, double>>();
-                var awDays   = Anwesenheiten.GetBothAnwesenheitenDates(db, this.CurrentTnId, this.CurrentAwVacationKey);
+                var awDays   = Anwesenheiten.GetBothAnwesenheitenDates(db, this.CurrentTnId, this.CurrentAwVacationKey, 0);
 
                 if (awDays.Any())
                 {

@@ -111,6 +111,11 @@ public class TnGruppeViewModel : SingleDbDataItemViewModel<Teilnehmerfilter>
     }
 
     /// <summary>
+    /// The group row is shown only; nothing of it is written back.
+    /// </summary>
+    public override void WriteValues(Teilnehmerfilter Item) { }
+
+    /// <summary>
     /// A null array leaves previous assignments untouched; an empty array clears them and leaves
     /// Zeitraum null.
     /// </summary>

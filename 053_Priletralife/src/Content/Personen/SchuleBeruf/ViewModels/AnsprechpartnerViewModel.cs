@@ -3,14 +3,17 @@ using Priletra.life.data.ValueTypeClasses;
 namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 {
     /// <summary>
-    /// Read-only wrapper for a contact person. It has ReadValues but no WriteValues, so edits made
-    /// here are not written back to the entity.
+    /// Read-only wrapper for a contact person. Its WriteValues does nothing, so edits made here are
+    /// not written back to the entity.
     /// </summary>
     public class AnsprechpartnerViewModel : SingleDbDataItemViewModel<data.EntityClasses.KontakteAnsprechpartner>
     {
         public AnsprechpartnerViewModel(data.EntityClasses.KontakteAnsprechpartner DbItem) : base(DbItem)
         {
         }
+
+        // Read-only: nothing is written back.
+        public override void WriteValues(data.EntityClasses.KontakteAnsprechpartner Item) { }
 
         /// <summary>
         /// Returning true means TechDaten is read through WriteTechDaten in ReadValues.

@@ -66,7 +66,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
             {
                 // Both flag arguments are passed as true; only the number of free days returned is
                 // used.
-                Callback?.Invoke(Aw.Anwesenheiten.GetFreeDays(db, EditEntry.TnId, EditEntry.AuftragId, new ZeitraumType(EditEntry.Zeitraum), true, true).Length);
+                Callback?.Invoke(Priletra.life.Aw.Anwesenheiten.GetFreeDays(db, EditEntry.TnId, EditEntry.AuftragId, new ZeitraumType(EditEntry.Zeitraum), true, true).Length);
             }
             return Task.CompletedTask;
         }

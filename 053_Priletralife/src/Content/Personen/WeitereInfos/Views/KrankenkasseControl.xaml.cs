@@ -23,9 +23,9 @@ public partial class KrankenkasseControl : UserControl
   private void RvTrägerCollectionViewSource_Filter(object sender, System.Windows.Data.FilterEventArgs e)
   {
     CollectionViewSource Source = (CollectionViewSource)sender;
-    Components.Miscellaneous.EnumMemberInfo Item = (Components.Miscellaneous.EnumMemberInfo)e.Item;
+    Raldero.Components.Miscellaneous.EnumMemberInfo Item = (Raldero.Components.Miscellaneous.EnumMemberInfo)e.Item;
     // When live filtering is off, every item passes. When it is on, only members carrying
     // IsInLbrSchemaAttributeAttribute pass.
-    e.Accepted = !Source.IsLiveFilteringRequested || Item.Id.GetEnumAttribute<IsInLbrSchemaAttributeAttribute>() != null;
+    e.Accepted = !Source.IsLiveFilteringRequested || ((Enum)Item.Id).GetEnumAttribute<IsInLbrSchemaAttributeAttribute>() != null;
   }
 }
