@@ -27,6 +27,8 @@ namespace Priletra.life
     /// </summary>
     [Display(Description = "{NONE}")]
     KursabschnittCompleted = 60,
+    [Display(Description = "Aktualisierung von Abschnitt 20")]
+    Abschnitt20Update = 70,
     [Display(Description = "LiD-Prüfung erfassen für")]
     LidNew = 110,
     [Display(Description = "LiD-Prüfung aktualisieren von")]

@@ -46,7 +46,7 @@ namespace Priletra.life
     private void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
     {
       StaatsangehörigkeitViewModel Entry = (StaatsangehörigkeitViewModel)e.Parameter;
-      if (Show("Stammdaten", "Löschen bestätigen", "Wollen Sie diese Staatsangehörigkeit wirklich löschen?", MsgButtons.OkCancel, MsgIcons.Question, Default: MsgResult.Cancel) == MsgResult.Ok)
+      if (Show("Stammdaten", "Löschen bestätigen", "Wollen Sie diese Staatsangehörigkeit wirklich löschen?", MsgButtons.OkCancel, MsgIcons.Question, MsgResult.Cancel) == MsgResult.Ok)
       {
         // The record is looked up by country before the row is removed or reset, since both change
         // SelectedLandId.

@@ -104,7 +104,7 @@ public partial class PositionenPage : BasePage
     public static string getTitle() => "Positionen";
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuItemActActionMenuClose, Icons.SignOut, false, closing: true);
+        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuItemActActionMenuClose, Icons.SignOut, false);
         AddMenuItem(AddCommand, "Position hinzufügen", "add-button");
         AddMenuItem(EditCommand, "Position bearbeiten", "edit");
         AddMenuItem(DelCommand, "Position löschen", "trash");
@@ -195,7 +195,7 @@ public partial class PositionenPage : BasePage
                 switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte,
                         Priletra.life.Resources.Strings.SaveErrorMessageTitle,
                         Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
-                            MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, exception: E))
+                            MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, E))
                 {
                     case MsgResult.Ignore: return true;
                     case MsgResult.Cancel: return false;

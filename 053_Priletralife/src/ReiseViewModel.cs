@@ -706,10 +706,10 @@ namespace Priletra.life
             // opens do not add duplicates.
             SelectedRecipients.Clear();
 
-            var Result = Dialog.ShowEditDialog("Zieladresse(n) auswählen", new TargetSelectView() { Targets = Recipients, SelectedTargets = SelectedRecipients }, this);
+            var Result = Raldero.Components.Dialogs.Dialog.ShowEditDialog("Zieladresse(n) auswählen", new TargetSelectView() { Targets = Recipients, SelectedTargets = SelectedRecipients }, this);
 
 
-            if (Result == DialogResult.OK)
+            if (Result == Raldero.Components.Dialogs.DialogResult.Ok)
             {
                 Route.Clear();
                 this.SelectedRecipients.ForEach(x =>
@@ -823,7 +823,7 @@ namespace Priletra.life
 
             Msg.Show("Reise bearbeiten", "Sitzung abgelaufen", "Die Sitzung bei Bing Maps ist abgelaufen, Ihre Arbeit wird gespeichert und der Programmbereich geschlossen.<br/><br/>Wenn Sie mit der Bearbeitung Ihrer Reise fortfahren wollen, dann Öffnen Sie die Reise '" + Bezeichnung + "' erneut.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
 
-            Parent.ClosePage();
+            Parent.ClosePage(false);
         }
 
         #region Search

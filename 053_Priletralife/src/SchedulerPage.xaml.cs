@@ -212,13 +212,13 @@ namespace Priletra.life
             AddMenuItem(ChangeViewCommand, typeof(TimelineView), "Planungsansicht", "planning-small");
 
             AddMenuItem(EditCommand, "IntegrateHolidays", "Feiertage übernehmen", BasePageCore.Icons.save, true);
-            AddMenuItem(GotoFeiertage, "Feiertage konfigurieren", BasePageCore.Icons.setings, false, BasePageCore.IconColors.TextGray);
+            AddMenuItem(GotoFeiertage, "Feiertage konfigurieren", BasePageCore.Icons.Settings, false, BasePageCore.IconColors.Gray);
 
-            AddMenuItem(EditCommand, "EditOutlookSyncSettingsDialog", "Microsoft Outlook - Schnittstelle", BasePageCore.Icons.outlook, advanced: true);
+            AddMenuItem(EditCommand, "EditOutlookSyncSettingsDialog", "Microsoft Outlook - Schnittstelle", BasePageCore.Icons.OutlookIcon);
 
-            AddMenuItem(TeamConfigCommand, null, "Team-Konfigurator", BasePageCore.Icons.setings, false, BasePageCore.IconColors.CalreniaBlue);
+            AddMenuItem(TeamConfigCommand, null, "Team-Konfigurator", BasePageCore.Icons.Settings, false, BasePageCore.IconColors.Blue);
 
-            AddMenuItem(SchedulerManager.Data.ActionCommand, "SHAREPERMISSIONS", "Kalenderfreigaben...", BasePageCore.Icons.CalendarSettings, false, BasePageCore.IconColors.TextGray, false, true);
+            AddMenuItem(SchedulerManager.Data.ActionCommand, "SHAREPERMISSIONS", "Kalenderfreigaben...", BasePageCore.Icons.Calendar, false, BasePageCore.IconColors.Gray, BasePageCore.IconColors.Transparent, true);
 
             if (MainModule.ActUser.IsSeltaniaSupport)
                 AddMenuItem(EditCommand, "CORRECT", "Doppelte Serien-Elemente korrigieren");

@@ -93,7 +93,7 @@ public partial class ServicePage : BasePage
                 MsgIcons.DbLocked
             );
 
-            ClosePage();
+            ClosePage(true);
         }
         return true;
     }

@@ -99,7 +99,7 @@ namespace Priletra.life
                         Settings.Width = 500;
                         Settings.Height = 150;
                         Settings.ResizeMode = ResizeMode.NoResize;
-                        if (Dialog.ShowEditDialog("Serviceauftrag korrigieren", new ServiceOrderEditReasonView(), this) == DialogResult.OK)
+                        if (Raldero.Components.Dialogs.Dialog.ShowEditDialog("Serviceauftrag korrigieren", new ServiceOrderEditReasonView(), this) == Raldero.Components.Dialogs.DialogResult.Ok)
                         {
                             SetBusy("Anfrage wird gesendet...");
                             ServiceController.UpdateOrderAsync(SelectedItem, UpdateOrderCallBack);
@@ -200,7 +200,7 @@ namespace Priletra.life
                     Settings.Width = 600;
                     Settings.Height = 350;
                     Settings.ResizeMode = ResizeMode.CanResize;
-                    if (Dialog.ShowEditDialog("Serviceauftrag erstellen", new ServiceOrderRequestView(), this) == DialogResult.OK)
+                    if (Raldero.Components.Dialogs.Dialog.ShowEditDialog("Serviceauftrag erstellen", new ServiceOrderRequestView(), this) == Raldero.Components.Dialogs.DialogResult.Ok)
                     {
                         // Edit mode is set before inserting, so later SelectedItem assignments are
                         // blocked until send or cancel.

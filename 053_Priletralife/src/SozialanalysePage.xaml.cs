@@ -608,7 +608,7 @@ namespace Priletra.life {
                 // Delayed save of one answer in its own short-lived context, separate from the
                 // page context. Repeated edits within the delay are meant to end in a single
                 // write.
-                Save = new Raldero.Components.Threading.DelayedSubProcess(ProcessExecutionMode.Dedicated, () => {
+                Save = new Raldero.Components.Threading.DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.Thread, () => {
                     using (var db = ConnectionManager.NewDataContext()) {
                         // An answer that is not yet stored has ID 0, so no row is found and it is
                         // inserted.

@@ -83,12 +83,12 @@ namespace Priletra.life
         {
             AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Klose_Weiss);
             AddMenuItem(AddProfilCommand, "Profil hinzufügen", BasePageCore.Icons.New, true);
-            AddMenuItem(EditProfilCommand, "Profil bearbeiten", BasePageCore.Icons.Edit, icoColor: BasePageCore.IconColors.Blue);
-            AddMenuItem(DelProfilCommand, "Profil löschen", BasePageCore.Icons.Delete, icoColor: BasePageCore.IconColors.Red);
+            AddMenuItem(EditProfilCommand, "Profil bearbeiten", BasePageCore.Icons.Edit, Foreground: BasePageCore.IconColors.Blue);
+            AddMenuItem(DelProfilCommand, "Profil löschen", BasePageCore.Icons.Delete, Foreground: BasePageCore.IconColors.Red);
             AddMenuItem(AddBereichCommand, "Bereich hinzufügen", BasePageCore.Icons.New, true);
             if (IdentityManager.User.IsDeploymentAllowed)
             {
-                AddMenuItem(ProfilVerteilenCommand, "Profil verteilen", BasePageCore.Icons.Upload, true, icoColor: BasePageCore.IconColors.Red);
+                AddMenuItem(ProfilVerteilenCommand, "Profil verteilen", BasePageCore.Icons.Upload, true, Foreground: BasePageCore.IconColors.Red);
             }
         }
 

@@ -136,7 +136,7 @@ namespace Priletra.life
         }
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Strings.ButtonSchließen, BasePageCore.Icons.SpeichernUndZurückKomplett, false, BasePageCore.IconColors.Standard, BasePageCore.IconColors.Schließen, false, "F4");
+            AddMenuItem(CloseAndSaveActionMenu, Strings.ButtonSchließen, BasePageCore.Icons.SaveAndClose, false, BasePageCore.IconColors.Standard, BasePageCore.IconColors.Transparent, false);
         }
         /// <summary>
         /// Runs before loading starts: any entries from the previous calculation are discarded so

@@ -249,8 +249,8 @@ namespace Priletra.life
         protected override void ActivateActionMenu()
 		{
 			base.AddMenuItem(this.CloseAndSaveActionMenu, "Speichern & schließen", BasePageCore.Icons.Save, false, BasePageCore.IconColors.Transparent, BasePageCore.IconColors.Dark, false);
-			base.AddMenuItem(this.CancelActionMenu, "Abbrechen", BasePageCore.Icons.Error, false, BasePageCore.IconColors.Transparent, BasePageCore.IconColors.Dark, false);
-            base.AddMenuItem(SummenSaldenPage.EditBWACommand, "BWA konfigurieren (Expertenmodus)", BasePageCore.Icons.Filter_alt, true, BasePageCore.IconColors.Master, BasePageCore.IconColors.Dark, false);
+			base.AddMenuItem(this.CancelActionMenu, "Abbrechen", BasePageCore.Icons.Cancel, false, BasePageCore.IconColors.Transparent, BasePageCore.IconColors.Dark, false);
+            base.AddMenuItem(SummenSaldenPage.EditBWACommand, "BWA konfigurieren (Expertenmodus)", BasePageCore.Icons.Filter1, true, BasePageCore.IconColors.Standard, BasePageCore.IconColors.Dark, false);
         }
 
 		// Daten laden

@@ -30,7 +30,7 @@ namespace Priletra.life
                     Changed(nameof(SearchResultCount));
                 }
             );
-            UpdateSearch = new DelayedSubProcess(Raldero.Components.Threading.ProcessExecutionMode.PauseAdvanceUntilStop,
+            UpdateSearch = new DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.HaltAndReview,
                     UpdateSearchResults);
         }
 

@@ -291,7 +291,7 @@ namespace Priletra.life
         {
             if (SaveDialog && ContentPage is BibliothekPage && ModalReturnValue is DirectoryEntryFile)
             {
-                if (Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + ((DirectoryEntryFile)ModalReturnValue).Bezeichnung + " wirklich überschreiben?", MsgButtons.YesNo, icon: MsgIcons.Question, defbutton: MsgResult.No) == MsgResult.Yes)
+                if (Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + ((DirectoryEntryFile)ModalReturnValue).Bezeichnung + " wirklich überschreiben?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) == MsgResult.Yes)
                 {
                     ((BibliothekPage)ContentPage).FileList.SelectedItemChanged -= SaveFileChanged;
                     _SaveFilename = ((DirectoryEntryFile)ModalReturnValue).Bezeichnung;
@@ -386,7 +386,7 @@ namespace Priletra.life
                 {
                     if (((BibliothekPage)ContentPage).ViewModel.CurrentItem is DirectoryEntryFile file)
                     {
-                        if (Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + file.Bezeichnung + " wirklich überschreiben?", MsgButtons.YesNo, icon: MsgIcons.Question, defbutton: MsgResult.No) == MsgResult.Yes)
+                        if (Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + file.Bezeichnung + " wirklich überschreiben?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) == MsgResult.Yes)
                         {
                             ((BibliothekPage)ContentPage).FileList.SelectedItemChanged -= SaveFileChanged;
                             _SaveFilename = file.Bezeichnung;
@@ -399,7 +399,7 @@ namespace Priletra.life
                         // The current item is not a file here, so it is treated as a folder. The
                         // prompt appears only if a file with that name already exists.
                         if (!((DirectoryEntryDirectory)((BibliothekPage)ContentPage).ViewModel.CurrentItem).HasFile(SaveFilename)
-                            || Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + SaveFilename + " wirklich überschreiben?", MsgButtons.YesNo, icon: MsgIcons.Question, defbutton: MsgResult.No) == MsgResult.Yes)
+                            || Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + SaveFilename + " wirklich überschreiben?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) == MsgResult.Yes)
                         {
                             ((BibliothekPage)ContentPage).FileList.SelectedItemChanged -= SaveFileChanged;
                             ContentPage.ModalReturnValue = ((DirectoryEntryDirectory)((BibliothekPage)ContentPage).ViewModel.CurrentItem).TreeNode;
@@ -409,7 +409,7 @@ namespace Priletra.life
                 else if (((BibliothekPage)ContentPage).Tree.SelectedItem != null && ((TreeNode)((BibliothekPage)ContentPage).Tree.SelectedItem).Bibliothek != null && SaveFilename != null)
                 {
                     if (((TreeNode)((BibliothekPage)ContentPage).Tree.SelectedItem).GetFile(SaveFilename) == null
-                        || Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + SaveFilename + " wirklich überschreiben?", MsgButtons.YesNo, icon: MsgIcons.Question, defbutton: MsgResult.No) == MsgResult.Yes)
+                        || Msg.Show("Speichern", "Datei überschreiben?", "Möchten sie die Datei " + SaveFilename + " wirklich überschreiben?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) == MsgResult.Yes)
                     {
                         ((BibliothekPage)ContentPage).FileList.SelectedItemChanged -= SaveFileChanged;
                         ContentPage.ModalReturnValue = (TreeNode)((BibliothekPage)ContentPage).Tree.SelectedItem;

@@ -38,6 +38,7 @@ namespace DevExpress.Xpf.Scheduling
     public partial class AppointmentItem
     {
         public string Subject { get; set; }
+        public global::DevExpress.XtraScheduler.IRecurrenceInfo RecurrenceInfo { get; set; }
     }
 
     // The scheduler's view kinds, as SchedulerPage names them in its view menu.
