@@ -9,3 +9,57 @@ namespace DevExpress.Xpf.Map
         public object Value { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Map
+{
+    /// <summary>The map: its layers and the zoom to a region.</summary>
+    [System.Windows.Markup.ContentProperty("Layers")]
+    public partial class MapControl : System.Windows.Controls.Control
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> Layers { get; } = new();
+        public void ZoomToRegion(global::DevExpress.Map.CoordPoint topLeft, global::DevExpress.Map.CoordPoint bottomRight, double padding) { }
+    }
+
+    /// <summary>A layer drawn from a data provider (tiles, search, route ...).</summary>
+    [System.Windows.Markup.ContentProperty("DataProvider")]
+    public partial class ImageLayer : System.Windows.FrameworkElement
+    {
+        public object DataProvider { get; set; }
+    }
+
+    [System.Windows.Markup.ContentProperty("DataProvider")]
+    public partial class InformationLayer : System.Windows.FrameworkElement
+    {
+        public object DataProvider { get; set; }
+    }
+
+    public partial class VectorLayer : System.Windows.FrameworkElement
+    {
+    }
+
+    /// <summary>The Bing map tiles; no request is made.</summary>
+    public partial class BingMapDataProvider : System.Windows.FrameworkElement
+    {
+        public string BingKey { get; set; }
+    }
+
+    public partial class BingGeocodeDataProvider : System.Windows.FrameworkElement
+    {
+        public string BingKey { get; set; }
+    }
+
+    public partial class BingSearchDataProvider : System.Windows.FrameworkElement
+    {
+        public string BingKey { get; set; }
+        public event global::System.EventHandler<MapWebRequestEventArgs> WebRequest;
+        public event global::System.EventHandler<BingSearchCompletedEventArgs> SearchCompleted;
+    }
+
+    public partial class BingRouteDataProvider : System.Windows.FrameworkElement
+    {
+        public string BingKey { get; set; }
+        public event global::System.EventHandler<MapWebRequestEventArgs> WebRequest;
+        public event global::System.EventHandler<BingRouteCalculatedEventArgs> RouteCalculated;
+        public event global::System.EventHandler<LayerItemsGeneratingEventArgs> LayerItemsGenerating;
+    }
+}
