@@ -194,6 +194,7 @@ namespace Priletra.life.Resources {
         }
         
         
+
         public static string FehlerbeiSpeichernTopic {
             get {
                 return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
