@@ -215,7 +215,7 @@ namespace Priletra.life.Content.Stammdaten
                 // closed, the filter is refreshed and the page is closed.
                 MainModule.TeilnehmerOperations.Close(Tn.ID);
                 TeilnehmerFilter.Refresh();
-                Frame.ClosePage();
+                Frame.ClosePage(false);
             }
         }
 

@@ -92,5 +92,19 @@ namespace Priletra.life.Content.Auftrag.Inge
             this.TechDaten = new Priletra.life.data.ValueTypeClasses.TechDatenType();
             this.WriteTechDaten( this.TechDaten, Item.TechDaten );
         }
+
+        /// <summary>
+        /// Writes the fields ReadValues read; the order link (IsChecked) is kept by the list.
+        /// </summary>
+        public override void WriteValues( Lehrmittel Item )
+        {
+            if (!Equals( Item.Kategorie, this.Category )) Item.Kategorie = this.Category;
+            if (!Equals( Item.Bezeichnung, this.Title )) Item.Bezeichnung = this.Title;
+            if (!Equals( Item.Hersteller, this.Manufacturer )) Item.Hersteller = this.Manufacturer;
+            if (!Equals( Item.Ausgabe, this.Edition )) Item.Ausgabe = this.Edition;
+            var kursarten = this.Kursarten == null ? null : String.Join( ",", this.Kursarten );
+            if (!Equals( Item.InGeKursarten, kursarten )) Item.InGeKursarten = kursarten;
+            this.WriteTechDaten( Item.TechDaten, this.TechDaten );
+        }
     }
 }

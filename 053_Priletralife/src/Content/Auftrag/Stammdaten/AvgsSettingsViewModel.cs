@@ -196,10 +196,9 @@ public class AvgsSettingsViewModel : NavigationAwareDataViewModelBase
     #region Commands
     public override async void LoadData(LoadEventMessage data)
     {
-        // A Parent that is not an AuftraegeBearbeitenPageViewModel makes this cast throw rather
-        // than yield null.
-        this.OriginalItem = ((AuftraegeBearbeitenPageViewModel)Parent!)?.Item;
-        ReadValues((await Parent!.LoadAuftragsdaten(this.OriginalItem, d =>
+        // The order of the parent's view model, loaded anew with what ReadValues needs.
+        this.OriginalItem = Parent!.OriginalItem;
+        ReadValues((await AufträgeManager.LoadAuftragDataAsync(this.OriginalItem?.ID, d =>
         {
             // Order data is loaded with enhanced properties and full debtor details, which
             // ReadValues needs for debtors and billing profiles.

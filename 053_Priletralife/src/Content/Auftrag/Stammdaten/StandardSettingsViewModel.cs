@@ -225,7 +225,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         {
             // Debitor details are loaded because ReadValues builds a DebitorViewModel for each
             // debitor.
-            var item = await AufträgeManager.GetById(ParentPageModel.EntityId, x =>
+            var item = await AufträgeManager.LoadAuftragDataAsync(ParentPageModel.ActAuftrag?.OriginalItem?.ID, x =>
             {
                 x.IncludeAghSettings = false;
                 x.EnhancedProperties = true;

@@ -88,7 +88,7 @@ namespace Priletra.life.Content.Club.ViewModels
 
         private void EditRoleByDialog(MemberRoleViewModel role, bool isAdd = false)
         {
-            var dialog = this.GetDialogService(nameof(EditRoleDialog));
+            var dialog = this.GetDialogService("EditRoleDialog");
             
             using var vm = new Editing.MemberRoleEditViewModel(role);
             var title = isAdd ? "Funktion hinzufügen" : "Funktion bearbeiten";

@@ -377,7 +377,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         #endregion
 
         #region Booking
-        internal async Task<(ResourceViewModel[], AssignmentViewModel[])> LoadAssignmentsAsync(ResourceTypeViewModel? ResourceType = null, int[]? resourceIds = null, bool includeAvailabilities = false)
+        internal async Task<(ResourceViewModel[] Resources, AssignmentViewModel[] Assignments)> LoadAssignmentsAsync(ResourceTypeViewModel? ResourceType = null, int[]? resourceIds = null, bool includeAvailabilities = false)
         {
             using var db = ConnectionManager.NewDataContext("LoadAssignmentsAsync");
             var resources = await db.Ressourcen.Where(x => !x.TechDaten.Geloescht && (ResourceType == null || x.RessourcenartID == ResourceType.ID) && (resourceIds == null || resourceIds.Contains(x.ID))).OrderBy(x => x.Bezeichnung).ToArrayAsync();

@@ -349,7 +349,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             // with ShowExpiredContracts false, a contract stays only if it has no end date or ends
             // after the current local time.
             var vertraege = (await dc.Verträge
-                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Geschlossen))
+                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Archiviert))
                     .Where(x => (ExceptIDs.Contains(x.VertragsNr)))
                     .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum_Bis == null || x.Vertragszeitraum_Bis > DateTime.Now))))
                     .ToArrayAsync())
