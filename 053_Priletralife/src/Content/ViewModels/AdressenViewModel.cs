@@ -22,7 +22,7 @@ public class AdressenViewModel : NavigationAwareDataViewModelBase
 
     public List<int> DeletedIds { get => GetValue<List<int>>(); set => SetValue(value); }
 
-    public AdressenViewParams? ReceivedParameters { get => GetValue<AdressenViewParams?>(); set => SetValue(value); }
+    public AdressenViewParams ReceivedParameters { get => GetValue<AdressenViewParams>(); set => SetValue(value); }
 
     public override bool LoadDataRequested(LoadEventMessage data)
     {

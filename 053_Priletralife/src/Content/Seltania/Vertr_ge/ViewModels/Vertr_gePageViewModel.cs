@@ -351,7 +351,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             var vertraege = (await dc.Verträge
                     .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Archiviert))
                     .Where(x => (ExceptIDs.Contains(x.VertragsNr)))
-                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum_Bis == null || x.Vertragszeitraum_Bis > DateTime.Now))))
+                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum.Bis == null || x.Vertragszeitraum.Bis > DateTime.Now))))
                     .ToArrayAsync())
                     .OrderByDescending(x => $"Nr:{x.VertragsNr}|Version:{x.Version}")
                     .ToArray();
