@@ -349,9 +349,9 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             // with ShowExpiredContracts false, a contract stays only if it has no end date or ends
             // after the current local time.
             var vertraege = (await dc.Verträge
-                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Geschlossen))
+                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Archiviert))
                     .Where(x => (ExceptIDs.Contains(x.VertragsNr)))
-                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum_Bis == null || x.Vertragszeitraum_Bis > DateTime.Now))))
+                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum.Bis == null || x.Vertragszeitraum.Bis > DateTime.Now))))
                     .ToArrayAsync())
                     .OrderByDescending(x => $"Nr:{x.VertragsNr}|Version:{x.Version}")
                     .ToArray();
