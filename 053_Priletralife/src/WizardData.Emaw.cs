@@ -112,7 +112,7 @@ public partial class WizardData
             customer.Anmeldung = true;
             customer.AnmeldungAm = emaw.EreignisDatum;
 
-            Priletra.life.data.EntityClasses.Teilnahmeverlauf registrationAgh = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, art: DefinedTypes.AGH);
+            Priletra.life.data.EntityClasses.Teilnahmeverlauf registrationAgh = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, DefinedTyp: DefinedTypes.AGH);
             AGHAnmeldungTyp aghAnmeldungTyp = emaw.Ereignis<AGHAnmeldungTyp>(false);
 
             registrationAgh.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
@@ -230,7 +230,7 @@ public partial class WizardData
 
             // Only confirmations of the event kind Item162 are handled. Any other kind throws, so
             // the customer flags set just above still remain on the object.
-            if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.Item162)
+            if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 reg_t_best.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                 reg_t_best.StatusSeit = emaw.EreignisDatum;
@@ -250,7 +250,7 @@ public partial class WizardData
 
             // As with the confirmation, only event kind Item162 is handled and any other kind
             // throws after the customer flags were set.
-            if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == EreignisArtTyp.Item162)
+            if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
             {
                 var agh_teilnehmer_daten_nichtantrittabgelehnung = reg_t_abl.EmawDaten[0];
                 agh_teilnehmer_daten_nichtantrittabgelehnung.NichtantrittAblehnung = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -480,7 +480,7 @@ public partial class WizardData
             // participant's full name.
             CreateBeurteilung(emaw, customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge),
                 emaw.EreignisDatum, emaw.Ereignis<BeurteilungTyp>(false).anlass.GetEmawEnumDescription(true), memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis,
-                customer.Teilnehmer.Name.ToString(NameType.NameFormat.Gesamt));
+                customer.Teilnehmer.Name.ToString(NameType.NameFormat.TitelVornameNachname));
         }
         else if (emaw.EreignisTyp == typeof(MitteilungTyp))
         {
@@ -523,14 +523,14 @@ public partial class WizardData
             ZustimmungTyp zustimmung = emaw.Ereignis<ZustimmungTyp>(false);
             // Consent and refusal update the existing assessment with the stated reason. Only the
             // zustimmung flag differs between the two calls.
-            UpdateBeurteilung(emaw, ZustimmungReg, zustimmung.begruendung, zustimmung: true);
+            UpdateBeurteilung(emaw, ZustimmungReg, zustimmung.begruendung, Zugestimmt: true);
         }
         else if (emaw.EreignisTyp == typeof(AblehnungTyp))
         {
             NeuesEreignis.Status = (int)MessageStatus.ResponseWaiting;
             Priletra.life.data.EntityClasses.Teilnahmeverlauf AblehnungReg = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
             AblehnungTyp ablehnung = emaw.Ereignis<AblehnungTyp>(false);
-            UpdateBeurteilung(emaw, AblehnungReg, ablehnung.begruendung, zustimmung: false);
+            UpdateBeurteilung(emaw, AblehnungReg, ablehnung.begruendung, Zugestimmt: false);
         }
         else if (emaw.EreignisTyp == typeof(PhaseIVerlaengerungTyp))
         {
@@ -562,9 +562,9 @@ public partial class WizardData
                 EmawData.ArtToText(emaw.Ereignisart) + (string.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]),
                 emaw.EreignisDatum, NeuesEreignis.Status switch
                 {
-                    (int)MessageStatus.ResponseWaiting => EmawMessageDirection.Received,
-                    (int)MessageStatus.MessageCompleted => EmawMessageDirection.Sended,
-                    _ => EmawMessageDirection.Unknown,
+                    (int)MessageStatus.ResponseWaiting => Priletra.life.emawUi.EmawMessageDirection.Received,
+                    (int)MessageStatus.MessageCompleted => Priletra.life.emawUi.EmawMessageDirection.Sended,
+                    _ => Priletra.life.emawUi.EmawMessageDirection.Unknown,
                 }, emaw.Bemerkung, null);
         }
     }

@@ -159,7 +159,22 @@ namespace DevExpress.Xpf.Editors
     {
         public DateEditCalendarStyleSettings() { }
     }
+    public partial class DateEditNavigatorStyleSettings : DateEditStyleSettingsBase
+    {
+    }
+    public partial class DateEditTimePickerStyleSettings : DateEditStyleSettingsBase
+    {
+    }
+    public partial class TrackBarZoomStyleSettings : TrackBarStyleSettings
+    {
+    }
+    public partial class DateEditNavigatorWithTimePickerStyleSettings : DateEditStyleSettingsBase
+    {
+    }
     public partial class DateEditStyleSettingsBase : PopupBaseEditStyleSettings
+    {
+    }
+    public partial class DateEditPickerStyleSettings : DateEditStyleSettingsBase
     {
     }
     public partial class DateRangeControl : System.Windows.Controls.Control
@@ -250,7 +265,7 @@ namespace DevExpress.Xpf.Editors
         public System.Windows.FrameworkElement PopupElement { get; set; }
         public bool IsPopupOpen { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
-        public event System.EventHandler PopupOpened;
+        public event System.Windows.RoutedEventHandler PopupOpened;
         public object StyleSettings { get; set; }
         protected virtual global::System.Type StyleSettingsType { get; set; }
         protected virtual void OnPopupOpened() { }

@@ -23,6 +23,8 @@ namespace Galvira.FinTS
         public Dictionary<string, object> Parameters { get; } = new Dictionary<string, object>();
         /// <summary>Set when the order went through a bank dialog.</summary>
         public FinDialogResult Result { get; set; }
+        /// <summary>The order's total amount (transfers and debits), as it is shown for confirmation.</summary>
+        public FinAmount OrderAmount { get; set; }
 
         public override string ToString() { return OrderType + " " + (OrderAcct == null ? "" : OrderAcct.IBAN ?? OrderAcct.AcctNo); }
     }
@@ -125,6 +127,20 @@ namespace Galvira.FinTS
         public SwiftDate ValueDate { get; set; }
         public SwiftBalance Value { get; set; }
         public string Text { get; set; }
+        /// <summary>The booking as the bank's card statement gives it: its date, reference, the
+        /// receipt's date, the text lines and the signed amount in the account's currency.</summary>
+        public SwiftDate BookingDate { get; set; }
+        public string BookingRef { get; set; }
+        public SwiftDate ReceiptDate { get; set; }
+        public string[] TransactionText { get; set; } = new string[0];
+        public FinAmount BookedAmount { get; set; }
+    }
+
+    /// <summary>A signed amount and its currency.</summary>
+    public class FinAmount
+    {
+        public decimal Value { get; set; }
+        public string Currency { get; set; }
     }
 
     public class FinCreditCardMvmts : FinOrder
@@ -209,6 +225,10 @@ namespace Galvira.FinTS
     {
         public string FileName { get; set; }
         public string OrderType { get; set; }
+        public string OriginatorName { get; set; }
+        public DateTime CreationTimestamp { get; set; }
+        public int NumberOfTransactions { get; set; }
+        public FinAmount ControlSum { get; set; }
     }
 
     public class FinDistOrderInfo
@@ -216,7 +236,12 @@ namespace Galvira.FinTS
         public string OrderID { get; set; }
         public string OrderType { get; set; }
         public FinDistFileInfo[] Files { get; set; }
+        /// <summary>The account the order is held for.</summary>
+        public FinAcct Account { get; set; }
+        /// <summary>The order's (first) file, as the release dialog shows it.</summary>
+        public FinDistFileInfo FileInfo { get { return Files == null || Files.Length == 0 ? null : Files[0]; } }
     }
+
 
     public class FinDistOrderList : FinOrder
     {

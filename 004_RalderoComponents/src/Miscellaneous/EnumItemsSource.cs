@@ -23,10 +23,18 @@ namespace Raldero.Components.Miscellaneous
         public bool UseShortName { get; set; }
         public object[] ExcludedValues { get; set; } = [];
 
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, object[]> ExcludedItems = new();
+
+        /// <summary>Sets the values of an enum type that no list offers (replacing earlier ones), e.g. the context kinds whose module is not licensed.</summary>
+        public static void AddOrUpdateExcludeItem(Type EnumType, object[] Items)
+        {
+            ExcludedItems[EnumType] = Items ?? [];
+        }
+
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
             var items = EnumSourceHelperCore.GetEnumSource(EnumType, false)
-                .Where(x => !ExcludedValues.Contains(x.Id))
+                .Where(x => !ExcludedValues.Contains(x.Id) && !(ExcludedItems.TryGetValue(EnumType, out var excluded) && excluded.Contains(x.Id)))
                 .ToList();
             if (UseShortName)
             {

@@ -2,7 +2,16 @@
 // (no .resx of these strings is in the part): the German texts themselves.
 namespace Priletra.life.Resources {
     public partial class Strings {
+        public static string DeFinancesOnlineBankingPageEditCommand => "Bankzugänge bearbeiten";
+        public static string DeFinancesOnlineBankingPageSepaCommand => "Zahlungsverkehr";
         public static string Close => "Schließen";
+        // FristenPage: the action keys its view model switches on, and the menu titles.
+        public static string AddNew => "AddNew";
+        public static string AddCopy => "AddCopy";
+        public static string FristAddTitle => "Neue Frist";
+        public static string FristAddCopyTitle => "Frist kopieren";
+        public static string FristEditTitle => "Frist bearbeiten";
+        public static string FristDelTitle => "Frist löschen";
         public static string ActionButtonClose => "Schließen";
         public static string ActionMenuClosePageLink => "Seite schließen";
         public static string Add => "Hinzufügen";
@@ -24,6 +33,7 @@ namespace Priletra.life.Resources {
         public static string OfferToRefund => "Angebot in Gutschrift umwandeln";
         public static string PdfRenew => "PDF neu erstellen";
         public static string PdfShow => "PDF anzeigen";
+        public static string PopMenuCloseSave => "Speichern und schließen";
         public static string Priletra_life_Logviewer_OpenPage => "Protokoll anzeigen";
         public static string Priletra_life_MultiSqlMng => "SQL-Verwaltung";
         public static string Priletra_life_Startpfadekonfigurieren => "Startpfade konfigurieren";
@@ -46,6 +56,17 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        // read by the pages of h2's part (Mitglieder, Ansprechpartner, Medikation, Altersstatistik, Mitarbeiter)
+        public static string ActionCloseClose => "Schließen";
+        public static string ActionEditMember => "Mitglied bearbeiten";
+        public static string AddAnsprechpartner => "Ansprechpartner hinzufügen";
+        public static string ButtonAddMember => "Mitglied hinzufügen";
+        public static string MenuActionSchliessen => "Schließen";
+        public static string MenuCloseAndSave => "Speichern und schließen";
+        public static string iconClosePage => "Schließen";
+        public static string itemADDMedikation => "Medikation hinzufügen";
+        public static string itemEditMedikation => "Medikation bearbeiten";
+        public static string itemDeleteMedikation => "Medikation löschen";
         public static string AddBaustein => "Baustein hinzufügen";
         public static string AddBausteinAbschnitt => "Abschnitt hinzufügen";
         public static string ButtonSchliessen => "Schließen";
@@ -58,5 +79,14 @@ namespace Priletra.life.Resources {
         public static string MenuSchließenDialog => "Schließen";
         public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
         public static string MenuLabel_ServerConfig => "Serverkonfiguration";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
     }
 }

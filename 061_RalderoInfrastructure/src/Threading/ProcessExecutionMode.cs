@@ -39,6 +39,13 @@ namespace Raldero.Infrastructure.Threading
         IndividualExecution = Dispatcher,
         Delayed = Dispatcher,
         InteractiveOnly = Dispatcher,
+        // 053's LBR code search: while typing, each start replaces the waiting one (the one before
+        // the last is dropped), like HaltAndReview.
+        SecondFromLastIgnored = HaltAndReview,
+        // 053's change overview reload and age statistics refresh: both update bound models, and a
+        // new start replaces the waiting one (only the last runs), like HaltAndReview.
+        UIThreadDelayedLast = HaltAndReview,
+        BackgroundCancelPrevious = HaltAndReview,
         // Written from their callers (053): ExecuteLastCall (the participant filter's popup check)
         // and DelayStart (a debounced name shown in a responsibility) run only the last waiting
         // start, like HaltAndReview.
