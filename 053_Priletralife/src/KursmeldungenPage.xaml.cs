@@ -318,10 +318,10 @@ namespace Priletra.life
                                 return;
                         }
 
-                        SendKursplanErfassen(viewModel: ViewModel);
+                        SendKursplanErfassen(false, null, ViewModel);
                     }
                     else
-                        SendKursplanAktualisieren(viewModel: ViewModel);
+                        SendKursplanAktualisieren(false, null, ViewModel);
                     break;
                 case "KURSSTORNO":
                     // Cancelling needs a registered plan identifier. The text tells the user to
@@ -366,21 +366,21 @@ namespace Priletra.life
                         MsgButtons.YesNo,
                         "BAMF_Logo",
                         MsgResult.No) == MsgResult.Yes)
-                        SendKursplanStornieren(viewModel: ViewModel);
+                        SendKursplanStornieren(false, null, ViewModel);
 
                     break;
                 case "KURSBEGINN":
-                    SendKursbeginn(viewModel: ViewModel);
+                    SendKursbeginn(false, null, ViewModel);
                     break;
                 case "KURSBEGINN_VORZEITIGES_ENDE_MELDEN":
                     // Both early-end variants only set the early-end code and then send the normal
                     // course-start message; the plain course start leaves the field as it is.
                     ViewModel.Kursabschnittsbeginn.vorzeitigesKursende = "351";
-                    SendKursbeginn(viewModel: ViewModel);
+                    SendKursbeginn(false, null, ViewModel);
                     break;
                 case "KURSBEGINN_VORZEITIGES_ENDE_ANKÜNDIGUNG":
                     ViewModel.Kursabschnittsbeginn.vorzeitigesKursende = "350";
-                    SendKursbeginn(viewModel: ViewModel);
+                    SendKursbeginn(false, null, ViewModel);
                     break;
                 case "KURSAUSKUNFT":
                     // Checks only the general reference number, which may also be the exam
@@ -398,7 +398,7 @@ namespace Priletra.life
                         break;
                     }
 
-                    SendKursAuskunft(viewModel: ViewModel);
+                    SendKursAuskunft(false, null, ViewModel);
                     break;
                 case "LIDAUSKUNFT":
                     if (string.IsNullOrEmpty(refNr))
@@ -415,7 +415,7 @@ namespace Priletra.life
                         break;
                     }
 
-                    SendLidAuskunft(viewModel: ViewModel);
+                    SendLidAuskunft(false, null, ViewModel);
                     break;
                 case "LIDERFASSEN":
                     if (Msg.Show(
@@ -430,7 +430,7 @@ namespace Priletra.life
                         MsgButtons.YesNo,
                         MsgIcons.Info,
                         MsgResult.No) == MsgResult.Yes)
-                        SendLidErfassen(viewModel: ViewModel);
+                        SendLidErfassen(false, null, ViewModel);
                     break;
                 case "LIDAKTUALISIEREN":
 
@@ -444,7 +444,7 @@ namespace Priletra.life
                                  MsgButtons.YesNo,
                                  MsgIcons.Info,
                                  MsgResult.No) == MsgResult.Yes)
-                        SendLidAktualisieren(viewModel: ViewModel);
+                        SendLidAktualisieren(false, null, ViewModel);
 
                     break;
                 case "LIDMELDEN":
@@ -478,7 +478,7 @@ namespace Priletra.life
                             defaultButton: MsgResult.Cancel) == MsgResult.Cancel)
                             return;
                         else
-                            SendLidMelden(viewModel: ViewModel);
+                            SendLidMelden(false, null, ViewModel);
                     }
                     break;
                 case "LIDSTORNO":
@@ -491,7 +491,7 @@ namespace Priletra.life
                                        MsgButtons.YesNo,
                                        icon: MsgIcons.Delete,
                                        defaultButton: MsgResult.No) == MsgResult.Yes)
-                        SendLidStornieren(viewModel: ViewModel);
+                        SendLidStornieren(false, null, ViewModel);
                     break;
                 case "KURSORTÄNDERUNG":
                     // Location changes use no view-model argument; the text says the message is
@@ -548,7 +548,7 @@ namespace Priletra.life
                                       MsgButtons.YesNo,
                                       "BAMF_Logo-warning",
                                       MsgResult.No) == MsgResult.Yes)
-                        SendAbrechnungKursabschnitt(viewModel: ViewModel);
+                        SendAbrechnungKursabschnitt(false, null, ViewModel);
                     break;
             }
         }

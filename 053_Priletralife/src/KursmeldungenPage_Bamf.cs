@@ -1,4 +1,4 @@
-using KursortAenderungenMelden = Raldero.bamf.inge.InputMessages.KursortAenderungenMelden;
+using KursortAenderungenMelden = Raldero.bamf.inge.KursortAenderungenMelden;
 using LiDPruefungErfassen = Raldero.bamf.inge.InputMessages.LiDPruefungErfassen;
 using LiDPruefungAktualisieren = Raldero.bamf.inge.InputMessages.LiDPruefungAktualisieren;
 using KursplanungErfassen = Raldero.bamf.inge.OutputMessages.KursplanungErfassen;

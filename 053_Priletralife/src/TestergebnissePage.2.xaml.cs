@@ -343,7 +343,7 @@ namespace Priletra.life
 					// 100, 200, 400, 800 and then 1600 rows from then on. A page shorter than
 					// requested ends the set. A page of exactly the requested size costs one more,
 					// empty fetch.
-					dynamic[] Smallreadout = SmallDatasets[i - 1](db, IdentityManager.ClientId).Skip(my_skip).Take(Down).ToArraySafe();
+					dynamic[] Smallreadout = SmallDatasets[i - 1](db, IdentityManager.ClientId).AsQueryable().Skip(my_skip).Take(Down).ToArraySafe();
 					foreach (var data in Smallreadout)
 					{
 						if (worker.CancellationPending) return null;

@@ -212,7 +212,7 @@ namespace Priletra.life
                     if (worker.CancellationPending || MainModule.ActMandant == null)
                         return null;
 
-                    entryIDs = Queries[i - 1].Invoke(this.db, IdentityManager.ClientId).ToArraySafe();
+                    entryIDs = Queries[i - 1].Invoke(this.db, IdentityManager.ClientId).AsQueryable().ToArraySafe();
                 }
 
                 foreach (var item in entryIDs)

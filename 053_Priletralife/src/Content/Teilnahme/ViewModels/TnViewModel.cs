@@ -310,42 +310,42 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 _ => throw new ArgumentOutOfRangeException(),
             };
             EntityDataProvider.NavigationProperties navi = new(entity);
-            var navPerson = navi.Add("Person", alias: "Sd");
+            var navPerson = navi.Add("Person", Alias: "Sd");
             // Home address (HA) and contact address (KA) get the same sub-paths as the address
             // list so reports can reach street, country and state on each.
-            navPerson.Add(nameof(PersonModel.Adressen))
-                .AddSibling(nameof(AdressModel.Anschrift))
-                .AddSibling(nameof(AdressModel.Land))
-                .AddSibling(nameof(AdressModel.Bundesland));
-            navPerson.Add(nameof(PersonModel.HA))
-                .AddSibling(nameof(AdressModel.Anschrift))
-                .AddSibling(nameof(AdressModel.Land))
-                .AddSibling(nameof(AdressModel.Bundesland));
-            navPerson.Add(nameof(PersonModel.KA))
-                .AddSibling(nameof(AdressModel.Anschrift))
-                .AddSibling(nameof(AdressModel.Land))
-                .AddSibling(nameof(AdressModel.Bundesland));
-            navPerson.Add(nameof(PersonModel.Referenznummer), alias: "RefNr");
-            navPerson.Add(nameof(PersonModel.Referenznummern));
-            navPerson.Add(nameof(PersonModel.Staatsangehörigkeiten))
-                .AddSibling(nameof(KeyValue.Land));
+            navPerson.Add(nameof(PersonPrintModel.Adressen))
+                .AddSibling(nameof(AdressePrintModel.Anschrift))
+                .AddSibling(nameof(AdressePrintModel.Land))
+                .AddSibling(nameof(AdressePrintModel.Bundesland));
+            navPerson.Add(nameof(PersonPrintModel.HA))
+                .AddSibling(nameof(AdressePrintModel.Anschrift))
+                .AddSibling(nameof(AdressePrintModel.Land))
+                .AddSibling(nameof(AdressePrintModel.Bundesland));
+            navPerson.Add(nameof(PersonPrintModel.KA))
+                .AddSibling(nameof(AdressePrintModel.Anschrift))
+                .AddSibling(nameof(AdressePrintModel.Land))
+                .AddSibling(nameof(AdressePrintModel.Bundesland));
+            navPerson.Add(nameof(PersonPrintModel.Referenznummer), Alias: "RefNr");
+            navPerson.Add(nameof(PersonPrintModel.Referenznummern));
+            navPerson.Add(nameof(PersonPrintModel.Staatsangehörigkeiten))
+                .AddSibling(nameof(StaatsangehoerigkeitPrintModel.Land));
 
-            var navAuftrag = navi.Add(nameof(TeilnahmeViewModel.Auftrag), alias: "Auftrag");
-            navAuftrag.Add(nameof(TeilnahmeViewModel.Auftrag.Referenznummern));
-            navAuftrag.Add(nameof(TeilnahmeViewModel.Auftrag.Typ));
-            navAuftrag.Add(nameof(TeilnahmeViewModel.Auftrag.Zeitraum));
+            var navAuftrag = navi.Add(nameof(TnPrintModel.Auftrag), Alias: "Auftrag");
+            navAuftrag.Add(nameof(TnPrintModel.Auftrag.Referenznummern));
+            navAuftrag.Add(nameof(TnPrintModel.Auftrag.Typ));
+            navAuftrag.Add(nameof(TnPrintModel.Auftrag.Zeitraum));
 
 
-            navi.Add(nameof(TeilnahmeViewModel.Zeitraum));
+            navi.Add(nameof(TnPrintModel.Zeitraum));
             navi.Add("Förderzeitraum");
-            var navZusatzangaben = navi.Add(nameof(TeilnahmeViewModel.Zusatzangaben), alias:"Zusatz");
-            navZusatzangaben.AddSibling(nameof(TeilnahmeViewModel.Zusatzangaben.AghDkzZeitraum));
-            navZusatzangaben.AddSibling(nameof(TeilnahmeViewModel.Zusatzangaben.ArbeitserlaubnisGültigkeit));
-            navZusatzangaben.AddSibling(nameof(TeilnahmeViewModel.Zusatzangaben.AghEsAdresse));
+            var navZusatzangaben = navi.Add(nameof(TnPrintModel.Zusatzangaben), Alias: "Zusatz");
+            navZusatzangaben.AddSibling(nameof(TnPrintModel.Zusatzangaben.AghDkzZeitraum));
+            navZusatzangaben.AddSibling(nameof(TnPrintModel.Zusatzangaben.ArbeitserlaubnisGültigkeit));
+            navZusatzangaben.AddSibling(nameof(TnPrintModel.Zusatzangaben.AghEsAdresse));
 
-            navi.Add(nameof(TeilnahmeViewModel.Abschnitte))
-                .AddSibling(nameof(TeilnahmeAbschnittModel.Zeitraum))
-                .AddSibling(nameof(TeilnahmeAbschnittModel.ZeitraumGeplant));
+            navi.Add(nameof(TnPrintModel.Abschnitte))
+                .AddSibling(nameof(AuftragAbschnittPrintModel.Zeitraum))
+                .AddSibling(nameof(AuftragAbschnittPrintModel.ZeitraumGeplant));
             return navi;
         }
 
