@@ -72,5 +72,7 @@ namespace Priletra.life.Resources {
         public static string Nein => "Nein";
         public static string TopClose => "Schließen";
         public static string TextSchließen => "Schließen";
+        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
+        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
     }
 }
