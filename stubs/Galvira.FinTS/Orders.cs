@@ -242,6 +242,7 @@ namespace Galvira.FinTS
         public FinDistFileInfo FileInfo { get { return Files == null || Files.Length == 0 ? null : Files[0]; } }
     }
 
+
     public class FinDistOrderList : FinOrder
     {
         public FinDistOrderList(FinAcct aAcct) : base("HKDSI", aAcct) { }

@@ -192,5 +192,16 @@ namespace Priletra.life.Resources {
                 return ResourceManager.GetString("TopNavigationAbbruch", resourceCulture);
             }
         }
+        
+        
+
+        
+        
+        
+        
+        
+        
+        
+        
     }
 }

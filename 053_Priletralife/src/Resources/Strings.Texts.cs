@@ -2,6 +2,8 @@
 // (no .resx of these strings is in the part): the German texts themselves.
 namespace Priletra.life.Resources {
     public partial class Strings {
+        public static string DeFinancesOnlineBankingPageEditCommand => "Bankzugänge bearbeiten";
+        public static string DeFinancesOnlineBankingPageSepaCommand => "Zahlungsverkehr";
         public static string Close => "Schließen";
         // FristenPage: the action keys its view model switches on, and the menu titles.
         public static string AddNew => "AddNew";
@@ -31,6 +33,7 @@ namespace Priletra.life.Resources {
         public static string OfferToRefund => "Angebot in Gutschrift umwandeln";
         public static string PdfRenew => "PDF neu erstellen";
         public static string PdfShow => "PDF anzeigen";
+        public static string PopMenuCloseSave => "Speichern und schließen";
         public static string Priletra_life_Logviewer_OpenPage => "Protokoll anzeigen";
         public static string Priletra_life_MultiSqlMng => "SQL-Verwaltung";
         public static string Priletra_life_Startpfadekonfigurieren => "Startpfade konfigurieren";
@@ -53,6 +56,17 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        // read by the pages of h2's part (Mitglieder, Ansprechpartner, Medikation, Altersstatistik, Mitarbeiter)
+        public static string ActionCloseClose => "Schließen";
+        public static string ActionEditMember => "Mitglied bearbeiten";
+        public static string AddAnsprechpartner => "Ansprechpartner hinzufügen";
+        public static string ButtonAddMember => "Mitglied hinzufügen";
+        public static string MenuActionSchliessen => "Schließen";
+        public static string MenuCloseAndSave => "Speichern und schließen";
+        public static string iconClosePage => "Schließen";
+        public static string itemADDMedikation => "Medikation hinzufügen";
+        public static string itemEditMedikation => "Medikation bearbeiten";
+        public static string itemDeleteMedikation => "Medikation löschen";
         public static string AddBaustein => "Baustein hinzufügen";
         public static string AddBausteinAbschnitt => "Abschnitt hinzufügen";
         public static string ButtonSchliessen => "Schließen";
@@ -63,6 +77,8 @@ namespace Priletra.life.Resources {
         public static string DeleteBausteinAbschnitt => "Abschnitt löschen";
         public static string EditBausteinAbschnitt => "Abschnitt bearbeiten";
         public static string MenuSchließenDialog => "Schließen";
+        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
+        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
         public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
         public static string Ja => "Ja";
         public static string MenuClose => "Schließen";
@@ -72,7 +88,5 @@ namespace Priletra.life.Resources {
         public static string Nein => "Nein";
         public static string TopClose => "Schließen";
         public static string TextSchließen => "Schließen";
-        public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
-        public static string MenuLabel_ServerConfig => "Serverkonfiguration";
     }
 }

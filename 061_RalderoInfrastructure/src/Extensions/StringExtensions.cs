@@ -139,19 +139,6 @@ namespace Raldero.Infrastructure.Extensions
         }
 
         /// <summary>
-        /// The name an SMTP client announces in its greeting (HELO/EHLO): the host name with every
-        /// character other than a letter, digit, '-' or '.' replaced by '-'. Null or empty stays as it is.
-        /// </summary>
-        public static string ToSmtpHostName(this string HostName)
-        {
-            if (string.IsNullOrEmpty(HostName))
-            {
-                return HostName;
-            }
-            return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
-        }
-
-        /// <summary>
         /// Edit distance of two texts (insertions, deletions and substitutions of single characters),
         /// compared case-insensitively, as the imports use it to find the nearest catalogue name; a
         /// null text counts as empty.
@@ -174,6 +161,19 @@ namespace Raldero.Infrastructure.Extensions
                 (previous, current) = (current, previous);
             }
             return previous[b.Length];
+        }
+
+        /// <summary>
+        /// The name an SMTP client announces in its greeting (HELO/EHLO): the host name with every
+        /// character other than a letter, digit, '-' or '.' replaced by '-'. Null or empty stays as it is.
+        /// </summary>
+        public static string ToSmtpHostName(this string HostName)
+        {
+            if (string.IsNullOrEmpty(HostName))
+            {
+                return HostName;
+            }
+            return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
         }
     }
 }

@@ -349,9 +349,9 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             // with ShowExpiredContracts false, a contract stays only if it has no end date or ends
             // after the current local time.
             var vertraege = (await dc.Verträge
-                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Geschlossen))
+                    .Where(x => (!x.TechDaten.Geloescht) && (!x.TechDaten.Archiviert))
                     .Where(x => (ExceptIDs.Contains(x.VertragsNr)))
-                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum_Bis == null || x.Vertragszeitraum_Bis > DateTime.Now))))
+                    .Where(x => (ShowExpiredContracts || (!ShowExpiredContracts && (x.Vertragszeitraum.Bis == null || x.Vertragszeitraum.Bis > DateTime.Now))))
                     .ToArrayAsync())
                     .OrderByDescending(x => $"Nr:{x.VertragsNr}|Version:{x.Version}")
                     .ToArray();
@@ -369,7 +369,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             // Customers, payment terms, products and contract types are loaded in one batch each
             // for the distinct IDs, instead of one query per contract. The customer number is the
             // first active reference number of the customer kind, or null if there is none.
-            var neededCustomers = await dc.Kontakte.Where(x => customerIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Name = x.Firmenname.Name1, x.Anzeigename, KdNr = x.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)ReferenznummernArtEnum.KundeKlient && !k.TechDaten.Geloescht)?.Wert });
+            var neededCustomers = await dc.Kontakte.Where(x => customerIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Name = x.Firmenname.Name1, x.Anzeigename, KdNr = x.Referenznummern.FirstOrDefault(k => k.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr && !k.TechDaten.Geloescht)?.Wert });
             var neededPaymentConditions = await dc.RechnungenZahlungsbedingungen.Where(x => zahlungsbedIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => x.Bezeichnung);
             var neededProducts = await dc.Produkte.Where(x => productIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => new { Bezeichnung = x.Kurzbezeichnung, ProduktNr = x.ProduktNr ?? "N/A" });
             var neededContractTypes = await dc.Vertragsarten.Where(x => artIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => x.Bezeichnung);
