@@ -487,7 +487,6 @@ namespace Priletra.life
                             return true;
                         case MsgResult.Retry:
                             return false;
-                        case MsgResult.Cancel:
                             break;
                     }
                 }

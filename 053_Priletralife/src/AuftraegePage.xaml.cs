@@ -899,7 +899,7 @@ namespace Priletra.life
                 {
                     case MsgResult.Cancel: ViewModel.ClearBusy();
                         break;
-                    case MsgResult.Abort: return false;
+                    return false;
                     default: break;
                 }
             }

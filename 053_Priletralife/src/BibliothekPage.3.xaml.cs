@@ -76,7 +76,6 @@ namespace Priletra.life
                     switch (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Verzeichnis erstellen", "Es ist ein Fehler beim Erstellen des Verzeichnisses aufgetreten. Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:", MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Ignore, ex))
                     {
                         case MsgResult.Abort: return;
-                        case MsgResult.Cancel: goto case MsgResult.Abort;
                         case MsgResult.Retry: continue;
                     }
                 }
@@ -192,7 +191,6 @@ namespace Priletra.life
                     switch (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Löschen", "Es ist ein Fehler beim Löschen des Verzeichnisses aufgetreten. Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:", MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Ignore, ex))
                     {
                         case MsgResult.Abort: return;
-                        case MsgResult.Cancel: goto case MsgResult.Abort;
                         case MsgResult.Retry:
                         default: continue;
                     }

@@ -330,7 +330,6 @@ namespace Priletra.life
                             BusyIndicator.IsBusy = false;
                         }
                         break;
-                    case MsgResult.Cancel:
                         return false;
                 }
             }
@@ -399,7 +398,6 @@ namespace Priletra.life
                             case MsgResult.Abort:
                                 return false;
 
-                            case MsgResult.Cancel:
                                 break;
                         }
                     }

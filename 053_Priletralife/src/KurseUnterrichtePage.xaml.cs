@@ -310,7 +310,6 @@ namespace Priletra.life
                         ViewModel.ClearBusy();
 						break;
 
-					case MsgResult.Abort:
                         return false;
                 }
             }

@@ -172,7 +172,6 @@ namespace Priletra.life.Content.Allgemein
                         ViewModel.ClearBusy();
                         break;
 
-                    case MsgResult.Abort:
 
                         return false;
                 }

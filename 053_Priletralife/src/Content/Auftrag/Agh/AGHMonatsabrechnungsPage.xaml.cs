@@ -434,7 +434,6 @@ namespace Priletra.life.Content.Auftrag.Agh
                case MsgResult.Abort:
                   ViewModel.ClearBusy();
                   break;
-               case MsgResult.Cancel:
                   return false;
             }
          }

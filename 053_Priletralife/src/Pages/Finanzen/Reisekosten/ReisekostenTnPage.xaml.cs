@@ -527,7 +527,6 @@ public partial class ReisekostenTnPage : BasePage
                 case MsgResult.Cancel:
                     ViewModel.ClearBusy();
                     break;
-                case MsgResult.DialogClosed:
                     return false;
             }
         }

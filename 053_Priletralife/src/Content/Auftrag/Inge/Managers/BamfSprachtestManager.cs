@@ -672,7 +672,6 @@ internal class BamfSprachtestManager
                     {
                         case Raldero.Components.Dialogs.MsgResult.Cancel:
                             return Raldero.Components.Dialogs.MsgResult.Cancel;
-                        case Raldero.Components.Dialogs.MsgResult.Stop:
                             // Continue with iteration over next Tn
                             break;
                     }
@@ -687,7 +686,6 @@ internal class BamfSprachtestManager
                     {
                         case Raldero.Components.Dialogs.MsgResult.Cancel:
                             return Raldero.Components.Dialogs.MsgResult.Cancel;
-                        case Raldero.Components.Dialogs.MsgResult.Stop:
                             // Continue with iteration over next Tn
                             break;
                     }
