@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WPF editors' EditValueChanging arguments (DevExpress.Xpf.Editors), not
+// Stand-in for DevExpress WPF editors' EditValueChanging arguments and CustomDisplayText event (DevExpress.Xpf.Editors), not
 // served here. Compile-only: the members Priletra.life's participant filter reads and sets.
 namespace DevExpress.Xpf.Editors
 {
@@ -8,5 +8,15 @@ namespace DevExpress.Xpf.Editors
         public object NewValue { get; set; }
         /// <summary>Set by a handler to keep the old value.</summary>
         public bool IsCancel { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    // The editor's text hook that Priletra.life's select edits attach: a handler sets DisplayText
+    // (and Handled) for the edit value.
+    public partial class BaseEdit
+    {
+        public event System.EventHandler<CustomDisplayTextEventArgs> CustomDisplayText;
     }
 }

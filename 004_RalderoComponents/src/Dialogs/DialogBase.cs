@@ -231,6 +231,8 @@ namespace Raldero.Components.Dialogs
         ok = Ok,
         retrycancel = RetryCancel,
         yesno = YesNo,
+        // 053's certificate question: a first custom button, then Yes and No, labelled by MsgCustomButtons
+        Custom1YesNo = Custom + 1,
     }
 
 

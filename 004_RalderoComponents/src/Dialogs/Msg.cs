@@ -450,6 +450,23 @@ namespace Raldero.Components.Dialogs
                             vm.Button3IsDefault = DefaultButton == MsgResult.Button3;
                         }
                         break;
+                    case MsgButtons.Custom1YesNo:
+                        vm.Button1CommandParameter = MsgResult.Custom1;
+                        vm.Button1Content = customButtons.Button1Content;
+                        vm.Button1Visibility = Visibility.Visible;
+                        vm.Button1IsDefault = DefaultButton == MsgResult.Custom1;
+                        vm.Button1IsCancel = false;
+                        vm.Button2CommandParameter = MsgResult.Yes;
+                        vm.Button2Content = customButtons.Button2Content;
+                        vm.Button2Visibility = Visibility.Visible;
+                        vm.Button2IsDefault = DefaultButton == MsgResult.Yes;
+                        vm.Button2IsCancel = false;
+                        vm.Button3CommandParameter = MsgResult.No;
+                        vm.Button3Content = customButtons.Button3Content;
+                        vm.Button3Visibility = Visibility.Visible;
+                        vm.Button3IsDefault = DefaultButton == MsgResult.MsgDefault || DefaultButton == MsgResult.No;
+                        vm.Button3IsCancel = true;
+                        break;
                 }
 
                 mw.ViewModel.Icon = MsgIconDataTemplateKey;

@@ -489,7 +489,7 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
     private static readonly UICommand OkDialogCommand = new()
     {
         Id = MessageResult.OK,
-        Caption = Strings.ButtonTextSaveAndClose,
+        Caption = Priletra.life.Resources.Strings.ButtonTextSaveAndClose,
         IsCancel = false,
         IsDefault = true
     };
@@ -500,7 +500,7 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
     private static readonly UICommand CancelDialogCommand = new()
     {
         Id = MessageResult.Cancel,
-        Caption = Strings.ButtonTextCancelAndDiscard,
+        Caption = Priletra.life.Resources.Strings.ButtonTextCancelAndDiscard,
         IsCancel = true,
         IsDefault = false
     };

@@ -16,6 +16,17 @@ namespace Priletra.life.Panels
 
 
         /// <summary>
+        /// Reading and writing as the journal page of this entry type allows them to the signed-in
+        /// user (neither before sign-in).
+        /// </summary>
+        public DokuPaneMode(DokuPaneViewModel Parent, string Name, Eintragstypen Mode)
+            : this(Parent, Name, Mode,
+                   MainModule.RightManager()?.AllowViewPage(typeof(EintraegePage), new object[] { Mode }) ?? false,
+                   MainModule.RightManager()?.AllowSavePage(typeof(EintraegePage), new object[] { Mode }) ?? false)
+        {
+        }
+
+        /// <summary>
         /// Parent is kept so a mode can refer back to the view model that owns it.
         /// </summary>
         public DokuPaneMode(DokuPaneViewModel Parent, string Name, Eintragstypen Mode, bool IsReadAllowed, bool IsWriteAllowed)

@@ -147,6 +147,30 @@ public partial class DokuPaneViewModel : ViewModelBase
         else
             LoadDataOnActivate = true;
     }
+    /// <summary>
+    /// Loads the entries of the current mode's type for the given registrations (not deleted),
+    /// newest first; a mode without its own entry kind loads none.
+    /// </summary>
+    private async System.Threading.Tasks.Task<object> LoadDataAsync(object Parameter)
+    {
+        var tnvIds = (int[])Parameter;
+        await using var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
+        System.Linq.IQueryable<EintraegeBase> query = Mode?.Mode switch
+        {
+            Eintragstypen.Notizen => db.EintraegeBase.OfType<EintraegeNotizen>(),
+            Eintragstypen.Verlauf => db.EintraegeBase.OfType<EintraegeVerlaufsErfolgskontrolle>(),
+            Eintragstypen.Betreuung => db.EintraegeBase.OfType<EintraegeSozpaedBetreuung>(),
+            Eintragstypen.Gespräche => db.EintraegeBase.OfType<EintraegeGespraechsnotizen>(),
+            Eintragstypen.Ausbildungsdoku => db.EintraegeBase.OfType<EintraegeAusbildungsdoku>(),
+            Eintragstypen.Psychbetreuung => db.EintraegeBase.OfType<MedDatPBetreuung>(),
+            _ => db.EintraegeBase.Where(x => false),
+        };
+        return await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.ToArrayAsync(
+            Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.AsNoTracking(query)
+                .Where(x => tnvIds.Contains(x.TeilnahmeverlaufID) && !x.TechDaten.Geloescht)
+                .OrderByDescending(x => x.Datum));
+    }
+
     private void LoadDataEnded(object Result)
     {
         IsBusy = false;
@@ -389,7 +413,7 @@ public partial class DokuPaneViewModel : ViewModelBase
 			}
 			else
 			{
-				var res = Dialog.ShowDialog(dialogCommands: new[] { OkDialogCommand, CancelDialogCommand }, title: WindowTitle, viewModel: UebernahmeVM)?.Id;
+				var res = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, WindowTitle, (object)UebernahmeVM)?.Id;
 
 				if (res is DevExpress.Mvvm.MessageResult && (DevExpress.Mvvm.MessageResult)res == DevExpress.Mvvm.MessageResult.OK)
 				{

@@ -39,6 +39,6 @@ public class TeamMitgliedViewModel : ViewModelBase
   public string Name
   {
     // Null when no entry is set; the name is formatted by salutation.
-    get => this.DbEntry?.Name.ToString(NameType.NameFormat.FormatByAnrede);
+    get => this.DbEntry?.Name.ToString(NameType.NameFormat.AnredeVornameNachname);
   }
 }

@@ -41,14 +41,14 @@ namespace Priletra.life.ValueConverter
             {
                 string name = firmenAdresse.Firmenname.ToString(" ");
                 if (String.IsNullOrWhiteSpace(name))
-                    name = firmenAdresse.Name.ToString(NameType.NameFormat.NameVorname);
+                    name = firmenAdresse.Name.ToString(NameType.NameFormat.NachnameVorname);
 
                 if (String.IsNullOrWhiteSpace(name))
                     if (firmenAdresse.Firma?.Firmenname != null)
                     {
                         name = firmenAdresse.Firma.Firmenname.ToString(" ");
                         if (String.IsNullOrWhiteSpace(name))
-                            name = firmenAdresse.Firma.Name.ToString(NameType.NameFormat.NameVorname);
+                            name = firmenAdresse.Firma.Name.ToString(NameType.NameFormat.NachnameVorname);
                     }
 
                 return name;
@@ -58,7 +58,7 @@ namespace Priletra.life.ValueConverter
             if (value is PersonenAdressen persAdresse)
                 if (persAdresse.Name != null)
                 {
-                    return persAdresse.Name.ToString(NameType.NameFormat.NameVorname);
+                    return persAdresse.Name.ToString(NameType.NameFormat.NachnameVorname);
                 }
             return string.Empty;
         }

@@ -61,7 +61,7 @@ public class BamfKursabschnitteConverter: IMultiValueConverter
             // Keys are display names, so two sections sharing a display name would still throw on
             // Add.
             anzuzeigenQuery.ForEach(x => resultCollection.Add(EnumToDisplayAttributeConverter.Instance.Convert(x).Name, x));
-            var auswahl = BamfKursabschnitte.Disabled;
+            var auswahl = default(BamfKursabschnitte);
             switch (values[0])
             {
                 case Schuldaten schuldaten:
@@ -92,7 +92,7 @@ public class BamfKursabschnitteConverter: IMultiValueConverter
             // Side effect: a stored section not allowed for this course type and date is cleared
             // on the entity, so the record never keeps an invalid choice. The view model case is
             // only read, never cleared.
-            if (auswahl != BamfKursabschnitte.Disabled)
+            if (auswahl != default(BamfKursabschnitte))
             {
                 if (!resultCollection.ContainsValue(auswahl))
                 {

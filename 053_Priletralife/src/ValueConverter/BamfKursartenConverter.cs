@@ -52,7 +52,7 @@ namespace Priletra.life.ValueConverter
             var resultCollection = new Dictionary<string, object>();
             anzuzeigenQuery.ForEach(x => resultCollection.Add(EnumToDisplayAttributeConverter.Instance.Convert(x).Name, x));
 
-            var kursart = BamfKursarten.Undefined;
+            var kursart = default(BamfKursarten);
             switch (values[0])
             {
                 case Schuldaten schuldaten:
@@ -77,7 +77,7 @@ namespace Priletra.life.ValueConverter
 
             // A type already stored on the record but no longer allowed is still listed with a
             // marker, so the existing value stays visible and selectable instead of vanishing.
-            if (kursart != BamfKursarten.Undefined)
+            if (kursart != default(BamfKursarten))
             {
                 if (!resultCollection.ContainsValue(kursart))
                 {

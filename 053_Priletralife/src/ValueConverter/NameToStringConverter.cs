@@ -50,7 +50,7 @@ namespace Priletra.life.ValueConverter
 
             NameType nameValue = (NameType)value;
 
-            NameType.NameFormat format = NameType.NameFormat.Default;
+            NameType.NameFormat format = NameType.NameFormat.VornameNachname;
             // The parameter is matched against the NameFormat names ignoring case, so "default"
             // selects Default. An unknown or blank parameter keeps Default.
             if (parameter != null && !String.IsNullOrWhiteSpace(parameter.ToString()))

@@ -64,7 +64,7 @@ namespace Priletra.life.ValueConverter
                     object o = SichtbarkeitProperty.GetValue(Entry, null);
                     if (o == null)
                     {
-                        return Sichtbarkeit.Öffentlich;
+                        return Sichtbarkeit.Standard;
                     }
                     else
                     {
@@ -106,7 +106,7 @@ namespace Priletra.life.ValueConverter
                 set
                 {
                     // Clearing Intern sets Öffentlich even if the entry had been Privat.
-                    Sichtbarkeit = value ? Sichtbarkeit.Intern : Sichtbarkeit.Öffentlich;
+                    Sichtbarkeit = value ? Sichtbarkeit.Intern : Sichtbarkeit.Standard;
                 }
             }
             public bool CanPrivat
@@ -128,7 +128,7 @@ namespace Priletra.life.ValueConverter
                     // For any other user the change is ignored without notice.
                     if (this.CanPrivat)
                     {
-                        Sichtbarkeit = value ? Sichtbarkeit.Privat : Sichtbarkeit.Öffentlich;
+                        Sichtbarkeit = value ? Sichtbarkeit.Privat : Sichtbarkeit.Standard;
                     }
                 }
             }
@@ -137,12 +137,12 @@ namespace Priletra.life.ValueConverter
             {
                 get
                 {
-                    return Sichtbarkeit == Sichtbarkeit.Öffentlich;
+                    return Sichtbarkeit == Sichtbarkeit.Standard;
                 }
                 set
                 {
                     // Any assigned value, false included, sets Öffentlich.
-                    Sichtbarkeit = Sichtbarkeit.Öffentlich;
+                    Sichtbarkeit = Sichtbarkeit.Standard;
                 }
             }
             protected override bool ChangeTrackingEnabled { get { return false; } }

@@ -49,7 +49,7 @@ namespace Priletra.life.ValueConverter
             }
             else
             {
-                return ($"Gruppe: {value}{Environment.NewLine} (" + p.Data.Name.ToString(NameType.NameFormat.AUTO) + ")");
+                return ($"Gruppe: {value}{Environment.NewLine} (" + p.Data.Name.ToString(NameType.NameFormat.VornameNachname) + ")");
             }
         }
 

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Security;
+using System.Windows.Threading;
 using Raldero.Components.Dialogs;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Interop;

@@ -75,7 +75,7 @@ namespace Raldero.Tokens.TokenModel
 
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Mitarbeiter;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Person;
 
 
         #endregion Properties
@@ -130,7 +130,7 @@ namespace Raldero.Tokens.TokenModel
             {
                 // Throws if the tokenizer context holds no employee id; the cast also requires
                 // that the stored value is an int.
-                var mitarbeiterId = (int)Tokenizer.ContextIds[ReferenceType.Mitarbeiter];
+                var mitarbeiterId = (int)Tokenizer.ContextIds[ReferenceType.Person];
 
                 // The period is resolved again here, so overrides and the month fallback apply to
                 // the query exactly as they do to the Zeitraum token.

@@ -1,3 +1,4 @@
+using static Priletra.common.MainClass;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

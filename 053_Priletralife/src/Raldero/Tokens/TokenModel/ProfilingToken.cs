@@ -46,13 +46,13 @@ public class ProfilingToken : EntryListToken<ProfilingTnToken, ProfilingTn>, IEx
     {
         return SortOrder switch
         {
-            DokuEinträgeSortierung.Keine => internalList,
-            DokuEinträgeSortierung.Ident => internalList.OrderBy(x => x.EintragId.Number),
-            DokuEinträgeSortierung.IdentReverse => internalList.OrderByDescending(x => x.EintragId.Number),
-            DokuEinträgeSortierung.DateStart => throw new NotSupportedException("Die Sortierung nach Datum wird hier nicht unterstützt."),
-            DokuEinträgeSortierung.DateStartReverse => throw new NotSupportedException("Die Sortierung nach Datum wird hier nicht unterstützt."),
-            DokuEinträgeSortierung.DateDuration => throw new NotSupportedException("Die Sortierung nach Zeitraum wird hier nicht unterstützt."),
-            DokuEinträgeSortierung.DateDurationReverse => throw new NotSupportedException("Die Sortierung nach Zeitraum wird hier nicht unterstützt."),
+            DokuEinträgeSortierung.Standard => internalList,
+            DokuEinträgeSortierung.Auf => internalList.OrderBy(x => x.EintragId.Number),
+            DokuEinträgeSortierung.Ab => internalList.OrderByDescending(x => x.EintragId.Number),
+            DokuEinträgeSortierung.DatumAuf => throw new NotSupportedException("Die Sortierung nach Datum wird hier nicht unterstützt."),
+            DokuEinträgeSortierung.DatumAb => throw new NotSupportedException("Die Sortierung nach Datum wird hier nicht unterstützt."),
+            DokuEinträgeSortierung.ZeitraumAuf => throw new NotSupportedException("Die Sortierung nach Zeitraum wird hier nicht unterstützt."),
+            DokuEinträgeSortierung.ZeitraumAb => throw new NotSupportedException("Die Sortierung nach Zeitraum wird hier nicht unterstützt."),
             _ => throw new ArgumentOutOfRangeException(nameof(SortOrder), SortOrder, null),
         };
     }

@@ -110,7 +110,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
     public class SeitenToken : TokenBase, IStringParameter2<TokenBase>, IStringParameter0, IDynamicTokenProperties, Raldero.Tokens.TokenModel.IExternalSeiteToken
     {
         [Raldero.Types.Attributes.DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.CustomPage;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Seite;
 
         private Priletra.life.Configurator.CustomPageModel CustomPage;
 
@@ -147,8 +147,8 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
         {
             // Without a parameter, the page already in the context is used, if any.
             return GetValue(
-                this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.CustomPage)
-                    ? this.Tokenizer.ContextIds.GetStringValue(Raldero.Tokens.ReferenceType.CustomPage)
+                this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.Seite)
+                    ? this.Tokenizer.ContextIds.GetStringValue(Raldero.Tokens.ReferenceType.Seite)
                     : null,
                 null
             );
@@ -169,9 +169,9 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
 
             // A null parameter falls back to the page in the context; with neither, this token is
             // returned unbound.
-            if (NavigationString == null && this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.CustomPage))
+            if (NavigationString == null && this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.Seite))
             {
-                NavigationString = this.Tokenizer.ContextIds.GetStringValue(ReferenceType.CustomPage);
+                NavigationString = this.Tokenizer.ContextIds.GetStringValue(ReferenceType.Seite);
             }
 
             if (NavigationString == null)
@@ -229,7 +229,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
 
             // Runs even when lookup failed with exceptions suppressed, so the context then holds a
             // null page id.
-            this.Tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.CustomPage, (string)customPageId);
+            this.Tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Seite, (string)customPageId);
 
             this.InitializeDynamicTokenProperties();
 
@@ -246,9 +246,9 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
 
         private void InitializeDynamicTokenProperties()
         {
-            if (!this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.CustomPage))
+            if (!this.Tokenizer.ContextIds.Contains(Raldero.Tokens.ReferenceType.Seite))
                 return;
-            var customPageId = this.Tokenizer.ContextIds.GetStringValue(Raldero.Tokens.ReferenceType.CustomPage);
+            var customPageId = this.Tokenizer.ContextIds.GetStringValue(Raldero.Tokens.ReferenceType.Seite);
             // A cached model is reused only if it is the same page and still bound to the current
             // person, participant or order; otherwise it is rebound below.
             if (this.CustomPage != null && this.CustomPage.DbEntry.ID == customPageId && this.CheckReferenceData(this.CustomPage))
@@ -269,9 +269,9 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
             // there but stays null in the second argument.
             cm.SetReferences(
                 this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Person),
-                this.Tokenizer.ContextIds.GetIntValue(ReferenceType.TNId),
-                new int[] { this.Tokenizer.ContextIds.GetIntValue(ReferenceType.TNId) ?? 0 },
-                this.Tokenizer.ContextIds.GetIntValue(ReferenceType.CaseOrder),
+                this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Person),
+                new int[] { this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Person) ?? 0 },
+                this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Auftrag),
                 this.Tokenizer.ReferenceBirthday
             );
             this.CustomPage = cm;
@@ -319,13 +319,13 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
             {
                 case Priletra.life.Configurator.DataCategories.TeilnehmerMitAuftrag:
                 case Priletra.life.Configurator.DataCategories.FälleMitAuftrag:
-                    return customPage.TnId == this.Tokenizer.ContextIds.GetIntValue(ReferenceType.TNId);
+                    return customPage.TnId == this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Person);
                 case Priletra.life.Configurator.DataCategories.Teilnehmer:
                 case Priletra.life.Configurator.DataCategories.Mitarbeiter:
                 case Priletra.life.Configurator.DataCategories.Fall:
                     return customPage.PersonId == this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Person);
                 case Priletra.life.Configurator.DataCategories.Auftrag:
-                    return customPage.AuftragId == this.Tokenizer.ContextIds.GetIntValue(ReferenceType.CaseOrder);
+                    return customPage.AuftragId == this.Tokenizer.ContextIds.GetIntValue(ReferenceType.Auftrag);
                 default:
                     return false;
             }
@@ -336,7 +336,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
             this.InitializeDynamicTokenProperties();
             // A simple page exposes its fields directly, matched case-insensitively; any other
             // layout exposes only the single "Daten" property.
-            if (this.CustomPage?.PageLayout == Priletra.life.Configurator.PageLayouts.Einfach)
+            if (this.CustomPage?.PageLayout == Priletra.life.Configurator.PageLayouts.Formular)
                 return this.CustomPage?.TokenTools.Any(x => string.Compare(x.FieldName, name, StringComparison.OrdinalIgnoreCase) == 0) == true;
             else
                 return string.Compare(name, "Daten", StringComparison.OrdinalIgnoreCase) == 0;
@@ -347,7 +347,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
             this.InitializeDynamicTokenProperties();
             // Unlike HasTokenProperty this dereferences CustomPage directly, so it throws when no
             // page id is in the context.
-            if (CustomPage.PageLayout == Priletra.life.Configurator.PageLayouts.Einfach)
+            if (CustomPage.PageLayout == Priletra.life.Configurator.PageLayouts.Formular)
             {
                 return CustomPage
                     .TokenTools
