@@ -38,7 +38,7 @@ namespace Priletra.life.Managers {
             // Only profiles that are not deleted, that are global (no MandantID) or belong to the
             // given client, and that are in state 2 or 4 are listed. They are sorted by profile
             // name.
-            var Profiles = await db.RibbonConfiguration.AsNoTracking().Where(d => d.TechDaten.Geloescht == false && (d.MandantID is null || d.MandantID.Value == MandantId) && (d.State == 2 || d.State == 4)).OrderBy(d => d.Profilname).ToArrayAsync();
+            var Profiles = await db.RibbonConfiguration.AsNoTracking().Where(d => d.TechDaten.Geloescht == false && (d.MandantID == null || d.MandantID.Value == MandantId) && (d.State == 2 || d.State == 4)).OrderBy(d => d.Profilname).ToArrayAsync();
             return Profiles.Select(x => new Ribbon.Customization.RibbonProfileViewModel(x)); }
         internal ObservableCollection<Raldero.Components.Ribbon.Customization.RibbonItemBase> ApplyCommandDetails(IEnumerable<Raldero.Components.Ribbon.Customization.RibbonItemBase> Commands) {
             var RetVal = new ObservableCollection<Raldero.Components.Ribbon.Customization.RibbonItemBase>();

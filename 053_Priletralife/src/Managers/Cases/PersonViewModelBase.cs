@@ -24,7 +24,7 @@ namespace Priletra.life.Managers.Cases
 
         public override string ToString()
         {
-            return this.OriginalItem.ToName(NameType.NameFormat.LastNameFirstName);
+            return this.OriginalItem.ToName(NameType.NameFormat.NachnameVorname);
         }
 
         public int Id
@@ -165,7 +165,7 @@ namespace Priletra.life.Managers.Cases
             Name = new NameTypeViewModel(item.Name, null);
             // DisplayName is built from the Name view model just assigned above, so Name must be
             // set first.
-            DisplayName = Name.ToString(NameType.NameFormat.LastNameFirstName);
+            DisplayName = Name.ToString(NameType.NameFormat.NachnameVorname);
             Abteilung = item.Abteilung;
             Ausweisnummer = item.Ausweisnummer;
             Bemerkungen = item.Bemerkungen;

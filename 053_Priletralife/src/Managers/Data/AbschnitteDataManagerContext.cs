@@ -167,7 +167,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
 
       // Any answer other than No goes ahead with the delete.
       if (Msg.Show("Bestandsmanager", "Löschvorgang bestätigen", $"Sind Sie sich sicher, {dialogMessage}" +
-            " löschen möchten?", iconLevel: MsgIcons.Critical) == MsgResult.No)
+            " löschen möchten?", icon: MsgIcons.Critical) == MsgResult.No)
       {
         return;
       }
@@ -180,7 +180,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
     }
     catch (Exception e)
     {
-      Msg.Show("Bestandsmanager", "Fehler beim Löschen", e.Message, iconLevel: MsgIcons.Error, exception: e);
+      Msg.Show("Bestandsmanager", "Fehler beim Löschen", e.Message, icon: MsgIcons.Error, exception: e);
     }
   }
 
@@ -205,7 +205,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
     }
     catch (Exception e)
     {
-      Msg.Show("Bestandsmanager", "Fehler beim Wiederherstellen", e.Message, iconLevel: MsgIcons.Error, exception: e);
+      Msg.Show("Bestandsmanager", "Fehler beim Wiederherstellen", e.Message, icon: MsgIcons.Error, exception: e);
     }
   }
 
@@ -241,7 +241,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
     }
     catch (Exception e)
     {
-      Msg.Show("Bestandsmanager", "Fehler beim Ändern", e.Message, iconLevel: MsgIcons.Error, exception: e);
+      Msg.Show("Bestandsmanager", "Fehler beim Ändern", e.Message, icon: MsgIcons.Error, exception: e);
     }
   }
 }

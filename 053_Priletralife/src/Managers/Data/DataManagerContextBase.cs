@@ -426,7 +426,7 @@ public abstract class DataManagerContextBase
                     folderNode,
                     $"{title} {DateTime.Now:dd-MM-yyyy-HH-mm-ss}.pdf",
                     (long)IdentityManager.ClientId,
-                    documentsLibrary.GetDokumententyp(extension: "pdf").Id,
+                    documentsLibrary.GetDokumententyp(null, "pdf").Id,
                     temporaer: true,
                     meldung: 1
                 );
@@ -457,7 +457,7 @@ public abstract class DataManagerContextBase
                      $"{xMessage}<br /><br />Etwaige weitere Angaben finden Sie  in den Fehlerdetails.",
                      MsgButtons.OK,
                      MsgIcons.Error,
-                     ex: ex);
+                     exception: ex);
             return false;
         }
         finally

@@ -52,9 +52,9 @@ public class EmawInfo : ViewModelBase
         get
         {
             if (EmawErrorCount > 0)
-                return App.GetBrush(UiBrushes.QlRedLight);
+                return App.GetBrush("QlRedLight");
             if (UnsignedCount > 0 || WaitCount > 0 || TodoCount > 0)
-                return App.GetBrush(UiBrushes.QlYellowLight);
+                return App.GetBrush("QlYellowLight");
             return Brushes.Transparent;
         }
     }

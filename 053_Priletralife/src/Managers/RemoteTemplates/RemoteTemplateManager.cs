@@ -83,7 +83,7 @@ namespace Priletra.life.Managers.RemoteTemplates
 					// The date is written only after CreateTables reports success, so a failed
 					// attempt is retried next time.
 					if (templateInstalledDateDb == null)
-						qlContext.Config.Add(new Config() { Name = dbSettingId, Value = templateDateDate.ToString() });
+						qlContext.Config.Add(new Priletra.life.data.EntityClasses.Config() { Name = dbSettingId, Value = templateDateDate.ToString() });
 					else
 						templateInstalledDateDb.Value = templateDateDate.ToString();
 					await qlContext.SaveChangesAsync();

@@ -84,7 +84,9 @@ public class ResponsibilitiesViewModel : NavigationAwareDataViewModelBase, ISupp
     {
         // The three radio-style flags are computed from ViewMode, so all three are raised together
         // whenever the mode changes.
-        Changed(nameof(IsAutomaticModeChecked), nameof(IsTableModeChecked), nameof(IsCardModeChecked));
+        Changed(nameof(IsAutomaticModeChecked));
+        Changed(nameof(IsTableModeChecked));
+        Changed(nameof(IsCardModeChecked));
     }
 
     #endregion

@@ -103,7 +103,7 @@ public class ZuständigkeitenManager
                 // exists for the current client, so a missing or duplicated configuration surfaces
                 // as an exception rather than false.
                 var ZuständigkeitId = await db.Zustaendigkeiten.AsNoTracking()
-                    .Where(x => x.MandantID == App.ActMandant.ID && x.TechDaten.Geloescht == false && x.IstMaßnahmeZust && x.InternArt.HasValue && x.InternArt.Value == (int)Type)
+                    .Where(x => x.MandantID == MainModule.ActMandant.ID && x.TechDaten.Geloescht == false && x.IstMaßnahmeZust && x.InternArt.HasValue && x.InternArt.Value == (int)Type)
                     .Select(x => x.ID).SingleAsync();
 
                 var res = await db.TeilnehmerZustaendigkeiten.AsNoTracking()
@@ -136,7 +136,7 @@ public class ZuständigkeitenManager
                 // Same rule as the participant check: exactly one live order responsibility of
                 // this kind must exist for the current client.
                 var ZuständigkeitId = await db.Zustaendigkeiten.AsNoTracking()
-                    .Where(x => x.MandantID == App.ActMandant.ID && x.TechDaten.Geloescht == false && x.IstAuftragZust && x.InternArt.HasValue && x.InternArt.Value == (int)Type)
+                    .Where(x => x.MandantID == MainModule.ActMandant.ID && x.TechDaten.Geloescht == false && x.IstAuftragZust && x.InternArt.HasValue && x.InternArt.Value == (int)Type)
                     .Select(x => x.ID).SingleAsync();
 
                 var res = await db.AuftraegeZustaendigkeiten.AsNoTracking()
