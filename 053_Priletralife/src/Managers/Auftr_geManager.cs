@@ -64,125 +64,47 @@ namespace Priletra.life.Managers
         /// <summary>The order with its data, as LoadAuftragData loads it (AuftragContainer activates it).</summary>
         public static Auftraege GetAuftrag(Int32 AuftragID) => LoadAuftragData(AuftragID);
 
+        /// <summary>
+        /// Loads the order with its type and configuration and the related data the settings ask
+        /// for. Throws if no order has this id, including when the id is null.
+        /// </summary>
         public static async Task<Auftraege> LoadAuftragDataAsync(Int32? AuftragID, Action<LoadAuftragSettings> SettingsBuilder = null)
         {
             var Settings = new LoadAuftragSettings();
             SettingsBuilder?.Invoke(Settings);
 
-            Auftraege Auftrag;
+            await using QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadAuftragDataAsync));
+            IQueryable<Auftraege> query = db.Auftraege.Include(x => x.Typ).Include(x => x.Konfig);
+            if (Settings.IncludeZuständigkeiten)
+                query = query.Include(x => x.Zustaendigkeiten);
+            if (Settings.IncludeZuständigkeitenMitarbeiter)
+                query = query.Include(x => x.Zustaendigkeiten).ThenInclude(z => z.Mitarbeiter);
+            if (Settings.IncludeIngeSettings)
+                query = query.Include(x => x.InGeDaten);
+            if (Settings.IncludeAghSettings)
+                query = query.Include(x => x.AghProduktFk).Include(x => x.AghProduktMae).Include(x => x.AghProduktMkp).Include(x => x.AghProduktVz);
+            if (Settings.IncludeStufen)
+                query = query.Include(x => x.Stufen);
+            if (Settings.IncludeReferenznummern || Settings.IncludeReferenznummerArten)
+                query = query.Include(x => x.Referenznummern);
+            if (Settings.IncludeUnterbrechungen)
+                query = query.Include(x => x.Unterbrechungen);
+            if (Settings.IncludeStandort)
+                query = query.Include(x => x.Standort);
+            if (Settings.IncludeProdukt)
+                query = query.Include(x => x.Produkt);
+            if (Settings.IncludeDebitoren)
+                query = query.Include(x => x.Debitoren);
+            if (Settings.IncludeDebitorDetails)
+                query = query.Include(x => x.Debitoren).ThenInclude(d => d.Debitor);
+            if (Settings.IncludeEmawNr)
+                query = query.Include(x => x.EmawNummern);
+            if (Settings.IncludeEmawDaten)
+                query = query.Include(x => x.EmawDaten);
+            if (Settings.IncludeMerkmale)
+                query = query.Include(x => x.Filterfelder);
 
-            await using (QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadAuftragDataAsync)))
-            {
-                // Throws if no order has this id, including when the id is null.
-                Auftrag = await db.Auftraege.SingleAsync(x => x.ID == AuftragID);
-
-                // Setting _laden_ marks which child collections are to be loaded. Goals and focus
-                // areas are both reached through the target group strategies, so either setting
-                // marks the strategies too.
-                if (Settings.LoadZiele || Settings.LoadFöSchwerpunkte)
-                    Auftrag.ZielgruppenStrategien.ForEach(x =>
-                    {
-                        x._laden_ = true;
-                        if (Settings.LoadZiele)
-                            x.Ziele.ForEach(y => y._laden_ = true);
-                        if (Settings.LoadFöSchwerpunkte)
-                            x.Foerderschwerpunkte.ForEach(y => y._laden_ = true);
-                    });
-
-                // The address setting implies loading the sites. AufDetails adds their address
-                // details.
-                if (Settings.LoadDurchführungsorte || Settings.LoadDurchführungsorteWithAdresses)
-                    Auftrag.Durchführungsorte.ForEach(x =>
-                    {
-                        x._laden_ = true;
-
-                        x.AufDetails = Settings.LoadDurchführungsorteWithAdresses;
-                    });
-
-                // A missing site id becomes 0, so the query below always has a key. SingleAsync
-                // throws if no address with that id exists.
-                Auftrag.StandortID ??= 0;
-                Auftrag.Standort ??= await db.FirmenAdressen
-                    .Include(x => x.Detail)
-                    .SingleAsync(x => x.ID == Auftrag.StandortID);
-
-                if (Auftrag.Standort == null) Auftrag.Standort = FirmenAdressenManager.NewAddress(Auftrag.StandortID.Value, AddressType.Firma);
-
-                // Only goals and focus areas that are not deleted are collected from all
-                // strategies into flat lists on the order.
-                Auftrag.Ziele = Auftrag.ZielgruppenStrategien
-                    .SelectMany(x => x.Ziele)
-                    .Where(x => !x.TechDaten.Geloescht)
-                    .ToList();
-
-                Auftrag.Foerderschwerpunkte = Auftrag.ZielgruppenStrategien
-                    .SelectMany(x => x.Foerderschwerpunkte)
-                    .Where(x => !x.TechDaten.Geloescht)
-                    .ToList();
-
-
-
-                // Products, addresses and cost bearers are each read once in full. The positions
-                // are then wired in memory rather than by one query per position.
-                var Produkte = await db.Produkte
-                    .Include(x => x.FörderungsartProdukt)
-                    .Include(x => x.Einzelfallkalkulation)
-                    .ToArrayAsync();
-
-                var FirmenAdressen = await db.FirmenAdressen
-                    .Include(x => x.Detail)
-                    .ToArrayAsync();
-
-                var Kostenträger = await db.Kostentraeger
-                    .ToArrayAsync();
-
-                Auftrag.Verwendungsnachweis.AusgabenJahre.ForEach(Jahr =>
-                {
-                    Jahr.Positionen.ForEach(Position => WireData(Position));
-                });
-
-                Auftrag.Portalkonto.Haushaltsjahre.ForEach(Jahr =>
-                {
-                    Jahr.Buchungsstellen.ForEach(Stelle =>
-                    {
-                        Stelle.Ausgaben.Positionen.ForEach(Position => WireData(Position));
-                    });
-                });
-
-                // Links a budget position to its product, cost bearer and address by id.
-                // SingleOrDefault throws if an id occurs twice. Positions with an unknown id keep
-                // their current values.
-                void WireData(AUI_BasePosition Position)
-                {
-                    var Produkt = Produkte.SingleOrDefault(x => x.ID == Position.ProduktID);
-
-                    if (Produkt != null)
-                    {
-                        Position.Produkt = Produkt;
-                        Position.TraegerID = Produkt.TraegerID;
-                        Position.KostenTraeger = Kostenträger.SingleOrDefault(x => x.ID == Position.TraegerID);
-                        // A product without a matching cost bearer gives an empty bearer name
-                        // rather than null.
-                        Position.TraegerName = Position.KostenTraeger?.Name ?? String.Empty;
-                    }
-
-                    var Adresse = FirmenAdressen.SingleOrDefault(x => x.ID == Position.AdresseID);
-
-                    if (Adresse != null)
-                    {
-                        Position.Adresse = Adresse;
-                        Position.Adressname = Adresse.Name;
-                    }
-                }
-            } // using
-
-            // These run after the context is disposed. AcceptChangesAsync takes the loaded state
-            // as the unchanged baseline.
-            Auftrag.IsNew = false;
-
-            await Auftrag.AcceptChangesAsync();
-
-            return Auftrag;
+            return await query.SingleAsync(x => x.ID == AuftragID);
         }
 
         #region AsAflex
@@ -625,7 +547,7 @@ namespace Priletra.life.Managers
             // BaE splits into BaE1 when the short name contains "integrativ" and BaE2 otherwise.
             if (String.Compare("BaE", s, StringComparison.OrdinalIgnoreCase) == 0)
             {
-                s += (type.Kurzname.ContainsString("integrativ") ? "1" : "2");
+                s += (type.Kurzname?.Contains("integrativ", StringComparison.Ordinal) == true ? "1" : "2");
             }
 
             return GetOrderTypeEnum(s);
