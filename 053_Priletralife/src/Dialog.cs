@@ -218,7 +218,7 @@ namespace Priletra.life
 
                 // This comparison yields only true or false. Only OK counts as confirmation; every
                 // other DialogResult is treated as cancel.
-                bool? result = Raldero.Components.Dialogs.Dialog.ShowEditDialog(Title, PageWrapper, null, Commands, overrideReturnValueCheck) == DialogResult.OK;
+                bool? result = Raldero.Components.Dialogs.Dialog.ShowEditDialog(Title, PageWrapper, null, Commands, overrideReturnValueCheck) == DialogResult.Ok;
 
                 // In WaitForDialog mode ReturnValue is ignored. The page is closed and a boxed
                 // bool is returned, true when the dialog was not confirmed, so the result is never

@@ -66,7 +66,7 @@ namespace Priletra.life
             return "Feiertage konfigurieren";
         }
         
-        public static new string getTitle(object[] Params)
+        public static new string getTitle(params object[] Params)
         {
             return "Feiertage konfigurieren";
         }

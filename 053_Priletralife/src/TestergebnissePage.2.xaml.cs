@@ -59,7 +59,7 @@ namespace Priletra.life
 		public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.Union;
 		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Union;
 
-		public static String getTitle(Object[] Params)
+		public static String getTitle(params Object[] Params)
 		{
 			return "Testergebnisse";		
 		}

@@ -21,7 +21,7 @@ namespace Priletra.life
 {
     public partial class TnUnterrichtePage : BasePage
     {
-        public static string getTitle(Object[] Params) { return "Unterrichte"; }
+        public static string getTitle(params Object[] Params) { return "Unterrichte"; }
 
         private void GUnterrichtDelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {

@@ -35,7 +35,7 @@ namespace Priletra.life.Content.Personen
         public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
             => Raldero.Types.Enums.PageRightZuständigkeitart.Datensatz;
 
-        public static new string GetTitle(object[] Params = null) => "Schule und Beruf";
+        public static new string GetTitle(params object[] Params = null) => "Schule und Beruf";
 
         protected override void ActivateActionMenu()
         {

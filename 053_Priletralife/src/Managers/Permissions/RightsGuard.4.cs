@@ -111,8 +111,9 @@ namespace Priletra.life.Managers.Permissions
 
             if (have4P)
             {
+              // A command of the page's own permissions is its object under the page's id.
               commands.AddRange((ViewPermissions.Commands?.Where(x => !x.IsClassic).ToArray() ?? Array.Empty<CommandPermission>())
-                .Select(GetName)
+                .Select(x => (GetClassicName(x.ObjectId, x), $"{PageName1}#{x.ObjectId}"))
                 .ToArray());
 
               commands.AddRange((ViewPermissions.Commands?.Where(x => x.IsClassic).ToArray() ?? Array.Empty<CommandPermission>())

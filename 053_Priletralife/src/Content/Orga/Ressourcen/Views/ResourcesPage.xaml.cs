@@ -126,7 +126,7 @@ public partial class ResourcesPage : BasePage
     /// </summary>
     /// <param name="Params"></param>
     /// <returns></returns>
-    public static new string getTitle(object[] Params)
+    public static new string getTitle(params object[] Params)
     {
         return "Ressourcen";
     }
