@@ -93,5 +93,20 @@ namespace Priletra.life
             SecondaryKey = Item.AnwesenheitsschluesselSekundär;
             HerkunftID = Item.HerkunftID;
         }
+
+        /// <summary>
+        /// The mirror of ReadValues: the keys and HerkunftID go back into the entry.
+        /// </summary>
+        public override void WriteValues(AnwesenheitTn Item)
+        {
+            if (Item == null)
+            {
+                return;
+            }
+
+            Item.Anwesenheitsschluessel = PrimaryKey;
+            Item.AnwesenheitsschluesselSekundär = SecondaryKey;
+            Item.HerkunftID = HerkunftID;
+        }
     }
 }

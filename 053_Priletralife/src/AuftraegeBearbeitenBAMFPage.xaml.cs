@@ -88,7 +88,7 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
         {
             // Auftrag ist nicht für INGE freigestellt
             Msg.Show("BAMF-Konfig nicht erforderlich", "Der Auftrag ist kein Integrationskurs", "Die BAMF-Kursdaten werden bei dem aktuellen Auftragstyp nicht unterstützt. Falls Sie die BAMF-Kursdaten dennoch nutzen wollen, bedarf es einer Änderung des Auftragstyps.");
-            this.ClosePage();
+            this.ClosePage(true);
         }
 
         // The teaching-material list is reset before the background load reports the categories.

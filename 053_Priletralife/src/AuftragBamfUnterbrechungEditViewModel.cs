@@ -10,7 +10,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Frames;
 
 using Components = Raldero.Components;
-using RestProxy = Raldero.Components.Rest.RestProxy;
 
 namespace Priletra.life
 {

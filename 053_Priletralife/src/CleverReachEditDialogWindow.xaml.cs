@@ -9,8 +9,6 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Resources;
-using static seltania.controlsWPF.ModernLayout;
-using static seltania.controlsWPF.PreLoader;
 
 namespace Priletra.life
 {

@@ -7,8 +7,6 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Settings;
 using seltania.controlsWPF;
 using seltania.controlsWPF.MVVM;
-using static seltania.controlsWPF.ModernLayout;
-using static seltania.controlsWPF.PreLoader;
 using System.Windows.Resources;
 using Microsoft.EntityFrameworkCore;
 

@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using seltania.controlsWPF;
 using Priletra.cleverReach;
-using Priletra.life.@Base.DataProvider;
 using Priletra.life.Cleverreach.ViewModels;
 using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;

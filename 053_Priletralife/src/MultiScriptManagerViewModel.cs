@@ -663,7 +663,7 @@ namespace Priletra.life
 			// IDs, navigations and foreign keys are excluded so that Entity Framework inserts new
 			// rows and wires the relations through the added children rather than source keys.
 			sProfil.CopyProperties(zProfil,
-				f => f.Name is not (nameof(QlEntity.ID) or nameof(ProfilingVorlagen.Kompetenzen) or nameof(ProfilingVorlagen.Formulare)
+				f => f.Name is not ("ID" or nameof(ProfilingVorlagen.Kompetenzen) or nameof(ProfilingVorlagen.Formulare)
 					or nameof(ProfilingVorlagen.Punkte) or nameof(ProfilingVorlagen.Mandant) or nameof(ProfilingVorlagen.MandantID))
 			);
 

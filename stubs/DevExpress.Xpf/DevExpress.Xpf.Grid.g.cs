@@ -148,6 +148,44 @@ namespace DevExpress.Xpf.Grid
         public object Value { get; set; }
     }
     public enum GridColumnUnitType { Auto, Pixel, Star }
+    /// <summary>
+    /// Reads and writes a column width as text: "Auto", "*" or "2*" (share of the rest), or a
+    /// number of pixels.
+    /// </summary>
+    public partial class GridColumnWidthConverter : global::System.ComponentModel.TypeConverter
+    {
+        public override bool CanConvertFrom(global::System.ComponentModel.ITypeDescriptorContext context, global::System.Type sourceType) =>
+            sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        public override bool CanConvertTo(global::System.ComponentModel.ITypeDescriptorContext context, global::System.Type destinationType) =>
+            destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
+        public override object ConvertFrom(global::System.ComponentModel.ITypeDescriptorContext context, global::System.Globalization.CultureInfo culture, object value)
+        {
+            if (value is not string text)
+                return base.ConvertFrom(context, culture, value);
+            text = text.Trim();
+            if (text.Length == 0 || text.Equals("Auto", global::System.StringComparison.OrdinalIgnoreCase))
+                return new GridColumnWidth { Value = 1d, UnitType = GridColumnUnitType.Auto };
+            if (text.EndsWith("*"))
+            {
+                string factor = text.Substring(0, text.Length - 1);
+                return new GridColumnWidth { Value = factor.Length == 0 ? 1d : double.Parse(factor, global::System.Globalization.CultureInfo.InvariantCulture), UnitType = GridColumnUnitType.Star };
+            }
+            return new GridColumnWidth { Value = double.Parse(text, global::System.Globalization.CultureInfo.InvariantCulture), UnitType = GridColumnUnitType.Pixel };
+        }
+        public override object ConvertTo(global::System.ComponentModel.ITypeDescriptorContext context, global::System.Globalization.CultureInfo culture, object value, global::System.Type destinationType)
+        {
+            if (destinationType != typeof(string) || value is not GridColumnWidth width)
+                return base.ConvertTo(context, culture, value, destinationType);
+            double number = global::System.Convert.ToDouble((object)width.Value ?? 0d, global::System.Globalization.CultureInfo.InvariantCulture);
+            string numberText = number.ToString(global::System.Globalization.CultureInfo.InvariantCulture);
+            return width.UnitType switch
+            {
+                GridColumnUnitType.Auto => "Auto",
+                GridColumnUnitType.Star => number == 1d ? "*" : numberText + "*",
+                _ => numberText,
+            };
+        }
+    }
     public partial class GridColumnWidth
     {
         public GridColumnWidth(double p0) { Value = p0; }

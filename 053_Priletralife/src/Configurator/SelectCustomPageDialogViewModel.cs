@@ -45,7 +45,7 @@ namespace Priletra.life.Configurator
                 // The query runs on a worker thread via Task.Run; EndAction is called after the
                 // await returns.
                 foreach (var customPage in Context.PageConfiguration
-                    .Where(x => ValidDataCategories.Contains(x.DataCategory))
+                    .Where(x => ValidDataCategories.Contains((DataCategories)x.DataCategory))
                     .Where(x => ((x.MandantID ?? -1) == Priletra.life.Identity.IdentityManager.ClientId))
                     .Where(x => x.State == Raldero.Types.Enums.CustomPageStates.Active)
 

@@ -175,5 +175,32 @@ namespace Raldero.Infrastructure.Extensions
             }
             return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
         }
+
+
+        /// <summary>
+        /// The longest piece of text that every value contains, trimmed, when it is at least
+        /// MinLength characters long; otherwise null (also for no values).
+        /// </summary>
+        public static string FindCommonString(this IEnumerable<string> Values, int MinLength)
+        {
+            var values = Values?.Where(v => v != null).ToArray() ?? [];
+            if (values.Length == 0)
+            {
+                return null;
+            }
+            string shortest = values.OrderBy(v => v.Length).First();
+            for (int length = shortest.Length; length >= Math.Max(MinLength, 1); length--)
+            {
+                for (int start = 0; start + length <= shortest.Length; start++)
+                {
+                    string candidate = shortest.Substring(start, length);
+                    if (values.All(v => v.Contains(candidate)))
+                    {
+                        return candidate.Trim();
+                    }
+                }
+            }
+            return null;
+        }
     }
 }

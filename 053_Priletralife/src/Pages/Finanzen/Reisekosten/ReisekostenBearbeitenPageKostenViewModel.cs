@@ -870,13 +870,13 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         _Anzahl1 = (double?)DbEntry.Anzahl == newAnzahl ? null : newAnzahl;
                         break;
                     case 2:
-                        _Anzahl2 = DbEntry.Zahl1 == newAnzahl ? null : newAnzahl;
+                        _Anzahl2 = (double?)DbEntry.Zahl1 == newAnzahl ? null : newAnzahl;
                         break;
                     case 3:
-                        _Anzahl3 = DbEntry.Zahl2 == newAnzahl ? null : newAnzahl;
+                        _Anzahl3 = (double?)DbEntry.Zahl2 == newAnzahl ? null : newAnzahl;
                         break;
                     case 4:
-                        _Anzahl4 = DbEntry.Zahl3 == newAnzahl ? null : newAnzahl;
+                        _Anzahl4 = (double?)DbEntry.Zahl3 == newAnzahl ? null : newAnzahl;
                         break;
                     default:
                         break;

@@ -72,7 +72,7 @@ namespace Priletra.life.Pages.Teilnehmer.BamfAnmeldedaten.ViewModels
         if (iSource is null)
         {
           // The enum source is built once and shared by all instances.
-          iSource = EnumSourceHelperCore.GetEnumSource(typeof(BamfZeitlicheEinschränkungen), true, null, EnumItemsSortModes.Default, null, true, true, false, null, false);
+          iSource = EnumSourceHelperCore.GetEnumSource(typeof(BamfZeitlicheEinschränkungen), true);
         }
 
         // Keeps only the members that are currently in this list, in the order of the enum source.
