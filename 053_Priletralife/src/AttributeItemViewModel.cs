@@ -430,17 +430,17 @@ namespace Priletra.life
                     switch (Datenquelle)
                     {
                         case FilterfeldDatentypLink.Sprachen:
-                            return Listings.Sprachen.Select(x => x.NameGerman).OrderBy(x => x).ToArray();
+                            return Priletra.life.Enumerations.Listings.Sprachen.Select(x => x.NameGerman).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Sportart:
-                            return Listings.Sportarten.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Priletra.life.Enumerations.Listings.Sportarten.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Fachverbände:
-                            return Listings.Fachverbände.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Priletra.life.Enumerations.Listings.Fachverbände.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Staatsangehörigkeit:
-                            return Listings.Staatsangehörigkeiten.Select(x => x.Name).OrderBy(x => x).ToArray();
+                            return Priletra.life.Enumerations.Listings.Staatsangehörigkeiten.Select(x => x.Name).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Staaten:
                             return Länder.Select(x => x.Kurzname).OrderBy(x => x).ToArray();
                         case FilterfeldDatentypLink.Branchen:
-                            return Listings.Berufsfelder.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
+                            return Priletra.life.Enumerations.Listings.Berufsfelder.Select(x => x.Bezeichnung).OrderBy(x => x).ToArray();
                         default:
                             // Sources with their own chooser control return null, because that
                             // control supplies its values. Any other unlisted source throws.

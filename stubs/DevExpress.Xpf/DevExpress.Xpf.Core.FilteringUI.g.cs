@@ -16,7 +16,10 @@ namespace DevExpress.Xpf.Core.FilteringUI
         public event System.EventHandler<global::DevExpress.Xpf.Core.FilteringUI.QueryFieldsEventArgs> QueryFields;
         public event System.EventHandler<global::DevExpress.Xpf.Core.FilteringUI.FilterEditorQueryOperatorsEventArgs> QueryOperators;
         public void ApplyFilter() { }
+        public bool ShowCounts { get; set; }
+        public PropertySelectorMode PropertySelectorMode { get; set; }
     }
+    public enum PropertySelectorMode { List, Tree }
     public partial class FieldItem
     {
         public string Caption { get; set; }
@@ -30,11 +33,13 @@ namespace DevExpress.Xpf.Core.FilteringUI
     public partial class FilterEditorQueryOperatorsEventArgs : System.EventArgs
     {
         public string FieldName { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<FilterEditorOperatorItem> Operators { get; } = new();
     }
     public partial class FilterEditorOperatorItem
     {
-        public FilterEditorOperatorItem(object p0, object p1) { }
+        public FilterEditorOperatorItem(object p0, object p1) { OperatorType = p0 is FilterEditorOperatorType type ? type : default; }
         public FilterEditorOperatorItem() { }
+        public FilterEditorOperatorType OperatorType { get; }
     }
     public partial class FilterField
     {

@@ -544,7 +544,7 @@ namespace Priletra.life.Configurator
 			return Load(
 				db.PageConfiguration.Single(x => x.ID == DbEntry.ID),
 				Parent,
-				loadLayout: true
+				IsInDesignMode
 			);
 		}
 

@@ -53,7 +53,7 @@ namespace Priletra.life.Configurator
                 {
                     ReturnCustomPages.Add(new CustomPageDescModel()
                     {
-                        Id = customPage.ID,
+                        Id = Guid.TryParse(customPage.ID, out var pageId) ? pageId : Guid.Empty,
                         DataCategory = (DataCategories)customPage.DataCategory,
                         Name = customPage.PageTitle,
                         Description = customPage.UserInfoText
