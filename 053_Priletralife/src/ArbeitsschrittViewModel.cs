@@ -180,7 +180,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 			+	"In Priletra.life ab Version 16.3 wurde die Fernbetreuung von PCVISIT auf FASTVIEWER umgestellt.<br/><br/>"
 			+	"Geben Sie an, welche Version von Priletra.life der Kunde im Einsatz hat.<br/><br/>"
 			+	"Mit \"Manuell\" starten Sie das Supportmodul und es wird eine Sitzung erzeugt. Geben Sie die Sitzungsnummer an den Kunden weiter."
-		,	new ()
+		,	new MsgCustomButtons ()
 			{	MsgButtons	=	MsgButtons.Others | MsgButtons.Cancel
 			,	Button1Content	=	">=16.3"
 			,	Button2Content	=	"<16.3"
@@ -301,7 +301,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 				Msg.Show ( "Fernbetreuung"
 				,	"pcvisit-Startfehler"
 				,	"Beim Starten des Fernbetreuungstools ist ein Fehler aufgetreten. Prüfen Sie, ob das pcvisit-Supportermodul installiert ist."
-				,	inner			: Starter	);
+				,	detail			: Starter	);
 				return;
 			}
 			Log.Info ( $"Fernbetreuung mit Kunden {Kundenname} ({Kundennummer}) in Arbeitsschritt {Entry.ID} aus Vorgang {Entry.VorgangID} wurde gestartet." );
@@ -438,7 +438,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 			,   "Im Folgenden wird das Supportermodul gestartet. Dieses zeigt die Sitzungsnummer an, die Sie dem Kunden weitergeben müssen.<br/><br/>Das Supportermodul wird nun gestartet."
 			,	buttons					:	MsgButtons.YesNo
 			,	icon					:	MsgIcons.Info
-			,	defaultResult			:	MsgResult.Yes
+			,	defaultButton			:	MsgResult.Yes
 			)	;
 			if ( Message == MsgResult.No )
 			{

@@ -345,7 +345,7 @@ namespace Priletra.life
 
             Msg.Show("Berechtigungen", "Vorgehensweise nicht möglich", "Die Berechtigungen können derzeit nicht bearbeitet werden." +
             "<br/><br/>" + lockReason + "<br/><br/>" +
-                                                 "Der Vorgang wird abgebrochen.", type: MsgIcons.Warning);
+                                                 "Der Vorgang wird abgebrochen.", icon: MsgIcons.Warning);
         }
 
         public void Unlock()

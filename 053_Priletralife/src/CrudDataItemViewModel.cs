@@ -134,7 +134,7 @@ namespace Priletra.life
             if (Msg.Show(dialogTitle, dialogTitle,
                 $"Möchten Sie {dialogMessage} wirklich löschen?",
                     buttons: MsgButtons.YesNo,
-                    defaultResult: MsgResult.None,
+                    defaultButton: MsgResult.None,
                     icon: MsgIcons.Question) == MsgResult.Yes)
             {
                 await DeleteItems(itemsToDelete);
