@@ -527,7 +527,7 @@ namespace Priletra.life
                     foreach (AddResult Result in (await group.AddReceiverRangeAsync(AddMails.Select(x => cleverReach.Model.Receiver.Create // E-Mail-Adressen zur Empfängerliste hinzufügen
                     (
                         email: x.EMail,
-                        Source: "Priletra.life",
+                        source: "Priletra.life",
                         attributes: Attributes.Where(y => !y.Global).Select(y => y).ToDictionary(y => y.Name, y => y.GetValue(x.Source)),
                         global_attributes: Attributes.Where(y => y.Global).Select(y => y).ToDictionary(y => y.Name, y => y.GetValue(x.Source)),
                         registered: DateTime.Now

@@ -90,7 +90,7 @@ public partial class MarkierteGesprächsnotizen : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, DialogStrings.ClosePageDialogYesButton, BasePageCore.Icons.Save, false, null, null, false);
+        AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.CloseAndSaveActionMenu, BasePageCore.Icons.Save, false, null, null, false);
     }
 
     #endregion Local Methods
