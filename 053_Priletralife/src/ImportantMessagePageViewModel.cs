@@ -56,9 +56,9 @@ namespace Priletra.life
 				case "NOTRELEVANT":
                     Mouse.OverrideCursor = Cursors.Wait;
                     // Only the message shown at the moment, which is the first key, is answered,
-                    // then removed before the next one loads. OK is stored as OK and NOTRELEVANT
+                    // then removed before the next one loads. OK is stored as Readed and NOTRELEVANT
                     // as Ignored.
-                    this.SaveAnswer(Parameter.ToString() == "OK" ? InfocenterMessagestates.OK : InfocenterMessagestates.Ignored, InfocenterKindOfFeed.News, this.MessageLinks.First().Key);
+                    this.SaveAnswer(Parameter.ToString() == "OK" ? InfocenterMessagestates.Readed : InfocenterMessagestates.Ignored, InfocenterKindOfFeed.News, this.MessageLinks.First().Key);
                     this.MessageLinks.Remove(this.MessageLinks.First().Key);
                     this.NextMessage();
                     Mouse.OverrideCursor = null;

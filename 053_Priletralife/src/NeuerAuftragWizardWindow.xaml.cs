@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Ql;
+using DevExpress.Mvvm.Native;
 using Raldero.bamf.inge;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Windows;
@@ -600,7 +601,7 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
             {
                 if (Auftrag.InGeDaten.Kursart != null)
                 {
-                    var attr = (((DeuFövKursarten)Auftrag.InGeDaten.Kursart!.Value).GetAttribute<Raldero.Types.Attributes.Display2Attribute>());
+                    var attr = (((Raldero.Types.Enums.DeuFövKursarten)Auftrag.InGeDaten.Kursart!.Value).GetAttribute<Raldero.Types.Attributes.Display2Attribute>());
                     Auftrag.Leistungstitel = $"Berufsbezogene Deutschsprachförderung - {attr.Name}";
                     Auftrag.Anzeigename = attr.Name;
                 }

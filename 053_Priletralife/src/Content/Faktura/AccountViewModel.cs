@@ -62,6 +62,16 @@ public class AccountViewModel : SingleDbDataItemViewModel<Bankverbindungen>
         WriteTechDaten(TechDaten, Item.TechDaten);
     }
 
+    /// <summary>The account's validity and use go back to the entity, as ReadValues took them.</summary>
+    public override void WriteValues(Bankverbindungen Item)
+    {
+        if (Item == null)
+            return;
+
+        Item.Gültigkeit = new ZeitraumType(Gültigkeit);
+        Item.NutzungsartID = (int?)Nutzungsart;
+    }
+
     private void DetermineDisplayText(Bankverbindungen Item)
     {
         // Item.Konto must not be null; only a missing IBAN is handled.

@@ -102,7 +102,7 @@ public class KostenstellenViewModel : ListDataItemsViewModel<KostenstelleViewMod
         while (true)
         {
             // Open dialog
-            var dialogResult = dialog.ShowDialog(DevExpress.Mvvm.MessageButton.OKCancel, title, vm);
+            var dialogResult = DevExpress.Mvvm.DialogServiceExtensions.ShowDialog(dialog, DevExpress.Mvvm.MessageButton.OKCancel, title, vm);
             // Each check shows a warning only when it fails; Retry reopens the dialog, Cancel
             // discards the edit.
             if (dialogResult == DevExpress.Mvvm.MessageResult.Cancel ||
