@@ -1635,7 +1635,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
     {
     }
 
-    public virtual void NavigatedTo(object[] Params)
+    public virtual void NavigatedTo(params object[] Params)
     {
     }
 

@@ -153,7 +153,7 @@ namespace Priletra.life
         private void AddAnCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
 
-            var window = new NeuerKontakteAnsprechpartnerWizardWindow(NewKontakt);
+            var window = new NeuerKontakteAnsprechpartnerWizardWindow(NewKontakt, false);
             window.ShowDialog();
 
 

@@ -369,10 +369,13 @@ namespace DevExpress.Xpf.Grid
     {
         public virtual object Select(global::DevExpress.Xpf.Grid.TreeList.TreeListRowData rowData) { return default; }
     }
-    public partial class TreeListNodeIterator
+    public partial class TreeListNodeIterator : global::System.Collections.Generic.IEnumerable<global::DevExpress.Xpf.Grid.TreeListNode>
     {
-        public TreeListNodeIterator(object p0) { }
-        public TreeListNodeIterator(object p0, bool p1) { }
+        private readonly global::System.Collections.Generic.IEnumerable<global::DevExpress.Xpf.Grid.TreeListNode> nodes = global::System.Array.Empty<global::DevExpress.Xpf.Grid.TreeListNode>();
+        public TreeListNodeIterator(object p0) { if (p0 is global::System.Collections.Generic.IEnumerable<global::DevExpress.Xpf.Grid.TreeListNode> n) nodes = n; }
+        public TreeListNodeIterator(object p0, bool p1) : this(p0) { }
+        public global::System.Collections.Generic.IEnumerator<global::DevExpress.Xpf.Grid.TreeListNode> GetEnumerator() => nodes.GetEnumerator();
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public TreeListNodeIterator() { }
         public global::DevExpress.Xpf.Grid.TreeListNode Current { get; set; }
         public bool MoveNext() {  return default; }

@@ -30,3 +30,12 @@ namespace DevExpress.Xpf.Editors
     {
     }
 }
+
+namespace DevExpress.Xpf.Editors
+{
+    /// <summary>Arguments of a popup editor's PopupOpening event; Cancel keeps it closed.</summary>
+    public class OpenPopupEventArgs : global::System.Windows.RoutedEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+}
