@@ -576,7 +576,7 @@ namespace Priletra.life
                         // With both lists, a row is dropped if it is a caseless person whose ID is
                         // in the first list, or if its case ID is in the second list. A known
                         // person still returns cases that are not in the case list.
-                        return LoadClassBase.Load<LoadDynGruppenFlWithIDs>(db,
+                        return qlData.LoadClassBase.Load<LoadDynGruppenFlWithIDs>(db,
                         [MandantID, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer],
                         [TnIds, TvIds]);
                     }
@@ -584,7 +584,7 @@ namespace Priletra.life
                     {
                         // With only person IDs, only the caseless rows of those persons are
                         // dropped, and all of their cases stay.
-                        return LoadClassBase.Load<LoadDynGruppenFlWithTnIDs>(db,
+                        return qlData.LoadClassBase.Load<LoadDynGruppenFlWithTnIDs>(db,
                         [MandantID, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer],
                         [TnIds]);
                     }
@@ -593,7 +593,7 @@ namespace Priletra.life
                 {
                     // With only case IDs, listed cases are dropped and caseless persons always
                     // stay.
-                    return LoadClassBase.Load<LoadDynGruppenFlWithTvIDs>(db,
+                    return qlData.LoadClassBase.Load<LoadDynGruppenFlWithTvIDs>(db,
                         [MandantID, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer],
                         [TvIds]);
                 }
@@ -609,7 +609,7 @@ namespace Priletra.life
                 // ChangesDate is the third parameter and so fills @p2. Every date comparison in
                 // LoadChangedDynGruppenFl uses it with a strict greater-than, so a change stamped
                 // exactly at ChangesDate is not returned.
-                return LoadClassBase.Load<LoadChangedDynGruppenFl>(db,
+                return qlData.LoadClassBase.Load<LoadChangedDynGruppenFl>(db,
                     [MandantID, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer, ChangesDate]);
             }
 
@@ -617,7 +617,7 @@ namespace Priletra.life
             {
                 // Zuständigkeitsarten.Leistungsteilnehmer is passed as the second parameter in
                 // every load and count. It is not used by this file's own WHERE clauses.
-                return LoadClassBase.Load<LoadDynGruppenFl>(db,
+                return qlData.LoadClassBase.Load<LoadDynGruppenFl>(db,
                                      [MandantID, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer]);
             }
 
@@ -625,7 +625,7 @@ namespace Priletra.life
             {
                 // The count is taken over the pair ID and TvId, because one person may yield one
                 // row per case plus a caseless row.
-                return qlData.QlDataContext.ExecuteFunction(Tuple.Create(db, MandantID), x => LoadClassBase.Count<LoadDynGruppenFl>(x.Item1, [x.Item2, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer], "ID, TvId"));
+                return qlData.QlDataContext.ExecuteFunction(Tuple.Create(db, MandantID), x => qlData.LoadClassBase.Count<LoadDynGruppenFl>(x.Item1, [x.Item2, Raldero.Types.Enums.Zuständigkeitsarten.Leistungsteilnehmer], "ID, TvId"));
             }
 
         }

@@ -31,7 +31,7 @@ namespace Priletra.life
         /// shared attribute list can be passed to every row.
         /// </summary>
         public DynGruppenMa(LoadDynGruppenMa Loaded, IEnumerable<LoadDynGruppenFFTv> Merkmale)
-            :base(Loaded,Merkmale.Where(x => x.TvID == Loaded.TvId).Select(x=> new DynGruppenPersonBase.DynGruppenFF() { ID =x.MerkmalID,Wert=x.Wert}).ToArray())
+            :base(Loaded,Merkmale.Where(x => x.TvID == Loaded.TvId).Select(x=> new DynGruppenPersonBase.DynGruppenFF() { ID =x.MerkmalID,Wert=x.Wert}).ToArray(), Array.Empty<DynGruppenPersonBase.DynGruppenFF>())
         {
             MandantenId = Loaded.MandantenId;
             TvId = Loaded.TvId;
@@ -95,7 +95,7 @@ namespace Priletra.life
             {
                 return QlDataContext.ExecuteFunction((new Tuple<QlDataContext?, int, DateTime>(db, MandantID, LastCheck)), (x) =>
                 {
-                    return ZottelOrm.LoadClassBase.Load<LoadDeletedDynGruppenMa>(x.Item1, x.Item2, x.Item3);
+                    return ZottelOrm.LoadClassBase.Load<LoadDeletedDynGruppenMa>(x.Item1, new object[] { x.Item2, x.Item3 });
                 });
             }
 
@@ -197,14 +197,14 @@ namespace Priletra.life
             public static IEnumerable<LoadDynGruppenMa> LoadChanges( int MandantID,DateTime ChangesDate,QlDataContext db)
             {
                 // The change date is passed third so that it binds to @p2 in the change filter.
-                return ZottelOrm.LoadClassBase.Load<LoadChangedDynGruppenMa>(db, MandantID, Zuständigkeitsarten.Primär, ChangesDate);
+                return ZottelOrm.LoadClassBase.Load<LoadChangedDynGruppenMa>(db, new object[] { MandantID, Zuständigkeitsarten.Primär, ChangesDate });
             }
 
             public static IEnumerable<LoadDynGruppenMa> Load (int MandantID,QlDataContext db)
             {
                 return ZottelOrm.LoadClassBase.Load<LoadDynGruppenMa>(
                     db,
-                    MandantID, Zuständigkeitsarten.Primär
+                    new object[] { MandantID, Zuständigkeitsarten.Primär }
                 );
             }
 

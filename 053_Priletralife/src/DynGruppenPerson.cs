@@ -51,7 +51,7 @@ namespace Priletra.life
         /// Titel has no setter of its own and always reads from NameType, so it follows whatever
         /// name the constructor took from the loaded row.
         /// </summary>
-        [FilterColumnInfo(max: 50)]
+        [FilterColumnInfo(50)]
         public string Titel
         {
             get
@@ -60,24 +60,24 @@ namespace Priletra.life
             }
         }
 
-        [FilterColumnInfo(max: 100)]
+        [FilterColumnInfo(100)]
         public string Geburtsname { get; set; }
 
-        [FilterColumnInfo(max: 100)]
+        [FilterColumnInfo(100)]
         public string Geburtsort { get; set; }
 
         /// <summary>
         /// The lower bound matches the smallest date a SQL Server datetime column can hold, so
         /// filter input below it cannot be turned into a query value.
         /// </summary>
-        [FilterColumnInfo(min: "1.1.1753", max: "31.12.9999")]
+        [FilterColumnInfo("1.1.1753", "31.12.9999")]
         public DateTime? Geburtsdatum { get; set; }
 
-        [FilterColumnInfo(max: 50)]
+        [FilterColumnInfo(50)]
         public string Ausweisnummer { get; set; }
 
         // hier aus DOB berechnen
-        [FilterColumnInfo(min: 0d, max: 150d)]
+        [FilterColumnInfo(0d, 150d)]
         public int? Alter
         {
             // Age is computed against today's date on each read rather than stored, so the same
@@ -92,13 +92,13 @@ namespace Priletra.life
             }
         }
 
-        [FilterColumnInfo(max: 20)]
+        [FilterColumnInfo(20)]
         public string Akt_Ausbildung_DKZ { get; set; }
 
-        [FilterColumnInfo(max: 200)]
+        [FilterColumnInfo(200)]
         public string Akt_Ausbildung_Ausbildungsberuf { get; set; }
 
-        [FilterColumnInfo(max: 200)]
+        [FilterColumnInfo(200)]
         public string Akt_Ausbildung_Abschluss { get; set; }
 
         public Geschlecht Geschlecht

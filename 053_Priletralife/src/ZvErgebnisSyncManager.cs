@@ -25,7 +25,7 @@ namespace Priletra.life
             await using (QlDataContext db = new QlDataContext())
             {
                 var AbschlussZVs = await db.Zielvereinbarungen
-                    .Where(x => x.Teilnahmeverlaeufe_Id == TeilnahmeverlaufID 
+                    .Where(x => x.TeilnahmeverlaufID == TeilnahmeverlaufID 
                         && x.TechDaten.Geloescht == false && x.TechDaten.Gesperrt == false
                         && x.Art == (int)ZielvereinbarungsArt.Abschluss)
                     .SortByLastTime().ToArrayAsync();
@@ -37,7 +37,7 @@ namespace Priletra.life
                 {
                     // Only participant-side contents are used; client contents are never carried
                     // over.
-                    var ZielvereinbarungInhaltQuery = db.ZielvereinbarungenInhalte.Where(x => x.Zielvereinbarungen_Id == AbschlussZV.ID && x.IstAuftragsgeber == false);
+                    var ZielvereinbarungInhaltQuery = db.ZielvereinbarungenInhalte.Where(x => x.ZielvereinbarungID == AbschlussZV.ID && x.IstAuftragsgeber == false);
 
                     // Collects whether any content was taken over, so the database is written only
                     // when something changed.
