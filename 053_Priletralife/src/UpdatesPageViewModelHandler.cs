@@ -61,7 +61,7 @@ namespace Priletra.life
                     {
                         SelectedUpdate.Größe = Filestream.Length;
                         SelectedUpdate.CRC = MainModule.CRC32.Instance.GetCrc32(Filestream);
-                        SelectedUpdate.DownloadHash = FileHelper.ComputeSHA256(Filestream);
+                        SelectedUpdate.DownloadHash = Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(Filestream);
                     }
                 }
                 Msg.Show("Aktualisierung", "Erfolgreich", "Die Dateien wurden erfolgreich hochgeladen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None, null);
