@@ -18,6 +18,7 @@ using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life
 {
+    using Clipboard = System.Windows.Clipboard;
     public partial class BibliothekPage : BasePage
     {
         #region ProtectedMethods

@@ -1,5 +1,5 @@
 using Priletra.life.data.EntityClasses;
-using Raldero.Components.Shell.VirtualFileDataObject;
+using static Raldero.Components.Shell.VirtualFileDataObject;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using System;

@@ -223,11 +223,11 @@ namespace Priletra.life
             {
                 // A value of _1 records the Hauptschulabschluss exam as passed, and _2 records it
                 // as failed. Any other value adds no exam result.
-                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
+                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.bestanden });
             }
             else if (austritt.hsaziel == Priletra.emaw.Core.emaw216.HSAZielTyp.HSAangestrebtabernichterworben)
             {
-                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Förderziel.Hauptschulabschluss, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
+                tnVerlauf.Pruefungsergebnisse.Add(new() { Pruefungsart = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, Status = (int)Raldero.Types.Enums.Prüfungsstatus.nichtBestanden });
             }
             // The Hauptschulabschluss counts as planned for every hsaziel value except _0.
             tnVerlauf.Massnahmeziele.HSAvorgesehen = austritt.hsaziel != Priletra.emaw.Core.emaw216.HSAZielTyp.HSAnichtangestrebt;

@@ -140,7 +140,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         // Built from the string form so that MassnahmeNr and the measure number hold the same
         // text.
         result.Maßnahme.Massnahmenummer = new MRF(result.MassnahmeNr);
-        result.Status = (int)Ereignisse.Statusvarianten.Neu;
+        result.Status = (int)Raldero.Types.Enums.EreignisStatus.Neu;
         result.TraegerBezeichnung = emaw.Träger.Bezeichnung.Name;
         result.TraegerNr = emaw.Träger.Traegernummer + "/" + emaw.Verfahrenszweig;
         result.Uebertragungszeit = emaw.EreignisDatum;

@@ -1976,7 +1976,6 @@ namespace Raldero.Components.Selection { }
 namespace Raldero.Components.ServiceLocator { }
 namespace Raldero.Components.Services { }
 namespace Raldero.Components.Services.RTFWriterService { }
-namespace Raldero.Components.Shell.VirtualFileDataObject { }
 namespace Raldero.Components.Spelling { }
 namespace Raldero.Components.Support.Buttons { }
 namespace Raldero.Components.Tasks { }
