@@ -16,6 +16,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;
 using Raldero.Components;
+using Raldero.Infrastructure.Threading;
 
 namespace Priletra.life
 {

@@ -21,6 +21,7 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using seltania.controlsWPF;
 using Microsoft.EntityFrameworkCore;
+using Raldero.Infrastructure.Threading;
 
 
 namespace Priletra.life

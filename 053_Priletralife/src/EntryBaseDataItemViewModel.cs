@@ -24,6 +24,7 @@ using Raldero.Components.Threading;
 using Raldero.Components.Media;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
+using Raldero.Infrastructure.Threading;
 
 namespace Priletra.life
 {

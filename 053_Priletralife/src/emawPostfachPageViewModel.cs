@@ -84,6 +84,7 @@ using System.Windows.Threading;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using System.Xml.Serialization;
+using Raldero.Infrastructure.Threading;
 using Window = System.Windows.Window;
 using Binding = System.Windows.Data.Binding;
 
