@@ -18,7 +18,6 @@ using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life
 {
-    using Clipboard = System.Windows.Clipboard;
     public partial class BibliothekPage : BasePage
     {
         #region ProtectedMethods
@@ -135,7 +134,7 @@ namespace Priletra.life
                         }
                     }
                     FilesToCut.Clear();
-                    Application.Current.Dispatcher.Invoke(() => Clipboard.Clear());
+                    Application.Current.Dispatcher.Invoke(() => System.Windows.Clipboard.Clear());
                 }
             }
             else if (DirectoryToCopy != null)
@@ -168,7 +167,7 @@ namespace Priletra.life
                     DirectoryToCut.Title = AddString;
                     DirectoryToCut.Move(TargetTreeNode);
                     DirectoryToCut = null;
-                    Application.Current.Dispatcher.Invoke(() => Clipboard.Clear());
+                    Application.Current.Dispatcher.Invoke(() => System.Windows.Clipboard.Clear());
                 }
             }
             else
@@ -247,9 +246,9 @@ namespace Priletra.life
                     {
                         if (DirectoryToCut == null && DirectoryToCopy == null)
                         {
-                            if (Clipboard.ContainsFileDropList())
+                            if (System.Windows.Clipboard.ContainsFileDropList())
                             {
-                                DropList = Clipboard.GetFileDropList().OfType<string>().ToList();
+                                DropList = System.Windows.Clipboard.GetFileDropList().OfType<string>().ToList();
                             }
                             else
                             {
@@ -258,7 +257,7 @@ namespace Priletra.life
                                 {
                                     if (ClipboardExtensions.IsFile())
                                     {
-                                        ClipFileList = VirtualFileDataObject.GetFiles(Clipboard.GetDataObject()).ToList();
+                                        ClipFileList = VirtualFileDataObject.GetFiles(System.Windows.Clipboard.GetDataObject()).ToList();
                                     }
                                 }
                                 catch (Exception)
@@ -311,7 +310,7 @@ namespace Priletra.life
                 {
                     if (FilesToCopy.Count > 0 || FilesToCut.Count > 0 ||
                         DirectoryToCopy != null || DirectoryToCut != null ||
-                        Clipboard.ContainsFileDropList() || Clipboard.ContainsData(@"FileGroupDescriptor"))
+                        System.Windows.Clipboard.ContainsFileDropList() || System.Windows.Clipboard.ContainsData(@"FileGroupDescriptor"))
                     {
                         //normal
                         e.CanExecute = ViewModel?.CurrentTreeNode?.Bibliothek !=

@@ -18,6 +18,36 @@ namespace Priletra.life
     public partial class BibliothekPage : BasePage
     {
         /// <summary>
+        /// The library category of an internal kind: the current client's (the shared one for Intern
+        /// and Log), created under the kind's display name with its empty root folder when it is
+        /// missing, as OnlineDokumentenBibliothek looks it up.
+        /// </summary>
+        public static Dokumentkategorien GetOrCreateInterneKategorie(InterneBibliotheksarten art)
+        {
+            int artID = (int)art;
+            int? mandantID = art == InterneBibliotheksarten.Intern || art == InterneBibliotheksarten.Log ? null : MainModule.ActMandant?.ID;
+            using var db = ConnectionManager.NewDataContext("GetOrCreateInterneKategorie");
+            var kategorie = db.Dokumentkategorien.Where(b => b.KategorieArt == artID && b.MandantenId == mandantID).SingleOrDefault();
+            if (kategorie == null)
+            {
+                string name = Raldero.Infrastructure.EnumHelper<InterneBibliotheksarten>.GetDisplayName(art);
+                kategorie = new Dokumentkategorien()
+                {
+                    MandantenId = mandantID,
+                    KategorieArt = artID,
+                    Reihenfolge = -1,
+                    RibbonAnzeige = false,
+                    Bezeichnung = name,
+                    Beschreibung = "Diese Bibliothek wurde automatisch angelegt."
+                };
+                kategorie.DokumentPfade.Add(new DokumentPfade() { Bezeichnung = name, TechDaten = new TechDatenType(), L = 1, R = 2 });
+                db.Dokumentkategorien.Add(kategorie);
+                db.SaveChanges();
+            }
+            return kategorie;
+        }
+
+        /// <summary>
         /// Builds or updates the library list for the current participant, enrolment or assignment,
         /// and sets each library's command rights. The return value is always null, and Close is
         /// set to true when there is nothing to show.

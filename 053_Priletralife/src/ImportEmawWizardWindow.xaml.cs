@@ -17,6 +17,7 @@ using NLog.LayoutRenderers;
 using Priletra.life.Types.Enums;
 using Microsoft.EntityFrameworkCore;
 using emaw218 = Priletra.emaw.Core.emaw218;
+using Priletra.life.Enumerations;
 
 namespace Priletra.life
 {
@@ -755,7 +756,7 @@ namespace Priletra.life
 
         private void KorrekturAW_Click(object sender, RoutedEventArgs e)
         {
-            using (var db = Priletra.life.data.ConnectionManager.NewDataContext(nameof(KorrekturAW_Click)))
+            using (var db = ConnectionManager.NewDataContext(nameof(KorrekturAW_Click)))
             {
                 // Wir wollen alle Datensätze modifizieren.
                 // 1. wir suchen alle Ereignisse von emaw2.10 mit AnwesenheitMonat
@@ -819,7 +820,7 @@ namespace Priletra.life
                                                     if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
-                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
+                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.GetXMLEnumDescription()) ? "" : Anwesenheit.auspraegung.GetXMLEnumDescription()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
                                                     }
                                                 }
                                             }
@@ -838,7 +839,7 @@ namespace Priletra.life
                                                     if (Anwesenheit.auspraegung != emaw218.AnwesenheitAuspraegungTyp.keinTermin)
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
-                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
+                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.GetXMLEnumDescription()) ? "" : Anwesenheit.auspraegung.GetXMLEnumDescription()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
                                                     }
                                                 }
                                             }
@@ -857,7 +858,7 @@ namespace Priletra.life
                                                     if (Anwesenheit.auspraegung != (emaw218.AnwesenheitAuspraegungTyp.keinTermin))
                                                     {
                                                         // In PriletraLife muss für jeden Tag ein 1:1 Datensatz erstellt werden, da sonst leere Tag zu beachten sind.
-                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.XmlEnumToString()) ? "" : Anwesenheit.auspraegung.XmlEnumToString()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
+                                                        Anwesenheiten.SetAnwesenheitImport(reg, (string.IsNullOrWhiteSpace(Anwesenheit.auspraegung.GetXMLEnumDescription()) ? "" : Anwesenheit.auspraegung.GetXMLEnumDescription()), new DateTime(int.Parse(AnwesenheitData.jahr), AnwesenheitData.Monat, h), false);
                                                     }
                                                 }
                                             }
