@@ -62,7 +62,7 @@ namespace Priletra.life
             // directly under tnpath, the next is "Name, [#0345]" directly under tnpath, and the
             // current one nests "Auftrag [#0345]" inside "Name, [#0012]".
             var tnnameold = tnname.ToString();
-            var tnnamenew = tnname.ToString(NameType.NameFormat.NachnameKomma);
+            var tnnamenew = tnname.ToString(NameType.NameFormat.NachnameVorname);
             // IDs are zero-padded to four digits, so tnid 12 and tvid 345 give " (0012,0345)". IDs
             // above 9999 simply get longer and still match by suffix.
             var oldTvid = " (" + tnid.Value.ToString("0000") + "," + tvid.Value.ToString("0000") + ")";
@@ -168,7 +168,7 @@ namespace Priletra.life
             if (!string.IsNullOrWhiteSpace(tnpath_root))
             {
                 var tnnameold = Teilnehmer.Name.ToString();
-                var tnnamenew = Teilnehmer.Name.ToString(NameType.NameFormat.NachnameKomma);
+                var tnnamenew = Teilnehmer.Name.ToString(NameType.NameFormat.NachnameVorname);
                 // Old format "Name (0012)", new format "Nachname, Vorname [#0012]".
                 var tnidold = " (" + Teilnehmer.ID.ToString("0000") + ")";
                 var tnidnew = " [#" + Teilnehmer.ID.ToString("0000") + "]";
@@ -308,7 +308,7 @@ namespace Priletra.life
             Log.Info("BibliothekPage::LoadDataAsyncComplete() - START");
             if (Exception != null)
             {
-                switch (Msg.Show(Life.Resources.Strings.TopError, Life.Resources.Strings.TopFehlerLaden,
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden,
                     $"Es ist ein Fehler beim Abrufen der Daten aufgetreten.",
                     MsgButtons.AbortRetry, MsgIcons.Exclamation, MsgResult.Abort, Exception))
                 {
@@ -527,7 +527,7 @@ namespace Priletra.life
                 busy = null;
                 if (ViewModel.IsBusy)
                     busy = ViewModel.BusyContent;
-                ViewModel.SetBusy(Life.Resources.Strings.BusySaveData);
+                ViewModel.SetBusy(Priletra.life.Resources.Strings.BusySaveData);
 
                 try
                 {
@@ -544,7 +544,7 @@ namespace Priletra.life
                     else
                         ViewModel.SetBusy(busy);
 
-                    switch (Msg.Show(Life.Resources.Strings.SaveErrorMessageDialogTilte, Life.Resources.Strings.SaveErrorMessageTitle, Life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Abort, ex))
+                    switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Abort, ex))
                     {
                         case MsgResult.Ignore:
                             return true;
@@ -698,7 +698,7 @@ namespace Priletra.life
                     }));
                     // ShowThreadWait is used because this can run off the UI thread. Retry loops
                     // back to rebuild the list.
-                    switch (Msg.ShowThreadWait(Life.Resources.Strings.TopError, Life.Resources.Strings.TopFehlerLaden, "Es ist ein Fehler beim Abrufen der Dateiliste aufgetreten. Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:",
+                    switch (Msg.ShowThreadWait(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, "Es ist ein Fehler beim Abrufen der Dateiliste aufgetreten. Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:",
                         MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Abort, ex))
                     {
                         case MsgResult.Ignore:

@@ -31,7 +31,7 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Reporting.Template;
 using DevExpress.Xpf.Grid.TreeList;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using TreeListView = DevExpress.Xpf.Grid.TreeListView;
 
 namespace Priletra.life

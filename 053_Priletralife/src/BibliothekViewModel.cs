@@ -16,7 +16,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Threading;
 using Raldero.Components;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace Priletra.life
 {

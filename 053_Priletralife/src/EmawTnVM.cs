@@ -21,7 +21,7 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using seltania.controlsWPF;
 using Microsoft.EntityFrameworkCore;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 
 namespace Priletra.life

@@ -24,7 +24,7 @@ using Raldero.Components.Threading;
 using Raldero.Components.Media;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Grid;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace Priletra.life
 {

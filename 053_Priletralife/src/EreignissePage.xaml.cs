@@ -20,7 +20,7 @@ using Priletra.life.Resources;
 using Raldero.Types.Enums;
 using Raldero.Components.Threading;
 using Raldero.Components.GridControl;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace Priletra.life
 {

@@ -84,7 +84,7 @@ using System.Windows.Threading;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using System.Xml.Serialization;
-using Raldero.Infrastructure.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using Window = System.Windows.Window;
 using Binding = System.Windows.Data.Binding;
 

@@ -47,13 +47,13 @@ namespace Raldero.Components.Shell
         /// <summary>One file taken in: Path is its folder relative to the drop, Data its contents.</summary>
         public class FileData
         {
-            public string Name { get; init; }
-            public string Path { get; init; }
-            public bool IsDirectory { get; init; }
-            public long Length { get; init; }
-            public DateTime? Created { get; init; }
-            public DateTime? Changed { get; init; }
-            public Stream Data { get; init; }
+            public string Name { get; set; }
+            public string Path { get; set; }
+            public bool IsDirectory { get; set; }
+            public long Length { get; set; }
+            public DateTime? Created { get; set; }
+            public DateTime? Changed { get; set; }
+            public Stream Data { get; set; }
         }
 
         /// <summary>Writes the entries (with their relative folders) into a new temp folder and offers them as a file drop.</summary>
