@@ -49,7 +49,7 @@ namespace Priletra.life
             // Later subtype branches call GetRegistrierung again but discard its result, so every
             // write below goes to the registration returned here.
             var reg = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
-            reg.Status = (byte) TeilnahmeStatus.Aktiv;
+            reg.Status = (byte) Raldero.Types.Enums.Teilnahmestatus.Aktiv;
             reg.StatusSeit = emaw.EreignisDatum;
 
             // Requires the registration to already hold at least one EMAW data entry; index 0 is

@@ -259,7 +259,7 @@ namespace Priletra.life
 			customer.Eintritt = true;
 			customer.Eintrittsmeldung = true;
 			customer.EintrittsmeldungAm = emaw.EreignisDatum;
-			tn.Status = TeilnehmerStatus.laufend;
+			tn.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
 			tn.StatusSeit = Begin;
 			tn.EmawDaten[0].Eintritt = new Ereignis
 			{
@@ -279,7 +279,7 @@ namespace Priletra.life
 			customer.EintrittsmeldungAm = emaw.EreignisDatum;
 			// A no-show still counts as a start report (Eintrittsmeldung = true) but sets Eintritt
 			// = false. The status is dated by the event date because no start date exists.
-			tn.Status = TeilnehmerStatus.noShow;
+			tn.Status = (int)Raldero.Types.Enums.Teilnahmestatus.NichtAngetreten;
 			tn.StatusSeit = emaw.EreignisDatum;
 			tn.EmawDaten[0].Eintritt = new Ereignis
 			{
