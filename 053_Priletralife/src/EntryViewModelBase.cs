@@ -12,7 +12,7 @@ using NLog;
 
 namespace Priletra.life{
 	[Obsolete("Nicht mehr bei neuen ViewModels benutzen. Stattdessen EntryBaseDataItemViewModel benutzen")]
-	public abstract class EntryViewModelBase<T> : Raldero.Components.UI.ViewModelBase, ISupportsTags, ISupportsTagsList, ISupportsHandlungsbedarf, ISupportsDataHandlungsbedarf
+	public abstract class EntryViewModelBase<T> : Raldero.Components.UI.ViewModelBase, ISupportsTags, ISupportsTagsList, ISupportsHandlungsbedarf, ISupportsDataHandlungsbedarf, IWeakEventListener
 	{
 		public List<WeakReference<HandlungsbedarfEditViewModel>> HandlungsbedarfUpdateHandlers { get; set; } = new List<WeakReference<HandlungsbedarfEditViewModel>>();
 		public EntryViewModelBase()
@@ -23,6 +23,23 @@ namespace Priletra.life{
 		{
 			InitializeCategories(Categories.ToArray());
 		}
+
+		/// <summary>
+		/// Responsibilities are the staff and groups the entry may be assigned to, as the page hands them over.
+		/// </summary>
+		protected EntryViewModelBase(IEnumerable<EntryCategories> Categories, IEnumerable<object> Responsibilities) : this(Categories)
+		{
+			this.Responsibilities = Responsibilities?.ToArray() ?? [];
+		}
+
+		public object[] Responsibilities { get; } = [];
+
+		/// <summary>
+		/// Weak events that an entry listens to (PropertyChangedEventManager) arrive here; an entry that listens overrides it.
+		/// </summary>
+		protected virtual bool OnReceiveWeakEvent(Type managerType, object sender, EventArgs e) => false;
+
+		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e) => OnReceiveWeakEvent(managerType, sender, e);
 
 		public CategoryDisplayViewModel[] AvailableTags
 		{
