@@ -12,7 +12,7 @@ using NLog;
 
 namespace Priletra.life{
 	[Obsolete("Nicht mehr bei neuen ViewModels benutzen. Stattdessen EntryBaseDataItemViewModel benutzen")]
-	public abstract class EntryViewModelBase<T> : Raldero.Components.UI.ViewModelBase, ISupportsTags, ISupportsTagsList, ISupportsHandlungsbedarf, ISupportsDataHandlungsbedarf
+	public abstract class EntryViewModelBase<T> : Raldero.Components.UI.ViewModelBase, ISupportsTags, ISupportsTagsList, ISupportsHandlungsbedarf, ISupportsDataHandlungsbedarf, IWeakEventListener
 	{
 		public List<WeakReference<HandlungsbedarfEditViewModel>> HandlungsbedarfUpdateHandlers { get; set; } = new List<WeakReference<HandlungsbedarfEditViewModel>>();
 		public EntryViewModelBase()
@@ -26,6 +26,7 @@ namespace Priletra.life{
 
 		/// <summary>
 		/// As above, keeping the responsibilities the page offers for its entries.
+		/// Responsibilities are the staff and groups the entry may be assigned to, as the page hands them over.
 		/// </summary>
 		protected EntryViewModelBase(IEnumerable<EntryCategories> Categories, IEnumerable<object> Responsibilities) : this(Categories)
 		{
@@ -38,6 +39,9 @@ namespace Priletra.life{
 		/// The entity's own category links; null where the entry has none.
 		/// </summary>
 		protected virtual IList<EntryBaseCategoryLinks> EntryCategoryLinks => null;
+		/// Weak events that an entry listens to (PropertyChangedEventManager) arrive here; an entry that listens overrides it.
+		protected virtual bool OnReceiveWeakEvent(Type managerType, object sender, EventArgs e) => false;
+		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e) => OnReceiveWeakEvent(managerType, sender, e);
 
 		public CategoryDisplayViewModel[] AvailableTags
 		{
