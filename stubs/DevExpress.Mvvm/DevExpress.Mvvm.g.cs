@@ -62,6 +62,7 @@ namespace DevExpress.Mvvm
     public partial interface ICurrentWindowService
     {
         void Close();
+        void Activate();
     }
     public partial interface IFolderBrowserDialogService
     {

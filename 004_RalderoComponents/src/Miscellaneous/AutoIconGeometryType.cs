@@ -17,7 +17,11 @@ namespace Raldero.Components.Miscellaneous
         // The second and third shape of a page's auto icons (Zeugnis pages) and a geometric one (address book).
         Second,
         Third,
-        Geometric
+        Geometric,
+        // the shapes 053's services and lessons pages give their hamburger entries
+        ToBottomLeftDiagonal,
+        Unterricht,
+        Image
     }
 
     /// <summary>

@@ -45,11 +45,11 @@ namespace Priletra.life.Ziele
             AddMenuItem(AddAZVCommand, "Abschlusseinschätzung hinzufügen", Icons.New);
             AddMenuItem(GetFeinzielCommand, "Aufgaben aus den Feinzielen übernehmen", Icons.Annotation);
             AddMenuItem(GetGesamteinschätzungCommand, "Beurteilung der Stärken-/Schwächenanalyse entnehmen", Icons.Annotation);
-            AddMenuItem(ChangeZVCommand, "Typ der Zielvereinbarung ändern", Icons.Edit, iconColorSchemeForeground: IconColors.Red);
-            AddMenuItem(DeleteZVCommand, "Zielvereinbarung löschen", Icons.Cancel, iconColorSchemeForeground: IconColors.Red);
-            AddMenuItem(ShowAufgabenOhneKompetenzCommand, "Kompetenzübergreifende Aufgaben ein-/ausblenden", Icons.Look, false, iconColorSchemeForeground: IconColors.Green);
-            AddMenuItem(GenerateLuVCommand, "Beurteilung erstellen", Icons.Settings, false, iconColorSchemeForeground: IconColors.Orange);
-            AddMenuItem(LinkToBerichteCommand, "Zu den Berichten", Icons.Link, false, iconColorSchemeForeground: IconColors.Orange);
+            AddMenuItem(ChangeZVCommand, "Typ der Zielvereinbarung ändern", Icons.Edit, Foreground: IconColors.Red);
+            AddMenuItem(DeleteZVCommand, "Zielvereinbarung löschen", Icons.Cancel, Foreground: IconColors.Red);
+            AddMenuItem(ShowAufgabenOhneKompetenzCommand, "Kompetenzübergreifende Aufgaben ein-/ausblenden", Icons.Look, false, Foreground: IconColors.Green);
+            AddMenuItem(GenerateLuVCommand, "Beurteilung erstellen", Icons.Settings, false, Foreground: IconColors.Orange);
+            AddMenuItem(LinkToBerichteCommand, "Zu den Berichten", Icons.Link, false, Foreground: IconColors.Orange);
         }
 
         #region AddZVCommand
@@ -390,7 +390,7 @@ namespace Priletra.life.Ziele
         /// <param name="e">The <see cref="System.Windows.Input.ExecutedRoutedEventArgs" /> instance containing the event data.</param>
         private void LinkToBerichteCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            MainModule.NavigateTo(typeof(BerichtePage), caption: "Berichte");
+            MainModule.NavigateTo(typeof(BerichtePage), new object[] { }, "Berichte");
         }
 
         /// <summary>

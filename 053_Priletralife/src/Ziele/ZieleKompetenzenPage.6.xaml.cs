@@ -130,14 +130,14 @@ namespace Priletra.life.Ziele
 
         private MsgResult CheckAufgabenState(Zielvereinbarung Zv)
         {
-            if (Zv.get_Maßnahme() != PageViewModel.Maßnahmetyp)
+            if (Zv.get_Maßnahme(false, false, false) != PageViewModel.Maßnahmetyp)
             {
                 // The last agreement is saved before the selected one switches to another profile
                 // and reloads, so pending edits under the old profile are not lost.
-                if (Zv.get_Maßnahme() != Auftragstyp.NULL) PageViewModel.LastZv.SaveSync();
+                if (Zv.get_Maßnahme(false, false, false) != Auftragstyp.NULL) PageViewModel.LastZv.SaveSync();
                 // NULL is only allowed while there is exactly one agreement. Zwischenbeurteilung_2
                 // agreements do not assume the current profile.
-                Zv.set_Maßnahme(AllowNull: PageViewModel.ZvCount == 1, AllowError: true, AsumeCurMT: Zv.LuvTyp != LuvTypen.Zwischenbeurteilung_2, MT: this.ActMT);
+                Zv.set_Maßnahme(PageViewModel.ZvCount == 1, true, Zv.LuvTyp != LuvTypen.Zwischenbeurteilung_2, this.ActMT);
                 Zv.LoadSync();
             }
 

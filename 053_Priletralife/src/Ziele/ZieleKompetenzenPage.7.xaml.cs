@@ -327,11 +327,11 @@ namespace Priletra.life.Ziele
         {
           // The indexer's get returns a programme type. The last agreement is saved only when that
           // value is not Unknown, and then the current type is written back to it.
-          if (PageViewModel.LastZv[true, true, true] != Auftragstyp.Unknown)
+          if (PageViewModel.LastZv.get_Maßnahme(true, true, true) != Auftragstyp.Unknown)
           {
             PageViewModel.LastZv.SaveSync();
           }
-          PageViewModel.LastZv[PageViewModel.ZvCount == 1, false, ze.LuVTyp.Value != (int)LuvTypen.Aufgabe] = ActMT;
+          PageViewModel.LastZv.set_Maßnahme(PageViewModel.ZvCount == 1, false, ze.LuVTyp.Value != (int)LuvTypen.Aufgabe, ActMT);
         }
 
         Zielvereinbarung NeueZv = new Zielvereinbarung(

@@ -159,11 +159,11 @@ public class ZvSettingsVorgängerRow : ZvSettingsRow<int?>, IZvComboBoxRow<int>
             case null:
                 return null;
             case LuvTypen.LuV_Start:
-                return createToken(new ZielvereinbarungStartToken(Tokenizer, Zv), "vorangegangene LuV");
+                return createToken(new ZielvereinbarungStartToken(Tokenizer, Zv, []), "vorangegangene LuV");
             case LuvTypen.LuV_Verlauf:
-                return createToken(new ZielvereinbarungVerlaufToken(Tokenizer, Zv), "vorangegangene LuV");
+                return createToken(new ZielvereinbarungVerlaufToken(Tokenizer, Zv, []), "vorangegangene LuV");
             case LuvTypen.LuV_Abschluss:
-                return createToken(new ZielvereinbarungAbschlussToken(Tokenizer, Zv), "vorangegangene LuV");
+                return createToken(new ZielvereinbarungAbschlussToken(Tokenizer, Zv, []), "vorangegangene LuV");
             default:
                 throw new ArgumentOutOfRangeException();
         }

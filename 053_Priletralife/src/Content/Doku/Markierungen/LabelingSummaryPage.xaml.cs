@@ -42,8 +42,8 @@ namespace Priletra.life.Content.Doku.Markierungen {
 		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Ausgeschlossen;
 
 		protected override void ActivateActionMenu() {
-			AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Stop, isRightAligned: false, BasePageCore.IconColors.Black, BasePageCore.IconColors.Default);
-			AddMenuItem(GotoMarkierungen, "Markierungen bearbeiten...", BasePageCore.Icons.Edit, isRightAligned: false, BasePageCore.IconColors.Yellow);
+			AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Stop, BeginGroup: false, BasePageCore.IconColors.Black, BasePageCore.IconColors.Default);
+			AddMenuItem(GotoMarkierungen, "Markierungen bearbeiten...", BasePageCore.Icons.Edit, BeginGroup: false, BasePageCore.IconColors.Yellow);
 		}
 
 		/// <summary>

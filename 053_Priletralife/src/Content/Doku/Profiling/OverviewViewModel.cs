@@ -212,7 +212,7 @@ namespace Priletra.life.Content.Doku.Profiling
             {
                 // A new analysis is tied to the person's active registration and takes its
                 // template id and name from the chosen template.
-                AnalysisViewModel newAnalysis = new(new ProfilingTn { TeilnahmeverlaufID = ParentData.PersonData.ActiveRegistration.ID, ProfilvorlageID = profile.TemplateId, Bezeichnung = profile.Bezeichnung });
+                AnalysisViewModel newAnalysis = new(new ProfilingTn { TeilnahmeverlaufID = ParentData.PersonData.ActiveRegistration.ID, ProfilvorlageID = profile.TemplateId, Bezeichnung = profile.Bezeichnung }, ParentData.Categories);
                 OpenAnalysisBaseDataDialog(newAnalysis, CreateAnalysis);
             }, false);
         }

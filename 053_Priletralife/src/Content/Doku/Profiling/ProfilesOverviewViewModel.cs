@@ -401,7 +401,7 @@ public class ProfilesOverviewViewModel : NavigationAwareDataViewModelBase, ISupp
         }
         catch (Exception exception)
         {
-            Log.Error("ProfilesOverviewViewModel::LoadProfileCore() Exception", exception);
+            Log.Error(exception, "ProfilesOverviewViewModel::LoadProfileCore() Exception");
 
             Msg.Show("Fehler", "Fehler beim Laden", "Es gab einen Fehler beim Laden des Profils!", MsgButtons.OK, MsgIcons.Error, MsgResult.OK, exception);
         }

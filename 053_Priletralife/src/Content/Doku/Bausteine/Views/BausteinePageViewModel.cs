@@ -228,12 +228,12 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 				Raldero.Types.Enums.Teilnahmestatus.Keine_Auswahl
 			};
 			
-			var ret = Dialog.ShowSelectDialog<IEnumerable<Content.TeilnehmerPage.TeilnehmerAnschrift>>(
+			var ret = Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(
 				typeof(TeilnehmerPage),
 				"Dokumentationen auswählen",
 				new object[]
 				{
-					Content.TeilnehmerPage.AnzeigemodusGruppe.Teilnahme_Pro_Zeile,
+					TeilnehmerPage.AnzeigemodusGruppe.Teilnahme_Pro_Zeile,
 					exceptedTnIds,
 					stati
 				});
@@ -249,7 +249,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 		{
 			// Selected entries without a TvID are skipped, so they get no copy.
 			int[] TnvIds =
-				((IEnumerable<Content.TeilnehmerPage.TeilnehmerAnschrift>)ReturnValue)
+				((IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>)ReturnValue)
 					.Where(x => x.TvID.HasValue).Select(x => x.TvID.Value)
 					.ToArray();
 
@@ -414,10 +414,10 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 
 			// The new selection is set later at Background priority, after the dispatcher has
 			// handled the menu change. tempArray is the snapshot taken before the removal.
-			Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+			System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
 			{
 				HamburgerMenuSelectedItem = tempArray.FirstOrDefault();
-			}), Windows.Threading.DispatcherPriority.Background);
+			}), System.Windows.Threading.DispatcherPriority.Background);
 
 			// Renumbering runs after the list removal, so the remaining modules get Reihenfolge
 			// 1..n with no gap. For example, 1, 2, 3 with 2 deleted becomes 1, 2. Each module is

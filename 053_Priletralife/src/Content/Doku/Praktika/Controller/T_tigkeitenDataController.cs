@@ -577,12 +577,12 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
             // The success message appears only when the wizard reports true. Cancelling or closing
             // shows nothing.
             if (wizard.ShowDialog(false) == true)
-                Msg.ShowThread("EMAW-Nachricht versenden", Strings.NachrichtErfolgreichErstellt,
-                    Strings.NachrichtErfolgreichErstelltDetails, icon: MsgIcons.Send);
+                Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt,
+                    Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, icon: MsgIcons.Send);
         }
         else
         {
-            Msg.Show(Strings.EmawSchnittstelle,
+            Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle,
                 "Keine Berechtigung",
                 $"Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.",
                 icon: MsgIcons.Warning);

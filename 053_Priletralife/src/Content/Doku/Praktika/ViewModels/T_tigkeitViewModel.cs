@@ -83,6 +83,19 @@ public class TätigkeitViewModel : EntryBaseDataItemViewModel<data.EntityClasses
         set => SetValue(value); 
     } 
 
+    // the participant's name and period, which the overview of several participants shows
+    public string TeilnehmerAnzeigename
+    {
+        get => GetValue<string>();
+        set => SetValue(value);
+    }
+
+    public string TeilnehmerZeitraum
+    {
+        get => GetValue<string>();
+        set => SetValue(value);
+    }
+
     public string Bezeichnung
     { 
         get => GetValue<string>(); 
