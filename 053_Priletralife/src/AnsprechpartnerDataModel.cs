@@ -51,14 +51,14 @@ namespace Priletra.life
         public string Aktenzeichen { get { return _Aktenzeichen; } }
 
         internal string _DebitorNr;
-        public string DebitorNr { get { return _DebitorNr; } }
+        public string DebitorNr { get { return _DebitorNr; } set { _DebitorNr = value; } }
         private string _KreditorNr;
         public string KreditorNr { get { return _KreditorNr; } }
 
         private string _Betriebsnummer;
         public string Betriebsnummer { get { return _Betriebsnummer; } }
         internal string _GkvBetriebsnummer;
-        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } }
+        public string GkvBetriebsnummer { get { return _GkvBetriebsnummer; } set { _GkvBetriebsnummer = value; } }
         private string _Steuernummer, _UmsatzsteuerIdentifikationsnummer;
         public string Steuernummer { get { return _Steuernummer; } }
         public string UmsatzsteuerIdentifikationsnummer { get { return _UmsatzsteuerIdentifikationsnummer; } }
@@ -395,7 +395,7 @@ namespace Priletra.life
         FirmenRegisterinformationen = (int)Raldero.Types.Enums.RefNrArten.Register,
         FirmenDUNSNummer = (int)Raldero.Types.Enums.RefNrArten.DUNS,
         FirmenGLNNummer = (int)Raldero.Types.Enums.RefNrArten.GLN,
-        FirmenSWIFT = (int)Raldero.Types.Enums.RefNrArten.SWIFT,
+        FirmenSWIFT_BIC = (int)Raldero.Types.Enums.RefNrArten.SWIFT,
         FirmenInstitutionskennzeichen = (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen,
         MenschenBANr = (int)Raldero.Types.Enums.RefNrArten.BAKundenNr,
         MenschenKundenNrAp = (int)Raldero.Types.Enums.RefNrArten.KundenNr,

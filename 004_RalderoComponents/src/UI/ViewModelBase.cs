@@ -94,9 +94,11 @@ namespace Raldero.Components.UI {
             PropertyNames.ForEach(Changed);
         }
 
-        // The expression forms 053's view models use: the property is named by a lambda (() => Name).
-        [DebuggerStepThrough]
-        public void Changed<T>(Expression<Func<T>> Property) => Changed(GetPropertyName(Property));
+        /// <summary>Raises the change of the property read in the expression, e.g. () => Status.</summary>
+        public void Changed<TProperty>(System.Linq.Expressions.Expression<Func<TProperty>> Property) {
+            var body = Property.Body is System.Linq.Expressions.UnaryExpression u ? u.Operand : Property.Body;
+            Changed(((System.Linq.Expressions.MemberExpression)body).Member.Name);
+        }
 
         protected T GetValue<T>(Expression<Func<T>> Property) => GetProperty(Property);
 

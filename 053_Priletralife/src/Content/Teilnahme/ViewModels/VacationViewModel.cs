@@ -259,7 +259,7 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
                 // Tage2 falls back to Tage when it was never set.
                 u.Tage2 ??= u.Tage;
 
-                if (u.Richtung == Urlaubsanspruch.Urlaub)
+                if (u.Richtung == (int)Urlaubsanspruch.Urlaub)
                 {
                     // Booked vacation ranges go into zList so that attendance days they already
                     // cover are not turned into derived entries and counted a second time.
@@ -284,7 +284,7 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
             if (this.CurrentAwVacationKey != null)
             {
                 var tempList = new List<WritableTuple<ZeitraumType, double>>();
-                var awDays   = Anwesenheiten.GetBothAnwesenheitenDates(db, this.CurrentTnId, this.CurrentAwVacationKey);
+                var awDays   = Anwesenheiten.GetBothAnwesenheitenDates(db, this.CurrentTnId, this.CurrentAwVacationKey, 0);
 
                 if (awDays.Any())
                 {
