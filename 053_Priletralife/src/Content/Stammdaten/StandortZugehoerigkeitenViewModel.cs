@@ -301,8 +301,8 @@ public class StandortZugehoerigkeitenViewModel : NavigationAwareDataViewModelBas
 	/// </summary>
 	public async void AddItem()
 	{
-		var vm = new EditStandortEditViewModel(FreieStandorte, forceSelection: true);
-		if (GetDialogService(EditDialogName).ShowDialog(DialogCommands, "Standort zuweisen", vm).Id !=
+		var vm = new EditStandortEditViewModel(FreieStandorte, allowSelectStandort: true);
+		if (GetDialogService(EditDialogName).ShowDialog(DialogCommands, "Standort zuweisen", vm).Id is not
 		    MessageResult.OK)
 			return;
 
@@ -324,7 +324,7 @@ public class StandortZugehoerigkeitenViewModel : NavigationAwareDataViewModelBas
 		StandorteList.Add(new StandortzugehoerigkeitViewModel(reg, this));
 		// The selection comes from FreieStandorte with forced selection, so the index is expected
 		// to be found. A missing entry would give -1 and make RemoveAt throw.
-		var index = FreieStandorte.IndexOf(x => x.ID == vm.SelectedStandortId);
+		var index = FreieStandorte.FindIndex(x => x.ID == vm.SelectedStandortId);
 		FreieStandorte.RemoveAt(index);
 	}
 
@@ -362,7 +362,7 @@ public class StandortZugehoerigkeitenViewModel : NavigationAwareDataViewModelBas
 		var vm = new EditStandortEditViewModel(new List<FirmenAdressen> { item.Firmenadresse });
 		vm.SelectedStandortId = item.FirmenadresseID;
 		vm.Bemerkungen = item.Bemerkungen;
-		if (GetDialogService(EditDialogName).ShowDialog(DialogCommands, "Standortzuweisung bearbeiten", vm).Id !=
+		if (GetDialogService(EditDialogName).ShowDialog(DialogCommands, "Standortzuweisung bearbeiten", vm).Id is not
 		    MessageResult.OK) return;
 
 		// Only the remarks are taken over. The site selection in the dialog is ignored.

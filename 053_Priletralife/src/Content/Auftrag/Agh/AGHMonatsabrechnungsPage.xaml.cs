@@ -97,7 +97,7 @@ namespace Priletra.life.Content.Auftrag.Agh
          // Manual creation is refused only when EMAW is active and the sole profile is the default
          // one without a data source, because such settlements are created when the job centre's
          // request is processed.
-         if (IsEmawActive && DefaultProfile != null && Ep.AghBillingProfiles.Length == 1 && (!DefaultProfile.DataSource.HasValue || DefaultProfile.DataSource == AuftraegeEnhancedProperties.AghBillingPositionSources.None))
+         if (IsEmawActive && DefaultProfile != null && Ep.AghBillingProfiles.Length == 1 && (!DefaultProfile.DataSource.HasValue || DefaultProfile.DataSource == (AuftraegeEnhancedProperties.AghBillingPositionSources)0))
          {
             Msg.Show("AGH-Abrechnung", "Abrechnung manuell erstellen", "Bei der aktuellen Maßnahme ist die EMAW-Unterstützung aktiviert. Bei AGH-Maßnahmen, die über EMAW abgewickelt werden, fordert die gE die Abrechnung an. Beim Verarbeiten einer solchen Anforderung wird die Abrechnung automatisch erstellt.<br /><br />Der Vorgang wurde abgebrochen.");
             return;

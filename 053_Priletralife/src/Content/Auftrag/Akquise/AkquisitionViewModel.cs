@@ -336,14 +336,15 @@ namespace Priletra.life.Content.Auftrag.Akquise
         }
 
         /// <summary>
-        /// Writes the record (a new one when isAdd) with its reference numbers: empty ones are
-        /// dropped, new ones added, changed ones written, the ones in DeletedRefNumIds marked deleted.
+        /// Writes the record (the new one this view model was made with, when isAdd) with its
+        /// reference numbers: empty ones are dropped, new ones added, changed ones written, the
+        /// ones in DeletedRefNumIds marked deleted.
         /// </summary>
-        private async System.Threading.Tasks.Task SaveDataAsync(bool isAdd)
+        internal async System.Threading.Tasks.Task SaveDataAsync(bool isAdd)
         {
             RemoveEmptyReferenznummern();
             using var db = ConnectionManager.NewDataContext(nameof(SaveDataAsync));
-            var entity = isAdd ? new data.EntityClasses.Akquise() : await db.Akquise.Include(x => x.Referenznummern).SingleAsync(x => x.ID == Id);
+            var entity = isAdd ? OriginalItem : await db.Akquise.Include(x => x.Referenznummern).SingleAsync(x => x.ID == Id);
             WriteValues(entity);
             if (isAdd)
                 db.Akquise.Add(entity);

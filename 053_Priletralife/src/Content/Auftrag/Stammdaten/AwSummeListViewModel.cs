@@ -233,7 +233,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             try
             {
                 // The keys are included because ReadValues requires the collection to be present.
-                Items = await LoadDataAsync();
+                Items = new System.Collections.ObjectModel.ObservableCollection<AwSummeViewModel>(await LoadDataAsync());
 
                 // Unblock..
                 ClearBusy();

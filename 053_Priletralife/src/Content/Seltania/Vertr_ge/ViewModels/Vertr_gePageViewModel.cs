@@ -30,7 +30,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
         #region ctor
         public VerträgePageViewModel()
         {
-            UnboundColumnCommand = new RelayCommand<UnboundColumnRowArgs>(UnboundColumnCommandExecuted);
+            UnboundColumnCommand = new DevExpress.Mvvm.DelegateCommand<UnboundColumnRowArgs>(UnboundColumnCommandExecuted);
             ActionCommand = new RelayCommand<string>(ActionCommandExecuted);
         }
         #endregion
