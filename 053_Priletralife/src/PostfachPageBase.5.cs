@@ -11,6 +11,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Strings = Priletra.life.Resources.Strings;
 
 namespace Priletra.life
 {
@@ -102,7 +103,7 @@ namespace Priletra.life
 		{
 			// A received "Mitteilung" on the new page type runs the entry command first, and the
 			// answer wizard follows in the same call.
-			if (IsNewPageType && ViewModel.SelectedEreignis.EreignisStatus == EmawStatusTyp.emawStatusEingegangen
+			if (IsNewPageType && ViewModel.SelectedEreignis.EreignisStatus == EreignisState.Empfangen
 				&& ViewModel.SelectedEreignis.EreignisArt == "Mitteilung")
 			{
 				DoEntryCommand.Execute(null, this);
