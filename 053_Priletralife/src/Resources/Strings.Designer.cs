@@ -192,16 +192,5 @@ namespace Priletra.life.Resources {
                 return ResourceManager.GetString("TopNavigationAbbruch", resourceCulture);
             }
         }
-        
-        
-
-        
-        
-        
-        
-        
-        
-        
-        
     }
 }
