@@ -266,6 +266,8 @@ namespace Priletra.life.Ziele
             public string Aufgabe { get; set; }
             public string Ergebnis { get; set; }
             public int Status { get; set; }
+            /// <summary>Task and result as one text, its tokens replaced (what the LuV prints).</summary>
+            public string Text { get; set; }
         }
 
         /// <summary>
@@ -278,6 +280,8 @@ namespace Priletra.life.Ziele
             public bool HasEinschätzung { get; set; }
             public string Einschätzung { get; set; }
             public string Bedarf { get; set; }
+            /// <summary>Assessment and need as one text, its tokens replaced (what the LuV prints).</summary>
+            public string Text { get; set; }
         }
     }
 }

@@ -193,7 +193,7 @@ namespace Priletra.life.Ziele
 			}
 			// Must stay after every Collect call and before the return, because the Collect
 			// setters are what fill the text properties and the Förderbedarfe list.
-			Task.Run(RegisterValues).GetAwaiter().GetResult();
+			Task.Run(() => _tokenizer.ExecuteCollection()).GetAwaiter().GetResult();
 
 			// Assigned only after RegisterValues so the list already holds the entries added by
 			// the Collect setters.

@@ -536,9 +536,9 @@ namespace Priletra.life.Ziele
       using var dctx = ConnectionManager.NewDataContext("ProcessFristenStarted");
 
       // Prüfung auf offene Fristen
-      return dctx.Fristen.Any(x => x.ReferenceEntityType == (int)Enums.DatabaseMainEntity.Teilnahmeverlauf &&
+      return dctx.Fristen.Any(x => x.ReferenceEntityType == Raldero.Types.Enums.FristenReferenceEntity.Tn &&
                                   x.ReferenceEntityKey == fak.tvId &&
-                                  x.SubReferenceEntityType == (int)Enums.FristenSubReferenceEntity.Zielvereinbarung &&
+                                  x.SubReferenceEntityType == Raldero.Types.Enums.FristenSubReferenceEntity.ZieleKompetenzen &&
                                   x.SubReferenceEntityKey == fak.id);
     }
 
@@ -566,7 +566,7 @@ namespace Priletra.life.Ziele
 
       // Ties the new deadline to this agreement the same way ProcessFristenStarted searches for
       // it, so once it is saved the next poll finds it and switches the icon.
-      Frist.SubReferenceEntityType = Enums.FristenSubReferenceEntity.Zielvereinbarung;
+      Frist.SubReferenceEntityType = Raldero.Types.Enums.FristenSubReferenceEntity.ZieleKompetenzen;
       Frist.SubReferenceEntityKey = ID.ToString();
 
       var VHDialog = GetDialogService("FristEntryEditDialog") 
