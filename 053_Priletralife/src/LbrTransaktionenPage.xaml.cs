@@ -41,7 +41,7 @@ public partial class LbrTransaktionenPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuSchließenDialog);
+        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuSchließenDialog, Icons.Close);
 
         AddMenuItem(OpenCommand, "Transaktionsmeldungen anzeigen", Icons.Document);
     }

@@ -9,7 +9,6 @@ using Raldero.Components.UI;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Security;
-using Log = Priletra.life.data.EntityClasses.Log;
 
 namespace Priletra.life
 {
@@ -28,7 +27,7 @@ namespace Priletra.life
         {
             this.Databases = new ObservableCollection<CheckableDatenbankenViewModel>();
             this.LogSessions = new ObservableCollection<LogViewerSessionModel>();
-            this.Logs = new ObservableCollection<Log>();
+            this.Logs = new ObservableCollection<data.EntityClasses.Log>();
         }
 
 
@@ -50,7 +49,7 @@ namespace Priletra.life
         /// Assigning a new list, not changing the existing one, is what starts LoadLog.
         /// </summary>
         public List<object> SelectedLogSessions { get => this._SelectedLogSessions; set => SetProperty(ref this._SelectedLogSessions, value, nameof(SelectedLogSessions), new System.Action(LoadLog)); }
-        public ObservableCollection<Log> Logs { get => GetValue<ObservableCollection<Log>>(); set => SetValue(value); }
+        public ObservableCollection<data.EntityClasses.Log> Logs { get => GetValue<ObservableCollection<data.EntityClasses.Log>>(); set => SetValue(value); }
 
         public Log SelectedLog { get => GetValue<Log>(); set => SetValue(value); }
 

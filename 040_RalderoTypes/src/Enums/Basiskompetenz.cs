@@ -163,5 +163,11 @@ public enum Basiskompetenz
     Sozialkompetenz = 149,
     sozKom = 150,
     Suche = 151,
-    UmfeldAngebot = 152
+    UmfeldAngebot = 152,
+    // the competences of the AsA and job-search goal agreements (053's Zielvereinbarung)
+    Aufgabenverteilung = 153,
+    Eingliederung = 154,
+    Suchverhalten = 155,
+    Stellensuche = 156,
+    Umweltfaktoren = 157
 }

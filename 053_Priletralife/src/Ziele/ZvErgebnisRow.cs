@@ -45,7 +45,7 @@ public class ZvErgebnisRow : ZvRowBase
             Log.Debug("SaveData ZV-Ergebnis");
 
             BasePage.MustReload(typeof(ErgebnissePage));
-            ErgebnisViewModel?.SaveData();
+            ErgebnisViewModel?.SaveData(null);
         }, 250, 10_000, false);
 
         this.TeilnahmeverlaufID = TeilnahmeverlaufID;

@@ -266,8 +266,7 @@ namespace Priletra.life.Content.Doku
                         return Anwesenheiten.SetAnwesenheit(db,
                             this.Data.TeilnahmeverlaufId, this.Data.Zeitraum.Von.Value, this.Data.Zeitraum.Bis.Value,
                             Data.AwHerkunft, Data.Id, new AwData() { AWKey = awKey },
-                            checkBlocked: !this.IgnoreBlockedAnwesenheiten, checkBookingPeriod: !this.IgnoreBlockedAnwesenheiten,
-                            auftragId: auftragId);
+                            AuftragId: auftragId, ignoreFreeze: this.IgnoreBlockedAnwesenheiten);
                     });
                     if (result.Exception != null)
                     {

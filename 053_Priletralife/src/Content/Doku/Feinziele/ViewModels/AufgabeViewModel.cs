@@ -70,9 +70,9 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 		{
 			Id = item.ID;
 			FeinzielId = item.FeinzielID;
-			Art = (AufgabenArten)item.Ausfuehrender;
-			// A null stored status is read as 0, so such a task shows the AufgabenStatus value 0.
-			Status = (AufgabenStatus)(item.Status ?? 0);
+			// the executing party is stored as its number in a text column
+			Art = int.TryParse(item.Ausfuehrender, out int art) ? (AufgabenArten)art : default;
+			Status = (AufgabenStatus)item.Status;
 			Aufgabe = item.Aufgabe;
 			TechDaten = new TechDatenType();
 			WriteTechDaten(TechDaten, item.TechDaten);
@@ -85,8 +85,8 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 			if (!Equals(FeinzielId, item.FeinzielID))
 				item.FeinzielID = FeinzielId;
 
-			if (!Equals((int)Art, item.Ausfuehrender))
-				item.Ausfuehrender = (int)Art;
+			if (!Equals(((int)Art).ToString(), item.Ausfuehrender))
+				item.Ausfuehrender = ((int)Art).ToString();
 
 			if (!Equals((int)Status, item.Status))
 				item.Status = (int)Status;

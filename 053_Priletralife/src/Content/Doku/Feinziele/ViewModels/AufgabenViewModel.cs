@@ -66,7 +66,7 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
             var item = new FeinzieleAufgaben()
             {
                 FeinzielID = this.FeinzielId,
-                Ausfuehrender = (int)Aufgabe.Art,
+                Ausfuehrender = ((int)Aufgabe.Art).ToString(),
                 Aufgabe = PredefinedLine
             };
 
@@ -183,7 +183,7 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
             var feinzieleAufgaben = new FeinzieleAufgaben()
             {
                 FeinzielID = this.FeinzielId,
-                Ausfuehrender = (int)group.Art
+                Ausfuehrender = ((int)group.Art).ToString()
             };
 
             group.Items.Add(new AufgabeViewModel(group, feinzieleAufgaben));

@@ -241,7 +241,7 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 			foreach (var item in feinziele)
 			{
 				// Tasks are loaded goal by goal, one load after another.
-				var aufgabenVm = new AufgabenViewModel(item.Id, Auftragstyp);
+				var aufgabenVm = new AufgabenViewModel(item.Id, Auftragstyp, true);
 				var aufgaben = await aufgabenVm.LoadDataAsync();
 				aufgabenVm.InitializeData(aufgaben);
 
