@@ -112,7 +112,7 @@ namespace Priletra.life
 
             // Account list must be loaded before the stored account is checked against it further
             // down.
-            KursnetAccountManager.LoadData();
+            KursnetAccountManager.LoadData(null);
 
             await using (QlDataContext _DC = ConnectionManager.NewDataContext())
             {

@@ -222,9 +222,9 @@ namespace Priletra.life
 
         private void ReloadCurrentView()
         {
-            if (NavigationService.Current != null && NavigationService.Current is NavigationAwareDataViewModelBase navigationAwareViewModel)
+            if (NavigationService.Current != null && NavigationService.Current is Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase navigationAwareViewModel)
             {
-                navigationAwareViewModel.LoadData();
+                navigationAwareViewModel.LoadData(null);
             }
         }
 

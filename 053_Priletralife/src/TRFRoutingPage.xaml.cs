@@ -4,6 +4,7 @@ using Priletra.emaw.data;
 using Priletra.emaw.data.EntityClasses;
 using Priletra.emaw.data.ValueTypeClasses;
 using System;
+using Priletra.Navigator;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

@@ -490,7 +490,7 @@ public partial class TargetSelectViewModel : ViewModelBase
                     // Single throws if the person is missing from Personen; this holds as long as
                     // every ID passed here was added to PersonenIDs before the batch load, and as
                     // long as the address rows only exist for persons that are loaded.
-                    Targets.Add(new RecipientSourceViewModel(ReferenceType.REF_ADR_PA, Personen.Single(d => d.ID == ID.Value).ToName(), Source, x, PrimaryId: ID.Value, NameOverride: NameOverride));
+                    Targets.Add(new RecipientSourceViewModel(ReferenceType.Adresse, Personen.Single(d => d.ID == ID.Value).ToName(), Source, x, PrimaryId: ID.Value, NameOverride: NameOverride));
                 });
             });
         }
@@ -509,7 +509,7 @@ public partial class TargetSelectViewModel : ViewModelBase
                     // Single throws if the company is not in Firmen. For the client this list is
                     // the single Mandant record, so a missing client row makes Single throw on the
                     // null element instead of being skipped.
-                    Targets.Add(new RecipientSourceViewModel(ReferenceType.REF_ADR_PA, Firmen.Single(d => d.ID == ID.Value).ToName(), Source, x, PrimaryId: ID.Value, NameOverride: NameOverride));
+                    Targets.Add(new RecipientSourceViewModel(ReferenceType.Adresse, Firmen.Single(d => d.ID == ID.Value).ToName(), Source, x, PrimaryId: ID.Value, NameOverride: NameOverride));
                 });
             });
         }

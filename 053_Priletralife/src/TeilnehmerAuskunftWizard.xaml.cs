@@ -736,7 +736,7 @@ namespace Priletra.life
 
                     // Schuldaten is set above only for new participants; on update the included
                     // row must exist, or this line throws.
-                    tnPers.Schuldaten!.BamfVerfahren = (int?)Priletra.life.Enumerations.BamfVerfahrensart.Erstverfahren;
+                    tnPers.Schuldaten!.BamfVerfahren = (int)Priletra.life.Enumerations.BamfVerfahrensart.Erstverfahren;
                     tnPers.Schuldaten!.BamfAnmeldedatum = trageranmeldung.anmeldedatum;
                     if (trageranmeldung.anzahlSchuljahreSpecified)
                         tnPers.Schuldaten!.AnzahlSchuljahre = trageranmeldung.anzahlSchuljahre;
@@ -832,7 +832,7 @@ namespace Priletra.life
 
                     // When both registrations are present, this block runs second, so the repeat
                     // procedure wins.
-                    tnPers.Schuldaten!.BamfVerfahren = (int?)Priletra.life.Enumerations.BamfVerfahrensart.Wiederholerverfahren;
+                    tnPers.Schuldaten!.BamfVerfahren = (int)Priletra.life.Enumerations.BamfVerfahrensart.Wiederholerverfahren;
                     tnPers.Schuldaten!.BamfAnmeldedatumWdh = an.anmeldedatum;
 
                     tnPers.Schuldaten!.BamfZulassungsstatus = (int?)BamfZulassungsstatus.ZugelassenAutomatisch; // o.k. auch bei gesperrt bzw. abgelehnt da beim letzten Test angelegt bzw. trageranmeldung von BAMF nicht mitgeliefert/verworfen

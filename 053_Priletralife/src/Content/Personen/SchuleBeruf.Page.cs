@@ -5,6 +5,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Attributes;
 using Raldero.Infrastructure.Messages;
 using System;
+using Priletra.Navigator;
 using System.ComponentModel;
 
 namespace Priletra.life.Content.Personen
