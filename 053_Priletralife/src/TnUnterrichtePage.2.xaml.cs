@@ -104,7 +104,7 @@ namespace Priletra.life
 					dokuHierarchieBox.Save(Entry.ID);
 
 					if (ViewModel.DurchgeführtZielZuordnungColumnIsVisible)
-						item.ParentZiele = DokuHierarchieBoxViewModel.GetParentsDisplayText(item.DbEntry.TeilnahmeverlaufID, item.DbEntry.ID);
+						item.ParentZiele = DokuHierarchieBoxViewModel.GetParentsDisplayText(item.DbEntry.TeilnahmeverlaufID, item.DbEntry.ID, Raldero.Enums.EntryType.EntryBaseDerived);
 
 					if (((ContentTabItem)MainTab.SelectedItem).EditMode == EditModeEventArgs.Modes.EditNew)
 					{
@@ -148,8 +148,8 @@ namespace Priletra.life
 						// key, but now bound to Entry.ID.
 						if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date))
 						{
-							var key = Anwesenheiten.GetAnwesenheitKey(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date);
-							Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date, true);
+							var key = Anwesenheiten.GetAnwesenheitKey(ActiveRegistration.ID, AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date);
+							Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, (int)AwHerkunft.EinträgeBase, 0, Entry.UE.Zeitraum.Von.Value.Date, true);
 							if (key != null && item.SelectedAnwesenheit == null)
 								Anwesenheiten.SetAnwesenheit(db, ActiveRegistration.ID, Entry.UE.Zeitraum.Von.Value.Date, Entry.UE.Zeitraum.Von.Value.Date, AwHerkunft.EinträgeBase, Entry.ID, new AwData { AWKey = key }, false, false, ActiveRegistration.AuftragID, true, true, null);
 						}
@@ -226,7 +226,7 @@ namespace Priletra.life
 								if (Anwesenheiten.HasAnwesenheit(db, ActiveRegistration.ID, AwHerkunft.EinträgeBase, Entry.ID))
 									for (; ; )
 									{
-										var err = Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.EinträgeBase, Entry.ID, null, false);
+										var err = Anwesenheiten.RemoveAnwesenheit(db, ActiveRegistration.ID, ActiveRegistration.AuftragID, (int)AwHerkunft.EinträgeBase, Entry.ID, null, false);
 										if (err.Exception == null && !err.FrozenRemoveDates.Any())
 											break;
 										var result = Msg.Show("Anwesenheiten",
@@ -259,7 +259,7 @@ namespace Priletra.life
 					dokuHierarchieBox.Save(Entry.ID);
 
 					if (ViewModel.GeplantZielZuordnungColumnIsVisible)
-						item.ParentZiele = DokuHierarchieBoxViewModel.GetParentsDisplayText(item.DbEntry.TeilnahmeverlaufID, item.DbEntry.ID);
+						item.ParentZiele = DokuHierarchieBoxViewModel.GetParentsDisplayText(item.DbEntry.TeilnahmeverlaufID, item.DbEntry.ID, Raldero.Enums.EntryType.EntryBaseDerived);
 
 					if (((ContentTabItem)MainTab.SelectedItem).EditMode == EditModeEventArgs.Modes.EditNew)
 						ViewModel.GeplanteUnterrichte.Add(item);

@@ -281,7 +281,7 @@ namespace Priletra.life
                         do
                         {
                             var anwRem =
-                                Anwesenheiten.RemoveAnwesenheit(this.db, ActiveRegistration.ID, ActiveRegistration.AuftragID, AwHerkunft.Unterrichte, viewEntry.DbEntry.ID, null, false);                            
+                                Anwesenheiten.RemoveAnwesenheit(this.db, ActiveRegistration.ID, ActiveRegistration.AuftragID, (int)AwHerkunft.Unterrichte, viewEntry.DbEntry.ID, null, false);                            
 
                             // Frozen dates that could not be removed count as a failure, the same
                             // as an exception. Both lead to the Abort/Retry/Ignore prompt.

@@ -891,7 +891,7 @@ namespace Priletra.life
                                 // Attendance is set for a single day, the lesson's start date, and
                                 // the lesson ID is passed as reference. A lesson without a start
                                 // time would throw here.
-                                var currentExc = Priletra.life.Aw.Anwesenheiten.SetAnwesenheit(db, TnVID, createdEntry.Value.UE.Zeitraum.Von.Value.Date, createdEntry.Value.UE.Zeitraum.Von.Value.Date, 2, createdEntry.Value.ID, new AwData { AWKey = AwKey, FzMinuten = verspätungszeiten.ContainsKey(createdEntry.Value.UE.Zeitraum.Von.Value.Date) ? verspätungszeiten[createdEntry.Value.UE.Zeitraum.Von.Value.Date] : (int?)null }, false, false, MaßnahmeID, true);
+                                var currentExc = Priletra.life.Aw.Anwesenheiten.SetAnwesenheit(db, TnVID, createdEntry.Value.UE.Zeitraum.Von.Value.Date, createdEntry.Value.UE.Zeitraum.Von.Value.Date, Priletra.life.Aw.AwHerkunft.Unterrichte, createdEntry.Value.ID, new AwData { AWKey = AwKey, FzMinuten = verspätungszeiten.ContainsKey(createdEntry.Value.UE.Zeitraum.Von.Value.Date) ? verspätungszeiten[createdEntry.Value.UE.Zeitraum.Von.Value.Date] : (int?)null }, false, false, MaßnahmeID, true);
 
                                 exc.FrozenSetDates.AddRange(currentExc.FrozenSetDates);
                                 exc.FrozenRemoveDates.AddRange(currentExc.FrozenRemoveDates);
