@@ -205,7 +205,7 @@ public class TokenDisplayEditViewModel : ViewModelBase, ISupportsTokenizerRefere
     {
         // Only custom forms depend on the reference id for their token list, so only they reload
         // it.
-        if (ReferenceType == ReferenceType.CustomForm)
+        if (ReferenceType == ReferenceType.Seite)
             ParentViewModel.StartRefreshTokenList();
     }
 
