@@ -22,6 +22,9 @@ using System.Security;
 
 namespace Priletra.life.Content.Stammdaten
 {
+    // the item view model of this folder; outer namespaces hold other classes of this name
+    using AnsprechpartnerViewModel = Priletra.life.Content.Stammdaten.ViewModels.Items.AnsprechpartnerViewModel;
+
     public class PersonendatenViewModel : Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase
     {
         public Priletra.life.Content.Stammdaten.ViewModels.Items.PersonenBaseViewModel Teilnehmer

@@ -10,6 +10,9 @@ using MsgBox = Raldero.Components.Dialogs.Msg;
 
 namespace Priletra.life.Content.SdKontakt.ViewModels.Components
 {
+    // the item view model of this folder; outer namespaces hold other classes of this name
+    using AnsprechpartnerViewModel = Priletra.life.Content.SdKontakt.ViewModels.Items.AnsprechpartnerViewModel;
+
     /// <summary>
     /// Lists a contact's contact persons with add, edit and delete. Every action passes through the
     /// parent's permission check first.
@@ -77,7 +80,7 @@ namespace Priletra.life.Content.SdKontakt.ViewModels.Components
 
         private async void AddNewItemByDialog()
         {
-            var dialog = new NeuerKontakteAnsprechpartnerWizardWindow(Parent.Kontakt, initApFromKontakt: true);
+            var dialog = new NeuerKontakteAnsprechpartnerWizardWindow(Parent.Kontakt, true);
 
             var result = dialog.ShowDialog();
             if (result != true)
