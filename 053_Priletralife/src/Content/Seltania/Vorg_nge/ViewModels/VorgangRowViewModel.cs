@@ -110,7 +110,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
             this.Kontaktart = Item.Kontaktart?.Bezeichnung ?? "";
             // The first non-deleted customer or supplier number with a value is used, and it falls
             // back to an empty string.
-            this.Nr = Item.Kunde?.Referenznummern?.Where(x => !string.IsNullOrEmpty(x.Wert))?.FirstOrDefault(x => !x.TechDaten.Geloescht && (x.ArtID == ReferenznummernArten.FIRMA_KUNDENNUMMER || x.ArtID == ReferenznummernArten.FIRMA_LIEFERANTENNUMMER))?.Wert ?? "";
+            this.Nr = Item.Kunde?.Referenznummern?.Where(x => !string.IsNullOrEmpty(x.Wert))?.FirstOrDefault(x => !x.TechDaten.Geloescht && (x.ArtID == (int)Raldero.Types.Enums.RefNrArten.KundenNr || x.ArtID == (int)Raldero.Types.Enums.RefNrArten.KreditorNr))?.Wert ?? "";
 
             // The follow-up date is read from the VORGANG_VORGANGSDATUM filter field. A missing or
             // unparsable entry leaves Wiedervorlage unchanged.
