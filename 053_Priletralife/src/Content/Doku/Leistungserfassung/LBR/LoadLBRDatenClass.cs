@@ -54,7 +54,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
 
         public static LoadLBRDatenClass Load(QlDataContext db, int TvID)
         {
-            return Load<LoadLBRDatenClass>(db, TvID)
+            return Load<LoadLBRDatenClass>(db, new object[] { TvID })
                 .FirstOrDefault();
         }
 
