@@ -293,7 +293,7 @@ public partial class ZieleKompetenzenPage : BasePage
         // The caseworker is the first non-deleted responsibility with InternArt 1 and Status 0 for
         // this registration. It is read without tracking, and if none matches, the report gets an
         // empty string.
-        var Betreuer = db.TeilnehmerZustaendigkeiten.AsNoTracking().Where(z => z.TechDaten.Geloescht == false && z.TeilnahmeverlaufID == (ActiveRegistration as Teilnahmeverlauf)!.ID && z.Zustaendigkeit.InternArt == (int?)primbetreuerart && z.Status == 0).Select(x => x.Zustaendigkeit.Mitarbeiter.Name).FirstOrDefault();
+        var Betreuer = db.TeilnehmerZustaendigkeiten.AsNoTracking().Where(z => z.TechDaten.Geloescht == false && z.TeilnahmeverlaufID == (ActiveRegistration as Teilnahmeverlauf)!.ID && z.Zustaendigkeit.InternArt == (int?)primbetreuerart && z.Status == 0).Select(x => x.Mitarbeiter.Name).FirstOrDefault();
         pars.Add("Betreuer", Betreuer?.ToString() ?? string.Empty);
         // The signer is required. Without one the method shows an error and stops before anything
         // prints.
