@@ -90,7 +90,7 @@ namespace Priletra.life
         /// <summary>
         /// Ruft den Status des Registrierungseintrages ab.
         /// </summary>
-        public KursteilnehmerStatus Status { get { return (KursteilnehmerStatus)(DbEntry?.Status ?? UnterrichteTnRegStatus.Registriert); } }
+        public KursteilnehmerStatus Status { get { return (KursteilnehmerStatus)(DbEntry?.Status ?? (int)KursteilnehmerStatus.geplant); } }
         /// <summary>
         /// Ruft die technischen Daten des Eintrages ab.
         /// </summary>

@@ -82,13 +82,13 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
         /// </summary>
         async void LoadDataAsync(Action<TeilnahmeModel[]> callBack)
         {
-            await using (var dc = new QlDataContext(true))
+            await using (var dc = new QlDataContext())
             {
                 // Loads in three round trips (participations, contracts, stages) and joins them in
                 // memory, instead of using Include.
                 var teilnahmen = await dc.Teilnahmeverlauf
-                    .Where(x => x.PersonId == CurrentPersonId)
-                    .Where(x => x.GD.IsDeleted != ShowDeletedTn)
+                    .Where(x => x.TeilnehmerID == CurrentPersonId)
+                    .Where(x => x.TechDaten.Geloescht != ShowDeletedTn)
                     .ToArrayAsync();
                 // Participations without a contract add no id. They get a null contract in their
                 // model.
