@@ -34,7 +34,11 @@ namespace Raldero.Components.Miscellaneous
         ByEnumDescriptionDescending,
         ByEnumOrderNumber,
         /// <summary>By the shown name (display name).</summary>
-        Caption
+        Caption,
+        // other names 053 gives the same orders: as declared, by name, by display order
+        Unsorted = Default,
+        SortByName = ByEnumNameAscending,
+        ByDisplayOrder = ByEnumOrderNumber
     }
 
     /// <summary>

@@ -100,6 +100,8 @@ namespace Raldero.Components.UI {
             Changed(((System.Linq.Expressions.MemberExpression)body).Member.Name);
         }
 
+        protected T GetValue<T>(Expression<Func<T>> Property) => GetProperty(Property);
+
         #region Changetracking
         /// <summary>
         /// Returns true if anything within this object was changed since the last reset cycle

@@ -37,16 +37,16 @@ namespace Priletra.life.Configurator
         /// </summary>
         private async void LoadDataAsync(Action<CustomPageDescModel[]> EndAction)
         {
-            await using var Context = Priletra.life.data.QlDataContext.CreateQlDataContext();
+            await using var Context = ConnectionManager.NewDataContext();
             var CustomPages = await Task.Run(() =>
             {
                 List<CustomPageDescModel> ReturnCustomPages = new();
 
                 // The query runs on a worker thread via Task.Run; EndAction is called after the
                 // await returns.
-                foreach (var customPage in Context.CustomPageDefinitions
+                foreach (var customPage in Context.PageConfiguration
                     .Where(x => ValidDataCategories.Contains(x.DataCategory))
-                    .Where(x => ((x.MandantID ?? -1) == Context.GetUser().IniData.MandantID.Value))
+                    .Where(x => ((x.MandantID ?? -1) == Priletra.life.Identity.IdentityManager.ClientId))
                     .Where(x => x.State == Raldero.Types.Enums.CustomPageStates.Active)
 
                     )

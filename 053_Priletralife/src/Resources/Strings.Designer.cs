@@ -192,5 +192,10 @@ namespace Priletra.life.Resources {
                 return ResourceManager.GetString("TopNavigationAbbruch", resourceCulture);
             }
         }
+        public static string FehlerbeiSpeichernTopic {
+            get {
+                return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
+            }
+        }
     }
 }

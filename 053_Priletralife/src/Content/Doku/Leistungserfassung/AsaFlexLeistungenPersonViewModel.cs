@@ -100,7 +100,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
 
     private void OnPeriodChanged()
     {
-        RefreshCurrentView();
+        RefreshCurrentView(null);
     }
 
     // implement ILeistungenViewModel
@@ -152,7 +152,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
         // Only views that implement ISaveDataAware save anything. Others are ignored.
         if (NavigationService is { Current: ISaveDataAware aware })
         {
-            aware.SaveData();
+            aware.SaveData(null);
         }
     }
 
@@ -437,7 +437,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
     {
         // do not keep a reference to any entitybase object!
         var auftragEntity = await db.Auftraege.AsNoTracking().SingleAsync(x => x.ID == orderId);
-        var order = new AuftragViewModel(auftragEntity);
+        var order = new AuftragViewModel(auftragEntity, null);
         var ueFaktor = await MerkmaleManager.GetUeFaktorAuftrag(orderId);
         Dictionary<int, int> orderUe = new();
         orderUe.Add(orderId, ueFaktor);
