@@ -156,9 +156,20 @@ namespace Aspose.Pdf.Forms
 
     public class ChoiceField : Field
     {
-        public IEnumerable<string> Options => Inner.Elements["/Opt"] is PdfArray opt
-            ? opt.Elements.Select(e => e is PdfArray pair && pair.Elements.Count > 1 ? (pair.Elements[1] as PdfString)?.Value : (e as PdfString)?.Value)
-            : Enumerable.Empty<string>();
+        /// <summary>The choices: each with its shown text (Name) and its export value (Value).</summary>
+        public IEnumerable<Option> Options => Inner.Elements["/Opt"] is PdfArray opt
+            ? opt.Elements.Select(e => e is PdfArray pair && pair.Elements.Count > 1
+                ? new Option((pair.Elements[1] as PdfString)?.Value, (pair.Elements[0] as PdfString)?.Value)
+                : new Option((e as PdfString)?.Value, (e as PdfString)?.Value))
+            : Enumerable.Empty<Option>();
+    }
+
+    /// <summary>One choice of a choice field.</summary>
+    public class Option
+    {
+        public Option(string name, string value) { Name = name; Value = value; }
+        public string Name { get; }
+        public string Value { get; }
     }
 
     public class ComboBoxField : ChoiceField { }

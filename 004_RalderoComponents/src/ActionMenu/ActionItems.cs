@@ -23,6 +23,11 @@ namespace Raldero.Components.ActionMenu
             this.CommandParameter = CommandParameter;
         }
 
+        /// <summary>An entry whose caption, icon and command are set by an object initializer.</summary>
+        public ActionItem()
+        {
+        }
+
         /// <summary>An entry with one of the action menu's icons; Command and CommandParameter are set by the caller.</summary>
         public ActionItem(string Caption, Raldero.Infrastructure.ActionMenu.ActionIcons Icon) : this(Caption, Icon.ToString(), null)
         {

@@ -35,6 +35,8 @@ namespace Raldero.Components.Miscellaneous
         ByEnumOrderNumber,
         /// <summary>By the shown name (display name).</summary>
         Caption,
+        /// <summary>By the shown name (display name), descending.</summary>
+        DisplayNameDescending,
         // other names 053 gives the same orders: as declared, by name, by display order
         Unsorted = Default,
         SortByName = ByEnumNameAscending,

@@ -200,5 +200,7 @@ public enum RefNrArten
 	Vergabe = 113,
 	VergabeNummer = 114,
 	VertragsNrK = 115,
-	Vg_nummer = 116
+	Vg_nummer = 116,
+	/// <summary>The customer number a contract's customer has at the contract partner (read when Kundennummer is empty).</summary>
+	EditohKundennummer = 117
 }

@@ -412,7 +412,7 @@ namespace Priletra.life.Content.Orga
         {          
             // Content is checked as plain text after stripping HTML, so formatting-only content
             // counts as empty.
-            string PureText = ValueConverter.HtmlToTextContentConverter.Instance.Convert(TextbausteinEditEntry.Textbaustein.TextFormated, typeof(string), null, System.Globalization.CultureInfo.CurrentCulture)?.ToString();
+            string PureText = seltania.controlsWPF.ValueConverter.HtmlToTextContentConverter.Instance.Convert(TextbausteinEditEntry.Textbaustein.TextFormated, typeof(string), null, System.Globalization.CultureInfo.CurrentCulture)?.ToString();
             if (!TextbausteinEditEntry.Textbaustein.Categories.Any())
             {
                 Msg.Show(ActionName, "Fehlende Angaben",

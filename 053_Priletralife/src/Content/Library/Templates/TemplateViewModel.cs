@@ -53,7 +53,7 @@ public class TemplateViewModel : SingleDataItemViewModel<OnlineDirectoryEntryFil
     {
     }
 
-    public TemplateViewModel(OnlineDirectoryEntryFile DescriptionEntryFile, DirectoryEntryFile TemplateEntryFile)
+    public TemplateViewModel(OnlineDirectoryEntryFile DescriptionEntryFile, DirectoryEntryFile TemplateEntryFile = null)
     {
         ContentItems = new ObservableCollection<TemplateContentViewModel>();
 

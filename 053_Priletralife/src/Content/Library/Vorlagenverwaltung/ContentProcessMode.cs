@@ -7,7 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Priletra.life.Content.Library.Vorlagenverwaltung;
 
 /// <summary>
-/// Flags enum whose members are distinct bits from 0x01 to 0x400. Default is 0, the absence of all
+/// Flags enum whose members are distinct bits from 0x01 to 0x800. Default is 0, the absence of all
 /// bits, so a HasFlag(Default) test is always true.
 /// </summary>
 [Flags]
@@ -44,5 +44,11 @@ public enum ContentProcessMode
 	/// </summary>
 	[Display2(Name = "Entfernen", Description = "Das Inhaltselement wird entfernt, wenn die Darstellungsbedingung FALSCH ergibt.\r\nDas funktioniert nur bei Inhaltssteuerelementen und nicht bei klassischen Formularfeldern.")]
 	[TemplateUsage(TemplateType.Word)]
-	Delete = 0x400
+	Delete = 0x400,
+	/// <summary>
+	/// Like Replace, the element's current text is not read: the content is merged into the element.
+	/// </summary>
+	[Display2(Name = "Zusammenführen", Description = "Der Wert des Inhalts wird in das Inhaltssteuerelement übernommen; sein bisheriger Text wird nicht gelesen.")]
+	[TemplateUsage(TemplateType.Word)]
+	Merge = 0x800
 }

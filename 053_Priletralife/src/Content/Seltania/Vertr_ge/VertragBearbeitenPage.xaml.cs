@@ -12,14 +12,14 @@ public partial class VertragBearbeitenPage : BasePage
     {
         // The view model is created and set as DataContext before InitializeComponent, so XAML
         // bindings resolve against it from the start.
-        ViewModel = new VertragBearbeitenPageViewModel();
+        ViewModel = new ViewModels.VertragBearbeitenPageViewModel();
         DataContext = ViewModel;
         InitializeComponent();
     }
 
     public VertragBearbeitenPage(Int32 vertragsNr, Int32 version, String title)
     {
-        ViewModel = new VertragBearbeitenPageViewModel(vertragsNr, version, title);
+        ViewModel = new ViewModels.VertragBearbeitenPageViewModel(vertragsNr, version, title);
         DataContext = ViewModel;
         InitializeComponent();
     }
@@ -33,7 +33,7 @@ public partial class VertragBearbeitenPage : BasePage
     {
         ViewModel.Mode = mode;
     }
-    public VertragBearbeitenPageViewModel ViewModel { get; set; }
+    public ViewModels.VertragBearbeitenPageViewModel ViewModel { get; set; }
 
     public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(String Pagename, Boolean RightsGuard) {
       return Raldero.Types.Enums.PageRightZuständigkeitart.voll;

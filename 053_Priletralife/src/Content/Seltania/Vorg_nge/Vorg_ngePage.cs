@@ -45,14 +45,14 @@ namespace Priletra.life.Content.Seltania.Vorgänge
         /// <summary>
         /// Created before InitializeComponent, so bindings resolve against it.
         /// </summary>
-        VorgängePageViewModel ViewModel;
+        ViewModels.VorgängePageViewModel ViewModel;
         public RelayCommand<EventArgs> SelectItemCommand { get; }
         #endregion
         #region Constructor
 
         public VorgängePage()
         {
-            this.ViewModel = new VorgängePageViewModel();
+            this.ViewModel = new ViewModels.VorgängePageViewModel();
             // Created before the XAML loads, so a binding to the command gets an instance that is
             // not null.
             SelectItemCommand = new RelayCommand<EventArgs>(SelectListBoxItem);

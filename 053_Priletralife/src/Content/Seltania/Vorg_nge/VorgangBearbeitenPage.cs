@@ -31,7 +31,7 @@ using seltania.controlsWPF;
 
 using Priletra.emaw.Core;
 using Priletra.life;
-using Priletra.life.Pages.Seltania.Vorgänge.Views;
+using Priletra.life.Content.Seltania.Vorgänge.Views;
 
 using Priletra.connect.core;
 using Priletra.life.Content.Seltania.Vorgänge.ViewModels;
@@ -51,13 +51,13 @@ namespace Priletra.life.Content.Seltania.Vorgänge
         /// <summary>
         /// Created in the constructor before the XAML loads, so bindings resolve against it.
         /// </summary>
-        VorgangBearbeitenPageViewModel viewModel;
+        ViewModels.VorgangBearbeitenPageViewModel viewModel;
         #endregion
         #region Constructor
 
         public VorgangBearbeitenPage()
         {
-            this.viewModel = new VorgangBearbeitenPageViewModel();
+            this.viewModel = new ViewModels.VorgangBearbeitenPageViewModel();
             this.DataContext = this.viewModel;
 
             this.InitializeComponent();
@@ -68,7 +68,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge
         /// </summary>
         public VorgangBearbeitenPage(int Id)
         {
-            this.viewModel = new VorgangBearbeitenPageViewModel(Id);
+            this.viewModel = new ViewModels.VorgangBearbeitenPageViewModel(Id);
             this.DataContext = this.viewModel;
 
             this.InitializeComponent();

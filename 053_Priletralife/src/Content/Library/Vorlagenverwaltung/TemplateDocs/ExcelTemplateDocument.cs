@@ -343,7 +343,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
 
         public override Task UpdateDataPreview(ITemplateDataSettings Settings)
         {
-            var Usage = TemplateItem.Usage ?? TemplateUsageType.None;
+            var Usage = TemplateItem.Usage ?? TemplateUsageType.Ungenutzt;
 
             if (Usage.HasFlag(TemplateUsageType.AwListe) || Usage.HasFlag(TemplateUsageType.AwListeGefiltert))
             {
@@ -483,7 +483,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                     Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Auftrag, DataSettings.Auftrag.ID);
                 }
 
-                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Vorlage, TemplateItem.TemplateID);
+                Tokenizer.ContextIds.AddOrUpdate(ReferenceType.Dokument, TemplateItem.TemplateID);
 
                 Tokenizer.SetReferenceDate(DataSettings?.Referenzdatum ?? ReferenceDate, true);
 
@@ -512,7 +512,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
 
                     if (TokenizerIDs != null && !TokenizerIDs.Any())
                     {
-                        TokenizerReferenceType = ReferenceType.Teilnehmer;
+                        TokenizerReferenceType = ReferenceType.Person;
 
                         var TnIds = TeilnehmerFilter.GetFilteredTnIDsOrderByName();
                         TokenizerIDs = TnIds?.Take(MaxTnTableRows).ToArray();
@@ -1330,7 +1330,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
 
             var formatting = Cell.BeginUpdateFormatting();
 
-            if (ContentItem.HorizontalAlignment != HorizontalAlignments.Standard)
+            if (ContentItem.HorizontalAlignment != HorizontalAlignments.Default)
             {
                 formatting.Alignment.Horizontal = ContentItem.HorizontalAlignment switch
                 {
@@ -1345,7 +1345,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                 };
             }
 
-            if (ContentItem.VerticalAlignment != VerticalAlignments.Standard)
+            if (ContentItem.VerticalAlignment != VerticalAlignments.Default)
             {
                 formatting.Alignment.Vertical = ContentItem.VerticalAlignment switch
                 {

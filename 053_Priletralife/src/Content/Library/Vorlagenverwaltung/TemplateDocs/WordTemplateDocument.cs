@@ -640,6 +640,17 @@ public partial class WordTemplateDocument : TemplateDocumentBase
         }
     }
 
+    /// <summary>
+    /// True when the tag lies inside a repeating section: such a tag is filled by the walk of that section.
+    /// </summary>
+    private static bool IsNestedRepeatingSection(StructuredDocumentTag tag)
+    {
+        for (var parent = tag.ParentNode; parent != null; parent = parent.ParentNode)
+            if (parent is StructuredDocumentTag { SdtType: SdtType.RepeatingSection })
+                return true;
+        return false;
+    }
+
     private void ProcessStructuredDocumentTag(StructuredDocumentTag sdt, TemplateContentViewModel reference)
     {
         var doc = sdt.Document;

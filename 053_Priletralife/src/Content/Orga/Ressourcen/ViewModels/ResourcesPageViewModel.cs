@@ -435,7 +435,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 
         private async Task<Ressourcenarten[]> LoadDataAsync(LoadEventMessage data)
         {
-            return await ResourceManager.Instance.LoadResourceTypesAsync();
+            return await ResourceManager.Instance.LoadResourceTypesAsync(null);
         }
 
         public override bool LoadDataRequested(LoadEventMessage data)

@@ -13,7 +13,7 @@ namespace Priletra.life.Content.Seltania.Verträge.Models
     /// </summary>
     class VertragPrintModel
     {
-        public VertragPrintModel(VertragViewModel vm, VertragResponsibilityViewModel[]? zuständigkeiten, CustomerDbModel[]? dbs)
+        public VertragPrintModel(ViewModels.VertragViewModel vm, VertragResponsibilityViewModel[]? zuständigkeiten, CustomerDbModel[]? dbs)
         {
             // Conditions are judged at today or at the contract start, whichever is later.
             // Example: start in the past gives today; start next month gives that start date.

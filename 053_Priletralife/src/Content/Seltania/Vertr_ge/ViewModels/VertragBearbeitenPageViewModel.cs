@@ -1,4 +1,5 @@
 #nullable enable
+using DevExpress.Mvvm.Native;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using evrilix.Reporting;
@@ -175,10 +176,10 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
             Glyph = "define-properties",
             NavigationTarget = typeof(AttributesView),
             NavigationTargetParameter = new AttributesViewParameter(
-                    parentId: () => Vertrag.VertragsNummer, 
-                    subParentId: () => Vertrag.Version,
+                    () => Vertrag.VertragsNummer, 
+                    () => Vertrag.Version,
                     typeof(VertragEntity),
-                    userCanEdit: false),
+                    isTvReadOnly: true),
             ToolTipText = "Weitere Merkmale zu diesem Vertrag."
         },
         new NavigationItem("Priletra.life Vertragsbedingungen")
@@ -1189,8 +1190,8 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
 
         (int KundennummerId, int EditohKundennummerId) Ids =
         (
-            referenznummern.Single(x => x.EnumID == (int)Referenzarten.Kundennummer).ID,
-            referenznummern.Single(x => x.EnumID == (int)Referenzarten.EditohKundennummer).ID
+            referenznummern.Single(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr).ID,
+            referenznummern.Single(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.EditohKundennummer).ID
         );
 
         string kundennummer = string.Empty;

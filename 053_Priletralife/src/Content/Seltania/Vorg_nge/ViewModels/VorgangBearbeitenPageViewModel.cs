@@ -1056,11 +1056,12 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         Ansprechpartner = ap;
 
 
-        // KA is the address whose communication data is checked here.
-        ApKommunikation = ap.KA.Kommunikation;
-        bool isPhoneValid = !String.IsNullOrEmpty(ap.KA.Kommunikation.Telefon1) || !String.IsNullOrEmpty(ap.KA.Kommunikation.Telefon2);
-        bool isMobileValid = !String.IsNullOrEmpty(ap.KA.Kommunikation.Mobil1) || !String.IsNullOrEmpty(ap.KA.Kommunikation.Mobil2);
-        bool isMailValid = !String.IsNullOrEmpty(ap.KA.Kommunikation.EMail1) || !String.IsNullOrEmpty(ap.KA.Kommunikation.EMail2);
+        // KA (the correspondence address) is the address whose communication data is checked here.
+        var KA = ap.Adressen.Single(x => x.IstKorrespondenzanschrift);
+        ApKommunikation = KA.Kommunikation;
+        bool isPhoneValid = !String.IsNullOrEmpty(KA.Kommunikation.Telefon1) || !String.IsNullOrEmpty(KA.Kommunikation.Telefon2);
+        bool isMobileValid = !String.IsNullOrEmpty(KA.Kommunikation.Mobil1) || !String.IsNullOrEmpty(KA.Kommunikation.Mobil2);
+        bool isMailValid = !String.IsNullOrEmpty(KA.Kommunikation.EMail1) || !String.IsNullOrEmpty(KA.Kommunikation.EMail2);
         var emptyCount = new[] { isPhoneValid || isMobileValid, isMailValid }.Count(x => !x);
         ClearBusy();
         // A missing e-mail is critical. E-mail present but no phone or mobile number gives a
