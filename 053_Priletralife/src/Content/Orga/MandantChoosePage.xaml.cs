@@ -54,7 +54,7 @@ namespace Priletra.life.Content.Orga {
         }
 
         protected override void ActivateActionMenu() {
-            AddMenuItem(this.CloseAndSaveActionMenu, Localized.CloseActionMenu, Ql.Navigation.BasePageCore.Icons.Close);
+            AddMenuItem(this.CloseAndSaveActionMenu, Priletra.life.Resources.Strings.Close, Priletra.Navigator.BasePageCore.Icons.Close);
         }
 
         /// <summary>

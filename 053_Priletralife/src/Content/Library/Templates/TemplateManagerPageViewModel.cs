@@ -1133,7 +1133,7 @@ namespace Priletra.life.Content.Library.Templates
             using var stream = new MemoryStream();
             // Serializing the in-memory document stores the current view state, such as the active
             // sheet, zoom and scroll position, in the library file.
-            Doc.SaveDocument(stream);
+            Doc.SaveDocument(stream, null);
 
             SelectedItem.TemplateEntryFile.FillWithStream(stream);
         }

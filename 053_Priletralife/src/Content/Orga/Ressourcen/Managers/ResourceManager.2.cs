@@ -70,7 +70,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         {
             // The condition always returns true, so the action runs once, after
             // ResourceRefreshDelay seconds from now.
-            TaskManager.AddScheduled(
+            Raldero.Infrastructure.Threading.TaskManager.AddScheduled(
                 action
                 , () =>
                 {
@@ -130,7 +130,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         private void RefreshItem(ViewModels.AssignmentViewModel item, bool asTracking)
         {
             // Single throws if the assignment no longer exists or its id appears more than once.
-            using var db = Priletra.life.data.ConnectionManager.NewDataContext("RefreshItem");
+            using var db = Priletra.life.ConnectionManager.NewDataContext("RefreshItem");
 
             Priletra.life.data.EntityClasses.RessourcenZuweisung dbItem;
             if (asTracking)
@@ -146,7 +146,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
 
         private async Task RefreshItemAsync(ViewModels.AssignmentViewModel item, bool asTracking)
         {
-            await using var db = Priletra.life.data.ConnectionManager.NewDataContext("RefreshItemAsync");
+            await using var db = Priletra.life.ConnectionManager.NewDataContext("RefreshItemAsync");
 
             Priletra.life.data.EntityClasses.RessourcenZuweisung dbItem;
             if (asTracking)
@@ -172,7 +172,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
 
         private async void RefreshItemAsync(ViewModels.ResourceViewModel item)
         {
-            await using var db = Priletra.life.data.ConnectionManager.NewDataContext("RefreshItemAsync");
+            await using var db = Priletra.life.ConnectionManager.NewDataContext("RefreshItemAsync");
             var dbItem = await db.Ressourcen.AsNoTracking().SingleAsync(x => x.ID == item.Id);
             item.ReadValues(dbItem);
             item.OriginalItem = dbItem;
@@ -207,7 +207,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             catch
             {
                 //No exception handling here on purpose! The server obviously doesn't work, so the client performs a local check.
-                LocalBookingValidation(resourceId, bookingId);
+                await CheckAvailabilityAsync(resourceId, bookingId);
             }
 
             // The reload reads the state that the server or local check just stored.
@@ -237,7 +237,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             catch
             {
                 //No exception handling here on purpose! The server obviously doesn't work, so the client performs a local check.
-                LocalResourceValidation(resourceId);
+                await ValidateResourceAvailabilties(resourceId);
             }
         }
 		#endregion
@@ -455,6 +455,11 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         /// start or end lies within the range, or whose range matches exactly, adds one error
         /// naming its person.
         /// </summary>
+        /// <summary>
+        /// A date as a comparable number (its ticks); a missing date counts as 0, before every date.
+        /// </summary>
+        private static long longDate(DateTime? date) => date?.Ticks ?? 0;
+
         private void AddOverbookedErrors(
             List<RessourcenZuweisungCheckErrorViewModel> errors, IEnumerable<Priletra.life.data.EntityClasses.RessourcenZuweisung> existingBookings, 
             DateTime? checkVon, 

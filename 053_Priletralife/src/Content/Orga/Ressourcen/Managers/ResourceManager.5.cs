@@ -14,6 +14,12 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
     public partial class ResourceManager
     {
 		/// <summary>
+		/// True when the period [von, bis) overlaps [checkVon, checkBis); a missing von or bis leaves that side open.
+		/// </summary>
+		private static bool OverlapsClosedOpen(DateTime? von, DateTime? bis, DateTime checkVon, DateTime checkBis)
+			=> (von ?? DateTime.MinValue) < checkBis && (bis ?? DateTime.MaxValue) > checkVon;
+
+		/// <summary>
 		/// Checks one booking against the resource's availability and against other active
 		/// bookings, then stores a German HTML summary, the status fields and a timestamp on that
 		/// booking and saves it. Throws if either ID matches no row.

@@ -20,7 +20,7 @@ public partial class ResourceManager
     {
         var errors = new List<RessourcenZuweisungCheckErrorViewModel>();
 
-        await using var db = Priletra.connect.core.Helper.ConnectionManager.NewDataContext("LocalResourceValidation");
+        await using var db = ConnectionManager.NewDataContext("LocalResourceValidation");
 
         var r = await db.Ressourcen.SingleAsync(x => x.ID == resourceId);
 
@@ -120,12 +120,12 @@ public partial class ResourceManager
         {
             var current = checkapps[i].Zeitraum;
 
-            if (!current.IstGueltig)
+            if (!current.IsValidTimespan)
                 continue;
 
             // A period is added unmerged when it is the first element or the previous one was
             // invalid, so an invalid first entry still starts a fresh run.
-            if (i == 0 || !prev.IstGueltig)
+            if (i == 0 || !prev.IsValidTimespan)
             {
                 merged.Add(current);
 

@@ -508,7 +508,7 @@ public partial class ResourcesPage : BasePage
         // example, "BedarfsträgerFirma." is the prefix for the company's fields and
         // "BedarfsträgerFirma.AdresseHA." for its main address. These names must stay in step with
         // the anonymous object built below.
-        var Navigator = new EntityDataProvider.NavigationProperties(DataSourceNameOrRelations: "Ressourcen");
+        var Navigator = new EntityDataProvider.NavigationProperties("Ressourcen");
         var BaseNavigator = Navigator.Add("Ressource", "Ressource", "Ressource.");
         BaseNavigator.Add("Ressourcenart", "Art", "Ressource.Art.");
         BaseNavigator.Add("Verfügbarkeiten", "Verfügbarkeiten");

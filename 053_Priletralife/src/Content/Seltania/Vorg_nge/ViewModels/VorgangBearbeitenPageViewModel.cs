@@ -474,7 +474,7 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         })
         {
             VorgangId = Id,
-            Zuständigkeit = this.Cache.GetEmployees(MainModule.ActUser.UserId).Select(x => x.Value).First()
+            Zuständigkeit = this.Cache.GetEmployees(new[] { MainModule.ActUser.UserId }).Select(x => x.Value).First()
         };
         WorkSteps.Add(model);
         // Selecting the new step goes through the same validation as a manual switch, so an

@@ -381,7 +381,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 			StatusZeit = DateTime.Now,
 			QuelleArt = (byte)ResourceAssignmentSourceType.NotSpecified,
 			ServerStatus = (byte)ResourceServerState.Inactive,
-			StatusState = (byte)ResourceState.NoState,
+			StatusState = (byte)ResourceStatusState.None,
 			ServerHinweis = "Die Integrität dieser Buchung wurde noch nicht überprüft, dies passiert nach Abschluss der Buchung."
 		};
 	}

@@ -29,7 +29,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Views.AssignmentOverview
                 return;
             }
             // Yields null if no element has this name; throws if it has another type.
-            model.View = (VacancyView)FindName("VacancyTableView");
+            model.View = (Raldero.Components.VacancyControl.VacancyView)FindName("VacancyTableView");
         }
 
         private void VacancyView_CanSelectCell(object sender, DevExpress.Xpf.Grid.CanSelectCellEventArgs e)
