@@ -480,7 +480,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
 
 			var personIds = rows.Select(x => x.PersonID).ToArray();
 
-			var personen = await db.Personen.AsNoTracking()
+			var personen = await db.PersonenBase.AsNoTracking()
 				.Where(x => personIds.Contains(x.ID))
 				.ToDictionaryAsync(x => x.ID, x => new PersonViewModelBase<PersonenBase>(x));
 
