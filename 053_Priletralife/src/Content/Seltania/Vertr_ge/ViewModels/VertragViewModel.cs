@@ -473,7 +473,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
 			// Unlike the other lookups, responsibility rows are not filtered by the soft-delete
 			// flag.
 			var rows = await db.VerträgeZuständigkeiten.AsNoTracking()
-				.Where(x => x.VertragsNr == VertragsNummer && x.VertragVersion == Version)
+				.Where(x => x.VertragVertragsNr == VertragsNummer && x.VertragVersion == Version)
 				.ToArrayAsync();
 
 			var types = await db.Zustaendigkeiten.AsNoTracking().Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
