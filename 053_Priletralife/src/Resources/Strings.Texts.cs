@@ -56,6 +56,15 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
         // read by the pages of h2's part (Mitglieder, Ansprechpartner, Medikation, Altersstatistik, Mitarbeiter)
         public static string ActionCloseClose => "Schließen";
         public static string ActionEditMember => "Mitglied bearbeiten";
@@ -88,5 +97,14 @@ namespace Priletra.life.Resources {
         public static string MenuSchließenDialog => "Schließen";
         public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
         public static string MenuLabel_ServerConfig => "Serverkonfiguration";
+        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
+        public static string Ja => "Ja";
+        public static string MenuClose => "Schließen";
+        public static string MenuEntryAdd => "Hinzufügen";
+        public static string MenuEntryDel => "Löschen";
+        public static string MenuEntryOpen => "Öffnen";
+        public static string Nein => "Nein";
+        public static string TopClose => "Schließen";
+        public static string TextSchließen => "Schließen";
     }
 }

@@ -473,14 +473,14 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
 			// Unlike the other lookups, responsibility rows are not filtered by the soft-delete
 			// flag.
 			var rows = await db.VerträgeZuständigkeiten.AsNoTracking()
-				.Where(x => x.VertragsNr == VertragsNummer && x.VertragVersion == Version)
+				.Where(x => x.VertragVertragsNr == VertragsNummer && x.VertragVersion == Version)
 				.ToArrayAsync();
 
 			var types = await db.Zustaendigkeiten.AsNoTracking().Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
 
 			var personIds = rows.Select(x => x.PersonID).ToArray();
 
-			var personen = await db.Personen.AsNoTracking()
+			var personen = await db.PersonenBase.AsNoTracking()
 				.Where(x => personIds.Contains(x.ID))
 				.ToDictionaryAsync(x => x.ID, x => new PersonViewModelBase<PersonenBase>(x));
 
