@@ -3,6 +3,7 @@ using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Interfaces;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.Resources;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -103,7 +104,7 @@ public partial class PositionenPage : BasePage
     public static string getTitle() => "Positionen";
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuItemActActionMenuClose, Icons.SignOut, false, closing: true);
+        AddMenuItem(CloseAndSaveActionMenu, Strings.MenuItemActActionMenuClose, Icons.SignOut, false);
         AddMenuItem(AddCommand, "Position hinzufügen", "add-button");
         AddMenuItem(EditCommand, "Position bearbeiten", "edit");
         AddMenuItem(DelCommand, "Position löschen", "trash");
@@ -163,14 +164,14 @@ public partial class PositionenPage : BasePage
                    MsgResult.Cancel, Exception))
             {
                 case MsgResult.Cancel:
-                    _ = ViewModel.ClearBusy();
+                    ViewModel.ClearBusy();
                     break;
                 case MsgResult.Retry:
                     return false;
                 default: break;
             }
-        else if (Canceled) _ = ViewModel.ClearBusy();
-        else _ = ViewModel.ClearBusy();
+        else if (Canceled) ViewModel.ClearBusy();
+        else ViewModel.ClearBusy();
         return true;
     }
     /// <summary>
@@ -185,16 +186,16 @@ public partial class PositionenPage : BasePage
             try
             {
                 if (!Cancel) db.SaveChanges();
-                _ = ViewModel.ClearBusy();
+                ViewModel.ClearBusy();
                 break;
             }
             catch (Exception E)
             {
-                _ = ViewModel.ClearBusy();
+                ViewModel.ClearBusy();
                 switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte,
                         Priletra.life.Resources.Strings.SaveErrorMessageTitle,
                         Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry,
-                            MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, exception: E))
+                            MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, E))
                 {
                     case MsgResult.Ignore: return true;
                     case MsgResult.Cancel: return false;

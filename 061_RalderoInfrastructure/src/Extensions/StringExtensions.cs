@@ -10,6 +10,37 @@ namespace Raldero.Infrastructure.Extensions
     public static class StringExtensions
     {
         /// <summary>
+        /// The text in English letters: umlauts and ß written out (Ä as Ae, ö as oe, ß as ss), other
+        /// accents dropped (é as e); everything else stays. "Müller Straße" gives "Mueller Strasse".
+        /// Null gives null.
+        /// </summary>
+        public static string AsEnglishName(this string Value)
+        {
+            if (Value == null)
+                return null;
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in Value)
+            {
+                switch (c)
+                {
+                    case 'Ä': sb.Append("Ae"); break;
+                    case 'Ö': sb.Append("Oe"); break;
+                    case 'Ü': sb.Append("Ue"); break;
+                    case 'ä': sb.Append("ae"); break;
+                    case 'ö': sb.Append("oe"); break;
+                    case 'ü': sb.Append("ue"); break;
+                    case 'ß': sb.Append("ss"); break;
+                    default:
+                        foreach (char d in c.ToString().Normalize(NormalizationForm.FormD))
+                            if (System.Globalization.CharUnicodeInfo.GetUnicodeCategory(d) != System.Globalization.UnicodeCategory.NonSpacingMark)
+                                sb.Append(d);
+                        break;
+                }
+            }
+            return sb.ToString().Normalize(NormalizationForm.FormC);
+        }
+
+        /// <summary>
         /// Wildcard match of the whole text, as VB's Like with text comparison: * any run, ? one
         /// character, # one digit, [..] one of the listed characters ([!..] none of them); case is
         /// ignored. "*ball*" matches "Fußball". A null text matches nothing.
@@ -105,6 +136,44 @@ namespace Raldero.Infrastructure.Extensions
                 return Value;
             }
             return trimSide == 0 ? Value.Substring(0, maxLength) : Value.Substring(Value.Length - maxLength);
+        }
+
+        /// <summary>
+        /// Edit distance of two texts (insertions, deletions and substitutions of single characters),
+        /// compared case-insensitively, as the imports use it to find the nearest catalogue name; a
+        /// null text counts as empty.
+        /// </summary>
+        public static int LevenshteinDistance(string First, string Second)
+        {
+            var a = (First ?? "").ToLowerInvariant();
+            var b = (Second ?? "").ToLowerInvariant();
+            var previous = new int[b.Length + 1];
+            var current = new int[b.Length + 1];
+            for (var j = 0; j <= b.Length; j++) previous[j] = j;
+            for (var i = 1; i <= a.Length; i++)
+            {
+                current[0] = i;
+                for (var j = 1; j <= b.Length; j++)
+                {
+                    var cost = a[i - 1] == b[j - 1] ? 0 : 1;
+                    current[j] = Math.Min(Math.Min(current[j - 1] + 1, previous[j] + 1), previous[j - 1] + cost);
+                }
+                (previous, current) = (current, previous);
+            }
+            return previous[b.Length];
+        }
+
+        /// <summary>
+        /// The name an SMTP client announces in its greeting (HELO/EHLO): the host name with every
+        /// character other than a letter, digit, '-' or '.' replaced by '-'. Null or empty stays as it is.
+        /// </summary>
+        public static string ToSmtpHostName(this string HostName)
+        {
+            if (string.IsNullOrEmpty(HostName))
+            {
+                return HostName;
+            }
+            return new string(HostName.Select(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '-' || c == '.' ? c : '-').ToArray());
         }
     }
 }
