@@ -102,6 +102,9 @@ namespace Raldero.Components.UI {
 
         protected T GetValue<T>(Expression<Func<T>> Property) => GetProperty(Property);
 
+        /// <summary>The stored value of the named property, untyped (callers cast it).</summary>
+        protected object GetValue(string PropertyName) => GetValue<object>(PropertyName);
+
         #region Changetracking
         /// <summary>
         /// Returns true if anything within this object was changed since the last reset cycle

@@ -18,7 +18,7 @@ namespace Raldero.Infrastructure.BaseClasses
     {
         #region Fields
         public object NavigationParameter;
-        public Raldero.Infrastructure.UI.ViewModelBase NavigationViewModel;
+        public DevExpress.Mvvm.ViewModelBase NavigationViewModel; // the page view models of 004 and 061 share this base
         public object View;
         /// <summary>
         /// Runs once after loading, through ExecuteLoadCompletedCallback, and is then cleared.

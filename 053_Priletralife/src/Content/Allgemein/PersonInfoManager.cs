@@ -88,7 +88,7 @@ public class PersonInfoManager
     // Stammdaten group from ever being empty.
     var rowsStammdaten = new List<PersonInfoRowModel>
     {
-      new(new PersonenInfoSourceColumn(nameof(PersonenBase.AnredeTitelVornameNachname), "Name")),
+      new(new PersonenInfoSourceColumn("AnredeTitelVornameNachname", "Name")),
     };
     if (showStammdaten)
     {
@@ -97,29 +97,29 @@ public class PersonInfoManager
         rowsStammdaten.Add(new PersonInfoRowModel(
           new PersonenInfoSourceColumn(nameof(Teilnehmer.Geburtsdatum), SourceColumnTypes.Birthday)));
         rowsStammdaten.Add(new PersonInfoRowModel(
-          new PersonenInfoSourceColumn(nameof(PersonenBase.TnRefnummern), SourceColumnTypes.TnReferenznummern)));
+          new PersonenInfoSourceColumn("TnRefnummern", SourceColumnTypes.TnReferenznummern)));
       }
 
       if (showDaten)
       {
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.Strasse), "Straße")));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.Postleitzahl),
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("Strasse", "Straße")));
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("Postleitzahl",
           "Wohnort", SourceColumnTypes.SpaceMergeByAlias)));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.Ort), "Wohnort",
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("Ort", "Wohnort",
           SourceColumnTypes.SpaceMergeByAlias)));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KTelefon1), "Telefon",
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("KTelefon1", "Telefon",
           SourceColumnTypes.Phone)));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KTelefon2), "Telefon",
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("KTelefon2", "Telefon",
           SourceColumnTypes.Phone)));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KEMail1), "E-Mail",
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("KEMail1", "E-Mail",
           SourceColumnTypes.Mail)));
-        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KEMail2), "E-Mail",
+        rowsStammdaten.Add(new PersonInfoRowModel(new PersonenInfoSourceColumn("KEMail2", "E-Mail",
           SourceColumnTypes.Mail)));
         rowsStammdaten.Add(
-          new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KMobiltelefon1), "Mobiltelefon",
+          new PersonInfoRowModel(new PersonenInfoSourceColumn("KMobiltelefon1", "Mobiltelefon",
             SourceColumnTypes.Phone)));
         rowsStammdaten.Add(
-          new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnehmer.KMobiltelefon2), "Mobiltelefon",
+          new PersonInfoRowModel(new PersonenInfoSourceColumn("KMobiltelefon2", "Mobiltelefon",
             SourceColumnTypes.Phone)));
       }
 
@@ -144,16 +144,16 @@ public class PersonInfoManager
           rowsAktuelleMassnahme.AddRange(new[]
           {
             new PersonInfoRowModel(new PersonenInfoSourceColumn("Auftrag")),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragStufe))),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragStufe")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.Status), SourceColumnTypes.Enum,
               new[] { typeof(Teilnahmestatus), })),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.FoerderdauerVon),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("FoerderdauerVon",
               "Förderzeitraum", SourceColumnTypes.DateMergeByAlias)),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.FoerderdauerBis),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("FoerderdauerBis",
               "Förderzeitraum", SourceColumnTypes.DateMergeByAlias)),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragBegin),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragBegin",
               "Teilnahmezeitraum", SourceColumnTypes.DateMergeByAlias)),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragEnde),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragEnde",
               "Teilnahmezeitraum", SourceColumnTypes.DateMergeByAlias)),
           });
         }
@@ -161,7 +161,7 @@ public class PersonInfoManager
         if (showAktTätigkeit)
         {
           rowsAktuelleMassnahme.AddRange([
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.PrimärerBetreuer),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("PrimärerBetreuer",
               "Primärer Betreuer")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("PbTelefon1", "Telefon", SourceColumnTypes.Phone)),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("PbTelefon2", "Telefon 2", SourceColumnTypes.Phone)),
@@ -169,7 +169,7 @@ public class PersonInfoManager
             new PersonInfoRowModel(new PersonenInfoSourceColumn("PbEMail2", "E-Mail", SourceColumnTypes.Mail)),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("PbMobiltelefon1", "Mobiltelefon", SourceColumnTypes.Phone)),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("PbMobiltelefon2", "Mobiltelefon", SourceColumnTypes.Phone)),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.DName), "Auftraggeber")),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("DName", "Auftraggeber")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPAnredeVornameNachname", "Ansprechpartner")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPAbteilung", "Org.-Zeichen")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPTelefon1", "Telefon", SourceColumnTypes.Phone)),
@@ -178,7 +178,7 @@ public class PersonInfoManager
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPEMail2", "E-Mail", SourceColumnTypes.Mail)),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPMobiltelefon1", "Mobiltelefon", SourceColumnTypes.Phone)),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("DAPMobiltelefon2", "Mobiltelefon", SourceColumnTypes.Phone)),
-            new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.MBName), "Maßnahmebetreuung")),
+            new PersonInfoRowModel(new PersonenInfoSourceColumn("MBName", "Maßnahmebetreuung")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("MBAPAnredeVornameNachname", "Ansprechpartner")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("MBAPAbteilung", "Org.-Zeichen")),
             new PersonInfoRowModel(new PersonenInfoSourceColumn("MBAPTelefon1", "Telefon", SourceColumnTypes.Phone)),
@@ -233,12 +233,12 @@ public class PersonInfoManager
     {
       PersonInfoGroups.Add(new PersonInfoGroupModel("Arbeitsverhältnis", new[]
       {
-        new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragStufe))),
+        new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragStufe")),
         new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.Status), SourceColumnTypes.Enum,
           new[] { typeof(Teilnahmestatus), })),
-        new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragBegin),
+        new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragBegin",
           "Beschäftigungszeitraum", SourceColumnTypes.DateMergeByAlias)),
-        new PersonInfoRowModel(new PersonenInfoSourceColumn(nameof(Teilnahmeverlauf.AuftragEnde),
+        new PersonInfoRowModel(new PersonenInfoSourceColumn("AuftragEnde",
           "Beschäftigungszeitraum", SourceColumnTypes.DateMergeByAlias)),
       }));
     }

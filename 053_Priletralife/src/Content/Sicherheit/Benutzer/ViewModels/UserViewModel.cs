@@ -123,7 +123,7 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
 
     public bool ChangePasswordOnLogin
     {
-        get => PasswordMode is PasswortModus.Changeonlogin;
+        get => PasswordMode is PasswortModus.UTF16_Temp;
     }
 
     public bool HasDeBeVUser
@@ -188,20 +188,20 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
 
         switch (LockReason)
         {
-            case LockReason.Locked:
+            case LockReason.AdminLock:
                 ActiveTimespan!.IsFromVisible = true;
                 ActiveTimespan!.IsFromReadOnly = true;
                 ActiveTimespan!.IsToVisible = true;
                 ActiveTimespan!.IsToReadOnly = false;
                 break;
-            case LockReason.FixedTimeLock:
+            case LockReason.Waiting:
                 ActiveTimespan!.IsFromVisible = true;
                 ActiveTimespan!.IsFromReadOnly = false;
                 ActiveTimespan!.IsToVisible = true;
                 ActiveTimespan!.IsToReadOnly = false;
                 ActiveTimespan!.AllowFromNull = false;
                 break;
-            case LockReason.ActiveOnly:
+            case LockReason.AutoLock:
                 ActiveTimespan!.IsFromVisible = false;
                 ActiveTimespan!.IsFromReadOnly = false;
                 ActiveTimespan!.IsToVisible = true;

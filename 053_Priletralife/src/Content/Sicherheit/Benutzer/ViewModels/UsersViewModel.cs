@@ -213,7 +213,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 
 		private void StartForceChangePw(List<UserViewModel> selectedItems)
 		{
-			var usersMustForceChange = selectedItems.Where(x => x.PasswordMode == Priletra.Security.Password.PasswortModus.Sql).ToList();
+			var usersMustForceChange = selectedItems.Where(x => x.PasswordMode == Priletra.Security.Password.PasswortModus.UTF16).ToList();
 
 			var usernames = string.Join(", ", usersMustForceChange.Select(u => u.Username));
 			Log.Info($"UserPage: Kennwortänderungen erzwingen { usernames }!");
@@ -224,7 +224,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 				{
 					foreach (var user in usersMustForceChange)
 					{
-						user.PasswordMode = Priletra.Security.Password.PasswortModus.Ldap;
+						user.PasswordMode = Priletra.Security.Password.PasswortModus.UTF16_Temp;
 					}
 				}
 			}
@@ -233,7 +233,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 				var user = usersMustForceChange.First();
 				if (Msg.Show("Benutzerverwaltung", "Kennwortänderungen erzwingen", $"Wollen Sie den Benutzer \"{user.Username}\" bei der nächsten Anmeldung wirklich zu einer Kennwortänderung zwingen?", Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes)
 				{
-					user.PasswordMode = Priletra.Security.Password.PasswortModus.Ldap;
+					user.PasswordMode = Priletra.Security.Password.PasswortModus.UTF16_Temp;
 				}
 			}
 
@@ -589,19 +589,19 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 				}
 
 				var salt = Priletra.Security.Password.GenerateSalt();
-				var encodedPassword = Priletra.Security.Password.EncodePassword(Priletra.Security.Password.PasswortModus.Sql, userEditVm.UserSec, salt);
+				var encodedPassword = Priletra.Security.Password.EncodePassword(Priletra.Security.Password.PasswortModus.UTF16, userEditVm.UserSec, salt);
 
 				userEditVm.SetNewPassword(encodedPassword, salt);
 
 				Log.Info("UserPage: neues Kennwort wird festgelegt!");
 			}
-			else if (userEditVm.UserMustChangePw && userEditVm.Data.PasswordMode == Priletra.Security.Password.PasswortModus.Sql)
+			else if (userEditVm.UserMustChangePw && userEditVm.Data.PasswordMode == Priletra.Security.Password.PasswortModus.UTF16)
 			{
-				userEditVm.Data.PasswordMode = Priletra.Security.Password.PasswortModus.Ldap;
+				userEditVm.Data.PasswordMode = Priletra.Security.Password.PasswortModus.UTF16_Temp;
 			}
-			else if (!userEditVm.UserMustChangePw && userEditVm.Data.PasswordMode == Priletra.Security.Password.PasswortModus.Ldap)
+			else if (!userEditVm.UserMustChangePw && userEditVm.Data.PasswordMode == Priletra.Security.Password.PasswortModus.UTF16_Temp)
 			{
-				userEditVm.Data.PasswordMode = Priletra.Security.Password.PasswortModus.Sql;
+				userEditVm.Data.PasswordMode = Priletra.Security.Password.PasswortModus.UTF16;
 			}
 
 			return true;

@@ -14,9 +14,9 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
 
         #region Properties
 
-        public int? TeilnahmeverlaufID
+        public int TeilnahmeverlaufID
         {
-            get => GetValue<int?>();
+            get => GetValue<int>();
             set => SetValue(value);
         }
 
@@ -101,7 +101,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
 
         public object Eintrag { get => GetValue<object>(); set => SetValue(value); }
 
-        public int FilterfeldID { get => GetValue<int>(); set => SetValue(value); }
+        public int? FilterfeldID { get => GetValue<int?>(); set => SetValue(value); }
 
         /// <summary>
         /// Reads Eintrag as a date. Null or unparsable text gives null.

@@ -33,10 +33,10 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
       Username = data.Username;
       KürzelVisibility = isKürzelVisible ? Visibility.Visible : Visibility.Collapsed;
       DeBeVVisibility = PageMode == UsersPageMode.DeBeVAd ? Visibility.Visible : Visibility.Collapsed;
-      UserMustChangePwVisibility = data.PasswordMode != PasswortModus.Windows ? Visibility.Visible : Visibility.Collapsed;
+      UserMustChangePwVisibility = Visibility.Visible; // 017's password modes have no Windows mode: every user can be made to change it
       // SetValue is used instead of the property setter so the change callback does not run here
       // and Data.PasswordMode keeps its loaded value.
-      SetValue(data.PasswordMode == PasswortModus.Expired, nameof(UserMustChangePw));
+      SetValue(data.PasswordMode == PasswortModus.UTF16_Temp, nameof(UserMustChangePw));
       IsKürzelReadOnly = isKürzelReadOnly;
       KürzelWarnungVisibility = Visibility.Collapsed;
 
@@ -156,12 +156,11 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
 
     private void OnUserMustChangePwChanged()
     {
-      // For Windows-mode users the checkbox is hidden, and toggling must not overwrite their
-      // password mode with Expired or Wide.
+      // Where the checkbox is hidden, toggling must not overwrite the password mode.
       if (UserMustChangePwVisibility == Visibility.Collapsed)
         return;
 
-      Data.PasswordMode = UserMustChangePw ? PasswortModus.Expired : PasswortModus.Wide;
+      Data.PasswordMode = UserMustChangePw ? PasswortModus.UTF16_Temp : PasswortModus.UTF16;
     }
 
     public RelayCommand<string> ActionCommand { get; }
@@ -314,7 +313,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
     /// </summary>
     public void SetNewPassword(string Pwd, string Salt)
     {
-      Data.PasswordMode = UserMustChangePw ? PasswortModus.Expired : PasswortModus.Wide;
+      Data.PasswordMode = UserMustChangePw ? PasswortModus.UTF16_Temp : PasswortModus.UTF16;
       Data.UserSec = Pwd;
       Data.UserSecSalt = Salt;
       Data.LastPasswordChangedDate = DateTime.Now;
