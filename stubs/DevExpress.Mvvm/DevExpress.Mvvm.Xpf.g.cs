@@ -54,4 +54,8 @@ namespace DevExpress.Mvvm.Xpf
 namespace DevExpress.Mvvm.Xpf
 {
     public enum SummaryProcess { Start, Calculate, Finalize }
+    /// <summary>The kinds of a validation result that 053's grids set (written from their callers).</summary>
+    public enum ValidationErrorType { None, Critical }
+    /// <summary>What a grid's row deletion check answers (written from 053's callers).</summary>
+    public enum ValidateDeletionResult { CancelRequest, RequestArchivation }
 }

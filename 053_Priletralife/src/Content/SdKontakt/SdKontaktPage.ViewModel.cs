@@ -270,7 +270,7 @@ namespace Priletra.life.Content.SdKontakt
                 await db.Kontaktefilter
                     .AsNoTracking()
                     .Include(x => x.Kontakte)
-                    .Where(x => !x.TechDaten.Geloescht && x.Art != KontaktefilterArt.Intelligenter_Filter)
+                    .Where(x => !x.TechDaten.Geloescht && !x.IstDynamischerFilter)
                     .OrderBy(x => x.Name)
                     .ToArrayAsync());
         }

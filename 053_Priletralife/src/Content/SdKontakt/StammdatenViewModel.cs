@@ -77,6 +77,25 @@ public partial class StammdatenViewModel : CollectionNavViewModelBase, ISupports
         ClearBusy();
     }
 
+    /// <summary>
+    /// Loads the contact named by the navigation parameters with its reference numbers, and its
+    /// address book assignments; pending removals are dropped (written from its callers: LoadData
+    /// and the reload after saving new reference numbers).
+    /// </summary>
+    async Task LoadDataAsync(){
+        await using var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
+
+        var kontaktId = ReceivedParameters.KontaktId;
+        var entity = await Singleton<AddressManager>.Instance.LoadContact(db, kontaktId);
+        var refNums = await db.Referenznummern.Where(x => x.FirmaID == kontaktId && !x.TechDaten.Geloescht).AsNoTracking().ToArrayAsync();
+
+        Kontakt = new KontaktViewModel(entity, refNums);
+
+        var assignments = await db.KontaktefilterReg.Where(x => x.KontaktID == kontaktId).AsNoTracking().ToArrayAsync();
+        AddressBookAssignments = assignments.Select(x => new KontakteFilterRegViewModel(x)).ToList();
+        DeletedAdrBookAssignments.Clear();
+    }
+
     public override bool SaveDataRequested(SaveEventMessage data){
         if (Kontakt.HasChanges is false){
             // Asks for a save only when something is pending: contact fields, reference numbers,

@@ -8,6 +8,7 @@ using DevExpress.Xpf.RichEdit;
 using DevExpress.XtraRichEdit;
 
 using Raldero.Components.Commands;
+using Raldero.Components.Media;
 using Raldero.Components.RichEdit;
 using Raldero.Components.UI;
 using Raldero.Infrastructure;

@@ -3,6 +3,7 @@ using DevExpress.Xpf.Editors;
 using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
+using Raldero.Components.Media;
 using Raldero.Components.ViewModels;
 using Raldero.Infrastructure.Messages;
 using Priletra.life.Content.Orga.IxraLix.ViewModels.Items;

@@ -112,8 +112,8 @@ namespace Priletra.life.Content.SdKontakt.ViewModels.Items {
             Name       = new NameTypeViewModel(item.Name, null);
             Position   = item.Position;
             Abteilung  = item.Abteilung;
-            // With no KA, Kommunikation still gets a view model, built from null.
-            Kommunikation = new KommunikationTypeViewModel(item.KA?.Kommunikation);
+            // With no correspondence address (KA), Kommunikation still gets a view model, built from null.
+            Kommunikation = new KommunikationTypeViewModel(item.Adressen?.FirstOrDefault(a => a.IstKorrespondenzanschrift)?.Kommunikation);
             // Unlike Kommunikation, Name is not null-checked, so an item without a Name throws
             // here.
             NameDisplayText = item.Name.ToString();

@@ -323,7 +323,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
 
     private bool EditMandantAccessByDialog(MandantAccessViewModel maVm, bool isAdd)
     {
-      var serv = GetDialogService(nameof(EditMandantAccessDialog));
+      var serv = GetService<IDialogService>("EditMandantAccessDialog");
       var canChange = KürzelVisibility != Visibility.Visible;
       // The current entry's own company stays selectable, otherwise editing an existing access
       // would have no valid choice.
