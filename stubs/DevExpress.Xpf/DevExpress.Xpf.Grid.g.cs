@@ -20,6 +20,13 @@ namespace DevExpress.Xpf.Grid
     public partial class CanSelectCellEventArgs : System.EventArgs
     {
     }
+    public partial class GridCard : System.Windows.Controls.Control
+    {
+    }
+    public partial class CardData
+    {
+        public object Row { get; set; }
+    }
     public partial class CardView : DataViewBase
     {
         public dynamic GetRowElementByMouseEventArgs(object p0) {  return default; }

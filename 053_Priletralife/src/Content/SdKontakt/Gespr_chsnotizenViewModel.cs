@@ -1,3 +1,4 @@
+using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
 using Raldero.Components.ActionMenu;
 using Raldero.Infrastructure.BaseClasses;
@@ -126,8 +127,8 @@ public class GesprächsnotizenViewModel : NavigationAwareDataViewModelBase, ISup
             itemVm.WriteValues(item);
         }
 
-        await db.SaveChangesAndCheckAsync();
-        // The deleted IDs are cleared only after SaveChangesAndCheckAsync returns, so a failed
+        await db.SaveChangesAsync();
+        // The deleted IDs are cleared only after SaveChangesAsync returns, so a failed
         // save leaves them queued for the next attempt.
         DeletedGesprächeIds.Clear();
     }

@@ -271,7 +271,7 @@ namespace Priletra.life.Content.SdKontakt
                     .AsNoTracking()
                     .Include(x => x.Kontakte)
                     .Where(x => !x.TechDaten.Geloescht && !x.IstDynamischerFilter)
-                    .OrderBy(x => x.Name)
+                    .OrderBy(x => x.Bezeichnung)
                     .ToArrayAsync());
         }
 

@@ -112,14 +112,14 @@ public class BankverbindungenViewModel : CollectionNavViewModelBase
 
             await SaveCollectionAsync(
                 Bankverbindungen, db.Bankverbindungen,
-                newItemCondition: item => item.Id == 0,
-                dbGetterForConditions: items =>
+                isNewItemFunc: item => item.Id == 0,
+                getDbItems: items =>
                 {
                     var ids = items.Select(b => b.Id).ToArray();
                     return db.Bankverbindungen.Where(x => ids.Contains(x.ID)).ToArrayAsync();
                 },
-                getDbItem: (dbItems, item) => dbItems.SingleOrDefault(x => x.ID == item.Id),
-                addedAction: item =>
+                getVmItem: (dbItems, item) => dbItems.SingleOrDefault(x => x.ID == item.Id),
+                setDefaults: item =>
                 {
                     // A new row belongs to one owner column only, chosen by the owner type.
                     switch (ReceivedParameters.OwnerType)

@@ -25,4 +25,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public string HoursFieldName { get; set; }
         public bool ShowGroupSummary { get; set; }
     }
+
+    /// <summary>A column of hours (HoursFieldName, DecimalPlaces); written from its callers, the contingent grids.</summary>
+    public class GridTimeUnitColumnModel : GridColumnModel
+    {
+    }
 }

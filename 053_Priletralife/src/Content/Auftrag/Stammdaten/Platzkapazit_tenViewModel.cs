@@ -63,5 +63,5 @@ public class PlatzkapazitätenViewModel : KontingentEntriesViewModelBase
         Items = new(items);
     }
 
-    public override string GridSettingsName => nameof(PlatzkapazitätenViewGridSettings);
+    public override string GridSettingsName => "PlatzkapazitätenViewGridSettings";
 }

@@ -366,11 +366,11 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
     {
         using var ql = ConnectionManager.NewDataContext(nameof(InitializeMandantAccess));
         var mandantIds = mandantAccess.Where(m => !m.TechDaten.Geloescht).Select(m => m.MandantID).ToArray();
-        var mandanten = await ql.Mandant.Where(m => !m.TechDaten.Geloescht && mandantIds.Contains(m.ID))
-            .Select(m => m.ToMandantViewModel()).ToArrayAsync();
+        var mandanten = await ql.Mandanten.Where(m => !m.TechDaten.Geloescht && mandantIds.Contains(m.ID))
+            .Select(m => new MandantViewModel(m.ID, $"#{m.ID:0000}: {m.Anzeigename}")).ToArrayAsync();
 
         // Each access entry needs its mandant in the loaded list, otherwise First throws.
-        MandantenAccess = mandantAccess.Select(ma => new MandantAccessViewModel(ma, mandanten.First(m => m.Id == ma.MandantID).Name)).ToObservable();
+        MandantenAccess = new ObservableCollection<MandantAccessViewModel>(mandantAccess.Select(ma => new MandantAccessViewModel(ma, mandanten.First(m => m.Id == ma.MandantID).Name)));
     }
 
     private void WriteMandantAccess(User user)

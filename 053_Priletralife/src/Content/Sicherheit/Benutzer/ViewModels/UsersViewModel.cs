@@ -713,7 +713,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 				}
 			}
 
-			return globalAdmins.Select(gA => new Models.UserModel(User: gA)).ToArray();
+			return globalAdmins.Select(gA => new Models.UserModel { User = gA }).ToArray();
 		}
 
 		private async Task<Models.UserModel[]> LoadUsersAsync(int mandantId, bool userIsGlobalAdmin)

@@ -63,7 +63,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
         public override void ReadValues(FilterfelderTn Item)
         {
             TeilnahmeverlaufID = Item.TeilnahmeverlaufID;
-            FilterfeldID = Item.FilterfeldID;
+            FilterfeldID = Item.FilterfeldID ?? 0;
             Person = Item.Person;
             PersonID = Item.PersonID;
             Eintrag = Item.Eintrag;
@@ -101,7 +101,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
 
         public object Eintrag { get => GetValue<object>(); set => SetValue(value); }
 
-        public int? FilterfeldID { get => GetValue<int?>(); set => SetValue(value); }
+        public int FilterfeldID { get => GetValue<int>(); set => SetValue(value); }
 
         /// <summary>
         /// Reads Eintrag as a date. Null or unparsable text gives null.
