@@ -71,7 +71,7 @@ namespace Priletra.life.Content.Allgemein
           new CommandBinding(AddGroupCommand),
           new CommandBinding(EditGroupCommand),
           new CommandBinding(DelGroupCommand),
-          new CommandBinding(AddCommandItemCommand,(s,e)=>ViewModel.AddProgrammbereich(),(s,e)=>e.CanExecute=true),
+          new CommandBinding(AddCommandItemCommand,(s,e)=>ViewModel.AddItemCommand.Execute(null),(s,e)=>e.CanExecute=true),
           new CommandBinding(EditCommandItemCommand),
           new CommandBinding(DelCommandItemCommand)
         ]);

@@ -90,7 +90,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
             var konto_fk = GetFkKonto(Auftrag, false);
             var kost_fk = GetFkKost(Auftrag, false);
 
-            var templatePositionFk = template.Rechnungspositionen
+            var templatePositionFk = template.Positionen
                                              .Where(x => IsProductPosition(x, productFk))
                                              .FirstOrDefault();
 
@@ -99,7 +99,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 var position = CreateNewPosition(templatePositionFk, ++index);
                 ApplyFkData(stats, position, konto_fk, kost_fk);
 
-                re.Rechnungspositionen.Add(position);
+                re.Positionen.Add(position);
             }
         }
 
@@ -109,7 +109,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
             var konto_mae = GetMaeKonto(Auftrag, false);
             var kost_mae = GetMaeKost(Auftrag, false);
 
-            var templatePositionMae = template.Rechnungspositionen
+            var templatePositionMae = template.Positionen
                                               .Where(x => IsProductPosition(x, productMae))
                                               .FirstOrDefault();
 
@@ -118,7 +118,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 var position = CreateNewPosition(templatePositionMae, ++index);
                 ApplyMaeData(stats, position, konto_mae, kost_mae);
 
-                re.Rechnungspositionen.Add(position);
+                re.Positionen.Add(position);
             }
         }
 
@@ -128,7 +128,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
             var konto_mkp = GetMkpKonto(Auftrag, false);
             var kost_mkp = GetMkpKost(Auftrag, false);
 
-            var templatePositionMkp = template.Rechnungspositionen
+            var templatePositionMkp = template.Positionen
                                               .Where(x => IsProductPosition(x, productMkp))
                                               .FirstOrDefault();
 
@@ -137,7 +137,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 var position = CreateNewPosition(templatePositionMkp, ++index);
                 ApplyMkpData(stats, position, konto_mkp, kost_mkp);
 
-                re.Rechnungspositionen.Add(position);
+                re.Positionen.Add(position);
             }
         }
 
@@ -147,7 +147,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
             var konto_vz = GetVzKonto(Auftrag, false);
             var kost_vz = GetVzKost(Auftrag, false);
 
-            var templatePositionVz = template.Rechnungspositionen
+            var templatePositionVz = template.Positionen
                                              .Where(x => IsProductPosition(x, productVz))
                                              .FirstOrDefault();
 
@@ -156,7 +156,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 var position = CreateNewPosition(templatePositionVz, ++index);
                 ApplyVzData(stats, position, konto_vz, kost_vz);
 
-                re.Rechnungspositionen.Add(position);
+                re.Positionen.Add(position);
             }
         }
 
@@ -230,19 +230,19 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
         var productVz = Auftrag.AghProduktVz;
 
         // Template lines are looked up once, outside the loop, and reused for every participant.
-        var templatePositionFk = template.Rechnungspositionen
+        var templatePositionFk = template.Positionen
                                          .Where(x => IsProductPosition(x, productFk))
                                          .FirstOrDefault();
 
-        var templatePositionMae = template.Rechnungspositionen
+        var templatePositionMae = template.Positionen
                                           .Where(x => IsProductPosition(x, productMae))
                                           .FirstOrDefault();
 
-        var templatePositionMkp = template.Rechnungspositionen
+        var templatePositionMkp = template.Positionen
                                           .Where(x => IsProductPosition(x, productMkp))
                                           .FirstOrDefault();
 
-        var templatePositionVz = template.Rechnungspositionen
+        var templatePositionVz = template.Positionen
                                          .Where(x => IsProductPosition(x, productVz))
                                          .FirstOrDefault();
 
@@ -277,7 +277,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                         var position = CreateNewPosition(templatePositionFk, ++index);
                         ApplyFkData(item, position, konto_fk, kost_fk);
 
-                        re.Rechnungspositionen.Add(position);
+                        re.Positionen.Add(position);
                     }
                 }
 
@@ -290,7 +290,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                         var position = CreateNewPosition(templatePositionVz, ++index);
                         ApplyVzData(item, position, konto_vz, kost_vz);
 
-                        re.Rechnungspositionen.Add(position);
+                        re.Positionen.Add(position);
                     }
                 }
 
@@ -301,7 +301,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                         var position = CreateNewPosition(templatePositionMkp, ++index);
                         ApplyMkpData(item, position, konto_mkp, kost_mkp);
 
-                        re.Rechnungspositionen.Add(position);
+                        re.Positionen.Add(position);
                     }
                 }
 
@@ -312,7 +312,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                         var position = CreateNewPosition(templatePositionMae, ++index);
                         ApplyMaeData(item, position, konto_mae, kost_mae);
 
-                        re.Rechnungspositionen.Add(position);
+                        re.Positionen.Add(position);
                     }
                 }
 

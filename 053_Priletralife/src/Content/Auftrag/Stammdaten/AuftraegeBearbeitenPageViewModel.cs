@@ -522,7 +522,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 					   || t.Status == (int)Teilnahmestatus.Abwesend
 					   || t.Status == (int)Teilnahmestatus.Ausstiegsqualifiziert)
 					   && t.Teilnehmer.TechDaten.Geloescht == false)
-					   .Select(i => new { i.ID, i.TeilnehmerID, i.AuftragID, i.TnMaßnahmedaten }).ToListAsync();
+					   .Select(i => new { i.ID, i.TeilnehmerID, i.AuftragID, TnMaßnahmedaten = i.Maßnahmedaten }).ToListAsync();
 				var teilnehmerInDerMaßnahmeOhneMae = kompetenzenList.Where(i => i.TnMaßnahmedaten is null).Select(i => i.ID).ToArray();
 				if (teilnehmerInDerMaßnahmeOhneMae.Length > 0)
 				{

@@ -167,10 +167,10 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                     var Ids = Items.Select(x => x.Id).ToArray();
 
                     var DbLists = await db.Anwesenheitsschluessel
-                        .Include(x => x.Summe)
-                        .Where(x => Ids.Contains(x.SummeId))
+                        .Include(x => x.Summen)
+                        .Where(x => x.SummenID != null && Ids.Contains(x.SummenID.Value))
                         .ToArrayAsync();
-                    foreach (var Item in DbLists.Where(x => x.SummeId == ResultItem.Id))
+                    foreach (var Item in DbLists.Where(x => x.SummenID == ResultItem.Id))
                     {
                         db.Remove(Item);
                     }
@@ -184,7 +184,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                     {
                         // This points each key of the merged sums at the kept sum. The lookup runs
                         // once per key.
-                        Item.Summe = db.AnwesenheitsschluesselSummen.Single(x => x.ID == ResultItem.Id);
+                        Item.Summen = db.AnwesenheitsschluesselSummen.Single(x => x.ID == ResultItem.Id);
                         db.Update(Item);
                     }
 

@@ -64,9 +64,9 @@ namespace Priletra.life.Content.SdKontakt.Views.Components {
         /// The collection is handed to the view model on every change, including null, so the view
         /// model always holds the current reference.
         /// </summary>
-        public static readonly DependencyProperty AnsprechpartnerProperty = DependencyProperty.Register("Ansprechpartner", typeof(ObservableCollection<AnsprechpartnerViewModel>), typeof(AnsprechpartnerEdit), new UIPropertyMetadata(null, OnAnsprechpartnerChanged));
-        public ObservableCollection<AnsprechpartnerViewModel> Ansprechpartner {
-            get { return (ObservableCollection<AnsprechpartnerViewModel>)GetValue(AnsprechpartnerProperty); }
+        public static readonly DependencyProperty AnsprechpartnerProperty = DependencyProperty.Register("Ansprechpartner", typeof(ObservableCollection<Priletra.life.Content.SdKontakt.ViewModels.Items.AnsprechpartnerViewModel>), typeof(AnsprechpartnerEdit), new UIPropertyMetadata(null, OnAnsprechpartnerChanged));
+        public ObservableCollection<Priletra.life.Content.SdKontakt.ViewModels.Items.AnsprechpartnerViewModel> Ansprechpartner {
+            get { return (ObservableCollection<Priletra.life.Content.SdKontakt.ViewModels.Items.AnsprechpartnerViewModel>)GetValue(AnsprechpartnerProperty); }
             set { SetValue(AnsprechpartnerProperty, value); }
         }
         /// <summary>
@@ -75,7 +75,7 @@ namespace Priletra.life.Content.SdKontakt.Views.Components {
         /// </summary>
         static void OnAnsprechpartnerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((AnsprechpartnerEdit)d).ViewModel.Ansprechpartner = (ObservableCollection<AnsprechpartnerViewModel>)e.NewValue;
+            ((AnsprechpartnerEdit)d).ViewModel.Ansprechpartner = (ObservableCollection<Priletra.life.Content.SdKontakt.ViewModels.Items.AnsprechpartnerViewModel>)e.NewValue;
         }
         #endregion Ansprechpartner
     }
