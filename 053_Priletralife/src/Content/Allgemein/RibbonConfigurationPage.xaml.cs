@@ -60,7 +60,7 @@ namespace Priletra.life.Content.Allgemein
       // Only AddCommandItemCommand has Executed and CanExecute handlers here. The other bindings
       // carry no handlers, so those commands stay unavailable while routed through this page.
       this.CommandBindings.AddRange(
-        [
+        new CommandBinding[] {
           new CommandBinding(AddProfileCommand),
           new CommandBinding(EditProfileCommand),
           new CommandBinding(DuplicateProfileCommand),
@@ -74,7 +74,7 @@ namespace Priletra.life.Content.Allgemein
           new CommandBinding(AddCommandItemCommand,(s,e)=>ViewModel.AddItemCommand.Execute(null),(s,e)=>e.CanExecute=true),
           new CommandBinding(EditCommandItemCommand),
           new CommandBinding(DelCommandItemCommand)
-        ]);
+        });
     }
 
     /// <summary>
