@@ -237,7 +237,7 @@ namespace Priletra.life.Content.ViewModels.Components
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await new PersistableMemberCollection<Arbeitszeiten>(arbeitszeitenIds).LoadAsync(db);
 
-            var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitenID) select t.ID).ToArray();
+            var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitID) select t.ID).ToArray();
             await new PersistableMemberCollection<ArbeitszeitenTage>(tageIds).LoadAsync(db);
 
             return arbeitszeiten;
@@ -281,12 +281,12 @@ namespace Priletra.life.Content.ViewModels.Components
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await new PersistableMemberCollection<Arbeitszeiten>(arbeitszeitenIds).LoadAsync(db);
 
-            var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitenID) select t.ID).ToArray();
+            var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitID) select t.ID).ToArray();
             await new PersistableMemberCollection<ArbeitszeitenTage>(tageIds).LoadAsync(db);
 
             var arbeitszeitenByIds = arbeitszeiten.ToDictionary(k => k.ID);
             var tageByIds = await Task.Run(() => db.ArbeitszeitenTage.Where(t => tageIds.Contains(t.ID))
-                .ToLookup(k => k.ArbeitszeitenID));
+                .ToLookup(k => k.ArbeitszeitID));
 
             if (ContentMode == ArbeitszeitenOwnerType.Mandant)
             {
@@ -338,12 +338,12 @@ namespace Priletra.life.Content.ViewModels.Components
 
                     firma.NeuesArbeitszeitenObjekt(arbeitszeit.Model);
                     // The first save gives a new rule its database id, which the weekdays below
-                    // need as ArbeitszeitenID.
+                    // need as ArbeitszeitID.
                     await db.SaveChangesAsync();
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitenID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = arbeitszeit.Id;
                     }
                     await db.SaveChangesAsync();
                 }
@@ -397,7 +397,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitenID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = arbeitszeit.Id;
                     }
                     await db.SaveChangesAsync();
                 }
@@ -448,7 +448,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitenID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = arbeitszeit.Id;
                     }
                     await db.SaveChangesAsync();
                 }
