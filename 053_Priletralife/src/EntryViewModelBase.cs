@@ -41,6 +41,8 @@ namespace Priletra.life{
 		protected virtual IList<EntryBaseCategoryLinks> EntryCategoryLinks => null;
 		/// Weak events that an entry listens to (PropertyChangedEventManager) arrive here; an entry that listens overrides it.
 		protected virtual bool OnReceiveWeakEvent(Type managerType, object sender, EventArgs e) => false;
+		/// <summary>
+		/// </summary>
 		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e) => OnReceiveWeakEvent(managerType, sender, e);
 
 		public CategoryDisplayViewModel[] AvailableTags

@@ -270,8 +270,8 @@ namespace Priletra.life.Content.SdKontakt
                 await db.Kontaktefilter
                     .AsNoTracking()
                     .Include(x => x.Kontakte)
-                    .Where(x => !x.TechDaten.Geloescht && x.Art != KontaktefilterArt.Intelligenter_Filter)
-                    .OrderBy(x => x.Name)
+                    .Where(x => !x.TechDaten.Geloescht && !x.IstDynamischerFilter)
+                    .OrderBy(x => x.Bezeichnung)
                     .ToArrayAsync());
         }
 

@@ -123,7 +123,7 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
 
     public bool ChangePasswordOnLogin
     {
-        get => PasswordMode is PasswortModus.Changeonlogin;
+        get => PasswordMode is PasswortModus.UTF16_Temp;
     }
 
     public bool HasDeBeVUser
@@ -188,20 +188,20 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
 
         switch (LockReason)
         {
-            case LockReason.Locked:
+            case LockReason.AdminLock:
                 ActiveTimespan!.IsFromVisible = true;
                 ActiveTimespan!.IsFromReadOnly = true;
                 ActiveTimespan!.IsToVisible = true;
                 ActiveTimespan!.IsToReadOnly = false;
                 break;
-            case LockReason.FixedTimeLock:
+            case LockReason.Waiting:
                 ActiveTimespan!.IsFromVisible = true;
                 ActiveTimespan!.IsFromReadOnly = false;
                 ActiveTimespan!.IsToVisible = true;
                 ActiveTimespan!.IsToReadOnly = false;
                 ActiveTimespan!.AllowFromNull = false;
                 break;
-            case LockReason.ActiveOnly:
+            case LockReason.AutoLock:
                 ActiveTimespan!.IsFromVisible = false;
                 ActiveTimespan!.IsFromReadOnly = false;
                 ActiveTimespan!.IsToVisible = true;
@@ -366,11 +366,11 @@ public class UserViewModel : SingleDbDataItemViewModel<User>
     {
         using var ql = ConnectionManager.NewDataContext(nameof(InitializeMandantAccess));
         var mandantIds = mandantAccess.Where(m => !m.TechDaten.Geloescht).Select(m => m.MandantID).ToArray();
-        var mandanten = await ql.Mandant.Where(m => !m.TechDaten.Geloescht && mandantIds.Contains(m.ID))
-            .Select(m => m.ToMandantViewModel()).ToArrayAsync();
+        var mandanten = await ql.Mandanten.Where(m => !m.TechDaten.Geloescht && mandantIds.Contains(m.ID))
+            .Select(m => new MandantViewModel(m.ID, $"#{m.ID:0000}: {m.Anzeigename}")).ToArrayAsync();
 
         // Each access entry needs its mandant in the loaded list, otherwise First throws.
-        MandantenAccess = mandantAccess.Select(ma => new MandantAccessViewModel(ma, mandanten.First(m => m.Id == ma.MandantID).Name)).ToObservable();
+        MandantenAccess = new ObservableCollection<MandantAccessViewModel>(mandantAccess.Select(ma => new MandantAccessViewModel(ma, mandanten.First(m => m.Id == ma.MandantID).Name)));
     }
 
     private void WriteMandantAccess(User user)

@@ -14,9 +14,9 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
 
         #region Properties
 
-        public int? TeilnahmeverlaufID
+        public int TeilnahmeverlaufID
         {
-            get => GetValue<int?>();
+            get => GetValue<int>();
             set => SetValue(value);
         }
 
@@ -63,7 +63,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
         public override void ReadValues(FilterfelderTn Item)
         {
             TeilnahmeverlaufID = Item.TeilnahmeverlaufID;
-            FilterfeldID = Item.FilterfeldID;
+            FilterfeldID = Item.FilterfeldID ?? 0;
             Person = Item.Person;
             PersonID = Item.PersonID;
             Eintrag = Item.Eintrag;
