@@ -1399,6 +1399,28 @@ namespace Priletra.life
             public string Strasse => (Straße + " " + Hausnummer).Trim();
             public string? Plz { get; set; }
             public string? Ort { get; set; }
+            public int? TvId { get; set; }
+            public int? AuftragID { get; set; }
+            public int Nummer { get; set; }
+            public string? Name { get; set; }
+            public string? Organisation { get; set; }
+            public string? PLZ { get; set; }
+            public string? Telefon { get; set; }
+            public string? Fax { get; set; }
+            public string? Mobil { get; set; }
+            public string? Mail { get; set; }
+            public string? Ansprechpartner { get; set; }
+        }
+
+        public class TeilnehmerAnschriftPrimärbetreuer
+        {
+            public int mitarbeiterId { get; set; }
+            public string? Name { get; set; }
+            public string? Vorname { get; set; }
+            public string? EW { get; set; }
+            public string? Telefon { get; set; }
+            public string? Mail { get; set; }
+            public string? Nummer { get; set; }
         }
 
         public class TeilnehmerAnschrift
@@ -1500,6 +1522,53 @@ namespace Priletra.life
             public string EmailTn { get; set; }
             public string TelefonTn { get; set; }
             public string MobilTn { get; set; }
+            public int? AbschnittsDauer { get; set; }
+            public Priletra.life.OData.Client.Data.Common.AktenzeichenStatus? AktenzeichenStatus { get; set; }
+            public string? AuftragÜberschrift { get; set; }
+            public string? Bezeichnung { get; set; }
+            public DateTime? Ende { get; set; }
+            public string? EntlassungsGrund { get; set; }
+            public string? EntlassungsgründeID { get; set; }
+            public int Firmenadresse { get; set; }
+            public int? LeistungID { get; set; }
+            public int Leistungstage { get; set; }
+            public int? MaßnahmenID { get; set; }
+            public string? Maßnahmenummer { get; set; }
+            public string? Massnahmetitel { get; set; }
+            public string? Massnahmebetreuer { get; set; }
+            public bool NichtDatenschutzrelevant { get; set; }
+            public string? Organisation { get; set; }
+            public int AnsprechpartnerID { get; set; }
+            public int? PNID { get; set; }
+            public int? PAID { get; set; }
+            public string? Postleitzahl { get; set; }
+            public string? Ort { get; set; }
+            public int? Typ { get; set; }
+            public decimal? TnGesamtHonorar { get; set; }
+            public int? TnGesamtZahlung { get; set; }
+            public decimal? TnGesamtZahlungHonorarDavon { get; set; }
+            public decimal? TnGesamtZahlungUVTDavon { get; set; }
+            public int? TnId { get; set; }
+            public decimal Zahlung { get; set; }
+            public int TnVerlaufStufenId { get; set; }
+            public int Lektionen { get; set; }
+            public int? DebitorAnschriftenID { get; set; }
+            public string? Kontaktperson { get; set; }
+            public string? Source { get; set; }
+            public bool KoordUnverbindlich { get; set; }
+            public bool KoordUnverbindlichGesendet { get; set; }
+            public DateTime? KoordSeit { get; set; }
+            public bool KoordGesendet { get; set; }
+            public int KoordBestätigt { get; set; }
+            public string? PersönlicheKontaktAnrede { get; set; }
+            public string? Firmenname { get; set; }
+            public string? Person { get; set; }
+            public string? Kontaktanrede { get; set; }
+            public int? DatumTageAPZahlung { get; set; }
+            public Priletra.life.OData.Client.Data.Common.EinstiegStatus? EinstiegStatus { get; set; }
+            public List<TeilnehmerAnschriftAnschrift> Anschriften { get; set; } = new();
+            public List<TeilnehmerAnschriftAnschrift> Preise { get; set; } = new();
+            public TeilnehmerAnschriftPrimärbetreuer? Primarybetreuer { get; set; }
         }
     }
 }

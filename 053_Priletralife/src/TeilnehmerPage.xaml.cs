@@ -11,7 +11,6 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.OData.Client.Data.Aufträge;
 using Priletra.life.OData.Client.Data.Common;
-using Priletra.life.OData.Client.Data.Common.DataGrids.Columns;
 using Priletra.life.OData.Client.Data.Teilnehmer;
 using Priletra.life.Resources;
 using Raldero.Components.BaseClasses;
@@ -46,7 +45,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Priletra.life.Types.Charts;
-using CLE = Priletra.life.Resources.ClientLocalizedStringsResources;
+using QlDataContext = Priletra.life.OData.Client.Data.Common.QlDataContext;
+using Leistungsarten = Priletra.life.OData.Client.Data.Common.Leistungsarten;
 
 namespace Priletra.life
 {
@@ -445,7 +445,7 @@ namespace Priletra.life
         {
             using var Qlc = new QlDataContext();
             var teilnehmer = await Qlc.AuftraegesSet
-                .Where(a => tvIds.Contains(a.TeilnehmerNe) || ids.Contains(a.MaßnahmenID))
+                .Where(a => tvIds.Contains(a.TeilnehmerNe) || ids.Contains(a.MaßnahmenID ?? 0))
                 .Select(a => new TeilnehmerPage.TeilnehmerAnschrift
                 {
                     AbschnittsDauer = null,

@@ -5,6 +5,14 @@ using System.Linq;
 namespace Raldero.Infrastructure {
     public static class DateTimeHelper {
 
+        /// <summary>The date the named day stands for.</summary>
+        public static DateTime GetDateTime(NbsDate Date) {
+            return Date switch {
+                NbsDate.Heute => DateTime.Today,
+                _ => DateTime.Today
+            };
+        }
+
         /// <summary>
         /// Uses the current culture's week rule and first day, so the same date can get a different
         /// week number on another machine.
@@ -203,4 +211,7 @@ namespace Raldero.Infrastructure {
             return values.Max();
         }
     }
+
+    /// <summary>Named days that DateTimeHelper.GetDateTime turns into a date.</summary>
+    public enum NbsDate { Heute }
 }
