@@ -234,6 +234,18 @@ public enum BamfKursarten
     [ZugelasseneKursbeginn("15.05.2025", null, "15.02.2025", null, ErrorMessage = "Ein Wiederholerkurs für den Geringliteralisiertenkurs mit Beginn vor dem 15.05.2025 ist unzulässig.")]
     [ZugelasseneKursabschnitte(16, 16, 16)]
     WiederholerkursGeringliteralisiert = 24,
+
+    // Course kinds the course registration page names.
+    Sprachkurs = 25,
+    Kompaktkurs = 26,
+    Alphabetisierungskurs = 27,
+    Gesellschaftsorientierungskurs = 28,
+    Kinderbetreuungskurs = 29,
+    Integrationskurs = 30,
+    Intensivintegrationskurs = 31,
+    einstufungstest = 32,
+    einstufungstest_digital = 33,
+    JoCo = 34,
 }
 
 /// <summary>

@@ -152,6 +152,10 @@ namespace Raldero.bamf.inge
         [Display(Name = "Wiederholerkursabschnitt",ShortName = "Wk", Description = "Wiederholerabschnitt")]
         WiederholerkursWiederholerkursabschnitt = 16,
 
+        // Special sections of the JoCo course the course planning names.
+        keine_VerfestigungOralSkills = 19,
+        keine_VerfestigungSchriftlkichkeit = 20,
+        Intensivwiederholung = 21,
     }
 
     /// <summary>

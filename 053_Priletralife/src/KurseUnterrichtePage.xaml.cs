@@ -1343,6 +1343,19 @@ namespace Priletra.life
 		}
 
 		/// <summary>
+		/// Starts a synchronisation of all participants of this course book on a context of its own;
+		/// closing the page asks no more while it runs. The callback runs after the last participant.
+		/// </summary>
+		private void StartSynchronisation(Action SyncCompletedCallback)
+		{
+			SuppressForceClosePageMessageWindow = true;
+			MainModule.ActivateSplashScreen("Kursbucheinträge und Dokumentation werden abgeglichen...");
+			syncdb = ConnectionManager.NewDataContext();
+			List<UnterrichteTnReg> TnListe = ViewModel.TnRegistrations.Select(t => t.DbEntry).ToList();
+			SynchronizeUnterrichte(syncdb, TnListe, ViewModel.DbEntry.ID, null, false, SyncCompletedCallback);
+		}
+
+		/// <summary>
 		/// Ends a synchronisation: closes the splash screen, commits the sync context, and marks
 		/// the page synchronised so that close and navigation no longer ask. The callback runs
 		/// last, for example the close or navigation that was put on hold.

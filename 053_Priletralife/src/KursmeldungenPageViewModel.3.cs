@@ -135,9 +135,9 @@ public partial class KursmeldungenPageViewModel
                 // already been sent.
                 if (SelectedItem.Action == BamfActionTypes.KursabschnittFuture && AktufenveRixbschnitt == null)
                 {
-                    var aktionen = new List<KursNotesAction>(new[] { new KursNotesAction("Zu Kursplan " + (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ErforderlicheAktualisierung ? "aktualisieren" : "melden"),
-                        new RelayCommand("KursNotesAction4", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ErforderlicheAktualisierung ? BamfActionTypes.KursplanUpdate : BamfActionTypes.KursplanNew))), null, null) });
-                    if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ErforderlicheAktualisierung)
+                    var aktionen = new List<KursNotesAction>(new[] { new KursNotesAction("Zu Kursplan " + (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfZulassungsstatus.ErforderlicheAktualisierung ? "aktualisieren" : "melden"),
+                        new RelayCommand("KursNotesAction4", () => SelectedItem = MenuItems.FirstOrDefault(k => k.Action == (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfZulassungsstatus.ErforderlicheAktualisierung ? BamfActionTypes.KursplanUpdate : BamfActionTypes.KursplanNew))), null, null) });
+                    if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfZulassungsstatus.ErforderlicheAktualisierung)
                     {
                         aktionen.Add(new KursNotesAction("Kursplan stornieren", KursmeldungenPage.BamfMessageCommand, "KURSSTORNO", Parent));
                     }
@@ -187,7 +187,7 @@ public partial class KursmeldungenPageViewModel
                                 break;
                             }
 
-                            if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ErforderlicheAktualisierung)
+                            if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfZulassungsstatus.ErforderlicheAktualisierung)
                             {
                                 Notes.Add(KursNoteTypes.Info,
                                     "Kursplanung erfolgreich gesendet",
@@ -226,7 +226,7 @@ public partial class KursmeldungenPageViewModel
                                 break;
                             }
 
-                            if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ErforderlicheAktualisierung)
+                            if (Auftrag.InGeDaten.BamfZulassungsstatus == (int)BamfZulassungsstatus.ErforderlicheAktualisierung)
                             {
                                 // The cast throws on a missing start date, just like Von.Value on
                                 // line 141.
@@ -314,7 +314,7 @@ public partial class KursmeldungenPageViewModel
                                                 // Marks the section as closed by hand. It is saved
                                                 // and refreshed only after the user agrees, and the
                                                 // refresh happens only if saving succeeds.
-                                                SelectedItem.Abschnitt.BamfZulassungsstatus = (int)BamfMessageStatusStufe.ManuellAbgeschlossen;
+                                                SelectedItem.Abschnitt.BamfZulassungsstatus = (int)BamfZulassungsstatus.ManuellAbgeschlossen;
                                                 if (Parent.SavePage(false, false))
                                                 {
                                                     Parent.RefreshData();
@@ -378,7 +378,7 @@ public partial class KursmeldungenPageViewModel
                                 // A section closed by hand can be reset, which sets it back to the
                                 // unknown status after the user agrees. Billing data can still be
                                 // sent.
-                                if (SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfMessageStatusStufe.ManuellAbgeschlossen)
+                                if (SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfZulassungsstatus.ManuellAbgeschlossen)
                                 {
                                     var watchDog = new KursNotesAction("Kursabschnittsbeginn zurücksetzen",
                                         new RelayCommand("KursNotesAction8", () =>
@@ -386,7 +386,7 @@ public partial class KursmeldungenPageViewModel
                                             if (Msg.Show("BAMF-Schnittstelle", "Kursabschnittsbeginn zurücksetzen", "Mit dieser Funktion markieren Sie einen Abschnitt als nicht gesendet. Dies kann sinnvoll sein, wenn sich der Durchführungszeitraum geändert hat und damit eine Kursabschnittsbeginnmeldung möglich wird.<br/><br/>Möchten Sie den Beginn dieses Kursabschnitts zurücksetzen? ") ==
                                                     MsgResult.Yes)
                                             {
-                                                SelectedItem.Abschnitt.BamfZulassungsstatus = (int)BamfMessageStatusStufe.Spezial_KursstuffeUnbekannt;
+                                                SelectedItem.Abschnitt.BamfZulassungsstatus = (int)BamfZulassungsstatus.Spezial_KursstuffeUnbekannt;
                                                 if (Parent.SavePage(false, false))
                                                 {
                                                     Parent.RefreshData();
@@ -402,8 +402,8 @@ public partial class KursmeldungenPageViewModel
                                 // The status tells whether an early end has been announced or has
                                 // actually happened. That decides which message type the update
                                 // button sends.
-                                var änderungBeginn = SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfMessageStatusStufe.VorzeitigesKursende;
-                                var änderungEnde = SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfMessageStatusStufe.TatsaechlichesVorzeitigesEnde;
+                                var änderungBeginn = SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfZulassungsstatus.VorzeitigsEndeAngekündigt;
+                                var änderungEnde = SelectedItem.Abschnitt.BamfZulassungsstatus == (int)BamfZulassungsstatus.VorzeitigsEndeGemeldet;
                                 IsAbschnittAusgelassen = SelectedItem.Abschnitt.BamfZulassungsstatus == -2;
 
                                 // A skipped section (status -2) has no note and no actions.

@@ -26,24 +26,24 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
     /// </summary>
     private static Raldero.bamf.inge.Data.Kursunterbrechung CorrectGrundCodeliste805(Raldero.bamf.inge.Data.Kursunterbrechung newU, string Grund)
     {
-        // An empty or whitespace-only reason falls back to "anderer_Grund".
+        // An empty or whitespace-only reason falls back to "Sonstige".
         if (string.IsNullOrWhiteSpace(Grund))
         {
-            newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.anderer_Grund.ToNumString();
+            newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.Sonstige.ToNumString();
         }
         else
         {
             // The first matching keyword group wins. A reason like "urlaub wegen krankheit"
-            // becomes Ferien, not Krankheit, so reordering these branches changes the codes that
+            // becomes Ferien, not ErkrankungKursleiter, so reordering these branches changes the codes that
             // are sent.
             if (Grund.Contains("ferien") || Grund.Contains("urlaub"))
                 newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.Ferien.ToNumString();
             else if (Grund.Contains("krank"))
-                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.Krankheit.ToNumString();
+                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.ErkrankungKursleiter.ToNumString();
             else if (Grund.Contains("feiertag") || Grund.Contains("brückentag") || Grund.Contains("oster") || Grund.Contains("karfreitag") || Grund.Contains("himmelfahrt") || Grund.Contains("heilige"))
-                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.derzeit_nicht_belegt.ToNumString();
+                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.Feiertage.ToNumString();
             else
-                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.anderer_Grund.ToNumString();
+                newU.grund = Raldero.bamf.inge.BamfKursunterbrechungsgründe.Sonstige.ToNumString();
         }
 
         return newU;

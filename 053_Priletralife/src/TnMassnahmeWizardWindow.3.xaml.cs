@@ -308,7 +308,7 @@ namespace Priletra.life
                     var zust = model.AlteTNV.Zustaendigkeiten.Where(z => z.Zustaendigkeit.InternArt == 1).FirstOrDefault();
                     // The assigned staff member with InternArt 1 comes first. Failing that, the
                     // current user is used if they are staff; otherwise the field stays empty.
-                    model.NeueWerte.BetreuerID = zust?.MitarbeiterID ?? (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Mitarbeiter ? MainModule.ActUser.UserId : (int?)null);
+                    model.NeueWerte.BetreuerID = zust?.MitarbeiterID ?? (MainModule.ActUser.Type == Raldero.connect.core.DataModels.UserType.Employee ? MainModule.ActUser.UserId : (int?)null);
                 }
             }
         }

@@ -69,5 +69,8 @@ public enum BamfZulassungsstatus
     Storniert = 27,
     StorniertTnErfolg = 28,
     Ungültig = 29,
-    Zugelassen = 30
+    Zugelassen = 30,
+    ErforderlicheAktualisierung = 31,
+    ManuellAbgeschlossen = 32,
+    Spezial_KursstuffeUnbekannt = 33
 }

@@ -18,6 +18,9 @@ namespace Raldero.Types.Enums
         durchgeführt = 1,
 
         [Description("nicht durchgeführt")]
-        nichtDurchgeführt = 2
+        nichtDurchgeführt = 2,
+
+        [Description("gesperrt")]
+        Locked = 3
     }
 }

@@ -456,7 +456,8 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
             Bewilligt = 20,
             Abgelehnt = 30,
             Abgerechnet = 40,
-            Storniert = 100
+            Storniert = 100,
+            Gelöscht = 200
         }
 
         public class ItemStateChange
@@ -536,7 +537,8 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
             Genehmigt = 10,
             Abgelehnt = 20,
             Abgerechnet = 30,
-            Storniert = 100
+            Storniert = 100,
+            Gelöscht = 200
         }
 
         public class ItemStateChange

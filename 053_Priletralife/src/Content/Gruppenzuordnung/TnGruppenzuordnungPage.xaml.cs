@@ -13,7 +13,7 @@ using static Priletra.Navigator.BasePageCore.IconColors;
 namespace Priletra.life.Content.Gruppenzuordnung;
 
 [Permission("TeilnehmerGruppenzuordnungsPage")]
-public partial class TnGruppenzuordnungPage
+public partial class TnGruppenzuordnungPage : BasePage
 {
     public static RoutedCommand AddAssignmentCommand = new("Gruppe_ADD", typeof(TnGruppenzuordnungPage));
     public static RoutedCommand DeleteAssignmentCommand = new("Gruppe_DEL", typeof(TnGruppenzuordnungPage));

@@ -10,7 +10,7 @@ namespace Priletra.life.Content.MedDat
    /// <summary>
    /// Interaktionslogik für MedDatPage.xaml
    /// </summary>
-   public partial class MedDatPage
+   public partial class MedDatPage : BasePage
    {
       /// <summary>
       /// Viewmodel zur View

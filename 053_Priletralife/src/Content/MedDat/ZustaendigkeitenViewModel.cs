@@ -13,6 +13,7 @@ using Priletra.life.Types;
 using Raldero.Infrastructure.BaseClasses;
 using Raldero.Infrastructure.Messages;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
 
 namespace Priletra.life.Content.MedDat
 {

@@ -49,8 +49,8 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
         // Contains over the array is a linear scan per item.
         AuBescheinigungViewModel[] items = [.. auBescheinigungen.Select(x => new AuBescheinigungViewModel(x, Markierungen,
             hasScan: scans.Contains(x.ID),
-            isLocked: false,
-            isDeleteable: tnId != x.TeilnahmeverlaufID))];
+            isReadOnly: false,
+            isVorgängerTn: tnId != x.TeilnahmeverlaufID))];
 
         return items;
     }
@@ -76,12 +76,12 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
             Erstbescheinigung = true,
             Datum = DateTime.Now.Date,
             Eingereicht = DateTime.Now
-        }, Markierungen, hasScan: false, isLocked: false, isDeleteable: false));
+        }, Markierungen, hasScan: false, isReadOnly: false, isVorgängerTn: false));
     }
 
     internal override AuBescheinigungViewModel CreateItem(AnwesenheitAUB item)
     {
-        return new AuBescheinigungViewModel(item, Markierungen, hasScan: false, isLocked: false, isDeleteable: false);
+        return new AuBescheinigungViewModel(item, Markierungen, hasScan: false, isReadOnly: false, isVorgängerTn: false);
     }
 
     internal override Task<AuBescheinigungViewModel> DuplicateItemAsync(AuBescheinigungViewModel template, object? parameter)
@@ -106,7 +106,7 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
             newItem.Zeitraum.Von = template.Zeitraum.Bis.Value.AddDays(1);
         }
 
-        return Task.FromResult(new AuBescheinigungViewModel(newItem, Markierungen, hasScan: false, isLocked: false, isDeleteable: false));
+        return Task.FromResult(new AuBescheinigungViewModel(newItem, Markierungen, hasScan: false, isReadOnly: false, isVorgängerTn: false));
     }
 
     internal override Task<AuBescheinigungEditViewModel> CreateEditItem(AuBescheinigungViewModel item)

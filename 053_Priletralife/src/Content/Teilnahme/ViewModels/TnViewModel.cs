@@ -194,7 +194,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 GeplanterZeitraum = new data.ValueTypeClasses.ZeitraumType(tn.FoerderZeitraum),
                 RealerZeitraum = new data.ValueTypeClasses.ZeitraumType(tn.Zeitraum),
                 TeilnahmeverlaufID = tn.ID,
-                Status = data.ValueTypeClasses.StufenStatus.Geplant,
+                Status = (int)data.ValueTypeClasses.StufenStatus.Geplant,
             };
 
             // The first live stage of the order wins: earliest Zeitraum.Von, ties broken by lowest

@@ -173,7 +173,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
                                     TnId,
                                     Entry.Zeitraum.Von.Value,
                                     Entry.Zeitraum.Bis.Value,
-                                    (int)Anwesenheitstyp.Urlaub,
+                                    (int)AwHerkunft.Urlaubsplanung,
                                     Entry.Id,
                                     true,
                                     true,
@@ -230,7 +230,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
                 AnwesenheitenError result;
             retry:
                 // Löschen ohne Datumsbereich
-                result = Anwesenheiten.RemoveAnwesenheit(db, TnId, AuftragId, (int)Anwesenheitstyp.Urlaub, Entry.ID, null, false);
+                result = Anwesenheiten.RemoveAnwesenheit(db, TnId, AuftragId, (int)AwHerkunft.Urlaubsplanung, Entry.ID, null, false);
                 // Dates that could not be removed are treated like an error here and need either a
                 // retry or a cancel; there is no OK option.
                 if (result.Exception != null || result.FrozenRemoveDates.Any())
@@ -257,7 +257,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
             AnwesenheitenError result;
         retry:
             // Löschen ohne Datumsbereich
-            result = Anwesenheiten.RemoveAnwesenheit(db, Entry.TeilnahmeverlaufID, AuftragId, (int)Anwesenheitstyp.Urlaub, Entry.ID);
+            result = Anwesenheiten.RemoveAnwesenheit(db, Entry.TeilnahmeverlaufID, AuftragId, (int)AwHerkunft.Urlaubsplanung, Entry.ID);
             if (result.Exception != null || result.FrozenRemoveDates.Any())
             {
                 var res = Msg.Show("Anwesenheiten", result.Exception != null ? "Fehler beim Abgleich mit den Anwesenheiten." : "Es konnten nicht alle Anwesenheiten entfernt werden.",
