@@ -194,7 +194,11 @@ namespace Priletra.life.Resources {
         }
         
         
-
+        public static string FehlerbeiSpeichernTopic {
+            get {
+                return ResourceManager.GetString("FehlerbeiSpeichernTopic", resourceCulture);
+            }
+        }
         
         
         
