@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Raldero.Types.Enums;
+using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

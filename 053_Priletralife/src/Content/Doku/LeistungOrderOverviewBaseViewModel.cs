@@ -1,6 +1,7 @@
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers;
+using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

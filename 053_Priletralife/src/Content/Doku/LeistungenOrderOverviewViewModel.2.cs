@@ -17,6 +17,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku;
 

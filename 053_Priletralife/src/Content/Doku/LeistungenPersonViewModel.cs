@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {
