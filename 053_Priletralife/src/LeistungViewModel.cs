@@ -10,6 +10,7 @@ using Priletra.life.Comperer;
 using Priletra.life.Content.Attendee;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Doku;
+using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.EnhancedProperties;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Raldero.Types.Enums;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

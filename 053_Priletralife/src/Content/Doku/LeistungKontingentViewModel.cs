@@ -6,7 +6,6 @@ using Priletra.life.Content.Doku.Tools;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Klient;
 using Priletra.life.Management.Managers;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

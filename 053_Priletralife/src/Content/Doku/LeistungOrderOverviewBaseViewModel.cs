@@ -1,7 +1,6 @@
 using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

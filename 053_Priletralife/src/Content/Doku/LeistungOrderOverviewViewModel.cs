@@ -1,7 +1,6 @@
 using Priletra.life.data;
 using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

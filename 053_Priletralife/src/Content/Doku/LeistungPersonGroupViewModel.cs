@@ -3,7 +3,6 @@ using Raldero.Infrastructure.Messages;
 using Raldero.Types;
 using Priletra.life.Communication;
 using Priletra.life.data.EntityClasses;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

@@ -4,7 +4,6 @@ using DevExpress.XtraRichEdit;
 using Raldero.Components.GridControl;
 using System.Windows;
 using System.Windows.Controls;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {

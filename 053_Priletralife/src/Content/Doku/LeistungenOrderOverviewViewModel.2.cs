@@ -17,7 +17,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using Microsoft.EntityFrameworkCore;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku;
 

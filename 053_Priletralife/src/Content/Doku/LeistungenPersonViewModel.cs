@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using Priletra.life.Content.Doku.Leistungserfassung;
 
 namespace Priletra.life.Content.Doku
 {
