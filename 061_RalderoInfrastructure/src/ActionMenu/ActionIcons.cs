@@ -79,6 +79,11 @@ namespace Raldero.Infrastructure.ActionMenu
         OutlookIcon,
         OutlookDarkIcon,
         PersonIcon,
-        History
+        History,
+        Create,
+        Edit,
+        Duplicate,
+        Delete,
+        Home
     }
 }

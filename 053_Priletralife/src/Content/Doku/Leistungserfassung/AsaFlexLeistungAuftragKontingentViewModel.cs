@@ -29,7 +29,7 @@ public class AsaFlexLeistungAuftragKontingentViewModel : AsaFlexLeistungGroupVie
 			AuftragID = Kontingent.AuftragId.Value,
 			Art = (int)Types.Leistungsart.LeistungenPauschalKontingent.AsfSbb,
 			LbrAnzahl = (Kontingent.GetConvertedQuantity() * -1).ToString(),
-			Quelle = (int)Types.LeistungsQuelle.Kontingent,
+			Quelle = (int)Raldero.Types.Enums.LeistungserfassungQuellen.Kontingent,
 			QuelleID = Kontingent.Id,
 			Bezeichnung = Title,
 			Zeitraum = Kontingent.Zeitraum,

@@ -110,8 +110,7 @@ namespace Priletra.life.Content.Doku.ViewModels
             this.LeistungenVm = new LeistungenPageViewModel(LeistungenPageMode.StandaloneDialog);
             var teilnahmeverlauf = this.SourceItem.Controller.GetTn() ?? throw new ArgumentNullException();
             await this.LeistungenVm.ResolveTnAbrechnungModus(
-                teilnahmeverlauf: teilnahmeverlauf,
-                reporter: null);
+                Tn: teilnahmeverlauf);
 
             await this.StartLoadLeistungAsync();
         }
@@ -207,10 +206,10 @@ namespace Priletra.life.Content.Doku.ViewModels
             var leistungenBase = new Leistungen();
 
             var vm                   = this.LeistungenVm.CurrentViewModel.CreateNewLeistungViewModel(
-                                           den: null,
-                                           la: Leistungsart.IndirektKontakt,
-                                           parameters: this.LeistungenVm.CurrentViewModel.DefaultVmParameters,
-                                           leistungenBase: leistungenBase);
+                                           Tn: null,
+                                           Type: Leistungsart.IndirektKontakt,
+                                           Parameter: this.LeistungenVm.CurrentViewModel.DefaultVmParameters,
+                                           TemplateItem: leistungenBase);
             // The prepared values are set on OriginalItem and then copied to the view model, so a
             // later restore returns to these defaults rather than to blank values.
             PrepareNewLeistung(vm.OriginalItem);
@@ -236,13 +235,13 @@ namespace Priletra.life.Content.Doku.ViewModels
             item.TeilnahmeverlaufID = this.SourceItem.TeilnahmeverlaufId;
             item.Quelle             = (int)this.SourceItem.Leistungsquelle;
 
-            this.SourceItem.PrepareLeistung(item, isDetailed: true);
+            this.SourceItem.PrepareLeistung(item, isAdd: true);
         }
 
 
         private DevExpress.Mvvm.ViewModelBase EvaluateItemEditViewModelAsync()
         {
-            var itemVm = this.LeistungenVm.CurrentViewModel.CreateNewEditViewModel(this.Data);
+            var itemVm = this.LeistungenVm.CurrentViewModel.CreateNewEditViewModel(this.Data, null);
 
             return itemVm;
         }
@@ -279,11 +278,11 @@ namespace Priletra.life.Content.Doku.ViewModels
                     {
                         // The frozen check runs on a worker thread, and any frozen participant
                         // entry marks this entry frozen.
-                        var isFrozen = await Task.Run(() => LeistungenManager.Instance.GetFrozenTnEntries(dataItem).Any());
+                        var isFrozen = await Task.Run(() => LeistungenManager.Instance.GetFrozenTnEntries(new[] { dataItem }).Any());
 
                         this.Data = this.LeistungenVm.CurrentViewModel.GetLeistungViewModel(
-                                        dataItem: dataItem,
-                                        parameters: this.LeistungenVm.CurrentViewModel.DefaultVmParameters);
+                                        OriginalItem: dataItem,
+                                        Parameter: this.LeistungenVm.CurrentViewModel.DefaultVmParameters);
                         this.Data.IsFrozen            = isFrozen;
                         // The read-only flag comes from the source item and is captured before the
                         // query runs.
