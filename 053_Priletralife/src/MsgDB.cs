@@ -10,7 +10,6 @@ namespace Priletra.life
     {
         public static void ShowDbException(Exception e)
         {
-            Log.Error(e, "MsgDB::ShowDbException");
             Msg.Show("Datenbank", "Beim Zugriff auf die Datenbank ist ein Fehler aufgetreten.", e.Message, e, MsgIcons.ErrorMsg);
         }
     }

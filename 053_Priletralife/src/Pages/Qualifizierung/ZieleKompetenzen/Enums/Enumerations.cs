@@ -23,5 +23,9 @@ public enum FörderzielbereicheArt
     [Display2("Erweitert", "E", "Zeigt alle Förderzielbereiche inkl. der Förder- und Qualifizierungssequenzen an.")]
     Erweitert = 0,
     [Display2("Kompakt", "K", "Zeigt nur die Förderzielbereiche ohne den Förder- und Qualifizierungssequenzen an.")]
-    Kompakt = 1
+    Kompakt = 1,
+    [Display2("Kurzform", "A", "Zeigt die Förderzielbereiche in der Kurzform an.")]
+    AubobKurzform = 2,
+    [Display2("Detail gruppiert", "D", "Zeigt die Förderzielbereiche nach Thema gruppiert im Detail an.")]
+    DetailGruppiert = 3
 }
