@@ -156,7 +156,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 				}
 			});
 
-			LeistungParameters LeistungParameters = GetLeistungVmParameters(AuftragId: CurrentTn?.AuftragID, UserId: IdentityManager.User.UserId, LeistungserbringerPersonId: CurrentTn?.TeilnehmerID);
+			LeistungParameters LeistungParameters = GetLeistungVmParameters(null, CurrentTn?.AuftragID, IdentityManager.User.UserId, CurrentTn?.TeilnehmerID);
 			// Only single entries (EL) and group entries (EgG) can be created here; GL entries are
 			// only loaded, never created from this view.
 			return type switch
