@@ -39,10 +39,10 @@ namespace Priletra.life{
 		/// The entity's own category links; null where the entry has none.
 		/// </summary>
 		protected virtual IList<EntryBaseCategoryLinks> EntryCategoryLinks => null;
-		/// Weak events that an entry listens to (PropertyChangedEventManager) arrive here; an entry that listens overrides it.
-		protected virtual bool OnReceiveWeakEvent(Type managerType, object sender, EventArgs e) => false;
 		/// <summary>
+		/// Weak events that an entry listens to (PropertyChangedEventManager) arrive here; an entry that listens overrides it.
 		/// </summary>
+		protected virtual bool OnReceiveWeakEvent(Type managerType, object sender, EventArgs e) => false;
 		bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e) => OnReceiveWeakEvent(managerType, sender, e);
 
 		public CategoryDisplayViewModel[] AvailableTags
