@@ -53,7 +53,7 @@ namespace Priletra.life.Managers.Permissions
 		/// Matches by type or by type name; more than one match makes SingleOrDefault throw.
 		/// </summary>
 		public ViewPermission CurrentViewPermission => ViewPermissions?.SingleOrDefault(x =>
-			x.Type == HamburgerMenuSelectedItem?.NavigationTarget || HamburgerMenuSelectedItem?.NavigationTargetName == x.Type.Name);
+			x.Type == (HamburgerMenuSelectedItem as NavigationItem)?.NavigationTarget || (HamburgerMenuSelectedItem as NavigationItem)?.NavigationTargetName == x.Type.Name);
 
 		public bool HasCurrentViewAdminPermission => PermissionManager.HasAdminPermission(CurrentViewPermission);
 

@@ -371,7 +371,7 @@ namespace Priletra.life.Managers.Permissions
 			}
 			else if (page is CustomPage listPage)
 			{
-				name += $"[{listPage.TableId}]";
+				name += $"[{listPage.Page?.TableID}]";
 			}
 			else if (page is EintraegePage)
 			{

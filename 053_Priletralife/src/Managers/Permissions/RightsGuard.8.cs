@@ -119,7 +119,7 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
                         .Select(k => new
                         {
                             Objectname = k.Key,
-                            Right = k.Max(k1 => (AccessLevelKonten)MaxCalc.MaxAccessLevel(k1.Select(k2 => k2.Manage, k2 => k2.View, k2 => k2.Add))),
+                            Right = k.Max(k1 => (AccessLevelKonten)k1.Select(k2 => k2.Level).DefaultIfEmpty(0).Max()),
                         }).Where(flö => (int)flö.Right >= 10 && !String.IsNullOrWhiteSpace(flö.Objectname) &&
                                        BankKonten.Any(k => k.Item1 == flö.Objectname))
                         .Select(flö => new WritableTuple<int, AccessLevelKonten>
@@ -129,6 +129,109 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
                         }).ToArray();
                 }
                 return _Konten;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The rights in force now (not deleted, within their period) of the permission objects that
+    /// match, for this user, one of his groups or everyone, in this client or in all clients;
+    /// one entry per object, with an empty list where no right applies.
+    /// </summary>
+    IEnumerable<PermissionAccessModel> GetPermissions(QlDataContext dbContext, Expression<Func<Objects, bool>> objectFilter)
+    {
+        var now = DateTime.Now;
+        var userId = User?.UserId;
+        var clientId = IdentityManager.ClientId;
+        var groups = GruppenIDs.ToArray();
+        var objects = dbContext.Objects.AsNoTracking().Where(objectFilter).Select(o => new { o.ID, o.Objectname }).ToArray();
+        var ids = objects.Select(o => o.ID).ToArray();
+        var rights = dbContext.AccessRights.AsNoTracking().Where(r => ids.Contains(r.ObjectID) &&
+                r.TechDaten.Geloescht == false &&
+                (r.Zeitraum.Von == null || r.Zeitraum.Von < now) &&
+                (r.Zeitraum.Bis == null || r.Zeitraum.Bis > now) &&
+                (r.MandantID == null || r.MandantID == clientId) &&
+                (r.PersonID == null || r.PersonID == userId) &&
+                (r.TeilnehmerfilterID == null || groups.Contains(r.TeilnehmerfilterID.Value)))
+            .ToArray();
+        return objects.Select(o => new PermissionAccessModel { ObjectName = o.Objectname, Permissions = rights.Where(r => r.ObjectID == o.ID).ToList() }).ToArray();
+    }
+
+    /// <summary>
+    /// Contact categories with a right (objects of type Kontakt named by the category ID). Lower
+    /// levels give more access; across several rows the one with the most access wins. Admins and
+    /// categories without a right are not listed, so they stay writeable.
+    /// </summary>
+    IEnumerable<WritableTuple<int, AccessLevelKontakt>> KontaktKategorien
+    {
+        get
+        {
+            lock (SyncObject)
+            {
+                if (!IdentityManager.IsLoggedIn)
+                    return [];
+                var ClientId = IdentityManager.ClientId;
+                if (_KontaktKategorien == null || (DateTime.Now - _LastKontaktKategorienload).TotalSeconds > CacheTimeSec || _LastloadMandantIDKontakt != ClientId)
+                {
+                    if (MainModule.ActMandant == null)
+                        return _KontaktKategorien ?? [];
+                    _LastKontaktKategorienload = DateTime.Now;
+                    _LastloadMandantIDKontakt = ClientId;
+                    if (User.IsGlobalAdmin || User.IsClientAdmin)
+                        return _KontaktKategorien = [];
+                    using var dbContext = ConnectionManager.NewDataContext("KontaktKategorien");
+                    _KontaktKategorien = GetPermissions(dbContext, x => x.Objecttype == (int)ObjectTypen.Kontakt)
+                        .Where(k => k.Permissions.Count > 0 && int.TryParse(k.ObjectName, out _))
+                        .GroupBy(k => int.Parse(k.ObjectName), k => k.Permissions)
+                        .Select(k => new WritableTuple<int, AccessLevelKontakt>
+                        {
+                            Item1 = k.Key,
+                            Item2 = (AccessLevelKontakt)k.SelectMany(r => r).Min(r => r.Level)
+                        }).ToArray();
+                }
+                return _KontaktKategorien;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Libraries (document categories of kind 0, page objects "BibliothekPage[#ID]") with the
+    /// highest level of their rights; admins get admin access to every library of the client.
+    /// </summary>
+    IEnumerable<WritableTuple<int, AccessLevelPage>> Bibliotheken
+    {
+        get
+        {
+            lock (SyncObject)
+            {
+                if (!IdentityManager.IsLoggedIn)
+                    return [];
+                var ClientId = IdentityManager.ClientId;
+                if (_Bibliotheken == null || (DateTime.Now - _LastBibliothekenload).TotalSeconds > CacheTimeSec || _LastloadMandantIDLib != ClientId)
+                {
+                    if (MainModule.ActMandant == null)
+                        return _Bibliotheken ?? [];
+                    _LastBibliothekenload = DateTime.Now;
+                    _LastloadMandantIDLib = ClientId;
+                    using var dbContext = ConnectionManager.NewDataContext("Bibliotheken");
+                    if (User.IsGlobalAdmin || User.IsClientAdmin)
+                    {
+                        _Bibliotheken = dbContext.Dokumentkategorien.Where(x => x.KategorieArt == 0 && !x.TechDaten.Geloescht).Select(x => x.ID).ToArray()
+                            .Select(x => new WritableTuple<int, AccessLevelPage>(x, AccessLevelPage.L10_AdminAccess)).ToArray();
+                        return _Bibliotheken;
+                    }
+                    const string prefix = "BibliothekPage[#";
+                    _Bibliotheken = GetPermissions(dbContext, x => x.Objecttype == (int)ObjectTypen.Page && x.Objectname.StartsWith(prefix))
+                        .Select(k => new { Id = k.ObjectName.Substring(prefix.Length).TrimEnd(']'), k.Permissions })
+                        .Where(k => k.Permissions.Count > 0 && int.TryParse(k.Id, out _))
+                        .GroupBy(k => int.Parse(k.Id), k => k.Permissions)
+                        .Select(k => new WritableTuple<int, AccessLevelPage>
+                        {
+                            Item1 = k.Key,
+                            Item2 = (AccessLevelPage)k.SelectMany(r => r).Max(r => r.Level)
+                        }).ToArray();
+                }
+                return _Bibliotheken;
             }
         }
     }
