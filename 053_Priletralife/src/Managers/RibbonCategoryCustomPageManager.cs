@@ -50,7 +50,7 @@ namespace Priletra.life.Managers
                                                 .AsNoTracking()
                                                 .Where(x => (x.MandantID == null || x.MandantID.Value == IdentityManager.User.ClientId) &&
                                                              x.TechDaten.Geloescht == false &&
-                                                             (x.State == (Int16)Raldero.Types.Enums.CustomPageStates.Valid || x.State == (Int16)Raldero.Types.Enums.CustomPageStates.Neu))
+                                                             (x.State == Raldero.Types.Enums.CustomPageStates.Valid || x.State == Raldero.Types.Enums.CustomPageStates.Neu))
                                                 .Select(x => new CustomPageRibbonViewModel()
                                                 {
                                                     ribbonProperties = x.RibbonProperties,

@@ -43,7 +43,7 @@ namespace Priletra.life.Managers.Attributes
 		{
 			get
 			{
-				return !(Listings.Filterfelder.Any(x => x.IstTeilnehmerfilter || x.IstPersonenfilter)).ToVisibility();
+				return (!Listings.Filterfelder.Any(x => x.IstTeilnehmerfilter || x.IstPersonenfilter)).ToVisibility();
 			}
 		}
 

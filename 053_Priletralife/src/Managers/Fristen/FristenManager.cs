@@ -246,9 +246,9 @@ public class FristenManager
     {
         return movement switch
         {
-            FristVerschiebungsarten.Beibehalten => day,
-            FristVerschiebungsarten.biszumnächstenWerktag => IsWorkDay(day) ? day : GetNextWorkDay(day),
-            FristVerschiebungsarten.biszumvorherigenWerktag => IsWorkDay(day) ? day : GetPreviousWorkDay(day),
+            FristVerschiebungsarten.keine => day,
+            FristVerschiebungsarten.NächsterWerktag => IsWorkDay(day) ? day : GetNextWorkDay(day),
+            FristVerschiebungsarten.VorherigerWerktag => IsWorkDay(day) ? day : GetPreviousWorkDay(day),
             _ => throw new ArgumentOutOfRangeException(nameof(movement), movement, null)
         };
     }
