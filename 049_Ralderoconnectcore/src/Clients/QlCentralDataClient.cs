@@ -574,7 +574,7 @@ public class QlCentralDataClient : BearerHttpClient
     /// <param name="subIdentifier">Optionaler Identifikationscode als Text.</param>
     /// <param name="cancellationToken">Optionale Möglichkeit, den Request abzubrechen.</param>
     /// <returns>Null bei Fehler, ansonsten die ID des neuen Eintrags.</returns>
-    public async Task<ValueTuple<Guid?, string>> AddVorlagenManagerTemplateAsync( string appVersion, int usageType, string name, string description, string data, Stream fileStream, string fileName, string contentType, string navigationPath = null, int? auftragstyp = null, int? luvTyp = null, int? AGHBerichtTyp = null, string subIdentifier = null, CancellationToken cancellationToken = default )
+    public async Task<(Guid? TemplateId, string ErrorMessage)> AddVorlagenManagerTemplateAsync( string appVersion, int usageType, string name, string description, string data, Stream fileStream, string fileName, string contentType, string navigationPath = null, int? auftragstyp = null, int? luvTyp = null, int? AGHBerichtTyp = null, string subIdentifier = null, CancellationToken cancellationToken = default )
     {
         //Route = "VorlagenManagerVorlagen/{usageType}/{applicationType}"
 
@@ -837,7 +837,7 @@ public class QlCentralDataClient : BearerHttpClient
     /// <param name="data">Die Vorlage als stringifierter JSON-String.</param>
     /// <param name="cancellationToken">Optionale Möglichkeit, den Request abzubrechen.</param>
     /// <returns>Null bei Fehler, ansonsten die ID des neuen Eintrags.</returns>
-    public async Task<ValueTuple<Guid?, string>> AddEigeneSeiteTemplateAsync( string appVersion, int usageType, string name, string description, string data, Stream fileStream, string fileName, string contentType, string navigationPath = null, int? auftragstyp = null, int? AGHBerichtTyp = null, CancellationToken cancellationToken = default )
+    public async Task<(Guid? TemplateId, string ErrorMessage)> AddEigeneSeiteTemplateAsync( string appVersion, int usageType, string name, string description, string data, Stream fileStream, string fileName, string contentType, string navigationPath = null, int? auftragstyp = null, int? AGHBerichtTyp = null, CancellationToken cancellationToken = default )
     {
         // Route: "EigeneSeiten/{usageType}/{applicationType}"
 

@@ -41,7 +41,7 @@ namespace Priletra.life.Managers.RemoteTemplates.ViewModels
 			using var client = IdentityManager.GetCentralDataClient();
 			// The stream is disposed when the method ends, after the awaited upload has finished
 			// reading it.
-			await using var stream = TemplateItem.TemplateEntryFile.ToStream(binary: true, false, true);
+			await using var stream = TemplateItem.TemplateEntryFile.ToStream(true, false, true);
             // The file name also decides the content type, so renaming the entry file changes what
             // the server receives. SubIdentifier goes into the add, the replace and the list calls
             // alike.
@@ -75,7 +75,7 @@ namespace Priletra.life.Managers.RemoteTemplates.ViewModels
             if (SelectedItem == null) return;
 			using var client = IdentityManager.GetCentralDataClient();
 			// A new stream is opened for each call, so every replace sends the full file again.
-			await using var stream = TemplateItem.TemplateEntryFile.ToStream(binary: true, false, true);
+			await using var stream = TemplateItem.TemplateEntryFile.ToStream(true, false, true);
 			var (tSuccess, tErrorMessage) = await client.UpdateVorlagenManagerTemplateAsync(
 				SelectedItem.Id,
 				(int)Verwendung,
