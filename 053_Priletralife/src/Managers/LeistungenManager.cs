@@ -1355,10 +1355,10 @@ namespace Priletra.life.Managers
 
         #region Permissions
 
-        public bool CanWrite => PermissionManager.AllowSavePage(nameof(LeistungenPage));
-        public bool CanRead => PermissionManager.AllowViewPage(nameof(LeistungenPage));
-		public bool CanCreate => CanWrite && PermissionManager.AllowCommand(nameof(LeistungenPage), LeistungenPage.AddEntryCommand.Name);
-		public bool CanDelete => CanWrite && PermissionManager.AllowCommand(nameof(LeistungenPage), LeistungenPage.DeleteEntryCommand.Name);
+        public bool CanWrite => PermissionManager.AllowSavePage<LeistungenPage>();
+        public bool CanRead => PermissionManager.AllowViewPage<LeistungenPage>();
+		public bool CanCreate => CanWrite && PermissionManager.AllowCommand<LeistungenPage>(LeistungenPage.AddEntryCommand);
+		public bool CanDelete => CanWrite && PermissionManager.AllowCommand<LeistungenPage>(LeistungenPage.DeleteEntryCommand);
         #endregion
 
         #region Validations
