@@ -421,8 +421,8 @@ public partial class InvoiceManager
             SteuerNr = R.SteuerNr?.TrimString(20),
             UStIdNr = R.UStIdNr?.TrimString(20),
             KreditorBankverbindung = ClientFinAccount?.Konto,
-            IstBrutto = R.Kalkulationsmodus == (int)Rechnung_Kalkulationsmodi.Bruttopreise,
-            IstNetto = R.Kalkulationsmodus == (int)Rechnung_Kalkulationsmodi.Nettopreise,
+            IstBrutto = R.Kalkulationsmodus == (int)Kalkulationsmodi.Brutto,
+            IstNetto = R.Kalkulationsmodus == (int)Kalkulationsmodi.Netto,
             Referenz = new System.Dynamic.ExpandoObject()
         };
 
