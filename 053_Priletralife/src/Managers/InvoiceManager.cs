@@ -395,7 +395,7 @@ public partial class InvoiceManager
             GesamtNetto = R.GesamtbetragNetto,
             GesamtMwSt = totalTax,
             Art = R.Art,
-            ArtText = R.Art,
+            ArtText = (RechnungArten)R.Art,
             DatumDruck = R.DatumDruck,
             Leistungszeitraum = R.Leistungszeitraum,
             DatumRe = R.DatumRe,
