@@ -1478,6 +1478,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Color2 = QlGrayMedium,
         Color3 = QlGrayMedium,
         Color7 = QlGrayMedium,
+        Custom = QlGrayMedium,
         DNAIconColor = QlGreenDark,
         Danger = QlRedDark,
         Dark = Black,

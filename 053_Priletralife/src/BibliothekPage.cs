@@ -1151,44 +1151,5 @@ namespace Priletra.life
 
             return null;
         }
-
-        /// <summary>
-        /// The library category of an internal kind (participant files, order master files, own
-        /// files, ...): the current tenant's one, or the shared one for Intern and Log. A missing
-        /// category is created as the online library creates it (hidden from the ribbon, with an
-        /// empty root folder), named after the kind.
-        /// </summary>
-        public static Dokumentkategorien GetOrCreateInterneKategorie(InterneBibliotheksarten Art)
-        {
-            int? MandantID = Art == InterneBibliotheksarten.Intern || Art == InterneBibliotheksarten.Log ? null : IdentityManager.ClientId;
-            using var c = ConnectionManager.NewDataContext(nameof(GetOrCreateInterneKategorie));
-            var kategorie = c.Dokumentkategorien
-                .Where(b => b.KategorieArt == (int)Art && b.MandantenId == MandantID)
-                .OrderBy(b => b.ID)
-                .FirstOrDefault();
-            if (kategorie == null)
-            {
-                string Bezeichnung = Raldero.Infrastructure.EnumHelper.GetDisplayName(typeof(InterneBibliotheksarten), Art);
-                kategorie = new Dokumentkategorien()
-                {
-                    MandantenId = MandantID,
-                    KategorieArt = (int)Art,
-                    Reihenfolge = -1,
-                    RibbonAnzeige = false,
-                    Bezeichnung = Bezeichnung,
-                    Beschreibung = "Diese Bibliothek wurde automatisch angelegt."
-                };
-                kategorie.DokumentPfade.Add(new DokumentPfade()
-                {
-                    Bezeichnung = Bezeichnung,
-                    TechDaten = new TechDatenType(),
-                    L = 1,
-                    R = 2
-                });
-                c.Dokumentkategorien.Add(kategorie);
-                c.SaveChanges();
-            }
-            return kategorie;
-        }
     }
 }
