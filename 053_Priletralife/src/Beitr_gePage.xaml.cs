@@ -169,9 +169,9 @@ public partial class BeiträgePage : BasePage, IComponentConnector
             var rechnungskonfig = db.Rechnungskonfig.Where(k => k.MandantID == IdentityManager.ClientId && k.Rechnungsart == (int)Rechnungsarten.BeitragsRechnung && !k.TechDaten.Geloescht).ToArray();
             // Without a configured title, "Beitragsrechnung" is used. SingleOrDefault throws if
             // more than one title row exists. The same holds for the two texts below.
-            var RechnungstextVorlage = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungskonfigWerttyp.Titel).Select(st => st.Wert).DefaultIfEmpty("Beitragsrechnung").SingleOrDefault();
-            var RechnungsFusstext = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungskonfigWerttyp.Rechnungstext).Select(st => st.Wert).DefaultIfEmpty("").SingleOrDefault();
-            var ReParams_optionalerText = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungskonfigWerttyp.Freitext).Select(st => st.Wert).DefaultIfEmpty("").SingleOrDefault();
+            var RechnungstextVorlage = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardTitel).Select(st => st.Wert).DefaultIfEmpty("Beitragsrechnung").SingleOrDefault();
+            var RechnungsFusstext = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardText).Select(st => st.Wert).DefaultIfEmpty("").SingleOrDefault();
+            var ReParams_optionalerText = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardFußtext).Select(st => st.Wert).DefaultIfEmpty("").SingleOrDefault();
             // All positions use the first non-deleted tax type with a rate of 0. First throws if
             // there is none.
             var Steuer = db.Steuerarten.Where(y => y.Satz == 0 && !y.TechDaten.Geloescht).First();
@@ -323,7 +323,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                 {
                     var Position = new Rechnungspositionen
                     {
-                        Art = (int)RechnungspositionsTypes.RechnungsKopf,
+                        Art = (int)RechnungspositionArten.Textposition,
                         Bezeichnung = rechnungskopf_Personenzusatz
                     };
                     Rechnung.Positionen.Add(Position);
@@ -341,7 +341,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                      new Rechnungspositionen
                      {
                          Anzahl = 1,
-                         Art = (int)RechnungspositionsTypes.Standard,
+                         Art = (int)RechnungspositionArten.Manuell,
                          Bezeichnung = text1,
                          Einheit = "",
                          Einzelpreis = Beitrag.Betrag, //ggf. aliquot berechnet
@@ -362,7 +362,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                 double Netto = 0; double Brutto = 0;     //Gesamtsumme der Rechnung
                 // Header positions are left out of the totals. Only standard and subtotal
                 // positions are summed.
-                foreach (var RechnungPosition in Rechnung.Positionen.Where(x => x.Art == (int)RechnungspositionsTypes.Standard || x.Art == (int)RechnungspositionsTypes.Zwischensumme))
+                foreach (var RechnungPosition in Rechnung.Positionen.Where(x => x.Art == (int)RechnungspositionArten.Manuell || x.Art == (int)RechnungspositionArten.Zwischensumme))
                 {
                     double Anzahl = RechnungPosition.Anzahl == null ? 0 : (double)RechnungPosition.Anzahl;
                     double Rabatt = RechnungPosition.Rabatt == null ? 0 : (double)RechnungPosition.Rabatt;

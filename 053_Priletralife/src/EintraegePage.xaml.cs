@@ -135,11 +135,11 @@ namespace Priletra.life
         {
             AddMenuItem(CloseAndSaveActionMenu, "Schließen", Priletra.Navigator.BasePageCore.Icons.close);
             AddMenuItem(AddEntryCommand, "Neuen Eintrag erstellen", Priletra.Navigator.BasePageCore.Icons.add);
-            AddMenuItem(EditEntryCommand, "Gewählten Eintrag bearbeiten", Priletra.Navigator.BasePageCore.Icons.edit, enabled: false, label_color: Priletra.Navigator.BasePageCore.IconColors.Yellow);
-            AddMenuItem(DeleteEntryCommand, "Gewählte Einträge löschen", Priletra.Navigator.BasePageCore.Icons.delete, enabled: false, label_color: Priletra.Navigator.BasePageCore.IconColors.Red);
+            AddMenuItem(EditEntryCommand, "Gewählten Eintrag bearbeiten", Priletra.Navigator.BasePageCore.Icons.edit, Foreground: Priletra.Navigator.BasePageCore.IconColors.Yellow).IsEnabled = false;
+            AddMenuItem(DeleteEntryCommand, "Gewählte Einträge löschen", Priletra.Navigator.BasePageCore.Icons.delete, Foreground: Priletra.Navigator.BasePageCore.IconColors.Red).IsEnabled = false;
             // Moving reuses the edit command, with "MOVE" as its parameter.
             AddMenuItem(EditEntryCommand, "MOVE", "Eintrag übergeben/übernehmen", Priletra.Navigator.BasePageCore.Icons.add);
-            AddMenuItem(CopyEntryCommand, "Auswahl in andere Dokumentation übergeben", Priletra.Navigator.BasePageCore.Icons.copy, enabled: false, label_color: Priletra.Navigator.BasePageCore.IconColors.Blue);
+            AddMenuItem(CopyEntryCommand, "Auswahl in andere Dokumentation übergeben", Priletra.Navigator.BasePageCore.Icons.copy, Foreground: Priletra.Navigator.BasePageCore.IconColors.Blue).IsEnabled = false;
             AddMenuItem(AddAppointmentCommand, "Zur Wiedervorlage als Termin übernehmen", "appointment-add-small");
 
             // The EMAW item appears only when EMAW is active for the registration and the contract
@@ -149,13 +149,13 @@ namespace Priletra.life
             {
                 if (ActiveRegistration.Auftrag?.Typ?.Kuerzel != "AGH")
                 {
-                    AddMenuItem(SendEmawMessageCommand, "EMAW", "Mitteilung zum Eintrag senden", Priletra.Navigator.BasePageCore.Icons.umhuellung, label_color: Priletra.Navigator.BasePageCore.IconColors.Yellow);
+                    AddMenuItem(SendEmawMessageCommand, "EMAW", "Mitteilung zum Eintrag senden", Priletra.Navigator.BasePageCore.Icons.umhuellung, Foreground: Priletra.Navigator.BasePageCore.IconColors.Yellow);
                 }
             }
 
-            AddMenuItem(SendEmawMessageCommand, "MAIL", "E-Mail zum Eintrag senden", Priletra.Navigator.BasePageCore.Icons.mail, label_color: Priletra.Navigator.BasePageCore.IconColors.Red);
-            AddMenuItem(TopicEditCommand, "Themenliste bearbeiten", Priletra.Navigator.BasePageCore.Icons.edit, label_color: Priletra.Navigator.BasePageCore.IconColors.Blue);
-            AddMenuItem(ViewCommand, Ansichtstypen.AlleEinträge, "Ansicht: Alle Einträge", Priletra.Navigator.BasePageCore.Icons.view, label_color: Priletra.Navigator.BasePageCore.IconColors.Yellow);
+            AddMenuItem(SendEmawMessageCommand, "MAIL", "E-Mail zum Eintrag senden", Priletra.Navigator.BasePageCore.Icons.mail, Foreground: Priletra.Navigator.BasePageCore.IconColors.Red);
+            AddMenuItem(TopicEditCommand, "Themenliste bearbeiten", Priletra.Navigator.BasePageCore.Icons.edit, Foreground: Priletra.Navigator.BasePageCore.IconColors.Blue);
+            AddMenuItem(ViewCommand, Ansichtstypen.AlleEinträge, "Ansicht: Alle Einträge", Priletra.Navigator.BasePageCore.Icons.view, Foreground: Priletra.Navigator.BasePageCore.IconColors.Yellow);
             AddMenuItem(ViewCommand, Ansichtstypen.EinträgeAktuellerUser, "Ansicht: Eigene Einträge", Priletra.Navigator.BasePageCore.Icons.view);
 
             // This correction item is offered only to support users or on the developer database.

@@ -83,7 +83,7 @@ namespace Priletra.life
 				{
 					// Single() throws unless exactly one Kostenträger reference type exists. Its
 					// value becomes ba, the number compared against the customer number.
-					var ka = Enumerations.Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)ReferenzArtEnum.Kostenträger).Select(ra => ra.ID).Single();
+					var ka = Enumerations.Listings.ReferenzNrArten.Where(ra => ra.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(ra => ra.ID).Single();
 					foreach (var rn in value.ToArray())
 					{
 						Referenznummern.Add(rn);
@@ -366,7 +366,7 @@ namespace Priletra.life
 				// new number is removed and detached, so it is not saved with the wrong person.
 				if (_Selected != null)
                 {
-                    Referenznummern rn = _Selected.Referenznummern.Where(x => x.ArtID == Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)ReferenzArtEnum.Kostenträger).Select(r => r.ID).FirstOrDefault()).FirstOrDefault(); 
+                    Referenznummern rn = _Selected.Referenznummern.Where(x => x.ArtID == Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(r => r.ID).FirstOrDefault()).FirstOrDefault(); 
 					if (rn != null)
 					{
 						if (rn.ID > 0)
@@ -416,7 +416,7 @@ namespace Priletra.life
 
 					neuTn.Referenznummern.Add(new Referenznummern()
 					{
-						ArtID = Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)ReferenzArtEnum.Kostenträger).Select(r => r.ID).FirstOrDefault(),
+						ArtID = Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(r => r.ID).FirstOrDefault(),
 						Wert = emawData.Kundendaten.Kundennummer
 					});
 					neuTn.Staatsangehörigkeiten.Add(new Staatsangehörigkeiten() { LandID = Enumerations.Listings.Länder.Where(l => l.Code2 == "DE").Select(l => l.ID).FirstOrDefault() });
@@ -441,12 +441,12 @@ namespace Priletra.life
 				else
 				{
 					NewTn = null;
-					var rn = value.Referenznummern.Where(x => x.ArtID == Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)ReferenzArtEnum.Kostenträger).Select(r => r.ID).FirstOrDefault()).FirstOrDefault(); 
+					var rn = value.Referenznummern.Where(x => x.ArtID == Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(r => r.ID).FirstOrDefault()).FirstOrDefault(); 
 					if (rn == null)
 					{
 						value.Referenznummern.Add(new Referenznummern()
 						{
-							ArtID = Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)ReferenzArtEnum.Kostenträger).Select(r => r.ID).FirstOrDefault(),
+							ArtID = Enumerations.Listings.ReferenzNrArten.Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(r => r.ID).FirstOrDefault(),
 							Wert = emawData.Kundendaten.Kundennummer
 						});
 					}
@@ -798,5 +798,14 @@ namespace Priletra.life
                 emawData.RegistrierungID = 0;
             }
         }
+    }
+
+    /// <summary>
+    /// Zustaendigkeiten.InternArt of the measure's own responsibility (the primary carer of an enrolment, InternArt 1
+    /// as TnMassnahmeWizardWindow reads it), which the eM@w participant takes on.
+    /// </summary>
+    public enum ZustaendigkeitInternArt
+    {
+        Maßnahme = 1,
     }
 }

@@ -38,9 +38,9 @@ namespace Priletra.life
                 {
                     // On the old page type, deletion requires the row's status to be in
                     // NotArchivableEreignisStatus. If that set is null, deletion is never allowed.
-                    if (fe.DataContext is data.ViewClasses.EmawEreignis ev)
+                    if (fe.DataContext is EmawEreignis ev)
                         e.CanExecute = !IsReadOnly && !IsProcessing && ViewModel != null && (!ev.DeniedDelete) && (NotArchivableEreignisStatus?.Contains(ev.EmawEreignisStatus) ?? false);
-                    else if (fe.DataContext is data.ViewClasses.EmawTnGroup tg)
+                    else if (fe.DataContext is EmawTnGroup tg)
                         e.CanExecute = false;
                     else
                         e.CanExecute = false;
@@ -154,7 +154,7 @@ namespace Priletra.life
                 {
                     if (e.OriginalSource is FrameworkElement fe)
                     {
-                        if (fe.DataContext is data.ViewClasses.EmawEreignis ev)
+                        if (fe.DataContext is EmawEreignis ev)
                             dataItems = [ev];
                         else
                             dataItems = ViewModel.GetUnsigned();
@@ -421,7 +421,7 @@ namespace Priletra.life
             }
             else
             {
-                if (e.OriginalSource is FrameworkElement fe && fe.DataContext is data.ViewClasses.EmawEreignis ev)
+                if (e.OriginalSource is FrameworkElement fe && fe.DataContext is EmawEreignis ev)
                     e.CanExecute = !IsProcessing && ev.Unsigned && !ev.DeniedSign && MainModule.ActUser.IsClientAdmin;
                 else
                     e.CanExecute = !IsProcessing && ViewModel.GetUnsigned() != null && ViewModel.GetUnsigned().Any() && MainModule.ActUser.IsClientAdmin;

@@ -46,7 +46,7 @@ namespace Priletra.life
                 // is changed unless the answer is Yes.
                 if (Msg.Show(Strings.EmawSchnittstelle, entry.Count().SelectCaseNz("Nachricht löschen", "Nachrichten löschen"), $"Möchten Sie {entry.Length.SelectCaseNz($"die Nachricht {entry.FirstOrDefault()?.Bezeichnung}", "die {} Nachrichten")} wirklich löschen?\nJe nach Nachrichtentyp werden zusätzlich Daten geändert, damit die Nachricht später erneut erstellt werden kann.", MsgButtons.YesNo, MsgIcons.Question) == MsgResult.Yes)
                 {
-                    this.MainModule.ActivateSplashScreen("Nachrichten werden gelöscht...");
+                    MainModule.ActivateSplashScreen("Nachrichten werden gelöscht...");
 
                     foreach (var row in entry)
                     {
@@ -54,7 +54,7 @@ namespace Priletra.life
                         // local time and the acronym of the current user.
                         row.Data.TechDatenGeloescht = true;
                         row.Data.TechDatenGeloeschtDatum = DateTime.Now;
-                        row.Data.TechDatenGeloeschtUser = this.MainModule.ActUser.Acronym;
+                        row.Data.TechDatenGeloeschtUser = MainModule.ActUser.Acronym;
                         // Updates the grid row so it shows the deleted state before anything is
                         // saved.
                         row.Refresh();
@@ -302,7 +302,7 @@ namespace Priletra.life
                                     rec.AntwortEreignisId = null;
                                 }
 
-                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.AsaContingentPage));
+                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage));
                             }
                         }
 
@@ -330,7 +330,7 @@ namespace Priletra.life
                                 // Logs the ids of every corrected contingent, separated by
                                 // semicolons.
                                 Log.Info(String.Concat("Kontingent IDs ", String.Join("; ", recs.Select(x => x.ID)), " korrigiert: State==RemoteAcceptedLocalPending (13); EreignisIDBestaetigung => null"));
-                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.AsaContingentPage));
+                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage));
                             }
 
                             // Contingents created by this event, matched on EreignsID rather than
@@ -348,7 +348,7 @@ namespace Priletra.life
                                 }
 
                                 Log.Info(String.Concat("Kontingent IDs ", String.Join("; ", invalid.Select(x => x.ID)), " gelöscht (soft)."));
-                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.AsaContingentPage));
+                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage));
                             }
                         }
 
@@ -368,7 +368,7 @@ namespace Priletra.life
                                 }
 
                                 Log.Info(String.Concat("Kontingent IDs ", String.Join("; ", recs.Select(x => x.ID)), " korrigiert: State==RemoteAcceptedLocalPending (13); EreignisIDBestaetigung => null"));
-                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.AsaContingentPage));
+                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage));
                             }
 
                             var invalid = db.Kontingente.Where(x => x.TechDaten.Geloescht == false && x.EreignsID == EreignisId).ToArray();
@@ -382,7 +382,7 @@ namespace Priletra.life
                                 }
 
                                 Log.Info(String.Concat("Kontingent IDs ", String.Join("; ", invalid.Select(x => x.ID)), " gelöscht (soft)."));
-                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsAflex.Kontingent.AsaContingentPage));
+                                BasePage.MustReload(typeof(Priletra.life.Content.Auftrag.AsA.Kontingente.Views.AsaContingentPage));
                             }
                         }
                     }
@@ -404,7 +404,7 @@ namespace Priletra.life
 
                     // The splash screen is closed only on this confirmed path, after the save and
                     // the view updates.
-                    this.MainModule.DeactivateSplashScreen();
+                    MainModule.DeactivateSplashScreen();
                 }
             }
             finally

@@ -495,10 +495,10 @@ public abstract partial class PostfachPageBase
                         MainModule.TeilnehmerOperations.RefreshTn(emawD.Registrierung.TeilnehmerID!.Value);
 
                         if (!MainModule.TeilnehmerOperations.HasActive || MainModule.TeilnehmerOperations.GetActive().ID != emawD.Registrierung.TeilnehmerID!.Value)
-                            this.MainModule.TeilnehmerOperations.Open(emawD.Registrierung.TeilnehmerID!.Value);
+                            MainModule.TeilnehmerOperations.Open(emawD.Registrierung.TeilnehmerID!.Value);
 
-                        if (!this.MainModule.TeilnehmerOperations.HasActiveRegistration || (this.MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID ?? 0) != emawD.Registrierung.ID)
-                            this.MainModule.TeilnehmerOperations.ActivateRegistration(this.MainModule.ActiveGroupId!.Value, this.MainModule.TeilnehmerOperations.GetActive(), emawD.Registrierung);
+                        if (!MainModule.TeilnehmerOperations.HasActiveRegistration || (MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID ?? 0) != emawD.Registrierung.ID)
+                            MainModule.TeilnehmerOperations.ActivateRegistration(MainModule.ActiveGroupId!.Value, MainModule.TeilnehmerOperations.GetActive(), emawD.Registrierung);
                     }
                     else
                     {
@@ -509,10 +509,10 @@ public abstract partial class PostfachPageBase
                         if (reg != null && reg.TeilnehmerID.HasValue)
                         {
                             if (!MainModule.TeilnehmerOperations.HasActive || MainModule.TeilnehmerOperations.GetActive().ID != reg.TeilnehmerID!.Value)
-                                this.MainModule.TeilnehmerOperations.Open(reg.TeilnehmerID!.Value);
+                                MainModule.TeilnehmerOperations.Open(reg.TeilnehmerID!.Value);
 
-                            if (!this.MainModule.TeilnehmerOperations.HasActiveRegistration || (this.MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID ?? 0) != reg.ID)
-                                this.MainModule.TeilnehmerOperations.ActivateRegistration(this.MainModule.ActiveGroupId!.Value, this.MainModule.TeilnehmerOperations.GetActive(), reg);
+                            if (!MainModule.TeilnehmerOperations.HasActiveRegistration || (MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID ?? 0) != reg.ID)
+                                MainModule.TeilnehmerOperations.ActivateRegistration(MainModule.ActiveGroupId!.Value, MainModule.TeilnehmerOperations.GetActive(), reg);
                         }
                     }
 

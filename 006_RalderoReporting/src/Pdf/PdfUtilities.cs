@@ -48,7 +48,7 @@ public static partial class PdfUtilities
     /// <summary>
     /// Any read failure, including an unreadable stream, gives false rather than an exception.
     /// </summary>
-    public static bool CheckPdfA(Stream PdfStream)
+    public static bool CheckPdfA(this Stream PdfStream)
     {
         try
         {
@@ -68,7 +68,7 @@ public static partial class PdfUtilities
     /// The input is copied to a buffer so the document reads a seekable copy; the caller's stream
     /// is rewound only when it can seek, otherwise it is left at its end.
     /// </summary>
-    public static bool CheckSignature(Stream DocStream)
+    public static bool CheckSignature(this Stream DocStream)
     {
         try
         {
