@@ -89,7 +89,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                             ViewModel.Beiträge.Remove(item);
                         }
                     }
-                    SavePage(showBusy: false);
+                    SavePage();
                 }
                 break;
             case "FAKTURA":
@@ -136,7 +136,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                                 // status.
                                 foreach (var Beitrag in Beitragsliste)
                                     Beitrag.Status = (int)MitgliedsbeiträgeStatus.Sollstellung;
-                                SavePage(showBusy: false);
+                                SavePage();
                                 ViewModel.ClearBusy();
                                 Msg.Show("Sollstellung", "Ausführung beendet", $"Es wurden {(int)Result} Rechnungen aus den Beiträgen generiert.<br/><br/>Im Programmbereich FINANZEN{'→'}Rechnungsschreibung können Sie die Rechnungen einsehen, ändern und verarbeiten.", MsgButtons.OK, MsgIcons.Information, MsgResult.None);
                             }

@@ -276,7 +276,7 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.ContinueAbortRetry, MsgIcons.Error, MsgResult.Continue, Exception: Exception))
+                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.ContinueAbortRetry, MsgIcons.Error, MsgResult.Continue, LastException: Exception))
                 {
                     // Continue and Abort both end loading, but only Continue clears the busy
                     // state. Retry returns false, so the load runs again.
@@ -335,7 +335,7 @@ namespace Priletra.life
                 }
                 catch (Exception ex)
                 {
-                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.ContinueAbortRetry, MsgIcons.Error, MsgResult.Continue, Exception: ex))
+                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.ContinueAbortRetry, MsgIcons.Error, MsgResult.Continue, LastException: ex))
                     {
                         case MsgResult.Abort:
                             // Abort reports success without saving, while Continue returns false.

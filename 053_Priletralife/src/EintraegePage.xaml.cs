@@ -872,7 +872,7 @@ namespace Priletra.life
                 relatedStdLeistung.AcceptValues();
 
                 db.Leistungen.Add(relatedStdLeistung.OriginalItem);
-                SavePage(refreshData: false, closeLbr: false);
+                SavePage();
                 relatedStdLeistung.RestoreOriginalValues();
             }
             else
@@ -881,7 +881,7 @@ namespace Priletra.life
             }
 
             ViewModel.SelectedEntry.LeistungID = relatedStdLeistung.Id;
-            SavePage(refreshData: false, closeLbr: false);
+            SavePage();
         }
 
         private Raldero.Types.Enums.LeistungserfassungQuellen GetLeistungserfassungQuelle(Raldero.Types.Enums.Eintragstypen eintragsart)

@@ -199,7 +199,7 @@ namespace Priletra.life
 			{
 				Raldero.Components.Dialogs.Msg.Show("Thema speichern", "Speichern nicht möglich",
 					"Es trat ein Fehler beim Speichern der Änderungen auf. Die Fehleranalyse enthält weitere Einzelheiten.",
-					ex: ex);
+					detail: ex);
 			}
 			else
 			{

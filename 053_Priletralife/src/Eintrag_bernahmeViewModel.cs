@@ -107,7 +107,7 @@ namespace Priletra.life
                 // changed.
                 if (!MainModule.GetRightsManager().AllowSavePage(typeof(LeistungenPage),
                         Array.Empty<object>(),
-                        zuständigkeitart: PageRightZuständigkeitart.Teilnehmer))
+                        Zuständigkeitart: PageRightZuständigkeitart.Teilnehmer))
                 {
                     Msg.Show("Berechtigungen", "Keine Berechtigung",
                         $"Sie besitzen keine ausreichenden Berechtigungen, um einen Eintrag in der " +

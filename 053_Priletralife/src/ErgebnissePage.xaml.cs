@@ -228,14 +228,14 @@ namespace Priletra.life
                     Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, "Fehlende Angaben",
                         "Jede Ausprägung des ESF-Fragenbogens muss angegeben werden." +
                         "<br/><br/>Treffen Sie für jede Ausprägung eine Auswahl und wiederholen Sie den Vorgang.",
-                        IconPriletra: Raldero.Components.Dialogs.MsgIcons.Exclamation);
+                        icon: Raldero.Components.Dialogs.MsgIcons.Exclamation);
                 }
             }
             else
             {
                 Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, "Keine Berechtigung",
                     "Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.",
-                    IconPriletra: Raldero.Components.Dialogs.MsgIcons.Lock);
+                    icon: Raldero.Components.Dialogs.MsgIcons.Lock);
             }
         }
 

@@ -968,7 +968,7 @@ namespace Priletra.life
             if (KundeID == null || KundeID.Value == 0) return;
 
             // Saves through the page without saving the case itself or reloading the list.
-            Parent.SavePage(saveVorgang: false, redoLv: false);
+            Parent.SavePage();
 
         }
 

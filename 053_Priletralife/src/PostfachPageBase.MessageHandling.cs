@@ -64,7 +64,7 @@ public abstract partial class PostfachPageBase
                "Teilnehmer zuweisen",
                "Maßnahme wurde nicht gefunden.",
                "Die Maßnahme zu diesen EMAW-Daten wurde nicht gefunden möglicherweise wurde sie gelöscht.",
-               ch: Raldero.Components.Dialogs.MsgIcons.Critical);
+               icon: Raldero.Components.Dialogs.MsgIcons.Critical);
 
             return;
 
@@ -624,7 +624,7 @@ public abstract partial class PostfachPageBase
                           "Tn bereits zugeordnet",
                           ("Die Tn ist bereits einer Maßnahme mit diesen Ereignissen zugeordnet." +
                             "<br/>Möglicherweise wurden die Maßnahmenummern in 2 verschiedenen Maßnahmen hinterlegt oder ein anderer Benutzer hat den Tn gerade zugeordnet."),
-                          ch: Raldero.Components.Dialogs.MsgIcons.Warning
+                          icon: Raldero.Components.Dialogs.MsgIcons.Warning
                           );
                 }
             }

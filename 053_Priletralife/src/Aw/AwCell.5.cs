@@ -109,7 +109,7 @@ namespace Priletra.life.Aw
                     // saving.
                     if (Grid.Panel?.Overlay != null && !Grid.Panel.Overlay.ContextOpen)
                     {
-                        page.SavePage(Force: false, UpdateToolbarOnly: false, UpDate: null, ProgressId: 0, NoValidation: false);
+                        page.SavePage();
                     }
                 }
                 Changed("Fehl");
@@ -210,7 +210,7 @@ namespace Priletra.life.Aw
                     // The page is saved at once only while the overlay's context menu is closed.
                     if (Grid.Panel?.Overlay != null && !Grid.Panel.Overlay.ContextOpen)
                     {
-                        page.SavePage(Force: false, UpdateToolbarOnly: false, UpDate: null, ProgressId: 0, NoValidation: false);
+                        page.SavePage();
                     }
                 }
                 Changed("AW");
@@ -302,7 +302,7 @@ namespace Priletra.life.Aw
                     // closed.
                     if (Grid.Panel?.Overlay != null && !Grid.Panel.Overlay.ContextOpen)
                     {
-                        page.SavePage(Force: false, UpdateToolbarOnly: false, UpDate: null, ProgressId: 0, NoValidation: false);
+                        page.SavePage();
                     }
                 }
                 Changed("Plan");
