@@ -92,7 +92,7 @@ namespace Priletra.life
 
       #endregion
       #region Methods
-      public Teilnahmeverlauf GetRegistrierung(KundeTyp Tn, MassnahmeTyp Maßnahme, TraegerTyp Träger, string TeilVerf, ref List<Auftraege> Aufträge, DefinedTypes DefinedTyp = DefinedTypes.none, bool NeedAwSchlüssel = false)
+      public Teilnahmeverlauf GetRegistrierung(KundeTyp Tn, MassnahmeTyp Maßnahme, TraegerTyp Träger, string TeilVerf, ref List<Auftraege> Aufträge, DefinedTypes DefinedTyp = DefinedTypes.none, bool NeedAwSchlüssel = false, bool create = true)
       {
          // Registrations already marked deleted are never matched. SingleOrDefault throws if more
          // than one live registration carries this customer's CoSachID, so duplicates stop the
@@ -146,6 +146,8 @@ namespace Priletra.life
                Daten.Traeger = Träger;
             }
          }
+         // create: false (an exit report) only looks the registration up and creates none.
+         if (TN == null && !create) return null;
          if (TN == null)
          {
             #region Verlauf anlegen
