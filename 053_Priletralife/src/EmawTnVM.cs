@@ -189,8 +189,8 @@ namespace Priletra.life
 
 			// Property-change notifications are raised through delayed processes on the dispatcher
 			// so that background loads do not raise UI events directly.
-			_StopSearchChanged = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(StopSearch)); }, 10, Int32.MaxValue, ProcessExecutionThread: DispatcherPriority.Normal);
-			_FinishSearchChanged = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(FinishedSearch)); }, 1000, Int32.MaxValue, ProcessExecutionThread: DispatcherPriority.Normal);
+			_StopSearchChanged = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(StopSearch)); }, 10, Int32.MaxValue, Priorität: DispatcherPriority.Normal);
+			_FinishSearchChanged = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(FinishedSearch)); }, 1000, Int32.MaxValue, Priorität: DispatcherPriority.Normal);
             _ShowTnChanged = new DelayedSubProcess(ProcessExecutionMode.Wait, () =>
 			{
 				if (!FinishedSearch)
@@ -210,8 +210,8 @@ namespace Priletra.life
 
                 }
                 TDispatcher.Start();
-			}, 200, 1000, ProcessExecutionThread: DispatcherPriority.Normal);
-			TDispatcher = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(Teilnehmer)); }, 200, Int32.MaxValue, ProcessExecutionThread: DispatcherPriority.Normal);
+			}, 200, 1000, Priorität: DispatcherPriority.Normal);
+			TDispatcher = new DelayedSubProcess(ProcessExecutionMode.StartNew, () => { Changed(nameof(Teilnehmer)); }, 200, Int32.MaxValue, Priorität: DispatcherPriority.Normal);
 		}
 
 		/// <summary>

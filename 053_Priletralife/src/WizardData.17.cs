@@ -138,7 +138,7 @@ namespace Priletra.life
                             // Days whose kind maps to EmawDefinedTypes.none are not booked.
                             if (Tagesartengruppe != EmawDefinedTypes.none)
                             {
-                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i));
+                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }
                         }
                     }
@@ -158,7 +158,7 @@ namespace Priletra.life
                             var Tagesartengruppe = customer.AuspraegungToTagesartgruppe(Tag.auspraegung);
                             if (Tagesartengruppe != EmawDefinedTypes.none)
                             {
-                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i));
+                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }
                         }
                     }
@@ -178,7 +178,7 @@ namespace Priletra.life
                             var Tagesartengruppe = customer.AuspraegungToTagesartgruppe(Tag.auspraegung);
                             if (Tagesartengruppe != EmawDefinedTypes.none)
                             {
-                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i));
+                                Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }
                         }
                     }

@@ -56,7 +56,7 @@ namespace seltania.controlsWPF
         protected bool Result;
         protected readonly Dictionary<object, bool> Results = new();
         /// <summary>True while a result is asked for again without cached values.</summary>
-        protected bool ForceCheck;
+        public bool ForceCheck;
 
         protected ConditionBase(bool Inverse = false)
         {

@@ -38,6 +38,8 @@ namespace Raldero.Infrastructure.Threading
         SingleExecution = RunOnce,
         IndividualExecution = Dispatcher,
         Delayed = Dispatcher,
+        // 053's eM@w participant search: StartNew raises a bound model's change on the dispatcher.
+        StartNew = Dispatcher,
         InteractiveOnly = Dispatcher,
         // 053's LBR code search: while typing, each start replaces the waiting one (the one before
         // the last is dropped), like HaltAndReview.
