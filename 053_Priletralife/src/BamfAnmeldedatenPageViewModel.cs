@@ -263,4 +263,14 @@ namespace Priletra.life
         private void RemoveCallback(BamfEinschränkung obj) => obj.SetChangedCallback(null);
         #endregion
     }
+
+    /// <summary>
+    /// Schuldaten.BamfVerfahren: the BAMF procedure of a registration (0 while none is set), numbered as
+    /// BamfDatentypen numbers the two registrations (AnmeldungErstverfahren 1, AnmeldungWiederholverfahren 2).
+    /// </summary>
+    public enum BamfVerfahrensarten : byte
+    {
+        Erstverfahren = 1,
+        Wiederholerverfahren = 2,
+    }
 }
