@@ -23,7 +23,7 @@ namespace Priletra.life
             // The property notifications are grouped in one delayed process, so many list changes
             // need not raise them one by one.
             UpdatePersonen = new Raldero.Components.Threading.DelayedSubProcess(
-                Raldero.Components.Threading.ProcessExecutionMode.Single,
+                Raldero.Infrastructure.Threading.ProcessExecutionMode.Single,
                 () =>
                 {
                     Changed(nameof(Personen));
@@ -31,7 +31,7 @@ namespace Priletra.life
                     Changed(nameof(HasPersonenToExport));
                 }, maxdelay: int.MaxValue);
             UpdateZeiten = new Raldero.Components.Threading.DelayedSubProcess(
-               Raldero.Components.Threading.ProcessExecutionMode.Single,
+               Raldero.Infrastructure.Threading.ProcessExecutionMode.Single,
                () =>
                {
                    Changed(nameof(Zeiten));

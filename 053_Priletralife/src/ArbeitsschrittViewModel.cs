@@ -15,7 +15,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using System.Xml;
-using ExtendedVorgangType = Priletra.life.data.ExtendedVorgangType;
+using ExtendedVorgangType = Priletra.life.ExtendedVorgangType;
 using Priletra.life;
 using Priletra.life.Components.Passwordview;
 

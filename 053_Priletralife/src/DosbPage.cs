@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using System;
 using Raldero.Components;
 using Raldero.Components.UI;

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using DevExpress.XtraRichEdit;
 using Priletra.life.Identity;
 using Raldero.Components.Threading;

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 #nullable enable
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;

@@ -14,7 +14,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Resources;
 using Msg = Raldero.Components.Dialogs.Msg;
-using Log = Raldero.Components.Log;
+using Log = Priletra.life.Log;
 
 namespace Priletra.life
 

@@ -38,7 +38,7 @@ public class NewPersonWizardViewModel : ViewModelBase
     /// Read on each access from the tenant settings.
     /// </summary>
     public Visibility PersonSimilarityCheckVisibility
-        => (MandantDbSettings.Default.PersonSimilarityCheckMode != PersonSimilarityCheckMode.Disabled).ToVisibility();
+        => (MandantDbSettings.Default.PersonSimilarityCheckMode != Raldero.Types.Enums.PersonSimilarityCheckScope.Deactivated).ToVisibility();
 
     public PersonDuplicatesViewModel PersonDuplicatesVm
     {

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

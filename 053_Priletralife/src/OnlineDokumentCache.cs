@@ -393,7 +393,7 @@ namespace Priletra.life
 			}
 		}
 
-		private static readonly DelayedSubProcess RefreshLater = new(Raldero.Components.Threading.ProcessExecutionMode.Reset, new Action(RefreshList), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+		private static readonly DelayedSubProcess RefreshLater = new(Raldero.Infrastructure.Threading.ProcessExecutionMode.Reset, new Action(RefreshList), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
 		private static void RefreshList()
 		{
 			if (System.Windows.Application.Current.MainWindow != null && System.Windows.Application.Current.MainWindow is MainWindow)
@@ -580,7 +580,7 @@ namespace Priletra.life
 			/// <param name="CRC32">Die CRC32 Prüfsumme des Dateiinhaltes, zur Erkennung von Änderungen</param>
 			public FileCache(string FolderPath, string Filename, string Fullpath, int CRC32, int FileID, int Version, long Size, int PfadID, int TypID)
 			{
-				SaveLater = new(Raldero.Components.Threading.ProcessExecutionMode.Reset, new Action<int>(Save), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+				SaveLater = new(Raldero.Infrastructure.Threading.ProcessExecutionMode.Reset, new Action<int>(Save), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
 				MandantID = Identity.IdentityManager.ClientId;
 				this.FileID = FileID;
 				this.Version = Version;
@@ -601,7 +601,7 @@ namespace Priletra.life
 
 			private FileCache()
 			{
-				SaveLater = new(Raldero.Components.Threading.ProcessExecutionMode.Reset, new Action<int>(Save), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+				SaveLater = new(Raldero.Infrastructure.Threading.ProcessExecutionMode.Reset, new Action<int>(Save), 500, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
 				isUsedBy = -1;
 			}
 

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using DevExpress.Xpf.Grid;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
