@@ -306,6 +306,13 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         return this.AddMenuItem(ClickEventHandler, ref nullORcmd, ref nullORobject, Header, this.GetIconResourceKey(Icon), BeginGroup, FirstField(Foreground).Name, FirstField(Background).Name, ForceLoadInModal);
     }
 
+    public ActionMenuItem AddMenuItem(RoutedEventHandler ClickEventHandler, string Header, string Icon = null, bool BeginGroup = false)
+    {
+        ICommand nullORcmd = null;
+        object nullORobject = null;
+        return this.AddMenuItem(ClickEventHandler, ref nullORcmd, ref nullORobject, Header, Icon, BeginGroup, null, null);
+    }
+
     public ActionMenuItem AddMenuItem(ICommand Command, string Header, string Icon = null, bool BeginGroup = false)
     {
         RoutedEventHandler NULL = null;
@@ -1242,6 +1249,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Back = LinkFromIcon,
         BackArchive = Folder,
         Bearbeiten = EditIcon,
+        BecSave = SaveIcon,
         Beenden = CloseIcon,
         BlueEdit = EditIcon,
         BtnClose = CloseIcon,
@@ -1263,6 +1271,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         CopyToOtherCategory = CopyIcon,
         CreateIcon = AddIcon,
         Cross = CloseIcon,
+        Cross2 = CloseIcon,
         Dashboard = eye,
         Data = FileEdit,
         Datei = FileEdit,
@@ -1349,6 +1358,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Paste = CopyIcon,
         Payment_25x25 = CalcIcon,
         Pencil = EditIcon,
+        PlusCircled = AddIcon,
         PopupClose = CloseIcon,
         PositionShowAll = eye,
         Printer = PrintIcon,
@@ -1402,6 +1412,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         X = EditMainIcon,
         Xmark = CloseIcon,
         _delete = DeleteIcon,
+        _new = AddIcon,
         accept = CheckIcon,
         add = AddIcon,
         addToList = AddIcon,
@@ -1491,6 +1502,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         DeprecatedBlueClassic = QlBlueDark,
         DeprecatedGreenClassic = QlGreenDark,
         DeprecatedRedClassic = QlRedDark,
+        Dunkelblau = QlBlueDark,
         Error = QlRedDark,
         Failure = QlRedDark,
         Gelb = QlYellowDark,

@@ -11,7 +11,12 @@ namespace Priletra.Navigator
             Teilnehmer,
             Adressen,
             Konten,
-            SchedulerResources
+            SchedulerResources,
+            Off,
+            Neu,
+            MandantenAdressbuch,
+            PersonenKonto,
+            ObjectList
         }
 
         bool AllowChangeRights(BasePageCore Page);

@@ -29,14 +29,14 @@ namespace Priletra.life
                     Changed(nameof(Personen));
                     Changed(nameof(PersonenCount));
                     Changed(nameof(HasPersonenToExport));
-                }, maxdelay: int.MaxValue);
+                }, StdMaxDelay: int.MaxValue);
             UpdateZeiten = new Raldero.Components.Threading.DelayedSubProcess(
                Raldero.Infrastructure.Threading.ProcessExecutionMode.Single,
                () =>
                {
                    Changed(nameof(Zeiten));
                    Changed(nameof(ZeitenCount));
-               }, maxdelay: int.MaxValue);
+               }, StdMaxDelay: int.MaxValue);
 
         }
 

@@ -60,6 +60,18 @@ public class AddressSelectEdit : SelectEditBase<RecipientSourceViewModel>
     }
 
     /// <summary>
+    ///     Called when the SelectEditBaseDialog was confirmed by the user; takes the first selected address.
+    /// </summary>
+    public override void DialogConfirmed()
+    {
+        // Only the first selected recipient is taken; with no selection the value becomes null.
+        EditValue = ((System.Collections.Generic.IEnumerable<RecipientSourceViewModel>)NewSelectedItems).FirstOrDefault()?.Address;
+
+        // Clear/Reload
+        Items.Clear();
+    }
+
+    /// <summary>
     ///     Called when the SelectEditBaseDialog was cancelled by the user; clears the items.
     /// </summary>
     public override void DialogCancelled()

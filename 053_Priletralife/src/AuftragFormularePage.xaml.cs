@@ -101,18 +101,18 @@ namespace Priletra.life
             // The command parameter becomes the tag: "Add" creates from a template and "Upload"
             // stores a file. AddFormularCommandCanExecute branches on it.
             AddMenuItem(AddFormularCommand, "Upload", "Maßnahmerelevantes Dokument ablegen", Icons.IconAdd, false);
-            AddMenuItem(EditCommand, "Formularangaben bearbeiten", Icons.IconNew, false, iconBackgroroundColor: IconColors.StandAlone);
+            AddMenuItem(EditCommand, "Formularangaben bearbeiten", Icons.IconNew, false, Background: IconColors.StandAlone);
             AddMenuItem(OpenFormularCommand, "Dokument öffnen", Icons.IconOpen);
             // "EDIT" makes the open command open the file for editing rather than viewing.
             AddMenuItem(OpenFormularCommand, "EDIT", "Dokument bearbeiten", Icons.IconOpen, false);
             AddMenuItem(PrintFormularCommand, "Dokument drucken", Icons.IconPrint, false, IconColors.Blue);
             AddMenuItem(SendFormularCommand, "Dokument versenden...", Icons.IconFormular);
-            AddMenuItem(DelFormularCommand, "Formular löschen", Icons.IconDelete, iconBackgroroundColor: IconColors.Red);
+            AddMenuItem(DelFormularCommand, "Formular löschen", Icons.IconDelete, Background: IconColors.Red);
 
             // The template editor is listed only for support users.
             if (IdentityManager.User.IsSeltaniaSupport)
             {
-                AddMenuItem(GotoVorlagenCommand, "Formulare bearbeiten", Icons.IconGrid, iconBackgroroundColor: IconColors.BlackSecondAction);
+                AddMenuItem(GotoVorlagenCommand, "Formulare bearbeiten", Icons.IconGrid, Background: IconColors.BlackSecondAction);
             }
         }
 

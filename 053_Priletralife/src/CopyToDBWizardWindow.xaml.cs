@@ -121,7 +121,7 @@ public partial class CopyToDBWizardWindow : ThemedWindow
 	{
 		// Only user-driven navigation is checked; programmatic moves, such as the one after a
 		// sign-in, skip the requirement checks.
-		if ((e.SelectionFlags & WizardSelectionFlags.External) == WizardSelectionFlags.External)
+		if ((e.SelectionFlags & WizardPageSelectionFlags.External) == WizardPageSelectionFlags.External)
 		{
 			if (e.OldSelectedPage == ChooseCopyPage)
 			{

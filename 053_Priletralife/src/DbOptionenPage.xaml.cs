@@ -18,9 +18,9 @@ namespace Priletra.life
     {
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.SaveAndClose, BasePageCore.Icons.Check, iconColor: BasePageCore.IconColors.Success, menuItemColor: BasePageCore.IconColors.Default);
+            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.SaveAndClose, BasePageCore.Icons.Check, Foreground: BasePageCore.IconColors.Success, Background: BasePageCore.IconColors.Default);
 
-            AddMenuItem(CancelActionMenu, Priletra.life.Resources.Strings.Cancel, BasePageCore.Icons.Cancel, iconColor: BasePageCore.IconColors.Failure, menuItemColor: BasePageCore.IconColors.Default);
+            AddMenuItem(CancelActionMenu, Priletra.life.Resources.Strings.Cancel, BasePageCore.Icons.Cancel, Foreground: BasePageCore.IconColors.Failure, Background: BasePageCore.IconColors.Default);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Priletra.life
             {
                 // Choosing Cancel in the error dialog returns true, letting the page close despite
                 // the failed save; OK keeps it open.
-                if (Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Speichern", e.Message + (e.InnerException != null ? "<br /><br /><u>Inner Exception:</u><br />" + e.InnerException.Message : ""), MsgButtons.OKCancel, MsgIcons.Error, ex: e) == MsgResult.Cancel)
+                if (Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Speichern", e.Message + (e.InnerException != null ? "<br /><br /><u>Inner Exception:</u><br />" + e.InnerException.Message : ""), MsgButtons.OKCancel, MsgIcons.Error, exception: e) == MsgResult.Cancel)
                     return true;
 
                 return false;

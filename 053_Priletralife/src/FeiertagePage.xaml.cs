@@ -79,9 +79,9 @@ namespace Priletra.life
             // All three entries share CalculateCommand and differ only in the parameter.
             // CalculateCommandCanExecute compares that parameter with the selected country's
             // Code2, so only the button for the current country is enabled.
-            AddMenuItem(CalculateCommand, "DE", Strings.TopFeiertageBerechnenDeutschland, Icons.Configuration, iconColor: IconColors.BlauMittel, isGroupMainButton: true);
-            AddMenuItem(CalculateCommand, "AT", Strings.TopFeiertageBerechnenÖsterreich, Icons.Configuration, iconColor: IconColors.BlauMittel);
-            AddMenuItem(CalculateCommand, "CH", Strings.TopFeiertageBerechnenSchweiz, Icons.Configuration, iconColor: IconColors.BlauMittel);
+            AddMenuItem(CalculateCommand, "DE", Strings.TopFeiertageBerechnenDeutschland, Icons.Configuration, Foreground: IconColors.BlauMittel, BeginGroup: true);
+            AddMenuItem(CalculateCommand, "AT", Strings.TopFeiertageBerechnenÖsterreich, Icons.Configuration, Foreground: IconColors.BlauMittel);
+            AddMenuItem(CalculateCommand, "CH", Strings.TopFeiertageBerechnenSchweiz, Icons.Configuration, Foreground: IconColors.BlauMittel);
 
             AddMenuItem(AddCommand, Strings.MenuHolidayNew, Icons.Plus, true, IconColors.Azure);
             AddMenuItem(EditCommand, Strings.MenuHolidayEdit, Icons.Edit, false);

@@ -112,13 +112,13 @@ namespace Priletra.life
 
 			if (result is Exception e) 
 			{
-				Msg.Show(s: 
+				Msg.Show(
 					"Feiertage berechnen", 
-					m: "Fehler bei der Berechnung", 
-					detaillierteFehleranalyse: "Es trat ein Fehler beim Durchführen der Berechnung auf. Die Fehleranalyse enthält die Details.", 
-					b: MsgButtons.Ok, 
-					ico: MsgIcons.Error,
-                    exc: e);
+					"Fehler bei der Berechnung", 
+					"Es trat ein Fehler beim Durchführen der Berechnung auf. Die Fehleranalyse enthält die Details.", 
+					MsgButtons.Ok, 
+					MsgIcons.Error,
+                    exception: e);
 			} 
 			else 
 			{
@@ -130,12 +130,12 @@ namespace Priletra.life
 
 				// SelectCase picks the wording for zero, one or many holidays. The "{}"
 				// placeholder takes the count.
-				Msg.Show(s: 
+				Msg.Show(
 					"Feiertage berechnen", 
-					m: "Berechnung abgeschlossen", 
-					detaillierteFehleranalyse: "Die Berechnung der Feiertage ist abgeschlossen. Dabei wurden " + addedHolidays.Count.SelectCase("kein Feiertag", "ein Feiertag", "{} Feiertage") + " hinzugefügt.<br/><br/>Überprüfen Sie das Ergebnis.", 
-					b: MsgButtons.Ok,
-					ico: MsgIcons.Information);
+					"Berechnung abgeschlossen", 
+					"Die Berechnung der Feiertage ist abgeschlossen. Dabei wurden " + addedHolidays.Count.SelectCase("kein Feiertag", "ein Feiertag", "{} Feiertage") + " hinzugefügt.<br/><br/>Überprüfen Sie das Ergebnis.", 
+					MsgButtons.Ok,
+					MsgIcons.Information);
 			}
         }
 

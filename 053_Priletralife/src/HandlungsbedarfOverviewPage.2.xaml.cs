@@ -157,7 +157,7 @@ namespace Priletra.life
         private void XamComboEditor_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
 
-            ComboBoxEdit comboBoxEdit = (ComboBoxEdit)sender;
+            DevExpress.Xpf.Editors.ComboBoxEdit comboBoxEdit = (DevExpress.Xpf.Editors.ComboBoxEdit)sender;
             // A null OldValue means this is the first selection, such as when the page sets its
             // initial value, so no refresh runs for it. Only later user changes reload the data.
             if (e.OldValue != null)

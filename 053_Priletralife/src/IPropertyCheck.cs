@@ -1,4 +1,5 @@
 using System;
+using Raldero.Types;
 
 namespace Priletra.life
 {

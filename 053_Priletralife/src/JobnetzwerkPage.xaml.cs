@@ -107,7 +107,7 @@ public partial class JobnetzwerkPage : BasePage
                         // In this dialog, OK is the first custom button ("Betreuer"). Any other
                         // result, including closing the dialog, makes the current user the
                         // placement officer.
-                        if (Msg.Show("Vermittler", "Wer soll der Vermittler sein?", $"Sie sind nicht als Betreuer des Tn in den Teilnahmedaten eingetragen.<br/>Standardmäßig ist der primäre Betreuer auch der Vermittler im Jobportal.<br/>Soll der primäre Betreuer ({mitarbeiter.Mitarbeiter.User.Kürzel}) als Vermittler eingetragen werden oder Sie selbst ({MainModule.ActUser.Acronym})?", new MsgCustomButtons {Button1Content = "Betreuer", Button2Content = "Aktueller Benutzer", MsgButtons = MsgButtons.OKCancel}, statusIcon: MsgIcons.Question) == MsgResult.Ok)
+                        if (Msg.Show("Vermittler", "Wer soll der Vermittler sein?", $"Sie sind nicht als Betreuer des Tn in den Teilnahmedaten eingetragen.<br/>Standardmäßig ist der primäre Betreuer auch der Vermittler im Jobportal.<br/>Soll der primäre Betreuer ({mitarbeiter.Mitarbeiter.User.Kürzel}) als Vermittler eingetragen werden oder Sie selbst ({MainModule.ActUser.Acronym})?", new MsgCustomButtons {Button1Content = "Betreuer", Button2Content = "Aktueller Benutzer", MsgButtons = MsgButtons.OKCancel}, MsgIcons.Question) == MsgResult.Ok)
                         {
                             data.UserID = mitarbeiter.MitarbeiterID;
                             data.VermittlerID = mitarbeiter.Mitarbeiter.User.ExternalUserID;
@@ -141,7 +141,7 @@ public partial class JobnetzwerkPage : BasePage
                 ViewModel.Übertragungsprotokoll.Insert(0, log);
                 break;
             case "DEACTIVATE":
-                if (Msg.Show("Freigabe aufheben", "Wollen Sie die Freigabe aufheben?", "Durch das Bestätigen dieser Meldung wird die Freigabe aufgehoben.", MsgButtons.OKCancel, statusIcon: MsgIcons.Help) == MsgResult.Ok)
+                if (Msg.Show("Freigabe aufheben", "Wollen Sie die Freigabe aufheben?", "Durch das Bestätigen dieser Meldung wird die Freigabe aufgehoben.", MsgButtons.OKCancel, MsgIcons.Help) == MsgResult.Ok)
                 {
                     data.JnwAktiv = false;
                     data.Deaktivierungsdatum = System.DateTime.Now;
@@ -160,7 +160,7 @@ public partial class JobnetzwerkPage : BasePage
             case "AUTO":
                 if (data.AutoDeaktivierung)
                 {
-                    if (Msg.Show("Automatische Aufhebung deaktivieren", "Wollen Sie die automatische Aufhebung deaktivieren?", "Durch das Bestätigen dieser Meldung wird die automatische Aufhebung deaktiviert.", MsgButtons.OKCancel, statusIcon: MsgIcons.Help) == MsgResult.Ok)
+                    if (Msg.Show("Automatische Aufhebung deaktivieren", "Wollen Sie die automatische Aufhebung deaktivieren?", "Durch das Bestätigen dieser Meldung wird die automatische Aufhebung deaktiviert.", MsgButtons.OKCancel, MsgIcons.Help) == MsgResult.Ok)
                     {
                         data.AutoDeaktivierung = false;
                         data.AutoDeaktivierungsdatum = null;
@@ -235,7 +235,7 @@ public partial class JobnetzwerkPage : BasePage
                     Log.Info($"Jobnetzwerk: Kopieren auf TnV-IDs {string.Join(",", TnvTargetIDs)}");
                     // SaveData also saves any pending changes to this page's own record, because
                     // they share the context.
-                    if (SaveData(false)) Msg.Show($"{ViewModel.Portalname} kopieren", "Erfolgreich", $"Die Daten wurde erfolgreich auf {TnvTargetIDs.Count} Personen übertragen.", statusIcon: MsgIcons.Information);
+                    if (SaveData(false)) Msg.Show($"{ViewModel.Portalname} kopieren", "Erfolgreich", $"Die Daten wurde erfolgreich auf {TnvTargetIDs.Count} Personen übertragen.", MsgIcons.Information);
                 }
                 break;
         }

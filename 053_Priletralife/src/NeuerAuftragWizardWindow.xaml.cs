@@ -284,7 +284,7 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
         {
             Log.Error(ex, "Fehler beim Speichern des neuen Auftrags");
             e.Cancel = true;
-            Msg.Show("Aufträge", Strings.SaveErrorMessageTitle, $"Es trat ein Fehler bei der Anlage des Auftrags auf:<br/><br/>{ex.Message}<br/><br/>Wenden Sie sich ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Error, ex: ex);
+            Msg.Show("Aufträge", Strings.SaveErrorMessageTitle, $"Es trat ein Fehler bei der Anlage des Auftrags auf:<br/><br/>{ex.Message}<br/><br/>Wenden Sie sich ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Error, exception: ex);
         }
     }
 

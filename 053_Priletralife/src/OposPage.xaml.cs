@@ -43,7 +43,7 @@ namespace Priletra.life
         }
         protected override void ActivateActionMenu()
         {
-            base.AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), titelbeschriftung: "Schließen", icon: Icons.Close, adornerColor: IconColors.Red, iconColor: IconColors.LightGray, group: false);
+            base.AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), Header: "Schließen", Icon: Icons.Close, Background: IconColors.Red, Foreground: IconColors.LightGray, BeginGroup: false);
         }
         protected override bool LoadDataAsyncBegin(object Argument)
         {

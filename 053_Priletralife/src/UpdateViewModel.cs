@@ -483,7 +483,7 @@ namespace Priletra.life
 				{
 					// Retry restarts the loop; abort and ignore both leave without a download.
 					if (Msg.Show("Download", "Fehler beim Downloads", "Beim Erstellen der temporären Datei und dem Start des Downloads ist ein Fehler aufgetreten.",
-						MsgButtons.AbortRetryIgnore, MsgIcons.Error, ex: ex) == MsgResult.Retry)
+						MsgButtons.AbortRetryIgnore, MsgIcons.Error, exception: ex) == MsgResult.Retry)
 						continue;
 				}
 
@@ -508,7 +508,7 @@ namespace Priletra.life
             {
                 VM.ClearBusy();
 
-                Msg.Show("Download", "Fehler beim Download", "Beim Herunterladen der Datei ist ein Fehler aufgetreten:<br /><br />" + e.Error.GetLastInnerException()?.Message, ex: e.Error);
+                Msg.Show("Download", "Fehler beim Download", "Beim Herunterladen der Datei ist ein Fehler aufgetreten:<br /><br />" + e.Error.GetLastInnerException()?.Message, exception: e.Error);
                 return;
             }
 
@@ -549,7 +549,7 @@ namespace Priletra.life
             {
                 VM.ClearBusy();
 
-                Msg.Show("Download", "Fehler beim Download", "Beim Herunterladen und Ermitteln der Daten des Updates ist ein Fehler aufgetreten.", ex: ex);
+                Msg.Show("Download", "Fehler beim Download", "Beim Herunterladen und Ermitteln der Daten des Updates ist ein Fehler aufgetreten.", exception: ex);
             }
         }
         #endregion

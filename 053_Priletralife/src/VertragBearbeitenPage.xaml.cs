@@ -240,7 +240,7 @@ namespace Priletra.life
                 overwrite = string.IsNullOrEmpty(vertrag.WebbPasswort);
             }
 
-            if (overwrite || Msg.Show(caption: "Passwort generieren", topMessage: "Passwort ändern", fullMessage: "Wollen Sie das Passwort wirklich ändern?", msgButtons: MsgButtons.YesNo, msgIcons: MsgIcons.Warning, msgDefaultResult: MsgResult.Yes) == MsgResult.Yes)
+            if (overwrite || Msg.Show(WindowTitle: "Passwort generieren", Caption: "Passwort ändern", DetailText: "Wollen Sie das Passwort wirklich ändern?", MsgButton: MsgButtons.YesNo, MsgIcon: MsgIcons.Warning, DefaultButton: MsgResult.Yes) == MsgResult.Yes)
             {
                 if (e.Parameter.ToString() == "Web")
                 {
@@ -351,15 +351,15 @@ namespace Priletra.life
                             // Equal values count as enough space. For example, 10737418240 covered
                             // and 10737418240 used gives the info icon, and one byte more gives
                             // the warning.
-                            Msg.Show(caption: "Speicherplatzprüfung",
-                                topMessage: VertragSpace.Item2 <= VertragSpace.Item1 ? "Speicherplatz ist ausreichend" : "Durch Vertrag gedeckter Speicherplatz überschritten",
-                                fullMessage: $"Es wird {used} von gedeckten {total} genutzt. " +
+                            Msg.Show(WindowTitle: "Speicherplatzprüfung",
+                                Caption: VertragSpace.Item2 <= VertragSpace.Item1 ? "Speicherplatz ist ausreichend" : "Durch Vertrag gedeckter Speicherplatz überschritten",
+                                DetailText: $"Es wird {used} von gedeckten {total} genutzt. " +
                                 $"<br/>Genauere Angabe:" +
                                 $"<br/>gedeckt = {VertragSpace.Item1} Bytes " +
                                 $"<br/>genutzt = {VertragSpace.Item2} Bytes",
-                                msgButtons: MsgButtons.OK,
-                                msgIcons: VertragSpace.Item2 <= VertragSpace.Item1 ? MsgIcons.Info : MsgIcons.Warning,
-                                msgDefaultResult: MsgResult.OK);
+                                MsgButton: MsgButtons.OK,
+                                MsgIcon: VertragSpace.Item2 <= VertragSpace.Item1 ? MsgIcons.Info : MsgIcons.Warning,
+                                DefaultButton: MsgResult.OK);
                         }), VertragSpace);
                     });
                     // Checking stays true until the dispatcher callback runs. If GetLicenseSpace
@@ -367,12 +367,12 @@ namespace Priletra.life
                     checkThread.Start();
                 }
                 else
-                    Msg.Show(caption: "Speicherplatzprüfung",
-                    topMessage: "keine Priletra.life 14 Datenbank im Vertrag gefunden",
-                    fullMessage: "Es wurde keine Priletra.life 14 Datenbank gefunden die mit diesem Vertrag verbunden ist.",
-                    msgButtons: MsgButtons.OK,
-                    msgIcons: MsgIcons.Warning,
-                    msgDefaultResult: MsgResult.OK);
+                    Msg.Show(WindowTitle: "Speicherplatzprüfung",
+                    Caption: "keine Priletra.life 14 Datenbank im Vertrag gefunden",
+                    DetailText: "Es wurde keine Priletra.life 14 Datenbank gefunden die mit diesem Vertrag verbunden ist.",
+                    MsgButton: MsgButtons.OK,
+                    MsgIcon: MsgIcons.Warning,
+                    DefaultButton: MsgResult.OK);
             }
         }
 
@@ -549,12 +549,12 @@ namespace Priletra.life
                     checkThread.Start();
                 }
                 else
-                    Msg.Show(caption: "Support Tool QL6",
-                    topMessage: "keine Priletra.life 14 Datenbank im Vertrag gefunden",
-                    fullMessage: "Es wurde keine Priletra.life 14 Datenbank gefunden die mit diesem Vertrag verbunden ist.",
-                    msgButtons: MsgButtons.OK,
-                    msgIcons: MsgIcons.Warning,
-                    msgDefaultResult: MsgResult.OK);
+                    Msg.Show(WindowTitle: "Support Tool QL6",
+                    Caption: "keine Priletra.life 14 Datenbank im Vertrag gefunden",
+                    DetailText: "Es wurde keine Priletra.life 14 Datenbank gefunden die mit diesem Vertrag verbunden ist.",
+                    MsgButton: MsgButtons.OK,
+                    MsgIcon: MsgIcons.Warning,
+                    DefaultButton: MsgResult.OK);
             }
         }
 
@@ -1135,22 +1135,22 @@ namespace Priletra.life
                                 string Title;
                                 if (Bedingungen) Title = "EMAW-Modul fehlt zum fact-Modul";
                                 else Title = "fact-Modul fehlt zum emaw-Modul";
-                                Msg.Show(caption: "Vertrag speichern",
-                                        topMessage: Title,
-                                        fullMessage: "Die Module emaw und fact hängen i.d.R. voneinander ab. Prüfen Sie, ob die Bedingungen korrekt eingetragen wurden.",
-                                        msgButtons: MsgButtons.OK,
-                                        msgIcons: MsgIcons.Warning,
-                                        msgDefaultResult: MsgResult.OK);
+                                Msg.Show(WindowTitle: "Vertrag speichern",
+                                        Caption: Title,
+                                        DetailText: "Die Module emaw und fact hängen i.d.R. voneinander ab. Prüfen Sie, ob die Bedingungen korrekt eingetragen wurden.",
+                                        MsgButton: MsgButtons.OK,
+                                        MsgIcon: MsgIcons.Warning,
+                                        DefaultButton: MsgResult.OK);
                             }
 
                             if (!useBase)
                             {
-                                Msg.Show(caption: "Vertrag speichern",
-                                       topMessage: "Modul \"base\" fehlt",
-                                       fullMessage: "Dieses Module sollte i.d.R. bei jedem Vertrag Bestandteil sein. Prüfen Sie, ob die Bedingungen korrekt eingetragen wurden.",
-                                       msgButtons: MsgButtons.OK,
-                                       msgIcons: MsgIcons.Warning,
-                                       msgDefaultResult: MsgResult.OK);
+                                Msg.Show(WindowTitle: "Vertrag speichern",
+                                       Caption: "Modul \"base\" fehlt",
+                                       DetailText: "Dieses Module sollte i.d.R. bei jedem Vertrag Bestandteil sein. Prüfen Sie, ob die Bedingungen korrekt eingetragen wurden.",
+                                       MsgButton: MsgButtons.OK,
+                                       MsgIcon: MsgIcons.Warning,
+                                       DefaultButton: MsgResult.OK);
                             }
                         }
 

@@ -495,9 +495,9 @@ namespace Priletra.life
 
 		protected override void ActivateActionMenu()
 		{
-			AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.File_Close_Complete, false, closeIconBrushIndex: IconColors.DeleteRed);
-			AddMenuItem(OpenLogViewer, "Logbücher öffnen", Icons.Import_Export_Backup_Restore, true, iconBrushIndex: IconColors.Service_Orange);
-			AddMenuItem(OpenEmawSupportWizard, "EMAW-Support Assistent starten", Icons.Share_General_Synchronize, true, iconBrushIndex: IconColors.Navigation_Blue);
+			AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.File_Close_Complete, false, Foreground: IconColors.DeleteRed);
+			AddMenuItem(OpenLogViewer, "Logbücher öffnen", Icons.Import_Export_Backup_Restore, true, Foreground: IconColors.Service_Orange);
+			AddMenuItem(OpenEmawSupportWizard, "EMAW-Support Assistent starten", Icons.Share_General_Synchronize, true, Foreground: IconColors.Navigation_Blue);
 		}
 
 		// Diese Methode öffnet den EmawSupportWizard und als Parameter wird die Vorgangsnummer und der letzte Arbeitschritt-Titel des Vorganges übergeben.

@@ -21,7 +21,8 @@ namespace Raldero.Components.Miscellaneous
         // the shapes 053's services and lessons pages give their hamburger entries
         ToBottomLeftDiagonal,
         Unterricht,
-        Image
+        Image,
+        HamburgerAutoIcons
     }
 
     /// <summary>

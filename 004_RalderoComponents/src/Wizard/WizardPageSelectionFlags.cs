@@ -32,6 +32,7 @@ namespace Raldero.Components.Wizard
         Button = UserClicked,
         FromNavigation = UserClicked,
         NavigationContext = UserClicked,
+        External = UserClicked,
         NavigateForward = ForwardProgress,
         NavigateBackward = BackwardProgress
     }

@@ -397,14 +397,14 @@ namespace Priletra.life.Configurator
 						{
 							if (Msg.Show(PageTitle
 								, "Fehler beim Speichern"
-								, text:
+								, DetailText:
 										$"Vor dem Wechsel der Version wurde versucht, die aktuell angezeigten Daten zu speichern. Dabei ist folgender Fehler aufgetreten:"
 									+ "<br/><br/>" + ex.Message + "<br/><br/>"
 									+ "Wie möchten Sie fortfahren?<br/>"
 									+ "Mit 'Abbrechen' bleiben Sie bei der aktuellen Version und mit 'Ignorieren' schalten Sie zur gewünschten Version um. Der Fehler wird dabei ignoriert.",
 								buttons: MsgButtons.Cancel_Ignore,
-								result: MsgResult.Cancel,
-								e: ex) is not MsgResult.Ignore)
+								defaultButton: MsgResult.Cancel,
+								exception: ex) is not MsgResult.Ignore)
 							{
 								// Cancel keeps the old version, but the binding has already shown
 								// the new one, so the change notification is raised later on the

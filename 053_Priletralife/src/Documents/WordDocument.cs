@@ -821,16 +821,16 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 			catch (Exception ex)
 			{
 				var choise = Raldero.Components.Dialogs.Msg.Show(
-					Title: "Vorschau erstellen",
+					WindowTitle: "Vorschau erstellen",
 					Caption: "Fehler beim Erstellen der Vorschau",
-					Message: "Es ist ein Fehler beim Erstellen der Vorschau aufgetreten. " +
+					DetailText: "Es ist ein Fehler beim Erstellen der Vorschau aufgetreten. " +
 						"Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:" +
 						$"<br/>" +
 						$"<br/>{ex.Message}",
-					ButtonStyle: Raldero.Components.Dialogs.MsgButtons.AbortRetryIgnore,
-					Icon: Raldero.Components.Dialogs.MsgIcons.Error,
-					DefaultButtonResult: Raldero.Components.Dialogs.MsgResult.Abort,
-					ex: ex);
+					MsgButton: Raldero.Components.Dialogs.MsgButtons.AbortRetryIgnore,
+					MsgIcon: Raldero.Components.Dialogs.MsgIcons.Error,
+					DefaultButton: Raldero.Components.Dialogs.MsgResult.Abort,
+					LastException: ex);
 
 				switch (choise)
 				{

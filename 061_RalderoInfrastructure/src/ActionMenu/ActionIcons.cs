@@ -79,6 +79,13 @@ namespace Raldero.Infrastructure.ActionMenu
         OutlookIcon,
         OutlookDarkIcon,
         PersonIcon,
-        History
+        History,
+        // names 053's accounts and cost centres pages use, each shown as the icon above
+        Plus = AddIcon,
+        Edit = EditIcon,
+        Remove = DeleteIcon,
+        AddFile = FileAdd,
+        EditFile = FileEdit,
+        DeleteFile = FileDel
     }
 }

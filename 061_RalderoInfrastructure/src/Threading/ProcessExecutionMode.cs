@@ -50,6 +50,22 @@ namespace Raldero.Infrastructure.Threading
         // and DelayStart (a debounced name shown in a responsibility) run only the last waiting
         // start, like HaltAndReview.
         ExecuteLastCall = HaltAndReview,
-        DelayStart = HaltAndReview
+        DelayStart = HaltAndReview,
+        // Written from their callers (053): Single (raising a participant export's counts) keeps
+        // the first waiting start like RunOnce; Debounced (a year input) and Reset (the document
+        // cache's list refresh and file save) let each start replace the waiting one, like
+        // HaltAndReview; Parallel and Taskbar (a page reload), SerialInvoke (the main window's
+        // mail counter), Local (saving a message draft) and AlwaysDelayed (a grid's best fit)
+        // touch the UI and run on the dispatcher; Default (saving a file's tags) is the first
+        // mode, a pool task.
+        Single = RunOnce,
+        Debounced = HaltAndReview,
+        Reset = HaltAndReview,
+        Parallel = Dispatcher,
+        Taskbar = Dispatcher,
+        SerialInvoke = Dispatcher,
+        Local = Dispatcher,
+        AlwaysDelayed = Dispatcher,
+        Default = Task
     }
 }

@@ -254,7 +254,7 @@ namespace Priletra.life.Content.Faktura
             }
 
             if (Msg.Show("Belege", "Beleg stornieren", "Wollen Sie diesen Beleg wirklich stornieren?<br/><br/>Bei diesem Vorgang wird der Beleg als storniert markiert. Gleichzeitig wird ein Stornobeleg erstellt und zur Bearbeitung geöffnet. Der Vorgang kann <u>nicht</u> rückgängig gemacht werden.<br/><br/>Wollen Sie fortfahren?",
-                       new MsgCustomButtons() { Button1Content = "Stornieren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.YesNo }, icon: MsgIcons.question) == MsgResult.Yes)
+                       new MsgCustomButtons() { Button1Content = "Stornieren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.YesNo }, MsgIcon: MsgIcons.question) == MsgResult.Yes)
             {
                 try
                 {
@@ -288,7 +288,7 @@ namespace Priletra.life.Content.Faktura
             }
 
             if (Msg.Show("Belege", "Beleg löschen", "Wollen Sie diesen Beleg wirklich löschen?<br/>Belege können nur gelöscht werden, wenn sie noch nicht verarbeitet wurden.<br/><br/>Wollen Sie fortfahren?",
-                       new MsgCustomButtons() { Button1Content = "Löschen", Button2Content = "Abbrechen", MsgButtons = MsgButtons.YesNo }, icon: MsgIcons.question) == MsgResult.Yes)
+                       new MsgCustomButtons() { Button1Content = "Löschen", Button2Content = "Abbrechen", MsgButtons = MsgButtons.YesNo }, MsgIcon: MsgIcons.question) == MsgResult.Yes)
             {
                 try
                 {
