@@ -135,7 +135,7 @@ namespace Priletra.life
                 case WorkerOptions.WorkerActions.Import:
                     {
                         bw.ReportProgress(1001);
-                        String targetDir = Args.TargetFolder;
+                        System.IO.DirectoryInfo targetDir = Args.TargetFolder;
 
                         var Aufträge =  Args.Aufträge;
                         var ImportErrors =  Args.ImportErrors;

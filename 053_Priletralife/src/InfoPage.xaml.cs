@@ -43,7 +43,7 @@ namespace Priletra.life
         }
         private void PrintCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            PrintPage();
+            PrintPage(false, false);
         }
         /// <summary>
         /// Returning true lets the base page go on with the load; the indicator stays visible until
@@ -89,7 +89,7 @@ namespace Priletra.life
                     InfoDaten = LoadedData;
                     IsLoading = false;
                     IsLoadedComplete = true;
-                    PrintPage();
+                    PrintPage(false, false);
                 }
             }
             return true;

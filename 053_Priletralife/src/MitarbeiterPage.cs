@@ -174,9 +174,9 @@ namespace Priletra.life
             if (!IsModal)
             {
                 AddMenuItem(AddCommand, "Neuen Mitarbeiter hinzufügen", BasePageCore.Icons.Add);
-                AddMenuItem(EditCommand, "Mitarbeiter bearbeiten", BasePageCore.Icons.Edit, BasePageCore.IconColors.DarkGreen);
-                AddMenuItem(MoveCommand, "Mitarbeiter verschieben", BasePageCore.Icons.SchreibtischObj, BasePageCore.IconColors.DarkGreen);
-                AddMenuItem(DelCommand, "Mitarbeiter löschen", BasePageCore.Icons.Remove, BasePageCore.IconColors.Red);
+                AddMenuItem(EditCommand, "Mitarbeiter bearbeiten", BasePageCore.Icons.Edit, Foreground: BasePageCore.IconColors.DarkGreen);
+                AddMenuItem(MoveCommand, "Mitarbeiter verschieben", BasePageCore.Icons.SchreibtischObj, Foreground: BasePageCore.IconColors.DarkGreen);
+                AddMenuItem(DelCommand, "Mitarbeiter löschen", BasePageCore.Icons.Remove, Foreground: BasePageCore.IconColors.Red);
             }
         }
         new public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.Person;

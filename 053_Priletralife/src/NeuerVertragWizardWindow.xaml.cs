@@ -182,7 +182,7 @@ namespace Priletra.life
         {
             // Next from the start page skips ManuellRvPage: choosing it marks a framework contract
             // and jumps straight to ManuellPage.
-            if (e.SelectionFlags.HasFlag(WizardSelectedPageChangeFlags.SelectionReason_Next))
+            if (e.SelectionFlags.HasFlag(WizardPageSelectionFlags.Next))
             {
                 if (e.NewSelectedPage == ManuellRvPage)
                 {
@@ -225,7 +225,7 @@ namespace Priletra.life
                     }
                 }
             }
-            else if (e.SelectionFlags.HasFlag(WizardSelectedPageChangeFlags.SelectionReason_Previous))
+            else if (e.SelectionFlags.HasFlag(WizardPageSelectionFlags.Previous))
             {
                 // Going back to ManuellRvPage also skips it, returning to the start page and
                 // clearing the framework contract mark set on the way in.

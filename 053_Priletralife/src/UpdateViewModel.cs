@@ -1,3 +1,4 @@
+extern alias updateclient;
 using seltania.controlsWPF;
 using Raldero.Components;
 using Raldero.Components.Dialogs;
@@ -518,7 +519,7 @@ namespace Priletra.life
                 {
                     // The hash is written from both downloads, so the later one determines the
                     // stored value.
-                    DownloadHash = Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(strm);
+                    DownloadHash = updateclient::Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(strm);
 
                     if (primär)
                     {

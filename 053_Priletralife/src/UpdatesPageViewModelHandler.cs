@@ -1,3 +1,4 @@
+extern alias updateclient;
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Cryptography;
 using System;
@@ -61,7 +62,7 @@ namespace Priletra.life
                     {
                         SelectedUpdate.Größe = Filestream.Length;
                         SelectedUpdate.CRC = MainModule.CRC32.Instance.GetCrc32(Filestream);
-                        SelectedUpdate.DownloadHash = Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(Filestream);
+                        SelectedUpdate.DownloadHash = updateclient::Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(Filestream);
                     }
                 }
                 Msg.Show("Aktualisierung", "Erfolgreich", "Die Dateien wurden erfolgreich hochgeladen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None, null);

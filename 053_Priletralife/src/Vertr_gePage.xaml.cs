@@ -275,7 +275,7 @@ namespace Priletra.life
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
             if (Exception != null)
-                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.RetryCancel, exception: Exception))
+                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, buttons: MsgButtons.RetryCancel, exception: Exception))
                 {
                     case MsgResult.Cancel:
                         ViewModel.ClearBusy();
@@ -314,7 +314,7 @@ namespace Priletra.life
                 {
                     ViewModel.ClearBusy();
 
-                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.CancelRetryIgnore, exception: ex))
+                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, buttons: MsgButtons.CancelRetryIgnore, exception: ex))
                     {
                         case MsgResult.Ignore:
                             return true;

@@ -111,6 +111,7 @@ namespace DevExpress.Xpf.Bars
     {
         public DevExpress.Xpf.Editors.Settings.BaseEditSettings EditSettings { get; set; }
         public object EditValue { get; set; }
+        public event System.Windows.RoutedEventHandler EditValueChanged;
     }
 
     public partial class BarSplitButtonItem : BarButtonItem

@@ -28,6 +28,10 @@ namespace Raldero.Components.ActionMenu
         {
         }
 
+        public ActionItem(string Caption, Raldero.Infrastructure.ActionMenu.ActionIcons Icon, ICommand Command, object CommandParameter = null) : this(Caption, Icon.ToString(), Command, CommandParameter)
+        {
+        }
+
         public string Caption { get => GetValue<string>(); set => SetValue(value); }
         public string IconKey { get => GetValue<string>(); set => SetValue(value); }
         public ICommand Command { get => GetValue<ICommand>(); set => SetValue(value); }
