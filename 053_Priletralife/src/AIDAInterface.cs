@@ -23,20 +23,20 @@ namespace Priletra.life
             // The property notifications are grouped in one delayed process, so many list changes
             // need not raise them one by one.
             UpdatePersonen = new Raldero.Components.Threading.DelayedSubProcess(
-                Raldero.Components.Threading.ProcessExecutionMode.Single,
+                Raldero.Infrastructure.Threading.ProcessExecutionMode.Single,
                 () =>
                 {
                     Changed(nameof(Personen));
                     Changed(nameof(PersonenCount));
                     Changed(nameof(HasPersonenToExport));
-                }, maxdelay: int.MaxValue);
+                }, StdMaxDelay: int.MaxValue);
             UpdateZeiten = new Raldero.Components.Threading.DelayedSubProcess(
-               Raldero.Components.Threading.ProcessExecutionMode.Single,
+               Raldero.Infrastructure.Threading.ProcessExecutionMode.Single,
                () =>
                {
                    Changed(nameof(Zeiten));
                    Changed(nameof(ZeitenCount));
-               }, maxdelay: int.MaxValue);
+               }, StdMaxDelay: int.MaxValue);
 
         }
 

@@ -85,5 +85,12 @@ namespace Raldero.Infrastructure.ActionMenu
         Duplicate,
         Delete,
         Home
+        // names 053's accounts and cost centres pages use, each shown as the icon above
+        Plus = AddIcon,
+        Edit = EditIcon,
+        Remove = DeleteIcon,
+        AddFile = FileAdd,
+        EditFile = FileEdit,
+        DeleteFile = FileDel
     }
 }
