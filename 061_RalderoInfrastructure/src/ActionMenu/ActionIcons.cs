@@ -84,7 +84,7 @@ namespace Raldero.Infrastructure.ActionMenu
         Edit,
         Duplicate,
         Delete,
-        Home
+        Home,
         // names 053's accounts and cost centres pages use, each shown as the icon above
         Plus = AddIcon,
         Edit = EditIcon,
