@@ -81,7 +81,6 @@ namespace Raldero.Infrastructure.ActionMenu
         PersonIcon,
         History,
         Create,
-        Edit,
         Duplicate,
         Delete,
         Home,
