@@ -56,7 +56,6 @@ namespace Priletra.life.Resources {
         public static string TopFeiertageBerechnenÖsterreich => "Feiertage berechnen (Österreich)";
         public static string WizardResources => "Ressourcen-Assistent";
         public static string WizardSepa => "SEPA-Assistent";
-        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
         public static string Ja => "Ja";
         public static string MenuClose => "Schließen";
         public static string MenuEntryAdd => "Hinzufügen";
@@ -76,15 +75,6 @@ namespace Priletra.life.Resources {
         public static string itemADDMedikation => "Medikation hinzufügen";
         public static string itemEditMedikation => "Medikation bearbeiten";
         public static string itemDeleteMedikation => "Medikation löschen";
-        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
-        public static string Ja => "Ja";
-        public static string MenuClose => "Schließen";
-        public static string MenuEntryAdd => "Hinzufügen";
-        public static string MenuEntryDel => "Löschen";
-        public static string MenuEntryOpen => "Öffnen";
-        public static string Nein => "Nein";
-        public static string TopClose => "Schließen";
-        public static string TextSchließen => "Schließen";
         public static string AddBaustein => "Baustein hinzufügen";
         public static string AddBausteinAbschnitt => "Abschnitt hinzufügen";
         public static string ButtonSchliessen => "Schließen";
@@ -97,14 +87,5 @@ namespace Priletra.life.Resources {
         public static string MenuSchließenDialog => "Schließen";
         public static string MenuLabel_DbConfig => "Datenbankeinstellungen";
         public static string MenuLabel_ServerConfig => "Serverkonfiguration";
-        public static string FehlerbeiSpeichernTopic => "Fehler beim Speichern";
-        public static string Ja => "Ja";
-        public static string MenuClose => "Schließen";
-        public static string MenuEntryAdd => "Hinzufügen";
-        public static string MenuEntryDel => "Löschen";
-        public static string MenuEntryOpen => "Öffnen";
-        public static string Nein => "Nein";
-        public static string TopClose => "Schließen";
-        public static string TextSchließen => "Schließen";
     }
 }
