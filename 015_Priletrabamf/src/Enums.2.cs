@@ -234,34 +234,6 @@ public enum BamfKursarten
     [ZugelasseneKursbeginn("15.05.2025", null, "15.02.2025", null, ErrorMessage = "Ein Wiederholerkurs für den Geringliteralisiertenkurs mit Beginn vor dem 15.05.2025 ist unzulässig.")]
     [ZugelasseneKursabschnitte(16, 16, 16)]
     WiederholerkursGeringliteralisiert = 24,
-
-    // Course kinds the course registration page names.
-    Sprachkurs = 25,
-    Kompaktkurs = 26,
-    Alphabetisierungskurs = 27,
-    Gesellschaftsorientierungskurs = 28,
-    Kinderbetreuungskurs = 29,
-    Integrationskurs = 30,
-    Intensivintegrationskurs = 31,
-    einstufungstest = 32,
-    einstufungstest_digital = 33,
-    JoCo = 34,
-    // Course codes of the job-related language courses (BamfAnmeldedatenPage: not for second-script learners).
-    PR0dl = 101,
-    PR1dl_0_9 = 102,
-    PR2sl_5_14 = 103,
-    PR2sl_14_482 = 104,
-    PR4dl_H_30_272 = 105,
-    PR7lg30 = 106,
-    PR7ka30 = 107,
-    PR7lg60 = 108,
-    PT7_50 = 109,
-    PR7ka60 = 110,
-    PT7_KOMPAKT = 111,
-    PR7lg100 = 112,
-    PR7ka100 = 113,
-    PR7denQu = 114,
-    PR7MME = 115,
 }
 
 /// <summary>

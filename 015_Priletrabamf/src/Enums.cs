@@ -75,27 +75,6 @@ namespace Raldero.bamf.inge
         [EnumIcon("user-group-man-women-greyed-mail")]
         [Description("Abrechnung Kursabschnitt melden")]
         AbrechnungAbschnittMelden = 19,
-        // Data types of the transaction log's other senders (BamfTransaktionenEntryViewModel); Unbekannt ends it.
-        Seminar = 100,
-        Maßnahme = 101,
-        Kurs = 102,
-        Stellenangebot = 103,
-        Bewerberangebot = 104,
-        Stellenmeldung = 105,
-        Bewerbermeldung = 106,
-        Betreuungsstatusmeldung = 107,
-        Forderungsstatusmeldung = 108,
-        Abmeldungsstatusmeldung = 109,
-        Zusatzdatensatz_Teilnehmer = 110,
-        Sozialdatensatz_Teilnehmer = 111,
-        StatusmeldungESF = 112,
-        Kursmeldung = 113,
-        Teilnehmermeldung = 114,
-        Token = 115,
-        Statusmeldung = 116,
-        Einstufung = 117,
-        Beleg = 118,
-        Unbekannt = 199,
 
     }
 
@@ -173,10 +152,6 @@ namespace Raldero.bamf.inge
         [Display(Name = "Wiederholerkursabschnitt",ShortName = "Wk", Description = "Wiederholerabschnitt")]
         WiederholerkursWiederholerkursabschnitt = 16,
 
-        // Special sections of the JoCo course the course planning names.
-        keine_VerfestigungOralSkills = 19,
-        keine_VerfestigungSchriftlkichkeit = 20,
-        Intensivwiederholung = 21,
     }
 
     /// <summary>
