@@ -8,6 +8,7 @@ using Raldero.Components.Commands;
 using DevExpress.Mvvm;
 using System.Windows;
 using Raldero.Infrastructure.Interfaces;
+using Raldero.Infrastructure.Messages;
 using Raldero.Components.Miscellaneous;
 using Priletra.openQcat;
 using Priletra.openQcat.Enumerations;
@@ -59,8 +60,8 @@ namespace Priletra.life
             OkDialogCommand = new UICommand() { Id = MessageResult.OK, Caption = "Über_nehmen", IsCancel = false, IsDefault = true };
             CancelDialogCommand = new UICommand() { Id = MessageResult.Cancel, Caption = "Abbre_chen", IsCancel = true, IsDefault = false };
 
-            Bildungsart = Bildungsart.None;
-            Schulart = Schulart.None;
+            Bildungsart = Bildungsart.KeineZuordnung;
+            Schulart = Schulart.KeineZuordnung;
 
             Suchworte = [];
 
@@ -87,6 +88,25 @@ namespace Priletra.life
         /// Die Art der Maßnahme (als Vorgabe bei der Erstellung aus einem Auftrag)
         /// </summary>
         public Auftragstyp Auftragstyp { get; set; }
+
+        // The page loads the offer through Initialize and saves it through WriteCurrentValues, so
+        // navigation itself neither loads nor saves; a direct request reads or writes OriginalItem.
+        public override bool LoadDataRequested(LoadEventMessage data) => false;
+
+        public override void LoadData(LoadEventMessage data)
+        {
+            if (OriginalItem != null)
+                ReadValues(OriginalItem);
+        }
+
+        public override bool SaveDataRequested(SaveEventMessage data) => false;
+
+        public override bool SaveData(SaveEventMessage data)
+        {
+            if (OriginalItem != null)
+                WriteCurrentValues(OriginalItem);
+            return true;
+        }
 
         internal void Initialize(AuftraegeKursNet OriginalItem)
         {
@@ -195,13 +215,13 @@ namespace Priletra.life
                 case 15: // produktiver Arbeitsplatz
                 case 30: // ProjekThandeln
                 case 39: // ProjekThandeln mit Citizens Campus
-                    return Bildungsart.Weiterbildung;
+                    return Bildungsart.FortbildungQualifizierung;
 
                 // arbeit
                 case 5: //Gutachten
                 case 19: //BFK
                 case 42: // Citizens Campus
-                    return Bildungsart.ArbeitBeteiligung;
+                    return Bildungsart.AktivierungBeruflicheEingliederung;
 
                 // allgemein
                 case 0: //Bildungsmaßnahme
@@ -213,7 +233,7 @@ namespace Priletra.life
                 case 33: //EQJ
                 case 34: //Inklusionsprojekt
                 case 35: //Teilnahmen inklusiv offen
-                    return Bildungsart.Allgemein;
+                    return Bildungsart.Allgemeinbildung;
 
                 // schule
                 case 3: //Schulprojekt
@@ -230,7 +250,7 @@ namespace Priletra.life
                 case 27: //Englisch
                 case 29: //JBA
                 case 41: // Qualifizierungsbaustein
-                    return Bildungsart.BaustufenMaßnahmen;
+                    return Bildungsart.BeruflicheGrundqualifikation;
 
                 // persoenlichkeit
                 case 1: //Bildungsgutschein
@@ -242,17 +262,17 @@ namespace Priletra.life
                 case 37: //BCggB
                 case 38: //MgA inklusiv
                 case 40: //Lernwerkstatt inklusiv
-                    return Bildungsart.Persönlichkeitsentwicklung;
+                    return Bildungsart.Allgemeinbildung;
 
                 // betrieb
                 case 9: //internes AA
                 case 10: //externes AA
                 case 20: //Ausbildungsplatz
-                    return Bildungsart.Betrieb;
+                    return Bildungsart.Berufsausbildung;
 
                 // eigener auftrag
                 case 50: //eigener Auftrag
-                    return global::Priletra.openQcat.Enumerations.Bildungsart.OffeneArt;
+                    return global::Priletra.openQcat.Enumerations.Bildungsart.KeineZuordnung;
             }
 
             // Any Auftragstyp not listed here maps to 0, and the caller uses it as the Bildungsart
@@ -279,7 +299,7 @@ namespace Priletra.life
                 // When the current value has been filtered out, Schulung falls back to
                 // ArbeitBeteiligung and every other Kurstyp falls back to None.
                 if (!Bildungsarten.Any(x => (Bildungsart)x.Id == Bildungsart))
-                    Bildungsart = SelectedKurstyp == Raldero.Enums.KursnetKurstypen.Schulung ? Bildungsart.ArbeitBeteiligung : Bildungsart.None;
+                    Bildungsart = SelectedKurstyp == Raldero.Enums.KursnetKurstypen.Schulung ? Bildungsart.AktivierungBeruflicheEingliederung : Bildungsart.KeineZuordnung;
             }
         }
 
@@ -315,7 +335,7 @@ namespace Priletra.life
             {
                 // The fallback is AcademicCapacity for Schulung and None for every other Kurstyp.
                 if (!Schularten.Any(x => (Schulart)x.Id == Schulart))
-                    Schulart = SelectedKurstyp == Raldero.Enums.KursnetKurstypen.Schulung ? Schulart.AcademicCapacity : Schulart.None;
+                    Schulart = SelectedKurstyp == Raldero.Enums.KursnetKurstypen.Schulung ? Schulart.EinrichtungDerBeruflichenWeiterbildung : Schulart.KeineZuordnung;
             }
         }
         #endregion
@@ -360,7 +380,7 @@ namespace Priletra.life
         /// <summary>
         /// Liefert die Visibility in Abhängigkeit vom Status übermittelt
         /// </summary>
-        public Visibility IsDeployedVisibility => (Status == Übermittlungsstatus.Übermittelt).ToVisibility();
+        public Visibility IsDeployedVisibility => (Status == Übermittlungsstatus.Veröffentlicht).ToVisibility();
 
         public DateTime? StatusDatum
         {
@@ -652,7 +672,7 @@ namespace Priletra.life
             NewItem.Version += 1;
             NewItem.StatusDatum = null;
             // Resetting the status is what unlocks editing for the new version.
-            NewItem.Status = (int)Übermittlungsstatus.NichtÜbermittelt;
+            NewItem.Status = (int)Übermittlungsstatus.NichtVeröffentlicht;
 
             return NewItem;
         }
@@ -764,7 +784,7 @@ namespace Priletra.life
             using var db = ConnectionManager.NewDataContext("CheckPrefillableTnCount", null);
 
             // In Weiterbildungsmaßnahmen
-            if (Bildungsart == Bildungsart.Weiterbildung)
+            if (Bildungsart == Bildungsart.FortbildungQualifizierung)
             {
                 // This counts distinct participants with status 0 where neither the participation
                 // nor the participant is flagged deleted.
@@ -781,7 +801,7 @@ namespace Priletra.life
             var Termin = new VeranstaltungViewModel(this)
             {
                 Freigabedatum = DateTime.Now,
-                Unterrichtsform = Unterrichtsform.PräsenzUnterricht,
+                Unterrichtsform = Unterrichtsform.Präsenzunterricht,
                 KostenWährung = "EUR",
                 TechDaten = new TechDatenType(),
                 Zeitraum = new ZeitraumType()
@@ -889,6 +909,12 @@ namespace Priletra.life
             }
         }
 
+        /// <summary>
+        /// Loads the contact persons of the saved Termin again, so that the new ones carry their IDs.
+        /// </summary>
+        private static void ReloadZuständigkeiten(int VeranstaltungID, QlDataContext db)
+            => db.Entry(db.AuftraegeKursNetVeranstaltungen.Find(VeranstaltungID)).Collection(x => x.Ansprechpartner).Load();
+
         private void ApplyAnsprechpartner(VeranstaltungViewModel Item, AuftraegeKursNetVeranstaltungen DbItem)
         {
             if (Item.Ansprechpartner is not null)
@@ -922,7 +948,7 @@ namespace Priletra.life
         internal void AddZertifiziererByDialog(ZertifiziererViewModel InitialItem)
         {
             // A new certifier entry always starts with the status AngestrebteZertifizierung.
-            var Item = new ZertifiziererEntryViewModel(InitialItem, ZertStatus.AngestrebteZertifizierung);
+            var Item = new ZertifiziererEntryViewModel(InitialItem, ZertStatus.NichtZugelassen);
             SelectedZertifizierer = Item;
 
             ZertifiziererEditViewModel VM = new ZertifiziererEditViewModel() { Eintrag = SelectedZertifizierer, SelectableZertifizierer = SelectableZertifizierer };
@@ -1247,7 +1273,7 @@ namespace Priletra.life
         public void ReadValues(AuftraegeKursNet Item)
         {
             ID = Item.ID;
-            Status = Item.Status.HasValue ? (Übermittlungsstatus)Item.Status.Value : Übermittlungsstatus.NichtÜbermittelt;
+            Status = Item.Status.HasValue ? (Übermittlungsstatus)Item.Status.Value : Übermittlungsstatus.NichtVeröffentlicht;
             StatusDatum = Item.StatusDatum;
             RehaTräger = Item.RehaTrägerart;
 
@@ -1261,7 +1287,7 @@ namespace Priletra.life
             Förderung = Item.Förderung;
             Inhalte = Item.Inhalte;
             Kurstitel = Item.Kurstitel;
-            Schulart = (Item.Schulart.HasValue ? (Schulart)Item.Schulart.Value : Schulart.None);
+            Schulart = (Item.Schulart.HasValue ? (Schulart)Item.Schulart.Value : Schulart.KeineZuordnung);
             Version = Item.Version;
             Zielgruppe = Item.Zielgruppe;
             Zugang = Item.Zugang;
@@ -1271,7 +1297,7 @@ namespace Priletra.life
 
             // Anything other than NichtÜbermittelt locks the form; changes then go only through a
             // new version.
-            IsReadOnly = (Status != Übermittlungsstatus.NichtÜbermittelt);
+            IsReadOnly = (Status != Übermittlungsstatus.NichtVeröffentlicht);
             IsReadOnlyVisibility = IsReadOnly.ToVisibility();
 
             DeserializeSystematiken(Item.Systematik);

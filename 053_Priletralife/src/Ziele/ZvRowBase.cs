@@ -20,6 +20,9 @@ namespace Priletra.life.Ziele;
 /// </summary>
 public abstract class ZvRowBase : ViewModelBase
 {
+    // Minimum height of a row whose label runs over several lines.
+    public const int MaxLabelWith = 22;
+
     public ZvRowBase ParentRow;
 
     internal bool ForceSave;

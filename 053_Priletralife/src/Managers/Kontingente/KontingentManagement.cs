@@ -81,7 +81,7 @@ namespace Priletra.life.Managers.Kontingente
             // The project type is filtered in memory because GetAuftragstyp cannot be translated
             // to SQL; the resulting projects are never read afterwards.
             var projects = (await db.Auftraege
-                .Where(x => x.Typ.HasValue)
+                .Where(x => x.TypID.HasValue)
                 .Where(x => orderIds.Contains(x.ID))
                 .ToArrayAsync())
                 .Where(x => AufträgeManager.GetAuftragstyp(x.Typ) == Raldero.Types.Enums.Auftragstyp.AsaProjekt);
@@ -89,10 +89,10 @@ namespace Priletra.life.Managers.Kontingente
             // ProjektID.Value is inside the expression tree, so it becomes a SQL comparison
             // instead of throwing on null.
             var contingents = await LoadContingentsAsync(x =>
-                orderIds.Contains(x.ProjektID.Value)
-                && (x.BauObjektID == null || x.BauObjektID == -1)
-                && (x.PunktID == null || x.PunktID == -1)
-                && EF.Functions.Like(x.MetaDataZeile, "%," + (int)Raldero.Types.Enums.KontingentMetaData.AsaFlachBerechnung + "%")
+                orderIds.Contains(x.AuftragID.Value)
+                && (x.AbschnittID == null || x.AbschnittID == -1)
+                && (x.TeilnahmeID == null || x.TeilnahmeID == -1)
+                && Microsoft.EntityFrameworkCore.EF.Functions.Like(x.Eigenschaften, "%," + (int)Raldero.Types.Enums.KontingentMetaData.AsaFlachBerechnung + "%")
             );
 
             return contingents.ToArray();

@@ -66,7 +66,7 @@ public class AbhMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvType>(zv)
 		// The period row is created and subscribed once per agreement and then reused, so calling
 		// this again adds the same row without subscribing ZeitraumChanged twice.
 		if (zv.ZeitraumRow == null) {
-			zv.ZeitraumRow = new ZvFixedZeitraumRow("Zeitraum der Zielvereinbarung", zv);
+			zv.ZeitraumRow = new ZvFixedZeitraumRow("Zeitraum der Zielvereinbarung", zv, "Zeitraum");
 			zv.ZeitraumRow.PropertyChanged += zv.ZeitraumChanged;
 			// Not awaited; the row is added below before loading finishes.
 			zv.ZeitraumRow.LoadAsync();

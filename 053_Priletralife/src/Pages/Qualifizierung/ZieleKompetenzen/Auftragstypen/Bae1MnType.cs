@@ -1,5 +1,6 @@
 using Raldero.Types.Enums;
 using Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.LuvTypen;
+using Priletra.life.Ziele;
 using ValueType = (Raldero.Types.Enums.AufgabenArten id, string text, System.Type[] luvTypen);
 using KompetenzType = (Raldero.Types.Enums.Basiskompetenz id, string text, System.Func<bool> istErforderlich);
 

@@ -126,11 +126,11 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 		ZvSwitchInhaltRow erreichbarRow = new(
 			"Ist das Maßnahmeziel erreichbar?", zv, LuvInhaltTypen.Erreichbar,
 			[
-				( "Ja, im vorgesehenen Teilnahmezeitraum erreichbar.", 1, [ empfehlungenRow ] ),
-				( "Nein, eine Verlängerung wird als sinnvoll angesehen.", 2,
+				new( "Ja, im vorgesehenen Teilnahmezeitraum erreichbar.", 1, [ empfehlungenRow ] ),
+				new( "Nein, eine Verlängerung wird als sinnvoll angesehen.", 2,
 					[ verlaengerungRow, foerderbedarfeRow, vorgesehSchritteRow ] ),
-				( "Nein, eine Verlängerung wird als nicht sinnvoll angesehen.", 3, [ begruendungRow ] ),
-				( "Nein, eine vorzeitige Beendigung wird als sinnvoll angesehen.", 4, [ begruendungAbbruchRow ] )
+				new( "Nein, eine Verlängerung wird als nicht sinnvoll angesehen.", 3, [ begruendungRow ] ),
+				new( "Nein, eine vorzeitige Beendigung wird als sinnvoll angesehen.", 4, [ begruendungAbbruchRow ] )
 			], 22, 100 );
 
 		// The rows are listed after the switch as well, in the order shown on the form.
@@ -163,8 +163,8 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 		// exist. Otherwise the result is empty.
 		if ( IsStartLuv || HatEigeneKompetenzen )
 		{
-			list.AddRange( Ausführende.Select( Ausführender => new AufgabenData( Ausführender.Title, zv,
-				Ausführender.Type, zv.LoadAufgaben ) ) );
+			list.AddRange( Ausführende.Select( Ausführender => new AufgabenData( Ausführender.text, zv,
+				Ausführender.id, zv.LoadAufgaben ) ) );
 		}
 
 		return [ .. list ];
@@ -185,13 +185,13 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 		ZvInhaltRow auftragRow = new( "Förderbedarf", zv, LuvInhaltTypen.Foerderbedarf, 22, 100 );
 		ZielvereinbarungFields.Add( auftragRow );
 		ZvInhaltComboBoxRow zielRow = new( "Ziel (Bildungsträger)", zv, LuvInhaltTypen.Ziel,
-			new AutoFilldx<Tuple<string, string>>( [
+			[
 				new Tuple<string, string>( "Berufsausbildung", "Berufsausbildung" ),
 				new Tuple<string, string>( "Sozialversicherungspflichtige Beschäftigung",
 					"Sozialversicherungspflichtige Beschäftigung" ),
 				new Tuple<string, string>( "Weiterführende berufliche Qualifizierung",
 					"Weiterführende berufliche Qualifizierung" )
-			] ), 22, 100 )
+			], 22, 100 )
 		{
 			// When the combo box is empty it is filled from the single Massnahmeziel content row.
 			// Single throws if the fields contain zero or several such rows.
@@ -241,7 +241,7 @@ public class StartklarMnType<TLuvType>(Zielvereinbarung zv) : MnTypeBase<TLuvTyp
 					Zv = zv,
 					Header = "Kompetenzübergreifende Aufgaben",
 					SharedSizeGroup = "SGAufgaben",
-					Aufgaben = aufgaben.Select( x => x.CreateRow() ).ToArray()
+					Aufgaben = aufgaben.Select( x => x.CreateRow( null, null ) ).ToArray()
 				} );
 			}
 			else
