@@ -1219,6 +1219,8 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         [EnumIcon("clipboard-copy-add-filled-small")]
         Duplicate = CopyIcon,
         // further icon names 053's pages use, each shown as the nearest icon above
+        Fertig = CheckIcon,
+        Minus = IgnoreIcon,
         ADD = AddIcon,
         AayAdd = AddIcon,
         AayAddLarge = AddIcon,

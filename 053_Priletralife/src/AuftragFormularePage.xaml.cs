@@ -173,7 +173,7 @@ namespace Priletra.life
                 {
                     foreach (var additionalFileInfo in ViewModel.AdditionalAghBerichtFiles)
                     {
-                        wizard = new EmawWizardWindow(ViewModel.AuftragID, EmawSendTypes.AGHMassnahmebericht, SelectedBericht: selectedEntry.AnforderungAGH.Anforderung.ID)
+                        wizard = new EmawWizardWindow(ViewModel.AuftragID, EmawSendTypes.AGHMassnahmebericht, BezugsId: selectedEntry.AnforderungAGH.Anforderung.ID)
                         {
                             AdditionalAghBerichtFile = additionalFileInfo,
                         };
@@ -844,7 +844,7 @@ namespace Priletra.life
                     AwPage.NeededTnStatus = NeededTnTeilnahmestatus.None;
                     AwPage.ViewModel.SelectedAbschnittID = abschnittId;
                     AwPage.ViewModel.Datum = Parameter.SelectedFormular.Referenzdatum.GetValueOrDefault(DateTime.Today);
-                    AwPage.ViewModel.FilterDaysBy = usageType.HasFlag(TemplateUsageType.AwListe) ? AnwesenheitPageViewModel.DayFilter.Gesamtliste : AnwesenheitPageViewModel.DayFilter.Teilweisefilter;
+                    AwPage.ViewModel.FilterDaysBy = usageType.HasFlag(TemplateUsageType.AwListe) ? AnwesenheitPageViewModel.DayFilter.AlleTage : AnwesenheitPageViewModel.DayFilter.Kurstage;
                     // The attendance page is only a data source. It is closed as soon as loading
                     // completes, and its data is exported straight into the template.
                     AwPage.LoadCompleted = async () =>

@@ -244,9 +244,9 @@ namespace Priletra.life
         {
             // vorhandenen Auftrag suchen
             var item = Dialog.ShowSelectDialog<data.EntityClasses.Auftraege>(
-                    content: typeof(AuftraegePage),
-                    title: "Auftrag auswählen",
-                    parameters: SelectionModes.SingleSelection
+                    typeof(AuftraegePage),
+                    "Auftrag auswählen",
+                    SelectionModes.SingleSelection
             );
 
             if (item != null)
@@ -287,7 +287,7 @@ namespace Priletra.life
             // verbinden zu diesem Auftrag und navigieren
             AuftragContainer.LoadAuftragThenAction(NewOrder.ID, () =>
             {
-                var thr = MainModule.NavigateTo(typeof(AuftraegeBearbeitenPage),
+                MainModule.NavigateTo(typeof(AuftraegeBearbeitenPage),
                     new object[] { false }, AuftraegeBearbeitenPage.GetTitle,
                     false);
             });
@@ -694,7 +694,7 @@ namespace Priletra.life
 
             // neu setzen für changed()
             var backup = Auftrag;
-            Auftrag = new AuftragViewModel(NeuerAuftrag);
+            Auftrag = new AuftragViewModel(NeuerAuftrag, Auftrag?.Parent);
             RaisePropertyChanged(nameof(Auftrag));
             Auftrag = backup;
             RaisePropertyChanged(nameof(Auftrag));

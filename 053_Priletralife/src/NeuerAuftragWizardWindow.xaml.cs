@@ -630,7 +630,7 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
             // stage list, including stages generated on the course-type page.
             if (e.NewSelectedPage == ManuellPage3)
             {
-                ViewModel.Auftrag = new AuftragViewModel(Auftrag, default(object));
+                ViewModel.Auftrag = new AuftragViewModel(Auftrag, default(Raldero.Infrastructure.Interfaces.ISupportViewPermission));
 
                 Auftrag.Stufen.Clear();
             }

@@ -11,7 +11,12 @@ namespace Priletra.life.Aw
     /// </summary>
     public partial class AnwesenheitListPage : BasePage
     {
-        private AnwesenheitPageViewModel ViewModel;
+        internal AnwesenheitPageViewModel ViewModel;
+
+        /// <summary>
+        /// Runs once, when the page has finished loading its data.
+        /// </summary>
+        internal System.Func<System.Threading.Tasks.Task> LoadCompleted;
 
         /// <summary>
         /// The heading the page shows above the list, taken from the filter (order and period).
@@ -37,6 +42,14 @@ namespace Priletra.life.Aw
             InitializeComponent();
             ViewModel = FindResource("ViewModel") as AnwesenheitPageViewModel;
             ViewModel.SetParentPage(this);
+            PropertyChanged += async (_, e) =>
+            {
+                if (e.PropertyName == nameof(IsLoading) && !IsLoading && LoadCompleted is { } completed)
+                {
+                    LoadCompleted = null;
+                    await completed();
+                }
+            };
         }
 
         public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)

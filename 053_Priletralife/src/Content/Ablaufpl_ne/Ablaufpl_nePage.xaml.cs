@@ -105,11 +105,11 @@ namespace Priletra.life.Content.Ablaufpläne
             AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.Cross);
             if (!IsModal)
             {
-                AddMenuItem(AddCommand, "Ablaufplan hinzufügen...", Icons.Add, startSection: true); // AddCommand ist ein RoutedCommand!!!
-                AddMenuItem(EditCommand, "Ablaufplan bearbeiten...", Icons.Edit, iconColor1: IconColors.RedDark);
-                AddMenuItem(DuplicateCommand, "Ablaufplan duplizieren...", Icons.Duplicate, iconColor1: IconColors.RedDark);
-                AddMenuItem(ContentCommand, "Inhalte bearbeiten...", Icons.Edit, startSection: true);
-                AddMenuItem(DelCommand, "Ablaufpläne löschen...", Icons.Delete, startSection: true, iconColor1: IconColors.Red);
+                AddMenuItem(AddCommand, "Ablaufplan hinzufügen...", Icons.Add, BeginGroup: true); // AddCommand ist ein RoutedCommand!!!
+                AddMenuItem(EditCommand, "Ablaufplan bearbeiten...", Icons.Edit, Foreground: IconColors.RedDark);
+                AddMenuItem(DuplicateCommand, "Ablaufplan duplizieren...", Icons.Duplicate, Foreground: IconColors.RedDark);
+                AddMenuItem(ContentCommand, "Inhalte bearbeiten...", Icons.Edit, BeginGroup: true);
+                AddMenuItem(DelCommand, "Ablaufpläne löschen...", Icons.Delete, BeginGroup: true, Foreground: IconColors.Red);
             }
         }
 
