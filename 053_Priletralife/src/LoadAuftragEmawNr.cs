@@ -78,7 +78,7 @@ namespace Priletra.life
     /// </summary>
     public static IEnumerable<LoadAuftragEmawNr> Load(data.QlDataContext db, int AuftragID)
     {
-      return Load<LoadAuftragEmawNrByAuftragID>(db, [MandantenID, AuftragID]);
+      return Load<LoadAuftragEmawNrByAuftragID>(db, [IdentityManager.ClientId, AuftragID]);
     }
 
     public static IEnumerable<LoadAuftragEmawNr> LoadSafe(data.QlDataContext db, int AuftragID)

@@ -33,7 +33,7 @@ namespace Priletra.life {
     /// whose config has IsEmawActive = 1; subclasses add filters on top of these.
     /// </summary>
     [FROM(QBASE.Auftraege)]
-    [JOIN(QBASE.Auftraege, QBASE.AuftraegeTypen)]
+    [JOIN(QBASE.Auftraege, QBASE.AuftraegeTypen, "Auftraege.TypID = AuftraegeTypen.ID")]
     [JOIN(QBASE.Auftraege, QBASE.AuftraegeKonfig, "Auftraege.ID = AuftraegeKonfig.AuftragID")]
     [WHERE(QBASE.Auftraege, "MandantenID =", " @p0 ", " AND ", QBASE.Auftraege, "TechDatenGeloescht", " = 0 ", " AND ", QBASE.Auftraege, "TechDatenArchiviert", " = 0 ")]
     [WHERE(QBASE.AuftraegeKonfig, "IsEmawActive", " = 1 ")]

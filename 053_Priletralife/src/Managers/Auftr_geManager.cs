@@ -540,6 +540,19 @@ namespace Priletra.life.Managers
             return (Auftragstyp)99;
         }
 
+        /// <summary>
+        /// The name of an InGe order's BAMF course type (read as DeuFöV course type for DeuFöV
+        /// orders), or null while none is set.
+        /// </summary>
+        internal static string? GetInGeTitle(Auftraege Auftrag)
+        {
+            if (Auftrag.InGeDaten?.Kursart is not int Kursart)
+                return null;
+            return Auftrag.Typ?.Kuerzel == "DeuFöV"
+                ? Raldero.Infrastructure.EnumHelper<Raldero.bamf.inge.DeuFövKursarten>.GetDisplayName((Raldero.bamf.inge.DeuFövKursarten)Kursart)
+                : Raldero.Infrastructure.EnumHelper.GetAttribute<System.ComponentModel.DataAnnotations.DisplayAttribute>((Raldero.bamf.inge.BamfKursarten)Kursart)?.Name;
+        }
+
         internal static Auftragstyp GetAuftragstyp(AuftraegeTypen type)
         {
             String s = type.Kuerzel;

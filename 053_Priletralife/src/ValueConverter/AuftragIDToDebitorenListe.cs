@@ -50,8 +50,7 @@ namespace Priletra.life.ValueConverter
                     .Select(m => new
                     {
                         m.Debitor,
-                        Ansprechpartner = m.Debitor.Ansprechpartner.Where(x => x.TechDaten.Geloescht == false).ToList(),
-                        m.Debitor.KontakteDebitor
+                        Ansprechpartner = m.Debitor.Ansprechpartner.Where(x => x.TechDaten.Geloescht == false).ToList()
                     }).ToArray();
                 // Builds the view models in memory after ToArray, so the returned objects no
                 // longer depend on the disposed context.

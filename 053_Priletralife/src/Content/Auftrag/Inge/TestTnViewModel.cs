@@ -312,7 +312,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
             // empty. Saving then removes that stored reference, so cancelling undoes all edits.
             if (editItem.OriginalItem.Teilnehmer.Referenznummern.Any(r => r.ArtID == 3)
              && string.IsNullOrEmpty(editItem.Aktenzeichen) 
-             && Msg.Show("Tn bearbeiten", "Aktenzeichen löschen", "Da Sie das Eingabefeld \"Aktenzeichen\" geleert haben, wird das Aktenzeichen gelöscht<br>Es wird die Referenznummer Bamf Aktenzeichen in den Teilnehmerstammdaten gelöscht.", MsgButtons.OkCancel, icon: MsgIcons.Attention) == MsgResult.Cancel)
+             && Msg.Show("Tn bearbeiten", "Aktenzeichen löschen", "Da Sie das Eingabefeld \"Aktenzeichen\" geleert haben, wird das Aktenzeichen gelöscht<br>Es wird die Referenznummer Bamf Aktenzeichen in den Teilnehmerstammdaten gelöscht.", MsgButtons.OkCancel, MsgIcons.Attention) == MsgResult.Cancel)
             {
                 editItem.RestoreOriginalValues();
                 return;

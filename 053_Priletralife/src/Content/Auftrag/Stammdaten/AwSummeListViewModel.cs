@@ -102,7 +102,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 // These are the IDs of all keys that belong to the loaded sums.
                 var Ids = Summen.SelectMany(x => x.Anwesenheitsschluessel.Select(l => l.ID)).ToArray();
 
-                var IsUsed = await db.AufAnwesenheiten
+                var IsUsed = await db.AnwesenheitTn
                     .Include(x => x.Anwesenheitsschluessel)
                     .Include(x => x.Anwesenheitsschluessel!.Anwesenheitsschluessel)
                     .Where(x =>
@@ -241,7 +241,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             catch (Exception ex)
             {
                 // ClearBusy is called only on the success path.
-                this.HandleException(ex);
+                Msg.Show("Auftragsmanager", "Fehler beim Laden", ex.Message, ex);
             }
         }
 

@@ -732,7 +732,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 
       internal async void SendAcceptContingent(KontingentViewModelBase item)
       {
-         if (StartEmawWizard(IsKontingentView ? EmawSendTypes.KontingentBestaetigen : EmawSendTypes.Konzeptu250, item.EreignisId))
+         if (StartEmawWizard(IsKontingentView ? EmawSendTypes.BestaetigungAufstockungPlatzkapazitaet : EmawSendTypes.AsAZustimmungAenderungStundenanzahl, item.EreignisId))
          {
             foreach (var assigned in Items.Where(x => x.EreignisId == item.EreignisId && !x.TechDaten.Geloescht).ToArray())
             {
@@ -747,7 +747,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 
       private async Task<bool> SendDeclineContingent(Guid BezugId, KontingentEditViewModel[] items)
       {
-         if (StartEmawWizard(IsKontingentView ? EmawSendTypes.KontingentAblehnen : EmawSendTypes.Konzeptu250Ablehnen, BezugId, items))
+         if (StartEmawWizard(IsKontingentView ? EmawSendTypes.AblehnungAufstockungPlatzkapazitaet : EmawSendTypes.AsAAblehnungAenderungStundenanzahl, BezugId, items))
          {
             // After a decline, only entries already linked to the message just sent are set to
             // Abgelehnt. For all other entries of the event, only the in-memory state changes.

@@ -119,7 +119,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             if (!permission)
             {
                 var messageNoPermission = $"Die {(itemCount > 1 ? itemCount + " " : "")}ausgewählte{(itemCount > 1 ? "n Buchungen können" : " Buchung kann")} nicht gelöscht werden.<br/><br/>Es dürfen nur stornierte Buchungen gelöscht werden.<br/><br/>Ändern Sie ihre Auswahl oder stornieren Sie die entsprechende{(itemCount > 1 ? "n Buchungen" : " Buchung")}.";
-                Msg.Show(caption, "Vorgang nicht möglich", messageNoPermission, MsgButtons.Ok, icon: MsgIcons.Info);
+                Msg.Show(caption, "Vorgang nicht möglich", messageNoPermission, MsgButtons.Ok, MsgIcons.Info);
             }
             else
             {
