@@ -853,7 +853,7 @@ namespace Priletra.life
 
                         DataTable Data = AwPage.ViewModel.Data;
 
-                        var ExportModel = Data.CreateExportModel(await AufträgeManager.LoadAuftragDataAsync(ViewModel.AuftragID, null), AwPage.ViewModel.SelectedAbschnittID, Plugins: AwPage.ViewModel);
+                        var ExportModel = Data.CreateExportModel(await AufträgeManager.LoadAuftragDataAsync(ViewModel.AuftragID, null), AwPage.ViewModel.SelectedAbschnittID, ViewModel: AwPage.ViewModel);
                         ExportModel.PreselectedSheetName = Parameter.Workbook.Sheets.ActiveSheet.Name;
                         // IsIncremental plus the active sheet name make the export update the
                         // sheet the user is viewing instead of creating a new workbook.

@@ -27,7 +27,7 @@ public class AsaFlexLeistungAuftragKontingentViewModel : AsaFlexLeistungGroupVie
 		{
 			ID = Kontingent.Id * -1,
 			AuftragID = Kontingent.AuftragId.Value,
-			Art = (int)Types.Leistungsart.LeistungenPauschalKontingent.AsfSbb,
+			Art = (int)Raldero.Types.Enums.Leistungsart.Kontingent,
 			LbrAnzahl = (Kontingent.GetConvertedQuantity() * -1).ToString(),
 			Quelle = (int)Raldero.Types.Enums.LeistungserfassungQuellen.Kontingent,
 			QuelleID = Kontingent.Id,

@@ -34,7 +34,7 @@ public class LeistungExportModel
 /// </summary>
 internal class LeistungParameter : LeistungParameters
 {
-    public LeistungParameter(bool IsLbrActive, int UeMinutes, Produkte Product, PersonenBase Leistungserbringer) : base(IsLbrActive, UeMinutes, Leistungserbringer)
+    public LeistungParameter(bool IsLbrActive, int UeMinutes, Produkte Product, PersonenBase Leistungserbringer) : base(IsLbrActive, UeMinutes, Leistungserbringer, null, null)
     {
         // Product is assigned on the base after construction because the base constructor shown
         // takes no product.

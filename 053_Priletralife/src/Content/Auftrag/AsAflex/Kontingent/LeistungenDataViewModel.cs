@@ -12,7 +12,7 @@ using Priletra.life.Identity;
 using Priletra.life.Managers;
 using Priletra.life.Managers.Permissions;
 using Priletra.life.Workstation.Core;
-using LeistungParameter = Priletra.life.Content.Doku.Leistungserfassung.LeistungParameter;
+using LeistungParameter = Priletra.life.Content.Auftrag.AsAflex.Kontingent.LeistungParameter;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 

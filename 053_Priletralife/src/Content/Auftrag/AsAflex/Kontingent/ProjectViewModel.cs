@@ -89,7 +89,7 @@ public class ProjectViewModel : SingleDataItemViewModel<ProjectModel>
     {
         get { return GetValue<OrderViewModel[]>(); }
         // Setting Orders rebuilds Debitors through ApplyDebitors.
-        set { SetValue(ApplyDebitors, value); }
+        set { SetValue(value, ApplyDebitors); }
     }
 
     #endregion
@@ -120,6 +120,10 @@ public class ProjectViewModel : SingleDataItemViewModel<ProjectModel>
         Period = Item.TimeSpan;
         PricePerHour = Item.PricePerHour;
     }
+
+    // Only the hourly price is edited here; identifiers and period are read-only.
+    public override void WriteValues(ProjectModel Item)
+        => Item.PricePerHour = PricePerHour;
 
     /// <summary>
     /// Orders must not be null here. Debitors are numbered from 1 in order, and details are shown
