@@ -49,7 +49,7 @@ namespace Priletra.life.ValueConverter
                 var q = db.AuftraegeDebitoren.Where(m => m.AuftragID == AuftragID && m.TechDaten.Geloescht == false)
                     .Select(m => new
                     {
-                        m.Debitor,
+                        Debitor = m,
                         Ansprechpartner = m.Debitor.Ansprechpartner.Where(x => x.TechDaten.Geloescht == false).ToList()
                     }).ToArray();
                 // Builds the view models in memory after ToArray, so the returned objects no

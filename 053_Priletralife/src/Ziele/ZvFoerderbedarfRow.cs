@@ -1,3 +1,4 @@
+using System;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;
@@ -22,6 +23,19 @@ public partial class ZvFoerderbedarfRow : ZvDbRow<string>
     public ZvFoerderbedarfRow(string Header, Zielvereinbarung ParentZv, int? KompetenzID, int? KompetenzEnum, LuvTextTypen Art, int MinHeight = 22, int MaxHeight = 100)
         : this(Header, ParentZv, KompetenzID, KompetenzEnum, Art, string.Concat("SG", Header.GetHashCode().ToString().Replace("-", "M")), MinHeight, MaxHeight)
     {
+    }
+
+    /// <summary>
+    /// Own competencies carry negative IDs (-7 is stored as alternative ID 7); the entry is keyed by
+    /// agreement, competence, text kind and alternative ID.
+    /// </summary>
+    public ZvFoerderbedarfRow(string Header, Zielvereinbarung ParentZv, int? KompetenzID, int? KompetenzEnum, LuvTextTypen Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
+        : base(Header, ParentZv, AtomicDBValue<string>.CreateAtomicValueUniqe(AtomicDBTable.ZielvereinbarungenFoerderbedarf,
+            new Tuple<int, int?, int, int?>(ParentZv.ID, KompetenzID > 0 ? KompetenzID : null, (int)Art, KompetenzID < 0 ? -KompetenzID : null), "Inhalt"), SharedSizeGroup, MinHeight, MaxHeight)
+    {
+        this.Art = Art;
+        KompetenzId = KompetenzID > 0 ? KompetenzID : null;
+        AlternativId = KompetenzID < 0 ? -KompetenzID : null;
     }
 
     /// <summary>
