@@ -453,4 +453,46 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     }
     return true;
   }
+
+  // Attendance entries that use one of the keys, as key or planned key, primary or secondary.
+  private static System.Linq.Expressions.Expression<Func<AnwesenheitTn, bool>> UsesKeys(int[] ids)
+    => x => ids.Contains(x.AnwesenheitsschluesselID ?? 0) || ids.Contains(x.PlanungsschluesselID ?? 0)
+      || ids.Contains(x.AnwesenheitsschluesselSekundärID ?? 0) || ids.Contains(x.PlanungsschluesselSekundärID ?? 0);
+
+  /// <summary>
+  /// Deletes the keys if no attendance entry uses any of them; false, deleting nothing, if one is
+  /// in use.
+  /// </summary>
+  private async Task<bool> DeleteAsync(AwSchlüsselMnEditViewModel[] Items)
+  {
+    int[] ids = Items.Select(x => x.ID).ToArray();
+    await using QlDataContext db = ConnectionManager.NewDataContext(nameof (DeleteAsync));
+    if (await db.AnwesenheitTn.AnyAsync(UsesKeys(ids)))
+      return false;
+    db.AnwesenheitsschluesselMassnahmen.RemoveRange(await db.AnwesenheitsschluesselMassnahmen.Where(x => ids.Contains(x.ID)).ToArrayAsync());
+    await db.SaveChangesAsync();
+    return true;
+  }
+
+  /// <summary>
+  /// Moves the attendance entries of the other keys to Primary and deletes those keys, in one
+  /// transaction.
+  /// </summary>
+  private async Task<AwSchlüsselMnEditViewModel> Merge(List<AwSchlüsselMnEditViewModel> Items, AwSchlüsselMnEditViewModel Primary)
+  {
+    int[] ids = Items.Where(x => x != Primary).Select(x => x.ID).ToArray();
+    await using QlDataContext db = ConnectionManager.NewDataContext(nameof (Merge));
+    await using var tran = await db.Database.BeginTransactionAsync();
+    foreach (AnwesenheitTn entry in await db.AnwesenheitTn.Where(UsesKeys(ids)).ToArrayAsync())
+    {
+      if (ids.Contains(entry.AnwesenheitsschluesselID ?? 0)) entry.AnwesenheitsschluesselID = Primary.ID;
+      if (ids.Contains(entry.PlanungsschluesselID ?? 0)) entry.PlanungsschluesselID = Primary.ID;
+      if (ids.Contains(entry.AnwesenheitsschluesselSekundärID ?? 0)) entry.AnwesenheitsschluesselSekundärID = Primary.ID;
+      if (ids.Contains(entry.PlanungsschluesselSekundärID ?? 0)) entry.PlanungsschluesselSekundärID = Primary.ID;
+    }
+    db.AnwesenheitsschluesselMassnahmen.RemoveRange(await db.AnwesenheitsschluesselMassnahmen.Where(x => ids.Contains(x.ID)).ToArrayAsync());
+    await db.SaveChangesAsync();
+    await tran.CommitAsync();
+    return Primary;
+  }
 }

@@ -103,12 +103,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 var Ids = Summen.SelectMany(x => x.Anwesenheitsschluessel.Select(l => l.ID)).ToArray();
 
                 var IsUsed = await db.AnwesenheitTn
-                    .Include(x => x.Anwesenheitsschluessel)
-                    .Include(x => x.Anwesenheitsschluessel!.Anwesenheitsschluessel)
-                    .Where(x =>
-                            x.Anwesenheitsschluessel!.Anwesenheitsschluessel != null
-                        && Ids.Contains(x.Anwesenheitsschluessel!.ID)
-                    )
+                    .Where(x => x.AnwesenheitsschluesselID != null && Ids.Contains(x.AnwesenheitsschluesselID.Value))
                     .CountAsync() > 0;
                 // If nothing is in use, Result stays unset and the grid's default deletion goes
                 // ahead.
