@@ -22,7 +22,9 @@ namespace Raldero.Components.Miscellaneous
         ToBottomLeftDiagonal,
         Unterricht,
         Image,
-        HamburgerAutoIcons
+        HamburgerAutoIcons,
+        // any filled shape, as the AsA flex contingent page gives its timesheet entries
+        AnyShapeFilled
     }
 
     /// <summary>

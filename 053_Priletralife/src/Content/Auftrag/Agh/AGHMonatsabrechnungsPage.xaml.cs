@@ -15,7 +15,6 @@ using Priletra.life.data.EnhancedProperties;
 using Priletra.life.Managers;
 using Priletra.life.Resources;
 using Raldero.Types.Enums;
-using Priletra.emaw.Core.Enums.Ereignisse;
 using Priletra.life.emawUi;
 using Priletra.Navigator;
 using Priletra.life.Reporting;
@@ -123,7 +122,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                                                   AuftragID = ViewModel.AuftragId,
                                                   Monat = LastMonth.Month,
                                                   Jahr = LastMonth.Year,
-                                                  Status = (int)AghAbrechnungStatus.AbrechnungErstellt,
+                                                  Status = (int)AGHMonatsabrechnungStatus.Erstellt,
                                                   MKP = lastMkp
                                               })
                             {
@@ -387,14 +386,14 @@ namespace Priletra.life.Content.Auftrag.Agh
 
          if (EmawList.Any())
          {
-            using (var OLL = new Priletra.life.data.Persistence.OnlineDokumentenBibliothek("EmawLib_LoadAGHAbrechnung", MainModule.DbConnectionString, "[intern] emaw_(EMAW-Nachrichten)", InterneBibliotheksarten.AstAbrechnung))
+            using (var OLL = new Priletra.life.OnlineDokumentenBibliothek("EmawLib_LoadAGHAbrechnung", MainModule.DbConnectionString, "[intern] emaw_(EMAW-Nachrichten)", InterneBibliotheksarten.AstAbrechnung))
             {
                foreach (var item in EmawList)
                {
                   // Only confirmed "AGHNeuAuszahlungMonatsabrechnung" events are read back from
                   // the stored message library; each such event is expected to link to exactly one
                   // settlement row, otherwise Single throws and the whole load fails.
-                  foreach (var e in item.OriginalItem.Ereignisse.Select(x => x.Ereignis).Where(x => x.EreignisArt == "AGHNeuAuszahlungMonatsabrechnung" && x.Status == (int)EmawEreignisStatus.Bestätigt))
+                  foreach (var e in item.OriginalItem.Ereignisse.Select(x => x.Ereignis).Where(x => x.EreignisArt == "AGHNeuAuszahlungMonatsabrechnung" && x.Status == (int)EreignisStatus.Processed))
                   {
                      var EmawData = new emawMessageData(e, OLL) { db = db }.getEmawData();
 

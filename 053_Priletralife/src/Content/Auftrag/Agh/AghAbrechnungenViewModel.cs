@@ -72,7 +72,7 @@ namespace Priletra.life.Content.Auftrag.Agh
         /// <summary>
         /// Only participations with these states are fetched as Tn data.
         /// </summary>
-        private Teilnahmestatus[] AghAbrStatus = [Teilnahmestatus.Aktiv, Teilnahmestatus.Abgeschlossen, Teilnahmestatus.TnvAktiv];
+        private Teilnahmestatus[] AghAbrStatus = [Teilnahmestatus.Aktiv, Teilnahmestatus.Abgeschlossen, Teilnahmestatus.in_Teilnahme];
 
         public AghAbrechnungenTnViewModel SelectedTn
         {
@@ -309,7 +309,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                         "Beim Speichern Ihrer Änderungen trat folgender Fehler auf:"
                         + $"<br/><br/>{e.Message}<br/><br/>Wie möchten Sie fortfahren?",
                         MsgButtons.YesNoCancel,
-                        icon: MsgIcons.Warning, vorselektion: MsgResult.Cancel, exception: e);
+                        MsgIcons.Warning, MsgResult.Cancel, e);
 
                     switch (f)
                     {
@@ -627,7 +627,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                 x.EnhancedProperties = true;
             });
 
-            var AghProperties = auftrag.GetEnhancedProperties();
+            var AghProperties = auftrag.EnhancedProps;
 
             List<AghBillingProfileViewModel> Profiles = new();
             // The default profile always comes first. If none is stored, one is built from the

@@ -15,6 +15,7 @@ using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Enums;
+using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
 using System;
 using System.Collections.Generic;
 using System.IO;
