@@ -387,13 +387,12 @@ namespace Priletra.life.Content.Auftrag.InGe {
             await using var dataContext = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
             var auftragsBeginn = await dataContext.Auftraege
                 .Where(x => x.ID == auftragId)
-                .Select(x => x.AuftragsBeginn)
+                .Select(x => x.Zeitraum.Von)
                 .AsNoTracking()
                 .FirstOrDefaultAsync();
 
             var tnvsForAuftrag = dataContext.Teilnahmeverlauf
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Referenznummern)
-                .Include(x => x.Teilnehmer).ThenInclude(t => t.Geburt)
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Adressen)
                 .Include(x => x.Maßnahmedaten)
                 .Include(x => x.DtzUeberpruefErgebnisse)
@@ -708,27 +707,27 @@ namespace Priletra.life.Content.Auftrag.InGe {
             var itemTnIds = Items.Select(i => i.TeilnehmerId).ToArray();
             await using var dataContext = ConnectionManager.NewDataContext(nameof(TnIdsMissingAddressData));
             var tnIds = await dataContext.Teilnehmer
-                .Where(t => itemTnIds.Contains(t.Id))
-                .Where(t => t.Adressen.Any(a=> a.IstHauptadresse)
+                .Where(t => itemTnIds.Contains(t.ID))
+                .Where(t => t.Adressen.Any(a=> a.IstHauptanschrift)
                     ? (isHa
                         ? checkStraße == null
-                            ? t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                            ? t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                             : checkStraße.Value
-                                ? t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                                : t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.Hausnummer))
+                                ? t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                                : t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                         : checkStraße == null
-                            ? t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                            ? t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                             : checkStraße.Value
-                                ? t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                                : t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.Hausnummer))
+                                ? t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                                : t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                     )
                     : checkStraße == null
-                        ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                        ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                         : checkStraße.Value
-                            ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                            : t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Hausnummer))
+                            ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                            : t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                 )
-                .Select(t => t.Id)
+                .Select(t => t.ID)
                 .AsNoTracking()
                 .ToArrayAsync();
             return tnIds;

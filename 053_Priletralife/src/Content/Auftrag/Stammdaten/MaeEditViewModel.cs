@@ -105,16 +105,18 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             // this load.
             _LastLoadedStatus = Status;
             using var db = new QlDataContext();
-            var tn = (await db.EntrypointTeilnehmerDeklarationViewProduktFilterRaumNrs
+            var status = _LastLoadedStatus.Status.Select(x => (int)x).ToArray();
+            var tn = (await db.TeilnehmerMaßnahmedaten
                 .AsNoTracking()
-                .Where(x => x.AuftragID == AuftragID
-                && x.Status != null
-                && _LastLoadedStatus.Status.Contains(((byte?)x.Status).Value))
+                .Where(x => x.Teilnahmeverlauf.AuftragID == AuftragID
+                && x.Teilnahmeverlauf.TechDaten.Geloescht == false
+                && status.Contains(x.Teilnahmeverlauf.Status))
+                .Select(x => new { x.Teilnahmeverlauf.Teilnehmer.Name, x.AghBetragMAE })
                 .ToArrayAsync())
                 .Select(x => new MaeTn
                 {
                     _Name = x.Name,
-                    Mae = x.Mae,
+                    Mae = x.AghBetragMAE,
                 });
 
             _Teilnehmer = tn;

@@ -10,7 +10,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
     {
         public TemplateVersion() { }
 
-        public TemplateVersion(int version, string name, DateTime? startDateTime, DateTime? endDateTime, bool useSecondLineDoppelbetreuung) : this()
+        public TemplateVersion(int version, string name, DateTime? startDateTime, DateTime? endDateTime = null, bool useSecondLineDoppelbetreuung = false) : this()
         {
             Version = version;
             Name = name;
