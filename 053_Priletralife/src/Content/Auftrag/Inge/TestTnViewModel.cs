@@ -388,14 +388,12 @@ namespace Priletra.life.Content.Auftrag.InGe {
             var auftragsBeginn = await dataContext.Auftraege
                 .Where(x => x.ID == auftragId)
                 .Select(x => x.Zeitraum.Von)
-                .AsNoTracking()
                 .FirstOrDefaultAsync();
 
             var tnvsForAuftrag = dataContext.Teilnahmeverlauf
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Referenznummern)
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Adressen)
                 .Include(x => x.Maßnahmedaten)
-                .Include(x => x.DtzUeberpruefErgebnisse)
                 .AsSplitQuery()
                 .Where(x => x.AuftragID == auftragId);
 
@@ -728,7 +726,6 @@ namespace Priletra.life.Content.Auftrag.InGe {
                             : t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                 )
                 .Select(t => t.ID)
-                .AsNoTracking()
                 .ToArrayAsync();
             return tnIds;
 		}
