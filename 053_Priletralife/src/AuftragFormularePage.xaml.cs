@@ -173,7 +173,7 @@ namespace Priletra.life
                 {
                     foreach (var additionalFileInfo in ViewModel.AdditionalAghBerichtFiles)
                     {
-                        wizard = new EmawWizardWindow(ViewModel.AuftragID, EmawSendTypes.AGHMassnahmebericht, SelectedBericht: selectedEntry.AnforderungAGH.Anforderung.ID)
+                        wizard = new EmawWizardWindow(ViewModel.AuftragID, EmawSendTypes.AGHMassnahmebericht, BezugsId: selectedEntry.AnforderungAGH.Anforderung.ID)
                         {
                             AdditionalAghBerichtFile = additionalFileInfo,
                         };
@@ -844,7 +844,7 @@ namespace Priletra.life
                     AwPage.NeededTnStatus = NeededTnTeilnahmestatus.None;
                     AwPage.ViewModel.SelectedAbschnittID = abschnittId;
                     AwPage.ViewModel.Datum = Parameter.SelectedFormular.Referenzdatum.GetValueOrDefault(DateTime.Today);
-                    AwPage.ViewModel.FilterDaysBy = usageType.HasFlag(TemplateUsageType.AwListe) ? AnwesenheitPageViewModel.DayFilter.Gesamtliste : AnwesenheitPageViewModel.DayFilter.Teilweisefilter;
+                    AwPage.ViewModel.FilterDaysBy = usageType.HasFlag(TemplateUsageType.AwListe) ? AnwesenheitPageViewModel.DayFilter.AlleTage : AnwesenheitPageViewModel.DayFilter.Kurstage;
                     // The attendance page is only a data source. It is closed as soon as loading
                     // completes, and its data is exported straight into the template.
                     AwPage.LoadCompleted = async () =>
@@ -853,7 +853,7 @@ namespace Priletra.life
 
                         DataTable Data = AwPage.ViewModel.Data;
 
-                        var ExportModel = Data.CreateExportModel(await AufträgeManager.LoadAuftragDataAsync(ViewModel.AuftragID, null), AwPage.ViewModel.SelectedAbschnittID, Plugins: AwPage.ViewModel);
+                        var ExportModel = Data.CreateExportModel(await AufträgeManager.LoadAuftragDataAsync(ViewModel.AuftragID, null), AwPage.ViewModel.SelectedAbschnittID, ViewModel: AwPage.ViewModel);
                         ExportModel.PreselectedSheetName = Parameter.Workbook.Sheets.ActiveSheet.Name;
                         // IsIncremental plus the active sheet name make the export update the
                         // sheet the user is viewing instead of creating a new workbook.

@@ -49,9 +49,8 @@ namespace Priletra.life.ValueConverter
                 var q = db.AuftraegeDebitoren.Where(m => m.AuftragID == AuftragID && m.TechDaten.Geloescht == false)
                     .Select(m => new
                     {
-                        m.Debitor,
-                        Ansprechpartner = m.Debitor.Ansprechpartner.Where(x => x.TechDaten.Geloescht == false).ToList(),
-                        m.Debitor.KontakteDebitor
+                        Debitor = m,
+                        Ansprechpartner = m.Debitor.Ansprechpartner.Where(x => x.TechDaten.Geloescht == false).ToList()
                     }).ToArray();
                 // Builds the view models in memory after ToArray, so the returned objects no
                 // longer depend on the disposed context.

@@ -312,7 +312,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
             // empty. Saving then removes that stored reference, so cancelling undoes all edits.
             if (editItem.OriginalItem.Teilnehmer.Referenznummern.Any(r => r.ArtID == 3)
              && string.IsNullOrEmpty(editItem.Aktenzeichen) 
-             && Msg.Show("Tn bearbeiten", "Aktenzeichen löschen", "Da Sie das Eingabefeld \"Aktenzeichen\" geleert haben, wird das Aktenzeichen gelöscht<br>Es wird die Referenznummer Bamf Aktenzeichen in den Teilnehmerstammdaten gelöscht.", MsgButtons.OkCancel, icon: MsgIcons.Attention) == MsgResult.Cancel)
+             && Msg.Show("Tn bearbeiten", "Aktenzeichen löschen", "Da Sie das Eingabefeld \"Aktenzeichen\" geleert haben, wird das Aktenzeichen gelöscht<br>Es wird die Referenznummer Bamf Aktenzeichen in den Teilnehmerstammdaten gelöscht.", MsgButtons.OkCancel, MsgIcons.Attention) == MsgResult.Cancel)
             {
                 editItem.RestoreOriginalValues();
                 return;
@@ -387,16 +387,13 @@ namespace Priletra.life.Content.Auftrag.InGe {
             await using var dataContext = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
             var auftragsBeginn = await dataContext.Auftraege
                 .Where(x => x.ID == auftragId)
-                .Select(x => x.AuftragsBeginn)
-                .AsNoTracking()
+                .Select(x => x.Zeitraum.Von)
                 .FirstOrDefaultAsync();
 
             var tnvsForAuftrag = dataContext.Teilnahmeverlauf
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Referenznummern)
-                .Include(x => x.Teilnehmer).ThenInclude(t => t.Geburt)
                 .Include(x => x.Teilnehmer).ThenInclude(t => t.Adressen)
                 .Include(x => x.Maßnahmedaten)
-                .Include(x => x.DtzUeberpruefErgebnisse)
                 .AsSplitQuery()
                 .Where(x => x.AuftragID == auftragId);
 
@@ -708,28 +705,27 @@ namespace Priletra.life.Content.Auftrag.InGe {
             var itemTnIds = Items.Select(i => i.TeilnehmerId).ToArray();
             await using var dataContext = ConnectionManager.NewDataContext(nameof(TnIdsMissingAddressData));
             var tnIds = await dataContext.Teilnehmer
-                .Where(t => itemTnIds.Contains(t.Id))
-                .Where(t => t.Adressen.Any(a=> a.IstHauptadresse)
+                .Where(t => itemTnIds.Contains(t.ID))
+                .Where(t => t.Adressen.Any(a=> a.IstHauptanschrift)
                     ? (isHa
                         ? checkStraße == null
-                            ? t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                            ? t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                             : checkStraße.Value
-                                ? t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                                : t.Adressen.Any(a => a.Art == AdresseArt.Wohnsitz && string.IsNullOrWhiteSpace(a.Hausnummer))
+                                ? t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                                : t.Adressen.Any(a => a.IstHauptanschrift && string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                         : checkStraße == null
-                            ? t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                            ? t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                             : checkStraße.Value
-                                ? t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                                : t.Adressen.Any(a => a.Art == AdresseArt.Korrespondenz && string.IsNullOrWhiteSpace(a.Hausnummer))
+                                ? t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                                : t.Adressen.Any(a => a.IstKorrespondenzanschrift && string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                     )
                     : checkStraße == null
-                        ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
+                        ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.Straße))
                         : checkStraße.Value
-                            ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.StrasseOhneHNR))
-                            : t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Hausnummer))
+                            ? t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.Straße))
+                            : t.Adressen.Any(a => string.IsNullOrWhiteSpace(a.Anschrift.HausNr))
                 )
-                .Select(t => t.Id)
-                .AsNoTracking()
+                .Select(t => t.ID)
                 .ToArrayAsync();
             return tnIds;
 		}

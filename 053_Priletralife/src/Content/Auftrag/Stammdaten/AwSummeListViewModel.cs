@@ -102,13 +102,8 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 // These are the IDs of all keys that belong to the loaded sums.
                 var Ids = Summen.SelectMany(x => x.Anwesenheitsschluessel.Select(l => l.ID)).ToArray();
 
-                var IsUsed = await db.AufAnwesenheiten
-                    .Include(x => x.Anwesenheitsschluessel)
-                    .Include(x => x.Anwesenheitsschluessel!.Anwesenheitsschluessel)
-                    .Where(x =>
-                            x.Anwesenheitsschluessel!.Anwesenheitsschluessel != null
-                        && Ids.Contains(x.Anwesenheitsschluessel!.ID)
-                    )
+                var IsUsed = await db.AnwesenheitTn
+                    .Where(x => x.AnwesenheitsschluesselID != null && Ids.Contains(x.AnwesenheitsschluesselID.Value))
                     .CountAsync() > 0;
                 // If nothing is in use, Result stays unset and the grid's default deletion goes
                 // ahead.
@@ -241,7 +236,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             catch (Exception ex)
             {
                 // ClearBusy is called only on the success path.
-                this.HandleException(ex);
+                Msg.Show("Auftragsmanager", "Fehler beim Laden", ex.Message, ex);
             }
         }
 
