@@ -413,7 +413,7 @@ public partial class DokuPaneViewModel : ViewModelBase
 			}
 			else
 			{
-				var res = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, WindowTitle, (object)UebernahmeVM)?.Id;
+				var res = DevExpress.Mvvm.DialogServiceExtensions.ShowDialog(Dialog, new[] { OkDialogCommand, CancelDialogCommand }, WindowTitle, (object)UebernahmeVM)?.Id;
 
 				if (res is DevExpress.Mvvm.MessageResult && (DevExpress.Mvvm.MessageResult)res == DevExpress.Mvvm.MessageResult.OK)
 				{

@@ -1,4 +1,5 @@
 using Raldero.Components.Dialogs;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;
@@ -25,7 +26,7 @@ namespace Priletra.life.Managers.Arbeitszeiten
             var client = await db.Mandanten.SingleAsync(x => x.ID == Id);
             // Takes schedules with no client as well as those of the current client, and skips
             // soft-deleted rows.
-            var arbeitszeiten = await db.Arbeitszeiten.Where(a => (a.MandantID == null || a.MandantID == Priletra.life.Identity.IdentityManager.ClientId) && !a.TechDaten.Geloescht).ToArrayAsync();
+            var arbeitszeiten = await db.Arbeitszeiten.Where(a => (a.FirmaID == null || a.FirmaID == Priletra.life.Identity.IdentityManager.ClientId) && !a.TechDaten.Geloescht).ToArrayAsync();
             var arbeitszeitIds = arbeitszeiten.Select(a => a.ID).ToArray();
             // Ordered by weekday, then by exception date.
             var tage = await db.ArbeitszeitenTage.Where(x => arbeitszeitIds.Contains(x.ArbeitszeitID) && !x.TechDaten.Geloescht).OrderBy(x => x.Wochentag).ThenBy(x => x.Ausnahmedatum).ToArrayAsync();

@@ -1,4 +1,5 @@
 using Raldero.Components.Dialogs;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;

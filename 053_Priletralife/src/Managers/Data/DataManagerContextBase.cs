@@ -397,7 +397,7 @@ public abstract class DataManagerContextBase
                                   context.PrintVariables,
                                   context.Preview,
                                   context.Design,
-                                  context.Export)
+                                  context.Export, true, false, false)
                  {
                      Owner = MainModule.AppMainWindow
                  };
@@ -426,9 +426,7 @@ public abstract class DataManagerContextBase
                     folderNode,
                     $"{title} {DateTime.Now:dd-MM-yyyy-HH-mm-ss}.pdf",
                     (long)IdentityManager.ClientId,
-                    documentsLibrary.GetDokumententyp(null, "pdf").Id,
-                    temporaer: true,
-                    meldung: 1
+                    documentsLibrary.GetDokumententyp(null, "pdf").Id
                 );
         });
 
@@ -475,7 +473,7 @@ public abstract class DataManagerContextBase
     protected string GetReason(string detailText)
     {
         var reason = string.Empty;
-        if (!Input.Show(DialogTitle, detailText, ref reason, Input.InputTypes.TextEditor))
+        if (!Input.Show(DialogTitle, detailText, ref reason, Input.InputTypes.Text))
         {
             return string.Empty;
         }

@@ -88,7 +88,7 @@ namespace Priletra.life.Managers.Data
     {
       // Settings on the shared Dialog stay changed after this call.
       Dialog.Settings.Padding = new Thickness( 0 );
-      Dialog.ShowDialog( new[]
+      Raldero.Components.Dialogs.Dialog.ShowDialog( new[]
       {
         new DevExpress.Mvvm.UICommand( DialogResult.Close, "Schließen", null, false, true ),
       }, "Bestandsmanagerprotokolle", new DeletionProtocolsView() );
@@ -228,7 +228,7 @@ namespace Priletra.life.Managers.Data
           ? "Ausgewählte Daten wiederherstellen"
           : "Ausgewählte Daten löschen",
 
-        IconResourceName = ActiveContext?.ShowDeletedEntries ?? false
+        IconKey = ActiveContext?.ShowDeletedEntries ?? false
           ? "trash-refresh"
           : "trash-small",
         Command = ActionCommand,
@@ -243,7 +243,7 @@ namespace Priletra.life.Managers.Data
           ? "Gelöschte Einträge verbergen"
           : "Gelöschte Einträge anzeigen",
 
-        Icon = ActionIcons.Microsoft_ShowAllFiles_24x,
+        IconKey = "Microsoft_ShowAllFiles_24x",
         Command = ActionCommand,
         CommandParameter = "SHOW_DELETED",
       },
@@ -251,7 +251,7 @@ namespace Priletra.life.Managers.Data
       {
         Caption = "Protokolle anzeigen",
         Command = ActionCommand,
-        Icon = ActionIcons.Microsoft_WDTileSettings_24x,
+        IconKey = "Microsoft_WDTileSettings_24x",
         CommandParameter = "SHOW_PROTOCOLS",
       },
     ];

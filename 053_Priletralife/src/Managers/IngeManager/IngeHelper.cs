@@ -40,7 +40,7 @@ public static class IngeHelper
 			switch (text)
 			{
 			case "SUCCESS":
-				num = Msg.Show("BAMF-Schnittstelle", "Anmeldung erfolgreich", "Der Teilnehmer wurde erfolgreich angemeldet und ist für das " + ((Verfahren == BamfDatentypen.anmeldung) ? "Erstverfahren" : "Wiederholerverfahren") + " zugelassen.", MsgButtons.Ok, MsgIcons.Success, MsgResult.None);
+				num = Msg.Show("BAMF-Schnittstelle", "Anmeldung erfolgreich", "Der Teilnehmer wurde erfolgreich angemeldet und ist für das " + ((Verfahren == BamfDatentypen.AnmeldungErstverfahren) ? "Erstverfahren" : "Wiederholerverfahren") + " zugelassen.", MsgButtons.Ok, MsgIcons.Success, MsgResult.None);
 				break;
 			case "VALIDATE":
 				num = Msg.Show("BAMF-Schnittstelle", text5, "Es trat ein Validierungsfehler auf. Es handelt sich hierbei um ein technisches Problem. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an die Priletra.life-Hotline.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
@@ -104,8 +104,8 @@ public static class IngeHelper
 			// it untouched, as do D messages and unknown codes.
 			switch (Verfahren)
 			{
-			case BamfDatentypen.anmeldung:
-			case BamfDatentypen.anmeldungWH:
+			case BamfDatentypen.AnmeldungErstverfahren:
+			case BamfDatentypen.AnmeldungWiederholverfahren:
 				switch (text)
 				{
 				case "SUCCESS":
@@ -130,9 +130,7 @@ public static class IngeHelper
 					break;
 				}
 				break;
-			case BamfDatentypen.abrechnung:
-			case BamfDatentypen.abrechnungWH:
-			case BamfDatentypen.aweinspielung:
+			case BamfDatentypen.AbrechnungAbschnittMelden:
 				break;
 			}
 		}

@@ -118,6 +118,27 @@ public partial class OrderResponsibilitiesDataViewModel : ResponsibilitiesDataVi
         }
     }
 
+    /// <summary>
+    /// Copies the entries onto each chosen order; an entry of the same responsibility that the
+    /// order already holds is updated instead. An order is not copied onto itself.
+    /// </summary>
+    private async Task<bool> CopyCore(OrderResponsiblityViewModel[] Items, Auftraege[] Aufträge)
+    {
+        await using var db = ConnectionManager.NewDataContext(nameof(CopyCore));
+        foreach (var auftrag in Aufträge)
+            foreach (var item in Items.Where(x => x.OriginalItem.AuftragID != auftrag.ID))
+            {
+                var target = await db.AuftraegeZustaendigkeiten.FirstOrDefaultAsync(x => x.AuftragID == auftrag.ID && x.ZustaendigkeitID == item.OriginalItem.ZustaendigkeitID && !x.TechDaten.Geloescht)
+                             ?? db.AuftraegeZustaendigkeiten.Add(new AuftraegeZustaendigkeiten { TechDaten = new TechDatenType() }).Entity;
+                // Plain values only: key, navigations and the owned value types stay the target's own.
+                item.OriginalItem.CopyProperties(target, p => p.Name != nameof(AuftraegeZustaendigkeiten.ID) && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)));
+                target.Zeitraum = new ZeitraumType { Von = item.OriginalItem.Zeitraum?.Von, Bis = item.OriginalItem.Zeitraum?.Bis };
+                target.AuftragID = auftrag.ID;
+            }
+        await db.SaveChangesAsync();
+        return true;
+    }
+
     internal override async Task LoadDataAsync(QlDataContext db)
     {
         await base.LoadDataAsync(db);

@@ -159,7 +159,7 @@ public class ResponsibilitiesViewModel : NavigationAwareDataViewModelBase, ISupp
             return true;
         }
 
-        return Data.SaveData();
+        return Data.SaveData(data);
     }
 
     #endregion
@@ -183,11 +183,9 @@ public class ResponsibilitiesViewModel : NavigationAwareDataViewModelBase, ISupp
             return Data switch
             {
                 Content.Teilnahme.ViewModels.TnResponsibilitiesDataViewModel =>
-                    PrintDocument.Responsibilities | PrintDocument.LandscapeFormat |
-                    PrintDocument.FilterPrintDialog,
+                    PrintDocument.TnZuständigkeiten,
                 OrderResponsibilitiesDataViewModel =>
-                    PrintDocument.Responsibilities | PrintDocument.LandscapeFormat | PrintDocument.Auftrag |
-                    PrintDocument.FilterPrintDialog,
+                    PrintDocument.AuftragZuständigkeiten,
                 _ => throw new ArgumentOutOfRangeException()
             };
         }

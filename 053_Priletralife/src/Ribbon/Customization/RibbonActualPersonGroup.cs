@@ -22,7 +22,7 @@ public class RibbonActualPersonGroup : RibbonGroup
     {
         // Reuses the command of the current person info pane, so its enabled state follows that
         // pane.
-        CaptionCommand = Priletra.life.Windows.CurrentPersonInfoPane.ViewModel.AuftragAuswahlCommand;
+        CaptionCommand = Priletra.life.CurrentPersonInfoPane.ViewModel.AuftragAuswahlCommand;
         SpecialFunction = RibbonSpecialGroupFunction.ActualPersonPane;
     }
 }

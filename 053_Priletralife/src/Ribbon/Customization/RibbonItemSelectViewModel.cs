@@ -34,7 +34,7 @@ public class RibbonItemSelectViewModel : ListDataItemsViewModel<RibbonItemBase>
         // Must run before LoadData, because items are added from a worker thread; without the
         // shared lock a WPF binding on Items would fail on cross-thread changes.
         BindingOperations.EnableCollectionSynchronization(Items, ItemCollectionLock);
-        LoadData(new LoadEventMessage() { Parameters = RibbonItems, PublishReason = LoadReasons.FullLoad });
+        LoadData(new LoadEventMessage(this, LoadReasons.FullLoad, RibbonItems));
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ namespace Priletra.life.Content.Orga.Ressourcen{
 
 			// AddMenuItem returns false when the close item is already present, so the early
 			// return keeps the action items from being added a second time.
-			if (AddMenuItem(CloseAndSaveActionMenu, Strings.MenuClose, Icons.Cancel, tabMenuGroupIndex: 1) == false){
+			if (AddMenuItem(CloseAndSaveActionMenu, Strings.MenuClose, Icons.Cancel) == null){
 					// Menü bereits hinzugefügt => Funktion verlassen
 					return;
 			}
@@ -114,12 +114,12 @@ namespace Priletra.life.Content.Orga.Ressourcen{
 			// only by the parameter string ADD, DUPLICATE, EDIT or DELETE. CurrentViewModel is
 			// read when the menu is activated, so a later switch of the current view model does
 			// not rebind these items.
-			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "ADD", Strings.MenuEntryAdd, Icons.Add, tabMenuGroupIndex: 2, tabMenuFlags: true);
+			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "ADD", Strings.MenuEntryAdd, Icons.Add, BeginGroup: true);
 			// Duplicate shares group 3 with Edit and is the only action added with tabMenuFlags
 			// false.
-			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "DUPLICATE", "Buchung duplizieren...", Icons.About, tabMenuGroupIndex: 3, tabMenuFlags: false);
-			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "EDIT", Strings.MenuEntryOpen, Icons.Edit, tabMenuGroupIndex: 3, tabMenuFlags: true);
-			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "DELETE", Strings.MenuEntryDel, Icons.Delete, tabMenuGroupIndex: 4, tabMenuFlags: true);
+			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "DUPLICATE", "Buchung duplizieren...", Icons.About, BeginGroup: true);
+			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "EDIT", Strings.MenuEntryOpen, Icons.Edit);
+			AddMenuItem(ViewModel.CurrentViewModel.ActionCommand, "DELETE", Strings.MenuEntryDel, Icons.Delete, BeginGroup: true);
 
 		}
 		/// <summary>

@@ -11,7 +11,7 @@ namespace Priletra.life.Managers.Data.AtomicDBValues
 	{
 		public static AtomicDBDate CreateAtomicValue<T>( AtomicDBTable<T> Table, T UniqueValue, string ColumnName )
 		{
-			return new AtomicDBDate().CreateQuerys( Table
+			return new AtomicDBDate().CreateQuerys<T, AtomicDBDate>( Table
 			                                      , UniqueValue
 			                                      , ColumnName ?? ""
 			                                      , Parameter => Parameter ?? ""

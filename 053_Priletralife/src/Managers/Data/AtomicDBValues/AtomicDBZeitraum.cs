@@ -12,7 +12,7 @@ namespace Priletra.life.Managers.Data.AtomicDBValues
         {
             // The SQL pieces must agree with the C# format below: positions 1 and 21 match the C#
             // ranges [..19] and [20..39], and a blank 19-character half means NULL.
-            return new AtomicDBZeitraum().CreateQuerys(Table, UniqueValue, $"{ZeitraumColumnName}Von, {ZeitraumColumnName}Bis",
+            return new AtomicDBZeitraum().CreateQuerys<T, AtomicDBZeitraum>(Table, UniqueValue, $"{ZeitraumColumnName}Von, {ZeitraumColumnName}Bis",
             Parameter => $"CASE WHEN LTRIM(SUBSTRING({Parameter}, 1, 19)) = '' THEN NULL ELSE PARSE(SUBSTRING({Parameter}, 1, 19) AS datetime USING 'de-DE') END, CASE WHEN LTRIM(SUBSTRING({Parameter}, 21, 19)) = '' THEN NULL ELSE PARSE(SUBSTRING({Parameter}, 21, 19) AS datetime USING 'de-DE') END",
             $"CASE WHEN {ZeitraumColumnName}Von IS NULL THEN '                   ' ELSE convert(nvarchar, {ZeitraumColumnName}Von, 120) END + ';' + CASE WHEN {ZeitraumColumnName}Bis IS NULL THEN '                   ' ELSE convert(nvarchar, {ZeitraumColumnName}Bis, 120) END",
             Parameter => $"{ZeitraumColumnName}Von = CASE WHEN LTRIM(SUBSTRING({Parameter}, 1, 19)) = '' THEN NULL ELSE PARSE(SUBSTRING({Parameter}, 1, 19) AS datetime USING 'de-DE') END, {ZeitraumColumnName}Bis = CASE WHEN LTRIM(SUBSTRING({Parameter}, 21, 19)) = '' THEN NULL ELSE PARSE(SUBSTRING({Parameter}, 21, 19) AS datetime USING 'de-DE') END",

@@ -24,7 +24,7 @@ public class DataManagerPrintService : IDataManagerPrintService
 
         Log.Info($"PRINT: {context.Title} ({(context.Preview ? "Preview" : "")},{(context.Design ? "Design" : "")}) - {context.Document} (SubId: {context.PrintSubId})");
 
-        PrintManager printManager = new(new EntityDataProvider(context.Data, context.NavigationProperties), context.Document, context.PrintSubId, context.PrintVariables, context.Preview, context.Design, context.Export)
+        PrintManager printManager = new(new EntityDataProvider(context.Data, context.NavigationProperties), context.Document, context.PrintSubId, context.PrintVariables, context.Preview, context.Design, context.Export, true, false, false)
         {
             Owner = MainModule.AppMainWindow
         };
@@ -40,8 +40,7 @@ public class DataManagerPrintService : IDataManagerPrintService
                                rootNode,
                                $"{context.Title} {DateTime.Now.ToString("dd-MM-yyyy-HH-mm-ss")}.pdf",
                                Priletra.life.Identity.IdentityManager.ClientId,
-                               library.GetDokumententyp(null, "pdf").Id,
-                               workspaceId: 1);
+                               library.GetDokumententyp(null, "pdf").Id);
         });
 
         // Design sessions produce no document, so only real exports are filed.

@@ -93,7 +93,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             {
                 if (ReturnValue is IEnumerable<AttributeItemViewModel> items)
                     AddFields(items);
-            }, DialogParameters: new object[] { typeof(ResourcesPage) });
+            }, Params: new object[] { typeof(ResourcesPage) });
         }
 
         List<ResourceTypeFieldViewModel> DeletedFields = new List<ResourceTypeFieldViewModel>();

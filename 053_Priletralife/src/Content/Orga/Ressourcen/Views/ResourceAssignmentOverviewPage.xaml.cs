@@ -68,7 +68,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Views {
 		protected override void ActivateActionMenu() {
 
 			// A false result means the menu is already built; the page adds only the close item.
-			if (AddMenuItem(CloseAndSaveActionMenu, Strings.MenuClose, Icons.Cancel, tabMenuGroupIndex: 1) == false) {
+			if (AddMenuItem(CloseAndSaveActionMenu, Strings.MenuClose, Icons.Cancel) == null) {
 				// Menü bereits hinzugefügt => Funktion verlassen
 				return;
 			}
@@ -133,7 +133,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Views {
 			// When the load failed, the user decides whether to keep the page.
 			if (Exception != null) {
 
-				var result = Msg.Show(Res.Strings.TopError, Res.Strings.TopFehlerLaden, Res.Strings.TextFehlerLaden, buttons: MsgButtons.OKCancel, icon: MsgIcons.Error, result: MsgResult.Abort, Exception: Exception);
+				var result = Msg.Show(Res.Strings.TopError, Res.Strings.TopFehlerLaden, Res.Strings.TextFehlerLaden, MsgButtons.OKCancel, MsgIcons.Error, MsgResult.Abort, Exception);
 				// Cancel returns false to signal failure to the base page; OK falls through and
 				// still reports success.
 				if (result == MsgResult.Cancel)
@@ -161,7 +161,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Views {
 				} catch (Exception e) {
 
 					// The user chooses between Abort, Retry and Ignore after a save error.
-					var err = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, buttons: MsgButtons.AbortRetryIgnore, icon: MsgIcons.Error, result: MsgResult.Abort, Exception: e);
+					var err = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Abort, e);
 
 					switch (err) {
 

@@ -97,7 +97,7 @@ public class PersonDeletePrintContextCreator : PrintContextCreatorBase<PersonIds
             NavigationProperties = GetNavigationProperties(input),
             OneTimeDefinitionRequest = false,
             Preview = false,
-            PrintSubId = (int?)PersonPrintTypes.Details,
+            PrintSubId = (int?)PrintSubIds.PersonDelete,
             PrintVariables = GetPrintVariables(input),
             Title = "Löschprotokoll",
         };
