@@ -43,6 +43,9 @@ namespace Priletra.life
         /// TreeNode des gebundenen Verzeichnisses.
         /// </summary>
         public TreeNode TreeNode => _TreeNode;
+
+        /// <summary>The folders directly below this one.</summary>
+        public List<DirectoryEntryDirectory> ChildDirectorys => _TreeNode.GetChildDirectorys();
         #endregion
 
         #region Feldereinheit

@@ -190,5 +190,17 @@ namespace Priletra.life
 
         public override int ChildCount => GetMessageCount();
         #endregion
+
+        #region print
+        /// <summary>A remark printed with the message; set by the caller.</summary>
+        public string Bemerkungen { get; set; }
+        /// <summary>Measure number of the message this one refers to.</summary>
+        public string BezugNr => BezugCoSachId == null ? null : ViewModel?.GetEreignisById(BezugCoSachId.Value)?.MassnahmeNr;
+        public Guid? KundeCoSachId => Data.KundeCosachID;
+        public string KundenNr => Data.KundeBANr;
+        public string TeilnehmerName => $"{Data.KundeName}, {Data.KundeVorname}".Trim().TrimEnd(',');
+        public string MassnahmeName => Massnahme;
+        public string EmawVersion => Data.EmawVersion;
+        #endregion
     }
 }

@@ -102,9 +102,9 @@ namespace Priletra.life {
 		}
 
 		private static async Task ExportFiles(String TargetPath) {
-			var TargetDir = new CreatedFileDirectoryEntry(TargetPath);
+			var TargetDir = TargetPath;
 
-			await ExportFiles(Dokumentenverwaltung.Root, TargetDir);
+			await Task.Run(() => ExportFiles(Dokumentenverwaltung.Root, TargetDir, false));
 		}
 
 		private static void ExportFiles(TreeNode SourceNode, String TargetPath, Boolean AUBescheinigung) {
@@ -150,7 +150,7 @@ namespace Priletra.life {
 				// The stream CreateFile returns is disposed at once. Only the stored entry is
 				// kept.
 				using (FileStream Stream = new FileStream(fullfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-					ToDir.CreateFile(Stream, File).Dispose();
+					(ToDir.CreateFile(Stream, File) as IDisposable)?.Dispose();
 				if (removeFiles) System.IO.File.Delete(fullfile);
 			}
 		}

@@ -389,5 +389,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         public bool IsDocumentProtected { get; set; }
         public void UpdateAllFields() { }
         public void UnlinkAllFields() { }
+        public void SaveDocument(global::System.IO.Stream stream, global::DevExpress.XtraRichEdit.DocumentFormat format) { }
     }
 }

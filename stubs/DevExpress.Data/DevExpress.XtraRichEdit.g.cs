@@ -4,6 +4,10 @@
 namespace DevExpress.XtraRichEdit
 {
     public enum DocumentCapability { Disabled, Enabled, Hidden }
+    public partial class DXRichEditSearchOptions
+    {
+        public int RegExResultMaxGuaranteedLength { get; set; }
+    }
     public partial class DXRichEditBehaviorOptions
     {
         public DocumentCapability Copy { get; set; }

@@ -47,6 +47,7 @@ namespace DevExpress.Xpf.RichEdit
         public dynamic Options { get; set; }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public bool ReadOnly { get; set; }
+        public global::DevExpress.XtraRichEdit.DXRichEditSearchOptions SearchOptions { get; } = new global::DevExpress.XtraRichEdit.DXRichEditSearchOptions();
         public void ReplaceService<TM>(object p0) { }
         public string RtfText { get; set; }
         public event System.EventHandler SelectionChanged;

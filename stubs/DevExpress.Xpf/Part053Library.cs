@@ -29,6 +29,13 @@ namespace DevExpress.Xpf.Grid
     public partial class GridCell
     {
         public string Property { get; set; }
+        public object Value { get; set; }
+    }
+    public partial class TableView
+    {
+        /// <summary>The cells selected in the view; the stand-in draws none, so the list holds what is put in it.</summary>
+        private readonly System.Collections.Generic.List<GridCell> selectedCells = new();
+        public System.Collections.Generic.IList<GridCell> GetSelectedCells() => selectedCells;
     }
     public partial class GridCellValidationEventArgs : GridRowValidationEventArgs
     {

@@ -68,7 +68,7 @@ namespace Priletra.life.Scheduler
             {
                 if (DbItem?.Color != null && App.IsInDarkTheme())
                 {
-                    return ColorHelper.GetThemedColor(DbItem.Color.Value, true);
+                    return ColorHelper.GetThemedColor(System.Drawing.Color.FromArgb(DbItem.Color.Value), true).ToArgb();
                 }
                 else
                 {

@@ -32,6 +32,13 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
 	}
 	public override string? UserAgent => WebProxyHandler.UserAgent;
 
+	/// <summary>Reloads the page; with IgnoreCache the browser cache is bypassed.</summary>
+	public void Reload(bool IgnoreCache)
+	{
+		if (IgnoreCache) _ = CoreWebView2?.CallDevToolsProtocolMethodAsync("Page.reload", "{\"ignoreCache\":true}");
+		else Reload();
+	}
+
 	private void ThemeChanged(object? sender, EventArgs e)
 	{
 		UpdateBrowserTheme();

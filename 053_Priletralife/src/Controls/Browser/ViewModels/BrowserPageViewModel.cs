@@ -16,7 +16,7 @@ public class BrowserPageViewModel : Raldero.Components.UI.ViewModelBase
 		NavBackwardCommand = new(() => BrowserControl.GoBack(), () => BrowserControl?.CanGoBack == true);
 		NavForewardCommand = new(() => BrowserControl.GoForward(), () => BrowserControl?.CanGoForward == true);
 		// Strips the theme query parameter so the page opens unthemed in the external browser.
-		OpenExternalCommand = new(() => MainModule.NavigateExternLinkCommand.Execute(BrowserControl.CurrentUrl.Replace("?theme=ql12", "")), () => !string.IsNullOrEmpty(BrowserControl?.CurrentUrl));
+		OpenExternalCommand = new(() => MainModule.NavigateExternLinkCommand.Execute(BrowserControl.Url.Replace("?theme=ql12", "")), () => !string.IsNullOrEmpty(BrowserControl?.Url));
 	}
 
 
