@@ -49,6 +49,7 @@ namespace Priletra.life
 
         IEnumerable<AuswahlClass> Zuständigkeiten;
         IEnumerable<AuswahlClass> Gruppen;
+        object[] Auftragstypen;
         readonly BasePage Page;        
         readonly string PageName;
         readonly ViewPermission ViewPermission;

@@ -44,6 +44,14 @@ namespace Priletra.life
                 public IEnumerable<RightsTreeData> CommandRights { get; set; } = null;
                 public IEnumerable<RightsTreeNode> ExceptionRights { get; set; } = null;
                 public IEnumerable<RightsTreeNode> Mandanten { get; set; } = null;
+
+                /// <summary>A node of the rights overview; it takes the provider's mode.</summary>
+                public RightsTreeNode(bool Teilnehmer, RightsDataProvider DataProvider, string Caption, List<AccessRights> Rights, string SubCaption, string Pagename, RightsTreeData PageRight, IEnumerable<RightsTreeData> CommandRights, IEnumerable<RightsTreeNode> ExceptionRights, IEnumerable<RightsTreeNode> Mandanten)
+                {
+                    (this.Teilnehmer, this.Caption, this.SubCaption, this.Pagename, this.PageRight) = (Teilnehmer, Caption, SubCaption, Pagename, PageRight);
+                    (this.CommandRights, this.ExceptionRights, this.Mandanten) = (CommandRights, ExceptionRights, Mandanten);
+                    NonePageModus = DataProvider.NonePageModus;
+                }
             }
 
             /// <summary>

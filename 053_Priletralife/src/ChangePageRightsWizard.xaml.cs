@@ -137,6 +137,14 @@ namespace Priletra.life
             public string PageName { get; set; }
             public BasePage Page { get; set; }
 
+            /// <summary>Loads the rights of a page instance; without a page, Modus names what the rights are for.</summary>
+            public void setValues(QlDataContext db, BasePage Page, IPageRightsManager.NonePageModus Modus)
+            {
+                this.Page = Page;
+                NonePageModus = Modus;
+                setValues(db, Page?.GetType().Name, null);
+            }
+
             public void setValues(QlDataContext db, string PageName, ViewPermission ViewPermission)
             {
                 this.db = db;

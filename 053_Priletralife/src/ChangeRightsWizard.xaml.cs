@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Raldero.Types.Misc;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.data.Extensions;
 using Priletra.life.Managers;
 using Priletra.life.Identity;
 using Priletra.life.Infrastructure.Models;
@@ -44,7 +45,7 @@ namespace Priletra.life
 
                 // Global administrators choose the client from every non-deleted client. All other
                 // users are fixed to their own client.
-                if (MainWindow.PageManager.RightManager.User.IsGlobalAdmin)
+                if (IdentityManager.User.IsGlobalAdmin)
                 {
                     var query = db.Mandanten
                         .Where(m => m.TechDaten.Geloescht == false)
@@ -158,7 +159,6 @@ namespace Priletra.life
                 }
 
                 Auftragstypen = db.AuftraegeTypen
-                    .Where(FilterCategoriesBase.WhereUndGelöscht())
                     .Select(m => new { ID = m.ID, Bezeichnung = m.Bezeichnung })
                     .ToArray();
 
@@ -171,7 +171,7 @@ namespace Priletra.life
                 // (KategorieArt + 3) % 4 rotates the kinds, so 1 becomes 0, 2 becomes 1, 3 becomes
                 // 2 and 0 becomes 3. This lists kind 1 first and kind 0 last. MandantIDs combines
                 // the direct client assignments with the company IDs of the assigned sites.
-                Gruppen = db.Teilnehmerfilter.Where(FilterCategoriesBase.WhereUndGelöscht())
+                Gruppen = db.Teilnehmerfilter.WhereNotDeleted()
                     .Select(g => new
                     {
                         g.ID,

@@ -11,6 +11,11 @@ namespace DevExpress.Data.Filtering.Exceptions
     {
         public CriteriaParserException(string message) : base(message) { }
     }
+    /// <summary>A criteria names a property that the evaluated object does not have.</summary>
+    public class InvalidPropertyPathException : Exception
+    {
+        public InvalidPropertyPathException(string message) : base(message) { }
+    }
 }
 
 namespace DevExpress.Data.Filtering.Helpers

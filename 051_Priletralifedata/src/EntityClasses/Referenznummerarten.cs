@@ -70,6 +70,9 @@ namespace Priletra.life.data.EntityClasses
 		[DataMember]										public bool 						IstAdresse 						{ get; set; } 
 		[DataMember]										public ValueTypeClasses.TechDatenType TechDaten 					{ get; set; } 
 		[DataMember]										public string 						Eigenschaften 					{ get; set; } 
+		/// <summary>Read from Eigenschaften; see ReferenznummerartenEnhancedProperties.</summary>
+		[System.ComponentModel.DataAnnotations.Schema.NotMapped]
+		public bool ShowInDisplayDataSet => EnhancedProperties.PropertyManager.GetEnhancedProperties<EnhancedProperties.ReferenznummerartenEnhancedProperties>(this).ShowInDisplayDataSet;
 
 
 		//@foreignkey_property   foreign_entity_name       property_name						fk_info

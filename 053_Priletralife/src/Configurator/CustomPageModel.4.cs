@@ -132,7 +132,7 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                                                          WHERE {whereCondition} AND TechDatenGeloescht=0";
 
                         // load data
-                        dataContext.ExecuteFunction(x => FillTable(x, ref Table, TableName, LoadDataCommand, ForeignValue));
+                        dataContext.ExecuteFunction(x => LoadData(x, this, ref Table, TableName, IsRootOrNonSpecifiedTable, SqlFieldList, ForeignValue, this.TnIds.ToArray(), LoadDataCommand));
 
                         // preload display text for lookup tables
                         Dictionary<Type, List<ToolValue>> TablesToLoad = new();
@@ -245,7 +245,7 @@ public partial class CustomPageModel : Raldero.Components.UI.ViewModelBase, ICon
                                     var referenceDate = GetReferenceDate();
                                     // Products are resolved one by one against a reference date,
                                     // so the text matches the product version valid at that date.
-                                    var values = IDs.Select(x => GetProdukt(x, referenceDate)).ToArray().Select(x => new { x.ID, x.Bezeichnung, x.TechDaten });
+                                    var values = IDs.Select(x => Priletra.life.Managers.Produkte.ProdukteManager.GetValidProduct(x, referenceDate)).Where(x => x != null).ToArray().Select(x => new { x.ID, x.Bezeichnung, x.TechDaten });
                                     foreach (var val in values.ToArray())
                                         title_DisplayTextCache.Add(val.ID, !val.TechDaten.Geloescht ? val.Bezeichnung : "- Produkt gelöscht -");
                                 }

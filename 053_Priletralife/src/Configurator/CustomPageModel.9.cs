@@ -239,7 +239,7 @@ namespace Priletra.life.Configurator
             // "calendar". If the base name has no mapping, Icon keeps its original value, suffix
             // included.
             var iconBase = System.Text.RegularExpressions.Regex.Replace(Icon, "-small$", "");
-            if (global::Priletra.life.Images.IconUpgradeHelper.OldToNewIconResourceKeys.TryGetValue(iconBase, out var newIcon))
+            if (global::Raldero.Images.IconUpgradeHelper.OldToNewIconResourceKeys.TryGetValue(iconBase, out var newIcon))
             {
                 Icon = newIcon;
             }

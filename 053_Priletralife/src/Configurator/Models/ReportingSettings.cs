@@ -113,7 +113,7 @@ namespace Priletra.life.Configurator.Models
         /// <inheritdoc/>
         public override object CreateInstance()
         {
-            var vm = new TemplateManagerPageViewModel(dialogMode: true, usageType: TemplateUsageType.PageConfig);
+            var vm = new TemplateManagerPageViewModel(true, TemplateUsageType.PageConfig);
             // Blocks the calling thread until the template list has loaded, so the dialog opens
             // with data.
             AsyncHelper.RunSync(vm.LoadDataAsync);

@@ -469,7 +469,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     DialogService dialogService = (DialogService) this.AssociatedPage.GetDialogService(DialogServiceKey);
     if (dialogService == null)
       throw new ArgumentNullException(nameof (DialogServiceKey), $"The Dialogservice with key {DialogServiceKey} not found on view {this.AssociatedPage.View.GetType().Name}.");
-    ((ViewServiceBase) dialogService).ViewTemplate = (DataTemplate) FilesTool.DialogTemplates[(object) DialogTemplateKey];
+    dialogService.ViewTemplate = (DataTemplate) FilesTool.DialogTemplates[(object) DialogTemplateKey];
     return (IDialogService) dialogService;
   }
 

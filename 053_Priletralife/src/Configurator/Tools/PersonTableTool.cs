@@ -29,7 +29,7 @@ namespace Priletra.life.Configurator.Tools
         {
             // OrderIndex fixes the column order from 1 to 7. The field names must match
             // PersonTableModel property names for TGetItem to map values back.
-            PredefinedTools = new OrderedInitializer<ToolBase>(new ToolBase[]
+            PredefinedTools = new ToolBase[]
             {
                 new TeilnehmerTool
                 {
@@ -79,7 +79,7 @@ namespace Priletra.life.Configurator.Tools
                     Parent = this,
                     OrderIndex = 7,
                 },
-            });
+            }.OrderBy(x => x.OrderIndex).ToArray();
         }
 
         public override DateTime _CreationTime => DateTime.Parse("2018-05-04");

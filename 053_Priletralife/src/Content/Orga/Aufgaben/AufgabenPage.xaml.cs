@@ -75,14 +75,15 @@ namespace Priletra.life.Content.Orga.Aufgaben {
         #region Überschriebene Funktionen
         #region Zuständigkeitsstufe
         public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.Unbekannt;
-        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => AufgabenPage.get_Zuständigkeitart(this.PageName, ChangeRights);
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => AufgabenPage.get_Zuständigkeitart(this.Name, ChangeRights);
         #endregion Zuständigkeitsstufe
 
         #region ActionMenus
-        protected override void ActivateActionMenu()
-            => this.AddMenuItem(new RoutedEventHandler(this.CloseAndSaveActionMenu), "Schließen", Priletra.Navigator.BasePageCore.Icons.Close, false)
-                .AddMenuItem(AufgabenPage.AddAufgabeCommand, "Neue Aufgabe", Priletra.Navigator.BasePageCore.Icons.ADD, true)
-                .AddMenuItem(AufgabenPage.EditAufgabeCommand, "Aufgabe bearbeiten", Priletra.Navigator.BasePageCore.Icons.EDIT, false);
+        protected override void ActivateActionMenu() {
+            this.AddMenuItem(new RoutedEventHandler(this.CloseAndSaveActionMenu), "Schließen", Priletra.Navigator.BasePageCore.Icons.Close, false);
+            this.AddMenuItem(AufgabenPage.AddAufgabeCommand, "Neue Aufgabe", Priletra.Navigator.BasePageCore.Icons.ADD, true);
+            this.AddMenuItem(AufgabenPage.EditAufgabeCommand, "Aufgabe bearbeiten", Priletra.Navigator.BasePageCore.Icons.EDIT, false);
+        }
         #endregion ActionMenus
 
         #region Funktionen für EditService
@@ -97,8 +98,8 @@ namespace Priletra.life.Content.Orga.Aufgaben {
                 Handlungsbedarf = new HandlungsbedarfType {
                     Datum = DateTime.Now.Date,
                     ZustaendigkeitUser = MainModule.GetRightsManager().User.UserId,
-                    ZustaendigkeitArt = (int)HandlungsbedarfZuständigkeiten.User,
-                    Status = (int)HandlungsbedarfStati.Offen,
+                    ZustaendigkeitArt = 0, // 0: a single user, named by ZustaendigkeitUser
+                    Status = (int)HandlungsbedarfStatus.BedarfBesteht,
                 }
             };
             CustomHandlungsbedarfEditViewModel vm = new(new CustomHandlungsbedarfViewModel(this.ViewModel, this.ViewModel.Responsibilities) { Instance = Aufgaben }, this.ViewModel.Responsibilities);
@@ -129,7 +130,7 @@ namespace Priletra.life.Content.Orga.Aufgaben {
             // The instance must be loaded before Herkunft and the instance type are checked, since
             // both decide which editor opens.
             await Entry.LoadInstanceAsync(this.db);
-            if (Entry.Herkunft is HandlungsbedarfArten.CustomEntry) {
+            if (Entry.Herkunft is HandlungsbedarfArten.Aufgaben) {
                 this.ViewModel.StartEditEntryDialog(new CustomHandlungsbedarfEditViewModel(Entry, this.ViewModel.Responsibilities));
                 return;
             }
@@ -286,12 +287,12 @@ namespace Priletra.life.Content.Orga.Aufgaben {
                                 // Finished tasks that were never saved are dropped, and finished
                                 // saved ones are set to deferred instead of done, so no finished
                                 // task is written as done.
-                                if (((data.EntityClasses.Aufgaben)item.Entity).Handlungsbedarf.Status == (int)HandlungsbedarfStati.Erledigt) {
+                                if (((data.EntityClasses.Aufgaben)item.Entity).Handlungsbedarf.Status == (int)HandlungsbedarfStatus.Erledigt) {
                                     if (item.State is EntityState.Added) {
                                         this.db.EntryBase.Remove((data.EntityClasses.Aufgaben)item.Entity);
                                     }
                                     else {
-                                        ((data.EntityClasses.Aufgaben)item.Entity).Handlungsbedarf.Status = (int)HandlungsbedarfStati.Zurückgestellt;
+                                        ((data.EntityClasses.Aufgaben)item.Entity).Handlungsbedarf.Status = (int)HandlungsbedarfStatus.BedarfBesteht;
                                     }
                                 }
                             }
