@@ -129,7 +129,7 @@ namespace Priletra.life.Configurator
                             else if (IsPreset)
                             {
                                 Type ReflectionType = AddedEntry.GetType();
-                                Parameters.AddRange(AddedTools.Select(x => ToolsOfName2(ReflectionType, x).AddSqlParameter(x)));
+                                Parameters.AddRange(AddedTools.Select(x => Tools.OfType<TableTool>().First(t => t.TableId == SubTableId).AddSqlParameter(x)));
                             }
                             else
                                 Parameters.AddRange(AddedTools.Select(x => Tools.OfType<TableTool>().First(x => x.TableId == TableName).AddSqlParameter(x)));

@@ -88,6 +88,17 @@ namespace Priletra.life.Configurator.Tools
         public abstract SqlFieldDescription[] SqlMapping { get; set; }
 
         /// <summary>
+        /// The parameter "@SqlFieldName" with the value of the tool property the field maps to (DBNull
+        /// for null); a container looks the field up among its tools.
+        /// </summary>
+        internal Microsoft.Data.SqlClient.SqlParameter AddSqlParameter(string SqlFieldName)
+        {
+            var Tool = this is IContainerTool Container ? CustomPageModel.FindToolBySqlFieldName(Container, SqlFieldName) : this;
+            var PropertyName = Tool.SqlMapping.Single(x => x.SqlFieldName == SqlFieldName).MappedToolPropertyName;
+            return new("@" + SqlFieldName, Tool.GetType().GetProperty(PropertyName).GetValue(Tool) ?? DBNull.Value);
+        }
+
+        /// <summary>
         /// Name of the tool in the toolbox
         /// </summary>
         [BrowsableAttribute(false)]

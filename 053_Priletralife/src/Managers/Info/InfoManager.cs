@@ -56,7 +56,7 @@ public class InfoManager
 
     internal void RequestMessagesInfo()
     {
-        MessengerPage.CheckMessagesCount(MessagesInfo);
+        MessagesInfo.NewMailsCount = PostfachPage.GetNewMailsCount();
 
         Messenger.Send(new InfoMessage());
 

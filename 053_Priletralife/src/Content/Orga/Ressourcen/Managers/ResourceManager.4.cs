@@ -11,7 +11,7 @@ public partial class ResourceManager
 	/// Optional parts are loaded only when the matching parameter flag is set; otherwise the
 	/// related data stays null.
 	/// </summary>
-	public async Task<ResourceViewModel[]> LoadResourcesAsync(ResourceLoadParameter parameter)
+	public async Task<ResourceViewModel[]> LoadResourcesAsync(System.Linq.Expressions.Expression<Func<Priletra.life.data.EntityClasses.Ressourcen, bool>> resourceWherePredicate, Models.LoadParameter parameter)
 	{
 		if (!CanReadResource)
 			throw new PermissionException(@"Sie besitzen nicht die erforderliche Berechtigung zum Lesen einer Ressource.");

@@ -10,7 +10,6 @@ using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using System.Linq.Expressions;
 using System.Windows;
-using NumericAnalyticsResult = System.Collections.Generic.Dictionary<int, (double Min, double Max, double Avg)>;
 
 namespace Priletra.life.Content.Orga.Ressourcen.Managers
 {
@@ -54,11 +53,11 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         #region Ressourcenart
         internal async Task<Ressourcenarten[]> LoadResourceTypesAsync(InternalResourceType? InternalResourceType = null)
         {
-            using var dbContext = new QlDataContext("LoadResourceTypesAsync");
+            using var dbContext = ConnectionManager.NewDataContext("LoadResourceTypesAsync");
             // The optional type is matched against the enum's name in Bezeichnung; without a type
             // every resource type is returned, sorted by name and then order.
             var result = await dbContext.Ressourcenarten
-                .Where(x => !InternalResourceType.HasValue || x.Bezeichnung == InternalResourceType.ToString()).OrderBy(x => x.Bezeichnung).ThenBy(x => x.Reihenfolge)
+                .Where(x => !InternalResourceType.HasValue || x.Bezeichnung == InternalResourceType.ToString()).OrderBy(x => x.Bezeichnung).ThenBy(x => x.ID)
                 .ToArrayAsync();
             return result;
         }
@@ -125,81 +124,12 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             return resources;
         }
 
-        internal async Task<ResourceViewModel[]> LoadResourcesAsync(Expression<Func<Priletra.life.data.EntityClasses.Ressourcen, bool>> resourceWherePredicate, LoadParameter parameter)
-        {
-            Priletra.life.data.EntityClasses.Ressourcen[] resources;
-            RessourcenFilter[] filters;
-            FilterfelderRessourcenEinträge[] filterEntries;
-            RessourcenVerfügbarkeiten[] availabilities;
-            RessourcenZuweisung[] assignments = [];
-            ResourceOccupancyInfoModel[] occInfoModels = [];
-
-            using (var db = ConnectionManager.NewDataContext("LoadResourcesAsync"))
-            {
-                // Load resources
-                resources = await db.Ressourcen.Where(resourceWherePredicate).OrderBy(x => x.Bezeichnung).ToArrayAsync();
-                // An empty result returns early, which also keeps resources[0] below from
-                // throwing.
-                if (resources.Length == 0)
-                {
-                    return [];
-                }
-
-                // Load filters
-                filters = await db.FilterRessource.Where(x => x.RessourcenartID == resources[0].RessourcenartID && !x.TechDaten.Geloescht).ToArrayAsync();
-
-                // Load filterEntries
-                filterEntries = [];
-                if (filters.Length > 0)
-                {
-                    var resourceIds = resources.Select(x => x.ID);
-                    filterEntries = await db.FilterfelderRessourcenEinträge.Where(x => resourceIds.Contains(x.RessourceID)).ToArrayAsync();
-                }
-
-                // Load availabilities
-                availabilities = [];
-                if(parameter.ResourceIncludes.HasFlag(ResourceIncludes.Availabilities))
-                {
-                    var resourceIds = resources.Select(x => x.ID);
-                    availabilities = await db.RessourcenVerfügbarkeiten.Where(x => x.RessourceID != null && resourceIds.Contains((int)x.RessourceID) && !x.TechDaten.Geloescht).OrderBy(x => x.Zeitraum.Von).ToArrayAsync();
-                }
-
-                // Load assignments and resevations
-                if (parameter.ResourceIncludes.HasFlag(ResourceIncludes.AssignmentAndReservation))
-                {
-                    var resourceIds = resources.Select(x => x.ID).ToArray();
-                    // Only assignments still running on the reference date or open-ended are
-                    // loaded, which is the same set CalculateOccupancyInfos expects.
-                    assignments = await db.RessourcenZuweisung.Where(x => resourceIds.Contains(x.RessourceID.Value) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= parameter.ReferenceDate)).ToArrayAsync();
-
-                    if (assignments.Length > 0)
-                    {
-                        // Occupancy is only worked out when at least one assignment exists;
-                        // resources without any get a null occupancy model in the view model
-                        // below.
-                        occInfoModels = CalculateOccupancyInfos(resources, parameter.ReferenceDate, assignments).ToArray();
-                    }
-                }
-            }
-
-            // Create ViewModel
-            var resourceViewModels = resources.Select(x => new ResourceViewModel(
-                x,
-                filters.Where(y => y.RessourcenartID == x.RessourcenartID).Select(z => new RessourcenFilterItem() { Filter = z, Value = filterEntries.Where(w => w.RessourceID == x.ID && w.FilterfeldID == z.ID).FirstOrDefault() }).ToArray(),
-                availabilities.Where(y => y.RessourceID == x.ID).Select(z => new AvailabilityViewModel(z.ID, z.RessourceID, z.Modus, z.Anzahl, z.Bezeichnung, z.Zeitraum.Von, z.Zeitraum.Bis)).ToArray(),
-                assignments.Where(y => y.RessourceID == x.ID).ToArray(),
-                occInfoModels.AsEnumerable().FirstOrDefault(y => y.ResourceId == x.ID)
-            )).ToArray();
-
-            return resourceViewModels;
-        }
-
         internal async Task<ResourceViewModel[]> LoadResourcesByProductAsync(int productId, LoadParameter? parameter = null)
         {
             parameter ??= new LoadParameter();
             // Selects resources with at least one live assignment to the product that is still
             // running on the reference date or open-ended.
-            Expression<Func<Priletra.life.data.EntityClasses.Ressourcen, bool>> predicate = x => x.Zuweisungen.Any(y => !y.TechDaten.Geloescht && y.ProduktID == productId && (y.Zeitraum.Bis == null || y.Zeitraum.Bis >= parameter.ReferenceDate));
+            Expression<Func<Priletra.life.data.EntityClasses.Ressourcen, bool>> predicate = x => x.ProduktId == productId && x.Zuweisung.Any(y => !y.TechDaten.Geloescht && (y.ZeitraumReal.Bis == null || y.ZeitraumReal.Bis >= parameter.ReferenceDate));
             return await LoadResourcesAsync(predicate, parameter);
         }
 
@@ -211,43 +141,24 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         {
             parameter ??= new LoadParameter();
             AssignmentViewModel[] asgVm;
-            NumericAnalyticsResult personNumericAnalytics = [];
+            var sourceTypes = parameter.FilterSourceTypes?.Select(x => (int)x).ToArray();
+            var timespan = parameter.FilterTimespan;
 
             using (var db = ConnectionManager.NewDataContext("LoadBookingsByProductAsync"))
             {
                 // Ressource assignments
-                asgVm = await db.RessourcenZuweisung
+                asgVm = (await db.RessourcenZuweisung
                     .Where(x =>
                         !x.TechDaten.Geloescht &&
-                        x.ProduktID == productId &&
+                        x.Ressource.ProduktId == productId &&
                         x.Status == 0 &&
-                        (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= parameter.ReferenceDate)
+                        (x.ZeitraumReal.Bis == null || x.ZeitraumReal.Bis >= parameter.ReferenceDate) &&
+                        (sourceTypes == null || sourceTypes.Contains(x.QuelleArt)) &&
+                        (timespan == null || ((x.ZeitraumReal.Von == null || timespan.Bis == null || x.ZeitraumReal.Von <= timespan.Bis) && (x.ZeitraumReal.Bis == null || timespan.Von == null || x.ZeitraumReal.Bis >= timespan.Von)))
                     )
-                    .Select(x => new AssignmentViewModel(x.ID, x.ZuweisungsquelleArtID, x.ZuweisungsquelleID, x.ProduktID, x.RessourceID, x.Zuordnung, x.Anzahl, x.Status, x.Zeitraum.Von, x.Zeitraum.Bis, false))
-                    .ToArrayAsync();
+                    .ToArrayAsync()).Select(x => new AssignmentViewModel(x)).ToArray();
 
                 await LoadAssignmentSourcesAsync(db, asgVm.ToList());
-
-                if (parameter.SpodResourceIncludes.HasFlag(SpodResourceLoadIncludes.NumericAnalytics))
-                {
-                    // Only person sources are analysed; the ids are made distinct so each person
-                    // is calculated once.
-                    personNumericAnalytics = await NumericAnalytics.Calc(db, asgVm.Where(x => x.SourceType == ResourceAssignmentSourceType.Person).Select(x => x.SourceId).Distinct(), parameter.NumericAnalyticsVmd ?? [], parameter.ReferenceDate);
-                }
-            }
-
-            // Asset numeric analytics
-            if (parameter.NumericAnalyticsVmd != null && personNumericAnalytics.Count > 0)
-            {
-                foreach (var item in asgVm)
-                {
-                    if (item.SourceType != ResourceAssignmentSourceType.Person)
-                    { continue; }
-
-                    // The indexer expects a result for every person id passed in; a person left
-                    // out of the result makes this throw.
-                    item.NumericAnalytics = personNumericAnalytics[item.SourceId];
-                }
             }
 
             return asgVm;
@@ -260,12 +171,11 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         {
             using (var db = ConnectionManager.NewDataContext("LoadBookingsByProductAsync"))
             {
-                return await db.Produkte
+                return (await db.Produkte
                     .Where(x => productIds.Contains(x.ID))
-                    .Select(x => new ProduktViewModel(
-                        x.ID,
-                        x.Bezeichnung))
-                    .ToArrayAsync();
+                    .ToArrayAsync())
+                    .Select(x => new ProduktViewModel(x))
+                    .ToArray();
             }
         }
 
@@ -277,7 +187,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             using (var db = ConnectionManager.NewDataContext("CalcOccupancy"))
             {
                 var resourceIds = resources.Select(x => x.ID).ToArray();
-                var assignments = await db.RessourcenZuweisung.Where(x => resourceIds.Contains(x.RessourceID.Value) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= referenceDate)).ToArrayAsync();
+                var assignments = await db.RessourcenZuweisung.Where(x => resourceIds.Contains(x.RessourceID.Value) && (x.ZeitraumReal.Bis == null || x.ZeitraumReal.Bis >= referenceDate)).ToArrayAsync();
 
                 return CalculateOccupancyInfos(resources, referenceDate, assignments).ToArray();
             }
@@ -294,13 +204,13 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             {
                 // Verfügbarkeit berechnen
                 var available = resource.AnzahlStandard;
-                if (resource.VerfügbarkeitsmodusStandard != AvailabilityMode.Special)
+                if (resource.VerfügbarkeitsmodusStandard != (int)ResourceAvailabilityMode.Verfügbar)
                 {
                     // For any mode other than Special, the standard count is replaced by the sum
                     // of the Special periods covering the reference date; a period with no count
                     // counts as 1, and no covering period gives 0. Example: two covering periods
                     // with counts 3 and null give 4.
-                    available = resource.Verfügbarkeiten.Where(x => x.Modus == AvailabilityMode.Special && (!x.Zeitraum.Von.HasValue || x.Zeitraum.Von.Value <= referenceDate) && (!x.Zeitraum.Bis.HasValue || x.Zeitraum.Bis.Value >= referenceDate))
+                    available = resource.Verfügbarkeiten.Where(x => x.Modus == (int)ResourceAvailabilityMode.Verfügbar && (!x.Zeitraum.Von.HasValue || x.Zeitraum.Von.Value <= referenceDate) && (!x.Zeitraum.Bis.HasValue || x.Zeitraum.Bis.Value >= referenceDate))
                         .Sum(x => x.Anzahl.GetValueOrDefault(1));
                 }
                 else
@@ -309,7 +219,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                     // periods covering the reference date. Example: standard 10, covering
                     // Unavailable periods 2 and null leave 7. Open ends on Von or Bis count as
                     // covering.
-                    var unavailable = resource.Verfügbarkeiten.Where(x => x.Modus == AvailabilityMode.Unavailable && (!x.Zeitraum.Von.HasValue || x.Zeitraum.Von.Value <= referenceDate) && (!x.Zeitraum.Bis.HasValue || x.Zeitraum.Bis.Value >= referenceDate))
+                    var unavailable = resource.Verfügbarkeiten.Where(x => x.Modus == (int)ResourceAvailabilityMode.NichtVerfügbar && (!x.Zeitraum.Von.HasValue || x.Zeitraum.Von.Value <= referenceDate) && (!x.Zeitraum.Bis.HasValue || x.Zeitraum.Bis.Value >= referenceDate))
                         .Sum(x => x.Anzahl.GetValueOrDefault(1));
                     available -= unavailable;
                 }
@@ -319,8 +229,8 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                 // Assignments whose status is neither Available nor Reserved add to neither sum.
                 // The caller's query decides which assignments arrive here, so deleted ones are
                 // only excluded if the caller filtered them.
-                var occupiedByAvailableAssignments = relAssignments.Where(x => x.Status == ResourceAssignmentStatus.Available).Sum(x => x.Anzahl);
-                var occupiedByReservedAssignments = relAssignments.Where(x => x.Status == ResourceAssignmentStatus.Reserved).Sum(x => x.Anzahl);
+                var occupiedByAvailableAssignments = relAssignments.Where(x => x.Status == (int)ResourceAssignmentState.Reserved).Sum(x => x.Anzahl);
+                var occupiedByReservedAssignments = relAssignments.Where(x => x.Status == (int)ResourceAssignmentState.Booked).Sum(x => x.Anzahl);
 
                 // Record
                 yield return new ResourceOccupancyInfoModel(resource.ID, occupiedByAvailableAssignments, occupiedByReservedAssignments, available);
@@ -334,15 +244,15 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                 throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Löschen von Ressourcen.");
             }
 
-            Msg msg;
+            MsgResult msg;
             // The plural text is used only for more than one id; an empty array gets the singular
             // wording.
             if (Ids.Length > 1)
-                msg = Msg.Question(CoreTexts.Delete, CoreTexts.DelResources, $"{CoreTexts.IfSureDelResources1}\"{resourceType.Bezeichnung}\"{CoreTexts.IfSureDelResources2}", MsgButtons.YesNo, MsgIcons.Warning);
+                msg = Msg.Show(CoreTexts.Delete, CoreTexts.DelResources, $"{CoreTexts.IfSureDelResources1}\"{resourceType.Bezeichnung}\"{CoreTexts.IfSureDelResources2}", MsgButtons.YesNo, MsgIcons.Warning);
             else
-                msg = Msg.Question(CoreTexts.Delete, CoreTexts.DelResource, $"{CoreTexts.IfSureDelResource1}\"{resourceType.Bezeichnung}\"{CoreTexts.IfSureDelResource2}", MsgButtons.YesNo, MsgIcons.Warning);
+                msg = Msg.Show(CoreTexts.Delete, CoreTexts.DelResource, $"{CoreTexts.IfSureDelResource1}\"{resourceType.Bezeichnung}\"{CoreTexts.IfSureDelResource2}", MsgButtons.YesNo, MsgIcons.Warning);
 
-            if (msg.Show() == MsgResult.Yes)
+            if (msg == MsgResult.Yes)
             {
                 using var db = ConnectionManager.NewDataContext("DeleteResourcesAsync");
                 // Ids not found are skipped silently; the method still returns true after
@@ -366,13 +276,13 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         internal async Task<Dictionary<int, string>> LoadCompanyDisplayValues(int[] Ids)
         {
             using var db = ConnectionManager.NewDataContext("LoadCompanyDisplayValues");
-            return await db.FirmenStammdaten.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, x.DisplayName }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
+            return await db.FirmenBase.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, x.Name }).ToDictionaryAsync(x => x.ID, x => x.Name.ToString());
         }
 
         internal async Task<Dictionary<int, string>> LoadPersonDisplayValues(int[] Ids)
         {
             using var db = ConnectionManager.NewDataContext("LoadPersonDisplayValues");
-            return await db.Personen.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, DisplayName = x.ServiceComplete }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
+            return await db.PersonenBase.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, x.Name }).ToDictionaryAsync(x => x.ID, x => x.Name.ToString(NameType.NameFormat.NachnameVorname));
         }
         #endregion
 
@@ -380,7 +290,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         internal async Task<(ResourceViewModel[] Resources, AssignmentViewModel[] Assignments)> LoadAssignmentsAsync(ResourceTypeViewModel? ResourceType = null, int[]? resourceIds = null, bool includeAvailabilities = false)
         {
             using var db = ConnectionManager.NewDataContext("LoadAssignmentsAsync");
-            var resources = await db.Ressourcen.Where(x => !x.TechDaten.Geloescht && (ResourceType == null || x.RessourcenartID == ResourceType.ID) && (resourceIds == null || resourceIds.Contains(x.ID))).OrderBy(x => x.Bezeichnung).ToArrayAsync();
+            var resources = await db.Ressourcen.Include(x => x.Ressourcenart).Where(x => !x.TechDaten.Geloescht && (ResourceType == null || x.RessourcenartID == ResourceType.Id) && (resourceIds == null || resourceIds.Contains(x.ID))).OrderBy(x => x.Bezeichnung).ToArrayAsync();
 
             var assignments = db.RessourcenZuweisung.Where(x => !x.TechDaten.Geloescht);
             if (resourceIds != null || ResourceType != null)
@@ -391,42 +301,6 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                 assignments = assignments.Where(x => resIds.Contains(x.RessourceID.Value));
             }
 
-            // TimeFrom.Value throws when an assignment has no start date.
-            var assignmentVMs = assignments.Select(x => new AssignmentViewModel(x.ID, x.ZuweisungsquelleArtID, x.ZuweisungsquelleID, x.ProduktID, x.RessourceID, x.Zuordnung, x.Anzahl, x.Status, x.Zeitraum.Von, x.Zeitraum.Bis)).OrderByDescending(x => x.TimeFrom.Value).ToList();
-
-            // assignmentVMs is an in-memory list used inside a database query; whether this
-            // translates depends on the provider, unlike the source query in
-            // LoadAssignmentSourcesAsync.
-            var personDisplayValues = await db.Personen.Where(x => assignmentVMs.Any(y => y.SourceType == ResourceAssignmentSourceType.Person && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.ServiceComplete }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            var contactDisplayValues = await db.FirmenKontakte.Where(x => assignmentVMs.Any(y => y.SourceType == ResourceAssignmentSourceType.Contact && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.Service }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            var contractDisplayValues = await db.FirmenContracting.Where(x => assignmentVMs.Any(y => y.SourceType == ResourceAssignmentSourceType.Contracting && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.ContButyctextTX }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            var memberships = db.FirmenKontaktMitglied.Where(x => assignmentVMs.Any(y => y.SourceType == ResourceAssignmentSourceType.ContactMember && y.SourceId == x.ID)).Select(x => new { x.ID, x.KontaktID, x.PersonenID }).ToArray();
-            // The participant text is looked up in the person or contact dictionaries built above,
-            // so those must be filled first; a participant whose person or contact was not loaded
-            // there makes the indexer throw.
-            var tnvDisplayValues = await db.TeilnehmerEinladung.Where(x => assignmentVMs.Any(y => y.SourceType == ResourceAssignmentSourceType.EventboardParticipantSingle && y.SourceId == x.ID)).Select(x => new { x.ID, x.PersonenID, x.KontaktID }).ToDictionaryAsync(x => x.ID, x => x.PersonenID != null ? personDisplayValues[x.PersonenID.Value] : contactDisplayValues[x.KontaktID.Value]);
-
-            foreach (var item in assignmentVMs)
-            {
-                switch (item.SourceType)
-                {
-                    // Every lookup uses the dictionary indexer, so a source id with no matching
-                    // record throws KeyNotFoundException instead of leaving the text empty.
-                    case ResourceAssignmentSourceType.Person: item.SourceText = personDisplayValues[item.SourceId]; break;
-                    case ResourceAssignmentSourceType.Contact: item.SourceText = contactDisplayValues[item.SourceId]; break;
-                    case ResourceAssignmentSourceType.Contracting: item.SourceText = contractDisplayValues[item.SourceId]; break;
-                    case ResourceAssignmentSourceType.ContactMember:
-                        var membership = memberships.Single(x => x.ID == item.SourceId);
-                        if (membership.PersonenID != null)
-                        { item.SourceText = personDisplayValues[membership.PersonenID.Value]; }
-                        else
-                        { item.SourceText = contactDisplayValues[membership.KontaktID.Value]; }
-                        break;
-                    case ResourceAssignmentSourceType.EventboardParticipantSingle: item.SourceText = tnvDisplayValues[item.SourceId]; break;
-                    default: throw new NotImplementedException($"SourceType '{item.SourceType}' not implemented!");
-                }
-            }
-
             var availabilities = db.RessourcenVerfügbarkeiten.Where(x => !x.TechDaten.Geloescht);
             if (resourceIds != null || ResourceType != null)
             {
@@ -434,14 +308,15 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                 availabilities = availabilities.Where(x => resIds.Contains(x.RessourceID.Value));
             }
 
-            var availabilityVMs = availabilities.Select(x => new AvailabilityViewModel(x.ID, x.RessourceID, x.Modus, x.Anzahl, x.Bezeichnung, x.Zeitraum.Von, x.Zeitraum.Bis)).OrderByDescending(x => x.TimeFrom).ToList();
+            // Loaded into this context, the availabilities fill each resource's Verfügbarkeiten,
+            // which the resource view model reads.
+            await availabilities.LoadAsync();
+            var resourceVMs = resources.Select(x => new ResourceViewModel(new ResourceTypeViewModel(x.Ressourcenart), x)).ToArray();
 
-            var resourceVMs = resources.Select(x => new ResourceViewModel(x)).ToArray();
-            foreach (var item in resourceVMs)
-            {
-                item.Assignments = assignmentVMs.Where(x => x.ResourceId == item.Id).ToArray();
-                item.Availabilities = availabilityVMs.Where(x => x.ResourceId == item.Id).ToArray();
-            }
+            // Newest first; each assignment is bound to its loaded resource.
+            var assignmentVMs = (await assignments.ToArrayAsync()).Select(x => new AssignmentViewModel(x, resourceVMs.FirstOrDefault(r => r.Id == x.RessourceID))).OrderByDescending(x => x.Timespan.Von).ToList();
+
+            await LoadAssignmentSourcesAsync(db, assignmentVMs);
 
             return (resourceVMs, [.. assignmentVMs]);
         }
@@ -449,7 +324,9 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         internal async Task<AssignmentViewModel[]> LoadAssignmentsBySourceAsync((ResourceAssignmentSourceType sourceType, int[] sourceIds)[] sourceIds)
         {
             using var db = ConnectionManager.NewDataContext("LoadAssignmentsBySourceAsync");
-            var assignmentVMs = await db.RessourcenZuweisung.Where(x => sourceIds.Any(y => y.sourceType == x.ZuweisungsquelleArtID && y.sourceIds.ToArray().Contains(x.ZuweisungsquelleID))).Select(x => new AssignmentViewModel(x.ID, x.ZuweisungsquelleArtID, x.ZuweisungsquelleID, x.ProduktID, x.RessourceID, x.Zuordnung, x.Anzahl, x.Status, x.Zeitraum.Von, x.Zeitraum.Bis)).ToListAsync();
+            var assignmentVMs = new List<AssignmentViewModel>();
+            foreach (var (sourceType, ids) in sourceIds)
+                assignmentVMs.AddRange((await db.RessourcenZuweisung.Where(x => x.QuelleArt == (int)sourceType && ids.Contains(x.QuelleID)).ToArrayAsync()).Select(x => new AssignmentViewModel(x)));
 
             await LoadAssignmentSourcesAsync(db, assignmentVMs);
 
@@ -458,21 +335,27 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
 
         private async Task LoadAssignmentSourcesAsync(QlDataContext db, List<AssignmentViewModel> assignments)
         {
-            var sourceIds = assignments.Select(x => new { x.SourceType, x.SourceId }).Distinct().ToArray();
-            var personDisplayValues = await db.Personen.Where(x => sourceIds.Any(y => y.SourceType == ResourceAssignmentSourceType.Person && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.ServiceComplete }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            var contactDisplayValues = await db.FirmenKontakte.Where(x => sourceIds.Any(y => y.SourceType == ResourceAssignmentSourceType.Contact && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.Service }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            var contractDisplayValues = await db.FirmenContracting.Where(x => sourceIds.Any(y => y.SourceType == ResourceAssignmentSourceType.Contracting && y.SourceId == x.ID)).Select(x => new { x.ID, DisplayName = x.ContButyctextTX }).ToDictionaryAsync(x => x.ID, x => x.DisplayName);
-            // Membership tuples are (ID, PersonenID, KontaktID); ApplySourceValues reads Item2 as
-            // the person and Item3 as the contact.
-            var memberships = db.FirmenKontaktMitglied.Where(x => sourceIds.Any(y => y.SourceType == ResourceAssignmentSourceType.ContactMember && y.SourceId == x.ID)).Select(x => new ValueTuple<int, int?, int?>(x.ID, x.PersonenID, x.KontaktID)).ToArray();
-            // Relies on personDisplayValues and contactDisplayValues having been loaded just
-            // above; the order of these queries matters.
-            var tnvDisplayValues = await db.TeilnehmerEinladung.Where(x => sourceIds.Any(y => y.SourceType == ResourceAssignmentSourceType.EventboardParticipantSingle && y.SourceId == x.ID)).Select(x => new { x.ID, x.PersonenID, x.KontaktID }).ToDictionaryAsync(x => x.ID, x => x.PersonenID != null ? personDisplayValues[x.PersonenID.Value] : contactDisplayValues[x.KontaktID.Value]);
+            int[] IdsOf(params ResourceAssignmentSourceType[] types) => assignments.Where(x => types.Contains(x.SourceType)).Select(x => x.SourceId).Distinct().ToArray();
+            var membershipIds = IdsOf(ResourceAssignmentSourceType.Membership, ResourceAssignmentSourceType.ContactMember);
+            var tnvIds = IdsOf(ResourceAssignmentSourceType.Teilnahmeverlauf);
+            var contractIds = IdsOf(ResourceAssignmentSourceType.Contract);
+            var contractingIds = IdsOf(ResourceAssignmentSourceType.Contracting);
+            // Membership tuples are (ID, person, company); ApplySourceValues reads Item2 as the
+            // person and Item3 as the contact.
+            var memberships = (await db.Mitgliedschaften.Where(x => membershipIds.Contains(x.ID)).Select(x => new { x.ID, x.MitgliedPersonID, x.MitgliedFirmaID }).ToArrayAsync())
+                .Select(x => new ValueTuple<int, int?, int?>(x.ID, x.MitgliedPersonID, x.MitgliedFirmaID)).ToArray();
+            var tnvs = await db.Teilnahmeverlauf.Where(x => tnvIds.Contains(x.ID)).Select(x => new { x.ID, x.TeilnehmerID }).ToArrayAsync();
+            // A participation shows its participant, a membership its member person or company.
+            var personDisplayValues = await LoadPersonDisplayValues(IdsOf(ResourceAssignmentSourceType.Person).Concat(memberships.Where(x => x.Item2 != null).Select(x => x.Item2.Value)).Concat(tnvs.Where(x => x.TeilnehmerID != null).Select(x => x.TeilnehmerID.Value)).Distinct().ToArray());
+            var contactDisplayValues = await LoadCompanyDisplayValues(IdsOf(ResourceAssignmentSourceType.Contact).Concat(memberships.Where(x => x.Item3 != null).Select(x => x.Item3.Value)).Distinct().ToArray());
+            var contractDisplayValues = await db.Auftraege.Where(x => contractIds.Contains(x.ID)).Select(x => new { x.ID, x.Anzeigename }).ToDictionaryAsync(x => x.ID, x => x.Anzeigename);
+            var contractingDisplayValues = await db.Verträge.Where(x => contractingIds.Contains(x.ID)).Select(x => new { x.ID, x.VertragsNr }).ToDictionaryAsync(x => x.ID, x => $"Vertrag {x.VertragsNr}");
+            var tnvDisplayValues = tnvs.ToDictionary(x => x.ID, x => x.TeilnehmerID != null ? personDisplayValues[x.TeilnehmerID.Value] : null);
 
-            ApplySourceValues(personDisplayValues, contactDisplayValues, contractDisplayValues, memberships, tnvDisplayValues, assignments);
+            ApplySourceValues(personDisplayValues, contactDisplayValues, contractDisplayValues, contractingDisplayValues, memberships, tnvDisplayValues, assignments);
         }
 
-        private void ApplySourceValues(Dictionary<int, string> personDisplayValues, Dictionary<int, string> contactDisplayValues, Dictionary<int, string> contractDisplayValues, (int, int?, int?)[] memberships, Dictionary<int, string> tnvDisplayValues, List<AssignmentViewModel> assignments)
+        private void ApplySourceValues(Dictionary<int, string> personDisplayValues, Dictionary<int, string> contactDisplayValues, Dictionary<int, string> contractDisplayValues, Dictionary<int, string> contractingDisplayValues, (int, int?, int?)[] memberships, Dictionary<int, string> tnvDisplayValues, List<AssignmentViewModel> assignments)
         {
             foreach (var item in assignments)
             {
@@ -480,7 +363,9 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                 {
                     case ResourceAssignmentSourceType.Person: item.ApplyDisplayText(personDisplayValues[item.SourceId]); break;
                     case ResourceAssignmentSourceType.Contact: item.ApplyDisplayText(contactDisplayValues[item.SourceId]); break;
-                    case ResourceAssignmentSourceType.Contracting: item.ApplyDisplayText(contractDisplayValues[item.SourceId]); break;
+                    case ResourceAssignmentSourceType.Contract: item.ApplyDisplayText(contractDisplayValues[item.SourceId]); break;
+                    case ResourceAssignmentSourceType.Contracting: item.ApplyDisplayText(contractingDisplayValues[item.SourceId]); break;
+                    case ResourceAssignmentSourceType.Membership:
                     case ResourceAssignmentSourceType.ContactMember:
                         // Single throws when the membership for this source id is missing.
                         var membership = memberships.Single(x => x.Item1 == item.SourceId);
@@ -493,7 +378,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                         else
                         { item.ApplyDisplayText(contactDisplayValues[membership.Item3.Value]); }
                         break;
-                    case ResourceAssignmentSourceType.EventboardParticipantSingle: item.ApplyDisplayText(tnvDisplayValues[item.SourceId]); break;
+                    case ResourceAssignmentSourceType.Teilnahmeverlauf: item.ApplyDisplayText(tnvDisplayValues[item.SourceId]); break;
                     default: throw new NotImplementedException($"SourceType '{item.SourceType}' not implemented!");
                 }
             }
@@ -515,5 +400,17 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             }
         }
         #endregion
+    }
+
+    /// <summary>Texts of the resource manager's questions.</summary>
+    internal static class CoreTexts
+    {
+        public const string Delete = "Löschen";
+        public const string DelResources = "Ressourcen löschen";
+        public const string IfSureDelResources1 = "Sollen die ausgewählten Ressourcen vom Typ ";
+        public const string IfSureDelResources2 = " wirklich gelöscht werden?";
+        public const string DelResource = "Ressource löschen";
+        public const string IfSureDelResource1 = "Soll die ausgewählte Ressource vom Typ ";
+        public const string IfSureDelResource2 = " wirklich gelöscht werden?";
     }
 }

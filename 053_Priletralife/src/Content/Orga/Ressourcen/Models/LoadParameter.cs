@@ -17,4 +17,6 @@ public class LoadParameter
     public bool LoadProduct { get; set; }
     public ZeitraumType? FilterTimespan { get; set; }
     public int? FilterProjectId { get; set; }
+    /// <summary>Assignments that ended before this day are left out.</summary>
+    public DateTime ReferenceDate { get; set; } = DateTime.Today;
 }
