@@ -388,7 +388,7 @@ namespace Priletra.life.Configurator.Tools
             {
                 // The file name comes from the field ID padded to six digits, so ID 42 is stored
                 // as "000042.jpg".
-                var CreatedFileId = ((OnlineDirectoryEntryFile)FieldFolder.CreateFile(Image, $"{ID:000000}.jpg", null, null)).ID;
+                var CreatedFileId = ((OnlineDirectoryEntryFile)FieldFolder.CreateFile(Image, $"{ID:000000}.jpg", null, null)).ID.Value;
                 // In design mode the new id becomes the page-wide default (ImageFileId). At run
                 // time it goes into the record's Value.
                 if (AssociatedPage.IsInDesignMode)

@@ -371,27 +371,6 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         }
 
         /// <summary>
-        /// A null InternalResourceType returns all non-deleted types of the client.
-        /// </summary>
-        public async Task<Ressourcenarten[]> LoadResourceTypesAsync(Raldero.Types.Enums.InternalResourceType? InternalResourceType)
-        {
-            if (!this.CanReadResource)
-            {
-                throw new Permissions.PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Lesen einer Ressourcenart.");
-            }
-
-            await using var db = ConnectionManager.NewDataContext();
-
-            var q = db.Ressourcenarten
-                .AsNoTracking()
-                .Include(x => x.Filterfelder);
-
-            return await q.Where(x => (InternalResourceType == null || x.InternEnumID == (int)InternalResourceType) && x.ClientId == Identity.IdentityManager.ClientId && !x.TechDaten.Geloescht).ToArrayAsync();
-        }
-        
-
-
-        /// <summary>
         /// Bookings are loaded up to the end of the next or same local day after referenceDate.
         /// There is one query per resource, and deleted bookings are not excluded.
         /// </summary>

@@ -53,11 +53,15 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         #region Ressourcenart
         internal async Task<Ressourcenarten[]> LoadResourceTypesAsync(InternalResourceType? InternalResourceType = null)
         {
+            if (!CanReadResource)
+            {
+                throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Lesen einer Ressourcenart.");
+            }
             using var dbContext = ConnectionManager.NewDataContext("LoadResourceTypesAsync");
-            // The optional type is matched against the enum's name in Bezeichnung; without a type
-            // every resource type is returned, sorted by name and then order.
-            var result = await dbContext.Ressourcenarten
-                .Where(x => !InternalResourceType.HasValue || x.Bezeichnung == InternalResourceType.ToString()).OrderBy(x => x.Bezeichnung).ThenBy(x => x.ID)
+            // The optional type is matched against the stored internal type; without a type every
+            // live resource type of the client is returned, sorted by name.
+            var result = await dbContext.Ressourcenarten.AsNoTracking().Include(x => x.Filterfelder)
+                .Where(x => (!InternalResourceType.HasValue || x.InternEnumID == (int)InternalResourceType) && x.MandantID == Priletra.life.Identity.IdentityManager.ClientId && !x.TechDaten.Geloescht).OrderBy(x => x.Bezeichnung).ThenBy(x => x.ID)
                 .ToArrayAsync();
             return result;
         }
@@ -282,7 +286,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
         internal async Task<Dictionary<int, string>> LoadPersonDisplayValues(int[] Ids)
         {
             using var db = ConnectionManager.NewDataContext("LoadPersonDisplayValues");
-            return await db.PersonenBase.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, x.Name }).ToDictionaryAsync(x => x.ID, x => x.Name.ToString(NameType.NameFormat.NachnameVorname));
+            return await db.PersonenBase.Where(x => Ids.Contains(x.ID)).Select(x => new { x.ID, x.Name }).ToDictionaryAsync(x => x.ID, x => x.Name.ToString(Priletra.life.data.ValueTypeClasses.NameType.NameFormat.NachnameVorname));
         }
         #endregion
 
@@ -349,7 +353,8 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             var personDisplayValues = await LoadPersonDisplayValues(IdsOf(ResourceAssignmentSourceType.Person).Concat(memberships.Where(x => x.Item2 != null).Select(x => x.Item2.Value)).Concat(tnvs.Where(x => x.TeilnehmerID != null).Select(x => x.TeilnehmerID.Value)).Distinct().ToArray());
             var contactDisplayValues = await LoadCompanyDisplayValues(IdsOf(ResourceAssignmentSourceType.Contact).Concat(memberships.Where(x => x.Item3 != null).Select(x => x.Item3.Value)).Distinct().ToArray());
             var contractDisplayValues = await db.Auftraege.Where(x => contractIds.Contains(x.ID)).Select(x => new { x.ID, x.Anzeigename }).ToDictionaryAsync(x => x.ID, x => x.Anzeigename);
-            var contractingDisplayValues = await db.Verträge.Where(x => contractingIds.Contains(x.ID)).Select(x => new { x.ID, x.VertragsNr }).ToDictionaryAsync(x => x.ID, x => $"Vertrag {x.VertragsNr}");
+            // Contracts are kept in versions; the source id is the contract number.
+            var contractingDisplayValues = (await db.Verträge.Where(x => contractingIds.Contains(x.VertragsNr)).Select(x => x.VertragsNr).Distinct().ToArrayAsync()).ToDictionary(x => x, x => $"Vertrag {x}");
             var tnvDisplayValues = tnvs.ToDictionary(x => x.ID, x => x.TeilnehmerID != null ? personDisplayValues[x.TeilnehmerID.Value] : null);
 
             ApplySourceValues(personDisplayValues, contactDisplayValues, contractDisplayValues, contractingDisplayValues, memberships, tnvDisplayValues, assignments);
