@@ -76,6 +76,7 @@ namespace DevExpress.Xpf.Docking
     }
     public partial class LayoutPanel
     {
+        public bool AllowClose { get; set; }
         public bool AutoHidden { get; set; }
         public global::DevExpress.Xpf.Docking.Base.AutoHideExpandState AutoHideExpandState { get; set; }
         public dynamic GetDockLayoutManager() {  return default; }
