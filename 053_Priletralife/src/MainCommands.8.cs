@@ -102,9 +102,9 @@ namespace Priletra.life {
 		}
 
 		private static async Task ExportFiles(String TargetPath) {
-			var TargetDir = new CreatedFileDirectoryEntry(TargetPath);
+			var TargetDir = TargetPath;
 
-			await ExportFiles(Dokumentenverwaltung.Root, TargetDir);
+			await Task.Run(() => ExportFiles(Dokumentenverwaltung.Root, TargetDir, false));
 		}
 
 		private static void ExportFiles(TreeNode SourceNode, String TargetPath, Boolean AUBescheinigung) {
@@ -150,7 +150,7 @@ namespace Priletra.life {
 				// The stream CreateFile returns is disposed at once. Only the stored entry is
 				// kept.
 				using (FileStream Stream = new FileStream(fullfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-					ToDir.CreateFile(Stream, File).Dispose();
+					(ToDir.CreateFile(Stream, File) as IDisposable)?.Dispose();
 				if (removeFiles) System.IO.File.Delete(fullfile);
 			}
 		}
@@ -415,4 +415,36 @@ namespace Priletra.life {
 		}
 
 	}
+
+    /// <summary>
+    /// The online document management of the current client: the library bound to no category, its
+    /// root folder and first-level folders, and the client it belongs to.
+    /// </summary>
+    internal static class Dokumentenverwaltung
+    {
+        public static TreeNode Root => new OnlineDokumentenBibliothek("Dokumentenverwaltung", MainModule.DbConnectionString).DirectoryRootTreeNode;
+        public static List<DirectoryEntryDirectory> ChildDirectorys => Root.GetChildDirectorys();
+        public static (int ID, string Bezeichnung) Tenant => (Priletra.life.Identity.IdentityManager.ClientId, Priletra.life.Identity.IdentityManager.ClientName);
+    }
+
+    /// <summary>
+    /// The local document store of this installation (the document management workspace), with one
+    /// folder per tenant.
+    /// </summary>
+    internal sealed class TgTenantStore
+    {
+        public static TgTenantStore Instance { get; } = new();
+        public string InboxStore => App.Settings.DocManagerWorkspace;
+
+        /// <summary>Characters not allowed in a file name become "_".</summary>
+        public static string ReplaceInvalidChars(string Name)
+            => new(Name.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c).ToArray());
+    }
+
+    /// <summary>The connection of the signed-in user; its tenant is the customer account.</summary>
+    internal sealed class MasterConnector
+    {
+        public static MasterConnector Current { get; } = new();
+        public string TenantName => Priletra.life.Identity.IdentityManager.User?.CustomerName;
+    }
 }
