@@ -32,6 +32,8 @@ namespace Priletra.life
       public string? VZ { get; set; }
       public Teilnehmer Teilnehmer = new();
       private readonly QlDataContext db;
+      /// <summary>The import's data context, through which the participant is stored.</summary>
+      internal QlDataContext TeilnehmerPersistence => db;
       public bool Anmeldung { get; set; }
       public DateTime? AnmeldungAm { get; set; }
       public bool AnmeldungKontakt { get; set; }
@@ -92,7 +94,7 @@ namespace Priletra.life
 
       #endregion
       #region Methods
-      public Teilnahmeverlauf GetRegistrierung(KundeTyp Tn, MassnahmeTyp Maßnahme, TraegerTyp Träger, string TeilVerf, ref List<Auftraege> Aufträge, DefinedTypes DefinedTyp = DefinedTypes.none, bool NeedAwSchlüssel = false, bool create = true)
+      public Teilnahmeverlauf GetRegistrierung(KundeTyp Tn, MassnahmeTyp Maßnahme, TraegerTyp Träger, string TeilVerf, ref List<Auftraege> Aufträge, DefinedTypes DefinedTyp = DefinedTypes.none, bool NeedAwSchlüssel = false, bool create = true, bool saveOperations = false)
       {
          // Registrations already marked deleted are never matched. SingleOrDefault throws if more
          // than one live registration carries this customer's CoSachID, so duplicates stop the
@@ -469,6 +471,8 @@ namespace Priletra.life
                Auftrag1.Anwesenheitsschluessel.Add(awSchlüssel);
             }
          }
+         // saveOperations: true stores the registration and contract changes at once.
+         if (saveOperations) db.SaveChanges();
          return TN;
       }
 

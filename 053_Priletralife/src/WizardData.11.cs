@@ -305,7 +305,7 @@ namespace Priletra.life
 				}
 			}
 			// Set on every call. An unspecified value resets the flag to false.
-			Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != KundeAllgemeinTyp.nein;
+			Tn.Zusatzinfos.RehaFall = Kundendaten.allgemeinerteilnehmerSpecified && Kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 			if (Kundendaten.internatSpecified && Kundendaten.internat == BooleanStringTyp.J)
 			{
 				// Boarding sets the accommodation type only. A "no" leaves any earlier value in

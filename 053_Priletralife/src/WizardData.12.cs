@@ -223,7 +223,7 @@ namespace Priletra.life {
                 {
                     // The residence address gets a further flag only when no guardian data comes
                     // with the message.
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.adresse, null, NeuesEreignis.EreignisDatum, true, agh.betreuerdaten == null, "Wohnort (Änderung)"));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.adresse, null, NeuesEreignis.EreignisDatum, true, agh.betreuerdaten == null, "Wohnort (Änderung)", null));
                     if (agh.adressezusatz != null && agh.adressezusatz != "" && customer.Teilnehmer.Adressen.Last() is var tnAdresse && agh.adressezusatz != null)
                         tnAdresse.Anschrift.Zustellzusatz = agh.adressezusatz;
                 }

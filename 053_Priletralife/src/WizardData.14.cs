@@ -83,8 +83,8 @@ namespace Priletra.life
             {
                 if (anmeldung.kundendaten.adresse != null || anmeldung.kundendaten.kommunikation != null)
                 {
-                    customer.Teilnehmer.Adressen.AddAdresse(
-                        anmeldung.kundendaten.adresse.CreateAdresse(anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.N));
+                    AddAdresse(customer.Teilnehmer.Adressen,
+                        CreateAdresse(anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuer == BooleanStringTyp.N, "Wohnort", null));
                     if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz))
                     {
                         // Relies on AddAdresse appending, so Last() is the address just created.
@@ -98,13 +98,13 @@ namespace Priletra.life
 
                 // This must run before the subtype branches, because the BVB branch picks BvbReha
                 // or Bvb from this flag.
-                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != RehaTeilnehmermarkierung.Kein;
+                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 
                 // In this method BooleanStringTyp.J is read as "yes" for guardian flags and
                 // the ABH/BVB booleans, and the guardian gets its own, non-primary address entry.
                 if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
                 {
-                    customer.Teilnehmer.Adressen.AddAdresse(anmeldung.kundendaten.betreuerdaten.adresse.CreateAdresse(anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
                 }
 
                 if (anmeldung.kundendaten.geburtsdatum != null)
@@ -183,7 +183,7 @@ namespace Priletra.life
 
                 if (abh.ansprechpartnerba != null)
                 {
-                    reg.IntegrateKontaktTyp215(abh.ansprechpartnerba);
+                    IntegrateKontaktTyp215(reg, abh.ansprechpartnerba);
                 }
                 if (abh.foerderzielABHSpecified)
                 {
@@ -237,7 +237,7 @@ namespace Priletra.life
 
                     if (bae.ansprechpartnerba != null)
                     {
-                        reg.IntegrateKontaktTyp215(bae.ansprechpartnerba);
+                        IntegrateKontaktTyp215(reg, bae.ansprechpartnerba);
                     }
                     if (bae.baedaten != null && !string.IsNullOrEmpty(bae.baedaten.foerderbedarf))
                     {
@@ -266,7 +266,7 @@ namespace Priletra.life
 
                         if (bvb.ansprechpartnerba != null)
                         {
-                            reg.IntegrateKontaktTyp215(bvb.ansprechpartnerba);
+                            IntegrateKontaktTyp215(reg, bvb.ansprechpartnerba);
                         }
                         if (bvb.bvbdaten != null)
                         {
@@ -282,11 +282,11 @@ namespace Priletra.life
 
                             // A new planned stage is created only when none exists. Otherwise the
                             // first stage is adjusted, and that stage need not be the planned one.
-                            if (!reg.Qualifizierungsstufen.Any(s => s.Status == (byte) QualifierungsStatus.Geplant))
+                            if (!reg.Qualifizierungsstufen.Any(s => s.Status == (byte) Raldero.Types.Enums.Teilnahmestatus.Geplant))
                             {
                                 var st = new TeilnahmeverlaufsStufen
                                 {
-                                    Status = (byte) QualifierungsStatus.Geplant,
+                                    Status = (byte) Raldero.Types.Enums.Teilnahmestatus.Geplant,
                                     GeplanterZeitraum = new ZeitraumType(reg.Zeitraum.Von, null)
                                 };
                                 AuftraegeStufen stufe = null;
@@ -344,7 +344,7 @@ namespace Priletra.life
 
                             if (reha.ansprechpartnerba != null)
                             {
-                                reg.IntegrateKontaktTyp215(reha.ansprechpartnerba);
+                                IntegrateKontaktTyp215(reg, reha.ansprechpartnerba);
                             }
                             if (reha.rehadaten != null)
                             {
@@ -361,7 +361,7 @@ namespace Priletra.life
 
                                 if (amp.ansprechpartnerba != null)
                                 {
-                                    reg.IntegrateKontaktTyp215(amp.ansprechpartnerba);
+                                    IntegrateKontaktTyp215(reg, amp.ansprechpartnerba);
                                 }
                             }
                         }

@@ -153,7 +153,7 @@ namespace Priletra.life
                 var daten = tnV.EmawDaten[0];
                 daten.Anmeldung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
-                IntegrateAghAnmeldedaten215(customer, tnV, daten, NeuesEreignis.EreignisDatum, aghAnmeldungTyp.anmeldedaten);
+                IntegrateAghAnmeldedaten215(customer, tnV, daten, NeuesEreignis.EreignisDatum, aghAnmeldungTyp.anmeldedaten, false);
             }
             else if (emaw.EreignisTyp == typeof(AGHZusageTraegerTyp))
             {
@@ -305,7 +305,7 @@ namespace Priletra.life
                     // The address is appended, not replaced, and dated to the event. It is flagged
                     // as primary only when no guardian data came with it, so that a guardian
                     // address can take that role instead.
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aghAenderungTeilnehmerdatenTyp.adresse, null, NeuesEreignis.EreignisDatum, true, aghAenderungTeilnehmerdatenTyp.betreuerdaten == null, "Wohnort (Änderung)"));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aghAenderungTeilnehmerdatenTyp.adresse, null, NeuesEreignis.EreignisDatum, true, aghAenderungTeilnehmerdatenTyp.betreuerdaten == null, "Wohnort (Änderung)", null));
 
                     if (!String.IsNullOrEmpty(aghAenderungTeilnehmerdatenTyp.adressezusatz))
                     {
@@ -501,7 +501,7 @@ namespace Priletra.life
                 // assessment, namely storing the file and adding the library entry, are wanted
                 // here.
                 var anlass = emaw.Ereignis<BeurteilungTyp>().anlass.GetEmawEnumDescription(true);
-                _ = CreateBeurteilung(emaw, tnV, emaw.EreignisDatum, anlass, memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis, customer.Teilnehmer.Name.ToString());
+                CreateBeurteilung(emaw, tnV, emaw.EreignisDatum, anlass, memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis, customer.Teilnehmer.Name.ToString());
             }
             else if (emaw.EreignisTyp == typeof(MitteilungTyp))
             {
@@ -591,7 +591,7 @@ namespace Priletra.life
                      2 => Priletra.life.emawUi.EmawMessageDirection.Received,
                      13 => Priletra.life.emawUi.EmawMessageDirection.Sended,
                      _ => Priletra.life.emawUi.EmawMessageDirection.Unknown
-                 }, notiz: emaw.Bemerkung);
+                 }, emaw.Bemerkung);
             }
         }
         #endregion

@@ -134,9 +134,9 @@ namespace Priletra.life
                         var Tag = Tage.Length >= i ? Tage[i - 1] : null;
                         if (Tag != null)
                         {
-                            var Tagesartengruppe = customer.AuspraegungToTagesartgruppe(Tag.auspraegung);
-                            // Days whose kind maps to EmawDefinedTypes.none are not booked.
-                            if (Tagesartengruppe != EmawDefinedTypes.none)
+                            var Tagesartengruppe = Tag.auspraegung;
+                            // Days of kind "kein Termin" are not booked.
+                            if (Tagesartengruppe != emaw216.AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }
@@ -155,8 +155,8 @@ namespace Priletra.life
                         var Tag = Tage.Length >= i ? Tage[i - 1] : null;
                         if (Tag != null)
                         {
-                            var Tagesartengruppe = customer.AuspraegungToTagesartgruppe(Tag.auspraegung);
-                            if (Tagesartengruppe != EmawDefinedTypes.none)
+                            var Tagesartengruppe = Tag.auspraegung;
+                            if (Tagesartengruppe != emaw216.AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }
@@ -175,8 +175,8 @@ namespace Priletra.life
                         var Tag = Tage.Length >= i ? Tage[i - 1] : null;
                         if (Tag != null)
                         {
-                            var Tagesartengruppe = customer.AuspraegungToTagesartgruppe(Tag.auspraegung);
-                            if (Tagesartengruppe != EmawDefinedTypes.none)
+                            var Tagesartengruppe = Tag.auspraegung;
+                            if (Tagesartengruppe != emaw216.AnwesenheitAuspraegungTyp.keinTermin)
                             {
                                 Anwesenheiten.SetAnwesenheitImport(tnVerlauf, EnumFunctions.GetXMLEnumDescription(Tag.auspraegung), new DateTime(int.Parse(anwesenheit.jahr), anwesenheit.Monat, i), false);
                             }

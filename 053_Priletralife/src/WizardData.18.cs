@@ -60,7 +60,7 @@ namespace Priletra.life {
                 }
                 // Every participant category other than regular rehabilitants counts as a rehab
                 // case.
-                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw216.AllgemeinerTeilnehmerTyp.reguläreRehabilitanden;
+                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw216.BooleanStringTyp.N;
                 // Guardian data is imported only when betreuer is Item0 and the guardian details
                 // are present. betreuerkontakt is dereferenced without a check.
                 if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {

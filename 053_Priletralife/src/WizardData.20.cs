@@ -97,7 +97,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             // throws here.
             Priletra.life.data.EntityClasses.TeilnehmerEmawDaten daten = tn.EmawDaten[0];
             daten.Anmeldung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
-            IntegrateAghAnmeldedaten216(customer, tn, daten, NeuesEreignis.EreignisDatum, agh.anmeldedaten);
+            IntegrateAghAnmeldedaten216(customer, tn, daten, NeuesEreignis.EreignisDatum, agh.anmeldedaten, false);
         }
         else if (emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.AGHZusageTraegerTyp))
         {

@@ -226,26 +226,26 @@ namespace Priletra.life
 
 		private static void IntegrateEmawAnwesenheiten(IEmawData emaw, ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge, IEnumerable<Day> tage)
 		{
-			// Attendance and planning messages pass repeated: true to GetRegistrierung, unlike the
+			// Attendance and planning messages pass NeedAwSchlüssel: true to GetRegistrierung, unlike the
 			// start, no-show and phase-end handlers.
 			NeuesEreignis.Status = 13;
-			var tn = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, repeated: true);
+			var tn = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, NeedAwSchlüssel: true);
 			foreach (var i in tage)
 			{
 				// The last argument separates recorded attendance (false) from planned days
 				// (true). A Day with an invalid year, month or day makes the DateTime constructor
 				// throw.
-				tn.SetAnwesenheitImport(i.typ, new DateTime(i.jahr, i.monat, i.tag), false);
+				Anwesenheiten.SetAnwesenheitImport(tn, i.typ, new DateTime(i.jahr, i.monat, i.tag), false);
 			}
 		}
 
 		private static void IntegrateEmawPlanung(IEmawData emaw, IEnumerable<Day> planung, ImportTnClass customer, ref Ereignisse NeuesEreignis, ref List<Auftraege> Aufträge)
 		{
 			NeuesEreignis.Status = 13;
-			var tn = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, repeated: true);
+			var tn = customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge, NeedAwSchlüssel: true);
 			foreach (var i in planung)
 			{
-				tn.SetAnwesenheitImport(i.typ, new DateTime(i.jahr, i.monat, i.tag), true);
+				Anwesenheiten.SetAnwesenheitImport(tn, i.typ, new DateTime(i.jahr, i.monat, i.tag), true);
 			}
 		}
 

@@ -184,11 +184,11 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         {
             bericht = new Berichte();
 
-            bericht.Art = (int)Berichte.Berichtsarten.Leistung;
+            bericht.Art = (int)Raldero.Types.Enums.Berichtsarten.BeurteilungEmaw;
             bericht.Bezeichnung = $"importierte Leistungs- und Verhaltensbeurteilung {Anlass}";
             bericht.Bemerkungen = "LuV über EMAW importiert";
             bericht.Datum = Datum;
-            bericht.Status = (int)Berichte.Statusvarianten.Abgeschlossen;
+            bericht.Status = (int)Raldero.Types.Enums.Berichtsstatus.aktuellGültig;
             bericht.EreignisID = emaw.EreignisID;
 
             Reg.Berichte.Add(bericht);
@@ -226,11 +226,11 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         if (bericht != null)
         {
             bericht.RmEreignisID = emaw.EreignisID;
-            bericht.RmArt = Zugestimmt ? (int)Berichte.RueckmeldungsArten.Zustimmung : (int)Berichte.RueckmeldungsArten.Keine;
+            bericht.RmArt = Zugestimmt ? (int)Raldero.Types.Enums.BerichtRMArt.Zugestimmt : null;
             bericht.RmBegruendung = Begründung;
             // The status is set to rejected whether or not consent was given; only RmArt tells the
             // two apart.
-            bericht.Status = (int)Berichte.Statusvarianten.Zurückgewiesen;            
+            bericht.Status = (int)Raldero.Types.Enums.Berichtsstatus.ungültigGelöscht;            
         }
     }
 

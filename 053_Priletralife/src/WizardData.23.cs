@@ -201,7 +201,7 @@ namespace Priletra.life
                     BW.ReportProgress(progress, "Verarbeiten: " + tn.Vorname + " " + tn.Nachname + " (" + emaw.Ereignisart + ")");
 
                     Log.Debug($"EventType: {emaw.EreignisTyp}");
-                    data.Ereignisse neu;
+                    data.EntityClasses.Ereignisse neu;
                     // neues Ereignis erzeugen
                     try
                     {

@@ -171,7 +171,7 @@ public partial class WizardData
             emawDaten.Anmeldung = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             // The registration data is applied after EmawDaten[0].Anmeldung is set, so the helper
             // sees the registration already marked as done.
-            IntegrateAghAnmeldedaten211(customer, registrierung, emawDaten, NeuesEreignis.EreignisDatum, ereignis.anmeldedaten);
+            IntegrateAghAnmeldedaten211(customer, registrierung, emawDaten, NeuesEreignis.EreignisDatum, ereignis.anmeldedaten, false);
         }
         else if (ereignisTyp == typeof(emaw211.AGHZusageTraegerTyp))
         {
@@ -300,7 +300,7 @@ public partial class WizardData
             {
                 // The new home address becomes the primary entry only when no guardian data is
                 // sent. With guardian data, the guardian's address added below takes that role.
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.adresse, null, NeuesEreignis.EreignisDatum, true, ereignis.betreuerdaten == null, "Wohnort (Änderung)"));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.adresse, null, NeuesEreignis.EreignisDatum, true, ereignis.betreuerdaten == null, "Wohnort (Änderung)", null));
                 if (!string.IsNullOrEmpty(ereignis.adressezusatz))
                 {
                     // Last() takes the address that AddAdresse has just added. This relies on
@@ -467,7 +467,7 @@ public partial class WizardData
                 customer.Teilnehmer.Name.Nachname = ereignis.teilnehmerdaten.name;
                 if (ereignis.teilnehmerdaten.adresse != null || ereignis.teilnehmerdaten.kommunikation != null)
                 {
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.teilnehmerdaten.adresse, ereignis.teilnehmerdaten.kommunikation, NeuesEreignis.EreignisDatum, true, ereignis.teilnehmerdaten.betreuerdaten == null, "Wohnort (Änderung)"));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.teilnehmerdaten.adresse, ereignis.teilnehmerdaten.kommunikation, NeuesEreignis.EreignisDatum, true, ereignis.teilnehmerdaten.betreuerdaten == null, "Wohnort (Änderung)", null));
                     if (!string.IsNullOrEmpty(ereignis.teilnehmerdaten.adressezusatz))
                     {
                         var adresse = customer.Teilnehmer.Adressen.Last();

@@ -344,7 +344,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             {
                 // The home address is the primary one only when no guardian data is present,
                 // because the guardian address added below then takes that role.
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuerdaten == null, "Wohnort"));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true, anmeldung.kundendaten.betreuerdaten == null, "Wohnort", null));
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz))
                 {
                     // Relies on AddAdresse appending at the end so that Last() is the address just

@@ -59,7 +59,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 				}
 			}
 			customer.Teilnehmer.Zusatzinfos.RehaFall =
-					anmeldung.kundendaten.allgemeinerteilnehmer != AllgemeinerTeilnehmerTyp.keine;
+					anmeldung.kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 			if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
 				AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse,
 						anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum,

@@ -36,7 +36,7 @@ namespace Priletra.life {
             
             // The process status is reset to Kein on every registration, and the status date is
             // set to the event date.
-            reg.Status = (int)TeilnahmeverlaufStati.Kein;
+            reg.Status = (int)Raldero.Types.Enums.Teilnahmestatus.OhneStatus;
             reg.StatusSeit = emaw.EreignisDatum;
             // Registration data is always kept in the first EMAW data entry.
             var ed = reg.EmawDaten[0];
@@ -89,7 +89,7 @@ namespace Priletra.life {
                 }                
                 // Anything other than an explicit Nein, including unset values, marks the
                 // participant as a rehabilitation case.
-                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw212.AllgTeilnehmerTyp.Nein;
+                customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw212.BooleanStringTyp.N;
                 if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.J) {
                     if (anmeldung.kundendaten.betreuerdaten != null) {
                         // The guardian address is added only when both the guardian flag is ja and
@@ -221,9 +221,9 @@ namespace Priletra.life {
                     // A new running stage is created only if none is running yet. When
                     // massnahmeeinstieg matches none of the three cases, aufstufe stays null, and
                     // adding to it throws before the stage reaches the registration.
-                    if (!reg.Qualifizierungsstufen.Any(s => s.Status == (int)TeilnahmeverlaufsStatus.Laufend)) {
+                    if (!reg.Qualifizierungsstufen.Any(s => s.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv)) {
                         var Stufe = new TeilnahmeverlaufsStufen {
-                            Status = (int)(TeilnahmeverlaufsStatus.Laufend),
+                            Status = (int)(Raldero.Types.Enums.Teilnahmestatus.Aktiv),
                             GeplanterZeitraum = new ZeitraumType(reg.Zeitraum.Von, null)
                         };
                         AuftraegeStufen aufstufe = null;

@@ -29,7 +29,7 @@ public partial class WizardData
         var reg = customer
             .GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
 
-        reg.Status = (int)TeilnahmestatusListe.Gemeldet;
+        reg.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
         reg.StatusSeit = emaw.EreignisDatum;
         // Assumes GetRegistrierung returns a registration with at least one EmawDaten entry; an
         // empty list throws here.
@@ -82,7 +82,7 @@ public partial class WizardData
 
             // Only an explicit Item0 marks a general participant. Any other value, including an
             // unset one, sets RehaFall to true.
-            customer.Teilnehmer.Zusatzinfos.RehaFall = !(anmeldung.kundendaten.allgemeinerteilnehmer == BoolTyp.Item0);
+            customer.Teilnehmer.Zusatzinfos.RehaFall = !(anmeldung.kundendaten.allgemeinerteilnehmer == BooleanStringTyp.J);
             // A guardian address is added only for Item0, the value that makes the main address
             // below be created with its fourth flag false. A null betreuerkontakt throws when its
             // kommunikation is read.
@@ -269,12 +269,12 @@ public partial class WizardData
                 }
 
                 // Qualifiziererstufe anmelden
-                if (!reg.Qualifizierungsstufen.Any(s => s.Status == (int)QualiStufenStatusList.Vorgemerkt))
+                if (!reg.Qualifizierungsstufen.Any(s => s.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Vorgemerkt))
                 {
                     // The new stage is planned from the registration start, with no end date. It
                     // is added both to the order stage and to the registration so both collections
                     // hold it.
-                    var neu = new TeilnahmeverlaufsStufen() { Status = (int)QualiStufenStatusList.Vorgemerkt, 
+                    var neu = new TeilnahmeverlaufsStufen() { Status = (int)Raldero.Types.Enums.Teilnahmestatus.Vorgemerkt, 
                                                               GeplanterZeitraum = new ZeitraumType(reg.Zeitraum.Von) };
                     AuftraegeStufen? NeueStufe = null;
                     switch (bvb.bvbdaten.massnahmeeinstieg)

@@ -70,7 +70,7 @@ public partial class WizardData
                 // communication data is present, so one of the two may be null when passed in.
                 var wohnortAdresse = CreateAdresse(anmeldung.kundendaten.adresse, anmeldung.kundendaten.kommunikation, NeuesEreignis.EreignisDatum, true,
                     anmeldung.kundendaten.betreuer == BooleanStringTyp.N, "Wohnort", null);
-                customer!.Teilnehmer!.Adressen.AddAdresse(wohnortAdresse);
+                AddAdresse(customer!.Teilnehmer!.Adressen, wohnortAdresse);
                 // The additional address line is written to the last entry of the address list.
                 // This relies on AddAdresse appending the address that was just added.
                 if (!string.IsNullOrEmpty(anmeldung.kundendaten.adressezusatz))
@@ -84,7 +84,7 @@ public partial class WizardData
             // Every general person type other than Teilnehmer counts as a rehabilitation case.
             // This value later chooses between the BvB_Reha and BvB registration types, so it must
             // be set before the type-specific branches run.
-            customer.Teilnehmer!.Zusatzinfos!.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != AllgemeinePersonTyp.Teilnehmer;
+            customer.Teilnehmer!.Zusatzinfos!.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 
             // The guardian address is added only when betreuer is @false. betreuerkontakt is used
             // without a null check.
@@ -92,7 +92,7 @@ public partial class WizardData
             {
                 var customerAdresse = CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true,
                     "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt);
-                customer.Teilnehmer.Adressen.AddAdresse(customerAdresse);
+                AddAdresse(customer.Teilnehmer.Adressen, customerAdresse);
             }
 
             if (anmeldung.kundendaten.geburtsdatum != null)

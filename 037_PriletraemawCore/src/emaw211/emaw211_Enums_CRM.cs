@@ -298,6 +298,10 @@ namespace Priletra.emaw.Core.emaw211 {
         
         [System.Xml.Serialization.XmlEnumAttribute("vorzeitig - Werkstatt fuer behinderte Menschen")]
         vorzeitigWerkstattfuerbehinderteMenschen,
+        
+        ausbildungsbetrieb_vertragsende,
+        
+        arbeitsverhaeltnis_vertragsende,
     }
     
     public enum BeendigungTypUserFriendly {

@@ -1144,6 +1144,20 @@ namespace Priletra.emaw.Core.emaw218 {
         }
     }
     
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://ba.emaw.types")]
+    public class LetzteBerufstaetigkeitTyp {
+        public string beruf { get; set; }
+        public ZeitpunktTyp zeitpunkt { get; set; }
+    }
+
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://ba.emaw.types")]
+    public class ZeitpunktTyp {
+        /// <remarks>Time span before the event, as text.</remarks>
+        public string menge { get; set; }
+    }
+
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -1204,6 +1218,9 @@ namespace Priletra.emaw.Core.emaw218 {
         private VorkommaNachkommaTyp individuellemaeField;
 
         private VorkommaNachkommaTyp individuellefahrkostenField;
+
+        /// <remarks>Last job before the work opportunity: occupation and how long ago.</remarks>
+        public LetzteBerufstaetigkeitTyp letzteberufstaetigkeit { get; set; }
 
         public GeburtsDatumTyp geburtsdatum {
             get {
