@@ -87,27 +87,26 @@ namespace Priletra.life.Fristen {
         protected override void ActivateActionMenu()
         {
             AddMenuItem(CloseAndSaveActionMenu, Strings.Close, Icons.LifeClose,
-                IconColor: IconColors.ThemeOK);
+                Foreground: IconColors.ThemeOK);
             
             // All action entries share ActionCommand and differ only in the key passed as the
             // second argument.
             AddMenuItem(ViewModel.ActionCommand, Strings.AddNew, Strings.FristAddTitle, 
                 Icons.LifePlus, 
-                IsDefault: true,
-                DefaultColor: IconColors.Default, HoverColor: IconColors.ThemeOK);
+                Foreground: IconColors.Default);
            
             AddMenuItem(ViewModel.ActionCommand, Strings.AddCopy, Strings.FristAddCopyTitle,
                 Icons.LifeCopy,
-                DefaultColor: IconColors.Default, HoverColor: IconColors.ThemeOK);
+                Foreground: IconColors.Default);
             
             AddMenuItem(ViewModel.ActionCommand, "Edit", Strings.FristEditTitle,
                 Icons.LifeEdit,
-                DefaultColor: IconColors.ThemeEdit, HoverColor: IconColors.ThemeOK);
+                Foreground: IconColors.ThemeEdit);
            
             AddMenuItem(ViewModel.ActionCommand, "Del", Strings.FristDelTitle, 
                 Icons.LifeTrash, 
                 true, 
-                DefaultColor: IconColors.ThemeDelete, HoverColor: IconColors.ThemeOK);
+                Foreground: IconColors.ThemeDelete);
         }
 
         /// <summary>

@@ -181,7 +181,7 @@ namespace Priletra.life.Content.Bewerberprofil
                     string existingTnvString = tns!.Where(x => x.TvID.HasValue && existingTnvIDs.Contains(x.TvID.Value)).Select(x => x.Name!).ConcatString(",<br>");
                     // The default result is Button2, so closing the dialog gives the same result
                     // as choosing "Tn ignorieren".
-                    MsgResult mr = Msg.Show("Bewerberprofil", "Belehrung kopieren", $"Bei folgenden Personen sind Belehrungsdaten bereits vorhanden:<br><br>{existingTnvString}", new()
+                    MsgResult mr = Msg.Show("Bewerberprofil", "Belehrung kopieren", $"Bei folgenden Personen sind Belehrungsdaten bereits vorhanden:<br><br>{existingTnvString}", new MsgCustomButtons()
                     {
                         MsgButtons = MsgButtons.OkAndCancel,
                         Button1Content = "Überschreiben",

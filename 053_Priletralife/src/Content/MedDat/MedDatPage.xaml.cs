@@ -139,8 +139,8 @@ namespace Priletra.life.Content.MedDat
          /* Prüfen, ob ein Fehler auftrat */
          if (Exception is not null)
             switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden
-               , MsgButtons.RetryCancel, icon: MsgIcons.Exclamation, defaultResult: MsgResult.Cancel
-               , ex: Exception))
+               , MsgButtons.RetryCancel, MsgIcons.Exclamation, MsgResult.Cancel
+               , Exception))
             {
                // Cancel clears the busy state and falls through to return true, ending the load
                // with no data.

@@ -36,17 +36,17 @@ namespace Priletra.life.Content.Personen
         public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
             => Raldero.Types.Enums.PageRightZuständigkeitart.Datensatz;
 
-        public static new string GetTitle(params object[] Params = null) => "Schule und Beruf";
+        public static new string GetTitle(params object[] Params) => "Schule und Beruf";
 
         protected override void ActivateActionMenu()
         {
-            this.AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", true, true);
-            this.AddMenuItem(CancelActionMenu, "Abbrechen", true, false);
-            this.AddMenuItem(ViewModel.ActionCommand, "Schule_ADD", "Neuer Eintrag (akademisch)", true, false, BasePageCore.Icons.Plus);
-            this.AddMenuItem(ViewModel.ActionCommand, "Beruf_ADD", "Neuer Eintrag (beruflich)", true, false, BasePageCore.Icons.Plus);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.KooperationBetrieb, "Kooperationsbetrieb melden", true, false, BasePageCore.Icons.UploadHand);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsform, "Wechsel der Ausbildungsform melden", true, false, BasePageCore.Icons.UploadHand);
-            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsformV2, "Antrag auf Wechsel der Ausbildungsform", true, false, BasePageCore.Icons.UploadHand);
+            this.AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen", null, true);
+            this.AddMenuItem(CancelActionMenu, "Abbrechen", null, false);
+            this.AddMenuItem(ViewModel.ActionCommand, "Schule_ADD", "Neuer Eintrag (akademisch)", BasePageCore.Icons.Plus);
+            this.AddMenuItem(ViewModel.ActionCommand, "Beruf_ADD", "Neuer Eintrag (beruflich)", BasePageCore.Icons.Plus);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.KooperationBetrieb, "Kooperationsbetrieb melden", BasePageCore.Icons.Upload);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsform, "Wechsel der Ausbildungsform melden", BasePageCore.Icons.Upload);
+            this.AddMenuItem(ViewModel.SendCommand, emawUi.EmawSendTypes.WechselAusbildungsformV2, "Antrag auf Wechsel der Ausbildungsform", BasePageCore.Icons.Upload);
         }
 
         /// <summary>

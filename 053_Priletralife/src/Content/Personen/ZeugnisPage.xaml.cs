@@ -74,14 +74,14 @@ public partial class ZeugnisPage : BasePage
 		AddMenuItem(ViewModel.DeleteZeugnisCommand, "Zeugnis löschen", Icons.DeleteIcon);
 		AddMenuItem(ViewModel.DocumentZeugnisCommand, "Zeugnis dokumentieren", Icons.TransactionIcon);
 		AddMenuItem(ViewModel.AddVorlageCommand, "Zeugnis als Vorlage speichern", Icons.CreateIcon);
-		AddMenuItem(ViewModel.NavigateToSettingsCommand, "Zeugnisse konfigurieren", Icons.TagIcon, true, Icons.OrangeIcon);
+		AddMenuItem(ViewModel.NavigateToSettingsCommand, "Zeugnisse konfigurieren", Icons.TagIcon, true, IconColors.Orange);
 	}
 
 	protected override bool LoadDataAsyncBegin(object? Argument)
 	{
 		// Loading runs synchronously through the view model with the active registration IDs;
 		// returning true continues the base loading sequence.
-		ViewModel.LoadData(new Priletra.life.Infrastructure.Messages.LoadEventMessage(this, Priletra.life.Infrastructure.Messages.LoadReasons.NavigateTo, ActiveRegistrationIDs));
+		ViewModel.LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.NavigateTo, ActiveRegistrationIDs));
 		return true;
 	}
 

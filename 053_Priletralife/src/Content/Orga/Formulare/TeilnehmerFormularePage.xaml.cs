@@ -66,14 +66,14 @@ namespace Priletra.life.Content.Orga.Formulare
         protected override void ActivateActionMenu()
         {
             AddMenuItem(CloseAndSaveActionMenu, "Schließen");
-            AddMenuItem(AddFormularCommand, "Neues formularbasiertes Dokument", icon: Icons.new_document, showWideMenuItem: true);
-            AddMenuItem(OpenFormularCommand, "Gewähltes Dokument anzeigen", Icons.open, showWideMenuItem: true);
+            AddMenuItem(AddFormularCommand, "Neues formularbasiertes Dokument", Icons.new_document);
+            AddMenuItem(OpenFormularCommand, "Gewähltes Dokument anzeigen", Icons.open);
             AddMenuItem(PrintFormularCommand, "Gewähltes Dokument drucken", Icons.print);
             AddMenuItem(EditFormularCommand, "Bemerkungen bearbeiten...", Icons.edit);
-            AddMenuItem(DelFormularCommand, "Gewähltes Dokument löschen...", Icons.delete, showWideMenuItem: true);
+            AddMenuItem(DelFormularCommand, "Gewähltes Dokument löschen...", Icons.delete);
             if(IdentityManager.User.IsSeltaniaSupport)
             {
-                AddMenuItem(GotoVorlagenCommand, "Formulare bearbeiten", Icons.configure, showWideMenuItem: true, iconColor: IconColors.Orange);
+                AddMenuItem(GotoVorlagenCommand, "Formulare bearbeiten", Icons.configure, Foreground: IconColors.Orange);
             }
         }
 

@@ -131,8 +131,8 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 // Query filters are bypassed, so only the explicit IsDeleted check excludes
                 // records. Only the id, properties and person id are loaded at this point.
                 var tn = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
-                                    .Where(x => x.GD.IsDeleted == false)
-                                    .Select(x => new { Id = x.ID, x.Eigenschaften, x.PersonId })
+                                    .Where(x => x.TechDaten.Geloescht == false)
+                                    .Select(x => new { Id = x.ID, x.Eigenschaften, PersonId = x.TeilnehmerID })
                                     .ToArrayAsync();
 
                 // The billing mode is stored in the serialized properties, so it can only be
@@ -152,14 +152,11 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 // matched the mode. This keeps the heavy includes off records that are discarded.
                 var teilnahmen = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
                                     .Where(x => neededTnIds.Contains(x.ID))
-                                    .Include(x => x.Zusatzangaben).ThenInclude(z => z.AghEsKategorieLookup)
                                     .ToArrayAsync();
 
                 var pers = await dc.Teilnehmer.IgnoreQueryFilters()
                                     .Where(x => neededPersIds.Contains(((PersonenBase)x).ID))
-                                    .Include(x => x.PersonenBase).ThenInclude(b => b.HeimatAdresse)
-                                    .Include(x => x.PersonenBase).ThenInclude(b => b.KorrespondenzAdresse)
-                                    .Include(x => x.PersonenBase).ThenInclude(b => b.Adressen)
+                                    .Include(x => x.Adressen)
                                     .ToArrayAsync();
 
                 foreach (var tp in tnMap)
@@ -209,7 +206,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
         {
             var items = new List<ActionItemBase>()
             {
-                new ActionItem("Zur Teilnahme navigieren...", ActionIcons.NavigateToIcon, ActionCommand, "GotoTn"),
+                new ActionItem("Zur Teilnahme navigieren...", ActionIcons.LinkToIcon, ActionCommand, "GotoTn"),
             };
 
             return items.ToArray();
@@ -252,11 +249,11 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
             var npGs = np.Add("Gutscheine");
 
-            npGs.AddRange(new[] { nameof(Gutschein.Leistungen), nameof(Gutschein.Bedingungen), nameof(Gutschein.Dokumente) });
-            npGs.AddRange(new[] { nameof(Gutschein.Status), nameof(Gutschein.StatusHistorie) });
+            npGs.AddRange(new[] { nameof(TnEnhancedProperties.AvgsItem.Leistungen), nameof(TnEnhancedProperties.AvgsItem.Bedingungen), nameof(TnEnhancedProperties.AvgsItem.Dokumente) });
+            npGs.AddRange(new[] { nameof(TnEnhancedProperties.AvgsItem.Status), nameof(TnEnhancedProperties.AvgsItem.StatusÄnderungen) });
 
             np.Add("Person")
-                .AddSibling(nameof(PersonenBase.Referenznummer), "Ref")
+                .AddSibling(nameof(PersonenBase.Referenznummern), "Ref")
                 .AddSibling(nameof(PersonenBase.Adressen));
 
             np.Add("Auftrag").Add("Referenznummer", "Ref");

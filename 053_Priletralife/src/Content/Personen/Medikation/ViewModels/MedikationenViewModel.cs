@@ -118,7 +118,7 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
         private ActionItemBase[] GetActionItems() => ActionItems ?? (
             ActionItems =
             [
-                new ActionItem("Medikation hinzufügen...", ActionIcons.Add, ActionCommand, "ADD"),
+                new ActionItem("Medikation hinzufügen...", ActionIcons.AddIcon, ActionCommand, "ADD"),
                 new ActionItem("Medikation bearbeiten...", ActionIcons.Edit, ActionCommand, "EDIT"),
                 new ActionSeparatorItem(),
                 new ActionItem("Medikationen löschen...", ActionIcons.Delete, ActionCommand, "DELETE")

@@ -12,6 +12,7 @@ using static Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using DevExpress.Mvvm.Xpf;
+using static DevExpress.Mvvm.DialogServiceExtensions;
 
 namespace Priletra.life.Content.Personen.Teilnahme.ViewModels {
 

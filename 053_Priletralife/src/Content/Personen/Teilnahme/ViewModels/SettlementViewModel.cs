@@ -3,6 +3,7 @@
 using static Priletra.life.data.EnhancedProperties.TnEnhancedProperties;
 using System.Runtime.CompilerServices;
 using DevExpress.Mvvm.Xpf;
+using static DevExpress.Mvvm.DialogServiceExtensions;
 using Microsoft.EntityFrameworkCore;
 using Priletra.life.Content.Teilnahme.ViewModels;
 using Priletra.life.Content.Teilnahme.Views;
@@ -49,8 +50,8 @@ public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.Navigation
     {
         // A voucher already marked as deleted by its status cannot be deleted again; items without
         // a status, or of another type, always can.
-        return item is AvgsItem {Status : not null} avgsItem ? avgsItem.Status.NeuerStatus != AvgsItem.ItemState.Gelöscht :
-               item is BgsItem {Status : not null} bgsItem ? bgsItem.Status.NeuerStatus != BgsItem.ItemState.Gelöscht :
+        return item is AvgsItem {Status : not null} avgsItem ? avgsItem.Status.NeuerStatus != AvgsItem.ItemState.Storniert :
+               item is BgsItem {Status : not null} bgsItem ? bgsItem.Status.NeuerStatus != BgsItem.ItemState.Storniert :
                true;
     }
 
@@ -161,7 +162,7 @@ public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.Navigation
         tnProps.Abrechnungselemente = list.ToArray();
         // The changed properties must be serialised back into the entity before SaveChanges,
         // otherwise nothing reaches the database.
-        tn.SetPropertyString(tnProps);
+        PropertyManager.SetPropertyString(tn, tnProps);
         // The target is saved first; the item is only taken out of this enrolment after that save
         // succeeds, so a failed save never loses the item.
         db.SaveChanges();
@@ -368,7 +369,7 @@ public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.Navigation
 
     #region Caching
 
-    protected override bool ChangeTrackingEnabled { get; } = true;
+    protected override bool ChangeTrackingEnabled { get; set; } = true;
 
     #endregion Caching
 

@@ -135,7 +135,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
                     "nicht erlaubt sind z.B.: 1,2; 2,8<br/><br/>" +
                     "Korrigieren Sie ihre Eingabe.<br/><br/>" +
                     "Der Vorgang wird abgebrochen.",
-                    default, MsgIcons.Question, MsgResult.OK);
+                    default(MsgButtons), MsgIcons.Question, MsgResult.OK);
                 return false;
             }
             // Check erlaubte Richtung (Untergang)
@@ -207,7 +207,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels
                                             AnwesenheitenError.MsgExceptionDetails(),
                                             MsgButtons.Cancel | MsgButtons.Retry,
                                             MsgIcons.Warning, MsgResult.Retry,
-                                            exception: result.Exception);
+                                            result.Exception);
                     if (res == MsgResult.Cancel)
                         return false;
                     if (res == MsgResult.Retry)

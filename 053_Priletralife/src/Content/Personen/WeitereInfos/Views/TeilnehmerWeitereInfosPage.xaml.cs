@@ -28,7 +28,7 @@ namespace Priletra.life.Content.Personen.WeitereInfos.Views
 		{
 			this.AddMenuItem(CloseAndSaveActionMenu,
 				"Schließen",
-				Icons.Discard,
+				Icons.Discard, false,
 				BasePageCore.IconColors.Orange);
 		}
 
