@@ -42,7 +42,7 @@ namespace Priletra.life
 		#region commands
 		private void ExportCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
-			if (App.ClientDbSettings.StandardExcelFormat == DocumentFormat.Xls)
+			if (App.ClientDbSettings.StandardExcelFormat == DevExpress.Spreadsheet.DocumentFormat.Xls)
 				TeilnehmerGrid.ExportGrid("Excel 97-2003-Arbeitsmappe|*.xls|Excel 2007-Arbeitsmappe|*.xlsx|Alle Dateien|*.*");
 			else
 				TeilnehmerGrid.ExportGrid("Excel 2007-Arbeitsmappe|*.xlsx|Excel 97-2003-Arbeitsmappe|*.xls|Alle Dateien|*.*");
@@ -92,8 +92,8 @@ namespace Priletra.life
 		{
 			// CancelPrevious with the UI thread means a newer refresh replaces a pending one and
 			// the refresh runs where grid access is allowed.
-			RefreshDataProcess = new DelayedProcess<object>(ProcessExecutionMode.CancelPrevious,
-				o => RefreshData(null, (bool)o), maxThreads: int.MaxValue, useBackgroundThread: false);
+			RefreshDataProcess = new DelayedProcess<object>(Raldero.Infrastructure.Threading.ProcessExecutionMode.CancelPrevious,
+				o => RefreshData(null, (bool)o));
 		}
 		void InitializeModels()
 		{
@@ -130,10 +130,10 @@ namespace Priletra.life
 			AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.Close);
 			if (!ViewModel.IsInShowMode)
 			{
-				AddMenuItem(LoadProfilCommand, "Profil laden", "settings-options-open-small", hasSeparator: true);
+				AddMenuItem(LoadProfilCommand, "Profil laden", "settings-options-open-small", BeginGroup: true);
 				AddMenuItem(SaveProfilCommand, "Profil speichern", "settings-options-save-small");
 			}
-			AddMenuItem(ExportCommand, "In Excel öffnen...", "FileTyp_Excel", hasSeparator: true);
+			AddMenuItem(ExportCommand, "In Excel öffnen...", "FileTyp_Excel", BeginGroup: true);
 		}
 
 		public override string Title

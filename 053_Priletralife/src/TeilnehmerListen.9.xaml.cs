@@ -65,7 +65,7 @@ namespace Priletra.life
                 // Item change notices are collected and raised together after a short delay, so
                 // adding many rows one by one raises few grid refreshes; the splash screen shown
                 // by BuildFields is closed only once that notice has fired.
-                ItemsChangedDelayed = new DelayedSubProcess(ProcessExecutionMode.FireAndForget, () =>
+                ItemsChangedDelayed = new DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.FireAndForget, () =>
                 {
                     base.Changed(nameof(Items));
                     MainModule.DeactivateSplashScreen();
@@ -84,7 +84,7 @@ namespace Priletra.life
                     {
                         // A tab whose header does not parse as a date, or no tab at all, clears
                         // the reference date, so queries fall back to the current date.
-                        if (value != null && DateTime.TryParse(((HeaderedSelectorItemBase<DXTabControl, DXTabItem>)value).Header.ToString(), out DateTime result))
+                        if (value != null && DateTime.TryParse(((DXTabItem)value).Header.ToString(), out DateTime result))
                         {
                             _Stichtag = result;
                         }

@@ -33,7 +33,7 @@ namespace Priletra.life {
 
     #region Controls...
 
-        internal GridSearchControl GridSearchControl;
+        internal DevExpress.Xpf.Grid.GridSearchControl GridSearchControl;
         internal Raldero.Components.GridControl.GridControl FieldsGridControl;
         internal DXTabControl TabDates;
         internal Raldero.Components.GridControl.GridControl TeilnehmerGrid;

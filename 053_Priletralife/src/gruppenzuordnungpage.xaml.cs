@@ -120,7 +120,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(new(CloseAndSaveActionMenu), "Schließen", Icons.Save, false);
+            AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.Save, false);
             if (!IsModal)
             {
                 AddMenuItem(AddCommand, "Gruppe hinzufügen", Icons.GroupAdd, true);
@@ -553,7 +553,7 @@ namespace Priletra.life
             {
                 if (ViewModel is { } gpvm)
                 {
-                    switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: ex))
+                    switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, ex))
                     {
                         case MsgResult.Abort:
                             gpvm.ClearBusy();
@@ -579,7 +579,7 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, exception: Exception))
+                switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.AbortRetry, MsgIcons.Exclam, MsgResult.Abort, Exception))
                 {
                     case MsgResult.Abort: ViewModel.ClearBusy(); break;
                     case MsgResult.Retry: return false;

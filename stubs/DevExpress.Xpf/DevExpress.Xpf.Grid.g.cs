@@ -3,6 +3,10 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Grid
 {
+    /// <summary>A grid's search box.</summary>
+    public partial class GridSearchControl : global::DevExpress.Xpf.Editors.SearchControl
+    {
+    }
     public partial class FormatConditionBase : System.Windows.DependencyObject
     {
         public string FieldName { get; set; }

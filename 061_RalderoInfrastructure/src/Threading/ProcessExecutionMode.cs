@@ -68,6 +68,11 @@ namespace Raldero.Infrastructure.Threading
         SerialInvoke = Dispatcher,
         Local = Dispatcher,
         AlwaysDelayed = Dispatcher,
-        Default = Task
+        Default = Task,
+        // 053's participant lists: CancelPrevious (a grid refresh) lets a newer start replace the
+        // waiting one, like HaltAndReview; FireAndForget (the delayed items-changed notice) raises
+        // a bound model's change on the dispatcher.
+        CancelPrevious = HaltAndReview,
+        FireAndForget = Dispatcher
     }
 }
