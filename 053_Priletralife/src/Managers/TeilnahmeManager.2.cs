@@ -307,8 +307,8 @@ public partial class TeilnahmeManager : ITnManager
 								item.Zeitraum.Von!.Value,
 								item.Zeitraum.Bis!.Value,
 								AwHerkunft.Urlaubsplanung,
-								datensatzId: item.ID,
-								awKey: UrlaubKey, autoCorrect: true, autoDelete: true);
+								item.ID,
+								UrlaubKey);
 		}
 		else
 		{
@@ -317,7 +317,7 @@ public partial class TeilnahmeManager : ITnManager
 						item.Zeitraum.Bis!.Value,
 						AwHerkunft.Urlaubsplanung,
 						(long)item.ID,
-						UrlaubKey, autoCorrect: true, autoDelete: true, auftragId: auftragId ?? default);
+						UrlaubKey, AuftragId: auftragId);
 		}
 	}
 
@@ -385,13 +385,13 @@ public partial class TeilnahmeManager : ITnManager
 		{
 			meetsPermissions = true;
 		}
-		else if ((active.IsTeilnehmer || active.IsFall) && PermissionManager.ProtectCommand("2EF35265-93B1-4F67-9B62-C5D83B14AB74", "939F8C6C-5A04-4C9D-95B6-161D37AE73CD", silent: false))
+		else if ((active.IsTeilnehmer || active.IsFall) && PermissionManager.ProtectCommand("2EF35265-93B1-4F67-9B62-C5D83B14AB74", "939F8C6C-5A04-4C9D-95B6-161D37AE73CD", suppressMessage: false))
 		{
 			meetsPermissions = true;
 		}
 		else if (active.IsMitarbeiter)
 		{
-			meetsPermissions = PermissionManager.ProtectCommand("2EF35265-93B1-4F67-9B62-C5D83B14AB74", "325FDFAF-597E-418B-8051-6B647E255133", silent: false);
+			meetsPermissions = PermissionManager.ProtectCommand("2EF35265-93B1-4F67-9B62-C5D83B14AB74", "325FDFAF-597E-418B-8051-6B647E255133", suppressMessage: false);
 		}
 		else
 		{
@@ -423,7 +423,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		// The retention notice applies as soon as any participation has an order that is not
 		// independent of electronic handling; participations with no loaded order are ignored.
-		if (Teilnahmeverläufe.Any(x => x.Auftrag?.EmawUnabhängig == false))
+		if (Teilnahmeverläufe.Any(x => x.Auftrag?.EmawDaten?.EmawAktiv == true))
 		{
 			return (IncludeHtmlLineBreak ? "<br/><br/>" : string.Empty) + "Gemäß dem Infopaket zur fachlichen Nutzung der elektronischen Maßnahmeabwicklung Punkt 5.2.6 sind \"die Originale der Leistungs- und Verhaltensbeurteilung beim Auftragnehmer bis zu zwei Jahre nach Maßnahmeende vorzuhalten\". Mit der Löschung der Tn werden etwaige Dokumente ebenfalls gelöscht.";
 		}

@@ -296,12 +296,12 @@ public partial class TeilnahmeManager : ITnManager
 					// Excluded sub-values are cleared on a deep clone of the extended properties,
 					// which leaves the source entry untouched. The continue skips the assignment
 					// below.
-					var enhancedProps = EntityType.InvokeMember(nameof(EintraegeBase.EnhancedProps), System.Reflection.BindingFlags.GetProperty, null, EntryToCopy, Array.Empty<object>()).DeepClone();
-					ClearExceptedValues(enhancedProps, nameof(EintraegeBase.EnhancedProps), ExceptProperties);
+					var enhancedProps = EntityType.InvokeMember("EnhancedProps", System.Reflection.BindingFlags.GetProperty, null, EntryToCopy, Array.Empty<object>()).DeepClone();
+					ClearExceptedValues(enhancedProps, "EnhancedProps", ExceptProperties);
 					newValue = enhancedProps.AsJsonString();
 					continue;
 				}
-				else if (prop.Name == nameof(EintraegeBase.EnhancedProps))
+				else if (prop.Name == "EnhancedProps")
 				{
 				}
 				else if (prop.Name == nameof(EintraegeBase.Categories))
@@ -380,7 +380,7 @@ public partial class TeilnahmeManager : ITnManager
 		{
 			// Returns a detached copy together with its reference numbers, or null if none exists.
 			// SingleOrDefault throws if the ID matches more than one row.
-			return db.PersonenBase.Include(nameof(CommonEntityBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == PersonId);
+			return db.PersonenBase.Include(nameof(PersonenBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == PersonId);
 		}
 	}
 
@@ -388,7 +388,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		using (var db = ConnectionManager.NewDataContext(nameof(GetAdresse)))
 		{
-			return db.AdressenBase.Include(nameof(CommonEntityBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AdressId);
+			return db.AdressenBase.Include(nameof(AdressenBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AdressId);
 		}
 	}
 
@@ -396,7 +396,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		using (var db = ConnectionManager.NewDataContext(nameof(GetAuftrag)))
 		{
-			var test = db.Auftraege.Include(nameof(CommonEntityBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
+			var test = db.Auftraege.Include(nameof(Auftraege.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
 			return test;
 		}
 	}
@@ -405,7 +405,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		using (var db = ConnectionManager.NewDataContext(nameof(GetKontakt)))
 		{
-			return db.FirmenBase.Include(nameof(CommonEntityBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AdressId);
+			return db.FirmenBase.Include(nameof(FirmenBase.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AdressId);
 		}
 	}
 

@@ -43,22 +43,22 @@ public class FristenManager
            // Without explicit bounds, the window runs from today to one month ahead. For example,
            // today plus one month.
            DateOnly begin = currentDate, end = currentDate.AddMonths(1);
-           var bereich=refType.GetTypeEnum();
+           var bereich=refType;
            if(Begin!=null)
                begin = DateOnly.FromDateTime((DateTime)Begin);
            if(End!=null)
                end = DateOnly.FromDateTime((DateTime)End);
            switch(bereich)
            {
-               case FristenPageModes.Mitarbeiter:
+               case FristenPageModes.User:
                    break;
-               case FristenPageModes.Patient:
-                   queryBuilder=queryBuilder.Where(x => x.EnneTnID == TnId);
+               case FristenPageModes.Tn:
+                   queryBuilder=queryBuilder.Where(x => x.ReferenceEntityType == Raldero.Types.Enums.FristenReferenceEntity.Teilnahme && x.ReferenceEntityKey == TnId);
                    break;
-               case FristenPageModes.Auftrag:
-                   queryBuilder=queryBuilder.Where(x => x.AuftragID==AuftragId);
+               case FristenPageModes.Project:
+                   queryBuilder=queryBuilder.Where(x => x.ReferenceEntityType == Raldero.Types.Enums.FristenReferenceEntity.Projekt && x.ReferenceEntityKey == AuftragId);
                    break;
-               // Modes other than Mitarbeiter, Patient and Auftrag always start at today, and a
+               // Modes other than User, Tn and Project always start at today, and a
                // passed Begin is ignored.
                default:
                    begin = currentDate;
@@ -90,9 +90,7 @@ public class FristenManager
            var fristIds = await queryBuilder.Select(z => z.ID).Distinct().ToListAsync();
 
            IQueryable<Frist> q = ctx.Fristen
-                 .Include(x => x.Auftrag)
-                 .Include(x => x.Tn)
-                 .Include(x => x.Entscheidung)
+                 .Include(x => x.Art)
                  .Include(x => x.ZustReferenzen.Where(z => z.TechDaten.Geloescht == false))
                  ;
            q = q.Where(x => fristIds.Contains(x.ID));
