@@ -44,15 +44,15 @@ namespace Priletra.life.Options
          WriteValue(Vorfrist1Sichtbar, Item.Vorfrist1Sichtbar, v => Item.Vorfrist1Sichtbar = v);
          WriteValue(Vorfrist2Sichtbar, Item.Vorfrist2Sichtbar, v => Item.Vorfrist2Sichtbar = v);
          // A NaN offset value is written to the entity as null. This runs before the WriteValue
-         // for the offset, so the copy made there carries the cleared value.
+         // for the offset, so the values written there carry the cleared value.
          if (AbstandVorfrist1?.Wert is double && double.IsNaN((double)AbstandVorfrist1.Wert))
             Item.AbstandVorfrist1.Wert = null;
 
-         WriteValue(AbstandVorfrist1, Item.AbstandVorfrist1, v => Item.AbstandVorfrist1 = new RelativerZeitraumType(v));
+         AbstandVorfrist1.WriteValues(Item.AbstandVorfrist1);
          if (AbstandVorfrist2?.Wert is double && double.IsNaN((double)AbstandVorfrist2.Wert))
             Item.AbstandVorfrist2.Wert = null;
 
-         WriteValue(AbstandVorfrist2, Item.AbstandVorfrist2, v => Item.AbstandVorfrist2 = new RelativerZeitraumType(v));
+         AbstandVorfrist2.WriteValues(Item.AbstandVorfrist2);
          WriteTechDaten(Item.TechDaten, TechDaten);
       }
 

@@ -70,7 +70,7 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
                 .Where(g => g.MandantID != null && AccessableClientIDs.Contains(g.MandantID.Value))
                 .ToArrayAsync();
             foreach (var x in itemBaseData)
-                AddItemInternal(FristenartViewModel.CreateFromEntity(x));
+                Items.Add(new FristenartViewModel(x));
 
             // Every row already passed the MandantID != null filter, so HasValue is always true
             // here.
@@ -138,7 +138,7 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
 
     private void EditCommandExecuted(object? Arg)
     {
-        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, NavigationViewModel,
+        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, (Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel,
             EditByDialog);
     }
 
@@ -178,7 +178,7 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
 
     private void AddCommandExecuted(object? Arg)
     {
-        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, NavigationViewModel, AddByDialog);
+        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, (Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel, AddByDialog);
     }
 
     #endregion Add
@@ -206,7 +206,7 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
 
     private void DeleteCommandExecuted(object? Arg)
     {
-        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, NavigationViewModel, DeleteByDialog);
+        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, (Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel, DeleteByDialog);
     }
 
     async void DeleteByDialog()
@@ -239,11 +239,11 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             MandantID = IdentityManager.ClientId,
             Mandant = MainModule.ActMandant.Anzeigename,
             TechDaten = new(),
-            Verschiebung = FristVerschiebungsarten.Automatisch,
+            Verschiebung = FristVerschiebungsarten.NächsterWerktag,
             FristdatumSichtbar = true,
             Vorfrist1Sichtbar = true,
-            AbstandVorfrist1 = new(new(2)),
-            AbstandVorfrist2 = new(new(2)),
+            AbstandVorfrist1 = new(new Priletra.life.data.ValueTypeClasses.RelativerZeitraumType(2, null)),
+            AbstandVorfrist2 = new(new Priletra.life.data.ValueTypeClasses.RelativerZeitraumType(2, null)),
         };
         while (true)
         {
@@ -297,7 +297,7 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
 
     private async Task<bool> UpdateItemAsync(FristenartViewModel Item)
     {
-        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, NavigationViewModel);
+        PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId, (Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel);
         while (true)
         {
             try

@@ -65,7 +65,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
             Schuldaten = new ViewModels.SchuldatenViewModel(schuldaten);
             startTätigkeit = berufsdaten.AktTätigkeit.Schlüssel;
             AktuelleTätigkeit = berufsdaten.AktTätigkeit;
-            Sprachkenntnisse = new SprachkenntnisseViewModel(NavigationViewModel);
+            Sprachkenntnisse = new SprachkenntnisseViewModel((Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel);
 
             ClearBusy();
         }
