@@ -43,16 +43,16 @@ namespace Priletra.life.Options
          WriteValue(Verschiebung, Item.Verschiebung, v => Item.Verschiebung = v);
          WriteValue(Vorfrist1Sichtbar, Item.Vorfrist1Sichtbar, v => Item.Vorfrist1Sichtbar = v);
          WriteValue(Vorfrist2Sichtbar, Item.Vorfrist2Sichtbar, v => Item.Vorfrist2Sichtbar = v);
-         // A NaN offset value is written to the entity as null. This runs before the WriteValue
-         // for the offset, so the values written there carry the cleared value.
+         // A NaN offset value is written to the entity as null: the offset is written first and
+         // a NaN value cleared after it.
+         AbstandVorfrist1.WriteValues(Item.AbstandVorfrist1);
          if (AbstandVorfrist1?.Wert is double && double.IsNaN((double)AbstandVorfrist1.Wert))
             Item.AbstandVorfrist1.Wert = null;
 
-         AbstandVorfrist1.WriteValues(Item.AbstandVorfrist1);
+         AbstandVorfrist2.WriteValues(Item.AbstandVorfrist2);
          if (AbstandVorfrist2?.Wert is double && double.IsNaN((double)AbstandVorfrist2.Wert))
             Item.AbstandVorfrist2.Wert = null;
 
-         AbstandVorfrist2.WriteValues(Item.AbstandVorfrist2);
          WriteTechDaten(Item.TechDaten, TechDaten);
       }
 
