@@ -326,7 +326,7 @@ namespace Priletra.life
                         }
 
                             (ViewModel.GruppeViewModel.DbEntry.TechDaten ?? (ViewModel.GruppeViewModel.DbEntry.TechDaten = new TechDatenType())).GeaendertUser =
-                                (MainModule.ActUser ?? new MitarbeiterViewModel()).Acronym;
+                                MainModule.ActUser?.Acronym;
                         ViewModel.GruppeViewModel.DbEntry.TechDaten.GeaendertDatum = DateTime.Now;
 
                         // Saving happens before the member lists change, so the grid only shows

@@ -402,6 +402,20 @@ namespace Priletra.life
 			}
 		}
 
+		private void Folgemaßnahmen_Selected(object sender, WizardSelectedPageChangeEventArgs e)
+		{
+			// The programmes of all persons are listed, built like the membership list below.
+			if ((e.SelectionFlags & WizardPageSelectionFlags.Max) == WizardPageSelectionFlags.Max)
+			{
+				var tvs = MainTn.Registrierungen.Where(x => !x.TechDaten.Geloescht).ToList();
+				foreach (var s in SecTns)
+				{
+					tvs.AddRange(s.Registrierungen.Where(x => !x.TechDaten.Geloescht));
+				}
+				Join.Maßnahmen = tvs.Select(x => new TnJoinViewModel.MaMgClass() { tv = x, Join = this.Join }).ToList();
+			}
+		}
+
 		private void Mitgliedschaften_Selected(object sender, WizardSelectedPageChangeEventArgs e)
 		{
 			// The list is built only when the selection flags include Last.

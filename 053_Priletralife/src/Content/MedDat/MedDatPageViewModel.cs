@@ -256,4 +256,39 @@ public class MedDatPageViewModel : PermissionHamburgerMenuViewModelBase,  ILoadD
     public Action<ISupportsActionMenu> UpdateActionMenuItems { get; set; }
 
     #endregion
+    #region Zuständigkeiten
+
+    // The responsibility list of this page hands the add, edit and remove of its control to the
+    // page, which passes them to the list's view model and shows the edit dialog.
+    public void StartAddResponsibility(IEnumerable<Zustaendigkeiten> Zustaendigkeitsarten) =>
+        GetCurrentViewModel<ZustaendigkeitenViewModel>()?.OnAddRequired(Zustaendigkeitsarten);
+
+    public void StartEditResponsibility(MedDatZuständigkeiten Entry, IEnumerable<Zustaendigkeiten> Zustaendigkeitsarten) =>
+        GetCurrentViewModel<ZustaendigkeitenViewModel>()?.OnEditRequired(Entry, Zustaendigkeitsarten);
+
+    public void ItemRemovedResponsibility() => GetCurrentViewModel<ZustaendigkeitenViewModel>()?.OnItemRemoved();
+
+    public bool AddResponsibilityByDialog(MedDatZuständigkeiten DbItem, IEnumerable<Zustaendigkeiten> Zustaendigkeitsarten) =>
+        StartResponsibilityByDialog("Zuständigkeit hinzufügen", DbItem, ZuständigkeitenManager.Instance.GetAllowedZuständigkeiten(Zustaendigkeitsarten));
+
+    /// <summary>
+    /// The type of the edited entry stays selectable even if it would otherwise be filtered out.
+    /// </summary>
+    public bool EditResponsibilityByDialog(MedDatZuständigkeiten DbItem, IEnumerable<Zustaendigkeiten> Zustaendigkeitsarten) =>
+        StartResponsibilityByDialog("Zuständigkeit bearbeiten", DbItem, ZuständigkeitenManager.Instance.GetAllowedZuständigkeiten(Zustaendigkeitsarten, new[] { DbItem.Zustaendigkeit.InternArt.Value }));
+
+    /// <summary>
+    /// Values are written to the entry only on OK; on cancel it is left unchanged.
+    /// </summary>
+    private bool StartResponsibilityByDialog(string Title, MedDatZuständigkeiten DbItem, IEnumerable<Zustaendigkeiten> FilteredZuständigkeiten)
+    {
+        var Item = new MedDataResponsiblityViewModel(DbItem);
+        var ViewModel = new ResponsibilityEditViewModel<MedDatZuständigkeiten>(Item, FilteredZuständigkeiten.Select(x => new ResponsibilityTypeViewModel(x)));
+        if (DevExpress.Mvvm.DialogServiceExtensions.ShowDialog(GetService<DevExpress.Mvvm.IDialogService>("ResponsibilityEditDialog"), DevExpress.Mvvm.MessageButton.OKCancel, Title, ViewModel) != DevExpress.Mvvm.MessageResult.OK)
+            return false;
+        Item.WriteValues(DbItem);
+        return true;
+    }
+
+    #endregion
 }

@@ -169,7 +169,7 @@ namespace Priletra.life.Content.MedDat
                 PersonID = this.personId,
 
                 Zustaendigkeit = allowedZustaendigkeiten.First(),
-                Status = (int)ZustaendigkeitenStatus.Aktuell,
+                Status = (int)Raldero.Types.Enums.ResponsibilityState.Active,
                 Zeitraum = new ZeitraumType { Von = DateTime.Now }
             };
 
