@@ -433,7 +433,7 @@ namespace Priletra.life {
             // it, the customer and registration changes above still happen, but no message is
             // logged.
             if (emaw.Kunde.CoSachID != null)
-                customer[emaw.Kunde.CoSachID.Value].Add(emaw.EreignisID, emawUi.EmawData.ArtToText(emaw.Ereignisart) + (String.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum,
+                customer.get_Bemerkungen(emaw.Kunde.CoSachID.Value).Add(emaw.EreignisID, emawUi.EmawData.ArtToText(emaw.Ereignisart) + (String.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum,
                     NeuesEreignis.Status == (int)EreignisStatus.Gesendet ? Priletra.life.emawUi.EmawMessageDirection.Received : NeuesEreignis.Status == (int)EreignisStatus.Empfangen ? Priletra.life.emawUi.EmawMessageDirection.Sended : Priletra.life.emawUi.EmawMessageDirection.Unknown, emaw.Bemerkung);
         }
     }

@@ -174,7 +174,7 @@ public partial class WizardData
                 };
             }
 
-            if (anmeldungABH.abhdaten is AbweichendeHandlungsinhalteDatenTyp abhdaten)
+            if (anmeldungABH.abhdaten is ABHDatenTyp abhdaten)
             {
                 // A blank occupation is stored as "keine Angabe", so the training entry is always
                 // created whenever abhdaten is present.
@@ -230,7 +230,7 @@ public partial class WizardData
                 IntegrateKontaktTyp214(reg, anmeldungBVB.ansprechpartnerba);
             }
 
-            if (anmeldungBVB.bvbdaten is BerufsvorbereitendeBildungsmassnahmeDatenTyp bvbdaten)
+            if (anmeldungBVB.bvbdaten is BVBDatenTyp bvbdaten)
             {
                 if (!string.IsNullOrEmpty(bvbdaten.foerderbedarf))
                 {

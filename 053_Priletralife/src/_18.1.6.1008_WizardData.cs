@@ -228,9 +228,9 @@ namespace Priletra.life
                 customer.AGHNichtantrittBestätigt = true;
                 customer.AGHNichtantrittBestätigtAm = emaw.EreignisDatum;
 
-                // A confirmation is only accepted when it answers an AGH_Verlassen_REQ_501 event.
+                // A confirmation is only accepted when it answers the provider's AGH non-start message.
                 // Any other referenced event throws, so the whole message fails.
-                if (emaw.Ereignis<emaw218.AGHBestaetigungTyp>().ereignis.art == emaw218.EreignisArtTyp.AGH_Verlassen_REQ_501)//expected event
+                if (emaw.Ereignis<emaw218.AGHBestaetigungTyp>().ereignis.art == emaw218.EreignisArtTyp.AGHNichtantrittVonTraeger)//expected event
                 {
                     registerCp.Status = 1;
                     registerCp.StatusSeit = emaw.EreignisDatum;
@@ -254,9 +254,9 @@ namespace Priletra.life
                 customer.AGHNichtantrittAbgelehnt = true;
                 customer.AGHNichtantrittAbgelehntAm = emaw.EreignisDatum;
 
-                // Only AGH_Verlassen_REQ_501 is accepted here as well. The error text is the same
+                // Only the provider's AGH non-start message is accepted here as well. The error text is the same
                 // as for the confirmation.
-                if (emaw.Ereignis<emaw218.AGHAblehnungTyp>().ereignis.art == emaw218.EreignisArtTyp.AGH_Verlassen_REQ_501)//expected event
+                if (emaw.Ereignis<emaw218.AGHAblehnungTyp>().ereignis.art == emaw218.EreignisArtTyp.AGHNichtantrittVonTraeger)//expected event
                 {
                     var aghData = registerCp.EmawDaten[0];
                     aghData.NichtantrittAblehnung = new data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -390,10 +390,10 @@ namespace Priletra.life
                 // Any reason other than these two adds no remark.
                 switch (declineOut.begruendung)
                 {
-                    case emaw218.AustrittAblehnungAGHTyp.DatumAGHZeitraum:
+                    case emaw218.AustrittAblehnungAGHTyp.dasAustrittsdatumliegtnichtimTeilnahmezeitraum:
                         registerCp.Bemerkungen = (registerCp.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da das Austrittsdatum nicht im Teilnahmezeitraum liegt.", Environment.NewLine);
                         break;
-                    case emaw218.AustrittAblehnungAGHTyp.PeriodeMSDAbgerechnet:
+                    case emaw218.AustrittAblehnungAGHTyp.fuerjeweiligenMonatwurdebereitseineMonatsabrechnungverschickt:
                         registerCp.Bemerkungen = (registerCp.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt abgelehnt, da für den Austrittsmonat bereits eine Monatsabrechnung verschickt wurde.", Environment.NewLine);
                         break;
                 }
@@ -503,7 +503,7 @@ namespace Priletra.life
 
                 // The occasion text becomes the subject of the assessment document filed in the
                 // library.
-                CreateBeurteilung(emaw, customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge), emaw.EreignisDatum, emaw.Ereignis<emaw218.BeurteilungTyp>().anlass.GetEmawEnumDescription(), memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis, subject: customer.Teilnehmer.Name.ToString());
+                CreateBeurteilung(emaw, customer.GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge), emaw.EreignisDatum, emaw.Ereignis<emaw218.BeurteilungTyp>().anlass.GetEmawEnumDescription(), memFolder, file, emawLib, libTreeNode, LibExtensionId, NeuesEreignis, TeilnehmerName: customer.Teilnehmer.Name.ToString());
                 #endregion
             }
             else if (emaw.EreignisTyp == typeof(emaw218.MitteilungTyp))

@@ -9,6 +9,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
     using Content.Auftrag.InGe.Managers;
 
     using Raldero.Components.Extensions;
+    using static DevExpress.Mvvm.DialogServiceExtensions;
 
     using Priletra.life.data.EntityClasses;
     using Priletra.life.Resources;
