@@ -419,8 +419,7 @@ namespace Priletra.life
             public static int LoadCountSafe(int MandantID, QlDataContext db)
             {
                 return QlDataContext.ExecuteFunction((db, MandantID), (x) => LoadClassBase.Count<LoadDynGruppenTn>(
-                    x.db, new object[] { x.MandantID, Zuständigkeitsarten.Bildungstraeger }, 
-                    ResultColumns: "ID, TvId")
+                    x.db, new object[] { x.MandantID, Zuständigkeitsarten.Bildungstraeger })
                 );
             }
         }

@@ -241,7 +241,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
 
             // The rights check uses the mailbox page's name and its responsibility kind, not this
             // page's. Sending therefore follows the mailbox permission "Emaw_NEW".
-            bool zugriff = MainModule.GetRightsManager().AllowCommand(PostfachPageBase.GetPageName(), "Emaw_NEW", PostfachPageBase.Zuständigkeitart);
+            bool zugriff = MainModule.GetRightsManager().AllowCommand(PostfachPageBase.GetPageName(), "Emaw_NEW", PostfachPageBase.get_Zuständigkeitart(PostfachPageBase.GetPageName(), false));
             if (!zugriff)
             {
                 Raldero.Components.Dialogs.Msg.Show(
@@ -352,7 +352,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
 
                 if (box == Raldero.Components.Dialogs.MsgResult.Ok)
                 {
-                    Navigation.NavigationProvider.NavigateToPage<Doku.Berichte.BerichtePage>(Doku.Berichte.BerichtePage.getTitle());
+                    Priletra.life.Navigation.NavigationProvider.NavigateToPage<Doku.Berichte.BerichtePage>(Doku.Berichte.BerichtePage.getTitle());
                     return;
                 }
             }
@@ -630,7 +630,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                         "Aktuelle Schule ändern",
                         "Hiermit könne Sie entscheiden, ob die aktive Schule geändert werden darf.",
                         "Schule_Active",
-                        nameof(TeilnehmerAusbildungPage))]),
+                        "TeilnehmerAusbildungPage")]),
                 new ViewPermission(
                     new Guid("39081A45-72A3-484E-99B9-3FCB131DADBD"),
                     typeof(BeruflicherWerdegangView),
@@ -641,7 +641,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                         "Aktuelle Ausbildung ändern",
                         "Hiermit könne Sie entscheiden, ob die aktive Ausbildung geändert werden darf.",
                         "Ausbildung_Active",
-                        nameof(TeilnehmerAusbildungPage))])
+                        "TeilnehmerAusbildungPage")])
                 ];
         }
 

@@ -10,7 +10,7 @@ public partial class AuBescheinigungenPage : EntryBasePage
 	/// </summary>
 	protected override EntryBasePageViewModelBase CreateViewModel()
 	{
-		return new AuBescheinigungenPageViewModel();
+		return new Priletra.life.Content.Au.ViewModels.AuBescheinigungenPageViewModel();
 	}
 
 	/// <summary>
