@@ -118,7 +118,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             NewTn.Adressen.Add(new PersonenAdressen() { Anzeigename = "Wohnort", IstHauptanschrift = true, IstKorrespondenzanschrift = true });
 
         if (NewTn.Bankverbindungen.Any() == false)
-            NewTn.Bankverbindungen.Add(new Bankverbindungen { Bezeichnung = "Girokonto", NutzungsartID = 1, Konto = new BankkontoType() { Kontoklasse = BankkontoKontoklasse.Privatgirokonto } });
+            NewTn.Bankverbindungen.Add(new Bankverbindungen { Bezeichnung = "Girokonto", NutzungsartID = 1, Konto = new BankkontoType() { Kontoklasse = (int)Bankkonto_Klasse.IBAN } });
 
         // Page 41 is bound to the first bank account, which the step above guarantees exists.
         manuellPathPage41.DataContext = NewTn.Bankverbindungen.First();
@@ -553,7 +553,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
         {
             if (NewTn! is Teilnehmer)
             {
-                if (Filterfelder.Where(x => x.IstTeilnehmerfilter == true)!.Any() == false)
+                if (Listings.Filterfelder.Where(x => x.IstTeilnehmerfilter == true)!.Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -561,7 +561,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Fälle)
             {
-                if (Filterfelder.Where(x => x.IstFallfilter == true).Any() == false)
+                if (Listings.Filterfelder.Where(x => x.IstFallfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -569,7 +569,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Mitarbeiter)
             {
-                if (Filterfelder.Where(x => x.IstMitarbeiterfilter == true).Any() == false)
+                if (Listings.Filterfelder.Where(x => x.IstMitarbeiterfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -577,7 +577,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Mitglieder)
             {
-                if (Filterfelder.Where(x => x.IstMitgliederfilter == true).Any() == false)
+                if (Listings.Filterfelder.Where(x => x.IstMitgliederfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -585,7 +585,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is KontakteAnsprechpartner)
             {
-                if (Filterfelder.Where(x => x.IstAnsprechpartnerfilter == true).Any() == false)
+                if (Listings.Filterfelder.Where(x => x.IstAnsprechpartnerfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;

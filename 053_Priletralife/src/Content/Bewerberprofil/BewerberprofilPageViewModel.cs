@@ -183,7 +183,7 @@ namespace Priletra.life.Content.Bewerberprofil
                     // as choosing "Tn ignorieren".
                     MsgResult mr = Msg.Show("Bewerberprofil", "Belehrung kopieren", $"Bei folgenden Personen sind Belehrungsdaten bereits vorhanden:<br><br>{existingTnvString}", new MsgCustomButtons()
                     {
-                        MsgButtons = MsgButtons.OkAndCancel,
+                        MsgButtons = MsgButtons.Custom,
                         Button1Content = "Überschreiben",
                         Button2Content = "Tn ignorieren",
                         Button3Content = "Abbrechen",

@@ -81,7 +81,7 @@ public partial class ZeugnisPage : BasePage
 	{
 		// Loading runs synchronously through the view model with the active registration IDs;
 		// returning true continues the base loading sequence.
-		ViewModel.LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.NavigateTo, ActiveRegistrationIDs));
+		ViewModel.LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.Navigate, ActiveRegistrationIDs));
 		return true;
 	}
 

@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life.Managers.Fristen;

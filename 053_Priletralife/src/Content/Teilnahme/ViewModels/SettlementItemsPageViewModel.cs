@@ -163,12 +163,10 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 {
                     // Both item kinds are collected whatever the mode. AVGS items come first, then
                     // BGS items.
-                    var items = tp.props.Items
-                                    .OfType<TnEnhancedProperties.AvgsItem>()
+                    var items = tp.props.AvgsItems
                                     .Select(i => new AvgsItemViewModel(i))
                                     .Cast<SettlementItemViewModel>()
-                                    .Concat(tp.props.Items
-                                                .OfType<TnEnhancedProperties.BgsItem>()
+                                    .Concat(tp.props.BgsItems
                                                 .Select(i => new BgsItemViewModel(i)))
                                     .ToArray();
 
