@@ -29,17 +29,17 @@ public partial class TnMassnahmeWizardWindow
 		var editObject = (TnEditModel)DataContext;
 		var multiEditObject = editObject as MultiTnEditModel;
 
-		// Validation and page redirection below only run when the change flags include ToCancel.
+		// Validation and page redirection below only run when the wizard moves forward.
 		// The else-branch further down only undoes state that the page being left had set up.
-		if ((e.SelectionFlags & WizardSelectionChangingFlags.ToCancel) == WizardSelectionChangingFlags.ToCancel)
+		if ((e.SelectionFlags & WizardPageSelectionFlags.ForwardProgress) == WizardPageSelectionFlags.ForwardProgress)
 		{
 			if (e.OldSelectedPage == KorrekturPage)
 			{
 				if (editObject.AlteTNV != null)
 				{
-					// tnv and AlteTNV are compared with ==, so tnv is null if AlteTNV is not
+					// tnv and AlteTNV are compared by ID, so tnv is null if AlteTNV is not
 					// contained in Teilnahmeverläufe, and the next line would then throw.
-					var tnv = editObject.Teilnahmeverläufe.FirstOrDefault(x => x == editObject.AlteTNV);
+					var tnv = editObject.Teilnahmeverläufe.FirstOrDefault(x => x.ID == editObject.AlteTNV.ID);
 					var oldid = tnv.FolgeVonID;
 					// The predecessor link is changed only for the duration of the cycle check.
 					// The finally block writes oldid back, so the entity keeps whatever value
@@ -202,7 +202,7 @@ public partial class TnMassnahmeWizardWindow
 				if (e.NewSelectedPage == SendVerlaengerungPage && e.OldSelectedPage == MultiStartPage)
 				{
 					Modus = TnEditModus.RückmeldungKontakt;
-					editObject.EmawType = editObject.IsAsaPhaseI ? EmawSendTypes.AStAVerlaengerungAST : EmawSendTypes.PaketVerlaengerungAST;
+					editObject.EmawType = editObject.IsAsaPhaseI ? EmawSendTypes.PhaseIVerlaengerung : EmawSendTypes.Verlaengerung;
 					e.NewSelectedPage = MultiEmawPage;
 				}
 				else if (e.NewSelectedPage == AGHNichtantrittPage && e.OldSelectedPage == MultiStartPage)
@@ -325,10 +325,10 @@ public partial class TnMassnahmeWizardWindow
 
 							if (editObject.CreateAustritt)
 							{
-								// Item and Sonstiger are the fallbacks whenever no reason is
+								// regulaer and unbekannterVerbleib are the fallbacks whenever no reason is
 								// stored or the stored reason maps to nothing.
-								var beendigung = emaw218.BeendigungTyp.Item;
-								var verbleibsgrund = emaw218.VerbleibTyp.Sonstiger;
+								var beendigung = emaw218.BeendigungTyp.regulaer;
+								var verbleibsgrund = emaw218.VerbleibTyp.unbekannterVerbleib;
 								if (editObject.Ergebnis.BeendigungsgrundID.HasValue)
 								{
 									var beendigungs =
@@ -338,11 +338,11 @@ public partial class TnMassnahmeWizardWindow
 									{
 										// Enum.Parse throws on a TypEmaw text that is not a member
 										// name. A valid member that the EMAW wizard does not offer
-										// falls back to Item.
+										// falls back to regulaer.
 										beendigung = Enum.Parse<emaw218.BeendigungTyp>(beendigungs.TypEmaw);
 										if (!EmawWizardWindow.Beendigungstypen.Any(x => x.Item1 == beendigung))
 										{
-											beendigung = emaw218.BeendigungTyp.Item;
+											beendigung = emaw218.BeendigungTyp.regulaer;
 										}
 									}
 								}
@@ -357,7 +357,7 @@ public partial class TnMassnahmeWizardWindow
 										verbleibsgrund = Enum.Parse<emaw218.VerbleibTyp>(verbleibs.TypEmaw);
 										if (!EmawWizardWindow.Verbleibstypen.Any(x => x.Item1 == verbleibsgrund))
 										{
-											verbleibsgrund = emaw218.VerbleibTyp.Sonstiger;
+											verbleibsgrund = emaw218.VerbleibTyp.unbekannterVerbleib;
 										}
 									}
 								}
@@ -898,7 +898,7 @@ public partial class TnMassnahmeWizardWindow
 			else if (e.NewSelectedPage == SendVerlaengerungPage && (e.OldSelectedPage == StartPage || e.OldSelectedPage == MultiStartPage))
 			{
 				Modus = TnEditModus.RückmeldungKontakt;
-				editObject.EmawType = editObject.IsAsaPhaseI ? EmawSendTypes.AStAVerlaengerungAST : EmawSendTypes.PaketVerlaengerungAST;
+				editObject.EmawType = editObject.IsAsaPhaseI ? EmawSendTypes.PhaseIVerlaengerung : EmawSendTypes.Verlaengerung;
 				DialogResult = true;
 
 				if (HasEmawSendPermission)
