@@ -158,6 +158,15 @@ namespace Priletra.life
 
     public bool MandantLocked => MandantID != null && Parent.Mitglieder.Any(x => x.MandantID.HasValue && (x.MandantID.Value == MandantID.Value));
 
+    // The choices of this row: the group's clients, sites and contracts that no other row has
+    // chosen, plus this row's own value.
+    public Dictionary<int, string> PossibleMandanten => Possible(Parent.Mandanten, MandantID, o => o.MandantID);
+    public Dictionary<int, string> PossibleStandorte => Possible(Parent.Standorte, StandortID, o => o.StandortID);
+    public Dictionary<int, string> PossibleAufträge => Possible(Parent.Aufträge, AuftragID, o => o.AuftragID);
+
+    Dictionary<int, string> Possible(Dictionary<int, string> All, int? Own, Func<GruppeZuordnungViewSource, int?> Chosen) =>
+      All.Where(x => x.Key == Own || !Parent.Filterzuordnungen.Any(o => o != this && Chosen(o) == x.Key)).ToDictionary(x => x.Key, x => x.Value);
+
     void UpdateDependentProperties()
     {
       Parent.Changed(nameof(Parent.GruppenZuordnung));

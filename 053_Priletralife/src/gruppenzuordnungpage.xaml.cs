@@ -547,6 +547,32 @@ namespace Priletra.life
             ViewModel._Gruppen.Add((GruppeViewModel)PartialLoadedData);
         }
 
+        /// <summary>
+        /// Runs on a worker thread after the groups are listed: reads the members of each static
+        /// group (person, participation and its contract). Dynamic groups compute their members
+        /// themselves. Returns null when done, or the exception, which DataLoaded offers to retry.
+        /// </summary>
+        private object LoadExtraData(object state)
+        {
+            try
+            {
+                foreach (var Gruppe in ((GruppeViewModel[])state).Where(g => !g.IsDynamicGroup))
+                {
+                    using (dbLock.EnterScope())
+                        Gruppe.Tn = db.TeilnehmerfilterReg.Where(r => r.KategorieID == Gruppe.ID)
+                            .Select(r => new { r.PersonID, r.TeilnahmeverlaufID, r.Person.Name, Auftrag = r.Teilnahmeverlauf.Auftrag.Anzeigename })
+                            .ToArray()
+                            .Select(r => new GruppeViewModel.TnClass { PersonID = r.PersonID, TeilnahmeverlaufID = r.TeilnahmeverlaufID, TnName = r.Name, Auftrag = r.Auftrag })
+                            .ToArray();
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex;
+            }
+        }
+
         private void DataLoaded(object obj)
         {
             if (obj is Exception ex)

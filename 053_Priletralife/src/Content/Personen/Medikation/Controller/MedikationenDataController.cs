@@ -91,9 +91,10 @@ public class MedikationenDataController : EntryBaseDataControllerBase<MedDatMedi
     /// </summary>
     private static async Task<Dictionary<int, string>> GetArztNamesAsync(int[] addressIds)
     {
-        var data = await GetAdressKontaktByIdsQuery.Invoke(addressIds, (_, n, f, _) => new
+        await using var db = ConnectionManager.NewDataContext(nameof(GetArztNamesAsync));
+        var data = await db.FirmenBase.AsNoTracking().Where(f => addressIds.Contains(f.ID)).Select(f => new
         {
-            ID = (int)n.AdressID!,
+            f.ID,
             Anzeigename = f.Anzeigename.Trim(),
         }).ToArrayAsync();
 

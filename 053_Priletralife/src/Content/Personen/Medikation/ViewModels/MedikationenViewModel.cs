@@ -222,22 +222,22 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
             await using var dbContext = ConnectionManager.NewDataContext();
             
 
-            var Arztinfos = await dbContext.Firmen.AsNoTracking().Where(i => arztIds.Contains(i.ID))
+            var Arztinfos = await dbContext.FirmenBase.AsNoTracking().Where(i => arztIds.Contains(i.ID))
                 .Select(i => new { i.ID, i.Name, i.Firmenname })
                 .ToDictionaryAsync(i => i.ID);
 
-            // Only Arztpraxis addresses count; if a doctor has several, the first per FirmaID is
-            // taken.
-            var arztAdressenInfos = await dbContext.Adressen.AsNoTracking()
-                .Where(i => arztIds.Contains(i.FirmaID) && i.AdressenTyp == AdressenTypen.Arztpraxis)
-                .Select(i => new { i.FirmaID, i.Anschrift, i.Kommunikation })
+            // Only the practice's main address counts; if a doctor has several, the first per
+            // FirmaID is taken.
+            var arztAdressenInfos = await dbContext.FirmenAdressen.AsNoTracking()
+                .Where(i => arztIds.Contains(i.FirmaId) && i.IstHauptanschrift)
+                .Select(i => new { FirmaID = i.FirmaId, i.Anschrift, i.Kommunikation })
                 .GroupBy(i => i.FirmaID)
                 .Select(i => i.First())
                 .ToDictionaryAsync(i => i.FirmaID);
 
             // Each doctor lookup first checks arztIds; -1 stands for a missing id so Contains
             // fails and null is used. The dictionary indexers still throw if a listed id has no
-            // Firmen row or no Arztpraxis address.
+            // company row or no main address.
             return meds.Select(med => new
             {
                 med.AbsetzungAm,
