@@ -8,7 +8,6 @@ using Raldero.Components.Threading;
 using Raldero.Components.Utils;
 using Raldero.Components.Windows;
 using Raldero.Components.Wizard;
-using Priletra.life.App.Infrastruktur.Dialoge.Wiederholungen;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -352,7 +351,7 @@ namespace Priletra.life
                     var model = (TnEditModel)DataContext;
                     model.NeueWerte.Reset();
 
-                    if (model.AlteTNV.Status == (int)TnStatus.Aktiv)
+                    if (model.AlteTNV.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv)
                     {
                         if (model.Modus == TnEditModus.MaßnahmeFortsetzen)
                             EmawCheck2.EditValue = false;
@@ -677,7 +676,7 @@ namespace Priletra.life
                 //bestehenden Wartezeitraum anpassen 
                 var tvs = db.TeilnahmeverlaufsStufen.Where(s =>
                     s.TechDaten.Geloescht == false && s.TeilnahmeverlaufID == TV.ID &&
-                    s.Status == (int)TnStatusStufen.Wartet).OrderBy(s => s.ID).FirstOrDefault();
+                    s.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Wartet).OrderBy(s => s.ID).FirstOrDefault();
 
                 if (tvs != null)
                 {
