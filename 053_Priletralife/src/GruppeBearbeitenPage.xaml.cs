@@ -633,7 +633,7 @@ namespace Priletra.life
                 TeilnehmerfilterZuständigkeiten NewEntry = new TeilnehmerfilterZuständigkeiten
                 {
                     ZustaendigkeitID = ZuständigkeitenManager.Instance.GetAllowedZuständigkeiten(this.ViewModel.GruppeViewModel.Zuständigkeitarten).Select(z => z.ID).FirstOrDefault(),
-                    Status = (int)Status.Ausstehend,
+                    Status = (int)ResponsibilityState.Active,
                     Zeitraum = new ZeitraumType
                     {
                         Von = DateTime.Now,
@@ -685,9 +685,7 @@ namespace Priletra.life
                     // Finds the chosen groups that already have a matching, unexpired
                     // responsibility. Their ids are excluded, so those groups get no copy.
                     var compVds = db.TeilnehmerfilterZuständigkeiten.Where(m => GrIDs.Contains(((TeilnehmerfilterZuständigkeiten)m).TeilnehmerfilterID)
-                        && (m.Zustaendigkeit.Institution.Min.VerfallsDatum == null || m.Zustaendigkeit.Institution.Min.VerfallsDatum >= time)
-                        && (m.Mitarbeiter.Min.VerfallsDatum == null || m.Mitarbeiter.Min.VerfallsDatum >= time)
-                        && (m.Kontakt.Min.VerfallsDatum == null || m.Kontakt.Min.VerfallsDatum >= time)
+                        && (m.Zeitraum.Bis == null || m.Zeitraum.Bis >= time)
                         && ((TeilnehmerfilterZuständigkeiten)m).ZustaendigkeitID == Entry.ZustaendigkeitID
                         && (Entry.MitarbeiterID == null || m.MitarbeiterID == Entry.MitarbeiterID)
                         && (Entry.InstitutionID == null || m.InstitutionID == Entry.InstitutionID)
@@ -700,16 +698,21 @@ namespace Priletra.life
                                         where !compVds.Contains(gr)
                                         select db.Teilnehmerfilter.Where(i => i.ID == gr).Include(x => x.Zuständigkeiten).First();
 
-                    // The source entry is reset to pending from now before cloning, so every copy
+                    // The source entry is reset to active from now before cloning, so every copy
                     // starts with that state. The source entry itself is changed too.
-                    entry.Status = (int)Status.Ausstehend;
+                    entry.Status = (int)ResponsibilityState.Active;
                     entry.Zeitraum = new ZeitraumType
                     {
                         Von = DateTime.Now,
                     };
                     foreach (var filterToCopy in filtersToCopy)
                     {
-                        var EntryCopy = EntryCloneRules.GetNewEntryCopy(EntriesToCopy.Select(e => (CommonEntityBase)e)).Cast<TeilnehmerfilterZuständigkeiten>().First();
+                        // The copy takes the responsibility's values, with a new key and its own
+                        // period and technical data.
+                        var EntryCopy = new TeilnehmerfilterZuständigkeiten { TechDaten = new TechDatenType(), Zeitraum = new ZeitraumType { Von = entry.Zeitraum.Von } };
+                        EntriesToCopy.First().CopyProperties(EntryCopy, p => p.PropertyType.IsValueType || p.PropertyType == typeof(string));
+                        EntryCopy.ID = 0;
+                        EntryCopy.TeilnehmerfilterID = filterToCopy.ID;
                         filterToCopy.Zuständigkeiten.Add(EntryCopy);
                     }
                     db.SaveChanges();

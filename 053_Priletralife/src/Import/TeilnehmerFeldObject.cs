@@ -44,7 +44,7 @@ namespace Priletra.life.Import
                         .Where(t => t.TechDaten.Geloescht == false && t.MandantenID == IdentityManager.ClientId && t.ID == Id.Value)
                         .FirstOrDefault();
 
-                    var BanrTemp = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Enumerations.ReferenzArtEnum.Importkennung).Select(k => k.ID).FirstOrDefault();
+                    var BanrTemp = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.IndividuelleSynchronisationsnummer).Select(k => k.ID).FirstOrDefault();
 
                     //bestehende ImportKeyId überprüfen (automatische Zuordnung)
                     var ImportkeyId = db.Referenznummern.Where(r => r.PersonID.HasValue && r.PersonID == Id && r.ArtID == BanrTemp && r.TechDaten.Geloescht == false).FirstOrDefault();
@@ -104,7 +104,7 @@ namespace Priletra.life.Import
                     // Only an unsaved person (ID zero or below) gets address number 1 as main and
                     // correspondence address; for an existing person every imported address is an
                     // extra one, so the stored main address is left as it is.
-                    if (ParentEntity.ID <= 0 && ZielNr == 1)
+                    if (((PersonenBase)ParentEntity).ID <= 0 && ZielNr == 1)
                         return new PersonenAdressen() { Person = (PersonenBase)ParentEntity, Anzeigename = "Hauptanschrift", IstHauptanschrift = true, IstKorrespondenzanschrift = true };
                     return new PersonenAdressen() { Person = (PersonenBase)ParentEntity, Anzeigename = $"Import Adresse {ZielNr}" };
                 case FeldZielArt.Staats:
