@@ -223,7 +223,7 @@ namespace Priletra.life {
                 {
                     // The residence address gets a further flag only when no guardian data comes
                     // with the message.
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.adresse, null, NeuesEreignis.EreignisDatum, true, agh.betreuerdaten == null, "Wohnort (Änderung)"));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.adresse, null, NeuesEreignis.EreignisDatum, true, agh.betreuerdaten == null, "Wohnort (Änderung)", null));
                     if (agh.adressezusatz != null && agh.adressezusatz != "" && customer.Teilnehmer.Adressen.Last() is var tnAdresse && agh.adressezusatz != null)
                         tnAdresse.Anschrift.Zustellzusatz = agh.adressezusatz;
                 }
@@ -433,7 +433,7 @@ namespace Priletra.life {
             // it, the customer and registration changes above still happen, but no message is
             // logged.
             if (emaw.Kunde.CoSachID != null)
-                customer[emaw.Kunde.CoSachID.Value].Add(emaw.EreignisID, emawUi.EmawData.ArtToText(emaw.Ereignisart) + (String.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum,
+                customer.get_Bemerkungen(emaw.Kunde.CoSachID.Value).Add(emaw.EreignisID, emawUi.EmawData.ArtToText(emaw.Ereignisart) + (String.IsNullOrWhiteSpace(emaw.NamenZusatz) ? "" : emaw.NamenZusatz.Split('[')[0]), emaw.EreignisDatum,
                     NeuesEreignis.Status == (int)EreignisStatus.Gesendet ? Priletra.life.emawUi.EmawMessageDirection.Received : NeuesEreignis.Status == (int)EreignisStatus.Empfangen ? Priletra.life.emawUi.EmawMessageDirection.Sended : Priletra.life.emawUi.EmawMessageDirection.Unknown, emaw.Bemerkung);
         }
     }

@@ -181,9 +181,9 @@ namespace Priletra.life.Content.Bewerberprofil
                     string existingTnvString = tns!.Where(x => x.TvID.HasValue && existingTnvIDs.Contains(x.TvID.Value)).Select(x => x.Name!).ConcatString(",<br>");
                     // The default result is Button2, so closing the dialog gives the same result
                     // as choosing "Tn ignorieren".
-                    MsgResult mr = Msg.Show("Bewerberprofil", "Belehrung kopieren", $"Bei folgenden Personen sind Belehrungsdaten bereits vorhanden:<br><br>{existingTnvString}", new()
+                    MsgResult mr = Msg.Show("Bewerberprofil", "Belehrung kopieren", $"Bei folgenden Personen sind Belehrungsdaten bereits vorhanden:<br><br>{existingTnvString}", new MsgCustomButtons()
                     {
-                        MsgButtons = MsgButtons.OkAndCancel,
+                        MsgButtons = MsgButtons.Custom,
                         Button1Content = "Überschreiben",
                         Button2Content = "Tn ignorieren",
                         Button3Content = "Abbrechen",
