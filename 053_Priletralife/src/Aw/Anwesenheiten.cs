@@ -53,6 +53,28 @@ namespace Priletra.life.Aw
                 return db.AnwesenheitTnLetzteÄnderung.Count(aw => aw.TeilnahmeverlaufID == TvID && aw.AnwesenheitsschluesselID != null && AKeys.Contains(aw.AnwesenheitsschluesselID.Value));
             }
         }
+        // Days, attendance minutes and absence minutes of the codes in the sums "summe" (as in
+        // GetAwKeys) within the period; the secondary variant reads the secondary code and times.
+        public static seltania.controlsWPF.Triple<int, int, int> GetPrimäreAnwesenheitenAndTimesCount(QlDataContext db, int TvID, int AuftragID, ZeitraumType Zeitraum, string summe)
+        {
+            var keys = GetAwKeys(db, AuftragID, summe);
+            lock (dbLock)
+            {
+                var rows = AwInZeitraum(db, TvID, Zeitraum).Where(aw => aw.AnwesenheitsschluesselID != null && keys.Contains(aw.AnwesenheitsschluesselID.Value)).Select(aw => new { aw.AwMinuten, aw.FehlMinuten }).ToArray();
+                return new(rows.Length, rows.Sum(x => x.AwMinuten ?? 0), rows.Sum(x => x.FehlMinuten ?? 0));
+            }
+        }
+        public static seltania.controlsWPF.Triple<int, int, int> GetSekundäreAnwesenheitenAndTimesCount(QlDataContext db, int TvID, int AuftragID, ZeitraumType Zeitraum, string summe)
+        {
+            var keys = GetAwKeys(db, AuftragID, summe);
+            lock (dbLock)
+            {
+                var rows = AwInZeitraum(db, TvID, Zeitraum).Where(aw => aw.AnwesenheitsschluesselSekundärID != null && keys.Contains(aw.AnwesenheitsschluesselSekundärID.Value)).Select(aw => new { aw.AwMinutenSekundär, aw.FehlMinutenSekundär }).ToArray();
+                return new(rows.Length, rows.Sum(x => x.AwMinutenSekundär ?? 0), rows.Sum(x => x.FehlMinutenSekundär ?? 0));
+            }
+        }
+        private static IQueryable<AnwesenheitTnLetzteÄnderung> AwInZeitraum(QlDataContext db, int TvID, ZeitraumType Zeitraum) =>
+            db.AnwesenheitTnLetzteÄnderung.Where(aw => aw.TeilnahmeverlaufID == TvID && (Zeitraum.Von == null || aw.Datum >= Zeitraum.Von) && (Zeitraum.Bis == null || aw.Datum <= Zeitraum.Bis));
         public static IEnumerable<DateTime> GetPrimäreAnwesenheitenDates(QlDataContext db, int TvID, Anwesenheitsschluessel key)
         {
             lock (dbLock)

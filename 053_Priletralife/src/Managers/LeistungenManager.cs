@@ -745,7 +745,7 @@ namespace Priletra.life.Managers
             //
 
             var NewGroup = (from x in db.Leistungen.Where(x => x.TeilnahmeverlaufID.HasValue && x.TeilnahmeverlaufID.Value == TeilnahmeverlaufId && x.Bezeichnung == Leistungsgruppe.Bezeichnung && x.TechDaten.Geloescht == false).OrderBy(x => x.Zeitraum.Von).ToArray()
-                            where !ReferenceDate.HasValue || x.Zeitraum.Contains(ReferenceDate.Value.Date, includingEndDate: false, assumeUnlimited: false)
+                            where !ReferenceDate.HasValue || (x.Zeitraum.Von <= ReferenceDate.Value.Date && ReferenceDate.Value.Date < x.Zeitraum.Bis)
                             select x).FirstOrDefault();
 
             if (NewGroup == null)
@@ -756,7 +756,7 @@ namespace Priletra.life.Managers
 
                 NewGroup = (from x in NewGroups.OrderBy(x => x.Zeitraum.Von)
                             where x.TeilnahmeverlaufID.HasValue && x.TeilnahmeverlaufID.Value == TeilnahmeverlaufId && x.Bezeichnung == Leistungsgruppe.Bezeichnung && !x.TechDaten.Geloescht
-                            && (!ReferenceDate.HasValue || x.Zeitraum.Contains(ReferenceDate.Value.Date, includingEndDate: false, assumeUnlimited: false))
+                            && (!ReferenceDate.HasValue || (x.Zeitraum.Von <= ReferenceDate.Value.Date && ReferenceDate.Value.Date < x.Zeitraum.Bis))
                             select x).FirstOrDefault();
 
                 //
@@ -1217,12 +1217,12 @@ namespace Priletra.life.Managers
 
             // Uses the loaded Teilnahmeverlauf navigation. When it is not loaded, 0 is used, which
             // matches no real participation.
-            var tnIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.BasisID ?? 0).ToArray();
-            var projectIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.ProjektID ?? 0).ToArray();
+            var tnIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.TeilnehmerID ?? 0).ToArray();
+            var projectIds = Entries.Where(x => x.TeilnahmeverlaufID.HasValue).Select(x => x.Teilnahmeverlauf?.AuftragID ?? 0).ToArray();
 
             await using var db = ConnectionManager.NewDataContext(nameof(GetFrozenTnItemsAsync));
 
-            var tnvs = await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.AuftragID != null && tnIds.Contains(x.BasisID) && projectIds.Contains(x.ProjektID))
+            var tnvs = await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.AuftragID != null && tnIds.Contains(x.TeilnehmerID ?? 0) && projectIds.Contains(x.AuftragID ?? 0))
                 .Select(x => new
                 {
                     x.ID,

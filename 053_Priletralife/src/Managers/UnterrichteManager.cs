@@ -54,6 +54,23 @@ namespace Priletra.life.Managers
             executedAction?.Invoke(result);
         }
 
+        // Runs the page's sync on a data context of its own and saves it; the IDs of the synced
+        // lessons go to ChangedIds.
+        private async Task<UnterrichteSyncResult> SynchronizeUnterrichteAsync(int tnId, string tnName, int? maßnahmeId, int? kursId, bool? ignoreAllFrozenDates)
+        {
+            await using var db = ConnectionManager.NewDataContext(nameof(SynchronizeUnterrichteAsync));
+            var done = new TaskCompletionSource<object>();
+            TnUnterrichtePage.SynchronizeUnterrichteAsync(tnId, tnName, maßnahmeId ?? 0, db, null, null, kursId, ignoreAllFrozenDates, done.SetResult);
+            var result = await done.Task;
+            if (result is not object[] values)
+                return new UnterrichteSyncResult(result as AnwesenheitenError, ignoreAllFrozenDates) { CommonSyncError = result is Exception ? new UnterrichtSyncError() : null };
+            lock (db)
+                db.SaveData();
+            ChangedIds.Clear();
+            ChangedIds.AddRange(((List<Unterrichtsdurchführung>)values[0]).Select(x => x.ID));
+            return new UnterrichteSyncResult(null, (bool?)values[2]);
+        }
+
         public async Task SynchronizeUnterrichteSilentAsync(int tnId, int? maßnahmeId, Action<List<long>, UnterrichteSyncResult> executedAction)
         {
             // Silent run: no participant name, no register filter, and ignoreAllFrozenDates is
@@ -619,14 +636,8 @@ namespace Priletra.life.Managers
         {
             await using (var db = ConnectionManager.NewDataContext($"{nameof(UnterrichteManager)}.{nameof(LoadKursInhalteForSelectionAsync)}"))
             {
-                var ret = await (from inhalt in db.UnterrichteInhalte.WhereNotDeleted().Where(x => kursIds.Contains(x.UnterrichtID))
-                                 select new UnterrichteInhalteSelectionModel
-                                 {
-                                     // The unit name is preferred; the service type name is used
-                                     // when it is null.
-                                     LeistungsartBezeichnung = inhalt.EinheitUnit.Bezeichnung ?? inhalt.Leistungsart.Bezeichnung,
-                                     Bezeichnung = inhalt.Bezeichnung
-                                 }).ToArrayAsync();
+                var ret = await (from inhalt in db.UnterrichteInhalte.WhereNotDeleted().Where(x => x.UnterrichtID.HasValue && kursIds.Contains(x.UnterrichtID.Value))
+                                 select new UnterrichteInhalteSelectionModel(inhalt.ID, inhalt.Abschnitt, inhalt.Abschnittsname, inhalt.Thema, inhalt.Methode)).ToArrayAsync();
 
                 return ret;
             }
@@ -635,9 +646,8 @@ namespace Priletra.life.Managers
         public async Task<UnterrichteInhalte[]> LoadKursInhalteAsync(params int[] kursIds)
         {
             await using (var db = ConnectionManager.NewDataContext($"{nameof(UnterrichteManager)}.{nameof(LoadKursInhalteAsync)}"))
-                return await db.UnterrichteInhalte.AsNoTracking().Include(x => x.Leistungsart).ThenInclude(x => x.LeistungsartConversion)
-                                                                    .Include(x => x.EinheitUnit).ThenInclude(x => x.LeistungsartConversion)
-                                                                    .WhereNotDeleted().Where(x => kursIds.Contains(x.UnterrichtID)).OrderBy(x => x.Bezeichnung).ToArrayAsync();
+                return await db.UnterrichteInhalte.AsNoTracking()
+                                                                    .WhereNotDeleted().Where(x => x.UnterrichtID.HasValue && kursIds.Contains(x.UnterrichtID.Value)).OrderBy(x => x.Bezeichnung).ToArrayAsync();
         }
 
         public async Task<PersonenBase> GetLehrkraftAsync(int id)

@@ -38,7 +38,7 @@ namespace Raldero.Tokens.TokenModel
         CacheManager<AnalysisViewModel> DataCache = new CacheManager<AnalysisViewModel>(30);
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Text;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.ProfilingTnFormulare;
 
         public AdvProfilingTnFormToken() : base() { }
         public AdvProfilingTnFormToken(Tokenizer tokenizer) : base(tokenizer) 

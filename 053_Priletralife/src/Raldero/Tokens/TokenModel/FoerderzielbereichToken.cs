@@ -42,7 +42,7 @@ public class FörderzielbereicheToken : TokenBase, IExternalFörderzielbereicheT
 	/// Typ Long konvertierbar sein.
 	/// </summary>
 	[DontShowInReport]
-	public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Long;
+	public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Zielvereinbarung;
 
 	/// <summary>
 	/// Erstellt eine neue Instanz.

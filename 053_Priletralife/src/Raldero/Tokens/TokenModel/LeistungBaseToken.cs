@@ -36,7 +36,7 @@ namespace Raldero.Tokens.TokenModel {
         private TokenBase quelle;
 
         [DontShowInReport]
-        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.ID;
+        public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Leistung;
 
         public LeistungBaseToken() {
         }

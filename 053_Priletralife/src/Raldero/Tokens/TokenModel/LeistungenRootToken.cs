@@ -32,7 +32,7 @@ public class LeistungenRootToken : TokenBase, IExternalLeistungToken
     private ListToken<AsaFlexLeistungToken>? rto;
 
     [DontShowInReport]
-    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Veranstaltung;
+    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Auftrag;
 
     public LeistungenRootToken(Tokenizer Tokenizer) : base(Tokenizer)
     {
@@ -88,7 +88,7 @@ public class LeistungenRootToken : TokenBase, IExternalLeistungToken
         // the new key.
         this.PrimaryKey = PrimaryKey;
 
-        var LeistungenVm = new LeistungenPageViewModel(LeistungPageMode);
+        var LeistungenVm = new LeistungenPageViewModel(Enum.Parse<Priletra.life.Content.Doku.LeistungenPageMode>(LeistungPageMode.ToString()));
 
         await using var db = ConnectionManager.NewDataContext(nameof(LoadData));
 

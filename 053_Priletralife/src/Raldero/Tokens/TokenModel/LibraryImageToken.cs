@@ -25,7 +25,7 @@ public class LibraryImageToken : ImageTokenBase
 
     
     [DontShowInReport]
-    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Bildkatalog;
+    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Dokument;
 
     public LibraryImageToken(Tokenizer? Tokenizer) : base(Tokenizer!)
     {
@@ -63,7 +63,7 @@ public class LibraryImageToken : ImageTokenBase
 public class MandantImagesToken : TokenBase, IExternalImagesToken, IDynamicTokenProperties
 {
     [DontShowInReport]
-    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Mandanteneinstellung;
+    public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Mandant;
 
     public MandantImagesToken()
     {

@@ -215,10 +215,10 @@ public class ZielvereinbarungenToken(
     /// </summary>
     [Description("Die nach dem Referenzdatum aktuell gültige Leistungs- und Verhaltensbeurteilung.")]
     public ZielvereinbarungTokenBase? Aktuell
-        => !Tokenizer.ContextIds.Contains(ReferenceType.LuV) ?
+        => !Tokenizer.ContextIds.Contains(ReferenceType.Zielvereinbarung) ?
             Data?.LastOrDefault(x => x.InternZeitraum.Contains(Tokenizer.ReferenceDate))
             ?? Data?.LastOrDefault() :
-            Data!.Single(x => x.PrimaryKeyLong == Tokenizer.ContextIds.GetLongValue(ReferenceType.LuV));
+            Data!.Single(x => x.PrimaryKeyLong == Tokenizer.ContextIds.GetLongValue(ReferenceType.Zielvereinbarung));
 
     /// <summary>
     /// A string parameter on this placeholder resolves against the current assessment.
