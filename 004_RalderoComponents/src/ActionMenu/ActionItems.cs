@@ -41,6 +41,7 @@ namespace Raldero.Components.ActionMenu
         public string IconKey { get => GetValue<string>(); set => SetValue(value); }
         public ICommand Command { get => GetValue<ICommand>(); set => SetValue(value); }
         public object CommandParameter { get => GetValue<object>(); set => SetValue(value); }
+        public string Description { get => GetValue<string>(); set => SetValue(value); }
     }
 
     /// <summary>

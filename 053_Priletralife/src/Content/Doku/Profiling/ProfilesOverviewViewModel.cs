@@ -56,7 +56,7 @@ public class ProfilesOverviewViewModel : NavigationAwareDataViewModelBase, ISupp
     public new RelayCommand<OverviewTemplateViewModel> AddCommand { get; set; }
 
     private void AddCommandExecuted(OverviewTemplateViewModel profile)
-        => PermissionManager.ProtectCommand(EditPermissionId, NavigationViewModel, () =>
+        => PermissionManager.ProtectCommand(EditPermissionId, (Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel, () =>
         {
         }, false);
 
@@ -344,7 +344,7 @@ public class ProfilesOverviewViewModel : NavigationAwareDataViewModelBase, ISupp
             var oTemplate = await db.ProfilingVorlagen.Include(x => x.Formulare.Select(y => y.Indikatoren))
                 .Include(x => x.Punkte)
                 .Include(x => x.Kompetenzen.Select(z => z.Indikatoren))
-                .Include(x => x.Kompetenzen.Select(z => z.Profilingwerte))
+                .Include(x => x.Kompetenzen.Select(z => z.Basiskompetenz))
                 .SingleAsync(x => x.ID == profileId);
 
             // KompetenzID points at the base competence, while ID is the template's own competence

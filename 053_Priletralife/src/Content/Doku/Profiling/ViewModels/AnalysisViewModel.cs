@@ -163,7 +163,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             // a message box. Any failure aborts before a data context is opened.
             if (!PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, "241E3278-20FE-40DA-A34D-25F190117135", true) ||
                 !PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, "241E3278-20FE-40DA-A34D-25F190117135", true) ||
-                !PermissionManager.ProtectCommand("241E3278-20FE-40DA-A34D-25F190117135", "C4C08D15-6C33-4A93-A464-911F3E4814D7", ShowMessageBox: false))
+                !PermissionManager.ProtectCommand("241E3278-20FE-40DA-A34D-25F190117135", "C4C08D15-6C33-4A93-A464-911F3E4814D7", suppressMessage: true))
                 throw new PermissionException("Ihre Berechtigungen reichen nicht aus, um diese Stärken--/Schwächenanalyse zu ändern.");
 
             // An Id of 0 marks a form that has never been saved. The database assigns the real key
@@ -211,7 +211,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 {
                     // Errors are shown here and reported as false, which makes the edit loop show
                     // the dialog again.
-                    ShowException(ex);
+                    Raldero.Components.Dialogs.Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, ex.Message, ex, Raldero.Components.Dialogs.MsgIcons.Error);
                     return false;
                 }
         }

@@ -167,14 +167,11 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         
         private async Task LoadFormsAsync(OverviewAnalysisViewModel Analysis)
         {
-            // This list is built but not used further in this method; comps must already be
-            // filled, since First throws for an unknown category id.
-            var tnCategoriesList = (from cid in await GetCategoryIdList()
-                select new CategoryViewModel(comps.First(v => v.ID == cid), cid == Analysis?.ProfilCategoryID)
-                ).ToList();
-
-            var usedComp = Analysis?.UsedComps ?? [];
-            var results = Analysis?.Results ?? [];
+            // The competencies of the analysis' template, and the overall ratings stored so far.
+            await using var db = ConnectionManager.NewDataContext(nameof(LoadFormsAsync));
+            comps = await db.Kompetenzen.Where(x => x.ProfilingVorlagenKompetenzen.Any(p => p.ProfilvorlageID == Analysis.ProfileTemplateId)).ToArrayAsync();
+            var usedComp = comps.Select(x => x.ID).ToArray();
+            var results = await db.ProfilingTnErgebnisse2.Where(x => x.ProfilingTnID == Analysis.TnProfileId).ToArrayAsync();
 
             var parentVm = (ProfilingPageViewModel)NavigationViewModel;
             // One entry per used competency: an existing result is reused, otherwise an unsaved

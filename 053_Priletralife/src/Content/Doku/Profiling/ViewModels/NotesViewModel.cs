@@ -138,7 +138,7 @@ public class NotesViewModel : NavigationAwareDataViewModelBase
             case AutoLoadPerson person:
                 var nvm = (HamburgerMenuViewModelBase)this.NavigationViewModel;
                 navItem = nvm.HamburgerMenuItems.OfType<NavigationItem>().Single(x => x.NavigationTarget == typeof(Views.OverviewView));
-                nvm.NavigationService.Navigate("OverviewView", navItem.NavigationTargetParameter, this);
+                nvm.NavigationService.Navigate("OverviewView", null, navItem.NavigationTargetParameter, this, true);
                 return;
             default:
                 throw new ArgumentException();
@@ -165,12 +165,13 @@ public class NotesViewModel : NavigationAwareDataViewModelBase
     {
         await using QlDataContext db = ConnectionManager.NewDataContext();
 
-        int formTemplateId = (await db.ProfilingTnFormulare.SingleAsync(x => x.ID == FormId)).ProfilingTemplateID;
+        var tnForm = await db.ProfilingTnFormulare.Include(x => x.ProfilvorlageFormular).SingleAsync(x => x.ID == FormId);
+        int formTemplateId = tnForm.ProfilvorlageFormular.ProfilvorlageID;
 
-        int[] usedComp = await db.GetUsedCompetenciesForFormAsync(formTemplateId, FormId);
+        int[] usedComp = await db.ProfilingVorlagenFormulareIndikatoren.Where(x => x.FormularID == tnForm.ProfilvorlageFormularID).Select(x => x.Indikator.Profilkompetenz.KompetenzID).Distinct().ToArrayAsync();
         // Competencies are kept in comps so that SaveData can attach them to the saved entities
         // again.
-        this.comps = await db.Kompetenzen.Where(x => x.MandantID == Globals.DefaultMandant.ID && x.Bereiche.ProfilingTemplateID == formTemplateId).ToArrayAsync();
+        this.comps = await db.Kompetenzen.Where(x => x.ProfilingVorlagenKompetenzen.Any(p => p.ProfilvorlageID == formTemplateId)).ToArrayAsync();
         var results = await db.ProfilingTnErgebnisse1.Where(x => x.TnFormularID == FormId).ToArrayAsync();
 
         var parentVm = (ProfilingPageViewModel)this.ParentViewModel;

@@ -108,7 +108,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         /// Writes the template and its points in one context, then reloads the whole template and
         /// hands it to afterSave.
         /// </summary>
-        public bool Save(Action<ProfilingVorlagen> afterSave)
+        public Task<bool> SaveAsync() => Task.FromResult(Save());
+
+        public bool Save(Action<ProfilingVorlagen> afterSave = null)
         {
             if (!PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ProfileContentViewModel.ViewPermissionId, true)
                 || !PermissionManager.ProtectCommand(ProfileContentViewModel.ViewPermissionId, ProfileFormViewModel.EditPermissionId, false))
@@ -132,7 +134,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 db.SaveChanges();
             }
 
-            ProfilesOverviewViewModel.LoadProfile(Id, afterSave);
+            if (afterSave != null)
+                ProfilesOverviewViewModel.LoadProfile(Id, afterSave);
             return true;
         }
     }

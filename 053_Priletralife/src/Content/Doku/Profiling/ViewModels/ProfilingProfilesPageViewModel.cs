@@ -97,7 +97,7 @@ public class ProfilingProfilesPageViewModel : PermissionHamburgerMenuViewModelBa
 
     public override PageRightZuständigkeitart Zuständigkeitsart => PageRightZuständigkeitart.UserControl;
 
-    public override string ObjectPrefix => nameof(ProfilingProfileBearbeitenPage);
+    public override string ObjectPrefix => "ProfilingProfileBearbeitenPage";
 
     public override ViewPermission[] GetViewPermissions()
     {

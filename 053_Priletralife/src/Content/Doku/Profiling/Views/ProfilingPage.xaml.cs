@@ -146,7 +146,7 @@ public partial class ProfilingPage : BasePage
 			};
 
             SsaPrintModel model = new SsaPrintModel(analysis);
-            var nav = Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider.NavigationProperties.GetAllProperties("Analysedaten", model.GetType(), (int)NestedObjects.All);
+            var nav = Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider.NavigationProperties.GetAllProperties("Analysedaten", model.GetType());
 
             if (ViewModel.CurrentViewModel is AverageViewModel avm)
             {
