@@ -39,28 +39,21 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
         protected override string CopyToTnPermissionId => "2BF6B4D3-EFB9-4791-A3A8-837EAD161714";
 
         /// <summary>
-        /// Only the participation page message is served; every other load source ends in
-        /// NotSupportedException.
+        /// The goals of the participations under the participation's contract.
         /// </summary>
         protected override async Task<FeinzielViewModel[]> LoadDataCoreAsync(LoadEventMessage parameter)
         {
-            switch (parameter.Source)
+            // Goals whose participation is not among the current ones are passed on flagged for
+            // the view model.
+            var activeTnIds = MainModule.TeilnehmerOperations.GetActiveRegistrationIDs() ?? [];
+            await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync)))
             {
-                case LoadTeilnahmeverlaufPageMessage msgTn:
-                    // Goals whose participation is not among the current ones are passed on
-                    // flagged for the view model.
-                    var activeTnIds = msgTn.GetAktuelleTeilnahmeverläufeIds();
-                    await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync)))
-                    {
-                        // Loads the goals of every participation under the same contract, limited
-                        // to those without visibility or with visibility "Niemals".
-                        return (await db.Feinziele.AsNoTracking()
-                            .Where(x => x.Teilnahmeverlaeufe.AuftragID == Tn.AuftragID && (Queries.EntryBase.HasNoSichtbarkeit(x) || (x.Sichtbarkeit == (int)Sichtbarkeit.Niemals)))
-                            .ToArrayAsync())
-                            .Select(x => new FeinzielViewModel(x, Markierungen, false, !activeTnIds.Contains(x.TeilnahmeverlaufID))).ToArray();
-                    }
-                default:
-                    throw new NotSupportedException($"Ladeanforderung {parameter.Source?.GetType().FullName}");
+                // Loads the goals of every participation under the same contract, limited to
+                // those without visibility or with visibility "Niemals".
+                return (await db.Feinziele.AsNoTracking()
+                    .Where(x => x.Teilnahmeverlauf.AuftragID == Tn.AuftragID && (x.Sichtbarkeit == null || (x.Sichtbarkeit == (int)Sichtbarkeit.Niemals)))
+                    .ToArrayAsync())
+                    .Select(x => new FeinzielViewModel(x, Markierungen, false, !activeTnIds.Contains(x.TeilnahmeverlaufID))).ToArray();
             }
         }
 
@@ -119,7 +112,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
 
             await using (var db = ConnectionManager.NewDataContext(nameof(DuplicateItemAsync)))
             {
-                var vm_Aufgaben = new AufgabenViewModel(template.Id, Auftragstyp.Value);
+                var vm_Aufgaben = new AufgabenViewModel(template.Id, Auftragstyp.Value, true);
                 var aufgaben = await vm_Aufgaben.LoadDataAsync();
                 // A partial copy takes over only tasks whose status is Gering, Mittel or Hoch; a
                 // full copy takes every task.
@@ -128,7 +121,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
                     var aufgabe = new FeinzieleAufgaben()
                     {
                         Aufgabe = a.Aufgabe,
-                        Ausfuehrender = (int)a.Art,
+                        Ausfuehrender = ((int)a.Art).ToString(),
                         Ergebnis = a.OriginalItem.Ergebnis,
                         Reihenfolge = a.OriginalItem.Reihenfolge,
                         Status = (int)a.Status,
@@ -221,7 +214,7 @@ namespace Priletra.life.Content.Doku.Feinziele.Controller
 
         internal override async Task<EntryCategories[]> GetMarkierungenAsync(QlDataContext db)
         {
-            return (await Queries.GetMarkierungenForFeinziele(db, IdentityManager.ClientId).ToArrayAsync());
+            return (await MainModule.Queries.GetMarkierungenForFeinziele(db, IdentityManager.ClientId).ToArrayAsync());
         }
 
         internal override Task<data.EntityClasses.Feinziele> GetSingleAsync(QlDataContext db, long id)

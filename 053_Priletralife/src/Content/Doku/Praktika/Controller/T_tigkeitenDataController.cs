@@ -165,13 +165,10 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
         // Only participations of the current client are read. Items whose participation belongs to
         // another client keep an empty participant name and period.
         var result = await db.Teilnahmeverlauf
-            .Where(x => teilnahmeverlaufIds.Contains(x.ID) && x.MandantID == Clients.CurrentClient.ID)
+            .Where(x => teilnahmeverlaufIds.Contains(x.ID))
             .Select(x => new
             {
-                ID = x.ID, Name = x.Teilnehmer.Name, Zeitraum = x.Zeitraum, TraegerId = x.Traeger.ID,
-                QuabId = x.Auftrag != null ? (int?) x.Auftrag.AuftraggeberID : (int?) null,
-                AufrageberName = x.Auftrag != null ? x.Auftrag.Auftraggeber.Name : null,
-                AuftragMbn = x.Auftrag != null ? x.Auftrag.Mbn : null
+                ID = x.ID, Name = x.Teilnehmer.Name, Zeitraum = x.Zeitraum
             })
             .ToArrayAsync();
 
@@ -197,7 +194,7 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
         {
             foreach (var dataItem in dataItems.Where(x => x.BetriebId.HasValue && x.BetriebId.Value == item.FirmaId))
             {
-                dataItem.Betrieb.HauptAnschrift = item;
+                dataItem.Betrieb.ReadAddressData([item]);
             }
         }
     }
@@ -216,7 +213,7 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
             {
                 // Relies on BetriebAnsprechpartner having been applied by LoadBetriebsDataAsync
                 // beforehand.
-                dataItem.BetriebAnsprechpartner.HauptAnschrift = item;
+                dataItem.BetriebAnsprechpartner.ReadAddressData([item]);
             }
         }
     }
@@ -225,6 +222,7 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
     /// Categories are included so that tag links are available to the view models and to copies.
     /// </summary>
     private IQueryable<data.EntityClasses.Praktika> PraktikaQuery(QlDataContext db) => db.EntryBase.OfType<data.EntityClasses.Praktika>().Include("Categories");
+    private IQueryable<data.EntityClasses.Praktika> PraktikaByTnIdsQuery(QlDataContext db, int[] tnIds) => PraktikaQuery(db).Where(x => tnIds.Contains(x.TeilnahmeverlaufID));
     private Task<data.EntityClasses.Praktika[]> LoadPraktikaAsync(QlDataContext db, int[] tnIds, TimeInterval ovPPeriod)
     {
         // Overlap test against the overview period. A missing start or end counts as open-ended,
@@ -525,7 +523,7 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
 
     internal void StartCreateDocument(TätigkeitViewModel item)
     {
-        var wizard = new DocumentCreatorWizardWindow(parameter: new DocumentCreatorParameter(item.Id));
+        var wizard = new DocumentCreatorWizardWindow(new DocumentCreatorParameter(item.Id));
         wizard.ShowDialog(false);
     }
     
@@ -533,9 +531,9 @@ public class TätigkeitenDataController(data.EntityClasses.Teilnahmeverlauf tn, 
     {
         // Sending notices needs the Emaw_NEW command permission for this page and responsibility
         // type. Otherwise only a warning is shown.
-        if (PermissionManager.AllowCommand(PageType,
+        if (PermissionManager.AllowCommand(nameof(Views.TätigkeitenPage),
                 "Emaw_NEW",
-                Zuständigkeitart))
+                PageRightZuständigkeitart.Teilnehmer))
         {
             EmawWizardWindow wizard;
 

@@ -34,7 +34,7 @@ namespace Priletra.life.Content.Doku.Praktika.Controller {
 
 			// In a course overview the enrolment can only be chosen for a new activity (Id 0); on
 			// existing ones it is shown but locked.
-			if (OverviewMode is TätigkeitenOverviewMode.LehrgangOverview) {
+			if (OverviewMode is TätigkeitenOverviewMode.Personen) {
 				result.ShowTnvSelection = true;
 				result.IsTnvSelectionEnabled = item.Id == 0;
 			}
@@ -53,7 +53,7 @@ namespace Priletra.life.Content.Doku.Praktika.Controller {
 			// Pre-filling applies only to fresh items; a template already carries its own
 			// enrolment or company.
 			if (template == null) {
-				if (OverviewMode is TätigkeitenOverviewMode.LehrgangOverview) {
+				if (OverviewMode is TätigkeitenOverviewMode.Personen) {
 					// Without an active registration the enrolment stays unset and must be chosen
 					// in the editor.
 					if (MainModule.TeilnehmerOperations.HasActiveRegistration) {

@@ -158,7 +158,7 @@ public class TätigkeitenOverviewViewModel : NavigationAwareDataViewModelBase, I
 
         // Participants are taken from the current participant filter, limited to the chosen
         // period.
-        var filteredTnvIds = TeilnehmerFilter.GetFilteredTvIDsOrderedByNameOtherZeitraum(new ZeitraumType(Period.Start, Period.End));
+        var filteredTnvIds = TeilnehmerFilter.GetFilteredTvIDsOrderedByNameOtherZeitraum(new ZeitraumType(Period.Start, Period.End), Raldero.Types.Enums.TnFilterStatusMode.FilterStatus);
 
         data.Parameters = new OverviewLoadParameter { TnvIds = filteredTnvIds, Period = Period };
 

@@ -104,7 +104,7 @@ public class TätigkeitenViewModel : NavigationAwareDataViewModelBase, ISupportP
 
     public Action<ISupportsActionMenu> UpdateActionMenuItems
     {
-        get => NavigationViewModel.UpdateActionMenuItems;
+        get => ((ISupportsActionMenu)NavigationViewModel).UpdateActionMenuItems;
         // The menu update hook always comes from the navigation view model and cannot be replaced.
         set => throw new NotSupportedException("Setter isn't supported!");
     }
@@ -185,7 +185,7 @@ public class TätigkeitenViewModel : NavigationAwareDataViewModelBase, ISupportP
             /* reportDocument: */ PrintDocument.TnPraktikum,
             /* variables: */ new Dictionary<string, object>(),
                               /* allowDesignMode: */ false,
-                              ctrlIsDown: KeyboardManager.HoldsShortcutForReportDesigner(),
+                              /* design: */ KeyboardManager.HoldsShortcutForReportDesigner(),
                               /* isPrintPreview: */ false,
                               /* isExport: */ false,
                               /* standardSetPageSize: */ false,
