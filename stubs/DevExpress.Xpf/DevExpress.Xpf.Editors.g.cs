@@ -388,6 +388,8 @@ namespace DevExpress.Xpf.Editors
     {
         protected virtual void BeforePopupOpened() { }
         protected virtual void AcceptPopupValue() { }
+        public void ShowPopup() { if (CanShowPopupCore()) IsPopupOpen = true; }
+        protected virtual bool CanShowPopupCore() => true;
     }
     /// <summary>A flyout that shows its content next to a target element.</summary>
     public partial class FlyoutControl : System.Windows.Controls.ContentControl

@@ -170,7 +170,7 @@ namespace Priletra.life.Content.Doku.Bausteine
             BeteiligtSchule = Item.BeteiligtSchule;
             BeteiligtTraeger = Item.BeteiligtTraeger;
             TnNr = Item.TnNr;
-            Wertung = Item.Wertung;
+            Wertung = int.TryParse(Item.Wertung, out var wertung) ? wertung : null;
             Zeitraum = new ZeitraumType(Item.Zeitraum);
 
             // The flag is chosen by the plan's runtime type, and the two specific plan types are
@@ -221,7 +221,7 @@ namespace Priletra.life.Content.Doku.Bausteine
             if (!Equals(BeteiligtSchule, Item.BeteiligtSchule)) Item.BeteiligtSchule = BeteiligtSchule;
             if (!Equals(BeteiligtTraeger, Item.BeteiligtTraeger)) Item.BeteiligtTraeger = BeteiligtTraeger;
             if (!Equals(TnNr, Item.TnNr)) Item.TnNr = TnNr;
-            if (!Equals(Wertung, Item.Wertung)) Item.Wertung = Wertung;
+            if (!Equals(Wertung?.ToString(), Item.Wertung)) Item.Wertung = Wertung?.ToString();
             // A new ZeitraumType is stored, so the entity does not keep a reference to the view
             // model's instance.
             if (!Equals(Zeitraum, Item.Zeitraum)) Item.Zeitraum = new ZeitraumType(Zeitraum);
@@ -240,7 +240,7 @@ namespace Priletra.life.Content.Doku.Bausteine
                         DbItem = new BausteineTnAbschnitte()
                         {
                             BausteinTnID = abschnittItem.BausteinTnID,
-                            Status = EntityStates.New
+                            Status = (int)LehrplanAbschnittStatus.offen
                         };
                         Item.Abschnitte.Add(DbItem);
                     }

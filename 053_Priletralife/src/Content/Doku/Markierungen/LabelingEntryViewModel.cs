@@ -126,7 +126,7 @@ namespace Priletra.life.Content.Doku.Markierungen
             lock (TagLinks)
             {
                 var tagLinks = TagLinks.ToArray();
-                using (var dc = Connectivity.ConnectionManager.NewDataContext(nameof(SaveLabelledEntries)))
+                using (var dc = ConnectionManager.NewDataContext(nameof(SaveLabelledEntries)))
                 {
                     IEnumerable<EntryBaseCategoryLinks> allLinks;
 

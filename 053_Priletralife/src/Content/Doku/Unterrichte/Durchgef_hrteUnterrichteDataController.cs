@@ -48,10 +48,10 @@ namespace Priletra.life.Content.Doku.Unterrichte
             {
                 // Entries of all active enrolments for this participation are loaded, not only
                 // those of the current Tn.
-                var activeTnvIds = MainModule.ActX.HuesAbCodes.GetActiveTnvForTeilnahme(Tn);
+                var activeTnvIds = MainModule.TeilnehmerOperations.GetActiveRegistrationIDs() ?? [];
 
                 var tnId = Tn.ID;
-                var entities = await MainModule.Queries.GetDurchgeführteUnterrichteByTnvList.InvokeAsync(db, activeTnvIds,Tn.ID);
+                var entities = await db.Unterrichtsdurchführung.Include(nameof(Unterrichtsdurchführung.Categories)).Where(u => (u.TeilnahmeverlaufID == tnId || activeTnvIds.Contains((int)u.TeilnahmeverlaufID)) && !u.TechDaten.Geloescht).ToArrayAsync();
                 var data = entities
                     .Select(i => new DurchgeführterUnterrichtViewModel(i, Markierungen, i.KursbuchID.HasValue, tnId != i.TeilnahmeverlaufID))
                     .ToArray();
@@ -297,16 +297,16 @@ namespace Priletra.life.Content.Doku.Unterrichte
         {
             await using (var db = ConnectionManager.NewDataContext(GetType().Name))
             {
-                var activeTnvIds = MainModule.ActX.HuesAbCodes.GetActiveTnvForTeilnahme(Tn);
-                var kats = await MainModule.Queries.GetUnterrichteVorlagenByTnv.InvokeAsync(db, activeTnvIds);
+                var activeTnvIds = MainModule.TeilnehmerOperations.GetActiveRegistrationIDs() ?? [];
+                var kats = await db.Unterrichtsplanung.AsNoTracking().Where(u => activeTnvIds.Contains((int)u.TeilnahmeverlaufID) && !u.TechDaten.Geloescht).ToArrayAsync();
                 // Templates of the active enrolments come first, followed by the general
                 // templates. The same course can appear in both lists, and FirstOrDefault then
                 // picks the first match.
-                Vorlagen.AddRange(kats.Select(i=>UnterrichtVorlageViewModel.CreateFromEntity(i)));
+                Vorlagen.AddRange(kats.Select(i => new UnterrichtVorlageViewModel(i)));
           
                 // Auch die neuen Vorlagen nach der Zuordnung des Teilnehmer laden und der Liste hinzufügen
-                var vorlagen = await MainModule.Queries.GetUnterrichteVorlagen.InvokeAsync(db);
-                Vorlagen.AddRange(vorlagen.Select(i => UnterrichtVorlageViewModel.CreateFromEntity(i)));
+                var vorlagen = await db.Unterrichte.AsNoTracking().Where(u => !u.TechDaten.Geloescht && !u.TechDaten.Archiviert).ToArrayAsync();
+                Vorlagen.AddRange(vorlagen.Select(i => new UnterrichtVorlageViewModel(i)));
 
                 // The flag is set only after both lists were added. If a query fails, the next
                 // call loads again, but templates that were already added stay in the list.

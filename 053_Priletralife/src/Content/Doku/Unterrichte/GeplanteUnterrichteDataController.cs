@@ -52,14 +52,7 @@ namespace Priletra.life.Content.Doku.Unterrichte
             int[] activeTnvIds = { };
             if (Tn == null)
             {
-                var tnv = MainModule.TeilnehmerOperations.Active.ActiveRegistration;
-                // A positive TnId is used; otherwise BewId.Value is used. This throws if BewId is
-                // null and TnId is not positive.
-                activeTnvIds = TeilnehmerhistorieManager.GetTeilnahmesArray(
-                    (int)(tnv.TnId > 0 ? tnv.TnId : tnv.BewId.Value),
-                    (int)tnv.PgId)
-                    .Select(x => x.Id)
-                    .ToArray();
+                activeTnvIds = MainModule.TeilnehmerOperations.GetActiveRegistrationIDs() ?? [];
             }
 
             await using var db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync));

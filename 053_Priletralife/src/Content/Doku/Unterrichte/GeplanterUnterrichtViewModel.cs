@@ -24,6 +24,8 @@ namespace Priletra.life.Content.Doku.Unterrichte;
 public class GeplanterUnterrichtViewModel : EntryBaseDataItemViewModel<Unterrichtsplanung>, IUnterrichtszeitTypeParent, ISupportsTeilnahmeverlaufId, IZuordnungableItem
 {
     public override bool SupportsTechDaten { get; } = true;
+    /// <summary>The controller that loaded this entry.</summary>
+    internal GeplanteUnterrichteDataController DataController { get; set; }
 
     public GeplanterUnterrichtViewModel(Unterrichtsplanung dbItem, EntryCategories[] categories, bool isReadOnly = false, bool isVorgängerTn = false) : base(dbItem, categories, isReadOnly, isVorgängerTn)
     {

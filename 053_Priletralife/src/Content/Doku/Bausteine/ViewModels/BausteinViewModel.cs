@@ -307,15 +307,15 @@ public class BausteinViewModel : NavigationAwareDataViewModelBase, ISupportParen
                 // Only Retry keeps the loop running; Cancel, Copy or closing the box ends it with
                 // a false result.
                 ready = Msg.Show(
-                    caption: "Vorgang bearbeiten",
-                    title: "Fehler beim Speichern",
-                    message: "Es trat ein Fehler beim Speichern auf.<br />" +
+                    "Vorgang bearbeiten",
+                    "Fehler beim Speichern",
+                    "Es trat ein Fehler beim Speichern auf.<br />" +
                                 "Die Fehleranalyse hilft evtl. bei der Ursachenfindung. " +
                                 "Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.",
-                    buttons: MsgButtons.Retry | MsgButtons.Cancel | MsgButtons.Copy,
-                    icon: MsgIcons.Error,
-                    defaultButton: MsgResult.Retry,
-                    ex: ex) != MsgResult.Retry;
+                    MsgButtons.Retry | MsgButtons.Cancel | MsgButtons.Copy,
+                    MsgIcons.Error,
+                    MsgResult.Retry,
+                    ex) != MsgResult.Retry;
             }
         }
         return result;

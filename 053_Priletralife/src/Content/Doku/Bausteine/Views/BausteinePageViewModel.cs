@@ -189,7 +189,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 										LehrplanabschnittID = x.ID,
 										Methode = x.Methode,
 										Reihenfolge = x.Reihenfolge,
-										Status = (int)Raldero.Types.Enums.Lernabschnittstatus.Keine_Auswahl,
+										Status = (int)Raldero.Types.Enums.LehrplanAbschnittStatus.Ausstehend,
 										Thema = x.Thema,
 									})
 								)
@@ -233,7 +233,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 				"Dokumentationen auswählen",
 				new object[]
 				{
-					TeilnehmerPage.AnzeigemodusGruppe.Teilnahme_Pro_Zeile,
+					0,
 					exceptedTnIds,
 					stati
 				});
@@ -300,7 +300,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 							LehrplanID = EntryToCopy.LehrplanID,
 							TeilnahmeverlaufID = TnvID,
 							TnNr = EntryToCopy.TnNr,
-							Wertung = EntryToCopy.Wertung,
+							Wertung = EntryToCopy.Wertung?.ToString(),
 							Zeitraum = new (EntryToCopy.Zeitraum),
 						};
 
@@ -546,6 +546,13 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 				CallbackAction();
 		}
 
+		// The active report book of the registrations, which AdditionalDataLoaded shows.
+		private async Task LoadAdditionalDataAsync(int[] ActiveRegistrationIDs, int TnId)
+		{
+			await using var db = ConnectionManager.NewDataContext();
+			Berichtsheft = await db.Berichtshefte.AsNoTracking().Where(x => ActiveRegistrationIDs.Contains(x.TeilnahmeverlaufID) && x.IstAktiv && x.TechDaten.Geloescht == false).OrderByDescending(x => x.TeilnahmeverlaufID == TnId).FirstOrDefaultAsync();
+		}
+
 		private void AdditionalDataLoaded()
 		{
 			AktivesBerichtsheft = Berichtsheft;
@@ -683,7 +690,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 			ret.Add("Baustein.Bezeichnung", Baustein.Bezeichnung);
 			ret.Add("Baustein.Zeitraum", Baustein.Zeitraum.ToString());
 			// -1 stands for "no rating", so the variable always holds a number.
-			ret.Add("Baustein.Wertung", Baustein.Wertung ?? -1);
+			ret.Add("Baustein.Wertung", (object)Baustein.Wertung ?? -1);
 
 			// Berufsbezeichnung is always added. It is empty for general modules or when no plan
 			// is loaded.

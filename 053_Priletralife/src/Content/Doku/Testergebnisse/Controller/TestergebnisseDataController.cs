@@ -57,10 +57,9 @@ public class TestergebnisseDataController : EntryBaseDataControllerBase<Testerge
             .Where(t => t.TeilnahmeverlaufID == tnId || activeTvIds.Contains(t.TeilnahmeverlaufID))
             .ToArrayAsync();
 
-        // The read-only flag is decided per entity, so copied-in rows from other registrations can
-        // still be editable depending on IsReadOnly.
+        // Rows of other registrations are marked as such (last argument).
         return data.Select(t =>
-        new TestergebnisViewModel(t, Markierungen, IsReadOnly<Testergebnisse>(t), tnId != t.TeilnahmeverlaufID)).ToArray();
+        new TestergebnisViewModel(t, Markierungen, false, tnId != t.TeilnahmeverlaufID)).ToArray();
     }
 
     internal override void AddObject(QlDataContext db, Testergebnisse item)

@@ -8,7 +8,7 @@ namespace Priletra.life.Content.Doku.Testergebnisse.Models;
 /// </summary>
 public class TestergebnisPrintModel {
 
-	public TestergebnisPrintModel(TestergebnisViewModel item) {
+	public TestergebnisPrintModel(ViewModels.TestergebnisViewModel item) {
 
 		Bezeichnung = item.Bezeichnung;
 		Kategorie = item.Kategorie;
