@@ -240,7 +240,7 @@ namespace Priletra.life.Content.Doku.Bausteine
                         DbItem = new BausteineTnAbschnitte()
                         {
                             BausteinTnID = abschnittItem.BausteinTnID,
-                            Status = (int)LehrplanAbschnittStatus.offen
+                            Status = (int)Raldero.Types.Enums.LehrplanAbschnittStatus.offen
                         };
                         Item.Abschnitte.Add(DbItem);
                     }

@@ -318,9 +318,9 @@ public class AsaFlexLeistungGroupEditViewModel : AsaFlexLeistungEditViewModel
         // without a message.
         var useEmaw = isAdding || Leistung.HasPendingKontingentChanges || Leistung.AnyPropertyChanged(nameof(AsaFlexTnKontingentViewModel.DauerWert), nameof(AsaFlexTnKontingentViewModel.LbrAnzahl), "ZeitraumType.Von", "ZeitraumType.Bis");
 
-        // Only the Send and changeMode save actions ask the user; if the question is not shown, jn
+        // Only the Send save action asks the user; if the question is not shown, jn
         // stays No and nothing is transmitted.
-        if (useEmaw && Leistung.InitialSaveAction is InitialSaveAction.Send or InitialSaveAction.changeMode )
+        if (useEmaw && Leistung.InitialSaveAction is InitialSaveAction.Send)
         {
             var anfrage = Parent.EmawKontingente.SingleOrDefault(x => x.Id == updateChangeRequestId);
 

@@ -54,7 +54,7 @@ public class AsaFlexTnKontingentGroupViewModel
     #region IsEnabled (kontingent gruppe, specialization + fixup)
     public bool HasIncompleteRequests
     {
-        get => Deltas.Any(x => x.State is ContingentState.ChangeRequest);
+        get => Deltas.Any(x => x.State is ContingentState.ÄnderungInBearbeitung);
     }
 
     public Visibility HasIncompleteRequestsVisibility

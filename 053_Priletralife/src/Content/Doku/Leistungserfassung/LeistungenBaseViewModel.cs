@@ -526,6 +526,16 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
         public LeistungenLoadParameters LoadParameters { get; internal set; }
 
+        /// <summary>
+        /// The services of the participations tnIds that start in the period; an open bound takes
+        /// the participation's own.
+        /// </summary>
+        protected IQueryable<Leistungen> GetLeistungenQuery(QlDataContext db, IEnumerable<int> tnIds, DateTime? start, DateTime? end) =>
+            db.Leistungen.AsNoTracking().Include(x => x.Teilnahmeverlauf)
+                .Where(a => a.TeilnahmeverlaufID != null && tnIds.Contains(a.TeilnahmeverlaufID.Value) && a.Dauer.Von != null
+                            && a.Dauer.Von >= (start == null ? a.Teilnahmeverlauf!.Zeitraum.Von : start)
+                            && a.Dauer.Von <= (end == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : end));
+
         public Teilnahmeverlauf? Tn => LoadParameters?.Tn;
 
         /// <summary>

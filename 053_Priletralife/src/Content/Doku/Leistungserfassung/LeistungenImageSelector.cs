@@ -52,6 +52,6 @@ namespace Priletra.life.Content.Doku.Leistungserfassung {
 			return "Ist-Leistung";
 		}
 
-		private ImageSource getImageSource(string key, string brushKey = null) => (ImageSource) new TemplateToImageSourceExtension() { Template = App.FindDataTemplate(key), BrushKey = brushKey }.ProvideValue(null);
+		private ImageSource getImageSource(string key, string brushKey = null) => (ImageSource) new TemplateToImageSourceExtension() { Template = (System.Windows.DataTemplate)App.FindDataTemplate(key), BrushKey = brushKey }.ProvideValue(null);
 	}
 }

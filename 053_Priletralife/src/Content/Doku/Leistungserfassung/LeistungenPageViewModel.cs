@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
+using Microsoft.EntityFrameworkCore;
 using Raldero.Types;
 using Raldero.Types.Enums;
 using Priletra.life.data;
@@ -220,7 +221,7 @@ public partial class LeistungenPageViewModel : ViewModelBase, ISupportPrinting, 
         if (CurrentViewModel != null && CurrentViewModel.Period != currentPeriod) {
             this.CurrentViewModel.Period = currentPeriod;
         }
-        (this.CurrentViewModel as ViewModelBase)?.Changed(nameof(ITeilnahmeBasedModel.Tn));
+        (this.CurrentViewModel as ViewModelBase)?.Changed("Tn");
         this.UpdateActionMenuItems?.Invoke(this);
     }
 
@@ -228,6 +229,21 @@ public partial class LeistungenPageViewModel : ViewModelBase, ISupportPrinting, 
     /// Order of precedence: order type, then LBR, then Gs from participant or project, then Kml,
     /// then the participant's own mode, then the project default, and Std when neither is set.
     /// </summary>
+    /// <summary>
+    /// Groups the participations TnIds (by default those of the person filter) by their billing
+    /// mode. The mode with the most participations is chosen; it is fixed when all share it.
+    /// </summary>
+    internal async Task<(TnAbrechnungModus, bool, Dictionary<TnAbrechnungModus, List<(int TnId, int? AuftragId)>>)> ResolveFilteredTnsAbrechnungsmodus(int[] TnIds) {
+        TnIds ??= TeilnehmerFilter.GetFilteredTvIDsOrderedByName();
+        await using var db = ConnectionManager.NewDataContext(nameof(ResolveFilteredTnsAbrechnungsmodus));
+        var tns = await db.Teilnahmeverlauf.Include(x => x.Auftrag).Where(x => TnIds.Contains(x.ID)).ToArrayAsync();
+        var groups = tns.GroupBy(x => x.Auftrag == null ? TnAbrechnungModus.Std : ResolveTnAbrechnungsmodus(x))
+                        .ToDictionary(g => g.Key, g => g.Select(x => (x.ID, x.AuftragID)).ToList());
+        var mode = groups.Count == 0 ? TnAbrechnungModus.Std : groups.MaxBy(g => g.Value.Count).Key;
+        groups.TryAdd(mode, []);
+        return (mode, groups.Count == 1, groups);
+    }
+
     internal static TnAbrechnungModus ResolveTnAbrechnungsmodus(Teilnahmeverlauf tn) {
         switch (AufträgeManager.GetAuftragstyp(tn.Auftrag.Typ)) {
             case Auftragstyp.Gru or Auftragstyp.Bea: return TnAbrechnungModus.Asa2024Heam2025;

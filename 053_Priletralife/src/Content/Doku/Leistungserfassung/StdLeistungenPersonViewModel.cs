@@ -189,10 +189,10 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
 			if (item is StdLeistungGroupViewModel group)
 			{
-				return new StdLeistungGroupEditViewModel(group, new ObservableCollection<Priletra.life.data.EntityClasses.Leistungen>(groups.Select(x => x.OriginalItem)), Parent.IsDeliverabilityCheckActive);
+				return new StdLeistungGroupEditViewModel(group, new ObservableCollection<StdLeistungGroupViewModel>(groups));
 			}
 
-			return new StdLeistungPersonEditViewModel(item, new ObservableCollection<Priletra.life.data.EntityClasses.Leistungen>(groups.Select(x => x.OriginalItem)), IsMultipleTnMode, Parent.IsDeliverabilityCheckActive);
+			return new StdLeistungPersonEditViewModel(item, new ObservableCollection<StdLeistungGroupViewModel>(groups), IsMultipleTnMode);
 		}
 
 		public override async Task LoadDataAsync(LoadEventMessage Data)
