@@ -193,7 +193,7 @@ namespace Priletra.life
                     // matching KatID.
                     ViewModel.SelectedKategorie = ViewModel.Unterrichtskategorien
                         .FirstOrDefault(y => y.KatID != null && y.KatID.Value == katID.Value);
-                    viewEntry.SetVorlageAsync(ViewModel.SelectedKategorie, viewEntry.DbEntry.UnterrichtID.Value);
+                    viewEntry.SetVorlageAsync(ViewModel.SelectedKategorie, viewEntry.DbEntry.UnterrichtID.Value, false);
                 }
             }
 

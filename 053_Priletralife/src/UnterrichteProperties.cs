@@ -8,7 +8,7 @@ namespace Priletra.life;
 /// </summary>
 public class UnterrichteProperties : EnhancedPropertiesBase
 {
-    public Leistungsart Leistungsart { get; set; } = Leistungsart.Grundkurs;
+    public Leistungsart Leistungsart { get; set; } = Leistungsart.Leistung;
     public bool NotAllowNullableLehrkraft { get; set; } = false;
     public bool NotAllowNullableLeistung { get; set; } = false;
     public int? MinPersonCount { get; set; }

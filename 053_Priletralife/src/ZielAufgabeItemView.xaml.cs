@@ -226,7 +226,7 @@ public partial class ZielAufgabeItemView : UserControl
         {
             Ziel.Aufgabe = NewLine;
         }
-        else if (DataContext is AufgabeViewModel AufgaabeVM)
+        else if (DataContext is Content.Doku.Feinziele.ViewModels.AufgabeViewModel AufgaabeVM)
         {
             AufgaabeVM.Aufgabe = NewLine;
         }
@@ -246,7 +246,7 @@ public partial class ZielAufgabeItemView : UserControl
         {
             Ziel.Aufgabe += Environment.NewLine;
         }
-        else if (DataContext is AufgabeViewModel AufgaabeVM)
+        else if (DataContext is Content.Doku.Feinziele.ViewModels.AufgabeViewModel AufgaabeVM)
         {
             AufgaabeVM.Aufgabe += Environment.NewLine;
         }
@@ -266,7 +266,7 @@ public partial class ZielAufgabeItemView : UserControl
         // then means a normal paste.
         try
         {
-            return Clipboard.GetText();
+            return System.Windows.Clipboard.GetText();
         }
         catch (Exception)
         {

@@ -27,6 +27,8 @@ namespace seltania.controlsWPF
 
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
 
+        public void SetBusy(object busyContent, bool isBusy) { BusyContent = busyContent; IsBusy = isBusy; }
+
         public object BusyContent { get => GetValue(BusyContentProperty); set => SetValue(BusyContentProperty, value); }
 
         public double ProgressValue { get => (double)GetValue(ProgressValueProperty); set => SetValue(ProgressValueProperty, value); }

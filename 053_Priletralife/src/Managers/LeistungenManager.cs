@@ -26,6 +26,17 @@ namespace Priletra.life.Managers
 {
 	public class LeistungenManager
 	{
+        public static Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties GetEnhancedProperties(Leistungen Leistung)
+            => PropertyManager.Instance.Deserialize<Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties>(Leistung);
+
+        // Like AufträgeManager.SetEnhancedProperties: the text is only assigned when it differs.
+        public static void SetEnhancedProperties(Leistungen Leistung, Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties Properties)
+        {
+            var NewValue = PropertyManager.Instance.Serialize(Properties);
+            if (String.CompareOrdinal(Leistung.Eigenschaften, NewValue) != 0)
+                Leistung.Eigenschaften = NewValue;
+        }
+
         #region Constants
 
         internal static readonly string[] SozPädRoleNames = new[]

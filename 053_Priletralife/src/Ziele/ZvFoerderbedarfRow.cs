@@ -24,6 +24,18 @@ public partial class ZvFoerderbedarfRow : ZvDbRow<string>
     {
     }
 
+    // The text is stored in ZielvereinbarungenFoerderbedarf under agreement, competence, type
+    // and alternative.
+    public ZvFoerderbedarfRow(string Header, Zielvereinbarung ParentZv, int? KompetenzID, int? KompetenzEnum, LuvTextTypen Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
+        : base(Header, ParentZv,
+            AtomicDBValue<string>.CreateAtomicValue(AtomicDBTable.ZielvereinbarungenFoerderbedarf, new Tuple<int, int?, int, int?>(ParentZv.ID, KompetenzID, (int)Art, KompetenzEnum), nameof(data.EntityClasses.ZielvereinbarungenFoerderbedarf.Inhalt)),
+            SharedSizeGroup, MinHeight, MaxHeight)
+    {
+        this.Art = Art;
+        KompetenzId = KompetenzID;
+        AlternativId = KompetenzEnum;
+    }
+
     /// <summary>
     /// An empty value deletes the stored entry instead of saving null.
     /// </summary>

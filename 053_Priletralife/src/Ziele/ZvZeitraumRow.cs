@@ -26,7 +26,7 @@ public class ZvZeitraumRow : ZvDbRow<ZeitraumType>
             AtomicDBValue<string, ZeitraumType>.CreateAtomicValue(
                 AtomicDBTable.ZielvereinbarungenInhalte, 
                 new Tuple<int, int>(ParentZv.ID, (int) Art),
-                nameof(ZielvereinbarungInhalt.Wert),
+                nameof(data.EntityClasses.ZielvereinbarungenInhalte.Wert),
                 x =>
                 {
                     if (string.IsNullOrWhiteSpace(x))
