@@ -23,7 +23,7 @@ namespace Priletra.life.Ziele
 
 		private readonly ZvFörderzielbereichArtRow ArtRow;
 
-		public FörderzielbereicheViewModel(string header, Zielvereinbarung parentZv, params ZvInhaltRow[] additionalRows) : base(header, parentZv, "SG_FZB")
+		public FörderzielbereicheViewModel(string header, Zielvereinbarung parentZv, params ZvInhaltRow[] additionalRows) : base(header, parentZv, "SG_FZB", 22, 100)
         {
             TnvId = parentZv.TvID;
 
@@ -212,12 +212,12 @@ namespace Priletra.life.Ziele
 		{
 			// Goals taken over and funded by a third party count as not selected; every other
 			// status counts as selected.
-			IsSelected = (dbItem.Status != (int)TnzielStatus.ÜbernommenVonDrittemGefördert); // status#4
+			IsSelected = (dbItem.Status != (int)Raldero.Types.Enums.MassnahmePlanungStatus.NotRelevant); // status#4
 			Zeitraum = dbItem.Zeitraum;
 			Bereich = dbItem.Thema;
 			Inhalt = dbItem.Inhalt;
 			// Completed means processed, whether successfully or not.
-			IsCompleted = dbItem.Status == (int)TnzielStatus.BearbeitetErfolgreich || dbItem.Status == (int)TnzielStatus.BearbeitetNichtErfolgreich;
+			IsCompleted = dbItem.Status == (int)Raldero.Types.Enums.MassnahmePlanungStatus.Finished || dbItem.Status == (int)Raldero.Types.Enums.MassnahmePlanungStatus.Cancled;
 			IsCompletedVisibility = isCompletedVisible.ToVisibility();
 		}
 

@@ -616,9 +616,9 @@ namespace Priletra.life.Ziele
             await using var resultStream = new MemoryStream();
             var version = typeof(Document).Assembly.GetName().Version;
             PdfUtilities.ConvertToPdfA(stream, resultStream, App.ClientDbSettings.DefaultPdfFormat,
-                                       utility_options: SupportedPdfFormat.PdfA3util,
-                                       producer: "Priletra.life - Seltania GmbH",
-                                       creator: $"Priletra.life Version {App.Info.Version}; Aspose {version}");
+                                       SupportedPdfFormat.PdfA3u,
+                                       $"Priletra.life Version {App.Info.Version}; Aspose {version}",
+                                       "Priletra.life - Seltania GmbH");
 
             MainModule.DeactivateSplashScreen();
 

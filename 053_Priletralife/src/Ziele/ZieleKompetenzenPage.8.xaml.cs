@@ -158,8 +158,8 @@ namespace Priletra.life.Ziele {
 			
 			// Start maps to the issuing occasion, Ende to leaving, and every other type to
 			// continuation.
-			vm.Anlass = zv.LuvTyp == LuvTypen.Start? AnlassTyp.Ausstellung :
-				zv.LuvTyp == LuvTypen.Ende? AnlassTyp.Ausscheiden : AnlassTyp.Fortschreibung;
+			vm.Anlass = zv.LuvTyp == LuvTypen.Start? AnlassTyp.StartLuV :
+				zv.LuvTyp == LuvTypen.Ende? AnlassTyp.AbschlussLuV : AnlassTyp.VerlaufsLuV;
 
 			
 			vm.Ausgehändigt = LuvConfigObject.IsIssuedToTn;

@@ -96,6 +96,11 @@ namespace Priletra.life.Ziele
       }
     }
 
+    /// <summary>
+    /// The loaded agreement that the settings name as predecessor.
+    /// </summary>
+    public Zielvereinbarung Vorgänger => _pageViewModel?.Zielvereinbarungen?.FirstOrDefault(x => x.ID == LuvSettings?.Vorgänger);
+
     bool IsMaßnahmetyp(Auftragstyp Masßnahmetyp, params Auftragstyp[] Maßnahmetypen) => Maßnahmetypen.Contains(Masßnahmetyp);
 
     /// <summary>

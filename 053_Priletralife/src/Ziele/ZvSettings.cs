@@ -19,8 +19,14 @@ public class ZvSettings : ViewModelBase
         set => LuvSettingsValue.CurrentValue = value;
     }
 
+    /// <summary>The agreement's number (its ID), its heading and its predecessor's ID.</summary>
+    public int Nr { get; }
+    public string Überschrift => Settings?.Bezeichnung;
+    public int? Vorgänger => Settings?.VorgängerID;
+
     public ZvSettings(int ID, string Settings)
     {
+        Nr = ID;
         LuvSettingsValue = AtomicDBValue<string, LuvSettings>.CreateAtomicValue(
             AtomicDBTable.Zielvereinbarungen,
             ID,

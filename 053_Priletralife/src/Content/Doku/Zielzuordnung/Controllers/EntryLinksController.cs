@@ -281,6 +281,27 @@ public class EntryLinksController
 			ClearParentsCache(item.DokuMode, item.TeilnahmeverlaufId);
 	}
 
+	/// <summary>
+	/// The undeleted links that name the goal agreement as parent.
+	/// </summary>
+	public async Task<EntryLinks[]> ReadLinks(int zielvereinbarungId)
+	{
+		await using var db = ConnectionManager.NewDataContext();
+		return await db.EntryLinks.AsNoTracking().Where(x => x.ParentEntryId == zielvereinbarungId && x.ParentEntryType == (int)EntryType.ZV && !x.TechDaten.Geloescht).ToArrayAsync();
+	}
+
+	/// <summary>
+	/// Marks the given links of the goal agreement deleted.
+	/// </summary>
+	public async Task RemoveEntries(int zielvereinbarungId, IEnumerable<int> linkIds)
+	{
+		await using var db = ConnectionManager.NewDataContext();
+		var ids = linkIds.ToArray();
+		foreach (var link in await db.EntryLinks.Where(x => ids.Contains(x.Id) && x.ParentEntryId == zielvereinbarungId).ToArrayAsync())
+			link.TechDaten.DeletedNow();
+		await db.SaveChangesAsync();
+	}
+
 	public async Task DeleteItemsAsync(IZuordnungableItem item)
 	{
 		if (item.Id == 0)
