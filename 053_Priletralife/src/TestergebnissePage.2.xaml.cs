@@ -67,13 +67,13 @@ namespace Priletra.life
 		}
 		protected override void ActivateActionMenu()
 		{
-			AddMenuItem(this.CloseAndSaveActionMenu, MainModule.Strings.SaveAndCloseActionMenu, Icons.SaveClose, false, IconColors.Neutral, IconColors.DarkGreen);
-			AddMenuItem(this.CancelActionMenu, MainModule.Strings.CancelActionMenu, Icons.Cancel, false, IconColors.Red, IconColors.DarkGreen);
-			AddMenuItem(AddEntryCommand, MainModule.Strings.AddItemActionMenuTE, Icons.ItemNew, true, IconColors.Neutral, IconColors.DarkGreen);
-			AddMenuItem(EditEntryCommand, MainModule.Strings.EditItemActionMenuTE, Icons.ItemEdit, disabled: false, IconColors.Yellow, IconColors.DarkGreen);
-			AddMenuItem(DeleteEntryCommand, MainModule.Strings.DeleteItemActionMenuTE, Icons.Delete, disabled: false, IconColors.Red, IconColors.DarkGreen);
-			AddMenuItem(CopyEntryCommand, MainModule.Strings.CopyItemActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
-			AddMenuItem(ÜbernahmeEntryCommand, MainModule.Strings.ImportActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
+			AddMenuItem(this.CloseAndSaveActionMenu, Strings.SaveAndCloseActionMenu, Icons.SaveClose, false, IconColors.Neutral, IconColors.DarkGreen);
+			AddMenuItem(this.CancelActionMenu, Strings.CancelActionMenu, Icons.Cancel, false, IconColors.Red, IconColors.DarkGreen);
+			AddMenuItem(AddEntryCommand, Strings.AddItemActionMenuTE, Icons.ItemNew, true, IconColors.Neutral, IconColors.DarkGreen);
+			AddMenuItem(EditEntryCommand, Strings.EditItemActionMenuTE, Icons.ItemEdit, disabled: false, IconColors.Yellow, IconColors.DarkGreen);
+			AddMenuItem(DeleteEntryCommand, Strings.DeleteItemActionMenuTE, Icons.Delete, disabled: false, IconColors.Red, IconColors.DarkGreen);
+			AddMenuItem(CopyEntryCommand, Strings.CopyItemActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
+			AddMenuItem(ÜbernahmeEntryCommand, Strings.ImportActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
 		}
 
 		public static RoutedCommand AddEntryCommand = new RoutedCommand("Entry_ADD|Testergebnis hinzufügen|Ermöglicht das hinzufügen eines Testergebnisses.", typeof(TestergebnissePage));
@@ -123,14 +123,14 @@ namespace Priletra.life
 			string Eintrag = "Hat bei dem Test " + TestItem.Bezeichnung + " das Testurteil '" + TestItem.Testurteil + "' " + (TestItem.Testwert.HasValue ? "mit dem Testwert '" + TestItem.Testwert.Value + "'" : "") + " erhalten.";
 			var UeTnv = MerkmaleManager.GetUeFaktorTnv(TestItem.TeilnahmeverlaufID);
 			// Thema falls back to Bezeichnung when Kategorie is null or empty.
-			ÜbernahmeViewModel.SelectedEntry = new EintragViewModel(new EintraegeVerlaufsErfolgskontrolle() { TeilnahmeverlaufID = TestItem.TeilnahmeverlaufID, Datum = DateTime.Now, Thema = String.IsNullOrEmpty(TestItem.Kategorie) ? TestItem.Bezeichnung : TestItem.Kategorie, Eintrag = Eintrag }, Categories.OfType<EntryCategories>(), Responsibilities)
+			ÜbernahmeViewModel.SelectedEntry = new EintragViewModel(new EintraegeVerlaufsErfolgskontrolle() { TeilnahmeverlaufID = TestItem.TeilnahmeverlaufID, Datum = DateTime.Now, Thema = String.IsNullOrEmpty(TestItem.Kategorie) ? TestItem.Bezeichnung : TestItem.Kategorie, Eintrag = Eintrag }, Categories.OfType<EntryCategories>())
 			{
 				ÜbernahmeArbeitszeiten = new ArbeitszeitenContainer(TestItem.TeilnahmeverlaufID),
 				ÜbernahmeUE = UeTnv
 			};
 			// On a failed permission check the prepared entry is dropped, so the Übernahme window
 			// never holds an entry the user may not save.
-			if (!Navigator.RightManager.AllowSavePage(typeof(EintraegePage), ÜbernahmeViewModel.SelectedEntry.Eintragsart))
+			if (!Navigator.RightManager.AllowSavePage(typeof(EintraegePage), new object[] { ÜbernahmeViewModel.SelectedEntry.Eintragsart }))
 			{
 				Msg.Show("Berechtigungen", "Keine Berechtigung", "Sie besitzen keine ausreichenden Berechtigungen, um den markierten Eintrag in die " + this.ÜbernahmeViewModel.SelectedEntry.EintragsartString + " zu übernehmen. Sie benötigen mindestens Schreibberechtigung im Programmbereich " + this.ÜbernahmeViewModel.SelectedEntry.EintragsartString + ".", MsgButtons.OK, MsgIcons.Warning, MsgResult.None, null);
 				this.ÜbernahmeViewModel.SelectedEntry = null;
@@ -154,10 +154,10 @@ namespace Priletra.life
 					// The Leistung is tied to the saved entry's ID after the first save. That link
 					// is written by a second save.
 					db.DetectChanges();
-					Leistungen Leistung = ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry;
-					Leistung.Quelle = (int)LeistungEntityQuelle.Verlaufs_und_Erfolgskontrolle;
+					Leistungen Leistung = ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem;
+					Leistung.Quelle = (int)LeistungserfassungQuellen.DokuVerlaufsErfolgskontrolle;
 					Leistung.QuelleID = (int)ÜbernahmeViewModel.SelectedEntry.DbEntry.ID;
-					ÜbernahmeViewModel.SelectedEntry.LeistungID = ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry.ID;
+					ÜbernahmeViewModel.SelectedEntry.LeistungID = ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem.ID;
 					SavePage(false, false);
 				}
 
@@ -228,7 +228,7 @@ namespace Priletra.life
 				var Data = db.EntryBase.OfType<Testergebnisse>();
 				// Only non-deleted results of the current Mandant with a non-empty Kategorie
 				// provide suggestions. The Contains check skips values already in the list.
-				foreach (var KAT in Data.Where(TE => TE.Teilnahmeverlauf.Auftrag.MandantenID == MainModule.ActMandantID && !TE.TechDaten.Geloescht && TE.Kategorie != "" && TE.Kategorie != null).Select(TE => TE.Kategorie).Distinct().ToArray())
+				foreach (var KAT in Data.Where(TE => TE.Teilnahmeverlauf.Auftrag.MandantenID == MainModule.ActMandant?.ID && !TE.TechDaten.Geloescht && TE.Kategorie != "" && TE.Kategorie != null).Select(TE => TE.Kategorie).Distinct().ToArray())
 					if (!ErgebnisKategorieListe.Contains(KAT)) this.ErgebnisKategorieListe.Add(KAT);
 			}));
 		}
@@ -242,7 +242,7 @@ namespace Priletra.life
 				{
 					if (TE != null && TE.TechDaten != null)
 					{
-						Priletra.life.data.ValueTypeClasses.TechdatenType TD = TE.TechDaten;
+						Priletra.life.data.ValueTypeClasses.TechDatenType TD = TE.TechDaten;
 						// This is a soft delete. The row stays in the database marked as deleted,
 						// and the flag is only stored when the page is saved.
 						TD.Geloescht = true;
@@ -490,9 +490,9 @@ namespace Priletra.life
 			// The link is then cleared in either case.
 			if (ÜbernahmeViewModel.SelectedEntry?.IsNewLeistung ?? false)
 			{
-				if ((ÜbernahmeViewModel.SelectedEntry?.LinkedLeistung?.DbEntry) != null && db.IsInContext(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry))
+				if ((ÜbernahmeViewModel.SelectedEntry?.LinkedLeistung?.OriginalItem) != null && db.IsInContext(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem))
 				{
-					db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry);
+					db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem);
 				}
 			}
 			if (ÜbernahmeViewModel?.SelectedEntry != null)

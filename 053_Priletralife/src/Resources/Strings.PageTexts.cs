@@ -10,5 +10,12 @@ namespace Priletra.life.Resources {
         public static string Product_DeleteDialogTitle => "Produkt löschen";
         public static string Product_DeleteDialogSubTitle => "Wirklich löschen?";
         public static string Product_DeleteDialogMessage => "Wollen Sie das ausgewählte Produkt wirklich löschen?";
+        // the test results page's action menu
+        public static string SaveAndCloseActionMenu => "Speichern und schließen";
+        public static string AddItemActionMenuTE => "Testergebnis hinzufügen";
+        public static string EditItemActionMenuTE => "Testergebnis bearbeiten";
+        public static string DeleteItemActionMenuTE => "Testergebnis löschen";
+        public static string CopyItemActionMenuTE => "Testergebnis kopieren";
+        public static string ImportActionMenuTE => "In die Dokumentation übernehmen";
     }
 }
