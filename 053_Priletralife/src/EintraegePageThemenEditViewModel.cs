@@ -44,7 +44,7 @@ namespace Priletra.life
 					IstPBetreuung = Parent.EditEntrytype == Raldero.Types.Enums.Eintragstypen.RehaPsychologischeBetreuung,
 					IstSozPädBetreuung = Parent.EditEntrytype == Raldero.Types.Enums.Eintragstypen.RehaSozialpädiadogischeBetreuung,
 					IstTBetreuung = Parent.EditEntrytype == Raldero.Types.Enums.Eintragstypen.RehaTherapeutischeBetreuung,
-					IstVerlausErfolgskontrolle = Parent.EditEntrytype == (int)Raldero.Types.Enums.BetreuungsverlaufEintragsart.Erfolgskontrolle
+					IstVerlausErfolgskontrolle = Parent.EditEntrytype == Raldero.Types.Enums.Eintragstypen.VerlaufsErfolgskontrolle
 				};
 			}
 		}
@@ -168,7 +168,7 @@ namespace Priletra.life
 			return true;
 		}
 
-		private void UpdateTnEntries(Data.QlDataContext db)
+		private void UpdateTnEntries(Priletra.life.data.QlDataContext db)
 		{
 			// The IDs are longs turned into strings and placed directly into the IN list. Only the
 			// theme name travels as a parameter, and a null name is written as NULL.
@@ -187,7 +187,7 @@ namespace Priletra.life
 				// progress value is an integer division, so for 1000 done out of 1500 remaining it
 				// gives 0.
 				EntryBids.RemoveAll(x => Current.Contains(x));
-				MainModule.UpdateSplashScreenProgress(EntryBids.Count.SelectCase("Wird abgeschlossen...", "Ein Eintrag verbleibt...", "{} Einträge verbleiben...") ?? "", EntryBids.Count == 0 ? 0 : Current.Length / EntryBids.Count);
+				MainModule.UpdateSplashScreenProgress(Priletra.common.MainClass.SelectCase(EntryBids.Count, "Wird abgeschlossen...", "Ein Eintrag verbleibt...", "{} Einträge verbleiben...") ?? "", EntryBids.Count == 0 ? 0 : Current.Length / EntryBids.Count);
 			}
 		}
 

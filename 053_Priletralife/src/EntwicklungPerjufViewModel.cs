@@ -9,5 +9,7 @@ namespace Priletra.life
     public class EntwicklungPerjufViewModel : WeitereEntwicklungItemViewModel, IAuftragstypAbhängig
     {
         public IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.PerjuF_H };
+        /// <summary>The remarks of the personal recommendations, stored as PostVermittlungBemerkung.</summary>
+        public string PersBemerkungen { get => PostVermittlungBemerkung; set => PostVermittlungBemerkung = value; }
     }
 }

@@ -9,5 +9,7 @@ namespace Priletra.life
     {
         public System.Collections.Generic.IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BaE };
         public override string Title => "Abschlussergebnis BaE";
+        /// <summary>The activity area text, stored in String1.</summary>
+        public string Tätigkeitsbereich { get => String1; set => String1 = value; }
     }
 }

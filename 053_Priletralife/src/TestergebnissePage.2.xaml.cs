@@ -70,8 +70,8 @@ namespace Priletra.life
 			AddMenuItem(this.CloseAndSaveActionMenu, Strings.SaveAndCloseActionMenu, Icons.SaveClose, false, IconColors.Neutral, IconColors.DarkGreen);
 			AddMenuItem(this.CancelActionMenu, Strings.CancelActionMenu, Icons.Cancel, false, IconColors.Red, IconColors.DarkGreen);
 			AddMenuItem(AddEntryCommand, Strings.AddItemActionMenuTE, Icons.ItemNew, true, IconColors.Neutral, IconColors.DarkGreen);
-			AddMenuItem(EditEntryCommand, Strings.EditItemActionMenuTE, Icons.ItemEdit, disabled: false, IconColors.Yellow, IconColors.DarkGreen);
-			AddMenuItem(DeleteEntryCommand, Strings.DeleteItemActionMenuTE, Icons.Delete, disabled: false, IconColors.Red, IconColors.DarkGreen);
+			AddMenuItem(EditEntryCommand, Strings.EditItemActionMenuTE, Icons.ItemEdit, false, IconColors.Yellow, IconColors.DarkGreen);
+			AddMenuItem(DeleteEntryCommand, Strings.DeleteItemActionMenuTE, Icons.Delete, false, IconColors.Red, IconColors.DarkGreen);
 			AddMenuItem(CopyEntryCommand, Strings.CopyItemActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
 			AddMenuItem(ÜbernahmeEntryCommand, Strings.ImportActionMenuTE, Icons.Copy, true, IconColors.DarkblueDark, IconColors.DarkGreen);
 		}
@@ -228,7 +228,8 @@ namespace Priletra.life
 				var Data = db.EntryBase.OfType<Testergebnisse>();
 				// Only non-deleted results of the current Mandant with a non-empty Kategorie
 				// provide suggestions. The Contains check skips values already in the list.
-				foreach (var KAT in Data.Where(TE => TE.Teilnahmeverlauf.Auftrag.MandantenID == MainModule.ActMandant?.ID && !TE.TechDaten.Geloescht && TE.Kategorie != "" && TE.Kategorie != null).Select(TE => TE.Kategorie).Distinct().ToArray())
+				var actMandantId = MainModule.ActMandant?.ID;
+				foreach (var KAT in Data.Where(TE => TE.Teilnahmeverlauf.Auftrag.MandantenID == actMandantId && !TE.TechDaten.Geloescht && TE.Kategorie != "" && TE.Kategorie != null).Select(TE => TE.Kategorie).Distinct().ToArray())
 					if (!ErgebnisKategorieListe.Contains(KAT)) this.ErgebnisKategorieListe.Add(KAT);
 			}));
 		}

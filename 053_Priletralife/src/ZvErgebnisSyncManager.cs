@@ -26,18 +26,16 @@ namespace Priletra.life
             {
                 var AbschlussZVs = await db.Zielvereinbarungen
                     .Where(x => x.TeilnahmeverlaufID == TeilnahmeverlaufID 
-                        && x.TechDaten.Geloescht == false && x.TechDaten.Gesperrt == false
-                        && x.Art == (int)ZielvereinbarungsArt.Abschluss)
-                    .SortByLastTime().ToArrayAsync();
+                        && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false
+                        && x.LuVTyp == (int)LuvTypen.Abschluss)
+                    .OrderBy(x => x.TechDaten.GeaendertDatum ?? x.TechDaten.ErstelltDatum).ToArrayAsync();
                 // With several final agreements the last one after sorting wins; none means
                 // nothing is changed or saved.
                 Priletra.life.data.EntityClasses.Zielvereinbarungen AbschlussZV = AbschlussZVs.LastOrDefault();
 
                 if (AbschlussZV != null)
                 {
-                    // Only participant-side contents are used; client contents are never carried
-                    // over.
-                    var ZielvereinbarungInhaltQuery = db.ZielvereinbarungenInhalte.Where(x => x.ZielvereinbarungID == AbschlussZV.ID && x.IstAuftragsgeber == false);
+                    var ZielvereinbarungInhaltQuery = db.ZielvereinbarungenInhalte.Where(x => x.ZielvereinbarungID == AbschlussZV.ID);
 
                     // Collects whether any content was taken over, so the database is written only
                     // when something changed.
