@@ -235,7 +235,28 @@ namespace Priletra.life.Ziele
         /// <param name="e">The <see cref="System.Windows.Input.ExecutedRoutedEventArgs" /> instance containing the event data.</param>
         private void GetFeinzielCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            Dialog.ShowSelectDialog<FeinzielViewModel[]>(typeof(FeinzielePage), "Feinziel auswählen", GetFeinzielCommand_Do);
+            Dialog.ShowSelectDialog<Content.Doku.Feinziele.ViewModels.FeinzielViewModel[]>(typeof(FeinzielePage), "Feinziel auswählen", GetFeinzielCommand_Do);
+        }
+
+        /// <summary>
+        /// Takes the tasks of the chosen fine goals into the task table of the selected agreement
+        /// with the same responsibility (else the first one); the new rows are saved like typed ones.
+        /// </summary>
+        private void GetFeinzielCommand_Do(Content.Doku.Feinziele.ViewModels.FeinzielViewModel[] Feinziele)
+        {
+            var zv = PageViewModel.SelectedZv;
+            var tables = zv?.ZielvereinbarungFields.OfType<ZvAufgabenTableRow>().ToArray();
+            if (Feinziele == null || tables is not { Length: > 0 }) return;
+            var ids = Feinziele.Select(x => x.Id).ToArray();
+            foreach (var aufgabe in db.FeinzieleAufgaben.AsNoTracking().Where(x => ids.Contains(x.FeinzielID) && !x.TechDaten.Geloescht).OrderBy(x => x.Reihenfolge).ToArray())
+            {
+                var art = int.TryParse(aufgabe.Ausfuehrender, out var a) ? (AufgabenArten)a : default;
+                var table = tables.FirstOrDefault(x => x.Ausführender == art) ?? tables[0];
+                table.AddSubItem(new ZvAufgabenRow(table.Header, zv, null, table.BasiskompetenzID, table.AlternativeID, art, table.SharedSizeGroup, table.MinHeight, table.MaxHeight)
+                {
+                    Value = new ZvAufgabenRow.AufgabeContent { Aufgabe = aufgabe.Aufgabe, Ergebnis = aufgabe.Ergebnis, Status = aufgabe.Status }
+                });
+            }
         }
 
         #endregion GetFeinzielCommand
@@ -420,7 +441,7 @@ namespace Priletra.life.Ziele
             }
             else if (Parse(e.Parameter.ToString()))
             {
-                await PrintLuv(preview: false, beurteilung: true, zv);
+                await PrintLuv(Preview: false, Design: false, zv);
             }
             else
             {
@@ -566,7 +587,7 @@ namespace Priletra.life.Ziele
             // Alte Vorlage löst die simple Druckoberfläche aus.
             if (!useRemoteTemplate)
             {
-                await PrintLuv(preview: preview, beurteilung: false, zv);
+                await PrintLuv(Preview: preview, Design: false, zv);
             }
 
             config.ClearBusy();

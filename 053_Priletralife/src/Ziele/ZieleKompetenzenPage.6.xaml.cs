@@ -112,7 +112,7 @@ namespace Priletra.life.Ziele
                         db.SaveChanges();
                         // The entry links are removed only after SaveChanges has succeeded. If
                         // saving throws, the parent-goal assignments stay in place.
-                        AsyncHelper.RunSync(async () => await EntryLinksController.RemoveEntries(ZV.ID, Links.Select(x => x.ID)));
+                        AsyncHelper.RunSync(async () => await EntryLinksController.RemoveEntries(ZV.ID, Links.Select(x => x.Id)));
                         // The report page shows reviews, so it is only marked for reload when this
                         // deletion actually flagged some.
                         if (AssocLuv.Any()) 

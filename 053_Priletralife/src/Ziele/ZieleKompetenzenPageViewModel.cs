@@ -499,7 +499,7 @@ namespace Priletra.life.Ziele
                         k.EnumID,
                         Individuell = db.AufträgeKompetenzen.Where(x => x.AuftragID == auftragId && x.ZieleKompetenzen && x.TechDaten.Geloescht == false && x.KompetenzID == k.ID).FirstOrDefault(),
                     })
-                    .Where(x => (useOwnKompetenzen == false && x.Art == (int)KompetenzArten.Schulzeugnis) || x.Individuell.IndividuelleBezeichnung != null)
+                    .Where(x => (useOwnKompetenzen == false && x.Art == (int)Kompetenzart.Basiskompetenz) || x.Individuell.IndividuelleBezeichnung != null)
                     .OrderBy(k => k.ID)
                     .ThenBy(k => k.EnumID)
                     .ThenBy(k => k.MandantID)

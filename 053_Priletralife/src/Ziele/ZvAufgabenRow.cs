@@ -30,6 +30,16 @@ namespace Priletra.life.Ziele
 {
     public class ZvAufgabenRow : ZvDbRow<ZvAufgabenRow.AufgabeContent>
     {
+        /// <summary>
+        /// A row of a task read with the agreement: the values seed the row without another read.
+        /// </summary>
+        public ZvAufgabenRow(string Header, Zielvereinbarung ParentZv, int? AufgabeID, int? BasiskompetenzID,
+            int? AlternativeKompetenzId, AufgabenArten Art, string Aufgabe, string Ergebnis, int? Status, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
+            : this(Header, ParentZv, AufgabeID, BasiskompetenzID, AlternativeKompetenzId, Art, SharedSizeGroup, MinHeight, MaxHeight)
+        {
+            InitValue(new AufgabeContent { Aufgabe = Aufgabe, Ergebnis = Ergebnis, Status = Status });
+        }
+
         public ZvAufgabenRow(string Header, Zielvereinbarung ParentZv, int? AufgabeID, int? BasiskompetenzID,
             int? AlternativeKompetenzId, AufgabenArten Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100) : base(
             Header, ParentZv, AtomicAufgaben.CreateAtomicValue(new AufgabenID()
@@ -296,7 +306,7 @@ namespace Priletra.life.Ziele
 
         public override string TokenFieldName => "Aufgaben";
 
-        public override DynamicPropertyToken<TokenBase> CreateToken(Raldero.Tokens.Tokenizer Tokenizer)
+        public override DynamicPropertyToken<ZvAufgabeToken> CreateToken(Raldero.Tokens.Tokenizer Tokenizer)
         {
             // Uses the display name of the attribute matching the page's order type, and falls
             // back to the enum name when none matches.
@@ -397,7 +407,7 @@ namespace Priletra.life.Ziele
                     SaveAsNew = true;
                 }
 
-                return CreateQuerys(AtomicDBTable.ZielvereinbarungenAufgaben, UniqueValue,
+                return CreateQuerys<AufgabenID, AtomicAufgaben>(AtomicDBTable.ZielvereinbarungenAufgaben, UniqueValue,
                     "[Aufgabe], [Status], [Ergebnis]", x =>
                     {
                         string[] strings = x.Split('\u001E');

@@ -162,7 +162,7 @@ namespace Priletra.life.Ziele
 		#endregion
 
 		#region MicroTokens
-		public override DynamicPropertyToken<TokenBase> CreateToken(Tokenizer Tokenizer)
+		public override DynamicPropertyToken<ZvAufgabeZustToken> CreateToken(Tokenizer Tokenizer)
 		{
 			// Picks the display name for the page's order type; SingleOrDefault throws if more
 			// than one attribute matches that type, and the enum name is used when none matches.
@@ -171,7 +171,7 @@ namespace Priletra.life.Ziele
 			string Zuständigkeit = zustAttribute?.Name ?? Ausführender.ToString();
 
 			return createToken(
-				new ZvAufgabenZustToken(Tokenizer)
+				new ZvAufgabeZustToken(Tokenizer)
 				{
 					Aufgaben = new ListToken<ZvAufgabeToken>(Tokenizer,
 						SubItems.Where(x => !string.IsNullOrWhiteSpace(x.Aufgabe))
