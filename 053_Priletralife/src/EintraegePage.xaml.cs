@@ -597,7 +597,7 @@ namespace Priletra.life
             {
                 // First throws if a preselected parent is missing from the returned link data.
                 var dataLinkVm = AsyncHelper.RunSync(async () =>
-                    await elc.GetEntryLinkDataAsync(target, false)).First(e => e.ParentEntryId == preselectedParent.ParentEntryId && e.ParentEntryType == preselectedParent.ParentEntryType);
+                    await elc.GetEntryLinkDataAsync(target, false)).First(e => e.ParentEntryId == preselectedParent.Item1 && e.ParentEntryType == preselectedParent.Item2);
 
                 displayItems.Add(dataLinkVm);
             }

@@ -646,8 +646,8 @@ namespace Priletra.life
                     {
                         var Needed = EinträgePageViewModel.EintragstypTnStatusMapping[Eintragsart];
                         var OwnInfo = MainModule.TeilnehmerOperations.GetActiveRegistration();
-                        bool OwnIsActivePhase = OwnInfo.Status == (int)TeilnahmearchivStatus.Teilnehmer || OwnInfo.Status == (int)TeilnahmearchivStatus.Teilnehmer_Tnv;
-                        bool OwnIsWaitPhase = OwnInfo.Status == (int)TeilnahmearchivStatus.Warteliste;
+                        bool OwnIsActivePhase = OwnInfo.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
+                        bool OwnIsWaitPhase = OwnInfo.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
 
                         if (OwnIsActivePhase)
                         {
@@ -1165,22 +1165,22 @@ namespace Priletra.life
                 SetValue<EntryLinkDataViewModel[]>(value);
             }
         }
-        public (long Id, EntryType Type)[] EditedParents
+        public (long, EntryType)[] EditedParents
         {
-            get => GetValue<(long Id, EntryType Type)[]>(nameof(EditedParents));
+            get => GetValue<(long, EntryType)[]>(nameof(EditedParents));
             set
             {
-                SetValue<(long Id, EntryType Type)[]>(value);
+                SetValue<(long, EntryType)[]>(value);
             }
         }
 
         [ChangeTrackerExclude]
-        public (long Id, EntryType Type)[] PreselectedParents
+        public (long, EntryType)[] PreselectedParents
         {
-            get => GetValue<(long Id, EntryType Type)[]>(nameof(PreselectedParents));
+            get => GetValue<(long, EntryType)[]>(nameof(PreselectedParents));
             set
             {
-                SetValue<(long Id, EntryType Type)[]>(value);
+                SetValue<(long, EntryType)[]>(value);
             }
         }
 
@@ -1485,10 +1485,10 @@ namespace Priletra.life
         /// </summary>
         internal async void ApplyFirstGesprächspartnerAsync()
         {
-            var Mitarbeiter = (await Dialog.ShowSelectDialogAsync<MitarbeiterPage.SimpleMitarbeiter>(typeof(MitarbeiterPage), Raldero.Components.Extensions.StringExtensions.FromResourceKey("Dialog.Mitarbeiter.MussGesprächspartnerSeinErlaeuterung"), false))?.ID;
+            var Mitarbeiter = (await Task.FromResult(Dialog.ShowSelectDialog<MitarbeiterPage.SimpleMitarbeiter>(typeof(MitarbeiterPage), "Ein Mitarbeiter muss Gesprächspartner sein", false)))?.ID;
 
             if (Mitarbeiter == null) //Falls diese Methode verschoben wird: Invoke einbauen
-                Dialog.MsgBoxAsync(Translater.GesprächspartnerFehlt, Translater.GesprächspartnerFehltErläuterung, "ok");
+                Msg.Show("Gesprächsnotiz", "Gesprächspartner fehlt", "Es wurde kein Mitarbeiter als Gesprächspartner ausgewählt. Ein Mitarbeiter muss Gesprächspartner sein.", MsgButtons.OK, MsgIcons.Error);
             else
                 AddPartner([(int)Mitarbeiter], EintragGespächspartnerArt.Mitarbeiter);
         }

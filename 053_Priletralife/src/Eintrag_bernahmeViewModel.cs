@@ -119,7 +119,7 @@ namespace Priletra.life
 
                 var arbeitszeit = new ArbeitszeitenContainer(SelectedEntry.DbEntry.TeilnahmeverlaufID);
                 int UeValue = MerkmaleManager.GetUeFaktorTnv(SelectedEntry.DbEntry.TeilnahmeverlaufID);
-                var LeistungenVm = new LeistungenPageViewModel();
+                var LeistungenVm = new LeistungenPageViewModel(Priletra.life.Content.Doku.LeistungenPageMode.SingleTn);
                 // The participation is loaded with its contract type because the special-contract
                 // decision below depends on it; a missing participation throws and ends in the
                 // catch.
@@ -127,8 +127,8 @@ namespace Priletra.life
                     .Include(x => x.Auftrag).ThenInclude(x => x.Typ)
                     .SingleOrDefaultAsync(x => x.ID == SelectedEntry.TeilnahmeverlaufId)
                     ?? throw new ArgumentException($"Teilnahme-Id {SelectedEntry.TeilnahmeverlaufId} nicht vorhanden.");
-                bool isAsaFlex = CurrentTn.Auftrag.Typ.IsAuftragstyp(Auftragstyp.MitgliedAsaFlex,
-                    Auftragstyp.MitgliedAsaFlexKlein);
+                bool isAsaFlex = AufträgeManager.GetAuftragstyp(CurrentTn.Auftrag.Typ) is Auftragstyp.MitgliedAsaFlex
+                    or Auftragstyp.MitgliedAsaFlexKlein;
 
                 await LeistungenVm.ResolveTnAbrechnungModus(CurrentTn);
                 await LeistungenVm.LoadDataAsync();
@@ -151,7 +151,7 @@ namespace Priletra.life
                     var leistungsVm = LeistungenVm.CurrentViewModel.CreateNewLeistungViewModel(CurrentTn,
                         IstLBRAktiv ? Leistungsart.Qualifizierung : Leistungsart.Beratung, LeistungenVm.CurrentViewModel.DefaultVmParameters,
                         NewLeistung);
-                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(leistungsVm);
+                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(leistungsVm, null);
                     EditLeistung.Leistung.GroupReferenceDate = SelectedEntry.Datum.Date;
                     EditLeistung.Leistung.ÜbernahmeArbeitszeiten = arbeitszeit;
                     EditLeistung.Leistung.ÜbernahmeUE = UeValue;
@@ -197,13 +197,13 @@ namespace Priletra.life
                             $"Die zugeordnete Leistung mit der ID {SelectedEntry.LeistungID} wurde nicht gefunden.");
 
                     // Prüfen ob frozen.
-                    var isFrozen = LeistungenManager.Instance.GetFrozenTnEntries(leistung).Any();
+                    var isFrozen = LeistungenManager.Instance.GetFrozenTnEntries([leistung]).Any();
 
                     // ViewModel erzeugen, EditViewModel erzeugen.
                     var leistungsVm = LeistungenVm.CurrentViewModel.GetLeistungViewModel(leistung,
                         LeistungenVm.CurrentViewModel.DefaultVmParameters);
 
-                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(leistungsVm);
+                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(leistungsVm, null);
                     EditLeistung.Leistung.IsFrozen = isFrozen;
 
                     EditLeistung.Leistung.ÜbernahmeArbeitszeiten = arbeitszeit;
@@ -233,7 +233,7 @@ namespace Priletra.life
                 }
                 else
                 {
-                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(SelectedEntry.LinkedLeistung);
+                    EditLeistung = LeistungenVm.CurrentViewModel.CreateNewEditViewModel(SelectedEntry.LinkedLeistung, null);
                 }
 
                 // If AsaFlex create the relatedLeistungEditViewModel or take the existing one.
