@@ -218,7 +218,7 @@ namespace Priletra.life
             // name otherwise.
             return $"Wv.: {Eintrag.EintragsartString} \"{Eintrag.Thema}\"" + (
             TnData.IsFall ? "; " + TnData.FallData.Fallbezeichnung
-            : "; " + TnData.Data.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.Normal)
+            : "; " + TnData.Data.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.VornameNachname)
             );
         }
 
@@ -227,7 +227,7 @@ namespace Priletra.life
             // This is HTML. The first paragraph is the case name or the participant name, and the
             // second is the contract display name, which is added only when it is non-blank.
             return "<p>" + (TnData.IsFall ? $"Fall: {TnData.FallData.Fallbezeichnung}"
-            : TnData.Data.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.NVorname)) + "</p>" + (
+            : TnData.Data.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.NachnameVorname)) + "</p>" + (
             string.IsNullOrWhiteSpace(ActiveRegistration?.Auftrag?.Anzeigename) ? string.Empty : "<p>" + ActiveRegistration.Auftrag.Anzeigename + "</p>"
             );
 
@@ -264,9 +264,9 @@ namespace Priletra.life
                 // and B this gives "Telefongespräch zwischen Tn und A, sowie B".
                 Beschreibung = GesprächsNotiz.Kommunikationsart switch
                 {
-                    (int)data.TypedViewClasses.KommunikationsartTypedView.Telefon => $"Telefongespräch zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
-                    (int)data.TypedViewClasses.KommunikationsartTypedView.KorrespondenzPostalisch => $"Schriftliche Korrespondenz zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
-                    (int)data.TypedViewClasses.KommunikationsartTypedView.KorrespondenzEMail => $"E-Mail-Korrespondenz zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
+                    (int)Raldero.Types.Enums.GesprächsArten.Telefonisch => $"Telefongespräch zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
+                    (int)Raldero.Types.Enums.GesprächsArten.Post => $"Schriftliche Korrespondenz zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
+                    (int)Raldero.Types.Enums.GesprächsArten.EMail => $"E-Mail-Korrespondenz zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}",
                     _ => $"Gespräch zwischen Tn und {GesprächsNotiz.PartnerEigen}{(string.IsNullOrWhiteSpace(GesprächsNotiz.PartnerFremd) ? string.Empty : ", sowie " + GesprächsNotiz.PartnerFremd)}"
                 };
 
@@ -285,11 +285,11 @@ namespace Priletra.life
             if (EMAW)
             {
                 // The right checked belongs to the mailbox page ("Emaw_NEW"), not to this page.
-                if (RightManager.AllowCommand(GetPageName(typeof(PostfachPageBase)), "Emaw_NEW", PostfachPageBase.get_Zuständigkeitart(GetPageName(typeof(PostfachPageBase)), false)))
+                if (MainModule.RightManager().AllowCommand(nameof(PostfachPageBase), "Emaw_NEW", PostfachPageBase.get_Zuständigkeitart(nameof(PostfachPageBase), false)))
                 {
                     if (new emawUi.EmawWizardWindow(ActiveRegistration
-                        , emawUi.EmawSendTypes.NewMess | emawUi.EmawSendTypes.Dokumentation
-                        , [Subject, Body]
+                        , emawUi.EmawSendTypes.Mitteilung
+                        , new object[] { Subject, Body }
                     ).ShowDialog(false) == true)
                     {
                         Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.Ok, MsgIcons.Ok);
@@ -784,7 +784,7 @@ namespace Priletra.life
                 }
                 else
                 {
-                    Ql.Logging.Log.Error("EintraegePage::EditWindow_OkButtonClicked - ViewModel.AnwesenheitAbgleichVm is NULL");
+                    Log.Error("EintraegePage::EditWindow_OkButtonClicked - ViewModel.AnwesenheitAbgleichVm is NULL");
                 }
 
                 EditWindow.Close();
@@ -968,7 +968,7 @@ namespace Priletra.life
             // An entry is kept only if its type may be viewed, and only if the current user
             // created it or the rights guard allows all entries of that type.
             if (ViewModel.AllowedViewTypes.Contains(data.Eintragsart))
-                if (data.TechDaten.ErstelltUser == MainModule.ActUser.Acronym || MainModule.RightManager() is Managers.Permissions.RightsGuard && ((Managers.Permissions.RightsGuard)MainModule.RightManager()).AllowViewAllEntries(typeof(EintraegePage), data.Eintragsart))
+                if (data.TechDaten.ErstelltUser == MainModule.ActUser.Acronym || MainModule.RightManager() is Managers.Permissions.RightsGuard && ((Managers.Permissions.RightsGuard)MainModule.RightManager()).AllowViewAllEntries(typeof(EintraegePage), new object[] { data.Eintragsart }))
                     ViewModel.Entries.Add(data);
         }
 
@@ -1292,7 +1292,7 @@ namespace Priletra.life
                 // A static topic asks only when it is already used by entries. Yes rewrites them,
                 // No saves the topic alone, and any other answer reverts the row.
                 if (Row.AffectedEntryIDs?.Any() ?? false)
-                    switch (Msg.Show("Themenliste", "Massenaktualisierung", $"Möchten Sie, dass Ihre Änderung auf {Row.AffectedEntriesCount.GetValueOrDefault().SelectCase("", "den einen Tn-Eintrag", "die {} Tn-Einträge")} angewandt wird? D.h. das Feld \"Thema\" bei den betroffenen Einträgen wird mit dem neuen Wert überschrieben. Dieser Vorgang kann nicht rückgängig gemacht werden.", MsgButtons.Yes | MsgButtons.No, MsgIcons.Question, MsgResult.No))
+                    switch (Msg.Show("Themenliste", "Massenaktualisierung", $"Möchten Sie, dass Ihre Änderung auf {Priletra.common.MainClass.SelectCase(Row.AffectedEntriesCount.GetValueOrDefault(), "", "den einen Tn-Eintrag", "die {} Tn-Einträge")} angewandt wird? D.h. das Feld \"Thema\" bei den betroffenen Einträgen wird mit dem neuen Wert überschrieben. Dieser Vorgang kann nicht rückgängig gemacht werden.", MsgButtons.Yes | MsgButtons.No, MsgIcons.Question, MsgResult.No))
                     {
                         case MsgResult.Yes:
                             saveToDB = true;

@@ -9,6 +9,15 @@ namespace DevExpress.Xpf.Grid
     {
         public int RowHandle { get; set; }
     }
+    public partial class RowEventArgs : RoutedEventArgs
+    {
+        public int RowHandle { get; set; }
+        public object Row { get; set; }
+    }
+    public partial class TableView
+    {
+        public event EventHandler<RowEventArgs> RowUpdated;
+    }
     public partial class RowEditStartedEventArgs : RoutedEventArgs
     {
         public int RowHandle { get; set; }
