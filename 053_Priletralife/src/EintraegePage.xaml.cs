@@ -212,6 +212,21 @@ namespace Priletra.life
             return $"Eintrag vom {Eintrag.ErstelltZeit:d}|{Eintrag.ErstelltKürzel.ToUpper()} zum Thema \"{Eintrag.Thema}\"";
         }
 
+        /// <summary>
+        /// Support tool: entries copied to another participation may still point at the service of
+        /// the original one; such links are removed, so each service stays with its own entry.
+        /// </summary>
+        private void FixCopiedLeistungen(object sender, RoutedEventArgs e)
+        {
+            using var context = ConnectionManager.NewDataContext(nameof(FixCopiedLeistungen));
+            var wrong = context.EintraegeBase.Where(x => x.LeistungID != null && context.Leistungen.Any(l => l.ID == x.LeistungID && l.TeilnahmeverlaufID != x.TeilnahmeverlaufID)).ToArray();
+            foreach (var entry in wrong)
+                entry.LeistungID = null;
+            context.SaveChanges();
+            Msg.Show("Leistungszuordnung", "Prüfung abgeschlossen", $"{wrong.Length} Einträge verwiesen auf die Leistung einer anderen Teilnahme; diese Zuordnungen wurden entfernt.", MsgButtons.OK, MsgIcons.Information);
+            RefreshData();
+        }
+
         private string GenerateEintragTitel(EintragViewModel Eintrag)
         {
             // Example: Wv.: Notiz "Thema"; followed by the case name for cases, or the participant
