@@ -196,11 +196,11 @@ namespace Priletra.life
                     , true
                     , GenerateEintragTitel(selectedEntry)
                     , selectedEntry.Datum
-                    , endzeit: null
-                    , allDay: true
-                    , erinnerung: GenerateEintragText()
-                    , erinnerung_im_voraus: new TimeSpan(0, 15, 0)
-                    , defaultJournalCompany: "wiedervorlage"
+                    , Endzeit: null
+                    , Ganztagstermin: true
+                    , Beschreibung: GenerateEintragText()
+                    , Erinnerung: new TimeSpan(0, 15, 0)
+                    , KategorisierungContains: "wiedervorlage"
                 );
             }
         }

@@ -514,7 +514,7 @@ namespace Priletra.life.Ziele
                         r.MandantID,
                         IstIndividuell = useOwnKompetenzen,
                         r.Individuell!.LuvEmaw,
-                        r.Individuell!.Luv,
+                        Luv = r.Individuell!.LuvNichtEmaw,
                         r.Bezeichnung,
                     })
                     .ToList()   // Trennt den EF-Code von dem weiteren Code

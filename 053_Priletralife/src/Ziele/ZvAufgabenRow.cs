@@ -306,7 +306,7 @@ namespace Priletra.life.Ziele
 
         public override string TokenFieldName => "Aufgaben";
 
-        public override DynamicPropertyToken<ZvAufgabeToken> CreateToken(Raldero.Tokens.Tokenizer Tokenizer)
+        public override DynamicPropertyToken CreateToken(Raldero.Tokens.Tokenizer Tokenizer)
         {
             // Uses the display name of the attribute matching the page's order type, and falls
             // back to the enum name when none matches.

@@ -162,7 +162,7 @@ namespace Priletra.life.Ziele
 		#endregion
 
 		#region MicroTokens
-		public override DynamicPropertyToken<ZvAufgabeZustToken> CreateToken(Tokenizer Tokenizer)
+		public override DynamicPropertyToken CreateToken(Tokenizer Tokenizer)
 		{
 			// Picks the display name for the page's order type; SingleOrDefault throws if more
 			// than one attribute matches that type, and the enum name is used when none matches.
@@ -175,7 +175,7 @@ namespace Priletra.life.Ziele
 				{
 					Aufgaben = new ListToken<ZvAufgabeToken>(Tokenizer,
 						SubItems.Where(x => !string.IsNullOrWhiteSpace(x.Aufgabe))
-							.Select(x => (ZvAufgabeToken)x.CreateToken(Tokenizer).Token).ToArray()),
+							.Select(x => ((DynamicPropertyToken<ZvAufgabeToken>)x.CreateToken(Tokenizer)).Token).ToArray()),
 					Art = new EnumToken<AufgabenArten>(Ausführender),
 					Zuständigkeit = new TextToken(Zuständigkeit)
 				}, Header);
