@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -640,6 +641,17 @@ namespace Priletra.life
                 this._LinkedLeistung = value;
                 this.OnLinkedLeistungChanged();
             }
+        }
+
+        /// <summary>
+        /// Loads the service that the lesson sync created for this lesson (source school lesson
+        /// documentation, source ID = this lesson).
+        /// </summary>
+        public void LoadLeistung()
+        {
+            using var db = ConnectionManager.NewDataContext(nameof(LoadLeistung));
+            var leistung = db.Leistungen.AsNoTracking().FirstOrDefault(x => x.Quelle == (int)Raldero.Types.Enums.LeistungserfassungQuellen.UnterrichtsdokuSchule && x.QuelleID == DbEntry.ID && !x.TechDaten.Geloescht);
+            LinkedLeistung = leistung == null ? null : new LeistungViewModel(leistung, AuftragContainer.AktivAuftrag?.Konfig?.IsLbrActive ?? false);
         }
 
         public LeistungPersonBaseViewModel RelatedLeistung
