@@ -25,6 +25,18 @@ public partial class ZvFoerderbedarfRow : ZvDbRow<string>
     {
     }
 
+    // The text is stored in ZielvereinbarungenFoerderbedarf under agreement, competence, type
+    // and alternative.
+    public ZvFoerderbedarfRow(string Header, Zielvereinbarung ParentZv, int? KompetenzID, int? KompetenzEnum, LuvTextTypen Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
+        : base(Header, ParentZv,
+            AtomicDBValue<string>.CreateAtomicValue(AtomicDBTable.ZielvereinbarungenFoerderbedarf, new Tuple<int, int?, int, int?>(ParentZv.ID, KompetenzID, (int)Art, KompetenzEnum), nameof(data.EntityClasses.ZielvereinbarungenFoerderbedarf.Inhalt)),
+            SharedSizeGroup, MinHeight, MaxHeight)
+    {
+        this.Art = Art;
+        KompetenzId = KompetenzID;
+        AlternativId = KompetenzEnum;
+    }
+
     /// <summary>
     /// Own competencies carry negative IDs (-7 is stored as alternative ID 7); the entry is keyed by
     /// agreement, competence, text kind and alternative ID.
