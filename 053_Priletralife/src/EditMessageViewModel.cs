@@ -800,7 +800,7 @@ namespace Priletra.life
                     // If the user, or the mailbox the user stands in for, is a recipient, the
                     // inbox is reloaded so the copy shows up.
                     if (Empfänger.OfType<LoadPostfachBenutzer>().Concat(Cc.OfType<LoadPostfachBenutzer>()).Any(x => x.ID == (MainModule.GetRightsManager()?.VertretungPostfach == true ? MainModule.GetRightsManager().User.UserId : MainModule.ActUser.UserId)))
-                        PageViewModel.MailBoxes.First(m => m.MailBoxType == PostfachType.Posteingang).LoadMessages();
+                        PageViewModel.MailBoxes.First(m => m.MailBoxType == PostfachType.Posteingang).LoadMessages(LoadOnlyNewMessages: true, SelectAfterLoad: false);
                 }
             }
             catch (Exception e)

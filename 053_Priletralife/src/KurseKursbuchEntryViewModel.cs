@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using ViewModelBase = Raldero.Components.UI.ViewModelBase;
 using System;
 using System.Collections.Generic;

@@ -46,6 +46,8 @@ namespace Priletra.life
         [COLUMN(EMAW.Ereignisse, "MaßnahmeCoSachID")]
         public Guid MassnahmeCoSachId { get; set; }
 
+        protected static int MandantenID => MainModule.ActMandant?.ID ?? 0;
+
         public new static IEnumerable<LoadEreignisCoSachIDs> Load(QlDataContext db)
         {
             return Load<LoadEreignisCoSachIDs>(db, [MainModule.ActMandant?.ID ?? 0]);

@@ -63,7 +63,7 @@ namespace Priletra.life
 
         public static IEnumerable<LoadPostfachBenutzer> Load(QlDataContext db)
         {
-            return LoadClassBase.Load<LoadPostfachBenutzer>(db, []);
+            return LoadClassBase.Load<LoadPostfachBenutzer>(db, Array.Empty<object>());
         }
 
 

@@ -200,10 +200,10 @@ namespace Priletra.life {
           }
         }, (o) => {
           if (o is Exception) {
-            MsgException.Show(Translations.Error, "Fehler bei Infromationsergänzung", o as Exception);
+            Msg.Show("Fehler", "Fehler bei Infromationsergänzung", (o as Exception).Message, o as Exception, MsgIcons.Error);
           }
           Collecting = false;
-          ViewModel.SetBusy();
+          ViewModel.ClearBusy();
         }, ViewModel.FlatDaten.ToArray());
       }
     }

@@ -83,7 +83,7 @@ namespace Priletra.life
             {
                 // ToArray runs the query right away, so the result no longer depends on the
                 // context after returning.
-                return Load<LoadEmawAnlagen>(db, EreignisID).Select(x => new EmawAnlagen() { Bezeichnung = x.Bezeichnung, DokumentID = x.DokumentID, DokumentTyp = x.DokumentTyp, Gesendet = x.Gesendet, Signiert = x.Signiert }).ToArray();
+                return Load<LoadEmawAnlagen>(db, [EreignisID]).Select(x => new EmawAnlagen() { Bezeichnung = x.Bezeichnung, DokumentID = x.DokumentID, DokumentTyp = x.DokumentTyp, Gesendet = x.Gesendet, Signiert = x.Signiert }).ToArray();
             }
         }
     }

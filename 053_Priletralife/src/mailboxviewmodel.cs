@@ -100,7 +100,7 @@ namespace Priletra.life
 
         private void MessageReceived(UserInfoMessage Data)
         {
-            if (Data.MessageType == UserInfoMessageType.MessageAdded)
+            if (Data.MessageType == UserInfoMessageTypes.Mails)
             {
                 LoadMessages(LoadOnlyNewMessages: true, SelectAfterLoad: false);
             }
@@ -229,13 +229,13 @@ namespace Priletra.life
                 {
                     ClearBusy();
                     Msg.Show(
-                        Caption: "Postfach",
-                        Title: "Fehler beim Laden",
-                        Message: "Beim Laden der Nachrichten im internen Postfach ist ein Fehler aufgetreten. Die Details geben weitere Auskunft über die Ursache der Fehlermeldung.",
-                        Buttons: MsgButtons.OK,
-                        Icon: MsgIcons.Exclamation,
-                        Default: MsgResult.OK,
-                        e: ex);
+                        WindowTitle: "Postfach",
+                        Caption: "Fehler beim Laden",
+                        DetailText: "Beim Laden der Nachrichten im internen Postfach ist ein Fehler aufgetreten. Die Details geben weitere Auskunft über die Ursache der Fehlermeldung.",
+                        MsgButton: MsgButtons.OK,
+                        MsgIcon: MsgIcons.Exclamation,
+                        DefaultButton: MsgResult.OK,
+                        LastException: ex);
                 }
                 else
                 {

@@ -1,3 +1,4 @@
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpf.WindowsUI;
 using Microsoft.EntityFrameworkCore.Storage;

@@ -86,7 +86,7 @@ namespace Priletra.life.Aw {
 
       // Refresh requests are grouped: 200 ms after the last request, and at most 1000 ms after the
       // first.
-      _RefreshDelay = new DelayedSubProcess(ProcessExecutionMode.InteractiveOnly, RefreshParantData, refreshDelay: 200, maxDelay: 1000);
+      _RefreshDelay = new DelayedSubProcess(ProcessExecutionMode.InteractiveOnly, RefreshParantData, StdDelay: 200, StdMaxDelay: 1000);
     }
 
     internal void SetParentPage(BasePage Page) {

@@ -908,7 +908,7 @@ namespace Priletra.life.Aw
         /// Propertyliste zum identifizieren
         /// </summary>
         private static readonly IEnumerable<PropertyInfo> AWProps = typeof(AnwesenheitTn).GetProperties()
-            .Where(x => x.CanRead && x.CanWrite && x.PropertyType != typeof(ObjectChangeTracker) && x.Name != nameof(AnwesenheitTn.LetzteAenderung) && !x.PropertyType.IsSubclassOf(typeof(CommonEntityBase)) && !x.PropertyType.IsSubclassOf(typeof(CommonValueTypeBase)) && (!x.PropertyType.IsGenericType || !x.PropertyType.GetInterfaces().Contains(typeof(IEnumerable))))
+            .Where(x => x.CanRead && x.CanWrite && x.PropertyType != typeof(ChangeTracker) && x.Name != nameof(AnwesenheitTn.LetzteAenderung) && !x.PropertyType.IsSubclassOf(typeof(CommonEntityBase)) && !x.PropertyType.IsSubclassOf(typeof(CommonValueTypeBase)) && (!x.PropertyType.IsGenericType || !x.PropertyType.GetInterfaces().Contains(typeof(IEnumerable))))
             .ToArray();
     }
 }

@@ -133,7 +133,7 @@ namespace Priletra.life.Aw
           InvalidateVisual,
           15,
           40,
-          dispatcherPriority: DispatcherPriority.Normal);
+          Priorität: DispatcherPriority.Normal);
       Loaded += (_, _) => { OverlayPanelLoaded(); };
       PreviewMouseUp += OpenContext;
       PreviewMouseMove += MouseCalc;

@@ -127,7 +127,7 @@ namespace Priletra.life.Aw
                 EmawWizardWindow Dialog = new EmawWizardWindow(ActiveRegistration, EmawSendTypes.Anwesenheit);
                 if (Dialog.ShowDialog(false) == true)
                 {
-                    Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK);
+                    Msg.ShowThread("EMAW-Nachricht versenden", Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Information);
                 }
             }
             else Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, "Keine Berechtigung", "Sie haben keine ausreichenden Berechtigungen, um EMAW-Nachrichten zu versenden.", MsgButtons.OK);

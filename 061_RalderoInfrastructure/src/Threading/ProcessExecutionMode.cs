@@ -68,6 +68,16 @@ namespace Raldero.Infrastructure.Threading
         SerialInvoke = Dispatcher,
         Local = Dispatcher,
         AlwaysDelayed = Dispatcher,
-        Default = Task
+        Default = Task,
+        // Written from their callers (053): Restart (a text editor's property refresh), DelayRestart and
+        // KeepInput (the mailbox view's update, combined) let each start replace the waiting one;
+        // Only (an event list's refresh) keeps the first waiting start; Wait (a participant search
+        // result) and Background (a course-book entry's end time) change bound models on the dispatcher.
+        Restart = HaltAndReview,
+        DelayRestart = HaltAndReview,
+        KeepInput = HaltAndReview,
+        Only = RunOnce,
+        Wait = Dispatcher,
+        Background = Dispatcher
     }
 }
