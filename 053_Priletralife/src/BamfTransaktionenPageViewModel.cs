@@ -347,7 +347,7 @@ namespace Priletra.life
 
 					// Each transaction gets its own temp subfolder, named by its ID, so files from
 					// different transactions do not mix.
-					var TempDir = Path.Combine(Raldero.Infrastructure.FileSystem.FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.InGe"), $"BAMF-Transaktion-{this.SelectedItem.ID}");
+					var TempDir = Path.Combine(FileSystemHelper.EnsureDirectory(Path.GetTempPath(), "Priletra.life.InGe"), $"BAMF-Transaktion-{this.SelectedItem.ID}");
 					var Prefix = this.SelectedItem.Datentyp.ToString();
 
 					// Request and response are opened independently, so only the one that exists
@@ -367,7 +367,7 @@ namespace Priletra.life
 				Raldero.Components.Dialogs.Dialog.Settings.Height = 450;
 				Raldero.Components.Dialogs.Dialog.Settings.ResizeMode = System.Windows.ResizeMode.CanResize;
 
-				Raldero.Components.Dialogs.Dialog.ShowDialog(new[] { new UICommand {Id = Raldero.Components.Dialogs.DialogResult.OK, Caption = "Bestätigen", IsDefault = true} }, "Transaktionsmeldungen", new LegacyTransactionView(), viewModel: this);
+				Raldero.Components.Dialogs.Dialog.ShowDialog(new[] { new UICommand {Id = Raldero.Components.Dialogs.DialogResult.Ok, Caption = "Bestätigen", IsDefault = true} }, "Transaktionsmeldungen", new LegacyTransactionView(), viewModel: this);
 			}
 		}
 

@@ -105,7 +105,7 @@ namespace Priletra.life
                 // GetFileName strips any directory parts from the stored name, so the file always
                 // lands in the temp subfolder. An existing file with the same name is overwritten
                 // by FileMode.Create.
-                string Filename = System.IO.Path.Combine(Raldero.Infrastructure.FileSystem.FileSystemHelper.EnsureDirectory(System.IO.Path.GetTempPath(), "Priletra.life.xml"), System.IO.Path.GetFileName(Meta.Dateiname));
+                string Filename = System.IO.Path.Combine(FileSystemHelper.EnsureDirectory(System.IO.Path.GetTempPath(), "Priletra.life.xml"), System.IO.Path.GetFileName(Meta.Dateiname));
 
                 FileStream Writer = new FileStream(Filename, FileMode.Create);
                 Writer.Write(Data, 0, Data.Length);

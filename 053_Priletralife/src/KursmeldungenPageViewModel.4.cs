@@ -1,3 +1,4 @@
+using IngeManager = Priletra.life.Managers.IngeManager;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.UI;
 using Raldero.bamf.inge;

@@ -1,3 +1,4 @@
+using IngeManager = Priletra.life.Managers.IngeManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

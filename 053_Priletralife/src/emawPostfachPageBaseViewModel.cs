@@ -135,7 +135,7 @@ namespace Priletra.life
             foreach (var kv in FilterQueryMappings)
                 if (kv.Value.IsAvailable())
                 {
-                    var Attribute = (DisplayAttribute)ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert(kv.Key, null, null, null);
+                    var Attribute = (DisplayAttribute)seltania.controlsWPF.ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert(kv.Key, null, null, null);
                     Filters.Add(new EmawFilterItemView
                     {
                         FilterType = kv.Key,

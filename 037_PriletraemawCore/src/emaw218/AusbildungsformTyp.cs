@@ -10,5 +10,8 @@ public enum AusbildungsformTyp
 {
     Integrativ,
 
-    Kooperativ
+    Kooperativ,
+    // Forms Priletra.life's cooperating-company data maps its own training forms to; the schemas here have no text for them.
+    Ausbildungsform_vollzeitschulisch,
+    Ausbildungsformausbildungsbegleitend
 }

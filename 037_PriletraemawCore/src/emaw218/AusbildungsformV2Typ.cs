@@ -15,4 +15,9 @@ public enum AusbildungsformV2Typ
     [XmlEnum("VAmB/betriebsnah")] VAmBbetriebsnah,
     
     [XmlEnum("Betrieblich begleitet")] Betrieblichbegleitet,
+    // Forms Priletra.life's cooperating-company data maps its own training forms to; the schemas here have no text for them.
+    Ausbildungsform_vollzeitschulisch,
+    Ausbildungsformausbildungsbegleitend,
+    VAE,
+    Se87,
 }

@@ -110,4 +110,6 @@ public enum BeendigungTyp {
     // Codes of the later eM@w list (since 17.07.2023) that Priletra.life's database upgrade adds; the schemas here have no text or number for them.
     k_A,
     SozialAbg,
+    // The exit wizard's reason after which the notice dates are required (Priletra.life); no text or number for it here either.
+    X_37__Vertrag_nach_Vollendung_auslaufend__nicht_Insolvenz,
 }

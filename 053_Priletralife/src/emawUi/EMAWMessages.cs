@@ -138,7 +138,15 @@ public enum EmawSendTypes
 
     NachweisFörderzielbereich = 82,
 
-    Unterbrechungszeitraum = 81
+    Unterbrechungszeitraum = 81,
+
+    // The report page's document kinds go out as the transfers they name; the two OAB kinds (with a
+    // cooperating company) have no event kind in the schemas, so their codes lie outside them.
+    TeilnehmerdokumentAusbildungPraktikumFachpraktikum = UebermittlungTeilnehmerDokumente,
+    TeilnehmerdokumentFachdienstKompetenzfeststellungBeschäftigung = UebermittlungTeilnehmerDokumente,
+    AusbildungsRelevantesDokument = AusbildungsvertragVonTraegerV2,
+    OabMassnahme = 100,
+    OabKleinmassnahme = 101
 }
 
 /// <summary>

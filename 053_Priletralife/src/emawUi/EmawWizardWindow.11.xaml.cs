@@ -25,6 +25,15 @@ using Formulare = Priletra.life.data.EntityClasses.Formulare;
 public partial class EmawWizardWindow : ThemedWindow
 {
     /// <summary>
+    /// The exit and destination reasons that may be sent, each with the text the message carries.
+    /// </summary>
+    public static readonly Tuple<BeendigungTyp, string>[] Beendigungstypen = XmlEnumTexte<BeendigungTyp>();
+    public static readonly Tuple<VerbleibTyp, string>[] Verbleibstypen = XmlEnumTexte<VerbleibTyp>();
+
+    private static Tuple<T, string>[] XmlEnumTexte<T>() where T : struct, Enum
+        => Enum.GetValues<T>().Select(x => Tuple.Create(x, System.Reflection.CustomAttributeExtensions.GetCustomAttribute<System.Xml.Serialization.XmlEnumAttribute>(typeof(T).GetField(x.ToString()))?.Name ?? x.ToString())).ToArray();
+
+    /// <summary>
     /// Validates an exit message and cancels the page change when a date, the termination reason or
     /// the destination reason is invalid.
     /// </summary>

@@ -395,7 +395,7 @@ public partial class EmawWizardWindow : ThemedWindow
         else if (SendType == EmawSendTypes.Korrektur)
         {
             EmawTyp.ereignis = ((KorrekturTyp)EmawTyp.ereignis!).ereignisneu;
-            SendType = EmawTyp.ereignis.art;
+            SendType = (EmawSendTypes)EmawTyp.ereignis.art;
             // Korrektur unwraps to the inner new event: the send type, reference ID, event kind
             // and event ID are all taken from that inner event, so going back and forward again
             // starts from the uncorrected message. SendType is switched first because later steps

@@ -227,7 +227,7 @@ public partial class EmawWizardWindow : ThemedWindow
                             Log.Info($"SIGN: {(string.IsNullOrWhiteSpace(EreignisDbEntity.Kunde.Kundennummer) ? "000A000000" : EreignisDbEntity.Kunde.Kundennummer)}-{DateTime.Now:yyyyMMdd-HHmmss-fff}-{EreignisDbEntity.EreignisArt}.{(string.IsNullOrWhiteSpace(anlage.DokumentTyp) ? "anlage" : anlage.DokumentTyp.ToLower())} EreignisID: {EreignisDbEntity.EreignisID} - Dokument ist bereits signiert.");
                             anlage.Signiert = true;
                         }
-                        else if (Priletra.life.Types.Signature.CanSign())
+                        else if (Priletra.life.Signature.CanSign())
                         {
                             // Signing loop. continue asks again when no PKCS7 certificate was
                             // obtained. break ends it after signing or when the user declines.
@@ -418,9 +418,9 @@ public partial class EmawWizardWindow : ThemedWindow
                                                         anlage.Signiert = App.DbSettings.EmawSignatureEnabled is false ||
                                                                           PdfUtilities.CheckSignature(fileStream);
                                                         if (anlage.Signiert == false &&
-                                                            Priletra.life.Types.Signature.CanSign())
+                                                            Priletra.life.Signature.CanSign())
                                                         {
-                                                            var signature = new Priletra.life.Types.Signature();
+                                                            var signature = new Priletra.life.Signature();
                                                             var signStruct = new
                                                             {
                                                                 SignUserId = Signature.GetSignUser().UserId,
@@ -693,13 +693,13 @@ public partial class EmawWizardWindow : ThemedWindow
                                     if (!db.IsInContext(bericht))
                                     {
                                         bericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        bericht.Status = (byte)EvaAuftragStatus.Emailed;
+                                        bericht.Status = (byte)Raldero.Types.Enums.Berichtsstatus.gesendet;
                                         bericht = db.Berichte.FirstOrDefault(x => x.ID == bericht.ID);
                                     }
                                     if (bericht is not null)
                                     {
                                         bericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        bericht.Status = (byte)EvaAuftragStatus.Emailed;
+                                        bericht.Status = (byte)Raldero.Types.Enums.Berichtsstatus.gesendet;
                                         BasePage.MustReload(typeof(BerichtePage));
                                     }
                                 }
@@ -719,12 +719,12 @@ public partial class EmawWizardWindow : ThemedWindow
                                     {
                                         bericht = db.Berichte.FirstOrDefault(x => x.ID == bericht.ID);
                                         bericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        bericht.Status = (byte)EvaAuftragStatus.Emailed;
+                                        bericht.Status = (byte)Raldero.Types.Enums.Berichtsstatus.gesendet;
                                     }
                                     if (bericht is not null)
                                     {
                                         bericht.EreignisID = EreignisDbEntity.EreignisID;
-                                        bericht.Status = (byte)EvaAuftragStatus.Emailed;
+                                        bericht.Status = (byte)Raldero.Types.Enums.Berichtsstatus.gesendet;
                                         BasePage.MustReload(typeof(BerichtePage));
                                     }
                                 }

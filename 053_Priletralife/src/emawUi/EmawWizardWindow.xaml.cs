@@ -296,6 +296,17 @@ public partial class EmawWizardWindow : ThemedWindow
     }
 
     /// <summary>
+    /// True when an event of one of the given kinds went to the BA for the participant and was
+    /// acknowledged (status OK, as for the registrations below); deleted events are skipped.
+    /// </summary>
+    private bool TnEreignisSent(Guid KundeCosachId, string[] EreignisArten)
+    {
+        return db.Ereignisse.AsNoTracking()
+                 .Any(erg => erg.Status == (int)Raldero.Types.Enums.EreignisStatus.OK && !erg.TechDaten.Geloescht &&
+                             EreignisArten.Contains(erg.EreignisArt) && erg.Kunde.CoSachID == KundeCosachId);
+    }
+
+    /// <summary>
     /// Counts every event type starting with "Anmeldung" plus "AGHAnmeldung", but never
     /// "AnmeldungKontakt". Deleted events are always skipped; by default only events with status
     /// Sent count, and IgnoreStatus drops that status filter.
@@ -303,7 +314,7 @@ public partial class EmawWizardWindow : ThemedWindow
     private bool TnAnmeldungExists(Guid KundeCosachId, bool IgnoreStatus = false)
     {
         return db.Ereignisse.AsNoTracking()
-                 .Where(erg => (IgnoreStatus || erg.Status == (int)EmawStatus.Sent) &&
+                 .Where(erg => (IgnoreStatus || erg.Status == (int)Raldero.Types.Enums.EreignisStatus.OK) &&
                                !erg.TechDaten.Geloescht &&
                                (erg.EreignisArt.StartsWith("Anmeldung") || erg.EreignisArt == "AGHAnmeldung") &&
                                erg.EreignisArt != "AnmeldungKontakt" &&

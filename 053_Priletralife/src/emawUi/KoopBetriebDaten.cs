@@ -253,7 +253,7 @@ namespace Priletra.life.emawUi
             }
             // Sorts open events before completed ones (nulls first, then false, then true) and
             // then by start date, using the completion flag that matches the event type.
-            this.Kooperationsbetriebe = Kooperationsbetriebe.OrderBy(x => Ereignistyp == EreignisType.KoopBetrieb ? x.KoopBetriebEreignis?.Erledigt : x.WechselAusbEreignis?.Erledigt).ThenBy(x => x.Zeitraum?.Von).ToArray();
+            this.Kooperationsbetriebe = Kooperationsbetriebe.OrderBy(x => Ereignistyp == EreignisType.Kooperationsbetrieb ? x.KoopBetriebEreignis?.Erledigt : x.WechselAusbEreignis?.Erledigt).ThenBy(x => x.Zeitraum?.Von).ToArray();
             Changed(nameof(Kooperationsbetriebe));
             // Null when no record is valid; the setter then writes nothing.
             this.SelectedKooperationsbetrieb = this.Kooperationsbetriebe.Where(x => x.IsValidAusbildung).FirstOrDefault();
