@@ -1458,6 +1458,8 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Close_2_16x24 = CloseIcon,
         Copy_16x24 = CopyIcon,
         GenAsistent_16x24 = WizardIcon,
+        Download = LinkToIcon,
+        Toggle = RefreshIcon,
     }
     public enum IconColors
     {

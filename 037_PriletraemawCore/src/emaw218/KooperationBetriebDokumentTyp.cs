@@ -14,4 +14,6 @@ public enum KooperationBetriebDokumentTyp {
     /// <remarks/>
     [System.Xml.Serialization.XmlEnumAttribute("Bescheinigung Ausbildereignung")]
     BescheinigungAusbildereignung,
+    // The report page's grant for social costs (Priletra.life); the schemas here have no text for it.
+    ZuschussSozialkosten,
 }

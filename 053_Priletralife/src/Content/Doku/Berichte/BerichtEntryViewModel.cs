@@ -54,6 +54,15 @@ namespace Priletra.life.Content.Doku.Berichte
 
 	    }
 
+	    public BerichtEntryViewModel(data.EntityClasses.Berichte Item) => ReadValues(Item);
+
+	   /// <summary>
+	   /// Asks before a report that holds an assessment is deleted; true lets the deletion go on.
+	   /// Silent skips the question.
+	   /// </summary>
+	   public Task<bool> BeforeRemoveBeurteilung(bool Silent)
+		   => Task.FromResult(Silent || Msg.Show("Berichte", "Beurteilung löschen", $"Der Bericht \"{Bezeichnung}\" enthält eine Beurteilung, die mit ihm gelöscht wird. Fortfahren?", MsgButtons.YesNo, MsgIcons.Question) == MsgResult.Yes);
+
 		/// <summary>
 		/// A new report starts with Id 0, which makes IsNew true, status Angelegt, today's date,
 		/// and a validity period that begins now with no end. CreateLater hides the document
@@ -342,7 +351,7 @@ namespace Priletra.life.Content.Doku.Berichte
 				   return res;
 			   
 			   if (!string.IsNullOrEmpty(Eigenschaften?.EmawArtDesDokuments))
-				   return Eigenschaften?.EmawArtDesDokuments.ParseEnum<AusbildungsvertragVonDokumentArtTyp>();
+				   return Enum.Parse<AusbildungsvertragVonDokumentArtTyp>(Eigenschaften.EmawArtDesDokuments);
 
 			   return null;
 			   
@@ -367,7 +376,7 @@ namespace Priletra.life.Content.Doku.Berichte
 				   return res;
 
 			   if (!string.IsNullOrEmpty(Eigenschaften?.EmawArtDokumentKoopBetrieb))
-				   return Eigenschaften?.EmawArtDokumentKoopBetrieb.ParseEnum<KooperationBetriebDokumentTyp>();
+				   return Enum.Parse<KooperationBetriebDokumentTyp>(Eigenschaften.EmawArtDokumentKoopBetrieb);
 
 			   return null;
 		   }
@@ -623,7 +632,7 @@ namespace Priletra.life.Content.Doku.Berichte
 		   if (!Equals(TnvId, Item.TeilnahmeverlaufID))
 			   Item.TeilnahmeverlaufID = TnvId;
 
-		   Item.SetPropertyString(Eigenschaften);
+		   PropertyManager.SetPropertyString(Item, Eigenschaften);
 
 		   WriteTechDaten(Item.TechDaten, TechDaten);
 	   }

@@ -401,7 +401,7 @@ namespace Priletra.life.Content.Doku.Berichte
                 var entry = BerichtEntryViewModel.Create(Raldero.Types.Enums.Berichtsarten.Bericht,
                                                          TnData.ActiveRegistration.ID,
                                                          title,
-                                                         saveImmediately: true);
+                                                         CreateLater: true);
 
 
                 reportSettings.ResultEntry = entry;
@@ -611,7 +611,7 @@ namespace Priletra.life.Content.Doku.Berichte
             // the export stream in the entry and saves it.
             IsExport = true;
             LastReportSettings = reportSettings;
-            Print(Raldero.Types.Enums.PrintDocument.Auswertungsediteur_Export, (int)orderId, collection, printVariables, true, IsDesignMode, printDefinitionSettings: settings);
+            Print(Raldero.Types.Enums.PrintDocument.Auswertungsediteur_Export, (int)orderId, collection, printVariables, true, IsDesignMode, DefinitionSettings: settings);
             MainModule.DeactivateSplashScreen();
         }
 

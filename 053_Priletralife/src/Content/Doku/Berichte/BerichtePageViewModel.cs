@@ -58,7 +58,7 @@ namespace Priletra.life.Content.Doku.Berichte
                 TnvId = Tn.ActiveRegistration.ID,
                 Eigenschaften = new BerichteEnhancedProperties
                 {
-                    EmawArtDokumentKoopBetrieb = Type == Berichtsarten.KooptionsBetrieb ? KooperationBetriebDokumentTyp.KooperationsVertragBetrieb.ToString() :
+                    EmawArtDokumentKoopBetrieb = Type == Berichtsarten.KooptionsBetrieb ? KooperationBetriebDokumentTyp.Kooperationsvertrag.ToString() :
                                                  Type == Berichtsarten.ZuschussKosten ? KooperationBetriebDokumentTyp.ZuschussSozialkosten.ToString() :
                                                  null,
                 },
@@ -190,7 +190,7 @@ namespace Priletra.life.Content.Doku.Berichte
 
                     // Without changes nothing is written, the change stamp stays as it was, and
                     // the result is still true.
-                    if (db.HasChanges(recursive: true))
+                    if (db.HasChanges())
                     {
                         DbItem.TechDaten.GeaendertDatum = DateTime.Now;
                         DbItem.TechDaten.GeaendertUser = IdentityManager.User.Acronym;
@@ -276,10 +276,9 @@ namespace Priletra.life.Content.Doku.Berichte
             await using QlDataContext db = ConnectionManager.NewDataContext("BerichtePageViewModel::loadData");
             // The IDs passed in are used only in admin mode; otherwise the identity's active
             // registrations decide which reports are visible.
-            var TnvIDs = ((AdminMode) ? ActiveRegistrationIDs : IdentityManager.ActiveRegistrationIDs);
+            var TnvIDs = ((AdminMode) ? ActiveRegistrationIDs : new[] { MainModule.TeilnehmerOperations.GetActiveRegistration()?.ID ?? -1 });
 
             TnBerichte = await db.Berichte.TagWith("BerichtePageViewModel::loadData")
-                            .Include(ber => ber.Bewertung)
                             .Where(x => TnvIDs.Contains(x.TeilnahmeverlaufID) && ((AdminMode) ? true : !x.TechDaten.Geloescht))
                             .OrderByDescending(x => x.Datum)
                             .ToArrayAsync(CancelToken);
@@ -299,6 +298,23 @@ namespace Priletra.life.Content.Doku.Berichte
         public override bool SaveData(SaveEventMessage data)
         {
             return false;
+        }
+
+        /// <summary>
+        /// Marks the report as deleted (TechDaten.Geloescht, as LoadDataAsync filters outside admin
+        /// mode) and takes it off the list.
+        /// </summary>
+        public async void LöscheBericht(BerichtEntryViewModel Item)
+        {
+            await using QlDataContext db = ConnectionManager.NewDataContext("BerichtePageViewModel::LöscheBericht");
+            if (await db.Berichte.SingleOrDefaultAsync(b => b.ID == Item.Id) is { } DbItem)
+            {
+                DbItem.TechDaten.Geloescht = true;
+                DbItem.TechDaten.GeaendertDatum = DateTime.Now;
+                DbItem.TechDaten.GeaendertUser = IdentityManager.User.Acronym;
+                await db.SaveChangesAsync();
+            }
+            Items.Remove(Item);
         }
 
         /// <summary>
