@@ -339,6 +339,13 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         return this.AddMenuItem(obj, ref Command, ref CommandParameter, Header, Icon, BeginGroup, ForegroundResourcename, BackgroundResourcename, ForceLoadInModal);
     }
 
+    /// <summary>
+    /// A command item in one colour (053's eM@w mailbox); a split button, a main item whose variants
+    /// follow it, starts its own group in the menu.
+    /// </summary>
+    public ActionMenuItem AddMenuItem(ICommand Command, object CommandParameter, string Header, string Icon, string ForegroundResourcename, bool isSplitButton = false)
+        => AddMenuItem(Command, CommandParameter, Header, Icon, ForegroundResourcename, null, isSplitButton);
+
     public ActionMenuItem AddMenuItem(ICommand Command, object CommandParameter, string Header, BasePageCore.Icons Icon, bool BeginGroup = false, BasePageCore.IconColors Foreground = IconColors.QlGreenDark, BasePageCore.IconColors Background = IconColors.Transparent, bool ForceLoadInModal = false)
     {
         RoutedEventHandler objNull = null;
@@ -1460,6 +1467,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         GenAsistent_16x24 = WizardIcon,
         Download = LinkToIcon,
         Toggle = RefreshIcon,
+        Code = FileEdit,
     }
     public enum IconColors
     {

@@ -1,3 +1,4 @@
+using Priletra.common;
 using System.Collections.Generic;
 using System.Data.Common;
 using System;

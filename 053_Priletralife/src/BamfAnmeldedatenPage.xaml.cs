@@ -778,14 +778,14 @@ namespace Priletra.life
 			object SendError = null;
 			if (Verfahren == BamfDatentypen.AnmeldungErstverfahren)
 			{
-				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren)((AnmeldungBeimTrägerErstverfahren)Anmeldung).Send(ref SendSerializedError, ref SendError);
+				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerErstverfahren)((AnmeldungBeimTrägerErstverfahren)Anmeldung).Send(out SendSerializedError, out SendError);
 				TransaktionsDaten = response.transaktionsdaten;
 				bamfAktenzeichen = response.bamfAktenzeichen;
 				AntwortString = Ser.GetString(SendError ?? response);
 			}
 			else if (Verfahren == BamfDatentypen.AnmeldungWiederholverfahren)
 			{
-				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren)((AnmeldungBeimTrägerWiederholerverfahren)Anmeldung).Send(ref SendSerializedError, ref SendError);
+				Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren response = (Raldero.bamf.inge.OutputMessages.AnmeldungBeimTrägerWiederholerverfahren)((AnmeldungBeimTrägerWiederholerverfahren)Anmeldung).Send(out SendSerializedError, out SendError);
 				TransaktionsDaten = response.transaktionsdaten;
 				bamfAktenzeichen = response.bamfAktenzeichen;
 				AntwortString = Ser.GetString(SendError ?? response);

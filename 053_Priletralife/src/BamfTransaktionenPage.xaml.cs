@@ -31,8 +31,7 @@ namespace Priletra.life
 
             switch (ViewModel.PageMode)
             {
-                case BamfTransaktionenModus.All:
-                case BamfTransaktionenModus.Person:
+                case BamfTransaktionenModus.Tn:
                     // Person and All need only a participant ID, Auftrag needs an active order ID;
                     // ActTn sets no requirement.
                     NeededTnStatus = NeededTnTeilnahmestatus.OnlyTnID;
@@ -70,8 +69,8 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            base.AddMenuItem(CloseAndSaveActionMenu, "Schließen", icon: Navigator.Icons.Cancel);
-            base.AddMenuItem(ViewModel.OpenCommand, "Rohdaten anzeigen (XML)", icon: Navigator.Icons.Code);
+            base.AddMenuItem(CloseAndSaveActionMenu, "Schließen", icon: BasePageCore.Icons.Cancel);
+            base.AddMenuItem(ViewModel.OpenCommand, "Rohdaten anzeigen (XML)", icon: BasePageCore.Icons.Code);
         }
 
         public static RoutedCommand ArchiveCommand = new RoutedCommand("Bamf_ARCHIVE|Transaktionsprotokoll archivieren|Gestattet es, Transaktionprotokolle zu archivieren und die Archivierung wieder aufzuheben.", typeof(BamfTransaktionenPage));

@@ -367,7 +367,7 @@ namespace Priletra.life
 				Raldero.Components.Dialogs.Dialog.Settings.Height = 450;
 				Raldero.Components.Dialogs.Dialog.Settings.ResizeMode = System.Windows.ResizeMode.CanResize;
 
-				Raldero.Components.Dialogs.Dialog.ShowDialog(new[] { new UICommand {Id = Raldero.Components.Dialogs.DialogResult.Ok, Caption = "Bestätigen", IsDefault = true} }, "Transaktionsmeldungen", new LegacyTransactionView(), viewModel: this);
+				Raldero.Components.Dialogs.Dialog.ShowDialog(new[] { new UICommand {Id = Raldero.Components.Dialogs.DialogResult.Ok, Caption = "Bestätigen", IsDefault = true} }, "Transaktionsmeldungen", new LegacyTransactionView(), DataContext: this);
 			}
 		}
 

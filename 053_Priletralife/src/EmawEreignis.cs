@@ -43,6 +43,7 @@ namespace Priletra.life
         public Guid EreignisCoSachId => Data.EreignisID;
         public Guid? BezugCoSachId => Data.BezugID;
         public Guid? MassnahmeCoSachId => Data.MassnahmeCosachID;
+        public Guid? KundeCoSachId => Data.KundeCosachID;
         public string MassnahmeNrVZ => Data.MassnahmeNr;
         public string EreignisArt => Data.EreignisArt;
         public string FehlerBA => Data.FehlerBA;

@@ -372,7 +372,7 @@ namespace Priletra.life
         {
             // An action is denied when none of the contact's registrations (TvIDs) is allowed the
             // matching command. A contact with no registrations is denied everything.
-            var tvids = tnData.Where(x => x.KontaktKundeOID == emaw.Data.ContactKundeOId).Select(x => x.TvID);
+            var tvids = tnData.Where(x => x.TeilnehmerCoSachId == emaw.Data.KundeCosachID).Select(x => x.TvID);
             emaw.DeniedProcess = !tvids.Intersect(dict[DoEntryCommand]).Any();
             emaw.DeniedSend = !tvids.Intersect(dict[SendEntryCommand]).Any();
             emaw.DeniedDelete = !tvids.Intersect(dict[DelEntryCommand]).Any();

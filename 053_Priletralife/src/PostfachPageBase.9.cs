@@ -54,6 +54,10 @@ public abstract partial class PostfachPageBase : BasePage
 {
     private sealed partial class cea
     {
+        public EmawEreignis emaw;
+        public Dictionary<RoutedCommand, IEnumerable<int>> dict;
+        public IEnumerable<int> tvids;
+
         /// <summary>
         /// Matches only when both the measure and the participant equal this emaw's values. A
         /// missing MassnahmeCoSachId or KundeCoSachId never matches.

@@ -290,7 +290,7 @@ namespace Priletra.life
                     this.HasMoreMessages = (bool)HasMoreMessages;
                     ClearBusy();
                 }
-            });
+            }, null);
         }
 
         public void MailBoxSelected()
