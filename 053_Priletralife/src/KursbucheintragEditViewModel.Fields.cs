@@ -18,7 +18,7 @@ namespace Priletra.life
         /// Keeps LoadDataAsync of the service page from running more than once.
         /// </summary>
         private bool IsLeistungenVmLoaded;
-        private readonly LeistungenPageViewModel LeistungenVm = new (LeistungenPageMode.SingleUnterrichtEntry);
+        private readonly LeistungenPageViewModel LeistungenVm = new (Content.Doku.LeistungenPageMode.SingleUnterrichtEntry);
         #endregion
 
     }

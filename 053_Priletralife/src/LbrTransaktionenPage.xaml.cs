@@ -127,7 +127,7 @@ public partial class LbrTransaktionenPage : BasePage
                 // Several Leistungen rows can point at the same document. The newest transmission
                 // time wins, and on a tie the lowest version wins. If no row matches, the file
                 // gets the "unbekannt" label.
-                if (db.Leistungen.Where(x => x.LbrÜbermittlungDocumentID.HasValue && x.LbrÜbermittlungDocumentID.Value == File.ID).OrderByDescending(x => x.LbrÜbermittlungZeit).ThenBy(x => x.LbrÜbermittlungVersion).FirstOrDefault() is Leistungen Leistung)
+                if (db.Leistungen.Where(x => x.LbrÜbermittlungDocumentID.HasValue && x.LbrÜbermittlungDocumentID.Value == File.ID).OrderByDescending(x => x.LbrÜbermittlungZeit).FirstOrDefault() is Leistungen Leistung)
                 {
                     var tn = db.Teilnahmeverlauf.Where(d => d.ID == Leistung.TeilnahmeverlaufID)
                         .Select(d => new { d.ID, Anzeigename = d.Auftrag.Anzeigename, Name = d.Teilnehmer.Name }).Single();

@@ -272,9 +272,9 @@ namespace Priletra.life
                                 // The billing is set back to agreed only when
                                 // SetSendAGHMonatsAbrechnungTN returns true for those
                                 // participants. Otherwise its status stays as it was.
-                                if (new emawMessageData(row.Data, this.EmawLibrary) { db = db }.getEmawData().SetSendAGHMonatsAbrechnungTN(rec.Tn.ToArray()))
+                                if (new emawMessageData(row.Data, this.EmawLibrary) { db = db }.getEmawData().SetSendAGHMonatsAbrechnungTN(rec.Tn.ToArray(), false))
                                 {
-                                    rec.Abrechnung.Status = (int)AghAbrechnungAbgestimmt.Ja;
+                                    rec.Abrechnung.Status = (int)Raldero.Types.Enums.AGHMonatsabrechnungStatus.Angelegt;
                                 }
 
                                 // The link between the billing and this event is removed in either

@@ -26,6 +26,7 @@ using System.Security.Authentication;
 using System.Net;
 using System.ComponentModel.DataAnnotations;
 using Ql.XRepo.Extra.extra13.LBR;
+using DataType = Ql.XRepo.Extra.extra13.DataType;
 
 namespace Priletra.life.Extra
 {
@@ -171,12 +172,12 @@ namespace Priletra.life.Extra
                 client.ClientCredentials.ClientCertificate.Certificate = cert;
                 response = client.execute(request);
             }
-            catch (FaultException<Ql.XRepo.Extra.extra13.service.ExtraErrorType> ex)
+            catch (FaultException<global::Ql.XRepo.Extra.extra13.service.ExtraErrorType> ex)
             {
                 // The fault detail is serialized with the service-contract type and then read back
                 // into the response-namespace type, so that it can share the Report handling used
                 // for normal replies.
-                XmlSerializer xs = new XmlSerializer(typeof(Ql.XRepo.Extra.extra13.service.ExtraErrorType), "http://www.extra-standard.de/namespace/response/1");
+                XmlSerializer xs = new XmlSerializer(typeof(global::Ql.XRepo.Extra.extra13.service.ExtraErrorType), "http://www.extra-standard.de/namespace/response/1");
                 using (MemoryStream memstream = new MemoryStream())
                 {
                     xs.Serialize(memstream, ex.Detail);

@@ -499,8 +499,9 @@ namespace Priletra.life.emawUi
             }
         }
 
-        public EmawWizardWindow(Teilnahmeverlauf Tv, EreignisTyp emaw, Guid? BezugsId = null) : this(Tv.ID, Tv.AuftragID, emaw, BezugsId)
+        public EmawWizardWindow(Teilnahmeverlauf Tv, EreignisTyp emaw, Guid? BezugsId = null) : this(Tv.ID, Tv.AuftragID, (EmawSendTypes)emaw.art, null, BezugsId)
         {
+            EmawTyp.ereignis = emaw;
         }
 
         /// <summary>

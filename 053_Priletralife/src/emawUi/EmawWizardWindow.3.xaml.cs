@@ -363,6 +363,16 @@ public partial class EmawWizardWindow : ThemedWindow
             ResetEreignis();
         }
     }
+
+    /// <summary>
+    /// Leaving the fill page forward checks the event; ValidateAndFinish cancels the page change on
+    /// a fault. Going back needs no check.
+    /// </summary>
+    private void FillEreignis_UnSelecting(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        if (IsForwardProgress(e))
+            ValidateAndFinish(e, EmawTyp.ereignis);
+    }
     #endregion
 
     private void ResetEreignis()
