@@ -45,6 +45,9 @@ namespace Priletra.life
         /// The size and padding of the next Raldero.Components.Dialogs.Dialog window (cleared after it).
         /// </summary>
         public static DialogSettings Settings => Raldero.Components.Dialogs.Dialog.Settings;
+
+        public static DialogResult ShowEditDialog(string WindowTitle, object Content, object DataContext = null)
+            => Raldero.Components.Dialogs.Dialog.ShowEditDialog(WindowTitle, Content, DataContext);
         
         /// <summary>
         /// Only ShowFileDialog and ShowSaveFileDialog set this flag. It is read whenever a

@@ -26,7 +26,7 @@ using Priletra.life.Model.Dto;
 using Raldero.Types.Enums;
 using Priletra.Utils;
 using Priletra.Utils.Json;
-using OnlineDokumentenBibliothek = Ql.life.Structs.OnlineDokumentenBibliothek;
+using OnlineDokumentenBibliothek = Priletra.life.OnlineDokumentenBibliothek;
 using DevExpress.Mvvm.Native;
 
 namespace Priletra.life;
@@ -36,7 +36,7 @@ public partial class KursmeldungenPage
     {
       var InputMessage = new KursortAenderungenMelden(App.ClientDbSettings.EnableBamfTestEnvironment, ViewModel.Username, ViewModel.Password)
       {
-        Transaktionssteuerung = GetTransaktionssteuerung(false),
+        Transaktionssteuerung = GetTransaktionssteuerung(false, null),
         kurs = new KursIdentifikation()
         {
           kennung = ViewModel.Kurskennung
@@ -107,7 +107,7 @@ public partial class KursmeldungenPage
             Mandant = InputMessage.Transaktionssteuerung.Mandant,
             TechDaten = new TechDatenType()
           };
-          document = this.BamfLib.CreateFile((Stream) XmlStream, Tree, "BAMF_" + Guid.NewGuid().ToString() + ".xml", DocumentTypeId: DocumentTypeId);
+          document = this.BamfLib.CreateFile((Stream) XmlStream, Tree, "BAMF_" + Guid.NewGuid().ToString() + ".xml", FileExtensionID: DocumentTypeId);
           if (!DocumentTypeId.HasValue)
             DocumentTypeId = new int?(document.TypId);
           TransactionEntity.Dokument = ((OnlineDirectoryEntryFile) document).File;
@@ -164,7 +164,7 @@ public partial class KursmeldungenPage
           // value before that value is written as the transaction's file number below.
           if (O is KursplanungErfassen kursplanungErfassen)
           {
-            Kursdaten kurs = kursplanungErfassen.kurs;
+            var kurs = kursplanungErfassen.kurs;
             this.ViewModel.Kurskennung = kurs?.kennung;
           }
           TransactionEntity.Kennung = Kennung;
@@ -178,7 +178,7 @@ public partial class KursmeldungenPage
           XmlStream = new MemoryStream(new UTF8Encoding().GetBytes(XmlDocument));
           // Passing the type id taken from the first created file makes every later document of
           // this transaction use the same document type.
-          document = this.BamfLib.CreateFile((Stream) XmlStream, Tree, "BAMF_" + Guid.NewGuid().ToString() + ".xml", DocumentTypeId: DocumentTypeId);
+          document = this.BamfLib.CreateFile((Stream) XmlStream, Tree, "BAMF_" + Guid.NewGuid().ToString() + ".xml", FileExtensionID: DocumentTypeId);
           if (!DocumentTypeId.HasValue)
             DocumentTypeId = new int?(document.TypId);
           TransactionEntity.DokumentAntwort = ((OnlineDirectoryEntryFile) document).File;
@@ -235,7 +235,7 @@ public partial class KursmeldungenPage
                 // the message to be sent again.
                 continue;
               case "VALIDATE":
-                MsgResult = Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein Validierungsfehler auf. Es handelt sich hierbei um ein technisches Problem. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;{text}&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an die Priletra.life-Hotline.", icon: MsgIcons.Warning, image: MsgResult.Warning);
+                MsgResult = Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein Validierungsfehler auf. Es handelt sich hierbei um ein technisches Problem. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;{text}&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an die Priletra.life-Hotline.", icon: MsgIcons.Warning, defaultButton: MsgResult.Warning);
                 continue;
               case "SEC":
                 MsgResult = Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein Sicherheitsfehler auf. Benutzername und/oder Kennwort sind falsch oder der Benutzer ist nicht für den Datenaustausch zugelassen. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;{text}&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an Ihren Administrator.", icon: MsgIcons.Stop);
@@ -247,7 +247,7 @@ public partial class KursmeldungenPage
                 {
                   // The result of this dialog is not stored in MsgResult, so it cannot trigger a
                   // resend.
-                  if(Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", $"Sofortige Bearbeitung nicht möglich", $"Die sofortige Bearbeitung dieser Anmeldung ist dem System des BAMF nicht möglich.<br />Priletra.life unterstützt jedoch nicht mehr die asynchrone Verarbeitung. Bitte wenden Sie sich an den Support.", icon: MsgIcons.None, image: MsgResult.Cancel) == MsgResult.Cancel) continue;
+                  if(Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", $"Sofortige Bearbeitung nicht möglich", $"Die sofortige Bearbeitung dieser Anmeldung ist dem System des BAMF nicht möglich.<br />Priletra.life unterstützt jedoch nicht mehr die asynchrone Verarbeitung. Bitte wenden Sie sich an den Support.", icon: MsgIcons.None, defaultButton: MsgResult.Cancel) == MsgResult.Cancel) continue;
                 }
                 else
                   MsgResult = Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein technisches Problem beim BAMF auf. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;{text}&quote;<br /><br />Übermitteln Sie die Nachricht später noch einmal oder wenden Sie sich an den Support.", MsgButtons.Ok, "BAMF_Logo-warning", MsgResult.Warning);
@@ -255,7 +255,7 @@ public partial class KursmeldungenPage
               case "B":
                 // B-...-04016 shows the reply text without the generic "fachliches Problem"
                 // preface; all other B notices get that preface.
-                MsgResult = !(Sub == "04016") ? Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein fachliches Problem auf:<br /><br />{text}<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, "BAMF_Logo-warning", MsgResult.Warning) : Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"{text}<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", icon: MsgIcons.Warning, image: MsgResult.Warning);
+                MsgResult = !(Sub == "04016") ? Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein fachliches Problem auf:<br /><br />{text}<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, "BAMF_Logo-warning", MsgResult.Warning) : Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"{text}<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", icon: MsgIcons.Warning, defaultButton: MsgResult.Warning);
                 continue;
               case "C":
                 MsgResult = Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", title, $"Es trat ein behebbares, fachliches Problem auf:<br /><br />{text}<br /><br />Korrigieren Sie die Daten und übermitteln Sie die Nachricht erneut.<br/><br/>Wenden Sie sich ggfs. die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, "BAMF_Logo-warning", MsgResult.Warning);

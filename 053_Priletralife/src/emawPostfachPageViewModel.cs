@@ -211,7 +211,7 @@ namespace Priletra.life
                 var Control = new DisplayEmawMessageControl(Ereignis);
                 // The header print command is wired to this window's own browser, not to the page
                 // preview.
-                var HeaderItemModel = new CommandHeaderItemModel(Priletra.life.Controls.Browser.BrowserControl.GetPrintCommand(Control.Browser), null, "Ausgeben", icon: "share-small");
+                var HeaderItemModel = new CommandHeaderItemModel(Priletra.life.Controls.Browser.BrowserControl.GetPrintCommand(Control.Browser), null, "Ausgeben", iconSource: "share-small");
                 var BindModel = new Binding(nameof(MainModule.DynamicProperties.AllZoomValue))
                 {
                     Source = MainModule.DynamicProperties,
@@ -304,10 +304,10 @@ namespace Priletra.life
                 case "Tn" when InitialTnCosachId == null:
                     // A missing customer ID is passed as Guid.Empty, and each call opens a new
                     // tab.
-                    MainWindow.PageManager.OpenPage(typeof(emawPostfachPage), new object[] { EmawPostfachPagetyp.EmawTn, Postfachtyp.EmawTn, SelectedEreignis.Data.KundeCosachID ?? Guid.Empty }, Caption: "EMAW-Verlauf " + SelectedEreignis.Bezug, newTab: PageManager.NewTabOption.AlwaysNewTab);
+                    MainWindow.PageManager.OpenPage(typeof(emawPostfachPage), new object[] { EmawPostfachPagetyp.EmawTn, Postfachtyp.EmawTn, SelectedEreignis.Data.KundeCosachID ?? Guid.Empty }, Title: "EMAW-Verlauf " + SelectedEreignis.Bezug, OpenInNewTab: PageManager.NewTabOption.AlwaysNewTab);
                     break;
                 case "Mn" when InitialTnCosachId == null:
-                    MainWindow.PageManager.OpenPage(typeof(emawPostfachPage), new object[] { EmawPostfachPagetyp.Massnahmepostfach, Postfachtyp.EmawMassnahme, SelectedEreignis.MassnahmeCoSachId }, Caption: "EMAW-Verlauf " + (SelectedEreignis.Auftrag ?? SelectedEreignis.MassnahmeNrVZ), newTab: PageManager.NewTabOption.AlwaysNewTab);
+                    MainWindow.PageManager.OpenPage(typeof(emawPostfachPage), new object[] { EmawPostfachPagetyp.Massnahmepostfach, Postfachtyp.EmawMassnahme, SelectedEreignis.MassnahmeCoSachId }, Title: "EMAW-Verlauf " + (SelectedEreignis.Auftrag ?? SelectedEreignis.MassnahmeNrVZ), OpenInNewTab: PageManager.NewTabOption.AlwaysNewTab);
                     break;
                 default:
                     throw new NotSupportedException($"Parameter '{Paramter}' is not supported.");

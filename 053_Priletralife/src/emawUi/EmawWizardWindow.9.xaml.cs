@@ -505,7 +505,7 @@ namespace Priletra.life.emawUi
 
             var aghBestätigungView = new AghBestätigungView() { DataContext = viewModel };
             var result = Dialog.ShowEditDialog(viewModel.DialogTitle, aghBestätigungView);
-            return result == DialogResult.Accept1;
+            return result == Raldero.Components.Dialogs.DialogResult.Ok;
         }
     }
 }

@@ -173,6 +173,34 @@ namespace Priletra.life.emawUi
         }
 
         /// <summary>
+        /// A monthly billing (first, new or corrected) goes out only with the four-element
+        /// declaration the dialog fills in; cancelling it asks the caller to close the window.
+        /// Returns true when the wizard must stop here.
+        /// </summary>
+        private bool Prepare(AbrechnungAGHTyp EreignisNeu, ref bool closeWindowOnCancel)
+        {
+            EreignisNeu.bestaetigungrichtigkeit4elemente = new BestaetigungRichtigkeitAngabe4ElementeTyp();
+            if (!this.StartAghBestätigungDialog(EreignisNeu.bestaetigungrichtigkeit4elemente))
+            {
+                closeWindowOnCancel = true;
+                return true;
+            }
+
+            this.IsCommitChecked = true;
+            return false;
+        }
+
+        /// <summary>
+        /// The correction the BA asked for: the same declaration, without closing the window on
+        /// cancel.
+        /// </summary>
+        private bool Prepare(AbrechnungAGHTyp EreignisNeu)
+        {
+            bool closeWindowOnCancel = false;
+            return Prepare(EreignisNeu, ref closeWindowOnCancel);
+        }
+
+        /// <summary>
         /// Returns true when no early-exit message is needed, and false once the funding period and
         /// exit date are filled in.
         /// </summary>
