@@ -69,8 +69,8 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            base.AddMenuItem(CloseAndSaveActionMenu, "Schließen", icon: BasePageCore.Icons.Cancel);
-            base.AddMenuItem(ViewModel.OpenCommand, "Rohdaten anzeigen (XML)", icon: BasePageCore.Icons.Code);
+            base.AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icon: BasePageCore.Icons.Cancel);
+            base.AddMenuItem(ViewModel.OpenCommand, "Rohdaten anzeigen (XML)", Icon: BasePageCore.Icons.Code);
         }
 
         public static RoutedCommand ArchiveCommand = new RoutedCommand("Bamf_ARCHIVE|Transaktionsprotokoll archivieren|Gestattet es, Transaktionprotokolle zu archivieren und die Archivierung wieder aufzuheben.", typeof(BamfTransaktionenPage));

@@ -3,6 +3,7 @@ using System.IO;
 using System.ServiceModel.Channels;
 using System.Text;
 using System.Xml;
+using Message = System.ServiceModel.Channels.Message;
 
 namespace Priletra.life
 {

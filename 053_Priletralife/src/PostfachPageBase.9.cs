@@ -52,6 +52,11 @@ namespace Priletra.life;
 
 public abstract partial class PostfachPageBase : BasePage
 {
+    // Rows of two projections below: a registration's "Massnahme:Teilnehmer" key with the
+    // responsibility flag, and an order offered for linking a message (LinkAuftragCommandExecuted).
+    private sealed class qd<T1, T2>(T1 Key, T2 Value) { public T1 Key { get; } = Key; public T2 Value { get; } = Value; }
+    private sealed class pz<T1, T2, T3, T4, T5, T6, T7, T8> { public T1 ID { get; set; } public T2 Anzeigename { get; set; } public T3 Auftragsdatum { get; set; } public T4 Verfahrenszweig { get; set; } public T5 HasEmawNr { get; set; } public T6 Los { get; set; } public T7 LfdLos { get; set; } public T8 VergabeNr { get; set; } }
+
     private sealed partial class cea
     {
         public EmawEreignis emaw;

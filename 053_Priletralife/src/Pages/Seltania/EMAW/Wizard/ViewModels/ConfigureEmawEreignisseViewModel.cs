@@ -104,4 +104,17 @@ public partial class ConfigureEmawEreignisseViewModel : WizardPageViewModelBase<
 
         base.NavigatingFrom(e);
     }
+
+    /// <summary>
+    /// Hands the case number and reason (for the audit entry) and the filter to the process: the
+    /// messages of the participants whose BA customer numbers were entered.
+    /// </summary>
+    private void WriteProcessData()
+    {
+        var proc = WizardViewModel.Process!;
+        var numbers = TnNumbers.Select(x => x.Value?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct().ToArray();
+        proc.Vorgangsnummer = Vorgangsnummer;
+        proc.Reason = Reason;
+        proc.FilterPredicate = x => numbers.Contains(x.Kunde.Kundennummer);
+    }
 }
