@@ -39,7 +39,7 @@ namespace DevExpress.XtraScheduler
         public TimeSpan TimeBeforeStart { get; set; } = TimeSpan.FromMinutes(15);
     }
 
-    public interface IRecurrenceInfo
+    public interface IRecurrenceInfo : System.ComponentModel.INotifyPropertyChanged
     {
         Guid Id { get; }
         DateTime Start { get; set; }
@@ -63,21 +63,44 @@ namespace DevExpress.XtraScheduler
     {
         const string DateFormat = "MM/dd/yyyy HH:mm:ss";
 
+        /// <summary>Raised for each recurrence property that changes (the attendance block form follows it).</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private void Set<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            if (Equals(field, value)) return;
+            field = value;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
+
         public Guid Id { get; private set; } = Guid.NewGuid();
-        public DateTime Start { get; set; }
-        public DateTime End { get; set; }
-        public TimeSpan Duration { get; set; } = TimeSpan.FromDays(1);
-        public RecurrenceRange Range { get; set; }
-        public int OccurrenceCount { get; set; } = 1;
-        public RecurrenceType Type { get; set; }
-        public int Periodicity { get; set; } = 1;
-        public WeekDays WeekDays { get; set; } = WeekDays.EveryDay;
-        public WeekOfMonth WeekOfMonth { get; set; }
-        public int DayNumber { get; set; } = 1;
-        public int Month { get; set; } = 1;
-        public bool AllDay { get; set; }
+        DateTime _start;
+        public DateTime Start { get => _start; set => Set(ref _start, value); }
+        DateTime _end;
+        public DateTime End { get => _end; set => Set(ref _end, value); }
+        TimeSpan _duration = TimeSpan.FromDays(1);
+        public TimeSpan Duration { get => _duration; set => Set(ref _duration, value); }
+        RecurrenceRange _range;
+        public RecurrenceRange Range { get => _range; set => Set(ref _range, value); }
+        int _occurrenceCount = 1;
+        public int OccurrenceCount { get => _occurrenceCount; set => Set(ref _occurrenceCount, value); }
+        RecurrenceType _type;
+        public RecurrenceType Type { get => _type; set => Set(ref _type, value); }
+        int _periodicity = 1;
+        public int Periodicity { get => _periodicity; set => Set(ref _periodicity, value); }
+        WeekDays _weekDays = WeekDays.EveryDay;
+        public WeekDays WeekDays { get => _weekDays; set => Set(ref _weekDays, value); }
+        WeekOfMonth _weekOfMonth;
+        public WeekOfMonth WeekOfMonth { get => _weekOfMonth; set => Set(ref _weekOfMonth, value); }
+        int _dayNumber = 1;
+        public int DayNumber { get => _dayNumber; set => Set(ref _dayNumber, value); }
+        int _month = 1;
+        public int Month { get => _month; set => Set(ref _month, value); }
+        bool _allDay;
+        public bool AllDay { get => _allDay; set => Set(ref _allDay, value); }
         /// <summary>The day a week starts on, for weekly recurrences every n weeks.</summary>
-        public DayOfWeek FirstDayOfWeek { get; set; } = DayOfWeek.Sunday;
+        DayOfWeek _firstDayOfWeek = DayOfWeek.Sunday;
+        public DayOfWeek FirstDayOfWeek { get => _firstDayOfWeek; set => Set(ref _firstDayOfWeek, value); }
 
         public string ToXml()
             => new XElement("RecurrenceInfo",
