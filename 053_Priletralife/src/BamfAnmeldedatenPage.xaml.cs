@@ -120,7 +120,7 @@ namespace Priletra.life
 
 		public BamfAnmeldedatenPage()
 		{
-			ViewModel = new BamfAnmeldedatenPageViewModel(MainModule.ActMandant);
+			ViewModel = new BamfAnmeldedatenPageViewModel();
 			this.DataContext = ViewModel;
 
 			// Course types that may not be recommended for writers learning a second script;
@@ -269,7 +269,7 @@ namespace Priletra.life
 					DateTime Geburtsdatum = (DateTime)ViewModel.Teilnehmer.Geburtsdatum;
 
 					// Wizard starten
-					TeilnehmerAuskunftWizard Wizard = new TeilnehmerAuskunftWizard(TnData, AzNummer, Geburtsdatum, isBAMF: true);
+					TeilnehmerAuskunftWizard Wizard = new TeilnehmerAuskunftWizard(TnData, AzNummer, Geburtsdatum, IsSpecificTn: true);
 					Wizard.ShowDialog(false);
 				};
 			}
@@ -330,7 +330,7 @@ namespace Priletra.life
 						// On success the page is saved, then reloaded so the new transaction and
 						// its messages appear, and only then is the response analysed against the
 						// reloaded Schulisch.
-						SaveData();
+						SaveData(false);
 						RefreshData(null, true);
 						IngeHelper.AnalyzeTransaction((Transaktionsdaten)Result, Verfahren, ViewModel.Schulisch);
 					}

@@ -221,7 +221,7 @@ namespace Priletra.life
         {
             bool valid = true;
             //Erst checken ob valid
-            if (einträge.Contains(BamfZeitlicheEinschränkungen.GanztägigeTeilnahme) && einträge.Count > 1)
+            if (einträge.Contains(BamfZeitlicheEinschränkungen.ganztägig) && einträge.Count > 1)
             {
                 valid = false;
                 Msg.Show("BAMF-Schnittstelle", "Fehlerhafte Angabe", "Bei der zeitlichen Einschränkung darf die Ausprägung \"ganztägig\" nicht mit anderen kombiniert werden.<br/><br/>Korrigieren Sie die Auswahl.", MsgButtons.OK, MsgIcons.Warning);

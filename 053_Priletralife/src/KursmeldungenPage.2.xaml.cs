@@ -27,9 +27,7 @@ using Priletra.life.Pages.Auftragsbearbeitung.InGe.ViewModels;
 using Priletra.life.Types;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;
-using static Priletra.Resources.Strings;
 using Directory = System.IO.Directory;
-using IcConsts = Priletra.life.Infrastructure.Consts.IcConsts;
 
 namespace Priletra.life;
 
@@ -177,9 +175,9 @@ public partial class KursmeldungenPage : BasePage
 
         // An ordinary course report sends a course start. For a section, an already approved
         // status sends an update, and any other status sends a section start.
-        InputMessageBase message = ViewModel.IsKursmeldung ? new KursbeginnMelden(isTest: App.ClientDbSettings.EnableBamfTestEnvironment, username: ViewModel.Username,password: ViewModel.Password)
-            : ViewModel.IstZugelassen(ViewModel.SelectedItem.Abschnitt.BamfZulassungsstatus) ? new KursabschnittAktualisieren(isTest: App.ClientDbSettings.EnableBamfTestEnvironment, username: ViewModel.Username, password: ViewModel.Password)
-            : new KursabschnittbeginnMelden(isTest: App.ClientDbSettings.EnableBamfTestEnvironment, username: ViewModel.Username, password: ViewModel.Password);
+        InputMessageBase message = ViewModel.IsKursmeldung ? new KursbeginnMelden(App.ClientDbSettings.EnableBamfTestEnvironment, ViewModel.Username, ViewModel.Password)
+            : ViewModel.IstZugelassen(ViewModel.SelectedItem.Abschnitt.BamfZulassungsstatus) ? new KursabschnittAktualisieren(App.ClientDbSettings.EnableBamfTestEnvironment, ViewModel.Username, ViewModel.Password)
+            : new KursabschnittbeginnMelden(App.ClientDbSettings.EnableBamfTestEnvironment, ViewModel.Username, ViewModel.Password);
 
         // Exactly one of k, a and u is non-null, so the final else branches may assign through a
         // without a null check.
@@ -435,7 +433,7 @@ public partial class KursmeldungenPage : BasePage
             {
                 kennung = ViewModel.Kurskennung
             },
-            grundStornierung = ((int)BamfGrundStorno.AnmeldungIrrtuemlich).ToString()
+            grundStornierung = ((int)BamfKursplanStornoGründe.Versehentlich).ToString()
         };
 
         SendBamfMessage(Message, SuccessKursplanStornieren, FailedKursplanStornieren);

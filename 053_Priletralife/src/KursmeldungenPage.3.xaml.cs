@@ -176,7 +176,7 @@ namespace Priletra.life
 
 			var PrintMessage = new CommandHeaderItemModel(BrowserControl.GetPrintCommand(ctrl.Browser), null, "Ausgeben...", "share-small");
 
-			var OuterWindow = new Raldero.Components.Windows.ThemedWindow(WindowTitle, ctrl, PrintMessage)
+			var OuterWindow = new Raldero.Components.Windows.ThemedWindow(WindowTitle, ctrl, new BaseHeaderItemModel[] { PrintMessage })
 			{
 				ShowStatusPanel = true,
 				Owner = MainModule.GetMainWindow()

@@ -27,7 +27,6 @@ using Priletra.life.Types.Interfaces;
 using Priletra.life.Vorlagen.Word;
 using Priletra.Navigator;
 using Priletra.relay.Model;
-using DataType = Raldero.bamf.inge.OutputMessages.Antwortnachricht.Daten;
 
 namespace Priletra.life
 {
@@ -94,7 +93,7 @@ namespace Priletra.life
 
             // The switch date of the course-information message version is read for either the
             // test or the productive BAMF environment, whichever is active.
-            var version = IngeHistory.GetVersion(App.ClientDbSettings.EnableBamfTestEnvironment, typeof(KursAuskunft));
+            var version = Raldero.bamf.inge.Version.GetVersion(App.ClientDbSettings.EnableBamfTestEnvironment, typeof(KursAuskunft));
 
             // The newer course-information and location-change entries replace the
             // plan-information entry only once the matching environment's switch date has been
@@ -473,9 +472,9 @@ namespace Priletra.life
                             "<br/><br/>Bestätigen Sie, dass dieser wirklich nicht vorliegt und Sie die" +
                             " Meldung so an das BAMF senden möchten." +
                             "<br/><br/>" + string.Join("<br/>", selbstZ.Select(x => x.Tn.Name.ToString(NameType.NameFormat.VornameNachname))),
-                            buttons: new MsgCustomButtons(MsgButtons.OKCancel, captionYes: "Bestätigt", captionNo: "Abbruch"),
-                            icon: MsgIcons.Info,
-                            defaultButton: MsgResult.Cancel) == MsgResult.Cancel)
+                            customButtons: new MsgCustomButtons(MsgButtons.OKCancel, Button1Content: "Bestätigt", Button2Content: "Abbruch"),
+                            MsgIcon: MsgIcons.Info,
+                            DefaultButton: MsgResult.Cancel) == MsgResult.Cancel)
                             return;
                         else
                             SendLidMelden(false, null, ViewModel);
@@ -489,8 +488,8 @@ namespace Priletra.life
                                       " stornieren möchte." +
                                       "<br/><br/>Dieser Vorgang kann nicht rückgängig gemacht werden.",
                                        MsgButtons.YesNo,
-                                       icon: MsgIcons.Delete,
-                                       defaultButton: MsgResult.No) == MsgResult.Yes)
+                                       MsgIcon: MsgIcons.Delete,
+                                       DefaultButton: MsgResult.No) == MsgResult.Yes)
                         SendLidStornieren(false, null, ViewModel);
                     break;
                 case "KURSORTÄNDERUNG":
