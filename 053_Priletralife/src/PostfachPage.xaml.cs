@@ -911,6 +911,34 @@ namespace Priletra.life
                 Gruppen.Start();
             }
 
+            /// <summary>
+            /// Offers the client's teams as recipient groups: one entry per team with the IDs of its
+            /// members who are users (a user's ID is its person's), the sender left out; a team
+            /// without such a member is not offered.
+            /// </summary>
+            private void LoadGruppen()
+            {
+                SendMessageListObject[] gruppen;
+                int mandantId = MainModule.ActMandant?.ID ?? 0;
+                lock (db)
+                {
+                    var userIds = db.User.Where(u => u.Person.TechDaten.Geloescht == false && u.ID != SenderID).Select(u => u.ID);
+                    gruppen = db.Teams.Where(t => t.MandantenID == mandantId && t.TechDaten.Geloescht == false)
+                        .Select(t => new { t.Bezeichnung, IDs = t.Zuordnungen.Select(z => z.PersonID).Where(id => userIds.Contains(id)).ToList() })
+                        .ToArray()
+                        .Where(t => t.IDs.Any())
+                        .Select(t => new SendMessageListObject { Bezeichnung = "Team " + t.Bezeichnung, IDs = t.IDs })
+                        .ToArray();
+                }
+
+                Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)delegate
+                {
+                    lock (_Mitarbeiter)
+                        _Mitarbeiter.AddRange(gruppen);
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Mitarbeiter)));
+                });
+            }
+
             public string Suche
             {
                 get
@@ -1090,7 +1118,7 @@ namespace Priletra.life
             if (ret != LastRet)
             {
                 LastRet = ret;
-                BasePage.MustReload(typeof(PostfachInternPage), null);
+                BasePage.MustReload(typeof(MessengerPage), null);
             }
 
             return ret;
