@@ -56,7 +56,7 @@ namespace Priletra.life
                 case "CALCUE":
                     return !Entry.IsLocked;
                 case "CONFIGURETN":
-                    return Entry.Status == (int)UnterrichteKlassenbuchStatusType.Plan;
+                    return Entry.Status == (int)KlassenbucheintragStatus.geplant;
                 default:
                     return false;
             }
@@ -116,13 +116,13 @@ namespace Priletra.life
         internal async Task LoadLinkedLeistung()
         {
             var TeilnahmeverlaufIDs = db.UnterrichteTnReg.Where(x => x.UnterrichtID == Entry.DbEntry.UnterrichtID).Select(x => x.TeilnahmeverlaufID).ToArray();
-            await LeistungenVm.ResolveTnAbrechnungModus(TnAbrechnungModus: null, TeilnehmerIds: TeilnahmeverlaufIDs);
+            await LeistungenVm.ResolveTnAbrechnungModus(Tn: null, TnIds: TeilnahmeverlaufIDs);
             
-            bool IsFixedMode = LeistungenVm.CurrentTnAbrechnungModus != LeistungTnAbrechungModus.NotDetermined;
+            bool IsFixedMode = LeistungenVm.CurrentTnAbrechnungModus != TnAbrechnungModus.Kein;
 
             var LinkedLeistungEntry =
                 this.Entry.DbEntry.ID != 0
-                    ? db.Leistungen.SingleOrDefault(x => x.Quelle == (int)LeistungenSourceType.Unterricht && x.QuelleID == this.Entry.DbEntry.ID && x.TechDaten.Geloescht == false) 
+                    ? db.Leistungen.SingleOrDefault(x => x.Quelle == (int)LeistungserfassungQuellen.KursbuchEintragMitLeistung && x.QuelleID == this.Entry.DbEntry.ID && x.TechDaten.Geloescht == false) 
                 : null;
 
             if (IsFixedMode && LinkedLeistungEntry != null)
@@ -141,7 +141,7 @@ namespace Priletra.life
         /// </summary>
         async Task<LeistungBaseViewModel> CreateLeistungAsync()
         {
-            if (LeistungenVm.CurrentTnAbrechnungModus == LeistungTnAbrechungModus.NotDetermined)
+            if (LeistungenVm.CurrentTnAbrechnungModus == TnAbrechnungModus.Kein)
                 throw new Exception($"In diesem Kontext konnte kein Abrechnungsmodus bestimmt werden. Daher ist die Leistungserfassung nicht möglich.");
 
             // When the course has no product, the product of its order is used.
@@ -160,7 +160,7 @@ namespace Priletra.life
 
             var NewEntryVm = LeistungenVm.CurrentViewModel.CreateNewLeistungViewModel(
                 null,
-                KursViewModel.Leistungsart switch
+                (Leistungsart)KursViewModel.Leistungsart switch
                 {
                     Leistungsart.Leistung => Raldero.Types.Enums.Leistungsart.Leistung,
                     Leistungsart.RehaLeistung => Raldero.Types.Enums.Leistungsart.Reha,

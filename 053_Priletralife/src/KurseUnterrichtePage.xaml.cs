@@ -383,7 +383,7 @@ namespace Priletra.life
 			// Gültige Kalenderwoche anhand des Kurszeitraums bestimmen
 			if (ViewModel.SelectedKalenderwoche != null && ViewModel.LoadedTimespan != null)
 			{
-				ViewModel.LoadKursbuchEntries(ViewModel.LoadedTimespan.Von.Value.Date, ViewModel.LoadedTimespan.Bis.Value.Date.AddDays(1), Trigger: null);
+				ViewModel.LoadKursbuchEntries(ViewModel.LoadedTimespan.Von.Value.Date, ViewModel.LoadedTimespan.Bis.Value.Date.AddDays(1), Action: null);
 			}
 			else
 			{
@@ -398,7 +398,7 @@ namespace Priletra.life
 			if (IsLoaded && ViewModel.AutomaticSyncEnabled && !IsSynchronized)
 			{
 				SuppressForceClosePageMessageWindow = true;
-				StartSynchronisation(() => this.ClosePage());
+				StartSynchronisation(() => this.ClosePage(false));
 				return false;
 			}
 
@@ -1058,7 +1058,7 @@ namespace Priletra.life
 
 					ViewModel.SelectedKursbuchEntry = v;
 
-					ViewModel.StartAddKursbucheintrag(Trigger: v);
+					ViewModel.StartAddKursbucheintrag(null, NewEntry: v);
 					Mouse.OverrideCursor = null;
 				});
 		}
@@ -1506,7 +1506,7 @@ namespace Priletra.life
                 // The course is only marked deleted and then saved directly, without SavePage.
                 db.SaveChanges();
 
-                ClosePage();
+                ClosePage(true);
             }
 		}
 
