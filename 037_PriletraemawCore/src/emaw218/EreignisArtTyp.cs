@@ -286,4 +286,7 @@ public enum EreignisArtTyp {
     AGHAnforderungAbrechnung,
     AblehnungNachVollpruefung,
     allgemeineMitteilung,
+    // The AGH messages whose remark Priletra.life's wizard shows as the declaration to confirm; no text or number here either.
+    AGHDeckungsbeitragsbestaetigung,
+    AGHFoerderzusage,
 }

@@ -141,12 +141,12 @@ public enum EmawSendTypes
     Unterbrechungszeitraum = 81,
 
     // The report page's document kinds go out as the transfers they name; the two OAB kinds (with a
-    // cooperating company) have no event kind in the schemas, so their codes lie outside them.
+    // cooperating company) have no event kind in the schemas, so their codes lie far outside them.
     TeilnehmerdokumentAusbildungPraktikumFachpraktikum = UebermittlungTeilnehmerDokumente,
     TeilnehmerdokumentFachdienstKompetenzfeststellungBeschäftigung = UebermittlungTeilnehmerDokumente,
     AusbildungsRelevantesDokument = AusbildungsvertragVonTraegerV2,
-    OabMassnahme = 100,
-    OabKleinmassnahme = 101
+    OabMassnahme = 1000,
+    OabKleinmassnahme = 1001
 }
 
 /// <summary>
