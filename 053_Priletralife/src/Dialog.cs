@@ -46,8 +46,8 @@ namespace Priletra.life
         /// </summary>
         public static DialogSettings Settings => Raldero.Components.Dialogs.Dialog.Settings;
 
-        public static DialogResult ShowEditDialog(string WindowTitle, object Content, object DataContext = null)
-            => Raldero.Components.Dialogs.Dialog.ShowEditDialog(WindowTitle, Content, DataContext);
+        public static DialogResult ShowEditDialog(string WindowTitle, object Content, object DataContext = null, UICommand[] additionalUiCommands = null, bool overrideReturnValueCheck = false)
+            => Raldero.Components.Dialogs.Dialog.ShowEditDialog(WindowTitle, Content, DataContext, additionalUiCommands, overrideReturnValueCheck);
         
         /// <summary>
         /// Only ShowFileDialog and ShowSaveFileDialog set this flag. It is read whenever a
