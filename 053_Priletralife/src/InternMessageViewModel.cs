@@ -429,7 +429,7 @@ public abstract class InternMessageViewModel : ViewModelBase
 				// CommandParameter to NavigateUri, so that the converter sees the value from
 				// CommandParameter as the link target. Swapping the order would send both
 				// attributes to Tag.
-				string text = seltania.controlsWPF2.HtmlFromXamlConverter.ConvertXamlToHtml(xamlReader.ReadToEnd().Replace("NavigateUri", "Tag").Replace("CommandParameter", "NavigateUri"), false).Replace("\n", "<br />");
+				string text = Raldero.Components.Helpers.HtmlFromXamlConverter.ConvertXamlToHtml(xamlReader.ReadToEnd().Replace("NavigateUri", "Tag").Replace("CommandParameter", "NavigateUri"), false).Replace("\n", "<br />");
 				var lowerText = text.ToLower();
 				// The body is cut from the first "<p" up to "</div></body" in the converted HTML.
 				// If either marker is missing, the whole converted text goes to HTMLToRTF without
