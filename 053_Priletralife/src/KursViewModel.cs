@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using Raldero.Components;
@@ -792,6 +793,48 @@ namespace Priletra.life
       }
      }
     }
+   }
+  }
+
+  /// <summary>
+  /// Loads this course's live course-book entries that start in the range (the "All" view takes
+  /// every entry), with teacher and content section, as day entries; runs on the worker thread,
+  /// so an exception is returned as the result. Param holds MinDateInclusive and MaxDateExclusive.
+  /// </summary>
+  private object LoadKursbuchEntriesDo(object param)
+  {
+   try
+   {
+    var Range = (object[])param;
+    var Von = (DateTime)Range[0];
+    var Bis = (DateTime)Range[1];
+    bool Alle = KursbuchViewMode == KursbuchViewModes.All;
+    using var db = ConnectionManager.NewDataContext("KursViewModel::LoadKursbuchEntries");
+    return db.UnterrichteKlassenbuch.AsNoTracking()
+     .Include(x => x.Lehrkraft).ThenInclude(x => x.User)
+     .Include(x => x.InhalteBezug)
+     .Where(x => x.UnterrichtID == DbEntry.ID && x.TechDaten.Geloescht == false && x.Zeitraum.Von != null && (Alle || (x.Zeitraum.Von >= Von && x.Zeitraum.Von < Bis)))
+     .ToArray()
+     .Select(x => new KursbuchDayEntryViewModel(x.ID)
+     {
+      DbEntry = x,
+      Zeitraum = x.Zeitraum,
+      Titel = x.Thema,
+      Inhalt = x.Eintrag,
+      Abschnitt = x.InhalteBezug?.Abschnitt,
+      Abschnittsname = x.InhalteBezug?.Abschnittsname,
+      LehrkraftKürzel = x.Lehrkraft?.User?.Kürzel,
+      LehrkraftName = x.Lehrkraft?.Name,
+      Status = x.Status,
+      Bemerkungen = x.Bemerkungen,
+      UE = x.UE,
+      TechDaten = x.TechDaten,
+     })
+     .ToArray();
+   }
+   catch (Exception ex)
+   {
+    return ex;
    }
   }
 
