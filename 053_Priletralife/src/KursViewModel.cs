@@ -1138,6 +1138,25 @@ namespace Priletra.life
    }
   }
   //**********Übernahme der Inhalte Ende 
+
+  /// <summary>
+  /// An order course takes the order's participants: each live registration of the order that is
+  /// not yet in the course gets a course registration (with the documentation taken over), added
+  /// to db, which the caller saves, and to TnRegistrations.
+  /// </summary>
+  internal void SyncAuftragTn(qdb.QlDataContext db)
+  {
+   var Registered = TnRegistrations.Select(x => x.DbEntry.TeilnahmeverlaufID).ToHashSet();
+   foreach (var TnvId in db.Teilnahmeverlauf.Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false).Select(x => x.ID).ToArray())
+   {
+    if (!Registered.Add(TnvId))
+     continue;
+    var Reg = new UnterrichteTnReg() { Unterricht = DbEntry, TeilnahmeverlaufID = TnvId, ÜbernahmeDoku = true, TechDaten = new TechDatenType() };
+    db.UnterrichteTnReg.Add(Reg);
+    TnRegistrations.Add(new KurseTnRegViewModel(Reg));
+   }
+  }
+
   public void Clear()
   {
    Inhalte.Clear();
