@@ -567,7 +567,7 @@ namespace Priletra.life
 
                                       Reihenfolge = item.Reihenfolge,
 
-                                      Status = UnterrichteStatus.Offen,
+                                      Status = (int)LehrplanAbschnittStatus.Ausstehend,
                                       Thema = item.Thema
                                   };
 
