@@ -202,7 +202,7 @@ namespace Priletra.life
         /// <summary>
         /// Display falls back from person name to order name to the raw Kennung.
         /// </summary>
-        public string Ausführender { get => Person?.Name ?? Auftrag?.Anzeigename ?? Kennung; }
+        public string Ausführender { get => Person?.Name?.ToString() ?? Auftrag?.Anzeigename ?? Kennung; }
         public IEnumerable<TransaktionenMeldungen> Meldungen { get; set; }
         /// <summary>
         /// Visible when there are no messages, so it drives an empty-list hint rather than the
