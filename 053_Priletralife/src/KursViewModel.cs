@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using Raldero.Components;
@@ -796,6 +797,48 @@ namespace Priletra.life
   }
 
   /// <summary>
+  /// Loads this course's live course-book entries that start in the range (the "All" view takes
+  /// every entry), with teacher and content section, as day entries; runs on the worker thread,
+  /// so an exception is returned as the result. Param holds MinDateInclusive and MaxDateExclusive.
+  /// </summary>
+  private object LoadKursbuchEntriesDo(object param)
+  {
+   try
+   {
+    var Range = (object[])param;
+    var Von = (DateTime)Range[0];
+    var Bis = (DateTime)Range[1];
+    bool Alle = KursbuchViewMode == KursbuchViewModes.All;
+    using var db = ConnectionManager.NewDataContext("KursViewModel::LoadKursbuchEntries");
+    return db.UnterrichteKlassenbuch.AsNoTracking()
+     .Include(x => x.Lehrkraft).ThenInclude(x => x.User)
+     .Include(x => x.InhalteBezug)
+     .Where(x => x.UnterrichtID == DbEntry.ID && x.TechDaten.Geloescht == false && x.Zeitraum.Von != null && (Alle || (x.Zeitraum.Von >= Von && x.Zeitraum.Von < Bis)))
+     .ToArray()
+     .Select(x => new KursbuchDayEntryViewModel(x.ID)
+     {
+      DbEntry = x,
+      Zeitraum = x.Zeitraum,
+      Titel = x.Thema,
+      Inhalt = x.Eintrag,
+      Abschnitt = x.InhalteBezug?.Abschnitt,
+      Abschnittsname = x.InhalteBezug?.Abschnittsname,
+      LehrkraftKürzel = x.Lehrkraft?.User?.Kürzel,
+      LehrkraftName = x.Lehrkraft?.Name,
+      Status = x.Status,
+      Bemerkungen = x.Bemerkungen,
+      UE = x.UE,
+      TechDaten = x.TechDaten,
+     })
+     .ToArray();
+   }
+   catch (Exception ex)
+   {
+    return ex;
+   }
+  }
+
+  /// <summary>
   /// Ladet die Kursbucheinträge aus der Datenbank und legt die Zeiten Einträge neu an.
   /// </summary>
   /// <param name="MinDateInclusive">Kalenderwoche- bzw. Ansichtsbereich beginn, inklusiv.</param>
@@ -1095,6 +1138,25 @@ namespace Priletra.life
    }
   }
   //**********Übernahme der Inhalte Ende 
+
+  /// <summary>
+  /// An order course takes the order's participants: each live registration of the order that is
+  /// not yet in the course gets a course registration (with the documentation taken over), added
+  /// to db, which the caller saves, and to TnRegistrations.
+  /// </summary>
+  internal void SyncAuftragTn(qdb.QlDataContext db)
+  {
+   var Registered = TnRegistrations.Select(x => x.DbEntry.TeilnahmeverlaufID).ToHashSet();
+   foreach (var TnvId in db.Teilnahmeverlauf.Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false).Select(x => x.ID).ToArray())
+   {
+    if (!Registered.Add(TnvId))
+     continue;
+    var Reg = new UnterrichteTnReg() { Unterricht = DbEntry, TeilnahmeverlaufID = TnvId, ÜbernahmeDoku = true, TechDaten = new TechDatenType() };
+    db.UnterrichteTnReg.Add(Reg);
+    TnRegistrations.Add(new KurseTnRegViewModel(Reg));
+   }
+  }
+
   public void Clear()
   {
    Inhalte.Clear();

@@ -363,6 +363,16 @@ public partial class EmawWizardWindow : ThemedWindow
             ResetEreignis();
         }
     }
+
+    /// <summary>
+    /// Leaving the fill page forward checks the event; ValidateAndFinish cancels the page change on
+    /// a fault. Going back needs no check.
+    /// </summary>
+    private void FillEreignis_UnSelecting(object sender, WizardSelectedPageChangeEventArgs e)
+    {
+        if (IsForwardProgress(e))
+            ValidateAndFinish(e, EmawTyp.ereignis);
+    }
     #endregion
 
     private void ResetEreignis()
@@ -395,7 +405,7 @@ public partial class EmawWizardWindow : ThemedWindow
         else if (SendType == EmawSendTypes.Korrektur)
         {
             EmawTyp.ereignis = ((KorrekturTyp)EmawTyp.ereignis!).ereignisneu;
-            SendType = EmawTyp.ereignis.art;
+            SendType = (EmawSendTypes)EmawTyp.ereignis.art;
             // Korrektur unwraps to the inner new event: the send type, reference ID, event kind
             // and event ID are all taken from that inner event, so going back and forward again
             // starts from the uncorrected message. SendType is switched first because later steps

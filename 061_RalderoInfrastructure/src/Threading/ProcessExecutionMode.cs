@@ -73,6 +73,16 @@ namespace Raldero.Infrastructure.Threading
         // waiting one, like HaltAndReview; FireAndForget (the delayed items-changed notice) raises
         // a bound model's change on the dispatcher.
         CancelPrevious = HaltAndReview,
-        FireAndForget = Dispatcher
+        FireAndForget = Dispatcher,
+        // Written from their callers (053): Restart (a text editor's property refresh), DelayRestart and
+        // KeepInput (the mailbox view's update, combined) let each start replace the waiting one;
+        // Only (an event list's refresh) keeps the first waiting start; Wait (a participant search
+        // result) and Background (a course-book entry's end time) change bound models on the dispatcher.
+        Restart = HaltAndReview,
+        DelayRestart = HaltAndReview,
+        KeepInput = HaltAndReview,
+        Only = RunOnce,
+        Wait = Dispatcher,
+        Background = Dispatcher
     }
 }
