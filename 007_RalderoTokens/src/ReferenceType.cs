@@ -105,5 +105,12 @@ namespace Raldero.Tokens
         [Display(Name = "Anwesenheitsliste", ShortName = "AW", Description = "Die Anwesenheitsliste eines bestimmten Auftrags.")]
         [EnumExclude]
         AwListe,
+        // context kinds of invoice positions (InvoiceManager), for placeholders of 053's own tokens
+        [EnumExclude]
+        Einsatz,
+        [EnumExclude]
+        Behörde,
+        [EnumExclude]
+        Sachleistung,
     }
 }

@@ -13,7 +13,7 @@ using Raldero.Types.Enums;
 using Galvira.Sepa;
 
 namespace Priletra.life {
-    public partial class BankverbindungenTyp {
+    public partial class BankverbindungenTyp : System.Windows.Controls.UserControl {
 
         public delegate void DataChangedEventHandler();
         public event DataChangedEventHandler DataChanged;

@@ -9,7 +9,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 
-public partial class BeiträgePage : BasePage, IComponentConnector
+public partial class BeiträgePage : BasePage, System.Windows.Markup.IComponentConnector
 {
     public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
     {
@@ -166,7 +166,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
             // First throws if the club has no non-deleted correspondence address.
             var zahlungsbedingung = db.RechnungenZahlungsbedingungen.Where(y => !y.TechDaten.Geloescht).ToArray();
             var IdVerwaltung = db.FirmenAdressen.Where(y => y.FirmaId == IdentityManager.ClientId && !y.TechDaten.Geloescht && y.IstKorrespondenzanschrift).First().ID;
-            var rechnungskonfig = db.Rechnungskonfig.Where(k => k.MandantID == IdentityManager.ClientId && k.Rechnungsart == (int)Rechnungsarten.BeitragsRechnung && !k.TechDaten.Geloescht).ToArray();
+            var rechnungskonfig = db.Rechnungskonfig.Where(k => k.MandantID == IdentityManager.ClientId && k.Rechnungsart == (int)RechnungArten.Rechnung && !k.TechDaten.Geloescht).ToArray();
             // Without a configured title, "Beitragsrechnung" is used. SingleOrDefault throws if
             // more than one title row exists. The same holds for the two texts below.
             var RechnungstextVorlage = rechnungskonfig.Where(st => st.KonfigArt == (int)RechnungKonfigArten.StandardTitel).Select(st => st.Wert).DefaultIfEmpty("Beitragsrechnung").SingleOrDefault();
@@ -237,7 +237,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                     }
                     else //Sonst setzen wir das einfach als Zusatzinfo nach Rechnungsbetreff
                     {
-                        rechnungskopf_Personenzusatz = "Für das Mitglied " + Mitgliedschaft.MitgliedPerson.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.SalutationCommaFirstnameLastname);
+                        rechnungskopf_Personenzusatz = "Für das Mitglied " + Mitgliedschaft.MitgliedPerson.Name.ToString(data.ValueTypeClasses.NameType.NameFormat.AnredeVornameNachname);
                     }
                 }
 
@@ -266,13 +266,13 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                 }
 
                 //Wir brauchen auf Lastschrift eine Bankverbindung
-                if (Mitgliedschaft.Zahlungsbedingung.Zahlungsweise == (int)RechnungsZahlungsweise.SEPALastschrift && bv == null)
+                if (Mitgliedschaft.Zahlungsbedingung.Zahlungsweise == (int)Zahlarten.Lastschrift && bv == null)
                     throw new ArgumentException($"Bei der Mitgliedschaft Id {Mitgliedschaft.ID} ({msg}) wurde als Zahlungsbedingung Lastschrift angegeben, jedoch wurde kein Konto hinterlegt.");
                 // An empty account value is used when there is no bank connection, so LsKonto is
                 // never null.
                 var bk = bv != null ? bv.Konto : new BankkontoType();
                 //SEPA-Daten müssen wir auch in Ordnung bringen: 
-                if (Mitgliedschaft.Zahlungsbedingung.Zahlungsweise == (int)RechnungsZahlungsweise.SEPALastschrift && bk.SepaLastschriftmandat)
+                if (Mitgliedschaft.Zahlungsbedingung.Zahlungsweise == (int)Zahlarten.Lastschrift && bk.SepaLastschriftmandat)
                 {
                     string Fehlertext = null;
                     if (!bk.SepaLastschriftmandatDatum.HasValue)
@@ -301,7 +301,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                     MandantID = IdentityManager.ClientId,
                     DatumRe = Rechnungsdatum,
                     Leistungszeitraum = Beitrag.Zeitraum,
-                    Art = (int)Rechnungsarten.Standard,
+                    Art = (int)RechnungArten.Rechnung,
                     LsKonto = bk,
                     DebitorNr = DebitorNr,
                     Firmenname = Name1 ?? new(),
@@ -310,14 +310,14 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                     PersonID = (Zahler as PersonenBase)?.ID,
                     FirmaID = (Zahler as FirmenBase)?.ID,
                     Rechnungstext = RechnungsFusstext, 
-                    Status = RechnungenStatus.Erstellt,
+                    Status = (int)RechnungStatus.Progress,
                     Titel = ReParams_Betreff,
                     //Da die Bedingungen schon vor dem Speichern berechnet wurden, ist dies bereits gersetzt:
                     ZahlungsbedingungID = Mitgliedschaft.ZahlungsbedingungID.Value,
                     Fußtext = ReParams_optionalerText,
-                    Versandart = (short)Versandarten.EmailPdf, //E-Mail (PDF) per Vorgabe
+                    Versandart = (int)RechnungVersandarten.eMail, //E-Mail (PDF) per Vorgabe
                     KontextId = Mitgliedschaft.ID,
-                    KontextArt = (int)KontextArt.Mitgliedschaft
+                    KontextArt = (int)RechnungKontext.Mitgliedschaft
                 };
                 if (zahlendeBesteht) //Der Rechnungskopf-Zusatz, vor den persönlichen Betreff
                 {
@@ -354,7 +354,7 @@ public partial class BeiträgePage : BasePage, IComponentConnector
                          Positionstext = text2,
                          Preis = Beitrag.Betrag,  //ggf. aliquot berechnet
                          KontextId = Mitgliedschaft.ID,
-                         KontextArt = (int)KontextArt.Mitgliedschaft
+                         KontextArt = (int)RechnungKontext.Mitgliedschaft
                      };
                 Rechnung.Positionen.Add(Position1);
 

@@ -144,9 +144,9 @@ namespace Priletra.life
 		{
 			AddMenuItem(CloseAndSaveActionMenu, "Schließen", BasePageCore.Icons.Ok, false, BasePageCore.IconColors.Default, BasePageCore.IconColors.Default);
 
-			AddMenuItem(EditCommand, "ADD", "Neue Beitragsart", Priletra.Resources.Images.UI.Icons.Sets.Editor.mail_filled_small, true, BasePageCore.IconColors.Green, BasePageCore.IconColors.Default);
+			AddMenuItem(EditCommand, "ADD", "Neue Beitragsart", BasePageCore.Icons.Add, true, BasePageCore.IconColors.Green, BasePageCore.IconColors.Default);
 			AddMenuItem(EditCommand, "COPY", "Beitragsart duplizieren", "clipboard-copy-add-filled-small");
-			AddMenuItem(EditCommand, "EDIT", "Beitragsart bearbeiten", Priletra.Resources.Images.UI.Icons.Sets.Editor.mail_filled_small, true, BasePageCore.IconColors.Yellow, BasePageCore.IconColors.Default);
+			AddMenuItem(EditCommand, "EDIT", "Beitragsart bearbeiten", BasePageCore.Icons.Edit, true, BasePageCore.IconColors.Yellow, BasePageCore.IconColors.Default);
 		}
 
 		protected override bool LoadDataAsyncBegin(object Argument)

@@ -621,7 +621,7 @@ namespace Priletra.life
                         // The length of one billing unit in seconds. Example: a RelativerZeitraum
                         // of 15 minutes gives 900. If it is zero, the division below yields
                         // infinity and the decimal cast throws.
-                        double Einheit = this.RelativerZeitraum.GetWertInEinheit(RelativerZeitraumType.ZeitraumEinheiten.Minute) * 60;
+                        double Einheit = this.RelativerZeitraum.GetWertInEinheit(RelativerZeitraumType.ZeitraumEinheiten.Minuten) * 60;
                         // Fractional unit count across all hits, and a partial unit counts
                         // proportionally. Example: 90 minutes at 15-minute units gives 6.
                         decimal Anzahl = GezähltePreisZeiträume.Sum(x => (decimal)((x.Item1.Bis.Value - x.Item1.Von.Value).TotalSeconds / Einheit));

@@ -250,7 +250,7 @@ public class Signature
         }
         catch (Exception Ex)
         {
-            Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Exclamation, ex: Ex);
+            Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Exclamation, exception: Ex);
             return null;
         }
         finally
@@ -289,7 +289,7 @@ public class Signature
         }
         catch (Exception Ex)
         {
-            Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Exclamation, ex: Ex);
+            Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Exclamation, exception: Ex);
             return null;
         }
         finally
@@ -380,7 +380,7 @@ public class Signature
                 }
                 catch (Exception Ex)
                 {
-                    Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Warning, ex: Ex);
+                    Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Warning, exception: Ex);
                     return null;
                 }
             }
@@ -438,7 +438,7 @@ public class Signature
                 catch (Exception Ex2) when (IsInitialDirectoryAccessError(Ex2))
                 {
                     var diagText = $"Der Zugriff auf die Verzeichnisse '{BadInitialDirectory}' und '{FallbackDirectory}' ist nicht möglich. Dieser Fehler tritt auf, wenn der Pfad nicht (mehr) existiert oder Sie keinen Zugriff auf diesen Pfad haben.<br/><br/>Bitte kontaktieren Sie Ihren EDV-Administrator.";
-                    Msg.Show("Digitale Signatur", "Fehler beim Öffnen der Zertifikatsauswahl", diagText, MsgButtons.OK, MsgIcons.Warning, ex: Ex2);
+                    Msg.Show("Digitale Signatur", "Fehler beim Öffnen der Zertifikatsauswahl", diagText, MsgButtons.OK, MsgIcons.Warning, exception: Ex2);
                     return null;
                 }
             }
@@ -481,7 +481,7 @@ public class Signature
                 }
                 catch (Exception Ex)
                 {
-                    Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Warning, ex: Ex);
+                    Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", Ex.Message, MsgButtons.OK, MsgIcons.Warning, exception: Ex);
                     return null;
                 }
             }

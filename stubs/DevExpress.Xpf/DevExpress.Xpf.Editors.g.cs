@@ -388,6 +388,7 @@ namespace DevExpress.Xpf.Editors
     {
         protected virtual void BeforePopupOpened() { }
         protected virtual void AcceptPopupValue() { }
+        public void ClosePopup(PopupCloseMode mode) => IsPopupOpen = false;
     }
     /// <summary>A flyout that shows its content next to a target element.</summary>
     public partial class FlyoutControl : System.Windows.Controls.ContentControl

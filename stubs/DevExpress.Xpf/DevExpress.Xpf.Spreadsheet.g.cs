@@ -42,5 +42,6 @@ namespace DevExpress.Xpf.Spreadsheet
         public object ActiveSheet { get; set; }
         public void CloseCellEditor(global::DevExpress.XtraSpreadsheet.CellEditorEnterValueMode mode) { }
         public void CreateNewDocument() { }
+        public void SaveDocument(global::System.IO.Stream stream, global::DevExpress.Spreadsheet.DocumentFormat format, global::DevExpress.Spreadsheet.EncryptionSettings encryptionSettings) { }
     }
 }

@@ -11,5 +11,6 @@ public enum Buchungsart
     Ausgangsrechnung = 0,
 
     [Description("BL")]
-    Buchungsliste = 1
+    Buchungsliste = 1,
+    Unknown = -1
 }

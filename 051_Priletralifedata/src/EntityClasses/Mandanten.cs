@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -191,5 +192,8 @@ namespace Priletra.life.data.EntityClasses
     [DataMember] public virtual List<ZeugnisseVorlagen> Zeugnisvorlagen { get; set; }
     [DataMember] public virtual List<Zustaendigkeiten> Zustaendigkeiten { get; set; }
     #endregion
+
+    /// <summary>The correspondence address (KA) among the client's addresses; null when none is marked.</summary>
+    [NotMapped] public FirmenAdressen KA => Adressen?.FirstOrDefault(x => x.IstKorrespondenzanschrift);
   }
 }

@@ -321,7 +321,7 @@ public partial class ImportTableWizardWindow : Raldero.Components.Windows.Themed
 				tt.IsAdditionalProperty = true;
 				tt.AdditionalPropertyId = merkmalfeld.FilterFeldID;
 			} else {
-				tt.TargetId = feld.ZielInt;
+				tt.TargetId = (int?)feld.ZielInt;
 			}
 			settings.Fields.Add(tt);
 		}

@@ -144,7 +144,7 @@ namespace Priletra.life.Import
                         // The id of the reference-number type is looked up in memory before the
                         // query is built, so the query captures it as a constant. If no type has
                         // this EnumID, FirstOrDefault yields the default of the ID type.
-                        var banr = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Enumerations.Referenznummerarten.BA).Select(k => k.ID).FirstOrDefault();
+                        var banr = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(k => k.ID).FirstOrDefault();
                         list = ms.Select(tn => new LikeObject()
                         {
                             Art = this.ZielArtInt,
@@ -158,7 +158,7 @@ namespace Priletra.life.Import
                 case FeldZielMitarbeiter.Knr:
                     {
                         // Same lookup as for the BA number, but for the customer reference type.
-                        var kdnr = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Enumerations.Referenznummerarten.Kunde).Select(k => k.ID).FirstOrDefault();
+                        var kdnr = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr).Select(k => k.ID).FirstOrDefault();
                         list = ms.Select(tn => new LikeObject()
                         {
                             Art = this.ZielArtInt,

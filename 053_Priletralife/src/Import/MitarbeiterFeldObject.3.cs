@@ -628,7 +628,7 @@ namespace Priletra.life.Import
                                     // This works the same way as the Bundesagentur number, but for
                                     // the Netzkennzeichen type. The two cases differ only in the
                                     // enum value used for the lookup.
-                                    int banr = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where( ( k ) => k.EnumID == (int)Referenznummeruntergruppen.Netzkennzeichen ).Select( k => k.ID ).FirstOrDefault();
+                                    int banr = Priletra.life.Enumerations.Listings.ReferenzNrArten.Where( ( k ) => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr ).Select( k => k.ID ).FirstOrDefault();
                                     Referenznummern nr = me.Referenznummern.Where( k => { return k.ArtID == banr; } ).FirstOrDefault();
                                     if ( nr == null )
                                     {

@@ -43,7 +43,7 @@ public partial class InvoiceManager
 
         // Only service and discount lines that are not deleted count. Lines without a tax type are
         // skipped and appear in no total.
-        foreach (var p in positionen.Where(s => (s.Art == (int)PositionsTypen.Leistung || s.Art == (int)PositionsTypen.Rabatt) && !s.TechDaten.Geloescht))
+        foreach (var p in positionen.Where(s => (s.Art == (int)RechnungspositionArten.Produkt || s.Art == (int)RechnungspositionArten.Manuell) && !s.TechDaten.Geloescht))
         {
             if (p.SteuerartID != null)
             {
@@ -394,7 +394,7 @@ public partial class InvoiceManager
 
     public async Task Delete(int ReceiptId)
     {
-        await Delete(new int[] { ReceiptId });
+        await DeleteReceipts(new int[] { ReceiptId });
     }
 
     #endregion

@@ -16,6 +16,7 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Infrastructure.AsyncLock;
+using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
 using DevExpress.XtraRichEdit;
 using System.Windows.Documents;
@@ -35,6 +36,13 @@ namespace Priletra.life.Managers
         /// ProcessOnlyPositions set, the title, text and footer are left untouched and only the
         /// positions are tokenized. The same instance is returned.
         /// </summary>
+        /// <summary>
+        /// Completes an invoice before it is stored: totals, due date and placeholders, as
+        /// SaveInvoiceToDatabase does. The client's account is checked by the callers beforehand.
+        /// </summary>
+        public Task<data.EntityClasses.Rechnungen> CompleteInvoice(data.EntityClasses.Rechnungen Invoice, data.EntityClasses.Bankverbindungen Konto, bool ProcessOnlyPositions, IEnumerable<SimpleVAT> Steuerarten)
+            => SaveInvoiceToDatabase(Invoice, Steuerarten, ProcessOnlyPositions);
+
         public async Task<data.EntityClasses.Rechnungen> SaveInvoiceToDatabase(
             data.EntityClasses.Rechnungen Invoice,
             IEnumerable<SimpleVAT> Steuerarten = null,
@@ -48,7 +56,7 @@ namespace Priletra.life.Managers
             var vatList = Steuerarten != null ? new List<SimpleVAT>(Steuerarten) : new List<SimpleVAT>();
             var bruttoErgebnis = model.GesamtbetragBrutto;
             var nettoErgebnis = model.GesamtbetragNetto;
-            CalculatePositions(model, vatList, ref bruttoErgebnis, ref nettoErgebnis, out positionKosten);
+            CalculatePositions(model, vatList, ref bruttoErgebnis, ref nettoErgebnis, ref positionKosten);
             foreach (var item in vatList)
             {
                 item.ResetValues();
@@ -79,45 +87,45 @@ namespace Priletra.life.Managers
                         break;
                 }
             }
-            var tokenizer = new Raldero.Tokens.Tokenizer(model.ID, Raldero.Tokens.ReferenceType.rechnung);
-            tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.benutzer, MainModule.ActUser.UserId);
+            var tokenizer = new Raldero.Tokens.Tokenizer(model.ID, Raldero.Tokens.ReferenceType.Rechnung);
+            tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Benutzer, MainModule.ActUser.UserId);
 
             // A company address on the debtor wins over FirmaID, and a person address wins over
             // PersonID, so placeholders resolve against the address actually billed.
             if (model.DebitorAdresse is data.EntityClasses.FirmenAdressen)
-                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.firma, (model.DebitorAdresse as data.EntityClasses.FirmenAdressen).FirmaId);
+                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Kontakt, (model.DebitorAdresse as data.EntityClasses.FirmenAdressen).FirmaId);
             else if (model.FirmaID != null)
-                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.firma, (int)model.FirmaID);
+                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Kontakt, (int)model.FirmaID);
             if (model.DebitorAdresse is data.EntityClasses.PersonenAdressen)
-                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.person, (model.DebitorAdresse as data.EntityClasses.PersonenAdressen).PersonID);
+                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Person, (model.DebitorAdresse as data.EntityClasses.PersonenAdressen).PersonID);
             else if (model.PersonID != null)
-                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.person, (int)model.PersonID);
+                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Person, (int)model.PersonID);
             if (model.VertragsNr != null)
-                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.vertrag, (int)model.VertragsNr);
+                tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Vertrag, (int)model.VertragsNr);
             // Add throws on a key that is already present. Only the Person case uses AddOrUpdate,
             // because a person id may already have been set from the debtor above.
             if (model.KontextArt != null && model.KontextId != null)
                 switch ((Raldero.Types.Enums.RechnungKontext)model.KontextArt)
                 {
                     case Raldero.Types.Enums.RechnungKontext.Einsatz:
-                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.einsatz, (int)model.KontextId);
+                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Einsatz, (int)model.KontextId);
                         break;
                     case Raldero.Types.Enums.RechnungKontext.Person:
-                        tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.person, (int)model.KontextId);
+                        tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Person, (int)model.KontextId);
                         break;
                     case Raldero.Types.Enums.RechnungKontext.Behoerde:
-                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.behörde, (int)model.KontextId);
+                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Behörde, (int)model.KontextId);
                         break;
                     case Raldero.Types.Enums.RechnungKontext.Sachleistung:
-                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.sachleistung, (int)model.KontextId);
+                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Sachleistung, (int)model.KontextId);
                         break;
                     // A data settlement also needs its order id for placeholders. SingleAsync
                     // throws if the settlement row does not exist.
                     case Raldero.Types.Enums.RechnungKontext.Datenabrechnung:
                         var repo = ConnectionManager.NewDataContext("CompleteInvoice").AghAbrechnungen;
                         var id = await repo.Where(x=>x.ID == model.KontextId.Value).Select(x=>x.AuftragID).SingleAsync();
-                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.dienstabrechnung, model.KontextId.Value);
-                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.auftrag, id);
+                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.AghAbrechnung, model.KontextId.Value);
+                        tokenizer.ContextIds.Add(Raldero.Tokens.ReferenceType.Auftrag, id);
                         break;
                     default:
                         // Unknown context kinds stop the save instead of leaving placeholders
@@ -127,7 +135,7 @@ namespace Priletra.life.Managers
             // A source of kind Vorgang overrides any Sachleistung id set by the invoice context.
             if (model.Quelle != null && model.QuelleId != null)
                 if (model.Quelle == (int)Types.QuelleArten.Vorgang)
-                    tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.sachleistung, (int)model.QuelleId);
+                    tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Sachleistung, (int)model.QuelleId);
             // Placeholder names are matched ignoring case. Each value is registered under several
             // aliases so templates using either spelling resolve.
             var allRepTokens = new Dictionary<string, TokenBase>(StringComparer.CurrentCultureIgnoreCase)
@@ -187,16 +195,16 @@ namespace Priletra.life.Managers
                         case Raldero.Types.Enums.RechnungKontext.Datenabrechnung:
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Einsatz:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.einsatz, (int)pos.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Einsatz, (int)pos.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Person:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.person, (int)pos.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Person, (int)pos.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Behoerde:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.behörde, (int)pos.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Behörde, (int)pos.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Sachleistung:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.sachleistung, (int)pos.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Sachleistung, (int)pos.KontextId);
                             break;
                         default:
                             throw new NotImplementedException($"Die Kontextart {(Raldero.Types.Enums.RechnungKontext)pos.KontextArt} wurde nicht implementiert.");
@@ -207,16 +215,16 @@ namespace Priletra.life.Managers
                         case Raldero.Types.Enums.RechnungKontext.Datenabrechnung:
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Einsatz:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.einsatz, (int)model.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Einsatz, (int)model.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Person:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.person, (int)model.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Person, (int)model.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Behoerde:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.behörde, (int)model.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Behörde, (int)model.KontextId);
                             break;
                         case Raldero.Types.Enums.RechnungKontext.Sachleistung:
-                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.sachleistung, (int)model.KontextId);
+                            tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Sachleistung, (int)model.KontextId);
                             break;
                         default:
                             throw new NotImplementedException($"Die Kontextart {(Raldero.Types.Enums.RechnungKontext)model.KontextArt} wurde nicht implementiert.");

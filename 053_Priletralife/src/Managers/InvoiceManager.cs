@@ -225,7 +225,7 @@ public partial class InvoiceManager
     public async Task GenerateEInvoice(int InvoiceId, string Filename)
     {
         Log.Info($"Creating eInvoice Id {InvoiceId}.");
-        InvoiceModel Invoice = await GenerateEInvoice(InvoiceId);
+        InvoiceModel Invoice = await CreateInvoiceFromXmlDocument(InvoiceId);
 
         // Loading the data stays on the caller's context. Only writing the file runs on the thread
         // pool.
@@ -250,13 +250,13 @@ public partial class InvoiceManager
 
     public async Task<string> GetEInvoiceXmlString(int InvoiceId)
     {
-        InvoiceModel Invoice = await GenerateEInvoice(InvoiceId);
+        InvoiceModel Invoice = await CreateInvoiceFromXmlDocument(InvoiceId);
 
         using (MemoryStream Stream = new MemoryStream())
         {
             Invoice.inv.Save(Stream, Invoice.Version, Invoice.Profile, Invoice.Format);
             // The whole stream content is decoded as UTF-8 text.
-            return Encoding.UTF8.GetString(StreamHelper.CopyAllBytes(Stream));
+            return Encoding.UTF8.GetString(Stream.ToArray());
         }
     }
 

@@ -58,8 +58,8 @@ namespace Priletra.life.Spreadsheet
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Priletra.Resources.Translations.CloseAndSave, BasePageCore.Icons.SaveFeather, false, BasePageCore.IconColors.Default, BasePageCore.IconColors.LinearGradient, false);
-            AddMenuItem(CancelActionMenu, Priletra.Resources.Translations.Cancel, BasePageCore.Icons.Undo, false, BasePageCore.IconColors.Default, BasePageCore.IconColors.LinearGradient, false);
+            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.CloseAndSave, BasePageCore.Icons.SaveFeather, false, BasePageCore.IconColors.Default, BasePageCore.IconColors.LinearGradient, false);
+            AddMenuItem(CancelActionMenu, Priletra.life.Resources.Strings.Cancel, BasePageCore.Icons.Undo, false, BasePageCore.IconColors.Default, BasePageCore.IconColors.LinearGradient, false);
         }
         static new public PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
@@ -87,7 +87,7 @@ namespace Priletra.life.Spreadsheet
             }
             else if (ViewModel.InitialDocument != null)
             {
-                return new LocalDirectoryEntryFile(ViewModel.InitialDocument.FullName, ViewModel.InitialDocument.Name);
+                return new LocalDirectoryEntryFile(ViewModel.InitialDocument.FullName, ViewModel.InitialDocument.Name, null, null);
             }
 
             // With neither start parameter set the page stays empty.

@@ -194,7 +194,7 @@ namespace Priletra.life.Spreadsheet
                                 $"Das Dokument wurde erfolgreich an folgendem Ort abgelegt:<br/><br/>{saveFileDialog.FileName}",
                                 MsgButtons.OK,
                                 MsgIcons.Info,
-                                default,
+                                MsgResult.MsgDefault,
                                 default);
                             return;
                         }
@@ -238,7 +238,7 @@ namespace Priletra.life.Spreadsheet
                     "Das Verschlüsselungskennwort darf nicht leer sein.<br/> Korrigieren Sie die Eingabe oder brechen Sie den Vorgang ab.",
                     MsgButtons.OK,
                     MsgIcons.Warning,
-                    default,
+                    MsgResult.MsgDefault,
                     default);
 
                 return false;
@@ -251,7 +251,7 @@ namespace Priletra.life.Spreadsheet
                     $"Das Verschlüsselungskennwort muss mindestens <b>{App.DbSettings.MinimalPasswordLenght} Zeichen</b> lang sein.<br/> Korrigieren Sie die Eingabe oder brechen Sie den Vorgang ab.",
                     MsgButtons.OK,
                     MsgIcons.Warning,
-                    default,
+                    MsgResult.MsgDefault,
                     default);
 
                 return false;

@@ -90,6 +90,8 @@ namespace Raldero.Infrastructure.ActionMenu
         Remove = DeleteIcon,
         AddFile = FileAdd,
         EditFile = FileEdit,
-        DeleteFile = FileDel
+        DeleteFile = FileDel,
+        Custom4 = SyncIcon,
+        Custom5 = EditIcon
     }
 }

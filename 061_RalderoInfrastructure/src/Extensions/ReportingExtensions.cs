@@ -23,6 +23,16 @@ namespace Raldero.Infrastructure.Extensions
         }
 
         /// <summary>
+        /// As above; the factory runs only when the key is new.
+        /// </summary>
+        public static bool AddIfNotExist<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, Func<TValue> factory)
+        {
+            if (dictionary.ContainsKey(key)) return false;
+            dictionary.Add(key, factory());
+            return true;
+        }
+
+        /// <summary>
         /// The stored value for key, or value stored and returned.
         /// </summary>
         public static TValue GetOrAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)

@@ -474,7 +474,7 @@ namespace Priletra.life.Content.Faktura
                     try
                     {
                         this.SetBusy("Belege werden gelöscht...");
-                        await InvoiceManager.Instance.Delete(DeleteList);
+                        await InvoiceManager.Instance.DeleteReceipts(DeleteList);
                         // Rows leave the list only after the delete call succeeded.
                         foreach (var xRechnung in ReceiptsToDelete)
                         {

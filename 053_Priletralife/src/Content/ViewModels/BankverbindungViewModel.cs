@@ -343,7 +343,7 @@ namespace Priletra.life.Content.ViewModels
         string message = $"Die internationale Kontonummer (IBAN) '{newIban}' liegt im falschen Format vor oder ist unvollständig. Korrigieren Sie die IBAN.";
         if (!silent)
         {
-          Msg.Show("SEPA-Kalkulation", "Kalkulation nicht möglich", message, MsgButtons.OK, MsgIcons.Error, ex: new Exception(message));
+          Msg.Show("SEPA-Kalkulation", "Kalkulation nicht möglich", message, MsgButtons.OK, MsgIcons.Error, exception: new Exception(message));
         }
 
         return message;
