@@ -69,7 +69,10 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 		FullTnData,
 		Full,
 		ActiveAuftragID,
-		AuftragID
+		AuftragID,
+		// the forms page's names: a person must be assigned, or the page takes any state
+		PersonMustBeAsssigned = OnlyTn,
+		DontCare = None
 	}
 
 	public delegate void ModalReturnValueSettedEventHandler(object sender, object ModalReturnValue);

@@ -156,7 +156,7 @@ namespace Priletra.life
             // has one default qualification stage named "Teilnahme".
             TN.EmawAktiv = true;
             TN.FoerderZeitraum = new(); TN.Massnahmeziele = new();
-            TN.Status= (int)TnStatusTyp.Gestartet;
+            TN.Status= (int)Teilnahmestatus.Aktiv;
             TN.StatusSeit = DateTime.Now;
 
             Teilnahmeverlauf TnVerlauf = TN;

@@ -327,6 +327,12 @@ namespace Galvira.Sepa
             byte[] vb = new UTF8Encoding(false).GetBytes(Xml.StartsWith("<?xml") ? Xml : "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + Environment.NewLine + Xml);
             aStream.Write(vb, 0, vb.Length);
         }
+
+        /// <summary>Writes the document's XML to the file, replacing it.</summary>
+        public void WriteDocument(string sPath)
+        {
+            using (FileStream aStream = File.Create(sPath)) WriteDocument(aStream);
+        }
     }
 
     /// <summary>The pain.001/pain.008 XML layout.</summary>

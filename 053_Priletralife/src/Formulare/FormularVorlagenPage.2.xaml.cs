@@ -25,7 +25,7 @@ using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using static Priletra.life.Statics.MainModule;
+using static Priletra.life.MainModule;
 using static Priletra.life.Statics.UIModule;
 
 namespace Priletra.life.Formulare

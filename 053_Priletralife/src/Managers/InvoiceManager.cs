@@ -260,6 +260,21 @@ public partial class InvoiceManager
         }
     }
 
+    /// <summary>
+    /// Writes the chosen debtor into the receipt: a company (or company project) goes to FirmaID,
+    /// anything else to PersonID, the other one is cleared; a debtor number that is no number
+    /// leaves DebitorNr empty.
+    /// </summary>
+    public Task ApplyCustomerDataAsync(Priletra.life.Content.Faktura.InvoiceViewModel Invoice, RessourcenTrägerarten Origin, string DebitorNr, int? DebitorId, int? AddressId)
+    {
+        bool isCompany = Origin is RessourcenTrägerarten.Firmen or RessourcenTrägerarten.FirmenProjekt;
+        Invoice.FirmaID = isCompany ? DebitorId : null;
+        Invoice.PersonID = isCompany ? null : DebitorId;
+        Invoice.DebitorAdresseID = AddressId;
+        Invoice.DebitorNr = int.TryParse(DebitorNr, out int nr) ? nr : null;
+        return Task.CompletedTask;
+    }
+
     public RechnungenSchnittstellenArt GetInterfaceType(Rechnungen Invoice)
     {
         // The stored integer is cast directly, with no check that it is a defined enum value.

@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using DevExpress.Mvvm;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
@@ -428,6 +429,19 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
         Log.Info("KontenplanViewModel::LoadData() -- Done...");
 
         ClearBusy();
+    }
+
+    /// <summary>
+    /// Fills the list with the accounts of the selected fiscal year that are not deleted, by number.
+    /// </summary>
+    private async Task LoadItemsAsync()
+    {
+        int wirtschaftsjahrId = _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.Id;
+        await using var db = ConnectionManager.NewDataContext();
+        var konten = await db.Konten.AsNoTracking().Where(k => k.WirtschaftsjahrID == wirtschaftsjahrId && !k.TechDaten.Geloescht).OrderBy(k => k.Konto).ToArrayAsync();
+        Items.Clear();
+        foreach (var konto in konten)
+            Items.Add(new KontoViewModel(konto) { WirtschaftsJahrID = wirtschaftsjahrId });
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Schema;
 using DevExpress.Mvvm.Native;
+using Priletra.life.Controls.Browser.Views;
 using Priletra.life.Controls.WebView2.ViewModels;
 using Priletra.life.Managers.Invoicing;
 using Raldero.Components.Commands;

@@ -280,7 +280,7 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
                 catch (Exception ex)
                 {
                     switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, buttons: MsgButtons.IgnoreCancelRetry, icon: MsgIcons.Exception,
-                                defaultResult: MsgResult.Cancel, exception: ex))
+                                defaultButton: MsgResult.Cancel, exception: ex))
                     {
                         case MsgResult.Retry:
                             continue;
@@ -320,9 +320,7 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
             {
                 Library.CreateFile(orgInvoice.Source.Source, SavePdfDocumentDirectoryTreeNode,
                     orgInvoice.Source.SourceName.Split("\\").Last(),
-                    ReferenceLinkID: Re.ID,
-                    ReferenceLinkFilter: null,
-                    reuseForLink: true);
+                    LinkId: Re.ID);
             }
         }
         catch (Exception ex)
