@@ -77,7 +77,7 @@ namespace DevExpress.Mvvm
     {
         string DefaultExt { get; set; }
         string DefaultFileName { get; set; }
-        object File { get; set; }
+        global::DevExpress.Mvvm.IFileInfo File { get; set; }
         string Filter { get; set; }
         int FilterIndex { get; set; }
         bool ShowDialog(global::System.Action<global::System.ComponentModel.CancelEventArgs> fileOK = null, string directoryName = null, string fileName = null);

@@ -7,4 +7,10 @@ namespace DevExpress.Mvvm
         string Name { get; }
         string DirectoryName { get; }
     }
+
+    public static class FileInfoExtensions
+    {
+        /// <summary>The file's full path: its folder and name.</summary>
+        public static string GetFullName(this IFileInfo file) => System.IO.Path.Combine(file.DirectoryName ?? "", file.Name);
+    }
 }

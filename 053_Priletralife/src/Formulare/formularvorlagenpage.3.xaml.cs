@@ -16,7 +16,7 @@ using Priletra.life.Windows;
 using Priletra.life.Work;
 using System.Windows;
 using System.Windows.Input;
-using Variable = Priletra.life.om.Variable;
+using Variable = Priletra.life.Formulare.Variable;
 
 namespace Priletra.life.Formulare
 {

@@ -65,8 +65,8 @@ public partial class InvoiceManager
             Kalkulationsmodus = (int)App.ClientDbSettings.CashRechnungKalkulationsmodus,
             MandantID = IdentityManager.ClientId,
             KreditorAdresseID = MainModule.ActMandant.Adressen.Single(x => x.IstKorrespondenzanschrift).ID,
-            Status = (int)InvoiceStatus.InCreation,
-            DruckStatus = (int)InvoiceingDruckStatus.Nicht_Gedruckt,
+            Status = (int)RechnungStatus.Progress,
+            DruckStatus = (int)RechnungDruckStatus.NochNichtGedruckt,
             Titel = RPTitel,
             Rechnungstext = RPText,
             Fußtext = RPFusstext,
@@ -82,7 +82,7 @@ public partial class InvoiceManager
         else if (App.ClientDbSettings.GenerateZugferdInvoices)
             invResult.SchnittstellenArt |= 4;
 
-        if (ReceiptType is RechnungArten.Gruppenrechnung)
+        if (ReceiptType is RechnungArten.Vorlage)
             invResult.VorlageGruppeID = TemplateGroupId;
 
         if (Prototype is not null)
@@ -271,8 +271,6 @@ public partial class InvoiceManager
 
         if (entity is null) return null;
 
-        var model = new InvoiceModel();
-        await model.InitializeAsync(entity);
-        return model;
+        return await CreateInvoiceFromXmlDocument(entity.ID);
     }
 }

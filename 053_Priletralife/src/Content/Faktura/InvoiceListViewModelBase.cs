@@ -530,6 +530,83 @@ namespace Priletra.life.Content.Faktura
                 RevertPayments(Invoices);
             }
         }
+        /// <summary>
+        /// Puts the receipts into a new send job: one e-mail per receipt to the debtor address's
+        /// first e-mail, with the receipt's stored document attached. The job is sent from the
+        /// send jobs page.
+        /// </summary>
+        private async void StartSend(InvoiceViewModel[] Receipts)
+        {
+            if (!Receipts.Any())
+            {
+                Msg.Show("Belegwesen", "Versand nicht möglich", "Es wurde kein Beleg ausgewählt.<br/><br/>Der Vorgang wird abgebrochen.");
+                return;
+            }
+            SetBusy("Sendeauftrag wird erstellt...");
+            try
+            {
+                var ids = Receipts.Select(x => x.ID).ToArray();
+                await using var db = ConnectionManager.NewDataContext("StartSend");
+                var receipts = await db.Rechnungen.Include(x => x.DebitorAdresse).Where(x => ids.Contains(x.ID)).ToArrayAsync();
+                var job = new Sendeaufträge { Bezeichnung = $"Belegversand vom {DateTime.Now:g}", MandantID = IdentityManager.ClientId, TechDaten = new TechDatenType(), Positionen = new List<SendeaufträgePositionen>() };
+                foreach (var receipt in receipts)
+                {
+                    var file = GetLinkedFile(receipt.ID);
+                    job.Positionen.Add(new SendeaufträgePositionen
+                    {
+                        Empfängeradresse = receipt.DebitorAdresse?.Kommunikation?.EMail1,
+                        Empfängername = receipt.DebitorAdresse?.Anzeigename,
+                        Betreff = InvoiceManager.Instance.GetPageTitle(Receipts.First(x => x.ID == receipt.ID)),
+                        Text = receipt.Titel + (file?.ID != null ? "##ATTACHEMENTS##" + file.ID : ""),
+                        Sendemodus = "EMail",
+                        Übermittlungsstatus = 0,
+                        TechDaten = new TechDatenType()
+                    });
+                }
+                db.Sendeaufträge.Add(job);
+                await db.SaveChangesAsync();
+                ClearBusy();
+                Msg.Show("Belegwesen", "Sendeauftrag erstellt", $"Der Sendeauftrag mit {job.Positionen.Count} E-Mail(s) wurde erstellt. Sie versenden ihn unter \"Sendeaufträge\".");
+            }
+            catch (Exception ex)
+            {
+                ClearBusy();
+                Msg.Show("Belegwesen", "Fehler beim Versand", "Es trat folgender Fehler beim Erstellen des Sendeauftrags auf:<br/><br/>" + ex.Message, MsgButtons.OK, MsgIcons.Error, MsgResult.None, ex);
+            }
+        }
+        /// <summary>
+        /// Books one counter-entry per receipt that cancels the sum of its payments (dated today,
+        /// with the method of the last payment) and sets the receipts to unpaid.
+        /// </summary>
+        private async void RevertPayments(InvoiceViewModel[] Invoices)
+        {
+            SetBusy("Zahlungen werden zurückgesetzt...");
+            try
+            {
+                var ids = Invoices.Select(x => x.ID).ToArray();
+                await using var db = ConnectionManager.NewDataContext("RevertPayments");
+                var receipts = await db.Rechnungen.Include(x => x.Zahlungen).Where(x => ids.Contains(x.ID)).ToArrayAsync();
+                foreach (var receipt in receipts)
+                {
+                    var payments = receipt.Zahlungen.Where(z => !z.TechDaten.Geloescht).OrderBy(z => z.Datum).ToArray();
+                    decimal sum = payments.Sum(z => z.Betrag);
+                    if (sum != 0)
+                        db.RechnungenZahlungen.Add(new RechnungenZahlungen { RechnungID = receipt.ID, Datum = DateTime.Now.Date, Betrag = -sum, Zahlungsweise = payments.Last().Zahlungsweise, Bemerkungen = "Storno: Zahlungen zurückgesetzt", TechDaten = new TechDatenType() });
+                    receipt.ZahlStatus = (int)RechnungZahlStatus.None;
+                }
+                await db.SaveChangesAsync();
+                foreach (var item in Invoices)
+                    item.ZahlStatus = RechnungZahlStatus.None;
+            }
+            catch (Exception ex)
+            {
+                Msg.Show("Belege", "Fehler beim Zurücksetzen", "Es trat folgender Fehler beim Zurücksetzen der Zahlungen auf:<br/><br/>" + ex.Message, MsgButtons.OK, MsgIcons.Error, MsgResult.None, ex);
+            }
+            finally
+            {
+                ClearBusy();
+            }
+        }
         private Tokenizer GetReTokenizer(InvoiceViewModel Re)
         {
             // The tokenizer resolves placeholders for this receipt, with the current user and,

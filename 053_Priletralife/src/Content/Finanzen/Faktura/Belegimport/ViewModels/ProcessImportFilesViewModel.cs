@@ -360,6 +360,50 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
         }).ToList();
     }
 
+    /// <summary>
+    /// The seller's address among the client's contacts: a non-deleted company address with the
+    /// seller's name and postcode. Without one, the seller becomes a new contact (saved with the
+    /// receipt) with that address as main and correspondence address, its mail and phone, its
+    /// reference number as creditor number and its bank accounts.
+    /// </summary>
+    private AdressenBase FindOrCreateAddress(QlDataContext dc, Party Seller, Contact SellerContact, ElectronicAddress SellerElectronicAddress,
+        List<TaxRegistration> SellerTaxRegistration, string SellerReferenceNo, List<BankAccount> CreditorBankAccounts, string SEPACreditorIdentifier)
+    {
+        var found = dc.Kontakte.Where(k => k.MandantenId == IdentityManager.ClientId && k.Firmenname.Name1 == Seller.Name)
+            .SelectMany(k => k.Adressen).FirstOrDefault(a => !a.TechDaten.Geloescht && a.Anschrift.Plz == Seller.Postcode);
+        if (found != null) return found;
+
+        var kontakt = new Kontakte
+        {
+            MandantenId = IdentityManager.ClientId,
+            Anzeigename = Seller.Name.TrimString(255),
+            Firmenname = new FirmennameType { Name1 = Seller.Name, Name2 = Seller.ContactName }
+        };
+        var adresse = new FirmenAdressen
+        {
+            Anzeigename = "Betriebsanschrift",
+            Anschrift = ConvertTradePartyAnschrift(Seller),
+            Kommunikation =
+            {
+                EMail1 = SellerContact?.EmailAddress ?? SellerElectronicAddress?.Address,
+                Telefon1 = SellerContact?.PhoneNo
+            },
+            IstHauptanschrift = true,
+            IstKorrespondenzanschrift = true
+        };
+        kontakt.Adressen.Add(adresse);
+        if (!string.IsNullOrWhiteSpace(SellerReferenceNo))
+            MainModule.SetClientReferenzNr(IdentityManager.ClientId, RefNrArten.KreditorNr, kontakt, null, SellerReferenceNo);
+        foreach (var account in CreditorBankAccounts.Where(x => !string.IsNullOrWhiteSpace(x.IBAN)))
+            kontakt.Bankverbindungen.Add(new Bankverbindungen
+            {
+                Bezeichnung = account.BankName ?? account.Name,
+                Konto = new BankkontoType { IBAN = account.IBAN, SWIFT = account.BIC, Bankleitzahl = account.Bankleitzahl, Institut = account.BankName, Nummer = account.ID, GläubigerID = SEPACreditorIdentifier }
+            });
+        dc.Kontakte.Add(kontakt);
+        return adresse;
+    }
+
     private AdressenType ConvertTradePartyAnschrift(Party party)
     {
         return new AdressenType
