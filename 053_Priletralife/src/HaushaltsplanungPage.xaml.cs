@@ -111,8 +111,8 @@ namespace Priletra.life
         protected override void ActivateActionMenu()
         {
             AddMenuItem(CloseAndSaveActionMenu, "Schließen");
-            AddMenuItem(EditCommand, "ADD", "Neue Haushaltsart",Icons.AayAddLarge,true,Icons.AayAdd);
-            AddMenuItem(EditCommand, "EDIT", "Haushaltsart bearbeiten", Icons.AyaEditsmall,true,Icons.AayEditSmall);
+            AddMenuItem(EditCommand, "ADD", "Neue Haushaltsart",Icons.AayAddLarge,true);
+            AddMenuItem(EditCommand, "EDIT", "Haushaltsart bearbeiten", Icons.AyaEditsmall,true);
         }
 
         

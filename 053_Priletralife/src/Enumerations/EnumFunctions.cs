@@ -9,6 +9,11 @@ using System.Xml.Serialization;
 namespace Priletra.life.Enumerations {
     public static class EnumFunctions {
         /// <summary>
+        /// The member's code as the BAMF data store it: its name, e.g. "L100" or "A1".
+        /// </summary>
+        public static string GetEnumCode(this Enum Value) => Value.ToString();
+
+        /// <summary>
         /// Returns null only for a null description; the NotSupportedException is thrown before
         /// that check.
         /// </summary>

@@ -26,7 +26,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using static Priletra.life.MainModule;
-using static Priletra.life.Statics.UIModule;
 
 namespace Priletra.life.Formulare
 {

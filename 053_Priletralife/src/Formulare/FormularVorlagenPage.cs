@@ -28,13 +28,11 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.UserSettings;
 using Raldero.Infrastructure;
 using Raldero.Infrastructure.Extensions;
-using FileExtensions = Raldero.Infrastructure.Extensions.FileExtensions;
 using MessageBox = DevExpress.Xpf.Core.DXMessageBox;
 using Binding = System.Windows.Data.Binding;
 using Paragraph = DevExpress.XtraRichEdit.API.Native.Paragraph;
 using Raldero.Types.Enums;
 using static Priletra.life.Enumerations.EnumFunctions;
-using Teilnehmerliste = Priletra.life.data.EntityClasses.Teilnehmerliste;
 namespace Priletra.life.Formulare
 {
     /// <summary>

@@ -80,7 +80,7 @@ public partial class InvoiceManager
         return $"{VM.TypeName} {(VM.ReNr.HasValue ? "#" : "Id ")}{VM.ReNr ?? VM.ID:00000}";
     }
 
-    async Task TransformReceiptAsync(Rechnungen Source, InvoiceViewModel Prototype, RechnungArten NewType)
+    internal async Task TransformReceiptAsync(Rechnungen Source, InvoiceViewModel Prototype, RechnungArten NewType)
     {
         // Values are read from a freshly loaded copy of the prototype, not from the view model, so
         // unsaved edits in Prototype are not carried over.

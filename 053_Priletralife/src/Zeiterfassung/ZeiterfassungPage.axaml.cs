@@ -234,7 +234,7 @@ public partial class ZeiterfassungPage : BasePage
                 // the account.
                 z.TechDaten.Geloescht = true;
                 if (z.TeilnahmeverlaufID != null)
-                    RemoveAnwesenheit(db, (int)z.TeilnahmeverlaufID, null, (int)Anwesenheiten.Tätigkeitenart.Arbeitszeiterfassung, z.ID, null);
+                    RemoveAnwesenheit(db, (int)z.TeilnahmeverlaufID, null, (int)AwHerkunft.Zeiterfassung, z.ID, null);
                 ViewModel.Zeiterfassung.Remove(z);
             }
             // One save writes all deletions together.

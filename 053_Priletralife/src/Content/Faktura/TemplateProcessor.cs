@@ -43,6 +43,43 @@ public partial class TemplateProcessor
 	}
 
 	/// <summary>
+	/// Makes a new invoice from the template with its values, positions and reference numbers (as
+	/// a receipt is copied), dated InvoiceDate for PerformancePeriod. Product positions take the
+	/// price of the product version valid on ReferenceDate and the tax type of its revenue
+	/// account in the fiscal year of the invoice date; a direct-debit template gets the
+	/// customer's account. The invoice is kept until CommitProcessTemplate saves it.
+	/// </summary>
+	private async Task ProcessCore(InvoiceViewModel Item, DateTime InvoiceDate, ZeitraumType PerformancePeriod, DateTime ReferenceDate, Produkte[] produkte)
+	{
+		TemplateProcessing = true;
+		await using var db = ConnectionManager.NewDataContext("ProcessTemplate");
+		FiscalYear ??= await db.Wirtschaftsjahre.AsNoTracking().FirstOrDefaultAsync(x => x.Zeitraum.Von <= InvoiceDate && x.Zeitraum.Bis >= InvoiceDate && !x.TechDaten.Geloescht)
+			?? throw new InvalidOperationException($"Zum Belegdatum {InvoiceDate:d} ist kein Wirtschaftsjahr vorhanden.");
+		TaxTypes ??= await db.Steuerarten.AsNoTracking().Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
+
+		var NewRe = new Rechnungen();
+		await Managers.InvoiceManager.Instance.TransformReceiptAsync(NewRe, Item, RechnungArten.Rechnung);
+		NewRe.DatumRe = InvoiceDate;
+		NewRe.Leistungszeitraum = PerformancePeriod;
+		foreach (var Pos in NewRe.Positionen.Where(x => x.ProduktID.HasValue))
+		{
+			var Produkt = ProdukteManager.GetValidProduct(produkte, Pos.ProduktID, ReferenceDate);
+			if (Produkt == null) continue;
+			Pos.Einzelpreis = Produkt.Preis;
+			var Steuer = await GetSteuerartAsync(db, Produkt, InvoiceDate);
+			if (Steuer != null)
+			{
+				Pos.SteuerartID = Steuer.ID;
+				Pos.MwSt = Steuer.Satz;
+			}
+		}
+		var Vertrag = await db.Rechnungen.AsNoTracking().Where(x => x.ID == Item.ID).Select(x => x.Vertrag).FirstOrDefaultAsync();
+		if (Vertrag != null)
+			await ApplyLastschriftKontoAsync(Item, NewRe, db, Vertrag);
+		NewReceipts.Add(NewRe);
+	}
+
+	/// <summary>
 	/// Wendet auf ein neues Rechnungsobjekt die unter einer Vorlage eingetragenen Referenzen an.
 	/// </summary>
 	/// <param name="TemplateId">Vorlagen-ID</param>

@@ -275,6 +275,26 @@ namespace Priletra.life.Content.Faktura
       StartGroupDialog(new GroupEditViewModel(SelectedGroup.OriginalItem), "Vorlagengruppe bearbeiten");
     }
 
+    /// <summary>
+    /// Moves the templates into the group chosen in the dialog; they leave the list of the current
+    /// group.
+    /// </summary>
+    private async Task ExecuteGroupMoveAsync(InvoiceViewModel[] Templates, SelectGroupViewModel Model)
+    {
+      SetBusy("Vorlagen werden verschoben...");
+      var ids = Templates.Select(x => x.ID).ToArray();
+      await using (var db = ConnectionManager.NewDataContext("ExecuteGroupMoveAsync"))
+      {
+        foreach (var DbItem in await db.Rechnungen.Where(x => ids.Contains(x.ID)).ToArrayAsync())
+          DbItem.VorlageGruppeID = Model.SelectedGroup.Id;
+        await db.SaveChangesAsync();
+      }
+      foreach (var item in Templates)
+        Items.Remove(item);
+      ClearBusy();
+      Log.Info($"{ids.Length} Vorlage(n) in die Vorlagengruppe \"{Model.SelectedGroup.Bezeichnung}\" ({Model.SelectedGroup.Id}) verschoben.");
+    }
+
     internal async void StartGroupMove()
     {
       IDialogService Dlg   = GetDialogService("SelectGroupDialog");
@@ -336,6 +356,31 @@ namespace Priletra.life.Content.Faktura
     #endregion
 
     #region template execution
+
+    /// <summary>
+    /// Makes one invoice from each chosen template (the whole group, the selected templates, or
+    /// the ones handed in) with the dialog's dates and saves them together.
+    /// </summary>
+    private async Task ExecuteTemplatesAsync(IEnumerable<InvoiceViewModel> Templates, ExecuteTemplateDialogViewModel Model)
+    {
+      var selection = (Model.UseWholeGroup ? Items : Model.UseSelectedTemplates ? SelectedItems : Templates).Where(x => !x.TechDaten.Geloescht).ToArray();
+      SetBusy("Vorlagen werden ausgeführt...");
+      try
+      {
+        var produkte  = await Priletra.life.Managers.Produkte.ProdukteManager.GetProdukteAsync();
+        var processor = new TemplateProcessor();
+        foreach (var item in selection)
+          await processor.ProcessTemplate(item, Model.InvoiceDate, Model.PerformancePeriod, Model.ReferenceDate, produkte);
+        int count = await processor.CommitProcessTemplate();
+        Log.Info($"{count} Beleg(e) aus {selection.Length} Vorlage(n) erstellt.");
+        ClearBusy();
+        Msg.Show("Belege", "Vorlagen ausgeführt", $"Es wurden {count} Beleg(e) erstellt.");
+      }
+      finally
+      {
+        ClearBusy();
+      }
+    }
 
     internal async void StartExecuteTemplates(IEnumerable<InvoiceViewModel> Items)
     {

@@ -279,8 +279,8 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
                 }
                 catch (Exception ex)
                 {
-                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, buttons: MsgButtons.IgnoreCancelRetry, icon: MsgIcons.Exception,
-                                defaultButton: MsgResult.Cancel, exception: ex))
+                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Exception,
+                                MsgResult.Cancel, ex))
                     {
                         case MsgResult.Retry:
                             continue;
@@ -366,20 +366,20 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
     /// receipt) with that address as main and correspondence address, its mail and phone, its
     /// reference number as creditor number and its bank accounts.
     /// </summary>
-    private AdressenBase FindOrCreateAddress(QlDataContext dc, Party Seller, Contact SellerContact, ElectronicAddress SellerElectronicAddress,
+    private Priletra.life.data.EntityClasses.AdressenBase FindOrCreateAddress(QlDataContext dc, Party Seller, Contact SellerContact, ElectronicAddress SellerElectronicAddress,
         List<TaxRegistration> SellerTaxRegistration, string SellerReferenceNo, List<BankAccount> CreditorBankAccounts, string SEPACreditorIdentifier)
     {
         var found = dc.Kontakte.Where(k => k.MandantenId == IdentityManager.ClientId && k.Firmenname.Name1 == Seller.Name)
             .SelectMany(k => k.Adressen).FirstOrDefault(a => !a.TechDaten.Geloescht && a.Anschrift.Plz == Seller.Postcode);
         if (found != null) return found;
 
-        var kontakt = new Kontakte
+        var kontakt = new Priletra.life.data.EntityClasses.Kontakte
         {
             MandantenId = IdentityManager.ClientId,
             Anzeigename = Seller.Name.TrimString(255),
             Firmenname = new FirmennameType { Name1 = Seller.Name, Name2 = Seller.ContactName }
         };
-        var adresse = new FirmenAdressen
+        var adresse = new Priletra.life.data.EntityClasses.FirmenAdressen
         {
             Anzeigename = "Betriebsanschrift",
             Anschrift = ConvertTradePartyAnschrift(Seller),
@@ -395,7 +395,7 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
         if (!string.IsNullOrWhiteSpace(SellerReferenceNo))
             MainModule.SetClientReferenzNr(IdentityManager.ClientId, RefNrArten.KreditorNr, kontakt, null, SellerReferenceNo);
         foreach (var account in CreditorBankAccounts.Where(x => !string.IsNullOrWhiteSpace(x.IBAN)))
-            kontakt.Bankverbindungen.Add(new Bankverbindungen
+            kontakt.Bankverbindungen.Add(new Priletra.life.data.EntityClasses.Bankverbindungen
             {
                 Bezeichnung = account.BankName ?? account.Name,
                 Konto = new BankkontoType { IBAN = account.IBAN, SWIFT = account.BIC, Bankleitzahl = account.Bankleitzahl, Institut = account.BankName, Nummer = account.ID, GläubigerID = SEPACreditorIdentifier }
