@@ -17,7 +17,7 @@ namespace Priletra.life.data.EntityClasses
   /// </summary>
   [Serializable]
   [DataContract(IsReference = true)]
-  public partial class AdressenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties
+  public partial class AdressenBase : CommonEntityBase, ISupportTechDaten, ISupportsEnhancedProperties, ISupportReferenceNumbers
   {
     #region Konstruktoren
 
@@ -62,6 +62,7 @@ namespace Priletra.life.data.EntityClasses
     [DataMember, Browsable(false)] public virtual KommunikationType Kommunikation { get; set; }
     [DataMember] public virtual List<Rechnungen> RechnungenAdr { get; set; }
     [DataMember] public virtual List<Referenznummern> Referenznummern { get; set; }
+    [NotMapped] List<Referenznummern> ISupportReferenceNumbers.Numbers => this.Referenznummern;
     [DataMember] public virtual List<Reiseziele> ReisezieleStart { get; set; }
     [DataMember] public virtual List<Reiseziele> ReisezieleZiel { get; set; }
     [DataMember, Browsable(false)] public virtual TechDatenType TechDaten { get; set; }

@@ -53,6 +53,21 @@ namespace Priletra.life.Aw
                 return db.AnwesenheitTnLetzteÄnderung.Count(aw => aw.TeilnahmeverlaufID == TvID && aw.AnwesenheitsschluesselID != null && AKeys.Contains(aw.AnwesenheitsschluesselID.Value));
             }
         }
+        /// <summary>
+        /// For one participation in the period, over the attendance keys of the sum: the days
+        /// with such a primary key, their attendance minutes and their absence minutes.
+        /// </summary>
+        public static seltania.controlsWPF.Triple<int, int, int> GetPrimäreAnwesenheitenAndTimesCount(QlDataContext db, int TvID, int AuftragID, ZeitraumType Zeitraum, string Summe)
+        {
+            var keys = GetAwKeys(db, AuftragID, Summe);
+            lock (dbLock)
+            {
+                var rows = db.AnwesenheitTnLetzteÄnderung.AsNoTracking()
+                    .Where(aw => aw.TeilnahmeverlaufID == TvID && aw.Datum >= Zeitraum.Von && aw.Datum <= Zeitraum.Bis && aw.AnwesenheitsschluesselID != null && keys.Contains(aw.AnwesenheitsschluesselID.Value))
+                    .Select(aw => new { aw.AwMinuten, aw.FehlMinuten }).ToArray();
+                return new seltania.controlsWPF.Triple<int, int, int>(rows.Length, rows.Sum(x => x.AwMinuten ?? 0), rows.Sum(x => x.FehlMinuten ?? 0));
+            }
+        }
         public static IEnumerable<DateTime> GetPrimäreAnwesenheitenDates(QlDataContext db, int TvID, Anwesenheitsschluessel key)
         {
             lock (dbLock)

@@ -1958,6 +1958,32 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     }
 
     /// <summary>
+    /// Writes the created documents into the target folder and returns true when at least one
+    /// file was written. Form letters are first rebuilt from the clean template for every
+    /// recipient; when individual documents came back with them, the saved form letter becomes the
+    /// parent file that FinalizeFileCreation completes.
+    /// </summary>
+    internal async Task<bool> CreateFilesAsync()
+    {
+        MultiDocErrors.Clear();
+        ChildFileIDs.Clear();
+        bool AsFormLetter = TemplateDocuments.All(x => x.IsFormLetter) || DocData == DocData.FilteredPersons;
+        if (AsFormLetter)
+        {
+            for (int i = 0; i < NewDocuments.Count; i++)
+            {
+                NewDocuments[i] = await CreateFormLetterFileAsync(NewDocuments[i]);
+            }
+        }
+        bool Success = CreateNormalFiles();
+        if (Success && AsFormLetter && (IndividualDocumentStreams?.Any() ?? false))
+        {
+            ParentFile = DestinationDirectory.GetFile(NewDocuments.First().Filename, false) as OnlineDirectoryEntryFile;
+        }
+        return Success;
+    }
+
+    /// <summary>
     /// Returns true if at least one file was written. A clash without overwrite consent is skipped
     /// silently.
     /// </summary>

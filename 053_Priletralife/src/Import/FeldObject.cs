@@ -347,6 +347,23 @@ public abstract class FeldObject : ViewModelBase
 
     public abstract IQueryable<LikeObject> FilterLike(IQueryable<CommonEntityBase> tid, string text, QlDataContext db);
 
+    /// <summary>
+    /// Narrows the records to those whose mapped field, read as FilterLike reads it, equals the
+    /// text. A date field takes the text as a date; text that is no date gives null.
+    /// </summary>
+    protected IQueryable<CommonEntityBase>? FilterTn<T>(IQueryable<T> tid, string text, QlDataContext db) where T : CommonEntityBase
+    {
+        if (Ziel != null && IsZuordnungDate(Convert.ToInt32(Ziel), Ziel))
+        {
+            if (!DateTime.TryParse(text, out DateTime date)) return null;
+            text = date.ToShortDateString();
+        }
+        int[] ids = FilterLike(tid, text, db).AsEnumerable().Where(x => string.Equals(x.Value, text, StringComparison.CurrentCultureIgnoreCase)).Select(x => x.ID).ToArray();
+        return tid.Where(e => ids.Contains(Microsoft.EntityFrameworkCore.EF.Property<int>(e, "ID")));
+    }
+
+    protected IQueryable<CommonEntityBase>? FilterKontakte(IQueryable<Kontakte> tid, string text, QlDataContext db) => FilterTn(tid, text, db);
+
     #endregion Methods relevant for Connectable Fields
 
     #endregion Database Related

@@ -65,6 +65,14 @@ public partial class RechnungBearbeitenPage : BasePage
 		}
 	}
 
+	/// <summary>
+	/// Opens the participants counted for the receipt's positions in a tab of their own.
+	/// </summary>
+	private void ListTnData(object sender, RoutedEventArgs e)
+	{
+		Priletra.life.Navigation.NavigationProvider.NavigateToPage<RechnungBerechneteTnPage>("Berechnete Tn", PageManager.NewTabOption.AlwaysNewTab, InvoiceId);
+	}
+
 	private void UnlockCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 	{
 		this.ViewModel.ToggleOverrideIsReadOnly();
