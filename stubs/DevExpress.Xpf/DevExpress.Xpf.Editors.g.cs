@@ -390,6 +390,7 @@ namespace DevExpress.Xpf.Editors
         protected virtual void AcceptPopupValue() { }
         public void ShowPopup() { if (CanShowPopupCore()) IsPopupOpen = true; }
         protected virtual bool CanShowPopupCore() => true;
+        public void ClosePopup(PopupCloseMode mode) => IsPopupOpen = false;
     }
     /// <summary>A flyout that shows its content next to a target element.</summary>
     public partial class FlyoutControl : System.Windows.Controls.ContentControl

@@ -80,7 +80,7 @@ public partial class InvoiceManager
         return $"{VM.TypeName} {(VM.ReNr.HasValue ? "#" : "Id ")}{VM.ReNr ?? VM.ID:00000}";
     }
 
-    async Task TransformReceiptAsync(Rechnungen Source, InvoiceViewModel Prototype, RechnungArten NewType)
+    internal async Task TransformReceiptAsync(Rechnungen Source, InvoiceViewModel Prototype, RechnungArten NewType)
     {
         // Values are read from a freshly loaded copy of the prototype, not from the view model, so
         // unsaved edits in Prototype are not carried over.
@@ -225,7 +225,7 @@ public partial class InvoiceManager
     public async Task GenerateEInvoice(int InvoiceId, string Filename)
     {
         Log.Info($"Creating eInvoice Id {InvoiceId}.");
-        InvoiceModel Invoice = await GenerateEInvoice(InvoiceId);
+        InvoiceModel Invoice = await CreateInvoiceFromXmlDocument(InvoiceId);
 
         // Loading the data stays on the caller's context. Only writing the file runs on the thread
         // pool.
@@ -250,14 +250,29 @@ public partial class InvoiceManager
 
     public async Task<string> GetEInvoiceXmlString(int InvoiceId)
     {
-        InvoiceModel Invoice = await GenerateEInvoice(InvoiceId);
+        InvoiceModel Invoice = await CreateInvoiceFromXmlDocument(InvoiceId);
 
         using (MemoryStream Stream = new MemoryStream())
         {
             Invoice.inv.Save(Stream, Invoice.Version, Invoice.Profile, Invoice.Format);
             // The whole stream content is decoded as UTF-8 text.
-            return Encoding.UTF8.GetString(StreamHelper.CopyAllBytes(Stream));
+            return Encoding.UTF8.GetString(Stream.ToArray());
         }
+    }
+
+    /// <summary>
+    /// Writes the chosen debtor into the receipt: a company (or company project) goes to FirmaID,
+    /// anything else to PersonID, the other one is cleared; a debtor number that is no number
+    /// leaves DebitorNr empty.
+    /// </summary>
+    public Task ApplyCustomerDataAsync(Priletra.life.Content.Faktura.InvoiceViewModel Invoice, RessourcenTrägerarten Origin, string DebitorNr, int? DebitorId, int? AddressId)
+    {
+        bool isCompany = Origin is RessourcenTrägerarten.Firmen or RessourcenTrägerarten.FirmenProjekt;
+        Invoice.FirmaID = isCompany ? DebitorId : null;
+        Invoice.PersonID = isCompany ? null : DebitorId;
+        Invoice.DebitorAdresseID = AddressId;
+        Invoice.DebitorNr = int.TryParse(DebitorNr, out int nr) ? nr : null;
+        return Task.CompletedTask;
     }
 
     public RechnungenSchnittstellenArt GetInterfaceType(Rechnungen Invoice)
