@@ -104,7 +104,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 
 	public TechDatenType TechDaten { get { return Entry?.TechDaten; } }
 
-	public int StatusID { get { return Entry.StatusID; } }
+	public int StatusID { get { return Entry.StatusID; } set { Entry.StatusID = value; Changed ( "StatusID" ); } }
 
 	public bool IsReadOnly 
 	{

@@ -194,7 +194,7 @@ namespace Priletra.life
                             // wins and later duplicates are skipped, so Add never throws.
                             if (!_Mitarbeiter.ContainsKey(Item.Kürzel))
                             {
-                                _Mitarbeiter.Add(Item.Kürzel, Item.Name.ToString(NameType.NameFormat.Firstname));
+                                _Mitarbeiter.Add(Item.Kürzel, Item.Name.ToString(NameType.NameFormat.Vorname));
                             }
                         }
                     }
@@ -269,7 +269,7 @@ namespace Priletra.life
                                         "Der Vorgang wurde an " + Values.Name + " weitergeleitet.<br/><br/>Soll der Vorgang geschlossen werden?", MsgButtons.YesNo, MsgIcons.Question) ==
                                     MsgResult.Yes)
                                 {
-                                    Parent.ClosePage();
+                                    Parent.ClosePage(false);
                                 }
                             }
                         }
@@ -782,7 +782,7 @@ namespace Priletra.life
                 {
                     // Only the inner exception is logged; for an exception without one, the text
                     // after the prefix is empty.
-                    App.TraceApp("Vorgang.cs, UpdateStandorte: " + e.InnerException);
+                    Log.Trace("Vorgang.cs, UpdateStandorte: " + e.InnerException);
                 }
             }
         }

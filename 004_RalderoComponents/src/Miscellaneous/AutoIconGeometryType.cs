@@ -22,7 +22,9 @@ namespace Raldero.Components.Miscellaneous
         ToBottomLeftDiagonal,
         Unterricht,
         Image,
-        HamburgerAutoIcons
+        HamburgerAutoIcons,
+        // the star 053's predefined-data page gives its entries
+        FourPointStar
     }
 
     /// <summary>

@@ -910,6 +910,40 @@ public class Listings
         }
     }
 
+    /// <summary> The orders with their order type, for lookups by ID. </summary>
+    public static IEnumerable<(int ID, int? AuftragstypID)> Aufträge
+    {
+        get
+        {
+            FromCache(out IEnumerable<(int ID, int? AuftragstypID)> Data, "Aufträge");
+            if (Data == null)
+                using (var db = ConnectionManager.NewDataContext("Aufträge"))
+                {
+                    Data = db.Auftraege.AsNoTracking().Select(x => new { x.ID, x.TypID }).AsEnumerable().Select(x => (x.ID, x.TypID)).ToArray();
+                    ToCache("Aufträge", Data);
+                }
+
+            return Data;
+        }
+    }
+
+    /// <summary> The sections (stages) of the orders with the type of their order. </summary>
+    public static IEnumerable<(int ID, int? AuftragstypID)> Abschnitte
+    {
+        get
+        {
+            FromCache(out IEnumerable<(int ID, int? AuftragstypID)> Data, "Abschnitte");
+            if (Data == null)
+                using (var db = ConnectionManager.NewDataContext("Abschnitte"))
+                {
+                    Data = db.AuftraegeStufen.AsNoTracking().Select(x => new { x.ID, x.Auftrag.TypID }).AsEnumerable().Select(x => (x.ID, x.TypID)).ToArray();
+                    ToCache("Abschnitte", Data);
+                }
+
+            return Data;
+        }
+    }
+
 
     #endregion
 

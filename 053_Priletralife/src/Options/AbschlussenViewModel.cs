@@ -62,7 +62,7 @@ public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataI
         {
             var MandantenIDs = await db.Mandanten
                 .AsNoTracking()
-                .Where(m => !m.Geloescht)
+                .Where(m => !m.TechDaten.Geloescht)
                 .ToArrayAsync();
 
             foreach (var item in MandantenIDs)

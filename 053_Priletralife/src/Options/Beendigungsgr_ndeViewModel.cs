@@ -81,11 +81,11 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
             .Select(b => new BeendigungsgrundViewModel
             {
                 ID = b.ID,
-                Beendigungsgrund = b.Beendigungsgrund!,
+                Kuerzel = b.Kuerzel,
                 Bezeichnung = b.Bezeichnung,
-                Information = b.Information,
+                Beschreibung = b.Beschreibung,
                 MandantID = b.MandantID,
-                Transfer = b.Transfer,
+                TypEmaw = b.TypEmaw,
                 TechDaten = b.TechDaten!,
                 AuftragID = b.AuftragID,
                 AuftragstypID = b.AbschnittID.HasValue

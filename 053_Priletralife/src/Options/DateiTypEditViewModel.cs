@@ -26,7 +26,7 @@ namespace Priletra.life.Options
             {
                 var list = new List<object>();
                 list.AddRange(data.Dateierweiterungen.Split(";").Select(x => x.Trim()));
-                FileExtensions = new KeyValueHelper<object>(list);
+                FileExtensions = list;
             }
             else
             {

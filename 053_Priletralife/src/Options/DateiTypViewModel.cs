@@ -73,7 +73,7 @@ namespace Priletra.life.Options
             // and FindResource throws if no resource has that key.
             int icon = Icon.GetValueOrDefault();
             
-            IconTemplate = (DataTemplate) Application.Current.FindResource(Enum.GetName((DokumentIcons) icon));
+            IconTemplate = (DataTemplate) Application.Current.FindResource(Enum.GetName((DokumentenBibliothek.DokumentIcons) icon));
         }
 
         public override void WriteValues(Dokumententypen Item)

@@ -9,6 +9,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
+using Raldero.Infrastructure.ActionMenu;
 using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;

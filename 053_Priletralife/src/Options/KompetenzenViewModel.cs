@@ -95,7 +95,7 @@ namespace Priletra.life.Options
             // Only the current client is added to the map, even when other client IDs appear in
             // the loaded data.
             if (m.ID == Identity.IdentityManager.ClientId)
-               Mandanten.Add(m.ID, m.Kuerzel);
+               Mandanten.Add(m.ID, m.Anzeigename);
          }
 
          for (int i = 0; i < Daten.Length; i++)

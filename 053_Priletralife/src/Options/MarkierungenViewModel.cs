@@ -261,3 +261,12 @@ public class MarkierungenViewModel : ListDataItemsViewModel<MarkierungViewModel>
 	return true;
     }
 }
+
+// The action names of the markings' action menu: each is the parameter its ActionCommand matches.
+internal static class ButtonCommands
+{
+    public const string ADD = nameof(ADD);
+    public const string DUPLICATE = nameof(DUPLICATE);
+    public const string EDIT = nameof(EDIT);
+    public const string DELETE = nameof(DELETE);
+}

@@ -347,7 +347,7 @@ namespace Priletra.life.Options
             // contain it.
             var einträge = await db.ZeugnisseVorlagenEintraege
                 .Include(x => x.Zeugnisvorlage)
-                .Where(x => (primärId == x.FachID || sekundärIds.Contains(x.FachID)) && !x.TechDaten.Geloescht)
+                .Where(x => (primärId == x.FachID || sekundärIds.Contains(x.FachID)) && !x.Zeugnisvorlage.TechDaten.Geloescht)
                 .ToArrayAsync();
 
             // Holds the IDs of templates that already have the primary subject. Adding a template

@@ -277,10 +277,10 @@ public class ZeugnisConfigVorlagenViewModel : ListDataItemsViewModel<ZeugnisConf
                     "Zeugnisvorlagen",
                     "Fehler beim Speichern",
                     "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.",
-                    buttons: MsgButtons.RetryCancel,
-                    icon: MsgIcons.Error,
-                    defaultButton: MsgResult.Retry,
-                    exception: ex) == MsgResult.Retry;
+                    MsgButtons.RetryCancel,
+                    MsgIcons.Error,
+                    MsgResult.Retry,
+                    ex) == MsgResult.Retry;
             }
         }
         while (retry);
