@@ -1458,6 +1458,8 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Close_2_16x24 = CloseIcon,
         Copy_16x24 = CopyIcon,
         GenAsistent_16x24 = WizardIcon,
+        Core_SaveAndReturn = SaveIcon,
+        Core_Add = AddIcon,
     }
     public enum IconColors
     {
@@ -1573,6 +1575,9 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         waring = QlYellowDark,
         white = White,
         yellow = QlYellowDark,
+        Core = QlGrayMedium,
+        UiIcons = QlGrayMedium,
+        Gruen = QlGreenDark,
     }
 
     internal void ChangeParameter(object[] Params)

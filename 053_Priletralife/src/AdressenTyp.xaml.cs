@@ -319,7 +319,7 @@ public partial class AdressenTyp : UserControl
       if (ParentPage != null)
       {
         // isHa tells the page that the main address changed.
-        if (ParentPage.SavePage(false, false, null, 0, isHa: true))
+        if (ParentPage.SavePage(false, false, null, 0))
         {
           Refresh();
         }

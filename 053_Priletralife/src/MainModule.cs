@@ -505,6 +505,9 @@ public static class MainModule
 
     public static string DbNummer => IdentityManager.User?.DbNo ?? GetDbNoFromUsername();
 
+    /// <summary> The share the release setups are uploaded from: one folder per product and version below it. </summary>
+    public static string MainFileshareUploadsPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Priletra", "Uploads");
+
     private static string GetDbNoFromUsername()
     {
         if (!string.IsNullOrEmpty(IdentityManager.User?.UserName))

@@ -206,6 +206,20 @@ namespace Priletra.life
 
 		IQueryable<Vorgänge> ActualLoadQuery = null;
 
+		/// <summary> The cases of the query (all cases not deleted while no query was set) as list rows. </summary>
+		private IEnumerable<VorgängeModel> LoadTicketsQuery(IQueryable<Vorgänge> Query)
+		{
+			lock (dbLock)
+			{
+				return (Query ?? db.Vorgänge.Where(x => !x.TechDaten.Geloescht)).AsNoTracking().ToArray()
+					.Select(x => new VorgängeModel() { ID = x.ID, Titel = x.Titel, Priorität = x.Priorität, KundeID = x.KundeID, StatusID = x.StatusID, TechDaten = x.TechDaten }).ToArray();
+			}
+		}
+
+		// The action menu's icons and colours
+		private const Icons SchliessenIconFigure = Icons.CloseIcon;
+		private const IconColors IconLightColor = IconColors.White, IconDefaultColor = IconColors.Default, IconSelectedColor = IconColors.QlBlueDark, IconSpecialColor = IconColors.QlYellowDark;
+
 		public static RoutedCommand AddCommand = new RoutedCommand();
 		private void AddCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
@@ -326,10 +340,10 @@ namespace Priletra.life
 		{
 			base.AddMenuItem(CloseAndSaveActionMenu, "Schließen", SchliessenIconFigure, false, IconLightColor, IconDefaultColor);
 
-			base.AddMenuItem(VorgängePage.AddCommand, "Vorgang hinzufügen", Raldero.Components.Icons.PlusFigure, true, IconLightColor);
-			base.AddMenuItem(VorgängePage.EditCommand, "Vorgang bearbeiten", Raldero.Components.Icons.Pencil, false, IconSelectedColor, default, false);
+			base.AddMenuItem(VorgängePage.AddCommand, "Vorgang hinzufügen", Icons.AddIcon, true, IconLightColor);
+			base.AddMenuItem(VorgängePage.EditCommand, "Vorgang bearbeiten", Icons.EditIcon, false, IconSelectedColor, default, false);
 
-			base.AddMenuItem(Konfig, "Kategorien bearbeiten", Raldero.Components.Icons.SettingFigure, true, IconSpecialColor);
+			base.AddMenuItem(Konfig, "Kategorien bearbeiten", Icons.SettingsIcon, true, IconSpecialColor);
 		}
 
 		private void Konfig(object sender, RoutedEventArgs e)

@@ -19,6 +19,11 @@ namespace DevExpress.Mvvm
     {
         Task<NotificationResult> ShowAsync();
     }
+
+    public interface INotificationService
+    {
+        INotification CreatePredefinedNotification(string text1, string text2, string text3, System.Windows.Media.ImageSource image = null);
+    }
 }
 
 namespace DevExpress.Mvvm.UI

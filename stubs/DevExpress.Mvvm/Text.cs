@@ -10,8 +10,17 @@ namespace DevExpress.Mvvm.UI
         public string ToolTip { get; set; }
     }
 
-    public class NotificationService : ServiceBase
+    public class NotificationService : ServiceBase, INotificationService
     {
         public bool UseWin8NotificationsIfAvailable { get; set; }
+
+        // No toast is shown here: the notification ends at once as timed out (as CreateCustomNotification's).
+        public INotification CreatePredefinedNotification(string text1, string text2, string text3, ImageSource image = null)
+            => new PredefinedNotification();
+
+        private sealed class PredefinedNotification : INotification
+        {
+            public System.Threading.Tasks.Task<NotificationResult> ShowAsync() => System.Threading.Tasks.Task.FromResult(NotificationResult.TimedOut);
+        }
     }
 }

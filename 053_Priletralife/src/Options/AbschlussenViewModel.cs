@@ -66,7 +66,7 @@ public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataI
                 .ToArrayAsync();
 
             foreach (var item in MandantenIDs)
-                Mandanten.TryAdd(item.MandantID, item.Anzeigename);
+                Mandanten.TryAdd(item.ID, item.Anzeigename);
 
             var All = await db.Schulabschluesse
                 .AsNoTracking()

@@ -412,7 +412,7 @@ namespace Priletra.life.Options
             {
                 return
                 [
-                    new ActionItem("Dateityp hinzufügen...", ActionIcons.Add, ActionCommand, "ADD"),
+                    new ActionItem("Dateityp hinzufügen...", ActionIcons.Plus, ActionCommand, "ADD"),
                     new ActionItem("Dateityp bearbeiten...", ActionIcons.Edit, ActionCommand, "EDIT"),
                     new ActionSeparatorItem(),
                     new ActionItem("Dateityp löschen...", ActionIcons.Delete, ActionCommand, "DELETE"),

@@ -360,7 +360,7 @@ namespace Priletra.life.Options
                 if (vorlagenDieFachEnthalten.Add(eintrag.Zeugnisvorlage.ID))
                 {
                     eintrag.FachID = primärId;
-                    eintrag.TechDaten.ChangedNow();
+                    eintrag.Zeugnisvorlage.TechDaten.ChangedNow();
                 }
                 else
                 {

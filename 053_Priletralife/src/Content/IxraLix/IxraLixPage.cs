@@ -7,7 +7,7 @@ using Priletra.life.Resources;
 namespace Priletra.life.Content.IxraLix;
 
 [Permission(ClassicPageName)]
-public partial class IxraLixPage
+public partial class IxraLixPage : BasePage
 {
     public const string ClassicPageName = "StammdatenPage";
 

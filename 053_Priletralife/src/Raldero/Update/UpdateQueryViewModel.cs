@@ -535,7 +535,7 @@ namespace Raldero.Update
             {
                 // The data is deserialized from a fresh reader over the same string, because the
                 // first reader was only used to test the root element.
-                return (from UpdateQuery x in serializer.Deserialize(new StringReader(xmlData)) select new UpdateQueryViewModel(x)).ToArray();
+                return (from UpdateQuery x in (UpdateQuery[])serializer.Deserialize(new StringReader(xmlData)) select new UpdateQueryViewModel(x)).ToArray();
             }
             else
             {

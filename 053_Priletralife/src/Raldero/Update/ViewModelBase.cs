@@ -13,6 +13,12 @@ namespace Raldero.Update
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public void Changed(string Propertyname, bool VerifyName = true)
+        {
+            if (VerifyName) VerifyPropertyName(Propertyname);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Propertyname));
+        }
+
         //** NotifyPropertyChanged
 
         public virtual void Refresh()

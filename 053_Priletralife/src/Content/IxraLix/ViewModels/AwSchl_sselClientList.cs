@@ -95,12 +95,12 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
 
         if (cnt > 0)
         {
-            Msg.Show(title: "Anwesenheitsschlüssel löschen", header: $"Anwesenheiten gefunden", content: $"Der ausgewählte Anwesenheitsschlüssel {item.Bezeichnung} kann nicht gelöscht werden, da dieser in {cnt} Einträgen der Anwesenheitsliste verwendet wird.", image: MsgIcons.Error);
+            Msg.Show("Anwesenheitsschlüssel löschen", $"Anwesenheiten gefunden", $"Der ausgewählte Anwesenheitsschlüssel {item.Bezeichnung} kann nicht gelöscht werden, da dieser in {cnt} Einträgen der Anwesenheitsliste verwendet wird.", MsgIcons.Error);
 
             return;
         }
 
-        if (Msg.Show(title: "Anwesenheitsschlüssel löschen", header: "Anwesenheitsschlüssel löschen", content: "Möchten Sie den ausgewählten Anwesenheitsschlüssel " + item.Bezeichnung + " wirklich löschen?", buttons: MsgButtons.YesNo, image: MsgIcons.Question) != MsgResult.Yes) return;
+        if (Msg.Show("Anwesenheitsschlüssel löschen", "Anwesenheitsschlüssel löschen", "Möchten Sie den ausgewählten Anwesenheitsschlüssel " + item.Bezeichnung + " wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question) != MsgResult.Yes) return;
         if (await DeleteAsync(item))
         {
             Items.Remove(item);
@@ -159,7 +159,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
             {
                 // Cancel reopens the dialog with the flags already cleared, so the user can review
                 // them before saving.
-                if (Msg.Show("Mandantmanager", "Nicht-eindeutige Einstellungen", $"Folgende {msgs.Length.SelectCaseNz("Einstellung darf", "Einstellungen dürfen")} nur beim einem Anwesenheitsschlüssel aktiviert werden:<br/><br/>{string.Join("<br/>", msgs)}<br/><br/>Ihre Änderungen werden ohne {msgs.Length.SelectCaseNz("dieses Merkmal", "diese Merkmale")} gespeichert. Entfernen Sie ggfs. das Merkmal aus dem bisherigen Schlüssel und setzen sie es dann erneut.", buttons: MsgButtons.OkCancel, image: MsgIcons.Exclamation, defaultResult: MsgResult.OK) == MsgResult.Cancel) continue;
+                if (Msg.Show("Mandantmanager", "Nicht-eindeutige Einstellungen", $"Folgende {msgs.Length.SelectCaseNz("Einstellung darf", "Einstellungen dürfen")} nur beim einem Anwesenheitsschlüssel aktiviert werden:<br/><br/>{string.Join("<br/>", msgs)}<br/><br/>Ihre Änderungen werden ohne {msgs.Length.SelectCaseNz("dieses Merkmal", "diese Merkmale")} gespeichert. Entfernen Sie ggfs. das Merkmal aus dem bisherigen Schlüssel und setzen sie es dann erneut.", buttons: MsgButtons.OkCancel, icon: MsgIcons.Exclamation, defaultButton: MsgResult.OK) == MsgResult.Cancel) continue;
             }
 
             try
@@ -326,7 +326,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
         // made another way.
         if (SelectedItems.Count < 2)
         {
-            Msg.Show(title: "Auftragsmanager", header: "Zusammenführen nicht möglich", content: @"Wählen Sie alle zusammenzuführenden Schlüssel aus, bevor Sie diese Funktion starten.<br><br>Der Vorgang wird abgebrochen.", defaultResult: MsgResult.OK);
+            Msg.Show("Auftragsmanager", "Zusammenführen nicht möglich", @"Wählen Sie alle zusammenzuführenden Schlüssel aus, bevor Sie diese Funktion starten.<br><br>Der Vorgang wird abgebrochen.", defaultButton: MsgResult.OK);
             return;
         }
 
@@ -340,7 +340,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
         string keyNames = keyA.Symbol + (remainKeys.Any() ? ", " + string.Join(", ", remainKeys.Select(x => x.Symbol)) : "") + " und " + keyB.Symbol;
 
 
-        if (Msg.Show(title: "Auftragsmanager", header: "Schlüssel zusammenführen", content: "Sind Sie sicher, dass Sie folgende Ausprägungen zusammenführen möchten?<br/><br/>" + keyNames + "<br/><br/>Im Folgenden können Sie entscheiden, welcher der gewählten Schlüssel bestehen bleiben soll. Die restlichen Schlüssel werden gelöscht.", buttons: MsgButtons.YesNo, image: MsgIcons.Warning, defaultResult: MsgResult.No) != MsgResult.Yes) return;
+        if (Msg.Show("Auftragsmanager", "Schlüssel zusammenführen", "Sind Sie sicher, dass Sie folgende Ausprägungen zusammenführen möchten?<br/><br/>" + keyNames + "<br/><br/>Im Folgenden können Sie entscheiden, welcher der gewählten Schlüssel bestehen bleiben soll. Die restlichen Schlüssel werden gelöscht.", MsgButtons.YesNo, MsgIcons.Warning, defaultButton: MsgResult.No) != MsgResult.Yes) return;
 
         var Primär = Dialog.ShowSelectDialog<AwSchlüsselClientEditViewModel>(typeof(ChooseListPage), "Ziel-Schlüssel wählen", new DialogSettings
         {

@@ -166,7 +166,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
 
         // Taken before Mandant.To so it reflects the view model state prior to mapping; null when
         // there is no club data.
-        int[] vereinsdatenIds = Mandant.Vereinsdaten?.VereinsdatenSportarten.Select(x => x.Model.VereinID).ToArray();
+        int[] vereinsdatenIds = Mandant.Vereinsdaten?.Sportarten.Select(x => x.Model.VereinID).ToArray();
 
         Mandant.To(dbMandant);
 
