@@ -100,7 +100,7 @@ namespace Priletra.life
 
 		public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
 		{
-            return get_Zuständigkeitart(PageName, ChangeRights);
+            return get_Zuständigkeitart(nameof(KontaktePage), ChangeRights);
 		}
 
 		/// <summary>
@@ -181,7 +181,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-			AddMenuItem(CloseAndSaveActionMenu, Strings.ActionClose);
+			AddMenuItem(CloseAndSaveActionMenu, Strings.MenuActionClose);
 
 			if(!IsModal)
 			{
@@ -196,13 +196,13 @@ namespace Priletra.life
 				AddMenuItem(DelCommand, "AP", "Ansprechpartner löschen...", BasePageCore.Icons.Delete, true);
 
 				ActionMenu.Add(new ActionHeaderItem("Auswertung"));
-                ActionMenu.Add(new ActionItem("Markierte Gesprächsnotizen", "categories", OpenGesprächsnotizen));
+                ActionMenu.Add(new ActionItem("Markierte Gesprächsnotizen", "categories", new DevExpress.Mvvm.DelegateCommand(OpenGesprächsnotizen)));
                 ActionMenu.Add(new ActionHeaderItem("Einstellungen"));
                 AddMenuItem(ShowCommand, "ADRESSBUCHKONFIG", "Adressbücher konfigurieren", "address-book-business-gear-small");
             } 
 			else
 			{
-				AddMenuItem(AddCommand, "WIZ", "Neuer Kontakt...", BasePageCore.Icons.New, Enabled: true);
+				AddMenuItem(AddCommand, "WIZ", "Neuer Kontakt...", BasePageCore.Icons.New, ForceLoadInModal: true);
                 ActionMenu.Add(new ActionHeaderItem("Einstellungen"));
 			}
 
@@ -608,6 +608,28 @@ namespace Priletra.life
 			MainWindow.PageManager.OpenPage(typeof(MarkierteGesprächsnotizen), null, "Markierte Gesprächsnotizen");
 		}
 
+		/// <summary>
+		/// Gives every person and company whose addresses (not deleted) carry no main or no
+		/// correspondence mark one: the first address becomes the main address, the main address
+		/// the correspondence address.
+		/// </summary>
+		private void CorrectAdresses(object sender, RoutedEventArgs e)
+		{
+			int Count = 0;
+			using (var C = ConnectionManager.NewDataContext())
+			{
+				var Groups = C.PersonenAdressen.Where(a => !a.TechDaten.Geloescht).AsEnumerable().GroupBy(a => a.PersonID).Select(g => g.OrderBy(a => a.ID).ToArray<AdressenBase>())
+					.Concat(C.FirmenAdressen.Where(a => !a.TechDaten.Geloescht).AsEnumerable().GroupBy(a => a.FirmaId).Select(g => g.OrderBy(a => a.ID).ToArray<AdressenBase>()));
+				foreach (AdressenBase[] Adressen in Groups)
+				{
+					if (!Adressen.Any(a => a.IstHauptanschrift)) { Adressen[0].IstHauptanschrift = true; Count++; }
+					if (!Adressen.Any(a => a.IstKorrespondenzanschrift)) { Adressen.First(a => a.IstHauptanschrift).IstKorrespondenzanschrift = true; Count++; }
+				}
+				C.SaveChanges();
+			}
+			Msg.Show("Kontakte", "Adressen korrigiert", $"{Count} Anschriften wurden als Haupt- oder Korrespondenzanschrift markiert.", MsgIcons.Information);
+		}
+
 		protected override bool LoadDataAsyncBegin(object Argument)
 		{
 			ViewModel.ClearForReload();
@@ -786,7 +808,7 @@ namespace Priletra.life
 			// the load as finished.
 			if(Exception != null)
 			{
-                MsgResult Result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.Retry_Cancel, MsgIcons.ErrorSmall, MsgResult.Cancel, Exception: Exception);
+                MsgResult Result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.Retry_Cancel, MsgIcons.ErrorSmall, MsgResult.Cancel, Exception);
 				if(Result == MsgResult.Retry)
 				{
 					return false;
@@ -904,7 +926,7 @@ namespace Priletra.life
 				}
 				catch(Exception E)
 				{
-                    MsgResult Result = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.Retry_Cancel, MsgIcons.ErrorSmall, MsgResult.Cancel, Exception: E);
+                    MsgResult Result = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.Retry_Cancel, MsgIcons.ErrorSmall, MsgResult.Cancel, E);
 					// The dialog offers only Retry and Cancel, so in practice only Cancel leaves
 					// the loop with a failure result.
 					if (Result == MsgResult.Ignore) return true;
@@ -1376,7 +1398,7 @@ namespace Priletra.life
 
             // Only view models of the three typed list kinds provide selection. Any other page
             // clears the delegates, so the commands that depend on a selection are disabled.
-            if(Page is FrameworkElement FE && FE.DataContext is NavigationAwareDataViewModelBase ViewVM)
+            if(Page is FrameworkElement FE && FE.DataContext is Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase ViewVM)
             {
                 if(ViewVM is KontakteViewViewModelBase<AdresseDataModel> AdressenVM)
                 {

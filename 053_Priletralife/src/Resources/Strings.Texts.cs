@@ -66,6 +66,7 @@ namespace Priletra.life.Resources {
         public static string TextSchließen => "Schließen";
         // read by the pages of h2's part (Mitglieder, Ansprechpartner, Medikation, Altersstatistik, Mitarbeiter)
         public static string ActionCloseClose => "Schließen";
+        public static string ActionReorganisieren => "Reorganisieren";
         public static string ActionEditMember => "Mitglied bearbeiten";
         public static string AddAnsprechpartner => "Ansprechpartner hinzufügen";
         public static string ButtonAddMember => "Mitglied hinzufügen";

@@ -80,7 +80,7 @@ public partial class TemplateManagerPage : BasePage
         {
             // Only Abort stops the page; any other answer continues with true but skips loading
             // the view model.
-            if (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, Exception: Exception) == MsgResult.Abort)
+            if (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, Exception) == MsgResult.Abort)
                 return false;
         }
         else if (!Canceled)
@@ -116,7 +116,7 @@ public partial class TemplateManagerPage : BasePage
             catch (Exception ex)
             {
                 var dialog = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry,
-                    MsgButtons.IgnoreCancelRetry, MsgIcons.Error, Exception: ex);
+                    MsgButtons.IgnoreCancelRetry, MsgIcons.Error, ex);
 
                 switch (dialog)
                 {
