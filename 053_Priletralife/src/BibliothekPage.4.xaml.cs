@@ -81,7 +81,7 @@ namespace Priletra.life
                                     AddString = $"{dName} - {nr}";
                                 }
                             }
-                            item.Copy(TargetTreeNode, bezeichnung: AddString);
+                            item.Copy(TargetTreeNode, NewFilename: AddString);
                         }
                         catch (Exception)
                         {

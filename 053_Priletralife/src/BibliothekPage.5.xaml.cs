@@ -664,7 +664,7 @@ namespace Priletra.life
                             {
                                 if (IsReadOnly)
                                 {
-                                    foreach (var file in currentDirectory.GetDirectory())
+                                    foreach (var file in currentDirectory.GetFileList())
                                     {
                                         file.IsReadOnly = true;
                                         ViewModel.Directory.Add(file);
@@ -672,7 +672,7 @@ namespace Priletra.life
                                 }
                                 else
                                 {
-                                    ViewModel.Directory.Add(currentDirectory.GetDirectory());
+                                    ViewModel.Directory.Add(currentDirectory.GetFileList());
                                 }
                             }
                             // A lone file is selected automatically.

@@ -306,9 +306,15 @@ namespace Priletra.life
             {
                 foreach (DirectoryEntryFile item in (DirectoryEntryFile[])((object[])param)[0])
                 {
-                    item.Mail(ConvertToPDF);
+                    item.Mail();
                 }
                 return null;
+            }
+
+            void MailAfter(object result)
+            {
+                Mouse.OverrideCursor = null;
+                ViewModel.ClearBusy();
             }
         }
 

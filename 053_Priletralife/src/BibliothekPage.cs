@@ -779,7 +779,7 @@ namespace Priletra.life
                             // Reihenfolge.
                             var docKategorien = 
                                     db.Dokumentkategorien.OfType<Dokumentkategorien>()
-                                        .Where(l => (l.MandantenId == null || l.MandantenId == IdentityManager.ClientId == true) && l.KategorieArt == InterneBibliotheksarten.AutoDokument && l.TechDaten.Geloescht == false)
+                                        .Where(l => (l.MandantenId == null || l.MandantenId == IdentityManager.ClientId == true) && l.KategorieArt == (int)InterneBibliotheksarten.AutoDokument && l.TechDaten.Geloescht == false)
                                         .OrderBy(l => l.Reihenfolge).Select(l => new { l.ID, l.Bezeichnung }).ToArray();
                             foreach (var d in docKategorien)
                             {

@@ -420,7 +420,7 @@ namespace Priletra.life
         {
             // The file selection is delayed by 20 ms, so fast row changes collapse into fewer
             // selection runs.
-            selectFile = new DelayedProcess<DirectoryEntry>(ProcessExecutionMode.Mixed, sgd, 20, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
+            selectFile = new DelayedProcess<DirectoryEntry>(ProcessExecutionMode.HaltAndReview, SelectAndShowEntry, 20, Int32.MaxValue, false, System.Windows.Threading.DispatcherPriority.Normal);
             // The search text is cleared 2000 ms after being triggered, so type-ahead search
             // starts over after a pause.
             this.ClearSearchFile = new DelayedSubProcess(ProcessExecutionMode.Single, () =>

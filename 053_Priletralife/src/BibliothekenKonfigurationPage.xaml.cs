@@ -248,7 +248,7 @@ namespace Priletra.life
                 // Rows come from the current tenant; rows with no tenant are included only for
                 // global admins. Rows must be undeleted, shown in the ribbon and of the library
                 // kind.
-                Dokumentkategorien[] dokkats = db.Dokumentkategorien.Where(k => (k.MandantenId == IdentityManager.ClientId || k.MandantenId == null && IdentityManager.User.IsGlobalAdmin) && k.TechDaten.Geloescht == false && k.RibbonAnzeige ==true && k.KategorieArt == DocCatType.Bibliothek).OrderBy(k=> k.Reihenfolge).Skip(Offset).Take(PageSize).ToArray();
+                Dokumentkategorien[] dokkats = db.Dokumentkategorien.Where(k => (k.MandantenId == IdentityManager.ClientId || k.MandantenId == null && IdentityManager.User.IsGlobalAdmin) && k.TechDaten.Geloescht == false && k.RibbonAnzeige ==true && k.KategorieArt == (int)Raldero.Types.Enums.InterneBibliotheksarten.None).OrderBy(k=> k.Reihenfolge).Skip(Offset).Take(PageSize).ToArray();
 
                 foreach (var dok in dokkats)
                 {

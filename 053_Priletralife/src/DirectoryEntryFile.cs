@@ -34,6 +34,15 @@ namespace Priletra.life
 
         public abstract bool Edit();
 
+        /// <summary> Writes the file's content to FilePath; a file there is overwritten. </summary>
+        public async System.Threading.Tasks.Task SaveAsAsync(string FilePath)
+        {
+            using var Data = ToStream(true, true);
+            Data.Position = 0;
+            using var Target = System.IO.File.Create(FilePath);
+            await Data.CopyToAsync(Target);
+        }
+
         /// <summary>
         /// Hands a new mail with attachments to the user's default mail program (Windows Simple
         /// MAPI, MAPISendMail with a dialog), as the library's "send file" commands do. Without a

@@ -99,7 +99,7 @@ namespace Priletra.life
 			#endregion
 
 			// Verzögerung für die Suche
-			Search = new DelayedSubProcess(ProcessExecutionMode.Single, StartSearch,
+			Search = new DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.Single, StartSearch,
 						StdDelay: 500, StdMaxDelay: 2000, 
 						Priorität: DispatcherPriority.Normal);
 

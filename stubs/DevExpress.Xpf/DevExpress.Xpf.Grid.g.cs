@@ -442,8 +442,8 @@ namespace DevExpress.Xpf.Grid
         public global::DevExpress.Xpf.Grid.FormatConditionCollection FormatConditions { get; } = new global::DevExpress.Xpf.Grid.FormatConditionCollection();
         public dynamic GetNodeByRowHandle(dynamic p0) {  return default; }
         public bool IsTotalSummaryMenuEnabled { get; set; }
-        public event System.EventHandler NodeCollapsing;
-        public event System.EventHandler NodeExpanding;
+        public event TreeListNodeAllowEventHandler NodeCollapsing;
+        public event TreeListNodeAllowEventHandler NodeExpanding;
         public dynamic Nodes { get; set; }
         public bool PrintAutoWidth { get; set; }
         public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;

@@ -57,6 +57,8 @@ namespace DevExpress.Xpf.Grid
         public object Row { get; set; }
         public bool Allow { get; set; }
     }
+
+    public delegate void TreeListNodeAllowEventHandler(object sender, TreeListNodeAllowEventArgs e);
 }
 
 namespace DevExpress.Xpf.Editors.Settings
