@@ -24,11 +24,11 @@ namespace Priletra.life
 		/// </summary>
 		private void AdressenGrid_CustomUnboundColumnData(object sender, DevExpress.Xpf.Grid.GridColumnDataEventArgs e)
 		{
-			if (e.Column.FieldName == nameof(Raldero.Components.GridControl.ManagedGrid.RowNumber)) return;
+			if (e.Column.FieldName == "RowNumber") return;
 			var firmenAdresse = (KontaktDataModel)((DevExpress.Xpf.Grid.GridControl)sender).GetRowByListIndex(e.ListSourceRowIndex);
 			var splitted = e.Column.FieldName.Split('_');
 			
-			if (splitted[0] == nameof(KontaktDataModel.FilterFeld))
+			if (splitted[0] == "FilterFeld")
 			{
 				// Merkmale stays null until LoadData finds characteristics, so a characteristic
 				// column requested before then fails here.

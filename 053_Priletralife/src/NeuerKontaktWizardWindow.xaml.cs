@@ -421,16 +421,13 @@ namespace Priletra.life
 
         private void szt()
         {
-            int[] kIDs = KTID.GetAllKatIDs().ToArray();
-
-            // Only category ID equal to KatID is loaded, and only when ZuordPersonZuBetrieb is 0.
-            // kIDs is not used in this query.
-            var Kat = from kten in db.Kategorien
-                      where kten.ZuordPersonZuBetrieb == 0
-                      where kten.MandantenID == IdentityManager.ClientId
+            // Only category ID equal to KatID is loaded, and only when its kind (KategorieArt) is 0.
+            var Kat = from kten in db.FilterCategoriesBase
+                      where kten.KategorieArt == 0
+                      where kten.MandantID == IdentityManager.ClientId
                       where kten.TechDaten.Geloescht == false
                       where kten.ID == KatID
-                      select new SimpleKat() { ID = kten.ID, Bezeichnung = kten.Kategoriebezeichnung, KatArt = kten.ZuordPersonZuBetrieb };
+                      select new SimpleKat() { ID = kten.ID, Bezeichnung = kten.Bezeichnung, KatArt = kten.KategorieArt };
 
             // The query runs inside the Invoke, so it is enumerated on the UI thread. The view
             // source receives a copy of the list, so items added later will not appear.

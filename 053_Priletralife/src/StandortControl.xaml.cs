@@ -29,8 +29,10 @@ namespace Priletra.life
 
         private QlDataContext? olddb;
         private IEnumerable<FirmenAdressen>? Standorte;
-        private int? FirmaID;
-        private PersonenBase? Person;
+        // set by the contact person wizard, which shows the control outside a page
+        internal int? FirmaID;
+        internal PersonenBase? Person;
+        internal QlDataContext? db;
 
         /// <summary>
         /// Only non-deleted entries are listed, and the array is rebuilt on every read, so a

@@ -62,7 +62,7 @@ namespace Priletra.life.Managers.RemoteTemplates
 			DateTime templateDateDate = templateDate.Value.Date;
 			// The loaded page is always put into Development state, whatever the template says.
 			pageConfiguration.State = Raldero.Types.Enums.CustomPageStates.Development;
-			var cp = CustomPageModel.Load(pageConfiguration);
+			var cp = CustomPageModel.Load(pageConfiguration, null, false);
 
 			// Check if creating tables is necessary
 			await using var qlContext = ConnectionManager.NewDataContext();

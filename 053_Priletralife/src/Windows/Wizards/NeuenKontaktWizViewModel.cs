@@ -3,10 +3,10 @@ using Priletra.life.data.EntityClasses;
 
 using Priletra.life.Content.Stammdaten.ViewModels.Items;
 using Priletra.life.Content.SdKontakt.ViewModels.Items;
-using AnsprechpartnerViewModel = Priletra.life.Content.Stammdaten.ViewModels.Items.AnsprechpartnerViewModel;
 
 namespace Priletra.life.Windows.Wizards
 {
+    using AnsprechpartnerViewModel = Priletra.life.Content.Stammdaten.ViewModels.Items.AnsprechpartnerViewModel;
     public class NeuerKontaktApWizViewModel : ViewModelBase
     {
 

@@ -513,7 +513,7 @@ public class ExplorerNavigator<T> : ViewModelBase
         {
             Msg.Show("Vorlage öffnen", "Datei konnte nicht geöffnet werden",
                 "Die von Ihnen ausgewählte Datei scheint keine verwendbare Vorlage zu sein oder ist beschädigt.",
-                buttons: MsgButtons.OK, icon: MsgIcons.Error, e: e);
+                MsgButtons.OK, MsgIcons.Error, e);
         }
     }
 

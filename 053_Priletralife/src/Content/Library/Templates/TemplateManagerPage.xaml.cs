@@ -55,7 +55,7 @@ public partial class TemplateManagerPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        _ = AddMenuItem(CloseAndSaveActionMenu, Strings.TextSchließen, Icons.Beenden, false, main: IconColors.None);
+        _ = AddMenuItem(CloseAndSaveActionMenu, Strings.TextSchließen, Icons.Beenden, false, Foreground: IconColors.None);
         return;
     }
 

@@ -29,6 +29,9 @@ namespace Priletra.life.Content.Orga.IxraLix.ViewModels.Items
         /// </summary>
         public new AwSchlüsselClientListViewModel Parent { get { return (AwSchlüsselClientListViewModel)base.Parent; } }
 
+        /// <summary> The keys of the list that name this key as theirs (its submenu); they go with it when it is deleted. </summary>
+        public AwSchlüsselClientEditViewModel[] SymbolArray => Parent?.Items.Where(x => x.AnwesenheitsschluesselID == ID && x != this).ToArray() ?? [];
+
         public int? AnwesenheitsschluesselID
         {
             get
