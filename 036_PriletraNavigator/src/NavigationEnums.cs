@@ -40,6 +40,8 @@ namespace Priletra.Navigator
         bool AllowChangeRights(Raldero.Infrastructure.Security.ViewPermission viewPermission);
         bool AllowViewPage(Raldero.Infrastructure.Security.ViewPermission viewPermission);
         bool AllowSavePage(Raldero.Infrastructure.Security.ViewPermission viewPermission);
+        /// <summary> True when the user may write to at least one of the contact categories (address books). </summary>
+        bool IsOneKategorieWriteable(System.Collections.Generic.IEnumerable<int> IDs);
     }
 
     /// <summary>

@@ -12,7 +12,6 @@ using Priletra.life.Providers;
 using DevExpress.Mvvm;
 using DevExpress.Mvvm.Native;
 using System.Windows.Data;
-using static Ql.CodeGenerator.CodeGenInstructions;
 using Raldero.Components.Windows;
 using Microsoft.EntityFrameworkCore;
 

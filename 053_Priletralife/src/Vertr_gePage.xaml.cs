@@ -346,7 +346,7 @@ namespace Priletra.life
 
                 // Throws when the name has no '_' part, when the part after it is not a number, or
                 // when the row type has no such method.
-                e.Value = al.GetType().GetMethod(methodname).Invoke(al, [int.Parse(Feld[1])]);
+                e.Value = al.GetType().GetMethod(methodname).Invoke(al, new object[] { int.Parse(Feld[1]) });
             }
         }
 

@@ -80,7 +80,7 @@ namespace Priletra.life
             this.ZuständigkeitenControl.AddRequired += this.ZuständigkeitenControl_AddRequired;
             this.ZuständigkeitenControl.DataChanged += this.ZuständigkeitenControl_DataChanged;
             this.ZuständigkeitenControl.EditVertragRequired += this.ZuständigkeitenControl_EditRequired;
-            ViewModel = (VertragBearbeitenPageViewModel)this.FindResource(key: "ViewModel");
+            ViewModel = (VertragBearbeitenPageViewModel)this.FindResource("ViewModel");
         }
 
         /// <summary>

@@ -124,6 +124,26 @@ namespace Priletra.life
 		}
 
 		/// <summary>
+		/// Param holds the search key ("KUNDE" or "KUNDEAP"), the text and how many hits to skip:
+		/// finds the next customer (or contact person of the current customer) whose name contains
+		/// the text, in name order, and returns the key with its ID (null when there is none).
+		/// </summary>
+		private async System.Threading.Tasks.Task<object> FastSearchAsync(object Param)
+		{
+			object[] Args = (object[])Param;
+			string Key = Args[0]?.ToString(), Text = Args[1]?.ToString() ?? string.Empty;
+			int Skip = (int)Args[2];
+			int? KundeID = Vorgang.KundeID;
+
+			await using var Db = ConnectionManager.NewDataContext(nameof(FastSearchAsync));
+			int? Id = Key == "KUNDE"
+				? await Db.Kontakte.Where(x => !x.TechDaten.Geloescht && x.Anzeigename.Contains(Text)).OrderBy(x => x.Anzeigename).Skip(Skip).Select(x => (int?)x.ID).FirstOrDefaultAsync()
+				: await Db.KontakteAnsprechpartner.Where(x => x.KontakteId == KundeID && !x.TechDaten.Geloescht && (x.Name.Nachname.Contains(Text) || x.Name.Vorname.Contains(Text)))
+					.OrderBy(x => x.Name.Nachname).ThenBy(x => x.Name.Vorname).Skip(Skip).Select(x => (int?)x.ID).FirstOrDefaultAsync();
+			return new object[] { Key, Id };
+		}
+
+		/// <summary>
 		/// Result is an array: [0] is the search key ("KUNDE" or "KUNDEAP") and [1] is the found
 		/// ID, or null.
 		/// </summary>

@@ -323,7 +323,7 @@ namespace Priletra.life.Content.ViewModels.Components
                 return;
             }
 
-            if (Msg.Show("Stammdaten", "Adresse löschen", "Möchten Sie die ausgewählte Adresse \"" + item.Anzeigename + "\" wirklich löschen?", MsgButtons.YesNo, icon: MsgIcons.Delete) is not MsgResult.Yes)
+            if (Msg.Show("Stammdaten", "Adresse löschen", "Möchten Sie die ausgewählte Adresse \"" + item.Anzeigename + "\" wirklich löschen?", MsgButtons.YesNo, MsgIcons.Delete) is not MsgResult.Yes)
                 return;
 
             Adressen.Remove(item);

@@ -316,8 +316,8 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
                     Button3Content = "Abbrechen",
                     MsgButtons = MsgButtons.YesNoCancel,
                 },
-                icon: MsgIcons.Information,
-                defaultButton: MsgResult.No))
+                MsgIcons.Information,
+                MsgResult.No))
         {
             case MsgResult.Button1Result:
                 // VersionChange is not awaited, so the dialog returns and the action menu
@@ -1208,6 +1208,23 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
 
         printVariables.Add("Kundennummer", kundennummer);
         kdNr = kundennummer;
+    }
+
+    /// <summary>
+    /// Loads the module product of each condition of the contract and of its frame contract,
+    /// which the print lists.
+    /// </summary>
+    private async Task LoadModulProductsAsync(QlDataContext db)
+    {
+        var bedingungen = Vertrag.PriletraBedingungen.Concat(Vertrag.HatRahmenvertrag ? Vertrag.RvVertrag.PriletraBedingungen : [])
+            .Select(x => x.OriginalItem).Where(x => x.ModulProduktId != null && x.ModulProdukt == null).ToArray();
+        var ids = bedingungen.Select(x => x.ModulProduktId!.Value).Distinct().ToArray();
+        var produkte = await db.Produkte.AsNoTracking().Where(p => ids.Contains(p.ID)).ToDictionaryAsync(p => p.ID);
+
+        foreach (var bedingung in bedingungen)
+        {
+            bedingung.ModulProdukt = produkte.GetValueOrDefault(bedingung.ModulProduktId!.Value);
+        }
     }
 
     public async Task<object?> GetPrintDataAsync()

@@ -761,7 +761,7 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
         var model = CustomPageModel.Load(new PageConfiguration
         {
             PageDescription = PageConfig
-        }, isPreview: false);
+        }, null, false);
         OverrideFileTools(model);
         Stream defaultRibbonPageGroup = null;
         model.GeneratePageDescription(ref defaultRibbonPageGroup);

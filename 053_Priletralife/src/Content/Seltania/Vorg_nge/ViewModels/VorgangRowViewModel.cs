@@ -139,4 +139,11 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
         public ArbeitsschrittTooltipEntry[] ASEntries { get => GetValue<ArbeitsschrittTooltipEntry[]>(); set => SetValue(value); }
         #endregion
     }
+
+    /// <summary> IDs of the filter fields that the cases pages read by name. </summary>
+    internal static class FilterfeldArten
+    {
+        /// <summary> The case's follow-up date (VorgängePageViewModel reads it under this ID too). </summary>
+        public const int VORGANG_VORGANGSDATUM = 75;
+    }
 }
