@@ -40,7 +40,7 @@ namespace DevExpress.Spreadsheet
     public partial class CellRange : Formatting
     {
         public int BottomRowIndex { get; set; }
-        public object ColumnCount { get; set; }
+        public int ColumnCount { get; set; }
         public string Formula { get; set; }
         public dynamic GetMergedRanges() {  return default; }
         public dynamic GetReferenceA1() {  return default; }
@@ -48,9 +48,9 @@ namespace DevExpress.Spreadsheet
         public bool IsIntersecting(global::DevExpress.Spreadsheet.CellRange p0) {  return default; }
         public bool Contains(global::DevExpress.Spreadsheet.CellRange range) {  return default; }
         public bool IsMerged { get; set; }
-        public object LeftColumnIndex { get; set; }
+        public int LeftColumnIndex { get; set; }
         public dynamic Precedents { get; set; }
-        public object RightColumnIndex { get; set; }
+        public int RightColumnIndex { get; set; }
         public int RowCount { get; set; }
         public int TopRowIndex { get; set; }
         public dynamic Worksheet { get; set; }
@@ -104,15 +104,15 @@ namespace DevExpress.Spreadsheet
         void CalculateFull();
         object Color { get; set; }
         global::System.Collections.Generic.IList<System.Drawing.Color> ColorPalette { get; }
-        object CustomXmlParts { get; set; }
-        object DocumentProperties { get; set; }
+        global::DevExpress.Spreadsheet.CustomXmlPartCollection CustomXmlParts { get; }
+        global::DevExpress.Spreadsheet.DocumentProperties DocumentProperties { get; }
         global::DevExpress.Spreadsheet.DocumentSettings DocumentSettings { get; set; }
         void EndUpdate();
         void LoadDocument(global::System.IO.Stream p0, object p1);
         void LoadDocument(object p0);
         bool Modified { get; set; }
         string Name { get; set; }
-        object Range { get; set; }
+        global::DevExpress.Spreadsheet.IRangeProvider Range { get; }
         void SaveDocument(global::System.IO.Stream p0, object p1);
         void SaveDocument(string p0);
         void SaveDocument(global::System.IO.MemoryStream p0, object p1);
@@ -239,12 +239,14 @@ namespace DevExpress.Spreadsheet
         public dynamic GetExistingCells() {  return default; }
         public global::DevExpress.Spreadsheet.IWorkbook GetPrintableRange() {  return default; }
         public global::DevExpress.Spreadsheet.IWorkbook GetUsedRange() {  return default; }
-        public object Index { get; set; }
+        public int Index { get; set; }
         public string Name { get; set; }
         public dynamic Pictures { get; set; }
         public dynamic Range { get; set; }
         public dynamic Rows { get; set; }
         public void ScrollTo(int p0, int p1) { }
+        public void ScrollTo(global::DevExpress.Spreadsheet.CellRange range) { }
+        public global::DevExpress.Spreadsheet.CellRange this[string reference] => global::DevExpress.Spreadsheet.RangeProvider.ParseReference(reference, this);
         public dynamic Shapes { get; set; }
         public dynamic Tables { get; set; }
     }
@@ -283,8 +285,8 @@ namespace DevExpress.Spreadsheet
         void IWorkbook.CalculateFull() { }
         object IWorkbook.Color { get => default; set { } }
         global::System.Collections.Generic.IList<System.Drawing.Color> IWorkbook.ColorPalette => default;
-        object IWorkbook.CustomXmlParts { get => default; set { } }
-        object IWorkbook.DocumentProperties { get => default; set { } }
+        global::DevExpress.Spreadsheet.CustomXmlPartCollection IWorkbook.CustomXmlParts { get; } = new global::DevExpress.Spreadsheet.CustomXmlPartCollection();
+        global::DevExpress.Spreadsheet.DocumentProperties IWorkbook.DocumentProperties { get; } = new global::DevExpress.Spreadsheet.DocumentProperties();
         private global::DevExpress.Spreadsheet.DocumentSettings documentSettings = new global::DevExpress.Spreadsheet.DocumentSettings();
         global::DevExpress.Spreadsheet.DocumentSettings IWorkbook.DocumentSettings { get => documentSettings; set => documentSettings = value; }
         void IWorkbook.EndUpdate() { }
@@ -293,7 +295,7 @@ namespace DevExpress.Spreadsheet
         private bool modified;
         bool IWorkbook.Modified { get => modified; set => modified = value; }
         string IWorkbook.Name { get => default; set { } }
-        object IWorkbook.Range { get => default; set { } }
+        global::DevExpress.Spreadsheet.IRangeProvider IWorkbook.Range => new global::DevExpress.Spreadsheet.RangeProvider(this);
         void IWorkbook.SaveDocument(global::System.IO.Stream p0, object p1) { }
         void IWorkbook.SaveDocument(string p0) { }
         void IWorkbook.SaveDocument(global::System.IO.MemoryStream p0, object p1) { }

@@ -59,7 +59,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string RtfText { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.DocumentRange Selection { get; set; }
         public dynamic Selections { get; set; }
-        public global::DevExpress.XtraRichEdit.API.Native.Document Shapes { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.ShapeCollection Shapes { get; set; } = new();
         public global::DevExpress.XtraRichEdit.API.Native.Document TableStyles { get; set; }
         public string Text { get; set; }
         public dynamic Theme { get; set; }
@@ -338,11 +338,11 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class SubDocument
     {
         public global::DevExpress.XtraRichEdit.API.Native.CharacterProperties BeginUpdateCharacters(global::DevExpress.XtraRichEdit.API.Native.DocumentRange p0) {  return default; }
-        public dynamic ContentControls { get; set; }
+        public global::System.Collections.Generic.List<global::DevExpress.XtraRichEdit.API.Native.ContentControlBase> ContentControls { get; set; } = new();
         public object CreatePosition(dynamic p0) {  return default; }
         public void EndUpdateCharacters(global::DevExpress.XtraRichEdit.API.Native.CharacterProperties p0) { }
-        public dynamic Fields { get; set; }
-        public dynamic FormFields { get; set; }
+        public global::System.Collections.Generic.List<global::DevExpress.XtraRichEdit.API.Native.Field> Fields { get; set; } = new();
+        public global::System.Collections.Generic.List<global::DevExpress.XtraRichEdit.API.Native.FormField> FormFields { get; set; } = new();
         public dynamic GetHtmlText(dynamic p0, object p1, global::DevExpress.XtraRichEdit.Export.HtmlDocumentExporterOptions p2) {  return default; }
         public string GetText(global::DevExpress.XtraRichEdit.API.Native.DocumentRange p0) {  return default; }
         public string GetText(object p0) {  return default; }

@@ -43,6 +43,7 @@ namespace DevExpress.Xpf.RichEdit
         public event System.EventHandler<global::DevExpress.XtraRichEdit.HyperlinkClickEventArgs> HyperlinkClick;
         public event System.EventHandler InitializeDocument;
         public void LoadDocument(global::System.IO.MemoryStream p0, object p1) { }
+        public void LoadDocument(global::System.IO.Stream p0, object p1) { }
         public void LoadDocument(byte[] p0, object p1) { }
         public dynamic Options { get; set; }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;

@@ -244,7 +244,7 @@ public class TemplateContentViewModel : ViewModelBase
                 range.GetReferenceA1() :
                 range.GetReferenceA1(ReferenceElement.IncludeSheetName);
 
-            ParentViewModel.View.ViewModel.CellRangeUiElement.EditValue = formattedRange;
+            ((DevExpress.Xpf.Editors.ButtonEdit)ParentViewModel.View.ViewModel.CellRangeUiElement).EditValue = formattedRange;
         }
     }
 

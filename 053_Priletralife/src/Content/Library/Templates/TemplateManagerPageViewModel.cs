@@ -754,7 +754,7 @@ namespace Priletra.life.Content.Library.Templates
                 {
                     // The sheet is activated only if it belongs to the loaded workbook. A range
                     // from an earlier document instance is skipped.
-                    if (xDoc.SpreadSheet?.Document.Worksheets.Contains(item.Selection.Worksheet) == true)
+                    if (xDoc.SpreadSheet?.Document.Worksheets.Contains((Worksheet)item.Selection.Worksheet) == true)
                     {
                         xDoc.SpreadSheet.Document.Worksheets.ActiveWorksheet = item.Selection.Worksheet;
                         try
