@@ -1479,6 +1479,8 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Download = LinkToIcon,
         Toggle = RefreshIcon,
         Code = FileEdit,
+        Core_SaveAndReturn = SaveIcon,
+        Core_Add = AddIcon,
     }
     public enum IconColors
     {
@@ -1600,6 +1602,9 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         waring = QlYellowDark,
         white = White,
         yellow = QlYellowDark,
+        Core = QlGrayMedium,
+        UiIcons = QlGrayMedium,
+        Gruen = QlGreenDark,
     }
 
     internal void ChangeParameter(object[] Params)

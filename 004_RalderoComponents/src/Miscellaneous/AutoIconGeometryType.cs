@@ -24,7 +24,9 @@ namespace Raldero.Components.Miscellaneous
         Image,
         HamburgerAutoIcons,
         // any filled shape, as the AsA flex contingent page gives its timesheet entries
-        AnyShapeFilled
+        AnyShapeFilled,
+        // the star 053's predefined-data page gives its entries
+        FourPointStar
     }
 
     /// <summary>

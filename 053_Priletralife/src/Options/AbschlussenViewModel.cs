@@ -62,11 +62,11 @@ public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataI
         {
             var MandantenIDs = await db.Mandanten
                 .AsNoTracking()
-                .Where(m => !m.Geloescht)
+                .Where(m => !m.TechDaten.Geloescht)
                 .ToArrayAsync();
 
             foreach (var item in MandantenIDs)
-                Mandanten.TryAdd(item.MandantID, item.Anzeigename);
+                Mandanten.TryAdd(item.ID, item.Anzeigename);
 
             var All = await db.Schulabschluesse
                 .AsNoTracking()

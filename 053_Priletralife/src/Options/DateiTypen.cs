@@ -9,6 +9,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Identity;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
+using Raldero.Infrastructure.ActionMenu;
 using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
@@ -411,7 +412,7 @@ namespace Priletra.life.Options
             {
                 return
                 [
-                    new ActionItem("Dateityp hinzufügen...", ActionIcons.Add, ActionCommand, "ADD"),
+                    new ActionItem("Dateityp hinzufügen...", ActionIcons.Plus, ActionCommand, "ADD"),
                     new ActionItem("Dateityp bearbeiten...", ActionIcons.Edit, ActionCommand, "EDIT"),
                     new ActionSeparatorItem(),
                     new ActionItem("Dateityp löschen...", ActionIcons.Delete, ActionCommand, "DELETE"),
