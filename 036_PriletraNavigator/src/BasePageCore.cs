@@ -1458,6 +1458,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Close_2_16x24 = CloseIcon,
         Copy_16x24 = CopyIcon,
         GenAsistent_16x24 = WizardIcon,
+        Mail = MailSend, Hide = IgnoreIcon, DocumentEdit = FileEdit, DocumentDelete = FileDel, DataBaseExport = LinkToIcon, DataBaseDelete = DeleteIcon, BulkDatabaseConnection = EditMainIcon, DataBaseSearch = eye, DatabaseText = FileEdit,
     }
     public enum IconColors
     {

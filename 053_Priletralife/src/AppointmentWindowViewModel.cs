@@ -287,6 +287,16 @@ namespace Priletra.life
 			return true;
 		}
 
+		/// <summary>
+		/// Opens the page of the participant: participants, employees, cases and members are
+		/// persons and open as such; a contact has no person to open.
+		/// </summary>
+		private void OpenReference(AppointmentParticipantModel Participant)
+		{
+			if (Participant.Type <= AppointmentParticipantTypes.Fälle)
+				Navigation.NavigationProvider.OpenPerson(Participant.ParticipantID, null);
+		}
+
 		public RelayCommand AddParticipantsCommand { get; set; }
 
 		private bool AddParticipantsCanExecute(object Parameter)

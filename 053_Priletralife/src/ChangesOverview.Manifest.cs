@@ -329,14 +329,14 @@ public partial class ChangesOverviewPage : BasePage
             if (linkType == typeof(EintraegePage))
             {
                 string pageType = NavigationProvider.PageTypeNameMapping[typeof(EintraegePage)];
-                entryLink = provider.CreateLink(pageType: pageType,
-                                    Title: null,
-                                    ForceOpen: true,
-                                    OverwriteTeilnehmerStatus: NeededTnTeilnahmestatus.ActiveRegistrationsID,
-                                    OverwriteAuftragID: null,
-                                    OverwriteTeilnahmeID: ViewModel.SelectedEntry.TVID,
-                                    MenuTitle: "Doku-Logbuch",
-                                    Arguments: new object[] { Eintragstypen.All, (int)ViewModel.SelectedEntry.ID });
+                entryLink = provider.CreateLink(PageName: pageType,
+                                    SubPageName: null,
+                                    IsDataLink: true,
+                                    NeededTnStatus: NeededTnTeilnahmestatus.ActiveRegistrationsID,
+                                    ID: null,
+                                    TnvID: ViewModel.SelectedEntry.TVID,
+                                    Title: "Doku-Logbuch",
+                                    Parameter: new object[] { Eintragstypen.All, (int)ViewModel.SelectedEntry.ID });
             }
             else if (linkType == typeof(TätigkeitenPage))
             {
@@ -353,13 +353,13 @@ public partial class ChangesOverviewPage : BasePage
             else if (linkType == typeof(SdKontaktPage))
             {
                 string pageType = NavigationProvider.PageTypeNameMapping[typeof(SdKontaktPage)];
-                entryLink = provider.CreateLink(pageType: pageType, Title: null,
-                    ForceOpen: true,
-                    OverwriteTeilnehmerStatus: NeededTnTeilnahmestatus.None,
-                    OverwriteAuftragID: null,
-                    OverwriteTeilnahmeID: null,
-                    MenuTitle: null,
-                    Arguments: new object[] { (int)ViewModel.SelectedEntry.ID });
+                entryLink = provider.CreateLink(PageName: pageType, SubPageName: null,
+                    IsDataLink: true,
+                    NeededTnStatus: NeededTnTeilnahmestatus.None,
+                    ID: null,
+                    TnvID: null,
+                    Title: null,
+                    Parameter: new object[] { (int)ViewModel.SelectedEntry.ID });
             }
             else
             {

@@ -17,7 +17,6 @@ using System.Linq.Expressions;
 using System.Security;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
-using MessagePackagingHelper = Priletra.life.Infrastructure.Messages.Helper.MessagePackagingHelper;
 
 namespace Priletra.life
 {
@@ -259,7 +258,7 @@ namespace Priletra.life
 
                     KontaktID = contract.KundeID;
                     Kunde = contract.Kunde.Anzeigename;
-                    KdNr = context.Referenznummern.Where(r => r.FirmaID == KontaktID && r.Art.EnumID == (int)ReferenceNumberType.Debitor && r.TechDaten.Geloescht == false).Select(r => r.Wert).FirstOrDefault();
+                    KdNr = context.Referenznummern.Where(r => r.FirmaID == KontaktID && r.Art.EnumID == (int)RefNrArten.DebitorNr && r.TechDaten.Geloescht == false).Select(r => r.Wert).FirstOrDefault();
                     VertragGültigBis = contract.Vertragszeitraum.Bis;
                 }
             }
@@ -354,7 +353,7 @@ namespace Priletra.life
             {
                 using (var context = ConnectionManager.NewDataContext("LoadData OnVertragNrChanged()"))
                 {
-                    int DebitorArt = (int)ReferenceNumberType.Debitor;
+                    int DebitorArt = (int)RefNrArten.DebitorNr;
 
 
                     // Single throws when no contract matches the number and version, or when more

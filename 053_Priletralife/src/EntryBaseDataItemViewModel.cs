@@ -281,7 +281,7 @@ namespace Priletra.life
             // The small-category update is throttled between 50 and 800 ms, since link changes can
             // arrive in bursts.
             this.ReportCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateCategories));
-            this.ReportSmallCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateSmallCategories), minDelay: 50, maxDelay: 800);
+            this.ReportSmallCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateSmallCategories), StdDelay: 50, StdMaxDelay: 800);
             // Cleared before the first read of EntryCategories, so the listener for the new link
             // collection is attached fresh.
             this.LastEntryCategories = null;

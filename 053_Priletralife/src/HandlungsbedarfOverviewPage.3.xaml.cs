@@ -12,6 +12,9 @@ namespace Priletra.life
     {
         private sealed partial class brd
         {
+            /// <summary>The source list the rows come from; its description is their Herkunft.</summary>
+            internal DokuTypAttribute typ;
+
             /// <summary>
             /// Maps a conversation note entry to an action item row. Herkunft comes from this.typ,
             /// so the row shows which source list it came from. Datum is wrapped as a nullable

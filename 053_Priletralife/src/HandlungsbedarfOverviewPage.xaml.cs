@@ -11,13 +11,7 @@ using Raldero.Types.Enums;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Data;
-using Handlungsbedarf = Priletra.life.data.Model.Handlungsbedarf;
-using Res = Priletra.life.Properties.Resources;
-using static Priletra.life.data.Storage.DataStorage;
-using static Priletra.Communication.Communication;
-using static Priletra.life.GlobalFunctions.Tasks;
-using static Raldero.Infrastructure.Infrastructure.FileDialog;
-using Vorlagensymbol = Priletra.life.enums.Vorlagensymbol;
+using Res = Priletra.life.Resources.Strings;
 
 namespace Priletra.life
 {

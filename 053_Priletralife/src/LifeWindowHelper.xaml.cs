@@ -38,8 +38,8 @@ namespace Priletra.life
 
 			SetDebitorCommand = new ConditionCommand(SetDebitor);
 
-			TryLoadDebitorLater = new Raldero.Components.Threading.DelayedSubProcess(Raldero.Components.Threading.ProcessExecutionMode.OnlyApplyNewest, TryLoadDebitor, 200, 1500, false, System.Windows.Threading.DispatcherPriority.Normal);
-			TryFindReferenznummerLater = new Raldero.Components.Threading.DelayedSubProcess(Raldero.Components.Threading.ProcessExecutionMode.OnlyApplyNewest, TryFindReferenznummer, 200, 1500, false, System.Windows.Threading.DispatcherPriority.Normal);
+			TryLoadDebitorLater = new Raldero.Components.Threading.DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.OnlyApplyNewest, TryLoadDebitor, 200, 1500, false, System.Windows.Threading.DispatcherPriority.Normal);
+			TryFindReferenznummerLater = new Raldero.Components.Threading.DelayedSubProcess(Raldero.Infrastructure.Threading.ProcessExecutionMode.OnlyApplyNewest, TryFindReferenznummer, 200, 1500, false, System.Windows.Threading.DispatcherPriority.Normal);
 
 
 			_SelectedBuchungen = new ObservableCollection<ResourceRechnungsBuchungenViewModel>();
@@ -205,6 +205,32 @@ namespace Priletra.life
 			}
 		}
 
+		/// <summary>
+		/// The way back from TryLoadDebitor: shows the debtor number (reference number of kind 10)
+		/// of the chosen debtor, a company for address origins, else a person. The number is set
+		/// without a new debtor lookup and only if the debtor was not changed meanwhile.
+		/// </summary>
+		void TryFindReferenznummer()
+		{
+			int? DebitorID = this.DebitorID;
+			if (DebitorID == null)
+				return;
+			bool Firma = DebitorHerkunft == Raldero.Types.Enums.RessourcenTrägerarten.Adr || DebitorHerkunft == Raldero.Types.Enums.RessourcenTrägerarten.Unknown;
+			string Nr;
+			using (var db = ConnectionManager.NewDataContext())
+				Nr = db.Referenznummern.Where(x => x.Art.EnumID == 10 && (Firma ? x.FirmaID == DebitorID : x.PersonID == DebitorID)).Select(x => x.Wert).FirstOrDefault();
+
+			Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+			{
+				if (this.DebitorID != DebitorID)
+					return;
+				_DebitorNr = Nr;
+				_DebitorNrInt = int.TryParse(Nr, out int NrInt) ? NrInt : null;
+				Changed(nameof(DebitorNr));
+				Changed(nameof(DebitorDisplayText));
+			}));
+		}
+
 		IEnumerable<RechnungenZahlungsbedingungen> _Zahlungsbedingungen;
 		IEnumerable<RechnungenZahlungsbedingungen> _ZahlungsbedingungenLs;
 		IEnumerable<RechnungenZahlungsbedingungen> _ZahlungsbedingungenUw;
@@ -279,7 +305,7 @@ namespace Priletra.life
 					// The list is built once and cached. Origin types are offered only when their
 					// module is licensed, and Unknown is never offered, so later license changes
 					// are not reflected.
-					foreach (var EnumItem in Raldero.Components.Miscellaneous.EnumSourceHelperCore.GetEnumSource(typeof(Raldero.Types.Enums.RessourcenTrägerarten), false, null, Raldero.Components.Miscellaneous.EnumItemsSortModes.Default, null, true, true, false, null, true))
+					foreach (var EnumItem in Raldero.Components.Miscellaneous.EnumSourceHelperCore.GetEnumSource(typeof(Raldero.Types.Enums.RessourcenTrägerarten), false))
 					{
 						switch ((Raldero.Types.Enums.RessourcenTrägerarten)EnumItem.Id)
 						{
@@ -624,7 +650,7 @@ namespace Priletra.life
 				if (_QuellenArten == null)
 				{
 					List<Raldero.Components.Miscellaneous.EnumMemberInfo> Temp = new List<Raldero.Components.Miscellaneous.EnumMemberInfo>();
-					foreach (var EnumItem in Raldero.Components.Miscellaneous.EnumSourceHelperCore.GetEnumSource(typeof(Raldero.Types.Enums.ResourceAssignmentSourceType), false, null, Raldero.Components.Miscellaneous.EnumItemsSortModes.Default, null, true, true, false, null, true))
+					foreach (var EnumItem in Raldero.Components.Miscellaneous.EnumSourceHelperCore.GetEnumSource(typeof(Raldero.Types.Enums.ResourceAssignmentSourceType), false))
 					{
 						switch ((Raldero.Types.Enums.ResourceAssignmentSourceType)EnumItem.Id)
 						{
@@ -823,6 +849,31 @@ namespace Priletra.life
 
 		internal int? DebitorAdrID;
 
+		/// <summary>
+		/// Loads the bookings of the chosen resource, or of every resource of the chosen kind, whose
+		/// real period meets the billing period; cancelled and billed ones only when asked for.
+		/// </summary>
+		public object LoadBuchungenAsync(object param)
+		{
+			using (var db = ConnectionManager.NewDataContext())
+			{
+				var Von = Leistungszeitraum.Von;
+				var Bis = Leistungszeitraum.Bis;
+				var q = db.RessourcenZuweisung.Where(x => x.Ressource.RessourcenartID == SelectedResourceArt.ID);
+				if (SelectedResource != null)
+					q = q.Where(x => x.RessourceID == SelectedResource.ID);
+				if (!LoadCancelledBookings)
+					q = q.Where(x => x.Status != (int)Raldero.Types.Enums.RessourcenZuweisungStatus.Storniert);
+				if (!LoadBilledBookings)
+					q = q.Where(x => x.Status != (int)Raldero.Types.Enums.RessourcenZuweisungStatus.Abgerechnet);
+				if (Von.HasValue)
+					q = q.Where(x => x.ZeitraumReal.Bis == null || x.ZeitraumReal.Bis >= Von);
+				if (Bis.HasValue)
+					q = q.Where(x => x.ZeitraumReal.Von == null || x.ZeitraumReal.Von <= Bis);
+				return q.ToList().Select(x => new ResourceRechnungsBuchungenViewModel(this, x)).ToList();
+			}
+		}
+
 		public void LoadBuchungenComplete(object Buchungen)
 		{
 			// Retry reloads and returns without ClearBusy, because the new load sets and clears
@@ -1016,10 +1067,10 @@ namespace Priletra.life
 					{
 						// BuchungRessourcenzuweisung is the fallback when the source type is null
 						// or has no case below.
-						Raldero.Tokens.ReferenceType Qual = Raldero.Tokens.ReferenceType.BuchungRessourcenzuweisung;
+						Raldero.Tokens.ReferenceType Qual = Raldero.Tokens.ReferenceType.DataContext_Ressourcenzuweisung;
 						switch (EB.Key.QuelleArt)
 						{
-							case Raldero.Types.Enums.ResourceAssignmentSourceType.Maßnahme: Qual = Raldero.Tokens.ReferenceType.Maßnahme; break;
+							case Raldero.Types.Enums.ResourceAssignmentSourceType.Maßnahme: Qual = Raldero.Tokens.ReferenceType.Auftrag; break;
 							case Raldero.Types.Enums.ResourceAssignmentSourceType.Kontakt: Qual = Raldero.Tokens.ReferenceType.Kontakt; break;
 							case Raldero.Types.Enums.ResourceAssignmentSourceType.Person: Qual = Raldero.Tokens.ReferenceType.Person; break;
 							case Raldero.Types.Enums.ResourceAssignmentSourceType.Mitgliedschaft: Qual = Raldero.Tokens.ReferenceType.Mitgliedschaft; break;
@@ -1028,7 +1079,7 @@ namespace Priletra.life
 						// QuelleID.Value throws when a booking in this group has no source ID.
 						var Tok = new Raldero.Tokens.Tokenizer(EB.Key.QuelleID.Value, Qual);
 						if (D.WeitereAdresseID.HasValue)
-							Tok.ContextIds.Add(Raldero.Tokens.ReferenceType.AdresseFirma, (long)D.WeitereAdresseID.Value);
+							Tok.ContextIds.Add(Raldero.Tokens.ReferenceType.Adresse, (long)D.WeitereAdresseID.Value);
 						Dictionary<int, Rechnungspositionen> PositionenPreProfile = new Dictionary<int, Rechnungspositionen>();
 						foreach (var B in EB)
 						{

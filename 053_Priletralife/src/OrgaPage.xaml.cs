@@ -23,7 +23,6 @@ using Microsoft.EntityFrameworkCore;
 using Raldero.Infrastructure.Extensions;
 using Raldero.Types.Enums;
 using seltania.controlsWPF;
-using static Priletra.life.Components.Helpers.DevExpress;
 
 namespace Priletra.life;
 

@@ -160,6 +160,17 @@ namespace Priletra.life
             return ((IEnumerable<EnumMemberInfo>)FörderartenLandEnumItemsSource.ProvideValue(null)).Where((x) => arten.Contains((FörderartenLand)x.Id)).ToArray();
         }
 
+        /// <summary>
+        /// Offers the state funding types of the venue's federal state: the members whose name ends
+        /// with the state's key (NRW for NW); none while the venue has no state.
+        /// </summary>
+        private void EvaluateFörderartenLand()
+        {
+            var key = Veranstaltungsorte?.FirstOrDefault(x => x.ID == VeranstaltungsortId)?.Bundesland?.Schlüssel;
+            FilteredFörderartenLand = GetEnumInfos(Enum.GetValues<FörderartenLand>()
+                .Where(x => !string.IsNullOrEmpty(key) && x.ToString().Replace("NRW", "NW").EndsWith(key)).ToArray());
+        }
+
         public IEnumerable<KursnetUnterrichtsformKategorieViewModel> UnterrichtsformKategorien
         {
             get { return _UnterrichtsformKategorien; }
@@ -193,7 +204,7 @@ namespace Priletra.life
             {
                 if (((Unterrichtsform)x.Id).GetAttributes<KurstypGroupAttribute>()
                     .Where(x => x.Kurstyp == Kurstyp).SingleOrDefault() != null
-                    || (Bildungsart)x.Id == Bildungsart.None)
+                    || (Bildungsart)x.Id == Bildungsart.KeineZuordnung)
                 {
                     Unterrichtsformen.Add(x);
                 }

@@ -20,7 +20,6 @@ using System.Windows.Controls;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Components.UI;
-using static Priletra.life.Pages.Dialogs.Base.DotBasePage;
 
 namespace Priletra.life
 {

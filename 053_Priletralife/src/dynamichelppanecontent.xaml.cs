@@ -72,7 +72,7 @@ namespace Priletra.life
 
         private void FrameChanged(object sender, EventArgs e)
         {
-            ViewModel.Navigate(Manager.CurrentFrame.CurrentPage);
+            ViewModel.Navigate(PageFrame.Manager.CurrentFrame.CurrentPage);
         }
 
         private void DokuPaneContent_Loaded(object sender, RoutedEventArgs e)
@@ -83,11 +83,11 @@ namespace Priletra.life
             // Navigation is deferred to the dispatcher so it runs after loading finishes; forcing
             // it with true presumably makes the help content match a page that was opened before
             // the pane was shown.
-            if (Manager.CurrentFrame?.CurrentPage != null)
+            if (PageFrame.Manager.CurrentFrame?.CurrentPage != null)
             {
                 Dispatcher.BeginInvoke(() =>
                 {
-                    ViewModel.Navigate(Manager.CurrentFrame.CurrentPage, true);
+                    ViewModel.Navigate(PageFrame.Manager.CurrentFrame.CurrentPage, true);
                 });
             }
         }

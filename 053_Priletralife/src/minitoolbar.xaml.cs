@@ -307,7 +307,7 @@ namespace Priletra.life
                     var img = new Image()
                     {
                         Source = bitmap,
-                        ToolTip = CRC32.Instance.GetLongCrc32(dialog.FileName)
+                        ToolTip = MainModule.CRC32.Instance.GetLongCrc32(dialog.FileName)
                     };
 
                     var cont = new InlineUIContainer(img);
@@ -344,9 +344,9 @@ namespace Priletra.life
             // A "QL_Link" object on the clipboard is used when the selection is not a priletra
             // link, or when it is the same link as the one on the clipboard. Otherwise the user is
             // asked for a URL.
-            if (Clipboard.ContainsData("QL_Link"))
+            if (System.Windows.Clipboard.ContainsData("QL_Link"))
             {
-                QLLink link = (QLLink) Clipboard.GetData("QL_Link");
+                var link = (Raldero.Components.RichEdit.AdvancedRichEditControl.QLLink) System.Windows.Clipboard.GetData("QL_Link");
                 if (!content.Trim().ToLower().StartsWith("priletra://") ||
                     link.Link.Trim().ToLower() == content.Trim().ToLower())
                 {

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Raldero.Components.Threading;
+using ProcessExecutionMode = Raldero.Infrastructure.Threading.ProcessExecutionMode;
 
 namespace Priletra.life
 {

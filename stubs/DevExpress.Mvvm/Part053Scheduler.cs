@@ -10,3 +10,11 @@ namespace DevExpress.Mvvm
         public bool Contains(DateTimeRange range) => Start <= range.Start && End >= range.End;
     }
 }
+
+namespace DevExpress.Mvvm.Native
+{
+    /// <summary>The observable list DevExpress keeps an appointment's reminders in.</summary>
+    public class DXObservableCollection<T> : global::System.Collections.ObjectModel.ObservableCollection<T>
+    {
+    }
+}

@@ -55,8 +55,8 @@ namespace DevExpress.Xpf.Scheduling
     public partial class SchedulerControl : System.Windows.Controls.Control
     {
         public SchedulerControl() { }
-        public static global::DevExpress.Xpf.Scheduling.DayViewBase ActiveView { get; set; }
-        public static global::DevExpress.Xpf.Scheduling.ViewType ActiveViewType { get; set; }
+        public global::DevExpress.Xpf.Scheduling.DayViewBase ActiveView { get; set; }
+        public global::DevExpress.Xpf.Scheduling.ViewType ActiveViewType { get; set; }
         public bool AllowReminders { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddedEventArgs> AppointmentAdded;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentAddingEventArgs> AppointmentAdding;
@@ -68,25 +68,25 @@ namespace DevExpress.Xpf.Scheduling
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRestoredEventArgs> AppointmentRestored;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentRestoringEventArgs> AppointmentRestoring;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentWindowShowingEventArgs> AppointmentWindowShowing;
-        public static dynamic Commands { get; set; }
+        public dynamic Commands { get; set; }
         public dynamic CreateAppointmentItem() {  return default; }
-        public static global::DevExpress.Xpf.Scheduling.AppointmentItem GetAppointmentItemBySourceObject(object p0) {  return default; }
+        public global::DevExpress.Xpf.Scheduling.AppointmentItem GetAppointmentItemBySourceObject(object p0) {  return default; }
         public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.AppointmentItem> GetAppointments(global::DevExpress.Mvvm.DateTimeRange p0, bool p1) { return []; }
         public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.AppointmentItem> GetOccurrencesAndExceptions(object p0, global::DevExpress.Mvvm.DateTimeRange p1) { return []; }
         public dynamic GetPattern(global::DevExpress.Xpf.Scheduling.AppointmentItem p0) {  return default; }
-        public static global::DevExpress.XtraScheduler.SchedulerGroupType GroupType { get; set; }
+        public global::DevExpress.XtraScheduler.SchedulerGroupType GroupType { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.AppointmentItemEventArgs> InitNewAppointment;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.RecurrenceWindowShowingEventArgs> RecurrenceWindowShowing;
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.RemindersWindowShowingEventArgs> RemindersWindowShowing;
-        public dynamic ResourceItems { get; set; }
-        public static dynamic SelectedAppointments { get; set; }
-        public static dynamic SelectedResource { get; set; }
+        public global::System.Collections.Generic.IReadOnlyList<global::DevExpress.Xpf.Scheduling.ResourceItem> ResourceItems { get; set; } = [];
+        public dynamic SelectedAppointments { get; set; }
+        public dynamic SelectedResource { get; set; }
         public void ShowAppointmentWindow(object p0) { }
         public void SnoozeReminder(object p0, dynamic p1) { }
-        public static object Start { get; set; }
-        public static object TimeZone { get; set; }
+        public global::System.DateTime Start { get; set; }
+        public global::System.TimeZoneInfo TimeZone { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Scheduling.VisibleIntervalsChangedEventArgs> VisibleIntervalsChanged;
-        public static dynamic VisibleResources { get; set; }
+        public dynamic VisibleResources { get; set; }
     }
     public partial class TriggeredReminder
     {

@@ -75,6 +75,15 @@ namespace DevExpress.Xpf.Scheduling
 
     public class ResourceItem
     {
+        public object Id { get; set; }
+        public bool Visible { get; set; } = true;
+    }
+
+    /// <summary>A reminder of an appointment: how long before the start it is due, and when.</summary>
+    public class ReminderItem
+    {
+        public global::System.TimeSpan TimeBeforeStart { get; set; }
+        public global::System.DateTime AlertTime { get; set; }
     }
 
     public class ResourceTreeControl : global::System.Windows.Controls.Control

@@ -19,6 +19,13 @@ namespace DevExpress.XtraScheduler
         WeekendDays = Sunday | Saturday, WorkDays = Monday | Tuesday | Wednesday | Thursday | Friday, EveryDay = 127
     }
 
+    /// <summary>The id of "no resource": one object, compared by reference.</summary>
+    public sealed class EmptyResourceId
+    {
+        public static object Id { get; } = new EmptyResourceId();
+        public override string ToString() => "(Empty)";
+    }
+
     public class TimeInterval
     {
         public TimeInterval(DateTime start, TimeSpan duration) : this(start, start + duration) { }

@@ -202,6 +202,8 @@ namespace Raldero.Components.Dialogs
         Retry_Cancel = RetryCancel,
         Retry_Cancel_Ignore = RetryIgnoreCancel,
         Retry_Close = RetryCancel,
+        // the error box with a report button (answering Report = Ok) and a close button
+        ReportClose = OkCancel,
         Save = Ok,
         SaveIgnoreCancel = IgnoreCancel,
         SkipCancel = IgnoreCancel,
@@ -412,6 +414,7 @@ namespace Raldero.Components.Dialogs
         Others = Button3,
         Quit = Cancel,
         RETRY = Retry,
+        Report = Ok,
         Repeat = Retry,
         Reply01 = Button1,
         Save = Ok,

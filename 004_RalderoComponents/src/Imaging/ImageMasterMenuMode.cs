@@ -13,7 +13,11 @@ namespace Raldero.Components.Imaging
         Neutral,
         Male,
         Female,
-        Other
+        Other,
+        // names 053 uses for the signs above
+        EmptyMaleSign = Male,
+        EmptyFemaleSign = Female,
+        PriletraLife = Neutral
     }
 
     public enum FlipAxis

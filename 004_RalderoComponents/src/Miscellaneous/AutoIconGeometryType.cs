@@ -22,7 +22,9 @@ namespace Raldero.Components.Miscellaneous
         ToBottomLeftDiagonal,
         Unterricht,
         Image,
-        HamburgerAutoIcons
+        HamburgerAutoIcons,
+        Star,
+        Draw
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace Raldero.Components.Threading
         /// <param name="PrimaryAction">The primary action.</param>
         /// <param name="ContinueAction">The continue action.</param>
         /// <param name="PrimaryActionParameter">The primary action parameter.</param>
-        public static void BeginAsyncThenDispatcher(Func<Object, Task<Object>> PrimaryAction, Action<Object> ContinueAction, Object PrimaryActionParameter)
+        public static void BeginAsyncThenDispatcher(Func<Object, Task<Object>> PrimaryAction, Action<Object> ContinueAction, Object PrimaryActionParameter = null)
         {
             // Async primary actions are awaited; a null task leaves the result null.
             Task.Run(async () => {
@@ -42,7 +42,7 @@ namespace Raldero.Components.Threading
         /// <param name="PrimaryAction">The primary action.</param>
         /// <param name="ContinueAction">The continue action.</param>
         /// <param name="PrimaryActionParameter">The primary action parameter.</param>
-        public static void BeginAsyncThenDispatcher(Func<Object, Object> PrimaryAction, Action<Object> ContinueAction, Object PrimaryActionParameter)
+        public static void BeginAsyncThenDispatcher(Func<Object, Object> PrimaryAction, Action<Object> ContinueAction, Object PrimaryActionParameter = null)
         {
             Task.Run(() => {
                 try {

@@ -21,6 +21,8 @@ namespace Priletra.openQcat.Enumerations
         [Description("Sonstige")]
         Sonstige = 6,
         [Description("Referent")]
-        Referent = 7
+        Referent = 7,
+        [Description("Teilnehmender Einzelkunde")]
+        TeilnehmenderEinzelkunde = 8
     }
 }

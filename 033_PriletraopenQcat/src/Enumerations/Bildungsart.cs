@@ -79,6 +79,10 @@ namespace Priletra.openQcat.Enumerations
         /// </summary>
         [Description("Aktivierung/berufliche Eingliederung")]
         [KurstypGroup(KursnetKurstypen.DARK)]
-        AktivierungBeruflicheEingliederung = 130
+        AktivierungBeruflicheEingliederung = 130,
+
+        [Description("Initiierte Weiterbildung")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs)]
+        InitiierteWeiterbildung = 131
     }
 }

@@ -166,6 +166,31 @@ namespace Priletra.openQcat.Enumerations
         [Description("Sonstiger Fernunterricht")]
         [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Fernunterricht")]
         [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Fernunterricht")]
-        SonstigerFernunterricht = 403
+        SonstigerFernunterricht = 403,
+
+        [Description("Hybrid: Anwesenheit an Kurseinrichtung/LVA oder online")]
+        [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Hybride Lernform")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Hybride Lernform")]
+        HybridAnwesendAnKurseinrLvaOnline = 501,
+
+        [Description("Hybrid: online im zeitgleichen Ablauf bis einschließlich Anwesenheit an Kurseinrichtung/LVA")]
+        [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Hybride Lernform")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Hybride Lernform")]
+        HybridOnlineImZeitgleichenAblaufBisEinschließAnwesenheitAnKurseinrLva = 502,
+
+        [Description("Hybrid: Mischform aus Anwesenheit an Kurseinrichtung/LVA und online")]
+        [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Hybride Lernform")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Hybride Lernform")]
+        HybridMischformAnwesenheitAnKurseinrLvaOnline = 503,
+
+        [Description("Individuell angepasste Teilnahme")]
+        [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Sonstige")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Sonstige")]
+        IndividuelAngepassteTeilnahme = 601,
+
+        [Description("Krankenhaus, Rehabilitationseinrichtung, Gefängnis, LVA")]
+        [KurstypGroup(KursnetKurstypen.Server2Server, GroupName = "Sonstige")]
+        [KurstypGroup(KursnetKurstypen.Direktkurs, GroupName = "Sonstige")]
+        Krankenhaus_Rehabilitationseinrichtung_Gefängnis_LVA = 602
     }
 }

@@ -14,6 +14,9 @@ namespace Priletra.openQcat.Enumerations
         Veröffentlicht = 1,
 
         [Description("Gelöscht")]
-        Gelöscht = 2
+        Gelöscht = 2,
+
+        [Description("Meldung abgeschlossen")]
+        MeldungAbgeschlossen = 3
     }
 }

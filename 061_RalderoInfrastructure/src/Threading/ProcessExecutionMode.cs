@@ -68,6 +68,11 @@ namespace Raldero.Infrastructure.Threading
         SerialInvoke = Dispatcher,
         Local = Dispatcher,
         AlwaysDelayed = Dispatcher,
-        Default = Task
+        Default = Task,
+        // 053's entry categories: link changes arrive in bursts and each start replaces the
+        // waiting one (only the last runs), like HaltAndReview.
+        WhenThereIsSomethingPresentedToChange = HaltAndReview,
+        // 053's resource billing: a debtor lookup while typing, only the newest input counts.
+        OnlyApplyNewest = HaltAndReview
     }
 }
