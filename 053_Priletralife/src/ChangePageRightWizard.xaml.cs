@@ -49,7 +49,7 @@ namespace Priletra.life
                             {
                                 right.TechDaten.Geloescht = true;
                                 right.TechDaten.GeloeschtDatum = DateTime.Now;
-                                right.TechDaten.GeloeschtUser = MainWindow.PageManager.RightManager.User.Acronym;
+                                right.TechDaten.GeloeschtUser = ((Managers.Permissions.RightsGuard)MainWindow.PageManager.RightManager).User.Acronym;
                                 _rights.Remove(right);
                                 DataProvider.list.Remove(right);
 
@@ -120,7 +120,7 @@ namespace Priletra.life
                                         predRight.TechDaten.GeaendertDatum = DateTime.Now;
                                         nextRight.TechDaten.Geloescht = true;
                                         nextRight.TechDaten.GeloeschtDatum = DateTime.Now;
-                                        nextRight.TechDaten.GeloeschtUser = MainWindow.PageManager.RightManager.User.Acronym;
+                                        nextRight.TechDaten.GeloeschtUser = ((Managers.Permissions.RightsGuard)MainWindow.PageManager.RightManager).User.Acronym;
                                         _rights.Remove(nextRight);
                                         DataProvider.list.Remove(nextRight);
                                     }
@@ -136,7 +136,7 @@ namespace Priletra.life
                             // adjusted, because the adjustments above still read its Von and Bis.
                             right.TechDaten.Geloescht = true;
                             right.TechDaten.GeloeschtDatum = DateTime.Now;
-                            right.TechDaten.GeloeschtUser = MainWindow.PageManager.RightManager.User.Acronym;
+                            right.TechDaten.GeloeschtUser = ((Managers.Permissions.RightsGuard)MainWindow.PageManager.RightManager).User.Acronym;
                             _rights.Remove(right);
                             DataProvider.list.Remove(right);
                         }

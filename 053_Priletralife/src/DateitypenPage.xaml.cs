@@ -40,13 +40,13 @@ namespace Priletra.life
         public static new Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             // Rechte normal
-            return PageRightZuständigkeitart.Rechte_Normal;
+            return PageRightZuständigkeitart.Normal;
         }
 
         public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
         {
             // Der Zugriffsschutz
-            return PageRightZuständigkeitart.Rechte_Normal;
+            return PageRightZuständigkeitart.Normal;
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace Priletra.life
             var dk = new data.EntityClasses.Dokumententypen
             {
                 MandantenId = Identity.IdentityManager.ClientId,
-                TechDaten = new data.ValueTypeClasses.TechdatenType()
+                TechDaten = new data.ValueTypeClasses.TechDatenType()
             };
             var td = dk.TechDaten;
             td.ErstelltDatum = DateTime.Now;
@@ -163,6 +163,27 @@ namespace Priletra.life
                     // selection is kept.
                     ViewModel.SelectedDateiTyp = null;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Tidies the extension list (CheckType), adds a new file type to the context, and saves;
+        /// the new entry joins the list and the dialog closes only after a successful save.
+        /// </summary>
+        private void EditWindow_OkButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
+        {
+            var typ = ViewModel.SelectedDateiTyp;
+            string Dateitypen = typ.Dateierweiterungen;
+            CheckType(ref Dateitypen);
+            typ.Dateierweiterungen = Dateitypen;
+            bool Neu = EditWindow.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.Create;
+            if (Neu)
+                db.Dokumententypen.Add(typ.DbEntry);
+            if (SavePage(false) == true)
+            {
+                if (Neu)
+                    ViewModel.Dateitypen.Add(typ);
+                EditWindow.Close();
             }
         }
 
@@ -277,7 +298,7 @@ namespace Priletra.life
                     {
                         // Only modified file types get the change stamp. New entries already carry
                         // their creation stamp from CreateDokumententypExecuted.
-                        foreach (var entry in db.ObjectStateManager.GetObjectStateEntries(System.Data.Entity.EntityState.Modified))
+                        foreach (var entry in db.ObjectStateManager.GetObjectStateEntries(Microsoft.EntityFrameworkCore.EntityState.Modified))
                         {
                             if (entry.Entity is data.EntityClasses.Dokumententypen)
                             {

@@ -45,6 +45,12 @@ namespace Priletra.life
         /// The size and padding of the next Raldero.Components.Dialogs.Dialog window (cleared after it).
         /// </summary>
         public static DialogSettings Settings => Raldero.Components.Dialogs.Dialog.Settings;
+
+        // The edit dialog and its confirmation are Raldero.Components.Dialogs.Dialog's.
+        public static Raldero.Components.Dialogs.DialogResult ShowEditDialog(string WindowTitle, object Content, object DataContext = null, UICommand[] additionalUiCommands = null, bool overrideReturnValueCheck = false)
+            => Raldero.Components.Dialogs.Dialog.ShowEditDialog(WindowTitle, Content, DataContext, additionalUiCommands, overrideReturnValueCheck);
+
+        public static void ConfirmDialog() => Raldero.Components.Dialogs.Dialog.ConfirmDialog();
         
         /// <summary>
         /// Only ShowFileDialog and ShowSaveFileDialog set this flag. It is read whenever a

@@ -89,7 +89,7 @@ public class EmployeePositionComboSelectEdit : ComboSelectEditBase<PositionItemV
     {
         // With nothing selected FirstOrDefault yields 0, which the ID check below treats as no
         // choice.
-        int NewID = NewSelectedItems.FirstOrDefault();
+        int NewID = ((System.Collections.IEnumerable)NewSelectedItems).OfType<int>().FirstOrDefault();
 
         if (NewID > 0)
         {
@@ -199,6 +199,9 @@ public class EmployeePositionComboSelectEdit : ComboSelectEditBase<PositionItemV
     #endregion
 
     #region Caching
+
+    /// <summary>A context of its own for the positions query; it lives as long as the query it serves.</summary>
+    private static Priletra.life.data.QlDataContext GetDataContext() => ConnectionManager.NewDataContext();
 
     private static void FromCache<T>(ref T Data, string CacheKey)
     {

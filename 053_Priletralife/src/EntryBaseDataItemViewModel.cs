@@ -435,7 +435,7 @@ namespace Priletra.life
         /// Syncs the entity's links with the edited ones: persisted links, nonzero ID, missing from
         /// the edit are removed; new links, ID 0, and those not yet present are added.
         /// </summary>
-        protected virtual void WriteCategories(TrackableCollection<EntryBaseCategoryLinks> Categories)
+        protected virtual void WriteCategories(ICollection<EntryBaseCategoryLinks> Categories)
         {
             if (!Object.Equals(Categories, EntryCategoryLinks))
             {
@@ -460,7 +460,7 @@ namespace Priletra.life
         /// The link collection is refilled in place rather than replaced, so the existing listener
         /// stays attached; the stripes are then recomputed at once.
         /// </summary>
-        protected virtual void ReadCategories(TrackableCollection<EntryBaseCategoryLinks> Categories)
+        protected virtual void ReadCategories(ICollection<EntryBaseCategoryLinks> Categories)
         {
             EntryCategoryLinks.Clear();
 

@@ -192,7 +192,7 @@ namespace Priletra.life
         /// </summary>
         async public void SendESFCommandExecuted(object sender, RoutedEventArgs e)
         {
-            if (MainWindow.PageManager.RightManager.AllowCommand(GetPageName(), "Emaw_NEW", get_Zuständigkeitart(GetPageName(), false)))
+            if (((RightsGuard)MainWindow.PageManager.RightManager).AllowCommand(Navigation.NavigationProvider.GetPageName<ErgebnissePage>(), "Emaw_NEW", get_Zuständigkeitart(Navigation.NavigationProvider.GetPageName<ErgebnissePage>(), false)))
             {
                 // Only the result row without a TeilnahmeverlaufAbschnittID belongs to the
                 // registration as a whole; SingleOrDefaultAsync throws if more than one such row

@@ -269,7 +269,7 @@ namespace Priletra.life
                 }
                 else if (Selected is EntryCategories)
                 {
-                    TechdatenType Freigabe = ((EntryCategories)Selected).TechDaten;
+                    TechDatenType Freigabe = ((EntryCategories)Selected).TechDaten;
                     Freigabe.Geloescht = true;
                     Freigabe.GeloeschtDatum = DateTime.Now;
                     Freigabe.GeloeschtUser = MainModule.ActUser.Acronym;
@@ -335,7 +335,7 @@ namespace Priletra.life
                 {
                     // Address books are limited to the IDs returned by GetKategorieIDs. The list
                     // is copied first so that Contains can run inside the query.
-                    List<int> kIDs = MainWindow.PageManager.RightManager.GetKategorieIDs().ToList();
+                    List<int> kIDs = ((Managers.Permissions.RightsGuard)MainWindow.PageManager.RightManager).GetKategorieIDs().ToList();
                     objectsChunk = db.FilterCategoriesBase.OfType<Kontaktefilter>().Where(f => kIDs.Contains(f.ID) && (f.TechDaten.Geloescht == false) &&
                                                                                               (IsGlobalFilter || f.MandantID == null || f.MandantID == ActMandantID)).
                                                                                     OrderBy(f => f.Reihenfolge).Skip(skip).Take(100).ToArraySafe();

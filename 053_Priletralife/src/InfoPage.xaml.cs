@@ -201,11 +201,11 @@ namespace Priletra.life
                 case "Medikationsblatt":
                     // For this title the loaded data has to be an enumerable of MedDatMedikation,
                     // or the cast throws.
-                    List<Priletra.life.Content.Personen.Medikation.Models.MedikamentPrintModel> Medis = Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintModelsFromDbItems((IEnumerable<MedDatMedikation>)InfoDaten);
-                    EntityDataProvider.NavigationProperties PrintProperties = Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintNavigationParameter();
+                    List<Priletra.life.Content.Personen.Medikation.Models.MedikamentPrintModel> Medis = Priletra.life.Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintModelsFromDbItems((IEnumerable<MedDatMedikation>)InfoDaten);
+                    EntityDataProvider.NavigationProperties PrintProperties = Priletra.life.Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintNavigationParameter();
                     // Replaces the empty dictionary set up above, so only the medication variables
                     // for this person reach the report.
-                    Variables = Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintVariables(TnData.ID);
+                    Variables = Priletra.life.Content.Personen.Medikation.ViewModels.MedikationenViewModel.GetMedikationPrintVariables(TnData.ID);
                     // This report receives the converted print models, not the raw loaded data.
                     Print(PrintDocument.Medikation, Medis, PrintProperties, Variables, Preview, Design, false);
                     break;

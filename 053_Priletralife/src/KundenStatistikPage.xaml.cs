@@ -41,7 +41,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, "Schließen",Icons.CancelOutline, DefaultIconColor);
+            AddMenuItem(CloseAndSaveActionMenu, "Schließen",Icons.CancelOutline);
         }
 
         private void DoCommandExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -90,7 +90,7 @@ public partial class MarkierteGesprächsnotizen : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.CloseAndSaveActionMenu, BasePageCore.Icons.Save, false, null, null, false);
+        AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.CloseAndSaveActionMenu, BasePageCore.Icons.Save, false);
     }
 
     #endregion Local Methods

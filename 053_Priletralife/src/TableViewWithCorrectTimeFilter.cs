@@ -150,7 +150,7 @@ namespace Priletra.life
                     // The column counts as date and time only if its editor is a DateEditSettings
                     // whose mask is exactly "g".
                     return ReplaceTimes(base.CreateAutoFilterCriteria(fieldName, condition, value, clauseType), (DateTime)value,
-                        Columns.Any(x => x.FieldName == fieldName && x.EditSettings is DateEditSettings && ((DateEditSettings)x.EditSettings).Mask == "g"));
+                        ((GridControl)DataControl).Columns.Any(x => x.FieldName == fieldName && x.EditSettings is DateEditSettings && ((DateEditSettings)x.EditSettings).Mask == "g"));
                 }
             }
             return base.CreateAutoFilterCriteria(fieldName, condition, value, clauseType);

@@ -385,3 +385,22 @@ public class PageDialogWrapperViewModel : ViewModelBase
     /// </summary>
     protected override bool ChangeTrackingEnabled => false;
 }
+
+/// <summary>
+/// An old-style action menu entry of a page (ActionMenuItem) in the dialog's action menu: its
+/// caption, icon, colour and command; a routed command runs against the page as its target.
+/// </summary>
+public class LegacyActionItem : ActionItem
+{
+    public LegacyActionItem(string Caption, object Icon, Brush Foreground, System.Windows.Input.ICommand Command, object CommandParameter, IInputElement CommandTarget)
+        : base(Caption, (string)null, Command, CommandParameter)
+    {
+        this.Icon = Icon;
+        this.Foreground = Foreground;
+        this.CommandTarget = CommandTarget;
+    }
+
+    public object Icon { get; }
+    public Brush Foreground { get; }
+    public IInputElement CommandTarget { get; }
+}

@@ -3,7 +3,15 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.XtraRichEdit.API.Layout
 {
-    public partial class PlainTextBox
+    // a row of the document's layout and the boxes (text pieces) it is made of
+    public abstract partial class Box
+    {
+    }
+    public partial class LayoutRow
+    {
+        public global::System.Collections.Generic.List<Box> Boxes { get; } = new();
+    }
+    public partial class PlainTextBox : Box
     {
         public object Parent { get; set; }
         public dynamic Range { get; set; }

@@ -45,6 +45,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public void EndUpdateCharacters(object p0) { }
         public void EndUpdateParagraphs(global::DevExpress.XtraRichEdit.API.Native.ParagraphProperties p0) { }
         public dynamic FindAll(global::System.Text.RegularExpressions.Regex p0) {  return default; }
+        public global::DevExpress.XtraRichEdit.API.Native.DocumentRange[] FindAll(global::System.Text.RegularExpressions.Regex p0, global::DevExpress.XtraRichEdit.API.Native.DocumentRange p1) => [];
         public string GetHtmlText(dynamic p0, object p1, global::DevExpress.XtraRichEdit.Export.HtmlDocumentExporterOptions p2) {  return default; }
         public global::System.ReadOnlySpan<char> GetRtfText(object p0) {  return default; }
         public dynamic GetText(object p0) {  return default; }

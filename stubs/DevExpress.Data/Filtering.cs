@@ -169,6 +169,12 @@ namespace DevExpress.Data.Filtering
         public Aggregate AggregateType { get; set; }
         public CriteriaOperator Condition { get; set; }
     }
+    // Exists over a collection: true when one of its items meets Condition
+    public partial class ContainsOperator : AggregateOperand
+    {
+        public ContainsOperator() { }
+        public ContainsOperator(OperandProperty collectionProperty, CriteriaOperator condition) : base(collectionProperty, null, Aggregate.Exists, condition) { }
+    }
 }
 
 namespace DevExpress.Data.Filtering.Helpers

@@ -18,5 +18,23 @@ namespace DevExpress.Xpf.Charts
     public partial class Series
     {
         public bool CheckedInLegend { get; set; }
+        public string ValueDataMember { get; set; }
+    }
+    // the legend of a chart (053's statistics pages): its entries and the series each stands for
+    public partial class ChartControl
+    {
+        public Legend Legend { get; set; }
+    }
+    public partial class Legend : System.Windows.Controls.Control
+    {
+        public global::System.Collections.ObjectModel.ObservableCollection<LegendItem> Items { get; } = new();
+    }
+    public partial class LegendItem
+    {
+        public object ChartElement { get; set; }
+    }
+    public partial class MarkerItem : LegendItem
+    {
+        public Series RepresentedElement { get; set; }
     }
 }

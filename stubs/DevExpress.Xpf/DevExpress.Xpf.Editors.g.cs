@@ -127,7 +127,8 @@ namespace DevExpress.Xpf.Editors
         public dynamic GroupStyle { get; set; }
         public bool? IsTextEditable { get; set; }
         public object ItemTemplate { get; set; }
-        public object ItemsSource { get; set; }
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(ComboBoxEdit));
+        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object PopupElement { get; set; }
         public event System.Windows.RoutedEventHandler SelectedIndexChanged;
         public dynamic SelectedItem { get; set; }

@@ -369,6 +369,8 @@ namespace DevExpress.Xpf.Grid
         public TableView(object p0, object p1, object p2) { }
         public TableView() { }
         public void BestFitColumns() { }
+        public global::DevExpress.Xpf.Core.BestFitMode BestFitMode { get; set; }
+        public BestFitArea BestFitArea { get; set; }
         public global::DevExpress.Data.Filtering.CriteriaOperator CreateAutoFilterCriteria(string p0, global::DevExpress.Xpf.Grid.AutoFilterCondition p1, object p2, object p3) {  return default; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
@@ -409,6 +411,9 @@ namespace DevExpress.Xpf.Grid
     public partial class TreeListNode
     {
         public object RowHandle { get; set; }
+        public object Content { get; set; }
+        public bool? IsChecked { get; set; }
+        public bool IsExpanded { get; set; }
     }
     public partial class TreeListNodeImageSelector
     {
@@ -500,4 +505,15 @@ namespace DevExpress.Xpf.Grid
     {
         public TableViewHitInfo CalcHitInfo(System.Windows.DependencyObject d) { return new TableViewHitInfo(); }
     }
+}
+namespace DevExpress.Xpf.Grid
+{
+    // what a column's best fit measures
+    [global::System.Flags]
+    public enum BestFitArea { None = 0, Header = 1, Rows = 2, TotalSummary = 4, GroupFooter = 8, All = Header | Rows | TotalSummary | GroupFooter }
+}
+namespace DevExpress.Xpf.Core
+{
+    // how a column's best fit picks the rows it measures
+    public enum BestFitMode { Default, AllRows, VisibleRows, DistinctValues, Smart }
 }

@@ -8,6 +8,13 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControl
     {
         public AutoGenerateColumnsMode AutoGenerateColumns { get; set; }
+        public event System.EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
+    }
+
+    public class ItemsSourceChangedEventArgs : System.EventArgs
+    {
+        public object OldItemsSource { get; set; }
+        public object NewItemsSource { get; set; }
     }
 }
 

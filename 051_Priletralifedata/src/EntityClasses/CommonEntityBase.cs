@@ -8,8 +8,14 @@ namespace Priletra.life.data.EntityClasses
     /// Base of every entity. Its constructor fills value-type properties so they are not null on
     /// objects made with new.
     /// </summary>
-    public abstract class CommonEntityBase
+    public abstract class CommonEntityBase : System.ComponentModel.INotifyPropertyChanged
     {
+        /// <summary>Raised by Refresh, and for listeners that follow an entity's properties.</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Tells bindings that the entity's values changed (all properties: an empty name).</summary>
+        public void Refresh() => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
+
         /// <summary>
         /// Sets every public property whose type derives from CommonValueTypeBase to a new
         /// instance. IsSubclassOf skips CommonValueTypeBase itself. Such a type needs a public

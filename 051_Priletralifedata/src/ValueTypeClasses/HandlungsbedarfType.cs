@@ -21,6 +21,16 @@ namespace Priletra.life.data.ValueTypeClasses
         public HandlungsbedarfType()
         { }
 
+        /// <summary>Raised after any of the values changed, for owners that track the item as a whole.</summary>
+        [field: NonSerialized]
+        public event Action ValueChanged;
+
+        protected override void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            base.RaisePropertyChanged(propertyName);
+            ValueChanged?.Invoke();
+        }
+
         /// <summary>
         /// A null source gives an item with all fields null instead of throwing.
         /// </summary>

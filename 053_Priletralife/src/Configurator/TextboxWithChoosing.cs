@@ -36,6 +36,9 @@ public class TextboxWithChoosing : ContentControl
 
     public object? SelectedValue { get => GetValue(SelectedValueProperty); set => SetValue(SelectedValueProperty, value); }
 
+    /// <summary>The caret position in <see cref="Text"/>.</summary>
+    public int SelectionStart { get; set; }
+
     /// <summary>Whether the list of choices is open; <see cref="OpenPopupCommand"/> opens it.</summary>
     public bool IsPopupOpen { get; set; }
 

@@ -40,7 +40,7 @@ namespace Priletra.life.ValueConverter
                 // Order: filters of the requested kind first, then default filters, then
                 // client-specific before shared ones, since null client IDs sort last when
                 // descending.
-                var Filter = ctx.Kontaktefilter.AsNoTracking().Where(a => kIDs.Contains(a.KategorieID) && !a.TechDaten.Geloescht && (a.MandantID == null || a.MandantID == IdentityManager.ClientId)).Select(a => new { a, Kat = a.KategorieArt == Kategorie }).OrderByDescending(b => b.Kat).ThenByDescending(b => b.a.IstStandard).ThenByDescending(b => b.a.MandantID);
+                var Filter = ctx.Kontaktefilter.AsNoTracking().Where(a => kIDs.Contains(a.ID) && !a.TechDaten.Geloescht && (a.MandantID == null || a.MandantID == IdentityManager.ClientId)).Select(a => new { a, Kat = a.KategorieArt == Kategorie }).OrderByDescending(b => b.Kat).ThenByDescending(b => b.a.IstStandard).ThenByDescending(b => b.a.MandantID);
                 // With no matching filter this returns 0, not null.
                 return Filter.Select(b => b.a.ID).FirstOrDefault();
             }

@@ -35,6 +35,12 @@ namespace Raldero.Infrastructure.Extensions
             }
         }
 
+        /// <summary>True when both hold the same plain text (two nulls are equal).</summary>
+        public static bool StringEquals(this SecureString Value, SecureString Other)
+        {
+            return Value.ToUnsecure() == Other.ToUnsecure();
+        }
+
         /// <summary>Trims the text and cuts it to maxLength characters; null stays null.</summary>
         public static string TrimString(this string Value, int maxLength)
         {
