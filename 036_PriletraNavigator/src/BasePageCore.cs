@@ -911,7 +911,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
     }
 
     public virtual bool CanSavePage() => LockPageLoad == 0;
-    public bool SavePage(bool Cancel = false, bool Closing = false, DateTime? Canceltime = null, int Canceliter = 0, bool OverridesCanSaveCheck = false, bool forceRefresh = false)
+    public bool SavePage(bool Cancel = false, bool Closing = false, DateTime? Canceltime = null, int Canceliter = 0, bool OverridesCanSaveCheck = false, bool forceRefresh = false, bool suppressResetDataContext = false)
     {
         bool result = true;
         // Saving needs a fully loaded, unlocked, writable page the RightManager allows saving.
@@ -949,9 +949,10 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
                             result = SavePageData(Cancel, Closing, OverridesCanSaveCheck);
                         }
                         canLoad = ldpd;
-                        // A non-closing save reloads the data afterwards. _canClose is false
+                        // A non-closing save reloads the data afterwards (unless suppressResetDataContext
+                        // keeps the data an open editor is bound to). _canClose is false
                         // during the refresh so the page is not closed while it reloads.
-                        if (!Closing)
+                        if (!Closing && !suppressResetDataContext)
                         {
                             this._canClose = false;
                             LoadDataAsyncSmaphore?.Release();

@@ -145,7 +145,7 @@ namespace Priletra.life
             lock (ActiveTvByTnGroup) {
                 // People still at the Initial status are skipped, leaving their registrations
                 // unchanged.
-                if ((int)Tn.Status > (int)TypeTeilnehmerStatus.TeilnehmerStatusClass.Initial && ActiveTvByTnGroup.ContainsKey(Tn.ID)) {
+                if ((int)Tn.Status > (int)TnOpenStatus.Created && ActiveTvByTnGroup.ContainsKey(Tn.ID)) {
                     // Keys are copied to a list because the loop writes to and removes from the
                     // same dictionary.
                     foreach (var GroupID in ActiveTvByTnGroup[Tn.ID].Keys.ToList()) {

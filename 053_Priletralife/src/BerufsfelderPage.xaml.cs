@@ -92,9 +92,9 @@ namespace Priletra.life
         /// Liefert den Namen der Page(nicht des Tabitems)
         /// </summary>
         /// <returns></returns>
-        public override String get_PageCaption()
+        public String get_PageCaption()
         {
-            return (Navigator.GetPageTitle(this));
+            return (Navigation.NavigationProvider.GetPageName<BerufsfelderPage>());
         }
         #endregion
 
@@ -289,9 +289,9 @@ namespace Priletra.life
         {
             AddMenuItem(this.CloseAndSaveActionMenu, "Schließen", Icons.Close);
             // Adding is always possible, so this command is enabled from the start.
-            AddMenuItem(AddCommand, "Berufsfeld hinzufügen", Icons.Add, EnableCommand: true);
-            AddMenuItem(EditCommand, "Berufsfeld bearbeiten", Icons.Edit, IconColor: IconColors.DNAIconColor);
-            AddMenuItem(DelCommand, "Berufsfeld löschen", Icons.Delete, IconColor: IconColors.LigthBlue);
+            AddMenuItem(AddCommand, "Berufsfeld hinzufügen", Icons.Add);
+            AddMenuItem(EditCommand, "Berufsfeld bearbeiten", Icons.Edit, Foreground: IconColors.DNAIconColor);
+            AddMenuItem(DelCommand, "Berufsfeld löschen", Icons.Delete, Foreground: IconColors.LigthBlue);
         }
         #endregion
 

@@ -29,7 +29,7 @@ public partial class BestandsPage : BasePage
 
     protected override void ActivateActionMenu()
     {
-        AddMenuItem(CloseAndSaveActionMenu, Resources.Strings.PopMenuCloseSave, BasePageCore.Icons.Save);
+        AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.PopMenuCloseSave, BasePageCore.Icons.Save);
     }
 
     public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
@@ -258,8 +258,8 @@ public partial class BestandsPage : BasePage
 
         NavigationProperties n = new NavigationProperties("Maßnahmen");
 
-        Print(PrintDocument.DbÜbersicht, Data: ViewModel.SelectedItems,
-            NaviProps: n, Arguments: arg,
-                  Preview: Preview, Design: Design);
+        Print(PrintDocument.DbÜbersicht, ViewModel.SelectedItems,
+            n, arg,
+                  Preview, Design);
     }
 }

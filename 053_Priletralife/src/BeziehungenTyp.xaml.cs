@@ -929,7 +929,7 @@ namespace Priletra.life
 
 			public static IEnumerable<BezEdit> Load(QlDataContext db)
 			{
-				return LoadClassBase.Load<BezEdit>(db);
+				return LoadClassBase.Load<BezEdit>(db, new object[0]);
 			}
 
 			public static IEnumerable<BezEdit> LoadSafe(QlDataContext db)

@@ -27,6 +27,18 @@ public partial class ZuständigkeitComboBox : Raldero.Components.Editors.ComboBo
 	}
 		
 
+	/// <summary>
+	/// Finds the popup the box sits in, which the "choose an employee" item closes and reopens;
+	/// outside a popup Context stays null and the box works as a plain combo box.
+	/// </summary>
+	private void init(object sender, RoutedEventArgs e)
+	{
+		DependencyObject x = this;
+		while (x != null && x is not Popup)
+			x = (x is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(x) : null) ?? LogicalTreeHelper.GetParent(x);
+		Context = x as Popup;
+	}
+
 	private void ZuständigkeitIdChanged(object? sender, EditValueChangedEventArgs e)
 	{
 		changed();

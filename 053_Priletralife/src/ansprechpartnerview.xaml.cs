@@ -23,12 +23,12 @@ namespace Priletra.life
 		/// </summary>
 		private void AdressenGrid_CustomUnboundColumnData(object sender, DevExpress.Xpf.Grid.GridColumnDataEventArgs e)
 		{
-			if (e.Column.FieldName == nameof(Raldero.Components.GridControl.ManagedGrid.RowNumber)) return;
+			if (e.Column.FieldName == "RowNumber") return;
 			// Each row must be an AnsprechpartnerDataModel, or this cast throws.
 			var firmenAdresse = (AnsprechpartnerDataModel)((DevExpress.Xpf.Grid.GridControl)sender).GetRowByListIndex(e.ListSourceRowIndex);
 			var splitted = e.Column.FieldName.Split('_');
 
-			if (splitted[0] == nameof(AnsprechpartnerDataModel.FilterFeld))
+			if (splitted[0] == "FilterFeld")
 			{
 				// A missing or non-numeric ID suffix throws. An ID that is not in Merkmale leaves
 				// the cell empty.

@@ -6,6 +6,7 @@ using System.Windows.Input;
 
 using EntityClasses = Priletra.life.data.EntityClasses;
 using Raldero.Components.Dialogs;
+using Resx = Priletra.life.Resources.Strings;
 
 namespace Priletra.life;
 

@@ -64,7 +64,7 @@ namespace Priletra.life
 
         protected override void ActivateActionMenu()
         {
-            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.ActionMenuClose,
+            AddMenuItem(CloseAndSaveActionMenu, Priletra.life.Resources.Strings.MenuItemActActionMenuClose,
                            Priletra.Navigator.BasePageCore.Icons.Close);
         }
 
@@ -323,7 +323,7 @@ namespace Priletra.life
 
                     // Used when the display name is empty or whitespace, which is the case for
                     // rows without a company member.
-                    return Name.ToString(NameType.NameFormat.GeschlechtNameKurzform);
+                    return Name.ToString(NameType.NameFormat.AnredeNachname);
                 }
             }
         }

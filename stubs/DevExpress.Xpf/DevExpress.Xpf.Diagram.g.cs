@@ -11,7 +11,7 @@ namespace DevExpress.Xpf.Diagram
         public int Height { get; set; }
         public object ThemeStyleId { get; set; }
         public int Width { get; set; }
-        protected virtual object CreateContentItemController() { return default; }
+        protected virtual DiagramContentItemController CreateContentItemController() => new DiagramContentItemController(this);
     }
     public partial class DiagramDesignerControl : DiagramControl
     {

@@ -241,6 +241,14 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class ListBoxEdit : BaseEdit
     {
+        public static readonly System.Windows.DependencyProperty FilterCriteriaProperty = System.Windows.DependencyProperty.Register("FilterCriteria", typeof(object), typeof(ListBoxEdit));
+        public static readonly System.Windows.DependencyProperty SelectionModeProperty = System.Windows.DependencyProperty.Register("SelectionMode", typeof(System.Windows.Controls.SelectionMode), typeof(ListBoxEdit));
+        public object FilterCriteria { get => GetValue(FilterCriteriaProperty); set => SetValue(FilterCriteriaProperty, value); }
+        public System.Windows.Controls.SelectionMode SelectionMode { get => (System.Windows.Controls.SelectionMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
+        public string DisplayMember { get; set; }
+        public global::System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new();
+        public object SelectedItem { get; set; }
+        public global::System.Collections.ObjectModel.ObservableCollection<object> SelectedItems { get; } = new();
     }
     public partial class LoadingIndicatorButtonInfo : ButtonInfoBase
     {

@@ -29,12 +29,31 @@ namespace DevExpress.Diagram.Core
         {
             return global::System.Array.Empty<global::System.ComponentModel.PropertyDescriptor>();
         }
+        protected virtual global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.PropertyDescriptor> GetItemPropertiesCore()
+        {
+            return global::System.Array.Empty<global::System.ComponentModel.PropertyDescriptor>();
+        }
     }
 }
 
 namespace DevExpress.Xpf.Diagram
 {
     using global::DevExpress.Diagram.Core;
+
+    /// <summary>Lists a content item's properties for the property panel.</summary>
+    public partial class DiagramContentItemController
+    {
+        public DiagramContentItemController(DiagramContentItem item) { Item = item; }
+        public DiagramContentItem Item { get; }
+        protected virtual global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.PropertyDescriptor> GetEditablePropertiesCore()
+        {
+            return global::System.Array.Empty<global::System.ComponentModel.PropertyDescriptor>();
+        }
+        protected virtual global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.PropertyDescriptor> GetItemPropertiesCore()
+        {
+            return global::System.Array.Empty<global::System.ComponentModel.PropertyDescriptor>();
+        }
+    }
 
     public partial class DiagramShape : IDiagramShape
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Data;
 
 namespace Priletra.life.ValueConverter
@@ -25,6 +26,20 @@ namespace Priletra.life.ValueConverter
                 }
                 return _Instance;
             }
+        }
+
+        /// <summary>
+        /// The current stage (the last one with status 0) of the active registration for the id in
+        /// the second binding value, as ActiveRegistrationConverter finds it; null until both
+        /// bindings carry the expected types.
+        /// </summary>
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (values != null && values.Length > 1 && values[0] is AutoLoadPerson && values[1] is int)
+            {
+                return MainModule.TeilnehmerOperations.GetActiveRegistration((int)values[1])?.Qualifizierungsstufen?.LastOrDefault(x => x.Status == 0);
+            }
+            return null;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

@@ -124,7 +124,7 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
                             MsgButtons.AbortRetryIgnore,
                             MsgIcons.Stop,
                             MsgResult.Retry,
-                            details: exception
+                            exception
                         ) == MsgResult.Abort)
                     {
                         return false;
