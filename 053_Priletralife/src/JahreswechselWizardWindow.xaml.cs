@@ -86,7 +86,7 @@ public partial class JahreswechselWizardWindow : Raldero.Components.Windows.Them
         // SaveData runs off the UI thread. The second delegate runs on the dispatcher and gets an
         // Exception as its argument when saving failed.
         ThreadHelper.BeginAsyncThenDispatcher(
-                                              o => (object)ViewModel.SaveData(),
+                                              (Func<object, object>)(o => ViewModel.SaveData()),
                                               o =>
                                               {
                                                   if(o is Exception ex)

@@ -139,6 +139,55 @@ public partial class TargetSelectViewModel : ViewModelBase
     }
 
 
+    /// <summary>
+    /// Lets the user pick recipients of one kind in its list page and adds their addresses to the
+    /// targets: contacts are companies, all other kinds are persons. The picked records and their
+    /// addresses are loaded in one go.
+    /// </summary>
+    private void ShowSelectionDialog(RecipientTypes Type)
+    {
+        int[] IDs = (Type switch
+        {
+            RecipientTypes.Teilnehmer => Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Tn auswählen")?.Select(x => x.ID),
+            RecipientTypes.Fälle => Dialog.ShowSelectDialog<IEnumerable<FällePage.SimpleFälle>>(typeof(FällePage), "Fälle auswählen")?.Select(x => x.ID),
+            RecipientTypes.Mitglieder => Dialog.ShowSelectDialog<IEnumerable<MitgliederPage.MitgliederAnschrift>>(typeof(MitgliederPage), "Mitglieder auswählen")?.Select(x => x.ID),
+            RecipientTypes.Mitarbeiter => Dialog.ShowSelectDialog<object>(typeof(MitarbeiterPage), "Mitarbeiter auswählen") switch
+            {
+                MitarbeiterPage.SimpleMitarbeiter E => new[] { E.ID },
+                IEnumerable<MitarbeiterPage.SimpleMitarbeiter> L => L.Select(x => x.ID),
+                _ => null
+            },
+            RecipientTypes.Kontakte => Dialog.ShowSelectDialog<IEnumerable<KontaktDataModel>>(typeof(KontaktePage), "Kontakt auswählen", KontaktePage.ModalModus.Kontakt, true)?.Select(x => x.ID),
+            _ => Dialog.ShowSelectDialog<IEnumerable<AnsprechpartnerDataModel>>(typeof(KontaktePage), "Ansprechpartner auswählen", KontaktePage.ModalModus.Ansprechpartner, true)?.Select(x => x.ID)
+        })?.ToArray();
+        if (IDs == null || IDs.Length == 0)
+            return;
+
+        using var DataContext = ConnectionManager.NewDataContext(nameof(ShowSelectionDialog), null);
+        if (Type == RecipientTypes.Kontakte)
+        {
+            var Firmen = DataContext.FirmenBase.Where(d => IDs.Contains(d.ID)).ToArray();
+            var Adressen = DataContext.FirmenAdressen.Where(d => IDs.Contains(d.FirmaId) && d.TechDaten.Geloescht == false).ToArray();
+            foreach (var ID in IDs)
+                AddResultAddress(RecipientSourceTypes.Kontakte, ID, Firmen, Adressen);
+        }
+        else
+        {
+            var Source = Type switch
+            {
+                RecipientTypes.Teilnehmer => RecipientSourceTypes.Teilnehmer,
+                RecipientTypes.Fälle => RecipientSourceTypes.Fälle,
+                RecipientTypes.Mitarbeiter => RecipientSourceTypes.Mitarbeiter,
+                RecipientTypes.Mitglieder => RecipientSourceTypes.Mitglied,
+                _ => RecipientSourceTypes.Ansprechpartner
+            };
+            var Personen = DataContext.PersonenBase.Where(d => IDs.Contains(d.ID)).ToArray();
+            var Adressen = DataContext.PersonenAdressen.Where(d => IDs.Contains(d.PersonID) && d.TechDaten.Geloescht == false).ToArray();
+            foreach (var ID in IDs)
+                AddResultAddress(Source, ID, Personen, Adressen);
+        }
+    }
+
     private void AddResultRecipient(ReferenceType RecipientReferenceType, ref ObservableCollection<RecipientSourceViewModel> Result, RecipientSourceTypes Source, int? ID, PersonenBase Person, PersonenAdressen Adresse, string NameOverride = null)
     {
         // Entries without an ID are silently skipped, so a missing reference yields no recipient

@@ -164,6 +164,41 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
             return retval;
         }
 
+        /// <summary>
+        /// Print rows for stored medication entries (the info page's Medikationsblatt). The doctors'
+        /// address IDs name company addresses: the address and its company's names are loaded in
+        /// one query; a doctor whose address is not found stays empty.
+        /// </summary>
+        public static List<MedikamentPrintModel> GetMedikationPrintModelsFromDbItems(IEnumerable<Priletra.life.data.EntityClasses.MedDatMedikation> items)
+        {
+            var meds = items.ToArray();
+            var adressIds = meds.Select(m => m.VerordnungArztAdressID).Concat(meds.Select(m => m.AbsetzungArztAdressID)).OfType<int>().Distinct().ToArray();
+            using var dbContext = ConnectionManager.NewDataContext(nameof(GetMedikationPrintModelsFromDbItems));
+            var aerzte = dbContext.FirmenAdressen.AsNoTracking().Where(a => adressIds.Contains(a.ID))
+                .Select(a => new { a.ID, a.Firma.Name, a.Firma.Firmenname, a.Anschrift, a.Kommunikation }).ToDictionary(a => a.ID);
+            ArztPrintModel? Arzt(int? id) => id is int i && aerzte.TryGetValue(i, out var a) ? new ArztPrintModel(a.Name, a.Firmenname, a.Anschrift, a.Kommunikation) : null;
+
+            return meds.Select(m => new MedikamentPrintModel
+            {
+                ID = m.ID,
+                Medikament = m.Medikament,
+                Depotpraeparat = m.Depotpraeparat,
+                Darreichungsform = m.Darreichungsform,
+                VerordnetAm = m.VerordnetAm,
+                VerordnungArzt = Arzt(m.VerordnungArztAdressID),
+                DosisF = m.DosisF,
+                DosisM = m.DosisM,
+                DosisA = m.DosisA,
+                DosisN = m.DosisN,
+                Bemerkungen = m.Bemerkungen,
+                Bedarfsmedikation = m.Bedarfsmedikation ? "Ja" : null,
+                AbsetzungAm = m.AbsetzungAm,
+                AbsetzungArzt = Arzt(m.AbsetzungArztAdressID),
+                IstAbgesetzt = m.AbsetzungAm.HasValue && m.AbsetzungAm.Value.Date <= DateTime.Today,
+                PZN = m.PZN
+            }).ToList();
+        }
+
         public Dictionary<string, object?> GetPrintVariables() => GetMedikationPrintVariables(Data.Controller.Tn.TeilnehmerID);
         /// <summary>
         /// Always returns the same five keys; when there is no id or no TeilnehmerInfos row, each
