@@ -15,15 +15,24 @@ namespace DevExpress.Xpf.Charts
         public object MaxValue { get; set; }
         public void SetMinMaxValues(object minValue, object maxValue) { MinValue = minValue; MaxValue = maxValue; }
     }
-    public partial class Series
+    public partial class Series : System.Windows.FrameworkElement
     {
+        public static readonly System.Windows.DependencyProperty DataSourceProperty = System.Windows.DependencyProperty.Register("DataSource", typeof(object), typeof(Series));
+        public object DataSource { get => GetValue(DataSourceProperty); set => SetValue(DataSourceProperty, value); }
         public bool CheckedInLegend { get; set; }
+        public string ArgumentDataMember { get; set; }
         public string ValueDataMember { get; set; }
     }
-    // the legend of a chart (053's statistics pages): its entries and the series each stands for
+    // the legend of a chart (053's statistics pages): its entries and the series each stands for;
+    // in XAML a chart holds its diagram, and a diagram its series
+    [System.Windows.Markup.ContentProperty("Diagram")]
     public partial class ChartControl
     {
         public Legend Legend { get; set; }
+    }
+    [System.Windows.Markup.ContentProperty("Series")]
+    public partial class Diagram
+    {
     }
     public partial class Legend : System.Windows.Controls.Control
     {

@@ -122,6 +122,7 @@ namespace DevExpress.Xpf.Grid
     public enum FixedStyle { Left }
     public partial class GridColumn : ColumnBase
     {
+        public bool ReadOnly { get; set; }
         public global::DevExpress.Data.Filtering.Helpers.ClauseType? AutoFilterCriteria { get; set; }
         public object AutoFilterValue { get; set; }
         public object Binding { get; set; }
@@ -371,6 +372,9 @@ namespace DevExpress.Xpf.Grid
         public void BestFitColumns() { }
         public global::DevExpress.Xpf.Core.BestFitMode BestFitMode { get; set; }
         public BestFitArea BestFitArea { get; set; }
+        public event System.EventHandler CustomBestFit;
+        public bool ShowTotalSummary { get; set; }
+        public bool ShowGroupPanel { get; set; } = true;
         public global::DevExpress.Data.Filtering.CriteriaOperator CreateAutoFilterCriteria(string p0, global::DevExpress.Xpf.Grid.AutoFilterCondition p1, object p2, object p3) {  return default; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomRowAppearanceEventArgs> CustomRowAppearance;
@@ -439,6 +443,8 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class TreeListView : DataViewBase
     {
+        public string KeyFieldName { get; set; }
+        public string ParentFieldName { get; set; }
         public void ExpandAllNodes() { }
         public TreeListView() { }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomCellAppearanceEventArgs> CustomCellAppearance;
@@ -516,4 +522,27 @@ namespace DevExpress.Xpf.Core
 {
     // how a column's best fit picks the rows it measures
     public enum BestFitMode { Default, AllRows, VisibleRows, DistinctValues, Smart }
+}
+namespace DevExpress.Xpf.Grid
+{
+    // the search box of a grid view: what it searches in is the view it is bound to
+    public partial class GridSearchControl : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty ViewProperty = System.Windows.DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridSearchControl));
+        public DataViewBase View { get => (DataViewBase)GetValue(ViewProperty); set => SetValue(ViewProperty, value); }
+    }
+}
+namespace DevExpress.Xpf.Grid
+{
+    // the summaries (a column's sum, count, ...) a grid shows below its rows
+    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public partial class GridSummaryItem
+    {
+        public string FieldName { get; set; }
+        public SummaryItemType SummaryType { get; set; }
+    }
+    public partial class GridControl
+    {
+        public global::System.Collections.ObjectModel.ObservableCollection<GridSummaryItem> TotalSummary { get; } = new();
+    }
 }
