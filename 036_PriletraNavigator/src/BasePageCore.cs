@@ -918,7 +918,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
     }
 
     public virtual bool CanSavePage() => LockPageLoad == 0;
-    public bool SavePage(bool Cancel = false, bool Closing = false, DateTime? Canceltime = null, int Canceliter = 0, bool OverridesCanSaveCheck = false, bool forceRefresh = false)
+    public bool SavePage(bool Cancel = false, bool Closing = false, DateTime? Canceltime = null, int Canceliter = 0, bool OverridesCanSaveCheck = false, bool forceRefresh = false, bool suppressResetDataContext = false)
     {
         bool result = true;
         // Saving needs a fully loaded, unlocked, writable page the RightManager allows saving.
@@ -956,9 +956,10 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
                             result = SavePageData(Cancel, Closing, OverridesCanSaveCheck);
                         }
                         canLoad = ldpd;
-                        // A non-closing save reloads the data afterwards. _canClose is false
+                        // A non-closing save reloads the data afterwards (unless suppressResetDataContext
+                        // keeps the data an open editor is bound to). _canClose is false
                         // during the refresh so the page is not closed while it reloads.
-                        if (!Closing)
+                        if (!Closing && !suppressResetDataContext)
                         {
                             this._canClose = false;
                             LoadDataAsyncSmaphore?.Release();
@@ -1481,6 +1482,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         Code = FileEdit,
         Core_SaveAndReturn = SaveIcon,
         Core_Add = AddIcon,
+        Mail = MailSend, Hide = IgnoreIcon, DocumentEdit = FileEdit, DocumentDelete = FileDel, DataBaseExport = LinkToIcon, DataBaseDelete = DeleteIcon, BulkDatabaseConnection = EditMainIcon, DataBaseSearch = eye, DatabaseText = FileEdit,
     }
     public enum IconColors
     {

@@ -48,6 +48,8 @@ namespace Priletra.life
 
         public static DialogResult ShowEditDialog(string WindowTitle, object Content, object DataContext = null, UICommand[] additionalUiCommands = null, bool overrideReturnValueCheck = false)
             => Raldero.Components.Dialogs.Dialog.ShowEditDialog(WindowTitle, Content, DataContext, additionalUiCommands, overrideReturnValueCheck);
+
+        public static void ConfirmDialog() => Raldero.Components.Dialogs.Dialog.ConfirmDialog();
         
         /// <summary>
         /// Only ShowFileDialog and ShowSaveFileDialog set this flag. It is read whenever a

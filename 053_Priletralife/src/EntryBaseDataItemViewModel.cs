@@ -281,7 +281,7 @@ namespace Priletra.life
             // The small-category update is throttled between 50 and 800 ms, since link changes can
             // arrive in bursts.
             this.ReportCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateCategories));
-            this.ReportSmallCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateSmallCategories), minDelay: 50, maxDelay: 800);
+            this.ReportSmallCategories = new DelayedSubProcess(ProcessExecutionMode.WhenThereIsSomethingPresentedToChange, new Action(UpdateSmallCategories), StdDelay: 50, StdMaxDelay: 800);
             // Cleared before the first read of EntryCategories, so the listener for the new link
             // collection is attached fresh.
             this.LastEntryCategories = null;
@@ -435,7 +435,7 @@ namespace Priletra.life
         /// Syncs the entity's links with the edited ones: persisted links, nonzero ID, missing from
         /// the edit are removed; new links, ID 0, and those not yet present are added.
         /// </summary>
-        protected virtual void WriteCategories(TrackableCollection<EntryBaseCategoryLinks> Categories)
+        protected virtual void WriteCategories(ICollection<EntryBaseCategoryLinks> Categories)
         {
             if (!Object.Equals(Categories, EntryCategoryLinks))
             {
@@ -460,7 +460,7 @@ namespace Priletra.life
         /// The link collection is refilled in place rather than replaced, so the existing listener
         /// stays attached; the stripes are then recomputed at once.
         /// </summary>
-        protected virtual void ReadCategories(TrackableCollection<EntryBaseCategoryLinks> Categories)
+        protected virtual void ReadCategories(ICollection<EntryBaseCategoryLinks> Categories)
         {
             EntryCategoryLinks.Clear();
 

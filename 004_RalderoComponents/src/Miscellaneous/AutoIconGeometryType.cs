@@ -26,7 +26,9 @@ namespace Raldero.Components.Miscellaneous
         // any filled shape, as the AsA flex contingent page gives its timesheet entries
         AnyShapeFilled,
         // the star 053's predefined-data page gives its entries
-        FourPointStar
+        FourPointStar,
+        Star,
+        Draw
     }
 
     /// <summary>
