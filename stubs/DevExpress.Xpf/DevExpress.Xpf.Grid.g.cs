@@ -530,7 +530,7 @@ namespace DevExpress.Xpf.Core
 namespace DevExpress.Xpf.Grid
 {
     // the search box of a grid view: what it searches in is the view it is bound to
-    public partial class GridSearchControl : System.Windows.Controls.Control
+    public partial class GridSearchControl
     {
         public static readonly System.Windows.DependencyProperty ViewProperty = System.Windows.DependencyProperty.Register("View", typeof(DataViewBase), typeof(GridSearchControl));
         public DataViewBase View { get => (DataViewBase)GetValue(ViewProperty); set => SetValue(ViewProperty, value); }
