@@ -197,7 +197,6 @@ namespace Priletra.life
         public string Bemerkungen { get; set; }
         /// <summary>Measure number of the message this one refers to.</summary>
         public string BezugNr => BezugCoSachId == null ? null : ViewModel?.GetEreignisById(BezugCoSachId.Value)?.MassnahmeNr;
-        public Guid? KundeCoSachId => Data.KundeCosachID;
         public string KundenNr => Data.KundeBANr;
         public string TeilnehmerName => $"{Data.KundeName}, {Data.KundeVorname}".Trim().TrimEnd(',');
         public string MassnahmeName => Massnahme;

@@ -38,19 +38,6 @@ public partial class ZvFoerderbedarfRow : ZvDbRow<string>
     }
 
     /// <summary>
-    /// Own competencies carry negative IDs (-7 is stored as alternative ID 7); the entry is keyed by
-    /// agreement, competence, text kind and alternative ID.
-    /// </summary>
-    public ZvFoerderbedarfRow(string Header, Zielvereinbarung ParentZv, int? KompetenzID, int? KompetenzEnum, LuvTextTypen Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
-        : base(Header, ParentZv, AtomicDBValue<string>.CreateAtomicValueUniqe(AtomicDBTable.ZielvereinbarungenFoerderbedarf,
-            new Tuple<int, int?, int, int?>(ParentZv.ID, KompetenzID > 0 ? KompetenzID : null, (int)Art, KompetenzID < 0 ? -KompetenzID : null), "Inhalt"), SharedSizeGroup, MinHeight, MaxHeight)
-    {
-        this.Art = Art;
-        KompetenzId = KompetenzID > 0 ? KompetenzID : null;
-        AlternativId = KompetenzID < 0 ? -KompetenzID : null;
-    }
-
-    /// <summary>
     /// An empty value deletes the stored entry instead of saving null.
     /// </summary>
     protected override void SaveIntern()

@@ -494,8 +494,8 @@ namespace Priletra.life.Managers.Permissions
         // callers pass NavigationAwareDataViewModelBase.NavigationViewModel (061 types it as ViewModelBase)
         public static void ProtectView(AccessLevelPage Access, string PermissionId, Raldero.Infrastructure.UI.ViewModelBase NavigationViewModel, Action HasPermissionCallback, Action HasNoPermissionCallback = null, bool SuppressMsg = false) => ProtectView(Access, PermissionId, (ISupportViewPermission)NavigationViewModel, HasPermissionCallback, HasNoPermissionCallback, SuppressMsg);
         public static void ProtectView(AccessLevelPage Access, string PermissionCommandId, Raldero.Infrastructure.UI.ViewModelBase NavigationViewModel) => ProtectView(Access, PermissionCommandId, (ISupportViewPermission)NavigationViewModel);
-        public static void ProtectView(AccessLevelPage Access, string PermissionId, DevExpress.Mvvm.ViewModelBase NavigationViewModel, Action HasPermissionCallback, Action HasNoPermissionCallback = null, bool SuppressMsg = false) => ProtectView(Access, PermissionId, (ISupportViewPermission)NavigationViewModel, HasPermissionCallback, HasNoPermissionCallback, SuppressMsg);
-        public static void ProtectView(AccessLevelPage Access, string PermissionCommandId, DevExpress.Mvvm.ViewModelBase NavigationViewModel) => ProtectView(Access, PermissionCommandId, (ISupportViewPermission)NavigationViewModel);
+        public static void ProtectView(AccessLevelPage Access, string PermissionId, object NavigationViewModel, Action HasPermissionCallback, Action HasNoPermissionCallback = null, bool SuppressMsg = false) => ProtectView(Access, PermissionId, (ISupportViewPermission)NavigationViewModel, HasPermissionCallback, HasNoPermissionCallback, SuppressMsg);
+        public static void ProtectView(AccessLevelPage Access, string PermissionCommandId, object NavigationViewModel) => ProtectView(Access, PermissionCommandId, (ISupportViewPermission)NavigationViewModel);
 
         /// <summary>
         /// Kept as a separate method so it can be passed as the Action for the no-permission case.
