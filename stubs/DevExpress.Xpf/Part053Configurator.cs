@@ -31,3 +31,22 @@ namespace DevExpress.Xpf.Grid
             };
     }
 }
+
+namespace DevExpress.Xpf.Grid
+{
+    public partial class TreeListControl
+    {
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(TreeListControl));
+        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public static readonly System.Windows.DependencyProperty CurrentItemProperty = System.Windows.DependencyProperty.Register(nameof(CurrentItem), typeof(object), typeof(TreeListControl));
+        public object CurrentItem { get => GetValue(CurrentItemProperty); set => SetValue(CurrentItemProperty, value); }
+        public TreeListView View { get; set; }
+    }
+    public partial class TreeListView
+    {
+        public static readonly System.Windows.DependencyProperty SearchControlProperty = System.Windows.DependencyProperty.Register(nameof(SearchControl), typeof(object), typeof(TreeListView));
+        public object SearchControl { get => GetValue(SearchControlProperty); set => SetValue(SearchControlProperty, value); }
+        public event System.EventHandler<RowDoubleClickEventArgs> RowDoubleClick;
+        public event System.EventHandler<TreeList.TreeListNodeEventArgs> NodeExpanded;
+    }
+}
