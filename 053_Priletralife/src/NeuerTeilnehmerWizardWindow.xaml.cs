@@ -553,7 +553,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
         {
             if (NewTn! is Teilnehmer)
             {
-                if (Listings.Filterfelder.Where(x => x.IstTeilnehmerfilter == true)!.Any() == false)
+                if (Priletra.life.Enumerations.Listings.Filterfelder.Where(x => x.IstTeilnehmerfilter == true)!.Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -561,7 +561,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Fälle)
             {
-                if (Listings.Filterfelder.Where(x => x.IstFallfilter == true).Any() == false)
+                if (Priletra.life.Enumerations.Listings.Filterfelder.Where(x => x.IstFallfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -569,7 +569,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Mitarbeiter)
             {
-                if (Listings.Filterfelder.Where(x => x.IstMitarbeiterfilter == true).Any() == false)
+                if (Priletra.life.Enumerations.Listings.Filterfelder.Where(x => x.IstMitarbeiterfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -577,7 +577,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is Mitglieder)
             {
-                if (Listings.Filterfelder.Where(x => x.IstMitgliederfilter == true).Any() == false)
+                if (Priletra.life.Enumerations.Listings.Filterfelder.Where(x => x.IstMitgliederfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
@@ -585,7 +585,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             }
             else if (NewTn! is KontakteAnsprechpartner)
             {
-                if (Listings.Filterfelder.Where(x => x.IstAnsprechpartnerfilter == true).Any() == false)
+                if (Priletra.life.Enumerations.Listings.Filterfelder.Where(x => x.IstAnsprechpartnerfilter == true).Any() == false)
                 {
                     // Falls keine Merkmale als Filter definiert sind überspringe diesen Schritt, wenn vorher anders gewählt wurde!
                     e.NewSelectedPage = this.manuellPathPage2Tn;
