@@ -347,6 +347,23 @@ public abstract class FeldObject : ViewModelBase
 
     public abstract IQueryable<LikeObject> FilterLike(IQueryable<CommonEntityBase> tid, string text, QlDataContext db);
 
+    /// <summary>
+    /// Narrows the persons to those whose target field holds the text, compared with the values
+    /// FilterLike reads. A date field takes the text as a date in its short form; text that is no
+    /// date gives null, which the import reports as a date that could not be read.
+    /// </summary>
+    protected IQueryable<CommonEntityBase> FilterTn<T>(IQueryable<T> Persons, string Text, QlDataContext db) where T : PersonenBase
+    {
+        if (Ziel != null && IsZuordnungDate(Convert.ToInt32(Ziel), Ziel))
+        {
+            if (!DateTime.TryParse(Text, out var Datum))
+                return null;
+            Text = Datum.ToShortDateString();
+        }
+        var Ids = FilterLike(Persons, Text, db).Where(l => l.Value == Text).Select(l => l.ID);
+        return Persons.Where(p => Ids.Contains(p.ID));
+    }
+
     #endregion Methods relevant for Connectable Fields
 
     #endregion Database Related
