@@ -1,4 +1,5 @@
 using DevExpress.Mvvm;
+using Microsoft.EntityFrameworkCore;
 
 using Raldero.Components.Dialogs;
 using Raldero.Infrastructure.Messages;
@@ -31,7 +32,7 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
 
     protected override async Task<AuBescheinigungViewModel[]> LoadDataCoreAsync(LoadEventMessage parameter)
     {
-        await using QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync), parameter.SecurePassword);
+        await using QlDataContext db = ConnectionManager.NewDataContext(nameof(LoadDataCoreAsync));
 
         AnwesenheitAUB[] auBescheinigungen = await GetItemsAsync(db);
 
@@ -42,7 +43,7 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
         AuFileManager fileManager = AuFileManager.Instance;
         // Looks up which of the loaded certificates have a linked file, so the list can show a
         // scan marker.
-        long?[] scans = await MainModule.DocumentationRepository.GetAuBescheinigungIdsWithLinkedFile(auIds, fileManager);
+        long?[] scans = [.. auIds.Where(id => fileManager.GetFile(id) != null).Select(id => (long?)id)];
 
         int tnId = Tn.ID;
 
@@ -53,6 +54,26 @@ public class AuBescheinigungenDataController(Teilnahmeverlauf tn, Func<IDialogSe
             isVorgängerTn: tnId != x.TeilnahmeverlaufID))];
 
         return items;
+    }
+
+    /// <summary>
+    /// The certificates of this participation and of the ones it follows, not deleted.
+    /// </summary>
+    private async Task<AnwesenheitAUB[]> GetItemsAsync(QlDataContext db)
+    {
+        int[] tnIds = await GetActiveTnIdsAsync(db);
+        return await db.AnwesenheitAUB.AsNoTracking().Where(a => tnIds.Contains(a.TeilnahmeverlaufID) && !a.TechDaten.Geloescht).ToArrayAsync();
+    }
+
+    /// <summary>
+    /// This participation and the ones before it, followed back through FolgeVonID.
+    /// </summary>
+    private async Task<int[]> GetActiveTnIdsAsync(QlDataContext db)
+    {
+        List<int> ids = [Tn.ID];
+        for (int? prev = Tn.FolgeVonID; prev is int id && !ids.Contains(id); prev = await db.Teilnahmeverlauf.Where(t => t.ID == id).Select(t => t.FolgeVonID).SingleOrDefaultAsync())
+            ids.Add(id);
+        return [.. ids];
     }
 
     internal override void AddObject(QlDataContext db, AnwesenheitAUB item)
