@@ -44,6 +44,8 @@ namespace Priletra.life
             Entrytype = NextEntrytype;
         }
 
+        protected override bool ChangeTrackingEnabled => false;
+
         public EintraegePage Parent { get; set; }
         public Eintragstypen Entrytype { get; set; }
         public Eintragstypen? EditEntrytype { get => GetValue<Eintragstypen?>(); set => SetValue(value); }
