@@ -185,7 +185,7 @@ namespace Priletra.life
         {
             var mandantId = Identity.IdentityManager.ClientId;
             var query = db.EinträgeThemen.Where(x => !x.TechDaten.Geloescht && (x.MandantID == null || x.MandantID == mandantId));
-            return (type.HasValue ? Kind(type.Value) : null) switch
+            return (type.HasValue ? Kind(type.Value) : (Eintragstypen?)null) switch
             {
                 Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation => query.Where(x => x.IstVerlausErfolgskontrolle),
                 Eintragstypen.AusbildungOderLerndokumentation => query.Where(x => x.IstAusbildungsdoku),
