@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Xml;
+using Message = System.ServiceModel.Channels.Message;
 using System.Text;
 using System.ServiceModel.Channels;
 
@@ -43,5 +47,85 @@ namespace Priletra.life
         {
             get { return this.charSet; }
         }
+    }
+
+    /// <summary>
+    /// Text encoder that writes the SOAP message in the factory's character set without a byte
+    /// order mark (the eXTra receiver refuses a UTF-8 signature) and reads replies as plain XML.
+    /// </summary>
+    public class CustomTextMessageEncoder : MessageEncoder
+    {
+        private readonly CustomTextMessageEncoderFactory factory;
+        private readonly XmlWriterSettings writerSettings;
+        private readonly string contentType;
+
+        public CustomTextMessageEncoder(CustomTextMessageEncoderFactory factory)
+        {
+            this.factory = factory;
+            writerSettings = new XmlWriterSettings { Encoding = Encoding.GetEncoding(factory.CharSet) };
+            contentType = $"{factory.MediaType}; charset={writerSettings.Encoding.HeaderName}";
+        }
+
+        public override string ContentType => contentType;
+        public override string MediaType => factory.MediaType;
+        public override MessageVersion MessageVersion => factory.MessageVersion;
+
+        public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
+        {
+            var msgContents = buffer.AsSpan().ToArray();
+            bufferManager.ReturnBuffer(buffer.Array);
+            return ReadMessage(new MemoryStream(msgContents), int.MaxValue, contentType);
+        }
+
+        public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
+            => Message.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, MessageVersion);
+
+        public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
+        {
+            var stream = new MemoryStream();
+            WriteMessage(message, stream);
+            int messageLength = (int)stream.Length;
+            byte[] totalBytes = bufferManager.TakeBuffer(messageLength + messageOffset);
+            Array.Copy(stream.GetBuffer(), 0, totalBytes, messageOffset, messageLength);
+            return new ArraySegment<byte>(totalBytes, messageOffset, messageLength);
+        }
+
+        public override void WriteMessage(Message message, Stream stream)
+        {
+            using var writer = XmlWriter.Create(stream, writerSettings);
+            message.WriteMessage(writer);
+        }
+    }
+
+    /// <summary>
+    /// Binding element that puts the CustomTextMessageEncoder into a custom binding in place of the
+    /// standard text encoding.
+    /// </summary>
+    public class CustomTextMessageBindingElement : MessageEncodingBindingElement
+    {
+        private MessageVersion msgVersion;
+        private readonly string mediaType;
+        private readonly string encoding;
+
+        public CustomTextMessageBindingElement(string encoding, string mediaType, MessageVersion msgVersion)
+        {
+            this.encoding = encoding;
+            this.mediaType = mediaType;
+            this.msgVersion = msgVersion;
+        }
+
+        public override MessageVersion MessageVersion { get => msgVersion; set => msgVersion = value; }
+
+        public override MessageEncoderFactory CreateMessageEncoderFactory() => new CustomTextMessageEncoderFactory(mediaType, encoding, msgVersion);
+
+        public override BindingElement Clone() => new CustomTextMessageBindingElement(encoding, mediaType, msgVersion);
+
+        public override IChannelFactory<TChannel> BuildChannelFactory<TChannel>(BindingContext context)
+        {
+            context.BindingParameters.Add(this);
+            return context.BuildInnerChannelFactory<TChannel>();
+        }
+
+        public override bool CanBuildChannelFactory<TChannel>(BindingContext context) => context.CanBuildInnerChannelFactory<TChannel>();
     }
 }

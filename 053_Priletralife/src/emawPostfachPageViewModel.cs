@@ -314,4 +314,24 @@ namespace Priletra.life
             }
         }
     }
+
+    /// <summary>
+    /// Shows one eM@w message, as the mailbox page's preview or in a window of its own, like
+    /// DisplayIngeMessageControl: an embedded browser whose data context is the message with its
+    /// rendered Html.
+    /// </summary>
+    public class DisplayEmawMessageControl : System.Windows.Controls.DockPanel
+    {
+        public Priletra.life.Controls.Browser.BrowserControl Browser { get; } = new();
+
+        public DisplayEmawMessageControl()
+        {
+            Children.Add(Browser);
+        }
+
+        public DisplayEmawMessageControl(EmawEreignis Ereignis) : this()
+        {
+            DataContext = Ereignis;
+        }
+    }
 }
