@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using Message = System.ServiceModel.Channels.Message;
 using System.Text;
 using System.ServiceModel.Channels;
 
@@ -70,17 +69,17 @@ namespace Priletra.life
         public override string MediaType => factory.MediaType;
         public override MessageVersion MessageVersion => factory.MessageVersion;
 
-        public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
+        public override System.ServiceModel.Channels.Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
         {
             var msgContents = buffer.AsSpan().ToArray();
             bufferManager.ReturnBuffer(buffer.Array);
             return ReadMessage(new MemoryStream(msgContents), int.MaxValue, contentType);
         }
 
-        public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
-            => Message.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, MessageVersion);
+        public override System.ServiceModel.Channels.Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
+            => System.ServiceModel.Channels.Message.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, MessageVersion);
 
-        public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
+        public override ArraySegment<byte> WriteMessage(System.ServiceModel.Channels.Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
         {
             var stream = new MemoryStream();
             WriteMessage(message, stream);
@@ -90,7 +89,7 @@ namespace Priletra.life
             return new ArraySegment<byte>(totalBytes, messageOffset, messageLength);
         }
 
-        public override void WriteMessage(Message message, Stream stream)
+        public override void WriteMessage(System.ServiceModel.Channels.Message message, Stream stream)
         {
             using var writer = XmlWriter.Create(stream, writerSettings);
             message.WriteMessage(writer);

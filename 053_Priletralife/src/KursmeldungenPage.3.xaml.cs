@@ -174,7 +174,7 @@ namespace Priletra.life
 
 			var ctrl = new DisplayIngeMessageControl(HtmlString);
 
-			var PrintMessage = new CommandHeaderItemModel(BrowserControl.GetPrintCommand(ctrl.Browser), null, "Ausgeben...", "share-small");
+			var PrintMessage = new CommandHeaderItemModel(ctrl.Browser.PrintCommand, null, "Ausgeben...", "share-small");
 
 			var OuterWindow = new Raldero.Components.Windows.ThemedWindow(WindowTitle, ctrl, new BaseHeaderItemModel[] { PrintMessage })
 			{

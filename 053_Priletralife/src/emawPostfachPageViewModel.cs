@@ -211,7 +211,7 @@ namespace Priletra.life
                 var Control = new DisplayEmawMessageControl(Ereignis);
                 // The header print command is wired to this window's own browser, not to the page
                 // preview.
-                var HeaderItemModel = new CommandHeaderItemModel(Priletra.life.Controls.Browser.BrowserControl.GetPrintCommand(Control.Browser), null, "Ausgeben", iconSource: "share-small");
+                var HeaderItemModel = new CommandHeaderItemModel(Control.Browser.PrintCommand, null, "Ausgeben", iconSource: "share-small");
                 var BindModel = new Binding(nameof(MainModule.DynamicProperties.AllZoomValue))
                 {
                     Source = MainModule.DynamicProperties,
