@@ -211,7 +211,7 @@ namespace Priletra.life
                 var Control = new DisplayEmawMessageControl(Ereignis);
                 // The header print command is wired to this window's own browser, not to the page
                 // preview.
-                var HeaderItemModel = new CommandHeaderItemModel(Priletra.life.Controls.Browser.BrowserControl.GetPrintCommand(Control.Browser), null, "Ausgeben", iconSource: "share-small");
+                var HeaderItemModel = new CommandHeaderItemModel(Control.Browser.PrintCommand, null, "Ausgeben", iconSource: "share-small");
                 var BindModel = new Binding(nameof(MainModule.DynamicProperties.AllZoomValue))
                 {
                     Source = MainModule.DynamicProperties,
@@ -312,6 +312,26 @@ namespace Priletra.life
                 default:
                     throw new NotSupportedException($"Parameter '{Paramter}' is not supported.");
             }
+        }
+    }
+
+    /// <summary>
+    /// Shows one eM@w message, as the mailbox page's preview or in a window of its own, like
+    /// DisplayIngeMessageControl: an embedded browser whose data context is the message with its
+    /// rendered Html.
+    /// </summary>
+    public class DisplayEmawMessageControl : System.Windows.Controls.DockPanel
+    {
+        public Priletra.life.Controls.Browser.BrowserControl Browser { get; } = new();
+
+        public DisplayEmawMessageControl()
+        {
+            Children.Add(Browser);
+        }
+
+        public DisplayEmawMessageControl(EmawEreignis Ereignis) : this()
+        {
+            DataContext = Ereignis;
         }
     }
 }
