@@ -657,6 +657,7 @@ namespace Priletra.life.Formulare
                     if (Variablen.Any())
                     {
                         Mouse.OverrideCursor = null;
+                        Druck = new DruckClosure { page = this, Formularvorlage = Formularvorlage, Preview = Preview, Design = Design, old = old };
                         Dialog.ShowSelectDialog<Variable[]>(
                             typeof(FormularVariablePage),
                             /*Title:*/"Zusätzlich benötigte Angaben:",
