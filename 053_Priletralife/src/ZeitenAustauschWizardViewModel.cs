@@ -64,6 +64,20 @@ namespace Priletra.life
         private Dictionary<int, CommonEntityBase> _exportDebitorenKreditoren;
 
         /// <summary>
+        /// The commands of the wizard's pages and the two time interfaces; the period starts empty.
+        /// </summary>
+        public ZeitenAustauschWizardViewModel()
+        {
+            _zeitraum = new ZeitraumType();
+            AIDA = new AIDAInterface();
+            ASES = new ASESInterface();
+            SelectModeCommand = new RelayCommand(SelectModeCommandExecuted);
+            OpenCommand = new RelayCommand(OpenCommandExecuted);
+            ImportDoCommand = new RelayCommand(ImportDoCommandExecuted, ImportDoCommandCanExecute);
+            SaveCommand = new RelayCommand(SaveCommandExecuted, SaveCommandCanExecute);
+        }
+
+        /// <summary>
         /// Referenz auf den Wizard, in den diese VM integriert ist (zur Steuerung von Navigationselementen)
         /// </summary>
         /// <param name="Wizard"></param>
