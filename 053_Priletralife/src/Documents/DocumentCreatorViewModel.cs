@@ -1182,6 +1182,13 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         }).ToList();
     }
 
+    private void CheckMissingArgumentsAsync(List<EingabeToken> MissingArgument, Action EndAction)
+    {
+        // One input per field name for every reference; the inputs are queued by Apply.
+        var Result = MissingArgument.Any() ? References.Select(r => new TokenArgumentReferenceViewModel(r, MissingArgument.GroupBy(t => t.FeldName).Select(g => new TokenArgumentViewModel { Label = g.Key, FieldName = g.Key, InputToken = g.ToArray(), ReferenceType = ReferenceType.DataContext_NoReferenceIndexNr }).ToList())).ToList() : [];
+        CheckMissingArgumentsEnded(new object[] { Result, EndAction });
+    }
+
     /// <summary>
     /// Expects an array of the missing-input list and an end action, or an exception from the
     /// worker.
@@ -1846,6 +1853,33 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         }
 
         ClearBusy();
+    }
+
+    private async Task<List<RecipientSourceViewModel>> PrepareDefaultRecipientsAsync(TokenReferenceModel Reference, TokenArgumentReferenceViewModel[] Arguments)
+    {
+        List<RecipientSourceViewModel> Result = [];
+        // The participant of a participation, else the reference's own person or contact.
+        var PersonId = Reference.TnvID.HasValue ? await db.Teilnahmeverlauf.Where(d => d.ID == Reference.TnvID).Select(d => d.TeilnehmerID).SingleOrDefaultAsync() : Reference.PersonID;
+        if (PersonId.HasValue)
+        {
+            AddMultipleResultRecipient(ReferenceType.Person, ref Result, RecipientSourceTypes.Adresse, await db.PersonenBase.AsNoTracking().SingleOrDefaultAsync(d => d.ID == PersonId), await db.PersonenAdressen.AsNoTracking().Where(d => d.PersonID == PersonId).ToArrayAsync());
+        }
+        if (Reference.KontaktID.HasValue)
+        {
+            AddMultipleResultRecipient(ReferenceType.Kontakt, ref Result, RecipientSourceTypes.Adresse, await db.Kontakte.AsNoTracking().SingleOrDefaultAsync(d => d.ID == Reference.KontaktID), await db.FirmenAdressen.AsNoTracking().Where(d => d.FirmaId == Reference.KontaktID).ToArrayAsync());
+        }
+        // Debtors of the order (of the participation) come in as their companies' addresses.
+        var AuftragId = Reference.AuftragID ?? Reference.TnvAuftragId;
+        if (AuftragId.HasValue)
+        {
+            var DebitorIds = await db.Set<AuftraegeDebitoren>().Where(d => d.AuftragID == AuftragId).Select(d => d.DebitorID).ToArrayAsync();
+            var Firmen = await db.Kontakte.AsNoTracking().Where(d => DebitorIds.Contains(d.ID)).ToArrayAsync();
+            foreach (var Firma in Firmen)
+            {
+                AddMultipleResultRecipient(ReferenceType.Kontakt, ref Result, RecipientSourceTypes.Debitoren, Firma, await db.FirmenAdressen.AsNoTracking().Where(d => d.FirmaId == Firma.ID).ToArrayAsync());
+            }
+        }
+        return Result;
     }
 
     /// <summary>
