@@ -11,6 +11,9 @@ using Priletra.DATEV;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Content.Finanzen;
+using Raldero.Types.Enums;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life
 {
@@ -166,6 +169,42 @@ namespace Priletra.life
 				// Any non-external page change shows the Next button again, in case a page hid it.
 				wizard.NextButtonVisible = true;
 			}
+		}
+
+		/// <summary>
+		/// Loads what the view model's mode exports: invoices, accounts of the current fiscal year,
+		/// or debtor/creditor accounts keyed by account number (the latest invoice to each holds
+		/// name and address).
+		/// </summary>
+		private static object LoadData(object p)
+		{
+			var Vm = (DatevAustauschWizardViewModel)p;
+			var Z = Vm.Exportzeitraum;
+			using var Dc = ConnectionManager.NewDataContext("DatevLoadData");
+			int MandantId = Priletra.life.Identity.IdentityManager.ClientId;
+			var Eingang = new[] { (int)RechnungArten.Rechnungseingang, (int)RechnungArten.Eingangsrechnung };
+			var Re = Dc.Rechnungen.Where(y => y.MandantID == MandantId && !y.TechDaten.Geloescht);
+			if (Vm.Modus == DatevAustauschWizardModi.ExportKontobeschriftungen)
+			{
+				int WjId = BookingManager.GetInstance().CurrentFiscalYear.ID;
+				return Dc.Konten.OfType<Konten>().Where(y => y.WirtschaftsjahrID == WjId && !y.TechDaten.Geloescht && (Vm.ToDoAlleKonten || ((Vm.KontoVon == null || y.Konto >= Vm.KontoVon) && (Vm.KontoBis == null || y.Konto <= Vm.KontoBis)))).OrderBy(y => y.Konto).ToArray();
+			}
+			if (Vm.Modus == DatevAustauschWizardModi.ExportDebitorenKreditoren)
+			{
+				if (!Vm.ToDoAlleDebKred) Re = Re.Where(y => (Z.Von == null || y.DatumRe >= Z.Von) && (Z.Bis == null || y.DatumRe <= Z.Bis));
+				return Re.Where(y => y.DebitorNr != null && (Vm.ToDoKreditoren || !Eingang.Contains(y.Art)) && (Vm.ToDoDebitoren || Eingang.Contains(y.Art))).OrderBy(y => y.DatumRe).ToArray()
+					.GroupBy(y => y.DebitorNr.Value.ToString()).ToDictionary(g => g.Key, g => (CommonEntityBase)g.Last());
+			}
+			var Arten = new List<int>();
+			if (Vm.ToDoAusgangsrechnungen) Arten.Add((int)RechnungArten.Rechnung);
+			if (Vm.ToDoEingangsrechnungen) Arten.AddRange(Eingang);
+			if (Vm.ToDoGutschriften) Arten.Add((int)RechnungArten.Gutschrift);
+			if (Vm.ToDoStornorechnungen) Arten.AddRange(new[] { (int)RechnungArten.Storno, (int)RechnungArten.Stornorechnung });
+			Re = Re.Include(y => y.Positionen).Where(y => Arten.Contains(y.Art));
+			if (Vm.ToDoAlleNichtExportierten) Re = Re.Where(y => y.Export == null);
+			if (Vm.ToDoAlleImRechnungszeitraum) Re = Re.Where(y => (Z.Von == null || y.DatumRe >= Z.Von) && (Z.Bis == null || y.DatumRe <= Z.Bis));
+			if (Vm.ToDoAlleImLeistungszeitraum) Re = Re.Where(y => (Z.Von == null || y.Leistungszeitraum.Bis >= Z.Von) && (Z.Bis == null || y.Leistungszeitraum.Von <= Z.Bis));
+			return Re.ToArray();
 		}
 	}
 }

@@ -243,6 +243,91 @@ namespace Priletra.life
 			set { _LastExport = value; Changed("LastExport"); }
 		}
 
+		/// <summary>
+		/// Writes the loaded data of the mode through 026's Schnittstelle into the export library,
+		/// records the export and marks exported invoices with the provider.
+		/// </summary>
+		private object ExportDo(object p)
+		{
+			var Sn = new Schnittstelle(MainModule.ActUser.FullName, MainModule.ActUser.Acronym);
+			var H = Sn.Header;
+			H.WjBeginn = BookingManager.GetInstance().CurrentFiscalYear.Zeitraum.Von;
+			H.DatumVon = Exportzeitraum.Von ?? H.WjBeginn;
+			H.DatumBis = Exportzeitraum.Bis;
+			H.Sachkontennummernlänge = BookingManager.GetInstance().AccountLength;
+			switch (Modus)
+			{
+				case DatevAustauschWizardModi.ExportKontobeschriftungen:
+					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.Sachkontenbeschriftungen, Formatnamen.Kontenbeschriftungen, "Kontenbeschriftungen");
+					Sn.Daten.AddRange(ExportKonten.Select(y => new SchnittstellenKontenbeschriftungen { Konto = y.Konto, Kontenbeschriftung = y.Beschriftung }));
+					break;
+				case DatevAustauschWizardModi.ExportDebitorenKreditoren:
+					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.DebitorenKreditoren, Formatnamen.DebitorenKreditoren, "Debitoren/Kreditoren");
+					foreach (var (Nr, Re) in ExportDebitorenKreditoren.Select(y => (y.Key, (Rechnungen)y.Value)))
+					{
+						bool Firma = !string.IsNullOrEmpty(Re.Firmenname?.Name1);
+						Sn.Daten.Add(new SchnittstellenDebitorenKreditoren
+						{
+							Konto = int.Parse(Nr),
+							IsDebitor = Re.Art != (int)RechnungArten.Rechnungseingang && Re.Art != (int)RechnungArten.Eingangsrechnung,
+							Adressattyp = Firma ? Adressattypen.Firma : Adressattypen.Person,
+							Firmenname = Firma ? Re.Firmenname.Name1 : null,
+							Nachname = Firma ? null : Re.Personname?.Nachname,
+							Vorname = Firma ? null : Re.Personname?.Vorname,
+							Straße = ToDoAdressen ? Re.Anschrift?.Straße : null,
+							Postleitzahl = ToDoAdressen ? Re.Anschrift?.Plz : null,
+							Ort = ToDoAdressen ? Re.Anschrift?.Ort : null,
+						});
+					}
+					break;
+				default:
+					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.Buchungsstapel, Formatnamen.Buchungsstapel, "Rechnungen");
+					foreach (var Re in (IEnumerable<Rechnungen>)p)
+					{
+						// Invoices are booked on the debtor (incoming ones on the creditor side, credit
+						// notes and cancellations reversed) against each account/cost centre/key group.
+						bool Haben = Re.Art is (int)RechnungArten.Rechnungseingang or (int)RechnungArten.Eingangsrechnung or (int)RechnungArten.Gutschrift or (int)RechnungArten.Storno or (int)RechnungArten.Stornorechnung;
+						foreach (var G in Re.Positionen.Where(y => !y.TechDaten.Geloescht).GroupBy(y => new { y.Konto, y.Kostenstelle, y.Buchungsschlüssel }))
+						{
+							var Umsatz = G.Sum(y => (y.Preis ?? 0) * (1 + (decimal)(y.MwSt ?? 0) / 100));
+							Sn.Daten.Add(new SchnittstellenBuchungsdaten
+							{
+								Umsatz = Math.Abs(Umsatz),
+								SHKennzeichen = Haben ^ Umsatz < 0 ? SollHaben.H : SollHaben.S,
+								Konto = Re.DebitorNr ?? 0,
+								Gegenkonto = G.Key.Konto ?? 0,
+								BuSchlüssel = G.Key.Buchungsschlüssel?.ToString(),
+								Belegdatum = Re.DatumRe ?? DateTime.Today,
+								Belegfeld1 = Re.ReNr?.ToString(),
+								Buchungstext = Re.Bezeichnung ?? Re.Titel,
+								KOST1 = G.Key.Kostenstelle,
+								WKZ = "EUR",
+							});
+						}
+					}
+					break;
+			}
+			var S = new MemoryStream();
+			Sn.Save(S, Provider);
+			S.Position = 0;
+			string Dateiname = $"EXTF_{H.Bezeichnung.Replace('/', '_')}_{DateTime.Now:yyyyMMdd_HHmmss}.{FileExtension}";
+			var Bibliothek = new OnlineDokumentenBibliothek("libDatevExport", MainModule.DbConnectionString, @"[intern] export_(Datenexporte)", InterneBibliotheksarten.Datenexporte_EXPORTS_1);
+			var Datei = Bibliothek.CreateFile(S, Bibliothek.DirectoryRootTreeNode, Dateiname);
+			using (var Dc = ConnectionManager.NewDataContext("ExportDo"))
+			{
+				var Ex = new Export { Bezeichnung = Dateiname, Format = (int)Provider, Art = (int)Modus, DokumentID = Datei.ID, MandantID = Priletra.life.Identity.IdentityManager.ClientId, TechDaten = new TechDatenType() };
+				Dc.Export.Add(Ex);
+				if (Modus == DatevAustauschWizardModi.ExportRechnungen)
+				{
+					var Ids = ((IEnumerable<Rechnungen>)p).Select(y => y.ID).ToArray();
+					foreach (var Re in Dc.Rechnungen.Where(y => Ids.Contains(y.ID)))
+						Re.Export = (int)Provider;
+				}
+				Dc.SaveChanges();
+				return Ex;
+			}
+		}
+
 		public RelayCommand ImportDoCommand { get; set; }
 
 		private object ImportDo(object p)
