@@ -172,6 +172,73 @@ namespace Priletra.life
         }
 
         /// <summary>
+        /// Calculates the entries of the order's service factors from the order's start to the
+        /// cut-off (in preview to the order's end): per interval of the factor, for the order or
+        /// for each participant registered in it, with the factor's formulas. Outside preview each
+        /// entry is compared with the saved list; saved entries no longer calculated are cancelled.
+        /// </summary>
+        void CalculateDo(object sender, DoWorkEventArgs e)
+        {
+            var Auftrag = db.Auftraege.Single(y => y.ID == AuftragID);
+            DateTime Von = Auftrag.Zeitraum?.Von ?? DateTime.Now.Date;
+            DateTime Bis = IsPreview ? Auftrag.Zeitraum?.Bis ?? DateTime.Now.Date : Liste.Until.Value;
+            ReportProgress(0, Tuple.Create(Von, Bis));
+            var Arten = db.Leistungsarten.ToDictionary(y => y.ID);
+            var Faktoren = db.AufträgeLeistungsfaktoren.Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).OrderBy(y => y.Reihenfolge).ToArray()
+                .Where(y => IsPreview || Liste.LeistungsartenIDs == null || Liste.LeistungsartenIDs.Contains(y.LeistungsartID))
+                .Select(y => new Leistungsfaktor { ID = y.ID, BetragFormel = y.BetragFormel, AnzahlFormel = y.AnzahlFormel, FaelligkeitsFormel = y.FaelligkeitsFormel, BuchungstextFormel = y.BuchungstextFormel, Buchungsart = y.Buchungsart, Berechnungsart = y.Berechnungsart, Intervall = y.Intervall, LeistungsartID = y.LeistungsartID, DebitorID = y.DebitorID, Zeitraum = y.Zeitraum, SH = Arten[y.LeistungsartID].SH, Leistungsart = Arten[y.LeistungsartID].Bezeichnung }).ToArray();
+            var Teilnahmen = db.Teilnahmeverlauf.Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).ToArray();
+            var ToDelete = IsPreview ? new List<BuchungslistPosten>() : Liste.FlatListe.Where(y => !y.IstRemove).ToList();
+            static DateTime Max(DateTime a, DateTime? b) => b > a ? b.Value : a;
+            static DateTime Min(DateTime a, DateTime? b) => b < a ? b.Value : a;
+            static object F(string Formel, EnvironmentBase Env, object Default) => string.IsNullOrWhiteSpace(Formel) ? Default : FormelClass.Evaluate(Formel, Env);
+            for (int i = 0; i < Faktoren.Length; i++)
+            {
+                var kf = Faktoren[i];
+                int Monate = kf.Intervall switch { (int)Intervall.Monat => 1, (int)Intervall.Quartal => 3, (int)Intervall.Halbjahr => 6, (int)Intervall.Jahr => 12, _ => 0 };
+                for (var Start = Monate == 0 ? Von : new DateTime(Von.Year, (Von.Month - 1) / Monate * Monate + 1, 1); Start <= Bis; Start = Start.AddMonths(Monate))
+                {
+                    var Iv = new EnvironmentIntervallTNType { ErsterTag = Max(Max(Start, Von), kf.Zeitraum?.Von), LetzterTag = Min(Min(Monate == 0 ? Bis : Start.AddMonths(Monate).AddDays(-1), Bis), kf.Zeitraum?.Bis) };
+                    var Tns = kf.Berechnungsart == (int)Berechnungsart.Tn ? Teilnahmen.Where(y => (y.Zeitraum?.Von ?? Iv.ErsterTag) <= Iv.LetzterTag && (y.Zeitraum?.Bis ?? Iv.LetzterTag) >= Iv.ErsterTag).ToArray() : [null];
+                    foreach (var Tn in Iv.ErsterTag <= Iv.LetzterTag ? Tns : [])
+                    {
+                        Iv.TageRegistriert = (Min(Iv.LetzterTag, Tn?.Zeitraum?.Bis) - Max(Iv.ErsterTag, Tn?.Zeitraum?.Von)).Days + 1;
+                        var Env = new EnvironmentAuftragType { Name = Auftrag.Anzeigename, Anzeigename = Auftrag.Anzeigename };
+                        var Posten = new BuchungslistPosten
+                        {
+                            liste = Liste,
+                            kfID = kf.ID,
+                            LeistungsartID = kf.LeistungsartID,
+                            Leistungsart = kf.Leistungsart,
+                            SH = kf.SH,
+                            Buchungsart = (Buchungsart)kf.Buchungsart,
+                            Debitor = kf.DebitorID ?? 0,
+                            IntervallDate = Iv.ErsterTag,
+                            Datum = Convert.ToDateTime(F(kf.FaelligkeitsFormel, Tn == null ? new FälligkeitsdatumEnvironmentFest { Auftrag = Env, Intervall = Iv } : new FälligkeitsdatumEnvironmentTN { Auftrag = Env, Intervall = Iv }, Iv.LetzterTag)),
+                            Anzahl = Convert.ToDecimal(F(kf.AnzahlFormel, new AnzahlEnvironmentFest { Auftrag = Env, Intervall = Iv }, 1m)),
+                            Betrag = Convert.ToDecimal(F(kf.BetragFormel, Tn == null ? new BetragEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BetragEnvironmentTN { Auftrag = Env, Intervall = Iv }, 0m)),
+                            Bezeichnung = Convert.ToString(F(kf.BuchungstextFormel, Tn == null ? new BuchungstextEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BuchungstextEnvironmentTN { Auftrag = Env, Intervall = Iv }, kf.Leistungsart)),
+                        };
+                        foreach (var p in IsPreview ? [Posten] : CheckPosten(Posten, ToDelete))
+                            ReportProgress(100 * i / Faktoren.Length, p);
+                        if (CancellationPending)
+                        {
+                            e.Result = false;
+                            return;
+                        }
+                    }
+                    if (Monate == 0) break;
+                }
+            }
+            // Saved entries that the calculation no longer yields are cancelled.
+            foreach (var alt in ToDelete)
+            {
+                ReportProgress(100, new BuchungslistPosten { liste = Liste, ID = alt.ID, LfNr = alt.LfNr, BezugNr = alt.LfNr, IstRemove = true, kfID = alt.kfID, LeistungsartID = alt.LeistungsartID, Leistungsart = alt.Leistungsart, Bezeichnung = alt.Bezeichnung, Debitor = alt.Debitor, SH = alt.SH, Buchungsart = alt.Buchungsart, Datum = alt.Datum, Anzahl = alt.Anzahl, Betrag = -alt.Betrag });
+            }
+            e.Result = true;
+        }
+
+        /// <summary>
         /// Compares a newly calculated entry with the saved one. Entries that are matched are taken
         /// out of ToDelete, so whatever is left there can be cancelled. The result is empty when
         /// nothing changed, the entry itself when it is new or corrected in place, or a reversal
