@@ -672,7 +672,7 @@ namespace Priletra.life
                                 }
                                 else
                                 {
-                                    ViewModel.Directory.Add(currentDirectory.GetFileList());
+                                    foreach (var file in currentDirectory.GetFileList()) ViewModel.Directory.Add(file);
                                 }
                             }
                             // A lone file is selected automatically.

@@ -29,10 +29,8 @@ namespace Priletra.life
 
         private QlDataContext? olddb;
         private IEnumerable<FirmenAdressen>? Standorte;
-        // set by the contact person wizard, which shows the control outside a page
-        internal int? FirmaID;
-        internal PersonenBase? Person;
-        internal QlDataContext? db;
+        private int? FirmaID;
+        private PersonenBase? Person;
 
         /// <summary>
         /// Only non-deleted entries are listed, and the array is rebuilt on every read, so a

@@ -365,7 +365,7 @@ namespace Priletra.life.Options
                 else
                 {
                     // Duplette in der Vorlage: Eintrag löschen
-                    eintrag.TechDaten.DeletedNow();
+                    db.ZeugnisseVorlagenEintraege.Remove(eintrag);
                 }
             }
 

@@ -340,7 +340,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
         string keyNames = keyA.Symbol + (remainKeys.Any() ? ", " + string.Join(", ", remainKeys.Select(x => x.Symbol)) : "") + " und " + keyB.Symbol;
 
 
-        if (Msg.Show("Auftragsmanager", "Schlüssel zusammenführen", "Sind Sie sicher, dass Sie folgende Ausprägungen zusammenführen möchten?<br/><br/>" + keyNames + "<br/><br/>Im Folgenden können Sie entscheiden, welcher der gewählten Schlüssel bestehen bleiben soll. Die restlichen Schlüssel werden gelöscht.", MsgButtons.YesNo, MsgIcons.Warning, defaultButton: MsgResult.No) != MsgResult.Yes) return;
+        if (Msg.Show("Auftragsmanager", "Schlüssel zusammenführen", "Sind Sie sicher, dass Sie folgende Ausprägungen zusammenführen möchten?<br/><br/>" + keyNames + "<br/><br/>Im Folgenden können Sie entscheiden, welcher der gewählten Schlüssel bestehen bleiben soll. Die restlichen Schlüssel werden gelöscht.", MsgButtons.YesNo, MsgIcons.Warning, MsgResult.No) != MsgResult.Yes) return;
 
         var Primär = Dialog.ShowSelectDialog<AwSchlüsselClientEditViewModel>(typeof(ChooseListPage), "Ziel-Schlüssel wählen", new DialogSettings
         {
