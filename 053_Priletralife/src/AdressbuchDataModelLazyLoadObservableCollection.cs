@@ -75,6 +75,13 @@ namespace Priletra.life
 
 #if !REPORTS
 
+        /// <summary>
+        /// The next page: at most PageSize entries with an ID above LastID. @p0 is the address
+        /// book (the tenant for its own list, which has none), @p1 the page size, @p2 the last ID.
+        /// </summary>
+        async Task<IEnumerable<DataModelType>> LoadAsync(QlDataContext db, int PageSize, KontaktePageViewModel ViewModel, int LastID)
+            => await LoadAsync<LoadDataModelType>(db, new object[] { Adressbuch?.ID ?? Identity.IdentityManager.ClientId, PageSize, LastID });
+
         async void LoadDataAsync(ObservableCollection<DataModelType> List)
         {
             var ViewModel = this.ViewModel;

@@ -24,6 +24,17 @@ namespace Priletra.life
         protected SingleDbDataItemViewModel(T DbItem) : base(DbItem) { }
         #endregion
 
+        /// <summary> The entity the values were read from. </summary>
+        public T Model => OriginalItem;
+
+        /// <summary> Writes the values into Item (into a new entity when none is given) and returns it. </summary>
+        public T To(T Item = null)
+        {
+            Item ??= System.Activator.CreateInstance<T>();
+            WriteValues(Item);
+            return Item;
+        }
+
         /// <summary>
         /// Copies the audit fields from SourceItem to TargetItem; throws when the type has no audit
         /// data.

@@ -166,7 +166,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
 
         // Taken before Mandant.To so it reflects the view model state prior to mapping; null when
         // there is no club data.
-        int[] vereinsdatenIds = Mandant.Vereinsdaten?.Sportarten.Select(x => x.Model.VereinID).ToArray();
+        int[] vereinsdatenIds = Mandant.Vereinsdaten?.Sportarten.Select(x => x.Model.VereinsdatenID).ToArray();
 
         Mandant.To(dbMandant);
 
@@ -174,9 +174,9 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
         {
             // ID 0 means the club data has never been stored; it is attached to the tenant as a
             // new entity instead of looked up.
-            if (Mandant.Vereinsdaten.ID == 0)
+            if (Mandant.Vereinsdaten.Id == 0)
             {
-                dbMandant.Vereinsdaten = Mandant.Vereinsdaten.To();
+                dbMandant.Vereinsdaten.Add(Mandant.Vereinsdaten.To());
             }
             else
             {
@@ -190,7 +190,8 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
             // New reference numbers (ID 0) are mapped first and get this tenant as owner.
             foreach (var item in Mandant.Referenznummern.Where(x => x.ID == 0).ToArray())
             {
-                var dbItem = Mandant.To(item);
+                var dbItem = item.To();
+                dbMandant.Referenznummern.Add(dbItem);
                 dbItem.FirmaID = mandantId;
             }
             // Loads this tenant's reference numbers including deleted ones, so any ID on the
@@ -200,7 +201,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
             {
                 // New items find no match here, so dbItem is null for them.
                 var dbItem = dbItems.SingleOrDefault(x => x.ID == item.ID);
-                Mandant.To(item, dbItem);
+                item.To(dbItem);
             }
         }
 
@@ -226,7 +227,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
             await UpdateBgMitglieder(db, Mandant.Model.ID, dbMandant);
         }
 
-        await db.SaveChangesAsync(data: "", true);
+        await db.SaveChangesAsync(true);
 
         // Change tracking is reset only after a successful save, so a failed save keeps the
         // changes pending.
