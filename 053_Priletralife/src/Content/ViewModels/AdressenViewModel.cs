@@ -189,12 +189,12 @@ public class AdressenViewModel : NavigationAwareDataViewModelBase
 
             // The same ids are used for both reference numbers and addresses, so an id in
             // DeletedIds flags whichever row has it in either table.
-            foreach (var item in await Priletra.life.data.EntityClasses.Referenznummern.GetAllAsync(x => ids.Contains(x.id), false, CancellationToken.None, dataContext))
+            foreach (var item in await dataContext.Referenznummern.Where(x => ids.Contains((int)x.ID)).ToArrayAsync())
             {
                 item.TechDaten.DeletedNow();
             }
 
-            foreach (var item in await AdressenBase.GetAllAsync(x => ids.Contains(x.id), false, CancellationToken.None, dataContext))
+            foreach (var item in await dataContext.Set<AdressenBase>().Where(x => ids.Contains(x.ID)).ToArrayAsync())
             {
                 item.TechDaten.DeletedNow();
             }
@@ -211,16 +211,16 @@ public class AdressenViewModel : NavigationAwareDataViewModelBase
             .Select(vm => vm.GetDataSource(ctx)!).ToArray();
 
         if (entityArray.Length > 0)
-            await ctx.BulkCopyAsync(entityArray);
+            { ctx.AddRange(entityArray); await ctx.SaveChangesAsync(); }
         else if (vms2.Length > 0)
-            await ConnectionManager.SaveChangesAsync(ctx);
+            await ctx.SaveChangesAsync();
 
         if (vms2.Length > 0)
         {
             var entities = vms2.Select(vm => vm.GetDataSource(ctx)!).ToArray();
 
             if (entities.Length > 0)
-                await ConnectionManager.SaveChangesAsync(ctx);
+                await ctx.SaveChangesAsync();
         }
     }
 

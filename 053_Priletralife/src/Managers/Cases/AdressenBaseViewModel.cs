@@ -162,6 +162,13 @@ namespace Priletra.life.Managers.Cases
         /// Sealed so that subclasses extend CopyValues instead; the change tracker is reset only
         /// after a full copy.
         /// </summary>
+        public AdressenBase GetDataSource(Priletra.life.data.QlDataContext Context)
+        {
+            T item = Id == 0 ? Context.Set<T>().Add(System.Activator.CreateInstance<T>()).Entity : Context.Set<T>().Find(Id);
+            if (item != null) WriteValues(item);
+            return item;
+        }
+
         public sealed override void WriteValues(T item)
         {
             CopyValues(item);

@@ -45,6 +45,8 @@ public interface IAdressenBaseViewModel
     /// Resets edited values to those held when the data was loaded.
     /// </summary>
     void RestoreOriginalValues();
+    /// <summary> The address entity in Context with the values written into it: a new one for a new address. </summary>
+    AdressenBase GetDataSource(Priletra.life.data.QlDataContext Context);
 }
 
 /// <summary>
