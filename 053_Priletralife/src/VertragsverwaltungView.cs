@@ -75,4 +75,18 @@ namespace Priletra.life {
 
 		protected override bool ChangeTrackingEnabled => false;
 	}
+
+	public static class VerträgeCleverReach {
+		/// <summary>
+		/// The contracts' info-mail contacts as the mailing's recipients (name, address and mail of
+		/// the contact, customer and contract number); contracts without an info mail are left out.
+		/// </summary>
+		public static System.Threading.Tasks.Task LoadReceiverAsync(this CleverReachViewModel<Pages.Verträge_und_Support.Vertragsverwaltung.CrRecieverModel> CleverReach, IEnumerable<VertragViewModel> Verträge) {
+			CleverReach.ReceiverSource = Verträge.Where(v => !string.IsNullOrWhiteSpace(v.InfoMail)).Select(v => new Pages.Verträge_und_Support.Vertragsverwaltung.CrRecieverModel {
+				EmailAddress = v.InfoMail, Salutation = v.InfoName?.Anrede, Title = v.InfoName?.Titel, Firstname = v.InfoName?.Vorname, Lastname = v.InfoName?.Nachname,
+				Zip = v.InfoAdresse?.Plz, City = v.InfoAdresse?.Ort, Company = v.KundeAnzeigename, Kundennummer = v.Kundennummer, VNr = v.VertragsNrV,
+			}).ToArray();
+			return System.Threading.Tasks.Task.CompletedTask;
+		}
+	}
 }
