@@ -518,7 +518,7 @@ namespace Priletra.life
         private void CreateDocExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             DocumentCreatorParameter dcp;
-            DocCreatorPreselectPathInfo preSelectInfo = new(ViewModel.CurrentTreeNode);
+            DocCreatorPreselectPathInfo preSelectInfo = new(ViewModel.CurrentTreeNode?.Path, ViewModel.CurrentTreeNode?.IsOnlineTreeNode ?? false, ViewModel.CurrentTreeNode?.IsOnlineTreeNode == true ? ViewModel.CurrentTreeNode.ID : null);
             switch (e.Parameter.ToString())
             {
                 case "EXCEL":

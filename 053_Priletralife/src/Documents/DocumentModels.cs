@@ -13,9 +13,6 @@ public class DocCreatorPreselectPathInfo(string Path, bool IsOnline, int? TreeNo
     public string Path { get; set; } = Path;
     public bool IsOnline { get; set; } = IsOnline;
     public int? TreeNodeID { get; set; } = TreeNodeID;
-
-    /// <summary> The path of a library folder; its ID counts only for an online folder. </summary>
-    public DocCreatorPreselectPathInfo(TreeNode Node) : this(Node?.Path, Node?.IsOnlineTreeNode ?? false, Node?.IsOnlineTreeNode == true ? Node.ID : null) { }
 }
 
 /// <summary>
