@@ -492,7 +492,7 @@ namespace Priletra.life.Content.Auftrag.Agh
 
         private void OverviewCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            ViewModel.ShowSummaryDialog();
+            ViewModel.EditAghAbrechnung();
         }
 
         private void OverviewCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)

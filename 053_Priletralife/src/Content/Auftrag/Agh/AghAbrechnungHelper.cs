@@ -21,6 +21,24 @@ namespace Priletra.life.Content.Auftrag.Agh
         /// Loads the order with debtors, reference numbers and measure numbers, fills the report
         /// keys and exports without showing a window.
         /// </summary>
+        /// <summary>
+        /// Adds a billing entry for each selected placement the billing doesn't hold yet; TvIDs
+        /// keeps only the placements added, with their participation period within Zeitraum.
+        /// </summary>
+        internal static void AddTns(QlDataContext db, AghAbrechnungen Abrechnung, ZeitraumType Zeitraum, ref List<int> TvIDs)
+        {
+            var vorhanden = Abrechnung.Teilnehmer.Where(t => !t.TechDaten.Geloescht).Select(t => t.TeilnahmeverlaufID).ToArray();
+            var neu = TvIDs.Where(id => id != 0 && !vorhanden.Contains(id)).ToList();
+            var lfdNr = Abrechnung.Teilnehmer.Count;
+            foreach (var tv in db.Teilnahmeverlauf.Where(x => neu.Contains(x.ID)).ToArray())
+            {
+                var von = tv.Zeitraum?.Von is DateTime v && v > Zeitraum.Von ? v : Zeitraum.Von;
+                var bis = tv.Zeitraum?.Bis is DateTime b && b < Zeitraum.Bis ? b : Zeitraum.Bis;
+                Abrechnung.Teilnehmer.Add(new AghAbrechnungenTn { LfdNr = lfdNr++, Programm = "0", TeilnahmeverlaufID = tv.ID, Status = 1, Teilnahmezeitraum = new ZeitraumType(von, bis) });
+            }
+            TvIDs = neu;
+        }
+
         internal static System.IO.MemoryStream? GetEmawPDFStream(QlDataContext db, AghAbrechnungen Abrechnung)
         {
             ArgumentNullException.ThrowIfNull(Abrechnung, "Abrechnung");

@@ -12,6 +12,8 @@ using Priletra.life.Components.Dialogs;
 using Priletra.life.Components.Threading;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Managers;
 using Priletra.life.Import.Inge;
 using Priletra.Navigator;
 using Raldero.Components.Dialogs;
@@ -32,14 +34,14 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
         // helpers reach the entry count; a duplicate or missing report shifts or suppresses it.
         if (AnwesenheitDiscrepancies.Count == Einträge.Count)
         {
-	        var discrepancies = AnwesenheitDiscrepancies.Where(x => x.HasDiscrepancy || x.ErrorState != AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.NoError).ToArray();
+	        var discrepancies = AnwesenheitDiscrepancies.Where(x => x.HasDiscrepancy || x.ErrorState != AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None).ToArray();
 	        
             if (discrepancies.Any())
             {
                 var message = string.Empty;
                 // Only helpers with an error state are listed by name; pure value discrepancies
                 // raise the dialog but add no line to the list.
-                foreach (var group in discrepancies.Where(x => x.ErrorState != AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.NoError).OrderBy(x => x.ErrorState).ToArray().GroupBy(x => x.ErrorState, (x) => x))
+                foreach (var group in discrepancies.Where(x => x.ErrorState != AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None).OrderBy(x => x.ErrorState).ToArray().GroupBy(x => x.ErrorState, (x) => x))
                 {
                     message += EnumHelper<AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates>.GetDescription(group.Key).TrimEnd('.') + ":<br/>";
                     
@@ -509,5 +511,68 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 	    // An entry marked correct is also marked as checked against report values.
 	    if (item.Status.HasFlag(AghAbrechnungTnStatus.Korrekt))
 		    item.Status |= AghAbrechnungTnStatus.GeprüftMitWerternAusReport;
+    }
+
+    /// <summary>
+    /// Reads each entry's participation period within the billing month and its MaE rate from the
+    /// placement again; the first run (IsFirst) only fills entries that have no monthly hours yet.
+    /// </summary>
+    public void UpdateTn(QlDataContext db, bool IsFirst = false)
+    {
+	    IsFirstUpdateTn = IsFirst;
+	    var entries = Einträge.Where(x => !IsFirst || x.TnStundenMonatlich is null).ToArray();
+	    foreach (var (item, tv) in JoinPlacements(db, entries))
+	    {
+		    item.Teilnahmezeitraum = tv.Zeitraum;
+		    if (tv.MaE > 0) item.MaeProStunde = tv.MaE.Value;
+		    CalcValues(item);
+	    }
+	    UpdateStatus();
+    }
+
+    /// <summary>
+    /// Compares each entry with its placement (period within the month, calendar days, MaE rate);
+    /// runs off the UI thread and returns one helper per entry, or the exception.
+    /// </summary>
+    private object LoadTnData(object Parameter)
+    {
+	    try
+	    {
+		    AnwesenheitDiscrepancies.Clear();
+		    using var ct = ConnectionManager.NewDataContext("LoadTnData");
+		    var monat = new ZeitraumType(new DateTime(Jahr, Monat, 1), new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat)));
+		    return JoinPlacements(ct, Einträge.ToArray()).Select(p =>
+		    {
+			    var tage = p.Zeitraum.Von is DateTime von && p.Zeitraum.Bis is DateTime bis ? Math.Max(0, (int)(bis.Date - von.Date).TotalDays + 1) : 0;
+			    var h = new AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper
+			    {
+				    AbrechnungTnID = p.Item.OriginalItem.ID, TnName = p.Item.TnData?.NachnameVorname,
+				    Abrechnungszeitraum = monat, Teilnahmezeitraum = p.Zeitraum, Kalendertage = tage,
+				    TnStundenMonatlich = p.Item.TnStundenMonatlich, MaeProStunde = p.MaE > 0 ? p.MaE : p.Item.MaeProStunde,
+				    Anwesenheitstage = p.Item.Anwesenheitstage, FehltageEntschuldigt = p.Item.FehltageEntschuldigt,
+				    FehltageUnentschuldigt = p.Item.FehltageUnentschuldigt, Urlaubstage = p.Item.Urlaubstage, Teilnahmetage = tage,
+				    ErrorState = tage == 0 ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.TnZeitraumNull : AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None
+			    };
+			    h.HasDiscrepancy = tage != (int)p.Item.TnTage || h.MaeProStunde != p.Item.MaeProStunde;
+			    return h;
+		    }).ToList();
+	    }
+	    catch (Exception ex)
+	    {
+		    return ex;
+	    }
+    }
+
+    /// <summary>
+    /// Pairs entries with their placement's period, cut to the billing month, and MaE rate.
+    /// </summary>
+    private (AghAbrechnungenTnViewModel Item, ZeitraumType Zeitraum, decimal? MaE)[] JoinPlacements(QlDataContext db, AghAbrechnungenTnViewModel[] entries)
+    {
+	    var ids = entries.Select(x => x.OriginalItem.TeilnahmeverlaufID).ToArray();
+	    var tvs = db.Teilnahmeverlauf.Where(x => ids.Contains(x.ID)).Select(x => new { x.ID, x.Zeitraum, x.Maßnahmedaten.AghBetragMAE }).ToArray();
+	    DateTime first = new(Jahr, Monat, 1), last = first.AddMonths(1).AddDays(-1);
+	    return entries.Join(tvs, e => e.OriginalItem.TeilnahmeverlaufID, t => t.ID, (e, t) => (e,
+		    t.Zeitraum?.Von is null ? new ZeitraumType() : new ZeitraumType(t.Zeitraum.Von > first ? t.Zeitraum.Von : first, t.Zeitraum.Bis is DateTime b && b < last ? b : last),
+		    t.AghBetragMAE)).ToArray();
     }
 }
