@@ -521,10 +521,10 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
     {
 	    IsFirstUpdateTn = IsFirst;
 	    var entries = Einträge.Where(x => !IsFirst || x.TnStundenMonatlich is null).ToArray();
-	    foreach (var (item, tv) in JoinPlacements(db, entries))
+	    foreach (var (item, zeitraum, mae) in JoinPlacements(db, entries))
 	    {
-		    item.Teilnahmezeitraum = tv.Zeitraum;
-		    if (tv.MaE > 0) item.MaeProStunde = tv.MaE.Value;
+		    item.Teilnahmezeitraum = zeitraum;
+		    if (mae > 0) item.MaeProStunde = mae.Value;
 		    CalcValues(item);
 	    }
 	    UpdateStatus();

@@ -230,13 +230,13 @@ namespace Priletra.life.Content.Auftrag.Agh
                 catch (Exception exe)
                 {
                     MsgResult answer = Msg.Show(
-                        Title: "Belege",
-                        Heading: "Fehler bei der Ausführung",
-                        Text: $"Es trat folgender Fehler bei der Ausführung der Vorlage(n) auf:<br/><br/>{exe.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.",
-                        Buttons: MsgButtons.RetryCancel,
-                        Icon: MsgIcons.Error,
-                        DefaultResult: MsgResult.Retry,
-                        Exception: exe
+                        "Belege",
+                        "Fehler bei der Ausführung",
+                        $"Es trat folgender Fehler bei der Ausführung der Vorlage(n) auf:<br/><br/>{exe.Message}<br/><br/>Etwaige detailliertere Informationen finden Sie in der Fehleranalyse.",
+                        MsgButtons.RetryCancel,
+                        MsgIcons.Error,
+                        exe,
+                        MsgResult.Retry
                         );
 
                     if (answer == MsgResult.Cancel)
