@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Raldero.Components.HamburgerMenu;
+using Raldero.Infrastructure.Messages;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -27,7 +29,7 @@ using Priletra.life.Managers.Permissions;
 using Priletra.life.Projects.Documents;
 using Priletra.life.Resources;
 using Priletra.life.Services;
-using Layout = Raldero.Components.Extensions.Layout;
+using Layout = Raldero.Components.Layout;
 using Priletra.life.emawUi;
 using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
 
@@ -169,6 +171,20 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
     public bool ShowEmawRelevantData => AsaAbrechnungen?.Any(x => x.IsEmawAktiv) == true;
 
+    /// <summary>
+    /// Sends the billing's companion hours (Begleitungsstunden) through the eM@w wizard; a first
+    /// send answers the participants' open request, a resend goes without one.
+    /// </summary>
+    private bool StartSendBegleitungsstunden(AsaAbrechnungViewModel abrechnung, bool IsResend)
+    {
+        var aufforderungId = IsResend ? null : abrechnung.Tn?.FirstOrDefault(x => x.AufforderungEreignisId.HasValue && !x.AntwortEreignisId.HasValue)?.AufforderungEreignisId;
+        return StartEmawWizard(abrechnung.AuftragId, emawUi.EmawSendTypes.AsABegleitungsstunden, aufforderungId);
+    }
+
+    public override IList<IHamburgerMenuBottomBarItem> InitializeBottomBarItems() => null;
+
+    public bool LoadDataRequested(LoadEventMessage data) => true;
+
     private bool StartEmawWizard(int orderId, emawUi.EmawSendTypes sendType, Guid? aufforderungId)
     {
         var dialog = new emawUi.EmawWizardWindow(orderId, sendType, aufforderungId);
@@ -177,63 +193,6 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
         if (result != true) return false;
         Msg.Show(Priletra.life.Resources.Strings.EmawSchnittstelle, Priletra.life.Resources.Strings.NachrichtErfolgreichErstellt, Priletra.life.Resources.Strings.NachrichtErfolgreichErstelltDetails, MsgButtons.OK, MsgIcons.Info);
         return true;
-    }
-
-    private async Task UpdateAsaAbrechnungenAsync()
-    {
-        // The array is captured before the background work starts, so a reset of Contingents
-        // during the run doesn't affect this loop.
-        var contingents = Contingents;
-        await Task.Run(() =>
-        {
-
-            var initList = new List<AsaAbrechnungViewModel>();
-            var ofzItems = OffenFerienzeitService.GetOFZ();
-            // Distinct collapses contingents that share the same billing record, so each record
-            // produces only one view model.
-            foreach (var abrechnung in contingents.Select(x => x.Abrechnung).Distinct())
-            {
-                var abrechnungTnIds = abrechnung.TeilnehmerIds.ToArray();
-                // An empty participant id list means the whole monthly table belongs to the
-                // record, not just the listed participants.
-                var filteredTeilnehmer = abrechnungTnIds.Any()
-                    ? abrechnung.Monatstabelle.Teilnehmer.Where(x => abrechnung.TeilnehmerIds.Contains(x.Id)).ToArray()
-                    : abrechnung.Monatstabelle.Teilnehmer.ToArray();
-                var asaAbrechnungTns = filteredTeilnehmer.Select(x => new AsaAbrechnungTnViewModel(x, ofzItems)).ToArray();
-                var asaAbrechnung = new AsaAbrechnungViewModel(abrechnung, asaAbrechnungTns, ofzItems);
-                initList.Add(asaAbrechnung);
-            }
-
-            // The results are assigned on the UI thread, because these properties raise change
-            // notifications for bound views.
-            AsyncHelper.Invoke(() =>
-            {
-                EmawInfos = initList.Where(x => x.EmawInfo != null).Select(x => x.EmawInfo).ToArray();
-                for (int i = 0; i < contingents.Length; i++)
-                {
-                    // A record matches a contingent only when the order, the selected month and
-                    // year, and the measure year all agree. The measure year is compared as the
-                    // start year of the contingent's period, parsed from text, so a non-numeric
-                    // Maßnahmejahr throws.
-                    var asaAbrechnung = initList.FirstOrDefault(x =>
-                        x.AuftragId == contingents[i].Order.Id &&
-                        SelectedEvaluationMonth.StartDate.Month == x.Month &&
-                        SelectedEvaluationMonth.StartDate.Year == x.Year &&
-                        contingents[i].EvaluationPeriod.GetPeriod().Von.Value.Year == int.Parse(x.Maßnahmejahr));
-                    contingents[i].Abrechnung = asaAbrechnung;
-                }
-                AsaAbrechnungen = initList
-                    .Where(x => contingents.Any(y =>
-                        y.Order.Id == x.AuftragId &&
-                        SelectedEvaluationMonth.StartDate.Month == x.Month &&
-                        SelectedEvaluationMonth.StartDate.Year == x.Year &&
-                        y.EvaluationPeriod.GetPeriod().Von.Value.Year == int.Parse(x.Maßnahmejahr)))
-                    .OrderBy(x => x.Order.Zeitraum.Von.Value)
-                    .ThenBy(x => x.Order.Zeitraum.Bis.Value)
-                    .ThenBy(x => x.AuftragName).ToArray();
-            });
-
-        });
     }
 
     #endregion

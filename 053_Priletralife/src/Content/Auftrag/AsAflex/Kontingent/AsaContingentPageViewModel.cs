@@ -83,7 +83,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
                     {
                         var contingents = Contingents;
                         if (contingents == null) return false;
-                        return contingents.Any(x => x.Abrechnung == info.Abrechnung && x.Datum.Month == info.Month && x.Datum.Year == info.Year);
+                        return contingents.Any(x => x.Abrechnung == info.Abrechnung && x.Month == info.Abrechnung.Month && x.Year == info.Abrechnung.Year);
                     }
                     return false;
                 }
@@ -515,9 +515,9 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
             // Wenn mindestens ein Auftrag im Produkt den **Auftragstyp** [AsA-Reha] hat, dürfen keine Aufträge
             // vom Typ [AsA] enthalten sein, da der Auftragstyp bestimmt, welches Formular verwendet wird.
-            if (Orders.Any(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsaReha))
+            if (Orders.Any(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsaReha))
             {
-                var legacyAuftragsdaten = Orders.Where(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsA).ToArray();
+                var legacyAuftragsdaten = Orders.Where(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsA).ToArray();
 
                 if (legacyAuftragsdaten.Any())
                 {

@@ -12,6 +12,8 @@ public interface ISupportsMonthlyContingent
     string? Debitor { get; set; }
     OrderViewModel? Order { get; set; }
     AsaAbrechnungViewModel? Abrechnung { get; set; }
+    int Month { get; }
+    int Year { get; }
 
     bool ApplyAbrechnungValues();
     void UpdateVisibleTn();
