@@ -709,21 +709,17 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
     private async Task<AsaAbrechnungViewModel[]> LoadAsaAbrechnungenAsync(QlDataContext db)
     {
+        // The billings of the orders of the selected product, with their participants.
+        var orderIds = Orders.Select(x => x.ID).ToArray();
         var abrechnungen = await db.AsaAbrechnungen
             .AsNoTracking()
-            .Include(x => x.Iv)
-            .ThenInclude(x => x.Leistung)
-            .Include(x => x.Beginn)
-            .Include(x => x.Ende)
-            .Where(x => x.ProduktId == SelectedProductId && x.PruefStatus == default)
+            .Where(x => orderIds.Contains(x.AuftragId) && x.TechDaten.Geloescht == false)
             .ToArrayAsync();
 
+        var abrechnungIds = abrechnungen.Select(x => x.Id).ToArray();
         var abrechnungTn = await db.AsaAbrechnungenTn
             .AsNoTracking()
-            .Include(x => x.Iv)
-            .Include(x => x.EmaEintritt)
-            .Include(x => x.EmaAustritt)
-            .Where(x => x.Produkt == SelectedProductId && x.PruefStatus == default)
+            .Where(x => abrechnungIds.Contains(x.AbrechnungId) && x.TechDaten.Geloescht == false)
             .ToArrayAsync();
 
         return CreateAsaAbrechnungViewModels(abrechnungen.ToArray(), abrechnungTn);
