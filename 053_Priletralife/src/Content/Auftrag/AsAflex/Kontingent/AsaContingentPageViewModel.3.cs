@@ -42,7 +42,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 
             foreach (var Item in Tn)
             {
-                var ResultItem = Item.As<SbbTnModel>();
+                var ResultItem = Item.As<SbbTnModel, EvaluationTnModelBase>();
                 SbbTnModel AdditionalResultItem = null;
                 var PersonLeistungen = SbbLeistungen.Where(x => x.Teilnahme.ID == Item.TeilnahmeverlaufId);
                 var PersonSufLeistungen = SufLeistungen.Where(x => x.Teilnahme.ID == Item.TeilnahmeverlaufId);
@@ -85,7 +85,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
                 // hours only when the intersection holds social-education entries.
                 if (version.UseSecondLineDoppelbetreuung == true)
                 {
-                    AdditionalResultItem = Item.As<SbbTnModel>();
+                    AdditionalResultItem = Item.As<SbbTnModel, EvaluationTnModelBase>();
                     AdditionalResultItem.IsAdditionalSozPädEntry = true;
                 }
 
@@ -146,7 +146,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 
             foreach (var Item in Tn)
             {
-                var ResultItem = Item.As<SufTnModel>();
+                var ResultItem = Item.As<SufTnModel, EvaluationTnModelBase>();
                 var PersonSufLeistungen = SufLeistungen.Where(x => x.Teilnahme.ID == Item.TeilnahmeverlaufId).ToArray();
                 for (int i = 1; i <= 8; i++)
                 {
