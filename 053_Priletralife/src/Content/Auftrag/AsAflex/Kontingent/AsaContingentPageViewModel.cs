@@ -83,7 +83,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
                     {
                         var contingents = Contingents;
                         if (contingents == null) return false;
-                        return contingents.Any(x => x.Abrechnung == info.Abrechnung && x.Datum.Month == info.Month && x.Datum.Year == info.Year);
+                        return contingents.Any(x => x.Abrechnung == info.Abrechnung && x.Month == info.Abrechnung.Month && x.Year == info.Abrechnung.Year);
                     }
                     return false;
                 }
@@ -515,9 +515,9 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
             // Wenn mindestens ein Auftrag im Produkt den **Auftragstyp** [AsA-Reha] hat, dürfen keine Aufträge
             // vom Typ [AsA] enthalten sein, da der Auftragstyp bestimmt, welches Formular verwendet wird.
-            if (Orders.Any(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsaReha))
+            if (Orders.Any(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsaReha))
             {
-                var legacyAuftragsdaten = Orders.Where(x => x.Typ.GetAuftragstyp() == Auftragstyp.AsA).ToArray();
+                var legacyAuftragsdaten = Orders.Where(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsA).ToArray();
 
                 if (legacyAuftragsdaten.Any())
                 {
@@ -709,21 +709,17 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
     private async Task<AsaAbrechnungViewModel[]> LoadAsaAbrechnungenAsync(QlDataContext db)
     {
+        // The billings of the orders of the selected product, with their participants.
+        var orderIds = Orders.Select(x => x.ID).ToArray();
         var abrechnungen = await db.AsaAbrechnungen
             .AsNoTracking()
-            .Include(x => x.Iv)
-            .ThenInclude(x => x.Leistung)
-            .Include(x => x.Beginn)
-            .Include(x => x.Ende)
-            .Where(x => x.ProduktId == SelectedProductId && x.PruefStatus == default)
+            .Where(x => orderIds.Contains(x.AuftragId) && x.TechDaten.Geloescht == false)
             .ToArrayAsync();
 
+        var abrechnungIds = abrechnungen.Select(x => x.Id).ToArray();
         var abrechnungTn = await db.AsaAbrechnungenTn
             .AsNoTracking()
-            .Include(x => x.Iv)
-            .Include(x => x.EmaEintritt)
-            .Include(x => x.EmaAustritt)
-            .Where(x => x.Produkt == SelectedProductId && x.PruefStatus == default)
+            .Where(x => abrechnungIds.Contains(x.AbrechnungId) && x.TechDaten.Geloescht == false)
             .ToArrayAsync();
 
         return CreateAsaAbrechnungViewModels(abrechnungen.ToArray(), abrechnungTn);
