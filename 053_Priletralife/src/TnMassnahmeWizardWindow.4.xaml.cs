@@ -404,6 +404,13 @@ namespace Priletra.life;
         }
 
         /// <summary>
+        /// The page handlers have done the work by now; the wizard then closes with DialogResult true.
+        /// </summary>
+        private void wizard_Finish(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            Priletra.life.Log.Info("Maßnahme-Assistent wird fertiggestellt");
+        }
+        /// <summary>
         /// Batch editing applies only to a MultiTnEditModel with no AlteTNV. Every other object,
         /// null included, is treated as a single edit.
         /// </summary>

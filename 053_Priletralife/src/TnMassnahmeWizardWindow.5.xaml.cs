@@ -366,5 +366,30 @@ namespace Priletra.life
 
             return new Tuple<MultiTnEditModel, bool>(model, aborted);
         }
+
+        /// <summary>
+        /// Shows the eM@w attendance wizard of one participation for one month; an exception is kept in Err.
+        /// </summary>
+        private EmawWizardWindow ShowAnwesenheitenWizard(EmawTvViewModel tn, DateTime monat, out bool created)
+        {
+            created = false;
+            var wiz = new EmawWizardWindow(tn.TvID, tn.AuftragID, monat);
+            wiz.Title += $" - {tn.Name}";
+            try
+            {
+                created = wiz.ShowDialog(false).GetValueOrDefault(false);
+            }
+            catch (Exception e)
+            {
+                wiz.Err = e.Message;
+            }
+            return wiz;
+        }
+
+        private void SetAnwesenheitenFehler(EmawTvViewModel tn, EmawWizardWindow awWiz)
+        {
+            tn.eStatus = emawtvstatus.Fehler;
+            tn.eStatusError = awWiz.Err;
+        }
     }
 }
