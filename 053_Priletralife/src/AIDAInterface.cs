@@ -7,6 +7,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Infrastructure.Extensions;
 using System.Threading.Tasks;
+using static Priletra.common.MainClass;
 
 namespace Priletra.life
 {

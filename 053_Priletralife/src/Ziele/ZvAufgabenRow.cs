@@ -61,6 +61,18 @@ namespace Priletra.life.Ziele
             atomicAufgaben.AufgabeDeleted += Deleted;
         }
 
+        /// <summary>
+        /// A row whose task was read with its text, result and status: these seed the value, so it
+        /// is not loaded again.
+        /// </summary>
+        public ZvAufgabenRow(string Header, Zielvereinbarung ParentZv, int? AufgabeID, int? BasiskompetenzID,
+            int? AlternativeKompetenzId, AufgabenArten Art, string? Aufgabe, string? Ergebnis, int? Status,
+            string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
+            : this(Header, ParentZv, AufgabeID, BasiskompetenzID, AlternativeKompetenzId, Art, SharedSizeGroup, MinHeight, MaxHeight)
+        {
+            InitValue(new AufgabeContent { Aufgabe = Aufgabe, Ergebnis = Ergebnis, Status = Status });
+        }
+
         public ICommand AddDelCommand { get; set; }
         public ICommand AddCommand { get; set; }
 
@@ -304,7 +316,7 @@ namespace Priletra.life.Ziele
                 AttributeFunctions.GetAttributes<DisplayAuftragstypAttribute>(Ausfuehrender)
                     .SingleOrDefault(y => y.Auftragstyp == Zv._pageViewModel.AssociatedAuftragTypMT)?.Name ??
                 Ausfuehrender.ToString();
-            return this.createToken(new ZvAufgabeToken(Tokenizer)
+            return this.createToken<TokenBase>(new ZvAufgabeToken(Tokenizer)
             {
                 Art = new EnumToken<AufgabenArten>(Ausfuehrender),
                 Zuständigkeit = new TextToken(zuständigkeit),

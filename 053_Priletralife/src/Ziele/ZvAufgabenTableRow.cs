@@ -170,8 +170,8 @@ namespace Priletra.life.Ziele
 				.SingleOrDefault(y => y.Auftragstyp == Zv._pageViewModel.AssociatedAuftragTypMT);
 			string Zuständigkeit = zustAttribute?.Name ?? Ausführender.ToString();
 
-			return createToken(
-				new ZvAufgabenZustToken(Tokenizer)
+			return createToken<TokenBase>(
+				new ZvAufgabeZustToken(Tokenizer)
 				{
 					Aufgaben = new ListToken<ZvAufgabeToken>(Tokenizer,
 						SubItems.Where(x => !string.IsNullOrWhiteSpace(x.Aufgabe))
