@@ -2,7 +2,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.ServiceModel.Channels;
-using Message = System.ServiceModel.Channels.Message;
+using WcfMessage = System.ServiceModel.Channels.Message;
 
 namespace Priletra.life
 {
@@ -38,19 +38,19 @@ namespace Priletra.life
             get { return this.factory.MessageVersion; }
         }
 
-        public override Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
+        public override WcfMessage ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
         {
             var msgContents = buffer.ToArray();
             bufferManager.ReturnBuffer(buffer.Array);
             return ReadMessage(new MemoryStream(msgContents), int.MaxValue, contentType);
         }
 
-        public override Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
+        public override WcfMessage ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
         {
-            return Message.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, this.MessageVersion);
+            return WcfMessage.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, this.MessageVersion);
         }
 
-        public override ArraySegment<byte> WriteMessage(Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
+        public override ArraySegment<byte> WriteMessage(WcfMessage message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
         {
             var stream = new MemoryStream();
             WriteMessage(message, stream);
@@ -60,7 +60,7 @@ namespace Priletra.life
             return new ArraySegment<byte>(totalBytes, messageOffset, messageLength);
         }
 
-        public override void WriteMessage(Message message, Stream stream)
+        public override void WriteMessage(WcfMessage message, Stream stream)
         {
             using (var writer = XmlWriter.Create(stream, this.writerSettings))
                 message.WriteMessage(writer);

@@ -409,7 +409,7 @@ namespace Priletra.life.Ziele
                     SaveAsNew = true;
                 }
 
-                return CreateQuerys(AtomicDBTable.ZielvereinbarungenAufgaben, UniqueValue,
+                return CreateQuerys<AufgabenID, AtomicAufgaben>(AtomicDBTable.ZielvereinbarungenAufgaben, UniqueValue,
                     "[Aufgabe], [Status], [Ergebnis]", x =>
                     {
                         string[] strings = x.Split('\u001E');
