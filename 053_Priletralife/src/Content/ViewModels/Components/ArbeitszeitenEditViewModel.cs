@@ -232,13 +232,13 @@ namespace Priletra.life.Content.ViewModels.Components
         /// </summary>
         private async Task<Arbeitszeiten[]> LoadDataAsync()
         {
-            await using QlDataContext db = QlDataContext.Create(false);
+            await using QlDataContext db = new QlDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
-            var arbeitszeiten = await new PersistableMemberCollection<Arbeitszeiten>(arbeitszeitenIds).LoadAsync(db);
+            var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
 
             var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitID) select t.ID).ToArray();
-            await new PersistableMemberCollection<ArbeitszeitenTage>(tageIds).LoadAsync(db);
+            await db.ArbeitszeitenTage.Where(t => tageIds.Contains(t.ID)).LoadAsync();
 
             return arbeitszeiten;
         }
@@ -276,13 +276,13 @@ namespace Priletra.life.Content.ViewModels.Components
         {
             // A fresh context is used per save; rules and weekdays of the owner are loaded again
             // so ids from the view model can be looked up in the dictionaries below.
-            using var db = QlDataContext.Create(true);
+            using var db = new QlDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
-            var arbeitszeiten = await new PersistableMemberCollection<Arbeitszeiten>(arbeitszeitenIds).LoadAsync(db);
+            var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
 
             var tageIds = (from t in db.ArbeitszeitenTage where arbeitszeitenIds.Contains(t.ArbeitszeitID) select t.ID).ToArray();
-            await new PersistableMemberCollection<ArbeitszeitenTage>(tageIds).LoadAsync(db);
+            await db.ArbeitszeitenTage.Where(t => tageIds.Contains(t.ID)).LoadAsync();
 
             var arbeitszeitenByIds = arbeitszeiten.ToDictionary(k => k.ID);
             var tageByIds = await Task.Run(() => db.ArbeitszeitenTage.Where(t => tageIds.Contains(t.ID))
@@ -315,12 +315,15 @@ namespace Priletra.life.Content.ViewModels.Components
                     // Save or create Arbeitszeit and it's days
                     ArbeitszeitenTage[] tage;
 
+                    // The rule is written into its entity: the stored row loaded above, or the new one it was made from.
+                    var model = arbeitszeit.Id == 0 ? arbeitszeit.OriginalItem : arbeitszeitenByIds[arbeitszeit.Id];
+                    arbeitszeit.WriteValues(model);
                     if (arbeitszeit.Id == 0)
                     {
-                        db.Add(arbeitszeit.Model);
+                        db.Add(model);
                         // Wird benötigt wegen eine ArbeitszeitenTage kann eine Liste in ei andere Liste eingefügt werden.
                         // Erst wenn das Model gleich mit einem anderen verlinkt wird, wird die alte Liste entfernt.
-                        tage = arbeitszeit.Tage.Select(x => x.Model).ToArray();
+                        tage = [.. model.Tage];
                         db.AddRange(tage);
                     }
                     else
@@ -331,19 +334,19 @@ namespace Priletra.life.Content.ViewModels.Components
                         var arbeitszeitenModel = arbeitszeitenByIds[arbeitszeit.Id];
                         // Stored weekdays are compared with those in the view model so that
                         // changed, new and removed days are found without losing edits.
-                        tage = DiffHelper.Diff(tageByIds[arbeitszeit.Id], arbeitszeit.Tage.Select(x => x.Model));
+                        tage = [.. model.Tage];
                         DeleteArbeitszeitenTage(arbeitszeitenModel, tageByIds[arbeitszeit.Id], hatRegelung);
                     }
 
 
-                    firma.NeuesArbeitszeitenObjekt(arbeitszeit.Model);
+                    if (!firma.Arbeitszeiten.Contains(model)) firma.Arbeitszeiten.Add(model);
                     // The first save gives a new rule its database id, which the weekdays below
                     // need as ArbeitszeitID.
                     await db.SaveChangesAsync();
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = model.ID;
                     }
                     await db.SaveChangesAsync();
                 }
@@ -373,13 +376,15 @@ namespace Priletra.life.Content.ViewModels.Components
                     // Save or create Arbeitszeit and it's days
                     ArbeitszeitenTage[] tage;
 
+                    var model = arbeitszeit.Id == 0 ? arbeitszeit.OriginalItem : arbeitszeitenByIds[arbeitszeit.Id];
+                    arbeitszeit.WriteValues(model);
                     if (arbeitszeit.Id == 0)
                     {
-                        db.Add(arbeitszeit.Model);
+                        db.Add(model);
 
                         // Wird benötigt wegen eine ArbeitszeitenTage kann eine Liste in ei andere Liste eingefügt werden.
                         // Erst wenn das Model gleich mit einem anderen verlinkt wird, wird die alte Liste entfernt.
-                        tage = arbeitszeit.Tage.Select(x => x.Model).ToArray();
+                        tage = [.. model.Tage];
                         db.AddRange(tage);
                     }
                     else
@@ -388,16 +393,16 @@ namespace Priletra.life.Content.ViewModels.Components
                         // Diese kann nicht einfach entfernt werden, weil Änderungen in der ViewModel enthalten sind und verloren gehen würden.
                         // Mit dieser Logik werden alle geänderte, neue oder zu entfernende Wochentage erkannt.
                         var arbeitszeitenModel = arbeitszeitenByIds[arbeitszeit.Id];
-                        tage = DiffHelper.Diff(tageByIds[arbeitszeit.Id], arbeitszeit.Tage.Select(x => x.Model));
+                        tage = [.. model.Tage];
                         DeleteArbeitszeitenTage(arbeitszeitenModel, tageByIds[arbeitszeit.Id], hatRegelung);
                     }
 
-                    auftrag.NeuesArbeitszeitenObjekt(arbeitszeit.Model);
+                    if (!auftrag.Arbeitszeiten.Contains(model)) auftrag.Arbeitszeiten.Add(model);
                     await db.SaveChangesAsync();
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = model.ID;
                     }
                     await db.SaveChangesAsync();
                 }
@@ -425,12 +430,14 @@ namespace Priletra.life.Content.ViewModels.Components
                     // Save or create Arbeitszeit and it's days
                     ArbeitszeitenTage[] tage;
 
+                    var model = arbeitszeit.Id == 0 ? arbeitszeit.OriginalItem : arbeitszeitenByIds[arbeitszeit.Id];
+                    arbeitszeit.WriteValues(model);
                     if (arbeitszeit.Id == 0)
                     {
-                        db.Add(arbeitszeit.Model);
+                        db.Add(model);
                         // Wird benötigt wegen eine ArbeitszeitenTage kann eine Liste in ei andere Liste eingefügt werden.
                         // Erst wenn das Model gleich mit einem anderen verlinkt wird, wird die alte Liste entfernt.
-                        tage = arbeitszeit.Tage.Select(x => x.Model).ToArray();
+                        tage = [.. model.Tage];
                         db.AddRange(tage);
                     }
                     else
@@ -439,16 +446,16 @@ namespace Priletra.life.Content.ViewModels.Components
                         // Diese kann nicht einfach entfernt werden, weil Änderungen in der ViewModel enthalten sind und verloren gehen würden.
                         // Mit dieser Logik werden alle geänderte, neue oder zu entfernende Wochentage erkannt.
                         var arbeitszeitenModel = arbeitszeitenByIds[arbeitszeit.Id];
-                        tage = DiffHelper.Diff(tageByIds[arbeitszeit.Id], arbeitszeit.Tage.Select(x => x.Model));
+                        tage = [.. model.Tage];
                         DeleteArbeitszeitenTage(arbeitszeitenModel, tageByIds[arbeitszeit.Id], hatRegelung);
                     }
 
-                    teilnahmeverlauf.NeuesArbeitszeitenObjekt(arbeitszeit.Model);
+                    if (!teilnahmeverlauf.Arbeitszeiten.Contains(model)) teilnahmeverlauf.Arbeitszeiten.Add(model);
                     await db.SaveChangesAsync();
 
                     foreach (var tag in tage)
                     {
-                        tag.ArbeitszeitID = arbeitszeit.Id;
+                        tag.ArbeitszeitID = model.ID;
                     }
                     await db.SaveChangesAsync();
                 }
@@ -491,7 +498,7 @@ namespace Priletra.life.Content.ViewModels.Components
             {
                 foreach (var entity in Tage)
                 {
-                    ArbeitszeitenModel.NeueArbeitszeitenTageLöschen(entity);
+                    ArbeitszeitenModel.Tage.Remove(entity);
                 }
             }
         }
