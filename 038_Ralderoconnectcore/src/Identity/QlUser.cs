@@ -78,6 +78,7 @@ namespace Raldero.connect.core.Identity
             int.TryParse(CP.FindFirstValue2("DbId"), out dbId);
             int.TryParse(CP.FindFirstValue2("ClientId"), out clientId);
             int.TryParse(CP.FindFirstValue2("PrivacyPermissionLevel"), out privacyPermissionLevel);
+            AdminGroup = int.TryParse(CP.FindFirstValue2("AdminGroup"), out var adminGroup) ? adminGroup : null;
             Enum.TryParse(CP.FindFirstValue2("Type"), out type);
             bool.TryParse(CP.FindFirstValue2("IsGlobalAdmin"), out isGlobalAdmin);
             bool.TryParse(CP.FindFirstValue2("IsClientAdmin"), out isClientAdmin);
@@ -138,6 +139,8 @@ namespace Raldero.connect.core.Identity
         public string DbName { get; set; }
         public string ClientName { get; set; }
         public int ClientId { get => clientId; set => clientId = value; }
+        /// <summary>The group a user who is no admin administers; substitutions are offered within it.</summary>
+        public int? AdminGroup { get; set; }
         public SecureString CN { get; set; }
         public UserType Type { get => type; set => type = value; }
         public bool IsGlobalAdmin { get => isGlobalAdmin; set => isGlobalAdmin = value; }

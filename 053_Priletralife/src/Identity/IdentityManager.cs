@@ -128,6 +128,9 @@ public class IdentityManager
 
     public static bool HasActivation => !string.IsNullOrEmpty (User?.ActivationNumber);
 
+    /// <summary>The logged-in user is a global or a client admin.</summary>
+    public static bool HasCurrentAdminPermission => User?.IsGlobalAdmin==true||User?.IsClientAdmin==true;
+
     public static bool IsSeltaniaDevDB
     {
         get

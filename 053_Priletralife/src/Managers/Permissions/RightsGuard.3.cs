@@ -320,9 +320,8 @@ namespace Priletra.life.Managers.Permissions
 
                         (d.PersonID == null || d.PersonID == (int?)User.UserId) &&
                         (d.ZuständigkeitID != null
-                            ? ((d.Zuständigkeit.Ansprechart == (int?)Zuständigkeitart &&  (Zuständigkeitart != Raldero.Types.Enums.PageRightZuständigkeitart.Auftragstyp || (Zuständigkeitart == Raldero.Types.Enums.PageRightZuständigkeitart.Auftragstyp && d.Zuständigkeit.TypID == aktAuftragsTypID)) ) ||
-                               (Zuständigkeitart == Raldero.Types.Enums.PageRightZuständigkeitart.Auftragstyp && (d.Zuständigkeit.Ansprechart == (int?)Raldero.Types.Enums.PageRightZuständigkeitart.Mandanten &&
-                                     d.Zuständigkeit.TypID ==  (int?)Raldero.Types.Enums.Auftragstypen.EduSTRUCT || d.Zuständigkeit.TypID == null)))
+                            // A right keeps its order type itself (AuftragstypID, as RightsGuard.9 reads it); for order-type pages it must be open or the active one.
+                            ? (Zuständigkeitart != Raldero.Types.Enums.PageRightZuständigkeitart.Auftragstyp || d.AuftragstypID == null || d.AuftragstypID == aktAuftragsTypID)
                             : true)).OrderBy(k => SortRights(k)).ThenByDescending(c => c.Level);
 
             return rights.FirstOrDefault()?.Level >= (int)AccessLevelPage.L10_AdminAccess;
