@@ -115,7 +115,7 @@ namespace Priletra.life
 
 		private async Task LoadDataAsync(bool ShowUserWithCertificate, IEnumerable<int> ExcludedEmployeeIds, bool LoadUsers)
 		{
-			await using var db = Priletra.life.data.Persistence.DataContext.OpenDataContext();
+			await using var db = ConnectionManager.NewDataContext();
 
 			IQueryable<Mitarbeiter> queryRaw = GetMitarbeiterQuery(db, LoadUsers);
 			// For users, protocol-locked and user-locked rows are dropped in the database query,
@@ -306,7 +306,7 @@ namespace Priletra.life
 
 		private async Task AppendMandantDataAsync(SimpleMitarbeiter[] mitarbeiter)
 		{
-			await using var db = Priletra.life.data.Persistence.DataContext.OpenDataContext();
+			await using var db = ConnectionManager.NewDataContext();
 
 			int mandantId = (int) Tools.QlUserMandantController.CurrentMandantId!;
 			var users = await db.ExternalUserWithAccessAsync(mandantId);
@@ -345,21 +345,21 @@ namespace Priletra.life
 
 		private async Task<AnschriftKommunikationModel[]> GetAnschriftenUndKommunikationenAsync(int[] MitarbeiterIds)
 		{
-			await using var db = Priletra.life.data.Persistence.DataContext.OpenDataContext();
+			await using var db = ConnectionManager.NewDataContext();
 
 			return await db.AnschriftKommunikation(MitarbeiterIds);
 		}
 
 		private async Task<CertificateModel[]> GetValidCertificatesAsync(int[] MitarbeiterIds)
 		{
-			await using var db = Priletra.life.data.Persistence.DataContext.OpenDataContext();
+			await using var db = ConnectionManager.NewDataContext();
 
 			return await db.CertificatesAsync([.. MitarbeiterIds.Cast<object>()]);
 		}
 
 		private async Task<int[]> GetUserIdsWithMandantAccessAsync(int mandantId, bool includeLocked = false)
 		{
-			await using var db = Priletra.life.data.Persistence.DataContext.OpenDataContext();
+			await using var db = ConnectionManager.NewDataContext();
 
 			return await db.UserWithAccessAsync(mandantId, includeLocked);
 		}

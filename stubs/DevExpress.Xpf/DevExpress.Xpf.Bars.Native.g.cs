@@ -3,9 +3,11 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Bars.Native
 {
-    public partial class ScopeSearchSettings
+    [System.Flags]
+    public enum ScopeSearchSettings
     {
-        public static object Ancestors { get; set; }
-        public static object Descendants { get; set; }
+        Local = 1,
+        Ancestors = 2,
+        Descendants = 4,
     }
 }

@@ -54,7 +54,7 @@ namespace DevExpress.Xpf.Bars
     public partial class BarManagerControllerActionBase : System.Windows.DependencyObject, IControllerAction
     {
         public object Container { get; set; }
-        protected virtual void ExecuteCore(object context) { }
+        protected virtual void ExecuteCore(System.Windows.DependencyObject context) { }
         public virtual object GetObjectCore() { return default; }
     }
     public partial class BarPopupBase : System.Windows.Controls.Primitives.Popup
