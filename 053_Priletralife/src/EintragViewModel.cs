@@ -150,6 +150,15 @@ namespace Priletra.life
             Refresh();
         }
 
+        /// <summary>
+        /// Takeover from another page: the entry dialog offers that page's responsibilities.
+        /// </summary>
+        public EintragViewModel(EintraegeBase DbEntry, IEnumerable<EntryCategories> Categories, ObservableCollection<object> Responsibilities, IEnumerable<string> GesprächspartnerRoles) : this(DbEntry, Categories, GesprächspartnerRoles)
+        {
+            if (Responsibilities != null)
+                this.Responsibilities = Responsibilities;
+        }
+
         public EintragViewModel(EintraegeBase DbEntry, EinträgePageViewModel Parent, IEnumerable<string> GesprächspartnerRoles = null) : this(DbEntry, Parent.Categories, GesprächspartnerRoles)
         {
             this.Parent = Parent;

@@ -18,6 +18,9 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.Resources;
 using seltania.controlsWPF;
 using Priletra.bamf;
+using Priletra.life.Aw;
+using Priletra.life.Enumerations;
+using Priletra.life.Identity;
 
 namespace Priletra.life
 {
@@ -109,7 +112,7 @@ namespace Priletra.life
             ÜbernahmeViewModel.SelectedEntry = eintragsViewModel;
             
             // prüfen ob der Benutzer die Berechtigung besitzt, auf die Seite zugreifen zu dürfen.
-            if (!Navigator.RightManager.AllowSavePage(typeof(EintraegePage), ÜbernahmeViewModel.SelectedEntry.Eintragsart))
+            if (!Navigator.RightManager.AllowSavePage(typeof(EintraegePage), new object[] { ÜbernahmeViewModel.SelectedEntry.Eintragsart }))
             {
                 Msg.Show($"Berechtigungen", "Keine Berechtigung", $"Sie besitzen keine ausreichenden Berechtigungen, um den markierten Eintrag in die {ÜbernahmeViewModel.SelectedEntry.EintragsartString} zu übernehmen. Sie benötigen mindestens Schreibberechtigung im Programmbereich {ÜbernahmeViewModel.SelectedEntry.EintragsartString}.", MsgButtons.OK, MsgIcons.Warning, MsgResult.None);
                 ÜbernahmeViewModel.SelectedEntry = null;
@@ -324,6 +327,304 @@ namespace Priletra.life
         private void DelFileCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = ViewModel?.SelectedBescheinigung != null && ViewModel.SelectedBescheinigung.HasScan;
+        }
+
+        private void ÜbernahmeWindow_OkButtonClicked(object sender, EditDialogWindow e)
+        {
+            // The entry is added to the context only on OK. If the save fails, the dialog stays
+            // open.
+            this.db.EintraegeBase.AddObject(this.ÜbernahmeViewModel.SelectedEntry.DbEntry);
+
+            if (this.SavePage())
+            {
+                // The parent link needs the ID of the saved entry, so it is written after the
+                // first save.
+                ÜbernahmeWindow.SaveParentZiel(this.ÜbernahmeViewModel.SelectedEntry.DbEntry.ID);
+
+                ÜbernahmeWindow.Close();
+            
+                if (this.ÜbernahmeViewModel.SelectedEntry.LinkedLeistung != null)
+                {
+                    this.db.DetectChanges(); //Wichtig an dieser Stelle, mit den NationalisierungstBefehlen wurde von Leistungen en Elternobjekt geschrieben. Änderung in Nationalisierung im Context muss im Kontext durchgeführt werden.
+                    // The linked service records this entry as its source, and the second save
+                    // stores that link.
+                    var dbLeistung = this.ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry;
+                    dbLeistung.Quelle = 0; // Verlaufsbericht, as the takeover view model writes it
+                    dbLeistung.QuelleID = (int?)this.ÜbernahmeViewModel.SelectedEntry.DbEntry.ID;
+                    this.ÜbernahmeViewModel.SelectedEntry.LeistungID = this.ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry.ID;
+
+                    this.SavePage();
+                }
+                
+                this.ÜbernahmeViewModel.AnwesenheitAbgleichVm.ApplyValues();
+
+                Msg.Show("Übernahme in Verlaufs- und Erfolgskontrolle","Übernahme erfolgreich","Der neue Eintrag wurde erfolgreich in der Verlaufs- und Erfolgskontrolle dieser Dokumentation gespeichert.",MsgButtons.OK,MsgIcons.Info,MsgResult.OK);
+
+                // EintraegePage must reload to show the new entry.
+                MustReload(typeof(EintraegePage));
+            }          
+        }
+
+        /// <summary>
+        /// Stores the pending AUStream for the selected note. If no file exists, a new one is
+        /// created under the chosen file's name; otherwise the existing file's content is replaced.
+        /// The stream is closed and released afterwards.
+        /// </summary>
+        public void SaveAddedFile()
+        {
+            var dbAu = this.ViewModel.SelectedBescheinigung.AU;
+            var myBescheinigungDir = this.AULibary.DirectoryRootTreeNode;
+            var scanFile = myBescheinigungDir.GetFile(dbAu.ID);
+
+            if (scanFile == null)
+            {
+                myBescheinigungDir.CreateFile(this.ViewModel.SelectedBescheinigung.AUStream, Path.GetFileName(this.ViewModel.SelectedBescheinigung.AUFilename), dbAu.ID);
+            }
+            else
+            {
+                scanFile.FillWithStream(this.ViewModel.SelectedBescheinigung.AUStream);
+            }
+            this.ViewModel.SelectedBescheinigung.AUStream.Close();
+            this.ViewModel.SelectedBescheinigung.AUStream = null;
+
+            // HasScan is read back from the database. It counts only undeleted scans of this note
+            // in the AU category of the current client.
+            this.ViewModel.SelectedBescheinigung.HasScan = this.db.Dokumente.OfType<Dokumente>().AnySafe(scan => scan.LinkID == dbAu.ID && scan.TechDaten.Geloescht == false && scan.Pfad.Dokumentkategorien.KategorieArt == (int)InterneBibliotheksarten.AUBescheinigung && scan.Pfad.Dokumentkategorien.MandantenId == IdentityManager.ClientId);            
+        }
+
+        private void EditWindows_OkButtonClicked(object sender, EditDialogWindow e)
+        {
+            var myAu = this.ViewModel.SelectedBescheinigung.AU;
+
+            // The date order is only checked when both dates are present. A note without dates can
+            // be saved but not synced below.
+            if (myAu.Zeitraum.Von != null && myAu.Zeitraum.Bis != null)
+            {
+                if (myAu.Zeitraum.Bis < myAu.Zeitraum.Von)
+                {
+                    Msg.Show("AU-Bescheinigung bearbeiten", "Zeiträume nicht korrekt", "Das Enddatum darf nicht vor dem Anfangsdatum liegen. Korrigieren Sie Ihre Eingabe oder brechen Sie den Vorgang ab.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
+                    return;
+                }
+            }
+
+            // The change stamp is set on every OK, including for new notes.
+            myAu.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
+            myAu.TechDaten.GeaendertDatum = DateTime.Now;
+
+            // A new note joins the context only on OK. Until then it lives only in the view model.
+            if (e.EditMode == EditDialogWindow.EditModes.New)
+                this.db.EntryBase.AddObject(this.ViewModel.SelectedBescheinigung.AU);
+
+            // KindName is cleared only when KindKrank is explicitly false. A null value leaves the
+            // name as entered.
+            if (myAu.KindKrank != null)
+            {
+                if (myAu.KindKrank == false)
+                {
+                    myAu.KindName = null;
+                }
+            }
+
+            if (this.SavePage())
+            {
+                if (e.EditMode == EditDialogWindow.EditModes.New)
+                {
+                    // This setting is remembered only after a successful first save of a new note.
+                    // AddCommandExecuted uses it as the default for the next note.
+                    App.Settings.LastAuBescheinigungAwSyncSetting = this.ViewModel.SelectedBescheinigung.AwAbgleich;
+
+                    this.ViewModel.Bescheinigungen.Add(this.ViewModel.SelectedBescheinigung);
+
+                    // From here on, the dialog counts as editing an existing note. A later OK in
+                    // the same dialog does not add the entity again, and Cancel rejects changes
+                    // instead of discarding the view model.
+                    e.EditMode = EditDialogWindow.EditModes.Edit;
+                }
+                
+                this.ViewModel.SelectedBescheinigung.Refresh();
+
+                if (this.ViewModel.SelectedBescheinigung.AUStream != null)
+                {
+                    // The file is linked to the note by dbAu.ID, so it is stored only after the
+                    // note itself has been saved.
+                    this.SaveAddedFile();
+                }
+
+                // This is the second save. If it fails, the dialog stays open with the note
+                // already stored.
+                if (this.SavePage())
+                {    
+                    //Anwesenheitsliste Anpassen
+                    if (this.ViewModel.SelectedBescheinigung.AwAbgleich)
+                    {
+                        // The sync flag is one-shot. It is cleared before syncing, so every early
+                        // return below leaves it off. EditCommandExecuted derives it again from
+                        // existing attendance when the note is reopened.
+                        this.ViewModel.SelectedBescheinigung.AwAbgleich = false;
+
+                        if (myAu.Zeitraum.Von != null && myAu.Zeitraum.Bis != null)
+                        {
+                            if (myAu.Zeitraum.Von > myAu.Zeitraum.Bis)
+                            {
+                                Msg.Show("Übernahme in Anwesenheiten", "Abgleich mit Anwesenheitsliste", "Die Bescheinigung kann nicht übernommen werden. Das Anfangsdatum muss vor dem Enddatum liegen.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
+                                return;
+                            }
+                        }
+                        else
+                        {
+                            Msg.Show("Übernahme in Anwesenheiten", "Abgleich mit Anwesenheitsliste", "Die Bescheinigung kann nicht übernommen werden. Es muss ein Anfangs- und ein Enddatum eingegeben werden.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
+                            return;
+                        }
+
+                        //Überschneidungen müssen vermieden werden.
+                        if (Anwesenheiten.HasAnwesenheitExcept(this.ActiveRegistration.ID, myAu.Zeitraum.Von.Value, myAu.Zeitraum.Bis.Value, (int)AwHerkunft.AUBescheinigung, myAu.ID, !ViewModel.SelectedBescheinigung.AwWeekEnd, !ViewModel.SelectedBescheinigung.AwWeekEnd, this.ActiveRegistration.AuftragID))
+                        {
+                            Msg.Show("Übernahme in Anwesenheiten", "Abgleich mit Anwesenheitsliste", "Die Bescheinigung kann nicht übernommen werden. Es existiert eine Überschneidung mit einer anderen AU-Bescheinigung. Überprüfen sie die Zeiträume der einzelnen Bescheinigungen.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
+                            return;
+                        }
+
+                        //die Anzahl der Tage muss angezeigt werden, da das Abgleichen der Dokumente ewig lange dauern kann.
+                        if ((myAu.Zeitraum.Bis.Value - myAu.Zeitraum.Von.Value).Days < 90 || Msg.Show("Übernahme in Anwesenheiten", "Abgleich mit Anwesenheitsliste", "Die AU-Bescheinigung umfasst mehr als 3 Monate. Der Abgleich mit der Anwesenheitsliste kann sehr lange dauern. Fortfahren?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.Yes) == MsgResult.Yes)
+                        {
+
+                            #region EMAW
+                            // The EMAW key follows the same order: child sick first, then a first
+                            // note, otherwise a follow-up. Errors are shown but not rethrown, so
+                            // the page is still saved below.
+                            if (TnData.ActiveRegistration.EmawAktiv)
+                            {
+                                try
+                                {
+                                    Anwesenheiten.SetPrimäreAnwesenheit(this.db,
+                                                                        this.ActiveRegistration.ID,
+                                                                        (int)this.ActiveRegistration.AuftragID,
+                                                                        myAu.KindKrank == true ? AnwesendEmawSchluessel.FehlzeitKind :
+                                                                        myAu.Erstbescheinigung == true ? AnwesendEmawSchluessel.FehlzeitErst : AnwesendEmawSchluessel.FehlzeitFolge,
+                                                                        myAu.Zeitraum.Von.Value,
+                                                                        myAu.Zeitraum.Bis.Value,
+                                                                        AwHerkunft.AUBescheinigung,
+                                                                        myAu.ID, null,
+                                                                        !ViewModel.SelectedBescheinigung.AwWeekEnd,
+                                                                        !ViewModel.SelectedBescheinigung.AwWeekEnd);
+                                }
+                                catch (Exception ex)
+                                {
+                                    Msg.Show("Fehler beim Abgleich (EMAW)", "Abgleich mit Anwesenheitsliste", "Es trat ein Fehler beim Abgleich der Bescheinigung mit der Anwesenheitsliste auf. Stellen Sie sicher, dass die EMAW-Ausprägungen \"Krank - Erstbescheinigung\", \"Krank - Folgebescheinigung\" und \"Krank - Kind krank\" je einem Anwesenheitsschlüssel zugeordnet wurden. Kontaktieren Sie ggfs. Ihren Maßnahmekoordinator oder Administrator.", MsgButtons.OK, MsgIcons.Error, MsgResult.OK, ex);
+                                }
+                            }
+                            
+
+
+                            #endregion
+                            #region Nicht_EMAW
+                            else
+                            {
+                                //AnwesenheitsSchlüssel bestimmen
+                                Anwesenheitsschluessel key = null;
+
+                                // The key lookup falls back step by step. First comes the
+                                // child-sick key if KindKrank is true, then the follow-up key
+                                // unless Erstbescheinigung is true (null counts as a follow-up),
+                                // then the general AU key. Staff keys come from the client
+                                // (MandantID), participant keys from the order (AuftragID).
+                                if (this.TnData.IsMitarbeiter)
+                                {
+                                    if (myAu.KindKrank != null) { if (myAu.KindKrank == true) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMandanten>().Where(x => x.MandantID == TnData.MitarbeiterData.MandantID && x.IstAUBKindkrankSchlüssel == true).FirstOrDefaultSafe(); } }
+                                    if (key == null && myAu.Erstbescheinigung != true) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMandanten>().Where(x => x.MandantID == TnData.MitarbeiterData.MandantID && x.IstAUBFolgeSchlüssel == true).FirstOrDefaultSafe(); }
+                                    if (key == null) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMandanten>().Where(x => x.MandantID == TnData.MitarbeiterData.MandantID && x.IstAUBSchlüssel == true).FirstOrDefaultSafe(); }
+                                }
+                                else
+                                {
+                                    if (myAu.KindKrank != null) { if (myAu.KindKrank == true) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMassnahmen>().Where(x => x.AuftragID == this.ActiveRegistration.AuftragID && x.IstAUBKindkrankSchlüssel == true).FirstOrDefaultSafe(); } }
+                                    if (key == null && myAu.Erstbescheinigung != true) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMassnahmen>().Where(x => x.AuftragID == this.ActiveRegistration.AuftragID && x.IstAUBFolgeSchlüssel == true).FirstOrDefaultSafe(); }
+                                    if (key == null) { key = this.db.Anwesenheitsschluessel.OfType<AnwesenheitsschluesselMassnahmen>().Where(x => x.AuftragID == this.ActiveRegistration.AuftragID && x.IstAUBSchlüssel == true).FirstOrDefaultSafe(); }
+                                }
+                                //Ausgabe wenn nciht definiert wurde, dass ein Schlüssel Für AU genutzt werden soll.
+                                if (key == null)
+                                {
+                                    Msg.Show("AU-Bescheinigungen", "Übernahme in Anwesenheitliste", "In der aktuellen Maßnahme wurde der erforderliche Anwesenheitsschlüssel für die Verwendung bei den AU-Bescheinigungen nicht definiert. Dies muss geschehen, bevor die automatische Synchronisierung der Anwesenheitsliste mit der Bescheinigung durchgeführt werden kann. Kontaktieren Sie ggfs. Ihren Administrator oder den Maßnahmekoordinator.", MsgButtons.OK, MsgIcons.Warning, MsgResult.OK);
+                                    return;
+                                }
+
+                                // Each pass first drops every object still in the Added state, not
+                                // only rows from an earlier pass. This keeps a retry after a
+                                // failed SetAnwesenheit from inserting the same attendance rows
+                                // twice. The note and its file were saved above, so they are no
+                                // longer in the Added state.
+                                do
+                                {
+                                    this.db.DetectChanges();
+
+                                    foreach (var addedEntry in this.db.ObjectStateManager.GetObjectStateEntries(Microsoft.EntityFrameworkCore.EntityState.Added))
+                                    {
+                                        this.db.Remove(addedEntry.Entity); //Entfernt um Fehler beim Einfügen zu vermeiden
+                                    }
+
+                                   
+                                    var result = Anwesenheiten.SetAnwesenheit(this.db, ActiveRegistration.ID, myAu.Zeitraum.Von.Value, myAu.Zeitraum.Bis.Value, AwHerkunft.AUBescheinigung, myAu.ID, new AwData { AWKey = key }, !ViewModel.SelectedBescheinigung.AwWeekEnd, !ViewModel.SelectedBescheinigung.AwWeekEnd, this.ActiveRegistration.AuftragID);
+
+                                    // On an exception, only Retry repeats the pass. Any other
+                                    // answer falls through to the frozen-date checks below.
+                                    if (result.Exception != null && Msg.Show("Anwesenheiten", "Fehler beim Abgleich mit der Anwesenheitsliste.", AnwesenheitenError.MsgExceptionDetails(), MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, result.Exception) == MsgResult.Retry) continue;
+                                    // For dates that could not be set because they are frozen,
+                                    // Retry repeats the pass and any other answer leaves the loop.
+                                    // Without such dates, frozen removal dates get the same
+                                    // choice. With no frozen dates at all, the loop ends.
+                                    if (result.FrozenSetDates.Any())
+                                    {
+                                        if (Msg.Show("Anwesenheiten", "Es konnten nicht alle Anwesenheiten gesetzt werden.", result.MsgFrozenSetDetails(), MsgButtons.AbortRetryIgnore, MsgIcons.Warning, MsgResult.Ignore) != MsgResult.Retry) break;
+                                    }
+                                    else if (!result.FrozenRemoveDates.Any() || Msg.Show("Anwesenheiten", "Es konnten nicht alle Anwesenheiten entfernt werden.", result.MsgFrozenRemoveDetails(), MsgButtons.AbortRetryIgnore, MsgIcons.Warning, MsgResult.Ignore) != MsgResult.Retry) break;
+
+                                } while (true);
+                            }
+                            #endregion
+
+                            this.SavePage();
+                        }
+                        else
+                        {
+                            return;
+                        }
+                    }
+
+                    else
+                    {
+                        // Without sync, attendance entries that this note created earlier are
+                        // removed. Abort reloads the page data and returns with the dialog open.
+                        // Ignore keeps the remaining entries and goes on to save.
+                        MsgResult RetryQuestion;
+                        do
+                        {                           
+                            var Result = Anwesenheiten.RemoveAnwesenheit(this.db,
+                                                                         this.ActiveRegistration.ID,
+                                                                         this.ActiveRegistration.AuftragID,
+                                                                         1,
+                                                                         myAu.ID);
+
+                            // The loop is left only when nothing failed and no date was frozen.
+                            if (Result.Exception == null && !Result.FrozenRemoveDates.Any()) break;
+                            RetryQuestion = Msg.Show("Anwesenheiten", Result.Exception != null ? "Fehler beim Abgleich mit der Anwesenheitsliste." : "Es konnten nicht alle Anwesenheiten entfernt werden.",
+                                                      Result.Exception != null ? AnwesenheitenError.MsgExceptionDetails() : Result.MsgFrozenRemoveDetails(), MsgButtons.AbortIgnoreRetry, Result.Exception != null ? MsgIcons.Warning : MsgIcons.Info, MsgResult.Abort);
+
+                            if (RetryQuestion == MsgResult.Abort) { this.RefreshData(null, true); return; }
+                            if (RetryQuestion == MsgResult.Ignore) { break; }
+                        }
+                        while (RetryQuestion == MsgResult.Retry);
+
+                        //Leistungsentfernen bezieungsweise alte Anwesenheitszuordnung automatisch durch EID-Unterschung entfernt.
+                        this.SavePage();
+                    }
+                }
+
+                else
+                {
+                    //Das Fenster nicht schließen, es können neue Dateien eingefügt werden, oder der Benutzer kann die Eingabe korrigieren.
+                    return;
+                }
+                
+                EditWindow.Close();
+            }
         }
 
         private void EditWindows_CloseButtonClicked(object sender, EditDialogWindow e)

@@ -55,6 +55,11 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         /// </summary>
         internal int? UnterrichtId;
 
+        /// <summary>
+        /// The service record itself; takeover pages use this name.
+        /// </summary>
+        public Leistungen DbEntry => OriginalItem;
+
         private ProductVersion _ProductVersion;
 
         /// <summary>
