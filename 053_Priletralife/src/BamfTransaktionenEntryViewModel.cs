@@ -169,7 +169,7 @@ namespace Priletra.life
             if (Version == null) throw new Exception("Es konnte nicht ermittelt werden, um welche Schnittstellenversion es sich handelt. Wahrscheinlich ist die Nachricht fehlerhaft oder sehr veraltet.");
 
             var html = IngeHtmlHelper.GenerateHtmlCode(Stream, Identifier, Version.Version);
-            KursmeldungenPage.ReplaceCodeTokens(ref html, Version.Version, DbEntry.TechDaten.ErstelltDatum.Date);
+            KursmeldungenPage.ReplaceCodeTokens(ref html, Version.Version);
             return html;
         }
 

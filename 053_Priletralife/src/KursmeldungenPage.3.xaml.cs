@@ -215,25 +215,8 @@ namespace Priletra.life
 
 					switch (Key)
 					{
-						case "005":
-							// Enum.Parse and int.Parse throw on an unknown or non-numeric code,
-							// and the converter result is cast with "as", so a code outside the
-							// enum throws rather than showing the red error span used for the
-							// other lookups.
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfGeschlechter)Enum.Parse(typeof(BamfGeschlechter), Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "010":
-							Bundeslaender? land010 = Bundesländer.FirstOrDefault(l => l.Schlüssel == Value);
-							Tokenization = land010 == null ? "<span style=\"color: red;\">Das Bundesland mit dem Code &quot;" + Value + "&quot; wurde nicht gefunden.</span>" : land010.Name;
-							break;
-						case "801":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((Schreibkundigkeiten)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "802":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "803":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitte)int.Parse(Value)) as DisplayAttributeHelper).Name;
+						default:
+							Tokenization = CodeListText(Key, Value, BamfVersion);
 							break;
 						case "804":
 							lock (dbLock)
@@ -251,56 +234,6 @@ namespace Priletra.life
 								}
 							}
 							break;
-						case "805":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursunterbrechungsgründe)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "806":
-							// The enum member names carry a "Code" prefix, so a raw value like 12
-							// is parsed as "Code12".
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfTeilnahmeberechtigungen)Enum.Parse(typeof(BamfTeilnahmeberechtigungen), "Code" + Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "807":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfSprachtestarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "808":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfSprachtestergebnisse)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "809":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursartenAuskunft)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "810":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitteAuskunft)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "811":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfRegionalstellen)Enum.Parse(typeof(BamfRegionalstellen), Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "812":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursZusatzangaben)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "814":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursplanStornoGründe)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "815":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKontaktarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "816":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfGründeVorzeitigesKursende)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "817":
-							Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfBarrierefreiheit)int.Parse(Value)) as DisplayAttributeHelper).Name;
-							break;
-						case "818":
-							Tokenization = EnumHelper<InGeKursform>.GetDisplayName((InGeKursform)int.Parse(Value));
-							break;
-						case "821":
-							Tokenization = EnumHelper<BamfSonderausgaben>.GetDisplayName((BamfSonderausgaben)int.Parse(Value));
-							break;
-						case "822":
-							Tokenization = EnumHelper<BamfAnwesenheitErsterTag>.GetDisplayName((BamfAnwesenheitErsterTag)int.Parse(Value));
-							break;
-						case "823":
-							Tokenization = EnumHelper<BamfKurstageProWoche>.GetDisplayName((BamfKurstageProWoche)int.Parse(Value));
-							break;
 						case "Ort":
 							// Stored location values are fields joined by the 0x1E record
 							// separator; the first field is the code matched here, and the
@@ -308,31 +241,12 @@ namespace Priletra.life
 							string? ort = ViewModel.Kursortkennungen.Values.FirstOrDefault(x => x.Split((char)0x1e).First() == Value);
 							Tokenization = ort != null ? ort.Replace("\x1E", " - ") : $"{Value} <span style=\"color: red;\">(nicht {(IsLidPrüfung ? "in der Prüfung" : "im Kurs")} gefunden)</span>";
 							break;
-						case "ISCED":
-							// Replies from interface versions below 2.3 carry ISCED level text,
-							// later ones carry the BAMF education code, so each needs its own
-							// mapping; 2.2 uses the level text, 2.3 the code.
-							Tokenization = BamfVersion < new System.Version("2.3") ? Value + " - " + EnumHelper<ISCEDLevels>.GetDisplayName(IscedHelper.FromLevelText(Value)) : Value + " - " + EnumHelper<Bildungsstand>.GetDisplayName(IscedHelper.FromBamfCode(Value));
-							break;
 						case "Leiter":
 							// Only responsibilities with an assigned employee qualify; reference
 							// number type 3 holds the teacher's identifier that appears in the
 							// reply.
 							var zuständigkeit = ViewModel.Auftrag.Zustaendigkeiten.FirstOrDefault(x => x.MitarbeiterID.HasValue && x.Mitarbeiter.Referenznummern.Any(r => r.Art.EnumID == 3 && r.Wert == Value));
 							Tokenization = zuständigkeit == null ? "<span style=\"color: red;\">Die Lehrkraft mit der Kennung " + Value + " ist keine Zuständigkeit in diesem Kurs!</span>" : Value + " - " + zuständigkeit.Mitarbeiter.Name.ToString(NameType.NameFormat.NachnameVorname);
-							break;
-						case "Staat":
-							if (int.TryParse(Value, out var inGeCode))
-							{
-								var land = Länder.FirstOrDefault(x => x.InGeCode == inGeCode);
-								Tokenization = land == null
-									? "<span style=\"color: red;\">Das Land mit dem Code &quot;" + Value + "&quot; wurde nicht gefunden.</span>"
-									: Value + " - " + land.Kurzname;
-							}
-							else
-							{
-								Tokenization = "<span style=\"color: red;\">Der Ländercode &quot;" + Value + "&quot; ist fehlerhaft.</span>";
-							}
 							break;
 						case "Tn":
 							// The Any check guards SingleOrDefault against a missing participant,
@@ -348,6 +262,117 @@ namespace Priletra.life
 					HtmlString = Regex.Replace(HtmlString, "\\{" + Key + "\\:" + Value + "\\}", Tokenization);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Replaces the code-list tokens of an InGe reply shown outside a course (participant
+		/// inquiry, transaction log). Tokens that need the course (Tn, Ort, Leiter, 804) are dropped.
+		/// </summary>
+		internal static void ReplaceCodeTokens(ref string HtmlString, System.Version BamfVersion)
+		{
+			foreach (Match match in new Regex(@"\{(\d{3}|Tn|Ort|Leiter|Staat|ISCED)\:([^}]*)\}").Matches(HtmlString))
+				HtmlString = Regex.Replace(HtmlString, "\\{" + match.Groups[1].Value + "\\:" + match.Groups[2].Value + "\\}", CodeListText(match.Groups[1].Value, match.Groups[2].Value, BamfVersion));
+		}
+
+		/// <summary>
+		/// Text of one code-list token; empty for a key that needs the course.
+		/// </summary>
+		private static string CodeListText(string Key, string Value, System.Version BamfVersion)
+		{
+			string Tokenization = string.Empty;
+			switch (Key)
+			{
+			case "005":
+				// Enum.Parse and int.Parse throw on an unknown or non-numeric code,
+				// and the converter result is cast with "as", so a code outside the
+				// enum throws rather than showing the red error span used for the
+				// other lookups.
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfGeschlechter)Enum.Parse(typeof(BamfGeschlechter), Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "010":
+				Bundeslaender? land010 = Bundesländer.FirstOrDefault(l => l.Schlüssel == Value);
+				Tokenization = land010 == null ? "<span style=\"color: red;\">Das Bundesland mit dem Code &quot;" + Value + "&quot; wurde nicht gefunden.</span>" : land010.Name;
+				break;
+			case "801":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((Schreibkundigkeiten)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "802":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "803":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitte)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "805":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursunterbrechungsgründe)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "806":
+				// The enum member names carry a "Code" prefix, so a raw value like 12
+				// is parsed as "Code12".
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfTeilnahmeberechtigungen)Enum.Parse(typeof(BamfTeilnahmeberechtigungen), "Code" + Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "807":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfSprachtestarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "808":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfSprachtestergebnisse)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "809":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursartenAuskunft)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "810":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitteAuskunft)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "811":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfRegionalstellen)Enum.Parse(typeof(BamfRegionalstellen), Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "812":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursZusatzangaben)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "814":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKursplanStornoGründe)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "815":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfKontaktarten)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "816":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfGründeVorzeitigesKursende)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "817":
+				Tokenization = (EnumToDisplayAttributeConverter.Instance.Convert((BamfBarrierefreiheit)int.Parse(Value)) as DisplayAttributeHelper).Name;
+				break;
+			case "818":
+				Tokenization = EnumHelper<InGeKursform>.GetDisplayName((InGeKursform)int.Parse(Value));
+				break;
+			case "821":
+				Tokenization = EnumHelper<BamfSonderausgaben>.GetDisplayName((BamfSonderausgaben)int.Parse(Value));
+				break;
+			case "822":
+				Tokenization = EnumHelper<BamfAnwesenheitErsterTag>.GetDisplayName((BamfAnwesenheitErsterTag)int.Parse(Value));
+				break;
+			case "823":
+				Tokenization = EnumHelper<BamfKurstageProWoche>.GetDisplayName((BamfKurstageProWoche)int.Parse(Value));
+				break;
+			case "ISCED":
+				// Replies from interface versions below 2.3 carry ISCED level text,
+				// later ones carry the BAMF education code, so each needs its own
+				// mapping; 2.2 uses the level text, 2.3 the code.
+				Tokenization = BamfVersion < new System.Version("2.3") ? Value + " - " + EnumHelper<ISCEDLevels>.GetDisplayName(IscedHelper.FromLevelText(Value)) : Value + " - " + EnumHelper<Bildungsstand>.GetDisplayName(IscedHelper.FromBamfCode(Value));
+				break;
+			case "Staat":
+				if (int.TryParse(Value, out var inGeCode))
+				{
+					var land = Länder.FirstOrDefault(x => x.InGeCode == inGeCode);
+					Tokenization = land == null
+						? "<span style=\"color: red;\">Das Land mit dem Code &quot;" + Value + "&quot; wurde nicht gefunden.</span>"
+						: Value + " - " + land.Kurzname;
+				}
+				else
+				{
+					Tokenization = "<span style=\"color: red;\">Der Ländercode &quot;" + Value + "&quot; ist fehlerhaft.</span>";
+				}
+				break;
+			}
+			return Tokenization;
 		}
 
 		protected override bool LoadDataAsyncBegin(object Argument)

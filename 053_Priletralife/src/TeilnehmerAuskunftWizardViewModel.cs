@@ -77,13 +77,13 @@ namespace Priletra.life
         /// <summary>
         /// Renders the stored transaction as HTML using the message version that matches the
         /// selected environment, so test and live records use their own version; code tokens are
-        /// then replaced with today's date as the reference day.
+        /// then replaced by their code-list texts.
         /// </summary>
         private string GetHtmlCode(MemoryStream Stream)
         {
             var HistoryType = Raldero.bamf.inge.Version.GetVersion<Raldero.bamf.inge.InputMessages.TeilnehmerAuskunft>(App.ClientDbSettings.EnableBamfTestEnvironment);
             var Html = IngeHtmlHelper.GenerateHtmlCode(Stream, BamfDatentypen.Teilnehmerauskunft, HistoryType.Version);
-            KursmeldungenPage.ReplaceCodeTokens(ref Html, HistoryType.Version, DateTime.Now.Date);
+            KursmeldungenPage.ReplaceCodeTokens(ref Html, HistoryType.Version);
             return Html;
         }
 
