@@ -272,7 +272,7 @@ namespace Priletra.life
 								})
 								.OrderBy(x => x.Sortierfolge)
 								];
-						await Priletra.Main.GetDispatcher().InvokeAsync(() =>
+						await App.Dispatcher.InvokeAsync(() =>
 						{
 							Merkmale = new ObservableCollection<FilterFeldColumn>(columns)
 							{
@@ -298,7 +298,7 @@ namespace Priletra.life
 			query = [.. query.OrderBy(m => m.ID)];
 			// Assigning the collection raises change notification, so it is done on the UI
 			// dispatcher.
-			await Priletra.Main.GetDispatcher().InvokeAsync(() =>
+			await App.Dispatcher.InvokeAsync(() =>
 				{
 					Mitarbeiter = [.. query];
 				});

@@ -290,7 +290,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
             if (ContentMode == ArbeitszeitenOwnerType.Mandant)
             {
-                var firma = await db.Firma.SingleOrDefaultAsync(x => x.ID == OwnerId);
+                var firma = await db.FirmenBase.SingleOrDefaultAsync(x => x.ID == OwnerId);
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
@@ -305,7 +305,7 @@ namespace Priletra.life.Content.ViewModels.Components
                         // Weekdays are only removed once a long rule has been seen earlier in this
                         // loop, because hatRegelung is passed in as it stands at this point.
                         DeleteArbeitszeitenTage(arbeitszeitModel, tageByIds[arbeitszeit.Id], hatRegelung);
-                        db.DeletePersistableEntity(arbeitszeitModel);
+                        arbeitszeitModel.TechDaten.DeletedNow();
 
                         continue;
                     }
@@ -358,7 +358,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
             if (ContentMode == ArbeitszeitenOwnerType.Auftrag)
             {
-                var auftrag = await db.Auftrag.SingleOrDefaultAsync(x => x.ID == OwnerId);
+                var auftrag = await db.Auftraege.SingleOrDefaultAsync(x => x.ID == OwnerId);
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
