@@ -232,7 +232,7 @@ namespace Priletra.life.Content.ViewModels.Components
         /// </summary>
         private async Task<Arbeitszeiten[]> LoadDataAsync()
         {
-            await using QlDataContext db = new QlDataContext();
+            await using QlDataContext db = ConnectionManager.NewDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
@@ -276,7 +276,7 @@ namespace Priletra.life.Content.ViewModels.Components
         {
             // A fresh context is used per save; rules and weekdays of the owner are loaded again
             // so ids from the view model can be looked up in the dictionaries below.
-            using var db = new QlDataContext();
+            using var db = ConnectionManager.NewDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
