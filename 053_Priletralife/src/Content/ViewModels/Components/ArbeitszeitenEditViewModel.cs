@@ -232,7 +232,7 @@ namespace Priletra.life.Content.ViewModels.Components
         /// </summary>
         private async Task<Arbeitszeiten[]> LoadDataAsync()
         {
-            await using QlDataContext db = new QlDataContext();
+            await using QlDataContext db = ConnectionManager.NewDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
@@ -276,7 +276,7 @@ namespace Priletra.life.Content.ViewModels.Components
         {
             // A fresh context is used per save; rules and weekdays of the owner are loaded again
             // so ids from the view model can be looked up in the dictionaries below.
-            using var db = new QlDataContext();
+            using var db = ConnectionManager.NewDataContext();
 
             var arbeitszeitenIds = (from a in GetArbeitszeitenQuery(db) select a.ID).ToArray();
             var arbeitszeiten = await db.Arbeitszeiten.Where(a => arbeitszeitenIds.Contains(a.ID)).ToArrayAsync();
@@ -290,7 +290,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
             if (ContentMode == ArbeitszeitenOwnerType.Mandant)
             {
-                var firma = await db.Firma.SingleOrDefaultAsync(x => x.ID == OwnerId);
+                var firma = await db.FirmenBase.SingleOrDefaultAsync(x => x.ID == OwnerId);
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
@@ -305,7 +305,7 @@ namespace Priletra.life.Content.ViewModels.Components
                         // Weekdays are only removed once a long rule has been seen earlier in this
                         // loop, because hatRegelung is passed in as it stands at this point.
                         DeleteArbeitszeitenTage(arbeitszeitModel, tageByIds[arbeitszeit.Id], hatRegelung);
-                        db.DeletePersistableEntity(arbeitszeitModel);
+                        arbeitszeitModel.TechDaten.DeletedNow();
 
                         continue;
                     }
@@ -358,7 +358,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
             if (ContentMode == ArbeitszeitenOwnerType.Auftrag)
             {
-                var auftrag = await db.Auftrag.SingleOrDefaultAsync(x => x.ID == OwnerId);
+                var auftrag = await db.Auftraege.SingleOrDefaultAsync(x => x.ID == OwnerId);
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
