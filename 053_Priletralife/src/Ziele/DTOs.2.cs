@@ -147,5 +147,11 @@ namespace Priletra.life.Ziele
         internal bool Luv;
         internal bool LuvEmaw;
         internal bool IstIndividuell;
+        internal int? BewertungsId;
+        // 0 is the competence's own heading entry; its group is headed by its name.
+        internal int ElementId;
+        internal string Header => Bezeichnung;
+        internal int? BasisKompetenz => EnumID;
+        internal string GetKompetenzText() => Bezeichnung;
     }
 }

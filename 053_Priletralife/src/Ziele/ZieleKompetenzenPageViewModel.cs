@@ -584,6 +584,39 @@ namespace Priletra.life.Ziele
                                                 item == Zielvereinbarungen.Last() && item.LuvTyp != LuvTypen.ZeugnisBA,
                                                 Maßnahmetyp ?? AssociatedAuftragTypMT);
         }
+
+        /// <summary>
+        /// The contract type's name for the page's own programme, else the programme's short name.
+        /// </summary>
+        internal string AuftragstypName(Auftragstyp Typ)
+            => Typ == AssociatedAuftragTypMT && AssociatedAuftragTyp?.Bezeichnung is { Length: > 0 } name ? name : Typ.ToString();
+
+        /// <summary>
+        /// The page's other agreements with their headings, to pick a previous one from.
+        /// </summary>
+        internal Task<(Zielvereinbarung ZV, string Überschrift)[]> CreateZvÜberblicke(Zielvereinbarung Zv)
+            => Task.FromResult(Zielvereinbarungen.Where(x => x != Zv && x.ID != 0)
+                .Select(x => (x, x.LuvSettings?.Überschrift ?? $"Zielvereinbarung Nr. {x.ID}")).ToArray());
+
+        /// <summary>
+        /// The group of tasks that belong to no competence, keyed by its header. Only the current
+        /// agreement shows empty task lines.
+        /// </summary>
+        internal Task<KeyValuePair<string, ZvDoubleRow>[]> ÜbergreifendRowsAsync(Zielvereinbarung Zv, IEnumerable<KompetenzPrintModel> Kompetenzen, bool IsCurrent)
+        {
+            var aufgaben = Zv.Mn?.GetAufgaben() ?? [];
+            if (aufgaben.Length == 0 && !Zv.OverrideShowKompetenzÜbergreifend)
+                return Task.FromResult(Array.Empty<KeyValuePair<string, ZvDoubleRow>>());
+            const string header = "Kompetenzübergreifende Aufgaben";
+            return Task.FromResult(new[] { new KeyValuePair<string, ZvDoubleRow>(header, new ZvDoubleRow
+            {
+                Zv = Zv,
+                KompetenzID = null,
+                Header = header,
+                SharedSizeGroup = "SGAufgaben",
+                Aufgaben = aufgaben.Select(x => x.CreateRow(null, null, !IsCurrent)).ToArray()
+            }) });
+        }
         #endregion
     }
 }

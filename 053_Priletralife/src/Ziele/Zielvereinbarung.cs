@@ -127,6 +127,27 @@ namespace Priletra.life.Ziele
 
         internal const string HeaderPrevZV = "Zielvereinbarung für den bisherigen Förderbedarf";
         internal static readonly string SharedGroupPrevZV = nameof(SharedGroupPrevZV);
+        internal const string HeaderKompetenzen = " - Kompetenzen";
+
+        /// <summary>
+        /// Puts the rows into the agreement's fields; their values are those given at creation.
+        /// </summary>
+        private Task AddZv(params ZvRowBase[] rows)
+        {
+            foreach (var row in rows)
+                ZielvereinbarungFields.Add(row);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// As AddZv, then loads each row's value.
+        /// </summary>
+        private async Task AddZvWithValueLoad(params ZvRowBase[] rows)
+        {
+            await AddZv(rows);
+            foreach (var row in rows)
+                await row.LoadAsync();
+        }
         internal async Task ConfigureAndBuildZvAsync(bool IsFirst, bool IsLast, bool IsCurrent, Auftragstyp MnType)
         {
             // Verlauf and Abschluss agreements are never treated as current, even if the caller
@@ -182,7 +203,7 @@ namespace Priletra.life.Ziele
             {
                 if (!groupByHeader.TryGetValue(kompetenz.Header, out var @group))
                 {
-                    @group = new ZvDoubleRow(kompetenz.Header, this, 15, 20, 22, id: kompetenz.BewertungsId.HasValue, kompetenzEnumID: kompetenz.BasisKompetenz.MapToEnum<Basiskompetenz>());
+                    @group = new ZvDoubleRow(kompetenz.Header, this, 15, 20, 22, id: kompetenz.BewertungsId.HasValue, kompetenzEnumID: (Basiskompetenz?)kompetenz.BasisKompetenz);
                     KompetenzenFields.Add(group);
                     groupByHeader.Add(kompetenz.Header, @group);
                 }
@@ -217,7 +238,7 @@ namespace Priletra.life.Ziele
                 {
                     // Groups are looked up as section name + HeaderKompetenzen. If no group has
                     // that key, group is null and the section is skipped.
-                    groupByHeader.TryGetValue(abschnitt.Abschnitt + HeaderKompetenzen, out var group);
+                    groupByHeader.TryGetValue(abschnitt.Name + HeaderKompetenzen, out var group);
                     var gate = group?.Rows.OfType<ZvKreuzRow>().FirstOrDefault(x => x.KompetenzEnumId == (int)Basiskompetenz.IR);
                     var bescheinigung = group?.Rows.OfType<ZvKreuzRow>().FirstOrDefault(x => x.KompetenzEnumId == (int)Basiskompetenz.IR_Bescheinigung);
                     // The info row is added only when the section has both the IR row and the

@@ -16,6 +16,29 @@ namespace Priletra.life.Ziele
 	{
 		internal Basiskompetenz? KompetenzEnumID;//=> enum => KompetenzID = -KompetenzEnumID
 
+		public ZvDoubleRow() { }
+
+		/// <summary>
+		/// A competence group; id tells whether the competence has a rating.
+		/// </summary>
+		public ZvDoubleRow(String Header, Zielvereinbarung ParentZv, Int32 MinHeight, Int32 MaxHeight, Int32 RowHeight, Boolean id = false, Basiskompetenz? kompetenzEnumID = null)
+			: base(Header, ParentZv, "SG" + Header.GetHashCode().ToString().Replace("-", "M"), MinHeight, MaxHeight)
+		{
+			this.RowHeight = RowHeight;
+			HasBewertung = id;
+			KompetenzEnumID = kompetenzEnumID;
+		}
+
+		public Int32 RowHeight { get; }
+		public Boolean HasBewertung { get; }
+		public List<ZvRowBase> Rows { get; } = [];
+
+		public void AddAndCreate(ZvRowBase Row)
+		{
+			Row.ParentRow = this;
+			Rows.Add(Row);
+		}
+
 		public override Boolean ActionCommandCanExecute(Object Arg)
 		{
 			return Arg is ZvDoubleRow

@@ -10,7 +10,7 @@ using Raldero.Types.Enums;
 /// Support programme type for Thb: it keeps an optional module number, and all three review kinds
 /// share one set of fields.
 /// </summary>
-public class ThbMnType<TLuvType>( Zielvereinbarung zv, int? ModuleNumber ) : MnTypeBase<TLuvType>( zv )
+public class ThbMnType<TLuvType>( Zielvereinbarung zv, int? ModuleNumber = null ) : MnTypeBase<TLuvType>( zv )
 	where TLuvType : LuvTypeBase
 {
 	public int? ModuleNumber { get; set; } = ModuleNumber;
