@@ -99,7 +99,7 @@ namespace Priletra.life.Ziele
                 // and LuVMark keeps its previous value.
                 if (TnData.ActiveRegistration.Auftrag.EditorSetting == EditorModes.UseLuvAsk)
                 {
-                    AnalyseBusyIndicator.Status = $"Analyse des Teilnehmers läuft...\n({ZielV.Mn.Folgejournal.Inhalt})";
+                    AnalyseBusyIndicator.BusyContent = $"Analyse des Teilnehmers läuft...\n({ZielV.Mn.Folgejournal.Inhalt})";
                     // The transfer list is read by position, so the order of the four entries is
                     // fixed: programme name, optional template text or an empty string, first
                     // actor name, duration sentence or an empty string.
@@ -166,7 +166,7 @@ namespace Priletra.life.Ziele
                     }
                     Transferobject.Add(Duration);
 
-                    AnalyseBusyIndicator.Status = $"Erstelle Zielformulierung durch Priletra.ai...\n( Charaktereigenschaften: {ZielV.CharaktereigenschaftenBez.Replace("\n", "; ")};\nPotentiale: {ZielV.BerufsfelderProBez}; Stärken: {ZielV.StärkenBez}; Vorarbeiten: {ZielV.TLAListen})";
+                    AnalyseBusyIndicator.BusyContent = $"Erstelle Zielformulierung durch Priletra.ai...\n( Charaktereigenschaften: {ZielV.CharaktereigenschaftenBez.Replace("\n", "; ")};\nPotentiale: {ZielV.BerufsfelderProBez}; Stärken: {ZielV.StärkenBez}; Vorarbeiten: {ZielV.TLAListen})";
                     // The AI result is prefixed with the registration's journal prefix and a
                     // newline before formatting, so the formatted text starts with that prefix.
                     string ZielvereinbarungFolgejournal = TnData.ActiveRegistration.FolgejournalWithPrefix + "\n" +
@@ -180,7 +180,7 @@ namespace Priletra.life.Ziele
                     ZielV.Prefix,
                     Transferobject);
 
-                    AnalyseBusyIndicator.Status = $"Formatiere...\n({ZielvereinbarungFolgejournal})";
+                    AnalyseBusyIndicator.BusyContent = $"Formatiere...\n({ZielvereinbarungFolgejournal})";
                     // Only the text of the first formatting result is used; any further results
                     // are ignored.
                     string Ergebnis = Grammatik.Desktop.GrammarResults.WorddocumentResult.ChangeTextFormat(ZielvereinbarungFolgejournal,

@@ -101,6 +101,34 @@ namespace Priletra.life.Ziele
     /// </summary>
     public Zielvereinbarung Vorgänger => _pageViewModel?.Zielvereinbarungen?.FirstOrDefault(x => x.ID == LuvSettings?.Vorgänger);
 
+    /// <summary>
+    /// The agreement a new LuV text starts from: the predecessor.
+    /// </summary>
+    public Zielvereinbarung Template => Vorgänger;
+
+    public string AnstatzAnlass => LuvSettings?.Settings?.Anlass;
+
+    /// <summary>
+    /// The generated LuV text; LuVMark is set while the LuV still has to be written by hand.
+    /// </summary>
+    public string LuVtext { get; set; }
+
+    public bool LuVMark { get; set; }
+
+    /// <summary>
+    /// Reloads the settings of the agreement.
+    /// </summary>
+    public void UpdateZielv() => LuvSettings?.Load();
+
+    /// <summary>
+    /// Reloads the values of all rows of the agreement.
+    /// </summary>
+    public void UpdateStreams()
+    {
+      foreach (var row in ZielvereinbarungFields.Concat(KompetenzenFields).Concat(AfterZielvereinbarungFields).ToArray())
+        row.LoadSync();
+    }
+
     bool IsMaßnahmetyp(Auftragstyp Masßnahmetyp, params Auftragstyp[] Maßnahmetypen) => Maßnahmetypen.Contains(Masßnahmetyp);
 
     /// <summary>

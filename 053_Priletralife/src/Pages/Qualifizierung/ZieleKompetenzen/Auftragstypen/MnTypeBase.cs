@@ -63,6 +63,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         internal ICollection<ZvRowBase> KompetenzenFields => zv?.KompetenzenFields;
         internal ICollection<ZvRowBase> AfterZielvereinbarungFields => zv?.AfterZielvereinbarungFields;
         internal ZvSettings LuvSettings => zv?.LuvSettings;
+        internal string Anlass => LuvSettings?.Settings?.Anlass;
 
         public virtual bool CanChangeLuvType => true;
         public virtual bool CanAddAbschlussLuv => true;
