@@ -115,6 +115,31 @@ namespace Priletra.life.Ziele
 
     public bool LuVMark { get; set; }
 
+    private string Einschätzungen(Func<ZvDoubleRow, bool> Filter)
+      => string.Join("\n", KompetenzenFields.OfType<ZvDoubleRow>().Where(Filter).Select(x => x.LeftSide?.Value).Where(x => !string.IsNullOrWhiteSpace(x)));
+
+    /// <summary>
+    /// The assessments of the personal competences, of the vocational ones, and of all.
+    /// </summary>
+    public string CharaktereigenschaftenBez => Einschätzungen(x => x.KompetenzEnumID is Basiskompetenz.Personal or Basiskompetenz.Personale);
+
+    public string BerufsfelderProBez => Einschätzungen(x => x.KompetenzEnumID is Basiskompetenz.Beruflich);
+
+    public string StärkenBez => Einschätzungen(_ => true);
+
+    /// <summary>
+    /// The tasks of all competences, one a line.
+    /// </summary>
+    public string TLAListen => string.Join("\n", KompetenzenFields.OfType<ZvDoubleRow>().SelectMany(x => x.Aufgaben ?? []).SelectMany(x => x.SubItems)
+      .Select(x => x.Value?.Aufgabe).Where(x => !string.IsNullOrWhiteSpace(x)));
+
+    /// <summary>
+    /// The texts of the agreement's content rows, one a line.
+    /// </summary>
+    public string Content => string.Join("\n", ZielvereinbarungFields.OfType<ZvInhaltRow>().Select(x => x.Value).Where(x => !string.IsNullOrWhiteSpace(x)));
+
+    public string Prefix => LuvSettings?.Überschrift;
+
     /// <summary>
     /// Reloads the settings of the agreement.
     /// </summary>
