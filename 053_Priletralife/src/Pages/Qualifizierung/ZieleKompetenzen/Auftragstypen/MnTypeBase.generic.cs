@@ -99,7 +99,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         {
             // Row order here is display order: name, predecessor link or its placeholder header,
             // planning step, funder goal, then the LuV-specific rows.
-            ZielvereinbarungFields.Add(new ZvSettingsRow<string>("Bezeichnung", zv, LuvSettings, nameof(Ziele.Zielvereinbarung.Bezeichnung), 22, 100));
+            ZielvereinbarungFields.Add(new ZvSettingsRow<string>("Bezeichnung", zv, LuvSettings, nameof(Priletra.life.LuvSettings.Bezeichnung), 22, 100));
             if (NeedsPrevZv)
             {
                 // Both branches add the same predecessor row; only the label differs for the final
@@ -107,11 +107,11 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
                 if (IsAbschlussLuv)
                     zv.ZielvereinbarungFields.Add(new ZvSettingsVorgängerRow(
                         "Zielvereinbarung der vorangegangenen LuV",
-                        zv, zv._pageViewModel, zv.ID, zv.LuvSettings, nameof(zv.VorgängerID), 22, 100));
+                        zv, zv._pageViewModel, zv.ID, zv.LuvSettings, nameof(Priletra.life.LuvSettings.VorgängerID), 22, 100));
                 else
                     zv.ZielvereinbarungFields.Add(new ZvSettingsVorgängerRow(
                         "Zielvereinbarung für den bisherigen Förderbedarf",
-                        zv, zv._pageViewModel, zv.ID, zv.LuvSettings, nameof(zv.VorgängerID), 22, 100));
+                        zv, zv._pageViewModel, zv.ID, zv.LuvSettings, nameof(Priletra.life.LuvSettings.VorgängerID), 22, 100));
             }
             else
                 ZielvereinbarungFields.Add(new ZvHeaderRow("", Ziele.Zielvereinbarung.SharedGroupPrevZV, zv, 22, 100));
