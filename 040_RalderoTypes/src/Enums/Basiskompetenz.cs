@@ -169,5 +169,7 @@ public enum Basiskompetenz
     Eingliederung = 154,
     Suchverhalten = 155,
     Stellensuche = 156,
-    Umweltfaktoren = 157
+    Umweltfaktoren = 157,
+    // the perseverance competence of the Perjuf/Thb goal agreements (053's Zielvereinbarung)
+    DurchhaltevermögenPerjuf = 158
 }
