@@ -65,6 +65,11 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         internal ZvSettings LuvSettings => zv?.LuvSettings;
         internal string Anlass => LuvSettings?.Settings?.Anlass;
 
+        /// <summary>
+        /// The agreement's content texts, after the LuV title when asked for.
+        /// </summary>
+        internal string LuvOptional(bool WithTitle) => WithTitle ? $"{GetLuvTitle()}: {zv?.Content}" : zv?.Content;
+
         public virtual bool CanChangeLuvType => true;
         public virtual bool CanAddAbschlussLuv => true;
 
