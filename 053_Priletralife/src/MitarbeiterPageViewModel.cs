@@ -121,34 +121,21 @@ namespace Priletra.life
 			// For users, protocol-locked and user-locked rows are dropped in the database query,
 			// using the same two reasons as inaktivLockReasons.
 			if (LoadUsers)
-				queryRaw = queryRaw.Where(m => m.LockReasonNumber != (int)LockReason.Protokolliert && m.LockReasonNumber != (int)LockReason.UserLock);
+				queryRaw = queryRaw.Where(m => m.User.LockReason != (int)LockReason.Protokolliert && m.User.LockReason != (int)LockReason.UserLock);
 
 			// ActMandant starts as true; AppendMandantDataAsync overwrites it only for employees
 			// found in the tenant's access list.
 			SimpleMitarbeiter[] query = await queryRaw
-					.Select(m => new SimpleMitarbeiter(
-						Tools.QlConnectController.TrimUpnToDomainName(m.Upn)) 
+					.Select(m => new SimpleMitarbeiter
 							{
 								ID = m.ID,
-								NameVorname = m.NameVornameFormal,
-								Vorname = m.Vorname,
-								Nachname = m.Nachname,
-								Anrede = m.Anrede,
-								Titel = m.Titel,
-								Namenszusatz = m.Namenszusatz,
-								External = m.External,
-								Blocked = m.Blocked,
-								Beschaeftigt = m.Beschaeftigt,
-								LockReason = (LockReason) m.LockReasonNumber,
-								Login = m.Login,
-								Upn = m.Upn,
-								ActMandant = true,
-								ChildMitarbeiter = m.ChildMitarbeiter.Select(x => x.ID).ToArray(),
-								Telefon = m.Telefon,
-								FaxAdresse = m.FaxAdresse,
-								PersonenNummer = m.PersonenNummer,
-								MinSeevActive = m.MinSeevActive,
-								MinSeevCommited = m.MinSeevCommited
+								Name = m.Name,
+								Geburtsdatum = m.Geburtsdatum,
+								Geburtsname = m.Geburtsname,
+								TechDaten = m.TechDaten,
+								Referenznummern = m.Referenznummern,
+								LockReason = (LockReason) m.User.LockReason,
+								ActMandant = true
 					})
 					.ToArrayAsync();
 
