@@ -454,8 +454,6 @@ namespace Priletra.life
             public bool MandantOK;
             public bool HasValidCertificate;
             public Raldero.Types.Enums.LockReason LockReason;
-            public string Telefon;
-            public string FaxAdresse;
             /// <summary>
             /// Returns the first non-deleted reference number of the given type, or null.
             /// Referenznummern must be set before this is read.

@@ -2,7 +2,6 @@ using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Pages.Mandant.Models;
 using System;
-using static Priletra.life.Namen;
 using static Priletra.life.MitarbeiterPage;
 using System.Collections.Generic;
 using Raldero.Types.Enums;
@@ -15,7 +14,6 @@ using System.Windows;
 using System.Windows.Media;
 using Raldero.Components;
 using Priletra.life.data.EntityClasses;
-using QlF = Priletra.life.data.QlDataContext.QlFilterFeldID;
 
 namespace Priletra.life
 {
@@ -247,23 +245,20 @@ namespace Priletra.life
 
 						List<FilterFeldColumn> columns = [
 								.. lookup
+								.OrderBy(x => x.First().Filterfeld.Feldsortierung)
 								.Select(x =>
 								{
 									// All entries in a group share the FilterfeldID, so the first
 									// supplies the caption and sort order.
 									var filter = x.First();
-									return new FilterFeldColumn(
-										filter.Bezeichnung,
-										filter.Sortierfolge,
-										x.Key);
+									return new FilterFeldColumn { Header = filter.Filterfeld.Bezeichnung, ID = x.Key.GetValueOrDefault() };
 								})
-								.OrderBy(x => x.Sortierfolge)
 								];
 						await App.Dispatcher.InvokeAsync(() =>
 						{
 							Merkmale = new ObservableCollection<FilterFeldColumn>(columns)
 							{
-								new FilterFeldColumn("_", 999, QlF.Invalid, true)
+								new FilterFeldColumn { Header = "_" }
 							};
 						});
 
@@ -273,7 +268,7 @@ namespace Priletra.life
 							{
 								foreach (var field in memberFields)
 								{
-									employee[field.FilterfeldID] = E.Included;
+									employee.Merkmale[field.FilterfeldID.GetValueOrDefault()] = field.Eintrag;
 								}
 							}
 						}
@@ -306,12 +301,6 @@ namespace Priletra.life
 					ma.ActMandant = user.ActiveMandant == user.MandantId;
 					ma.MandantOK = user.MandantActive;
 					ma.LockReason = (LockReason)user.LockReasonNumber;
-					// Contact data from the access list only fills gaps and never overwrites
-					// values already loaded.
-					if (ma.Telefon is null && user.TelephoneNumber is not null)
-						ma.Telefon = user.TelephoneNumber;
-					if (ma.FaxAdresse is null && user.FaxAdresse is not null)
-						ma.FaxAdresse = user.FaxAdresse;
 				}
 			}
 		}
