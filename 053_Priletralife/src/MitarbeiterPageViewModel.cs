@@ -2,7 +2,6 @@ using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Pages.Mandant.Models;
 using System;
-using static Priletra.life.Namen;
 using static Priletra.life.MitarbeiterPage;
 using System.Collections.Generic;
 using Raldero.Types.Enums;
@@ -15,7 +14,6 @@ using System.Windows;
 using System.Windows.Media;
 using Raldero.Components;
 using Priletra.life.data.EntityClasses;
-using QlF = Priletra.life.data.QlDataContext.QlFilterFeldID;
 
 namespace Priletra.life
 {
@@ -121,34 +119,21 @@ namespace Priletra.life
 			// For users, protocol-locked and user-locked rows are dropped in the database query,
 			// using the same two reasons as inaktivLockReasons.
 			if (LoadUsers)
-				queryRaw = queryRaw.Where(m => m.LockReasonNumber != (int)LockReason.Protokolliert && m.LockReasonNumber != (int)LockReason.UserLock);
+				queryRaw = queryRaw.Where(m => m.User.LockReason != (int)LockReason.Protokolliert && m.User.LockReason != (int)LockReason.UserLock);
 
 			// ActMandant starts as true; AppendMandantDataAsync overwrites it only for employees
 			// found in the tenant's access list.
 			SimpleMitarbeiter[] query = await queryRaw
-					.Select(m => new SimpleMitarbeiter(
-						Tools.QlConnectController.TrimUpnToDomainName(m.Upn)) 
+					.Select(m => new SimpleMitarbeiter
 							{
 								ID = m.ID,
-								NameVorname = m.NameVornameFormal,
-								Vorname = m.Vorname,
-								Nachname = m.Nachname,
-								Anrede = m.Anrede,
-								Titel = m.Titel,
-								Namenszusatz = m.Namenszusatz,
-								External = m.External,
-								Blocked = m.Blocked,
-								Beschaeftigt = m.Beschaeftigt,
-								LockReason = (LockReason) m.LockReasonNumber,
-								Login = m.Login,
-								Upn = m.Upn,
-								ActMandant = true,
-								ChildMitarbeiter = m.ChildMitarbeiter.Select(x => x.ID).ToArray(),
-								Telefon = m.Telefon,
-								FaxAdresse = m.FaxAdresse,
-								PersonenNummer = m.PersonenNummer,
-								MinSeevActive = m.MinSeevActive,
-								MinSeevCommited = m.MinSeevCommited
+								Name = m.Name,
+								Geburtsdatum = m.Geburtsdatum,
+								Geburtsname = m.Geburtsname,
+								TechDaten = m.TechDaten,
+								Referenznummern = m.Referenznummern,
+								LockReason = (LockReason) m.User.LockReason,
+								ActMandant = true
 					})
 					.ToArrayAsync();
 
@@ -260,23 +245,20 @@ namespace Priletra.life
 
 						List<FilterFeldColumn> columns = [
 								.. lookup
+								.OrderBy(x => x.First().Filterfeld.Feldsortierung)
 								.Select(x =>
 								{
 									// All entries in a group share the FilterfeldID, so the first
 									// supplies the caption and sort order.
 									var filter = x.First();
-									return new FilterFeldColumn(
-										filter.Bezeichnung,
-										filter.Sortierfolge,
-										x.Key);
+									return new FilterFeldColumn { Header = filter.Filterfeld.Bezeichnung, ID = x.Key.GetValueOrDefault() };
 								})
-								.OrderBy(x => x.Sortierfolge)
 								];
 						await App.Dispatcher.InvokeAsync(() =>
 						{
 							Merkmale = new ObservableCollection<FilterFeldColumn>(columns)
 							{
-								new FilterFeldColumn("_", 999, QlF.Invalid, true)
+								new FilterFeldColumn { Header = "_" }
 							};
 						});
 
@@ -286,7 +268,7 @@ namespace Priletra.life
 							{
 								foreach (var field in memberFields)
 								{
-									employee[field.FilterfeldID] = E.Included;
+									employee.Merkmale[field.FilterfeldID.GetValueOrDefault()] = field.Eintrag;
 								}
 							}
 						}
@@ -319,12 +301,6 @@ namespace Priletra.life
 					ma.ActMandant = user.ActiveMandant == user.MandantId;
 					ma.MandantOK = user.MandantActive;
 					ma.LockReason = (LockReason)user.LockReasonNumber;
-					// Contact data from the access list only fills gaps and never overwrites
-					// values already loaded.
-					if (ma.Telefon is null && user.TelephoneNumber is not null)
-						ma.Telefon = user.TelephoneNumber;
-					if (ma.FaxAdresse is null && user.FaxAdresse is not null)
-						ma.FaxAdresse = user.FaxAdresse;
 				}
 			}
 		}
