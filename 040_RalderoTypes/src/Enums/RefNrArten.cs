@@ -202,5 +202,7 @@ public enum RefNrArten
 	VertragsNrK = 115,
 	Vg_nummer = 116,
 	/// <summary>The customer number a contract's customer has at the contract partner (read when Kundennummer is empty).</summary>
-	EditohKundennummer = 117
+	EditohKundennummer = 117,
+	[Description("Sammelkonto in der Debitorenbuchhaltung")]
+	SammelkontoInDebitorenbuchhaltung = 118
 }

@@ -13,7 +13,7 @@ namespace Priletra.life.Content.Auftrag.Agh;
 public partial class AghAbrechnungViewModel : 
     SingleDbDataItemViewModel<AghAbrechnungen>
 {
-    private async Task<InvoiceViewModel?> CreateConsolidatedInvoiceAsync()
+    private async Task<InvoiceViewModel?> CreateConsolidatedInvoiceAsync(Auftraege Auftrag, AghAbrechnungen Abrechnung, AghAbrechnungenTnViewModel[] Tn, List<SimpleVAT> Mehrwertsteuerbeträge, Wirtschaftsjahre Wirtschaftsjahr, ExecuteTemplateDialogViewModel Settings)
     {
         var auftrag = Auftrag;
 
@@ -184,7 +184,7 @@ public partial class AghAbrechnungViewModel :
                 .Where(r =>
                     r.FirmaID.HasValue    
                     && r.FirmaID == auftragDebitor.DebitorID
-                    && r.Art.EnumID == (int)ReferenznummerArten.SammelkontoInDebitorenbuchhaltung 
+                    && r.Art.EnumID == (int)RefNrArten.SammelkontoInDebitorenbuchhaltung 
                     && !r.TechDaten.Geloescht)
                 .Select(r => r.Wert).FirstOrDefaultAsync();
 

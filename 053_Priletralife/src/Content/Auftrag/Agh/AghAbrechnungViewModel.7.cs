@@ -33,9 +33,9 @@ namespace Priletra.life.Content.Auftrag.Agh;
 
 public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrechnungen> {
     [Obsolete("Funktionalität in 'CreateBatchesAsync' verlagert")]
-    public async Task<List<InvoiceViewModel>> CreateIndividualInvoicesAsync() {
+    public async Task<List<InvoiceViewModel>> CreateIndividualInvoicesAsync(Auftraege Auftrag, AghAbrechnungen Abrechnung, IEnumerable<AghAbrechnungenTnViewModel> ProcessableTn, List<SimpleVAT> Mehrwertsteuerbeträge, Wirtschaftsjahre Wirtschaftsjahr, ExecuteTemplateDialogViewModel Settings) {
         // A participant template is required, since every invoice is copied from it.
-        if (this.Auftrag.AghReVorlageTnID is null) {
+        if (Auftrag.AghReVorlageTnID is null) {
             throw new ArgumentException("Die Vorlage für die Tn-Belege fehlt.");
         }
 
@@ -44,7 +44,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 
         var erzeugteRechnungen = new List<InvoiceViewModel>();
 
-        var template     = await InvoiceManager.Instance.GetInvoice(this.Auftrag.AghReVorlageTnID.Value);
+        var template     = await InvoiceManager.Instance.GetInvoice(Auftrag.AghReVorlageTnID.Value);
 
         // This throws if the template's group is missing or appears more than once.
         var templ      = await context.RechnungsvorlageGruppen.SingleAsync(x => x.ID == template.VorlageGruppeID.Value);
@@ -55,23 +55,23 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
         // Template type 0 is treated as a credit note, and the accounts and cost centres are
         // chosen to match. They are looked up once for the whole run.
         var     istGut = templ.Vorgangsart == 0;
-        var     maeAus = this.GetMaeKonto(this.Auftrag, istGut);
-        var     mkpAus = this.GetMkpKonto(this.Auftrag, istGut);
-        var     fakAus = this.GetFkKonto(this.Auftrag, istGut);
-        var     verAus = this.GetVzKonto(this.Auftrag, istGut);
-        var     maeKst = this.GetMaeKost(this.Auftrag, istGut);
-        var     mkpKst = this.GetMkpKost(this.Auftrag, istGut);
-        var     fakKst = this.GetFkKost(this.Auftrag, istGut);
-        var     verKst = this.GetVzKost(this.Auftrag, istGut);
+        var     maeAus = this.GetMaeKonto(Auftrag, istGut);
+        var     mkpAus = this.GetMkpKonto(Auftrag, istGut);
+        var     fakAus = this.GetFkKonto(Auftrag, istGut);
+        var     verAus = this.GetVzKonto(Auftrag, istGut);
+        var     maeKst = this.GetMaeKost(Auftrag, istGut);
+        var     mkpKst = this.GetMkpKost(Auftrag, istGut);
+        var     fakKst = this.GetFkKost(Auftrag, istGut);
+        var     verKst = this.GetVzKost(Auftrag, istGut);
 
         foreach (var tnItem in ProcessableTn) {
             var newInvoice = this.CreateNewInvoice(rechnungsArt, Abrechnung, template, Settings);
-            newInvoice.Quelle   = (int)BelegQuelltyp.AGH_Abrechnung;
+            newInvoice.Quelle   = (int)RechnungQuellen.AGHMonatsabrechnungTnv;
             newInvoice.QuelleId = tnItem.OriginalItem.TeilnahmeverlaufID;
 
             if (EvaluateZahlungsbedingung(rechnungsArt, zbs, tnItem) is { } zb) {
                 newInvoice.ZahlungsbedingungID = zb.ID;
-                if (zb.Zahlungsweise == (int)RechnungZahlweisen.Bankeinzug) {
+                if (zb.Zahlungsweise == (int)Zahlarten.Lastschrift) {
                     var tnID = await context.Teilnahmeverlauf
                                             .Where(x => x.ID == tnItem.OriginalItem.TeilnahmeverlaufID)
                                             .Select(x => x.TeilnehmerID!.Value)
@@ -127,16 +127,16 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 
                 // A position matches at most one product. The products are checked in the order
                 // MAE, VZ, FK, MKP, and the first match sets the account and cost centre.
-                if (this.IsProductPosition(tplPosition, this.Auftrag.AghProduktMae)) {
+                if (this.IsProductPosition(tplPosition, Auftrag.AghProduktMae)) {
                     this.ApplyMaeData(tnItem, position, maeAus, maeKst);
                 }
-                else if (this.IsProductPosition(tplPosition, this.Auftrag.AghProduktVz)) {
+                else if (this.IsProductPosition(tplPosition, Auftrag.AghProduktVz)) {
                     this.ApplyVzData(tnItem, position, verAus, verKst);
                 }
-                else if (this.IsProductPosition(tplPosition, this.Auftrag.AghProduktFk)) {
+                else if (this.IsProductPosition(tplPosition, Auftrag.AghProduktFk)) {
                     this.ApplyFkData(tnItem, position, fakAus, fakKst);
                 }
-                else if (this.IsProductPosition(tplPosition, this.Auftrag.AghProduktMkp)) {
+                else if (this.IsProductPosition(tplPosition, Auftrag.AghProduktMkp)) {
                     this.ApplyMkpData(tnItem, position, mkpAus, mkpKst);
                 }
 
@@ -213,7 +213,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
             // Every participant gets a timestamp and processing type, even when no invoice was
             // kept for them.
             tnItem.OriginalItem.VerarbeitungZeit = DateTime.Now;
-            tnItem.OriginalItem.VerarbeitungTyp  = (int)TeilhmaerVerarbeitungsArten.Rechnung;
+            tnItem.OriginalItem.VerarbeitungTyp  = (int)AghVerarbeitungstyp.InvoiceGenerated;
         }
 
         return erzeugteRechnungen;
