@@ -7,6 +7,8 @@ using AghAbrechnungen = Priletra.life.data.EntityClasses.AghAbrechnungen;
 using Referenznummern = Priletra.life.data.EntityClasses.Referenznummern;
 using Rechnungspositionen = Priletra.life.data.EntityClasses.Rechnungspositionen;
 using FirmenAdressen = Priletra.life.data.EntityClasses.FirmenAdressen;
+using Auftraege = Priletra.life.data.EntityClasses.Auftraege;
+using Wirtschaftsjahre = Priletra.life.data.EntityClasses.Wirtschaftsjahre;
 
 namespace Priletra.life.Content.Auftrag.Agh;
 

@@ -143,7 +143,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 if (position.Anzahl is not null && position.Einzelpreis is not null) {
                     // Price is quantity times unit price, computed in double and rounded to a
                     // financial amount. For example, 3 × 12.50 gives 37.50.
-                    position.Preis = Extensions.RoundFinancial((decimal)(position.Anzahl.Value * (double)position.Einzelpreis.Value));
+                    position.Preis = Faktura.Extensions.RoundFinancial((decimal)(position.Anzahl.Value * (double)position.Einzelpreis.Value));
                 }
 
                 // Positions whose price comes out as exactly zero are left off the invoice. A
