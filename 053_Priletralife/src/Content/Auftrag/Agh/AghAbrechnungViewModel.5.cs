@@ -7,13 +7,15 @@ using AghAbrechnungen = Priletra.life.data.EntityClasses.AghAbrechnungen;
 using Referenznummern = Priletra.life.data.EntityClasses.Referenznummern;
 using Rechnungspositionen = Priletra.life.data.EntityClasses.Rechnungspositionen;
 using FirmenAdressen = Priletra.life.data.EntityClasses.FirmenAdressen;
+using Auftraege = Priletra.life.data.EntityClasses.Auftraege;
+using Wirtschaftsjahre = Priletra.life.data.EntityClasses.Wirtschaftsjahre;
 
 namespace Priletra.life.Content.Auftrag.Agh;
 
 public partial class AghAbrechnungViewModel : 
     SingleDbDataItemViewModel<AghAbrechnungen>
 {
-    private async Task<InvoiceViewModel?> CreateConsolidatedInvoiceAsync()
+    private async Task<InvoiceViewModel?> CreateConsolidatedInvoiceAsync(Auftraege Auftrag, AghAbrechnungen Abrechnung, AghAbrechnungenTnViewModel[] Tn, List<SimpleVAT> Mehrwertsteuerbeträge, Wirtschaftsjahre Wirtschaftsjahr, ExecuteTemplateDialogViewModel Settings)
     {
         var auftrag = Auftrag;
 
@@ -184,7 +186,7 @@ public partial class AghAbrechnungViewModel :
                 .Where(r =>
                     r.FirmaID.HasValue    
                     && r.FirmaID == auftragDebitor.DebitorID
-                    && r.Art.EnumID == (int)ReferenznummerArten.SammelkontoInDebitorenbuchhaltung 
+                    && r.Art.EnumID == (int)RefNrArten.SammelkontoInDebitorenbuchhaltung 
                     && !r.TechDaten.Geloescht)
                 .Select(r => r.Wert).FirstOrDefaultAsync();
 
