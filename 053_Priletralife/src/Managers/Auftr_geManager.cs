@@ -572,6 +572,18 @@ namespace Priletra.life.Managers
             } // using
         }
 
+        /// <summary>The order type of a participation's order.</summary>
+        public static async Task<AuftraegeTypen> GetAuftragstypOfTeilnahmeAsync(Int32 tnvId)
+        {
+            await using var db = ConnectionManager.NewDataContext(nameof(GetAuftragstypOfTeilnahmeAsync));
+            return await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.ID == tnvId).Select(x => x.Auftrag.Typ).SingleOrDefaultAsync();
+        }
+
+        /// <summary>A contingent's label: its reason, else the order type's short name with its product or period.</summary>
+        public static String GetKontingentBezeichnung(Priletra.life.data.EntityClasses.Kontingente kontingent, AuftraegeTypen typ)
+            => !String.IsNullOrWhiteSpace(kontingent.Grund) ? kontingent.Grund
+                : $"{typ.Kuerzel}-Kontingent {kontingent.Produkt?.Kurzbezeichnung ?? kontingent.Produkt?.Bezeichnung ?? kontingent.Zeitraum?.ToString()}".TrimEnd();
+
         public static Boolean IsAuftragstyp(AuftraegeTypen typ, params Auftragstyp[] projectTypeValues)
         {
             return projectTypeValues

@@ -37,6 +37,21 @@ namespace Priletra.life.Managers
                 Leistung.Eigenschaften = NewValue;
         }
 
+        /// <summary>
+        /// The contingents of a participation (no place capacities, not deleted) and, with
+        /// includeOrder, those of its order; contingents already bound to a group other than
+        /// gruppeId are left out.
+        /// </summary>
+        public static async Task<Priletra.life.data.EntityClasses.Kontingente[]> GetKontigenteAsync(int tnvId, bool includeOrder, int? gruppeId)
+        {
+            await using var db = ConnectionManager.NewDataContext(nameof(GetKontigenteAsync));
+            var auftragId = includeOrder ? (await db.Teilnahmeverlauf.AsNoTracking().SingleAsync(x => x.ID == tnvId)).AuftragID : null;
+            var bound = db.Leistungen.Where(x => x.TeilnahmeverlaufID == tnvId && x.Quelle == (int)LeistungserfassungQuellen.Kontingent && x.ID != gruppeId && x.TechDaten.Geloescht == false).Select(x => x.QuelleID);
+            return await db.Kontingente.AsNoTracking().Include(x => x.Produkt)
+                .Where(x => (x.TeilnahmeID == tnvId || auftragId != null && x.AuftragID == auftragId) && x.AnzahlEinheit != 2 && x.TechDaten.Geloescht == false && !bound.Contains(x.ID))
+                .ToArrayAsync();
+        }
+
         #region Constants
 
         internal static readonly string[] SozPädRoleNames = new[]

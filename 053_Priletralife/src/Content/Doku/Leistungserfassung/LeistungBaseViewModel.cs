@@ -1088,7 +1088,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             // must then carry a Teilnahmeverlauf.
             var TeilnahmeverlaufId = OriginalItem == null ? Parameters.Teilnahmeverlauf!.ID : OriginalItem.TeilnahmeverlaufID!.Value;
 
-            var OrderType = Teilnahme?.Auftrag?.FkTyp! ?? (await ConnectionManager.OrdersRepository.GetOrderTypeAsync(TeilnahmeverlaufId)).Item2; // Nur der Auftragstyp
+            var OrderType = Teilnahme?.Auftrag?.Typ ?? await AufträgeManager.GetAuftragstypOfTeilnahmeAsync(TeilnahmeverlaufId); // Nur der Auftragstyp
 
             // Without an order type no contingent labels can be built, so no automatic groups are
             // added.

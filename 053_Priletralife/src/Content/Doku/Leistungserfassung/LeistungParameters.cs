@@ -37,5 +37,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung {
 		public Produkte Product { get; set; }
 
 		public Auftraege Order { get; set; }
+
+		public Teilnahmeverlauf Teilnahmeverlauf { get; set; }
 	}
 }

@@ -5,6 +5,7 @@ using DevExpress.Mvvm.Xpf;
 using DevExpress.Xpf.Bars;
 using DevExpress.XtraScheduler;
 using Microsoft.EntityFrameworkCore;
+using Raldero.Infrastructure;
 using Raldero.Infrastructure.BaseClasses;
 using Raldero.Components.Commands;
 using Raldero.Components.Dialogs;
@@ -200,6 +201,288 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             }
         }
 
+
+        /// <summary>
+        /// Builds the participant's quota rows in the given context and returns true if anything
+        /// was created or relinked. Nothing is saved here; the caller owns the context and the
+        /// save.
+        /// </summary>
+        private bool HandleContingents(QlDataContext db, AsaFlexLeistungGroupEditViewModel editItem)
+        {
+            //Prüfen, ob eine neue Teilnahmehistorie für die Kontingente angelegt wirden muss
+
+            AsaFlexTnKontingentGroupViewModel rootItem = editItem.Leistung;
+
+            bool UebungAngelegt = false;
+            List<ZeitraumType> contRangesToDelete = new List<ZeitraumType>();
+            if (editItem.IsEdit)
+            {
+                //Prüfen, ob sich der Zeitraum ändert und Kontingente gelöscht werden müssen
+                ZeitraumType currentRange = rootItem.Zeitraum;
+                ZeitraumType initialRange = rootItem.OriginalItem.Zeitraum;
+                if (currentRange != initialRange)
+                {
+                    // If the old and new ranges do not overlap, the whole old range is marked for
+                    // removal. Otherwise only the month-aligned part cut off at the front or back
+                    // is marked.
+                    if (!currentRange.Intersect(initialRange))
+                    {
+                        contRangesToDelete.Add(initialRange);
+                    }
+                    else
+                    {
+                        var curVon = DateTimeHelper.FirstDayInMonth(currentRange.Von.Value);
+                        var origVon = DateTimeHelper.FirstDayInMonth(initialRange.Von.Value);
+                        if (curVon > origVon)
+                        {
+                            contRangesToDelete.Add(new ZeitraumType(origVon, curVon.AddDays(-1)));
+                        }
+
+                        var curBis = DateTimeHelper.FirstDayInMonth(currentRange.Bis.Value);
+                        var origBis = DateTimeHelper.FirstDayInMonth(initialRange.Bis.Value);
+
+                        if (curBis < origBis)
+                        {
+                            contRangesToDelete.Add(new ZeitraumType(origVon, curVon.AddDays(-1)));
+                        }
+                    }
+                }
+            }
+
+            //Teilnehmerkontingente anlegen
+            //Kontingentzeitraum ggf in Monatsstücke aufteilen
+
+            ZeitraumType KontZeitraum = rootItem.Zeitraum;
+            int monate = KontZeitraum.GetTotalMonths();
+            Managers.LeistungenManager lm = Managers.LeistungenManager.Instance;
+            List<Leistungen> dbDatesToCreate = new List<Leistungen>(monate + 1);
+
+            bool IsSbb = rootItem.IsSbb;
+            bool IsUb = rootItem.IsUb;
+
+            Raldero.Types.Enums.AufwandEinheiten KontingentEinheit = rootItem.DauerEinheit;
+            double? KontingentDauer = rootItem.DauerWert;
+
+            // TeilnahmeverlaufId must have a value here, or .Value throws.
+            int TnId = rootItem.SelectedTnId.Value;
+            // The async manager calls run synchronously, so this method blocks its thread until
+            // each lookup or creation completes.
+            var existingKontingente = AsyncHelper.RunSync(() =>
+            {
+                if (IsUb)
+                {
+                    return lm.GetTnUbKontingenteAsync(TnId);
+                }
+                if (IsSbb)
+                {
+                    return lm.GetTnSbbKontingenteAsync(TnId);
+                }
+                return lm.GetTnSufKontingenteAsync(TnId);
+            });
+            // Only quotas with the same CoSachId are considered. Those matched to a new month
+            // below are removed from this list, so that whatever is left over counts as orphaned.
+            var existingConts = existingKontingente
+                .Where(x => x.CoSachId == rootItem.CoSachId)
+                .ToList();
+
+            if (rootItem.OriginalItem.ID != 0)
+            {
+                //Erstkontingent! Wir brauchen noch eins
+                AsaFlexTnKontingentViewModel cont;
+                if (IsUb)
+                {
+                    cont = AsyncHelper.RunSync(() => lm.CreateEmawTnUbKontingentAsync(TnId));
+                }
+                else if (IsSbb)
+                {
+                    cont = AsyncHelper.RunSync(() => lm.CreateEmawTnSbbKontingentAsync(TnId));
+                }
+                else
+                {
+                    cont = AsyncHelper.RunSync(() => lm.CreateEmawTnSufKontingentAsync(TnId));
+                }
+                cont.CoSachId = rootItem.OriginalItem.CoSachId;
+                cont.Zeitraum = KontZeitraum;
+                cont.Bezeichnung = rootItem.Bezeichnung;
+                cont.DauerEinheit = KontingentEinheit;
+                cont.DauerWert = KontingentDauer;
+                if (!IsUb)
+                {
+                    //Für alle anderen Typen wird die Anzahl der Monate des Zeitraums verwendet
+                    cont.LbrAnzahlAbs = KontZeitraum.GetTotalMonths();
+                }
+                cont.State = ContingentState.Active;
+                cont.Bemerkungen = rootItem.Bemerkungen;
+                if (editItem.Leistung.InitialSaveAction == InitialSaveAction.SendLater)
+                    cont.HasPendingKontingentChanges = true;
+
+                cont.AcceptValues();
+                dbDatesToCreate.Add(cont.OriginalItem);
+
+                //Leistung Originalzustand überschreiben (Datenbankzustand)
+                rootItem.RestoreOriginalValues();
+                rootItem.State = ContingentState.Storniert | ContingentState.Dublette;
+                rootItem.OriginalLeistungId = rootItem.Id;
+            }
+
+            // The range is split into one quota per month. Month 0 starts on the real start day;
+            // later months start on the first day of the month. For example, a start on 15 Mar
+            // gives 15 Mar–31 Mar, then 1 Apr–30 Apr, and so on. Each end is the last day of its
+            // month unless the overall end lies before that month's start. If monate is 0, no
+            // monthly rows are created.
+            for (int monat = 0; monat < monate; monat++)
+            {
+                DateTime from = (monat == 0) ? KontZeitraum.Von.Value : DateTimeHelper.FirstDayInMonth(KontZeitraum.Von.Value);
+                var von = from.AddMonths(monat);
+                var bis = DateTimeHelper.FirstDayInMonth(von).AddMonths(1).AddDays(-1);
+                if (KontZeitraum.Bis.Value < von) { bis = KontZeitraum.Bis.Value; }
+
+                ZeitraumType KontingentZeitraum = new ZeitraumType(von, bis);
+
+                AsaFlexTnKontingentViewModel newcont;
+                if (IsUb)
+                {
+                    newcont = AsyncHelper.RunSync(() => lm.CreateTnUbKontingentAsync(TnId));
+                }
+                else if (IsSbb)
+                {
+                    newcont = AsyncHelper.RunSync(() => lm.CreateTnSbbKontingentAsync(TnId));
+                }
+                else
+                {
+                    newcont = AsyncHelper.RunSync(() => lm.CreateTnSufKontingentAsync(TnId));
+                }
+
+                newcont.CoSachId = rootItem.CoSachId;
+                newcont.Zeitraum = KontingentZeitraum;
+                newcont.EreignisIdInitial = null;
+                newcont.DauerEinheit = KontingentEinheit;
+                newcont.Bezeichnung = AsaHelper.GenerateTnContingentName(KontingentZeitraum);
+                // UB quotas split the total evenly, e.g. 12 over 4 months gives 3 per month. All
+                // other types repeat the full value in every month.
+                newcont.DauerWert = IsUb ? KontingentDauer / monate : KontingentDauer;
+                newcont.State = ContingentState.Active;
+                if (editItem.Leistung.InitialSaveAction == InitialSaveAction.SendLater)
+                    newcont.HasPendingKontingentChanges = true;
+
+                newcont.AcceptValues();
+                dbDatesToCreate.Add(newcont.OriginalItem);
+
+                // Existing config quotas with exactly this month's range are replaced by the new
+                // row and point to it via OriginalLeistung.
+                var notinc = existingKontingente.Where(x => x.Zeitraum == KontingentZeitraum && x.Art == Leistungsart.LeistungsrunConfig).ToArray();
+                if (notinc.Any())
+                {
+                    UebungAngelegt = true;
+                    foreach (var b in notinc)
+                    {
+                        existingConts.Remove(b);
+                    }
+
+                    //Bestehende Kontingente desselben Zeitraums holen und auf das neue Kontingent verweisen lassen
+
+                    var ids = notinc.Select(x => x.Id).ToArray();
+
+                    foreach (Leistungen lstg in db.Leistungen.Where(x => ids.Contains(x.ID)))
+                    {
+                        //Nicht annehmbare Status nehmen wir ausdrücklich vom Stornieren aus!
+                        if (lstg.Status == null || !AsaHelper.NotAcceptableStatus.Contains(lstg.Status.Value))
+                        {
+                            lstg.Status = ContingentState.Storniert | ContingentState.Dublette;
+                        }
+                        lstg.OriginalLeistung = newcont.OriginalItem;
+                        lstg.TechDaten.GeaendertDatum = DateTime.Now;
+                        lstg.TechDaten.GeaendertUser = "SYS";
+                    }
+                }
+            }
+
+            //Verwaiste Kontingente durch technische Kontingente ersetzen
+            if (existingConts.Any())
+            {
+                // Quotas left unmatched that have no original and are not training runs are
+                // replaced by a cancelled technical quota of zero duration covering their range.
+                var orphans = existingConts.Where(x => !x.OriginalLeistungId.HasValue && x.Art != Leistungsart.Trainingsrun).ToArray();
+                foreach (var cont in orphans)
+                {
+                    ZeitraumType contZeitraum = new ZeitraumType(cont.Zeitraum);
+
+                    AsaFlexTnKontingentViewModel techCont;
+                    if (IsUb)
+                    {
+                        techCont = AsyncHelper.RunSync(() => lm.CreateTnUbKontingentAsync(TnId));
+                    }
+                    else if (IsSbb)
+                    {
+                        techCont = AsyncHelper.RunSync(() => lm.CreateTnSbbKontingentAsync(TnId));
+                    }
+                    else
+                    {
+                        techCont = AsyncHelper.RunSync(() => lm.CreateTnSufKontingentAsync(TnId));
+                    }
+
+                    techCont.CoSachId = rootItem.CoSachId;
+                    techCont.Zeitraum = contZeitraum;
+                    techCont.EreignisIdInitial = null;
+                    techCont.DauerEinheit = KontingentEinheit;
+                    techCont.Bezeichnung = AsaHelper.GenerateTnContingentName(contZeitraum);
+                    techCont.DauerWert = 0.0;
+                    techCont.State = ContingentState.Storniert | ContingentState.Technisch;
+                    if (editItem.Leistung.InitialSaveAction != InitialSaveAction.SendLater)
+                        techCont.HasPendingKontingentChanges = false;
+
+                    techCont.AcceptValues();
+                    dbDatesToCreate.Add(techCont.OriginalItem);
+
+                    // The orphan and every row that points to it are all redirected to the
+                    // technical quota.
+                    foreach (Leistungen curCont in db.Leistungen.Where(x => x.ID == cont.Id || x.OriginalLeistungId == cont.Id).OrderByDescending(x => x.ID).ToArray())
+                    {
+                        UebungAngelegt = true;
+                        if (!curCont.Status.HasValue || !AsaHelper.NotAcceptableStatus.Contains(curCont.Status.Value))
+                        {
+                            curCont.Status = ContingentState.Storniert | ContingentState.Dublette;
+                        }
+                        curCont.OriginalLeistung = techCont.OriginalItem;
+                        curCont.TechDaten.GeaendertDatum = DateTime.Now;
+                        curCont.TechDaten.GeaendertUser = "SYS";
+                    }
+                }
+            }
+
+            // New rows are added only after all relinking, so the query loops above never see
+            // them.
+            foreach (Leistungen item in dbDatesToCreate)
+            {
+                db.Leistungen.AddObject(item);
+            }
+            // True if any row was relinked or any new row was queued.
+            UebungAngelegt = UebungAngelegt || dbDatesToCreate.Any();
+            return UebungAngelegt;
+        }
+
+        /// <summary>
+        /// Copies the selected services into the documentation of the participants chosen in the
+        /// selection dialog, without their group; all copies are saved together.
+        /// </summary>
+        private void StartCopySelectedItemsToTn()
+        {
+            var Items = SelectedItems.ToArray();
+            Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Tn auswählen (Liste gem. Personenfilter)", async x =>
+            {
+                await using var db = ConnectionManager.NewDataContext(nameof(StartCopySelectedItemsToTn));
+                foreach (var Tn in x)
+                    foreach (var Item in Items)
+                    {
+                        var Copy = new Leistungen();
+                        Item.WriteValues(Copy);
+                        Copy.TeilnahmeverlaufID = Tn.TvID;
+                        Copy.GruppeId = null;
+                        db.Leistungen.Add(Copy);
+                    }
+                await db.SaveChangesAsync();
+            }, 0, new[] { LoadParameters.Tn.ID }, new Teilnahmestatus[1]);
+        }
 
         #region Process Invoice
         private void StartProcessInvoices()
@@ -532,8 +815,8 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         /// </summary>
         protected IQueryable<Leistungen> GetLeistungenQuery(QlDataContext db, IEnumerable<int> tnIds, DateTime? start, DateTime? end) =>
             db.Leistungen.AsNoTracking().Include(x => x.Teilnahmeverlauf)
-                .Where(a => a.TeilnahmeverlaufID != null && tnIds.Contains(a.TeilnahmeverlaufID.Value) && a.Dauer.Von != null
-                            && a.Dauer.Von >= (start == null ? a.Teilnahmeverlauf!.Zeitraum.Von : start)
+                .Where(a => a.TeilnahmeverlaufID != null && tnIds.Contains(a.TeilnahmeverlaufID.Value) && a.Zeitraum.Von != null
+                            && a.Zeitraum.Von >= (start == null ? a.Teilnahmeverlauf!.Zeitraum.Von : start)
                             && a.Dauer.Von <= (end == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : end));
 
         public Teilnahmeverlauf? Tn => LoadParameters?.Tn;
