@@ -26,6 +26,10 @@ namespace Priletra.life.Content.Auftrag.Asa
 
         public const int UeFaktor = 45;
 
+        /// <summary>eM@w event kinds of an AsA report of support hours and of the agency's answer to it.</summary>
+        public const string MeldungLeistungsstundenType = "AsAMeldungBegleitungsstunden";
+        public const string ReaktionAufMeldungLeistungsstundenType = "AsAZustimmungMeldungBegleitungsstunden";
+
         /// <summary>
         /// Expects "number: dd.MM.yyyy - dd.MM.yyyy"; each date group takes exactly ten digits or
         /// dots, so single-digit days or months fail.

@@ -512,7 +512,7 @@ public abstract class AsaFlexProductBaseViewModel :
     internal async Task<(Leistungen[], PersonenBase[], Leistungen[], Ereignisse[])> LoadLeistungenAsync(QlDataContext db, DateTime? filterFrom, DateTime? filterTo)
     {
         
-        var list = await db.ProducteList.ToArrayAsync().ConfigureAwait(false);
+        var list = await db.Produkte.AsNoTracking().ToArrayAsync().ConfigureAwait(false);
         Produkte = list.Select(x => new ProduktViewModel(x)).ToArray();
 
         // The ids of every product except the current one. Services of other products are loaded
@@ -520,14 +520,13 @@ public abstract class AsaFlexProductBaseViewModel :
         // month.
         var filteredIds = list.Where(x => x.ID != ProductId).Select(x => (int?)x.ID).ToArray();
 
-        var loadedLeistungen = (await db.LeistungenList
+        var loadedLeistungen = (await db.Leistungen.AsNoTracking()
                 .Where(x => x.Teilnahmeverlauf.AuftragID == SpecificParent.Tnv.AuftragID
                             && x.Teilnahmeverlauf.AuftragID != null
                             && x.Teilnahmeverlauf.ID == SpecificParent.Tnv.ID
                             && (x.ProduktId == null || x.ProduktId == ProductId || filteredIds.Contains(x.ProduktId))
                             && (x.Zeitraum == null || filterFrom == null || (x.Zeitraum.Bis >= filterFrom && x.Zeitraum.Von <= filterTo)))
-                .Include(x => x.Teilnehmer.Person)
-                .Include(x => x.Mitarbeiter.Person)
+                .Include(x => x.Teilnahmeverlauf)
                 .ToArrayAsync().ConfigureAwait(false))
             .Where(x => x.Art != (int)Leistungsart.TeilnahmebezogenesKontingent
                         && (x.ProduktId == null || x.ProduktId == ProductId || x.Zeitraum.IsOneMonth() == false))
@@ -535,8 +534,7 @@ public abstract class AsaFlexProductBaseViewModel :
 
         // Services from the funding agency's hour reports are frozen before their source fields
         // are cleared in UpdateLeistungenView.
-        var frozenEntries = await Freeze(
-            db,
+        var frozenEntries = await LeistungenManager.Instance.GetFrozenTnItemsAsync(
             loadedLeistungen.Where(x => x.Quelle == (int)LeistungQuelle.BaStunden).ToArray());
 
         var ereignisIds = loadedLeistungen.Where(x =>
@@ -546,7 +544,7 @@ public abstract class AsaFlexProductBaseViewModel :
         // If there are event ids, all events of both report types are loaded rather than only the
         // listed ids, and they are matched in memory later.
         var ereignisse = ereignisIds.Any()
-            ? await db.EreignisseList.Where(x => x.EreignisArt == AsaHelper.MeldungLeistungsstundenType
+            ? await db.Ereignisse.AsNoTracking().Where(x => x.EreignisArt == AsaHelper.MeldungLeistungsstundenType
                                                  || x.EreignisArt == AsaHelper.ReaktionAufMeldungLeistungsstundenType)
                 .ToArrayAsync().ConfigureAwait(false)
             : [];
@@ -556,7 +554,7 @@ public abstract class AsaFlexProductBaseViewModel :
         var mitarbeiterIds = loadedLeistungen.Where(x => x.Art == (int)Leistungsart.Fremdzeit || x.Art == (int)Leistungsart.TeilnahmebezogenesKontingent || x.Zeitraum.IsOneMonth()).Where(x => x.PersonID.HasValue).Select(x => x.PersonID!.Value).Distinct().ToArray();
         var teilnehmerIds = loadedLeistungen.Where(x => x.Art != (int)Leistungsart.Fremdzeit && x.Art != (int)Leistungsart.TeilnahmebezogenesKontingent && x.Zeitraum.IsOneMonth() == false && x.Teilnahmeverlauf.TeilnehmerID.HasValue).Select(x => x.Teilnahmeverlauf.TeilnehmerID!.Value).Distinct().ToArray();
         
-        var persons = await db.PersonenBaseWithoutLeistungen.GetViewListGeneric<PersonenBase, PersonenBase>(x => (mitarbeiterIds.Contains(x.ID) || teilnehmerIds.Contains(x.ID))).ToArrayAsync().ConfigureAwait(false);
+        var persons = await db.PersonenBase.AsNoTracking().Where(x => (mitarbeiterIds.Contains(x.ID) || teilnehmerIds.Contains(x.ID))).ToArrayAsync().ConfigureAwait(false);
 
         return (loadedLeistungen, persons, frozenEntries, ereignisse);
 
@@ -837,7 +835,7 @@ public abstract class AsaFlexProductBaseViewModel :
         var leistungserbringer = LeistungserbringerId.HasValue ? Persons?.SingleOrDefault(x => x.ID == (int)LeistungserbringerId) : null;
         var teilnehmer = TeilnehmerId.HasValue ? Persons?.SingleOrDefault(x => x.ID == (int)TeilnehmerId) : null;
 
-        var param = new LeistungParameters(isReadOnlyTimespan, stundensatz, leistungserbringer, teilnehmer);
+        var param = new LeistungParameters(isReadOnlyTimespan, stundensatz, leistungserbringer, teilnehmer, TeilnehmerId);
 
         return param;
     }

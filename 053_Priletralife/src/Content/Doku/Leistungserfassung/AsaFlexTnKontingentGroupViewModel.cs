@@ -16,7 +16,7 @@ public class AsaFlexTnKontingentGroupViewModel
     /// Deltas is required, while leistungen may be null, in which case Leistungen stays unset until
     /// SetLeistungen is called.
     /// </summary>
-    public AsaFlexTnKontingentGroupViewModel(Leistungen orignialItem, LeistungParameters settings, AsaFlexTnKontingentDeltaViewModel[] deltas, AsaFlexLeistungPersonViewModel[] leistungen)
+    public AsaFlexTnKontingentGroupViewModel(Leistungen orignialItem, LeistungParameters settings, AsaFlexTnKontingentDeltaViewModel[] deltas, AsaFlexLeistungPersonViewModel[] leistungen = null)
         : base(orignialItem, settings)
     {
         Deltas = new ObservableCollection<AsaFlexTnKontingentDeltaViewModel>(deltas);

@@ -817,7 +817,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             db.Leistungen.AsNoTracking().Include(x => x.Teilnahmeverlauf)
                 .Where(a => a.TeilnahmeverlaufID != null && tnIds.Contains(a.TeilnahmeverlaufID.Value) && a.Zeitraum.Von != null
                             && a.Zeitraum.Von >= (start == null ? a.Teilnahmeverlauf!.Zeitraum.Von : start)
-                            && a.Dauer.Von <= (end == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : end));
+                            && a.Zeitraum.Von <= (end == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : end));
 
         public Teilnahmeverlauf? Tn => LoadParameters?.Tn;
 
@@ -866,7 +866,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         #endregion
         #region Action-methods
 
-        public void StartAdd(TViewModel SelectedItem, Leistungsart type, TViewModel template = null, bool CanEditDate = false)
+        public void StartAdd(TViewModel SelectedItem, Leistungsart type, TViewModel template = null, bool CanEditDate = false, bool hasDefaultZeitraum = false)
         {
             var ac = SelectedItem?.Teilnahme?.AuftragID;
 
@@ -907,6 +907,10 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 NewItem.SelectedTnId = Tn.ID;
                 NewItem.Leistungsempfänger = Tn.Teilnehmer;
             }
+
+            // A default period is the participation's own.
+            if (hasDefaultZeitraum && Tn != null)
+                NewItem.Zeitraum = new ZeitraumType(Tn.Zeitraum);
 
             EditByDialog(GetDialogTitle(type, true), NewItem, null, null, CanEditDate);
         }
