@@ -70,7 +70,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
     public int? SelectedProductId
     {
         get => GetValue<int?>();
-        set => SetValue(value, onChanged: OnSelectedProductIdChanged);
+        set => SetValue(value, OnSelectedProductIdChanged);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
             // Only new entries without a template get minutes as the duration unit; entries from a
             // template keep the template's.
             if (template == null)
-                x.Dauer.Einheit = (int?)Dauereinheit.Minuten;
+                x.Dauer.Einheit = (int?)ZeitraumEinheiten.Minuten;
         });
 
         switch (Type)
@@ -692,7 +692,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
     {
         if (UseProductProjectFilter)
         {
-            if (!SelectedProductId.HasValue && AuftragContainer is { HasAuftrag: true, AktivAuftrag.ProdukteID: not null })
+            if (!SelectedProductId.HasValue && AuftragContainer.AktivAuftrag?.ProdukteID != null)
             {
                 var prod = AuftragContainer.AktivAuftrag.ProdukteID.Value;
                 SetValue<int?>(prod, nameof(SelectedProductId));
