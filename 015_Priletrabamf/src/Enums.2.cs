@@ -234,6 +234,22 @@ public enum BamfKursarten
     [ZugelasseneKursbeginn("15.05.2025", null, "15.02.2025", null, ErrorMessage = "Ein Wiederholerkurs für den Geringliteralisiertenkurs mit Beginn vor dem 15.05.2025 ist unzulässig.")]
     [ZugelasseneKursabschnitte(16, 16, 16)]
     WiederholerkursGeringliteralisiert = 24,
+
+    [Display(Name = "Sprachkurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Sprachkurs = 25,
+
+    [Display(Name = "Kompaktkurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Kompaktkurs = 26,
+
+    [Display(Name = "Gesellschaftsorientierungskurs")]
+    [ZugelasseneKursabschnitte(18, 18, 18)]
+    Gesellschaftsorientierungskurs = 27,
+
+    [Display(Name = "Kinderbetreuungskurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Kinderbetreuungskurs = 28,
 }
 
 /// <summary>

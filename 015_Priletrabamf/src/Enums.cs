@@ -151,6 +151,12 @@ namespace Raldero.bamf.inge
         IntensivkursAbschnitt4 = 15,
         [Display(Name = "Wiederholerkursabschnitt",ShortName = "Wk", Description = "Wiederholerabschnitt")]
         WiederholerkursWiederholerkursabschnitt = 16,
+        [Display(Name = "Verfestigung Oral Skills",ShortName = "VO", Description = "Verfestigung mündlich")]
+        keine_VerfestigungOralSkills = 19,
+        [Display(Name = "Verfestigung Schriftlichkeit",ShortName = "VS", Description = "Verfestigung schriftlich")]
+        keine_VerfestigungSchriftlkichkeit = 20,
+        [Display(Name = "Intensivwiederholung",ShortName = "IW", Description = "Intensivwiederholung")]
+        Intensivwiederholung = 21,
 
     }
 
@@ -218,6 +224,15 @@ namespace Raldero.bamf.inge
         [Display(Name = "Wiederholerkursabschnitt")]
         [Description("Wiederholerkursabschnitt")]
         WiederholerkursWiederholerkursabschnitt = 16,
+        [Display(Name = "Verfestigung Oral Skills")]
+        [Description("Verfestigung Oral Skills")]
+        keine_VerfestigungOralSkills = 19,
+        [Display(Name = "Verfestigung Schriftlichkeit")]
+        [Description("Verfestigung Schriftlichkeit")]
+        keine_VerfestigungSchriftlkichkeit = 20,
+        [Display(Name = "Intensivwiederholung")]
+        [Description("Intensivwiederholung")]
+        Intensivwiederholung = 21,
 
     }
 

@@ -296,7 +296,7 @@ namespace Priletra.life
 
 			ThreadHelper.BeginAsyncThenDispatcher(
 			// Worker Threads
-				SendBamfMessageAsync,
+				(Func<object, object>)SendBamfMessageAsync,
 			// MainThread Completed
 				Result =>
 				{
@@ -336,7 +336,7 @@ namespace Priletra.life
 					}
 				},
 			// Arguments
-				[Verfahren, IsRefreshAsync, OriginalTransaction, TnData.ID, ViewModel]
+				new object[] { Verfahren, IsRefreshAsync, OriginalTransaction, TnData.ID, ViewModel }
 			);
 		}
 

@@ -77,7 +77,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         var Kursart = (Raldero.bamf.inge.BamfKursarten)Auftrag.InGeDaten.Kursart.Value;
         // The test environment uses 1 Feb 2025 as the start date instead of 1 May 2025.
         var dateAuftrag_nach_2025 = new DateTime(2025, useTest ? 2 : 5, 1);
-        if (Kursart is Raldero.bamf.inge.BamfKursarten.einstufungstest or Raldero.bamf.inge.BamfKursarten.einstufungstest_digital)
+        if (Kursart is Raldero.bamf.inge.BamfKursarten.Geringliteralisiertenkurs or Raldero.bamf.inge.BamfKursarten.WiederholerkursGeringliteralisiert)
         {
             // Earliest allowed course start is 14 days after that date, e.g. 1 May + 14 gives 15
             // May 2025.
@@ -135,7 +135,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
         verlauf.verlauf.abschnittPlanung = Abschnitte;
 
-        if (Kursart == Raldero.bamf.inge.BamfKursarten.JoCo)
+        if (Kursart == Raldero.bamf.inge.BamfKursarten.Zweitschriftlernerkurs)
         {
             var spezial = new[] { Raldero.bamf.inge.BamfKursabschnitte.keine_VerfestigungOralSkills, Raldero.bamf.inge.BamfKursabschnitte.keine_VerfestigungSchriftlkichkeit, Raldero.bamf.inge.BamfKursabschnitte.Intensivwiederholung };
             // The test environment moves this cut-off from 1 May to 1 Jan 2019.

@@ -54,17 +54,17 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         },
         KursartenMin14Tn =
         {
-            BamfKursarten.Alphabetisierungskurs,
+            BamfKursarten.IntegrationskursMitAlphabetisierung,
             BamfKursarten.Gesellschaftsorientierungskurs,
             BamfKursarten.Kinderbetreuungskurs,
-            BamfKursarten.Integrationskurs
+            BamfKursarten.AllgemeinerIntegrationskurs
         };
 
     private static readonly BamfKursarten[] KompAsKursarten =
     {
-        BamfKursarten.Integrationskurs,
-        BamfKursarten.Alphabetisierungskurs,
-        BamfKursarten.Intensivintegrationskurs,
+        BamfKursarten.AllgemeinerIntegrationskurs,
+        BamfKursarten.IntegrationskursMitAlphabetisierung,
+        BamfKursarten.Intensivkurs,
         BamfKursarten.Gesellschaftsorientierungskurs
     };
 
