@@ -394,3 +394,27 @@ public enum BamfKursplanStornoGründe
     [Display(Name="Kurs wird nicht durchgeführt")]
     Versehentlich = 1352,
 }
+
+/// <summary>
+/// Course days per week reported with a section's billing (anzahlKurstageProWoche).
+/// </summary>
+public enum BamfKurstageProWoche
+{
+    [Display(Name = "bis zu drei Kurstage pro Woche")]
+    LinksDreiStundenUnterrichtsZeitUprechtstDreiStundenBerufsbezogeneDeutschsprachfoerderung = 1,
+
+    [Display(Name = "vier Kurstage pro Woche")]
+    LinksDreiStundenUnterrichtsZeitUprechtsVierOderFuenfUnterrichtseinheitenBerufsbezogeneDeutschsprachfoerderung = 2,
+
+    [Display(Name = "fünf und mehr Kurstage pro Woche")]
+    LinksFuenfStundenUnterrichtsZeitUprechtstDreiStundenBerufsbezogeneDeutschsprachfoerderung = 3,
+}
+
+/// <summary>
+/// Course form sent in a plan (angabeKursform); a course without one counts as Präsenz.
+/// </summary>
+public enum BamfKursausprägungen
+{
+    [Display(Name = "Präsenzkurs")]
+    Präsenz = 1,
+}

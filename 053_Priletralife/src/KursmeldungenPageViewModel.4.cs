@@ -64,7 +64,7 @@ namespace Priletra.life
         private AbrechnungsrelevanteKursabschnittsdaten CreateAbrechnungAbschnitt()
         {
             List<AbrechnungsrelevanteTNDaten> Tns = new List<AbrechnungsrelevanteTNDaten>();
-            var TNs = this.Teilnehmer.Where(x => !x.TechDaten.Geloescht).ToArray();
+            var TNs = this.Teilnehmer.Where(x => !x.TnV.TechDaten.Geloescht).ToArray();
 
             var k = new AbrechnungsrelevanteKursabschnittsdaten();
             var currentAbschnitt = this.SelectedItem.Abschnitt;
@@ -87,7 +87,7 @@ namespace Priletra.life
             }
 
             var kosten = Auftrag.Kosten.Where(x =>
-            !x.TechDaten.Geloescht && x.Zeitraum.Intersects(currentAbschnitt.Zeitraum)).Select(x =>
+            !x.TechDaten.Geloescht && currentAbschnitt.Zeitraum.Contains(x.Datum)).Select(x =>
                 new SonderausgabeItemViewModel(x)
             ).ToList();
 
@@ -96,7 +96,7 @@ namespace Priletra.life
                 art = ((int)x.Art.GetValueOrDefault()).ToString(),
                 begruendung = x.Begründung,
                 betrag = Convert.ToDecimal(x.Gesamtbetrag),
-                betragSpecified = ((int)x.Art.GetValueOrDefault()) == (int)BamfAufträgeKostenArt.SonstigeKosten
+                betragSpecified = ((int)x.Art.GetValueOrDefault()) == (int)BamfSonderausgaben.Sonstiges
             }).ToArray();
 
             if (isErsterAbschnitt && Auftrag.InGeDaten.Vergabe == true)

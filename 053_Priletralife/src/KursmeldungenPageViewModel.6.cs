@@ -122,13 +122,13 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
         var zusatzangaben = new List<string>();
         if (Auftrag.InGeDaten.KompAS)
-            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfSonstigeAngaben.Förderung_nach_Kompetenzfeststellung).ToString());
+            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.KompAS).ToString());
         if (Auftrag.InGeDaten.MinVergütung)
         {
             Notes.Add(KursNoteTypes.Info, "Hinweis zur Mindestvergütung", "Bei diesem Kurs wurde angegeben, dass es sich um einen Kurs mit einer bewilligten Mindestvergütung für Regionen mit begrenztem Teilnehmerpotential handelt.<br />Beachten Sie, dass dieses Merkmal im Rahmen der Kursplanung nicht übermittelt wird, sondern erst mit der Kursbeginnmeldung.", false);
         }
         if (Auftrag.InGeDaten.Vergabe)
-            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfSonstigeAngaben.Kurs_durch_Vergabe).ToString());
+            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.Vergabe).ToString());
         // When no extra details apply, zusatzangabe stays unset instead of holding an empty array.
         if (zusatzangaben.Any())
             newKursplaung.allgemein.zusatzangabe = zusatzangaben.ToArray();
