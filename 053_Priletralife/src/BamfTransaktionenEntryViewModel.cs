@@ -47,39 +47,39 @@ namespace Priletra.life
 
         /// <summary>
         /// Request-type messages open on the request tab, response-type ones on the response tab;
-        /// Unbekannt or any unlisted value throws, so a new BamfDatentypen member must be added
+        /// Alle or any unlisted value throws, so a new BamfDatentypen member must be added
         /// here.
         /// </summary>
         public void UpdateSelectedTab()
         {
             switch (Datentyp)
             {
-                case BamfDatentypen.Seminar:
-                case BamfDatentypen.Maßnahme:
-                case BamfDatentypen.Kurs:
-                case BamfDatentypen.Stellenangebot:
-                case BamfDatentypen.Bewerberangebot:
-                case BamfDatentypen.Stellenmeldung:
-                case BamfDatentypen.Bewerbermeldung:
-                case BamfDatentypen.Betreuungsstatusmeldung:
-                case BamfDatentypen.Forderungsstatusmeldung:
-                case BamfDatentypen.Abmeldungsstatusmeldung:
-                case BamfDatentypen.Zusatzdatensatz_Teilnehmer:
-                case BamfDatentypen.Sozialdatensatz_Teilnehmer:
-                case BamfDatentypen.StatusmeldungESF:
-                case BamfDatentypen.Kursmeldung:
-                case BamfDatentypen.Teilnehmermeldung:
+                case BamfDatentypen.AnmeldungErstverfahren:
+                case BamfDatentypen.AnmeldungWiederholverfahren:
+                case BamfDatentypen.Kursbeginn:
+                case BamfDatentypen.Sprachtest:
+                case BamfDatentypen.KursplanErfassen:
+                case BamfDatentypen.KursplanAktualisieren:
+                case BamfDatentypen.KursplanStornieren:
+                case BamfDatentypen.Kursabschnittsbeginn:
+                case BamfDatentypen.Kursabschnittsaktualisierung:
+                case BamfDatentypen.Kursortänderung:
+                case BamfDatentypen.LiDPruefungErfassen:
+                case BamfDatentypen.LiDPruefungAktualisieren:
+                case BamfDatentypen.LiDPruefungStornieren:
+                case BamfDatentypen.LiDPruefungTeilnehmendeMelden:
+                case BamfDatentypen.AbrechnungAbschnittMelden:
                     IsRequestTabSelected = true;
                     IsResponseTabSelected = false;
                     break;
-                case BamfDatentypen.Token:
-                case BamfDatentypen.Statusmeldung:
-                case BamfDatentypen.Einstufung:
-                case BamfDatentypen.Beleg:
+                case BamfDatentypen.Teilnehmerauskunft:
+                case BamfDatentypen.KursplanAuskunft:
+                case BamfDatentypen.Kursauskunft:
+                case BamfDatentypen.LiDPruefungAuskunft:
                     IsRequestTabSelected = false;
                     IsResponseTabSelected = true;
                     break;
-                case BamfDatentypen.Unbekannt:
+                case BamfDatentypen.Alle:
                 default:
                     throw new ArgumentOutOfRangeException();
             }

@@ -190,7 +190,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         var endDatestart = verlauf.verlauf.abschnittPlanung.Max(x => x.ende).Date;
 
         var EreignisseReferenceDate = AktufenveRixbschnitt?.beginn ?? Auftrag.Zeitraum.Von ?? DateTime.Now;
-        verlauf.verlauf.angabeKursform = (Auftrag.InGeDaten.Kursausprägung ?? (int)BamfKursausprägungen.Präsenz).ToString();
+        verlauf.verlauf.angabeKursform = (Auftrag.InGeDaten.Kursausprägung ?? (int)Raldero.bamf.inge.BamfKursausprägungen.Präsenz).ToString();
 
         var unterBrechuneten = new List<Raldero.bamf.inge.Data.Kursunterbrechung>();
         // Interruptions with no end are left out, and Von is cast on the assumption that it is

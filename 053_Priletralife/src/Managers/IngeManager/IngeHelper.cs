@@ -215,6 +215,21 @@ public static class IngeHelper
 		return "u";
 	}
 
+	/// <summary>Ermittelt die abrechnungsrelevanten Anwesenheiten der Teilnahmen eines Kurses im Zeitraum eines Kursabschnitts.</summary>
+	public static TnAbrAwModel[] GetAbrechnungsrelevanteAnwesenheiten(Priletra.life.data.QlDataContext DB, int[] tnIds, int auftragId, ZeitraumType zeitraum)
+	{
+		Dictionary<int, int> stundenNachWochentag = DB.AuftraegeInGeDatenUnterrichtszeiten.Where((AuftraegeInGeDatenUnterrichtszeiten x) => x.InGeDatenAuftragID == auftragId).ToDictionary((AuftraegeInGeDatenUnterrichtszeiten x) => x.Wochentag, (AuftraegeInGeDatenUnterrichtszeiten x) => x.Stundenzahl.GetValueOrDefault());
+		DateTime von = zeitraum.Von.GetValueOrDefault().Date;
+		DateTime bis = (zeitraum.Bis ?? von).Date.AddDays(1.0);
+		DateTime? startDate = GetNächstenKurstag(von, bis, stundenNachWochentag);
+		if (!startDate.HasValue)
+		{
+			return tnIds.Select((int id) => new TnAbrAwModel { TnId = id }).ToArray();
+		}
+		AnwesenheitTnLetzteÄnderung[] tage = Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.Include(DB.AnwesenheitTnLetzteÄnderung, (AnwesenheitTnLetzteÄnderung x) => x.Anwesenheitsschluessel).Where((AnwesenheitTnLetzteÄnderung x) => tnIds.Contains(x.TeilnahmeverlaufID) && x.Datum >= von && x.Datum < bis).ToArray();
+		return tnIds.Select((int id) => CalcTnAw(id, startDate.Value, stundenNachWochentag, tage.Where((AnwesenheitTnLetzteÄnderung x) => x.TeilnahmeverlaufID == id).ToArray())).ToArray();
+	}
+
 	/// <summary>Sucht den ersten Veranstaltungstag (ab startDate) mit Unterrichtsstunden heraus.</summary>
 	private static DateTime? GetNächstenKurstag(DateTime startDate, DateTime endDate, Dictionary<int, int> stundenNachWochentag)
 	{
