@@ -250,6 +250,66 @@ public enum BamfKursarten
     [Display(Name = "Kinderbetreuungskurs")]
     [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
     Kinderbetreuungskurs = 28,
+
+    [Display(Name = "PR0dl")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR0dl = 29,
+
+    [Display(Name = "PR1dl_0_9")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR1dl_0_9 = 30,
+
+    [Display(Name = "PR2sl_5_14")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR2sl_5_14 = 31,
+
+    [Display(Name = "PR2sl_14_482")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR2sl_14_482 = 32,
+
+    [Display(Name = "PR4dl_H_30_272")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR4dl_H_30_272 = 33,
+
+    [Display(Name = "PR7lg30")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg30 = 34,
+
+    [Display(Name = "PR7ka30")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka30 = 35,
+
+    [Display(Name = "PR7lg60")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg60 = 36,
+
+    [Display(Name = "PT7_50")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PT7_50 = 37,
+
+    [Display(Name = "PR7ka60")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka60 = 38,
+
+    [Display(Name = "PT7_KOMPAKT")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PT7_KOMPAKT = 39,
+
+    [Display(Name = "PR7lg100")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg100 = 40,
+
+    [Display(Name = "PR7ka100")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka100 = 41,
+
+    [Display(Name = "PR7denQu")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7denQu = 42,
+
+    [Display(Name = "PR7MME")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7MME = 43,
 }
 
 /// <summary>
