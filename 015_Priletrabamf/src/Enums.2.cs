@@ -234,6 +234,82 @@ public enum BamfKursarten
     [ZugelasseneKursbeginn("15.05.2025", null, "15.02.2025", null, ErrorMessage = "Ein Wiederholerkurs für den Geringliteralisiertenkurs mit Beginn vor dem 15.05.2025 ist unzulässig.")]
     [ZugelasseneKursabschnitte(16, 16, 16)]
     WiederholerkursGeringliteralisiert = 24,
+
+    [Display(Name = "Sprachkurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Sprachkurs = 25,
+
+    [Display(Name = "Kompaktkurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Kompaktkurs = 26,
+
+    [Display(Name = "Gesellschaftsorientierungskurs")]
+    [ZugelasseneKursabschnitte(18, 18, 18)]
+    Gesellschaftsorientierungskurs = 27,
+
+    [Display(Name = "Kinderbetreuungskurs")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    Kinderbetreuungskurs = 28,
+
+    [Display(Name = "PR0dl")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR0dl = 29,
+
+    [Display(Name = "PR1dl_0_9")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR1dl_0_9 = 30,
+
+    [Display(Name = "PR2sl_5_14")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR2sl_5_14 = 31,
+
+    [Display(Name = "PR2sl_14_482")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR2sl_14_482 = 32,
+
+    [Display(Name = "PR4dl_H_30_272")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR4dl_H_30_272 = 33,
+
+    [Display(Name = "PR7lg30")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg30 = 34,
+
+    [Display(Name = "PR7ka30")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka30 = 35,
+
+    [Display(Name = "PR7lg60")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg60 = 36,
+
+    [Display(Name = "PT7_50")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PT7_50 = 37,
+
+    [Display(Name = "PR7ka60")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka60 = 38,
+
+    [Display(Name = "PT7_KOMPAKT")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PT7_KOMPAKT = 39,
+
+    [Display(Name = "PR7lg100")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7lg100 = 40,
+
+    [Display(Name = "PR7ka100")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7ka100 = 41,
+
+    [Display(Name = "PR7denQu")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7denQu = 42,
+
+    [Display(Name = "PR7MME")]
+    [ZugelasseneKursabschnitte(1, 2, 3, 4, 5, 6, 9, 10, 11, 18)]
+    PR7MME = 43,
 }
 
 /// <summary>
@@ -377,4 +453,28 @@ public enum BamfKursplanStornoGründe
     [Description("Kurs wird nicht durchgeführt")]
     [Display(Name="Kurs wird nicht durchgeführt")]
     Versehentlich = 1352,
+}
+
+/// <summary>
+/// Course days per week reported with a section's billing (anzahlKurstageProWoche).
+/// </summary>
+public enum BamfKurstageProWoche
+{
+    [Display(Name = "bis zu drei Kurstage pro Woche")]
+    LinksDreiStundenUnterrichtsZeitUprechtstDreiStundenBerufsbezogeneDeutschsprachfoerderung = 1,
+
+    [Display(Name = "vier Kurstage pro Woche")]
+    LinksDreiStundenUnterrichtsZeitUprechtsVierOderFuenfUnterrichtseinheitenBerufsbezogeneDeutschsprachfoerderung = 2,
+
+    [Display(Name = "fünf und mehr Kurstage pro Woche")]
+    LinksFuenfStundenUnterrichtsZeitUprechtstDreiStundenBerufsbezogeneDeutschsprachfoerderung = 3,
+}
+
+/// <summary>
+/// Course form sent in a plan (angabeKursform); a course without one counts as Präsenz.
+/// </summary>
+public enum BamfKursausprägungen
+{
+    [Display(Name = "Präsenzkurs")]
+    Präsenz = 1,
 }

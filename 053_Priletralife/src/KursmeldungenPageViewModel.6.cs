@@ -77,7 +77,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         var Kursart = (Raldero.bamf.inge.BamfKursarten)Auftrag.InGeDaten.Kursart.Value;
         // The test environment uses 1 Feb 2025 as the start date instead of 1 May 2025.
         var dateAuftrag_nach_2025 = new DateTime(2025, useTest ? 2 : 5, 1);
-        if (Kursart is Raldero.bamf.inge.BamfKursarten.einstufungstest or Raldero.bamf.inge.BamfKursarten.einstufungstest_digital)
+        if (Kursart is Raldero.bamf.inge.BamfKursarten.Geringliteralisiertenkurs or Raldero.bamf.inge.BamfKursarten.WiederholerkursGeringliteralisiert)
         {
             // Earliest allowed course start is 14 days after that date, e.g. 1 May + 14 gives 15
             // May 2025.
@@ -122,20 +122,20 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
         var zusatzangaben = new List<string>();
         if (Auftrag.InGeDaten.KompAS)
-            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfSonstigeAngaben.Förderung_nach_Kompetenzfeststellung).ToString());
+            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.KompAS).ToString());
         if (Auftrag.InGeDaten.MinVergütung)
         {
             Notes.Add(KursNoteTypes.Info, "Hinweis zur Mindestvergütung", "Bei diesem Kurs wurde angegeben, dass es sich um einen Kurs mit einer bewilligten Mindestvergütung für Regionen mit begrenztem Teilnehmerpotential handelt.<br />Beachten Sie, dass dieses Merkmal im Rahmen der Kursplanung nicht übermittelt wird, sondern erst mit der Kursbeginnmeldung.", false);
         }
         if (Auftrag.InGeDaten.Vergabe)
-            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfSonstigeAngaben.Kurs_durch_Vergabe).ToString());
+            zusatzangaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.Vergabe).ToString());
         // When no extra details apply, zusatzangabe stays unset instead of holding an empty array.
         if (zusatzangaben.Any())
             newKursplaung.allgemein.zusatzangabe = zusatzangaben.ToArray();
 
         verlauf.verlauf.abschnittPlanung = Abschnitte;
 
-        if (Kursart == Raldero.bamf.inge.BamfKursarten.JoCo)
+        if (Kursart == Raldero.bamf.inge.BamfKursarten.Zweitschriftlernerkurs)
         {
             var spezial = new[] { Raldero.bamf.inge.BamfKursabschnitte.keine_VerfestigungOralSkills, Raldero.bamf.inge.BamfKursabschnitte.keine_VerfestigungSchriftlkichkeit, Raldero.bamf.inge.BamfKursabschnitte.Intensivwiederholung };
             // The test environment moves this cut-off from 1 May to 1 Jan 2019.
@@ -190,7 +190,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         var endDatestart = verlauf.verlauf.abschnittPlanung.Max(x => x.ende).Date;
 
         var EreignisseReferenceDate = AktufenveRixbschnitt?.beginn ?? Auftrag.Zeitraum.Von ?? DateTime.Now;
-        verlauf.verlauf.angabeKursform = (Auftrag.InGeDaten.Kursausprägung ?? (int)BamfKursausprägungen.Präsenz).ToString();
+        verlauf.verlauf.angabeKursform = (Auftrag.InGeDaten.Kursausprägung ?? (int)Raldero.bamf.inge.BamfKursausprägungen.Präsenz).ToString();
 
         var unterBrechuneten = new List<Raldero.bamf.inge.Data.Kursunterbrechung>();
         // Interruptions with no end are left out, and Von is cast on the assumption that it is
