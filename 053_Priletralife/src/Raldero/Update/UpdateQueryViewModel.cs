@@ -67,27 +67,6 @@ namespace Raldero.Update
         }
 
         /// <summary>
-        /// The machine's SID: the computer account's in the domain, else the local machine's
-        /// (the domain SID of its first local account), as Raldero.Update's query answers it.
-        /// </summary>
-        private static string GetMachineSid()
-        {
-            try
-            {
-                using var de = new System.DirectoryServices.DirectoryEntry("LDAP://" + Environment.UserDomainName);
-                using var searcher = new System.DirectoryServices.DirectorySearcher(de) { Filter = $"(&(name={Environment.MachineName})(objectClass=User)(objectCategory=Computer))" };
-                searcher.PropertiesToLoad.Add("objectSid");
-                var Result = searcher.FindOne();
-                if (Result != null)
-                    return new System.Security.Principal.SecurityIdentifier((byte[])Result.GetDirectoryEntry().Properties["objectSid"][0], 0).Value;
-            }
-            catch (Exception)
-            { }
-
-            return new System.Security.Principal.SecurityIdentifier((byte[])new System.DirectoryServices.DirectoryEntry($"WinNT://{Environment.MachineName},Computer").Children.Cast<System.DirectoryServices.DirectoryEntry>().First().InvokeGet("objectSID"), 0).AccountDomainSid.Value;
-        }
-
-        /// <summary>
         /// Every answer starts with a one-letter status prefix: "a" for a value, "n" for not found
         /// or not available, "e" for an exception text. Callers read the first character and the
         /// rest is payload.
@@ -556,7 +535,7 @@ namespace Raldero.Update
             {
                 // The data is deserialized from a fresh reader over the same string, because the
                 // first reader was only used to test the root element.
-                return (from UpdateQuery x in (UpdateQuery[])serializer.Deserialize(new StringReader(xmlData)) select new UpdateQueryViewModel(x)).ToArray();
+                return (from UpdateQuery x in serializer.Deserialize(new StringReader(xmlData)) select new UpdateQueryViewModel(x)).ToArray();
             }
             else
             {

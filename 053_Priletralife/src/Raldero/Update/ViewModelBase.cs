@@ -13,12 +13,6 @@ namespace Raldero.Update
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public void Changed(string Propertyname, bool VerifyName = true)
-        {
-            if (VerifyName) VerifyPropertyName(Propertyname);
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(Propertyname));
-        }
-
         //** NotifyPropertyChanged
 
         public virtual void Refresh()
