@@ -76,6 +76,38 @@ public class BackgroundProgressService : ViewModelBase, IBackgroundProgressServi
         }
     }
 
+    /// <summary>
+    /// Shows the record in place of any entry with its identifier; its Text and Steps update the
+    /// entry while the job runs.
+    /// </summary>
+    public Task ShowProgressRecordIndicator(ProgressRecord record)
+    {
+        ClearBusy(record.Identifier);
+        ActiveProgresses.Add(record);
+        UpdateActiveProgress();
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// Starts the record's steps from the beginning.
+    /// </summary>
+    public Task SetProgressRecord(ProgressRecord record)
+    {
+        record.IsBusy = true;
+        record.IsCompleted = false;
+        record.Steps = 0;
+        return Task.CompletedTask;
+    }
+
+    public Task HideProgressRecordIndicator(ProgressRecord record)
+    {
+        record.IsBusy = false;
+        record.IsCompleted = true;
+        ActiveProgresses.Remove(record);
+        UpdateActiveProgress();
+        return Task.CompletedTask;
+    }
+
     private void PageChanged(object sender, PageManager.PageChangedEventArgs e)
     {
         UpdateActiveProgress();

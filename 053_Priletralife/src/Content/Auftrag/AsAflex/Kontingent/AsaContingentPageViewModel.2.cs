@@ -32,6 +32,10 @@ using Priletra.life.Services;
 using Layout = Raldero.Components.Layout;
 using Priletra.life.emawUi;
 using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
+using Priletra.life.Content.Doku.Leistungserfassung;
+using Priletra.life.Managers.BackgroundProgress;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 
@@ -184,6 +188,8 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
     public override IList<IHamburgerMenuBottomBarItem> InitializeBottomBarItems() => null;
 
     public bool LoadDataRequested(LoadEventMessage data) => true;
+
+    private BackgroundProgressService ProgressService => App.Host.Services.GetService<BackgroundProgressService>();
 
     private bool StartEmawWizard(int orderId, emawUi.EmawSendTypes sendType, Guid? aufforderungId)
     {
@@ -365,7 +371,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
     /// <param name="IsYearlyCompensation">Specify if the evaluation is for the compensation</param>
     private async Task CreateNewEvaluationCoreLegacyAsync(DateTime StartDate, DateTime EndDate, bool IsYearlyCompensation = false)
     {
-        var progressRecord = new ProgressRecord()
+        var progressRecord = new ProgressRecord(nameof(AsaContingentPage))
         {
             ObjectId = ReferenceOrder.ID,
             DisplayName = Anzeigename,
@@ -376,10 +382,9 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
         };
         await ProgressService.ShowProgressRecordIndicator(progressRecord);
 
-        var TransferBalances = new Dictionary<TransferBalanceType, TransferBalance>();
         var EvaluationMonthItems = new List<EvaluationMonthModel>();
-        var EvaluationPeriod = new EvaluationPeriodBase(StartDate, EndDate);
-        foreach (var item in EvaluationPeriod.GetEvaluationMonthItems())
+        var EvaluationPeriod = EvaluationYears.SelectMany(x => x.Months).Where(x => x.StartDate >= StartDate && x.EndDate <= EndDate);
+        foreach (var item in EvaluationPeriod)
         {
             EvaluationMonthItems.Add(item);
         }
@@ -388,22 +393,13 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
         await Task.Run(async () =>
         {
             // Start timer
-            var pprocMan = new ProcessingTimeManager(Name, DateTime.Now, " - Auswertung wird erstellt");
+            var pprocMan = System.Diagnostics.Stopwatch.StartNew();
 
             // Prepare data
             progressRecord.Text = $"Aufträge laden...";
-            var Orders = AufträgeManager.GetMaßnahmeOrders(ReferenceOrder.Produkt.ID, StartDate, EndDate);
+            // The orders of the project, with their contingents, were built when the page loaded.
+            var Orders = Project.Orders;
             ResetOrderVm(Orders);
-
-            progressRecord.Text = $"Projekt laden...";
-            await AsyncHelper.InvokeAsync(() =>
-            {
-                // The previous project is disposed on the UI thread before a new one is built for
-                // this period, so only one ProjectViewModel is held at a time.
-                Project?.Dispose();
-                var BetrachttungszeitraumDays = DateHelper.GetAnzahlMonateMitAnfangUndEndeBerücksichtigen(EvaluationMonthItems.First().StartDate, EvaluationMonthItems.Last().EndDate);
-                Project = new ProjectViewModel(AufträgeManager.GetSammelkonto(ReferenceOrder.Zeitraum), AufträgeManager, BetrachttungszeitraumDays);
-            });
 
             // Each order in a month adds four steps, and finalizing the month adds one more. A
             // month with two orders therefore runs 2*4+1 = 9 steps, while the total assumes 5 per
@@ -411,54 +407,47 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
             progressRecord.TotalSteps = EvaluationMonthItems.Count * 5;
             foreach (var MonthItem in EvaluationMonthItems)
             {
-                var FoundMemoData = AufträgeMitteilungenManager.GetEvaluationMemoData(MonthItem.EndDate, MonthItem.MemoTitle, Orders);
-                var AsaContingents = new List<AsaContingentViewModelLegacy>();
+                var AsaContingents = new List<MonthlyTotalHoursContingentViewModel>();
                 foreach (var Order in Orders)
                 {
-                    // In yearly compensation mode the previous year's Compensation decides which
-                    // orders are included. If Compensation is null, the awaited expression is null
-                    // and awaiting it throws.
-                    if (IsYearlyCompensation && !(await Compensation?.ShouldIncludeOrder(Order)))
+                    // In yearly compensation mode an order without a contingent in this year is left
+                    // out.
+                    if (IsYearlyCompensation && Order.ContingentDetailYears[MonthItem.Parent].Contingent == 0)
                     {
                         ++progressRecord.Steps;
                         continue;
                     }
 
-                    var disableTn = CurrentTemplateVersion == TemplateVersion.V2022;
-                    var pageIsNeverSelectedSignature = 100;
-                    var bipsUeId = 9;
-                    var IncludekeineAbteilungen = false;
-
                     // Contingent
-                    progressRecord.Text = $"Stundenkontingente laden {MonthItem.Name} - {Order.Anzeigename}...";
+                    progressRecord.Text = $"Stundenkontingente laden {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                     ++progressRecord.Steps;
-                    var contingent = await AufträgeManager.GetContingentAsync(Order.ID, CurrentTemplateVersion, GetReferenceNumber(Order.ReferenceNumbers, RefNrArten.RechtskreisKennzeichen)?.Wert, disableTn, pageIsNeverSelectedSignature, bipsUeId, IncludekeineAbteilungen);
-                    contingent.SonderfälleMergen(new int[] { 5, 17, 31, 32, 38, 39, 52, 71, 81, 82, 83, 91, 99 }, new int[] { 43, 67, 90, 93, 94, 105, 106, 107, 108, 109, 110, 111, 114 });
+                    var abrechnung = GetAsaAbrechnung(Order.Id, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem.Parent.EmawMaßnahmejahr);
+                    var (tn, leistungen) = await LoadEvaluationDataAsync(Order, MonthItem, abrechnung);
 
-                    progressRecord.Text = $"Stundenkontingente zuweisen {MonthItem.Name} - {Order.Anzeigename}...";
+                    progressRecord.Text = $"Stundenkontingente zuweisen {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                     ++progressRecord.Steps;
-                    // Each contingent gets three ranges: the month itself, the span from the
-                    // evaluation start up to the end of this month, and the span from the start of
-                    // this month to the evaluation end.
-                    var AsaContingentLegacy = new AsaContingentViewModelLegacy(MonthItem, new EvaluationMonthModel(StartDate, MonthItem.EndDate, $"Beginn Gesamtmaßnahme - {MonthItem.Name}"), new EvaluationMonthModel(MonthItem.StartDate, EndDate, $"{MonthItem.Name} - Ende Gesamtmaßnahme"), ReferenceOrder, new OrderViewModel(Order), Project, contingent, FoundMemoData.FirstOrDefault(x => x.AuftragID == Order.ID), this);
+                    // The month's SbB and SuF participants with the hours of their services.
+                    var contingent = new MonthlyTotalHoursContingentModel(CurrentTemplateVersion, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
+                    {
+                        SbB = new SbbModel(GetSbbTnList(Order, CurrentTemplateVersion, tn, leistungen)),
+                        SuF = Orders.Length > 1 ? new SufMultipleDebitorModel(GetSufTnList(Order, tn, leistungen)) : new SufSingleDebitorModel(GetSufTnList(Order, tn, leistungen))
+                    };
+                    var AsaContingentLegacy = new MonthlyTotalHoursContingentViewModel(contingent, Order, MonthItem.Parent, abrechnung);
                     AsaContingents.Add(AsaContingentLegacy);
 
-                    progressRecord.Text = $"Stundenkontingente vorbereiten {MonthItem.Name} - {Order.Anzeigename}...";
+                    progressRecord.Text = $"Stundenkontingente vorbereiten {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                     ++progressRecord.Steps;
-                    AsaContingentLegacy.PrepareLoad();
+                    Order.EvaluateEmawWarning(abrechnung?.Tn == null);
 
-                    progressRecord.Text = $"Stundenkontingente anwenden {MonthItem.Name} - {Order.Anzeigename}...";
+                    progressRecord.Text = $"Stundenkontingente anwenden {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                     ++progressRecord.Steps;
-                    // TransferBalances is created empty and never filled, so these indexer lookups
-                    // need the keys to exist. Otherwise they throw KeyNotFoundException.
-                    AsaContingentLegacy.ApplyMinMaxFilter(TransferBalances[TransferBalanceType.AbzüglichFortbildung], TransferBalances[TransferBalanceType.ZuzüglichFortbildung], TransferBalances[TransferBalanceType.AbzüglichReservemonate], TransferBalances[TransferBalanceType.AbzüglichMaxstunden], TransferBalances[TransferBalanceType.AbzüglichReservestunden], TransferBalances[TransferBalanceType.AbzüglichTransferbudget], TransferBalances[TransferBalanceType.AbzüglichInvestitionsquote]);
                 }
                 Contingents = AsaContingents.ToArray();
 
                 // Finalize
                 await AsyncHelper.InvokeAsync(() =>
                 {
-                    progressRecord.Text = $"Auswertung abschließen {MonthItem.Name}...";
+                    progressRecord.Text = $"Auswertung abschließen {MonthItem.DisplayMonth}...";
                     progressRecord.Steps++;
                     System.Diagnostics.Debug.Indent();
 
@@ -479,13 +468,9 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
                 });
             }
 
-            // Interval transfer balance calculation
-            progressRecord.Text = $"Restsalden vorgangsübergreifend berechnen...";
-            var TransferEnde = AufträgeManager.CalculateEvaluationBalanceSumInterval(EvaluationMonthItems.SelectMany(x => EvaluatedContingents[x]).Cast<ISupportsTransferBudget>().ToArray(), TransferBalances[TransferBalanceType.AbzüglichEnde].Balance);
-            var TransferInvestEnde = AufträgeManager.CalculateEvaluationBalanceSumInterval(EvaluationMonthItems.SelectMany(x => EvaluatedContingents[x]).Cast<ISupportsInvestment>().Where(y => y.BipsOptional).ToArray(), TransferBalances[TransferBalanceType.AbzüglichEnde].Balance);
-
             // Stop timer
-            pprocMan.Dispose();
+            pprocMan.Stop();
+            System.Diagnostics.Debug.WriteLine($"{Name} - Auswertung erstellt in {pprocMan.Elapsed}");
         });
         await ProgressService.HideProgressRecordIndicator(progressRecord);
     }
@@ -533,6 +518,36 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
             tnModel.IsActiveOnceInPeriod = sectionsInMonth.Any(x => x.Status == 0);
         }
         return tnModel;
+    }
+
+    /// <summary>
+    /// The participants of the order in the month and their services there: every participation
+    /// of the order that overlaps the month, with the billing's participant entries of the same
+    /// participation; billing entries without a participation of the order are added on their own.
+    /// </summary>
+    private async Task<(EvaluationTnModelBase[] Tn, LeistungBaseViewModel[] Leistungen)> LoadEvaluationDataAsync(OrderViewModel order, EvaluationMonthModel month, AsaAbrechnungViewModel abrechnung)
+    {
+        await using var db = ConnectionManager.NewDataContext(nameof(LoadEvaluationDataAsync));
+        var tnList = await db.Teilnahmeverlauf.AsNoTracking().Include(x => x.Teilnehmer)
+            .Where(x => x.AuftragID == order.Id && !x.TechDaten.Geloescht && (x.Zeitraum.Von == null || x.Zeitraum.Von <= month.EndDate) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= month.StartDate))
+            .ToArrayAsync();
+        var tnIds = tnList.Select(x => x.ID).ToArray();
+        var personIds = tnList.Where(x => x.TeilnehmerID.HasValue).Select(x => x.TeilnehmerID.Value).ToArray();
+        var tnSections = await db.TeilnahmeverlaufsStufen.AsNoTracking().Where(x => tnIds.Contains(x.TeilnahmeverlaufID)).ToArrayAsync();
+        var baNumberTypeId = Enumerations.Listings.ReferenzNrArten.Single(x => x.EnumID == (int)RefNrArten.BAKundenNr).ID;
+        var tnBaNumbers = await db.Referenznummern.AsNoTracking().Where(x => x.PersonID.HasValue && personIds.Contains(x.PersonID.Value) && x.ArtID == baNumberTypeId && !x.TechDaten.Geloescht).ToArrayAsync();
+        var abrechnungTn = abrechnung?.Tn ?? [];
+
+        var tn = tnList.Select(x => CreateEvaluationTnModel(abrechnung?.Id, tnBaNumbers, x, tnSections, month, abrechnungTn.Where(y => y.TnvId == x.ID).Select(y => y.Id).ToArray()))
+            .Concat(abrechnungTn.Where(x => x.TnvId == null || !tnIds.Contains(x.TnvId.Value)).Select(x => CreateEvaluationTnModel(x, [x.Id])))
+            .ToArray();
+
+        // Only original, undeleted services of these participations that start within the month.
+        var leistungen = await db.Leistungen.AsNoTracking().Include(x => x.Teilnahmeverlauf)
+            .Where(x => x.TeilnahmeverlaufID.HasValue && tnIds.Contains(x.TeilnahmeverlaufID.Value) && !x.TechDaten.Geloescht && x.OriginalLeistungId == null && x.Zeitraum.Von >= month.StartDate && x.Zeitraum.Von <= month.EndDate)
+            .ToArrayAsync();
+        var parameters = new LeistungParameters(await MerkmaleManager.GetUeFaktorAuftrag(order.Id));
+        return (tn, leistungen.Select(x => new LeistungBaseViewModel(x, parameters)).ToArray());
     }
 
     private AsaAbrechnungViewModel GetAsaAbrechnung(int orderId, int month, int year, string maßnahmejahr)

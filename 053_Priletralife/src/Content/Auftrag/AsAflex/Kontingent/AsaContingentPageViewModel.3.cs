@@ -17,11 +17,9 @@ using Priletra.life.Core.Persistence;
 using Priletra.connect.core;
 using Priletra.life.Managers;
 using Priletra.life.Resources;
-using WamBasicModelGenerated;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
-using WamLifeDynamicBase;
-using WamLifeLegacy;
+using Priletra.life.Managers.BackgroundProgress;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {
@@ -185,279 +183,58 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
             return Leistungen.Where(x => x.AdditionalLeistungserbringer.Any(y => y.Role != null && Roles.Any(z => string.CompareOrdinal(z, y.Role.Trim()) == 0)) || ((Quellen != null) ? (x.Quelle.HasValue && Quellen.Contains(x.Quelle.Value)) : false));
         }
 
+        /// <summary>
+        /// AsA flex 2024 evaluation: for every month of the period and every order of the project,
+        /// the participants' hours from their services, all together and split into SbB and SuF,
+        /// held against the order's contingents; each month takes the balances of the one before.
+        /// </summary>
         private async Task CreateNewEvaluationCoreAsync(DateTime StartDate, DateTime EndDate, bool IsYearlyCompensation = false)
         {
-            /*Aflex/Asa-Genehmigungsnachweis-Template Abrechnung:
-             * Gewähltes Quartal -> Alle Leistungen im genehmigten Zeitraum des Template für die jeweilige Abrechnung
-             * Zum Quartalsende Storno von Leistungen, wenn die AgKontakte nicht verlängert wurden. Diese müssen auf die nächste Abrechnung addiert werden*/
+            var progressRecord = new ProgressRecord(nameof(AsaContingentPage)) { ObjectId = ReferenceOrder.ID, DisplayName = Anzeigename, RelatedObject = ReferenceOrder, Text = "Stundenkontingente", IsBusy = true };
+            await ProgressService.ShowProgressRecordIndicator(progressRecord);
+            var EvaluationMonthItems = EvaluationYears.SelectMany(x => x.Months).Where(x => x.StartDate >= StartDate && x.EndDate <= EndDate).ToList();
+            var Orders = Project.Orders;
+            ResetOrderVm(Orders);
+            progressRecord.TotalSteps = EvaluationMonthItems.Count * (Orders.Length + 1);
 
-            var Version = TemplateVersions.GetActive((AudioVisualMediasPresentationKind)(mediaStampable?.Id ?? -1)) as TV_AsaaflexNachweis;
-
-            // An order linked to a package version takes the contingent-quarter path at the end.
-            // Without one, the evaluation is built here from the product tables.
-            var PackageVersionId = (await this.DbContext.TeilnahmeverlaufAuftrage.AsQueryable().Where(x => x.FallbezugId == CurrentOrderId).FirstOrDefaultAsync())?.PaketversionId;
-            if (PackageVersionId == null)
+            await Task.Run(async () =>
             {
-                var EvaluationIgnoreList = await this.DbContext.JB_6_5_2019_aflex_Abrechnung_Min_21.AsQueryable().Select(x => x.Nr).ToListAsync();
-                // The parameter is overwritten here, so the value passed in by the caller has no
-                // effect on this path.
-                IsYearlyCompensation = (await this.DbContext.JB_6_5_2019_aflex_Products.AsQueryable().FirstOrDefaultAsync(x => x.AflexProductSufId == project.AsaProductSufId))?.IsAusgleichsabrechnung == true;
-                // Orders that are flagged as compensation, or whose ident number is on the ignore
-                // list, produce one evaluation for every compensation product row.
-                if (IsYearlyCompensation == true || EvaluationIgnoreList.Contains(project.ProjectIdentNo))
-                { //Compensation from 2018 based on 2017
-                    var CompensationItems = await this.DbContext.JB_6_5_2019_aflex_Products.AsQueryable().Select(x => new { x.AflexProductSuf, x.AflexProductSitId, x.AflexProductSoz, x.AflexProductSufId, x.AflexProductSitProductNumber, x.AflexProductSitProductName, x.AflexProductSozId, x.AflexProductSit, x.AflexProductSbbId, x.AflexProductNr, x.AflexProductCommissionsname, x.AflexProductNotesApplication, x.AflexProductNotesDeadlines, x.AflexProductNotesForm, x.AflexProductSbb, x.AflexProductSbbProductNumber, x.AflexProductSbbProductName, x.IsAusgleichsabrechnung }).Where(x => x.IsAusgleichsabrechnung == true).ToListAsync();
-                    foreach (var Item in CompensationItems)
-                    {
-                        EvaluationForm Settings = new EvaluationForm();
-                        Settings.OrderId = CurrentOrderId;
-                        Settings.StartDate = StartDate;
-                        Settings.EndDate = EndDate;
-                        Settings.DeadlineDate = DateTime.Now;
-                        // The product ids depend only on whether the compensation row's SUF
-                        // product is 153. Every other value takes the second set.
-                        Settings.ProductSufId = (Item.AflexProductSufId == 153) ? 161 : 162;
-                        Settings.ProductSifId = (Item.AflexProductSufId == 153) ? 163 : 164;
-                        Settings.ProductSbbId = (Item.AflexProductSufId == 153) ? 154 : 5563;
-                        Settings.CustomerContactId = 19123;
-                        var ev = EvaluationManager.GetEvaluation<Evaluation>(Settings);
-
-                        // First throws if no compensation row has the chosen SUF id.
-                        ev.TemplateVersion.AsgAuftragsname = CompensationItems.First(x => x.AflexProductSufId == Settings.ProductSufId).AflexProductCommissionsname;
-                        foreach (var ti in ev.TemplateVersion.EvaluationTemplateTeilnahmeItems)
-                        {
-                            ev.AddTn((JB_6_5_2019_aflex_Betreuungsformen)ti.ZId, (int)ti.Anspruch);
-                        }
-
-                        ev.RefreshData();
-                        // A null result is treated as no participants.
-                        var TnItems = await ev.GetTnItems(new List<int>() { ev.Settings.ProductSufId ?? 0, ev.Settings.ProductSifId ?? 0, ev.Settings.ProductSbbId ?? 0 }) ?? Array.Empty<EvaluationTnModelBase>();
-                        bool DateChanged = false;
-                        if (Version.LeadTimeDaysAtPeriodStart > 0 || Version.FollowTimeDaysAtPeriodBeforeEnd > 0)
-                        {
-                            foreach (var item in TnItems)
-                            {
-                                // An entry date falling within the lead-time window just before
-                                // the period start is moved onto the start date. Dates further
-                                // back stay as they are.
-                                if (Version.LeadTimeDaysAtPeriodStart > 0 && item.TeilnahmeEintrittDatum != null && item.TeilnahmeEintrittDatum.Value.Date < Settings.StartDate && item.TeilnahmeEintrittDatum.Value.Date > Settings.StartDate.AddDays(-Version.LeadTimeDaysAtPeriodStart))
-                                {
-                                    if (item.TeilnahmeEintrittDatum.Value.Date != Settings.StartDate)
-                                    {
-                                        item.TeilnahmeEintrittDatum = Settings.StartDate;
-                                        DateChanged = true;
-                                    }
-                                }
-                                // An exit date falling within the follow-up window just after the
-                                // period end is moved onto the end date.
-                                if (Version.FollowTimeDaysAtPeriodBeforeEnd > 0 && item.TeilnahmeAustrittDatum != null && item.TeilnahmeAustrittDatum.Value.Date > Settings.EndDate && item.TeilnahmeAustrittDatum.Value.Date < Settings.EndDate.AddDays(Version.FollowTimeDaysAtPeriodBeforeEnd))
-                                {
-                                    if (item.TeilnahmeAustrittDatum.Value != Settings.EndDate)
-                                    {
-                                        item.TeilnahmeAustrittDatum = Settings.EndDate;
-                                        DateChanged = true;
-                                    }
-                                }
-                            }
-                        }
-
-                        // The dates were changed on tracked entities, so change detection runs
-                        // before they go into the template version and are saved.
-                        if (DateChanged == true)
-                            this.DbContext.ChangeTracker.DetectChanges();
-
-                        // The Asa and Suf tables below are built from these participant items.
-                        // They have to be added before the tables are created.
-                        ev.TemplateVersion.TeilnahmeItems.AddRange(TnItems.Select(x => x.As<ITeilnahmeverlaufModel>()));
-
-                        Creator.Models.Services.ExcelTableService TableService = new Creator.Models.Services.ExcelTableService();
-
-                        await TableService.CreateAsync(ev, null,
-                            "Asa Teilnehmer",
-                            GetSbbTnList(CurrentOrder, Version, ev.TemplateVersion.TeilnahmeItems.Select(x => x.As<EvaluationTnModelBase>()), GetAusgleich(StartDate, EndDate)).OrderBy(x => x.Fallbezugsnummer).ThenBy(x => x.Sitzungsbezugsnummer).ToArray(), null);
-
-                        await TableService.CreateAsync(ev, null,
-                            "Suf Teilnehmer",
-                            GetSufTnList(CurrentOrder, ev.TemplateVersion.TeilnahmeItems.Select(x => x.As<EvaluationTnModelBase>()), GetAusgleich(StartDate, EndDate)).OrderBy(x => x.Fallbezugsnummer).ThenBy(x => x.Sitzungsbezugsnummer).ToArray(), null);
-
-                        // Reads the non-compensation product row for the same SUF id. It is
-                        // dereferenced without a null check.
-                        var NachweisData = this.DbContext.JB_6_5_2019_aflex_Products.AsQueryable().FirstOrDefault(x => x.AflexProductSufId == Item.AflexProductSufId && x.IsAusgleichsabrechnung == false);
-                        Version.AuftragsArtCode = NachweisData.AflexProductNr;
-                        Version.AgNameGkEntwicklungsName = NachweisData.AflexProductCommissionsname;
-                        Version.ArtLeitungKoordinationFinanzierungsart = NachweisData.AflexProductNotesApplication;
-                        Version.AuftragsfristenGkNrFristen = NachweisData.AflexProductNotesDeadlines;
-                        Version.VordruckNr = NachweisData.AflexProductNotesForm;
-                        Version.AsaProductSit = NachweisData.AflexProductSitProductName;
-                        Version.AsaProductSitNummer = NachweisData.AflexProductSitProductNumber;
-                        Version.AsaProductSoz = NachweisData.AflexProductSozId == null ? null : NachweisData.AflexProductSoz.Beschreibung;
-                        Version.AsaProductSozNummer = NachweisData.AflexProductSozId == null ? null : NachweisData.AflexProductSoz.Produktnummer;
-                        Version.AsaProductSuf = NachweisData.AflexProductSuf.Beschreibung;
-                        Version.AsaProductSufNummer = NachweisData.AflexProductSuf.Produktnummer;
-                        Version.AsaProductSbb = NachweisData.AflexProductSbb.Beschreibung;
-                        Version.AsaProductSbbNummer = NachweisData.AflexProductSbb.Produktnummer;
-
-                        // Records that a draft proof was created for this order, with the period
-                        // in dd.MM.yyyy form, and saves it together with the tracked date changes.
-                        await this.DbContext.NachweisEvents.AddAsync(new NachweisEvent(CurrentOrder.AuftragFallbezugId, (int)PortalNachweisStatus.NachweisentwurfErstellt, DateTime.Now, CurrentUser.BenutzerpersonId, $"{Settings.StartDate.ToString("dd.MM.yyyy")} bis {Settings.EndDate.ToString("dd.MM.yyyy")}"));
-                        await this.DbContext.SaveChangesAsync();
-
-                        // Refreshes every template version of the kinds numbered from -1 up to one
-                        // less than the count of versions.
-                        for (int i = -1; i < versions.Count(); i++)
-                        {
-                            var TV = versions.FirstOrDefault((AudioVisualMediasPresentationKind)i);
-
-                            if (TV != null)
-                            {
-                                TV.Update();
-                            }
-                        }
-                    }
-                }
-                else
+                foreach (var MonthItem in EvaluationMonthItems)
                 {
-                    EvaluationForm Settings = new EvaluationForm();
-                    Settings.OrderId = CurrentOrderId;
-                    Settings.StartDate = StartDate;
-                    Settings.EndDate = EndDate;
-                    Settings.DeadlineDate = DateTime.Now;
-
-                    var DatenbestandVersion = Version.Datenbestand ?? await this.DbContext.JB_6_5_2019_aflex_Datenbestand.AsQueryable().Where(x => x.AblaufdatumDb == null).OrderByDescending(x => x.GueltigkeitsdatumDb).FirstOrDefaultAsync();
-                    // For periods starting before July 2021, the SBB product depends on the ignore
-                    // list and on the data-set version. An unlisted version gives -1.
-                    if (StartDate < new DateTime(2021, 7, 1))
+                    var MonthContingents = new List<MonthlyContingentViewModelV2>();
+                    foreach (var Order in Orders)
                     {
-                        var EvaluationIgnoreSoz = await this.DbContext.JB_6_5_2019_aflex_Abrechnung_Min_21_Soz.AsQueryable().Select(x => x.Nr).ToListAsync();
-                        Settings.ProductSbbId = EvaluationIgnoreSoz.Contains(project.ProjectIdentNo) ? 214 : ((DatenbestandVersion.VersionDb == 29 || DatenbestandVersion.VersionDb == 31) ? 214 : ((DatenbestandVersion.VersionDb == 15) ? 229 : ((DatenbestandVersion.VersionDb == 30 || DatenbestandVersion.VersionDb == 32 || DatenbestandVersion.VersionDb == 33 || DatenbestandVersion.VersionDb == 35) ? 4 : -1)));
-                    }
-                    else
-                    {
-                        Settings.ProductSbbId = 1;
-                    }
+                        ++progressRecord.Steps;
+                        // In yearly compensation mode an order without a contingent in this year is left out.
+                        if (IsYearlyCompensation && Order.ContingentDetailYears[MonthItem.Parent].Contingent == 0)
+                            continue;
 
-                    switch (project.AsaProductSufId)
-                    {
-                        //Ausbildung
-                        case 153:
-                            Settings.ProductSufId = 161;
-                            Settings.ProductSifId = 163;
-                            Settings.CustomerContactId = 19123;
-                            break;
-                        //Arbeit
-                        case 155:
-                            Settings.ProductSufId = 162;
-                            Settings.ProductSifId = 164;
-                            Settings.CustomerContactId = 19123;
-                            break;
-                        // Any other SUF product is treated as a compensation run. The SBB product
-                        // is set to 1, CRUD is skipped, and the customer contact comes from the
-                        // compensation record.
-                        default:
-                            Settings.ProductSbbId = 1;
-                            Settings.SkipCrud = true;
-                            Settings.CustomerContactId = GetAusgleichRecordForCompat(StartDate, EndDate).Key.AgKontaktSoId;
-                            break;
-                    }
-
-                    var ev = EvaluationManager.GetEvaluation<Evaluation>(Settings);
-
-                    // Only a skipped-CRUD evaluation gets the fixed name and has its participants
-                    // added from the template items.
-                    if (Settings.SkipCrud == true)
-                    {
-                        ev.TemplateVersion.AsgAuftragsname = "Ausgleichsabrechnung";
-                        foreach (var ti in ev.TemplateVersion.EvaluationTemplateTeilnahmeItems)
+                        progressRecord.Text = $"Stundenkontingente laden {MonthItem.DisplayMonth} - {Order.DisplayName}...";
+                        var abrechnung = GetAsaAbrechnung(Order.Id, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem.Parent.EmawMaßnahmejahr);
+                        var (tn, leistungen) = await LoadEvaluationDataAsync(Order, MonthItem, abrechnung);
+                        var contingent = new MonthlyTotalHoursContingentModelV2(CurrentTemplateVersion, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
                         {
-                            ev.AddTn((JB_6_5_2019_aflex_Betreuungsformen)ti.ZId, (int)ti.Anspruch);
-                        }
-
+                            Tn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen),
+                            SbbTn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSbbId).ToArray()),
+                            SufTn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSufId).ToArray())
+                        };
+                        Order.EvaluateEmawWarning(abrechnung?.Tn == null);
+                        MonthContingents.Add(new MonthlyContingentViewModelV2(contingent, Order, MonthItem.Parent, abrechnung));
                     }
+                    Contingents = MonthContingents.ToArray();
 
-                    ev.RefreshData();
-                    var TnItems = await ev.GetTnItems(new List<int>() { ev.Settings.ProductSufId ?? 0, ev.Settings.ProductSifId ?? 0, ev.Settings.ProductSbbId ?? 0 });
-
-                    bool DateChanged = false;
-                    if (Version.LeadTimeDaysAtPeriodStart > 0 || Version.FollowTimeDaysAtPeriodBeforeEnd > 0)
+                    await AsyncHelper.InvokeAsync(() =>
                     {
-                        foreach (var item in TnItems)
-                        {
-                            if (Version.LeadTimeDaysAtPeriodStart > 0 && item.TeilnahmeEintrittDatum != null && item.TeilnahmeEintrittDatum.Value.Date < Settings.StartDate && item.TeilnahmeEintrittDatum.Value.Date > Settings.StartDate.AddDays(-Version.LeadTimeDaysAtPeriodStart))
-                            {
-                                if (item.TeilnahmeEintrittDatum.Value.Date != Settings.StartDate)
-                                {
-                                    item.TeilnahmeEintrittDatum = Settings.StartDate;
-                                    DateChanged = true;
-                                }
-                            }
-                            if (Version.FollowTimeDaysAtPeriodBeforeEnd > 0 && item.TeilnahmeAustrittDatum != null && item.TeilnahmeAustrittDatum.Value.Date > Settings.EndDate && item.TeilnahmeAustrittDatum.Value.Date < Settings.EndDate.AddDays(Version.FollowTimeDaysAtPeriodBeforeEnd))
-                            {
-                                if (item.TeilnahmeAustrittDatum.Value != Settings.EndDate)
-                                {
-                                    item.TeilnahmeAustrittDatum = Settings.EndDate;
-                                    DateChanged = true;
-                                }
-                            }
-                        }
-                    }
-
-                    if (DateChanged == true)
-                        this.DbContext.ChangeTracker.DetectChanges();
-
-                    ev.TemplateVersion.TeilnahmeItems.AddRange(TnItems.Select(x => x.As<ITeilnahmeverlaufModel>()));
-
-                    Creator.Models.Services.ExcelTableService TableService = new Creator.Models.Services.ExcelTableService();
-                    await TableService.CreateAsync(ev, null,
-                        "Asa Teilnehmer",
-                        GetSbbTnList(CurrentOrder, Version, ev.TemplateVersion.TeilnahmeItems.Select(x => x.As<EvaluationTnModelBase>()), GetAusgleich(StartDate, EndDate)).OrderBy(x => x.Fallbezugsnummer).ThenBy(x => x.Sitzungsbezugsnummer).ToArray());
-
-                    await TableService.CreateAsync(ev, null,
-                        "Suf Teilnehmer",
-                        GetSufTnList(CurrentOrder, ev.TemplateVersion.TeilnahmeItems.Select(x => x.As<EvaluationTnModelBase>()), GetAusgleich(StartDate, EndDate)).OrderBy(x => x.Fallbezugsnummer).ThenBy(x => x.Sitzungsbezugsnummer).ToArray());
-
-                    // A skipped-CRUD run looks up its product row by SBB id, any other run by SUF
-                    // id. The result is dereferenced without a null check.
-                    var NachweisData = Settings.SkipCrud == true ? this.DbContext.JB_6_5_2019_aflex_Produkte.AsQueryable().FirstOrDefault(x => x.AflexProductSbbId == Settings.ProductSbbId) : this.DbContext.JB_6_5_2019_aflex_Produkte.AsQueryable().FirstOrDefault(x => x.AflexProductSufId == Settings.ProductSufId);
-                    Version.AuftragsArtCode = NachweisData.AflexProductNr;
-                    Version.AgNameGkEntwicklungsName = NachweisData.AflexProductCommissionsname;
-                    Version.ArtLeitungKoordinationFinanzierungsart = NachweisData.AflexProductNotesApplication;
-                    Version.AuftragsfristenGkNrFristen = NachweisData.AflexProductNotesDeadlines;
-                    Version.VordruckNr = NachweisData.AflexProductNotesForm;
-                    Version.AsaProductSit = NachweisData.AflexProductSitProductName;
-                    Version.AsaProductSitNummer = NachweisData.AflexProductSitProductNumber;
-                    Version.AsaProductSoz = NachweisData.AflexProductSozId == null ? null : NachweisData.AflexProductSoz.Beschreibung;
-                    Version.AsaProductSozNummer = NachweisData.AflexProductSozId == null ? null : NachweisData.AflexProductSoz.Produktnummer;
-                    Version.AsaProductSuf = NachweisData.AflexProductSuf.Beschreibung;
-                    Version.AsaProductSufNummer = NachweisData.AflexProductSuf.Produktnummer;
-                    Version.AsaProductSbb = NachweisData.AflexProductSbb.Beschreibung;
-                    Version.AsaProductSbbNummer = NachweisData.AflexProductSbb.Produktnummer;
-
-                    await this.DbContext.NachweisEvents.AddAsync(new NachweisEvent(CurrentOrder.AuftragFallbezugId, (int)PortalNachweisStatus.NachweisentwurfErstellt, DateTime.Now, CurrentUser.BenutzerpersonId, $"{Settings.StartDate.ToString("dd.MM.yyyy")} bis {Settings.EndDate.ToString("dd.MM.yyyy")}"));
-                    await this.DbContext.SaveChangesAsync();
-
-                    for (int i = -1; i < versions.Count(); i++)
-                    {
-                        var TV = versions.FirstOrDefault((AudioVisualMediasPresentationKind)i);
-
-                        if (TV != null)
-                        {
-                            TV.Update();
-                        }
-                    }
+                        progressRecord.Text = $"Auswertung abschließen {MonthItem.DisplayMonth}...";
+                        ++progressRecord.Steps;
+                        EvaluatedContingents ??= new Dictionary<EvaluationMonthModel, List<ISupportsMonthlyContingent>>();
+                        var MonthIndex = EvaluationMonthItems.IndexOf(MonthItem);
+                        EvaluatedContingents.Add(MonthItem, MonthContingents.Cast<ISupportsMonthlyContingent>().ToList());
+                        FinalizeEvaluationMonth(MonthIndex == 0 ? null : EvaluationMonthItems[MonthIndex - 1], MonthItem);
+                    });
                 }
-            }
-            else
-            {
-                Tuple<Kontingentquartal, CreateEvaluationRequest>? TempDat = await this.Store.Dispatch(new CreateAsgEvaluationAction(DbContext, MapperFacade, CurrentOrderId, PackageVersionId.Value, null, CurrentUser.BenutzerpersonId));
-                // Accepts the changes the dispatched action left in the context, so the save below
-                // writes only the new proof event.
-                this.DbContext.ChangeTracker.AcceptAllChanges();
-                // The quarter found here supplies the period text of the event.
-                var quartal = TempDat.Item2.Entities.First(x => x.Id == TempDat.Item1.AsgKontingentquartalId);
-                EvaluationManager.RemoveData(TempDat.Item1);
-                await this.DbContext.NachweisEvents.AddAsync(new NachweisEvent(CurrentOrder.AuftragFallbezugId, (int)PortalNachweisStatus.NachweisentwurfErstellt, DateTime.Now, CurrentUser.BenutzerpersonId, $"{quartal.Von.ToString("dd.MM.yyyy")} bis {quartal.Bis.ToString("dd.MM.yyyy")}"));
-                await this.DbContext.SaveChangesAsync();
-            }
+            });
+            await ProgressService.HideProgressRecordIndicator(progressRecord);
         }
     }
 }

@@ -569,133 +569,33 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
     }
 
     /// <summary>
-    /// Builds the project view only when at least one Bearbeiter1 entry exists; otherwise Project
-    /// keeps its earlier value.
+    /// Builds the project of the loaded orders: vergabe, lot and running number come from the
+    /// orders' reference numbers, and each order gets its debitor (Bedarfsträger), its numbers and
+    /// its AsA flex contingents for every evaluation year.
     /// </summary>
     private async Task LoadProjectAsync()
     {
-        // Gibt für jedes Unternehmen einen Eintrag zurück. Wenn ein Unternehmen beide Optionen hat, dann ist dies 2 mal aufgeführt.
-        var projectDebitors = await ProjektManager.LoadProjectDebitorsAsync(ReferenceOrder.ProjekteID);
+        await using var db = ConnectionManager.NewDataContext("LoadProjectAsync");
+        var orderIds = Orders.Select(x => x.ID).ToArray();
+        var numbers = await db.Referenznummern.AsNoTracking().Where(x => x.AuftragID.HasValue && orderIds.Contains(x.AuftragID.Value) && !x.TechDaten.Geloescht).ToArrayAsync();
+        // The primary debitor of an order is preferred; an order without one gets none.
+        var debitors = await db.AuftraegeDebitoren.AsNoTracking().Include(x => x.Debitor).Where(x => orderIds.Contains(x.AuftragID) && !x.TechDaten.Geloescht).ToArrayAsync();
+        var contingents = await KontingentManager.GetAsaContingentsByOrderIdsAsync(orderIds);
 
-        var projectMenge = new List<double>();
-
-        var bearbeiter1Menge = new List<double>();
-        var bearbeiter2Menge = new List<double>();
-        var einzelmaßnahmenMenge = new List<double>();
-
-        var bearbeiter1StartDate = new List<DateTime>();
-        var bearbeiter2StartDate = new List<DateTime>();
-        var einzelmaßnahmenStartDate = new List<DateTime>();
-
-        var bearbeiter1EndDate = new List<DateTime>();
-        var bearbeiter2EndDate = new List<DateTime>();
-        var einzelmaßnahmenEndDate = new List<DateTime>();
-
-        var bearbeiter1Text = new List<string>();
-        var bearbeiter2Text = new List<string>();
-        var einzelmaßnahmenText = new List<string>();
-
-        var bearbeiter1Color = new List<string>();
-        var bearbeiter2Color = new List<string>();
-
-        // Hier wird nun Werten der größte Wert zugewiesen - damit dieser nachher in der Liste angezeigt werden kann
-        // Bedarfsträger sollen immer angezeigt werden - die verwendete anzahl ist immer null, denn diese muss nie gerechnet werden
-        foreach (var enty in projectDebitors)
+        var projectModel = new ProjectModel(GetReferenceNumber(numbers, RefNrArten.VergabeNr)?.Wert, GetReferenceNumber(numbers, RefNrArten.LosNr)?.Wert, GetReferenceNumber(numbers, RefNrArten.LfdLosNr)?.Wert, ReferenceOrder.Zeitraum);
+        var project = new ProjectViewModel(projectModel, EvaluationYears.Count);
+        var orders = new List<OrderViewModel>();
+        foreach (var order in Orders)
         {
-            // Maßnahmenart 1 and 2 split entries into Bearbeiter1 and Bearbeiter2, 5 marks single
-            // measures; other values are ignored. Value throws when Maßnahmenart is null.
-            if (enty.Maßnahmenart.Value == 1) // Der Status dient in dem Fall der Ermittlung, ob es sich um Bearbeiter1 oder 2 handelt
-            {
-                projectMenge.Add(enty.AnzahlReha);
-
-                // AbDatum and BisDatum are cast directly; a debitor without both dates throws here
-                // and aborts the load.
-                bearbeiter1StartDate.Add((DateTime)enty.AbDatum);
-                bearbeiter1EndDate.Add((DateTime)enty.BisDatum);
-                bearbeiter1Text.Add(enty.Name ?? "");
-                bearbeiter1Color.Add(enty.Maßnahmenart == 1 ? "#B2E7F6" : "#B2F6BE");
-
-                bearbeiter1Menge.Add(enty.Menge);
-            }
-            else
-            {
-                if (enty.Maßnahmenart == 2)
-                {
-                    projectMenge.Add(enty.AnzahlReha);
-
-                    bearbeiter2StartDate.Add((DateTime)enty.AbDatum);
-                    bearbeiter2EndDate.Add((DateTime)enty.BisDatum);
-                    bearbeiter2Text.Add(enty.Name ?? "");
-                    bearbeiter2Color.Add(enty.Maßnahmenart == 1 ? "#B2E7F6" : "#B2F6BE");
-
-                    bearbeiter2Menge.Add(enty.Menge);
-                }
-                if (enty.Maßnahmenart == 5)
-                {
-                    projectMenge.Add(enty.AnzahlReha);
-
-                    var name = "Unternehmen";
-                    if (enty.ProduktName == "Lehrgang Überblick über Methoden und Aufgaben der Schuldnerberatung" || enty.ProduktName == "Lehrgang Basis & Strukturen")
-                    {
-                        name = "Lehrgangsanbieter";
-                    }
-
-                    // Single measures add a colour to the Bearbeiter1 colours, so that list can
-                    // hold more entries than the Bearbeiter1 dates.
-                    bearbeiter1Color.Add("#F1F1F1");
-
-                    einzelmaßnahmenStartDate.Add((DateTime)enty.AbDatum);
-                    einzelmaßnahmenEndDate.Add((DateTime)enty.BisDatum);
-                    einzelmaßnahmenText.Add(name + ": " + (enty.Name ?? ""));
-
-                    einzelmaßnahmenMenge.Add(enty.Menge);
-                }
-            }
+            var debitor = debitors.Where(x => x.AuftragID == order.ID).OrderByDescending(x => x.IstPrimaer).FirstOrDefault();
+            var orderModel = new OrderModel(projectModel, order, GetMassnahmeReferenceNumber(numbers, order), await GetOrCreateKontingentnummerAsync(order), debitor?.DebitorID ?? 0, debitor?.Debitor?.Anzeigename);
+            var orderVm = new OrderViewModel(orderModel, project, order.EmawNummern.ToArray());
+            orderVm.ApplyContingents(contingents.Where(x => x.AuftragId == order.ID).ToArray(), EvaluationYears.ToArray());
+            orders.Add(orderVm);
         }
-
-        if (bearbeiter1StartDate.Count > 0)
-        {
-            // ggf. Gruppierte Werte besorgen
-            var menge = bearbeiter1StartDate.Distinct().SelectMany(start => bearbeiter1EndDate.Where(end => end > start).DefaultIfEmpty((DateTime)ReferenceOrder.Zeitraum.Bis), (start, end) => new DateTimeRangeModel
-            {
-                Start = start,
-                End = end,
-                Color = (bearbeiter1Menge.Count > 0 ? bearbeiter1Menge.Take(bearbeiter1StartDate.Distinct().Count()).Sum() : 0).ToString(),
-                Text = ""
-            });
-            // The quantities are stored as text; a dot is turned into a comma before parsing, and
-            // unparsable text counts as 0.
-            var numberOfTrainers = menge.MaxBy(x => double.TryParse(x.Color.Replace(".", ","), out double value) ? value : 0)?.Color;
-
-            Project = new ProjectViewModel
-            {
-                Orders = projectDebitors,
-                ProjectQuantity = projectMenge.Count > 0 ? projectMenge.Max() : 0,
-                Bearbeiter1 = new ListViewObject
-                {
-                    StartDates = bearbeiter1StartDate,
-                    EndDates = bearbeiter1EndDate,
-                    Texts = bearbeiter1Text,
-                    Colors = bearbeiter1Color,
-                },
-                Bearbeiter2 = new ListViewObject
-                {
-                    StartDates = bearbeiter2StartDate,
-                    EndDates = bearbeiter2EndDate,
-                    Texts = bearbeiter2Text,
-                    Colors = bearbeiter2Color,
-                },
-                Einzelmaßnahmen = new ListViewObject
-                {
-                    StartDates = einzelmaßnahmenStartDate,
-                    EndDates = einzelmaßnahmenEndDate,
-                    Texts = einzelmaßnahmenText,
-                },
-                StartDate = (DateTime)ReferenceOrder.Zeitraum.Von,
-                EndDate = (DateTime)ReferenceOrder.Zeitraum.Bis,
-                NumberOfTrainers = numberOfTrainers
-            };
-        }
+        projectModel.Orders = orders.Select(x => x.OriginalItem).ToArray();
+        project.Orders = orders.ToArray();
+        Project = project;
     }
 
     private EmawInfoViewModel[] EvaluateEmawInfos()
