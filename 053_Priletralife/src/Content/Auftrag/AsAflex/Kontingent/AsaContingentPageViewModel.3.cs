@@ -20,6 +20,7 @@ using Priletra.life.Resources;
 using Priletra.life.Managers.Permissions;
 using Raldero.Components.ActionMenu;
 using Priletra.life.Managers.BackgroundProgress;
+using Priletra.life.Content.Auftrag.AsA.Kontingente.Views;
 
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
 {
