@@ -426,10 +426,12 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
                     progressRecord.Text = $"Stundenkontingente zuweisen {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                     ++progressRecord.Steps;
-                    // The month's SbB and SuF participants with the hours of their services.
-                    var contingent = new MonthlyTotalHoursContingentModel(CurrentTemplateVersion, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
+                    // The month's SbB and SuF participants with the hours of their services; a
+                    // compensation run, which chose no template, takes the month's one.
+                    var version = CurrentTemplateVersion ?? GetTemplateVersion(Order.TemplateVersionMode, MonthItem);
+                    var contingent = new MonthlyTotalHoursContingentModel(version, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
                     {
-                        SbB = new SbbModel(GetSbbTnList(Order, CurrentTemplateVersion, tn, leistungen)),
+                        SbB = new SbbModel(GetSbbTnList(Order, version, tn, leistungen)),
                         SuF = Orders.Length > 1 ? new SufMultipleDebitorModel(GetSufTnList(Order, tn, leistungen)) : new SufSingleDebitorModel(GetSufTnList(Order, tn, leistungen))
                     };
                     var AsaContingentLegacy = new MonthlyTotalHoursContingentViewModel(contingent, Order, MonthItem.Parent, abrechnung);

@@ -213,11 +213,13 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
                         progressRecord.Text = $"Stundenkontingente laden {MonthItem.DisplayMonth} - {Order.DisplayName}...";
                         var abrechnung = GetAsaAbrechnung(Order.Id, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem.Parent.EmawMaßnahmejahr);
                         var (tn, leistungen) = await LoadEvaluationDataAsync(Order, MonthItem, abrechnung);
-                        var contingent = new MonthlyTotalHoursContingentModelV2(CurrentTemplateVersion, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
+                        // A compensation run, which chose no template, takes the month's one.
+                        var version = CurrentTemplateVersion ?? GetTemplateVersion(Order.TemplateVersionMode, MonthItem);
+                        var contingent = new MonthlyTotalHoursContingentModelV2(version, MonthItem.StartDate.Month, MonthItem.StartDate.Year, MonthItem == MonthItem.Parent.Months.Last())
                         {
-                            Tn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen),
-                            SbbTn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSbbId).ToArray()),
-                            SufTn = GetTnList(Order, CurrentTemplateVersion, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSufId).ToArray())
+                            Tn = GetTnList(Order, version, tn, leistungen),
+                            SbbTn = GetTnList(Order, version, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSbbId).ToArray()),
+                            SufTn = GetTnList(Order, version, tn, leistungen.Where(x => x.ProduktId == Order.AsaProductSufId).ToArray())
                         };
                         Order.EvaluateEmawWarning(abrechnung?.Tn == null);
                         MonthContingents.Add(new MonthlyContingentViewModelV2(contingent, Order, MonthItem.Parent, abrechnung));
