@@ -42,7 +42,7 @@ namespace Priletra.life
             ThreadHelper.BeginAsyncThenDispatcher(
                state =>
                {
-                   using var db = (QlDataContext)FactoryHelpers.MakeDataContext();
+                   using var db = ConnectionManager.NewDataContext();
                    MultiTnEditModel multiTnEditModel2 = (MultiTnEditModel)state;
                    bool returnResult = false;
 
@@ -96,7 +96,7 @@ namespace Priletra.life
                        if (tnEditModel.AlteTNV.Zuweisung == 45)
                        {
                            ArbAgentur.GetKenntnisnahmeVerfahrensinformationenData v = new ArbAgentur.GetKenntnisnahmeVerfahrensinformationenData();
-                           v.TrVerlaufsID = tnEditModel.AlteTNV.TrVerlaufsID;
+                           v.TrVerlaufsID = tnEditModel.AlteTNV.ID;
 
                            string? abmbegruendung = GetZuweisungErledigt(tnEditModel.AlteTNV.Art, (int)tnEditModel.AlteTNV.Rehapflicht);
                            // When no reason can be derived from Art and Rehapflicht, this
@@ -121,7 +121,7 @@ namespace Priletra.life
                        else if (tnEditModel.AlteTNV.Zuweisung == 400)
                        {
                            ArbAgentur.GetKenntnisnahmeVerfahrensinformationenData v = new ArbAgentur.GetKenntnisnahmeVerfahrensinformationenData();
-                           v.TrVerlaufsID = tnEditModel.AlteTNV.TrVerlaufsID;
+                           v.TrVerlaufsID = tnEditModel.AlteTNV.ID;
 
                            string? abmbegruendung = GetZuweisungErledigt(tnEditModel.AlteTNV.Art, (int)tnEditModel.AlteTNV.Rehapflicht);
                            if (abmbegruendung == null)
@@ -140,8 +140,8 @@ namespace Priletra.life
                        else
                        {
 
-                           ArbAgentur.GetArmMassnahingSubmitted q = new ArbAgentur.GetArmMassnahingSubmitted();
-                           q.TrVerlaufsID = tnEditModel.AlteTNV.TrVerlaufsID;
+                           ArbAgentur.GetArmMassnahingSubmittedData q = new ArbAgentur.GetArmMassnahingSubmittedData();
+                           q.TrVerlaufsID = tnEditModel.AlteTNV.ID;
 
                            //zur begründung die Verlaufsstatus
                            /*Verlaufsstatus:
@@ -210,8 +210,8 @@ namespace Priletra.life
                        {
                            //1er Zeile ;  1x TrVerlaufsID; 1x Maßnahmennummer; 1x Maßnahmetraegertnr; 1x betreuungsart; 1x massnahmeart; 1x Status; 1x anzahl_pers
 
-                           ArbAgentur.GetParticipationSubmitted p = new ArbAgentur.GetParticipationSubmitted();
-                           p.TrVerlaufsID = tnEditModel.AlteTNV.TrVerlaufsID;
+                           ArbAgentur.GetParticipationSubmittedData p = new ArbAgentur.GetParticipationSubmittedData();
+                           p.TrVerlaufsID = tnEditModel.AlteTNV.ID;
                            /*number !
                              Pflichtfeld! Zu lange Nummern werden abgeschnitten*/
                            p.Massnahmenummer = tnEditModel.AlteTNV.Laufnr;
@@ -254,6 +254,12 @@ namespace Priletra.life
 
 
         }
+
+        /// <summary>
+        /// The agency's status for a finished assignment (03, planned end). None for Art 14 and for a
+        /// participant with reha obligation, whom the carrier does not deregister.
+        /// </summary>
+        private static string? GetZuweisungErledigt(int Art, int Rehapflicht) => Art == 14 || Rehapflicht != 0 ? null : "03";
 
         /// <summary>
         /// Follows the FolgeVonID chain from AktTnv through TnvList and returns true as soon as an

@@ -287,7 +287,7 @@ namespace Priletra.life
             // the run completes without an abort.
             if (!aborted && multiTnEditModel.EmawType == EmawSendTypes.Korrektur && MultiEmawObject != null)
             {
-                multiTnEditModel.EmawType = MultiEmawObject.art;
+                multiTnEditModel.EmawType = (EmawSendTypes)MultiEmawObject.art;
             }
 
             // Rollback runs when events were queued for deletion, or when an abort left

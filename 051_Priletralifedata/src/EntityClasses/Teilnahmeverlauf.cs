@@ -165,6 +165,17 @@ namespace Priletra.life.data.EntityClasses
     [DataMember] public int? BetreuungKontaktID { get; set; }
     [DataMember] public int? BetreuungKontaktAnsprechpartnerID { get; set; }
     [DataMember] public int? DokuID { get; set; }
+
+    // The agency's data of the participation that the eM@w deregistration reads
+    // (TnMassnahmeWizardWindow.createEmawMessages): Art and Laufnr come from the order, the rest has no column.
+    [NotMapped] public int Art => Auftrag?.TypID ?? 0;
+    [NotMapped] public string Laufnr => Auftrag?.AuftragsNrDebitor;
+    [NotMapped] public int? Zuweisung { get; set; }
+    [NotMapped] public int? Rehapflicht { get; set; }
+    [NotMapped] public int? Betreuung { get; set; }
+    [NotMapped] public string FTNV { get; set; }
+    [NotMapped] public Vorgang WVA { get; set; }
+    public class Vorgang { public Guid? VorgangsID { get; set; } }
     #endregion
 
     #region Navigations-Eigenschaften

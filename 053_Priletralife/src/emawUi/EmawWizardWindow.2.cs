@@ -504,6 +504,11 @@ namespace Priletra.life.emawUi
             EmawTyp.ereignis = emaw;
         }
 
+        public EmawWizardWindow(int TnvId, int? AuftragID, EreignisTyp emaw, Guid? BezugsId = null) : this(TnvId, AuftragID, (EmawSendTypes)emaw.art, null, BezugsId)
+        {
+            EmawTyp.ereignis = emaw;
+        }
+
         /// <summary>
         /// Static callback for the dependency property; it forwards the old and new values to the
         /// overridable instance method.

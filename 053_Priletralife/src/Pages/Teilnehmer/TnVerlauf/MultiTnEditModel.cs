@@ -2,6 +2,7 @@ using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.DataAccess;
+using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -100,6 +101,22 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         public PseudoTnv PseudoMultiTNV { get; set; } = new PseudoTnv();
 
         public IEnumerable<int> tvids { get; set; }
+
+        /// <summary>
+        /// The inactive participations of the batch, each as its own edit model with its last stage and the
+        /// batch's mode and new values; read anew from the database on each access.
+        /// </summary>
+        public IEnumerable<TnEditModel> InactiveTnsToEdit
+        {
+            get
+            {
+                using var db = ConnectionManager.NewDataContext();
+                return db.Teilnahmeverlauf.Include(t => t.Teilnehmer).Include(t => t.Auftrag).Include(t => t.EmawDaten).Include(t => t.Qualifizierungsstufen)
+                    .Where(t => tvids.Contains(t.ID) && t.Status == (int)Teilnahmestatus.Inaktiv).ToList()
+                    .Select(t => new TnEditModel { AlteTNV = t, AlteTNVStufe = t.Qualifizierungsstufen.Where(s => !s.TechDaten.Geloescht).OrderBy(s => s.ID).LastOrDefault(),
+                        Modus = Modus, NeueWerte = NeueWerte, MassnahmeZumNächstenGesetzKopieren = MassnahmeZumNächstenGesetzKopieren }).ToList();
+            }
+        }
 
         /// <summary>
         /// Holds the values shared when several participants are edited at once. Null means "leave

@@ -88,6 +88,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             set => SetValue<bool>(value);
         }
         public bool ShowUnterbrechung { get => GetValue<bool>(nameof(ShowUnterbrechung)); set => SetValue<bool>(value); }
+        public DateTime? EMAWAbgemeldetAm { get => GetValue<DateTime?>(nameof(EMAWAbgemeldetAm)); set => SetValue<DateTime?>(value); }
+        public List<EMAWAbbruchgrund> EMAWAbbruchgruende { get; } = new();
+        public string EMAWAbbruchbegruendung { get => GetValue<string>(nameof(EMAWAbbruchbegruendung)); set => SetValue<string>(value); }
         string _Unterbrechungsgrund;
         public string Unterbrechungsgrund
         {

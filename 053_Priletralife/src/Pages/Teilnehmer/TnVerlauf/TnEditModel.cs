@@ -114,6 +114,14 @@ public class TnEditModel : ViewModelBase
 
     public TeilnahmeViewModel AlteTnvVm { get; set; }
     public TeilnahmeverlaufsStufen AlteTNVStufe { get; set; }
+    public string Vorname => AlteTNV?.Teilnehmer?.Name?.Vorname;
+    public string Nachname => AlteTNV?.Teilnehmer?.Name?.Nachname;
+    public string TnFormatKurz => AlteTNV?.Teilnehmer?.Name?.ToString(NameType.NameFormat.NachnameVorname);
+    /// <summary>The appointment proposed and the wishes of the contact that the old participation answers.</summary>
+    public DateTime? AlteTerminvorschlag { get; set; }
+    public string AlteWunschdaten { get; set; }
+    /// <summary>When the programme moves to the next law: the agency is also told that the old one has ended.</summary>
+    public bool MassnahmeZumNächstenGesetzKopieren { get; set; }
     public Priletra.life.data.EntityClasses.Massnahmeergebnisse Ergebnis { get; set; }
     public StufenwechselStufe AlteAuftragsStufe { get; set; }
 

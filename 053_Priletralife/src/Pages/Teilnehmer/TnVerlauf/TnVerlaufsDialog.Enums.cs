@@ -40,5 +40,6 @@ public enum TnEditModus
     MaßnahmeUmbuchenOhneAustrittsdaten,
     [Display2(ShortName = "Eintritt korrigieren")]
     EintrittKorrigieren,
-    StufenWechsel
+    StufenWechsel,
+    MaßnahmeZumNächstenGesetzTransferieren
 }
