@@ -275,6 +275,46 @@ namespace Priletra.life
 	            }
 			}, Tuple.Create(Value, this.db));
 		}
+        /// <summary>
+        /// Background load of the candidates for the message's customer: the client's participants
+        /// that are not deleted, with their reference numbers and registrations. A registration of
+        /// the message's order counts as that order, any other as a possible earlier one; a
+        /// person whose eM@w data carry the customer number is marked. The argument is (eM@w data,
+        /// context), as DoStart passes it.
+        /// </summary>
+        object LoadTeilnehmer(object state)
+        {
+            var (daten, context) = (Tuple<TeilnehmerEmawDaten, QlDataContext>)state;
+            StopSearch = false;
+            var kdnr = daten?.Kundendaten?.Kundennummer;
+            var auftragId = _Auftrag?.ID;
+            var result = context.Teilnehmer.Where(t => t.MandantenID == IdentityManager.ClientId && !t.TechDaten.Geloescht)
+                .Select(t => new tnloadclass
+                {
+                    ID = t.ID,
+                    Name = t.Name,
+                    Geschlecht = t.Geschlecht,
+                    SetReferenznummern = t.Referenznummern,
+                    emawkdnr = kdnr != null && t.Registrierungen.Any(r => r.EmawDaten.Any(e => e.Kundendaten.Kundennummer == kdnr)),
+                    AllAuftrag = t.Registrierungen.Where(r => !r.TechDaten.Geloescht).Select(r => new aufloadclass
+                    {
+                        ID = r.ID,
+                        PersId = t.ID,
+                        AktuellID = r.AktuellID,
+                        Anzeigename = r.Auftrag.Anzeigename,
+                        PrevID = r.FolgeVonID,
+                        IsAuftrag = r.AuftragID == auftragId,
+                        IsPrev = r.AuftragID != auftragId,
+                        HasEmaw = r.EmawDaten.Any(),
+                        Zeitraum = r.Zeitraum,
+                        emawkdnr = kdnr != null && r.EmawDaten.Any(e => e.Kundendaten.Kundennummer == kdnr),
+                        _Status = r.Status
+                    }).ToList()
+                }).ToArray();
+            FinishedSearch = true;
+            return result;
+        }
+
         const double PROB_MIN = 2.0;   // nie ganz 0
         const double PROB_MAX = 98.0;  // nie ganz 100
         #region parameters

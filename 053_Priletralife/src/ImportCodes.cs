@@ -16,6 +16,8 @@ namespace Priletra.life
     /// </summary>
     public enum AuftraegsemawnummerStatus
     {
-        emawPlanung = 0
+        emawPlanung = 0,
+        /// <summary>The number came with messages received and was assigned to an order (code 1).</summary>
+        NachrichtenEmpfangen = 1
     }
 }

@@ -634,5 +634,13 @@ public abstract partial class PostfachPageBase
 
     }
 
-
+    /// <summary>
+    /// Gives the new eM@w data an empty record (not done, no event) for each message kind it
+    /// lacks, so that the events of the group can be entered into it afterwards.
+    /// </summary>
+    private void CorrectStatusEmawDaten(TeilnehmerEmawDaten EmawDaten)
+    {
+        foreach (var p in typeof(TeilnehmerEmawDaten).GetProperties().Where(p => p.PropertyType == typeof(Ereignis) && p.GetValue(EmawDaten) == null))
+            p.SetValue(EmawDaten, new Ereignis());
+    }
 }

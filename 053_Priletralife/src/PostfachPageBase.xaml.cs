@@ -38,7 +38,7 @@ public abstract partial class PostfachPageBase : BasePage
             Massnahme = emawData.Maßnahme,
             Traeger = emawData.Träger,
             VerfahrenszweigNummer = emawData.Verfahrenszweig,
-            Status = (int)AuftragsStatus.NachrichtenEmpfangen,
+            Status = (int)AuftraegsemawnummerStatus.NachrichtenEmpfangen,
             StatusText = "Nachrichten in QL empfangen"
         };
         // The dialog gets both the message event and the unsaved case-number record, so the chosen
@@ -61,9 +61,9 @@ public abstract partial class PostfachPageBase : BasePage
                 LfdLos = a.Referenznummern.Where(r => r.AuftragID == (int?)a.ID && r.ArtID == lfdLosId).Select(r => r.Wert).FirstOrDefault(),
                 VergabeNr = a.Referenznummern.Where(r => r.AuftragID == (int?)a.ID && r.ArtID == vergabeId).Select(r => r.Wert).FirstOrDefault()
             }).ToArray().OrderByDescending(new Func<dynamic, double>((a) => {
-                var ld = CheckTitelAppernceInLine(a.Anzeigename, (DateTime)a.Auftragsdatum, a.VergabeNr, a.Los, a.LfdLos, emawNn.ID);
-                return ld * (ld == 0 && !String.IsNullOrEmpty(ViewModel.UnbekanntSubject?.Trim())
-                    && MailSubjectMatcher.GroupMails(ViewModel.SelectedItem.Subject, a.Anzeigename) ? double.MaxValue : 1);
+                var ld = CheckTitelAppernceInLine(a.Anzeigename, (DateTime)a.Auftragsdatum, a.VergabeNr, a.Los, a.LfdLos, emawNn);
+                return ld * (ld == 0 && !String.IsNullOrEmpty(emawNn.Massnahme?.Bezeichnung?.Trim())
+                    && ((string)a.Anzeigename ?? "").Contains(emawNn.Massnahme.Bezeichnung.Trim(), StringComparison.OrdinalIgnoreCase) ? double.MaxValue : 1);
             })).ToList();
         InternalAuftragChooseWindow.Show(seltania.controlsWPF.EditDialogWindow.EditModes.View);
         InternalAuftragChooseWindow.Height = 420;
@@ -72,4 +72,18 @@ public abstract partial class PostfachPageBase : BasePage
     }
 #endregion
 
+    /// <summary>
+    /// How well an order fits the message's measure: a point each for its award, lot and running
+    /// lot number and for the measure's name in its title, and among equal points the newer order
+    /// ranks higher; 0 when nothing fits.
+    /// </summary>
+    private static double CheckTitelAppernceInLine(string Anzeigename, DateTime Auftragsdatum, string VergabeNr, string Los, string LfdLos, AuftraegeEmawNummern EmawNummer)
+    {
+        var m = EmawNummer.Massnahme;
+        var punkte = (m?.VergabeNr != null && m.VergabeNr == VergabeNr ? 1 : 0)
+            + (m?.LosNr != null && m.LosNr.ToString() == Los ? 1 : 0)
+            + (m?.LosLfdNr != null && m.LosLfdNr.ToString() == LfdLos ? 1 : 0)
+            + (!string.IsNullOrWhiteSpace(m?.Bezeichnung) && (Anzeigename ?? "").Contains(m.Bezeichnung.Trim(), StringComparison.OrdinalIgnoreCase) ? 1 : 0);
+        return punkte == 0 ? 0 : punkte + Auftragsdatum.Ticks / (double)DateTime.MaxValue.Ticks;
+    }
 }

@@ -80,3 +80,11 @@ namespace DevExpress.Xpf.RichEdit.Controls.Internal
     {
     }
 }
+
+namespace DevExpress.Xpf.RichEdit
+{
+    public partial class RichEditControl
+    {
+        public Controls.Internal.KeyCodeConverter KeyCodeConverter { get; set; }
+    }
+}

@@ -333,7 +333,7 @@ namespace Priletra.life.emawUi
     /// upper-case, the value in place through the ref parameter before matching, so the normalized
     /// text is passed back to the caller.
     /// </summary>
-    public class EmawData<T> where T : class
+    public partial class EmawData<T> where T : class
     {
         protected static TextPairElement.StringValidate IsGuid = IsGuidFunction;
 

@@ -417,5 +417,97 @@ public partial class EmawWizardWindow : ThemedWindow
             EreignisDbEntity.EreignisID = Guid.Parse(EmawTyp.ereignis.ereignisid);
         }
     }
-}
 
+    /// <summary>
+    /// Creates the event of the chosen send type with its id, date and reference; an event that the
+    /// caller gave is kept. A new event is checked against the course so far (CheckCanSend). False
+    /// when the type has no event or a check fails.
+    /// </summary>
+    private bool CreateEreignis()
+    {
+        if (!SendType.HasValue)
+            return false;
+        // Send types carry the number of their event kind.
+        var art = (EreignisArtTyp)(int)SendType.Value;
+        Auftragsbezogen = !TnvId.HasValue;
+        if (EmawTyp.ereignis == null || EmawTyp.ereignis.art != art)
+        {
+            var typ = typeof(EreignisTyp).Assembly.GetType($"{typeof(EreignisTyp).Namespace}.{art}Typ");
+            if (typ == null || !typeof(EreignisTyp).IsAssignableFrom(typ))
+            {
+                Msg.Show(Strings.EmawSchnittstelle, "Nachrichtentyp nicht möglich", $"Für den Nachrichtentyp \"{EmawData.ArtToText(SendType.ToString())}\" kann kein Ereignis erstellt werden.");
+                return false;
+            }
+            EmawTyp.ereignis = (EreignisTyp)Activator.CreateInstance(typ, true)!;
+            if (!CheckCanSend(art))
+                return false;
+        }
+        // Metadaten: fixed events (measure assistant) keep theirs.
+        if (!EmawEreignisFixed || string.IsNullOrEmpty(EmawTyp.ereignis.ereignisid))
+        {
+            EmawTyp.ereignis.ereignisid = EreignisDbEntity.EreignisID.ToString();
+            EmawTyp.ereignis.datum = new DatumTyp(EreignisDbEntity.EreignisDatum);
+        }
+        if (EreignisDbEntity.BezugID.HasValue && EmawTyp.ereignis is EreignisMitReaktionTyp or EreignisOhneReaktionTyp or EreignismitBezugTyp)
+            EmawTyp.ereignis.BezugIdUntyped = EreignisDbEntity.BezugID.ToString();
+        EreignisDbEntity.EreignisArt = art.ToString();
+        return true;
+    }
+
+    /// <summary>
+    /// Whether an event of this kind fits the course so far. An order-related message needs the
+    /// measure's COSACH id; a participant's needs valid eM@w data, a start its registration, and
+    /// after the exit only notices, assessments and attendances go without a warning.
+    /// </summary>
+    private bool CheckCanSend(EreignisArtTyp art)
+    {
+        if (!TnvId.HasValue)
+            return CheckMn(Guid.TryParse(EmawTyp.daten?.massnahme?.mcosachid, out var mn) ? mn : null, art.ToString());
+        if (!CheckTnv(art.ToString()))
+            return false;
+        var kunde = TnEmawDaten.Kundendaten.CoSachID!.Value;
+        switch (art)
+        {
+            case EreignisArtTyp.Eintritt or EreignisArtTyp.Nichtantritt or EreignisArtTyp.RueckmeldungKontakt:
+                if (TnAnmeldungExists(kunde, true))
+                    return true;
+                Msg.Show(Strings.EmawSchnittstelle, "Fehlende Anmeldung", $"Für den Teilnehmer liegt keine Anmeldung vor. Die Nachricht \"{EmawData.ArtToText(art.ToString())}\" kann nicht gesendet werden.");
+                return false;
+            case EreignisArtTyp.Mitteilung or EreignisArtTyp.Beurteilung or EreignisArtTyp.AnwesenheitMonat:
+                return true;
+            case EreignisArtTyp.FragebogenESF:
+                return CheckTnLeft(kunde);
+            default:
+                return CheckTnInProgress(kunde, true, true);
+        }
+    }
+
+    /// <summary>
+    /// The page after the event is created: the reference choice when the event needs a reference
+    /// that the caller did not give, else the fill page. The choice offers the received messages
+    /// of the participant (or of the measure); kinds that need an event to answer offer only those
+    /// awaiting a reaction. Null when there is nothing to refer to.
+    /// </summary>
+    private Raldero.Components.Wizard.WizardPage DetectBezugAndNextPage()
+    {
+        var needsBezug = EmawTyp.ereignis is EreignismitBezugTyp || SendType.HasValue && NeedBezug.Contains(SendType.Value);
+        if (!needsBezug || !NoBezugId || EreignisDbEntity.BezugID.HasValue)
+            return FillEreignis;
+        var kunde = TnEmawDaten?.Kundendaten?.CoSachID;
+        Guid? mn = Guid.TryParse(EmawTyp.daten?.massnahme?.mcosachid, out var m) ? m : null;
+        var bezüge = db.Ereignisse.AsNoTracking()
+            .Where(er => !er.TechDaten.Geloescht && (er.Status < (int)EreignisStatus.Created || er.Status == (int)EreignisStatus.Verarbeitet)
+                         && (kunde != null ? er.Kunde.CoSachID == kunde : er.Maßnahme.CoSachID == mn))
+            .OrderByDescending(er => er.EreignisDatum).ToArray()
+            .Where(er => !(SendType.HasValue && NeedBezugEreignisTyp.Contains(SendType.Value)) || EmawData.ArtToText(er.EreignisArt) != er.EreignisArt && EmawData.ArtMitReaktion(er.EreignisArt))
+            .ToArray();
+        if (!bezüge.Any())
+        {
+            Msg.Show(Strings.EmawSchnittstelle, "Bezug fehlt", $"Es gibt keine empfangene Nachricht, auf die sich die Nachricht \"{EmawData.ArtToText(SendType.ToString())}\" beziehen kann.");
+            return null;
+        }
+        if (EmawBezugVs != null)
+            EmawBezugVs.Source = bezüge;
+        return BezugEreignis;
+    }
+}

@@ -71,6 +71,80 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             }
         }
 
+        /// <summary>
+        /// Opens the assistant for several participants of one order at once: their registrations
+        /// (Ves) are edited together through one pseudo registration, whose values are shown
+        /// where all of them agree. Null when the dialog was cancelled.
+        /// </summary>
+        private static MultiTnEditModel? StartMultiWizard(int? AuftragId, int[] Tns, int[] Ves, bool profiMode)
+        {
+            using var db = ConnectionManager.NewDataContext("StartMultiWizard");
+            var auftrag = GetAuftragModel(AuftragId);
+            var tvs = db.Teilnahmeverlauf.AsNoTracking().Where(t => Ves.Contains(t.ID) && !t.TechDaten.Geloescht).ToArray();
+            var beendet = new[] { (int)Raldero.Types.Enums.Teilnahmestatus.Beendet, (int)Raldero.Types.Enums.Teilnahmestatus.Abgebrochen };
+            var model = new MultiTnEditModel
+            {
+                tvids = tvs.Select(t => t.ID).ToArray(),
+                SameAuftrag = tvs.Select(t => t.AuftragID).Distinct().Count() == 1,
+                HasTnWithoutTv = Tns.Distinct().Count() > tvs.Select(t => t.TeilnehmerID).Distinct().Count(),
+                HasFinishedTn = tvs.Any(t => beendet.Contains(t.Status)),
+                HasNoneFinishedTn = tvs.Any(t => !beendet.Contains(t.Status)),
+                HasWaitingTn = tvs.Any(t => t.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Wartet),
+                HasInactivTn = tvs.Any(t => t.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv),
+                Teilnahmeverläufe = tvs.Select(ToTvData).ToArray(),
+                ActiveTyp = auftrag?.Typ,
+                VerwendetStufen = auftrag?.VerwendetStufen ?? false,
+                Stufen = auftrag?.Stufen,
+                IsEmaw = auftrag?.EmawAktiv ?? false,
+                IsAutoAw = auftrag?.AutoAw ?? false,
+                CheckNeedsReasonToExit = !profiMode,
+                NeueWerte = new NeueWerte { BetreuerID = MainModule.ActUser.UserId }
+            };
+            model.PseudoMultiTNV.Status = GetSingleItem(tvs.Select(t => (int?)t.Status).Distinct().ToArray());
+            model.PseudoMultiTNV.StatusSeit = GetSingleItem(tvs.Select(t => (DateTime?)t.StatusSeit.Date).Distinct().ToArray());
+            model.PseudoMultiTNV.AuftragID = GetSingleItem(tvs.Select(t => t.AuftragID).Distinct().ToArray());
+            model.PseudoMultiTNV.EmawAktiv = GetSingleItem(tvs.Select(t => (bool?)t.EmawAktiv).Distinct().ToArray());
+            model.PseudoMultiTNV.SaveState();
+            MultiTnEditModel? result = null;
+            App.Dispatcher.Invoke(() =>
+            {
+                var dlg = new TnMassnahmeWizardWindow { DataContext = model, db = db };
+                dlg.EvaluateStartPage(null, false);
+                if (dlg.ShowDialog(false) ?? false)
+                    result = (MultiTnEditModel)dlg.DataContext;
+            });
+            return result;
+        }
+
+        /// <summary>
+        /// Writes what was changed on the pseudo registration into each registration edited:
+        /// status and its date, order and eM@w flag; values left undecided (null) stay as they are.
+        /// </summary>
+        private static void HandleMultiWizard((int tnId, int? veId)[] Ids, int? AuftragId, MultiTnEditModel model, QlDataContext db)
+        {
+            var p = model.PseudoMultiTNV;
+            if (!p.HasChanged())
+                return;
+            var tvids = model.tvids.ToArray();
+            foreach (var tv in db.Teilnahmeverlauf.Where(t => tvids.Contains(t.ID)).ToArray())
+            {
+                if (p.Status.HasValue && p.Status != tv.Status)
+                {
+                    tv.Status = p.Status.Value;
+                    tv.StatusSeit = p.StatusSeit ?? db.ServerTime.Date;
+                }
+                else if (p.StatusSeit.HasValue)
+                    tv.StatusSeit = p.StatusSeit.Value;
+                if (p.HasAuftragChanged())
+                    tv.AuftragID = p.AuftragID;
+                if (p.EmawAktiv.HasValue)
+                    tv.EmawAktiv = p.EmawAktiv.Value;
+            }
+            db.SaveChanges();
+            foreach (var tnId in Ids.Select(x => x.tnId).Distinct())
+                MainModule.TeilnehmerOperations.RefreshTn(tnId);
+        }
+
         private static AuftragModel? GetAuftragModel(int? Id)
         {
             using (var db = ConnectionManager.NewDataContext("GetAuftragModel"))
