@@ -268,36 +268,13 @@ namespace Priletra.life.emawUi
     }
 
     /// <summary>
-    /// Root of a 2.11 document: 037 holds the 2.11 events and customer types but no root, so it is
-    /// read here (the carrier element is left out).
+    /// A 2.11 document is read with the 2.12 root: 037's 2.11 types can't be serialized on their own
+    /// (they mix in 2.12 types of the same XML names and hold no root), and 2.12 carries the 2.11
+    /// events in its own namespace.
     /// </summary>
-    [XmlRoot("emaw", Namespace = "http://ba.emaw.types")]
-    public class Emaw211Typ
+    public class EmawData211 : EmawData212
     {
-        public string version { get; set; }
-        public Emaw211DatenTyp daten { get; set; }
-        public Priletra.emaw.Core.emaw211.EreignisTyp ereignis { get; set; }
-    }
-
-    [XmlType(Namespace = "http://ba.emaw.types")]
-    public class Emaw211DatenTyp
-    {
-        public Priletra.emaw.Core.emaw211.MassnahmeTyp massnahme { get; set; }
-        public Priletra.emaw.Core.emaw211.KundeTyp kunde { get; set; }
-        public string verfahrenszweig { get; set; }
-    }
-
-    public class EmawData211 : EmawData<Emaw211Typ>
-    {
-        public EmawData211(Stream xmlData) : base((Emaw211Typ)Helper.GetXmlSerializer<Emaw211Typ>().Deserialize(xmlData), Write) { }
-
-        private static MemoryStream Write(Emaw211Typ emaw)
-        {
-            var ms = new MemoryStream();
-            Helper.GetXmlSerializer<Emaw211Typ>().Serialize(ms, emaw);
-            ms.Position = 0;
-            return ms;
-        }
+        public EmawData211(Stream xmlData) : base(xmlData) { }
     }
 
     public class EmawData212 : EmawData<Priletra.emaw.Core.emaw212.EmawTyp>
