@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
@@ -121,7 +122,7 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         var kompetenzen = db.Kompetenzen.Where(z => (z.MandantID == null || z.MandantID == IdentityManager.ClientId == true) && z.TechDaten.Geloescht == false).OrderBy(z => z.Reihenfolge).ThenBy(z => z.ID);
         var kompetenzIds = kompetenzen.Select(z => new { z.ID });
 
-        var massnahmen = db.MassnahmenPlanung.Where(z => z.TechDaten.Geloescht == false && z.TeilnahmeverlaufID == this.Report.TvID);
+        var massnahmen = db.MassnahmeplanungTn.Include(m => m.Kompetenz).Where(z => z.TechDaten.Geloescht == false && z.TeilnahmeverlaufID == this.Report.TvID);
         // Each date mode applies its lower and upper bound separately, so a period open on one
         // side filters on only one side. The null alternatives in these predicates only match when
         // the bound is null, which the surrounding if already excludes.
@@ -148,14 +149,14 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         { massnahmen = massnahmen.Where(m => m.Zeitraum.Bis <= zeitraumFilter.Zeitraum.Bis || (m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Bis == null)); }
 
         if ((zeitraumFilter?.Zeitraum?.Von) != null && (filterart == 4))
-        { massnahmen = massnahmen.Where(m => m.TechDaten.ErstelldatumZeit >= zeitraumFilter.Zeitraum.Von || (m.TechDaten.ErstelldatumZeit == null && zeitraumFilter.Zeitraum.Von == null)); }
+        { massnahmen = massnahmen.Where(m => m.TechDaten.ErstelltDatum >= zeitraumFilter.Zeitraum.Von || (m.TechDaten.ErstelltDatum == null && zeitraumFilter.Zeitraum.Von == null)); }
         if ((zeitraumFilter?.Zeitraum?.Bis) != null && (filterart == 4))
-        { massnahmen = massnahmen.Where(m => m.TechDaten.ErstelldatumZeit <= zeitraumFilter.Zeitraum.Bis || (m.TechDaten.ErstelldatumZeit == null && zeitraumFilter.Zeitraum.Bis == null)); }
+        { massnahmen = massnahmen.Where(m => m.TechDaten.ErstelltDatum <= zeitraumFilter.Zeitraum.Bis || (m.TechDaten.ErstelltDatum == null && zeitraumFilter.Zeitraum.Bis == null)); }
 
         if ((zeitraumFilter?.Zeitraum?.Von) != null && (filterart == 5))
-        { massnahmen = massnahmen.Where(m => m.TechDaten.ÄnderungsdatumZeit >= zeitraumFilter.Zeitraum.Von || (m.TechDaten.ÄnderungsdatumZeit == null && zeitraumFilter.Zeitraum.Von == null)); }
+        { massnahmen = massnahmen.Where(m => m.TechDaten.GeaendertDatum >= zeitraumFilter.Zeitraum.Von || (m.TechDaten.GeaendertDatum == null && zeitraumFilter.Zeitraum.Von == null)); }
         if ((zeitraumFilter?.Zeitraum?.Bis) != null && (filterart == 5))
-        { massnahmen = massnahmen.Where(m => m.TechDaten.ÄnderungsdatumZeit <= zeitraumFilter.Zeitraum.Bis || (m.TechDaten.ÄnderungsdatumZeit == null && zeitraumFilter.Zeitraum.Bis == null)); }
+        { massnahmen = massnahmen.Where(m => m.TechDaten.GeaendertDatum <= zeitraumFilter.Zeitraum.Bis || (m.TechDaten.GeaendertDatum == null && zeitraumFilter.Zeitraum.Bis == null)); }
 
         if (statusFilter != null && statusFilter.Any())
         {
@@ -163,18 +164,18 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
             // status filter selects it.
             if (isStatusSichtbar)
             {
-                massnahmen = massnahmen.Where(m => m.Status != null && statusFilter.Contains(m.Status.StatusEnum));
+                massnahmen = massnahmen.Where(m => m.Status != null && statusFilter.Contains((MassnahmePlanungStatus)m.Status));
             }
             else
             {
-                massnahmen = massnahmen.Where(m => m.Status != null && statusFilter.Contains(m.Status.StatusEnum) && m.Status.Status != MassnahmePlanungStatus.Neu);
+                massnahmen = massnahmen.Where(m => m.Status != null && statusFilter.Contains((MassnahmePlanungStatus)m.Status) && m.Status != (int)MassnahmePlanungStatus.Neu);
             }
         }
         else
         {
             if (!isStatusSichtbar)
             {
-                massnahmen = massnahmen.Where(m => m.Status.Status != null && m.Status.Status != MassnahmePlanungStatus.Neu);
+                massnahmen = massnahmen.Where(m => m.Status != null && m.Status != (int)MassnahmePlanungStatus.Neu);
             }
         }
 
@@ -183,7 +184,7 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
             // A measure passes only if it carries every selected marking. Its stored
             // comma-separated IDs are parsed and intersected, and the intersection size must equal
             // the number of selected markings.
-            massnahmen = massnahmen.Where(z => z.TvMarkierungen != null && (markierungenFilter.MarkierungsIDs.Intersect(z.TvMarkierungen.Split(',').Select(z => int.Parse(z)))).Count() == markierungenFilter.MarkierungsIDs.Count());
+            massnahmen = massnahmen.Where(z => markierungenFilter.MarkierungsIDs.All(id => z.Categories.Any(c => c.CategoryID == id)));
         }
         // The database order follows the chosen date mode. The final sort below runs in memory on
         // the rows already limited by CalculateRows, so it decides which rows are kept but not
@@ -193,9 +194,9 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         else if (filterart == 3)
         { massnahmen = massnahmen.OrderBy(m => m.Zeitraum.Bis); }
         else if (filterart == 4)
-        { massnahmen = massnahmen.OrderBy(m => m.TechDaten.ErstelldatumZeit); }
+        { massnahmen = massnahmen.OrderBy(m => m.TechDaten.ErstelltDatum); }
         else if (filterart == 5)
-        { massnahmen = massnahmen.OrderByDescending(m => m.TechDaten.ÄnderungsdatumZeit); }
+        { massnahmen = massnahmen.OrderByDescending(m => m.TechDaten.GeaendertDatum); }
 
 
         // Null lets showInRal work without competence restriction when no competence is selected;
@@ -209,11 +210,11 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         // properties for every row.
         var custom = massnahmen.Take(this.CalculateRows).ToArray().Select(massnahme => new DataClass()
         {
-            StatusInt = isStatusSichtbar ? massnahme?.Status?.Status : null,
+            StatusInt = isStatusSichtbar ? massnahme?.Status : null,
             Thema = massnahme.Thema,
             Zeitraum = isZeitraumSichtbar ? massnahme.Zeitraum : null,
-            Kompetenz = isKompetenzSichbar ? (CategorieDisplay.showInRal(kompetenziDs, massnahme.Kompetenzen.GetKompetenzArray())) : null,
-            Bemerkung = isBemerkungSichtbar ? massnahme.Bemerkung : null
+            Kompetenz = isKompetenzSichbar ? (kompetenziDs == null || kompetenziDs.Contains(massnahme.KompetenzID ?? 0) ? massnahme.Kompetenz?.Bezeichnung : null) : null,
+            Bemerkung = isBemerkungSichtbar ? massnahme.Bemerkungen : null
         });
 
         // This compares two rows by status with missing status sorted last. Equal values,
@@ -254,7 +255,7 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         {
             // Sorted by start date, with Thema breaking ties. Ordering of null dates is left to
             // NullableMinDateTimeComparer.
-            return custom.OrderBy(z => z.Thema).OrderBy(z => z.Zeitraum?.Von, new NullableMinDateTimeComparer());
+            return custom.OrderBy(z => z.Thema).OrderBy(z => z.Zeitraum?.Von, Comparer<DateTime?>.Default);
         }
         else
         {

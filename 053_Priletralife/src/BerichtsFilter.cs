@@ -339,6 +339,11 @@ namespace Priletra.life
 
         public System.Action UpdateTagsAction { get; set; }
 
+        /// <summary>
+        /// The IDs of the chosen markings.
+        /// </summary>
+        public int[] MarkierungsIDs => TagLinks.Select(l => l.CategoryID).ToArray();
+
         public IList<EntryBaseCategoryLinks> TagLinks
         {
             get
@@ -695,6 +700,11 @@ namespace Priletra.life
         }
 
         public Type EnumType { get; set; }
+
+        /// <summary>
+        /// A filter counts once a value has been chosen for it.
+        /// </summary>
+        public bool IstSelected => _Selected.HasValue;
 
         public override IEnumerable<WritableTuple<int, string>> AuswahlListe
         {

@@ -79,7 +79,7 @@ namespace Priletra.life
         /// Gets or sets the zeitraum.
         /// </summary>
         /// <value>The zeitraum.</value>
-        public Priletra.life.data.ValueTypeClasses.ZeitraumType Zeitraum { get; set; }
+        public Priletra.life.data.ValueTypeClasses.RelativerZeitraumType Zeitraum { get; set; }
 
         /// <summary>
         /// Gets or sets the status.

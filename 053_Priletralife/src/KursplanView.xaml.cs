@@ -6,7 +6,7 @@ namespace Priletra.life
     /// <summary>
     /// Interaction logic for KursplanView.xaml
     /// </summary>
-    public partial class KursplanView
+    public partial class KursplanView : DevExpress.Xpf.WindowsUI.NavigationPage
     {
         public KursplanView()
         {

@@ -22,6 +22,7 @@ public class LuvSettings
     public string? Anlass { get; set; }
     public string? SonstigerAnlass { get; set; }
     public string? Entscheidungsvorschlag { get; set; }
+    public string? LuvText { get; set; }
     public int? LuVID { get; set; }
     public DateTime? LuVDatum { get; set; }
 

@@ -298,31 +298,31 @@ namespace Priletra.life.data.CompiledModels
             public static RuntimeComplexProperty Create(RuntimeEntityType declaringType)
             {
                 var complexProperty = declaringType.AddComplexProperty("Zeitraum",
-                    typeof(ZeitraumType),
-                    "Priletra.life.data.EntityClasses.UnterrichteInhalte.Zeitraum#ZeitraumType",
-                    typeof(ZeitraumType),
+                    typeof(RelativerZeitraumType),
+                    "Priletra.life.data.EntityClasses.UnterrichteInhalte.Zeitraum#RelativerZeitraumType",
+                    typeof(RelativerZeitraumType),
                     propertyInfo: typeof(UnterrichteInhalte).GetProperty("Zeitraum", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     fieldInfo: typeof(UnterrichteInhalte).GetField("<Zeitraum>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     propertyCount: 2);
 
                 var complexType = complexProperty.ComplexType;
-                var bis = complexType.AddProperty(
-                    "Bis",
-                    typeof(DateTime?),
-                    propertyInfo: typeof(ZeitraumType).GetProperty("Bis", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                    fieldInfo: typeof(ZeitraumType).GetField("bis", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                var einheit = complexType.AddProperty(
+                    "Einheit",
+                    typeof(int?),
+                    propertyInfo: typeof(RelativerZeitraumType).GetProperty("Einheit", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                    fieldInfo: typeof(RelativerZeitraumType).GetField("_einheit", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     nullable: true);
-                bis.AddAnnotation("Relational:ColumnName", "ZeitraumBis");
-                bis.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
+                einheit.AddAnnotation("Relational:ColumnName", "ZeitraumEinheit");
+                einheit.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
-                var von = complexType.AddProperty(
-                    "Von",
-                    typeof(DateTime?),
-                    propertyInfo: typeof(ZeitraumType).GetProperty("Von", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
-                    fieldInfo: typeof(ZeitraumType).GetField("von", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                var wert = complexType.AddProperty(
+                    "Wert",
+                    typeof(double?),
+                    propertyInfo: typeof(RelativerZeitraumType).GetProperty("Wert", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                    fieldInfo: typeof(RelativerZeitraumType).GetField("_wert", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                     nullable: true);
-                von.AddAnnotation("Relational:ColumnName", "ZeitraumVon");
-                von.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
+                wert.AddAnnotation("Relational:ColumnName", "ZeitraumWert");
+                wert.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
                 complexType.AddAnnotation("Relational:FunctionName", null);
                 complexType.AddAnnotation("Relational:Schema", "ZALLELIO");

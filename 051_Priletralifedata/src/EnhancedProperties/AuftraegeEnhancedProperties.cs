@@ -104,6 +104,10 @@ public class AuftraegeEnhancedProperties : EnhancedPropertiesBase
     [DefaultValue(null)] public bool? ZusatzAngabeAbh { get; set; }
     [DefaultValue(null)] public bool? ZusatzAngabeBaeReha { get; set; }
     [DefaultValue(null)] public bool? ZusatzAngabeDtz { get; set; }
+    /// <summary>
+    /// How the LuV texts of this contract are written: by hand, or asked of the AI service.
+    /// </summary>
+    [DefaultValue(EditorModes.Standard)] public EditorModes EditorSetting { get; set; }
 
     [Serializable]
     public class AghBillingProfile
@@ -175,4 +179,10 @@ public class AuftraegeEnhancedProperties : EnhancedPropertiesBase
         public int[]? DebitorIds { get; set; }
         public string? Note { get; set; }
     }
+}
+
+public enum EditorModes
+{
+    Standard,
+    UseLuvAsk
 }

@@ -44,7 +44,7 @@ namespace Priletra.life.data.EntityClasses
     [DataMember] public string Thema { get; set; }
     [DataMember] public int? UnterrichtID { get; set; }
     [DataMember] public TechDatenType TechDaten { get; set; }
-    [DataMember] public ZeitraumType Zeitraum { get; set; }
+    [DataMember] public RelativerZeitraumType Zeitraum { get; set; }
     #endregion
 
     #region Navigations-Eigenschaften

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Utils;
@@ -106,214 +107,69 @@ namespace Priletra.life.Ziele {
         }
 
         public async Task PrintLuv(bool Preview, bool Design, Zielvereinbarung zv) {
+            if (zv == null) return;
 
             //ict - Daten
-            string fs = @"Data Source=" + Ctx.EnvSettings.Pfad_import_inge + "ict.db3;";
-            var list = new List<FOERDERBEDARF>();
-            using (var reader = Db.SqliteReader("SELECT * FROM Foerderbedarf WHERE BewerberID = " + zv.BewerberId + " ORDER BY migrationId DESC;;", fs)) {
-                while (await reader.ReadAsync()) {
-                    var Foerderbedarf = new FOERDERBEDARF();
-                    Foerderbedarf.InitFromReader(reader);
-                    list.Add(Foerderbedarf);
-                }
-            }
-            foreach (var item in list) {
-                item.LookUps(Ctx.DbContext.DbId);
-                item.get_Code_Description();
-                Ctx.CurrentFoerderbedarfe.Add(item);
-            }
+            // The agreement's recorded support needs, newest first, go to the report with the LuV.
+            var list = await db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(Foerderbedarf => Foerderbedarf.ZielvereinbarungID == zv.ID)
+                .OrderByDescending(Foerderbedarf => Foerderbedarf.ID).Select(Foerderbedarf => Foerderbedarf.Inhalt).ToListAsync();
             //ict - Daten
 
 
 
 
             //Ab 01.08.2019 wenn LuV nach dem 02.09.2019 erstellt wird! Vorher alle anderen noch zulässig
-            var lückenLuV = (zv.ZvVonBis > Lib.Datum("19.08.2019"));
+            var lückenLuV = (zv.Zeitraum?.Von > new DateTime(2019, 8, 19));
 #if MaßnahmenProd
             
 #else
-            if (zv.Mn.Von < Lib.Datum("01.08.2019") &&
-                (zv.Mn.MstId == 122 || zv.Mn.MstId == 124 || zv.Mn.MstId == 126)
+            if (TnData.ActiveRegistration?.Auftrag?.Zeitraum?.Von < new DateTime(2019, 8, 1) &&
+                (TnData.ActiveRegistration.AuftragID == 122 || TnData.ActiveRegistration.AuftragID == 124 || TnData.ActiveRegistration.AuftragID == 126)
                 ) {
                 //LuMax hat abweichende Regelung
                 lückenLuV = false;
             }
 #endif
 
-            var LuV = new CreateLuvViewModel();
-            LuV.Init(lückenLuV, Ctx.DbContext.DbId, Ctx.AuftragsCenter.AuId, zv.Mn.Auftragstyp);
-            ConfigureEntscheidungsvorschläge(zv.Mn.Auftragstyp, LuV, zv);
-            ConfigureSonstigeAnlässe(zv.Mn.Auftragstyp, LuV);
-            var uc = new FragenLuV(LuV);
-            uc.Owner = Ctx.Main;
+            var LuV = LuvConfigObject;
+            LuV.Zielvereinbarung = zv;
+            ConfigureEntscheidungsvorschläge(zv.Mn.AuftragstypMT, LuV, zv);
+            ConfigureSonstigeAnlässe(zv.Mn.AuftragstypMT, LuV);
 
           
             if (!Design) {
-                var result = uc.ShowDialog(); //Blockiert den Aufruf bis zum schließen des Dialogs
-                if ((bool)!result) {
-                    Ctx.Speichern = false;
+                // Outside the settings dialog the dialog is shown first; its OK prints through
+                // StartCreateLuv, which comes back here with the dialog open.
+                if (!IsCreateLuvViewOpen) {
+                    await ShowCreateLuVDialog();
                     return;
                 }
 
-                if (LuV.Ankreuzkombination == null) {
-                    MessageBox.Show("Es wurden keine Angaben zur Ankreuzkombination angegeben.\n\n" +
+                if (string.IsNullOrWhiteSpace(LuV.Anlass)) {
+                    MessageBox.Show("Es wurden keine Angaben zum Anlass angegeben.\n\n" +
                             "Dies kann zu Fehlern beim Laden der Vorlage (Word Dokument) führen.", "Hinweis",
                             MessageBoxButton.OK, MessageBoxImage.Information);
-                    Ctx.Speichern = false;
+                    IsExport = false;
                     return;
                 }
             }
             
-            var scope = Ctx.ServiceProvider.CreateAsyncScope();
-            var serviceProvider = scope.ServiceProvider;
-
-            var reportData = serviceProvider.GetRequiredService<PriletraLifeDbContext>().ReportData(Ctx.DbContext.DbId, 1);
-
-            var rvh = serviceProvider.GetRequiredService<ReportViewerHelper>(); rvh.Modus = ReportViewerModus.UpdateLuKompetenzen;
+            var reportData = GetLuvPrintModel(zv);
 
             //Bildung der Reportvariablen
-            rvh?.Add("rvAnlass", LuV.Anlass, ReportViewerVariablenTyp.String);
-            rvh?.Add("rvAufkommenZv", zv.ZvAufkommen, ReportViewerVariablenTyp.Int);
-            rvh?.Add(Lib.ReportVariablenModus, "UpdateLuKompetenzen-Notifikationen", ReportViewerVariablenTyp.String);
-
-            rvh.Preview = Preview;
-
-            rvh?.DefReturn("rvMstÄnderung", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvZvÄnderung", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvZvVariante", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvZvVariante2", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvAsbVariante", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvAsbVariante2", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvAsbAktion", ReportViewerVariablenTyp.Int);
-            rvh?.DefReturn("rvAsbAktion2", ReportViewerVariablenTyp.Int);
-            
-            //ZvTyp <> ZvAenderung
-            if (Ctx.Mn.ZvTyp == ZvTyp.ZV) {
-                rvh?.Add("rvZvAenderung", (int)Ctx.Mn.ZvAenderung, ReportViewerVariablenTyp.Int);
-            }
-
-            var ctl = Priletra.life.BaeL.Globals.KatalogCacheAenderungsansichtBerichts;
-            if (ctl == null) MessageBox.Show("Fehler in Systemkonfiguration: Bemerkungen (Parameter: KatalogCacheAenderungsansichtBerichts) muss für Priletra.life gepflegt werden. Weitere Infos beim Support." , "Fehler"); else rvh?.Add("rvAenderungsansichtBerichts", ctl!.Beschreibung, ReportViewerVariablenTyp.String);
+            var rvh = new Dictionary<string, object>();
+            rvh.Add("rvAnlass", LuV.Anlass);
+            rvh.Add("rvAufkommenZv", zv.LuvSettings?.Nr);
+            rvh.Add("rvLückenLuV", lückenLuV);
+            rvh.Add("rvFoerderbedarfe", list);
+            rvh.Add("rvEntscheidungsvorschlag", LuV.Entscheidungsvorschlag);
+            rvh.Add("rvSonstigerAnlass", LuV.SonstigerAnlass);
 
             //Reportausgabe
-            await BaeL.Report.Printout(rvh, "LuV" + LuV.Schritt);
-
-
-
-            string pfad;
-
-            if (Design) {
-                //Make editable and store also
-                var ret = await Ctx.Boc.MakeEditable("DesignDokumente");
-
-                pfad = Ctx.Kgk.DefectOpen(Ap.GetWordVorlage(LuV.Ankreuzkombination.Anlass.ButtonContent, Catalogs.pwd, true));
-
-                Ctx.Boc.MakeReadonly("DesignDokumente");
-
-            } else {
-
-                pfad = Ctx.Kgk.DefectOpen(Ap.GetWordVorlage(LuV.Ankreuzkombination.Anlass.ButtonContent));
-            }
-            
-
-
-            
-
-            if (Preview && File.Exists(pfad)) {
-                var datei = "Preview_LuV.docx";
-
-                var pfad1 = Ctx.EnvSettings.Pfad_Docs + @"\" + datei;
-                if (File.Exists(pfad1)) File.Delete(pfad1);
-
-                File.Copy(pfad, pfad1);
-
-                pfad = pfad1;
-            }
-
-            //Datensatz einfügen
-            {
-                string pfad2;
-
-                if (Preview) {
-                    pfad2 = pfad;
-                }
-                else {
-#pragma warning disable IDE0059 // Unnötige Zuweisung eines Werts
-                    var item1 = await Boc.NextFileId();
-#pragma warning restore IDE0059 // Unnötige Zuweisung eines Werts
-
-                    var tmp = Lib.WordProcessing switch {
-                        eWordProcessing.Kraemel => //Kraemel.Word
-                            PersonDocumentService.Instance.GetStream(typeof(FileStreamMemoryInOut))
-                            ?? throw new InvalidOperationException("Global word data service was not initialized. Review your application start-up settings."),
-                        _ => //GemBox
-                            PersonDocumentService.Instance.GetStream(typeof(FileMemoryStreamInOut))
-                            ?? throw new InvalidOperationException("Global word data service was not initialized. Review your application start-up settings.")
-                    };
-
-
-#pragma warning disable CS8602 // Dereferenzierung eines möglicherweise null-Werts.
-                    tmp.Load(pfad);
-#pragma warning restore CS8602 // Dereferenzierung eines möglicherweise null-Werts.
-
-                    pfad2 = pfad;
-                    using var scope2 = Ctx.ServiceProvider.CreateAsyncScope();
-                    var TokenHandler = scope2.ServiceProvider.GetRequiredService<TokenHandler>();
-
-                    TokenHandler.FileBase = new FileInfo(pfad2);
-
-                    //Unverhandelte Berufswünsche - Anhänge müssen abgefragt werden
-                    var sufA = TokenHandler.FileBase.Name.Contains("Anhang_Unverhandelte_Berufswuesche");
-
-                    //Bedarf für Sozialpädagogische Begleitung
-                    var sufB = TokenHandler.FileBase.Name.Contains("Sozialpaedagogische_Begleitung") || TokenHandler.FileBase.Name.Contains("Zielvereinbarung2");
-
-                    //Ausbildungsbegleitende Hilfen
-                    var sufC = TokenHandler.FileBase.Name.Contains("Ausbildungsbegleitung");
-
-                    //SufF - sufFH
-                    var sufF = TokenHandler.FileBase.Name.Contains("Zielvereinbarung");
-
-                    //SufH - Begründung für den Anspruch auf Förderunterricht
-                    var sufH = TokenHandler.FileBase.Name.Contains("Zielvereinbarung");
-
-                    //Pkt Z - MentorING
-                    var sufZ = TokenHandler.FileBase.Name.Contains("MentorING");
-
-                    var tokenHandler = Tokenizer.InitializeTokenHandler(System.IO.Path.GetDirectoryName(TokenHandler.FileBase.DirectoryName!)!, LuV.TokenProvider);
-
-                    tokenHandler.JahresendprämieAUS = (BaeL.dbContext.Find<Auftrag>(Ctx.AuftragId)?.Jahresendpraemie) ??
-                                                      BaeL.dbContext.Find<Auftrag>(zv.Mn.AuId)!.Jahresendpraemie;
-
-                    if (sufA) tokenHandler.FlagAnhang = true;
-                    if (sufB) tokenHandler.FlagSufB = true;
-                    if (sufC) tokenHandler.FlagSufC = true;
-                    if (sufF) {
-                        tokenHandler.FlagSufF = true;
-                    }
-                    if (sufH) tokenHandler.FlagSufH = true;
-                    if (sufZ) {
-                        tokenHandler.FlagSufZ= true;
-                    }
-                    if (Design) tokenHandler.InDesign = true;
-
-                    tokenHandler.ReportData = reportData;
-
-                    tokenHandler.Anlass = LuV.Anlass;
-
-                    await tokenHandler.LoadDocumentTokenValues();
-
-                    //die FileBase würde noch mal gesucht und wieder in eine temporäre Datei geladen - das brauchen wir nicht
-                    if (Design) {
-                        tokenHandler.MailDocument((DesignDocumentData)tokenHandler.Document);
-                        tokenHandler.SaveDocument();
-                    } else {
-                        tokenHandler.SaveDocument();
-                    }
-
-                }
-
-            }
+            // A final print is exported, and AfterPrintExecute files it as the assessment; a
+            // preview or design files nothing.
+            IsExport = IsExport && !Preview && !Design;
+            Print(PrintDocument.LuV, reportData, rvh, Preview, Design);
         }
 
         internal static string ConvertFieldArt(LuvInhaltTypen art) {

@@ -7,6 +7,8 @@ using Priletra.life.Pages;
 using Ql.src.Priletra.life.Models.Maßnahmen.Akteurregister;
 using Ql;
 using Raldero.Components.Editors;
+using Raldero.Components.Layout;
+using Priletra.life.data.EnhancedProperties;
 using Raldero.Images;
 using Ql.life.Infrastructure;
 using Ql.life.Reporting;
@@ -97,14 +99,14 @@ namespace Priletra.life.Ziele
                 // A reachable host alone is not enough: the AI text is generated only when the
                 // order's editor setting is UseLuvAsk. With any other setting nothing is written
                 // and LuVMark keeps its previous value.
-                if (TnData.ActiveRegistration.Auftrag.EditorSetting == EditorModes.UseLuvAsk)
+                if (TnData.ActiveRegistration.Auftrag.EnhancedProps.EditorSetting == EditorModes.UseLuvAsk)
                 {
                     AnalyseBusyIndicator.BusyContent = $"Analyse des Teilnehmers läuft...\n({ZielV.Mn.Folgejournal.Inhalt})";
                     // The transfer list is read by position, so the order of the four entries is
                     // fixed: programme name, optional template text or an empty string, first
                     // actor name, duration sentence or an empty string.
                     var Transferobject = new List<string>();
-                    Transferobject.Add(TnData.ActiveRegistration.Maßnahme.Bezeichnung);
+                    Transferobject.Add(TnData.ActiveRegistration.Auftrag.Anzeigename);
                     // An empty string keeps the position filled when there is no template, so the
                     // later entries do not shift down by one.
                     if (ZielV.Template != null)
@@ -113,33 +115,33 @@ namespace Priletra.life.Ziele
                         Transferobject.Add("");
                     // This indexes the first actor directly, so the programme must have at least
                     // one entry in Akteurregister or the call throws.
-                    Transferobject.Add(TnData.ActiveRegistration.Maßnahme.Akteurregister[0].Bezeichnung);
+                    Transferobject.Add(TnData.ActiveRegistration.Auftrag.Zustaendigkeiten[0].Bezeichnung);
 
                     string Duration = "";
                     // A duration is built only when both the start and the leave dates are set;
                     // otherwise the empty string stands in its place.
-                    if (TnData.ActiveRegistration.Anspruch.AngesetztAm != null && TnData.ActiveRegistration.Anspruch.VerbleibtAm != null)
+                    if (TnData.ActiveRegistration.Zeitraum?.Von != null && TnData.ActiveRegistration.Zeitraum?.Bis != null)
                     {
                         CheckBox BeginLeave;
                         CheckBox EndLeave;
                         // The BeginLeave box is looked up in whichever edit area is currently
                         // active. If the area is neither a measures area nor a retraining area, U
                         // is null and the lookup throws.
-                        EditMassnahmenArea A = (this.AreaShell.CurrentFunction as EditMassnahmenArea);
+                        FrameworkElement A = this.Content as FrameworkElement;
                         if (A != null)
                         {
-                            BeginLeave = A.ScrollList.FindChildren<CheckBox>(cb => cb.Name == "BeginLeave").FirstOrDefault();
+                            BeginLeave = VisualHelper.FindVisualChildren<CheckBox>(A).FirstOrDefault(cb => cb.Name == "BeginLeave");
                         }
                         else
                         {
-                            EditUmschulungsArea U = (this.AreaShell.CurrentFunction as EditUmschulungsArea);
-                            BeginLeave = U.ScrollList.FindChildren<CheckBox>(cb => cb.Name == "BeginLeave").FirstOrDefault();
+                            FrameworkElement U = this;
+                            BeginLeave = VisualHelper.FindVisualChildren<CheckBox>(U).FirstOrDefault(cb => cb.Name == "BeginLeave");
                         }
                         // Unlike BeginLeave, EndLeave is searched in this page's own scroll list.
                         // If either box is missing, the IsChecked access below throws.
-                        EndLeave = this.ScrollList.FindChildren<CheckBox>(cb => cb.Name == "EndLeave").FirstOrDefault();
+                        EndLeave = VisualHelper.FindVisualChildren<CheckBox>(this).FirstOrDefault(cb => cb.Name == "EndLeave");
 
-                        var R = TnData.ActiveRegistration.Rückmelden;
+                        var R = new Rückmeldung(TnData.ActiveRegistration);
                         string BeginString;
                         // A checked box first recalculates the reporting period, and the wording
                         // changes to match. For example, "am 3.4.2025" is used when checked and
@@ -169,13 +171,13 @@ namespace Priletra.life.Ziele
                     AnalyseBusyIndicator.BusyContent = $"Erstelle Zielformulierung durch Priletra.ai...\n( Charaktereigenschaften: {ZielV.CharaktereigenschaftenBez.Replace("\n", "; ")};\nPotentiale: {ZielV.BerufsfelderProBez}; Stärken: {ZielV.StärkenBez}; Vorarbeiten: {ZielV.TLAListen})";
                     // The AI result is prefixed with the registration's journal prefix and a
                     // newline before formatting, so the formatted text starts with that prefix.
-                    string ZielvereinbarungFolgejournal = TnData.ActiveRegistration.FolgejournalWithPrefix + "\n" +
+                    string ZielvereinbarungFolgejournal = ZielV.Mn.Folgejournal.Prefix + "\n" +
                     await OpenAiServices.CreateLuvHomogenFromDataAndActive(
                         ZielV.CharaktereigenschaftenBez,
                     ZielV.BerufsfelderProBez,
                     ZielV.StärkenBez,
                     ZielV.TLAListen,
-                    TnData.ActiveRegistration.Folgejournal.Prefix,
+                    ZielV.Mn.Folgejournal.Prefix,
                     ZielV.Content,
                     ZielV.Prefix,
                     Transferobject);
@@ -186,10 +188,10 @@ namespace Priletra.life.Ziele
                     string Ergebnis = Grammatik.Desktop.GrammarResults.WorddocumentResult.ChangeTextFormat(ZielvereinbarungFolgejournal,
                          new WorddocumentFormat())[0].Item1;
                     // LuV Text zum Verfahrenshistorie hinzufügen
-                    if (MessageBox.Show($"Soll LuV {TnData.ActiveRegistration.Folgejournal.Anlass} in die Verfahrenshistorie eingetragen werden?", "Zielvereinbarung und Verfahrenshistorie abgleichen",
+                    if (MessageBox.Show($"Soll LuV {ZielV.Mn.Folgejournal.Anlass} in die Verfahrenshistorie eingetragen werden?", "Zielvereinbarung und Verfahrenshistorie abgleichen",
                         MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
                     {
-                        TnData.ActiveRegistration.Folgejournal.Inhalt = Ergebnis;
+                        ZielV.Mn.Folgejournal.Inhalt = Ergebnis;
                     }
 
                     // The agreement text is set whether or not the journal was updated, and

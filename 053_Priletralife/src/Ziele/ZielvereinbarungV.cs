@@ -303,7 +303,7 @@ namespace Priletra.life.Ziele
             // A task row is only loaded while the agreement has no undeleted Hauptinhalt entry
             // with non-blank text; once such an entry exists the array is empty and the method
             // returns an empty string.
-            var foeZvb = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(Foerderbedarf => Foerderbedarf.Inhaltstyp == (int)BarIDs.Aufgaben && Foerderbedarf.ZielvereinbarungID == this.ID
+            var foeZvb = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(Foerderbedarf => Foerderbedarf.Inhaltstyp == (int)LuvTextTypen.Förderbedarf && Foerderbedarf.ZielvereinbarungID == this.ID
                             && !db.ZielvereinbarungenInhalte.Any(x => x.ZielvereinbarungID == Foerderbedarf.ZielvereinbarungID && x.TechDaten.Geloescht == false && x.Art == (int)AufgabenArten.Hauptinhalt && x.Wert != null && !string.IsNullOrEmpty(x.Wert.Trim()))).Select(Foerderbedarf => Foerderbedarf.Inhalt).ToArray();
 
             // Blank or whitespace-only task texts are skipped, so they add no separators; with no

@@ -30,16 +30,6 @@ namespace Priletra.life.Ziele
 {
     public class ZvAufgabenRow : ZvDbRow<ZvAufgabenRow.AufgabeContent>
     {
-        /// <summary>
-        /// A row of a task read with the agreement: the values seed the row without another read.
-        /// </summary>
-        public ZvAufgabenRow(string Header, Zielvereinbarung ParentZv, int? AufgabeID, int? BasiskompetenzID,
-            int? AlternativeKompetenzId, AufgabenArten Art, string Aufgabe, string Ergebnis, int? Status, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100)
-            : this(Header, ParentZv, AufgabeID, BasiskompetenzID, AlternativeKompetenzId, Art, SharedSizeGroup, MinHeight, MaxHeight)
-        {
-            InitValue(new AufgabeContent { Aufgabe = Aufgabe, Ergebnis = Ergebnis, Status = Status });
-        }
-
         public ZvAufgabenRow(string Header, Zielvereinbarung ParentZv, int? AufgabeID, int? BasiskompetenzID,
             int? AlternativeKompetenzId, AufgabenArten Art, string SharedSizeGroup, int MinHeight = 22, int MaxHeight = 100) : base(
             Header, ParentZv, AtomicAufgaben.CreateAtomicValue(new AufgabenID()

@@ -175,7 +175,7 @@ namespace Priletra.life.Ziele
 				{
 					Aufgaben = new ListToken<ZvAufgabeToken>(Tokenizer,
 						SubItems.Where(x => !string.IsNullOrWhiteSpace(x.Aufgabe))
-							.Select(x => (ZvAufgabeToken)x.CreateToken(Tokenizer).Token).ToArray()),
+							.Select(x => (ZvAufgabeToken)x.CreateToken(Tokenizer).GetValue()!).ToArray()),
 					Art = new EnumToken<AufgabenArten>(Ausführender),
 					Zuständigkeit = new TextToken(Zuständigkeit)
 				}, Header);

@@ -106,3 +106,25 @@ public class ZvSettings : ViewModelBase
 
     protected override bool ChangeTrackingEnabled => false;
 }
+
+/// <summary>
+/// The follow-up journal of an agreement's LuV: its heading, occasion and text, kept in the
+/// agreement's LuV settings; a new text is saved at once.
+/// </summary>
+internal class LuvJournal(ZvSettings Settings)
+{
+    public string Prefix => Settings?.Überschrift;
+
+    public string Anlass => Settings?.Settings?.Anlass;
+
+    public string Inhalt
+    {
+        get => Settings?.Settings?.LuvText;
+        set
+        {
+            if (Settings?.Settings == null) return;
+            Settings.Settings.LuvText = value;
+            Settings.Save();
+        }
+    }
+}

@@ -40,9 +40,9 @@ namespace Priletra.life.Managers.Ablaufplan
 			get => GetValue<int?>();
 			set => SetValue(value);
 		}
-		public int UnterrichtId
+		public int? UnterrichtId
 		{
-			get => GetValue<int>();
+			get => GetValue<int?>();
 			set => SetValue(value);
 		}
 		public int Reihenfolge

@@ -107,7 +107,7 @@ namespace Priletra.life.Managers.Ablaufplan
         {
             bool isAdding = item.Id == 0;
             string dialogTitle = isAdding ? "Abschnitt hinzufügen" : "Abschnitt bearbeiten";
-            var Dialog = GetService<IDialogService>(nameof(Priletra.life.Dialogs.DevDialogs.InhaltEditDialog));
+            var Dialog = GetService<IDialogService>("InhaltEditDialog");
             while (true)
             {
                 var dlg = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, dialogTitle, new AblaufplanInhaltEditViewModel(item))!.Id;
@@ -288,7 +288,7 @@ namespace Priletra.life.Managers.Ablaufplan
                         LehrplanabschnittID = x.ID,
                         Methode = x.Methode,
                         Reihenfolge = x.Reihenfolge,
-                        Status = UnterrichtInhaltStatusTypes.geplant,
+                        Status = (int)Raldero.Types.Enums.LehrplanAbschnittStatus.Ausstehend,
                         Thema = x.Thema
                     };
                     item.Inhalte.Add(inhalt);

@@ -64,6 +64,7 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
         internal ICollection<ZvRowBase> AfterZielvereinbarungFields => zv?.AfterZielvereinbarungFields;
         internal ZvSettings LuvSettings => zv?.LuvSettings;
         internal string Anlass => LuvSettings?.Settings?.Anlass;
+        internal LuvJournal Folgejournal => new(LuvSettings);
 
         /// <summary>
         /// The agreement's content texts, after the LuV title when asked for.
