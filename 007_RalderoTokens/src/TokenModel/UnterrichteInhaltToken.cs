@@ -57,7 +57,7 @@ public class UnterrichteInhaltToken : EntityTokenBase<UnterrichteInhalte>
     public TextToken Methode => new(Entry?.Methode);
 
     [Description("Der Zeitrahmen.")]
-    public ZeitraumToken Zeitraum => new(Entry?.Zeitraum);
+    public RelativerZeitraumToken Zeitraum => new(Entry?.Zeitraum);
 
     [Description("Eine Nummer zur Sortierung der Inhalte.")]
     public ZahlToken<int> Reihenfolge => new(Entry?.Reihenfolge);

@@ -4,17 +4,17 @@ using Priletra.life.data.EntityClasses;
 namespace Priletra.life.Ziele;
 
 /// <summary>
-/// The period a participation is reported back for: begin and end are taken from the
-/// participation's period when they are reported.
+/// The period a participation is reported back for: it starts as the participation's period and
+/// takes begin or end anew from the participation when they are reported.
 /// </summary>
 internal class Rückmeldung(Teilnahmeverlauf Tv)
 {
-    public DateTime? RückmeldeZeitraumVon { get; private set; }
-    public DateTime? RückmeldeZeitraumBis { get; private set; }
+    public DateTime? RückmeldeZeitraumVon { get; private set; } = Tv?.Zeitraum?.Von;
+    public DateTime? RückmeldeZeitraumBis { get; private set; } = Tv?.Zeitraum?.Bis;
 
-    public void BeginRückmelden(Teilnahmeverlauf Verlauf) => RückmeldeZeitraumVon = (Verlauf ?? Tv).Zeitraum?.Von;
+    public void BeginRückmelden(Teilnahmeverlauf Verlauf) => RückmeldeZeitraumVon = Verlauf.Zeitraum?.Von;
 
-    public void EndRückmelden(Teilnahmeverlauf Verlauf) => RückmeldeZeitraumBis = (Verlauf ?? Tv).Zeitraum?.Bis;
+    public void EndRückmelden(Teilnahmeverlauf Verlauf) => RückmeldeZeitraumBis = Verlauf.Zeitraum?.Bis;
 }
 
 internal static class RückmeldungExtensions

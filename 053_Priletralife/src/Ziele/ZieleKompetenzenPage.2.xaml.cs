@@ -159,7 +159,7 @@ namespace Priletra.life.Ziele {
             //Bildung der Reportvariablen
             var rvh = new Dictionary<string, object>();
             rvh.Add("rvAnlass", LuV.Anlass);
-            rvh.Add("rvAufkommenZv", zv.LuvSettings?.Nr);
+            rvh.Add("rvAufkommenZv", PageViewModel.Zielvereinbarungen.IndexOf(zv) + 1);
             rvh.Add("rvLückenLuV", lückenLuV);
             rvh.Add("rvFoerderbedarfe", list);
             rvh.Add("rvEntscheidungsvorschlag", LuV.Entscheidungsvorschlag);

@@ -124,9 +124,8 @@ namespace Priletra.life.Ziele
                     {
                         CheckBox BeginLeave;
                         CheckBox EndLeave;
-                        // The BeginLeave box is looked up in whichever edit area is currently
-                        // active. If the area is neither a measures area nor a retraining area, U
-                        // is null and the lookup throws.
+                        // The BeginLeave box is looked up in the page's content, or in the page
+                        // itself while it has none; a missing box counts as unchecked.
                         FrameworkElement A = this.Content as FrameworkElement;
                         if (A != null)
                         {
@@ -137,8 +136,7 @@ namespace Priletra.life.Ziele
                             FrameworkElement U = this;
                             BeginLeave = VisualHelper.FindVisualChildren<CheckBox>(U).FirstOrDefault(cb => cb.Name == "BeginLeave");
                         }
-                        // Unlike BeginLeave, EndLeave is searched in this page's own scroll list.
-                        // If either box is missing, the IsChecked access below throws.
+                        // EndLeave is searched in the whole page.
                         EndLeave = VisualHelper.FindVisualChildren<CheckBox>(this).FirstOrDefault(cb => cb.Name == "EndLeave");
 
                         var R = new Rückmeldung(TnData.ActiveRegistration);
@@ -147,14 +145,14 @@ namespace Priletra.life.Ziele
                         // changes to match. For example, "am 3.4.2025" is used when checked and
                         // "vor 3.4.2025" when not. The end date works the same way, with "am"
                         // versus "zum".
-                        if (BeginLeave.IsChecked == true)
+                        if (BeginLeave?.IsChecked == true)
                         {
                             R.BeginRückmelden(TnData.ActiveRegistration);
                             BeginString = "am " + R.RückmeldeZeitraumVon.DateStringOptional;
                         }
                         else BeginString = "vor " + R.RückmeldeZeitraumVon.DateStringOptional;
                         string EndString;
-                        if (EndLeave.IsChecked == true)
+                        if (EndLeave?.IsChecked == true)
                         {
                             R.EndRückmelden(TnData.ActiveRegistration);
                             EndString = "am " + R.RückmeldeZeitraumBis.DateStringOptional;
