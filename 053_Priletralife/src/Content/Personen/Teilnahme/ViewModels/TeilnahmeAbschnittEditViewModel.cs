@@ -102,7 +102,7 @@ public class TeilnahmeAbschnittEditViewModel(Teilnahmeverlauf DbEntryTn, Teilnah
     public int? StandortId
     {
         get => GetValue<int?>();
-        set => SetValue(value, Action: StandortChanged);
+        set => SetValue(value, StandortChanged);
     }
 
     private async void StandortChanged()
@@ -125,13 +125,13 @@ public class TeilnahmeAbschnittEditViewModel(Teilnahmeverlauf DbEntryTn, Teilnah
     public ZeitraumType RealerZeitraum
     {
         get => GetValue<ZeitraumType>();
-        set => SetValue(value, Action: StandortChanged);
+        set => SetValue(value, StandortChanged);
     }
 
     public ZeitraumType GeplanterZeitraum
     {
         get => GetValue<ZeitraumType>();
-        set => SetValue(value, Action: StandortChanged);
+        set => SetValue(value, StandortChanged);
     }
 
     public string? Bemerkungen
