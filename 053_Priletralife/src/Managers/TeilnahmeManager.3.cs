@@ -134,7 +134,7 @@ public partial class TeilnahmeManager : ITnManager
                         select x).ToArray() : local_StufenOptionen);
                 // The proposed new stage is the one whose abbreviation matches the active stage's
                 // section; ties go to the earliest start.
-                AGHDC.NeueStufe = ((IEnumerable<StufenwechselStufe>)AGHDC.StufenwechselStufen).OrderByDescending((StufenwechselStufe x) => x.Kürzel == local_AktiveStufe?.Auftragsstufe?.Abschnitt).ThenBy((StufenwechselStufe x) => x.Zeitraum.Von).FirstOrDefault();
+                AGHDC.NeueStufe = ((IEnumerable<StufenwechselStufe>)AGHDC.StufenwechselStufen).OrderByDescending((StufenwechselStufe x) => x.Kürzel == local_AktiveStufe?.Auftragsstufe?.Kuerzel).ThenBy((StufenwechselStufe x) => x.Zeitraum.Von).FirstOrDefault();
             }
             TnMassnahmeWizardWindow win = new TnMassnahmeWizardWindow
             {

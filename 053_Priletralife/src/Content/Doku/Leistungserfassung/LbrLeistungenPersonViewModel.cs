@@ -138,20 +138,20 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
         public override async Task LoadDataAsync(Raldero.Infrastructure.Messages.LoadEventMessage Data)
         {
-            IQueryable<Leistungen> GetLeistungenQuery(QlDataContext db, List<int> tnIds, DateTime? overriddenStart, DateTime? overriddenEnd)
+            IQueryable<Leistungen> GetLeistungenQuery(QlDataContext db, int[] tnIds, DateTime? overriddenStart, DateTime? overriddenEnd)
             {
                 IQueryable<Leistungen> query;
 
                 query = db.Leistungen.AsNoTracking()
-                    .Include(x => x.Leistungsempfänger).ThenInclude(x => x!.Referenznummern).ThenInclude(x => x.Art).AsSplitQuery()
+                    .Include(x => x.Person).ThenInclude(x => x!.Referenznummern).ThenInclude(x => x.Art).AsSplitQuery()
                     .Include(x => x.Teilnahmeverlauf).ThenInclude(x => x!.Auftrag).ThenInclude(x => x!.Status);
 
-                var person = LoadParameters.Person;
+                var person = LoadParameters.Tn?.Teilnehmer;
                 IQueryable<Leistungen> query_;
 
                 // In order mode with the participant ignored, the service recipient is the
                 // PersonId from the parameters instead of the loaded person.
-                var leistungsempfängerId = LoadParameters is { PageMode: LeistungenPageMode.AuftragLeistung, IgnoreTnMode: true } ? LoadParameters.PersonId : person?.ID;
+                var leistungsempfängerId = person?.ID;
                 // With no participation, only services without a participation are shown,
                 // belonging to that person or to nobody. In person mode, services without a
                 // participation are kept; otherwise only those with one. Both then require a
@@ -159,34 +159,34 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 query_ = query
                     .Where(a => LoadParameters.Tn == null
                                     ? a.TeilnahmeverlaufID == null && (a.PersonID == null || a.PersonID == leistungsempfängerId)
-                                    : (LoadParameters.PageMode == LeistungenPageMode.PersonLeistung
+                                    : (Parent?.PageMode == LeistungenPageMode.PersonLeistung
                                           ? a.TeilnahmeverlaufID == null
                                           : a.TeilnahmeverlaufID != null) && tnIds.Contains(a.Teilnahmeverlauf!.ID))
                     .Where(x => x.ProduktID == null || x.Produkt!.LbrProduktTyp != 104);
 
-                if (LoadParameters.IsMultipleTnMode)
+                if (IsMultipleTnMode)
                 {
                     //Verwendung der Leistungen bzw. des Zeitraums angepasst (22.03.2018)
                     //Übersicht über alle Leistungen des Tn soll innerhalb des Zeitraums der Tn sein bzw. eine Leistung von der gar nicht erbracht wurde in der Überlappung der Zeiträume
                     // --> Leistungen in der der der startdatum des Tn Leistung innerhalb des Tn Zeitraums liegt
                     // --> Leistungen der Tn nicht innerhalb aber außerhalb des Tn Zeitraums liegt.
                     query_ = query_
-                        .Where(a => a.Dauer.Von != null
-                                        && (a.Dauer.Von >= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
-                                            && a.Dauer.Von <= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
-                                            || a.Dauer.Von.DateFrom(a.Dauer.Bis) <= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
-                                            && a.Dauer.Von.DateFrom(a.Dauer.Bis) >= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
+                        .Where(a => a.Zeitraum.Von != null
+                                        && (a.Zeitraum.Von >= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
+                                            && a.Zeitraum.Von <= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
+                                            || a.Zeitraum.Von <= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
+                                            && a.Zeitraum.Bis >= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
                                         )
                         );
                 }
                 else
                 {
                     query_ = query_
-                        .Where(a => a.Dauer.Von != null
-                                       && (a.Dauer.Von >= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
-                                           && a.Dauer.Von <= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
-                                           || a.Dauer.Von.DateFrom(a.Dauer.Bis) <= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
-                                           && a.Dauer.Von.DateFrom(a.Dauer.Bis) >= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
+                        .Where(a => a.Zeitraum.Von != null
+                                       && (a.Zeitraum.Von >= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
+                                           && a.Zeitraum.Von <= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
+                                           || a.Zeitraum.Von <= (overriddenStart == null ? a.Teilnahmeverlauf!.Zeitraum.Von : overriddenStart)
+                                           && a.Zeitraum.Bis >= (overriddenEnd == null ? a.Teilnahmeverlauf!.Zeitraum.Bis : overriddenEnd)
                                        )
                         );
                 }
@@ -280,7 +280,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                     // A recipient person ID is passed only for collective services.
                     LeistungParameters Parameters = GetLeistungVmParameters(persons, Item.Teilnahmeverlauf!.AuftragID, Item.Art == (int)Leistungsart.Sammel ? Item.PersonID : null, Item.Teilnahmeverlauf.TeilnehmerID);
 
-                    var Art = (Leistungsart)(Item.Art!.Value);
+                    var Art = (Leistungsart)Item.Art;
 
                     LbrLeistungPersonViewModel newItem = Art switch
                     {
@@ -890,7 +890,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                             a
                         })
                 .Where(x => x.a.AuftragID == TnDaten.AuftragID.Value
-                            && x.a.Zustaendigkeit!.InternArt == (int)InternalZustaendigkeitenArt.Challanger
+                            && x.a.Zustaendigkeit!.InternArt == (int)Zuständigkeitsarten.Ansprechpartner
                             && x.a.TechDaten.Geloescht == false
                             && x.a.Status != 1
                             && (x.a.Zeitraum.Von == null || x.a.Zeitraum.Von.Value < Tomorrow)
