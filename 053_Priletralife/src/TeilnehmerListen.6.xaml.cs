@@ -181,6 +181,38 @@ namespace Priletra.life
             return plist.OrderBy(x => x.Kategorie.StartsWith("Ressourcenbuchung: ") ? 3 : x.Kategorie.StartsWith("Seite: ") ? 2 : 1).ThenBy(x => x.Attribute.Kategorie).ThenBy(x => x.Attribute.SortOrder).ToArray();
         }
 
+        /// <summary>
+        /// Builds the report columns for the fields of the client's active custom pages on
+        /// participants. Each page gets its category "Seite: " plus its title, and each SQL column
+        /// of a page field one column, read from the page's table in the CUSTOM schema by the
+        /// page's key (PersonID for participant pages, TnvID for participation pages). Parameter
+        /// holds the page and field number that TnListDaten.CustomPage is indexed by.
+        /// </summary>
+        private void GetCustomePageFields(TeilnehmerListen Page, List<TeilnehmerListenPropertyCheck> plist, int MandantID, PropertyInfo cpprop)
+        {
+            using var dc = ConnectionManager.NewDataContext("GetCustomePageFields");
+            var configs = dc.PageConfiguration.Where(x => (x.DataCategory == (int)Configurator.DataCategories.Teilnehmer || x.DataCategory == (int)Configurator.DataCategories.TeilnehmerMitAuftrag)
+                                                          && (x.MandantID == null || x.MandantID == MandantID) && x.State == CustomPageStates.Active).OrderBy(x => x.RibbonTitle).ToArray();
+            int sortindex = 20_000;
+            int pageIndex = 0;
+            foreach (var config in configs)
+            {
+                var cp = Configurator.CustomPageModel.Load(config, null, false);
+                if (cp == null) continue;
+                pageIndex++;
+                int fieldIndex = 0;
+                string key = cp.GetForeignKeyFieldName();
+                string keyValue = key == "TnvID" ? "tv.ID" : "ps.ID";
+                foreach (var tool in cp.Tools.Where(x => x is not Configurator.Tools.ExpanderTool && x is not Configurator.Tools.TableTool))
+                    foreach (var field in tool.SqlMapping.Where(x => !string.IsNullOrWhiteSpace(x.SqlFieldName)))
+                    {
+                        fieldIndex++;
+                        var cda = new CustomDataAttribute(tool) { SortOrder = ++sortindex, Name = tool.NormalizedCaption ?? tool.FieldName, UniqueSelectName = $"cp{pageIndex}#{fieldIndex}", Kategorie = "Seite: " + config.RibbonTitle, SQLField = $"(SELECT TOP(1) [{field.SqlFieldName}] FROM [CUSTOM].[{cp.TableID}] WHERE [{key}] = {keyValue})", JOIN = new[] { "TV" } };
+                        plist.Add(new TeilnehmerListenPropertyCheck(Page, cpprop, cda) { Parameter = new object[] { pageIndex, fieldIndex }, CustomPageFieldName = $"{cp.TableID}.{field.SqlFieldName}", CustomToolFieldName = cda.UniqueSelectName });
+                    }
+            }
+        }
+
         private void GetZuständigkeitenFields(TeilnehmerListen Page, List<TeilnehmerListenPropertyCheck> plist, PropertyInfo zkprop)
         {
             // Starts at 10000 and is pre-incremented, so the first responsibility field gets

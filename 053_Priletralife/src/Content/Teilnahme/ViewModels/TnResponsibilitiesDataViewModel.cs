@@ -13,6 +13,7 @@ using Raldero.Types.Enums;
 using Priletra.life.Content.Personen.Teilnahme;
 using Priletra.life.Content.Teilnahme.Views;
 using Priletra.life.data;
+using Priletra.life.Enumerations;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers.Cases;
@@ -286,20 +287,21 @@ public class TnResponsibilitiesDataViewModel
 
 	protected override async void StartCopy(TnResponsibilityViewModel[] Items)
 	{
+		await using var db = ConnectionManager.NewDataContext(nameof(StartCopy));
 		var tnvs = Items
 			.Select(x => {
 				// Every selected item maps to the same target id, so after Distinct this always
 				// yields one enrolment; Single throws if that id is missing.
-				return ((TeilnehmerPage.TeilnehmerAnschrift)Parent.NavigationViewModel.Parent.Parent.Parent).TvID.Value;
+				return Teilnahme.TeilnehmerID;
 			})
 			.Distinct()
-			.Select(x => Parent.NavigationViewModel.QlDataContext.Teilnahmeverlauf.Single(t => t.ID == x))
+			.SelectMany(x => db.Teilnahmeverlauf.Where(t => t.TeilnehmerID == x && !t.TechDaten.Geloescht))
 			.ToArray();
 
 		// The warning appears only when the selection spans more than one responsibility type.
 		if (Items.Select(x => x.ZuständigkeitId).Distinct().Count() > 1)
 		{
-			var varyingResponsibilities = Raldero.Types.Enums.Zuständigkeitsarten.Betreuer.DisplayName(true);
+			var varyingResponsibilities = Raldero.Types.Enums.Zuständigkeitsarten.Betreuer.GetEnumDescription(true);
 			// zuständigkeit
 			string msg = "Zuständigkeitinnen";
 			if (SelectedItems.Count == 1)
@@ -316,18 +318,18 @@ public class TnResponsibilitiesDataViewModel
 
 		if (await CopyCore(Items, tnvs))
 		{
-			Parent.To<TnPage>().ShowPopupInfo($"Preview.ShowPopupInfo.Copy.{GetType().Name}",
-				"Zuständigkeiten kopieren",
+			Msg.Show("Zuständigkeiten", "Zuständigkeiten kopieren",
 				(tnvs.Length > 1 ? "Die ausgewählten Zuständigkeiten wurden auf die hier einsehbaren " +
 				                   $"Fälle kopiert." : "Die ausgewählten Zuständigkeiten wurden auf den " +
 				                                       "hier einsehbaren Fall kopiert.") +
 				"<br/><br/>Alle kopierten Zuständigkeiten benötigen eine Freigabeprüfung",
-				Enums.AktionDurchführtWas.Kopieren);
+				MsgButtons.Ok, MsgIcons.Information);
 		}
 	}
 
 	async Task<bool> CopyCore(TnResponsibilityViewModel[] Items, Teilnahmeverlauf[] Tnvs)
 	{
+		await using var db = ConnectionManager.NewDataContext(nameof(CopyCore));
 		foreach (var targetTeilnahme in Tnvs)
 		{
 			foreach (var item in Items)
@@ -337,42 +339,40 @@ public class TnResponsibilitiesDataViewModel
 					continue;
 
 				// prepare a copy of the selected item
-				var targetItem = new TeilnehmerZustaendigkeiten();
+				var targetItem = new TeilnehmerZustaendigkeiten { TechDaten = new TechDatenType() };
 				// Approval data is cleared after copying, so every copy must be approved again.
-				item.OriginalItem.CopyProperties(targetItem);
+				item.OriginalItem.CopyProperties(targetItem, p => p.Name != nameof(TeilnehmerZustaendigkeiten.ID) && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)));
 
 				// update foreign primary key for tn verlauf
 				targetItem.TeilnahmeverlaufID = targetTeilnahme.ID;
 
 				// set submission flag
-				targetItem.TechDaten.Freigegeben = false;
-				targetItem.TechDaten.FreigegebenAlt = false;
+				targetItem.Zeitraum = new ZeitraumType { Von = item.OriginalItem.Zeitraum?.Von, Bis = item.OriginalItem.Zeitraum?.Bis };
 
 				// clear set of freigeben
-				targetItem.AgNr = null;
-				targetItem.FreigabeDatum = null;
+				targetItem.Status = item.OriginalItem.Status;
 
 				// insert new item
-				targetItem = QlDataContext.TeilnehmerZustaendigkeiten.Add(targetItem).Entity;
+				targetItem = db.TeilnehmerZustaendigkeiten.Add(targetItem).Entity;
 
 				// Saving after each insert gives the entity its key before it is used for the
 				// primary sync and the log entry.
-				await QlDataContext.SaveChangesAsync();
+				await db.SaveChangesAsync();
 
 				// sync with primary member if an applicant
-				if (targetItem.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer && targetTeilnahme.PersonID != null)
+				if (item.Type?.Typ == Raldero.Types.Enums.Zuständigkeitsarten.Betreuer && targetTeilnahme.TeilnehmerID != null)
 				{
 					// The primary caregiver is mirrored onto the person only when the target
 					// enrolment has a person; a primary entry without an employee throws here,
 					// after the entry is already saved.
-					TeilnehmerManager.UpdatePrimärEmp(targetTeilnahme.PersonID.Value,
-						targetItem.Zuständigkeit!.MitarbeiterID ??
-						throw new Exception("Die Mitarbeiterzuständigkeit wurde nicht korrekt gesetzt."),
-						targetTeilnahme.ID);
+					db.Teilnahmeverlauf.Single(t => t.ID == targetTeilnahme.ID).BetreuerID =
+						targetItem.MitarbeiterID ??
+						throw new Exception("Die Mitarbeiterzuständigkeit wurde nicht korrekt gesetzt.");
+					await db.SaveChangesAsync();
 				}
 
-				await Parent.Parent.To<TnPage>()
-					.LogAsync(targetTeilnahme.ID, targetItem.EntityId);
+				System.Diagnostics.Trace.TraceInformation(
+					$"Zuständigkeit {targetItem.ID} auf Teilnahme {targetTeilnahme.ID} kopiert");
 			}
 		}
 
