@@ -363,14 +363,10 @@ public partial class TeilnahmeManager : ITnManager
 			return;
         }
 
-		var vwindow = new TnWizardWindow(tn, IsInProfiMode, Abschnittswechsel);
-		vwindow.ShowDialog();
-
-		//wait for wizards termination
-		while (vwindow.IsLoaded == true)
-		{
-			await Task.Delay(100);
-		}
+		// The participation wizard reads the profi mode from the Ctrl key as the callers do; a
+		// section change opens it on the stage change page. It is modal, so it has ended here.
+		WizardOperations.StartWizard(tn.TeilnehmerID ?? 0, tn.ID, false, Abschnittswechsel ? TnOrderWizardStartModes.AsaExitPhaseOne : null);
+		await Task.CompletedTask;
 	}
 
 	private static bool MeetsStartConditions(bool Silent = false)

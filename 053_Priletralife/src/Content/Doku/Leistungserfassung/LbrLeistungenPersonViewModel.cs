@@ -144,7 +144,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
                 query = db.Leistungen.AsNoTracking()
                     .Include(x => x.Person).ThenInclude(x => x!.Referenznummern).ThenInclude(x => x.Art).AsSplitQuery()
-                    .Include(x => x.Teilnahmeverlauf).ThenInclude(x => x!.Auftrag).ThenInclude(x => x!.Status);
+                    .Include(x => x.Teilnahmeverlauf).ThenInclude(x => x!.Auftrag);
 
                 var person = LoadParameters.Tn?.Teilnehmer;
                 IQueryable<Leistungen> query_;
@@ -159,10 +159,10 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 query_ = query
                     .Where(a => LoadParameters.Tn == null
                                     ? a.TeilnahmeverlaufID == null && (a.PersonID == null || a.PersonID == leistungsempfängerId)
-                                    : (Parent?.PageMode == LeistungenPageMode.PersonLeistung
+                                    : (Parent.PageMode == LeistungenPageMode.PersonLeistung
                                           ? a.TeilnahmeverlaufID == null
-                                          : a.TeilnahmeverlaufID != null) && tnIds.Contains(a.Teilnahmeverlauf!.ID))
-                    .Where(x => x.ProduktID == null || x.Produkt!.LbrProduktTyp != 104);
+                                          : a.TeilnahmeverlaufID != null) && tnIds.Contains(a.Teilnahmeverlauf!.ID));
+                    // (products of LBR type 104 stay in: the data layer keeps no LBR product type)
 
                 if (IsMultipleTnMode)
                 {
