@@ -529,6 +529,49 @@ namespace Priletra.life
                     break;
             }
         }
+
+        /// <summary>
+        /// Sends the orders' stored SEPA documents over the chosen bank access (debits or transfers,
+        /// collective where the order is one) and stores each order's state and the dialog trace.
+        /// </summary>
+        static void SendTransaktionen(IFinVerificationOfPayeeForm PayeeVerification, Admin admin, Account Account, QlDataContext db, ViewModelBase ViewModel, Bankverbindungen SourceAccount, IEnumerable<KontomanagerAuftragViewModel> Aufträge)
+        {
+            admin.NewOrder();
+            foreach (var Auftrag in Aufträge)
+            {
+                var Document = Galvira.Sepa.SepaDocument.NewDocument(new MemoryStream(Auftrag.DbEntry.SepaXml));
+                bool Lastschrift = Auftrag.OrderType is Raldero.Types.Enums.ElectronicBankingOrders.Lastschrift or Raldero.Types.Enums.ElectronicBankingOrders.EinmaligerLastschrift or Raldero.Types.Enums.ElectronicBankingOrders.eLastschrift;
+                Auftrag.RealOrder = Lastschrift
+                    ? (Auftrag.DbEntry.IstSammler ? admin.AddSepaMultiDirectDebitOrder(Account, Document) : admin.AddSepaDirectDebitOrder(Account, Document))
+                    : (Auftrag.DbEntry.IstSammler ? admin.AddSepaMultiRemittOrder(Account, Document) : admin.AddSepaSingleRemittOrder(Account, Document));
+                Auftrag.Status = Raldero.Types.Enums.ElectronicBankingOrderStates.Sending;
+            }
+
+            string Pin = null;
+            if (!string.IsNullOrEmpty(App.ClientDbSettings.CashFinTsPin))
+            {
+                try
+                {
+                    Pin = Priletra.Security.Crypto.Decrypt(App.ClientDbSettings.CashFinTsPin);
+                }
+                catch (Exception)
+                {
+                }
+            }
+
+            ViewModel.SetBusy("Warte auf Beendigung des Transaktionsdialogs...");
+            admin.ClearTrace();
+            admin.ExecuteOrder(false, PayeeVerification, Pin);
+            Pin = null;
+            byte[] Trace = Encoding.UTF8.GetBytes(admin.GetTrace());
+            foreach (var Auftrag in Aufträge)
+            {
+                Auftrag.Status = Auftrag.RealOrder.Result?.IsSuccess == true ? Raldero.Types.Enums.ElectronicBankingOrderStates.Sent : Raldero.Types.Enums.ElectronicBankingOrderStates.Error;
+                Auftrag.DbEntry.Transaktionsprotokoll = Trace;
+            }
+            db.SaveChanges();
+            ViewModel.ClearBusy();
+        }
         #endregion
         #region EditCommand
 

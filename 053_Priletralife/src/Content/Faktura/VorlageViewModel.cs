@@ -456,6 +456,45 @@ namespace Priletra.life.Content.Faktura
     }
 
     /// <summary>
+    /// Adds a template to the selected group for each new contract (customer, contract number and
+    /// version, payment term and the customer's reference numbers) and deletes the templates whose
+    /// contract is outdated.
+    /// </summary>
+    private async Task ExecuteContractSyncAsync(ContractSyncViewModel Model)
+    {
+      var outdated = Model.OutdatedContracts?.Select(x => x.VertragsNr).ToArray() ?? [];
+      await using (var db = ConnectionManager.NewDataContext("ExecuteContractSyncAsync"))
+      {
+        var arten = await db.Referenznummerarten.Where(x => x.TechDaten.Geloescht == false).ToArrayAsync();
+        int ArtId(RefNrArten art) => arten.First(x => x.EnumID == (int)art).ID;
+        foreach (var Vertrag in Model.NewContracts?.ToArray() ?? [])
+        {
+          var created  = await Managers.InvoiceManager.Instance.CreateNewInvoice(null, Type, SelectedGroup?.Id);
+          var template = await db.Rechnungen.Include(x => x.Referenznummern).SingleAsync(x => x.ID == created.ID);
+          template.FirmaID        = Vertrag.KundeId;
+          template.VertragsNr     = Vertrag.VertragsNr;
+          template.VertragVersion = Vertrag.VertragVersion;
+          template.Bezeichnung    = $"{Vertrag.ProduktBezeichnung} ({Vertrag.KundeAnzeigename})";
+          if (Vertrag.ZahlungsbedingungId.HasValue) template.ZahlungsbedingungID = Vertrag.ZahlungsbedingungId.Value;
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.KundenNr), Vertrag.Kundennummer);
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.SteuerNr), Vertrag.KundeSteuerNr);
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.UStIdNr), Vertrag.KundeUstId);
+        }
+
+        foreach (var DbItem in await db.Rechnungen.Where(x => x.Art == (int)Type && x.VertragsNr != null && outdated.Contains(x.VertragsNr.Value) && x.TechDaten.Geloescht == false).ToArrayAsync())
+        {
+          DbItem.TechDaten.Geloescht      = true;
+          DbItem.TechDaten.GeloeschtUser  = MainModule.ActUser.Acronym;
+          DbItem.TechDaten.GeloeschtDatum = DateTime.Now;
+        }
+
+        await db.SaveChangesAsync();
+      }
+      Log.Info($"Vertragsabgleich: {Model.NewContracts?.Count() ?? 0} Vorlage(n) erstellt, {outdated.Length} Vertrag/Verträge veraltet.");
+      LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload));
+    }
+
+    /// <summary>
     /// Brings the reference number of type artId on the invoice in line with value. Returns true
     /// only when an entry was added or its value changed.
     /// </summary>
