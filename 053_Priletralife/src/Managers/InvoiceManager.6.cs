@@ -104,6 +104,7 @@ public partial class InvoiceManager
         {
             dc.Rechnungen.Remove(rec);
 
+#if LABOR_BILLING // the laboratory billing model (invoice types, lab positions, the client's RP texts) is in no data part yet
             if (rec.Rechnungstyp != null && ((dc.ChangeTracker.LazyLoadingEnabled && rec.TechDaten.Geloescht == false)
                                              || (!dc.ChangeTracker.LazyLoadingEnabled && (dc.RechnungsTyp.Where(x => x.ID == rec.Rechnungstyp.ID).Select(x => x.TechDaten.Geloescht).Single() == false))
                 ))
@@ -116,11 +117,13 @@ public partial class InvoiceManager
                 if (posTypes.Any())
                     dc.RemoveRange(posTypes);
             }
+#endif
         }
 
         await dc.SaveChangesAsync();
     }
 
+#if LABOR_BILLING // uncalled; the laboratory billing model (invoice types, lab positions, the client's RP texts) is in no data part yet
     public async Task CreateLaboInvoice(Rechnungen invoice, DateTime? BillingXdate)
     {
         if (invoice is null)
@@ -261,6 +264,7 @@ public partial class InvoiceManager
                     }
         }
     }
+#endif
 
     public async Task<InvoiceModel> LoadInvoiceForEditingAsync(int InvoiceId)
     {
