@@ -428,6 +428,8 @@ namespace Priletra.life.Content.Faktura
       Tuple<Int32, int>[] usedContracts = Items.Where(x => x.VertragsNr != null).Select(x => new Tuple<int, int>(x.VertragsNr.Value, x.VertragVersion.Value)).ToArray();
 
       ContractSyncViewModel Model = new ContractSyncViewModel(usedContracts);
+      // the contracts the templates hold, which the comparison reads before a contract type is chosen
+      Model.AllContacts = usedContracts.Select(x => new VertragViewModel { VertragsNr = x.Item1, VertragVersion = x.Item2 }).ToArray();
       Model.LoadData(Raldero.Infrastructure.Messages.LoadEventMessage.DefaultSelfRequest(this));
 
       while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
