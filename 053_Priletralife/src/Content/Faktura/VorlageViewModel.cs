@@ -428,6 +428,8 @@ namespace Priletra.life.Content.Faktura
       Tuple<Int32, int>[] usedContracts = Items.Where(x => x.VertragsNr != null).Select(x => new Tuple<int, int>(x.VertragsNr.Value, x.VertragVersion.Value)).ToArray();
 
       ContractSyncViewModel Model = new ContractSyncViewModel(usedContracts);
+      // the contracts the templates hold, which the comparison reads before a contract type is chosen
+      Model.AllContacts = usedContracts.Select(x => new VertragViewModel { VertragsNr = x.Item1, VertragVersion = x.Item2 }).ToArray();
       Model.LoadData(Raldero.Infrastructure.Messages.LoadEventMessage.DefaultSelfRequest(this));
 
       while (Dlg.ShowDialog(new[] { EditOkDialogCommand, EditCancelDialogCommand }
@@ -453,6 +455,45 @@ namespace Priletra.life.Content.Faktura
           ClearBusy();
         }
       }
+    }
+
+    /// <summary>
+    /// Adds a template to the selected group for each new contract (customer, contract number and
+    /// version, payment term and the customer's reference numbers) and deletes the templates whose
+    /// contract is outdated.
+    /// </summary>
+    private async Task ExecuteContractSyncAsync(ContractSyncViewModel Model)
+    {
+      var outdated = Model.OutdatedContracts?.Select(x => x.VertragsNr).ToArray() ?? [];
+      await using (var db = ConnectionManager.NewDataContext("ExecuteContractSyncAsync"))
+      {
+        var arten = await db.Referenznummerarten.Where(x => x.TechDaten.Geloescht == false).ToArrayAsync();
+        int ArtId(RefNrArten art) => arten.First(x => x.EnumID == (int)art).ID;
+        foreach (var Vertrag in Model.NewContracts?.ToArray() ?? [])
+        {
+          var created  = await Managers.InvoiceManager.Instance.CreateNewInvoice(null, Type, SelectedGroup?.Id);
+          var template = await db.Rechnungen.Include(x => x.Referenznummern).SingleAsync(x => x.ID == created.ID);
+          template.FirmaID        = Vertrag.KundeId;
+          template.VertragsNr     = Vertrag.VertragsNr;
+          template.VertragVersion = Vertrag.VertragVersion;
+          template.Bezeichnung    = $"{Vertrag.ProduktBezeichnung} ({Vertrag.KundeAnzeigename})";
+          if (Vertrag.ZahlungsbedingungId.HasValue) template.ZahlungsbedingungID = Vertrag.ZahlungsbedingungId.Value;
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.KundenNr), Vertrag.Kundennummer);
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.SteuerNr), Vertrag.KundeSteuerNr);
+          AddOrUpdateRefNr(template, ArtId(RefNrArten.UStIdNr), Vertrag.KundeUstId);
+        }
+
+        foreach (var DbItem in await db.Rechnungen.Where(x => x.Art == (int)Type && x.VertragsNr != null && outdated.Contains(x.VertragsNr.Value) && x.TechDaten.Geloescht == false).ToArrayAsync())
+        {
+          DbItem.TechDaten.Geloescht      = true;
+          DbItem.TechDaten.GeloeschtUser  = MainModule.ActUser.Acronym;
+          DbItem.TechDaten.GeloeschtDatum = DateTime.Now;
+        }
+
+        await db.SaveChangesAsync();
+      }
+      Log.Info($"Vertragsabgleich: {Model.NewContracts?.Count() ?? 0} Vorlage(n) erstellt, {outdated.Length} Vertrag/Verträge veraltet.");
+      LoadData(new LoadEventMessage(this, LoadReasons.IndirectReload));
     }
 
     /// <summary>
