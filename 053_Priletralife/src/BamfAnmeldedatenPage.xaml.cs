@@ -144,9 +144,16 @@ namespace Priletra.life
 			];
 
 			InitializeComponent();
-			OnConstructor(TnData.Data);
+			OnConstructor(TnData?.Data);
 			StandardGotFocusHandling(this);
 		}
+
+		/// <summary>Ties the view model to this page, whose data context and save it uses.</summary>
+		private void OnConstructor(object Data) => ViewModel.Parent = this;
+
+		/// <summary>A text box that gets the keyboard focus selects its whole text.</summary>
+		private static void StandardGotFocusHandling(UIElement Root)
+			=> Root.AddHandler(Keyboard.GotKeyboardFocusEvent, new KeyboardFocusChangedEventHandler((s, e) => (e.OriginalSource as System.Windows.Controls.TextBox)?.SelectAll()));
 
 		#region "Bamf Del"
 

@@ -234,7 +234,7 @@ public partial class KursmeldungenPage : BasePage
     {
         // A missing response document ID is replaced by 0 before the lookup.
         var File = BamfLib.GetFileByID(Transaktion.DokumentAntwortID.GetValueOrDefault(), false);
-        DisplayKursplanAuskunft("Kursauskunft " + ViewModel.Kurskennung, File.ToStream(true, false, true), BamfDatentypen.OUT_AUSKUNFT_KURS);
+        DisplayKursplanAuskunft("Kursauskunft " + ViewModel.Kurskennung, File.ToStream(true, false, true), BamfDatentypen.Kursauskunft);
     }
 
     void SuccessLidAuskunft(OutputMessageBase OutputMessage, InputMessageBase InputMessage, Transaktionen Transaktion)
@@ -247,7 +247,7 @@ public partial class KursmeldungenPage : BasePage
         CheckTn(Auskunft, ViewModel.Gefördert, ViewModel.Selbstzahlend);
 
         var File = BamfLib.GetFileByID(Transaktion.DokumentAntwortID.GetValueOrDefault(), false);
-        DisplayKursplanAuskunft("Prüfungsauskunft " + ViewModel.Kurskennung, File.ToStream(true, false, true), BamfDatentypen.OUT_AUSKUNFT_LID);
+        DisplayKursplanAuskunft("Prüfungsauskunft " + ViewModel.Kurskennung, File.ToStream(true, false, true), BamfDatentypen.LiDPruefungAuskunft);
     }
 
     void CheckTn(LiDPruefungAuskunft outputMessage, List<TeilnehmerIdentifikationViewModel> TnGefördert, List<PersonendatenSelbstzahlendViewModel> TnSelbstzahlend)

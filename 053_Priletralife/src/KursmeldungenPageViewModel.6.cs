@@ -19,6 +19,10 @@ using System.Windows;
 namespace Priletra.life;
 public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 {
+    /// <summary>The order's events of one kind (interruptions, excursions, ...), as loaded with the order.</summary>
+    private IEnumerable<AuftraegeUnterbrechungen> GetUnterbrechungen(Raldero.Types.Enums.UnterbrechungType Type)
+        => Auftrag.Unterbrechungen.Where(x => x.Type == (int)Type);
+
     /// <summary>
     /// Maps a free-text interruption reason onto a code from the interruption-reason list and
     /// writes it into newU, which is also returned. Matching is case-sensitive substring search, so
@@ -195,7 +199,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
         var unterBrechuneten = new List<Raldero.bamf.inge.Data.Kursunterbrechung>();
         // Interruptions with no end are left out, and Von is cast on the assumption that it is
         // set.
-        foreach (var abschnitte1 in ProgramManager.GetUnterbrechungenLesson(Auftrag).Where(x => x.Zeitraum.Bis != null).ToArray())
+        foreach (var abschnitte1 in GetUnterbrechungen(Raldero.Types.Enums.UnterbrechungType.Unterbrechung).Where(x => x.Zeitraum.Bis != null).ToArray())
         {
             var newU = new Raldero.bamf.inge.Data.Kursunterbrechung
             {

@@ -533,18 +533,18 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
                         // section is set, the legal basis is left as it was.
                         switch (Auftrag.InGeDaten.Kursabschnitt)
                         {
-                            case (byte)IntKAbschnitte.Orientierungskurs:
-                            case (byte)IntKAbschnitte.Sprachkurs1:
-                            case (byte)IntKAbschnitte.Sprachkurs2:
+                            case (int)BamfKursabschnitte.OrientierungskursOrientierungskurs45:
+                            case (int)BamfKursabschnitte.OrientierungskursOrientierungskurs60:
+                            case (int)BamfKursabschnitte.OrientierungskursOrientierungskurs100:
                                 Auftrag.GesetzlicheGrundlage = "§ 12 IntV";
                                 break;
                             default:
                                 switch (Auftrag.InGeDaten.Kursart)
                                 {
-                                    case (byte)BamfKursarten.Alphabetisierungskurs:
+                                    case (byte)BamfKursarten.IntegrationskursMitAlphabetisierung:
                                         Auftrag.GesetzlicheGrundlage = "§ 10 IntV";
                                         break;
-                                    case (byte)BamfKursarten.Aufbausprachkurs:
+                                    case (byte)BamfKursarten.Sprachkurs:
                                         Auftrag.GesetzlicheGrundlage = "§ 11 IntV";
                                         break;
                                     default:
@@ -654,5 +654,17 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The BAMF pays these courses: its contact in this client (found by its name) becomes a debtor
+    /// of the order, the primary one when the order has none yet. Nothing is added when no such
+    /// contact exists or it is a debtor already.
+    /// </summary>
+    private void AddBamfContactAsDebitor()
+    {
+        var Bamf = db.Kontakte.FirstOrDefault(x => x.MandantenId == IdentityManager.ClientId && !x.TechDaten.Geloescht && x.Anzeigename == "Bundesamt für Migration und Flüchtlinge");
+        if (Bamf == null || Auftrag!.Debitoren.Any(x => x.DebitorID == Bamf.ID)) return;
+        Auftrag.Debitoren.Add(new AuftraegeDebitoren { DebitorID = Bamf.ID, IstPrimaer = !Auftrag.Debitoren.Any() });
     }
 }

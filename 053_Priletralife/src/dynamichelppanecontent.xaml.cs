@@ -12,7 +12,7 @@ namespace Priletra.life
     /// <summary>
     /// Interaktionslogik für DynamicHelpPaneContent.xaml
     /// </summary>
-    public partial class DynamicHelpPaneContent
+    public partial class DynamicHelpPaneContent : System.Windows.Controls.UserControl
     {
         internal readonly DynamicHelpPaneContentViewModel ViewModel;
         internal LayoutPanel Pane;

@@ -16,7 +16,7 @@ namespace Priletra.life
     /// <summary>
     /// Interaktionslogik für MiniToolbar.xaml
     /// </summary>
-    public partial class MiniToolbar
+    public partial class MiniToolbar : UserControl
     {
         /// <summary>
         /// Changing HandledRichTextBox moves the SelectionChanged subscription from the old box to

@@ -13,3 +13,10 @@ namespace DotNetBrowser.Print.Handlers
         public static global::DotNetBrowser.Print.Handlers.PrintHtmlContentResponse Print(object p0) {  return default; }
     }
 }
+namespace DotNetBrowser.Handlers
+{
+    public interface IHandler<in TParameters, out TResponse>
+    {
+        TResponse Handle(TParameters parameters);
+    }
+}

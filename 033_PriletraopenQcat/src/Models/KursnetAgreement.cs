@@ -10,6 +10,11 @@ namespace Priletra.openQcat.Models {
         public const string ActualVersion_DSE = "4.0";
         public const string ActualVersion_EAS = "2.0";
 
+        /// <summary>The dates of the versions in force, shown beside each consent.</summary>
+        public static DateTime GetDateActualVersion_NB() => new DateTime(2021, 1, 1);
+        public static DateTime GetDateActualVersion_DSE() => new DateTime(2021, 1, 1);
+        public static DateTime GetDateActualVersion_EAS() => new DateTime(2021, 1, 1);
+
         public KursnetAgreement() { }
 
         /// <summary>true accepts the version in force, false refuses it, null leaves it open.</summary>

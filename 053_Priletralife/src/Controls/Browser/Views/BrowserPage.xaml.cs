@@ -22,7 +22,7 @@ using static Priletra.life.MainModule;
 namespace Priletra.life.Controls.Browser.Views;
 
 
-public partial class BrowserPage
+public partial class BrowserPage : BasePage
 {
 	#region Felder
 
