@@ -83,7 +83,7 @@ namespace Priletra.life.Controls.Browser
                 var printer = parameters.Printers.Pdf;
                 var job = printer.PrintJob;
 
-                job.Settings.Apply((Action<dynamic>)(s =>
+                job.Settings.Apply(s =>
                 {
                     var capabilities = printer.Capabilities.PaperSizes;
                     // First throws if the PDF printer offers no paper size whose name contains
@@ -100,11 +100,11 @@ namespace Priletra.life.Controls.Browser
                         UnitToPoints(20, LlUnits.Millimeter_1_10));
                     s.PrintingHeaderFooterEnabled = false;
                     s.PdfFilePath = TempPdfFile;
-                }));
+                });
 
                 var url = parameters.Browser.Url;
 
-                job.PrintCompleted += (EventHandler)((sender, args) =>
+                job.PrintCompleted += (sender, args) =>
                 {
                     App.Dispatcher.Invoke((Action)(() =>
                     {
@@ -115,7 +115,7 @@ namespace Priletra.life.Controls.Browser
                         StartLlPrinting();
                     }));
                     printCompletedTcs.TrySetResult(url);
-                });
+                };
 
                 return PrintHtmlContentResponse.Print(printer);
             }
