@@ -42,6 +42,13 @@ namespace Priletra.life
             set => SetValue(value);
         }
 
+        /// <summary>The day the participant changed payer; null while the payer has not changed.</summary>
+        public DateTime? ZahlerWechselAm
+        {
+            get => GetValue<DateTime?>();
+            set => SetValue(value);
+        }
+
         public DateTime? DatumEinstufungstest
         {
             get => GetValue<DateTime?>();

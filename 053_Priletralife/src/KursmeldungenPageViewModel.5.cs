@@ -124,15 +124,9 @@ namespace Priletra.life
                         "Diesen Kursabschnitt durchführen", new RelayCommand("KursNotesAction8", () =>
                         {
                             var Msg = new StringBuilder();
-                            Msg.Append($"Der Kursabschnitt {AktufenveRixbschnitt.abschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") des Kurses \"{Auftrag.Bezeichnung}\" wurde ausgelassen, obwohl Tn eingebucht sind. Dies ist zwar nicht zwingend erforderlich, kann aber vorkommen. In diesem Fall ist die Beginnmeldung für den nachfolgenden Abschnitt als Aktualisierungsmeldung zu übermitteln. Wählen Sie die Aktionsfunktion \"Abschnittsaktualisierung melden\". Bitte beachten Sie, dass Sie die Auslassung nicht rückgängig machen können, wenn Sie die Beginnmeldung für den folgenden Kursaschnitt senden. Alle bisher eingebuchten Tn müssen an das BAMF per Kursabbruchmeldung abgemeldet werden. Möchten Sie die Auslassung rückgängig machen?");
-                            var BamfException = new Raldero.Infrastructure.Network.BamfException(Msg.ToString());
-                            BamfException.Remarks = new[]
-                                {
-                                    new Remark("Ja", "Option reaktivieren", 
-                                        () => { SetSelectedItem(SelectedItem); }),
-                                    new Remark("Nein")
-                            };
-                            BamfException.Show();
+                            Msg.Append($"Der Kursabschnitt {AktufenveRixbschnitt.kursabschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") des Kurses \"{Auftrag.Anzeigename}\" wurde ausgelassen, obwohl Tn eingebucht sind. Dies ist zwar nicht zwingend erforderlich, kann aber vorkommen. In diesem Fall ist die Beginnmeldung für den nachfolgenden Abschnitt als Aktualisierungsmeldung zu übermitteln. Wählen Sie die Aktionsfunktion \"Abschnittsaktualisierung melden\". Bitte beachten Sie, dass Sie die Auslassung nicht rückgängig machen können, wenn Sie die Beginnmeldung für den folgenden Kursaschnitt senden. Alle bisher eingebuchten Tn müssen an das BAMF per Kursabbruchmeldung abgemeldet werden. Möchten Sie die Auslassung rückgängig machen?");
+                            if (Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", "Option reaktivieren", Msg.ToString(), Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes)
+                                SetSelectedItem(SelectedItem);
                         }), null);
                 // A skipped section returns early. It carries only the section and the participant
                 // list, with no teachers, materials, times or venues, and none of the checks below
@@ -159,23 +153,15 @@ namespace Priletra.life
                             $"Diesen Kursabschnitt auslassen", new RelayCommand("KursNotesAction9", () =>
                         {
                             var Msg = new StringBuilder();
-                            Msg.Append($"Der Kursabschnitt {AktufenveRixbschnitt.abschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") des Kurses \"{Auftrag.Bezeichnung}\" kann ausgelassen werden, da keine Tn eingebucht sind. Bitte beachten Sie, dass Sie die Auslassung nicht rückgängig machen können, wenn Sie die Beginnmeldung für den folgenden Kursaschnitt senden. Möchten Sie die Auslassung durchführen?");
-                            var BamfException = new Raldero.Infrastructure.Network.BamfException(Msg.ToString());
-                            BamfException.Remarks = new[]
-                                {
-                                    new Remark("Ja", "Option deaktivieren", 
-                                        () =>
+                            Msg.Append($"Der Kursabschnitt {AktufenveRixbschnitt.kursabschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") des Kurses \"{Auftrag.Anzeigename}\" kann ausgelassen werden, da keine Tn eingebucht sind. Bitte beachten Sie, dass Sie die Auslassung nicht rückgängig machen können, wenn Sie die Beginnmeldung für den folgenden Kursaschnitt senden. Möchten Sie die Auslassung durchführen?");
+                            if (Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", "Option deaktivieren", Msg.ToString(), Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes)
                                         {
                                             // Passing false marks the section as not carried out.
                                             // Changed is set so the skip is kept only when the
                                             // user saves, as the message shown next tells them.
                                             SetSelectedItem(SelectedItem, false);
-                                            Changed = true;
-                                            RaiseEvent(MainModuleEvents.OkMsgBoxText, new OkMsgBoxTextEventArgs() { Text = $"Der Kursabschnitt {AktufenveRixbschnitt.abschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") wurde übersprungen. Um den Vorgang zu speichern, klicken Sie auf \"Speichern\"." });
-                                        }),
-                                    new Remark("Nein")
-                            };
-                            BamfException.Show();
+                                            Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", "Kursabschnitt übersprungen", $"Der Kursabschnitt {AktufenveRixbschnitt.kursabschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") wurde übersprungen. Um den Vorgang zu speichern, klicken Sie auf \"Speichern\".");
+                                        }
                         }), null);
                 }
                 else
@@ -202,12 +188,12 @@ namespace Priletra.life
                             "Bei diesem Kurs wurde das Merkmal \"KompAS-Maßnahme\" aktiviert. Dies ist bei der Kursart \"\" jedoch nicht zulässig. Korrigieren Sie ggfs. die Kursart oder entfernen Sie das KompAS-Merkmal.", false,
                             "Zu den Integrationskursdaten", MainCommands.NavigateLinkCommand, $"priletra://app.priletra.life/BAMF_Auftragseinstellungen/m{IdentityManager.ClientId}/a{Auftrag.ID}?titel=BAMF-Kursdaten");
                     }
-                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.Statics.Zusatzangabe.kompAS).ToString());
+                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.KompAS).ToString());
                 }
                 if (Auftrag.InGeDaten.MinVergütung)
-                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.Statics.Zusatzangabe.mindestvergütungKursleiter).ToString());
+                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.MinVergütung).ToString());
                 if (Auftrag.InGeDaten.Vergabe)
-                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.Statics.Zusatzangabe.vergabeMassnahme).ToString());
+                    KursZusatzAngaben.Add(((int)Raldero.bamf.inge.BamfKursZusatzangaben.Vergabe).ToString());
                 // This replaces the kurs object set at the start and adds the extra course flags.
                 // zusatzangabe stays null when no flag applies, so the element is left out instead
                 // of being sent as an empty list.
@@ -242,7 +228,7 @@ namespace Priletra.life
                 var ZukünftigeStufenIDs = ZukünftigeAbschnitteStufen.Select(a => a.ID).ToArray();
                 // Future participants are those booked into module levels of later sections whose
                 // booking is still open-ended (Bis is null).
-                var ZukünftigeTn = TeilnehmerGesamt.Where(tn => tn.TnV.TeilnehmerModuleDaten.ModulStufen.ID.IsIn(ZukünftigeStufenIDs)
+                var ZukünftigeTn = TeilnehmerGesamt.Where(tn => tn.TnV.Qualifizierungsstufen.Any(s => ZukünftigeStufenIDs.Contains(s.AuftraegeStufenID.GetValueOrDefault(-1)))
                     && tn.TnV.Zeitraum.Bis == null).Distinct().ToArray().Length;
                 if (ZukünftigeTn > 0) // Es gibt zukünftige Tn, die bei der maximalen Tn-Zahl berücksichtigt werden müssen
                 {
@@ -289,7 +275,7 @@ namespace Priletra.life
 
             // ----- Lehrkräfte -----
             var Lehrkräfte = new List<LehrkraftIdentifikation>();
-            var ZahlerLehrkraefte = Auftrag.Zustaendigkeiten.Where(z => z.Zustaendigkeit.InternArt == (int)Raldero.Types.Enums.ZustaendigkeitspartnerArt.Lehrkraft && !z.TechDaten.Geloescht).ToArray();
+            var ZahlerLehrkraefte = Auftrag.Zustaendigkeiten.Where(z => z.Zustaendigkeit.InternArt == (int)Raldero.Types.Enums.Zuständigkeitsarten.LehrkraftAuftrag && !z.TechDaten.Geloescht).ToArray();
             foreach (var Zaehler in ZahlerLehrkraefte)
             {
                 if (Zaehler.Mitarbeiter == null) continue;
@@ -350,7 +336,7 @@ namespace Priletra.life
             else Kursdurchführung.unterrichtszeiten = Zeiten.ToArray();
 
             // ----- Kursausprägung -----
-            Kursdurchführung.angabeKursform = (Auftrag.InGeDaten.Kursausprägung == null ? (int)KursArt.öffentlich : Auftrag.InGeDaten.Kursausprägung.Value).ToString();
+            Kursdurchführung.angabeKursform = (Auftrag.InGeDaten.Kursausprägung == null ? (int)Raldero.bamf.inge.BamfKursausprägungen.Präsenz : Auftrag.InGeDaten.Kursausprägung.Value).ToString();
 
             // ----- Unterbrechungen -----
             var UnterbrechungListe = new List<Raldero.bamf.inge.Data.Kursunterbrechung>();
@@ -378,7 +364,7 @@ namespace Priletra.life
             var ExkursionListe = new List<Exkursion>();
             // Only excursions that end today or later are reported. An excursion with no end is
             // dropped, because comparing a null date always gives false.
-            var ExkursionM = GetUnterbrechungen(UnterbrechungType.Exkursion).Where(x => x.Ende?.Date >= DateTime.Now.Date);
+            var ExkursionM = GetUnterbrechungen(UnterbrechungType.Exkursion).Where(x => x.Zeitraum.Bis?.Date >= DateTime.Now.Date);
             foreach (var Aufzeichnung in ExkursionM.ToArray())
             {
                 ExkursionListe.Add(new Exkursion()
@@ -407,15 +393,16 @@ namespace Priletra.life
             // ----- Durchführungsorte -----
             var HatOrtAenderungZukunft = false;
             AuftraegeDurchführungsorte[] Orte = null;
+            var ServerTime = App.MainWindow.ViewModel.ActualServerDateTime;
             if (Raldero.bamf.inge.Version.GetVersion<KursabschnittbeginnMelden>(Testumgebung).Version < Version21)
-                Orte = Auftrag.Durchführungsorte.Where(x => x.Ende == null).ToArray();
+                Orte = Auftrag.Durchführungsorte.Where(x => x.Gültigkeitszeitraum.Bis == null).ToArray();
             else
             {
                 // Older interface versions report only open-ended venues. Newer ones also report
                 // venues whose end date is today or later. HatOrtAenderungZukunft is true when any
                 // venue left out by this filter has an end date other than today.
-                Orte = Auftrag.Durchführungsorte.Where(x => ServerTime.Date <= x.Ende || x.Ende == null).ToArray();
-                HatOrtAenderungZukunft = Auftrag.Durchführungsorte.Except(Orte).Any(z => z.Ende != ServerTime.Date);
+                Orte = Auftrag.Durchführungsorte.Where(x => ServerTime.Date <= x.Gültigkeitszeitraum.Bis || x.Gültigkeitszeitraum.Bis == null).ToArray();
+                HatOrtAenderungZukunft = Auftrag.Durchführungsorte.Except(Orte).Any(z => z.Gültigkeitszeitraum.Bis != ServerTime.Date);
             }
 
             if (Orte.Any())
@@ -423,11 +410,11 @@ namespace Priletra.life
                 var HasOrtError = false;
                 Orte.ForEach(ort =>
                 {
-                    if (string.IsNullOrEmpty(ort.Bezeichnung) ||
-                        ort.Ort == null)
+                    if (!Kursortkennungen.ContainsKey(ort.StandortID) ||
+                        string.IsNullOrWhiteSpace(Kursortkennungen[ort.StandortID]))
                     {
-                        Notes.Add(KursNoteTypes.Warning, "Durchführungsort ohne Ort / Ortsbezeichnung", $"Ort mit Gültigkeit von {ort.Timespan().GetAbrechnungsZeitlicheGrenzen().ToString(false)} ist lückenhaft. Definieren Sie für jeden Durchführungsort einen Ort und eine Bezeichnung.", false,
-                            LString.Format(ServiceResources.BAMF_Kursortänderungen, ClientId, Auftrag.ID));
+                        Notes.Add(KursNoteTypes.Warning, "Durchführungsort ohne Ort / Ortsbezeichnung", $"Ort mit Gültigkeit von {ort.Gültigkeitszeitraum.ToString(false)} ist lückenhaft. Definieren Sie für jeden Durchführungsort einen Ort und eine Bezeichnung.", false,
+                            "Auftragsstammdaten öffnen", MainCommands.NavigateLinkCommand, AuftragNavLink);
                         HasOrtError = true;
                     }
                 });
@@ -447,5 +434,23 @@ namespace Priletra.life
 
             return Kursabschnitt;
         }
+
+        /// <summary>
+        /// Marks the item's section as carried out again (no status yet) or as skipped, and shows
+        /// the item anew so that its notes follow.
+        /// </summary>
+        private void SetSelectedItem(BamfMenuItemViewModel Item, bool Durchführen = true)
+        {
+            Item.AbschnittStatus = Durchführen ? null : BamfZulassungsstatus.NichtDurchgefuehrt;
+            SelectedItem = Item;
+            EvaluateSelectedItem();
+        }
+
+        /// <summary>A venue of the order as a change of the course location from its start on.</summary>
+        private KursortÄnderung GetKursortänderungenKursortÄnderung(AuftraegeDurchführungsorte Ort) => new KursortÄnderung()
+        {
+            gueltigAb = Ort.Gültigkeitszeitraum.Von.GetValueOrDefault(),
+            kursort = new KursortIdentifikation() { kennung = Kursortkennungen[Ort.StandortID].Split('\u001E')[0].Trim() }
+        };
     }
 }
