@@ -375,5 +375,53 @@ namespace Priletra.life.Formulare
         private object VorlageVerteilenBackground(object Vorlage) => new VerteilenClosure { page = this }.VerteileVorlage(Vorlage);
 
         public delegate void FormularCallback(Formularvorlagen Vorlage, Nullable<int> PersonId, Nullable<int> tvid, Stream Formular);
+
+        /// <summary>
+        /// Loads the data a template prints with (read by GetPrintNavigation and GetPrintVariables):
+        /// the participant's school and BAMF data for the BAMF registrations and proofs, the order's
+        /// report data for the AGH measure report lists over the ZeitraumVon/ZeitraumBis variables,
+        /// else the participant's active registration.
+        /// </summary>
+        internal object LadePrintDaten(Formularvorlagen Formularvorlage, Variable[] Variablen)
+        {
+            switch ((FormularEnum)Formularvorlage.DokumentID)
+            {
+                case FormularEnum.Anmeldung_IntKurs:
+                case FormularEnum.Anmeldung_Leistung:
+                case FormularEnum.Hko_Antrag:
+                case FormularEnum.Einladung_Orientierungskurs:
+                case FormularEnum.Nachweis_Konversion:
+                case FormularEnum.Nachweis_Leistung:
+                case FormularEnum.Nachweis_Leistung_Pa:
+                case FormularEnum.Nachweis_Niederschwellig:
+                case FormularEnum.Nachweis_Partizipation:
+                case FormularEnum.Nachweis_Stadtteilmütter:
+                case FormularEnum.Nachweis_Neutral:
+                case FormularEnum.Nachweis_Neutral_Det:
+                case FormularEnum.Nachweis_Teilzeit:
+                case FormularEnum.TeilAghNachweis:
+                    return new BamfAnmeldedatenPageViewModel { Schulisch = BamfAnmeldedatenPage.LoadSchuldaten(db, TnData.ID) };
+                case FormularEnum.Tnliste_Massnahmebericht:
+                case FormularEnum.Anwesenheitsliste_Massnahmebericht:
+                    var l = new Lambdas();
+                    var Von = (DateTime?)Variablen?.FirstOrDefault(l.IstZeitraumVon)?.Value;
+                    var Bis = (DateTime?)Variablen?.FirstOrDefault(l.IstZeitraumBis)?.Value;
+                    var AuftragID = TnData.ActiveRegistration.AuftragID;
+                    var Auftrag = db.Auftraege.Include(x => x.Standort).Include(x => x.EmawNummern).ThenInclude(x => x.Massnahme).Single(x => x.ID == AuftragID);
+                    return new DatenAghMaßnahmebericht
+                    {
+                        Leistungstitel = Auftrag.Leistungstitel,
+                        Zeitraum = new ZeitraumType { Von = Von ?? Auftrag.Zeitraum?.Von, Bis = Bis ?? Auftrag.Zeitraum?.Bis },
+                        AghNummer = Auftrag.EmawNummern.Where(l.IstAktiv).Select(l.MassnahmenummerAlsText).FirstOrDefault(),
+                        Standort = Auftrag.Standort,
+                        // the participations of the order that overlap the period
+                        Teilnehmer = db.Teilnahmeverlauf.Count(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false
+                                                                   && (Bis == null || x.Zeitraum.Von == null || x.Zeitraum.Von <= Bis)
+                                                                   && (Von == null || x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
+                    };
+                default:
+                    return TnData?.ActiveRegistration;
+            }
+        }
     }
 }
