@@ -8,6 +8,7 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControl
     {
         public AutoGenerateColumnsMode AutoGenerateColumns { get; set; }
+        public MultiSelectMode SelectionMode { get; set; }
         public event System.EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
     }
 
