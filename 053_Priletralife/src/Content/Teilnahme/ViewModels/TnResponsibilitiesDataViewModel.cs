@@ -290,8 +290,8 @@ public class TnResponsibilitiesDataViewModel
 		await using var db = ConnectionManager.NewDataContext(nameof(StartCopy));
 		var tnvs = Items
 			.Select(x => {
-				// Every selected item maps to the same target id, so after Distinct this always
-				// yields one enrolment; Single throws if that id is missing.
+				// Every selected item maps to the same person, so after Distinct the copies go to
+				// that person's cases (the one they come from is skipped in CopyCore).
 				return Teilnahme.TeilnehmerID;
 			})
 			.Distinct()
@@ -340,17 +340,14 @@ public class TnResponsibilitiesDataViewModel
 
 				// prepare a copy of the selected item
 				var targetItem = new TeilnehmerZustaendigkeiten { TechDaten = new TechDatenType() };
-				// Approval data is cleared after copying, so every copy must be approved again.
+				// Plain values only: key, navigations and the owned value types stay the copy's own.
 				item.OriginalItem.CopyProperties(targetItem, p => p.Name != nameof(TeilnehmerZustaendigkeiten.ID) && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)));
 
 				// update foreign primary key for tn verlauf
 				targetItem.TeilnahmeverlaufID = targetTeilnahme.ID;
 
-				// set submission flag
+				// the period is the copy's own value, not the original's instance
 				targetItem.Zeitraum = new ZeitraumType { Von = item.OriginalItem.Zeitraum?.Von, Bis = item.OriginalItem.Zeitraum?.Bis };
-
-				// clear set of freigeben
-				targetItem.Status = item.OriginalItem.Status;
 
 				// insert new item
 				targetItem = db.TeilnehmerZustaendigkeiten.Add(targetItem).Entity;
