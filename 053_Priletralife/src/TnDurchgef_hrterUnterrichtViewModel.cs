@@ -701,101 +701,20 @@ namespace Priletra.life
             // existing one is opened for editing.
             if (!this.HasLinkedLeistung)
             {
-                string leistungsTyp = await LeistungBaseViewModel.GetLeistungsTyp(this.DbEntry.LeistungsartID);
+                // The record's source is the school lesson documentation with this lesson's id,
+                // as LoadLeistung reads it back.
+                var newLeistung = new LeistungViewModel(new Leistungen { Quelle = (int)Raldero.Types.Enums.LeistungserfassungQuellen.UnterrichtsdokuSchule, Art = (int)Raldero.Types.Enums.Leistungsart.Leistung, TechDaten = new TechDatenType() },
+                    AuftragContainer.AktivAuftrag?.Konfig?.IsLbrActive ?? false);
 
-                 var newLeistung = LeistungEditBaseViewModel.CreateViewModelType(leistungsTyp);
-
-                newLeistung.Bemerkung = this.GenerateLeistungsbemerkung();
+                newLeistung.Bemerkungen = this.GenerateLeistungsbemerkung();
                 newLeistung.Bezeichnung = this.GenerateLeistungsbezeichnung();
 
-                // LeistungsartID.Value throws if the entry has no performance type.
-                // GetLeistungsTyp above already receives the nullable value.
-                newLeistung.LeistungsartID = this.DbEntry.LeistungsartID.Value;
-
-                newLeistung.Sachgebiete.AddRange(this.DbEntry.Lerngebiete);
-
                 // Von, Bis wird weitergegeben!
-                if(this.DbEntry.UE.Zeitraum.Von != null)
-                {
-                    newLeistung.VonZeitpunkt = this.DbEntry.UE.Zeitraum.Von.Value.TimeOfDay;
-                }
-                if(this.DbEntry.UE.Zeitraum.Bis != null)
-                {
-                    newLeistung.BisZeitpunkt = this.DbEntry.UE.Zeitraum.Bis.Value.TimeOfDay;
-                }
-                // The entry's Date is preferred. The date part of Von is used only as a fallback.
-                if(this.DbEntry.UE.Zeitraum.Date.HasValue)
-                {
-                    newLeistung.Datum = this.DbEntry.UE.Zeitraum.Date;
-                }
-                else if(this.DbEntry.UE.Zeitraum.Von.HasValue)
-                {
-                    newLeistung.Datum = this.DbEntry.UE.Zeitraum.Von.Value.Date;
-                }
+                newLeistung.Zeitraum = new ZeitraumType(this.DbEntry.UE.Zeitraum);
 
-                newLeistung.TeilnahmeverlaufID = this.DbEntry.TeilnahmeverlaufID;
-
-                var db = this.Parent.Parent.Parent.db;
-
-                var person = newLeistung.Personen.FirstOrDefault();
-                if (person != null)
-                {
-                    // Wir müssen verschiedene Fälle prüfen. 
-                    // 1. Handelt es sich um einen Unterricht, der direkt über zugeordnete Kategorien mit einer Profilbox verbunden ist
-                    // eine nicht inaktive Profilbox?
-                    // In diesem Fall ist der natürlich Lehrstoff der Profilbox
-                    ProfileBox profileBox = null;
-
-
-                    // Zugeordnete Kategorien aus Unterricht in Leisutng übernehmen, wenn vorhanden
-                    if (this.DbEntry.UnterrichtID != null)
-                    {                      
-                        // This needs the navigation chain Unterrichtsverlauf.Unterricht to be
-                        // loaded whenever UnterrichtID is set.
-                        foreach (EntryBaseCategoryLinks eCateg in this.DbEntry.Unterrichtsverlauf.Unterricht.Categories)
-                        {
-                            LeistungCategoryLinks cat = new LeistungCategoryLinks() {CategoryID = eCateg.CategoryID};
-                            person.Categories.Add(cat);
-                        }
-                    }
-
-                    if (this.RelatedLeistung != null)
-                    {
-                        // A related record supplies its profile box directly. Otherwise the box is
-                        // looked up through the selected course of the same participation.
-                        profileBox = this.RelatedLeistung.AsaflexData.ProfileBox;
-                    }
-                    // Zweiter Fall - es gibt eine Profilbox, die wir über den Teilnahmeverlauf/Abschluss ermitteln können
-                    else
-                    {
-                        var teilnahmeverlauf = this.Parent.Parent.Parent.TnLeistungenViewModel.TnMapCtrlViewModel.SelektierteKurse.Where(t=>t.DbEntry.ID == this.DbEntry.TeilnahmeverlaufID).SingleOrDefault();
-                        
-                        try
-                        {
-                        // If the participation is not among the selected courses, teilnahmeverlauf
-                        // is null. That raises a NullReferenceException, which this handler does
-                        // not catch. Only InvalidOperationException is logged. Then the box stays
-                        // null and no category is preset.
-                        profileBox = ProfileTools.GetExamProfileBox(person, teilnahmeverlauf.DbEntry, db);
-                        }
-                        catch (InvalidOperationException ex)
-                        {
-                            string mess = $"Leider konnte die Leistungskategorie nicht automatisch bestimmt werden, da {ex.Message}\r\n{ex.InnerException?.Message}";
-
-                            Priletra.misc.LogHelper.Error(mess);
-                        }
-                    }
-
-                    if (profileBox != null)
-                    {
-                        // Only categories whose legal basis allows at least one grade are
-                        // considered, and the first match is used.
-                        var anyCategories = profileBox.Layout.LeistungCategories.Where(x => x.RefRechtsgrundlageElement.RefRechtsgrundlage.MaxGradeCount > 0);
-
-                        // Man könnte Sagen, wenn es mehrere gibt nimm nur die erste.
-                        person.LeistungsartArt = anyCategories.FirstOrDefault();
-                    }
-                }
+                newLeistung.DbEntry.TeilnahmeverlaufID = this.DbEntry.TeilnahmeverlaufID;
+                // The teacher of the lesson provides the service.
+                newLeistung.LeistungserbringerID = this.DbEntry.LehrkraftID;
 
                 // The record is linked before the dialog opens. If the dialog is cancelled, it
                 // stays linked in memory but unsaved, and the button then says "bearbeiten".
@@ -803,18 +722,17 @@ namespace Priletra.life
             }
 
             // edit linked leistung
-            var f = new LeistungEditForm(this.LinkedLeistung, this.Parent.Parent.Parent.db);
+            var dialog = this.Parent.ServiceContainer.GetService<IDialogService>("LeistungEditDialog");
 
-            if (f.ShowDialog() == true)
+            if (dialog.ShowDialog(new[] { this.OkDialogCommand, this.CancelDialogCommand }, this.LinkLeistungDisplayText, this.LinkedLeistung) == this.OkDialogCommand)
             {
-                // Nothing is written until the dialog is confirmed. The saved LeistungID is then
-                // written into the entry, which itself still has to be saved.
-                var result = await LeistungContainer.SaveLeistungenAuchDateien(this.LinkedLeistung,
-                this.Parent.Parent.Parent.db);
-
-                this.LinkedLeistung.SetDbEntries(result.DataReferences.First().Reference, new QlOptionHost(this.Parent.Parent.Parent.Parent.CurrentProfileWorker.DataQuery.KatalogZulaessigkeit), true);
-
-                this.DbEntry.LeistungID = result.DataReferences.First().Reference.LeistungID;
+                // Nothing is written until the dialog is confirmed; a new record is added, an
+                // existing one updated.
+                await using var db = ConnectionManager.NewDataContext(nameof(EditLeistung));
+                this.LinkedLeistung.DbEntry.QuelleID = this.DbEntry.ID;
+                this.LinkedLeistung.WriteAdditionalProperties(this.LinkedLeistung.DbEntry);
+                db.Leistungen.Update(this.LinkedLeistung.DbEntry);
+                await db.SaveChangesAsync();
 
                 this.OnLinkedLeistungChanged();
             }
