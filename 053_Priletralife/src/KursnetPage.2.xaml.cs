@@ -1,4 +1,6 @@
 using Priletra.life.Kursnet;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
 using Raldero.Components.Dialogs;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
@@ -122,7 +124,7 @@ namespace Priletra.life
             // Only courses that are ticked and still have status Einmalig are sent. selectedItems
             // is null when the current view is not the course view.
             KursModel[] selectedItems = viewModel?.Items?
-                                            .Where(x => x.IsSelected && x.Status == Übermittlungsstatus.Einmalig)?.ToArray();
+                                            .Where(x => x.IsSelected && x.Status == Übermittlungsstatus.NichtVeröffentlicht)?.ToArray();
             bool anythingsSelected = selectedItems?.Any() == true;
 
             // This check runs before the confirmation, so without a profile the user never sees
@@ -151,6 +153,39 @@ namespace Priletra.life
         #endregion
 
         #region KURSNET
+        /// <summary>The KURSNET data of the chosen courses with their live sessions, venues and contacts.</summary>
+        private static async Task<AuftraegeKursNet[]> GetAufträgeKursnet(KursModel[] Items)
+        {
+            var IDs = Items.Select(x => x.ID).ToArray();
+            await using QlDataContext db = ConnectionManager.NewDataContext();
+            return await db.AuftraegeKursNet
+                .Include(x => x.Veranstaltungen.Where(v => !v.TechDaten.Geloescht)).ThenInclude(v => v.Veranstaltungsort)
+                .Include(x => x.Veranstaltungen.Where(v => !v.TechDaten.Geloescht)).ThenInclude(v => v.Ansprechpartner).ThenInclude(a => a.Mitarbeiter).ThenInclude(m => m.Adressen)
+                .Where(x => IDs.Contains(x.ID)).ToArrayAsync();
+        }
+
+        /// <summary>The account's contacts (employees) with their KURSNET role; an employee with several roles keeps the first.</summary>
+        private static async Task<Dictionary<PersonenBase, AnsprechpartnerRollen>> GetSupplierContactsAsync(Account Account)
+        {
+            var Rollen = Account.Responsibilities.Where(r => r.MitarbeiterID != null).GroupBy(r => r.MitarbeiterID.Value).ToDictionary(g => g.Key, g => g.First().KursNetRolle);
+            await using QlDataContext db = ConnectionManager.NewDataContext();
+            var Personen = await db.PersonenBase.Include(p => p.Adressen).Include(p => p.Position).Where(p => Rollen.Keys.Contains(p.ID)).ToArrayAsync();
+            return Personen.ToDictionary(p => p, p => Rollen[p.ID]);
+        }
+
+        /// <summary>Sets the transfer status of the courses, dated now.</summary>
+        private static async Task SaveAufträgeKursnetStatus(AuftraegeKursNet[] Kurse, Übermittlungsstatus Status)
+        {
+            var IDs = Kurse.Select(x => x.ID).ToArray();
+            await using QlDataContext db = ConnectionManager.NewDataContext();
+            foreach (var Kurs in await db.AuftraegeKursNet.Where(x => IDs.Contains(x.ID)).ToArrayAsync())
+            {
+                Kurs.Status = (int)Status;
+                Kurs.StatusDatum = DateTime.Now;
+            }
+            await db.SaveChangesAsync();
+        }
+
         private async void StartSendingKursnet(bool IsFullCatalog, KursModel[] Items, Guid SelectedAccountID)
         {
             AccountManager AccountManager = new Kursnet.AccountManager();
@@ -318,7 +353,7 @@ namespace Priletra.life
                         // account and course status unchanged.
                         SelectedAccount.CatalogVersion = catalogVersion;
                         AccountManager.SaveData(null);
-                        await SaveAufträgeKursnetStatus(AufträgeKursnet, Übermittlungsstatus.Häkchen);
+                        await SaveAufträgeKursnetStatus(AufträgeKursnet, Übermittlungsstatus.Veröffentlicht);
                     }
 
                     ViewModel.ClearBusy();

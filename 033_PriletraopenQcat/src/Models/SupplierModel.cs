@@ -8,13 +8,14 @@ namespace Priletra.openQcat.Models {
     /// numbers, its information URL and the contacts with their roles.
     /// </summary>
     public class SupplierModel {
-        public SupplierModel(Mandanten Client, string SupplierId, string InsituationNo, string CompanyNo, string InfoUrl, Dictionary<PersonenBase, AnsprechpartnerRollen> Contacts) {
+        public SupplierModel(Mandanten Client, string SupplierId, string InsituationNo, string CompanyNo, string InfoUrl, Dictionary<PersonenBase, AnsprechpartnerRollen> Contacts, KursnetAgreement Agreement = null) {
             this.Client = Client;
             this.SupplierId = SupplierId;
             this.InsituationNo = InsituationNo;
             this.CompanyNo = CompanyNo;
             this.InfoUrl = InfoUrl;
             this.Contacts = Contacts;
+            this.Agreement = Agreement;
         }
 
         public Mandanten Client { get; }
@@ -24,5 +25,7 @@ namespace Priletra.openQcat.Models {
         public string InfoUrl { get; }
         public string[] Keywords { get; set; }
         public Dictionary<PersonenBase, AnsprechpartnerRollen> Contacts { get; }
+        /// <summary>The account's consents, sent in the catalogue header.</summary>
+        public KursnetAgreement Agreement { get; }
     }
 }
