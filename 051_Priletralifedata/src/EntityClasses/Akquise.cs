@@ -162,6 +162,12 @@ namespace Priletra.life.data.EntityClasses
 		public
 		 TechDatenType TechDaten { get; set; }
 
+		/// <summary>Display texts of the debtor and its contact, filled by the list that loads the entry; not stored.</summary>
+		[NotMapped]
+		public string DebitorText { get; set; }
+		[NotMapped]
+		public string DebitorApText { get; set; }
+
 		/// <summary>Gets the name under which this entity is offered for import</summary>
 		[NotMapped]
 		public string ImportName => "Tn-Akquise";

@@ -89,7 +89,7 @@ public abstract class AkquiseBaseDataViewModel<T> : ListDataItemsViewModel<T>, I
       AuftragID = AuftragContainer.AktivAuftragID,
       Akquisezweck = Priletra.life.data.ValueTypeClasses.AkquisezweckType.Interessent,
       NachrichtGesendet = false,
-      Status = Priletra.life.data.ValueTypeClasses.AkquisitionStatusType.Offen,
+      Status = (int)Raldero.Types.Enums.FörderungStatusEnum.Erfasst,
       Aufnahmezeit = DateTime.Now
     };
 
@@ -357,7 +357,7 @@ public abstract class AkquiseBaseDataViewModel<T> : ListDataItemsViewModel<T>, I
   {
     var multiple = interessenten.Length > 1;
 
-    var auftragMitDebitor = Dialog.ShowSelectDialog<Priletra.life.data.EntityClasses.Auftraege>(typeof(Priletra.life.Content.Auftrag.AuftraegePage), "Auftrag auswählen");
+    var auftragMitDebitor = Dialog.ShowSelectDialog<Priletra.life.data.EntityClasses.Auftraege>(typeof(Priletra.life.AuftraegePage), "Auftrag auswählen");
 
     if (auftragMitDebitor == null) return;
 
@@ -425,9 +425,8 @@ public abstract class AkquiseBaseDataViewModel<T> : ListDataItemsViewModel<T>, I
     await using var context = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
 
     var dbItems = await context.Akquise.AsNoTracking()
-      .IncludeAll()
       .Where(a => a.AuftragID == AuftragContainer.AktivAuftragID)
-      .OrderBy(i => i.Name.Nachname)
+      .OrderBy(i => i.TnName.Nachname)
       .ToArrayAsync();
 
     var akquiseIds = dbItems.Select(i => i.ID).ToArray();
@@ -467,7 +466,7 @@ public abstract class AkquiseBaseDataViewModel<T> : ListDataItemsViewModel<T>, I
         : null;
 
       item.DebitorApText = item.DebitorApID is int debitorApId && apDebitor.ContainsKey(debitorApId)
-        ? apDebitor[debitorApId].Name.EinAnzeigename?.ToString() ?? string.Empty
+        ? apDebitor[debitorApId].Name?.ToString(NameType.NameFormat.VornameNachname) ?? string.Empty
         : null;
     }
 

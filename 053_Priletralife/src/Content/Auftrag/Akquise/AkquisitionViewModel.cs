@@ -254,6 +254,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
             Aufnahmedatum = Item.Aufnahmezeit;
             Antragsdatum = Item.Antragsdatum;
             Status = (FörderungStatusEnum)Item.Status;
+            (DebitorText, DebitorApText) = (Item.DebitorText, Item.DebitorApText);
             // Reference numbers flagged as deleted in their tech data are skipped, so the list
             // shows only live entries.
             Referenznummern = new ObservableCollection<ReferenznummerViewModel>(Item.Referenznummern.Where(r => !r.TechDaten.Geloescht).Select(
