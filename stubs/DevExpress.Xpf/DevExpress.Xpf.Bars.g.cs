@@ -69,10 +69,11 @@ namespace DevExpress.Xpf.Bars
     {
         System.Collections.Generic.IList<object> CustomizedItems { get; }
     }
+    [System.Windows.Markup.ContentProperty("Items")]
     public partial class PopupMenu : DevExpress.Xpf.Bars.BarPopupBase
     {
         public dynamic ItemLinks { get; set; }
-        public dynamic Items { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; set; } = new System.Collections.ObjectModel.ObservableCollection<object>();
         public virtual void ClosePopup() { }
     }
     [System.Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = Large | SmallWithText | SmallWithoutText }

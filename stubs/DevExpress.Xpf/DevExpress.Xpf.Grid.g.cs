@@ -332,12 +332,7 @@ namespace DevExpress.Xpf.Grid
     public partial class MasterRowsContainer
     {
     }
-    public partial class MultiSelectMode
-    {
-        public static global::DevExpress.Xpf.Grid.MultiSelectMode None { get; set; }
-        public static global::DevExpress.Xpf.Grid.MultiSelectMode Row { get; set; }
-        public static object RowAndCell { get; set; }
-    }
+    public enum MultiSelectMode { None, Row, RowAndCell, Cell, MultipleRow }
     public partial class RowControl : System.Windows.Controls.Control
     {
     }

@@ -64,3 +64,123 @@ namespace DevExpress.Xpf.Scheduling
         public SchedulerControl Scheduler { get; set; }
     }
 }
+
+// the members more of 053's page XAML sets: grid selection and grouping, the table view's row and cell
+// events, bar and menu items, combo box items, docking captions, dialog window settings.
+namespace DevExpress.Xpf.Grid
+{
+    public partial class DataControlBase
+    {
+        public MultiSelectMode SelectionMode { get; set; }
+        public bool AllowLiveDataShaping { get; set; }
+        public bool EnableSmartColumnsGeneration { get; set; }
+        public bool IsSynchronizedWithCurrentItem { get; set; }
+    }
+    public partial class GridControl
+    {
+        public bool AutoExpandAllGroups { get; set; }
+    }
+    public partial class TableView
+    {
+        public event System.EventHandler<InitNewRowEventArgs> InitNewRow;
+        public event System.EventHandler<GridRowValidationEventArgs> ValidateRow;
+        public event System.EventHandler<GridCellValidationEventArgs> ValidateCell;
+        public event System.EventHandler<EditFormShowingEventArgs> EditFormShowing;
+        public event System.EventHandler<RowEditStartedEventArgs> RowEditStarted;
+        public event System.EventHandler<RowEditFinishedEventArgs> RowEditFinished;
+        public event System.EventHandler<CellValueChangedEventArgs> CellValueChanging;
+        public event System.EventHandler<CellValueChangedEventArgs> CellValueChanged;
+    }
+}
+
+namespace DevExpress.Xpf.Bars
+{
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class Bar
+    {
+        public System.Collections.ObjectModel.ObservableCollection<BarItem> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BarItem>();
+    }
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class BarContainerControl
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+    }
+    public partial class PopupMenu
+    {
+        public event System.ComponentModel.CancelEventHandler Opening;
+    }
+}
+
+namespace DevExpress.Xpf.Editors
+{
+    [System.Windows.Markup.ContentProperty("Items")]
+    public partial class ComboBoxEdit
+    {
+    }
+    /// <summary>An item written into a combo box's XAML: what it shows and the value it stands for (Tag).</summary>
+    public partial class ComboBoxEditItem : System.Windows.Controls.ListBoxItem
+    {
+    }
+}
+
+namespace DevExpress.Xpf.Docking
+{
+    public abstract partial class BaseLayoutItem
+    {
+        public bool ShowCloseButton
+        {
+            get => (bool)GetValue(ShowCloseButtonProperty);
+            set => SetValue(ShowCloseButtonProperty, value);
+        }
+        public object TabCaption { get; set; }
+        public bool ShowMaximizeButton { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.WindowsUI
+{
+    public partial class HamburgerMenu
+    {
+        public static readonly System.Windows.DependencyProperty NavigationTargetProperty = System.Windows.DependencyProperty.Register("NavigationTarget", typeof(object), typeof(HamburgerMenu));
+        public object NavigationTarget { get => GetValue(NavigationTargetProperty); set => SetValue(NavigationTargetProperty, value); }
+    }
+}
+
+namespace DevExpress.Xpf.Core
+{
+    public partial class DialogService
+    {
+        public System.Windows.WindowStartupLocation DialogWindowStartupLocation { get; set; }
+        public System.Windows.Style DialogStyle { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Spreadsheet
+{
+    public partial class SpreadsheetControl
+    {
+        public event System.EventHandler DocumentLoaded;
+        public event System.EventHandler<ActiveSheetChangedEventArgs> ActiveSheetChanged;
+        public event System.EventHandler SelectionChanged;
+        public static readonly System.Windows.DependencyProperty SelectionProperty = System.Windows.DependencyProperty.Register("Selection", typeof(object), typeof(SpreadsheetControl));
+        public object Selection { get => GetValue(SelectionProperty); set => SetValue(SelectionProperty, value); }
+    }
+}
+
+namespace DevExpress.Xpf.Core.ServerMode
+{
+    /// <summary>A grid's data source over a query; the stand-in hands the query on as its data.</summary>
+    public partial class EntityInstantFeedbackDataSource : System.Windows.Controls.Control
+    {
+        public System.Linq.IQueryable QueryableSource { get; set; }
+        public object Data => QueryableSource;
+        public System.Windows.Input.ICommand DisposeCommand => new global::DevExpress.Mvvm.DelegateCommand(() => QueryableSource = null);
+    }
+}
+
+namespace DevExpress.Xpf.Core
+{
+    public partial class DxScrollBar : System.Windows.Controls.Primitives.ScrollBar
+    {
+    }
+}

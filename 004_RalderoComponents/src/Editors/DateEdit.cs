@@ -54,6 +54,21 @@ public class DateEdit : DevExpress.Xpf.Editors.DateEdit, ISupportsValidation
     }
     #endregion
 
+    #region DateShort
+    /// <summary>
+    /// Shows the date in its short form, without the time.
+    /// </summary>
+    public bool DateShort
+    {
+        get { return (bool)GetValue(DateShortProperty); }
+        set { SetValue(DateShortProperty, value); }
+    }
+
+    public static readonly DependencyProperty DateShortProperty =
+        DependencyProperty.Register("DateShort", typeof(bool), typeof(DateEdit),
+            new PropertyMetadata(false));
+    #endregion
+
     #region AlwaysNotifyIsValid
     public bool AlwaysNotifyIsValid
     {

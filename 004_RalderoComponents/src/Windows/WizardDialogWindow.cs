@@ -2,11 +2,20 @@ using DevExpress.Xpf.Core;
 using Raldero.Components.Wizard;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
 
 namespace Raldero.Components.Windows
 {
+	[ContentProperty(nameof(Pages))]
 	public abstract class WizardDialogWindow : ThemedWindow
 	{
+		/// <summary>
+		/// The page templates the XAML declares, in their order: the pages of the wizard that fills the window.
+		/// </summary>
+		public ItemCollection Pages => wizard.Items;
+		private readonly Raldero.Components.Wizard.Wizard wizard = new Raldero.Components.Wizard.Wizard();
+
 		protected abstract WizardViewModelBase CreateViewModel(object? parameter = null);
 		protected WizardViewModelBase ViewModel { get; }
 
@@ -20,6 +29,7 @@ namespace Raldero.Components.Windows
 			// Called from the base constructor, so the derived constructor body has not run yet.
 			ViewModel = CreateViewModel(parameter);
 			DataContext = ViewModel;
+			Content = wizard;
 			InitializeComponentAction();
 		}
 
