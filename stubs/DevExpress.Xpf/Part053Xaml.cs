@@ -184,3 +184,68 @@ namespace DevExpress.Xpf.Core
     {
     }
 }
+
+namespace DevExpress.Xpf.Grid
+{
+    public partial class DataViewBase
+    {
+        public bool AllowEditing { get; set; } = true;
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool UseLightweightTemplates { get; set; }
+        public object NavigationStyle { get; set; }
+    }
+    public partial class TableView
+    {
+        public bool AutoWidth { get; set; }
+        public bool ShowFixedTotalSummary { get; set; }
+        public System.Windows.Controls.DataTemplateSelector RowDetailsTemplateSelector { get; set; }
+    }
+    public partial class TreeListView
+    {
+        public string ExpandStateFieldName { get; set; }
+    }
+    public partial class ColumnBase
+    {
+        public bool IsSmart { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Ribbon
+{
+    public partial class RibbonStatusBarControl
+    {
+        public System.Collections.ObjectModel.ObservableCollection<object> LeftItems { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<object> RightItems { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+    }
+    public partial class RibbonControl
+    {
+        public object RibbonHeaderContent { get; set; }
+    }
+}
+
+namespace DevExpress.Xpf.Charts
+{
+    public partial class ChartControl
+    {
+        public static readonly System.Windows.DependencyProperty DataSourceProperty = System.Windows.DependencyProperty.Register("DataSource", typeof(object), typeof(ChartControl));
+        public object DataSource { get => GetValue(DataSourceProperty); set => SetValue(DataSourceProperty, value); }
+        public bool CrosshairEnabled { get; set; } = true;
+    }
+}
+
+namespace DevExpress.Xpf.PdfViewer
+{
+    public delegate void SelectionEventHandler(System.Windows.DependencyObject d, SelectionEventArgs e);
+    public delegate void PdfEditorEventHandler(System.Windows.DependencyObject d, PdfEditorEventArgs e);
+    public delegate void PdfShowingEditorEventHandler(System.Windows.DependencyObject d, PdfShowingEditorEventArgs e);
+    public delegate void DocumentClosingEventHandler(System.Windows.DependencyObject d, DocumentClosingEventArgs e);
+    public partial class PdfViewerControl
+    {
+        public event System.EventHandler<ExceptionMessageEventArgs> ExceptionMessage;
+        public event System.Windows.RoutedEventHandler DocumentLoaded;
+        public event DocumentClosingEventHandler DocumentClosing;
+        public event SelectionEventHandler SelectionEnded;
+        public event PdfShowingEditorEventHandler ShowingEditor;
+        public event PdfEditorEventHandler HiddenEditor;
+    }
+}
