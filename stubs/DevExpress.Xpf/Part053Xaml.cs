@@ -75,7 +75,9 @@ namespace DevExpress.Xpf.Grid
         public bool AllowLiveDataShaping { get; set; }
         public bool EnableSmartColumnsGeneration { get; set; }
         public bool IsSynchronizedWithCurrentItem { get; set; }
+        public bool ShowLoadingPanel { get; set; }
     }
+    [System.Windows.Markup.ContentProperty("Columns")]
     public partial class GridControl
     {
         public bool AutoExpandAllGroups { get; set; }
@@ -247,5 +249,44 @@ namespace DevExpress.Xpf.PdfViewer
         public event SelectionEventHandler SelectionEnded;
         public event PdfShowingEditorEventHandler ShowingEditor;
         public event PdfEditorEventHandler HiddenEditor;
+    }
+}
+
+namespace DevExpress.Xpf.Charts
+{
+    public enum ScaleType { Auto, Qualitative, Numerical, DateTime }
+    public partial class ChartControl
+    {
+        public global::System.Collections.ObjectModel.ObservableCollection<Title> Titles { get; } = new();
+    }
+    public partial class Title : System.Windows.Controls.ContentControl
+    {
+        public System.Windows.Controls.Dock Dock { get; set; }
+    }
+    public partial class XYDiagram2D : Diagram
+    {
+        public AxisY2D AxisY { get; set; }
+    }
+    public partial class AxisY2D : System.Windows.FrameworkElement
+    {
+        public bool Visible { get; set; } = true;
+    }
+    public partial class Series
+    {
+        public string DisplayName { get; set; }
+        public bool ShowInLegend { get; set; } = true;
+        public ScaleType ValueScaleType { get; set; }
+        public bool LabelsVisibility { get; set; }
+        public System.Windows.Media.Brush Brush { get; set; }
+    }
+    public partial class BarSideBySideSeries2D : Series
+    {
+        public double BarWidth { get; set; } = 0.6;
+        public Bar2DGrowUpAnimation PointAnimation { get; set; }
+    }
+    public partial class Bar2DGrowUpAnimation
+    {
+        public System.TimeSpan BeginTime { get; set; }
+        public System.TimeSpan Duration { get; set; }
     }
 }
