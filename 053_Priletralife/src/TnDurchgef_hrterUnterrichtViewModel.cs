@@ -729,7 +729,7 @@ namespace Priletra.life
                 // Nothing is written until the dialog is confirmed; a new record is added, an
                 // existing one updated.
                 await using var db = ConnectionManager.NewDataContext(nameof(EditLeistung));
-                this.LinkedLeistung.DbEntry.QuelleID = this.DbEntry.ID;
+                this.LinkedLeistung.DbEntry.QuelleID = (int)this.DbEntry.ID;
                 this.LinkedLeistung.WriteAdditionalProperties(this.LinkedLeistung.DbEntry);
                 db.Leistungen.Update(this.LinkedLeistung.DbEntry);
                 await db.SaveChangesAsync();
