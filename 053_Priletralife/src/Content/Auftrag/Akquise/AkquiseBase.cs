@@ -59,7 +59,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
 
 	public class AkquisePageViewModel : ViewModelBase, ISupportsActionMenu, ISupportPrinting
 	{
-		public PrintDocument PrintDocument { get; set; } = PrintDocument.Asaflex;
+		public PrintDocument PrintDocument { get; set; } = PrintDocument.VAkquise;
 	public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Auftrag;
 		public AkquisePageViewModel()
 		{
@@ -176,10 +176,10 @@ namespace Priletra.life.Content.Auftrag.Akquise
 
 			switch (PrintDocument)
 			{
-				case PrintDocument.Asaflex:
+				case PrintDocument.VAkquise when PrintSubId != null:
 					{
 						var data = await db.Akquise
-							.Include(a => a.Eintrag)
+							.Include(a => a.Referenznummern)
 							.Where(a => ids.Contains(a.ID))
 							.ToArrayAsync();
 
@@ -187,25 +187,25 @@ namespace Priletra.life.Content.Auftrag.Akquise
 							.Select(a => a.DebitorID)
 							.ToArray();
 
-						var referenznummern = await db.AuftraegeReferenznummern
-							.Include(r => r.Referenznummern)
-							.Where(r => aufträgedebitorenIds.Contains(r.AuftraegeDebitorenID))
+						var referenznummern = await db.AuftraegeDebitoren
+							.Include(r => r.Debitor.Referenznummern)
+							.Where(r => aufträgedebitorenIds.Contains(r.ID))
 							.ToArrayAsync();
 
 						var AusbBetriebIds = data
-							.Select(a => a.AusbBetriebID)
+							.Select(a => a.EnhancedProps.AusbBetriebId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var AusbBetriebApIds = data
-							.Select(a => a.AusbBetriebApID)
+							.Select(a => a.EnhancedProps.AusbBetriebApId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var DebitorApIds = data
-							.Select(a => a.BedarfsträgerApID)
+							.Select(a => a.DebitorApID)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
@@ -226,7 +226,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
 				default:
 					{
 						var data = await db.Akquise
-							.Include(a => a.Eintrag)
+							.Include(a => a.Referenznummern)
 							.Where(a => ids.Contains(a.ID))
 							.ToArrayAsync();
 
@@ -234,25 +234,25 @@ namespace Priletra.life.Content.Auftrag.Akquise
 							.Select(a => a.DebitorID)
 							.ToArray();
 
-						var referenznummern = await db.AuftraegeReferenznummern
-							.Include(r => r.Referenznummern)
-							.Where(r => aufträgedebitorenIds.Contains(r.AuftraegeDebitorenID))
+						var referenznummern = await db.AuftraegeDebitoren
+							.Include(r => r.Debitor.Referenznummern)
+							.Where(r => aufträgedebitorenIds.Contains(r.ID))
 							.ToArrayAsync();
 
 						var AusbBetriebIds = data
-							.Select(a => a.AusbBetriebID)
+							.Select(a => a.EnhancedProps.AusbBetriebId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var AusbBetriebApIds = data
-							.Select(a => a.AusbBetriebApID)
+							.Select(a => a.EnhancedProps.AusbBetriebApId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var DebitorApIds = data
-							.Select(a => a.BedarfsträgerApID)
+							.Select(a => a.DebitorApID)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();

@@ -61,3 +61,12 @@ namespace Priletra.life.Content.Auftrag.Akquise.Models
         public bool? EinwilligungDatenübermittlung { get; }
     }
 }
+
+namespace Priletra.life.Content.Auftrag.Akquise.Models
+{
+    /// <summary>The report data of the AsA flex acquisition list: its entries, the navigation root "Einträge".</summary>
+    public class AkquisitionAsaflexPrintModels(AkquisitionAsaflexPrintModel[] Einträge)
+    {
+        public AkquisitionAsaflexPrintModel[] Einträge { get; } = Einträge;
+    }
+}

@@ -84,3 +84,12 @@ namespace Priletra.life.Content.Auftrag.Akquise.Models
         public ReferenznummerPrintModel[] Referenznummern { get; }
     }
 }
+
+namespace Priletra.life.Content.Auftrag.Akquise.Models
+{
+    /// <summary>The report data of the acquisition list: its entries, the navigation root "Einträge".</summary>
+    public class AkquisitionPrintModels(AkquisitionPrintModel[] Einträge)
+    {
+        public AkquisitionPrintModel[] Einträge { get; } = Einträge;
+    }
+}
