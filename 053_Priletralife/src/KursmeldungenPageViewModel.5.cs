@@ -157,8 +157,8 @@ namespace Priletra.life
                             if (Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", "Option deaktivieren", Msg.ToString(), Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question, Raldero.Components.Dialogs.MsgResult.No) == Raldero.Components.Dialogs.MsgResult.Yes)
                                         {
                                             // Passing false marks the section as not carried out.
-                                            // Changed is set so the skip is kept only when the
-                                            // user saves, as the message shown next tells them.
+                                            // The skip is kept only when the user saves, as the
+                                            // message shown next tells them.
                                             SetSelectedItem(SelectedItem, false);
                                             Raldero.Components.Dialogs.Msg.Show("BAMF-Schnittstelle", "Kursabschnitt übersprungen", $"Der Kursabschnitt {AktufenveRixbschnitt.kursabschnitt} (\"{SelectedItem.Abschnitt.Bezeichnung}\") wurde übersprungen. Um den Vorgang zu speichern, klicken Sie auf \"Speichern\".");
                                         }
