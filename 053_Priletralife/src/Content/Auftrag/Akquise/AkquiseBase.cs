@@ -59,7 +59,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
 
 	public class AkquisePageViewModel : ViewModelBase, ISupportsActionMenu, ISupportPrinting
 	{
-		public PrintDocument PrintDocument { get; set; } = PrintDocument.Asaflex;
+		public PrintDocument PrintDocument { get; set; } = PrintDocument.VAkquise;
 	public PrintDataTypes PrintDataType { get; set; } = PrintDataTypes.Auftrag;
 		public AkquisePageViewModel()
 		{
@@ -176,10 +176,10 @@ namespace Priletra.life.Content.Auftrag.Akquise
 
 			switch (PrintDocument)
 			{
-				case PrintDocument.Asaflex:
+				case PrintDocument.VAkquise when PrintSubId != null:
 					{
 						var data = await db.Akquise
-							.Include(a => a.Eintrag)
+							.Include(a => a.Referenznummern)
 							.Where(a => ids.Contains(a.ID))
 							.ToArrayAsync();
 
@@ -187,25 +187,25 @@ namespace Priletra.life.Content.Auftrag.Akquise
 							.Select(a => a.DebitorID)
 							.ToArray();
 
-						var referenznummern = await db.AuftraegeReferenznummern
-							.Include(r => r.Referenznummern)
-							.Where(r => aufträgedebitorenIds.Contains(r.AuftraegeDebitorenID))
+						var referenznummern = await db.AuftraegeDebitoren
+							.Include(r => r.Debitor.Referenznummern)
+							.Where(r => aufträgedebitorenIds.Contains(r.ID))
 							.ToArrayAsync();
 
 						var AusbBetriebIds = data
-							.Select(a => a.AusbBetriebID)
+							.Select(a => a.EnhancedProps.AusbBetriebId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var AusbBetriebApIds = data
-							.Select(a => a.AusbBetriebApID)
+							.Select(a => a.EnhancedProps.AusbBetriebApId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var DebitorApIds = data
-							.Select(a => a.BedarfsträgerApID)
+							.Select(a => a.DebitorApID)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
@@ -226,7 +226,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
 				default:
 					{
 						var data = await db.Akquise
-							.Include(a => a.Eintrag)
+							.Include(a => a.Referenznummern)
 							.Where(a => ids.Contains(a.ID))
 							.ToArrayAsync();
 
@@ -234,25 +234,25 @@ namespace Priletra.life.Content.Auftrag.Akquise
 							.Select(a => a.DebitorID)
 							.ToArray();
 
-						var referenznummern = await db.AuftraegeReferenznummern
-							.Include(r => r.Referenznummern)
-							.Where(r => aufträgedebitorenIds.Contains(r.AuftraegeDebitorenID))
+						var referenznummern = await db.AuftraegeDebitoren
+							.Include(r => r.Debitor.Referenznummern)
+							.Where(r => aufträgedebitorenIds.Contains(r.ID))
 							.ToArrayAsync();
 
 						var AusbBetriebIds = data
-							.Select(a => a.AusbBetriebID)
+							.Select(a => a.EnhancedProps.AusbBetriebId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var AusbBetriebApIds = data
-							.Select(a => a.AusbBetriebApID)
+							.Select(a => a.EnhancedProps.AusbBetriebApId)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
 
 						var DebitorApIds = data
-							.Select(a => a.BedarfsträgerApID)
+							.Select(a => a.DebitorApID)
 							.Where(id => id != null)
 							.Select(id => id.Value)
 							.ToList();
@@ -282,6 +282,40 @@ namespace Priletra.life.Content.Auftrag.Akquise
 
 		public void PrintFinished(object sender, EventArgs e)
 		{
+		}
+	}
+}
+
+namespace Priletra.life.Content.Auftrag.Akquise
+{
+	/// <summary>
+	/// Master data (companies and their contact persons) of a list's entries, each kind loaded in one
+	/// query for all the ids the list holds. Written from its caller, the acquisition list's print.
+	/// </summary>
+	internal static class UserSettingsSupport
+	{
+		public static readonly Firmen StammdatenFirma = new();
+		public static readonly Personen StammdatenPerson = new();
+
+		internal class Firmen
+		{
+			/// <summary>The companies with their addresses.</summary>
+			public async Task<AusbBetriebModel[]> GetForCollectionAsync(IEnumerable<int> IDs)
+			{
+				await using var db = ConnectionManager.NewDataContext(nameof(Firmen));
+				var Kontakte = await db.Kontakte.AsNoTracking().Include(k => k.Adressen).Where(k => IDs.Contains(k.ID)).ToArrayAsync();
+				return Kontakte.Select(k => new AusbBetriebModel { Kontakt = k, Adressen = [.. k.Adressen] }).ToArray();
+			}
+		}
+
+		internal class Personen
+		{
+			/// <summary>The contact persons.</summary>
+			public async Task<KontakteAnsprechpartner[]> GetForCollectionAsync(IEnumerable<int> IDs)
+			{
+				await using var db = ConnectionManager.NewDataContext(nameof(Personen));
+				return await db.KontakteAnsprechpartner.AsNoTracking().Where(p => IDs.Contains(p.ID)).ToArrayAsync();
+			}
 		}
 	}
 }
