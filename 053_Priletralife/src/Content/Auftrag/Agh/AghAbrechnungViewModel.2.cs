@@ -223,137 +223,33 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 
 	    // ToDictionary throws if two entries share a placement id, so each placement may appear
 	    // only once per billing.
-	    var tilemonatAbDates = aghAbrechnungenTnWithModels.ToDictionary(x => x.entity.TeilnahmeverlaufID, x => x.model.Tilnahmemonat?.AbDat);
-	    var bisDates = aghAbrechnungenTnWithModels.ToDictionary(x => x.entity.TeilnahmeverlaufID, x => x.model.Teilnahmeverlauf?.EinrIsttag);
+	    var tilemonatAbDates = aghAbrechnungenTnWithModels.ToDictionary(x => x.entity.TeilnahmeverlaufID, x => x.model.Teilnahmezeitraum?.Von);
+	    var bisDates = aghAbrechnungenTnWithModels.ToDictionary(x => x.entity.TeilnahmeverlaufID, x => x.model.Teilnahmezeitraum?.Bis);
 
 	    // Ereignisse zu den Teilnehmern laden
-
-	    var tilnahmemonatenAghEreignisse =
-		    (from x in aghAbrechnungenTnWithModels
-		     let priorityKey = new { x.entity.TeilnahmeverlaufID,
-			     x.entity.Jahr, x.entity.Monat, x.model.Tilnahmemonat.Bundesland }
-
-		     join MassnahmeAghereignis in db.MassnahmeAghereignisse
-			     on x.entity.MassnahmeID equals MassnahmeAghereignis.MassnahmenID
-
-		     join AghEreignis in db.Aghereignisse
-			     on MassnahmeAghereignis.AghereignisID equals AghEreignis.ID
-		     
-		     join TilnahmemonatAghEreignis in db.TilnahmemonatAghEreignisse
-			     on new { x.entity.TeilnahmeverlaufID, x.entity.Jahr, x.entity.Monat, MassnahmeAghereignis.AghereignisID,  x.model.Tilnahmemonat.Bundesland }
-			     equals new
-			     {
-				     TilnahmemonatAghEreignis.TeilnahmeverlaufID,
-				     TilnahmemonatAghEreignis.Jahr,
-				     TilnahmemonatAghEreignis.Monat,
-				     TilnahmemonatAghEreignis.AghereignisID,
-				     TilnahmemonatAghEreignis.Bundesland
-			     }
-			     into pq
-		     from j2OrNull in pq.DefaultIfEmpty()
-
-		     from TilnahmemonatMerkmal in db.TilnahmemonatMerkmale
-			     .Where(inner => inner.TeilnahmeverlaufID == x.entity.TeilnahmeverlaufID 
-			                     && AghEreignis.Merkmalsbezug == inner.MerkmalID
-			                     && inner.Jahr == x.entity.Jahr
-			                     && inner.Monat == x.entity.Monat
-			                     && inner.Bundesland == x.model.Tilnahmemonat.Bundesland
-			     ).DefaultIfEmpty()
-
-		     from MassnahmeMerkmal in db.MassnahmeMerkmale
-			     .Where(inner =>
-					     inner.MassnahmeID == x.entity.MassnahmeID
-					     && AghEreignis.Merkmalsbezug == inner.MerkmalID
-					     && inner.GültigAb == db.GetMassnahmeMerkmalGueltigkeit(x.entity.MassnahmeID, inner.MerkmalID, tilemonatAbDates[x.entity.TeilnahmeverlaufID], bisDates[x.entity.TeilnahmeverlaufID])
-			     ).DefaultIfEmpty()
-
-
-		     select new { priorityKey, j2OrNull, TilnahmemonatMerkmal, MassnahmeMerkmal, MassnahmeAghereignis, AghEreignis, x }).ToArray()
-		    .GroupBy(x => new
-		    {
-			    x.x.entity.TeilnahmeverlaufID,
-			    x.x.entity.Jahr,
-			    x.x.entity.Monat,
-			    x.AghEreignis.Merkmalsbezug,
-			    x.x.model.Tilnahmemonat.Bundesland
-		    })
-		    .SelectMany(group => group)
-		    .Select(x =>
-		    {  
-			    // Null when the programme event has no recorded month event for this participant
-			    // and state.
-			    var TilnahmemonatAghEreignis = x.j2OrNull;
-			    
-			    // Still a query at this point; it is executed once per event row by the ToArray
-			    // below.
-			    var FutureDateMeasures = db.DateMeasures.Where(dm => dm.Group == x.x.entity.TeilnahmeverlaufID);
-			    var DateMeasuresOfTnMonth = FutureDateMeasures.Where(dm => dm.actualStart.Year == x.x.entity.Jahr
-			                                                               && dm.actualStart.Month == x.x.entity.Monat).ToArray();
-			    // Only measures of the entry's own year and month carrying a suitability type
-			    // count for the event flags.
-			    var DateMeasuresInTnMonth = DateMeasuresOfTnMonth.Where(dm => dm.Options.DateTypes.Any(dt => dt.DateType.Key == "AGH_EIGNUNG" || dt.DateType.Key == "AGH_EIGNUNG_RUECK"));
-			    
-			    var Values = new
-			    {
-					Merkmal = x.TilnahmemonatMerkmal,
-				    MassnahmeMerkmal = x.MassnahmeMerkmal,
-				    MassnahmeAghereignis = x.MassnahmeAghereignis,
-				    AghEreignis = x.AghEreignis,
-				    x = x.x,
-				    TilnahmemonatAghEreignis,
-				    
-				    AghEreignisEigenungsm = DateMeasuresInTnMonth.Any(dm => dm.Options.DateTypes.Any(dt => dt.DateType.Key == "AGH_EIGNUNG" && dt.Value is bool && (bool) dt.Value)),
-				    AghEreignisReha = DateMeasuresInTnMonth.Any(dm => dm.Options.DateTypes.Any(dt => dt.DateType.Key == "AGH_REHA" && dt.Value is bool && (bool)dt.Value)),
-				    AghEreignisBUEreignis = true,
-					AghEreignisRückholung =  DateMeasuresInTnMonth.Any(dm => dm.Options.DateTypes.Any(dt => (dt.DateType.Key == "AGH_ANKNDERS" || dt.DateType.Key == "AGH_ANKNDERS_RUECK")  && dt.Value is bool && (bool)dt.Value)),
-
-				    FirstRueckfuehrung = x.x.entity.RueckfuehrungDatum != null ? x.x.entity.RueckfuehrungDatum : x.x.model.Teilnahmeverlauf.AustrittDat
-			    };
-
-			    // Every programme event must have a programme attribute valid for the
-			    // participation month; the left join yields null otherwise and loading fails.
-			    if (Values.MassnahmeMerkmal == null)
-			    {
-				    throw new Exception("MerkmalID des MassnahmeAghereignis existiert nicht im MassnahmeMerkmal.");
-			    }
-				       
-			    // The occurrence flag and dates depend on the referenced attribute: 6001 and 6006
-			    // use measure flags and the first measure date of the month, 6009 uses the return
-			    // date or the exit date, 6008 is always true, others false.
-			    AghAbrechnungenEreignisse AghAbrechnungenEreignis = new AghAbrechnungenEreignisse(Values.AghEreignis,
-				    Values.TilnahmemonatAghEreignis,
-				    Values.x.model.Tilnahmemonat,
-				    Values.x.model.Teilnahmeverlauf,
-				    Values.AghEreignis.Merkmalsbezug == 6001 ? Values.AghEreignisEigenungsm
-				    : Values.AghEreignis.Merkmalsbezug == 6006 ? Values.AghEreignisReha
-				    : Values.AghEreignis.Merkmalsbezug == 6008 ? Values.AghEreignisBUEreignis
-				    : Values.AghEreignis.Merkmalsbezug == 6009 ? Values.AghEreignisRückholung
-				    : false
-				    
-				    ,Values.AghEreignis.Merkmalsbezug == 6009 ? Values.FirstRueckfuehrung : null,
-					Values.AghEreignis.Merkmalsbezug == 6001 || Values.AghEreignis.Merkmalsbezug == 6006 ? DateMeasuresOfTnMonth.FirstOrDefault()?.CalcDate : null);
-			    return AghAbrechnungenEreignis;
-		    }).ToArray();
+	    // The billing's eM@w events (request, rejection, payment notice) come with the billing,
+	    // in the order they were recorded.
+	    var tilnahmemonatenAghEreignisse = aghAbrechnung!.Ereignisse.OrderBy(x => x.ID).ToArray();
 
 
 	    
 	    
 	    // Both spellings of the attribute name are accepted; more than one match is rejected after
 	    // loading.
-	    var aghzahlungsweiseMerkmalId = db.Merkmale.Where(x => (x.Mwert as string == "AGH-Zahlungsweise" || x.Mwert as string == "AGHZahlungsweise") && x.Mtyp == 't' && x.Mdel == 'N').Select(x => x.ID).ToArray();
+	    var aghzahlungsweiseMerkmalId = db.Filterfelder.Where(x => AghZahlungMerkmalNamen.Contains(x.Feldname.ToLower()) && x.IstTeilnehmerfilter && !x.TechDaten.Geloescht).Select(x => x.ID).ToArray();
 	    
 	    // Left join: placements without a payment-mode value still appear, with a null value.
 	    var tnWithMerkmalZw = (from tnModel in aghAbrechnungenTnWithModels
-		    join tmm in db.TeilnahmeverlaufMerkmale on new { t = tnModel.entity.TeilnahmeverlaufID, m = new
+		    join tmm in db.FilterfelderTn.Where(f => aghzahlungsweiseMerkmalId.Contains(f.FilterfeldID ?? 0)) on new { t = tnModel.entity.TeilnahmeverlaufID, m = new
 		    {
-			    m1 = aghzahlungsweiseMerkmalId.ElementAtOrDefault(0),
+			    m1 = (int?)aghzahlungsweiseMerkmalId.ElementAtOrDefault(0),
 			    m2 = aghzahlungsweiseMerkmalId.ElementAtOrDefault(1)
 		    }}  equals new { t = tmm.TeilnahmeverlaufID, m = new
 	    {
-		    m1 = tmm.MerkmalID,
+		    m1 = tmm.FilterfeldID,
 		    m2 = aghzahlungsweiseMerkmalId.ElementAtOrDefault(1)
 		} } into pgabc from tmm in pgabc.DefaultIfEmpty()
-		    select new { id = tnModel.entity.TeilnahmeverlaufID , zw = tmm?.Wert as string}).ToArray();
+		    select new { id = tnModel.entity.TeilnahmeverlaufID , zw = tmm?.Eintrag}).ToArray();
 
 	    
 	    
@@ -374,8 +270,23 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 	    
 	    return (aghAbrechnung, aghAbrechnungenTn, tilnahmemonatenAghEreignisse,
 			aghAbrechnungenTnWithModels.Select(x => x.model).ToArray(),
-			aghAbrechnungenTnWithModels.Select(x => x.model.TnvId).ToArray(), aghzahlungsweiseMerkmalId, tnpzws.ToArray());
+			await GetUeberweisungTnIdsAsync(db, aghAbrechnungenTnWithModels.Select(x => x.model.Id).ToArray()), aghzahlungsweiseMerkmalId, tnpzws.ToArray());
     }
+
+    /// <summary>
+    /// The billing with its participant entries and its eM@w events.
+    /// </summary>
+    private Task<AghAbrechnungen?> GetItemByIdAsync(QlDataContext db) =>
+	    db.AghAbrechnungen.Include(x => x.Teilnehmer).Include(x => x.Ereignisse).ThenInclude(x => x.Ereignis)
+		    .SingleOrDefaultAsync(x => x.ID == AbrechnungId)!;
+
+    /// <summary>
+    /// Participants paid by transfer: those with a bank account for credits (Gutschriften).
+    /// </summary>
+    private static Task<int[]> GetUeberweisungTnIdsAsync(QlDataContext db, int[] TnIds) =>
+	    db.Bankverbindungen.Where(x => !x.TechDaten.Geloescht && x.PersonID.HasValue && TnIds.Contains(x.PersonID.Value)
+	                                   && x.NutzungsartID.HasValue && (x.NutzungsartID.Value & (int)BankverbindungNutzungsart.Gutschriften) > 0)
+		    .Select(x => x.PersonID!.Value).Distinct().ToArrayAsync();
 	
     
     
