@@ -229,7 +229,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 	    // Ereignisse zu den Teilnehmern laden
 	    // The billing's eM@w events (request, rejection, payment notice) come with the billing,
 	    // in the order they were recorded.
-	    var tilnahmemonatenAghEreignisse = aghAbrechnung!.Ereignisse.OrderBy(x => x.ID).ToArray();
+	    var tilnahmemonatenAghEreignisse = aghAbrechnung?.Ereignisse.OrderBy(x => x.ID).ToArray() ?? [];
 
 
 	    
@@ -278,7 +278,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
     /// </summary>
     private Task<AghAbrechnungen?> GetItemByIdAsync(QlDataContext db) =>
 	    db.AghAbrechnungen.Include(x => x.Teilnehmer).Include(x => x.Ereignisse).ThenInclude(x => x.Ereignis)
-		    .SingleOrDefaultAsync(x => x.ID == AbrechnungId)!;
+		    .SingleOrDefaultAsync(x => x.ID == AbrechnungId);
 
     /// <summary>
     /// Participants paid by transfer: those with a bank account for credits (Gutschriften).
