@@ -559,7 +559,7 @@ namespace Priletra.life
                                       Abschnittsname = item.Abschnittsname,
                                       BezugARP = item.BezugARP,
                                       BezugRLP = item.BezugRLP,
-                                      Zeitraum = new ZeitraumType(Unterricht.Zeitraum?.Von, Unterricht.Zeitraum?.Von?.AddMinutes(item.Zeitraum?.GetWertInEinheit(RelativerZeitraumType.ZeitraumEinheiten.Minuten) ?? 0)),
+                                      Zeitraum = item.Zeitraum,
                                       Kategorie = item.Kategorie,
                                       KompetenzID = item.KompetenzID,
                                       LehrplanabschnittID = item.ID,
