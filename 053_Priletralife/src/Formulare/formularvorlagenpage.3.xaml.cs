@@ -60,6 +60,11 @@ namespace Priletra.life.Formulare
         }
 
         /// <summary>
+        /// The page builds itself in InitializeComponent, so no XAML elements are connected.
+        /// </summary>
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) { }
+
+        /// <summary>
         /// True when the address is the active registration's commission location; throws if no
         /// registration or commission is active.
         /// </summary>
