@@ -105,6 +105,29 @@ namespace Priletra.life
         }
 
         /// <summary>
+        /// Marks the selected file types deleted after a confirmation; the load leaves deleted
+        /// entries out, so they leave the list once the save succeeded.
+        /// </summary>
+        private void DeleteDokumententypExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var typen = ViewModel.SelectedDateitypen.ToArray();
+            if (Msg.Show("Dateitypen löschen", "Dateitypen löschen", $"Wollen Sie {typen.Length} Dateityp(en) wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+                return;
+            foreach (var typ in typen)
+            {
+                var td = typ.DbEntry.TechDaten;
+                td.Geloescht = true;
+                td.GeloeschtDatum = DateTime.Now;
+                td.GeloeschtUser = MainModule.ActUser.Acronym;
+            }
+            if (SavePage(false) == true)
+            {
+                foreach (var typ in typen)
+                    ViewModel.Dateitypen.Remove(typ);
+            }
+        }
+
+        /// <summary>
         /// Überprüft den gegebenen Text, ob er der Struktur ".ext; .ext2" entspricht.
         /// Entspricht er nicht, so wird versucht einen geschweifte Klammern, Backslashes und slashes 
         /// wegzulassen und nach den Characters '; ' zu gliedern.

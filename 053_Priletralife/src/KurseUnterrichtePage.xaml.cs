@@ -956,6 +956,26 @@ namespace Priletra.life
 			e.CanExecute = ViewModel != null && ViewModel.SelectedTnRegs != null && ViewModel.SelectedTnRegs.Any() && MainTab.SelectedItem == TnRegTab && ViewModel.HasNotAuftrag;
         }
 
+		/// <summary>
+		/// Removes the selected participants' registrations from the course after a confirmation.
+		/// </summary>
+		private void DelTeilnehmerCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+			var regs = ViewModel.SelectedTnRegs.OfType<KurseTnRegViewModel>().ToArray();
+			if (Msg.Show("Teilnehmer entfernen", "Teilnehmerregistrierung entfernen", $"Wollen Sie {regs.Length} Teilnehmer aus dem Kurs entfernen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+				return;
+			lock (dbLock)
+			{
+				foreach (var reg in regs)
+					db.UnterrichteTnReg.Remove(reg.DbEntry);
+			}
+			if (SavePage())
+			{
+				foreach (var reg in regs)
+					ViewModel.TnRegistrations.Remove(reg);
+			}
+		}
+
 		private void OkTNCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
 			if (SavePage())

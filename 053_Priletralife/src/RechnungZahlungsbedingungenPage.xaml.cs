@@ -122,6 +122,18 @@ namespace Priletra.life
         {
             e.CanExecute = DataListGrid != null && DataListGrid.SelectedItem != null;
         }
+        private void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            RechnungenZahlungsbedingungen Daten = (RechnungenZahlungsbedingungen)DataListGrid.SelectedItem;
+            if (Msg.Show("Zahlungsbedingung löschen", "Zahlungsbedingung löschen", "Wollen Sie diese Zahlungsbedingung wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+                return;
+            // Soft delete: the row stays, marked deleted, and the load query skips it.
+            Daten.TechDaten.Geloescht = true;
+            Daten.TechDaten.GeloeschtDatum = DateTime.Now;
+            Daten.TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
+            if (SaveData(false, false))
+                DataCollection.Remove(Daten);
+        }
 
         #endregion
 

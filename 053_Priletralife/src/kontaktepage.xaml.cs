@@ -598,6 +598,49 @@ namespace Priletra.life
 			e.CanExecute = !IsModal && GetSelectedKontaktIDs().Any() && ViewModel.SelectedKategorie != null;
 		}
 
+		/// <summary>
+		/// Marks the selected contacts deleted, or with "AP" the selected contact person, after a
+		/// confirmation, and takes them out of the address book shown once the save succeeded.
+		/// </summary>
+		void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+			if(e.Parameter is string A && A == "AP")
+			{
+				if(GetSelectedItem() is not AnsprechpartnerDataModel N
+					|| Msg.Show("Ansprechpartner löschen", "Ansprechpartner löschen", $"Wollen Sie {N.Anzeigename} wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+					return;
+				using(dbLock.EnterScope())
+				{
+					foreach(var P in db.PersonenBase.Where(p => p.ID == N.ID))
+						MarkDeleted(P.TechDaten);
+				}
+				if(SavePage(false))
+					ViewModel.SelectedKategorie.RemoveAnsprechpartner(N);
+				return;
+			}
+
+			int[] IDs = GetSelectedKontaktIDs().ToArray();
+			if(Msg.Show("Kontakte löschen", "Kontakte löschen", $"Wollen Sie {IDs.Length} Kontakt(e) wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+				return;
+			using(dbLock.EnterScope())
+			{
+				foreach(var K in db.Kontakte.Where(k => IDs.Contains(k.ID)))
+					MarkDeleted(K.TechDaten);
+			}
+			if(SavePage(false))
+			{
+				foreach(int ID in IDs)
+					ViewModel.SelectedKategorie.RemoveKontakt(ID);
+			}
+		}
+
+		private static void MarkDeleted(Priletra.life.data.ValueTypeClasses.TechDatenType T)
+		{
+			T.Geloescht = true;
+			T.GeloeschtDatum = DateTime.Now;
+			T.GeloeschtUser = MainModule.ActUser.Acronym;
+		}
+
 		private void GotoAdressbuchConfig()
 		{
 			ViewModel.GotoAdressbuchKonfig();

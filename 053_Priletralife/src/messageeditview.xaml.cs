@@ -129,6 +129,15 @@ namespace Priletra.life
 
 #pragma warning disable
 
+        /// <summary>
+        /// A value picked in the popup is written to the bound source as the popup closes, not
+        /// only when the field loses focus.
+        /// </summary>
+        private void XamComboEditor_PopupClosing(object sender, DevExpress.Xpf.Editors.ClosingPopupEventArgs e)
+        {
+            ((DevExpress.Xpf.Editors.BaseEdit)sender).GetBindingExpression(DevExpress.Xpf.Editors.BaseEdit.EditValueProperty)?.UpdateSource();
+        }
+
         private void ClosePopupOnTab(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Tab)
