@@ -200,6 +200,22 @@ public partial class DatenbankenPage : BasePage
         e.CanExecute = e.Parameter != null && _viewModel?.SelectedItems != null && _viewModel.SelectedItems.Count > 0;
     }
 
+    /// <summary>
+    /// Gives the SQL users of the selected databases new passwords on their servers and saves them
+    /// with the entries.
+    /// </summary>
+    private async void SqlActionCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+    {
+        var result = (object[])await _viewModel.UpdateSqlPasswordsAsync(_viewModel.SelectedItems.Select(x => x.OriginalItem).ToArray());
+        if ((bool)result[0])
+        {
+            SavePage(false);
+            Msg.Show("Datenbanken", (string)result[1], (string)result[1], MsgButtons.OK, MsgIcons.Information);
+        }
+        else
+            Msg.Show("Datenbanken", (string)result[1], (string)result[2], MsgButtons.OK, MsgIcons.Error, MsgResult.OK, (Exception)result[3]);
+    }
+
     private void AddCommandExecuted(object sender, ExecutedRoutedEventArgs e)
     {
         _viewModel.AddByDialog();
@@ -295,6 +311,43 @@ public partial class DatenbankenPage : BasePage
     private void DelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
     {
         e.CanExecute = _viewModel?.SelectedItem != null;
+    }
+
+    /// <summary>
+    /// BACKUP writes a backup of each selected database into a chosen folder, DELETESERVERDB
+    /// drops the selected databases on their servers, and without a parameter the selected
+    /// entries leave the list.
+    /// </summary>
+    private void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+    {
+        DatabaseEntryViewModel[] entries = _viewModel.HasSelectedItems ? [.. _viewModel.SelectedItems] : [_viewModel.SelectedItem];
+        switch (e.Parameter as string)
+        {
+            case "BACKUP":
+                var folder = new Microsoft.Win32.OpenFolderDialog { Title = "Datenbank Backup erstellen" };
+                if (folder.ShowDialog() != true)
+                    return;
+                if (entries.All(entry => DatabaseManager.Instance().CreateBackup(entry, folder.FolderName)))
+                    Msg.Show("Datenbanken", "Backup erstellt", $"Das Backup wurde unter {folder.FolderName} erstellt.", MsgButtons.OK, MsgIcons.Information);
+                break;
+            case "DELETESERVERDB":
+                if (Msg.Show("Datenbanken", "Physische Datenbank löschen", $"Wollen Sie {entries.Length} Datenbank(en) auf dem Server wirklich löschen?", MsgButtons.YesNo, MsgIcons.Warning, MsgResult.No) != MsgResult.Yes)
+                    return;
+                foreach (var entry in entries)
+                    DatabaseManager.Instance().DeleteDbInServer(entry);
+                break;
+            default:
+                if (Msg.Show("Datenbanken", Strings.SystemAction_deleteselection, $"Wollen Sie {entries.Length} Eintrag/Einträge wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+                    return;
+                foreach (var entry in entries)
+                    db.PriletraVerträgeDatenbanken.Remove(entry.OriginalItem);
+                if (SavePage(false))
+                {
+                    foreach (var entry in entries)
+                        _viewModel.Items.Remove(entry);
+                }
+                break;
+        }
     }
 
     private void PriletraStartCommandExecuted(object sender, ExecutedRoutedEventArgs e)

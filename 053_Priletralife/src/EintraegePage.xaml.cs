@@ -594,6 +594,43 @@ namespace Priletra.life
             e.CanExecute = ViewModel != null && ViewModel.SelectedEntry != null && MainModule.ActMandant != null && HasActiveRegistration;
         }
 
+        /// <summary>
+        /// Opens the selected entry for editing. With "MOVE" a copy of it is edited with the type
+        /// chooser shown: the OK handler saves the copy as a new entry and keeps the source or
+        /// marks it deleted (ChangeTypeAsCopy).
+        /// </summary>
+        private void EditEntryCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            EditWindow.DataContext = ViewModel;
+            ViewModel.set_EditEntrytypeWithUpdate(true, ViewModel.SelectedEntry.Eintragsart);
+            if (e.Parameter as string == "MOVE")
+            {
+                ViewModel.SourceEntry = ViewModel.SelectedEntry;
+                ViewModel.SelectedEntry = new EintragViewModel(CopyOf(ViewModel.SourceEntry.DbEntry), ViewModel, ViewModel.GesprächspartnerRoles)
+                {
+                    TypeVisibility = Visibility.Visible,
+                    CopyVisibility = Visibility.Visible,
+                    ChangeTypeAsCopy = false
+                };
+                ApplyPreselectedZielzuordnungen(ViewModel.SourceEntry, ViewModel.SelectedEntry);
+            }
+            EditWindow.Show(seltania.controlsWPF.EditDialogWindow.EditModes.EditWithoutSaving);
+            Log.Info($"{GetPageName(ViewModel.Entrytype)}: Eintrag bearbeiten ({GetPageName(ViewModel.SelectedEntry.Eintragsart)})");
+        }
+
+        /// <summary>
+        /// A new, unsaved entry with the values of the given one; its service link stays with the
+        /// original.
+        /// </summary>
+        private EintraegeBase CopyOf(EintraegeBase source)
+        {
+            var copy = (EintraegeBase)db.Entry(source).CurrentValues.ToObject();
+            copy.ID = 0;
+            copy.LeistungID = null;
+            copy.TechDaten = new data.ValueTypeClasses.TechDatenType { ErstelltDatum = DateTime.Now, ErstelltUser = MainModule.ActUser.Acronym };
+            return copy;
+        }
+
         private void ApplyPreselectedZielzuordnungen(EintragViewModel template, EintragViewModel target)
         {
             var elc = App.Host.Services.GetService<EntryLinksController>()!;
@@ -934,6 +971,48 @@ namespace Priletra.life
         private void CopyEntryCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = ViewModel.SelectedItems.Any() && MainModule.ActMandant != null && HasActiveRegistration;
+        }
+
+        /// <summary>
+        /// Copies the selected entries into the documentation of the participants chosen in the
+        /// dialog.
+        /// </summary>
+        private void CopyEntryCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var sources = ViewModel.SelectedItems.Select(x => x.DbEntry).ToArray();
+            var people = Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), Priletra.life.Resources.Strings.TitleSelectDoke, 0, TnData.GetActiveRegistrationIDs(), new Raldero.Types.Enums.Teilnahmestatus[] { });
+            if (people == null)
+                return;
+            foreach (var tvId in people.Where(p => p.TvID.HasValue).Select(p => p.TvID.Value))
+            {
+                foreach (var source in sources)
+                {
+                    var copy = CopyOf(source);
+                    copy.TeilnahmeverlaufID = tvId;
+                    Kopierziele.Add(copy);
+                }
+            }
+            if (SavePage())
+                Log.Info($"{GetPageName(ViewModel.Entrytype)}: {sources.Length} Einträge in andere Dokumentation übergeben");
+        }
+
+        /// <summary>
+        /// Marks the selected entries deleted after a confirmation and takes them out of the list
+        /// once the save succeeded.
+        /// </summary>
+        private void DeleteEntryCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var entries = ViewModel.SelectedItems.ToArray();
+            if (Msg.Show(GetPageName(ViewModel.Entrytype), "Einträge löschen", $"Wollen Sie {entries.Length} Eintrag/Einträge wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+                return;
+            foreach (var entry in entries)
+                entry.DbEntry.TechDaten.DeletedNow();
+            if (SavePage())
+            {
+                foreach (var entry in entries)
+                    ViewModel.Entries.Remove(entry);
+                Log.Info($"{GetPageName(ViewModel.Entrytype)}: {entries.Length} Einträge gelöscht");
+            }
         }
         #endregion
 

@@ -202,6 +202,33 @@ namespace Priletra.life
             e.CanExecute = ViewModel != null && ViewModel.SelectedItems.Any();
         }
 
+        private void EditCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            EditWindow.Show(EditDialogWindow.EditModes.Edit);
+        }
+
+        /// <summary>
+        /// Marks the selected certificates deleted after a confirmation and takes them out of the
+        /// list once the save succeeded.
+        /// </summary>
+        private void DelCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var items = ViewModel.SelectedItems.ToArray();
+            if (Msg.Show("AU-Bescheinigung löschen", "AU-Bescheinigungen löschen", $"Wollen Sie {items.Length} Bescheinigung(en) wirklich löschen?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No) != MsgResult.Yes)
+                return;
+            foreach (var item in items)
+            {
+                item.AU.TechDaten.Geloescht = true;
+                item.AU.TechDaten.GeloeschtDatum = DateTime.Now;
+                item.AU.TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
+            }
+            if (SavePage(false))
+            {
+                foreach (var item in items)
+                    ViewModel.Bescheinigungen.Remove(item);
+            }
+        }
+
         // Datei-Behandlung.
         private DirectoryEntryFile GetFile()
         {

@@ -322,6 +322,16 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             e.CanExecute = ViewModel != null && !ViewModel.IsBusy;
         }
 
+        /// <summary>
+        /// Opens the trip window over the list's period; its OK handler builds the trip and meal
+        /// entries.
+        /// </summary>
+        private void CalcTripCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            CalcTripWindow.DataContext = new ReisekostenTripViewModel { Zeitraum = new ZeitraumType(ViewModel.DbEntry.Zeitraum) };
+            CalcTripWindow.Show(EditDialogWindow.EditModes.Add);
+        }
+
         #endregion
 
         #region Base
