@@ -619,6 +619,16 @@ namespace Priletra.life
                 this.ViewModel != null && !this.ViewModel.IsLocked;
         }
 
+        /// <summary>
+        /// The sites chosen in the address book join the contract.
+        /// </summary>
+        private void AddStandortCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            var adressen = Dialog.ShowSelectDialog<IEnumerable<AdresseDataModel>>(typeof(KontaktePage), "Standorte auswählen", KontaktePage.ModalModus.Standort, true);
+            if (adressen != null && adressen.Any())
+                AddStandorte(adressen.Select(x => (long)x.ID).ToArray());
+        }
+
         private void EditStandortCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             var standort = (VerträgeStandorte)e.Parameter;
