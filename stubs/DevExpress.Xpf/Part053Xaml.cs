@@ -166,6 +166,8 @@ namespace DevExpress.Xpf.Spreadsheet
         public event System.EventHandler SelectionChanged;
         public static readonly System.Windows.DependencyProperty SelectionProperty = System.Windows.DependencyProperty.Register("Selection", typeof(object), typeof(SpreadsheetControl));
         public object Selection { get => GetValue(SelectionProperty); set => SetValue(SelectionProperty, value); }
+        public static readonly System.Windows.DependencyProperty DocumentSourceProperty = System.Windows.DependencyProperty.Register("DocumentSource", typeof(object), typeof(SpreadsheetControl));
+        public object DocumentSource { get => GetValue(DocumentSourceProperty); set => SetValue(DocumentSourceProperty, value); }
     }
 }
 
@@ -221,7 +223,7 @@ namespace DevExpress.Xpf.Ribbon
     }
     public partial class RibbonControl
     {
-        public object RibbonHeaderContent { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<object> RibbonHeaderContent { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
     }
 }
 
