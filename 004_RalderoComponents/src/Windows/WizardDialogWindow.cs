@@ -1,5 +1,6 @@
 using DevExpress.Xpf.Core;
 using Raldero.Components.Wizard;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,10 +12,12 @@ namespace Raldero.Components.Windows
 	public abstract class WizardDialogWindow : ThemedWindow
 	{
 		/// <summary>
-		/// The page templates the XAML declares, in their order: the pages of the wizard that fills the window.
+		/// The page templates the XAML declares, in their order: the pages of the wizard that fills the
+		/// window. A wizard declared there instead fills the window itself.
 		/// </summary>
-		public ItemCollection Pages => wizard.Items;
-		private readonly Raldero.Components.Wizard.Wizard wizard = new Raldero.Components.Wizard.Wizard();
+		public ObservableCollection<object> Pages { get; } = new ObservableCollection<object>();
+		private Raldero.Components.Wizard.Wizard wizard = new Raldero.Components.Wizard.Wizard();
+		public bool ShowTheme { get; set; } = true;
 
 		protected abstract WizardViewModelBase CreateViewModel(object? parameter = null);
 		protected WizardViewModelBase ViewModel { get; }
@@ -30,6 +33,16 @@ namespace Raldero.Components.Windows
 			ViewModel = CreateViewModel(parameter);
 			DataContext = ViewModel;
 			Content = wizard;
+			Pages.CollectionChanged += (s, e) =>
+			{
+				foreach (var item in e.NewItems)
+				{
+					if (item is Raldero.Components.Wizard.Wizard w)
+						Content = wizard = w;
+					else
+						wizard.Items.Add(item);
+				}
+			};
 			InitializeComponentAction();
 		}
 

@@ -10,6 +10,11 @@ public class WizardPageTemplate : WizardPageBase
 
     public Type ViewType { get; set; }
 
+    /// <summary>
+    /// The page's place in the wizard, as the XAML numbers it; the pages stand in declared order.
+    /// </summary>
+    public int Order { get; set; }
+
     [XamlDeferLoad(typeof(TemplateContentLoader), typeof(FrameworkElement))]
     public TemplateContent TemplateContent { get; set; }
 
