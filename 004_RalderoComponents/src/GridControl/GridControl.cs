@@ -50,7 +50,7 @@ using Path = System.IO.Path;
 
 
 namespace Raldero.Components.GridControl {
-  public class GridControl : DevExpress.Xpf.Grid.GridControl {
+  public partial class GridControl : DevExpress.Xpf.Grid.GridControl {
 
     readonly Type[] smartFieldTypes = [typeof(DateTime), typeof(DateOnly), typeof(TimeOnly)];
 
