@@ -8,6 +8,7 @@ using Priletra.life.data.EnhancedProperties;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Managers;
+using Priletra.life.Managers.Kontingente;
 using Priletra.life.Printing;
 using Priletra.life.Printing.PrintModels;
 using Raldero.Components.Dialogs;
@@ -217,32 +218,25 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
     /// <param name="Data"></param>
     public override async Task LoadDataAsync(LoadEventMessage Data)
     {
-        // In the reactivation process, reactivation group attendances take the place of planned
-        // group attendances in the two queries below.
-        var pt = !App.IsReactivationProcess ? Leistungsart.Plangruppenteilnahme : Leistungsart.Reaktivierungsgruppenteilnahme;
+        // In the reactivation process (an AsR order is active), reactivation group attendances take
+        // the place of planned group attendances in the two queries below.
+        var isReactivationProcess = AuftragContainer.IsAuftragstyp(Auftragstyp.AsR) || AuftragContainer.IsAuftragstyp(Auftragstyp.AsRmitLbr);
+        var pt = !isReactivationProcess ? Leistungsart.Plangruppenteilnahme : Leistungsart.Reaktivierungsgruppenteilnahme;
+        await using var QlContext = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
 
         // Loads only entries of the planned or reactivation attendance kind; the second query
-        // loads every other kind for the same period and order filter. Outside GroupMode.Default
-        // an entry also needs an end on or before the period end.
+        // loads every other kind for the same period and order filter. The list has only the
+        // default grouping here, in which an entry is not bounded by the period end.
         var tnLeistungen = await QlContext.Leistungen
             .Include(x => x.Teilnahmeverlauf)
-            .Include(x => x.LeistungenBemerkung)
-            .Include(x => x.Leistungserbringer)
-            .Include(x => x.LeistungenZuzahlungen)
-                .ThenInclude(x => x.Zuzahlung)
-                        .ThenInclude(x => x.Art)
-            .Include(x => x.Leistungsempfänger)
-            .Include(x => x.Leistungserbringer)
-                .ThenInclude(x => x.AdresseOrt)
+            .Include(x => x.Produkt)
             .Include(x => x.Person)
                 .ThenInclude(x => x.Referenznummern)
                     .ThenInclude(x => x.Art)
-            .Include(x => x.Leistungsempfänger)
-                .ThenInclude(x => x.Referenznummern)
-                    .ThenInclude(x => x.Art)
-            .Include(x => x.PersonLbr)
-                .ThenInclude(x => x.Referenznummern)
-                    .ThenInclude(x => x.Art)
+            .Include(x => x.Teilnahmeverlauf)
+                .ThenInclude(x => x.Teilnehmer)
+                    .ThenInclude(x => x.Referenznummern)
+                        .ThenInclude(x => x.Art)
             .AsSplitQuery()
             .AsNoTracking()
             .Where(x =>
@@ -252,29 +246,20 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
                 (AuftragContainer.HasAuftrag && x.Teilnahmeverlauf.AuftragID == AuftragContainer.AktivAuftragID ||
                  !AuftragContainer.HasAuftrag && x.Teilnahmeverlauf.AuftragID != null) &&
                 x.Art == (byte)pt &&
-                x.TechnischGeloescht == false &&
-                (SelectedProductId == null || x.ProduktId == SelectedProductId) &&
-                (GroupMode == GroupMode.Default || x.Zeitraum.Bis != null && x.Zeitraum.Bis <= Period.End))
+                x.TechDaten.Geloescht == false &&
+                (SelectedProductId == null || x.ProduktId == SelectedProductId))
             .ToArrayAsync();
 
         var tnGroupedLeistungen = await QlContext.Leistungen
             .Include(x => x.Teilnahmeverlauf)
-            .Include(x => x.LeistungenBemerkung)
-            .Include(x => x.Leistungserbringer)
-            .Include(x => x.LeistungenZuzahlungen)
-                .ThenInclude(x => x.Zuzahlung)
-                    .ThenInclude(x => x.Art)
-            .Include(x => x.Leistungsempfänger)
-                .ThenInclude(x => x.AdresseOrt)
+            .Include(x => x.Produkt)
             .Include(x => x.Person)
                 .ThenInclude(x => x.Referenznummern)
                     .ThenInclude(x => x.Art)
-            .Include(x => x.Leistungsempfänger)
-                .ThenInclude(x => x.Referenznummern)
-                    .ThenInclude(x => x.Art)
-            .Include(x => x.PersonLbr)
-                .ThenInclude(x => x.Referenznummern)
-                    .ThenInclude(x => x.Art)
+            .Include(x => x.Teilnahmeverlauf)
+                .ThenInclude(x => x.Teilnehmer)
+                    .ThenInclude(x => x.Referenznummern)
+                        .ThenInclude(x => x.Art)
             .AsSplitQuery()
             .AsNoTracking()
             .Where(x => x.Teilnahmeverlauf != null &&
@@ -283,39 +268,35 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
                         (AuftragContainer.HasAuftrag && x.Teilnahmeverlauf.AuftragID == AuftragContainer.AktivAuftragID ||
                          !AuftragContainer.HasAuftrag && x.Teilnahmeverlauf.AuftragID != null) &&
                         x.Art != (byte)pt &&
-                        x.TechnischGeloescht == false &&
-                        (SelectedProductId == null || x.ProduktId == SelectedProductId) &&
-                        (GroupMode == GroupMode.Default || x.Zeitraum.Bis != null && x.Zeitraum.Bis <= Period.End))
+                        x.TechDaten.Geloescht == false &&
+                        (SelectedProductId == null || x.ProduktId == SelectedProductId))
             .ToArrayAsync();
 
+        // The page's orders: LeistungenPageViewModel picks them by their AsA billing mode.
+        var auftragIds = LoadParameters!.AuftragIds ?? [];
         var orders = await QlContext.Auftraege
-            .Include(x => x.Merkmale)
+            .Include(x => x.Konfig)
             .Where(x => x.Zeitraum.Von != null &&
                 (AuftragContainer.HasAuftrag && x.ID == AuftragContainer.AktivAuftragID ||
                  !AuftragContainer.HasAuftrag && x.ID != null) &&
-                (
-                    App.IsAsaProcess && (x.Typ == Auftragstyp.AsA || x.Typ == Auftragstyp.AsAmitLbr) ||
-                    App.IsReactivationProcess && (x.Typ == Auftragstyp.AsR || x.Typ == Auftragstyp.AsRmitLbr)) &&
-                (GroupMode == GroupMode.Default || x.Zeitraum.Von <= Period.End))
+                auftragIds.Contains(x.ID))
             .ToArrayAsync();
 
-        var kontingente = await QlContext.Kontingente.Include(x => x.Art)
-            .Where(x => x.IstGruppenplaetze == false &&
-                        (x.ZeitraumTyp == (byte)KontingentArt.UE || x.ZeitraumTyp == (byte)KontingentArt.Modifikator) &&
-                        (AuftragContainer.HasAuftrag && x.ProduktID == AuftragContainer.AktivAuftrag.ProdukteID ||
+        // The AsA flex contingents of the orders (KontingentManager picks the flat-rate ones).
+        var kontingente = (await KontingentManager.GetAsaContingentsByOrderIdsAsync(orders.Select(x => x.ID).ToArray()))
+            .Select(x => x.OriginalItem)
+            .Where(x => (AuftragContainer.HasAuftrag && x.ProduktID == AuftragContainer.AktivAuftrag.ProdukteID ||
                             !AuftragContainer.HasAuftrag && x.ProduktID != null) &&
                         x.Zeitraum.Von != null &&
                         (AuftragContainer.HasAuftrag && x.AuftragID == AuftragContainer.AktivAuftragID ||
-                         !AuftragContainer.HasAuftrag && x.AuftragID != null) &&
-                        (GroupMode == GroupMode.Default || x.Zeitraum.Bis != null && x.Zeitraum.Bis <= Period.End))
-            .ToArrayAsync();
+                         !AuftragContainer.HasAuftrag && x.AuftragID != null))
+            .ToArray();
 
         // The debitor of each order is keyed by order id, so GetViewModelParameters can find the
         // price debitor for an order without going through Orders.
         var debitors = await QlContext.Auftraege.Where(x => x.Zeitraum.Von != null &&
-                (AuftragContainer.HasAuftrag && x.ID == AuftragContainer.AktivAuftragID || !AuftragContainer.HasAuftrag && x.ID != null) &&
-                (GroupMode == GroupMode.Default || x.Zeitraum.Von <= Period.End))
-            .Select(x => new { AuftragID = x.ID, Debitor = x.Debitor! })
+                (AuftragContainer.HasAuftrag && x.ID == AuftragContainer.AktivAuftragID || !AuftragContainer.HasAuftrag && x.ID != null))
+            .Select(x => new { AuftragID = x.ID, Debitor = x.Debitoren.Where(d => !d.TechDaten.Geloescht).OrderByDescending(d => d.IstPrimaer).Select(d => d.Debitor).FirstOrDefault()! })
             .ToArrayAsync();
 
         OrderDebitors = debitors.ToDictionary(x => x.AuftragID, x => x.Debitor)!;
@@ -326,13 +307,8 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
 
         Orders = orders;
 
-        var Products = await QlContext.Produkte.Where(x => x.TimeTracking.BereichsReferenz == TimeTrackingBereich.AusgewaehlteSchluesselzahlen &&
-                                                            (x.TimeTracking.ProduktGrenzen == ProduktGrenzen.KlientJaAuftragJaZeitraumJa ||
-                                                             x.TimeTracking.ProduktGrenzen == ProduktGrenzen.KlientJaAuftragJa) &&
-                                                            x.Zeiterfassung != null &&
-                                                            x.Zeiterfassung!.Datenerfassen == 1 &&
-                                                            x.Zeiterfassung.Datenreferenz.EndsWith("Eintrag"))
-                                                            .ToArrayAsync();
+        // The products of the loaded entries.
+        var Products = await LoadProductsAsync(QlContext, leistungen);
         this.Products = Products;
 
         // Quota orders are added so that a quota whose order is not in Orders still gets its unit
@@ -341,42 +317,10 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
             .Concat(kontingente
                 .Where(x => x.AuftragID != null).Select(x => x.AuftragID!.Value))
             .Distinct().ToArray();
-        var activeProjectIds = await ProduktManager.GetPlaVeranstaltungOrderIds();
 
-        // Only orders flagged Added, plus in product project mode the products that appear in the
-        // active project id list, get their unit factor loaded below.
-        var asaFlexOrderIds = orders
-            .Where(x => x.Added)
-            .Select(x => x.ProdukteID)
-            .Concat(Parent.PageMode == LeistungenPageMode.Produktprojekt ? Products.Where(x => activeProjectIds.Contains(x.ID)).Select(x => (int?)x.ID) : [])
-            .Where(x => x.HasValue)
-            .Distinct()
-            .Select(x => x!.Value)
-            .ToArray();
-
-        // Maps each order to the minutes of one unit read from its period-hours key figure; text
-        // that does not parse as an int becomes 25, and orders with no such figure are left out of
-        // the map.
-        OrderUeMinutes = (await QlContext.Kennzahlen
-            .Where(k => EF.Property<int?>(k, "AuftragID") != null &&
-                        k.Bereich == (int)AddKennzahlenBereich.Auftrag &&
-                        k.Bezeichnung == AdditionalKennzahlenConstants.MerkmalPeriodenstundenName &&
-                        orderIds.Contains(EF.Property<int>(k, "AuftragID")))
-            .Select(k => new { AuftragID = EF.Property<int>(k, "AuftragID"), k.Inhalt })
-            .ToArrayAsync())
-            .ToDictionary(k => k.AuftragID, k => int.TryParse(k.Inhalt, out var val) ? val : 25);
-
-        var asaFlexOrders = orders.Where(x => x.ProdukteID != null && asaFlexOrderIds.Contains(x.ProdukteID.Value)).ToArray();
-        foreach (var x in asaFlexOrders)
-        {
-            var factor = await MerkmaleManager.GetUeFaktorAuftrag(x.ID);
-            x.EnhancedProps.UeFaktor = factor;
-
-            // A factor of 1 leaves UeMerkmalMinutes untouched, so it keeps whatever value it held
-            // before this load.
-            if (factor != 1)
-                x.EnhancedProps.UeMerkmalMinutes = OrderUeMinutes.GetValueOrDefault(x.ID, App.ClientDbSettings.UEMinutes) / factor;
-        }
+        // Maps each order to the minutes of one unit: its UE factor characteristic (the order's
+        // entry, else the characteristic's default, else the client's unit minutes).
+        OrderUeMinutes = await MerkmaleManager.GetUeFaktorAufträge(orderIds);
 
         var persons = await QlContext.PersonenBase.AsNoTracking().ToArrayAsync();
 
@@ -674,7 +618,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
         var produkt = ProduktId == null ? null : Products.SingleOrDefault(x => x.ID == ProduktId.Value);
         var order = Orders.SingleOrDefault(x => x.ID == OrderId);
 
-        var isLbrActive = order?.Konfig.IsLbrActive ?? false;
+        var isLbrActive = order?.Konfig?.IsLbrActive ?? false;
         var priceDebitor = OrderDebitors.ContainsKey(OrderId) ? OrderDebitors[OrderId] : null;
         // Persons may be null only when no provider or participant id is passed.
         var leistungserbringer = LeistungserbringerId == null ? null : Persons!.SingleOrDefault(x => x.ID == LeistungserbringerId.Value);
