@@ -50,6 +50,9 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
                 LeistungenPageMode.Auftrag => PrintDataTypes.Auftrag,
                 LeistungenPageMode.Mandant => PrintDataTypes.Mandant,
                 LeistungenPageMode.Produktprojekt => PrintDataTypes.Auftrag,
+                // the modes in which LeistungenPageViewModel creates this list
+                LeistungenPageMode.SingleTn or LeistungenPageMode.FilteredTn => PrintDataTypes.Teilnahme,
+                LeistungenPageMode.Project => PrintDataTypes.Auftrag,
                 _ => throw new ArgumentOutOfRangeException()
             };
         }
