@@ -36,7 +36,7 @@ namespace DevExpress.Xpf.Bars
     public partial class BarItemLink : System.Windows.FrameworkContentElement
     {
         public bool IsVisible { get; set; }
-        public object Item { get; set; }
+        public BarItem Item { get; set; }
     }
     public partial class BarItemLinkHolderBase : BarItem
     {
@@ -68,6 +68,7 @@ namespace DevExpress.Xpf.Bars
     public partial interface ILinksHolder
     {
         System.Collections.Generic.IList<object> CustomizedItems { get; }
+        System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Bars.BarItemLink> ItemLinks { get; }
     }
     [System.Windows.Markup.ContentProperty("Items")]
     public partial class PopupMenu : DevExpress.Xpf.Bars.BarPopupBase
@@ -98,6 +99,7 @@ namespace DevExpress.Xpf.Bars
     {
         public bool UseWholeRow { get; set; }
         public BarDockInfo DockInfo { get; set; }
+        public bool IsMainMenu { get; set; }
     }
     public partial class BarDockInfo : System.Windows.DependencyObject
     {

@@ -26,6 +26,8 @@ namespace DevExpress.Xpf.Docking
         public void SelectItem(global::DevExpress.Xpf.Docking.DocumentPanel p0) { }
         public event global::DevExpress.Xpf.Docking.Base.ShowingDockHintsEventHandler ShowingDockHints;
         public event global::DevExpress.Xpf.Docking.Base.DockItemClosedEventHandler DockItemClosed;
+        public global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Docking.FloatGroup> FloatGroups { get; } = new global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Docking.FloatGroup>();
+        public global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Docking.BaseLayoutItem> ClosedPanels { get; } = new global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Docking.BaseLayoutItem>();
     }
     public partial class DockOperationCompletedEventArgs : System.Windows.RoutedEventArgs
     {

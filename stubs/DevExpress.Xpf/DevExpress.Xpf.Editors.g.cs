@@ -275,6 +275,7 @@ namespace DevExpress.Xpf.Editors
         public bool IsPopupOpen { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosingPopupEventArgs> PopupClosing;
         public event System.Windows.RoutedEventHandler PopupOpened;
+        public event System.EventHandler<global::DevExpress.Xpf.Editors.ClosePopupEventArgs> PopupClosed;
         public object StyleSettings { get; set; }
         protected virtual global::System.Type StyleSettingsType { get; set; }
         protected virtual void OnPopupOpened() { }

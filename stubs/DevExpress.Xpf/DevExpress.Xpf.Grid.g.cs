@@ -35,6 +35,12 @@ namespace DevExpress.Xpf.Grid
     {
         public dynamic GetRowElementByMouseEventArgs(object p0) {  return default; }
         public bool PrintAutoCardWidth { get; set; }
+        public CardViewHitInfo CalcHitInfo(System.Windows.Point p0) { return new CardViewHitInfo(); }
+    }
+    public partial class CardViewHitInfo
+    {
+        public bool InRow { get; set; }
+        public int RowHandle { get; set; }
     }
     public partial class ClipboardCopyMode
     {
@@ -104,6 +110,8 @@ namespace DevExpress.Xpf.Grid
         public void ScrollIntoView(int p0) { }
         public dynamic ShowColumnChooser() {  return default; }
         public void ShowEditor(bool p0) { }
+        public bool AllowDragDrop { get; set; }
+        public string SearchString { get => (string)GetValue(TableView.SearchStringProperty); set => SetValue(TableView.SearchStringProperty, value); }
     }
     public partial class DragDropManagerBase : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
@@ -271,6 +279,8 @@ namespace DevExpress.Xpf.Grid
         protected virtual BandsLayoutBase CreateBandsLayout() => new GridControlBandsLayout();
         protected virtual DataViewBase CreateDefaultView() => new TableView();
         protected virtual void OnViewChanged(global::DevExpress.Xpf.Grid.DataViewBase oldValue, global::DevExpress.Xpf.Grid.DataViewBase newValue) { }
+        public event System.EventHandler<global::DevExpress.Xpf.Grid.SelectedItemChangedEventArgs> SelectedItemChanged;
+        public object ClipboardCopyMode { get; set; }
     }
     public partial class GridControlBand : BandBase
     {
@@ -365,7 +375,6 @@ namespace DevExpress.Xpf.Grid
     public partial class TableView : DataViewBase
     {
         public static readonly System.Windows.DependencyProperty SearchStringProperty = System.Windows.DependencyProperty.Register("SearchString", typeof(string), typeof(TableView));
-        public string SearchString { get => (string)GetValue(SearchStringProperty); set => SetValue(SearchStringProperty, value); }
         public TableView(object p0, object p1, object p2) { }
         public TableView() { }
         public void BestFitColumns() { }
@@ -387,7 +396,7 @@ namespace DevExpress.Xpf.Grid
         public bool PrintAutoWidth { get; set; }
         public dynamic RowCellMenuCustomizations { get; set; }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.RowDoubleClickEventArgs> RowDoubleClick;
-        public static dynamic SearchControl { get; set; }
+        public dynamic SearchControl { get; set; }
         public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
         public dynamic TableViewCommands { get; set; }
         protected virtual void OnFocusedRowHandleChangedCore(int oldRowHandle) { }
@@ -458,6 +467,7 @@ namespace DevExpress.Xpf.Grid
         public bool PrintAutoWidth { get; set; }
         public event global::DevExpress.Xpf.Grid.GridMenuEventHandler ShowGridMenu;
         public void UpdateNodeSummary() { }
+        public void ExpandNode(int p0) { }
     }
 }
 

@@ -19,10 +19,15 @@ namespace DevExpress.Xpf.Ribbon
         public object ToolbarItemLinksSource { get; set; }
         protected global::DevExpress.Xpf.Bars.BarItem ShowToolbarBelowRibbonMenuItem { get; } = new global::DevExpress.Xpf.Bars.BarButtonItem();
         protected global::DevExpress.Xpf.Bars.BarItem ShowToolbarAboveRibbonMenuItem { get; } = new global::DevExpress.Xpf.Bars.BarButtonItem();
+        public global::DevExpress.Xpf.Ribbon.RibbonPage SelectedPage { get; set; }
+        public bool AutoHideMode { get; set; }
+        public bool IsMinimized { get; set; }
+        public global::DevExpress.Xpf.Ribbon.RibbonQuickAccessToolbarShowMode ToolbarShowMode { get; set; }
     }
     public partial class RibbonPage
     {
         public dynamic PageCategory { get; set; }
+        public object Caption { get; set; }
     }
     public partial class RibbonPageCategory : RibbonPageCategoryBase
     {
@@ -34,7 +39,7 @@ namespace DevExpress.Xpf.Ribbon
     public partial class RibbonPageCategoryBase : System.Windows.FrameworkContentElement
     {
         public bool IsVisible { get; set; }
-        public dynamic Pages { get; set; }
+        public global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Ribbon.RibbonPage> Pages { get; set; } = new global::System.Collections.ObjectModel.ObservableCollection<global::DevExpress.Xpf.Ribbon.RibbonPage>();
     }
     public partial class RibbonQuickAccessToolbarShowMode
     {
@@ -57,5 +62,7 @@ namespace DevExpress.Xpf.Ribbon
     public partial class BackstageViewControl : System.Windows.Controls.Control
     {
         public System.Collections.ObjectModel.ObservableCollection<BackstageItemBase> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BackstageItemBase>();
+        public bool IsOpen { get; set; }
+        public BackstageTabItem SelectedTab { get; set; }
     }
 }
