@@ -45,7 +45,7 @@ namespace Priletra.life
             this.EditWindow.OkButtonClicked += EditWindow_OkButtonClicked;
             this.Unloaded += MitgliedschaftenPage_Unloaded;
 
-            this.TeilnehmerFilter.TnFilterListe.ListLoadedComplete += PersonFilterChanged;
+            TeilnehmerFilter.TnFilterListe.ListLoadedComplete += PersonFilterChanged;
 
             ViewModel = ((MitgliedschaftenViewModel)this.FindResource("ViewModel"));
             ViewModel.SetParentPage(this);
@@ -65,7 +65,7 @@ namespace Priletra.life
         {
             // Detaches from the filter list, which may outlive the page, so it stops calling into
             // a cleared page.
-            this.TeilnehmerFilter.TnFilterListe.ListLoadedComplete -= PersonFilterChanged;
+            TeilnehmerFilter.TnFilterListe.ListLoadedComplete -= PersonFilterChanged;
             base.Clear();
         }
 

@@ -62,7 +62,7 @@ namespace Priletra.life
             // Recomputes only when the filter list reports changed participants. The handler is
             // removed again in Clear, and this subscription would otherwise keep the page
             // reachable from the filter list.
-            this.TeilnehmerFilter.TnFilterListe.ListLoadedComplete += (TnFilterListe.ListLoadedCompleteEventHandler)Filterchanged;
+            TeilnehmerFilter.TnFilterListe.ListLoadedComplete += (TnFilterListe.ListLoadedCompleteEventHandler)Filterchanged;
         }
 
         public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
@@ -78,8 +78,8 @@ namespace Priletra.life
         protected override void Clear()
         {
             // The filter list can be null here, so the unsubscribe is guarded.
-            if (this.TeilnehmerFilter.TnFilterListe != null)
-                this.TeilnehmerFilter.TnFilterListe.ListLoadedComplete -= (TnFilterListe.ListLoadedCompleteEventHandler)Filterchanged;
+            if (TeilnehmerFilter.TnFilterListe != null)
+                TeilnehmerFilter.TnFilterListe.ListLoadedComplete -= (TnFilterListe.ListLoadedCompleteEventHandler)Filterchanged;
 
             base.Clear();
         }

@@ -313,6 +313,24 @@ namespace Priletra.life.Aw
         }
 
         /// <summary>
+        /// Writes the changed cells of the page's table into db, the context the page saves; solved
+        /// conflicts are written to the same context. With log set (a save that failed before) each
+        /// pending attendance change is logged.
+        /// </summary>
+        public void SaveData(QlDataContext db, bool log, AnwesenheitPageViewModel ViewModel)
+        {
+            Savedb = db;
+            (ViewModel?.Data ?? Data)?.SaveData();
+            if (log)
+            {
+                foreach (var entry in db.ChangeTracker.Entries<AnwesenheitTn>().Where(x => x.State != Microsoft.EntityFrameworkCore.EntityState.Unchanged))
+                {
+                    Log.Info($"AW: {entry.State} TVID,{entry.Entity.TeilnahmeverlaufID}, Datum:{entry.Entity.Datum.ToShortDateString()} Schlüssel:{entry.Entity.AnwesenheitsschluesselID} AwMinuten:{entry.Entity.AwMinuten} FehlMinuten:{entry.Entity.FehlMinuten} PlanAwMinuten:{entry.Entity.PlanAwMinuten}");
+                }
+            }
+        }
+
+        /// <summary>
         /// Löst Konflikte auf und blendet gelöste Konflikte aus
         /// </summary>
         private void ConflictsSolved()

@@ -42,7 +42,10 @@ public class TextboxWithChoosing : ContentControl
     /// <summary>Whether the list of choices is open; <see cref="OpenPopupCommand"/> opens it.</summary>
     public bool IsPopupOpen { get; set; }
 
-    public ICommand OpenPopupCommand => new Raldero.Components.Commands.RelayCommand<object>(() => IsPopupOpen = true);
+    public ICommand OpenPopupCommand => new Raldero.Components.Commands.RelayCommand<object>(() => { IsPopupOpen = true; SelectButtonClick?.Invoke(this, new RoutedEventArgs()); });
+
+    /// <summary>Raised when the select button opens the choices (<see cref="OpenPopupCommand"/>).</summary>
+    public event RoutedEventHandler? SelectButtonClick;
 
     /// <summary>What the box chooses.</summary>
     public ContentModes ContentMode { get; set; }
@@ -59,4 +62,7 @@ public class TextboxWithChoosing : ContentControl
 
     /// <summary>The key of the owner the choices belong to (e.g. the account holder of Konto).</summary>
     public object? ParentValue { get; set; }
+
+    /// <summary>The value the box edits, as editors name it: its <see cref="Text"/>.</summary>
+    public object? EditValue { get => Text; set => Text = value?.ToString(); }
 }

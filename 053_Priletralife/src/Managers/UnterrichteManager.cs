@@ -647,7 +647,7 @@ namespace Priletra.life.Managers
         {
             await using (var db = ConnectionManager.NewDataContext($"{nameof(UnterrichteManager)}.{nameof(LoadKursInhalteAsync)}"))
                 return await db.UnterrichteInhalte.AsNoTracking()
-                                                                    .WhereNotDeleted().Where(x => x.UnterrichtID.HasValue && kursIds.Contains(x.UnterrichtID.Value)).OrderBy(x => x.Bezeichnung).ToArrayAsync();
+                                                                    .WhereNotDeleted().Where(x => x.UnterrichtID.HasValue && kursIds.Contains(x.UnterrichtID.Value)).OrderBy(x => x.Abschnittsname).ToArrayAsync();
         }
 
         public async Task<PersonenBase> GetLehrkraftAsync(int id)

@@ -79,6 +79,44 @@ namespace Priletra.life.Ziele
 
         #endregion
 
+        /// <summary>
+        /// The page has no XAML: it builds its named elements and the two resources its constructor
+        /// reads (the order types' view source and the view model) in code, once.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
+            _contentLoaded = true;
+            Resources.Add("AuftragTypenViewSource", new System.Windows.Data.CollectionViewSource());
+            Resources.Add("ViewModel", new ZieleKompetenzenPageViewModel());
+
+            ConflictWindow = new EditDialogWindow();
+            KompetenzWindow = new EditDialogWindow();
+            StärkenSchwächenÜbernahmeWindow = new EditDialogWindow();
+            TypCombo = new ComboBoxEdit();
+            FilterPopup = new ToolPopupButton();
+            ManualModePanel = new System.Windows.Controls.Border { Child = TypCombo };
+            ContentListBox = new ZielvereinbarungListBox();
+            AnalyseBusyIndicator = new BusyIndicator { Visibility = Visibility.Collapsed };
+
+            var toolBar = new StackPanel { Orientation = Orientation.Horizontal };
+            toolBar.Children.Add(ManualModePanel);
+            toolBar.Children.Add(FilterPopup);
+            DockPanel.SetDock(toolBar, System.Windows.Controls.Dock.Top);
+            var content = new DockPanel();
+            content.Children.Add(toolBar);
+            content.Children.Add(ContentListBox);
+
+            LayoutRoot = new Grid();
+            LayoutRoot.Children.Add(content);
+            LayoutRoot.Children.Add(ConflictWindow);
+            LayoutRoot.Children.Add(KompetenzWindow);
+            LayoutRoot.Children.Add(StärkenSchwächenÜbernahmeWindow);
+            LayoutRoot.Children.Add(AnalyseBusyIndicator);
+            Content = LayoutRoot;
+        }
+
         // Luv als KI oder auch wenn gar nicht konfiguriert ist, direkt aufrufen.
         private async Task GenerateLuV(Zielvereinbarung ZielV)
         {

@@ -483,7 +483,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 					.Select(tn => tn.AghBetragMAE)
 					.FirstOrDefaultAsync();
 
-				var dialogService = GetService<IDialogService>(nameof(MaeEditDialog));
+				var dialogService = GetService<IDialogService>("MaeEditDialog");
 				var editItem = new MaeEditViewModel(vorhandeneMaeWerte ?? 0, ActAuftrag.ID);
 				var result = dialogService.ShowDialog(
 					dialogCommands: [OkDialogCommand, CancelDialogCommand],

@@ -112,7 +112,7 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
         var alleSportarten = await db.Sportarten.OrderBy(x => x.Bezeichnung).ToArrayAsync();
         AvailableSportarten = new List<Sportarten>(alleSportarten);
 
-        Mandant = new Priletra.life.Content.IxraLix.ViewModels.Items.MandantViewModel(mandant, GetDialogService(nameof(SportartEditDialog)));
+        Mandant = new Priletra.life.Content.IxraLix.ViewModels.Items.MandantViewModel(mandant, GetDialogService("SportartEditDialog"));
     }
 
     public override bool SaveDataRequested(SaveEventMessage data)

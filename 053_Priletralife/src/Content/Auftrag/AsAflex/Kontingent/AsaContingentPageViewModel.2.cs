@@ -374,7 +374,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
         var progressRecord = new ProgressRecord(nameof(AsaContingentPage))
         {
             ObjectId = ReferenceOrder.ID,
-            DisplayName = Anzeigename,
+            DisplayName = ReferenceOrder.Anzeigename,
             RelatedObject = ReferenceOrder,
             Text = "Stundenkontingente",
             IsBusy = true,
@@ -472,7 +472,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
             // Stop timer
             pprocMan.Stop();
-            System.Diagnostics.Debug.WriteLine($"{Name} - Auswertung erstellt in {pprocMan.Elapsed}");
+            System.Diagnostics.Debug.WriteLine($"{ReferenceOrder.Anzeigename} - Auswertung erstellt in {pprocMan.Elapsed}");
         });
         await ProgressService.HideProgressRecordIndicator(progressRecord);
     }

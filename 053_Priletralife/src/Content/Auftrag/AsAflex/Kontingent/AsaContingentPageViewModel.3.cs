@@ -191,7 +191,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
         /// </summary>
         private async Task CreateNewEvaluationCoreAsync(DateTime StartDate, DateTime EndDate, bool IsYearlyCompensation = false)
         {
-            var progressRecord = new ProgressRecord(nameof(AsaContingentPage)) { ObjectId = ReferenceOrder.ID, DisplayName = Anzeigename, RelatedObject = ReferenceOrder, Text = "Stundenkontingente", IsBusy = true };
+            var progressRecord = new ProgressRecord(nameof(AsaContingentPage)) { ObjectId = ReferenceOrder.ID, DisplayName = ReferenceOrder.Anzeigename, RelatedObject = ReferenceOrder, Text = "Stundenkontingente", IsBusy = true };
             await ProgressService.ShowProgressRecordIndicator(progressRecord);
             var EvaluationMonthItems = EvaluationYears.SelectMany(x => x.Months).Where(x => x.StartDate >= StartDate && x.EndDate <= EndDate).ToList();
             var Orders = Project.Orders;
