@@ -711,7 +711,7 @@ namespace Priletra.life
 					Raldero.Components.Dialogs.Msg.Show("Drucken", "Drucken nicht möglich", $"Der Druck kann nicht ausgeführt werden, da keine Konten ausgewählt wurden.<br/><br/>Wählen Sie für den Druck die entsprechenden Konten aus und wiederholen Sie den Vorgang.");
 					return;
 				}
-				Print(Raldero.Types.Enums.PrintDocument.KontenUebersicht, SelectedItems, xx, Param, Preview, Design, Fetch: false, GenerateID: false);
+				Print(Raldero.Types.Enums.PrintDocument.KontenUebersicht, SelectedItems, xx, Param, Preview, Design);
 			}
 			else
 			{
@@ -722,7 +722,7 @@ namespace Priletra.life
 					Raldero.Components.Dialogs.Msg.Show("Drucken", "Drucken nicht möglich", $"Der Druck kann nicht ausgeführt werden, da keine Kostenstellen ausgewählt wurden.<br/><br/>Wählen Sie für den Druck die entsprechenden Konten aus und wiederholen Sie den Vorgang.");
 					return;
 				}
-				Print(Raldero.Types.Enums.PrintDocument.KostenstellenUebersicht, SelectedItems, xx, Param, Preview, Design, Fetch: false, GenerateID: false);
+				Print(Raldero.Types.Enums.PrintDocument.KostenstellenUebersicht, SelectedItems, xx, Param, Preview, Design);
 			}
 		}
 

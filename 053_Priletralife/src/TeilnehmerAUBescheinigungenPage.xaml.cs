@@ -119,7 +119,7 @@ namespace Priletra.life
                 return;
             }
 
-            ÜbernahmeWindow.LoadParentsFrom(bescheinigung.AU.TeilnahmeverlaufID, bescheinigung.AU.ID);
+            ÜbernahmeWindow.LoadParentsFrom(bescheinigung.AU.TeilnahmeverlaufID, bescheinigung.AU.ID, Raldero.Enums.EntryType.Anwesenheiten);
             ÜbernahmeWindow.Show(EditDialogWindow.EditModes.Add);
         }
 

@@ -123,7 +123,7 @@ namespace Priletra.life
                             Unterrichtsdurchführung newEntryClone = CloneUnterrichtsdurchführung(entry, Tna.TvID.Value);
 
                             //find zielzuordnungen from source entry.
-                            var _parents = ParentItemModel.LoadEntryParents(entry.TeilnahmeverlaufID, entry.ID)
+                            var _parents = ParentItemModel.LoadEntryParents(entry.TeilnahmeverlaufID, entry.ID, Raldero.Enums.EntryType.Unterricht)
                                 .Where(x => x != null)
                                 .Select(x => TvZuordnungen.FirstOrDefault(z =>
                                     z != null &&
@@ -393,7 +393,7 @@ namespace Priletra.life
                             Unterrichtsvorbereitung newEntryClone = CloneUnterrichtsplanung(entry, Tna.TvID.Value);
 
                             //find zielzuordnungen from source entry.
-                            var _parents = ParentItemModel.LoadEntryParents(entry.TeilnahmeverlaufID, entry.ID)
+                            var _parents = ParentItemModel.LoadEntryParents(entry.TeilnahmeverlaufID, entry.ID, Raldero.Enums.EntryType.Geplanter_Unterricht)
                                 .Select(x => TvZuordnungen.FirstOrDefault(z =>
                                     z.EntryType == x.ParentEntryType &&
                                     (z.Bezeichnung ?? string.Empty).Trim().ToLower() == (x.Bezeichnung ?? string.Empty).Trim().ToLower() &&

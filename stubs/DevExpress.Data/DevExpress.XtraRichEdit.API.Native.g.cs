@@ -268,7 +268,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     public partial class Paragraph
     {
         public System.Drawing.Color BackColor { get; set; }
-        public object Range { get; set; }
+        public global::DevExpress.XtraRichEdit.API.Native.DocumentRange Range { get; set; }
         public global::DevExpress.XtraRichEdit.API.Native.Document Style { get; set; }
     }
     public enum ParagraphAlignment { Center, Justify, Left, Right }

@@ -104,6 +104,7 @@ namespace DevExpress.Xpf.Grid
         public void ScrollIntoView(int p0) { }
         public dynamic ShowColumnChooser() {  return default; }
         public void ShowEditor(bool p0) { }
+        public void ScrollIntoView(object p0) { }
     }
     public partial class DragDropManagerBase : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
@@ -245,7 +246,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic SaveSettings() {  return default; }
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
-        public dynamic SelectedItems { get; set; }
+        public System.Collections.IList SelectedItems { get; set; }
         public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
         public string Settings { get; set; }

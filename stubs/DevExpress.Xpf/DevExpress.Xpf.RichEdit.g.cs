@@ -65,6 +65,7 @@ namespace DevExpress.Xpf.RichEdit
         public virtual void SaveDocumentAs() { }
         public virtual bool SaveDocument(global::System.Windows.Forms.IWin32Window parent) { return default; }
         public virtual void SaveDocumentAs(global::System.Windows.Forms.IWin32Window parent) { }
+        public void LoadDocument(string p0, object p1) { }
     }
     public partial class RichEditUICommand
     {
