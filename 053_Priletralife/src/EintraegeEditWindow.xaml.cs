@@ -1,5 +1,3 @@
-using System.Linq;
-
 namespace Priletra.life
 {
 
@@ -15,25 +13,6 @@ namespace Priletra.life
 		public EintragEditWindowControl()
 		{
 			InitializeComponent();
-		}
-
-		private Controls.Zielzuordnung.ParentItemModel[] ParentsFrom = new Controls.Zielzuordnung.ParentItemModel[0];
-
-		/// <summary>
-		/// Merkt sich die Zielzuordnungen des Quelleintrags, die der neue Eintrag übernimmt.
-		/// </summary>
-		public void LoadParentsFrom(int TvID, long EntryID, Raldero.Enums.EntryType EntryType)
-		{
-			ParentsFrom = Controls.Zielzuordnung.ParentItemModel.LoadEntryParents(TvID, EntryID, EntryType).ToArray();
-		}
-
-		/// <summary>
-		/// Schreibt die gemerkten Zielzuordnungen für den gespeicherten Eintrag.
-		/// </summary>
-		public void SaveParentZiel(long EntryID)
-		{
-			foreach (var parent in ParentsFrom)
-				Controls.Zielzuordnung.EntryLinkModel.AddLink((int)Raldero.Enums.EntryType.Eintrag, EntryID, parent);
 		}
 	}
 }
