@@ -112,6 +112,7 @@ namespace DevExpress.Xpf.Grid
         public void ShowEditor(bool p0) { }
         public bool AllowDragDrop { get; set; }
         public string SearchString { get => (string)GetValue(TableView.SearchStringProperty); set => SetValue(TableView.SearchStringProperty, value); }
+        public void ScrollIntoView(object p0) { }
     }
     public partial class DragDropManagerBase : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.FrameworkElement>
     {
@@ -253,7 +254,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic SaveSettings() {  return default; }
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
-        public dynamic SelectedItems { get; set; }
+        public System.Collections.IList SelectedItems { get; set; }
         public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
         public string Settings { get; set; }
