@@ -26,7 +26,11 @@ public class TextboxWithChoosing : ContentControl
     public event SelectedValueHasChangedEventHandler? SelectedValueHasChanged;
 
     public static readonly DependencyProperty TextProperty = DependencyProperty.Register(nameof(Text), typeof(string), typeof(TextboxWithChoosing),
-        new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+            (d, e) => ((TextboxWithChoosing)d).EditValueChanged?.Invoke(d, new DevExpress.Xpf.Editors.EditValueChangedEventArgs(e.OldValue, e.NewValue))));
+
+    /// <summary>Raised when <see cref="EditValue"/> (the text) changes.</summary>
+    public event EventHandler<DevExpress.Xpf.Editors.EditValueChangedEventArgs>? EditValueChanged;
 
     public static readonly DependencyProperty SelectedValueProperty = DependencyProperty.Register(nameof(SelectedValue), typeof(object), typeof(TextboxWithChoosing),
         new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,

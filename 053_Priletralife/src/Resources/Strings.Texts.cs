@@ -5,6 +5,15 @@ namespace Priletra.life.Resources {
         public static string DeFinancesOnlineBankingPageEditCommand => "Bankzugänge bearbeiten";
         public static string DeFinancesOnlineBankingPageSepaCommand => "Zahlungsverkehr";
         public static string Close => "Schließen";
+        // RechnungBerechneteTnPage's column headers
+        public static string AuftragName => "Auftrag";
+        public static string Nachname => "Nachname";
+        public static string Vorname => "Vorname";
+        public static string Geburtsdatum => "Geburtsdatum";
+        public static string Geschlecht => "Geschlecht";
+        public static string Dauer => "Dauer";
+        public static string Kosten => "Kosten";
+        public static string Korr => "Korr.";
         // FristenPage: the action keys its view model switches on, and the menu titles.
         public static string AddNew => "AddNew";
         public static string AddCopy => "AddCopy";
