@@ -71,13 +71,13 @@ public partial class InvoiceManager
 
                 // The price is rounded first, then the result is rounded again. In net mode a
                 // price of 100.00 at rate 0.19 gives a gross of 119.00.
-                decimal posBrutto = calcMode == Kalkulationsmodi.NetoBeträge
+                decimal posBrutto = calcMode == Kalkulationsmodi.Netto
                     ? ((p.Preis ?? 0m).RoundFinancial() * (1 + (decimal)tax.Satz)).RoundFinancial()
                     : (p.Preis ?? 0m).RoundFinancial();
 
                 // In gross mode the price is the gross amount. 119.00 at rate 0.19 gives a net of
                 // 100.00. In either mode one of the two values is the rounded price itself.
-                decimal posNetto = calcMode == Kalkulationsmodi.BruttoBeträge
+                decimal posNetto = calcMode == Kalkulationsmodi.Brutto
                     ? ((p.Preis ?? 0m).RoundFinancial() / (1 + (decimal)tax.Satz)).RoundFinancial()
                     : (p.Preis ?? 0m).RoundFinancial();
 
