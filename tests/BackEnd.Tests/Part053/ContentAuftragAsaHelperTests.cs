@@ -1,0 +1,47 @@
+using Priletra.life.Content.Auftrag.Asa;
+using Priletra.life.data.ValueTypeClasses;
+using Xunit;
+
+namespace BackEnd.Tests.Part053;
+
+/// <summary>
+/// Orders, AsA flex contingents: a participant's contingent is named by its months, a carrier's
+/// monthly contingent is matched to an existing one by its case id and month, and the hours
+/// per month are spread over at most a year.
+/// </summary>
+public class ContentAuftragAsaHelperTests
+{
+    private static ZeitraumType Period(int FromMonth, int FromDay, int ToMonth, int ToDay, int ToYear = 2024) =>
+        new(new DateTime(2024, FromMonth, FromDay), new DateTime(ToYear, ToMonth, ToDay));
+
+    [Fact]
+    public void A_contingent_is_named_by_its_months_and_its_hours_spread_over_at_most_twelve_months()
+    {
+        Assert.Equal("Kontingent 3/2024", AsaHelper.GenerateTnContingentName(Period(3, 4, 3, 28)));
+        Assert.Equal("Kontingent 3/2024 bis 5/2025", AsaHelper.GenerateTnContingentName(Period(3, 4, 5, 2, 2025)));
+        Assert.Equal(12, AsaHelper.GetMonths(Period(3, 4, 5, 2, 2025)));
+        Assert.Equal("3", AsaHelper.GetStundenzahlMonat(25, AsaHelper.GetMonths(Period(1, 1, 12, 31))));
+    }
+
+    private static readonly Guid Fall = Guid.Parse("6f1c1b8e-2d7a-4a43-9d55-0c6f8e1a2b3c");
+
+    [Theory]
+    [InlineData(1, 31, true, true)]     // same case, same month, overlapping
+    [InlineData(10, 20, true, true)]
+    [InlineData(1, 31, false, false)]   // another case
+    [InlineData(1, 2, true, false)]     // not overlapping the existing days 5-15
+    public void A_monthly_contingent_matches_only_within_the_same_case_and_month(int FromDay, int ToDay, bool SameCase, bool Matches)
+    {
+        var existing = Period(3, 5, 3, 15);
+
+        Assert.Equal(Matches, AsaHelper.MatchesMonthlyContingent(existing, Fall, Period(3, FromDay, 3, ToDay), SameCase ? Fall : Guid.NewGuid()));
+    }
+
+    [Fact]
+    public void Equal_periods_match_even_without_a_case_and_different_months_never()
+    {
+        Assert.True(AsaHelper.MatchesMonthlyContingent(Period(3, 5, 3, 15), null, Period(3, 5, 3, 15), null));
+        Assert.False(AsaHelper.MatchesMonthlyContingent(Period(3, 5, 4, 15), Fall, Period(3, 1, 4, 30), Fall));
+        Assert.False(AsaHelper.MatchesMonthlyContingent(Period(3, 5, 3, 15), Guid.Empty, Period(3, 1, 3, 30), Guid.Empty));
+    }
+}
