@@ -44,4 +44,23 @@ public class ContentAuftragAsaHelperTests
         Assert.False(AsaHelper.MatchesMonthlyContingent(Period(3, 5, 4, 15), Fall, Period(3, 1, 4, 30), Fall));
         Assert.False(AsaHelper.MatchesMonthlyContingent(Period(3, 5, 3, 15), Guid.Empty, Period(3, 1, 3, 30), Guid.Empty));
     }
+
+    [Theory]
+    [InlineData("Begleitung: Teilnehmer 1,5 Stunden", 1.5)]
+    [InlineData("Begleitung: Teilnehmer 2,8056 * 30 Minuten", 1.4028)]
+    [InlineData("Begleitung: Teilnehmer 0,0008 * 1500 Stunden", 0.02)]
+    public void The_support_hours_of_an_emaw_remark_are_read_with_or_without_factor(string Bemerkung, double Stunden)
+    {
+        Assert.Equal(Stunden, AsaHelper.GetDauerBegleitungsstunden(Bemerkung), 6);
+    }
+
+    [Fact]
+    public void A_measure_year_is_read_from_its_emaw_text_and_a_malformed_text_is_refused()
+    {
+        var jahr = AsaHelper.GetMnJahr("2: 15.08.2023 - 14.08.2024 (Maßnahmejahr)");
+
+        Assert.Equal((2, new DateTime(2023, 8, 15), new DateTime(2024, 8, 14)), (jahr.No, jahr.Begin, jahr.End));
+        Assert.Throws<ArgumentException>(() => AsaHelper.GetMnJahr("2: 1.8.2023 - 14.08.2024"));
+        Assert.Throws<ArgumentException>(() => AsaHelper.GetDauerBegleitungsstunden("Begleitung: 3 Stunden"));
+    }
 }

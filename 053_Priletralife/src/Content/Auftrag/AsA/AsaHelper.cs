@@ -55,7 +55,7 @@ namespace Priletra.life.Content.Auftrag.Asa
         private static string ValLöschMitteilungPattern = @"^(?<MnJahr>\d*):\s(?<VonMonat>\d{2})\.(?<VonJahr>\d{4})\s-\s(?<BisMonat>\d{2})\.(?<BisJahr>\d{4}).*(?:" +
                                                    @"£(?<BeglStdProMonat>[\d.,]*)\s\/\sMonat\sfür\s" + AsaHelper.ValBeglElementPattern + @".*\s\/|" +
                                                    @"pauschal\s(?<BeglElement>" + AsaHelper.ValBeglElementPattern + @").*\s(?=(?:Begleitung\sgesamt|Begrenzung)?)|" +
-                                                   @"Begleitung\sgesamt:?\s(?<StdGesamt>[\d.,]*)\sStunden.*" +
+                                                   @"Begleitung\sgesamt:?\s(?<StdGesamt>[\d.,]*)\sStunden.*)" +
                                                    @"(?:Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Priletra.life.Content.Auftrag.Asa
         /// before the total.
         /// </summary>
         private static string ValLöschMitteilungPattern_2024_08 = @"^(?<MnJahr>\d*):\s(?<VonMonat>\d{2})\.(?<VonJahr>\d{4})\s-\s(?<BisMonat>\d{2})\.(?<BisJahr>\d{4}).*" +
-                                                                  @"(?:£45\s\/\s((?:(?<BeglElement>" + AsaHelper.ValBeglElementPattern + @")|(?:Betrieb))\s\/\sMonat\s)" +
+                                                                  @"(?:£45\s\/\s((?:(?<BeglElement>" + AsaHelper.ValBeglElementPattern + @")|(?:Betrieb))\s\/\sMonat\s))" +
                                                                   @"Begleitung\sgesamt:\s(?<StdGesamt>[\d.,]*)\sStunden.*" +
                                                                   @"(?:Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
 
