@@ -63,4 +63,15 @@ public class ContentAuftragAsaHelperTests
         Assert.Throws<ArgumentException>(() => AsaHelper.GetMnJahr("2: 1.8.2023 - 14.08.2024"));
         Assert.Throws<ArgumentException>(() => AsaHelper.GetDauerBegleitungsstunden("Begleitung: 3 Stunden"));
     }
+
+    [Fact]
+    public void A_deletion_notice_gives_the_period_support_element_and_total_hours()
+    {
+        var result = AsaHelper.GetKontingentLöschMitteilungData(true, "1: 08.2024 - 07.2025 Abmeldung £45 / Stabilisierung Berufsausbildung / Monat Begleitung gesamt: 120,5 Stunden");
+
+        Assert.True(result.IsValid);
+        Assert.Equal(("1", new DateTime(2024, 8, 1), new DateTime(2025, 7, 31), 120.5m), (result.Data.MnJahr, result.Data.Zeitraum.Von, result.Data.Zeitraum.Bis?.Date, result.Data.StdGesamt));
+        Assert.Equal(LöschMitteilungData.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung, result.Data.BeglElement);
+        Assert.False(AsaHelper.GetKontingentLöschMitteilungData(true, "1: 08.2024 - 07.2025 Abmeldung").IsValid);
+    }
 }
