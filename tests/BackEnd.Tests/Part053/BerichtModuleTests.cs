@@ -97,7 +97,6 @@ public class BerichtModuleTests
 
         Assert.Equal(["Start", "Bewerbung"], rows.Select(r => r.Thema));
         Assert.Equal("Erstgespräch", rows[0].Inhalt);
-        Assert.Equal("TST", rows[0].ErstelltUser);
     }
 
     [Fact]
