@@ -86,6 +86,9 @@ namespace Priletra.life
             return NewDataContext(ContainerName: ContainerName, ConnectionString: ConnectionString != null ? ConnectionString.ToSecure() : null);
         }
 
+        /// <summary>Options of a context on another provider (tests hand in SQLite); the program leaves it null.</summary>
+        internal static Func<DbContextOptions<QlDataContext>> DataContextOptions;
+
         [DebuggerStepThrough, OverloadResolutionPriority(1)]
         public static QlDataContext NewDataContext([CallerMemberName] string ContainerName = "", SecureString ConnectionString = null)
         {
@@ -95,10 +98,8 @@ namespace Priletra.life
                 // A connection string beginning with "metadata" is passed through unchanged; any
                 // other non-null string is rebuilt by GetConnectionString, and null is handed to
                 // QlDataContext as null.
-                QlDataContext context = new QlDataContext(sConStr != null ? sConStr.StartsWith("metadata") ? ConnectionString : GetConnectionString(ConnectionString) : null)
-                {
-                    ContextName = ContainerName
-                };
+                QlDataContext context = DataContextOptions != null ? new QlDataContext(DataContextOptions()) : new QlDataContext(sConStr != null ? sConStr.StartsWith("metadata") ? ConnectionString : GetConnectionString(ConnectionString) : null);
+                context.ContextName = ContainerName;
                 // Raised for every new context so listeners see which caller created which
                 // connection; the EntityConnection setter raises the same event with the name
                 // "UNKNOWN".
