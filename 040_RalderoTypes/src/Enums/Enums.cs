@@ -1131,12 +1131,13 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2("Kontakt", ShortName = "Kr")]
         Kontakt = 5,
-        Client = 6,
-        Kt = 7,
-        Mg = 8,
-        Project = 9,
-        Pt = 10,
-        Tn = 11
+        // the short names the deadline page uses for the same entities
+        Client = Mandant,
+        Kt = Kontakt,
+        Mg = Mitgliedschaft,
+        Project = Projekt,
+        Pt = Person,
+        Tn = Teilnahme
     }
 
     /// <summary>
