@@ -52,10 +52,13 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display2("Unterrichtseinheiten", ShortName = "UE")]
         UE = 8,
-        Jahr = 9,
-        Monat = 10,
+        [Display2("Jahre", ShortName = "Jahre")]
+        Jahr = Jahre,
+        [Display2("Monate", ShortName = "Monate")]
+        Monat = Monate,
         Sitzungstage = 11,
-        Tag = 12,
+        [Display2("Tage", ShortName = "Tage")]
+        Tag = Tage,
         UE45 = 13,
         unknown = 14
     }
