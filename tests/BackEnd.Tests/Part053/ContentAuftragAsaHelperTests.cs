@@ -74,4 +74,21 @@ public class ContentAuftragAsaHelperTests
         Assert.Equal(LöschMitteilungData.UnterstuetzungsElementTyp.StabilisierungbetrieblicherBerufsausbildung, result.Data.BeglElement);
         Assert.False(AsaHelper.GetKontingentLöschMitteilungData(true, "1: 08.2024 - 07.2025 Abmeldung").IsValid);
     }
+
+    [Theory]
+    [InlineData("Begleitung: Teilnehmer 1.5 Stunden", 1.5)]
+    [InlineData("Begleitung: Teilnehmer 2.8056 * 30 Minuten", 1.4028)]
+    public void The_support_hours_are_read_with_a_decimal_point_too(string Bemerkung, double Stunden)
+    {
+        Assert.Equal(Stunden, AsaHelper.GetDauerBegleitungsstunden(Bemerkung), 6);
+    }
+
+    [Theory]
+    [InlineData(true, "1: 08.2024 - 07.2025 Abmeldung £45 / Betrieb / Monat Begleitung gesamt: 80 Stunden Begrenzung auf 45 Minuten ProStunde", 45)]
+    [InlineData(false, "1: 08.2023 - 07.2024 Begleitung gesamt: 80 Stunden Begrenzung auf 30 Minuten ProStunde", 30)]
+    [InlineData(true, "1: 08.2024 - 07.2025 Abmeldung £45 / Betrieb / Monat Begleitung gesamt: 80 Stunden", 60)]
+    public void A_deletion_notice_gives_its_minute_limit_per_hour_or_sixty(bool From2024_08, string Text, int Minuten)
+    {
+        Assert.Equal(Minuten, AsaHelper.GetKontingentLöschMitteilungData(From2024_08, Text).Data.MinProStunde);
+    }
 }

@@ -55,8 +55,8 @@ namespace Priletra.life.Content.Auftrag.Asa
         private static string ValLöschMitteilungPattern = @"^(?<MnJahr>\d*):\s(?<VonMonat>\d{2})\.(?<VonJahr>\d{4})\s-\s(?<BisMonat>\d{2})\.(?<BisJahr>\d{4}).*(?:" +
                                                    @"£(?<BeglStdProMonat>[\d.,]*)\s\/\sMonat\sfür\s" + AsaHelper.ValBeglElementPattern + @".*\s\/|" +
                                                    @"pauschal\s(?<BeglElement>" + AsaHelper.ValBeglElementPattern + @").*\s(?=(?:Begleitung\sgesamt|Begrenzung)?)|" +
-                                                   @"Begleitung\sgesamt:?\s(?<StdGesamt>[\d.,]*)\sStunden.*)" +
-                                                   @"(?:Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
+                                                   @"Begleitung\sgesamt:?\s(?<StdGesamt>[\d.,]*)\sStunden.*?)" +
+                                                   @"(?:.*?Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
 
         /// <summary>
         /// Layout from 2024-08 on: a fixed "£45 / element or Betrieb / Monat" segment must come
@@ -64,8 +64,8 @@ namespace Priletra.life.Content.Auftrag.Asa
         /// </summary>
         private static string ValLöschMitteilungPattern_2024_08 = @"^(?<MnJahr>\d*):\s(?<VonMonat>\d{2})\.(?<VonJahr>\d{4})\s-\s(?<BisMonat>\d{2})\.(?<BisJahr>\d{4}).*" +
                                                                   @"(?:£45\s\/\s((?:(?<BeglElement>" + AsaHelper.ValBeglElementPattern + @")|(?:Betrieb))\s\/\sMonat\s))" +
-                                                                  @"Begleitung\sgesamt:\s(?<StdGesamt>[\d.,]*)\sStunden.*" +
-                                                                  @"(?:Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
+                                                                  @"Begleitung\sgesamt:\s(?<StdGesamt>[\d.,]*)\sStunden.*?" +
+                                                                  @"(?:.*?Begrenzung\sauf\s(?<MinProStunde>[\d]*)\sMinuten\sProStunde)?";
 
         private static Regex ValLöschMitteilungRegex = new Regex(ValLöschMitteilungPattern);
 
@@ -110,7 +110,7 @@ namespace Priletra.life.Content.Auftrag.Asa
             var culture = CultureInfo.GetCultureInfo("de");
 
             var faktorGroup = match.Groups["Faktor"];
-            var dauer = double.Parse(match.Groups["Dauer"].Value, culture);
+            var dauer = double.Parse(match.Groups["Dauer"].Value.Replace('.', ','), culture);
 
             // Without a factor the duration is returned as written, whatever unit the text named.
             if (!faktorGroup.Success)
@@ -118,7 +118,7 @@ namespace Priletra.life.Content.Auftrag.Asa
                 return dauer;
             }
 
-            var faktor = double.Parse(faktorGroup.Value, culture);
+            var faktor = double.Parse(faktorGroup.Value.Replace('.', ','), culture);
 
             return (dauer * faktor) / 60;
         }
