@@ -834,7 +834,7 @@ namespace Raldero.Tokens.TokenModel
 
                 // The group names come from the tokenizer under the key "Tn.Gruppen", not from the
                 // participation record. A missing person returns null before the request is made.
-                List<string> gruppen = Tokenizer!.RequestExternTokenData("Tn.Gruppen") as List<string>;
+                IEnumerable<string> gruppen = Tokenizer!.RequestExternTokenData("Tn.Gruppen") as IEnumerable<string>;
 
                 return new ListToken<TextToken>(Tokenizer!, [.. gruppen.Select(x => new TextToken(x))]);
                 }
