@@ -49,4 +49,26 @@ public class ContentAblaufplanAuftragTests
         Assert.Equal(["Wareneingang"], (await AufträgeManager.GetUnterrichteInhalteAsync(Auftrag)).Select(x => x.Thema));
         Assert.Null(await AufträgeManager.GetLehrplanAsync(Auftrag + 1));
     }
+
+    [Theory]
+    [InlineData("2026-03-15", new[] { 1, 2 })]
+    [InlineData("2026-05-01", new[] { 2 })]    // after the first participation ended
+    [InlineData("2025-12-31", new int[0])]     // before any participation began
+    public async Task An_orders_participants_on_a_day_are_those_whose_period_holds_it(string Day, int[] Expected)
+    {
+        using var database = new ConnectionManagerSqlite();
+        Teilnahmeverlauf Teilnahme(int Id, DateTime? Bis, bool Deleted = false, int Auftrag = 4711) => new()
+        {
+            ID = Id, AuftragID = Auftrag, Eigenschaften = "", Bemerkungen = "", FoerderZeitraum = new(null, null),
+            Zeitraum = new(new DateTime(2026, 1, 1), Bis), TechDaten = Tech(Deleted)
+        };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.AddRange(Teilnahme(1, new DateTime(2026, 4, 30)), Teilnahme(2, null), Teilnahme(3, null, Deleted: true), Teilnahme(4, null, Auftrag: 4712));
+            db.SaveChanges();
+        }
+
+        Assert.Equal(Expected, (await AufträgeManager.GetTnIds(4711, DateTime.Parse(Day))).Order());
+    }
 }

@@ -1,4 +1,6 @@
 using Priletra.life.Content.Auftrag.AsAflex.Kontingent;
+using Priletra.life.data.ValueTypeClasses;
+using Priletra.life.Managers;
 using Xunit;
 
 namespace BackEnd.Tests.Part053;
@@ -31,5 +33,17 @@ public class ContentAsaFlexTests
         Assert.Equal(Count, year.Months.Count);
         Assert.Equal(Display, year.DisplayYear);
         Assert.Equal(year.EndDate, year.GetPeriod().Bis);
+    }
+
+    [Theory]
+    [InlineData("2026-01-15", 2, "2026-01-15 23:59:59")]   // the last year is cut at the order's end
+    [InlineData("2025-02-28", 1, "2025-02-28 23:59:59")]
+    public void An_orders_period_is_split_into_measure_years_from_its_start(string Bis, int Count, string LastEnd)
+    {
+        var years = AufträgeManager.GetMaßnahmejahre(new ZeitraumType(new DateTime(2024, 3, 1), DateTime.Parse(Bis)));
+
+        Assert.Equal(Enumerable.Range(1, Count), years.Select(x => x.Number));
+        Assert.Equal(new DateTime(2024, 3, 1).AddYears(Count - 1), years[^1].StartDate);
+        Assert.Equal(DateTime.Parse(LastEnd), years[^1].EndDate);
     }
 }
