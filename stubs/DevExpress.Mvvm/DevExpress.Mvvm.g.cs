@@ -31,7 +31,7 @@ namespace DevExpress.Mvvm
     public partial class DateTimeRange
     {
         public DateTimeRange(object p0, object p1) { }
-        public DateTimeRange(global::System.DateTime p0, global::System.DateTime p1) { }
+        public DateTimeRange(global::System.DateTime p0, global::System.DateTime p1) { Start = p0; End = p1; }
         public DateTimeRange() { }
         public static global::DevExpress.Mvvm.DateTimeRange Empty { get; set; }
     }
