@@ -80,9 +80,8 @@ namespace Priletra.life.Import.Csv
             // Position is reset on the base stream, and the reader is used again after the reset.
             Stream.BaseStream.Position = 0;
 
-            // With exactly one line after the header, separator detection and column setup are
-            // skipped, so ColumnSep is not set here.
-            if (Counter != 1)
+            // Detection and column setup run for any number of lines after the header, a single
+            // data line included.
             {
                 var SepRegex = Seps.Select(c => new Triple<char, string, int>()
                 {
