@@ -405,10 +405,11 @@ namespace evrilix.Reporting.DesignerExtensions
         public int MinimalParameters { get; set; }
         public int MaximumParameters { get; set; }
         public LlParamType ResultType { get; set; }
-        public DesignerFunctionParameter Parameter1 { get; set; }
-        public DesignerFunctionParameter Parameter2 { get; set; }
-        public DesignerFunctionParameter Parameter3 { get; set; }
-        public DesignerFunctionParameter Parameter4 { get; set; }
+        // the parameters exist from the start, as the engine's do: the program fills them with nested initializers
+        public DesignerFunctionParameter Parameter1 { get; set; } = new(null);
+        public DesignerFunctionParameter Parameter2 { get; set; } = new(null);
+        public DesignerFunctionParameter Parameter3 { get; set; } = new(null);
+        public DesignerFunctionParameter Parameter4 { get; set; } = new(null);
         public bool IsConstantForConstantData { get; set; }
 
         public event EvaluateFunctionHandler EvaluateFunction;
