@@ -485,16 +485,16 @@ public partial class InvoiceManager
         {
             // Numbering is per invoice type and counts only undeleted invoices with a number.
             // MaxAsync throws on an empty set, so the catch covers the case where no numbered
-            // invoice of this type exists.
+            // invoice of this type exists: the first invoice gets the start itself.
             MaxNoOfReceipt = await db.Rechnungen.AsNoTracking().Where(x => x.ReNr.HasValue && x.TechDaten.Geloescht == false && x.Art == (int)Type).MaxAsync(x => x.ReNr.Value) + 1;
         }
         catch (global::System.Exception)
         {
-            MaxNoOfReceipt = StartNo + 1;
+            MaxNoOfReceipt = StartNo;
         }
 
         // A configured start above the current highest number moves the sequence up. A start of
-        // 1000 with a highest number of 41 gives 1000.
+        // 1000 gives 1000 both with a highest number of 41 and with no numbered invoice.
         return Math.Max(StartNo, MaxNoOfReceipt);
     }
     #endregion
