@@ -67,4 +67,18 @@ public class InvoiceEInvoiceFileTests
             File.Delete(file);
         }
     }
+
+    // A line name longer than a position's 200 characters is cut with an ellipsis and goes on in
+    // the position text, before the line's description.
+    [Fact]
+    public void A_long_line_name_goes_on_in_the_position_text()
+    {
+        var name = new string('A', 150) + new string('B', 100);
+        var line = new TradeLineItem { Name = name, Description = "Details", BilledQuantity = 1m, TaxPercent = 19m };
+
+        var position = Assert.Single(Call<List<Rechnungspositionen>>(Import, "CreatePositionList", new List<TradeLineItem> { line }));
+
+        Assert.Equal(name[..199] + "…", position.Bezeichnung);
+        Assert.Equal("…" + name[199..] + "\nDetails", position.Positionstext);
+    }
 }
