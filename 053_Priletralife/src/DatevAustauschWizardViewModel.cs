@@ -289,7 +289,7 @@ namespace Priletra.life
 						bool Haben = Re.Art is (int)RechnungArten.Rechnungseingang or (int)RechnungArten.Eingangsrechnung or (int)RechnungArten.Gutschrift or (int)RechnungArten.Storno or (int)RechnungArten.Stornorechnung;
 						foreach (var G in Re.Positionen.Where(y => !y.TechDaten.Geloescht).GroupBy(y => new { y.Konto, y.Kostenstelle, y.Buchungsschlüssel }))
 						{
-							var Umsatz = G.Sum(y => (y.Preis ?? 0) * (1 + (decimal)(y.MwSt ?? 0) / 100));
+							var Umsatz = G.Sum(y => (y.Preis ?? 0) * (1 + (decimal)(y.MwSt ?? 0)));
 							Sn.Daten.Add(new SchnittstellenBuchungsdaten
 							{
 								Umsatz = Math.Abs(Umsatz),

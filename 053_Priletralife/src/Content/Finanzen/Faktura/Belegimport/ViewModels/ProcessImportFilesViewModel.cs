@@ -257,9 +257,6 @@ public partial class ProcessImportFilesViewModel : WizardPageViewModelBase<Beleg
                 ZahlungsbedingungID = GetZahlungsbedingung(inv.PaymentMeans.TypeCode) ?? throw new Exception($"Die Zahlungsbedingung für der Payment Type Code '{inv.PaymentMeans.TypeCode}' wurde nicht gefunden."),
                 Fußtext = System.Text.Encoding.UTF8.GetString(importFile.Source.SourceXml.ToArray()),
             };
-            // Positionen already holds one list from the initializer. This adds a second, freshly
-            // built copy of the same line items, so every item ends up in the collection twice.
-            CreatePositionList(inv.TradeLineItems).ForEach(x => newRe.Positionen.Add(x));
             dc.Rechnungen.Add(newRe);
 
             // Save loop driven by the user's answer. Retry repeats SaveChanges and the document
