@@ -55,14 +55,15 @@ public class ContentSeltaniaVorgangTests
         Assert.Equal(3, print.Wechselgründe.Count);
     }
 
+    private static PriletraVerträgeDatenbanken Datenbank(string Name) => new() { Bezeichnung = Name, DbName = Name, Server = "", ConnectionString = "", Benutzername = "",
+        Passwort = "", AdminBenutzername = "", AdminPasswort = "", SupportBenutzername = "", SupportPasswort = "", Bemerkungen = "", Eigenschaften = "" };
+
     [Fact]
     public void A_cached_database_name_is_served_from_the_cache_and_missing_ones_are_loaded()
     {
         using var database = new ConnectionManagerSqlite();
         var cache = VorgangsCache.GetInstance();
         cache.Invalidate(VorgangsCacheType.DatabaseNames);
-        PriletraVerträgeDatenbanken Datenbank(string Name) => new() { Bezeichnung = Name, DbName = Name, Server = "", ConnectionString = "", Benutzername = "", Passwort = "",
-            AdminBenutzername = "", AdminPasswort = "", SupportBenutzername = "", SupportPasswort = "", Bemerkungen = "", Eigenschaften = "" };
         var (holm, lind) = (Datenbank("Holm"), Datenbank("Lind"));
         using (var db = ConnectionManager.NewDataContext())
         {
