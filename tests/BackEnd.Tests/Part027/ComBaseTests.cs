@@ -73,7 +73,7 @@ public class ComBaseTests
         Server.AddRequestHandler<CalendarDataRequest, CalendarData[]>((_, _) => [new CalendarData("E1", "\\\\Postfach\\Kalender", "Kalender")]);
         SyncSettings? Erhalten = null;
         Server.AddRequestHandler<SyncSettings, bool>((s, _) => { Erhalten = s; return true; });
-        var Sync = new TaskCompletionSource<SyncData>();
+        var Sync = new TaskCompletionSource<SyncData>(TaskCreationOptions.RunContinuationsAsynchronously);
         Kunde.RecievedSync += d => Sync.TrySetResult(d);
         Kunde.TokenRequested += r => Task.FromResult<string?>("Token-" + r.SessionID);
 
@@ -82,7 +82,6 @@ public class ComBaseTests
         Assert.True(await Kunde.SendRequest<SyncSettings, bool>(new SyncSettings { SyncID = 4, CalendarID = Kalender.CalendarID, AccessToken = "a", ResourceID = 9 }, true));
         Assert.Equal((4, "E1\\\\Postfach\\Kalender", true), (Erhalten!.SyncID, Erhalten.CalendarID, Erhalten.OneTime));
         Assert.Equal("Token-5", await Server.SendRequest<RequestToken, string>(new RequestToken(5), true));
-        Assert.True(await Server.SendRequest<bool, bool>(true, true));
 
         Exception Ausnahme;
         try { throw new InvalidOperationException("Outlook antwortet nicht", new IOException("Pipe")); }
@@ -92,6 +91,8 @@ public class ComBaseTests
         Assert.Equal((4, 3), (Daten.SyncID, Daten.SyncedEntryCount));
         var Fehlerbild = Assert.IsType<ComBase.ExceptionConverter.DeserializedException>(Daten.Exception);
         Assert.Equal((typeof(InvalidOperationException), "Outlook antwortet nicht", "Pipe"), (Fehlerbild.ExceptionType, Fehlerbild.Message, Fehlerbild.InnerException!.Message));
+        // a round trip after the message, so the client's answer to it is written before the pipes close
+        Assert.True(await Server.SendRequest<bool, bool>(true, true));
 
         Server.CancelListening();
         await Kunde.RunTask.WaitAsync(Frist);
