@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Data (DevExpress.Spreadsheet), not served here. Plain and compile-only: the types and members
-// that the parts use; properties keep the value set and read it back, methods do nothing.
+// that the parts use; properties keep the value set and read it back, methods do nothing; the workbook reading of the table import is in Part053SpreadsheetImport.cs.
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Spreadsheet
 {
@@ -35,7 +35,7 @@ namespace DevExpress.Spreadsheet
         public dynamic DisplayText { get; set; }
         public void EndUpdateFormatting(object p0) { }
         public void SetValueFromText(string p0) { }
-        public string Value { get; set; }
+        public CellValue Value { get; set; }
     }
     public partial class CellRange : Formatting
     {
@@ -43,8 +43,8 @@ namespace DevExpress.Spreadsheet
         public int ColumnCount { get; set; }
         public string Formula { get; set; }
         public dynamic GetMergedRanges() {  return default; }
-        public dynamic GetReferenceA1() {  return default; }
-        public dynamic GetReferenceA1(object p0) {  return default; }
+        public dynamic GetReferenceA1() => ReferenceA1(ReferenceElement.None);
+        public dynamic GetReferenceA1(object p0) => ReferenceA1(p0 is ReferenceElement options ? options : ReferenceElement.None);
         public bool IsIntersecting(global::DevExpress.Spreadsheet.CellRange p0) {  return default; }
         public bool Contains(global::DevExpress.Spreadsheet.CellRange range) {  return default; }
         public bool IsMerged { get; set; }
@@ -218,10 +218,10 @@ namespace DevExpress.Spreadsheet
         public Workbook() { }
         public Workbook(global::System.IO.Stream p0, object p1) { }
         public dynamic FormulaEngine { get; set; }
-        public void LoadDocument(global::System.IO.MemoryStream p0, object p1) { }
-        public void LoadDocument(global::System.IO.FileStream p0, object p1) { }
+        public void LoadDocument(global::System.IO.MemoryStream p0, object p1) => Load(p0);
+        public void LoadDocument(global::System.IO.FileStream p0, object p1) => Load(p0);
         public void LoadDocument(object p0) { }
-        public void LoadDocument(global::System.IO.Stream p0, object p1) { }
+        public void LoadDocument(global::System.IO.Stream p0, object p1) => Load(p0);
         public global::DevExpress.Spreadsheet.WorksheetCollection Worksheets { get; set; } = new global::DevExpress.Spreadsheet.WorksheetCollection();
     }
     public partial class WorkbookTheme
@@ -238,7 +238,6 @@ namespace DevExpress.Spreadsheet
         public global::DevExpress.Spreadsheet.IWorkbook GetDataRange() {  return default; }
         public dynamic GetExistingCells() {  return default; }
         public global::DevExpress.Spreadsheet.IWorkbook GetPrintableRange() {  return default; }
-        public global::DevExpress.Spreadsheet.IWorkbook GetUsedRange() {  return default; }
         public int Index { get; set; }
         public string Name { get; set; }
         public dynamic Pictures { get; set; }

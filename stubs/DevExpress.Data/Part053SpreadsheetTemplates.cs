@@ -24,7 +24,13 @@ namespace DevExpress.Spreadsheet
 
         public static CellRange ParseReference(string reference, Worksheet sheet)
         {
-            var m = Regex.Match(reference.Replace("$", ""), @"^([A-Z]+)(\d+)(?::([A-Z]+)(\d+))?$", RegexOptions.IgnoreCase);
+            reference = reference.Replace("$", "");
+            // Whole rows ("1:2") and whole columns ("A:C") span the sheet's 16384 columns or 1048576 rows.
+            var whole = Regex.Match(reference, @"^(?:(\d+):(\d+)|([A-Z]+):([A-Z]+))$", RegexOptions.IgnoreCase);
+            if (whole.Success)
+                reference = whole.Groups[1].Success ? "A" + whole.Groups[1].Value + ":XFD" + whole.Groups[2].Value
+                    : whole.Groups[3].Value + "1:" + whole.Groups[4].Value + "1048576";
+            var m = Regex.Match(reference, @"^([A-Z]+)(\d+)(?::([A-Z]+)(\d+))?$", RegexOptions.IgnoreCase);
             if (!m.Success)
                 throw new System.ArgumentException("No cell or cell range: " + reference);
             int left = Column(m.Groups[1].Value), top = int.Parse(m.Groups[2].Value) - 1;
