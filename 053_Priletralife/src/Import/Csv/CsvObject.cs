@@ -66,11 +66,8 @@ namespace Priletra.life.Import.Csv
             // missing from any later non-blank line are dropped.
             IEnumerable<char> Seps = Stream.ReadLine().ToList().Distinct();
 
-            int Counter = 0;
-            // Counter counts the lines after the first, blank ones included.
             while (!Stream.EndOfStream)
             {
-                Counter++;
                 string Zeile = Stream.ReadLine();
                 if (!string.IsNullOrWhiteSpace(Zeile))
                 {
