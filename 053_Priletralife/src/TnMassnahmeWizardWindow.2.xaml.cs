@@ -944,6 +944,12 @@ public partial class TnMassnahmeWizardWindow
 					// model before validation.
 					MErgebnis.WriteCurrentErgebnisValues();
 				}
+				else if (MErgebnis.ErgebnisViewModel != null)
+				{
+					// The batch keeps the result page's changes; each registration takes them
+					// into its own result when the wizard has finished.
+					multiEditObject.ErgebnisChanges = MErgebnis;
+				}
 
 				if (editObject.HasAghAbrechnung)
 				{

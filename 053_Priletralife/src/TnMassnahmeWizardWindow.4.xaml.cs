@@ -432,6 +432,12 @@ namespace Priletra.life;
             if(IsMultiTnWizardEditObject(e.NewValue))
             {
                 wizard.NavigationController.GoToPage(MultiStartPage, WizardPageSelectionFlags.FromCancel);
+                // The result page edits the exit values for the whole batch: only the fields ticked
+                // there are taken over (ErgebnisChanges), in the form of the batch's order.
+                var multi = (MultiTnEditModel)e.NewValue;
+                MErgebnis.IsInMultiMode = true;
+                MErgebnis.NeedsReason = multi.NeedsReasonToExit;
+                MErgebnis.AuftragID = multi.PseudoMultiTNV.AuftragID ?? 0;
             }
             if (e.NewValue != null)
             {

@@ -11,6 +11,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
 using GeschlTyp = Priletra.emaw.Core.emaw218.GeschlTyp;
+using EreignisWert = Priletra.life.data.ValueTypeClasses.Ereignis;
 
 namespace Priletra.life.emawUi
 {
@@ -137,22 +138,107 @@ namespace Priletra.life.emawUi
 
         /// <summary>
         /// The steps of this message: the customer data it carries replace those stored for the
-        /// participant where they differ (a step whose values are equal does nothing). The caller
-        /// adds the status step.
+        /// participant where they differ (a step whose values are equal does nothing); the message
+        /// dialog's choices save its text as an entry of each chosen kind for the participation;
+        /// and the participation takes over the status, dates and events the message carries
+        /// (Teilnahmedaten). Without the participation these need, nothing runs. The caller adds
+        /// the status step.
         /// </summary>
         public EmawProcess Process(QlDataContext db, EmawMessagePage.DataClass Settings = null)
         {
             var root = new EmawProcess(Settings) { Beschreibung = $"{EmawData.ArtToText(Ereignisart)} vom {EreignisDatum:d}" };
             var kunde = Kunde;
             var daten = kunde == null ? null : GetTnEmawDaten(db);
-            if (daten?.Kundendaten == null)
+            if (daten?.Kundendaten != null)
+                foreach (var (name, neu) in new (string, object)[] { (nameof(KundeTyp.Kundennummer), kunde.Kundennummer), (nameof(KundeTyp.Name), kunde.Name), (nameof(KundeTyp.Vorname), kunde.Vorname), (nameof(KundeTyp.Geschlecht), kunde.Geschlecht) }.Where(x => x.Item2 != null))
+                {
+                    var property = typeof(KundeTyp).GetProperty(name);
+                    root.AddEntity(new EmawProcessEntity<KundeTyp>(daten.Kundendaten) { Property = property, OldValue = property.GetValue(daten.Kundendaten), NewValue = neu, Beschreibung = $"Kundendaten: {name}" });
+                }
+            var (verlaufErfolg, sozpädBet, notizen) = (Settings?.SaveVerlaufErfolg == true, Settings?.SaveSozpädBet == true, Settings?.SaveNotizen == true);
+            if (!(verlaufErfolg || sozpädBet || notizen || TeilnahmedatenArten.Contains(Ereignisart)))
                 return root;
-            foreach (var (name, neu) in new (string, object)[] { (nameof(KundeTyp.Kundennummer), kunde.Kundennummer), (nameof(KundeTyp.Name), kunde.Name), (nameof(KundeTyp.Vorname), kunde.Vorname), (nameof(KundeTyp.Geschlecht), kunde.Geschlecht) }.Where(x => x.Item2 != null))
-            {
-                var property = typeof(KundeTyp).GetProperty(name);
-                root.AddEntity(new EmawProcessEntity<KundeTyp>(daten.Kundendaten) { Property = property, OldValue = property.GetValue(daten.Kundendaten), NewValue = neu, Beschreibung = $"Kundendaten: {name}" });
-            }
+            var tn = GetTn(db, root);
+            if (tn == null)
+                return root;
+            foreach (var eintrag in Einträge(tn, verlaufErfolg, sozpädBet, notizen))
+                root.AddEntities(new EmawProcessEntities<EintraegeBase> { DataObjects = db.EintraegeBase, NewValue = eintrag, NewValueDesc = eintrag.Eintrag, Beschreibung = $"Eintrag speichern ({eintrag.GetType().Name})" });
+            // The wizard that the dialog starts for a confirmed exit sets the status itself.
+            var änderungen = Teilnahmedaten(db, tn, !(Settings?.IsChangingStatus == true && Settings.MaßnahmeAssistent)).ToArray();
+            foreach (var (beschreibung, objekt, property, neu) in änderungen)
+                root.AddEntity(new EmawProcessEntity<object>(objekt) { Property = property, OldValue = property.GetValue(objekt), NewValue = neu, Beschreibung = beschreibung });
+            if (änderungen.Any(x => x.DataObject is ZeitraumType))
+                root.AddAction(new EmawProcessFunc<(Teilnahmeverlauf, QlDataContext)>((tn, db))
+                {
+                    Beschreibung = "Teilnahmezeitraum aus den Abschnitten bilden",
+                    Func = p => { Managers.TeilnahmeManager.GenerateTnZeitraum(p.Item1, p.Item2); return true; }
+                });
             return root;
+        }
+
+        /// <summary>
+        /// The message's text (its reason or kind, then its remark) as a new entry of each chosen
+        /// kind for the participation, dated to the message, as the entries pages store them.
+        /// </summary>
+        internal EintraegeBase[] Einträge(Teilnahmeverlauf Tn, bool VerlaufErfolg, bool SozpädBet, bool Notizen)
+        {
+            var text = string.Join(Environment.NewLine, new[] { Message, Bemerkung }.Where(t => !string.IsNullOrWhiteSpace(t)));
+            return new (bool Gewählt, EintraegeBase Eintrag)[] { (VerlaufErfolg, new EintraegeVerlaufsErfolgskontrolle()), (SozpädBet, new EintraegeSozpaedBetreuung()), (Notizen, new EintraegeNotizen()) }
+                .Where(x => x.Gewählt)
+                .Select(x =>
+                {
+                    x.Eintrag.TeilnahmeverlaufID = Tn.ID;
+                    x.Eintrag.Datum = EreignisDatum;
+                    x.Eintrag.Thema = $"EMAW-Nachricht: {EmawData.ArtToText(Ereignisart)}";
+                    x.Eintrag.Eintrag = text;
+                    x.Eintrag.Sichtbarkeit = 0;
+                    return x.Eintrag;
+                })
+                .ToArray();
+        }
+
+        /// <summary>The message kinds whose Teilnahmedaten change the participation.</summary>
+        private static readonly string[] TeilnahmedatenArten = { "AGHZusageAA", "AGHAbsageAA", "AGHAustrittVorzeitigVonJC", "AGHBestaetigungAustritt", "AGHAblehnungAustritt" };
+
+        /// <summary>
+        /// What the message changes on the participation, its last stage and its eM@w data, as the
+        /// data import takes the same messages over: (step, object, property, new value). The JC's
+        /// promise makes the participation active and its refusal inactive; an early exit by the
+        /// JC and the confirmation of an exit end it as cancelled on the message's date (with
+        /// Status; the JC's exit also ends the stage on its exit date); a refused exit opens the
+        /// stage's end again. The confirmation and the refusal of an exit, which the message
+        /// dialog processes without the status step, record their event on the eM@w data here.
+        /// </summary>
+        internal IEnumerable<(string Beschreibung, object DataObject, System.Reflection.PropertyInfo Property, object NewValue)> Teilnahmedaten(QlDataContext db, Teilnahmeverlauf Tn, bool Status)
+        {
+            var status = Ereignisart switch
+            {
+                "AGHZusageAA" => Teilnahmestatus.Aktiv,
+                "AGHAbsageAA" => Teilnahmestatus.Inaktiv,
+                "AGHAustrittVorzeitigVonJC" or "AGHBestaetigungAustritt" => Teilnahmestatus.Abgebrochen,
+                _ => (Teilnahmestatus?)null
+            };
+            if (status != null && Status)
+            {
+                yield return ("Teilnahme: Status", Tn, typeof(Teilnahmeverlauf).GetProperty(nameof(Teilnahmeverlauf.Status)), (int)status);
+                yield return ("Teilnahme: Status seit", Tn, typeof(Teilnahmeverlauf).GetProperty(nameof(Teilnahmeverlauf.StatusSeit)), EreignisDatum);
+            }
+            if (Ereignisart is "AGHAustrittVorzeitigVonJC" or "AGHAblehnungAustritt")
+            {
+                var austritt = Ereignisart == "AGHAblehnungAustritt" ? null : ToDate(P(EreignisRoh, "austrittsdatum"));
+                var stufe = db.TeilnahmeverlaufsStufen.Where(s => s.TeilnahmeverlaufID == Tn.ID && !s.TechDaten.Geloescht).OrderBy(s => s.ID).ToArray().LastOrDefault();
+                if (stufe != null && (austritt != null || Ereignisart == "AGHAblehnungAustritt"))
+                    yield return ("Abschnitt: tatsächliches Ende", stufe.RealerZeitraum, typeof(ZeitraumType).GetProperty(nameof(ZeitraumType.Bis)), austritt);
+            }
+            var ereignis = Ereignisart switch
+            {
+                "AGHBestaetigungAustritt" => GetTnEmawDaten(db)?.AustrittBestätigung,
+                "AGHAblehnungAustritt" => GetTnEmawDaten(db)?.AustrittAblehnung,
+                _ => null
+            };
+            if (ereignis != null)
+                foreach (var (name, neu) in new (string, object)[] { (nameof(EreignisWert.ID), EreignisID), (nameof(EreignisWert.Erledigt), true), (nameof(EreignisWert.Datum), EreignisDatum) })
+                    yield return ($"EMAW-Daten: {EmawData.ArtToText(Ereignisart)} ({name})", ereignis, typeof(EreignisWert).GetProperty(name), neu);
         }
 
         public List<emawMessageDataElement> ParseData()

@@ -660,7 +660,8 @@ namespace Priletra.life.emawUi
                     Ereignis.Save(Data.db);
                     Data.db.SaveChanges();
                     MainModule.DeactivateSplashScreen();
-                    if (ShowMessage)
+                    // Without "Verarbeiten" no action ran, so none is reported as done.
+                    if (ShowMessage && Data.Process)
                     {
                         Msg.Show("EMAW-Schnittstelle", "Nachricht erfolgreich verarbeitet", "Die Nachricht wurde erfolgreich verarbeitet, alle ausgewählten Aktionen wurden ausgeführt.",
                             icon: MsgIcons.Check);

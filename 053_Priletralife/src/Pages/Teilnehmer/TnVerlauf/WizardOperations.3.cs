@@ -43,10 +43,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     var Ves = Ids.Where(x => x.veId.HasValue).Select(x => x.veId.Value).ToArray();
 
 
-                    var model = StartMultiWizard(AuftragId, Tns, Ves, profiMode);
+                    var (model, dlg) = StartMultiWizard(AuftragId, Tns, Ves, profiMode);
                     if (model != null)
                     {
-                        HandleMultiWizard(Ids, AuftragId, model, dataContext);
+                        HandleMultiWizard(Ids, AuftragId, model, dlg!, dataContext);
                     }
                 }
             }
@@ -74,9 +74,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         /// <summary>
         /// Opens the assistant for several participants of one order at once: their registrations
         /// (Ves) are edited together through one pseudo registration, whose values are shown
-        /// where all of them agree. Null when the dialog was cancelled.
+        /// where all of them agree. With the dialog, whose mode says which step runs; null when the
+        /// dialog was cancelled.
         /// </summary>
-        private static MultiTnEditModel? StartMultiWizard(int? AuftragId, int[] Tns, int[] Ves, bool profiMode)
+        private static (MultiTnEditModel? Model, TnMassnahmeWizardWindow? Dialog) StartMultiWizard(int? AuftragId, int[] Tns, int[] Ves, bool profiMode)
         {
             using var db = ConnectionManager.NewDataContext("StartMultiWizard");
             var auftrag = GetAuftragModel(AuftragId);
@@ -105,44 +106,94 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             model.PseudoMultiTNV.AuftragID = GetSingleItem(tvs.Select(t => t.AuftragID).Distinct().ToArray());
             model.PseudoMultiTNV.EmawAktiv = GetSingleItem(tvs.Select(t => (bool?)t.EmawAktiv).Distinct().ToArray());
             model.PseudoMultiTNV.SaveState();
-            MultiTnEditModel? result = null;
+            (MultiTnEditModel?, TnMassnahmeWizardWindow?) result = (null, null);
             App.Dispatcher.Invoke(() =>
             {
                 var dlg = new TnMassnahmeWizardWindow { DataContext = model, db = db };
                 dlg.EvaluateStartPage(null, false);
                 if (dlg.ShowDialog(false) ?? false)
-                    result = (MultiTnEditModel)dlg.DataContext;
+                    result = ((MultiTnEditModel)dlg.DataContext, dlg);
             });
             return result;
         }
 
         /// <summary>
+        /// The modes whose pages fill the new values for every registration alike (exit, non-start,
+        /// interruption, continuation, entry correction, rebooking): the single wizard's step runs
+        /// for each registration. Booking anew and changing stages need one participant's data,
+        /// deleting asks about the participant shown, and the correction goes through the pseudo
+        /// registration.
+        /// </summary>
+        private static readonly TnEditModus[] ModiJeRegistrierung =
+        {
+            TnEditModus.MaßnahmeBeenden, TnEditModus.MaßnahmeAbbrechen, TnEditModus.MaßnahmeNichtantritt, TnEditModus.MaßnahmeAussetzen,
+            TnEditModus.MaßnahmeFortsetzen, TnEditModus.EintrittKorrigieren, TnEditModus.MaßnahmeUmbuchen, TnEditModus.MaßnahmeUmbuchenOhneAustrittsdaten
+        };
+
+        /// <summary>
         /// Writes what was changed on the pseudo registration into each registration edited:
         /// status and its date, order and eM@w flag; values left undecided (null) stay as they are.
+        /// Then, for the modes of ModiJeRegistrierung, runs the single wizard's Execute for each
+        /// registration with the batch's new values and the exit values of its result page.
         /// </summary>
-        private static void HandleMultiWizard((int tnId, int? veId)[] Ids, int? AuftragId, MultiTnEditModel model, QlDataContext db)
+        private static void HandleMultiWizard((int tnId, int? veId)[] Ids, int? AuftragId, MultiTnEditModel model, TnMassnahmeWizardWindow dlg, QlDataContext db)
         {
             var p = model.PseudoMultiTNV;
-            if (!p.HasChanged())
-                return;
             var tvids = model.tvids.ToArray();
-            foreach (var tv in db.Teilnahmeverlauf.Where(t => tvids.Contains(t.ID)).ToArray())
+            if (p.HasChanged())
             {
-                if (p.Status.HasValue && p.Status != tv.Status)
+                foreach (var tv in db.Teilnahmeverlauf.Where(t => tvids.Contains(t.ID)).ToArray())
                 {
-                    tv.Status = p.Status.Value;
-                    tv.StatusSeit = p.StatusSeit ?? db.ServerTime.Date;
+                    if (p.Status.HasValue && p.Status != tv.Status)
+                    {
+                        tv.Status = p.Status.Value;
+                        tv.StatusSeit = p.StatusSeit ?? db.ServerTime.Date;
+                    }
+                    else if (p.StatusSeit.HasValue)
+                        tv.StatusSeit = p.StatusSeit.Value;
+                    if (p.HasAuftragChanged())
+                        tv.AuftragID = p.AuftragID;
+                    if (p.EmawAktiv.HasValue)
+                        tv.EmawAktiv = p.EmawAktiv.Value;
                 }
-                else if (p.StatusSeit.HasValue)
-                    tv.StatusSeit = p.StatusSeit.Value;
-                if (p.HasAuftragChanged())
-                    tv.AuftragID = p.AuftragID;
-                if (p.EmawAktiv.HasValue)
-                    tv.EmawAktiv = p.EmawAktiv.Value;
+                db.SaveChanges();
             }
-            db.SaveChanges();
+            if (ModiJeRegistrierung.Contains(dlg.Modus))
+            {
+                var time = db.ServerTime.Date;
+                foreach (var tvId in tvids)
+                {
+                    var (tv, stufe, ergebnis) = GetRegistrierung(db, tvId, time, model.ErgebnisChanges);
+                    var c = new WizardOperationsContext { db = db, PersonID = tv.TeilnehmerID.GetValueOrDefault(), AktiveMaßnahmeID = tv.ID, AktiveMaßnahme = tv, AktiveStufe = stufe, Time = time };
+                    App.Dispatcher.Invoke(() => new WizardOperations
+                    {
+                        NeueTNV = Managers.TeilnahmeManager.CreateNewTeilnahmeverlauf(c.PersonID),
+                        NeueTNVZwischenStufe = new TeilnahmeverlaufsStufen(),
+                        NeueTNVStufe = new TeilnahmeverlaufsStufen(),
+                        Ergebnis = ergebnis
+                    }.Execute(c, new TnEditModel { AlteTNV = tv, AlteTNVStufe = stufe, NeueWerte = model.NeueWerte, Ergebnis = ergebnis, FilterfelderTnEintraege = model.FilterfelderTnEintraege }, dlg));
+                }
+            }
             foreach (var tnId in Ids.Select(x => x.tnId).Distinct())
                 MainModule.TeilnehmerOperations.RefreshTn(tnId);
+        }
+
+        /// <summary>
+        /// One registration of the batch as the single wizard loads it: with its stages and
+        /// responsibilities, the stage active on the given day (picked as StartWizard picks it) and
+        /// its overall result (a new one when it has none), into which the exit values changed on
+        /// the batch's result page are written.
+        /// </summary>
+        internal static (Teilnahmeverlauf Tv, TeilnahmeverlaufsStufen? Stufe, Massnahmeergebnisse Ergebnis) GetRegistrierung(QlDataContext db, int TvId, DateTime Time, IErgebnisChange? Änderungen)
+        {
+            var tv = db.Teilnahmeverlauf.Include(t => t.Qualifizierungsstufen).Include(t => t.Zustaendigkeiten).ThenInclude(z => z.Zustaendigkeit).Single(t => t.ID == TvId);
+            var stufe = tv.Qualifizierungsstufen.Where(x => x.RealerZeitraum.Von <= Time).OrderByDescending(x => x.RealerZeitraum.Bis == null || x.RealerZeitraum.Bis >= Time).ThenByDescending(x => x.RealerZeitraum.Von).ThenBy(x => x.RealerZeitraum.Bis).ThenByDescending(x => x.GeplanterZeitraum.Von).ThenBy(x => x.GeplanterZeitraum.Bis).Take(1)
+                .Concat(tv.Qualifizierungsstufen.Where(x => !x.TechDaten.Geloescht).OrderBy(x => x.RealerZeitraum.Von).Take(1)).FirstOrDefault();
+            var ergebnis = db.Massnahmeergebnisse.Where(m => m.TeilnahmeverlaufID == tv.ID && m.TeilnahmeverlaufAbschnittID == null).FirstOrDefault()
+                ?? new Massnahmeergebnisse { TeilnahmeverlaufID = tv.ID };
+            if (Änderungen?.HasChanges() == true)
+                Änderungen.SetChanges(ergebnis);
+            return (tv, stufe, ergebnis);
         }
 
         private static AuftragModel? GetAuftragModel(int? Id)
