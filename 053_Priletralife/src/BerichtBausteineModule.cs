@@ -103,6 +103,83 @@ namespace Priletra.life {
         }
         
         public override Type GetDataType => typeof(DataClassBaustein);
+
+        /// <summary>
+        /// The training modules of the report's participation that the filters let through (the parties involved,
+        /// the period's begin, end, overlap, creation or change, the ratings and module kinds chosen, and with a
+        /// category only the modules holding a section of it), in their order, each with its sections where switched
+        /// on; each column only where switched on.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = db.BausteineTn.Where(b => b.TechDaten.Geloescht == false && b.TeilnahmeverlaufID == tvId);
+            query = GetZeitraumQuery(query, 2, b => b.Zeitraum.Von, b => b.Zeitraum.Bis, b => b.TechDaten.ErstelltDatum, b => b.TechDaten.GeaendertDatum);
+            var beteiligt = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 1).Select(f => f.Selected).ToArray();
+            if (beteiligt.Any())
+            {
+                bool schule = beteiligt.Contains(0), betrieb = beteiligt.Contains(1), traeger = beteiligt.Contains(2);
+                query = query.Where(b => (schule && b.BeteiligtSchule) || (betrieb && b.BeteiligtBetrieb) || (traeger && b.BeteiligtTraeger));
+            }
+            var wertungen = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 4 && f.IstSelected).Select(f => f.Selected.ToString()).ToArray();
+            if (wertungen.Any()) query = query.Where(b => wertungen.Contains(b.Wertung));
+            var arten = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 5).Select(f => f.Selected).ToArray();
+            if (arten.Any())
+            {
+                bool allgemein = arten.Contains(0), ausbildung = arten.Contains(1), qualifizierung = arten.Contains(2);
+                query = query.Where(b => (allgemein && !(b.Lehrplan is LehrpläneAusbildungsbausteine) && !(b.Lehrplan is LehrpläneQualifizierungsbausteine))
+                    || (ausbildung && b.Lehrplan is LehrpläneAusbildungsbausteine) || (qualifizierung && b.Lehrplan is LehrpläneQualifizierungsbausteine));
+            }
+            var kategorien = Filter.OfType<BerichtsmodulTextAuswahlFilter>().Where(f => f.FilterID == 6).Select(f => f.Selected).Where(k => !string.IsNullOrEmpty(k)).ToArray();
+            if (kategorien.Any()) query = query.Where(b => b.Abschnitte.Any(a => a.TechDaten.Geloescht == false && kategorien.Contains(a.Kategorie)));
+
+            var alleKategorien = !kategorien.Any();
+            var bausteine = query.OrderBy(b => b.Reihenfolge).ThenBy(b => b.Zeitraum.Von).Take(CalculateRows)
+                .Select(b => new TmpClass
+                {
+                    Baustein = b,
+                    Abschnitte = b.Abschnitte
+                        .Where(a => a.TechDaten.Geloescht == false && (alleKategorien || kategorien.Contains(a.Kategorie)))
+                        .OrderBy(a => a.Reihenfolge)
+                        .Select(a => new DataClassAbschnitt
+                        {
+                            Abschnitt = (a.Abschnitt != null && a.Abschnitt != "" ? a.Abschnitt + ". " : "") + (a.Abschnittsname != null && a.Abschnittsname != "" ? a.Abschnittsname : a.Thema),
+                            Zeitraum = a.Zeitraum,
+                            Kategorie = a.Kategorie,
+                            Inhalte = a.Thema,
+                            Verfahren = a.Methode,
+                            Bewertung = a.Bewertung
+                        }).ToList()
+                }).ToArray();
+
+            bool zeitraum = IsZeitraumSichtbar, tnNummer = IsTnNummerSichtbar, wertung = IsWertungSichtbar, bemerkungen = IsBemerkungenSichtbar;
+            return bausteine.Select(t => new DataClassBaustein
+            {
+                Bezeichnung = t.Baustein.Bezeichnung,
+                Zeitraum = zeitraum ? t.Baustein.Zeitraum : null,
+                TnNummer = tnNummer ? t.Baustein.TnNr : null,
+                Wertung = wertung ? (int.TryParse(t.Baustein.Wertung, out var w) ? EnumFunctions.GetEnumDescription((LehrplanStatus)w, true) : t.Baustein.Wertung) : null,
+                Bemerkungen = bemerkungen ? t.Baustein.Bemerkungen : null,
+                Show_Zeitraum = zeitraum,
+                Show_TnNummer = tnNummer,
+                Show_Wertung = wertung,
+                Show_Bemerkungen = bemerkungen,
+                Abschnitte = !IsAbschnittSichtbar ? null : t.Abschnitte.Select(a =>
+                {
+                    a.Zeitraum = IsAbschnittZeitraumSichtbar ? a.Zeitraum : null;
+                    a.Kategorie = IsAbschnittKategorieSichtbar ? a.Kategorie : null;
+                    a.Inhalte = IsAbschnittInhaltSichtbar ? a.Inhalte : null;
+                    a.Verfahren = IsAbschnittVerfahrenSichtbar ? a.Verfahren : null;
+                    a.Bewertung = IsAbschnittBewertungSichtbar ? a.Bewertung : null;
+                    a.Show_Zeitraum = IsAbschnittZeitraumSichtbar;
+                    a.Show_Kategorie = IsAbschnittKategorieSichtbar;
+                    a.Show_Inhalte = IsAbschnittInhaltSichtbar;
+                    a.Show_Verfahren = IsAbschnittVerfahrenSichtbar;
+                    a.Show_Bewertung = IsAbschnittBewertungSichtbar;
+                    return a;
+                }).ToArray()
+            }).ToArray();
+        }
                 
         /// <summary>
         /// One row per training module. The Show_ flags carry the chosen column visibility into

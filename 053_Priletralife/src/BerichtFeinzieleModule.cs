@@ -157,6 +157,57 @@ namespace Priletra.life
 		}
 
 		public override Type GetDataType => typeof(DataClass);
+
+		/// <summary>
+		/// The learning objectives of the report's participation that the filters let through (markings, the period's
+		/// begin, end, overlap, creation or change, the competences and states chosen), earliest first, each with its
+		/// tasks per role where switched on; each column only where switched on.
+		/// </summary>
+		public override System.Collections.IEnumerable GetData(QlDataContext db)
+		{
+			var tvId = Report.TvID;
+			var query = GetMarkierungenQuery(db.Feinziele.Where(f => f.TechDaten.Geloescht == false && f.TeilnahmeverlaufID == tvId));
+			query = GetZeitraumQuery(query, 2, f => f.Zeitraum.Von, f => f.Zeitraum.Bis, f => f.TechDaten.ErstelltDatum, f => f.TechDaten.GeaendertDatum);
+			var kompetenzen = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 4 && f.Selected != 0).Select(f => (int?)f.Selected).ToArray();
+			if (kompetenzen.Any()) query = query.Where(f => kompetenzen.Contains(f.KompetenzID));
+			var status = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 5 && f.IstSelected).Select(f => f.Selected).ToArray();
+			if (status.Any()) query = query.Where(f => status.Contains(f.Status));
+
+			var ziele = query.OrderBy(f => f.Zeitraum.Von).Take(CalculateRows)
+				.Select(f => new
+				{
+					f.Ziel, f.Zeitraum, Kompetenz = f.Kompetenz.Bezeichnung, f.Status, f.Kontrolle, f.Ergebnis,
+					Aufgaben = f.Aufgaben.Where(a => a.TechDaten.Geloescht == false).OrderBy(a => a.Reihenfolge).ToList()
+				})
+				.ToArray();
+
+			bool kompetenz = IsKompetenzSichtbar, statusSichtbar = IsStatusSichtbar, kontrollart = IsKontrollartSichtbar, ergebnis = IsErgebnisSichtbar, aufgaben = IsAufgabenSichtbar, aufgabenStatus = IsAufgabenStatusSichtbar;
+			List<T> Aufgaben<T>(IEnumerable<FeinzieleAufgaben> alle, AufgabenArten art) where T : DataClassAufgabe, new()
+				=> !aufgaben ? null : alle.Where(a => a.Ausfuehrender == ((int)art).ToString()).Select(a => new T { Aufgabe = a.Aufgabe, Status = aufgabenStatus ? a.Status : null, Show_Status = aufgabenStatus }).ToList();
+
+			return ziele.Select(f => new DataClass
+			{
+				Ziel = f.Ziel,
+				Zeitraum = f.Zeitraum,
+				Kompetenz = kompetenz ? f.Kompetenz : null,
+				StatusInt = f.Status,
+				Kontrollart = kontrollart ? f.Kontrolle : null,
+				Ergebnis = ergebnis ? f.Ergebnis : null,
+				AufgabenTeilnehmer = Aufgaben<DataClassAufgabeTn>(f.Aufgaben, AufgabenArten.Tn),
+				AufgabenLehrkraft = Aufgaben<DataClassAufgabeLk>(f.Aufgaben, AufgabenArten.Lehrkraft),
+				AufgabenSozialpädagogen = Aufgaben<DataClassAufgabeSp>(f.Aufgaben, AufgabenArten.Sozialpädagoge),
+				AufgabenGemeinsam = Aufgaben<DataClassAufgabeGm>(f.Aufgaben, AufgabenArten.Gemeinsame),
+				AufgabenAusbilder = Aufgaben<DataClassAufgabeAb>(f.Aufgaben, AufgabenArten.Ausbilder),
+				AufgabenBetreuer = Aufgaben<DataClassAufgabeBb>(f.Aufgaben, AufgabenArten.Betreuer),
+				AufgabenPsychologen = Aufgaben<DataClassAufgabePs>(f.Aufgaben, AufgabenArten.Psychologen),
+				AufgabenTherapeuten = Aufgaben<DataClassAufgabeTh>(f.Aufgaben, AufgabenArten.Therapeuten),
+				Show_Kompetenz = kompetenz,
+				Show_Status = statusSichtbar,
+				Show_Kontrollart = kontrollart,
+				Show_Ergebnis = ergebnis,
+				Show_Aufgaben = aufgaben
+			}).ToArray();
+		}
 		/// <summary>
 		/// Status codes 1 to 4 have fixed texts; null and any other value fall back to generic
 		/// texts.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Priletra.life.data;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Infrastructure;
@@ -92,6 +93,41 @@ namespace Priletra.life
 				(IsBemerkungenSichtbar ? "1" : "0");
 		}
 		public override Type GetDataType => typeof(DataClass);
+
+		/// <summary>
+		/// The planned lessons of the report's participation that the filters let through (markings, the start,
+		/// creation or change in the period), earliest first, with their time on each weekday; each column only
+		/// where switched on.
+		/// </summary>
+		public override System.Collections.IEnumerable GetData(QlDataContext db)
+		{
+			var tvId = Report.TvID;
+			var query = GetMarkierungenQuery(db.Unterrichtsplanung.Where(u => u.TechDaten.Geloescht == false && u.TeilnahmeverlaufID == tvId));
+			query = GetZeitraumQuery(query, 2, u => u.Zeitraum.Von, null, u => u.TechDaten.ErstelltDatum, u => u.TechDaten.GeaendertDatum);
+
+			bool zeitraum = IsZeitraumSichtbar, zeiten = IsZeitenSichtbar, lehrkraft = IsLehrkraftSichtbar, bemerkungen = IsBemerkungenSichtbar;
+			return query.OrderBy(u => u.Zeitraum.Von).Take(CalculateRows)
+				.Select(u => new { u.Bezeichnung, u.Bemerkung, u.Zeitraum, Mo = u.Mo.Zeitraum, Di = u.Di.Zeitraum, Mi = u.Mi.Zeitraum, Do = u.Do.Zeitraum, Fr = u.Fr.Zeitraum, Sa = u.Sa.Zeitraum, So = u.So.Zeitraum, u.Lehrkraft.Name.Vorname, u.Lehrkraft.Name.Nachname, u.LehrkraftQL5 })
+				.ToArray()
+				.Select(u => new DataClass
+				{
+					Bezeichnung = u.Bezeichnung,
+					Bemerkungen = bemerkungen ? u.Bemerkung : null,
+					Lehrkraft = lehrkraft ? (u.Nachname != null ? $"{u.Vorname} {u.Nachname}".Trim() : u.LehrkraftQL5) : null,
+					Zeitraum = zeitraum ? u.Zeitraum : null,
+					_MoZeit = u.Mo,
+					_DiZeit = u.Di,
+					_MiZeit = u.Mi,
+					_DoZeit = u.Do,
+					_FrZeit = u.Fr,
+					_SaZeit = u.Sa,
+					_SoZeit = u.So,
+					Show_Zeitraum = zeitraum,
+					Show_Zeiten = zeiten,
+					Show_Lehrkraft = lehrkraft,
+					Show_Bemerkungen = bemerkungen
+				}).ToArray();
+		}
 
 		public class DataClass
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Priletra.life
 {
@@ -51,6 +52,50 @@ namespace Priletra.life
 			(IsWdhPruefungSichtbar ? "1" : "0");
 		}
 		public override Type GetDataType => typeof(DataClass);
+
+		/// <summary>
+		/// One row for the report's participation: whether the lower-secondary certificate is aimed at (its measure
+		/// goal), and the latest exam and resit of that kind; none when the participation holds neither.
+		/// </summary>
+		public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+		{
+			var tvId = Report.TvID;
+			int hsa = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfung, wdh = (int)Raldero.Types.Enums.Prüfungsarten.HSAPrüfungWdh;
+			var pruefungen = db.Pruefungsergebnisse
+				.Where(p => p.TechDaten.Geloescht == false && p.TeilnahmeverlaufID == tvId && (p.Pruefungsart == hsa || p.Pruefungsart == wdh))
+				.OrderByDescending(p => p.Datum)
+				.Select(p => new { p.Pruefungsart, p.Datum, p.Note, p.NoteAlpha, p.Status, p.Bemerkungen })
+				.ToArray();
+			var erwerb = db.Massnahmeziele.Where(m => m.TechDaten.Geloescht == false && m.TeilnahmeverlaufID == tvId).Select(m => m.HSAvorgesehen).FirstOrDefault();
+			var prf = pruefungen.FirstOrDefault(p => p.Pruefungsart == hsa);
+			var wdhPrf = pruefungen.FirstOrDefault(p => p.Pruefungsart == wdh);
+			if (erwerb == null && prf == null && wdhPrf == null)
+				return Array.Empty<DataClass>();
+
+			return new[]
+			{
+				new DataClass
+				{
+					ErwerbHSA = erwerb,
+					PrfVorhanden = prf != null,
+					PrfDatum = prf?.Datum,
+					PrfNote = prf?.Note,
+					PrfNoteAlpha = prf?.NoteAlpha,
+					PrfStatus = prf?.Status ?? 0,
+					PrfStatusString = prf == null ? null : Enumerations.EnumFunctions.GetEnumDescription((Raldero.Types.Enums.Prüfungsstatus)prf.Status, true),
+					PrfBemerkungen = prf?.Bemerkungen,
+					WdhVorhanden = wdhPrf != null,
+					WdhDatum = wdhPrf?.Datum,
+					WdhNote = wdhPrf?.Note,
+					WdhNoteAlpha = wdhPrf?.NoteAlpha,
+					WdhStatus = wdhPrf?.Status ?? 0,
+					WdhStatusString = wdhPrf == null ? null : Enumerations.EnumFunctions.GetEnumDescription((Raldero.Types.Enums.Prüfungsstatus)wdhPrf.Status, true),
+					WdhBemerkungen = wdhPrf?.Bemerkungen,
+					Show_Pruefung = IsPruefungSichtbar,
+					Show_WdhPruefung = IsWdhPruefungSichtbar
+				}
+			};
+		}
 
 		/// <summary>
 		/// Exam and resit carry the same field set, with Prf and Wdh prefixes.

@@ -85,7 +85,60 @@ namespace Priletra.life
         }
 
         public override Type GetDataType => typeof(DataClass);
-        
+
+        /// <summary>
+        /// One row per competence of the participation's current goal agreement (the newest) with a text of the left
+        /// or right column's kind (LeftChoose, RightChoose: the assessment, need for support or final assessment),
+        /// restricted to the basic competences chosen, named and ordered by the programme type and report kind.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var zv = db.Zielvereinbarungen.Where(z => z.TeilnahmeverlaufID == tvId && z.TechDaten.Geloescht == false)
+                .OrderByDescending(z => z.ID)
+                .Select(z => new { z.ID, z.LuVTyp, TypKürzel = z.Teilnahmeverlauf.Auftrag.Typ.Kuerzel })
+                .FirstOrDefault();
+            if (zv == null)
+                return Array.Empty<DataClass>();
+
+            int links = LeftChoose, rechts = RightChoose ?? LeftChoose;
+            var query = db.ZielvereinbarungenFoerderbedarf.Where(f => f.ZielvereinbarungID == zv.ID && (f.Inhaltstyp == links || f.Inhaltstyp == rechts));
+            var kompetenzen = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 1 && f.Selected != 0).Select(f => (int?)f.Selected).ToArray();
+            if (kompetenzen.Any()) query = query.Where(f => kompetenzen.Contains(f.BasiskompetenzID));
+
+            var inhalte = query.Select(f => new TempDataClass
+            {
+                ID = f.BasiskompetenzID,
+                AlternativID = f.AlternativeID,
+                Kompetenz = f.Basiskompetenz.Bezeichnung,
+                Inhalt = f.Inhalt,
+                LuVTyp = zv.LuVTyp,
+                Left = f.Inhaltstyp == links,
+                TypKürzel = zv.TypKürzel,
+                Reihenfolge = f.BasiskompetenzID != null ? f.Basiskompetenz.EnumID : f.AlternativeID
+            }).ToArray();
+
+            return inhalte.GroupBy(i => (i.ID, i.AlternativID))
+                .Select(g =>
+                {
+                    var i = g.First();
+                    return new DataClass
+                    {
+                        Kompetenz = GetKompetenzBezeichnung(i.Kompetenz, i.LuVTyp, i.TypKürzel, i.Reihenfolge),
+                        LinkeSpalteHeader = LeftChoose,
+                        LinkeSpalte = g.Where(x => x.Left).Select(x => x.Inhalt).FirstOrDefault(),
+                        RechteSpalteHeader = RightChoose,
+                        RechteSpalte = RightChoose == null ? null : g.Where(x => !x.Left || links == rechts).Select(x => x.Inhalt).FirstOrDefault(),
+                        Show_RechteSpalte = RightChoose != null,
+                        Reihenfolge = i.Reihenfolge ?? 0,
+                        TypKürzel = i.TypKürzel,
+                        LuvTyp = i.LuVTyp
+                    };
+                })
+                .OrderBy(Sort)
+                .ToArray();
+        }
+
 
         public class DataClass
         {            

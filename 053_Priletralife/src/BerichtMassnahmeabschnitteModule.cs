@@ -103,6 +103,45 @@ public class BerichtMassnahmeabschnitteModule : Berichtsmodul
 
         public override Type GetDataType => typeof(DataClass);
 
+        /// <summary>
+        /// The stages of the report's participation that the filters let through (the real period's begin or end,
+        /// creation or change in the period, the sites chosen with 0 for external, the states chosen), earliest
+        /// first; each column only where switched on.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = db.TeilnahmeverlaufsStufen.Where(s => s.TechDaten.Geloescht == false && s.TeilnahmeverlaufID == tvId);
+            query = GetZeitraumQuery(query, 1, s => s.RealerZeitraum.Von, s => s.RealerZeitraum.Bis, s => s.TechDaten.ErstelltDatum, s => s.TechDaten.GeaendertDatum);
+            var standorte = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 3).Select(f => f.Selected).ToArray();
+            if (standorte.Any())
+            {
+                var ohneStandort = standorte.Contains(0);
+                query = query.Where(s => (ohneStandort && (s.IstExtern || s.StandortID == null)) || (!s.IstExtern && s.StandortID != null && standorte.Contains(s.StandortID.Value)));
+            }
+            var status = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 4 && f.IstSelected).Select(f => f.Selected).ToArray();
+            if (status.Any()) query = query.Where(s => status.Contains(s.Status));
+
+            bool real = IsRealerZeitraumSichtbar, geplant = IsGeplanterZeitraumSichtbar, standort = IsStandortSichtbar, notizen = IsNotizenSichtbar, statusSichtbar = IsStatusSichtbar;
+            return query.OrderBy(s => s.RealerZeitraum.Von).ThenBy(s => s.GeplanterZeitraum.Von).Take(CalculateRows)
+                .Select(s => new { Bezeichnung = s.Auftragsstufe.Bezeichnung, s.RealerZeitraum, s.GeplanterZeitraum, s.IstExtern, Standort = s.Standort.Anzeigename, s.Bemerkungen, s.Status })
+                .ToArray()
+                .Select(s => new DataClass
+                {
+                    Bezeichnung = s.Bezeichnung,
+                    RealerZeitraum = real ? s.RealerZeitraum : null,
+                    GeplanterZeitraum = geplant ? s.GeplanterZeitraum : null,
+                    Standort = standort ? (s.IstExtern || s.Standort == null ? "Extern" : s.Standort) : null,
+                    Notizen = notizen ? s.Bemerkungen : null,
+                    StatusInt = s.Status,
+                    Show_RealerZeitraum = real,
+                    Show_GeplanterZeitraum = geplant,
+                    Show_Standort = standort,
+                    Show_Notizen = notizen,
+                    Show_Status = statusSichtbar
+                }).ToArray();
+        }
+
         public class DataClass
         {
             public string Bezeichnung { get; set; }

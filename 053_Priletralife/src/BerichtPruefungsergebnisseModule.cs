@@ -4,6 +4,7 @@ using Raldero.Infrastructure;
 using Raldero.Types.Enums;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Priletra.life
 {
@@ -69,6 +70,37 @@ namespace Priletra.life
         }
 
         public override Type GetDataType => typeof(DataClass);
+
+        /// <summary>
+        /// The exam results of the report's participation that the filters let through (markings, the date chosen by
+        /// the date-kind filter in the period, the exam kinds and states chosen), oldest first; remark, state, mark
+        /// and verbal rating only where switched on.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = GetMarkierungenQuery(db.Pruefungsergebnisse.Where(p => p.TechDaten.Geloescht == false && p.TeilnahmeverlaufID == tvId));
+            query = GetZeitraumQuery(query, 2, p => p.Datum, null, p => p.TechDaten.ErstelltDatum, p => p.TechDaten.GeaendertDatum);
+            var arten = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 4 && f.IstSelected).Select(f => f.Selected).ToArray();
+            if (arten.Any()) query = query.Where(p => arten.Contains(p.Pruefungsart));
+            var status = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 5 && f.IstSelected).Select(f => f.Selected).ToArray();
+            if (status.Any()) query = query.Where(p => status.Contains(p.Status));
+
+            bool bemerkung = IsBemerkungenSichtbar, statusSichtbar = IsStatusSichtbar, note = IsNoteSichtbar, bewertung = IsBewertungSichtbar;
+            return query.OrderBy(p => p.Datum).Take(CalculateRows).Select(p => new DataClass
+            {
+                StatusInt = p.Status,
+                ArtInt = p.Pruefungsart,
+                Datum = p.Datum,
+                Bemerkung = bemerkung ? p.Bemerkungen : null,
+                Note = note ? p.Note : null,
+                Bewertung = bewertung ? p.NoteAlpha : null,
+                Show_Bemerkung = bemerkung,
+                Show_Status = statusSichtbar,
+                Show_Note = note,
+                Show_Bewertung = bewertung
+            }).ToArray();
+        }
 
         public class DataClass
         {

@@ -215,6 +215,48 @@ namespace Priletra.life
 
         public override Type GetDataType => typeof(DataClassBereich);
 
+        /// <summary>
+        /// The chosen social analysis of the report's participation (without a choice its newest) as one row per area,
+        /// in the template's order, each with the answered indicators whose visibility kind is switched on and that
+        /// carry every tag of the section (its own or the shared ones) and of the markings filter; with a Bereich
+        /// filter only the areas whose name holds one of its texts.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var analyseId = AnalyseID;
+            var analysen = db.SozialanalyseTnProfile.Where(a => a.TechDaten.Geloescht == false && a.TeilnahmeverlaufID == tvId);
+            var analyse = (analyseId != null ? analysen.Where(a => a.ID == analyseId) : analysen.OrderByDescending(a => a.ID))
+                .Select(a => new { a.ID, a.Bezeichnung }).FirstOrDefault();
+            if (analyse == null)
+                return Array.Empty<DataClassBereich>();
+
+            bool standard = IsStandartEintraegeSichtbar, intern = IsInterneEintraegeSichtbar, privat = IsPrivateEintraegeSichtbar;
+            var antworten = db.SozialanalyseTnProfileAntworten.Where(a => a.TechDaten.Geloescht == false && a.ProfilID == analyse.ID && a.Antwort != null && a.Antwort != ""
+                && ((standard && (a.Sichtbarkeit2 == null || a.Sichtbarkeit2 == (int)Sichtbarkeit.Standard) && !a.Indikator.Intern)
+                    || (intern && (a.Sichtbarkeit2 == (int)Sichtbarkeit.Intern || ((a.Sichtbarkeit2 == null || a.Sichtbarkeit2 == (int)Sichtbarkeit.Standard) && a.Indikator.Intern)))
+                    || (privat && a.Sichtbarkeit2 == (int)Sichtbarkeit.Privat)));
+            var tags = (Globalfilter && GlobalfilterObject != null ? GlobalfilterObject.TagLinks : TagLinks).Select(l => l.CategoryID).Distinct().ToArray();
+            foreach (var tag in tags)
+                antworten = antworten.Where(a => a.Categories.Any(c => c.CategoryID == tag));
+            antworten = GetMarkierungenQuery(antworten, 1);
+
+            var bereiche = Filter.OfType<BerichtsmodulTextfilter>().Where(f => f.FilterID == 2).Select(f => f.GetText()).Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Trim().ToLower()).ToArray();
+            var zeilen = antworten
+                .Select(a => new { BereichID = a.Indikator.BereichID, Bereich = a.Indikator.Bereich.Bezeichnung, BereichReihenfolge = a.Indikator.Bereich.Reihenfolge, Indikator = a.Indikator.Bezeichnung, a.Indikator.Reihenfolge, a.Antwort })
+                .ToArray()
+                .Where(z => !bereiche.Any() || bereiche.Any(b => (z.Bereich ?? "").ToLower().Contains(b)));
+
+            return zeilen.GroupBy(z => new { z.BereichID, z.Bereich, z.BereichReihenfolge })
+                .OrderBy(g => g.Key.BereichReihenfolge).ThenBy(g => g.Key.BereichID)
+                .Select(g => new DataClassBereich
+                {
+                    Profil = analyse.Bezeichnung,
+                    Bezeichnung = g.Key.Bereich,
+                    Indikatoren = g.OrderBy(z => z.Reihenfolge).Select(z => new DataClassIndikator { Bezeichnung = z.Indikator, Antwort = z.Antwort }).ToArray()
+                }).ToArray();
+        }
+
         public class DataClassIndikator
         {
             public string Bezeichnung { get; set; }

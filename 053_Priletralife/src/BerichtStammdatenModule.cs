@@ -183,6 +183,81 @@ AdressenAnzeigen.ToString() +
         public IEnumerable<RefCheck> Referenznummern { get; set; }
 
         /// <summary>
+        /// One row for the participant of the report's participation: the name in the chosen format, the birth and
+        /// gender data, the measure, current stage and current training occupation where switched on, the addresses
+        /// (0 none, 1 the main address, otherwise all), the reference numbers of the checked kinds and the
+        /// nationalities. No row when the participation has no participant.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var verlauf = db.Teilnahmeverlauf.AsNoTracking().Include(t => t.Teilnehmer).Include(t => t.Auftrag).FirstOrDefault(t => t.ID == tvId);
+            if (verlauf?.Teilnehmer == null)
+                return Array.Empty<DataClass>();
+            var tmp = new Tmpclass { Person = verlauf.Teilnehmer, Teilnehmerverläufe = verlauf };
+            var personId = tmp.Person.ID;
+
+            var adressen = db.PersonenAdressen.Where(a => a.TechDaten.Geloescht == false && a.PersonID == personId);
+            if (AdressenAnzeigen == 1) adressen = adressen.Where(a => a.IstHauptanschrift);
+            tmp.Adressen = AdressenAnzeigen == 0 ? new List<DataClassAdresse>() : adressen
+                .OrderByDescending(a => a.IstHauptanschrift).ThenBy(a => a.ID)
+                .Select(a => new DataClassAdresse
+                {
+                    Straße = a.Anschrift.Straße,
+                    Hausnummer = a.Anschrift.HausNr,
+                    IstHauptanschrift = a.IstHauptanschrift,
+                    IstKorrespondenzanschrift = a.IstKorrespondenzanschrift,
+                    Anzeigename = a.Anzeigename,
+                    Ort = a.Anschrift.Ort,
+                    PLZ = a.Anschrift.Plz,
+                    Zusatz = a.Anschrift.Zustellzusatz,
+                    Bundesland = a.Bundesland.Name,
+                    Land = a.Land.Name,
+                    Landkurz = a.Land.Kurzname
+                }).ToList();
+
+            var arten = Referenznummern.Where(r => r.IsChecked).Select(r => r.ID).ToArray();
+            tmp.Refnr = db.Referenznummern.Where(r => r.TechDaten.Geloescht == false && r.PersonID == personId && arten.Contains(r.ArtID))
+                .OrderBy(r => r.Art.Bezeichnung)
+                .Select(r => new DataClassRefnr { Name = r.Art.Bezeichnung, Wert = r.Wert }).ToList();
+            tmp.Staat = !IsStaatsangehörigkeitenSichtbar ? new List<DataClassStaat>() : db.Staatsangehörigkeiten.Where(s => s.TechDaten.Geloescht == false && s.PersonID == personId)
+                .Select(s => new DataClassStaat { Bezeichnung = s.Land.Adjektiv }).ToList();
+
+            var stufe = !IsStufeSichtbar ? null : db.TeilnahmeverlaufsStufen.Where(s => s.TechDaten.Geloescht == false && s.TeilnahmeverlaufID == tvId && s.IstAktuell)
+                .Select(s => s.Auftragsstufe.Bezeichnung).FirstOrDefault();
+            var beruf = !IsAusbildungsberufSichtbar ? null : db.BerufsdatenAusbildungen.Where(b => b.TechDaten.Geloescht == false && b.IstAktuell && b.BerufsdatenTeilnehmerID == personId)
+                .Select(b => b.Ausbildungsberuf).FirstOrDefault();
+            var auftrag = IsMassnahmeSichtbar ? tmp.Teilnehmerverläufe.Auftrag : null;
+
+            return new[]
+            {
+                new DataClass
+                {
+                    Name = tmp.Person.Name?.ToString(NameFormat),
+                    Geschlecht = IsGeschlechtSichtbar ? tmp.Person.Geschlecht : null,
+                    Geburtsort = IsGeburtsortSichtbar ? tmp.Person.Geburtsort : null,
+                    Geburtsname = IsGeburtsnameSichtbar ? tmp.Person.Geburtsname : null,
+                    Geburtsdatum = IsGeburtsdatumSichtbar ? tmp.Person.Geburtsdatum : null,
+                    Massnahmebezeichnung = auftrag?.Leistungstitel,
+                    MassnahmeAnzeigename = auftrag?.Anzeigename,
+                    MassnahmeGesetzlicheGrundlage = auftrag?.GesetzlicheGrundlage,
+                    Stufe = stufe,
+                    Ausbildungsberuf = beruf,
+                    Adressen = tmp.Adressen,
+                    Referenznummern = tmp.Refnr,
+                    Staatsangehörigkeiten = tmp.Staat,
+                    Show_Geschlecht = IsGeschlechtSichtbar,
+                    Show_Geburtsort = IsGeburtsortSichtbar,
+                    Show_Geburtsname = IsGeburtsnameSichtbar,
+                    Show_Geburtsdatum = IsGeburtsdatumSichtbar,
+                    Show_Massnahme = IsMassnahmeSichtbar,
+                    Show_Stufe = IsStufeSichtbar,
+                    Show_Ausbildungsberuf = IsAusbildungsberufSichtbar
+                }
+            };
+        }
+
+        /// <summary>
         /// Row type this module produces for the report.
         /// </summary>
         public override Type GetDataType => typeof(DataClass);

@@ -4,6 +4,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Identity;
 using Raldero.Infrastructure;
+using Raldero.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -198,6 +199,74 @@ namespace Priletra.life
         /// Is…Sichtbar column settings.
         /// </summary>
         public override Type GetDataType => typeof(DataClass);
+
+        /// <summary>
+        /// The placements of the report's participation that the filters let through (markings, the period's begin,
+        /// end, overlap, creation or change, the kinds, states, goals, occupational fields and companies chosen, 0 for
+        /// none), earliest first; each column only where switched on, the fields of a work placement only for one.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = GetMarkierungenQuery(db.Praktika.Where(p => p.TechDaten.Geloescht == false && p.TeilnahmeverlaufID == tvId));
+            query = GetZeitraumQuery(query, 2, p => p.Zeitraum.Von, p => p.Zeitraum.Bis, p => p.TechDaten.ErstelltDatum, p => p.TechDaten.GeaendertDatum);
+            var arten = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 4 && f.IstSelected).Select(f => f.Selected).ToArray();
+            if (arten.Any()) query = query.Where(p => arten.Contains(p.Art));
+            var status = Filter.OfType<BerichtsmodulEnumAuswahlFilter>().Where(f => f.FilterID == 5 && f.IstSelected).Select(f => (int?)f.Selected).ToArray();
+            if (status.Any()) query = query.Where(p => status.Contains(p.Status));
+            var ziele = Filter.OfType<BerichtsmodulTextAuswahlFilter>().Where(f => f.FilterID == 6).Select(f => f.Selected).Where(z => !string.IsNullOrEmpty(z)).ToArray();
+            if (ziele.Any()) query = query.Where(p => ziele.Contains(p.Ziel));
+            var berufsfelder = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 7).Select(f => f.Selected).ToArray();
+            if (berufsfelder.Any()) query = query.Where(p => berufsfelder.Contains(p.Berufsfeld ?? 0));
+            var betriebe = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 8).Select(f => f.Selected).ToArray();
+            if (betriebe.Any()) query = query.Where(p => betriebe.Contains(p.BetriebID ?? 0));
+
+            int anlernen = (int)PraktikaArtEnum.Anlernen, arbeitspraktikum = (int)PraktikaArtEnum.Arbeitspraktikum;
+            return query.OrderBy(p => p.Zeitraum.Von).Take(CalculateRows)
+                .Select(p => new
+                {
+                    p.Zeitraum, p.Bezeichnung, p.Art, p.Status, Betrieb = p.Betrieb.Anzeigename,
+                    p.BetriebAnsprechpartner.Name.Vorname, p.BetriebAnsprechpartner.Name.Nachname,
+                    p.Arbeitszeit, p.Betrag, p.BetragEinheit, p.BetragFaktor, p.BetragMaE, p.Ziel, p.Inhalte, p.Beurteilung, p.Bemerkungen,
+                    Berufsfeld = db.Berufsfelder.Where(bf => bf.ID == p.Berufsfeld).Select(bf => bf.Bezeichnung).FirstOrDefault()
+                })
+                .ToArray()
+                .Select(p =>
+                {
+                    var arbeit = p.Art == anlernen || p.Art == arbeitspraktikum;
+                    return new DataClass
+                    {
+                        Zeitraum = p.Zeitraum,
+                        Bezeichnung = p.Bezeichnung,
+                        Art = IsTätigkeitsartSichtbar ? EnumFunctions.GetEnumDescription((PraktikaArtEnum)p.Art, true) : null,
+                        Berufsfeld = IsBerufsfeldSichtbar && arbeit ? p.Berufsfeld : null,
+                        Status = IsStatusSichtbar ? (p.Status != null ? EnumFunctions.GetEnumDescription((AusbildungenStatus)p.Status, true) : "kein Status") : null,
+                        Betrieb = IsBetriebSichtbar ? p.Betrieb : null,
+                        Ansprechpartner = IsAnsprechpartnerSichtbar && p.Nachname != null ? new NameType { Vorname = p.Vorname, Nachname = p.Nachname }.ToString(NameType.NameFormat.VornameNachname) : null,
+                        Arbeitszeit = IsArbeitszeitSichtbar ? p.Arbeitszeit : null,
+                        Arbeitsentgelt = p.Betrag != null && IsArbeitsentgeltSichtbar && arbeit ? $"{p.Betrag} pro {(p.BetragEinheit > 1 ? (p.BetragEinheit == 3 ? "Monat" : "Woche") : (p.BetragEinheit == 1 ? "Tag" : "Stunde"))}" : null,
+                        Praktikumsziel = IsPraktikumszielSichtbar ? p.Ziel : null,
+                        Mae = IsMaeSichtbar && p.Art == arbeitspraktikum ? p.BetragMaE : null,
+                        Anzahl = IsAnzahlSichtbar && arbeit ? p.BetragFaktor : null,
+                        Inhalte = IsInhalteSichtbar ? p.Inhalte : null,
+                        Beurteilung = IsBeurteilungSichtbar ? p.Beurteilung : null,
+                        Bemerkungen = IsBemerkungenSichtbar ? p.Bemerkungen : null,
+                        Show_Art = IsTätigkeitsartSichtbar,
+                        Show_Berufsfeld = IsBerufsfeldSichtbar && arbeit,
+                        Show_Status = IsStatusSichtbar,
+                        Show_Betrieb = IsBetriebSichtbar,
+                        Show_Ansprechpartner = IsAnsprechpartnerSichtbar,
+                        Show_Arbeitszeit = IsArbeitszeitSichtbar,
+                        Show_Arbeitsentgelt = IsArbeitsentgeltSichtbar && arbeit,
+                        Show_Praktikumsziel = IsPraktikumszielSichtbar,
+                        Show_Mae = IsMaeSichtbar && p.Art == arbeitspraktikum,
+                        Show_Anzahl = IsAnzahlSichtbar && arbeit,
+                        Show_Inhalte = IsInhalteSichtbar,
+                        Show_Beurteilung = IsBeurteilungSichtbar,
+                        Show_Bemerkungen = IsBemerkungenSichtbar
+                    };
+                }).ToArray();
+        }
         public class DataClass
         { 
             public string Bezeichnung { get; set; }

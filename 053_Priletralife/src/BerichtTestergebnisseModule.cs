@@ -100,5 +100,32 @@ namespace Priletra.life
         }
 
         public override Type GetDataType => typeof(DataClass);
+
+        /// <summary>
+        /// The test results of the report's participation that the filters let through (markings, the date chosen by
+        /// the date-kind filter in the period, the categories chosen), oldest first; category, score and verdict
+        /// only where switched on.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = GetMarkierungenQuery(db.Testergebnisse.Where(t => t.TechDaten.Geloescht == false && t.TeilnahmeverlaufID == tvId));
+            query = GetZeitraumQuery(query, 2, t => t.Datum, null, t => t.TechDaten.ErstelltDatum, t => t.TechDaten.GeaendertDatum);
+            var kategorien = Filter.OfType<BerichtsmodulTextAuswahlFilter>().Where(f => f.FilterID == 4).Select(f => f.Selected).Where(k => !string.IsNullOrEmpty(k)).ToArray();
+            if (kategorien.Any()) query = query.Where(t => kategorien.Contains(t.Kategorie));
+
+            bool kategorie = IsKategorieSichtbar, testwert = IsTestwertSichtbar, ergebnis = IsErgebnisSichtbar;
+            return query.OrderBy(t => t.Datum).Take(CalculateRows).Select(t => new DataClass
+            {
+                Datum = t.Datum,
+                Bezeichnung = t.Bezeichnung,
+                Kategorie = kategorie ? t.Kategorie : null,
+                Testwert = testwert ? t.Testwert : null,
+                Ergebnis = ergebnis ? t.Testurteil : null,
+                Show_Kategorie = kategorie,
+                Show_Testwert = testwert,
+                Show_Ergebnis = ergebnis
+            }).ToArray();
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Priletra.life.data.ValueTypeClasses;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Priletra.life
 {
@@ -109,5 +110,37 @@ namespace Priletra.life
         }
 
         public override Type GetDataType => typeof(DataClass);
+
+        /// <summary>
+        /// The lessons held by the report's participation that the filters let through (markings, the lesson start,
+        /// creation or change in the period), earliest first; each column only where switched on.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(data.QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = GetMarkierungenQuery(db.Unterrichtsdurchführung.Where(u => u.TechDaten.Geloescht == false && u.TeilnahmeverlaufID == tvId));
+            query = GetZeitraumQuery(query, 2, u => u.UE.Zeitraum.Von, null, u => u.TechDaten.ErstelltDatum, u => u.TechDaten.GeaendertDatum);
+
+            bool zeitraum = IsZeitraumSichtbar, kurs = IsKursSichtbar, lehrkraft = IsLehrkraftSichtbar, lerninhalt = IsLehrninhaltSichtbar, bemerkungen = IsBemerkungenSichtbar, ue = IsUESichtbar;
+            return query.OrderBy(u => u.UE.Zeitraum.Von).Take(CalculateRows)
+                .Select(u => new { u.Thema, u.UE.Zeitraum.Von, u.UE.Zeitraum.Bis, u.UE.UE, Kurs = u.Unterricht.Bezeichnung, u.Lehrkraft.Name.Vorname, u.Lehrkraft.Name.Nachname, u.LehrkraftQL5, u.Lerninhalte, u.Bemerkung })
+                .ToArray()
+                .Select(u => new DataClass
+                {
+                    _Zeitraum = zeitraum ? new ZeitraumType(u.Von, u.Bis) : null,
+                    Bezeichnung = u.Thema,
+                    Kurs = kurs ? u.Kurs : null,
+                    Lehrkraft = lehrkraft ? (u.Nachname != null ? $"{u.Vorname} {u.Nachname}".Trim() : u.LehrkraftQL5) : null,
+                    Lerninhalt = lerninhalt ? u.Lerninhalte : null,
+                    Bemerkungen = bemerkungen ? u.Bemerkung : null,
+                    UE = ue ? u.UE : null,
+                    Show_Zeitraum = zeitraum,
+                    Show_Kurs = kurs,
+                    Show_UE = ue,
+                    Show_Lehrkraft = lehrkraft,
+                    Show_Lerninhalt = lerninhalt,
+                    Show_Bemerkungen = bemerkungen
+                }).ToArray();
+        }
     }
 }

@@ -215,5 +215,48 @@ namespace Priletra.life
         /// Gibt den zu verwendenden Berichtsdatentyp an, der die Vorlage dafür ist, welche Elemente einer Berichtsvorlage gültige Daten-Felder enthalten kann.
         /// </summary>
         public override Type GetDataType => typeof(DataClass);
+
+        /// <summary>
+        /// Die Zeugnisse des Teilnahmeverlaufs des Berichts, die die Filter durchlassen (Markierungen, Ausstellungs-,
+        /// Erstellungs- oder Änderungsdatum im Zeitraum), ältestes zuerst, mit ihren Noten der gewählten Fächer und
+        /// Eintrags-Markierungen; mit Ausblenden ohne Noten, die weder Eintrag noch Wertung haben.
+        /// </summary>
+        /// <param name="db">Quelldatenbank</param>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = GetMarkierungenQuery(db.Zeugnisse.Where(z => z.TechDaten.Geloescht == false && z.TeilnahmeverlaufID == tvId));
+            query = GetZeitraumQuery(query, 3, z => z.Ausstellungsdatum, null, z => z.TechDaten.ErstelltDatum, z => z.TechDaten.GeaendertDatum);
+            var zeugnisse = query.OrderBy(z => z.Ausstellungsdatum).Take(CalculateRows)
+                .Select(z => new { z.ID, z.Zeugnisname, z.Ausstellungsdatum, Institut = z.Institut.Anzeigename, z.Bemerkungen })
+                .ToArray();
+
+            var ids = zeugnisse.Select(z => z.ID).ToArray();
+            var noten = GetMarkierungenQuery(db.ZeugnisseEintraege.Where(e => e.TechDaten.Geloescht == false && ids.Contains(e.ZeugnisID)), 2);
+            var fächer = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == 5).Select(f => f.Selected).ToArray();
+            if (fächer.Any()) noten = noten.Where(e => fächer.Contains(e.FachID));
+            if (Ausblenden) noten = noten.Where(e => (e.Eintrag != null && e.Eintrag != "") || e.Wertung != null);
+            var notenJeZeugnis = noten.OrderBy(e => e.Fach.Bezeichnung)
+                .Select(e => new { e.ZeugnisID, Fach = e.Fach.Bezeichnung, e.Eintrag, e.Wertung })
+                .ToArray()
+                .ToLookup(e => e.ZeugnisID);
+
+            bool noteSichtbar = IsNotenSichtbar, fach = noteSichtbar && IsFachSichtbar, eintrag = noteSichtbar && IsEintragSichtbar, wertung = noteSichtbar && IsWertungSichtbar;
+            return zeugnisse.Select(z => new DataClass
+            {
+                Zeugnisname = z.Zeugnisname,
+                Ausstellungsdatum = IsAusstellungSichtbar ? z.Ausstellungsdatum : null,
+                Institut = IsInstitutSichtbar ? z.Institut : null,
+                Bemerkungen = IsBemerkungSichtbar ? z.Bemerkungen : null,
+                Noten = !noteSichtbar ? null : notenJeZeugnis[z.ID].Select(e => new DataClassNote { Fach = fach ? e.Fach : null, Eintrag = eintrag ? e.Eintrag : null, Wertung = wertung ? e.Wertung : null }).ToList(),
+                Show_Ausstellungsdatum = IsAusstellungSichtbar,
+                Show_Institut = IsInstitutSichtbar,
+                Show_Bemerkungen = IsBemerkungSichtbar,
+                Show_Noten = noteSichtbar,
+                Show_NotenFach = fach,
+                Show_NotenEintrag = eintrag,
+                Show_NotenWertung = wertung
+            }).ToArray();
+        }
     }
 }

@@ -439,6 +439,91 @@ namespace Priletra.life
 		}
 
 		public override Type GetDataType => typeof(DataClass);
+
+		/// <summary>
+		/// The participation's current goal agreement (its newest) as one row.
+		/// </summary>
+		public override System.Collections.IEnumerable GetData(QlDataContext db)
+		{
+			var tvId = Report.TvID;
+			var aktuelle = db.Zielvereinbarungen.Where(zv => zv.TeilnahmeverlaufID == tvId && zv.TechDaten.Geloescht == false).OrderByDescending(zv => zv.ID).Take(1);
+			return GetZeilen<DataClass>(aktuelle, _Inhalte, MT, IsInhaltSichtbar, IsLuVTypSichtbar, IsAufgabenSichtbar, IsAufgabenStatusSichtbar);
+		}
+
+		/// <summary>
+		/// One row per goal agreement, of this section's row type or the goal agreements section's (both name their
+		/// members alike): period and type, each checked content with its label and value (Wert_, Hat_ and
+		/// Bezeichnung_ named after the content), and the tasks without a competence per role (Aufgaben_ and
+		/// AufgabenBezeichnung_ named after the role, with the role's heading for the programme type).
+		/// </summary>
+		internal static T[] GetZeilen<T>(IQueryable<Zielvereinbarungen> zielvereinbarungen, IEnumerable<InhaltCheck> inhalte, Auftragstyp mt, bool inhaltSichtbar, bool typSichtbar, bool aufgabenSichtbar, bool statusSichtbar) where T : new()
+		{
+			var typ = typeof(T);
+			PropertyInfo Feld(string vorsilbe, LuvInhaltTypen art) => typ.GetProperty(vorsilbe + art) ?? typ.GetProperty(vorsilbe + art.ToString().Replace("ö", "oe"));
+			var geprüft = inhalte.Where(i => i.IsChecked).ToArray();
+			var felder = geprüft.Select(i => new pentry { Inhalt = i, Wert = Feld("Wert_", i.Art), Hat = Feld("Hat_", i.Art), Bezeichnung = Feld("Bezeichnung_", i.Art) }).Where(p => p.Wert != null).ToArray();
+			var inhaltTyp = typ.GetField("Inhalte").FieldType.GetGenericArguments()[0];
+
+			var zvs = zielvereinbarungen.Select(zv => new
+			{
+				zv.LuVTyp,
+				zv.Zeitraum,
+				Inhalte = zv.Inhalte.Where(i => i.TechDaten.Geloescht == false).Select(i => new { i.Art, i.Wert }).ToList(),
+				Aufgaben = zv.Aufgaben.Where(a => a.TechDaten.Geloescht == false && a.BasiskompetenzID == null && a.AlternativeID == null).OrderBy(a => a.Reihenfolge).Select(a => new { a.Ausfuehrender, a.Aufgabe, a.Status }).ToList()
+			}).ToArray();
+
+			return zvs.Select(zv =>
+			{
+				var zeile = new T();
+				typ.GetField("TypInt").SetValue(zeile, zv.LuVTyp);
+				typ.GetProperty("Zeitraum").SetValue(zeile, zv.Zeitraum);
+				typ.GetProperty("Show_Typ").SetValue(zeile, typSichtbar);
+				typ.GetProperty("Show_Inhalte").SetValue(zeile, inhaltSichtbar);
+				typ.GetProperty("Show_Aufgaben").SetValue(zeile, aufgabenSichtbar);
+
+				string Wert(LuvInhaltTypen art) => zv.Inhalte.Where(i => i.Art == (int)art).Select(i => i.Wert).FirstOrDefault();
+				var zielErreichbar = int.TryParse(Wert(LuvInhaltTypen.ZielErreichbar), out var ze) ? ze : 0;
+				if (inhaltSichtbar)
+				{
+					foreach (var feld in felder)
+						feld.SetValue(zeile, Wert(feld.Inhalt.Art), zielErreichbar);
+					var liste = geprüft.Where(i => !string.IsNullOrWhiteSpace(Wert(i.Art))).Select(i =>
+					{
+						var inhalt = Activator.CreateInstance(inhaltTyp);
+						inhaltTyp.GetProperty("Art").SetValue(inhalt, (int)i.Art);
+						inhaltTyp.GetProperty("Inhalt").SetValue(inhalt, Wert(i.Art));
+						return inhalt;
+					}).ToArray();
+					var inhalteListe = Array.CreateInstance(inhaltTyp, liste.Length);
+					Array.Copy(liste, inhalteListe, liste.Length);
+					typ.GetField("Inhalte").SetValue(zeile, inhalteListe);
+				}
+
+				if (aufgabenSichtbar)
+				{
+					foreach (var art in Enum.GetValues<AufgabenArten>())
+					{
+						var aufgabenFeld = typ.GetProperty("Aufgaben_" + art);
+						if (aufgabenFeld == null) continue;
+						var aufgabeTyp = aufgabenFeld.PropertyType.GetGenericArguments()[0];
+						var aufgaben = zv.Aufgaben.Where(a => a.Ausfuehrender == (int)art).ToArray();
+						var liste = Array.CreateInstance(aufgabeTyp, aufgaben.Length);
+						for (var i = 0; i < aufgaben.Length; i++)
+						{
+							var aufgabe = Activator.CreateInstance(aufgabeTyp);
+							aufgabeTyp.GetProperty("Aufgabe").SetValue(aufgabe, aufgaben[i].Aufgabe);
+							aufgabeTyp.GetField("Status").SetValue(aufgabe, statusSichtbar ? aufgaben[i].Status : null);
+							aufgabeTyp.GetProperty("Show_Status").SetValue(aufgabe, statusSichtbar);
+							liste.SetValue(aufgabe, i);
+						}
+						aufgabenFeld.SetValue(zeile, liste);
+						typ.GetProperty("AufgabenBezeichnung_" + art)?.SetValue(zeile,
+							Raldero.Infrastructure.EnumHelper.GetAttributes<Raldero.Types.DisplayAuftragstypAttribute>(art).FirstOrDefault(a => a.Auftragstyp == mt)?.Name ?? art.ToString());
+					}
+				}
+				return zeile;
+			}).ToArray();
+		}
 		#endregion
 
 	}

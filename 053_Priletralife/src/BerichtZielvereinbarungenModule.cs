@@ -182,6 +182,18 @@ namespace Priletra.life
         }
 
         /// <summary>
+        /// The goal agreements of the report's participation whose period's begin, end, overlap, creation or change
+        /// lies in the section's period, earliest first, one row each as the current goal agreement section gives it.
+        /// </summary>
+        public override System.Collections.IEnumerable GetData(QlDataContext db)
+        {
+            var tvId = Report.TvID;
+            var query = db.Zielvereinbarungen.Where(zv => zv.TeilnahmeverlaufID == tvId && zv.TechDaten.Geloescht == false);
+            query = GetZeitraumQuery(query, 2, zv => zv.Zeitraum.Von, zv => zv.Zeitraum.Bis, zv => zv.TechDaten.ErstelltDatum, zv => zv.TechDaten.GeaendertDatum);
+            return BerichtZielvereinbarungModule.GetZeilen<DataClass>(query.OrderBy(zv => zv.Zeitraum.Von).ThenBy(zv => zv.ID).Take(CalculateRows), _Inhalte, MT, IsInhaltSichtbar, IsLuVTypSichtbar, IsAufgabenSichtbar, IsAufgabenStatusSichtbar);
+        }
+
+        /// <summary>
         /// One task of an agreement with its optional status code.
         /// </summary>
         public class DataClassAufgabe

@@ -6,6 +6,9 @@ using System.Collections;
 using Priletra.life.data;
 using Raldero.Infrastructure;
 using System.Collections.ObjectModel;
+using System.Linq.Expressions;
+using Expression = System.Linq.Expressions.Expression;
+using Priletra.life.data.EntityClasses;
 
 namespace Priletra.life
 {
@@ -58,7 +61,52 @@ namespace Priletra.life
         {
             Ausbildungsdoku_Kompetenz = 4,
         }
-        public virtual IEnumerable GetData(data.QlDataContext db) => Array.Empty<object>(); // a module without its own GetData (most override only LoadNewData) gives no rows
+        public abstract IEnumerable GetData(data.QlDataContext db);
+
+        /// <summary>
+        /// The rows whose date, chosen by the date-kind filter (ID artFilterID), lies in the section's period (its
+        /// Zeitraum filter, end exclusive). A section with a period per row offers 0 begin, 1 end, 2 partly and
+        /// 3 wholly in the period, 4 created, 5 changed; a section with one date per row (no ende) offers 0 the date,
+        /// 1 created, 2 changed. Without a period filter every row passes; an open begin or end counts as open.
+        /// </summary>
+        protected IQueryable<T> GetZeitraumQuery<T>(IQueryable<T> query, int artFilterID, Expression<Func<T, DateTime?>> beginn, Expression<Func<T, DateTime?>> ende, Expression<Func<T, DateTime?>> erstellt, Expression<Func<T, DateTime?>> geaendert)
+        {
+            var zeitraum = Filter.OfType<BerichtsmodulZeitraumfilter>().FirstOrDefault()?.GetFilterZeitraum();
+            if (zeitraum == null) return query;
+            DateTime? von = zeitraum.Von, bis = zeitraum.Bis;
+            var art = Filter.OfType<BerichtsmodulAuswahlFilter>().Where(f => f.FilterID == artFilterID).Select(f => f.Selected).FirstOrDefault();
+            if (ende == null && art > 0) art += 3;
+            switch (art)
+            {
+                case 1: return Im(query, ende, von, bis, false);
+                case 2: return Im(Im(query, beginn, null, bis, true), ende, von, null, true);
+                case 3: return Im(Im(query, beginn, von, bis, false), ende, von, bis, false);
+                case 4: return Im(query, erstellt, von, bis, false);
+                case 5: return Im(query, geaendert, von, bis, false);
+                default: return Im(query, beginn, von, bis, false);
+            }
+        }
+
+        // datum >= von and datum < bis (a missing bound does not limit); with offen a row without the date passes too
+        private static IQueryable<T> Im<T>(IQueryable<T> query, Expression<Func<T, DateTime?>> datum, DateTime? von, DateTime? bis, bool offen)
+        {
+            Expression<Func<DateTime?>> vonWert = () => von, bisWert = () => bis;
+            Expression bedingung = Expression.Constant(true);
+            if (von != null) bedingung = Expression.AndAlso(bedingung, Expression.GreaterThanOrEqual(datum.Body, vonWert.Body));
+            if (bis != null) bedingung = Expression.AndAlso(bedingung, Expression.LessThan(datum.Body, bisWert.Body));
+            if (offen) bedingung = Expression.OrElse(Expression.Equal(datum.Body, Expression.Constant(null, typeof(DateTime?))), bedingung);
+            return query.Where(Expression.Lambda<Func<T, bool>>(bedingung, datum.Parameters));
+        }
+
+        /// <summary>
+        /// The entries that carry every marking chosen in the section's markings filter (ID filterID).
+        /// </summary>
+        protected IQueryable<T> GetMarkierungenQuery<T>(IQueryable<T> query, int filterID = 1) where T : EntryBase
+        {
+            foreach (var markierung in Filter.OfType<BerichtsmodulMarkierungsfilter>().Where(f => f.FilterID == filterID).SelectMany(f => f.MarkierungsIDs).Distinct().ToArray())
+                query = query.Where(e => e.Categories.Any(c => c.CategoryID == markierung));
+            return query;
+        }
 
         private bool _AllowPrinting = true;
         public bool AllowPrinting { get { return _AllowPrinting; }
