@@ -202,7 +202,7 @@ namespace Priletra.life
             if (Window != null && ActionMenuVisible)
             {
                 var Page = (BasePage)(object)WindowContent;
-                var btnRefresh = App.FindDataTemplate("symbol-refresh-small\"");
+                var btnRefresh = App.FindDataTemplate("symbol-refresh-small");
                 var vw = App.GetBrush("QlGreenDark");
                 List<FrameworkElement> newl = [];
 
