@@ -1227,7 +1227,7 @@ namespace Priletra.life
             if (Application.Current.Properties["StartupLink"]?.ToString() is string startupLink)
             {
                 MainModule.ActivateSplashScreen("Link-Navigation wird durchgeführt...", false, true, SplashScreenPosition.CenterPage);
-                NavigationProvider.NavigateLink(startupLink);
+                NavigationProvider.NavigateLink(startupLink, false);
             }
 
             Msg.LogMsg = (string WindowTitle, string Caption, string DetailText, string Buttons, string Icon, string Result, DateTime starttime, DateTime endtime, Exception ex) =>

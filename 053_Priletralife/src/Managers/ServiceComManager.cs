@@ -238,7 +238,7 @@ class ServiceComManager
 	{
 		Application.Current?.Dispatcher.BeginInvoke(() =>
 		{
-			NavigationProvider.NavigateLink(Url);
+			NavigationProvider.NavigateLink(Url, false);
 		});
 	}
 
