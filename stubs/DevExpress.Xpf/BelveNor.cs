@@ -140,7 +140,8 @@ namespace DevExpress.Xpf.Bars
 
     public partial class BarItem : IBarItem
     {
-        public object Content { get; set; }
+        public static readonly System.Windows.DependencyProperty ContentProperty = System.Windows.DependencyProperty.Register("Content", typeof(object), typeof(BarItem));
+        public object Content { get => GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
     }
 }
 

@@ -11,27 +11,33 @@ namespace DevExpress.Xpf.Bars
     public partial class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public string Content { get; set; }
     }
     public partial class BarSubItem : BarItem
     {
-        public string Content { get; set; }
         public System.Collections.ObjectModel.ObservableCollection<BarItem> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BarItem>();
+        // the child items made from a list, one per element, by ItemTemplateSelector or the element type's template
+        public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(BarSubItem));
+        public object ItemLinksSource { get => GetValue(ItemLinksSourceProperty); set => SetValue(ItemLinksSourceProperty, value); }
+        public System.Windows.Controls.DataTemplateSelector ItemTemplateSelector { get; set; }
     }
     public partial class BarCheckItem : BarButtonItem
     {
         public BarCheckItem() { }
-        public bool? IsChecked { get; set; }
+        public static readonly System.Windows.DependencyProperty IsCheckedProperty = System.Windows.DependencyProperty.Register("IsChecked", typeof(bool?), typeof(BarCheckItem), new System.Windows.FrameworkPropertyMetadata(false, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public bool? IsChecked { get => (bool?)GetValue(IsCheckedProperty); set => SetValue(IsCheckedProperty, value); }
         public bool IsThreeState { get; set; }
     }
     public partial class BarItem : System.Windows.FrameworkContentElement
     {
-        public dynamic Command { get; set; }
-        public object CommandParameter { get; set; }
+        public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register("Command", typeof(System.Windows.Input.ICommand), typeof(BarItem));
+        public dynamic Command { get => GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
+        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public static readonly System.Windows.DependencyProperty CommandParameterProperty = System.Windows.DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem));
+        public static readonly System.Windows.DependencyProperty CommandTargetProperty = System.Windows.DependencyProperty.Register("CommandTarget", typeof(System.Windows.IInputElement), typeof(BarItem));
+        public System.Windows.IInputElement CommandTarget { get => (System.Windows.IInputElement)GetValue(CommandTargetProperty); set => SetValue(CommandTargetProperty, value); }
         public object CreateLink() {  return default; }
-        public static readonly System.Windows.DependencyProperty IsVisibleProperty = System.Windows.DependencyProperty.Register("IsVisible", typeof(object), typeof(BarItem));
-        public bool IsVisible { get; set; }
+        public static readonly System.Windows.DependencyProperty IsVisibleProperty = System.Windows.DependencyProperty.Register("IsVisible", typeof(bool), typeof(BarItem), new System.Windows.PropertyMetadata(true));
+        public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
     }
     public partial class BarItemLink : System.Windows.FrameworkContentElement
     {
@@ -49,6 +55,7 @@ namespace DevExpress.Xpf.Bars
     public partial class BarLinkContainerItem : BarItem
     {
         public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(BarLinkContainerItem));
+        public object ItemLinksSource { get => GetValue(ItemLinksSourceProperty); set => SetValue(ItemLinksSourceProperty, value); }
         public object ItemTemplateSelector { get; set; }
     }
     public partial class BarManagerControllerActionBase : System.Windows.DependencyObject, IControllerAction
@@ -100,6 +107,10 @@ namespace DevExpress.Xpf.Bars
         public bool UseWholeRow { get; set; }
         public BarDockInfo DockInfo { get; set; }
         public bool IsMainMenu { get; set; }
+        // the bar's items made from a list (a page's action menu), one per element, by ItemTemplateSelector
+        public static readonly System.Windows.DependencyProperty ItemLinksSourceProperty = System.Windows.DependencyProperty.Register("ItemLinksSource", typeof(object), typeof(Bar));
+        public object ItemLinksSource { get => GetValue(ItemLinksSourceProperty); set => SetValue(ItemLinksSourceProperty, value); }
+        public System.Windows.Controls.DataTemplateSelector ItemTemplateSelector { get; set; }
     }
     public partial class BarDockInfo : System.Windows.DependencyObject
     {

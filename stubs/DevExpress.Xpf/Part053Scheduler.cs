@@ -100,3 +100,69 @@ namespace DevExpress.Xpf.Scheduling
     {
     }
 }
+
+namespace DevExpress.Xpf.Scheduling
+{
+    // The scheduler's data: the lists of appointments, resources, labels and statuses it shows, and the
+    // names of the members of their elements that hold each field (the mappings).
+    public partial class SchedulerControl
+    {
+        public DataSource DataSource { get; set; }
+    }
+
+    public class DataSource : global::System.Windows.FrameworkContentElement
+    {
+        public static readonly global::System.Windows.DependencyProperty AppointmentsSourceProperty = global::System.Windows.DependencyProperty.Register("AppointmentsSource", typeof(object), typeof(DataSource));
+        public object AppointmentsSource { get => GetValue(AppointmentsSourceProperty); set => SetValue(AppointmentsSourceProperty, value); }
+        public static readonly global::System.Windows.DependencyProperty ResourcesSourceProperty = global::System.Windows.DependencyProperty.Register("ResourcesSource", typeof(object), typeof(DataSource));
+        public object ResourcesSource { get => GetValue(ResourcesSourceProperty); set => SetValue(ResourcesSourceProperty, value); }
+        public static readonly global::System.Windows.DependencyProperty AppointmentLabelsSourceProperty = global::System.Windows.DependencyProperty.Register("AppointmentLabelsSource", typeof(object), typeof(DataSource));
+        public object AppointmentLabelsSource { get => GetValue(AppointmentLabelsSourceProperty); set => SetValue(AppointmentLabelsSourceProperty, value); }
+        public static readonly global::System.Windows.DependencyProperty AppointmentStatusesSourceProperty = global::System.Windows.DependencyProperty.Register("AppointmentStatusesSource", typeof(object), typeof(DataSource));
+        public object AppointmentStatusesSource { get => GetValue(AppointmentStatusesSourceProperty); set => SetValue(AppointmentStatusesSourceProperty, value); }
+        public AppointmentMappings AppointmentMappings { get; set; }
+        public ResourceMappings ResourceMappings { get; set; }
+        public AppointmentLabelMappings AppointmentLabelMappings { get; set; }
+        public AppointmentStatusMappings AppointmentStatusMappings { get; set; }
+    }
+
+    public class AppointmentMappings
+    {
+        public string Id { get; set; }
+        public string Start { get; set; }
+        public string End { get; set; }
+        public string Subject { get; set; }
+        public string Description { get; set; }
+        public string Location { get; set; }
+        public string AllDay { get; set; }
+        public string LabelId { get; set; }
+        public string StatusId { get; set; }
+        public string ResourceId { get; set; }
+        public string RecurrenceInfo { get; set; }
+        public string Reminder { get; set; }
+        public string TimeZoneId { get; set; }
+        public string Type { get; set; }
+    }
+
+    public class ResourceMappings
+    {
+        public string Id { get; set; }
+        public string Caption { get; set; }
+        public string Visible { get; set; }
+        public string Group { get; set; }
+    }
+
+    public class AppointmentLabelMappings
+    {
+        public string Id { get; set; }
+        public string Caption { get; set; }
+        public string Color { get; set; }
+    }
+
+    public class AppointmentStatusMappings
+    {
+        public string Id { get; set; }
+        public string Caption { get; set; }
+        public string Brush { get; set; }
+    }
+}
