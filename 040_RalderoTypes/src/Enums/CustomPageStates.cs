@@ -36,25 +36,28 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Display(Name = "In Bearbeitung")]
         Edit = 4,
-        Active = 5,
-        Bearbeitbar = 6,
-        Bearbeitung = 7,
-        Deactivated = 8,
-        Deleted = 9,
-        Development = 10,
-        Draft = 11,
-        Editing = 12,
-        Live = 13,
-        LiveLocked = 14,
-        Neu = 15,
-        Ready = 16,
-        Released = 17,
-        TemporärRevisionAnalyseTaskUI = 18,
-        Undeployed = 19,
-        Valid = 20,
-        Veröffentlicht = 21,
-        Release = 22,
-        Undefiniert = 23,
-        Changed = 24
+        // The names below stand for the five states above, as the callers compare them (the
+        // lifecycle of the ribbon profiles): Created/Edit (editing) -> Unpublished -> Published
+        // <-> Locked, Published -> Unpublished, Unpublished -> Edit.
+        Active = Published,
+        Bearbeitbar = Edit,
+        Bearbeitung = Edit,
+        Deactivated = Unpublished,
+        Deleted = Edit,
+        Development = Edit,
+        Draft = Unpublished,
+        Editing = Edit,
+        Live = Published,
+        LiveLocked = Locked,
+        Neu = Created,
+        Ready = Unpublished,
+        Released = Published,
+        TemporärRevisionAnalyseTaskUI = Created,
+        Undeployed = Unpublished,
+        Valid = Published,
+        Veröffentlicht = Published,
+        Release = Published,
+        Undefiniert = Created,
+        Changed = Unpublished
     }
 }

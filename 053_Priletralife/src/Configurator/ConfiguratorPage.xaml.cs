@@ -316,8 +316,8 @@ namespace Priletra.life.Configurator
             if (e.Parameter != null)
             {
 
-                // Deleted pages allow no state change at all. The per-parameter checks below run
-                // only for other states.
+                // Pages being edited (Deleted stands for Edit) allow no state change at all. The
+                // per-parameter checks below run only for other states.
                 e.CanExecute = ViewModel?.LastSelectedPage?.State != CustomPageStates.Deleted;
 
                 if (e.CanExecute)

@@ -1,0 +1,41 @@
+using Priletra.life;
+using Priletra.life.Configurator;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.Types.Enums;
+using Xunit;
+
+namespace BackEnd.Tests.Part053;
+
+/// <summary>
+/// Configurator: the states a page's lifecycle stores (CustomPageModel's Deploy, EndEdit, Lock, a
+/// new page) are the ones its readers compare with: the pages offered to users (PageManager's
+/// GetPublicPages, which selects Active) are the deployed ones (Deploy stores Valid).
+/// </summary>
+[Collection(ConnectionManagerSqlite.Name)]
+public class ConfiguratorPageStatesTests
+{
+    [Fact]
+    public void A_deployed_page_is_offered_to_users_and_a_new_edited_failed_or_locked_one_is_not()
+    {
+        using var database = new ConnectionManagerSqlite();
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            // Deploy stores Valid (Ready again when it fails), EndEdit and Undeploy Draft, BeginEdit
+            // Editing, Lock Locked; a new page starts as Neu.
+            foreach (var (title, state) in new[] { ("Deployed", CustomPageStates.Valid), ("Failed", CustomPageStates.Ready),
+                ("Edited", CustomPageStates.Draft), ("Editing", CustomPageStates.Editing), ("Locked", CustomPageStates.Locked), ("New", CustomPageStates.Neu) })
+                db.PageConfiguration.Add(new PageConfiguration
+                {
+                    ID = Guid.NewGuid().ToString(), RibbonTitle = title, PageTitle = title, State = state,
+                    DataCategory = (int)DataCategories.Teilnehmer, TechDaten = new TechDatenType()
+                });
+            db.SaveChanges();
+        }
+
+        var pages = PageManager.Instance.GetPublicPages(true, DataCategories.Teilnehmer);
+
+        Assert.Equal(["Deployed"], pages.Select(x => x.Item1));
+    }
+}
