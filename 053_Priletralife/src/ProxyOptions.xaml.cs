@@ -5,7 +5,7 @@ namespace Priletra.life
     public partial class ProxyOptions : UserControl
     {        
         /// <summary>
-        /// Only loads its XAML. The layout is an empty grid.
+        /// Only loads its XAML: the web proxy fields, bound to the user settings.
         /// </summary>
         public ProxyOptions()
         {

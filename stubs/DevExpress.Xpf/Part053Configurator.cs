@@ -15,6 +15,17 @@ namespace DevExpress.Xpf.Editors
     {
         public bool ShowSelectAllItem { get; set; }
     }
+
+    /// <summary>A combo box whose value is a list of tokens typed in or chosen.</summary>
+    public partial class TokenComboBoxStyleSettings : BaseEditStyleSettings
+    {
+    }
+
+    public partial class BaseEdit
+    {
+        /// <summary>The look of the editor (e.g. a combo box with check boxes); the editor keeps it.</summary>
+        public BaseEditStyleSettings StyleSettings { get; set; }
+    }
 }
 
 namespace DevExpress.Xpf.Grid
