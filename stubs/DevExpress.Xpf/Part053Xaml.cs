@@ -293,3 +293,55 @@ namespace DevExpress.Xpf.Charts
         public System.TimeSpan Duration { get; set; }
     }
 }
+
+namespace DevExpress.Xpf.Grid
+{
+    // how a tree list finds the children of a node: a key/parent field pair, a selector, or templates
+    public enum TreeDerivationMode { Selfreference, ChildNodesSelector, HierarchicalDataTemplate }
+
+    public partial class TreeListView
+    {
+        public TreeDerivationMode TreeDerivationMode { get; set; }
+        public IChildNodesSelector ChildNodesSelector { get; set; }
+    }
+
+    // drag and drop of rows within a view (raised by the view while a row is dragged)
+    public delegate void DragRecordOverEventHandler(object sender, global::DevExpress.Xpf.Core.DragRecordOverEventArgs e);
+    public delegate void StartRecordDragEventHandler(object sender, global::DevExpress.Xpf.Core.StartRecordDragEventArgs e);
+
+    public partial class DataViewBase
+    {
+        public event DragRecordOverEventHandler DragRecordOver;
+        public event StartRecordDragEventHandler StartRecordDrag;
+    }
+}
+
+namespace DevExpress.Xpf.Core.FilteringUI
+{
+    public partial class FilterBehavior
+    {
+        // the filter the editor shows and ApplyFilter writes back
+        public static readonly System.Windows.DependencyProperty FilterCriteriaProperty = System.Windows.DependencyProperty.Register(
+            "FilterCriteria", typeof(global::DevExpress.Data.Filtering.CriteriaOperator), typeof(FilterBehavior),
+            new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public global::DevExpress.Data.Filtering.CriteriaOperator FilterCriteria
+        {
+            get => (global::DevExpress.Data.Filtering.CriteriaOperator)GetValue(FilterCriteriaProperty);
+            set => SetValue(FilterCriteriaProperty, value);
+        }
+    }
+}
+
+namespace DevExpress.Xpf.Grid
+{
+    // a column of a tree list: the field of the nodes it shows
+    public partial class TreeListColumn : ColumnBase
+    {
+        public object Header { get; set; }
+    }
+
+    public partial class TreeListControl
+    {
+        public global::System.Collections.ObjectModel.ObservableCollection<TreeListColumn> Columns { get; } = new();
+    }
+}
