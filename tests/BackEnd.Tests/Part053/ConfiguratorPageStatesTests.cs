@@ -28,7 +28,8 @@ public class ConfiguratorPageStatesTests
                 ("Edited", CustomPageStates.Draft), ("Editing", CustomPageStates.Editing), ("Locked", CustomPageStates.Locked), ("New", CustomPageStates.Neu) })
                 db.PageConfiguration.Add(new PageConfiguration
                 {
-                    ID = Guid.NewGuid().ToString(), RibbonTitle = title, PageTitle = title, State = state,
+                    ID = Guid.NewGuid().ToString("N"), RibbonCategory = "Zusatzdaten", RibbonGroup = "Programmbereiche",
+                    RibbonTitle = title, PageTitle = title, PageInternalName = title, Icon = "page", State = state,
                     DataCategory = (int)DataCategories.Teilnehmer, TechDaten = new TechDatenType()
                 });
             db.SaveChanges();
