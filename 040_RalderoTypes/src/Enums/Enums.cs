@@ -318,10 +318,11 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Gelöschte Fälle")]
         Del = 100,
-        Abwesend_100 = 101,
-        Alle_02 = 102,
-        MeineFälle_01 = 103,
-        MeineMassnahmen_03 = 104
+        // The filter panel's names of the members above (the stored number is the suffix).
+        Abwesend_100 = Del,
+        Alle_02 = Alle,
+        MeineFälle_01 = Zustaendigkeiten,
+        MeineMassnahmen_03 = Massnahme
     }
 
     /// <summary>
@@ -446,14 +447,15 @@ namespace Raldero.Types.Enums
         /// </summary>
         [Description("Gelöschte Teilnehmer")]
         Del = 100,
-        Abwesend_100 = 101,
-        Alle_02 = 102,
-        MeineMassnahmen_03 = 103,
-        MeineTeilnehmer_01 = 104,
-        NachAusbildungsberuf_04 = 105,
-        NachMigrationshintergrund_06 = 106,
-        NachRechtskreis_05 = 107,
-        NachReha_07 = 108
+        // The filter panel's names of the members above (the stored number is the suffix).
+        Abwesend_100 = Del,
+        Alle_02 = AlleTN,
+        MeineMassnahmen_03 = Massnahme,
+        MeineTeilnehmer_01 = Zustaendigkeiten,
+        NachAusbildungsberuf_04 = Ausbildungsberuf,
+        NachMigrationshintergrund_06 = Migrationshintergrund,
+        NachRechtskreis_05 = Rechtskreis,
+        NachReha_07 = Reha
     }
 
     /// <summary>
