@@ -318,9 +318,11 @@ namespace Raldero.Types.Enums
         Einschätzung = 1,
         Förderbedarf = 2,
         Abschlussbeurteilung = 3,
-        Einschaetzung = 4,
+        // The spellings the competence builders write (StartklarMnType, AhjMnType, AsaMnType) for
+        // the two members that the tokens and the LuV read.
+        Einschaetzung = Einschätzung,
         Flexibel = 5,
-        Foerderbedarf = 6,
+        Foerderbedarf = Förderbedarf,
         Überschrift = 7,
         Unterstützung = 8
     }

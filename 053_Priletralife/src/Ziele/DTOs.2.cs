@@ -147,7 +147,8 @@ namespace Priletra.life.Ziele
         internal bool Luv;
         internal bool LuvEmaw;
         internal bool IstIndividuell;
-        internal int? BewertungsId;
+        // The participation's rating of the competence (ProfilingTnErgebnisse2), if any.
+        internal long? BewertungsId;
         // 0 is the competence's own heading entry; its group is headed by its name.
         internal int ElementId;
         internal string Header => Bezeichnung;

@@ -124,7 +124,7 @@ namespace Priletra.life.Ziele {
             
 #else
             if (TnData.ActiveRegistration?.Auftrag?.Zeitraum?.Von < new DateTime(2019, 8, 1) &&
-                (TnData.ActiveRegistration.AuftragID == 122 || TnData.ActiveRegistration.AuftragID == 124 || TnData.ActiveRegistration.AuftragID == 126)
+                (zv.Mn.MstId == 122 || zv.Mn.MstId == 124 || zv.Mn.MstId == 126)
                 ) {
                 //LuMax hat abweichende Regelung
                 lückenLuV = false;

@@ -488,6 +488,15 @@ namespace Priletra.life.Ziele
 
             var useOwnKompetenzen = db.AuftraegeKonfig.Where(x => x.AuftragID == auftragId && x.UseOwnKompetenzen == true).Any();
 
+            // A competence has a rating where an analysis of the participation rates it
+            // (Stärken-/Schwächenanalyse); the latest such result is its rating.
+            var tvId = AssociatedTeilnahmeverlauf?.ID;
+            var bewertungen = db.ProfilingTnErgebnisse2
+                .Where(x => x.ProfilingTn.TeilnahmeverlaufID == tvId && x.ProfilingTn.TechDaten.Geloescht == false && x.TechDaten.Geloescht == false && x.Bewertung != null && x.Bewertung != "")
+                .GroupBy(x => x.KompetenzID)
+                .Select(x => new { KompetenzID = x.Key, ID = x.Max(y => y.ID) })
+                .ToDictionary(x => x.KompetenzID, x => (long?)x.ID);
+
             var kompetenzen = db.Kompetenzen.Where(k => (k.EnumID != null && k.MandantID == null) || k.TechDaten.Geloescht == false && (k.MandantID == null || k.MandantID == IdentityManager.ClientId == true))
                     .Select(k => new
                     {
@@ -527,6 +536,9 @@ namespace Priletra.life.Ziele
                         LuvEmaw = r.LuvEmaw,
                         Luv = r.Luv,
                         Bezeichnung = r.Bezeichnung,
+                        BewertungsId = bewertungen.GetValueOrDefault(r.ID),
+                        // The stored competences have no lines beneath them: each heads its own group.
+                        ElementId = 0,
                     }).ToList();
 
             // Three fixed placeholder competencies with negative IDs are always appended after the

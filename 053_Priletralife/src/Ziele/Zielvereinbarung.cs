@@ -203,7 +203,19 @@ namespace Priletra.life.Ziele
             {
                 if (!groupByHeader.TryGetValue(kompetenz.Header, out var @group))
                 {
-                    @group = new ZvDoubleRow(kompetenz.Header, this, 15, 20, 22, id: kompetenz.BewertungsId.HasValue, kompetenzEnumID: (Basiskompetenz?)kompetenz.BasisKompetenz);
+                    // Assessment, support need and tasks of the competence, as the programme
+                    // builders (StartklarMnType, AhjMnType) give them; one size group per competence.
+                    // A placeholder competence (negative ID) is kept under its enum value alone.
+                    var sg = $"K{kompetenz.ID}";
+                    int? kompetenzId = kompetenz.ID > 0 ? kompetenz.ID : null;
+                    @group = new ZvDoubleRow(kompetenz.Header, this, 15, 20, 22, id: kompetenz.BewertungsId.HasValue, kompetenzEnumID: (Basiskompetenz?)kompetenz.BasisKompetenz)
+                    {
+                        KompetenzID = kompetenz.ID,
+                        LeftSide = new ZvFoerderbedarfRow("Einschätzung", this, kompetenzId, kompetenz.EnumID, LuvTextTypen.Einschaetzung, sg, 40, 100),
+                        RightSide = new ZvFoerderbedarfRow("Förderbedarf", this, kompetenzId, kompetenz.EnumID, LuvTextTypen.Foerderbedarf, sg, 40, 100),
+                        SharedSizeGroup = sg,
+                        Aufgaben = (Mn?.GetAufgaben() ?? []).Select(x => x.CreateRow(kompetenz.ID, kompetenz.EnumID, !IsCurrent)).ToList()
+                    };
                     KompetenzenFields.Add(group);
                     groupByHeader.Add(kompetenz.Header, @group);
                 }

@@ -1,3 +1,5 @@
+using System;
+using Priletra.life.Managers.Data.AtomicDBValues;
 using Raldero.Tokens;
 using Raldero.Tokens.TokenModel;
 using Raldero.Types.Enums;
@@ -5,11 +7,16 @@ using Raldero.Types.Enums;
 namespace Priletra.life.Ziele;
 
 /// <summary>
-/// Competence line of a competence group that is ticked (crossed) or not.
+/// Competence line of a competence group that is ticked (crossed) or not. The tick is stored with
+/// the agreement's competence values (ZielvereinbarungenFoerderbedarf, content type CheckBox) as
+/// bool.TrueString or bool.FalseString; no entry is no tick given.
 /// </summary>
-public class ZvKreuzRow(string Text, Zielvereinbarung ParentZv, int? KompetenzEnumId, bool IsReadOnly)
+public class ZvKreuzRow(string Text, Zielvereinbarung ParentZv, int? KompetenzId, int? KompetenzEnumId, bool IsReadOnly)
     : ZvRowBase(Text, ParentZv, "SGKreuz", 22, 100)
 {
+    private readonly AtomicDBValue<string> Stored = AtomicDBValue<string>.CreateAtomicValue(AtomicDBTable.ZielvereinbarungenFoerderbedarf,
+        new Tuple<int, int?, int, int?>(ParentZv.ID, KompetenzId, (int)LuvInhaltTypen.CheckBox, KompetenzEnumId), nameof(data.EntityClasses.ZielvereinbarungenFoerderbedarf.Inhalt));
+
     public string Text { get; } = Text;
 
     public int? KompetenzEnumId { get; } = KompetenzEnumId;
@@ -19,7 +26,7 @@ public class ZvKreuzRow(string Text, Zielvereinbarung ParentZv, int? KompetenzEn
     public bool? Value
     {
         get => GetValue<bool?>();
-        set => SetValue(value);
+        set => SetValue(value, () => DelayedSave.Start());
     }
 
     public override object InternValue
@@ -28,9 +35,27 @@ public class ZvKreuzRow(string Text, Zielvereinbarung ParentZv, int? KompetenzEn
         set => Value = (bool?)value;
     }
 
-    protected override void LoadIntern() { }
+    protected override void LoadIntern()
+    {
+        using (var dc = ConnectionManager.NewDataContext())
+            Stored.Load(dc);
+        Value = bool.TryParse(Stored.CurrentValue, out var ticked) ? ticked : null;
+    }
 
-    protected override void SaveIntern() { }
+    protected override bool ValueHasChanged => Stored.CurrentValue != Value?.ToString();
+
+    /// <summary>
+    /// A tick taken back to none deletes the entry.
+    /// </summary>
+    protected override void SaveIntern()
+    {
+        Stored.CurrentValue = Value?.ToString();
+        using var dc = ConnectionManager.NewDataContext();
+        if (Value == null)
+            Stored.DeleteEntry(dc, MainModule.ActUser?.Acronym);
+        else
+            Stored.Save(dc, MainModule.ActUser?.Acronym);
+    }
 
     public override string TokenFieldName => "Kreuz" + KompetenzEnumId;
 
@@ -73,5 +98,5 @@ internal static class KompetenzZeileHelper
     /// Only the current agreement's lines can be edited.
     /// </summary>
     internal static ZvKreuzRow CreateTitelKreuzRow(KompetenzPrintModel Kompetenz, int SgbNumber, Auftragstyp MnType, Zielvereinbarung Zv, bool IsFirst, bool IsLast, bool IsCurrent)
-        => new(Kompetenz.GetKompetenzText(), Zv, Kompetenz.EnumID, !IsCurrent);
+        => new(Kompetenz.GetKompetenzText(), Zv, Kompetenz.ID > 0 ? Kompetenz.ID : null, Kompetenz.EnumID, !IsCurrent);
 }

@@ -4,7 +4,8 @@ using Raldero.Tokens.TokenModel;
 namespace Priletra.life.Ziele;
 
 /// <summary>
-/// Text row showing the value its creator gives; FieldName names its token field.
+/// Text row of the agreement's heading (ZvSettings.Überschrift, kept in its LuV settings); its
+/// creator gives the value shown until the row is loaded. FieldName names its token field.
 /// </summary>
 public class ZvTextRow(string Header, Zielvereinbarung ParentZv, string FieldName, int MaxHeight = 100)
     : ZvRowBase(Header, ParentZv, string.Concat("SG", Header.GetHashCode().ToString().Replace("-", "M")), 22, MaxHeight)
@@ -12,7 +13,7 @@ public class ZvTextRow(string Header, Zielvereinbarung ParentZv, string FieldNam
     public string Value
     {
         get => GetValue<string>();
-        set => SetValue(value);
+        set => SetValue(value, () => DelayedSave.Start());
     }
 
     public bool IsReadOnly { get; set; }
@@ -23,9 +24,19 @@ public class ZvTextRow(string Header, Zielvereinbarung ParentZv, string FieldNam
         set => Value = (string)value;
     }
 
-    protected override void LoadIntern() { }
+    protected override void LoadIntern()
+    {
+        Zv.LuvSettings.Load();
+        Value = Zv.LuvSettings.Überschrift;
+    }
 
-    protected override void SaveIntern() { }
+    protected override bool ValueHasChanged => Value != Zv.LuvSettings.Überschrift;
+
+    protected override void SaveIntern()
+    {
+        Zv.LuvSettings.Settings.Bezeichnung = Value;
+        Zv.LuvSettings.Save();
+    }
 
     public override string TokenFieldName => FieldName;
 

@@ -6,8 +6,9 @@ using Raldero.Tokens.TokenModel;
 namespace Priletra.life.Ziele;
 
 /// <summary>
-/// Row listing agreements of one kind (Art) as an overview; the items come from the loader at
-/// each load, and Value is the shown text.
+/// Row listing agreements of one kind (Art) as an overview to choose the previous agreement from;
+/// the items come from the loader at each load, and Value is the chosen agreement's number, kept
+/// as the predecessor in the agreement's LuV settings.
 /// </summary>
 public class ZvUebersichtRow(string Header, string Art, Zielvereinbarung ParentZv, string FieldName, int MinHeight, int MaxHeight,
     Func<Zielvereinbarung, Task<(int? Id, string Überschrift)[]>> LoadItems)
@@ -18,7 +19,7 @@ public class ZvUebersichtRow(string Header, string Art, Zielvereinbarung ParentZ
     public string Value
     {
         get => GetValue<string>();
-        set => SetValue(value);
+        set => SetValue(value, () => DelayedSave.Start());
     }
 
     public (int? Id, string Überschrift)[] Items
@@ -33,9 +34,24 @@ public class ZvUebersichtRow(string Header, string Art, Zielvereinbarung ParentZ
         set => Value = (string)value;
     }
 
-    protected override void LoadIntern() => Items = LoadItems(Zv).GetAwaiter().GetResult();
+    protected override void LoadIntern()
+    {
+        Zv.LuvSettings.Load();
+        Value = Zv.LuvSettings.Vorgänger?.ToString();
+        Items = LoadItems(Zv).GetAwaiter().GetResult();
+    }
 
-    protected override void SaveIntern() { }
+    protected override bool ValueHasChanged => Value != Zv.LuvSettings.Vorgänger?.ToString();
+
+    /// <summary>
+    /// A choice that is no agreement's number clears the predecessor; either way it counts as set.
+    /// </summary>
+    protected override void SaveIntern()
+    {
+        Zv.LuvSettings.Settings.VorgängerID = int.TryParse(Value, out var id) ? id : null;
+        Zv.LuvSettings.Settings.VorgängerIDSet = true;
+        Zv.LuvSettings.Save();
+    }
 
     public override string TokenFieldName => FieldName;
 

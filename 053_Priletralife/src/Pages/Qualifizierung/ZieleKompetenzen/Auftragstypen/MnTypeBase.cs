@@ -13,6 +13,11 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
     {
         internal abstract Auftragstyp AuftragstypMT { get; }
 
+        /// <summary>
+        /// The measure type's number.
+        /// </summary>
+        internal int MstId => (int)AuftragstypMT;
+
         public abstract bool IsJobcenterSupported { get; }
         public abstract bool IsAgenturSupported { get; }
         public abstract bool IsStartLuv { get; }
