@@ -9,6 +9,7 @@ using Priletra.life.data.ValueTypeClasses;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Threading;
 using Microsoft.EntityFrameworkCore;
+using static Priletra.life.BeiträgeViewModel;
 
 public partial class BeiträgePage : BasePage, System.Windows.Markup.IComponentConnector
 {
@@ -687,84 +688,12 @@ public partial class BeiträgePage : BasePage, System.Windows.Markup.IComponentC
     }
 
     /// <summary>
-    /// Computes the fees of the selected fee types for every membership in the billing period: one
-    /// fee per interval (months) of the fee type, prorated per AnteilIntervall months of
-    /// membership, under the type's conditions. Unbilled fees are corrected or deleted; billed ones
-    /// stay. The check run only validates the fee types.
+    /// Runs the view model's fee calculation on the page's context.
     /// </summary>
     private object BeiträgeBerechnen(object? Argument)
     {
-        var Vm = (BeiträgeViewModel)Argument!;
-        DateTime Von = Vm.Abrechnungszeitraum.Von.Value, Bis = Vm.Abrechnungszeitraum.Bis.Value;
-        var Result = new Dictionary<data.EntityClasses.Mitgliedsbeiträge, Änderungsarten>();
-        foreach (var Art in Vm.CalcBeitragsarten.Where(y => y.Betrag == null))
-            throw new ArgumentException($"Für die Beitragsart \"{Art.Bezeichnung}\" ist kein Betrag erfasst.");
-        if (Vm.IsChecking) return Result;
-        static int Monate(DateTime a, DateTime b) => (b.Year - a.Year) * 12 + b.Month - a.Month + 1;
         lock (dbLock)
-        {
-            var ArtIDs = Vm.CalcBeitragsarten.Select(y => y.ID).ToArray();
-            var Mitgliedschaften = db.Mitgliedschaften.Include(y => y.MitgliedPerson).Where(y => !y.TechDaten.Geloescht && (y.Zeitraum.Von == null || y.Zeitraum.Von <= Bis) && (y.Zeitraum.Bis == null || y.Zeitraum.Bis >= Von)).ToArray();
-            var Vorhanden = db.Mitgliedsbeiträge.Where(y => !y.TechDaten.Geloescht && ArtIDs.Contains(y.BeitragsartID) && y.Beitragszeitraum.Von >= Von && y.Beitragszeitraum.Von <= Bis).ToList();
-            foreach (var Art in Vm.CalcBeitragsarten)
-                foreach (var M in Mitgliedschaften)
-                {
-                    var Geb = M.MitgliedPerson?.Geburtsdatum;
-                    int? Alter = Geb == null ? null : Von.Year - Geb.Value.Year - (Geb.Value.AddYears(Von.Year - Geb.Value.Year) > Von ? 1 : 0);
-                    if ((Art.BedingungMitgliedschaftsart.HasValue && Art.BedingungMitgliedschaftsart != M.Mitgliedschaftsart)
-                        || (!Vm.IgnoreBeitragsmerkmal && !string.IsNullOrEmpty(Art.BedingungMerkmal) && Art.BedingungMerkmal != M.Beitragsmerkmal)
-                        || (Art.BedingungZusatzbeitrag.HasValue && Art.BedingungZusatzbeitrag != M.Zusatzbeitrag)
-                        || ((Art.BedingungAlterVon.HasValue || Art.BedingungAlterBis.HasValue) && (Alter == null || Alter < Art.BedingungAlterVon || Alter > Art.BedingungAlterBis)))
-                        continue;
-                    int Intervall = Art.Intervall > 0 ? Art.Intervall.Value : Monate(Von, Bis);
-                    for (var Start = Von; Start <= Bis; Start = Start.AddMonths(Intervall))
-                    {
-                        var Ende = Start.AddMonths(Intervall).AddDays(-1) < Bis ? Start.AddMonths(Intervall).AddDays(-1) : Bis;
-                        var AVon = new[] { Start, M.Zeitraum?.Von ?? Start, Art.Gültigkeitszeitraum?.Von ?? Start }.Max();
-                        var ABis = new[] { Ende, M.Zeitraum?.Bis ?? Ende, Art.Gültigkeitszeitraum?.Bis ?? Ende }.Min();
-                        if (AVon > ABis) continue;
-                        decimal Betrag = Art.Betrag.Value;
-                        if (Art.AnteilIntervall > 0)
-                            Betrag = Betrag * Math.Ceiling(Monate(AVon, ABis) / (decimal)Art.AnteilIntervall.Value) / Math.Ceiling(Monate(Start, Ende) / (decimal)Art.AnteilIntervall.Value);
-                        if (Art.BedingungZusatzbeitrag == true && M.ZusatzbeitragFaktor.HasValue)
-                            Betrag *= (decimal)M.ZusatzbeitragFaktor.Value;
-                        Betrag = Math.Round(Betrag, 2);
-                        var Alt = Vorhanden.FirstOrDefault(y => y.MitgliedschaftID == M.ID && y.BeitragsartID == Art.ID && y.Beitragszeitraum.Von == Start);
-                        if (Alt != null)
-                        {
-                            Vorhanden.Remove(Alt);
-                            if (Alt.Status != (int)MitgliedsbeiträgeStatus.Berechnet || (Alt.Betrag == Betrag && Alt.Zeitraum?.Von == AVon && Alt.Zeitraum?.Bis == ABis)) continue;
-                            Alt.Betrag = Betrag;
-                            Alt.Zeitraum = new ZeitraumType(AVon, ABis);
-                            Result[Alt] = Änderungsarten.Korrigiert;
-                            continue;
-                        }
-                        var Neu = new data.EntityClasses.Mitgliedsbeiträge
-                        {
-                            BeitragsartID = Art.ID,
-                            MitgliedschaftID = M.ID,
-                            Betrag = Betrag,
-                            Beitragszeitraum = new ZeitraumType(Start, Ende),
-                            Zeitraum = new ZeitraumType(AVon, ABis),
-                            Status = (int)MitgliedsbeiträgeStatus.Berechnet,
-                            // A cost bearer takes the debit instead of the member.
-                            SollstellungPersonID = M.KostenträgerPersonID ?? (M.KostenträgerFirmaID == null ? M.MitgliedPersonID : null),
-                            SollstellungFirmaID = M.KostenträgerFirmaID ?? (M.KostenträgerPersonID == null ? M.MitgliedFirmaID : null),
-                            TechDaten = new TechDatenType(),
-                        };
-                        db.Mitgliedsbeiträge.Add(Neu);
-                        Result[Neu] = Änderungsarten.Neu;
-                    }
-                }
-            // Unbilled fees that no longer follow from the rules are deleted.
-            foreach (var Alt in Vorhanden.Where(y => y.Status == (int)MitgliedsbeiträgeStatus.Berechnet))
-            {
-                Alt.TechDaten.Geloescht = true;
-                Result[Alt] = Änderungsarten.Gelöscht;
-            }
-            db.SaveChanges();
-        }
-        return Result;
+            return ((BeiträgeViewModel)Argument!).BeiträgeBerechnen(db);
     }
 
     private void BeiträgeBerechnenEnded(object? Result)
@@ -832,13 +761,5 @@ public partial class BeiträgePage : BasePage, System.Windows.Markup.IComponentC
     {
         if (e.PropertyName == "Period")
             RefreshData();
-    }
-
-    private enum Änderungsarten
-    {
-        Keine = 0,
-        Neu = 1,
-        Korrigiert = 2,
-        Gelöscht = 3,
     }
 }
