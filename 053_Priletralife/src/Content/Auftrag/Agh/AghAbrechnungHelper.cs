@@ -39,6 +39,45 @@ namespace Priletra.life.Content.Auftrag.Agh
             TvIDs = neu;
         }
 
+        /// <summary>
+        /// A placement's values for a billing month: its period within the month (with its
+        /// calendar days), the attendance, holiday and absence days and the hours attended of its
+        /// attendance list there, and the weekly hours, MaE rate and monthly travel costs of its
+        /// measure data.
+        /// </summary>
+        internal record TnWerte(ZeitraumType Teilnahmezeitraum, int Kalendertage, int Anwesenheitstage, int Urlaubstage, int FehltageEntschuldigt, int FehltageUnentschuldigt, double TnStundenMonatlich, double? TnStundenWöchentlich, decimal? MaE, decimal? Fahrkosten)
+        {
+            public int Teilnahmetage => Anwesenheitstage + Urlaubstage + FehltageEntschuldigt + FehltageUnentschuldigt;
+        }
+
+        /// <summary>
+        /// Reads each placement's values for the month. A day of its attendance list within the
+        /// period counts by its key: a holiday key as holiday, an unexcused key as unexcused, the
+        /// other absence keys as excused, any other key or recorded minutes as attended; an
+        /// attended day adds its minutes, or a fifth of the weekly hours where none are recorded.
+        /// </summary>
+        internal static Dictionary<int, TnWerte> ReadTnWerte(QlDataContext db, int[] TvIds, int Jahr, int Monat)
+        {
+            DateTime first = new(Jahr, Monat, 1), last = first.AddMonths(1).AddDays(-1);
+            var tvs = db.Teilnahmeverlauf.Where(x => TvIds.Contains(x.ID)).Select(x => new { x.ID, x.Zeitraum, x.Maßnahmedaten.AghBetragMAE, x.Maßnahmedaten.AghWochenstunden, x.Maßnahmedaten.AghFahrkosten }).ToArray();
+            var tage = db.AnwesenheitTn.Where(x => TvIds.Contains(x.TeilnahmeverlaufID) && x.Datum >= first && x.Datum < last.AddDays(1) && (x.AnwesenheitsschluesselID != null || x.AwMinuten > 0))
+                .Select(x => new { x.TeilnahmeverlaufID, x.Datum, x.AwMinuten, x.Anwesenheitsschluessel }).ToArray();
+            return tvs.ToDictionary(t => t.ID, t =>
+            {
+                var zeitraum = t.Zeitraum?.Von is null ? new ZeitraumType() : new ZeitraumType(t.Zeitraum.Von > first ? t.Zeitraum.Von : first, t.Zeitraum.Bis is DateTime b && b < last ? b : last);
+                if (zeitraum.Von is not DateTime von || zeitraum.Bis is not DateTime bis || bis < von)
+                    return new TnWerte(zeitraum, 0, 0, 0, 0, 0, 0, t.AghWochenstunden, t.AghBetragMAE, t.AghFahrkosten);
+                var tageImZeitraum = tage.Where(a => a.TeilnahmeverlaufID == t.ID && a.Datum.Date >= von.Date && a.Datum.Date <= bis.Date)
+                    .GroupBy(a => a.Datum.Date).Select(g => (Schlüssel: g.Select(a => a.Anwesenheitsschluessel).ToArray(), Minuten: g.Sum(a => a.AwMinuten ?? 0))).ToArray();
+                var urlaub = tageImZeitraum.Where(d => d.Schlüssel.Any(k => k?.IstFkUrlaub == true)).ToArray();
+                var unentschuldigt = tageImZeitraum.Except(urlaub).Where(d => d.Schlüssel.Any(k => k?.IstFkUnentschuldigt == true)).ToArray();
+                var entschuldigt = tageImZeitraum.Except(urlaub).Except(unentschuldigt).Where(d => d.Schlüssel.Any(k => k != null && (k.IstFkEntschuldigt || k.IstFkKrank || k.IstFkSonstige))).ToArray();
+                var anwesend = tageImZeitraum.Except(urlaub).Except(unentschuldigt).Except(entschuldigt).ToArray();
+                var stunden = anwesend.Sum(d => d.Minuten > 0 ? d.Minuten / 60d : (t.AghWochenstunden ?? 0) / 5);
+                return new TnWerte(zeitraum, (int)(bis.Date - von.Date).TotalDays + 1, anwesend.Length, urlaub.Length, entschuldigt.Length, unentschuldigt.Length, Math.Round(stunden, 2), t.AghWochenstunden, t.AghBetragMAE, t.AghFahrkosten);
+            });
+        }
+
         internal static System.IO.MemoryStream? GetEmawPDFStream(QlDataContext db, AghAbrechnungen Abrechnung)
         {
             ArgumentNullException.ThrowIfNull(Abrechnung, "Abrechnung");

@@ -425,25 +425,50 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
     }
 
     /// <summary>
-    /// Reads each entry's participation period within the billing month and its MaE rate from the
-    /// placement again; the first run (IsFirst) only fills entries that have no monthly hours yet.
+    /// Fills each entry from its placement's attendance and measure data in the billing month:
+    /// period, monthly and weekly hours, attendance, holiday and absence days, and the MaE rate and
+    /// travel costs where the billing's profile takes them from the participant data; the first run
+    /// (IsFirst) only fills entries that have no monthly hours yet.
     /// </summary>
     public void UpdateTn(QlDataContext db, bool IsFirst = false)
     {
 	    IsFirstUpdateTn = IsFirst;
 	    var entries = Einträge.Where(x => !IsFirst || x.TnStundenMonatlich is null).ToArray();
-	    foreach (var (item, zeitraum, mae) in JoinPlacements(db, entries))
+	    var werte = AghAbrechnungHelper.ReadTnWerte(db, entries.Select(x => x.OriginalItem.TeilnahmeverlaufID).ToArray(), Jahr, Monat);
+	    foreach (var item in entries.Where(x => werte.ContainsKey(x.OriginalItem.TeilnahmeverlaufID)))
 	    {
-		    item.Teilnahmezeitraum = zeitraum;
-		    if (mae > 0) item.MaeProStunde = mae.Value;
+		    var w = werte[item.OriginalItem.TeilnahmeverlaufID];
+		    item.Teilnahmezeitraum = w.Teilnahmezeitraum;
+		    item.TnStundenMonatlich = w.TnStundenMonatlich;
+		    item.TnStundenWöchentlich = w.TnStundenWöchentlich ?? 0;
+		    item.Anwesenheitstage = w.Anwesenheitstage;
+		    item.Urlaubstage = w.Urlaubstage;
+		    item.FehltageEntschuldigt = w.FehltageEntschuldigt;
+		    item.FehltageUnentschuldigt = w.FehltageUnentschuldigt;
+		    item.Teilnahmetage = w.Teilnahmetage;
+		    if (TnMaE(w) is decimal mae) item.MaeProStunde = mae;
+		    if (TnFahrkosten(w) is decimal fk) item.FahrkostenMonatlich = fk;
 		    CalcValues(item);
 	    }
 	    UpdateStatus();
     }
 
     /// <summary>
-    /// Compares each entry with its placement (period within the month, calendar days, MaE rate);
-    /// runs off the UI thread and returns one helper per entry, or the exception.
+    /// The placement's MaE rate where the billing takes it from the participant data, as the
+    /// billing was made: its profile has no MaE product or prefers the participant's rate.
+    /// </summary>
+    private decimal? TnMaE(AghAbrechnungHelper.TnWerte w) =>
+	    w.MaE > 0 && Eigenschaften?.Profile is not { PreferTnDataMaE: false, ProduktMaeId: not null } ? w.MaE : null;
+
+    /// <summary>
+    /// The placement's travel costs where the billing's profile has no travel cost product.
+    /// </summary>
+    private decimal? TnFahrkosten(AghAbrechnungHelper.TnWerte w) => Eigenschaften?.Profile?.ProduktFahrkostenId is null ? w.Fahrkosten : null;
+
+    /// <summary>
+    /// Compares each entry with its placement's attendance and measure data in the billing month
+    /// (as UpdateTn fills it); runs off the UI thread and returns one helper per entry, or the
+    /// exception.
     /// </summary>
     private object LoadTnData(object Parameter)
     {
@@ -452,19 +477,30 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 		    AnwesenheitDiscrepancies.Clear();
 		    using var ct = ConnectionManager.NewDataContext("LoadTnData");
 		    var monat = new ZeitraumType(new DateTime(Jahr, Monat, 1), new DateTime(Jahr, Monat, DateTime.DaysInMonth(Jahr, Monat)));
-		    return JoinPlacements(ct, Einträge.ToArray()).Select(p =>
+		    var entries = Einträge.ToArray();
+		    var werte = AghAbrechnungHelper.ReadTnWerte(ct, entries.Select(x => x.OriginalItem.TeilnahmeverlaufID).ToArray(), Jahr, Monat);
+		    return entries.Where(x => werte.ContainsKey(x.OriginalItem.TeilnahmeverlaufID)).Select(item =>
 		    {
-			    var tage = p.Zeitraum.Von is DateTime von && p.Zeitraum.Bis is DateTime bis ? Math.Max(0, (int)(bis.Date - von.Date).TotalDays + 1) : 0;
+			    var w = werte[item.OriginalItem.TeilnahmeverlaufID];
 			    var h = new AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper
 			    {
-				    AbrechnungTnID = p.Item.OriginalItem.ID, TnName = p.Item.TnData?.NachnameVorname,
-				    Abrechnungszeitraum = monat, Teilnahmezeitraum = p.Zeitraum, Kalendertage = tage,
-				    TnStundenMonatlich = p.Item.TnStundenMonatlich, MaeProStunde = p.MaE > 0 ? p.MaE : p.Item.MaeProStunde,
-				    Anwesenheitstage = p.Item.Anwesenheitstage, FehltageEntschuldigt = p.Item.FehltageEntschuldigt,
-				    FehltageUnentschuldigt = p.Item.FehltageUnentschuldigt, Urlaubstage = p.Item.Urlaubstage, Teilnahmetage = tage,
-				    ErrorState = tage == 0 ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.TnZeitraumNull : AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None
+				    AbrechnungTnID = item.OriginalItem.ID, TnName = item.TnData?.NachnameVorname,
+				    Abrechnungszeitraum = monat, Teilnahmezeitraum = w.Teilnahmezeitraum, Kalendertage = w.Kalendertage,
+				    TnStundenMonatlich = w.TnStundenMonatlich, TnStundenWöchentlich = w.TnStundenWöchentlich ?? 0, MaeProStunde = TnMaE(w) ?? item.MaeProStunde,
+				    Anwesenheitstage = w.Anwesenheitstage, FehltageEntschuldigt = w.FehltageEntschuldigt,
+				    FehltageUnentschuldigt = w.FehltageUnentschuldigt, Urlaubstage = w.Urlaubstage, Teilnahmetage = w.Teilnahmetage,
 			    };
-			    h.HasDiscrepancy = tage != (int)p.Item.TnTage || h.MaeProStunde != p.Item.MaeProStunde;
+			    // the first value that differs names the entry's error; the period comes first
+			    h.ErrorState = w.Kalendertage == 0 ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.TnZeitraumNull
+				    : h.Anwesenheitstage != item.Anwesenheitstage ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffAnwesenheitstage
+				    : h.FehltageEntschuldigt != item.FehltageEntschuldigt ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffFehltageEntschuldigt
+				    : h.FehltageUnentschuldigt != item.FehltageUnentschuldigt ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffFehltageUnentschuldigt
+				    : h.Urlaubstage != item.Urlaubstage ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffUrlaubstage
+				    : h.Teilnahmetage != item.Teilnahmetage ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffTeilnahmetage
+				    : h.TnStundenMonatlich != item.TnStundenMonatlich ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffTnStundenMonatlich
+				    : h.MaeProStunde != item.MaeProStunde ? AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.DiffMaeProStunde
+				    : AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None;
+			    h.HasDiscrepancy = h.ErrorState != AghAbrechnungenTnViewModel.AnwesenheitDiscrepancyHelper.ErrorStates.None;
 			    return h;
 		    }).ToList();
 	    }
@@ -472,18 +508,5 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 	    {
 		    return ex;
 	    }
-    }
-
-    /// <summary>
-    /// Pairs entries with their placement's period, cut to the billing month, and MaE rate.
-    /// </summary>
-    private (AghAbrechnungenTnViewModel Item, ZeitraumType Zeitraum, decimal? MaE)[] JoinPlacements(QlDataContext db, AghAbrechnungenTnViewModel[] entries)
-    {
-	    var ids = entries.Select(x => x.OriginalItem.TeilnahmeverlaufID).ToArray();
-	    var tvs = db.Teilnahmeverlauf.Where(x => ids.Contains(x.ID)).Select(x => new { x.ID, x.Zeitraum, x.Maßnahmedaten.AghBetragMAE }).ToArray();
-	    DateTime first = new(Jahr, Monat, 1), last = first.AddMonths(1).AddDays(-1);
-	    return entries.Join(tvs, e => e.OriginalItem.TeilnahmeverlaufID, t => t.ID, (e, t) => (e,
-		    t.Zeitraum?.Von is null ? new ZeitraumType() : new ZeitraumType(t.Zeitraum.Von > first ? t.Zeitraum.Von : first, t.Zeitraum.Bis is DateTime b && b < last ? b : last),
-		    t.AghBetragMAE)).ToArray();
     }
 }
