@@ -192,7 +192,7 @@ namespace Priletra.life
 			if (Vm.Modus == DatevAustauschWizardModi.ExportDebitorenKreditoren)
 			{
 				if (!Vm.ToDoAlleDebKred) Re = Re.Where(y => (Z.Von == null || y.DatumRe >= Z.Von) && (Z.Bis == null || y.DatumRe <= Z.Bis));
-				return Re.Where(y => y.DebitorNr != null && (Vm.ToDoKreditoren || !Eingang.Contains(y.Art)) && (Vm.ToDoDebitoren || Eingang.Contains(y.Art))).OrderBy(y => y.DatumRe).ToArray()
+				return Re.Include(y => y.Person).Where(y => y.DebitorNr != null && (Vm.ToDoKreditoren || !Eingang.Contains(y.Art)) && (Vm.ToDoDebitoren || Eingang.Contains(y.Art))).OrderBy(y => y.DatumRe).ToArray()
 					.GroupBy(y => y.DebitorNr.Value.ToString()).ToDictionary(g => g.Key, g => (CommonEntityBase)g.Last());
 			}
 			var Arten = new List<int>();
@@ -200,7 +200,7 @@ namespace Priletra.life
 			if (Vm.ToDoEingangsrechnungen) Arten.AddRange(Eingang);
 			if (Vm.ToDoGutschriften) Arten.Add((int)RechnungArten.Gutschrift);
 			if (Vm.ToDoStornorechnungen) Arten.AddRange(new[] { (int)RechnungArten.Storno, (int)RechnungArten.Stornorechnung });
-			Re = Re.Include(y => y.Positionen).Where(y => Arten.Contains(y.Art));
+			Re = Re.Include(y => y.Positionen).ThenInclude(y => y.Steuerart).Where(y => Arten.Contains(y.Art));
 			if (Vm.ToDoAlleNichtExportierten) Re = Re.Where(y => y.Export == null);
 			if (Vm.ToDoAlleImRechnungszeitraum) Re = Re.Where(y => (Z.Von == null || y.DatumRe >= Z.Von) && (Z.Bis == null || y.DatumRe <= Z.Bis));
 			if (Vm.ToDoAlleImLeistungszeitraum) Re = Re.Where(y => (Z.Von == null || y.Leistungszeitraum.Bis >= Z.Von) && (Z.Bis == null || y.Leistungszeitraum.Von <= Z.Bis));

@@ -250,6 +250,34 @@ namespace Priletra.life
 		private object ExportDo(object p)
 		{
 			var Sn = new Schnittstelle(MainModule.ActUser.FullName, MainModule.ActUser.Acronym);
+			var Exportiert = FillExport(Sn, (IEnumerable<Rechnungen>)p);
+			var H = Sn.Header;
+			var S = new MemoryStream();
+			Sn.Save(S, Provider);
+			S.Position = 0;
+			string Dateiname = $"EXTF_{H.Bezeichnung.Replace('/', '_')}_{DateTime.Now:yyyyMMdd_HHmmss}.{FileExtension}";
+			var Bibliothek = new OnlineDokumentenBibliothek("libDatevExport", MainModule.DbConnectionString, @"[intern] export_(Datenexporte)", InterneBibliotheksarten.Datenexporte_EXPORTS_1);
+			var Datei = Bibliothek.CreateFile(S, Bibliothek.DirectoryRootTreeNode, Dateiname);
+			using (var Dc = ConnectionManager.NewDataContext("ExportDo"))
+			{
+				var Ex = new Export { Bezeichnung = Dateiname, Format = (int)Provider, Art = (int)Modus, DokumentID = Datei.ID, MandantID = Priletra.life.Identity.IdentityManager.ClientId, TechDaten = new TechDatenType() };
+				Dc.Export.Add(Ex);
+				var Ids = Exportiert.Select(y => y.ID).ToArray();
+				foreach (var Re in Dc.Rechnungen.Where(y => Ids.Contains(y.ID)))
+					Re.Export = (int)Provider;
+				Dc.SaveChanges();
+				return Ex;
+			}
+		}
+
+		/// <summary>
+		/// Fills the header and the data of the mode: account labels; the debtors/creditors of the
+		/// chosen kinds (participants, members, cases, employees, contacts), with address and bank
+		/// accounts where chosen; or the booking lines of the numbered invoices (drafts have no
+		/// number yet) at the gross their own calculation gives. Returns the invoices written.
+		/// </summary>
+		private Rechnungen[] FillExport(Schnittstelle Sn, IEnumerable<Rechnungen> p)
+		{
 			var H = Sn.Header;
 			H.WjBeginn = BookingManager.GetInstance().CurrentFiscalYear.Zeitraum.Von;
 			H.DatumVon = Exportzeitraum.Von ?? H.WjBeginn;
@@ -260,13 +288,25 @@ namespace Priletra.life
 				case DatevAustauschWizardModi.ExportKontobeschriftungen:
 					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.Sachkontenbeschriftungen, Formatnamen.Kontenbeschriftungen, "Kontenbeschriftungen");
 					Sn.Daten.AddRange(ExportKonten.Select(y => new SchnittstellenKontenbeschriftungen { Konto = y.Konto, Kontenbeschriftung = y.Beschriftung }));
-					break;
+					return [];
 				case DatevAustauschWizardModi.ExportDebitorenKreditoren:
 					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.DebitorenKreditoren, Formatnamen.DebitorenKreditoren, "Debitoren/Kreditoren");
-					foreach (var (Nr, Re) in ExportDebitorenKreditoren.Select(y => (y.Key, (Rechnungen)y.Value)))
+					// the kind of a debtor/creditor follows its latest invoice's recipient
+					bool Gewählt(Rechnungen Re) => Re.KontextArt == (int)RechnungKontext.Mitgliedschaft || Re.Person is Mitglieder ? ToDoMgl
+						: Re.Person switch { Teilnehmer => ToDoTn, Fälle => ToDoFälle, data.EntityClasses.Mitarbeiter => ToDoMa, _ => ToDoKontakte };
+					var DebKred = ExportDebitorenKreditoren.Select(y => (Nr: y.Key, Re: (Rechnungen)y.Value)).Where(y => Gewählt(y.Re)).ToArray();
+					var Konten = new List<Bankverbindungen>();
+					if (ToDoBankkonten)
+					{
+						var PersonIDs = DebKred.Select(y => y.Re.PersonID).OfType<int>().ToArray();
+						var FirmaIDs = DebKred.Where(y => y.Re.PersonID == null).Select(y => y.Re.FirmaID).OfType<int>().ToArray();
+						using var Dc = ConnectionManager.NewDataContext("ExportDebitorenKreditoren");
+						Konten = Dc.Bankverbindungen.Where(y => !y.TechDaten.Geloescht && ((y.PersonID != null && PersonIDs.Contains(y.PersonID.Value)) || (y.FirmaID != null && FirmaIDs.Contains(y.FirmaID.Value)))).ToList();
+					}
+					foreach (var (Nr, Re) in DebKred)
 					{
 						bool Firma = !string.IsNullOrEmpty(Re.Firmenname?.Name1);
-						Sn.Daten.Add(new SchnittstellenDebitorenKreditoren
+						var Daten = new SchnittstellenDebitorenKreditoren
 						{
 							Konto = int.Parse(Nr),
 							IsDebitor = Re.Art != (int)RechnungArten.Rechnungseingang && Re.Art != (int)RechnungArten.Eingangsrechnung,
@@ -277,19 +317,26 @@ namespace Priletra.life
 							Straße = ToDoAdressen ? Re.Anschrift?.Straße : null,
 							Postleitzahl = ToDoAdressen ? Re.Anschrift?.Plz : null,
 							Ort = ToDoAdressen ? Re.Anschrift?.Ort : null,
-						});
+						};
+						Daten.Bankkonten.AddRange(Konten.Where(y => Re.PersonID != null ? y.PersonID == Re.PersonID : y.FirmaID == Re.FirmaID)
+							.Select(y => new BankkontoTyp { IBAN = y.Konto?.IBAN, SWIFTCode = y.Konto?.SWIFT, Bankbezeichnung = y.Konto?.Institut }));
+						Sn.Daten.Add(Daten);
 					}
-					break;
+					return [];
 				default:
 					(H.Datenkategorie, H.Formatname, H.Bezeichnung) = (Datenkategorien.Buchungsstapel, Formatnamen.Buchungsstapel, "Rechnungen");
-					foreach (var Re in (IEnumerable<Rechnungen>)p)
+					var Rechnungen = p.Where(y => y.ReNr != null).ToArray();
+					foreach (var Re in Rechnungen)
 					{
 						// Invoices are booked on the debtor (incoming ones on the creditor side, credit
 						// notes and cancellations reversed) against each account/cost centre/key group.
 						bool Haben = Re.Art is (int)RechnungArten.Rechnungseingang or (int)RechnungArten.Eingangsrechnung or (int)RechnungArten.Gutschrift or (int)RechnungArten.Storno or (int)RechnungArten.Stornorechnung;
 						foreach (var G in Re.Positionen.Where(y => !y.TechDaten.Geloescht).GroupBy(y => new { y.Konto, y.Kostenstelle, y.Buchungsschlüssel }))
 						{
-							var Umsatz = G.Sum(y => (y.Preis ?? 0) * (1 + (decimal)(y.MwSt ?? 0)));
+							decimal Umsatz = 0, Netto = 0, MwSt = 0;
+							Managers.InvoiceManager.Instance.CalculatePositions((Kalkulationsmodi)Re.Kalkulationsmodus, G.ToArray(), new List<Managers.SimpleVAT>(), ref Umsatz, ref Netto, ref MwSt);
+							// text lines book nothing
+							if (Umsatz == 0) continue;
 							Sn.Daten.Add(new SchnittstellenBuchungsdaten
 							{
 								Umsatz = Math.Abs(Umsatz),
@@ -305,26 +352,7 @@ namespace Priletra.life
 							});
 						}
 					}
-					break;
-			}
-			var S = new MemoryStream();
-			Sn.Save(S, Provider);
-			S.Position = 0;
-			string Dateiname = $"EXTF_{H.Bezeichnung.Replace('/', '_')}_{DateTime.Now:yyyyMMdd_HHmmss}.{FileExtension}";
-			var Bibliothek = new OnlineDokumentenBibliothek("libDatevExport", MainModule.DbConnectionString, @"[intern] export_(Datenexporte)", InterneBibliotheksarten.Datenexporte_EXPORTS_1);
-			var Datei = Bibliothek.CreateFile(S, Bibliothek.DirectoryRootTreeNode, Dateiname);
-			using (var Dc = ConnectionManager.NewDataContext("ExportDo"))
-			{
-				var Ex = new Export { Bezeichnung = Dateiname, Format = (int)Provider, Art = (int)Modus, DokumentID = Datei.ID, MandantID = Priletra.life.Identity.IdentityManager.ClientId, TechDaten = new TechDatenType() };
-				Dc.Export.Add(Ex);
-				if (Modus == DatevAustauschWizardModi.ExportRechnungen)
-				{
-					var Ids = ((IEnumerable<Rechnungen>)p).Select(y => y.ID).ToArray();
-					foreach (var Re in Dc.Rechnungen.Where(y => Ids.Contains(y.ID)))
-						Re.Export = (int)Provider;
-				}
-				Dc.SaveChanges();
-				return Ex;
+					return Rechnungen;
 			}
 		}
 
