@@ -126,10 +126,9 @@ namespace Priletra.life.Content.Faktura
                 // example on each Count in the display text.
                 NewContracts = Contracts.Where(x => !AllContacts.Select(y => y.VertragsNr).Contains(x.VertragsNr));
                 // These are entries in AllContacts whose number is no longer current. An entry is
-                // still dropped when some template already holds that number at this version or a
-                // higher one.
+                // still dropped when some template already holds that number at a higher version.
                 OutdatedContracts = AllContacts.Where(x => !Contracts.Select(y => y.VertragsNr).Contains(x.VertragsNr))
-                    .Where(x => !ExistingTemplateContractIds.Any(y => y.Item1 == x.VertragsNr && y.Item2 >= x.VertragVersion))
+                    .Where(x => !ExistingTemplateContractIds.Any(y => y.Item1 == x.VertragsNr && y.Item2 > x.VertragVersion))
                     .ToArray();
             }
         }

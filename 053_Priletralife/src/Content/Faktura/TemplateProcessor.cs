@@ -44,28 +44,45 @@ public partial class TemplateProcessor
 
 	/// <summary>
 	/// Makes a new invoice from the template with its values, positions and reference numbers (as
-	/// a receipt is copied), dated InvoiceDate for PerformancePeriod. Product positions take the
-	/// price of the product version valid on ReferenceDate and the tax type of its revenue
-	/// account in the fiscal year of the invoice date; a direct-debit template gets the
-	/// customer's account. The invoice is kept until CommitProcessTemplate saves it.
+	/// a receipt is copied), dated InvoiceDate for PerformancePeriod, with the current product
+	/// prices (ApplyProductPricesAsync). A contract template gets the customer's account for a
+	/// direct debit and the contract's billing (AddContractPositionsAsync). The invoice is kept
+	/// until CommitProcessTemplate saves it.
 	/// </summary>
 	private async Task ProcessCore(InvoiceViewModel Item, DateTime InvoiceDate, ZeitraumType PerformancePeriod, DateTime ReferenceDate, Produkte[] produkte)
 	{
 		TemplateProcessing = true;
 		await using var db = ConnectionManager.NewDataContext("ProcessTemplate");
-		FiscalYear ??= await db.Wirtschaftsjahre.AsNoTracking().FirstOrDefaultAsync(x => x.Zeitraum.Von <= InvoiceDate && x.Zeitraum.Bis >= InvoiceDate && !x.TechDaten.Geloescht)
-			?? throw new InvalidOperationException($"Zum Belegdatum {InvoiceDate:d} ist kein Wirtschaftsjahr vorhanden.");
-		TaxTypes ??= await db.Steuerarten.AsNoTracking().Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
-
 		var NewRe = new Rechnungen();
 		await Managers.InvoiceManager.Instance.TransformReceiptAsync(NewRe, Item, RechnungArten.Rechnung);
 		NewRe.DatumRe = InvoiceDate;
 		NewRe.Leistungszeitraum = PerformancePeriod;
+		await ApplyProductPricesAsync(db, NewRe, InvoiceDate, ReferenceDate, produkte);
+		var Vertrag = await db.Rechnungen.AsNoTracking().Where(x => x.ID == Item.ID).Select(x => x.Vertrag).FirstOrDefaultAsync();
+		if (Vertrag != null)
+		{
+			await ApplyLastschriftKontoAsync(Item, NewRe, db, Vertrag);
+			await AddContractPositionsAsync(db, NewRe, Vertrag, InvoiceDate, PerformancePeriod, ReferenceDate, produkte);
+		}
+		NewReceipts.Add(NewRe);
+	}
+
+	/// <summary>
+	/// Product positions take the price of the product version valid on ReferenceDate (the line
+	/// total follows from quantity, price and discount) and the tax type of its revenue account in
+	/// the client's fiscal year of the invoice date.
+	/// </summary>
+	private async Task ApplyProductPricesAsync(QlDataContext db, Rechnungen NewRe, DateTime InvoiceDate, DateTime ReferenceDate, Produkte[] produkte)
+	{
+		FiscalYear ??= await db.Wirtschaftsjahre.AsNoTracking().FirstOrDefaultAsync(x => x.MandantID == Identity.IdentityManager.ClientId && x.Zeitraum.Von <= InvoiceDate && x.Zeitraum.Bis >= InvoiceDate && !x.TechDaten.Geloescht)
+			?? throw new InvalidOperationException($"Zum Belegdatum {InvoiceDate:d} ist kein Wirtschaftsjahr vorhanden.");
+		TaxTypes ??= await db.Steuerarten.AsNoTracking().Where(x => !x.TechDaten.Geloescht).ToArrayAsync();
 		foreach (var Pos in NewRe.Positionen.Where(x => x.ProduktID.HasValue))
 		{
 			var Produkt = ProdukteManager.GetValidProduct(produkte, Pos.ProduktID, ReferenceDate);
 			if (Produkt == null) continue;
 			Pos.Einzelpreis = Produkt.Preis;
+			Pos.Preis = ((decimal)(Pos.Anzahl ?? 0) * (Produkt.Preis ?? 0) * (1 - (decimal)(Pos.Rabatt ?? 0))).RoundFinancial();
 			var Steuer = await GetSteuerartAsync(db, Produkt, InvoiceDate);
 			if (Steuer != null)
 			{
@@ -73,11 +90,76 @@ public partial class TemplateProcessor
 				Pos.MwSt = Steuer.Satz;
 			}
 		}
-		var Vertrag = await db.Rechnungen.AsNoTracking().Where(x => x.ID == Item.ID).Select(x => x.Vertrag).FirstOrDefaultAsync();
-		if (Vertrag != null)
-			await ApplyLastschriftKontoAsync(Item, NewRe, db, Vertrag);
-		NewReceipts.Add(NewRe);
 	}
+
+	/// <summary>
+	/// Bills the contract's fact conditions valid on ReferenceDate with their product versions of
+	/// that date: a base fee position for each one that names a base product and, for each
+	/// participant condition, a position for the participants its customer databases count over
+	/// the performance period beyond the included licences, each participant listed under it when
+	/// the invoice is saved.
+	/// </summary>
+	private async Task AddContractPositionsAsync(QlDataContext db, Rechnungen NewRe, Verträge Vertrag, DateTime InvoiceDate, ZeitraumType PerformancePeriod, DateTime ReferenceDate, Produkte[] produkte)
+	{
+		var Bedingungen = (await db.PriletraVerträgeBedingungen.AsNoTracking().Include(x => x.Datenbank)
+			.Where(x => x.VertragsNr == Vertrag.VertragsNr && x.VertragVersion == Vertrag.Version && x.Modul == "fact" && !x.TechDaten.Geloescht).ToListAsync())
+			.Where(x => x.Gültigkeitszeitraum?.Contains(ReferenceDate, false) ?? true).ToList();
+		if (Bedingungen.Count == 0) return;
+		await EnsurePriletraBedingungenProdukteAsync(db, Bedingungen, ReferenceDate);
+		var VertragProdukt = ProdukteManager.GetValidProduct(produkte, Vertrag.ProduktID, ReferenceDate);
+		foreach (var Bedingung in Bedingungen.Where(x => x.BasisProduktId.HasValue))
+		{
+			var Steuer = await GetSteuerartAsync(db, Bedingung.BasisProdukt ?? VertragProdukt, InvoiceDate)
+				?? throw new InvalidOperationException($"Zum Belegdatum {InvoiceDate:d} ist keine Steuerart für die Grundgebühr des Vertrags {Vertrag.VertragsNr} vorhanden.");
+			NewRe.Positionen.Add(CreateGrundgebührPosition(Bedingung, Steuer, VertragProdukt));
+		}
+		var TnBedingungen = Bedingungen.Where(x => x.IstTnBedingung).ToArray();
+		if (TnBedingungen.Length == 0) return;
+		Vertrag.PriletraDatenbanken = await db.PriletraVerträgeDatenbanken.AsNoTracking().Where(x => x.VertragsNr == Vertrag.VertragsNr).ToListAsync();
+		var Datenbanken = GetCustomerDbs(Vertrag, TnBedingungen).ToArray();
+		await LoadCustomerDbMandantenAsync(Datenbanken, TnBedingungen);
+		DateTime Von = PerformancePeriod?.Von ?? InvoiceDate, Bis = PerformancePeriod?.Bis ?? InvoiceDate;
+		foreach (var Bedingung in TnBedingungen)
+		{
+			var Mandanten = Datenbanken.Where(x => x.Bedingung == Bedingung).SelectMany(x => x.Mandanten).ToArray();
+			foreach (var Mandant in Mandanten)
+			{
+				Mandant.Db = Datenbanken.First(x => x.Mandanten.Contains(Mandant)).Db;
+				Mandant.MandantID = Mandant.Mandant.ID;
+				Mandant.MandantName = Mandant.Mandant.Anzeigename;
+				Mandant.TnList = TeilnehmerZahlenPage.GetTnCount(Mandant.Db, Von, Bis.AddDays(1), true, null, Mandant.MandantID).ToList();
+			}
+			var Produkt = Bedingung.ModulProdukt ?? VertragProdukt;
+			var Steuer = await GetSteuerartAsync(db, Produkt, InvoiceDate)
+				?? throw new InvalidOperationException($"Zum Belegdatum {InvoiceDate:d} ist keine Steuerart für die Teilnehmer des Vertrags {Vertrag.VertragsNr} vorhanden.");
+			var Anzahl = Math.Max(0, Mandanten.Sum(x => x.TnList.Count) - (Bedingung.AnzahlInklLizenzen ?? 0));
+			var Einzelpreis = Bedingung.PreisProAnzahl ?? Produkt.Preis ?? 0;
+			var TnPos = new Rechnungspositionen
+			{
+				Anzahl = Anzahl,
+				Art = (int)RechnungspositionArten.Produkt,
+				ProduktID = Produkt.ID,
+				Bezeichnung = Produkt.Bezeichnung,
+				Einheit = Produkt.Einheit,
+				Einzelpreis = Einzelpreis,
+				Preis = (Anzahl * Einzelpreis).RoundFinancial(),
+				MwSt = Steuer.Satz,
+				SteuerartID = Steuer.ID,
+				Konto = Produkt.Erlöskonto,
+				Buchungsschlüssel = Produkt.Buchungsschlüssel,
+				Kostenstelle = Produkt.Kostenstelle,
+				Positionstext = Bedingung.Beschreibung,
+			};
+			NewRe.Positionen.Add(TnPos);
+			BerechneteTn.AddRange(Mandanten.Select(x => (x, TnPos)));
+		}
+	}
+
+	/// <summary>
+	/// The counted participants of the customer databases' clients with the position that bills
+	/// them; CommitProcessTemplate lists them under it.
+	/// </summary>
+	private readonly List<(CustomerDbMandantModel Mandant, Rechnungspositionen Position)> BerechneteTn = new();
 
 	/// <summary>
 	/// Wendet auf ein neues Rechnungsobjekt die unter einer Vorlage eingetragenen Referenzen an.
@@ -347,6 +429,8 @@ public partial class TemplateProcessor
 				{
 					db.Rechnungen.Add(item);
 				}
+				foreach (var (Mandant, Position) in BerechneteTn)
+					AddBerechneteTn(Mandant, Position, db);
 				// All new invoices are saved in one SaveChangesAsync call, so a failure stores
 				// none of them.
 				await db.SaveChangesAsync();
@@ -373,6 +457,7 @@ public partial class TemplateProcessor
 	void CleanResources()
 	{
 		NewReceipts.Clear();
+		BerechneteTn.Clear();
 		TaxTypes = null;
 		InvoicePositions = null;
 		ReferenceNumbers = null;
