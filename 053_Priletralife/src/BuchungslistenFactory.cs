@@ -19,6 +19,8 @@ using Raldero.Infrastructure;
 using Priletra.life.data.Extensions;
 using Priletra.life.Resources;
 using Raldero.Types.Enums;
+using Raldero.Infrastructure.Extensions;
+using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life
 {
@@ -174,12 +176,14 @@ namespace Priletra.life
         /// <summary>
         /// Calculates the entries of the order's service factors from the order's start to the
         /// cut-off (in preview to the order's end): per interval of the factor, for the order or
-        /// for each participant registered in it, with the factor's formulas. Outside preview each
-        /// entry is compared with the saved list; saved entries no longer calculated are cancelled.
+        /// for the participants registered in it, with the factor's formulas over the order's and
+        /// participants' data. Participants with the same due date, amount and text count into one
+        /// entry, as the saved list matches entries by factor and date. Outside preview each entry
+        /// is compared with the saved list; saved entries no longer calculated are cancelled.
         /// </summary>
         void CalculateDo(object sender, DoWorkEventArgs e)
         {
-            var Auftrag = db.Auftraege.Single(y => y.ID == AuftragID);
+            var Auftrag = db.Auftraege.Include(y => y.Produkt).ThenInclude(y => y.Produktgruppe).Include(y => y.Standort).Single(y => y.ID == AuftragID);
             DateTime Von = Auftrag.Zeitraum?.Von ?? DateTime.Now.Date;
             DateTime Bis = IsPreview ? Auftrag.Zeitraum?.Bis ?? DateTime.Now.Date : Liste.Until.Value;
             ReportProgress(0, Tuple.Create(Von, Bis));
@@ -187,11 +191,20 @@ namespace Priletra.life
             var Faktoren = db.AufträgeLeistungsfaktoren.Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).OrderBy(y => y.Reihenfolge).ToArray()
                 .Where(y => IsPreview || Liste.LeistungsartenIDs == null || Liste.LeistungsartenIDs.Contains(y.LeistungsartID))
                 .Select(y => new Leistungsfaktor { ID = y.ID, BetragFormel = y.BetragFormel, AnzahlFormel = y.AnzahlFormel, FaelligkeitsFormel = y.FaelligkeitsFormel, BuchungstextFormel = y.BuchungstextFormel, Buchungsart = y.Buchungsart, Berechnungsart = y.Berechnungsart, Intervall = y.Intervall, LeistungsartID = y.LeistungsartID, DebitorID = y.DebitorID, Zeitraum = y.Zeitraum, SH = Arten[y.LeistungsartID].SH, Leistungsart = Arten[y.LeistungsartID].Bezeichnung }).ToArray();
-            var Teilnahmen = db.Teilnahmeverlauf.Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).ToArray();
+            var Teilnahmen = db.Teilnahmeverlauf.Include(y => y.Teilnehmer).ThenInclude(y => y.Adressen).Include(y => y.Maßnahmedaten).Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).ToArray();
+            var TnIDs = Teilnahmen.Select(y => y.ID).ToArray();
+            var PersonIDs = Teilnahmen.Select(y => y.TeilnehmerID).OfType<int>().ToArray();
+            var Referenzen = db.Referenznummern.Include(y => y.Art).Where(y => !y.TechDaten.Geloescht && (y.AuftragID == AuftragID || (y.PersonID != null && PersonIDs.Contains(y.PersonID.Value)))).ToArray();
+            var Anwesenheit = db.AnwesenheitTn.Where(y => TnIDs.Contains(y.TeilnahmeverlaufID) && y.AnwesenheitsschluesselID != null)
+                .Select(y => new { y.TeilnahmeverlaufID, y.Anwesenheitsschluessel.Symbol, y.Datum, y.AwMinuten, y.FehlMinuten, y.PlanAwMinuten }).ToArray()
+                .ToLookup(y => y.TeilnahmeverlaufID, y => new FormelAnwesenheit { Symbol = y.Symbol, Datum = y.Datum, AwMinuten = y.AwMinuten ?? 0, FehlMinuten = y.FehlMinuten ?? 0, PlanMinuten = y.PlanAwMinuten ?? 0 });
             var ToDelete = IsPreview ? new List<BuchungslistPosten>() : Liste.FlatListe.Where(y => !y.IstRemove).ToList();
             static DateTime Max(DateTime a, DateTime? b) => b > a ? b.Value : a;
             static DateTime Min(DateTime a, DateTime? b) => b < a ? b.Value : a;
-            static object F(string Formel, EnvironmentBase Env, object Default) => string.IsNullOrWhiteSpace(Formel) ? Default : FormelClass.Evaluate(Formel, Env);
+            static object F(string Formel, Func<EnvironmentBase> Env, object Default) => string.IsNullOrWhiteSpace(Formel) ? Default : FormelClass.Evaluate(Formel, Env());
+            // a status the participation took within the interval
+            static bool Im(Teilnahmeverlauf Tn, TeilnahmestatusBase Status, EnvironmentIntervallFestType Iv) => Tn.Status == (int)Status && Tn.StatusSeit.Date >= Iv.ErsterTag && Tn.StatusSeit.Date <= Iv.LetzterTag;
+            static bool Aktiv(Teilnahmeverlauf Tn, EnvironmentIntervallFestType Iv) => Tn.Status == (int)TeilnahmestatusBase.Aktiv || Tn.StatusSeit.Date > Iv.ErsterTag;
             for (int i = 0; i < Faktoren.Length; i++)
             {
                 var kf = Faktoren[i];
@@ -199,12 +212,72 @@ namespace Priletra.life
                 for (var Start = Monate == 0 ? Von : new DateTime(Von.Year, (Von.Month - 1) / Monate * Monate + 1, 1); Start <= Bis; Start = Start.AddMonths(Monate))
                 {
                     var Iv = new EnvironmentIntervallTNType { ErsterTag = Max(Max(Start, Von), kf.Zeitraum?.Von), LetzterTag = Min(Min(Monate == 0 ? Bis : Start.AddMonths(Monate).AddDays(-1), Bis), kf.Zeitraum?.Bis) };
-                    var Tns = kf.Berechnungsart == (int)Berechnungsart.Tn ? Teilnahmen.Where(y => (y.Zeitraum?.Von ?? Iv.ErsterTag) <= Iv.LetzterTag && (y.Zeitraum?.Bis ?? Iv.LetzterTag) >= Iv.ErsterTag).ToArray() : [null];
+                    var Registriert = Teilnahmen.Where(y => (y.Zeitraum?.Von ?? Iv.ErsterTag) <= Iv.LetzterTag && (y.Zeitraum?.Bis ?? Iv.LetzterTag) >= Iv.ErsterTag).ToArray();
+                    var Tns = kf.Berechnungsart == (int)Berechnungsart.Tn ? Registriert : [null];
+                    EnvironmentAuftragType AuftragEnv()
+                    {
+                        var Env = new EnvironmentAuftragType
+                        {
+                            Name = Auftrag.Anzeigename,
+                            Anzeigename = Auftrag.Anzeigename,
+                            Durchführungszeitraum = new EnvironmentZeitraumType { Von = Auftrag.Zeitraum?.Von, Bis = Auftrag.Zeitraum?.Bis },
+                            Durchführungsort = new EnvironmentAdresseType { Strasse = Auftrag.Standort?.Anschrift?.Strasse, Hausnummer = Auftrag.Standort?.Anschrift?.HausNr, PLZ = Auftrag.Standort?.Anschrift?.Plz, Ort = Auftrag.Standort?.Anschrift?.Ort },
+                            Produkt = new EnvironmentAuftragProduktType { Name = Auftrag.Produkt?.Bezeichnung, Produktgruppe = Auftrag.Produkt?.Produktgruppe?.Bezeichnung, Kostenstelle = Auftrag.Produkt?.Kostenstelle },
+                            Teilnehmer = new EnvironmentAuftragTeilnehmerType
+                            {
+                                Anzahl = Registriert.Length,
+                                AnzahlAktiv = Registriert.Count(y => Aktiv(y, Iv)),
+                                AnzahlBeendet = Registriert.Count(y => Im(y, TeilnahmestatusBase.Beendet, Iv)),
+                                AnzahlAbgebrochen = Registriert.Count(y => Im(y, TeilnahmestatusBase.Abgebrochen, Iv)),
+                                MaximalErlaubt = Auftrag.AnzahlTnMax,
+                                MinimalErlaubt = Auftrag.AnzahlTnMin,
+                            },
+                        };
+                        foreach (var r in Referenzen.Where(y => y.AuftragID == AuftragID))
+                            Env.addField(r.Art.Bezeichnung.AsVariableName(), typeof(string), r.Wert);
+                        return Env;
+                    }
+                    EnvironmentTeilnehmerType TnEnv(Teilnahmeverlauf Tn)
+                    {
+                        var Person = Tn.Teilnehmer;
+                        var Adresse = Person?.Adressen?.Where(y => !y.TechDaten.Geloescht).OrderByDescending(y => y.IstHauptanschrift).FirstOrDefault()?.Anschrift;
+                        var Refs = Referenzen.Where(y => Person != null && y.PersonID == Person.ID).ToArray();
+                        var Env = new EnvironmentTeilnehmerType
+                        {
+                            Name = new EnvironmentTeilnehmerNameType { Anrede = Person?.Name?.Anrede, Vorname = Person?.Name?.Vorname, Nachname = Person?.Name?.Nachname },
+                            Adresse = new EnvironmentAdresseType { Strasse = Adresse?.Strasse, Hausnummer = Adresse?.HausNr, PLZ = Adresse?.Plz, Ort = Adresse?.Ort },
+                            Männlich = Person?.Geschlecht == (int)Geschlecht.Männlich,
+                            Weiblich = Person?.Geschlecht == (int)Geschlecht.Weiblich,
+                            Geburtsdatum = Person?.Geburtsdatum,
+                            Anwesenheitsdaten = Anwesenheit[Tn.ID].ToArray(),
+                            Fahrtkostenvorleistung = Tn.Maßnahmedaten?.AghFahrkosten,
+                            Auftrag = new EnvironmentTeilnehmerAuftragType
+                            {
+                                Teilnahmezeitraum = new EnvironmentZeitraumType { Von = Tn.Zeitraum?.Von, Bis = Tn.Zeitraum?.Bis },
+                                Förderzeitraum = new EnvironmentZeitraumType { Von = Tn.FoerderZeitraum?.Von, Bis = Tn.FoerderZeitraum?.Bis },
+                                Status = new EnvironmentTeilnehmerAuftragsStatusType
+                                {
+                                    AktivImIntervall = Aktiv(Tn, Iv),
+                                    InAktivImIntervall = Im(Tn, TeilnahmestatusBase.Inaktiv, Iv),
+                                    WartendImIntervall = Im(Tn, TeilnahmestatusBase.Wartet, Iv),
+                                    AbgebrochenImIntervall = Im(Tn, TeilnahmestatusBase.Abgebrochen, Iv),
+                                    BeendetImIntervall = Im(Tn, TeilnahmestatusBase.Beendet, Iv),
+                                },
+                                DebitorNr = Refs.FirstOrDefault(y => y.Art.EnumID == (int)RefNrArten.DebitorNr)?.Wert,
+                                KreditorNr = Refs.FirstOrDefault(y => y.Art.EnumID == (int)RefNrArten.KreditorNr)?.Wert,
+                            },
+                        };
+                        foreach (var r in Refs)
+                            Env.addField(r.Art.Bezeichnung.AsVariableName(), typeof(string), r.Wert);
+                        return Env;
+                    }
+                    var Posten = new List<BuchungslistPosten>();
                     foreach (var Tn in Iv.ErsterTag <= Iv.LetzterTag ? Tns : [])
                     {
                         Iv.TageRegistriert = (Min(Iv.LetzterTag, Tn?.Zeitraum?.Bis) - Max(Iv.ErsterTag, Tn?.Zeitraum?.Von)).Days + 1;
-                        var Env = new EnvironmentAuftragType { Name = Auftrag.Anzeigename, Anzeigename = Auftrag.Anzeigename };
-                        var Posten = new BuchungslistPosten
+                        var Env = AuftragEnv();
+                        var TnDaten = Tn == null ? null : TnEnv(Tn);
+                        Sammeln(Posten, new BuchungslistPosten
                         {
                             liste = Liste,
                             kfID = kf.ID,
@@ -214,19 +287,21 @@ namespace Priletra.life
                             Buchungsart = (Buchungsart)kf.Buchungsart,
                             Debitor = kf.DebitorID ?? 0,
                             IntervallDate = Iv.ErsterTag,
-                            Datum = Convert.ToDateTime(F(kf.FaelligkeitsFormel, Tn == null ? new FälligkeitsdatumEnvironmentFest { Auftrag = Env, Intervall = Iv } : new FälligkeitsdatumEnvironmentTN { Auftrag = Env, Intervall = Iv }, Iv.LetzterTag)),
-                            Anzahl = Convert.ToDecimal(F(kf.AnzahlFormel, new AnzahlEnvironmentFest { Auftrag = Env, Intervall = Iv }, 1m)),
-                            Betrag = Convert.ToDecimal(F(kf.BetragFormel, Tn == null ? new BetragEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BetragEnvironmentTN { Auftrag = Env, Intervall = Iv }, 0m)),
-                            Bezeichnung = Convert.ToString(F(kf.BuchungstextFormel, Tn == null ? new BuchungstextEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BuchungstextEnvironmentTN { Auftrag = Env, Intervall = Iv }, kf.Leistungsart)),
-                        };
-                        foreach (var p in IsPreview ? [Posten] : CheckPosten(Posten, ToDelete))
-                            ReportProgress(100 * i / Faktoren.Length, p);
+                            Datum = Convert.ToDateTime(F(kf.FaelligkeitsFormel, () => Tn == null ? new FälligkeitsdatumEnvironmentFest { Auftrag = Env, Intervall = Iv } : new FälligkeitsdatumEnvironmentTN { Auftrag = Env, Intervall = Iv, Teilnehmer = TnDaten }, Iv.LetzterTag)),
+                            // a participant counts once; the count formula is the order's
+                            Anzahl = Tn != null ? 1 : Convert.ToDecimal(F(kf.AnzahlFormel, () => new AnzahlEnvironmentFest { Auftrag = Env, Intervall = Iv }, 1m)),
+                            Betrag = Convert.ToDecimal(F(kf.BetragFormel, () => Tn == null ? new BetragEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BetragEnvironmentTN { Auftrag = Env, Intervall = Iv, Teilnehmer = TnDaten }, 0m)),
+                            Bezeichnung = Convert.ToString(F(kf.BuchungstextFormel, () => Tn == null ? new BuchungstextEnvironmentFest { Auftrag = Env, Intervall = Iv } : new BuchungstextEnvironmentTN { Auftrag = Env, Intervall = Iv, Teilnehmer = TnDaten }, kf.Leistungsart)),
+                        });
                         if (CancellationPending)
                         {
                             e.Result = false;
                             return;
                         }
                     }
+                    foreach (var Gesammelt in Posten)
+                        foreach (var p in IsPreview ? [Gesammelt] : CheckPosten(Gesammelt, ToDelete))
+                            ReportProgress(100 * i / Faktoren.Length, p);
                     if (Monate == 0) break;
                 }
             }
@@ -236,6 +311,19 @@ namespace Priletra.life
                 ReportProgress(100, new BuchungslistPosten { liste = Liste, ID = alt.ID, LfNr = alt.LfNr, BezugNr = alt.LfNr, IstRemove = true, kfID = alt.kfID, LeistungsartID = alt.LeistungsartID, Leistungsart = alt.Leistungsart, Bezeichnung = alt.Bezeichnung, Debitor = alt.Debitor, SH = alt.SH, Buchungsart = alt.Buchungsart, Datum = alt.Datum, Anzahl = alt.Anzahl, Betrag = -alt.Betrag });
             }
             e.Result = true;
+        }
+
+        /// <summary>
+        /// Counts an entry into an equal one of the interval (same due date, amount, text and
+        /// debtor) or adds it.
+        /// </summary>
+        internal static void Sammeln(List<BuchungslistPosten> Posten, BuchungslistPosten Neu)
+        {
+            var Gleich = Posten.FirstOrDefault(y => y.Datum == Neu.Datum && y.Betrag == Neu.Betrag && y.Bezeichnung == Neu.Bezeichnung && y.Debitor == Neu.Debitor);
+            if (Gleich == null)
+                Posten.Add(Neu);
+            else
+                Gleich.AddOne();
         }
 
         /// <summary>
