@@ -1,0 +1,53 @@
+using Priletra.life;
+using Priletra.life.Content.Auftrag.Agh;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Xunit;
+
+namespace BackEnd.Tests.Part053;
+
+/// <summary>
+/// AGH billing: "Tn neu berechnen" (AghAbrechnungViewModel.UpdateTn, whose entries need WPF) and
+/// the check read a placement's month from its attendance list and measure data through
+/// AghAbrechnungHelper.ReadTnWerte.
+/// </summary>
+[Collection(ConnectionManagerSqlite.Name)]
+public class AghAbrechnungTests
+{
+    static Anwesenheitsschluessel Schlüssel(int ID, string Symbol, bool Urlaub = false, bool Krank = false, bool Unentschuldigt = false) => new()
+    {
+        ID = ID, Symbol = Symbol, Bezeichnung = Symbol, IstFkUrlaub = Urlaub, IstFkKrank = Krank, IstFkUnentschuldigt = Unentschuldigt,
+        FarbeHintergrund = "", FarbeVordergrund = "", emawName = "", emawNamePlanung = "", Eigenschaften = ""
+    };
+
+    static AnwesenheitTn Tag(int Tag, int Schlüssel, int? Minuten = null, int Herkunft = 0) => new()
+    {
+        TeilnahmeverlaufID = 1, Datum = new DateTime(2026, 3, Tag), Herkunft = Herkunft, AnwesenheitsschluesselID = Schlüssel, AwMinuten = Minuten, LetzteAenderung = DateTime.Now
+    };
+
+    [Fact]
+    public void A_participant_is_recalculated_from_a_months_attendance()
+    {
+        using var database = new ConnectionManagerSqlite();
+        // the acronym the login sets, written into what is saved
+        CommonValueTypeBase.UserAcronym = "BH";
+        using var db = ConnectionManager.NewDataContext();
+        db.AddRange(
+            new Teilnahmeverlauf { ID = 1, Zeitraum = new ZeitraumType(new DateTime(2026, 3, 9), null), FoerderZeitraum = new ZeitraumType(), TechDaten = new TechDatenType() },
+            new TeilnehmerMaßnahmedaten { TeilnahmeverlaufID = 1, AghWochenstunden = 20, AghBetragMAE = 1.5m, AghFahrkosten = 30m },
+            Schlüssel(1, "A"), Schlüssel(2, "U", Urlaub: true), Schlüssel(3, "K", Krank: true), Schlüssel(4, "UE", Unentschuldigt: true),
+            // before the participation began: not counted
+            Tag(2, 1, 240),
+            // 5 hours recorded, then two days without minutes at a fifth of 20 weekly hours; a
+            // second entry of a day counts the day once
+            Tag(9, 1, 300), Tag(10, 1), Tag(10, 1, Herkunft: 1), Tag(11, 1),
+            Tag(12, 2), Tag(13, 3), Tag(16, 4));
+        db.SaveChanges();
+
+        var w = AghAbrechnungHelper.ReadTnWerte(db, [1], 2026, 3)[1];
+
+        Assert.Equal((new DateTime(2026, 3, 9), new DateTime(2026, 3, 31), 23), (w.Teilnahmezeitraum.Von!.Value, w.Teilnahmezeitraum.Bis!.Value, w.Kalendertage));
+        Assert.Equal((3, 1, 1, 1, 6), (w.Anwesenheitstage, w.Urlaubstage, w.FehltageEntschuldigt, w.FehltageUnentschuldigt, w.Teilnahmetage));
+        Assert.Equal((13d, 1.5m, 30m), (w.TnStundenMonatlich, w.MaE!.Value, w.Fahrkosten!.Value));
+    }
+}
