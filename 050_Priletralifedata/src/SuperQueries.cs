@@ -6,11 +6,10 @@ namespace Priletra.life.data;
 /// <summary>
 /// Vorkompiliert "schwierige" Großabfragen, mit sehr vielen Elementen und Relationen
 /// </summary>
-public class SuperQueries
+public partial class SuperQueries
 {
 	/// <summary>
-	/// Each field stays null until something assigns it, so invoking one that was never set throws
-	/// a NullReferenceException instead of running a query.
+	/// The constructor (SuperQueries.Compiled.cs) compiles each query; the few it leaves null say so there.
 	/// </summary>
 	public Func<QlDataContext, int, IEnumerable<object>> QueryZuständigkeitenSmall;
 

@@ -42,6 +42,9 @@ namespace Priletra.life
         public EinträgePageViewModel()
         {
             Entrytype = NextEntrytype;
+            // The entry kind of the page is what a new entry starts with; the load takes the first
+            // savable kind when it is none (e.g. on the overview).
+            EditEntrytype = Kind(NextEntrytype);
         }
 
         protected override bool ChangeTrackingEnabled => false;
@@ -70,7 +73,7 @@ namespace Priletra.life
         public Dictionary<int, int> _ÜbernahmeUE { get; } = [];
         public int? GetUeFactor(int tnvId) => _ÜbernahmeUE.TryGetValue(tnvId, out var ue) ? ue : null;
 
-        public Eintragstypen[] AllowedViewTypes => Entrytype is Eintragstypen.Doku or Eintragstypen.All ? EntryKinds : [Kind(Entrytype)];
+        public Eintragstypen[] AllowedViewTypes => Kind(Entrytype) is Eintragstypen.Doku or Eintragstypen.All ? EntryKinds : [Kind(Entrytype)];
         public Eintragstypen[] AllowedSaveTypes => AllowedViewTypes;
 
         public bool IsDynamicThemeList => App.ClientDbSettings.DokuUseAutoTopics;
@@ -172,13 +175,31 @@ namespace Priletra.life
         private static Eintragstypen Kind(Eintragstypen type) => type switch
         {
             Eintragstypen.VerlaufsErfolgskontrolle or Eintragstypen.Erfolgskontrolle or Eintragstypen.Verlauf => Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation,
-            Eintragstypen.Ausbildungsdokumentation or Eintragstypen.Ausbildungsdoku => Eintragstypen.AusbildungOderLerndokumentation,
-            Eintragstypen.Gesprächsnotizen or Eintragstypen.Gesprächsnotiz => Eintragstypen.Gespraechsnotiz,
+            Eintragstypen.Ausbildungsdokumentation or Eintragstypen.Ausbildungsdoku or Eintragstypen.Ausbildung => Eintragstypen.AusbildungOderLerndokumentation,
+            Eintragstypen.Gesprächsnotizen or Eintragstypen.Gesprächsnotiz or Eintragstypen.Gespräche => Eintragstypen.Gespraechsnotiz,
             Eintragstypen.Notizen => Eintragstypen.Notiz,
-            Eintragstypen.Sozpädbetreuung or Eintragstypen.RehaSozialpädiadogischeBetreuung => Eintragstypen.SozPaedBetreuung,
-            Eintragstypen.PsychologischeBetreuung or Eintragstypen.RehaPsychologischeBetreuung => Eintragstypen.MedDatPBetreuung,
+            Eintragstypen.Sozpädbetreuung or Eintragstypen.RehaSozialpädiadogischeBetreuung or Eintragstypen.Sozpädagogisch => Eintragstypen.SozPaedBetreuung,
+            // The psychological care command opens the page with Soziales.
+            Eintragstypen.PsychologischeBetreuung or Eintragstypen.RehaPsychologischeBetreuung or Eintragstypen.Soziales => Eintragstypen.MedDatPBetreuung,
             Eintragstypen.TherapeutischeBetreuung or Eintragstypen.RehaTherapeutischeBetreuung => Eintragstypen.MedDatTBetreuung,
+            // The overview, and an entry opened from elsewhere (NavigateToEntry), show all kinds.
+            Eintragstypen.Übersicht or Eintragstypen.None => Eintragstypen.Doku,
             _ => type,
+        };
+
+        /// <summary>
+        /// The query of the entries a page of that type shows; the overview takes all documentation entries.
+        /// </summary>
+        public static Func<data.QlDataContext, int[], bool, string, IEnumerable<EintraegeBase>> EntryQuery(data.SuperQueries Queries, Eintragstypen type) => Kind(type) switch
+        {
+            Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation => Queries.QueryVerlaufskontrolle,
+            Eintragstypen.AusbildungOderLerndokumentation => Queries.QueryAusbildungsdokumentation,
+            Eintragstypen.Gespraechsnotiz => Queries.QueryGesprächsnotizen,
+            Eintragstypen.Notiz => Queries.QueryNotizen,
+            Eintragstypen.SozPaedBetreuung => Queries.QuerySozpädbetreuung,
+            Eintragstypen.MedDatPBetreuung => Queries.QueryPsychologischeBetreuung,
+            Eintragstypen.MedDatTBetreuung => Queries.QueryTherapeutischeBetreuung,
+            _ => Queries.QueryAllDokuEntries,
         };
 
         private static IQueryable<EinträgeThemen> ThemenQuery(data.QlDataContext db, Eintragstypen? type)

@@ -1,4 +1,5 @@
 using DevExpress.Xpf.Grid;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Extensions;
@@ -7,6 +8,7 @@ using Raldero.Infrastructure.Extensions;
 using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Content.Doku.Zielzuordnung.Controllers;
 using Priletra.life.Content.Doku.Zielzuordnung.ViewModels;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Extensions.ValueTypes;
@@ -1032,6 +1034,49 @@ namespace Priletra.life
             if (ViewModel.View == Ansichtstypen.AlleEinträge && !CanReadAllEntries)
                 ViewModel.View = Ansichtstypen.EinträgeAktuellerUser;
             return true;
+        }
+
+        /// <summary>
+        /// Reports, in the order LoadDataAsyncPartial needs them, the markings, the entries of the
+        /// page's kind of the active registration and those it follows on (all or the user's own,
+        /// by the view), then the entries' services with their products. Returns whether LBR is
+        /// active for the registration, which LoadDataAsyncComplete takes as IstLBRAktiv.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Registration = ActiveRegistration;
+            if (Registration == null)
+                return false;
+
+            var TnvIDs = TnData.GetActiveRegistrationIDs();
+            EntryCategories[] Categories;
+            EintraegeBase[] Entries;
+            bool IstLBRAktiv;
+            using (dbLock.EnterScope())
+            {
+                if (worker.CancellationPending) return null;
+                Categories = MainModule.Queries.QueryMarkierungenForEintraegePage(db, IdentityManager.ClientId).ToArray();
+                Entries = EinträgePageViewModel.EntryQuery(MainModule.Queries, ViewModel.Entrytype)(db, TnvIDs, ViewModel.View == Ansichtstypen.AlleEinträge, MainModule.ActUser.Acronym).ToArray();
+                IstLBRAktiv = db.Teilnahmeverlauf.AsNoTracking().Where(x => x.ID == Registration.ID).Select(x => x.Auftrag == null || x.Auftrag.Konfig == null ? false : x.Auftrag.Konfig.IsLbrActive).FirstOrDefaultSafe();
+            }
+            PartialdataLoaded(Categories);
+
+            foreach (var Entry in Entries)
+            {
+                if (worker.CancellationPending) return null;
+                PartialdataLoaded(new EintragViewModel(Entry, ViewModel, ViewModel.GesprächspartnerRoles));
+            }
+
+            var LeistungIDs = Entries.Where(x => x.LeistungID.HasValue).Select(x => x.LeistungID.Value).Distinct().ToArray();
+            if (LeistungIDs.Length > 0)
+            {
+                Leistungen[] Leistungen;
+                using (dbLock.EnterScope())
+                    Leistungen = db.Leistungen.Include(x => x.Produkt).Where(x => LeistungIDs.Contains(x.ID)).ToArray();
+                PartialdataLoaded((Leistungen, Leistungen.ToDictionary(x => x.ID, x => x.Produkt)));
+            }
+            return IstLBRAktiv;
         }
 
         /// <summary>
