@@ -82,13 +82,13 @@ public class SuperQueriesTests
         var anna = Person("Berg");
         Teilnahmeverlauf vorher = Teilnahme(anna), jetzt = Teilnahme(anna), andere = Teilnahme(Person("Kurz"));
         var markierung = new EntryCategories { MandantID = Mandant, Bezeichnung = "Wichtig", Beschreibung = "", Eigenschaften = "", Farbe = "", TechDaten = new TechDatenType() };
-        var gespraech = new EintraegeSozpaedBetreuung { Teilnahmeverlauf = jetzt, Datum = new DateTime(2026, 3, 2), Thema = "Wohnung", Eintrag = "Gespräch mit dem Vermieter" };
+        var gespraech = new EintraegeSozpaedBetreuung { Teilnahmeverlauf = jetzt, Datum = new DateTime(2026, 3, 2), Thema = "Wohnung", Eintrag = "Gespräch mit dem Vermieter", TechDaten = new TechDatenType { ErstelltUser = "ABC" } };
         gespraech.Categories.Add(new EntryBaseCategoryLinks { Category = markierung });
         Seed("ABC", anna, vorher, jetzt, andere, markierung, gespraech,
             new EintraegeSozpaedBetreuung { Teilnahmeverlauf = andere, Datum = new DateTime(2026, 3, 5), Thema = "", Eintrag = "anderer Teilnehmer" },
             new EintraegeSozpaedBetreuung { Teilnahmeverlauf = jetzt, Datum = new DateTime(2026, 3, 6), Thema = "", Eintrag = "gelöscht", TechDaten = new TechDatenType { Geloescht = true } },
-            new EintraegeNotizen { Teilnahmeverlauf = jetzt, Datum = new DateTime(2026, 3, 4), Thema = "", Eintrag = "Notiz" }).Dispose();
-        Seed("XYZ", new EintraegeSozpaedBetreuung { TeilnahmeverlaufID = vorher.ID, Datum = new DateTime(2026, 1, 10), Thema = "", Eintrag = "aus der vorigen Teilnahme" }).Dispose();
+            new EintraegeNotizen { Teilnahmeverlauf = jetzt, Datum = new DateTime(2026, 3, 4), Thema = "", Eintrag = "Notiz" },
+            new EintraegeSozpaedBetreuung { Teilnahmeverlauf = vorher, Datum = new DateTime(2026, 1, 10), Thema = "", Eintrag = "aus der vorigen Teilnahme", TechDaten = new TechDatenType { ErstelltUser = "XYZ" } }).Dispose();
         int[] registrierungen = [vorher.ID, jetzt.ID];
 
         // The page's order: markings, then the entries, whose marking links meet them.
