@@ -56,8 +56,9 @@ public partial class SuperQueries
 		QueryFoto = EF.CompileAsyncQuery((QlDataContext db, int PersonID) =>
 			db.TeilnehmerFotos.Where(f => f.TeilnehmerID == PersonID && !f.TechDaten.Geloescht));
 
+		// Valid on that day, including the last day of validity (callers pass DateTime.Now).
 		QueryKrankenkassen = EF.CompileQuery<QlDataContext, DateTime, Krankenkassen>((db, Datum) =>
-			db.Krankenkassen.Where(k => (k.GültigkeitVon == null || k.GültigkeitVon <= Datum) && (k.GültigkeitBis == null || k.GültigkeitBis >= Datum)).OrderBy(k => k.ID));
+			db.Krankenkassen.Where(k => (k.GültigkeitVon == null || k.GültigkeitVon <= Datum) && (k.GültigkeitBis == null || k.GültigkeitBis >= Datum.Date)).OrderBy(k => k.ID));
 		// The client's responsibility kinds as small rows; callers read ID and Bezeichnung.
 		QueryZuständigkeitenSmall = EF.CompileQuery((QlDataContext db, int MandantID) =>
 			db.Zustaendigkeiten.Where(z => z.MandantID == MandantID && !z.TechDaten.Geloescht).OrderBy(z => z.Bezeichnung).Select(z => new { z.ID, z.Bezeichnung }));

@@ -146,14 +146,15 @@ public class SuperQueriesTests
         Seed("TST", Markierung("Doku", CategoryNutzung.EintraegePage | CategoryNutzung.TestergebnissePage, Qualifizierung: true),
             Markierung("Medikation", CategoryNutzung.MedikationPage), Markierung("Überall", null), Markierung("Fremd", CategoryNutzung.MedikationPage, MandantID: 2),
             Markierung("Gelöscht", CategoryNutzung.MedikationPage, Geloescht: true),
-            Kasse("AOK", new DateTime(2020, 1, 1), null), Kasse("BKK alt", null, new DateTime(2025, 12, 31)), Kasse("IKK neu", new DateTime(2027, 1, 1), null)).Dispose();
+            Kasse("AOK", new DateTime(2020, 1, 1), null), Kasse("BKK alt", null, new DateTime(2025, 12, 31)), Kasse("IKK neu", new DateTime(2027, 1, 1), null),
+            Kasse("DAK bis heute", null, new DateTime(2026, 6, 1))).Dispose();
 
         using var db = ConnectionManager.NewDataContext();
         Assert.Equal(["Medikation", "Überall"], await Queries.GetMarkierungenForMedikationPage(db, Mandant).Select(x => x.Bezeichnung).ToArrayAsync());
         Assert.Equal(["Doku", "Überall"], Queries.QueryMarkierungenForTestergebnissePage(db, Mandant).Select(x => x.Bezeichnung));
         Assert.Equal(["Überall"], await Queries.GetMarkierungenForFeinziele(db, Mandant).Select(x => x.Bezeichnung).ToArrayAsync());
         Assert.Equal(["Doku"], Queries.QueryKategorienForQualifizierung(db, Mandant).Select(x => x.Bezeichnung));
-        Assert.Equal(["AOK"], Queries.QueryKrankenkassen(db, new DateTime(2026, 6, 1)).Select(x => x.Kurznahme));
+        Assert.Equal(["AOK", "DAK bis heute"], Queries.QueryKrankenkassen(db, new DateTime(2026, 6, 1, 10, 30, 0)).Select(x => x.Kurznahme));
     }
 
     [Fact]
