@@ -2,33 +2,24 @@ namespace Priletra.life.My.Resources {
     /// <summary>
     /// Gap: the program's binary resources (licence file, placeholder picture, check images, eM@w
     /// and InGe style sheets), read like Strings from the assembly's "Priletra.life.Resources" resources
-    /// with the members the callers use. The part ships none of these files, so each reads null:
-    /// without the licence file no Office licence is set (MainModule.LoadComponentLicenses reports
+    /// (My/Resources.resx) with the members the callers use. The licence file is not shipped, so
+    /// Aspose_Total reads null: no Office licence is set (MainModule.LoadComponentLicenses reports
     /// the licence error).
     /// </summary>
     public class Resources {
 
-        private static global::System.Resources.ResourceManager resourceMan;
+        private static global::System.Resources.ResourceSet resourceSet;
 
         internal Resources() {
         }
 
-        public static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    resourceMan = new global::System.Resources.ResourceManager("Priletra.life.Resources", typeof(Resources).Assembly);
-                }
-                return resourceMan;
-            }
-        }
-
+        /// <summary>
+        /// The one (neutral) resource set, read straight from the assembly: a ResourceManager would first read
+        /// the assembly's attributes for its culture fallback, and with them load the WPF assemblies.
+        /// </summary>
         private static byte[] GetBytes(string name) {
-            try {
-                return (byte[])ResourceManager.GetObject(name);
-            }
-            catch (global::System.Resources.MissingManifestResourceException) {
-                return null;
-            }
+            resourceSet ??= new global::System.Resources.ResourceSet(typeof(Resources).Assembly.GetManifestResourceStream("Priletra.life.Resources.resources"));
+            return (byte[])resourceSet.GetObject(name);
         }
 
         public static byte[] Aspose_Total => GetBytes(nameof(Aspose_Total));
