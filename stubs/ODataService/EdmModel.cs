@@ -8,20 +8,33 @@ namespace ODataService;
 public static class EdmModel
 {
     /// <summary>
-    /// Only the entity sets Teilnehmer and Mandanten: their types, base types and the value types they
-    /// hold, and the navigations between them. Type names are those of the classes, in the namespace the
-    /// client's CSDL declares.
+    /// Only the entity sets the program calls (Teilnehmer, Mandanten, the text modules with their categories, the
+    /// document library): their types, base types and the value types they hold, and the navigations between
+    /// them. Type names are those of the classes, in the namespace the client's CSDL declares.
     /// </summary>
     public static IEdmModel Build()
     {
-        Type[] served = [typeof(PersonenBase), typeof(Teilnehmer), typeof(FirmenBase), typeof(Mandanten)];
+        Type[] served = [typeof(PersonenBase), typeof(Teilnehmer), typeof(FirmenBase), typeof(Mandanten),
+            typeof(Textbausteine), typeof(FilterCategoriesBase), typeof(Textbausteinfilter), typeof(TextbausteinfilterReg),
+            typeof(Dokumentkategorien), typeof(DokumentPfade), typeof(Dokumententypen), typeof(Dokumente), typeof(DokumenteMeta), typeof(DokumenteDaten)];
         var odata = new ODataConventionModelBuilder { Namespace = "Raldero.connect.core.Clients" };
         odata.EntityType<PersonenBase>();
         odata.EntityType<FirmenBase>();
+        odata.EntityType<FilterCategoriesBase>();
         odata.EntitySet<Teilnehmer>("Teilnehmer");
         odata.EntitySet<Mandanten>("Mandanten");
-        // the client's PersonenBase carries no TechDaten
+        odata.EntitySet<Textbausteine>("Textbausteine");
+        odata.EntitySet<Textbausteinfilter>("Textbausteinfilter");
+        odata.EntitySet<TextbausteinfilterReg>("TextbausteinfilterReg");
+        odata.EntitySet<Dokumentkategorien>("Dokumentkategorien");
+        odata.EntitySet<DokumentPfade>("DokumentPfade");
+        odata.EntitySet<Dokumententypen>("Dokumententypen");
+        odata.EntitySet<Dokumente>("Dokumente");
+        odata.EntitySet<DokumenteMeta>("DokumenteMeta");
+        odata.EntitySet<DokumenteDaten>("DokumenteDaten");
+        // the client's PersonenBase carries no TechDaten, its Dokumente no LinkType
         odata.EntityType<PersonenBase>().Ignore(p => p.TechDaten);
+        odata.EntityType<Dokumente>().Ignore(d => d.LinkType);
         odata.OnModelCreating = b =>
         {
             // the conventions follow every navigation through the whole model (and make complex types of

@@ -1,8 +1,10 @@
 // Stand-in for the data access server's OData service (/odata) that QlDataClient (Raldero.connect.core.Clients)
 // reads and writes: Microsoft.AspNetCore.OData over the program's own data model (Priletra.life.data's
 // QlDataContext) on the SQLite file named by the setting "Database" (default: odata.db; created when missing).
-// It serves the entity sets Teilnehmer and Mandanten, in the client's namespace Raldero.connect.core.Clients,
-// with queries ($filter, $expand, ...), get by key, PATCH and $batch. Every request needs a bearer token; the
+// It serves the entity sets the program calls (Teilnehmer, Mandanten; Textbausteine, Textbausteinfilter,
+// TextbausteinfilterReg; Dokumentkategorien, DokumentPfade, Dokumententypen, Dokumente, DokumenteMeta,
+// DokumenteDaten), in the client's namespace Raldero.connect.core.Clients, with queries ($filter, $expand, ...),
+// get by key, POST, PATCH, DELETE and $batch. Every request needs a bearer token; the
 // headers Authorization, X-Source and X-Priletra.life.ApiAuth of each request are appended as JSON lines to the
 // file named by "Headers" (default: headers.jsonl). Changes are saved under the user acronym "User" (default: SRV).
 using System.Text.Json.Nodes;

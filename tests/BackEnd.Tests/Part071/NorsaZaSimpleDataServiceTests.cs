@@ -9,12 +9,27 @@ using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using BackEnd.Tests.Part050;
+using BackEnd.Tests.Part023;
+using QlClients = Raldero.connect.core.Clients;
 
 namespace BackEnd.Tests.Part071;
 
 [Collection("connect.core statics")]
-public class NorsaZaSimpleDataServiceTests
+public class NorsaZaSimpleDataServiceTests : IClassFixture<ODataServer>, IDisposable
 {
+    private readonly ODataServer odata;
+
+    /// <summary>The data-client path (EmawSim's) reads and writes through stubs/ODataService.</summary>
+    public NorsaZaSimpleDataServiceTests(ODataServer odata)
+    {
+        this.odata = odata;
+        Environment.SetEnvironmentVariable("RALDERO_URL_DATA", odata.Url);
+    }
+
+    public void Dispose() => Environment.SetEnvironmentVariable("RALDERO_URL_DATA", null);
+
+    private static QlClients.QlDataClient Client() => new(() => "token-7", "api-1", "tests");
+
     /// <summary>A log that records nothing; its tracers hand results back.</summary>
     public class SilentLog : DispatchProxy
     {
@@ -61,5 +76,56 @@ public class NorsaZaSimpleDataServiceTests
         await Assert.ThrowsAsync<System.ComponentModel.LicenseException>(() =>
             service.SaveNewEmawFileAsync(CancellationToken.None, db, mandantId, "emaw_4711.xml", "SIM", Xml("Anmeldung")));
         Assert.Empty(db.DokumenteMeta);
+    }
+
+    [Fact]
+    public async Task AStoredEmawFileIsReadThroughTheDataClient()
+    {
+        var content = Xml("Anmeldung").ToArray();
+        var document = new Dokumente { Bezeichnung = "emaw_4711.xml", TechDaten = new TechDatenType() };
+        using (var db = odata.OpenDatabase())
+        {
+            var mandant = new Mandanten { Anzeigename = "Träger Nord" };
+            document.Pfad = new DokumentPfade
+            {
+                Bezeichnung = "[intern] emaw_(EMAW-Nachrichten)", L = 1, R = 2, TechDaten = new TechDatenType(),
+                Dokumentkategorien = new Dokumentkategorien { Bezeichnung = "[intern] emaw_(EMAW-Nachrichten)", KategorieArt = 9, Mandant = mandant, TechDaten = new TechDatenType() }
+            };
+            document.Dokumententyp = new Dokumententypen { Bezeichnung = "[intern] Typ(Unbekannt)", Dateierweiterungen = "*", Mandant = mandant, TechDaten = new TechDatenType() };
+            document.Metadaten.Add(new DokumenteMeta
+            {
+                Version = 1, ArbeitsbereichDomain = "None", ArbeitsbereichFilename = "None", ArbeitsbereichHost = "None", ArbeitsbereichPath = "None", ArbeitsbereichUsername = "None",
+                Groesse = content.Length, GroesseCompressed = content.Length, TechDaten = new TechDatenType(), Daten = new DokumenteDaten { Daten = content }
+            });
+            db.Add(document);
+            db.SaveChanges();
+        }
+
+        var file = await CreateService().GetReadonlyFileAsync(CancellationToken.None, Client(), document.ID);
+
+        Assert.Equal(("emaw_4711.xml", 1, content.Length), (file.Filename, file.Version, file.Size));
+        Assert.Equal(content, ((MemoryStream)file.Data).ToArray());
+    }
+
+    [Fact]
+    public async Task StoringAnEmawFileThroughTheDataClientCreatesTheLibraryAndStopsAtTheZipLicence()
+    {
+        int mandantId;
+        using (var db = odata.OpenDatabase())
+        {
+            var mandant = new Mandanten { Anzeigename = "Träger Süd" };
+            db.Add(mandant);
+            db.SaveChanges();
+            mandantId = mandant.ID;
+        }
+
+        await Assert.ThrowsAsync<System.ComponentModel.LicenseException>(() =>
+            CreateService().SaveNewEmawFileAsync(CancellationToken.None, Client(), mandantId, "emaw_4712.xml", "SIM", Xml("Anmeldung")));
+
+        using var check = odata.OpenDatabase();
+        var library = check.Dokumentkategorien.Single(k => k.MandantenId == mandantId && k.KategorieArt == 9);
+        Assert.Equal((1, 2), check.DokumentPfade.Where(p => p.DokumentkategorienId == library.ID).Select(p => ValueTuple.Create(p.L, p.R)).Single());
+        Assert.Contains(check.Dokumententypen, t => t.Bezeichnung == "[intern] Typ(Unbekannt)" && t.Dateierweiterungen == "*");
+        Assert.DoesNotContain(check.Dokumente, d => d.Bezeichnung == "emaw_4712.xml");
     }
 }
