@@ -2,6 +2,8 @@
 // provider with discovery, signing keys, a login form (authorize, answered by form_post with code and
 // id_token), the token endpoint (authorization code with PKCE, refresh token), user info and end session.
 // One user, given by the settings User, Password and (optional) ClientId, DbId; client "Priletra.AppServer".
+// The user's further claims come from the settings under Claims (--Claims:given_name=Anna, --Claims:Acronym=AAH,
+// ...); DbName defaults to the database's name for DbId, Type to Employee.
 // Access tokens live for the setting TokenSeconds (default 3600).
 using System.Collections.Concurrent;
 using System.Net;
@@ -29,11 +31,18 @@ var accessTokens = new ConcurrentDictionary<string, DateTime>();
 
 string Issuer(HttpRequest r) => $"{r.Scheme}://{r.Host}";
 string Random() => Base64UrlEncoder.Encode(RandomNumberGenerator.GetBytes(32));
-Claim[] UserClaims() =>
-[
-    new("sub", subject), new("UserName", userName), new("given_name", "Anna"), new("family_name", "Ahrens"),
-    new("ClientId", config["ClientId"] ?? "1"), new("DbId", config["DbId"] ?? "1"), new("DbName", "Priletra-1-LIFE"), new("Type", "Employee")
-];
+Claim[] UserClaims()
+{
+    var dbId = config["DbId"] ?? "1";
+    var claims = new Dictionary<string, string>
+    {
+        ["sub"] = subject, ["UserName"] = userName, ["ClientId"] = config["ClientId"] ?? "1", ["DbId"] = dbId,
+        ["DbName"] = $"Priletra-{dbId}-LIFE", ["Type"] = "Employee"
+    };
+    foreach (var claim in config.GetSection("Claims").GetChildren())
+        claims[claim.Key] = claim.Value ?? "";
+    return claims.Select(c => new Claim(c.Key, c.Value)).ToArray();
+}
 string Hash(string value) => Base64UrlEncoder.Encode(SHA256.HashData(Encoding.ASCII.GetBytes(value))[..16]);
 string IdToken(HttpRequest r, string nonce, string? code, string? accessToken)
 {

@@ -42,7 +42,7 @@ public class FormBrowser(string user, string password) : IBrowser
 [Collection("connect.core statics")]
 public sealed class IdentityTests : IDisposable
 {
-    private readonly StandIn server = new("IdentityService.dll", "--User=anna", "--Password=geheim", "--TokenSeconds=2");
+    private readonly StandIn server = new("IdentityService.dll", "--User=anna", "--Password=geheim", "--TokenSeconds=2", "--Claims:given_name=Anna", "--DbId=3");
 
     public IdentityTests()
     {
@@ -65,7 +65,7 @@ public sealed class IdentityTests : IDisposable
 
         Assert.True(await client.LoginAsync(false));
         var first = client.Result;
-        Assert.Equal(("anna", "Anna", 1), (first.User.UserName, first.User.Firstname, first.User.DbId));
+        Assert.Equal(("anna", "Anna", 3), (first.User.UserName, first.User.Firstname, first.User.DbId));
         refreshed = new TaskCompletionSource<QlIdentityClientResult>();
 
         var renewed = await refreshed.Task.WaitAsync(TimeSpan.FromSeconds(15));
