@@ -307,12 +307,17 @@ namespace s2industries.ZUGFeRD
             };
         }
 
-        /// <summary>The version of the XML: the CII D16B namespace is ZUGFeRD 2.x, the older CrossIndustryDocument namespace 1.x.</summary>
+        /// <summary>
+        /// The version of the XML: the CII D16B namespace is ZUGFeRD 2.x, the older CrossIndustryDocument namespace 1.x.
+        /// Read from the stream's start (callers Load the same stream first); its position is kept.
+        /// </summary>
         public static ZUGFeRDVersion GetVersion(Stream stream)
         {
             var start = stream.CanSeek ? stream.Position : 0;
             try
             {
+                if (stream.CanSeek)
+                    stream.Position = 0;
                 using var reader = XmlReader.Create(stream, new XmlReaderSettings { CloseInput = false });
                 reader.MoveToContent();
                 return reader.NamespaceURI.Contains("CrossIndustryDocument", StringComparison.Ordinal) ? ZUGFeRDVersion.Version1 : ZUGFeRDVersion.Version23;

@@ -101,7 +101,10 @@ public class ClipDocumentTests : IDisposable
         xml.Position = 0;
 
         var view = new InvoiceDescriptorViewModel(InvoiceDescriptor.Load(xml));
+        // the loaders read the version from the same stream after Load (setting it on the view needs WPF's dispatcher)
+        var version = InvoiceDescriptor.GetVersion(xml);
 
+        Assert.Equal(ZUGFeRDVersion.Version23, version);
         Assert.Equal("R-2026-17", view.Rechnungsnummer);
         Assert.Equal(new DateTime(2026, 12, 1), view.Rechnungsdatum);
         Assert.Equal("ZUGFeRD_Comfort", view.FormattedVersion.Format);
