@@ -26,11 +26,9 @@ namespace Aspose.Pdf
         /// <summary>A page of any document as a page of an import-mode copy of it, which PDFsharp can add to this one.</summary>
         internal PdfPage ImportPage(Page page)
         {
-            var data = new MemoryStream();
-            page.Owner.Pdf.Save(data, false);
-            data.Position = 0;
-            var source = PdfReader.Open(data, PdfDocumentOpenMode.Import);
-            return source.Pages[page.Number - 1];
+            var number = page.Number;
+            var source = PdfReader.Open(new MemoryStream(page.Owner.Snapshot()), PdfDocumentOpenMode.Import);
+            return source.Pages[number - 1];
         }
 
         internal PdfPage CopyPage(PdfPage page) => ImportPage(new Page(this, page));

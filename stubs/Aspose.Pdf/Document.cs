@@ -1,6 +1,6 @@
-// Stand-in for Aspose.Pdf.Document: a PDF opened, edited and saved with PDFsharp. Conversion to PDF/A (a layout
-// job) is not rebuilt: Convert records the target format, and IsPdfaCompliant reads the PDF/A identification the
-// file itself declares in its metadata.
+// Stand-in for Aspose.Pdf.Document: a PDF opened, edited and saved with PDFsharp. Convert changes the PDF version;
+// conversion to PDF/A, PDF/UA, PDF/X or ZUGFeRD (a layout job) is not rebuilt and throws NotSupportedException.
+// IsPdfaCompliant reads the PDF/A identification the file itself declares in its metadata.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -104,6 +104,7 @@ namespace Aspose.Pdf
             copy.Position = 0;
             Pdf = Open(copy, password);
             _source = input;
+            _password = password;
         }
 
         public Document(string filename) : this(filename, null) { }
@@ -116,12 +117,28 @@ namespace Aspose.Pdf
             copy.Position = 0;
             Pdf = Open(copy, password);
             FileName = filename;
+            _password = password;
         }
 
         /// <summary>The file the document was read from, if any.</summary>
         public string FileName { get; }
 
         private readonly Stream _source;
+
+        private readonly string _password;
+
+        /// <summary>
+        /// The document as it stands, written out for reading (PdfPig) or importing. PDFsharp writes a document only
+        /// once, so the document goes on as read back from what was written: page objects taken before belong to
+        /// the old copy.
+        /// </summary>
+        internal byte[] Snapshot()
+        {
+            var data = new MemoryStream();
+            Pdf.Save(data, false);
+            Pdf = Open(new MemoryStream(data.ToArray()), _password);
+            return data.ToArray();
+        }
 
         /// <summary>Writes the document back where it was read from (its file or a writable stream).</summary>
         public void Save()
@@ -160,15 +177,11 @@ namespace Aspose.Pdf
 
         public DocumentInfo Info => new(Pdf.Info);
 
-        private PdfFormat? _convertedTo;
-
         /// <summary>The format the document declares: its PDF/A part and conformance from the XMP metadata, else its version.</summary>
         public PdfFormat PdfFormat
         {
             get
             {
-                if (_convertedTo != null)
-                    return _convertedTo.Value;
                 var metadata = Pdf.Internals.Catalog.Elements.GetDictionary("/Metadata") is PdfDictionary m && m.Stream != null
                     ? System.Text.Encoding.UTF8.GetString(m.Stream.UnfilteredValue) : "";
                 var part = Regex.Match(metadata, @"pdfaid:part(?:>|=""|='|\s*=\s*"")\s*(\d)");
@@ -186,10 +199,19 @@ namespace Aspose.Pdf
 
         public bool IsPdfaCompliant => PdfFormat.ToString().StartsWith("PDF_A_", StringComparison.Ordinal);
 
-        /// <summary>Not rebuilt (a layout job): records the target format only.</summary>
+        /// <summary>
+        /// A PDF version is set with PDFsharp. Making the document PDF/A, PDF/UA, PDF/X or ZUGFeRD (embedding fonts,
+        /// colour profiles, dropping what the standard forbids, declaring it) is a layout job that is not rebuilt: it
+        /// throws. (PDFsharp writes its own XMP metadata on saving, so not even a declaration read in is kept.)
+        /// </summary>
         public bool Convert(PdfFormatConversionOptions options)
         {
-            _convertedTo = options.Format;
+            Pdf.Version = options.Format switch
+            {
+                PdfFormat.v_1_0 => 10, PdfFormat.v_1_1 => 11, PdfFormat.v_1_2 => 12, PdfFormat.v_1_3 => 13, PdfFormat.v_1_4 => 14,
+                PdfFormat.v_1_5 => 15, PdfFormat.v_1_6 => 16, PdfFormat.v_1_7 => 17, PdfFormat.v_2_0 => 20,
+                _ => throw new NotSupportedException($"Converting a PDF to {options.Format} is not rebuilt by the stand-in."),
+            };
             return true;
         }
 

@@ -16,19 +16,17 @@ public class PdfUtilitiesTests
         return stream;
     }
 
-    // The archive step stamps creator and dates and hands the converted document back rewound.
+    // The archive step hands on a PDF only as PDF/A: the conversion (a layout job) is refused, not passed off as done.
     [Fact]
-    public void ConvertToPdfA_StampsTheCreator_AndRewindsTheResult()
+    public void ConvertToPdfA_IsRefused_AndWritesNothing()
     {
         using var source = PlainPdf();
         using var target = new MemoryStream();
 
-        PdfUtilities.ConvertToPdfA(source, target, SupportedPdfFormat.Pdf17, SupportedPdfFormat.PdfA2b, "Priletra.life", "Priletra.life 2026");
+        var refused = Assert.Throws<NotSupportedException>(() => PdfUtilities.ConvertToPdfA(source, target, SupportedPdfFormat.Pdf17, SupportedPdfFormat.PdfA2b, "Priletra.life", "Priletra.life 2026"));
 
-        Assert.Equal(0, target.Position);
-        using var written = PdfReader.Open(target, PdfDocumentOpenMode.ReadOnly);
-        Assert.Equal("Priletra.life", written.Info.Creator);
-        Assert.Equal(1, written.PageCount);
+        Assert.Contains("PDF_A_2B", refused.Message);
+        Assert.Equal(0, target.Length);
     }
 
     [Fact]
