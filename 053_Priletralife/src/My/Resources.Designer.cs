@@ -1,7 +1,7 @@
 namespace Priletra.life.My.Resources {
     /// <summary>
     /// Gap: the program's binary resources (licence file, placeholder picture, check images, eM@w
-    /// and InGe style sheets), read like Strings from the assembly's "Priletra.life.Resources" resources
+    /// and InGe style sheets), read from the assembly's "Priletra.life.Resources" resources
     /// (My/Resources.resx) with the members the callers use. The licence file is not shipped, so
     /// Aspose_Total reads null: no Office licence is set (MainModule.LoadComponentLicenses reports
     /// the licence error).
