@@ -123,9 +123,16 @@ namespace Raldero.Update.Client.AppWindow
             InstalledList = products.Select(u => new ProductItemViewModel(this, u)).Where(u => u.Product != "Priletra.Update.Client" && u.Product != "Priletra.Update.Client.Desktop").OrderByDescending(x => x.CanUpdate).ToArray();
         }
 
-        private void ApplyProvidedProducts(Priletra.Setup.Helper.Update.UpdateEntryModel[] e)
+        /// <summary>
+        /// Each product the update service provides, once: the installed list's row where it holds the
+        /// product (016 has put the newest entry's version, ID and package into it), else a row of the
+        /// product's newest entry. These rows are the products an update can queue, prerequisites included.
+        /// </summary>
+        private void ApplyProvidedProducts(Priletra.Setup.Helper.Update.UpdateEntryModel[]? e)
         {
-
+            ProvidedList = e?.GroupBy(u => u.Product)
+                .Select(g => InstalledList?.FirstOrDefault(i => i.Product == g.Key) ?? new ProductItemViewModel(this, g.MaxBy(u => u.Version)!))
+                .ToArray();
         }
 
         internal void BeginLoadAvailableProducts()
@@ -145,21 +152,55 @@ namespace Raldero.Update.Client.AppWindow
 
             IsLoadingAvailableProducts = false;
             IsLoadingInstalledProducts = false;
-            // InstallationList and ProvidedList are announced explicitly because nothing in this
-            // method assigns them through their setters.
+            // InstallationList and ProvidedList are announced once more when all lists are applied.
             Changed(nameof(InstallationList), nameof(ProvidedList));
         }
 
+        /// <summary>
+        /// The "Verfügbar" tab: the rows ApplyProvidedProducts made of these updates but the updater's
+        /// own packages (016 brings the desktop client up to date before starting it), updatable first.
+        /// </summary>
         internal void ApplyAvailableProducts(Priletra.Setup.Helper.Update.UpdateEntryModel[]? updates)
         {
-
+            AvailableList = ProvidedList?.Where(u => u.Product != "Priletra.Update.Client" && u.Product != "Priletra.Update.Client.Desktop").OrderByDescending(x => x.CanUpdate).ToArray();
         }
 
         /// <summary>
-        /// Settings can be applied unless a proxy is in use, its address is filled in,
-        /// authentication is on, and the user is filled in.
+        /// Queues the products named at start (/update:product, as Priletra.life passes it), once the
+        /// lists are loaded.
         /// </summary>
-        private bool CanApplySettings(string arg) => !Settings.UseProxyServer || object.Equals(Settings["ProxyServerAddress"], string.Empty) || (!Settings.UseSecureProxyServer || object.Equals(Settings["ProxyUser"], string.Empty));
+        internal async Task StartUpdatesAsync(IEnumerable<string> products)
+        {
+            foreach (var product in products)
+            {
+                var item = ProvidedList?.FirstOrDefault(x => x.Product == product);
+                if (item != null)
+                    await item.QueueUpdateAsync();
+            }
+        }
+
+        /// <summary>
+        /// The window's status line, e.g. why nothing could be loaded.
+        /// </summary>
+        public string? StatusText { get => GetValue<string?>(); set => SetValue(value); }
+
+        /// <summary>
+        /// The core endpoints could not be loaded (016 tried three times): no list or news will come,
+        /// so loading ends with the reason in the status line.
+        /// </summary>
+        internal void ApplyLoadFailure()
+        {
+            IsLoadingNews = false;
+            IsLoadingInstalledProducts = false;
+            IsLoadingAvailableProducts = false;
+            StatusText = "Der Update-Server ist nicht erreichbar. Bitte prüfen Sie die Internetverbindung und die Proxy-Einstellungen.";
+        }
+
+        /// <summary>
+        /// Settings can be applied without a proxy, or when the proxy address has the form
+        /// Server:Port that ApplySettings splits and, with authentication, a user is filled in.
+        /// </summary>
+        private bool CanApplySettings(string arg) => !Settings.UseProxyServer || object.Equals(Settings["ProxyServerAddress"], string.Empty) && (!Settings.UseSecureProxyServer || object.Equals(Settings["ProxyUser"], string.Empty));
 
         internal void SelfRestart(bool getUacElevation = false, string[]? additionalArgs = null)
         {

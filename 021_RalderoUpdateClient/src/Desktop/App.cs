@@ -33,7 +33,8 @@ namespace Raldero.Update.Client.Desktop
             ViewModel.ReadSettings();
             MainWindow.Show();
 
-            await shell.LoadDataAsync(this);
+            if (!await shell.LoadDataAsync(this))
+                ViewModel.ApplyLoadFailure();
         }
 
         public Version AppVersion => Assembly.GetExecutingAssembly().GetName().Version!;
@@ -50,6 +51,6 @@ namespace Raldero.Update.Client.Desktop
 
         public void ApplyAvailableProducts(IEnumerable<UpdateEntryModel> products, UpdateEntryModel[] updates) => ViewModel.ApplyAvailableProducts(products, updates);
 
-        public Task LoadingCompleted() => Task.CompletedTask;
+        public Task LoadingCompleted() => ViewModel.StartUpdatesAsync(Shell.App.Properties.UpdatesToStart);
     }
 }

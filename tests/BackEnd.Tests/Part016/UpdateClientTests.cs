@@ -16,23 +16,30 @@ public sealed class UpdateServer : IDisposable
 
     public UpdateServer()
     {
+        var port = StandInProcess.FreePort();
+        Url = $"http://127.0.0.1:{port}";
+        // Priletra.text's package: a shell script that records its arguments
+        File.WriteAllText(Path.Combine(Files, "text-setup.sh"), "#!/bin/sh\necho \"$@\" > \"$0.ran\"\nexit 0\n");
         var catalog = Path.Combine(Files, "catalog.json");
-        File.WriteAllText(catalog, """
+        File.WriteAllText(catalog, $$"""
             { "Allowed": [ { "id": 1, "modus": 0, "query": "ComputerName" }, { "id": 2, "modus": 1, "query": "HKEY_LOCAL_MACHINE\\SOFTWARE\\Seltania GmbH\\Priletra.life\\Version" } ],
               "Updates": [
                 { "id": 7, "product": "Priletra.life", "version": "12.3.0.0", "updateMode": 1 },
                 { "id": 8, "product": "Priletra.life", "version": "12.4.0.0", "updateMode": 3 },
-                { "id": 9, "product": "Priletra.text", "version": "2.0.0.0", "updateMode": 1 } ] }
+                { "id": 9, "product": "Priletra.text", "version": "2.0.0.0", "updateMode": 1, "url": "{{Url}}/files/text-setup.sh", "commandLine": "/quiet" } ] }
             """);
-        var port = StandInProcess.FreePort();
-        Url = $"http://127.0.0.1:{port}";
         process = StandInProcess.StartDotnet(port, "UpdateService.dll", "--urls", Url, "--Catalog=" + catalog, "--Files=" + Files);
     }
 
     public void Dispose() => process.Kill();
 }
 
-public class UpdateClientTests(UpdateServer server) : IClassFixture<UpdateServer>
+// The tests of 016 and 021 share one server and run one after another: they set the shell's static settings.
+[CollectionDefinition("UpdateServer")]
+public class UpdateServerCollection : ICollectionFixture<UpdateServer> { }
+
+[Collection("UpdateServer")]
+public class UpdateClientTests(UpdateServer server)
 {
     // The check mode that Priletra.life starts ("/check:Product|Version"), as App.Main runs it (Main itself
     // also names WPF's MessageBox, which does not load here): endpoints, allowed workstation properties,
@@ -85,6 +92,24 @@ public class UpdateClientTests(UpdateServer server) : IClassFixture<UpdateServer
             await download;
         else
             Assert.Equal("Ungültiger Sicherheitscode", (await Assert.ThrowsAsync<Exception>(() => download)).Message);
+    }
+
+    // The /ui start: InitializeSetupFileRepository takes the desktop client from the Priletra.life folder (here
+    // the test output, which gets Priletra.life's files) into its working folder when no newer one is offered,
+    // and StartUpdateClient starts it there (Windows): one file that holds the client with its libraries.
+    [Fact]
+    public async Task DesktopClientIsTakenAsOneFileFromTheProgramFolder()
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        App.Settings.QucWorkingDirectory = Directory.CreateTempSubdirectory("part016ui").FullName;
+        typeof(App).GetField("InstalledList", Private)!.SetValue(null, new UpdateEntryModel[] { new() { Product = "Priletra.life", InstallationPath = AppContext.BaseDirectory } });
+
+        await (Task)typeof(App).GetMethod("InitializeSetupFileRepository", Private)!.Invoke(new App(), null)!;
+
+        Assert.Equal(Path.Combine(App.GetWorkingDirectory(), "Priletra.update.client.desktop.exe"), App.Properties.StandAloneUpdateClient);
+        var client = File.ReadAllBytes(App.Properties.StandAloneUpdateClient);
+        foreach (var part in new[] { "Priletra.update.client.desktop.dll", "Priletra.update.client.shell.dll", "Priletra.Setup.Helper.dll", "Priletra.update.client.desktop.runtimeconfig.json" })
+            Assert.True(client.AsSpan().IndexOf(System.Text.Encoding.UTF8.GetBytes(part)) >= 0, part);
     }
 
     [Theory]

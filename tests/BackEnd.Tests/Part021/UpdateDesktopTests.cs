@@ -5,7 +5,8 @@ using BackEnd.Tests.Part016;
 
 namespace BackEnd.Tests.Part021;
 
-public class UpdateDesktopTests(UpdateServer server) : IClassFixture<UpdateServer>
+[Collection("UpdateServer")]
+public class UpdateDesktopTests(UpdateServer server)
 {
     // News feed of the main window: the RSS document that the core endpoints name (RssFeeds.UpdateNews).
     [Fact]

@@ -2,7 +2,9 @@ using System.IO;
 using Priletra.Setup.Helper.Installer;
 using Priletra.Setup.Helper.Installer.Enums;
 using Priletra.Setup.Helper.Update;
+using Raldero.Update.Client.Desktop.Manager;
 using Raldero.Update.Client.Shell.Models;
+using Raldero.Update.RelayCommand;
 
 namespace Raldero.Update.Client.AppWindow.ViewModels
 {
@@ -16,13 +18,24 @@ namespace Raldero.Update.Client.AppWindow.ViewModels
 
         public UpdateEntryModel Entry { get; }
 
+        public AppWindowViewModel Owner { get; }
+
+        /// <summary>
+        /// The row's update button: queues the product with the update queue.
+        /// </summary>
+        public RelayCommand<object?> UpdateCommand { get; }
+
         public ProductItemViewModel(AppWindowViewModel owner, UpdateEntryModel entry)
         {
+            Owner = owner;
             Entry = entry;
+            UpdateCommand = new RelayCommand<object?>(async _ => await QueueUpdateAsync(), _ => CanUpdate && !IsUpdating);
         }
 
         public int Id => Entry.ID;
         public string Product => Entry.Product;
+        public Version? Version => Entry.Version;
+        public Version? UpdateVersion => Entry.UpdateVersion;
         public bool CanUpdate => Entry.CanUpdate;
         public int[]? Required => Entry.Required;
 
@@ -30,6 +43,12 @@ namespace Raldero.Update.Client.AppWindow.ViewModels
         public bool HasInstallError { get => GetValue<bool>(); set => SetValue(value); }
         public int Progress { get => GetValue<int>(); set => SetValue(value); }
         public string? StatusText { get => GetValue<string?>(); set => SetValue(value); }
+
+        /// <summary>
+        /// Queues this product; its prerequisites are looked up among the products the owner's update
+        /// service provides.
+        /// </summary>
+        public Task QueueUpdateAsync() => UpdateQueueManager.Instance.AddUpdateTaskAsync(this, [.. Owner.ProvidedList ?? [this]]);
 
         public void PrepareForUpdate()
         {

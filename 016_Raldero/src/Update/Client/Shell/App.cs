@@ -297,11 +297,15 @@ namespace Raldero.Update.Client.Shell
             StartUpdateClient();
         }
 
-        public async Task LoadDataAsync(IUpdateApplication app)
+        /// <summary>
+        /// False when the core endpoints could not be loaded; the console has printed each attempt's
+        /// error, a window shows the failure.
+        /// </summary>
+        public async Task<bool> LoadDataAsync(IUpdateApplication app)
         {
             var result = await InitializeAsync(app);
             if (!result)
-                return;
+                return false;
 
             app.BeginLoadInstalledProducts();
             // InstalledList must be filled before LoadAvailableProductsAsync, because without
@@ -317,6 +321,7 @@ namespace Raldero.Update.Client.Shell
 
             app.ApplyAvailableProducts(InstalledList, updates);
             await app.LoadingCompleted();
+            return true;
         }
 
         private async Task<bool> InitializeAsync(IUpdateApplication app)
