@@ -38,9 +38,11 @@ namespace Priletra.life
 
         private void MembersChanged() => Changed(nameof(Teilnehmer), nameof(Fälle), nameof(Mitarbeiter), nameof(Mitglieder));
 
-        private IEnumerable<T> Fit<T>(IEnumerable<T> persons)
+        private IEnumerable<T> Fit<T>(IEnumerable<T> persons) => Fit(persons, OverwriteFilterbedingung ?? Filterbedingungen);
+
+        /// <summary>The persons that fit the filter condition; all of them when there is none.</summary>
+        internal static IEnumerable<T> Fit<T>(IEnumerable<T> persons, string? filter)
         {
-            var filter = OverwriteFilterbedingung ?? Filterbedingungen;
             if (string.IsNullOrWhiteSpace(filter)) return persons;
             var evaluator = new ExpressionEvaluator(new EvaluatorContextDescriptorDefault(typeof(T)), CriteriaOperator.Parse(filter), false);
             return persons.Where(x => evaluator.Fit(x!));

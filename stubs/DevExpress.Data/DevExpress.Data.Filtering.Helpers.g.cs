@@ -6,10 +6,7 @@ namespace DevExpress.Data.Filtering.Helpers
     public enum ClauseType { BeginsWith, Contains, EndsWith, Greater, GreaterOrEqual, Less, LessOrEqual, Equals }
     public partial class ExpressionEvaluator
     {
-        public ExpressionEvaluator(global::System.ComponentModel.PropertyDescriptorCollection p0, global::DevExpress.Data.Filtering.CriteriaOperator p1) { }
         public ExpressionEvaluator(object p0) { }
-        public ExpressionEvaluator(global::System.ComponentModel.PropertyDescriptorCollection p0, object p1, bool p2) { }
         public ExpressionEvaluator() { }
-        public object Evaluate(object p0) {  return default; }
     }
 }

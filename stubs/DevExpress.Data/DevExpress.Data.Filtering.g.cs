@@ -8,8 +8,7 @@ namespace DevExpress.Data.Filtering
     }
     public partial class CriteriaOperator
     {
-        public dynamic LegacyToString() {  return default; }
-        public static dynamic Or(global::DevExpress.Data.Filtering.BinaryOperator p0, global::DevExpress.Data.Filtering.BinaryOperator p1) {  return default; }
+        public static CriteriaOperator Or(global::DevExpress.Data.Filtering.BinaryOperator p0, global::DevExpress.Data.Filtering.BinaryOperator p1) => new GroupOperator(GroupOperatorType.Or, p0, p1);
         public static CriteriaOperator Or(global::System.Collections.Generic.IEnumerable<global::DevExpress.Data.Filtering.CriteriaOperator> operands) => new GroupOperator(GroupOperatorType.Or, operands);
     }
     public partial class OperandProperty : CriteriaOperator

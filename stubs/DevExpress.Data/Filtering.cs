@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Data.Filtering (criteria operators), not served here. The operators hold
 // the operands they are built with; the lazy patcher walks a criteria tree and rebuilds it through
-// its virtual Visit methods. Parsing criteria text is not part of the stand-in.
+// its virtual Visit methods. Criteria text is read and written in CriteriaText.cs.
 using System.Collections;
 
 namespace DevExpress.Data.Filtering
@@ -45,9 +45,6 @@ namespace DevExpress.Data.Filtering
             lock (customFunctions)
                 return customFunctions.TryGetValue(functionName, out var f) ? f : null;
         }
-
-        public static CriteriaOperator Parse(string criteria, params object[] parameters) =>
-            throw new NotSupportedException("The DevExpress stand-in does not parse criteria text.");
 
         public static bool ReferenceEqualsNull(CriteriaOperator criteria) => criteria is null;
     }
