@@ -50,7 +50,8 @@ namespace Priletra.life
 
     /// <summary>
     /// Text encoder that writes the SOAP message in the factory's character set without a byte
-    /// order mark (the eXTra receiver refuses a UTF-8 signature) and reads replies as plain XML.
+    /// order mark (the eXTra receiver refuses a UTF-8 signature) and reads replies of its media
+    /// type in whatever character set they name.
     /// </summary>
     public class CustomTextMessageEncoder : MessageEncoder
     {
@@ -69,6 +70,20 @@ namespace Priletra.life
         public override string MediaType => factory.MediaType;
         public override MessageVersion MessageVersion => factory.MessageVersion;
 
+        /// <summary>A reply of the same media type is read whatever charset it names (the receiver answers in UTF-8).</summary>
+        public override bool IsContentTypeSupported(string contentType)
+        {
+            if (base.IsContentTypeSupported(contentType)) return true;
+            try
+            {
+                return string.Equals(new System.Net.Mime.ContentType(contentType).MediaType, MediaType, StringComparison.OrdinalIgnoreCase);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
         public override System.ServiceModel.Channels.Message ReadMessage(ArraySegment<byte> buffer, BufferManager bufferManager, string contentType)
         {
             var msgContents = buffer.AsSpan().ToArray();
@@ -77,7 +92,22 @@ namespace Priletra.life
         }
 
         public override System.ServiceModel.Channels.Message ReadMessage(Stream stream, int maxSizeOfHeaders, string contentType)
-            => System.ServiceModel.Channels.Message.CreateMessage(XmlReader.Create(stream), maxSizeOfHeaders, MessageVersion);
+        {
+            // The charset of the reply's content type decides how its text is read; without one
+            // the XML declaration (or UTF-8) does.
+            string charSet = null;
+            try
+            {
+                if (!string.IsNullOrEmpty(contentType)) charSet = new System.Net.Mime.ContentType(contentType).CharSet;
+            }
+            catch (FormatException)
+            {
+            }
+            var reader = string.IsNullOrEmpty(charSet)
+                ? XmlReader.Create(stream)
+                : XmlReader.Create(new StreamReader(stream, Encoding.GetEncoding(charSet.Trim('"'))));
+            return System.ServiceModel.Channels.Message.CreateMessage(reader, maxSizeOfHeaders, MessageVersion);
+        }
 
         public override ArraySegment<byte> WriteMessage(System.ServiceModel.Channels.Message message, int maxMessageSize, BufferManager bufferManager, int messageOffset)
         {

@@ -31,6 +31,7 @@ namespace Ql.XRepo.Extra.extra13
         [XmlElement(Namespace = "http://www.extra-standard.de/namespace/components/1")] public ClassifiableIDType ReceiverID { get; set; }
     }
 
+    [XmlType(Namespace = "http://www.extra-standard.de/namespace/components/1")]
     public class RequestDetailsType
     {
         public ClassifiableIDType RequestID { get; set; }
@@ -46,6 +47,7 @@ namespace Ql.XRepo.Extra.extra13
         [XmlText(DataType = "base64Binary")] public byte[] Value { get; set; }
     }
 
+    [XmlType(Namespace = "http://www.extra-standard.de/namespace/components/1")]
     public class DataType
     {
         [XmlElement("Base64CharSequence", typeof(Base64CharSequenceType))] public object Item { get; set; }
@@ -64,6 +66,7 @@ namespace Ql.XRepo.Extra.extra13
     }
 
     [XmlRoot("Transport", Namespace = "http://www.extra-standard.de/namespace/request/1")]
+    [XmlType(Namespace = "http://www.extra-standard.de/namespace/request/1")]
     public class TransportRequestType
     {
         public TransportRequestHeaderType TransportHeader { get; set; }
@@ -98,6 +101,7 @@ namespace Ql.XRepo.Extra.extra13
     }
 
     [XmlRoot("Transport", Namespace = "http://www.extra-standard.de/namespace/response/1")]
+    [XmlType(Namespace = "http://www.extra-standard.de/namespace/response/1")]
     public class TransportResponseType
     {
         public TransportResponseHeaderType TransportHeader { get; set; }
@@ -112,13 +116,29 @@ namespace Ql.XRepo.Extra.extra13
         [XmlElement(Namespace = "http://www.extra-standard.de/namespace/components/1")] public ReportType Report { get; set; }
     }
 
+    /// <summary>The SOAP body of a request: the eXTra Transport element itself, not wrapped in the operation.</summary>
+    [MessageContract(IsWrapped = false)]
+    public class executeRequest
+    {
+        public executeRequest() { }
+        public executeRequest(TransportRequestType Transport) { this.Transport = Transport; }
+        [MessageBodyMember(Namespace = "http://www.extra-standard.de/namespace/request/1", Order = 0)] public TransportRequestType Transport;
+    }
+
+    /// <summary>The SOAP body of a reply: the eXTra Transport element of the response namespace.</summary>
+    [MessageContract(IsWrapped = false)]
+    public class executeResponse
+    {
+        [MessageBodyMember(Namespace = "http://www.extra-standard.de/namespace/response/1", Order = 0)] public TransportResponseType Transport;
+    }
+
     [ServiceContract(Namespace = "http://www.extra-standard.de/namespace/service/1")]
-    [XmlSerializerFormat]
+    [XmlSerializerFormat(SupportFaults = true)]
     public interface IExtra
     {
         [OperationContract(Action = "", ReplyAction = "*")]
         [FaultContract(typeof(service.ExtraErrorType), Action = "", Name = "ExtraError")]
-        TransportResponseType execute(TransportRequestType request);
+        executeResponse execute(executeRequest request);
     }
 
     /// <summary>Client of the eXTra web service: one call sends a transport request.</summary>
@@ -126,7 +146,9 @@ namespace Ql.XRepo.Extra.extra13
     {
         public ExtraClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 
-        public TransportResponseType execute(TransportRequestType request) => Channel.execute(request);
+        executeResponse IExtra.execute(executeRequest request) => Channel.execute(request);
+
+        public TransportResponseType execute(TransportRequestType request) => ((IExtra)this).execute(new executeRequest(request)).Transport;
     }
 }
 
