@@ -212,6 +212,13 @@ namespace DevExpress.Xpf.Grid
     public partial class ColumnBase
     {
         public bool IsSmart { get; set; }
+        // the template of a column's cells (the document creator's input and choice columns)
+        public static readonly System.Windows.DependencyProperty CellTemplateProperty = System.Windows.DependencyProperty.Register("CellTemplate", typeof(System.Windows.DataTemplate), typeof(ColumnBase));
+        public System.Windows.DataTemplate CellTemplate { get => (System.Windows.DataTemplate)GetValue(CellTemplateProperty); set => SetValue(CellTemplateProperty, value); }
+    }
+    public partial class GridColumn
+    {
+        public static readonly System.Windows.DependencyProperty UnboundTypeProperty = System.Windows.DependencyProperty.Register("UnboundType", typeof(global::DevExpress.Data.UnboundColumnType), typeof(GridColumn));
     }
 }
 

@@ -1182,10 +1182,88 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         }).ToList();
     }
 
+    /// <summary>
+    /// Every reference gets the choices its templates need and it lacks: the participation of a
+    /// person (tokens of participations or placements), the placement of the participation, the
+    /// address of its person or contact (address tokens), the resource assignment (resource
+    /// tokens), and one free input per input field.
+    /// </summary>
     private void CheckMissingArgumentsAsync(List<EingabeToken> MissingArgument, Action EndAction)
     {
-        // One input per field name for every reference; the inputs are queued by Apply.
-        var Result = MissingArgument.Any() ? References.Select(r => new TokenArgumentReferenceViewModel(r, MissingArgument.GroupBy(t => t.FeldName).Select(g => new TokenArgumentViewModel { Label = g.Key, FieldName = g.Key, InputToken = g.ToArray(), ReferenceType = ReferenceType.DataContext_NoReferenceIndexNr }).ToList())).ToList() : [];
+        MissingRefTypes = TemplateDocuments.SelectMany(x => x.UsedTokenTypes).Distinct().ToArray();
+        ContainsAddressToken = MissingRefTypes.Contains(ReferenceType.Adresse);
+
+        List<TokenArgumentReferenceViewModel> Result = [];
+        foreach (var Reference in References)
+        {
+            List<TokenArgumentViewModel> Arguments = [];
+            var PersonId = Reference.TnvID.HasValue ? db.Teilnahmeverlauf.Where(d => d.ID == Reference.TnvID).Select(d => d.TeilnehmerID).SingleOrDefault() : Reference.PersonID;
+
+            TokenArgumentViewModel TnvArgument = null;
+            if (!Reference.TnvID.HasValue && PersonId.HasValue && MissingRefTypes.Any(t => t is ReferenceType.Teilnahme or ReferenceType.Praktikum))
+            {
+                var Entries = db.Teilnahmeverlauf.AsNoTracking().Where(d => d.TeilnehmerID == PersonId && d.TechDaten.Geloescht == false)
+                    .Select(d => new TokenArgumentTnvEntryViewModel { ID = d.ID, Bezeichnung = d.Auftrag.Anzeigename, Zeitraum = d.Zeitraum, Status = (Teilnahmestatus)d.Status, PersonID = PersonId.Value, AuftragId = d.AuftragID, Birthday = d.Teilnehmer.Geburtsdatum }).ToList();
+                if (Entries.Any())
+                {
+                    // The participation the creator was started with, else the latest one.
+                    TnvArgument = new TokenArgumentViewModel { Label = "Teilnahme", FieldName = "Teilnahme", ReferenceType = ReferenceType.DataContext_Tnv, ArgumentEntries = Entries };
+                    TnvArgument.SelectedItem = Entries.FirstOrDefault(e => e.ID == _StartTeilnahmeverlauf?.ID) ?? Entries.OrderByDescending(e => e.Zeitraum?.Von).First();
+                    Arguments.Add(TnvArgument);
+                }
+            }
+
+            if (!Reference.TätigkeitID.HasValue && MissingRefTypes.Contains(ReferenceType.Praktikum) && (Reference.TnvID.HasValue || TnvArgument != null))
+            {
+                // The placements of the chosen participation, loaded again when another one is chosen.
+                var PraktikumArgument = new TokenArgumentViewModel { Label = "Praktische Tätigkeit", FieldName = "Praktikum", ReferenceType = ReferenceType.DataContext_TnvUndPraktika };
+                var Loader = new TokenArgumentLoadController { LoadQuery = db.Praktika.AsNoTracking().Where(d => d.TechDaten.Geloescht == false), TargetReference = PraktikumArgument };
+                if (TnvArgument != null)
+                    TnvArgument.AddLoadController(Loader, true);
+                else
+                    Loader.StartLoad(Reference.TnvID.Value);
+                Arguments.Add(PraktikumArgument);
+            }
+
+            if (!Reference.AddressID.HasValue && ContainsAddressToken && (PersonId.HasValue || Reference.KontaktID.HasValue))
+            {
+                var Adressen = PersonId.HasValue
+                    ? db.PersonenAdressen.AsNoTracking().Where(d => d.PersonID == PersonId && d.TechDaten.Geloescht == false).ToList<AdressenBase>()
+                    : db.FirmenAdressen.AsNoTracking().Where(d => d.FirmaId == Reference.KontaktID && d.TechDaten.Geloescht == false).ToList<AdressenBase>();
+                var Entries = Adressen.Select(d => new TokenArgumentAdressEntryViewModel { ID = d.ID, Bezeichnung = d.Anzeigename, Address = d, PersonID = PersonId ?? Reference.KontaktID.Value }).ToList();
+                if (Entries.Any())
+                {
+                    // The address chosen with the reference, else the correspondence, else the main address.
+                    var AddressArgument = new TokenArgumentViewModel { Label = "Adresse", FieldName = "Adresse", ReferenceType = ReferenceType.Person_AdresseRelation, ArgumentEntries = Entries };
+                    AddressArgument.SelectedItem = Entries.FirstOrDefault(e => e.ID == PreselectedAddressID)
+                        ?? Entries.OrderByDescending(e => e.Address.IstKorrespondenzanschrift).ThenByDescending(e => e.Address.IstHauptanschrift).First();
+                    Arguments.Add(AddressArgument);
+                }
+            }
+
+            if (!Reference.RessourcenzuweisungID.HasValue && MissingRefTypes.Contains(ReferenceType.Ressource))
+            {
+                int? TnvId = Reference.TnvID, KontaktId = Reference.KontaktID, AuftragId = Reference.AuftragID ?? Reference.TnvAuftragId, MitgliedschaftId = Reference.MitgliedschaftID;
+                var Entries = LoadRessourcenzuweisungen(d =>
+                    (d.QuelleArt == (int)ResourceAssignmentSourceType.Person && d.QuelleID == PersonId) ||
+                    (d.QuelleArt == (int)ResourceAssignmentSourceType.Teilnahmeverlauf && d.QuelleID == TnvId) ||
+                    (d.QuelleArt == (int)ResourceAssignmentSourceType.Contact && d.QuelleID == KontaktId) ||
+                    (d.QuelleArt == (int)ResourceAssignmentSourceType.Contract && d.QuelleID == AuftragId) ||
+                    (d.QuelleArt == (int)ResourceAssignmentSourceType.Membership && d.QuelleID == MitgliedschaftId));
+                if (Entries.Any())
+                {
+                    Arguments.Add(new TokenArgumentViewModel { Label = "Ressource", FieldName = "Ressource", ReferenceType = ReferenceType.DataContext_Ressourcenzuweisung, ArgumentEntries = Entries, SelectedItem = Entries.First() });
+                }
+            }
+
+            // One free input per field name; the inputs are queued by Apply.
+            Arguments.AddRange(MissingArgument.GroupBy(t => t.FeldName).Select(g => new TokenArgumentViewModel { Label = g.Key, FieldName = g.Key, InputToken = g.ToArray(), ReferenceType = ReferenceType.DataContext_NoReferenceIndexNr }));
+
+            if (Arguments.Any())
+            {
+                Result.Add(new TokenArgumentReferenceViewModel(Reference, Arguments));
+            }
+        }
         CheckMissingArgumentsEnded(new object[] { Result, EndAction });
     }
 
@@ -1230,7 +1308,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
                 // Columns are rebuilt from the first reference's arguments, so every reference is
                 // assumed to share that argument layout.
                 MissingArgumentColumns.Clear();
-                MissingArgumentColumns.Add(new() { Style = ((Window)MainModule.GetMainWindow()).FindResource("RowNumberColumnStyle") as Style });
+                MissingArgumentColumns.Add(new() { Style = wizard.FindResource("RowNumberColumnStyle") as Style });
                 MissingArgumentColumns.Add(new() { FieldName = "Name", Header = "Name", Width = 200 });
 
                 var comboboxStyle = wizard.FindResource("ComboColumnStyle") as Style;
@@ -1250,7 +1328,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
                         Header = item._Label,
                         Binding = binding,
                         UnboundType = DevExpress.Data.UnboundColumnType.String,
-                        Style = item.ReferenceType == ReferenceType.None ? inputStyle : comboboxStyle
+                        Style = item.ReferenceType == ReferenceType.DataContext_NoReferenceIndexNr ? inputStyle : comboboxStyle
                     });
                 }
 
@@ -1273,7 +1351,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
         // Records whether any reference still asks for an address, which later decides the
         // recipient step.
-        ContainsAddressArgument = MissingArguments.Where(d => d.Arguments.Any(y => y.ReferenceType == ReferenceType.Adresse)).Any();
+        ContainsAddressArgument = MissingArguments.Where(d => d.Arguments.Any(y => y.ReferenceType == ReferenceType.Person_AdresseRelation)).Any();
         EndAction?.Invoke();
     }
 
@@ -1840,7 +1918,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         {
             // At most one address argument per reference is expected; SingleOrDefault throws on
             // more.
-            var AddressArgument = TnvController.Arguments.Where(d => d.ReferenceType == ReferenceType.Adresse).SingleOrDefault();
+            var AddressArgument = TnvController.Arguments.Where(d => d.ReferenceType == ReferenceType.Person_AdresseRelation).SingleOrDefault();
 
             if (AddressArgument?.SelectedItem != null)
             {
@@ -1857,90 +1935,9 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
     private async Task<List<RecipientSourceViewModel>> PrepareDefaultRecipientsAsync(TokenReferenceModel Reference, TokenArgumentReferenceViewModel[] Arguments)
     {
-        List<RecipientSourceViewModel> Result = [];
-        // The participant of a participation, else the reference's own person or contact.
-        var PersonId = Reference.TnvID.HasValue ? await db.Teilnahmeverlauf.Where(d => d.ID == Reference.TnvID).Select(d => d.TeilnehmerID).SingleOrDefaultAsync() : Reference.PersonID;
-        if (PersonId.HasValue)
-        {
-            AddMultipleResultRecipient(ReferenceType.Person, ref Result, RecipientSourceTypes.Adresse, await db.PersonenBase.AsNoTracking().SingleOrDefaultAsync(d => d.ID == PersonId), await db.PersonenAdressen.AsNoTracking().Where(d => d.PersonID == PersonId).ToArrayAsync());
-        }
-        if (Reference.KontaktID.HasValue)
-        {
-            AddMultipleResultRecipient(ReferenceType.Kontakt, ref Result, RecipientSourceTypes.Adresse, await db.Kontakte.AsNoTracking().SingleOrDefaultAsync(d => d.ID == Reference.KontaktID), await db.FirmenAdressen.AsNoTracking().Where(d => d.FirmaId == Reference.KontaktID).ToArrayAsync());
-        }
-        // Debtors of the order (of the participation) come in as their companies' addresses.
-        var AuftragId = Reference.AuftragID ?? Reference.TnvAuftragId;
-        if (AuftragId.HasValue)
-        {
-            var DebitorIds = await db.Set<AuftraegeDebitoren>().Where(d => d.AuftragID == AuftragId).Select(d => d.DebitorID).ToArrayAsync();
-            var Firmen = await db.Kontakte.AsNoTracking().Where(d => DebitorIds.Contains(d.ID)).ToArrayAsync();
-            foreach (var Firma in Firmen)
-            {
-                AddMultipleResultRecipient(ReferenceType.Kontakt, ref Result, RecipientSourceTypes.Debitoren, Firma, await db.FirmenAdressen.AsNoTracking().Where(d => d.FirmaId == Firma.ID).ToArrayAsync());
-            }
-        }
-        return Result;
-    }
-
-    /// <summary>
-    /// A company is added only if it has an address; Single then expects exactly one address and
-    /// one company with that ID.
-    /// </summary>
-    private void AddResultRecipient(ReferenceType RecipientReferenceType, ref List<RecipientSourceViewModel> Result, RecipientSourceTypes Source, int? ID, IEnumerable<Kontakte> Firmen, IEnumerable<FirmenAdressen> Adressen, string NameOverride = null)
-    {
-        if (ID.HasValue && Adressen.Any(d => d.FirmaId == ID.Value))
-        {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firmen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adressen.Single(d => d.FirmaId == ID.Value), ID.Value, NameOverride));
-        }
-    }
-
-    private void AddResultRecipient(ReferenceType RecipientReferenceType, ref List<RecipientSourceViewModel> Result, RecipientSourceTypes Source, int? ID, IEnumerable<PersonenBase> Personen, IEnumerable<PersonenAdressen> Adressen, string NameOverride = null)
-    {
-        if (ID.HasValue && Adressen.Any(d => d.PersonID == ID.Value))
-        {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Personen.Single(d => d.ID == ID.Value).ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adressen.Single(d => d.PersonID == ID.Value), ID.Value, NameOverride));
-        }
-    }
-
-    private void AddResultRecipient(ReferenceType RecipientReferenceType, ref IList<RecipientSourceViewModel> Result, RecipientSourceTypes Source, int? ID, PersonenBase Person, PersonenAdressen Adresse, string NameOverride = null)
-    {
-        if (ID.HasValue)
-        {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.NachnameVornameTitel), Source, Adresse, ID.Value, NameOverride));
-        }
-    }
-
-    private void AddResultRecipient(ReferenceType RecipientReferenceType, ref IList<RecipientSourceViewModel> Result, RecipientSourceTypes Source, int? ID, string PersonName, AdressenBase Adresse, string NameOverride = null)
-    {
-        if (ID.HasValue)
-        {
-            Result.Add(new RecipientSourceViewModel(RecipientReferenceType, PersonName, Source, Adresse, ID.Value, NameOverride));
-        }
-    }
-
-    /// <summary>
-    /// Adds one recipient entry per address of the same person.
-    /// </summary>
-    private void AddMultipleResultRecipient(ReferenceType RecipientReferenceType, ref List<RecipientSourceViewModel> Result, RecipientSourceTypes Source, PersonenBase Person, IEnumerable<PersonenAdressen> Adressen)
-    {
-        if (Person != null)
-        {
-            foreach (var item in Adressen)
-            {
-                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Person.ToName(NameType.NameFormat.NachnameVornameTitel), Source, item, Person.ID));
-            }
-        }
-    }
-
-    private void AddMultipleResultRecipient(ReferenceType RecipientReferenceType, ref List<RecipientSourceViewModel> Result, RecipientSourceTypes Source, FirmenBase Firma, IEnumerable<FirmenAdressen> Adressen)
-    {
-        if (Firma != null)
-        {
-            foreach (var item in Adressen)
-            {
-                Result.Add(new RecipientSourceViewModel(RecipientReferenceType, Firma.ToName(NameType.NameFormat.NachnameVornameTitel), Source, item, Firma.ID));
-            }
-        }
+        // The participation, person, contact, order and placement of the reference, as the
+        // arguments' Apply has set them.
+        return await new DefaultRecipients(db).LoadAsync(Reference.TnvID, Reference.PersonID, Reference.KontaktID, Reference.AuftragID ?? Reference.TnvAuftragId, Reference.TätigkeitID, IdentityManager.ClientId);
     }
 
     /// <summary>
