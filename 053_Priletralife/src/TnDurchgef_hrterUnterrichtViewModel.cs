@@ -703,7 +703,7 @@ namespace Priletra.life
             {
                 // The record's source is the school lesson documentation with this lesson's id,
                 // as LoadLeistung reads it back.
-                var newLeistung = new LeistungViewModel(new Leistungen { Quelle = (int)Raldero.Types.Enums.LeistungserfassungQuellen.UnterrichtsdokuSchule, Art = (int)Raldero.Types.Enums.Leistungsart.Leistung, TechDaten = new TechDatenType() },
+                var newLeistung = new LeistungViewModel(new Leistungen { Quelle = (int)Raldero.Types.Enums.LeistungserfassungQuellen.UnterrichtsdokuSchule, Art = (int)Raldero.Types.Enums.Leistungsart.Leistung, TechDaten = new TechDatenType(), Dauer = new RelativerZeitraumType() },
                     AuftragContainer.AktivAuftrag?.Konfig?.IsLbrActive ?? false);
 
                 newLeistung.Bemerkungen = this.GenerateLeistungsbemerkung();
@@ -711,6 +711,8 @@ namespace Priletra.life
 
                 // Von, Bis wird weitergegeben!
                 newLeistung.Zeitraum = new ZeitraumType(this.DbEntry.UE.Zeitraum);
+                // The lesson's teaching units are the service's duration (unit UE).
+                newLeistung.DauerWert = this.DbEntry.UE.UE;
 
                 newLeistung.DbEntry.TeilnahmeverlaufID = this.DbEntry.TeilnahmeverlaufID;
                 // The teacher of the lesson provides the service.
