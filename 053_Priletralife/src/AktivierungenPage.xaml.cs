@@ -414,6 +414,60 @@ namespace Priletra.life
             return true;
         }
 
+        /// <summary>
+        /// The activations that are not deleted, in batches, each with its contract's customer and
+        /// its database registrations (with the database, tracked for editing).
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+
+            int pagesize = 50;
+            int count;
+            int skip = 0;
+            do
+            {
+                if (pagesize < 1000) pagesize *= 2;
+
+                List<AktivierungLinkType> Links;
+                using (dbLock.EnterScope())
+                {
+                    if (worker.CancellationPending) return null;
+
+                    var Nummern = db.PriletraAktivierungsnummern.Where(x => x.TechDaten.Geloescht == false).OrderBy(x => x.ID).Skip(skip).Take(pagesize)
+                                    .Select(x => new
+                                    {
+                                        Nummer = x,
+                                        Kunde = db.Verträge.Where(v => v.VertragsNr == x.VertragsNr && v.Version == x.VertragVersion).Select(v => v.Kunde.Anzeigename).FirstOrDefault()
+                                    }).ToArray();
+                    int[] IDs = Nummern.Select(x => x.Nummer.ID).ToArray();
+                    var Regs = db.PriletraAktivierungsnummernDbReg.Include(x => x.Datenbank)
+                                 .Where(x => IDs.Contains(x.AktivierungsnummerID) && x.TechDaten.Geloescht == false).ToArray();
+
+                    Links = Nummern.Select(x => new AktivierungLinkType
+                    {
+                        ID = x.Nummer.ID,
+                        Aktivierungsnummer = x.Nummer.Aktivierungsnummer,
+                        AktivierungsSec = x.Nummer.AktivierungsSec,
+                        VertragsNr = x.Nummer.VertragsNr,
+                        VertragsKunde = x.Nummer.VertragsNr != null ? x.Kunde : "",
+                        Aktivierungszeitraum = x.Nummer.Aktivierungszeitraum,
+                        Bemerkungen = x.Nummer.Bemerkungen,
+                        Sperre = x.Nummer.Sperre,
+                        InternalDbRegs = Regs.Where(r => r.AktivierungsnummerID == x.Nummer.ID).ToList()
+                    }).ToList();
+                }
+
+                worker.ReportProgress(0, Links);
+
+                count = Links.Count;
+                skip += count;
+            }
+            while (count == pagesize);
+
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // Each partial result is a List<AktivierungLinkType> that is appended in arrival

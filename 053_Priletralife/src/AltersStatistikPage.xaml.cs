@@ -4,6 +4,9 @@ using Priletra.life.Resources;
 using Priletra.life.Support;
 using Priletra.life.ViewModel;
 using System.ComponentModel;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data.ValueTypeClasses;
 using System.Windows;
 using Priletra.Navigator;
 
@@ -106,6 +109,40 @@ namespace Priletra.life
         {
             _ViewModel.SetBusy("Ermittle die Altersstruktur...");
             return true;
+        }
+
+        /// <summary>
+        /// The persons of the participant filter with birth date and gender, each once, valid over
+        /// the span of its filtered registrations (open without one). The view model counts them
+        /// per age group on its date.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int[] TnIDs = TeilnehmerFilter.GetFilteredTnIDs().ToArray();
+            int[] TvIDs = TeilnehmerFilter.GetFilteredTvIDs();
+            AltersStatistikViewModel.LoadPerson[] Personen;
+            using (dbLock.EnterScope())
+            {
+                var Zeiträume = db.Teilnahmeverlauf.AsNoTracking().Where(t => TvIDs.Contains(t.ID) && t.TeilnehmerID != null)
+                                  .Select(t => new { TnID = t.TeilnehmerID.Value, t.Zeitraum }).ToArray()
+                                  .ToLookup(t => t.TnID, t => t.Zeitraum);
+                Personen = db.PersonenBase.AsNoTracking().Where(p => TnIDs.Contains(p.ID) && p.TechDaten.Geloescht == false)
+                             .Select(p => new { p.ID, p.Name, p.Geburtsdatum, p.Geschlecht }).ToArray()
+                             .Select(p => new AltersStatistikViewModel.LoadPerson
+                             {
+                                 Name = p.Name,
+                                 Geburtstag = p.Geburtsdatum,
+                                 Geschlecht = p.Geschlecht,
+                                 Zeitraum = Zeiträume[p.ID].Any()
+                                     ? new ZeitraumType(Zeiträume[p.ID].Any(z => z?.Von == null) ? null : Zeiträume[p.ID].Min(z => z.Von),
+                                                        Zeiträume[p.ID].Any(z => z?.Bis == null) ? null : Zeiträume[p.ID].Max(z => z.Bis))
+                                     : new ZeitraumType()
+                             }).ToArray();
+            }
+            if (worker.CancellationPending) return null;
+            _ViewModel.Personen = Personen;
+            return Personen;
         }
 
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, System.Exception Exception, bool Canceled)

@@ -852,6 +852,47 @@ namespace Priletra.life
         }
 
         /// <summary>
+        /// The client's orders (the context's client on a client page) that are not deleted, the
+        /// archived ones in the archive view; of the type given as argument, of the participant's
+        /// registrations or with eM@w switched on where the page was opened so. They arrive as one
+        /// list with their debitors, eM@w numbers, reference numbers and attribute values.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object? Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int MandantID = ViewModel.PageContext == AufträgePageContext.Mandant ? ViewModel.ContextID : Identity.IdentityManager.ClientId;
+            bool Archiv = ViewModel.ShowArchive;
+            int? Typ = (Argument as AuftraegeTypen)?.ID;
+            int? Tn = TnID;
+            bool Emaw = OnlyEmaw;
+            Auftraege[] Aufträge;
+            using (dbLock.EnterScope())
+            {
+                var Query = db.Auftraege.Include(x => x.Debitoren.Where(d => d.TechDaten.Geloescht == false)).ThenInclude(d => d.Debitor)
+                              .Include(x => x.EmawNummern).Include(x => x.Referenznummern).Include(x => x.Filterfelder)
+                              .Include(x => x.Typ).Include(x => x.Produkt).Include(x => x.Standort)
+                              .Where(x => x.MandantenID == MandantID && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == Archiv);
+                if (Typ != null)
+                    Query = Query.Where(x => x.TypID == Typ);
+                if (Tn != null)
+                    Query = Query.Where(x => db.Teilnahmeverlauf.Any(t => t.AuftragID == x.ID && t.TeilnehmerID == Tn && t.TechDaten.Geloescht == false));
+                if (Emaw)
+                    Query = Query.Where(x => x.EmawDaten != null && x.EmawDaten.EmawAktiv);
+                Aufträge = Query.OrderBy(x => x.Anzeigename).AsSplitQuery().ToArray();
+            }
+            if (worker.CancellationPending) return null;
+
+            worker.ReportProgress(0, Aufträge.Select(x => new AufträgePageListEntryViewModel
+            {
+                Parent = ViewModel,
+                DbEntry = x,
+                Referenznummern = x.Referenznummern,
+                FilterFelderWerte = x.Filterfelder.GroupBy(f => f.FilterfeldID).ToDictionary(g => g.Key, g => g.First().Eintrag)
+            }).ToList());
+            return null;
+        }
+
+        /// <summary>
         /// Partial results arrive in two shapes. A list of entries replaces the grid content, and
         /// any other object is treated as one extra FilterFeldColumn appended to the columns.
         /// </summary>

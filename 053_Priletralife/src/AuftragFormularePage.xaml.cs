@@ -1,4 +1,5 @@
 using DevExpress.Xpf.Core;
+using Microsoft.EntityFrameworkCore;
 using seltania.controlsWPF;
 using Raldero.Components.Dialogs;
 using Raldero.Tokens;
@@ -982,6 +983,45 @@ namespace Priletra.life
             }
 
             return ViewModel.AuftragID > 0;
+        }
+
+        /// <summary>
+        /// The order's forms, newest first, with their template and AGH request; for an AGH order
+        /// first its requested reports that have no form yet. Each entry is reported on its own.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int AuftragID = ViewModel.AuftragID;
+            AghBerichte[] Anforderungen = [];
+            data.EntityClasses.Formulare[] Formulare;
+            using (dbLock.EnterScope())
+            {
+                if (ViewModel.IsAgh)
+                {
+                    Anforderungen = db.AghBerichte.Where(x => x.AuftragID == AuftragID && x.FormularID == null && x.TechDaten.Geloescht == false)
+                                                  .OrderByDescending(x => x.TerminBis).ToArray();
+                }
+                Formulare = db.Formulare.Include(x => x.Formularvorlage).Include(x => x.AghBerichte)
+                                        .Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false)
+                                        .OrderByDescending(x => x.TechDaten.ErstelltDatum).ToArray();
+            }
+            foreach (var Anforderung in Anforderungen)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, new AuftragFormularEntryViewModel { AnforderungAGH = Anforderung });
+            }
+            foreach (var Formular in Formulare)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, new AuftragFormularEntryViewModel(Formular)
+                {
+                    Vorlage = Formular.Formularvorlage,
+                    BezeichnungVorlage = Formular.Formularvorlage?.Bezeichnung,
+                    VersionVorlage = Formular.Formularvorlage?.Versionsnummer
+                });
+            }
+            return null;
         }
 
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)

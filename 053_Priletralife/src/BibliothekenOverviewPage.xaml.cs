@@ -18,6 +18,7 @@ using Priletra.connect.core.Attributes;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.Extensions;
+using Priletra.life.Identity;
 using Priletra.life.Printing;
 using Priletra.life.Resources;
 using Priletra.life.Types;
@@ -522,6 +523,59 @@ public partial class BibliothekenOverviewPage : BasePage
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Every version that is not deleted of every live file, folder and category of this client
+    /// (of all clients while ShowAll is on), in batches, each reported with its file, folder and
+    /// category; file and version stay tracked so the deletions save through the page.
+    /// </summary>
+    protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+    {
+        RenewContext(worker);
+        int ClientId = IdentityManager.ClientId;
+        bool All = ShowAll;
+
+        int pagesize = 50;
+        int count;
+        int skip = 0;
+        do
+        {
+            if (pagesize < 1000) pagesize *= 2;
+
+            TransportLoadClass[] Versionen;
+            using (dbLock.EnterScope())
+            {
+                if (worker.CancellationPending) return null;
+                Versionen = db.DokumenteMeta
+                    .Where(m => m.TechDaten.Geloescht == false && m.Dokument.TechDaten.Geloescht == false &&
+                                m.Dokument.Pfad.TechDaten.Geloescht == false && m.Dokument.Pfad.Dokumentkategorien.TechDaten.Geloescht == false &&
+                                (All || m.Dokument.Pfad.Dokumentkategorien.MandantenId == ClientId))
+                    .OrderBy(m => m.ID).Skip(skip).Take(pagesize)
+                    .Select(m => new { Meta = m, m.Dokument, m.Dokument.Pfad, m.Dokument.Pfad.Dokumentkategorien })
+                    .ToArray()
+                    .Select(x => new TransportLoadClass
+                    {
+                        KategorieID = x.Dokumentkategorien.ID,
+                        KategorieBezeichnung = x.Dokumentkategorien.Bezeichnung,
+                        PfadID = x.Pfad.ID,
+                        PfadBezeichnung = x.Pfad.Bezeichnung,
+                        PfadIsRoot = x.Pfad.L == 1,
+                        Version = x.Meta,
+                        Datei = x.Dokument
+                    }).ToArray();
+            }
+            foreach (var Version in Versionen)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Version);
+            }
+            count = Versionen.Length;
+            skip += count;
+        }
+        while (count == pagesize);
+
+        return null;
     }
 
     protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Linq;
 using Raldero.Types.Enums;
 using Priletra.life.Content.ViewModels;
+using Priletra.life.Enumerations;
 using System.Collections.ObjectModel;
 using static Raldero.Reporting.DataProviders.EntityDataProvider.EntityDataProvider;
 using Priletra.life.Content.SdKontakt;
@@ -172,6 +173,111 @@ public partial class ChangesOverviewPage : BasePage
 
         ViewModel.StartLoading();
         return true;
+    }
+
+    /// <summary>
+    /// The client's markings, then the qualification entries (journal entries, fine goals,
+    /// practical activities, exam and test results, sick notes, lessons held) made or last
+    /// changed in the period given as argument: of the registrations of the order (the filtered
+    /// ones only, when the filter is used) or, for a participant, of the person. Newest change
+    /// first, each with its text set for its kind.
+    /// </summary>
+    protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+    {
+        RenewContext(worker);
+        var Zeitraum = (ZeitraumTypeViewModel)Argument;
+        DateTime? Von = Zeitraum.Von?.Date;
+        DateTime? Bis = Zeitraum.Bis?.Date.AddDays(1);
+        int ClientId = Identity.IdentityManager.ClientId;
+        List<ChangedObjectViewModel> Entries = [];
+
+        using (dbLock.EnterScope())
+        {
+            int[] TvIDs;
+            if (ViewModel.IsAuftragModus)
+            {
+                int AuftragID = IntialAuftragID != 0 ? IntialAuftragID : AuftragContainer.AktivAuftragID;
+                var Verläufe = db.Teilnahmeverlauf.Where(t => t.AuftragID == AuftragID && t.TechDaten.Geloescht == false);
+                if (ViewModel.UseTnFilter)
+                {
+                    int[] Gefiltert = TeilnehmerFilter.GetFilteredTvIDs();
+                    Verläufe = Verläufe.Where(t => Gefiltert.Contains(t.ID));
+                }
+                TvIDs = Verläufe.Select(t => t.ID).ToArray();
+            }
+            else
+            {
+                int PersonID = TnData.ID;
+                TvIDs = db.Teilnahmeverlauf.Where(t => t.TeilnehmerID == PersonID && t.TechDaten.Geloescht == false).Select(t => t.ID).ToArray();
+            }
+
+            worker.ReportProgress(1, db.EntryCategories.AsNoTracking().Where(c => c.MandantID == ClientId && c.TechDaten.Geloescht == false).ToArray());
+
+            IQueryable<T> Geändert<T>(IQueryable<T> Einträge) where T : EntryBase =>
+                Einträge.AsNoTracking().Where(e => e.TechDaten.Geloescht == false &&
+                    (Von == null || (e.TechDaten.GeaendertDatum ?? e.TechDaten.ErstelltDatum) >= Von) &&
+                    (Bis == null || (e.TechDaten.GeaendertDatum ?? e.TechDaten.ErstelltDatum) < Bis));
+            IQueryable<T> JournalGeändert<T>(IQueryable<T> Einträge) where T : EintraegeBase =>
+                Einträge.AsNoTracking().Where(e => e.TechDaten.Geloescht == false && TvIDs.Contains(e.TeilnahmeverlaufID) &&
+                    (Von == null || (e.TechDaten.GeaendertDatum ?? e.TechDaten.ErstelltDatum) >= Von) &&
+                    (Bis == null || (e.TechDaten.GeaendertDatum ?? e.TechDaten.ErstelltDatum) < Bis));
+            void Add(IQueryable<ChangedObjectViewModel> Query)
+            {
+                if (!worker.CancellationPending)
+                    Entries.AddRange(ChangedObjectViewModel.Initialize(Query.ToArray()));
+            }
+            IQueryable<ChangedObjectViewModel> Journal<T>(IQueryable<T> Einträge, DokuTyp Typ) where T : EintraegeBase =>
+                JournalGeändert(Einträge).Select(e => new ChangedObjectViewModel
+                {
+                    ID = e.ID, Typ = Typ, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                    _Handlungsbedarf = e.Handlungsbedarf, Von = e.Datum, Bezeichnung = e.Thema, Inhalt = e.Eintrag
+                });
+
+            Add(Journal(db.EintraegeAusbildungsdoku, DokuTyp.EintraegeAusbildungsdoku));
+            Add(JournalGeändert(db.EintraegeGespraechsnotizen).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.EintraegeGespraechsnotizen, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Datum, Bezeichnung = e.Thema, Inhalt = e.Eintrag, Bemerkungen = e.Dauer
+            }));
+            Add(Journal(db.EintraegeNotizen, DokuTyp.EintraegeNotizen));
+            Add(Journal(db.EintraegeSozpaedBetreuung, DokuTyp.EintraegeSozpaedBetreuung));
+            Add(Journal(db.EintraegeVerlaufsErfolgskontrolle, DokuTyp.EintraegeVerlaufsErfolgskontrolle));
+            Add(Geändert(db.Feinziele).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.Feinziele, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Zeitraum.Von, Bis = e.Zeitraum.Bis, Bezeichnung = e.Ziel, Inhalt = e.Ergebnis, Bemerkungen = e.Kontrolle
+            }));
+            Add(Geändert(db.Praktika).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.Praktika, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Zeitraum.Von, Bis = e.Zeitraum.Bis, Bezeichnung = e.Bezeichnung, Inhalt = e.Inhalte, Bemerkungen = e.Bemerkungen
+            }));
+            Add(Geändert(db.Pruefungsergebnisse).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.Pruefungsergebnisse, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Datum, Prüfungsart = e.Pruefungsart, Prüfungsstatus = e.Status, Bemerkungen = e.Bemerkungen
+            }));
+            Add(Geändert(db.Testergebnisse).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.Testergebnisse, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Datum, Bezeichnung = e.Bezeichnung, Inhalt = e.Testurteil, Bemerkungen = e.Kategorie
+            }));
+            Add(Geändert(db.AnwesenheitAUB).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.AnwesenheitAUB, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.Zeitraum.Von, Bis = e.Zeitraum.Bis, Bezeichnung = e.Aussteller, Inhalt1 = e.Bemerkungen,
+                Inhalt2 = e.KindName, KindKrank = e.KindKrank == true
+            }));
+            Add(Geändert(db.Unterrichtsdurchführung).Where(e => TvIDs.Contains(e.TeilnahmeverlaufID)).Select(e => new ChangedObjectViewModel
+            {
+                ID = e.ID, Typ = DokuTyp.Unterrichtsdurchführung, TVID = e.TeilnahmeverlaufID, TnName = e.Teilnahmeverlauf.Teilnehmer.Name, _Techdaten = e.TechDaten,
+                _Handlungsbedarf = e.Handlungsbedarf, Von = e.UE.Zeitraum.Von, Bis = e.UE.Zeitraum.Bis, Bezeichnung = e.Thema, Inhalt = e.Lerninhalte, Bemerkungen = e.Bemerkung
+            }));
+        }
+        if (worker.CancellationPending) return null;
+
+        worker.ReportProgress(0, Entries.OrderByDescending(e => e.Änderung).ToArray());
+        return null;
     }
 
     /// <summary>

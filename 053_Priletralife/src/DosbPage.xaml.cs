@@ -16,6 +16,7 @@ namespace Priletra.life
     using Priletra.life.data.EntityClasses;
     using Priletra.life.data.ValueTypeClasses;
     using Priletra.life.Enumerations;
+    using Priletra.life.Identity;
     using Priletra.life.Infrastructure;
     using Priletra.Navigator;
     using Raldero.Components.Dialogs;
@@ -190,6 +191,87 @@ namespace Priletra.life
             this.ViewModel.Mitgliedschaften.Clear();
 
             return true;
+        }
+
+        /// <summary>
+        /// The club record, then the census rows: the client's members (persons) on the key date,
+        /// counted by birth year, gender and active or passive membership, under their sport and
+        /// its federation. With groups a member counts under each group named after a sport that
+        /// holds them, the federation being the one whose name is nearest the sport's; without
+        /// groups every member counts under the club's only sport.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int ClientId = IdentityManager.ClientId;
+            DateTime Stichtag = this.ViewModel.Stichtag.Date;
+            bool UseGroups = this.ViewModel.UseGroups;
+
+            using (dbLock.EnterScope())
+            {
+                Vereinsdaten Club = this.db.Vereinsdaten.Include(x => x.VereinsdatenSportarten).SingleOrDefault(x => x.VereinID == ClientId);
+                if (Club != null)
+                    worker.ReportProgress(1, Club);
+
+                var Mitglieder = this.db.Mitgliedschaften.AsNoTracking()
+                    .Where(m => m.MandantKontaktID == ClientId && m.TechDaten.Geloescht == false && m.MitgliedPersonID != null &&
+                                m.MitgliedPerson.TechDaten.Geloescht == false &&
+                                (m.Zeitraum.Von == null || m.Zeitraum.Von <= Stichtag) && (m.Zeitraum.Bis == null || m.Zeitraum.Bis >= Stichtag))
+                    .Select(m => new { PersonID = m.MitgliedPersonID.Value, m.IstAktiv, m.MitgliedPerson.Geburtsdatum, m.MitgliedPerson.Geschlecht })
+                    .ToArray()
+                    .GroupBy(m => m.PersonID).Select(g => g.OrderByDescending(m => m.IstAktiv).First()).ToArray();
+
+                var Verbände = this.db.Fachverbände.AsNoTracking().ToArray();
+                string Verband(data.EntityClasses.Sportarten Sportart) =>
+                    Verbände.OrderBy(x => Levenshtein.ComputeDistance(x.Bezeichnung, Sportart.Bezeichnung)).FirstOrDefault()?.LsbNr.GetValueOrDefault().ToString("0000");
+
+                // every member with the sports (federation and sport number) they count under
+                var Zuordnung = new List<(int PersonID, string Verband, string Sportart)>();
+                if (UseGroups)
+                {
+                    var Sportarten = this.db.Sportarten.AsNoTracking().ToArray();
+                    var Gruppen = this.db.Teilnehmerfilter.AsNoTracking()
+                        .Where(g => (g.MandantID == ClientId || g.MandantID == null) && g.TechDaten.Geloescht == false)
+                        .Select(g => new { g.ID, g.Bezeichnung }).ToArray()
+                        .Select(g => new { g.ID, Sportart = Sportarten.FirstOrDefault(x => string.Equals(x.Bezeichnung, g.Bezeichnung, StringComparison.OrdinalIgnoreCase)) })
+                        .Where(g => g.Sportart != null).ToDictionary(g => g.ID, g => g.Sportart);
+                    int[] GruppenIDs = Gruppen.Keys.ToArray();
+                    foreach (var Reg in this.db.TeilnehmerfilterReg.AsNoTracking().Where(r => GruppenIDs.Contains(r.KategorieID))
+                                                .Select(r => new { r.PersonID, r.KategorieID }).Distinct().ToArray())
+                        Zuordnung.Add((Reg.PersonID, Verband(Gruppen[Reg.KategorieID]), Gruppen[Reg.KategorieID].LsbNr.GetValueOrDefault().ToString("0000")));
+                }
+                else
+                {
+                    var Sportarten = Club?.VereinsdatenSportarten.Where(x => !x.TechDaten.Geloescht).ToArray() ?? [];
+                    if (Sportarten.Length == 1)
+                    {
+                        var Sportart = this.db.Sportarten.AsNoTracking().Single(x => x.ID == Sportarten[0].SportartID);
+                        Zuordnung.AddRange(Mitglieder.Select(m => (m.PersonID, Verband(Sportart), Sportart.LsbNr.GetValueOrDefault().ToString("0000"))));
+                    }
+                }
+
+                var Personen = Mitglieder.ToDictionary(m => m.PersonID);
+                foreach (var Zeile in Zuordnung.Where(z => Personen.ContainsKey(z.PersonID))
+                                               .GroupBy(z => (z.Verband, z.Sportart, Jahrgang: Personen[z.PersonID].Geburtsdatum?.Year))
+                                               .OrderBy(g => g.Key.Verband).ThenBy(g => g.Key.Sportart).ThenBy(g => g.Key.Jahrgang))
+                {
+                    if (worker.CancellationPending) return null;
+                    var Mitgliedschaften = Zeile.Select(z => Personen[z.PersonID]).ToArray();
+                    worker.ReportProgress(0, new BestandserhebungViewModel
+                    {
+                        Vereinsnummer = Club?.LsbVereinsnummer,
+                        Verbandsnummer = Zeile.Key.Verband,
+                        Sportartennummer = Zeile.Key.Sportart,
+                        Jahrgang = Zeile.Key.Jahrgang,
+                        Maktiv = Mitgliedschaften.Count(m => m.Geschlecht == (int)Geschlecht.Männlich && m.IstAktiv),
+                        Mpassiv = Mitgliedschaften.Count(m => m.Geschlecht == (int)Geschlecht.Männlich && !m.IstAktiv),
+                        Waktiv = Mitgliedschaften.Count(m => m.Geschlecht == (int)Geschlecht.Weiblich && m.IstAktiv),
+                        Wpassiv = Mitgliedschaften.Count(m => m.Geschlecht == (int)Geschlecht.Weiblich && !m.IstAktiv),
+                        Datum = Stichtag
+                    });
+                }
+            }
+            return null;
         }
 
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, Object PartialLoadedData, int PercentageLoaded)

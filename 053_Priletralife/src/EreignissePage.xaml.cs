@@ -14,6 +14,7 @@ using seltania.controlsWPF;
 using Priletra.Navigator;
 using System.Data.Common;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.IO;
 using System.Windows.Media;
 using Priletra.life.Resources;
@@ -207,6 +208,88 @@ namespace Priletra.life
         {
             return new Priletra.emaw.data.QualliemawdataDataContext("data source=dbserver.example;initial catalog=PriletraExchangeServer;integrated security=SSPI");
         }
+        /// <summary>
+        /// On the exchange server's context (opened once, kept for opening files and saving): the
+        /// providers, then the messages the search given as argument (else the page's search)
+        /// selects, newest first and at most its count, one by one with their providers and logs;
+        /// a last report refreshes the list. The search's kinds of terms narrow each other: statuses,
+        /// source and target provider, period, customer numbers, provider and measure numbers, file
+        /// and package names, event IDs and words in the customer's name, the measure, the event
+        /// kind or the file name.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object? Argument, ref bool Close)
+        {
+            var Search = Argument as MessageViewModel.SearchClass ?? MessageVM.GetSearch;
+            context ??= NewEmawDataContext();
+            lock (context)
+            {
+                worker.ReportProgress(0, context.ExterneProvider.AsNoTracking().ToArray());
+
+                IQueryable<Metadaten> Query = context.Metadaten.Include(m => m.Dateilog).Include(m => m.QuellProvider).Include(m => m.ZielProvider);
+                if (Search.Status?.Any() == true)
+                {
+                    var Status = Search.Status.ToArray();
+                    Query = Query.Where(m => Status.Contains(m.Status));
+                }
+                if (Search.QuellProviderID != null)
+                    Query = Query.Where(m => m.QuellProviderID == Search.QuellProviderID);
+                if (Search.ZielProviderID != null)
+                    Query = Query.Where(m => m.ZielProviderID == Search.ZielProviderID);
+                if (Search.Zeitraum?.Von != null)
+                {
+                    var Von = Search.Zeitraum.Von.Value.Date;
+                    Query = Query.Where(m => m.Datum >= Von);
+                }
+                if (Search.Zeitraum?.Bis != null)
+                {
+                    var Bis = Search.Zeitraum.Bis.Value.Date.AddDays(1);
+                    Query = Query.Where(m => m.Datum < Bis);
+                }
+                if (Search.SearchKNR?.Any() == true)
+                {
+                    var Kdnr = Search.SearchKNR.ToArray();
+                    Query = Query.Where(m => Kdnr.Contains(m.Kunde.Kundennummer.ToLower()));
+                }
+                if (Search.SearchTRF?.Any() == true)
+                {
+                    var AANr = Search.SearchTRF.Select(t => t.AANr ?? 0).ToArray();
+                    var LfdNr = Search.SearchTRF.Select(t => t.LfdNr ?? 0).ToArray();
+                    Query = Query.Where(m => AANr.Contains(m.Traeger.Traegernummer.AANr) && LfdNr.Contains(m.Traeger.Traegernummer.LfdNr));
+                }
+                if (Search.SearchMRF?.Any() == true)
+                {
+                    var AANr = Search.SearchMRF.Select(t => t.AANr ?? 0).ToArray();
+                    var LfdNr = Search.SearchMRF.Select(t => t.LfdNr ?? 0).ToArray();
+                    Query = Query.Where(m => AANr.Contains(m.Massnahme.Massnahmenummer.AANr) && LfdNr.Contains(m.Massnahme.Massnahmenummer.LfdNr));
+                }
+                foreach (var Name in Search.SearchFNE ?? [])
+                    Query = Query.Where(m => m.Dateiname.ToLower().Contains(Name));
+                foreach (var Name in Search.SearchFNP ?? [])
+                    Query = Query.Where(m => m.DateinamePaket.ToLower().Contains(Name));
+                if (Search.SearchGID?.Any() == true)
+                {
+                    var IDs = Search.SearchGID.Select(g => g.ToString()).ToArray();
+                    Query = Query.Where(m => IDs.Contains(m.EreignisID.ToLower()));
+                }
+                foreach (var Wort in Search.SearchTXT ?? [])
+                    Query = Query.Where(m => m.Kunde.Name.ToLower().Contains(Wort) || m.Kunde.Vorname.ToLower().Contains(Wort) ||
+                                             m.Massnahme.Bezeichnung.ToLower().Contains(Wort) || m.Ereignisart.ToLower().Contains(Wort) ||
+                                             m.Dateiname.ToLower().Contains(Wort));
+
+                var Messages = Query.OrderByDescending(m => m.Datum).AsSplitQuery().AsEnumerable()
+                    .Where(m => (Search.SearchTRF?.Any() != true || Search.SearchTRF.Any(t => t.AANr == m.Traeger.Traegernummer.AANr && t.LfdNr == m.Traeger.Traegernummer.LfdNr && (t.Quelle ?? m.Traeger.Traegernummer.Quelle) == m.Traeger.Traegernummer.Quelle)) &&
+                                (Search.SearchMRF?.Any() != true || Search.SearchMRF.Any(t => t.AANr == m.Massnahme.Massnahmenummer.AANr && t.LfdNr == m.Massnahme.Massnahmenummer.LfdNr && (t.Jahr ?? m.Massnahme.Massnahmenummer.Jahr) == m.Massnahme.Massnahmenummer.Jahr)))
+                    .Take(Search.Count);
+                foreach (var Message in Messages)
+                {
+                    if (worker.CancellationPending) return null;
+                    worker.ReportProgress(1, new SeltaniaServerMessage(Message));
+                }
+            }
+            worker.ReportProgress(2, null);
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object? PartialLoadedData, int PercentageLoaded)
         {
             // Progress value 1 carries a single message, appended with a running 1-based Index.

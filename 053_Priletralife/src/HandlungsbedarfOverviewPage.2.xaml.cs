@@ -24,6 +24,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Security;
 using System.Text;
 using System.Windows;
@@ -45,6 +46,48 @@ namespace Priletra.life
         /// </summary>
         private static readonly ObservableCollection<object> Responsibilities = new ObservableCollection<object>();
 
+
+        /// <summary>
+        /// The client's responsibilities one by one, then, per kind of journal entry (conversation
+        /// notes, progress checks, training records), the entries whose action item is still
+        /// pending, due by the date given as argument (any date without one), for the user: named
+        /// as the person responsible, or by a responsibility the user holds for the entry's
+        /// registration.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int ClientId = Identity.IdentityManager.ClientId;
+            int UserId = MainModule.GetRightsManager().User.UserId;
+            DateTime? Bis = Argument as DateTime?;
+            int Offen = (int)HandlungsbedarfStatus.BedarfBesteht;
+
+            IQueryable<T> Fällig<T>(IQueryable<T> Einträge) where T : EintraegeBase =>
+                Einträge.AsNoTracking().Where(e => e.TechDaten.Geloescht == false && e.Handlungsbedarf.Status == Offen &&
+                    (Bis == null || e.Handlungsbedarf.Datum <= Bis) &&
+                    ((e.Handlungsbedarf.ZustaendigkeitArt == 0 && e.Handlungsbedarf.ZustaendigkeitUser == UserId) ||
+                     (e.Handlungsbedarf.ZustaendigkeitArt > 0 && db.TeilnehmerZustaendigkeiten.Any(z => z.TeilnahmeverlaufID == e.TeilnahmeverlaufID &&
+                        z.ZustaendigkeitID == e.Handlungsbedarf.ZustaendigkeitArt && z.MitarbeiterID == UserId && z.TechDaten.Geloescht == false))))
+                    .OrderBy(e => e.Handlungsbedarf.Datum);
+
+            using (dbLock.EnterScope())
+            {
+                foreach (var Zuständigkeit in db.Zustaendigkeiten.AsNoTracking().Where(z => z.MandantID == ClientId && z.TechDaten.Geloescht == false)
+                                                .OrderBy(z => z.Bezeichnung).Select(z => new { z.ID, z.Bezeichnung }).ToArray())
+                {
+                    if (worker.CancellationPending) return null;
+                    worker.ReportProgress(0, Zuständigkeit);
+                }
+
+                var Gespräche = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeGespraechsnotizen) };
+                worker.ReportProgress(1, Fällig(db.EintraegeGespraechsnotizen).ToArray().Select(Gespräche.aahd).ToArray());
+                var Kontrollen = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeVerlaufsErfolgskontrolle) };
+                worker.ReportProgress(1, Fällig(db.EintraegeVerlaufsErfolgskontrolle).ToArray().Select(Kontrollen.aahf).ToArray());
+                var Ausbildung = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeAusbildungsdoku) };
+                worker.ReportProgress(1, Fällig(db.EintraegeAusbildungsdoku).ToArray().Select(Ausbildung.aahh).ToArray());
+            }
+            return null;
+        }
 
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {

@@ -8,6 +8,8 @@ using Priletra.life.data.EntityClasses;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Input;
@@ -55,6 +57,32 @@ namespace Priletra.life
             BusyIndicator.IsBusy = true;
             return true;
         }
+        /// <summary>
+        /// The data of the report the title names, for the open person: the medication sheet takes
+        /// the person's medications that are not deleted, the emergency information and the
+        /// personnel sheet the person with the addresses, details and nationalities they print.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int PersonID = TnData.ID;
+            using (dbLock.EnterScope())
+            {
+                switch ((string)Argument)
+                {
+                    case "Medikationsblatt":
+                        return db.MedDatMedikation.AsNoTracking().Where(m => m.MedDatTeilnehmerID == PersonID && m.TechDaten.Geloescht == false)
+                                 .OrderBy(m => m.VerordnetAm).ToArray();
+                    case "Notfallinformationen":
+                    case "Personalbogen":
+                        return db.PersonenBase.AsNoTracking().Include(p => p.Adressen).Include(p => p.Infos).Include(p => p.Staatsangehörigkeiten)
+                                 .Single(p => p.ID == PersonID);
+                    default:
+                        throw new ArgumentException("The mode " + Argument + " is not supported by the InfoPage-Class");
+                }
+            }
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
         }

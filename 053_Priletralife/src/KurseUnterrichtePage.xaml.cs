@@ -261,6 +261,65 @@ namespace Priletra.life
             return true;
 		}
 
+		/// <summary>
+		/// The course, tracked in the page's context: on an order page the order's courses (the
+		/// one already shown, else the first, becomes the header); otherwise the category's course
+		/// the page was opened with. Then its participant registrations with name, period, order
+		/// and main carer (an order course then takes on the order's participants) and its
+		/// sections. Without a course the completion makes a new one.
+		/// </summary>
+		protected override object LoadDataAsync(System.ComponentModel.BackgroundWorker worker, object Argument, ref bool Close)
+		{
+			RenewContext(worker);
+			int? AuftragID = ViewModel.AuftragID;
+			int? KursID = ViewModel.DbEntry?.ID;
+			Unterrichte Kurs;
+			using (dbLock.EnterScope())
+			{
+				if (AuftragID.HasValue)
+				{
+					var Kurse = db.Unterrichte.Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false).OrderBy(x => x.ID).ToArray();
+					foreach (var Unterricht in Kurse)
+						worker.ReportProgress(4, Unterricht);
+					Kurs = Kurse.FirstOrDefault(x => x.ID == KursID) ?? Kurse.FirstOrDefault();
+				}
+				else
+				{
+					Kurs = KursID > 0 ? db.Unterrichte.Single(x => x.ID == KursID) : null;
+				}
+				if (Kurs == null || worker.CancellationPending)
+					return null;
+				worker.ReportProgress(1, Kurs);
+
+				var Registrierungen = db.UnterrichteTnReg.Where(x => x.UnterrichtID == Kurs.ID && x.TechDaten.Geloescht == false).ToArray();
+				int[] TvIDs = Registrierungen.Select(x => x.TeilnahmeverlaufID).ToArray();
+				var Verläufe = db.Teilnahmeverlauf.AsNoTracking().Where(x => TvIDs.Contains(x.ID))
+								 .Select(x => new { x.ID, x.Teilnehmer.Name, x.Zeitraum, x.AuftragID, Auftragname = x.Auftrag.Anzeigename })
+								 .ToDictionary(x => x.ID);
+				var Betreuer = db.TeilnehmerZustaendigkeiten.AsNoTracking().Include(x => x.Mitarbeiter)
+								 .Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && x.Zustaendigkeit != null && x.Zustaendigkeit.InternArt == 1 &&
+											 x.Zustaendigkeit.TechDaten.Geloescht == false && x.MitarbeiterID != null)
+								 .ToArray().GroupBy(x => x.TeilnahmeverlaufID).ToDictionary(g => g.Key, g => g.First().Mitarbeiter);
+				foreach (var Registrierung in Registrierungen)
+				{
+					var Verlauf = Verläufe[Registrierung.TeilnahmeverlaufID];
+					worker.ReportProgress(2, new KurseTnRegViewModel(Registrierung)
+					{
+						Auftragname = Verlauf.AuftragID == null ? "(Mitarbeiter)" : Verlauf.Auftragname,
+						TeilnehmerName = Verlauf.Name,
+						TnZeitraum = Verlauf.Zeitraum,
+						PrimärerBetreuer = Betreuer.GetValueOrDefault(Registrierung.TeilnahmeverlaufID)?.Name.ToString(NameType.NameFormat.VornameNachname)
+					});
+				}
+				if (AuftragID.HasValue)
+					worker.ReportProgress(2, null);
+
+				foreach (var Inhalt in db.UnterrichteInhalte.Where(x => x.UnterrichtID == Kurs.ID && x.TechDaten.Geloescht == false).OrderBy(x => x.Reihenfolge).ToArray())
+					worker.ReportProgress(3, new KurseInhalteViewModel(Inhalt));
+			}
+			return null;
+		}
+
 		protected override void LoadDataAsyncPartial(System.ComponentModel.BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
 		{
 			// The loader reuses PercentageLoaded as a tag for the kind of data: 1 is the header, 2

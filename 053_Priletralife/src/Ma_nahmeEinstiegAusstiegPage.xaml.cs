@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows.Input;
 using Raldero.Components.Dialogs;
 using Priletra.life.data.EntityClasses;
@@ -174,6 +175,65 @@ namespace Priletra.life
         /// <param name="worker">Hintergrund-Task</param>
         /// <param name="PartialLoadedData"></param>
         /// <param name="PercentageLoaded"></param>
+        /// <summary>
+        /// The filtered registrations that begin (entry list) or end (exit list) in the month of
+        /// the chosen date, each reported with its person, order, funding period, the person's
+        /// social insurance number, rehabilitation flag and reference numbers.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Mode = (PageModes)((object[])Argument)[0];
+            var Datum = (DateTime)((object[])Argument)[1];
+            var Von = new DateTime(Datum.Year, Datum.Month, 1);
+            var Bis = Von.AddMonths(1);
+            int[] TvIDs = TeilnehmerFilter.GetFilteredTvIDs();
+            var RefNrArt = ViewModel.RefNrArt;
+
+            using (dbLock.EnterScope())
+            {
+                var Verläufe = db.Teilnahmeverlauf.AsNoTracking()
+                    .Where(t => TvIDs.Contains(t.ID) && t.TechDaten.Geloescht == false && t.TeilnehmerID != null)
+                    .Select(t => new
+                    {
+                        PersonID = t.TeilnehmerID.Value,
+                        t.Teilnehmer.Name,
+                        Maßnahme = t.Auftrag.Anzeigename,
+                        t.FoerderZeitraum,
+                        Datum = Mode == PageModes.Einstieg ? t.Zeitraum.Von : t.Zeitraum.Bis,
+                        SvNummer = t.Teilnehmer.Infos.SVNr,
+                        Reha = db.TeilnehmerInfos.Any(i => i.TeilnehmerID == t.TeilnehmerID && i.RehaFall == true)
+                    })
+                    .Where(t => t.Datum >= Von && t.Datum < Bis)
+                    .OrderBy(t => t.Datum).ToArray();
+                int[] PersonIDs = Verläufe.Select(t => t.PersonID).Distinct().ToArray();
+                var Nummern = db.Referenznummern.AsNoTracking()
+                    .Where(r => r.PersonID != null && PersonIDs.Contains(r.PersonID.Value) && r.TechDaten.Geloescht == false)
+                    .Select(r => new { PersonID = r.PersonID.Value, r.Art.EnumID, r.Wert }).ToArray()
+                    .ToLookup(r => r.PersonID);
+
+                foreach (var t in Verläufe)
+                {
+                    if (worker.CancellationPending) return null;
+                    var Entry = new MaEinAusteigType
+                    {
+                        PersonID = t.PersonID,
+                        TnName = t.Name,
+                        Maßnahme = t.Maßnahme,
+                        FörderZeitraum = t.FoerderZeitraum,
+                        EinAusstiegsDatum = t.Datum.Value,
+                        SvNummer = t.SvNummer,
+                        Reha = t.Reha,
+                        RefNrList = Nummern[t.PersonID].GroupBy(r => r.EnumID).Select(r => new Raldero.Infrastructure.WritableTuple<int, string>(r.Key, r.First().Wert)).ToList()
+                    };
+                    if (RefNrArt != null)
+                        Entry.CurrentRefNrArt = (Raldero.Types.Enums.RefNrArten)RefNrArt.EnumID;
+                    worker.ReportProgress(0, Entry);
+                }
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(
             BackgroundWorker worker,
             object PartialLoadedData,

@@ -2,6 +2,7 @@ using Priletra.life.Content.Logistik;
 using Priletra.life.Content.Rechnung;
 using Priletra.life.Content.Stammdaten;
 using Priletra.life.data;
+using Priletra.life.Identity;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Enumerations;
 using Priletra.life.Mappings;
@@ -21,6 +22,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -479,6 +481,110 @@ namespace Priletra.life
                 Kopfzeile = new PrintTableHeaderElement();
             }
         }
+        /// <summary>
+        /// The client's members that are not deleted, in batches: of the given groups (a group
+        /// mode set), of the registrations in the given orders (order 0: the filtered
+        /// registrations), else all or, with the filter, the filtered ones; the excluded members
+        /// and registrations left out. Each row carries the correspondence address (else the main
+        /// address) and the reference numbers.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int ClientId = IdentityManager.ClientId;
+            int[] Ids = IDs?.ToArray();
+            int[] ExceptTn = exceptTnIDs.ToArray();
+            int[] ExceptTv = exceptTvIDs.ToArray();
+            (int PersonID, int? TvID, int? AuftragID, string Auftrag)[] Rows;
+            using (dbLock.EnterScope())
+            {
+                var Mitglieder = db.Mitglieder.AsNoTracking().Where(m => m.MandantID == ClientId && m.TechDaten.Geloescht == false && !ExceptTn.Contains(m.ID));
+                if (Modus != null)
+                {
+                    Rows = db.TeilnehmerfilterReg.AsNoTracking()
+                             .Where(r => Ids.Contains(r.KategorieID) && r.Kategorie.TechDaten.Geloescht == false && Mitglieder.Any(m => m.ID == r.PersonID))
+                             .Select(r => r.PersonID).Distinct().ToArray()
+                             .Select(id => (id, (int?)null, (int?)null, (string)null)).ToArray();
+                }
+                else if (Ids != null)
+                {
+                    var Verläufe = db.Teilnahmeverlauf.AsNoTracking().Where(t => t.TechDaten.Geloescht == false && !ExceptTv.Contains(t.ID) && Mitglieder.Any(m => m.ID == t.TeilnehmerID));
+                    if (Ids.SequenceEqual([0]))
+                    {
+                        int[] TvIDs = GetFilteredTvIDs();
+                        Verläufe = Verläufe.Where(t => TvIDs.Contains(t.ID));
+                    }
+                    else
+                    {
+                        Verläufe = Verläufe.Where(t => t.AuftragID != null && Ids.Contains(t.AuftragID.Value));
+                    }
+                    Rows = Verläufe.Select(t => new { t.TeilnehmerID, t.ID, t.AuftragID, t.Auftrag.Anzeigename }).ToArray()
+                                   .Select(t => (t.TeilnehmerID.Value, (int?)t.ID, t.AuftragID, t.Anzeigename)).ToArray();
+                }
+                else
+                {
+                    if (useFilter)
+                    {
+                        int[] TnIDs = GetFilteredTnIDs().ToArray();
+                        Mitglieder = Mitglieder.Where(m => TnIDs.Contains(m.ID));
+                    }
+                    Rows = Mitglieder.Select(m => m.ID).ToArray().Select(id => (id, (int?)null, (int?)null, (string)null)).ToArray();
+                }
+            }
+
+            int pagesize = 50;
+            int skip = 0;
+            while (skip < Rows.Length)
+            {
+                if (worker.CancellationPending) return null;
+                if (pagesize < 1000) pagesize *= 2;
+                var Batch = Rows.Skip(skip).Take(pagesize).ToArray();
+                skip += Batch.Length;
+                int[] PersonIDs = Batch.Select(r => r.PersonID).Distinct().ToArray();
+
+                List<MitgliederAnschrift> Result;
+                using (dbLock.EnterScope())
+                {
+                    var Personen = db.Mitglieder.AsNoTracking().Where(m => PersonIDs.Contains(m.ID))
+                                     .Select(m => new { m.ID, m.Name, m.Geburtsdatum, m.Geschlecht, m.MandantID }).ToDictionary(m => m.ID);
+                    var Adressen = db.PersonenAdressen.AsNoTracking().Where(a => PersonIDs.Contains(a.PersonID) && a.TechDaten.Geloescht == false)
+                                     .OrderByDescending(a => a.IstKorrespondenzanschrift).ThenByDescending(a => a.IstHauptanschrift).ToArray()
+                                     .GroupBy(a => a.PersonID).ToDictionary(g => g.Key, g => g.First().Anschrift);
+                    var Nummern = db.Referenznummern.AsNoTracking().Where(r => r.PersonID != null && PersonIDs.Contains(r.PersonID.Value)).ToArray()
+                                    .ToLookup(r => r.PersonID.Value);
+
+                    Result = Batch.Where(r => Personen.ContainsKey(r.PersonID)).Select(r =>
+                    {
+                        var Person = Personen[r.PersonID];
+                        var Anschrift = Adressen.GetValueOrDefault(r.PersonID);
+                        return new MitgliederAnschrift
+                        {
+                            ID = Person.ID,
+                            Nachname = Person.Name?.Nachname,
+                            Vorname = Person.Name?.Vorname,
+                            Anrede = Person.Name?.Anrede,
+                            Geburtsdatum = Person.Geburtsdatum,
+                            Geschlecht = Person.Geschlecht,
+                            MandantID = Person.MandantID,
+                            TvID = r.TvID,
+                            AuftragID = r.AuftragID,
+                            Auftrag = r.Auftrag,
+                            Referenznummern = Nummern[r.PersonID].ToArray(),
+                            Korrespondenzanschrift = Anschrift == null ? null : new MitgliederAnschriftAnschrift
+                            {
+                                Straße = Anschrift.Straße,
+                                Hausnummer = Anschrift.HausNr,
+                                Plz = Anschrift.Plz,
+                                Ort = Anschrift.Ort
+                            }
+                        };
+                    }).ToList();
+                }
+                worker.ReportProgress(0, Result);
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // Partial data comes either as one member or as a batch, and both are appended in

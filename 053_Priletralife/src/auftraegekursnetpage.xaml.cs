@@ -2,6 +2,7 @@ using Priletra.life.Ziele;
 using Priletra.openQcat.Enumerations;
 
 using System.ComponentModel;
+using Microsoft.EntityFrameworkCore;
 using System.Windows.Input;
 
 using EntityClasses = Priletra.life.data.EntityClasses;
@@ -275,6 +276,46 @@ public partial class AuftraegeKursnetPage : BasePage
         ViewModel.ClearCollections();
 
         return true;
+    }
+
+    /// <summary>
+    /// The order's current KURSNET offer (made and saved on first opening), tracked in the page's
+    /// context, which the view model saves new versions through. The steps the partial load tags
+    /// go out in the order the view model reads them: venues (the client's sites) and the order's
+    /// responsibilities first, then the order type, then the offer, then its dates.
+    /// </summary>
+    protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+    {
+        RenewContext(worker);
+        ViewModel.PageDbContext = db;
+        int AuftragID = (int)Argument;
+        using (dbLock.EnterScope())
+        {
+            var Auftrag = db.Auftraege.Include(x => x.Typ).Single(x => x.ID == AuftragID);
+            var Orte = db.FirmenAdressen.Where(x => x.FirmaId == Auftrag.MandantenID && x.TechDaten.Geloescht == false).OrderBy(x => x.Anzeigename).ToArray();
+            var Zuständigkeiten = db.AuftraegeZustaendigkeiten.Include(x => x.Mitarbeiter).Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false).ToArray();
+
+            var Kurs = db.AuftraegeKursNet.Where(x => x.AuftragID == AuftragID && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false)
+                         .OrderByDescending(x => x.Version).FirstOrDefault();
+            if (Kurs == null)
+            {
+                Kurs = new EntityClasses.AuftraegeKursNet { AuftragID = AuftragID, Version = 1, Kurstitel = Auftrag.Anzeigename, TechDaten = new data.ValueTypeClasses.TechDatenType() };
+                db.AuftraegeKursNet.Add(Kurs);
+                db.SaveChanges();
+            }
+            var Termine = db.AuftraegeKursNetVeranstaltungen.Include(x => x.Veranstaltungsort).Include(x => x.Ansprechpartner).ThenInclude(x => x.Mitarbeiter)
+                            .Where(x => x.AuftragKursNetID == Kurs.ID && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false)
+                            .OrderBy(x => x.Zeitraum.Von).ToArray();
+
+            if (worker.CancellationPending) return null;
+            worker.ReportProgress(2, Orte);
+            worker.ReportProgress(3, Zuständigkeiten);
+            if (Auftrag.Typ != null)
+                worker.ReportProgress(5, Auftrag.Typ);
+            worker.ReportProgress(4, Kurs);
+            worker.ReportProgress(1, Termine);
+        }
+        return null;
     }
 
     protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)

@@ -395,6 +395,29 @@ namespace Priletra.life.Formulare
 
         #region WorkerThread
 
+        /// <summary>
+        /// The templates of the allowed modes (the argument, else the view model's), of this client
+        /// and the internal ones shared by all clients, each reported on its own.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            int[] Modi = (Argument as IEnumerable<VorlagenModus> ?? ViewModel.AllowedModi).Select(m => (int)m).ToArray();
+            Formularvorlagen[] Vorlagen;
+            using (dbLock.EnterScope())
+            {
+                Vorlagen = db.Formularvorlagen.Where(x => Modi.Contains(x.Modus) && x.TechDaten.Geloescht == false &&
+                                                          (x.MandantID == IdentityManager.ClientId || x.IstIntern && x.MandantID == null))
+                                              .OrderBy(x => x.Bezeichnung).ToArray();
+            }
+            foreach (var Vorlage in Vorlagen)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Vorlage);
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             ViewModel.Items.Add(new FormularVorlageViewModel((Formularvorlagen)PartialLoadedData));
