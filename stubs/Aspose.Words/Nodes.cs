@@ -1,6 +1,6 @@
 // Stand-in for Aspose.Words' document object model (Document, Node, CompositeNode, Paragraph, Run, Table, Row,
 // Cell, Range, document properties). Each node stands for an element of the .docx held by DocumentFormat.OpenXml;
-// two nodes are equal when they stand for the same element.
+// two nodes are equal when they stand for the same element. HTML and RTF are read and written in RichText.cs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -644,9 +644,14 @@ namespace Aspose.Words
             _data = new MemoryStream();
             stream.CopyTo(_data);
             _data.Position = 0;
-            var format = FileFormatUtil.DetectFileFormat(_data).LoadFormat;
+            var format = loadOptions?.LoadFormat is LoadFormat.Html or LoadFormat.Rtf ? loadOptions.LoadFormat : FileFormatUtil.DetectFileFormat(_data).LoadFormat;
+            if (format is LoadFormat.Html or LoadFormat.Rtf)
+            {
+                LoadRichText(format);
+                return;
+            }
             if (format is not (LoadFormat.Docx or LoadFormat.Docm or LoadFormat.Dotx or LoadFormat.Dotm))
-                throw new UnsupportedFileFormatException($"The stand-in reads Office Open XML documents only, not {format}.");
+                throw new UnsupportedFileFormatException($"The stand-in reads Office Open XML, HTML and RTF documents only, not {format}.");
             Package = WordprocessingDocument.Open(_data, true);
             if (Package.DocumentType != DocumentFormat.OpenXml.WordprocessingDocumentType.Document)
                 Package.ChangeDocumentType(Package.DocumentType is DocumentFormat.OpenXml.WordprocessingDocumentType.MacroEnabledTemplate
@@ -757,6 +762,12 @@ namespace Aspose.Words
                 case SaveFormat.Text:
                     var text = Encoding.UTF8.GetBytes(Range.Text.Replace("\r", Environment.NewLine).Replace("\v", Environment.NewLine).Replace("\a", "\t"));
                     stream.Write(text, 0, text.Length);
+                    break;
+                case SaveFormat.Html:
+                    WriteHtml(stream);
+                    break;
+                case SaveFormat.Rtf:
+                    WriteRtf(stream);
                     break;
                 default:
                     throw new NotSupportedException($"Saving as {saveFormat} (a layout or conversion job) is not rebuilt by the stand-in.");

@@ -377,3 +377,18 @@ namespace DevExpress.XtraScheduler.Xml
         }
     }
 }
+
+namespace DevExpress.Xpf.Core.Native
+{
+    /// <summary>Reads a stream's text from its current position (029 reads the converted appointment bodies with it).</summary>
+    public static class StreamExtension
+    {
+        public static string ReadToString(this Stream stream)
+        {
+            using var reader = new StreamReader(stream, leaveOpen: true);
+            return reader.ReadToEnd();
+        }
+
+        public static string ReadString(this Stream stream) => ReadToString(stream);
+    }
+}

@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Text;
 using BackEnd.Tests.Part049;
 using BackEnd.Tests.Part050;
 using Microsoft.EntityFrameworkCore;
@@ -24,6 +26,22 @@ namespace BackEnd.Tests.Part029;
 public sealed class OutlookSyncTests
 {
     [Fact]
+    public void Without_its_licence_the_helper_ends_at_its_start()
+    {
+        // Priletra.life starts the helper with its own process id; App.Init sets the document library's licence first.
+        var start = new ProcessStartInfo(StandInProcess.Dotnet) { UseShellExecute = false, RedirectStandardOutput = true };
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Priletra.OutlookSync.dll"));
+        start.ArgumentList.Add(Environment.ProcessId.ToString());
+        using var helper = Process.Start(start)!;
+        var ended = helper.WaitForExit(30_000);
+        if (!ended)
+            helper.Kill(true);
+        Assert.True(ended);
+        Assert.Equal(0, helper.ExitCode);
+        Assert.DoesNotContain("Sync.Initialized", helper.StandardOutput.ReadToEnd());
+    }
+
+    [Fact]
     public async Task Helper_lists_the_calendars_and_syncs_appointments_both_ways()
     {
         ComSystem? system = null;
@@ -46,6 +64,14 @@ public sealed class OutlookSyncTests
             dentist.Start = earlier.Date.AddHours(earlier.Hour);
             dentist.End = dentist.Start.AddHours(1);
             dentist.Save();
+            // Outlook keeps a formatted body as RTF.
+            var meeting = (AppointmentItem)calendar.Items.Add(OlItemType.olAppointmentItem);
+            meeting.Subject = "Elternabend";
+            meeting.Body = "Treffen in der Aula";
+            meeting.RTFBody = Encoding.ASCII.GetBytes(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Arial;}}\f0 Treffen in der {\b Aula}\par}");
+            meeting.Start = dentist.Start.AddHours(1);
+            meeting.End = meeting.Start.AddHours(1);
+            meeting.Save();
 
             using var connection = QlDataContextTests.OpenDatabase();
             using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "ABC" })
@@ -53,6 +79,13 @@ public sealed class OutlookSyncTests
                 db.Add(new SchedulerAppointments
                 {
                     ResourceID = 13, Type = 0, AllDay = false, Status = 2, Subject = "Kurs", Description = "Raum 4",
+                    StartDate = DateTime.Now.AddHours(-2), EndDate = DateTime.Now.AddHours(-1), TimeZoneId = TimeZoneInfo.Local.Id,
+                    TechDaten = new TechDatenType()
+                });
+                // Priletra keeps a formatted description as HTML.
+                db.Add(new SchedulerAppointments
+                {
+                    ResourceID = 13, Type = 0, AllDay = false, Status = 2, Subject = "Beratung", Description = "<html><body><p>Raum <b>5</b></p></body></html>",
                     StartDate = DateTime.Now.AddHours(-2), EndDate = DateTime.Now.AddHours(-1), TimeZoneId = TimeZoneInfo.Local.Id,
                     TechDaten = new TechDatenType()
                 });
@@ -81,17 +114,26 @@ public sealed class OutlookSyncTests
             Assert.True(await client.SendRequest<SyncSettings, bool>(settings, true));
             var first = await runs[0].Task.WaitAsync(TimeSpan.FromSeconds(60));
             Assert.Null(first.Exception);
-            Assert.Equal(("Konto_Priletra-1-LIFE_13", 1), (first.PriletraCalendarID, first.OLEntryCount));
+            Assert.Equal(("Konto_Priletra-1-LIFE_13", 2), (first.PriletraCalendarID, first.OLEntryCount));
 
             // Priletra's appointment is now in Outlook, Outlook's in Priletra, both linked by the Outlook EntryID.
             var course = Assert.Single(calendar.Items.OfType<AppointmentItem>(), i => i.Subject == "Kurs");
             Assert.Equal("Raum 4", course.Body);
+            // The HTML description reaches Outlook as text and as RTF.
+            var advice = Assert.Single(calendar.Items.OfType<AppointmentItem>(), i => i.Subject == "Beratung");
+            Assert.Equal("Raum 5", advice.Body.Trim());
+            var adviceRtf = Encoding.ASCII.GetString((byte[])advice.RTFBody);
+            Assert.StartsWith(@"{\rtf1", adviceRtf);
+            Assert.Contains(@"{\b 5}", adviceRtf);
             using (var check = new QlDataContext(QlDataContextTests.SqliteOptions(connection)))
             {
                 var rows = check.SchedulerAppointments.AsNoTracking().OrderBy(a => a.Subject).ToArray();
-                Assert.Equal(["Kurs", "Zahnarzt"], rows.Select(a => a.Subject));
-                Assert.Equal([course.EntryID, dentist.EntryID], rows.Select(a => a.OutlookCalendarId));
-                Assert.Equal(("Kontrolle", dentist.Start), (rows[1].Description, rows[1].StartDate));
+                Assert.Equal(["Beratung", "Elternabend", "Kurs", "Zahnarzt"], rows.Select(a => a.Subject));
+                Assert.Equal([advice.EntryID, meeting.EntryID, course.EntryID, dentist.EntryID], rows.Select(a => a.OutlookCalendarId));
+                Assert.Equal(("Kontrolle", dentist.Start), (rows[3].Description, rows[3].StartDate));
+                // Outlook's RTF body comes back as HTML.
+                Assert.StartsWith("<html>", rows[1].Description);
+                Assert.Contains("Treffen in der <b>Aula</b>", rows[1].Description);
             }
 
             // Deleted in Outlook: the next run deletes the synced partner in Priletra.

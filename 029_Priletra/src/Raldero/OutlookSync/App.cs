@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Priletra.OutlookSync.Client.Messages;
 using Priletra.OutlookSync.Synchronisierung;
+using Aspose.Words;
 using Raldero.connect.core;
 
 namespace Raldero.OutlookSync
@@ -29,6 +30,12 @@ namespace Raldero.OutlookSync
         {
             try
             {
+                // The license bytes come from an embedded resource and must be applied before any
+                // document library call.
+                MemoryStream licenseStream = new MemoryStream(Properties.Resources.Aspose_Total);
+                License asposeLicense = new License();
+                asposeLicense.SetLicense(licenseStream);
+
                 // set user agent to <Product Name>/<Product Version>
                 string product = "Priletra.OutlookSync/" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 WebProxyHandler.UserAgent = product;

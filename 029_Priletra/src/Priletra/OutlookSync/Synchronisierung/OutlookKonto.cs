@@ -655,13 +655,25 @@ namespace Priletra.OutlookSync.Synchronisierung
                         (o.Categories, (int?)Apt.LabelKey);
             }
 
-            // HTML descriptions are converted to plain text for Body (HtmlAgilityPack in place of the
-            // document library, which is not used here; no RTFBody is written for them).
+            // HTML descriptions are converted once to plain text for Body and once to RTF for
+            // RTFBody.
             if (Apt.Description.IndexOf("<html", StringComparison.OrdinalIgnoreCase) >= 0)
             {
-                var doc = new HtmlAgilityPack.HtmlDocument();
-                doc.LoadHtml(Apt.Description);
-                o.Body = HtmlAgilityPack.HtmlEntity.DeEntitize(doc.DocumentNode.InnerText);
+                Aspose.Words.Document doc = new Aspose.Words.Document(new MemoryStream(Encoding.UTF8.GetBytes(Apt.Description)),
+                    new Aspose.Words.Loading.LoadOptions() { LoadFormat = Aspose.Words.LoadFormat.Html });
+
+                using (MemoryStream Body = new MemoryStream(),
+                    RTFBody = new MemoryStream())
+                {
+                    doc.Save(Body, Aspose.Words.SaveFormat.Text);
+                    doc.Save(RTFBody, Aspose.Words.SaveFormat.Rtf);
+
+                    Body.Seek(0, SeekOrigin.Begin);
+                    RTFBody.Seek(0, SeekOrigin.Begin);
+
+                    o.Body = DevExpress.Xpf.Core.Native.StreamExtension.ReadToString(Body);
+                    o.RTFBody = RTFBody.ToArray();
+                }
             }
             else if (Apt.Description.IndexOf("\\rtf", StringComparison.OrdinalIgnoreCase) >= 0)
             {
@@ -1124,9 +1136,17 @@ namespace Priletra.OutlookSync.Synchronisierung
                     string RtfStr = new string(Encoding.UTF8.GetString(RtfBytes).ToArray());
                     if (!string.IsNullOrWhiteSpace(RtfStr))
                     {
-                        // Kept as RTF (no RTF-to-HTML converter here); UpdateAppointmentItem writes an
-                        // RTF description back to RTFBody.
-                        Apt.Description = RtfStr;
+                        Aspose.Words.Document doc = new Aspose.Words.Document(new MemoryStream(Encoding.UTF8.GetBytes(RtfStr)),
+                            new Aspose.Words.Loading.LoadOptions() { LoadFormat = Aspose.Words.LoadFormat.Rtf });
+
+                        using (MemoryStream HtmlCode = new MemoryStream())
+                        {
+                            doc.Save(HtmlCode, Aspose.Words.SaveFormat.Html);
+
+                            HtmlCode.Seek(0, SeekOrigin.Begin);
+
+                            Apt.Description = DevExpress.Xpf.Core.Native.StreamExtension.ReadString(HtmlCode);
+                        }
                     }
                     else
                         Apt.Description = Appointment.Body;
