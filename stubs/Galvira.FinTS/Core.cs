@@ -550,11 +550,11 @@ namespace Galvira.FinTS
         public const FinSecurityMediaPassphraseFlags Username = FinSecurityMediaPassphraseFlags.PromptForUserName;
     }
 
-    /// <summary>Licence token for the library. The stand-in holds no token and accepts none.</summary>
+    /// <summary>Licence token for the library. The licence check stays in force: the stand-in knows no valid token.</summary>
     public static class FinLicense
     {
-        /// <summary>Takes nothing: the stand-in holds no token and unlocks nothing.</summary>
-        public static void SetLicenseToken(string sToken) { }
+        /// <summary>Refuses every token, as the library refuses an invalid licence.</summary>
+        public static void SetLicenseToken(string sToken) => throw new InvalidOperationException("Galvira.FinTS: the licence token is not valid.");
     }
 }
 
