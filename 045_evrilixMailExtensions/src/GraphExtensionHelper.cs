@@ -407,14 +407,13 @@ namespace evrilix.MailExtensions
             // is optional, so "(.+)" can take the whole string.
             Regex rx = new Regex(@"^\s*(.+)\s*(<\s*(.+)\s*>)*$", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
             var matches = rx.Matches(sFQAdress);
-            // The pattern uses a capture group, but Matches counts whole matches, not groups, and
-            // one anchored pattern yields at most one match here. In practice the else branch
-            // takes the whole input as the address with an empty name.
-            if (matches.Count > 3)
+            // The anchored pattern yields one match: group 1 holds the name, group 3 the address in
+            // angle brackets. Without brackets the whole input is the address, with an empty name.
+            if (matches.Count == 1 && matches[0].Groups[3].Success)
             {
 
-                address = matches[3].Value;
-                name = matches[1].Value;
+                address = matches[0].Groups[3].Value;
+                name = matches[0].Groups[1].Value;
             }
             else
             {

@@ -41,7 +41,7 @@ public class JobConnectionSinkTests(GraphMailServiceFixture graph) : IClassFixtu
         new Random(45).NextBytes(large);
         var small = Encoding.UTF8.GetBytes("Anlage 1");
         var connection = new Connection(GraphMailServiceFixture.Token);
-        var mail = new Mail("Bericht März", "Guten Tag,\r\nanbei der Bericht.", ["bernd@example.org"],
+        var mail = new Mail("Bericht März", "Guten Tag,\r\nanbei der Bericht.", ["Bernd Berg <bernd@example.org>", "carla@example.org"],
             [new Attachment("notiz.txt", "text/plain", small), new Attachment("bericht.pdf", "application/pdf", large)]);
 
         var sink = new JobConnectionSink();
@@ -55,7 +55,9 @@ public class JobConnectionSinkTests(GraphMailServiceFixture graph) : IClassFixtu
         var list = JsonNode.Parse(await http.GetStringAsync($"{graph.BaseUrl}/users/{Sender}/messages"))!["value"]!.AsArray();
         var sent = Assert.Single(list, m => (string?)m!["subject"] == "Bericht März")!;
         Assert.False((bool)sent["isDraft"]!);
-        Assert.Equal("bernd@example.org", (string?)sent["toRecipients"]![0]!["emailAddress"]!["address"]);
+        // a recipient written "Name <address>" keeps its name apart; a bare address has none
+        Assert.Equal([("Bernd Berg", "bernd@example.org"), ("", "carla@example.org")],
+            sent["toRecipients"]!.AsArray().Select(r => ((string?)r!["emailAddress"]!["name"], (string?)r!["emailAddress"]!["address"])));
         Assert.Equal(Sender, (string?)sent["sender"]!["emailAddress"]!["address"]);
         Assert.Equal("text", ((string?)sent["body"]!["contentType"])?.ToLowerInvariant());
         Assert.Equal("Guten Tag,\r\nanbei der Bericht.", (string?)sent["body"]!["content"]);
