@@ -446,6 +446,13 @@ public partial class App : Application
         // components.
         LoadComponentLicenses();
 
+        // Only the first instance takes over the documents of earlier sessions; a further one (/I, Shift) would
+        // take them from the running one.
+        if (newMutexInstance)
+        {
+            RestoreSession();
+        }
+
         MainController.Instance.OpenPaths(x);
 
         base.OnStartup(e);
@@ -553,46 +560,30 @@ public partial class App : Application
         ThemeController = ThemeController.Instance;
     }
 
+    /// <summary>
+    /// Reopens the documents that earlier sessions left in their folders of the temp root (each session writes a
+    /// folder per document with its restore file); the newest becomes active.
+    /// </summary>
     private void RestoreSession()
     {
         string tempFolder = MainController.Instance.GetTempFolder();
+        string globalFolder = MainController.Instance.GlobalTempFolder;
 
-        if (!Directory.Exists(tempFolder))
+        if (!Directory.Exists(globalFolder))
         {
             return;
         }
 
         FilePageViewModel lastPage = null;
 
-        DirectoryInfo tempDir = new DirectoryInfo(tempFolder);
-        // Session folders are processed oldest first so pages reopen in their creation order and
-        // the newest becomes active.
-        foreach (var tempSubDir in tempDir.GetDirectories().OrderBy(x => x.CreationTimeUtc))
+        foreach (string restoreFile in RestoreModel.SessionDocuments(globalFolder, tempFolder, IgnoreOldSession, MainController.Instance.Delete))
         {
-            if (IgnoreOldSession)
-            {
-                MainController.Instance.Delete(tempSubDir.FullName);
-                continue;
-            }
+            var doc = new RestoredDocument(restoreFile);
+            lastPage = new FilePageViewModel(doc);
 
-            FileInfo jsonFileInfo = tempSubDir.EnumerateFiles(DocumentProcessorBase.RestoreFileName, SearchOption.TopDirectoryOnly).FirstOrDefault();
-            FileInfo tempFileInfo = tempSubDir.EnumerateFiles(DocumentProcessorBase.DocumentTempFileName, SearchOption.TopDirectoryOnly).FirstOrDefault();
-
-            // A folder is restored only if it holds both the restore file and a non-empty document
-            // file; otherwise it is deleted.
-            if ((jsonFileInfo != null && jsonFileInfo.Exists) && (tempFileInfo != null && tempFileInfo.Exists) && tempFileInfo?.Length > 0)
-            {
-                var doc = new RestoredDocument(jsonFileInfo.FullName);
-                lastPage = new FilePageViewModel(doc);
-
-                // Pages are added without activation; only the last restored page is activated
-                // afterwards.
-                NavigationController.Instance.AddOrActivatePage(lastPage, false);
-            }
-            else
-            {
-                MainController.Instance.Delete(tempSubDir.FullName);
-            }
+            // Pages are added without activation; only the last restored page is activated
+            // afterwards.
+            NavigationController.Instance.AddOrActivatePage(lastPage, false);
         }
 
         if (lastPage != null)

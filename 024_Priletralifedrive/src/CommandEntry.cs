@@ -63,6 +63,64 @@ namespace Priletra.life.drive
                 this._SubItems = value;
             }
         }
+
+        /// <summary>
+        /// The tray menu of Priletra.drive (MainWindowViewModel.MenuEntries1, renewed by renewMenu): an entry per drive,
+        /// then the settings (opening the window) and quitting.
+        /// </summary>
+        public static CommandEntry[] TrayMenu(IEnumerable<MandantViewModel> Mandanten, ICommand OpenCommand, ICommand CloseCommand, ICommand OpenMandantCommand, ICommand OpenLibCommand, ICommand MountMandantCommand)
+        {
+            // For a mounted client the submenu lists its libraries the user has rights to,
+            // adding a separator only when there are at least two. It falls back to a single
+            // Öffnen entry when no library root is available. Unmounted clients get no
+            // submenu, and clicking one mounts it.
+            var Entries = Mandanten.Select(x =>
+            {
+                CommandEntry e;
+                List<CommandEntry> Submenu = new List<CommandEntry>();
+                if (x.IsMounted)
+                {
+                    if ((x.Root != null) && (x.Root.GetRootEntry() is QLRootEntry))
+                    {
+                        Submenu.AddRange(x.Root.GetRootEntry().ChildrenArray.OfType<QLLibEntry>().Where(b => b.HasRight()).Select(l => new CommandEntry() { Name = l.FileName, Command = OpenLibCommand, CommandParameter = l }).ToArray());
+                        if (Submenu.Count > 1)
+                        {
+                            Submenu.Add(new CommandEntry());
+                        }
+                    }
+                    else
+                    {
+                        Submenu.Add(new CommandEntry { Name = "Öffnen", Command = OpenMandantCommand, CommandParameter = x });
+                    }
+                    Submenu.Add(new CommandEntry { Name = "Deaktivieren", Command = MountMandantCommand, CommandParameter = x });
+                    e = new CommandEntry() { Name = x.Bezeichnung, Command = OpenMandantCommand, CommandParameter = x, SubItems = Submenu };
+                }
+                else
+                {
+                    e = new CommandEntry() { Name = x.Bezeichnung, Command = MountMandantCommand, CommandParameter = x };
+                }
+                return e;
+            }).ToArray();
+            if (Entries.Any())
+            {
+                return Entries.Concat(new CommandEntry[]
+                {
+                    new CommandEntry(),
+                    new CommandEntry { Name = "Einstellungen", Command = OpenCommand },
+                    new CommandEntry(),
+                    new CommandEntry { Name = "Beenden", Command = CloseCommand }
+                }).ToArray();
+            }
+            else
+            {
+                return new CommandEntry[]
+                {
+                    new CommandEntry { Name = "Einstellungen", Command = OpenCommand },
+                    new CommandEntry(),
+                    new CommandEntry { Name = "Beenden", Command = CloseCommand }
+                };
+            }
+        }
     }
 
     public class CommandEntryTemplateSelector : DataTemplateSelector

@@ -161,7 +161,19 @@ namespace Priletra.life.drive
                     m.SetLog();
                     SelectedMandant = m;
                 }, null).AddCondition(new BooleanCondition<MainWindowViewModel>(this, (vm, Parameter) => vm.IsBusy == false));
-            ActivationCommand = new ConditionCommand(Parameter => { }, null);
+            // Checks the activation again (off the UI thread, as at the start); the drives take the databases of the
+            // new answer by name, as LoadMandants matches them, since the answer replaces every database entry.
+            ActivationCommand = new ConditionCommand(Parameter => Task.Run(() =>
+                {
+                    IsBusy = true;
+                    CheckActivation();
+                    foreach (MandantViewModel m in Mandanten.ToArray())
+                    {
+                        m.DbInfo = Datenbanken.FirstOrDefault(x => string.Compare(x.Databasename, m.DbInfo?.Databasename, false) == 0) ?? m.DbInfo;
+                    }
+                    IsBusy = false;
+                    BusyWith = "Priletra.drive - Dateisystemintegration von Priletra.life";
+                }), null).AddCondition(new BooleanCondition<MainWindowViewModel>(this, (vm, Parameter) => vm.IsBusy == false));
             // Copies the live values into the edit fields, so HasChangedSettings can compare
             // against them and Back can discard changes.
             SettingsCommand = new ConditionCommand(Parameter =>
@@ -570,7 +582,9 @@ namespace Priletra.life.drive
         private bool _EditCacheLogging;
         private bool _EditAllowAutoLogin;
         private string[] Filters = new string[] { };
-        private bool _IsHidden = false;
+        // The window is created hidden (Application.OnStartup shows none), so Initialize's IsHidden = false (/show)
+        // really shows it.
+        private bool _IsHidden = true;
         /// <summary>
         /// Showing the window centres it and restores it from minimised. The notification is raised
         /// even when the value did not change.
@@ -615,8 +629,13 @@ namespace Priletra.life.drive
             }
         }
 
+        /// <summary>
+        /// Rebuilds the tray menu (MenuEntries) from the drives: called after every change of the drives, their
+        /// mounting and their logins.
+        /// </summary>
         public void renewMenu()
         {
+            MenuEntries = MenuEntries1.ToArray();
         }
 
         private CommandEntry[] defaultMenuEntries;
@@ -639,56 +658,7 @@ namespace Priletra.life.drive
         {
             get
             {
-                // For a mounted client the submenu lists its libraries the user has rights to,
-                // adding a separator only when there are at least two. It falls back to a single
-                // Öffnen entry when no library root is available. Unmounted clients get no
-                // submenu, and clicking one mounts it.
-                var Entries = Mandanten.Select(x =>
-                {
-                    CommandEntry e;
-                    List<CommandEntry> Submenu = new List<CommandEntry>();
-                    if (x.IsMounted)
-                    {
-                        if ((x.Root != null) && (x.Root.GetRootEntry() is QLRootEntry))
-                        {
-                            Submenu.AddRange(x.Root.GetRootEntry().ChildrenArray.OfType<QLLibEntry>().Where(b => b.HasRight()).Select(l => new CommandEntry() { Name = l.FileName, Command = OpenLibCommand, CommandParameter = l }).ToArray());
-                            if (Submenu.Count > 1)
-                            {
-                                Submenu.Add(new CommandEntry());
-                            }
-                        }
-                        else
-                        {
-                            Submenu.Add(new CommandEntry { Name = "Öffnen", Command = OpenMandantCommand, CommandParameter = x });
-                        }
-                        Submenu.Add(new CommandEntry { Name = "Deaktivieren", Command = MountMandantCommand, CommandParameter = x });
-                        e = new CommandEntry() { Name = x.Bezeichnung, Command = OpenMandantCommand, CommandParameter = x, SubItems = Submenu };
-                    }
-                    else
-                    {
-                        e = new CommandEntry() { Name = x.Bezeichnung, Command = MountMandantCommand, CommandParameter = x };
-                    }
-                    return e;
-                }).ToArray();
-                if (Entries.Any())
-                {
-                    return Entries.Concat(new CommandEntry[]
-                    {
-                        new CommandEntry(),
-                        new CommandEntry { Name = "Einstellungen", Command = this.OpenCommand },
-                        new CommandEntry(),
-                        new CommandEntry { Name = "Beenden", Command = this.CloseCommand }
-                    }).ToArray();
-                }
-                else
-                {
-                    return new CommandEntry[]
-                    {
-                        new CommandEntry { Name = "Einstellungen", Command = this.OpenCommand },
-                        new CommandEntry(),
-                        new CommandEntry { Name = "Beenden", Command = this.CloseCommand }
-                    };
-                }
+                return CommandEntry.TrayMenu(Mandanten, OpenCommand, CloseCommand, OpenMandantCommand, OpenLibCommand, MountMandantCommand);
             }
         }
         #region stufferings

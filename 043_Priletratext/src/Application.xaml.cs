@@ -229,6 +229,9 @@ namespace Priletra.text
                 return;
             }
 
+            // Pipe-Dienst, über den andere Priletra-Programme diese Instanz beenden können
+            _ = CloseAPI.Instance;
+
             // Relevante Einstellungen aus der Originalsoftware übernehmen
             Settings.Default.Providers.OfType<RegistrySettingsProvider>().ForEach(p => p.AppName = "Priletra.life");
             Settings.Default.Reload();

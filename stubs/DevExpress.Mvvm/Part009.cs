@@ -1,5 +1,6 @@
-// Stand-in for DevExpress.Mvvm, not served here: the enum source and layout serialization service that 009
-// (Priletra.clip) uses. The enum source lists the enum's members; the service keeps the layout text it is given.
+// Stand-in for DevExpress.Mvvm, not served here: the enum source, layout serialization and folder dialog services that
+// 009 (Priletra.clip) uses. The enum source lists the enum's members; the layout service keeps the layout text it is
+// given; the folder service shows the system's folder dialog.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +16,21 @@ namespace DevExpress.Mvvm
 
 namespace DevExpress.Mvvm.UI
 {
+    /// <summary>Lets the user pick a folder in the system's folder dialog, starting at StartPath.</summary>
+    public class FolderBrowserDialogService : ServiceBase, DevExpress.Mvvm.IFolderBrowserDialogService
+    {
+        public string StartPath { get; set; }
+        public string ResultPath { get; set; }
+
+        public bool ShowDialog()
+        {
+            var dialog = new Microsoft.Win32.OpenFolderDialog { InitialDirectory = StartPath };
+            if (dialog.ShowDialog() != true) return false;
+            ResultPath = dialog.FolderName;
+            return true;
+        }
+    }
+
     public interface ILayoutSerializationService
     {
         string Serialize();

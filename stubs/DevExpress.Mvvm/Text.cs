@@ -4,13 +4,13 @@ using System.Windows.Media;
 
 namespace DevExpress.Mvvm.UI
 {
-    public class NotifyIconService : ServiceBase
+    public partial class NotifyIconService : ServiceBase
     {
         public ImageSource Icon { get; set; }
         public string ToolTip { get; set; }
     }
 
-    public class NotificationService : ServiceBase, INotificationService
+    public partial class NotificationService : ServiceBase, INotificationService
     {
         public bool UseWin8NotificationsIfAvailable { get; set; }
 

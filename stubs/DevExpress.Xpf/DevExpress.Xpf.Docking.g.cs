@@ -50,7 +50,6 @@ namespace DevExpress.Xpf.Docking
         public dynamic ActivateCommand { get; set; }
         public bool AllowClose { get; set; }
         public bool Closed { get; set; }
-        public bool IsActive { get; set; }
     }
     public partial class FloatGroup : DevExpress.Xpf.Docking.LayoutGroup
     {

@@ -9,6 +9,12 @@ namespace DevExpress.Xpf.Bars
 {
     public enum BarItemAlignment { Default, Near, Far }
 
+    public partial class BarSubItem
+    {
+        /// <summary>The template each element of ItemLinksSource is made into a bar item with.</summary>
+        public DataTemplate ItemTemplate { get; set; }
+    }
+
     public partial class LightweightBarItemLinkControl
     {
         public DataTemplate ActualGlyphTemplate { get; set; }
@@ -205,6 +211,7 @@ namespace DevExpress.Xpf.PdfViewer
     public partial class PdfViewerControl
     {
         public event RoutedEventHandler CurrentPageNumberChanged;
+        public event System.EventHandler<GetDocumentPasswordEventArgs> GetDocumentPassword;
         public object DocumentSource { get; set; }
         public int CurrentPageNumber { get; set; }
         public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode { get; set; }
@@ -376,6 +383,22 @@ namespace DevExpress.Xpf.Docking
     {
         public void SaveLayoutToStream(System.IO.Stream stream) { }
         public void RestoreLayoutFromStream(System.IO.Stream stream) { }
+
+        // MVVM docking: a panel per element of ItemsSource, placed into the group its TargetName names
+        // (IMVVMDockingProperties), its content made by ItemTemplateSelector
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(nameof(ItemsSource), typeof(System.Collections.IEnumerable), typeof(DockLayoutManager));
+        public System.Collections.IEnumerable ItemsSource { get => (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public DataTemplateSelector ItemTemplateSelector { get; set; }
+    }
+
+    public abstract partial class BaseLayoutItem
+    {
+        public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register(nameof(IsActive), typeof(bool), typeof(BaseLayoutItem),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public bool IsActive { get => (bool)GetValue(IsActiveProperty); set => SetValue(IsActiveProperty, value); }
+        public static readonly DependencyProperty CloseCommandProperty = DependencyProperty.Register(nameof(CloseCommand), typeof(ICommand), typeof(BaseLayoutItem));
+        /// <summary>Run when the item's close button is clicked.</summary>
+        public ICommand CloseCommand { get => (ICommand)GetValue(CloseCommandProperty); set => SetValue(CloseCommandProperty, value); }
     }
 }
 

@@ -6,7 +6,7 @@ namespace Priletra.clip.Common;
 
 /// <summary>
 /// What a session keeps of an open document in its temp folder (restore.json) so that it reopens after a restart;
-/// written from DocumentProcessorBase.CreatePreviewAsnyc and RestoredDocument.
+/// written from DocumentProcessorBase.CreatePreviewAsnyc, RestoredDocument and App.RestoreSession (which scans for them).
 /// </summary>
 public class RestoreModel
 {
@@ -14,6 +14,39 @@ public class RestoreModel
     public string OriginFilePath { get; set; }
     public string Title { get; set; }
     public PdfFormat? Format { get; set; }
+
+    /// <summary>
+    /// The restore files of the documents that earlier sessions left below the temp root (a folder per session,
+    /// in it a folder per document), sessions and documents oldest first, so pages reopen in their creation order.
+    /// The current session's folder is skipped. A document folder is restored only if it holds both the restore
+    /// file and a non-empty document file; otherwise (and every one when ignore is set) it is handed to delete.
+    /// </summary>
+    public static IEnumerable<string> SessionDocuments(string tempRoot, string currentSession, bool ignore, Action<string> delete)
+    {
+        var sessions = new DirectoryInfo(tempRoot).GetDirectories()
+            .Where(x => !string.Equals(Path.GetFullPath(x.FullName), Path.GetFullPath(currentSession), StringComparison.OrdinalIgnoreCase))
+            .OrderBy(x => x.CreationTimeUtc);
+        foreach (var tempSubDir in sessions.SelectMany(x => x.GetDirectories().OrderBy(y => y.CreationTimeUtc)))
+        {
+            if (ignore)
+            {
+                delete(tempSubDir.FullName);
+                continue;
+            }
+
+            FileInfo jsonFileInfo = tempSubDir.EnumerateFiles(DocumentProcessorBase.RestoreFileName, SearchOption.TopDirectoryOnly).FirstOrDefault();
+            FileInfo tempFileInfo = tempSubDir.EnumerateFiles(DocumentProcessorBase.DocumentTempFileName, SearchOption.TopDirectoryOnly).FirstOrDefault();
+
+            if ((jsonFileInfo != null && jsonFileInfo.Exists) && (tempFileInfo != null && tempFileInfo.Exists) && tempFileInfo?.Length > 0)
+            {
+                yield return jsonFileInfo.FullName;
+            }
+            else
+            {
+                delete(tempSubDir.FullName);
+            }
+        }
+    }
 
     public async Task SaveAsync(string path)
     {

@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using Priletra.clip.Controller;
 
 namespace Priletra.clip.Views;
 
@@ -13,5 +16,24 @@ public partial class BackStageStartPageView : UserControl
     public BackStageStartPageView()
     {
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// The list is read from the settings each time the backstage shows the page, as every load changes it.
+    /// </summary>
+    private void Container_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+    {
+        if (IsVisible)
+        {
+            LastDocuments.ItemsSource = App.Config.LastDocuments?.Cast<string>().ToArray();
+        }
+    }
+
+    private void LastDocuments_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+    {
+        if (LastDocuments.SelectedItem is string path)
+        {
+            MainController.Instance.OpenPaths([path]);
+        }
     }
 }

@@ -8,12 +8,19 @@ namespace Priletra.clip.Views
     public partial class CompressWizard : ThemedWindow
     {
         /// <summary>
-        /// The wizard window has no code-behind logic; its behaviour comes from the XAML and its
-        /// data context.
+        /// The options come from the data context; the window ends with true (apply) or false (cancel).
         /// </summary>
         public CompressWizard()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Applying closes the dialog with true, so CompressCommandExecute compresses.
+        /// </summary>
+        private void Apply_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            DialogResult = true;
         }
     }
 }

@@ -163,13 +163,13 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
   {
     _logger.LogInformation($"Request command from " + request.Origin.Name + ".");
 
+    // Success tells the sender whether a subscriber was given the command (Priletra.text falls back to the
+    // clipboard when the window's process is none).
     var result = new CommandResponse()
     {
-      Success = true,
+      Success = await ProvideCommand(request, request.Command),
       Command = request.Command
     };
-
-    await ProvideCommand(request, request.Command);
 
     return await Task.FromResult(result);
   }
@@ -228,9 +228,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
   /// <param name="origin">The origin <see cref="RequestOrigin"/>.</param>
   /// <param name="receiver">The receiver <see cref="Receiver"/>.</param>
   /// <param name="command">The command <see cref="Command"/>.</param>
-  /// <returns>The response <see cref="Task"/>.</returns>
-  private async Task ProvideCommand(RequestOrigin origin, Receiver receiver, Command command)
+  /// <returns>True when at least one client was given the command.</returns>
+  private async Task<bool> ProvideCommand(RequestOrigin origin, Receiver receiver, Command command)
   {
+    var provided = false;
     var response = new CommandResponse()
     {
       Command = command,
@@ -299,6 +300,7 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
       try
       {
         await client.Key.WriteAsync(response);
+        provided = true;
       }
       catch (Exception e)
       {
@@ -307,6 +309,7 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
         UnsubscribeClient(client.Key);
       }
     }
+    return provided;
   }
 
   /// <summary>
@@ -314,10 +317,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
   /// </summary>
   /// <param name="request">The request <see cref="CommandRequest"/>.</param>
   /// <param name="command">The command <see cref="Command"/>.</param>
-  /// <returns>The response <see cref="Task"/>.</returns>
-  private async Task ProvideCommand(CommandRequest request, Command command)
+  /// <returns>True when at least one client was given the command.</returns>
+  private async Task<bool> ProvideCommand(CommandRequest request, Command command)
   {
-    await ProvideCommand(request.Origin, request.Receiver, command);
+    return await ProvideCommand(request.Origin, request.Receiver, command);
   }
 
   /// <summary>

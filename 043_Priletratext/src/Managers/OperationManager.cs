@@ -152,26 +152,7 @@ namespace Priletra.text.Managers
                 {
                     this.ServiceCom = new ServiceCom();
                 }
-                var _Parameter = new
-                {
-                    Text = activeWindowAndText.Item2.Text,
-                    TextFormated = activeWindowAndText.Item2.TextFormated
-                };
-                string _Jsonstr = System.Text.Json.JsonSerializer.Serialize(_Parameter);
-                var _request = new Priletra.Service.Model.CommandRequest()
-                {
-                    Origin = IdentityManager.Instance.GetOrigin(),
-                    Receiver = new Receiver()
-                    {
-                        Type = ReceiverTypes.PriletraText,
-                        ProcessId = (int)dwProcessId,
-                    },
-                    Command = new Command()
-                    {
-                        Id = Commands.TextTransfer,
-                        CommandParameter = _Jsonstr
-                    }
-                };
+                var _request = TextTransferRequest(IdentityManager.Instance.GetOrigin(), activeWindowAndText.Item2.Text, activeWindowAndText.Item2.TextFormated, (int)dwProcessId);
                 var _response = await this.ServiceCom.Client.RequestCommandAsync(_request);
 
                 //Versuch die Zwischenablage zu füllen und WIndow aktiv zu schalten und einzufügen, und dann zu versuchen die Zwischenablage wieder herzustellen
@@ -287,6 +268,34 @@ namespace Priletra.text.Managers
             {
             }
         }
+        /// <summary>
+        /// The text transfer to the window's process: 032 relays it to the client running in that process
+        /// (Priletra.life, which reads the keys Text and TextFormatted) and answers unsuccessful when none does.
+        /// </summary>
+        internal static CommandRequest TextTransferRequest(RequestOrigin Origin, string Text, string TextFormatted, int ProcessId)
+        {
+            var _Parameter = new
+            {
+                Text = Text,
+                TextFormatted = TextFormatted
+            };
+            string _Jsonstr = System.Text.Json.JsonSerializer.Serialize(_Parameter);
+            return new Priletra.Service.Model.CommandRequest()
+            {
+                Origin = Origin,
+                Receiver = new Receiver()
+                {
+                    Type = ReceiverTypes.ProcessId,
+                    ProcessId = ProcessId,
+                },
+                Command = new Command()
+                {
+                    Id = Commands.TextTransfer,
+                    CommandParameter = _Jsonstr
+                }
+            };
+        }
+
         internal void SendEditRequest(DevExpress.Mvvm.ViewModelBase Item, int CategoryID)
         {
             // The deep link carries the database number and client id of the signed-in user.
@@ -370,7 +379,7 @@ namespace Priletra.text.Managers
 
         internal void OpenTextbausteinverwaltung()
         {
-            var _link = $"priletra://app.priletra.life/Textbausteine/b{User.DbNo})/m{User.ClientId}";
+            var _link = $"priletra://app.priletra.life/Textbausteine/b{User.DbNo}/m{User.ClientId}";
             SendLinkToPriletraLifeAsync(_link);
         }
 
