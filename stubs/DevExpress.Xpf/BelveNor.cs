@@ -194,6 +194,22 @@ namespace DevExpress.Xpf.Ribbon
 {
     public partial class RibbonStatusBarControl : System.Windows.Controls.Control
     {
+        // the bar items of the left and right side, taken from a list (064's MainWindowView)
+        public static readonly System.Windows.DependencyProperty LeftItemLinksSourceProperty = System.Windows.DependencyProperty.Register("LeftItemLinksSource", typeof(object), typeof(RibbonStatusBarControl));
+        public object LeftItemLinksSource { get => GetValue(LeftItemLinksSourceProperty); set => SetValue(LeftItemLinksSourceProperty, value); }
+        public static readonly System.Windows.DependencyProperty RightItemLinksSourceProperty = System.Windows.DependencyProperty.Register("RightItemLinksSource", typeof(object), typeof(RibbonStatusBarControl));
+        public object RightItemLinksSource { get => GetValue(RightItemLinksSourceProperty); set => SetValue(RightItemLinksSourceProperty, value); }
+    }
+
+    public partial class RibbonControl
+    {
+        // picks the template of each element of CategoriesSource (064's RibbonCategoryTemplateSelector)
+        public System.Windows.Controls.DataTemplateSelector CategoryTemplateSelector { get; set; }
+    }
+
+    /// <summary>The category of the ribbon's pages that belong to no named category.</summary>
+    public partial class RibbonDefaultPageCategory : RibbonPageCategoryBase
+    {
     }
 }
 

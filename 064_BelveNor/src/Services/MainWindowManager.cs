@@ -15,6 +15,7 @@ using BelveNor.Enumerations;
 using BelveNor.Mvvm;
 using BelveNor.Services.EventArgs;
 using BelveNor.Services.RibbonManager;
+using BelveNor.ViewModels;
 using Prism.Ioc;
 
 namespace BelveNor.Services;
@@ -43,6 +44,8 @@ public class MainWindowManager : ViewModelBase, IMainWindowManager
 		Window = window;
 		Ribbon = new RibbonRoot();
 		ApplicationMenuItems = new ObservableCollection<BackstageItemBase>();
+		// the program's name until a module names it (ModuleBase, highest priority); the login takes it as user agent
+		ApplicationName = ApplicationTitle = System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name;
 		// the window keeps its size while the modules are initialized; App removes this afterwards
 		InitOverwriteSize = OverwriteSize(StdWidth, StdHeight);
 	}
@@ -146,7 +149,19 @@ public class MainWindowManager : ViewModelBase, IMainWindowManager
 	public ObservableCollection<BackstageItemBase> ApplicationMenuItems { get => GetValue<ObservableCollection<BackstageItemBase>>(); set => SetValue(value); }
 
 	public string LoadText { get => GetValue<string>(); private set => SetValue(value); }
-	public void ChangeLoadText(string LoadText) => this.LoadText = LoadText;
+
+	/// <summary>
+	/// The loading overlay (LoadingModulesControl) shows the text from the first change until all is loaded.
+	/// </summary>
+	private LoadingControlViewModel Loading;
+
+	public void ChangeLoadText(string LoadText)
+	{
+		this.LoadText = LoadText;
+		if (Loading == null)
+			Overlay(Loading = new LoadingControlViewModel(OverlayViewModelBase.OverlayStyle.FullSize));
+		Loading.LoadingText = LoadText;
+	}
 
 	/// <summary>
 	/// Raises Loaded; the tasks the modules add are awaited by the App.
@@ -158,7 +173,13 @@ public class MainWindowManager : ViewModelBase, IMainWindowManager
 		return e.AsyncLoadingTasks;
 	}
 
-	public void LoadedComplete() => LoadText = null;
+	public void LoadedComplete()
+	{
+		LoadText = null;
+		if (Overlays.Remove(Loading))
+			RaisePropertyChanged(nameof(CurrentOverlay));
+		Loading = null;
+	}
 
 	public void Overlay(OverlayViewModelBase vm)
 	{
@@ -177,13 +198,27 @@ public class MainWindowManager : ViewModelBase, IMainWindowManager
 	public void AttachPanel(IMVVMDockingProperties vm)
 	{
 		if (DockManager?.FindName(vm.TargetName) is LayoutGroup group)
-			group.Add(new LayoutPanel { Content = vm, DataContext = vm });
+		{
+			// the panel shows its view model through the view model's template, under its caption
+			var panel = new LayoutPanel { Content = vm, DataContext = vm };
+			if (vm is IDockViewModel dock)
+			{
+				panel.Caption = dock.Caption;
+				panel.ContentTemplate = dock.ContentTemplate;
+				dock.DockElement = panel;
+			}
+			group.Add(panel);
+		}
 	}
 
 	public void DetachPanel(IMVVMDockingProperties vm)
 	{
 		if (DockManager?.FindName(vm.TargetName) is LayoutGroup group && group.Items.FirstOrDefault(i => i.DataContext == vm) is BaseLayoutItem item)
+		{
+			if (vm is IDockViewModel dock)
+				dock.DockElement = null;
 			group.Remove(item);
+		}
 	}
 
 	public void DockItemVisible(AutoHideGroup group, IPanelViewModel vm)

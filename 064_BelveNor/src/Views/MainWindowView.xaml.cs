@@ -25,6 +25,26 @@ public partial class MainWindowView : ContentControl
         DockLayout.DockItemActivated += DockItemActivated;
         DockLayout.DockOperationStarting += DockOperationStarting;
         DockLayout.DockOperationCompleted += DockOperationCompleted;
+        MainWindowManager.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName == nameof(MainWindowManager.CurrentOverlay))
+                Dispatcher.BeginInvoke(ShowOverlay);
+        };
+        ShowOverlay();
+    }
+
+    /// <summary>
+    /// Shows the manager's current overlay through its template; KeepRibbon leaves the ribbon free.
+    /// </summary>
+    private void ShowOverlay()
+    {
+        var overlay = MainWindowManager.CurrentOverlay();
+        var keepRibbon = overlay?.Style == OverlayViewModelBase.OverlayStyle.KeepRibbon;
+        OverlayPresenter.Content = overlay;
+        OverlayPresenter.ContentTemplate = overlay?.OverlayTemplate;
+        Grid.SetRow(OverlayPresenter, keepRibbon ? 1 : 0);
+        Grid.SetRowSpan(OverlayPresenter, keepRibbon ? 2 : 3);
+        OverlayPresenter.Visibility = overlay == null ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
     }
 
     #region Dock Event Handlers

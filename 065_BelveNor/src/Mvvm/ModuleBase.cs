@@ -392,8 +392,8 @@ namespace BelveNor.Mvvm
         }
 
         /// <summary>
-        /// Handles ribbon categories, ribbon pages, bar items, application menu and quick access
-        /// entries. Any other type is silently ignored.
+        /// Handles ribbon categories, ribbon pages, bar items, application menu, quick access and
+        /// toolbar entries. Any other type is silently ignored.
         /// </summary>
         private void AddItemIfKnownType(object entry)
         {
@@ -422,6 +422,12 @@ namespace BelveNor.Mvvm
             else if (entry is QuickAccessBar QAB)
             {
                 foreach (var item in QAB)
+                    MainWindowManager.AddQuickAccessItem(item, this);
+            }
+            else if (entry is ToolBarControl toolBar)
+            {
+                // a module's toolbar (EmawSimModule.xaml) joins the quick-access bar, its items bound to the module
+                foreach (var item in toolBar.Items.OfType<IBarItem>())
                     MainWindowManager.AddQuickAccessItem(item, this);
             }
         }

@@ -9,15 +9,14 @@ public class NameHelperTests
     [Fact]
     public void NewParticipantGetsAFirstNameAndALastNameFromTheNameList()
     {
-        // the simulator reads Resourcen/Namen.csv beside the program: land;region;1 first/2 last name;name
-        var folder = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly()!.Location)!, "Resourcen");
-        Directory.CreateDirectory(folder);
-        File.WriteAllLines(Path.Combine(folder, "Namen.csv"), ["1;1;1;Anna", "1;1;1;Jakob", "1;1;2;Berg", "2;1;2;Kowalski", "kaputte Zeile"]);
+        // the simulator reads Resourcen/Namen.csv beside the program (066 ships it): land;region;1 first/2 last name;name
+        var names = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly()!.Location)!, "Resourcen", "Namen.csv"))
+            .Select(line => line.Split(';')).ToArray();
 
         NameHelper.GetRandomName(out var vorname, out var nachname);
 
-        Assert.Contains(vorname, new[] { "Anna", "Jakob" });
-        Assert.Contains(nachname, new[] { "Anna", "Jakob", "Berg", "Kowalski" });
+        Assert.Contains(vorname, names.Where(n => n[2] == "1").Select(n => n[3]));
+        Assert.Contains(nachname, names.Select(n => n[3]));
     }
 
     [Theory]
