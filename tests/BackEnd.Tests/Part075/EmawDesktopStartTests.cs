@@ -1,3 +1,4 @@
+using System.Reflection;
 using NLog;
 using Prism.Modularity;
 
@@ -32,7 +33,10 @@ public class EmawDesktopStartTests
             new[] { "BrowserModule", "EmawSimModule", "LoginModule", "MsgModule", "NLogModule", "PageNavigatorModule", "RegSettingModule", "SyraTec" },
             catalog.Modules.Select(m => m.ModuleName).Order());
         Assert.All(catalog.Modules, m => Assert.True(File.Exists(new Uri(m.Ref).LocalPath)));
-        Assert.Contains(catalog.Modules, m => m.ModuleType.StartsWith("BelveNor.EmawSim.EmawSimModule, BelveNor.EmawSim,"));
+        var emawSim = Assert.Single(catalog.Modules, m => m.ModuleType.StartsWith("BelveNor.EmawSim.EmawSimModule, BelveNor.EmawSim,"));
+        // ModuleManager loads a module from its file: the program's own copy (the modules are referenced, so the
+        // program's folder holds them and what they need)
+        Assert.Same(Assembly.Load("BelveNor.EmawSim"), Assembly.LoadFrom(new Uri(emawSim.Ref).LocalPath));
     }
 
     [Fact]
