@@ -21,7 +21,7 @@ public partial class ContingentChangeControl : UserControl
     }
 
     public static readonly DependencyProperty AufstockungReduzierungProperty =
-        DependencyProperty.Register("AufstockungReduzierung", typeof(AufstockungReduzierungTyp), typeof(ContingentChangeControl), new PropertyMetadata(null));
+        DependencyProperty.Register("AufstockungReduzierung", typeof(AufstockungReduzierungTyp), typeof(ContingentChangeControl), new PropertyMetadata(default(AufstockungReduzierungTyp)));
 
     public decimal Stundenanzahl
     {
