@@ -13,6 +13,7 @@ namespace Priletra.life.Content.Auftrag.Akquise
         public AkquisitionEditView()
         {
             InitializeComponent();
+            RefNumbers.CheckPermission = OnRefNumCheckPermissionRequested;
         }
 
         /// <summary>

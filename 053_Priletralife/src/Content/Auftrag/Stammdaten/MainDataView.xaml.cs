@@ -18,6 +18,7 @@ public partial class MainDataView : UserControl
         ViewModel = new();
         DataContext = ViewModel;
         InitializeComponent();
+        RefNumbers.CheckPermission = OnRefNumCheckPermissionRequested;
     }
 
     /// <summary>
