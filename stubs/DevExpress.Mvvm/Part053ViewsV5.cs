@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Mvvm (DevExpress.Mvvm.UI), not served here. Plain and compile-only: the
-// window service 053's selection dialogs (DebitorSelectView) place in their behaviors, so that their
-// view model reaches the window it is shown in.
+// window service 053's selection dialogs (DebitorSelectView) and contingent edit views place in their
+// behaviors, so that their view model reaches (and closes) the window it is shown in.
 namespace DevExpress.Mvvm.UI
 {
     public partial class CurrentWindowService : ServiceBase, global::DevExpress.Mvvm.ICurrentWindowService
