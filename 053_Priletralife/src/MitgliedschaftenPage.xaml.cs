@@ -302,6 +302,34 @@ namespace Priletra.life
             return true;
         }
 
+        /// <summary>
+        /// Loads the memberships of the list shown (management, stock or work list) with the fee
+        /// attributes and payment terms, and reports each membership as its row.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Personen = ViewModel.IsFilterliste ? TeilnehmerFilter.GetFilteredTnIDs().ToArray() : null;
+            (Mitgliedschaften Mitgliedschaft, Mitgliedschaften[] Frühere)[] Einträge;
+            using (dbLock.EnterScope())
+                Einträge = MitgliedschaftenViewModel.LoadMitgliedschaften(db, worker, Identity.IdentityManager.ClientId, ViewModel.IsBestandsliste, ViewModel.Stichtag, Personen);
+            if (Einträge == null)
+                return null;
+            foreach (var (Mitgliedschaft, Frühere) in Einträge)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, new MitgliedschaftViewModel(ViewModel)
+                {
+                    DbEntryMitgliedschaft = Mitgliedschaft,
+                    DbEntryMitgliedPerson = Mitgliedschaft.MitgliedPerson,
+                    DbEntryMitgliedFirma = Mitgliedschaft.MitgliedFirma,
+                    DbEntryFilterfelderMitgliedschaften = Mitgliedschaft.FilterfelderMitgliedschaften,
+                    FrühereMitgliedschaften = Frühere
+                });
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // The percentage argument carries a data kind, not progress: 0 is one membership, 1 a

@@ -1,6 +1,11 @@
+using Microsoft.EntityFrameworkCore;
 using Raldero.Components.UI;
+using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 
 namespace Priletra.life
 {
@@ -62,6 +67,61 @@ namespace Priletra.life
 
 
         protected override bool ChangeTrackingEnabled => false;
+
+        /// <summary>
+        /// The overview's load in the steps PersonÜbersicht's LoadDataAsyncPartial numbers: the
+        /// person with its one-to-one data (0); each of its lists, none deleted, followed by the name
+        /// of the property that shows it (1); the registration with its order, payer and
+        /// responsibilities (2). Returns the person, null when there is none or the worker is cancelled.
+        /// </summary>
+        internal static PersonenBase Load(QlDataContext db, BackgroundWorker worker, int PersonID, int? RegistrationID)
+        {
+            var Person = db.PersonenBase.Include(x => x.Position).Include(x => x.Infos).Include(x => x.Berufsdaten).Include(x => x.Schuldaten)
+                .Include(x => x.MedizinischeDaten).Include(x => ((Teilnehmer)x).Zusatzinfos).SingleOrDefault(x => x.ID == PersonID);
+            if (Person == null || worker.CancellationPending) return null;
+            worker.ReportProgress(0, Person);
+
+            var Entry = db.Entry(Person);
+            foreach (var (Name, LoadList) in new (string, Action)[]
+            {
+                (nameof(Adressen), () => Entry.Collection(x => x.Adressen).Query().Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Standorte), () => Entry.Collection(x => x.PersonenFirmenadressenReg).Query().Include(x => x.Firmenadresse).Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Referenznummern), () => Entry.Collection(x => x.Referenznummern).Query().Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Bankverbindungen), () => Entry.Collection(x => x.Bankverbindungen).Query().Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Staatsangehörigkeiten), () => Entry.Collection(x => x.Staatsangehörigkeiten).Query().Include(x => x.Land).Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Sprachkenntnisse), () => Entry.Collection(x => x.Sprachkenntnisse).Query().Where(x => x.TechDaten.Geloescht == false).Load()),
+                (nameof(Berufsdaten), () =>
+                {
+                    if (Person.Berufsdaten == null) return;
+                    var Berufsdaten = db.Entry(Person.Berufsdaten);
+                    Berufsdaten.Collection(x => x.Ausbildungen).Query().Include(x => x.AkademischerAbschluss).Include(x => x.AnsprechpartnerBetrieb).Where(x => x.TechDaten.Geloescht == false).Load();
+                    Berufsdaten.Collection(x => x.Praktika).Query().Where(x => x.TechDaten.Geloescht == false).Load();
+                    Berufsdaten.Collection(x => x.Qualifikationen).Query().Where(x => x.TechDaten.Geloescht == false).Load();
+                    Berufsdaten.Collection(x => x.Werdegang).Query().Where(x => x.TechDaten.Geloescht == false).Load();
+                }),
+                (nameof(Schuldaten), () =>
+                {
+                    if (Person.Schuldaten == null) return;
+                    var Schuldaten = db.Entry(Person.Schuldaten);
+                    Schuldaten.Collection(x => x.Akademisch).Load();
+                    Schuldaten.Collection(x => x.Allgemein).Load();
+                    Schuldaten.Collection(x => x.Beruflich).Load();
+                }),
+                (nameof(Registrierungen), () => Entry.Collection(x => x.Registrierungen).Query().Include(x => x.Auftrag).Where(x => x.TechDaten.Geloescht == false).Load()),
+            })
+            {
+                if (worker.CancellationPending) return null;
+                LoadList();
+                worker.ReportProgress(1, Name);
+            }
+
+            if (RegistrationID.HasValue && !worker.CancellationPending)
+                worker.ReportProgress(2, db.Teilnahmeverlauf.Include(x => x.Auftrag).Include(x => x.Debitor).ThenInclude(x => x.Debitor).Include(x => x.DebitorAnsprechpartner)
+                    .Include(x => x.Zustaendigkeiten.Where(z => z.TechDaten.Geloescht == false)).ThenInclude(x => x.Mitarbeiter)
+                    .Include(x => x.Zustaendigkeiten).ThenInclude(x => x.Kontakt).Include(x => x.Zustaendigkeiten).ThenInclude(x => x.Zustaendigkeit)
+                    .SingleOrDefault(x => x.ID == RegistrationID.Value));
+            return Person;
+        }
 
 	}
 }

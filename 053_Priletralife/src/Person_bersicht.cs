@@ -111,6 +111,18 @@ namespace Priletra.life
             return true;
         }
 
+        /// <summary>
+        /// Loads the page's person and its active registration in the steps of LoadDataAsyncPartial.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            if (TnData == null)
+                return null;
+            using (dbLock.EnterScope())
+                return PersonViewModel.Load(db, worker, TnData.ID, TnData.ActiveRegistration?.ID);
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // PercentageLoaded is used as a step index, not a percentage: 0 is the person, 1 the

@@ -572,6 +572,45 @@ namespace Priletra.life
             }
         }
 
+        private static OnlineDokumentenBibliothek _EmawLib;
+        private static OnlineDokumentenBibliothek EmawLib
+        {
+            get
+            {
+                if (_EmawLib == null)
+                    _EmawLib = new OnlineDokumentenBibliothek("EmawVerlauflib", MainModule.DbConnectionString, "[intern] emaw_(EMAW-Nachrichten)", InterneBibliotheksarten.EmawVerlauf);
+                return _EmawLib;
+            }
+        }
+
+        /// <summary>
+        /// Reports the root mailbox: the user's own, with inbox, drafts and sent folders; on the
+        /// eM@w mailbox the client's events of the chosen period, received ones in the inbox and
+        /// outgoing ones in the outbox. A message shown alone needs none.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            if (IsMessageOnly)
+                return null;
+            RenewContext(worker);
+            MailBox Root;
+            if (IsNotEmawMailBox)
+            {
+                var User = MainModule.ActUser;
+                var UserID = (int)User.UserId;
+                var UserDir = MitarbeiterLib.DirectoryRootTreeNode.GetOrCreateChildDirectory("[intern] MitarbeiterPostfach_" + UserID + "(" + (User.FullName ?? User.UserName) + ")", UserID);
+                Root = new MailBox(UserDir.ToDirectoryEntry(), "MitarbeiterPostfach_" + UserID) { db = db };
+            }
+            else
+            {
+                Root = new MailBox("EMAW-Postfach") { db = db };
+                foreach (var (Bezeichnung, Eingang) in new[] { ("Posteingang", true), ("Postausgang", false) })
+                    Root.Add(new MailBox(Bezeichnung, PostfachPageViewModel.EmawEreignisse(db, Identity.IdentityManager.ClientId, ViewModel.LoadTimeSpan, Eingang), EmawLib) { db = db });
+            }
+            worker.ReportProgress(0, Root);
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             RootMailBox.Add((MailBox) PartialLoadedData);

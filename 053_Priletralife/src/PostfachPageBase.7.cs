@@ -632,6 +632,94 @@ namespace Priletra.life
                 ViewModel.Clear();
             return true;
         }
+
+        /// <summary>
+        /// Loads the eM@w messages of the mailbox's kind into the view model: the participant's
+        /// (after a full reload those of all filtered participations, else of the active one), the
+        /// measure's, or all of the client (also the archived ones in the archive). Participant data
+        /// the user may not see is left out; each message gets its level (participant, measure,
+        /// client) and its rights. Returns the active registration on the participant mailbox, for
+        /// LoadDataAsyncComplete to check its eM@w data.
+        /// </summary>
+        protected override object LoadDataAsync(System.ComponentModel.BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Aktiv = ActiveRegistration;
+            var Archiv = ViewModel.ShowArchiv;
+            IEnumerable<LoadTnEmawData> TnDaten;
+            Func<LoadEmawEreignis, EmawEreignis.EreignissType> Typ;
+            var Daten = new List<LoadEmawEreignis>();
+            int? TvID = null;
+            using (dbLock.EnterScope())
+            {
+                if (ViewModel.ShowTnPostfach)
+                {
+                    TvID = Aktiv?.EmawAktiv == true ? Aktiv.ID : null;
+                    var TvIDs = (LoadTnFromPersonenFilter ? TeilnehmerFilter.GetFilteredTvIDs() : []).Concat(TvID.HasValue ? new[] { TvID.Value } : []).Distinct()
+                        .Where(x => !ViewModel.LoadedTvIDs.ContainsKey(x)).ToArray();
+                    TnDaten = ViewModel.InitialTnCosachId is Guid TnCoSach ? LoadTnEmawDataByCoSachId.LoadSafe(db, TnCoSach) : LoadTnEmawDataByTvIds.LoadSafe(db, TvIDs);
+                    LoadTnFromPersonenFilter = false;
+                    foreach (var Tv in TnDaten.GroupBy(x => x.TvID))
+                        ViewModel.LoadedTvIDs[Tv.Key] = Tv.ToArray();
+                    _emawTnData = (_emawTnData ?? []).Concat(TnDaten).ToArray();
+                    Typ = x => x.KundeCosachID.HasValue && x.MassnahmeCosachID.HasValue && _emawTnData.Any(tn => tn.MassnahmeCoSachId == x.MassnahmeCosachID.Value && tn.TeilnehmerCoSachId == x.KundeCosachID.Value)
+                        ? EmawEreignis.EreignissType.Teilnehmer : EmawEreignis.EreignissType.Massnahme;
+                }
+                else if (ViewModel.ShowMnPostfach)
+                {
+                    _emawMnData = ViewModel.InitialMnCosachId is Guid MnCoSach ? LoadAuftragEmawNr.LoadSafe(db).Where(x => x.MassnahmeCoSachId == MnCoSach).ToArray()
+                        : Aktiv?.AuftragID is int AuftragID ? LoadAuftragEmawNrByAuftragID.LoadSafe(db, AuftragID).ToArray() : [];
+                    _McoSachIDs = _emawMnData.Select(x => x.MassnahmeCoSachId).Distinct().ToArray();
+                    ViewModel.MassnahmeCoSachIDs = _McoSachIDs;
+                    ViewModel.AuftragID = _emawMnData.FirstOrDefault()?.AuftragID;
+                    ViewModel.Auftrag = _emawMnData.FirstOrDefault()?.Anzeigename;
+                    TnDaten = _emawTnData = LoadTnEmawDataByMassnahmeCoSachIDs.LoadSafe(db, _McoSachIDs).ToArray();
+                    Daten.AddRange(LoadEmawEreignisWithoutTnCoSachIdByMassnahmeCoSachIds.LoadSafe(db, _McoSachIDs, false, Archiv));
+                    Typ = x => !x.MassnahmeCosachID.HasValue || !_McoSachIDs.Contains(x.MassnahmeCosachID.Value) ? EmawEreignis.EreignissType.Mandant
+                        : !_emawTnData.Any(y => y.MassnahmeCoSachId == x.MassnahmeCosachID.Value) ? EmawEreignis.EreignissType.Massnahme : EmawEreignis.EreignissType.Teilnehmer;
+                }
+                else
+                {
+                    _emawMnData = LoadAuftragEmawNr.LoadSafe(db).ToArray();
+                    _McoSachIDs = _emawMnData.Select(x => x.MassnahmeCoSachId).Distinct().ToArray();
+                    TnDaten = _emawTnData = LoadTnEmawData.LoadSafe(db).ToArray();
+                    var Sichtbar = _emawMnData.Where(x => x.Sichtbar).Select(x => x.MassnahmeCoSachId).ToHashSet();
+                    Typ = x => x.KundeCosachID.HasValue && x.MassnahmeCosachID.HasValue && _visibleTn.Any(tn => _emawTnData.Any(y => y.TvID == tn.TnvId && y.MassnahmeCoSachId == x.MassnahmeCosachID.Value && y.TeilnehmerCoSachId == x.KundeCosachID.Value))
+                        ? EmawEreignis.EreignissType.Teilnehmer
+                        : x.MassnahmeCosachID.HasValue && Sichtbar.Contains(x.MassnahmeCosachID.Value) ? EmawEreignis.EreignissType.Massnahme : EmawEreignis.EreignissType.Mandant;
+                }
+            }
+            if (worker.CancellationPending) return null;
+
+            // The participations the user may see, and the rights of the commands on them.
+            var Modelle = TnDaten.Select(x => new TnZuständigkeitModel { TnId = x.TnID, TnvId = x.TvID, AuftragId = x.AuftragID, AuftragstypId = x.AuftragsTypID }).ToArray();
+            var Erlaubt = ((RightsGuard)MainWindow.PageManager.RightManager).get_GetTvIDsWhoCanViewPage(nameof(emawPostfachPage), Modelle, PageRightZuständigkeitart.TnEigene).ToArray();
+            _visibleTn = (_visibleTn ?? []).Concat(Modelle.Where(x => Erlaubt.Contains(x.TnvId.Value))).ToArray();
+            _hiddenTn = (_hiddenTn ?? []).Concat(Modelle.Where(x => !Erlaubt.Contains(x.TnvId.Value))).ToArray();
+            _visibleCommands = LoadRights(_visibleTn);
+            var SichtbareTn = TnDaten.Where(x => Erlaubt.Contains(x.TvID)).ToArray();
+            var TnCoSachIDs = SichtbareTn.Select(x => x.TeilnehmerCoSachId.ToString()).Distinct().ToArray();
+
+            using (dbLock.EnterScope())
+            {
+                if (ViewModel.ShowTnPostfach || ViewModel.ShowMnPostfach)
+                    Daten.AddRange(TnCoSachIDs.Any() ? LoadEmawEreignisByTnCoSachIds.LoadSafe(db, TnCoSachIDs, false, Archiv) : []);
+                else
+                    Daten.AddRange(LoadEmawEreignisExceptTnCoSachIds.LoadSafe(db, TnDaten.Where(x => !Erlaubt.Contains(x.TvID)).Select(x => x.TeilnehmerCoSachId.ToString()).Except(TnCoSachIDs).Distinct().ToArray(), false, Archiv));
+            }
+
+            // Messages of a participation, order or person that is deleted or no longer active on
+            // eM@w are marked as such.
+            bool Gelöscht(LoadEmawEreignis x) => x.KundeCosachID.HasValue && !_emawTnData.Any(y => y.Sichtbar && y.TeilnehmerCoSachId == x.KundeCosachID.Value);
+            foreach (var Gruppe in Daten.GroupBy(x => x.EreignisID).Select(x => x.First()).GroupBy(Gelöscht))
+                foreach (var Ereignis in CreateEreignisse(worker, Gruppe, _visibleCommands, Gruppe.Key, Typ, SichtbareTn))
+                    ViewModel.AddEreignis(Ereignis);
+            if (worker.CancellationPending) return null;
+
+            if (ViewModel.ShowTnPostfach)
+                ViewModel.TvID = TvID;
+            return TvID;
+        }
     }
 
     /// <summary>

@@ -1,6 +1,10 @@
 using System;
+using System.Linq;
 using System.Windows;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Raldero.Types.Enums;
 using Raldero.Components.UI;
 
 namespace Priletra.life
@@ -32,5 +36,18 @@ namespace Priletra.life
         public ZeitraumType LoadTimeSpan { get; set; } = new ZeitraumType { Von = DateTime.Now.AddMonths(-1), Bis = DateTime.Now };
 
         #endregion 
+
+        /// <summary>
+        /// The eM@w mailbox's folder query: the client's events of the period, neither deleted nor
+        /// archived, newest first; received ones (status below Created) or outgoing ones.
+        /// </summary>
+        internal static IQueryable<Ereignisse> EmawEreignisse(QlDataContext db, int ClientId, ZeitraumType Zeitraum, bool Eingang)
+        {
+            var Von = Zeitraum?.Von ?? DateTime.MinValue;
+            var Bis = Zeitraum?.Bis ?? DateTime.MaxValue;
+            return db.Ereignisse.Where(x => x.MandantID == ClientId && !x.TechDaten.Geloescht && !x.TechDaten.Archiviert && x.EreignisDatum >= Von && x.EreignisDatum <= Bis
+                    && (x.Status < (int)EreignisStatus.Created) == Eingang)
+                .OrderByDescending(x => x.EreignisDatum).ThenBy(x => x.EreignisID);
+        }
     }
 }

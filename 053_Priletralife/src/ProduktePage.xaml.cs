@@ -427,6 +427,15 @@ namespace Priletra.life
             ViewModel.Produkte.Clear();
             return true;
         }
+        /// <summary>
+        /// Reports the product groups and the current fiscal year; the products come as the result.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            using (dbLock.EnterScope())
+                return ProduktePageViewModel.LoadProdukte(db, worker, IdentityManager.ClientId, DateTime.Today);
+        }
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // Partial results arrive as either groups or a fiscal year. Any other type is ignored.

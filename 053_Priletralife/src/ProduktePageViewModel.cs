@@ -104,6 +104,30 @@ namespace Priletra.life
 			get => this.produkteFiltered;
 		}
 
+		/// <summary>
+		/// The page's load: reports each product group of the client and of all clients, then the
+		/// client's fiscal year holding the day (else its latest), and returns the groups' products
+		/// with their changes, none deleted. Null when the worker is cancelled.
+		/// </summary>
+		internal static Produkte[] LoadProdukte(data.QlDataContext db, System.ComponentModel.BackgroundWorker worker, int ClientId, DateTime Day)
+		{
+			var Gruppen = db.Produktgruppen.Where(x => (x.MandantenID == ClientId || x.MandantenID == null) && x.TechDaten.Geloescht == false).OrderBy(x => x.Bezeichnung).ToArray();
+			foreach (var Gruppe in Gruppen)
+			{
+				if (worker.CancellationPending) return null;
+				worker.ReportProgress(0, Gruppe);
+			}
+
+			var Jahre = db.Wirtschaftsjahre.Where(x => x.MandantID == ClientId && x.TechDaten.Geloescht == false).OrderByDescending(x => x.Zeitraum.Bis).ToArray();
+			var Jahr = Jahre.FirstOrDefault(x => x.Zeitraum.Von <= Day && x.Zeitraum.Bis >= Day) ?? Jahre.FirstOrDefault();
+			if (Jahr != null)
+				worker.ReportProgress(0, Jahr);
+
+			if (worker.CancellationPending) return null;
+			var GruppenIDs = Gruppen.Select(x => x.ID).ToArray();
+			return db.Produkte.Where(x => GruppenIDs.Contains(x.ProduktgruppenID) && x.TechDaten.Geloescht == false).OrderBy(x => x.Bezeichnung).ToArray();
+		}
+
 		internal void AddProdukt(Produkte Entry)
 		{
 			this.Produkte.Add(Entry);

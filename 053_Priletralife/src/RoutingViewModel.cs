@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Priletra.emaw.data.EntityClasses;
 using Action = System.Action;
 
@@ -519,6 +520,25 @@ using Msg = Raldero.Components.Dialogs.Msg;
 
         }
         public IEnumerable<WritableTuple<string, string>> Verfahrenszweige { get; set; }
+
+        /// <summary>
+        /// The procedure branches as number and name, by number.
+        /// </summary>
+        internal static WritableTuple<string, string>[] LoadVerfahrenszweige(data.QlDataContext db)
+            => db.Verfahrenszweige.OrderBy(x => x.Nummer).Select(x => new { x.Nummer, x.Bezeichnung }).ToArray()
+                .Select(x => new WritableTuple<string, string>(x.Nummer, x.Bezeichnung)).ToArray();
+
+        /// <summary>
+        /// The source and target providers of the exchange server.
+        /// </summary>
+        internal static ExterneProvider[] LoadProvider(emaw.data.QualliemawdataDataContext context)
+            => context.ExterneProvider.OrderBy(x => x.ID).ToArray();
+
+        /// <summary>
+        /// The routes with their measures and the measures' customer numbers, by provider number.
+        /// </summary>
+        internal static Traeger[] LoadTraeger(emaw.data.QualliemawdataDataContext context)
+            => context.Traeger.Include(x => x.Massnahmen).ThenInclude(x => x.Teilnehmer).OrderBy(x => x.ID).ToArray();
 
         private string _CSearch;
 

@@ -549,6 +549,22 @@ namespace Priletra.life
             ViewModel.Items.Clear();
             return true;
         }
+        /// <summary>
+        /// Reports each profile of the client, and each shared one, with its areas and indicators.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            Sozialanalyseprofile[] Profile;
+            using (dbLock.EnterScope())
+                Profile = Pages.Qualifizierung.SozialanalyseProfilBearbeitenPageViewModel.LoadProfile(db, IdentityManager.ClientId);
+            foreach (var Profil in Profile)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Profil);
+            }
+            return null;
+        }
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             ViewModel.Items.Add((Sozialanalyseprofile)PartialLoadedData);

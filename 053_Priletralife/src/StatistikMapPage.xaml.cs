@@ -170,6 +170,32 @@ namespace Priletra.life
             return true;
         }
 
+        /// <summary>
+        /// Reports the filtered participants of the period with the country of their nationality
+        /// as one list (0); the result is the number of participants.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var TvIDs = TeilnehmerFilter.GetFilteredTvIDs();
+            (int PersonID, int TvID, data.ValueTypeClasses.NameType Name, data.EntityClasses.Laender Land)[] Herkunft;
+            using (dbLock.EnterScope())
+                Herkunft = StatistikMapPageViewModel.LoadHerkunft(db, TvIDs, ViewModel.Period.Start, ViewModel.Period.End);
+            if (worker.CancellationPending) return null;
+            worker.ReportProgress(0, Herkunft.Select(x => new StatistikMapPersonenViewModel
+            {
+                ID = x.PersonID,
+                TvID = x.TvID,
+                Name = x.Name,
+                LandID = x.Land?.ID ?? 0,
+                Iso3 = x.Land?.Code3,
+                Staat = x.Land == null ? "(ohne Angabe)" : Land.KorrekturLänderkurznamen(x.Land.Kurzname ?? x.Land.Name),
+                IsEuLand = new Land { Code3 = x.Land?.Code3 }.IsFromEU(),
+                IsOther = x.Land == null
+            }).ToArray());
+            return Herkunft.Length;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // Only the first partial report (0 %) carries the participant list; later percentages
@@ -315,6 +341,24 @@ namespace Priletra.life
     /// </summary>
     public class StatistikMapPageViewModel : ViewModelBase
     {
+        /// <summary>
+        /// Each person of the participations (not deleted) running in the period, once, with the
+        /// country of the nationality valid in the period (null without one).
+        /// </summary>
+        internal static (int PersonID, int TvID, NameType Name, data.EntityClasses.Laender Land)[] LoadHerkunft(data.QlDataContext db, IEnumerable<int> TvIDs, DateTime Von, DateTime Bis)
+        {
+            var Teilnahmen = db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null
+                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
+                .OrderBy(x => x.ID).Select(x => new { x.ID, PersonID = x.TeilnehmerID.Value, x.Teilnehmer.Name }).ToArray()
+                .GroupBy(x => x.PersonID).Select(x => x.First()).ToArray();
+            var PersonIDs = Teilnahmen.Select(x => x.PersonID).ToArray();
+            var Länder = db.Staatsangehörigkeiten.Where(x => PersonIDs.Contains(x.PersonID) && !x.TechDaten.Geloescht
+                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
+                .OrderBy(x => x.ID).Select(x => new { x.PersonID, x.Land }).ToArray()
+                .GroupBy(x => x.PersonID).ToDictionary(x => x.Key, x => x.First().Land);
+            return Teilnahmen.Select(x => (x.PersonID, x.ID, x.Name, Länder.GetValueOrDefault(x.PersonID))).ToArray();
+        }
+
         public StatistikMapPage Parent;
         private StatistikMapPageViewModel.Views _ActualView;
         private IEnumerable<StatistikMapCountryViewModel> _Data;

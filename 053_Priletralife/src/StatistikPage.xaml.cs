@@ -153,6 +153,51 @@ namespace Priletra.life
         /// Each partially loaded entry is added as it arrives, passing true so it is also recorded
         /// in OriginalItems for later re-filtering.
         /// </summary>
+        /// <summary>
+        /// Reports one entry per value the statistic of the page's mode counts (termination or
+        /// destination reasons, placement kinds, goal reached), with ID 0 for participations
+        /// without one, and returns the status summary of the filtered participations of the period.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Period = ViewModel.Period;
+            StatisticTnStatusSummaryViewModel Summary;
+            using (dbLock.EnterScope())
+                Summary = StatistikPageViewModel.LoadSummary(db, TeilnehmerFilter.GetFilteredTvIDs(), Period.Start, Period.End, DateTime.Today);
+
+            Func<StatistikResultViewModel, int> Wert;
+            (int ID, string Bezeichnung, BeendigungsgrundDisplayViewModel Beendigungsgrund, VerbleibsgrundDisplayViewModel Verbleibsgrund)[] Werte;
+            switch (ViewModel.Modus)
+            {
+                case Statistiken.Beendigungsbilanz:
+                    Wert = x => x.BeendigungsgrundID ?? 0;
+                    Werte = Listings.Beendigungsgründe.Select(x => (x.ID, x.Grund.ToString(), x, (VerbleibsgrundDisplayViewModel)null)).ToArray();
+                    break;
+                case Statistiken.Verbleibsbilanz:
+                    Wert = x => x.VerbleibID ?? 0;
+                    Werte = Listings.Verbleibsgründe.Select(x => (x.ID, x.Grund.ToString(), (BeendigungsgrundDisplayViewModel)null, x)).ToArray();
+                    break;
+                case Statistiken.Vermittlungserfolg:
+                    // Kinds are counted one higher, so that 0 stays for participations without a result.
+                    Wert = x => x.VermittlungsArt is int Art ? Art + 1 : 0;
+                    Werte = Enum.GetValues<Raldero.Types.Enums.Vermittlungsarten>().Where(x => (int)x < 100)
+                        .Select(x => ((int)x + 1, EnumFunctions.GetEnumDescription(x, true), (BeendigungsgrundDisplayViewModel)null, (VerbleibsgrundDisplayViewModel)null)).ToArray();
+                    break;
+                default:
+                    Wert = x => x.MassnahmzielErreicht switch { true => 1, false => 2, null => 0 };
+                    Werte = [(1, "Maßnahmeziel erreicht", null, null), (2, "Maßnahmeziel nicht erreicht", null, null)];
+                    break;
+            }
+
+            foreach (var (ID, Bezeichnung, Beendigungsgrund, Verbleibsgrund) in Werte.Prepend((0, "ohne Angabe", null, null)))
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, new StatisticDataObject { ID = ID, Bezeichnung = Bezeichnung, BasicData = Summary, BaseTnCountFilter = (x, Id) => Wert(x) == Id, Beendigungsgrund = Beendigungsgrund, Verbleibsgrund = Verbleibsgrund });
+            }
+            return Summary;
+        }
+
         protected override void LoadDataAsyncPartial(System.ComponentModel.BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             ViewModel.AddItem((StatisticDataObject)PartialLoadedData, true);
@@ -213,6 +258,46 @@ namespace Priletra.life
 
     public class StatistikPageViewModel : ViewModelBase
     {
+        /// <summary>
+        /// The status summary of the participations (not deleted) among TvIDs running in the
+        /// period (all when the period is empty): each with its order, latest result and current
+        /// section; a participation has taken part once it began by the given day.
+        /// </summary>
+        internal static StatisticTnStatusSummaryViewModel LoadSummary(data.QlDataContext db, int[] TvIDs, DateTime Von, DateTime Bis, DateTime Heute)
+        {
+            var MitZeitraum = Bis > Von;
+            var Teilnahmen = db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht
+                    && (!MitZeitraum || ((x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))))
+                .Select(x => new
+                {
+                    x.ID, x.TeilnehmerID, x.Teilnehmer.Name, x.Status, x.Zeitraum.Von, x.AuftragID, Auftrag = x.Auftrag.Anzeigename, x.Auftrag.TypID, AuftragTyp = x.Auftrag.Typ.Bezeichnung,
+                    Ergebnis = db.Massnahmeergebnisse.Where(e => e.TeilnahmeverlaufID == x.ID && !e.TechDaten.Geloescht).OrderByDescending(e => e.ID).FirstOrDefault(),
+                    AktAbschnitt = x.Qualifizierungsstufen.Where(s => s.IstAktuell && !s.TechDaten.Geloescht).FirstOrDefault()
+                }).ToArray();
+            var Gesamt = Teilnahmen.Select(x => new StatistikResultViewModel
+            {
+                ID = x.ID, PersonID = x.TeilnehmerID, Name = x.Name, Status = x.Status, WarAktiv = x.Von != null && x.Von <= Heute,
+                AuftragID = x.AuftragID ?? 0, Auftrag = x.Auftrag, AuftragTypID = x.TypID ?? 0, AuftragTyp = x.AuftragTyp,
+                Ergebnis = x.Ergebnis, AktAbschnitt = x.AktAbschnitt
+            }).OrderBy(x => x.Name?.Nachname).ThenBy(x => x.Name?.Vorname).ToArray();
+
+            StatistikResultViewModel[] Mit(Func<StatistikResultViewModel, bool> Filter) => Gesamt.Where(Filter).ToArray();
+            var PreBeendet = Mit(x => !x.WarAktiv && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Beendet);
+            var PreAbgebrochen = Mit(x => !x.WarAktiv && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Abgebrochen);
+            var Aktiv = Mit(x => x.WarAktiv);
+            var Beendet = Mit(x => x.WarAktiv && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Beendet);
+            var Abgebrochen = Mit(x => x.WarAktiv && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Abgebrochen);
+            return new StatisticTnStatusSummaryViewModel
+            {
+                Gesamt = Gesamt, GesamtAnzahl = Gesamt.Length,
+                PreBeendet = PreBeendet, PreBeendetAnzahl = PreBeendet.Length,
+                PreAbgebrochen = PreAbgebrochen, PreAbgebrochenAnzahl = PreAbgebrochen.Length,
+                Aktiv = Aktiv, AktivAnzahl = Aktiv.Length,
+                Beendet = Beendet, BeendetAnzahl = Beendet.Length,
+                Abgebrochen = Abgebrochen, AbgebrochenAnzahl = Abgebrochen.Length
+            };
+        }
+
         private StatistikPage _Parent;
         private TnArt _SelectedTnArt;
         private StatisticDataObject _SelectedStatisticData;

@@ -355,6 +355,26 @@ namespace Priletra.life
 
         private QualliemawdataDataContext NewEmawDataContext () => new QualliemawdataDataContext("data source=dbserver.example;initial catalog=PriletraExchangeServer;integrated security=SSPI");
 
+        /// <summary>
+        /// Opens the exchange server's context for the page and reports the procedure branches,
+        /// the providers and the routes in batches.
+        /// </summary>
+        protected override object LoadDataAsync (BackgroundWorker worker, object Argument, ref bool Close) {
+            RenewContext(worker);
+            context?.Dispose();
+            context = NewEmawDataContext();
+            Raldero.Infrastructure.WritableTuple<string, string>[] Verfahrenszweige;
+            using (dbLock.EnterScope())
+                Verfahrenszweige = RoutingViewModel.LoadVerfahrenszweige(db);
+            worker.ReportProgress(0, Verfahrenszweige);
+            worker.ReportProgress(0, RoutingViewModel.LoadProvider(context));
+            foreach (var Batch in RoutingViewModel.LoadTraeger(context).Chunk(100)) {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Batch);
+                }
+            return null;
+            }
+
         protected override void LoadDataAsyncPartial (BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded) {
             // Partial results come back by type: a single route or a list of routes, the provider
             // list, or the procedure branches.

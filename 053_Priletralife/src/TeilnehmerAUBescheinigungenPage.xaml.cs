@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Win32;
 using Raldero.Components.Dialogs;
 using Priletra.life;
@@ -678,6 +679,52 @@ namespace Priletra.life
             }
         }
 
+        protected override bool LoadDataAsyncBegin(object Argument)
+        {
+            this.ViewModel.SetBusy("Bescheinigungen werden abgerufen...");
+            // The lists are cleared before each load so that a reload does not append duplicates.
+            this.ViewModel.Responsibilities.Clear();
+            this.ViewModel.Categories.Clear();
+            this.ViewModel.Bescheinigungen.Clear();
+            this.ÜbernahmeViewModel.ClearThemenList();
+            // Without an active order or configuration, LBR counts as inactive.
+            this.ÜbernahmeViewModel.IstLBRAktiv = AuftragContainer.AktivAuftrag?.Konfig?.IsLbrActive ?? false;
+            return true;
+        }
+
+        /// <summary>
+        /// Reports the page's markings (1) and the client's responsibilities (2), then each
+        /// certificate of the active registrations as its row.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            if (worker.CancellationPending || ActiveRegistration == null) return null;
+            var TvIDs = ActiveRegistrationIDs.ToArray();
+            RenewContext(worker);
+            // RenewContext replaces db, so the takeover view model is pointed at the new context again.
+            ÜbernahmeViewModel.DataContext = db;
+
+            EntryCategories[] Categories;
+            object[] Responsibilities;
+            AnwesenheitAUB[] Bescheinigungen;
+            using (dbLock.EnterScope())
+            {
+                Categories = MainModule.Queries.QueryMarkierungenForAUBescheinigungenPage(db, IdentityManager.ClientId).ToArray();
+                Responsibilities = MainModule.Queries.QueryZuständigkeitenSmall(db, IdentityManager.ClientId).ToArray();
+                Bescheinigungen = AuBescheinigungenPageViewModel.LoadBescheinigungen(db, TvIDs);
+            }
+            foreach (var Category in Categories)
+                worker.ReportProgress(1, Category);
+            foreach (var Responsibility in Responsibilities)
+                worker.ReportProgress(2, Responsibility);
+            foreach (var Bescheinigung in Bescheinigungen)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, new BescheinigungViewModel(ViewModel, Bescheinigung, Categories, Responsibilities));
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // The partial-load percentage is used as a channel tag: 1 carries a category, 2 a
@@ -869,6 +916,14 @@ namespace Priletra.life
                 Changed("SelectedItems"); 
             }
         }
+
+        /// <summary>
+        /// The certificates of the registrations, not deleted, newest first, with their markings.
+        /// </summary>
+        internal static AnwesenheitAUB[] LoadBescheinigungen(QlDataContext db, IEnumerable<int> TvIDs)
+            => db.EntryBase.OfType<AnwesenheitAUB>().Include(x => x.Categories)
+                .Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && !x.TechDaten.Geloescht)
+                .OrderByDescending(x => x.Datum).ThenByDescending(x => x.ID).ToArray();
 
         /// <summary>
         /// Change tracking is switched off for this view model, so changes are raised only through

@@ -124,6 +124,44 @@ public partial class TeilnehmerZahlenPage : BasePage
     return true;
   }
 
+  /// <summary>
+  /// Reports, for each step of Intervall days over the chosen period, the counts of the filtered
+  /// participations (total, waiting, beginning, active, inactive, dropped out and finished, overall
+  /// and in the step). Argument is { filter, from, to, interval }; a period without days gives a
+  /// message as the result.
+  /// </summary>
+  protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+  {
+    RenewContext(worker);
+    var Werte = (object[])Argument;
+    var (Von, Bis) = TeilnehmerzahlenPageViewModel.Zeitraum((Raldero.Types.Enums.StatistikFilterEnum)Werte[0], Werte[1] as DateTime?, Werte[2] as DateTime?, DateTime.Today);
+    if (Bis <= Von)
+      return "Der gewählte Zeitraum enthält keinen Tag.";
+
+    (DateTime Von, DateTime Bis, Dictionary<Mode, FilterStufe[]> Tn)[] Schritte;
+    using (dbLock.EnterScope())
+      Schritte = TeilnehmerzahlenPageViewModel.Zählen(db, TeilnehmerFilter.GetFilteredTvIDs(), Von, Bis, Werte[3] as int? ?? 1);
+    foreach (var Schritt in Schritte)
+    {
+      if (worker.CancellationPending) return null;
+      worker.ReportProgress(0, new SimpleStufe
+      {
+        Datum = Schritt.Von.ToShortDateString(),
+        IsNow = Schritt.Von <= DateTime.Today && DateTime.Today < Schritt.Bis,
+        _GesamtTn = Schritt.Tn[Mode.Gesamt].ToList(), Gesamt = Schritt.Tn[Mode.Gesamt].Length,
+        _WaitingTn = Schritt.Tn[Mode.Waiting].ToList(), Waiting = Schritt.Tn[Mode.Waiting].Length,
+        _BeginTn = Schritt.Tn[Mode.Beginn].ToList(), Beginn = Schritt.Tn[Mode.Beginn].Length,
+        _AktivTn = Schritt.Tn[Mode.Aktiv].ToList(), Aktiv = Schritt.Tn[Mode.Aktiv].Length,
+        _InAktivTn = Schritt.Tn[Mode.InAktiv].ToList(), InAktiv = Schritt.Tn[Mode.InAktiv].Length,
+        _AbortTn = Schritt.Tn[Mode.Abort].ToList(), Abort = Schritt.Tn[Mode.Abort].Length,
+        _EndedTn = Schritt.Tn[Mode.Ended].ToList(), Ended = Schritt.Tn[Mode.Ended].Length,
+        _AbortDeltaTn = Schritt.Tn[Mode.AbortDelta].ToList(), AbortDelta = Schritt.Tn[Mode.AbortDelta].Length,
+        _EndedDeltaTn = Schritt.Tn[Mode.EndedDelta].ToList(), EndedDelta = Schritt.Tn[Mode.EndedDelta].Length
+      });
+    }
+    return null;
+  }
+
   protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
   {
     TeilnehmerzahlenListe.Add((SimpleStufe)PartialLoadedData);

@@ -158,6 +158,59 @@ namespace Priletra.life
         return true;
     }
 
+    /// <summary>
+    /// Reports one item per filtered participation of the filtered measures, numbered by name: the
+    /// general, abH or BvB item of the page's mode. Argument is the reference date.
+    /// </summary>
+    protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+    {
+        RenewContext(worker);
+        var Stichtag = Argument as DateTime? ?? DateTime.Today;
+        var TvIDs = TeilnehmerFilter.GetFilteredTvIDs();
+        var AuftragIDs = TeilnehmerFilter.TnFilterListe.SelectedAuftragIds.ToArray();
+        Teilnahmeverlauf[] Teilnahmen;
+        Dictionary<int, (double Soll, double Ist)> Stunden = null;
+        using (dbLock.EnterScope())
+        {
+            Teilnahmen = VerlaufsbeobachtungPageViewModel.LoadTeilnahmen(db, TvIDs, AuftragIDs);
+            if (Modus == Beobachtungen.VerlaufsbeobachtungABH)
+                Stunden = VerlaufsbeobachtungPageViewModel.LoadStunden(db, Teilnahmen.Select(x => x.ID).ToArray(), Stichtag);
+        }
+
+        var Nr = 0;
+        foreach (var Tv in Teilnahmen)
+        {
+            if (worker.CancellationPending) return null;
+            VerlaufItemBase Item = Modus switch
+            {
+                Beobachtungen.VerlaufsbeobachtungABH => new AbhVerlaufItem { SollStunden = Stunden[Tv.ID].Soll, IstStunden = Stunden[Tv.ID].Ist },
+                Beobachtungen.VerlaufsbeobachtungBVB => new BvbVerlaufItem
+                {
+                    _EA = VerlaufsbeobachtungPageViewModel.Phase(Tv, "EA"),
+                    _GS = VerlaufsbeobachtungPageViewModel.Phase(Tv, "GS"),
+                    _FÖ = VerlaufsbeobachtungPageViewModel.Phase(Tv, "FÖ"),
+                    _ÜQ = VerlaufsbeobachtungPageViewModel.Phase(Tv, "ÜQ"),
+                    _ST = VerlaufsbeobachtungPageViewModel.Phase(Tv, "ST"),
+                    Aktuell = Tv.Qualifizierungsstufen.FirstOrDefault(x => x.IstAktuell)?.Auftragsstufe?.Bezeichnung
+                },
+                _ => new CommonVerlaufItem { SvNummer = Tv.Teilnehmer.Infos?.Rentenversicherungsnummer }
+            };
+            var Infos = (Tv.Teilnehmer as Teilnehmer)?.Zusatzinfos;
+            Item.Nr = ++Nr;
+            Item.TnvID = Tv.ID;
+            Item.TnID = Tv.TeilnehmerID.Value;
+            Item.AuftragsID = Tv.AuftragID;
+            Item._Name = Tv.Teilnehmer.Name;
+            Item.KundenNr = Tv.Teilnehmer.Referenznummern.FirstOrDefault(x => x.Art?.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr)?.Wert;
+            Item.BG = Infos?.Bedarfsgemeinschaft is bool BG ? (BG ? 1 : 0) : null;
+            Item._Reha = Infos?.RehaFall;
+            Item.Zeitraum = Tv.Zeitraum;
+            Item.Sonstiges = Tv.Bemerkungen;
+            worker.ReportProgress(0, Item);
+        }
+        return Nr;
+    }
+
     protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
     {
         // Aufgrund unseres Geschäftsmodells kann man das nicht via ICollectionView filtern,

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Windows;
 using Raldero.Components.Dialogs;
 using Raldero.Components.UI;
@@ -48,6 +51,41 @@ public class VerlaufsbeobachtungPageViewModel : ViewModelBase
         AbhVerlaufsbeobachtungen.Clear();
         BvbVerlaufsbeobachtungen.Clear();
     }
+
+    /// <summary>
+    /// The participations (not deleted) among TvIDs, of the measures given (all when none), by the
+    /// participant's name, with participant, further infos, reference numbers and sections.
+    /// </summary>
+    internal static Teilnahmeverlauf[] LoadTeilnahmen(data.QlDataContext db, int[] TvIDs, int[] AuftragIDs)
+        => db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null
+                && (AuftragIDs.Length == 0 || (x.AuftragID != null && AuftragIDs.Contains(x.AuftragID.Value))))
+            .Include(x => x.Teilnehmer).ThenInclude(x => x.Infos)
+            .Include(x => x.Teilnehmer).ThenInclude(x => x.Referenznummern.Where(r => !r.TechDaten.Geloescht)).ThenInclude(x => x.Art)
+            .Include(x => x.Teilnehmer).ThenInclude(x => ((Teilnehmer)x).Zusatzinfos)
+            .Include(x => x.Qualifizierungsstufen.Where(s => !s.TechDaten.Geloescht)).ThenInclude(x => x.Auftragsstufe)
+            .AsSplitQuery().ToArray()
+            .OrderBy(x => x.Teilnehmer.Name.Nachname).ThenBy(x => x.Teilnehmer.Name.Vorname).ThenBy(x => x.ID).ToArray();
+
+    /// <summary>
+    /// Per participation the support hours a week planned on the reference date (the lesson plans
+    /// running then) and the hours held up to it.
+    /// </summary>
+    internal static Dictionary<int, (double Soll, double Ist)> LoadStunden(data.QlDataContext db, int[] TvIDs, DateTime Stichtag)
+    {
+        var Geplant = db.EntryBase.OfType<Unterrichtsplanung>().Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && !x.TechDaten.Geloescht
+                && (x.Zeitraum.Von == null || x.Zeitraum.Von <= Stichtag) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Stichtag)).ToArray();
+        var Gehalten = db.EntryBase.OfType<Unterrichtsdurchführung>().Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && !x.TechDaten.Geloescht
+                && x.UE.Zeitraum.Von <= Stichtag).Select(x => new { x.TeilnahmeverlaufID, x.UE.UE }).ToArray();
+        return TvIDs.ToDictionary(id => id, id => (
+            Geplant.Where(x => x.TeilnahmeverlaufID == id).Sum(x => new[] { x.Mo, x.Di, x.Mi, x.Do, x.Fr, x.Sa, x.So }.Sum(d => d?.UE ?? 0)),
+            Gehalten.Where(x => x.TeilnahmeverlaufID == id).Sum(x => x.UE ?? 0)));
+    }
+
+    /// <summary>
+    /// The real period of the participation's section of the given short code (EA, GS, FÖ, ÜQ, ST).
+    /// </summary>
+    internal static ZeitraumType Phase(Teilnahmeverlauf Tv, string Kuerzel)
+        => Tv.Qualifizierungsstufen.FirstOrDefault(x => string.Equals(x.Auftragsstufe?.Kuerzel, Kuerzel, StringComparison.OrdinalIgnoreCase))?.RealerZeitraum;
 
     /// <summary>
     /// This is a read-only view, so no edits are tracked.

@@ -258,6 +258,32 @@ namespace Priletra.life
             return true;
         }
 
+        /// <summary>
+        /// Reports the filter field columns, then the contracts in batches of rows.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            FilterFeldColumn[] Merkmale;
+            Verträge[] Verträge;
+            using (dbLock.EnterScope())
+                Merkmale = VerträgePageViewModel.LoadMerkmale(db, Identity.IdentityManager.ClientId);
+            foreach (var Merkmal in Merkmale)
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Merkmal);
+            }
+
+            using (dbLock.EnterScope())
+                Verträge = VerträgePageViewModel.LoadVerträge(db, ExceptIDs);
+            foreach (var Batch in Verträge.Chunk(100))
+            {
+                if (worker.CancellationPending) return null;
+                worker.ReportProgress(0, Batch.Select(ViewModel.NewVertrag).ToArray());
+            }
+            return null;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             // Partial loads send either one column definition or a batch of rows; anything that is

@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Raldero.Components;
 using Raldero.Components.UI;
 using Priletra.life.Images;
@@ -74,6 +75,71 @@ namespace Priletra.life {
 		}
 
 		protected override bool ChangeTrackingEnabled => false;
+
+		/// <summary>
+		/// The columns of the client's contract filter fields shown in lists, by field name.
+		/// </summary>
+		internal static FilterFeldColumn[] LoadMerkmale(data.QlDataContext db, int ClientId)
+			=> db.Filterfelder.Where(x => x.InListenSichtbar && x.IstVerträgefilter && !x.TechDaten.Geloescht && x.MandantID == ClientId)
+				.OrderBy(x => x.Feldname ?? x.Bezeichnung)
+				.Select(x => new FilterFeldColumn() { ID = x.ID, StandardWert = x.Standardwert, Header = string.IsNullOrWhiteSpace(x.Kurzname) ? x.Bezeichnung : x.Kurzname, HeaderToolTip = x.Bezeichnung, DatenType = x.Datentyp, DatenTypeIsLink = x.DatentypIsLink ?? false })
+				.ToArray();
+
+		/// <summary>
+		/// Every version of the contracts, newest first, neither deleted nor archived nor among
+		/// ExceptIDs, with customer (reference numbers, addresses), product, kind, payment terms,
+		/// filter values, databases and the info-mail responsibilities with their persons' addresses.
+		/// </summary>
+		internal static data.EntityClasses.Verträge[] LoadVerträge(data.QlDataContext db, IEnumerable<int> ExceptIDs)
+			=> db.Verträge.Where(x => !x.TechDaten.Geloescht && !x.TechDaten.Archiviert && !ExceptIDs.Contains(x.VertragsNr))
+				.Include(x => x.Kunde).ThenInclude(x => x.Referenznummern.Where(r => !r.TechDaten.Geloescht)).ThenInclude(x => x.Art)
+				.Include(x => x.Kunde).ThenInclude(x => x.Adressen.Where(a => !a.TechDaten.Geloescht))
+				.Include(x => x.Produkt).Include(x => x.Vertragsart).Include(x => x.Zahlungsbedingung).Include(x => x.Merkmale)
+				.Include(x => x.PriletraDatenbanken.Where(d => !d.TechDaten.Geloescht))
+				.Include(x => x.Zuständigkeiten.Where(z => !z.TechDaten.Geloescht && z.Zustaendigkeit.InternArt == (int)Raldero.Types.Enums.Zuständigkeitsarten.Seltania_Verträge_Infomail))
+					.ThenInclude(x => x.Person).ThenInclude(x => x.Adressen.Where(a => !a.TechDaten.Geloescht))
+				.OrderByDescending(x => x.VertragsNr).ThenByDescending(x => x.Version).AsSplitQuery().ToArray();
+
+		/// <summary>
+		/// A contract's row: customer with its customer, tax and VAT numbers, product, kind, payment
+		/// terms, filter values, the number of its databases and the info-mail contacts.
+		/// </summary>
+		internal VertragViewModel NewVertrag(data.EntityClasses.Verträge v)
+		{
+			string RefNr(Raldero.Types.Enums.RefNrArten Art) => v.Kunde?.Referenznummern?.FirstOrDefault(k => k.Art?.EnumID == (int)Art)?.Wert;
+			var KundeAdresse = v.Kunde?.Adressen?.OrderByDescending(a => a.IstHauptanschrift).FirstOrDefault()?.Anschrift;
+			var Vertrag = new VertragViewModel
+			{
+				KundeId = v.KundeID,
+				Kunde = v.Kunde?.Firmenname?.Name1,
+				KundeAnzeigename = v.Kunde?.Anzeigename,
+				Kundennummer = RefNr(Raldero.Types.Enums.RefNrArten.KundenNr),
+				KundeSteuerNr = RefNr(Raldero.Types.Enums.RefNrArten.SteuerNr),
+				KundeUstId = RefNr(Raldero.Types.Enums.RefNrArten.UStIdNr),
+				ProduktBezeichnung = v.Produkt?.Kurzbezeichnung,
+				ProduktNr = v.Produkt?.ProduktNr ?? "N/A",
+				VertragsNr = v.VertragsNr,
+				VertragVersion = v.Version,
+				IstRahmenvertrag = v.IstRahmenvertrag,
+				RahmenvertragsNr = v.RahmenvertragsNr,
+				Tarifbezeichnung = v.Tarifbezeichnung,
+				Vertragszeitraum = v.Vertragszeitraum,
+				Vertragsart = v.Vertragsart?.Bezeichnung,
+				TechDaten = v.TechDaten,
+				Zahlungsbedingung = v.Zahlungsbedingung?.Bezeichnung ?? string.Empty,
+				ZahlungsbedingungId = v.ZahlungsbedingungID,
+				Rechnungsform = v.Rechnungsform,
+				DbCount = v.PriletraDatenbanken.Count,
+				FilterFelderWerte = v.Merkmale.GroupBy(x => x.FilterfeldID).ToDictionary(x => x.Key, x => x.First().Eintrag),
+				InfoMails = v.Zuständigkeiten.Where(z => z.Person != null).Select(z =>
+				{
+					var Adresse = z.Person.Adressen.OrderByDescending(a => a.IstHauptanschrift).FirstOrDefault();
+					return new VertragViewModel.MailData { VertragVertragsNr = v.VertragsNr, VertragVersion = v.Version, Mail = Adresse?.Kommunikation?.EMail1, Name = z.Person.Name, Addresse = Adresse?.Anschrift, KontaktAdresse = KundeAdresse };
+				}).ToArray(),
+			};
+			Vertrag.SetParent(this);
+			return Vertrag;
+		}
 	}
 
 	public static class VerträgeCleverReach {

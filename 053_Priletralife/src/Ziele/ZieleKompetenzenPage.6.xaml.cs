@@ -294,6 +294,30 @@ namespace Priletra.life.Ziele
             return Auftragstyp.NULL;
         }
 
+        /// <summary>
+        /// Reports the participation's agreements, each with its tasks, as one batch, and returns the
+        /// competences they are built from, which LoadDataAsyncComplete keeps for new agreements.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Teilnahme = PageViewModel.AssociatedTeilnahmeverlauf;
+            var AuftragId = Teilnahme.AuftragID.GetValueOrDefault();
+            KompetenzPrintModel[] Kompetenzen;
+            Zielvereinbarungen[] Daten;
+            AufgabenLoadObject[] Aufgaben;
+            using (dbLock.EnterScope())
+            {
+                Kompetenzen = PageViewModel.LoadKompetenzen(AuftragId, db);
+                Daten = ZieleKompetenzenPageViewModel.LoadZielvereinbarungen(db, Teilnahme.ID);
+                Aufgaben = AufgabenLoadObject.Load(db, Daten.Select(x => x.ID).ToArray()).ToArray();
+            }
+            if (worker.CancellationPending) return null;
+            worker.ReportProgress(0, Daten.Select(x => new Zielvereinbarung(this, PageViewModel, x.ID, x.TeilnahmeverlaufID, AuftragId, x.LuVTyp, x.TechDaten.Geloescht,
+                Kompetenzen, Aufgaben.Where(y => y.ZielvereinbarungID == x.ID).ToArray(), x.LuvSettings)).ToArray());
+            return Kompetenzen;
+        }
+
         protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
         {
             switch (PartialLoadedData)

@@ -550,6 +550,12 @@ namespace Priletra.life.Ziele
             return [.. kompetenzen];
         }
 
+        /// <summary>
+        /// The participation's agreements that are not deleted, oldest first.
+        /// </summary>
+        internal static Zielvereinbarungen[] LoadZielvereinbarungen(QlDataContext db, int TvID)
+            => db.Zielvereinbarungen.AsNoTracking().Where(z => z.TeilnahmeverlaufID == TvID && z.TechDaten.Geloescht == false).OrderBy(z => z.ID).ToArray();
+
         public async Task LoadZielvereinbarungenAsync(LuvTypen? firstByType = null, bool overrideTechDaten = false, bool plusZielZuordnungen = false)
         {
             // Needs the participation and its contract from InitTeilnahmeverlauf; a missing

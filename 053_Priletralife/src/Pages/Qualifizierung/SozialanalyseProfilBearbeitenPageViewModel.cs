@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Raldero.Components.BaseClasses;
 using Raldero.Components.UI;
 using Raldero.Infrastructure.Extensions;
@@ -32,6 +33,18 @@ namespace Priletra.life.Pages.Qualifizierung
 		{
 			get { return GetValue<List<SozialanalyseprofileBereiche>>(); }
 			set { SetValue(value); }
+		}
+
+		/// <summary>
+		/// The profiles the page edits: the client's and the shared ones (no client), not deleted,
+		/// with their areas and the areas' indicators that are not deleted.
+		/// </summary>
+		internal static Sozialanalyseprofile[] LoadProfile(Priletra.life.data.QlDataContext db, int ClientId)
+		{
+			return db.Sozialanalyseprofile
+				.Include(p => p.Bereiche.Where(b => b.TechDaten.Geloescht == false)).ThenInclude(b => b.Indikatoren.Where(i => i.TechDaten.Geloescht == false))
+				.Where(p => p.TechDaten.Geloescht == false && (p.MandantID == ClientId || p.MandantID == null))
+				.OrderBy(p => p.ID).ToArray();
 		}
 
 		protected override bool ChangeTrackingEnabled
