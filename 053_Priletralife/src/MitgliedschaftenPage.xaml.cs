@@ -312,7 +312,7 @@ namespace Priletra.life
             var Personen = ViewModel.IsFilterliste ? TeilnehmerFilter.GetFilteredTnIDs().ToArray() : null;
             (Mitgliedschaften Mitgliedschaft, Mitgliedschaften[] Frühere)[] Einträge;
             using (dbLock.EnterScope())
-                Einträge = MitgliedschaftenViewModel.LoadMitgliedschaften(db, worker, Identity.IdentityManager.ClientId, ViewModel.IsBestandsliste, ViewModel.Stichtag, Personen);
+                Einträge = MitgliedschaftenManager.LoadMitgliedschaften(db, worker, Identity.IdentityManager.ClientId, ViewModel.IsBestandsliste, ViewModel.Stichtag, Personen);
             if (Einträge == null)
                 return null;
             foreach (var (Mitgliedschaft, Frühere) in Einträge)

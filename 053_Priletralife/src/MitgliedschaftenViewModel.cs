@@ -233,38 +233,6 @@ namespace Priletra.life
         #endregion
 
         /// <summary>
-        /// The page's load: reports the fee attributes in use (1) and the payment terms (2), and
-        /// returns the client's memberships, none deleted, with member, payer, addresses, accounts
-        /// and filter fields, each with the member's memberships that began earlier. The stock list
-        /// takes those running on the reference date, the work list those of the filtered persons
-        /// begun by then (PersonIDs), the management list all. Null when the worker is cancelled.
-        /// </summary>
-        internal static (Priletra.life.data.EntityClasses.Mitgliedschaften Mitgliedschaft, Priletra.life.data.EntityClasses.Mitgliedschaften[] Frühere)[] LoadMitgliedschaften(
-            Priletra.life.data.QlDataContext db, System.ComponentModel.BackgroundWorker worker, int ClientId, bool Bestandsliste, DateTime Stichtag, int[] PersonIDs)
-        {
-            var Alle = db.Mitgliedschaften.Where(x => x.MandantKontaktID == ClientId && x.TechDaten.Geloescht == false);
-            worker.ReportProgress(1, Alle.Where(x => x.Beitragsmerkmal != null && x.Beitragsmerkmal != "").Select(x => x.Beitragsmerkmal).Distinct().OrderBy(x => x).ToArray());
-            worker.ReportProgress(2, db.RechnungenZahlungsbedingungen.Where(x => x.TechDaten.Geloescht == false).OrderBy(x => x.Bezeichnung).ToArray());
-            if (worker.CancellationPending) return null;
-
-            var Liste = Alle;
-            if (Bestandsliste)
-                Liste = Liste.Where(x => x.Zeitraum.Von <= Stichtag && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Stichtag));
-            else if (PersonIDs != null)
-                Liste = Liste.Where(x => x.MitgliedPersonID != null && PersonIDs.Contains(x.MitgliedPersonID.Value) && x.Zeitraum.Von <= Stichtag);
-            var Einträge = Liste.Include(x => x.MitgliedPerson).ThenInclude(x => x.Adressen.Where(a => a.TechDaten.Geloescht == false)).Include(x => x.MitgliedPerson).ThenInclude(x => x.Bankverbindungen)
-                .Include(x => x.MitgliedFirma).ThenInclude(x => x.Adressen.Where(a => a.TechDaten.Geloescht == false)).Include(x => x.MitgliedFirma).ThenInclude(x => x.Bankverbindungen)
-                .Include(x => x.KostenträgerPerson).ThenInclude(x => x.Bankverbindungen).Include(x => x.KostenträgerFirma).ThenInclude(x => x.Bankverbindungen)
-                .Include(x => x.FilterfelderMitgliedschaften).OrderBy(x => x.ID).ToArray();
-            if (worker.CancellationPending) return null;
-
-            var Personen = Einträge.Where(x => x.MitgliedPersonID != null).Select(x => x.MitgliedPersonID.Value).Distinct().ToArray();
-            var Firmen = Einträge.Where(x => x.MitgliedFirmaID != null).Select(x => x.MitgliedFirmaID.Value).Distinct().ToArray();
-            var Mitgliederverlauf = Alle.AsNoTracking().Where(x => (x.MitgliedPersonID != null && Personen.Contains(x.MitgliedPersonID.Value)) || (x.MitgliedFirmaID != null && Firmen.Contains(x.MitgliedFirmaID.Value))).ToArray();
-            return Einträge.Select(m => (m, Mitgliederverlauf.Where(x => x.ID != m.ID && x.MitgliedPersonID == m.MitgliedPersonID && x.MitgliedFirmaID == m.MitgliedFirmaID && x.Zeitraum.Von < m.Zeitraum.Von).OrderBy(x => x.Zeitraum.Von).ToArray())).ToArray();
-        }
-
-        /// <summary>
         /// Builds a successor for the selected membership without saving it: the previous selection
         /// is kept in BeforeSelectedEntry so RejectDuplicating can restore it and
         /// AcceptDuplicatedEntry can close it. SelectedEntry must not be null.
@@ -411,5 +379,43 @@ namespace Priletra.life
         public bool IsDuplicating { get; set; }
 
         public CleverReachViewModel<MitgliedschaftViewModel> CleverReachVM { get; set; } = new CleverReachViewModel<MitgliedschaftViewModel>();
+    }
+
+    /// <summary>
+    /// The memberships page's load; without WPF types, so it runs where the view models cannot.
+    /// </summary>
+    internal static class MitgliedschaftenManager
+    {
+        /// <summary>
+        /// The page's load: reports the fee attributes in use (1) and the payment terms (2), and
+        /// returns the client's memberships, none deleted, with member, payer, addresses, accounts
+        /// and filter fields, each with the member's memberships that began earlier. The stock list
+        /// takes those running on the reference date, the work list those of the filtered persons
+        /// begun by then (PersonIDs), the management list all. Null when the worker is cancelled.
+        /// </summary>
+        internal static (Priletra.life.data.EntityClasses.Mitgliedschaften Mitgliedschaft, Priletra.life.data.EntityClasses.Mitgliedschaften[] Frühere)[] LoadMitgliedschaften(
+            Priletra.life.data.QlDataContext db, System.ComponentModel.BackgroundWorker worker, int ClientId, bool Bestandsliste, DateTime Stichtag, int[] PersonIDs)
+        {
+            var Alle = db.Mitgliedschaften.Where(x => x.MandantKontaktID == ClientId && x.TechDaten.Geloescht == false);
+            worker.ReportProgress(1, Alle.Where(x => x.Beitragsmerkmal != null && x.Beitragsmerkmal != "").Select(x => x.Beitragsmerkmal).Distinct().OrderBy(x => x).ToArray());
+            worker.ReportProgress(2, db.RechnungenZahlungsbedingungen.Where(x => x.TechDaten.Geloescht == false).OrderBy(x => x.Bezeichnung).ToArray());
+            if (worker.CancellationPending) return null;
+
+            var Liste = Alle;
+            if (Bestandsliste)
+                Liste = Liste.Where(x => x.Zeitraum.Von <= Stichtag && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Stichtag));
+            else if (PersonIDs != null)
+                Liste = Liste.Where(x => x.MitgliedPersonID != null && PersonIDs.Contains(x.MitgliedPersonID.Value) && x.Zeitraum.Von <= Stichtag);
+            var Einträge = Liste.Include(x => x.MitgliedPerson).ThenInclude(x => x.Adressen.Where(a => a.TechDaten.Geloescht == false)).Include(x => x.MitgliedPerson).ThenInclude(x => x.Bankverbindungen)
+                .Include(x => x.MitgliedFirma).ThenInclude(x => x.Adressen.Where(a => a.TechDaten.Geloescht == false)).Include(x => x.MitgliedFirma).ThenInclude(x => x.Bankverbindungen)
+                .Include(x => x.KostenträgerPerson).ThenInclude(x => x.Bankverbindungen).Include(x => x.KostenträgerFirma).ThenInclude(x => x.Bankverbindungen)
+                .Include(x => x.FilterfelderMitgliedschaften).OrderBy(x => x.ID).ToArray();
+            if (worker.CancellationPending) return null;
+
+            var Personen = Einträge.Where(x => x.MitgliedPersonID != null).Select(x => x.MitgliedPersonID.Value).Distinct().ToArray();
+            var Firmen = Einträge.Where(x => x.MitgliedFirmaID != null).Select(x => x.MitgliedFirmaID.Value).Distinct().ToArray();
+            var Mitgliederverlauf = Alle.AsNoTracking().Where(x => (x.MitgliedPersonID != null && Personen.Contains(x.MitgliedPersonID.Value)) || (x.MitgliedFirmaID != null && Firmen.Contains(x.MitgliedFirmaID.Value))).ToArray();
+            return Einträge.Select(m => (m, Mitgliederverlauf.Where(x => x.ID != m.ID && x.MitgliedPersonID == m.MitgliedPersonID && x.MitgliedFirmaID == m.MitgliedFirmaID && x.Zeitraum.Von < m.Zeitraum.Von).OrderBy(x => x.Zeitraum.Von).ToArray())).ToArray();
+        }
     }
 }

@@ -605,7 +605,7 @@ namespace Priletra.life
             {
                 Root = new MailBox("EMAW-Postfach") { db = db };
                 foreach (var (Bezeichnung, Eingang) in new[] { ("Posteingang", true), ("Postausgang", false) })
-                    Root.Add(new MailBox(Bezeichnung, PostfachPageViewModel.EmawEreignisse(db, Identity.IdentityManager.ClientId, ViewModel.LoadTimeSpan, Eingang), EmawLib) { db = db });
+                    Root.Add(new MailBox(Bezeichnung, PostfachManager.EmawEreignisse(db, Identity.IdentityManager.ClientId, ViewModel.LoadTimeSpan, Eingang), EmawLib) { db = db });
             }
             worker.ReportProgress(0, Root);
             return null;

@@ -36,7 +36,13 @@ namespace Priletra.life
         public ZeitraumType LoadTimeSpan { get; set; } = new ZeitraumType { Von = DateTime.Now.AddMonths(-1), Bis = DateTime.Now };
 
         #endregion 
+    }
 
+    /// <summary>
+    /// The eM@w mailbox's folders; without WPF types, so they run where the view models cannot.
+    /// </summary>
+    internal static class PostfachManager
+    {
         /// <summary>
         /// The eM@w mailbox's folder query: the client's events of the period, neither deleted nor
         /// archived, newest first; received ones (status below Created) or outgoing ones.

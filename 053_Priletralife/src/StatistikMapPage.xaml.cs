@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using DevExpress.Utils;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Map;
@@ -180,7 +181,7 @@ namespace Priletra.life
             var TvIDs = TeilnehmerFilter.GetFilteredTvIDs();
             (int PersonID, int TvID, data.ValueTypeClasses.NameType Name, data.EntityClasses.Laender Land)[] Herkunft;
             using (dbLock.EnterScope())
-                Herkunft = StatistikMapPageViewModel.LoadHerkunft(db, TvIDs, ViewModel.Period.Start, ViewModel.Period.End);
+                Herkunft = StatistikMapManager.LoadHerkunft(db, TvIDs, ViewModel.Period.Start, ViewModel.Period.End);
             if (worker.CancellationPending) return null;
             worker.ReportProgress(0, Herkunft.Select(x => new StatistikMapPersonenViewModel
             {
@@ -341,24 +342,6 @@ namespace Priletra.life
     /// </summary>
     public class StatistikMapPageViewModel : ViewModelBase
     {
-        /// <summary>
-        /// Each person of the participations (not deleted) running in the period, once, with the
-        /// country of the nationality valid in the period (null without one).
-        /// </summary>
-        internal static (int PersonID, int TvID, NameType Name, data.EntityClasses.Laender Land)[] LoadHerkunft(data.QlDataContext db, IEnumerable<int> TvIDs, DateTime Von, DateTime Bis)
-        {
-            var Teilnahmen = db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null
-                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
-                .OrderBy(x => x.ID).Select(x => new { x.ID, PersonID = x.TeilnehmerID.Value, x.Teilnehmer.Name }).ToArray()
-                .GroupBy(x => x.PersonID).Select(x => x.First()).ToArray();
-            var PersonIDs = Teilnahmen.Select(x => x.PersonID).ToArray();
-            var Länder = db.Staatsangehörigkeiten.Where(x => PersonIDs.Contains(x.PersonID) && !x.TechDaten.Geloescht
-                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
-                .OrderBy(x => x.ID).Select(x => new { x.PersonID, x.Land }).ToArray()
-                .GroupBy(x => x.PersonID).ToDictionary(x => x.Key, x => x.First().Land);
-            return Teilnahmen.Select(x => (x.PersonID, x.ID, x.Name, Länder.GetValueOrDefault(x.PersonID))).ToArray();
-        }
-
         public StatistikMapPage Parent;
         private StatistikMapPageViewModel.Views _ActualView;
         private IEnumerable<StatistikMapCountryViewModel> _Data;
@@ -576,5 +559,29 @@ namespace Priletra.life
 
 
         protected override bool ChangeTrackingEnabled => false;
+    }
+
+    /// <summary>
+    /// The origin statistic's load; without WPF types, so it runs where the view models cannot.
+    /// </summary>
+    internal static class StatistikMapManager
+    {
+        /// <summary>
+        /// Each person of the participations (not deleted) running in the period, once, with the
+        /// country of the nationality valid in the period (null without one).
+        /// </summary>
+        internal static (int PersonID, int TvID, NameType Name, data.EntityClasses.Laender Land)[] LoadHerkunft(data.QlDataContext db, IEnumerable<int> TvIDs, DateTime Von, DateTime Bis)
+        {
+            var Teilnahmen = db.Teilnahmeverlauf.AsNoTracking().Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null
+                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
+                .OrderBy(x => x.ID).Select(x => new { x.ID, PersonID = x.TeilnehmerID.Value, x.Teilnehmer.Name }).ToArray()
+                .GroupBy(x => x.PersonID).Select(x => x.First()).ToArray();
+            var PersonIDs = Teilnahmen.Select(x => x.PersonID).ToArray();
+            var Länder = db.Staatsangehörigkeiten.AsNoTracking().Where(x => PersonIDs.Contains(x.PersonID) && !x.TechDaten.Geloescht
+                    && (x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))
+                .OrderBy(x => x.ID).Select(x => new { x.PersonID, x.Land }).ToArray()
+                .GroupBy(x => x.PersonID).ToDictionary(x => x.Key, x => x.First().Land);
+            return Teilnahmen.Select(x => (x.PersonID, x.ID, x.Name, Länder.GetValueOrDefault(x.PersonID))).ToArray();
+        }
     }
 }

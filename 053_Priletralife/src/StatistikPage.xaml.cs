@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Ql;
 using Raldero.Components.Dialogs;
 using Raldero.Components.Editors;
@@ -266,7 +267,7 @@ namespace Priletra.life
         internal static StatisticTnStatusSummaryViewModel LoadSummary(data.QlDataContext db, int[] TvIDs, DateTime Von, DateTime Bis, DateTime Heute)
         {
             var MitZeitraum = Bis > Von;
-            var Teilnahmen = db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht
+            var Teilnahmen = db.Teilnahmeverlauf.AsNoTracking().Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht
                     && (!MitZeitraum || ((x.Zeitraum.Von == null || x.Zeitraum.Von < Bis) && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= Von))))
                 .Select(x => new
                 {

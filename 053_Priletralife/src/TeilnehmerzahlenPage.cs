@@ -1,4 +1,7 @@
 using System.Collections.ObjectModel;
+using Microsoft.EntityFrameworkCore;
+using Priletra.life.data;
+using Priletra.life.data.EntityClasses;
 using DevExpress.Data.Filtering;
 using Raldero.Components;
 using Raldero.Components.Core;
@@ -65,66 +68,6 @@ namespace Priletra.life
         }
 
         protected override bool ChangeTrackingEnabled => false;
-
-        /// <summary>
-        /// The period a filter stands for, end exclusive: this or last calendar year, month or
-        /// quarter; any other filter takes the dates given (by default the last month up to today).
-        /// </summary>
-        internal static (DateTime Von, DateTime Bis) Zeitraum(StatistikFilterEnum Filter, DateTime? Von, DateTime? Bis, DateTime Heute)
-        {
-            var Monat = new DateTime(Heute.Year, Heute.Month, 1);
-            var Quartal = new DateTime(Heute.Year, (Heute.Month - 1) / 3 * 3 + 1, 1);
-            return Filter switch
-            {
-                StatistikFilterEnum.AktuellesKalenderjahr => (new DateTime(Heute.Year, 1, 1), new DateTime(Heute.Year + 1, 1, 1)),
-                StatistikFilterEnum.LetztesKalenderjahr => (new DateTime(Heute.Year - 1, 1, 1), new DateTime(Heute.Year, 1, 1)),
-                StatistikFilterEnum.AktuellerMonat => (Monat, Monat.AddMonths(1)),
-                StatistikFilterEnum.LetzterMonat => (Monat.AddMonths(-1), Monat),
-                StatistikFilterEnum.AktuellesQuartal => (Quartal, Quartal.AddMonths(3)),
-                StatistikFilterEnum.LetztesQuartal => (Quartal.AddMonths(-3), Quartal),
-                _ => ((Von ?? Heute.AddMonths(-1)).Date, (Bis ?? Heute).Date.AddDays(1))
-            };
-        }
-
-        /// <summary>
-        /// Steps of Intervall days (at least one) from Von to Bis, each with the participations
-        /// (not deleted) among TvIDs by kind: known by the step's end (Gesamt), not begun yet
-        /// (Waiting), beginning in it, active or inactive in it, dropped out or finished by its end
-        /// and within it (the deltas).
-        /// </summary>
-        internal static (DateTime Von, DateTime Bis, Dictionary<TeilnehmerZahlenPage.Mode, TeilnehmerZahlenPage.FilterStufe[]> Tn)[] Zählen(
-            Priletra.life.data.QlDataContext db, int[] TvIDs, DateTime Von, DateTime Bis, int Intervall)
-        {
-            var Teilnahmen = db.Teilnahmeverlauf.Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null)
-                .Select(x => new { x.TechDaten.ErstelltDatum, Stufe = new TeilnehmerZahlenPage.FilterStufe
-                {
-                    ID = x.ID, TnID = x.TeilnehmerID.Value, TnName = x.Teilnehmer.Name, Auftrag = x.Auftrag.Anzeigename, Status = x.Status, StatusSeit = x.StatusSeit, Zeitraum = x.Zeitraum,
-                    Stufen = x.Qualifizierungsstufen.Where(s => !s.TechDaten.Geloescht).ToList()
-                } }).ToArray();
-            var Schritte = new List<(DateTime, DateTime, Dictionary<TeilnehmerZahlenPage.Mode, TeilnehmerZahlenPage.FilterStufe[]>)>();
-            for (var s = Von; s < Bis; s = s.AddDays(Math.Max(1, Intervall)))
-            {
-                var e = s.AddDays(Math.Max(1, Intervall));
-                if (e > Bis) e = Bis;
-                var Bekannt = Teilnahmen.Where(x => x.ErstelltDatum < e || (x.Stufe.Zeitraum.Von != null && x.Stufe.Zeitraum.Von < e)).Select(x => x.Stufe).ToArray();
-                bool Läuft(TeilnehmerZahlenPage.FilterStufe x) => x.Zeitraum.Von != null && x.Zeitraum.Von < e && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= s);
-                bool Endet(TeilnehmerZahlenPage.FilterStufe x, Teilnahmestatus Status, DateTime Ab) => x.Status == (int)Status && x.Zeitraum.Bis != null && x.Zeitraum.Bis >= Ab && x.Zeitraum.Bis < e;
-                var Stufen = new Dictionary<TeilnehmerZahlenPage.Mode, TeilnehmerZahlenPage.FilterStufe[]>
-                {
-                    [TeilnehmerZahlenPage.Mode.Gesamt] = Bekannt,
-                    [TeilnehmerZahlenPage.Mode.Waiting] = Bekannt.Where(x => x.Zeitraum.Von == null || x.Zeitraum.Von >= e).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.Beginn] = Bekannt.Where(x => x.Zeitraum.Von >= s && x.Zeitraum.Von < e).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.Aktiv] = Bekannt.Where(x => Läuft(x) && x.Status != (int)Teilnahmestatus.Inaktiv).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.InAktiv] = Bekannt.Where(x => Läuft(x) && x.Status == (int)Teilnahmestatus.Inaktiv).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.Abort] = Bekannt.Where(x => Endet(x, Teilnahmestatus.Abgebrochen, DateTime.MinValue)).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.Ended] = Bekannt.Where(x => Endet(x, Teilnahmestatus.Beendet, DateTime.MinValue)).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.AbortDelta] = Bekannt.Where(x => Endet(x, Teilnahmestatus.Abgebrochen, s)).ToArray(),
-                    [TeilnehmerZahlenPage.Mode.EndedDelta] = Bekannt.Where(x => Endet(x, Teilnahmestatus.Beendet, s)).ToArray(),
-                };
-                Schritte.Add((s, e, Stufen));
-            }
-            return Schritte.ToArray();
-        }
     }
 
     /// <summary>
@@ -156,5 +99,64 @@ namespace Priletra.life
         public double AbortDelta { get; set; }
 
         public double EndedDelta { get; set; }
+    }
+
+    /// <summary>
+    /// The participant numbers' load; without WPF types, so it runs where the page cannot.
+    /// </summary>
+    internal static class TeilnehmerzahlenManager
+    {
+        /// <summary>
+        /// The period a filter stands for, end exclusive: this or last calendar year, month or
+        /// quarter; any other filter takes the dates given (by default the last month up to today).
+        /// </summary>
+        internal static (DateTime Von, DateTime Bis) Zeitraum(StatistikFilterEnum Filter, DateTime? Von, DateTime? Bis, DateTime Heute)
+        {
+            var Monat = new DateTime(Heute.Year, Heute.Month, 1);
+            var Quartal = new DateTime(Heute.Year, (Heute.Month - 1) / 3 * 3 + 1, 1);
+            return Filter switch
+            {
+                StatistikFilterEnum.AktuellesKalenderjahr => (new DateTime(Heute.Year, 1, 1), new DateTime(Heute.Year + 1, 1, 1)),
+                StatistikFilterEnum.LetztesKalenderjahr => (new DateTime(Heute.Year - 1, 1, 1), new DateTime(Heute.Year, 1, 1)),
+                StatistikFilterEnum.AktuellerMonat => (Monat, Monat.AddMonths(1)),
+                StatistikFilterEnum.LetzterMonat => (Monat.AddMonths(-1), Monat),
+                StatistikFilterEnum.AktuellesQuartal => (Quartal, Quartal.AddMonths(3)),
+                StatistikFilterEnum.LetztesQuartal => (Quartal.AddMonths(-3), Quartal),
+                _ => ((Von ?? Heute.AddMonths(-1)).Date, (Bis ?? Heute).Date.AddDays(1))
+            };
+        }
+
+        /// <summary>
+        /// Steps of Intervall days (at least one) from Von to Bis, each with the participations
+        /// (not deleted) among TvIDs by kind: known by the step's end (created or begun), not begun
+        /// yet, beginning in it, active or inactive in it, dropped out or finished by its end and
+        /// within it. The participations come with participant, order and sections.
+        /// </summary>
+        internal static (DateTime Von, DateTime Bis, Teilnahmeverlauf[] Gesamt, Teilnahmeverlauf[] Waiting, Teilnahmeverlauf[] Beginn, Teilnahmeverlauf[] Aktiv, Teilnahmeverlauf[] InAktiv,
+            Teilnahmeverlauf[] Abort, Teilnahmeverlauf[] Ended, Teilnahmeverlauf[] AbortDelta, Teilnahmeverlauf[] EndedDelta)[] Zählen(QlDataContext db, int[] TvIDs, DateTime Von, DateTime Bis, int Intervall)
+        {
+            var Teilnahmen = db.Teilnahmeverlauf.AsNoTracking().Where(x => TvIDs.Contains(x.ID) && !x.TechDaten.Geloescht && x.TeilnehmerID != null)
+                .Include(x => x.Teilnehmer).Include(x => x.Auftrag).Include(x => x.Qualifizierungsstufen.Where(s => !s.TechDaten.Geloescht)).ToArray();
+            var Schritt = Math.Max(1, Intervall);
+            var Schritte = new List<(DateTime, DateTime, Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[], Teilnahmeverlauf[])>();
+            for (var s = Von; s < Bis; s = s.AddDays(Schritt))
+            {
+                var e = s.AddDays(Schritt) < Bis ? s.AddDays(Schritt) : Bis;
+                var Bekannt = Teilnahmen.Where(x => x.TechDaten.ErstelltDatum < e || (x.Zeitraum.Von != null && x.Zeitraum.Von < e)).ToArray();
+                Teilnahmeverlauf[] Mit(Func<Teilnahmeverlauf, bool> Filter) => Bekannt.Where(Filter).ToArray();
+                bool Läuft(Teilnahmeverlauf x) => x.Zeitraum.Von != null && x.Zeitraum.Von < e && (x.Zeitraum.Bis == null || x.Zeitraum.Bis >= s);
+                bool Endet(Teilnahmeverlauf x, Teilnahmestatus Status, DateTime Ab) => x.Status == (int)Status && x.Zeitraum.Bis != null && x.Zeitraum.Bis >= Ab && x.Zeitraum.Bis < e;
+                Schritte.Add((s, e, Bekannt,
+                    Mit(x => x.Zeitraum.Von == null || x.Zeitraum.Von >= e),
+                    Mit(x => x.Zeitraum.Von >= s && x.Zeitraum.Von < e),
+                    Mit(x => Läuft(x) && x.Status != (int)Teilnahmestatus.Inaktiv),
+                    Mit(x => Läuft(x) && x.Status == (int)Teilnahmestatus.Inaktiv),
+                    Mit(x => Endet(x, Teilnahmestatus.Abgebrochen, DateTime.MinValue)),
+                    Mit(x => Endet(x, Teilnahmestatus.Beendet, DateTime.MinValue)),
+                    Mit(x => Endet(x, Teilnahmestatus.Abgebrochen, s)),
+                    Mit(x => Endet(x, Teilnahmestatus.Beendet, s))));
+            }
+            return Schritte.ToArray();
+        }
     }
 }

@@ -134,13 +134,16 @@ public partial class TeilnehmerZahlenPage : BasePage
   {
     RenewContext(worker);
     var Werte = (object[])Argument;
-    var (Von, Bis) = TeilnehmerzahlenPageViewModel.Zeitraum((Raldero.Types.Enums.StatistikFilterEnum)Werte[0], Werte[1] as DateTime?, Werte[2] as DateTime?, DateTime.Today);
+    var (Von, Bis) = TeilnehmerzahlenManager.Zeitraum((Raldero.Types.Enums.StatistikFilterEnum)Werte[0], Werte[1] as DateTime?, Werte[2] as DateTime?, DateTime.Today);
     if (Bis <= Von)
       return "Der gewählte Zeitraum enthält keinen Tag.";
 
-    (DateTime Von, DateTime Bis, Dictionary<Mode, FilterStufe[]> Tn)[] Schritte;
-    using (dbLock.EnterScope())
-      Schritte = TeilnehmerzahlenPageViewModel.Zählen(db, TeilnehmerFilter.GetFilteredTvIDs(), Von, Bis, Werte[3] as int? ?? 1);
+    using var Sperre = dbLock.EnterScope();
+    var Schritte = TeilnehmerzahlenManager.Zählen(db, TeilnehmerFilter.GetFilteredTvIDs(), Von, Bis, Werte[3] as int? ?? 1);
+    List<FilterStufe> Stufen(Teilnahmeverlauf[] Teilnahmen) => Teilnahmen.Select(x => new FilterStufe
+    {
+      ID = x.ID, TnID = x.TeilnehmerID.Value, TnName = x.Teilnehmer.Name, Auftrag = x.Auftrag?.Anzeigename, Status = x.Status, StatusSeit = x.StatusSeit, Zeitraum = x.Zeitraum, Stufen = x.Qualifizierungsstufen
+    }).ToList();
     foreach (var Schritt in Schritte)
     {
       if (worker.CancellationPending) return null;
@@ -148,15 +151,15 @@ public partial class TeilnehmerZahlenPage : BasePage
       {
         Datum = Schritt.Von.ToShortDateString(),
         IsNow = Schritt.Von <= DateTime.Today && DateTime.Today < Schritt.Bis,
-        _GesamtTn = Schritt.Tn[Mode.Gesamt].ToList(), Gesamt = Schritt.Tn[Mode.Gesamt].Length,
-        _WaitingTn = Schritt.Tn[Mode.Waiting].ToList(), Waiting = Schritt.Tn[Mode.Waiting].Length,
-        _BeginTn = Schritt.Tn[Mode.Beginn].ToList(), Beginn = Schritt.Tn[Mode.Beginn].Length,
-        _AktivTn = Schritt.Tn[Mode.Aktiv].ToList(), Aktiv = Schritt.Tn[Mode.Aktiv].Length,
-        _InAktivTn = Schritt.Tn[Mode.InAktiv].ToList(), InAktiv = Schritt.Tn[Mode.InAktiv].Length,
-        _AbortTn = Schritt.Tn[Mode.Abort].ToList(), Abort = Schritt.Tn[Mode.Abort].Length,
-        _EndedTn = Schritt.Tn[Mode.Ended].ToList(), Ended = Schritt.Tn[Mode.Ended].Length,
-        _AbortDeltaTn = Schritt.Tn[Mode.AbortDelta].ToList(), AbortDelta = Schritt.Tn[Mode.AbortDelta].Length,
-        _EndedDeltaTn = Schritt.Tn[Mode.EndedDelta].ToList(), EndedDelta = Schritt.Tn[Mode.EndedDelta].Length
+        _GesamtTn = Stufen(Schritt.Gesamt), Gesamt = Schritt.Gesamt.Length,
+        _WaitingTn = Stufen(Schritt.Waiting), Waiting = Schritt.Waiting.Length,
+        _BeginTn = Stufen(Schritt.Beginn), Beginn = Schritt.Beginn.Length,
+        _AktivTn = Stufen(Schritt.Aktiv), Aktiv = Schritt.Aktiv.Length,
+        _InAktivTn = Stufen(Schritt.InAktiv), InAktiv = Schritt.InAktiv.Length,
+        _AbortTn = Stufen(Schritt.Abort), Abort = Schritt.Abort.Length,
+        _EndedTn = Stufen(Schritt.Ended), Ended = Schritt.Ended.Length,
+        _AbortDeltaTn = Stufen(Schritt.AbortDelta), AbortDelta = Schritt.AbortDelta.Length,
+        _EndedDeltaTn = Stufen(Schritt.EndedDelta), EndedDelta = Schritt.EndedDelta.Length
       });
     }
     return null;

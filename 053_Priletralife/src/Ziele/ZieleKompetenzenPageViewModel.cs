@@ -522,8 +522,9 @@ namespace Priletra.life.Ziele
                         r.EnumID,
                         r.MandantID,
                         IstIndividuell = useOwnKompetenzen,
-                        r.Individuell!.LuvEmaw,
-                        Luv = r.Individuell!.LuvNichtEmaw,
+                        // A competence without settings of the order has no LuV flags: it stands on both LuVs.
+                        LuvEmaw = (bool?)r.Individuell!.LuvEmaw,
+                        Luv = (bool?)r.Individuell!.LuvNichtEmaw,
                         r.Bezeichnung,
                     })
                     .ToList()   // Trennt den EF-Code von dem weiteren Code
@@ -533,8 +534,8 @@ namespace Priletra.life.Ziele
                         EnumID = r.EnumID,
                         MandantID = r.MandantID,
                         IstIndividuell = r.IstIndividuell,
-                        LuvEmaw = r.LuvEmaw,
-                        Luv = r.Luv,
+                        LuvEmaw = r.LuvEmaw ?? true,
+                        Luv = r.Luv ?? true,
                         Bezeichnung = r.Bezeichnung,
                         BewertungsId = bewertungen.GetValueOrDefault(r.ID),
                         // The stored competences have no lines beneath them: each heads its own group.
