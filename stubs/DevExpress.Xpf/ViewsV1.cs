@@ -35,8 +35,6 @@ namespace DevExpress.Xpf.Editors
     {
         /// <summary>Raised before the popup opens; Cancel keeps it closed.</summary>
         public event System.EventHandler<OpenPopupEventArgs> PopupOpening;
-        /// <summary>What the popup shows.</summary>
-        public System.Windows.Controls.ControlTemplate PopupContentTemplate { get; set; }
     }
 }
 
