@@ -1,5 +1,6 @@
 using System;
 using CBFS_Connect;
+using MsiSession = Priletra.Setup.Helper.MSI.Enums;
 
 namespace Priletra.Setup.Helper
 {

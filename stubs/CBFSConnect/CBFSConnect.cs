@@ -178,5 +178,27 @@ namespace CBFS_Connect
         {
             return false;
         }
+
+        // The driver's setup calls of 018's QDriver. No kernel driver is installed on this machine, so the
+        // module reads as absent, and installing or removing one is refused: a driver is not rebuilt.
+        public static void GetModuleStatus(string ProductName, uint Module, ref bool Installed, ref int DriverTypeId, ref int Version, ref SERVICE_STATUS Status)
+        {
+            Installed = false;
+        }
+
+        public static void Install(string CabFileName, string ProductName, string PathToInstall, bool SupportPnP, uint ModulesToInstall, ref uint RebootNeeded)
+        {
+            throw new ECBFSConnectError("The CBFS Connect stand-in installs no kernel driver", 1);
+        }
+
+        public static void Uninstall(string CabFileName, string ProductName, string InstalledPath, ref uint RebootNeeded)
+        {
+            throw new ECBFSConnectError("The CBFS Connect stand-in removes no kernel driver", 1);
+        }
+    }
+
+    /// <summary>The state of the driver's service, as GetModuleStatus hands it back.</summary>
+    public struct SERVICE_STATUS
+    {
     }
 }

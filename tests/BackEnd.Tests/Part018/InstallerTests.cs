@@ -140,4 +140,17 @@ public class InstallerTests
 
         Assert.Equal((false, "Allgemeiner schwerwiegender Fehler bei der Installation"), (result.Success, result.GetExitCodeMessage()));
     }
+
+    // The file-system driver's setup: a failed install is logged and answered with 1; removing an absent driver does nothing.
+    [Fact]
+    public void DriverSetupLogsAFailedInstallAndSkipsRemovingAnAbsentDriver()
+    {
+        var log = new List<string>();
+        var driver = new Priletra.Setup.Helper.QDriver();
+
+        Assert.Equal(1, driver.Install("driver.cab", (text, kind) => log.Add(text)));
+        Assert.Equal("Fehler bei der Installation des Priletra.drive-Dateisystemtreibers", log[0]);
+        Assert.Equal(0, driver.Uninstall("driver.cab", (text, kind) => log.Add(text)));
+        Assert.Equal(2, log.Count);
+    }
 }
