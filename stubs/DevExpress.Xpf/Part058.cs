@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Xpf (DevExpress.Xpf.Map, DevExpress.Map), not served here: the map and Bing
 // provider types and members that 058 (Raldero.ModuleMaps) uses. Plain and compile-only: properties keep
-// the value set; the providers send no request (the Bing services are not reachable here).
+// the value set (those its MapView binds are dependency properties); the providers send no request (the Bing services are not reachable here).
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
@@ -177,5 +177,20 @@ namespace DevExpress.Xpf.Map
     public partial class BingRouteDataProvider
     {
         public void CalculateRoute(IList<RouteWaypoint> waypoints) { }
+    }
+
+    // what MapView binds: the map's centre and zoom, the kind of tiles
+    public partial class MapControl
+    {
+        public static readonly DependencyProperty CenterPointProperty = DependencyProperty.Register(nameof(CenterPoint), typeof(DevExpress.Map.CoordPoint), typeof(MapControl));
+        public DevExpress.Map.CoordPoint CenterPoint { get => (DevExpress.Map.CoordPoint)GetValue(CenterPointProperty); set => SetValue(CenterPointProperty, value); }
+        public static readonly DependencyProperty ZoomLevelProperty = DependencyProperty.Register(nameof(ZoomLevel), typeof(double), typeof(MapControl), new PropertyMetadata(1d));
+        public double ZoomLevel { get => (double)GetValue(ZoomLevelProperty); set => SetValue(ZoomLevelProperty, value); }
+    }
+
+    public partial class BingMapDataProvider
+    {
+        public static readonly DependencyProperty KindProperty = DependencyProperty.Register(nameof(Kind), typeof(BingMapKind), typeof(BingMapDataProvider));
+        public BingMapKind Kind { get => (BingMapKind)GetValue(KindProperty); set => SetValue(KindProperty, value); }
     }
 }
