@@ -14,8 +14,8 @@ namespace Priletra.life
     /// </summary>
     public partial class PriletraLinkForm : UserControl
     {
-        RelayCommand OkCommand;
-        RelayCommand CancelCommand;
+        public RelayCommand OkCommand { get; }
+        public RelayCommand CancelCommand { get; }
         public PriletraLinkForm()
         {
             // The commands are created before InitializeComponent so the XAML bindings find them

@@ -43,6 +43,8 @@ namespace Priletra.life
             Versions = new ObservableCollection<ProductVersion>();
             VersionsToDelete = new List<ProductVersion>();
             this.OrderTypeMT = OrderTypeMT;
+            AddNewTabCommand = new RelayCommand<string>(AddNewVersionCommandExecuted, AddNewVersionCommandCanExecute);
+            DeleteTabCommand = new RelayCommand<TabControlTabHidingEventArgs>(DeleteProductVersionCommandExecuted, DeleteProductVersionCommandCanExecute);
         }
 
         public Auftragstyp? OrderTypeMT
