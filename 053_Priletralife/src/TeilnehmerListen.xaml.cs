@@ -31,15 +31,6 @@ namespace Priletra.life {
 
     #endregion
 
-    #region Controls...
-
-        internal DevExpress.Xpf.Grid.GridSearchControl GridSearchControl;
-        internal Raldero.Components.GridControl.GridControl FieldsGridControl;
-        internal DXTabControl TabDates;
-        internal Raldero.Components.GridControl.GridControl TeilnehmerGrid;
-
-    #endregion
-
     }
 
 }
