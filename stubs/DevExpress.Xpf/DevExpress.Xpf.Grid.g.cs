@@ -244,7 +244,8 @@ namespace DevExpress.Xpf.Grid
         public static void InvalidateProperty(object p0) { }
         public dynamic IsGroupRowHandle(int p0) {  return default; }
         public bool IsGroupRowHandle(object p0) {  return default; }
-        public object ItemsSource { get; set; }
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(GridControl), new System.Windows.PropertyMetadata(null, (d, e) => ((GridControl)d).OnItemsSourceChanged(e.OldValue, e.NewValue)));
+        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
         public void RefreshData() { }
@@ -254,7 +255,8 @@ namespace DevExpress.Xpf.Grid
         public dynamic SaveSettings() {  return default; }
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
-        public System.Collections.IList SelectedItems { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedItemsProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItems), typeof(System.Collections.IList), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public System.Collections.IList SelectedItems { get => (System.Collections.IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
         public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
         public string Settings { get; set; }
@@ -271,7 +273,8 @@ namespace DevExpress.Xpf.Grid
         protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
         protected virtual void RaiseSelectedItemChanged(object oldItem) { }
         public GridControlBandCollection Bands { get; } = new GridControlBandCollection();
-        public object SelectedItem { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public GridColumn CurrentColumn { get; set; }
         protected void SetBandsLayout(BandsLayoutBase layout) { }
         protected virtual global::System.Type ColumnType => typeof(GridColumn);
