@@ -34,3 +34,12 @@ namespace DevExpress.Xpf.Bars
         public event System.EventHandler Popup;
     }
 }
+
+namespace DevExpress.Xpf.Grid
+{
+    public partial class ColumnBase
+    {
+        /// <summary>Chooses a cell's template per row.</summary>
+        public System.Windows.Controls.DataTemplateSelector CellTemplateSelector { get; set; }
+    }
+}
