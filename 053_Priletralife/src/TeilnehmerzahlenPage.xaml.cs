@@ -124,6 +124,47 @@ public partial class TeilnehmerZahlenPage : BasePage
     return true;
   }
 
+  /// <summary>
+  /// Reports, for each step of Intervall days over the chosen period, the counts of the filtered
+  /// participations (total, waiting, beginning, active, inactive, dropped out and finished, overall
+  /// and in the step). Argument is { filter, from, to, interval }; a period without days gives a
+  /// message as the result.
+  /// </summary>
+  protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+  {
+    RenewContext(worker);
+    var Werte = (object[])Argument;
+    var (Von, Bis) = TeilnehmerzahlenManager.Zeitraum((Raldero.Types.Enums.StatistikFilterEnum)Werte[0], Werte[1] as DateTime?, Werte[2] as DateTime?, DateTime.Today);
+    if (Bis <= Von)
+      return "Der gewählte Zeitraum enthält keinen Tag.";
+
+    using var Sperre = dbLock.EnterScope();
+    var Schritte = TeilnehmerzahlenManager.Zählen(db, TeilnehmerFilter.GetFilteredTvIDs(), Von, Bis, Werte[3] as int? ?? 1);
+    List<FilterStufe> Stufen(Teilnahmeverlauf[] Teilnahmen) => Teilnahmen.Select(x => new FilterStufe
+    {
+      ID = x.ID, TnID = x.TeilnehmerID.Value, TnName = x.Teilnehmer.Name, Auftrag = x.Auftrag?.Anzeigename, Status = x.Status, StatusSeit = x.StatusSeit, Zeitraum = x.Zeitraum, Stufen = x.Qualifizierungsstufen
+    }).ToList();
+    foreach (var Schritt in Schritte)
+    {
+      if (worker.CancellationPending) return null;
+      worker.ReportProgress(0, new SimpleStufe
+      {
+        Datum = Schritt.Von.ToShortDateString(),
+        IsNow = Schritt.Von <= DateTime.Today && DateTime.Today < Schritt.Bis,
+        _GesamtTn = Stufen(Schritt.Gesamt), Gesamt = Schritt.Gesamt.Length,
+        _WaitingTn = Stufen(Schritt.Waiting), Waiting = Schritt.Waiting.Length,
+        _BeginTn = Stufen(Schritt.Beginn), Beginn = Schritt.Beginn.Length,
+        _AktivTn = Stufen(Schritt.Aktiv), Aktiv = Schritt.Aktiv.Length,
+        _InAktivTn = Stufen(Schritt.InAktiv), InAktiv = Schritt.InAktiv.Length,
+        _AbortTn = Stufen(Schritt.Abort), Abort = Schritt.Abort.Length,
+        _EndedTn = Stufen(Schritt.Ended), Ended = Schritt.Ended.Length,
+        _AbortDeltaTn = Stufen(Schritt.AbortDelta), AbortDelta = Schritt.AbortDelta.Length,
+        _EndedDeltaTn = Stufen(Schritt.EndedDelta), EndedDelta = Schritt.EndedDelta.Length
+      });
+    }
+    return null;
+  }
+
   protected override void LoadDataAsyncPartial(BackgroundWorker worker, object PartialLoadedData, int PercentageLoaded)
   {
     TeilnehmerzahlenListe.Add((SimpleStufe)PartialLoadedData);
