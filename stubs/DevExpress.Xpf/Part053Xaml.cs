@@ -8,7 +8,9 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControl
     {
         public AutoGenerateColumnsMode AutoGenerateColumns { get; set; }
-        public MultiSelectMode SelectionMode { get; set; }
+        // bound by the pages that switch between single and multiple choice (VerträgePage, ChooseListPage, MitgliedschaftenPage)
+        public static readonly System.Windows.DependencyProperty SelectionModeProperty = System.Windows.DependencyProperty.Register(nameof(SelectionMode), typeof(MultiSelectMode), typeof(GridControl));
+        public MultiSelectMode SelectionMode { get => (MultiSelectMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
         public event System.EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
     }
 
