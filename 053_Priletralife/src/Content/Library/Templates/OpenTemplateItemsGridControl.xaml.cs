@@ -7,7 +7,7 @@ namespace Priletra.life.Content.Library.Templates;
 public partial class OpenTemplateItemsGridControl : GridControl
 {
     /// <summary>
-    /// Loads OpenTemplateItemsGridControl.xaml, which declares no columns or bindings of its own.
+    /// Loads OpenTemplateItemsGridControl.xaml: the columns of a folder's entries; the host binds the rows.
     /// </summary>
     public OpenTemplateItemsGridControl()
     {

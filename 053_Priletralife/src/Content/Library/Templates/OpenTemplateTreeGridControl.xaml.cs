@@ -7,7 +7,7 @@ namespace Priletra.life.Content.Library.Templates;
 public partial class OpenTemplateTreeGridControl : GridControl
 {
     /// <summary>
-    /// Loads OpenTemplateTreeGridControl.xaml, which declares no columns or bindings of its own.
+    /// Loads OpenTemplateTreeGridControl.xaml: the folder tree's column and its cell templates; the host binds the rows.
     /// </summary>
     public OpenTemplateTreeGridControl()
     {
