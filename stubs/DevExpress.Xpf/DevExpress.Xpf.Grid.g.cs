@@ -245,7 +245,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic IsGroupRowHandle(int p0) {  return default; }
         public bool IsGroupRowHandle(object p0) {  return default; }
         // ItemsSource, SelectedItems and SelectedItem are dependency properties, so the views can bind them
-        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(GridControl));
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(GridControl), new System.Windows.PropertyMetadata(null, (d, e) => ((GridControl)d).OnItemsSourceChanged(e.OldValue, e.NewValue)));
         public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
@@ -256,7 +256,7 @@ namespace DevExpress.Xpf.Grid
         public dynamic SaveSettings() {  return default; }
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
-        public static readonly System.Windows.DependencyProperty SelectedItemsProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItems), typeof(System.Collections.IList), typeof(GridControl));
+        public static readonly System.Windows.DependencyProperty SelectedItemsProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItems), typeof(System.Collections.IList), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public System.Collections.IList SelectedItems { get => (System.Collections.IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
         public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
