@@ -221,7 +221,7 @@ namespace DevExpress.Xpf.Editors
         public bool Handled { get; set; }
     }
 
-    public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);
+    public delegate void ProcessNewValueEventHandler(System.Windows.DependencyObject sender, ProcessNewValueEventArgs e);
 
     public partial class ComboBoxEdit
     {

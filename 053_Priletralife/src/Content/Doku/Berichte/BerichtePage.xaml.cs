@@ -775,7 +775,7 @@ namespace Priletra.life.Content.Doku.Berichte
             else
             {
                 var printModels = new List<PrintModel>();
-                foreach (var model in Grid.GetFilteredRows<Priletra.life.data.EntityClasses.Berichte>())
+                foreach (var model in Grid.GetFilteredRows<BerichtEntryViewModel>())
                 {
                     var printModel = new PrintModel()
                     {

@@ -534,7 +534,7 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
             actionItems.Add(new ActionSeparatorItem());
             actionItems.Add(new ActionItem("Auswahl bearbeiten", ActionIcons.Edit) { Command = viewModel.ActionCommand, CommandParameter = "EDIT" });
             actionItems.Add(new ActionItem("Auswahl duplizieren", ActionIcons.Duplicate) { Command = viewModel.ActionCommand, CommandParameter = "DUPLICATE" });
-            actionItems.Add(new ActionItem("Auswahl in andere Dokumentation übergeben", ActionIcons.Duplicate) { Command = viewModel.ActionCommand, CommandParameter = "COPY" });
+            actionItems.Add(new ActionItem("Auswahl in andere Dokumentation übergeben", ActionIcons.Duplicate) { Command = viewModel.ActionCommand, CommandParameter = "COPYTOTN" });
             actionItems.Add(new ActionSeparatorItem());
             actionItems.Add(new ActionItem("Auswahl löschen", ActionIcons.Delete) { Command = viewModel.ActionCommand, CommandParameter = "DEL" });
         }
