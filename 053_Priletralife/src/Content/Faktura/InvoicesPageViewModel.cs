@@ -506,10 +506,12 @@ namespace Priletra.life.Content.Faktura
             CornerRadius CornerRadius = new CornerRadius(4);
 
             List<Tuple<Raldero.Types.Enums.RechnungArten, DisplayAttribute>> Liste = new List<Tuple<Raldero.Types.Enums.RechnungArten, DisplayAttribute>>();
-            // One menu entry per RechnungArten value, ordered by the Display attribute's Order.
+            // One menu entry per RechnungArten value that has a Display attribute (the document
+            // types with a list view), ordered by the attribute's Order.
             foreach (Raldero.Types.Enums.RechnungArten item in EnumHelper<Raldero.Types.Enums.RechnungArten>.GetValues())
             {
                 DisplayAttribute Display = item.GetAttribute<DisplayAttribute>();
+                if (Display == null) continue;
                 Liste.Add(new Tuple<Raldero.Types.Enums.RechnungArten, DisplayAttribute>(item, Display));
             }
 
