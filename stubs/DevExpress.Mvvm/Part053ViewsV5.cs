@@ -5,7 +5,6 @@ namespace DevExpress.Mvvm.UI
 {
     public partial class CurrentWindowService : ServiceBase, global::DevExpress.Mvvm.ICurrentWindowService
     {
-        public void Close() => (ActualWindow as System.Windows.Window)?.Close();
-        public void Activate() => (ActualWindow as System.Windows.Window)?.Activate();
+        // Close and Activate stand once, in Part053ViewsV3.cs (the window the service's element is in)
     }
 }

@@ -1,14 +1,7 @@
 // Stand-in for DevExpress WPF, not served here. Plain and compile-only: the members the views of list V1
 // (053 top-level views) set in XAML.
 #pragma warning disable CS0067
-namespace DevExpress.Xpf.Editors
-{
-    public partial class ListBoxEdit
-    {
-        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(ListBoxEdit));
-        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
-    }
-}
+// ListBoxEdit.ItemsSource stands once, in Part053ViewsV3.cs
 
 namespace DevExpress.Xpf.Grid
 {
