@@ -49,6 +49,7 @@ namespace Priletra.life.Documents
 			Closed += WizardWindow_Closed;
 			wizard.FinishAsync += Finish;
 			wizard.SelectedPageChanging += wizard_SelectedPageChanging;
+			wizard.SelectedPageChanged += wizard_SelectedPageChanged;
 			Loaded += wizard_Loaded;
 
 			// Exception-Abfrage, weil der SSuw-Wizard im DEVELOP- Builds hängen bleibt, nach dem Fehlerfall.
@@ -121,6 +122,93 @@ namespace Priletra.life.Documents
 				e.Cancel = !WizardBackwardNavigation(e);
 		}
 
+		/// <summary>Set once the missing inputs are applied, so the move on from their page goes through.</summary>
+		private bool ArgumentsApplied;
+
+		/// <summary>
+		/// A data choice on the DocData page: another order, contact or contact person is picked in
+		/// a dialog first; the references are then read and the wizard moves on (to the person
+		/// choice for the filtered persons).
+		/// </summary>
+		private async void DocData_Click(object sender, RoutedEventArgs e)
+		{
+			ViewModel.DocData = (DocData)((FrameworkElement)sender).Tag;
+			if (ViewModel.DocData is DocData.OtherOrder or DocData.Contact or DocData.ContactAp && !ViewModel.SelectedReferenceDialog())
+				return;
+			if (await ViewModel.PrepareBezug())
+				wizard.NavigationController.GoToPage(ViewModel.DocData == DocData.FilteredPersons ? FilteredPersonsPage : MissingArgumentsWizardPage);
+		}
+
+		/// <summary>
+		/// Each step's work when the wizard moves forward onto its page.
+		/// </summary>
+		private async void wizard_SelectedPageChanged(object? sender, WizardSelectedPageChangeEventArgs e)
+		{
+			if ((e.SelectionFlags & WizardPageSelectionFlags.Forward) != WizardPageSelectionFlags.Forward)
+				return;
+
+			if (e.NewSelectedPage == TemplateWizardPage)
+			{
+				ViewModel.SelectDefaultTemplateDirectory();
+			}
+			else if (e.NewSelectedPage == DocDataWizardPage)
+			{
+				ViewModel.InitializeDocData();
+			}
+			else if (e.NewSelectedPage == MissingArgumentsWizardPage)
+			{
+				// Without missing inputs the page is passed over.
+				ArgumentsApplied = false;
+				ViewModel.GetTokensForPreviewAsync(false, () =>
+				{
+					if (!ViewModel.HasMissingArguments)
+						wizard.NavigationController.NavigateForward();
+				});
+			}
+			else if (e.NewSelectedPage == RecipientsWizardPage)
+			{
+				await ViewModel.StartPrepareDefaultRecipientsAsync();
+			}
+			else if (e.NewSelectedPage == TokenPreviewWizardPage)
+			{
+				ViewModel.GetTokensForPreviewAsync(true);
+			}
+			else if (e.NewSelectedPage == DokumentVorschauWizardPage)
+			{
+				if (ViewModel.StartMode == DocumentCreatorStartMode.PracticalActivityDocument && !ViewModel.References.Any())
+				{
+					// This start mode comes straight from the template: the current person with the
+					// preselected practical activity.
+					ViewModel.SetSelectedVorlage(ref TemplateErrorText);
+					ViewModel.DocData = DocData.ActualPerson;
+					await ViewModel.PrepareBezug();
+					ViewModel.PreparePreselectedPracticalActivity();
+				}
+				if (ViewModel.HasMultipleTemplates)
+					await ViewModel.CreateMultiTemplatesAsync();
+				else
+					await ViewModel.CreatePreviewDocumentAsync();
+			}
+			else if (e.NewSelectedPage == TargetFileWordWizardPage || e.NewSelectedPage == TargetFileExcelWizardPage)
+			{
+				if (!ViewModel.NewDocuments.Any())
+				{
+					if (e.NewSelectedPage == TargetFileWordWizardPage)
+						ViewModel.CreateEmptyWordDocument();
+					else
+						ViewModel.CreateEmptyExcelDocument();
+					ViewModel.Changed(nameof(ViewModel.NewFirstDocument));
+				}
+			}
+			else if (e.NewSelectedPage == TargetFileWizardPage)
+			{
+				// CreateMultiTemplatesAsync has prepared the library already; new empty documents
+				// have no reference to point it at.
+				if (ViewModel.References.Any() && !ViewModel.HasMultipleTemplates)
+					ViewModel.PrepareTargetLibrary();
+			}
+		}
+
 		private bool WizardBackwardNavigation(WizardSelectedPageChangeEventArgs e)
 		{
 			if (e.OldSelectedPage == TokenPreviewWizardPage)
@@ -175,6 +263,43 @@ namespace Priletra.life.Documents
 
 		private async Task<bool> WizardForwardNavigation(WizardSelectedPageChangeEventArgs e)
 		{
+			if (e.OldSelectedPage == FilteredPersonsPage)
+			{
+				ViewModel.ApplySelectedReferences();
+				ViewModel.PrepareFilteredPersons();
+			}
+			else if (e.OldSelectedPage == MissingArgumentsWizardPage && !ArgumentsApplied)
+			{
+				// The inputs are applied off the UI thread; the move is made again once they are.
+				ViewModel.ApplyArgumentsAsync(() =>
+				{
+					ArgumentsApplied = true;
+					wizard.NavigationController.NavigateForward();
+				});
+				return false;
+			}
+			else if (e.OldSelectedPage == RecipientsWizardPage)
+			{
+				ViewModel.ApplyRecipients();
+			}
+
+			// Recipients are chosen only for form letters; the filtered persons are their own
+			// recipients.
+			if (e.NewSelectedPage == RecipientsWizardPage && (ViewModel.DocData == DocData.FilteredPersons || !ViewModel.TemplateDocuments.Any(x => x.IsFormLetter)))
+			{
+				e.NewSelectedPage = TokenPreviewWizardPage;
+			}
+			// One document per filtered person goes to its own step.
+			if (e.OldSelectedPage == TargetFileWizardPage && ViewModel.CreateIndividualDocuments)
+			{
+				e.NewSelectedPage = TargetFilesWizardPage;
+			}
+			// This start mode goes from the template straight to the preview.
+			if (e.OldSelectedPage == TemplateWizardPage && ViewModel.StartMode == DocumentCreatorStartMode.PracticalActivityDocument)
+			{
+				e.NewSelectedPage = DokumentVorschauWizardPage;
+			}
+
 			// Invalid recipients keep the user on the page; the reference count check runs only
 			// once the recipients are valid.
 			if (e.OldSelectedPage == RecipientsWizardPage && CheckRecipientsInvalid() == true)
