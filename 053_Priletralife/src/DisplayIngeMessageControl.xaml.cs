@@ -17,7 +17,7 @@ namespace Priletra.life
         public DisplayIngeMessageControl(String HtmlText)
             : this()
         {
-            // The HTML text becomes the data context of the embedded browser control.
+            // The HTML text becomes the data context of the embedded browser control, which shows it.
             DataContext = HtmlText;
         }
     }

@@ -172,7 +172,7 @@ namespace Priletra.life
         /// <summary>
         /// The entry kind (as EintragViewModel.Eintragsart gives it) that a page or topic type stands for.
         /// </summary>
-        private static Eintragstypen Kind(Eintragstypen type) => type switch
+        internal static Eintragstypen Kind(Eintragstypen type) => type switch
         {
             Eintragstypen.VerlaufsErfolgskontrolle or Eintragstypen.Erfolgskontrolle or Eintragstypen.Verlauf => Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation,
             Eintragstypen.Ausbildungsdokumentation or Eintragstypen.Ausbildungsdoku or Eintragstypen.Ausbildung => Eintragstypen.AusbildungOderLerndokumentation,
@@ -181,7 +181,7 @@ namespace Priletra.life
             Eintragstypen.Sozpädbetreuung or Eintragstypen.RehaSozialpädiadogischeBetreuung or Eintragstypen.Sozpädagogisch => Eintragstypen.SozPaedBetreuung,
             // The psychological care command opens the page with Soziales.
             Eintragstypen.PsychologischeBetreuung or Eintragstypen.RehaPsychologischeBetreuung or Eintragstypen.Soziales => Eintragstypen.MedDatPBetreuung,
-            Eintragstypen.TherapeutischeBetreuung or Eintragstypen.RehaTherapeutischeBetreuung => Eintragstypen.MedDatTBetreuung,
+            Eintragstypen.TherapeutischeBetreuung or Eintragstypen.RehaTherapeutischeBetreuung or Eintragstypen.Therapeutisches => Eintragstypen.MedDatTBetreuung,
             // The overview, and an entry opened from elsewhere (NavigateToEntry), show all kinds.
             Eintragstypen.Übersicht or Eintragstypen.None => Eintragstypen.Doku,
             _ => type,

@@ -57,7 +57,7 @@ namespace Priletra.life
             // The Ausbildungsdoku page starts with the user's own entries and every other page
             // with all entries. LoadDataAsyncBegin downgrades "all" when the user lacks that
             // right.
-            ViewModel.View = Eintragstyp == Raldero.Types.Enums.Eintragstypen.Ausbildungsdoku ? Ansichtstypen.EinträgeAktuellerUser : Ansichtstypen.AlleEinträge;
+            ViewModel.View = EinträgePageViewModel.Kind(Eintragstyp) == Raldero.Types.Enums.Eintragstypen.AusbildungOderLerndokumentation ? Ansichtstypen.EinträgeAktuellerUser : Ansichtstypen.AlleEinträge;
             ViewModel.Refresh();
             EditWindow.OkButtonClicked += EditWindow_OkButtonClicked;
             EditWindow.CloseButtonClicked += EditWindow_CloseButtonClicked;
@@ -538,25 +538,26 @@ namespace Priletra.life
         private void AddEntryCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             EditWindow.DataContext = ViewModel;
-            // The Doku page preselects the last saved entry type, and every other page uses its
-            // own type.
-            if (ViewModel.Entrytype != Raldero.Types.Enums.Eintragstypen.Doku)
-                ViewModel.set_EditEntrytypeWithUpdate(false, ViewModel.Entrytype);
+            // The overview (Doku) preselects the last saved entry kind, and every other page uses
+            // the kind its menu type stands for.
+            var pageKind = EinträgePageViewModel.Kind(ViewModel.Entrytype);
+            if (pageKind != Raldero.Types.Enums.Eintragstypen.Doku)
+                ViewModel.set_EditEntrytypeWithUpdate(false, pageKind);
             else
-                ViewModel.set_EditEntrytypeWithUpdate(false, App.Settings.DokuLetzteEintragsart);
+                ViewModel.set_EditEntrytypeWithUpdate(false, EinträgePageViewModel.Kind(App.Settings.DokuLetzteEintragsart));
             ViewModel.UpdateTopicList((Raldero.Types.Enums.Eintragstypen)ViewModel.EditEntrytype);
 
-            // Doku and Rücksprache both create an EintraegeSozpaedBetreuung. Conversation notes
-            // start with the remembered communication type.
+            // Doku, Rücksprache and social-pedagogical care all create an EintraegeSozpaedBetreuung.
+            // Conversation notes start with the remembered communication type.
             switch (ViewModel.EditEntrytype)
             {
-                case Raldero.Types.Enums.Eintragstypen.Erfolgskontrolle:
+                case Raldero.Types.Enums.Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation:
                     ViewModel.SelectedEntry = new EintragViewModel(new EintraegeVerlaufsErfolgskontrolle(), ViewModel);
                     break;
-                case Raldero.Types.Enums.Eintragstypen.Ausbildungsdoku:
+                case Raldero.Types.Enums.Eintragstypen.AusbildungOderLerndokumentation:
                     ViewModel.SelectedEntry = new EintragViewModel(new EintraegeAusbildungsdoku(), ViewModel);
                     break;
-                case Raldero.Types.Enums.Eintragstypen.Gespraech:
+                case Raldero.Types.Enums.Eintragstypen.Gespraechsnotiz:
                     ViewModel.SelectedEntry = new EintragViewModel(new EintraegeGespraechsnotizen { Kommunikationsart = (int?)Settings.Default["DefaultKommunikationsart"] }, ViewModel, ViewModel.GesprächspartnerRoles);
                     break;
                 case Raldero.Types.Enums.Eintragstypen.Notiz:
@@ -567,6 +568,7 @@ namespace Priletra.life
                     break;
                 case Raldero.Types.Enums.Eintragstypen.Doku:
                 case Raldero.Types.Enums.Eintragstypen.RuecksprachenichtEembBetreuung:
+                case Raldero.Types.Enums.Eintragstypen.SozPaedBetreuung:
                     ViewModel.SelectedEntry = new EintragViewModel(new EintraegeSozpaedBetreuung(), ViewModel);
                     break;
                 case Raldero.Types.Enums.Eintragstypen.MedDatPBetreuung:
@@ -578,8 +580,8 @@ namespace Priletra.life
 
             ViewModel.SelectedEntry.DbEntry.TeilnahmeverlaufID = ActiveRegistration.ID;
             ViewModel.SelectedEntry.Datum = DateTime.Now;
-            // The type chooser is shown only on the Doku page.
-            ViewModel.SelectedEntry.TypeVisibility = (ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku).ToVisibility();
+            // The type chooser is shown only on the overview (Doku), where the user picks the kind.
+            ViewModel.SelectedEntry.TypeVisibility = (pageKind == Raldero.Types.Enums.Eintragstypen.Doku).ToVisibility();
             ViewModel.SelectedEntry.CopyVisibility = Visibility.Collapsed;
             ViewModel.SelectedEntry.ChangeTypeAsCopy = false;
 
@@ -791,7 +793,7 @@ namespace Priletra.life
             // has its database ID. That ID becomes the Leistung's QuelleID below.
             if (SavePage())
             {
-                if (ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku)
+                if (EinträgePageViewModel.Kind(ViewModel.Entrytype) == Raldero.Types.Enums.Eintragstypen.Doku)
                 {
                     var elc = App.Host.Services.GetService<EntryLinksController>()!;
                     AsyncHelper.RunSync(async () =>
@@ -853,7 +855,7 @@ namespace Priletra.life
                     // On the Doku page a fresh row wrapping the saved entity goes to the top.
                     // After a move the source row is removed and the selection jumps to the new
                     // first row.
-                    if (ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku)
+                    if (EinträgePageViewModel.Kind(ViewModel.Entrytype) == Raldero.Types.Enums.Eintragstypen.Doku)
                     {
                         //Update Eintrag
                         ViewModel.SelectedEntry.OrgEintragsart = ViewModel.SelectedEntry.Eintragsart;
@@ -876,7 +878,7 @@ namespace Priletra.life
 
                 // The entry type is remembered only on the Doku page, where the type chooser is
                 // visible. AddEntry reads it back as the preselected type.
-                if (ViewModel.SelectedEntry?.TypeVisibility == Visibility.Visible && ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku)
+                if (ViewModel.SelectedEntry?.TypeVisibility == Visibility.Visible && EinträgePageViewModel.Kind(ViewModel.Entrytype) == Raldero.Types.Enums.Eintragstypen.Doku)
                     App.Settings.DokuLetzteEintragsart = ViewModel.SelectedEntry.Eintragsart;
 
                 // The last communication type is remembered as the default that AddEntry uses for
@@ -1315,15 +1317,18 @@ namespace Priletra.life
 
             Raldero.Types.Enums.PrintDocument documentType;
 
-            switch (ViewModel.Entrytype)
+            // The page prints the document of the kind its menu type stands for; social-pedagogical
+            // care prints as Rücksprache, whose entries it holds.
+            var pageKind = EinträgePageViewModel.Kind(ViewModel.Entrytype);
+            switch (pageKind)
             {
-                case Raldero.Types.Enums.Eintragstypen.Erfolgskontrolle:
+                case Raldero.Types.Enums.Eintragstypen.ErfolgskontrollOderVerlaufsdokumentation:
                     documentType = Raldero.Types.Enums.PrintDocument.DokuErfolgskontrolle;
                     break;
-                case Raldero.Types.Enums.Eintragstypen.Ausbildungsdoku:
+                case Raldero.Types.Enums.Eintragstypen.AusbildungOderLerndokumentation:
                     documentType = Raldero.Types.Enums.PrintDocument.DokuAusbildung;
                     break;
-                case Raldero.Types.Enums.Eintragstypen.Gespraech:
+                case Raldero.Types.Enums.Eintragstypen.Gespraechsnotiz:
                     documentType = Raldero.Types.Enums.PrintDocument.DokuGespräche;
                     break;
                 case Raldero.Types.Enums.Eintragstypen.Notiz:
@@ -1336,6 +1341,7 @@ namespace Priletra.life
                     documentType = Raldero.Types.Enums.PrintDocument.DokuSonstiges;
                     break;
                 case Raldero.Types.Enums.Eintragstypen.RuecksprachenichtEembBetreuung:
+                case Raldero.Types.Enums.Eintragstypen.SozPaedBetreuung:
                     documentType = Raldero.Types.Enums.PrintDocument.DokuRuecksprache;
                     break;
                 case Raldero.Types.Enums.Eintragstypen.MedDatTBetreuung:
@@ -1356,14 +1362,14 @@ namespace Priletra.life
 
             if (isSingleEntry)
             {
-                if (ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku)
+                if (pageKind == Raldero.Types.Enums.Eintragstypen.Doku)
                     list.AddRange(new EintragViewModel[] { ViewModel.SelectedEntry });
                 else
                     list.AddRange(new EintragViewModel[] { ViewModel.SelectedEntry }.Select(x => x.DbEntry));
             }
             else
             {
-                if (ViewModel.Entrytype == Raldero.Types.Enums.Eintragstypen.Doku)
+                if (pageKind == Raldero.Types.Enums.Eintragstypen.Doku)
                     list.AddRange(Grid.GetFilteredRows<EintragViewModel>());
                 else
                     list.AddRange(Grid.GetFilteredRows<EintragViewModel>().Select(x => x.DbEntry));

@@ -327,11 +327,14 @@ namespace Priletra.life
         public DisplayEmawMessageControl()
         {
             Children.Add(Browser);
+            // On the mailbox page the control shares the page's view model and shows its selected message.
+            Browser.SetBinding(Raldero.Components.Browser.BrowserControl.HtmlProperty, "SelectedEreignis.Html");
         }
 
         public DisplayEmawMessageControl(EmawEreignis Ereignis) : this()
         {
             DataContext = Ereignis;
+            Browser.SetBinding(Raldero.Components.Browser.BrowserControl.HtmlProperty, nameof(EmawEreignis.Html));
         }
     }
 }

@@ -49,7 +49,6 @@ namespace DevExpress.Xpf.Core
     public partial class DialogService : global::DevExpress.Mvvm.UI.ServiceBase, global::DevExpress.Mvvm.IDialogService
     {
         public global::DevExpress.Mvvm.UICommand ShowDialog(global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) { return default; }
-        public string Name { get; set; }
         public System.Windows.DataTemplate ViewTemplate { get; set; }
     }
     public partial class DragRecordOverEventArgs : System.Windows.RoutedEventArgs

@@ -47,16 +47,32 @@ namespace DevExpress.Xpf.WindowsUI
         // shows a new view of the named type in the frame and tells it the parameter
         public void Navigate(string viewType, object viewModel, object param, object parentViewModel, bool saveToJournal)
         {
-            global::System.Type type = global::System.AppDomain.CurrentDomain.GetAssemblies()
-                .Select(a => a.GetType(viewType, false)).FirstOrDefault(t => t != null);
+            var assemblies = global::System.AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToArray();
+            // the menus name their views by short name (NavigationItem.NavigationTargetName, ChangeView): among
+            // equal names the view nearest the asking view model's namespace
+            string asking = (parentViewModel ?? AssociatedObject?.DataContext)?.GetType().Namespace ?? "";
+            global::System.Type type = assemblies.Select(a => a.GetType(viewType, false)).FirstOrDefault(t => t != null)
+                ?? assemblies.SelectMany(Types).Where(t => t.Name == viewType && typeof(System.Windows.FrameworkElement).IsAssignableFrom(t))
+                    .OrderByDescending(t => (t.Namespace ?? "").Zip(asking).TakeWhile(x => x.First == x.Second).Count()).FirstOrDefault();
             if (Frame == null || type == null)
                 return;
             object view = global::System.Activator.CreateInstance(type);
             if (viewModel != null && view is System.Windows.FrameworkElement element)
                 element.DataContext = viewModel;
+            object previous = Frame.Content;
             Frame.Content = view;
-            (view as global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware)?.NavigatedTo(
-                new global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs(this, view, param));
+            // the view left and the view shown are told, and so are their view models (DataContext)
+            var from = new global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs(this, previous, param);
+            foreach (var left in new[] { previous, (previous as System.Windows.FrameworkElement)?.DataContext }.OfType<global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware>().Distinct())
+                left.NavigatedFrom(from);
+            var to = new global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs(this, view, param);
+            foreach (var shown in new[] { view, (view as System.Windows.FrameworkElement)?.DataContext }.OfType<global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware>().Distinct())
+                shown.NavigatedTo(to);
+        }
+        static global::System.Collections.Generic.IEnumerable<global::System.Type> Types(global::System.Reflection.Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (global::System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
         public void GoBack(object param) { }
         public void GoForward(object param) { }

@@ -40,6 +40,16 @@ public class BrowserControl : WebView2
         set => SetValue(UrlProperty, value);
     }
 
+    public static readonly DependencyProperty HtmlProperty = DependencyProperty.Register(
+        nameof(Html), typeof(string), typeof(BrowserControl), new PropertyMetadata(null, (d, _) => ((BrowserControl)d).Navigate()));
+
+    /// <summary>A document the control shows while it has no Url (e.g. a rendered message).</summary>
+    public string Html
+    {
+        get => (string)GetValue(HtmlProperty);
+        set => SetValue(HtmlProperty, value);
+    }
+
     protected bool IsDisposingOrDisposed { get; private set; }
 
     /// <summary>The user agent the control sends; null keeps WebView2's own.</summary>
@@ -90,10 +100,20 @@ public class BrowserControl : WebView2
     {
     }
 
+    /// <summary>
+    /// Shows Url, else Html. The core starts with the first thing to show; its completion comes
+    /// back here.
+    /// </summary>
     private void Navigate()
     {
-        if (CoreWebView2 != null && !string.IsNullOrEmpty(Url))
+        if (string.IsNullOrEmpty(Url) && Html == null)
+            return;
+        if (CoreWebView2 == null)
+            _ = EnsureCoreWebView2Async(BrowserProvider.GetEnvironment());
+        else if (!string.IsNullOrEmpty(Url))
             CoreWebView2.Navigate(Url);
+        else
+            CoreWebView2.NavigateToString(Html);
     }
 
     protected override void Dispose(bool disposing)

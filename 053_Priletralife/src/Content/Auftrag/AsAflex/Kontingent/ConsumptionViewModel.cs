@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent;
 
 
-public class ConsumptionViewModel : ViewModelBase
+public class ConsumptionViewModel : ViewModelBase, INavigationAware
 {
     
 
