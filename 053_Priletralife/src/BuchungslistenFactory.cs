@@ -452,6 +452,32 @@ namespace Priletra.life
             return neuePosten;
         }
 
+        /// <summary>
+        /// The order's lists that are not deleted, each with its saved entries as Run compares them
+        /// (BuchungslistenPage). A list restricted to no service kinds takes all of them.
+        /// </summary>
+        internal static Tuple<Buchungslisten, BuchungslistPosten[]>[] Laden(QlDataContext db, int AuftragID)
+        {
+            return db.Buchungslisten.AsNoTracking().Include(y => y.Leistungsarten).Include(y => y.Buchungen).ThenInclude(y => y.Leistungsart)
+                .Where(y => y.AuftragID == AuftragID && !y.TechDaten.Geloescht).OrderBy(y => y.Bezeichnung).ToArray()
+                .Select(y => Tuple.Create(y, y.Buchungen.Where(b => !b.TechDaten.Geloescht).OrderBy(b => b.LfdNr).Select(b => new BuchungslistPosten
+                {
+                    ID = b.ID,
+                    LfNr = b.LfdNr,
+                    BezugNr = b.BezugLfdNr,
+                    kfID = b.LeistungsfaktorID,
+                    LeistungsartID = b.LeistungsartID,
+                    Leistungsart = b.Leistungsart?.Bezeichnung,
+                    Debitor = b.Gegenkonto,
+                    SH = b.SH,
+                    Datum = b.Datum,
+                    Anzahl = (decimal)b.Anzahl,
+                    Betrag = (decimal)b.Betrag,
+                    Bezeichnung = b.Buchungstext,
+                    Status = (Buchungsstatus)b.Status,
+                }).ToArray())).ToArray();
+        }
+
         public void Save(EditDialogWindow BuchungenWindow)
         {
             if (BusyIndicator != null)

@@ -151,6 +151,8 @@ namespace Priletra.life
 
         private static void BuchungslistenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
+            MainWindow.PageManager.OpenPage(typeof(BuchungslistenPage),
+                null, "Buchungslisten", PageManager.NewTabOption.Open);
         }
 
         #endregion
