@@ -51,7 +51,8 @@ namespace DevExpress.Xpf.Grid
         public static readonly System.Windows.DependencyProperty AutoFilterValueProperty = System.Windows.DependencyProperty.Register("AutoFilterValue", typeof(object), typeof(ColumnBase));
         public object ColumnChooserHeaderCaption { get; set; }
         public global::DevExpress.Xpf.Grid.ColumnFilterMode ColumnFilterMode { get; set; }
-        public dynamic FieldName { get; set; }
+        public static readonly System.Windows.DependencyProperty FieldNameProperty = System.Windows.DependencyProperty.Register("FieldName", typeof(object), typeof(ColumnBase));
+        public dynamic FieldName { get => GetValue(FieldNameProperty); set => SetValue(FieldNameProperty, value); }
         public global::System.Type FieldType { get; set; }
         public object HeaderCaption { get; set; }
         public string UnboundExpression { get; set; }
@@ -138,25 +139,26 @@ namespace DevExpress.Xpf.Grid
         public bool ReadOnly { get; set; }
         public global::DevExpress.Data.Filtering.Helpers.ClauseType? AutoFilterCriteria { get; set; }
         public object AutoFilterValue { get; set; }
-        public object Binding { get; set; }
-        public dynamic EditSettings { get; set; }
+        public System.Windows.Data.BindingBase Binding { get; set; }
+        public dynamic EditSettings { get => GetValue(EditSettingsProperty); set => SetValue(EditSettingsProperty, value); }
         public static readonly System.Windows.DependencyProperty EditSettingsProperty = System.Windows.DependencyProperty.Register("EditSettings", typeof(object), typeof(GridColumn));
-        public static readonly System.Windows.DependencyProperty FieldNameProperty = System.Windows.DependencyProperty.Register("FieldName", typeof(object), typeof(GridColumn));
         public global::DevExpress.Xpf.Grid.FixedStyle Fixed { get; set; }
         public bool FixedWidth { get; set; }
-        public int GroupIndex { get; set; }
+        public static readonly System.Windows.DependencyProperty GroupIndexProperty = System.Windows.DependencyProperty.Register("GroupIndex", typeof(int), typeof(GridColumn));
+        public int GroupIndex { get => (int)GetValue(GroupIndexProperty); set => SetValue(GroupIndexProperty, value); }
         public object GroupInterval { get; set; }
-        public object Header { get; set; }
+        public static readonly System.Windows.DependencyProperty HeaderProperty = System.Windows.DependencyProperty.Register("Header", typeof(object), typeof(GridColumn));
+        public object Header { get => GetValue(HeaderProperty); set => SetValue(HeaderProperty, value); }
         public string HeaderToolTip { get; set; }
         public object HorizontalHeaderContentAlignment { get; set; }
         public bool ShowCriteriaInAutoFilterRow { get; set; }
         public bool ShowInColumnChooser { get; set; }
         public static readonly System.Windows.DependencyProperty UnboundDataTypeProperty = System.Windows.DependencyProperty.Register("UnboundDataType", typeof(object), typeof(GridColumn));
-        public global::DevExpress.Data.UnboundColumnType UnboundType { get; set; }
+        public global::DevExpress.Data.UnboundColumnType UnboundType { get => (global::DevExpress.Data.UnboundColumnType)GetValue(UnboundTypeProperty); set => SetValue(UnboundTypeProperty, value); }
         public dynamic View { get; set; }
-        public bool Visible { get; set; }
+        public bool Visible { get => (bool)GetValue(VisibleProperty); set => SetValue(VisibleProperty, value); }
         public int VisibleIndex { get; set; }
-        public static readonly System.Windows.DependencyProperty VisibleProperty = System.Windows.DependencyProperty.Register("Visible", typeof(object), typeof(GridColumn));
+        public static readonly System.Windows.DependencyProperty VisibleProperty = System.Windows.DependencyProperty.Register("Visible", typeof(bool), typeof(GridColumn));
         public dynamic Width { get; set; }
     }
     public partial class GridColumnDataEventArgs : System.EventArgs
@@ -223,7 +225,8 @@ namespace DevExpress.Xpf.Grid
         public void BeginSelection() { }
         public GridColumnCollection Columns { get; set; } = new GridColumnCollection();
         public static dynamic CriteriaOperator { get; set; }
-        public object CurrentItem { get; set; }
+        public static readonly System.Windows.DependencyProperty CurrentItemProperty = System.Windows.DependencyProperty.Register("CurrentItem", typeof(object), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public object CurrentItem { get => GetValue(CurrentItemProperty); set => SetValue(CurrentItemProperty, value); }
         public event System.EventHandler<global::DevExpress.Xpf.Grid.GridColumnDataEventArgs> CustomUnboundColumnData;
         public event System.EventHandler<global::DevExpress.Xpf.Grid.CustomUniqueValuesEventArgs> CustomUniqueValues;
         public global::DevExpress.Xpf.Data.GridDataController DataController { get; set; }
@@ -244,7 +247,8 @@ namespace DevExpress.Xpf.Grid
         public static void InvalidateProperty(object p0) { }
         public dynamic IsGroupRowHandle(int p0) {  return default; }
         public bool IsGroupRowHandle(object p0) {  return default; }
-        public object ItemsSource { get; set; }
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register("ItemsSource", typeof(object), typeof(GridControl));
+        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public event System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
         public void RaisePropertyChanged(string p0) { }
         public void RefreshData() { }
@@ -254,7 +258,8 @@ namespace DevExpress.Xpf.Grid
         public dynamic SaveSettings() {  return default; }
         public dynamic SelectAll() {  return default; }
         public dynamic SelectedGroupRowValue { get; set; }
-        public System.Collections.IList SelectedItems { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedItemsProperty = System.Windows.DependencyProperty.Register("SelectedItems", typeof(System.Collections.IList), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public System.Collections.IList SelectedItems { get => (System.Collections.IList)GetValue(SelectedItemsProperty); set => SetValue(SelectedItemsProperty, value); }
         public event GridSelectionChangedEventHandler SelectionChanged;
         public static dynamic SelectionState { get; set; }
         public string Settings { get; set; }
@@ -271,7 +276,8 @@ namespace DevExpress.Xpf.Grid
         protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
         protected virtual void RaiseSelectedItemChanged(object oldItem) { }
         public GridControlBandCollection Bands { get; } = new GridControlBandCollection();
-        public object SelectedItem { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register("SelectedItem", typeof(object), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public GridColumn CurrentColumn { get; set; }
         protected void SetBandsLayout(BandsLayoutBase layout) { }
         protected virtual global::System.Type ColumnType => typeof(GridColumn);
