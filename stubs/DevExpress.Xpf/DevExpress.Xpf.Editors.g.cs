@@ -13,7 +13,7 @@ namespace DevExpress.Xpf.Editors
         public virtual bool DoValidate() {  return default; }
         public event System.EventHandler<global::DevExpress.Xpf.Editors.EditValueChangedEventArgs> EditValueChanged;
         public dynamic HasValidationError { get; set; }
-        public static readonly System.Windows.DependencyProperty NullTextProperty = System.Windows.DependencyProperty.Register("NullText", typeof(object), typeof(BaseEdit));
+        public static readonly System.Windows.DependencyProperty NullTextProperty = System.Windows.DependencyProperty.Register("NullText", typeof(string), typeof(BaseEdit));
         public static readonly System.Windows.DependencyProperty OwnerEditProperty = System.Windows.DependencyProperty.Register("OwnerEdit", typeof(object), typeof(BaseEdit));
         public static readonly System.Windows.DependencyProperty ShowBorderProperty = System.Windows.DependencyProperty.Register("ShowBorder", typeof(object), typeof(BaseEdit));
         public event System.EventHandler<global::DevExpress.Xpf.Editors.ValidationEventArgs> Validate;
@@ -41,7 +41,8 @@ namespace DevExpress.Xpf.Editors
     {
         public ButtonInfo() { }
         public global::DevExpress.Xpf.Editors.ButtonKind ButtonKind { get; set; }
-        public object Command { get; set; }
+        public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register("Command", typeof(object), typeof(ButtonInfo));
+        public object Command { get => GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public object CommandParameter { get; set; }
         public System.Windows.IInputElement CommandTarget { get; set; }
         public object Content { get; set; }
@@ -131,7 +132,8 @@ namespace DevExpress.Xpf.Editors
         public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object PopupElement { get; set; }
         public event System.Windows.RoutedEventHandler SelectedIndexChanged;
-        public dynamic SelectedItem { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register("SelectedItem", typeof(object), typeof(ComboBoxEdit), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public dynamic SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public object ShowPopup() {  return default; }
         public bool ValidateOnTextInput { get; set; }
         protected virtual void ActualButtonsChanged() { }
@@ -341,7 +343,8 @@ namespace DevExpress.Xpf.Editors
         public bool SelectAllOnGotFocus { get; set; }
         public int SelectionLength { get; set; }
         public int SelectionStart { get; set; }
-        public string Text { get; set; }
+        public static readonly System.Windows.DependencyProperty TextProperty = System.Windows.DependencyProperty.Register("Text", typeof(string), typeof(TextEdit));
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
     }
     public partial class TextEditBase : BaseEdit
     {
@@ -375,12 +378,13 @@ namespace DevExpress.Xpf.Editors
 {
     public partial class BaseEdit
     {
-        public string NullText { get; set; }
+        public string NullText { get => (string)GetValue(NullTextProperty); set => SetValue(NullTextProperty, value); }
         public System.Windows.FrameworkElement EditCore { get; set; }
     }
     public partial class TextEdit
     {
-        public bool IsReadOnly { get; set; }
+        public static readonly System.Windows.DependencyProperty IsReadOnlyProperty = System.Windows.DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(TextEdit));
+        public bool IsReadOnly { get => (bool)GetValue(IsReadOnlyProperty); set => SetValue(IsReadOnlyProperty, value); }
         public bool AcceptsReturn { get; set; }
         public bool AcceptsTab { get; set; }
         public System.Windows.TextWrapping TextWrapping { get; set; }
