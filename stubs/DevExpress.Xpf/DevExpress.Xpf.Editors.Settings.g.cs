@@ -17,7 +17,8 @@ namespace DevExpress.Xpf.Editors.Settings
         public ComboBoxEditSettings() { }
         public string DisplayMember { get; set; }
         public object ItemTemplate { get; set; }
-        public object ItemsSource { get; set; }
+        public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register("ItemsSource", typeof(object), typeof(ComboBoxEditSettings));
+        public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object StyleSettings { get; set; }
         public string ValueMember { get; set; }
     }
