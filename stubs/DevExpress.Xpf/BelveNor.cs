@@ -7,7 +7,8 @@ namespace DevExpress.Xpf.Controls
     {
         public bool AllowBack { get; set; }
         public bool AllowNext { get; set; }
-        public bool AllowFinish { get; set; }
+        public static readonly System.Windows.DependencyProperty AllowFinishProperty = System.Windows.DependencyProperty.Register(nameof(AllowFinish), typeof(bool), typeof(Wizard));
+        public bool AllowFinish { get => (bool)GetValue(AllowFinishProperty); set => SetValue(AllowFinishProperty, value); }
         public bool AllowCancel { get; set; }
         public event System.ComponentModel.CancelEventHandler Next;
         public event System.ComponentModel.CancelEventHandler Finish;
@@ -110,7 +111,8 @@ namespace DevExpress.Xpf.Bars
     public partial class BarEditItem : BarItem
     {
         public DevExpress.Xpf.Editors.Settings.BaseEditSettings EditSettings { get; set; }
-        public object EditValue { get; set; }
+        public static readonly System.Windows.DependencyProperty EditValueProperty = System.Windows.DependencyProperty.Register(nameof(EditValue), typeof(object), typeof(BarEditItem), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public object EditValue { get => GetValue(EditValueProperty); set => SetValue(EditValueProperty, value); }
         public event System.Windows.RoutedEventHandler EditValueChanged;
     }
 
@@ -149,16 +151,12 @@ namespace DevExpress.Xpf.WindowsUI
 {
     public partial class HamburgerMenu
     {
-        private object _selectedItem;
+        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(HamburgerMenu),
+            new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((HamburgerMenu)d).OnSelectedItemChanged(e.OldValue)));
         public object SelectedItem
         {
-            get => _selectedItem;
-            set
-            {
-                var old = _selectedItem;
-                _selectedItem = value;
-                OnSelectedItemChanged(old);
-            }
+            get => GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
         }
         protected virtual void OnSelectedItemChanged(object oldValue) { }
         public object Content { get; set; }
