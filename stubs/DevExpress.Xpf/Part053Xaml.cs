@@ -8,7 +8,6 @@ namespace DevExpress.Xpf.Grid
     public partial class GridControl
     {
         public AutoGenerateColumnsMode AutoGenerateColumns { get; set; }
-        public MultiSelectMode SelectionMode { get; set; }
         public event System.EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
     }
 
@@ -62,7 +61,8 @@ namespace DevExpress.Xpf.Scheduling
     /// <summary>A date navigator that shows and sets the dates of a scheduler.</summary>
     public partial class SchedulerDateNavigatorStyleSettings : global::DevExpress.Xpf.Editors.DateNavigator.DateNavigatorStyleSettings
     {
-        public SchedulerControl Scheduler { get; set; }
+        public static readonly System.Windows.DependencyProperty SchedulerProperty = System.Windows.DependencyProperty.Register("Scheduler", typeof(SchedulerControl), typeof(SchedulerDateNavigatorStyleSettings));
+        public SchedulerControl Scheduler { get => (SchedulerControl)GetValue(SchedulerProperty); set => SetValue(SchedulerProperty, value); }
     }
 }
 
@@ -72,7 +72,8 @@ namespace DevExpress.Xpf.Grid
 {
     public partial class DataControlBase
     {
-        public MultiSelectMode SelectionMode { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectionModeProperty = System.Windows.DependencyProperty.Register("SelectionMode", typeof(MultiSelectMode), typeof(DataControlBase));
+        public MultiSelectMode SelectionMode { get => (MultiSelectMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
         public bool AllowLiveDataShaping { get; set; }
         public bool EnableSmartColumnsGeneration { get; set; }
         public bool IsSynchronizedWithCurrentItem { get; set; }
@@ -203,7 +204,8 @@ namespace DevExpress.Xpf.Grid
     {
         public bool AutoWidth { get; set; }
         public bool ShowFixedTotalSummary { get; set; }
-        public System.Windows.Controls.DataTemplateSelector RowDetailsTemplateSelector { get; set; }
+        public static readonly System.Windows.DependencyProperty RowDetailsTemplateSelectorProperty = System.Windows.DependencyProperty.Register("RowDetailsTemplateSelector", typeof(System.Windows.Controls.DataTemplateSelector), typeof(TableView));
+        public System.Windows.Controls.DataTemplateSelector RowDetailsTemplateSelector { get => (System.Windows.Controls.DataTemplateSelector)GetValue(RowDetailsTemplateSelectorProperty); set => SetValue(RowDetailsTemplateSelectorProperty, value); }
     }
     public partial class TreeListView
     {
