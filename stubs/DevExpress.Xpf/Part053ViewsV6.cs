@@ -18,9 +18,12 @@ namespace DevExpress.Xpf.Grid
     public partial class TableView
     {
         public NewItemRowPosition NewItemRowPosition { get; set; }
-        public System.Windows.Input.ICommand AddingNewRowCommand { get; set; }
-        public System.Windows.Input.ICommand ValidateRowCommand { get; set; }
-        public System.Windows.Input.ICommand ValidateRowDeletionCommand { get; set; }
+        public static readonly System.Windows.DependencyProperty AddingNewRowCommandProperty = System.Windows.DependencyProperty.Register("AddingNewRowCommand", typeof(System.Windows.Input.ICommand), typeof(TableView));
+        public System.Windows.Input.ICommand AddingNewRowCommand { get => (System.Windows.Input.ICommand)GetValue(AddingNewRowCommandProperty); set => SetValue(AddingNewRowCommandProperty, value); }
+        public static readonly System.Windows.DependencyProperty ValidateRowCommandProperty = System.Windows.DependencyProperty.Register("ValidateRowCommand", typeof(System.Windows.Input.ICommand), typeof(TableView));
+        public System.Windows.Input.ICommand ValidateRowCommand { get => (System.Windows.Input.ICommand)GetValue(ValidateRowCommandProperty); set => SetValue(ValidateRowCommandProperty, value); }
+        public static readonly System.Windows.DependencyProperty ValidateRowDeletionCommandProperty = System.Windows.DependencyProperty.Register("ValidateRowDeletionCommand", typeof(System.Windows.Input.ICommand), typeof(TableView));
+        public System.Windows.Input.ICommand ValidateRowDeletionCommand { get => (System.Windows.Input.ICommand)GetValue(ValidateRowDeletionCommandProperty); set => SetValue(ValidateRowDeletionCommandProperty, value); }
     }
 }
 
