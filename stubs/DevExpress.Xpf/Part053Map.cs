@@ -40,24 +40,28 @@ namespace DevExpress.Xpf.Map
     /// <summary>The Bing map tiles; no request is made.</summary>
     public partial class BingMapDataProvider : System.Windows.FrameworkElement
     {
-        public string BingKey { get; set; }
+        public static readonly System.Windows.DependencyProperty BingKeyProperty = System.Windows.DependencyProperty.Register("BingKey", typeof(string), typeof(BingMapDataProvider));
+        public string BingKey { get => (string)GetValue(BingKeyProperty); set => SetValue(BingKeyProperty, value); }
     }
 
     public partial class BingGeocodeDataProvider : System.Windows.FrameworkElement
     {
-        public string BingKey { get; set; }
+        public static readonly System.Windows.DependencyProperty BingKeyProperty = System.Windows.DependencyProperty.Register("BingKey", typeof(string), typeof(BingGeocodeDataProvider));
+        public string BingKey { get => (string)GetValue(BingKeyProperty); set => SetValue(BingKeyProperty, value); }
     }
 
     public partial class BingSearchDataProvider : System.Windows.FrameworkElement
     {
-        public string BingKey { get; set; }
+        public static readonly System.Windows.DependencyProperty BingKeyProperty = System.Windows.DependencyProperty.Register("BingKey", typeof(string), typeof(BingSearchDataProvider));
+        public string BingKey { get => (string)GetValue(BingKeyProperty); set => SetValue(BingKeyProperty, value); }
         public event global::System.EventHandler<MapWebRequestEventArgs> WebRequest;
         public event global::System.EventHandler<BingSearchCompletedEventArgs> SearchCompleted;
     }
 
     public partial class BingRouteDataProvider : System.Windows.FrameworkElement
     {
-        public string BingKey { get; set; }
+        public static readonly System.Windows.DependencyProperty BingKeyProperty = System.Windows.DependencyProperty.Register("BingKey", typeof(string), typeof(BingRouteDataProvider));
+        public string BingKey { get => (string)GetValue(BingKeyProperty); set => SetValue(BingKeyProperty, value); }
         public event global::System.EventHandler<MapWebRequestEventArgs> WebRequest;
         public event global::System.EventHandler<BingRouteCalculatedEventArgs> RouteCalculated;
         public event global::System.EventHandler<LayerItemsGeneratingEventArgs> LayerItemsGenerating;
