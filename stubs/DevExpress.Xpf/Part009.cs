@@ -212,7 +212,8 @@ namespace DevExpress.Xpf.PdfViewer
     {
         public event RoutedEventHandler CurrentPageNumberChanged;
         public event System.EventHandler<GetDocumentPasswordEventArgs> GetDocumentPassword;
-        public object DocumentSource { get; set; }
+        public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register(nameof(DocumentSource), typeof(object), typeof(PdfViewerControl));
+        public object DocumentSource { get => GetValue(DocumentSourceProperty); set => SetValue(DocumentSourceProperty, value); }
         public int CurrentPageNumber { get; set; }
         public DevExpress.Xpf.DocumentViewer.ZoomMode ZoomMode { get; set; }
         public double ZoomFactor { get; set; } = 1;
