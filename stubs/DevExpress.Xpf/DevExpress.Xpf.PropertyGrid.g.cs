@@ -9,7 +9,8 @@ namespace DevExpress.Xpf.PropertyGrid
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
     public partial class PropertyGridControl : System.Windows.Controls.Control
     {
-        public object SelectedObject { get; set; }
+        public static readonly System.Windows.DependencyProperty SelectedObjectProperty = System.Windows.DependencyProperty.Register("SelectedObject", typeof(object), typeof(PropertyGridControl));
+        public object SelectedObject { get => GetValue(SelectedObjectProperty); set => SetValue(SelectedObjectProperty, value); }
         public event CellValueChangedEventHandler CellValueChanged;
         public void PostEditor() { }
     }
