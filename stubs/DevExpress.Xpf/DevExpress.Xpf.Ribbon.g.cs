@@ -93,7 +93,8 @@ namespace DevExpress.Xpf.Ribbon
     public partial class BackstageViewControl : System.Windows.Controls.Control
     {
         public System.Collections.ObjectModel.ObservableCollection<BackstageItemBase> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<BackstageItemBase>();
-        public bool IsOpen { get; set; }
+        public static readonly System.Windows.DependencyProperty IsOpenProperty = System.Windows.DependencyProperty.Register("IsOpen", typeof(bool), typeof(BackstageViewControl), new System.Windows.FrameworkPropertyMetadata(false, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public bool IsOpen { get => (bool)GetValue(IsOpenProperty); set => SetValue(IsOpenProperty, value); }
         public BackstageTabItem SelectedTab { get; set; }
     }
 }
