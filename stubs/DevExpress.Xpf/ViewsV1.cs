@@ -43,6 +43,7 @@ namespace DevExpress.Xpf.Grid
     public partial class TreeListView
     {
         /// <summary>Shows a check box in front of each node (its IsChecked).</summary>
-        public bool ShowCheckboxes { get; set; }
+        public static readonly System.Windows.DependencyProperty ShowCheckboxesProperty = System.Windows.DependencyProperty.Register(nameof(ShowCheckboxes), typeof(bool), typeof(TreeListView));
+        public bool ShowCheckboxes { get => (bool)GetValue(ShowCheckboxesProperty); set => SetValue(ShowCheckboxesProperty, value); }
     }
 }
