@@ -121,7 +121,8 @@ namespace DevExpress.Xpf.Editors
     public partial class ComboBoxEdit : PopupBaseEdit
     {
         public ComboBoxEdit() { }
-        public System.Collections.Generic.IList<DevExpress.Xpf.Editors.ButtonInfoBase> ActualButtons { get; set; }
+        // the buttons the editor shows: its own Buttons
+        public System.Collections.Generic.IList<DevExpress.Xpf.Editors.ButtonInfoBase> ActualButtons => Buttons;
         public bool AllowRejectUnknownValues { get; set; }
         public bool AutoComplete { get; set; }
         public string DisplayMember { get; set; }
@@ -196,7 +197,7 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class EditValueChangedEventArgs : System.Windows.RoutedEventArgs
     {
-        public EditValueChangedEventArgs(object p0, object p1) { }
+        public EditValueChangedEventArgs(object p0, object p1) { OldValue = p0 as global::System.Collections.Generic.List<object>; NewValue = p1; }
         public EditValueChangedEventArgs() { }
         public dynamic NewValue { get; set; }
         public global::System.Collections.Generic.List<object> OldValue { get; set; }
@@ -337,7 +338,8 @@ namespace DevExpress.Xpf.Editors
     {
         public TextEdit() { }
         public void Select(int start, int length) { }
-        public dynamic Buttons { get; set; }
+        // the editor's buttons, as the editors of 004 add and insert theirs
+        public DevExpress.Xpf.Editors.ButtonInfoCollection Buttons { get; } = new DevExpress.Xpf.Editors.ButtonInfoCollection();
         public object ClearButtonVisibility { get; set; }
         public void SelectAll() { }
         public bool SelectAllOnGotFocus { get; set; }
