@@ -3,16 +3,72 @@
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Controls
 {
+    // The wizard shows its selected page above Back, Next, Finish and Cancel buttons (enabled by the Allow*
+    // properties). Next raises Next and, unless a handler cancels it, steps to the following page; Back steps
+    // to the page before; Finish and Cancel raise their events. It starts on its first page.
     public partial class Wizard : System.Windows.Controls.Primitives.Selector
     {
-        public bool AllowBack { get; set; }
-        public bool AllowNext { get; set; }
-        public static readonly System.Windows.DependencyProperty AllowFinishProperty = System.Windows.DependencyProperty.Register(nameof(AllowFinish), typeof(bool), typeof(Wizard));
+        public static readonly System.Windows.DependencyProperty AllowBackProperty = System.Windows.DependencyProperty.Register(nameof(AllowBack), typeof(bool), typeof(Wizard), new System.Windows.PropertyMetadata(true));
+        public bool AllowBack { get => (bool)GetValue(AllowBackProperty); set => SetValue(AllowBackProperty, value); }
+        public static readonly System.Windows.DependencyProperty AllowNextProperty = System.Windows.DependencyProperty.Register(nameof(AllowNext), typeof(bool), typeof(Wizard), new System.Windows.PropertyMetadata(true));
+        public bool AllowNext { get => (bool)GetValue(AllowNextProperty); set => SetValue(AllowNextProperty, value); }
+        public static readonly System.Windows.DependencyProperty AllowFinishProperty = System.Windows.DependencyProperty.Register(nameof(AllowFinish), typeof(bool), typeof(Wizard), new System.Windows.PropertyMetadata(true));
         public bool AllowFinish { get => (bool)GetValue(AllowFinishProperty); set => SetValue(AllowFinishProperty, value); }
-        public bool AllowCancel { get; set; }
+        public static readonly System.Windows.DependencyProperty AllowCancelProperty = System.Windows.DependencyProperty.Register(nameof(AllowCancel), typeof(bool), typeof(Wizard), new System.Windows.PropertyMetadata(true));
+        public bool AllowCancel { get => (bool)GetValue(AllowCancelProperty); set => SetValue(AllowCancelProperty, value); }
         public event System.ComponentModel.CancelEventHandler Next;
         public event System.ComponentModel.CancelEventHandler Finish;
         public event System.ComponentModel.CancelEventHandler Cancel;
+
+        public Wizard()
+        {
+            var buttons = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.StackPanel));
+            buttons.SetValue(System.Windows.Controls.DockPanel.DockProperty, System.Windows.Controls.Dock.Bottom);
+            buttons.SetValue(System.Windows.Controls.StackPanel.OrientationProperty, System.Windows.Controls.Orientation.Horizontal);
+            buttons.SetValue(HorizontalAlignmentProperty, System.Windows.HorizontalAlignment.Right);
+            foreach (var (text, allow) in new[] { ("Zurück", AllowBackProperty), ("Weiter", AllowNextProperty), ("Fertigstellen", AllowFinishProperty), ("Abbrechen", AllowCancelProperty) })
+            {
+                var button = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.Button));
+                button.SetValue(System.Windows.Controls.ContentControl.ContentProperty, text);
+                button.SetValue(TagProperty, allow);
+                button.SetValue(IsEnabledProperty, new System.Windows.TemplateBindingExtension(allow));
+                buttons.AppendChild(button);
+            }
+            var page = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.ContentPresenter));
+            page.SetValue(System.Windows.Controls.ContentPresenter.ContentProperty, new System.Windows.TemplateBindingExtension(SelectedItemProperty));
+            var root = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.DockPanel));
+            root.AppendChild(buttons);
+            root.AppendChild(page);
+            Template = new System.Windows.Controls.ControlTemplate(typeof(Wizard)) { VisualTree = root };
+            AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, new System.Windows.RoutedEventHandler(OnButtonClick));
+        }
+
+        private void OnButtonClick(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if ((e.OriginalSource as System.Windows.FrameworkElement)?.Tag is not System.Windows.DependencyProperty allow || (e.OriginalSource as System.Windows.FrameworkElement)?.TemplatedParent != this)
+                return;
+            e.Handled = true;
+            var args = new System.ComponentModel.CancelEventArgs();
+            if (allow == AllowBackProperty && SelectedIndex > 0)
+                SelectedIndex--;
+            else if (allow == AllowNextProperty)
+            {
+                Next?.Invoke(this, args);
+                if (!args.Cancel && SelectedIndex < Items.Count - 1)
+                    SelectedIndex++;
+            }
+            else if (allow == AllowFinishProperty)
+                Finish?.Invoke(this, args);
+            else if (allow == AllowCancelProperty)
+                Cancel?.Invoke(this, args);
+        }
+
+        protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
+            if (SelectedIndex < 0 && Items.Count > 0)
+                SelectedIndex = 0;
+        }
     }
 
     public partial class WizardPage : System.Windows.Controls.ContentControl
