@@ -147,22 +147,6 @@ namespace DevExpress.Xpf.Bars
     }
 }
 
-namespace DevExpress.Xpf.WindowsUI
-{
-    public partial class HamburgerMenu
-    {
-        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(HamburgerMenu),
-            new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((HamburgerMenu)d).OnSelectedItemChanged(e.OldValue)));
-        public object SelectedItem
-        {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-        protected virtual void OnSelectedItemChanged(object oldValue) { }
-        public object Content { get; set; }
-    }
-}
-
 namespace DevExpress.Xpf.Ribbon
 {
     public enum BackstageItemPlacement { Top, Bottom }

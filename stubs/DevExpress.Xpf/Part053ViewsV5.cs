@@ -61,13 +61,14 @@ namespace DevExpress.Xpf.WindowsUI
                 element.DataContext = viewModel;
             object previous = Frame.Content;
             Frame.Content = view;
-            // the view left and the view shown are told, and so are their view models (DataContext)
+            // the view left and the view shown are told, and so are their view models (DataContext) and the frame
             var from = new global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs(this, previous, param);
             foreach (var left in new[] { previous, (previous as System.Windows.FrameworkElement)?.DataContext }.OfType<global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware>().Distinct())
                 left.NavigatedFrom(from);
             var to = new global::DevExpress.Xpf.WindowsUI.Navigation.NavigationEventArgs(this, view, param);
             foreach (var shown in new[] { view, (view as System.Windows.FrameworkElement)?.DataContext }.OfType<global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware>().Distinct())
                 shown.NavigatedTo(to);
+            Frame.OnNavigated(to);
         }
         static global::System.Collections.Generic.IEnumerable<global::System.Type> Types(global::System.Reflection.Assembly assembly)
         {

@@ -141,15 +141,6 @@ namespace DevExpress.Xpf.Docking
     }
 }
 
-namespace DevExpress.Xpf.WindowsUI
-{
-    public partial class HamburgerMenu
-    {
-        public static readonly System.Windows.DependencyProperty NavigationTargetProperty = System.Windows.DependencyProperty.Register("NavigationTarget", typeof(object), typeof(HamburgerMenu));
-        public object NavigationTarget { get => GetValue(NavigationTargetProperty); set => SetValue(NavigationTargetProperty, value); }
-    }
-}
-
 namespace DevExpress.Xpf.Core
 {
     public partial class DialogService

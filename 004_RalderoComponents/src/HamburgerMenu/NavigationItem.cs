@@ -11,7 +11,7 @@ namespace Raldero.Components.HamburgerMenu
     /// Selectable menu entry describing a navigation target, plus an optional command, context menu
     /// and badge.
     /// </summary>
-    public class NavigationItem : SelectableItemModelBase, IHamburgerMenuItem, ISupportBadge
+    public class NavigationItem : SelectableItemModelBase, IHamburgerMenuItem, ISupportBadge, global::DevExpress.Xpf.WindowsUI.IHamburgerMenuItem
     {
         public NavigationItem(object content)
             : base(content)
