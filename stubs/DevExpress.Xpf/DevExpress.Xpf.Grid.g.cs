@@ -273,11 +273,13 @@ namespace DevExpress.Xpf.Grid
         public DevExpress.Xpf.Grid.DataViewBase View { get; set; }
         public System.Collections.IList VisibleItems { get; set; }
         public int VisibleRowCount { get; set; }
-        protected virtual void OnItemsSourceChanged(object OldItemsSource, object NewItemsSource) { }
+        // a new items source is announced to subclasses and to ItemsSourceChanged's handlers
+        protected virtual void OnItemsSourceChanged(object OldItemsSource, object NewItemsSource) => ItemsSourceChanged?.Invoke(this, new ItemsSourceChangedEventArgs { OldItemsSource = OldItemsSource, NewItemsSource = NewItemsSource });
         protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e) { }
-        protected virtual void RaiseSelectedItemChanged(object oldItem) { }
+        // a new selected item is announced to subclasses and to SelectedItemChanged's handlers
+        protected virtual void RaiseSelectedItemChanged(object oldItem) => SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs { NewItem = SelectedItem });
         public GridControlBandCollection Bands { get; } = new GridControlBandCollection();
-        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly System.Windows.DependencyProperty SelectedItemProperty = System.Windows.DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(GridControl), new System.Windows.FrameworkPropertyMetadata(null, System.Windows.FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((GridControl)d).RaiseSelectedItemChanged(e.OldValue)));
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public GridColumn CurrentColumn { get; set; }
         protected void SetBandsLayout(BandsLayoutBase layout) { }
