@@ -111,10 +111,12 @@ namespace Priletra.life.emawUi
 		/// <summary>
 		/// The wizard pages are added in a fixed order, and that order sets the page sequence;
 		/// FillEreignis hosts the remark, reference choice and reference display in a single
-		/// StackPanel.
+		/// StackPanel. The keyed resources the window looks up on itself are merged from
+		/// EmawWizardWindowResources.xaml.
 		/// </summary>
 		private void InitializeComponent()
 		{
+			Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/Priletra.life;component/src/emawUi/EmawWizardWindowResources.xaml", UriKind.Relative) });
 			CommandBindings.Add(new CommandBinding(SetTypCommand, SetTypCommandExecuted, SetTypCommandCanExecute));
 			CommandBindings.Add(new CommandBinding(DoCommand, DoCommandExecuted, DoCommandCanExecute));
 
