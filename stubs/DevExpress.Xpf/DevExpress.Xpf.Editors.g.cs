@@ -126,7 +126,8 @@ namespace DevExpress.Xpf.Editors
         public bool AllowRejectUnknownValues { get; set; }
         public bool AutoComplete { get; set; }
         public string DisplayMember { get; set; }
-        public dynamic GroupStyle { get; set; }
+        // the group styles of the items, as an ItemsControl holds them (TimeSpanComboEdit adds its own)
+        public System.Collections.ObjectModel.ObservableCollection<System.Windows.Controls.GroupStyle> GroupStyle { get; } = new();
         public bool? IsTextEditable { get; set; }
         public object ItemTemplate { get; set; }
         public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register(nameof(ItemsSource), typeof(object), typeof(ComboBoxEdit));
