@@ -15,12 +15,15 @@ namespace DevExpress.Xpf.Editors.Settings
     public partial class ComboBoxEditSettings : PopupBaseEditSettings
     {
         public ComboBoxEditSettings() { }
-        public string DisplayMember { get; set; }
+        // dependency properties, so a style can set them (053's EnumComboBoxEditStyle)
+        public static readonly System.Windows.DependencyProperty DisplayMemberProperty = System.Windows.DependencyProperty.Register("DisplayMember", typeof(string), typeof(ComboBoxEditSettings));
+        public string DisplayMember { get => (string)GetValue(DisplayMemberProperty); set => SetValue(DisplayMemberProperty, value); }
         public object ItemTemplate { get; set; }
         public static readonly System.Windows.DependencyProperty ItemsSourceProperty = System.Windows.DependencyProperty.Register("ItemsSource", typeof(object), typeof(ComboBoxEditSettings));
         public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object StyleSettings { get; set; }
-        public string ValueMember { get; set; }
+        public static readonly System.Windows.DependencyProperty ValueMemberProperty = System.Windows.DependencyProperty.Register("ValueMember", typeof(string), typeof(ComboBoxEditSettings));
+        public string ValueMember { get => (string)GetValue(ValueMemberProperty); set => SetValue(ValueMemberProperty, value); }
     }
     public partial class DateEditSettings : PopupBaseEditSettings
     {
