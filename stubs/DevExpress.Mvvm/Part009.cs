@@ -52,14 +52,23 @@ namespace DevExpress.Mvvm.UI
 
 namespace DevExpress.Mvvm.UI
 {
-    /// <summary>Runs Command when the associated object raises the event EventName (with its event args if asked).</summary>
+    /// <summary>Runs Command when the associated object raises the event EventName (with its event args if asked, else with CommandParameter).</summary>
     public class EventToCommand : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.DependencyObject>
     {
         public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register(
             nameof(Command), typeof(System.Windows.Input.ICommand), typeof(EventToCommand));
 
+        public static readonly System.Windows.DependencyProperty CommandParameterProperty = System.Windows.DependencyProperty.Register(
+            nameof(CommandParameter), typeof(object), typeof(EventToCommand));
+
         public string EventName { get; set; }
         public bool PassEventArgsToCommand { get; set; }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
 
         public System.Windows.Input.ICommand Command
         {
@@ -88,7 +97,7 @@ namespace DevExpress.Mvvm.UI
 
         private void Invoke(object eventArgs)
         {
-            var parameter = PassEventArgsToCommand ? eventArgs : null;
+            var parameter = PassEventArgsToCommand ? eventArgs : CommandParameter;
             if (Command?.CanExecute(parameter) == true) Command.Execute(parameter);
         }
     }
