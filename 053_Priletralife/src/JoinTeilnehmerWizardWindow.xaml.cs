@@ -43,6 +43,9 @@ namespace Priletra.life
 			// The instance comes from the XAML resources, so bindings and code share one view
 			// model.
 			Join = (TnJoinViewModel)FindResource("Join");
+			// One context for the wizard's life: the programmes and memberships listed on its pages
+			// are the entities that finishing moves and saves.
+			db = ConnectionManager.NewDataContext();
 
 			Log.Info("TnZusammenführungs-Assistent wird aufgerufen");
 		}
@@ -407,6 +410,9 @@ namespace Priletra.life
 			// The programmes of all persons are listed, built like the membership list below.
 			if ((e.SelectionFlags & WizardPageSelectionFlags.Max) == WizardPageSelectionFlags.Max)
 			{
+				// The persons chosen on the first page.
+				MainTn = db.PersonenBase.Include("Registrierungen").Include("Mitgliedschaften").Single(t => t.ID == Join.MainTnID);
+				SecTns = db.PersonenBase.Include("Registrierungen").Include("Mitgliedschaften").Where(t => Join.SecTnIDs.Contains(t.ID)).ToList();
 				var tvs = MainTn.Registrierungen.Where(x => !x.TechDaten.Geloescht).ToList();
 				foreach (var s in SecTns)
 				{
