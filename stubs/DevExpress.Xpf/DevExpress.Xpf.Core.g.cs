@@ -20,15 +20,63 @@ namespace DevExpress.Xpf.Core
     public partial class CompleteRecordDragDropEventArgs : System.Windows.RoutedEventArgs
     {
     }
+    // A dialog with a title and a button per command: ShowDialogWindow shows the window's content above the buttons and answers
+    // the command whose button closed it (null when it was closed otherwise). A command that allows closing closes through
+    // CloseCore, which a subclass may veto.
     public partial class DXDialogWindow : System.Windows.Window
     {
-        public DXDialogWindow(string p0) { }
-        public DXDialogWindow(string p0, object p1) { }
-        public DXDialogWindow(string p0, object p1, object p2, object p3) { }
+        private readonly System.Collections.Generic.List<global::DevExpress.Mvvm.UICommand> commands = new();
+        private global::DevExpress.Mvvm.UICommand result;
+        public DXDialogWindow(string p0) { Title = p0; }
+        public DXDialogWindow(string p0, object p1) : this(p0)
+        {
+            if (p1 is System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> list)
+                commands.AddRange(list);
+        }
+        public DXDialogWindow(string p0, object p1, object p2, object p3) : this(p0)
+        {
+            if (p1 is System.Windows.MessageBoxButton buttons)
+            {
+                var answers = buttons switch
+                {
+                    System.Windows.MessageBoxButton.OKCancel => new[] { System.Windows.MessageBoxResult.OK, System.Windows.MessageBoxResult.Cancel },
+                    System.Windows.MessageBoxButton.YesNo => new[] { System.Windows.MessageBoxResult.Yes, System.Windows.MessageBoxResult.No },
+                    System.Windows.MessageBoxButton.YesNoCancel => new[] { System.Windows.MessageBoxResult.Yes, System.Windows.MessageBoxResult.No, System.Windows.MessageBoxResult.Cancel },
+                    _ => new[] { System.Windows.MessageBoxResult.OK }
+                };
+                foreach (var answer in answers)
+                    commands.Add(new global::DevExpress.Mvvm.UICommand(answer, answer.ToString(), null, Equals(p2 ?? answers[0], answer), Equals(p3 ?? answers[^1], answer)));
+            }
+        }
         public DXDialogWindow() { }
         public dynamic DarkEffectHelper { get; set; }
-        public global::DevExpress.Mvvm.UICommand ShowDialogWindow() {  return default; }
-        protected virtual void CloseCore(global::DevExpress.Mvvm.UICommand Command) { }
+        public global::DevExpress.Mvvm.UICommand ShowDialogWindow()
+        {
+            var buttons = new System.Windows.Controls.StackPanel { Orientation = System.Windows.Controls.Orientation.Horizontal, HorizontalAlignment = System.Windows.HorizontalAlignment.Right };
+            foreach (var command in commands)
+            {
+                var button = new System.Windows.Controls.Button { Content = command.Caption, IsDefault = command.IsDefault, IsCancel = command.IsCancel, Command = command.Command, MinWidth = 75 };
+                button.Click += (sender, e) => { if (command.AllowCloseWindow) CloseCore(command); };
+                buttons.Children.Add(button);
+            }
+            object content = Content;
+            var template = ContentTemplate;
+            Content = null;
+            ContentTemplate = null;
+            var panel = new System.Windows.Controls.DockPanel();
+            System.Windows.Controls.DockPanel.SetDock(buttons, System.Windows.Controls.Dock.Bottom);
+            panel.Children.Add(buttons);
+            panel.Children.Add(new System.Windows.Controls.ContentPresenter { Content = content, ContentTemplate = template });
+            Content = panel;
+            result = null;
+            ShowDialog();
+            return result;
+        }
+        protected virtual void CloseCore(global::DevExpress.Mvvm.UICommand Command)
+        {
+            result = Command;
+            Close();
+        }
     }
     public partial class DXGridDataController
     {
