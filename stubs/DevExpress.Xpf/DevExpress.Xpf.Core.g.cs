@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Xpf (DevExpress.Xpf.Core), not served here. Plain and compile-only: the types and members
-// that the parts use; properties keep the value set and read it back, methods do nothing.
+// that the parts use; properties keep the value set and read it back, methods do nothing unless their comment says what they do.
 #pragma warning disable CS0067, CS0414
 namespace DevExpress.Xpf.Core
 {

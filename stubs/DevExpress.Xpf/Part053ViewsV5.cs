@@ -1,6 +1,6 @@
 // Stand-in for DevExpress WPF (grid, charts), not served here. Plain and compile-only: the members that
 // 053's participant views (certificates, medical data, participation) use; properties keep the value
-// set and read it back, events are raised by nothing here.
+// set and read it back; the frame navigation service shows views in its frame and tells them so.
 namespace DevExpress.Xpf.Grid
 {
     public partial class GridControl
