@@ -55,7 +55,7 @@ namespace DevExpress.Mvvm
     public partial interface ICurrentDialogService
     {
         void Close();
-        object Close(global::DevExpress.Mvvm.MessageResult p0);
+        void Close(global::DevExpress.Mvvm.MessageResult p0);
         void Close(global::DevExpress.Mvvm.UICommand p0);
         global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> UICommands { get; }
     }

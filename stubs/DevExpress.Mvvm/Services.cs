@@ -66,7 +66,8 @@ namespace DevExpress.Mvvm
 
     public partial class UICommand : BindableBase
     {
-        public UICommand() { }
+        // a command closes its dialog unless it says otherwise (the dialogs that validate set AllowCloseWindow = false)
+        public UICommand() { AllowCloseWindow = true; }
         public UICommand(object id, object caption, System.Windows.Input.ICommand command, bool isDefault, bool isCancel, object tag = null,
             bool allowCloseWindow = true, System.Windows.Controls.Dock placement = System.Windows.Controls.Dock.Right,
             DialogButtonAlignment alignment = DialogButtonAlignment.Right)

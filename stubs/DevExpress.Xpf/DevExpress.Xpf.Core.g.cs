@@ -21,7 +21,8 @@ namespace DevExpress.Xpf.Core
     {
     }
     // A dialog with a title and a button per command: ShowDialogWindow shows the window's content above the buttons and answers
-    // the command whose button closed it (null when it was closed otherwise). A command that allows closing closes through
+    // the command whose button closed it (null when it was closed otherwise). A button runs its command (one that takes
+    // CancelEventArgs gets them and may cancel, to keep the dialog open); a command that allows closing then closes through
     // CloseCore, which a subclass may veto.
     public partial class DXDialogWindow : System.Windows.Window
     {
@@ -55,8 +56,14 @@ namespace DevExpress.Xpf.Core
             var buttons = new System.Windows.Controls.StackPanel { Orientation = System.Windows.Controls.Orientation.Horizontal, HorizontalAlignment = System.Windows.HorizontalAlignment.Right };
             foreach (var command in commands)
             {
-                var button = new System.Windows.Controls.Button { Content = command.Caption, IsDefault = command.IsDefault, IsCancel = command.IsCancel, Command = command.Command, MinWidth = 75 };
-                button.Click += (sender, e) => { if (command.AllowCloseWindow) CloseCore(command); };
+                var button = new System.Windows.Controls.Button { Content = command.Caption, IsDefault = command.IsDefault, IsCancel = command.IsCancel, MinWidth = 75 };
+                button.Command = new global::DevExpress.Mvvm.DelegateCommand(() =>
+                {
+                    var args = Arguments(command);
+                    command.Command?.Execute(args);
+                    if (args?.Cancel != true && command.AllowCloseWindow && IsVisible)
+                        CloseCore(command);
+                }, () => command.Command?.CanExecute(Arguments(command)) ?? true);
                 buttons.Children.Add(button);
             }
             object content = Content;
@@ -77,6 +84,8 @@ namespace DevExpress.Xpf.Core
             result = Command;
             Close();
         }
+        static System.ComponentModel.CancelEventArgs Arguments(global::DevExpress.Mvvm.UICommand command) =>
+            command.Command is global::DevExpress.Mvvm.CommandBase<System.ComponentModel.CancelEventArgs> ? new() : null;
     }
     public partial class DXGridDataController
     {
@@ -94,10 +103,62 @@ namespace DevExpress.Xpf.Core
     {
         public DXTabItem() { }
     }
+    // Shows a view model's dialog: the view the caller names (documentType), else ViewTemplate's, else the view named after the
+    // view model (PrintDefinitionsViewModel: PrintDefinitionsView), found as FrameNavigationService finds views, with the view
+    // model as its DataContext (parameter and parent view model handed on where it takes them), in a DXDialogWindow with a
+    // button per command, DialogStyle and DialogWindowStartupLocation applied, owned by the window of the element holding the
+    // service. While it shows, the view model reaches it as its ICurrentDialogService. Answers the command whose button (or
+    // Close) closed it, the cancel command when it was closed otherwise.
     public partial class DialogService : global::DevExpress.Mvvm.UI.ServiceBase, global::DevExpress.Mvvm.IDialogService
     {
-        public global::DevExpress.Mvvm.UICommand ShowDialog(global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel) { return default; }
+        public global::DevExpress.Mvvm.UICommand ShowDialog(global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> dialogCommands, string title, string documentType, object viewModel, object parameter, object parentViewModel)
+        {
+            string name = viewModel?.GetType().Name;
+            string viewName = documentType ?? (ViewTemplate == null && name?.EndsWith("ViewModel") == true ? name[..^5] : null);
+            var viewType = viewName == null ? null : global::DevExpress.Xpf.WindowsUI.FrameNavigationService.FindView(viewName, viewModel ?? parentViewModel ?? AssociatedObject?.DataContext);
+            object view = viewType != null ? global::System.Activator.CreateInstance(viewType) : ViewTemplate?.LoadContent();
+            if (viewModel != null && view is System.Windows.FrameworkElement element)
+                element.DataContext = viewModel;
+            object model = viewModel ?? (view as System.Windows.FrameworkElement)?.DataContext;
+            if (parentViewModel != null && model is global::DevExpress.Mvvm.ISupportParentViewModel child)
+                child.ParentViewModel = parentViewModel;
+            if (parameter != null && model is global::DevExpress.Mvvm.ISupportParameter target)
+                target.Parameter = parameter;
+            var window = new CurrentDialog(title, dialogCommands) { Content = view ?? viewModel, WindowStartupLocation = DialogWindowStartupLocation };
+            if (DialogStyle != null)
+                window.Style = DialogStyle;
+            if (AssociatedObject != null)
+                window.Owner = System.Windows.Window.GetWindow(AssociatedObject);
+            var services = (model as global::DevExpress.Mvvm.ISupportServices)?.ServiceContainer;
+            services?.RegisterService(window);
+            try { return window.Show(); }
+            finally { services?.UnregisterService(window); }
+        }
         public System.Windows.DataTemplate ViewTemplate { get; set; }
+
+        // the dialog window as its view model's ICurrentDialogService: Close answers the given command, the command of the given
+        // result (or one carrying it) or none
+        sealed class CurrentDialog : DXDialogWindow, global::DevExpress.Mvvm.ICurrentDialogService
+        {
+            bool answered;
+            public CurrentDialog(string title, global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> commands) : this(title, commands?.ToArray() ?? []) { }
+            CurrentDialog(string title, global::DevExpress.Mvvm.UICommand[] commands) : base(title, commands) { UICommands = commands; }
+            public global::System.Collections.Generic.IEnumerable<global::DevExpress.Mvvm.UICommand> UICommands { get; }
+            protected override void CloseCore(global::DevExpress.Mvvm.UICommand Command)
+            {
+                answered = true;
+                base.CloseCore(Command);
+            }
+            void global::DevExpress.Mvvm.ICurrentDialogService.Close() => CloseCore(null);
+            public void Close(global::DevExpress.Mvvm.UICommand command) => CloseCore(command);
+            public void Close(global::DevExpress.Mvvm.MessageResult result) =>
+                CloseCore(UICommands.FirstOrDefault(c => Equals(c.Id, result)) ?? new global::DevExpress.Mvvm.UICommand { Id = result });
+            public global::DevExpress.Mvvm.UICommand Show()
+            {
+                var command = ShowDialogWindow();
+                return answered ? command : UICommands.FirstOrDefault(c => c.IsCancel);
+            }
+        }
     }
     public partial class DragRecordOverEventArgs : System.Windows.RoutedEventArgs
     {

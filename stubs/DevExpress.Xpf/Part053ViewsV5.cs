@@ -47,13 +47,7 @@ namespace DevExpress.Xpf.WindowsUI
         // shows a new view of the named type in the frame and tells it the parameter
         public void Navigate(string viewType, object viewModel, object param, object parentViewModel, bool saveToJournal)
         {
-            var assemblies = global::System.AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToArray();
-            // the menus name their views by short name (NavigationItem.NavigationTargetName, ChangeView): among
-            // equal names the view nearest the asking view model's namespace
-            string asking = (parentViewModel ?? AssociatedObject?.DataContext)?.GetType().Namespace ?? "";
-            global::System.Type type = assemblies.Select(a => a.GetType(viewType, false)).FirstOrDefault(t => t != null)
-                ?? assemblies.SelectMany(Types).Where(t => t.Name == viewType && typeof(System.Windows.FrameworkElement).IsAssignableFrom(t))
-                    .OrderByDescending(t => (t.Namespace ?? "").Zip(asking).TakeWhile(x => x.First == x.Second).Count()).FirstOrDefault();
+            global::System.Type type = FindView(viewType, parentViewModel ?? AssociatedObject?.DataContext);
             if (Frame == null || type == null)
                 return;
             object view = global::System.Activator.CreateInstance(type);
@@ -69,6 +63,16 @@ namespace DevExpress.Xpf.WindowsUI
             foreach (var shown in new[] { view, (view as System.Windows.FrameworkElement)?.DataContext }.OfType<global::DevExpress.Xpf.WindowsUI.Navigation.INavigationAware>().Distinct())
                 shown.NavigatedTo(to);
             Frame.OnNavigated(to);
+        }
+        // the view type of that full or short name (the menus name their views by short name: NavigationItem.NavigationTargetName,
+        // ChangeView; DialogService's documentType): among equal names the view nearest the asking view model's namespace
+        internal static global::System.Type FindView(string viewType, object asking)
+        {
+            var assemblies = global::System.AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToArray();
+            string nearest = asking?.GetType().Namespace ?? "";
+            return assemblies.Select(a => a.GetType(viewType, false)).FirstOrDefault(t => t != null)
+                ?? assemblies.SelectMany(Types).Where(t => t.Name == viewType && typeof(System.Windows.FrameworkElement).IsAssignableFrom(t))
+                    .OrderByDescending(t => (t.Namespace ?? "").Zip(nearest).TakeWhile(x => x.First == x.Second).Count()).FirstOrDefault();
         }
         static global::System.Collections.Generic.IEnumerable<global::System.Type> Types(global::System.Reflection.Assembly assembly)
         {
