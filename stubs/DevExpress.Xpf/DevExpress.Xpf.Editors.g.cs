@@ -198,10 +198,10 @@ namespace DevExpress.Xpf.Editors
     }
     public partial class EditValueChangedEventArgs : System.Windows.RoutedEventArgs
     {
-        public EditValueChangedEventArgs(object p0, object p1) { OldValue = p0 as global::System.Collections.Generic.List<object>; NewValue = p1; }
+        public EditValueChangedEventArgs(object p0, object p1) { OldValue = p0; NewValue = p1; }
         public EditValueChangedEventArgs() { }
         public dynamic NewValue { get; set; }
-        public global::System.Collections.Generic.List<object> OldValue { get; set; }
+        public object OldValue { get; set; }
     }
     public partial class EditorControl : System.Windows.Controls.Control
     {
