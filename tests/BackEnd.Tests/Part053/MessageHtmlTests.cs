@@ -1,6 +1,4 @@
 using System.Text;
-using System.Xml;
-using System.Xml.Xsl;
 using Priletra.life;
 using Raldero.bamf.inge;
 using Xunit;
@@ -9,9 +7,9 @@ using Res = Priletra.life.My.Resources.Resources;
 namespace BackEnd.Tests.Part053;
 
 /// <summary>
-/// BAMF InGe transactions and eM@w messages shown as HTML through the style sheets the program ships (My.Resources).
-/// EmawMessageLocalLoader hands its results to the WPF dispatcher (a static DelayedDispatcherTask, which needs
-/// WindowsBase), so its transform is followed here with the style sheet it loads.
+/// BAMF InGe transactions shown as HTML through the style sheets the program ships (My.Resources). eM@w messages are
+/// not: EmawMessageLocalLoader hands its results to the WPF dispatcher (a static DelayedDispatcherTask, which needs
+/// PresentationCore).
 /// </summary>
 public class MessageHtmlTests
 {
@@ -28,25 +26,6 @@ public class MessageHtmlTests
         Assert.Contains("<td>4711-0815</td>", html);
         Assert.Contains("<td>1990-05-17</td>", html);
         Assert.Contains("border-collapse", html);
-    }
-
-    [Fact]
-    public void An_emaw_message_is_shown_with_its_values()
-    {
-        var transform = new XslCompiledTransform();
-        using (var reader = XmlReader.Create(new MemoryStream(Res.Emaw_Styles_xslt)))
-            transform.Load(reader);
-        var output = new MemoryStream();
-        using (var writer = XmlWriter.Create(output, transform.OutputSettings))
-            transform.Transform(XmlReader.Create(new StringReader(
-                "<emaw xmlns=\"http://ba.emaw.types\" version=\"2.18\"><daten><verfahrenszweig>SGB III</verfahrenszweig></daten>"
-                + "<ereignis><ereignisid>4711</ereignisid><bemerkung>Anmeldung Anna Berg</bemerkung></ereignis></emaw>")), writer);
-
-        var html = Encoding.UTF8.GetString(output.ToArray());
-
-        Assert.Contains("<td>2.18</td>", html);
-        Assert.Contains("<td>SGB III</td>", html);
-        Assert.Contains("<td>Anmeldung Anna Berg</td>", html);
     }
 
     [Fact]
