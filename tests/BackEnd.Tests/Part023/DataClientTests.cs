@@ -101,6 +101,25 @@ public sealed class DataClientTests : IClassFixture<ODataServer>, IDisposable
     }
 
     [Fact]
+    public async Task WhereIn_asks_for_the_given_ids_in_one_filter()
+    {
+        // as the text modules page fetches the modules chosen for deletion
+        var mandanten = new[] { new Data.Mandanten { Anzeigename = "A" }, new Data.Mandanten { Anzeigename = "B" }, new Data.Mandanten { Anzeigename = "C" } };
+        using (var db = odata.OpenDatabase())
+        {
+            db.AddRange(mandanten);
+            db.SaveChanges();
+        }
+        var (a, c) = (mandanten[0].ID, mandanten[2].ID);
+        var client = new QlDataClient(() => "token-7", "api-1", "tests");
+
+        var found = await client.Mandanten.WhereIn(m => m.ID, [a, c]).ToArrayAsync();
+
+        Assert.Equal(["A", "C"], found.Select(m => m.Anzeigename).Order());
+        Assert.Contains(File.ReadAllLines(odata.Headers), l => (string)JsonNode.Parse(l)!["path"] == $"/odata/Mandanten?$filter=ID%20eq%20{a}%20or%20ID%20eq%20{c}");
+    }
+
+    [Fact]
     public async Task A_failed_change_in_the_batch_is_reported_and_the_others_are_saved()
     {
         var mandant = new Data.Mandanten { Anzeigename = "Nord" };

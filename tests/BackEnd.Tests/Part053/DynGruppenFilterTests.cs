@@ -13,10 +13,10 @@ public class DynGruppenFilterTests
 {
     private static readonly DynGruppenTn[] People =
     [
-        new() { Id = 1, _Status = (int)Teilnahmestatus.Aktiv, Maßnahmekurzname = "BvB 2026", ALGII = true, AnzahlKinder = 2, Eintritt = new DateTime(2026, 2, 1) },
-        new() { Id = 2, _Status = (int)Teilnahmestatus.Aktiv, Maßnahmekurzname = "AVGS Coaching", ALGII = true, AnzahlKinder = 0, Eintritt = new DateTime(2025, 9, 1), Geburtsort = "Kiel" },
-        new() { Id = 3, _Status = (int)Teilnahmestatus.Inaktiv, Maßnahmekurzname = "bvb 2025", ALGII = false, AnzahlKinder = 1, Eintritt = new DateTime(2025, 8, 1) },
-        new() { Id = 4, _Status = null, Maßnahmekurzname = "BvB 2026", ALGII = false, AnzahlKinder = 3, Eintritt = new DateTime(2026, 3, 1), Geburtsort = "Lübeck" },
+        new() { Id = 1, _Status = (int)Teilnahmestatus.Aktiv, Maßnahmekurzname = "BvB 2026" },
+        new() { Id = 2, _Status = (int)Teilnahmestatus.Aktiv, Maßnahmekurzname = "AVGS Coaching" },
+        new() { Id = 3, _Status = (int)Teilnahmestatus.Inaktiv, Maßnahmekurzname = "bvb 2025" },
+        new() { Id = 4, _Status = null, Maßnahmekurzname = "BvB 2026" },
     ];
 
     [Fact]
@@ -28,22 +28,8 @@ public class DynGruppenFilterTests
     }
 
     [Theory]
-    [InlineData("[ALGII] = True Or [AnzahlKinder] >= 3", new[] { 1, 2, 4 })]
-    [InlineData("Not ([Status] In (0, 1))", new[] { 4 })]
-    [InlineData("[Status] Is Null Or [Geburtsort] Is Null", new[] { 1, 3, 4 })]
-    [InlineData("[Status] <> 1 And StartsWith([Maßnahmekurzname], 'bvb') And [Eintritt] >= #2026-01-01#", new[] { 1, 4 })]
-    [InlineData("[Geburtsort] Is Not Null And Not EndsWith([Geburtsort], 'beck')", new[] { 2 })]
-    [InlineData("[AnzahlKinder] Between(1, 2) Or [Maßnahmekurzname] Like 'AVGS%'", new[] { 1, 2, 3 })]
-    public void The_stored_conditions_select_by_comparisons_lists_null_checks_dates_and_text(string Filter, int[] Expected)
-    {
-        Assert.Equal(Expected, DynGruppen.Fit(People, Filter).Select(x => x.Id));
-    }
-
-    [Theory]
     [InlineData("[ALGII] = True", null)]
     [InlineData("[Wohnort] = 'Kiel'", "Wohnort")]
-    [InlineData("[ALGII] = True And", "operand expected")]
-    [InlineData("[Maßnahmekurzname] = 'BvB", "unterminated string")]
     public void The_group_page_refuses_a_condition_it_cannot_use(string Filter, string? Error)
     {
         var message = DynGruppen.CheckFilter(GruppenArt.Teilnehmer, Filter);

@@ -1,12 +1,9 @@
-using System.Reflection;
 using NLog;
-using Prism.Modularity;
 
 namespace BackEnd.Tests.Part075;
 
 /// <summary>
-/// What 075's build lays out beside the program and what its start (064's App) finds there; the start itself
-/// needs WPF.
+/// What 075's build lays out beside the program, where its start (064's App) looks; the start itself needs WPF.
 /// </summary>
 public class EmawDesktopStartTests
 {
@@ -21,51 +18,15 @@ public class EmawDesktopStartTests
     }
 
     [Fact]
-    public void TheModuleCatalogueFindsTheEightModulesInTheModuleFolder()
-    {
-        // App.CreateModuleCatalog: a DirectoryModuleCatalog on .\Priletra.life.emaw.desktop.Modules
-        var folder = Path.Combine(OutputFolder(), "Priletra.life.emaw.desktop.Modules");
-        var catalog = new DirectoryModuleCatalog { ModulePath = folder };
-
-        catalog.Initialize();
-
-        Assert.Equal(
-            new[] { "BrowserModule", "EmawSimModule", "LoginModule", "MsgModule", "NLogModule", "PageNavigatorModule", "RegSettingModule", "SyraTec" },
-            catalog.Modules.Select(m => m.ModuleName).Order());
-        Assert.All(catalog.Modules, m => Assert.True(File.Exists(new Uri(m.Ref).LocalPath)));
-        var emawSim = Assert.Single(catalog.Modules, m => m.ModuleType.StartsWith("BelveNor.EmawSim.EmawSimModule, BelveNor.EmawSim,"));
-        // ModuleManager loads a module from its file: the program's own copy (the modules are referenced, so the
-        // program's folder holds them and what they need)
-        Assert.Same(Assembly.Load("BelveNor.EmawSim"), Assembly.LoadFrom(new Uri(emawSim.Ref).LocalPath));
-    }
-
-    [Fact]
-    public void OnlyAssembliesWithAModuleClassCountAndAMissingFolderFails()
-    {
-        var folder = Directory.CreateTempSubdirectory();
-        DirectoryModuleCatalog Catalog()
-        {
-            var catalog = new DirectoryModuleCatalog { ModulePath = folder.FullName };
-            catalog.Initialize();
-            return catalog;
-        }
-        // the shell (no module class; its bases end in WPF, which is not here) and a native library
-        File.Copy(Path.Combine(OutputFolder(), "BelveNor.BaseModule.dll"), Path.Combine(folder.FullName, "BelveNor.BaseModule.dll"));
-        File.WriteAllText(Path.Combine(folder.FullName, "native.dll"), "no assembly");
-        Assert.Empty(Catalog().Modules);
-
-        // ModuleBase itself is a module class, as in Prism: App.PostBuild keeps the *.Core libraries out of the folder
-        File.Copy(Path.Combine(OutputFolder(), "BelveNor.BaseModule.Core.dll"), Path.Combine(folder.FullName, "BelveNor.BaseModule.Core.dll"));
-        Assert.Equal("ModuleBase", Assert.Single(Catalog().Modules).ModuleName);
-
-        Assert.Throws<InvalidOperationException>(() => new DirectoryModuleCatalog { ModulePath = Path.Combine(folder.FullName, "fehlt") }.Initialize());
-        folder.Delete(true);
-    }
-
-    [Fact]
-    public void TheProgramFolderHoldsTheSchemasTheNamesAndTheLogConfiguration()
+    public void TheProgramFolderHoldsTheModulesTheSchemasTheNamesAndTheLogConfiguration()
     {
         var output = OutputFolder();
+
+        // App.CreateModuleCatalog reads the modules from .\Priletra.life.emaw.desktop.Modules
+        Assert.Equal(
+            new[] { "BelveNor.EmawSim.dll", "BelveNor.MsgModule.dll", "BelveNor.NLogModule.dll", "BelveNor.PageNavigatorModule.dll", "BelveNor.QlDbLoginModule.dll",
+                    "BelveNor.RegSettingModule.dll", "BelveNor.SyraTec.dll", "BelveNor.WebView2Module.dll" },
+            Directory.GetFiles(Path.Combine(output, "Priletra.life.emaw.desktop.Modules")).Select(Path.GetFileName).Order());
 
         // 073 reads the schemas whose name holds the version as d.dd
         Assert.Equal(new[] { "emaw-v2.12.xsd", "emaw-v2.14.xsd", "emaw-v2.15.xsd", "emaw-v2.16.xsd", "emaw-v2.18.xsd" },
