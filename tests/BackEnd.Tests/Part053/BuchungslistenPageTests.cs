@@ -1,4 +1,3 @@
-using System.Reflection;
 using Priletra.life;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -30,7 +29,7 @@ public class BuchungslistenPageTests
     };
 
     [Fact]
-    public void An_orders_saved_list_recalculated_unchanged_books_nothing()
+    public void An_orders_live_lists_come_with_their_live_saved_entries()
     {
         using var database = new ConnectionManagerSqlite();
         CommonValueTypeBase.UserAcronym = "BH";
@@ -47,19 +46,5 @@ public class BuchungslistenPageTests
         Assert.Equal([2], liste.Leistungsarten.Select(y => y.LeistungsartID));
         var posten = Assert.Single(gespeichert);
         Assert.Equal(("Lehrgang", 1, (int?)5, 2m), (posten.Leistungsart, posten.ID, posten.kfID, posten.Anzahl));
-
-        // the same two participants calculated again (as FinanzenBuchungslisteTests): nothing to book
-        var factory = new BuchungslistenFactory(null!, 1);
-        var buchungsliste = new Buchungsliste { ID = liste.ID, Until = Fällig };
-        typeof(BuchungslistenFactory).GetField("Liste", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(factory, buchungsliste);
-        posten.liste = buchungsliste;
-        ((List<BuchungslistPosten>)typeof(Buchungsliste).GetField("_Liste", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(buchungsliste)!).Add(posten);
-        var berechnet = new List<BuchungslistPosten>();
-        for (int i = 0; i < 2; i++)
-            BuchungslistenFactory.Sammeln(berechnet, new() { kfID = 5, LeistungsartID = 2, Leistungsart = "Lehrgang", SH = "S", Debitor = 10001, Datum = Fällig, Anzahl = 1, Betrag = 250m, Bezeichnung = "Lehrgang Januar" });
-        var toDelete = buchungsliste.FlatListe.ToList();
-        var check = typeof(BuchungslistenFactory).GetMethod("CheckPosten", BindingFlags.NonPublic | BindingFlags.Instance)!;
-        Assert.Empty(berechnet.SelectMany(p => (IEnumerable<BuchungslistPosten>)check.Invoke(factory, [p, toDelete, null])!));
-        Assert.Empty(toDelete);
     }
 }
