@@ -112,18 +112,20 @@ namespace Priletra.life.Documents
 			wizard.NavigationController.NavigateForward();
 		}
 
-		private async void wizard_SelectedPageChanging(object? sender, WizardSelectedPageChangeEventArgs e)
+		private void wizard_SelectedPageChanging(object? sender, WizardSelectedPageChangeEventArgs e)
 		{
 			bool isForwardNavigation = (e.SelectionFlags & WizardPageSelectionFlags.Forward) == WizardPageSelectionFlags.Forward;
 			bool isBackwardNavigation = (e.SelectionFlags & WizardPageSelectionFlags.Backward) == WizardPageSelectionFlags.Backward;
 			if (isForwardNavigation)
-				e.Cancel = !await WizardForwardNavigation(e);
+				e.Cancel = !WizardForwardNavigation(e);
 			else if (isBackwardNavigation)
 				e.Cancel = !WizardBackwardNavigation(e);
 		}
 
 		/// <summary>Set once the missing inputs are applied, so the move on from their page goes through.</summary>
 		private bool ArgumentsApplied;
+		/// <summary>Set once the template check has passed, so the move on from the template page goes through.</summary>
+		private bool TemplateChecked;
 
 		/// <summary>
 		/// A data choice on the DocData page: another order, contact or contact person is picked in
@@ -261,7 +263,7 @@ namespace Priletra.life.Documents
 			return true;
 		}
 
-		private async Task<bool> WizardForwardNavigation(WizardSelectedPageChangeEventArgs e)
+		private bool WizardForwardNavigation(WizardSelectedPageChangeEventArgs e)
 		{
 			if (e.OldSelectedPage == FilteredPersonsPage)
 			{
@@ -319,15 +321,28 @@ namespace Priletra.life.Documents
 			{
 				if (e.OldSelectedPage == TemplateWizardPage)
 				{
-					if (await CheckTemplateInvalid() == true)
+					// The check runs off the UI thread: the user stays on the page until it has
+					// answered, and the move is made again once it passes.
+					if (!TemplateChecked)
 					{
-						Raldero.Components.Dialogs.Msg.Show("Schriftgutassistent", "Vorlage auswählen", TemplateErrorText, MsgButtons.OK, MsgIcons.Exclamation);
-						e.NewSelectedPage = e.OldSelectedPage;
+						CheckTemplateThenNavigateForward();
 						return false;
 					}
+					TemplateChecked = false;
 				}
 			}
 			return true;
+		}
+
+		private async void CheckTemplateThenNavigateForward()
+		{
+			if (await CheckTemplateInvalid() == true)
+			{
+				Raldero.Components.Dialogs.Msg.Show("Schriftgutassistent", "Vorlage auswählen", TemplateErrorText, MsgButtons.OK, MsgIcons.Exclamation);
+				return;
+			}
+			TemplateChecked = true;
+			wizard.NavigationController.NavigateForward();
 		}
 
 		private bool CheckRecipientsInvalid()
