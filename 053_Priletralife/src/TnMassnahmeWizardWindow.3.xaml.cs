@@ -91,6 +91,16 @@ namespace Priletra.life
 
                        returnResult = false;
 
+                       // The agency's assignment stands in no data part: without it no
+                       // deregistration can be built, and the batch ends as the checks above end it.
+                       if (tnEditModel.AlteTNV.Zuweisung == null)
+                       {
+                           Msg.ShowAsync("Fehler", "Versendung von EMAW-Nachrichten nicht möglich",
+                               $"Für den TN {tnEditModel.TnFormatKurz} ist keine Zuweisung der Agentur vorhanden", MsgButtons.OK,
+                               MsgIcons.Exclamation);
+                           return Tuple.Create(multiTnEditModel2, false);
+                       }
+
                        // Assignments 45 and 400 use the acknowledgement message. Every other
                        // assignment uses the submitted message with a progress status.
                        if (tnEditModel.AlteTNV.Zuweisung == 45)
@@ -185,8 +195,8 @@ namespace Priletra.life
 
                            q.VerlaufsAbmeldungsbegruendung = abmbegruendung;
                            q.AbmeldeDatum = abmdatum + "T00:00:00";
-                           // Zuweisung is read with .Value. Only the null check above guards it,
-                           // and that check also depends on Art and FTNV.
+                           // Zuweisung is read with .Value; a participation without one ended the
+                           // batch above.
                            int _zuweisung = tnEditModel.AlteTNV.Zuweisung.Value;
                            var svm = ArbAgentur.GetArmMassnahingSubmitted(q,
                                 _zuweisung);

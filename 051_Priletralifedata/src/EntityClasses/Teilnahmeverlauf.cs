@@ -167,11 +167,14 @@ namespace Priletra.life.data.EntityClasses
     [DataMember] public int? DokuID { get; set; }
 
     // The agency's data of the participation that the eM@w deregistration reads
-    // (TnMassnahmeWizardWindow.createEmawMessages): Art and Laufnr come from the order, the rest has no column.
+    // (TnMassnahmeWizardWindow.createEmawMessages): Art and Laufnr come from the order, the reha
+    // obligation from the participant's infos (RehaFall, set by the eM@w registration import); the
+    // assignment, the kind of care and the process have no column in any data part, and FTNV is
+    // built by ControllingMapper.MapToFTNV.
     [NotMapped] public int Art => Auftrag?.TypID ?? 0;
     [NotMapped] public string Laufnr => Auftrag?.AuftragsNrDebitor;
     [NotMapped] public int? Zuweisung { get; set; }
-    [NotMapped] public int? Rehapflicht { get; set; }
+    [NotMapped] public int? Rehapflicht => (Teilnehmer as Teilnehmer)?.Zusatzinfos?.RehaFall == true ? 1 : 0;
     [NotMapped] public int? Betreuung { get; set; }
     [NotMapped] public string FTNV { get; set; }
     [NotMapped] public Vorgang WVA { get; set; }

@@ -111,7 +111,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             get
             {
                 using var db = ConnectionManager.NewDataContext();
-                return db.Teilnahmeverlauf.Include(t => t.Teilnehmer).Include(t => t.Auftrag).Include(t => t.EmawDaten).Include(t => t.Qualifizierungsstufen)
+                return db.Teilnahmeverlauf.Include(t => t.Teilnehmer).ThenInclude(p => (p as Priletra.life.data.EntityClasses.Teilnehmer).Zusatzinfos).Include(t => t.Auftrag).Include(t => t.EmawDaten).Include(t => t.Qualifizierungsstufen)
                     .Where(t => tvids.Contains(t.ID) && t.Status == (int)Teilnahmestatus.Inaktiv).ToList()
                     .Select(t => new TnEditModel { AlteTNV = t, AlteTNVStufe = t.Qualifizierungsstufen.Where(s => !s.TechDaten.Geloescht).OrderBy(s => s.ID).LastOrDefault(),
                         Modus = Modus, NeueWerte = NeueWerte, MassnahmeZumNächstenGesetzKopieren = MassnahmeZumNächstenGesetzKopieren }).ToList();
