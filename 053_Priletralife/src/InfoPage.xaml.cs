@@ -60,7 +60,7 @@ namespace Priletra.life
         /// <summary>
         /// The data of the report the title names, for the open person: the medication sheet takes
         /// the person's medications that are not deleted, the emergency information and the
-        /// personnel sheet the person with the addresses, details and nationalities they print.
+        /// personnel sheet the person with the data they print (PersonViewModel.LoadInfoSheet).
         /// </summary>
         protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
         {
@@ -75,8 +75,7 @@ namespace Priletra.life
                                  .OrderBy(m => m.VerordnetAm).ToArray();
                     case "Notfallinformationen":
                     case "Personalbogen":
-                        return db.PersonenBase.AsNoTracking().Include(p => p.Adressen).Include(p => p.Infos).Include(p => p.Staatsangehörigkeiten)
-                                 .Single(p => p.ID == PersonID);
+                        return PersonViewModel.LoadInfoSheet(db, PersonID);
                     default:
                         throw new ArgumentException("The mode " + Argument + " is not supported by the InfoPage-Class");
                 }

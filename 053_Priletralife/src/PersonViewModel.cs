@@ -123,5 +123,19 @@ namespace Priletra.life
             return Person;
         }
 
+        /// <summary>
+        /// The person that InfoPage's emergency information and personnel sheet print: with addresses,
+        /// details, nationalities with their country, the health insurance and pension fund, and for a
+        /// participant the infos with carer, contact person, court, custody, cost bearers and
+        /// accommodation, which Teilnehmer hands on under the names the sheets read.
+        /// </summary>
+        internal static PersonenBase LoadInfoSheet(QlDataContext db, int PersonID) =>
+            db.PersonenBase.AsNoTracking().Include(p => p.Adressen).Include(p => p.Infos.Krankenkasse).Include(p => p.Infos.Rentenanstalt)
+                .Include(p => p.Staatsangehörigkeiten).ThenInclude(s => s.Land)
+                .Include(p => ((Teilnehmer)p).Zusatzinfos.ZivilrechtlicherBetreuer).Include(p => ((Teilnehmer)p).Zusatzinfos.Bezugsperson)
+                .Include(p => ((Teilnehmer)p).Zusatzinfos.Amtsgericht).Include(p => ((Teilnehmer)p).Zusatzinfos.Sorgerecht)
+                .Include(p => ((Teilnehmer)p).Zusatzinfos.Unterbringungseinrichtung)
+                .Include(p => ((Teilnehmer)p).Zusatzinfos.KostenträgerWerkstatt).Include(p => ((Teilnehmer)p).Zusatzinfos.KostenträgerWohnheim)
+                .Single(p => p.ID == PersonID);
 	}
 }

@@ -58,5 +58,42 @@ namespace Priletra.life.data.EntityClasses
     /// </summary>
     [DataMember, Browsable(false)] public virtual TeilnehmerInfos Zusatzinfos { get; set; }
     #endregion
+
+    #region Berichtsnamen
+
+    // The infos under the names that the info page's sheets (emergency information, personnel
+    // sheet) read; each is empty where the infos, or the person's details, are not loaded.
+    [NotMapped] public Kontakte Betreuer => Zusatzinfos?.ZivilrechtlicherBetreuer;
+    [NotMapped] public Kontakte BezugsPerson => Zusatzinfos?.Bezugsperson;
+    [NotMapped] public Kontakte Amtsgericht => Zusatzinfos?.Amtsgericht;
+    [NotMapped] public Kontakte Sorgerecht => Zusatzinfos?.Sorgerecht;
+    [NotMapped] public WohnbereichAngaben Wohnbereich => Zusatzinfos == null ? null : new()
+    {
+      Einrichtung = Zusatzinfos.Unterbringungseinrichtung, Gruppenleiter = Zusatzinfos.UnterbringungGruppenleiter,
+      Haus = Zusatzinfos.UnterbringungHaus, Einheit = Zusatzinfos.UnterbringungEinheit, Zimmer = Zusatzinfos.UnterbringungZimmer
+    };
+    [NotMapped] public KostenträgerAngaben Kostenträger => new()
+    {
+      Krankenkasse = Infos?.Krankenkasse, Rentenanstalt = Infos?.Rentenanstalt,
+      Werkstatt = Zusatzinfos?.KostenträgerWerkstatt, Wohnheim = Zusatzinfos?.KostenträgerWohnheim
+    };
+
+    public class WohnbereichAngaben
+    {
+      public Kontakte Einrichtung { get; init; }
+      public string Gruppenleiter { get; init; }
+      public string Haus { get; init; }
+      public string Einheit { get; init; }
+      public string Zimmer { get; init; }
+    }
+
+    public class KostenträgerAngaben
+    {
+      public Kontakte Krankenkasse { get; init; }
+      public Kontakte Rentenanstalt { get; init; }
+      public Kontakte Werkstatt { get; init; }
+      public Kontakte Wohnheim { get; init; }
+    }
+    #endregion
   }
 }
