@@ -446,12 +446,7 @@ public partial class App : Application
         // components.
         LoadComponentLicenses();
 
-        // Only the first instance takes over the documents of earlier sessions; a further one (/I, Shift) would
-        // take them from the running one.
-        if (newMutexInstance)
-        {
-            RestoreSession();
-        }
+        RestoreSession();
 
         MainController.Instance.OpenPaths(x);
 
@@ -561,22 +556,21 @@ public partial class App : Application
     }
 
     /// <summary>
-    /// Reopens the documents that earlier sessions left in their folders of the temp root (each session writes a
-    /// folder per document with its restore file); the newest becomes active.
+    /// Reopens the documents of the session's temp folder (a folder per document with its restore file); the newest
+    /// becomes active.
     /// </summary>
     private void RestoreSession()
     {
         string tempFolder = MainController.Instance.GetTempFolder();
-        string globalFolder = MainController.Instance.GlobalTempFolder;
 
-        if (!Directory.Exists(globalFolder))
+        if (!Directory.Exists(tempFolder))
         {
             return;
         }
 
         FilePageViewModel lastPage = null;
 
-        foreach (string restoreFile in RestoreModel.SessionDocuments(globalFolder, tempFolder, IgnoreOldSession, MainController.Instance.Delete))
+        foreach (string restoreFile in RestoreModel.SessionDocuments(tempFolder, IgnoreOldSession, MainController.Instance.Delete))
         {
             var doc = new RestoredDocument(restoreFile);
             lastPage = new FilePageViewModel(doc);

@@ -16,17 +16,13 @@ public class RestoreModel
     public PdfFormat? Format { get; set; }
 
     /// <summary>
-    /// The restore files of the documents that earlier sessions left below the temp root (a folder per session,
-    /// in it a folder per document), sessions and documents oldest first, so pages reopen in their creation order.
-    /// The current session's folder is skipped. A document folder is restored only if it holds both the restore
-    /// file and a non-empty document file; otherwise (and every one when ignore is set) it is handed to delete.
+    /// The restore files of the documents in the session's temp folder (a folder per document), oldest first, so
+    /// pages reopen in their creation order. A document folder is restored only if it holds both the restore file
+    /// and a non-empty document file; otherwise (and every one when ignore is set) it is handed to delete.
     /// </summary>
-    public static IEnumerable<string> SessionDocuments(string tempRoot, string currentSession, bool ignore, Action<string> delete)
+    public static IEnumerable<string> SessionDocuments(string tempFolder, bool ignore, Action<string> delete)
     {
-        var sessions = new DirectoryInfo(tempRoot).GetDirectories()
-            .Where(x => !string.Equals(Path.GetFullPath(x.FullName), Path.GetFullPath(currentSession), StringComparison.OrdinalIgnoreCase))
-            .OrderBy(x => x.CreationTimeUtc);
-        foreach (var tempSubDir in sessions.SelectMany(x => x.GetDirectories().OrderBy(y => y.CreationTimeUtc)))
+        foreach (var tempSubDir in new DirectoryInfo(tempFolder).GetDirectories().OrderBy(x => x.CreationTimeUtc))
         {
             if (ignore)
             {
