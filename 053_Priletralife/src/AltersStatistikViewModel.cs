@@ -282,7 +282,7 @@ namespace Priletra.life
 
             /// <summary>
             /// Bounds are plain auto-properties without notification, so after a split or merge
-            /// this must be called to refresh the labels as well as the counts.
+            /// this must be called to refresh the labels as well as the counts and the member list.
             /// </summary>
             public void Update()
             {
@@ -292,6 +292,7 @@ namespace Priletra.life
                 Changed(nameof(KeineAngabe));
                 Changed(nameof(Divers));
                 Changed(nameof(Gesamt));
+                Changed(nameof(Mitglieder));
                 Changed(nameof(AgeString));
                 Changed(nameof(AgeStringSmall));
                 Changed(nameof(IsVisible));
