@@ -23,6 +23,8 @@ namespace DevExpress.Xpf.Editors
     public partial class ComboBoxEdit
     {
         public string ValueMember { get; set; }
+        /// <summary>The editor's request for an item filter while the user types; views bind it by EventToCommand. This plain stand-in has no typing popup and does not raise it.</summary>
+        public event System.EventHandler<global::DevExpress.Data.SubstituteDisplayFilterEventArgs> SubstituteDisplayFilter;
     }
 }
 
