@@ -101,7 +101,7 @@ namespace Priletra.life
 		/// <param name="Pagename">Name der Seite - falls PageRightGuard mit IsPageRightGuard gesetzt wurde</param>
 		/// <param name="RightsGuard">wenn diese Eigenschaft auf true gesetzt wurde, wird der Pagename als Parameter ausgewertet</param>
 		/// <returns>the Pageright für die Seite</returns>
-		public static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.UserdataTnAdd;
+		public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.UserdataTnAdd;
 		/// <summary>
 		/// Zuständigkeitsart der Seite.
 		/// </summary>

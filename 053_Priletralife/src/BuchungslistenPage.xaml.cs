@@ -34,6 +34,11 @@ namespace Priletra.life
             BuchungenWindow.OkButtonClicked += (_, Window) => Factory.Save(Window);
         }
 
+        // Rights of the active order's page, as the order's services (LeistungenPage [Auftrag]) and master data pages.
+        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.Maßnahme;
+
+        public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => PageRightZuständigkeitart.Maßnahme;
+
         protected override void ActivateActionMenu()
         {
             AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), "Schließen", BasePageCore.Icons.close);

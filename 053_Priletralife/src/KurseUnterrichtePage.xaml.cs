@@ -120,7 +120,7 @@ namespace Priletra.life
 		/// Pages whose title contains "Auftrag" restrict rights to staff who work on the linked
 		/// order.
 		/// </summary>
-		public new static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard, string PageTitle)
+		public new static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard, string PageTitle)
 		{
 			if (PageTitle.Contains("Auftrag"))
 			{

@@ -56,7 +56,7 @@ namespace Priletra.life
 			this.ViewModel = (MedikationPageViewModel)this.FindResource("ViewModel");
 		}
 
-		public new static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+		public new static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
 		{
 			return PageRightZuständigkeitart.MedBereich;
 		}

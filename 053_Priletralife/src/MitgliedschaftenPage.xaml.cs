@@ -76,7 +76,7 @@ namespace Priletra.life
         }
 
 
-        public new static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+        public new static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             return PageRightZuständigkeitart.Null;
         }

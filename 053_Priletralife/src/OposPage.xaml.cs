@@ -28,7 +28,7 @@ namespace Priletra.life
             InitializeComponent();
             SiteData = (OposPageType)FindResource("SiteData");
         }
-        public static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             PageRightZuständigkeitart RetVal = 0;
 

@@ -95,7 +95,7 @@ public partial class OrgaPage:BasePage
     /// <summary>
     /// Ermittelt die Seiten-Berechtigungsart.
     /// </summary>
-    public new static PageRightZuständigkeitart Zuständigkeitart(string Pagename = "", bool RightsGuard = false) => PageRightZuständigkeitart.Mandant;
+    public new static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename = "", bool RightsGuard = false) => PageRightZuständigkeitart.Mandant;
 
     /// <summary>
     /// Ermittelt die Seiten-Berechtigungsart.

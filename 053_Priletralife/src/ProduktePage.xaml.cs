@@ -101,7 +101,7 @@ namespace Priletra.life
         /// <summary>
         /// Always returns Keine, whatever page name or flag is passed.
         /// </summary>
-        public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+        public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
         }

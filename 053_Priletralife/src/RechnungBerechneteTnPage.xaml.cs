@@ -28,7 +28,7 @@ namespace Priletra.life
             ViewModel.RechnungID = RechnungID;
         }
 
-        public new static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+        public new static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             return PageRightZuständigkeitart.PRZart_nicht_zugelassen;
         }

@@ -299,7 +299,7 @@ namespace Priletra.life
         /// <summary>
         /// Always Benutzer, whatever page name or flag is passed in.
         /// </summary>
-        public static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard) {
+        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
             return PageRightZuständigkeitart.Benutzer;
         }
         public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) {

@@ -48,7 +48,7 @@ namespace Priletra.life
         _viewModel.Parent = this;
     }
 
-    public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Leistungsbereich;
+    public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Leistungsbereich;
 
     public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
     {

@@ -23,6 +23,9 @@ namespace Priletra.life.Configurator
             InitializeComponent();
         }
 
+        // The rights PageManager.OpenPage reads before the page is made: those every page has (BasePage's Mandant).
+        public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Mandant;
+
         /// <summary>Set by a view that shows the page inside itself and loads it (InitializeViewModel).</summary>
         public bool PageLoadedExternal { get; set; }
 

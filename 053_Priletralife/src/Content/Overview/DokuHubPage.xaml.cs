@@ -2,12 +2,12 @@ namespace Priletra.life.Content.Overview;
 public partial class DokuHubPage : Priletra.life.Content.Doku.EntryBasePage
     {
     //------------------------- 
-        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => Zuständigkeitart("DokuHub", true);
+        public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights) => get_Zuständigkeitart("DokuHub", true);
         /// <summary>
         /// The page name and guard flag are ignored, so every caller gets Welcome regardless of
         /// arguments.
         /// </summary>
-        public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(String Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Welcome;
+        public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(String Pagename, bool RightsGuard) => Raldero.Types.Enums.PageRightZuständigkeitart.Welcome;
 
 
     //------------------------- 

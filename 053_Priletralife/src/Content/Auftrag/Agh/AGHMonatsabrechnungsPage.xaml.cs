@@ -57,7 +57,7 @@ namespace Priletra.life.Content.Auftrag.Agh
          ViewModel.AuftragId = AuftragId;
       }
 
-      public static PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+      public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
       {
          return PageRightZuständigkeitart.Dienststelle;
       }

@@ -35,7 +35,7 @@ public partial class VertragBearbeitenPage : BasePage
     }
     public ViewModels.VertragBearbeitenPageViewModel ViewModel { get; set; }
 
-    public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(String Pagename, Boolean RightsGuard) {
+    public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(String Pagename, Boolean RightsGuard) {
       return Raldero.Types.Enums.PageRightZuständigkeitart.voll;
     }
     public override Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(Boolean ChangeRights) => Raldero.Types.Enums.PageRightZuständigkeitart.voll;

@@ -50,7 +50,7 @@ public partial class ReisekostenTnPage : BasePage
     }
     #endregion
     #region Page
-    public static Raldero.Types.Enums.PageRightZuständigkeitart Zuständigkeitart(string Pagename, bool RightsGuard)
+    public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
     {
         return Raldero.Types.Enums.PageRightZuständigkeitart.Keine;
     }

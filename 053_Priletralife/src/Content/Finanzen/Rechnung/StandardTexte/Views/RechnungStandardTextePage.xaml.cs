@@ -18,6 +18,9 @@ namespace Priletra.life.Content.Finanzen.Rechnung.StandardTexte.Views
             InitializeComponent();
         }
 
+        // The rights PageManager.OpenPage reads before the page is made (the catalogue's entry of this name is the older page's), as that page gives them.
+        public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) => PageRightZuständigkeitart.Keine;
+
         /// <summary>
         /// The list loads through the view model at the start of the async load. The nested view
         /// binds to its Data.
