@@ -1544,7 +1544,7 @@ namespace Priletra.life
             if (SafeModeRequest)
             {
                 MainModule.DeactivateSplashScreen();
-                if (Msg.Show("Demoversion", "Software aktivieren?", @"Sie verwenden derzeit eine Demoversion von Priletra.life.<br/><br/>Möchten Sie mit der Demo weiterarbeiten oder die Software aktivieren?", new MsgCustomButtons { Button1Content = "Weiter testen", Button2Content = "Software aktivieren", MsgButtons = MsgButtons.OKCancel }) == MsgResult.No)
+                if (Msg.Show("Demoversion", "Software aktivieren?", @"Sie verwenden derzeit eine Demoversion von Priletra.life.<br/><br/>Möchten Sie mit der Demo weiterarbeiten oder die Software aktivieren?", new MsgCustomButtons { Button1Content = "Weiter testen", Button2Content = "Software aktivieren", MsgButtons = MsgButtons.OKCancel }) == MsgResult.Cancel)
                 {
                     Settings.ActivationNo = null;
                     Settings.ActivationSec = null;
@@ -1597,10 +1597,10 @@ namespace Priletra.life
                         MsgButtons = MsgButtons.Custom
                     }, MsgIcons.Warning, MsgResult.Custom3))
                     {
-                        case MsgResult.Custom3:
+                        case MsgResult.Custom2:
                             SetStandardWorkspace();
                             return true;
-                        case MsgResult.Custom2:
+                        case MsgResult.Custom3:
                             return false;
                         default:
                             return true;
