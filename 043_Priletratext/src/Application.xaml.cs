@@ -109,11 +109,11 @@ namespace Priletra.text
                 }, MsgIcons.ErrorMsg, LastException: e.Exception))
                 {
                     case MsgResult.Button1:
-                        e.Handled = true;
-                        break;
-                    case MsgResult.Button2:
                         e.Handled = false;
                         Current.Shutdown();
+                        break;
+                    case MsgResult.Button2:
+                        e.Handled = true;
                         break;
                 }
             }
