@@ -278,15 +278,6 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
             ToolTipText = "Auswertung der monatlichen Stundennachweise"
         });
 
-        // The evaluation years with their months (ConsumptionViewModel takes the page from the parameter).
-        ret.Add(new NavigationItem("Auswertungszeiträume"){
-            NavigationTarget = typeof(ConsumptionView),
-            NavigationTargetName = nameof(ConsumptionView),
-            NavigationTargetParameter = this,
-            Glyph = "calendar-selection-all",
-            ToolTipText = "Auswertungsjahre und -monate"
-        });
-
         ret.Add(new NavigationItem("Jährliche Ausgleichszahlung"){
             NavigationTarget = typeof(CompensationView),
             NavigationTargetName = nameof(CompensationView), 
