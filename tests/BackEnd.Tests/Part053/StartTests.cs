@@ -102,7 +102,7 @@ public class StartTests
         Assert.Contains(shell, UserStrings(Program));
     }
 
-    private static IEnumerable<string> UserStrings(Assembly assembly)
+    internal static IEnumerable<string> UserStrings(Assembly assembly)
     {
         using var pe = new PEReader(File.OpenRead(assembly.Location));
         var md = pe.GetMetadataReader();
