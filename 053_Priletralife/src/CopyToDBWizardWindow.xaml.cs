@@ -119,8 +119,8 @@ public partial class CopyToDBWizardWindow : ThemedWindow
 
 	void wizard_SelectedPageChanging(object sender, WizardSelectedPageChangeEventArgs e)
 	{
-		// Only user-driven navigation is checked; programmatic moves, such as the one after a
-		// sign-in, skip the requirement checks.
+		// Moves by the buttons and the one after a sign-in are checked; other programmatic moves
+		// skip the requirement checks.
 		if ((e.SelectionFlags & WizardPageSelectionFlags.External) == WizardPageSelectionFlags.External)
 		{
 			if (e.OldSelectedPage == ChooseCopyPage)

@@ -97,9 +97,8 @@ public class DatabaseCopyViewModel : ViewModelBase
 		if (!Result.IsError)
 		{
 			CopyUser = Result.User;
-			// This is a programmatic move, so the External-flag checks in the window do not run
-			// for it.
-			Wizard.NavigationController.NavigateForward();
+			// Moves on as Next does, so the window checks the sign-in and loads the data page.
+			Wizard.NavigationController.NavigateForward(WizardPageSelectionFlags.External);
 		}
 	}
 

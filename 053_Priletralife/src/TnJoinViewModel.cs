@@ -179,8 +179,8 @@ namespace Priletra.life
 
                 // keiner der auswählbaren Teilnahmeverläufe ist Folge eines der wählbaren
                 var LstFolge = Maßnahmen.Where(x => x.Checked && x.tv != null && x.FolgeVonID != null).ToList();
-                // The loop returns false on its first pass, so any checked course that has a
-                // predecessor disables the last step, whatever the do-while finds.
+                // Each checked course's predecessors are followed back; a chain that comes back to
+                // the course itself is a loop, which disables the last step.
                 foreach (var tv in LstFolge)
                 {
                     var DetachedMa = tv;
@@ -188,7 +188,8 @@ namespace Priletra.life
                     {
                         DetachedMa = LstFolge.Where(mn => mn.ID == DetachedMa.FolgeVonID).FirstOrDefault();
                     } while (DetachedMa != null && DetachedMa != tv);
-                    return false;
+                    if (DetachedMa == tv)
+                        return false;
                 }
 
                 return true;

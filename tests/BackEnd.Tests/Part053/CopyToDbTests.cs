@@ -1,0 +1,69 @@
+using System.Runtime.CompilerServices;
+using System.Security;
+using Priletra.life;
+using Priletra.life.Identity;
+using Priletra.life.data.EntityClasses;
+using Priletra.life.data.ValueTypeClasses;
+using Raldero.connect.core.Identity;
+using Xunit;
+
+namespace BackEnd.Tests.Part053;
+
+/// <summary>
+/// The copy wizard (CopyToDBWizardWindow) copying social analysis profiles to another client of the same database: the data
+/// page's steps (InitializeCopyData: source context, RenewContext, ShowData), the chosen profile, then the finish's
+/// Copy and the target context's SaveChanges. The window itself needs WPF.
+/// </summary>
+[Collection(ConnectionManagerSqlite.Name)]
+public class CopyToDbTests
+{
+    [Fact]
+    public void A_checked_profile_is_copied_with_its_areas_and_indicators_to_the_other_client()
+    {
+        using var database = new ConnectionManagerSqlite();
+        Mandanten nord = new() { Anzeigename = "Nord" }, sued = new() { Anzeigename = "Süd" };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.AddRange(nord, sued, new User { Username = "anna", Kürzel = "AB", IsGlobalAdmin = true, ActiveTimespan = new ZeitraumType(), Person = new Mitarbeiter { Mandant = nord, Name = new NameType { Vorname = "Anna", Nachname = "Berg" } } });
+            db.Add(new Sozialanalyseprofile
+            {
+                Mandant = nord, Bezeichnung = "Erstgespräch", Beschreibung = "", Eigenschaften = "", TechDaten = new TechDatenType(),
+                Bereiche = [new SozialanalyseprofileBereiche { Bezeichnung = "Wohnen", Eigenschaften = "", TechDaten = new TechDatenType(),
+                    Indikatoren = [new SozialanalyseprofileIndikatoren { Bezeichnung = "Wohnung", Beschreibung = "", Eigenschaften = "", Reihenfolge = 1, TechDaten = new TechDatenType() }] }],
+            });
+            db.SaveChanges();
+        }
+        typeof(IdentityManager).GetProperty(nameof(IdentityManager.User))!.SetValue(null, new QlUser { UserName = "anna@db.example", ClientId = nord.ID, CN = new SecureString() });
+        IdentityManager.IsLoggedIn = true;
+        try
+        {
+            // the view model's constructor needs WPF's dispatcher (004's busy indicator)
+            var vm = (DatabaseCopyViewModel)RuntimeHelpers.GetUninitializedObject(typeof(DatabaseCopyViewModel));
+            var copy = new CopySozialanalyseProfile();
+            vm.DbSelf = true;
+            vm.ApplyActUserAsCopyUser();
+            CopyBase.sourcedb = ConnectionManager.NewDataContext("InitializeCopyData");
+            copy.RenewContext(vm);
+            copy.ShowData();
+
+            Assert.Equal([sued.ID], copy.Mandanten.Select(m => m.Item1));
+            Assert.True(copy.NextEnabled);
+            Assert.Single(copy.Profile).IsChecked = true;
+            copy.Copy();
+            vm.db.SaveChanges();
+        }
+        finally
+        {
+            IdentityManager.IsLoggedIn = false;
+            CopyBase.UnloadContexts();
+        }
+
+        using var check = ConnectionManager.NewDataContext();
+        var profiles = check.Sozialanalyseprofile.Where(p => p.Bezeichnung == "Erstgespräch").OrderBy(p => p.ID)
+            .Select(p => new { p.MandantID, Bereiche = p.Bereiche.Select(b => new { b.Bezeichnung, Indikatoren = b.Indikatoren.Select(i => i.Bezeichnung).ToList() }).ToList() }).ToList();
+        Assert.Equal([nord.ID, sued.ID], profiles.Select(p => p.MandantID!.Value));
+        Assert.All(profiles, p => Assert.Equal(("Wohnen", "Wohnung"), (p.Bereiche.Single().Bezeichnung, p.Bereiche.Single().Indikatoren.Single())));
+        Assert.Equal(2, check.SozialanalyseprofileBereiche.Count());
+    }
+}
