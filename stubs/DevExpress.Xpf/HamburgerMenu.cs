@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Xpf's side menu (DevExpress.Xpf.WindowsUI.HamburgerMenu), not served here: its items in a list on the
 // left (picking one sets SelectedItem), its Content (the page's frame, a logical child taking the menu's DataContext) beside it;
-// a selected item naming a view is shown in the NavigationTarget frame, unless the frame shows it already (the view model navigated).
+// a selected item naming a view (by type or name) is shown in the NavigationTarget frame, unless the frame shows it already
+// (the view model navigated).
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
@@ -112,25 +113,29 @@ namespace DevExpress.Xpf.WindowsUI
             }));
         }
 
-        // shows the selected item's view, with the item's parameter, in the NavigationTarget frame, unless the frame shows
-        // just that already (the page's view model navigated on the selection before the menu heard of it)
+        // shows the selected item's view (its type, else its name as FrameNavigationService.FindView finds it), with the item's
+        // parameter, in the NavigationTarget frame, unless the frame shows just that already (the page's view model navigated on
+        // the selection before the menu heard of it)
         void NavigateToSelection()
         {
-            if (SelectedItem is not IHamburgerMenuItem { NavigationTarget: { } target } item || NavigationTarget is not NavigationFrame frame)
+            if (SelectedItem is not IHamburgerMenuItem item || (item.NavigationTarget?.FullName ?? item.NavigationTargetName) is not { } target
+                || NavigationTarget is not NavigationFrame frame)
                 return;
             object parameter = item.NavigationTargetParameter;
-            if (frame.Content != null && frame.Content.GetType() == target && frame.Shown?.Content == frame.Content && Equals(frame.Shown.Parameter, parameter))
+            if (frame.Content != null && frame.Shown?.Content == frame.Content && Equals(frame.Shown.Parameter, parameter)
+                && frame.Content.GetType() == FrameNavigationService.FindView(target, DataContext))
                 return;
             (navigator ??= new FrameNavigationService()).Frame = frame;
-            navigator.Navigate(target.FullName, null, parameter, DataContext, true);
+            navigator.Navigate(target, null, parameter, DataContext, true);
         }
     }
 
-    // what a menu item names to be shown in the menu's frame: the view's type and what the view is handed (004's NavigationItem);
-    // other items name none
+    // what a menu item names to be shown in the menu's frame: the view's type or name and what the view is handed (004's
+    // NavigationItem); other items name none
     public partial interface IHamburgerMenuItem
     {
         System.Type NavigationTarget => null;
+        string NavigationTargetName => null;
         object NavigationTargetParameter => null;
     }
 
