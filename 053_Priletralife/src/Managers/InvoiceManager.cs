@@ -261,13 +261,14 @@ public partial class InvoiceManager
     }
 
     /// <summary>
-    /// Writes the chosen debtor into the receipt: a company (or company project) goes to FirmaID,
-    /// anything else to PersonID, the other one is cleared; a debtor number that is no number
-    /// leaves DebitorNr empty.
+    /// Writes the chosen debtor into the receipt: a company (the client, a contact, a company or
+    /// company project) goes to FirmaID, anything else to PersonID, the other one is cleared; a
+    /// debtor number that is no number leaves DebitorNr empty.
     /// </summary>
     public Task ApplyCustomerDataAsync(Priletra.life.Content.Faktura.InvoiceViewModel Invoice, RessourcenTrägerarten Origin, string DebitorNr, int? DebitorId, int? AddressId)
     {
-        bool isCompany = Origin is RessourcenTrägerarten.Firmen or RessourcenTrägerarten.FirmenProjekt;
+        bool isCompany = Origin is RessourcenTrägerarten.Mandant or RessourcenTrägerarten.Kontakt or RessourcenTrägerarten.Firma
+            or RessourcenTrägerarten.Firmen or RessourcenTrägerarten.FirmenProjekt;
         Invoice.FirmaID = isCompany ? DebitorId : null;
         Invoice.PersonID = isCompany ? null : DebitorId;
         Invoice.DebitorAdresseID = AddressId;
