@@ -16,6 +16,6 @@ namespace Raldero.Types.Enums
         Fehlend = 8,
         Gesamtdarstellung = 9,
         PlannedUsage = 10,
-        Vakanzkalender = 11
+        Vakanzkalender = Disposability
     }
 }
