@@ -806,11 +806,11 @@ partial class TeilnehmerFilter : UserControl, INotifyPropertyChanged
                 {
                     // Example: Teilnehmer with status aktiv and site A gives "Teilnehmer mit dem
                     // Teilnahmestatus: aktiv, am Standort "A"".
-                    FilterStatus = TnFilterListe.CurrentPersonType.ToString() + " mit " + (TnFilterListe.FilterstatusInt.Count() > 1 ? "den" : "dem") + (TnFilterListe.CurrentPersonType == PersonenFilterMode.Teilnehmer ? " Teilnahmestatus: " : " Status: ") + FilterStatus[..^2] + (Rest.Length > 0 ? "," : "") + Rest;
+                    FilterStatus = (GetArtLangform() ?? TnFilterListe.CurrentPersonType.ToString()) + " mit " + (TnFilterListe.FilterstatusInt.Count() > 1 ? "den" : "dem") + (TnFilterListe.CurrentPersonType == PersonenFilterMode.Teilnehmer ? " Teilnahmestatus: " : " Status: ") + FilterStatus[..^2] + (Rest.Length > 0 ? "," : "") + Rest;
                 }
                 else
                 {
-                    FilterStatus = TnFilterListe.CurrentPersonType.ToString() + (Rest.Length > 0 ? "," : "") + Rest;
+                    FilterStatus = (GetArtLangform() ?? TnFilterListe.CurrentPersonType.ToString()) + (Rest.Length > 0 ? "," : "") + Rest;
                 }
 
                 RetVal = FilterStatus;

@@ -25,11 +25,15 @@ public static class EnumHelper
     /// </summary>
     public static string GetDisplayName(Type EnumType, Enum Value)
     {
-        var Field = EnumType.GetField(Value.ToString());
+        var Field = MemberOf(EnumType, Value);
         return Field?.GetCustomAttribute<DisplayAttribute>(false)?.GetName()
             ?? Field?.GetCustomAttribute<Display2Attribute>(false)?.Name
-            ?? Value.ToString();
+            ?? Field?.Name ?? Value.ToString();
     }
+
+    // the member of that value; of aliases the first declared (Enum.ToString may name any of them)
+    static FieldInfo MemberOf(Type EnumType, Enum Value) =>
+        EnumType.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => Equals(f.GetValue(null), Value));
 
     /// <summary>
     /// One item per value of EnumType: its display name, its Display, Display2 or Description
@@ -58,7 +62,7 @@ public static class EnumHelper
     /// </summary>
     public static T[] GetAttributes<T>(this Enum EnumValue) where T : Attribute
     {
-        var Field = EnumValue.GetType().GetField(EnumValue.ToString());
+        var Field = MemberOf(EnumValue.GetType(), EnumValue);
         return Field == null ? Array.Empty<T>() : Field.GetCustomAttributes<T>(false).ToArray();
     }
 }

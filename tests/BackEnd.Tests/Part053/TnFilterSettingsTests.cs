@@ -37,6 +37,26 @@ public class TnFilterSettingsTests
         Assert.Equal([Teilnahmestatus.Teilnahmezustimmung], read.Status.Select(x => x.Value));
     }
 
+    // the code names the kinds also Tn, Fall/Faelle and Mitglied (links, group pages and the lists set them): each is its
+    // kind, with the filter stored for it, as the lists' checks (TeilnehmerFilter.IsFälle, IsMitglieder) compare
+    [Theory]
+    [InlineData(PersonenFilterMode.Tn, PersonenFilterMode.Teilnehmer)]
+    [InlineData(PersonenFilterMode.Fall, PersonenFilterMode.Fälle)]
+    [InlineData(PersonenFilterMode.Faelle, PersonenFilterMode.Fälle)]
+    [InlineData(PersonenFilterMode.Mitglied, PersonenFilterMode.Mitglieder)]
+    public void A_person_kind_set_under_its_other_name_is_that_kind_with_its_stored_filter(PersonenFilterMode OtherName, PersonenFilterMode Kind)
+    {
+        var settings = new TnFilterSettings { CurrentMode = Kind };
+        settings.GetCurrentSettings().Filter = 2;
+        settings.CurrentMode = OtherName;
+
+        var read = RoundTrip(settings);
+
+        Assert.Equal(Kind, read.CurrentMode);
+        Assert.Equal(2, read.GetCurrentSettings().Filter);
+        Assert.Single(read.FilterSettings);
+    }
+
     [Fact]
     public void Leavers_without_a_stored_filter_get_their_default_which_is_kept()
     {

@@ -115,6 +115,17 @@ public class HelperTests
         Assert.Equal(default(Geschlecht), EnumHelper<Geschlecht>.TryParse("keins"));
     }
 
+    // the person kinds of the ribbon's filter (053 RibbonFilterControlBehaviour through EnumItemsSource): a kind that the
+    // code also names otherwise (Tn, Fall, Faelle, Mitglied) comes once, under the name declared first
+    [Fact]
+    public void EnumChoicesNameAValueOfSeveralNamesOnceByItsFirstName()
+    {
+        var kinds = EnumHelper.GetEnumSource(typeof(PersonenFilterMode)).ToDictionary(x => (int)x.Id, x => x.Name);
+
+        Assert.Equal(("Teilnehmer", "Mitglieder", "Fälle"), (kinds[1], kinds[3], kinds[4]));
+        Assert.Empty(new[] { "Tn", "Fall", "Faelle", "Mitglied" }.Intersect(kinds.Values));
+    }
+
     [Theory]
     [InlineData("2008-05-20", "2024-05-19", 15)]
     [InlineData("2008-05-20", "2024-05-20", 16)]
