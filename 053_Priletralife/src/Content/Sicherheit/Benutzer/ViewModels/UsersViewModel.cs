@@ -170,7 +170,7 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels
 				: $"Sind Sie sicher das der Benutzer {selectedItems.First().Username} gelöscht werden soll?";
 
 			if (Raldero.Components.Dialogs.Msg.Show("Benutzerverwaltung", caption, text, Raldero.Components.Dialogs.MsgButtons.YesNo, Raldero.Components.Dialogs.MsgIcons.Question) !=
-				Raldero.Components.Dialogs.MsgResult.OK) return;
+				Raldero.Components.Dialogs.MsgResult.Yes) return;
 
 			foreach (var user in selectedItems.ToArray())
 			{
