@@ -303,8 +303,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
       }
 
       /// <summary>
-      /// Writes the order's configuration and its extra indicators back, the way LoadDataEnded
-      /// read them.
+      /// Writes the order's configuration, its extra indicators and its eM@w, KURSNET and
+      /// competency sections back, the way LoadDataEnded read them; rows added in a section are
+      /// inserted (their entity keeps the new key, so a later save updates them).
       /// </summary>
       public override bool SaveData(SaveEventMessage data)
       {
@@ -312,7 +313,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
          try
          {
             using var db = ConnectionManager.NewDataContext(nameof(ConfigurationViewModel));
-            var auftrag = db.Auftraege.Include(x => x.Konfig).Single(x => x.ID == AuftragId);
+            var auftrag = db.Auftraege.Include(x => x.Konfig).Include(x => x.EmawDaten).Single(x => x.ID == AuftragId);
             var konfig = auftrag.Konfig!;
             konfig.Nachbearbeitungsmodus = (int)Nachbearbeitungsmodus;
             konfig.BeendigungsgründeType = (int)BeendigungsgründeType;
@@ -330,6 +331,17 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             konfig.FreezeLeistungen = FreezeLeistungen;
             konfig.FreezeLeistungenDay = FreezeLeistungenDay;
             konfig.UseOwnKompetenzen = UseOwnKompetenzen;
+            konfig.KursNetProfileId = KursnetConfig.ProfileId;
+
+            var emaw = auftrag.EmawDaten ??= new AuftraegeEmawDaten();
+            emaw.EmawAktiv = EmawConfig.EmawAktiv;
+            emaw.AutoSendAW = EmawConfig.AutoSendAW;
+            emaw.AutoSendFZ = EmawConfig.AutoSendFZ;
+            emaw.Verfahrenszweig = EmawConfig.Verfahrenszweig;
+            foreach (var nummer in EmawConfig.Numbers)
+               nummer.WriteValues(nummer.Model.ID == 0 ? db.AuftraegeEmawNummern.Add(nummer.Model).Entity : db.AuftraegeEmawNummern.Single(x => x.ID == nummer.Model.ID));
+            foreach (var kompetenz in CompetencyConfig.Items)
+               kompetenz.WriteValues(kompetenz.Model.ID == 0 ? db.AufträgeKompetenzen.Add(kompetenz.Model).Entity : db.AufträgeKompetenzen.Single(x => x.ID == kompetenz.Model.ID));
 
             Properties.ZusatzAngabeAgh = ZusatzAngabeAgh;
             Properties.ZusatzAngabeAbh = ZusatzAngabeAbh;
@@ -348,10 +360,11 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 
       public override bool SaveDataRequested(SaveEventMessage data)
       {
-         // Saving is offered only while no save is running and when this view, the EMAW section or
-         // the KursNet section reports changes. The competency and debitor sections are not part
-         // of this check.
-         return !isSaving && (HasChanges || EmawConfig.HasChanges || KursnetConfig.HasChanges);
+         // Saving is offered only while no save is running and when this view or one of its
+         // sections reports changes (a row added to the EMAW numbers or the competencies counts).
+         // The debitor section saves each row itself.
+         return !isSaving && (HasChanges || EmawConfig.HasChanges || KursnetConfig.HasChanges
+            || EmawConfig.Numbers.Any(x => x.HasChanges || x.Model.ID == 0) || CompetencyConfig.Items.Any(x => x.HasChanges || x.Model.ID == 0));
       }
    }
 }
