@@ -3,6 +3,7 @@ using Priletra.life.Options;
 using Raldero.Infrastructure.Security;
 using Raldero.Types.Enums;
 using Microsoft.EntityFrameworkCore;
+using DevExpress.Mvvm;
 
 namespace Priletra.life.Content.Doku.Praktika.ViewModels;
 
@@ -25,8 +26,39 @@ public class TätigkeitEditViewModel : EntryBaseAwSyncEditViewModel<TätigkeitVi
     {
         Data = data;
         Berufsfelder = berufsfelder;
+        SelectBetriebCommand = new DelegateCommand(SelectBetrieb, () => IsContactSelectionEnabled);
+        SelectAnsprechpartnerCommand = new DelegateCommand(SelectAnsprechpartner);
 
         InitializePredefinedData();
+    }
+
+    /// <summary>
+    /// Chooses the company in the address book's contact choice (not where the overview of one
+    /// company fixes it) and shows it as the controller's load does.
+    /// </summary>
+    public DelegateCommand SelectBetriebCommand { get; }
+
+    /// <summary>
+    /// Chooses the company's contact person in the address book's contact person choice.
+    /// </summary>
+    public DelegateCommand SelectAnsprechpartnerCommand { get; }
+
+    private async void SelectBetrieb()
+    {
+        if (Dialog.ShowSelectDialog<KontaktDataModel>(typeof(KontaktePage), "Betrieb auswählen", KontaktePage.ModalModus.Kontakt, false) is not { } kontakt)
+            return;
+        Data.BetriebId = kontakt.ID;
+        await using var db = ConnectionManager.NewDataContext();
+        Data.ApplyBetrieb(await db.Kontakte.AsNoTracking().SingleOrDefaultAsync(x => x.ID == kontakt.ID));
+    }
+
+    private async void SelectAnsprechpartner()
+    {
+        if (Dialog.ShowSelectDialog<AnsprechpartnerDataModel>(typeof(KontaktePage), "Ansprechpartner auswählen", KontaktePage.ModalModus.Ansprechpartner, false) is not { } ansprechpartner)
+            return;
+        Data.BetriebAnsprechpartnerId = ansprechpartner.ID;
+        await using var db = ConnectionManager.NewDataContext();
+        Data.ApplyBetriebAnsprechpartner(await db.KontakteAnsprechpartner.AsNoTracking().SingleOrDefaultAsync(x => x.ID == ansprechpartner.ID));
     }
 
     private void InitializePredefinedData()

@@ -86,16 +86,16 @@ public class MedikationenDataController : EntryBaseDataControllerBase<MedDatMedi
     }
 
     /// <summary>
-    /// Maps address ID to trimmed display name. ToDictionary throws if the query returns the same
-    /// address ID twice.
+    /// Maps address ID to the trimmed display name of the address's company. ToDictionary throws
+    /// if the query returns the same address ID twice.
     /// </summary>
     private static async Task<Dictionary<int, string>> GetArztNamesAsync(int[] addressIds)
     {
         await using var db = ConnectionManager.NewDataContext(nameof(GetArztNamesAsync));
-        var data = await db.FirmenBase.AsNoTracking().Where(f => addressIds.Contains(f.ID)).Select(f => new
+        var data = await db.FirmenAdressen.AsNoTracking().Where(a => addressIds.Contains(a.ID)).Select(a => new
         {
-            f.ID,
-            Anzeigename = f.Anzeigename.Trim(),
+            a.ID,
+            Anzeigename = a.Firma.Anzeigename.Trim(),
         }).ToArrayAsync();
 
         return data.ToDictionary(a => a.ID, a => a.Anzeigename);
