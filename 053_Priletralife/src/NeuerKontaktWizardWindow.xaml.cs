@@ -155,6 +155,9 @@ namespace Priletra.life
 
             var window = new NeuerKontakteAnsprechpartnerWizardWindow(NewKontakt, false);
             window.ShowDialog();
+            // Ansprechpartner is a plain list: the finish page's list shows the new person only when
+            // re-read.
+            AnsprechpartnerItemsControl.Items.Refresh();
 
 
         }
@@ -173,6 +176,7 @@ namespace Priletra.life
                 // itself is dropped. First() throws if the person has no address link.
                 Ap.PersonenFirmenadressenReg.Remove(Ap.PersonenFirmenadressenReg.First());
                 NewKontakt.Ansprechpartner.Remove(Ap);
+                AnsprechpartnerItemsControl.Items.Refresh();
             }
         }
 
@@ -421,12 +425,13 @@ namespace Priletra.life
 
         private void szt()
         {
-            // Only category ID equal to KatID is loaded, and only when its kind (KategorieArt) is 0.
+            // Only address books of kind (KategorieArt) 0 are loaded: the one given (KatID), or all of
+            // them to choose from when the wizard starts without one (main menu).
             var Kat = from kten in db.FilterCategoriesBase
                       where kten.KategorieArt == 0
                       where kten.MandantID == IdentityManager.ClientId
                       where kten.TechDaten.Geloescht == false
-                      where kten.ID == KatID
+                      where KatID == 0 || kten.ID == KatID
                       select new SimpleKat() { ID = kten.ID, Bezeichnung = kten.Bezeichnung, KatArt = kten.KategorieArt };
 
             // The query runs inside the Invoke, so it is enumerated on the UI thread. The view
