@@ -120,7 +120,8 @@ namespace Priletra.life.emawUi
 			CommandBindings.Add(new CommandBinding(SetTypCommand, SetTypCommandExecuted, SetTypCommandCanExecute));
 			CommandBindings.Add(new CommandBinding(DoCommand, DoCommandExecuted, DoCommandCanExecute));
 
-			wizard = new Wizard();
+			// The window has no wizard view model, so the wizard takes its own (as the XAML wizards do).
+			wizard = new Wizard { LegacyMode = true };
 			FillDaten = new WizardPage();
 			TnSelect = new WizardPage();
 			TnAGHSelect = new WizardPage();
@@ -149,6 +150,16 @@ namespace Priletra.life.emawUi
 			FillEreignis.Content = Gridtemp;
 
 			finishPage = new WizardPage();
+
+			// NextPage is looked up by page name (XAML's x:Name). Leaving the number page goes on where
+			// FillDaten_UnSelecting sends it, the reference and training pages lead to the event, and
+			// leaving the event forward checks it (ValidateAndFinish) on the way to the finish page,
+			// whose Finish sends it (wizard_Finish).
+			FillEreignis.Name = nameof(FillEreignis);
+			finishPage.Name = nameof(finishPage);
+			FillDaten.NextPage = BezugEreignis.NextPage = ChooseAusbildung.NextPage = nameof(FillEreignis);
+			FillEreignis.NextPage = nameof(finishPage);
+			finishPage.FinishButtonEnabled = true;
 
 			wizard.Items.Add(FillDaten);
 			wizard.Items.Add(TnSelect);
