@@ -1,5 +1,10 @@
+using System;
+using System.ComponentModel;
 using System.Linq;
 using DevExpress.Mvvm;
+using Microsoft.EntityFrameworkCore;
+using Raldero.Components.Dialogs;
+using Priletra.life.Resources;
 using Raldero.Types.Enums;
 using Priletra.life.data.EntityClasses;
 
@@ -52,6 +57,14 @@ namespace Priletra.life.Aw
             };
         }
 
+        /// <summary>
+        /// The order commands and the order list open the page with the order or its ID (null: every order).
+        /// </summary>
+        public AnwesenheitListPage(object Auftrag) : this()
+        {
+            NavigatedTo([Auftrag]);
+        }
+
         public static PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             return PageRightZuständigkeitart.Auftrag;
@@ -75,13 +88,100 @@ namespace Priletra.life.Aw
             if (Auftrag == null && Parameter is int AuftragID)
             {
                 using var db = ConnectionManager.NewDataContext(nameof(AnwesenheitListPage));
-                Auftrag = db.Auftraege.FirstOrDefault(a => a.ID == AuftragID);
+                Auftrag = db.Auftraege.Include(a => a.Typ).FirstOrDefault(a => a.ID == AuftragID);
             }
             if (Auftrag?.ID != ViewModel.Auftrag?.ID)
             {
                 ViewModel.Auftrag = Auftrag;
                 ViewModel.Überschrift.Text = getTitle(Auftrag);
                 Init = true;
+            }
+        }
+
+        /// <summary>
+        /// Each load fills a new table, which carries the page's read-only state (as the participant's page).
+        /// </summary>
+        public override bool RefreshData(object Argument = null, bool ForceRefresh = false)
+        {
+            return base.RefreshData(new DataTable(ViewModel.Überschrift.Text) { IsReadOnly = IsReadOnly }, ForceRefresh);
+        }
+
+        protected override bool LoadDataAsyncBegin(object Argument)
+        {
+            ViewModel.SetBusy("Anwesenheiten werden abgerufen...");
+            return Argument is DataTable;
+        }
+
+        /// <summary>
+        /// The order's participations over the chosen period (the chosen section's, else the dates), in the page's
+        /// context, which SaveData saves.
+        /// </summary>
+        protected override object LoadDataAsync(BackgroundWorker worker, object Argument, ref bool Close)
+        {
+            RenewContext(worker);
+            var Data = (DataTable)Argument;
+            using (dbLock.EnterScope())
+            {
+                var (Placed, Keys, Feiertage) = AnwesenheitPageViewModel.LoadListe(db, Data, ViewModel.Auftrag, ViewModel.SelectedAbschnitt?.Zeitraum.Von ?? ViewModel.Datum,
+                    ViewModel.SelectedAbschnitt?.Zeitraum.Bis ?? ViewModel.EndDatum, ViewModel.FilterDaysBy, () => new AwCell(db, this),
+                    Auftrag => Anwesenheiten.SetStandardAnwesenheitsschluessel(db, Auftrag.ID, Auftrag.TypID));
+                foreach (var (Cell, Aw) in Placed)
+                    ((AwCell)Cell).ADDAnwesenheit(Aw);
+                return worker.CancellationPending ? null : (Data, Keys, Feiertage);
+            }
+        }
+
+        protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
+        {
+            ViewModel.ClearBusy();
+            if (Exception != null)
+                return Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.OKCancel, MsgIcons.ErrorRound, MsgResult.OK, Exception) != MsgResult.Cancel;
+            if (!Canceled && LoadedData is (DataTable Data, data.EntityClasses.Anwesenheitsschluessel[] Keys, data.EntityClasses.Feiertage[] Feiertage))
+            {
+                ViewModel.Anwesenheitsschlüssel.Clear();
+                ViewModel.Feiertage.Clear();
+                foreach (var Key in Keys) ViewModel.Anwesenheitsschlüssel.Add(Key);
+                foreach (var Tag in Feiertage) ViewModel.Feiertage.Add(Tag);
+                Data.DataSet();
+                ViewModel.Data = Data;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// As the participant's page: the grid writes its changed cells into the page's context, saved under the
+        /// loader's lock; a failed save is tried once more with its changes logged, then asks.
+        /// </summary>
+        protected override bool SaveData(bool Cancel, bool Closing = false)
+        {
+            bool log = false;
+            while (true)
+            {
+                try
+                {
+                    if (!Cancel && ViewModel.Data != null)
+                    {
+                        if (!Dispatcher.CheckAccess()) return false;
+                        AwGrid.SaveData(db, log, ViewModel);
+                        using (dbLock.EnterScope())
+                            db.SaveChanges();
+                    }
+                    return true;
+                }
+                catch (Microsoft.EntityFrameworkCore.DbUpdateException) when (!log)
+                {
+                    log = true;
+                }
+                catch (Exception Ex)
+                {
+                    switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.AbortRetryIgnore, MsgIcons.ErrorRound, MsgResult.OK, Ex))
+                    {
+                        case MsgResult.Ignore:
+                            return true;
+                        case MsgResult.OK:
+                            return false;
+                    }
+                }
             }
         }
     }

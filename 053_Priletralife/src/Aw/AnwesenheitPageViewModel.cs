@@ -34,6 +34,8 @@ using Feiertage = Priletra.life.data.EntityClasses.Feiertage;
 
 using Raldero.Types.Attributes;
 using Raldero.Infrastructure.Extensions;
+using Microsoft.EntityFrameworkCore;
+using Raldero.Infrastructure;
 
 namespace Priletra.life.Aw {
   public class AnwesenheitPageViewModel : ViewModelBase {
@@ -512,6 +514,62 @@ namespace Priletra.life.Aw {
         Changed(nameof(HasSelectedAbschnitt));
         RefreshPage();
       }
+    }
+
+    /// <summary>
+    /// Fills Data with the attendance list of an order (without one, of every order of the client) from Von to
+    /// Bis, as the participant's page fills its months: a column a day the filter shows, a row a participation
+    /// in the period with a cell a day (NewCell); rows of a billed month are read-only. Returns the attendance with
+    /// the cell of its day, the keys the cells use (the orders', once StandardKeys has given each its standard keys,
+    /// and those used; the client's for participations without an order) and the holidays of the period.
+    /// </summary>
+    internal static ((DataCell Cell, data.EntityClasses.AnwesenheitTn Aw)[] Anwesenheiten, Anwesenheitsschluessel[] Keys, Feiertage[] Feiertage) LoadListe(data.QlDataContext db, DataTable Data, Auftraege Auftrag, DateTime Von, DateTime Bis, DayFilter Filter, Func<DataCell> NewCell, Action<Auftraege> StandardKeys) {
+      int? AuftragID = Auftrag?.ID;
+      // Interruptions are the order's; course days are the weekdays (Monday 0) with lessons.
+      var Unterbrechungen = Filter == DayFilter.OhneUnterbrechung && AuftragID != null
+        ? db.AuftraegeUnterbrechungen.Where(u => u.AuftragID == AuftragID && !u.TechDaten.Geloescht).Select(u => u.Zeitraum).ToArray() : [];
+      var Kurstage = Filter == DayFilter.Kurstage && AuftragID != null
+        ? db.AuftraegeInGeDatenUnterrichtszeiten.Where(u => u.InGeDatenAuftragID == AuftragID && u.Stundenzahl > 0).Select(u => u.Wochentag).ToArray() : null;
+      Data.AddColoumn(Enumerable.Range(0, Math.Max(0, (Bis.Date - Von.Date).Days + 1)).Select(d => Von.Date.AddDays(d))
+        .Where(d => (Kurstage == null || Kurstage.Contains(((int)d.DayOfWeek + 6) % 7)) && !Unterbrechungen.Any(u => u.Contains(d, false)))
+        .Select(d => new DatumsColumn(d)).ToArray());
+      var Columns = Data.Columns.OfType<DatumsColumn>().ToDictionary(c => c.ColumnDate);
+
+      var Tvs = db.Teilnahmeverlauf.AsNoTracking().Include(t => t.Teilnehmer).Include(t => t.Auftrag)
+        .Where(t => !t.TechDaten.Geloescht && (AuftragID == null ? t.Auftrag.MandantenID == Identity.IdentityManager.ClientId : t.AuftragID == AuftragID)
+          && (t.Zeitraum.Von == null || t.Zeitraum.Von <= Bis) && (t.Zeitraum.Bis == null || t.Zeitraum.Bis >= Von)).ToArray();
+      var Aufträge = Tvs.Where(t => t.Auftrag != null).Select(t => t.Auftrag).DistinctBy(a => a.ID).ToArray();
+      var FreezeDays = db.AuftraegeKonfig.Where(k => k.FreezeAWList).Select(k => new { k.AuftragID, k.FreezeAWListDay }).ToArray();
+      var Rows = Tvs.Select(t => new TeilnehmerRow(t.ID) {
+        Grid = Data, AuftragID = t.AuftragID, PersonID = t.TeilnehmerID ?? 0, DebitorID = t.DebitorID,
+        Name = t.Teilnehmer?.Name?.ToString(NameType.NameFormat.NachnameVorname), Geburtsdatum = t.Teilnehmer?.Geburtsdatum,
+        Auftrag = t.Auftrag?.Anzeigename, Status = EnumHelper<Raldero.Types.Enums.Teilnahmestatus>.GetDisplayName((Raldero.Types.Enums.Teilnahmestatus)t.Status),
+        Zeitraum = t.Zeitraum, FörderZeitraum = t.FoerderZeitraum,
+        FreezeDay = FreezeDays.FirstOrDefault(k => k.AuftragID == t.AuftragID)?.FreezeAWListDay,
+        IsReadOnlyAGH = t.AuftragID != null && Anwesenheiten.GetFreezedAbrechnungDays(db, t.ID, t.AuftragID.Value, new ZeitraumType(Von, Bis)).Any(),
+      }).OrderBy(r => r.Name).ToArray();
+      foreach (var Row in Rows)
+        foreach (var Column in Data.Columns)
+          Row.addCell(Column, NewCell());
+      Data.AddRows(Rows);
+
+      // The attendance goes to its participation's cell of its day (tracked: the page saves it).
+      var TvIDs = Rows.Select(r => r.TvID).ToArray();
+      var RowsByTv = Rows.ToDictionary(r => r.TvID);
+      var Placed = db.AnwesenheitTn.Include(a => a.Texte).Where(a => TvIDs.Contains(a.TeilnahmeverlaufID) && a.Datum >= Von.Date && a.Datum <= Bis.Date).ToArray()
+        .Where(a => Columns.ContainsKey(a.Datum.Date)).Select(a => (RowsByTv[a.TeilnahmeverlaufID].Cells[Columns[a.Datum.Date]], a)).ToArray();
+      var KeyIDs = Placed.SelectMany(x => new[] { x.a.AnwesenheitsschluesselID, x.a.PlanungsschluesselID }).OfType<int>().ToArray();
+
+      foreach (var a in Aufträge)
+        StandardKeys(a);
+      var OrderIDs = Aufträge.Select(a => a.ID).ToArray();
+      Anwesenheitsschluessel[] Keys = [
+        .. db.AnwesenheitsschluesselMassnahmen.Include("Anwesenheitsschluessel").Where(k => OrderIDs.Contains(k.AuftragID) || KeyIDs.Contains(k.ID)).OrderBy(k => k.Reihenfolge),
+        .. Rows.Any(r => r.AuftragID == null)
+          ? db.AnwesenheitsschluesselMandanten.Include("Anwesenheitsschluessel").Where(k => k.MandantID == Identity.IdentityManager.ClientId).OrderBy(k => k.Reihenfolge).ToArray() : []];
+      foreach (var Ma in Keys.OfType<data.EntityClasses.AnwesenheitsschluesselMassnahmen>().Where(k => k.AnwesenheitsschluesselID != null))
+        Ma.emawName ??= Priletra.emaw.Core.Helper.GetEmawName(Ma.emawName, Ma.AnwesenheitsschluesselID);
+      return (Placed, Keys, db.Feiertage.Where(f => f.MandantID == Identity.IdentityManager.ClientId && f.AwAutomatik == true && f.TechDaten.Geloescht == false && f.Tag >= Von.Date && f.Tag <= Bis.Date).OrderBy(f => f.Tag).ToArray());
     }
   }
 }
