@@ -81,30 +81,54 @@ namespace Priletra.life.Ziele
 
         /// <summary>
         /// The page has no XAML: it builds its named elements and the two resources its constructor
-        /// reads (the order types' view source and the view model) in code, once.
+        /// reads (the order types' view source and the view model) in code, once, and binds them to
+        /// what the code fills and reads; the dialogs show their DataContext with the templates of
+        /// ZieleKompetenzenPageResources.xaml.
         /// </summary>
         private void InitializeComponent()
         {
             if (_contentLoaded)
                 return;
             _contentLoaded = true;
-            Resources.Add("AuftragTypenViewSource", new System.Windows.Data.CollectionViewSource());
-            Resources.Add("ViewModel", new ZieleKompetenzenPageViewModel());
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/Priletra.life;component/src/Ziele/ZieleKompetenzenPageResources.xaml", UriKind.Relative) });
+            var typen = new System.Windows.Data.CollectionViewSource();
+            var viewModel = new ZieleKompetenzenPageViewModel();
+            Resources.Add("AuftragTypenViewSource", typen);
+            Resources.Add("ViewModel", viewModel);
+            ContentControl ShowDataContext(Type Type)
+            {
+                var shown = new ContentControl { ContentTemplate = (DataTemplate)FindResource(new DataTemplateKey(Type)) };
+                shown.SetBinding(ContentProperty, new System.Windows.Data.Binding());
+                return shown;
+            }
 
-            ConflictWindow = new EditDialogWindow();
-            KompetenzWindow = new EditDialogWindow();
-            StärkenSchwächenÜbernahmeWindow = new EditDialogWindow();
+            ConflictWindow = new EditDialogWindow { Content = ShowDataContext(typeof(ConflictItem)) };
+            KompetenzWindow = new EditDialogWindow { Content = ShowDataContext(typeof(ZvDoubleRow)) };
+            StärkenSchwächenÜbernahmeWindow = new EditDialogWindow { Content = ShowDataContext(typeof(ZieleKompetenzenPageStärkenSchwächenÜbernahmeViewModel)) };
             TypCombo = new ComboBoxEdit();
+            TypCombo.SetBinding(DevExpress.Xpf.Editors.ComboBoxEdit.ItemsSourceProperty, new System.Windows.Data.Binding { Source = typen });
             FilterPopup = new ToolPopupButton();
+            FilterPopup.SetBinding(ContentProperty, nameof(ZieleKompetenzenPageViewModel.InvisibleZvText));
+            FilterPopup.SetBinding(ToolTipProperty, nameof(ZieleKompetenzenPageViewModel.ZvSelectionButtonTooltipText));
+            // the popup is open while the button is checked; its confirm button unchecks it
+            var selection = new System.Windows.Controls.Primitives.Popup
+            {
+                PlacementTarget = FilterPopup, StaysOpen = false,
+                Child = new ContentControl { Content = viewModel, Tag = FilterPopup, ContentTemplate = (DataTemplate)FindResource("ZvSelectionTemplate") }
+            };
+            selection.SetBinding(System.Windows.Controls.Primitives.Popup.IsOpenProperty, new System.Windows.Data.Binding(nameof(ToolPopupButton.IsChecked)) { Source = FilterPopup, Mode = System.Windows.Data.BindingMode.TwoWay });
             ManualModePanel = new System.Windows.Controls.Border { Child = TypCombo };
             ContentListBox = new ZielvereinbarungListBox();
+            ContentListBox.SetBinding(ItemsControl.ItemsSourceProperty, nameof(ZieleKompetenzenPageViewModel.VisibleZv));
+            ContentListBox.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new System.Windows.Data.Binding(nameof(ZieleKompetenzenPageViewModel.SelectedZv)) { Mode = System.Windows.Data.BindingMode.TwoWay });
             AnalyseBusyIndicator = new BusyIndicator { Visibility = Visibility.Collapsed };
 
             var toolBar = new StackPanel { Orientation = Orientation.Horizontal };
             toolBar.Children.Add(ManualModePanel);
             toolBar.Children.Add(FilterPopup);
+            toolBar.Children.Add(selection);
             DockPanel.SetDock(toolBar, System.Windows.Controls.Dock.Top);
-            var content = new DockPanel();
+            var content = new DockPanel { DataContext = viewModel };
             content.Children.Add(toolBar);
             content.Children.Add(ContentListBox);
 
