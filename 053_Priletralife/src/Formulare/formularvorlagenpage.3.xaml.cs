@@ -44,7 +44,9 @@ namespace Priletra.life.Formulare
 
         /// <summary>
         /// Registers every command binding, so the page's routed commands only execute after this
-        /// runs; calling it twice adds duplicate bindings and a second dialog behavior.
+        /// runs; calling it twice adds duplicate bindings and a second dialog behavior. The page shows
+        /// the loaded templates (the view model's Items) and their selection, the view model's SelectedItem;
+        /// EntryEditDialog, under the name the view model asks for, edits one with FormularVorlageEditView.
         /// </summary>
         public void InitializeComponent()
         {
@@ -55,8 +57,21 @@ namespace Priletra.life.Formulare
             CommandBindings.Add(new CommandBinding(PrintEditCommand, PrintEditCommandExecuted, PrintEditCommandCanExecute));
             CommandBindings.Add(new CommandBinding(VorlageVerteilenCommand, VorlageVerteilenCommandExecuted, VorlageVerteilenCommandCanExecute));
 
-            EntryEditDialog = new DialogService();
+            EntryEditDialog = new DialogService { Name = nameof(EntryEditDialog), ViewTemplate = new DataTemplate { VisualTree = new FrameworkElementFactory(typeof(FormularVorlageEditView)) } };
             Interaction.GetBehaviors(this).Add(EntryEditDialog);
+
+            System.Windows.Controls.GridViewColumn Column(string Header, string Path) => new() { Header = Header, DisplayMemberBinding = new System.Windows.Data.Binding(Path) };
+            var list = new System.Windows.Controls.ListView
+            {
+                View = new System.Windows.Controls.GridView
+                {
+                    Columns = { Column("Bezeichnung", nameof(FormularVorlageViewModel.Bezeichnung)), Column("Modus", nameof(FormularVorlageViewModel.Modus)),
+                        Column("Version", nameof(FormularVorlageViewModel.Versionsnummer)), Column("Beschreibung", nameof(FormularVorlageViewModel.Beschreibung)) }
+                }
+            };
+            list.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, nameof(FormularVorlagenPageViewModel.Items));
+            list.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new System.Windows.Data.Binding(nameof(FormularVorlagenPageViewModel.SelectedItem)) { Mode = System.Windows.Data.BindingMode.TwoWay });
+            Content = list;
         }
 
         /// <summary>
