@@ -19,7 +19,7 @@ public class InvoiceTotalsTests
     {
         var steuern = new List<SimpleVAT>();
         decimal brutto = 0, netto = 0, mwst = 0;
-        new InvoiceManager().CalculatePositions(new Rechnungen { Kalkulationsmodus = (int)mode, Positionen = [.. positionen] }, steuern, ref brutto, ref netto, ref mwst);
+        InvoiceManager.Instance.CalculatePositions(new Rechnungen { Kalkulationsmodus = (int)mode, Positionen = [.. positionen] }, steuern, ref brutto, ref netto, ref mwst);
         return (brutto, netto, mwst, steuern);
     }
 
