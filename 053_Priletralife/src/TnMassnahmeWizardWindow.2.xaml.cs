@@ -558,7 +558,7 @@ public partial class TnMassnahmeWizardWindow
 			}
 			else if (e.NewSelectedPage == EinbuchenWartetPage)
 			{
-				editObject.NeueWerte.Status = Teilnahmestatus.Wartend;
+				editObject.NeueWerte.Status = Teilnahmestatus.Wartet;
 				e.NewSelectedPage = finishPage;
 			}
 			else if (e.NewSelectedPage == AustrittAbbruchPage)

@@ -37,7 +37,6 @@ public partial class TnMassnahmeWizardWindow : ThemedWindow
   private bool MultiEmawOnlyAnwesenheiten;
   private EreignisTyp MultiEmawObject;
   private object[] MultiEmawParameter;
-  private bool _contentLoaded;
 
   public QlDataContext db
   {
@@ -110,9 +109,9 @@ public partial class TnMassnahmeWizardWindow : ThemedWindow
 
   private void NavigateToStartPage(WizardPage Page)
   {
-    // Flag value 2 is passed straight through to GoToPage as the wizard's selection flag for a
-    // direct jump to the start page.
-    this.wizard.NavigationController.GoToPage((WizardPageBase) Page, (WizardPageSelectionFlags) 2);
+    // The direct jump is a forward move, so the page's step runs as on a click: the mode is set
+    // (Fortsetzen, StufenWechsel) and KorrekturAustrittPage goes on to BeendenPage.
+    this.wizard.NavigationController.GoToPage((WizardPageBase) Page, WizardPageSelectionFlags.ForwardProgress);
   }
 
   private bool HasEmawSendPermission

@@ -128,8 +128,9 @@ public static class WizardCommands
     private static void OnGoToPage(object sender, ExecutedRoutedEventArgs e)
     {
         var wizard = (Wizard)sender;
-        // The same string parameter as in CanGoToPage is passed on with a null second argument.
-        wizard.NavigationController.NavigateToPage((string)e.Parameter, null);
+        // The same string parameter as in CanGoToPage names the page; a choice button is the
+        // user's click as Next and Back are, so the pages' click-only steps run for it too.
+        wizard.NavigationController.GoToPage(wizard.NavigationController.GetPageByName((string)e.Parameter), WizardPageSelectionFlags.ForwardProgress | WizardPageSelectionFlags.UserClicked);
     }
 
     private static void OnNextCommand(object sender, ExecutedRoutedEventArgs e)

@@ -4,7 +4,7 @@ namespace Raldero.Components.Wizard
 {
     /// <summary>
     /// How a page became selected: moving on (Next, GoToPage) or going back through the history;
-    /// UserClicked when the wizard's Next/Back buttons moved; OnSelecting while the changing events
+    /// UserClicked when the wizard's Next/Back/GoToPage buttons moved; OnSelecting while the changing events
     /// run, OnSelected while the changed events run. The other names are the callers' own words for
     /// the same flags: a wizard's own step logic (leaving a page, loading the next one) runs on
     /// Programmatic and Max, which every forward move carries.

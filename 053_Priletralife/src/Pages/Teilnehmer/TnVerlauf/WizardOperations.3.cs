@@ -196,7 +196,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             return (tv, stufe, ergebnis);
         }
 
-        private static AuftragModel? GetAuftragModel(int? Id)
+        internal static AuftragModel? GetAuftragModel(int? Id)
         {
             using (var db = ConnectionManager.NewDataContext("GetAuftragModel"))
             {
