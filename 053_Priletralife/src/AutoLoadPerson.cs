@@ -321,11 +321,11 @@ namespace Priletra.life
         /// </summary>
         private static readonly Dictionary<BasePage.NeededTnTeilnahmestatus, Teilnahmestatus[]> TnStatusValues = new()
         {
-            [BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Warteliste, Teilnahmestatus.Beendet],
-            [BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivWartet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Vormerkung],
+            [BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Wartet, Teilnahmestatus.Beendet],
+            [BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivWartet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Wartet],
             [BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_Aktiv] = [Teilnahmestatus.Aktiv],
-            [BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivBeendet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Warteliste, Teilnahmestatus.Beendet],
-            [BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivWartet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Vormerkung],
+            [BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivBeendet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Wartet, Teilnahmestatus.Beendet],
+            [BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivWartet] = [Teilnahmestatus.Aktiv, Teilnahmestatus.Wartet],
             [BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_Aktiv] = [Teilnahmestatus.Aktiv],
         };
 

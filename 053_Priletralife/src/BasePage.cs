@@ -707,7 +707,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 			// exempt only while editable: they stay open unless the order is of the Nachbetreuung
 			// kind and the registration was cancelled or its follow-up window has passed.
 			bool closeAktiv = (threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_Aktiv || threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_Aktiv) && teilnahmeStatus != Teilnahmestatus.Aktiv;
-			if (closeAktiv && teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Vermittelt)
+			if (closeAktiv && teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Beendet)
 			{
 				closeAktiv = MainModule.CheckAuftragNachbearbeitungsArt(this.TnData.ActiveRegistrationByGroup(base.GroupID)) == AuftragNachbarbeitungsArt.Nachbetreuung
 					&& (teilnahmeStatus == Teilnahmestatus.Abgebrochen
@@ -726,7 +726,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 				// ended ones under the same follow-up rule.
 				bool closeAktivWartet = (threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivWartet || threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivWartet)
 					&& teilnahmeStatus != Teilnahmestatus.Aktiv && teilnahmeStatus.GetValueOrDefault() != Teilnahmestatus.Wartet;
-				if (closeAktivWartet && teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Vermittelt)
+				if (closeAktivWartet && teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Beendet)
 				{
 					closeAktivWartet = MainModule.CheckAuftragNachbearbeitungsArt(this.TnData.ActiveRegistrationByGroup(base.GroupID)) == AuftragNachbarbeitungsArt.Nachbetreuung
 						&& (e.NewActiveRegistration.Status == 1
@@ -739,10 +739,10 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 				}
 				else
 				{
-					// Pages of the AktivBeendet kind accept everything from Aktiv to Vermittelt,
+					// Pages of the AktivBeendet kind accept everything from Aktiv to Beendet,
 					// and waiting registrations under the same WartetLikeAktiv/EmawAktiv rule.
 					bool closeAktivBeendet = (threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet || threadSafeNeededTnStatus == BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivBeendet)
-						&& !(teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Vermittelt);
+						&& !(teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Beendet);
 					if (closeAktivBeendet && (teilnahmeStatus.GetValueOrDefault() != Teilnahmestatus.Wartet || (!App.DbSettings.WartetLikeAktiv && !e.NewActiveRegistration.EmawAktiv)))
 					{
 						base.ClosePage(false);
@@ -1647,10 +1647,10 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 										|| activeRegistration.Zeitraum.Bis.Value.AddMonths(App.DbSettings.NachbetreuungMonth).AddDays((double)App.DbSettings.NachbetreuungDays) > DateTime.Now));
 						}
 						// Relies on Teilnahmestatus ordering: everything from Abgebrochen to
-						// Vermittelt counts as ended.
+						// Beendet counts as ended.
 						bool IsEnded()
 						{
-							return teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Vermittelt;
+							return teilnahmeStatus >= Teilnahmestatus.Abgebrochen && teilnahmeStatus <= Teilnahmestatus.Beendet;
 						}
 						if (status == BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_Aktiv && TnToRefresh.HasStatus(TnOpenStatus.RegistrationsLoaded) && MainModule.TeilnehmerOperations.get_HasActiveRegistration(TnToRefresh, base.GroupID)
 							&& (teilnahmeStatus == Teilnahmestatus.Aktiv || (IsEnded() && IsEditableAfterEnd())
@@ -1664,7 +1664,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 							this.DataRefresh = true;
 						}
 						else if (status == BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet && TnToRefresh.HasStatus(TnOpenStatus.RegistrationsLoaded) && MainModule.TeilnehmerOperations.get_HasActiveRegistration(TnToRefresh, base.GroupID)
-							&& ((teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Vermittelt)
+							&& ((teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Beendet)
 								|| (teilnahmeStatus.GetValueOrDefault() == Teilnahmestatus.Wartet && (App.DbSettings.WartetLikeAktiv || activeRegistration.EmawAktiv))))
 						{
 							this.DataRefresh = true;
@@ -1689,7 +1689,7 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 							this.DataRefresh = true;
 						}
 						else if (status == BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivBeendet && TnToRefresh.HasStatus(TnOpenStatus.AufträgeLoaded) && MainModule.TeilnehmerOperations.get_HasActiveRegistration(TnToRefresh, base.GroupID)
-							&& ((teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Vermittelt)
+							&& ((teilnahmeStatus >= Teilnahmestatus.Aktiv && teilnahmeStatus <= Teilnahmestatus.Beendet)
 								|| (teilnahmeStatus.GetValueOrDefault() == Teilnahmestatus.Wartet && (App.DbSettings.WartetLikeAktiv || activeRegistration.EmawAktiv))))
 						{
 							this.DataRefresh = true;

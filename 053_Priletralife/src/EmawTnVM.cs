@@ -47,7 +47,7 @@ namespace Priletra.life
             {
                 get
                 {
-                    if (_Status == (int)Teilnahmestatus.beendet || _Status == (int)Teilnahmestatus.abgebrochen)
+                    if (_Status == (int)Teilnahmestatus.Beendet || _Status == (int)Teilnahmestatus.Abgebrochen)
                         if (Zeitraum.Bis.HasValue)
                         {
                             if (App.DbSettings.TimeLessNachbetreuung)

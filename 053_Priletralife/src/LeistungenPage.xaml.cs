@@ -382,7 +382,7 @@ namespace Priletra.life
                 // TeilnahmeverlaufID mapped to 0.
                 var TnvIDs = this.ViewModel.Modus == PageMode.Person ? TnData.GetActiveRegistrationIDs() : Entries.Select(x => x.TeilnahmeverlaufID.GetValueOrDefault()).Distinct().ToArray();
 
-                var TargetTn = Dialog.ShowSelectDialog<System.Collections.Generic.IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Dokumentationen auswählen", new object[] { 0, TnvIDs, new Raldero.Types.Enums.Teilnahmestatus[] { Teilnahmestatus.Active, Teilnahmestatus.Evaluiert, Teilnahmestatus.Abgebrochen,  Teilnahmestatus.Unterbrochen} });
+                var TargetTn = Dialog.ShowSelectDialog<System.Collections.Generic.IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>(typeof(TeilnehmerPage), "Dokumentationen auswählen", new object[] { 0, TnvIDs, new Raldero.Types.Enums.Teilnahmestatus[] { Teilnahmestatus.Aktiv, Teilnahmestatus.Evaluiert, Teilnahmestatus.Abgebrochen,  Teilnahmestatus.Inaktiv} });
 
                 // The dialog returns default (null) on cancel, and then nothing is copied.
                 if (TargetTn != default(System.Collections.Generic.IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>))

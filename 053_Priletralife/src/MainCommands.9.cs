@@ -98,7 +98,7 @@ namespace Priletra.life
                             IEnumerable<IGrouping<Teilnahmestatus, Teilnahmeverlauf>>
                                 g = badtns.GroupBy(x => (Teilnahmestatus)x.Status);
                             // Summary with one line per status, for example "Offen:
-                            // 3<br/>Warteliste: 1".
+                            // 3<br/>Wartet: 1".
                             string s = string.Join("<br/>", g.Select(x => $"{x.Key}: {x.ToArray().Length}"));
                             MsgResult r = Msg.Show("Teilnahmen", "Fehlerhafte Teilnahmen",
                                 $"Es wurden {badtns.Length} Teilnahmen gefunden, die keinen Abschnitt haben.<br/><br/>{s}<br/><br/>Soll die Korrektur durchgeführt werden?",
@@ -136,9 +136,9 @@ namespace Priletra.life
                                             abschnittdb.GeplanterZeitraum.Bis = bis;
                                             abschnittdb.RealerZeitraum.Bis = bis;
                                             break;
-                                        case Teilnahmestatus.Warteliste:
+                                        case Teilnahmestatus.Wartet:
                                             abschnittdb.GrundKeineStufe = "Warteliste";
-                                            abschnittdb.Status = (int)Teilnahmestatus.Warteliste;
+                                            abschnittdb.Status = (int)Teilnahmestatus.Wartet;
                                             break;
                                         default:
                                             throw new ArgumentOutOfRangeException();

@@ -132,7 +132,7 @@ namespace Priletra.life
           switch (Modus)
           {
             case Modi.starten:
-              if (this.AlterStatus == Teilnahmestatus.Qualifiziert)
+              if (this.AlterStatus == Teilnahmestatus.Beendet)
               {
                 // LastOrDefault takes collection order, not date order, so the "last" stage is
                 // whatever was added last.
@@ -140,8 +140,8 @@ namespace Priletra.life
                                    : this.Teilnahmeverlauf.Qualifizierungsstufen.LastOrDefault();
                 if (lastAbschnitt != null)
                 {
-                  // Restarting after Qualifiziert closes the last stage the day before the new
-                  // start, e.g. new start 10.03 gives end 09.03; the Unterbrochen gap stage is
+                  // Restarting after Beendet closes the last stage the day before the new
+                  // start, e.g. new start 10.03 gives end 09.03; the Inaktiv gap stage is
                   // built from that same end, so its Von lands on the new start and its Bis one
                   // day before it.
                   lastAbschnitt.RealerZeitraum.Bis = this.NeueStufe.RealerZeitraum.Von.Value.AddDays(-1);
@@ -149,7 +149,7 @@ namespace Priletra.life
                   {
                     TeilnahmeverlaufID = this.Teilnahmeverlauf.ID,
                     VorherigeStufeID = lastAbschnitt.ID,
-                    Status = (int)Teilnahmestatus.Unterbrochen,
+                    Status = (int)Teilnahmestatus.Inaktiv,
                     GrundKeineStufe = ((Mitarbeiter)this.Teilnahmeverlauf.Teilnehmer).Ausstiegsgrund,
                     RealerZeitraum = new ZeitraumType
                     {
@@ -163,7 +163,7 @@ namespace Priletra.life
                   ExtraStufe = new TeilnahmeverlaufsStufen
                   {
                     TeilnahmeverlaufID = this.Teilnahmeverlauf.ID,
-                    Status = (int)Teilnahmestatus.Unterbrochen,
+                    Status = (int)Teilnahmestatus.Inaktiv,
                     GrundKeineStufe = ((Mitarbeiter)this.Teilnahmeverlauf.Teilnehmer).Ausstiegsgrund,
                     RealerZeitraum = new ZeitraumType
                     {
@@ -218,14 +218,14 @@ namespace Priletra.life
         // first page have set Modus.
         if (ReferenceEquals(e.NewSelectedPage, this.EditPage))
         {
-          var neuerStatus = Teilnahmestatus.Teilnehmer;
+          var neuerStatus = Teilnahmestatus.Aktiv;
           switch (Modus)
           {
             // The numbers written to Status are kept next to the enum value used for the new
             // stage; changing one without the other splits the two.
-            case Modi.starten: neuerStatus = Teilnahmestatus.Teilnehmer; Teilnahmeverlauf.Status = 0; break;
-            case Modi.beenden: neuerStatus = Teilnahmestatus.Qualifiziert; Teilnahmeverlauf.Status = 3; break;
-            case Modi.unterbrechen: neuerStatus = Teilnahmestatus.Unterbrochen; Teilnahmeverlauf.Status = 1; break;
+            case Modi.starten: neuerStatus = Teilnahmestatus.Aktiv; Teilnahmeverlauf.Status = 0; break;
+            case Modi.beenden: neuerStatus = Teilnahmestatus.Beendet; Teilnahmeverlauf.Status = 3; break;
+            case Modi.unterbrechen: neuerStatus = Teilnahmestatus.Inaktiv; Teilnahmeverlauf.Status = 1; break;
           }
           if (this.AktiveStufe is null)
           {

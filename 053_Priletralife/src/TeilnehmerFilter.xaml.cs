@@ -764,7 +764,7 @@ partial class TeilnehmerFilter : UserControl, INotifyPropertyChanged
                             case Teilnahmestatus.Inaktiv:
                                 FilterStatus += "inaktiv";
                                 break;
-                            case Teilnahmestatus.Wartend:
+                            case Teilnahmestatus.Wartet:
                                 FilterStatus += "wartend";
                                 break;
                         }

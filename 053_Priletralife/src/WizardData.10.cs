@@ -182,21 +182,21 @@ namespace Priletra.life
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 default:
-                    statusneu = Teilnahmestatus.abgebrochen;
+                    statusneu = Teilnahmestatus.Abgebrochen;
                     break;
             }
 
             // A reached goal overrides the end reason. For example, beendigung Abbruch with
-            // zielerreicht ja still ends as abgeschlossen.
+            // zielerreicht ja still ends as Beendet.
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                statusneu = Teilnahmestatus.abgeschlossen;
+                statusneu = Teilnahmestatus.Beendet;
             }
 
             // The planned lower secondary certificate is recorded as an exam result. ja is stored
@@ -264,19 +264,19 @@ namespace Priletra.life
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 default:
-                    statusneu = Teilnahmestatus.abgebrochen;
+                    statusneu = Teilnahmestatus.Abgebrochen;
                     break;
             }
 
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                statusneu = Teilnahmestatus.abgeschlossen;
+                statusneu = Teilnahmestatus.Beendet;
             }
 
             // keinStatusAlter is stored as a passed vocational exam, Status1 as failed, and
@@ -339,19 +339,19 @@ namespace Priletra.life
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    statusneu = Teilnahmestatus.abgeschlossen;
+                    statusneu = Teilnahmestatus.Beendet;
                     break;
                 default:
-                    statusneu = Teilnahmestatus.abgebrochen;
+                    statusneu = Teilnahmestatus.Abgebrochen;
                     break;
             }
 
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                statusneu = Teilnahmestatus.abgeschlossen;
+                statusneu = Teilnahmestatus.Beendet;
             }
 
 

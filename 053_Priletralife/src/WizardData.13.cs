@@ -190,25 +190,25 @@ namespace Priletra.life
                 };
             //Ohne Beendigungsgrund wird der Status Inaktiv
             Raldero.Types.Enums.Teilnahmestatus status;
-            // Only a regular ending or personal impossibility count as ENDED; every other code,
+            // Only a regular ending or personal impossibility count as Beendet; every other code,
             // including unknown ones, gives INACTIVE_ENDED unless the goal was reached.
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 default:
                     status = Raldero.Types.Enums.Teilnahmestatus.INACTIVE_ENDED;
                     break;
             }
             // A reached goal overrides the ending reason, so an exit that would otherwise be
-            // INACTIVE_ENDED is still stored as ENDED.
+            // INACTIVE_ENDED is still stored as Beendet.
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             }
             // A HSA exam entry is added on every call, so importing the same exit twice leaves two
             // results in Pruefungsergebnisse.
@@ -279,10 +279,10 @@ namespace Priletra.life
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 default:
                     status = Raldero.Types.Enums.Teilnahmestatus.INACTIVE_ENDED;
@@ -290,7 +290,7 @@ namespace Priletra.life
             }
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             }
             // Only the three listed outcomes create an IHK exam entry; any other value adds none,
             // and each call adds a new entry.
@@ -360,10 +360,10 @@ namespace Priletra.life
             switch (austritt.beendigung)
             {
                 case BeendigungTyp.regulaer:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 case BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht:
-                    status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                    status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
                     break;
                 default:
                     status = Raldero.Types.Enums.Teilnahmestatus.INACTIVE_ENDED;
@@ -371,7 +371,7 @@ namespace Priletra.life
             }
             if (austritt.zielerreicht == BooleanStringTyp.J)
             {
-                status = Raldero.Types.Enums.Teilnahmestatus.ENDED;
+                status = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             }
             registration.Status = (int)status;
             registration.StatusSeit = emaw.EreignisDatum;

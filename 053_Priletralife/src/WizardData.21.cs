@@ -279,7 +279,7 @@ namespace Priletra.life
 			customer.EintrittsmeldungAm = emaw.EreignisDatum;
 			// A no-show still counts as a start report (Eintrittsmeldung = true) but sets Eintritt
 			// = false. The status is dated by the event date because no start date exists.
-			tn.Status = (int)Raldero.Types.Enums.Teilnahmestatus.NichtAngetreten;
+			tn.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv;
 			tn.StatusSeit = emaw.EreignisDatum;
 			tn.EmawDaten[0].Eintritt = new Ereignis
 			{

@@ -136,7 +136,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
                 break;
             default:
-                TeilnahmeStatus = Teilnahmestatus.BeendetOrdnungsgemäß;
+                TeilnahmeStatus = Teilnahmestatus.Beendet;
                 break;
         }
 
@@ -213,7 +213,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
                 break;
             default:
-                TeilnahmeStatus = Teilnahmestatus.BeendetOrdnungsgemäß;
+                TeilnahmeStatus = Teilnahmestatus.Beendet;
                 break;
         }
 
@@ -282,7 +282,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 TeilnahmeStatus = Teilnahmestatus.Abgebrochen;
                 break;
             default:
-                TeilnahmeStatus = Teilnahmestatus.BeendetOrdnungsgemäß;
+                TeilnahmeStatus = Teilnahmestatus.Beendet;
                 break;
         }
 

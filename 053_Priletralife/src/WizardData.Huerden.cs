@@ -29,7 +29,7 @@ public partial class WizardData
         var reg = customer
             .GetRegistrierung(emaw.Kunde, emaw.Maßnahme, emaw.Träger, emaw.Verfahrenszweig, ref Aufträge);
 
-        reg.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+        reg.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
         reg.StatusSeit = emaw.EreignisDatum;
         // Assumes GetRegistrierung returns a registration with at least one EmawDaten entry; an
         // empty list throws here.

@@ -121,14 +121,14 @@ namespace Priletra.life
             // Both regular endings (completion or interruption) map to a regular exit, and every
             // other ending maps to the alternative status.
             if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Abgebrochen;
             // A reached goal overrides the mapping above, even for an early ending.
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
 
             // Each processed exit adds a new exam entry rather than updating one, so importing the
             // same message twice yields two HSA results. keinHSA adds nothing.
@@ -184,13 +184,13 @@ namespace Priletra.life
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
             if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Abgebrochen;
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
 
             // bestanden, nichtbestanden and keinePruefungsmoeglichkeit each add one final-exam
             // entry. Any other value records no exam.
@@ -238,13 +238,13 @@ namespace Priletra.life
 
             Raldero.Types.Enums.Teilnahmestatus qvStati;
             if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.regulaer)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else if (austritt.beendigung == Priletra.emaw.Core.emaw218.BeendigungTyp.vorzeitigMassnahmezielvorzeitigerreicht)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
             else
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.aussetitgVrzueg;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Abgebrochen;
             if (austritt.zielerreicht == Priletra.emaw.Core.emaw218.BooleanStringTyp.J)
-                qvStati = Raldero.Types.Enums.Teilnahmestatus.regulaererAustrittNachAbschluss;
+                qvStati = Raldero.Types.Enums.Teilnahmestatus.Beendet;
 
             // ProgStat setzen
             qv.Status = Convert.ToInt32(qvStati);

@@ -706,13 +706,13 @@ namespace Priletra.life.Import
                                         // instead of updating the existing one.
                                         Teilnahmeverlauf teilnahmeverlauf = Managers.TeilnahmeManager.CreateNewTeilnahmeverlauf();
                                         teilnahmeverlauf.Auftrag = m;
-                                        teilnahmeverlauf.Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                                        teilnahmeverlauf.Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                                         teilnahmeverlauf.StatusSeit = DateTime.Now;
 
                                         TeilnahmeverlaufsStufen Verlaufsstufe = new TeilnahmeverlaufsStufen()
                                         {
                                             GrundKeineStufe = "Teilnahme",
-                                            Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Angemeldet,
+                                            Status = (byte)Raldero.Types.Enums.Teilnahmestatus.Aktiv,
                                         };
 
                                         // The start date of the programme is taken from

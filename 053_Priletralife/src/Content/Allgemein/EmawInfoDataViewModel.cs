@@ -208,7 +208,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
                 StartMode = TnOrderWizardStartModes.ContactFeedback;
             else if ( ProcessItem is EntryProcessItem)
             {
-                if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.NichtAngetreten)
+                if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv)
                     SendType = SpecialTyp.EintrittNichtantritt;
 
                 // An Ereignis already marked Erledigt means the message exists, so the wizard or
@@ -219,9 +219,9 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
                 SendType = EmawSendTypes.AGHNichtantrittVonTraeger;
             else if ( ProcessItem is ExitPhaseOneProcessItem)
             {
-                    // With the registration still Registered the phase-one exit runs through the
+                    // With the registration still Aktiv the phase-one exit runs through the
                     // wizard; in any other status only the message is sent.
-                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet)
+                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv)
                         SendType = EmawSendTypes.PhaseIEnde;
                     else
                         StartMode = TnOrderWizardStartModes.AsaExitPhaseOne;
@@ -230,7 +230,7 @@ public class EmawInfoDataViewModel : SingleDbDataItemViewModel<TeilnehmerEmawDat
             }
             else if ( ProcessItem is ExitProcessItem)
             {
-                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet)
+                    if ( MainModule.TeilnehmerOperations.GetActiveRegistration().Status != (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv)
                         SendType = EmawSendTypes.Austritt;
                     else
                         StartMode = TnOrderWizardStartModes.ExitOrder;

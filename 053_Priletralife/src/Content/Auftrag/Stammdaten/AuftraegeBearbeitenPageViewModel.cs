@@ -515,7 +515,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				var kompetenzenList = await db.Teilnahmeverlauf
 					.Where(t => t.AuftragID == ActAuftrag.ID
 					   && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false
-					   && (t.Status == (int)Teilnahmestatus.Teilnehmer
+					   && (t.Status == (int)Teilnahmestatus.Aktiv
 					   || t.Status == (int)Teilnahmestatus.Abgebrochen
 					   || t.Status == (int)Teilnahmestatus.VorzeitigAbgebrochen
 					   || t.Status == (int)Teilnahmestatus.Prüfungsanwärter

@@ -49,11 +49,11 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             },
             new StatusObject
             {
-                Bezeichnung = "Alle außer inaktiv", Status = new[]{  Teilnahmestatus.Wartet, Teilnahmestatus.Aktiv, Teilnahmestatus.Abbruch, Teilnahmestatus.Ausgetreten }
+                Bezeichnung = "Alle außer inaktiv", Status = new[]{  Teilnahmestatus.Wartet, Teilnahmestatus.Aktiv, Teilnahmestatus.Abgebrochen, Teilnahmestatus.Beendet }
             },
             new StatusObject
             {
-                Bezeichnung = "Alle", Status = new[]{  Teilnahmestatus.Wartet, Teilnahmestatus.Aktiv, Teilnahmestatus.Abbruch, Teilnahmestatus.Ausgetreten, Teilnahmestatus.Inaktiv }
+                Bezeichnung = "Alle", Status = new[]{  Teilnahmestatus.Wartet, Teilnahmestatus.Aktiv, Teilnahmestatus.Abgebrochen, Teilnahmestatus.Beendet, Teilnahmestatus.Inaktiv }
             }
         };
         StatusObject _Status;

@@ -72,7 +72,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 }
                 if (OnlyShowWaitingTnv)
                 {
-                    return _EmawTnv.Select(x => x.StatusEnum == Teilnahmestatus.Warteliste ? x : x.DeactivatedCopy()).ToArray();
+                    return _EmawTnv.Select(x => x.StatusEnum == Teilnahmestatus.Wartet ? x : x.DeactivatedCopy()).ToArray();
                 }
                 return _EmawTnv;
             }

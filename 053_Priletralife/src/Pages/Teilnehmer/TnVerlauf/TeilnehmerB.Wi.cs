@@ -437,7 +437,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         }
 
         /// <summary>
-        /// Unterbrochen is the only status handled here that is neither ended nor planned, and it
+        /// Inaktiv is the only status handled here that is neither ended nor planned, and it
         /// returns false.
         /// </summary>
         internal static bool IstAusgetretenOderGeplant(TnModel x)
@@ -447,9 +447,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 
         internal static bool IstLaufend(TnModel x)
         {
-            // Running means Geplant, Aktiv or Unterbrochen, the complement of IstAusgetreten for
+            // Running means Geplant, Aktiv or Inaktiv, the complement of IstAusgetreten for
             // these five statuses.
-            return x.Status == Teilnahmestatus.Geplant || x.Status == Teilnahmestatus.Aktiv || x.Status == Teilnahmestatus.Unterbrochen;
+            return x.Status == Teilnahmestatus.Geplant || x.Status == Teilnahmestatus.Aktiv || x.Status == Teilnahmestatus.Inaktiv;
         }
 
         internal static bool HatAGHAbrechnungOderIstNichtAusgetreten(TnModel x)
@@ -463,17 +463,17 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         {
             // This applies only to running statuses. A participant who has left is never reported
             // here, whatever CanSendRueckmeldungKontakt holds.
-            return !x.CanSendRueckmeldungKontakt && (x.Status == Teilnahmestatus.Geplant || x.Status == Teilnahmestatus.Aktiv || x.Status == Teilnahmestatus.Unterbrochen);
+            return !x.CanSendRueckmeldungKontakt && (x.Status == Teilnahmestatus.Geplant || x.Status == Teilnahmestatus.Aktiv || x.Status == Teilnahmestatus.Inaktiv);
         }
 
         internal static bool IstUnterbrochen(TnModel x)
         {
-            return x.Status == Teilnahmestatus.Unterbrochen;
+            return x.Status == Teilnahmestatus.Inaktiv;
         }
 
         internal static bool IstNichtUnterbrochen(TnModel x)
         {
-            return x.Status != Teilnahmestatus.Unterbrochen;
+            return x.Status != Teilnahmestatus.Inaktiv;
         }
 
         internal static bool IstGeplant(TnModel x)

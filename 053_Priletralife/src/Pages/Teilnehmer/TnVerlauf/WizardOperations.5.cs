@@ -95,7 +95,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     NeueTNV.DokuID = Neu.DokuID;
                     NeueTNV.FoerderZeitraum = new ZeitraumType { Von = Neu.Förderzeitraum.Von, Bis = Neu.Förderzeitraum.Bis };
 
-                    NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                    NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
 
                     NeueTNVStufe.AuftraegeStufenID = Neu.EinstiegsstufeID;
                     NeueTNVStufe.StandortID = Neu.StandortID;
@@ -266,7 +266,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 
                 case TnEditModus.MaßnahmeNichtantritt:
 
-                    viewVars.AktiveMaßnahme.Status = (int)Raldero.Types.Enums.Teilnahmestatus.NichtAngetreten;
+                    viewVars.AktiveMaßnahme.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv;
                     viewVars.AktiveMaßnahme.StatusSeit = DateTime.Now;
                     // Not starting clears the dates of the active section. The waiting record is
                     // then closed today or reopened.
@@ -392,14 +392,14 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                         NeueTNVZwischenStufe.RealerZeitraum.Von = Neu.Unterbrechungszeitraum.Von;
                         TnEditObj.AlteTNV.Qualifizierungsstufen.Add(NeueTNVZwischenStufe);
                         NeueTNVZwischenStufe.IstExtern = Neu.StandortExtern;
-                        NeueTNVZwischenStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Unterbrochen;
+                        NeueTNVZwischenStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv;
                     }
                     else if (viewVars.AktiveStufe != null)
                     {
                         viewVars.AktiveStufe.RealerZeitraum.Bis = Neu.Ausstiegsdatum;
                     }
                     // No period is recomputed here, unlike in the other cases.
-                    TnEditObj.AlteTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Unterbrochen;
+                    TnEditObj.AlteTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv;
                     TnEditObj.AlteTNV.StatusSeit = DateTime.Now;
 
                     viewVars.db.SaveChanges();
@@ -432,12 +432,12 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 						// record's ID, so sections before the waiting are ignored. 0 means there
 						// was no waiting record.
 						int NächsteStufeMinID = lastUnterbrechung != null ? lastUnterbrechung.ID : 0;
-						TeilnahmeverlaufsStufen NächsteStufe = viewVars.AktiveMaßnahme.Qualifizierungsstufen.Where(x => x.ID > NächsteStufeMinID && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet && x.TechDaten.Geloescht == false).FirstOrDefault();
+						TeilnahmeverlaufsStufen NächsteStufe = viewVars.AktiveMaßnahme.Qualifizierungsstufen.Where(x => x.ID > NächsteStufeMinID && x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv && x.TechDaten.Geloescht == false).FirstOrDefault();
 						// If there is no registered section, a default "Teilnahme" section is
 						// created.
 						if (NächsteStufe == null)
 						{
-							NächsteStufe = new TeilnahmeverlaufsStufen{ GrundKeineStufe = "Teilnahme", TeilnahmeverlaufID = viewVars.AktiveMaßnahme.ID, Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet };
+							NächsteStufe = new TeilnahmeverlaufsStufen{ GrundKeineStufe = "Teilnahme", TeilnahmeverlaufID = viewVars.AktiveMaßnahme.ID, Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv };
 							viewVars.AktiveMaßnahme.Qualifizierungsstufen.Add(NächsteStufe);
 						}
 						NächsteStufe.RealerZeitraum.Von = Neu.Einstiegsdatum;
@@ -452,7 +452,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                             NeueTNVZwischenStufe.RealerZeitraum.Von = Neu.Unterbrechungszeitraum.Von;
                             NeueTNVZwischenStufe.RealerZeitraum.Bis = Neu.Unterbrechungszeitraum.Bis;
                             NeueTNVZwischenStufe.GrundKeineStufe = Neu.Unterbrechungsgrund;
-                            NeueTNVZwischenStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Unterbrochen;
+                            NeueTNVZwischenStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Inaktiv;
                             TnEditObj.AlteTNV.Qualifizierungsstufen.Add(NeueTNVZwischenStufe);
                         }
                         else if( Neu.Einstiegsdatum != null && viewVars.AktiveStufe != null ){
@@ -479,11 +479,11 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 
                         TnEditObj.AlteTNV.Qualifizierungsstufen.Add(NeueTNVStufe);
 
-                        NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                        NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                     }
                     // Correcting the entry leaves the status and StatusSeit as they were.
                     if( dlg.Modus != TnEditModus.EintrittKorrigieren ){
-                        TnEditObj.AlteTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                        TnEditObj.AlteTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                         TnEditObj.AlteTNV.StatusSeit = DateTime.Now;
                     }
 
@@ -663,7 +663,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     {
                         NeueTNVStufe.AuftraegeStufenID = Neu.EinstiegsstufeID;
                     }
-                    NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                    NeueTNVStufe.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                     NeueTNVStufe.StandortID = Neu.StandortID;
                     NeueTNVStufe.IstExtern = Neu.StandortExtern;
                     NeueTNVStufe.GeplanterZeitraum.Von = Neu.GeplanterZeitraum.Von;
@@ -687,7 +687,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     NeueTNV.DokuID = Neu.DokuID;
                     NeueTNV.FolgeVonID = TnEditObj.AlteTNV.ID;
                     NeueTNV.AktuellID = null; // Das gehört immer auf die Folgemaßnahme
-                    NeueTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Angemeldet;
+                    NeueTNV.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv;
                     NeueTNV.StatusSeit = DateTime.Now;
                     NeueTNV.FoerderZeitraum = new ZeitraumType { Von = Neu.Förderzeitraum.Von, Bis = Neu.Förderzeitraum.Bis };
                     // The period is set directly here as well as through GenerateTnZeitraum.
