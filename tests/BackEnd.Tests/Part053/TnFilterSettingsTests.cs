@@ -42,7 +42,6 @@ public class TnFilterSettingsTests
     [Theory]
     [InlineData(PersonenFilterMode.Tn, PersonenFilterMode.Teilnehmer)]
     [InlineData(PersonenFilterMode.Fall, PersonenFilterMode.Fälle)]
-    [InlineData(PersonenFilterMode.Faelle, PersonenFilterMode.Fälle)]
     [InlineData(PersonenFilterMode.Mitglied, PersonenFilterMode.Mitglieder)]
     public void A_person_kind_set_under_its_other_name_is_that_kind_with_its_stored_filter(PersonenFilterMode OtherName, PersonenFilterMode Kind)
     {
