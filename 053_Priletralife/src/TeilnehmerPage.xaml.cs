@@ -236,7 +236,7 @@ namespace Priletra.life
                                         new[] { Teilnahmestatus.Aktiv, Teilnahmestatus.Wartet }).Any() &&
                                         OnlyStatusInts.Contains(CleExpressions.PersonenAbschnitteQE_fnTeilnehmerStatus(a))))
                                     && (exceptTnIds == null || !exceptTnIds.Contains(a.TeilnehmerId))
-                                    && ids.Contains(modus == GruppenZuordnung.NachFirmenadressenID ? a.FirmenadressenID ?? 0 : a.AbschnittID)
+                                    && (ids == null || ids.Contains(modus == GruppenZuordnung.NachFirmenadressenID ? a.FirmenadressenID ?? 0 : a.AbschnittID))
                                     && (exceptTvIds == null || a.Teilnehmerverlauf == null || !exceptTvIds.Contains(a.Teilnehmerverlauf.ID))
                                     && (!needsEmawAktiv || (a.Abschnitt.EmawGesperrt.HasValue
                                         && a.Teilnehmer.Status == (int)Teilnahmestatus.Aktiv
@@ -288,7 +288,7 @@ namespace Priletra.life
                 &&    (tv.Status == (int)Teilnahmestatus.Aktiv || tv.Status == (int)Teilnahmestatus.Wartet
                     || (NachbearbeitungSeit <= tv.Teilnehmerende && (NachbearbeitungStatus.Contains(tv.Status))))
                 && (exceptTnIds == null || !exceptTnIds.Contains(tv.PersonenAbschnitts.TeilnehmerId))
-                && ids.Contains(modus == GruppenZuordnung.NachFirmenadressenID ? tv.PersonenAbschnitts.FirmenadressenID ?? 0 : tv.Teilnehmerverläufe.AbschnittID)
+                && (ids == null || ids.Contains(modus == GruppenZuordnung.NachFirmenadressenID ? tv.PersonenAbschnitts.FirmenadressenID ?? 0 : tv.Teilnehmerverläufe.AbschnittID))
                 && (exceptTvIds == null || !exceptTvIds.Contains(tv.Teilnehmerverläufe.ID))
                 && (!needsEmawAktiv || (tv.PersonenAbschnitts.Abschnitt.EmawGesperrt.HasValue
                     && (tv.Status == (int)Teilnahmestatus.Aktiv ? false

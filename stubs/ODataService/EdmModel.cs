@@ -9,14 +9,15 @@ public static class EdmModel
 {
     /// <summary>
     /// Only the entity sets the program calls (Teilnehmer, Mandanten, the text modules with their categories, the
-    /// document library): their types, base types and the value types they hold, and the navigations between
+    /// document library, the participant page's sets): their types, base types and the value types they hold, and the navigations between
     /// them. Type names are those of the classes, in the namespace the client's CSDL declares.
     /// </summary>
     public static IEdmModel Build()
     {
         Type[] served = [typeof(PersonenBase), typeof(Teilnehmer), typeof(FirmenBase), typeof(Mandanten),
             typeof(Textbausteine), typeof(FilterCategoriesBase), typeof(Textbausteinfilter), typeof(TextbausteinfilterReg),
-            typeof(Dokumentkategorien), typeof(DokumentPfade), typeof(Dokumententypen), typeof(Dokumente), typeof(DokumenteMeta), typeof(DokumenteDaten)];
+            typeof(Dokumentkategorien), typeof(DokumentPfade), typeof(Dokumententypen), typeof(Dokumente), typeof(DokumenteMeta), typeof(DokumenteDaten),
+            .. typeof(Participants.ParticipantSets).Assembly.GetTypes().Where(t => t.Namespace == typeof(Participants.ParticipantSets).Namespace && t.GetProperty("ID") is not null)];
         var odata = new ODataConventionModelBuilder { Namespace = "Raldero.connect.core.Clients" };
         odata.EntityType<PersonenBase>();
         odata.EntityType<FirmenBase>();
@@ -32,9 +33,19 @@ public static class EdmModel
         odata.EntitySet<Dokumente>("Dokumente");
         odata.EntitySet<DokumenteMeta>("DokumenteMeta");
         odata.EntitySet<DokumenteDaten>("DokumenteDaten");
+        odata.EntitySet<Participants.Einstellungen>("Einstellungens");
+        odata.EntitySet<Participants.PersonenAbschnitte>("PersonenAbschnittsSet");
+        odata.EntitySet<Participants.PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnitteTeilnehmerverlaufsets");
+        odata.EntitySet<Participants.PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnittsTeilnehmerverlaufsets");
+        odata.EntitySet<Participants.PersonenAbschnitteMitglied>("PersonenAbschnittsMitgliedsets");
+        odata.EntitySet<Participants.PersonenStammsDebitorAnschriften>("PersonenStammsDebitorAnschriftens");
+        odata.EntitySet<Participants.PersonenAbschnitteAnschriften>("PersonenAbschnitteAnschriftenSet");
+        odata.EntitySet<Participants.AuftraegeDaten>("AuftraegesSet");
+        odata.EntitySet<Participants.MitarbeiterDaten>("MitarbeitersSet");
         // the client's PersonenBase carries no TechDaten, its Dokumente no LinkType
         odata.EntityType<PersonenBase>().Ignore(p => p.TechDaten);
         odata.EntityType<Dokumente>().Ignore(d => d.LinkType);
+        odata.EntityType<Participants.PersonenAbschnitte>().Property(p => p.TnId).Name = "TeilnehmerId";
         odata.OnModelCreating = b =>
         {
             // the conventions follow every navigation through the whole model (and make complex types of

@@ -4,7 +4,7 @@
 // It serves the entity sets the program calls (Teilnehmer, Mandanten; Textbausteine, Textbausteinfilter,
 // TextbausteinfilterReg; Dokumentkategorien, DokumentPfade, Dokumententypen, Dokumente, DokumenteMeta,
 // DokumenteDaten), in the client's namespace Raldero.connect.core.Clients, with queries ($filter, $expand, ...),
-// get by key, POST, PATCH, DELETE and $batch. Every request needs a bearer token; the
+// get by key, POST, PATCH, DELETE and $batch; and the participant sets 053's participant page queries (Participants.cs). Every request needs a bearer token; the
 // headers Authorization, X-Source and X-Priletra.life.ApiAuth of each request are appended as JSON lines to the
 // file named by "Headers" (default: headers.jsonl). Changes are saved under the user acronym "User" (default: SRV).
 using System.Text.Json.Nodes;

@@ -1,10 +1,14 @@
 using Microsoft.OData.Client;
+using Priletra.life.Identity;
 using Priletra.life.OData.Client.Data.Aufträge;
 using Priletra.life.OData.Client.Data.Teilnehmer;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Expression = System.Linq.Expressions.Expression;
 using System.Threading.Tasks;
+using Raldero.connect.core;
+using Raldero.Types.Enums;
 
 // Client of the program's OData service (the Priletra.life data service), written from the
 // participant page's queries: the entity sets and members those queries read.
@@ -12,25 +16,27 @@ namespace Priletra.life.OData.Client.Data.Common
 {
     public partial class QlDataContext : DataServiceContext, IDisposable, IAsyncDisposable
     {
-        /// <summary>Root of the data service; points at this machine unless set otherwise.</summary>
-        public static Uri ServiceRoot { get; set; } = new Uri("http://127.0.0.1:5000/odata/");
-
-        public QlDataContext() : this(ServiceRoot) { }
+        /// <summary>The data service's root is the one the program's data client takes (setting RALDERO_URL_DATA).</summary>
+        public QlDataContext() : this(new Uri(ServiceUrlManager.ODataUrl + "/")) { }
 
         public QlDataContext(Uri serviceRoot) : base(serviceRoot, ODataProtocolVersion.V4)
         {
             MergeOption = MergeOption.NoTracking;
+            // as the program's data client, every request carries the signed-in user's token
+            BuildingRequest += (_, e) => e.Headers["Authorization"] = "Bearer " + IdentityManager.GetAccessToken();
         }
 
-        public DataServiceQuery<Einstellungen> Einstellungens => CreateQuery<Einstellungen>("Einstellungens");
-        public DataServiceQuery<PersonenAbschnitte> PersonenAbschnittsSet => CreateQuery<PersonenAbschnitte>("PersonenAbschnittsSet");
-        public DataServiceQuery<PersonenAbschnitteTeilnehmerverlauf> PersonenAbschnitteTeilnehmerverlaufsets => CreateQuery<PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnitteTeilnehmerverlaufsets");
-        public DataServiceQuery<PersonenAbschnitteTeilnehmerverlauf> PersonenAbschnittsTeilnehmerverlaufsets => CreateQuery<PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnittsTeilnehmerverlaufsets");
-        public DataServiceQuery<PersonenAbschnitteMitglied> PersonenAbschnittsMitgliedsets => CreateQuery<PersonenAbschnitteMitglied>("PersonenAbschnittsMitgliedsets");
-        public DataServiceQuery<PersonenStammsDebitorAnschriften> PersonenStammsDebitorAnschriftens => CreateQuery<PersonenStammsDebitorAnschriften>("PersonenStammsDebitorAnschriftens");
-        public DataServiceQuery<PersonenAbschnitteAnschriften> PersonenAbschnitteAnschriftenSet => CreateQuery<PersonenAbschnitteAnschriften>("PersonenAbschnitteAnschriftenSet");
-        public DataServiceQuery<AuftraegeDaten> AuftraegesSet => CreateQuery<AuftraegeDaten>("AuftraegesSet");
-        public DataServiceQuery<MitarbeiterDaten> MitarbeitersSet => CreateQuery<MitarbeiterDaten>("MitarbeitersSet");
+        public IQueryable<Einstellungen> Einstellungens => Set<Einstellungen>("Einstellungens");
+        public IQueryable<PersonenAbschnitte> PersonenAbschnittsSet => Set<PersonenAbschnitte>("PersonenAbschnittsSet");
+        public IQueryable<PersonenAbschnitteTeilnehmerverlauf> PersonenAbschnitteTeilnehmerverlaufsets => Set<PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnitteTeilnehmerverlaufsets");
+        public IQueryable<PersonenAbschnitteTeilnehmerverlauf> PersonenAbschnittsTeilnehmerverlaufsets => Set<PersonenAbschnitteTeilnehmerverlauf>("PersonenAbschnittsTeilnehmerverlaufsets");
+        public IQueryable<PersonenAbschnitteMitglied> PersonenAbschnittsMitgliedsets => Set<PersonenAbschnitteMitglied>("PersonenAbschnittsMitgliedsets");
+        public IQueryable<PersonenStammsDebitorAnschriften> PersonenStammsDebitorAnschriftens => Set<PersonenStammsDebitorAnschriften>("PersonenStammsDebitorAnschriftens");
+        public IQueryable<PersonenAbschnitteAnschriften> PersonenAbschnitteAnschriftenSet => Set<PersonenAbschnitteAnschriften>("PersonenAbschnitteAnschriftenSet");
+        public IQueryable<AuftraegeDaten> AuftraegesSet => Set<AuftraegeDaten>("AuftraegesSet");
+        public IQueryable<MitarbeiterDaten> MitarbeitersSet => Set<MitarbeiterDaten>("MitarbeitersSet");
+
+        private ServiceQuery<T> Set<T>(string Name) => new(new ServiceQueryProvider(), Expression.Constant(CreateQuery<T>(Name)));
 
         /// <summary>Forgets every entity the context tracks.</summary>
         public void Dispose()
@@ -93,10 +99,20 @@ namespace Priletra.life.OData.Client.Data.Common
     /// <summary>Participant expressions of the data service.</summary>
     public static class CleExpressions
     {
-        /// <summary>Status of the section's participant.</summary>
+        /// <summary>
+        /// Status of the section's participant as the section's dates give it today: a running participation (active
+        /// or waiting) waits before its start, has ended after its end and is active in between; any other status
+        /// stays as stored.
+        /// </summary>
         public static int PersonenAbschnitteQE_fnTeilnehmerStatus(PersonenAbschnitte Abschnitt)
         {
-            return Abschnitt.Teilnehmer.Status;
+            int Status = Abschnitt.Teilnehmer.Status;
+            if (Status != (int)Teilnahmestatus.Aktiv && Status != (int)Teilnahmestatus.Wartet)
+                return Status;
+            DateTime Heute = DateTime.Today;
+            if (Abschnitt.Beginn > Heute)
+                return (int)Teilnahmestatus.Wartet;
+            return (Abschnitt.TAEnde ?? Abschnitt.Teilnehmer.Teilnehmerende) < Heute ? (int)Teilnahmestatus.Beendet : (int)Teilnahmestatus.Aktiv;
         }
     }
 
@@ -113,9 +129,10 @@ namespace Priletra.life.OData.Client.Data.Teilnehmer
     using Priletra.life.OData.Client.Data.Aufträge;
     using Priletra.life.OData.Client.Data.Common;
 
-    [Key("AbschnittID")]
+    [Key("ID")]
     public class PersonenAbschnitte
     {
+        public int ID { get; set; }
         public int AbschnittID { get; set; }
         public int TeilnehmerId { get; set; }
         public int TeilnehmerID { get; set; }
