@@ -22,7 +22,8 @@ namespace BackEnd.Tests.Part053;
 /// work is taken here with a query of the forms the page's queries use: a filter the service takes (the order ids) and
 /// one it can't (the status functions), Concat of two projections, FirstOrDefault in a projection, ToListAsync. The
 /// order's list holds its active and waiting participants (one with a stage, which is a second row), not one that
-/// ended before the settings' follow-up days; without ids, those of every order.
+/// ended before the settings' follow-up days, whether its status says so or only its end date; without ids, those of
+/// every order.
 /// </summary>
 [Collection("connect.core statics")]
 public sealed class TeilnehmerPageTests : IClassFixture<ODataServer>, IDisposable
@@ -66,6 +67,8 @@ public sealed class TeilnehmerPageTests : IClassFixture<ODataServer>, IDisposabl
             cordes.Qualifizierungsstufen.Add(new TeilnahmeverlaufsStufen { Status = (int)Teilnahmestatus.Wartet, Bemerkungen = "", Eigenschaften = "", GrundKeineStufe = "", GeplanterZeitraum = new(), RealerZeitraum = new(), TechDaten = new() });
             db.AddRange(new User { Username = "anke", Kürzel = "AKU", Person = berg.Betreuer, ActiveTimespan = new() }, berg, cordes, Teilnahme("Dahl", bvbOrder, Teilnahmestatus.Beendet, DateTime.Today.AddDays(-31)),
                 Teilnahme("Ernst", other, Teilnahmestatus.Aktiv),
+                // still active in the database, but its end lies 40 days back: its status is "ended"
+                Teilnahme("Fink", bvbOrder, Teilnahmestatus.Aktiv, DateTime.Today.AddDays(-40)),
                 new Config { Name = "PersonenAnzeigeProzess|DatenschutzNachbearbeitungAbTeilnahmeEndeTage", Value = "30" });
             db.SaveChanges();
             bvb = bvbOrder.ID;
