@@ -31,6 +31,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Input;
 using System.Windows.Ink;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
@@ -82,8 +83,8 @@ namespace Priletra.life.Ziele
         /// <summary>
         /// The page has no XAML: it builds its named elements and the two resources its constructor
         /// reads (the order types' view source and the view model) in code, once, and binds them to
-        /// what the code fills and reads; the dialogs show their DataContext with the templates of
-        /// ZieleKompetenzenPageResources.xaml.
+        /// what the code fills and reads, and binds the commands its action menu offers; the dialogs
+        /// show their DataContext with the templates of ZieleKompetenzenPageResources.xaml.
         /// </summary>
         private void InitializeComponent()
         {
@@ -95,6 +96,24 @@ namespace Priletra.life.Ziele
             var viewModel = new ZieleKompetenzenPageViewModel();
             Resources.Add("AuftragTypenViewSource", typen);
             Resources.Add("ViewModel", viewModel);
+            CommandBindings.Add(new CommandBinding(AddZVCommand, AddZVCommand_Executed, AddZVCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(AddAZVCommand, AddAZVCommand_Executed, AddAZVCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(GetFeinzielCommand, GetFeinzielCommand_Executed, GetFeinzielCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(GetGesamteinschätzungCommand, GetGesamteinschätzungCommand_Executed, GetGesamteinschätzungCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(ChangeZVCommand, ChangeZVCommand_Executed, ChangeZVCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(DeleteZVCommand, DeleteZVCommand_Executed, DeleteZVCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(ShowAufgabenOhneKompetenzCommand, ShowAufgabenOhneKompetenzCommand_Executed, ShowAufgabenOhneKompetenzCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(GenerateLuVCommand, GenerateLuVCommand_Executed, GenerateLuVCommand_CanExecute));
+            CommandBindings.Add(new CommandBinding(LinkToBerichteCommand, LinkToBerichteCommand_Executed, LinkToBerichteCommand_CanExecute));
+            // the rows' text editors load their row when focused and save it when left; a task's
+            // status (StatusMenuStyle) focuses its task line when clicked
+            var editors = new Style(typeof(TextBox));
+            editors.Setters.Add(new EventSetter(GotFocusEvent, new RoutedEventHandler(TextEditor_OnGotFocus)));
+            editors.Setters.Add(new EventSetter(LostFocusEvent, new RoutedEventHandler(TextEditor_OnLostFocus)));
+            Resources.Add(typeof(TextBox), editors);
+            var status = new Style(typeof(TextBlock));
+            status.Setters.Add(new EventSetter(MouseLeftButtonUpEvent, new MouseButtonEventHandler(StatusMenuClick)));
+            Resources.Add("StatusMenuStyle", status);
             ContentControl ShowDataContext(Type Type)
             {
                 var shown = new ContentControl { ContentTemplate = (DataTemplate)FindResource(new DataTemplateKey(Type)) };

@@ -618,13 +618,13 @@ namespace Priletra.life.Ziele
                 .Select(x => (x, x.LuvSettings?.Überschrift ?? $"Zielvereinbarung Nr. {x.ID}")).ToArray());
 
         /// <summary>
-        /// The group of tasks that belong to no competence, keyed by its header. Only the current
-        /// agreement shows empty task lines.
+        /// The group of tasks that belong to no competence, keyed by its header, while the user shows
+        /// it (the page's menu toggles ZVShowKÜAufgaben). Only the current agreement shows empty task lines.
         /// </summary>
         internal Task<KeyValuePair<string, ZvDoubleRow>[]> ÜbergreifendRowsAsync(Zielvereinbarung Zv, IEnumerable<KompetenzPrintModel> Kompetenzen, bool IsCurrent)
         {
             var aufgaben = Zv.Mn?.GetAufgaben() ?? [];
-            if (aufgaben.Length == 0 && !Zv.OverrideShowKompetenzÜbergreifend)
+            if ((aufgaben.Length == 0 || !App.Settings.ZVShowKÜAufgaben) && !Zv.OverrideShowKompetenzÜbergreifend)
                 return Task.FromResult(Array.Empty<KeyValuePair<string, ZvDoubleRow>>());
             const string header = "Kompetenzübergreifende Aufgaben";
             return Task.FromResult(new[] { new KeyValuePair<string, ZvDoubleRow>(header, new ZvDoubleRow
