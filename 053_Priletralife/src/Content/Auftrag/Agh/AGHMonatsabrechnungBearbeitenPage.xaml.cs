@@ -745,6 +745,8 @@ namespace Priletra.life.Content.Auftrag.Agh
         protected override void ActivateActionMenu()
         {
             AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.Zurück);
+            AddMenuItem(OverviewCommand, "Abrechnungsübersicht", Icons.Edit);
+            AddMenuItem(SortTnCommand, "Tn sortieren", Icons.list_alt);
             AddMenuItem(IgnoreCommand, "Tn-Ausnahme umschalten", Icons.Block);
             AddMenuItem(SendCommand, "Abrechnung/Korrektur senden", Icons.Email);
             AddMenuItem(ProcessCommand, "Invoice", "Übergabe an Rechnungsschreibung", "invoice-small");

@@ -113,6 +113,10 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 			AddMenuItem(GotoBamfConfigCommand, "BAMFDTZSEND", "BAMF-Sprachtest melden", Icons.UploadAll, false, IconColors.GelbLogo);
 			AddMenuItem(GotoMerkmalConfigCommand, "Einstellungen für die Merkmale");
 			AddMenuItem(GotoTnListCommand, "Zur Tn-Liste");
+			AddMenuItem(GotoFormulareCommand, AuftragFormularePage.getTitle(null));
+			// ABR is the parameter GotoAghCommandExecuted opens the AGH monthly billing with.
+			AddMenuItem(GotoAghCommand, "ABR", "AGH-Monatsabrechnung", Icons.Dollar);
+			AddMenuItem(ChangeMaeCommand, "MaE bei mehreren Tn ändern");
 			AddMenuItem(SelectAblaufplanCommand, "Lehr-/Ablaufplan zuordnen");
 			// ARCHIVE and UNARCHIVE are the only parameters ArchiveCommandCanExecute tells apart.
 			// Any other string is treated like UNARCHIVE.
