@@ -137,6 +137,9 @@ public partial class BrowserPage : BasePage
 		AddMenuItem(new RoutedEventHandler(CancelActionMenu), "Schließen", BasePage.Icons.X);
 
 		AddMenuItem(GoHomeCommand, "Zur Startseite", BasePage.Icons.Home);
+		AddMenuItem(ViewModel.NavBackwardCommand, "Zurück", BasePage.Icons.ArrowLeft);
+		AddMenuItem(ViewModel.NavForewardCommand, "Vorwärts", BasePage.Icons.ArrowRight);
+		AddMenuItem(ViewModel.OpenExternalCommand, "Im Browser öffnen", BasePage.Icons.Link);
 	}
 
 	public static RoutedCommand GoHomeCommand = new();
