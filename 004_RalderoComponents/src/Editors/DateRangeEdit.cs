@@ -112,6 +112,8 @@ namespace Raldero.Components.Editors
         static DateRangeEdit()
         {
             var ownerType = typeof(DateRangeEdit);
+            // The look (the start and end editors, the popup's calendars) is in Themes/Generic.xaml.
+            DefaultStyleKeyProperty.OverrideMetadata(ownerType, new FrameworkPropertyMetadata(ownerType));
 
             AllowNullInputStartProperty = DevExpress.Xpf.Utils.DependencyPropertyManager.Register("AllowNullInputStart",
                 typeof(bool), ownerType, new FrameworkPropertyMetadata(true,

@@ -102,6 +102,8 @@ namespace Raldero.Components.Editors
 
         static TimeSpanComboEdit()
         {
+            // The popup's exact period (ControlData) is in Themes/Generic.xaml.
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(TimeSpanComboEdit), new FrameworkPropertyMetadata(typeof(TimeSpanComboEdit)));
         }
 
         public TimeSpanComboEdit()
