@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Mvvm, not served here: the enum source, layout serialization and folder dialog services that
 // 009 (Priletra.clip) uses. The enum source lists the enum's members; the layout service keeps the layout text it is
-// given; the folder service shows the system's folder dialog.
+// given; the folder service shows the system's folder dialog; EventToCommand runs a command on an event (by name, or routed).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,7 +52,8 @@ namespace DevExpress.Mvvm.UI
 
 namespace DevExpress.Mvvm.UI
 {
-    /// <summary>Runs Command when the associated object raises the event EventName (with its event args if asked, else with CommandParameter).</summary>
+    /// <summary>Runs Command when the associated object raises the event EventName, or the routed event Event (from it or an element
+    /// inside it), with its event args if asked, else with CommandParameter.</summary>
     public class EventToCommand : DevExpress.Mvvm.UI.Interactivity.Behavior<System.Windows.DependencyObject>
     {
         public static readonly System.Windows.DependencyProperty CommandProperty = System.Windows.DependencyProperty.Register(
@@ -62,6 +63,7 @@ namespace DevExpress.Mvvm.UI
             nameof(CommandParameter), typeof(object), typeof(EventToCommand));
 
         public string EventName { get; set; }
+        public System.Windows.RoutedEvent Event { get; set; }
         public bool PassEventArgsToCommand { get; set; }
 
         public object CommandParameter
@@ -76,24 +78,35 @@ namespace DevExpress.Mvvm.UI
             set => SetValue(CommandProperty, value);
         }
 
-        private System.Reflection.EventInfo Event;
+        private System.Reflection.EventInfo ClrEvent;
         private Delegate Handler;
+        private System.Windows.RoutedEventHandler RoutedHandler;
 
         protected override void OnAttached()
         {
-            Event = AssociatedObject.GetType().GetEvent(EventName);
-            if (Event == null) return;
+            if (Event != null && AssociatedObject is System.Windows.UIElement element)
+            {
+                RoutedHandler = (s, e) => Invoke(e);
+                element.AddHandler(Event, RoutedHandler);
+                return;
+            }
+            ClrEvent = AssociatedObject.GetType().GetEvent(EventName);
+            if (ClrEvent == null) return;
             var invoke = GetType().GetMethod(nameof(Invoke), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            var args = Event.EventHandlerType.GetMethod("Invoke").GetParameters();
+            var args = ClrEvent.EventHandlerType.GetMethod("Invoke").GetParameters();
             var sender = System.Linq.Expressions.Expression.Parameter(args[0].ParameterType);
             var e = System.Linq.Expressions.Expression.Parameter(args[1].ParameterType);
-            Handler = System.Linq.Expressions.Expression.Lambda(Event.EventHandlerType,
+            Handler = System.Linq.Expressions.Expression.Lambda(ClrEvent.EventHandlerType,
                 System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(this), invoke, System.Linq.Expressions.Expression.Convert(e, typeof(object))),
                 sender, e).Compile();
-            Event.AddEventHandler(AssociatedObject, Handler);
+            ClrEvent.AddEventHandler(AssociatedObject, Handler);
         }
 
-        protected override void OnDetaching() => Event?.RemoveEventHandler(AssociatedObject, Handler);
+        protected override void OnDetaching()
+        {
+            if (RoutedHandler != null) ((System.Windows.UIElement)AssociatedObject).RemoveHandler(Event, RoutedHandler);
+            ClrEvent?.RemoveEventHandler(AssociatedObject, Handler);
+        }
 
         private void Invoke(object eventArgs)
         {
