@@ -29,6 +29,7 @@ namespace Priletra.life
         private void GotoCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             var page = (WizardPage)e.Parameter;
+            VM.Load();
             page.DataContext = VM;
             // DataContext is assigned just before navigating, so a page only ever binds to VM once
             // a user has been chosen.

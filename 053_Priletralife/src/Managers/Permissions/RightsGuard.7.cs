@@ -376,38 +376,8 @@ public partial class RightsGuard: IPageRightsManager, INotifyPropertyChanged
     }
   }
 
-  /// <summary>
-  /// Ranks an access-right entry by how general it is: each unset restriction adds a weight, so
-  /// entries with more fields filled in get lower values. Person (16) outweighs responsibility (8),
-  /// participant filter (4) and client (2), so one missing person outranks any mix of the smaller
-  /// ones. Example: only PersonID null, both dates set, level 5 on a non-type-20 object gives 16 -
-  /// 0.005 = 15.995.
-  /// </summary>
-  public static double SortRights(AccessRights Right)
-  {
-    double val = 0;
-
-    if (Right.MandantID is null) { val += 2; }
-    if (Right.TeilnehmerfilterID is null) { val += 4; }
-
-    // A responsibility without an order type adds 1, less than any other missing restriction, so
-    // it sorts just below the same entry with no responsibility at all.
-    if (Right.ZuständigkeitID is null) { val += 8; }
-    else if (Right.AuftragstypID is null) { val += 1; }
-
-    if (Right.PersonID is null) { val += 16; }
-    // Each open date bound adds 0.3; both together (0.6) stay below the smallest whole-number
-    // weight, so dates only break ties between otherwise equal entries.
-    if (Right.Zeitraum.Von is null) { val += 0.3; }
-    if (Right.Zeitraum.Bis is null) { val += 0.3; }
-
-    // The level shifts the value by at most a fraction, so it orders entries only within the same
-    // rank. Type 20 objects add it, so a higher level sorts later; all others subtract it, so a
-    // higher level sorts earlier.
-    if (Right.Object is not null && Right.Object.Objecttype == 20) { val += Right.Level / 1000d; }
-    else { val -= Right.Level / 1000d; }
-    return val;
-  }
+  /// <summary>The rank SecurityManager.SortRights gives a right (more specific first).</summary>
+  public static double SortRights(AccessRights Right) => SecurityManager.SortRights(Right);
 
   /// <summary>
   /// Returns every account id, whatever its visibility level.

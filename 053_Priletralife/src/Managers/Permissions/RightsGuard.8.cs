@@ -139,23 +139,7 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
     /// one entry per object, with an empty list where no right applies.
     /// </summary>
     IEnumerable<PermissionAccessModel> GetPermissions(QlDataContext dbContext, Expression<Func<Objects, bool>> objectFilter)
-    {
-        var now = DateTime.Now;
-        var userId = User?.UserId;
-        var clientId = IdentityManager.ClientId;
-        var groups = GruppenIDs.ToArray();
-        var objects = dbContext.Objects.AsNoTracking().Where(objectFilter).Select(o => new { o.ID, o.Objectname }).ToArray();
-        var ids = objects.Select(o => o.ID).ToArray();
-        var rights = dbContext.AccessRights.AsNoTracking().Where(r => ids.Contains(r.ObjectID) &&
-                r.TechDaten.Geloescht == false &&
-                (r.Zeitraum.Von == null || r.Zeitraum.Von < now) &&
-                (r.Zeitraum.Bis == null || r.Zeitraum.Bis > now) &&
-                (r.MandantID == null || r.MandantID == clientId) &&
-                (r.PersonID == null || r.PersonID == userId) &&
-                (r.TeilnehmerfilterID == null || groups.Contains(r.TeilnehmerfilterID.Value)))
-            .ToArray();
-        return objects.Select(o => new PermissionAccessModel { ObjectName = o.Objectname, Permissions = rights.Where(r => r.ObjectID == o.ID).ToList() }).ToArray();
-    }
+        => SecurityManager.GetPermissions(dbContext, objectFilter, User?.UserId, IdentityManager.ClientId, GruppenIDs.ToArray());
 
     /// <summary>
     /// Contact categories with a right (objects of type Kontakt named by the category ID). Lower
@@ -180,14 +164,7 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
                     if (User.IsGlobalAdmin || User.IsClientAdmin)
                         return _KontaktKategorien = [];
                     using var dbContext = ConnectionManager.NewDataContext("KontaktKategorien");
-                    _KontaktKategorien = GetPermissions(dbContext, x => x.Objecttype == (int)ObjectTypen.Kontakt)
-                        .Where(k => k.Permissions.Count > 0 && int.TryParse(k.ObjectName, out _))
-                        .GroupBy(k => int.Parse(k.ObjectName), k => k.Permissions)
-                        .Select(k => new WritableTuple<int, AccessLevelKontakt>
-                        {
-                            Item1 = k.Key,
-                            Item2 = (AccessLevelKontakt)k.SelectMany(r => r).Min(r => r.Level)
-                        }).ToArray();
+                    _KontaktKategorien = SecurityManager.GetKontaktKategorien(dbContext, User?.UserId, ClientId, GruppenIDs.ToArray());
                 }
                 return _KontaktKategorien;
             }
