@@ -179,6 +179,8 @@ namespace Priletra.life.Configurator
             AddMenuItem(CancelActionMenu, "Abbrechen", BasePageCore.Icons.close);
             AddMenuItem(CloseAndSaveActionMenu, "Speichern & schließen");
             AddMenuItem(PagePreviewCommand, "Seitenvorschau", BasePageCore.Icons.puzzle, true);
+            AddMenuItem(EditPageCommand, "STARTEDIT", "Seite bearbeiten", BasePageCore.Icons.edit, true);
+            AddMenuItem(EditPageCommand, "ENDEDIT", "Bearbeitung abschließen", BasePageCore.Icons.edit);
             AddMenuItem(PageDeployCommand, "DEPLOY", "Seite bereitstellen", BasePageCore.Icons.puzzle_file, true);
             AddMenuItem(PageDeployCommand, "UNDEPLOY", "Seite unveröffentlichen", BasePageCore.Icons.puzzle_file);
             AddMenuItem(PageDeployCommand, "LOCK", "Seite sperren", BasePageCore.Icons.@lock, true);
