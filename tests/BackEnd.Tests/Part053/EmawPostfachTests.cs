@@ -19,4 +19,16 @@ public class EmawPostfachTests
     {
         Assert.Equal(Rank, emawPostfachPageBaseViewModel.ArtSort(Art));
     }
+
+    /// <summary>
+    /// The selected message's attachments are buttons named by ReadableBezeichnung: a stored file name of the
+    /// customer number, date, time and counter reads as its kind and customer number; one without a name as a
+    /// document of its type.
+    /// </summary>
+    [Fact]
+    public void An_attachment_button_names_the_kind_and_customer_of_its_file()
+    {
+        Assert.Equal("Eintritt-K123456789.pdf", new EmawAnlagen { Bezeichnung = "K123456789-20250303-101500-001-Eintritt.pdf" }.ReadableBezeichnung);
+        Assert.Equal("Dokument.pdf", new EmawAnlagen { DokumentTyp = "PDF" }.ReadableBezeichnung);
+    }
 }
