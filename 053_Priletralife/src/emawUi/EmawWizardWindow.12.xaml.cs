@@ -151,6 +151,24 @@ namespace Priletra.life.emawUi
 
 			finishPage = new WizardPage();
 
+			// The choice pages offer their send types as buttons that set the type (SetTypCommand): a
+			// participant's types, an AGH participant's (AghAllowedSendTypes), a contract's and an AGH
+			// contract's (those MainCommands lets pass without a participant), and entry or non-entry
+			// (SpecialTyp.EintrittNichtantritt). SetTypCommandExecuted maps Austritt and the AGH billing types to
+			// the variant of the contract.
+			TnSelect.Content = TypButtons(EmawSendTypes.Eintritt, EmawSendTypes.Nichtantritt, EmawSendTypes.Anwesenheit, EmawSendTypes.Beurteilung,
+				EmawSendTypes.Verlaengerung, EmawSendTypes.PhaseIVerlaengerung, EmawSendTypes.Unterbrechungszeitraum, EmawSendTypes.WechselAusbildungsform,
+				EmawSendTypes.WechselAusbildungsformV2, EmawSendTypes.KooperationBetrieb, EmawSendTypes.KooperationBetriebV2, EmawSendTypes.AusbildungsvertragVonTraeger,
+				EmawSendTypes.AusbildungsvertragVonTraegerV2, EmawSendTypes.UebermittlungTeilnehmerDokumente, EmawSendTypes.NachweisFörderzielbereich,
+				EmawSendTypes.AsABegleitungsstunden, EmawSendTypes.AsAZustimmungAenderungStundenanzahl, EmawSendTypes.AsAAblehnungAenderungStundenanzahl,
+				EmawSendTypes.AsAZustimmungMeldungBegleitungsstunden, EmawSendTypes.AsAAblehnungMeldungBegleitungsstunden, EmawSendTypes.AsAAenderungStundenFoerderdauer,
+				EmawSendTypes.MitteilungPraktikumsverguetung, EmawSendTypes.Mitteilung, EmawSendTypes.FragebogenESF, EmawSendTypes.PhaseIEnde, EmawSendTypes.Austritt);
+			TnAGHSelect.Content = TypButtons(EmawSendTypes.AGHZusageTraeger, EmawSendTypes.AGHAbsageTraeger, EmawSendTypes.AGHNichtantrittVonTraeger, EmawSendTypes.AGHAustrittVorzeitigVonTraeger);
+			MnSelect.Content = TypButtons(EmawSendTypes.BestaetigungAufstockungPlatzkapazitaet, EmawSendTypes.AblehnungAufstockungPlatzkapazitaet, EmawSendTypes.UebermittlungMassnahmeDokumente);
+			MnAGHSelect.Content = TypButtons(EmawSendTypes.AGHMassnahmebericht, EmawSendTypes.AGHMonatsabrechnung, EmawSendTypes.AGHKorrekturMonatsabrechnung);
+			Antrittsmeldung.Content = TypButtons(EmawSendTypes.Eintritt, EmawSendTypes.Nichtantritt);
+			AntrittsmeldungAGH.Content = TypButtons(EmawSendTypes.AGHZusageTraeger, EmawSendTypes.AGHAbsageTraeger, EmawSendTypes.AGHNichtantrittVonTraeger);
+
 			// NextPage is looked up by page name (XAML's x:Name). Leaving the number page goes on where
 			// FillDaten_UnSelecting sends it, the reference and training pages lead to the event, and
 			// leaving the event forward checks it (ValidateAndFinish) on the way to the finish page,
@@ -177,6 +195,17 @@ namespace Priletra.life.emawUi
 			wizard.Items.Add(finishPage);
 
 			Content = wizard;
+		}
+
+		/// <summary>
+		/// One button per send type, named as the messages name it (EmawData.ArtToText).
+		/// </summary>
+		private static StackPanel TypButtons(params EmawSendTypes[] Types)
+		{
+			var Panel = new StackPanel();
+			foreach (var Typ in Types)
+				Panel.Children.Add(new NavigationButton { Content = EmawData.ArtToText(Typ.ToString()), Command = SetTypCommand, CommandParameter = Typ });
+			return Panel;
 		}
 
 		#endregion
