@@ -282,6 +282,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 				Spiogent.NotifyFilter				=	NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite;
 				Spiogent.Error						+=	SessionFileErrorCreated;
 				Spiogent.Changed					+=	SessionFileChanged;
+				Spiogent.Created					+=	SessionFileCreated;
 				Spiogent.EndInit ();
 				Spiogent.EnableRaisingEvents			=	true;
 			}

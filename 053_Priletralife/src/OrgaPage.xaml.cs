@@ -154,6 +154,8 @@ public partial class OrgaPage:BasePage
             DiagramControl=new DiagramControl();
         }
         DiagramControl.ExceptionMessage+=DiagramExceptionHandler;
+        DiagramControl.ItemsChanged+=DiagramItemsChanged;
+        DiagramControl.AddingNewItem+=DiagramControl_AddingNewItem;
         DiagramControl.Theme=DiagramThemes.Linear;
         DiagramControl.SelectedStencils.Add("BasicShapes");
         DiagramControl.SelectedStencils.Add("ArrowShapes");

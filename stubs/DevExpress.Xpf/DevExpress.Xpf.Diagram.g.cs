@@ -61,6 +61,8 @@ namespace DevExpress.Xpf.Diagram
     {
         public static DiagramItemTypeRegistrator ItemTypeRegistrator { get; } = new DiagramItemTypeRegistrator();
         public event System.EventHandler<DiagramExceptionMessageEventArgs> ExceptionMessage;
+        public event System.EventHandler<DiagramItemsChangedEventArgs> ItemsChanged;
+        public event System.EventHandler<DiagramAddingNewItemEventArgs> AddingNewItem;
         public DiagramTheme Theme { get; set; }
         public System.Collections.ObjectModel.ObservableCollection<string> SelectedStencils { get; } = new System.Collections.ObjectModel.ObservableCollection<string>();
         public bool ShowRulers { get; set; }
