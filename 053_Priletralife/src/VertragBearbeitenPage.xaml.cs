@@ -931,6 +931,7 @@ namespace Priletra.life
                                  PriletraBedingungen = rv.PriletraBedingungen.Where(y => y.TechDaten.Geloescht == false),
                                  Standorte = rv.Standorte,
                                  Merkmale = rv.Merkmale,
+                                 Kunde = rv.Kunde,
                                  Vertrag = rv,
                                  RvVersion = rv.RahmenvertragsNr.HasValue ? db.Verträge.Where(v => v.VertragsNr == rv.RahmenvertragsNr.Value && v.TechDaten.Geloescht == false).Max(v => v.Version) : 0,
                                  Datenbanken = rv.PriletraDatenbanken.Where(y => y.TechDaten.Geloescht == false),
