@@ -590,7 +590,7 @@ namespace Priletra.life
                         // of ApID alone still shows the old name; Single throws when the contact
                         // person no longer exists.
                         _Name = Vorgang != null && Vorgang.KundeAnsprechpartnerID.HasValue
-                            ? Ctx.PersonenBase.Where(x => x.ID == Vorgang.KundeAnsprechpartnerID).Select(x => x.Name).Single()
+                            ? Ctx.PersonenBase.AsNoTracking().Where(x => x.ID == Vorgang.KundeAnsprechpartnerID).Select(x => x.Name).Single()
                             : null;
                     }
                 }
@@ -609,7 +609,7 @@ namespace Priletra.life
                         // Only the correspondence address supplies the contact data; null when
                         // none exists, and SingleOrDefault throws when there are several.
                         _ApKommunikation = Vorgang != null && Vorgang.KundeAnsprechpartnerID.HasValue
-                            ? Ctx.PersonenAdressen.Where(x => x.PersonID == Vorgang.KundeAnsprechpartnerID && x.IstKorrespondenzanschrift == true)
+                            ? Ctx.PersonenAdressen.AsNoTracking().Where(x => x.PersonID == Vorgang.KundeAnsprechpartnerID && x.IstKorrespondenzanschrift == true)
                                 .Select(x => x.Kommunikation).SingleOrDefault()
                             : null;
                     }

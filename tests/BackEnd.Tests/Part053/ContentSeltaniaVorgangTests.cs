@@ -11,7 +11,9 @@ namespace BackEnd.Tests.Part053;
 /// <summary>
 /// Seltania processes (tickets): a ticket's printout carries the contact person's name and the
 /// communication of the address that is both main and correspondence address; the contract
-/// databases' names are cached; the process filter finds names whatever the umlaut spelling.
+/// databases' names are cached; the process filter finds names whatever the umlaut spelling; the
+/// older case page (VorgangBearbeitenPage, ApUpdateCommand) writes the contact person's name and
+/// correspondence communication entered there back to the contact person.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentSeltaniaVorgangTests
@@ -96,5 +98,45 @@ public class ContentSeltaniaVorgangTests
     public void The_process_filter_matches_names_whatever_the_umlaut_spelling(string Source, string Search, bool Matches)
     {
         Assert.Equal(Matches, new UmlautContainsFunction().Evaluate(Source, Search));
+    }
+
+    [Fact]
+    public void The_contact_persons_name_and_correspondence_communication_entered_on_the_case_are_saved()
+    {
+        using var database = new ConnectionManagerSqlite();
+        int personId;
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            PersonenAdressen Adresse(string EMail, bool Korrespondenz) => new()
+            {
+                Anzeigename = EMail, IstKorrespondenzanschrift = Korrespondenz, Gueltigkeit = new ZeitraumType(), Kommunikation = new KommunikationType { EMail1 = EMail }
+            };
+            var person = new KontakteAnsprechpartner
+            {
+                Kontakt = new Kontakte { Anzeigename = "Tischlerei Holm", Mandant = new Mandanten { Anzeigename = "Bildungswerk Nord" } },
+                Name = new NameType { Vorname = "Tom", Nachname = "Berg" }
+            };
+            person.Adressen = [Adresse("post@holm.de", false), Adresse("tom@holm.de", true)];
+            db.Add(person);
+            db.SaveChanges();
+            personId = person.ID;
+        }
+
+        // the view model's constructor only builds its WPF commands, which the update does not use
+        var vorgang = (ExtendedVorgangType)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(ExtendedVorgangType));
+        vorgang.Vorgang = new Vorgänge { KundeAnsprechpartnerID = personId };
+        Assert.Equal("tom@holm.de", vorgang.ApKommunikation.EMail1);
+        vorgang.Name.Vorname = "Thomas";
+        vorgang.ApKommunikation.Telefon1 = "0421 555";
+        vorgang.UpdateApInfo();
+
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            Assert.Equal("Thomas", db.PersonenBase.Single(x => x.ID == personId).Name.Vorname);
+            Assert.Equal([("post@holm.de", null), ("tom@holm.de", "0421 555")],
+                db.PersonenAdressen.Where(x => x.PersonID == personId).OrderBy(x => x.Anzeigename).AsEnumerable().Select(x => (x.Kommunikation.EMail1, x.Kommunikation.Telefon1)));
+        }
+        Assert.Equal("0421 555", vorgang.ApKommunikation.Telefon1);
     }
 }
