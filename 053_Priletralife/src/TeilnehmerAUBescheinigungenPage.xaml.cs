@@ -417,7 +417,7 @@ namespace Priletra.life
 
             // HasScan is read back from the database. It counts only undeleted scans of this note
             // in the AU category of the current client.
-            this.ViewModel.SelectedBescheinigung.HasScan = this.db.Dokumente.OfType<Dokumente>().AnySafe(scan => scan.LinkID == dbAu.ID && scan.TechDaten.Geloescht == false && scan.Pfad.Dokumentkategorien.KategorieArt == (int)InterneBibliotheksarten.AUBescheinigung && scan.Pfad.Dokumentkategorien.MandantenId == IdentityManager.ClientId);            
+            this.ViewModel.SelectedBescheinigung.HasScan = this.db.Dokumente.OfType<Dokumente>().AnySafe(scan => scan.LinkID == dbAu.ID && scan.TechDaten.Geloescht == false && scan.Pfad.Dokumentkategorien.KategorieArt == (int)InterneBibliotheksarten.AUBescheinigungen && scan.Pfad.Dokumentkategorien.MandantenId == IdentityManager.ClientId);            
         }
 
         private void EditWindows_OkButtonClicked(object sender, EditDialogWindow e)
@@ -707,11 +707,13 @@ namespace Priletra.life
             EntryCategories[] Categories;
             object[] Responsibilities;
             AnwesenheitAUB[] Bescheinigungen;
+            HashSet<long> Scans;
             using (dbLock.EnterScope())
             {
                 Categories = MainModule.Queries.QueryMarkierungenForAUBescheinigungenPage(db, IdentityManager.ClientId).ToArray();
                 Responsibilities = MainModule.Queries.QueryZuständigkeitenSmall(db, IdentityManager.ClientId).ToArray();
                 Bescheinigungen = AuBescheinigungenPageViewModel.LoadBescheinigungen(db, TvIDs);
+                Scans = AuBescheinigungenPageViewModel.LoadScans(db, Bescheinigungen.Select(x => x.ID), IdentityManager.ClientId);
             }
             foreach (var Category in Categories)
                 worker.ReportProgress(1, Category);
@@ -720,7 +722,7 @@ namespace Priletra.life
             foreach (var Bescheinigung in Bescheinigungen)
             {
                 if (worker.CancellationPending) return null;
-                worker.ReportProgress(0, new BescheinigungViewModel(ViewModel, Bescheinigung, Categories, Responsibilities));
+                worker.ReportProgress(0, new BescheinigungViewModel(ViewModel, Bescheinigung, Categories, Responsibilities) { HasScan = Scans.Contains(Bescheinigung.ID) });
             }
             return null;
         }
@@ -924,6 +926,18 @@ namespace Priletra.life
             => db.EntryBase.OfType<AnwesenheitAUB>().Include(x => x.Categories)
                 .Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && !x.TechDaten.Geloescht)
                 .OrderByDescending(x => x.Datum).ThenByDescending(x => x.ID).ToArray();
+
+        /// <summary>
+        /// The IDs of those certificates whose file lies, not deleted, in the client's AU library
+        /// (where AddFileCommand's file is stored), so that open, print, mail and delete file offer themselves.
+        /// </summary>
+        internal static HashSet<long> LoadScans(QlDataContext db, IEnumerable<long> AuIDs, int ClientId)
+        {
+            var IDs = AuIDs.Select(x => (long?)x).ToArray();
+            return db.Dokumente.OfType<Dokumente>()
+                .Where(scan => IDs.Contains(scan.LinkID) && scan.TechDaten.Geloescht == false && scan.Pfad.Dokumentkategorien.KategorieArt == (int)InterneBibliotheksarten.AUBescheinigungen && scan.Pfad.Dokumentkategorien.MandantenId == ClientId)
+                .Select(scan => scan.LinkID.Value).ToHashSet();
+        }
 
         /// <summary>
         /// Change tracking is switched off for this view model, so changes are raised only through

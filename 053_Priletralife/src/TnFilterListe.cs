@@ -128,8 +128,13 @@ namespace Priletra.life
         public int? FilterFeldID { get; set; }
         public string Filtername { get; set; }
         public string FilterFeldEntry { get; set; }
-        public bool ShowZeitraum { get; set; }
-        public ZeitraumType Zeitraum { get; set; } = new ZeitraumType();
+        private bool _ShowZeitraum;
+        private ZeitraumType _Zeitraum = new ZeitraumType();
+        /// <summary>
+        /// Shown and hidden with F12 in the filter panel; the list is filtered again with or without the period.
+        /// </summary>
+        public bool ShowZeitraum { get => _ShowZeitraum; set { _ShowZeitraum = value; Changed(nameof(ShowZeitraum)); StartFilter(); } }
+        public ZeitraumType Zeitraum { get => _Zeitraum; set { _Zeitraum = value; Changed(nameof(Zeitraum)); if (ShowZeitraum) StartFilter(); } }
         public bool IsLoading { get; private set; }
         public bool ShowDynamicGroupWarning { get; private set; }
 

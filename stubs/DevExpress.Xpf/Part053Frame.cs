@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WPF editors' EditValueChanging arguments and CustomDisplayText event (DevExpress.Xpf.Editors), not
+// Stand-in for DevExpress WPF editors' EditValueChanging event and arguments and CustomDisplayText event (DevExpress.Xpf.Editors), not
 // served here. Compile-only: the members Priletra.life's participant filter reads and sets.
 namespace DevExpress.Xpf.Editors
 {
@@ -18,5 +18,7 @@ namespace DevExpress.Xpf.Editors
     public partial class BaseEdit
     {
         public event System.EventHandler<CustomDisplayTextEventArgs> CustomDisplayText;
+        // Raised before the edit value changes; a handler may set IsCancel (the participant filter's period).
+        public event System.EventHandler<EditValueChangingEventArgs> EditValueChanging;
     }
 }

@@ -79,6 +79,27 @@ public class PageLoadsParticipantTests
     }
 
     [Fact]
+    public void A_sick_note_has_a_file_only_by_a_live_document_in_the_clients_AU_library()
+    {
+        static Dokumentkategorien Library(int Art, int Client) => new() { Bezeichnung = "AU", KategorieArt = Art, MandantenId = Client };
+        static Dokumente Scan(Dokumentkategorien Library, long AuID, bool Deleted = false) => new()
+        {
+            Bezeichnung = "au.pdf", LinkID = AuID, TechDaten = new TechDatenType { Geloescht = Deleted },
+            Pfad = new DokumentPfade { Bezeichnung = "AU", L = 1, R = 2, Dokumentkategorien = Library, TechDaten = new TechDatenType() }
+        };
+        using var connection = Database(db =>
+        {
+            var au = Library((int)Raldero.Types.Enums.InterneBibliotheksarten.AUBescheinigungen, 3);
+            db.AddRange(Scan(au, 11), Scan(au, 12, Deleted: true),
+                Scan(Library((int)Raldero.Types.Enums.InterneBibliotheksarten.AUBescheinigung, 3), 13),
+                Scan(Library((int)Raldero.Types.Enums.InterneBibliotheksarten.AUBescheinigungen, 4), 14));
+        });
+        using var db = Db(connection);
+
+        Assert.Equal(11L, Assert.Single(AuBescheinigungenPageViewModel.LoadScans(db, [11, 12, 13, 14, 15], 3)));
+    }
+
+    [Fact]
     public void Progress_observation_takes_the_filtered_measures_participations_by_name_with_hours_and_sections()
     {
         using var connection = Database(db =>
