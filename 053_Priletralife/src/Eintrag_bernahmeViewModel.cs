@@ -105,7 +105,7 @@ namespace Priletra.life
                 // Write permission for the services page is checked before anything is loaded or
                 // created. Without it, the method returns after showing a message and nothing is
                 // changed.
-                if (!MainModule.GetRightsManager().AllowSavePage(typeof(LeistungenPage),
+                if (!MainModule.GetRightsManager().AllowSavePage(typeof(Content.Doku.Leistungserfassung.LeistungenPage),
                         Array.Empty<object>(),
                         Zuständigkeitart: PageRightZuständigkeitart.Teilnehmer))
                 {

@@ -376,17 +376,17 @@ namespace Priletra.life
 
         private static void MassnahmeleistungenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungserfassung Tn", Params: [LeistungenPageMode.Massnahme]);
+            NavigationProvider.NavigateToPage<Content.Doku.Leistungserfassung.LeistungenPage>("Leistungserfassung Tn", Params: [LeistungenPageMode.Massnahme]);
         }
 
         private static void AuftragleistungenOverviewCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen (Tn-Liste des Auftrags)", Params: [LeistungenPageMode.AuftragOverview]);
+            NavigationProvider.NavigateToPage<Content.Doku.Leistungserfassung.LeistungenPage>("Leistungen (Tn-Liste des Auftrags)", Params: [LeistungenPageMode.AuftragOverview]);
         }
 
         private static void FilterleistungenCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)
         {
-            NavigationProvider.NavigateToPage<LeistungenPage>("Leistungen", Params: [LeistungenPageMode.Filter]);
+            NavigationProvider.NavigateToPage<Content.Doku.Leistungserfassung.LeistungenPage>("Leistungen", Params: [LeistungenPageMode.Filter]);
         }
 
         private static void AbrechnungListeCommandExecuted(object sender, PriletraCommandExecutedEventArgs e)

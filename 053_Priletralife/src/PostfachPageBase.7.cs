@@ -546,7 +546,7 @@ namespace Priletra.life
                         db.SaveChanges();
                         // Saved events may change the services page, so that page is marked for
                         // reloading.
-                        MustReload<LeistungenPage>();
+                        MustReload<Content.Doku.Leistungserfassung.LeistungenPage>();
                     }
                     ViewModel.ClearBusy();
                     break;

@@ -24,6 +24,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Priletra.life.Managers
 {
+	using LeistungenPage = Priletra.life.Content.Doku.Leistungserfassung.LeistungenPage;
 	public class LeistungenManager
 	{
         public static Priletra.life.data.EnhancedProperties.LeistungEnhancedProperties GetEnhancedProperties(Leistungen Leistung)

@@ -280,7 +280,7 @@ namespace Priletra.life.Navigation
 			new object[] { typeof(ResourceAssignmentOverviewPage),									new [] {"RessourcenzuweisungÜbersicht", "RessourcenzuweisungUebersicht" } }, // Ressourcenzuweisung
 			new object[] { typeof(ConfiguratorPage),												new [] {"pageconfigurator" } }, // PageConfigurator
 			new object[] { typeof(CustomPage),														new [] {"custompage"} }, // CustomPage
-			new object[] { typeof(LeistungenPage),													new [] {"Leistungen"} }, // Leistungen
+			new object[] { typeof(Content.Doku.Leistungserfassung.LeistungenPage),													new [] {"Leistungen"} }, // Leistungen
 			new object[] { typeof(AuftraegeKursnetPage),											new [] {"Kursnet"}}, // Kursnet
 			new object[] { typeof(LbrTransaktionenPage),											new [] {"LbrProtokoll", "LBR_Transaktionen" } }, // LbrTransaktionen
 			new object[] { typeof(ReisenPage),														new [] {"Reisen"} }, // Reisen

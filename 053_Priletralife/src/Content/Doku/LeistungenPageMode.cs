@@ -50,25 +50,28 @@ namespace Priletra.life.Content.Doku
         // the modes that the Leistungserfassung pages, their view models and callers name
         AuftragLeistung,
         AuftragPersonLeistungen,
-        Filter,
         FilteredTn,
-        Global,
         Intern,
         Mandant,
-        Massnahme,
         Maßnahme,
         OrgaVorgang,
         PersonLeistung,
         Produktprojekt,
-        Project,
         SingleTn,
         SingleUnterrichtEntry,
         StandaloneDialog,
         Teilnahme,
         TeilnahmeLeistung,
         Teilnehmer,
-        Tnk,
         Trainingsgruppe,
+
+        // the names by which the menu (Massnahme, Filter), the page (Tnk, Global) and its view model
+        // (SingleTn, FilteredTn, Project) call the same three modes
+        Tnk = SingleTn,
+        Massnahme = SingleTn,
+        Global = FilteredTn,
+        Filter = FilteredTn,
+        Project = AuftragOverview,
 
     }
 }

@@ -16,7 +16,6 @@ using Raldero.Types.Enums;
 using Priletra.life.Configurator;
 using Priletra.life.Content.Doku.Leistungserfassung;
 
-using LeistungenPage = Priletra.life.Content.Doku.Leistungserfassung.LeistungenPage;
 using Priletra.life.Content.Orga.Ressourcen.Views;
 using Priletra.life.DataModules.ConfigXML;
 using Priletra.life.Dock;
@@ -57,6 +56,7 @@ using Priletra.life.Dock.Documents;
 
 namespace Priletra.life.Managers.Permissions
 {
+	using LeistungenPage = Priletra.life.Content.Doku.Leistungserfassung.LeistungenPage;
 	public partial class RightsGuard: Priletra.Navigator.IPageRightsManager, INotifyPropertyChanged
     {
 		public IEnumerable<PagePermissionNameModel> GetAllRightNames(Type PageType)

@@ -747,6 +747,12 @@ namespace Priletra.life.Content.Auftrag.Agh
             AddMenuItem(CloseAndSaveActionMenu, "Schließen", Icons.Zurück);
             AddMenuItem(OverviewCommand, "Abrechnungsübersicht", Icons.Edit);
             AddMenuItem(SortTnCommand, "Tn sortieren", Icons.list_alt);
+            AddMenuItem(AddTnCommand, "Tn zur Abrechnung hinzufügen", Icons.Add);
+            AddMenuItem(EditTnCommand, "Tn-Abrechnung bearbeiten", Icons.Edit);
+            AddMenuItem(DelTnCommand, "Tn aus der Abrechnung entfernen", Icons.Delete);
+            AddMenuItem(UpdateTnCommand, "AGH-Neuberechnung", Icons.RefreshIcon);
+            AddMenuItem(CalcAuszahlungCommand, "Auszahlung ermitteln", Icons.CalcIcon);
+            AddMenuItem(ChangeStatusCommand, "Abrechnung abschließen", Icons.LockIcon);
             AddMenuItem(IgnoreCommand, "Tn-Ausnahme umschalten", Icons.Block);
             AddMenuItem(SendCommand, "Abrechnung/Korrektur senden", Icons.Email);
             AddMenuItem(ProcessCommand, "Invoice", "Übergabe an Rechnungsschreibung", "invoice-small");

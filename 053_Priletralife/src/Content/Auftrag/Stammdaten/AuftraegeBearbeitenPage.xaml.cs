@@ -108,7 +108,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 			AddMenuItem(new RoutedEventHandler(CloseAndSaveActionMenu), "Schließen");
 			// All three items share one command. The parameter string picks the target page in
 			// GotoBamfConfigCommandExecuted, so it must match a case there.
-			AddMenuItem(GotoBamfConfigCommand, "BAMFCONFIG", "Integrationskursdaten");
+			AddMenuItem(GotoBamfConfigCommand, "BAMFCONFIG", "Integrationskursdaten", null);
 			AddMenuItem(GotoBamfConfigCommand, "BAMFSEND", "BAMF-Meldungen", Icons.UploadAll, false, IconColors.GelbLogo);
 			AddMenuItem(GotoBamfConfigCommand, "BAMFDTZSEND", "BAMF-Sprachtest melden", Icons.UploadAll, false, IconColors.GelbLogo);
 			AddMenuItem(GotoMerkmalConfigCommand, "Einstellungen für die Merkmale");
@@ -534,7 +534,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 							((RightsGuard)MainWindow.PageManager.RightManager).MustReloadZuständigkeiten();
 
 						//Leistungserfassungsseite aktualisieren
-						BasePage.MustReload(typeof(LeistungenPage));
+						BasePage.MustReload(typeof(Doku.Leistungserfassung.LeistungenPage));
 					}
 				}
 

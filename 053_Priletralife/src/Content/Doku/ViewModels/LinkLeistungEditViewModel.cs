@@ -118,7 +118,7 @@ namespace Priletra.life.Content.Doku.ViewModels
         private void StartEdit()
         {
             // Zugriffsberechtigungen prüfen
-            if (!MainModule.GetRightsManager().AllowSavePage(typeof(LeistungenPage)))
+            if (!MainModule.GetRightsManager().AllowSavePage(typeof(Leistungserfassung.LeistungenPage)))
             {
                 Msg.Show(
                     "Berechtigungen",
