@@ -9,7 +9,8 @@ namespace BackEnd.Tests.Part053;
 /// <summary>
 /// AGH billing: "Tn neu berechnen" (AghAbrechnungViewModel.UpdateTn, whose entries need WPF) and
 /// the check read a placement's month from its attendance list and measure data through
-/// AghAbrechnungHelper.ReadTnWerte.
+/// AghAbrechnungHelper.ReadTnWerte; "Tn zur Abrechnung hinzufügen" adds the chosen placements
+/// through AghAbrechnungHelper.AddTns.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class AghAbrechnungTests
@@ -49,5 +50,26 @@ public class AghAbrechnungTests
         Assert.Equal((new DateTime(2026, 3, 9), new DateTime(2026, 3, 31), 23), (w.Teilnahmezeitraum.Von!.Value, w.Teilnahmezeitraum.Bis!.Value, w.Kalendertage));
         Assert.Equal((3, 1, 1, 1, 6), (w.Anwesenheitstage, w.Urlaubstage, w.FehltageEntschuldigt, w.FehltageUnentschuldigt, w.Teilnahmetage));
         Assert.Equal((13d, 1.5m, 30m), (w.TnStundenMonatlich, w.MaE!.Value, w.Fahrkosten!.Value));
+    }
+
+    [Fact]
+    public void Participants_added_from_the_menu_join_the_billing_once_with_their_period_within_its_month()
+    {
+        using var database = new ConnectionManagerSqlite();
+        CommonValueTypeBase.UserAcronym = "BH";
+        using var db = ConnectionManager.NewDataContext();
+        Teilnahmeverlauf Tv(int ID, DateTime Von, DateTime? Bis) => new() { ID = ID, Zeitraum = new ZeitraumType(Von, Bis), FoerderZeitraum = new ZeitraumType(), TechDaten = new TechDatenType() };
+        db.AddRange(Tv(1, new DateTime(2026, 2, 1), null), Tv(2, new DateTime(2026, 3, 9), new DateTime(2026, 3, 20)), Tv(3, new DateTime(2026, 1, 1), new DateTime(2026, 6, 30)));
+        db.SaveChanges();
+        var abrechnung = new AghAbrechnungen { Jahr = 2026, Monat = 3 };
+        abrechnung.Teilnehmer.Add(new AghAbrechnungenTn { TeilnahmeverlaufID = 1, TechDaten = new TechDatenType() });
+        abrechnung.Teilnehmer.Add(new AghAbrechnungenTn { LfdNr = 1, TeilnahmeverlaufID = 3, TechDaten = new TechDatenType { Geloescht = true } });
+        // 1 is in the billing; 3 was removed from it; 0 is a chosen person without a placement
+        var tvIds = new List<int> { 1, 2, 3, 0 };
+
+        AghAbrechnungHelper.AddTns(db, abrechnung, new ZeitraumType(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31)), ref tvIds);
+
+        Assert.Equal([2, 3], tvIds);
+        Assert.Equal([(2, 9, 20), (3, 1, 31)], abrechnung.Teilnehmer.Skip(2).Select(t => (t.TeilnahmeverlaufID, t.Teilnahmezeitraum.Von!.Value.Day, t.Teilnahmezeitraum.Bis!.Value.Day)));
     }
 }
