@@ -23,6 +23,10 @@ namespace Priletra.life
             // The view model is the XAML resource, so the page and the grid's DataContext share
             // one instance; constructors below rely on it being set here.
             ViewModel = (BamfTransaktionenPageViewModel)FindResource("ViewModel");
+            // The page's print prints the message MessageControl shows, as a BAMF transaction; setting the document
+            // also gives the browser its print command (PrintCommandExt).
+            MessageControl.Browser.PrintDocument = Raldero.Types.Enums.PrintDocument.BamfErgebnisTransaktionBrowser;
+            ViewModel.PrintMessageCommand = MessageControl.Browser.PrintCommandExt;
         }
 
         public BamfTransaktionenPage(BamfTransaktionenModus Mode) : this()

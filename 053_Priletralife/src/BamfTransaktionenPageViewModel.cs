@@ -208,7 +208,7 @@ namespace Priletra.life
 				                      Datentyp    = (BamfDatentypen)x.Datentyp,
 				                      IstAsync    = x.IstAsync,
 				                      Person      = x.Person,
-				                      Auftrag     = x.Auftragsstufe.Auftrag,
+				                      Auftrag     = x.Auftrag,
 				                      DbEntry     = x,
 				                      IsOldTransaction = x.TechDaten.ErstelltDatum < OldEntryDate,
 				                      IsSuccess = x.Meldungen.Any(m => m.Kennung.StartsWith("SUCCESS"))
