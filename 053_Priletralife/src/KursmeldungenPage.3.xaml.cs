@@ -174,7 +174,9 @@ namespace Priletra.life
 
 			var ctrl = new DisplayIngeMessageControl(HtmlString);
 
-			var PrintMessage = new CommandHeaderItemModel(ctrl.Browser.PrintCommand, null, "Ausgeben...", "share-small");
+			// Setting the document gives the browser its print command (PrintCommandExt).
+			ctrl.Browser.PrintDocument = Raldero.Types.Enums.PrintDocument.BamfErgebnisTransaktionBrowser;
+			var PrintMessage = new CommandHeaderItemModel(ctrl.Browser.PrintCommandExt, null, "Ausgeben...", "share-small");
 
 			var OuterWindow = new Raldero.Components.Windows.ThemedWindow(WindowTitle, ctrl, new BaseHeaderItemModel[] { PrintMessage })
 			{

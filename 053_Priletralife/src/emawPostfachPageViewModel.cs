@@ -210,8 +210,11 @@ namespace Priletra.life
 
                 var Control = new DisplayEmawMessageControl(Ereignis);
                 // The header print command is wired to this window's own browser, not to the page
-                // preview.
-                var HeaderItemModel = new CommandHeaderItemModel(Control.Browser.PrintCommand, null, "Ausgeben", iconSource: "share-small");
+                // preview; setting the document gives the browser its print command (PrintCommandExt).
+                Control.Browser.PrintDocument = Raldero.Types.Enums.PrintDocument.EmawNachrichtBrowser;
+                // The print handler fills the message's fields (Ereignis.*, Kunde.*, Maßnahme.*) from it.
+                Control.Browser.PrintParameter = Ereignis;
+                var HeaderItemModel = new CommandHeaderItemModel(Control.Browser.PrintCommandExt, null, "Ausgeben", iconSource: "share-small");
                 var BindModel = new Binding(nameof(MainModule.DynamicProperties.AllZoomValue))
                 {
                     Source = MainModule.DynamicProperties,

@@ -51,7 +51,6 @@ namespace Priletra.life.Content.Doku
         AuftragLeistung,
         AuftragPersonLeistungen,
         FilteredTn,
-        Intern,
         Mandant,
         Maßnahme,
         OrgaVorgang,
@@ -66,8 +65,9 @@ namespace Priletra.life.Content.Doku
         Trainingsgruppe,
 
         // the names by which the menu (Massnahme, Filter), the page (Tnk, Global) and its view model
-        // (SingleTn, FilteredTn, Project) call the same three modes
+        // (SingleTn, FilteredTn, Project, and Intern in the hand-over to invoicing) call the same three modes
         Tnk = SingleTn,
+        Intern = SingleTn,
         Massnahme = SingleTn,
         Global = FilteredTn,
         Filter = FilteredTn,

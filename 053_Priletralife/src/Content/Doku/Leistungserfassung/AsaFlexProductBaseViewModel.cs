@@ -479,6 +479,9 @@ public abstract class AsaFlexProductBaseViewModel :
     {
         SpecificParent = (AsaFlexLeistungenPersonViewModel)NavigationParameter;
         Parent = SpecificParent.Parent;
+        // The view creates this model without its parent, so its parameters (the participant the
+        // hand-over to invoicing checks) are taken here, as the base constructor takes them.
+        LoadParameters = Parent.LoadParameters;
         OrderUeMinutes = SpecificParent.OrderUeMinutes;
 
         // MinValue and MaxValue mean no bound, so they become null for the query.

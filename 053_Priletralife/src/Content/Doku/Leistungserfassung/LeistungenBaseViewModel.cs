@@ -492,7 +492,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             var hasPrerequisite = Parent.PageMode switch
             {
                 LeistungenPageMode.Intern => PermissionManager.AllowCommand(nameof(LeistungenPage), "ProcessInvoices", PageRightZuständigkeitart.Teilnehmer, LoadParameters.Tn.TeilnehmerID ?? 0, LoadParameters.Tn.ID, LoadParameters.Tn.AuftragID),
-                LeistungenPageMode.Auftrag => PermissionManager.AllowCommand(nameof(LeistungenPage), "ProcessInvoices", PageRightZuständigkeitart.Auftrag, LoadParameters.AuftragIds.Single()),
+                LeistungenPageMode.Auftrag or LeistungenPageMode.Project => PermissionManager.AllowCommand(nameof(LeistungenPage), "ProcessInvoices", PageRightZuständigkeitart.Auftrag, LoadParameters.AuftragIds.Single()),
                 LeistungenPageMode.Global => PermissionManager.AllowCommand(nameof(LeistungenPage), "ProcessInvoices", PageRightZuständigkeitart.Keine),
                 _ => throw new ArgumentException()
             };
