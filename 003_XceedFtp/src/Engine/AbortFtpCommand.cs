@@ -69,7 +69,7 @@ namespace Xceed.Ftp.Engine
                 // Send IAC IP.
                 commandChannel.SendBytes( new byte[] { 255, 244 } );
                 // Send IAC DM.
-                commandChannel.SendBytes( new byte[] { 242 } );
+                commandChannel.SendBytes( new byte[] { 255, 242 } );
             }
 
             // Other pending commands are aborted only after ABOR has been sent.
