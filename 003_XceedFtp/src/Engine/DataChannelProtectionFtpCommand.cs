@@ -13,8 +13,8 @@ namespace Xceed.Ftp.Engine
       if( !Enum.IsDefined( typeof( DataChannelProtection ), protection ) )
         throw new ArgumentException( "Invalid enumeration value.", "protection" );
 
-      // Only Ssl2, Ssl3 and Tls are accepted. Newer TLS flags are rejected.
-      if( ( enabledSslProtocols & ~( SslProtocols.Ssl2 | SslProtocols.Ssl3 | SslProtocols.Tls ) ) != 0 )
+      // Only Ssl2, Ssl3, Tls, Tls11 and Tls12 are accepted. Other flags are rejected.
+      if( ( enabledSslProtocols & ~( SslProtocols.Ssl2 | SslProtocols.Ssl3 | SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12 ) ) != 0 )
         throw new ArgumentException( "Invalid enumeration value.", "enabledSslProtocols" );
 
       m_protection = protection;
