@@ -331,13 +331,13 @@ namespace Xceed.Ftp.Engine
       {
         bool disconnected = false;
         Socket socket = null;
-        // Reading this property may create or negotiate a stream, or throw when no socket exists.
-        // If it throws, the catch below turns Disconnect into a no-op.
-        Stream stream = this.CommandChannelStream;
+        // The existing streams are taken as they are, without creating or negotiating one.
+        Stream stream = null;
         Stream commandChannelStream = null;
 
         lock( m_lock )
         {
+          stream = m_socketNetworkStream;
           commandChannelStream = m_commandChannelStream;
           socket = m_socket;
           m_socketNetworkStream = null;
@@ -1141,7 +1141,8 @@ namespace Xceed.Ftp.Engine
 
         try
         {
-          return currentData.Substring( 0, delimiterIndex );
+          // A CR that ended the previous read leaves its LF at the start of this line.
+          return currentData.Substring( 0, delimiterIndex ).TrimStart( '\n' );
         }
         finally
         {
