@@ -170,6 +170,7 @@ namespace Xceed.Ftp.Engine
           // The socket is torn down on a timeout or a connect error, so a late completion finds
           // nothing to use.
           this.Disconnect();
+          socket.Close();
           throw;
         }
 
@@ -201,6 +202,7 @@ namespace Xceed.Ftp.Engine
         new FtpIOException( "The data connection was canceled.", innerException ) );
 
       this.Disconnect();
+      socket.Close();
     }
     #region Private Methods
 
