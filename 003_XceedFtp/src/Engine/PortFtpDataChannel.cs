@@ -61,6 +61,18 @@ namespace Xceed.Ftp.Engine
       catch( Exception )
       {
       }
+
+      try
+      {
+        if( m_listenerSocket != null )
+        {
+          m_listenerSocket.Close();
+          m_listenerSocket = null;
+        }
+      }
+      catch( Exception )
+      {
+      }
     }
 
     public override IAsyncResult BeginConnect( AsyncCallback callback, object state )
