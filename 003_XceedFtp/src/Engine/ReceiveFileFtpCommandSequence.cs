@@ -65,13 +65,15 @@ namespace Xceed.Ftp.Engine
 			{
 				// Progress is subscribed only while a status handler exists, and dropped in the
 				// same order on removal.
-				m_retrieveCommand.Progression += new ProgressionEventHandler(OnProgression);
+				if (m_fileTransferStatusStorage == null && value != null)
+					m_retrieveCommand.Progression += new ProgressionEventHandler(OnProgression);
 				m_fileTransferStatusStorage += value;
 			}
 			remove
 			{
 				m_fileTransferStatusStorage -= value;
-				m_retrieveCommand.Progression -= new ProgressionEventHandler(OnProgression);
+				if (m_fileTransferStatusStorage == null)
+					m_retrieveCommand.Progression -= new ProgressionEventHandler(OnProgression);
 			}
 		}
 
