@@ -58,13 +58,17 @@ namespace Xceed.Ftp.Engine
 		{
 			add
 			{
-				m_storeCommand.Progression += new ProgressionEventHandler(OnProgression);
+				bool wasEmpty = (m_fileTransferStatusStorage == null);
 				m_fileTransferStatusStorage += value;
+				if (wasEmpty && m_fileTransferStatusStorage != null)
+					m_storeCommand.Progression += new ProgressionEventHandler(OnProgression);
 			}
 			remove
 			{
+				bool hadHandlers = (m_fileTransferStatusStorage != null);
 				m_fileTransferStatusStorage -= value;
-				m_storeCommand.Progression -= new ProgressionEventHandler(OnProgression);
+				if (hadHandlers && m_fileTransferStatusStorage == null)
+					m_storeCommand.Progression -= new ProgressionEventHandler(OnProgression);
 			}
 		}
 
