@@ -34,7 +34,10 @@ namespace Xceed.Ftp.Engine
 
       // The wait is idle-based, so stream activity reported through UpdateIdle keeps it from
       // expiring.
-      this.WaitOne( m_dataStreamAvailable, new TimeSpan( 0, 0, timeout ) );
+      // On a timeout the command timeout stays registered and null is returned; the caller's
+      // EndExecute then reports the error.
+      if( !this.WaitOne( m_dataStreamAvailable, new TimeSpan( 0, 0, timeout ) ) )
+        return null;
 
       lock( m_lock )
       {
