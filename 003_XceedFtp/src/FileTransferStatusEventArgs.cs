@@ -289,6 +289,8 @@ namespace Xceed.Ftp
       m_filesTransferred++;
       m_filesPercent = -1;
       m_bytesCompleted = true;
+      m_bytesPercent = -1;
+      m_allBytesPercent = -1;
     }
 
     public int FilesSkipped
@@ -304,6 +306,8 @@ namespace Xceed.Ftp
       m_filesSkipped++;
       m_filesPercent = -1;
       m_bytesCompleted = true;
+      m_bytesPercent = -1;
+      m_allBytesPercent = -1;
     }
 
     public int FilesTotal
