@@ -4050,7 +4050,7 @@ namespace Xceed.Ftp
 		/// neither client is configured.
 		/// </summary>
 		private bool m_passiveTransfer = true;
-		private bool m_fxpPassiveTransfer = true;
+		private bool m_fxpPassiveTransfer = false;
 
 		// Defaults to binary.
 		private RepresentationType m_representationType = RepresentationType.Binary;
