@@ -37,9 +37,8 @@ namespace Xceed.Ftp
     FxpReceivingFile = (int)FtpClientAction.FxpReceivingFile + 3,
     SetMachineListingFacts = (int)FtpClientAction.SetMachineListingFacts + 3,
     /// <summary>
-    /// This is built from ChangingProtectedBufferSize and so has the same value as that state, not
-    /// SetSecuredClientNegotiation + 3.
+    /// This is built from SetSecuredClientNegotiation + 3, like the other states.
     /// </summary>
-    SettingSecuredClientNegotiation = (int)FtpClientAction.ChangingProtectedBufferSize + 3
+    SettingSecuredClientNegotiation = (int)FtpClientAction.SetSecuredClientNegotiation + 3
   }
 }
