@@ -533,6 +533,10 @@ namespace Xceed.Ftp
         {
           throw new FileSystemIOException( this, ftpIOException );
         }
+        catch( ItemDoesNotExistException )
+        {
+          throw;
+        }
         catch
         {
           return -1;
@@ -737,11 +741,23 @@ namespace Xceed.Ftp
       if( continueWithFxpTransfer )
       {
         FtpClient sourceClient = sourceConnection.AcquireConnection( m_parentFolder );
-        FtpClient destinationClient = destinationConnection.AcquireConnection( target.m_parentFolder );
+        FtpClient destinationClient = null;
+        long fileSize;
+        try
+        {
+          destinationClient = destinationConnection.AcquireConnection( target.m_parentFolder );
 
-        // Read before the transfer so progress can jump from 0 to the full size; FXP gives no
-        // intermediate progress.
-        long fileSize = this.Size;
+          // Read before the transfer so progress can jump from 0 to the full size; FXP gives no
+          // intermediate progress.
+          fileSize = this.Size;
+        }
+        catch
+        {
+          if( destinationClient != null )
+            destinationConnection.ReleaseConnection( destinationClient );
+          sourceConnection.ReleaseConnection( sourceClient );
+          throw;
+        }
         try
         {
           session.OnBytesProcessed( 0 );
