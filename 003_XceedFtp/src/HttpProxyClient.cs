@@ -162,14 +162,15 @@ namespace Xceed.Ftp
 
             // receive the proxy reply
             state.AsyncReceiveState = new AsyncReceiveState();
+            byte[] remainingBuffer = null;
+            do
+            {
             // The first read may hold the HTTP headers, part of the body, and even the start of
             // the FTP greeting.
             int bytesRead = state.SocketStream.Read( state.AsyncReceiveState.Buffer, 0, state.AsyncReceiveState.Buffer.Length );
 
             if( bytesRead == 0 )
                throw new FtpIOException( "An IO error occurred while receiving an HTTP proxy reply." );
-
-            byte[] remainingBuffer = null;
 
             //----
             // process the headers
@@ -245,6 +246,7 @@ namespace Xceed.Ftp
                // add this buffer's content to the reply
                state.Reply.AddContent( state.AsyncReceiveState.Buffer, 0, bytesRead );
             }
+            } while( ( state.Reply == null ) || ( state.Reply.Type == HttpReplyType.Indeterminate ) );
 
             //----
             // receive the content, if any
