@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 using Xceed.FileSystem;
 
@@ -333,6 +334,7 @@ namespace Xceed.Ftp
 
 		#region PRIVATE STATIC METHODS
 
+		[MethodImpl( MethodImplOptions.Synchronized )]
 		private static void DoReceive( FtpConnection ftpConnection, string localDestinationFolder, bool replaceExistingFiles, bool recursive, bool preservePaths, CertificateReceivedCallback certificateReceivedCallback, CertificateRequiredCallback certificateRequiredCallback, ByteProgressionCallback byteProgressionCallback, ItemProgressionCallback itemProgressionCallback, object userParams, params string[] filesToReceive )
 		{
 			// The QuickFtp license is checked before any event or connection setup.
@@ -401,6 +403,7 @@ namespace Xceed.Ftp
 			}
 		}
 
+		[MethodImpl( MethodImplOptions.Synchronized )]
 		private static QuickFtpItem[] DoGetContents( FtpConnection ftpConnection, string remoteFolderToList, bool recursive, CertificateReceivedCallback certificateReceivedCallback, CertificateRequiredCallback certificateRequiredCallback, string[] filters )
 		{
 			Licenser.VerifyLicense( FeatureID.QuickFtp );
@@ -463,6 +466,7 @@ namespace Xceed.Ftp
 			return itemsList;
 		}
 
+		[MethodImpl( MethodImplOptions.Synchronized )]
 		private static void DoSend( FtpConnection ftpConnection, string remoteDestinationFolder, bool replaceExistingFiles, bool recursive, bool preservePaths, CertificateReceivedCallback certificateReceivedCallback, CertificateRequiredCallback certificateRequiredCallback, ByteProgressionCallback byteProgressionCallback, ItemProgressionCallback itemProgressionCallback, object userParams, params string[] filesToSend  )
 		{
 			Licenser.VerifyLicense( FeatureID.QuickFtp );
@@ -520,6 +524,7 @@ namespace Xceed.Ftp
 			}
 		}
 
+		[MethodImpl( MethodImplOptions.Synchronized )]
 		private static void DoDelete( FtpConnection ftpConnection, bool recursive, CertificateReceivedCallback certificateReceivedCallback, CertificateRequiredCallback certificateRequiredCallback, object userParams, params string[] filesToDelete )
 		{
 			Licenser.VerifyLicense( FeatureID.QuickFtp );
