@@ -765,7 +765,7 @@ namespace Xceed.Ftp
 
             try
             {
-                if( m_serverAddress == null )
+                if( m_serverAddress == null || ( m_authenticationMethod != AuthenticationMethod.None && m_implicitSsl ) )
                 {
                     // Implicit security negotiates during connect, so port 0 falls back to 990
                     // here; otherwise port 0 uses the client's default port.
