@@ -91,6 +91,7 @@ namespace Raldero.Components.Behaviors {
                 VerticalAnchor = this.VerticalAnchor,
                 Content = this.Content,
                 ContentTemplate = this.ContentTemplate,
+                ContentTemplateSelector = this.ContentTemplateSelector,
                 Template = this.Template,
                 Padding = this.Padding,
                 CornerRadius = this.CornerRadius,
@@ -107,6 +108,7 @@ namespace Raldero.Components.Behaviors {
                 Width = this.Width,
                 Height = this.Height,
                 MinWidth = this.MinWidth,
+                MinHeight = this.MinHeight,
                 MaxWidth = this.MaxWidth,
                 MaxHeight = this.MaxHeight,
                 
