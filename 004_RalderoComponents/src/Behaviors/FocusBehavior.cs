@@ -100,6 +100,8 @@ namespace Raldero.Components.Behaviors
 			base.OnDetaching();
 			if (AssociatedObject is TextEdit textEdit)
 				RemoveEvents(textEdit);
+			if (AssociatedObject is BaseEdit edit)
+				edit.PreviewKeyDown -= OnAssociatedTextEditPreviewKeyDown;
 		}
 		private void AddEvents(TextEdit textEdit)
 		{
