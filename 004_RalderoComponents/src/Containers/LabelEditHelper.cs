@@ -98,14 +98,14 @@ namespace Raldero.Components.Containers
         }
 
         /// <summary>
-        /// Writes prop only when the item's LabelWidth has no binding. It also writes when that
+        /// Writes prop only when the item's prop has no binding. It also writes when that
         /// value comes from the parent template without an expression. Otherwise the item keeps its
         /// bound value and the call does nothing.
         /// </summary>
         private static void SetValue(DependencyObject item, DependencyProperty prop, object newValue)
         {
-            var setByFramework = BindingOperations.IsDataBound(item, LabelEdit.LabelWidthProperty);
-            var valueSource = DependencyPropertyHelper.GetValueSource(item, LabelEdit.LabelWidthProperty);
+            var setByFramework = BindingOperations.IsDataBound(item, prop);
+            var valueSource = DependencyPropertyHelper.GetValueSource(item, prop);
             var valueSetByNonStandardPath = valueSource.BaseValueSource == BaseValueSource.ParentTemplate
                                             && !valueSource.IsExpression;
             if (!setByFramework || valueSetByNonStandardPath)
@@ -185,7 +185,7 @@ namespace Raldero.Components.Containers
             {
                 foreach (LabelEdit labelEdit in labelEdits)
                 {
-                    SetValue(labelEdit, FrameworkElement.MarginProperty, baseValue.NewValue);
+                    SetValue(labelEdit, FrameworkElement.MarginProperty, baseValue.NewValue ?? DependencyProperty.UnsetValue);
                 }
             }
         }
@@ -223,7 +223,7 @@ namespace Raldero.Components.Containers
             {
                 foreach (LabelEdit labelEdit in labelEdits)
                 {
-                    SetValue(labelEdit, Control.PaddingProperty, baseValue.NewValue);
+                    SetValue(labelEdit, Control.PaddingProperty, baseValue.NewValue ?? DependencyProperty.UnsetValue);
                 }
             }
         }
@@ -288,7 +288,7 @@ namespace Raldero.Components.Containers
         [AttachedPropertyBrowsableForType(typeof(ContentControl))]
         public static Thickness GetLabelMargin(DependencyObject element)
         {
-            return (Thickness)element.GetValue(LabelMarginProperty);
+            return ((Thickness?)element.GetValue(LabelMarginProperty)).GetValueOrDefault();
         }
         #endregion
 
