@@ -81,7 +81,7 @@ namespace Raldero.Components.Converters
             throw new NotSupportedException();
         }
 
-        public string DisplayFormat { get; set; } = "N2";
+        public string DisplayFormat { get; set; } = "{0:N2}";
 
         public string NotANumberText { get; set; } = "n/a";
     }
