@@ -44,11 +44,16 @@ public static class Dialog
         }
 
         // Only a ContentControl wrapping ISupportsModalDialog enables OK gating. These fields are
-        // not reset afterwards, so a later dialog without such content keeps the previous gate.
+        // cleared for other content, so a later dialog without such content has no gate.
         if (Content is ContentControl contentControl && contentControl.Content is ISupportsModalDialog supportModal)
         {
             CurrentContentDialog = supportModal;
             OverrideReturnValueCheck = overrideReturnValueCheck;
+        }
+        else
+        {
+            CurrentContentDialog = null;
+            OverrideReturnValueCheck = false;
         }
 
         return ShowDialog(uICommands, WindowTitle, Content, null, DataContext);
