@@ -22,7 +22,7 @@ namespace Raldero.Components.Dialogs
         /// <summary>
         /// Stellt den technischen Namen der Fehlerausnahme.
         /// </summary>
-        public string ExceptionName => ToString();
+        public string ExceptionName => Exception.GetType().Name;
 
         /// <summary>
         /// Ermittelt den nutzerfreundlichen Namen der im Fehlerobjekt repräsentierten Ausnahme.
@@ -70,10 +70,10 @@ namespace Raldero.Components.Dialogs
                     InvalidOperationException => "Ungültige Operation",
                     RegexMatchTimeoutException => "Zeitüberschreitung bei der Textanalyse",
                     PrintException => "Ausnahme beim Drucken",
+                    System.ServiceModel.ProtocolException => "Protokollfehler",
                     SystemException => "Systemfehler",
                     ApplicationException => "Anwendungsfehler",
                     JsonException => "JSON-Konvertierungsfehler",
-                    System.ServiceModel.ProtocolException => "Protokollfehler",
                     DbUpdateException => "Fehler bei der Datenaktualisierung",
                     _ => name switch
                     {
