@@ -43,6 +43,8 @@ namespace Raldero.Components.Dialogs.Messagebox
             switch(parameter)
             {
                 case "SHOWPROPERTYVALUE":
+                    if (SelectedItem == null)
+                        break;
                     // SelectedItem must be set, because the inspection view model reads its path
                     // and value in its constructor.
                     var window = new PropertyInspectionWindow(SelectedItem);
