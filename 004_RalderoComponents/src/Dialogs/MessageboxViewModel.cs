@@ -428,8 +428,8 @@ namespace Raldero.Components.Dialogs
         private void ShowExceptionDetails()
         {
             var Service = GetDialogService("ErrorDetailsDialog");
-            // SelectedErrorModel has to be set before details are shown, otherwise this throws.
-            var vm = new ExceptionDetailsWindowViewModel(SelectedErrorModel.UserFriendlyExceptionName, Exception);
+            // Without a selected entry no user-friendly name is passed.
+            var vm = new ExceptionDetailsWindowViewModel(SelectedErrorModel?.UserFriendlyExceptionName, Exception);
             Service.ShowDialog(new UICommand[] { OkDialogCommand },
                 "Fehlerdetails", vm);
         }
@@ -464,17 +464,30 @@ namespace Raldero.Components.Dialogs
             }
 
 
-            await SendErrorReport(Comment, Caption, DetailText, Exception);
+            try
+            {
+                await SendErrorReport(Comment, Caption, DetailText, Exception);
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(
+                    "Der Problembericht konnte nicht gesendet werden.\r\n\r\n" + e.Message,
+                    "Fehler", MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
         }
 
         private async Task SendErrorReport(string Comment, string Title, string Message, Exception Exception)
         {
-            // The busy indicator is cleared only after the delegate finishes normally; if the
-            // delegate throws, the exception escapes the async void caller.
+            // The busy indicator is cleared once the delegate finishes, whether or not it throws.
             SetBusy("Problembericht wird erstellt...");
-            await Msg.SendErrorReportDelegate(EMail, Comment, Title, Message, GenerateHtmlEncodedExceptionText(Exception), Number);
-
-            ClearBusy();
+            try
+            {
+                await Msg.SendErrorReportDelegate(EMail, Comment, Title, Message, GenerateHtmlEncodedExceptionText(Exception), Number);
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
