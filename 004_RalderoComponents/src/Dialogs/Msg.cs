@@ -135,7 +135,8 @@ namespace Raldero.Components.Dialogs
             {
                 String xaml = HtmlToXamlConverter.ConvertHtmlToXaml(e.NewValue?.ToString(), false);
                 ((TextBlock)d).Inlines.Clear();
-                ((TextBlock)d).Inlines.AddRange(((Paragraph)((Section)XamlReader.Parse(xaml)).Blocks.FirstBlock).Inlines.ToList());
+                if ((XamlReader.Parse(xaml) as Section)?.Blocks.FirstBlock is Paragraph paragraph)
+                    ((TextBlock)d).Inlines.AddRange(paragraph.Inlines.ToList());
             }
         }
 
@@ -548,8 +549,13 @@ namespace Raldero.Components.Dialogs
         public static MsgResult Show(string WindowTitle, string Caption, string DetailText, MsgButtons MsgButton,
             string MsgIconDataTemplateKey, MsgResult DefaultButton = MsgResult.MsgDefault, Exception? LastException = null)
         {
-            // Unlike the custom-button overload, this one has no check for a missing
-            // Application.Current.
+            // Like the custom-button overload, nothing is shown and MsgDefault is returned when
+            // there is no WPF application.
+            if (System.Windows.Application.Current == null)
+            {
+                return MsgResult.MsgDefault;
+            }
+
             if (System.Windows.Application.Current.Dispatcher.CheckAccess() == false)
             {
                 return ShowThreadWait(WindowTitle, Caption, DetailText, MsgButton, MsgIconDataTemplateKey, DefaultButton, LastException);
