@@ -176,7 +176,7 @@ namespace Raldero.Components.Dialogs.ViewModels
 
                 // The prefix comes from the "Shortcut" AssemblyMetadata entry of the throwing
                 // method's assembly, or "FX" if there is none.
-                string prefix = (Exception.TargetSite.Module.Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+                string prefix = (Exception.TargetSite?.Module.Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
                     .FirstOrDefault(x => ((System.Reflection.AssemblyMetadataAttribute)x).Key == "Shortcut") as System.Reflection.AssemblyMetadataAttribute)
                         ?.Value;
 
