@@ -57,8 +57,8 @@ namespace Raldero.Components.Dialogs.ViewModels
         #region Properties
 
 
-        public bool Username { get => GetProperty(() => Username); set => SetProperty(() => Username, value); }
-        public bool Password { get => GetProperty(() => Password); set => SetProperty(() => Password, value); }
+        public string Username { get => GetProperty(() => Username); set => SetProperty(() => Username, value); }
+        public string Password { get => GetProperty(() => Password); set => SetProperty(() => Password, value); }
 
 
         #endregion
