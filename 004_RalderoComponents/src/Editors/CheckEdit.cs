@@ -41,6 +41,11 @@ namespace Raldero.Components.Editors {
             // InternalEditor is never left null once a template has been applied.
             this.InternalEditor = this.GetTemplateChild("PART_Editor") as DevExpress.Xpf.Editors.CheckEdit ??
                                   throw new System.InvalidOperationException("Template part \"PART_Editor\" not found.");
+            // Values set before the template was applied were not passed on by the callbacks.
+            if (DependencyPropertyHelper.GetValueSource(this, IsCheckedProperty).BaseValueSource != BaseValueSource.Default)
+                this.InternalEditor.IsChecked = this.IsChecked;
+            this.InternalEditor.IsThreeState = this.IsThreeState;
+            this.InternalEditor.ReverseCheckOrder = this.ReverseCheckOrder;
             }
         /// <summary>
         /// Null stands for the undecided third state and is the default.
