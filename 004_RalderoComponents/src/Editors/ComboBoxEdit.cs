@@ -63,9 +63,9 @@ namespace Raldero.Components.Editors {
 				GlyphKind = GlyphKind.Regular, IsDefaultButton = true, ButtonKind = ButtonKind.Toggle
 			};
 			Buttons.Add(ResetGlyphButton);
-			// The setter compares with the combined getter (AutoComplete && ValidateOnTextInput).
-			// If that is already false, nothing is written: with AutoComplete false and
-			// ValidateOnTextInput true, ValidateOnTextInput stays true.
+			// The setter compares with the combined getter (AutoComplete && ValidateOnTextInput)
+			// and with AllowRejectUnknownValues. If both are already false, nothing is written: with
+			// AutoComplete false and ValidateOnTextInput true, ValidateOnTextInput stays true.
 			LimitToList = false;
 		}
 
@@ -126,7 +126,7 @@ namespace Raldero.Components.Editors {
 		public bool LimitToList {
 			get => AutoComplete && ValidateOnTextInput;
 			set {
-				if (value != LimitToList) {
+				if (value != LimitToList || value != AllowRejectUnknownValues) {
 					ValidateOnTextInput = value;
 					AllowRejectUnknownValues = value;
 				}
