@@ -115,7 +115,7 @@ namespace Raldero.Components.Editors
         /// refreshes the action command's enabled state.
         /// </summary>
         public static readonly DependencyProperty SelectedItemsProperty =
-            DependencyProperty.Register("SelectedItems", typeof(T), typeof(ComboSelectEditBase<T>),
+            DependencyProperty.Register("SelectedItems", typeof(IEnumerable<T>), typeof(ComboSelectEditBase<T>),
                 new FrameworkPropertyMetadata(null, OnSelectedItemsChanged));
 
         private static void OnSelectedItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -125,8 +125,8 @@ namespace Raldero.Components.Editors
 
         public IEnumerable<T> SelectedItems
         {
-            get { return (IEnumerable<T>)this.GetValue(SelectedItemProperty); }
-            set { this.SetValue(SelectedItemProperty, value); }
+            get { return (IEnumerable<T>)this.GetValue(SelectedItemsProperty); }
+            set { this.SetValue(SelectedItemsProperty, value); }
         }
 
         #endregion SelectedItems_DependencyProperty
