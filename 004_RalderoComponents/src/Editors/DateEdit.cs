@@ -210,11 +210,13 @@ public class DateEdit : DevExpress.Xpf.Editors.DateEdit, ISupportsValidation
                 }
             }
 
-            // Clears any message left over from an earlier failed check.
+            // Clears any message left over from an earlier failed check, then applies the bound
+            // validity flag again.
             if (e.IsValid)
             {
                 e.ErrorContent = string.Empty;
                 e.ErrorType = ErrorType.None;
+                XamDateTimeInput_Validate(sender, e);
             }
         }
     }
