@@ -83,14 +83,14 @@ namespace Raldero.Components.Editors
 		{
 			// The whole editor being read-only overrides the per-part flag. Setting
 			// IsReadOnlyStart to false cannot make the start editable in that case.
-			get { return this.Editor.IsReadOnly || (bool)GetValue(IsReadOnlyStartProperty); }
+			get { return (this.Editor != null && this.Editor.IsReadOnly) || (bool)GetValue(IsReadOnlyStartProperty); }
 			set { SetValue(IsReadOnlyStartProperty, value); }
 		}
 
 		[Description("Gibt an, ob der Ende-Wert schreibgeschützt ist."), Category("Behavior")]
 		public bool IsReadOnlyEnd
 		{
-			get { return this.Editor.IsReadOnly || (bool)GetValue(IsReadOnlyEndProperty); }
+			get { return (this.Editor != null && this.Editor.IsReadOnly) || (bool)GetValue(IsReadOnlyEndProperty); }
 			set { SetValue(IsReadOnlyEndProperty, value); }
 		}
 
