@@ -198,7 +198,7 @@ namespace Raldero.Components.Editors
         {
             // Executes with the text of the selected variant, which is what gets passed on as the
             // replacement.
-            if (ItemContainer.Items.CurrentItem != null)
+            if (ItemContainer.Items.CurrentItem != null && ItemContainer.SelectedItem != null)
             {
                 ReplaceCommand.Execute(ItemContainer.SelectedItem.ToString());
             }
