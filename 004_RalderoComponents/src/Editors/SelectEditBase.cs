@@ -325,7 +325,7 @@ namespace Raldero.Components.Editors
         #region SelectedItems_DependencyProperty
 
         public static readonly DependencyProperty SelectedItemsProperty =
-            DependencyProperty.Register("SelectedItems", typeof(T), typeof(SelectEditBase<T>),
+            DependencyProperty.Register("SelectedItems", typeof(IEnumerable<T>), typeof(SelectEditBase<T>),
                 new FrameworkPropertyMetadata(null, OnSelectedItemsChanged));
 
         private static void OnSelectedItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -335,8 +335,8 @@ namespace Raldero.Components.Editors
 
         public IEnumerable<T> SelectedItems
         {
-            get { return (IEnumerable<T>)this.GetValue(SelectedItemProperty); }
-            set { this.SetValue(SelectedItemProperty, value); }
+            get { return (IEnumerable<T>)this.GetValue(SelectedItemsProperty); }
+            set { this.SetValue(SelectedItemsProperty, value); }
         }
 
         #endregion SelectedItems_DependencyProperty
