@@ -207,7 +207,7 @@ namespace Raldero.Components.Editors
         }
         if (e.IsValid && e.Value != null)
         {
-          if (MinValue != null && Convert.ToDouble(e.Value) < (double)MinValue)
+          if (MinValue != null && !(NullValue != null && Convert.ToDouble(e.Value) == Convert.ToDouble(NullValue)) && Convert.ToDouble(e.Value) < (double)MinValue)
           {
             e.IsValid = false;
             e.ErrorType = ErrorType.Critical;
