@@ -76,7 +76,11 @@ namespace Raldero.Components.Editors.Text
 				{
 					// A corrupt package shows the error as text instead of throwing.
 					range.Text = "Fehlerhafte Nachricht: " + ex.Message;
+					mustsave = false;
 				}
+
+				if (Stream.CanSeek)
+					Stream.Position = 0;
 
 				foreach (Hyperlink h in GetDependencyObjectChildren<Hyperlink>(Document))
 				{
@@ -102,9 +106,8 @@ namespace Raldero.Components.Editors.Text
 						{
 							h.Command = null;
 							h.ToolTip = "Diese Art von URL wird von Priletra.life zur Zeit nicht unterstützt";
-							// This return stops the whole loop, so links after an unsupported one
-							// stay unwired.
-							return;
+							// Skips to the next link.
+							continue;
 						}
 					}
 					else
@@ -164,7 +167,7 @@ namespace Raldero.Components.Editors.Text
 						{
 							h.Command = null;
 							h.ToolTip = "Diese Art von URL wird von Priletra.life zur Zeit nicht unterstützt";
-							return;
+							continue;
 						}
 					}
 					else
@@ -184,7 +187,10 @@ namespace Raldero.Components.Editors.Text
 
 				// Rewinds after saving so the next load or save starts at the beginning.
 				if (Stream.CanSeek)
+				{
+					Stream.SetLength(Stream.Position);
 					Stream.Position = 0;
+				}
 			}
 		}
 
