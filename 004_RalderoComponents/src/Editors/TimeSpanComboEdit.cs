@@ -319,7 +319,7 @@ namespace Raldero.Components.Editors
         {
             // The flag keeps entries from being added twice when the control is unloaded and
             // loaded again, for example when it is moved between tabs.
-            if (!DatesLoaded)
+            if (!DatesLoaded && ViewModel != null)
             {
                 CreateCustomDataListEntries();
                 CreateDefaultDataListEntries();
@@ -423,6 +423,7 @@ namespace Raldero.Components.Editors
         /// </summary>
         private void UpdateDefaultEntries()
         {
+            if (ViewModel == null) return;
             if (SupportsDefault)
             {
                 AddDefaultEntries();
@@ -468,6 +469,7 @@ namespace Raldero.Components.Editors
 
         private void UpdateInfinityEntry()
         {
+            if (ViewModel == null) return;
             if (SupportsInfinity)
             {
                 ViewModel.AddDateListEntry(InfinityListEntry);
@@ -484,6 +486,7 @@ namespace Raldero.Components.Editors
         /// </summary>
         private void UpdateTnvEntry()
         {
+            if (ViewModel == null) return;
             if (SupportsTnv)
             {
                 if (TnBegin <= TnEnd)
@@ -491,13 +494,11 @@ namespace Raldero.Components.Editors
                     TnvListEntry.Startdate = TnBegin;
                     TnvListEntry.Enddate = TnEnd;
                     ViewModel.AddDateListEntry(TnvListEntry);
-                    // While the participation period is selected, it mutates the existing Period
-                    // instance in place rather than setting a new one, so OnPeriodChanged and
-                    // PeriodText are not triggered.
+                    // While the participation period is selected, Period is set anew from the
+                    // updated entry.
                     if ((EditValue as TimeSpanComboEditItemViewModel)?.IsTnvIndepending ?? false)
                     {
-                        Period.Start = TnBegin;
-                        Period.End = TnEnd;
+                        PeriodChanged(TnvListEntry);
                     }
                 }
             }
