@@ -30,9 +30,16 @@ namespace Raldero.Components.Editors
     {
       UpdateValues();
 
-      // Subscribing keeps this instance reachable from the context for as long as the context
-      // lives.
-      ctx.ContextChangedCallback += this.UpdateValues;
+      // Subscribing through a weak reference lets this instance be collected while the context
+      // lives on.
+      var weakSelf = new WeakReference<TnZeitraumValue>(this);
+      ctx.ContextChangedCallback += () =>
+      {
+        if (weakSelf.TryGetTarget(out var self))
+        {
+          self.UpdateValues();
+        }
+      };
     }
 
     private static void OnTypeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
