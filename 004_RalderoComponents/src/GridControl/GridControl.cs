@@ -432,7 +432,9 @@ namespace Raldero.Components.GridControl {
 
     private static void InitialSettingsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
       GridControl This = (GridControl)d;
-      This.RestoreDefaultSettings(false);
+      if (string.IsNullOrWhiteSpace(This.CurrentSettings)) {
+        This.RestoreDefaultSettings(false);
+      }
     }
 
     public string InitialSettings {
@@ -906,6 +908,9 @@ namespace Raldero.Components.GridControl {
       catch (Exception) {
         throw;
       }
+      finally {
+        Mouse.OverrideCursor = null;
+      }
 
     }
     void CustomizeSheetSettings(CustomizeSheetEventArgs e) {
@@ -1266,7 +1271,7 @@ namespace Raldero.Components.GridControl {
         RemoveEvents();
       }
       else {
-        Dispatcher.Invoke(RemoveEvents);
+        Dispatcher.BeginInvoke(new Action(RemoveEvents));
       }
     }
 
