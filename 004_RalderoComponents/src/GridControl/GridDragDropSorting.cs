@@ -98,9 +98,9 @@ namespace Raldero.Components.GridControl
         }
 
         public static readonly DependencyProperty DisplayMemberProperty = DependencyProperty.Register("DisplayMember", typeof(PropertyPath), typeof(GridDragDropSorting), new FrameworkPropertyMetadata(null, DisplayMemberChanged));
-        public DataTemplate DisplayMember
+        public PropertyPath DisplayMember
         {
-            get => (DataTemplate)GetValue(DisplayMemberProperty);
+            get => (PropertyPath)GetValue(DisplayMemberProperty);
             set => SetValue(DisplayMemberProperty, value);
         }
 
