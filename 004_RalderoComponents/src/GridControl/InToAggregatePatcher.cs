@@ -72,7 +72,7 @@ public class InToAggregatePatcher : ClientCriteriaLazyPatcherBase.AggregatesComm
             if (op.Operands.All(c => c is OperandValue))
             {
                 var operands = op.Operands.Cast<OperandValue>().Select(c => c.Value);
-                var newOperands = operands.Select(item => new OperandValue(item.GetType().GetProperty(DataItemId)?.GetValue(item)));
+                var newOperands = operands.Select(item => new OperandValue(item?.GetType().GetProperty(DataItemId)?.GetValue(item)));
 
                 var newInOp = new InOperator(new OperandProperty(DataItemId), newOperands);
 
