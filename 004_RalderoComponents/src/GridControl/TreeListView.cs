@@ -39,6 +39,8 @@ namespace Raldero.Components.GridControl
 
         ~TreeListView()
         {
+            if (!CheckAccess())
+                return;
             RemoveHandler(DXSerializer.AllowPropertyEvent, new AllowPropertyEventHandler(AllowProperty));
             ShowGridMenu -= new GridMenuEventHandler(ThisShowGridMenu);
         }
