@@ -38,6 +38,7 @@ namespace Raldero.Components.Helpers
 				using (MemoryStream Stream1 = new MemoryStream())
 				{
 					InputStream.CopyTo(Stream1);
+					Stream1.Seek(0, SeekOrigin.Begin);
 					archive.CreateEntry(FileName, Stream1);
 					MemoryStream OutputStream = new MemoryStream();
 					archive.Save(OutputStream, new ArchiveSaveOptions() { ArchiveComment = ArchiveComment });
