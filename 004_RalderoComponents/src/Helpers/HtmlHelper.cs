@@ -53,7 +53,7 @@ namespace Raldero.Components.Helpers
 
             foreach (Block block in ((Section)(XamlReader.Parse(xamlStr))).Blocks.ToArray())
             {
-                // Exact type test, so a subclass of List falls to the Paragraph cast below.
+                // Exact type test, so a subclass of List, like any other non-Paragraph block, is skipped.
                 if (block.GetType() == typeof(List))
                 {
                     // Only the first block of each item is kept, and only when it is a Paragraph;
@@ -70,7 +70,7 @@ namespace Raldero.Components.Helpers
 
                     returnParagraph.Inlines.AddRange(lst);
                 }
-                else
+                else if (block is Paragraph)
                     returnParagraph.Inlines.AddRange(((Paragraph)block).Inlines.ToList());
 
             }
