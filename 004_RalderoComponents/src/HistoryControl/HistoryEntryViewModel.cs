@@ -47,7 +47,7 @@ namespace Raldero.Components.HistoryControl
 			{
 				if(ValueTypeNames.Contains(Item.Name)) {
 					var ValueTypeObject = Item.GetValue(EntityEntry);
-					var r = ValueTypeObject.GetType().GetProperties().Select(x => new HistoryEntryPropertyModel(Item.Name + x.Name, x.GetValue(ValueTypeObject)?.ToString()));
+					var r = (ValueTypeObject?.GetType() ?? Item.PropertyType).GetProperties().Select(x => new HistoryEntryPropertyModel(Item.Name + x.Name, ValueTypeObject == null ? null : x.GetValue(ValueTypeObject)?.ToString()));
 					Model.AddRange(r);
 				} else if(Item.GetType() is ICollection collection) {
 					Model.Add(new HistoryEntryPropertyModel(Item.Name, Item.GetValue(EntityEntry)?.ToString()));
