@@ -45,7 +45,7 @@ namespace Raldero.Components.HistoryControl
 				var orderedValues = SelectedItems.OrderByDescending(x => x.Datum);
 				From = orderedValues.Last();
 				var Last = orderedValues.First();
-				To = HistoryEntries.IndexOf(Last) == 0 ? EntityHistoryEntry : Last;
+				To = HistoryEntries.IndexOf(Last) == 0 ? EntityHistoryEntry : HistoryEntries[HistoryEntries.IndexOf(Last) - 1];
 			}
 			else if(SelectedItems.Count() == 1)
 			{
