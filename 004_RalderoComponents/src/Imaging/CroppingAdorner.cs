@@ -214,7 +214,7 @@ namespace Raldero.Components.Imaging
                  *       1,1    0,1    Bottomleft / Bottomright
                  */
 
-                double ratio = rc.Width / rc.Height;
+                double ratio = rc.Width > 0 ? rc.Height / rc.Width : 0;
 
                 // The ratio is taken before the change. With Shift held, the height change comes
                 // from the width change, and the vertical drag is ignored.
