@@ -33,8 +33,10 @@ public class ImageControl : ImageEdit, ISupportServices
         CommonThemeHelper.ApplicationThemeChangedWeakEvent += ThemeChanged;
     }
 
-    private static void ThemeChanged(object sender, EventArgs e) => Instances.ForEach(ic =>
+    private static void ThemeChanged(object sender, EventArgs e) => SnapshotInstances().ForEach(wr =>
     {
+        if (!wr.TryGetTarget(out var ic))
+            return;
         if (ic.Dispatcher.CheckAccess())
             ic.RefreshImage();
         else
@@ -72,11 +74,16 @@ public class ImageControl : ImageEdit, ISupportServices
     };
 
     /// <summary>
-    /// Strong references: a control stays in this list, and so stays alive, until it is
-    /// unregistered, and the finalizer that unregisters it cannot run while the list still holds
-    /// it.
+    /// Weak references: the list does not keep a control alive, so its finalizer can run and
+    /// unregister it.
     /// </summary>
-    private static readonly List<ImageControl> Instances = [];
+    private static readonly List<WeakReference<ImageControl>> Instances = [];
+
+    private static List<WeakReference<ImageControl>> SnapshotInstances()
+    {
+        lock (Instances)
+            return Instances.ToList();
+    }
 
     public ImageControl()
     {
@@ -100,11 +107,17 @@ public class ImageControl : ImageEdit, ISupportServices
         ServiceContainer.RegisterService("TakePhotoDialogService", TheDialogService.Single(x => ((DialogService)x).Name == "TakePhotoDialogService"), false);
     }
 
-    private static void RegisterInstance(ImageControl imageControl) =>
-        Instances.Add(imageControl);
+    private static void RegisterInstance(ImageControl imageControl)
+    {
+        lock (Instances)
+            Instances.Add(new WeakReference<ImageControl>(imageControl));
+    }
 
-    private static void UnRegisterInstance(ImageControl imageControl) =>
-        Instances.Remove(imageControl);
+    private static void UnRegisterInstance(ImageControl imageControl)
+    {
+        lock (Instances)
+            Instances.RemoveAll(wr => !wr.TryGetTarget(out var ic) || ic == imageControl);
+    }
 
     protected override void OnIsReadOnlyChanged()
     {
@@ -190,8 +203,7 @@ public class ImageControl : ImageEdit, ISupportServices
     public void OnEditValueChanged(object sender, EditValueChangedEventArgs e)
     {
         // A change coming from brightness or contrast only clears the flag and keeps the baseline.
-        // While the control is read-only the baseline is left as it was.
-        if (!KeepOriginalImage && !IsReadOnly)
+        if (!KeepOriginalImage)
         {
             if (e.NewValue is null)
                 OriginalImage = null;
