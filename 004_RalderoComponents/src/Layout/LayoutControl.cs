@@ -111,11 +111,20 @@ namespace Raldero.Components.Layout
 
             control.CreateHeaderContext();
 
-            control.HeaderContext.HeaderBarItemLinks = (System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Bars.BarItemLink>)e.NewValue;
-            // HasHeaderBar is recomputed only when this collection raises CollectionChanged, not
-            // when a collection is assigned, so it keeps its value until a link is added or
-            // removed.
-            control.HeaderContext.HeaderBarItemLinks.CollectionChanged += control.OnHeaderBarItemLinksCollectionChanged;
+            if (e.OldValue is System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Bars.BarItemLink> oldLinks)
+            {
+                oldLinks.CollectionChanged -= control.OnHeaderBarItemLinksCollectionChanged;
+            }
+
+            var links = (System.Collections.ObjectModel.ObservableCollection<DevExpress.Xpf.Bars.BarItemLink>)e.NewValue;
+            control.HeaderContext.HeaderBarItemLinks = links;
+            // HasHeaderBar is recomputed when a collection is assigned and whenever this
+            // collection raises CollectionChanged.
+            control.HeaderContext.HasHeaderBar = links != null && links.Count > 0;
+            if (links != null)
+            {
+                links.CollectionChanged += control.OnHeaderBarItemLinksCollectionChanged;
+            }
         }
 
         private void CreateHeaderContext()
