@@ -501,11 +501,22 @@ namespace Raldero.Components.Layout
             if (TextPlacement == SeparatorTextPlacement.None || string.IsNullOrWhiteSpace(Text))
                 return Math.Max(1, lineHeight);
 
-            // FontSize stands in for the text line height here. The rendered FormattedText height
-            // can differ slightly.
-            double textContentHeight = FontSize;
+            // The text is formatted the same way as in CreateTextRenderInfo, so the measured
+            // height matches the rendered FormattedText height.
+            double textContentHeight = new FormattedText(
+                Text,
+                CultureInfo.CurrentUICulture,
+                FlowDirection.LeftToRight,
+                new Typeface(
+                    FontFamily,
+                    FontStyles.Normal,
+                    FontWeight,
+                    FontStretches.Normal),
+                FontSize,
+                Foreground,
+                VisualTreeHelper.GetDpi(this).PixelsPerDip).Height;
             // Boxed and Pill add the same vertical padding that CreateTextRenderInfo puts above
-            // and below the text. For FontSize 12 and TextPadding 8: 12 + 4 * 2 = 20.
+            // and below the text. For a 12px text height and TextPadding 8: 12 + 4 * 2 = 20.
             if (TextStyle is SeparatorTextStyle.Boxed or SeparatorTextStyle.Pill)
                 textContentHeight += Math.Max(2, TextPadding / 2) * 2;
 
