@@ -218,8 +218,8 @@ namespace Raldero.Components.Miscellaneous
         }
         public override int GetHashCode()
         {
-            // The hash comes from Id only, to match Equals. Id must be non-null for this call.
-            return Id.GetHashCode();
+            // The hash comes from Id only, to match Equals. A null Id gives 0.
+            return Id == null ? 0 : Id.GetHashCode();
         }
 
 
