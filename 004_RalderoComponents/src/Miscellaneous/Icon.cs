@@ -60,7 +60,7 @@ namespace Raldero.Components.Miscellaneous
             // Colour defaults to white; its change handler only replaces Brush when a Brush is
             // already set.
             ColorProperty = DependencyProperty.Register(nameof(Color), typeof(Color), typeof(Icon), new PropertyMetadata(Colors.White, ColorChanged));
-            IsMonochromeProperty = DependencyProperty.Register(nameof(IsMonochrome), typeof(bool), typeof(Icon), new PropertyMetadata(false));
+            IsMonochromeProperty = DependencyProperty.Register(nameof(IsMonochrome), typeof(bool), typeof(Icon), new PropertyMetadata(false, IsMonochromeChanged));
             IsMonochromeInvertedProperty = DependencyProperty.Register(nameof(IsMonochromeInverted), typeof(bool), typeof(Icon), new PropertyMetadata(false));
 
             MonochromeBackgroundProperty = DependencyProperty.Register(nameof(MonochromeBackground), typeof(Brush), typeof(Icon), new FrameworkPropertyMetadata(Brushes.Transparent, MonochromeBackgroundChanged));
@@ -162,6 +162,18 @@ namespace Raldero.Components.Miscellaneous
         {
             get => (bool)GetValue(IsMonochromeProperty);
             set => SetValue(IsMonochromeProperty, value);
+        }
+        /// <summary>
+        /// Changed-Event der IsMonochromeProperty
+        /// </summary>
+        /// <param name="d">Dependency object containing this property's value</param>
+        /// <param name="e">Event arguments gievn by WPF</param>
+        private static void IsMonochromeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+            {
+                CheckUnappliedMonochromeValues(d as Icon, true);
+            }
         }
 
         /// <summary>
@@ -519,10 +531,9 @@ namespace Raldero.Components.Miscellaneous
                             // match is recoloured.
                             if (!string.IsNullOrEmpty(colorStr) && colorStr != "Transparent")
                             {
-                                // Replaces every attribute with the same tag name, not just this
-                                // match, so one non-transparent Fill recolours all Fills,
-                                // transparent ones included.
-                                var RegexColor = new Regex("(?<Tag>(" + item.Groups["Tag"].Value + "))[| ]*\\=[| ]*\"(?<Color>[^\"]*)\"", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+                                // Replaces only attributes identical to this match, so
+                                // transparent attributes with the same tag name keep their value.
+                                var RegexColor = new Regex(Regex.Escape(item.Value), RegexOptions.IgnoreCase | RegexOptions.Multiline);
                                 template = RegexColor.Replace(template, item.Groups["Tag"].Value + "=\"" + monochromForegroundColor + "\"");
                             }
                         }
@@ -538,7 +549,7 @@ namespace Raldero.Components.Miscellaneous
 
                             if (!string.IsNullOrEmpty(colorStr) && colorStr != "Transparent")
                             {
-                                var RegexColor = new Regex("(?<Tag>(" + item.Groups["Tag"].Value + "))[| ]*\\=[| ]*\"(?<Color>[^\"]*)\"", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+                                var RegexColor = new Regex(Regex.Escape(item.Value), RegexOptions.IgnoreCase | RegexOptions.Multiline);
                                 template = RegexColor.Replace(template, item.Groups["Tag"].Value + "=\"" + monochromBackroundColor + "\"");
                             }
                         }
