@@ -126,6 +126,10 @@ namespace Raldero.Components.Miscellaneous
         private void UpdateIcon()
         {
             var newTemplate = IconHelper.BuildIconTemplate(IconKey, this.UseSmallIcon, this.UseLargeIcon, this.SwitchThreshold);
+            if (newTemplate == null)
+            {
+                return;
+            }
             // The cast assumes the capture produces a DrawingImage; another ImageSource type would
             // throw.
             this.ViewModel.CurrentImage = (DrawingImage)IconHelper.CreateImageFromDataTemplate(newTemplate, Size, Margin);
