@@ -34,7 +34,7 @@ namespace Raldero.Components.Miscellaneous
                 nameof(ButtonMargin),
                 typeof(Thickness),
                 typeof(LoadingIndicator),
-                new PropertyMetadata(null));
+                new PropertyMetadata(new Thickness()));
 
         public Thickness ButtonMargin
         {
