@@ -74,6 +74,7 @@ namespace Priletra.common
             {
                 //read of the children ("item" elements)
                 if (!reader.IsEmptyElement)
+                {
                     if (reader.Read())
                         while (reader.NodeType != XmlNodeType.EndElement
                             && reader.NodeType != XmlNodeType.None)
@@ -89,6 +90,11 @@ namespace Priletra.common
                             Add(key, value);
                             reader.ReadEndElement(); // from "item"
                         }
+                    if (reader.NodeType == XmlNodeType.EndElement)
+                        reader.ReadEndElement();
+                }
+                else
+                    reader.Read();
             }
 
             /// <summary>
