@@ -90,8 +90,11 @@ namespace Raldero.Components.Ribbon.Customization
 
         private void GenerateGlyphSource(string iconKey)
         {
-            if (Dispatcher.CurrentDispatcher.CheckAccess())
+            Dispatcher uiDispatcher = Application.Current?.Dispatcher;
+            if (uiDispatcher == null || uiDispatcher.CheckAccess())
                 GlyphSource = IconHelper.BuildIconTemplate(iconKey, false, false, 24);
+            else
+                uiDispatcher.BeginInvoke(new Action(() => GenerateGlyphSource(iconKey)));
         }
 
         [XmlIgnore]
