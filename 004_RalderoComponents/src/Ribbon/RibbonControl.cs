@@ -103,12 +103,13 @@ namespace Raldero.Components.Ribbon
             // model.
             var Link = ((BarItemLinkHolderBase)Toolbar).ItemLinks.Where(x => ((FrameworkContentElement)x.Item).DataContext == DataItem).SingleOrDefault();
             // An existing link is only shown or hidden. When no link exists, the model is inserted
-            // at its DefaultQatCommands position, which requires ToolbarItemLinksSource to be an
+            // at its DefaultQatCommands position, or at the end when the source holds fewer items,
+            // which requires ToolbarItemLinksSource to be an
             // ObservableCollection<RibbonCommandBase>.
             if (Link is not null)
                 Link.IsVisible = qatItem.IsChecked.GetValueOrDefault();
             else
-                ((ObservableCollection<RibbonCommandBase>)ToolbarItemLinksSource).Insert(DefaultQatCommands.ToList().IndexOf(DataItem), DataItem);
+                ((ObservableCollection<RibbonCommandBase>)ToolbarItemLinksSource).Insert(System.Math.Min(DefaultQatCommands.ToList().IndexOf(DataItem), ((ObservableCollection<RibbonCommandBase>)ToolbarItemLinksSource).Count), DataItem);
         }
 
         private bool QatResetCommandCanExecute(object Parameter)
