@@ -12,6 +12,11 @@ namespace DevExpress.XtraRichEdit.API.Native
         public System.Drawing.Color? ForeColor { get; set; }
         public System.Drawing.Color? HighlightColor { get; set; }
         public System.Drawing.Color? UnderlineColor { get; set; }
+        public string FontName { get; set; }
+        public float? FontSize { get; set; }
+        public bool? Bold { get; set; }
+        public bool? Italic { get; set; }
+        public DevExpress.XtraRichEdit.API.Native.UnderlineType? Underline { get; set; }
     }
     public partial class CharacterStyle : CharacterPropertiesBase
     {

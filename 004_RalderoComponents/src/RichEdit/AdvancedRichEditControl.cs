@@ -64,7 +64,7 @@ namespace Raldero.Components.RichEdit
 
         /// <summary>
         /// The event is static, so one ApplySpellcheckingOptions call reaches every instance that
-        /// subscribed in its constructor. Only instances created while spell checking was allowed
+        /// is subscribed while loaded. Only instances created while spell checking was allowed
         /// subscribe.
         /// </summary>
         private static event ApplySpellcheckOptionsEventEventHandler ApplySpellcheckOptionsEvent;
@@ -355,8 +355,8 @@ namespace Raldero.Components.RichEdit
         }
         public bool IsSpellCheckingEnabled
         {
-            get => (bool)GetValue(Raldero.Components.Editors.TextEdit.IsSpellCheckingEnabledProperty);
-            set => SetValue(Raldero.Components.Editors.TextEdit.IsSpellCheckingEnabledProperty, value);
+            get => (bool)GetValue(AdvancedRichEditControl.IsSpellCheckingEnabledProperty);
+            set => SetValue(AdvancedRichEditControl.IsSpellCheckingEnabledProperty, value);
         }
 
         #endregion dependency properties
@@ -388,68 +388,68 @@ namespace Raldero.Components.RichEdit
         {
             // Reads the selection's formatting. A selection with mixed values yields null for the
             // property.
-            get => TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).FontName;
+            get => UseCharacters(c => c.FontName);
             set
             {
                 TextEditor.BeginUpdate();
-                TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).FontName = value;
+                UseCharacters(c => c.FontName = value);
                 TextEditor.EndUpdate();
             }
         }
         public double? SelectionFontSize
         {
             // A mixed font size falls back to the font size inherited by this control.
-            get => TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).FontSize ?? TextBlock.GetFontSize(this);
+            get => UseCharacters(c => c.FontSize) ?? TextBlock.GetFontSize(this);
             set
             {
                 TextEditor.BeginUpdate();
                 // Null resets the selection to the font size inherited by this control.
                 if (value == null)
-                    TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).FontSize = (float)TextBlock.GetFontSize(this);
+                    UseCharacters(c => c.FontSize = (float)TextBlock.GetFontSize(this));
                 else
-                    TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).FontSize = (float)value.Value;
+                    UseCharacters(c => c.FontSize = (float)value.Value);
                 TextEditor.EndUpdate();
             }
         }
         public bool IsSelectionBold
         {
             // Mixed bold or italic reads as false.
-            get => TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Bold ?? false;
+            get => UseCharacters(c => c.Bold) ?? false;
             set
             {
                 TextEditor.BeginUpdate();
-                TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Bold = value;
+                UseCharacters(c => c.Bold = value);
                 TextEditor.EndUpdate();
             }
         }
         public bool IsSelectionItalic
         {
-            get => TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Italic ?? false;
+            get => UseCharacters(c => c.Italic) ?? false;
             set
             {
                 TextEditor.BeginUpdate();
-                TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Italic = value;
+                UseCharacters(c => c.Italic = value);
                 TextEditor.EndUpdate();
             }
         }
         public UnderlineType SelectionUnderlineType
         {
-            get => TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Underline ?? default;
+            get => UseCharacters(c => c.Underline) ?? default;
             set
             {
                 TextEditor.BeginUpdate();
-                TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Underline = value;
+                UseCharacters(c => c.Underline = value);
                 TextEditor.EndUpdate();
             }
         }
         public bool IsSelectionUnderlined
         {
             // Mixed underline reads as default(UnderlineType) before the comparison with None.
-            get => (TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Underline ?? default) == UnderlineType.None ? false : true;
+            get => (UseCharacters(c => c.Underline) ?? default) == UnderlineType.None ? false : true;
             set
             {
                 TextEditor.BeginUpdate();
-                TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection).Underline = value ? UnderlineType.Single : UnderlineType.None;
+                UseCharacters(c => c.Underline = value ? UnderlineType.Single : UnderlineType.None);
                 TextEditor.EndUpdate();
             }
         }
@@ -457,22 +457,22 @@ namespace Raldero.Components.RichEdit
         {
             // Unlike the other three alignment getters, this one applies GetValueOrDefault to a
             // null alignment instead of returning false.
-            get => TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment.GetValueOrDefault() == ParagraphAlignment.Left;
+            get => UseParagraphs(p => p.Alignment).GetValueOrDefault() == ParagraphAlignment.Left;
             set { UpdateAlignment(value, ParagraphAlignment.Left); }
         }
         public bool IsAlignmentRight
         {
-            get => TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == null ? false : TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == ParagraphAlignment.Right;
+            get => UseParagraphs(p => p.Alignment == null ? false : p.Alignment == ParagraphAlignment.Right);
             set { UpdateAlignment(value, ParagraphAlignment.Right); }
         }
         public bool IsAlignmentCenter
         {
-            get => TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == null ? false : TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == ParagraphAlignment.Center;
+            get => UseParagraphs(p => p.Alignment == null ? false : p.Alignment == ParagraphAlignment.Center);
             set { UpdateAlignment(value, ParagraphAlignment.Center); }
         }
         public bool IsAlignmentJustify
         {
-            get => TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == null ? false : TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection).Alignment == ParagraphAlignment.Justify;
+            get => UseParagraphs(p => p.Alignment == null ? false : p.Alignment == ParagraphAlignment.Justify);
             set { UpdateAlignment(value, ParagraphAlignment.Justify); }
         }
         public RichEditControl TextEditor
@@ -583,6 +583,7 @@ namespace Raldero.Components.RichEdit
             if (TextEditor == null) return;
             TextEditor.HyperlinkClick += ExecuteHyperLink;
             TextEditor.SelectionChanged += TextSelectionChanged;
+            TextEditor.LostKeyboardFocus += this_LostKeyboardFocus;
             TextEditor.DocumentLoaded += DocumentLoadedHandler;
             TextEditor.LayoutUpdated += InternalEditControlLayoutUpdated;
             TextEditor.PropertyChanged += InternalEditControlPropertyChanged;
@@ -630,9 +631,21 @@ namespace Raldero.Components.RichEdit
             if (isTrue)
             {
                 TextEditor.BeginUpdate();
-                ((ParagraphPropertiesBase)TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection)).Alignment = alignment;
+                UseParagraphs(p => ((ParagraphPropertiesBase)p).Alignment = alignment);
                 TextEditor.EndUpdate();
             }
+        }
+        private T UseCharacters<T>(Func<CharacterProperties, T> use)
+        {
+            var properties = TextEditor.Document.BeginUpdateCharacters(TextEditor.Document.Selection);
+            try { return use(properties); }
+            finally { TextEditor.Document.EndUpdateCharacters(properties); }
+        }
+        private T UseParagraphs<T>(Func<ParagraphProperties, T> use)
+        {
+            var properties = TextEditor.Document.BeginUpdateParagraphs(TextEditor.Document.Selection);
+            try { return use(properties); }
+            finally { TextEditor.Document.EndUpdateParagraphs(properties); }
         }
         #region private event handler
         private void this_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
@@ -647,12 +660,16 @@ namespace Raldero.Components.RichEdit
         private void this_UnLoaded(object sender, RoutedEventArgs e)
         {
             RemoveEvents();
+            ApplySpellcheckOptionsEvent -= ApplySpellcheckingOptionsDo;
         }
         private void this_Loaded(object sender, RoutedEventArgs e)
         {
             // Loaded can fire more than once, for example when the control is re-parented.
             // Unsubscribing first keeps the handlers from being attached twice.
             RemoveEvents();
+            ApplySpellcheckOptionsEvent -= ApplySpellcheckingOptionsDo;
+            if (SpellChecker != null)
+                ApplySpellcheckOptionsEvent += ApplySpellcheckingOptionsDo;
             TextEditor.SpellChecker = (DevExpress.XtraSpellChecker.ISpellChecker)SpellChecker;
             TextEditor.SetBinding(DevExpress.Xpf.RichEdit.RichEditControl.BarManagerProperty,
             new Binding { ElementName = "RichTextEditBarManager" });
