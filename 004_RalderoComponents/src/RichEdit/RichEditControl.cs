@@ -52,6 +52,25 @@ public class RichEditControl : DevExpress.Xpf.RichEdit.RichEditControl
         InitializeDocument += ThisInitializeDocument;
         ActiveViewChanged += ThisActiveViewChanged;
         EmptyDocumentCreated += ThisEmptyDocumentCreated;
+        Loaded += ThisLoaded;
+        Unloaded += ThisUnloaded;
+    }
+
+    private bool isThemeUnsubscribed = false;
+
+    private void ThisUnloaded(object sender, System.Windows.RoutedEventArgs e)
+    {
+        StaticProperties.ThemeChanged -= ThemeChanged;
+        isThemeUnsubscribed = true;
+    }
+
+    private void ThisLoaded(object sender, System.Windows.RoutedEventArgs e)
+    {
+        if (!isThemeUnsubscribed) return;
+
+        isThemeUnsubscribed = false;
+        StaticProperties.ThemeChanged += ThemeChanged;
+        if (Document != null) ConvertToCorrectMode();
     }
 
     /// <summary>
@@ -127,7 +146,7 @@ public class RichEditControl : DevExpress.Xpf.RichEdit.RichEditControl
     /// Every SaveDocument and SaveDocumentAs overload uses the same sandwich.
     /// ColorCorrection(false) writes the document's own colors back, the base call saves them, and
     /// ColorCorrection(true) reapplies the theme for editing. If the base call throws, the second
-    /// step does not run.
+    /// step does not run, except in the file-name overload, where it always runs.
     /// </summary>
     public override bool SaveDocument()
     {
@@ -140,8 +159,14 @@ public class RichEditControl : DevExpress.Xpf.RichEdit.RichEditControl
     public override void SaveDocument(string fileName, DevExpress.XtraRichEdit.DocumentFormat documentFormat)
     {
         ColorCorrection(false);
-        base.SaveDocument(fileName, documentFormat);
-        ColorCorrection(true);
+        try
+        {
+            base.SaveDocument(fileName, documentFormat);
+        }
+        finally
+        {
+            ColorCorrection(true);
+        }
     }
 
     public override void SaveDocument(System.IO.Stream stream, DevExpress.XtraRichEdit.DocumentFormat documentFormat)
