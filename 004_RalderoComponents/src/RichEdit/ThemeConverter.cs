@@ -241,7 +241,7 @@ namespace Raldero.Components.RichEdit
 
                 // Only runs with explicit Color.Black change; runs with other or no colour keep
                 // theirs.
-                foreach (var text in list.Where(x => x.TextProperties.ForeColor == Color.Black))
+                foreach (var text in list.Where(x => x.TextProperties.ForeColor is Color fc && fc.ToArgb() == Color.Black.ToArgb()))
                 {
                     var range = document.CreateRange(text.Position, text.Length);
                     var cp = document.BeginUpdateCharacters(range);
