@@ -58,13 +58,12 @@ namespace Raldero.Components.RichEdit
             string[] functiontokens = phFunctions.ToArray();
             string[] othertokens = alltokens.Where(x => x.ParentTokenname != null).Select(x => x.Tokenname).Distinct().ToArray();
 
-            // With an empty name list this becomes "()\b", an empty match; FindAll may then return
-            // zero-length ranges.
-            _rootTokens = new Regex(@"(" + string.Join("|", roottokens.Select(Regex.Escape)) + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+            // With an empty name list the pattern never matches, so FindAll returns no ranges.
+            _rootTokens = new Regex(roottokens.Length == 0 ? @"(?!)" : @"(" + string.Join("|", roottokens.Select(Regex.Escape)) + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
             _functionTokens = new Regex(@"(" + string.Join("|", functiontokens.Select(Regex.Escape)) + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
             // Sub-fields are matched with their leading dot, so ".Name" is coloured but a bare
             // "Name" is not.
-            _otherTokens = new Regex(@"(" + string.Join("|", othertokens.Select(w => Regex.Escape(@"." + w))) + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+            _otherTokens = new Regex(othertokens.Length == 0 ? @"(?!)" : @"(" + string.Join("|", othertokens.Select(w => Regex.Escape(@"." + w))) + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
         }
 
         #region implementation of ISyntaxHighlightService
