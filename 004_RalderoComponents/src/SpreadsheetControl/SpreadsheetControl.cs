@@ -65,30 +65,37 @@ namespace Raldero.Components.SpreadsheetControl
 		}
 		public override bool SaveDocument()
 		{
-			// With a dark theme this makes sure colours are in the mapped state before the base
-			// save. It does nothing if they are already mapped.
+			// With a dark theme this makes sure colours are in the original state before the base
+			// save. It does nothing if they are already restored.
+			ColorCorrection(true);
+			var result = base.SaveDocument();
+			// A cancelled save raises no DocumentSaved, so the colours are mapped again here too.
 			ColorCorrection(false);
-			return base.SaveDocument();
+			return result;
 		}
 		public override bool SaveDocument(System.Windows.Forms.IWin32Window parent)
 		{
+			ColorCorrection(true);
+			var result = base.SaveDocument(parent);
 			ColorCorrection(false);
-			return base.SaveDocument(parent);
+			return result;
 		}
 		public override void SaveDocumentAs()
 		{
-			ColorCorrection(false);
+			ColorCorrection(true);
 			base.SaveDocumentAs();
+			ColorCorrection(false);
 		}
 		public override void SaveDocumentAs(System.Windows.Forms.IWin32Window parent)
 		{
-			ColorCorrection(false);
+			ColorCorrection(true);
 			base.SaveDocumentAs(parent);
+			ColorCorrection(false);
 		}
 		protected override void OnDocumentSaved(object sender, EventArgs e)
 		{
-			// With a dark theme this restores the original colours once the save has finished.
-			ColorCorrection(true);
+			// With a dark theme this maps the colours again once the save has finished.
+			ColorCorrection(false);
 			base.OnDocumentSaved(sender, e);
 		}
 
@@ -574,7 +581,8 @@ namespace Raldero.Components.SpreadsheetControl
 		{
 			var selection = ActiveWorksheet.Selection;
 			if (selection == null) return;
-			// Zoom starts at 500 and decreases by 3 until the selection fits. For example, 500,
+			// Zoom starts at 500 and decreases by 3 until the selection fits or the zoom can go no
+			// lower. For example, 500,
 			// 497, 494 and so on until the visible range contains the selection.
 			ActiveViewZoom = 500;
 			int z = ActiveViewZoom;
@@ -588,10 +596,11 @@ namespace Raldero.Components.SpreadsheetControl
 				selection.TopRowIndex,
 				selection.RightColumnIndex + 1,
 				selection.BottomRowIndex + 1);
-			while (!VisibleRange.Contains(range))
+			while (!VisibleRange.Contains(range) && z > 3)
 			{
 				z = z - 3;
 				ActiveViewZoom = z;
+				if (ActiveViewZoom != z) break;
 			}
 		}
 		public void ZoomByDialog()
