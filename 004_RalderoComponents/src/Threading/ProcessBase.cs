@@ -353,6 +353,11 @@ namespace Raldero.Components.Threading
 
                     //Here we tell the system that the following semaphore can be recognized as fully unlockable as soon as this task is already waiting.
                     Interlocked.Exchange(ref IsWaiting, 1);
+                    // An item added before the flag was set posted no wake-up, so a sooner front
+                    // item found here shortens the wait.
+                    var Sooner = _Heap.PeekNext();
+                    if (Sooner != null && Sooner.Priority != PriorityDone && Sooner.Priority < _Waiting)
+                        TimeSpan = 0;
                     // Released early by AddToHeap when a sooner item arrives, or by Close.
                     try {
                         WaitSemaphore.Wait(TimeSpan);
