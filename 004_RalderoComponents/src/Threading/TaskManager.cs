@@ -103,8 +103,12 @@ namespace Raldero.Components.Threading
         {
             Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith(ResultTask =>
             {
-                // If the job faulted, Result rethrows inside the continuation and the callback is
-                // not called.
+                // If the job faulted, the error is logged and the callback is not called.
+                if (ResultTask.IsFaulted)
+                {
+                    Log.Error($"Queued task failed: {ResultTask.Exception}");
+                    return;
+                }
                 CallbackAction(ResultTask.Result);
             });
         }
@@ -120,6 +124,11 @@ namespace Raldero.Components.Threading
             Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith(ResultTask =>
             {
                 // The continuation blocks its thread until the dispatcher has run the callback.
+                if (ResultTask.IsFaulted)
+                {
+                    Log.Error($"Queued task failed: {ResultTask.Exception}");
+                    return null;
+                }
                 return CallbackDispatcher.Invoke(CallbackAction, ResultTask.Result);
             });
         }
