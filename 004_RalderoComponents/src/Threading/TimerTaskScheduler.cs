@@ -237,7 +237,7 @@ namespace Raldero.Components.Threading
                     var Task = this.Factory.StartNew(Actions.Action);
                     Task.Wait();
 
-                    Actions.Callback(Task.Result);
+                    InvokeCallback(Actions.Callback, Task.Result);
                 }
                 catch (AggregateException e)
                 {
@@ -250,7 +250,7 @@ namespace Raldero.Components.Threading
 
                     // On a fault the callback still runs, with default(TResult), for example null
                     // or 0.
-                    Actions.Callback(default);
+                    InvokeCallback(Actions.Callback, default(TResult));
                 }
                 catch (Exception e)
                 {
@@ -272,6 +272,18 @@ namespace Raldero.Components.Threading
                         ActiveTimers.TryAdd(Actions.Action, new TimerInfo(new System.Threading.Timer(TimerCallbackDelegate, Actions, Period, TimeSpan.Zero), Period));
                     }
                 }
+            }
+        }
+
+        private void InvokeCallback<TResult>(Action<TResult> Callback, TResult Result)
+        {
+            try
+            {
+                Callback(Result);
+            }
+            catch (Exception e)
+            {
+                Log.Warn(e, $"Callback throws an {e.GetType()}: {e.Message}");
             }
         }
 
