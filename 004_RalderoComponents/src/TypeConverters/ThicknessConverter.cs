@@ -35,9 +35,10 @@ namespace Raldero.Components.TypeConverters {
         }
 
         public override object ConvertFrom(ITypeDescriptorContext typeDescriptorContext, CultureInfo cultureInfo, object source) {
-            if (source is string) {
+            if (source is string && !source.ToString().Contains(';')) {
                 // Commas become semicolons before parsing, so "1,2,3,4" becomes "1;2;3;4" and
-                // reads as four sides. A decimal comma in the input is split the same way.
+                // reads as four sides. Text that already holds semicolons, such as "1,5;2;3;4" from
+                // ConvertTo, is parsed as given.
                 return InternalConverter.ConvertFrom(typeDescriptorContext, cultureInfo, source.ToString().Replace(',', ';'));
             }
             return InternalConverter.ConvertFrom(typeDescriptorContext, cultureInfo, source);
@@ -46,10 +47,11 @@ namespace Raldero.Components.TypeConverters {
         public override object ConvertTo(ITypeDescriptorContext typeDescriptorContext, CultureInfo cultureInfo, object value, Type destinationType) {
             var rtn = InternalConverter.ConvertTo(typeDescriptorContext, cultureInfo, value, destinationType);
             var s = rtn as string;
-            if (s == null) {
+            if (s == null || s.Contains(',')) {
                 return rtn;
             }
-            // Semicolons in the output become commas, matching the form ConvertFrom accepts.
+            // Semicolons in the output become commas, unless the output holds a decimal comma,
+            // matching the form ConvertFrom accepts.
             // Results that are not strings pass through unchanged.
             return s.Replace(';', ',');
         }
