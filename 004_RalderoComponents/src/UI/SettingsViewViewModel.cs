@@ -17,7 +17,7 @@ namespace Raldero.Components.UI {
         string _Caption;
         public string Caption {
             get => _Caption;
-            set => SetProperty(() => _Caption, value);
+            set => SetProperty(ref _Caption, value, () => Caption);
         }
 
         private SettingsViewType _SettingsType;
@@ -26,7 +26,7 @@ namespace Raldero.Components.UI {
             set {
                 // Each known type sets a fixed caption. Any other value leaves the caption
                 // unchanged.
-                SetProperty(() => _SettingsType, value);
+                SetProperty(ref _SettingsType, value, () => SettingsType);
 
                 switch (value) {
                     case SettingsViewType.Local:
