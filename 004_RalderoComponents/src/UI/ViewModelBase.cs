@@ -243,6 +243,7 @@ namespace Raldero.Components.UI {
                     DependentObject.PropertyChanged -= OnPropertyChanged;
                 }
             }
+            ChangeTrackedObjects.Clear();
             HasChanges = false;
         }
 
@@ -357,6 +358,7 @@ namespace Raldero.Components.UI {
         /// </summary>
         [Command(false)]
         public void SetBusy(object BusyContent, bool ImmediateStart) {
+            IsBusyCancelled = false;
             SetBusyProcess.StartWith(BusyContent, ImmediateStart ? 0 : DefaultDelay);
         }
         #endregion Busy indicator
