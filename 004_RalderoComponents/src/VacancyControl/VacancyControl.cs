@@ -384,7 +384,7 @@ public class VacancyControl : DevExpress.Xpf.Grid.GridControl
     }
 
     /// <summary>
-    /// Add, Remove and Replace rebuild the rows with the existing columns; Reset clears columns
+    /// Add, Remove and Replace rebuild the rows with the existing columns; Reset rebuilds columns
     /// too; any other action throws.
     /// </summary>
     private void ItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -397,7 +397,7 @@ public class VacancyControl : DevExpress.Xpf.Grid.GridControl
                 ReinitialzeItemsSource();
                 break;
             case NotifyCollectionChangedAction.Reset:
-                ClearData();
+                ReinitialzeData();
                 break;
             default:
                 throw new ArgumentException($"Action '{e.Action}' is not allowed!");
