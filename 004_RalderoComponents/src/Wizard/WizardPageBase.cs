@@ -50,11 +50,11 @@ public abstract class WizardPageBase : ContentControl
 
     public bool BackButtonVisible { get => (bool)GetValue(BackButtonVisibleProperty); set => SetValue(BackButtonVisibleProperty, value); }
     /// <summary>
-    /// Changing the bool invalidates the matching read-only Visibility key, and the Visibility
+    /// Changing the bool sets the matching read-only Visibility key, and the Visibility
     /// getter recomputes from the bool on every read.
     /// </summary>
     public static readonly DependencyProperty BackButtonVisibleProperty = DependencyProperty.Register(nameof(BackButtonVisible), typeof(bool), typeof(WizardPageBase), new PropertyMetadata(true, new PropertyChangedCallback(OnBackButtonVisibleChanged)));
-    static void OnBackButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.InvalidateProperty(BackButtonVisibilityProperty.DependencyProperty);
+    static void OnBackButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.SetValue(BackButtonVisibilityProperty, ((bool)e.NewValue).ToVisibility());
     static readonly DependencyPropertyKey BackButtonVisibilityProperty = DependencyProperty.RegisterReadOnly(nameof(BackButtonVisibility), typeof(Visibility), typeof(WizardPageBase), new PropertyMetadata(default(Visibility)));
     /// <summary>
     /// Read from BackButtonVisibleProperty, not from the key, so the key's metadata default is
@@ -66,14 +66,14 @@ public abstract class WizardPageBase : ContentControl
 
     public bool CancelButtonVisible { get => (bool)GetValue(CancelButtonVisibleProperty); set => SetValue(CancelButtonVisibleProperty, value); }
     public static readonly DependencyProperty CancelButtonVisibleProperty = DependencyProperty.Register(nameof(CancelButtonVisible), typeof(bool), typeof(WizardPageBase), new PropertyMetadata(true, new PropertyChangedCallback(OnCancelButtonVisibleChanged)));
-    static void OnCancelButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.InvalidateProperty(CancelButtonVisibilityProperty.DependencyProperty);
+    static void OnCancelButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.SetValue(CancelButtonVisibilityProperty, ((bool)e.NewValue).ToVisibility());
     static readonly DependencyPropertyKey CancelButtonVisibilityProperty = DependencyProperty.RegisterReadOnly(nameof(CancelButtonVisibility), typeof(Visibility), typeof(WizardPageBase), new PropertyMetadata(default(Visibility)));
     public Visibility CancelButtonVisibility => ((bool)GetValue(CancelButtonVisibleProperty)).ToVisibility();
 
 
     public bool NextButtonVisible { get => (bool)GetValue(NextButtonVisibleProperty); set => SetValue(NextButtonVisibleProperty, value); }
     public static readonly DependencyProperty NextButtonVisibleProperty = DependencyProperty.Register(nameof(NextButtonVisible), typeof(bool), typeof(WizardPageBase), new PropertyMetadata(true, new PropertyChangedCallback(OnNextButtonVisibleChanged)));
-    static void OnNextButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.InvalidateProperty(NextButtonVisibilityProperty.DependencyProperty);
+    static void OnNextButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.SetValue(NextButtonVisibilityProperty, ((bool)e.NewValue).ToVisibility());
     static readonly DependencyPropertyKey NextButtonVisibilityProperty = DependencyProperty.RegisterReadOnly(nameof(NextButtonVisibility), typeof(Visibility), typeof(WizardPageBase), new PropertyMetadata(default(Visibility)));
     public Visibility NextButtonVisibility => ((bool)GetValue(NextButtonVisibleProperty)).ToVisibility();
 
@@ -81,7 +81,7 @@ public abstract class WizardPageBase : ContentControl
 
     public bool FinishButtonVisible { get => (bool)GetValue(FinishButtonVisibleProperty); set => SetValue(FinishButtonVisibleProperty, value); }
     public static readonly DependencyProperty FinishButtonVisibleProperty = DependencyProperty.Register(nameof(FinishButtonVisible), typeof(bool), typeof(WizardPageBase), new PropertyMetadata(false, new PropertyChangedCallback(OnFinishButtonVisibleChanged)));
-    static void OnFinishButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.InvalidateProperty(FinishButtonVisibilityProperty.DependencyProperty);
+    static void OnFinishButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.SetValue(FinishButtonVisibilityProperty, ((bool)e.NewValue).ToVisibility());
     /// <summary>
     /// The key's default is Collapsed here, while the Back, Cancel and Next keys default to
     /// default(Visibility), which is Visible.
@@ -93,7 +93,7 @@ public abstract class WizardPageBase : ContentControl
 
     public bool HelpButtonVisible { get => (bool)GetValue(HelpButtonVisibleProperty); set => SetValue(HelpButtonVisibleProperty, value); }
     public static readonly DependencyProperty HelpButtonVisibleProperty = DependencyProperty.Register(nameof(HelpButtonVisible), typeof(bool), typeof(WizardPageBase), new PropertyMetadata(false, new PropertyChangedCallback(OnHelpButtonVisibleChanged)));
-    static void OnHelpButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.InvalidateProperty(HelpButtonVisibilityProperty.DependencyProperty);
+    static void OnHelpButtonVisibleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => d.SetValue(HelpButtonVisibilityProperty, ((bool)e.NewValue).ToVisibility());
     static readonly DependencyPropertyKey HelpButtonVisibilityProperty = DependencyProperty.RegisterReadOnly(nameof(HelpButtonVisibility), typeof(Visibility), typeof(WizardPageBase), new PropertyMetadata(Visibility.Collapsed));
     public Visibility HelpButtonVisibility => ((bool)GetValue(HelpButtonVisibleProperty)).ToVisibility();
 
