@@ -107,7 +107,7 @@ namespace Raldero.Update
 					uninstall_key.SetValue("NoRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
 				}
 				Directory.CreateDirectory(installFolder);
-				File.Copy(asm.Location, Path.Combine(installFolder, asm_name.Name + ".exe"));
+				File.Copy(asm.Location, Path.Combine(installFolder, asm_name.Name + ".exe"), true);
 				Environment.Exit(0);
 			}
 			else if (setup == "/uninstall")
