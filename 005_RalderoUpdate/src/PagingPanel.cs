@@ -170,7 +170,7 @@ namespace Raldero.Update
                 // An element that would overflow the current page starts a new one; the
                 // CurrentPanelWidth > 0 check keeps a single over-wide element on its own page
                 // instead of adding an empty page.
-                if (CurrentPanelWidth > 0 && CurrentPanelWidth + elementsize.Width > ActualWidth)
+                if (CurrentPanelWidth > 0 && CurrentPanelWidth + elementsize.Width > availableSize.Width)
                 {
                     positions.Add(positions.Last() + CurrentPanelWidth);
                     CurrentPanelWidth = 0;
@@ -186,9 +186,11 @@ namespace Raldero.Update
                 // and the target is set to it too so no scroll animation starts.
                 if (!positions.Contains(CurrentPosition))
                 {
+                    PagePositions = positions.ToArray();
                     CurrentPosition = positions.OrderBy(x => Math.Abs(x - CurrentPosition)).First();
                     ScrollToPosition = CurrentPosition;
-                    PagePositions = positions.ToArray();
+                    CanGoBackward = CurrentPosition > 0;
+                    CanGoForward = positions.Any(x => x > CurrentPosition);
                 }
                 else
                 {
