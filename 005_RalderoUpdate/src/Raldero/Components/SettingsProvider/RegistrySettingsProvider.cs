@@ -299,6 +299,8 @@ namespace Raldero.Components.SettingsProvider
                     Value.SerializedValue = SerializedString;
                     return;
                 }
+                Value.Deserialized = false;
+                Value.SerializedValue = DefaultValue;
             }
             else if (IsEnumerable && !IsSerializable)
             {
@@ -484,14 +486,14 @@ namespace Raldero.Components.SettingsProvider
                 }
             }
             else
-            if (IsEnumerable && IsSerializable)
+            if (IsEnumerable && IsSerializable && !IsDictionary)
             {
                 // Writes the string already produced by the settings serializer, not the live
                 // object.
                 var sss = value.SerializedValue;
                 if (due != null)
                 {
-                    RegItems.Add(new RegistryItem() { Key = RegKeyToUse, Kind = RegistryType, Name = KeyName, Value = sss });
+                    RegItems.Add(new RegistryItem() { Key = RegKeyToUse, Kind = RegistryValueKind.Unknown, Name = KeyName, Value = sss });
                 }
             }
             else
@@ -635,7 +637,7 @@ namespace Raldero.Components.SettingsProvider
                     return RegistryValueKind.String;
                 case TypeCode.Byte:
                 case TypeCode.SByte:
-                    return RegistryValueKind.Binary;
+                    return RegistryValueKind.DWord;
                 default:
                     return DefaultRegistryType;
             }
