@@ -294,7 +294,7 @@ namespace Raldero.Update
                 {
                     len = InStream.Read(Buffer, 0, 1048576);
                     OutStream.Write(Buffer, 0, len);
-                    Progress = ((100*OutStream.Position)/Size).Value;
+                    Progress = Size.HasValue ? ((100*OutStream.Position)/Size).Value : double.NaN;
                 } while (len > 0);
             }
             var NewPathWithExtension = LocalFile.Replace(".tmp", DownloadURL.Substring(DownloadURL.LastIndexOf('.')));
