@@ -20,6 +20,10 @@ namespace Raldero.Update
                 if (Verify) { }
                 Changed(((MemberExpression)((UnaryExpression)Expression.Body).Operand).Member.Name, false);
             }
+            else if (Expression.Body is MemberExpression && ((MemberExpression)Expression.Body).Expression is ParameterExpression && ((MemberExpression)Expression.Body).Member is PropertyInfo)
+            {
+                Changed(((MemberExpression)Expression.Body).Member.Name, false);
+            }
         }
     }
 }
