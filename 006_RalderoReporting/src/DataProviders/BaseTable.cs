@@ -89,11 +89,12 @@ namespace Raldero.Reporting.DataProviders
         else
         {
           EnsureInitialization();
-          // Dequeue drains the sorting queue, so a sort applies to one read of Rows only; later
-          // reads return insertion order until ApplySort runs again.
+          // Sorting consumes a copy of the sorting queue, so every read of Rows applies the
+          // current sort until ApplySort runs again.
           if (SupportsSorting && SortingQueue != null && SortingQueue.Count > 0)
           {
-            return GetSortedRows(rows.OfType<TRowType>(), SortingQueue.Dequeue(), SortingQueue).ToArray();
+            Queue<(ITableColumn, ListSortDirection)> pendingSorts = new(SortingQueue);
+            return GetSortedRows(rows.OfType<TRowType>(), pendingSorts.Dequeue(), pendingSorts).ToArray();
           }
           return rows;
         }
@@ -104,18 +105,20 @@ namespace Raldero.Reporting.DataProviders
     public ReadOnlyCollection<TColumnType> Columns => new(schemaRow.AvailableColumns.ToArray());
 
     /// <summary>
-    /// Each level re-sorts the whole previous result, so the last queued key becomes the primary
-    /// one; Single throws if a row lacks the column or holds it twice.
+    /// Later queued keys are sorted first and each level sorts stably, so the first queued key
+    /// stays the primary one; Single throws if a row lacks the column or holds it twice.
     /// </summary>
     private IEnumerable<TRowType> GetSortedRows(IEnumerable<TRowType> unsortedRows, (ITableColumn Custom, ListSortDirection Item2) CurrentSortDesc, Queue<(ITableColumn, ListSortDirection)> sortingQueue)
     {
-      TRowType[] result = (CurrentSortDesc.Item2 == ListSortDirection.Ascending
-                      ? unsortedRows.OrderBy(x => x.AvailableColumns.Single(c => c.ColumnName == CurrentSortDesc.Item1.ColumnName).Content)
-                      : unsortedRows.OrderByDescending(x => x.AvailableColumns.Single(c => c.ColumnName == CurrentSortDesc.Item1.ColumnName).Content)).ToArray();
+      IEnumerable<TRowType> source = sortingQueue.Count == 0
+          ? unsortedRows
+          : GetSortedRows(unsortedRows, sortingQueue.Dequeue(), sortingQueue);
 
-      return sortingQueue.Count == 0
-          ? result
-          : GetSortedRows(result, sortingQueue.Dequeue(), sortingQueue);
+      TRowType[] result = (CurrentSortDesc.Item2 == ListSortDirection.Ascending
+                      ? source.OrderBy(x => x.AvailableColumns.Single(c => c.ColumnName == CurrentSortDesc.Item1.ColumnName).Content)
+                      : source.OrderByDescending(x => x.AvailableColumns.Single(c => c.ColumnName == CurrentSortDesc.Item1.ColumnName).Content)).ToArray();
+
+      return result;
     }
 
     public ReadOnlyCollection<string> SortDescriptions
@@ -243,8 +246,7 @@ namespace Raldero.Reporting.DataProviders
           MaximumRecordCount = (int)value;
           return true;
         case TableOption.SynchronousLoad:
-          // SynchronousLoad writes to SuppressLoadData, so a true value suppresses data loading.
-          SuppressLoadData = (bool)value;
+          // Rows always load synchronously, so the option is accepted without further action.
           return true;
         case TableOption.MaxCharsPerColumn:
         case TableOption.MaxCharsPerColumnInDetail:

@@ -58,4 +58,16 @@ public class DataProviderTests
         var row = provider.GetTable("Teilnehmer").Rows.Single();
         Assert.Equal(2, row.GetChildTable(relation).Rows.Count());
     }
+
+    [Fact]
+    public void SynchronousLoadKeepsTheRowsOfATable()
+    {
+        var person = Person();
+        IDataProvider provider = new EntityDataProvider(person, EntityDataProvider.NavigationProperties.GetAllProperties("Teilnehmer", person, 1));
+        var table = provider.GetTable("Teilnehmer.Adressen");
+
+        ((ISupportTableOptions)table).SetOption(TableOption.SynchronousLoad, true);
+
+        Assert.Equal(2, table.Rows.Count());
+    }
 }
