@@ -45,6 +45,14 @@ public class DataProviderTests
     }
 
     [Fact]
+    public void EntityDataProviderFindsTheRootTableUnderItsAlias()
+    {
+        IDataProvider provider = new EntityDataProvider(Person(), new EntityDataProvider.NavigationProperties("Teilnehmer", "Person"));
+
+        Assert.Equal(1, provider.GetTable("Person").Count);
+    }
+
+    [Fact]
     public void EntityDataProviderMapsNavigationsToRelatedTables()
     {
         var person = Person();

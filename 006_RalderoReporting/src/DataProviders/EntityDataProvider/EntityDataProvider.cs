@@ -78,9 +78,9 @@ public class EntityDataProvider : IDataProvider
         // the first source item. In that case only the first item of the data source is read.
         if (NavigationList == null || !string.IsNullOrWhiteSpace(NavigationList.PropertyName))
         {
-            // The root table is named after the alias, but the lookup uses PropertyName. The two
-            // must match, or First throws.
-            var Parent = TableCollection.First(x => (x.TableName ?? "") == ((NavigationList == null ? GetDataSourceTypeName() : NavigationList.PropertyName) ?? ""));
+            // The root table is named after the alias, so the lookup uses its original name, which
+            // is the property name or the type name.
+            var Parent = TableCollection.First(x => (x.OriginalName ?? "") == ((NavigationList == null ? DataSourceType.Name : NavigationList.PropertyName) ?? ""));
             ProvideData(this.DataSource, Parent, null, NavigationList);
         }
         else
@@ -88,7 +88,7 @@ public class EntityDataProvider : IDataProvider
             foreach (var Parent in TableCollection.Where(x => !x.TableName.Contains(".")))
             {
                 var source = this.DataSource.Cast<object>().First();
-                ProvideData((IEnumerable)source.GetType().GetProperty(Parent.TableName).GetValue(source, null), Parent, null, NavigationList.GetProperty(Parent.TableName));
+                ProvideData((IEnumerable)source.GetType().GetProperty(Parent.OriginalName).GetValue(source, null), Parent, null, NavigationList.GetProperty(Parent.OriginalName));
             }
         }
     }
@@ -495,7 +495,7 @@ public class EntityDataProvider : IDataProvider
                     // exceptions are Id itself and the few listed names.
                     if ((p.Name.EndsWith("ID") || p.Name.EndsWith("Id")) && (string.Compare("id", p.Name, StringComparison.OrdinalIgnoreCase) != 0 && string.Compare("auftragid", p.Name, StringComparison.OrdinalIgnoreCase) != 0 && string.Compare("tnid", p.Name, StringComparison.OrdinalIgnoreCase) != 0 && string.Compare("personid", p.Name, StringComparison.OrdinalIgnoreCase) != 0))
                         continue;
-                    Table.AddColumn(Präfix + p.Name, p.PropertyType, OriginalPräfix + p.Name);
+                    Table?.AddColumn(Präfix + p.Name, p.PropertyType, OriginalPräfix + p.Name);
                 }
                 else if (!IsTypeOf(p.PropertyType, ParentTypes) && NavigationList != null)
                 {
@@ -520,7 +520,7 @@ public class EntityDataProvider : IDataProvider
         ParentTypes.RemoveFirst();
     }
 
-    private bool NavigationListHasTechDaten(NavigationProperties NavigationList) => NavigationList.Any(ni => ni.PropertyName.Contains("TechDaten"));
+    private bool NavigationListHasTechDaten(NavigationProperties NavigationList) => NavigationList != null && NavigationList.Any(ni => ni.PropertyName.Contains("TechDaten"));
 
     /// <summary>
     /// Writes grouped value fields into columns named Property_Sub, recursing for nested groups.
