@@ -51,8 +51,7 @@ namespace Raldero.Reporting.DataProviders
         IgnoreToken = Property.GetCustomAttributes<IgnorePropertiesAttribute>(false).Any(x => !x.AllowOverride),
         GetTokenListVisible = SourceType => dvAtt is null ||
                                             !dvAtt.TokenTypes.Any() ||
-                                            dvAtt.TokenTypes.Contains(SourceType) ||
-                                            !dvAtt.IsVisible,
+                                            dvAtt.TokenTypes.Contains(SourceType) == dvAtt.IsVisible,
         TypeSettings = TypeSettings.Get(Property.PropertyType)
       });
     }
