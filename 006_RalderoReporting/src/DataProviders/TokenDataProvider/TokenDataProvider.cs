@@ -387,7 +387,7 @@ namespace Raldero.Reporting.DataProviders.TokenDataProvider
             UsedIdentifierHelper Helper = new UsedIdentifierHelper(identifiers);
             this.UsedIdentifiersPerTable.Clear();
 
-            foreach (TokenTable Table in this.tables.OfType<TokenTable>())
+            foreach (TokenTable Table in this.Tables.OfType<TokenTable>())
             {
                 // Tables without any used identifier keep a null list, so all of their columns
                 // stay in their rows.
