@@ -257,8 +257,8 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                 // We generate a new PrimaryKey for Joining sub tables
                 var primaryKey = parentRows.GetPrimaryKey() ?? Guid.NewGuid();
 
-                // This reads the settings of the row object's own type, not of its token data.
-                var tokenType = TypeSettings.Get(parentRows.GetType());
+                // This reads the settings of the parent row's token data type.
+                var tokenType = TypeSettings.Get(parentRows.TokenData.GetType());
                 if (tokenType.IsListToken
                     || tokenType.ImplementsITokenList)
                 {
@@ -402,11 +402,12 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
             else
             {
                 var data = item.Item2;
+                arguments.Clear();
                 // With no Parent, the foreign key stays unset because the Guid is null.
                 TokenRow singleRow = NewRow(item.Item1, Parent?.TokenKey);
-                // The row's TokenData always points at the root token, even for sub-table rows,
-                // while the column values come from the item's own data.
-                singleRow.TokenData = RootTableTokenData;
+                // The row's TokenData points at the item's own data, from which the column values
+                // also come.
+                singleRow.TokenData = data;
                 var columns = singleRow.Columns
                     .Where(x => !x.IsForeignKey && !x.IsPrimaryKey)
                     .ToArray();
