@@ -153,7 +153,7 @@ namespace Raldero.Reporting.DataProviders
 
                 // Any interface derived from IStringParameter0 counts as parameterized; more than
                 // one such interface makes SingleOrDefault throw.
-                System.Type iParameterized = Type.GetInterfaces().SingleOrDefault(x => x.BaseType == typeof(IStringParameter0));
+                System.Type iParameterized = Type.GetInterfaces().SingleOrDefault(x => x != typeof(IStringParameter0) && typeof(IStringParameter0).IsAssignableFrom(x));
                 if (iParameterized != null)
                 {
                     typeSettings.ImplementsIParameterized = true;

@@ -580,12 +580,12 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
             }
             else
             {
-                prop = GetValue(propSettings, data, SuppressDataLoading);
+                prop = GetValue(propSettings, data, SuppressDataLoading, !pathQueue.Any());
             }
         }
         else
         {
-            prop = GetValue(propSettings, data, SuppressDataLoading);
+            prop = GetValue(propSettings, data, SuppressDataLoading, !pathQueue.Any());
         }
 
         // A null that comes only from skipping lazy loading is not cached, so a later load can
@@ -601,7 +601,7 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
         return value;
     }
     
-    private object GetValue(PropertySettings propSettings, TokenBase data, bool SuppressDataLoading)
+    private object GetValue(PropertySettings propSettings, TokenBase data, bool SuppressDataLoading, bool EndsPath)
     {
         // Lazy-loading properties are skipped only when loading is suppressed; in that case null
         // is returned and the property getter is never invoked.
@@ -632,7 +632,9 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                 return ((PrimitiveTokenBase)dataProp).GetPropertyValue();
             }
 
-            if (typeProps.ImplementsIParameterized)
+            // A parameterized token is read through its default value only where the path ends;
+            // otherwise the walk goes on into its own properties.
+            if (typeProps.ImplementsIParameterized && EndsPath)
             {
                 return ((IStringParameter0)dataProp).GetValue();
             }
