@@ -96,6 +96,16 @@ namespace Raldero.Tokens.TokenModel
             // LoadData never ran.
             EnsureAuftrag();
 
+            if (Auftrag is null)
+            {
+                if (this.Tokenizer?.SuppressExceptions ?? false)
+                {
+                    return null!;
+                }
+
+                throw new InvalidOperationException($"Der Auftrag '{this.PrimaryKey}' wurde nicht gefunden.");
+            }
+
             // Same rule as in LoadData: section covering the reference date, else the one starting
             // last.
             AuftraegeStufen? CurrentStufe      = Auftrag.Stufen!.FirstOrDefault(x => x.Zeitraum.Contains(this.Tokenizer.ReferenceDate, null, false, false)) ?? Auftrag.Stufen!.OrderBy(x => x.Zeitraum.Von).LastOrDefault();
@@ -147,12 +157,10 @@ namespace Raldero.Tokens.TokenModel
             {
                 await using QlDataContext db = Tokenizer.NewDataContext();
                 {
-                    // PrimaryKeyInt is looked up as a Teilnahmeverlauf ID here; SingleAsync throws
-                    // if no such row exists.
-                    int? AuftragsID = await db.Set<Teilnahmeverlauf>().Where(x => x.ID == this.PrimaryKeyInt).Select(y => y.AuftragID).SingleAsync();
+                    // PrimaryKeyInt is the order ID here, as in LoadData.
+                    int? AuftragsID = this.PrimaryKeyInt;
 
-                    // A deleted order gives null, and Auftrag.Stufen is then dereferenced by the
-                    // caller.
+                    // A deleted or missing order gives null, which the caller handles.
                     Auftraege? q   = await db.Auftraege        
                                            .Include(x => x.Stufen.Where(s => s.TechDaten.Geloescht == false))
                                            .SingleOrDefaultAsync(x => x.ID == AuftragsID && x.TechDaten.Geloescht == false);

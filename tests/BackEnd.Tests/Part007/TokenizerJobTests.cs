@@ -67,6 +67,26 @@ public class TokenizerJobTests
     }
 
     [Fact]
+    public void SectionTokenFindsTheSectionsOfItsOrder()
+    {
+        using var connection = QlDataContextTests.OpenDatabase();
+        int auftragId;
+        using (var db = new QlDataContext(QlDataContextTests.SqliteOptions(connection)) { UserAcronym = "ABC" })
+        {
+            var auftrag = new Auftraege { Anzeigename = "BvB 2026", Leistungstitel = "BvB", Eigenschaften = "", GesetzlicheGrundlage = "", Leistungsbeschreibung = "", AuftragsNrIntern = "", AuftragsNrDebitor = "", Mandant = new Mandanten { Anzeigename = "Nord" } };
+            auftrag.Stufen.Add(new AuftraegeStufen { Kuerzel = "S1", Bezeichnung = "Stufe 1", Eigenschaften = "", TechDaten = new TechDatenType(), Zeitraum = new ZeitraumType() });
+            db.Add(auftrag);
+            db.SaveChanges();
+            auftragId = auftrag.ID;
+        }
+        Tokenizer.NewDataContext = () => new QlDataContext(QlDataContextTests.SqliteOptions(connection));
+
+        var token = new AbschnittToken(new Tokenizer()) { PrimaryKey = auftragId };
+
+        Assert.NotNull(token.GetValue("S1"));
+    }
+
+    [Fact]
     public void DetermineTokensGroupsMatchesByRootToken()
     {
         var tokens = new Tokenizer().DetermineTokens("#Sd.Name und #Sd.Name.Vorname, #Datum; #Unbekannt.X");
