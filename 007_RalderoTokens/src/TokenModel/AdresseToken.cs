@@ -76,11 +76,17 @@ namespace Raldero.Tokens.TokenModel
             await using var ctx = Tokenizer.NewDataContext();
             // SingleAsync throws if no address has this ID. The key must be a boxed int, otherwise
             // the cast throws before the query runs.
+            var previous = Adresse;
             Adresse = await ctx.AdressenBase.AsNoTracking().Include(x => x.Referenznummern).SingleAsync(a => a.ID == (int)key);
             Anschrift = Adresse.Anschrift;
+            if (previous != null && previous.ID != Adresse.ID)
+            {
+                Person = null;
+                Firma = null;
+            }
             // Person or Firma is fetched only when neither was passed to a constructor. A
-            // caller-supplied person therefore survives reloading and may not belong to the loaded
-            // address.
+            // caller-supplied person therefore survives reloading the same address and may not
+            // belong to the loaded address.
             if (Person == null && Firma == null)
             {
                 if (Adresse is PersonenAdressen paa)
