@@ -29,6 +29,11 @@ namespace Raldero.Tokens.TokenModel
         /// Participant line returned by the last profile lookup.
         /// </summary>
         private AghAbrechnungTnToken? cachedAbrTnToken = null;
+        /// <summary>
+        /// Profile and order used for the cached lookup.
+        /// </summary>
+        private string? cachedProfile = null;
+        private int? cachedAuftrag = null;
 
         [DontShowInReport]
         public override string PrimaryTokenname => "AghAbrTn";
@@ -213,8 +218,10 @@ namespace Raldero.Tokens.TokenModel
                 return this;
 
             // Reuse the line from an earlier lookup while it still has the same primary key as
-            // this token, so repeated template fields do not query again.
-            if (cachedAbrTnToken != null && cachedAbrTnToken.PrimaryKeyInt == PrimaryKeyInt)
+            // this token and the same profile and order, so repeated template fields do not query again.
+            if (cachedAbrTnToken != null && cachedAbrTnToken.PrimaryKeyInt == PrimaryKeyInt
+                && cachedProfile == Profile && Tokenizer.ContextIds.Contains(ReferenceType.Auftrag)
+                && ((int?)Tokenizer.ContextIds[ReferenceType.Auftrag]).GetValueOrDefault() == cachedAuftrag)
                 return cachedAbrTnToken;
 
             // A profile lookup needs both the participation and the order in the tokenizer
@@ -233,7 +240,7 @@ namespace Raldero.Tokens.TokenModel
             // Build the billing token again when none is cached, when its tokenizer has no order
             // in context, or when its order differs from the current one. Otherwise the cached
             // billing is reused across calls.
-            if (cachedAbrToken == null || cachedAbrToken.Tokenizer.ContextIds.Contains(ReferenceType.Auftrag) == false || (int?)cachedAbrToken.Tokenizer.ContextIds[ReferenceType.Auftrag] != AghAuftrag)
+            if (cachedAbrToken == null || cachedProfile != Profile || cachedAuftrag != AghAuftrag || cachedAbrToken.Tokenizer.ContextIds.Contains(ReferenceType.Auftrag) == false || (int?)cachedAbrToken.Tokenizer.ContextIds[ReferenceType.Auftrag] != AghAuftrag)
             {
                 AghAbrechnungToken token = new(Tokenizer);
 
@@ -254,6 +261,8 @@ namespace Raldero.Tokens.TokenModel
             // The result is the participant line that the billing token exposes for the current
             // context. It is stored so the check above can return it directly next time.
             cachedAbrTnToken = cachedAbrToken.Tn;
+            cachedProfile = Profile;
+            cachedAuftrag = AghAuftrag;
 
             return cachedAbrTnToken;
         }
