@@ -196,8 +196,8 @@ public class ArbeitszeitToken<T> : TokenBase where T : CommonEntityBase
                         .AsNoTracking()
                         .SingleAsync(a => a.ID == (int)PrimaryKey);
                     // A participation without an order gives 0 here. The order filter then matches
-                    // nothing, and the lookup at the second fallback throws, because SingleAsync
-                    // finds no order with ID 0.
+                    // nothing, and the second fallback finds no order with ID 0, so the token
+                    // stays empty.
                     AuftragId = tn.AuftragID ?? 0;
                     Qry = Basis.Where(y => y.AuftragID.HasValue && y.AuftragID == AuftragId && !y.HatRegelarbeitszeit);
                     break;
@@ -221,7 +221,9 @@ public class ArbeitszeitToken<T> : TokenBase where T : CommonEntityBase
                     case ReferenceType.Teilnahme:
                         var Au = await DB.Auftraege
                             .AsNoTracking()
-                            .SingleAsync(a => a.ID == AuftragId);
+                            .SingleOrDefaultAsync(a => a.ID == AuftragId);
+                        if (Au == null)
+                            break;
                         int FirmaId = Au.MandantenID;
                         Qry = Basis.Where(y => y.FirmaID.HasValue && y.FirmaID == FirmaId);
                         break;
