@@ -520,6 +520,7 @@ namespace Raldero.Tokens.TokenModel
 
         KeyListToken<AghAbrechnungToken> aghAbr;
         AghAbrechnungToken su;
+        int suAuftragId;
         [Description("Bei AGH-Maßnahmen wird hiermit Zugriff auf Monatsabrechnungen ermöglicht. Als Parameter ist die Id der gewünschten Abrechnung erforderlich. Dieser Platzhalter wird i.d.R. nur softwareintern verwendet.")]
         [DirectoryVisibility(false, false)]
         [DontShowInReport]
@@ -568,7 +569,7 @@ namespace Raldero.Tokens.TokenModel
             get
             {
                 if (Auftrag is null) return null;
-                if (aghAbr?.PrimaryKeyInt == Auftrag.ID) return su;
+                if (su is not null && suAuftragId == Auftrag.ID) return su;
 
 
                 var a = Task.Run(async () =>
@@ -598,6 +599,7 @@ namespace Raldero.Tokens.TokenModel
                 {
                     PrimaryKey = a.ID
                 };
+                suAuftragId = Auftrag.ID;
 
                 return su;
             }
@@ -658,6 +660,7 @@ namespace Raldero.Tokens.TokenModel
                 // The service-record token is implemented outside this type and obtained through
                 // the tokenizer. It is set to Auftrag page mode before loading.
                 sw = Tokenizer.ResolveExternalToken<IExternalLeistungToken>();
+                if (sw is null) return null;
                 sw.PrimaryKeyType = ReferenceType.Auftrag;
                 sw.LeistungPageMode = LeistungenPageMode.Auftrag;
 
@@ -683,6 +686,7 @@ namespace Raldero.Tokens.TokenModel
                 if (sx != null && Equals(sx.PrimaryKey, Auftrag.ID)) return sx;
 
                 sx = Tokenizer.ResolveExternalToken<IExternalLeistungToken>();
+                if (sx is null) return null;
                 sx.LeistungPageMode = LeistungenPageMode.Tn;
                 sx.PrimaryKeyType = ReferenceType.Auftrag;
                 // The shared participation list is handed over before LoadData, so the external
