@@ -128,6 +128,6 @@ namespace Raldero.Tokens.TokenModel
         /// Gives the text of the unfiltered list; with no data and exceptions not suppressed, this
         /// throws.
         /// </summary>
-        public override string ToString() => GetValue(null).ToString();
+        public override string ToString() => GetValue(null)?.ToString() ?? string.Empty;
     }
 }
