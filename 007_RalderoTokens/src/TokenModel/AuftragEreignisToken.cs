@@ -75,7 +75,7 @@ public class AuftragEreignisToken : TokenBase, ISupportsListToken
 
             var bis = this.Data.Zeitraum.IsInfinityTimespan
                 ? this.Data.Zeitraum.Date
-                : this.Data.Zeitraum.Bis!.Value;
+                : this.Data.Zeitraum.Bis;
 
             var Anz = 0;
             // A missing end or an end before the start is rejected; with SuppressExceptions set
