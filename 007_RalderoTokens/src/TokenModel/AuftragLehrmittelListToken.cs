@@ -93,6 +93,6 @@ public class AuftragLehrmittelListToken : ListToken<AuftragLehrmittelToken>, ISt
     /// Depends on GetValue(null), so with unloaded data this throws or returns null just as
     /// GetValue does.
     /// </summary>
-    public override string ToString() => this.GetValue(null).ToString();
+    public override string ToString() => this.GetValue(null)?.ToString()!;
     #endregion
 }
