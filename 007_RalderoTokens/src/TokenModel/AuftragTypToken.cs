@@ -30,7 +30,7 @@ public class AuftragTypToken : TokenBase
     [DontShowInReport]
     public override ReferenceType PrimaryKeyType { get; set; }
     [DontShowInReport]
-    public override bool SupportsLoadData => false;
+    public override bool SupportsLoadData => true;
 
     AuftraegeTypen? Data;
     #endregion
