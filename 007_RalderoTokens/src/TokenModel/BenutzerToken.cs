@@ -50,10 +50,10 @@ public class BenutzerToken : PersonenTokenBase
         public TextToken ExterneId       => new TextToken(Benutzer?.ExternalUserID?.ToString());
 
         /// <summary>
-        /// Kürzel is dereferenced without a null check, so a user with no Kürzel throws here.
+        /// Kürzel is null-checked, so a user with no Kürzel renders as null here.
         /// </summary>
         [Description("Das Kürzel des Benutzers.")]
-        public TextToken Kürzel        => new TextToken(Benutzer?.Kürzel.ToUpper());
+        public TextToken Kürzel        => new TextToken(Benutzer?.Kürzel?.ToUpper());
 
         public override async Task LoadData(object PrimaryKey)
         {
