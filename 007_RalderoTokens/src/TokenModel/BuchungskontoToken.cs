@@ -77,10 +77,10 @@ namespace Raldero.Tokens.TokenModel
 
         /// <summary>
         /// Zusatzfunktion is stored as text and parsed on every read. A stored value that is not an
-        /// integer makes int.Parse throw; with no account the value is 0.
+        /// integer makes int.Parse throw; with no account or an empty stored value the value is 0.
         /// </summary>
         [Description("Eine Zusatzfunktion.")]
-        public EnumToken<Zusatzfunktionen> Zusatzfunktion => new EnumToken<Zusatzfunktionen>(Konto==null?0:int.Parse(Konto.Zusatzfunktion));
+        public EnumToken<Zusatzfunktionen> Zusatzfunktion => new EnumToken<Zusatzfunktionen>(Konto==null || string.IsNullOrEmpty(Konto.Zusatzfunktion)?0:int.Parse(Konto.Zusatzfunktion));
 
         [Description("Der Kontenzweck.")]
         public TextToken Kontenzweck => new TextToken(Konto?.Kontenzweck);
