@@ -63,7 +63,7 @@ namespace Raldero.Tokens.TokenModel
 
         // No usable teaching times (or no loaded data) count as in-person. Form 0 together with 2
         // gives hybrid, 0 alone gives in-person, anything else gives virtual.
-        if (Startpunkt != null)
+        if (Startpunkt != null && Startpunkt.Any())
           if (!(Startpunkt.Any(x => x.Form == 0) && Startpunkt.Any(x => x.Form == 2)))
             if (Startpunkt.Any(x => x.Form == 0))
               eForm = DeuFövKursformen.Präsenzunterricht;
