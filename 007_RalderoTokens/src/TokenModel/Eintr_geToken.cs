@@ -150,7 +150,7 @@ namespace Raldero.Tokens.TokenModel
                 sortSortierung != DokuEinträgeSortierung.Standard ? sortSortierung :
                 DokuEinträgeSortierung.Standard;
 
-            if ((delimiter.min != null || delimiter.max != null) && delimiterSortierung != DokuEinträgeSortierung.Standard && !string.IsNullOrWhiteSpace(Delimiter))
+            if ((delimiter.min != null || delimiter.max != null || delimiterSortierung != DokuEinträgeSortierung.Standard) && !string.IsNullOrWhiteSpace(Delimiter))
             {
                 Delimiter = this.DefaultDelimiter;
             }
