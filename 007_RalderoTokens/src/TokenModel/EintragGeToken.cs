@@ -67,6 +67,8 @@ public class EintragGeToken : EintragTokenBase<EintraegeGespraechsnotizen>
     /// </summary>
     private EintragGeGpListToken CreateGpListToken(EintraegeGespraechsnotizen entry)
     {
+        if (entry == null)
+            return new EintragGeGpListToken(Tokenizer, new EintragGeGpToken[0]);
         var hasIntern = !string.IsNullOrEmpty(entry.PartnerEigen);
         var hasExtern = !string.IsNullOrEmpty(entry.PartnerFremd);
         var liste = new List<EintragGeGpToken>(entry.Gesprächspartner.Select(x => new EintragGeGpToken(Tokenizer, x)));
