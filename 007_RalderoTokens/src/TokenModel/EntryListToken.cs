@@ -69,7 +69,7 @@ namespace Raldero.Tokens.TokenModel
         }
 
         public IEnumerator<TToken> GetEnumerator() => this.internalList.GetEnumerator();
-        object? IStringParameter0.GetValue() => this.GetValue(null, null, "0");
+        object? IStringParameter0.GetValue() => this.GetValue(null, null, null);
 
         /// <param name="Delimiter">
         /// Die Vorgabe für Delimiter ist ", ". Alternativ löst die Vergabe eines Enums die Sortierung aus (siehe Macro).

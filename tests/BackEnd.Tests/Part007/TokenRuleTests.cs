@@ -73,4 +73,15 @@ public class PrüfungenRuleTests
         Assert.Equal(teilgenommen, prüfungen.TeilnahmeAP.GetPropertyValue());
         Assert.Equal(bestanden, prüfungen.BestandenAP.GetPropertyValue());
     }
+
+    [Fact]
+    public void ValueWithoutParametersKeepsEveryEntry()
+    {
+        var tokenizer = new Tokenizer();
+        var entries = new[] { 1, 2 }.Select(i => new PrüfungToken(tokenizer, new Priletra.life.data.EntityClasses.Pruefungsergebnisse { ID = i })).ToArray();
+        var prüfungen = new PrüfungenToken(tokenizer).CreateInstance(tokenizer, entries);
+
+        var value = Assert.IsAssignableFrom<ITokenList<PrüfungToken>>(((IStringParameter0)prüfungen).GetValue());
+        Assert.Equal(2, value.Count);
+    }
 }
