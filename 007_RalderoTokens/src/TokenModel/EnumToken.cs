@@ -81,7 +81,7 @@ namespace Raldero.Tokens.TokenModel
         [DirectoryVisibility(false, false)]
         public override TextToken Intern => new(Value.ToString());
 
-        public override object GetPropertyValue() => Value;
+        public override object GetPropertyValue() => IsValueNull ? null : Value;
 
         object IStringParameter0.GetValue()
             => GetValue(null);
