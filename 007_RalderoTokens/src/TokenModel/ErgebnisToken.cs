@@ -248,8 +248,7 @@ namespace Raldero.Tokens.TokenModel
                         .ToArrayAsync();
 
             // A lone result is used whether or not it has a section. Only with zero or several
-            // results is the section lookup run, and with zero the Single in GetCurrentErgebnis
-            // throws.
+            // results is the section lookup run, and with zero the current result stays null.
             CurrentErgebnis = DataErgebnisse?.Count() == 1 ? DataErgebnisse.Single() : GetCurrentErgebnis(DataErgebnisse);
 
             DataEntwicklung = await db.MaßnahmeergebnisseWeitereEntwicklung.OfType<MaßnahmeergebnisseWeitereEntwicklung>()
@@ -272,10 +271,9 @@ namespace Raldero.Tokens.TokenModel
             // dates matches any date. The first match in the order of the loaded array wins.
             var primary = Data.Where(x => x.TeilnahmeverlaufAbschnitt != null).FirstOrDefault(x => new ZeitraumType(x.TeilnahmeverlaufAbschnitt.RealerZeitraum.Von ?? x.TeilnahmeverlaufAbschnitt.GeplanterZeitraum.Von ?? DateTime.MinValue, x.TeilnahmeverlaufAbschnitt.RealerZeitraum.Bis ?? x.TeilnahmeverlaufAbschnitt.GeplanterZeitraum.Bis ?? DateTime.MaxValue).Contains(Tokenizer.ReferenceDate));
 
-            // If no section matches, the result must be the single one without a section. Single
-            // throws when there is none or more than one, so a participation whose results all
-            // belong to sections that don't cover the reference date fails here.
-            return primary ?? Data.Single(x => !x.TeilnahmeverlaufAbschnittID.HasValue);
+            // If no section matches, the result must be the single one without a section. When
+            // there is none, the current result stays null.
+            return primary ?? Data.SingleOrDefault(x => !x.TeilnahmeverlaufAbschnittID.HasValue);
         }
 
         public override string ToString()
