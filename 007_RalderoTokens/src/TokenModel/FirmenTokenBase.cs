@@ -647,13 +647,17 @@ namespace Raldero.Tokens.TokenModel
                 if (Mandant == null)
                     return null;
 
-                // The bilder field is never assigned in the shown code, so this check always fails
-                // and each read resolves a fresh token without loading it.
+                // The images token is cached per client ID and reloaded only when the client
+                // changes.
                 if (bilder != null && object.Equals(bilder.PrimaryKey, Mandant.ID))
                     return bilder;
 
-                var ret = Tokenizer.ResolveExternalToken<IExternalImagesToken>();
-                return ret;
+                bilder = Tokenizer.ResolveExternalToken<IExternalImagesToken>();
+                // The images come from the client settings, not from LoadData, so only the key is
+                // set for the check above.
+                if (bilder is TokenBase token)
+                    token.PrimaryKey = Mandant.ID;
+                return bilder;
             }
         }
         private IExternalImagesToken bilder;
