@@ -11,10 +11,10 @@ namespace Raldero.Tokens.TokenModel;
 public class KompetenzToken : EntityTokenBase<Kompetenzen>
 {
     /// <summary>
-    /// This constructor ignores the tokenizer and does not call the base overload that receives it,
-    /// so neither Tokenizer nor PrimaryKey is set through it.
+    /// This constructor passes the tokenizer on without an entity,
+    /// so no PrimaryKey is set through it.
     /// </summary>
-    public KompetenzToken(Tokenizer Tokenizer)
+    public KompetenzToken(Tokenizer Tokenizer) : this(Tokenizer, null)
     {
     }
 
