@@ -98,11 +98,14 @@ namespace Raldero.Tokens.TokenModel
             this.PrimaryKey = PrimaryKey;
 
             // A missing country is cached as null as well, so that ID is not looked up again.
-            land = LänderDic.GetOrAdd((int)PrimaryKey, () =>
+            lock (LänderDic)
             {
-                using var dc = Tokenizer.NewDataContext();
-                return dc.Laender.AsNoTracking().OfType<Laender>().SingleOrDefault(x => x.ID == (int)PrimaryKey);
-            });
+                land = LänderDic.GetOrAdd((int)PrimaryKey, () =>
+                {
+                    using var dc = Tokenizer.NewDataContext();
+                    return dc.Laender.AsNoTracking().OfType<Laender>().SingleOrDefault(x => x.ID == (int)PrimaryKey);
+                });
+            }
             // The whole lookup runs synchronously; this await only satisfies the async signature.
             await Task.CompletedTask;
         }
