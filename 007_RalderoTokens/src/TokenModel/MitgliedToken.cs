@@ -142,7 +142,7 @@ namespace Raldero.Tokens.TokenModel
             get
             {
                 if (Person == null)
-                    return Unternehmen.KA;
+                    return Unternehmen?.KA;
                 else
                     return Person.KA;
             }
@@ -156,7 +156,7 @@ namespace Raldero.Tokens.TokenModel
             get
             {
                 if (Person == null)
-                    return Unternehmen.HA;
+                    return Unternehmen?.HA;
                 else
                     return Person.HA;
             }
