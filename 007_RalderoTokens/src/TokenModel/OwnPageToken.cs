@@ -102,8 +102,8 @@ namespace Raldero.Tokens.TokenModel
         {
             this.Question = Question;
             values = Values;
-            // SelectedValues may be null here, and the Antwort getter then throws on Contains.
-            this.SelectedValues = SelectedValues;
+            // SelectedValues may be null here; it is then stored as an empty array, so nothing shows as selected.
+            this.SelectedValues = SelectedValues ?? [];
             IsSingleMode = false;
             IsMultiMode = true;
         }
