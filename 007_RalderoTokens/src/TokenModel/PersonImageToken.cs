@@ -44,7 +44,8 @@ public class PersonImageToken : ImageTokenBase
 
       await using var db = Tokenizer.NewDataContext();
       // Throws if more than one photo row exists for the person.
-      var data = await db.TeilnehmerFotos.SingleOrDefaultAsync(x => x.TeilnehmerID == PersonId);
+      var personId = PersonId != 0 ? PersonId : Convert.ToInt32(PrimaryKey);
+      var data = await db.TeilnehmerFotos.SingleOrDefaultAsync(x => x.TeilnehmerID == personId);
 
       // Null when the person has no photo.
       Data = data?.PictureData;
