@@ -201,7 +201,7 @@ public class PraktikumToken : EntryTokenBase<Praktika>
             var Praktikum = await db.EntryBase
                 .OfType<Praktika>()
                 .AsNoTracking()
-                .SingleOrDefaultAsync(x => x.ID == (long)PrimaryKey && x.TechDaten.Geloescht == false);
+                .SingleOrDefaultAsync(x => x.ID == Convert.ToInt64(this.PrimaryKey) && x.TechDaten.Geloescht == false);
             this.Praktikum = Praktikum;
         }
         else if (this.PrimaryKeyType == ReferenceType.Teilnahme)
