@@ -53,5 +53,5 @@ public class ProfilingWertToken : TokenBase
     /// acronym of the score.
     /// </summary>
     public override string ToString()
-        => Tokenizer?.SuppressExceptions ?? false ? null : Entry?.Punkte.Kuerzel;
+        => Tokenizer?.SuppressExceptions ?? false ? null : Entry?.Punkte?.Kuerzel;
 }
