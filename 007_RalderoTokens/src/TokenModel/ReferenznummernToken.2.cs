@@ -31,8 +31,14 @@ public class ReferenznummernToken<TToken> : ReferenznummernToken, IDynamicTokenP
 
     public override TextToken GetValue(string Typ)
     {
-        // Typ must not be null: the parameterless GetValue passes null, so Trim throws here unless
-        // the call is routed elsewhere.
+        // Typ must not be null: the parameterless GetValue passes null, which is rejected here
+        // unless the tokenizer suppresses exceptions.
+        if (Typ == null)
+        {
+            if (Tokenizer?.SuppressExceptions == true)
+                return null;
+            throw new ArgumentNullException(nameof(Typ), $"Im Platzhalter '{PrimaryTokenname}' ist kein Referenznummerntyp angegeben.");
+        }
         Referenznummerarten RefNrArt = ParseRefNrArt(Typ.Trim());
 
         // An unknown kind name is an error, unless the tokenizer suppresses exceptions, in which
