@@ -86,8 +86,8 @@ namespace Raldero.Tokens.TokenModel
                 .Include(x => x.Beruflich.Where(a => a.TechDaten.Geloescht == false))
                     .ThenInclude(x => x.Schulabschluss)
                 .FirstOrDefaultAsync(x => x.TeilnehmerID == PrimaryKeyInt && x.TechDaten.Geloescht == false);
-            // If the person has no undeleted Schuldaten record, dcz is null and this line throws.
-            IEnumerable<SchuldatenBase> c = dcz.Akademisch.Concat<SchuldatenBase>(dcz.Allgemein).Concat(dcz.Beruflich);
+            // If the person has no undeleted Schuldaten record, dcz is null and the list stays empty.
+            IEnumerable<SchuldatenBase> c = dcz == null ? Enumerable.Empty<SchuldatenBase>() : dcz.Akademisch.Concat<SchuldatenBase>(dcz.Allgemein).Concat(dcz.Beruflich);
             // Sorts by end date, then start date, then ID, all descending; an open entry with only
             // Von sorts by that date, and one with neither sorts last. ToArray fixes the order so
             // every FirstOrDefault below sees the same sequence.
