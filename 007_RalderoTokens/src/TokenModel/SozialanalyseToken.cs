@@ -275,7 +275,7 @@ namespace Raldero.Tokens.TokenModel
                 // and it is never assigned here.
                 if (bereiche != null && bereiche.PrimaryKeyLong == PrimaryKeyLong) return bereiche;
                 // ReSharper disable once AssignNullToNotNullAttribute
-                return new ListToken<SozialanalyseTnBereichToken>(Tokenizer, Entry.Profil.Bereiche.Where(x => x.Indikatoren.Any(IndicatorFilter)).OrderBy(x => x.Reihenfolge).Select(x => new SozialanalyseTnBereichToken(Tokenizer, x, x.Indikatoren.Where(IndicatorFilter).SelectMany(i => i.SozialanalyseTnProfileAntworten).Where(a => !string.IsNullOrWhiteSpace(a.Antwort)).ToArray())).ToArray());
+                return new ListToken<SozialanalyseTnBereichToken>(Tokenizer, Entry.Profil.Bereiche.Where(x => x.Indikatoren.Any(IndicatorFilter)).OrderBy(x => x.Reihenfolge).Select(x => new SozialanalyseTnBereichToken(Tokenizer, x, x.Indikatoren.Where(IndicatorFilter).SelectMany(i => i.SozialanalyseTnProfileAntworten).Where(a => a.ProfilID == PrimaryKeyLong && !string.IsNullOrWhiteSpace(a.Antwort)).ToArray())).ToArray());
             }
         }
 
