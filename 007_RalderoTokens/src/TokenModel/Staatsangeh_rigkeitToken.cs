@@ -25,7 +25,7 @@ public class StaatsangehörigkeitToken : TokenBase, ISupportsListToken
     public override ReferenceType PrimaryKeyType { get; set; }
 
     [DontShowInReport]
-    public override bool SupportsLoadData => true;
+    public override bool SupportsLoadData => false;
 
     [DontShowInReport]
     public override bool IsRootToken => false;
@@ -41,7 +41,7 @@ public class StaatsangehörigkeitToken : TokenBase, ISupportsListToken
     public TechDatenToken DsInfo => new(Staat?.TechDaten);
 
     /// <summary>
-    /// SupportsLoadData reports true, yet loading by key always throws.
+    /// Loading by key is not supported; SupportsLoadData reports false.
     /// </summary>
     public override Task LoadData(object PrimaryKey) => throw new NotSupportedException();
 
