@@ -436,7 +436,7 @@ namespace Raldero.Tokens.TokenModel
                 // when no internship ID is in context, or by internship ID when one is. A change
                 // of either one rebuilds the token.
                 if (zk != null &&
-                    ((zk.PrimaryKeyType == ReferenceType.Teilnahme && zk.PrimaryKeyInt == PrimaryKeyInt) ||
+                    ((zk.PrimaryKeyType == ReferenceType.Teilnahme && PraktikumId == null && zk.PrimaryKeyInt == PrimaryKeyInt) ||
                      (zk.PrimaryKeyType == ReferenceType.Praktikum && zk.PrimaryKeyLong == PraktikumId)))
                     return zk;
 
@@ -525,14 +525,14 @@ namespace Raldero.Tokens.TokenModel
             {
             get
                 {
-                // This compares against the base class key rather than this class's PrimaryKey,
-                // which hides it. The two can differ, because the constructors and LoadData set
-                // only this class's key.
-                if (zp != null && zp.PrimaryKeyInt == base.PrimaryKeyInt)
+                // This compares against this class's PrimaryKey, which hides the base class key.
+                // The two can differ, because the constructors and LoadData set only this class's
+                // key.
+                if (zp != null && zp.PrimaryKeyInt == PrimaryKeyInt)
                     return zp;
 
                 zp = new BamfIntKToken(Tokenizer!);
-                Task.Run(async () => await zp.LoadData(base.PrimaryKey!)).Wait();
+                Task.Run(async () => await zp.LoadData(PrimaryKey!)).Wait();
 
                 return zp;
                 }
@@ -769,7 +769,7 @@ namespace Raldero.Tokens.TokenModel
                 if (zy != null)
                     {
                     // Type and page mode are set before LoadData, so they apply to this load.
-                    zy.PrimaryKeyType = ReferenceType.Auftrag;
+                    zy.PrimaryKeyType = ReferenceType.Teilnahme;
                     zy.LeistungPageMode = LeistungenPageMode.Manuell;
 
                     Task.Run(async () => await zy.LoadData(Tn.ID)).Wait();
