@@ -73,8 +73,7 @@ where T : TnAbrItemTokenBase
     }
 
     /// <summary>
-    /// Tries the full name first and then the short name; when both fail, default is returned
-    /// instead of null, so a wrong name matches the enum's zero value.
+    /// Tries the full name first and then the short name; when both fail, null is returned.
     /// </summary>
     private TEnum? ParseStatus<TEnum>(string Status) where TEnum : struct, Enum
     {
@@ -91,7 +90,7 @@ where T : TnAbrItemTokenBase
             }
             catch
             {
-                result = default;
+                return null;
             }
         }
 
@@ -125,13 +124,13 @@ where T : TnAbrItemTokenBase
     public override async Task LoadData(object PrimaryKey)
     {
         // A key of zero leaves contextLeistung unset, so the unfiltered first item is used.
-        if (PrimaryKeyInt == 0)
+        if (PrimaryKey is not int key || key == 0)
             return;
 
         await using var cdb = Raldero.Tokens.Tokenizer.NewDataContext();
 
         // Single throws if no service entry exists for the key.
-        contextLeistung = (cdb.Leistungen.Single(x => x.ID == (int)PrimaryKey));
+        contextLeistung = (cdb.Leistungen.Single(x => x.ID == key));
     }
 
     public override string ToString()
