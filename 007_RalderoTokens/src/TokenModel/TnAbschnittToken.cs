@@ -119,7 +119,7 @@ namespace Raldero.Tokens.TokenModel
 
             // The parameter matches on short code or on name, ignoring case and surrounding
             // whitespace. The first section that matches either one wins.
-            var ParamAbschnitt = Auftrag.Stufen.FirstOrDefault(x => string.Compare(x.Kuerzel, Param1.Trim(), StringComparison.OrdinalIgnoreCase) == 0
+            var ParamAbschnitt = Auftrag?.Stufen.FirstOrDefault(x => string.Compare(x.Kuerzel, Param1.Trim(), StringComparison.OrdinalIgnoreCase) == 0
                                       || string.Compare(x.Bezeichnung, Param1.Trim(), StringComparison.OrdinalIgnoreCase) == 0);
 
             if (ParamAbschnitt == null)
@@ -129,7 +129,7 @@ namespace Raldero.Tokens.TokenModel
                 if (Tokenizer?.SuppressExceptions ?? false)
                     return null;
                 else
-                    throw new ArgumentException($"Der Abschnitt '{Param1}' wurde im Auftrag '{Auftrag.Anzeigename}' nicht gefunden.");
+                    throw new ArgumentException($"Der Abschnitt '{Param1}' wurde im Auftrag '{Auftrag?.Anzeigename}' nicht gefunden.");
             }
 
             // The order defines the section, but the participant may never have attended it. This
