@@ -108,7 +108,7 @@ public class TnUnterrichtToken : EntryTokenBase<Unterrichtsdurchführung>
     /// The list's Datum and Zeitraum orders read Zeit.Zeitraum from this token.
     /// </summary>
     [Description("Beinhaltet Angaben zur Unterrichtszeit.")]
-    public UnterrichtszeitTypToken Zeit => new(Tokenizer, Entry.UE);
+    public UnterrichtszeitTypToken Zeit => new(Tokenizer, Entry?.UE);
 
     [Description("Beinhaltet Bemerkungen zur Unterrichtsdurchführung.")]
     public TextToken Bemerkung => new(Entry?.Bemerkung);
