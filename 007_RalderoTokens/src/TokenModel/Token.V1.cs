@@ -167,9 +167,9 @@ namespace Raldero.Tokens.TokenModel
 
                 int startToken = 0, lenToken = 0;
                 int len = chars.Count;
-                // If the "min" group is missing or empty, the slice starts at the first element,
+                // If the "min" group is missing, empty or zero, the slice starts at the first element,
                 // which is position 1 here, not 0.
-                if (!hasFrom)
+                if (!hasFrom || (!beginFromEnd && startPos == 0))
                 {
                     startPos = 1;
                 }
@@ -177,21 +177,26 @@ namespace Raldero.Tokens.TokenModel
                 {
                     endPos = len;
                 }
-                // Without "..", a value in the "min" group is only a start position, so the slice
-                // always runs to the end of the text.
+                // Without "..", a positive value in the "min" group is the number of leading
+                // elements; "0", "min" and "^n" run to the end of the text.
                 if (!isRange)
                 {
                     if (hasFrom)
                     {
                         endPos = len;
+                        if (int.TryParse(from, out int count) && count > 0)
+                        {
+                            startPos = 1;
+                            endPos = count;
+                        }
                     }
                     // A single negative value such as "-6" has no "min" part, so it ends up in the
                     // "max" group. It is turned into the last n elements: with "ABCDEFGH",
-                    // startPos = 8 - 6 + 1 = 3 and endPos = 8, so the output is "...CDEFGH". This
-                    // only happens when the text has at least that many elements.
-                    if (hasTo && endPos < 0 && len >= -endPos)
+                    // startPos = 8 - 6 + 1 = 3 and endPos = 8, so the output is "...CDEFGH". A
+                    // shorter text is returned whole.
+                    if (hasTo && endPos < 0)
                     {
-                        startPos = len + endPos + 1;
+                        startPos = Math.Max(len + endPos + 1, 1);
                         endPos = len;
                     }
                 }
@@ -200,7 +205,7 @@ namespace Raldero.Tokens.TokenModel
                 if (!endFromEnd && !beginFromEnd)
                 {
                     startToken = (startPos - 1);
-                    lenToken = Math.Min(len, endPos - startPos + 1);
+                    lenToken = Math.Min(len - startToken, endPos - startPos + 1);
                 }
                 // "^n" as the end counts from the end of the text. With "2..^2" on "ABCDEFGH",
                 // lenToken = max(8 - 2 - 2 + 1, 0) = 5.

@@ -47,6 +47,16 @@ public class TokenRuleTests
         Assert.IsType<BoolToken>(Tokenizer.CreateToken(null, typeof(bool)));
         Assert.Equal(string.Empty, Tokenizer.CreateToken(null).ToString());
     }
+
+    [Theory]
+    [InlineData("123D4567", "4", "123D...")]
+    [InlineData("123D4567", "0", "123D4567")]
+    [InlineData("123", "-6", "123")]
+    [InlineData("ABCDEFGH", "2..10", "...BCDEFGH")]
+    public void TextTokenCutsTheTextAsItsDescriptionSays(string text, string count, string expected)
+    {
+        Assert.Equal(expected, new TextToken(text).GetValue(count, "..."));
+    }
 }
 
 [Collection("tokenizer statics")]
