@@ -76,6 +76,7 @@ namespace Raldero.Tokens.TokenModel
 
             Entry = await db.Unterrichte.OfType<Unterrichte>()
                 .Include(x => x.Inhalte.Where(a => !a.TechDaten.Geloescht))
+                    .ThenInclude(a => a.Kompetenz)
                 .SingleAsync(x => x.ID == (int)PrimaryKey);
         }
 
