@@ -391,7 +391,9 @@ public partial class Tokenizer
 
             string[] RootTokenParameter = TokenBase.GetParameterTokenPart(tokenHierarchy.First());
 
-            // When any additional-token key is a prefix of the full token text, the match is
+            bool isAdditionalToken = false;
+
+            // When an additional-token key equals a leading part of the token hierarchy, the match is
             // handled only as an additional token. A root token with the same name is then not
             // resolved for this match.
             if (AdditionalTokens != null
@@ -422,19 +424,21 @@ public partial class Tokenizer
                     // An exact key with parameters wins over the same key without them.
                     if (AdditionalTokens.TryGetValue(lastPart, out var addToken) || AdditionalTokens.TryGetValue(preTokenName, out addToken))
                     {
+                        isAdditionalToken = true;
                         addToken.IsAdditionalToken = true;
                         addToken.AdditionalTokenName = AdditionalTokens.ContainsKey(lastPart) ? lastPart : preTokenName;
-                        addToken.TokenMatches.AddLast(new TokenMatch(match));
                         if (!tokens.Any(x => x == addToken))
                         {
+                            addToken.TokenMatches.Clear();
                             tokens.Add(addToken);
                         }
+                        addToken.TokenMatches.AddLast(new TokenMatch(match));
 
                         break;
                     }
                 }
             }
-            else
+            if (!isAdditionalToken)
             {
                 if (TokenTypeDictionary.TryGetValue(rootTokenPart, out var tokenSettings) && tokenSettings.IsRoot)
                 {
@@ -617,8 +621,8 @@ public partial class Tokenizer
 
             foreach (var match in uniqMatches)
             {
-                this.DetermineSpecificTokenType(result, token, match
-                    .Replace("#" + token.PrimaryTokenname + ".", string.Empty));
+                this.DetermineSpecificTokenType(result, token,
+                    string.Join(".", TokenBase.SplitToken(match.TrimStart('#')).Skip(1)));
             }
         }
 
@@ -920,7 +924,7 @@ public partial class Tokenizer
     {
         var interfaces = type.GetInterfaces();
         var tokenFunctionParamTypes = interfaces.FirstOrDefault(x => x.IsGenericType &&
-            (x.GetGenericTypeDefinition() == typeof(IStringParameter0) || x.GetGenericTypeDefinition() == typeof(IStringParameter0) || x.GetGenericTypeDefinition() == typeof(IStringParameter0)))?
+            (x.GetGenericTypeDefinition() == typeof(IStringParameter1<>) || x.GetGenericTypeDefinition() == typeof(IStringParameter2<>) || x.GetGenericTypeDefinition() == typeof(IStringParameter3<>)))?
             .GenericTypeArguments;
 
         TokenTypeDictionary.Add(key, new TokenSettings

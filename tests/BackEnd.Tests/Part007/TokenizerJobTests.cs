@@ -105,6 +105,19 @@ public class TokenizerJobTests
     }
 
     [Fact]
+    public async Task AnAdditionalTokenKeyThatPrefixesARootTokenLeavesTheRootTokenResolved()
+    {
+        using var connection = QlDataContextTests.OpenDatabase();
+        int id = SeedPerson(connection);
+        Tokenizer.NewDataContext = () => new QlDataContext(QlDataContextTests.SqliteOptions(connection));
+
+        var additional = new Dictionary<string, TokenBase> { ["S"] = Tokenizer.CreateToken("Seite 1") };
+        var text = await new Tokenizer(id, ReferenceType.Person).ReplaceTokens("#S: #Sd.Name.Nachname", additional);
+
+        Assert.Equal("Seite 1: Berg", text);
+    }
+
+    [Fact]
     public void DisplayTokenCatalogueListsRootTokensWithTheirProperties()
     {
         using var connection = QlDataContextTests.OpenDatabase();
