@@ -46,16 +46,16 @@ public class ConcurrentObservableCollectionHolder<T> : ViewModelBase
 
     public virtual void Add(T item)
     {
-        // Duplicates are skipped here on the calling thread before marshalling, and the check
-        // reads the collection from that thread.
-        if (this.Collection.Contains(item))
+        // Duplicates are skipped only on the UI thread, so the check reads the collection
+        // in the same order as the queued changes.
+        if (App.Current.Dispatcher.Thread == Thread.CurrentThread && this.Collection.Contains(item))
         {
             return;
         }
 
         if (App.Current.Dispatcher.Thread != Thread.CurrentThread)
         {
-            // Re-enters this same method on the UI thread, where the duplicate check runs again
+            // Re-enters this same method on the UI thread, where the duplicate check runs
             // before the add.
             App.Current.Dispatcher.BeginInvoke(this.ActionAdd, DispatcherPriority.Background, item);
         }
@@ -91,7 +91,7 @@ public class ConcurrentObservableCollectionHolder<T> : ViewModelBase
 
     public virtual void Remove(T item)
     {
-        if (!this.Collection.Contains(item))
+        if (App.Current.Dispatcher.Thread == Thread.CurrentThread && !this.Collection.Contains(item))
         {
             return;
         }
@@ -110,7 +110,7 @@ public class ConcurrentObservableCollectionHolder<T> : ViewModelBase
 
     public virtual void Insert(int index, T item)
     {
-        if (this.Collection.Contains(item))
+        if (App.Current.Dispatcher.Thread == Thread.CurrentThread && this.Collection.Contains(item))
         {
             return;
         }
