@@ -504,6 +504,8 @@ public abstract class DocumentProcessorBase : ProcessorBase, IDocumentProcessor
             Format = this.Format
         };
 
+        try
+        {
         await restore.SaveAsync(restorePath);
 
         //create preview
@@ -519,9 +521,9 @@ public abstract class DocumentProcessorBase : ProcessorBase, IDocumentProcessor
         }
         catch (IOException)
         {
-            // When the temp file is locked the edited instance is dropped and the next access
-            // reopens the file from disk.
-            InternalDocument = null;
+            // When the temp file is locked the edited instance is kept open and the save is
+            // tried again with the next preview.
+            NeedsTempSave = true;
         }
 
         try
@@ -550,8 +552,13 @@ public abstract class DocumentProcessorBase : ProcessorBase, IDocumentProcessor
             {
             }
 
-        CloseDoc();
-        thisSource.TrySetResult(false);
+        if (!NeedsTempSave)
+            CloseDoc();
+        }
+        finally
+        {
+            thisSource.TrySetResult(false);
+        }
     }
 
     /// <summary>

@@ -24,6 +24,12 @@ public class ClipDocumentTests : IDisposable
         public ArchiveLoader(string tempDirectory) => TempDirectoryPath = tempDirectory;
     }
 
+    /// <summary>A PDF loader whose temp folder is given (the program takes it from MainController).</summary>
+    private sealed class PdfLoader : PdfDocument
+    {
+        public PdfLoader(string tempDirectory) => TempDirectoryPath = tempDirectory;
+    }
+
     /// <summary>A Word loader whose temp folder is given (the program takes it from MainController).</summary>
     private sealed class WordLoader : WordDocument
     {
@@ -90,6 +96,17 @@ public class ClipDocumentTests : IDisposable
 
         Assert.Equal(LoadErrorEnum.WrongFormat, loader.LoadError);
         Assert.Equal("brief", loader.Filename);
+    }
+
+    [Fact]
+    public async Task APreviewThatFails_DoesNotHoldUpTheNextOne()
+    {
+        var loader = new PdfLoader(dir);
+        File.WriteAllText(loader.SetTempFile("kaputt.pdf"), "plain text, no document");
+
+        await Assert.ThrowsAnyAsync<Aspose.Pdf.InvalidFileFormatException>(loader.CreatePreviewAsnyc);
+        // the second request waits for the first one; it fails the same way instead of waiting for ever
+        await Assert.ThrowsAnyAsync<Aspose.Pdf.InvalidFileFormatException>(() => loader.CreatePreviewAsnyc().WaitAsync(TimeSpan.FromSeconds(10)));
     }
 
     [Fact]
