@@ -126,7 +126,7 @@ public class PdfViewerThumbnailsService : ServiceBaseGeneric<ThumbnailsViewerPre
         var point = e.GetPosition(this.PdfThumbnailsViewerControl);
         // The hit can miss and return null. The later item lookup then starts from null.
         var test = VisualTreeHelper.HitTest(this.PdfThumbnailsViewerControl, point);
-        var item = test.VisualHit as FrameworkElement;
+        var item = test?.VisualHit as FrameworkElement;
 
         hoveredElement = LayoutHelper.FindAmongParents<PdfThumbnailPageControlItem>(item, this.PdfThumbnailsViewerControl);
         if (hoveredElement != null && hoveredElement != null)
