@@ -125,10 +125,10 @@ public class BarItemLinkMonochromeBahavior : Behavior<LightweightBarItemLinkCont
                 // see-through.
                 if (!string.IsNullOrEmpty(originalColor) && originalColor != "Transparent")
                 {
-                    // Every attribute with this tag name is rewritten, not only the matched one,
+                    // Every colored attribute with this tag name is rewritten, not only the matched one,
                     // so later matches of the same tag find their color already replaced.
                     var replaceRegex = new Regex($"(?<Tag>({match.Groups["Tag"].Value}))[| ]*\\=[| ]*\"(?<Color>[^\"]*)\"", RegexOptions.IgnoreCase | RegexOptions.Multiline);
-                    xaml = replaceRegex.Replace(xaml, $"{match.Groups["Tag"].Value}=\"{foregroundColorString}\"");
+                    xaml = replaceRegex.Replace(xaml, m => string.IsNullOrEmpty(m.Groups["Color"].Value) || m.Groups["Color"].Value == "Transparent" ? m.Value : $"{match.Groups["Tag"].Value}=\"{foregroundColorString}\"");
                 }
             }
         }
@@ -143,7 +143,7 @@ public class BarItemLinkMonochromeBahavior : Behavior<LightweightBarItemLinkCont
                 if (!string.IsNullOrEmpty(originalColor) && originalColor != "Transparent")
                 {
                     var replaceRegex = new Regex($"(?<Tag>({match.Groups["Tag"].Value}))[| ]*\\=[| ]*\"(?<Color>[^\"]*)\"", RegexOptions.IgnoreCase | RegexOptions.Multiline);
-                    xaml = replaceRegex.Replace(xaml, $"{match.Groups["Tag"].Value}=\"{backgroundColorString}\"");
+                    xaml = replaceRegex.Replace(xaml, m => string.IsNullOrEmpty(m.Groups["Color"].Value) || m.Groups["Color"].Value == "Transparent" ? m.Value : $"{match.Groups["Tag"].Value}=\"{backgroundColorString}\"");
                 }
             }
         }
