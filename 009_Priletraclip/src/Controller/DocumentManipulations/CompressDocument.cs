@@ -42,9 +42,8 @@ public record CompressDocument(Aspose.Pdf.Optimization.OptimizationOptions op) :
         if (Commited)
             return Task.CompletedTask;
         
-        // copy current temp doc to org temp doc
-        File.Copy(proc.TempFilepath, TempOrgFilepath,
-                  overwrite: true);
+        // save current in-memory doc to org temp doc
+        proc.InternalDocument.Save(TempOrgFilepath);
         
         // if result file already exists => load it
         if (File.Exists(TempFilepath))
@@ -67,7 +66,7 @@ public record CompressDocument(Aspose.Pdf.Optimization.OptimizationOptions op) :
 
             // check if result is smaller
             var newfile = new FileInfo(TempFilepath);
-            var oldfile = new FileInfo(proc.TempFilepath);
+            var oldfile = new FileInfo(TempOrgFilepath);
 
             // A result larger than the input is treated as unsupported and routed to the revert
             // path below.
