@@ -14,7 +14,7 @@ namespace Priletra.clip.Controller.DocumentManipulations;
 /// </summary>
 public record MovePage(int OldIndex, int NewIndex) : IDocumentManipulation
 {
-    public int[] ManipulatedIndexes => new[] { commited ? NewIndex : OldPageIndex };
+    public int[] ManipulatedIndexes => new[] { commited ? NewIndex : OldIndex };
 
     private bool commited;
 
