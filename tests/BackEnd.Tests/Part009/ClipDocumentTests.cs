@@ -99,6 +99,17 @@ public class ClipDocumentTests : IDisposable
     }
 
     [Fact]
+    public async Task APdfFileThatIsNone_IsRefusedAsWrongFormat()
+    {
+        var loader = new PdfLoader(dir);
+        loader.SetFileData(new VirtualFileDataObject.FileData { Name = "rechnung.pdf", Data = new MemoryStream("plain text, no document"u8.ToArray()) });
+
+        await loader.InitAsync(false);
+
+        Assert.Equal(LoadErrorEnum.WrongFormat, loader.LoadError);
+    }
+
+    [Fact]
     public async Task APreviewThatFails_DoesNotHoldUpTheNextOne()
     {
         var loader = new PdfLoader(dir);

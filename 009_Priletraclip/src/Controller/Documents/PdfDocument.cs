@@ -99,15 +99,24 @@ public class PdfDocument : DocumentProcessorBase, IFileLoader
             LoadError = LoadErrorEnum.Unknown;
         }
 
-        // The document is opened even after a load error. Any failure here is ignored, and
-        // InternalDocument then stays unset.
+        // The document is opened even after a load error. A failure here is recorded in
+        // LoadError, and InternalDocument then stays unset.
         try
         {
             InternalDocument = OpenDoc();
             UpdateHasEmbeddedInvoice();
         }
+        catch (InvalidPasswordException)
+        {
+            LoadError = LoadErrorEnum.IncorrectPassword;
+        }
+        catch (InvalidFileFormatException)
+        {
+            LoadError = LoadErrorEnum.WrongFormat;
+        }
         catch (Exception)
         {
+            LoadError = LoadErrorEnum.Unknown;
         }
     }
 
