@@ -334,9 +334,10 @@ namespace Priletra.clip.Controller {
             var dialog = new DXOpenFileDialog();
             dialog.OpenFileDialogMode = OpenFileDialogMode.Open;
             dialog.Filter = this.GetFilterString(types);
-            // FileTypes.Length + 1 is the "supported file types" entry, which GetFilterString
-            // appends after one entry per file type; the filter index is one-based.
-            dialog.FilterIndex = FileTypes.Length + 1;
+            var shownTypes = this.GetFilterTypeIndexes(types);
+            // shownTypes.Length + 1 is the "supported file types" entry, which GetFilterString
+            // appends after one entry per listed file type; the filter index is one-based.
+            dialog.FilterIndex = shownTypes.Length + 1;
             dialog.Multiselect = true;
             dialog.AppendExtensionsToFilterDescriptions = false;
             dialog.InitialDirectory = Path.Exists(this.LastDirectory) ? this.LastDirectory : System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
@@ -347,7 +348,7 @@ namespace Priletra.clip.Controller {
             }
 
             var fileNames = dialog.FileNames;
-            // A zero-based index below FileTypes.Length means the user picked one specific type,
+            // A zero-based index below shownTypes.Length means the user picked one specific type,
             // and every file is forced to that processor; the summary entries fall back to
             // detection by extension.
             var index = dialog.FilterIndex - 1;
@@ -357,8 +358,8 @@ namespace Priletra.clip.Controller {
             LastDirectory = Path.GetDirectoryName(fileNames[0]);
             foreach (string file in fileNames) {
                 ProcessorBase proc = null;
-                if (index < this.FileTypes.Length) {
-                    proc = this.GenerateProcessor(index, file);
+                if (index < shownTypes.Length) {
+                    proc = this.GenerateProcessor(shownTypes[index], file);
                 } else {
                     proc = this.GenerateProcessor(file);
                 }
@@ -480,6 +481,14 @@ namespace Priletra.clip.Controller {
             return (ProcessorBase)proc;
         }
 
+        private int[] GetFilterTypeIndexes(FileManagerFilterEnum types) {
+            return Enumerable.Range(0, FileTypes.Length).Where(i => FileTypes[i].Value.Any() && (types switch {
+                FileManagerFilterEnum.Archives or FileManagerFilterEnum.ArchivesExtInDesc => FileTypes[i].Key.IsAssignableTo(typeof(ArchiveProcessorBase)),
+                FileManagerFilterEnum.Documents or FileManagerFilterEnum.DocumentsExtInDesc => FileTypes[i].Key.IsAssignableTo(typeof(DocumentProcessorBase)),
+                _ => true,
+            })).ToArray();
+        }
+
         private void InitFileTypes() {
             // Every concrete IFileLoader in this assembly is a file type. Types are ordered by a
             // static Priority property, and types without one sort last; the static Extensions
@@ -541,7 +550,7 @@ namespace Priletra.clip.Controller {
                             // Every type's patterns are also collected for the combined
                             // "supported" entry; the trailing separators are trimmed when that
                             // entry is appended.
-                            sbExt.Append(con);
+                            sbExt.Append(con).Append(';');
 
                             if (ext) {
                                 var conExt = also.ConcatStringsWithDelimiter(",");
