@@ -56,14 +56,14 @@ namespace Priletra.clip.ViewModels
         public string? GesamtbetragBrutto => $"{_innerDescriptor.GrandTotalAmount ?? 0:F2} {_innerDescriptor.Currency}";
         public DateTime? Fälligkeitsdatum => _innerDescriptor.GetTradePaymentTerms()?.FirstOrDefault()?.DueDate;
 
-        public PaymentMeansTypeCodes Bezahlverfahren => _innerDescriptor.PaymentMeans.TypeCode;
+        public PaymentMeansTypeCodes Bezahlverfahren => _innerDescriptor.PaymentMeans?.TypeCode ?? default;
 
         private BankkontoType? _Bankkonto;
         /// <summary>
         /// Bank details are shown only for direct debit; every other payment means gives null. The
         /// result is cached after the first read.
         /// </summary>
-        public BankkontoType? Bankkonto => _Bankkonto ??= _innerDescriptor.PaymentMeans.TypeCode switch
+        public BankkontoType? Bankkonto => _Bankkonto ??= _innerDescriptor.PaymentMeans?.TypeCode switch
         {
             PaymentMeansTypeCodes.DirectDebit or PaymentMeansTypeCodes.SEPADirectDebit => new BankkontoType()
             {
