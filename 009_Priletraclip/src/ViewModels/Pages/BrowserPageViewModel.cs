@@ -136,17 +136,17 @@ public class BrowserPageViewModel : PageViewModelBase, IValidationPanelVM
             HasValidationWarning = null;
 
             // A false result leaves the verdict and warning empty.
-            if (await task)
+            if (await task && _processor is { } processor)
             {
-                LastValidationError = _processor.LastValidationError;
-                ValidationHtmlPath = _processor.ValidationHtmlFilePath;
+                LastValidationError = processor.LastValidationError;
+                ValidationHtmlPath = processor.ValidationHtmlFilePath;
 
-                HasValidationWarning = _processor.HasValidationWarning;
+                HasValidationWarning = processor.HasValidationWarning;
 
                 // A warning maps to the reject verdict; no warning maps to accept. A null warning
                 // leaves no verdict.
-                if (_processor.DescriptorVM != null && HasValidationWarning is { } vw)
-                    _processor.DescriptorVM.Assessment =
+                if (processor.DescriptorVM != null && HasValidationWarning is { } vw)
+                    processor.DescriptorVM.Assessment =
                         vw
                             ? "eInvoice_reject"
                             : "eInvoice_accept";
