@@ -1114,7 +1114,7 @@ namespace Priletra.clip.ViewModels.Pages
         private async void OpenAttachmentCommandExecute(AttachmentViewModel e)
         {
             PdfViewerService.GetAttachments().TryGetValue(e.ObjID, out PdfFileSpecification fileSpec);
-            if (fileSpec == null || fileSpec.FileData == null)
+            if (fileSpec == null || fileSpec.FileData == null || App.Config.AttachmentBlacklist.Contains(Path.GetExtension(e.FileName)))
             {
                 return;
             }
@@ -2157,11 +2157,11 @@ namespace Priletra.clip.ViewModels.Pages
             }
             var list = ThumbnailsService.HighlightedPageNumbers;
             // Shift selects every page between the last selected page and the clicked one,
-            // inclusive. With no previous selection the range starts at 0.
+            // inclusive. With no previous selection the range starts at the first page.
             if (Keyboard.Modifiers.HasFlag(ModifierKeys.Shift))
             {
-                var min = Math.Min(ThumbnailsService.SelectedPageNumber ?? 0, current.PageNumber);
-                var max = Math.Max(ThumbnailsService.SelectedPageNumber ?? 0, current.PageNumber);
+                var min = Math.Min(ThumbnailsService.SelectedPageNumber ?? 1, current.PageNumber);
+                var max = Math.Max(ThumbnailsService.SelectedPageNumber ?? 1, current.PageNumber);
                 list.Clear();
                 for (var i = min; i <= max; i++)
                 {
@@ -2875,7 +2875,7 @@ namespace Priletra.clip.ViewModels.Pages
                 if (avm.ObjID != default)
                 {
                     yield return avm;
-                    NeedsAttachmentSizeUpdate = false;
+                    NeedsAttachmentSizeUpdate = true;
                 }
             }
             CancelSourceAttachment = null;
