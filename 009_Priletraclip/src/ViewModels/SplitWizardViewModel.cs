@@ -169,6 +169,10 @@ namespace Priletra.clip.ViewModels
         {
             foreach (var token in PatternSource.OfType<string>())
             {
+                if (!NumberRegex.IsMatch(token))
+                {
+                    continue;
+                }
                 yield return ParseToken(token);
             }
         }
@@ -185,7 +189,7 @@ namespace Priletra.clip.ViewModels
             }
             else
             {
-                // A token with no digits throws here.
+                // Tokens with no digits are skipped by GetBulk before reaching here.
                 var i = int.Parse(matches[0].Value);
                 return new int[] { i, i };
             }
