@@ -52,11 +52,11 @@ public partial class BrowserPageView : UserControl
             using (var stream = new MemoryStream())
             {
                 // Layout is refreshed before saving so the stored bytes reflect the current
-                // arrangement; GetBuffer may include unused trailing bytes beyond the stream
+                // arrangement; ToArray copies only the bytes up to the stream
                 // length.
                 _oldManager.UpdateLayout();
                 _oldManager.SaveLayoutToStream(stream);
-                Controller.MainController.Instance.BrowserPageLayout = stream.GetBuffer();
+                Controller.MainController.Instance.BrowserPageLayout = stream.ToArray();
             }
         }
         catch
