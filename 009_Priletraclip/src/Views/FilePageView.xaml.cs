@@ -77,9 +77,8 @@ namespace Priletra.clip.Views
 			{
 				using MemoryStream memStream = new MemoryStream();
 				_oldManager.SaveLayoutToStream(memStream);
-				// GetBuffer returns the whole internal buffer, which can be longer than the
-				// written layout data.
-				MainController.Instance.PdfViewerLayout = memStream.GetBuffer();
+				// ToArray copies only the written layout data, not the whole internal buffer.
+				MainController.Instance.PdfViewerLayout = memStream.ToArray();
 			}
 			catch
 			{
