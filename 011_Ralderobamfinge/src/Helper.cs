@@ -43,8 +43,16 @@ public static class Helper
             else
             {
                 // Den Serializer erstellen und unter dem Key im Cache ablegen
-                var t = XmlSerializer.FromTypes(new[] { Type })[0];
-                XmlSerializerCache.Add(key, t);
+                XmlSerializer t;
+                try
+                {
+                    t = XmlSerializer.FromTypes(new[] { Type })[0];
+                    XmlSerializerCache.Add(key, t);
+                }
+                finally
+                {
+                    synclockExtreme = false;
+                }
 
                 // Blockade auf den exklusiven Zugriff auf den XmlSerializerCache aufheben
                 synclockExtreme = false;
