@@ -77,9 +77,9 @@ public class ZugelasseneKursabschnitteAttribute : Attribute
     /// </summary>
     public static ZugelasseneKursabschnitteAttribute GetAttribute(DateTime? ReferenceDate, BamfKursarten Kursart)
     {
-        // Without a reference date the current time is used, including the time of day, whereas
-        // the bounds parse to midnight.
-        var referenceDate = ReferenceDate ?? DateTime.Now;
+        // Without a reference date the current day at midnight is used, matching the bounds,
+        // which parse to midnight.
+        var referenceDate = ReferenceDate ?? DateTime.Today;
         return
             typeof(BamfKursarten).GetField(Kursart.ToString())
                 .GetCustomAttributes(typeof(ZugelasseneKursabschnitteAttribute), false)
