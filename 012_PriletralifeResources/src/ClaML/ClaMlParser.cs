@@ -207,7 +207,7 @@ class ClaMlParser
          return _OverrideItems?.Remove( Item.Key ) == true;
       }
 
-      public int Count => (_OverrideItems is null? Base?.Count ?? 0 : _OverrideItems.Count + (Base?.Count ?? 0));
+      public int Count => (_OverrideItems is null? Base?.Count ?? 0 : _OverrideItems.Count + (Base?.Keys.Count( K => !_OverrideItems.ContainsKey( K ) ) ?? 0));
 
       public bool IsReadOnly => false;
    }
@@ -520,7 +520,7 @@ class ClaMlParser
                      // Replaces the variant map that was there before. Each declared variant
                      // inherits from a shared standard edition, which is then stored under ":".
                      // Duplicate variant names throw.
-                     _Varianten = Details.ChildNodes.OfType<XmlNode>().ToDictionary( C => C.Attributes!["name"]!.InnerText.Trim(), C => new ClaMlVariante( C.InnerText, string.Empty, standard ) );
+                     _Varianten = Details.ChildNodes.OfType<XmlNode>().ToDictionary( C => C.Attributes!["name"]!.InnerText.Trim() + ":", C => new ClaMlVariante( C.InnerText, string.Empty, standard ) );
                      _Varianten.Add( ":", standard );
                      break;
                   }
