@@ -85,8 +85,8 @@ public class TextSpan: FormatedTextBase {
                     string suffix = Usage switch { "aster" => "*", "dagger" => "†", "optional" => "!", _ => "" };
                     Add(new TextLink(reference, text + suffix, Class == "in brackets"));
                 }; break;
-                // A Term without a class attribute throws here before the null case can match.
-                case "Term": switch(i.Attributes.GetNamedItem("class").Value) {
+                // A Term without a class attribute matches the null case and is skipped.
+                case "Term": switch(i.Attributes.GetNamedItem("class")?.Value) {
                     // A single text child becomes a styled RunText; mixed content is wrapped in a
                     // styled nested TextSpan.
                     case "bold":        if(i.ChildNodes?.Count == 1 && i.FirstChild.Name == "#text") Add(new RunText(i.FirstChild.InnerText) { IsBold= true }); else Add(new TextSpan(i.ChildNodes.OfType<XmlNode>()) { IsBold= true }); break;
