@@ -58,6 +58,15 @@ public class Icd10Tests
     }
 
     [Fact]
+    public void UpperAgeLimitInYearsHoldsUntilTheNextBirthday()
+    {
+        var kategorie = (Krankheiten.IKrankheit)Krankheiten.Liste.Single(L => L.Code == "M00.0");
+
+        Assert.True(kategorie.ImAltersbezug(DateTime.Today.AddYears(-124).AddDays(-1)));
+        Assert.False(kategorie.ImAltersbezug(DateTime.Today.AddYears(-125)));
+    }
+
+    [Fact]
     public void AgeLimitedCategoryRejectsAnUnknownBirthDate()
     {
         var kategorie = (Krankheiten.IKrankheit)Krankheiten.Liste.Single(L => L.Code == "M00.0");

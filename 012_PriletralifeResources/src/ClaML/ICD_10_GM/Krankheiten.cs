@@ -112,7 +112,7 @@ public class Krankheiten {
             };
             // There is no "t000" case here, so the t-branch handles it with T = 0. Birth date plus
             // 0 days must be on or after today, so only a birth today or in the future passes.
-            // "j065" passes until the 65th birthday, inclusive.
+            // "j065" passes until the day before the 66th birthday.
             var testMaxAge = Klasse.Meta["AgeHigh"][0] switch {
                 "9999"              => (_ => true),
                 ['t', .. var D] when int.TryParse(D, out var T) && T is >= 0 and < 365
@@ -120,7 +120,7 @@ public class Krankheiten {
                                         Geburtstag?.AddDays(T).Date >= DateTime.Today),
                 ['j', .. var J] when int.TryParse(J, out var Jahr) && Jahr > 0 && Jahr < 125
                                     => new Func<DateTime?, bool>(Geburtstag =>
-                                        Geburtstag?.AddYears(Jahr).Date >= DateTime.Today),
+                                        Geburtstag?.AddYears(Jahr + 1).Date > DateTime.Today),
                 var Fehler          => throw new Exception("Ungültige Kodierung für AgeHigh: " + Fehler),
             };
             ImAltersbezug = Geburtstag =>
@@ -327,7 +327,7 @@ public class Krankheiten {
                             Geburtstag?.AddDays(T).Date >= DateTime.Today),
                     ['j', .. var J] when int.TryParse(J, out var Jahr) && Jahr > 0 && Jahr < 125
                         => new Func<DateTime?, bool>(Geburtstag =>
-                            Geburtstag?.AddYears(Jahr).Date >= DateTime.Today),
+                            Geburtstag?.AddYears(Jahr + 1).Date > DateTime.Today),
                     var Fehler          => throw new Exception("Ungültige Kodierung für AgeHigh: " + Fehler),
                 };
                 ImAltersbezug = Geburtstag =>
@@ -355,7 +355,7 @@ public class Krankheiten {
                             Geburtstag?.AddDays(T).Date >= DateTime.Today),
                     ['j', .. var J] when int.TryParse(J, out var Jahr) && Jahr > 0 && Jahr < 125
                         => new Func<DateTime?, bool>(Geburtstag =>
-                            Geburtstag?.AddYears(Jahr).Date >= DateTime.Today),
+                            Geburtstag?.AddYears(Jahr + 1).Date > DateTime.Today),
                     var Fehler          => throw new Exception("Ungültige Kodierung für AgeHigh: " + Fehler),
                 };
                 ImAltersbezug = Geburtstag => ParentMinAge(Geburtstag) && testMaxAge(Geburtstag);
