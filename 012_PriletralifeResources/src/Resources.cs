@@ -14,13 +14,15 @@ public class TS2010
     {
         get
         {
-            // Fills all positions with '9' only while position 0 is still '\0', that is, before
-            // anything has been written to it.
-            if (_Stellen[0] == 0)
+            // Fills each position that is still '\0', that is, not yet written to, with '9'.
+            if (_Stellen.Contains('\0'))
             {
                 for (int i = 0; i <= 8; i++)
                 {
-                    _Stellen[i] = '9';
+                    if (_Stellen[i] == 0)
+                    {
+                        _Stellen[i] = '9';
+                    }
                 }
             }
 

@@ -29,6 +29,13 @@ public class TS2010Tests
     }
 
     [Fact]
+    public void SinglePositionSetFirstIsKeptAndTheRestPrintsAsNines()
+    {
+        Assert.Equal("999994999", new TS2010 { HöchsterSchulabschluss = "4" }.ToString());
+        Assert.Equal("431049999", new TS2010 { Tätigkeit = "43104" }.ToString());
+    }
+
+    [Fact]
     public void UnsetCodePrintsAllNines()
     {
         Assert.Equal("999999999", new TS2010().ToString());
