@@ -21,7 +21,11 @@ namespace seltania.controlsWPF
                 // an interface with that name is left as is. Any other value goes through
                 // Convert.ChangeType, which requires IConvertible.
                 if (Value != null && DataType != null && (Value.GetType() != DataType) && !Value.GetType().IsSubclassOf(DataType) && Value.GetType().GetInterface(this.DataType.Name) == null) {
-                    Value = Convert.ChangeType(Value, this.DataType);
+                    Type TargetType = Nullable.GetUnderlyingType(this.DataType) ?? this.DataType;
+                    if (TargetType.IsEnum)
+                        Value = Enum.ToObject(TargetType, Value);
+                    else if (Value.GetType() != TargetType)
+                        Value = Convert.ChangeType(Value, TargetType);
                 }
                 if (this.NextMember != null)
                     return this.NextMember.GetValueIntern(Value, Scoop, IsSource, Parameter);
