@@ -75,7 +75,7 @@ namespace seltania.controlsWPF
                                 case ExpressionType.Divide:
                                     switch (t2) {
                                         case var expression when expression == typeof(float):
-                                            return (float)v1 / (float)v2;
+                                            return Convert.ToSingle(v1) / (float)v2;
                                         case var expression when expression == typeof(decimal):
                                             return (decimal)v1 / (decimal)v2;
                                         default:
@@ -89,7 +89,7 @@ namespace seltania.controlsWPF
                                             // through C# promotion.
                                             return (Int16)v1 * (Int16)v2;
                                         case var expression when (expression == typeof(Int32) || expression == typeof(UInt16)):
-                                            return (Int32)v1 * (Int32)v2;
+                                            return Convert.ToInt32(v1) * Convert.ToInt32(v2);
                                         case var expression when (expression == typeof(Int64) || expression == typeof(UInt32)):
                                             return (Int64)v1 * (Int64)v2;
                                         case var expression when expression == typeof(float):
@@ -107,7 +107,7 @@ namespace seltania.controlsWPF
                                             // Example: Int16 5 - Int16 3 gives Int32 2.
                                             return ((Int16)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int16)v2 : -(Int16)v2));
                                         case var expression when (expression == typeof(Int32) || expression == typeof(UInt16)):
-                                            return ((Int32)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int32)v2 : -(Int32)v2));
+                                            return (Convert.ToInt32(v1) + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? Convert.ToInt32(v2) : -Convert.ToInt32(v2)));
                                         case var expression when (expression == typeof(Int64) || expression == typeof(UInt32)):
                                             return ((Int64)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int64)v2 : -(Int64)v2));
                                         case var expression when expression == typeof(float):
@@ -137,7 +137,7 @@ namespace seltania.controlsWPF
                                 case ExpressionType.MultiplyChecked:
                                     switch (t2) {
                                         case var expression when (expression == typeof(Int16) || expression == typeof(UInt16) || expression == typeof(Int32)):
-                                            return (Int32)v1 * (Int32)v2;
+                                            return (Int32)v1 * Convert.ToInt32(v2);
                                         case var expression when (expression == typeof(Int64) || expression == typeof(UInt32)):
                                             // UInt32 on the right moves the result to Int64 so
                                             // that its full range fits.
@@ -145,7 +145,7 @@ namespace seltania.controlsWPF
                                         case var expression when expression == typeof(float):
                                             return (float)v1 * (float)v2;
                                         case var expression when expression == typeof(double):
-                                            return (double)v1 * (double)v2;
+                                            return Convert.ToDouble(v1) * (double)v2;
                                         default:
                                             // Right types with no case of their own, such as
                                             // decimal or byte, are computed in decimal.
@@ -154,13 +154,13 @@ namespace seltania.controlsWPF
                                 default:
                                     switch (t2) {
                                         case var expression when (expression == typeof(Int16) || expression == typeof(UInt16) || expression == typeof(Int32)):
-                                            return ((Int32)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int32)v2 : -(Int32)v2));
+                                            return ((Int32)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? Convert.ToInt32(v2) : -Convert.ToInt32(v2)));
                                         case var expression when (expression == typeof(Int64) || expression == typeof(UInt32)):
-                                            return ((Int64)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int64)v2 : -(Int64)v2));
+                                            return (Convert.ToInt64(v1) + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? Convert.ToInt64(v2) : -Convert.ToInt64(v2)));
                                         case var expression when expression == typeof(float):
                                             return ((float)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (float)v2 : -(float)v2));
                                         case var expression when expression == typeof(double):
-                                            return ((double)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (double)v2 : -(double)v2));
+                                            return (Convert.ToDouble(v1) + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (double)v2 : -(double)v2));
                                         default:
                                             return (Convert.ToDecimal(v1) + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? Convert.ToDecimal(v2) : -Convert.ToDecimal(v2)));
                                     }
@@ -183,7 +183,7 @@ namespace seltania.controlsWPF
                                     switch (t2) {
                                         case var expression when (expression == typeof(Int16) || expression == typeof(UInt16) || expression == typeof(Int32) ||
                                                                         expression == typeof(UInt32) || expression == typeof(Int64)):
-                                            return (Int64)v1 * (Int64)v2;
+                                            return (Int64)v1 * Convert.ToInt64(v2);
                                         case var expression when expression == typeof(float):
                                             return (float)v1 * (float)v2;
                                         case var expression when expression == typeof(double):
@@ -296,7 +296,7 @@ namespace seltania.controlsWPF
                                         case var expression when (expression == typeof(UInt16) || expression == typeof(UInt32)):
                                             // The negated UInt32 makes this expression long, so 3
                                             // - 5 gives -2.
-                                            return ((UInt32)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (UInt32)v2 : -(UInt32)v2));
+                                            return ((UInt32)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? Convert.ToUInt32(v2) : -Convert.ToUInt32(v2)));
                                         case var expression when (expression == typeof(Int16) || expression == typeof(Int32) || expression == typeof(Int64)):
                                             return ((Int64)v1 + ((Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked) ? (Int64)v2 : -(Int64)v2));
                                         case var expression when (expression == typeof(UInt64)):
@@ -361,7 +361,7 @@ namespace seltania.controlsWPF
                                         case var expression when expression == typeof(decimal):
                                             return (decimal)v1 + (decimal)v2;
                                         case var expression when expression == typeof(double):
-                                            return (double)v1 + (double)v2;
+                                            return Convert.ToDouble(v1) + (double)v2;
                                         default:
                                             // Convert.ToSingle accepts any IConvertible right
                                             // operand, for example an int.
@@ -408,7 +408,7 @@ namespace seltania.controlsWPF
                                 case ExpressionType.AddChecked:
                                     switch (t2) {
                                         case var expression when expression == typeof(decimal):
-                                            return (decimal)v1 + (decimal)v2;
+                                            return Convert.ToDecimal(v1) + (decimal)v2;
                                         default:
                                             return Convert.ToDouble(v1) + Convert.ToDouble(v2);
                                     }
@@ -437,13 +437,13 @@ namespace seltania.controlsWPF
                                     }
                             }
                             break;
-                        // The left operand is Decimal. The right operand is unboxed as decimal
-                        // directly.
+                        // The left operand is Decimal. The right operand is converted to decimal
+                        // for addition and unboxed as decimal otherwise.
                         case nameof(Decimal):
                             switch (Expr) {
                                 case ExpressionType.Add:
                                 case ExpressionType.AddChecked:
-                                    return (decimal)v1 + (decimal)v2;
+                                    return (decimal)v1 + Convert.ToDecimal(v2);
                                 case ExpressionType.Subtract:
                                 case ExpressionType.SubtractChecked:
                                     return (decimal)v1 - (decimal)v2;
