@@ -134,11 +134,13 @@ namespace seltania.controlsWPF
 
                 lock (ListenPropertyDict) {
                     // Property names that no chain watches are ignored.
-                    if (ListenPropertyDict[(INotifyPropertyChanged)sender].ContainsKey(e.PropertyName))
-                        Changesender = ListenPropertyDict[(INotifyPropertyChanged)sender][e.PropertyName];
+                    if (string.IsNullOrEmpty(e.PropertyName))
+                        Changesender = ListenPropertyDict[(INotifyPropertyChanged)sender].Values.SelectMany(x => x).ToArray();
+                    else if (ListenPropertyDict[(INotifyPropertyChanged)sender].ContainsKey(e.PropertyName))
+                        Changesender = ListenPropertyDict[(INotifyPropertyChanged)sender][e.PropertyName].ToArray();
                 }
-                    // The list is iterated outside the lock, while other threads may still modify
-                    // it.
+                    // A copy taken under the lock is iterated outside the lock, so other threads
+                    // may still modify the list.
                     foreach (var i in Changesender.Distinct().ToArray()) {
                         i._LastValueSet = false;
                         i.CheckValue();
