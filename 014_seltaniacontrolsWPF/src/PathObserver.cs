@@ -192,9 +192,9 @@ namespace seltania.controlsWPF
                         if (result != null && ((LambdaExpression)currentExpression).Parameters.Count != 1)
                             throw new NotImplementedException("Mehr als 1 Parameter pro Lambdaausdruck zur Zeit nicht möglich");
                         var LambdaParams = ((LambdaExpression)currentExpression).Parameters;
-                        // Only the first parameter is indexed here, so a lambda with zero
-                        // parameters throws at this line.
-                        var pValue = new MemberPathVariable { Name = LambdaParams[0].Name };
+                        // Only the first parameter names the variable here. A lambda with zero
+                        // parameters gets a variable without a name.
+                        var pValue = new MemberPathVariable { Name = LambdaParams.Count > 0 ? LambdaParams[0].Name : null };
                         MemberPathVariable? pParam = null;
                         if (LambdaParams != null) {
                             if (LambdaParams.Any()) {
