@@ -55,8 +55,12 @@ namespace seltania.controlsWPF.ValueConverter
         {
             try
             {
-                // A Color gives its string form and null gives null. Any other type makes the cast
-                // throw, which gives an empty string.
+                // A SolidColorBrush or a Color gives the colour's string form and null gives null.
+                // Any other type makes the cast throw, which gives an empty string.
+                if (value is SolidColorBrush brush)
+                {
+                    return brush.Color.ToString();
+                }
                 return ((Color?) value)?.ToString();
             }
             catch (Exception exp)
