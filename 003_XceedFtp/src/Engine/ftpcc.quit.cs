@@ -86,7 +86,7 @@ namespace Xceed.Ftp.Engine
           // send data mark - we could use an 'urgent notification' to send this,
           // but a bug in some older iis server versions is causing the connection 
           // to be closed when receiving urgent data...
-          commandChannel.SendBytes( new byte[] { 0xF2 } );
+          commandChannel.SendBytes( new byte[] { 0xFF, 0xF2 } );
         }
 
         base.SendCommand( commandChannel );
