@@ -86,6 +86,7 @@ namespace Xceed.Ftp.Engine
       catch
       {
         // Cleared on failure so no data channel is reported for a command that was never sent.
+        m_dataChannel.Disconnect();
         m_dataChannel = null;
         throw;
       }
@@ -101,6 +102,9 @@ namespace Xceed.Ftp.Engine
 
     protected override void ProcessErrorReply( FtpCommandChannel commandChannel, FtpReply reply )
     {
+      if( m_dataChannel != null )
+        m_dataChannel.Disconnect();
+
       m_dataChannel = null;
       base.ProcessErrorReply( commandChannel, reply );
     }
