@@ -490,7 +490,8 @@ namespace Xceed.Ftp
 
             try
             {
-               return buffer.Substring( 0, pos );
+               // A CR that ended the previous read leaves its LF at the start of this line.
+               return buffer.Substring( 0, pos ).TrimStart( '\n' );
             }
             finally
             {
