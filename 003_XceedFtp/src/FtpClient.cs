@@ -3638,7 +3638,7 @@ namespace Xceed.Ftp
 		/// </summary>
 		internal void SetSecuredClientNegotiation( bool isClient )
 		{
-			FtpCommandChannel commandChannel = SetState( FtpClientState.ChangingProtectedBufferSize );
+			FtpCommandChannel commandChannel = SetState( FtpClientState.SettingSecuredClientNegotiation );
 
 			try
 			{
@@ -3646,7 +3646,7 @@ namespace Xceed.Ftp
 			}
 			finally
 			{
-				ResetState( commandChannel, FtpClientState.ChangingProtectedBufferSize );
+				ResetState( commandChannel, FtpClientState.SettingSecuredClientNegotiation );
 			}
 		}
 
