@@ -22,12 +22,19 @@ namespace Raldero.Components.Editors
 
     public ProjektZeitraumValue()
     {
-      // Values are set at construction and again on every context change; the handler subscription
-      // keeps this instance reachable from the context.
+      // Values are set at construction and again on every context change; subscribing through a
+      // weak reference lets this instance be collected while the context lives on.
       UpdateValues();
 
       var ctx = AppServices.GetService<IActiveAuftragContext>();
-      ctx.ContextChangedCallback += this.UpdateValues;
+      var weakSelf = new WeakReference<ProjektZeitraumValue>(this);
+      ctx.ContextChangedCallback += () =>
+      {
+        if (weakSelf.TryGetTarget(out var self))
+        {
+          self.UpdateValues();
+        }
+      };
     }
 
     private static void OnTypeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
