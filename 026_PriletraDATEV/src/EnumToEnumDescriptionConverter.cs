@@ -59,7 +59,7 @@ namespace Priletra.DATEV
 
                     // Members without a Description, or with an empty one, fall back to their
                     // member name. For example, Adressattypen.Firma gives "Firma".
-                    return (DescriptionAttribute == null || string.IsNullOrEmpty(DescriptionAttribute.Description)) ? Enum.GetName((Type)parameter, value) : DescriptionAttribute.Description;
+                    return (DescriptionAttribute == null || string.IsNullOrEmpty(DescriptionAttribute.Description)) ? Enum.GetName((Type)parameter, item) : DescriptionAttribute.Description;
                 }
 
             // This is reached when no member has the numeric value, for example 3 with
