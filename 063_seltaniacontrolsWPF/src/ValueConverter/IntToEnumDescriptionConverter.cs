@@ -19,9 +19,8 @@ namespace seltania.controlsWPF.ValueConverter
 				foreach (var e in type.GetEnumValues()) {
 					if (System.Convert.ToInt32(e) == v) {
 						var attr = (System.ComponentModel.DescriptionAttribute)System.Attribute.GetCustomAttribute(type.GetField(e.ToString()), typeof(System.ComponentModel.DescriptionAttribute));
-						// Without a non-empty Description the member name is used; GetName
-						// receives the original value, not the parsed int.
-						return attr == null || string.IsNullOrEmpty(attr.Description) ? Enum.GetName(type, value) : attr.Description;
+						// Without a non-empty Description the member name is used.
+						return attr == null || string.IsNullOrEmpty(attr.Description) ? Enum.GetName(type, e) : attr.Description;
 					}
 				}
 			}
