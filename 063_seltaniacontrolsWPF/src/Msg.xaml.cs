@@ -1077,9 +1077,19 @@ namespace seltania.controlsWPF
         private async void SendErrorReport(string Comment, string Title, string Message, Exception Exception)
         {
             ViewModel.SetBusy("Problembericht wird erstellt...");
-            if (await SendErrorReportDelegate(ViewModel.EMail, Comment, Title, Message, GenerateHtmlEncodedExceptionText(Exception), ViewModel.Number))
-                ViewModel.IsErrorReport = false;
-            ViewModel.ClearBusy();
+            try
+            {
+                if (await SendErrorReportDelegate(ViewModel.EMail, Comment, Title, Message, GenerateHtmlEncodedExceptionText(Exception), ViewModel.Number))
+                    ViewModel.IsErrorReport = false;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("Der Problembericht konnte nicht gesendet werden.\r\n\r\n" + e.Message, "Fehler", MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+            finally
+            {
+                ViewModel.ClearBusy();
+            }
         }
 
         private string GenerateHtmlEncodedExceptionText(Exception Exception)
