@@ -27,6 +27,8 @@ public class IconKeyToImageSourceConverter : IValueConverter
         // Built with the same arguments as IconKeyToDataTemplateConverter, so both converters draw
         // the same icon for a key.
         DataTemplate dataTemplateFromDataSource = IconHelper.BuildIconTemplate(key, UseSmall, false, 24);
+        if (dataTemplateFromDataSource == null)
+            return null;
         // Small icons render at 16 by 16, all others at 32 by 32, each passed a uniform 2.0
         // thickness.
         ImageSource displayedImageSource = IconHelper.CreateImageFromDataTemplate(dataTemplateFromDataSource, UseSmall ? new Size(16, 16) : new Size(32, 32), new Thickness(2.0));
