@@ -183,7 +183,7 @@ public class RichEditThemeHelper : ControlThemeHelperBase<Raldero.Components.Ric
                // These checks run in sequence on the same props, so a colour set by an earlier
                // check is seen by the later ones. For example, in dark mode black becomes
                // DarkForeGround and then stays there.
-               if (props.ForeColor == Color.Black)
+               if (props.ForeColor is Color fc && fc.ToArgb() == Color.Black.ToArgb())
                {
                   props.ForeColor = mode ? this.DarkForeGround : this.LightForeGround;
                }
