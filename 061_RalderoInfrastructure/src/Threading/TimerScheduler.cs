@@ -256,7 +256,14 @@ namespace Raldero.Infrastructure.Threading
                 // The callback runs only on success, on the timer's thread.
                 if (Task.Status == TaskStatus.RanToCompletion)
                 {
-                    Actions.Callback(Task.Result);
+                    try
+                    {
+                        Actions.Callback(Task.Result);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Warn(ex, string.Format("Callback throws an {0}: {1}", ex.GetType(), ex.Message));
+                    }
                 }
             }
 
