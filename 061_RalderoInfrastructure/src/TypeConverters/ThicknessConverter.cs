@@ -105,10 +105,10 @@ namespace Raldero.Infrastructure.TypeConverters
 
         public override object ConvertFrom(ITypeDescriptorContext typeDescriptorContext, CultureInfo cultureInfo, object source)
         {
-            if (source is string)
+            if (source is string && !source.ToString().Contains(';'))
             {
                 // Commas become the separator the WPF converter parses, e.g. "1,2,3,4" is passed
-                // on as "1;2;3;4".
+                // on as "1;2;3;4". Text with semicolons, e.g. "1,5;2;3;4", is parsed as given.
                 return InternalConverter.ConvertFrom(typeDescriptorContext, cultureInfo, source.ToString().Replace(',', ';'));
             }
             else
@@ -121,8 +121,8 @@ namespace Raldero.Infrastructure.TypeConverters
         {
             object result = InternalConverter.ConvertTo(typeDescriptorContext, cultureInfo, value, destinationType);
             // This reverses ConvertFrom, e.g. "1;2;3;4" is shown as "1,2,3,4". Non-string results
-            // pass through unchanged.
-            return result is string ? ((string)result).Replace(';', ',') : result;
+            // pass through unchanged, and so does text holding a decimal comma, e.g. "1,5;2;3;4".
+            return result is string && !((string)result).Contains(',') ? ((string)result).Replace(';', ',') : result;
         }
     }
 
