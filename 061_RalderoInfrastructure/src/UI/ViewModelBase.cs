@@ -224,7 +224,8 @@ namespace Raldero.Infrastructure.UI
         [Command(false)]
         public void SetBusy(object BusyContent, bool ImmediateStart)
         {
-            // Unlike SetBusy(string), this does not reset the cancel flag.
+            // Like SetBusy(string), this resets the flag so an earlier ClearBusy does not suppress it.
+            this.IsBusyCancelled = false;
             this.SetBusyProcess.StartWith(
                 startParameter: BusyContent,
                 delay: (ImmediateStart ? 0 : DefaultDelay));
