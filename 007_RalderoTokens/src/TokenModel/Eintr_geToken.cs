@@ -110,9 +110,8 @@ namespace Raldero.Tokens.TokenModel
 
         object IStringParameter0.GetValue()
         {
-            // With Sortierung "0" the range parser yields (1, 1), so this default value is only
-            // the first entry in stored order.
-            return GetValue(null, null, "0");
+            // Without parameters the whole list is returned in stored order.
+            return GetValue(null, null, null);
         }
 
         /// <summary>
