@@ -105,11 +105,11 @@ namespace Raldero.Tokens.TokenModel
             var defaultSort = sortKlDelimiter != DokuEinträgeSortierung.Standard ? sortKlDelimiter : sortKlNumnr != DokuEinträgeSortierung.Standard ? sortKlNumnr : sortKlSort;
 
             // ã--- Das Reset des Delimiters ist nur notwendig, wenn das Macro als erstes die Sortierung bis ','-Delimiter setzen soll.
-            if (klRange.Start != null || klRange.End != null)
+            if (klRange.Start != null || klRange.End != null || sortKlDelimiter != DokuEinträgeSortierung.Standard)
             {
                 // When the first argument is a range it is replaced by the default delimiter, so
                 // "1-5" is not later used as the separator text.
-                if (sortKlDelimiter != DokuEinträgeSortierung.Standard && !string.IsNullOrWhiteSpace(Delimiter))
+                if (!string.IsNullOrWhiteSpace(Delimiter))
                     Delimiter = DefaultDelimiter;
             }
 
