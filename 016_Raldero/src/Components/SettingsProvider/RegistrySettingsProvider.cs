@@ -359,7 +359,7 @@ namespace Raldero.Components.SettingsProvider
 			    return;
 			}
 			// Serializable collections are stored as one serialized string and handed back
-			// unparsed for the framework to deserialize. If there is no value, nothing is set.
+			// unparsed for the framework to deserialize. If there is no value, the default is.
 			if (isIEnumerableType && isSerializedType)
 			{
 				RetValue = GetValueFromRegistry(RegKeyToUse, KeyName);
@@ -370,6 +370,8 @@ namespace Raldero.Components.SettingsProvider
 					Value.SerializedValue = stringValue;
 					return;
 				}
+				Value.Deserialized = false;
+				Value.SerializedValue = DefaultValue;
 			}
 			else if (isIEnumerableType && !isSerializedType)
 			{
@@ -636,12 +638,12 @@ namespace Raldero.Components.SettingsProvider
 					}
 				}
 			}
-			else if (isIEnumerableType && isSerializedType)
+			else if (isIEnumerableType && isSerializedType && !isIDictionaryType)
 			{
 				var stringValue = value.SerializedValue;
 				if (propertyValue != null)
 				{
-					regItems.Add(new RegistryItem() { Key = RegKeyToUse, Kind = registryType, Name = KeyName, Value = stringValue });
+					regItems.Add(new RegistryItem() { Key = RegKeyToUse, Kind = RegistryValueKind.Unknown, Name = KeyName, Value = stringValue });
 				}
 			}
 			else if ((isIEnumerableType && !isSerializedType) || isIDictionaryType)
@@ -795,7 +797,7 @@ namespace Raldero.Components.SettingsProvider
 				case TypeCode.Single:
 				case TypeCode.Decimal: return RegistryValueKind.String;
 				case TypeCode.Byte:
-				case TypeCode.SByte: return RegistryValueKind.Binary;
+				case TypeCode.SByte: return RegistryValueKind.DWord;
 				// Other types keep the kind passed in; on the first call that is Unknown.
 				default: return DefaultRegistryType;
 			}
