@@ -272,12 +272,16 @@ namespace Raldero.Infrastructure.UI
             System.Linq.Expressions.Expression<Func<T, object>> Expression,
             bool Verify = true)
         {
-            // Raises only when the body converts a property read on the parameter, as when a
-            // value-type property is boxed to object, e.g. x => x.Count. Any other shape raises
-            // nothing.
+            // Raises when the body reads a property on the parameter, either converted, as when a
+            // value-type property is boxed to object, e.g. x => x.Count, or directly, as for a
+            // reference-type property. Any other shape raises nothing.
             if (Expression.Body is System.Linq.Expressions.UnaryExpression exp && exp.Operand is System.Linq.Expressions.MemberExpression m && m.Expression is System.Linq.Expressions.ParameterExpression && m.Member is System.Reflection.PropertyInfo)
             {
                 base.Changed(m.Member.Name);
+            }
+            else if (Expression.Body is System.Linq.Expressions.MemberExpression me && me.Expression is System.Linq.Expressions.ParameterExpression && me.Member is System.Reflection.PropertyInfo)
+            {
+                base.Changed(me.Member.Name);
             }
         }
     }
