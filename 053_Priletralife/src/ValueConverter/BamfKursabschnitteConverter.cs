@@ -52,9 +52,9 @@ public class BamfKursabschnitteConverter: IMultiValueConverter
         }
         var kursart = (BamfKursarten)(int)values[1]!;
         var kursbeginn = (DateTime?)values[2];
-        // Without a reference date the current time is used; Distinct prevents the duplicate-key
+        // Without a reference date today (midnight) is used; Distinct prevents the duplicate-key
         // exception in Add below.
-        var anzuzeigenQuery = ZugelasseneKursabschnitteAttribute.GetAttribute(values[3] as DateTime? ?? DateTime.Now, kursart).GetZugelasseneKursabschnitte(kursbeginn).Distinct();
+        var anzuzeigenQuery = ZugelasseneKursabschnitteAttribute.GetAttribute(values[3] as DateTime? ?? DateTime.Today, kursart).GetZugelasseneKursabschnitte(kursbeginn).Distinct();
         if (anzuzeigenQuery.Any())
         {
             var resultCollection = new Dictionary<string, object>();
