@@ -104,7 +104,7 @@ namespace Priletra.bamf
         /// </summary>
         public static ZugelasseneKursabschnitteAttribute GetAttribute(DateTime? ReferenceDate, BamfKursarten Kursart)
         {
-            var referenceDate = ReferenceDate ?? DateTime.Now;
+            var referenceDate = ReferenceDate ?? DateTime.Today;
             return typeof(BamfKursarten)
                 .GetField(Kursart.ToString())
                 .GetCustomAttributes(typeof(ZugelasseneKursabschnitteAttribute), false)
