@@ -38,9 +38,16 @@ namespace Priletra.emaw.Core
 				}
 				else
 				{
-					XmlSerializer xmlSerializer = XmlSerializer.FromTypes([Type])[0];
-					XmlSerializerCache.Add(hashCode, xmlSerializer);
-					synclockExtreme = false;
+					XmlSerializer xmlSerializer;
+					try
+					{
+						xmlSerializer = XmlSerializer.FromTypes([Type])[0];
+						XmlSerializerCache.Add(hashCode, xmlSerializer);
+					}
+					finally
+					{
+						synclockExtreme = false;
+					}
 					return xmlSerializer;
 				}
 			}
