@@ -63,9 +63,15 @@ namespace Priletra.cash.fints
 
                 // FromTypes creates the serializer for one type and returns an array; the single
                 // element is the one for this type.
-                s = XmlSerializer.FromTypes(new[] { Type })[0];
-                XmlSerializerCache.Add(y, s);
-                synclockExtreme = false;
+                try
+                {
+                    s = XmlSerializer.FromTypes(new[] { Type })[0];
+                    XmlSerializerCache.Add(y, s);
+                }
+                finally
+                {
+                    synclockExtreme = false;
+                }
                 return s;
             }
         }
