@@ -32,10 +32,17 @@ namespace Priletra.bamf
 
                 // FromTypes builds the serializer once per type. Caching avoids generating it on
                 // every call.
-                var serializer = XmlSerializer.FromTypes(new[] { Type })[0];
+                XmlSerializer serializer;
+                try
+                {
+                    serializer = XmlSerializer.FromTypes(new[] { Type })[0];
 
-                XmlSerializerCache.Add(typeHash, serializer);
-                synclockExtreme = false;
+                    XmlSerializerCache.Add(typeHash, serializer);
+                }
+                finally
+                {
+                    synclockExtreme = false;
+                }
                 return serializer;
             }
         }
