@@ -53,8 +53,12 @@ namespace seltania.controlsWPF.ValueConverter
         {
             try
             {
-                // A Color gives its ToString text and null gives null. Any other type fails the
-                // cast and gives an empty string.
+                // A SolidColorBrush or a Color gives its colour's ToString text and null gives null.
+                // Any other type fails the cast and gives an empty string.
+                if (value is SolidColorBrush brush)
+                {
+                    return brush.Color.ToString();
+                }
                 return ((Color?)value)?.ToString() ?? null;
             }
             catch (Exception)
