@@ -1981,7 +1981,15 @@ namespace seltania.controlsWPF
                     // double becomes 3.0.
                     if (Value.GetType() != DataType && Value.GetType().IsSubclassOf(DataType) == false && Value.GetType().GetInterface(DataType.Name) == null)
                     {
-                        Value = Convert.ChangeType(Value, DataType);
+                        Type TargetType = Nullable.GetUnderlyingType(DataType) ?? DataType;
+                        if (TargetType.IsEnum)
+                        {
+                            Value = Enum.ToObject(TargetType, Value);
+                        }
+                        else if (Value.GetType() != TargetType)
+                        {
+                            Value = Convert.ChangeType(Value, TargetType);
+                        }
                     }
                 }
                 if (NextMember != null)

@@ -30,6 +30,26 @@ public class ControlsLogicTests
         Assert.Equal("c", observer.GetValue());
     }
 
+    private class Counts : INotifyPropertyChanged
+    {
+        private int? _Extra;
+        public int Base { get; set; }
+        public int? Extra { get => _Extra; set { _Extra = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Extra))); } }
+        public event PropertyChangedEventHandler PropertyChanged;
+    }
+
+    [Fact]
+    public void PathObserver_AddsAnIntToANullableInt()
+    {
+        var counts = new Counts { Base = 2, Extra = 3 };
+        var changes = new List<(int?, int?)>();
+        using var observer = PathObserver<Counts, int?>.GetObserver(x => x.Base + x.Extra, counts, (o, n) => changes.Add((o, n)));
+
+        counts.Extra = 4;
+
+        Assert.Equal(new (int?, int?)[] { (5, 6) }, changes);
+    }
+
     [Fact]
     public void ValueCondition_FollowsTheObservedValueOnItsCommand()
     {
