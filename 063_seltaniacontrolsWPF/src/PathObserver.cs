@@ -201,7 +201,7 @@ namespace seltania.controlsWPF
                                 throw new NotImplementedException("Mehr als 1 Parameter pro Lambdaausdruck zur Zeit nicht möglich");
                             }
                             ReadOnlyCollection<ParameterExpression> LambdaParams = Lambda.Parameters;
-                            var Variable = new MemberPathVariable() { Name = LambdaParams[0].Name };
+                            var Variable = new MemberPathVariable() { Name = LambdaParams.Count > 0 ? LambdaParams[0].Name : null };
                             MemberPathVariable ParameterVariable = null;
                             if (LambdaParams != null && LambdaParams.Any())
                             {
