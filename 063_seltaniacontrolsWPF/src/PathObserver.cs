@@ -2239,10 +2239,15 @@ namespace seltania.controlsWPF
                 lock (ListenPropertyDict)
                 {
                     // Only observers registered for the reported property name are notified.
-                    // Changes to other properties of the same object are ignored.
-                    if (ListenPropertyDict[(INotifyPropertyChanged)sender].ContainsKey(e.PropertyName))
+                    // Changes to other properties of the same object are ignored; a null or empty
+                    // name means all properties changed.
+                    if (string.IsNullOrEmpty(e.PropertyName))
                     {
-                        Observers = ListenPropertyDict[(INotifyPropertyChanged)sender][e.PropertyName];
+                        Observers = ListenPropertyDict[(INotifyPropertyChanged)sender].Values.SelectMany(x => x).ToArray();
+                    }
+                    else if (ListenPropertyDict[(INotifyPropertyChanged)sender].ContainsKey(e.PropertyName))
+                    {
+                        Observers = ListenPropertyDict[(INotifyPropertyChanged)sender][e.PropertyName].ToArray();
                     }
                 }
 
