@@ -1096,7 +1096,7 @@ namespace seltania.controlsWPF
 
                                                     case var case2 when case2 == typeof(int) || case2 == typeof(ushort):
                                                         {
-                                                            return (int)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (int)v2 : -(int)v2);
+                                                            return Convert.ToInt32(v1) + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
                                                     case var case3 when case3 == typeof(long) || case3 == typeof(uint):
@@ -1127,7 +1127,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case6 when case6 == typeof(float):
                                                         {
-                                                            return (float)v1 / (float)v2;
+                                                            return Convert.ToSingle(v1) / (float)v2;
                                                         }
 
                                                     case var case7 when case7 == typeof(decimal):
@@ -1156,7 +1156,7 @@ namespace seltania.controlsWPF
 
                                                     case var case9 when case9 == typeof(int) || case9 == typeof(ushort):
                                                         {
-                                                            return (int)v1 * (int)v2;
+                                                            return Convert.ToInt32(v1) * Convert.ToInt32(v2);
                                                         }
 
                                                     case var case10 when case10 == typeof(long) || case10 == typeof(uint):
@@ -1198,12 +1198,12 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case13 when case13 == typeof(short) || case13 == typeof(ushort) || case13 == typeof(int):
                                                         {
-                                                            return (int)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (int)v2 : -(int)v2);
+                                                            return (int)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
                                                     case var case14 when case14 == typeof(long) || case14 == typeof(uint):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return Convert.ToInt64(v1) + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt64(v2) : -Convert.ToInt64(v2));
                                                         }
 
                                                     case var case15 when case15 == typeof(float):
@@ -1213,7 +1213,7 @@ namespace seltania.controlsWPF
 
                                                     case var case16 when case16 == typeof(double):
                                                         {
-                                                            return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
+                                                            return Convert.ToDouble(v1) + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
 
                                                     default:
@@ -1251,7 +1251,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case19 when case19 == typeof(short) || case19 == typeof(ushort) || case19 == typeof(int):
                                                         {
-                                                            return (int)v1 * (int)v2;
+                                                            return (int)v1 * Convert.ToInt32(v2);
                                                         }
 
                                                     case var case20 when case20 == typeof(long) || case20 == typeof(uint):
@@ -1266,7 +1266,7 @@ namespace seltania.controlsWPF
 
                                                     case var case22 when case22 == typeof(double):
                                                         {
-                                                            return (double)v1 * (double)v2;
+                                                            return Convert.ToDouble(v1) * (double)v2;
                                                         }
 
                                                     default:
@@ -1341,7 +1341,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case28 when case28 == typeof(short) || case28 == typeof(ushort) || case28 == typeof(int) || case28 == typeof(long) || case28 == typeof(uint):
                                                         {
-                                                            return (long)v1 * (long)v2;
+                                                            return (long)v1 * Convert.ToInt64(v2);
                                                         }
 
                                                     case var case29 when case29 == typeof(float):
@@ -1507,7 +1507,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case47 when case47 == typeof(ushort) || case47 == typeof(uint):
                                                         {
-                                                            return (uint)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (uint)v2 : -(long)(uint)v2);
+                                                            return (uint)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToUInt32(v2) : -(long)Convert.ToUInt32(v2));
                                                         }
 
                                                     case var case48 when case48 == typeof(int) || case48 == typeof(short) || case48 == typeof(long):
@@ -1710,7 +1710,7 @@ namespace seltania.controlsWPF
 
                                                     case var case70 when case70 == typeof(double):
                                                         {
-                                                            return (double)v1 + (double)v2;
+                                                            return Convert.ToDouble(v1) + (double)v2;
                                                         }
 
                                                     default:
@@ -1800,7 +1800,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case77 when case77 == typeof(decimal):
                                                         {
-                                                            return (decimal)v1 + (decimal)v2;
+                                                            return Convert.ToDecimal(v1) + (decimal)v2;
                                                         }
 
                                                     default:
@@ -1871,7 +1871,7 @@ namespace seltania.controlsWPF
                                         case ExpressionType.Add:
                                         case ExpressionType.AddChecked:
                                             {
-                                                return (decimal)v1 + (decimal)v2;
+                                                return (decimal)v1 + Convert.ToDecimal(v2);
                                             }
 
                                         case ExpressionType.Subtract:
