@@ -224,7 +224,8 @@ namespace Raldero.Infrastructure.UI
         [Command(false)]
         public void SetBusy(object BusyContent, bool ImmediateStart)
         {
-            // Unlike SetBusy(string), this does not reset the cancel flag.
+            // Like SetBusy(string), this resets the flag so an earlier ClearBusy does not suppress it.
+            this.IsBusyCancelled = false;
             this.SetBusyProcess.StartWith(
                 startParameter: BusyContent,
                 delay: (ImmediateStart ? 0 : DefaultDelay));
@@ -271,12 +272,16 @@ namespace Raldero.Infrastructure.UI
             System.Linq.Expressions.Expression<Func<T, object>> Expression,
             bool Verify = true)
         {
-            // Raises only when the body converts a property read on the parameter, as when a
-            // value-type property is boxed to object, e.g. x => x.Count. Any other shape raises
-            // nothing.
+            // Raises when the body reads a property on the parameter, either converted, as when a
+            // value-type property is boxed to object, e.g. x => x.Count, or directly, as for a
+            // reference-type property. Any other shape raises nothing.
             if (Expression.Body is System.Linq.Expressions.UnaryExpression exp && exp.Operand is System.Linq.Expressions.MemberExpression m && m.Expression is System.Linq.Expressions.ParameterExpression && m.Member is System.Reflection.PropertyInfo)
             {
                 base.Changed(m.Member.Name);
+            }
+            else if (Expression.Body is System.Linq.Expressions.MemberExpression me && me.Expression is System.Linq.Expressions.ParameterExpression && me.Member is System.Reflection.PropertyInfo)
+            {
+                base.Changed(me.Member.Name);
             }
         }
     }

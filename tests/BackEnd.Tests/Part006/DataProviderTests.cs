@@ -45,6 +45,14 @@ public class DataProviderTests
     }
 
     [Fact]
+    public void EntityDataProviderFindsTheRootTableUnderItsAlias()
+    {
+        IDataProvider provider = new EntityDataProvider(Person(), new EntityDataProvider.NavigationProperties("Teilnehmer", "Person"));
+
+        Assert.Equal(1, provider.GetTable("Person").Count);
+    }
+
+    [Fact]
     public void EntityDataProviderMapsNavigationsToRelatedTables()
     {
         var person = Person();
@@ -57,5 +65,17 @@ public class DataProviderTests
         Assert.Equal("Teilnehmer.Adressen", relation.ChildTableName);
         var row = provider.GetTable("Teilnehmer").Rows.Single();
         Assert.Equal(2, row.GetChildTable(relation).Rows.Count());
+    }
+
+    [Fact]
+    public void SynchronousLoadKeepsTheRowsOfATable()
+    {
+        var person = Person();
+        IDataProvider provider = new EntityDataProvider(person, EntityDataProvider.NavigationProperties.GetAllProperties("Teilnehmer", person, 1));
+        var table = provider.GetTable("Teilnehmer.Adressen");
+
+        ((ISupportTableOptions)table).SetOption(TableOption.SynchronousLoad, true);
+
+        Assert.Equal(2, table.Rows.Count());
     }
 }

@@ -47,6 +47,16 @@ public class TokenRuleTests
         Assert.IsType<BoolToken>(Tokenizer.CreateToken(null, typeof(bool)));
         Assert.Equal(string.Empty, Tokenizer.CreateToken(null).ToString());
     }
+
+    [Theory]
+    [InlineData("123D4567", "4", "123D...")]
+    [InlineData("123D4567", "0", "123D4567")]
+    [InlineData("123", "-6", "123")]
+    [InlineData("ABCDEFGH", "2..10", "...BCDEFGH")]
+    public void TextTokenCutsTheTextAsItsDescriptionSays(string text, string count, string expected)
+    {
+        Assert.Equal(expected, new TextToken(text).GetValue(count, "..."));
+    }
 }
 
 [Collection("tokenizer statics")]
@@ -72,5 +82,16 @@ public class PrüfungenRuleTests
 
         Assert.Equal(teilgenommen, prüfungen.TeilnahmeAP.GetPropertyValue());
         Assert.Equal(bestanden, prüfungen.BestandenAP.GetPropertyValue());
+    }
+
+    [Fact]
+    public void ValueWithoutParametersKeepsEveryEntry()
+    {
+        var tokenizer = new Tokenizer();
+        var entries = new[] { 1, 2 }.Select(i => new PrüfungToken(tokenizer, new Priletra.life.data.EntityClasses.Pruefungsergebnisse { ID = i })).ToArray();
+        var prüfungen = new PrüfungenToken(tokenizer).CreateInstance(tokenizer, entries);
+
+        var value = Assert.IsAssignableFrom<ITokenList<PrüfungToken>>(((IStringParameter0)prüfungen).GetValue());
+        Assert.Equal(2, value.Count);
     }
 }

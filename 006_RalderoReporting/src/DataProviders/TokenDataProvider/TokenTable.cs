@@ -257,8 +257,8 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                 // We generate a new PrimaryKey for Joining sub tables
                 var primaryKey = parentRows.GetPrimaryKey() ?? Guid.NewGuid();
 
-                // This reads the settings of the row object's own type, not of its token data.
-                var tokenType = TypeSettings.Get(parentRows.GetType());
+                // This reads the settings of the parent row's token data type.
+                var tokenType = TypeSettings.Get(parentRows.TokenData.GetType());
                 if (tokenType.IsListToken
                     || tokenType.ImplementsITokenList)
                 {
@@ -402,11 +402,12 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
             else
             {
                 var data = item.Item2;
+                arguments.Clear();
                 // With no Parent, the foreign key stays unset because the Guid is null.
                 TokenRow singleRow = NewRow(item.Item1, Parent?.TokenKey);
-                // The row's TokenData always points at the root token, even for sub-table rows,
-                // while the column values come from the item's own data.
-                singleRow.TokenData = RootTableTokenData;
+                // The row's TokenData points at the item's own data, from which the column values
+                // also come.
+                singleRow.TokenData = data;
                 var columns = singleRow.Columns
                     .Where(x => !x.IsForeignKey && !x.IsPrimaryKey)
                     .ToArray();
@@ -579,12 +580,12 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
             }
             else
             {
-                prop = GetValue(propSettings, data, SuppressDataLoading);
+                prop = GetValue(propSettings, data, SuppressDataLoading, !pathQueue.Any());
             }
         }
         else
         {
-            prop = GetValue(propSettings, data, SuppressDataLoading);
+            prop = GetValue(propSettings, data, SuppressDataLoading, !pathQueue.Any());
         }
 
         // A null that comes only from skipping lazy loading is not cached, so a later load can
@@ -600,7 +601,7 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
         return value;
     }
     
-    private object GetValue(PropertySettings propSettings, TokenBase data, bool SuppressDataLoading)
+    private object GetValue(PropertySettings propSettings, TokenBase data, bool SuppressDataLoading, bool EndsPath)
     {
         // Lazy-loading properties are skipped only when loading is suppressed; in that case null
         // is returned and the property getter is never invoked.
@@ -631,7 +632,9 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
                 return ((PrimitiveTokenBase)dataProp).GetPropertyValue();
             }
 
-            if (typeProps.ImplementsIParameterized)
+            // A parameterized token is read through its default value only where the path ends;
+            // otherwise the walk goes on into its own properties.
+            if (typeProps.ImplementsIParameterized && EndsPath)
             {
                 return ((IStringParameter0)dataProp).GetValue();
             }
