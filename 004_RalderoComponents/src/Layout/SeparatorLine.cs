@@ -503,18 +503,7 @@ namespace Raldero.Components.Layout
 
             // The text is formatted the same way as in CreateTextRenderInfo, so the measured
             // height matches the rendered FormattedText height.
-            double textContentHeight = new FormattedText(
-                Text,
-                CultureInfo.CurrentUICulture,
-                FlowDirection.LeftToRight,
-                new Typeface(
-                    FontFamily,
-                    FontStyles.Normal,
-                    FontWeight,
-                    FontStretches.Normal),
-                FontSize,
-                Foreground,
-                VisualTreeHelper.GetDpi(this).PixelsPerDip).Height;
+            double textContentHeight = CreateFormattedText().Height;
             // Boxed and Pill add the same vertical padding that CreateTextRenderInfo puts above
             // and below the text. For a 12px text height and TextPadding 8: 12 + 4 * 2 = 20.
             if (TextStyle is SeparatorTextStyle.Boxed or SeparatorTextStyle.Pill)
@@ -535,6 +524,23 @@ namespace Raldero.Components.Layout
         }
 
         /// <summary>
+        /// The caption as measured and drawn. The PixelsPerDip of the current monitor makes the
+        /// text measure and render sharply at that DPI.
+        /// </summary>
+        private FormattedText CreateFormattedText() => new FormattedText(
+            Text,
+            CultureInfo.CurrentUICulture,
+            FlowDirection.LeftToRight,
+            new Typeface(
+                FontFamily,
+                FontStyles.Normal,
+                FontWeight,
+                FontStretches.Normal),
+            FontSize,
+            Foreground,
+            VisualTreeHelper.GetDpi(this).PixelsPerDip);
+
+        /// <summary>
         /// Builds the formatted text and the two rectangles used for drawing. BoxRect is the
         /// caption area including padding. TextRect is the glyph area inside it. Positions are in
         /// element coordinates and use the actual size, so this only makes sense during render.
@@ -547,22 +553,7 @@ namespace Raldero.Components.Layout
             if (string.IsNullOrWhiteSpace(Text))
                 return null;
 
-            // The PixelsPerDip of the current monitor makes the text measure and render sharply at
-            // that DPI.
-            var dpiInfo = VisualTreeHelper.GetDpi(this);
-
-            var formattedText = new FormattedText(
-                Text,
-                CultureInfo.CurrentUICulture,
-                FlowDirection.LeftToRight,
-                new Typeface(
-                    FontFamily,
-                    FontStyles.Normal,
-                    FontWeight,
-                    FontStretches.Normal),
-                FontSize,
-                Foreground,
-                dpiInfo.PixelsPerDip);
+            var formattedText = CreateFormattedText();
 
             double textWidth = formattedText.Width;
             double textHeight = formattedText.Height;
