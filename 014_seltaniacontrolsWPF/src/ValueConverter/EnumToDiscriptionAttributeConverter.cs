@@ -23,7 +23,7 @@ namespace seltania.controlsWPF.ValueConverter
             {
                 if (value is Enum)
                 {
-                    object[]? attributes = value.GetType().GetField(value.ToString() ?? "").GetCustomAttributes(typeof(DescriptionAttribute), false);
+                    object[]? attributes = value.GetType().GetField(value.ToString() ?? "")?.GetCustomAttributes(typeof(DescriptionAttribute), false);
                     if (attributes?.Any() == true)
                         return ((DescriptionAttribute)attributes[0]).Description;
                 }
