@@ -304,11 +304,11 @@ namespace seltania.controlsWPF.ValueConverter
 
         public DisplayAttribute Convert(Enum value)
         {
-            return Convert(value, null, null, null) as DisplayAttribute;
+            return EnumToDisplayAttributeConverter.Instance.Convert(value);
         }
         public Display2Attribute Convert2(Enum value)
         {
-            return Convert(value, null, null, null) as Display2Attribute;
+            return EnumToDisplayAttributeConverter.Instance.Convert2(value);
         }
 
         public object ConvertBack(object value, Type targetTypes, object parameter, System.Globalization.CultureInfo culture)
