@@ -30,7 +30,7 @@ namespace seltania.controlsWPF.ValueConverter
                     if ((parameter as string)?.ToLower() == "value")
                         return queryEnum.OrderBy(x => x.IntValue).ToArray();
                 }
-                return queryEnum.OrderBy(x => x.Description).ToArray();
+                return queryEnum.OrderBy(x => x.Description?.ToString()).ToArray();
             }
             return null;
         }
