@@ -802,7 +802,7 @@ namespace Raldero.bamf.inge.Data
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("kursleiter", Order = 10)]
+        [System.Xml.Serialization.XmlElementAttribute("kursleiter", Order = 3)]
         public LehrkraftIdentifikation[] kursleiter
         {
             get
@@ -815,7 +815,7 @@ namespace Raldero.bamf.inge.Data
             }
         }
 
-        [System.Xml.Serialization.XmlElementAttribute("lehrmittel", Order = 3)]
+        [System.Xml.Serialization.XmlElementAttribute("lehrmittel", Order = 4)]
         public LehrmittelIdentifikation[] lehrmittel
         {
             get
