@@ -23,6 +23,26 @@ namespace Raldero.bamf.inge.Data {
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool nurValidierenFieldSpecified;
         
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NurSynchronSpecified {
+            get {
+                return this.nurSynchronFieldSpecified;
+            }
+            set {
+                this.nurSynchronFieldSpecified = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NurValidierenSpecified {
+            get {
+                return this.nurValidierenFieldSpecified;
+            }
+            set {
+                this.nurValidierenFieldSpecified = value;
+            }
+        }
+        
         /// <summary>
         /// The Order values start at 1 here. Only their relative order decides the element
         /// sequence.
