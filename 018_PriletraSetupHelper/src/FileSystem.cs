@@ -12,13 +12,21 @@ public static class FileSystem
     /// </summary>
     public static string BrowseForFolder(string? defaultDir = null)
     {
+        BrowseCallbackProc callback = (hwnd, uMsg, lParam, lpData) =>
+        {
+            if (uMsg == 1 && !string.IsNullOrEmpty(defaultDir)) // BFFM_INITIALIZED
+                SendMessage(hwnd, 0x0467, (nint)1, defaultDir); // BFFM_SETSELECTIONW
+            return 0;
+        };
         BROWSEINFO bi = new BROWSEINFO
         {
             lpszTitle  = "Wählen Sie ein Verzeichnis aus:",
             ulFlags    = 0x00000001, // BIF_RETURNONLYFSDIRS
-            pszDisplayName = defaultDir
+            pszDisplayName = new string('\0', 260), // MAX_PATH buffer for the display name
+            lpfn = Marshal.GetFunctionPointerForDelegate(callback)
         };
         nint pidl = SHBrowseForFolder(ref bi);
+        GC.KeepAlive(callback);
         if (pidl != nint.Zero)
         {
             // 260 characters is MAX_PATH, the buffer size SHGetPathFromIDList expects to write
@@ -44,6 +52,11 @@ public static class FileSystem
         public int lParam;
         public nint iImage;
     }
+
+    private delegate int BrowseCallbackProc(nint hwnd, uint uMsg, nint lParam, nint lpData);
+
+    [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+    private static extern nint SendMessage(nint hWnd, uint msg, nint wParam, string lParam);
 
     [DllImport("shell32.dll")]
     private static extern nint SHBrowseForFolder(ref BROWSEINFO lpbi);
