@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
@@ -43,6 +45,22 @@ public class InstallerTests
         var state = File.ReadAllLines(Path.ChangeExtension(package, ".installstate"));
         Assert.StartsWith("START", state[0]);
         Assert.StartsWith(success ? "FINISHED" : "ERROR", state[^1]);
+    }
+
+    // An msiexec command line's own "/l*v <log>" gives way to the state log: its path goes with it,
+    // the switches around it stay.
+    [Theory]
+    [InlineData("/qn /l*v old.log /norestart")]
+    [InlineData("/qn /l*v \"C:\\old logs\\setup.log\" /norestart")]
+    [InlineData("/l*v /qn /norestart")]
+    public void MsiLogSwitchIsReplacedWithItsPath(string commandLine)
+    {
+        var psi = new ProcessStartInfo();
+        typeof(PackageInstaller).Assembly.GetType("Priletra.Setup.Helper.Installer.Backends.LocalInstallerBackend")!
+            .GetMethod("ConfigureMsiProcessInfo", BindingFlags.NonPublic | BindingFlags.Static)!
+            .Invoke(null, ["setup.msi", commandLine, "setup.installstatelog", psi]);
+
+        Assert.Equal("/i \"setup.msi\" /qn /norestart /l*v \"setup.installstatelog\"", Regex.Replace(psi.Arguments, @"\s+", " "));
     }
 
     // The delegated request as ServiceInstallerBackend signs it (key from PRILETRA_DELEGATION_HMAC_KEY),

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 
 namespace Priletra.Setup.Helper.Installer.Backends;
 
@@ -37,9 +38,9 @@ internal sealed class LocalInstallerBackend : InstallerBackendBase
       // process keeps running.
       await proc.WaitForExitAsync(ct);
 
-      // Only exit code 0 counts as success, so any other code, including ones msiexec uses for
-      // restarts, is reported as an error.
-      var success = proc.ExitCode == 0;
+      // Exit code 0 counts as success, and for msiexec also 1641 and 3010 (success, restart
+      // initiated or required); any other code is reported as an error.
+      var success = proc.ExitCode == 0 || (isMsiMsp && (proc.ExitCode == 1641 || proc.ExitCode == 3010));
       if (success)
         logger.Finished("Installation finished", nameof(LocalInstallerBackend) + "::" + nameof(LocalInstallerBackend.InstallAsync));
       else
@@ -74,7 +75,7 @@ internal sealed class LocalInstallerBackend : InstallerBackendBase
     {
       // Extend commandLine by logging argument using the Extension we use for all state log related files - e.g. .installstatelog file
       // NOTE of caution: Remove the log command as this will be replaced by our own log command that always only points to New state log file per install!
-      commandLine = commandLine.Replace(LocalInstallerBackend.LogCommand, String.Empty);
+      commandLine = Regex.Replace(commandLine, Regex.Escape(LocalInstallerBackend.LogCommand) + @"(\s*(""[^""]*""|[^\s/-]\S*))?", String.Empty);
       psi.Arguments = $"{operation} \"{filePath}\" {commandLine} {LocalInstallerBackend.LogCommand} \"{logFilePath}\"";
     }
     else
