@@ -170,7 +170,7 @@ namespace Priletra.Setup.Helper.Installer
       var exitCode = 0;
       // The exit code is taken from the "ExitCode: n" text that LocalInstallerBackend puts into
       // ERROR lines, and stays 0 when that text is absent.
-      var match = Regex.Match(line, @"ExitCode: (\d+)", RegexOptions.IgnoreCase);
+      var match = Regex.Match(line ?? String.Empty, @"ExitCode: (\d+)", RegexOptions.IgnoreCase);
       if (match.Success)
         exitCode = Int32.Parse(match.Groups[1].Value);
 
