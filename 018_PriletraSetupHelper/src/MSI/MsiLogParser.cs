@@ -3,6 +3,7 @@ using Priletra.Setup.Helper.MSI.Models;
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
 using System.Threading.Tasks;
@@ -213,13 +214,14 @@ namespace Priletra.Setup.Helper.MSI
                 // this open fails with a sharing violation.
                 await using FileStream fs = new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 using StreamReader sr = new StreamReader(fs, detectEncodingFromByteOrderMarks: true);
+                StringBuilder pending = new StringBuilder();
 
                 while (!ct.IsCancellationRequested)
                 {
                     // Stop if the log file has been deleted.
                     if (!File.Exists(LogPath)) break;
 
-                    string? line = await sr.ReadLineAsync(ct).ConfigureAwait(false);
+                    string? line = await ReadCompleteLineAsync(sr, pending, ct).ConfigureAwait(false);
                     // Null only means the current end of the file. After the delay, reading
                     // continues from the same position, so text appended later is still picked up.
                     if (line == null)
@@ -462,6 +464,23 @@ namespace Priletra.Setup.Helper.MSI
         }
 
         private int Clamp(int v, int min, int max) => v < min ? min : (v > max ? max : v);
+
+        /// <summary>Returns the next newline-terminated line, or null while only a partial line is available.</summary>
+        private static async Task<string?> ReadCompleteLineAsync(StreamReader sr, StringBuilder pending, CancellationToken ct)
+        {
+            char[] one = new char[1];
+            while (await sr.ReadAsync(one.AsMemory(), ct).ConfigureAwait(false) > 0)
+            {
+                if (one[0] == '\n')
+                {
+                    string line = pending.ToString().TrimEnd('\r');
+                    pending.Clear();
+                    return line;
+                }
+                pending.Append(one[0]);
+            }
+            return null;
+        }
 
         private string DescribeExit(int code, bool success)
         {

@@ -132,6 +132,24 @@ public class InstallerTests
         Assert.Equal((type, message, 100), (entries[^1].Type, entries[^1].Message, entries[^1].Progress));
     }
 
+    // msiexec writes its log in pieces: a line counts only once it is whole, so an exit code cut off
+    // where the writing stopped is not taken for the result.
+    [Fact]
+    public async Task MsiLogLineIsReadWhenWhole()
+    {
+        var log = Path.Combine(dir, "setup.installstatelog");
+        var parser = new MsiLogParser(log, TimeSpan.FromSeconds(5));
+        var entries = new List<InstallLogEntry>();
+
+        var monitor = parser.MonitorAsync(entries.Add, CancellationToken.None);
+        File.WriteAllText(log, "Doing action: InstallFiles\r\nMainEngineThread is returning 30");
+        await Task.Delay(1000);
+        File.AppendAllText(log, "10\r\n");
+        await monitor.WaitAsync(TimeSpan.FromSeconds(10));
+
+        Assert.Equal((InstallLogType.InstallationSuccess, 3010), (entries[^1].Type, entries[^1].ExitCode));
+    }
+
     [Theory]
     [InlineData(new[] { "RUNNING: x" }, InstallMonitorResultType.StartTimeout)]
     [InlineData(new[] { "START: x", "RUNNING: x", "ERROR: Installation failed [src - ExitCode: 1603]" }, InstallMonitorResultType.Error)]
