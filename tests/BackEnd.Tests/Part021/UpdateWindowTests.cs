@@ -2,6 +2,8 @@ using System.Reflection;
 using Priletra.Setup.Helper.Update;
 using Priletra.Setup.Helper.Update.Enums;
 using Raldero.Update.Client.AppWindow;
+using Raldero.Update.Client.AppWindow.ViewModels;
+using Raldero.Update.Client.Desktop.Manager;
 using BackEnd.Tests.Part016;
 using Shell = Raldero.Update.Client.Shell;
 
@@ -74,6 +76,28 @@ public class UpdateWindowTests(UpdateServer server)
         Assert.True(await row.InstallProductAsync(false), row.StatusText);
         Assert.Equal("/quiet", File.ReadAllText(package + ".ran").Trim());
         Assert.False(row.HasInstallError);
+    }
+
+    // A prerequisite whose package cannot be downloaded counts as failed: the product that needs it is
+    // skipped rather than downloaded and installed without it.
+    [Fact]
+    public async Task ProductIsSkippedWhenItsPrerequisiteFailsToDownload()
+    {
+        var window = new AppWindowViewModel();
+        ProductItemViewModel Row(int id, int[]? required) => new(window, new UpdateEntryModel
+            { ID = id, Product = $"Produkt{id}", Bezeichnung = $"Produkt{id}", CanUpdate = true, Required = required, URL = $"{server.Url}/missing/{id}.sh" });
+        var prerequisite = Row(901, null);
+        var product = Row(902, [901]);
+
+        await UpdateQueueManager.Instance.AddUpdateTaskAsync(product, [prerequisite, product]);
+        for (var waited = 0; product.IsUpdating; waited += 100)
+        {
+            Assert.True(waited < 30_000, product.StatusText);
+            await Task.Delay(100);
+        }
+
+        Assert.True(prerequisite.HasInstallError);
+        Assert.Equal("Übersprungen: Voraussetzung(en) konnte nicht installiert werden", product.StatusText);
     }
 
     // whole, and closed by the download (FileShare.None fails while it writes the file)

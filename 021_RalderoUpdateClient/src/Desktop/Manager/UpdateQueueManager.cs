@@ -45,19 +45,25 @@ public class UpdateQueueManager
             return;
         }
 
-        if (WorkerQueue.Contains(product))
+        lock (QueueLock)
         {
-            return;
+            if (WorkerQueue.Contains(product))
+            {
+                return;
+            }
         }
 
         await QueuePrerequisitesAsync(product, allProducts);
         product.PrepareForUpdate();
-        WorkerQueue.Enqueue(product);
-
-        if (!IsWorkerRunning)
+        lock (QueueLock)
         {
-            IsWorkerRunning = true;
-            _ = Task.Run(this.ProcessQueueAsync);
+            WorkerQueue.Enqueue(product);
+
+            if (!IsWorkerRunning)
+            {
+                IsWorkerRunning = true;
+                _ = Task.Run(this.ProcessQueueAsync);
+            }
         }
     }
 
@@ -92,19 +98,24 @@ public class UpdateQueueManager
 
     private readonly Queue<ProductItemViewModel> WorkerQueue                = new();
     private readonly HashSet<int>                FailedInstallations        = [];
+    private readonly object                      QueueLock                  = new();
 
     private async Task ProcessQueueAsync()
     {
         while(true)
         {
-            if (WorkerQueue.Count == 0)
+            ProductItemViewModel current;
+            lock (QueueLock)
             {
-                this.IsWorkerRunning = false;
-                this.FailedInstallations.Clear();
-                return;
-            }
+                if (WorkerQueue.Count == 0)
+                {
+                    this.IsWorkerRunning = false;
+                    this.FailedInstallations.Clear();
+                    return;
+                }
 
-            ProductItemViewModel current = WorkerQueue.Dequeue();
+                current = WorkerQueue.Dequeue();
+            }
 
             if (HasFailedPrerequisite(current))
             {
@@ -117,6 +128,7 @@ public class UpdateQueueManager
 
             if (!downloadSuccess)
             {
+                FailedInstallations.Add(current.Id);
                 continue;
             }
 
