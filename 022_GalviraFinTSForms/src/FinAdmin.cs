@@ -604,7 +604,7 @@ namespace Galvira.FinTS.Forms
 				return false;
 			}
 			//now check if that adress is of the correct type
-			if(nCommService != nDetectedCommService)
+			if(nCommService != nDetectedCommService || (nCommService == FinCommService.Http && !sCommAddress.ToLowerInvariant().StartsWith("https:")))
 			{
 				if(nCommService == FinCommService.Http)
 				{
