@@ -36,26 +36,29 @@ if (sb == null)
         // Flushes every registered listener first, so output still buffered elsewhere is pushed
         // out before the text is read.
         System.Diagnostics.Trace.Flush();
-        return m_sb.ToString();
+        lock (m_sb) return m_sb.ToString();
       }
     }
 
     public void Clear()
     {
-      m_sb.Length = 0;
+      lock (m_sb) m_sb.Length = 0;
     }
 
     public override void Write(string sMessage)
     {
       if (base.NeedIndent) base.WriteIndent();
-      m_sb.Append(sMessage);
+      lock (m_sb) m_sb.Append(sMessage);
     } // Write
 
     public override void WriteLine(string sMessage)
     {
       if (base.NeedIndent) base.WriteIndent();
-      m_sb.Append(sMessage);
-      m_sb.Append(System.Environment.NewLine);
+      lock (m_sb)
+      {
+        m_sb.Append(sMessage);
+        m_sb.Append(System.Environment.NewLine);
+      }
     } // WriteLine
 
     public void Remove()
