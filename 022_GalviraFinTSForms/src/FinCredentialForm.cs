@@ -552,8 +552,11 @@ namespace Galvira.FinTS.Forms
                     m_aChipTanUSB.ReceiveError += new EventHandler<FinHHDErrorEventArgs>(ChipTanUSB_ReceiveError);
                 }
                 m_aChipTanUSBButton.Visible = m_aChipTanUSB.IsSupported;
-                // This handler is added on every call that has a challenge. If the form is reused,
-                // one click sends the challenge once for each time it was added.
+                m_aChipTanUSBButton.Enabled = true;
+                m_aChipTanUSBButton.Text = TXT_CHIPTANBUTTON;
+                // The handler is removed before it is added, so a reused form keeps exactly one
+                // subscription and one click sends the challenge once.
+                m_aChipTanUSBButton.Click -= new EventHandler(ChipTanUSBButton_Click);
                 m_aChipTanUSBButton.Click += new EventHandler(ChipTanUSBButton_Click);
 
                 // Show Flicker Image
