@@ -345,11 +345,14 @@ namespace Galvira.FinTS.Forms
 			// shown again.
 			nint nHandle = this.Handle;
 
-			// On Cancel the selection stays as it was before the dialog, which is the preselected
-			// item or null.
+			// On Cancel the selection is cleared, so the caller receives null.
 			if (aResult == DialogResult.OK)
 			{
 				m_aSelectedObject = m_aListBox.SelectedItem;
+			}
+			else
+			{
+				m_aSelectedObject = null;
 			}
 		}
 
