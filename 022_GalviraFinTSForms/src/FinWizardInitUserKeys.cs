@@ -238,9 +238,9 @@ namespace Galvira.FinTS.Forms
 				m_aIniLetterSubLabel.Visible = false;
 
 				m_aInfoLabel.Text = null;
-				// Next stays enabled when both keys exist but one is Missing, so the user can skip
-				// submission. It is disabled only when a key handle is null.
-				wiz.NextEnabled = (m_aCipKey != null && m_aAuthKey != null);
+				// Next stays disabled while a key handle is null or a key is Missing, because the
+				// keys must be submitted first.
+				wiz.NextEnabled = false;
 			}
 			else if( m_aCipKey.KeyState == FinSecureKeyState.Uploaded ||
 			         m_aAuthKey.KeyState == FinSecureKeyState.Uploaded )
