@@ -205,17 +205,21 @@ namespace Galvira.FinTS.Forms
 					return false;
 				}
 
-				aNewWiz.Contact.SecurityProcCode = aProfile.SecurityProcCode;
-				aNewWiz.Contact.SecurityProcVersion = aProfile.SecurityProcVersion;
+				if (!object.Equals(aNewWiz.Contact.SecurityProcCode, aProfile.SecurityProcCode) ||
+					!object.Equals(aNewWiz.Contact.SecurityProcVersion, aProfile.SecurityProcVersion))
+				{
+					aNewWiz.Contact.SecurityProcCode = aProfile.SecurityProcCode;
+					aNewWiz.Contact.SecurityProcVersion = aProfile.SecurityProcVersion;
 
-				aNewWiz.Contact.CustSysStat = 1;
+					aNewWiz.Contact.CustSysStat = 1;
 
-				// When setting the security procedure, delete all bank
-				// keys, since they are not valid anymore.
+					// When setting the security procedure, delete all bank
+					// keys, since they are not valid anymore.
 
-				aNewWiz.Contact.DeleteBankKeys();
+					aNewWiz.Contact.DeleteBankKeys();
 
-				aNewWiz.ContactChanged = true;
+					aNewWiz.ContactChanged = true;
+				}
 			}
 
 			return true;
