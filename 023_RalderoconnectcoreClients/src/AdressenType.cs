@@ -103,7 +103,7 @@ public class AdressenType
         }
     }
 
-    private static readonly Regex StrHnrRegex = new Regex(@"^(.*?)(\s[0-9][0-9/-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+    private static readonly Regex StrHnrRegex = new Regex(@"^(.*?)(\s[0-9][0-9/\-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
     private bool TrySettingHnr = true;
     public string Strasse
