@@ -431,7 +431,7 @@ namespace Raldero.connect.core.Clients.Extensions
     /// <summary>
     /// The predicate is built as id == a || id == b || ... so it is translated to an OData filter.
     /// For Ids {3, 5} the filter is x =&gt; x.Id == 3 || x.Id == 5. Duplicate ids add repeated
-    /// terms. Empty Ids leaves the body null, and Expression.Lambda then throws.
+    /// terms. Empty Ids gives a constant false body, which matches nothing.
     /// </summary>
     public static IQueryable<EntityType> WhereIn<EntityType>(this IQueryable<EntityType> Query, Expression<Func<EntityType, int>> IdSelector, IEnumerable<int> Ids)
     {
@@ -445,7 +445,7 @@ namespace Raldero.connect.core.Clients.Extensions
 
       // The selector's own parameter is reused so that IdSelector.Body stays bound inside the new
       // lambda.
-      var predicate = Expression.Lambda<Func<EntityType, bool>>(predicateBody, IdSelector.Parameters);
+      var predicate = Expression.Lambda<Func<EntityType, bool>>(predicateBody ?? Expression.Constant(false), IdSelector.Parameters);
 
       return Query.Where(predicate);
     }

@@ -120,6 +120,16 @@ public sealed class DataClientTests : IClassFixture<ODataServer>, IDisposable
     }
 
     [Fact]
+    public async Task WhereIn_with_no_ids_finds_nothing()
+    {
+        var client = new QlDataClient(() => "token-7", "api-1", "tests");
+
+        var found = await client.Mandanten.WhereIn(m => m.ID, []).ToArrayAsync();
+
+        Assert.Empty(found);
+    }
+
+    [Fact]
     public async Task A_failed_change_in_the_batch_is_reported_and_the_others_are_saved()
     {
         var mandant = new Data.Mandanten { Anzeigename = "Nord" };
