@@ -48,7 +48,7 @@ namespace Priletra.life.drive
 
               return;
           })
-                              .AddCondition(new BooleanCondition<BibliothekViewModel>(this, (vm, parameter) => vm.Mandant != null && vm.Mandant.MandantBibliotheken != null && vm.Mandant.MandantBibliotheken.Any(x => x.ID == vm.ID.Value)));
+                              .AddCondition(new BooleanCondition<BibliothekViewModel>(this, (vm, parameter) => vm.Mandant != null && vm.Mandant.MandantBibliotheken != null && vm.ID.HasValue && vm.Mandant.MandantBibliotheken.Any(x => x.ID == vm.ID.Value)));
 
             _Bezeichnung = null;
             this.Mandant = Mandant;
