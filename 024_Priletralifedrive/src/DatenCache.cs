@@ -306,8 +306,12 @@ namespace Priletra.life.drive
                         max = SaveDelay;
                         min = SaveEmptyDelay;
                     }
+                    if (min == 0)
+                    {
+                        min = max;
+                    }
                     int minimum = (int)Math.Round((double)min / 5),
-                        remainder = max % min;
+                        remainder = min == 0 ? 0 : max % min;
                     while (remainder != 0 & min > minimum)
                     {
                         max = min;
@@ -814,6 +818,7 @@ namespace Priletra.life.drive
                     if (DateTime.Compare(prev.Key, prev.Value.LetzterZugriff) == 0 & prev.Value.Path != null)
                     {
                         var current = prev.Value;
+                        bool removeEntry = false;
                         lock (current)
                         {
                             if (current.Path != null)
@@ -821,23 +826,26 @@ namespace Priletra.life.drive
                                 if (current.IsSaved)
                                 {
                                     RemoveFromFileCache(current);
-                                    if (current.Data == null && current.Parent != null)
-                                    {
-                                        lock (current.Parent.CacheDict)
-                                        {
-                                            if (current.Data == null)
-                                            {
-                                                current.Parent.CacheDict.Remove(current.ID);
-                                            }
-
-                                        }
-                                    }
+                                    removeEntry = current.Data == null && current.Parent != null;
                                 }
                                 else
                                 {
                                     lock (CleaningHDDList)
                                     {
                                         CleaningHDDList.Add(DateAndTime.Now, prev.Value);
+                                    }
+                                }
+                            }
+                        }
+                        if (removeEntry)
+                        {
+                            lock (current.Parent.CacheDict)
+                            {
+                                lock (current)
+                                {
+                                    if (current.Data == null)
+                                    {
+                                        current.Parent.CacheDict.Remove(current.ID);
                                     }
                                 }
                             }
@@ -1262,16 +1270,16 @@ namespace Priletra.life.drive
                     if (cacheData.IsNewFile == true)
                     {
                         QLDbEntry entry;
-                        lock (cacheData)
+                        lock (TempCacheDict)
                         {
-                            lock (TempCacheDict)
+                            lock (cacheData)
                             {
                                 if (TempCacheDict.ContainsKey(cacheData.ID) == false)
                                 {
                                     break;
                                 }
+                                entry = cacheData.Entry;
                             }
-                            entry = cacheData.Entry;
                         }
                         lock (entry)
                         {
@@ -1560,7 +1568,7 @@ namespace Priletra.life.drive
                     {
                         try
                         {
-                            throw new Exception("test");
+                            Directory.CreateDirectory(FileCachePath);
                         }
                         catch (Exception ex)
                         {
@@ -1652,7 +1660,10 @@ namespace Priletra.life.drive
                 {
                     entry.Children.Add(cache.Entry);
                 }
-                TempCacheDict.Add(cache.ID, cache);
+                lock (TempCacheDict)
+                {
+                    TempCacheDict.Add(cache.ID, cache);
+                }
                 if (cache.IsSaved == false && String.IsNullOrWhiteSpace(db.Kürzel) == false)
                 {
                     BeginSavingFile(cache);
