@@ -320,7 +320,7 @@ public class FastLogger : INotifyPropertyChanged
 
             // The new index is lower than the CurrentLog read above, or there was none yet. The
             // entry then tries to become CurrentLog itself. If another thread's lower-or-equal
-            // entry wins meanwhile, it is appended after the earlier CurrentLog instead.
+            // entry wins meanwhile, it is appended after that winning entry instead.
             if (prevLogEntry == null || prevLogEntry.Index > num)
             {
                 fastLogEntry.NextLogEntry = prevLogEntry;
@@ -330,7 +330,8 @@ public class FastLogger : INotifyPropertyChanged
                 {
                     if (fastLogEntry2.Index <= num)
                     {
-                        prevLogEntry.AddNextLogEntry(fastLogEntry);
+                        fastLogEntry2.AddNextLogEntry(fastLogEntry);
+                        return fastLogEntry;
                     }
                     else
                     {
