@@ -358,6 +358,7 @@ namespace Priletra.life.drive
 
         private void Chart_MouseUp(object sender, MouseButtonEventArgs e)
         {
+            rotate = false;
         }
 
         #region "Diagram"
