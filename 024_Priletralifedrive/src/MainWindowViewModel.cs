@@ -1119,6 +1119,7 @@ namespace Priletra.life.drive
                         count += 1;
                     }
                 }
+                if (count == units.Length) count = 0;
             }
 
             // Example: "2 MB" gives 2 × 1024² = 2097152. Only the first number in the text counts.
@@ -1177,7 +1178,7 @@ namespace Priletra.life.drive
             foreach (string unit in timeunits.Reverse().ToList())
             {
                 counter -= 1;
-                if (Final.Contains(unit.Trim().ToUpper()))
+                if (Regex.IsMatch(Final, "(?<![A-Z])" + unit.Trim().ToUpper()))
                 {
                     isOK = true;
                     break;
