@@ -72,6 +72,7 @@ namespace Priletra.life.drive
             {
                 _userID = value;
                 _MandantBibliotheken = null;
+                _MandantSpecialBibliotheken = null;
                 Changed(nameof(LeftBibliothek));
                 Changed(nameof(IsLoggedIn));
                 Changed(nameof(UserName));
@@ -380,9 +381,8 @@ namespace Priletra.life.drive
         {
             get
             {
-                // The filter is built on MandantBibliotheken and not on
-                // MandantSpecialBibliotheken.
-                return MandantBibliotheken.Where(x => !NewSpecialBibliotheken.Any(y => y.ID == x.ID)).ToArray();
+                // The filter is built on MandantSpecialBibliotheken.
+                return MandantSpecialBibliotheken.Where(x => !NewSpecialBibliotheken.Any(y => y.ID == x.ID)).ToArray();
             }
         }
 
@@ -644,6 +644,7 @@ namespace Priletra.life.drive
                         NewBezeichnung = Mandanten.Where(x => x.ID == value.Value).Select(x => x.Name).FirstOrDefault();
                 }
                 _MandantBibliotheken = null;
+                _MandantSpecialBibliotheken = null;
                 Changed(nameof(LeftBibliothek));
             }
         }
