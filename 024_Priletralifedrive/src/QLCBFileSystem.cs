@@ -525,9 +525,9 @@ namespace Priletra.life.drive
                     // A root such as "X:\" is cut down to "X:"; any other mount point is used as
                     // given.
                     Path = Path.Length == 3 ? Path.Substring(0, 2) : Path;
-                    var Root = new QLCBFileSystem(Mandant);
                     try
                     {
+                        var Root = new QLCBFileSystem(Mandant);
                         Mandant.Root = Root;
                         Root.ShowDriveIcon = true;
                         // A network drive on a drive letter gets a MountPoints2 label entry and a
@@ -558,9 +558,13 @@ namespace Priletra.life.drive
                         {
                             DialogModern.Error(ex, new[] { new DevExpress.Mvvm.UICommand(DialogResult.Ok, "Ok", (DevExpress.Mvvm.ICommand<System.ComponentModel.CancelEventArgs>)null, true, true) }, $"Priletra.drive - {Mandant.MountPoint}", "Unerwarteter Fehler", $"Das Laufwerk {Mandant.MountPoint} konnte nicht aktiviert werden, schauen sie In die Details für eine bessere Fehleranalyse.", DialogIcons.ErrorMsg, DialogResult.Ok);
                         }));
-                        // Mandant.Root is set before anything that can throw, so a failed mount
-                        // still runs the full unmount cleanup.
-                        Mandant.Root?.UnMountMandant();
+                        // Mandant.Root is set right after construction, so a failed mount
+                        // still runs the full unmount cleanup; a failed construction leaves no
+                        // root, and only the mounting state is reset.
+                        if (Mandant.Root != null)
+                            Mandant.Root.UnMountMandant();
+                        else
+                            Mandant.UnMounted();
                     }
                 });
         }
@@ -1046,6 +1050,7 @@ namespace Priletra.life.drive
                                         }
                                         else if (dbentry.isOfficeFlö)
                                         {
+                                            dbentry.Pfad = newname;
                                             dbentry.FileName = Path.GetFileName(newname);
                                             var wasFlö = dbentry.Data;
                                             dbentry.isOfficeFlö = false;
@@ -1137,9 +1142,9 @@ namespace Priletra.life.drive
                             Cache.PathChanged(Entry);
 
                             // Every key beginning with the old path is moved under the new one,
-                            // shortest first. The prefix test also matches siblings such as
-                            // "\a\b2" when "\a\b" is moved, and their path gets rewritten too.
-                            foreach (var key in FS.Keys.Where(x => x.ToLower().StartsWith(filename.ToLower())).OrderBy(x => x.Length).ToArray())
+                            // shortest first. The prefix test includes the trailing backslash, so
+                            // siblings such as "\a\b2" are not touched when "\a\b" is moved.
+                            foreach (var key in FS.Keys.Where(x => x.ToLower().StartsWith(filename.ToLower() + "\\")).OrderBy(x => x.Length).ToArray())
                             {
                                 var file = FS[key];
                                 if (file != Entry)
