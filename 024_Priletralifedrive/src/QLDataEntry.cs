@@ -266,13 +266,16 @@ public class QLDataEntry : QLEntry
                 {
                     return 112u;
                 }
-                BufferLength = length;
-                // The array only grows. Shrinking lowers BufferLength alone, so the bytes beyond
-                // it stay in memory until flush.
-                if (BufferLength > Buffer.Length)
+                if (!TempAllocation && length < BufferLength)
+                {
+                    System.Array.Clear(Buffer, checked((int)length), checked((int)(BufferLength - length)));
+                }
+                // The array only grows. Shrinking clears the bytes beyond the new end and lowers
+                // BufferLength.
+                if (length > Buffer.Length)
                 {
                     byte[] array = Buffer;
-                    Buffer = new byte[checked((int)(BufferLength - 1) + 1)];
+                    Buffer = new byte[checked((int)(length - 1) + 1)];
                     System.Array.Copy(array, Buffer, array.Length);
                 }
                 if (!TempAllocation)
