@@ -109,7 +109,7 @@ public class QLDbEntry : QLDataEntry
 						BeginRenamingFile();
 					}
 					var oldPfad = Pfad;
-					Pfad = Path.Combine(Path.GetDirectoryName(Pfad), base.FileName);
+					Pfad = Path.Combine(Path.GetDirectoryName(Pfad), FileName);
 					if (IsDirectory)
 					{
 						APIFunctions.PathRenamed(Path.Combine(Dir.RootPath, oldPfad[1..]), Path.Combine(Dir.RootPath, Pfad[1..]));
@@ -152,7 +152,7 @@ public class QLDbEntry : QLDataEntry
 				{
 					var origbuff = m.Groups["Name"].Value;
 					var ext = Path.GetExtension(origbuff);
-					var buff2 = origbuff[..(235 - ext.Length)].Trim() + ext;
+					var buff2 = origbuff.Length > 235 - ext.Length ? origbuff[..(235 - ext.Length)].Trim() + ext : origbuff;
 					base.FileName = value.Replace("(" + origbuff + ")", "(" + buff2 + ")");
 				}
 				else
@@ -220,12 +220,18 @@ public class QLDbEntry : QLDataEntry
 					} while (DateTime.Compare(DateAndTime.Now.AddMilliseconds(20d), waitUntil) < 0);
 				} while (DateTime.Compare(DateAndTime.Now.AddMilliseconds(20d), waitUntil) < 0);
 
-				Dir.db.RenameFile(this);
-				lock (RenamingFileSync)
+				try
 				{
-					// Cleared only after the database write so that listing results do not
-					// overwrite the pending name in the meantime.
-					RenamingFile = false;
+					Dir.db.RenameFile(this);
+				}
+				finally
+				{
+					lock (RenamingFileSync)
+					{
+						// Cleared only after the database write so that listing results do not
+						// overwrite the pending name in the meantime.
+						RenamingFile = false;
+					}
 				}
 			});
 		}
@@ -302,7 +308,25 @@ public class QLDbEntry : QLDataEntry
 		}
 		if (Dir.db != null)
 		{
-			EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+			try
+			{
+				EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+			}
+			catch (Exception ex)
+			{
+				MainWindow.AddError(Dir.Mandant, "Verzeichnis auflisten:" + base.FileName, 10, ex);
+				lock (CheckingForChildrenSync)
+				{
+					CheckingForChildren = false;
+				}
+			}
+		}
+		else
+		{
+			lock (CheckingForChildrenSync)
+			{
+				CheckingForChildren = false;
+			}
 		}
 	}
 
@@ -413,6 +437,10 @@ public class QLDbEntry : QLDataEntry
 											// An edited child that is not yet known is added like
 											// a new one.
 											edited = new QLDbEntry(Dir, change, this);
+											if (Dir.FS.ContainsKey(edited.Pfad.ToLower()))
+											{
+												goto case CheckChildrenChange.Modus.Added;
+											}
 											Dir.FS.Add(edited.Pfad.ToLower(), edited);
 											lock (Children)
 											{
@@ -561,7 +589,7 @@ public class QLDbEntry : QLDataEntry
 		{
 			try
 			{
-				if (ID.HasValue && !IsDirectory && !isOfficeFlö)
+				if ((NewEntry || ID.HasValue) && !IsDirectory && !isOfficeFlö)
 				{
 					if (NewEntry)
 					{
@@ -700,6 +728,7 @@ public class QLDbEntry : QLDataEntry
 				lock (Dir)
 				{
 					Dir.totalFreeBytes = Convert.ToUInt64((decimal)Dir.totalFreeBytes + AllocatedLength);
+					AllocatedLength = 0L;
 				}
 			}
 			Dir.Cache.Update(this);
@@ -716,24 +745,24 @@ public class QLDbEntry : QLDataEntry
 
 	/// <summary>
 	/// Returns 5 when either parent is not yet stored in the database; otherwise the database
-	/// returns the result. Locks are taken in the order: this entry, new parent, old parent.
+	/// returns the result. Locks are taken in the order: new parent, old parent, this entry.
 	/// </summary>
 	public uint Move(QLEntry newParent)
 	{
-		lock (this)
+		lock (newParent)
 		{
-			lock (newParent)
+			if (!newParent.ID.HasValue)
 			{
-				if (!newParent.ID.HasValue)
+				return 5u;
+			}
+			lock (Parent)
+			{
+				if (!Parent.ID.HasValue)
 				{
 					return 5u;
 				}
-				lock (Parent)
+				lock (this)
 				{
-					if (!Parent.ID.HasValue)
-					{
-						return 5u;
-					}
 					if (IsDirectory)
 					{
 						return Dir.db.MoveDirectory(this, Parent, newParent);
