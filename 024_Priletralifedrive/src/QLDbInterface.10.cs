@@ -111,7 +111,7 @@ namespace Priletra.life.drive
                                   Objectname = ko.Objectname,
                                   rights = right.rs
                               }).ToArray()
-                             .Select(k => new { Objectname = k.Objectname, Right = k.rights.OrderBy(g => SortRights(g)).FirstOrDefault() })
+                             .Select(k => new { Objectname = k.Objectname, Right = k.rights?.OrderBy(g => SortRights(g)).FirstOrDefault() })
                              .GroupBy(b => b.Objectname, b => b.Right == null ? 20 : b.Right.Level, (Objectname, levels) => new { Objectname, rights = levels })
                              .Select(b => new { Objectname = b.Objectname, Right = b.rights.Max() })
                              .Where(e => (e.Right >= 5) && !string.IsNullOrWhiteSpace(e.Objectname));
