@@ -134,8 +134,8 @@ namespace Priletra.life.drive
                     if (serverversion != null && serverversion.Version != cache.Version)
                     {
                         // LastAccessDate comes from the document row, not the version row, and
-                        // .Value throws if it is null.
-                        lock (entry) { entry.LastAccessTime = serverversion.LastAccessDate.Value; entry.LastWriteTime = serverversion.LastWriteDate; entry.Length = serverversion.Size; }
+                        // is only taken over when it is set.
+                        lock (entry) { if (serverversion.LastAccessDate != null) entry.LastAccessTime = serverversion.LastAccessDate.Value; entry.LastWriteTime = serverversion.LastWriteDate; entry.Length = serverversion.Size; }
                         return true;
                     }
                     else

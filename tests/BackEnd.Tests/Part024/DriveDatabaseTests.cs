@@ -100,6 +100,26 @@ public class DriveDatabaseTests : IDisposable
     }
 
     [Fact]
+    public void CachedFileOfADocumentWithoutAccessTimeIsReloadedAndKeepsItsOwn()
+    {
+        int id = AddDocument((1, 10, false), (2, 20, false));
+        // the context stamps a change time on saving, so the document's is cleared directly
+        using (var cmd = connection.CreateCommand())
+        {
+            cmd.CommandText = "UPDATE Dokumente SET TechDatenGeaendertDatum = NULL WHERE ID = $id";
+            cmd.Parameters.AddWithValue("$id", id);
+            Assert.Equal(1, cmd.ExecuteNonQuery());
+        }
+        var entry = new QLDbEntry(null, "Brief.docx");
+        var own = entry.LastAccessTime;
+        var cache = new DatenCache.CacheData(null) { ID = id, Data = new byte[10], Version = 1 };
+
+        Assert.True(db.MustReload(cache, entry));
+        Assert.Equal(20, entry.Length);
+        Assert.Equal(own, entry.LastAccessTime);
+    }
+
+    [Fact]
     public void DriveSizeIsTheClientsLicensedStorageAndItsUseTheStoredVersions()
     {
         var nord = Save(new Mandanten { Anzeigename = "Nord" });
