@@ -21,9 +21,8 @@ namespace Priletra.life.drive
                     memStream.Seek(0, System.IO.SeekOrigin.Begin);
                     var ublob = CompressionHelper.DecompressLibZipStream(memStream).ToArray();
                     var tcrc = DatenCache.GetCrc32(ublob, ublob.Length);
-                    // The checksum is compared against the decompressed bytes, while CompressData
-                    // computes it over the compressed bytes, so a stored CRC only matches if it
-                    // was produced the same way as this check.
+                    // The checksum is compared against the decompressed bytes, the same way
+                    // Priletra.life and CompressData compute it.
                     if (crc!=tcrc)
                         throw new QLDbInterface.DataException("CRC-Fehler: Die Checksumme der Daten ist verkehrt.", ublob, ublob.Length);
                     return ublob;
@@ -41,9 +40,9 @@ namespace Priletra.life.drive
                 {
                     memIn.Seek(0, System.IO.SeekOrigin.Begin);
                     var cdata = CompressionHelper.CompressLibZipStream(memIn).ToArray();
-					// The checksum is taken over the compressed output and handed back through crc
+					// The checksum is taken over the uncompressed input and handed back through crc
 					// for storing with the row.
-					crc = DatenCache.GetCrc32(cdata, cdata.Length);
+					crc = DatenCache.GetCrc32(data, Math.Min(length, data.Length));
 					return cdata;
 				}
             }
@@ -122,9 +121,9 @@ namespace Priletra.life.drive
 							c.Value = Conversions.ToString(value);
 						}
 					}
-					else if (value == false)
+					else
 					{
-						dc.Config.AddObject(new Priletra.life.data.EntityClasses.Config {ChangeDate = DateAndTime.Now, ChangeUser = Kürzel, MandantID = MandantID, Name = "LIBShowWarn", Value = Conversions.ToString(false) });
+						dc.Config.AddObject(new Priletra.life.data.EntityClasses.Config {ChangeDate = DateAndTime.Now, ChangeUser = Kürzel, MandantID = MandantID, Name = "LIBShowWarn", Value = Conversions.ToString(value) });
 					}
 					dc.SaveData();
 				}
