@@ -307,11 +307,11 @@ namespace Priletra.life.drive
                                             lock (Dir.FS)
                                             {
                                                 // For a directory, every index key under its path is
-                                                // dropped, the directory's own key included. The
-                                                // match is a plain prefix test, so a sibling whose
-                                                // name starts with the same characters also matches.
+                                                // dropped, the directory's own key included. Only the
+                                                // key itself and keys below it followed by a path
+                                                // separator match.
                                                 foreach (var item in (from x in Dir.FS.Keys
-                                                                      where x.ToLower().StartsWith(Pfad.ToLower())
+                                                                      where x.ToLower() == Pfad.ToLower() || x.ToLower().StartsWith(Pfad.ToLower().TrimEnd('\\') + "\\")
                                                                       select x).ToArray())
                                                 {
                                                     Dir.FS.Remove(item);
@@ -363,7 +363,7 @@ namespace Priletra.life.drive
         }
 
         /// <summary>
-        /// Re-keys every index entry whose key starts with oldname, rewriting each path. The match
+        /// Re-keys every index entry whose key is oldname or lies below it, rewriting each path. The match
         /// is case-sensitive against lower-cased keys, so callers pass paths in matching case.
         /// </summary>
         protected void MoveEntryinFS(string oldname, string newname)
@@ -371,16 +371,15 @@ namespace Priletra.life.drive
             lock (Dir.FS)
             {
                 foreach (var item in (from x in Dir.FS.Keys
-                                      where x.StartsWith(oldname)
+                                      where x == oldname || x.StartsWith(oldname.TrimEnd('\\') + "\\")
                                       select x).ToArray())
                 {
                     var x = Dir.FS[item];
                     lock (x)
                     {
                         Dir.FS.Remove(item);
-                        // Replace swaps every occurrence of oldname in the path, not just the
-                        // leading one.
-                        x.Pfad = x.Pfad.Replace(oldname, newname);
+                        // Only the leading oldname part of the path is swapped for newname.
+                        x.Pfad = newname + x.Pfad.Substring(oldname.Length);
                         Dir.FS.Add(x.Pfad.ToLower(), x);
                         if (Dir.cbfs.StoragePresent)
                         {
