@@ -54,7 +54,7 @@ namespace Priletra.life.drive
                     {
                         // im Puffer ist noch nichts gespeichert
                         File.LastAccessTime = DateAndTime.Now;
-                        Stream = new System.IO.MemoryStream();
+                        System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
                         // Je nach Modus die (evtl. noch nicht vorhandenen) Daten initialisieren
                         switch (Mode)
@@ -73,20 +73,23 @@ namespace Priletra.life.drive
                                 // Only the first File.Length bytes of File.Data are copied. The
                                 // checked cast throws OverflowException once a file passes
                                 // int.MaxValue bytes, and ReadData reports that as code 30.
-                                Stream.Write(File.Data, 0, checked((int)File.Length));
-                                Stream.Flush();
-                                Stream.Position = 0L;
+                                stream.Write(File.Data, 0, checked((int)File.Length));
+                                stream.Flush();
+                                stream.Position = 0L;
                                 break;
                             case System.IO.FileMode.Append:
                                 Length = File.Length;
-                                Stream.Write(File.Data, 0, checked((int)File.Length));
-                                Stream.Flush();
+                                stream.Write(File.Data, 0, checked((int)File.Length));
+                                stream.Flush();
                                 // In Append mode the position starts at the end of the existing
                                 // data. WriteData then sets it to its own offset, so this start
                                 // position only matters until the first write.
-                                Stream.Position = Length;
+                                stream.Position = Length;
                                 break;
                         }
+
+                        // Erst nach dem Initialisieren für andere Threads sichtbar machen
+                        Stream = stream;
                     }
                 }
         }
@@ -234,16 +237,16 @@ namespace Priletra.life.drive
                                             // hides the field Length inside the loop.
                                             int Length = checked((int)(region.Last - region.First));
                                             byte[] buf = new byte[checked(Length + 1)];
-                                            oldStream.Position = 0L;
-                                            Stream.Position = 0L;
+                                            oldStream.Position = region.First;
+                                            Stream.Position = region.First;
                                             if (region.First < oldStream.Length)
                                             {
-                                                Length = checked((int)(oldStream.Length - region.First));
+                                                Length = checked((int)Math.Min(Length + 1, oldStream.Length - region.First));
                                                 // Copies the stored bytes of the other handle's
                                                 // locked region back over the buffer, so those
                                                 // locked bytes keep their database content.
-                                                oldStream.Read(buf, checked((int)region.First), Length);
-                                                Stream.Write(buf, checked((int)region.First), Length);
+                                                oldStream.Read(buf, 0, Length);
+                                                Stream.Write(buf, 0, Length);
                                             }
                                         }
                                     }
