@@ -134,7 +134,22 @@ namespace Priletra.life.drive
                 ).ContinueWith(EndCheckChildren);
             }
             else
-                EndCheckChildren(Dir.db?.CheckChildren(this, _LastCheckDb));
+            {
+                try
+                {
+                    EndCheckChildren(Dir.db?.CheckChildren(this, _LastCheckDb));
+                }
+                catch (Exception e)
+                {
+                    MainWindow.AddError(Dir.Mandant, "Verzeichnis auflisten:" + FileName, 10, e);
+                    CheckingForChildrenIsLoaded = false;
+                }
+                finally
+                {
+                    lock (CheckingForChildrenSync)
+                        CheckingForChildren = false;
+                }
+            }
         }
 
 
@@ -163,10 +178,6 @@ namespace Priletra.life.drive
         {
             if (Result != null)
             {
-                // Zeitstempel übernehmen
-                _LastCheck = Result.LastCheckTime;
-                _LastCheckDb = Result.LastCheckDbTime;
-
                 try
                 {
                     if (Result.LastError != null)
@@ -286,6 +297,10 @@ namespace Priletra.life.drive
                                 }
                     }
 
+
+                    // Zeitstempel übernehmen
+                    _LastCheck = Result.LastCheckTime;
+                    _LastCheckDb = Result.LastCheckDbTime;
 
                     // Windows is told about the folder only on first load, after an error, or when
                     // something changed, so unchanged folders cause no refresh.
