@@ -139,7 +139,20 @@ namespace Priletra.life.drive
 			}
 			else
 			{
-				EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+				try
+				{
+					EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+				}
+				catch (Exception ex)
+				{
+					MainWindow.AddError(Dir.Mandant, "Verzeichnis auflisten:" + FileName, 10, ex);
+					// Marking the folder unloaded makes the next listing retry at once.
+					CheckingForChildrenIsLoaded = false;
+					lock (CheckingForChildrenSync)
+					{
+						CheckingForChildren = false;
+					}
+				}
 			}
 		}
 
