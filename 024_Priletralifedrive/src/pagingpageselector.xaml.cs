@@ -90,9 +90,9 @@ namespace Priletra.life.drive
 
         public void MoveToIndex(int Index)
         {
-            // Index 0 is skipped, and so is any index past the last child. Index 0 would map to
-            // page start 0 anyway.
-            if (Index > 0 && PagePanel.Children.Count > Index)
+            // Any negative index is skipped, and so is any index past the last child. Index 0
+            // maps to page start 0.
+            if (Index >= 0 && PagePanel.Children.Count > Index)
             {
                 // Finds the start of the page holding the child, meaning the last page start not
                 // past the child's position. With pages at 0, 300 and 600 and a child at 450, the
