@@ -130,7 +130,10 @@ namespace Priletra.life.drive
                     {
                         try
                         {
-                            Thread.CurrentThread.Name = "Priletra.drive.ScrollThread";
+                            if (Thread.CurrentThread.Name == null)
+                            {
+                                Thread.CurrentThread.Name = "Priletra.drive.ScrollThread";
+                            }
                             // The 10 ms delay spaces the animation steps.
                             Thread.Sleep(10);
                             // CurrentPosition is a dependency property, so it must change on the
@@ -231,8 +234,8 @@ namespace Priletra.life.drive
                 {
                     // CurrentPosition is set directly here, without scrolling.
                     CurrentPosition = PagePositionsList.OrderBy(x => Math.Abs(x - CurrentPosition)).First();
-                    ScrollToPosition = CurrentPosition;
                     PagePositions = PagePositionsList.ToArray();
+                    ScrollToPosition = CurrentPosition;
                 }
                 else
                 {
