@@ -128,7 +128,7 @@ namespace Priletra.sdk.DataAccess
 					MandantAccess.ApiUrl + "GetRessources",
 					Datenbank.Token,
 					Method._POST,
-					new RessourcenRequestModel() { IDs = Zuweisungen.Select(x => x.RessourceID.Value).ToArray() },
+					new RessourcenRequestModel() { IDs = Zuweisungen.Where(x => x.RessourceID != null).Select(x => x.RessourceID.Value).ToArray() },
 					CancelToken)
 				, out PlatzRM);
 
@@ -158,6 +158,7 @@ namespace Priletra.sdk.DataAccess
 								// This court was missing from the batch answer, so it is loaded on
 								// its own, one request per such assignment.
 								platz = new PlatzAccess() { ID = item.RessourceID };
+								platz.BRARIBEXAccess = this;
 								await platz.ReloadAsync(CancellationToken.None);
 							}
 							platz.BRARIBEXAccess = this;
