@@ -62,7 +62,7 @@ namespace Priletra.sdk.DataAccess
                         CancelToken)), out temp);
 
             // The new text is linked to this entry only when the server reports success.
-            if(temp.OK)
+            if(temp != null && temp.OK)
                 temp.Result.BerichtshefteintragAccess = this;
 
             return temp;
@@ -93,10 +93,11 @@ namespace Priletra.sdk.DataAccess
                         CancelToken)),  out temp);
 
             // Each text is linked back to this entry for its own follow-up calls.
-            foreach(BerichtshefteintragtextAccess text in temp)
-            {
-                text.BerichtshefteintragAccess = this;
-            }
+            if (temp != null && temp.OK)
+                foreach(BerichtshefteintragtextAccess text in temp)
+                {
+                    text.BerichtshefteintragAccess = this;
+                }
 
             return temp;
         }
