@@ -60,12 +60,12 @@ namespace Priletra.sdk.DataAccess
         public static B Upcast<B, S>(this B baseObj) where B : new() where S : B, new()
         {
             // Every property and field of B is copied by name onto a new B. Only members found by
-            // that name on the result are set; S is not used in the body.
+            // that name on the result (and, for properties, writable) are set; S is not used in the body.
             B result = new B();
             foreach (var item in typeof(B).GetRuntimeProperties())
             {
                 var derivedProperty = result.GetType().GetRuntimeProperty(item.Name);
-                if (derivedProperty != null)
+                if (derivedProperty != null && derivedProperty.CanWrite)
                 {
                     derivedProperty.SetValue(result, item.GetValue(baseObj, null), null);
                 }
