@@ -98,7 +98,7 @@ namespace Priletra.sdk.DataAccess
             var Response = await Datenbank.GetMandantenAsync(CancellationToken.None);
             if(Response == null || !Response.OK)
             {
-                return Response.ErrorCode;
+                return Response == null ? ErrorCodes.NoSuchEntry : Response.ErrorCode;
             }
 
             // Refreshes this instance in place from the full tenant list, so references other
@@ -262,11 +262,10 @@ namespace Priletra.sdk.DataAccess
                 using (var Item = Response.GetEnumerator())
                 {
                     MultiResponseModel<RessourceAccess> Ressources = null;
-                    // Value is read unconditionally here, so an allocation without a resource ID
-                    // throws before the loop's HasValue check is reached.
+                    // Only allocations that carry a resource ID contribute to the batch request.
                     Essentials.TryDeserializeResponse(Convert.ToString(await Essentials.ApiRequestAsJson<string>(Datenbank.Connector.Proxy, ApiUrl + "GetRessources", Datenbank.Token, Essentials.Method._POST, new RessourcenRequestModel()
                     {
-                        IDs = Response.Select(x => x.RessourceID.Value).ToArray()
+                        IDs = Response.Where(x => x.RessourceID.HasValue).Select(x => x.RessourceID.Value).ToArray()
                     }, CancelToken)), out Ressources);
 
                     while (Item.MoveNext())
