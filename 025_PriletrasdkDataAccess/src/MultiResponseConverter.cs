@@ -99,6 +99,8 @@ namespace Priletra.sdk.DataAccess
                     instance.ServerCount = (int?)item.GetValue(mr, null);
                     continue;
                 }
+                if (!item.DeclaringType.GetTypeInfo().IsAssignableFrom(typeof(ResponseModel).GetTypeInfo()))
+                    continue;
                 var val = item.GetValue(mr, null);
                 item.SetValue(instance.ResponseModel, val, null);
             }
