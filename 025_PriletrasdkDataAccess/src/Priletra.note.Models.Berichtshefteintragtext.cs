@@ -15,8 +15,8 @@ namespace Priletra.sdk.DataAccess
     public class BerichtshefteintragtextAccess : Berichtshefteintragtext, BaseAccess
     {
         /// <summary>
-        /// The parent entry; ApiUrl and Datenbank both read through it, so they throw while it is
-        /// null, including after a successful save has cleared it.
+        /// The parent entry; ApiUrl and Datenbank both read through it. While it is null, including
+        /// after a successful save has cleared it, ApiUrl throws and Datenbank is null.
         /// </summary>
         private BerichtshefteintragAccess _BerichtshefteintragAccess = null;
         public BerichtshefteintragAccess BerichtshefteintragAccess { get { return _BerichtshefteintragAccess; } set { _BerichtshefteintragAccess = value; } }
@@ -27,7 +27,7 @@ namespace Priletra.sdk.DataAccess
         /// </summary>
         public string ApiUrl => _BerichtshefteintragAccess.ApiUrl + "Text/" + ID.ToString() + "/";
 
-        public DatenbankAccess Datenbank => _BerichtshefteintragAccess.Datenbank;
+        public DatenbankAccess Datenbank => _BerichtshefteintragAccess?.Datenbank;
 
         public ResponseModel Speichern()
              => SyncAsync.RunSync(() => SpeichernAsync(CancellationToken.None));
