@@ -229,7 +229,7 @@ namespace Priletra.DATEV
         [Description("SEPA-Lastschrift mit mehreren Rechnungen")]
         SepaLastschriftMehrereRechnungen = 8,
         [Description("kein Lastschriftverfahren")]
-        KeinLastschriftverfahren = 8
+        KeinLastschriftverfahren = 9
     }
 
     #endregion

@@ -112,6 +112,19 @@ public class SchnittstelleTests
         Assert.Equal(("DE02120300000000202051", true, new DateTime(2024, 2, 29)), (Wieder.Bankkonten[1].IBAN, Wieder.Bankkonten[1].IstHauptKonto, Wieder.Bankkonten[1].KontoGültigVon));
     }
 
+    [Fact]
+    public void Debtor_without_direct_debit_is_written_with_code_9()
+    {
+        var Sn = new Schnittstelle("Bernd Beispiel", "BB");
+        Sn.Header.Datenkategorie = Datenkategorien.DebitorenKreditoren;
+        Sn.Daten.Add(new SchnittstellenDebitorenKreditoren { Konto = 10001, Kurzname = "Müller", Lastschrift = LastschriftTyp.KeinLastschriftverfahren });
+
+        var Zeilen = Encoding.GetEncoding(1252).GetString(Speichern(Sn, Provider.DATEV)).Split("\r\n");
+        var Spalte = Array.IndexOf(Zeilen[1].Split(';'), "Lastschrift");
+
+        Assert.Equal("9", Zeilen[2].Split(';')[Spalte]);
+    }
+
     public static TheoryData<string, Provider, string> Unbekannt => new()
     {
         { Buchungsstapel, (Provider)3, "Provider is not implemented." },
