@@ -59,7 +59,7 @@ public class SchnittstellenDebitorenKreditoren : SchnittstellenDaten
     /// MaxLength on an enum does not restrict the enum value the way it restricts a string's
     /// length.
     /// </summary>
-    [MaxLength(1)]
+    [EnumMaxLength(1)]
     [DisplayName("Adressattyp")]
     public Adressattypen Adressattyp { get; set; }
 
@@ -252,4 +252,12 @@ public class SchnittstellenDebitorenKreditoren : SchnittstellenDaten
     [MaxLength(50)]
     [DisplayName("Alternativer Suchname")]
     public string AlternativerSuchname { get; set; }
+
+    private sealed class EnumMaxLengthAttribute : MaxLengthAttribute
+    {
+        public EnumMaxLengthAttribute(int length) : base(length) { }
+
+        // An enum value has no length to measure, so only other values reach the base check.
+        public override bool IsValid(object value) => value is Enum || base.IsValid(value);
+    }
 }
