@@ -86,11 +86,11 @@ public class SchnittstellenHeader
     public int Mandant { get; set; }
 
     /// <summary>
-    /// Range(1, 99999999) is applied to a DateTime?, so its numeric bounds do not describe a date;
+    /// Range is given in dates and spans every calendar day that DateTime can hold;
     /// Required is what rejects null here.
     /// </summary>
     [Required]
-    [Range(1, 99999999)]
+    [Range(typeof(DateTime), "0001-01-01", "9999-12-31")]
     [Display(Name = "Beginn des Wirtschaftsjahres", Description = "Der Tag, an dem das Wirtschaftsjahr beginnt.")]
     public DateTime? WjBeginn { get; set; }
 
