@@ -42,6 +42,37 @@ public sealed class OutlookSyncTests
     }
 
     [Fact]
+    public async Task A_new_series_in_Outlook_gives_its_changed_occurrence_the_series_id()
+    {
+        // A calendar of its own beside the default one, so the listing below stays as it is.
+        var folder = _NameSpace.Profile.OfType<Store>().Single().GetRootFolder().Folders.Add("Kurse");
+        var pair = (SyncPair)Activator.CreateInstance(typeof(SyncPair), nonPublic: true)!;
+        pair.Log = new LogSystem();
+        var outlook = new OutlookKonto(pair, folder.EntryID, 0);
+        var start = DateTime.Today.AddDays(1).AddHours(9);
+        var id = Guid.NewGuid();
+        // A daily series of five (Type 1) and its third occurrence moved by two hours (Type 3).
+        var series = new SchedulerAppointments
+        {
+            Type = 1, AllDay = false, Subject = "Kurs", Description = "", StartDate = start, EndDate = start.AddHours(1), TimeZoneId = TimeZoneInfo.Local.Id,
+            RecurrenceInfo = $"<RecurrenceInfo Id=\"{id}\" Start=\"{start.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)}\" Type=\"0\" Range=\"1\" OccurrenceCount=\"5\" />",
+            TechDaten = new TechDatenType()
+        };
+        var moved = new SchedulerAppointments
+        {
+            Type = 3, AllDay = false, Subject = "Kurs", Description = "", StartDate = start.AddDays(2).AddHours(2), EndDate = start.AddDays(2).AddHours(3), TimeZoneId = TimeZoneInfo.Local.Id,
+            RecurrenceInfo = $"<RecurrenceInfo Id=\"{id}\" Index=\"2\" />",
+            TechDaten = new TechDatenType()
+        };
+
+        await outlook.SetAppointments([series, moved], null);
+
+        var item = Assert.Single(folder.Items.OfType<AppointmentItem>());
+        Assert.Equal(item.EntryID, series.OutlookCalendarId);
+        Assert.Equal(item.EntryID + "2", moved.OutlookCalendarId);
+    }
+
+    [Fact]
     public async Task Helper_lists_the_calendars_and_syncs_appointments_both_ways()
     {
         ComSystem? system = null;

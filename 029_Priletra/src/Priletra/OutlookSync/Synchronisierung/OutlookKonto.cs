@@ -258,6 +258,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                     using (DisposableComObject<RecurrencePattern> pattern = new DisposableComObject<RecurrencePattern>(OutlookAppointment.GetRecurrencePattern()))
                     {
                         UpdateRecurrencePattern(Apt, pattern.Data, StartTimeZone, EndTimeZone);
+                        OutlookAppointment.Save();
 
                         int nextIndex = 0;
                         // Each exception gets an occurrence index from ExceptionIndex; they are
@@ -371,6 +372,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                     using (var exceptions = new DisposableComObject<Exceptions>(pattern.Data.Exceptions))
                     {
                         UpdateRecurrencePattern(Apt, pattern.Data, StartTimeZone, EndTimeZone);
+                        Appointment.Save();
 
                         int nextIndex = 0;
                         // Exceptions are sorted by start before indices are assigned because
