@@ -339,6 +339,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                     ClientConnections[this.Priletra.CalendarID + "_" + this.Outlook.CalendarID].Remove(this.Connection!);
                     if (!ClientConnections[this.Priletra.CalendarID + "_" + this.Outlook.CalendarID].Any()) ClientConnections.Remove(this.Priletra.CalendarID + "_" + this.Outlook.CalendarID);
                 }
+                this.RunningInLoop = false;
                 this.Dispose();
                 this.Connection!.SynchronisationStopped(this);
             }
@@ -426,7 +427,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                             AppointmentList2.Add(this.CopyAppointment(Entry1,        "Priletra",   "Outlook"));
                     }
                     else
-                        this.MarkOutlookIDAsDeleted(Entry2);
+                        this.MarkOutlookIDAsDeleted(Entry1);
                 }
                 else
                 {
