@@ -106,9 +106,11 @@ namespace Priletra.OutlookSync.Systems
                         var ID = RandomString(8);
                         var input = "Priletra.OutlookSync.v1_in_" + ID;
                         var output = "Priletra.OutlookSync.v1_out_" + ID;
+                        ClientConnected? newClient = null;
                         try
                         {
-                            Clients.Add(new ClientConnected(this, new NamedPipeServerStream(input, PipeDirection.In, 1) /* InProtocol */, new NamedPipeServerStream(output, PipeDirection.Out, 1) /* OutProtocol */, new CancellationTokenSource()));
+                            newClient = new ClientConnected(this, new NamedPipeServerStream(input, PipeDirection.In, 1) /* InProtocol */, new NamedPipeServerStream(output, PipeDirection.Out, 1) /* OutProtocol */, new CancellationTokenSource());
+                            Clients.Add(newClient);
                             Raldero.OutlookSync.App.Log?.Debug($"Pipe-Server #{ID} angelegt");
                             var pipeid = Encoding.ASCII.GetBytes(ID);
                             // Sends the 8 ASCII characters of the ID so the client can open the
@@ -118,6 +120,14 @@ namespace Priletra.OutlookSync.Systems
                         }
                         catch
                         {
+                            if (newClient != null)
+                            {
+                                // The pipes were created, so the discovery client is gone; drop
+                                // this client and reset the discovery pipe.
+                                Clients.Remove(newClient);
+                                newClient.Dispose();
+                                break;
+                            }
                         }
                     }
                     // Erkennungs-Pipe zurücksetzen
