@@ -32,7 +32,7 @@ namespace Raldero.OutlookSync.Synchronisierung
                     // the parent's fallback is used instead.
                     Caldendars.Add(new CalendarData(
                         fol2.Data!.EntryID!,
-                        fol2.Data!.FullFolderPath!.EndsWith(fol2.Data!.Name) ? fol2.Data!.FullFolderPath! : fallbackPath,
+                        fol2.Data!.FullFolderPath!.EndsWith(fol2.Data!.Name) ? fol2.Data!.FullFolderPath! : fallbackPath + "\\" + fol2.Data!.Name,
                         fol2.Data!.Name!
                         ));
                     // The child's fallback path is the parent's plus a backslash and the child
