@@ -301,13 +301,13 @@ namespace Xceed.FileSystem
       // nothing is left to close here.
       this.DoCopyToSetup( session, destination, replaceExistingFiles, null, out sourceStream, out destinationFile, out destinationStream, out created, out buffer, out bufferOffset, out bufferSize );
 
-      Exception exception;
+      Exception exception = null;
 
       try
       {
         // Passing true makes the loop rethrow, so the finally still closes both streams.
-        // DoCopyToComplete is then skipped, so a file created by the setup is not deleted on that
-        // path.
+        // DoCopyToComplete is then skipped, so the finally deletes a file created by the setup
+        // once both streams are closed.
         this.DoCopyToLoop( session, destination, replaceExistingFiles, sourceStream, destinationFile, destinationStream, created, buffer, bufferOffset, bufferSize, true, out exception );
       }
       finally
@@ -317,6 +317,17 @@ namespace Xceed.FileSystem
 
         if( destinationStream != null )
           destinationStream.Close();
+
+        if( exception != null && created )
+        {
+          try
+          {
+            destinationFile.Delete();
+          }
+          catch
+          {
+          }
+        }
       }
 
       // Runs only after both streams are closed, so deleting a partly written destination or
@@ -335,20 +346,6 @@ namespace Xceed.FileSystem
       // Validation runs before any stream is opened or any property is applied. Appending is never
       // allowed here, so an existing destination needs replaceExistingFiles.
       this.ValidateDoCopyToContext( destinationFile, replaceExistingFiles, false, out exists, out destinationExists );
-
-      // Properties are applied to the destination before its stream is opened. The
-      // BeginSubOperation/EndSubOperation pair brackets work that is part of the copy; the finally
-      // keeps the pair balanced even when applying properties fails.
-      session.Events.BeginSubOperation();
-
-      try
-      {
-        destinationFile.ApplyPropertiesFrom( session.Events, session.UserData, this );
-      }
-      finally
-      {
-        session.Events.EndSubOperation();
-      }
 
       created = false;
       sourceStream = null;
@@ -442,8 +439,7 @@ namespace Xceed.FileSystem
       try
       {
         // Progress for a chunk is reported only after the next read returns data. The last chunk
-        // is never reported. For example, with a 65536-byte buffer and a 150000-byte file, chunks
-        // of 65536, 65536 and 18928 bytes are written, but only 131072 bytes are reported.
+        // is reported once the loop ends.
         int lastRead = 0;
 
         int currentRead;
@@ -458,6 +454,11 @@ namespace Xceed.FileSystem
           // Writes only the bytes actually read. A short read in the middle of the file is not an
           // error.
           destinationStream.Write( buffer, bufferOffset, currentRead );
+        }
+
+        if( lastRead > 0 )
+        {
+          session.OnBytesProcessed( lastRead );
         }
       }
       catch( IOException ex )
@@ -507,8 +508,8 @@ namespace Xceed.FileSystem
       session.Events.BeginSubOperation();
       try
       {
-        // Properties are applied again after the data is written, so values set on the destination
-        // before the write are set once more.
+        // Properties are applied after the data is written and the destination is closed.
+        destinationFile.ApplyPropertiesFrom( session.Events, session.UserData, this );
         this.ApplyPropertiesTo( session.Events, session.UserData, destinationFile );
       }
       finally
