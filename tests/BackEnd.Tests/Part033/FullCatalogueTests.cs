@@ -60,4 +60,19 @@ public class FullCatalogueTests
         Assert.Equal("12345678", back.HEADER.SUPPLIER.EXTENDED_INFO.INSTITUTION_NUMBER);
         Assert.Equal(1200f, services[0].SERVICE_PRICE_DETAILS.SERVICE_PRICE.PRICE_AMOUNT);
     }
+
+    [Fact]
+    public void Order_without_course_dates_still_gives_its_main_entry()
+    {
+        var kurs = new AuftraegeKursNet
+        {
+            ID = 43, Kurstitel = "Lohnbuchhaltung", Kurstyp = 1, Schulart = 2, Bildungsart = 1, Status = 1,
+            Systematik = "C 1.2|Buchhaltung", Zertifizierungen = "AZAV", TechDaten = new TechDatenType(),
+        };
+
+        var service = Assert.Single(ServiceTypeAdapter.AdaptNew(kurs));
+
+        Assert.Equal("QLKURS.43", service.PRODUCT_ID);
+        Assert.Equal("Lohnbuchhaltung", service.SERVICE_DETAILS.TITLE);
+    }
 }

@@ -85,7 +85,7 @@ namespace Priletra.openQcat.Adapters.KursNet
             var id = "QLKURS." + Kurs.ID.ToString();
             // When there are no stored properties, a default instance is used, so props is never
             // null below.
-            var props = PropertyManager.Instance.Deserialize<KursnetVeranstaltungProperties>(ErsteVeranstaltung) ?? new();
+            var props = PropertyManager.Instance.Deserialize<KursnetVeranstaltungProperties>(ErsteVeranstaltung?.Eigenschaften) ?? new();
 
             var result = new typeSERVICE()
             {
@@ -122,24 +122,24 @@ namespace Priletra.openQcat.Adapters.KursNet
                 EXTENDED_INFO = new()
                 {
                     INSTRUCTION_FORM = new() { type = ErsteVeranstaltung == null ? "0" : ErsteVeranstaltung.Unterrichtsform.ToString() },
-                    INSTRUCTION_FORM_NAME = !string.IsNullOrEmpty(ErsteVeranstaltung.UnterrichtsformText) ? ErsteVeranstaltung.UnterrichtsformText : null,
-                    INHOUSE_SEMINAR = ErsteVeranstaltung.IstInhouse,
-                    EXTRA_OCCUPATIONAL = ErsteVeranstaltung.IstBerufsbegleitend,
-                    PRACTICAL_PART = ErsteVeranstaltung.HatPraxisanteil,
-                    TRAINEE_SUITABLE = ErsteVeranstaltung.FürAzubisGeeignet,
-                    EMPLOYEE_SUITABLE = ErsteVeranstaltung.EnhancedProps.IsBerufstaetigeGeeignet,
-                    TEACHING_LANGUAGES = ErsteVeranstaltung.EnhancedProps.Unterrichtssprachen.Select(x => x.ToString()).ToArray(),
-                    TEACHING_LANGUAGES_REMARKS = ErsteVeranstaltung.EnhancedProps.UnterrichtssprachenBemerkung,
-                    DIGITAL_ACCESSIBILITYSpecified = ErsteVeranstaltung.EnhancedProps.DigiBarrierefrei != null,
-                    DIGITAL_ACCESSIBILITY = ErsteVeranstaltung.EnhancedProps.DigiBarrierefrei ?? false,
-                    DIGITAL_ACCESSIBILITY_REMARKS = ErsteVeranstaltung.EnhancedProps.DigiBarrierefreiBemerkung,
-                    FUNDING_TYPES_FEDERAL = ErsteVeranstaltung.EnhancedProps.FoerderartenBund.Select(x => new typeEDUCATIONEXTENDED_INFOFUNDING_TYPES_FEDERAL { type = ((int)x).ToString(), Value = EnumHelper<Raldero.Types.Enums.FörderartenBund>.GetDescription(x) }).ToArray(),
-                    FUNDING_TYPES_REGIONAL = ErsteVeranstaltung.EnhancedProps.FoerderartenLand.Select(x => new typeEDUCATIONEXTENDED_INFOFUNDING_TYPES_REGIONAL { type = ((int)x).ToString(), Value = EnumHelper<Raldero.Types.Enums.FörderartenLand>.GetDescription(x) }).ToArray(),
-                    FUNDING_TYPES_REMARKS = ErsteVeranstaltung.EnhancedProps.FoerderartBemerkung,
+                    INSTRUCTION_FORM_NAME = !string.IsNullOrEmpty(ErsteVeranstaltung?.UnterrichtsformText) ? ErsteVeranstaltung.UnterrichtsformText : null,
+                    INHOUSE_SEMINAR = ErsteVeranstaltung == null ? default : ErsteVeranstaltung.IstInhouse,
+                    EXTRA_OCCUPATIONAL = ErsteVeranstaltung == null ? default : ErsteVeranstaltung.IstBerufsbegleitend,
+                    PRACTICAL_PART = ErsteVeranstaltung == null ? default : ErsteVeranstaltung.HatPraxisanteil,
+                    TRAINEE_SUITABLE = ErsteVeranstaltung == null ? default : ErsteVeranstaltung.FürAzubisGeeignet,
+                    EMPLOYEE_SUITABLE = ErsteVeranstaltung == null ? default : ErsteVeranstaltung.EnhancedProps.IsBerufstaetigeGeeignet,
+                    TEACHING_LANGUAGES = ErsteVeranstaltung?.EnhancedProps.Unterrichtssprachen.Select(x => x.ToString()).ToArray(),
+                    TEACHING_LANGUAGES_REMARKS = ErsteVeranstaltung?.EnhancedProps.UnterrichtssprachenBemerkung,
+                    DIGITAL_ACCESSIBILITYSpecified = ErsteVeranstaltung?.EnhancedProps.DigiBarrierefrei != null,
+                    DIGITAL_ACCESSIBILITY = ErsteVeranstaltung?.EnhancedProps.DigiBarrierefrei ?? false,
+                    DIGITAL_ACCESSIBILITY_REMARKS = ErsteVeranstaltung?.EnhancedProps.DigiBarrierefreiBemerkung,
+                    FUNDING_TYPES_FEDERAL = ErsteVeranstaltung?.EnhancedProps.FoerderartenBund.Select(x => new typeEDUCATIONEXTENDED_INFOFUNDING_TYPES_FEDERAL { type = ((int)x).ToString(), Value = EnumHelper<Raldero.Types.Enums.FörderartenBund>.GetDescription(x) }).ToArray(),
+                    FUNDING_TYPES_REGIONAL = ErsteVeranstaltung?.EnhancedProps.FoerderartenLand.Select(x => new typeEDUCATIONEXTENDED_INFOFUNDING_TYPES_REGIONAL { type = ((int)x).ToString(), Value = EnumHelper<Raldero.Types.Enums.FörderartenLand>.GetDescription(x) }).ToArray(),
+                    FUNDING_TYPES_REMARKS = ErsteVeranstaltung?.EnhancedProps.FoerderartBemerkung,
                     INSTITUTION = new() { type = Kurs.Schulart.Value.ToString() },
                     EXECUTION_FORM = Kurs.Kurstyp != 3 ? null : new() { type = ((int)props.Durchführungsform).ToString() },
                     EDUCATION_TYPE = new() { type = Kurs.Bildungsart.Value.ToString() },
-                    INSTRUCTION_TIME = ErsteVeranstaltung.Unterrichtszeit == null || (Kurs.Kurstyp != 1 && Kurs.Kurstyp != 5) ? null : new() { type = (ErsteVeranstaltung.Unterrichtszeit ?? 1).ToString() },
+                    INSTRUCTION_TIME = ErsteVeranstaltung?.Unterrichtszeit == null || (Kurs.Kurstyp != 1 && Kurs.Kurstyp != 5) ? null : new() { type = (ErsteVeranstaltung.Unterrichtszeit ?? 1).ToString() },
                     MEASURE_NUMBER = ErsteVeranstaltung?.Maßnahmenummer
                 },
                 SUBSIDY = !string.IsNullOrWhiteSpace(Kurs.Förderung) ? [new() { SUBSIDY_DESCRIPTION = Kurs.Förderung }] : null,
@@ -363,7 +363,7 @@ namespace Priletra.openQcat.Adapters.KursNet
             }
             // The procedure steps from Veranstaltungsablauf are combined with the base module by
             // CourseProcedureAdapter, and its array is what ends up in Items.
-            return CourseProcedureAdapter.Adapt(x, Termin.Veranstaltungsablauf);
+            return Termin == null ? new[] { x } : CourseProcedureAdapter.Adapt(x, Termin.Veranstaltungsablauf);
         }
     }
 }
