@@ -111,6 +111,7 @@ namespace evrilix.Reporting.AdhocDesign.Converter
                 Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = _options.Language;
             }
             CancellationToken cancellationToken = _globalCancelTokenSource.Token;
+            Exception loopError = null;
             try
             {
                 // When the configured logger is the debug-output logger, ListLabel gets null and
@@ -178,13 +179,17 @@ namespace evrilix.Reporting.AdhocDesign.Converter
             {
                 // expected when session object is disposed
             }
+            catch (Exception ex)
+            {
+                loopError = ex;
+            }
             finally
             {
                 // Releases callers whose jobs were still queued when the loop ended.
                 while (_adhocJobs.TryTake(out var job))
                 {
+                    job.Error = loopError ?? new OperationCanceledException();
                     job.WaitHandle.Set();
-                    job.Dispose();
                 }
                 _adhocJobs.Dispose();
             }
