@@ -688,14 +688,14 @@ namespace evrilix.Reporting.AdhocDesign.Converter
         /// <returns>Example output: "Customers;Customers(CustomerID = Orders.CustomerID);Orders;Orders(OrderID = Order Details.OrderID)"</returns>
         public string ConvertTablePathToPhysicalTableNames(string sourceTablePath, ObjectModel.DbStructure dbStructure)
         {
-            // The first element is the root table and is left as it is. Each later element must
-            // contain "(" right after its logical table name, since only the part before it is
-            // replaced.
+            // The first element is the root table and is left as it is. In each later element the
+            // part before "(" is the logical table name; without "(" the whole element is the name.
             String[] pathElems = sourceTablePath.Split(';');
 
             for (int i = 1; i < pathElems.Length; i++)
             {
-                string logTableName = pathElems[i].Substring(0, pathElems[i].IndexOf('('));
+                int parenIndex = pathElems[i].IndexOf('(');
+                string logTableName = parenIndex < 0 ? pathElems[i] : pathElems[i].Substring(0, parenIndex);
                 string physTableName = dbStructure.GetPhysicalTableName(logTableName);
                 // Only the table name is swapped; the bracketed join text after it is copied
                 // unchanged.
