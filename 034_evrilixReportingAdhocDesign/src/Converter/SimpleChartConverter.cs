@@ -76,7 +76,7 @@ internal partial class SimpleChartConverter : ProjectConverterBase
         chart.Height = $"{paperSize.Height}";
 
         // apply title
-        chart.Definition.Title.Contents = "\"" + sp.Title + "\"";
+        chart.Definition.Title.Contents = Utils.TextToFormula(sp.Title);
         // The title position is stored as the numeric value of the enum, e.g. Top_WidthOfChart
         // gives "0".
         chart.Definition.TitlePosition = ((int)ChartTitlePosition.Top_WidthOfChart).ToString(); // seems to be fixed ( not set by dialog )
