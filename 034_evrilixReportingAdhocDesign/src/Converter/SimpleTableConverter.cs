@@ -363,9 +363,12 @@ namespace evrilix.Reporting.AdhocDesign.Converter
                         this.ApplyTableFieldDefaults(t);
                     }
 
-                    // Sums the raw percentages so the group header spans the combined width of all
-                    // columns.
-                    totalWidth += colDefinition.Width;
+                    // Sums the raw percentages of the first data line so the group header spans the
+                    // combined width of its columns.
+                    if (line == table.DataLines[0])
+                    {
+                        totalWidth += colDefinition.Width;
+                    }
 
                     if (colDefinition.GroupFooterEnabled && colDefinition.GroupFooter != null)
                     {
