@@ -99,10 +99,10 @@ namespace evrilix.Reporting.AdhocDesign.ObjectModel
 	public class AxisDefinitionY : AxisDefinition
 	{
 		/// <summary>
-		/// The validation attribute names AggregateFunctions while the property is
-		/// ChartAggregateFunctions.
+		/// The validation attribute names ChartAggregateFunctions, the same enum type as the
+		/// property.
 		/// </summary>
-		[EnumDataType(typeof(AggregateFunctions))]
+		[EnumDataType(typeof(ChartAggregateFunctions))]
 		public ChartAggregateFunctions AggregateFunction { get; set; }
 	}
 
