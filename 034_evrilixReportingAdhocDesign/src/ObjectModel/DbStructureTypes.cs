@@ -81,11 +81,15 @@ namespace evrilix.Reporting.AdhocDesign.ObjectModel
 				return tableWithCols;
 
 			// Column loading runs outside the lock; two concurrent callers may both extend the
-			// same table, and the later write wins.
+			// same table, and the first write is kept.
 			var result = this._parentAnalyzer.ExtendTableInfoWithColumns(table, this);
 
 			lock (this._listLock)
-				this._tables[this._tables.IndexOf(table)] = result;
+			{
+				var index = this._tables.IndexOf(table);
+				if (index >= 0)
+					this._tables[index] = result;
+			}
 			return result;
 		}
 
