@@ -24,9 +24,10 @@ namespace evrilix.Reporting.AdhocDesign.ObjectModel
 
 		protected override void ExtractUsedIdentifiers(IUsedIdentifierList result)
 		{
-			// Throws when ChartDefinition is unset, unlike the table project, which tolerates a
+			// Tolerates an unset ChartDefinition, like the table project, which tolerates a
 			// null definition.
-			this.ChartDefinition.ExtractUsedIdentifiers(result);
+			if (this.ChartDefinition != null)
+				this.ChartDefinition.ExtractUsedIdentifiers(result);
 		}
 	}
 }
