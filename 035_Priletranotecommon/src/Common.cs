@@ -49,12 +49,12 @@ namespace Priletra.note.common
                 {
                     Monate.Add(new Tuple<ZeitraumType, string>(
                         new ZeitraumType(CheckDate < AktBerichtsheft.Zeitraum.Von.Value ? AktBerichtsheft.Zeitraum.Von.Value : CheckDate, 
-                                        CheckDate.AddMonths(1).AddDays(-1) > AktBerichtsheft.Zeitraum.Bis.Value ? AktBerichtsheft.Zeitraum.Bis.Value : CheckDate.AddMonths(1).AddDays(-1)),
+                                        CheckDate.AddMonths(1).AddDays(-1) > AktBerichtsheft.Zeitraum.Bis ? AktBerichtsheft.Zeitraum.Bis.Value : CheckDate.AddMonths(1).AddDays(-1)),
                         CheckDate.ToString("yyyy\\: MMMM")));
                 }
 
                 CheckDate = CheckDate.AddMonths(1);
-            } while (CheckDate < AktBerichtsheft.Zeitraum.Bis.Value);
+            } while (CheckDate < (AktBerichtsheft.Zeitraum.Bis ?? DateTime.Now.AddDays(7-((int)DateTime.Now.DayOfWeek))));
             return Monate;
         }
 

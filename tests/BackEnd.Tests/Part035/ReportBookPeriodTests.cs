@@ -47,6 +47,18 @@ public class ReportBookPeriodTests
         }
     }
 
+    [Fact]
+    public void GetNeueMonateListsTheMonthsOfABookWithoutEndDate()
+    {
+        var von = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-2);
+        var book = Book(von, von);
+        book.Zeitraum = new ZeitraumType(von, null);
+
+        var months = Common.GetNeueMonate(book, true);
+
+        Assert.Equal(new[] { von, von.AddMonths(1), von.AddMonths(2) }, months.Take(3).Select(m => m.Item1.Von.Value));
+    }
+
     [Theory]
     [InlineData(false, new[] { "2024-01-03/2024-01-07", "2024-01-15/2024-01-21" })]
     [InlineData(true, new[] { "2024-01-03/2024-01-07", "2024-01-08/2024-01-14", "2024-01-15/2024-01-21" })]
