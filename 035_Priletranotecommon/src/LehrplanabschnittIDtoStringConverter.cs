@@ -238,16 +238,14 @@ namespace Priletra.note.common
                         CheckDate = CheckDate.AddDays(1);
                         break;
                     case 4:
-                        // Steps six days, so the next CheckDate always lands in the next week,
-                        // even though the same week may be checked twice. The second check finds
-                        // the placeholder already added.
-                        CheckDate = CheckDate.AddDays(6);
+                        // Steps to the Monday of the next week, so every week up to Bis is
+                        // checked once.
+                        CheckDate = CheckDate.GetMondayDate().AddDays(7);
                         break;
                     case 5:
-                        // Steps by calendar month. If the period starts on the 31st, AddMonths
-                        // clamps to the last day of shorter months, and every later step then
-                        // stays on that day.
-                        CheckDate = CheckDate.AddMonths(1);
+                        // Steps to the first day of the next calendar month, so every month up
+                        // to Bis is checked once.
+                        CheckDate = new DateTime(CheckDate.Year, CheckDate.Month, 1).AddMonths(1);
                         break;
                 }
             }
