@@ -586,7 +586,16 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
                 }
                 catch (TargetInvocationException)
                 {
-
+                    IsLoading = false;
+                    canSave = true;
+                    Mouse.OverrideCursor = null;
+                    if (DataLoadingReloadData != null)
+                    {
+                        object[] reloadData = DataLoadingReloadData;
+                        DataLoadingReloadData = null;
+                        KnownExceptionTryCount = 0;
+                        LoadPage(reloadData[0]);
+                    }
                 }
                 // Partial loads (LoadDataContextParamters) update only their own sub-tab. A full
                 // load resets every sub-tab to NotLoaded and then loads the selected one again.
