@@ -91,10 +91,12 @@ namespace Priletra.Navigator
         /// </summary>
         private void BackButton_TouchDown(object sender, TouchEventArgs e)
         {
+            e.Handled = true;
             ((PageHistory)DataContext).NavigateBack();
         }
         private void ForwardButton_TouchDown(object sender, TouchEventArgs e)
         {
+            e.Handled = true;
             ((PageHistory)DataContext).NavigateForward();
         }
     }
