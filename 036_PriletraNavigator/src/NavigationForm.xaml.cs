@@ -518,7 +518,7 @@ namespace Priletra.Navigator
                 // Activations less than 100 ms after the previous one do not change ActiveP.
                 // Example: activations at 0 ms and 60 ms keep the first panel; one at 150 ms takes
                 // the new one.
-                if ((DateTime.Now - LastActivation).TotalMilliseconds > 100)
+                if (ActiveP == null || (DateTime.Now - LastActivation).TotalMilliseconds > 100)
                 {
                     ActiveP = p;
                     LastActivation = DateTime.Now;
