@@ -595,10 +595,9 @@ public partial class PageFrame : UserControl, INotifyPropertyChanged, IDisposabl
         {
             if (CurrentPage == null)
             {
-                // The manager's current frame is read before CloseFrame, since closing this frame
-                // can change it; its tab panel is then taken out of the document group, and an
-                // empty group is removed from its parent.
-                PageFrame frame = Manager.CurrentFrame;
+                // This frame's tab panel is taken out of the document group after CloseFrame, and
+                // an empty group is removed from its parent.
+                PageFrame frame = this;
                 if (Manager.CloseFrame(this, false))
                 {
                     if (frame.Parent is ContentPresenter cp && cp.Parent is DocumentPanel dp && dp.Parent is DocumentGroup g)
