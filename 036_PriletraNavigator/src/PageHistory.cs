@@ -54,9 +54,8 @@ namespace Priletra.Navigator
         {
             get
             {
-                // The count is compared with one, not zero. A single entry in the forward list
-                // does not count as forward history.
-                return ForwardStack.Count > 1;
+                // Any entry in the forward list counts as forward history.
+                return ForwardStack.Count > 0;
             }
         }
 
@@ -183,7 +182,7 @@ namespace Priletra.Navigator
                         ClosePage(true);
 
 
-                    } while (HasForwardHistory == true);
+                    } while (PrimStack == ForwardStack && HasForwardHistory == true);
                     
                     // Here Cancel means the last page tried was refused as well. title holds that
                     // page's title for the cancel notification.
