@@ -532,8 +532,8 @@ namespace Priletra.Navigator
             {
                 DevExpress.Xpf.Docking.DocumentGroup floatGroup = null;
                 // The new tab joins the current tab's document group when there is one.
-                // CurrentFrame must not be null here.
-                var documentGroup = CurrentFrame.Tab.Parent as DevExpress.Xpf.Docking.DocumentGroup;
+                // Without a current frame no group is passed.
+                var documentGroup = CurrentFrame?.Tab.Parent as DevExpress.Xpf.Docking.DocumentGroup;
                 if (documentGroup != null)
                 {
                     floatGroup = documentGroup;
