@@ -126,9 +126,14 @@ namespace Priletra.Navigator
                     OtherEntryText = "Einträge anderer Benutzer sind gesperrt.";
                 }
 
-                // The own-entry branch below always sets PermissionInfoText afterwards, so its
-                // text is the one left in place.
-                if (Page.CanReadAllEntries)
+                // The own-entry branch below sets PermissionInfoText only when other users'
+                // entries are locked, so it matches the text for other users' entries.
+                bool otherEntriesLocked = !Page.CanWriteAllEntries && !Page.CanReadAllEntries;
+                if (Page.CanWriteAllEntries)
+                {
+                    PermissionInfoText = null;
+                }
+                else if (Page.CanReadAllEntries)
                 {
                     PermissionInfoText = "Diese Seite ist aufgrund Ihrer Berechtigungen schreibgeschützt. Etwaige Änderungen werden nicht gespeichert.";
                 }
@@ -137,12 +142,18 @@ namespace Priletra.Navigator
                 if (Page.CanWriteOwnEntries)
                 {
                     OwnEntryText = "Eigene Einträge sind änderbar.";
-                    PermissionInfoText = "Aufgrund Ihrer Berechtigungen können Sie Ihre eigenen Einträge bearbeiten und die anderer Benutzer sind gesperrt. Etwaige Änderungen werden nicht gespeichert.";
+                    if (otherEntriesLocked)
+                    {
+                        PermissionInfoText = "Aufgrund Ihrer Berechtigungen können Sie Ihre eigenen Einträge bearbeiten und die anderer Benutzer sind gesperrt. Etwaige Änderungen werden nicht gespeichert.";
+                    }
                 }
                 else
                 {
                     OwnEntryText = "Eigene Einträge sind schreibgeschützt.";
-                    PermissionInfoText = "Aufgrund Ihrer Berechtigungen sind Ihre eigenen Einträge schreibgeschützt und die anderer Benutzer sind gesperrt. Etwaige Änderungen werden nicht gespeichert.";
+                    if (otherEntriesLocked)
+                    {
+                        PermissionInfoText = "Aufgrund Ihrer Berechtigungen sind Ihre eigenen Einträge schreibgeschützt und die anderer Benutzer sind gesperrt. Etwaige Änderungen werden nicht gespeichert.";
+                    }
                 }
             }
         }
