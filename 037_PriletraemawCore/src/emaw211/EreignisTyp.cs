@@ -152,7 +152,7 @@ namespace Priletra.emaw.Core.emaw211 {
         public BooleanStringTyp erfordertreaktion2  {
             get {
                 return (this is EreignisMitReaktionTyp) ? 
-                    BooleanStringTyp.N : BooleanStringTyp.J;
+                    BooleanStringTyp.J : BooleanStringTyp.N;
             }
         }
 
