@@ -106,22 +106,23 @@ namespace Priletra.emaw.Core.emaw211
 
         public void ValidateEmawTypXML(string emawXMLText)
         {
-            // This lock is taken on the document the getter returns, which is a new object after a
-            // rebuild, so it is not the same lock as _xmlEmawDocument_sync.
-            lock (xmlEmawDocument)
+            // This lock is the same _xmlEmawDocument_sync that guards rebuilding the document.
+            lock (_xmlEmawDocument_sync)
             {
                 // LoadXml replaces the shared document's content, so loading and validating must
                 // stay inside one lock.
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(ValidationEvent);
             }
         }
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(ValidationEvent);
             }
         }
         public void ValidateEmawQuittungTypXML(string emawXMLText)
