@@ -593,7 +593,7 @@ namespace Priletra.emaw.Core.emaw212
             {
             Value = Math.Round(Value, 2);
             vorkomma = Math.Max(0, Math.Floor(Value)).ToString();
-            nachkomma = Math.Max(0, Math.Floor(((Value * 100) % 100))).ToString("00");
+            nachkomma = Math.Max(0, Math.Round(((Value * 100) % 100))).ToString("00");
             }
 
         public override string ToString()
@@ -603,7 +603,7 @@ namespace Priletra.emaw.Core.emaw212
 
         public decimal ToDecimal()
             {
-            return decimal.Parse(ToString());
+            return decimal.Parse(ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
