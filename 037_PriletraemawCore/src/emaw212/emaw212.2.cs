@@ -1125,7 +1125,7 @@ namespace Priletra.emaw.Core.emaw212 {
             return vorkomma + "," + (nachkomma.Length==0?"00":nachkomma.Length==1?"0"+nachkomma:nachkomma);
         }
         public decimal ToDecimal() {
-            return decimal.Parse(this.ToString());
+            return decimal.Parse(this.ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
