@@ -117,19 +117,21 @@ namespace Priletra.emaw.Core.emaw212
 
         public void ValidateEmawTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
 
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
 
