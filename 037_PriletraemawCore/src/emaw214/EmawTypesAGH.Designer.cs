@@ -1043,7 +1043,7 @@ namespace Priletra.emaw.Core.emaw214 {
 
         public decimal ToDecimal()
         {
-            return decimal.Parse(ToString());
+            return decimal.Parse(ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
