@@ -33,7 +33,7 @@ namespace Priletra.emaw.Core.emaw214 {
         {
             Value = Math.Round(Value, 2);
             vorkomma = Math.Max(0, Math.Floor(Value)).ToString();
-            nachkomma = Math.Max(0, Math.Floor(Value * 100 % 100)).ToString("00");
+            nachkomma = Math.Max(0, Math.Round(Value * 100) % 100).ToString("00");
         }
 
         [System.Xml.Serialization.XmlElementAttribute(DataType="nonNegativeInteger", Order=0)]
@@ -63,7 +63,7 @@ namespace Priletra.emaw.Core.emaw214 {
 
         public decimal ToDecimal ()
         {
-            return decimal.Parse(this.ToString());
+            return decimal.Parse(this.ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
