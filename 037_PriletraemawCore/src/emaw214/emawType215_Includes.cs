@@ -417,15 +417,17 @@ namespace Priletra.emaw.Core.emaw214
         }
         
         public void ValidateEmawTypXML(string emawXMLText) {
-            lock(this.xmlEmawDocument) {
-                this.xmlEmawDocument.LoadXml(emawXMLText);
-                this.xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawDocument_sync) {
+                XmlDocument document = this.xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
         public void ValidateEmawAnmeldungTypXML(string emawXMLText) {
-            lock(this.xmlEmawDocument) {
-                this.xmlEmawDocument.LoadXml(emawXMLText);
-                this.xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawDocument_sync) {
+                XmlDocument document = this.xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
         public void ValidateEmawQuittungTypXML(string emawXMLText) {
