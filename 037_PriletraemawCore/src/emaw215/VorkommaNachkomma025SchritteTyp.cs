@@ -83,12 +83,12 @@ namespace Priletra.emaw.Core.emaw215
 
         public Decimal ToDecimal()
         {
-            return Decimal.Parse(ToString());
+            return Decimal.Parse(ToString(), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
         }
 
         public Double ToDouble()
         {
-            return Double.Parse(ToString());
+            return Double.Parse(ToString(), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
         }
     }
 }
