@@ -753,7 +753,7 @@ namespace Priletra.emaw.Core.emaw215 {
         public VorkommaNachkommaTyp(double Value) {
             Value = Math.Round(Value, 2);
             vorkomma = (Math.Max(0d, Math.Floor(Value))).ToString(); // Parameter 0 beablichtigt!
-            nachkomma = (Math.Max(0d, Math.Floor((Value * 100) % 100))).ToString("00"); // Parameter 0 beablichtigt!
+            nachkomma = (Math.Max(0d, Math.Round((Value * 100) % 100))).ToString("00"); // Parameter 0 beablichtigt!
         }
 
         public override string ToString() {
