@@ -86,19 +86,21 @@ namespace Priletra.emaw.Core.emaw215
         {
             // Loading replaces the shared document's content, so load and validate must run under
             // one lock or another caller's XML could be validated instead.
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText); // not thread save
-                xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
+                var doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText); // not thread save
+                doc.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
             }
         }
 
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText); // not thread save
-                xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
+                var doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText); // not thread save
+                doc.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
             }
         }
 
