@@ -625,11 +625,11 @@ namespace Priletra.emaw.Core.emaw216 {
         }
     
         public decimal ToDecimal() {
-            return decimal.Parse(this.ToString());
+            return decimal.Parse(this.ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
         }
     
         public double ToDouble() {
-            return double.Parse(this.ToString());
+            return double.Parse(this.ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
     
