@@ -114,6 +114,24 @@ public class EmawXmlTests
     }
 
     [Fact]
+    public void Amount_KeepsItsCentsAndReadsBackWhateverTheCulture()
+    {
+        var Culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+        try
+        {
+            var Betrag = new Priletra.emaw.Core.emaw216.VorkommaNachkommaTyp(0.29);
+
+            Assert.Equal(("0", "29"), (Betrag.vorkomma, Betrag.nachkomma));
+            Assert.Equal(0.29m, Betrag.ToDecimal());
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = Culture;
+        }
+    }
+
+    [Fact]
     public void Attendance_WriterCommentsEachDayWithItsDate()
     {
         string Text = new Priletra.emaw.Core.emaw218.emawXML().GetXMLString(Document("2.18", "Anwesenheit"));
