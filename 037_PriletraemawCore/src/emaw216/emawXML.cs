@@ -139,11 +139,12 @@ namespace Priletra.emaw.Core.emaw216 {
         }
         
         public void ValidateEmawQuittungTypXML(string emawXMLText) {
-            // This locks on the quittung document itself rather than its sync object, so it does
-            // not exclude callers of validateEmawQuittungStream.
-            lock (xmlEmawQuittungDocument) {
-                xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                xmlEmawQuittungDocument.Validate(EmawXmlBase.ValidationEvent);
+            // This locks on the quittung document's sync object, so it excludes callers of
+            // validateEmawQuittungStream.
+            lock (_xmlEmawQuittungDocument_sync) {
+                XmlDocument document = xmlEmawQuittungDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(EmawXmlBase.ValidationEvent);
             }
         }
     }
