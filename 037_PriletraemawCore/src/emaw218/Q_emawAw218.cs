@@ -260,19 +260,21 @@ namespace Priletra.emaw.Core.emaw218 {
 
         public void ValidateEmawTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var document = xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
         
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var document = xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
 
