@@ -1020,7 +1020,7 @@ namespace Priletra.emaw.Core.emaw218 {
         
         private TnBegleitungsstundenTyp[] teilnehmerField;
         
-        public override EreignisArtTyp Art { get { return EreignisArtTyp.AsAAenderungStundenFoerderdauer; } }
+        public override EreignisArtTyp Art { get { return EreignisArtTyp.AsAAufforderungBegleitungsstunden; } }
 
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("teilnehmer")]

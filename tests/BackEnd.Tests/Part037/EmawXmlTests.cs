@@ -132,6 +132,14 @@ public class EmawXmlTests
     }
 
     [Fact]
+    public void AsAAufforderungBegleitungsstunden_IsWrittenWithItsOwnArt()
+    {
+        var Ereignis = new Priletra.emaw.Core.emaw218.AsAAufforderungBegleitungsstundenTyp();
+
+        Assert.Equal(Priletra.emaw.Core.emaw218.EreignisArtTyp.AsAAufforderungBegleitungsstunden, Ereignis.art);
+    }
+
+    [Fact]
     public void Attendance_WriterCommentsEachDayWithItsDate()
     {
         string Text = new Priletra.emaw.Core.emaw218.emawXML().GetXMLString(Document("2.18", "Anwesenheit"));
