@@ -52,10 +52,10 @@ namespace Raldero.connect.core
         internal static NLog.Logger Log => _Logger ?? (_Logger = NLog.LogManager.GetLogger("core.Common"));
 
         /// <summary>
-        /// Alternatives are tried left to right, so "SEMINARADMIN5" matches as "SEMINAR" with no
-        /// digits, because "SEMINAR[0-9]*" comes first.
+        /// Alternatives are tried left to right, so "SEMINARADMIN[0-9]*" comes before
+        /// "SEMINAR[0-9]*" to let "SEMINARADMIN5" match as a whole.
         /// </summary>
-        static Regex NameRegEx = new Regex(@"([0-9]*-LIFE|DB-[0-9]*|DEMO[0-9]*|SEMINAR[0-9]*|SEMINARADMIN[0-9]*|TEST)", RegexOptions.IgnoreCase);
+        static Regex NameRegEx = new Regex(@"([0-9]*-LIFE|DB-[0-9]*|DEMO[0-9]*|SEMINARADMIN[0-9]*|SEMINAR[0-9]*|TEST)", RegexOptions.IgnoreCase);
     }
 
 }

@@ -55,7 +55,7 @@ public class ConnectCoreRulesTests
     [InlineData("Priletra_17-life", "17")]
     [InlineData("db-42", "42")]
     [InlineData("ql_Demo3", "DEMO3")]
-    [InlineData("SEMINARADMIN5", "SEMINAR")]
+    [InlineData("SEMINARADMIN5", "SEMINARADMIN5")]
     [InlineData("ql_test", "TEST")]
     [InlineData("Kunde", "Kunde")]
     public void GetDatabaseNo_reduces_a_database_name_to_its_number(string name, string expected)
