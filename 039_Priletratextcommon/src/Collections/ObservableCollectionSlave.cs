@@ -173,7 +173,7 @@ namespace Priletra.text.common.Collections
         public IEnumerable<ObservableCollection<T>> GetMaster()
         {
             // The cast throws unless every source is an ObservableCollection<T>.
-            return (IEnumerable<ObservableCollection<T>>)Master;
+            return Master.Cast<ObservableCollection<T>>().ToArray();
         }
     }
 }
