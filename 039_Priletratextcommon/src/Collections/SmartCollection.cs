@@ -100,16 +100,19 @@ namespace Priletra.text.common.Collections
         }
 
         /// <summary>
-        /// Duplicates are ignored while an item is pending or being processed. The add itself takes
-        /// no lock.
+        /// Duplicates are ignored while an item is pending or being processed. The check and add
+        /// take the lock on the pending list.
         /// </summary>
         public void FireChanged(T obj)
         {
             if (!this.UpdateBeginLater.IsWaiting)
                 UpdateBeginLater.Start(100);
-            if (listoftoupadteobjects.Contains(obj) || (processinglistoftoupadteobjects?.Contains(obj) ?? false))
-                return;
-            listoftoupadteobjects.Add(obj);
+            lock (listoftoupadteobjects)
+            {
+                if (listoftoupadteobjects.Contains(obj) || (processinglistoftoupadteobjects?.Contains(obj) ?? false))
+                    return;
+                listoftoupadteobjects.Add(obj);
+            }
         }
 
         protected override void ClearItems()
