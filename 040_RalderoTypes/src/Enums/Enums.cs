@@ -1005,7 +1005,7 @@ namespace Raldero.Types.Enums
         /// Schriftlicher Eingang
         /// </summary>
         [Display2("schriftlich", "Die Frist bezieht sich auf ein auf anderem Wege eingegangenes Schriftstück.")]
-        Schriftlich = 3,
+        Schriftlich = 5,
         /// <summary>
         /// Fernmündlicher Eingang
         /// </summary>
@@ -1015,7 +1015,7 @@ namespace Raldero.Types.Enums
         /// Persönlicher Eingang
         /// </summary>
         [Display2("persönlich", "Die Frist bezieht sich auf persönliches Gespräch.")]
-        Persönlich = 4,
+        Persönlich = 6,
         /// <summary>
         /// EMAW-Eingang (BA)
         /// </summary>

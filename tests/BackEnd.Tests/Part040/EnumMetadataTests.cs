@@ -53,6 +53,15 @@ public class EnumMetadataTests
     }
 
     [Theory]
+    [InlineData(FristDokumentEingangsarten.Schriftlich, "schriftlich")]
+    [InlineData(FristDokumentEingangsarten.Persönlich, "persönlich")]
+    public void FristDokumentEingangsart_ReadsBackAsTheKindThatWasStored(FristDokumentEingangsarten art, string name)
+    {
+        var stored = (int)art;
+        Assert.Equal(name, GetAttributes<Display2Attribute>((FristDokumentEingangsarten)stored).Single().Name);
+    }
+
+    [Theory]
     [InlineData(Prüfungsarten.Abschlussprüfung, null, "Primäre Abschlussprüfung")]
     [InlineData(Prüfungsarten.Sonstige, "Nachprüfung Physik", "Nachprüfung Physik")]
     [InlineData(Prüfungsarten.Sonstige, "  ", "sonstige Prüfung")]
