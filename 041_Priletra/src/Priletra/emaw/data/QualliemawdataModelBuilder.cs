@@ -72,7 +72,7 @@ namespace Priletra.emaw.data
             // ValueGeneratedOnAdd lets the database assign the ID on insert. A new entity is saved
             // with the default key value, and EF reads the generated value back.
             config.Property(t => t.ID).ValueGeneratedOnAdd();
-            config.Property(t => t.Daten).HasMaxLength(20).IsRequired();
+            config.Property(t => t.Daten).IsRequired();
             config.Property(t => t.UploadLogID);
             config.Property(t => t.Dateityp);
 
