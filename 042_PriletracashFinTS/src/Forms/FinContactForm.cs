@@ -479,6 +479,7 @@ namespace Priletra.cash.FinTS.Forms
 			{
 				// Each account row shows the account number in bold; UseItemStyleForSubItems is
 				// false so the other columns keep the list's regular font.
+				m_aAcctsListView.Items.Clear();
 				foreach (FinAcctInfo aFinAcctInfo in aContact.UPD)
 				{
 
