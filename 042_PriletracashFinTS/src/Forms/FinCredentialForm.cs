@@ -585,9 +585,12 @@ namespace Priletra.cash.FinTS.Forms
 					m_aChipTanUSB.ReceiveError += ChipTanUSB_ReceiveError;
 				}
 
+				m_aChipTanUSBButton.Enabled = true;
+				m_aChipTanUSBButton.Text = TXT_CHIPTANBUTTON;
 				m_aChipTanUSBButton.Visible = m_aChipTanUSB.IsSupported;
-				// This handler is added each time a call carries an HHDUC challenge, so it can be
-				// attached more than once across calls on the same instance.
+				// This handler is detached before it is added, so it stays attached only once
+				// across calls on the same instance.
+				m_aChipTanUSBButton.Click -= ChipTanUSBButton_Click;
 				m_aChipTanUSBButton.Click += ChipTanUSBButton_Click;
 
 				FinTanBeamerForm aTanForm = new FinTanBeamerForm();
