@@ -51,13 +51,13 @@ namespace Priletra.cash.FinTS.Forms
                             // When the user declines, no confirmation is sent and the loop simply
                             // moves on to the next order.
                             if (ConfirmVerificationOfPayee(aBanking.Contact, aOrder, VopOption.ConfirmCheckResponse, aResult.VopResult))
-                                aBanking.SendConfirmationOfPayee(aResult.VopID);
+                                aResult = aBanking.SendConfirmationOfPayee(aResult.VopID);
 
                             continue;
                         }
                     case ResultCodeVopContinue:       // VOP, but "this Verification of Payee cannot be persisted"
                         {
-                            aBanking.SendContinue();
+                            aResult = aBanking.SendContinue();
                             continue;
                         }
                     default:
