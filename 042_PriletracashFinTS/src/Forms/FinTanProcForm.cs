@@ -408,9 +408,9 @@ namespace Priletra.cash.FinTS.Forms {
 				}
 			IntPtr aDummy = Handle; // pre-create window handle, must be done in primary UI thread
 
-			// On cancel m_aSelectedObject keeps its preselected value, so GetTanProc may return
-			// the matched procedure even though the user cancelled.
+			// On cancel m_aSelectedObject is cleared, so the caller receives null.
 			if (aResult != DialogResult.OK) {
+				m_aSelectedObject = null;
 				return;
 				}
 
