@@ -564,6 +564,10 @@ namespace Priletra.cash.FinTS.Forms
 			m_aCurrentPanel = null;
 			m_nState = 0;
 			m_vStateStack.Clear();
+			foreach (FinWizardPanel aPanel in m_vWizardPanels.Values)
+			{
+				aPanel.Dispose();
+			}
 			m_vWizardPanels.Clear();
 		}
 
