@@ -185,9 +185,8 @@ namespace Priletra.cash.FinTS.Forms
 		{
 			FinWizardForm aWiz = this.WizardForm;
 
-			// First state, keys absent or NULL: only the submit link is offered. Next is enabled
-			// if both key objects exist, which lets the user skip the step when a NULL-state key
-			// is already present.
+			// First state, keys absent or NULL: only the submit link is offered. Next stays
+			// blocked until the keys have been submitted.
 			if (m_aCipKey == null || m_aCipKey.KeyState == FinSecureKeyState.NULL ||
 				m_aAuthKey == null || m_aAuthKey.KeyState == FinSecureKeyState.NULL)
 			{
@@ -202,7 +201,7 @@ namespace Priletra.cash.FinTS.Forms
 				m_aIniLetterSubLabel.Visible        = false;
 
 				m_aInfoLabel.Text                   = null;
-				aWiz.NextEnabled = (m_aCipKey != null && m_aAuthKey != null);
+				aWiz.NextEnabled = false;
 				return;
 			}
 
