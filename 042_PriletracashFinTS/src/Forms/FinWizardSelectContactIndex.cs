@@ -100,7 +100,7 @@ namespace Priletra.cash.FinTS.Forms
             FinWizardNewContactForm theWizard = (FinWizardNewContactForm)aWiz;
 
             FinContact aContact = _GetSelectedContact();
-            if (aContact == null) return false;
+            if (aContact == null || _Unavailable(aContact)) return false;
 
             // Set "enable secure pin entry on secure reader" flag for smart card contacts
             if (aContact.SecurityMediaType == FinSecurityMediaType.SmartCard)
