@@ -135,8 +135,6 @@ public class WinApiEdgeController : ViewModelBase
             {
                 info.Edge = edge.Value;
                 info.Window.MaxWidth = info.Screen?.Bounds.Width / 2 ?? double.PositiveInfinity;
-                info.WasTopmost = info.Window.Topmost;
-                info.MinWidth = info.Window.MinWidth;
                 info.Window.Topmost = false;
                 abd.uEdge = (int)info.Edge;
                 ABSetPos(info.Edge, info.Window);
@@ -285,8 +283,8 @@ public class WinApiEdgeController : ViewModelBase
         var left = info.Window.Left * dpiX;
         var top = info.Window.Top * dpiY;
         var screenMousePoint = e.GetPosition(info.Window);
-        var x = screenMousePoint.X + left;
-        var y = screenMousePoint.Y + top;
+        var x = screenMousePoint.X * dpiX + left;
+        var y = screenMousePoint.Y * dpiY + top;
         var result = Screen.FromPoint(new System.Drawing.Point(Convert.ToInt32(x), Convert.ToInt32(y)));
         // The outer quarters of the screen under the cursor act as docking zones. On a 1920 px
         // screen, X below 480 previews left and above 1440 previews right, without telling the
