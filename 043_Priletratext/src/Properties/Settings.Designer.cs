@@ -240,6 +240,8 @@ namespace Priletra.text.Properties {
             foreach(System.Configuration.SettingsProperty sp in this.Properties) {
                 sp.Provider = this.RegSettingsProvider;
             }
+
+            this.SettingChanging += this.MySettings_SettingChanging;
         }
 
         public static Settings App {
