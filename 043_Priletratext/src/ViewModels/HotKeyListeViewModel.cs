@@ -471,7 +471,7 @@ namespace Priletra.text.ViewModels
                     }
                     catch
                     {
-                        HotkeyManager?.AddOrReplace("TextBoxID" + item.TextBausteinID.ToString(), item.HotKey.Key, item.HotKey.Modifiers, this.HotKeyHandler);
+                        HotkeyManager?.Remove("TextBoxID" + item.TextBausteinID.ToString());
                     }
                 }
 
@@ -530,7 +530,7 @@ namespace Priletra.text.ViewModels
 
       private void DeleteHotKeyExecute(object obj)
       {
-         var itemToDelete = TextBausteine?.Where(x => x.TextBausteinID.Value == Convert.ToInt32(obj))?.FirstOrDefault();
+         var itemToDelete = TextBausteine?.Where(x => obj is TextBaustein baustein ? x.TextBausteinID == baustein.ID : x.TextBausteinID.Value == Convert.ToInt32(obj))?.FirstOrDefault();
 
          if (itemToDelete == null)
          {
@@ -546,8 +546,7 @@ namespace Priletra.text.ViewModels
 
       private bool DeleteHotKeyCanExecute(object obj)
       {
-         // Only TextBaustein parameters qualify, while Execute converts its parameter with
-         // Convert.ToInt32.
+         // Only TextBaustein parameters qualify, and Execute matches them by their ID.
          return obj is TextBaustein && TextBausteine.Any(ele => ele?.TextBausteinID == (obj as TextBaustein)?.ID);
       }
 
@@ -611,6 +610,17 @@ namespace Priletra.text.ViewModels
             }
 
             // Zuerst alle geladenen Textbausteine löschen
+            foreach (var loaded in TextBausteine.ToList())
+            {
+               try
+               {
+                  HotkeyManager?.Remove("TextBoxID" + loaded.TextBausteinID.ToString());
+               }
+               catch (Exception)
+               {
+               }
+            }
+
             TextBausteine.Clear();
 
             // JSON in Array umwandeln
