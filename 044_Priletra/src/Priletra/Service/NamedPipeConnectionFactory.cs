@@ -39,14 +39,20 @@ public class NamedPipeConnectionFactory : IDisposable
         System.Net.Http.SocketsHttpConnectionContext _,
         CancellationToken cancellationToken = default)
     {
+        var clientStream = new NamedPipeClientStream(
+            ServerName,
+            OperatingSystem.IsWindows() ? PipeName : Path.Combine(Path.GetTempPath(), PipeName + ".tmp"),
+            PipeDirection.InOut,
+            PipeOptions.WriteThrough | PipeOptions.Asynchronous, impersonationLevel: TokenImpersonationLevel.Anonymous);
         try
         {
-            await _clientStream.ConnectAsync(ConnectionTimeout, cancellationToken)
+            await clientStream.ConnectAsync(ConnectionTimeout, cancellationToken)
                                .ConfigureAwait(false);
-            return _clientStream;
+            return clientStream;
         }
         catch 
         {
+            await clientStream.DisposeAsync().ConfigureAwait(false);
             throw;
         }
     }
