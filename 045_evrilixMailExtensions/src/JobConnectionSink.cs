@@ -77,7 +77,8 @@ namespace evrilix.Reporting
             // May read fewer than cb bytes, and 0 at end of stream. The real count is reported
             // back.
             var read = _originalStream.Read(pv, 0, cb);
-            System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, read);
+            if (pcbRead != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, read);
         }
 
         public void Revert()
@@ -90,7 +91,8 @@ namespace evrilix.Reporting
             // The STREAM_SEEK values SET, CUR and END (0, 1, 2) share their numbers with
             // SeekOrigin Begin, Current and End, so a plain cast maps them.
             var newPos = _originalStream.Seek(dlibMove, (SeekOrigin)dwOrigin);
-            System.Runtime.InteropServices.Marshal.WriteInt64(plibNewPosition, newPos);
+            if (plibNewPosition != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt64(plibNewPosition, newPos);
         }
 
         public void SetSize(long libNewSize)
@@ -114,7 +116,8 @@ namespace evrilix.Reporting
         {
             _originalStream.Write(pv, 0, cb);
             // Reports cb as written because Stream.Write either writes every byte or throws.
-            System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, cb);
+            if (pcbWritten != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, cb);
         }
     }
 
@@ -148,7 +151,8 @@ namespace evrilix.Reporting
         public void Read(byte[] pv, int cb, IntPtr pcbRead)
         {
             var read = base.Read(pv, 0, cb);
-            System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, read);
+            if (pcbRead != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, read);
         }
 
         public void Revert()
@@ -159,7 +163,8 @@ namespace evrilix.Reporting
         public void Seek(long dlibMove, int dwOrigin, IntPtr plibNewPosition)
         {
             var newPos = base.Seek(dlibMove, (SeekOrigin)dwOrigin);
-            System.Runtime.InteropServices.Marshal.WriteInt64(plibNewPosition, newPos);
+            if (plibNewPosition != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt64(plibNewPosition, newPos);
         }
 
         public void SetSize(long libNewSize)
@@ -181,7 +186,8 @@ namespace evrilix.Reporting
         public void Write(byte[] pv, int cb, IntPtr pcbWritten)
         {
             base.Write(pv, 0, cb);
-            System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, cb);
+            if (pcbWritten != IntPtr.Zero)
+                System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, cb);
         }
     }
 }
@@ -355,6 +361,7 @@ namespace evrilix.MailExtensions
             }
             catch (Exception ex)
             {
+                bRetVal = false;
                 // Errors are reported through the connection stored by Connect, not through the
                 // connection argument.
                 if (_connection != null)

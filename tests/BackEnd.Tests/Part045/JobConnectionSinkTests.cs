@@ -70,6 +70,27 @@ public class JobConnectionSinkTests(GraphMailServiceFixture graph) : IClassFixtu
     }
 
     [Fact]
+    public async Task AnAttachmentWrittenWithoutAByteCountArrives()
+    {
+        var data = Encoding.UTF8.GetBytes("Anlage ohne Zähler");
+        var connection = new Connection(GraphMailServiceFixture.Token);
+        var mail = new Mail("Ohne Zähler", "Text", ["bernd@example.org"], [new Attachment("ohne.txt", "text/plain", data, countWritten: false)]);
+
+        var sink = new JobConnectionSink();
+        Assert.Equal(0, sink.Connect(connection, null));
+        Assert.Equal(0, sink.SendMail(connection, mail));
+        Assert.Equal(0, sink.Disconnect(connection));
+        Assert.Null(connection.Error);
+
+        using var http = new HttpClient();
+        http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", GraphMailServiceFixture.Token);
+        var list = JsonNode.Parse(await http.GetStringAsync($"{graph.BaseUrl}/users/{Sender}/messages"))!["value"]!.AsArray();
+        var sent = Assert.Single(list, m => (string?)m!["subject"] == "Ohne Zähler")!;
+        var attachment = Assert.Single(sent["attachments"]!.AsArray())!;
+        Assert.Equal(data, Convert.FromBase64String((string)attachment["contentBytes"]!));
+    }
+
+    [Fact]
     public void SendWithABadTokenIsRefusedAndItsErrorReachesTheHost()
     {
         var connection = new Connection("not-the-token");
@@ -154,12 +175,13 @@ public class JobConnectionSinkTests(GraphMailServiceFixture graph) : IClassFixtu
         public int Clone(out object item) { item = new Items(items); return S_OK; }
     }
 
-    private sealed class Attachment(string name, string contentType, byte[] data) : IMXMailAttachment
+    private sealed class Attachment(string name, string contentType, byte[] data, bool countWritten = true) : IMXMailAttachment
     {
         public int SetName(string value) => E_NOTIMPL;
         public int GetName(out string value) { value = name; return S_OK; }
         public int SetContents(IStream stream) => E_NOTIMPL;
-        public int GetContents(IStream stream) { WriteTo(stream, data); return S_OK; }
+        // IStream's byte count is optional: a host may pass no pointer for it.
+        public int GetContents(IStream stream) { if (countWritten) WriteTo(stream, data); else stream.Write(data, data.Length, IntPtr.Zero); return S_OK; }
         public int GetHeaderEntry(string entry, out string value)
         {
             value = entry switch { "*QUERY_LIST_IDENTIFIER*" => "Content-Type", "Content-Type" => contentType, _ => "" };
