@@ -52,6 +52,7 @@ namespace evrilix.MailExtensions
             public AuthHelp(MSALMailSender MailSender)
             {
                 MS = MailSender;
+                Scope = MS.scope;
                 // Clears any previous token result on the connection before a new sign-in, so a
                 // failed sign-in does not leave an old token there.
                 if (MS._connection != null)
@@ -127,8 +128,8 @@ namespace evrilix.MailExtensions
                         // Username/password gets its token once here. For AuthToken, the bearer
                         // token comes from the connection option unchanged.
                         UsernamePasswordCredential usernamePasswordCredential = new UsernamePasswordCredential(MS.userName, MS.userPassword, MS.tenantId, MS.clientId, AzureOptions);
-                        // The TokenRequestContext is built with no scopes.
-                        AccessToken Token = usernamePasswordCredential.GetToken(new TokenRequestContext());
+                        // The TokenRequestContext is built with the configured scope.
+                        AccessToken Token = usernamePasswordCredential.GetToken(new TokenRequestContext(new[] { MS.scope }));
                         MS.bearerToken = Token.Token;
                     }
                     // The public client is built only so that ClientApplication is non-null.
@@ -150,8 +151,8 @@ namespace evrilix.MailExtensions
 
             public Task AuthenticateRequestAsync(RequestInformation request, Dictionary<string, object> additionalAuthenticationContext = null, CancellationToken cancellationToken = default)
             {
-                // Scope is never assigned in this class, so the silent and client requests here
-                // pass a null scope entry unless a subclass sets it.
+                // Scope is taken from the sender's configured scope in the constructor, so the
+                // silent and client requests here use it unless a subclass changes it.
                 if (MS.authType == AuthType.AuthUserInteractive && ClientApplication != null)
                 {
                     var accounts = ClientApplication.GetAccountsAsync().Result;
