@@ -133,9 +133,10 @@ namespace Priletra.cleverReach.Model
 
         public async Task<Form> GetFormByIDAsync(int id)
         {
-            // r is used without a null check, so a "false" reply throws NullReferenceException.
+            // r is null after a "false" reply and is then returned as is.
             var r = await Connector.GET<Form>($"/v2/forms.json/{id}", Token);
-            r.Client = this;
+            if (r is not null)
+                r.Client = this;
             return r;
         }
 
@@ -159,6 +160,8 @@ namespace Priletra.cleverReach.Model
         public async Task<IEnumerable<Attribute>> GetAttributesAsync()
         {
             var r = await Connector.GET<Attribute[]>($"/v2/attributes.json/", Token, null, Array.Empty<Attribute>());
+            foreach (var i in r)
+                i.Client = this;
             return r;
         }
 
@@ -176,7 +179,8 @@ namespace Priletra.cleverReach.Model
                 throw new ArgumentException("keine E-Mail Adresse übergeben");
 
             var r = await Connector.GET<BlacklistEntry>("/v2/blacklist.json/" + HttpUtility.UrlEncode(EMail), Token);
-            r.Client = this;
+            if (r is not null)
+                r.Client = this;
             return r;
         }
 
