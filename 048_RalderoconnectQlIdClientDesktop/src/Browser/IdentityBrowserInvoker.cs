@@ -7,6 +7,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
@@ -252,8 +253,9 @@ public class IdentityBrowserInvoker : IBrowser
 
 		// Ausführen des Skripts und Rückgabe des Wertes als result.
 		var result = await coreWebView.ExecuteScriptAsync(script);
+		var response = string.IsNullOrEmpty(result) ? null : JsonSerializer.Deserialize<string>(result);
 
-		return result ?? "?";
+		return response ?? "?";
 	}
 
 	private static void LoadContactingHtml()
@@ -268,13 +270,14 @@ public class IdentityBrowserInvoker : IBrowser
 
 	public async Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default(CancellationToken))
 	{
-		if (Dispatcher.CurrentDispatcher.CheckAccess())
+		var dispatcher = Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+		if (dispatcher.CheckAccess())
 		{
 			return await this.BrowserInvokeAsync(options);
 		}
 		else
 		{
-			return await Dispatcher.CurrentDispatcher.Invoke<Task<BrowserResult>>(async () =>
+			return await dispatcher.Invoke<Task<BrowserResult>>(async () =>
 			{
 				return await this.BrowserInvokeAsync(options);
 			});
