@@ -164,7 +164,7 @@ namespace Raldero.connect.QlIdClient.Desktop
                 else
                     ShowBrowserLogin();
             }
-            else
+            else if (result.Any())
             {
                 (Content as IdentityBrowserView)?.Close();
                 // AutoLogin is forced off so a refresh never signs in without the user choosing.
