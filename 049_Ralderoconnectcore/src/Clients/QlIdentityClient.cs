@@ -235,6 +235,7 @@ namespace Raldero.connect.core.Clients
             do
             {
                 LoginResult = null;
+                TokenResult = null;
                 try
                 {
                     Log.Info($"Executing Priletra.Id login...");
@@ -368,9 +369,9 @@ namespace Raldero.connect.core.Clients
             {
                 if (LoginResult == null)
                     throw new Exception("Die Autorisation konnte nicht abgeschlossen werden. Der Server hat nicht geantwortet.");
-                // The refresh uses the refresh token from the original login and sends the extra
+                // The refresh uses the newest refresh token, falling back to the one from the login, and sends the extra
                 // parameters without a client change, so the server sees "ChangeClient" as "0".
-                TokenResult = await OidcClient.RefreshTokenAsync(LoginResult.RefreshToken, PrepareExtraData(false));
+                TokenResult = await OidcClient.RefreshTokenAsync(TokenResult?.RefreshToken ?? LoginResult.RefreshToken, PrepareExtraData(false));
                 // The result is merged and published before the error check, so subscribers also
                 // see a failed refresh.
                 RefreshTokens(TokenResult);

@@ -82,6 +82,25 @@ public sealed class IdentityTests : IDisposable
     }
 
     [Fact]
+    public async Task A_second_refresh_sends_the_refresh_token_of_the_first()
+    {
+        var client = new QlIdentityClient(false, true, true, new[] { QlIdentityConstants.ProfileScope }, new FormBrowser("anna", "geheim"));
+        var results = 0;
+        var secondRefresh = new TaskCompletionSource<QlIdentityClientResult>(TaskCreationOptions.RunContinuationsAsynchronously);
+        client.ResultChanged += (s, e) => { if (e.NewResult?.RefreshToken != null && Interlocked.Increment(ref results) == 3) secondRefresh.TrySetResult(e.NewResult); };
+        client.Logout += (s, e) => secondRefresh.TrySetException(e.Exception ?? new Exception("logged out"));
+
+        Assert.True(await client.LoginAsync(false));
+        var renewed = await secondRefresh.Task.WaitAsync(TimeSpan.FromSeconds(15));
+        Assert.False(renewed.IsError);
+        Assert.Equal(renewed.AccessToken, client.GetAccessToken());
+        // The refresh sets its next timer after it has published the result; signing out after
+        // that stops it.
+        await Task.Delay(200);
+        Assert.True(await client.LogoutAsync());
+    }
+
+    [Fact]
     public async Task A_refused_login_raises_a_connection_error()
     {
         var client = new QlIdentityClient(false, true, true, new[] { QlIdentityConstants.ProfileScope }, new FormBrowser("anna", "falsch"));
