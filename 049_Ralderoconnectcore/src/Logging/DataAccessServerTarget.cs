@@ -46,7 +46,7 @@ namespace Raldero.connect.core.Logging
             // The session must be a non-zero integer, e.g. "42"; values such as "abc" or "0" are
             // skipped.
             if (!logEvent.Properties.ContainsKey("DataClient")) return false;
-            var ssid = logEvent.Properties["SessionId"]?.ToString();
+            var ssid = logEvent.Properties.TryGetValue("SessionId", out var sid) ? sid?.ToString() : null;
             if (!(int.TryParse(ssid, out int sessionId) && sessionId != 0))
                 return false;
 
