@@ -168,8 +168,8 @@ public class MietobjekteAufwendungenEntityType
             required: true);
 
         // eagerLoaded makes EF Core include Mietobjekt automatically in every query for expenses.
-        // The inverse collection is included automatically too, so loading one side also pulls in
-        // the other, unless a query calls IgnoreAutoIncludes.
+        // The inverse collection is not included automatically, so the two sides do not pull
+        // each other in.
         var mietobjekt = declaringEntityType.AddNavigation("Mietobjekt",
             runtimeForeignKey,
             onDependent: true,
@@ -187,7 +187,7 @@ public class MietobjekteAufwendungenEntityType
             typeof(global::System.Collections.Generic.List<global::Priletra.life.data.EntityClasses.MietobjekteAufwendungen>),
             propertyInfo: typeof(global::Priletra.life.data.EntityClasses.Mietobjekte).GetProperty("Aufwendungen", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             fieldInfo: typeof(global::Priletra.life.data.EntityClasses.Mietobjekte).GetField("<Aufwendungen>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-            eagerLoaded: true);
+            eagerLoaded: false);
 
         return runtimeForeignKey;
     }
@@ -215,15 +215,15 @@ public class MietobjekteAufwendungenEntityType
             fieldInfo: typeof(global::Priletra.life.data.EntityClasses.MietobjekteAufwendungen).GetField("<Rechnung>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             eagerLoaded: true);
 
-        // This is the inverse collection on Rechnungen. It is also eager, so loading an invoice
-        // brings in all of its expenses.
+        // This is the inverse collection on Rechnungen. It is not eager, so an invoice's expenses
+        // are loaded only when a query includes them.
         var mietobjekteAufwendungen = principalEntityType.AddNavigation("MietobjekteAufwendungen",
             runtimeForeignKey,
             onDependent: false,
             typeof(global::System.Collections.Generic.List<global::Priletra.life.data.EntityClasses.MietobjekteAufwendungen>),
             propertyInfo: typeof(global::Priletra.life.data.EntityClasses.Rechnungen).GetProperty("MietobjekteAufwendungen", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
             fieldInfo: typeof(global::Priletra.life.data.EntityClasses.Rechnungen).GetField("<MietobjekteAufwendungen>k__BackingField", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-            eagerLoaded: true);
+            eagerLoaded: false);
 
         return runtimeForeignKey;
     }

@@ -96,6 +96,19 @@ public class QlDataContextTests
         Assert.True(built.GetEntityTypes().Count() > 400);
     }
 
+    private static QlDataContext CompiledModelContext() =>
+        new(new DbContextOptionsBuilder<QlDataContext>().UseSqlServer("Server=127.0.0.1").UseModel(QlDataContextModel.Instance).Options);
+
+    [Fact]
+    public void CompiledModelTranslatesInvoiceAndRentalObjectQueries()
+    {
+        using var db = CompiledModelContext();
+
+        Assert.Contains("[QCASH].[Rechnungen]", db.Set<Rechnungen>().ToQueryString());
+        Assert.Contains("[QRENT].[Mietobjekte]", db.Set<Mietobjekte>().ToQueryString());
+        Assert.Contains("[QRENT].[Mietobjekte]", db.Set<MietobjekteAufwendungen>().ToQueryString());
+    }
+
     [Fact]
     public void SaveStampsTechDatenAndReadsParticipantWithTenantBack()
     {
