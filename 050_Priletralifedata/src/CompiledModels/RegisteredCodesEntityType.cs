@@ -117,7 +117,7 @@ namespace Priletra.life.data.CompiledModels
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,
-                required: true);
+                required: false);
 
             // This is the reference from a code to its provider company, on the dependent side.
             var firmenBase = declaringEntityType.AddNavigation("FirmenBase",
