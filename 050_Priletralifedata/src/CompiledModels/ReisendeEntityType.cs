@@ -145,7 +145,7 @@ namespace Priletra.life.data.CompiledModels
         }
 
         /// <summary>
-        /// Links each traveller row to a trip. This link has no required flag, unlike the person
+        /// Links each traveller row to a trip. This link is required, like the person
         /// link.
         /// </summary>
         public static RuntimeForeignKey CreateForeignKey2(RuntimeEntityType declaringEntityType, RuntimeEntityType principalEntityType)
@@ -153,7 +153,8 @@ namespace Priletra.life.data.CompiledModels
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("ReiseId")! }, 
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("Id")! })!, 
                 principalEntityType,
-                deleteBehavior: DeleteBehavior.ClientSetNull);
+                deleteBehavior: DeleteBehavior.ClientSetNull,
+                required: true);
 
             var Reise = declaringEntityType.AddNavigation("Reise",
                 runtimeForeignKey,
