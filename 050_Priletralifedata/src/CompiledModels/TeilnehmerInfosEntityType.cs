@@ -591,6 +591,7 @@ namespace Priletra.life.data.CompiledModels
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID") }),
                 principalEntityType,
                 deleteBehavior: Microsoft.EntityFrameworkCore.DeleteBehavior.Cascade,
+                unique: true,
                 required: true,
                 ownership: true);
 

@@ -110,6 +110,18 @@ public class QlDataContextTests
     }
 
     [Fact]
+    public void CompiledModelTracksParticipantWithAdditionalInfo()
+    {
+        using var db = CompiledModelContext();
+        var teilnehmer = new Teilnehmer { Name = new NameType { Vorname = "Anna", Nachname = "Berg" }, Zusatzinfos = new TeilnehmerInfos() };
+
+        db.Add(teilnehmer);
+
+        Assert.Equal(EntityState.Added, db.Entry(teilnehmer.Zusatzinfos).State);
+        Assert.Same(teilnehmer, teilnehmer.Zusatzinfos.Teilnehmer);
+    }
+
+    [Fact]
     public void SaveStampsTechDatenAndReadsParticipantWithTenantBack()
     {
         using var connection = OpenDatabase();
