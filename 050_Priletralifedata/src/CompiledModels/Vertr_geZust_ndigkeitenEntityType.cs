@@ -138,7 +138,8 @@ namespace Priletra.life.data.CompiledModels
             var runtimeForeignKey = declaringEntityType.AddForeignKey(new[] { declaringEntityType.FindProperty("VertragVertragsNr"), declaringEntityType.FindProperty("VertragVersion") },
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("VertragsNr"), principalEntityType.FindProperty("Version") }),
                 principalEntityType,
-                deleteBehavior: DeleteBehavior.Cascade);
+                deleteBehavior: DeleteBehavior.Cascade,
+                required: true);
 
             // Also eager loaded, so each query brings in the contract row too.
             var vertrag = declaringEntityType.AddNavigation("Vertrag",
