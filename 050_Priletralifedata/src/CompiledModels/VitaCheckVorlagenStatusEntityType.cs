@@ -77,7 +77,7 @@ namespace Priletra.life.data.CompiledModels
                 principalEntityType.FindKey(new[] { (RuntimeProperty)principalEntityType.FindProperty("ID") }),
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Restrict,
-                requiredDependent: true);
+                required: true);
 
             var vorlage = declaringEntityType.AddNavigation("Vorlage",
                 runtimeForeignKey,
