@@ -75,6 +75,7 @@ namespace Priletra.life.data.CompiledModels
                 typeof(ZielvereinbarungenInhalte).GetProperty("Wert", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly),
                 typeof(ZielvereinbarungenInhalte).GetField("<Wert>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
                 propertyAccessMode: PropertyAccessMode.PreferField,
+                nullable: true,
                 valueGenerated: ValueGenerated.Never);
             wert.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 

@@ -165,4 +165,23 @@ public class QlDataContextTests
         using var check = new QlDataContext(SqliteOptions(connection));
         Assert.Empty(check.Set<Mandanten>());
     }
+
+    [Fact]
+    public void CompiledModelReadsGoalAgreementContentWithoutValue()
+    {
+        using var connection = OpenDatabase();
+        using (var command = connection.CreateCommand())
+        {
+            // a content row that holds no value (Wert is NULL)
+            command.CommandText = "PRAGMA foreign_keys = OFF; INSERT INTO ZielvereinbarungenInhalte (ZielvereinbarungID, Art, TechDatenErstelltDatum, TechDatenErstelltUser, TechDatenGeloescht, TechDatenArchiviert) VALUES (1, 14, '2024-03-01 00:00:00', 'ABC', 0, 0)";
+            command.ExecuteNonQuery();
+        }
+        var options = new DbContextOptionsBuilder<QlDataContext>().UseSqlite(connection).UseModel(QlDataContextModel.Instance).Options;
+        using var db = new QlDataContext(options);
+
+        var inhalt = db.Set<ZielvereinbarungenInhalte>().Single();
+
+        Assert.Equal(14, inhalt.Art);
+        Assert.Null(inhalt.Wert);
+    }
 }
