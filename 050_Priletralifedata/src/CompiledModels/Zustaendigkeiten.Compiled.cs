@@ -190,7 +190,9 @@ namespace Priletra.life.data.CompiledModels
                 principalEntityType.FindKey(new[] { principalEntityType.FindProperty("ID")! })!,
                 principalEntityType,
                 deleteBehavior: DeleteBehavior.Cascade,
-                required: true);
+                unique: true,
+                required: true,
+                ownership: true);
 
             // The navigation is declared on the owner, so only the owner can reach the block.
             // eagerLoaded makes every query for ZustaendigkeitenBase load TechDaten without an
