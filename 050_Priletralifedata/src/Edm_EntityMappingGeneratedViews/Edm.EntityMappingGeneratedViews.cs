@@ -12,7 +12,7 @@ namespace Edm_EntityMappingGeneratedViews
     /// </summary>
     public sealed class ViewsForBaseEntitySets58aa97bfd225419b89ef4b7402abf392 : DbMappingViewCache
     {
-        private static System.Collections.Generic.Dictionary<string, DbMappingView> extentViews = null;
+        private static volatile System.Collections.Generic.Dictionary<string, DbMappingView> extentViews = null;
         private static readonly object lockObject = new object();
         public override string MappingHashValue
         {
@@ -42,9 +42,9 @@ namespace Edm_EntityMappingGeneratedViews
         }
         private static void LoadViews()
         {
-            // The field is assigned before it is filled, so a thread passing the outer null check
-            // unlocked can see a partly filled dictionary.
-            extentViews = new System.Collections.Generic.Dictionary<string, DbMappingView>();
+            // The dictionary is filled before the field is assigned, so a thread passing the outer
+            // null check unlocked never sees a partly filled dictionary.
+            var loadedViews = new System.Collections.Generic.Dictionary<string, DbMappingView>();
             using (System.IO.Stream stream =
                     System.Reflection.Assembly.GetExecutingAssembly().
                             GetManifestResourceStream("Priletra.life.data.QlDataContext.Views.xml"))
@@ -55,10 +55,11 @@ namespace Edm_EntityMappingGeneratedViews
                     {
                         // Add throws on a duplicate extent name, so each view element in the
                         // resource needs a distinct extent attribute.
-                        extentViews.Add(reader["extent"], new DbMappingView(reader.ReadElementContentAsString()));
+                        loadedViews.Add(reader["extent"], new DbMappingView(reader.ReadElementContentAsString()));
                     }
                 }
             }
+            extentViews = loadedViews;
         }
         private static String GetExtentFullName(EntitySetBase entitySet)
         {
