@@ -48,7 +48,7 @@ namespace Priletra.life.data.EnhancedProperties
         public T? Deserialize<T>(string? Json) where T : EnhancedPropertiesBase, new ()
         {
             T? result;
-            if (string.IsNullOrEmpty(Json))
+            if (string.IsNullOrEmpty(Json?.TrimEnd('\0')))
                 result = new T();
             else
             {
@@ -59,7 +59,7 @@ namespace Priletra.life.data.EnhancedProperties
             } // else
             // The result is null only when the JSON is the literal null.
             if (result != null)
-                result.originalJsonText = Json;
+                result.originalJsonText = string.IsNullOrEmpty(Json?.TrimEnd('\0')) ? null : Json;
             return result;
         } // Deserialize<T>
 
