@@ -241,7 +241,7 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                 get => _Value;
                 set
                 {
-                    IntWert = (int?)Convert.ChangeType(value, typeof(int)) ?? -1;
+                    IntWert = value != null ? (int?)Convert.ChangeType(value, typeof(int)) : -1;
                     StrWert = value?.ToString();
                     SetField(ref _Value, value);
                 }
@@ -259,8 +259,8 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                     // Writes the backing field, not the property, so ResolveEnumeration is not
                     // entered again from here. Enumeration holds the CLR type name, and
                     // EnumerationTitel holds the display name.
-                    _Enumeration = _SelectedItem.EnumType.Name;
-                    EnumerationTitel = _SelectedItem.Name;
+                    _Enumeration = _SelectedItem?.EnumType.Name;
+                    EnumerationTitel = _SelectedItem?.Name;
                     OnPropertyChanged(nameof(SelectedItem));
                     OnPropertyChanged(nameof(Enumeration));
                 }
@@ -280,9 +280,10 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                     {
                         // Reached only when StrWert does not parse as a member name of the enum
                         // type. The number in IntWert is used instead.
-                        enumObject = Convert.ChangeType(IntWert, SelectedItem.EnumType);
-                        Value = enumObject;
+                        enumObject = Enum.ToObject(SelectedItem.EnumType, IntWert.Value);
                     }
+
+                    SetField(ref _Value, enumObject, nameof(Value));
                 }
             }
 
