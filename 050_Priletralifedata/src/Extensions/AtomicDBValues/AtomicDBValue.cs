@@ -264,10 +264,12 @@ namespace Priletra.life.data.Extensions.AtomicDBValues
                 {
                     _DbValue = db.ExecuteStoreQuery<T1>(_LoadQuery).FirstOrDefault(); //Neu einladen
                     _LastValue = _DbValue;
+                    CurrentValue = Convert(_DbValue);
+                    TargetValue = _DbValue;
                 }
 
-                // Now the value differs from the current base, so it is written. After an unedited
-                // reload this can only happen when a concurrent change took place.
+                // Now the value differs from the current base, so it is written. An unedited
+                // reload never reaches this point.
                 if (!EqualValues(_LastValue, TargetValue)) //Weicht sowohl vom DB-Ergebniss als auch dem Ursprungswert ab
                 {
                     if (SaveAsNew)
@@ -390,7 +392,8 @@ namespace Priletra.life.data.Extensions.AtomicDBValues
     {
         public static AtomicDBDate CreateAtomicValue<T>(AtomicDBTable<T> Table, T UniqueValue, string ColumnName)
         {
-            return new AtomicDBDate().CreateQuerys<T, AtomicDBDate>(Table, UniqueValue, ColumnName ?? "", Parameter => Parameter ?? "", ColumnName ?? "", Parameter => ColumnName + " = " + Parameter, Parameter => ColumnName + " = " + Parameter);
+            return new AtomicDBDate().CreateQuerys<T, AtomicDBDate>(Table, UniqueValue, ColumnName ?? "", Parameter => Parameter ?? "", ColumnName ?? "", Parameter => ColumnName + " = " + Parameter,
+                Parameter => "((" + ColumnName + " IS NULL AND " + Parameter + " IS NULL) OR (NOT " + ColumnName + " IS NULL AND NOT " + Parameter + " IS NULL AND " + ColumnName + " = " + Parameter + "))");
         }
 
         protected AtomicDBDate() : base(
