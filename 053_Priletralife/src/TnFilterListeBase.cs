@@ -109,7 +109,7 @@ namespace Priletra.life.data.Extensions
                 else if (db == null)
                     using (var tdb = NewDb())
                     {
-                        var q = BuildQueryAsync(tdb, null, Settings).Item1;
+                        var q = BuildQueryAsync(tdb, null, Settings, Mode, withArchiviert).Item1;
 
                         var queryRes = q?.ToArraySafe();
                         if (queryRes != null)
@@ -117,7 +117,7 @@ namespace Priletra.life.data.Extensions
                     }
                 else
                 {
-                    var q = BuildQueryAsync(db, null, Settings).Item1;
+                    var q = BuildQueryAsync(db, null, Settings, Mode, withArchiviert).Item1;
                     if (q != null)
                         return q;
                 }
