@@ -53,9 +53,9 @@ public class MandantDbSettingsProvider : SettingsProvider
         {
             SettingsPropertyValueCollection retVal = new SettingsPropertyValueCollection();
 
-            // Rows are filtered only by MandantID, so rows with a UserID under the same tenant are
-            // included and can clash by name.
-            actConfig = QlDataContext.ExecuteFunction(db, db => db.Config.OfType<Config>().Where(c => c.MandantID == MandantID).ToArray());
+            // Rows are filtered by MandantID and limited to tenant-wide rows, so rows with a UserID
+            // under the same tenant are excluded.
+            actConfig = QlDataContext.ExecuteFunction(db, db => db.Config.OfType<Config>().Where(c => c.MandantID == MandantID && c.UserID == null).ToArray());
             foreach (SettingsProperty collectionSetting in collection)
             {
                 // Retrieve the set of parameters from database
@@ -94,7 +94,7 @@ public class MandantDbSettingsProvider : SettingsProvider
             // MandantID changes meanwhile.
             var mandantID = MandantID;
 
-            actConfig = QlDataContext.ExecuteFunction(db, db => db.Config.Where(c => c.MandantID == mandantID).ToArray());
+            actConfig = QlDataContext.ExecuteFunction(db, db => db.Config.Where(c => c.MandantID == mandantID && c.UserID == null).ToArray());
 
             // Iterate through the settings we're given
             foreach (SettingsPropertyValue collectionSetting in collection)
