@@ -10,7 +10,7 @@ namespace Priletra.life.data.Migrations
     public partial class AddAwTnView : Migration
     {
         /// <summary>
-        /// Creates a view holding one row per Datum across all records, not per TeilnahmeverlaufID.
+        /// Creates a view holding one row per TeilnahmeverlaufID and Datum.
         /// The row kept is the one with the latest LetzteAenderung.
         /// </summary>
         protected override void Up(MigrationBuilder migrationBuilder)
@@ -39,7 +39,7 @@ SELECT TeilnahmeverlaufID,
 FROM (
     SELECT *,
            ROW_NUMBER() OVER(
-               PARTITION BY Datum
+               PARTITION BY TeilnahmeverlaufID, Datum
                ORDER BY LetzteAenderung DESC
            ) AS rn
     FROM ZALLELIO.AnwesenheitTn
