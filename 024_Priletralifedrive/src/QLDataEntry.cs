@@ -140,13 +140,15 @@ public class QLDataEntry : QLEntry
         lock (this)
         {
             // The check is repeated under the lock so two threads cannot both copy Data. The array
-            // size works out to exactly Length, which is 0 for an empty file.
+            // size works out to exactly Length, which is 0 for an empty file. Buffer is set only
+            // after the copy, so no other thread sees it before the data is in.
             if (Buffer == null)
             {
                 LastAccessTime = DateAndTime.Now;
                 BufferLength = Length;
-                Buffer = new byte[checked((int)(BufferLength - 1) + 1)];
-                System.Array.Copy(Data, Buffer, BufferLength);
+                byte[] buffer = new byte[checked((int)(BufferLength - 1) + 1)];
+                System.Array.Copy(Data, buffer, BufferLength);
+                Buffer = buffer;
             }
         }
     }
