@@ -255,9 +255,13 @@ namespace Priletra.life.drive
                                             {
                                                 // kein Eintrag gefunden -> neuen Eintrag anlegen
                                                 Entry = new QLDbEntry(Dir, c, this);
-                                                // FS.Add throws if the path already exists, for
-                                                // example when the renamed entry was not found by ID
-                                                // but its name is already taken.
+                                                // A path that is already taken, for example when
+                                                // the renamed entry was not found by ID, is handled
+                                                // like an addition.
+                                                if (Dir.FS.ContainsKey(Entry.Pfad.ToLower()))
+                                                {
+                                                    goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+                                                }
                                                 Dir.FS.Add(Entry.Pfad.ToLower(), Entry);
                                                 lock (Children)
                                                     Children.Add(Entry);
