@@ -272,6 +272,10 @@ namespace Priletra.life.drive
 										// An edit for an unknown child is treated as an addition.
 										editedEntry = new QLSpecialLibEntry(Dir, this, change.ID, change.SpecialID, change.Bezeichnung, Type, (LibEntryType)((int)EntryType + 1));
 										editedEntry.Pfad = Path.Combine(Pfad, editedEntry.FileName);
+										if (Dir.FS.ContainsKey(editedEntry.Pfad.ToLower()))
+										{
+											goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+										}
 										Dir.FS.Add(editedEntry.Pfad.ToLower(), editedEntry);
 										lock (Children)
 										{
@@ -377,6 +381,10 @@ namespace Priletra.life.drive
 											break;
 										}
 										editedEntry = new QLDbEntry(Dir, change, this);
+										if (Dir.FS.ContainsKey(editedEntry.Pfad.ToLower()))
+										{
+											goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+										}
 										Dir.FS.Add(editedEntry.Pfad.ToLower(), editedEntry);
 										lock (Children)
 										{
