@@ -178,10 +178,6 @@ namespace Priletra.life.drive
 
 		private void EndCheckChildren(QLDbInterface.CheckChildrenObject Result)
 		{
-			// Both timestamps come from the query, so a later incremental check asks only for
-			// changes since this one.
-			_LastCheck = Result.LastCheckTime;
-			_LastCheckDb = Result.LastCheckDbTime;
 			try
 			{
 				if (Result.LastError != null)
@@ -432,6 +428,10 @@ namespace Priletra.life.drive
 						}
 					}
 				}
+				// Both timestamps come from the query, so a later incremental check asks only for
+				// changes since this one. They are taken over only after all changes are applied.
+				_LastCheck = Result.LastCheckTime;
+				_LastCheckDb = Result.LastCheckDbTime;
 				// The path change is signalled only on the first load, on an error or when
 				// something changed, to avoid needless refreshes.
 				if (!CheckingForChildrenIsLoaded || Result.LastError != null || Result.Changes.Any())
