@@ -353,8 +353,6 @@ public class QLDbEntry : QLDataEntry
 	/// </summary>
 	private void EndCheckChildren(CheckChildrenObject Result)
 	{
-		_LastCheck = Result.LastCheckTime;
-		_LastCheckDb = Result.LastCheckDbTime;
 		try
 		{
 			if (Result.LastError != null)
@@ -486,6 +484,10 @@ public class QLDbEntry : QLDataEntry
 					}
 				}
 			}
+			// The timestamps are taken over only after all changes are applied, so changes left
+			// unapplied by an error are fetched again.
+			_LastCheck = Result.LastCheckTime;
+			_LastCheckDb = Result.LastCheckDbTime;
 			// The drive is told of changes only after the first load, after an error or when
 			// something changed, so idle refreshes cause no notification.
 			if (!CheckingForChildrenIsLoaded || Result.LastError != null || Result.Changes.Any())
