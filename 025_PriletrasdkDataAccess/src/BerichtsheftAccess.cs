@@ -65,10 +65,11 @@ namespace Priletra.sdk.DataAccess
 
             // Each entry is linked back to this book, because an entry's ApiUrl and Datenbank are
             // read through that link.
-            foreach (BerichtshefteintragAccess eintrag in temp)
-            {
-                eintrag.BerichtsheftAccess = this;
-            }
+            if (temp != null && temp.OK)
+                foreach (BerichtshefteintragAccess eintrag in temp)
+                {
+                    eintrag.BerichtsheftAccess = this;
+                }
 
             return temp;
         }
@@ -96,7 +97,7 @@ namespace Priletra.sdk.DataAccess
 
             // Result is only linked back when OK is set; on failure it is returned as
             // deserialized.
-            if (temp.OK)
+            if (temp != null && temp.OK)
                 temp.Result.BerichtsheftAccess = this;
 
             return temp;
