@@ -52,8 +52,8 @@ namespace seltania.controlsWPF
         public NavigationButtons()
         {
             InitializeComponent();
-            // Click and TouchDown are both forwarded, so a single touch tap can raise the
-            // navigation event more than once.
+            // Click and TouchDown are both forwarded; TouchDown marks the touch handled, so it
+            // is not promoted to a mouse click that would navigate a second time.
             BackButton.Click += BackButton_Click;
             BackButton.TouchDown += BackButton_TouchDown;
             ForwardButton.Click += ForwardButton_Click;
@@ -80,11 +80,13 @@ namespace seltania.controlsWPF
 
         private void BackButton_TouchDown(object sender, System.Windows.Input.TouchEventArgs e)
         {
+            e.Handled = true;
             NavigateBack?.Invoke(sender, e);
         }
 
         private void ForwardButton_TouchDown(object sender, System.Windows.Input.TouchEventArgs e)
         {
+            e.Handled = true;
             NavigateForward?.Invoke(sender, e);
         }
 
