@@ -127,10 +127,11 @@ namespace Priletra.emaw.Core.emaw211
         }
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (xmlEmawQuittungDocument)
+            lock (_xmlEmawQuittungDocument_sync)
             {
-                xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                xmlEmawQuittungDocument.Validate(ValidationEvent);
+                var doc = xmlEmawQuittungDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(ValidationEvent);
             }
         }
 
