@@ -137,10 +137,11 @@ namespace Priletra.emaw.Core.emaw212
 
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (EmawXmlBase.xmlEmawQuittungDocument)
+            lock (EmawXmlBase._xmlEmawQuittungDocument_sync)
             {
-                EmawXmlBase.xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                EmawXmlBase.xmlEmawQuittungDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = EmawXmlBase.xmlEmawQuittungDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
     }
