@@ -431,9 +431,10 @@ namespace Priletra.emaw.Core.emaw214
             }
         }
         public void ValidateEmawQuittungTypXML(string emawXMLText) {
-            lock(emawXML.xmlEmawQuittungDocument) {
-                emawXML.xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                emawXML.xmlEmawQuittungDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawQuittungDocument_sync) {
+                XmlDocument document = emawXML.xmlEmawQuittungDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
     }
