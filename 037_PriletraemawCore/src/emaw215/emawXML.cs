@@ -106,10 +106,11 @@ namespace Priletra.emaw.Core.emaw215
 
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (xmlEmawQuittungDocument)
+            lock (_xmlEmawQuittungDocument_sync)
             {
-                xmlEmawQuittungDocument.LoadXml(emawXMLText); // not thread save
-                xmlEmawQuittungDocument.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
+                var doc = xmlEmawQuittungDocument;
+                doc.LoadXml(emawXMLText); // not thread save
+                doc.Validate(new ValidationEventHandler(ValidationEvent)); // thread save
             }
         }
 
