@@ -280,10 +280,11 @@ namespace Priletra.emaw.Core.emaw218 {
 
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (xmlEmawQuittungDocument)
+            lock (_xmlEmawQuittungDocument_sync)
             {
-                xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                xmlEmawQuittungDocument.Validate(ValidationEvent);
+                var document = xmlEmawQuittungDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
     }
