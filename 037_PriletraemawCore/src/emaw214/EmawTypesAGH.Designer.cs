@@ -1032,7 +1032,7 @@ namespace Priletra.emaw.Core.emaw214 {
         {
             Value = Math.Round(Value, 2);
             vorkomma = Math.Max(0, Math.Floor(Value)).ToString();
-            nachkomma = Math.Max(0, Math.Floor(Value * 100 % 100)).ToString("00");
+            nachkomma = Math.Max(0, Math.Round(Value * 100) % 100).ToString("00");
         }
 
         public override string ToString()
