@@ -761,7 +761,7 @@ namespace Priletra.emaw.Core.emaw215 {
         }
 
         public decimal ToDecimal() {
-            return Decimal.Parse(ToString());
+            return Decimal.Parse(ToString(), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
         }
     }
 
