@@ -617,7 +617,7 @@ namespace Priletra.emaw.Core.emaw216 {
         public VorkommaNachkomma025SchritteTyp(double Value) {
             Value = Math.Round(Value, 2);
             this.vorkomma = Math.Max(0, Math.Floor(Value)).ToString();
-            this.nachkomma = Math.Max(0, Math.Floor((Value * 100) % 100)).ToString("00");
+            this.nachkomma = Math.Max(0, Math.Round((Value * 100) % 100)).ToString("00");
         }
     
         public override string ToString() {
