@@ -218,11 +218,11 @@ namespace Priletra.emaw.Core.emaw218 {
 
         public decimal ToDecimal()
         {
-            return decimal.Parse(ToString());
+            return decimal.Parse(ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
         }
         public double ToDouble()
         {
-            return double.Parse(ToString());
+            return double.Parse(ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
