@@ -2339,7 +2339,7 @@ public class VorkommaNachkommaTyp
     {
         Value = Math.Round(Value, 2);
         vorkomma = Math.Max(0, Math.Floor(Value)).ToString();
-        nachkomma = Math.Max(0, Math.Floor((Value * 100) % 100)).ToString("00");
+        nachkomma = Math.Max(0, Math.Round((Value * 100) % 100)).ToString("00");
     }
 
     public override string ToString()
@@ -2349,7 +2349,7 @@ public class VorkommaNachkommaTyp
 
     public decimal ToDecimal()
     {
-        return decimal.Parse(ToString());
+        return decimal.Parse(ToString().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
     }
 }
 
