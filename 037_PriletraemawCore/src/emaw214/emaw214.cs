@@ -71,7 +71,7 @@ namespace Priletra.emaw.Core.emaw214 {
         
         public override EreignisArtTyp Art {
             get {
-                return EreignisArtTyp.AsAAenderungStundenFoerderdauer;
+                return EreignisArtTyp.AsAAufforderungBegleitungsstunden;
             }
         }
         
