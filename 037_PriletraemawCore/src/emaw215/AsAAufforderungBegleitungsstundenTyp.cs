@@ -15,7 +15,7 @@ namespace Priletra.emaw.Core.emaw215 {
 
         private TnBegleitungsstundenTyp[] teilnehmerField;
 
-        public override EreignisArtTyp Art => EreignisArtTyp.AsAAenderungStundenFoerderdauer;
+        public override EreignisArtTyp Art => EreignisArtTyp.AsAAufforderungBegleitungsstunden;
 
         [XmlElement("teilnehmer", Order=0)]
         public TnBegleitungsstundenTyp[] teilnehmer {
