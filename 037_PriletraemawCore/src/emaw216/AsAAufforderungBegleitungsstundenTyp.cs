@@ -15,7 +15,7 @@ namespace Priletra.emaw.Core.emaw216
         {
             get
             {
-                return EreignisArtTyp.AsAAenderungStundenFoerderdauer;
+                return EreignisArtTyp.AsAAufforderungBegleitungsstunden;
             }
         }
         
