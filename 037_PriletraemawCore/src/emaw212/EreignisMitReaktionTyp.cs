@@ -327,8 +327,8 @@ namespace Priletra.emaw.Core.emaw212 {
             get
             {
                 if (this is EreignisMitReaktionTyp)
-                    return BooleanStringTyp.N;
-                return BooleanStringTyp.J;
+                    return BooleanStringTyp.J;
+                return BooleanStringTyp.N;
             }
         }
 
