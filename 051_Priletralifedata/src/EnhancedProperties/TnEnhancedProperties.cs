@@ -341,7 +341,7 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                 {
                     // IntWert is assigned before StrWert. Because of that, the StrWert assignment
                     // is the one that can trigger resolution.
-                    IntWert = Convert.ChangeType(value, typeof(int)) as int? ?? -1;
+                    IntWert = value is not null ? Convert.ChangeType(value, typeof(int)) as int? : -1;
                     StrWert = value is not null ? value.ToString() : null;
                     SetField(ref _Value, value);
                 }
@@ -366,8 +366,8 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                 set
                 {
                     _SelectedItem = value;
-                    _Enumeration = _SelectedItem.EnumType.Name;
-                    EnumerationTitel= _SelectedItem.Name;
+                    _Enumeration = _SelectedItem?.EnumType.Name;
+                    EnumerationTitel= _SelectedItem?.Name;
                     OnPropertyChanged(nameof(SelectedItem));
                     OnPropertyChanged(nameof(Enumeration));
                 }
@@ -388,9 +388,10 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                     object value;
                     if (!Enum.TryParse(SelectedItem.EnumType, StrWert, out value))
                     {
-                        value = Convert.ChangeType(IntWert, SelectedItem.EnumType);
-                        Value = value;
+                        value = Enum.ToObject(SelectedItem.EnumType, IntWert.Value);
                     }
+
+                    SetField(ref _Value, value, nameof(Value));
                 }
             }
 

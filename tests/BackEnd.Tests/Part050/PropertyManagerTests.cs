@@ -56,6 +56,24 @@ public class PropertyManagerTests
     }
 
     [Fact]
+    public void SelectionConditionKeepsItsValueThroughTheStoredText()
+    {
+        CommonValueTypeBase.UserAcronym ??= "ABC";
+        var bedingung = new TnEnhancedProperties.AbrechnungItemBase.EnumBedingung
+        {
+            SelectedItem = TnEnhancedProperties.AbrechnungItemBase.EnumBedingung.EnumList.Single(x => x.EnumType == typeof(Geschlecht)),
+            Value = Geschlecht.Weiblich
+        };
+        var props = new TnEnhancedProperties { Abrechnungselemente = [new TnEnhancedProperties.BgsItem { Bedingungen = [bedingung] }] };
+
+        var back = PropertyManager.GetEnhancedProperties<TnEnhancedProperties>(PropertyManager.GetPropertyString(props));
+
+        var geladen = Assert.IsType<TnEnhancedProperties.AbrechnungItemBase.EnumBedingung>(back.Abrechnungselemente[0].Bedingungen[0]);
+        Assert.Equal(Geschlecht.Weiblich, geladen.Value);
+        Assert.Equal("Geschlecht", geladen.SelectedItem.Name);
+    }
+
+    [Fact]
     public void ConditionEnumListsShowDisplayThenDisplay2ThenMemberName()
     {
         string Name(Type type, Enum value) =>
