@@ -410,6 +410,8 @@ namespace Priletra.life.Managers.Data.AtomicDBValues
                 {
                     this._DbValue = db.ExecuteStoreQuery<T1>(_LoadQuery).FirstOrDefault();
                     this._LastValue = _DbValue;
+                    this.CurrentValue = Convert(_DbValue);
+                    newDbValue = _DbValue;
                 }
 
                 // Wenn nun nach bezug auf die DB nicht gleich gibt es was zu tun
