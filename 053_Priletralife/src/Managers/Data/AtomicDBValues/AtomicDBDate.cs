@@ -17,7 +17,7 @@ namespace Priletra.life.Managers.Data.AtomicDBValues
 			                                      , Parameter => Parameter ?? ""
 			                                      , ColumnName ?? ""
 			                                      , Parameter => $"{ColumnName} = {Parameter}"
-			                                      , Parameter => $"{ColumnName} = {Parameter}"
+			                                      , Parameter => $"(({ColumnName} IS NULL AND {Parameter} IS NULL) OR (NOT {ColumnName} IS NULL AND NOT {Parameter} IS NULL AND {ColumnName} = {Parameter}))"
 			                                      , false );
 		}
 
