@@ -119,9 +119,7 @@ public partial class QlModelBuilder
 		config.Property(t => t.ID).ValueGeneratedOnAdd();
 		config.Property(t => t.ZielvereinbarungID);
 		config.Property(t => t.Art);
-		// Wert is the only content column mapped as required, so saving a content row without a
-		// value fails.
-		config.Property(t => t.Wert).IsRequired();
+		config.Property(t => t.Wert);
 
 		// Technische Daten
 		config.ConfigureTechDatenProperty();
