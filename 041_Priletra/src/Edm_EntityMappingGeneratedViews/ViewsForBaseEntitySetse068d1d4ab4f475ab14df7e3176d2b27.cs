@@ -16,7 +16,7 @@ namespace Edm_EntityMappingGeneratedViews
     
     public sealed class ViewsForBaseEntitySetse068d1d4ab4f475ab14df7e3176d2b27 : DbMappingViewCache
     {
-        private static Dictionary<string, DbMappingView> extentViews = null;
+        private static volatile Dictionary<string, DbMappingView> extentViews = null;
 
         private static readonly Object lockObject = new Object();
 
@@ -49,7 +49,7 @@ namespace Edm_EntityMappingGeneratedViews
 
         private static void LoadViews()
         {
-            extentViews = new Dictionary<string, DbMappingView>();
+            var loadedViews = new Dictionary<string, DbMappingView>();
 
             // If the resource is missing the stream is null and XmlReader.Create throws.
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Priletra.galnemex.data.QualliemawdataDataContext.Views.xml"))
@@ -60,10 +60,11 @@ namespace Edm_EntityMappingGeneratedViews
                     {
                         // Keys use the same "Container.Set" form as GetExtentFullName; a repeated
                         // extent makes Add throw.
-                        extentViews.Add(reader["extent"], new DbMappingView(reader.ReadElementContentAsString()));
+                        loadedViews.Add(reader["extent"], new DbMappingView(reader.ReadElementContentAsString()));
                     }
                 }
             }
+            extentViews = loadedViews;
         }
 
         private static string GetExtentFullName(EntitySetBase entitySet)
