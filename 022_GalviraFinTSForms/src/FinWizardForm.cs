@@ -219,6 +219,10 @@ namespace Galvira.FinTS.Forms
 			m_aCurrentPanel = null;
 			m_nState = s_nInvalidState;
 			m_vStateStack.Clear();
+			foreach (FinWizardPanel aPanel in m_vWizardPanels.Values)
+			{
+				aPanel.Dispose();
+			}
 			m_vWizardPanels.Clear();
 		}
 
