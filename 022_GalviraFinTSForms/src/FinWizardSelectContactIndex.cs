@@ -123,7 +123,7 @@ public class FinWizardSelectContactIndex : FinWizardPanel
         FinWizardNewContactForm aNewContactForm = (FinWizardNewContactForm)aWiz;
         FinContact aContact = _GetSelectedContact();
 
-        if (aContact == null)
+        if (aContact == null || _Unavailable(aContact))
             return false;
 
         // The secure-PIN setting only applies to chip card contacts.
