@@ -43,6 +43,8 @@ public class Group
     public async Task<IEnumerable<Attribute>> GetAttributesAsync()
     {
         Attribute[] r = await Connector.GET<Attribute[]>($"/v2/groups.json/{id}/attributes", Client?.Token, null, Array.Empty<Attribute>());
+        foreach (Attribute x in r)
+            x.Client = Client;
 
         return r;
     }
