@@ -470,8 +470,8 @@ namespace Galvira.FinTS.Forms
 			}
 			else
 			{
-				// Items are appended without clearing, so showing the dialog twice on one form
-				// instance lists accounts twice.
+				// The list is cleared first, so a reused form shows only this contact's accounts.
+				m_aAcctsListView.Items.Clear();
 				foreach (FinAcctInfo aAcct in aContact.UPD)
 				{
 					ListViewItem aItem = new ListViewItem();
