@@ -20,10 +20,10 @@ namespace seltania.controlsWPF.ValueConverter
         {
             if (value != null && value != System.DBNull.Value && value is Enum)
             {
-                // The lookup goes by member name, so the value must be a single defined member. A
-                // combined or undefined value has no field of that name.
-                var attribut = value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
-                if (attribut.Length > 0)
+                // The lookup goes by member name. A combined or undefined value has no field of
+                // that name and is returned unchanged.
+                var attribut = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                if (attribut?.Length > 0)
                     return ((DescriptionAttribute)attribut[0]).Description;
             }
 
