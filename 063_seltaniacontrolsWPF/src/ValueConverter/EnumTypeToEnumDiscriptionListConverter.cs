@@ -29,7 +29,7 @@ namespace seltania.controlsWPF.ValueConverter
 					return enumValues.OrderBy(x => x.IntValue).ToArray();
 				}
 
-				return enumValues.OrderBy(x => x.Description).ToArray();
+				return enumValues.OrderBy(x => x.Description?.ToString()).ToArray();
 			}
 
 			return null;
