@@ -29,7 +29,7 @@ namespace seltania.controlsWPF.ValueConverter
             return EnumToDisplayAttributeConverter.Instance.Convert((value is Enum ? value : Enum.Parse(parameter as Type, Enum.GetName(parameter as Type, value) ?? throw new InvalidOperationException())) as Enum)?.Name;
         }
 
-        public DisplayAttribute Convert(Enum value) => Convert(value, null, null, null) as DisplayAttribute;
+        public DisplayAttribute Convert(Enum value) => EnumToDisplayAttributeConverter.Instance.Convert(value);
 
         public object ConvertBack(object value, Type targetTypes, object parameter, CultureInfo culture) => throw new NotSupportedException();
     }
