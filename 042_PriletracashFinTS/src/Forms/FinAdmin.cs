@@ -902,8 +902,9 @@ public class FinAdmin
         }
 
         // A detected service that differs from the required one is rejected only when Http or Itan
-        // is required; any other required service accepts either detected kind.
-        if (nCommService != nActualCommService)
+        // is required; any other required service accepts either detected kind. Http also needs an
+        // https address.
+        if (nCommService != nActualCommService || (nCommService == FinCommService.Http && !sCommAddress.ToLowerInvariant().StartsWith("https:")))
         {
             if (nCommService == FinCommService.Http)
             {
