@@ -210,15 +210,19 @@ namespace Priletra.cash.FinTS.Forms
 					return (false);
 				}
 
-				aNewWiz.Contact.SecurityProcCode = profile.SecurityProcCode;
-				aNewWiz.Contact.SecurityProcVersion = profile.SecurityProcVersion;
+				if (!object.Equals(aNewWiz.Contact.SecurityProcCode, profile.SecurityProcCode) ||
+					!object.Equals(aNewWiz.Contact.SecurityProcVersion, profile.SecurityProcVersion))
+				{
+					aNewWiz.Contact.SecurityProcCode = profile.SecurityProcCode;
+					aNewWiz.Contact.SecurityProcVersion = profile.SecurityProcVersion;
 
-				// Any profile choice resets CustSysStat to 1 and drops the bank keys, even when
-				// the same profile is picked again.
-				aNewWiz.Contact.CustSysStat = 1;
+					// A changed profile resets CustSysStat to 1 and drops the bank keys; picking the
+					// same profile again keeps them.
+					aNewWiz.Contact.CustSysStat = 1;
 
-				aNewWiz.Contact.DeleteBankKeys();
-				aNewWiz.ContactChanged = true;
+					aNewWiz.Contact.DeleteBankKeys();
+					aNewWiz.ContactChanged = true;
+				}
 			}
 
 			// done
