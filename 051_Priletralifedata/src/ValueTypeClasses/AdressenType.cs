@@ -187,7 +187,7 @@ namespace Priletra.life.data.ValueTypeClasses
         }
 
         // Regex für HNr Analyse
-        static private Regex StrHnrRegex = new Regex("^(.*?)(\\s[0-9][0-9/-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        static private Regex StrHnrRegex = new Regex("^(.*?)(\\s[0-9][0-9/\\-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         [DataMember]
         public string HausNr
