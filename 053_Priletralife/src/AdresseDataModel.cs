@@ -126,7 +126,7 @@ namespace Priletra.life
         public string AdressePersonnameNachname { get; set; }
 
         // Regex: diese (?<Name>) Konstruktion ist ein named group.
-        [CHANGEABLE(QBASE.AdressenBase, @"^(?<AnschriftStrasse>.*?)\s*(?=.{0,16}$)(?<AnschriftHausNr>[0-9][0-9/-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$")]
+        [CHANGEABLE(QBASE.AdressenBase, @"^(?<AnschriftStrasse>.*?)\s*(?=.{0,16}$)(?<AnschriftHausNr>[0-9][0-9/\-⅛¼⅓⅜½⅝⅔¾⅞]*[^0-9]*)?$")]
         [COLUMN("CASE WHEN (AdressenBase.AnschriftStrasse IS NULL OR LTRIM(AdressenBase.AnschriftStrasse) = '') AND AdressenBase.AnschriftHausNr IS NULL THEN '' WHEN AdressenBase.AnschriftStrasse IS NULL OR LTRIM(AdressenBase.AnschriftStrasse) = '' THEN AdressenBase.AnschriftHausNr WHEN AdressenBase.AnschriftHausNr IS NULL OR LTRIM(AdressenBase.AnschriftHausNr) = '' THEN AdressenBase.AnschriftStrasse ELSE AdressenBase.AnschriftStrasse + ' ' + AdressenBase.AnschriftHausNr END")]
         public string Strasse_HausNr { get; set; }
 
