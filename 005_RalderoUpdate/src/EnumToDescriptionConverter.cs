@@ -24,8 +24,8 @@ namespace Raldero.Update
             {
                 // Only the first DescriptionAttribute is used; enums without one are returned
                 // unchanged.
-                object[] Attributes = value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
-                if (Attributes.Any())
+                object[] Attributes = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(DescriptionAttribute), false);
+                if (Attributes?.Any() == true)
                     return ((DescriptionAttribute)Attributes[0]).Description;
             }
             return value;
