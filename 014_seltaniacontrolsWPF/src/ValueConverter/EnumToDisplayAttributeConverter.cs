@@ -26,12 +26,12 @@ namespace seltania.controlsWPF.ValueConverter
                 // parameter. Without that Type the call throws InvalidOperationException.
                 var enumValue = value as Enum ?? Enum.Parse((Type)parameter ?? throw new InvalidOperationException(), value.ToString());
                 if (enumValue.GetType().GetField(enumValue.ToString())
-                    .GetCustomAttributes(typeof(Display2Attribute), false).FirstOrDefault() is Display2Attribute attr2)
+                    ?.GetCustomAttributes(typeof(Display2Attribute), false).FirstOrDefault() is Display2Attribute attr2)
                 {
                     return attr2;
                 }
                 if (enumValue.GetType().GetField(enumValue.ToString())
-                    .GetCustomAttributes(typeof(DisplayAttribute), false).FirstOrDefault() is DisplayAttribute attr)
+                    ?.GetCustomAttributes(typeof(DisplayAttribute), false).FirstOrDefault() is DisplayAttribute attr)
                 {
                     return attr;
                 }

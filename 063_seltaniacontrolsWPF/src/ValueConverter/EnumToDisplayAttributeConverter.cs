@@ -24,8 +24,8 @@ namespace seltania.controlsWPF.ValueConverter
             // Without a Type parameter this throws InvalidOperationException.
             var enumValue = value as Enum ?? Enum.Parse(parameter as Type ?? throw new InvalidOperationException(), value.ToString());
 
-            var attribut = enumValue.GetType().GetField(enumValue.ToString()).GetCustomAttributes(typeof(DisplayAttribute), false);
-            return attribut.Length > 0 ? (DisplayAttribute)attribut[0] : value;
+            var attribut = enumValue.GetType().GetField(enumValue.ToString())?.GetCustomAttributes(typeof(DisplayAttribute), false);
+            return attribut?.Length > 0 ? (DisplayAttribute)attribut[0] : value;
         }
 
         /// <summary>
