@@ -25,7 +25,7 @@ namespace seltania.controlsWPF.ValueConverter
                 // Accepts an enum value, or a member name as text together with the enum Type as
                 // parameter.
                 if (value is Enum)
-                    attributes = value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+                    attributes = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? Array.Empty<object>();
                 else if (value is string && parameter != null)
                     attributes = ((Type)parameter).GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
                 // Any other input gives the text "ERROR".

@@ -23,7 +23,7 @@ namespace seltania.controlsWPF.ValueConverter
                 object[] attribut = null;
 
                 //Übergebe Enum als Value - hole XMLEnum Namen
-                if (value is Enum) attribut = value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+                if (value is Enum) attribut = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? Array.Empty<object>();
 
                 //Übergebe string mit Enum als Value - hole XMLEnum Namen vom Enum aus parameter
                 else if (value is string && parameter != null) attribut = ((Type)parameter).GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
