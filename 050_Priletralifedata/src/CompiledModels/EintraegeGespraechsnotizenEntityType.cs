@@ -51,7 +51,8 @@ namespace Priletra.life.data.CompiledModels
                 "Kommunikationsart",
                 typeof(int?),
                 propertyInfo: typeof(global::Priletra.life.data.EntityClasses.EintraegeGespraechsnotizen).GetProperty("Kommunikationsart", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
-                fieldInfo: typeof(global::Priletra.life.data.EntityClasses.EintraegeGespraechsnotizen).GetField("<Kommunikationsart>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly));
+                fieldInfo: typeof(global::Priletra.life.data.EntityClasses.EintraegeGespraechsnotizen).GetField("<Kommunikationsart>k__BackingField", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.DeclaredOnly),
+                nullable: true);
             kommunikationsart.AddAnnotation("SqlServer:ValueGenerationStrategy", global::Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.None);
 
             // PartnerEigen and PartnerFremd are both capped at 100 characters; longer values
