@@ -140,13 +140,15 @@ public class QLDataEntry : QLEntry
         lock (this)
         {
             // The check is repeated under the lock so two threads cannot both copy Data. The array
-            // size works out to exactly Length, which is 0 for an empty file.
+            // size works out to exactly Length, which is 0 for an empty file. Buffer is set only
+            // after the copy, so no other thread sees it before the data is in.
             if (Buffer == null)
             {
                 LastAccessTime = DateAndTime.Now;
                 BufferLength = Length;
-                Buffer = new byte[checked((int)(BufferLength - 1) + 1)];
-                System.Array.Copy(Data, Buffer, BufferLength);
+                byte[] buffer = new byte[checked((int)(BufferLength - 1) + 1)];
+                System.Array.Copy(Data, buffer, BufferLength);
+                Buffer = buffer;
             }
         }
     }
@@ -266,13 +268,16 @@ public class QLDataEntry : QLEntry
                 {
                     return 112u;
                 }
-                BufferLength = length;
-                // The array only grows. Shrinking lowers BufferLength alone, so the bytes beyond
-                // it stay in memory until flush.
-                if (BufferLength > Buffer.Length)
+                if (!TempAllocation && length < BufferLength)
+                {
+                    System.Array.Clear(Buffer, checked((int)length), checked((int)(BufferLength - length)));
+                }
+                // The array only grows. Shrinking clears the bytes beyond the new end and lowers
+                // BufferLength.
+                if (length > Buffer.Length)
                 {
                     byte[] array = Buffer;
-                    Buffer = new byte[checked((int)(BufferLength - 1) + 1)];
+                    Buffer = new byte[checked((int)(length - 1) + 1)];
                     System.Array.Copy(array, Buffer, array.Length);
                 }
                 if (!TempAllocation)

@@ -134,7 +134,22 @@ namespace Priletra.life.drive
                 ).ContinueWith(EndCheckChildren);
             }
             else
-                EndCheckChildren(Dir.db?.CheckChildren(this, _LastCheckDb));
+            {
+                try
+                {
+                    EndCheckChildren(Dir.db?.CheckChildren(this, _LastCheckDb));
+                }
+                catch (Exception e)
+                {
+                    MainWindow.AddError(Dir.Mandant, "Verzeichnis auflisten:" + FileName, 10, e);
+                    CheckingForChildrenIsLoaded = false;
+                }
+                finally
+                {
+                    lock (CheckingForChildrenSync)
+                        CheckingForChildren = false;
+                }
+            }
         }
 
 
@@ -163,10 +178,6 @@ namespace Priletra.life.drive
         {
             if (Result != null)
             {
-                // Zeitstempel übernehmen
-                _LastCheck = Result.LastCheckTime;
-                _LastCheckDb = Result.LastCheckDbTime;
-
                 try
                 {
                     if (Result.LastError != null)
@@ -244,9 +255,13 @@ namespace Priletra.life.drive
                                             {
                                                 // kein Eintrag gefunden -> neuen Eintrag anlegen
                                                 Entry = new QLDbEntry(Dir, c, this);
-                                                // FS.Add throws if the path already exists, for
-                                                // example when the renamed entry was not found by ID
-                                                // but its name is already taken.
+                                                // A path that is already taken, for example when
+                                                // the renamed entry was not found by ID, is handled
+                                                // like an addition.
+                                                if (Dir.FS.ContainsKey(Entry.Pfad.ToLower()))
+                                                {
+                                                    goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+                                                }
                                                 Dir.FS.Add(Entry.Pfad.ToLower(), Entry);
                                                 lock (Children)
                                                     Children.Add(Entry);
@@ -286,6 +301,10 @@ namespace Priletra.life.drive
                                 }
                     }
 
+
+                    // Zeitstempel übernehmen
+                    _LastCheck = Result.LastCheckTime;
+                    _LastCheckDb = Result.LastCheckDbTime;
 
                     // Windows is told about the folder only on first load, after an error, or when
                     // something changed, so unchanged folders cause no refresh.

@@ -139,7 +139,20 @@ namespace Priletra.life.drive
 			}
 			else
 			{
-				EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+				try
+				{
+					EndCheckChildren(Dir.db.CheckChildren(this, _LastCheckDb));
+				}
+				catch (Exception ex)
+				{
+					MainWindow.AddError(Dir.Mandant, "Verzeichnis auflisten:" + FileName, 10, ex);
+					// Marking the folder unloaded makes the next listing retry at once.
+					CheckingForChildrenIsLoaded = false;
+					lock (CheckingForChildrenSync)
+					{
+						CheckingForChildren = false;
+					}
+				}
 			}
 		}
 
@@ -165,10 +178,6 @@ namespace Priletra.life.drive
 
 		private void EndCheckChildren(QLDbInterface.CheckChildrenObject Result)
 		{
-			// Both timestamps come from the query, so a later incremental check asks only for
-			// changes since this one.
-			_LastCheck = Result.LastCheckTime;
-			_LastCheckDb = Result.LastCheckDbTime;
 			try
 			{
 				if (Result.LastError != null)
@@ -259,6 +268,10 @@ namespace Priletra.life.drive
 										// An edit for an unknown child is treated as an addition.
 										editedEntry = new QLSpecialLibEntry(Dir, this, change.ID, change.SpecialID, change.Bezeichnung, Type, (LibEntryType)((int)EntryType + 1));
 										editedEntry.Pfad = Path.Combine(Pfad, editedEntry.FileName);
+										if (Dir.FS.ContainsKey(editedEntry.Pfad.ToLower()))
+										{
+											goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+										}
 										Dir.FS.Add(editedEntry.Pfad.ToLower(), editedEntry);
 										lock (Children)
 										{
@@ -364,6 +377,10 @@ namespace Priletra.life.drive
 											break;
 										}
 										editedEntry = new QLDbEntry(Dir, change, this);
+										if (Dir.FS.ContainsKey(editedEntry.Pfad.ToLower()))
+										{
+											goto case QLDbInterface.CheckChildrenChange.Modus.Added;
+										}
 										Dir.FS.Add(editedEntry.Pfad.ToLower(), editedEntry);
 										lock (Children)
 										{
@@ -411,6 +428,10 @@ namespace Priletra.life.drive
 						}
 					}
 				}
+				// Both timestamps come from the query, so a later incremental check asks only for
+				// changes since this one. They are taken over only after all changes are applied.
+				_LastCheck = Result.LastCheckTime;
+				_LastCheckDb = Result.LastCheckDbTime;
 				// The path change is signalled only on the first load, on an error or when
 				// something changed, to avoid needless refreshes.
 				if (!CheckingForChildrenIsLoaded || Result.LastError != null || Result.Changes.Any())

@@ -117,28 +117,31 @@ namespace Priletra.emaw.Core.emaw212
 
         public void ValidateEmawTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
 
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = xmlEmawDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
 
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (EmawXmlBase.xmlEmawQuittungDocument)
+            lock (EmawXmlBase._xmlEmawQuittungDocument_sync)
             {
-                EmawXmlBase.xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                EmawXmlBase.xmlEmawQuittungDocument.Validate(EmawXmlBase.ValidationEvent);
+                XmlDocument doc = EmawXmlBase.xmlEmawQuittungDocument;
+                doc.LoadXml(emawXMLText);
+                doc.Validate(EmawXmlBase.ValidationEvent);
             }
         }
     }

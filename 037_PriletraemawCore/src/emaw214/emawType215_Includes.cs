@@ -417,21 +417,24 @@ namespace Priletra.emaw.Core.emaw214
         }
         
         public void ValidateEmawTypXML(string emawXMLText) {
-            lock(this.xmlEmawDocument) {
-                this.xmlEmawDocument.LoadXml(emawXMLText);
-                this.xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawDocument_sync) {
+                XmlDocument document = this.xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
         public void ValidateEmawAnmeldungTypXML(string emawXMLText) {
-            lock(this.xmlEmawDocument) {
-                this.xmlEmawDocument.LoadXml(emawXMLText);
-                this.xmlEmawDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawDocument_sync) {
+                XmlDocument document = this.xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
         public void ValidateEmawQuittungTypXML(string emawXMLText) {
-            lock(emawXML.xmlEmawQuittungDocument) {
-                emawXML.xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                emawXML.xmlEmawQuittungDocument.Validate(new ValidationEventHandler(ValidationEvent));
+            lock(_xmlEmawQuittungDocument_sync) {
+                XmlDocument document = emawXML.xmlEmawQuittungDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(new ValidationEventHandler(ValidationEvent));
             }
         }
     }

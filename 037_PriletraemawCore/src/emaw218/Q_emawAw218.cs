@@ -260,28 +260,31 @@ namespace Priletra.emaw.Core.emaw218 {
 
         public void ValidateEmawTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var document = xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
         
         public void ValidateEmawAnmeldungTypXML(string emawXMLText)
         {
-            lock (xmlEmawDocument)
+            lock (_xmlEmawDocument_sync)
             {
-                xmlEmawDocument.LoadXml(emawXMLText);
-                xmlEmawDocument.Validate(ValidationEvent);
+                var document = xmlEmawDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
 
         public void ValidateEmawQuittungTypXML(string emawXMLText)
         {
-            lock (xmlEmawQuittungDocument)
+            lock (_xmlEmawQuittungDocument_sync)
             {
-                xmlEmawQuittungDocument.LoadXml(emawXMLText);
-                xmlEmawQuittungDocument.Validate(ValidationEvent);
+                var document = xmlEmawQuittungDocument;
+                document.LoadXml(emawXMLText);
+                document.Validate(ValidationEvent);
             }
         }
     }

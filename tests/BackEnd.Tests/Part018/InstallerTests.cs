@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
@@ -43,6 +45,22 @@ public class InstallerTests
         var state = File.ReadAllLines(Path.ChangeExtension(package, ".installstate"));
         Assert.StartsWith("START", state[0]);
         Assert.StartsWith(success ? "FINISHED" : "ERROR", state[^1]);
+    }
+
+    // An msiexec command line's own "/l*v <log>" gives way to the state log: its path goes with it,
+    // the switches around it stay.
+    [Theory]
+    [InlineData("/qn /l*v old.log /norestart")]
+    [InlineData("/qn /l*v \"C:\\old logs\\setup.log\" /norestart")]
+    [InlineData("/l*v /qn /norestart")]
+    public void MsiLogSwitchIsReplacedWithItsPath(string commandLine)
+    {
+        var psi = new ProcessStartInfo();
+        typeof(PackageInstaller).Assembly.GetType("Priletra.Setup.Helper.Installer.Backends.LocalInstallerBackend")!
+            .GetMethod("ConfigureMsiProcessInfo", BindingFlags.NonPublic | BindingFlags.Static)!
+            .Invoke(null, ["setup.msi", commandLine, "setup.installstatelog", psi]);
+
+        Assert.Equal("/i \"setup.msi\" /qn /norestart /l*v \"setup.installstatelog\"", Regex.Replace(psi.Arguments, @"\s+", " "));
     }
 
     // The delegated request as ServiceInstallerBackend signs it (key from PRILETRA_DELEGATION_HMAC_KEY),
@@ -112,6 +130,24 @@ public class InstallerTests
         Assert.Equal([2, 10], entries.Take(2).Select(e => e.Progress));
         Assert.Contains(entries, e => e.Type == InstallLogType.Error && e.ExitCode == 1603);
         Assert.Equal((type, message, 100), (entries[^1].Type, entries[^1].Message, entries[^1].Progress));
+    }
+
+    // msiexec writes its log in pieces: a line counts only once it is whole, so an exit code cut off
+    // where the writing stopped is not taken for the result.
+    [Fact]
+    public async Task MsiLogLineIsReadWhenWhole()
+    {
+        var log = Path.Combine(dir, "setup.installstatelog");
+        var parser = new MsiLogParser(log, TimeSpan.FromSeconds(5));
+        var entries = new List<InstallLogEntry>();
+
+        var monitor = parser.MonitorAsync(entries.Add, CancellationToken.None);
+        File.WriteAllText(log, "Doing action: InstallFiles\r\nMainEngineThread is returning 30");
+        await Task.Delay(1000);
+        File.AppendAllText(log, "10\r\n");
+        await monitor.WaitAsync(TimeSpan.FromSeconds(10));
+
+        Assert.Equal((InstallLogType.InstallationSuccess, 3010), (entries[^1].Type, entries[^1].ExitCode));
     }
 
     [Theory]

@@ -96,6 +96,31 @@ public class QlDataContextTests
         Assert.True(built.GetEntityTypes().Count() > 400);
     }
 
+    private static QlDataContext CompiledModelContext() =>
+        new(new DbContextOptionsBuilder<QlDataContext>().UseSqlServer("Server=127.0.0.1").UseModel(QlDataContextModel.Instance).Options);
+
+    [Fact]
+    public void CompiledModelTranslatesInvoiceAndRentalObjectQueries()
+    {
+        using var db = CompiledModelContext();
+
+        Assert.Contains("[QCASH].[Rechnungen]", db.Set<Rechnungen>().ToQueryString());
+        Assert.Contains("[QRENT].[Mietobjekte]", db.Set<Mietobjekte>().ToQueryString());
+        Assert.Contains("[QRENT].[Mietobjekte]", db.Set<MietobjekteAufwendungen>().ToQueryString());
+    }
+
+    [Fact]
+    public void CompiledModelTracksParticipantWithAdditionalInfo()
+    {
+        using var db = CompiledModelContext();
+        var teilnehmer = new Teilnehmer { Name = new NameType { Vorname = "Anna", Nachname = "Berg" }, Zusatzinfos = new TeilnehmerInfos() };
+
+        db.Add(teilnehmer);
+
+        Assert.Equal(EntityState.Added, db.Entry(teilnehmer.Zusatzinfos).State);
+        Assert.Same(teilnehmer, teilnehmer.Zusatzinfos.Teilnehmer);
+    }
+
     [Fact]
     public void SaveStampsTechDatenAndReadsParticipantWithTenantBack()
     {
@@ -139,5 +164,24 @@ public class QlDataContextTests
         Assert.Throws<ArgumentNullException>(() => db.SaveChanges());
         using var check = new QlDataContext(SqliteOptions(connection));
         Assert.Empty(check.Set<Mandanten>());
+    }
+
+    [Fact]
+    public void CompiledModelReadsGoalAgreementContentWithoutValue()
+    {
+        using var connection = OpenDatabase();
+        using (var command = connection.CreateCommand())
+        {
+            // a content row that holds no value (Wert is NULL)
+            command.CommandText = "PRAGMA foreign_keys = OFF; INSERT INTO ZielvereinbarungenInhalte (ZielvereinbarungID, Art, TechDatenErstelltDatum, TechDatenErstelltUser, TechDatenGeloescht, TechDatenArchiviert) VALUES (1, 14, '2024-03-01 00:00:00', 'ABC', 0, 0)";
+            command.ExecuteNonQuery();
+        }
+        var options = new DbContextOptionsBuilder<QlDataContext>().UseSqlite(connection).UseModel(QlDataContextModel.Instance).Options;
+        using var db = new QlDataContext(options);
+
+        var inhalt = db.Set<ZielvereinbarungenInhalte>().Single();
+
+        Assert.Equal(14, inhalt.Art);
+        Assert.Null(inhalt.Wert);
     }
 }
