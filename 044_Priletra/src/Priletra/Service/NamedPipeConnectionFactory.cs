@@ -13,12 +13,14 @@ public class NamedPipeConnectionFactory : IDisposable
 
     public NamedPipeConnectionFactory()
     {
-        _clientStream = new NamedPipeClientStream(
-            ServerName,
-            OperatingSystem.IsWindows() ? PipeName : Path.Combine(Path.GetTempPath(), PipeName + ".tmp"),
-            PipeDirection.InOut,
-            PipeOptions.WriteThrough | PipeOptions.Asynchronous, impersonationLevel: TokenImpersonationLevel.Anonymous);
+        _clientStream = CreateClientStream();
     }
+
+    private NamedPipeClientStream CreateClientStream() => new NamedPipeClientStream(
+        ServerName,
+        OperatingSystem.IsWindows() ? PipeName : Path.Combine(Path.GetTempPath(), PipeName + ".tmp"),
+        PipeDirection.InOut,
+        PipeOptions.WriteThrough | PipeOptions.Asynchronous, impersonationLevel: TokenImpersonationLevel.Anonymous);
 
     public Stream Connect(
         System.Net.Http.SocketsHttpConnectionContext _,
@@ -39,11 +41,7 @@ public class NamedPipeConnectionFactory : IDisposable
         System.Net.Http.SocketsHttpConnectionContext _,
         CancellationToken cancellationToken = default)
     {
-        var clientStream = new NamedPipeClientStream(
-            ServerName,
-            OperatingSystem.IsWindows() ? PipeName : Path.Combine(Path.GetTempPath(), PipeName + ".tmp"),
-            PipeDirection.InOut,
-            PipeOptions.WriteThrough | PipeOptions.Asynchronous, impersonationLevel: TokenImpersonationLevel.Anonymous);
+        var clientStream = CreateClientStream();
         try
         {
             await clientStream.ConnectAsync(ConnectionTimeout, cancellationToken)
