@@ -15,7 +15,7 @@ namespace Priletra.life.data.Migrations
     /// </summary>
     [Migration("20250103134155_InitialCreate")]
     [DbContext(typeof(QlDataContext))]
-    public class InitialCreate : Migration
+    public partial class InitialCreate : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
