@@ -20,7 +20,7 @@ namespace Priletra.life.data.Migrations
                 columns: table => new
                 {
                     ID = table.Column<string>(type: "nvarchar(450)", maxLength: 450, nullable: false),
-                    VorgangID = table.Column<string>(type: "nvarchar(max)", nullable: false),
+                    VorgangID = table.Column<int>(type: "int", nullable: false),
                     MandantID = table.Column<string>(type: "nvarchar(max)", nullable: false),
                     StatusID = table.Column<string>(type: "nvarchar(450)", nullable: false),
                     Reihenfolge = table.Column<int>(type: "int", nullable: false),
