@@ -13,7 +13,7 @@ namespace Priletra.life.data.Migrations
                 name: "AuftraegeKonfig",
                 columns: table => new
                 {
-                    AuftragID = table.Column<string>(type: "nvarchar(450)", nullable: false)
+                    AuftragID = table.Column<int>(type: "int", nullable: false)
                 },
                 constraints: table =>
                 {
