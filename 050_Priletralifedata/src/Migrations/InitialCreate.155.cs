@@ -72,15 +72,13 @@ namespace Priletra.life.data.Migrations
                         principalTable: "plExaminationDate",
                         principalColumn: "examinationDateID",
                         onDelete: ReferentialAction.Cascade);
-                    // This link goes through tenantID, not groupTestID, and points at
-                    // plGroupTest.tenantID. That column must be a primary or unique key there.
-                    // Because tenantID is nullable, rows with a null tenantID are not checked
-                    // against plGroupTest.
+                    // This link goes through groupTestID and points at plGroupTest.groupTestID,
+                    // so every exam must match a plGroupTest row.
                     table.ForeignKey(
-                        name: "FK_plExam_plGroupTest_tenantID",
-                        column: x => x.tenantID,
+                        name: "FK_plExam_plGroupTest_groupTestID",
+                        column: x => x.groupTestID,
                         principalTable: "plGroupTest",
-                        principalColumn: "tenantID",
+                        principalColumn: "groupTestID",
                         onDelete: ReferentialAction.Cascade);
                     // locationID is nullable, so an exam may have no location; only non-null
                     // values must match a plLocation row.
@@ -120,6 +118,11 @@ namespace Priletra.life.data.Migrations
                 name: "IX_plExam_examinationDateID",
                 table: "plExam",
                 column: "examinationDateID");
+            
+            migrationBuilder.CreateIndex(
+                name: "IX_plExam_groupTestID",
+                table: "plExam",
+                column: "groupTestID");
             
             migrationBuilder.CreateIndex(
                 name: "IX_plExam_locationID",
