@@ -9,7 +9,7 @@ namespace Priletra.life.data.Migrations {
     /// <inheritdoc />
     [DbContext(typeof(global::Priletra.life.data.QlDataContext))]
     [Migration("20250103134155_InitialCreate")]
-    public class InitialCreate : Migration {
+    public partial class InitialCreate : Migration {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder) {
             // The table has no schema argument, so it lands in the connection's default schema,
