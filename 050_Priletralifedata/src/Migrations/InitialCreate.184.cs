@@ -8,7 +8,7 @@ public partial class InitialCreate : Migration
 {
     /// <summary>
     /// Property names become column names. Id is a SQL Server identity starting at 1 and stepping
-    /// by 1. PhoneNumber, ImageFilePath, EventCode and SecondPhoneNumber hold at most 4 characters,
+    /// by 1. PhoneNumber, EventCode and SecondPhoneNumber hold at most 4 characters,
     /// so SQL Server rejects a 5-character value. ImageFilePath and MemberMessages are not nullable
     /// and need a value on every insert.
     /// </summary>
@@ -25,7 +25,7 @@ public partial class InitialCreate : Migration
         DateEsclated = table.Column<DateTime>("datetime2", nullable: true),
         PhoneNumber = table.Column<string>("nvarchar(4)", maxLength: 4, nullable: true),
         DateCreated = table.Column<DateTime>("datetime2", nullable: false),
-        ImageFilePath = table.Column<string>("nvarchar(4)", maxLength: 4, nullable: false),
+        ImageFilePath = table.Column<string>("nvarchar(max)", nullable: false),
         EventDate = table.Column<DateTime>("datetime2", nullable: true),
         EventCode = table.Column<string>("nvarchar(4)", maxLength: 4, nullable: true),
         SecondButtonPressed = table.Column<bool>("bit", nullable: false),
