@@ -90,8 +90,7 @@ namespace Priletra.life.data.Migrations
             // Nearly every column is NOT NULL, so an insert must provide a value for each, even
             // for dates and text not yet known. The nvarchar columns keep their declared length,
             // so a BundeslandCode or any StatusCode column longer than one character is rejected.
-            // The four coordinate columns are decimal(18,2) and keep only two decimal places, for
-            // example 12.3456 is stored as 12.35.
+            // The four coordinate columns are decimal(18,8) and keep up to eight decimal places.
             migrationBuilder.CreateTable(
                 name: "EintraegeBase",
                 columns: table => new
@@ -198,10 +197,10 @@ namespace Priletra.life.data.Migrations
                     VorName_Pseudonym = table.Column<string>(type: "nvarchar(70)", nullable: false),
                     Zusatzinfo1 = table.Column<string>(type: "nvarchar(100)", nullable: false),
                     Zusatzinfo2 = table.Column<string>(type: "nvarchar(100)", nullable: false),
-                    GeoLaengengradWgs84 = table.Column<decimal>(type: "decimal(18,2)", nullable: false),
-                    GeoBreitengradWgs84 = table.Column<decimal>(type: "decimal(18,2)", nullable: false),
-                    GeoBreitengradBogenGrad = table.Column<decimal>(type: "decimal(18,2)", nullable: false),
-                    GeoLaengengradBogenGrad = table.Column<decimal>(type: "decimal(18,2)", nullable: false),
+                    GeoLaengengradWgs84 = table.Column<decimal>(type: "decimal(18,8)", nullable: false),
+                    GeoBreitengradWgs84 = table.Column<decimal>(type: "decimal(18,8)", nullable: false),
+                    GeoBreitengradBogenGrad = table.Column<decimal>(type: "decimal(18,8)", nullable: false),
+                    GeoLaengengradBogenGrad = table.Column<decimal>(type: "decimal(18,8)", nullable: false),
                     AdresseFreigegebenAm = table.Column<DateTime>(type: "datetime", nullable: false),
                     AdresseFreigegebenAmInklZeit = table.Column<DateTime>(type: "datetime", nullable: false),
                     Erhebungsjahr = table.Column<int>(type: "int", nullable: false),
