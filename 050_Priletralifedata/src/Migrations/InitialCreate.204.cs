@@ -252,7 +252,6 @@ namespace Priletra.life.data.Migrations
                         INSPECTIONORDERNO = table.Column<string>(type: "nvarchar(1)", nullable: false),
                         LOCATION = table.Column<string>(type: "nvarchar(4)", nullable: false),
                         MEASURETEMPLATEGROUPID = table.Column<int>(type: "int", nullable: false),
-                        RECORDVERSION = table.Column<string>(type: "nvarchar(max)", nullable: true),
                         Locking = table.Column<int>(type: "int", nullable: false),
                         WITHHOLD = table.Column<bool>(type: "bit", nullable: false)
                     },
