@@ -12,7 +12,7 @@ namespace Priletra.life.data.Migrations
     /// </summary>
     [DbContext(typeof(QlDataContext))]
     [Migration("20250103134155_InitialCreate")]
-    public class InitialCreate : Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class InitialCreate : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         /// <summary>
         /// Generated API method.
