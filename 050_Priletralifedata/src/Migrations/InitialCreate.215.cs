@@ -11,7 +11,7 @@ namespace Priletra.life.data.Migrations
     /// <inheritdoc />
     [DbContext(typeof(QlDataContext))]
     [Migration("20250103134155_InitialCreate")]
-    public class InitialCreate : Migration
+    public partial class InitialCreate : Migration
     {
         /// <summary>
         /// EF Core records the migration ID in its history table and skips this method on databases
