@@ -20,7 +20,7 @@ namespace Priletra.life.data.Migrations
                 columns: table => new
                 {
                     TeilnahmeverlaufID = table.Column<long>(type: "bigint", nullable: false),
-                    DokumentID = table.Column<string>(type: "nvarchar(200)", maxLength: 200, nullable: true),
+                    DokumentID = table.Column<int>(type: "int", nullable: true),
                     Zeitstempel = table.Column<DateTime>(type: "datetime2", nullable: true),
                     Originaldaten = table.Column<string>(type: "nvarchar(400)", maxLength: 400, nullable: false),
                     Gesamtpunktwert = table.Column<double>(type: "float", nullable: true),
