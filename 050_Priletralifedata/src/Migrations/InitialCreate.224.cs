@@ -13,8 +13,8 @@ namespace Priletra.life.data.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // TeilnahmeverlaufID is a stored computed column read from $.IDTeilnahmeverlauf in a
-            // Core column that this table does not define, so Core must exist when this runs. A
+            // TeilnahmeverlaufID is a stored computed column read from $.IDTeilnahmeverlauf in the
+            // Core column that this table defines below. A
             // row whose JSON lacks that path yields NULL, which the NOT NULL rule rejects.
             migrationBuilder.CreateTable(
                 name: "Zielvereinbarungen",
@@ -29,7 +29,7 @@ namespace Priletra.life.data.Migrations
                     DeleteUserID = table.Column<int>(type: "int", nullable: true, comment: "Id des Users, der das Model gelöscht hat"),
                     EditUserID = table.Column<int>(type: "int", nullable: true, comment: "Id des Users, der zuletzt die Daten geändert hat"),
                     TeilnahmeverlaufID = table.Column<int>(type: "int", nullable: false, comment: "Id des zugehörigen Teilnahmeverlaufs", computedColumnSql: "JSON_VALUE(Core, '$.IDTeilnahmeverlauf')", stored: true),
-                    CreateDateString = table.Column<string>(type: "nvarchar(max)", nullable: false, comment: "Inhalt aktueller und archivierter Versionen im JSON Format")
+                    Core = table.Column<string>(type: "nvarchar(max)", nullable: false, comment: "Inhalt aktueller und archivierter Versionen im JSON Format")
                 },
                 constraints: table =>
                 {
