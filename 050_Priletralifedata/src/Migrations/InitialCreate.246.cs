@@ -17,12 +17,11 @@ namespace Priletra.life.data.Migrations
                 name: "Pruefungsergebnisse",
                 columns: table => new
                 {
-                    ID = table.Column<long>(type: "bigint", nullable: false)
-                        .Annotation("SqlServer:Identity", "1, 1"),
+                    ID = table.Column<long>(type: "bigint", nullable: false),
                     TeilnahmeverlaufID = table.Column<long>(type: "bigint", nullable: false),
                     ZeugnisID = table.Column<long>(type: "bigint", nullable: false),
                     FolioID = table.Column<int>(type: "int", nullable: false),
-                    MasterLink = table.Column<string>(type: "nvarchar(50)", nullable: true, defaultValueSql: "UUID()"),
+                    MasterLink = table.Column<string>(type: "nvarchar(50)", nullable: true, defaultValueSql: "NEWID()"),
                     Punkte = table.Column<double>(type: "float", nullable: false),
                     Note = table.Column<int>(type: "int", nullable: false),
                     NoteExtern = table.Column<int>(type: "int", nullable: false),
@@ -73,7 +72,7 @@ namespace Priletra.life.data.Migrations
                 {
                     ID = table.Column<long>(type: "bigint", nullable: false),
                     FachID = table.Column<long>(type: "bigint", nullable: false),
-                    ZeugnisID = table.Column<int>(type: "int", nullable: false),
+                    ZeugnisID = table.Column<long>(type: "bigint", nullable: false),
                     MasterLink = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
                     Note = table.Column<double>(type: "float", nullable: true),
                     NoteExtern = table.Column<string>(type: "nvarchar(max)", nullable: true)
