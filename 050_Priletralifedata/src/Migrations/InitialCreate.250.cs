@@ -22,7 +22,7 @@ namespace Priletra.life.data.Migrations
                 {
                     ID = table.Column<long>(type: "bigint", nullable: false),
                     PersonID = table.Column<long>(type: "bigint", nullable: true),
-                    VertragVertragsNr = table.Column<string>(type: "nvarchar(max)", nullable: true),
+                    VertragVertragsNr = table.Column<int>(type: "int", nullable: true),
                     VertragVersion = table.Column<int>(type: "int", nullable: true)
                 },
                 constraints: table =>
