@@ -20,7 +20,7 @@ namespace Priletra.life.data.Migrations
                 columns: table => new
                 {
                     ID = table.Column<Guid>(type: "uniqueidentifier", nullable: false),
-                    MandantenID = table.Column<Guid>(type: "uniqueidentifier", nullable: false),
+                    MandantenID = table.Column<int>(type: "int", nullable: false),
                 },
                 constraints: table =>
                 {
