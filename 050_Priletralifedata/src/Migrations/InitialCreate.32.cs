@@ -69,15 +69,15 @@ namespace Priletra.life.data.Migrations
                         principalTable: "Mandanten",
                         principalColumn: "ID",
                         onDelete: ReferentialAction.Cascade);
-                    // This second key also cascades from the same principal table. A tenant's
-                    // deletion therefore removes rows where it appears in either column.
+                    // This second key uses NoAction, since SQL Server rejects two cascading paths
+                    // from the same principal table. Rows naming a tenant here must be removed first.
                     table.ForeignKey(
                         name: "FK_MandantenBgRegistration_Mandanten_MitgliedsdatenID",
                         column: x => x.MitgliedsdatenID,
                         principalSchema: "QBASE",
                         principalTable: "Mandanten",
                         principalColumn: "ID",
-                        onDelete: ReferentialAction.Cascade);
+                        onDelete: ReferentialAction.NoAction);
                 });
         }
     }
