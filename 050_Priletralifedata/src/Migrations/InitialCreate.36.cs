@@ -20,14 +20,14 @@ namespace Priletra.life.data.Migrations
                 name: "RibbonConfiguration",
                 columns: table => new
                 {
-                    ID = table.Column<long>(type: "INT NOT NULL IDENTITY(1,1)", nullable: false)
+                    ID = table.Column<int>(type: "int", nullable: false)
                         .Annotation("SqlServer:Identity", "1, 1"),
                     UserDefinedName = table.Column<string>(type: "nvarchar(max)", maxLength: 128, nullable: false),
                     QBASE = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: false),
                     QMODIFIED = table.Column<DateTime>(type: "smalldatetime", nullable: true),
                     QCREATED = table.Column<DateTime>(type: "smalldatetime", nullable: true),
                     CreateUID = table.Column<string>(type: "nvarchar(64)", maxLength: 64, nullable: false),
-                    MandantID = table.Column<string>(type: "nvarchar(128)", maxLength: 128, nullable: false),
+                    MandantID = table.Column<int>(type: "int", nullable: false),
                     ConfigXML = table.Column<string>(type: "nvarchar(max)", maxLength: 128, nullable: false),
                     CaseSensitive = table.Column<int>(type: "int", maxLength: 10, nullable: false)
                 },
