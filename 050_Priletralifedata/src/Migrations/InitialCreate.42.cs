@@ -21,7 +21,7 @@ namespace Priletra.life.data.Migrations
                 {
                     ID = table.Column<int>(type: "int", nullable: false)
                         .Annotation("SqlServer:Identity", "1, 1"),
-                    MandantID = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    MandantID = table.Column<int>(type: "int", nullable: false),
                     sperrSign = table.Column<bool>(type: "bit", nullable: false),
                     sperrDate = table.Column<DateTime>(type: "datetime2", nullable: true),
                     sperrUser = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: true),
