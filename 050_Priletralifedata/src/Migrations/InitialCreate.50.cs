@@ -20,17 +20,17 @@ namespace Priletra.life.data.Migrations
                 columns: table => new
                 {
                     ID = table.Column<long>(type: "BIGINT(20)", nullable: false)
-                        .Annotation("MySql:CharSet", "Common")
+                        .Annotation("MySql:CharSet", "utf8mb4")
                         .Annotation("MySql:ValueGeneratedOnAdd", true),
                     GUID = table.Column<Guid>(type: "binary(16)", nullable: false),
                     Aktiv = table.Column<bool>(type: "BIT(1)", nullable: false),
                     ImDP = table.Column<bool>(type: "BIT(1)", nullable: false),
                     Staging = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     Hausnummer1 = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     BundeslandID = table.Column<long>(type: "BIGINT(20)", nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     IstUnbelegteWohnungImObjekt = table.Column<bool>(type: "BIT(1)", nullable: false),
                     StandortkontaktID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     StrasseID = table.Column<long>(type: "BIGINT(20)", nullable: false),
@@ -39,31 +39,31 @@ namespace Priletra.life.data.Migrations
                     ProtokolldateiID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     ZusatzFeldSepHilfe = table.Column<bool>(type: "BIT(1)", nullable: false),
                     ZusatzFeldSepErgebnis = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     ZusatzFeldSepEvaluation = table.Column<bool>(type: "BIT(1)", nullable: false),
                     Isolierung = table.Column<sbyte>(type: "TINYINT(4)", nullable: false),
                     LandID = table.Column<long>(type: "BIGINT(20)", nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     Beschaffenheit = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     Pollenflug = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     Bemerkung = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     historyID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     AdressuebersetzungID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     ZielgebietID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     ObjektVerwandtID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     ObjektVerwandtGUID = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     GeoreferenzPunktID = table.Column<long>(type: "BIGINT(20)", nullable: false),
                     GeocodeAnzeigeVariante = table.Column<sbyte>(type: "TINYINT(4)", nullable: false),
                     Geocode = table.Column<decimal>(type: "DECIMAL(65,30)", nullable: false),
                     HandkorrekturKatasterKarteWKT = table.Column<string>(type: "VARCHAR(255)", maxLength: 255, nullable: false)
-                        .Annotation("MySql:CharSet", "Common"),
+                        .Annotation("MySql:CharSet", "utf8mb4"),
                     Aktualisiert = table.Column<bool>(type: "BIT(1)", nullable: false),
                     FamilieID = table.Column<long>(type: "BIGINT(20)", nullable: false)
-                        .Annotation("MySql:CharSet", "Common")
+                        .Annotation("MySql:CharSet", "utf8mb4")
                 },
                 constraints: table =>
                 {
@@ -90,7 +90,7 @@ namespace Priletra.life.data.Migrations
                         principalColumn: "ID",
                         principalSchema: "Common");
                 })
-                .Annotation("MySql:CharSet", "Common");
+                .Annotation("MySql:CharSet", "utf8mb4");
         }
     }
 }
