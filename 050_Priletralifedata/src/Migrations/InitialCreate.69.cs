@@ -9,7 +9,7 @@ namespace Priletra.life.data.Migrations
     /// <inheritdoc />
     [DbContext(typeof(QlDataContext))]
     [Migration("20250103134155_InitialCreate")]
-    public class InitialCreate : Migration
+    public partial class InitialCreate : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
