@@ -22,8 +22,8 @@ namespace Priletra.life.data.Migrations
                 columns: table => new
                 {
                     ID = table.Column<int>(type: "int", nullable: false),
-                    MitarbeiterVorname = table.Column<double>(type: "float", nullable: true),
-                    MitarbeiterNachname = table.Column<double>(type: "float", nullable: true),
+                    MitarbeiterVorname = table.Column<string>(type: "nvarchar(max)", nullable: true),
+                    MitarbeiterNachname = table.Column<string>(type: "nvarchar(max)", nullable: true),
                     MitarbeiterNamenszusatz = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
                     MitarbeiterStrasse = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: true),
                     MitarbeiterStrasseZusatz = table.Column<string>(type: "nvarchar(max)", nullable: true),
