@@ -603,15 +603,7 @@ namespace Priletra.life.data.Migrations
                 schema: "ZALLELIO");
 
             migrationBuilder.DropTable(
-                name: "QL_FavoriteImage",
-                schema: "ZALLELIO");
-
-            migrationBuilder.DropTable(
-                name: "QL_FavoriteIndex",
-                schema: "ZALLELIO");
-
-            migrationBuilder.DropTable(
-                name: "QL_FavoriteName",
+                name: "QL_CUSTOMMENU",
                 schema: "ZALLELIO");
 
             migrationBuilder.DropTable(
@@ -622,10 +614,6 @@ namespace Priletra.life.data.Migrations
             // table.
             migrationBuilder.DropTable(
                 name: "QL_FileSecurityIndex",
-                schema: "ZALLELIO");
-
-            migrationBuilder.DropTable(
-                name: "QL_GROUP",
                 schema: "ZALLELIO");
 
             // The menu links are dropped before QL_MENU, whose key they reference.
@@ -639,6 +627,10 @@ namespace Priletra.life.data.Migrations
 
             migrationBuilder.DropTable(
                 name: "QL_MODULEPRODUCTS",
+                schema: "ZALLELIO");
+
+            migrationBuilder.DropTable(
+                name: "QL_GROUP",
                 schema: "ZALLELIO");
 
             migrationBuilder.DropTable(
