@@ -16,7 +16,7 @@ namespace Priletra.life.data.Migrations
     /// </summary>
     [DbContext(typeof(QlDataContext))]
     [Migration("20250103134155_InitialCreate")]
-    public class InitialCreate : Migration
+    public partial class InitialCreate : Migration
     {
          protected override void Up(MigrationBuilder migrationBuilder)
         {
