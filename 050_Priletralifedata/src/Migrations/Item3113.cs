@@ -13,13 +13,10 @@ using Timer = System.Timers.Timer;
 namespace Priletra.life.data.Migrations
 {
     /// <summary>
-    /// Binds this migration to QlDataContext; EF Core applies migrations in order of the id in the
+    /// The other part of this class binds this migration to QlDataContext; EF Core applies migrations in order of the id in the
     /// Migration attribute, so that id must stay unique.
     /// </summary>
-    [DbContext(typeof(QlDataContext))]
-    [Migration("20260701143544_Item3113")]
-
-    public class Item3113 : Migration
+    public partial class Item3113 : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
