@@ -354,7 +354,7 @@ namespace Priletra.life.data
                 // First throws InvalidOperationException when no remaining join is ready, e.g. a
                 // cyclic or unknown base table, so every base table has to be a FROM table or a
                 // join alias.
-                var jnToDo = joins.First(x => x.isFromTable || !x.BaseTableNames.Any(z => !ret.Any(y => (y.As ?? y.JoinTable.Split('.').Last().Trim("[]".ToCharArray())).ToLower() == z)));
+                var jnToDo = joins.First(x => x.isFromTable || !x.BaseTableNames.Any(z => !FromTableNames.Contains(z) && !ret.Any(y => (y.As ?? y.JoinTable.Split('.').Last().Trim("[]".ToCharArray())).ToLower() == z)));
                 ret.Add(jnToDo.Join);
                 joins.Remove(jnToDo);
             }
