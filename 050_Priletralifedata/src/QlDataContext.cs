@@ -141,13 +141,14 @@ public class QlDataContext : DbContext
         else if (classDbSet.Local.Count > 0 && tableValue.Id > 0)
         {
             //search for the id in the local cache
-            for (int i = 0; i < classDbSet.Local[0].IdNames.Count; i++)
+            dynamic firstLocal = System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)classDbSet.Local));
+            for (int i = 0; i < firstLocal.IdNames.Count; i++)
             {
                 // Only the first locally tracked entity is consulted; its IdNames and EntityTypes
                 // are read as parallel lists, so a match at index i returns EntityTypes[i].
-                if (classDbSet.Local[0].IdNames[i] == tableValue.IdStr)
+                if (firstLocal.IdNames[i] == tableValue.IdStr)
                 {
-                    return (int)classDbSet.Local[0].EntityTypes[i];
+                    return (int)firstLocal.EntityTypes[i];
                 }
             }
         }
