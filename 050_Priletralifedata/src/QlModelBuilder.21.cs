@@ -205,9 +205,9 @@ namespace Priletra.life.data
 
 			// Properties
 			config.Property(t => t.ProduktID);
-			// Required, so a picture row cannot be saved with PictureData null. The length limit
-			// applies to whatever type PictureData maps to.
-			config.Property(t => t.PictureData).HasMaxLength(20).IsRequired();
+			// Required, so a picture row cannot be saved with PictureData null. No length limit
+			// is set, so the column can hold the full picture data.
+			config.Property(t => t.PictureData).IsRequired();
 			// Text has no length limit and is not marked required here.
 			config.Property(t => t.Text);
 
