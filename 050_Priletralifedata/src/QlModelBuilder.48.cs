@@ -64,7 +64,7 @@ namespace Priletra.life.data
             config.HasOne(t => t.Kunde).WithMany(t => t.Vorgänge)
                 .HasForeignKey(t => t.KundeID);
             config.HasOne(t => t.Zuständigkeit).WithMany(t => t.VorgängeZuständigkeiten)
-                .HasForeignKey(t => t.ZuständigkeitID).OnDelete(DeleteBehavior.Cascade);
+                .HasForeignKey(t => t.ZuständigkeitID).OnDelete(DeleteBehavior.Restrict);
             config.HasOne(t => t.KundeAnsprechpartner).WithMany(t => t.Vorgänge)
                 .HasForeignKey(t => t.KundeAnsprechpartnerID);
             config.HasOne(t => t.Kontaktart).WithMany(t => t.Vorgänge)
