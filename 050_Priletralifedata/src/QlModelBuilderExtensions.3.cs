@@ -161,7 +161,7 @@ namespace Priletra.life.data
         b.Property(t => t.Currency)
           .HasColumnName(columnNamePrefix + nameof(SepaAccount.Currency)).HasMaxLength(3);
         b.Property(t => t.IBAN).HasColumnName(columnNamePrefix + nameof(SepaAccount.IBAN))
-          .HasMaxLength(30);
+          .HasMaxLength(34);
         b.Property(t => t.Name)
           .HasColumnName(columnNamePrefix + nameof(SepaAccount.Name)).HasMaxLength(70);
         b.Property(t => t.OtherId)
@@ -201,7 +201,7 @@ namespace Priletra.life.data
         // Column names for this nested value start with the account prefix followed by
         // "Gültigkeit".
         b.ComplexPropertyValueType(t => t.Gültigkeit, columnNamePrefix + nameof(BankkontoType.Gültigkeit));
-        // This IBAN allows 34 characters, while the IBAN in the account mapping above allows 30.
+        // This IBAN allows 34 characters, the same as the IBAN in the account mapping above.
         // Values longer than the limit do not fit the column.
         b.Property(t => t.IBAN).HasColumnName(columnNamePrefix + nameof(BankkontoType.IBAN))
           .HasMaxLength(34);
