@@ -25,8 +25,8 @@ namespace Priletra.life.data
             b.ComplexProperty(propertyExpression, b =>
             {
                 b.Property(t => t.Currency).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.Currency)}").HasMaxLength(3); 
-                // This IBAN column allows 30 characters, while BankkontoType allows 34.
-                b.Property(t => t.IBAN).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.IBAN)}").HasMaxLength(30); 
+                // This IBAN column allows 34 characters, as BankkontoType does.
+                b.Property(t => t.IBAN).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.IBAN)}").HasMaxLength(34); 
                 b.Property(t => t.Name).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.Name)}").HasMaxLength(70); 
                 b.Property(t => t.OtherId).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.OtherId)}").HasMaxLength(30); 
                 b.Property(t => t.OtherSchemeNameCode).HasColumnName($"{columnNamePrefix}{nameof(SepaAccount.OtherSchemeNameCode)}").HasMaxLength(50); 
