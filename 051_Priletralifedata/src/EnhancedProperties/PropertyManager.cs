@@ -44,16 +44,16 @@ public class PropertyManager
     public T? Deserialize<T>(string? Json) where T : EnhancedPropertiesBase, new()
     {
         T? rc;
-        // Null or empty input gives a new T instead of a parse error.
+        // Trailing NUL characters would make the parser fail, so they are cut first; the
+        // trimmed text becomes the merge base. Null or empty input gives a new T instead of a
+        // parse error.
+        Json = Json?.TrimEnd('\0');
         if (string.IsNullOrEmpty(Json))
         {
             rc = new T();
         }
         else
         {
-            // Trailing NUL characters would make the parser fail, so they are cut first; the
-            // trimmed text becomes the merge base.
-            Json = Json.TrimEnd('\0');
             rc = JsonSerializer.Deserialize<T>(Json.AsSpan(), JsonOptions);
         }
 
