@@ -259,7 +259,7 @@ namespace Priletra.life.data.EntityClasses
             if (variants.Any())
             {
                 // Exact match
-                Produkte[] matches = variants.Where(x => !x.Gültigkeit.IsInfinityTimespan && x.Gültigkeit.Contains(refDate, false, false, false)).ToArray();
+                Produkte[] matches = variants.Where(x => x.Gültigkeit != null && !x.Gültigkeit.IsInfinityTimespan && x.Gültigkeit.Contains(refDate, false, false, false)).ToArray();
 
                 // First pass: only closed periods that contain refDate count. Two overlapping
                 // closed periods are an error, not a choice.
@@ -275,7 +275,7 @@ namespace Priletra.life.data.EntityClasses
                         // Second pass: only open-ended periods count, and either bound alone is
                         // enough. Von = 1 Jan without Bis matches every refDate from 1 Jan onward.
                         // Bis = 31 Dec without Von matches every refDate up to 31 Dec.
-                        if (x.Gültigkeit.IsInfinityTimespan)
+                        if (x.Gültigkeit?.IsInfinityTimespan ?? false)
                         {
                             if (x.Gültigkeit.Bis != null && x.Gültigkeit.Bis >= refDate) return true; // Wenn bis nicht abgelaufen
                             if (x.Gültigkeit.Von != null && x.Gültigkeit.Von <= refDate) return true; // Wenn von definiert und vor refDate
@@ -292,7 +292,7 @@ namespace Priletra.life.data.EntityClasses
                     else
                     {
                         // Latest valid
-                        matches = variants.OrderByDescending(x => x.Gültigkeit.End).ThenByDescending(x => x.Gültigkeit.Start).ToArray();
+                        matches = variants.OrderByDescending(x => x.Gültigkeit?.End).ThenByDescending(x => x.Gültigkeit?.Start).ToArray();
                         // Last resort succeeds only when there is a single candidate whose period
                         // is null or empty. A set period that failed both passes is rejected.
                         if (matches.Length == 1)
