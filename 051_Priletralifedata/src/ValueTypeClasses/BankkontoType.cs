@@ -63,9 +63,9 @@ namespace Priletra.life.data.ValueTypeClasses
         {
             get
             {
-                // The formatted IBAN is shown only when Kontoklasse is not the IBAN class and an
+                // The formatted IBAN is shown only when Kontoklasse is the IBAN class and an
                 // IBAN exists; otherwise Nummer is shown, which may be null.
-                if (Kontoklasse != (int)Bankkonto_Klasse.IBAN && !String.IsNullOrWhiteSpace(FormattedIBAN))
+                if (Kontoklasse == (int)Bankkonto_Klasse.IBAN && !String.IsNullOrWhiteSpace(FormattedIBAN))
                 {
                     return FormattedIBAN;
                 }
