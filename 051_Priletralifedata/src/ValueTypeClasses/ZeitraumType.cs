@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
@@ -127,7 +128,7 @@ namespace Priletra.life.data.ValueTypeClasses
                 // um eine Zeitangabe handelt
                 // Exakt kann aber auch sein wenn das Startdatum nur wenig kürzer ist und ein Versehen vorliegt z.B.  
                 // "von '01.01.2010 - 1.1.2010' nach '01.01.2010 - 01.01.2010' 
-                if ((V.Length - B.Length) > (4))
+                if ((V.Length - B.Length) > (4) && !DateTime.TryParseExact(B, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.CurrentCulture, DateTimeStyles.None, out _))
                 {
                     DateTime V1 = DateTime.Parse(V);
 
@@ -216,7 +217,7 @@ namespace Priletra.life.data.ValueTypeClasses
                 // um eine Zeitangabe handelt
                 // Exakt kann aber auch sein wenn das Startdatum nur wenig kürzer ist und ein Versehen vorliegt z.B.  
                 // "von '01.01.2010 - 1.1.2010' nach '01.01.2010 - 01.01.2010' 
-                if ((V.Length - B.Length) > (4))
+                if ((V.Length - B.Length) > (4) && !DateTime.TryParseExact(B, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, CultureInfo.CurrentCulture, DateTimeStyles.None, out _))
                 {
                     successfullyParsed = DateTime.TryParse(V, out var V1);
                     // If the start parses but the end does not, false is returned and neither side
