@@ -92,9 +92,12 @@ public class AbfrageKundenbindung : QmAbfrageBase
 
         if (Jahr > 0)
         {
-            // Wert is only set once at least one full year has been reached; example: 800 days
-            // with StartJahr not a leap year gives 2 years and 70 days, i.e. 2.19.
+            // Example: 800 days with StartJahr not a leap year gives 2 years and 70 days, i.e. 2.19.
             Wert = Jahr + ØWert / 365;
+        }
+        else
+        {
+            Wert = ØWert / 365;
         }
     }
 
