@@ -37,7 +37,7 @@ namespace Priletra.life
             }
             // Entries with zero or negative days are dropped before averaging, and the largest
             // durations come first.
-            Einzelposten = LoadSupport.LoadWert(von, bis).Select(x => new BaseSubEntry()
+            Einzelposten = LoadSupport.LoadWert(von, bis).GroupBy(x => x.ID).Where(g => !g.Any(x => x.VorgangsfilterID == 40)).Select(g => g.First()).Select(x => new BaseSubEntry()
             {
                 ID = x.ID,
                 Beschreibung = x.Titel,
@@ -60,7 +60,7 @@ namespace Priletra.life
         /// </summary>
         [FROM(VALDELOR.Vorgänge)]
         [JOIN(VALDELOR.Vorgänge, FILTER.VorgangsfilterReg, "Vorgänge.ID = VorgangsfilterReg.VorgängeID")]
-        [WHERE(" NOT ", FILTER.VorgangsfilterReg, "VorgangsfilterID IN (40)", " AND ", VALDELOR.Vorgänge, "StatusID <> 3", " AND ", " NOT ", VALDELOR.Vorgänge, "GeschlossenZeit", " IS NULL "
+        [WHERE(VALDELOR.Vorgänge, "StatusID <> 3", " AND ", " NOT ", VALDELOR.Vorgänge, "GeschlossenZeit", " IS NULL "
             , " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum >", " @p0 ", " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum <", " @p1 ")]
         class LoadSupport : LoadClassBase
         {
@@ -75,6 +75,9 @@ namespace Priletra.life
 
             [COLUMN(VALDELOR.Vorgänge, "GeschlossenZeit")]
             public DateTime GeschlossenZeit { get; set; }
+
+            [COLUMN(FILTER.VorgangsfilterReg, "VorgangsfilterID")]
+            public Int32 VorgangsfilterID { get; set; }
 
             public static IEnumerable<LoadSupport> LoadWert(DateTime Von, DateTime Bis) =>
                             ConnectionManager.NewDataContext("LoadWert", null).Use(d => Load<LoadSupport>(d, new object[] { Von, Bis }));
