@@ -35,7 +35,7 @@ namespace Priletra.life
             }
             // The span runs from the earliest step start to the latest step end, so gaps between
             // steps count as well.
-            Einzelposten = LoadSupport.LoadWert(von, bis).Select(x => new BaseSubEntry()
+            Einzelposten = LoadSupport.LoadWert(von, bis).Where(x => x.Errorreporting == 0).Select(x => new BaseSubEntry()
             {
                 ID = x.ID,
                 Beschreibung = x.Titel,
@@ -59,7 +59,7 @@ namespace Priletra.life
         [FROM(VALDELOR.Vorgänge)]
         [JOIN(VALDELOR.Vorgänge, FILTER.VorgangsfilterReg, "Vorgänge.ID = VorgangsfilterReg.VorgängeID")]
         [JOIN(VALDELOR.Vorgänge, VALDELOR.VorgängeArbeitsschritte, "Vorgänge.ID = VorgängeArbeitsschritte.VorgangID")]
-        [WHERE(" NOT ", FILTER.VorgangsfilterReg, "VorgangsfilterID IN (40)", " AND ", VALDELOR.Vorgänge, "StatusID <> 3", " AND ", " NOT ", VALDELOR.VorgängeArbeitsschritte, "BearbeitungszeitraumVon", " IS NULL "
+        [WHERE(VALDELOR.Vorgänge, "StatusID <> 3", " AND ", " NOT ", VALDELOR.VorgängeArbeitsschritte, "BearbeitungszeitraumVon", " IS NULL "
             , " AND ", " NOT ", VALDELOR.VorgängeArbeitsschritte, "BearbeitungszeitraumBis", " IS NULL "
             , " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum >", " @p0 ", " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum <", " @p1 ")]
         [GROUPBY("Vorgänge.ID, Vorgänge.Titel")]
@@ -76,6 +76,9 @@ namespace Priletra.life
 
             [COLUMN("MAX(VorgängeArbeitsschritte.BearbeitungszeitraumBis)")]
             public DateTime GeschlossenZeit { get; set; }
+
+            [COLUMN("MAX(CASE WHEN VorgangsfilterReg.VorgangsfilterID IN (40) THEN 1 ELSE 0 END)")]
+            public Int32 Errorreporting { get; set; }
 
             public static IEnumerable<LoadSupport> LoadWert(DateTime Von, DateTime Bis) =>
                             ConnectionManager.NewDataContext("LoadWert", null).Use(d => Load<LoadSupport>(d, new object[] { Von, Bis }));
