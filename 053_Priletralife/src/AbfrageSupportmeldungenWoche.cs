@@ -14,15 +14,11 @@ namespace Priletra.life
         {
             DateTime von = (Zeitraum.Von ?? Zeitraum.Bis ?? (DateTime.Now)).Date;
             DateTime bis = (Zeitraum.Bis ?? Zeitraum.Von ?? (DateTime.Now)).Date.AddDays(1);
-            // The span is measured from the first to the last creation time actually found, not
-            // from the chosen period.
+            // The span is measured over the chosen period.
             var LoadList = LoadSupport.LoadWert(von, bis);
-            // Min throws on an empty result, so a period without tickets raises an exception here.
-            DateTime minZeit = LoadList.Min(x => x.Erstellt);
-            // A single ticket, or several created at the same instant, gives 0 weeks, and the
-            // division then yields infinity.
-            var weeks = (LoadList.Max(x => x.Erstellt) - minZeit).TotalDays / 7;
-            // E.g. 30 tickets whose first and last lie 14 days apart give 30 / 2 = 15 per week.
+            // The period always covers at least one day, so the span is never 0 weeks.
+            var weeks = (bis - von).TotalDays / 7;
+            // E.g. 30 tickets in a period of 14 days give 30 / 2 = 15 per week.
             Wert = LoadList.Count() / weeks;
         }
 
@@ -32,9 +28,10 @@ namespace Priletra.life
         public override int OrderIndex { get; set; } = 52;
         public override string Format { get; set; } = "{0:N2}";
 
+        [DISTINCT]
         [FROM(VALDELOR.Vorgänge)]
         [JOIN(VALDELOR.Vorgänge, FILTER.VorgangsfilterReg, "Vorgänge.ID = VorgangsfilterReg.VorgängeID")]
-        [WHERE(" NOT ", FILTER.VorgangsfilterReg, "VorgangsfilterID IN (40, 51, 53, 63)", " AND ", VALDELOR.Vorgänge, "StatusID <> 3"
+        [WHERE(" NOT ", "EXISTS (SELECT * FROM FILTER.VorgangsfilterReg as r WHERE r.VorgängeID = ", VALDELOR.Vorgänge, "ID AND r.VorgangsfilterID IN (40, 51, 53, 63))", " AND ", VALDELOR.Vorgänge, "StatusID <> 3"
             , " AND ", "(", VALDELOR.Vorgänge, "TicketTyp", " IS NULL ", " OR ", " NOT ", VALDELOR.Vorgänge, "TicketTyp IN (1, 2)", ")"
             , " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum >", " @p0 ", " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum <", " @p1 ")]
         class LoadSupport : LoadClassBase, ISubEntry
