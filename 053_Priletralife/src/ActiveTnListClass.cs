@@ -35,6 +35,9 @@ namespace Priletra.life
         public void Add(AutoLoadPerson Person, int GroupID) {
             lock (ActiveTnListByGroup) {
                 if (ContainsByGroup(GroupID)) {
+                    if (ActiveTnListByGroup[GroupID] == Person) {
+                        return;
+                    }
                     // A group holds at most one person, so the previous holder is released first;
                     // if that was their last group they are disposed.
                     Remove(ActiveTnListByGroup[GroupID], GroupID);
@@ -180,15 +183,16 @@ namespace Priletra.life
         }
 
         public AutoLoadPerson GetByReg(int TvID) {
+            int? TnWithRegistration;
             lock (ActiveTvByTnGroup) {
                 // Returns the first person holding a registration with this ID; the nullable cast
                 // tells "not found" apart from a person id of 0.
-                var TnWithRegistration = ActiveTvByTnGroup.Where(g => g.Value.Where(v => (v.Value != null && v.Value.ID == TvID)).Any()).Select(g => (int?)g.Key).FirstOrDefault();
-                if (TnWithRegistration == null)
-                    return null;
-
-                return GetById((int)TnWithRegistration);
+                TnWithRegistration = ActiveTvByTnGroup.Where(g => g.Value.Where(v => (v.Value != null && v.Value.ID == TvID)).Any()).Select(g => (int?)g.Key).FirstOrDefault();
             }
+            if (TnWithRegistration == null)
+                return null;
+
+            return GetById((int)TnWithRegistration);
         }
 
         public void CopyGroup(int OldGroupID, int NewGroupID) {
