@@ -85,11 +85,13 @@ public class AddressSelectEdit : SelectEditBase<RecipientSourceViewModel>
     /// </summary>
     private void OnCustomDisplayText(object sender, CustomDisplayTextEventArgs e)
     {
-        // Checks e.EditValue but reads the control's EditValue; it assumes the value is an
-        // AdressenBase with a non-null Anschrift, otherwise the cast or access throws.
-        if (e.EditValue != null)
-            e.DisplayText = ((AdressenBase)EditValue).Anzeigename + " (" + ((AdressenBase)EditValue).Anschrift.Strasse +
+        // Reads the event's value; values that are not an AdressenBase keep the default display
+        // text.
+        if (e.EditValue is AdressenBase adresse)
+            e.DisplayText = adresse.Anzeigename + " (" + adresse.Anschrift?.Strasse +
                             ")";
+        else if (e.EditValue != null)
+            return;
         else
             e.DisplayText = null;
 
