@@ -413,7 +413,7 @@ namespace Priletra.life
         public void KeepChanges()
         {
             this.SaveValues<AdresseDataModel>();
-            foreach (var Filterfeld in this.Filterfelder.Values)
+            foreach (var Filterfeld in this.Filterfelder?.Values ?? Enumerable.Empty<FilterFelderAdressenDataModel>())
             {
                 Filterfeld.KeepChanges();
             }
@@ -438,7 +438,7 @@ namespace Priletra.life
 
                 this.Insert<AdresseDataModel>(db);
 
-                foreach (var Filterfeld in this.Filterfelder.Values)
+                foreach (var Filterfeld in this.Filterfelder?.Values ?? Enumerable.Empty<FilterFelderAdressenDataModel>())
                 {
                     Filterfeld.AdresseID = this.ID;
                 }
@@ -453,8 +453,8 @@ namespace Priletra.life
             }
 
             // Runs after the address insert or update so features of a new address already carry
-            // its ID; Filterfelder must not be null here or this throws.
-            foreach (var Filterfeld in this.Filterfelder.Values)
+            // its ID; a null Filterfelder means there are no features to save.
+            foreach (var Filterfeld in this.Filterfelder?.Values ?? Enumerable.Empty<FilterFelderAdressenDataModel>())
             {
                 Filterfeld.Save(db);
             }
