@@ -251,7 +251,7 @@ public partial class AdressenTyp : UserControl
   private void SetKaCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
   {
     var adr = AdressViewSource?.View?.CurrentItem as AdressenBase;
-    e.CanExecute = adr?.IstKorrespondenzanschrift != true;
+    e.CanExecute = adr != null && !adr.IstKorrespondenzanschrift;
   }
 
   private void SetKaCommand_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -291,7 +291,7 @@ public partial class AdressenTyp : UserControl
   private void SetHaCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
   {
     var adr = AdressViewSource?.View?.CurrentItem as AdressenBase;
-    e.CanExecute = adr?.IstHauptanschrift != true;
+    e.CanExecute = adr != null && !adr.IstHauptanschrift;
   }
 
   private void SetHaCommand_Executed(object sender, ExecutedRoutedEventArgs e)
