@@ -52,6 +52,7 @@ public class AdressenViewViewModel : KontakteViewViewModelBase<AdresseDataModel>
     {
         var viewModel = new AdresseEditViewModel(SelectedItem!);
         MessageResult r;
+        var saveFailed = false;
         while (true)
         {
             r = (MessageResult)DialogService.ShowDialog(
@@ -60,6 +61,10 @@ public class AdressenViewViewModel : KontakteViewViewModelBase<AdresseDataModel>
                 viewModel: viewModel).Id!;
             if (r != MessageResult.OK)
             {
+                if (saveFailed)
+                {
+                    SelectedItem!.Restore();
+                }
                 return;
             }
 
@@ -92,6 +97,7 @@ public class AdressenViewViewModel : KontakteViewViewModelBase<AdresseDataModel>
                 {
                     // Retry reopens the edit dialog rather than just saving again, so the user can
                     // correct the input first.
+                    saveFailed = true;
                     continue;
                 }
 
