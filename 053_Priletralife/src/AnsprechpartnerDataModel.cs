@@ -108,7 +108,7 @@ namespace Priletra.life
         /// <summary>
         /// AUTOFIELD
         /// </summary>
-        [COLUMN("CASE WHEN FirmenBase.NameVorname IS NULL OR LTRIM(FirmenBase.NameVorname) = '' THEN FirmenBase.NameNachname WHEN FirmenBase.NameNachname IS NULL OR LTRIM(FirmenBase.NameNachname) = '' THEN FirmenBase.NameVorname ELSE FirmenBase.NameNachname+', '+FirmenBase.NameVorname END")]
+        [COLUMN("CASE WHEN PersonenBase.NameVorname IS NULL OR LTRIM(PersonenBase.NameVorname) = '' THEN PersonenBase.NameNachname WHEN PersonenBase.NameNachname IS NULL OR LTRIM(PersonenBase.NameNachname) = '' THEN PersonenBase.NameVorname ELSE PersonenBase.NameNachname+', '+PersonenBase.NameVorname END")]
         public string NameString { get; set; }
 
         [COLUMN(QBASE.PersonenBase, "NameVorname")]
