@@ -47,10 +47,9 @@ namespace Priletra.life
             if (!Object.Equals(Item.Name, Name)) { Item.Name = Name; Geändert = true; }
             if (!Object.Equals(Item.Note, Note)) { Item.Note = Note; Geändert = true; }
             if (!Object.Equals(Item.ParticipantID, ParticipantID)) { Item.ParticipantID = ParticipantID; Geändert = true; }
-            // Status and Type are compared boxed against the Int32 columns, so the enum and int
-            // never count as equal and both fields are always rewritten and marked as changed.
-            if (!Object.Equals(Item.Status, Status)) { Item.Status = (Int32)Status; Geändert = true; }
-            if (!Object.Equals(Item.Type, Type)) { Item.Type = (Int32)Type; Geändert = true; }
+            // Status and Type are compared as Int32 values against the Int32 columns.
+            if (!Object.Equals(Item.Status, (Int32)Status)) { Item.Status = (Int32)Status; Geändert = true; }
+            if (!Object.Equals(Item.Type, (Int32)Type)) { Item.Type = (Int32)Type; Geändert = true; }
             if (!Object.Equals(Item.TechDaten.Archiviert, TechDaten.Archiviert)) { Item.TechDaten.Archiviert = TechDaten.Archiviert; }
             if (!Object.Equals(Item.TechDaten.ArchiviertUser, TechDaten.ArchiviertUser)) { Item.TechDaten.ArchiviertUser = TechDaten.ArchiviertUser; }
             if (!Object.Equals(Item.TechDaten.ArchiviertDatum, TechDaten.ArchiviertDatum)) { Item.TechDaten.ArchiviertDatum = TechDaten.ArchiviertDatum; }
