@@ -451,7 +451,7 @@ namespace Priletra.life
 
 		private int[] GetExceptIDs(AppointmentParticipantTypes Type)
 		{
-			return this.Participants.Where(d => d.Type == AppointmentParticipantTypes.Mitarbeiter && d.TechDaten.Geloescht == false && d.ID != 0).Select(d => d.ID).ToArray();
+			return this.Participants.Where(d => d.Type == Type && d.TechDaten.Geloescht == false && d.ID != 0).Select(d => d.ParticipantID).ToArray();
 		}
 
 		public RelayCommand RemoveParticipantsCommand { get; set; }
