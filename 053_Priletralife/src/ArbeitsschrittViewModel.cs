@@ -189,9 +189,11 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 		,	MsgIcons.QuestionBox
 		,	MsgResult.Others
 		)	;
-		// Any other result, including Cancel, keeps the defaults: FastViewer in automatic mode.
+		// Cancel aborts. Any other result keeps the defaults: FastViewer in automatic mode.
 		switch ( Result)
 		{
+		case MsgResult.Cancel:
+			return;
 		case MsgResult.Button2:	
 			UseProviderFastViewer	=	false;
 			break;
@@ -319,7 +321,22 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 			// The title pads the Vorgang id to five digits, so 42 gives "Supportfall #NST00042".
 			// The conference is requested for 30 with the current time as start.
 			SimpleCreateConferenceResponse	Session	=	await Client.SimpleCreateConference ( $"Supportfall #NST{Entry.VorgangID:D5}", Dauer, 2, Passwort, DateTime.Now );
-			if ( await StartNewSession ( Session, ManualMode ) )
+			bool				Started;
+			try
+			{
+				Started		=	await StartNewSession ( Session, ManualMode );
+			}
+			catch ( Exception Starter )
+			{
+				ActualSessionID		=	string.Empty;
+				Mouse.OverrideCursor = null;
+				Msg.Show ( "Fernbetreuung"
+				,	"FastViewer-Startfehler"
+				,	"Beim Starten der Fernbetreuung ist ein Fehler aufgetreten."
+				,	Starter );
+				return;
+			}
+			if ( Started )
 			{
 				MainModule.ActivateSplashScreen ( $"Supportmodul wird gestartet...", true, true );
 				// The Output and Exited handlers attach after the process has been returned by
@@ -328,6 +345,10 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 				MasterProcess.OutputDataReceived						+=	MasterProcessOutputDataReceived;
 				MasterProcess.Exited									+=	MasterProcessExited;
 				MainModule.DeactivateSplashScreen ();
+			}
+			else
+			{
+				ActualSessionID		=	string.Empty;
 			}
 		}
 		Mouse.OverrideCursor = null;
@@ -617,8 +638,8 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 	}
 	private void SessionFileErrorCreated(object sender,ErrorEventArgs e)
 	{
-		// Watcher errors are rethrown on the watcher's thread.
-		throw e.GetException ();
+		// Watcher errors are logged on the watcher's thread.
+		Log.Info ( "Fernbetreuung Dateiüberwachung Fehler: " + e.GetException () );
 	}
 	public string? ActualSessionID	
 	{
