@@ -74,7 +74,7 @@ namespace Priletra.life
         [JOIN(QBASE.Auftraege, QBASE.Arbeitszeiten, "Teilnahmeverlauf.ID = Arbeitszeiten.TeilnahmeverlaufID OR TeilnahmeVerlauf.AuftragID = Arbeitszeiten.AuftragID OR MandantenMitarbeiter.MandantenId = Arbeitszeiten.FirmaID OR Auftraege.MandantenID = Arbeitszeiten.FirmaID")]
         [WHERE(QBASE.Teilnahmeverlauf, "ID = ", " @p0 ", " AND ", QBASE.Arbeitszeiten, "TechDatenGeloescht", " = 0 ", " AND ", QBASE.Arbeitszeiten, "HatRegelarbeitszeit", " = 0 ")]
         [WHERE(QBASE.Arbeitszeiten, "GültigkeitszeitraumVon", " IS NULL ", " OR ", QBASE.Arbeitszeiten, "GültigkeitszeitraumVon <=", " @p1 ")]
-        [WHERE(QBASE.Arbeitszeiten, "GültigkeitszeitraumBis", " IS NULL ", " OR ", QBASE.Arbeitszeiten, "GültigkeitszeitraumBis >", " @p1 ")]
+        [WHERE(QBASE.Arbeitszeiten, "GültigkeitszeitraumBis", " IS NULL ", " OR ", QBASE.Arbeitszeiten, "GültigkeitszeitraumBis >=", " @p1 ")]
         public class Arbeitszeit : LoadClassBase
         {
             [COLUMN(QBASE.Arbeitszeiten, "ID")]
@@ -168,7 +168,7 @@ namespace Priletra.life
             /// </summary>
             public static Arbeitszeit FirstOrDefaultSafe(QlDataContext db, int TvID, DateTime Datum)
             {
-                var arbeitzeiten = QlDataContext.ExecuteFunction(db, x => Load<Arbeitszeit>(db, [TvID, Datum]).FirstOrDefault());
+                var arbeitzeiten = QlDataContext.ExecuteFunction(db, x => Load<Arbeitszeit>(x, [TvID, Datum]).FirstOrDefault());
                 if (arbeitzeiten != null) {
                     var tage = LoadAzTagClass.LoadSafe(db, arbeitzeiten.ID);
                     arbeitzeiten._Ausnahmen = [.. tage
@@ -206,7 +206,7 @@ namespace Priletra.life
         /// Sorted cache of looked-up records, occupied from LeftEnd to RightEnd; a null entry
         /// caches "no record" for its range.
         /// </summary>
-        private readonly Arbeitszeit[] Data = new Arbeitszeit[10];
+        private Arbeitszeit[] Data = new Arbeitszeit[10];
         public int TvID { get; private set; }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace Priletra.life
                         LeftEnd--;
                     else if (RightEnd + 1 < Data.Length)
                     {
-                        for (int i = RightEnd; i <= LeftEnd; i++)
+                        for (int i = RightEnd; i >= LeftEnd; i--)
                             Data[i + 1] = Data[i];
                         RightEnd++;
                     }
@@ -326,6 +326,7 @@ namespace Priletra.life
                         LeftEnd = (int)Math.Round(Data.Length / 2d) - 1;
                         RightEnd = LeftEnd + Data.Length;
                         Data.CopyTo(Arr, LeftEnd + 1);
+                        Data = Arr;
                     }
                     Index = LeftEnd;
                 }
@@ -349,6 +350,7 @@ namespace Priletra.life
                         LeftEnd = (int)Math.Round(Data.Length / 2d);
                         RightEnd = LeftEnd + Data.Length;
                         Data.CopyTo(Arr, LeftEnd);
+                        Data = Arr;
                     }
                     Index = RightEnd;
                 }
@@ -360,13 +362,14 @@ namespace Priletra.life
                         LeftEnd = (int)Math.Round(Data.Length / 2d);
                         RightEnd = LeftEnd + Data.Length;
                         Data.CopyTo(Arr, LeftEnd);
+                        Data = Arr;
                         Index += LeftEnd;
-                        for (int i = RightEnd - 1; i <= Index; i++)
+                        for (int i = RightEnd - 1; i >= Index; i--)
                             Data[i + 1] = Data[i];
                     }
                     else
                     {
-                        for (int i = RightEnd; i <= Index; i++)
+                        for (int i = RightEnd; i >= Index; i--)
                             Data[i + 1] = Data[i];
                         RightEnd++;
                     }
@@ -380,7 +383,7 @@ namespace Priletra.life
                 }
                 else
                 {
-                    for (int i = RightEnd; i <= Index; i++)
+                    for (int i = RightEnd; i >= Index; i--)
                         Data[i + 1] = Data[i];
                     RightEnd++;
                 }
