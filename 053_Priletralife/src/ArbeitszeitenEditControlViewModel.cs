@@ -184,7 +184,7 @@ namespace Priletra.life
 
 				// Overlap only counts between exceptions on the same date; exceptions without both
 				// times are skipped so that IsTimespanOverlap does not throw.
-				if (Entry.Ausnahmetage.Where(at => at != Ausnahme && at.AusnahmeZeit.Von.HasValue && at.AusnahmeZeit.Bis.HasValue && at.DbEntry.Ausnahmedatum.Value == Ausnahme.DbEntry.Ausnahmedatum.Value
+				if (Entry.Ausnahmetage.Where(at => at != Ausnahme && at.AusnahmeZeit.Von.HasValue && at.AusnahmeZeit.Bis.HasValue && at.DbEntry.Ausnahmedatum == Ausnahme.DbEntry.Ausnahmedatum
 						&& IsTimespanOverlap(Ausnahme.AusnahmeZeit, at.AusnahmeZeit)).Any())
 				{
 					Msg.Show("Arbeitszeit bearbeiten", "Arbeitszeit nicht gültig",
