@@ -157,7 +157,7 @@ namespace Priletra.life
                     // still raises Eintrag changed, so the binding reverts to the stored value.
                     if (value == null || FreieEingabe || ItemEntries.Any(x => x.Eintrag.ToLower().Trim() == value.ToString().ToLower().Trim()))
                     {
-                        if (this.Datentyp == Raldero.Types.Enums.FilterfeldDatentyp.OneDate)
+                        if (this.Datentyp == Raldero.Types.Enums.FilterfeldDatentyp.OneDate || this.Datentyp == Raldero.Types.Enums.FilterfeldDatentyp.OneTimeRangeDate)
                         {
                             // The date view model has to be synchronised before the string is
                             // written. Otherwise its change callback would push the old date back.
