@@ -442,10 +442,10 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
         var allLehrmittel = db.AuftraegeLehrmittel.Where(l => l.AuftragID == ActAuftragID && l.Lehrmittel != null && l.Lehrmittel.TechDaten.Geloescht == false).Select(l => l.Lehrmittel).ToArray();
 
         var inge = ViewModel.InGeDaten;
-        // Kursart and Kursabschnitt are printed with their display names and must both be set,
-        // since Value is read without a check.
-        var kursart = seltania.controlsWPF.ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert((BamfKursarten)inge.Kursart.Value).Name;
-        var kursabschnitt = seltania.controlsWPF.ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitte)inge.Kursabschnitt.Value).Name;
+        // Kursart and Kursabschnitt are printed with their display names; a value that is not set
+        // yet is printed empty.
+        var kursart = inge.Kursart.HasValue ? seltania.controlsWPF.ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert((BamfKursarten)inge.Kursart.Value).Name : null;
+        var kursabschnitt = inge.Kursabschnitt.HasValue ? seltania.controlsWPF.ValueConverter.EnumToDisplayAttributeConverter.Instance.Convert((BamfKursabschnitte)inge.Kursabschnitt.Value).Name : null;
         parameters.Add("Kursart", kursart);
         parameters.Add("Kursabschnitt", kursabschnitt);
 
