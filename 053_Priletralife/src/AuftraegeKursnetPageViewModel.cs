@@ -183,7 +183,7 @@ namespace Priletra.life
                 // Without a KurstypGroupAttribute on the Bildungsart the type falls back to 1;
                 // otherwise the first attribute decides, so a Bildungsart grouped under several
                 // Kurstypen takes the first one declared.
-                KursTypValue = KursTypeAttr is null ? 1 : (int)KursTypeAttr.First().Kurstyp;
+                KursTypValue = KursTypeAttr is null || !KursTypeAttr.Any() ? 1 : (int)KursTypeAttr.First().Kurstyp;
             }
 
             // SetValue with the property name bypasses the SelectedKurstyp setter, so loading a
@@ -708,6 +708,9 @@ namespace Priletra.life
                 Inhalte = OriginalItem.Inhalte,
                 KursNetID = OriginalItem.KursNetID,
                 Kurstitel = OriginalItem.Kurstitel,
+                Kurstyp = OriginalItem.Kurstyp,
+                Kommentar = OriginalItem.Kommentar,
+                RehaTrägerart = OriginalItem.RehaTrägerart,
                 LinkInfomaterial = OriginalItem.LinkInfomaterial,
                 Schulart = OriginalItem.Schulart,
                 Serienelemente = OriginalItem.Serienelemente,
@@ -1087,7 +1090,7 @@ namespace Priletra.life
             get
             {
                 ZertifiziererViewModel[] UsedZertifizierer = Zertifizierer
-                    .Where(x => SelectedZertifizierer is null || x.Zertifizierer.Nr != SelectedZertifizierer.Zertifizierer.Nr)
+                    .Where(x => SelectedZertifizierer is null || x.Zertifizierer?.Nr != SelectedZertifizierer.Zertifizierer?.Nr)
                     .Select(x => x.Zertifizierer)
                     .ToArray();
 
