@@ -177,12 +177,15 @@ namespace Priletra.life
 
         public override void NavigatedTo(object[] Params)
         {
-            // TypFilter is cleared before any branch runs, so the comparisons with TypFilter below
-            // always see null on this call.
-            TypFilter = null;
+            // TypFilter is cleared up front only for navigations that carry no type filter, so the
+            // comparisons with TypFilter below see the filter currently in use.
+            if (Params.Any() && Params[0] != null && Params[0] is not AuftraegeTypen)
+            {
+                TypFilter = null;
+            }
 
             // Navigating without parameters drops the participant and e-mail modes. It reloads
-            // only when a participant filter had been set.
+            // only when a participant or type filter had been set.
             if (!Params.Any())
             {
                 OnlyEmaw       = false;
@@ -191,6 +194,7 @@ namespace Priletra.life
                 if (TnID != null || TypFilter != null)
                 {
                     TnID   = null;
+                    TypFilter = null;
                     Init = true;
                 }
             }
@@ -232,7 +236,7 @@ namespace Priletra.life
                         TnID = TnData.ID;
                         Init       = true;
                     }
-                    else if (TnID != TnData.ID)
+                    else if (TnData != null && TnID != TnData.ID)
                     {
                         TnID = TnData.ID;
                         Init       = true;
@@ -484,6 +488,11 @@ namespace Priletra.life
                                                               "Abschnitt auswählen",
                                                               SelectStufe,
                                                               [new DialogSettings(), Liste]);
+                    return;
+                }
+                else if (Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).Count() == 1)
+                {
+                    SelectStufe(Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).Single());
                     return;
                 }
             }
