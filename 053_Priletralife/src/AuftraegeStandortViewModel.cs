@@ -179,7 +179,7 @@ namespace Priletra.life
       // Entries are rebuilt in the order's collection order, which drives previous-entry lookups.
       Items.Clear();
 
-      foreach (AuftraegeDurchführungsorte Standort in Auftrag.Durchführungsorte)
+      foreach (AuftraegeDurchführungsorte Standort in Auftrag.Durchführungsorte.Where(x => !x.TechDaten.Geloescht))
       {
         AddItem(Standort);
       }
