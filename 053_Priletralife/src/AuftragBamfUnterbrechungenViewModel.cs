@@ -224,7 +224,10 @@ namespace Priletra.life
             // On failure the loop reopens the dialog with the same unsaved item, so the user's
             // input is not lost.
             if (await AddItemAsync(NewItem))
+            {
+              Reorder();
               goto end;
+            }
             break;
           case MessageResult.Cancel:
             goto end;
@@ -374,6 +377,8 @@ namespace Priletra.life
     }
     private async void LoadDataAsync(LoadEventMessage data)
     {
+      try
+      {
       await using (var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync)))
       {
         // Only entries of this order that are not marked deleted are shown, already sorted by
@@ -388,6 +393,11 @@ namespace Priletra.life
           Items.Add(new AuftragBamfUnterbrechungViewModel(item));
         }
         RaisePropertyChanged(nameof(HasNoItemsVisibility));
+      }
+      }
+      catch (Exception ex)
+      {
+        AuftragBamfUnterbrechungViewModel.Log.Info("AuftragBamfUnterbrechungenViewModel-LoadData-Exception: " + ex.Message);
       }
     }
     public override bool LoadDataRequested(LoadEventMessage data)
