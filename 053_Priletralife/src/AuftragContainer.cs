@@ -68,9 +68,9 @@ namespace Priletra.life
 
         public static void LoadAuftragThenAction(int AuftragID, Action Action)
         {
-            AfterLoadActions.Add(new Tuple<int, Action>(AuftragID, Action));
-            // Zero delay starts the load at once; the action is added to AfterLoadActions, while
-            // the completion handler only reads DoAfterLoadActions.
+            DoAfterLoadActions.Add(new Tuple<int, Action>(AuftragID, Action));
+            // Zero delay starts the load at once; the action is added to DoAfterLoadActions, which
+            // the completion handler reads.
             ActivateAuftragDelayed.StartWith(AuftragID, 0);
         }
 
