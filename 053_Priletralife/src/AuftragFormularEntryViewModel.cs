@@ -42,7 +42,7 @@ namespace Priletra.life
         public bool Todo => IsAghBerichtAnforderung && !IsAghBerichtGesendet;
 
         public bool FormularErstellt => OriginalItem != null;
-        public DateTime? ErstelltDatum => AnforderungAGH != null ? AnforderungAGH.TechDaten.ErstelltDatum : TechDaten.ErstelltDatum;
+        public DateTime? ErstelltDatum => AnforderungAGH != null ? AnforderungAGH.TechDaten.ErstelltDatum : TechDaten?.ErstelltDatum;
 
         private string _BezeichnungVorlage;
         public string BezeichnungVorlage
@@ -332,8 +332,9 @@ namespace Priletra.life
                     Item.Status = (int)Status;
             }
 
-            // Runs outside the null check, so a null Item throws here.
-            WriteTechDaten(Item.TechDaten, TechDaten);
+            // Tech data is written only when an item is given.
+            if (Item != null)
+                WriteTechDaten(Item.TechDaten, TechDaten);
         }
 
         public override void ReadValues(Priletra.life.data.EntityClasses.Formulare Item)
