@@ -258,9 +258,10 @@ namespace Priletra.life
             }
 
             // A selected entry that has no stored Formulare row ends the command here. Edit mode
-            // may already be set at this point and is not reset.
+            // is ended before returning.
             if (ViewModel.SelectedItem is { OriginalItem: null })
             {
+                EndEditMode();
                 return;
             }
 
@@ -726,7 +727,7 @@ namespace Priletra.life
         {
             // This mirrors DblClickCommandExecuted, so the enabled state matches the action a
             // double-click will actually take.
-            if (ViewModel.SelectedItem.IsAghBerichtAnforderung && !ViewModel.SelectedItem.IsAghBerichtGesendet)
+            if (ViewModel?.SelectedItem?.IsAghBerichtAnforderung == true && !ViewModel.SelectedItem.IsAghBerichtGesendet)
             {
                 EditCommandCanExecute(sender, e);
                 return;
