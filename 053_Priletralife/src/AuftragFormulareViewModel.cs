@@ -442,6 +442,8 @@ public class AuftragFormulareViewModel : ViewModelBase
     async public Task StartEditBerichtDataAsync()
     {
         SetBusy("Formular wird geöffnet...");
+        try
+        {
 
         var rtm = App.Host.Services.GetService<RemoteTemplateManager>();
         var berichtTyp = (AGHBerichtTyp)SelectedItem.AnforderungAGH.Berichttyp;
@@ -456,7 +458,11 @@ public class AuftragFormulareViewModel : ViewModelBase
             throw new InvalidOperationException("Formular für die Erstellung des AGH-Berichts wurde nicht gefunden.");
         }
 
-        ClearBusy();
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     async Task<CustomPageModel> GetRemoteCustomPageModel(RemoteTemplateManager rtm, RemoteTemplateViewModel remoteTemplateCustomPage)
