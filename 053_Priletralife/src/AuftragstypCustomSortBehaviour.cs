@@ -25,14 +25,15 @@ namespace Priletra.life
             {
                 var u = GetVzIndex(e.Value1);
                 var s = GetVzIndex(e.Value2);
-                e.Result = u.CompareTo(s);
+                long lu, ls;
+                e.Result = long.TryParse(u, out lu) && long.TryParse(s, out ls) ? lu.CompareTo(ls) : u.CompareTo(s);
                 e.Handled = true;
             }
         }
 
         /// <summary>
-        /// Null or empty values become int.MaxValue as text. Comparison is ordinal on strings, so
-        /// "10" sorts before "9".
+        /// Null or empty values become int.MaxValue as text. Numeric texts are compared as numbers,
+        /// so "9" sorts before "10".
         /// </summary>
         private string GetVzIndex(object Value)
         {
