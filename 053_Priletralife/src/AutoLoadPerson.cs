@@ -61,6 +61,7 @@ namespace Priletra.life
         {
             // A second load while one is running is refused rather than queued.
             if (IsLoading) { throw new InvalidOperationException("Eine Person wird gerade geladen. Warten Sie bis zum Abbruch des Vorgangs."); }
+            CancelTokenSource = new System.Threading.CancellationTokenSource();
             Task.Run(LoadDataAsync);
         }
 
@@ -187,7 +188,7 @@ namespace Priletra.life
                 QlDataContext LoadContext = ConnectionManager.NewDataContext("LoadDataAsync");
                 try
                 {
-                    CancelTokenSource = new System.Threading.CancellationTokenSource();
+                    if (Retry) { CancelTokenSource = new System.Threading.CancellationTokenSource(); }
                     var CancelToken = CancelTokenSource.Token;
                     // The stages run strictly in this order on one shared context. Master data
                     // must come first because the later stages read Data, and each assignment
@@ -199,6 +200,7 @@ namespace Priletra.life
                     Status = await LoadAufträge(LoadContext, CancelToken);
                     Status = await LoadAdressen(LoadContext, CancelToken);
                     Status = await LoadFoto(LoadContext, CancelToken);
+                    if (CancelToken.IsCancellationRequested) { throw new TaskCanceledException(); }
                     IsLoading = false;
                     // IsLoading is cleared before Completed is set, so StatusChanged handlers
                     // reacting to Completed already see the person as not loading.
@@ -498,9 +500,9 @@ namespace Priletra.life
         {
             // An address can be read only after master data has loaded.
             if (Data == null) { throw new ArgumentNullException(); }
-            // An address matches if either flag equals the requested value, and the first
-            // non-deleted match wins.
-            return Data.Adressen.FirstOrDefault(Adr => !Adr.TechDaten.Geloescht && (Adr.IstKorrespondenzanschrift == IstKorrespondenzanschrift || Adr.IstHauptanschrift == IstHauptanschrift));
+            // An address matches if it carries every requested flag, and the first non-deleted
+            // match wins.
+            return Data.Adressen.FirstOrDefault(Adr => !Adr.TechDaten.Geloescht && (!IstKorrespondenzanschrift || Adr.IstKorrespondenzanschrift) && (!IstHauptanschrift || Adr.IstHauptanschrift));
         }
 
         public Geschlecht? Geschlecht
@@ -582,7 +584,7 @@ namespace Priletra.life
         private PersonenBase _Data;
 
         public Mitgliedschaften AktuelleMandantMitgliedschaften =>
-            Data?.Mitgliedschaften?.Where(M => M.MandantKontaktID == IdentityManager.ClientId).OrderBy(M => M.IstAktiv).ThenByDescending(M => M.Zeitraum.Von).FirstOrDefault();
+            Data?.Mitgliedschaften?.Where(M => M.MandantKontaktID == IdentityManager.ClientId).OrderByDescending(M => M.IstAktiv).ThenByDescending(M => M.Zeitraum.Von).FirstOrDefault();
 
         /// <summary>
         /// Without an active group, group 0 is used.
@@ -659,10 +661,10 @@ namespace Priletra.life
 
         public void Refresh()
         {
-            // Refresh does nothing before the first load has started, or within 5000 ms of the
-            // last load start. For example, a call 3 s after loading began is ignored, and one 6 s
-            // after starts a reload.
-            if (LastLoadTime is null || (DateTime.Now - LastLoadTime.Value).TotalMilliseconds <= MinRefreshPauseTime) { return; }
+            // Refresh does nothing before the first load has started, while a load is running, or
+            // within 5000 ms of the last load start. For example, a call 3 s after loading began is
+            // ignored, and one 6 s after starts a reload.
+            if (IsLoading || LastLoadTime is null || (DateTime.Now - LastLoadTime.Value).TotalMilliseconds <= MinRefreshPauseTime) { return; }
             // Status is reset to Created so HasStatus reports the stages as not yet reached again
             // during the reload.
             Status = TnOpenStatus.Created;
