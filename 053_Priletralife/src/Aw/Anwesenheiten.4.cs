@@ -261,11 +261,17 @@ namespace Priletra.life.Aw
                     {
                         if (zei.Von <= zr.Von)
                         {
-                            zr.Von = zei.Bis.Value.AddDays(1);
+                            if (zei.Bis.Value.AddDays(1) > zr.Von)
+                            {
+                                zr.Von = zei.Bis.Value.AddDays(1);
+                            }
                         }
                         else if (zei.Bis >= zr.Bis)
                         {
-                            zr.Bis = zei.Von.Value.AddDays(-1);
+                            if (zei.Von.Value.AddDays(-1) < zr.Bis)
+                            {
+                                zr.Bis = zei.Von.Value.AddDays(-1);
+                            }
                         }
                         else
                         {
