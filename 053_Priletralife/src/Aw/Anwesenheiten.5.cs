@@ -181,9 +181,8 @@ namespace Priletra.life.Aw
 
 
 
-						// The note is looked up on the previous day's entry, not on the matched
-						// one.
-						var bem = lastAw?.Texte.FirstOrDefault(x => x.Art == 1);
+						// The note is looked up on the matched entry.
+						var bem = aw.Texte.FirstOrDefault(x => x.Art == 1);
 						if (bem != null)
 						{
 							if (string.IsNullOrWhiteSpace(newAw.Bemerkungen))
