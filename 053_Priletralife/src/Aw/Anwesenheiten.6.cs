@@ -156,9 +156,9 @@ namespace Priletra.life.Aw
                 else
                 {
                     DateTime[] freeDays = GetFreeDays(db, TnvId, AuftragID, new ZeitraumType(Von, bis), true, true);
-                    // With an order, the result is true as soon as any found date is a free day of
-                    // that order.
-                    allWochenendTage = found.Where((DateTime d) => freeDays.Contains(d)).Any();
+                    // With an order, the result is true only if every free day of that order in the
+                    // range has a found date.
+                    allWochenendTage = freeDays.All((DateTime d) => found.Contains(d.Date));
                 }
 
                 return (HasAnwesenheit: found.Any(), AllWochenendTage: allWochenendTage);
