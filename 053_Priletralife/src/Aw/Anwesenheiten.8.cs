@@ -137,9 +137,9 @@ public static partial class Anwesenheiten
                 vglAw = imDbAw?.Where(aw => aw.dtDay >= dtFrom
                                          && aw.dtDay <= dtTo
                                          && aw.dtBeginn is not null
-                                         && aw.dtDay.Date + aw.dtBeginn >= dtScBeginn
+                                         && (dtScBeginn is null || aw.dtDay.Date + aw.dtBeginn >= dtScBeginn)
                                          && aw.dtEnde is not null
-                                         && aw.dtDay.Date + aw.dtEnde <= dtScEnde
+                                         && (dtScEnde is null || aw.dtDay.Date + aw.dtEnde <= dtScEnde)
                                          && (dateOfWeek is null || dateOfWeek.Any(dtDay => aw.dtDay.Date == dtDay.Date)));
 
                 if (vglAw.NullOrEmpty())
@@ -222,7 +222,7 @@ public static partial class Anwesenheiten
             // Order matters: weekday numbers, from date, to date, then start and end time of day.
             // For example, weekdays 3 and 4 and a range from 2024-05-01 give "3, 4" and
             // ["2024-05-01T00:00:00"].
-            sAnwParams.IfStrings = [sWochentage.Select(x => x.Day).GetArrayString(", "), $"[\"{dtFrom:yyyy-MM-dd}T00:00:00\"]", $"[\"{dtTo:yyyy-MM-dd}T00:00:00\"]", scTn.ScBeginn?.LocalDateTime.TimeOfDay, scTn.ScEnde?.LocalDateTime.TimeOfDay];
+            sAnwParams.IfStrings = [sWochentage.Select(x => (int)x.DayOfWeek).GetArrayString(", "), $"[\"{dtFrom:yyyy-MM-dd}T00:00:00\"]", $"[\"{dtTo:yyyy-MM-dd}T00:00:00\"]", scTn.ScBeginn?.LocalDateTime.TimeOfDay, scTn.ScEnde?.LocalDateTime.TimeOfDay];
             return sAnwParams;
         } catch (Exception e) {
             Shared.logException(e);
@@ -299,7 +299,7 @@ public static partial class Anwesenheiten
 
                     // Recursion ends because the second call passes blDontReReadAbsent = true,
                     // which skips this branch, and nBuch is already set to same.
-                    return await getAb1TermintagAsync(iId, dt1Kontakt, dtScBeginn, dtScEnde, blAnwesend, blKnÄndern, nBuch, true);
+                    return await getAb1TermintagAsync(iId, dt1Kontakt, dtScBeginn, dtScEnde, blAnwesend, blKnÄndern, nBuch, true, _1Printed);
                 }
 
                 return sReturn;
