@@ -471,7 +471,7 @@ namespace Priletra.life.Aw
                     int i = (int)(from + (to - from) / 2d);
                     if (data.Columns[i].Right + offsetleft < rightheaderrect.Left)
                     {
-                        from = i;
+                        from = i + 1;
                         if (data.Columns[from].Right + offsetleft >= rightheaderrect.Left)
                             break;
                         continue;
@@ -757,6 +757,7 @@ namespace Priletra.life.Aw
 
                             }
                         });
+                        return;
                     }
                     else
                     {
@@ -769,7 +770,8 @@ namespace Priletra.life.Aw
                         foreach (DataRow row in data.Rows)
                         {
                             foreach (DataColumn HeadColumn in data.Columns)
-                                row.Cells[HeadColumn].OnZoomChanged();
+                                if (row.Cells.ContainsKey(HeadColumn))
+                                    row.Cells[HeadColumn].OnZoomChanged();
                             row.OnZoomChanged();
                         }
                     }
