@@ -36,9 +36,9 @@ namespace Priletra.life.Aw
 
         public int? FehlMinuten { get; set; }
 
-        public DateTime Startdatum => Dates?.Min() ?? DateTime.Now.Date;
+        public DateTime Startdatum => Dates?.DefaultIfEmpty(DateTime.Now.Date).Min() ?? DateTime.Now.Date;
 
-        public DateTime Enddatum => Dates?.Max() ?? DateTime.Now.Date;
+        public DateTime Enddatum => Dates?.DefaultIfEmpty(DateTime.Now.Date).Max() ?? DateTime.Now.Date;
 
         public IEnumerable<DateTime> Dates => _Dates;
 
