@@ -130,7 +130,7 @@ namespace Priletra.life.Aw
                              value.OfType<AnwesenheitsschluesselMassnahmen>().Where(k => k.Anwesenheitsschluessel != null).GroupBy(k => k.Anwesenheitsschluessel).Select(kg => kg.Key).OrderBy(k => k.Reihenfolge).ToArray();
 
                         _PLKeys =
-                             value.OfType<AnwesenheitsschluesselMassnahmen>().Where(key => key.Anwesenheitsschluessel != null && ((Anwesenheitsschluessel)key).IstPlanung).GroupBy(key => key.Anwesenheitsschluessel).Select(Group => Group.Key).OrderBy(key => key.Reihenfolge).ToArray();
+                             value.OfType<AnwesenheitsschluesselMassnahmen>().Where(key => key.Anwesenheitsschluessel != null && key.Anwesenheitsschluessel.IstPlanung).GroupBy(key => key.Anwesenheitsschluessel).Select(Group => Group.Key).OrderBy(key => key.Reihenfolge).ToArray();
                     }
                     else
                     {
