@@ -120,9 +120,8 @@ namespace Priletra.life.Aw
         private string get__FehlStunden(bool dolog = true)
         {
             // Without an attendance key, and with no edit box open, the text is always zero,
-            // whatever minutes are stored. This getter reads Grid.Panel.Overlay before the null
-            // check on Grid.Panel below.
-            if (!this.AnwesenheitsschluesselID.HasValue && Grid.Panel.Overlay?.EditBoxSet != true)
+            // whatever minutes are stored. A missing panel counts as no open edit box.
+            if (!this.AnwesenheitsschluesselID.HasValue && Grid.Panel?.Overlay?.EditBoxSet != true)
             {
                 if (Grid.Panel != null && !Grid.Panel._TimeMode) return $"{0:00.00}";
                 else return "00:00";
@@ -222,7 +221,7 @@ namespace Priletra.life.Aw
         {
             // Without an attendance key, and with no edit box open, the text is zero even if
             // minutes are stored.
-            if (!this.AnwesenheitsschluesselID.HasValue && Grid.Panel.Overlay?.EditBoxSet != true)
+            if (!this.AnwesenheitsschluesselID.HasValue && Grid.Panel?.Overlay?.EditBoxSet != true)
             {
                 if (Grid.Panel != null && !Grid.Panel._TimeMode) return $"{0:00.00}";
                 else return "00:00";
@@ -314,7 +313,7 @@ namespace Priletra.life.Aw
         {
             // Plan hours show zero only when neither planning key is set. Having either key is
             // enough to show the stored minutes.
-            if (!this.PlanungsschluesselID.HasValue && !this.Planungsschluessel2ID.HasValue && Grid.Panel.Overlay?.EditBoxSet != true)
+            if (!this.PlanungsschluesselID.HasValue && !this.Planungsschluessel2ID.HasValue && Grid.Panel?.Overlay?.EditBoxSet != true)
             {
                 if (Grid.Panel != null && !Grid.Panel._TimeMode) return $"{0:00.00}";
                 else return "00:00";
