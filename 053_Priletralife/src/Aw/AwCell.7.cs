@@ -78,7 +78,7 @@ namespace Priletra.life.Aw
 						{
 							realRect.Height = Math.Max(0d, realRect.Height - zeitBoxHoehe);
 							if (realRect.Bottom < zelle.Bottom)
-								zelle.Height = realRect.Bottom - zelle.Top;
+								zelle.Height = Math.Max(0d, realRect.Bottom - zelle.Top);
 						}
 						Rect diagonale = Diagonale(realRect, zelle, false);
 
@@ -228,7 +228,7 @@ namespace Priletra.life.Aw
 						{
 							realRect.Height = Math.Max(0d, realRect.Height - zeitBoxHoehe);
 							if (realRect.Bottom < zelle.Bottom)
-								zelle.Height = realRect.Bottom - zelle.Top;
+								zelle.Height = Math.Max(0d, realRect.Bottom - zelle.Top);
 						}
 						Rect diagonale = Diagonale(realRect, zelle, true);
 
