@@ -177,28 +177,28 @@ namespace Priletra.life.Aw
                 newAW.AwMinuten = 0;
                 if (Aw2.AnwesenheitsschluesselSekundär?.ID == newAW.Anwesenheitsschluessel.ID && Aw2.AwMinutenSekundär != null && Aw2.AwMinutenSekundär > 0)
                 {
-                    if (newAW.AwMinuten + Aw2.AwMinutenSekundär > 900)
+                    if (newAW.AwMinuten + Aw2.AwMinutenSekundär <= 900)
                         newAW.AwMinuten += Aw2.AwMinutenSekundär;
                     else
                         newAW.AwMinuten = Aw2.AwMinutenSekundär;
                 }
                 if (Aw2.Anwesenheitsschluessel?.ID == newAW.Anwesenheitsschluessel.ID && Aw2.AwMinuten != null && Aw2.AwMinuten > 0)
                 {
-                    if (newAW.AwMinuten + Aw2.AwMinuten > 900)
+                    if (newAW.AwMinuten + Aw2.AwMinuten <= 900)
                         newAW.AwMinuten += Aw2.AwMinuten;
                     else
                         newAW.AwMinuten = Aw2.AwMinuten;
                 }
                 if (AW1.AnwesenheitsschluesselSekundär?.ID == newAW.Anwesenheitsschluessel.ID && AW1.AwMinutenSekundär != null && AW1.AwMinutenSekundär > 0)
                 {
-                    if (newAW.AwMinuten + AW1.AwMinutenSekundär > 900)
+                    if (newAW.AwMinuten + AW1.AwMinutenSekundär <= 900)
                         newAW.AwMinuten += AW1.AwMinutenSekundär;
                     else
                         newAW.AwMinuten = AW1.AwMinutenSekundär;
                 }
                 if (AW1.Anwesenheitsschluessel?.ID == newAW.Anwesenheitsschluessel.ID && AW1.AwMinuten != null && AW1.AwMinuten > 0)
                 {
-                    if (newAW.AwMinuten + AW1.AwMinuten > 900)
+                    if (newAW.AwMinuten + AW1.AwMinuten <= 900)
                         newAW.AwMinuten += AW1.AwMinuten;
                     else
                         newAW.AwMinuten = AW1.AwMinuten;
@@ -212,28 +212,28 @@ namespace Priletra.life.Aw
                 newAW.FehlMinuten = 0;
                 if (Aw2.AnwesenheitsschluesselSekundär?.ID == newAW.Anwesenheitsschluessel.ID && Aw2.FehlMinutenSekundär != null && Aw2.FehlMinutenSekundär > 0)
                 {
-                    if (newAW.FehlMinuten + Aw2.FehlMinutenSekundär > 900)
+                    if (newAW.FehlMinuten + Aw2.FehlMinutenSekundär <= 900)
                         newAW.FehlMinuten += Aw2.FehlMinutenSekundär;
                     else
                         newAW.FehlMinuten = Aw2.FehlMinutenSekundär;
                 }
                 if (Aw2.Anwesenheitsschluessel?.ID == newAW.Anwesenheitsschluessel.ID && Aw2.FehlMinuten != null && Aw2.FehlMinuten > 0)
                 {
-                    if (newAW.FehlMinuten + Aw2.FehlMinuten > 900)
+                    if (newAW.FehlMinuten + Aw2.FehlMinuten <= 900)
                         newAW.FehlMinuten += Aw2.FehlMinuten;
                     else
                         newAW.FehlMinuten = Aw2.FehlMinuten;
                 }
                 if (AW1.AnwesenheitsschluesselSekundär?.ID == newAW.Anwesenheitsschluessel.ID && AW1.FehlMinutenSekundär != null && AW1.FehlMinutenSekundär > 0)
                 {
-                    if (newAW.FehlMinuten + AW1.FehlMinutenSekundär > 900)
+                    if (newAW.FehlMinuten + AW1.FehlMinutenSekundär <= 900)
                         newAW.FehlMinuten += AW1.FehlMinutenSekundär;
                     else
                         newAW.FehlMinuten = AW1.FehlMinutenSekundär;
                 }
                 if (AW1.Anwesenheitsschluessel?.ID == newAW.Anwesenheitsschluessel.ID && AW1.FehlMinuten != null && AW1.FehlMinuten > 0)
                 {
-                    if (newAW.FehlMinuten + AW1.FehlMinuten > 900)
+                    if (newAW.FehlMinuten + AW1.FehlMinuten <= 900)
                         newAW.FehlMinuten += AW1.FehlMinuten;
                     else
                         newAW.FehlMinuten = AW1.FehlMinuten;
@@ -247,28 +247,28 @@ namespace Priletra.life.Aw
                 newAW.PlanAwMinuten = 0;
                 if (Aw2.PlanungsschluesselSekundär?.ID == newAW.Planungsschluessel.ID && Aw2.PlanAwMinutenSekundär != null && Aw2.PlanAwMinutenSekundär > 0)
                 {
-                    if (newAW.PlanAwMinuten + Aw2.PlanAwMinutenSekundär > 900)
+                    if (newAW.PlanAwMinuten + Aw2.PlanAwMinutenSekundär <= 900)
                         newAW.PlanAwMinuten += Aw2.PlanAwMinutenSekundär;
                     else
                         newAW.PlanAwMinuten = Aw2.PlanAwMinutenSekundär;
                 }
                 if (Aw2.Planungsschluessel?.ID == newAW.Planungsschluessel.ID && Aw2.PlanAwMinuten != null && Aw2.PlanAwMinuten > 0)
                 {
-                    if (newAW.PlanAwMinuten + Aw2.PlanAwMinuten > 900)
+                    if (newAW.PlanAwMinuten + Aw2.PlanAwMinuten <= 900)
                         newAW.PlanAwMinuten += Aw2.PlanAwMinuten;
                     else
                         newAW.PlanAwMinuten = Aw2.PlanAwMinuten;
                 }
                 if (AW1.PlanungsschluesselSekundär?.ID == newAW.Planungsschluessel.ID && AW1.PlanAwMinutenSekundär != null && AW1.PlanAwMinutenSekundär > 0)
                 {
-                    if (newAW.PlanAwMinuten + AW1.PlanAwMinutenSekundär > 900)
+                    if (newAW.PlanAwMinuten + AW1.PlanAwMinutenSekundär <= 900)
                         newAW.PlanAwMinuten += AW1.PlanAwMinutenSekundär;
                     else
                         newAW.PlanAwMinuten = AW1.PlanAwMinutenSekundär;
                 }
                 if (AW1.Planungsschluessel?.ID == newAW.Planungsschluessel.ID && AW1.PlanAwMinuten != null && AW1.PlanAwMinuten > 0)
                 {
-                    if (newAW.PlanAwMinuten + AW1.PlanAwMinuten > 900)
+                    if (newAW.PlanAwMinuten + AW1.PlanAwMinuten <= 900)
                         newAW.PlanAwMinuten += AW1.PlanAwMinuten;
                     else
                         newAW.PlanAwMinuten = AW1.PlanAwMinuten;
