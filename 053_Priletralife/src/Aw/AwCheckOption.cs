@@ -209,8 +209,8 @@ namespace Priletra.life.Aw
                            Anwesenheit.Texte.Add(dbAWText);
                         }
                      }
-                     // When AwEqual is true and dbaw is null, this dereference throws.
-                     var dbATTexte = dbaw.Texte.FirstOrDefault(x => x.ID == AWText.ID);
+                     // Without a stored row there is no stored text to compare with.
+                     var dbATTexte = dbaw?.Texte.FirstOrDefault(x => x.ID == AWText.ID);
 
                      if (dbATTexte != null)
                      {
