@@ -28,16 +28,27 @@ namespace Priletra.life.Aw
             awtextbox.Mode = InputMode.Time;
             if (e.NewValue != null && !string.IsNullOrWhiteSpace(awtextbox.Mask) && awtextbox.AWM != null)
             {
-                MaskedTextProvider maskprovider = new MaskedTextProvider(awtextbox.Mask);
+                string stored;
                 if (awtextbox.AWM.IsVisible)
                 {
                     if (awtextbox.AWM.IsChecked ?? false)
-                        maskprovider.Set(((AwCell)e.NewValue).AW);
+                        stored = ((AwCell)e.NewValue).AW;
                     else
-                        maskprovider.Set(((AwCell)e.NewValue).Fehl);
+                        stored = ((AwCell)e.NewValue).Fehl;
                 }
                 else
-                    maskprovider.Set(((AwCell)e.NewValue).Plan);
+                    stored = ((AwCell)e.NewValue).Plan;
+                if (stored != null && stored.Length == TimeSpanMask.Length)
+                    awtextbox.Mode = InputMode.TimeSpan;
+                else if (stored != null && stored.Length == DezimalMask.Length && !stored.Contains(":"))
+                {
+                    // Only the mask is switched: the Mode setter would convert the box's old text,
+                    // which is still empty when the box shows its first cell.
+                    awtextbox._Mode = InputMode.Dezimal;
+                    awtextbox.Mask = DezimalMask;
+                }
+                MaskedTextProvider maskprovider = new MaskedTextProvider(awtextbox.Mask);
+                maskprovider.Set(stored);
                 awtextbox.refreshtext(maskprovider, 0);
             }
         }
@@ -70,9 +81,9 @@ namespace Priletra.life.Aw
             AwTextBox awtextbox = (AwTextBox)d;
             // Built before the null check because it is reused at the end to reformat the clamped
             // result.
-            MaskedTextProvider maskprovider = new MaskedTextProvider(awtextbox.Mask);
+            MaskedTextProvider maskprovider = string.IsNullOrWhiteSpace(awtextbox.Mask) ? null : new MaskedTextProvider(awtextbox.Mask);
             if (string.IsNullOrWhiteSpace(awtextbox.Mask))
-                retvalue = (value == null ? String.Empty : value.ToString());
+                return (value == null ? String.Empty : value.ToString());
             else if (value != null)
             {
                 maskprovider.Set(value.ToString());
