@@ -30,7 +30,6 @@ public class MaskedTextBox : TextBox
         }
         set
         {
-            SetValue(ValueProperty, value);
             if (Dispatcher.CheckAccess())
             {
                 SetValue(ValueProperty, value);
