@@ -38,10 +38,10 @@ namespace Priletra.life.Aw
             // "0123456789.,: ()%", matching the dot that BuildNumberWithDotGlyphRun appends. For
             // 305 the result is AdvanceWidths[3] + AdvanceWidths[0] + AdvanceWidths[5] +
             // AdvanceWidths[10].
-            Double DefaultWidth = AdvanceWidths![10];
+            Double DefaultWidth = AdvanceWidths![10] + (Number == 0 ? AdvanceWidths![0] : 0);
 
             // The digits are summed in any order, so reading them least significant first is
-            // enough. Zero or negative input adds no digit widths.
+            // enough. Zero adds the width of one '0' glyph; negative input adds no digit widths.
             while (Number > 0)
             {
                 Int32 Number_Letter = Number % 10;
@@ -195,7 +195,7 @@ namespace Priletra.life.Aw
                     // three digits, and it reaches 7 after three more, because the dot itself
                     // takes one slot. This yields 1234567 -> "1.234.567" once the lists are
                     // reversed.
-                    if (DrawThousandPoint && (Add_ClusterMap.Count % 4 == 3))
+                    if (DrawThousandPoint && Number >= 10 && (Add_ClusterMap.Count % 4 == 3))
                     {
                         // append "dot"
                         Add_Characters.Add(Characters![10]);
@@ -523,7 +523,7 @@ namespace Priletra.life.Aw
                         Add_GlyphOffsets.Add(GlyphOffsets[Number_Letter]);
                     Add_ClusterMap.Add((UInt16)Add_ClusterMap.Count);
 
-                    if (DrawThousandPoint && (Add_ClusterMap.Count % 4 == 3))
+                    if (DrawThousandPoint && Time_Days >= 10 && (Add_ClusterMap.Count % 4 == 3))
                     {
                         // append "dot"
                         Add_Characters.Add(Characters![10]);
@@ -679,7 +679,7 @@ namespace Priletra.life.Aw
                         Add_GlyphOffsets.Add(GlyphOffsets[Number_Letter]);
                     Add_ClusterMap.Add((UInt16)Add_ClusterMap.Count);
 
-                    if (DrawThousandPoint && ((Add_ClusterMap.Count - AddedDecimal) % 4 == 3))
+                    if (DrawThousandPoint && Value >= 10 && ((Add_ClusterMap.Count - AddedDecimal) % 4 == 3))
                     {
                         // append "dot"
                         Add_Characters.Add(Characters![10]);
