@@ -2364,7 +2364,7 @@ namespace Priletra.life.Aw
 
           // Clicking inside the selection while editing moves the editor to the clicked cell.
           // Clicking outside the selection closes it.
-          if (SelectionRect.Contains(position))
+          if (SelectionRect.Contains(Point.Add(position, new Vector(AnwesenheitsPanel.PosX, AnwesenheitsPanel.PosY))))
           {
             if (ActualCell != null)
             {
@@ -2373,7 +2373,7 @@ namespace Priletra.life.Aw
                 lock (EditBox)
                 {
                   EditCell = ActualCell;
-                  EditPos = new Point(ActualCellRect.Left, ActualCellRect.Top);
+                  EditPos = new Point(ActualCellRect.Left + AnwesenheitsPanel.PosX, ActualCellRect.Top + AnwesenheitsPanel.PosY);
                 }
                 ScrollIntoView();
                 Render.Start();
