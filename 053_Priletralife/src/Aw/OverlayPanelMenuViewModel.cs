@@ -335,11 +335,11 @@ namespace Priletra.life.Aw
         {
             get
             {
-                // Cells are chosen by Planungsschluessel here, while the menu shows this field
-                // when either planning key ID is set.
-                int minutes = Anwesenheiten.Where(a => a.Planungsschluessel != null).First().PlanAwMinuten;
+                // Cells are chosen by either planning key ID, matching when the menu shows this
+                // field.
+                int minutes = Anwesenheiten.Where(a => a.PlanungsschluesselID.HasValue || a.Planungsschluessel2ID.HasValue).First().PlanAwMinuten;
                 foreach (AwCell cell in Anwesenheiten)
-                    if (cell.Planungsschluessel != null)
+                    if (cell.PlanungsschluesselID.HasValue || cell.Planungsschluessel2ID.HasValue)
                         if (minutes != cell.PlanAwMinuten)
                             return TimeMode ? "00:00" : string.Format("{0:00.00}", 0);
                 if (!TimeMode)
@@ -352,7 +352,7 @@ namespace Priletra.life.Aw
                 {
                     // Same parsing and clamping as FehlStunden, applied to planned minutes.
                     foreach (AwCell cell in Anwesenheiten)
-                        if (cell.Planungsschluessel != null)
+                        if (cell.PlanungsschluesselID.HasValue || cell.Planungsschluessel2ID.HasValue)
                         {
                             if (value != null)
                             {
@@ -552,6 +552,8 @@ namespace Priletra.life.Aw
                 else
                     Bemerkungen = $"{Bemerkungen}{Environment.NewLine}{Environment.NewLine}{DateTime.Now} {MainModule.ActUser.Acronym}{Environment.NewLine}";
                 BemerkungSave = true;
+                ((AwCell)Data.Rows.First().Cells[Data.Columns.First()]).page.SavePage(false);
+                Data.Panel.Redraw(AnwesenheitsPanel.UpdateForm.Display);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Bemerkungen)));
                 ((TextEdit)((FrameworkElement)sender).DataContext).Focus();
                 ((TextEdit)((FrameworkElement)sender).DataContext).SelectionStart = Bemerkungen == null ? 0 : Bemerkungen.Length;
