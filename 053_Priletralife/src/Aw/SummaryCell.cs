@@ -88,11 +88,13 @@ namespace Priletra.life.Aw {
 
             // This is the total over all earlier records, whatever column they belong to. It is
             // the denominator for the percentage. A record with a primary key counts 1 and one
-            // with only a secondary key counts 0.5. This sum is not grouped by date, so every
-            // record counts.
+            // with only a secondary key counts 0.5. Like the items above, only the latest record
+            // per date counts.
             oldGesamt = anwesenheiten.Where(aw => aw.AnwesenheitsschluesselID.HasValue || aw.AnwesenheitsschluesselSekundärID.HasValue)
+                                     .GroupBy(aw => aw.Datum).Select(Group => Group.OrderByDescending(x => x.LetzteAenderung).First())
                                      .Select(aw => aw.AnwesenheitsschluesselID.HasValue ? 1d : 0.5).Sum();
             oldPlanGesamt = anwesenheiten.Where(aw => aw.PlanungsschluesselID.HasValue || aw.PlanungsschluesselSekundärID.HasValue)
+                                         .GroupBy(aw => aw.Datum).Select(Group => Group.OrderByDescending(x => x.LetzteAenderung).First())
                                          .Select(aw => aw.PlanungsschluesselID.HasValue ? 1d : 0.5).Sum();
 
             // Each day is worth up to one whole day, counted as two halves. The primary key adds
