@@ -561,7 +561,7 @@ namespace Priletra.life.Aw
                     .Where(a => a.ID == ActiveRegistration.AuftragID.Value)
                     .Select(a => new
                     {
-                        EmawAktiv = (a.Konfig != null && a.Konfig.IsEmawActive != null && a.Konfig.IsEmawActive.Value) || (a.Konfig == null && a.Konfig.IsEmawActive == null && a.EmawDaten != null && a.EmawDaten.EmawAktiv),
+                        EmawAktiv = (a.Konfig != null && a.Konfig.IsEmawActive != null && a.Konfig.IsEmawActive.Value) || ((a.Konfig == null || a.Konfig.IsEmawActive == null) && a.EmawDaten != null && a.EmawDaten.EmawAktiv),
                         EmawNummern = a.EmawNummern.Where(x => x.TechDaten.Geloescht == false).Select(x => x.Massnahme.Massnahmenummer),
                         Verfahrenszweig = a.EmawDaten.Verfahrenszweig,
                         Produkt = a.Produkt.Bezeichnung,
