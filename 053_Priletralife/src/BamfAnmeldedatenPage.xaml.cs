@@ -481,7 +481,7 @@ namespace Priletra.life
 			Personendaten persDaten = null;
 			if (!IsRefreshAsync)
 			{
-				persDaten = IngeHelper.CreatePersonendaten(Tn, HauptAdresse, null);
+				persDaten = IngeHelper.CreatePersonendaten(Tn, HauptAdresse, KorrAdresse);
 			}
 
 			// A refresh always runs asynchronously, continuing the original transaction by its
