@@ -128,7 +128,7 @@ namespace Priletra.life
                 SetValue(value);
                 // Every derived property reads from Schulisch, so swapping the record must refresh
                 // them all together.
-                RaisePropertiesChanged(nameof(IsErstverfahren), nameof(IsWiederholerverfahren), nameof(ErstverfahrenVisibility), nameof(WiederholerverfahrenVisibility), nameof(AnmeldedatumResolved), nameof(Schulpflicht), nameof(TnBerechtigung), nameof(Kostenbeitragstyp));
+                RaisePropertiesChanged(nameof(IsErstverfahren), nameof(IsWiederholerverfahren), nameof(ErstverfahrenVisibility), nameof(WiederholerverfahrenVisibility), nameof(AnmeldedatumResolved), nameof(Schulpflicht), nameof(TnBerechtigung), nameof(Kostenbeitragstyp), nameof(Kinderbeaufsichtigung), nameof(Einschränkungen), nameof(BamfAnmeldedatum), nameof(BamfAnmeldedatumWdh));
             }
         }
         public bool IsErstverfahren
