@@ -128,6 +128,8 @@ namespace Priletra.life
                 // Messages are ordered by Sequenz so the list shows them in the order they were
                 // logged.
                 Meldungen = meldungen;
+                Changed(nameof(Meldungen));
+                Changed(nameof(HasItemsVisibility));
 
                 // Created once and reused for later loads of the same entry.
                 if (BamfLib == null) BamfLib = new OnlineDokumentenBibliothek("BAMFlib_Interface", MainModule.DbConnectionString,
