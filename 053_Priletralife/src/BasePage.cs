@@ -696,7 +696,8 @@ public partial class BasePage : BasePageCore, ISupportsModalDialog, IEditMode
 		BasePage.NeededTnTeilnahmestatus threadSafeNeededTnStatus = this.ThreadSafeNeededTnStatus;
 		// Pages in the active-registration ranges of the enum cannot exist without an active
 		// registration and are closed.
-		if (threadSafeNeededTnStatus >= BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet && threadSafeNeededTnStatus <= BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations && e.NewActiveRegistration == null)
+		if (((threadSafeNeededTnStatus >= BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID_AktivBeendet && threadSafeNeededTnStatus <= BasePage.NeededTnTeilnahmestatus.ActiveRegistrationsID)
+			|| (threadSafeNeededTnStatus >= BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations_AktivBeendet && threadSafeNeededTnStatus <= BasePage.NeededTnTeilnahmestatus.FullActiveRegistrations)) && e.NewActiveRegistration == null)
 		{
 			base.ClosePage(false);
 		}
