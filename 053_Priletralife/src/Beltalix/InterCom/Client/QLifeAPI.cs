@@ -65,7 +65,7 @@ public partial class QLife : ServerBase
     private void Activate(ComProxy Pipe, string Version)
     {
         // bring main window to foreground
-        Application.Current.Dispatcher.Invoke(() => { return App.MainContentContainer?.BringIntoView(); });
+        Application.Current.Dispatcher.Invoke(() => { App.MainContentContainer?.BringIntoView(); });
     }
 
     [PipeAction("OpenLink")]
