@@ -245,7 +245,7 @@ namespace Priletra.life {
                         Bemerkungen = d.Bemerkungen,
 
                         Show_Art = IsTätigkeitsartSichtbar,
-                        Show_Berufsfeld = (d.Art == (int)PraktikaArtEnum.Arbeitspraktikum || d.Art == (int)PraktikaArtEnum.Anlernen),
+                        Show_Berufsfeld = (IsBerufsfeldSichtbar && (d.Art == (int)PraktikaArtEnum.Arbeitspraktikum || d.Art == (int)PraktikaArtEnum.Anlernen)),
                         Show_Status = IsStatusSichtbar,
                         Show_Betrieb = IsBetriebSichtbar,
                         Show_Ansprechpartner = IsAnsprechpartnerSichtbar,
