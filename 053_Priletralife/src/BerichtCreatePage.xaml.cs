@@ -210,6 +210,7 @@ namespace Priletra.life
             }
             else
             {
+                IsExport = false;
                 BusyIndicator.IsBusy = false;
             }
         }
@@ -786,7 +787,7 @@ namespace Priletra.life
                     Modulgruppe.Insert(DummyModul, 0);
                 }
 
-                foreach (var Gruppe in Bericht.Modulgruppen)
+                foreach (var Gruppe in Bericht.Modulgruppen.OrderBy(x => x.Reihenfolge))
                 {
                     // The counter is reset per group, so the every-fourth rule in
                     // LoadData.DataItem counts from the first module of each group.
@@ -1226,7 +1227,7 @@ namespace Priletra.life
                                 }
                                 CopySubItemTables(sub, t);
 
-                                if (modulAllowPrint)
+                                if (modulAllowPrint && t is SubItemTable)
                                 {
                                     var untertitelZeile = new TableLineHeader(((SubItemTable)t).Lines.Header);
                                     untertitelZeile.Name = "Untertitelzeile";
@@ -1245,7 +1246,7 @@ namespace Priletra.life
                                     // the flag keeps it from being set again for this module.
                                     modulAllowPrint = false;
                                 }
-                                if (groupAllowPrint && groupHasValues)
+                                if (groupAllowPrint && groupHasValues && t is SubItemTable)
                                 {
                                     var titelZeile = new TableLineHeader(((SubItemTable)t).Lines.Header);
                                     titelZeile.Name = "Titelzeile";
