@@ -136,12 +136,12 @@ public class BerichtMassnahmeplanungModule(BerichtsmodulGruppe gruppe) : Bericht
         if ((zeitraumFilter?.Zeitraum?.Bis ?? null) != null && (filterart == 1))
         { massnahmen = massnahmen.Where(m => m.Zeitraum.Bis <= zeitraumFilter.Zeitraum.Bis || (m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Bis == null)); }
 
-        // For "Teilweise" each bound must lie inside the measure. With 01.03–31.03 and a measure
-        // 15.02–10.03, the Von check passes and the Bis check fails, so the measure is dropped.
+        // For "Teilweise" the measure must end on or after the period start and begin on or before
+        // the period end. With 01.03–31.03 and a measure 15.02–10.03, both checks pass, so the measure is kept.
         if ((zeitraumFilter?.Zeitraum?.Von ?? null) != null && (filterart == 2))
-        { massnahmen = massnahmen.Where(m => (m.Zeitraum.Bis >= zeitraumFilter.Zeitraum.Von && m.Zeitraum.Von <= zeitraumFilter.Zeitraum.Von) || (m.Zeitraum.Von == null && m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Von == null)); }
+        { massnahmen = massnahmen.Where(m => (m.Zeitraum.Bis >= zeitraumFilter.Zeitraum.Von) || (m.Zeitraum.Von == null && m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Von == null)); }
         if ((zeitraumFilter?.Zeitraum?.Bis ?? null) != null && (filterart == 2))
-        { massnahmen = massnahmen.Where(m => (m.Zeitraum.Von <= zeitraumFilter.Zeitraum.Bis && m.Zeitraum.Bis >= zeitraumFilter.Zeitraum.Bis) || (m.Zeitraum.Von == null && m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Bis == null)); }
+        { massnahmen = massnahmen.Where(m => (m.Zeitraum.Von <= zeitraumFilter.Zeitraum.Bis) || (m.Zeitraum.Von == null && m.Zeitraum.Bis == null && zeitraumFilter.Zeitraum.Bis == null)); }
 
         if ((zeitraumFilter?.Zeitraum?.Von) != null && (filterart == 3))
         { massnahmen = massnahmen.Where(m => m.Zeitraum.Von >= zeitraumFilter.Zeitraum.Von || (m.Zeitraum.Von == null && zeitraumFilter.Zeitraum.Von == null)); }
