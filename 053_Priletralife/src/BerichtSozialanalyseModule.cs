@@ -167,7 +167,8 @@ namespace Priletra.life
                         .Select(c => c.Bezeichnung.ToLower().Trim())
                         .ToArray())
                         Result += t + "\u001A";
-                    Result = Result[..^1];
+                    if (Result.EndsWith('\u001A'))
+                        Result = Result[..^1];
                 }
                 else
                 {
