@@ -118,9 +118,12 @@ namespace Priletra.life
                 if (!string.IsNullOrWhiteSpace(id))
                 {
                     // Ids from the text are matched against the list built in the constructor; an
-                    // id not present there yields null from FirstOrDefault and the assignment
-                    // throws.
-                    Referenznummern.Where(r => r.ID == int.Parse(id)).FirstOrDefault().IsChecked = true;
+                    // id not present there yields null from FirstOrDefault and is skipped.
+                    var refCheck = Referenznummern.Where(r => r.ID == int.Parse(id)).FirstOrDefault();
+                    if (refCheck != null)
+                    {
+                        refCheck.IsChecked = true;
+                    }
                 }
             }
             // Everything after the separator is positional: name format, address setting, then the
