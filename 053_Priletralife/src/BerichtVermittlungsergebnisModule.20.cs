@@ -337,7 +337,7 @@ namespace Priletra.life
                     throw new QualiException("Die Berichtsanfrage wurde ohne Berichtsart angestossen");
 
                 // Only a person that is marked, not deleted and still valid (gültig_bis null)
-                // qualifies. Take(1) caps the result at one id.
+                // qualifies. Take(2) is enough to tell one marked person from several.
                 var listPersQlId = ur.ForMandant.Persona.AsQueryable().Where
                     (
                         r => r.QPersönlichkeitsdaten.Gelöscht == false
@@ -345,7 +345,7 @@ namespace Priletra.life
                         r.QPersönlichkeitsdaten.Merker == true
                         &&
                         r.gültig_bis == null
-                    ).Select(s => s.QPersönlichkeitsdaten.Id).Take(1).ToList();  // wegen ambiguous columns
+                    ).Select(s => s.QPersönlichkeitsdaten.Id).Take(2).ToList();  // wegen ambiguous columns
 
                 // Appends to the existing list on Namesource rather than replacing it.
                 foreach (int id in listPersQlId)
@@ -503,14 +503,13 @@ namespace Priletra.life
                                 // chain has no row.
                                 while (type == false && predecessor != 0)
                                 {
+                                    // lastRootQId takes the id of the query loaded in this step.
+                                    // The DataPump below is read from that query.
+                                    lastRootQId = predecessor;
                                     curQ = ur.ForMandant.Qqueries.Where(q => q.Id == predecessor)
                                             .Select(s => new { s.qq_ParentId, s.internal_type, s.internal_predecessor }).Take(1).Single();
                                     type = curQ.internal_type;
                                     predecessor = curQ.internal_predecessor;
-                                    // lastRootQId takes the predecessor id read in this step, not
-                                    // the id of the query just loaded. The DataPump below is read
-                                    // from that query.
-                                    lastRootQId = predecessor;
                                 }
                             }
                                     
