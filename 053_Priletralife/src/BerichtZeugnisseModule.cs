@@ -143,7 +143,7 @@ namespace Priletra.life
                 FächerPairs.Add(new WritableTuple<int, string>(f.ID, f.Bezeichnung));
             }
 
-            Fächerfilter.Count = FächerPairs.Count - 1;
+            Fächerfilter.Count = FächerPairs.Count;
             Fächerfilter.AuswahlList = FächerPairs.ToArray();
 
             // Filter instances that already exist for the subjects descriptor get the freshly
