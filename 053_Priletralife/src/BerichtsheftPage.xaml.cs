@@ -260,7 +260,19 @@ namespace Priletra.life
 				db.RejectChanges(Entry.AktEintrag);
 			}
 			else
+			{
+				// a new entry that was already added to the book is taken out again
+				if (Entry.AktEintrag != null && SiteData.AktBerichtsheft.Einträge.Remove(Entry.AktEintrag))
+				{
+					foreach (var t in Entry.AktEintrag.Texte.ToList())
+						if (db.Entry(t).State == EntityState.Added)
+							db.BerichtshefteEinträgeTexte.Remove(t);
+					if (db.Entry(Entry.AktEintrag).State == EntityState.Added)
+						db.BerichtshefteEinträge.Remove(Entry.AktEintrag);
+					SiteData.EntrysChanged();
+				}
 				Entry.AktEintrag = null;
+			}
 			((ContentTabItem)MainTab.SelectedItem).EditMode = EditModeEventArgs.Modes.Nothing;
 			((ContentTabItem)MainTab.SelectedItem).EditContent.DataContext = null;
 		}
@@ -600,13 +612,13 @@ namespace Priletra.life
 		{
 			if (Exception != null)
 			{
-				// Retry returns false so that the base class loads again. Ignore leaves the busy
-				// indicator showing, and only Cancel hides it.
+				// Retry returns false so that the base class loads again. Every other choice
+				// hides the busy indicator.
 				switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden,
 					Priletra.life.Resources.Strings.TextFehlerLaden,
 					MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
 				{
-					case MsgResult.Cancel:
+					default:
 						BusyIndicator.IsBusy = false;
 						break;
 					case MsgResult.Retry:
@@ -772,13 +784,15 @@ namespace Priletra.life
 			var Entry = (Priletra.life.data.EntityClasses.Berichtshefte)EditWindow.DataContext;
 			if (EditWindow.EditMode == EditDialogWindow.EditModes.AddMode)
 			{
+				if (Entry != null && db.Entry(Entry).State == EntityState.Added)
+					db.Berichtshefte.Remove(Entry);
 				EditWindow.DataContext = null;
 				EditWindow.Close();
 			}
 			else
 			{
 				// Edit mode works on the tracked book, so closing must undo its unsaved changes.
-				// In add mode the book was never added to the context.
+				// In add mode a book still added to the context is removed from it.
 				db.RejectChanges(Entry);
 				EditWindow.DataContext = null;
 				EditWindow.Close();
