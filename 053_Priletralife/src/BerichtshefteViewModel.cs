@@ -24,10 +24,9 @@ public partial class BerichtshefteViewModel : ViewModelBase
 
 		public BerichtshefteViewModel()
 		{
-      // The getter returns the cached list, which stays empty while no book is selected, so the
-      // converter usually starts with an empty copy. ToList hands it a separate list, so later
-      // reloads do not reach it.
-      note.common.LehrplanabschnittIDtoStringConverter.Instance.Lehrplanabschnitte = Lehrplanabschnitte.ToList();
+      // The getter returns the cached list, which stays empty while no book is selected. The
+      // converter shares that same list instance, so later reloads reach it.
+      note.common.LehrplanabschnittIDtoStringConverter.Instance.Lehrplanabschnitte = Lehrplanabschnitte;
     }
 
 		public void Reset() 
@@ -464,9 +463,9 @@ public partial class BerichtshefteViewModel : ViewModelBase
 							LastLehrplanLoadID = this.ActiveRegistrationIDs.First();
 						}
 
-            // This replaces the list cleared above with a new instance. Earlier callers keep the
-            // old, now emptied list.
-            _Lehrplanabschnitte = note.common.Functions.GetLehrplan(conn, AktBerichtsheft, this.ActiveRegistrationIDs);
+            // This refills the list cleared above, so earlier callers holding it see the new
+            // sections.
+            _Lehrplanabschnitte.AddRange(note.common.Functions.GetLehrplan(conn, AktBerichtsheft, this.ActiveRegistrationIDs));
         
 						Changed(nameof(Lehrplanabschnitte));
 					}
