@@ -189,7 +189,7 @@ namespace Priletra.life
 
             // The first shared named filter is taken before the children are cleared, so the
             // global filter can be refreshed once the modules are gone.
-            Berichtsmodulfilter gf = Children.Select(c => c.Filter.Where(f => ((Berichtsmodulfilter)f).Gemeinsammerfilter == true && !String.IsNullOrWhiteSpace(((Berichtsmodulfilter)f).GemeinsammerfilterBez)).FirstOrDefault()).FirstOrDefault();
+            Berichtsmodulfilter gf = Children.Select(c => c.Filter.Where(f => ((Berichtsmodulfilter)f).Gemeinsammerfilter == true && !String.IsNullOrWhiteSpace(((Berichtsmodulfilter)f).GemeinsammerfilterBez)).FirstOrDefault()).FirstOrDefault(x => x != null);
 
             _Children.Clear();
             // All groups are notified, because the set of addable modules may depend on which
