@@ -36,9 +36,10 @@ namespace Priletra.life {
             // because the list of names grows. An existing or blank name only refreshes this
             // filter. Turning it off notifies the others only if a name was set.
             set {
+                bool bekannt = value && Gemeinsammerfilterliste.Contains(GemeinsammerfilterBez);
                 _Gemeinsammerfilter = value;
                 if ( value ) {
-                    if ( string.IsNullOrWhiteSpace(GemeinsammerfilterBez) || Gemeinsammerfilterliste.Contains(GemeinsammerfilterBez) )
+                    if ( string.IsNullOrWhiteSpace(GemeinsammerfilterBez) || bekannt )
                         Changed("Gemeinsammerfilterliste");
                     else
                         ChangedGlobal("Gemeinsammerfilterliste");
@@ -262,7 +263,7 @@ namespace Priletra.life {
             // validity start.
             if ( !Bericht.Bericht.Gültigkeitszeitraum.Von.HasValue || Bericht.Bericht.Gültigkeitszeitraum.Von > Zr.Von )
                 Bericht.Bericht.Gültigkeitszeitraum.Von = Zr.Von;
-            if ( !Bericht.Bericht.Gültigkeitszeitraum.Bis.HasValue || Bericht.Bericht.Gültigkeitszeitraum.Bis > Zr.Bis )
+            if ( !Bericht.Bericht.Gültigkeitszeitraum.Bis.HasValue || Bericht.Bericht.Gültigkeitszeitraum.Bis < Zr.Bis )
                 Bericht.Bericht.Gültigkeitszeitraum.Bis = Zr.Bis;
             return Zr;
         }
@@ -276,9 +277,9 @@ namespace Priletra.life {
                 ValueTypeClasses.ZeitraumType Zr = GetFilterZeitraum();
                 if ( Zr.Von.HasValue && Zr.Von.Value.Year == 1 )
                     Zr.Von = null;
-                // Subtracting a day from the 23:59:59 end gives the previous day at 23:59:59.
+                // Cutting the 23:59:59 end back to its date gives the selected end day.
                 if ( Zr.Bis.HasValue )
-                    Zr.Bis = Zr.Bis.Value.AddDays(-1);
+                    Zr.Bis = Zr.Bis.Value.Date;
                 return Zr;
             }
         }
