@@ -183,13 +183,15 @@ namespace Priletra.life
                 // Deletion is a soft delete: the entry stays in the database, marked deleted with
                 // time and user, and the load query then skips it.
                 var TECH = berufsfeld.TechDaten;
+                var altGeloeschtDatum = TECH.GeloeschtDatum;
+                var altGeloeschtUser = TECH.GeloeschtUser;
 
                 TECH.Geloescht = true;
                 TECH.GeloeschtDatum = DateTime.Now;
                 TECH.GeloeschtUser = MainModule.ActUser.Acronym;
 
                 // The row leaves the list only when the save reports success; on Cancel it stays
-                // visible while still carrying the deleted marks.
+                // visible and the deleted marks are taken back.
                 if (SaveData(false))
                 {
                     ViewModel.Berufsfelder.Remove(berufsfeld);
@@ -198,6 +200,12 @@ namespace Priletra.life
                     // cannot act on the removed entry.
                     Grid.SelectedItems.Clear();
                     Grid.CurrentItem = null;
+                }
+                else
+                {
+                    TECH.Geloescht = false;
+                    TECH.GeloeschtDatum = altGeloeschtDatum;
+                    TECH.GeloeschtUser = altGeloeschtUser;
                 }
             }
         }
@@ -223,6 +231,8 @@ namespace Priletra.life
                 // close it.
                 EditWindow.Close();
             }
+            else if (EditWindow.EditMode == EditDialogWindow.EditModes.Insert)
+                db.Berufsfelder.Remove(ViewModel.SelectedItem);
         }
         #endregion
 
@@ -399,12 +409,12 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                // Only Cancel clears the busy state here; any other answer than Retry falls
-                // through and returns true while the busy state is still set.
-                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.Button1 | MsgButtons.Button2 | MsgButtons.Button3, 
+                // Every answer other than Retry clears the busy state and returns true.
+                switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.IgnoreCancelRetry, 
                                  MsgIcons.Error, MsgResult.Cancel, Exception))
                 {
                     case MsgResult.Cancel:
+                    default:
 
                         ViewModel.ClearBusy();
                         break;
