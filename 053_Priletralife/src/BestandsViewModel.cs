@@ -58,7 +58,7 @@ namespace Priletra.life
                         .Include(x => x.EmawNummern.Where(y => !y.TechDaten.Geloescht))
                         .Include(x => x.Konfig)
                         .GroupJoin(dc.Teilnahmeverlauf, Auftrag => Auftrag.ID, tv => tv.AuftragID, (a, vl) => new { Auftrag = a, Debitoren = a.Debitoren, EmawDaten = a.EmawDaten, Konfig = a.Konfig, EmawNummern = a.EmawNummern, TNActive = vl.Count(x => x.Status == 0), TNs = vl.Count() })
-                        .Where(a => !a.Auftrag.TechDaten.Geloescht && !a.Auftrag.TechDaten.Archiviert && (GetAllJobs || ((!a.Auftrag.Zeitraum.Von.HasValue || a.Auftrag.Zeitraum.Von.Value >= ReferenceDate.Value) && (!a.Auftrag.Zeitraum.Bis.HasValue || a.Auftrag.Zeitraum.Bis.Value >= ReferenceDate.Value))))
+                        .Where(a => !a.Auftrag.TechDaten.Geloescht && !a.Auftrag.TechDaten.Archiviert && (GetAllJobs || ((!a.Auftrag.Zeitraum.Von.HasValue || a.Auftrag.Zeitraum.Von.Value <= ReferenceDate.Value) && (!a.Auftrag.Zeitraum.Bis.HasValue || a.Auftrag.Zeitraum.Bis.Value >= ReferenceDate.Value))))
                         .ToList()
                         .Select(x => new MnClass
                         {
@@ -277,7 +277,12 @@ namespace Priletra.life
                     switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden,
                        "Es ist ein Fehler beim Abrufen der Daten vom Datenbestand " + ActDbName + " aufgetreten. Der folgende Fehlertext gibt evtl. Aufschluss über die Fehlerursache:", MsgButtons.abortretryignore, MsgIcons.error, MsgResult.ignore, e))
                     {
-                        case MsgResult.abort: break;
+                        case MsgResult.abort:
+                            lock (dbs)
+                            {
+                                dbs.Clear();
+                            }
+                            break;
                         // Retry puts the database back at the front, so it is the next one taken.
                         case MsgResult.retry:
                             lock (dbs)
