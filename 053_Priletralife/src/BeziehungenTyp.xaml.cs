@@ -195,16 +195,18 @@ namespace Priletra.life
 				try
 				{
 
-					// Uses the page context without the lock used elsewhere, and SaveChanges here
-					// also saves any other pending changes on that context, such as a relationship
-					// added but not yet confirmed.
-					b = _Page.db.Beziehungsarten.Single(x => x.ID == art.ID);
-					b.Name = art.Name;
-					b.Bezeichnung1Männlich = art.Bezeichnung1Männlich ?? string.Empty;
-					b.Bezeichnung2Männlich = art.Bezeichnung2Männlich ?? string.Empty;
-					b.Bezeichnung1Weiblich = art.Bezeichnung1Weiblich;
-					b.Bezeichnung2Weiblich = art.Bezeichnung2Weiblich;
-					_Page.db.SaveChanges();
+					// Uses a separate short-lived context, so pending changes on the page context,
+					// such as a relationship added but not yet confirmed, are not saved here.
+					using (var db = ConnectionManager.NewDataContext("SaveArtCommandExecuted"))
+					{
+						b = db.Beziehungsarten.Single(x => x.ID == art.ID);
+						b.Name = art.Name;
+						b.Bezeichnung1Männlich = art.Bezeichnung1Männlich ?? string.Empty;
+						b.Bezeichnung2Männlich = art.Bezeichnung2Männlich ?? string.Empty;
+						b.Bezeichnung1Weiblich = art.Bezeichnung1Weiblich;
+						b.Bezeichnung2Weiblich = art.Bezeichnung2Weiblich;
+						db.SaveChanges();
+					}
 					break;
 				}
 				catch (Exception exc)
@@ -216,6 +218,7 @@ namespace Priletra.life
 					}
 				}
 			}
+			art.SaveChanges();
 			VM.EditArt = null;
 			VM.Changed("GetArten");
 			VM.ArtID = art.ID;
