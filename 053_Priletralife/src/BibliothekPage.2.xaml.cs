@@ -253,6 +253,7 @@ namespace Priletra.life
                                 {
                                     NeededTnStatus = BasePage.NeededTnTeilnahmestatus.None_WithFullActiveRegistrationsEvent;
                                 }
+                                Init = true;
                             }
                         }
                         // Clearing an active job ID always forces a reload, because the library
