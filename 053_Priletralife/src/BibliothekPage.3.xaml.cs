@@ -118,9 +118,9 @@ namespace Priletra.life
             {
                 if (directoryName != norm)
                 {
-                    // This lookup goes through GetChildDirectoryIfExist on the node being renamed,
-                    // using the AsFilenameName form of the new name.
-                    if (treeNode.GetChildDirectoryIfExist(directoryName.AsFilenameName(), false) == null)
+                    // This lookup goes through GetChildDirectoryIfExist on the parent of the node
+                    // being renamed, using the AsFilenameName form of the new name.
+                    if (treeNode.ToDirectoryEntry().ParentTreeNode.GetChildDirectoryIfExist(directoryName.AsFilenameName(), false) == null)
                     {
                         treeNode.Title = directoryName.AsFilenameName();
                         break;
