@@ -452,6 +452,7 @@ namespace Priletra.life
         {
             var currentItem = (OnlineDirectoryEntryFile)ViewModel.CurrentItem;
             var idx = currentItem.File.Bezeichnung.LastIndexOf('.');
+            if (idx == -1) idx = currentItem.File.Bezeichnung.Length;
 
             DokumenteMeta selectedMeta = Properties.SelectedMeta;
             var newName = currentItem.File.Bezeichnung.Substring(0, idx) + "_Version" +
