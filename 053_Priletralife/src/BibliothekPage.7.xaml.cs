@@ -408,7 +408,7 @@ namespace Priletra.life {
 					}
 				} else if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
 					var FileList = (string[])e.Data.GetData(DataFormats.FileDrop);
-					StartImport(FileList, ViewModel.CurrentTreeNode);
+					StartImport(FileList, row);
 				} else {
                     IEnumerable<VirtualFileDataObject.FileData> FileList = null;
 					try {
@@ -420,7 +420,7 @@ namespace Priletra.life {
 					}
 
                     if (FileList != null && FileList.Any()) {
-						StartImport(FileList, ViewModel.CurrentTreeNode);
+						StartImport(FileList, row);
 					}
 				}
 			}
@@ -492,6 +492,9 @@ namespace Priletra.life {
 
 		private void FileOperationsBw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
 			ViewModel.ClearBusy();
+			if (e.Error != null) {
+				Msg.Show(Strings.TopError, "Fehler beim Importieren", "Es ist ein Fehler beim Importieren der Dateien aufgetreten. Die Fehleranalyse gibt evtl. Aufschluss über die Fehlerursache.", MsgButtons.OKCancel, MsgIcons.Error, MsgResult.Cancel, e.Error);
+			}
 			FilesGridUpdate();
 		}
 
@@ -500,8 +503,8 @@ namespace Priletra.life {
 
 			foreach (IGrouping<string, VirtualFileDataObject.FileData> FileGroup in from f in FileList group f by f.Path into Items select Items) {
 				TreeNode Parent = Directory;
-				for (string SubPath = FileGroup.Key; !string.IsNullOrWhiteSpace(SubPath); SubPath = Path.GetDirectoryName(SubPath)) {
-					Parent = Parent.GetOrCreateChildDirectory(Path.GetFileName(SubPath));
+				foreach (string SubPath in (FileGroup.Key ?? "").Split(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries).Where(x => !string.IsNullOrWhiteSpace(x))) {
+					Parent = Parent.GetOrCreateChildDirectory(SubPath);
 				}
 				foreach (VirtualFileDataObject.FileData File in FileGroup) {
 					var RawFilename = Path.GetFileNameWithoutExtension(File.Name);
@@ -528,11 +531,11 @@ namespace Priletra.life {
 									File.Data.Close();
 									break;
 								}
-								// Cancel and any answer other than Yes or No ask again for the
-								// same name. Only No moves on to a new name.
+								// Cancel ends the import. Any other answer than Yes, No or Cancel
+								// asks again for the same name. Only No moves on to a new name.
 								switch (Result) {
 									case MsgResult.Cancel:
-										continue;
+										return;
 									case MsgResult.No:
 										break;
 									default:
