@@ -195,6 +195,7 @@ namespace Priletra.life
                     {
                         // Without an enrolment, the enrolment folder from the previous record is
                         // removed.
+                        lastTeilnehmerVID = 0;
                         var tvDir = Bibliotheken.OfType<LocalDokumentenBibliothek>().Where(t => t.IsTvLibrary).FirstOrDefault();
                         if (tvDir != null)
                             Bibliotheken.Remove(tvDir);
@@ -536,9 +537,9 @@ namespace Priletra.life
                         TreeNode webRootNode = new TreeNode() { Title = "Online-Bibliotheken", IsExpanded = true };
                         // The "Lokale-Bibliotheken" node is reused from an existing library when
                         // there is one, so rebuilt local libraries stay under the same sidebar
-                        // node. SingleOrDefault throws if two libraries report that title as their
-                        // root node.
-                        var tnStammParentTreeNode = this.Bibliotheken.SingleOrDefault(x => x.DirectoryRootTreeNode.Title == "Lokale-Bibliotheken")?.DirectoryRootTreeNode ?? new TreeNode() { Title = "Lokale-Bibliotheken", IsExpanded = true };
+                        // node. The first library that reports that title as its root node
+                        // supplies it.
+                        var tnStammParentTreeNode = this.Bibliotheken.FirstOrDefault(x => x.DirectoryRootTreeNode.Title == "Lokale-Bibliotheken")?.DirectoryRootTreeNode ?? new TreeNode() { Title = "Lokale-Bibliotheken", IsExpanded = true };
                         string Auftragname = string.Empty;
 
                         #region Personenakte
@@ -822,10 +823,9 @@ namespace Priletra.life
 
                             }
 
-                            // The snapshot is taken before any removal, so the label check below
-                            // also compares against libraries that have just been removed. A new
-                            // participant or enrolment folder whose label equals the old one is
-                            // therefore not added again.
+                            // The snapshot is taken before any removal. The label check below
+                            // compares against the current list, so a folder that has just been
+                            // removed does not keep its replacement from being added.
                             var list = Bibliotheken.OfType<LocalDokumentenBibliothek>().ToArray();
                             var oldTnLib = list.SingleOrDefault(x => x.IsTnLibrary);
                             var oldTvLib = list.SingleOrDefault(x => x.IsTvLibrary);
@@ -845,7 +845,7 @@ namespace Priletra.life
                                 }
                                 // Libraries are compared by label only. Two different paths that
                                 // share a label count as the same library.
-                                if (!list.Any(x => x.Bezeichnung == newB.Bezeichnung))
+                                if (!Bibliotheken.OfType<LocalDokumentenBibliothek>().Any(x => x.Bezeichnung == newB.Bezeichnung))
                                     Bibliotheken.AddLast(newB);
                             }
 
