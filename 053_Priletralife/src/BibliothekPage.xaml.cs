@@ -616,30 +616,29 @@ namespace Priletra.life
         }
         private InterneBibliotheksarten? KategorieArt;
         /// <summary>
-        /// Opens one uncategorised online library for the given category. RightsTitle is read here,
-        /// so it depends on the state set just above it.
+        /// Opens one uncategorised online library for the given category. The library is added
+        /// before the command rights are read, because the rights depend on it.
         /// </summary>
         public BibliothekPage(Int32 KategorieID, String KategorieBezeichnung)
             : this()
         {
             ViewModel.IsSearch = false;
             ViewModel.UpdateTreeWidth();
-            Bibliotheken.AddFirst(new OnlineDokumentenBibliothek(
-              RightsTitle,
+            var bibliothek = new OnlineDokumentenBibliothek(
+              "Bibliothek: " + KategorieBezeichnung,
               MainModule.DbConnectionString,
               KategorieID,
               KategorieBezeichnung,
               InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId)
-            {
-                AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand),
-                AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand),
-                AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand),
-                AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand),
-                AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand),
-                AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand),
-                AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand)
-            });
+              IdentityManager.ClientId);
+            Bibliotheken.AddFirst(bibliothek);
+            bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
+            bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
+            bibliothek.AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand);
+            bibliothek.AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand);
+            bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
+            bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
+            bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
         }
         /// <summary>
         /// Library kinds listed here do not depend on the client.
@@ -666,22 +665,21 @@ namespace Priletra.life
             ViewModel.UpdateTreeWidth();
             GotoPath = Path;
             GotoFilename = Filename;
-            Bibliotheken.AddFirst(new OnlineDokumentenBibliothek(
-              RightsTitle,
+            var bibliothek = new OnlineDokumentenBibliothek(
+              "Bibliothek: " + KategorieBezeichnung,
               MainModule.DbConnectionString,
               KategorieID,
               KategorieBezeichnung,
               InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId)
-            {
-                AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand),
-                AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand),
-                AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand),
-                AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand),
-                AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand),
-                AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand),
-                AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand)
-            });
+              IdentityManager.ClientId);
+            Bibliotheken.AddFirst(bibliothek);
+            bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
+            bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
+            bibliothek.AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand);
+            bibliothek.AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand);
+            bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
+            bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
+            bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
         }
         /// <summary>
         /// Same as the category constructor, with the library rooted at rootID instead of its
@@ -692,22 +690,21 @@ namespace Priletra.life
         {
             ViewModel.IsSearch = false;
             ViewModel.UpdateTreeWidth();
-            Bibliotheken.AddFirst(new OnlineDokumentenBibliothek(
-              RightsTitle,
+            var bibliothek = new OnlineDokumentenBibliothek(
+              "Bibliothek: " + KategorieBezeichnung,
               MainModule.DbConnectionString,
               KategorieID,
               KategorieBezeichnung,
               InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId, rootID)
-            {
-                AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand),
-                AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand),
-                AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand),
-                AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand),
-                AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand),
-                AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand),
-                AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand)
-            });
+              IdentityManager.ClientId, rootID);
+            Bibliotheken.AddFirst(bibliothek);
+            bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
+            bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
+            bibliothek.AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand);
+            bibliothek.AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand);
+            bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
+            bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
+            bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
         }
         private PersonenBase ÜbergebenerTn;
         private BackgroundWorker FileOperationsBw = null;
