@@ -850,9 +850,8 @@ public partial class BibliothekenOverviewPage : BasePage
 
     private void DelVersionCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
     {
-        // Enabled only when a node holds old versions. A current VersionClass has FullSize 0, so
-        // this never enables it.
-        e.CanExecute = e.Parameter is OverviewObject o && o.FullSize > o.Size;
+        // Enabled only when a node holds old versions, or when the node is itself an old version.
+        e.CanExecute = e.Parameter is VersionClass vc ? !vc.Aktuell : e.Parameter is OverviewObject o && o.FullSize > o.Size;
     }
 
     /// <summary>
@@ -864,8 +863,15 @@ public partial class BibliothekenOverviewPage : BasePage
         var v = (VersionClass)e.Parameter;
         var fv = v.Datei.internVersionen.Where(v => v.IsLast).FirstOrDefault();
         v.Meta.Version = fv.Version + 1;
+        var delta = v.Size - fv.Size;
         fv.IsLast = false;
         v.IsLast = true;
+        v.Datei.Size = v.Size;
+        v.Datei.Directory.Size += delta;
+        v.Datei.Directory.Kategorie.Size += delta;
+        Info.Size += delta;
+        v.Datei.internVersionen.Remove(v);
+        v.Datei.internVersionen.Add(v);
         // Versionen is only rebuilt when internVersionen itself changes, so this call only raises
         // the notification and the cached list is not recomputed.
         v.Datei.changed("Versionen");
@@ -896,7 +902,7 @@ public partial class BibliothekenOverviewPage : BasePage
                     // category. The group key is the root, and the group holds every folder that
                     // gets marked deleted below, the root included.
                     var group = db.DokumentPfade.Join(db.DokumentPfade, p => p.DokumentkategorienId, o => o.DokumentkategorienId, (p, o) => new { p, o }).Where(h => h.p.L == 1 && h.p.DokumentkategorienId == k.ID && h.p.TechDaten.Geloescht == false && h.o.TechDaten.Geloescht == false).GroupBy(h => h.p, h => h.o).FirstOrDefault();
-                    stamm = group.Key;
+                    stamm = group?.Key;
                     e1 = group;
                 }
                 // A category with no live root folder changes only its loaded Kategorie objects on
@@ -914,9 +920,9 @@ public partial class BibliothekenOverviewPage : BasePage
                         td.GeloeschtDatum = DateTime.Now;
                         td.GeloeschtUser = MainModule.ActUser.Acronym;
                     }
-                    // Info.Size drops by the category's FullSize, not its Size. Old versions are
-                    // counted only in FullSize.
-                    Info.Size -= k.FullSize;
+                    // Info.Size drops by the category's Size and Info.FullSize by its FullSize. Old
+                    // versions are counted only in FullSize.
+                    Info.Size -= k.Size;
                     Info.FullSize -= k.FullSize;
                     foreach (var dir in k.Verzeichnisse)
                     {
@@ -1021,6 +1027,9 @@ public partial class BibliothekenOverviewPage : BasePage
                             sv.Kategorie.FullSize -= sv.FullSize;
                             sv.Kategorie.Size -= sv.Size;
                             Info.VerzeichnisCount--;
+                            Info.Size -= sv.Size;
+                            Info.FullSize -= sv.FullSize;
+                            sv.Kategorie.Verzeichnisse.Remove(sv);
                         }
                     }
                 }
@@ -1041,7 +1050,7 @@ public partial class BibliothekenOverviewPage : BasePage
                 }
                 Info.DateiCount -= stamm.Dateien.Count();
                 Info.VerzeichnisCount--;
-                Info.Size -= stamm.FullSize;
+                Info.Size -= stamm.Size;
                 Info.FullSize -= stamm.FullSize;
                 stamm.Kategorie.Verzeichnisse.Remove(stamm);
                 stamm.Kategorie.FullSize -= stamm.FullSize;
@@ -1068,8 +1077,9 @@ public partial class BibliothekenOverviewPage : BasePage
                 }
                 Info.VersionCount -= datei.internVersionen.Count();
                 Info.DateiCount--;
-                // Info.Size drops by the file's FullSize, the same as in the category branch.
-                Info.Size -= datei.FullSize;
+                // Info.Size drops by the file's Size and Info.FullSize by its FullSize, the same as
+                // in the category branch.
+                Info.Size -= datei.Size;
                 Info.FullSize -= datei.FullSize;
                 datei.Directory.internDateien.Remove(datei);
                 // Dateien has already been rebuilt by the Remove, so Any() tells whether the
@@ -1077,12 +1087,16 @@ public partial class BibliothekenOverviewPage : BasePage
                 if (datei.Directory.Dateien.Any())
                 {
                     datei.Directory.FullSize -= datei.FullSize;
+                    datei.Directory.Size -= datei.Size;
                     datei.Directory.Kategorie.FullSize -= datei.FullSize;
+                    datei.Directory.Kategorie.Size -= datei.Size;
                 }
                 else
                 {
                     datei.Directory.Kategorie.FullSize -= datei.FullSize;
+                    datei.Directory.Kategorie.Size -= datei.Size;
                     datei.Directory.Kategorie.Verzeichnisse.Remove(datei.Directory);
+                    Info.VerzeichnisCount--;
                 }
                 lock (dbLock)
                     db.SaveChanges();
