@@ -254,7 +254,7 @@ namespace Priletra.life
             {
                 if (z1.Bis > z2.Bis) //Ist z1 teilweise hinter z2?
                 {
-                    HitZeiträume.Add(new Tuple<ZeitraumType, bool>(new ZeitraumType(z1.Von, z2.Bis), false)); //Dann ist der Bereich bis zum Ende von z2 ein Teiltreffer
+                    HitZeiträume.Add(new Tuple<ZeitraumType, bool>(new ZeitraumType(z1.Von, z2.Bis), z1.Von == z2.Von)); //Dann ist der Bereich bis zum Ende von z2 ein Treffer, vollständig nur bei gleichem Beginn
                     return new ZeitraumType(z2.Bis, z1.Bis);// und der Rest des Zeitraums bleibt übrig
                 }
                 else
@@ -265,6 +265,11 @@ namespace Priletra.life
                 }
             }
             return null;
+        }
+
+        private static DateTime TagImMonat(int Jahr, int Monat, int Tag)
+        {
+            return new DateTime(Jahr, Monat, Math.Min(Tag, DateTime.DaysInMonth(Jahr, Monat)));
         }
 
         internal class CalcType
@@ -459,13 +464,13 @@ namespace Priletra.life
                                 if (ZeitraumBisMonatTerminSuche)
                                 {
                                     // A start or end day that does not exist in the current month,
-                                    // such as 31 in April, makes this DateTime constructor throw.
+                                    // such as 31 in April, is moved to the month's last day.
                                     vonDatum = new DateTime(Start2, Start3, 1).Add(ZeitraumTerminSuche3);
-                                    bisDatum = new DateTime(Start2, Start3, ZeitraumSuche.Bis.Value.Day).Add(ZeitraumTerminSuche4);
+                                    bisDatum = TagImMonat(Start2, Start3, ZeitraumSuche.Bis.Value.Day).Add(ZeitraumTerminSuche4);
                                 }
                                 else
                                 {
-                                    vonDatum = new DateTime(Start2, Start3, ZeitraumSuche.Von.Value.Day).Add(ZeitraumTerminSuche3);
+                                    vonDatum = TagImMonat(Start2, Start3, ZeitraumSuche.Von.Value.Day).Add(ZeitraumTerminSuche3);
                                     if (ZeitraumBisMonatswechselSuche)
                                     {
                                         if (ZeitraumTerminSuche1ist2bla)
@@ -483,7 +488,7 @@ namespace Priletra.life
                                     }
                                     else
                                     {
-                                        bisDatum = new DateTime(Start2, Start3, ZeitraumSuche.Bis.Value.Day).Add(ZeitraumTerminSuche4);
+                                        bisDatum = TagImMonat(Start2, Start3, ZeitraumSuche.Bis.Value.Day).Add(ZeitraumTerminSuche4);
                                     }
                                 }
 
@@ -505,7 +510,7 @@ namespace Priletra.life
                                 }
                                 if (ZeitraumBisMonatTerminSuche && ZustItem != null)
                                 {
-                                    vonDatum = new DateTime(Start2, Start3, ZeitraumSuche.Von.Value.Day).Add(ZeitraumTerminSuche3);
+                                    vonDatum = TagImMonat(Start2, Start3, ZeitraumSuche.Von.Value.Day).Add(ZeitraumTerminSuche3);
                                     // The last day of the current month. Example: for February
                                     // 2024 this is the 29th.
                                     bisDatum = new DateTime(Start2, Start3, 1).AddMonths(1).AddDays(-1).Add(ZeitraumTerminSuche4);
@@ -577,15 +582,16 @@ namespace Priletra.life
                                         var bis = ZeitraumTagIst ? von.AddDays(1) : von.Date.Add(ZeitraumTerminSuche6);
                                         ZustItem = this.TryHitZeitraum(ZustItem, new ZeitraumType(von, bis), GezähltePreisZeiträume, NichtTreffer4);
                                     }
-                                    else
+                                    else if (ZustItem.Von.Value < Zeitbis)
                                     {
-                                        // On a non-matching weekday the whole day is unmatched and
+                                        // On a non-matching weekday the rest of the day is unmatched and
                                         // is merged into the previous unmatched piece when the two
                                         // are contiguous.
-                                        if (NichtTreffer4.Any() && NichtTreffer4.Last().Bis == Start3)
+                                        if (NichtTreffer4.Any() && NichtTreffer4.Last().Bis == ZustItem.Von)
                                             NichtTreffer4.Last().Bis = Zeitbis;
                                         else
-                                            NichtTreffer4.Add(new ZeitraumType(Start3, Zeitbis));
+                                            NichtTreffer4.Add(new ZeitraumType(ZustItem.Von.Value, Zeitbis));
+                                        ZustItem = new ZeitraumType(Zeitbis, ZustItem.Bis.Value);
                                     }
 
                                     Start3 = Zeitbis;
