@@ -438,7 +438,7 @@ namespace Priletra.life
                      }
 
                      if (Msg.Show("Position bearbeiten", "Konto nicht vorhanden", "Das gewählte Konto ist nicht unter den konfigurierten Konten zu finden. Soll das Konto dennoch beibehalten werden?", MsgButtons.YesNo, MsgIcons.Warning, MsgResult.No, null) ==
-                         MsgResult.No)
+                         MsgResult.Yes)
                      {
                         return CurrentKonto;
                      }
@@ -511,7 +511,7 @@ namespace Priletra.life
                var c = dc.Kostenstellen.Where(k => k.WirtschaftsjahrID == this.Parent.WirtschaftsjahrID && CurrentKostNr == k.KostNr && k.TechDaten.Geloescht == false).Any();
                if (!c)
                {
-                  if (Msg.Show("Position bearbeiten", "Kostenstelle nicht vorhanden", "Die gewählte Kostenstelle ist nicht unter den konfigurierten Kostenstellen zu finden. Soll die Kostenstelle dennoch beibehalten werden?", MsgButtons.YesNo, MsgIcons.Warning, MsgResult.No, null) == MsgResult.No)
+                  if (Msg.Show("Position bearbeiten", "Kostenstelle nicht vorhanden", "Die gewählte Kostenstelle ist nicht unter den konfigurierten Kostenstellen zu finden. Soll die Kostenstelle dennoch beibehalten werden?", MsgButtons.YesNo, MsgIcons.Warning, MsgResult.No, null) == MsgResult.Yes)
                   {
                      return CurrentKostNr;
                   }
