@@ -23,7 +23,7 @@ namespace Priletra.life
         {
             get 
             {
-                return _Einzelposten.Where(e => e.Show);
+                return _Einzelposten == null ? Enumerable.Empty<BuchungslistPosten>() : _Einzelposten.Where(e => e.Show);
             }
         }
 
