@@ -380,7 +380,7 @@ namespace Priletra.life
                         Bezeichnung = berechnet.Bezeichnung,
                         Debitor = berechnet.Debitor,
                         Leistungsart = berechnet.Leistungsart,
-                        LeistungsartID = Posten.LeistungsartID,
+                        LeistungsartID = berechnet.LeistungsartID,
                     });
                     neuePosten.AddLast(new BuchungslistPosten
                     {
@@ -589,10 +589,19 @@ namespace Priletra.life
             if (e.Error != null)
             {
                 var erg = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.CriticalError, MsgResult.Cancel, e.Error);
-                // On any choice other than Cancel the dialog stays open. Ignore and Retry both
-                // leave it open without saving again.
+                // On any choice other than Cancel the dialog stays open. Retry starts the save
+                // again; Ignore leaves it open without saving again.
+                if (erg == MsgResult.Retry)
+                {
+                    Save(SaveWindow);
+                    return;
+                }
                 if (erg != MsgResult.Cancel)
                 {
+                    if (BusyIndicator != null)
+                    {
+                        BusyIndicator.IsBusy = false;
+                    }
                     return;
                 }
                 SaveWindow?.Close();
