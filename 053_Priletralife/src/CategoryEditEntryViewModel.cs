@@ -36,6 +36,10 @@ namespace Priletra.life
 
         public string Bezeichnung
         {
+            get
+            {
+                return DbEntry.Bezeichnung;
+            }
             set
             {
                 DbEntry.Bezeichnung = value;
@@ -76,6 +80,10 @@ namespace Priletra.life
         }
         public string Beschreibung
         {
+            get
+            {
+                return DbEntry.Beschreibung;
+            }
             set
             {
                 DbEntry.Beschreibung = value;
