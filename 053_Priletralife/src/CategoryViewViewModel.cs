@@ -250,10 +250,8 @@ namespace Priletra.life
 
         internal void UpdateSelection()
         {
-            // Only the first MaxMenuItemCount entries of EditableItems are refreshed. These
-            // include the clear item and the top separator, so the last two category rows can be
-            // missed.
-            foreach(var item in EditableItems.Take(MaxMenuItemCount).OfType<CategoryEntryViewModel>().ToArray())
+            // Only the first MaxMenuItemCount category rows of EditableItems are refreshed.
+            foreach(var item in EditableItems.OfType<CategoryEntryViewModel>().Take(MaxMenuItemCount).ToArray())
             {
                 item.Changed("IsSelected");
             }
