@@ -154,6 +154,7 @@ namespace Priletra.life {
                                                 endRight.TechDaten.GeaendertDatum = DateTime.Now;
                                                 new_ar = null;
                                             } else {
+                                                new_ar.Zeitraum.Bis = endRight.Zeitraum.Bis;
                                                 _rights.Remove(endRight);
                                                 DataProvider.list.Remove(endRight);
                                             }
@@ -175,7 +176,10 @@ namespace Priletra.life {
                                 // With no earlier period, a start-less nextRight covers newDate
                                 // itself. It is cut at newDate, and the remainder goes to the next
                                 // dated period or to new_ar.
-                                if (nextRight.Zeitraum.Von == null) {
+                                if (nextRight == null) {
+                                    // No entries exist yet, so the new right starts open-ended.
+                                    index = 0;
+                                } else if (nextRight.Zeitraum.Von == null) {
                                     nextRight.Zeitraum.Bis = new_ar.Zeitraum.Von;
                                     nextRight.TechDaten.GeaendertDatum = DateTime.Now;
 
@@ -217,22 +221,25 @@ namespace Priletra.life {
                                     // at its end is looked up as the effective current entry.
                                     nextRight = Rights.Where(r => r.Zeitraum.Von == prevRight.Zeitraum.Bis && r.Zeitraum.Bis == null).FirstOrDefault();
                                     if (nextRight != null) {
-                                        // An AUTO fallback after prevRight is removed and
-                                        // prevRight is reopened. This leaves the requested level
-                                        // where it was, without adding the new one. A manual
+                                        // An AUTO fallback after prevRight is removed. If
+                                        // prevRight already holds the requested level it is
+                                        // reopened, otherwise the new entry takes over. A manual
                                         // follower instead takes the new level in place.
                                         if (nextRight.TechDaten.GeaendertUser == "AUTO") {
-                                            prevRight.Zeitraum.Bis = null;
-                                            prevRight.TechDaten.GeaendertDatum = DateTime.Now;
                                             _rights.Remove(nextRight);
                                             DataProvider.list.Remove(nextRight);
+                                            if (prevRight.Level == new_ar.Level) {
+                                                prevRight.Zeitraum.Bis = null;
+                                                prevRight.TechDaten.GeaendertDatum = DateTime.Now;
+                                                new_ar = null;
+                                            }
                                         } else {
                                             if (nextRight.Level != new_ar.Level) {
                                                 nextRight.Level = new_ar.Level;
                                                 nextRight.TechDaten.GeaendertDatum = DateTime.Now;
                                             }
+                                            new_ar = null;
                                         }
-                                        new_ar = null;
                                     } else {
                                         prevRight.Zeitraum.Bis = new_ar.Zeitraum.Von;
                                         prevRight.TechDaten.GeaendertDatum = DateTime.Now;
