@@ -90,18 +90,18 @@ namespace Priletra.life {
         public ChooseListPage(IEnumerable ValueList, object PreselectedValue) : this() {
 
             this.PreSelectedValue = PreselectedValue;
+            object selectedEntry = null;
 
             foreach (var item in ValueList) {
-                this.List.Items.Add(new KeyValuePair<object, string>(item, item.ToString()));
+                object entry = new KeyValuePair<object, string>(item, item.ToString());
+                this.List.Items.Add(entry);
 
-                // This is a reference comparison, so boxed values of equal content never match and
-                // the preselection is then left unchanged.
-                if (item == this.PreSelectedValue) this.PreSelectedValue = item;
+                // Values are compared by Equals, so boxed values of equal content match.
+                if (Equals(item, this.PreSelectedValue)) selectedEntry = entry;
             }
 
-            // The items are KeyValuePair wrappers, but the raw value is assigned here, so it
-            // selects a row only if the list resolves it by the wrapped key.
-            this.List.SelectedItem = this.PreSelectedValue;
+            // The items are KeyValuePair wrappers, so the wrapper of the matching value is selected.
+            this.List.SelectedItem = selectedEntry;
         }
 
         public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard) {
@@ -291,8 +291,8 @@ namespace Priletra.life {
         /// <summary>
         /// In multi-select mode the type of the first selected item decides the array type.
         /// Example: int-keyed items give int[], and items of an unmatched type come back unwrapped
-        /// as object[]. KeyValuePair&lt;object,string&gt; has no branch, so those wrappers are
-        /// returned whole. In single mode only the key of a known pair type is returned, and
+        /// as object[]. KeyValuePair&lt;object,string&gt; items give their keys as object[].
+        /// In single mode only the key of a known pair type is returned, and
         /// anything else is returned as it is.
         /// </summary>
         public override object GetReturnValue() {
@@ -305,7 +305,8 @@ namespace Priletra.life {
                         this.List.SelectedItems.OfType<KeyValuePair<int, string>>().Select(x => x.Key).ToArray() : (Item is KeyValuePair<string, string> ?
                             this.List.SelectedItems.OfType<KeyValuePair<string, string>>().Select(x => x.Key).ToArray() :
                             (Item is KeyValuePair<object, object> ?
-                                this.List.SelectedItems.OfType<KeyValuePair<object, object>>().Select(x => x.Key).ToArray() : this.List.SelectedItems.OfType<object>().ToArray())));
+                                this.List.SelectedItems.OfType<KeyValuePair<object, object>>().Select(x => x.Key).ToArray() : (Item is KeyValuePair<object, string> ?
+                                    this.List.SelectedItems.OfType<KeyValuePair<object, string>>().Select(x => x.Key).ToArray() : this.List.SelectedItems.OfType<object>().ToArray()))));
 
             }
 
