@@ -408,7 +408,7 @@ namespace Priletra.life
                                     Changed = true;
                                     break;
                                 }
-                                else
+                                else if (CompareAttribs.ContainsKey(CurrentAttrib.Name))
                                 {
                                     // An empty remote value and a missing local value are treated
                                     // as equal. This way "" versus null does not count as a
@@ -489,14 +489,15 @@ namespace Priletra.life
             try
             {
                 Group group;
-                // If a new group has to be created, setting SelectedGroupId also starts a
-                // background mail check and toggles the mail panel.
+                // If a new group has to be created, it is added to Groups and its id is stored
+                // directly, so no background mail check is started.
                 if (SelectedGroupId.HasValue)
                     group = Groups.FirstOrDefault(x => x.id == SelectedGroupId.Value);
                 else
                 {
                     group = await Client.AddGroupAsync(GroupName);
-                    SelectedGroupId = group.id;
+                    Groups = (Groups ?? Enumerable.Empty<Group>()).Append(group).ToArray();
+                    _GroupId = group.id;
                 }
 
                 // An update whose remote address differs from the local one in exact text is sent
