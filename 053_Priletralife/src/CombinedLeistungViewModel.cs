@@ -14,6 +14,8 @@ namespace Priletra.life
         public string Bezeichnung {
             get
             {
+                if (!EinzelLeistungen.Any())
+                    return null;
                 // A single entry, or entries whose titles differ only in case or surrounding
                 // spaces, show the first title unchanged.
                 if (EinzelLeistungen.Count == 1 || EinzelLeistungen.Select(x => x.Bezeichnung.Trim().ToLower()).Distinct().Count() == 1)
