@@ -34,7 +34,7 @@ public class PasswordController
         catch (Exception ex)
         {
             Log.Error(ex, "Error Check Password ");
-            return new PasswordCheckResult(true, string.Empty);
+            return new PasswordCheckResult(false, string.Empty);
         }
     }
 
