@@ -156,6 +156,8 @@ namespace Priletra.life.Configurator
                         MsgButtons.OK,
                         MsgIcons.Warning,
                         MsgResult.OK, ex);
+                        MainModule.DeactivateSplashScreen();
+                        Mouse.OverrideCursor = null;
                         return;
                     }
                 }
