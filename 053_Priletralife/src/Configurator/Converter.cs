@@ -73,7 +73,7 @@ namespace Priletra.life.Configurator
 					}
 				}
 			}
-			else if (Value == null)
+			if (Value == null)
 			{
 				return null;
 			}
