@@ -368,6 +368,8 @@ namespace Priletra.life.Configurator
 			selectedValueVersion = null;
 			SelectedValueVersion = ValueVersions.FirstOrDefault(x => Equals(x.Reference, currentRef))
 									?? ValueVersions.FirstOrDefault();
+			if (selectedValueVersion is null && Data is not null)
+				ApplyDataVersion(null);// no rows: default values
 		}
 
 		[XmlIgnore]
