@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 #nullable disable
 namespace Priletra.life.data.Migrations
 {
-    [DbContext(typeof(QlDataContext))]
-    [Migration("20250103134155_InitialCreate")]
     public partial class InitialCreate : Migration
     {
     }
