@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 namespace Priletra.life.data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(QlDataContext))]
-    [Migration("20250103134155_InitialCreate")]
     public partial class InitialCreate : Migration
     {
         /// <inheritdoc />
