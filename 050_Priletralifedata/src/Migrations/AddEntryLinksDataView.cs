@@ -7,8 +7,6 @@ using Priletra.life.data.Persistence;
 namespace Priletra.life.data.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(QlDataContext))]
-    [Migration("20250103140912_AddEntryLinksDataView")]
     public partial class AddEntryLinksDataView : Migration
     {
         /// <inheritdoc />
