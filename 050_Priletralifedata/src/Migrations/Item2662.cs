@@ -9,8 +9,6 @@ using Priletra.life.data;
 
 namespace Priletra.life.data.Migrations;
 
-[DbContext(typeof(QlDataContext))]
-[Migration("20260206093336_Item2662")]
 public partial class Item2662 : Migration {
 
 	/// <summary>
