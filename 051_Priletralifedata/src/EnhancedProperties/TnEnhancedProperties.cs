@@ -341,7 +341,8 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                 {
                     // IntWert is assigned before StrWert. Because of that, the StrWert assignment
                     // is the one that can trigger resolution.
-                    IntWert = value is not null ? Convert.ChangeType(value, typeof(int)) as int? : -1;
+                    // Null or a non-numeric string gives -1.
+                    IntWert = value is null || value is string s && !int.TryParse(s, out _) ? -1 : Convert.ChangeType(value, typeof(int)) as int?;
                     StrWert = value is not null ? value.ToString() : null;
                     SetField(ref _Value, value);
                 }
