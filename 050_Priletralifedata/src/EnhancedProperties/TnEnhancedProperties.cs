@@ -241,7 +241,7 @@ public class TnEnhancedProperties : EnhancedPropertiesBase
                 get => _Value;
                 set
                 {
-                    IntWert = value != null ? (int?)Convert.ChangeType(value, typeof(int)) : -1;
+                    IntWert = value == null || value is string s && !int.TryParse(s, out _) ? -1 : (int?)Convert.ChangeType(value, typeof(int));
                     StrWert = value?.ToString();
                     SetField(ref _Value, value);
                 }
