@@ -213,10 +213,11 @@ namespace Priletra.life.data.ZottelOrm
 			while (collect.Any()) 
 			{ 
 				// Picks the first pending join whose single base table is a FROM table, or whose
-				// base tables all match an alias or last table-name part of a join already placed.
+				// base tables each match a FROM table or an alias or last table-name part of a join
+				// already placed.
 				// If none qualifies, First throws, so a cycle or an unknown base table fails here
 				// instead of looping.
-				var cur = collect.First(x=> x.isFromTable || ( !x.BaseTableNames.Any(z=>!ret.Any(y=> (y.As ?? y.JoinTable.Split('.').Last().Trim("[]".ToCharArray())).ToLower()==z)) ) );
+				var cur = collect.First(x=> x.isFromTable || ( !x.BaseTableNames.Any(z=>!FromTableNames.Contains(z) && !ret.Any(y=> (y.As ?? y.JoinTable.Split('.').Last().Trim("[]".ToCharArray())).ToLower()==z)) ) );
                 ret.Add(cur.Join);
 				collect.Remove(cur);
 			}
