@@ -102,9 +102,8 @@ namespace Priletra.life.data
                 // Account currency allows 3 characters while the amount currencies above allow 4,
                 // so the two kinds of currency column are not interchangeable.
                 b.Property(p => p.Currency).HasColumnName("DebitorKontoCurrency").HasMaxLength(3);
-                // An IBAN is at most 34 characters; this column holds 30, so a longer IBAN fails
-                // on save.
-                b.Property(p => p.IBAN).HasColumnName("DebitorKontoIBAN").HasMaxLength(30);
+                // An IBAN is at most 34 characters.
+                b.Property(p => p.IBAN).HasColumnName("DebitorKontoIBAN").HasMaxLength(34);
                 b.Property(p => p.Name).HasColumnName("DebitorKontoName").HasMaxLength(70);
                 b.Property(p => p.OtherId).HasColumnName("DebitorKontoOtherId").HasMaxLength(30);
                 b.Property(p => p.OtherSchemeNameCode).HasColumnName("DebitorKontoOtherSchemeNameCode").HasMaxLength(50);
@@ -143,7 +142,7 @@ namespace Priletra.life.data
             config.ComplexProperty(t => t.KreditorKonto, b =>
             {
                 b.Property(p => p.Currency).HasColumnName("KreditorKontoCurrency").HasMaxLength(3);
-                b.Property(p => p.IBAN).HasColumnName("KreditorKontoIBAN").HasMaxLength(30);
+                b.Property(p => p.IBAN).HasColumnName("KreditorKontoIBAN").HasMaxLength(34);
                 b.Property(p => p.Name).HasColumnName("KreditorKontoName").HasMaxLength(70);
                 b.Property(p => p.OtherId).HasColumnName("KreditorKontoOtherId").HasMaxLength(30);
                 b.Property(p => p.OtherSchemeNameCode).HasColumnName("KreditorKontoOtherSchemeNameCode").HasMaxLength(50);
