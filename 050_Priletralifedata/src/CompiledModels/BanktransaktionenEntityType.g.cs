@@ -52,7 +52,7 @@ namespace Priletra.life.data.CompiledModels
                     typeof(global::Priletra.life.data.ValueTypeClasses.SepaAccount).GetProperty("IBAN", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                     propertyAccessMode: PropertyAccessMode.PreferField,
                     nullable: true,
-                    maxLength: 30);
+                    maxLength: 34);
                 iBAN.AddAnnotation("Relational:ColumnName", "DebitorKontoIBAN");
                 iBAN.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
