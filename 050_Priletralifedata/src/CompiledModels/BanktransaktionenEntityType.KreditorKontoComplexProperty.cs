@@ -46,7 +46,7 @@ namespace Priletra.life.data.CompiledModels
                     typeof(string),
                     typeof(SepaAccount).GetProperty("IBAN", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)!,
                     nullable: true,
-                    maxLength: 30);
+                    maxLength: 34);
                 iBAN.AddAnnotation("Relational:ColumnName", "KreditorKontoIBAN");
                 iBAN.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
