@@ -54,14 +54,11 @@ namespace Priletra.life.data.CompiledModels
             // sends ID in the insert statement.
             iD.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn);
 
-            // The byte array is limited to 20 bytes in the model. A longer picture is rejected by
-            // SQL Server on save (truncation error), not by EF Core.
             var pictureData = runtimeEntityType.AddProperty(
                 "PictureData",
                 typeof(byte[]),
                 propertyInfo: typeof(Produktbilder).GetProperty("PictureData", BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance),
-                fieldInfo: typeof(Produktbilder).GetField("<PictureData>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance),
-                maxLength: 20);
+                fieldInfo: typeof(Produktbilder).GetField("<PictureData>k__BackingField", BindingFlags.NonPublic | BindingFlags.DeclaredOnly | BindingFlags.Instance));
             pictureData.AddAnnotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.None);
 
             // ProduktID has sentinel 0 and no value generation. A value of 0 counts as unset, so
