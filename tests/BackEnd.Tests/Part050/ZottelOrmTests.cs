@@ -42,6 +42,17 @@ public class VerlaufZeile : LoadClassBase
     public bool Loeschen(QlDataContext db) => Delete<VerlaufZeile>(db);
 }
 
+[FROM(QBASE.Teilnehmer)]
+[JOIN(new object[] { QBASE.Teilnehmer, QBASE.PersonenBase }, QBASE.Mandanten, "[QBASE].[Mandanten].ID = [QBASE].[Teilnehmer].MandantenID")]
+[JOIN(QBASE.Teilnehmer, QBASE.PersonenBase, "[QBASE].[PersonenBase].ID = [QBASE].[Teilnehmer].ID")]
+public class TnMandantZeile : LoadClassBase
+{
+    [COLUMN("Teilnehmer.ID", ID = true)]
+    public int ID { get; set; }
+
+    public static TnMandantZeile[] Laden(QlDataContext db) => Load<TnMandantZeile>(db, new object[0]).ToArray();
+}
+
 public class ZottelOrmTests
 {
     /// <summary>
@@ -135,6 +146,18 @@ public class ZottelOrmTests
         Assert.True(row.Loeschen(db));
         Assert.Equal("DELETE FROM [QBASE].[Teilnehmer]" + Environment.NewLine + "WHERE (Teilnehmer.ID = @ID_Teilnehmer_ID)", server.Commands[3].Sql);
         Assert.Equal(7, server.Commands[3].Parameters["ID_Teilnehmer_ID"]);
+    }
+
+    [Fact]
+    public void JoinOnTheFromTableAndAnEarlierJoinComesAfterThatJoin()
+    {
+        var server = new ServerStandIn();
+        using var db = SqlServer(server);
+        server.Answer = Table(("ID", typeof(int)));
+
+        TnMandantZeile.Laden(db);
+
+        Assert.Matches(@"JOIN \[QBASE\]\.\[PersonenBase\][\s\S]*JOIN \[QBASE\]\.\[Mandanten\]", server.Commands.Single().Sql);
     }
 
     [Fact]
