@@ -34,6 +34,7 @@ public class PropertyManagerTests
     [Theory]
     [InlineData(null, "{\"SourceDocumentId\":7}")]
     [InlineData("", "{\"SourceDocumentId\":7}")]
+    [InlineData("\0\0", "{\"SourceDocumentId\":7}")]
     [InlineData("{\"x\":{\"p\":1},\"SourceDocumentId\":2}", "{\"x\":{\"p\":1},\"SourceDocumentId\":7}")]
     public void WritingMergesIntoTheStoredText(string stored, string expected)
     {
