@@ -22,8 +22,10 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR
         {
             get
             {
+                if (!this.EinzelLeistungen.Any()) { return null; }
+
                 // When all names match after trim and case-folding, the first entry's own spelling
-                // is shown. Throws if EinzelLeistungen is empty.
+                // is shown.
                 if (this.EinzelLeistungen.Count == 1 ||
                     this.EinzelLeistungen.Select(x => x.Bezeichnung.Trim().ToLower()).Distinct().Count() == 1)
                 {
