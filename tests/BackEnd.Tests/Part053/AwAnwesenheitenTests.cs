@@ -41,6 +41,14 @@ public class AwAnwesenheitenTests
     }
 
     [Theory]
+    [InlineData(5, 20, 8, 10, "01-04 21-31")] // nested in a range that split the period
+    [InlineData(15, 31, 20, 22, "01-14")]     // nested in a range that cut the end
+    public void Subtract_a_range_nested_in_an_earlier_one_brings_no_day_back(int Von1, int Bis1, int Von2, int Bis2, string Expected)
+    {
+        Assert.Equal(Expected, Show(Anwesenheiten.SubtractZeitraumList([Zr(1, 31)], [Zr(Von1, Bis1), Zr(Von2, Bis2)])));
+    }
+
+    [Theory]
     [InlineData(1, 9, 10, 20, "01-20")]   // touching periods are joined
     [InlineData(1, 9, 11, 20, "01-09 11-20")]
     [InlineData(1, 15, 10, 12, "01-15")]  // a period inside another adds nothing
