@@ -754,6 +754,7 @@ namespace Priletra.life.Aw
 					// with the new arrays, so a stale set of cells is never stored.
 					cells=(from row in rows
 						from column in _Columns
+						where row.Cells.ContainsKey(column)
 						select row.Cells[column]).OfType<SummaryCell>().ToArray();
 				}
 				else
