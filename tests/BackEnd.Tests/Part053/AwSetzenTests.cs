@@ -61,6 +61,22 @@ public class AwSetzenTests
     }
 
     [Fact]
+    public void With_an_order_the_free_days_count_as_covered_only_when_each_has_an_entry()
+    {
+        using var connection = Open();
+        using var db = Db(connection);
+        AnwesenheitTn Entry(int Day) => new() { TeilnahmeverlaufID = TvA, Datum = new DateTime(2025, 3, Day), Herkunft = (int)AwHerkunft.User, HerkunftID = 7 };
+        // two weeks with the weekends 8/9 and 15/16 March: only one Saturday has an entry
+        db.Add(Entry(8));
+        db.SaveChanges();
+        Assert.Equal((true, false), Anwesenheiten.HasAnwesenheitAndWeekEnd(db, TvA, new DateTime(2025, 3, 3), new DateTime(2025, 3, 16), AwHerkunft.User, 7, Auftrag));
+
+        db.AddRange(Entry(9), Entry(15), Entry(16));
+        db.SaveChanges();
+        Assert.Equal((true, true), Anwesenheiten.HasAnwesenheitAndWeekEnd(db, TvA, new DateTime(2025, 3, 3), new DateTime(2025, 3, 16), AwHerkunft.User, 7, Auftrag));
+    }
+
+    [Fact]
     public void An_absence_reason_the_order_has_no_key_for_is_refused()
     {
         using var connection = Open();
