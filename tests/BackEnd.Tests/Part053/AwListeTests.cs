@@ -89,4 +89,16 @@ public class AwListeTests
         // Mondays only: Wednesday has no lessons
         Assert.Equal([3, 10, 17, 24, 31], kurstage.Columns.Cast<DatumsColumn>().Select(c => c.ColumnDate.Day));
     }
+
+    [Fact]
+    public void A_summary_counts_a_day_edited_twice_once_in_its_share()
+    {
+        // 3 March was edited twice with key 1, 4 March has key 2: key 1 holds one of two days
+        AnwesenheitTn Aw(int Day, int Key, int Minute) => new() { Datum = new(2025, 3, Day), AnwesenheitsschluesselID = Key, LetzteAenderung = new(2025, 3, 5, 8, Minute, 0) };
+        var cell = new SummaryCell(new SummaryColumn("P", "", [1]), [Aw(3, 1, 0), Aw(3, 1, 1), Aw(4, 2, 0)]) { Row = new DataRow() };
+
+        cell.CalcStatistic(false);
+
+        Assert.Equal("1 (50%)", cell.Days);
+    }
 }
