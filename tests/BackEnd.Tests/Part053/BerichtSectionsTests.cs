@@ -161,4 +161,27 @@ public class BerichtSectionsTests
 
         Assert.Equal(Erwartet, Print(report, db)[taetigkeiten].Cast<BerichtTaetigkeitenModule.DataClass>().Select(p => p.Bezeichnung));
     }
+
+    [Fact]
+    public void Planned_measures_partly_in_the_period_are_kept()
+    {
+        MassnahmeplanungTn Massnahme(string Thema, DateTime Von, DateTime Bis) => new() { TeilnahmeverlaufID = Tv, Thema = Thema, Zeitraum = new ZeitraumType(Von, Bis) };
+        using var connection = Open(
+            Massnahme("reicht hinein", new DateTime(2025, 2, 15), new DateTime(2025, 3, 10)),
+            Massnahme("reicht hinaus", new DateTime(2025, 3, 20), new DateTime(2025, 4, 15)),
+            Massnahme("danach", new DateTime(2025, 4, 1), new DateTime(2025, 4, 30)));
+        using var db = Db(connection);
+        var report = new BerichtObject { db = db };
+        var planung = new BerichtMassnahmeplanungModule(report.Modulgruppen.First());
+        report.Modulgruppen.First().Add(planung);
+        typeof(BerichtObject).GetField("TvID", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(report, Tv);
+        planung.LoadNewData(db);
+        // March, and "Teilweise im Zeitraum"
+        var zeitraum = (BerichtsmodulZeitraumfilter)planung.Add(planung.GetPossibleFilter.Single(f => f.Bezeichnung == "Zeitraum"));
+        zeitraum.Gemeinsammerfilter = false;
+        zeitraum.Zeitraum = new ZeitraumType(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
+        ((BerichtsmodulAuswahlFilter)planung.Add(planung.GetPossibleFilter.Single(f => f.Bezeichnung == "Datumsfilterart"))).Selected = 2;
+
+        Assert.Equal(["reicht hinaus", "reicht hinein"], Print(report, db)[planung].Cast<BerichtMassnahmeplanungModule.DataClass>().Select(m => m.Thema));
+    }
 }
