@@ -118,4 +118,23 @@ public class BerichtModuleTests
 
         Assert.Equal(["im Zeitraum"], Rows<BerichtEintraegeModule.DataClass>(section.GetData(db)).Select(r => r.Inhalt));
     }
+
+    [Fact]
+    public void A_profile_for_all_clients_whose_tags_were_deleted_still_loads_the_social_analysis_settings()
+    {
+        using var connection = Open();
+        using var db = Db(connection);
+        var report = new BerichtObject { db = db, Profil = new Berichtsprofile() };
+        var section = new BerichtSozialanalyseModule(report.Modulgruppen.First()) { AnalyseID = 3, IsPrivateEintraegeSichtbar = true };
+        // a tag whose category no longer exists
+        section.TagLinks.Add(new EntryBaseCategoryLinks { CategoryID = 99 });
+        // the section's own settings, between the first two record separators (the filters' part needs WPF)
+        var einstellungen = section.Serialize().Split('\u001E')[1];
+
+        var loaded = new BerichtSozialanalyseModule(report.Modulgruppen.First());
+        typeof(BerichtSozialanalyseModule).GetMethod("DeSerializePropertys", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(loaded, [einstellungen]);
+
+        Assert.Equal(((long?)3, true, false, true), (loaded.AnalyseID, loaded.IsStandartEintraegeSichtbar, loaded.IsInterneEintraegeSichtbar, loaded.IsPrivateEintraegeSichtbar));
+        Assert.Empty(loaded.TagLinks);
+    }
 }
