@@ -30,12 +30,12 @@ namespace Priletra.life
         public override string Format { get; set; } = "{0:N0}";
 
         /// <summary>
-        /// The join can yield one row per matching filter entry, so a ticket with several filters
-        /// may be counted more than once.
+        /// A ticket with several filter entries is counted once; one excluded filter excludes it.
         /// </summary>
+        [DISTINCT]
         [FROM(VALDELOR.Vorgänge)]
         [JOIN(VALDELOR.Vorgänge, FILTER.VorgangsfilterReg, "Vorgänge.ID = VorgangsfilterReg.VorgängeID")]
-        [WHERE(" NOT ", FILTER.VorgangsfilterReg, "VorgangsfilterID IN (40, 51, 53, 63)", " AND ", VALDELOR.Vorgänge, "StatusID <> 3"
+        [WHERE(" NOT ", "EXISTS (SELECT * FROM FILTER.VorgangsfilterReg as r WHERE r.VorgängeID = ", VALDELOR.Vorgänge, "ID AND r.VorgangsfilterID IN (40, 51, 53, 63))", " AND ", VALDELOR.Vorgänge, "StatusID <> 3"
             , " AND ", "(", VALDELOR.Vorgänge, "TicketTyp", " IS NULL ", " OR ", " NOT ", VALDELOR.Vorgänge, "TicketTyp IN (1, 2)", ")"
             , " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum >", " @p0 ", " AND ", VALDELOR.Vorgänge, "TechDatenErstelltDatum <", " @p1 ")]
         class LoadSupport : LoadClassBase, ISubEntry
