@@ -56,11 +56,15 @@ public class AddressSelectEdit : SelectEditBase<RecipientSourceViewModel>
 
 	void OnCustomDisplayText(object sender, DevExpress.Xpf.Editors.CustomDisplayTextEventArgs e)
 	{
-		if (e.EditValue != null)
+		if (e.EditValue is AdressenBase adresse)
 		{
-			// Casts EditValue rather than e.EditValue; the value must derive from AdressenBase
-			// with a non-null Anschrift, else this throws.
-			e.DisplayText = ((AdressenBase)EditValue).Anzeigename + " (" + ((AdressenBase)EditValue).Anschrift.Strasse + ")";
+			// Reads the event's value; values that are not an AdressenBase keep the default
+			// display text.
+			e.DisplayText = adresse.Anzeigename + " (" + adresse.Anschrift?.Strasse + ")";
+		}
+		else if (e.EditValue != null)
+		{
+			return;
 		}
 		else
 		{
