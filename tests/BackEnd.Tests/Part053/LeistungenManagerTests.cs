@@ -1,3 +1,7 @@
+using DataTable = System.Data.DataTable;
+using System.Data.Common;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Diagnostics;
 using Priletra.life;
 using Priletra.life.Aw;
 using Priletra.life.Managers;
@@ -12,7 +16,8 @@ namespace BackEnd.Tests.Part053;
 /// Documentation entries and services (Content/Doku): LeistungenManager files the services of
 /// participants under their service group, refuses a service without its mandatory fields and
 /// freezes billed months; an entry whose days overlap another entry's attendance is found
-/// (Anwesenheiten.HasAnwesenheitExcept, as the entry's edit model checks before syncing).
+/// (Anwesenheiten.HasAnwesenheitExcept, as the entry's edit model checks before syncing); the working
+/// times that entries and services take over are cached per date (ArbeitszeitenContainer).
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class LeistungenManagerTests
@@ -115,5 +120,61 @@ public class LeistungenManagerTests
         }
 
         Assert.Equal(Overlaps, Anwesenheiten.HasAnwesenheitExcept(Tv, new DateTime(2026, 3, Von), new DateTime(2026, 3, Bis), (int)AwHerkunft.AUBescheinigung, Id));
+    }
+
+    /// <summary>
+    /// Stands for the SQL Server in the working-time lookups: answers each record query with a record valid on
+    /// just the asked date (@p1), and the weekday query with no rows.
+    /// </summary>
+    private sealed class ServerStandIn : DbCommandInterceptor
+    {
+        public int Queries;
+
+        public override ValueTask<InterceptionResult<DbDataReader>> ReaderExecutingAsync(DbCommand command, CommandEventData eventData, InterceptionResult<DbDataReader> result, CancellationToken cancellationToken = default)
+        {
+            var answer = new DataTable();
+            if (command.CommandText.Contains("FROM [QBASE].[ArbeitszeitenTage]"))
+            {
+                foreach (var (name, type) in new[] { ("IstAusnahme", typeof(bool)), ("Ausnahmedatum", typeof(DateTime)), ("Wochentag", typeof(int)), ("Von", typeof(DateTime)), ("Bis", typeof(DateTime)), ("PauseDauer", typeof(int)) })
+                    answer.Columns.Add(name, type);
+            }
+            else
+            {
+                Queries++;
+                var datum = (DateTime)command.Parameters.Cast<DbParameter>().Single(p => p.ParameterName.TrimStart('@') == "p1").Value;
+                foreach (var (name, type) in new[] { ("ID", typeof(int)), ("GültigVon", typeof(DateTime)), ("GültigBis", typeof(DateTime)), ("OrderIndex", typeof(int)) })
+                    answer.Columns.Add(name, type);
+                answer.Rows.Add(datum.Day, datum, datum, 0);
+            }
+            return ValueTask.FromResult(InterceptionResult<DbDataReader>.SuppressWithResult(answer.CreateDataReader()));
+        }
+    }
+
+    private sealed class NoConnect : DbConnectionInterceptor
+    {
+        public override ValueTask<InterceptionResult> ConnectionOpeningAsync(DbConnection connection, ConnectionEventData eventData, InterceptionResult result, CancellationToken cancellationToken = default) =>
+            ValueTask.FromResult(InterceptionResult.Suppress());
+
+        public override ValueTask<InterceptionResult> ConnectionClosingAsync(DbConnection connection, ConnectionEventData eventData, InterceptionResult result) =>
+            ValueTask.FromResult(InterceptionResult.Suppress());
+    }
+
+    [Fact]
+    public void More_dates_than_the_first_buffer_holds_and_dates_between_cached_ones_are_each_kept()
+    {
+        var server = new ServerStandIn();
+        using var db = new Priletra.life.data.QlDataContext(new DbContextOptionsBuilder<Priletra.life.data.QlDataContext>()
+            .UseSqlServer("Server=127.0.0.1;Database=Priletra").AddInterceptors(server, new NoConnect()).Options);
+        var container = new ArbeitszeitenContainer(7);
+        // Twelve dates in order fill the ten places and make the buffer grow; the odd days then go between.
+        var tage = Enumerable.Range(1, 12).Select(d => new DateTime(2026, 3, d * 2))
+            .Concat(Enumerable.Range(1, 5).Select(d => new DateTime(2026, 3, d * 2 + 1))).ToArray();
+
+        foreach (var tag in tage)
+            Assert.Equal(tag.Day, container.GetArbeitszeit(db, tag).ID);
+
+        Assert.Equal(tage.Length, server.Queries);
+        Assert.All(tage, tag => Assert.Equal(tag.Day, container.GetArbeitszeit(db, tag).ID));
+        Assert.Equal(tage.Length, server.Queries);
     }
 }
