@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Priletra.life;
 using Priletra.life.Content.Orga.Ressourcen.Managers;
 using Priletra.life.data.EntityClasses;
@@ -9,7 +11,8 @@ namespace BackEnd.Tests.Part053;
 
 /// <summary>
 /// Resource booking: a resource's bookings count by their state, reserved ones apart from booked
-/// ones; cancelled bookings and those ended before the day occupy nothing.
+/// ones; cancelled bookings and those ended before the day occupy nothing. A booking's price rule counts a
+/// slice it covers whole as a whole unit and hands on each unmatched hour once.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentRessourcenBookingTests
@@ -51,5 +54,22 @@ public class ContentRessourcenBookingTests
         var info = Assert.Single(await ResourceManager.Instance.LoadOccupanciesAsync([resource], new DateTime(2026, 12, 14)));
 
         Assert.Equal((resource.ID, 1d, 2.5d, Available), (info.ResourceId, info.ReservedSlots, info.BookedSlots, info.AvailableSlots));
+    }
+
+    [Theory]
+    [InlineData(2 /* Tag */, 2026, 4, 1, 2, 20, 0d)]      // days 1 to 31 in April: two whole days
+    [InlineData(3 /* Wochentag */, 2026, 12, 12, 3, 10, 48d)]   // Monday of Sat to Mon: Sat and Sun once left over
+    public void A_booking_is_priced_by_whole_units_and_leaves_each_unmatched_hour_once(int Art, int Year, int Month, int Day, int Days, int Price, double LeftHours)
+    {
+        // the price rule's own constructor and 004's base need WPF, so it is made with its MVVM base's constructor
+        var rule = (BillingProfilPreisViewModel)RuntimeHelpers.GetUninitializedObject(typeof(BillingProfilPreisViewModel));
+        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(rule, null);
+        (rule.PreisArt, rule.Wochentag, rule.BerechnungArt, rule.PreisVoll, rule.PreisPart) = ((BillingProfilPreisViewModel.Zeitlichepreisart)Art, WochentagEnum.Montag, BillingProfilPreisViewModel.Berechnungsart.Festpreis, 10, 1);
+        rule.Zeitraum = new ZeitraumType(new DateTime(2016, 1, 1), new DateTime(2016, 1, 31));
+        var start = new DateTime(Year, Month, Day);
+        IEnumerable<ZeitraumType> periods = [new ZeitraumType(start, start.AddDays(Days))];
+
+        Assert.Equal((decimal)Price, rule.TryCalcPreis(ref periods, []));
+        Assert.Equal(LeftHours, periods.Sum(z => (z.Bis.Value - z.Von.Value).TotalHours));
     }
 }
