@@ -616,21 +616,10 @@ namespace Priletra.life
         }
         private InterneBibliotheksarten? KategorieArt;
         /// <summary>
-        /// Opens one uncategorised online library for the given category. The library is added
-        /// before the command rights are read, because the rights depend on it.
+        /// Adds the library first and then reads its command rights, because the rights depend on it.
         /// </summary>
-        public BibliothekPage(Int32 KategorieID, String KategorieBezeichnung)
-            : this()
+        private void AddBibliothek(OnlineDokumentenBibliothek bibliothek)
         {
-            ViewModel.IsSearch = false;
-            ViewModel.UpdateTreeWidth();
-            var bibliothek = new OnlineDokumentenBibliothek(
-              "Bibliothek: " + KategorieBezeichnung,
-              MainModule.DbConnectionString,
-              KategorieID,
-              KategorieBezeichnung,
-              InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId);
             Bibliotheken.AddFirst(bibliothek);
             bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
             bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
@@ -639,6 +628,22 @@ namespace Priletra.life
             bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
             bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
             bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
+        }
+        /// <summary>
+        /// Opens one uncategorised online library for the given category.
+        /// </summary>
+        public BibliothekPage(Int32 KategorieID, String KategorieBezeichnung)
+            : this()
+        {
+            ViewModel.IsSearch = false;
+            ViewModel.UpdateTreeWidth();
+            AddBibliothek(new OnlineDokumentenBibliothek(
+              "Bibliothek: " + KategorieBezeichnung,
+              MainModule.DbConnectionString,
+              KategorieID,
+              KategorieBezeichnung,
+              InterneBibliotheksarten.NichtKategorisiert,
+              IdentityManager.ClientId));
         }
         /// <summary>
         /// Library kinds listed here do not depend on the client.
@@ -665,21 +670,13 @@ namespace Priletra.life
             ViewModel.UpdateTreeWidth();
             GotoPath = Path;
             GotoFilename = Filename;
-            var bibliothek = new OnlineDokumentenBibliothek(
+            AddBibliothek(new OnlineDokumentenBibliothek(
               "Bibliothek: " + KategorieBezeichnung,
               MainModule.DbConnectionString,
               KategorieID,
               KategorieBezeichnung,
               InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId);
-            Bibliotheken.AddFirst(bibliothek);
-            bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
-            bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
-            bibliothek.AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand);
-            bibliothek.AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand);
-            bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
-            bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
-            bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
+              IdentityManager.ClientId));
         }
         /// <summary>
         /// Same as the category constructor, with the library rooted at rootID instead of its
@@ -690,21 +687,13 @@ namespace Priletra.life
         {
             ViewModel.IsSearch = false;
             ViewModel.UpdateTreeWidth();
-            var bibliothek = new OnlineDokumentenBibliothek(
+            AddBibliothek(new OnlineDokumentenBibliothek(
               "Bibliothek: " + KategorieBezeichnung,
               MainModule.DbConnectionString,
               KategorieID,
               KategorieBezeichnung,
               InterneBibliotheksarten.NichtKategorisiert,
-              IdentityManager.ClientId, rootID);
-            Bibliotheken.AddFirst(bibliothek);
-            bibliothek.AllowAddFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.AddFilesCommand);
-            bibliothek.AllowRenameFileCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.RenameFileCommand);
-            bibliothek.AllowDeleteFilesCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.DeleteFilesCommand);
-            bibliothek.AllowFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileOpenCommand);
-            bibliothek.AllowFileEditCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.FileEditCommand);
-            bibliothek.AllowMetaFileOpenCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileOpenCommand);
-            bibliothek.AllowMetaFileReplayCommand = MainModule.RightManager().AllowCommand(this, BibliothekPage.MetaFileReplayCommand);
+              IdentityManager.ClientId, rootID));
         }
         private PersonenBase ÜbergebenerTn;
         private BackgroundWorker FileOperationsBw = null;
