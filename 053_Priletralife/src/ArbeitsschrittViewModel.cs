@@ -333,7 +333,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 				Msg.Show ( "Fernbetreuung"
 				,	"FastViewer-Startfehler"
 				,	"Beim Starten der Fernbetreuung ist ein Fehler aufgetreten."
-				,	Starter );
+				,	detail			: Starter	);
 				return;
 			}
 			if ( Started )
