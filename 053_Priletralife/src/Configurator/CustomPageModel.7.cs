@@ -324,9 +324,9 @@ namespace Priletra.life.Configurator
 
 								if (Count > 0)
 								{
-									SqlCommand.CommandText = $"{UpdateCommandTextBase}SET {SupsetColumn.SqlFieldName} = @DefaultValue WHERE {SupsetColumn.SqlFieldName} IS NULL";
+									SqlCommand.CommandText = $"{UpdateCommandTextBase}SET {SupsetColumn.SqlFieldName} = {SupsetColumn.DefaultValue} WHERE {SupsetColumn.SqlFieldName} IS NULL";
 									// DefaultValue here is the already quoted SQL text, e.g. 'abc'
-									// or GetDate(). It is sent as a parameter value, not as an
+									// or GetDate(). It is written into the statement as an
 									// expression.
 									SqlCommand.Parameters.AddWithValue("@DefaultValue", SupsetColumn.DefaultValue);
 
@@ -518,11 +518,11 @@ namespace Priletra.life.Configurator
 			}
 
 			// Only the user who last changed the page may end editing, unless the state override
-			// was already accepted. The confirmation here is not limited to administrators;
-			// answering Yes lets any user continue.
+			// was already accepted. Only administrators are offered the confirmation; answering
+			// Yes lets them continue.
 			if (!IgnoreStatechange && CurrentChangedUser() != MainModule.ActUser.Acronym)
 			{
-				if (Raldero.Components.Dialogs.Msg.Show(Strings.Names_SeitenKonfigurator, "Falscher Benutzer", $"Aktuelle wird diese Seite von Benutzer '{CurrentChangedUser()}' bearbeitet. Dadurch ist die Beendigung des Bearbeiten-Modus für Sie nicht gestattet." +
+				if ((IdentityManager.User.IsClientAdmin || IdentityManager.User.IsGlobalAdmin || IdentityManager.User.IsSeltaniaSupport) && Raldero.Components.Dialogs.Msg.Show(Strings.Names_SeitenKonfigurator, "Falscher Benutzer", $"Aktuelle wird diese Seite von Benutzer '{CurrentChangedUser()}' bearbeitet. Dadurch ist die Beendigung des Bearbeiten-Modus für Sie nicht gestattet." +
 					"<br /><br />Ihnen als Administrator ist es gestattet, diese Warnung zu ignorieren und damit die Bearbeitung zu übernehmen. Dies sollte ausschließlich zur Fehlerbehebung gemacht werden." +
 					"<br /><br />Fortfahren?") == Raldero.Components.Dialogs.MsgResult.Yes)
 				{
