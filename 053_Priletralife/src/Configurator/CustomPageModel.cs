@@ -392,6 +392,7 @@ namespace Priletra.life.Configurator
 
             // The mode is chosen from the history of closed periods, so one odd last period does
             // not change the pattern. Example: two full months and one full year give FullMonth.
+            // A pattern is only taken when the last period has the bounds it builds on.
             var mode = DetectMode(periods, lastPeriod);
 
             int step = 1; // wie viele Schritte vorwärts
@@ -438,7 +439,7 @@ namespace Priletra.life.Configurator
                 var clean = allPeriods.Where(p => p.Von.HasValue && p.Bis.HasValue && p.Von.Value <= p.Bis.Value).ToList();
 
                 // historische Muster herausfinden → was wurde am häufigsten benutzt?
-                if (clean.Count > 0)
+                if (clean.Count > 0 && lastPeriod.Von is not null)
                 {
                     // Only periods with both bounds and Von <= Bis are counted here, so the ! on
                     // Von and Bis in the helper functions cannot fail.
@@ -451,7 +452,7 @@ namespace Priletra.life.Configurator
                         return PeriodMode.FullMonth;
                     if (yearCount > 0 && yearCount >= monthCount && yearCount >= weekCount)
                         return PeriodMode.FullYear;
-                    if (weekCount > 0)
+                    if (weekCount > 0 && lastPeriod.Bis is not null)
                         return PeriodMode.FullWeek;
                 }
 
