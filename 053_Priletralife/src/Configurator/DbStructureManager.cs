@@ -126,8 +126,7 @@ namespace Priletra.life.Configurator {
         private bool disposedValue;
 
         /// <summary>
-        /// Reverts the app role before disposing the commands; the connection object itself is only
-        /// closed, not disposed here.
+        /// Reverts the app role before disposing the commands and the connection.
         /// </summary>
         protected virtual void Dispose(bool disposing) {
             if (!disposedValue) {
@@ -138,6 +137,7 @@ namespace Priletra.life.Configurator {
                     }
                     SqlCommand.Dispose();
                     RoleCommand.Dispose();
+                    SqlConnection.Dispose();
                 }
 
             }
