@@ -24,6 +24,9 @@ namespace Priletra.life.Configurator {
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register("DataSource", typeof(ToolPresentationInfos), typeof(DisplayConditionControlBehaviour), new PropertyMetadata(default(ToolPresentationInfos), OnDataSourceChanged));
 
         private static void OnDataSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+            if (e.NewValue is null) {
+                return;
+            }
             ((DisplayConditionControlBehaviour)d).InitializeFilterColumns();
         }
         /// <summary>Wendet den Filter an.</summary>
@@ -51,9 +54,10 @@ namespace Priletra.life.Configurator {
             ItemsSource = new ExpandoObject[] { (ExpandoObject)record };
 
             //Felder
+            Fields.Clear();
             foreach (var field in DataSource.Data) {
-                // Fields are appended, so a second change of DataSource adds the fields again next
-                // to the existing ones.
+                // Existing fields are cleared first, so a second change of DataSource replaces
+                // them.
                 Fields.Add(new FilterField {
                     FieldName = field.Key,
                     Caption = field.Key.Replace(".Value", string.Empty),
