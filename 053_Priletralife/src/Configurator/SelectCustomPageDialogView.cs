@@ -19,11 +19,11 @@ namespace Priletra.life.Configurator
     /// <summary>
     /// The new DataContext is cast directly, so a value that is not a
     /// SelectCustomPageDialogViewModel throws; clearing the DataContext passes null to the cast and
-    /// the LoadData call then fails.
+    /// the LoadData call is then skipped.
     /// </summary>
     private void MeldungenView_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			((SelectCustomPageDialogViewModel)e.NewValue).LoadData(new(this, Raldero.Infrastructure.Messages.LoadReasons.Navigate));
+			((SelectCustomPageDialogViewModel)e.NewValue)?.LoadData(new(this, Raldero.Infrastructure.Messages.LoadReasons.Navigate));
 		}
 	}
 }
