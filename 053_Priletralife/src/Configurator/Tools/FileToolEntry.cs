@@ -105,7 +105,7 @@ namespace Priletra.life.Configurator.Tools
         object _Value;
         [Category("Daten"), DisplayName("Interne Datei-ID"), Description("Enthält die Identifikationsnummer der Bilddatei in der Bibliothek."),
             XmlIgnore, TypeConverter(typeof(Int32)), MergableProperty(false)]
-        public override object Value { get => _Value; set { _Value = (int?)value; Changed("Value"); Changed("Image"); } }
+        public override object Value { get => _Value; set { _Value = (int?)value; CachedImage = null; Changed("Value"); Changed("Image"); } }
 
         int _ImageFileId;
         [Browsable(false), XmlAttribute]
@@ -355,14 +355,14 @@ namespace Priletra.life.Configurator.Tools
         }
         /// <summary>
         /// Writes image bytes to the library file for this field. The current id comes from Value,
-        /// or from ImageFileId when Value is null. An existing file is overwritten, or deleted when
+        /// or in design mode from ImageFileId when Value is null. An existing file is overwritten, or deleted when
         /// the bytes are null or empty. Any other bytes become a new file.
         /// </summary>
         private void UpdateImageFile(byte[] Image)
         {
             InitializeFolders();
             // An id of zero or less means no file exists yet.
-            int FileId = Convert.ToInt32(Value ?? ImageFileId);
+            int FileId = Convert.ToInt32(AssociatedPage.IsInDesignMode ? (Value ?? ImageFileId) : Value);
             if (FileId > 0)
             {
                 var File = Library.GetFileByID(FileId, false);
@@ -375,9 +375,12 @@ namespace Priletra.life.Configurator.Tools
                     if (Image == null || Image.Length == 0)
                     {
                         Library.Delete(File);
-                        // Clearing Value after the delete keeps the record from pointing at a
+                        // Clearing the used id after the delete keeps the record from pointing at a
                         // removed file.
-                        Value = null;
+                        if (Value == null)
+                            ImageFileId = 0;
+                        else
+                            Value = null;
                     }
                     else
                         File.FillWithStream(new System.IO.MemoryStream(Image), null, null);
@@ -386,6 +389,8 @@ namespace Priletra.life.Configurator.Tools
             }
             else
             {
+                if (Image == null || Image.Length == 0)
+                    return;
                 // The file name comes from the field ID padded to six digits, so ID 42 is stored
                 // as "000042.jpg".
                 var CreatedFileId = ((OnlineDirectoryEntryFile)FieldFolder.CreateFile(Image, $"{ID:000000}.jpg", null, null)).ID.Value;
