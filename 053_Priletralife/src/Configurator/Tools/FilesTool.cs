@@ -487,8 +487,9 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
           // refers to the copy and not the original.
           if (this.CopyOnlineFiles)
           {
-            // The copy is made in FieldFolder, which is only set by InitializeFolders, and this
-            // path does not call it first.
+            // The copy is made in FieldFolder, which is only set by InitializeFolders, so it is
+            // called first.
+            this.InitializeFolders();
             this.AddFileEntry((OnlineDirectoryEntryFile) file.Copy(this.FieldFolder), 0);
             return;
           }
@@ -679,12 +680,18 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
 
   private void StartOpen(FileToolEntry FileEntry)
   {
-    // The wait cursor is not reset if the lookup or Open throws, and a null lookup result also
-    // throws here.
+    // The wait cursor is reset even if the lookup or Open throws, and a missing file is not
+    // opened.
     Mouse.OverrideCursor = Cursors.Wait;
-    this.InitializeLibrary();
-    FilesTool.Library.GetFileByID(FileEntry.ID, false).Open();
-    Mouse.OverrideCursor = (Cursor) null;
+    try
+    {
+      this.InitializeLibrary();
+      FilesTool.Library.GetFileByID(FileEntry.ID, false)?.Open();
+    }
+    finally
+    {
+      Mouse.OverrideCursor = (Cursor) null;
+    }
   }
 
   public Stream GetStream(FileToolEntry FileEntry)
