@@ -430,10 +430,9 @@ namespace Priletra.life.Configurator.Tools
                     break;
 
                 case OptionsToolStyles.CheckBoxList:
-                    // This cast needs RealValue to be null or a parsed string[]. If the stored
-                    // text was returned unparsed, it is a string and the cast throws
-                    // InvalidCastException.
-                    tk = new OptionsToolToken(Tokenizer, Caption, vals, (string[])RealValue);
+                    // Only a parsed string[] is passed on. If the stored text was returned
+                    // unparsed, it is a string and null is passed instead.
+                    tk = new OptionsToolToken(Tokenizer, Caption, vals, RealValue as string[]);
                     break;
 
                 default:
