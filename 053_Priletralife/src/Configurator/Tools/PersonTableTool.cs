@@ -159,10 +159,10 @@ namespace Priletra.life.Configurator.Tools
                     if (FieldName + "." + prop.Name == column.ColumnName)
                     {
                         ToolValue val = DR[column.ColumnName];
-                        // Only a null ToolValue is skipped. The ToolValue object itself is passed
+                        // Only a null ToolValue is skipped. Its stored DataBaseValue is passed
                         // to SetValue, so the property type has to accept it.
                         if (val != null)
-                            prop.SetValue(obj, val);
+                            prop.SetValue(obj, val.DataBaseValue);
                     }
                 }
             }
@@ -228,9 +228,9 @@ namespace Priletra.life.Configurator.Tools
                 Caption = FieldName,
                 Parent = Parent
             };
-            // ToArray takes a snapshot of the predefined tools. They are the same objects this
-            // instance created and still have this instance as Parent.
-            foreach (var tool in PredefinedTools.ToArray())
+            // ToArray takes a snapshot of the predefined tools. They are the objects the new
+            // instance created and have the new instance as Parent.
+            foreach (var tool in personTableTool.PredefinedTools.ToArray())
             {
                 personTableTool.Tools.Add(tool);
             }
