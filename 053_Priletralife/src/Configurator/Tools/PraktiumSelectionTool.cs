@@ -76,14 +76,24 @@ public class PraktiumSelectionTool : SelectEditTool, ITeilnahmeTool, ISupportsTo
         set => _DisplayText = value;
     }
 
+    private static bool TryGetId(object value, out int id)
+    {
+        switch (value)
+        {
+            case int i: id = i; return true;
+            case long l when l >= int.MinValue && l <= int.MaxValue: id = (int)l; return true;
+            default: id = 0; return false;
+        }
+    }
+
     /// <summary>
-    /// Resolves a stored ID to a name. Only boxed int values are matched, so a long (for example,
-    /// one read from the BigInt column) returns null. Deleted or archived placements also return
-    /// null.
+    /// Resolves a stored ID to a name. Boxed int and long values (for example, one read from the
+    /// BigInt column) are matched; other values return null. Deleted or archived placements also
+    /// return null.
     /// </summary>
     public override string ValueToDisplayText(object value)
     {
-        if (value is not int intVal)
+        if (!TryGetId(value, out var intVal))
         {
             return null;
         }
@@ -129,12 +139,12 @@ public class PraktiumSelectionTool : SelectEditTool, ITeilnahmeTool, ISupportsTo
     #region ISupportsTokenTool Members
 
     /// <summary>
-    /// With no int value, the token is returned without data loaded.
+    /// With no int or long value, the token is returned without data loaded.
     /// </summary>
     public DynamicPropertyToken CreateToken(Tokenizer Tokenizer)
     {
         var AT = new PraktikumToken(Tokenizer);
-        if (Value is int intVal)
+        if (TryGetId(Value, out var intVal))
         {
             // Blocks the calling thread until loading finishes, because the token interface is
             // synchronous. Running on the thread pool keeps the await from resuming onto the
