@@ -101,10 +101,10 @@ public class SqlFieldDescription
 			  SqlDataType == System.Data.SqlDbType.DateTime2 ? typeof(DateTime) :
 			  SqlDataType == System.Data.SqlDbType.DateTimeOffset ? typeof(DateTimeOffset) :
 			  SqlDataType == System.Data.SqlDbType.Decimal ||
-			  SqlDataType == System.Data.SqlDbType.Real ? typeof(decimal) :
-			  SqlDataType == System.Data.SqlDbType.Float ||
 			  SqlDataType == System.Data.SqlDbType.Money ||
-			  SqlDataType == System.Data.SqlDbType.SmallMoney ? typeof(float) :
+			  SqlDataType == System.Data.SqlDbType.SmallMoney ? typeof(decimal) :
+			  SqlDataType == System.Data.SqlDbType.Real ? typeof(float) :
+			  SqlDataType == System.Data.SqlDbType.Float ? typeof(double) :
 			  SqlDataType == System.Data.SqlDbType.BigInt ||
 			  SqlDataType == System.Data.SqlDbType.Int ||
 			  SqlDataType == System.Data.SqlDbType.SmallInt ||
