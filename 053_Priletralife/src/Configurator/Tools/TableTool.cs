@@ -253,10 +253,10 @@ namespace Priletra.life.Configurator.Tools
         }
         void TableTool_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // The handler is attached on every UiInstance change and never detached. It casts
-            // directly, so a UI instance that is not a GridControl throws here.
-            if (e.PropertyName == "UiInstance")
-                ((GridControl)UiInstance).LayoutChanged += GridLayoutChanged;
+            // The handler is attached on every UiInstance change and never detached. A UI
+            // instance that is null or not a GridControl is skipped.
+            if (e.PropertyName == "UiInstance" && UiInstance is GridControl grid)
+                grid.LayoutChanged += GridLayoutChanged;
         }
 
         void GridLayoutChanged(object sender, LayoutChangedEventArgs e)
