@@ -400,7 +400,7 @@ namespace Priletra.life.Configurator.Tools
             // the tool name or the old caption with an optional trailing number; a field name the
             // user typed by hand is kept. oldCaption must not be null here, or AsVariableName is
             // called on null.
-            if ((Parent != null) && GetIsDefaultInternalFieldName(Name, oldCaption.AsVariableName(keepUmlauts: true, isTechnicalName: true)))
+            if ((Parent != null) && GetIsDefaultInternalFieldName(Name, oldCaption.AsVariableName(keepUmlauts: false, isTechnicalName: true)))
             {
                 this.SynchronizeInternalFieldname();
             }
@@ -435,7 +435,7 @@ namespace Priletra.life.Configurator.Tools
             string[] existingFieldNames = Parent.Tools.Select(x => x.FieldName.ToLower()).ToArray();
 
             string _FieldName = this.Caption
-                .AsVariableName(keepUmlauts: true, isTechnicalName: true)
+                .AsVariableName(keepUmlauts: false, isTechnicalName: true)
                 .TrimString(50);
 
             // On a clash the caption's variable name gets the lowest free number starting at 1,
@@ -454,18 +454,18 @@ namespace Priletra.life.Configurator.Tools
             }
 
             // Assigning through the property runs AsVariableName again with keepUmlauts false, so
-            // the stored name may differ from the candidate compared above.
+            // the stored name matches the candidate compared above.
             this.FieldName = _FieldName;
         }
 
-        private string GetNumberedFieldName(int No) { return string.Format(this.Caption.AsVariableName(keepUmlauts: true, isTechnicalName: true) + "{0}", No); }
+        private string GetNumberedFieldName(int No) { return string.Format(this.Caption.AsVariableName(keepUmlauts: false, isTechnicalName: true) + "{0}", No); }
 
         private bool GetIsDefaultInternalFieldName(params string[] DefaultNames)
         {
-            // The names are joined unescaped into an alternation and the pattern is not anchored,
-            // so it matches anywhere in FieldName; for names "Text" and "Alter", the pattern is
-            // "(Text|Alter)\d*".
-            Regex regex = new Regex("(" + string.Join("|", DefaultNames) + @")\d*");
+            // The names are escaped, joined into an alternation and the pattern is anchored, so it
+            // must match the whole FieldName; for names "Text" and "Alter", the pattern is
+            // "^(Text|Alter)\d*$".
+            Regex regex = new Regex("^(" + string.Join("|", DefaultNames.Select(Regex.Escape)) + @")\d*$");
             return regex.IsMatch(this.FieldName);
         }
         #endregion
@@ -880,6 +880,8 @@ namespace Priletra.life.Configurator.Tools
             {
                 case CustomPageModel pageModel:
                     return pageModel;
+                case null:
+                    return null;
                 case ToolBase tool:
                     return this.GetAssociatedPage(tool.Parent);
                 default: throw new ArgumentException($"Container must derive from {nameof(CustomPageModel)} or {nameof(ToolBase)}.");
@@ -957,15 +959,28 @@ namespace Priletra.life.Configurator.Tools
             set
             {
                 // Conditions differing only in letter case count as equal and are not stored.
-                // AssociatedPage is dereferenced without a null check, so setting a changed
-                // condition requires the tool to sit on a page.
+                // The page is only notified when the tool sits on a page.
+                value = StripViewConditionPrefix(value);
                 if (string.Compare(viewCondition, value, StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     viewCondition = value;
                     this.ViewConditionChanged();
-                    this.AssociatedPage.NotifyForToolChanges();
+                    this.AssociatedPage?.NotifyForToolChanges();
                 }
             }
+        }
+
+        private static string StripViewConditionPrefix(string value)
+        {
+            foreach (string prefix in new[] { "[Anzeigen] ", "[Ausblenden] " })
+            {
+                if (value != null && value.StartsWith(prefix, StringComparison.Ordinal))
+                {
+                    return value.Substring(prefix.Length);
+                }
+            }
+
+            return value;
         }
 
         public void ViewConditionChanged()
