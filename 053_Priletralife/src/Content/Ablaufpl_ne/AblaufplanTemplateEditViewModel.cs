@@ -19,14 +19,22 @@ namespace Priletra.life.Content.Ablaufpläne
 		public int AuftragstypId { get => GetValue<int>(); set => SetValue<int>(value, () => OnAuftragstypIdChanged()); }
 
         /// <summary>
-        /// Async void: exceptions from the lookup are not returned to any caller.
+        /// Async void: exceptions from the lookup are not returned to any caller; they are logged
+        /// here.
         /// </summary>
         private async void OnAuftragstypIdChanged()
         {
             // The ID is written at once; the enum follows after the lookup, so both differ for a
             // while.
             Data.Properties.AuftragstypId = AuftragstypId;
-            Data.Properties.Auftragstyp = await LoadAuftragstypEnumTypeAsync();
+            try
+            {
+                Data.Properties.Auftragstyp = await LoadAuftragstypEnumTypeAsync();
+            }
+            catch (Exception ex)
+            {
+                Log.Info("AblaufplanTemplateEditViewModel::OnAuftragstypIdChanged()-Exception: " + ex.Message);
+            }
         }
 
         private async Task<Raldero.Types.Enums.Auftragstyp> LoadAuftragstypEnumTypeAsync()
