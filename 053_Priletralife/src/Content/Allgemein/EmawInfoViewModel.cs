@@ -31,7 +31,7 @@ namespace Priletra.life.Content.Allgemein
 
         /// <summary>
         /// Async void: exceptions are not observed by the caller, and without an active
-        /// registration nothing is loaded, so earlier items stay on screen.
+        /// registration the list is cleared.
         /// </summary>
         public async void LoadDataAsync(LoadEventMessage data)
         {
@@ -72,6 +72,14 @@ namespace Priletra.life.Content.Allgemein
                     // indicator set.
                     ClearBusy();
                 }
+            }
+            else
+            {
+                DataItems = new List<EmawInfoDataViewModel>();
+                HasMultipleDataItems = false;
+                HasNoDataItems = true;
+                SelectedItem = null;
+                RaisePropertyChanged(nameof(HeaderLocation));
             }
         }
 
@@ -145,6 +153,7 @@ namespace Priletra.life.Content.Allgemein
         }
         private void DeleteSelectedEmawProcess()
         {
+            if (SelectedItem == null) return;
             using (var db = ConnectionManager.NewDataContext())
             {
                 // Throws if the record was already removed elsewhere, since Single needs exactly
@@ -156,10 +165,13 @@ namespace Priletra.life.Content.Allgemein
                     $"{nameof(EmawInfoViewModel)}::{nameof(DeleteSelectedEmawProcess)} " +
                     $"Id: {SelectedItem.ID} " +
                     $"Tn-coSach: {SelectedItem.TnCosachID} von TnvID: {SelectedItem.TeilnehmerverlaufID}");
-                // The list is edited in place, so the changed notification is raised explicitly;
-                // SelectedItem still points to the removed item afterwards.
-                DataItems.Remove(SelectedItem);
-                RaisePropertiesChanged(nameof(DataItems));
+                // A new list without the removed item is assigned, and the first remaining item
+                // is selected afterwards.
+                DataItems = DataItems.Where(x => x != SelectedItem).ToList();
+                HasMultipleDataItems = DataItems.Count > 1;
+                HasNoDataItems = !DataItems.Any();
+                RaisePropertyChanged(nameof(HeaderLocation));
+                SelectedItem = DataItems.FirstOrDefault();
             }
         }
         #endregion
