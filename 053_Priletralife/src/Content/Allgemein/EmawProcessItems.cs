@@ -756,13 +756,12 @@ public class EntryProcessItem : EmawProcessItemBase, ISupportEmawAcceptDecline
 
 				break;
 			case MeldungStatus.Gesendet:
-				// This wording takes Erledigt as the entry/non-entry switch. In the Gesendet
-				// state, though, Erledigt is always false, so this branch always says
-				// Nichtantrittsmeldung.
-				ToolTip = $"Die {(Ereignis.Erledigt ? "Eintrittsmeldung" : "Nichtantrittsmeldung")} wurde am {EventDate:d} um {EventDate:t} Uhr versendet, allerdings wurde die Übertragung noch nicht von der BA bestätigt.";
+				// This wording takes the loaded Result as the entry/non-entry switch. The tooltip
+				// is rebuilt once the async lookup sets Result.
+				ToolTip = $"Die {(Result.GetValueOrDefault() ? "Eintrittsmeldung" : "Nichtantrittsmeldung")} wurde am {EventDate:d} um {EventDate:t} Uhr versendet, allerdings wurde die Übertragung noch nicht von der BA bestätigt.";
 				break;
 			case MeldungStatus.Erhalten:
-				ToolTip = $"Die {(Ereignis.Erledigt ? "Eintrittsmeldung" : "Nichtantrittsmeldung")} wurde am {EventDate:d} um {EventDate:t} Uhr versendet und bestätigt.";
+				ToolTip = $"Die {(Result.GetValueOrDefault() ? "Eintrittsmeldung" : "Nichtantrittsmeldung")} wurde am {EventDate:d} um {EventDate:t} Uhr versendet und bestätigt.";
 				break;
 		}
 	}
