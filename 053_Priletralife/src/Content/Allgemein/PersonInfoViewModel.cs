@@ -84,16 +84,26 @@ namespace Priletra.life.Content.Allgemein
             LoadDataAsync();
         }
         /// <summary>
-        /// async void: an exception from the manager is not observed by LoadData and ClearBusy is
-        /// then skipped, leaving the busy state on.
+        /// async void: an exception from the manager is not observed by LoadData, so it is logged
+        /// here and ClearBusy always runs.
         /// </summary>
         private async void LoadDataAsync()
         {
-            // The configuration must be loaded first because LoadDataAsync needs it to build the
-            // groups.
-            PersonInfoConfig = await PersonInfoManager.GetConfigurationAsync(ViewParameter);
-            Items = await PersonInfoManager.Instance.LoadDataAsync(ViewParameter, PersonInfoConfig);
-            ClearBusy();
+            try
+            {
+                // The configuration must be loaded first because LoadDataAsync needs it to build the
+                // groups.
+                PersonInfoConfig = await PersonInfoManager.GetConfigurationAsync(ViewParameter);
+                Items = await PersonInfoManager.Instance.LoadDataAsync(ViewParameter, PersonInfoConfig);
+            }
+            catch (Exception ex)
+            {
+                Log.Debug("PersonInfoViewModel LoadDataAsync failed: " + ex);
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
         #endregion Load-Funktion
         public override bool LoadDataRequested(LoadEventMessage data)
