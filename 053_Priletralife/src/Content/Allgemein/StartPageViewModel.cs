@@ -853,8 +853,8 @@ namespace Priletra.life.Content.Allgemein
                 Item2 = (evrilix.Reporting.LlFieldType)0x20000000
             });
 
-            // Requires an active person. The placeholder picture stays when no photo is stored.
-            if (MainModule.TeilnehmerOperations.Active.Data.Foto != null)
+            // The placeholder picture stays when no person is active or no photo is stored.
+            if (MainModule.TeilnehmerOperations.Active?.Data.Foto != null)
             {
                 _foto = MainModule.TeilnehmerOperations.Active.Data.Foto.PictureData;
 
