@@ -357,7 +357,7 @@ namespace Priletra.life.Content.Allgemein
             {
                 tokenizer.ContextIds.AddOrUpdate(reference.ReferenceType, ReferenceIdAsString);
             }
-            else if (reference.ReferenceId is not null)
+            else if (reference.ReferenceId is not null and not int and not string)
             {
                 tokenizer.ContextIds.AddOrUpdate(reference.ReferenceType, reference.ReferenceId);
             }
