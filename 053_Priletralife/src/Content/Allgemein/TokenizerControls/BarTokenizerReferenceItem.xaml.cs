@@ -17,6 +17,9 @@ namespace Priletra.life.Content.Allgemein.TokenizerControls
     public BarTokenizerReferenceItem()
     {
       InitializeComponent();
+      SetReferenceContentMode();
+      SetReferenceLabelText();
+      SetReferenceMenuText();
     }
 
     /// <summary>
