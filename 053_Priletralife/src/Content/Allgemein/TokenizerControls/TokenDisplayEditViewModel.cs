@@ -45,7 +45,17 @@ public class TokenDisplayEditViewModel : ViewModelBase, ISupportsTokenizerRefere
 
     public RelayCommand DetermineTokenValuesCommand { get; private set; }
     private bool DetermineTokenValuesCommandCanExecute() => !string.IsNullOrEmpty(Source);
-    private void DetermineTokenValuesCommandExecuted() => DetermineTokenValuesCommandExecutedAsync();
+    private async void DetermineTokenValuesCommandExecuted()
+    {
+        try
+        {
+            await DetermineTokenValuesCommandExecutedAsync();
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(ex.Message);
+        }
+    }
 
     private async Task DetermineTokenValuesCommandExecutedAsync()
     {
