@@ -95,11 +95,17 @@ namespace Priletra.life.Content.Au.ViewModels
         {
             Parent.SetBusy("AU-Bescheinigungen werden abgerufen...");
 
-            var items = await Controller.LoadDataAsync(data);
-            Items = new(items);
+            try
+            {
+                var items = await Controller.LoadDataAsync(data);
+                Items = new(items);
 
-            Parent.Changed("AvailableTags");
-            Parent.ClearBusy();
+                Parent.Changed("AvailableTags");
+            }
+            finally
+            {
+                Parent.ClearBusy();
+            }
         }
 
         public override bool LoadDataRequested(LoadEventMessage data)
