@@ -37,7 +37,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
     /// A product without an account configured gives 0, not an error. Every caller here passes
     /// false, so the cost account is used.
     /// </summary>
-    private int GetKonto(Produkte Produkt, bool IsErlösBeleg) => IsErlösBeleg ? Produkt.Erlöskonto ?? 0 : Produkt.Kostenkonto ?? 0;
+    private int GetKonto(Produkte Produkt, bool IsErlösBeleg) => IsErlösBeleg ? Produkt?.Erlöskonto ?? 0 : Produkt?.Kostenkonto ?? 0;
 
     private int GetMaeKonto(Auftraege Auftrag, bool IsErlösBeleg) => GetKonto(Auftrag.AghProduktMae, IsErlösBeleg);
 
@@ -52,8 +52,8 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
     /// cases the contract's main product is the fallback. The result can still be null when neither
     /// is set.
     /// </summary>
-    private string GetKost(Auftraege Auftrag, Produkte Produkt, bool IsErlösBeleg) => IsErlösBeleg ? Produkt.Kostenstelle ?? Auftrag.Produkt?.Kostenstelle
-                                                                                                   : Produkt.Kostentraeger ?? Auftrag.Produkt?.Kostentraeger;
+    private string GetKost(Auftraege Auftrag, Produkte Produkt, bool IsErlösBeleg) => IsErlösBeleg ? Produkt?.Kostenstelle ?? Auftrag.Produkt?.Kostenstelle
+                                                                                                   : Produkt?.Kostentraeger ?? Auftrag.Produkt?.Kostentraeger;
 
     private string GetMaeKost(Auftraege Auftrag, bool IsErlösBeleg) => GetKost(Auftrag, Auftrag.AghProduktMae, IsErlösBeleg);
 
