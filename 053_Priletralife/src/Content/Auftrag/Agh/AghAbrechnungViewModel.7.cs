@@ -195,7 +195,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
                 // If the participant has no customer number of type 11, the fiscal year's
                 // collective account is used instead.
                 if (string.IsNullOrEmpty(debitorenNummer)) {
-                    debitorenNummer = Wirtschaftsjahr.SammelkontoKreditoren.ToString();
+                    debitorenNummer = Wirtschaftsjahr.SammelkontoDebitoren.ToString();
                 }
 
                 // This throws unless the participant has exactly one correspondence address.
