@@ -1308,6 +1308,8 @@ namespace Priletra.life.Content.Auftrag.Agh
                 Item.VorabAuszahlungsdatum = VorabAuszahlungsdatum;
             if (!Equals(VorabBemerkung, Item.VorabBemerkung))
                 Item.VorabBemerkung = VorabBemerkung;
+            if (!Equals(AuszahlungBestätigtAm, Item.AuszahlungBestätigtAm))
+                Item.AuszahlungBestätigtAm = AuszahlungBestätigtAm;
             // The extended properties are always written, without a change check.
             data.EnhancedProperties.PropertyManager.SetPropertyString(Item, Eigenschaften);
 
