@@ -33,11 +33,10 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
             if (asaAbrechnung?.Tn is not null)
             {
-                // A contingent that refuses to apply its values stops the whole loop; later
-                // contingents are skipped, while changes already written to the context are still
-                // saved.
+                // A contingent whose billing values did not change is skipped; the later
+                // contingents are still written.
                 if (contingentItem.ApplyAbrechnungValues() == false)
-                    break;
+                    continue;
 
                 // SingleAsync throws if the billing row is missing or soft-deleted, which aborts
                 // the save for all contingents.
@@ -48,10 +47,9 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
                 asaAbrechnung.WriteValues(dbItem);
 
-                // The change stamp is set on the view model's TechDaten, not on the entity loaded
-                // from the database.
+                // The change stamp is set on the entity loaded from the database.
                 if (asaAbrechnung.HasChanges)
-                    asaAbrechnung.TechDaten.ChangedNow();
+                    dbItem.TechDaten.ChangedNow();
 
                 var dbTeilnehmende = await ctx.AsaAbrechnungenTn
                     .Where(x => x.AbrechnungId == asaAbrechnung.Id)
