@@ -64,8 +64,8 @@ public class AuftragLeistungenViewModel : NavigationAwareDataViewModelBase, ISup
         }
 
 
-        // First throws when the project has no orders.
-        SelectedData = Data.First();
+        // FirstOrDefault leaves no selection when the project has no orders.
+        SelectedData = Data.FirstOrDefault();
 
         UpdateActionMenuItems(this);
     }
