@@ -120,16 +120,25 @@ public class LeistungenDataViewModel : LeistungenBaseViewModel<LeistungBaseViewM
     }
 
     /// <summary>
-    /// Async void: an exception in LoadDataAsync skips ClearBusy and is not passed back to the
-    /// caller.
+    /// Async void: an exception in LoadDataAsync is shown to the user and ClearBusy always runs.
     /// </summary>
     public override async void LoadData(Raldero.Infrastructure.Messages.LoadEventMessage data)
     {
         SetBusy("Leistungen werden abgerufen...");
 
-        await LoadDataAsync(data);
-
-        ClearBusy();
+        try
+        {
+            await LoadDataAsync(data);
+        }
+        catch (Exception ex)
+        {
+            Raldero.Components.Dialogs.Msg.Show("Leistungen", "Laden nicht möglich", ex.Message,
+                Raldero.Components.Dialogs.MsgButtons.Ok, Raldero.Components.Dialogs.MsgIcons.Exclamation);
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     public override async Task LoadDataAsync(Raldero.Infrastructure.Messages.LoadEventMessage data)
@@ -337,19 +346,19 @@ public class LeistungenDataViewModel : LeistungenBaseViewModel<LeistungBaseViewM
         var evaluationYear = Parent.Parent.SelectedEvaluationYear;
 
         // Sind dafür sorgen, dass die letztes Leistungserfassung ausgewählt ist
-        if (!evaluationYear.Months.Any(x => dataItem.Zeitraum.Von.Value >= x.StartDate && dataItem.Zeitraum.Von.Value < x.EndDate) )
+        if (!evaluationYear.Months.Any(x => dataItem.Zeitraum.Von.Value >= x.StartDate && dataItem.Zeitraum.Von.Value <= x.EndDate) )
         {
             // If no year contains the date, SingleOrDefault gives null and the month lookup below
             // then throws.
             Parent.Parent.SelectedEvaluationYear = Parent.Parent.EvaluationYears.SingleOrDefault(x =>
-                x.Months.Any(d => dataItem.Zeitraum.Von.Value >= d.StartDate && dataItem.Zeitraum.Von.Value < d.EndDate));
+                x.Months.Any(d => dataItem.Zeitraum.Von.Value >= d.StartDate && dataItem.Zeitraum.Von.Value <= d.EndDate));
         }
 
         // This reads the year that was just switched, so the year must be updated before the month
         // is chosen.
         if (dataItem.Zeitraum.Von.Value < Parent.SelectedMonth.StartDate || dataItem.Zeitraum.Von.Value > Parent.SelectedMonth.EndDate)
         {
-            Parent.SelectedMonth = Parent.Parent.SelectedEvaluationYear.Months.SingleOrDefault(x => dataItem.Zeitraum.Von.Value >= x.StartDate && dataItem.Zeitraum.Von.Value < x.EndDate);
+            Parent.SelectedMonth = Parent.Parent.SelectedEvaluationYear.Months.SingleOrDefault(x => dataItem.Zeitraum.Von.Value >= x.StartDate && dataItem.Zeitraum.Von.Value <= x.EndDate);
         }
         
         // Must run after an edit because the product may have changed; the row is not rebuilt from
