@@ -67,7 +67,7 @@ public class SbbViewModel : SingleDataItemViewModel<SbbModel>
     }
 
     [ExcelCell("N8", "∑ Stabilisierung der betrieblichen Berufsausbildung nach Tabelle (Spalte H)", "TN-bezogene Stunden_und_SbB", VersionTo = 1)]
-    [ExcelCell("L8", "∑ Stabilisierung der betrieblichen Berufsausbildung nach Tabelle (Spalte F)", "TN-bezogene Stunden_und_SbB", VersionFrom = 1, VersionTo = 2)]
+    [ExcelCell("L8", "∑ Stabilisierung der betrieblichen Berufsausbildung nach Tabelle (Spalte F)", "TN-bezogene Stunden_und_SbB", VersionFrom = 2, VersionTo = 2)]
     [ExcelCellFormula("SUMME(H27:H526)", "Tn", VersionTo = 1)]
     [ExcelCellFormula("SUMME(F27:F725)", "Tn", VersionFrom = 2, VersionTo = 2)]
     public decimal TotalTnHours
