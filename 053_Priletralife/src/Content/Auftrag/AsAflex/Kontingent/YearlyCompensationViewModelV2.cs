@@ -398,7 +398,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
         [ExcelCell("K180", "1.a Übertrag Stundenkontingent aus Vorjahr (BT 10)", "Ausgleichszahlung mit Übertrag")]
         public decimal? TransferHourContingent10 { get => Debitor10?.TransferHourContingent; }
 
-        [ExcelCell("K172", "3a. Rest aus letztem abzurechnendem Monat im Maßnahmejahr (BT 10)", "Ausgleichszahlung")]
+        [ExcelCell("K171", "3a. Rest aus letztem abzurechnendem Monat im Maßnahmejahr (BT 10)", "Ausgleichszahlung")]
         [ExcelCell("K183", "3a. Rest aus letztem abzurechnendem Monat im Maßnahmejahr (BT 10)", "Ausgleichszahlung mit Übertrag")]
         public decimal? LastMonthSufRemainder10 { get => Debitor10?.LastMonthRemainder; }
 
