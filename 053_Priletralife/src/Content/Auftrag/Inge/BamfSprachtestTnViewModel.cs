@@ -144,9 +144,9 @@ internal class BamfSprachtestTnViewModel : SingleDbDataItemViewModel<Teilnahmeve
 
     public override void ReadValues(Teilnahmeverlauf Item)
     {
-        // Unlike WriteAktenzeichen, this takes the first row of that type without checking the
-        // deleted flag, and it shows "" when none exists.
-        Aktenzeichen = Item.Teilnehmer.Referenznummern.Any(x => x.ArtID == ReferenznummerArtAktenzeichen) ? Item.Teilnehmer.Referenznummern.First(x => x.ArtID == ReferenznummerArtAktenzeichen).Wert : "";
+        // Like WriteAktenzeichen, this skips deleted rows; it takes the first undeleted row of that
+        // type, and it shows "" when none exists.
+        Aktenzeichen = Item.Teilnehmer.Referenznummern.Any(x => x.ArtID == ReferenznummerArtAktenzeichen && !x.TechDaten.Geloescht) ? Item.Teilnehmer.Referenznummern.First(x => x.ArtID == ReferenznummerArtAktenzeichen && !x.TechDaten.Geloescht).Wert : "";
         AktenzeichenHerkunft = "BAMF";
         Zulassungsstatus = (BamfZulassungsstatus?)Item.Teilnehmer.Schuldaten?.BamfZulassungsstatus;
 
