@@ -130,7 +130,7 @@ internal class BamfSprachtestManager
         }
 
         // The question is asked only in the test environment. Outside it the flag is always false.
-        // Only an explicit Yes sets it, so No and Cancel both send full data.
+        // Only an explicit No sets it, so Yes and Cancel both send full data.
         IgnorePersonData = App.ClientDbSettings.EnableBamfTestEnvironment &&
             Raldero.Components.Dialogs.Msg.Show(Title, "Sprachtest in der Testumgebung",
                 "Sie senden innerhalb der Testumgebung des BAMF. Wenn Sie gerade einen Zertifizierungstest durchführen, beachten Sie folgenden Hinweis:" +
@@ -143,7 +143,7 @@ internal class BamfSprachtestManager
                 "Wenn Sie so einen Test durchführen, bestätigen Sie diese Frage mit NEIN." +
                 "<br />" +
                 "Möchten Sie die Personendaten zum Tn mit übermitteln?",
-            Raldero.Components.Dialogs.MsgButtons.YesNoCancel, Raldero.Components.Dialogs.MsgIcons.Warning) == Raldero.Components.Dialogs.MsgResult.Yes;
+            Raldero.Components.Dialogs.MsgButtons.YesNoCancel, Raldero.Components.Dialogs.MsgIcons.Warning) == Raldero.Components.Dialogs.MsgResult.No;
 
         // Skipping person data implies skipping the address, so the second question is asked only
         // when the first did not already set the flag.
@@ -159,7 +159,7 @@ internal class BamfSprachtestManager
                                                  "Wenn Sie so einen Test durchführen, bestätigen Sie diese Frage mit NEIN." +
                                                  "<br />" +
                                                  "Möchten Sie die Adresse des Tn mit übermitteln?",
-                                                 Raldero.Components.Dialogs.MsgButtons.YesNoCancel, Raldero.Components.Dialogs.MsgIcons.Warning) == Raldero.Components.Dialogs.MsgResult.Yes);
+                                                 Raldero.Components.Dialogs.MsgButtons.YesNoCancel, Raldero.Components.Dialogs.MsgIcons.Warning) == Raldero.Components.Dialogs.MsgResult.No);
 
         // Any answer other than OK, including closing the dialog, ends the run before anything is
         // sent. The note is shown only when addresses will be sent and the setting enables it.
@@ -185,7 +185,16 @@ internal class BamfSprachtestManager
 
                 // Prepare the transaction parameters
                 var inputMessage = CreateInputMessage(username, password, trägerkennung);
-                var (result, exception) = await SendSprachtestMeldenAsync(tn, inputMessage);
+                SprachtestMeldenResult result;
+                Exception? exception;
+                try
+                {
+                    (result, exception) = await SendSprachtestMeldenAsync(tn, inputMessage);
+                }
+                catch (ArgumentException ex)
+                {
+                    (result, exception) = (SprachtestMeldenResult.Failed, ex);
+                }
 
                 var action = await CompleteSprachtestMeldenAsync(tn, result, exception);
 
@@ -329,7 +338,7 @@ internal class BamfSprachtestManager
                     Sequenz = 0
                 });
             // The error message is saved before rethrowing. The ArgumentException thrown here
-            // leaves this method and the loop rather than reaching the per-participant dialog.
+            // is caught by the send loop and shown in the per-participant dialog.
             await db.SaveChangesAsync();
 
             throw new ArgumentException(@"Bei der Datenübertragung ist ein Fehler aufgetreten. Das kann vorkommen, wenn das BAMF nicht erreichbar ist. Weitere Informationen finden Sie in den Fehlerdetails.", ex);
@@ -349,7 +358,7 @@ internal class BamfSprachtestManager
         // Log error messages
         foreach (var Meldung in outputMessage.transaktionsdaten.meldung.OrderBy(m => m.sequenz).ToArray())
         {
-            exception = AddAndEvaluateMeldung(Meldung, transaktion);
+            exception = AddAndEvaluateMeldung(Meldung, transaktion) ?? exception;
         }
 
         await db.SaveChangesAsync();
