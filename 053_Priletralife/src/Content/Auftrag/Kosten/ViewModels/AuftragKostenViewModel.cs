@@ -300,9 +300,10 @@ namespace Priletra.life.Content.Auftrag.Kosten.ViewModels
             // over the template's identity.
             source.CopyProperties(
                 target,
-                p => p.Name != nameof(AuftragKostenItemViewModel.Id),
+                p => p.Name != nameof(AuftragKostenItemViewModel.Id) && p.Name != nameof(AuftragKostenItemViewModel.TechDaten),
                 BindingFlags.Instance | BindingFlags.Public
             );
+            target.TechDaten ??= new TechDatenType();
         }
 
         protected virtual void AfterDialogConfirmed(TItem item, bool isAdding)
