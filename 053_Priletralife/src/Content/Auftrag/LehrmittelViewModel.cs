@@ -161,6 +161,8 @@ namespace Priletra.life.Content.Auftrag
 				}
 				catch (Exception ex)
 				{
+					foreach (var Entry in db.ChangeTracker.Entries<AuftraegeLehrmittel>().ToList())
+						Entry.State = EntityState.Detached;
 					if (!EvaluateOperationException("Lehrmittel hinzufügen", ex))
 						break;
 				}
@@ -384,17 +386,19 @@ namespace Priletra.life.Content.Auftrag
 		private async void LoadDataAsync()
 		{
 			SetBusy("Lehrmittel werden geladen...");
+			var AuftragId = ActiveAuftragId;
 
 			await using (var db = ConnectionManager.NewDataContext("LehrmittelViewModel::LoadDataAsync"))
 			{
 				// Rows marked as deleted are filtered out.
 				var AuftraegeLehrmittel = await db.AuftraegeLehrmittel
-						.Where(Lehrmittel => (Lehrmittel.AuftragID == ActiveAuftragId)
+						.Where(Lehrmittel => (Lehrmittel.AuftragID == AuftragId)
 							&& !Lehrmittel.TechDaten.Geloescht)
 						.ToArrayAsync();
 
-				foreach (var Lehrmittel in AuftraegeLehrmittel)
-					Items.Add(new LehrwerkViewModel(Lehrmittel));
+				if (AuftragId == ActiveAuftragId)
+					foreach (var Lehrmittel in AuftraegeLehrmittel)
+						Items.Add(new LehrwerkViewModel(Lehrmittel));
 			}
 
 			ItemsChanged();
