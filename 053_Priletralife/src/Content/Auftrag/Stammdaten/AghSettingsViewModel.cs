@@ -354,30 +354,35 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 return true;
             }
 
-            // An exception before the end of this block leaves the splash screen active, because
-            // the deactivate call is reached only on success.
+            // The splash screen is deactivated in the finally block, so it is removed on success
+            // and when saving throws.
             MainModule.ActivateSplashScreen("Speichern...", true, true, SplashScreenPosition.CenterPage);
 
-            using (var db = ConnectionManager.NewDataContext("SaveData"))
+            try
             {
-                var SaveItem = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
-
-                WriteValues(SaveItem);
-
-                AufträgeManager.SetEnhancedProperties(SaveItem, Properties);
-
-                // The change timestamp is set only when the entity values actually differ, so
-                // saving without edits does not touch it.
-                if (db.HasChanges(false))
+                using (var db = ConnectionManager.NewDataContext("SaveData"))
                 {
-                    SaveItem.TechDaten.ChangedNow();
+                    var SaveItem = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
+
+                    WriteValues(SaveItem);
+
+                    AufträgeManager.SetEnhancedProperties(SaveItem, Properties);
+
+                    // The change timestamp is set only when the entity values actually differ, so
+                    // saving without edits does not touch it.
+                    if (db.HasChanges(false))
+                    {
+                        SaveItem.TechDaten.ChangedNow();
+                    }
+
+                    db.SaveChanges();
+
+                    return true;
                 }
-
-                db.SaveChanges();
-
+            }
+            finally
+            {
                 MainModule.DeactivateSplashScreen();
-
-                return true;
             }
         }
 
