@@ -443,10 +443,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 							// Änderungen gefunden? Dann TECHDATEN aktualisieren
 							foreach (var ent in db.ObjectStateManager.GetObjectStateEntries(Microsoft.EntityFrameworkCore.EntityState.Added | Microsoft.EntityFrameworkCore.EntityState.Modified | Microsoft.EntityFrameworkCore.EntityState.Deleted).ToList())
 							{
-								// Once changed is true, neither this branch nor the order branch
-								// runs again. Only the first changed responsibility entry gets its
-								// own user and date stamp.
-								if (ent.Entity is ZustaendigkeitenBase && !changed)
+								// Once changed is true, the order branch no longer runs. Every
+								// changed responsibility entry gets its own user and date stamp.
+								if (ent.Entity is ZustaendigkeitenBase)
 								{
 									changed = true;
 
@@ -595,7 +594,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 		{
 			if (eventtype == MainModule.PossibleGlobalEvents.RefreshSpecialDataType && Parameter is AuftraegeTypen)
 			{
-				if (ActAuftrag.TypID.HasValue)
+				if (ActAuftrag != null && ActAuftrag.TypID.HasValue)
 				{
 					lock (dbLock)
 					{
