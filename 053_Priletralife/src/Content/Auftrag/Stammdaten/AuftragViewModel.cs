@@ -148,9 +148,15 @@ public class AuftragViewModel : SingleDbDataItemViewModel<Priletra.life.data.Ent
     private async void OnTypeIdChanged()
     {
         if (Typ == null ? TypID.HasValue : Typ.ID != TypID)
-            Typ = await LoadContractTypeAsync(TypID.GetValueOrDefault());
+            Typ = TypID.HasValue ? await LoadContractTypeAsync(TypID.Value) : null;
 
         ApplyTypeDisplayText();
+    }
+
+    private AuftraegeTypen LoadContractType(int typeId)
+    {
+        using var db = ConnectionManager.NewDataContext();
+        return db.AuftraegeTypen.AsNoTracking().Single(x => x.ID == typeId);
     }
 
     private async Task<AuftraegeTypen> LoadContractTypeAsync(int typeId)
@@ -304,7 +310,8 @@ public class AuftragViewModel : SingleDbDataItemViewModel<Priletra.life.data.Ent
         }
         else
         {
-            TypID = Item.TypID;
+            SetValue(Item.TypID, nameof(TypID));
+            Typ = Item.TypID.HasValue ? LoadContractType(Item.TypID.Value) : null;
         }
         SetValue(Item.ProdukteID, nameof(ProdukteID));
         Properties = AufträgeManager.GetEnhancedProperties(Item);
