@@ -423,7 +423,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
             SummenID = data.SummenID,
             Eigenschaften = data.Eigenschaften ?? data.vEigenschaften
           };
-          dataContext.Anwesenheitsschluessel.Add(anwesenheitsschluessel1);
+          dataContext.AnwesenheitsschluesselMassnahmen.Add(anwesenheitsschluessel1);
           entitySource.Add(anwesenheitsschluessel1);
         }
         // The freshly created keys are saved before the list is built, so they get real IDs and
