@@ -240,24 +240,30 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             if (this.OriginalItem == null) return true;
 
             MainModule.ActivateSplashScreen("Speichern...");
-            using (var db = ConnectionManager.NewDataContext("SaveData"))
+            try
             {
-                // The order is reloaded in a fresh context by ID; Single throws if the row no
-                // longer exists.
-                var original = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
+	            using (var db = ConnectionManager.NewDataContext("SaveData"))
+	            {
+	                // The order is reloaded in a fresh context by ID; Single throws if the row no
+	                // longer exists.
+	                var original = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
 
-                WriteValues(original);
-                    // WriteValues has already put the profiles into Properties; this writes those
-                    // properties back onto the tracked entity before the change check.
-                    AufträgeManager.SetEnhancedProperties(original, Properties);
+	                WriteValues(original);
+	                    // WriteValues has already put the profiles into Properties; this writes those
+	                    // properties back onto the tracked entity before the change check.
+	                    AufträgeManager.SetEnhancedProperties(original, Properties);
                 
-                // The change stamp is set only when the context reports pending changes, so saving
-                // an unchanged order leaves its technical data untouched.
-                if (db.HasChanges()) original.TechDaten.ChangedNow();
-                db.SaveChanges();
+	                // The change stamp is set only when the context reports pending changes, so saving
+	                // an unchanged order leaves its technical data untouched.
+	                if (db.HasChanges()) original.TechDaten.ChangedNow();
+	                db.SaveChanges();
 
+	                return true;
+	            }
+            }
+            finally
+            {
                 MainModule.DeactivateSplashScreen();
-                return true;
             }
         }
 
