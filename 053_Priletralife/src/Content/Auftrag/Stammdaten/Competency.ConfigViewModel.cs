@@ -31,7 +31,7 @@ public class CompetencyConfigViewModel : ListDataItemsViewModel<CompetencyViewMo
     public CompetencyViewModel AddKompetenz(AufträgeKompetenzen kompetenz, CompetencyViewModel InsertAfterItem)
     {
         var clone = new CompetencyViewModel(Config, kompetenz);
-        Items.Insert(Items.IndexOf(InsertAfterItem) + 1, clone);
+        Items.Insert(InsertAfterItem is null ? Items.Count : Items.IndexOf(InsertAfterItem) + 1, clone);
         return clone;
     }
 
@@ -151,7 +151,7 @@ public class CompetencyConfigViewModel : ListDataItemsViewModel<CompetencyViewMo
                 // The new item sits directly after the selected one, or after the last item, or at
                 // rank 1 if the list is empty. Its Reihenfolge starts at 0, so this assignment
                 // takes the insert branch of CorrectOrder.
-                Item.Reihenfolge = (CompetenceItem?.Reihenfolge ?? Items.LastOrDefault()?.Reihenfolge ?? 0) + 1;
+                Item.Reihenfolge = (CompetenceItem?.Reihenfolge ?? Items.LastOrDefault(x => !ReferenceEquals(x, Item))?.Reihenfolge ?? 0) + 1;
             }
             RaisePropertyChanged(nameof(HasItems));
         }, new DialogSettings { LoadActionMenu = true });
