@@ -73,44 +73,51 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         /// </summary>
         internal async void LoadLinkedDataAsync()
         {
-            // An Id of 0 means the link row has no stored key yet, so nothing linked is loaded and
-            // Contact and ContactPerson keep whatever they held.
-            if (this.Id != 0)
+            try
             {
-                await using var database = ConnectionManager.NewDataContext("LoadLinkedDataAsync");
-
-                // The company and its addresses are fetched again only when the debitor id differs
-                // from the loaded company, so repeated reads of the same row reuse the existing
-                // view model.
-                if (this.Contact == null || Contact.Id != this.DebitorId)
+                // An Id of 0 means the link row has no stored key yet, so nothing linked is loaded and
+                // Contact and ContactPerson keep whatever they held.
+                if (this.Id != 0)
                 {
-                    // SingleAsync throws when no company row matches DebitorId, and since the
-                    // method is async void the exception is not returned to ReadValues.
-                    var contact = await database.Kontakte.AsNoTracking().SingleAsync(x => x.ID == this.DebitorId);
-                    this.Contact = new CompanyViewModelBase<Kontakte>(contact);
-                    // Only addresses not flagged as deleted are handed to the company view model.
-                    var addresses = await database.FirmenAdressen.AsNoTracking().Where(x => x.FirmaId == this.DebitorId && !x.TechDaten.Geloescht).ToArrayAsync();
-                    Contact.ReadAddressData(addresses);
-                }
+                    await using var database = ConnectionManager.NewDataContext("LoadLinkedDataAsync");
 
-                if (DebitorAnsprechpartnerId != null)
-                {
-                    if (ContactPerson == null || ContactPerson.Id != DebitorAnsprechpartnerId)
+                    // The company and its addresses are fetched again only when the debitor id differs
+                    // from the loaded company, so repeated reads of the same row reuse the existing
+                    // view model.
+                    if (this.Contact == null || Contact.Id != this.DebitorId)
                     {
-                        var person = await database.KontakteAnsprechpartner.AsNoTracking().SingleAsync(x => x.ID == DebitorAnsprechpartnerId);
-                        this.ContactPerson = new PersonViewModelBase<KontakteAnsprechpartner>(person);
-                        // The cast to int? lets the nullable contact-person id be compared
-                        // directly in the query.
-                        var addresses = await database.PersonenAdressen.AsNoTracking().Where(x => (int?) x.PersonID == DebitorAnsprechpartnerId && !x.TechDaten.Geloescht).ToArrayAsync();
-                        ContactPerson.ReadAddressData(addresses);
+                        // SingleAsync throws when no company row matches DebitorId, and since the
+                        // method is async void the exception is not returned to ReadValues.
+                        var contact = await database.Kontakte.AsNoTracking().SingleAsync(x => x.ID == this.DebitorId);
+                        this.Contact = new CompanyViewModelBase<Kontakte>(contact);
+                        // Only addresses not flagged as deleted are handed to the company view model.
+                        var addresses = await database.FirmenAdressen.AsNoTracking().Where(x => x.FirmaId == this.DebitorId && !x.TechDaten.Geloescht).ToArrayAsync();
+                        Contact.ReadAddressData(addresses);
+                    }
+
+                    if (DebitorAnsprechpartnerId != null)
+                    {
+                        if (ContactPerson == null || ContactPerson.Id != DebitorAnsprechpartnerId)
+                        {
+                            var person = await database.KontakteAnsprechpartner.AsNoTracking().SingleAsync(x => x.ID == DebitorAnsprechpartnerId);
+                            this.ContactPerson = new PersonViewModelBase<KontakteAnsprechpartner>(person);
+                            // The cast to int? lets the nullable contact-person id be compared
+                            // directly in the query.
+                            var addresses = await database.PersonenAdressen.AsNoTracking().Where(x => (int?) x.PersonID == DebitorAnsprechpartnerId && !x.TechDaten.Geloescht).ToArrayAsync();
+                            ContactPerson.ReadAddressData(addresses);
+                        }
+                    }
+                    else
+                    {
+                        // Clearing the contact person keeps it from outliving a link that no longer
+                        // names one.
+                        this.ContactPerson = null;
                     }
                 }
-                else
-                {
-                    // Clearing the contact person keeps it from outliving a link that no longer
-                    // names one.
-                    this.ContactPerson = null;
-                }
+            }
+            catch (Exception ex)
+            {
+                Log.Info("DebitorViewModel::LoadLinkedDataAsync - Exception: " + ex.Message);
             }
         }
 
