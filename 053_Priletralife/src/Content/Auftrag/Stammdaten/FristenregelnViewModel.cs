@@ -71,8 +71,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				IsAdd ? "Neue Regel" : $"Regel #{Item . Id} ändern" , temp );
 			if ( dialogResult == MessageResult.OK )
 			{
-				// Edit also adds the edited copy as a new list entry instead of replacing the
-				// selected one.
+				// Edit replaces the selected entry with the edited copy.
+				if ( !IsAdd )
+					Items.Remove ( Item );
 				Items.Add ( temp );
 			}
 		}
