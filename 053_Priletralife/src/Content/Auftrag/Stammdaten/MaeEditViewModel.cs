@@ -96,6 +96,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 // Teilnehmer is filtered against Mae, so a new Mae changes the list without
                 // reloading.
                 Changed(() => Teilnehmer);
+                Changed(() => IsEmpty);
             }
         }
 
@@ -104,6 +105,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             // The status is captured before the await so the query uses the selection that started
             // this load.
             _LastLoadedStatus = Status;
+            var loadStatus = Status;
             using var db = new QlDataContext();
             var status = _LastLoadedStatus.Status.Select(x => (int)x).ToArray();
             var tn = (await db.TeilnehmerMaßnahmedaten
@@ -119,8 +121,12 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                     Mae = x.AghBetragMAE,
                 });
 
+            if (!ReferenceEquals(loadStatus, Status))
+                return;
+
             _Teilnehmer = tn;
             Changed(nameof(Teilnehmer));
+            Changed(nameof(IsEmpty));
         }
 
         IEnumerable<MaeTn> _Teilnehmer = Array.Empty<MaeTn>();
