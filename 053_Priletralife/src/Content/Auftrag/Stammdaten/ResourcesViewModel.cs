@@ -108,9 +108,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         }
         private async void DeleteByDialog(AssignmentViewModel[] itemsToDelete)
         {
-            // The whole selection may be deleted as soon as any one item is both cancelled and in
-            // server error state; other items in the selection are deleted too.
-            var permission = itemsToDelete.Any(x => x.ServerState == ResourceServerState.Fehler && x.State == ResourceAssignmentState.Storno);
+            // The selection may be deleted only when every item is both cancelled and in server
+            // error state.
+            var permission = itemsToDelete.All(x => x.ServerState == ResourceServerState.Fehler && x.State == ResourceAssignmentState.Storno);
 
             var itemCount = itemsToDelete.Length;
             // Caption and messages switch between singular and plural wording, e.g. 3 items gives
@@ -193,9 +193,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                             ClearBusy();
                         }
 
-                        // Uses the per-iteration flag, so an entry is added to the list only on
-                        // the pass where it was first saved.
-                        if (isNewEntry)
+                        // Uses the session flag, so an entry that was new when the dialog opened
+                        // is added to the list once its booking succeeds.
+                        if (wasNewEntry)
                         {
                             Data.Items.Add(entry);
                         }
