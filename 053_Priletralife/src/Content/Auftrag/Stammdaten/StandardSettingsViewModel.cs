@@ -183,6 +183,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             if (Item is null)
                 return;
 
+            OriginalItem = Item;
             ProduktId = Item.ProdukteID;
             Debitoren = Item.Debitoren.Select(x=> new DebitorViewModel(x)).ToArray();
 
@@ -239,8 +240,8 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public override bool SaveDataRequested(SaveEventMessage data) => true;
         public override bool SaveData(SaveEventMessage data)
         {
-            // OriginalItem is never assigned in this class, so without an outside assignment this
-            // always returns before saving.
+            // OriginalItem is assigned in ReadValues, so without loaded values this returns before
+            // saving.
             if (OriginalItem is null)
                 return true;
 
