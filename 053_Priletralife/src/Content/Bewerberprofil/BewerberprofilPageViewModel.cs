@@ -189,7 +189,7 @@ namespace Priletra.life.Content.Bewerberprofil
                         Button3Content = "Abbrechen",
                     }, MsgIcons.Information, MsgResult.Button2);
 
-                    if (mr == MsgResult.Button1) // Behaltene aus der Liste
+                    if (mr == MsgResult.Button2) // Behaltene aus der Liste
                     {
                         foreach (var tnp in withBelehrung)
                         {
@@ -197,7 +197,7 @@ namespace Priletra.life.Content.Bewerberprofil
                             tnvTarget.Remove(tnp);
                         }
                     }
-                    else if (mr != MsgResult.Button2)
+                    else if (mr != MsgResult.Button1)
                     {
                         return;
                     }
