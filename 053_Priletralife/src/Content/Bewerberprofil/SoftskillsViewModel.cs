@@ -153,8 +153,11 @@ namespace Priletra.life.Content.Bewerberprofil
                 {
                     throw;
                 }
+                finally
+                {
+                    ClearBusy();
+                }
 
-                ClearBusy();
                 return true;
             }
         }
