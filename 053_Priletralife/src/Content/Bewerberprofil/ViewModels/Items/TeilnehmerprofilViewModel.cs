@@ -133,9 +133,8 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
 
             var infoE = Item.Teilnahmeverlauf?.Teilnehmer?.Infos?.Fuehrerscheinklassen;
             var temp2 = ConvertListToString(FuehrerscheinklassenEditValue as IEnumerable<object>);
-            // Only the Teilnahmeverlauf link is null-checked here; Teilnehmer and Infos are then
-            // dereferenced directly.
-            if (!Equals(infoE, temp2) && Item.Teilnahmeverlauf != null) Item.Teilnahmeverlauf.Teilnehmer.Infos.Fuehrerscheinklassen = temp2;
+            // Every link up to Infos is null-checked here before the value is written.
+            if (!Equals(infoE, temp2) && Item.Teilnahmeverlauf?.Teilnehmer?.Infos != null) Item.Teilnahmeverlauf.Teilnehmer.Infos.Fuehrerscheinklassen = temp2;
             WriteTechDaten(Item.TechDaten, TechDaten);
             ResetChangeTracker();
         }
