@@ -23,12 +23,17 @@ namespace Priletra.life.Content.Club.ViewModels
         /// </summary>
         MemberRoleModel originalModel;
         /// <summary>
+        /// Rank of the role entity as loaded or last saved, kept apart from OriginalItem.Rang.
+        /// </summary>
+        int? originalRang;
+        /// <summary>
         /// Creates a new view model instance.
         /// </summary>
         /// <param name="item">The data model for this view model</param>
         public MemberRoleViewModel(MemberRoleModel item)
         {
             originalModel = item;
+            originalRang = item.Role.Rang;
 
             // Must be set before ReadMemberRoleModel, since reading Rang calls OnRangChanged,
             // which writes into OriginalItem.
@@ -208,7 +213,10 @@ namespace Priletra.life.Content.Club.ViewModels
         public override void RestoreOriginalValues()
         {
             if (originalModel != null)
+            {
+                originalModel.Role.Rang = originalRang;
                 ReadMemberRoleModel(originalModel);
+            }
 
             ResetChangeTracker();
         }
@@ -234,8 +242,8 @@ namespace Priletra.life.Content.Club.ViewModels
                 originalRole = await db.MitgliederFunktionen.SingleAsync(f => f.ID == Id);
 
             Funktionen role = await db.Funktionen.FirstOrDefaultAsync(f => f.ID == FunktionId);
-            // role is null when FunktionId matches no Funktionen row, and this line then throws.
-            int? lsbNr = role.LsbNr;
+            // role is null when FunktionId matches no Funktionen row; the LSB number is then null.
+            int? lsbNr = role?.LsbNr;
 
             // The LSB number is always taken from the chosen function, not kept from the loaded
             // entry.
@@ -250,6 +258,7 @@ namespace Priletra.life.Content.Club.ViewModels
 
             // Refresh the original values
             OriginalItem = originalRole;
+            originalRang = originalRole.Rang;
             // The member is read again so the rebuilt model carries the stored member name.
             Mitglieder memberData = await db.Mitglieder.SingleAsync(m => m.ID == MitgliedId);
             originalModel = new MemberRoleModel()
