@@ -93,9 +93,9 @@ namespace Priletra.life.Content.Club.ViewModels
             using var vm = new Editing.MemberRoleEditViewModel(role);
             var title = isAdd ? "Funktion hinzufügen" : "Funktion bearbeiten";
             var result = dialog.ShowDialog(MessageButton.OKCancel, title, vm);
-            // Any result other than Cancel is taken as confirmation, so closing the dialog by
-            // another route still applies and saves the edit.
-            if (result != MessageResult.Cancel)
+            // Only OK is taken as confirmation; closing the dialog by any other route discards
+            // the edit.
+            if (result == MessageResult.OK)
             {
                 // Only Rang is copied back from the edit view model here; other edited values are
                 // expected to already sit on role.
