@@ -132,10 +132,10 @@ namespace Priletra.life.Content.Doku
 				case "ADDGROUP":
 				{
 					// Manual contingents are not intended for EMAW measures. Any answer other than
-					// Yes aborts.
+					// "Fortfahren" aborts.
 					if (SpecificParent?.IsEmaw == true)
 					{
-						if (Msg.Show("Leistungen", "Neues Kontingent", "Das Anlegen eines Kontingents ist bei Maßnahmen, die die Elektronische Maßnahmeabwicklung (EMAW) unterstützen, nicht vorgesehen. Die Kontingente sollten durch die BA an den Träger übermittelt werden (Meldung Begleitungsstunden).<br><br>In Ausnahmefällen kann eine manuelle Anlage des Kontingents sinnvoll sein. Prüfen Sie, ob dies in diesem Fall so ist.", new MsgCustomButtons { Button1Content = "Fortfahren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.Custom }, MsgIcons.Info) != MsgResult.Yes)
+						if (Msg.Show("Leistungen", "Neues Kontingent", "Das Anlegen eines Kontingents ist bei Maßnahmen, die die Elektronische Maßnahmeabwicklung (EMAW) unterstützen, nicht vorgesehen. Die Kontingente sollten durch die BA an den Träger übermittelt werden (Meldung Begleitungsstunden).<br><br>In Ausnahmefällen kann eine manuelle Anlage des Kontingents sinnvoll sein. Prüfen Sie, ob dies in diesem Fall so ist.", new MsgCustomButtons { Button1Content = "Fortfahren", Button2Content = "Abbrechen", MsgButtons = MsgButtons.Custom }, MsgIcons.Info) != MsgResult.Button1)
 							return;
 					}
 
@@ -1018,7 +1018,7 @@ namespace Priletra.life.Content.Doku
 						? await LeistungenManager.Instance.GetTnSbbKontingenteAsync(item.TeilnahmeverlaufId.Value)
 						: await LeistungenManager.Instance.GetTnSufKontingenteAsync(item.TeilnahmeverlaufId.Value);
 
-					sbbKonts = relatedKonts.Where(x => x.CoSachId == item.CoSachId).ToArray();
+					sbbKonts = relatedKonts.Where(x => x.CoSachId != null && x.CoSachId == item.CoSachId).ToArray();
 
 					foreach (var sbbKont in sbbKonts)
 						sbbKont.TechDaten.DeletedNow();
@@ -1087,7 +1087,9 @@ namespace Priletra.life.Content.Doku
 			{
 				if (item is AsaFlexLeistungPersonViewModel lstg)
 				{
-					foreach (var g in lstg.KontingentGroups.ToArray())
+					var formerGroups = lstg.KontingentGroups.ToArray();
+
+					foreach (var g in formerGroups)
 					{
 						lstg.RemoveGroupParent(g);
 						g.Leistungen.Remove(lstg);
@@ -1096,7 +1098,7 @@ namespace Priletra.life.Content.Doku
 					this.Items.Remove(lstg);
 					this.TnLeistungen.Remove(lstg);
 
-					foreach (var g in lstg.KontingentGroups.ToArray())
+					foreach (var g in formerGroups)
 					{
 						g.CalculateSollIst();
 					}
