@@ -226,31 +226,41 @@ namespace Priletra.life.Content.Doku
         public async void LoadData(LoadEventMessage data)
         {
             this.SetBusy("Voraussetzungen werden geprüft...");
-            var closePageAction = (System.Action)data.Parameters;
-            // Tnv must be set before EnsureLoadPrerequisitesAsync, which reads its AuftragID.
-            this.Tnv = MainModule.TeilnehmerOperations.GetActiveRegistration();
-
-            await EnsureLoadPrerequisitesAsync();
-            using var db = ConnectionManager.NewDataContext();
-
-            var (order, ueMinutes) = await LoadOrderAsync(db, this.Tnv.AuftragID.Value);
-            this.Order = order;
-            this.OrderUeMinutes = ueMinutes;
-
-            // If a product is missing, the user has already been prompted or the page closed, so
-            // nothing further is loaded.
-            if (CheckKontingentProducts(closePageAction))
+            try
             {
-                ConfigurePeriodFiltersAsync(order);
+                var closePageAction = (System.Action)data.Parameters;
+                // Tnv must be set before EnsureLoadPrerequisitesAsync, which reads its AuftragID.
+                this.Tnv = MainModule.TeilnehmerOperations.GetActiveRegistration();
 
-                // On first load a menu item is selected, which triggers navigation; later loads
-                // refresh the view already shown.
-                if (this.HamburgerMenuSelectedItem is null)
-                    EvaluateSelectedMenuItem();
-                else
-                    this.RefreshCurrentView(data);
+                await EnsureLoadPrerequisitesAsync();
+                using var db = ConnectionManager.NewDataContext();
+
+                var (order, ueMinutes) = await LoadOrderAsync(db, this.Tnv.AuftragID.Value);
+                this.Order = order;
+                this.OrderUeMinutes = ueMinutes;
+
+                // If a product is missing, the user has already been prompted or the page closed, so
+                // nothing further is loaded.
+                if (CheckKontingentProducts(closePageAction))
+                {
+                    ConfigurePeriodFiltersAsync(order);
+
+                    // On first load a menu item is selected, which triggers navigation; later loads
+                    // refresh the view already shown.
+                    if (this.HamburgerMenuSelectedItem is null)
+                        EvaluateSelectedMenuItem();
+                    else
+                        this.RefreshCurrentView(data);
+                }
             }
-            this.ClearBusy();
+            catch (Exception ex)
+            {
+                Msg.Show("Leistungen", "Fehler beim Laden", ex.Message);
+            }
+            finally
+            {
+                this.ClearBusy();
+            }
         }
 
         /// <summary>
