@@ -16,7 +16,7 @@ namespace Priletra.life.Content.Doku.Bausteine
     /// </summary>
     public class BausteinDataViewModel : SingleDbDataItemViewModel<BausteineTn>, DevExpress.Mvvm.ISupportParentViewModel
     {
-        public object ParentViewModel;
+        public object ParentViewModel { get; set; }
         public BausteinDataViewModel(BausteineTn DbItem) : base(DbItem)
         {
         }
