@@ -209,6 +209,7 @@ namespace Priletra.life.Content.Doku.Bausteine
                     {
                         case Raldero.Components.Dialogs.MsgResult.Ignore: return true; //dann nix wie raus                            
                         case Raldero.Components.Dialogs.MsgResult.No: return false; //dann zurück                            
+                        case Raldero.Components.Dialogs.MsgResult.Cancel: return false; //dann zurück
                         case Raldero.Components.Dialogs.MsgResult.Retry: break; //Machen wir einfach nochmal                                                        
                         default: break;//wird nicht vorkommen
                     }
