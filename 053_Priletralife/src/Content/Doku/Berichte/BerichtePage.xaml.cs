@@ -65,7 +65,7 @@ namespace Priletra.life.Content.Doku.Berichte
 
         public BerichtePage(bool AdminMode) : this()
         {
-            ViewModel.AdminMode = true;
+            ViewModel.AdminMode = AdminMode;
             if (AdminMode)
             {
                 NeededTnStatus = BasePage.NeededTnTeilnahmestatus.None;
@@ -222,11 +222,11 @@ namespace Priletra.life.Content.Doku.Berichte
                             .Include("Ausbildungsbetrieb.Adressen")
                             .Include("Ausbildungsbetrieb.Referenznummern")
                             .Include("Ausbildungsbetrieb.Referenznummern.Art")
-                            .Single(a => a.ID == Entry.Eigenschaften.AusbildungId &&
+                            .SingleOrDefault(a => a.ID == Entry.Eigenschaften.AusbildungId &&
                                          a.Teilnahmeverlauf.EmawDaten.Any(x =>
                                              a.TeilnahmeverlaufID.Value == x.RegistrierungID));
-                        Entity = ausbildung.Ausbildungsbetrieb;
-                        adP = ausbildung.AnsprechpartnerBetrieb;
+                        Entity = ausbildung?.Ausbildungsbetrieb;
+                        adP = ausbildung?.AnsprechpartnerBetrieb;
                     }
                     if (Entity == null)
                     {
