@@ -258,15 +258,24 @@ namespace Priletra.life.Content.Doku.Berichte
 
             var CTS = new CancellationTokenSource();
 
-            foreach (var x in await LoadDataAsync((int[])data.Parameters, CTS.Token))
+            try
             {
-                Items.Add(new BerichtEntryViewModel(x)
+                foreach (var x in await LoadDataAsync((int[])data.Parameters, CTS.Token))
                 {
-                    IsReadOnly = IsReadOnly
-                });
+                    Items.Add(new BerichtEntryViewModel(x)
+                    {
+                        IsReadOnly = IsReadOnly
+                    });
+                }
             }
-
-            ClearBusy();
+            catch (Exception ex)
+            {
+                Log.Info("BerichtePageViewModel::LoadData - Exception: " + ex.Message);
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         async private Task<Priletra.life.data.EntityClasses.Berichte[]> LoadDataAsync(int[] ActiveRegistrationIDs, CancellationToken CancelToken)
