@@ -189,6 +189,7 @@ namespace Priletra.life.Content.Doku
                             "Anwesenheiten",
                             "Vorgang nicht möglich",
                             "Die Anwesenheiten können nicht synchronisiert werden.<br/><br/>Es wurde kein Anwesenheitsschlüssel für diese Verwendung definiert. Dies muss geschehen, bevor die automatische Synchronisierung der Anwesenheiten werden kann.<br/><br/>Kontaktieren Sie ggf. Ihren Administrator.");
+                        this.ClearBusy();
                         return false;
                     }
                     result = await UpdateAnwesenheitenAsync(awKey, auftragId);
@@ -197,6 +198,7 @@ namespace Priletra.life.Content.Doku
                 {
                     result = true;
                 }
+                this.ClearBusy();
             }
             else
             {
@@ -347,8 +349,8 @@ namespace Priletra.life.Content.Doku
                     "Vorgehensweise bestätigen",
                     "Der Zeitraum umfasst mehr als 3 Monate. Der Abgleich mit der Anwesenheitsliste kann sehr lange dauern.<br/><br/>Wollen Sie den Vorgang fortsetzen?",
                     MsgButtons.YesNoCancel, MsgIcons.Question, MsgResult.No);
-                // Only No stops the sync.
-                if (msgResult == MsgResult.No)
+                // Only Yes continues the sync.
+                if (msgResult != MsgResult.Yes)
                 {
                     return false;
                 }
