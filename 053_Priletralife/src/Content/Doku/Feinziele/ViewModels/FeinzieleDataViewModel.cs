@@ -64,13 +64,18 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 		public override async void LoadData(LoadEventMessage data)
 		{
 			Parent.SetBusy("Feinziele werden abgerufen...");
-			var loadedItems = await Controller.LoadDataAsync(data);
-			// Items is replaced rather than refilled. AvailableTags is announced afterwards so tag
-			// lists pick up the controller's tags for the new data.
-			Items = new System.Collections.ObjectModel.ObservableCollection<FeinzielViewModel>(loadedItems);
-			Parent.Changed(nameof(ISupportsTagsList.AvailableTags));
-
-			Parent.ClearBusy();
+			try
+			{
+				var loadedItems = await Controller.LoadDataAsync(data);
+				// Items is replaced rather than refilled. AvailableTags is announced afterwards so tag
+				// lists pick up the controller's tags for the new data.
+				Items = new System.Collections.ObjectModel.ObservableCollection<FeinzielViewModel>(loadedItems);
+				Parent.Changed(nameof(ISupportsTagsList.AvailableTags));
+			}
+			finally
+			{
+				Parent.ClearBusy();
+			}
 		}
 
 		public override bool LoadDataRequested(LoadEventMessage data)
