@@ -809,10 +809,10 @@ namespace Priletra.life.Content.Doku {
             get {
                 return LbrAnzahl != null ? Math.Abs(LbrAnzahl.Value) : null;
             }
-            // The value is stored as given, without making it absolute. The getter, however,
-            // always returns the absolute value.
+            // For a planned entry the value is stored negated, so the planned state is kept.
+            // The getter always returns the absolute value.
             set {
-                LbrAnzahl = value;
+                LbrAnzahl = value != null && GetIstSoll() ? -Math.Abs(value.Value) : value;
                 RaisePropertiesChanged(nameof(LbrAnzahl), nameof(LbrAnzahlAbs));
             }
         }
@@ -1099,11 +1099,10 @@ namespace Priletra.life.Content.Doku {
                     OriginalItem.Gruppe = Group;
                 }
             }
-            GruppeId = Group.ID;
-            // Gruppen is replaced by a list holding only this group. Setting GruppeId first runs
-            // OnGruppeIdChanged against the old list, which throws if that list does not contain
-            // the id.
+            // Gruppen is replaced by a list holding only this group. It is set before GruppeId, so
+            // OnGruppeIdChanged finds the id in the new list.
             Gruppen = new ObservableCollection<LeistungGroupViewModel>(new[] { new LeistungGroupViewModel(Group, Parameters) });
+            GruppeId = Group.ID;
         }
 
         /// <summary>
@@ -1247,7 +1246,7 @@ namespace Priletra.life.Content.Doku {
             }
 
             if (!Equals((int?)State, Item.Status)) {
-                Item.Status = State;
+                Item.Status = (int?)State;
             }
 
             if (!Equals(CoSachId, Item.CoSachId)) {
