@@ -81,6 +81,7 @@ namespace Priletra.life.Content.Doku
 				Leistung.LbrAnzahlAbs = 1;
 			}
 			RaisePropertyChanged(nameof(TimeSpanDisplayName));
+			RaisePropertyChanged(nameof(FixedDateOrStartDate));
 		}
 
 		public string TimeSpanDisplayName => ShowTimeSpan ? "Zeitraum" : "Datum";
@@ -210,7 +211,7 @@ namespace Priletra.life.Content.Doku
 			}
 
 			//click on multiselect button: an array of SimpleMitarbeiter is returned
-			if (returnValue is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Mitarbeiter && Mitarbeiter.Any())
+			if (returnValue is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Mitarbeiter)
 			{
 				return Mitarbeiter.Select(x => x.ID);
 			}
