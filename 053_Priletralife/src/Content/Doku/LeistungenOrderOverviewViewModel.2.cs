@@ -368,11 +368,11 @@ public class LeistungenOrderOverviewViewModel : LeistungenBaseViewModel
 
     private LeistungOrderOverviewParameters GetViewModelParameters(IEnumerable<PersonenBase> Persons, int OrderId, int? ProduktId, int? LeistungserbringerId = null, int? TeilnehmerId = null)
     {
-        var ueFaktor = OrderUeMinutes[OrderId];
+        OrderUeMinutes.TryGetValue(OrderId, out var ueFaktor);
         // The product is null if it is not among the loaded Products.
         var produkt = ProduktId != null ? Products.SingleOrDefault(x => x.ID == ProduktId.Value) : null;
         var auftrag = Orders.SingleOrDefault(x => x.ID == OrderId);
-        var isLbr = auftrag.Konfig.IsLbrActive;
+        var isLbr = auftrag?.Konfig.IsLbrActive ?? false;
         var debitor = OrderDebitors.ContainsKey(OrderId) ? OrderDebitors[OrderId] : null;
         var leistungserbringer = LeistungserbringerId != null ? Persons.SingleOrDefault(x => x.ID == LeistungserbringerId.Value) : null;
         var teilnehmer = TeilnehmerId != null ? Persons.SingleOrDefault(x => x.ID == TeilnehmerId.Value) : null;
