@@ -98,23 +98,24 @@ namespace Priletra.life.Content.Doku
             switch (pageMode)
             {
                 case LeistungenPageMode.Person:
-                    if (asaFlexAttributes == null)
+                    // Without an active registration with an order, the normal person view is used.
+                    var activeOrder = asaFlexAttributes == null ? null : MainModule.TeilnehmerOperations.GetActiveRegistration()?.Auftrag;
+                    if (activeOrder == null)
                     {
                         this.CurrentViewModel = new LeistungenPersonViewModel(this);
                     }
                     else
                     {
-                        // Needs an active registration with an order; the order type decides
-                        // whether the AsaFlex view runs in SBB mode (true) or ELatA mode (false).
-                        var assignedOrderType = GetAuftragstyp(MainModule.TeilnehmerOperations.GetActiveRegistration().Auftrag.Typ);
+                        // The order type decides whether the AsaFlex view runs in SBB mode (true)
+                        // or ELatA mode (false).
+                        var assignedOrderType = GetAuftragstyp(activeOrder.Typ);
 
-                        // Any other order type throws, so a mode carrying the AsaFlex attribute
-                        // must only be used with these two order types.
+                        // Any other order type gets the normal person view.
                         this.CurrentViewModel = assignedOrderType switch
                         {
                             Auftragstyp.ELatA => new AsaFlexLeistungenPersonViewModel(this, false),
                             Auftragstyp.SBB => new AsaFlexLeistungenPersonViewModel(this, true),
-                            _ => throw new NotImplementedException("The specific ordertype is not implemented!"),
+                            _ => (ILeistungenViewModel)new LeistungenPersonViewModel(this),
                         };
                     }
                     break;
