@@ -158,13 +158,12 @@ public class AsaFlexLeistungenPersonViewModel : HamburgerMenuViewModelBase, ILei
 
     internal void EvaluateSelectedMenuItem()   // ignore LastSelectedMenuItem if not found in current HamburgerMenuItems, e.g. SbB to SuF when an SbB item was selected
     {
-        // Single throws if the last selected target is not among the current items, for example
-        // after a switch between the Ub and the SbB/SuF menu sets. The caller has to rebuild the
-        // items or clear the selection before that can happen.
+        // If the last selected target is not among the current items, for example after a switch
+        // between the Ub and the SbB/SuF menu sets, the first item is selected instead.
         HamburgerMenuSelectedItem =
-            LastSelectedMenuitem is not null
-                ? HamburgerMenuItems.OfType<NavigationItem>().Single(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget)
-                : HamburgerMenuItems.First();
+            (LastSelectedMenuitem is not null
+                ? HamburgerMenuItems.OfType<NavigationItem>().SingleOrDefault(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget)
+                : null) ?? HamburgerMenuItems.First();
     }
 
     public sealed override IList<IHamburgerMenuItem> InitializeMenuItems()
