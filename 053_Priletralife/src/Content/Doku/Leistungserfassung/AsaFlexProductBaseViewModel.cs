@@ -262,7 +262,7 @@ public abstract class AsaFlexProductBaseViewModel :
                     var additionalItems = multiEditItems.ToArray();
                     // Nothing is propagated to the other selected allowances unless there is more
                     // than one item and the duration actually changed.
-                    if (additionalItems.Any() == false)
+                    if (isMultiEdit == false || additionalItems.Any() == false)
                         return;
 
                     if (itemToEdit.AnyPropertyChanged(nameof(LeistungBaseViewModel.DauerWert)) == false)
@@ -528,11 +528,11 @@ public abstract class AsaFlexProductBaseViewModel :
                             && x.Teilnahmeverlauf.AuftragID != null
                             && x.Teilnahmeverlauf.ID == SpecificParent.Tnv.ID
                             && (x.ProduktId == null || x.ProduktId == ProductId || filteredIds.Contains(x.ProduktId))
-                            && (x.Zeitraum == null || filterFrom == null || (x.Zeitraum.Bis >= filterFrom && x.Zeitraum.Von <= filterTo)))
+                            && (x.Zeitraum == null || filterFrom == null || (x.Zeitraum.Bis >= filterFrom && (filterTo == null || x.Zeitraum.Von <= filterTo))))
                 .Include(x => x.Teilnahmeverlauf)
                 .ToArrayAsync().ConfigureAwait(false))
-            .Where(x => x.Art != (int)Leistungsart.TeilnahmebezogenesKontingent
-                        && (x.ProduktId == null || x.ProduktId == ProductId || x.Zeitraum.IsOneMonth() == false))
+            .Where(x => x.Art == (int)Leistungsart.TeilnahmebezogenesKontingent
+                        || (x.ProduktId == null || x.ProduktId == ProductId || x.Zeitraum.IsOneMonth() == false))
             .ToArray();
 
         // Services from the funding agency's hour reports are frozen before their source fields
@@ -542,7 +542,7 @@ public abstract class AsaFlexProductBaseViewModel :
 
         var ereignisIds = loadedLeistungen.Where(x =>
                 x.Art == (int)Leistungsart.TeilnahmebezogenesKontingent && (x.EreignisIdIntial.HasValue || x.EreignisIdReaktion.HasValue))
-            .Select(x => x.EreignisIdIntial!.Value).ToArray();
+            .Select(x => x.EreignisIdIntial ?? x.EreignisIdReaktion!.Value).ToArray();
 
         // If there are event ids, all events of both report types are loaded rather than only the
         // listed ids, and they are matched in memory later.
@@ -803,7 +803,7 @@ public abstract class AsaFlexProductBaseViewModel :
             }
         }
 
-        foreach (var groupableItem in Items.OfType<AsaFlexLeistungPersonViewModel>().ToArray().Except(ungroupedItems.ToArray()))
+        foreach (var groupableItem in Items.OfType<AsaFlexLeistungPersonViewModel>().Where(x => x.GetType() == typeof(AsaFlexLeistungPersonViewModel)).ToArray().Except(ungroupedItems.ToArray()))
         {
             Items.Remove(groupableItem);
         }
@@ -1082,11 +1082,11 @@ public abstract class AsaFlexProductBaseViewModel :
 
                 if (IsSbbView)
                 {
-                    relatedGroupKonts = (await LeistungenManager.Instance.GetTnSbbKontingenteAsync(item.Teilnahme.ID)).Where(x => x.CoSachId == kontingent.CoSachId).ToArray();
+                    relatedGroupKonts = (await LeistungenManager.Instance.GetTnSbbKontingenteAsync(item.Teilnahme.ID)).Where(x => kontingent.CoSachId != null && x.CoSachId == kontingent.CoSachId).ToArray();
                 }
                 else
                 {
-                    relatedGroupKonts = (await LeistungenManager.Instance.GetTnSufKontingenteAsync(item.Teilnahme.ID)).Where(x => x.CoSachId == kontingent.CoSachId).ToArray();
+                    relatedGroupKonts = (await LeistungenManager.Instance.GetTnSufKontingenteAsync(item.Teilnahme.ID)).Where(x => kontingent.CoSachId != null && x.CoSachId == kontingent.CoSachId).ToArray();
                 }
 
                 foreach (var subKont in relatedGroupKonts)
