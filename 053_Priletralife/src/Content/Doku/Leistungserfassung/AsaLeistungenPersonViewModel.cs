@@ -422,10 +422,10 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
 
                     if (KontingentGroup != null)
                     {
-                        // A participation holds at most one node with GruppeId 0 or with this
-                        // quota id, or SingleOrDefault throws. The root node with 0 is reused and
-                        // then moved under the quota by setting its GruppeId.
-                        var vGr = absGroups[tnId].SingleOrDefault(x => x.GruppeId == 0 || x.GruppeId == KontingentGroup.Id);
+                        // A node already under this quota is reused first. Otherwise the root node
+                        // with 0 is reused and then moved under the quota by setting its GruppeId.
+                        var vGr = absGroups[tnId].FirstOrDefault(x => x.GruppeId == KontingentGroup.Id)
+                                  ?? absGroups[tnId].SingleOrDefault(x => x.GruppeId == 0);
 
                         if (vGr == null)
                         {
@@ -722,7 +722,7 @@ public class AsaLeistungenPersonViewModel : LeistungenBaseViewModel<AsaFlexLeist
         {
             // Only attendance and event entries with a duration other than zero are printed;
             // participations left with no entries are dropped below.
-            item.Leistungen = Items.Where(x => x.Teilnahme!.ID == item.Id && x.Art is Leistungsart.Plangruppenteilnahme or Leistungsart.Veranstaltung &&
+            item.Leistungen = Items.Where(x => x.Teilnahme?.ID == item.Id && x.Art is Leistungsart.Plangruppenteilnahme or Leistungsart.Veranstaltung &&
                                                                                           x.GesamtDauerMinuten != 0)
                 .Select(x => new LeistungPrintModel(x)).ToArray();
         }
