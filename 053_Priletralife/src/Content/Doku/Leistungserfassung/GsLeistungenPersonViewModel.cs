@@ -94,7 +94,7 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 			// group.
 			foreach (var g in Groups.Except([group]))
 			{
-				if (g.Children.Any(x => x.Id == item.Id))
+				if (g.Children?.Any(x => x.Id == item.Id) == true)
 				{
 					g.Children = g.Children.Except([item]).ToArray();
 				}
@@ -218,7 +218,7 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 		if (LoadParameters.OverrideZeitraum is not null)
 		{
 			from = LoadParameters.OverrideZeitraum.Von.GetValueOrDefault();
-			to = LoadParameters.OverrideZeitraum.Bis.GetValueOrDefault();
+			to = LoadParameters.OverrideZeitraum.Bis ?? DateTime.MaxValue;
 		}
 
 		await using var db = ConnectionManager.NewDataContext();
@@ -234,10 +234,9 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 
 		if (CurrentTn is not null)
 		{
-			// Keeps rewriting the stored properties until every voucher id in the enhanced
-			// properties appears in the property string. If a rewrite never adds a missing id,
-			// this loop does not end.
-			while (CurrentTn.EnhancedProps.AvgsItems.Any(x => !CurrentTn.Eigenschaften!.Contains(x.Id.ToString())) || CurrentTn.EnhancedProps.BgsItems.Any(x => !CurrentTn.Eigenschaften!.Contains(x.Id.ToString())))
+			// Rewrites the stored properties once when a voucher id in the enhanced properties
+			// does not appear in the property string.
+			if (CurrentTn.EnhancedProps.AvgsItems.Any(x => !CurrentTn.Eigenschaften!.Contains(x.Id.ToString())) || CurrentTn.EnhancedProps.BgsItems.Any(x => !CurrentTn.Eigenschaften!.Contains(x.Id.ToString())))
 			{
 				await CorrectIdsGs(CurrentTn);
 			}
@@ -252,7 +251,7 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 
 	/// <summary>
 	/// Serialises the enhanced properties back into the stored property string and saves them. It
-	/// then copies the result onto the in-memory participation so the loop condition above sees the
+	/// then copies the result onto the in-memory participation so later checks see the
 	/// new string.
 	/// </summary>
 	private async Task CorrectIdsGs(Teilnahmeverlauf Tn)
