@@ -458,8 +458,8 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         }
 
         /// <summary>
-        /// A key ending in "99" means no warning. A null key also shows no warning here, while
-        /// ValidateToSendLbr reads the key without a null check.
+        /// A key ending in "99" means no warning. A null key also shows no warning, here and in
+        /// ValidateToSendLbr.
         /// </summary>
         public bool ShowTätigkeitwarnung => !(Tätigkeit.Schlüssel?.EndsWith("99") ?? true);
 
@@ -647,7 +647,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                     // The name ends in "~1.xml", and the "1" is swapped for the numeric
                     // transmission status after sending.
                     var Name =
-                        $"{TnName.Replace("~", "-")}~{TnVorname.Replace("~", "-")}~{MainModule.TeilnehmerOperations.GetActive().ActiveRegistration.Auftrag.Anzeigename.TrimString(140).Replace("~", "-")}~{1}.xml";
+                        $"{(TnName ?? "").Replace("~", "-")}~{(TnVorname ?? "").Replace("~", "-")}~{MainModule.TeilnehmerOperations.GetActive().ActiveRegistration.Auftrag.Anzeigename.TrimString(140).Replace("~", "-")}~{1}.xml";
 
                     // LBR schon gesendet
                     int? AlteID;
@@ -748,7 +748,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         {
             // The dialog defaults to Abbort, so closing it without choosing Ignore cancels the
             // send.
-            if (!Tätigkeit.Schlüssel.EndsWith("99") && Raldero.Components.Dialogs.Msg.Show("LBR-Übermittlung", "Senden nicht empfohlen", $"Die 8. und 9. Stelle des Tätigkeitsschlüssels sind gemäß dem LBR-Handbuch mit 9 - keine Angabe zu codieren. Korrigieren Sie den Tätigkeitsschlüssel beim Tn unter \"Schule und Beruf\"→\"Allgemeine Angaben\" bevor Sie die Daten übermitteln.", Raldero.Components.Dialogs.MsgButtons.AbbortIgnore, Raldero.Components.Dialogs.MsgIcons.Warning, Raldero.Components.Dialogs.MsgResult.Abbort) != Raldero.Components.Dialogs.MsgResult.Ignore)
+            if (!(Tätigkeit.Schlüssel?.EndsWith("99") ?? true) && Raldero.Components.Dialogs.Msg.Show("LBR-Übermittlung", "Senden nicht empfohlen", $"Die 8. und 9. Stelle des Tätigkeitsschlüssels sind gemäß dem LBR-Handbuch mit 9 - keine Angabe zu codieren. Korrigieren Sie den Tätigkeitsschlüssel beim Tn unter \"Schule und Beruf\"→\"Allgemeine Angaben\" bevor Sie die Daten übermitteln.", Raldero.Components.Dialogs.MsgButtons.AbbortIgnore, Raldero.Components.Dialogs.MsgIcons.Warning, Raldero.Components.Dialogs.MsgResult.Abbort) != Raldero.Components.Dialogs.MsgResult.Ignore)
                 return false;
             // Ignoring this warning sends only the first DRV_MAX_EINTRÄGE combined entries, as
             // SendLbrAsync takes them.
