@@ -191,7 +191,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             }
         }
 
-        public string ProduktZeitraumGroup => $"{Zeitraum.Von:yyyymmdd}-{Zeitraum.Bis:yyyymmdd}:{ProduktId}";
+        public string ProduktZeitraumGroup => $"{Zeitraum.Von:yyyyMMdd}-{Zeitraum.Bis:yyyyMMdd}:{ProduktId}";
 
         public string ProduktZeitraumGroupText => Produkt != null ? 
             $"{Zeitraum}: {Produkt.Kurzbezeichnung ?? Produkt.Bezeichnung}" : 
@@ -1188,11 +1188,11 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 }
             }
 
-            // For a new group this sets GruppeId to 0. The list is then replaced, so Gruppen holds
-            // only this one group.
-            GruppeId = Group!.ID;
+            // The list is replaced first, so Gruppen holds only this one group. For a new group
+            // this then sets GruppeId to 0.
+            Gruppen = [new LeistungGroupViewModel(Group!, Parameters)];
 
-            Gruppen = [new LeistungGroupViewModel(Group, Parameters)];
+            GruppeId = Group!.ID;
         }
 
         internal void EvaluateDefaultLeistungserbringerVisibility()
@@ -1204,7 +1204,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                     // These accesses run only when a provider has no role.
                     _ = this.Id;
 
-                    _ = this.Teilnahme.ID;
+                    _ = this.Teilnahme?.ID;
                 }
 
                 // The default provider row is hidden when the person is already listed as a
