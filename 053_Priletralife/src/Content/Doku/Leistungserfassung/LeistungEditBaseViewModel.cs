@@ -257,7 +257,7 @@ public abstract class LeistungEditBaseViewModel : ViewModelBase, ISupportsProduc
 				return [Single.ID];
 			}
 
-			if (Result is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Enumerable && Enumerable.Any())
+			if (Result is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Enumerable)
 			{
 				return Enumerable.Select(x => x.ID);
 			}
