@@ -17,9 +17,9 @@ namespace Priletra.life.Content.Doku.Leistungserfassung {
 		public LeistungPrintModel(LeistungBaseViewModel item) {
 			if (item is {}) {
 				Id = item.Id;
-				// Unlike the other fields, Teilnahme is read without a null check. A service
-				// without one throws here.
-				TnId = item.Teilnahme.ID;
+				// Teilnahme may be missing. A service
+				// without one leaves TnId null.
+				TnId = item.Teilnahme?.ID;
 				AuftragId = item.AuftragId;
 				// Art holds the enum description text for the report, and Leistungsart holds the
 				// raw value for filtering.
