@@ -1067,6 +1067,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
                                 if (!await UpdateItemAsync(Item, SuccessfulUpdateCallback, AdditionalUpdateProcess))
                                 {
+                                    ClearBusy();
                                     continue;
                                 }
                             }
@@ -1507,7 +1508,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
         internal async Task LoadProjectSettingsAsync(Leistungen[] leistungen)
         {
-            var projectIds = leistungen.Where(x => x.Teilnahmeverlauf.AuftragID.HasValue).Select(x => x.Teilnahmeverlauf.AuftragID.Value).Distinct().ToList();
+            var projectIds = leistungen.Where(x => x.Teilnahmeverlauf?.AuftragID != null).Select(x => x.Teilnahmeverlauf.AuftragID.Value).Distinct().ToList();
             // The participant's own project is added even when no loaded entry belongs to it, so
             // new entries for it get its settings.
             var settingsProjectId = LoadParameters.Tn?.AuftragID;
