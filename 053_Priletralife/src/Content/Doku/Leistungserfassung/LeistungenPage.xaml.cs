@@ -47,7 +47,7 @@ public partial class LeistungenPage : BasePage
 			{
 				NeededTnStatus = NeededTnTeilnahmestatus.None;
 				// Only the global page follows the person filter list; this subscription is undone
-				// in the finalizer and when switching modes.
+				// when the page is cleared and when switching modes.
 				TeilnehmerFilter.TnFilterListe.ListLoadedComplete += PersonFilterChanged;
 				break;
 			}
@@ -71,15 +71,16 @@ public partial class LeistungenPage : BasePage
 	}
 
 	/// <summary>
-	/// Unsubscribes from the static filter list; without it the list would keep firing
-	/// PersonFilterChanged on this page.
+	/// Unsubscribes from the static filter list when the page is closed; without it the list
+	/// would keep firing PersonFilterChanged on this page and keep it in memory.
 	/// </summary>
-	~LeistungenPage()
+	protected override void Clear()
 	{
 		if (ViewModel.PageMode == LeistungenPageMode.Global)
 		{
 			TeilnehmerFilter.TnFilterListe.ListLoadedComplete -= PersonFilterChanged;
 		}
+		base.Clear();
 	}
 
 	#region Rights-Management / Page-Management
@@ -204,7 +205,7 @@ public partial class LeistungenPage : BasePage
 				else
 				{
 					// A hidden page only flags the reload so it happens when it becomes visible.
-					Init = true;
+					Init = false;
 				}
 			}
 		}
