@@ -102,7 +102,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 				// Remove all redundant item in other groups
 				foreach (var group in Groups.Except([parent]))
 				{
-					if (group.Children.Any(x => x.Id == item.Id))
+					if (group.Children is not null && group.Children.Any(x => x.Id == item.Id))
 					{
 						group.Children = [.. group.Children.Except([item])];
 					}
@@ -216,8 +216,8 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 			// becomes default(DateTime?), which is null, so that side is left open.
 			if (LoadParameters.OverrideZeitraum is not null)
 			{
-				StartDate = LoadParameters.OverrideZeitraum.Von ?? default;
-				EndDate = LoadParameters.OverrideZeitraum.Bis ?? default;
+				StartDate = LoadParameters.OverrideZeitraum.Von ?? default(DateTime?);
+				EndDate = LoadParameters.OverrideZeitraum.Bis ?? default(DateTime?);
 			}
 
 			await using var context = ConnectionManager.NewDataContext();
