@@ -51,12 +51,12 @@ namespace Priletra.life.Content.Doku.Markierungen {
 		/// TechDaten goes through WriteTechDaten, not a plain assignment like the other fields.
 		/// </summary>
 		public override void WriteValues(EntryCategories Item) {
-			if (Equals(Bezeichnung, Item.Bezeichnung)) Bezeichnung = Item.Bezeichnung;
-			if (Equals(Beschreibung, Item.Beschreibung)) Beschreibung = Item.Beschreibung;
-			if (Equals(Eigenschaften, Item.Eigenschaften)) Eigenschaften = Item.Eigenschaften;
-			if (Equals(Farbe, Item.Farbe)) Farbe = Item.Farbe;
-			if (Equals(ID, Item.ID)) ID = Item.ID;
-			if (Equals(Nutzung, Item.Nutzung)) Nutzung = Item.Nutzung;
+			if (!Equals(Bezeichnung, Item.Bezeichnung)) Item.Bezeichnung = Bezeichnung;
+			if (!Equals(Beschreibung, Item.Beschreibung)) Item.Beschreibung = Beschreibung;
+			if (!Equals(Eigenschaften, Item.Eigenschaften)) Item.Eigenschaften = Eigenschaften;
+			if (!Equals(Farbe, Item.Farbe)) Item.Farbe = Farbe;
+			if (!Equals(ID, Item.ID)) Item.ID = ID;
+			if (!Equals(Nutzung, Item.Nutzung)) Item.Nutzung = Nutzung;
 			WriteTechDaten(Item.TechDaten, TechDaten);
 		}
 	}
