@@ -100,13 +100,20 @@ public class TätigkeitEditViewModel : EntryBaseAwSyncEditViewModel<TätigkeitVi
         // prefilled, so an existing entry keeps its stored amount.
         if (Art == PraktikaArtEnum.Arbeitsgelegenheit && Data.Id == 0)
         {
-            await using var db = ConnectionManager.NewDataContext();
-            // Becomes null when no Maßnahmedaten row matches the Teilnahmeverlauf; more than one
-            // match makes SingleOrDefaultAsync throw.
-            Data.BetragMaE =
-                (double?)await (from tnv in db.TeilnehmerMaßnahmedaten.AsNoTracking().OfType<data.EntityClasses.TeilnehmerMaßnahmedaten>()
-                                where tnv.TeilnahmeverlaufID == Data.TeilnahmeverlaufId
-                                select tnv.AghBetragMAE).SingleOrDefaultAsync();
+            try
+            {
+                await using var db = ConnectionManager.NewDataContext();
+                // Becomes null when no Maßnahmedaten row matches the Teilnahmeverlauf; more than one
+                // match makes SingleOrDefaultAsync throw.
+                Data.BetragMaE =
+                    (double?)await (from tnv in db.TeilnehmerMaßnahmedaten.AsNoTracking().OfType<data.EntityClasses.TeilnehmerMaßnahmedaten>()
+                                    where tnv.TeilnahmeverlaufID == Data.TeilnahmeverlaufId
+                                    select tnv.AghBetragMAE).SingleOrDefaultAsync();
+            }
+            catch (Exception)
+            {
+                // An ambiguous or failed lookup leaves the amount unfilled for manual entry.
+            }
         }
     }
 
