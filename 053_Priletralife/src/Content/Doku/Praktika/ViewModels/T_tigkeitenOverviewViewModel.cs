@@ -123,7 +123,7 @@ public class TätigkeitenOverviewViewModel : NavigationAwareDataViewModelBase, I
         }
         return actionName switch
         {
-            "ADD" => true,
+            "ADD" => Data.Controller != null,
             "DCEDIT" => Data.SelectedItem != null,
             "EDIT" => Data.SelectedItem != null,
             "COPY" => Data.SelectedItem != null,
