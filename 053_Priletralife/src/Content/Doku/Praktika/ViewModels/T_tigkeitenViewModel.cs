@@ -168,7 +168,19 @@ public class TätigkeitenViewModel : NavigationAwareDataViewModelBase, ISupportP
 
         // The company and contact-person addresses must be loaded into the model before the data
         // provider reads it. Otherwise those sections print empty.
-        await EnsurePrintDataAsync(printData);
+        try
+        {
+            await EnsurePrintDataAsync(printData);
+        }
+        catch (Exception ex)
+        {
+            Msg.Show("Druckmanager",
+                Priletra.life.Resources.Strings.TopDruckenNichtMöglich,
+                $"{ex.GetLastInnerException()?.Message}<br /><br />Etwaige weitere Angaben finden Sie  in den Fehlerdetails.",
+                MsgButtons.OK, MsgIcons.Error, MsgResult.OK,
+                ex);
+            return;
+        }
 
         // These navigation paths cover the same address data as GetPrintNavigationParameter. Here
         // they are rooted at a single Tätigkeit rather than at a Tätigkeiten list.
