@@ -81,113 +81,124 @@ public class ProfilesOverviewViewModel : NavigationAwareDataViewModelBase, ISupp
 
     private async void CreateProfileCore(ProfilingVorlagen templateProfile, Action<ProfilingVorlagen> createCallback)
     {
-        var newTemplate = new ProfilingVorlagen();
-
-        await using var db = ConnectionManager.NewDataContext("CreateProfileCore");
-
-        var userMandantId = IdentityManager.ClientId;
-
-        newTemplate.MandantID = userMandantId;
-        // A new profile rounds up by default, and a copy keeps the source setting.
-        newTemplate.Aufrunden = templateProfile?.Aufrunden ?? true;
-        // A copy is named after its source with " (Kopie)" appended, e.g. "Basis" becomes "Basis
-        // (Kopie)".
-        newTemplate.Bezeichnung = templateProfile != null ? $"{templateProfile.Bezeichnung} (Kopie)" : "Neues SSA-Profil";
-        newTemplate.Eigenschaften = templateProfile?.Eigenschaften;
-
-        if (templateProfile != null)
+        try
         {
-            #region Punkte kopieren
-            // Punkte kopieren
-            templateProfile.Punkte.ForEach(f => newTemplate.Punkte.Add(new ProfilingVorlagenPunkte
+            var newTemplate = new ProfilingVorlagen();
+
+            await using var db = ConnectionManager.NewDataContext("CreateProfileCore");
+
+            var userMandantId = IdentityManager.ClientId;
+
+            newTemplate.MandantID = userMandantId;
+            // A new profile rounds up by default, and a copy keeps the source setting.
+            newTemplate.Aufrunden = templateProfile?.Aufrunden ?? true;
+            // A copy is named after its source with " (Kopie)" appended, e.g. "Basis" becomes "Basis
+            // (Kopie)".
+            newTemplate.Bezeichnung = templateProfile != null ? $"{templateProfile.Bezeichnung} (Kopie)" : "Neues SSA-Profil";
+            newTemplate.Eigenschaften = templateProfile?.Eigenschaften;
+
+            if (templateProfile != null)
             {
-                Bezeichnung = f.Bezeichnung,
-                Eigenschaften = f.Eigenschaften,
-                Kuerzel = f.Kuerzel,
-                Reihenfolge = f.Reihenfolge
-            }));
-            #endregion
-
-            #region Kompetenzen kopieren
-            // Maps each source indicator to its copy by object reference. The form links below
-            // point at the same indicator instances that LoadProfileCore wired into the
-            // competences, so every indicator a form uses must also sit under one of the
-            // template's competences, or the lookup throws KeyNotFoundException.
-            var oNewIndisLib = new Dictionary<ProfilingVorlagenIndikatoren, ProfilingVorlagenIndikatoren>();
-
-            foreach (var oRes in templateProfile.Kompetenzen)
-            {
-                var oNewRes = new ProfilingVorlagenKompetenzen
+                #region Punkte kopieren
+                // Punkte kopieren
+                templateProfile.Punkte.ForEach(f => newTemplate.Punkte.Add(new ProfilingVorlagenPunkte
                 {
-                    Bezeichnung = oRes.Bezeichnung,
-                    Eigenschaften = oRes.Eigenschaften,
-                    KompetenzID = oRes.KompetenzID,
-                    Beschreibung = oRes.Beschreibung,
-                    Reihenfolge = oRes.Reihenfolge
-                };
-                newTemplate.Kompetenzen.Add(oNewRes);
+                    Bezeichnung = f.Bezeichnung,
+                    Eigenschaften = f.Eigenschaften,
+                    Kuerzel = f.Kuerzel,
+                    Reihenfolge = f.Reihenfolge
+                }));
+                #endregion
 
-                foreach (var oInd in oRes.Indikatoren)
+                #region Kompetenzen kopieren
+                // Maps each source indicator to its copy by object reference. The form links below
+                // point at the same indicator instances that LoadProfileCore wired into the
+                // competences, so every indicator a form uses must also sit under one of the
+                // template's competences, or the lookup throws KeyNotFoundException.
+                var oNewIndisLib = new Dictionary<ProfilingVorlagenIndikatoren, ProfilingVorlagenIndikatoren>();
+
+                foreach (var oRes in templateProfile.Kompetenzen)
                 {
-                    var oNewInd = new ProfilingVorlagenIndikatoren
+                    var oNewRes = new ProfilingVorlagenKompetenzen
                     {
-                        Bezeichnung = oInd.Bezeichnung,
-                        Beschreibung = oInd.Beschreibung,
-                        Eigenschaften = oInd.Eigenschaften,
-                        Reihenfolge = oInd.Reihenfolge
+                        Bezeichnung = oRes.Bezeichnung,
+                        Eigenschaften = oRes.Eigenschaften,
+                        KompetenzID = oRes.KompetenzID,
+                        Beschreibung = oRes.Beschreibung,
+                        Reihenfolge = oRes.Reihenfolge
                     };
-                    oNewRes.Indikatoren.Add(oNewInd);
+                    newTemplate.Kompetenzen.Add(oNewRes);
 
-                    // Erstellte Indikatoren merken für das Mapping in den Formularen
-                    oNewIndisLib.Add(oInd, oNewInd);
+                    foreach (var oInd in oRes.Indikatoren)
+                    {
+                        var oNewInd = new ProfilingVorlagenIndikatoren
+                        {
+                            Bezeichnung = oInd.Bezeichnung,
+                            Beschreibung = oInd.Beschreibung,
+                            Eigenschaften = oInd.Eigenschaften,
+                            Reihenfolge = oInd.Reihenfolge
+                        };
+                        oNewRes.Indikatoren.Add(oNewInd);
+
+                        // Erstellte Indikatoren merken für das Mapping in den Formularen
+                        oNewIndisLib.Add(oInd, oNewInd);
+                    }
                 }
-            }
-            #endregion
+                #endregion
 
-            #region Formulare kopieren
-            foreach (var oForm in templateProfile.Formulare)
+                #region Formulare kopieren
+                foreach (var oForm in templateProfile.Formulare)
+                {
+                    var oNewForm = new ProfilingVorlagenFormulare
+                    {
+                        Bezeichnung = oForm.Bezeichnung,
+                        Eigenschaften = oForm.Eigenschaften,
+                    };
+                    newTemplate.Formulare.Add(oNewForm);
+
+                    foreach (var oFormInd in oForm.Indikatoren)
+                    {
+                        // Nicht via ID, weil die neuen Indikatoren noch nicht gespeichert wurden und
+                        // daher noch keine ID haben → daher das Dictionary oben, um das zu mappen...
+                        oNewForm.Indikatoren.Add(new ProfilingVorlagenFormulareIndikatoren { Indikator = oNewIndisLib[oFormInd.Indikator] });
+                    }
+                }
+                #endregion
+            }
+            else
             {
-                var oNewForm = new ProfilingVorlagenFormulare
+                #region Erstes Default-Formular erstellen
+                // A profile built from scratch gets one form and six grade points, "Note 1" to "Note
+                // 6", ordered 1 to 6.
+                newTemplate.Formulare.Add(new ProfilingVorlagenFormulare
                 {
-                    Bezeichnung = oForm.Bezeichnung,
-                    Eigenschaften = oForm.Eigenschaften,
-                };
-                newTemplate.Formulare.Add(oNewForm);
-
-                foreach (var oFormInd in oForm.Indikatoren)
-                {
-                    // Nicht via ID, weil die neuen Indikatoren noch nicht gespeichert wurden und
-                    // daher noch keine ID haben → daher das Dictionary oben, um das zu mappen...
-                    oNewForm.Indikatoren.Add(new ProfilingVorlagenFormulareIndikatoren { Indikator = oNewIndisLib[oFormInd.Indikator] });
-                }
+                    Bezeichnung = "Erstes Formular",
+                });
+                // Default-Punkte erzeugen
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 1", Kuerzel = "1", Reihenfolge = 1 });
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 2", Kuerzel = "2", Reihenfolge = 2 });
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 3", Kuerzel = "3", Reihenfolge = 3 });
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 4", Kuerzel = "4", Reihenfolge = 4 });
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 5", Kuerzel = "5", Reihenfolge = 5 });
+                newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 6", Kuerzel = "6", Reihenfolge = 6 });
+                #endregion
             }
-            #endregion
+
+            db.ProfilingVorlagen.Add(newTemplate);
+            // Saving first assigns the database ID. The reload then returns the profile in the same
+            // shape the open path uses.
+            await db.SaveChangesAsync();
+
+            LoadProfileCore(newTemplate.ID, createCallback);
         }
-        else
+        catch (Exception exception)
         {
-            #region Erstes Default-Formular erstellen
-            // A profile built from scratch gets one form and six grade points, "Note 1" to "Note
-            // 6", ordered 1 to 6.
-            newTemplate.Formulare.Add(new ProfilingVorlagenFormulare
-            {
-                Bezeichnung = "Erstes Formular",
-            });
-            // Default-Punkte erzeugen
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 1", Kuerzel = "1", Reihenfolge = 1 });
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 2", Kuerzel = "2", Reihenfolge = 2 });
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 3", Kuerzel = "3", Reihenfolge = 3 });
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 4", Kuerzel = "4", Reihenfolge = 4 });
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 5", Kuerzel = "5", Reihenfolge = 5 });
-            newTemplate.Punkte.Add(new ProfilingVorlagenPunkte { Bezeichnung = "Note 6", Kuerzel = "6", Reihenfolge = 6 });
-            #endregion
+            Log.Error(exception, "ProfilesOverviewViewModel::CreateProfileCore() Exception");
+
+            ClearBusy();
+
+            Msg.Show("Fehler", "Fehler beim Erstellen", "Es gab einen Fehler beim Erstellen des Profils!", MsgButtons.OK, MsgIcons.Error, MsgResult.OK, exception);
         }
-
-        db.ProfilingVorlagen.Add(newTemplate);
-        // Saving first assigns the database ID. The reload then returns the profile in the same
-        // shape the open path uses.
-        await db.SaveChangesAsync();
-
-        LoadProfileCore(newTemplate.ID, createCallback);
     }
 
     private bool AddCommandCanExecute(OverviewTemplateViewModel arg) => true;
