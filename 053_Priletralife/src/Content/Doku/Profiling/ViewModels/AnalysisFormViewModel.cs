@@ -90,6 +90,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             // value row, so the display lists all indicators.
             if (Vorlage is not null)
             {
+                Werte ??= new Dictionary<int, AnalysisFormValuesViewModel>();
                 // Werte must not be null here, otherwise ContainsKey throws.
                 AddMissingValueModels(Vorlage, Werte, Item.ID);
             }
