@@ -283,16 +283,16 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 Item.Ergebnisse.Where(x => !x.TechDaten.Geloescht).Select(x => new AnalysisResultsViewModel(x,
                 AvailableTags?.Select(y => y.OriginalItem).ToArray())));
 
-            // The selection is remembered across a reload by Id. Single throws if a previously
-            // selected form no longer appears among the reloaded non-deleted forms, or if it
-            // appears twice.
+            // The selection is remembered across a reload by Id. A previously selected form that
+            // no longer appears among the reloaded non-deleted forms is skipped.
             var oTemp = this.Formulare?.Where(x => x.IsSelected).ToArray();
             this.Formulare = Item.FormulareTn == null ? null : new ObservableCollection<AnalysisFormViewModel>(
                 Item.FormulareTn.Where(x => !x.TechDaten.Geloescht).Select(x => new AnalysisFormViewModel(this, x,
                 AvailableTags?.Select(y => y.OriginalItem).ToArray())));
             if (this.Formulare != null && oTemp != null && oTemp.Any())
                 foreach (var Form in oTemp)
-                    this.Formulare.Single(x => x.Id == Form.Id).IsSelected = true;
+                    foreach (var oMatch in this.Formulare.Where(x => x.Id == Form.Id))
+                        oMatch.IsSelected = true;
 
             if (Item.Profilvorlage != null)            
                 Profilvorlage = new ProfileViewModel(Item.Profilvorlage);
