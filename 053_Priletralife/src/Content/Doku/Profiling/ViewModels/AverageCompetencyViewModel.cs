@@ -53,7 +53,7 @@ public class AverageCompetencyViewModel : ViewModelBase
         var Analysis = analysis.Profilvorlage;
         var SortedPoints = Analysis.Punkte.OrderBy(x => x.Reihenfolge).ToList();
         // Reversing when rounding up makes rank 1 the highest Reihenfolge. Ties are then rounded
-        // toward the lower order. With Reihenfolge 1..4, Reihenfolge 4 gets rank 1.
+        // toward the higher order. With Reihenfolge 1..4, Reihenfolge 4 gets rank 1.
         if (Analysis.Aufrunden) SortedPoints.Reverse();
 
         var Entries = analysis.SelectedForms.SelectMany(x => x.Werte).Where(y => y.Value.PunkteId.HasValue && analysis.SelectedForms.SelectMany(x => x.Vorlage.Indikatoren).Any(i => Competency.Indikatoren.Any(ci => ci.Id == y.Value.IndikatorId))).ToArray();
@@ -64,10 +64,10 @@ public class AverageCompetencyViewModel : ViewModelBase
         // Ratings whose PunkteId is not a point of this profile template are dropped.
         var points = Entries.Where(x => Points.Any(y => y.Key == x.Value.PunkteId!)).Select(y => Points.Single(z => z.Key == y.Value.PunkteId!).Value).ToArray();
         var average = points.Any() ? points.Average() : double.NaN;
-        // An exact .5 (within .001) goes up with Aufrunden and down otherwise. Other values round
-        // to nearest. Ranks 2 and 3 give 2.5, which becomes 3 or 2; ranks 2, 2 and 3 give 2.33,
+        // An exact .5 (within .001) goes down to the lower rank. Other values round
+        // to nearest. Ranks 2 and 3 give 2.5, which becomes 2; ranks 2, 2 and 3 give 2.33,
         // which becomes 2.
-        var FormRoundedAverageValue = Math.Abs(average - Math.Floor(average) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(average) : Math.Floor(average)) : Math.Round(average);
+        var FormRoundedAverageValue = Math.Abs(average - Math.Floor(average) - .5) < .001 ? Math.Floor(average) : Math.Round(average);
 
         // The rounded mean lies between 1 and the point count, so exactly one rank matches and
         // Single succeeds.
@@ -85,7 +85,7 @@ public class AverageCompetencyViewModel : ViewModelBase
                 // competency, not only this one.
                 var FormPoints = form.Werte.Where(y => y.Value.PunkteId.HasValue && form.Vorlage.Indikatoren.Any(i => Competency.Basiskompetenz.Kompetenzen.SelectMany(x => x.Indikatoren).Any(ci => ci.Id == y.Value.IndikatorId))).Where(x => Points.Any(y => y.Key == x.Value.PunkteId!)).Select(y => Points.Single(z => z.Key == y.Value.PunkteId!).Value).ToArray();
                 var FormArtihmeticMean = FormPoints.Any() ? FormPoints.Average() : double.NaN;
-                var FormAverageValue = Math.Abs(FormArtihmeticMean - Math.Floor(FormArtihmeticMean) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(FormArtihmeticMean) : Math.Floor(FormArtihmeticMean)) : Math.Round(FormArtihmeticMean);
+                var FormAverageValue = Math.Abs(FormArtihmeticMean - Math.Floor(FormArtihmeticMean) - .5) < .001 ? Math.Floor(FormArtihmeticMean) : Math.Round(FormArtihmeticMean);
 
                 var FormAveragePoint = double.IsNaN(FormArtihmeticMean) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - FormAverageValue) < .001).Key);
                 if (!double.IsNaN(FormArtihmeticMean))
@@ -103,7 +103,7 @@ public class AverageCompetencyViewModel : ViewModelBase
             // computed are skipped, so the result depends on the order in which rows are built.
             var BaseArray = Competency.Basiskompetenz.Kompetenzen.Where(x => x.Durchschnitt.HasValue && !double.IsNaN(x.Durchschnitt!.Value)).Select(x => x.Durchschnitt!.Value).ToArray();
             var BaseArtihmeticMean = BaseArray.Any() ? BaseArray.Average() : double.NaN;
-            var BaseAverageValue = Math.Abs(BaseArtihmeticMean - Math.Floor(BaseArtihmeticMean) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(BaseArtihmeticMean) : Math.Floor(BaseArtihmeticMean)) : Math.Round(BaseArtihmeticMean);
+            var BaseAverageValue = Math.Abs(BaseArtihmeticMean - Math.Floor(BaseArtihmeticMean) - .5) < .001 ? Math.Floor(BaseArtihmeticMean) : Math.Round(BaseArtihmeticMean);
 
             var BaseAveragePoint = double.IsNaN(BaseArtihmeticMean) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - BaseAverageValue) < .001).Key);
             if (!double.IsNaN(BaseArtihmeticMean))
@@ -136,7 +136,7 @@ public class AverageCompetencyViewModel : ViewModelBase
         var points = Entries.Where(x => Points.Any(y => y.Key == x.Value.PunkteId!)).Select(y => Points.Single(z => z.Key == y.Value.PunkteId!).Value).ToArray();
         var average = points.Any() ? points.Average() : double.NaN;
 
-        var RoundedAverageValue = Math.Abs(average - Math.Floor(average) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(average) : Math.Floor(average)) : Math.Round(average);
+        var RoundedAverageValue = Math.Abs(average - Math.Floor(average) - .5) < .001 ? Math.Floor(average) : Math.Round(average);
 
         var AveragePoint = double.IsNaN(average) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - RoundedAverageValue) < .001).Key);
         if (!double.IsNaN(average))
@@ -151,7 +151,7 @@ public class AverageCompetencyViewModel : ViewModelBase
             {
                 var FormPoints = form.Werte.Where(y => y.Value.PunkteId.HasValue && form.Vorlage.Indikatoren.Any(i => Competency.Basiskompetenz.Kompetenzen.SelectMany(x => x.Indikatoren).Any(ci => ci.Id == y.Value.IndikatorId))).Where(x => Points.Any(y => y.Key == x.Value.PunkteId!)).Select(y => Points.Single(z => z.Key == y.Value.PunkteId!).Value).ToArray();
                 var FormAverage = FormPoints.Any() ? FormPoints.Average() : double.NaN;
-                var FormRoundedAverageValue = Math.Abs(FormAverage - Math.Floor(FormAverage) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(FormAverage) : Math.Floor(FormAverage)) : Math.Round(FormAverage);
+                var FormRoundedAverageValue = Math.Abs(FormAverage - Math.Floor(FormAverage) - .5) < .001 ? Math.Floor(FormAverage) : Math.Round(FormAverage);
 
                 var FormAveragePoint = double.IsNaN(FormAverage) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - FormRoundedAverageValue) < .001).Key);
                 if (!double.IsNaN(FormAverage))
@@ -165,7 +165,7 @@ public class AverageCompetencyViewModel : ViewModelBase
 
             var BaseArray = Competency.Basiskompetenz.Kompetenzen.Where(x => x.Durchschnitt.HasValue && !double.IsNaN(x.Durchschnitt!.Value)).Select(x => x.Durchschnitt!.Value).ToArray();
             var BaseAverage = BaseArray.Any() ? BaseArray.Average() : double.NaN;
-            var BaseRoundedAverageValue = Math.Abs(BaseAverage - Math.Floor(BaseAverage) - .5) < .001 ? (Analysis.Aufrunden ? Math.Ceiling(BaseAverage) : Math.Floor(BaseAverage)) : Math.Round(BaseAverage);
+            var BaseRoundedAverageValue = Math.Abs(BaseAverage - Math.Floor(BaseAverage) - .5) < .001 ? Math.Floor(BaseAverage) : Math.Round(BaseAverage);
 
             var BaseAveragePoint = double.IsNaN(BaseAverage) ? null : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - BaseRoundedAverageValue) < .001).Key);
             if (!double.IsNaN(BaseAverage))
