@@ -46,7 +46,7 @@ public class BaseCompetencyViewModel : ViewModelBase, IExpandableChild, ISelecta
             foreach (ProfileCompetencyViewModel k in Kompetenzen)
             {
                 k.Basiskompetenz = this;
-                foreach (ProfileIndicatorViewModel i in k.Indikatoren)
+                foreach (ProfileIndicatorViewModel i in k.Indikatoren ?? Enumerable.Empty<ProfileIndicatorViewModel>())
                 {
                     i.CurrentIsVisible = Form.Vorlage.Indikatoren.Any(x => x.IndikatorId == i.Id);
                 }
@@ -88,7 +88,7 @@ public class BaseCompetencyViewModel : ViewModelBase, IExpandableChild, ISelecta
         Changed(() => FormDurchschnittText);
         Changed(() => FormDurchschnittAkronym);
     }
-    public IEnumerable<ProfileCompetencyViewModel>? profileCompetencies => Profile.indikatoren?.Select(x => x.Competency).Where(x => x.Basiskompetenz == this).Distinct();
+    public IEnumerable<ProfileCompetencyViewModel>? profileCompetencies => Profile?.indikatoren?.Select(x => x.Competency).Where(x => x.Basiskompetenz == this).Distinct();
     public int SelectedCompetenciesCount => profileCompetencies?.Count(x => x.IsSelected) ?? 0;
     public int CompetenciesCount => profileCompetencies?.Count() ?? 0;
     public bool HasSelectedAllCompetenciesCount => SelectedCompetenciesCount == CompetenciesCount;
@@ -175,7 +175,7 @@ public class BaseCompetencyViewModel : ViewModelBase, IExpandableChild, ISelecta
     {
         // Ignored while this group is pushing its own selection to its competencies.
         if (SetIsSelectedIsLocked) return;
-        SetValue(newIsSelected);
+        SetValue(newIsSelected, propertyName: nameof(IsSelected));
         CurrentForm = currentForm;
         CurrentProfile = currentProfile;
         RaisePropertiesChanged(
