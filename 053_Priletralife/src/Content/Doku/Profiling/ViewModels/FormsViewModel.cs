@@ -52,12 +52,25 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                     switch (mr)
                     {
                         case MessageResult.OK:
-                            if (await UpdateItemAsync(editValue).ConfigureAwait(true))
+                            bool saved;
+                            try
+                            {
+                                saved = await UpdateItemAsync(editValue).ConfigureAwait(true);
+                            }
+                            catch (Exception ex) when (ex is not PermissionException)
+                            {
+                                // A missing right still goes to the application's permission
+                                // handling; other errors are shown and the dialog comes back.
+                                Log.Info($"Profiling Value Id {editValue.Id} konnte nicht gespeichert werden: {ex.Message}");
+                                Raldero.Components.Dialogs.Msg.Show(Resources.Strings.SaveErrorMessageDialogTilte, Resources.Strings.SaveErrorMessageTitle, ex.Message, ex, Raldero.Components.Dialogs.MsgIcons.Error);
+                                saved = false;
+                            }
+                            if (saved)
                             {
                                 indicator.SetCurrentData(editValue, SelectedForm);
                                 break;
                             }
-                            // UpdateItemAsync returned false, so the dialog is shown again instead
+                            // The save failed, so the dialog is shown again instead
                             // of closing with unsaved edits.
                             continue;
                         case MessageResult.Cancel:
@@ -225,7 +238,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
 
             if (NavigationViewModel is ProfilingPageViewModel dokuVm)
             {
-                if (dokuVm.LastPreviousAnalyse is not null)
+                if (dokuVm.LastPreviousAnalyse is not null && SelectedForm is not null)
                 {
                     // Restores the expanded state of the groups from the previous analysis for the
                     // form with the same id; when no matching form is found, null is passed on.
