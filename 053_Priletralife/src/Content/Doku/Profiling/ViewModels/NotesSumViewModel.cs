@@ -228,6 +228,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         {
             if (IsSaving) return false;
             IsSaving = true;
+            try
+            {
 
             // Only changed or new entries are written; the rows of the profile are read once and
             // matched in memory.
@@ -244,9 +246,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                     usedCompetencies.Single(x => x.ID == entry.Id) : usedCompetencies.SingleOrDefault(x => x.KompetenzID == entry.KompetenzId)
                                                                     ?? new ProfilingTnErgebnisse2();
 
-                // Only entries with ID 0 are added; rows matched by competency id are also added
-                // even if they already exist.
-                if (entry.Id == 0) db.EntryBase.Add(existingItem);
+                // Only rows not yet stored are added; rows matched by competency id are updated
+                // in place.
+                if (existingItem.ID == 0) db.EntryBase.Add(existingItem);
                 
                 entry.WriteValues(existingItem);
 
@@ -263,9 +265,12 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 entry.RestoreOriginalValues();
             }
               
-            IsSaving = false;
-
             return true;
+            }
+            finally
+            {
+                IsSaving = false;
+            }
         }
 
         ActionItemBase[] actionMenuItems;
