@@ -220,7 +220,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
 
         /// <summary>
         /// This is a soft delete. The form is removed from the list only after the update
-        /// succeeded. The first remaining form is then selected in the profile, not in this page's
+        /// succeeded. The first remaining form is then selected in the profile and in this page's
         /// SelectedForm.
         /// </summary>
         private async void DeleteForm(ProfileFormViewModel form)
@@ -232,6 +232,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             if (await form.UpdateItemAsync())
             {
                 Profile!.Formulare.Remove(form);
+                SelectedForm = Profile.Formulare.FirstOrDefault();
                 Profile.SelectedForm = Profile.Formulare.FirstOrDefault();
             }
         }
@@ -283,6 +284,11 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
 
                     case MessageResult.Cancel: // Discard
                         form.ResetChangeTracker();
+                        if (form.Id == default)
+                        {
+                            Profile!.Formulare.Remove(form);
+                            SelectedForm = Profile.Formulare.FirstOrDefault();
+                        }
                         return;
 
                     default:
