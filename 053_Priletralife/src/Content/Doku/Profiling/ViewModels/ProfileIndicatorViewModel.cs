@@ -102,9 +102,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             TechDaten = Item.TechDaten;
             Eigenschaften = Item.EnhancedProps;
 
-            // CanAddBaseCompetency is always true, so every reload sets AddBaseCompetency and
-            // UpdateItemAsync then treats the competency as new.
-            AddBaseCompetency = CanAddBaseCompetency;
+            // A reload clears AddBaseCompetency, so UpdateItemAsync only treats the competency as
+            // new when the user asks for it.
+            AddBaseCompetency = false;
 
             // Loaded values count as the baseline, so HasChanges afterwards only reflects user
             // edits.
@@ -272,7 +272,9 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             // Created lazily and reused, so every point change of this indicator runs through the
             // same single-slot queue in the order queued.
             InitializeTaskFactory();
-            SaveQueueTaskFactory.StartNew(ChangePointIdAsync);
+            SaveQueueTaskFactory.StartNew(ChangePointIdAsync).Unwrap().ContinueWith(
+                t => MessageBox.Show(t.Exception?.GetBaseException().Message),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
