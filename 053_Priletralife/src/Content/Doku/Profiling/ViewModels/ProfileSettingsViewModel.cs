@@ -40,7 +40,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                     Profile = profile;
                     break;
                 case ProfilingProfilesPageViewModel pageVM:
-                    // SelectedProfile may be null, which would make the reset below throw.
+                    // SelectedProfile may be null, in which case the reset below is skipped.
                     Profile = pageVM.SelectedProfile;
                     break;
                 default:
@@ -50,8 +50,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             }
             // Reset after loading so the profile and its points start without pending changes, and
             // SaveDataRequested only reflects edits made on this screen.
-            Profile.ResetChangeTracker();
-            Profile.Punkte.ForEach((p) => p.ResetChangeTracker());
+            Profile?.ResetChangeTracker();
+            Profile?.Punkte.ForEach((p) => p.ResetChangeTracker());
         }
 
         public override bool LoadDataRequested(LoadEventMessage data) => true;
