@@ -193,18 +193,27 @@ public class ProfilingPageViewModel : PermissionHamburgerMenuViewModelBase, ISup
     }
 
     /// <summary>
-    /// async void runs unobserved, so exceptions from LoadDataAsync are not caught here and
-    /// ClearBusy is skipped if it throws. The callback runs before the busy indicator is cleared.
+    /// async void runs unobserved, so exceptions from LoadDataAsync are caught and shown here and
+    /// ClearBusy always runs. The callback runs before the busy indicator is cleared.
     /// </summary>
     public async void LoadData(bool ReloadAnalysis, Action? Callback)
     {
         SetBusy("Markierung und Handlungsbedarfe laden...");
 
-        await LoadDataAsync(ReloadAnalysis);
+        try
+        {
+            await LoadDataAsync(ReloadAnalysis);
 
-        Callback?.Invoke();
-
-        ClearBusy();
+            Callback?.Invoke();
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(ex.Message);
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     /// <summary>
