@@ -151,7 +151,7 @@ public partial class ProfilingPage : BasePage
             if (ViewModel.CurrentViewModel is AverageViewModel avm)
             {
                 foreach (SsaPrintFormModel form in model.Formulare)
-                    form.FormularDrucken = form.InterneFormularNr == analysis.SelectedForms.First().Id;
+                    form.FormularDrucken = analysis.SelectedForms.Any(f => f.Id == form.InterneFormularNr);
 
                 model.Durchschnittswerte = avm.DisplayRows;
                 // Fills the average values into the print model, and these values come from the
