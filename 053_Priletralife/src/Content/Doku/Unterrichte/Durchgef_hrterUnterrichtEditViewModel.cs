@@ -18,6 +18,7 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
     ISupportsEditLinkedLeistung
 {
     readonly Func<int?, Task<UnterrichtVorlageViewModel[]>> GetVorlagenCallback;
+    bool isRestoringSelections;
 
     public DurchgeführterUnterrichtEditViewModel(DurchgeführterUnterrichtViewModel data,
             IEnumerable<UnterrichtKategorieViewModel>
@@ -71,6 +72,7 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
     /// </summary>
     async void OnSelectedVorlageChanged()
     {
+        if (isRestoringSelections) return;
         if (SelectedVorlage != null)
         {
             await SelectedVorlage.ApplyVorlage(Data);
@@ -101,12 +103,14 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
             Vorlagen = await GetVorlagenCallback(unterrichtskategorienId);
             if (vorlagenId != null)
             {
-                // If no template matches vorlagenId, SelectedVorlage is null and the next line
-                // throws.
+                // If no template matches vorlagenId, SelectedVorlage is null and no stages are
+                // loaded.
+                isRestoringSelections = true;
                 SelectedVorlage = Vorlagen.FirstOrDefault(v => v.UnterrichtId == vorlagenId);
+                isRestoringSelections = false;
                 AblaufplanVisibility =
-                    SelectedVorlage.IsPlanung ? Visibility.Collapsed : Visibility.Visible;
-                var unterrichtId = SelectedVorlage.UnterrichtId;
+                    SelectedVorlage == null || SelectedVorlage.IsPlanung ? Visibility.Collapsed : Visibility.Visible;
+                var unterrichtId = SelectedVorlage?.UnterrichtId;
                 if (unterrichtId != null)
                 {
                     Ablaufplanstufen =
