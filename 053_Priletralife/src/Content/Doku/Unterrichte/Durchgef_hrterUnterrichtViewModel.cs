@@ -279,9 +279,13 @@ namespace Priletra.life.Content.Doku.Unterrichte
 
       if (!string.IsNullOrEmpty(Methoden))
       {
-        if (!string.IsNullOrEmpty(item.Bemerkungen))
+        if (!string.IsNullOrEmpty(Lerninhalte))
         {
           item.Bemerkungen += Environment.NewLine;
+        }
+        else
+        {
+          item.Bemerkungen = null;
         }
 
         item.Bemerkungen += "Methoden: " + Methoden;
