@@ -111,6 +111,7 @@ namespace Priletra.life.Content.Doku.Unterrichte
         if(this.IstBerechnet == true)
         {
           this.Ue = null;
+          this.IstBerechnet = true;
         }
         return;
       }
