@@ -159,9 +159,11 @@ public class EntryLinksController
 		await using var db = ConnectionManager.NewDataContext();
 		var itemTypes = items.Select(y => y.ItemType).ToHashSet();
 		var itemIds = items.Select(y => y.Id).ToHashSet();
-		return await db.EntryLinksData.AsNoTracking()
+		return (await db.EntryLinksData.AsNoTracking()
 			.Where(x => itemTypes.Contains(x.ParentEntryType) && itemIds.Contains(x.ParentEntryId))
-			.ToArrayAsync();
+			.ToArrayAsync())
+			.Where(x => items.Any(y => y.ItemType == x.ParentEntryType && y.Id == x.ParentEntryId))
+			.ToArray();
 	}
 
 	internal async Task<EntryLinkData[]> LoadUsedChildEntryLinksDataAsync(IZuordnungableItem[] items)
@@ -321,8 +323,9 @@ public class EntryLinksController
 				entryLink.TechDaten.DeletedNow();
 			await db.SaveChangesAsync();
 
-			if (item.DokuMode != DokuModus.Tn)
-				ClearParentsCache(item.DokuMode, item.TeilnahmeverlaufId);
+			ClearZuordnungenCache(item);
+			foreach (var entryType in items.Select(x => x.ChildEntryType).Distinct())
+				Cache.Remove(GetEntryLinkCacheKey((EntryType)entryType, item.TeilnahmeverlaufId));
 		}
 		finally
 		{
