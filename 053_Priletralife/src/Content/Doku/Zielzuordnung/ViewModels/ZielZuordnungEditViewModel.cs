@@ -84,7 +84,7 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
         {
             if (IsLoaded)
             {
-                foreach (var item in Items)
+                foreach (var item in FlatParents)
                 {
                     item.RestoreOriginalValues();
                 }
@@ -94,16 +94,22 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
 
             SetBusy("Ziele werden abgerufen...");
 
-            // Parents must be loaded before links, because PrepareItemsAsync matches links against
-            // them.
-            var parentArray = await Controller.GetParentsAsync(AssociatedItem, false);
+            try
+            {
+                // Parents must be loaded before links, because PrepareItemsAsync matches links against
+                // them.
+                var parentArray = await Controller.GetParentsAsync(AssociatedItem, false);
 
-            var itemViewModels = await PrepareItemsAsync(parentArray);
+                var itemViewModels = await PrepareItemsAsync(parentArray);
 
-            Items = new(itemViewModels);
+                Items = new(itemViewModels);
 
-            IsLoaded = true;
-            ClearBusy();
+                IsLoaded = true;
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
