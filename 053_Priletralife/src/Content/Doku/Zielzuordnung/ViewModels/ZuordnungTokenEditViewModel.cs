@@ -200,17 +200,28 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.ViewModels
 
             SetBusy("Ziele werden abgerufen...");
 
-            // Only parents whose Modus equals the requested kind are kept; the kind arrives boxed
-            // in the load message parameters.
-            var items = (await Controller.GetParentsAsync(AssociatedItem, false)).Where((x) => x.Modus == loadForType).ToArray();
-            var preparedItems = await PrepareItemsAsync(items);
+            try
+            {
+                // Only parents whose Modus equals the requested kind are kept; the kind arrives boxed
+                // in the load message parameters.
+                var items = (await Controller.GetParentsAsync(AssociatedItem, false)).Where((x) => x.Modus == loadForType).ToArray();
+                var preparedItems = await PrepareItemsAsync(items);
 
-            Items = new(preparedItems);
+                Items = new(preparedItems);
 
-            // Parents already shown as chips are left out of the picker, so the same link cannot
-            // be added twice from this list. Matching uses both type and id.
-            SelectableItems = Items.Where((x) => SelectedDisplayItems.Any((y) => y.ParentEntryType == x.Data.EntryType && y.ParentEntryId == x.Data.Id) == false).ToArray();
-            ClearBusy();
+                // Parents already shown as chips are left out of the picker, so the same link cannot
+                // be added twice from this list. Matching uses both type and id.
+                SelectableItems = Items.Where((x) => SelectedDisplayItems.Any((y) => y.ParentEntryType == x.Data.EntryType && y.ParentEntryId == x.Data.Id) == false).ToArray();
+            }
+            catch (Exception ex)
+            {
+                // A failed load leaves the picker with its previous content; a later load may retry.
+                Log.Info($"{GetType().Name}::{nameof(LoadData)} - Exception: {ex.Message}");
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
