@@ -158,9 +158,9 @@ namespace Priletra.life.Content.Faktura
             // Default-Selection: Korrespondenzanschrift
             if (DebitorAddressID == null)
             {
-                // Single throws if the payer has no correspondence address or more than one; it
-                // also throws when Adressen is empty.
-                DebitorAddressID = Adressen.Where(x => x.IstKorrespondenzanschrift == true).Select(x => x.ID).Single();
+                // Takes the first correspondence address; stays null if the payer has none or
+                // Adressen is empty.
+                DebitorAddressID = Adressen.Where(x => x.IstKorrespondenzanschrift == true).Select(x => (int?)x.ID).FirstOrDefault();
             }
         }
 
