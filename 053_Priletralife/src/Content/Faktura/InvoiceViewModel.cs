@@ -294,7 +294,7 @@ public class InvoiceViewModel : SingleDbDataItemViewModel<Rechnungen>, ISupportL
     public TechDatenType TechDaten { get => GetValue<TechDatenType>(); set => SetValue(value); }
 	public bool IsLocked { get => GetValue<bool>(); set => SetValue(value, () => IsLockChanged()); }
 
-	private void IsLockChanged() => RaisePropertiesChanged(nameof(IsReadOnly), nameof(ReadOnlyReason));
+	private void IsLockChanged() => RaisePropertiesChanged(nameof(IsReadOnly), nameof(Editable), nameof(ReadOnlyReason));
 	public string? LockReason { get => GetValue<string?>(); set => SetValue(value); }
 	public new void Lock(string Reason)
 	{
