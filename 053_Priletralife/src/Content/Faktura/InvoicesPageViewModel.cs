@@ -359,18 +359,18 @@ namespace Priletra.life.Content.Faktura
         /// </summary>
         internal async Task StartPrintReceipts(ConcurrentQueue<Rechnungen> ReceiptPrintList)
         {
+            // A running export owns the shared fields CurrentExportReceipt and ExportCounter,
+            // so a second batch is refused.
+            if (ReceiptPrintList.Count > 0 && IsExport)
+            {
+                throw new InvalidOperationException("An export is in progress.");
+            }
+
             // The queue is stored even when empty, so a later PrintFinished sees the current
             // batch.
             this.ReceiptPrintList = ReceiptPrintList;
             if (ReceiptPrintList.Count > 0)
             {
-                // A running export owns the shared fields CurrentExportReceipt and ExportCounter,
-                // so a second batch is refused.
-                if (IsExport)
-                {
-                    throw new InvalidOperationException("An export is in progress.");
-                }
-
                 MainModule.ActivateSplashScreen("Drucken wird vorbereitet...", true, true);
 
                 // Checked before IsExport is set so a missing bank account leaves no half-started
