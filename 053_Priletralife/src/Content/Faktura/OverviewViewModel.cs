@@ -153,6 +153,10 @@ namespace Priletra.life.Content.Faktura
                 else
                     throw;
             }
+            catch (OperationCanceledException) when (CancellationToken.IsCancellationRequested)
+            {
+                return;
+            }
 
             LoadDataEnded();
         }
