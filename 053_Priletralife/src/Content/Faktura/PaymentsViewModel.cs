@@ -285,8 +285,11 @@ namespace Priletra.life.Content.Faktura
                 foreach (var Item in Items.ToArray())
                 {
                     var t = Item.TechDaten;
+                    var WasGeloescht = t.Geloescht;
+                    var OldGeloeschtDatum = t.GeloeschtDatum;
+                    var OldGeloeschtUser = t.GeloeschtUser;
                     // These flags are set on the item before the save; if the save fails, they
-                    // stay set on the in-memory item.
+                    // are reset to their previous values on the in-memory item.
                     t.Geloescht = true;
                     t.GeloeschtDatum = DateTime.Now;
                     t.GeloeschtUser = MainModule.ActUser.Acronym;
@@ -294,6 +297,12 @@ namespace Priletra.life.Content.Faktura
                     {
                         Log.Info($"Payment deleted with Id {Item.ID}");
                         base.Items.Remove(Item);
+                    }
+                    else
+                    {
+                        t.Geloescht = WasGeloescht;
+                        t.GeloeschtDatum = OldGeloeschtDatum;
+                        t.GeloeschtUser = OldGeloeschtUser;
                     }
                 }
                 ClearBusy();
