@@ -97,7 +97,6 @@ namespace Priletra.life.Content.Faktura
 			switch (Art)
 			{
 				case RechnungspositionArten.Posten:
-					ProduktID = null;
 					break;
 				case RechnungspositionArten.PostenOhneProdReferenz:
 					ClearForTextposition();
@@ -192,12 +191,12 @@ namespace Priletra.life.Content.Faktura
 					// Example label: "Name (Auftrag - Status: Zeitraum)". The order part is left
 					// out when the order's display name is blank. The status number is cast to
 					// Teilnahmestatus so that its enum name is shown.
-					KontextDisplayValue = $"{resultTV.person.Name} ({(string.IsNullOrWhiteSpace(resultTV.Anzeigename) ? string.Empty : $"{resultTV.Anzeigename} - ")}{(Teilnahmestatus)resultTV.Status}: {resultTV.Zeitraum})";
+					KontextDisplayValue = resultTV == null ? null : $"{resultTV.person.Name} ({(string.IsNullOrWhiteSpace(resultTV.Anzeigename) ? string.Empty : $"{resultTV.Anzeigename} - ")}{(Teilnahmestatus)resultTV.Status}: {resultTV.Zeitraum})";
 					break;
 				case RechnungKontext.Person:
 					var personQuery = dc.PersonenBase.Where(x => x.ID == KontextId!.Value);
 					var personName = await personQuery.Select(x => x.Name).SingleOrDefaultAsync();
-					KontextDisplayValue = personName.ToString();
+					KontextDisplayValue = personName?.ToString();
 					break;
 				case RechnungKontext.Massnahme:
 					var auftragsQuery = dc.Auftraege.Where(x => x.ID == KontextId!.Value);
@@ -208,7 +207,7 @@ namespace Priletra.life.Content.Faktura
 					var mitgliedschaftenQuery = dc.Mitgliedschaften.Where(x => x.ID == KontextId!.Value);
 					var mitgliedschaft = await mitgliedschaftenQuery.Select(x => new { x.MitgliedFirma, x.MitgliedPerson }).SingleOrDefaultAsync();
 					// A company member takes precedence over a person member.
-					KontextDisplayValue = mitgliedschaft.MitgliedFirma != null ? mitgliedschaft.MitgliedFirma.Anzeigename : mitgliedschaft.MitgliedPerson?.Name?.ToString();
+					KontextDisplayValue = mitgliedschaft?.MitgliedFirma != null ? mitgliedschaft.MitgliedFirma.Anzeigename : mitgliedschaft?.MitgliedPerson?.Name?.ToString();
 					break;
 				default:
 					KontextDisplayValue = null;
