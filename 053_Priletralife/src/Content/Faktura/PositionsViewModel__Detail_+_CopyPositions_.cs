@@ -21,7 +21,7 @@ namespace Priletra.life.Content.Faktura {
             if (Invoice.IsLocked) { return false; }
             switch (Arg) {
                 case "EditBooking":
-                    return true;
+                    return SelectedItem != null;
                 case "DuplicateBooking":
                     if (!Invoice.IsReadOnly && SelectedItem != null && SelectedItems.Count == 1) { return true; }
                     return false;
