@@ -79,6 +79,8 @@ namespace Priletra.life.Content.Faktura {
                         var ToBeDeleted = Invoice.Positionen.Where(x => !PosIds.Contains(x.ID)).ToArray();
                         int[] DeletedPositionIds = ToBeDeleted.Select(x => x.ID).ToArray();
                         foreach (data.EntityClasses.Rechnungspositionen item in ToBeDeleted) {
+                            if (item.TechDaten.Geloescht)
+                                continue;
                             item.TechDaten.Geloescht = true;
                             item.TechDaten.GeloeschtDatum = DateTime.Now;
                             item.TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
