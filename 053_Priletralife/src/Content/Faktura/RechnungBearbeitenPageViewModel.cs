@@ -142,9 +142,9 @@ namespace Priletra.life.Content.Faktura
                 ((EditViewModel)NavigationService.Current).IsReload = true;
 
             // The previous choice is matched by navigation target, not by item instance, because
-            // the items were just recreated. Single throws if that target isn't in the new list.
+            // the items were just recreated. First throws if that target isn't in the new list.
             if (LastSelectedMenuitem != null)
-                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().Single(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget);
+                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().First(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget);
             else
                 HamburgerMenuSelectedItem = HamburgerMenuItems.First();
         }
