@@ -287,7 +287,7 @@ public partial class TemplateProcessor
 				!x.Datenbank.TechDaten.Geloescht &&
 				//nur Datenbanken im laufenden Betrieb
 				x.Datenbank.Status == 1)
-			.Select(x => x.Datenbank).ToArray();
+			.Select(x => x.Datenbank).DistinctBy(x => x.ID).ToArray();
 		if (ExtraCustomerDbs.Any()) dbs = [.. dbs, .. ExtraCustomerDbs];
 		foreach (var item in dbs)
 		{
