@@ -85,10 +85,11 @@ namespace Priletra.life.Content.Faktura
     #region order related items
 
     /// <summary>
-    /// Each access creates a new RelatedReceiptsViewModel, so the Clear and LoadData calls below
-    /// act on separate instances.
+    /// The RelatedReceiptsViewModel is created on first access and reused, so the Clear and
+    /// LoadData calls below act on the same instance.
     /// </summary>
-    public RelatedReceiptsViewModel RelatedReceiptsVM => new RelatedReceiptsViewModel(() => PageVm);
+    private RelatedReceiptsViewModel _relatedReceiptsVM;
+    public RelatedReceiptsViewModel RelatedReceiptsVM => _relatedReceiptsVM ??= new RelatedReceiptsViewModel(() => PageVm);
 
     public override void OnSelectedItemChanged()
     {
@@ -228,33 +229,41 @@ namespace Priletra.life.Content.Faktura
     }
 
     /// <summary>
-    /// async void method: exceptions, including the permission exception, are not awaited by
-    /// StartGroupDelete.
+    /// async void method: StartGroupDelete does not await it, so failures are reported to the user
+    /// here; the permission exception goes on to the application's handler, which shows it.
     /// </summary>
     private async void DeleteGroupAsync(GroupViewModel data)
     {
-      if (!PermissionManager.AllowCommand<FakturierungPage>(FakturierungPage.GroupCommand))
+      try
       {
-        throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Bearbeiten von Vorlagengruppen.");
+        if (!PermissionManager.AllowCommand<FakturierungPage>(FakturierungPage.GroupCommand))
+        {
+          throw new PermissionException("Sie besitzen nicht die erforderliche Berechtigung zum Bearbeiten von Vorlagengruppen.");
+        }
+
+        await using (var db = ConnectionManager.NewDataContext("DeleteGroupAsync"))
+        {
+          RechnungsvorlageGruppen DbItem = await db.RechnungsvorlageGruppen.SingleAsync(x => x.ID == data.OriginalItem.ID);
+
+          // The group is soft-deleted by setting flags, so the row stays in the database.
+          DbItem.TechDaten.Geloescht         = true;
+          DbItem.TechDaten.GeloeschtUser     = MainModule.ActUser.Acronym;
+          DbItem.TechDaten.GeloeschtDatum    = DateTime.Now;
+
+          await db.SaveChangesAsync();
+
+          Groups.Remove(data);
+          // After removal the first remaining group is selected, or null if the list is empty.
+          // Either way this triggers a reload.
+          SelectedGroup = Groups.FirstOrDefault();
+
+          Log.Info($"Vorlagengruppe \"{DbItem.Bezeichnung}\" ({DbItem.ID}) gelöscht.");
+        }
       }
-
-      await using (var db = ConnectionManager.NewDataContext("DeleteGroupAsync"))
+      catch (PermissionException) { throw; }
+      catch (Exception E)
       {
-        RechnungsvorlageGruppen DbItem = await db.RechnungsvorlageGruppen.SingleAsync(x => x.ID == data.OriginalItem.ID);
-
-        // The group is soft-deleted by setting flags, so the row stays in the database.
-        DbItem.TechDaten.Geloescht         = true;
-        DbItem.TechDaten.GeloeschtUser     = MainModule.ActUser.Acronym;
-        DbItem.TechDaten.GeloeschtDatum    = DateTime.Now;
-
-        await db.SaveChangesAsync();
-
-        Groups.Remove(data);
-        // After removal the first remaining group is selected, or null if the list is empty.
-        // Either way this triggers a reload.
-        SelectedGroup = Groups.FirstOrDefault();
-
-        Log.Info($"Vorlagengruppe \"{DbItem.Bezeichnung}\" ({DbItem.ID}) gelöscht.");
+        Msg.Show("Belege", "Fehler beim Löschen", $"Es trat folgender Fehler beim Löschen der Vorlagengruppe auf:<br/><br/>{E.Message}", MsgButtons.OK, MsgIcons.Error);
       }
     }
     #endregion
@@ -411,8 +420,8 @@ namespace Priletra.life.Content.Faktura
     #region contract synchronization
 
     /// <summary>
-    /// async void method: the permission exception is thrown before the first await and so reaches
-    /// the caller synchronously, while later failures are handled by the retry loop.
+    /// async void method: the permission exception thrown before the first await goes to the
+    /// application's handler, which shows it, while later failures are handled by the retry loop.
     /// </summary>
     internal async void StartSyncContracts()
     {
