@@ -52,12 +52,14 @@ namespace Priletra.life.Content.Faktura
             LoadDataAsync();
         }
         /// <summary>
-        /// This is async void, so exceptions from the client or JSON parsing are not observed by
-        /// LoadData. If one is thrown, ClearBusy is never reached and the busy indicator stays on.
+        /// This is async void, so exceptions from the client or JSON parsing are caught here, a
+        /// message is shown, and ClearBusy always runs.
         /// </summary>
         public async void LoadDataAsync()
         {
             SetBusy("Daten werden aufbereitet...");
+            try
+            {
 
             // For electronic invoices the XML is taken directly from Fußtext. No PDF lookup
             // happens in this branch.
@@ -106,7 +108,15 @@ namespace Priletra.life.Content.Faktura
                     await LoadValidationAsync(XmlData);
                 }
             }
-            ClearBusy();
+            }
+            catch
+            {
+                ShowHtmlMessage("Fehler", $"Die elektronische Rechnung zum Vorgang #{Invoice?.ID:00000} konnte nicht geladen oder validiert werden.");
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
         /// <summary>
         /// The XML is sent as a form field together with its MIME type. DataUrl then points at the
@@ -167,8 +177,8 @@ namespace Priletra.life.Content.Faktura
         /// </summary>
         private FileSpecification? DetermineXmlFile(OnlineDirectoryEntryFile File)
         {
-            // The document is disposed when this method returns, yet the returned
-            // FileSpecification is read afterwards in GetXmlDataAsync.
+            // The document is disposed when this method returns, so the returned
+            // FileSpecification holds a copy of the embedded file's contents.
             using (Document Document = new Document(File.GetStream()))
             {
                 FileSpecification[] XmlFiles = Document.EmbeddedFiles.Where(x => IsXmlFilename(x.Name)).ToArray();
@@ -182,7 +192,10 @@ namespace Priletra.life.Content.Faktura
                     ShowHtmlMessage("Fehlerhafte Daten", $"Der Vorgang #{Invoice.ID:00000} verfügt über mehr als eine XML-Datei vom Typ XRechnung, ZUGFeRD oder Factur-X. Wahrscheinlich ist ein Fehler bei der Generierung aufgetreten. Informieren Sie den Support.");
                     return null;
                 }
-                return XmlFiles.Single();
+                MemoryStream Buffer = new MemoryStream();
+                XmlFiles.Single().StreamContents.CopyTo(Buffer);
+                Buffer.Position = 0;
+                return new FileSpecification(Buffer, XmlFiles.Single().Name);
             }
         }
         /// <summary>
