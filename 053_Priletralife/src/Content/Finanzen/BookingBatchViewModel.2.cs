@@ -453,14 +453,13 @@ namespace Priletra.life.Content.Finanzen
         }
         /// <summary>
         /// Adds up the signed Umsatz of all entries and treats a missing amount as 0. For example,
-        /// 100.5, null and -20 give 80.5. Entries must not be null here, because the loop reads it
-        /// directly.
+        /// 100.5, null and -20 give 80.5. A null Entries sequence gives a total of 0.
         /// </summary>
         private void UpdateTotal()
         {
             double tmpTotal = 0;
 
-            foreach (var booking in Entries)
+            foreach (var booking in Entries ?? Enumerable.Empty<BookingViewModel>())
             {
                 tmpTotal += booking.Umsatz.GetValueOrDefault();
 
