@@ -305,8 +305,9 @@ namespace Priletra.life.Content.Finanzen
                 }
                 else
                 {
-                    // Refreshes the row's name, period, state and caption from the shared entity
+                    // Refreshes the row's name, period, state and caption from the saved entity
                     // after an edit.
+                    Parent.SelectedBookingBatch.DbEntry = Batch.DbEntry;
                     Parent.SelectedBookingBatch.DbEntryChanged();
                 }
             }
