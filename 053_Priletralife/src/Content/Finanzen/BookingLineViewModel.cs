@@ -452,7 +452,8 @@ namespace Priletra.life.Content.Finanzen
                     HasFocusBookingDateText = !HasFocusBookingDateText;
                 }
                 else
-                    BookingDateText = Datum.Value.ToString("dd.MM.");
+                    BookingDateText = Datum.Value.Year != Batch.Period.Von.Value.Year ?
+                        Datum.Value.ToString("dd.MM.yyyy") : Datum.Value.ToString("dd.MM.");
             }
             else
                 BookingDateText = null;
