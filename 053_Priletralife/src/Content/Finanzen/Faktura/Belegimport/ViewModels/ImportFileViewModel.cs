@@ -40,7 +40,7 @@ public class ImportFileViewModel : ViewModelBase
     /// ResolveReadOnlyProperties is called.
     /// </summary>
     private static string[] ReadOnlyPropertyNames = {
-        nameof(Profile), nameof(Status), nameof(Profile), nameof(Name), nameof(UserSetIgnore), nameof(HasFileError),
+        nameof(Profile), nameof(Status), nameof(Version), nameof(Format), nameof(InvoiceDate), nameof(Name), nameof(UserSetIgnore), nameof(HasFileError),
         nameof(Exception), nameof(InvoiceNo), nameof(InvoiceSum), nameof(Report), nameof(InvoiceAction),
         nameof(IsReadable)
     };
