@@ -248,9 +248,9 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 		{
 			try
 			{
-				// When delete closes the dialog, its result is not Cancel, so UpdateItemAsync
-				// still runs after the delete has been started.
-				if ((MessageResult)dialog.ShowDialog([okCommand, cancelCommand, deleteCommand], "Wirtschaftsjahr bearbeiten", vm).Id == MessageResult.Cancel)
+				// Any result other than OK, including closing via delete, ends the edit without
+				// running UpdateItemAsync.
+				if (dialog.ShowDialog([okCommand, cancelCommand, deleteCommand], "Wirtschaftsjahr bearbeiten", vm)?.Id is not MessageResult.OK)
 				{
 					// Cancelling reverts the edits on the shared view model data, so the selected
 					// year shows its stored values again.
@@ -512,9 +512,10 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 			try
 			{
 				await using var db = ConnectionManager.NewDataContext();
+				await using var transaction = await db.Database.BeginTransactionAsync();
 
-				// On a retry, the year saved in an earlier pass already has an ID and is not
-				// inserted a second time. The child rows, however, are added again in each pass.
+				// The year and its child rows are written in one transaction. A failed pass is
+				// rolled back, so the year and the child rows are added again on a retry.
 				if (newWJ.ID == 0)
 				{
 					await db.Wirtschaftsjahre.AddAsync(newWJ);
@@ -536,6 +537,7 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 				if (await db.SaveChangesAsync() > 0)
 				{
 					newWJ.Kontenrahmen = await db.Standardkontenrahmen.SingleAsync(x => x.ID == newWJ.KontenrahmenID);
+					await transaction.CommitAsync();
 					return newWJ;
 				}
 
@@ -543,6 +545,7 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 			}
 			catch (Exception ex)
 			{
+				newWJ.ID = 0;
 				retry = Msg.Show("Wirtschaftsjahr", "Fehler beim Speichern",
 					"Leider trat ein Fehler beim Speichern auf.<br />" +
 					"Die Fehleranalyse hilft evtl. bei der Ursachenfindung. " +
@@ -563,7 +566,7 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 		// over. The SummenSalden settings are copied without any such filter.
 		var konten = await db.Konten.AsNoTracking().Where(k => !k.TechDaten.Geloescht && !k.TechDaten.Archiviert && k.WirtschaftsjahrID == wjId).ToArrayAsync();
 		var kostenstellen = await db.Kostenstellen.AsNoTracking().Where(k => !k.TechDaten.Geloescht && !k.TechDaten.Archiviert && k.WirtschaftsjahrID == wjId).ToArrayAsync();
-		var BWAs = await db.KontenBWA.AsNoTracking().Where(k => !k.TechDaten.Geloescht && !k.TechDaten.Archiviert && k.WirtschaftsjahreID == wjId).ToArrayAsync();
+		var BWAs = await db.KontenBWA.AsNoTracking().Include(k => k.Eintraege).Where(k => !k.TechDaten.Geloescht && !k.TechDaten.Archiviert && k.WirtschaftsjahreID == wjId).ToArrayAsync();
 		var summenSalden = await db.SummenSaldenKonfig.AsNoTracking().Where(k => k.WirtschaftsjahrID == wjId).ToArrayAsync();
 
 		return (konten, kostenstellen, BWAs, summenSalden);
