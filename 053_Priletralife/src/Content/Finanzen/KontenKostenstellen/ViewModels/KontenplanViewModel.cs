@@ -159,6 +159,9 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
                 "398516BE-5E6F-4E63-8881-465798E1CB1F", false) == false)
             return;
 
+        if (selectedItem is null)
+            return;
+
         #endregion
 
         #region Node: Lade Standardkontenrahmen
@@ -256,6 +259,9 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
                 "994913CE-E9F3-41E0-B950-2EC8DD4B5F62", false) == false)
             return;
 
+        if (selectedItem is null)
+            return;
+
         #endregion
 
         await EditByDialogAsync(selectedItem);
@@ -309,14 +315,14 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
         ValidKonten = _kontoart switch
         {
             Kontoarten.Debitoren => Konten.Where(x =>
-                    Items.Any(i => x.Konto != i.Konto) && x.Konto < _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.From)
-                .ToList(),
-            Kontoarten.Kreditoren => Konten.Where(x =>
-                Items.Any(i => x.Konto != i.Konto)
+                Items.All(i => x.Konto != i.Konto)
                 && _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.From <= x.Konto
                 && _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.To >= x.Konto).ToList(),
+            Kontoarten.Kreditoren => Konten.Where(x =>
+                    Items.All(i => x.Konto != i.Konto) && x.Konto > _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.To)
+                .ToList(),
             Kontoarten.Anlagen => Konten.Where(x =>
-                    Items.Any(i => x.Konto != i.Konto) && x.Konto > _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.To)
+                    Items.All(i => x.Konto != i.Konto) && x.Konto < _kontenKostenstellenViewModel.SelectedWirtschaftsjahr.KontobereichDebitoren.From)
                 .ToList(),
             _ => throw new ArgumentOutOfRangeException()
         };
@@ -347,7 +353,7 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
                 return false;
             }
             
-            if (string.IsNullOrEmpty(vm.Data.Beschriftung) && vm.Data.Beschriftung == ValidKonten.First(x => x.Konto == vm.Data.Konto).Beschriftung)
+            if (!string.IsNullOrEmpty(vm.Data.Beschriftung) && vm.Data.Beschriftung == vm.ValidKonto.FirstOrDefault(x => x.Konto == vm.Data.Konto)?.Beschriftung)
                 vm.Data.IndividuelleBeschriftung = false;
 
             if (ValidateKonto(vm.Data, isNew)) break;
@@ -358,9 +364,9 @@ public partial class KontenplanViewModel : ListDataItemsViewModel<KontoViewModel
 
     private bool ValidateKonto(KontoViewModel data, bool isNew)
     {
-        // A zero number is always rejected; a number already in the list is rejected only for new
-        // accounts, since an edited account matches its own entry.
-        if (data.Konto is 0 || Items.Any(k => k.Konto == data.Konto && isNew))
+        // A zero number is always rejected; a number already in the list is rejected unless it
+        // belongs to the edited account itself.
+        if (data.Konto is 0 || Items.Any(k => k.Konto == data.Konto && (isNew || k.Id != data.Id)))
             return ShowWarning("Fehler bei der Kontonummer",
                 "Die von Ihnen eingegebene Kontonummer kann nicht verwendet werden.");
 
