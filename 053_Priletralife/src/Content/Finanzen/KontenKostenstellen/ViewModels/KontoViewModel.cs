@@ -122,6 +122,7 @@ public class KontoViewModel : SingleDbDataItemViewModel<Konten>
 
                 // update techdaten
                 Techdaten.ChangedNow();
+                WriteTechDaten(konto.TechDaten, Techdaten);
 
                 // continue with save
                 await db.SaveChangesAsync();
