@@ -56,13 +56,16 @@ public class KostenstellenViewModel : ListDataItemsViewModel<KostenstelleViewMod
         // Each action asks the permission manager first and does nothing when the check fails.
         if (!Managers.Permissions.PermissionManager.ProtectCommand("5DFA8FB9-D83A-4914-A9DF-818946670DA8", "DFD69704-5104-4766-B5BC-ECF11E165D3A", false)) { return; }
 
-        var result = Msg.Show("Konten und Kostenstellen", "Kostenstelle/-träger löschen", "Die ausgewählte Kostenstelle wird gelöscht.<br />Sind Sie sich sicher?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.None, null);
-        // Only an explicit No stops here; any other result goes on to delete.
-        if (result == MsgResult.No) { return; }
+        var item = SelectedItem;
+        if (item == null) { return; }
 
-        var deleted = await SelectedItem.DeleteDataAsync();
+        var result = Msg.Show("Konten und Kostenstellen", "Kostenstelle/-träger löschen", "Die ausgewählte Kostenstelle wird gelöscht.<br />Sind Sie sich sicher?", MsgButtons.YesNo, MsgIcons.Question, MsgResult.None, null);
+        // Only an explicit Yes goes on to delete; any other result stops here.
+        if (result != MsgResult.Yes) { return; }
+
+        var deleted = await item.DeleteDataAsync();
         // The row leaves the list only when the delete reported success.
-        if (deleted) { Items.Remove(SelectedItem); }
+        if (deleted) { Items.Remove(item); }
     }
 
     private async void StartAddKostenstelle()
