@@ -103,7 +103,7 @@ namespace Priletra.life.Content.Finanzen.Rechnung.StandardTexte.ViewModels
 			var maxKonfigArtsValue = Enum.GetNames<RechnungArten>().Count();
 			var maxRechnungsartsValue = Enum.GetNames<RechnungKonfigArten>().Count();
 			// Alle möglichen Konfigkombinationen bereits vorhanden?
-			if (Items.Count == (maxKonfigArtsValue + maxRechnungsartsValue))
+			if (Items.Count == (maxKonfigArtsValue * maxRechnungsartsValue))
 			{
 				_ = Msg.Show("Standard-Vorgangsdaten", "Keine weiteren Vorgangsdaten verfügbar",
 					"Es können keine weiteren Vorgangsdaten erstellt werden, weil bereits alle erstellt wurden. Wenn Sie die Daten für einen Vorgang bearbeiten wollen müssen Sie den entsprechenden Eintrag bearbeiten.");
