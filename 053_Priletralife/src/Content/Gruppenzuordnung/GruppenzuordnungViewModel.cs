@@ -162,7 +162,9 @@ public class GruppenzuordnungViewModel : NavigationAwareDataViewModelBase, ICont
                     // save as the assignment change.
                     filterEntry.TechDaten.ChangedNow();
                 }
-                db.TeilnehmerfilterReg.Remove(deletedidassignment);
+                if (deletedidassignment != null) {
+                    db.TeilnehmerfilterReg.Remove(deletedidassignment);
+                }
             }
             // All removals are written in a single SaveChangesAsync call. The in-memory lists are
             // updated only after it succeeds.
