@@ -66,34 +66,44 @@ class MerkmaleViewModel : NavigationAwareDataViewModelBase
         // The navigation parameter must be a MerkmaleViewParams; any other type throws an invalid
         // cast here.
         this.navParams = (MerkmaleViewParams)this.NavigationParameter;
-        // Not awaited, so ClearBusy runs before the queries finish and Person may still hold the
-        // previous value for a while.
+        // Not awaited; LoadDataAsync clears the busy indicator once the queries finish, and Person
+        // may still hold the previous value until then.
         LoadDataAsync();
-        ClearBusy();
     }
 
     private async void LoadDataAsync()
     {
-        // Without an enrolment there is neither a person ID nor an enrolment ID to query, so the
-        // previous values stay as they are.
-        if (navParams.ActiveRegistration is null)
+        try
         {
-            return;
+            // Without an enrolment there is neither a person ID nor an enrolment ID to query, so the
+            // previous values stay as they are.
+            if (navParams.ActiveRegistration is null)
+            {
+                return;
+            }
+
+            IsReadOnly = navParams.IsReadOnly;
+            ReadonlyTvStatus = navParams.ReadonlyTvStatus;
+
+            await using var db = ConnectionManager.NewDataContext();
+
+            // TeilnehmerID must have a value; .Value throws when it is null. The included
+            // FilterfelderTn are the person-level field values.
+            var pb = await db.PersonenBase.Include("FilterfelderTn").FirstOrDefaultAsync(x => x.ID == navParams.ActiveRegistration.TeilnehmerID!.Value);
+            Person = pb;
+            PersonType = GetAttributeDataType(Person);
+            // Enrolment-level values are loaded separately, matched by the enrolment ID rather than by
+            // the person.
+            FilterfelderTnEntries = await db.FilterfelderTn.Where(x => x.TeilnahmeverlaufID == navParams.ActiveRegistration.ID).ToListAsync();
         }
-
-        IsReadOnly = navParams.IsReadOnly;
-        ReadonlyTvStatus = navParams.ReadonlyTvStatus;
-
-        await using var db = ConnectionManager.NewDataContext();
-
-        // TeilnehmerID must have a value; .Value throws when it is null. The included
-        // FilterfelderTn are the person-level field values.
-        var pb = await db.PersonenBase.Include("FilterfelderTn").FirstOrDefaultAsync(x => x.ID == navParams.ActiveRegistration.TeilnehmerID!.Value);
-        Person = pb;
-        PersonType = GetAttributeDataType(Person);
-        // Enrolment-level values are loaded separately, matched by the enrolment ID rather than by
-        // the person.
-        FilterfelderTnEntries = await db.FilterfelderTn.Where(x => x.TeilnahmeverlaufID == navParams.ActiveRegistration.ID).ToListAsync();
+        catch (Exception)
+        {
+            // A failed query leaves the properties as loaded so far instead of ending the process.
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     public override bool SaveDataRequested(SaveEventMessage data)
@@ -107,8 +117,8 @@ class MerkmaleViewModel : NavigationAwareDataViewModelBase
         using var db = ConnectionManager.NewDataContext();
         // Person-level values get their PersonID and enrolment-level values get their
         // TeilnahmeverlaufID, so each list keeps its own key.
-        UpdateFilterfelderTn(db, Person.FilterfelderTn, false);
-        UpdateFilterfelderTn(db, FilterfelderTnEntries,true);
+        if (Person != null) UpdateFilterfelderTn(db, Person.FilterfelderTn, false);
+        if (FilterfelderTnEntries != null) UpdateFilterfelderTn(db, FilterfelderTnEntries,true);
 
         try
         {
