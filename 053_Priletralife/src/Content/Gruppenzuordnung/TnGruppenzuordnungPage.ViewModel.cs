@@ -226,7 +226,9 @@ public class TnGruppenzuordnungPageViewModel : HamburgerMenuViewModelBase, ILoad
         var assignments = await groupAssignmentsManager.LoadAssignmentsAsync(db, receivedParameters.ActiveRegistration, receivedParameters.TnData.ID);
 
         // Null when no enrolment is found; every Eintrag then becomes null through the ?. below.
-        var tnVerlauf = await db.Teilnahmeverlauf.Include(nameof(Teilnahmeverlauf.FilterfelderTnEintraege)).FirstOrDefaultAsync(x => x.ID == receivedParameters.ActiveRegistration.ID);
+        var tnVerlauf = receivedParameters.ActiveRegistration is null
+            ? null
+            : await db.Teilnahmeverlauf.Include(nameof(Teilnahmeverlauf.FilterfelderTnEintraege)).FirstOrDefaultAsync(x => x.ID == receivedParameters.ActiveRegistration.ID);
 
         var ffelder = Listings.Filterfelder.Select(x => new FFeld
         {
