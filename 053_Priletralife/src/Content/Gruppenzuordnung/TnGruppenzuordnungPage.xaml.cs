@@ -107,8 +107,7 @@ public partial class TnGruppenzuordnungPage : BasePage
     }
 
     /// <summary>
-    /// Both the save and the cancel path delegate to the view model's Save; the Cancel flag is not
-    /// passed on.
+    /// The save path delegates to the view model's Save; the cancel path returns without saving.
     /// </summary>
-    protected override bool SaveData(bool Cancel, bool Closing = false) => viewModel.Save();
+    protected override bool SaveData(bool Cancel, bool Closing = false) => Cancel || viewModel.Save();
 }
