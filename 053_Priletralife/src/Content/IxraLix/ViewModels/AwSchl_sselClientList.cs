@@ -177,7 +177,7 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
             }
             catch (Exception e)
             {
-                if (Msg.Show("Auftragsmanager", "Fehler beim Speichern", $"Beim Speichern Ihrer Änderungen trat folgender Fehler auf:<br/><br/>{e.Message}<br/><br/>Wie möchten Sie fortfahren?", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Ignore, e) != MsgResult.Ignore) break;
+                if (Msg.Show("Auftragsmanager", "Fehler beim Speichern", $"Beim Speichern Ihrer Änderungen trat folgender Fehler auf:<br/><br/>{e.Message}<br/><br/>Wie möchten Sie fortfahren?", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Ignore, e) != MsgResult.Retry) break;
                 continue;
             }
             break;
@@ -354,8 +354,9 @@ public class AwSchlüsselClientListViewModel : ListDataItemsViewModel<AwSchlüss
         if (Primär is null) return;
 
         SetBusy("Schlüssel werden zusammengeführt...");
+        var mergedKeys = SelectedItems.ToArray();
         SelectedItem = await Merge(SelectedItems, Primär);
-        foreach (var item in SelectedItems.ToArray())
+        foreach (var item in mergedKeys)
         {
             if (item != Primär) Items.Remove(item);
         }
