@@ -54,7 +54,7 @@ public class VereinsdatenSportartViewModel: SingleDbDataItemViewModel<Vereinsdat
     
     public int? LsbNummer
     {
-        get => GetValue<int>(); 
+        get => GetValue<int?>(); 
         set => SetValue(value);
     }
     
