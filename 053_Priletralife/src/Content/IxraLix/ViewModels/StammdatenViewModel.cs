@@ -57,16 +57,25 @@ public class StammdatenViewModel : CollectionNavViewModelBase, ISupportsActionMe
         return true;
     }
     /// <summary>
-    /// async void: exceptions from LoadDataAsync are not observed by the caller, and ClearBusy is
-    /// skipped if loading fails.
+    /// async void: exceptions from loading are caught and shown here, and ClearBusy always runs.
     /// </summary>
     public override async void LoadData(LoadEventMessage data)
     {
         SetBusy("Stammdaten werden abgerufen...");
-        // The navigation parent must be a IxraLixPageViewModel; any other type throws here.
-        ParentViewModel = (IxraLixPageViewModel)NavigationViewModel;
-        await LoadDataAsync();
-        ClearBusy();
+        try
+        {
+            // The navigation parent must be a IxraLixPageViewModel; any other type throws here.
+            ParentViewModel = (IxraLixPageViewModel)NavigationViewModel;
+            await LoadDataAsync();
+        }
+        catch (Exception ex)
+        {
+            Msg.Show("Stammdaten", "Laden nicht möglich", ex.Message);
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
     private async Task LoadDataAsync()
     {
