@@ -84,6 +84,7 @@ namespace DevExpress.Xpf.Grid
     }
     public partial class DataControlBase : System.Windows.Controls.Control
     {
+        public const int NewItemRowHandle = -2147483647;
         public void BeginDataUpdate() { }
         public void EndDataUpdate() { }
         public static readonly System.Windows.DependencyProperty ColumnsSourceProperty = System.Windows.DependencyProperty.Register("ColumnsSource", typeof(object), typeof(DataControlBase));

@@ -11,7 +11,7 @@ public partial class AttendanceSignMappingView : UserControl
     /// Row handle the grid uses for its new-item row. Opening the edit form on that row is refused,
     /// so new mappings are entered inline and pass through cell validation.
     /// </summary>
-    private const int NewItemRowHandle = -2147483645;
+    private const int NewItemRowHandle = GridControl.NewItemRowHandle;
 
     public AttendanceSignMappingView() => InitializeComponent();
 
