@@ -600,6 +600,19 @@ public class ExplorerNavigator<T> : ViewModelBase
     {
         Files.Remove(data);
         data.LibraryEntry.Delete();
+        Folders.Remove(data);
+        var parentFolder = Folders.FirstOrDefault(x => x.Id == data.ParentId);
+        if (parentFolder != null)
+        {
+            if (FilesByFolder.TryGetValue(parentFolder.Id, out var parentCollection))
+            {
+                parentCollection.Remove(data);
+            }
+
+            parentFolder.RemoveChild(data);
+        }
+
+        FilesByFolder.Remove(data.Id);
     }
 
     /// <summary>
@@ -641,6 +654,11 @@ public class ExplorerNavigator<T> : ViewModelBase
         if (isFolder)
         {
             target.AddChild(entry);
+        }
+
+        if (SelectedFolder != null && (SelectedFolder.Id == target.Id || SelectedFolder.Id == oldParent?.Id))
+        {
+            Files = GetFilesByFolder(SelectedFolder.Id);
         }
 
         Changed(nameof(Breadcrumbs), nameof(Folders), nameof(Files));
