@@ -37,9 +37,11 @@ public class OpenTemplateViewModel : ListDataItemsViewModel<TemplateViewModel>
                 return false;
             case OnlineDirectoryEntryFile onlineFile:
                 // A zero AllowTemplateUsage accepts every file; otherwise at least one tag must
-                // map to a usage type within the allowed flags and not contain all excluded flags.
+                // map to a usage type within the allowed flags, and no tag may map to an excluded
+                // flag (each usage tag holds one flag, so a lock is a tag of its own).
                 // Null tags and tags with no mapping are skipped.
-                return AllowTemplateUsage == default(TemplateUsageType) || onlineFile.Tags.Where((string t) => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any((TemplateUsageType t) => AllowTemplateUsage.HasFlag(t) && (NotAllowedTemplateUsage == default(TemplateUsageType) || !t.HasFlag(NotAllowedTemplateUsage)));
+                var usages = onlineFile.Tags.Where((string t) => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().ToArray();
+                return AllowTemplateUsage == default(TemplateUsageType) || (usages.Any((TemplateUsageType t) => AllowTemplateUsage.HasFlag(t)) && !usages.Any((TemplateUsageType t) => (t & NotAllowedTemplateUsage) != default(TemplateUsageType)));
             default:
                 return false;
         }
