@@ -61,7 +61,7 @@ public class TemplateContentViewModel : ViewModelBase
         {
             IsUnsupportedElementResolved = false;
         }
-        else
+        else if (GetRangeStringFromSelection(Selection, OnlyActiveSheet) != CellRange)
         {
             Selection = null;
         }
