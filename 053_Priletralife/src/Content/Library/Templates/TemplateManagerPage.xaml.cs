@@ -170,6 +170,10 @@ public partial class TemplateManagerPage : BasePage
             if (ViewModel.SelectedItem.SelectedContentItem is not null)
             {
                 Item.Order = ViewModel.SelectedItem.SelectedContentItem.Order + 1;
+                foreach (var Sibling in ViewModel.SelectedItem.ContentItems.Where(x => x.Order >= Item.Order && x != Item))
+                {
+                    Sibling.Order++;
+                }
             }
         }
 
