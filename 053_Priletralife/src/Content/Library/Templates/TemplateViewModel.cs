@@ -240,10 +240,13 @@ public class TemplateViewModel : SingleDataItemViewModel<OnlineDirectoryEntryFil
         foreach (var tag in Item.Tags.Where(i => i != null && UsageRegEx.IsMatch(i)).ToArray())
             if (!usages.Contains(TagToUsageType(tag) ?? default))
                 Item.Tags.Remove(tag);
-        // The new type tag is added, but an older type tag is not removed. ReadValues takes the
-        // first match, so the previous type can win after a type change.
+        // The new type tag is added and any other type tag is removed, so ReadValues finds only
+        // the current type.
         if (!Item.Tags.Contains(TemplateTypeToTag(Type)))
             Item.Tags.Add(TemplateTypeToTag(Type));
+        foreach (var tag in Item.Tags.Where(i => i != null && TemplateTypeRegEx.IsMatch(i)).ToArray())
+            if (tag != TemplateTypeToTag(Type))
+                Item.Tags.Remove(tag);
 
         if (Item.LinkId != TemplateID)
             Item.LinkId = TemplateID;
