@@ -93,9 +93,9 @@ namespace Priletra.life.Content.Library.Templates
                 oTnTable.IndexArray = new (int rowIndex, CellRange range)[TokenizerIDs.Length];
 
                 int tableIndex = 0;
-                // Throws if the table has no content ranges and TokenizerIDs is empty is not
-                // enough to avoid it, since the first range is always read.
-                var thisrange = rangeCollectionBuffer[tableIndex];
+                // A table without content ranges has no first range; mapping any ID into it
+                // throws.
+                var thisrange = rangeCollectionBuffer.ElementAtOrDefault(tableIndex);
                 int cellIndex = 0;
                 // Counting starts at the head's top row, so the first range is taken to begin
                 // where the head does.
