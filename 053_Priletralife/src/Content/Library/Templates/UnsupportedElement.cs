@@ -125,21 +125,23 @@ public class UnsupportedElement
     var CurrentWorksheet = CurrentSheet;
     var RangeString = InputRange;
 
-    // A range given as "Sheet!A1:A5" is resolved on the sheet with that code name, not on the
-    // shape's own sheet.
+    // A range given as "Sheet!A1:A5" is resolved on the sheet with that name (or, failing that,
+    // that code name), not on the shape's own sheet.
     if (InputRange.Contains("!"))
     {
-      CurrentWorksheet = CurrentWorksheet.Workbook.Worksheets.GetSheetByCodeName(InputRange.Split('!')[0]);
+      CurrentWorksheet = CurrentWorksheet.Workbook.Worksheets[InputRange.Split('!')[0]]
+                         ?? CurrentWorksheet.Workbook.Worksheets.GetSheetByCodeName(InputRange.Split('!')[0]);
       RangeString = InputRange.Split('!')[1];
     }
 
     var RangeValues = (Array)CurrentWorksheet.Cells.CreateRange(RangeString).Value;
 
-    var ListValue = new string[(RangeValues.Rank - 1) * (RangeValues.Length - 1) + 1];
+    var ListValue = new string[RangeValues.Length];
+    var ColumnCount = RangeValues.GetLength(1);
 
-    for (var i = 1; i <= RangeValues.Rank - 1; i++)
-      for (var j = 1; j <= RangeValues.Length; j++)
-        ListValue[i + j - 2] = RangeValues.GetValue(j - 1, i - 1)?.ToString() ?? string.Empty;
+    for (var i = 0; i < RangeValues.GetLength(0); i++)
+      for (var j = 0; j < ColumnCount; j++)
+        ListValue[i * ColumnCount + j] = RangeValues.GetValue(i, j)?.ToString() ?? string.Empty;
 
     return ListValue.ToArray();
   }
@@ -175,7 +177,7 @@ public class UnsupportedElement
         // break leaves only the switch, so the loop always runs to the end: for CONTAINS, STARTS,
         // ENDS, MATCH and EQUALS the last matching entry wins. A null Command matches no case,
         // which leaves the index at -1 and clears the selection.
-        foreach (var T in InputElements)
+        foreach (var T in InputElements ?? Array.Empty<string>())
           switch (Command?.ToUpper())
           {
             case "CONTAINS":
