@@ -48,11 +48,10 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
         /// <summary>
         /// Matches a whole cell text of the form "[#TnTabelle.&lt;Word&gt;]" or
         /// "[#TnTabelle.&lt;Word&gt;:&lt;Name&gt;]". Only the first letter after the dot is
-        /// restricted to B/b or E/e, so the Pause token only passes here because "P" ... is not
-        /// allowed; the switch below compares the token case-sensitively against the three
-        /// constants and skips anything else.
+        /// restricted to B/b, E/e or P/p; the switch below compares the token case-sensitively
+        /// against the three constants and skips anything else.
         /// </summary>
-        private static readonly Regex TableBeginTokenRexEx = new Regex($"^(\\[(?<Token>#TnTabelle[.][BbEe][a-zA-Z]+)(:(?<Name>.*))?])$", RegexOptions.Compiled);
+        private static readonly Regex TableBeginTokenRexEx = new Regex($"^(\\[(?<Token>#TnTabelle[.][BbEePp][a-zA-Z]+)(:(?<Name>.*))?])$", RegexOptions.Compiled);
         internal const string TableBeginToken = "#TnTabelle.Beginn";
         internal const string TablePauseToken = "#TnTabelle.Pause";
         internal const string TableEndToken = "#TnTabelle.Ende";
@@ -1613,6 +1612,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                 // The workbook is saved and reopened with Aspose.Cells, which edits the shapes. It
                 // is reloaded into DevExpress only when at least one element changed.
                 ewb.SaveDocument(ms, this.ConvertAsposeToDxSpreadSheetFormat(this.TemplateItem.ExcelFormat));
+                ms.Position = 0;
                 using (var Workbook = new Aspose.Cells.Workbook(ms))
                 {
                     // Parses an optional "{CMD}" or '{CMD:"PARAM"}' prefix followed by the
@@ -1658,8 +1658,8 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                                             ewb.FormulaEngine.Evaluate(SharedConditional)
                                             .BooleanValue)
                                         {
-                                            hasChanges = hasChanges ||
-                                                         Element.SetExcelValue(Shape, InnerText, Command, Param);
+                                            hasChanges = Element.SetExcelValue(Shape, InnerText, Command, Param) ||
+                                                         hasChanges;
                                         }
                                     });
                             }
