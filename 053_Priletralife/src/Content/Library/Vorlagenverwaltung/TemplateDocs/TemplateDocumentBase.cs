@@ -66,7 +66,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
 
         public virtual void LoadDocument(string FileName)
         {
-            using FileStream stream=new FileStream(FileName, FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+            using FileStream stream=new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             LoadDocument(stream);
         }
 
@@ -237,6 +237,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                 "aktiviert" or "deaktiviert" => "aktiviert",
                 "Aktiviert" or "Deaktiviert" => "Aktiviert",
                 "AKTIVIERT" or "DEAKTIVIERT" => "AKTIVIERT",
+                _ => "ja",
             };
 
             var trueValue = contentMapping;
@@ -253,12 +254,13 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
                 "aktiviert" or "deaktiviert" => "deaktiviert",
                 "Aktiviert" or "Deaktiviert" => "Deaktiviert",
                 "AKTIVIERT" or "DEAKTIVIERT" => "DEAKTIVIERT",
+                _ => "nein",
             };
 
 
             // Recognition ignores case and also accepts "true" and "ausgewählt", which have no
             // output pair above.
-            var contentValue = ci.ContentResolved.ToLower() switch
+            var contentValue = ci.ContentResolved?.ToLower() switch
             {
                 "ja" or
                 "true" or
