@@ -24,6 +24,11 @@ namespace Aspose.Words.Drawing
         public int WidthPixels { get; }
 
         public int HeightPixels { get; }
+
+        /// <summary>The size in points at 96 pixels per inch; the headers' own resolution is not read.</summary>
+        public double WidthPoints => WidthPixels * 72.0 / 96;
+
+        public double HeightPoints => HeightPixels * 72.0 / 96;
     }
 
     public class ImageData

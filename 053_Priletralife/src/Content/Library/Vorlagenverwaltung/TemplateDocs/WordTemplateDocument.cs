@@ -780,10 +780,10 @@ public partial class WordTemplateDocument : TemplateDocumentBase
 
                         shape.AspectRatioLocked = false;
                         shape.ImageData.SetImage(memStream);
-                        // With the aspect lock released, the shape is sized to the pixel size of
-                        // the new image.
-                        shape.Height = shape.ImageData.ImageSize.HeightPixels;
-                        shape.Width = shape.ImageData.ImageSize.WidthPixels;
+                        // With the aspect lock released, the shape is sized to the size of the
+                        // new image in points.
+                        shape.Height = shape.ImageData.ImageSize.HeightPoints;
+                        shape.Width = shape.ImageData.ImageSize.WidthPoints;
                         shape.AlternativeText = reference.WordName;
 
                         shape.WrapType = WrapType
@@ -905,7 +905,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
             // Removing the tags keeps their content. Saving and reloading then drops the stale
             // nodes and mappings from the clones.
             foreach (var nd in ((CompositeNode)Document).GetChildNodes(NodeType.StructuredDocumentTag, true)
-                         .OfType<StructuredDocumentTag>())
+                         .OfType<StructuredDocumentTag>().ToArray())
                 nd.RemoveSelfOnly();
 
 
@@ -913,6 +913,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
             using var tmpStream = new MemoryStream();
 
             Document.Save(tmpStream, SaveFormat.Docx);
+            tmpStream.Position = 0;
             Document = new Document(tmpStream);
         }
 
@@ -921,6 +922,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
 
             // The preview reloads from DocumentSource. The caller must leave that stream writable
             // and seekable.
+            DocumentSource.SetLength(0);
             Document.Save(DocumentSource, SaveFormat.Docx);
             await DocumentSource.FlushAsync();
             DocumentSource.Seek(0, SeekOrigin.Begin);
@@ -1038,7 +1040,9 @@ public partial class WordTemplateDocument : TemplateDocumentBase
         }
         else
         {
-            RichEdit.SaveDocument(DataStream, CurrentTemplateWordFormatDevExpress);
+            var dxFormat = WordDocument.GetDocumentFormatFromFileExtension(SaveFormat);
+            RichEdit.SaveDocument(DataStream,
+                dxFormat != DevExpress.XtraRichEdit.DocumentFormat.Undefined ? dxFormat : CurrentTemplateWordFormatDevExpress);
         }
     }
 
@@ -1249,7 +1253,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
             return false;
 
         var vm = TemplateItem.ContentItems.FirstOrDefault(x =>
-            (useEndsWith ? x.WordReference.EndsWith(reference) : x.WordReference == reference) &&
+            (useEndsWith ? x.WordReference?.EndsWith(reference) == true : x.WordReference == reference) &&
             (type.HasValue ? x.ContentType == type.Value : true));
 
         if (vm is not null)
