@@ -41,15 +41,20 @@ namespace Priletra.life.Content.MedDat
         {
             base.SetBusy("Zuständigkeiten werden geladen...");
 
-            // The navigation parameter must be an (int, MedDatPageViewModel) tuple; any other
-            // value makes this cast throw.
-            var navigationParameters = ((int, MedDatPageViewModel))NavigationParameter;
-            this.personId = navigationParameters.Item1;
-            this.ParentVM = navigationParameters.Item2;
+            try
+            {
+                // The navigation parameter must be an (int, MedDatPageViewModel) tuple; any other
+                // value makes this cast throw.
+                var navigationParameters = ((int, MedDatPageViewModel))NavigationParameter;
+                this.personId = navigationParameters.Item1;
+                this.ParentVM = navigationParameters.Item2;
 
-            await LoadDataAsync();
-
-            ClearBusy();
+                await LoadDataAsync();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
@@ -128,6 +133,7 @@ namespace Priletra.life.Content.MedDat
             }
             catch (System.Data.Entity.Infrastructure.RetryLimitExceededException ex)
             {
+                ClearBusy();
                 // A retry-limit failure is rethrown as its inner exception so callers see the
                 // underlying database error; without an inner exception the original is rethrown.
                 if (ex.InnerException != null)
@@ -138,11 +144,12 @@ namespace Priletra.life.Content.MedDat
             }
             catch
             {
+                ClearBusy();
                 throw;
             }
             
             // Removing only after a successful save keeps deleted entries visible if saving
-            // throws; in that case ClearBusy is not reached either.
+            // throws; in that case the busy state is cleared before the exception is rethrown.
             foreach (var ztkeit in MedZustaendigkeiten.Where(x => x.TechDaten.Geloescht).ToArray())
                 MedZustaendigkeiten.Remove(ztkeit);                                
 
