@@ -50,13 +50,19 @@ namespace Priletra.life.Content.MedDat
         public override async void LoadData(LoadEventMessage data)
         {
             SetBusy("Zuständigkeiten werden geladen...");
-            // NavigationParameter must be a (person ID, parent view model) tuple; any other value
-            // makes the cast throw.
-            var navigationData = (ValueTuple<int, MedDatPageViewModel>)NavigationParameter;
-            this.personId = navigationData.Item1;
-            ParentVM = navigationData.Item2;
-            await LoadDataAsync();
-            ClearBusy();
+            try
+            {
+                // NavigationParameter must be a (person ID, parent view model) tuple; any other value
+                // makes the cast throw.
+                var navigationData = (ValueTuple<int, MedDatPageViewModel>)NavigationParameter;
+                this.personId = navigationData.Item1;
+                ParentVM = navigationData.Item2;
+                await LoadDataAsync();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         private async Task LoadDataAsync()
@@ -115,13 +121,15 @@ namespace Priletra.life.Content.MedDat
             {
                 throw;
             }
+            finally
+            {
+                ClearBusy();
+            }
 
             foreach (var t in MedZustaendigkeiten.Where(x => x.TechDaten.Geloescht).ToArray())
             {
                 MedZustaendigkeiten.Remove(t);
             }
-
-            ClearBusy();
         }
 
         public void OnEditRequired(MedDatZuständigkeiten Entry, IEnumerable<Zustaendigkeiten> zustaendigkeitsarten)
