@@ -67,8 +67,8 @@ namespace Priletra.life.Content.Orga.Fristen.ViewModels
             if (Item == null)
                 return;
 
-            // ZustArt is dereferenced here, so it must be set before values are written.
-            WriteValue(ZustArt.ID, Item.ZuständigkeitsartID, v => Item.ZuständigkeitsartID = v);
+            // Without a ZustArt, the responsibility type id is written as null.
+            WriteValue(ZustArt?.ID, Item.ZuständigkeitsartID, v => Item.ZuständigkeitsartID = v);
             // The responsibility id is always written as null, so only the responsibility type is
             // stored.
             WriteValue(null, Item.ZuständigkeitID, v => Item.ZuständigkeitID = v);
