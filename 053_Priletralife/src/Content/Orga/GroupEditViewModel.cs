@@ -312,6 +312,11 @@ namespace Priletra.life.Content.Orga
                 EditItem.Entry.RowNumberColumWidth = MembershipToContinue.RowNumberColumWidth;
             }
 
+            App.Dispatcher.BeginInvoke(() =>
+            {
+                Mouse.OverrideCursor = null;
+            }, DispatcherPriority.ContextIdle);
+
             // The dialog is shown again until the member is saved or the user cancels; a missing
             // member or a failed save loops back with the entered values intact.
             while (true)
@@ -332,6 +337,7 @@ namespace Priletra.life.Content.Orga
                                 MsgButtons.Ok,
                                 MsgIcons.Info
                             );
+                            ClearBusy();
                             // This break leaves the switch, not the loop, so the dialog is shown
                             // again.
                             break;
@@ -372,6 +378,7 @@ namespace Priletra.life.Content.Orga
 
                         // A failed save whose retry was declined brings the dialog back instead of
                         // discarding the input.
+                        ClearBusy();
                         break;
 
                     case MessageResult.Cancel:
