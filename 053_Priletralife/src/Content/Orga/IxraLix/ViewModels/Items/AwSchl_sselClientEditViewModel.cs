@@ -127,7 +127,7 @@ namespace Priletra.life.Content.Orga.IxraLix.ViewModels.Items
                 {
                     Log.Info($"Neuer Anwesenheitsschlüssel mit Symbol {this.Symbol}.");
                     Item = new ();
-                    context.Anwesenheitsschluessel.Add(Item);
+                    context.AnwesenheitsschluesselMandanten.Add(Item);
                 }
                 else
                 {
