@@ -139,9 +139,9 @@ public abstract class BookingViewModelBase : ListDataItemsViewModel<AssignmentVi
 
     private async void DeleteByDialog(AssignmentViewModel[] itemsToDelete)
     {
-        // Deletion is allowed if at least one selected booking is cancelled on the server or
+        // Deletion is allowed only if every selected booking is cancelled on the server or
         // marked deleted. The whole selection is then sent on.
-        var isDataDeletable = itemsToDelete.Any(x => x.ServerState == ResourceServerState.Deleted || x.State == ResourceAssignmentState.Deleted);
+        var isDataDeletable = itemsToDelete.All(x => x.ServerState == ResourceServerState.Deleted || x.State == ResourceAssignmentState.Deleted);
         var count = itemsToDelete.Length;
 
         if (!isDataDeletable)
