@@ -244,15 +244,18 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
             }
 
             await using var db = ConnectionManager.NewDataContext();
-            var bookings = await db.RessourcenZuweisung
+            var objectIds = sourceIds.SelectMany(z => z.Ids).Distinct().ToArray();
+            var bookings = (await db.RessourcenZuweisung
                  .Where(csitem => csitem.MandantId == this.ClientId && !csitem.TechDaten.Geloescht && csitem.Ressourcen.RessourcenArtId != null)
 
                  .AsNoTracking()
                  .Include(csitem => csitem.Ressourcen.Ressourcenart)
                  .Where(csitem => csitem.ZeitraumBuchung.Von <= parameter.DateBis && csitem.ZeitraumBuchung.Bis >= parameter.DateVon)
-                 .Where(csitem => sourceIds.Any(z => z.SourceType == csitem.SourceTypeId && z.Ids.Contains(csitem.ObjectId)))
+                 .Where(csitem => objectIds.Contains(csitem.ObjectId))
                  .OrderBy(csitem => csitem.TechDaten.Anlagezeitpunkt)
-                 .ToArrayAsync(); ;
+                 .ToArrayAsync())
+                 .Where(csitem => sourceIds.Any(z => z.SourceType == csitem.SourceTypeId && z.Ids.Contains(csitem.ObjectId)))
+                 .ToArray();
 
             // Bookings without a resource get a null display name.
             var resourceIds = bookings.Where(x => x.ResourceId.HasValue).Select(x => x.ResourceId!.Value).Distinct().ToArray();
