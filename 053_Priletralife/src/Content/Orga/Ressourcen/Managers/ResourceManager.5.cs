@@ -67,20 +67,17 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
 			// A booking with status 3 skips all checks and therefore always ends up conflict-free.
 			if (currentBooking.Status != 3)
 			{
-				if (allocations.Any())
+				var checkVon = period.Von;
+				var checkBis = period.Bis;
+				// An open-ended booking period skips the overbooking check; the availability
+				// check still runs.
+				if (checkVon.HasValue && checkBis.HasValue)
 				{
-					var checkVon = period.Von;
-					var checkBis = period.Bis;
-					// An open-ended booking period skips the overbooking check; the availability
-					// check still runs.
-					if (checkVon.HasValue && checkBis.HasValue)
-					{
-						// Only bookings overlapping the checked period feed the count, but every
-						// booking is passed on when listing errors.
-						var allocs = allocations.Where(x => OverlapsClosedOpen(x.ZeitraumReal.Von, x.ZeitraumReal.Bis, checkVon.Value, checkBis.Value)).ToArray();
-						if (IsOverbookedByEvents(checkVon.Value, checkBis.Value, strictVertical, resource.AnzahlStandard, allocs, availabilities, currentBooking.Anzahl))
-							AddOverbookedErrors(errorList, allocations, checkVon, checkBis, personNames, tnKeysByPerson);
-					}
+					// Only bookings overlapping the checked period feed the count, but every
+					// booking is passed on when listing errors.
+					var allocs = allocations.Where(x => OverlapsClosedOpen(x.ZeitraumReal.Von, x.ZeitraumReal.Bis, checkVon.Value, checkBis.Value)).ToArray();
+					if (IsOverbookedByEvents(checkVon.Value, checkBis.Value, strictVertical, resource.AnzahlStandard, allocs, availabilities, currentBooking.Anzahl))
+						AddOverbookedErrors(errorList, allocations, checkVon, checkBis, personNames, tnKeysByPerson);
 				}
 
 				errorList.AddRange(CheckAvailabilitiesAsync(resource, period, fragments));
