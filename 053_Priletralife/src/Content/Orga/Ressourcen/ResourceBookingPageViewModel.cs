@@ -136,7 +136,7 @@ namespace Priletra.life.Content.Orga.Ressourcen
             // here.
             var reg = MainModule.TeilnehmerOperations.GetActiveRegistration();
 
-            param.Add("AuftragAnzeigename", reg.Auftrag.Anzeigename);
+            param.Add("AuftragAnzeigename", reg.Auftrag?.Anzeigename);
             param.Add("IsBedarfsträgerFirma", false);
             param.Add("IsLeistungsträgerFirma", false);
 
