@@ -328,14 +328,14 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             // The range is split into one quota per month. Month 0 starts on the real start day;
             // later months start on the first day of the month. For example, a start on 15 Mar
             // gives 15 Mar–31 Mar, then 1 Apr–30 Apr, and so on. Each end is the last day of its
-            // month unless the overall end lies before that month's start. If monate is 0, no
+            // month unless the overall end lies before that day. If monate is 0, no
             // monthly rows are created.
             for (int monat = 0; monat < monate; monat++)
             {
                 DateTime from = (monat == 0) ? KontZeitraum.Von.Value : DateTimeHelper.FirstDayInMonth(KontZeitraum.Von.Value);
                 var von = from.AddMonths(monat);
                 var bis = DateTimeHelper.FirstDayInMonth(von).AddMonths(1).AddDays(-1);
-                if (KontZeitraum.Bis.Value < von) { bis = KontZeitraum.Bis.Value; }
+                if (KontZeitraum.Bis.Value < bis) { bis = KontZeitraum.Bis.Value; }
 
                 ZeitraumType KontingentZeitraum = new ZeitraumType(von, bis);
 
