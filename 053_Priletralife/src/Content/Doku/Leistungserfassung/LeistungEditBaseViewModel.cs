@@ -364,6 +364,7 @@ public abstract class LeistungEditBaseViewModel<TViewModel, TGroupViewModel> : L
 		}
 
 		base.OnShowTimeSpanChanged();
+		RaisePropertyChanged(nameof(FixedDateOrStartDate));
 	}
 
 	public override string ReadOnlyReason
