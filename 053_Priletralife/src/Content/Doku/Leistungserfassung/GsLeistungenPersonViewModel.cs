@@ -616,7 +616,7 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 		{
 			// Only Normal and Antrag entries with a duration other than zero are printed. Group
 			// nodes and empty entries are left out.
-			item.Leistungen = Items.Where(x => x.Teilnahme.ID == item.Id && x.Art is Leistungsart.Normal or Leistungsart.Antrag && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x)).ToArray();
+			item.Leistungen = Items.Where(x => x.Teilnahme?.ID == item.Id && x.Art is Leistungsart.Normal or Leistungsart.Antrag && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x)).ToArray();
 		}
 
 		// Participations without printable entries are dropped. The rest are ordered by name, then
