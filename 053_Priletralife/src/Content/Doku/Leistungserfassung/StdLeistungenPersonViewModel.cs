@@ -500,7 +500,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 			foreach (var item in tempItems)
 			{
 				// Get only leistungen which are for the given tn and a begleitzeit and if not 0min
-				item.Leistungen = Items.Where(x => x.Teilnahme.ID == item.Id && (x.Art is Leistungsart.EL or Leistungsart.GL) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x)).ToArray();
+				item.Leistungen = Items.Where(x => x.Teilnahme?.ID == item.Id && (x.Art is Leistungsart.EL or Leistungsart.GL) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x)).ToArray();
 			}
 
 			// Order it finally and put it into collection
