@@ -667,7 +667,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                     // Only planned services with a non-zero duration are printed. Participations
                     // left without any services are then dropped.
                     item.Leistungen = Items
-                        .Where(x => x.Teilnahme.ID == item.Id && (x.Art is Leistungsart.IndividuellePlanung or Leistungsart.GruppenPlanung) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x))
+                        .Where(x => x.Teilnahme?.ID == item.Id && (x.Art is Leistungsart.IndividuellePlanung or Leistungsart.GruppenPlanung) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x))
                         .ToArray();
                 }
             }
