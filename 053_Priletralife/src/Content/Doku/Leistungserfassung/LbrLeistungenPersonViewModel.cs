@@ -120,7 +120,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 //Die Leistung aus allen anderen Gruppen entfernen
                 foreach (LbrLeistungGroupViewModel otherGroup in Groups.Except(new[] { group }))
                 {
-                    if (otherGroup.Children.Any(x => x.Id == item.Id))
+                    if (otherGroup.Children?.Any(x => x.Id == item.Id) == true)
                     {
                         otherGroup.Children = otherGroup.Children.Except(new[] { item }).ToArray();
                     }
