@@ -218,12 +218,12 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             }
 
             // An explicit period overrides the filter completely. A missing bound becomes
-            // default(DateTime) instead of null, so the participation's own period is then no
-            // longer used for that side.
+            // default(DateTime) or DateTime.MaxValue instead of null, so the participation's own
+            // period is then no longer used for that side.
             if (LoadParameters.OverrideZeitraum != null)
             {
                 overriddenStart = LoadParameters.OverrideZeitraum.Von ?? default;
-                overriddenEnd = LoadParameters.OverrideZeitraum.Bis ?? default;
+                overriddenEnd = LoadParameters.OverrideZeitraum.Bis ?? DateTime.MaxValue;
             }
 
             // LBR-Leistungen laden
