@@ -262,13 +262,12 @@ namespace Priletra.life.Content.Doku
 
 		private LeistungOrderOverviewParameters GetViewModelParameters(IEnumerable<PersonenBase> Persons, int OrderId, int? ProduktId, int? LeistungserbringerId, int? TeilnehmerId)
 		{
-			// Throws if OrderUeMinutes has no entry for OrderId; a missing debitor is allowed and
-			// gives null.
-			int ueMinutes = OrderUeMinutes[OrderId];
+			// An order that is not loaded gives 0 unit minutes, no order and no LBR; a missing
+			// debitor is allowed and gives null.
+			OrderUeMinutes.TryGetValue(OrderId, out int ueMinutes);
 			Produkte product = ProduktId.HasValue ? Products.SingleOrDefault(x => x.ID == ProduktId.Value) : null;
 			Auftraege order = Orders.SingleOrDefault(x => x.ID == OrderId);
-			// Throws if OrderId is not in Orders, since SingleOrDefault then yields null.
-			bool lbrActive = order.Konfig.IsLbrActive;
+			bool lbrActive = order?.Konfig.IsLbrActive ?? false;
 			Kontakte orderDebitor = OrderDebitors.ContainsKey(OrderId) ? OrderDebitors[OrderId] : null;
 			// Persons may be null only when both person ids are null, as the quota and new-entry
 			// callers do.
