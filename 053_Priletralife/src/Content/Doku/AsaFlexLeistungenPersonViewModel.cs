@@ -113,12 +113,12 @@ namespace Priletra.life.Content.Doku
 
         /// <summary>
         /// Restores the last selected view by its navigation target, or falls back to the first
-        /// item. Single throws if the target is not in the current menu.
+        /// item, also when the target is not in the current menu.
         /// </summary>
         internal void EvaluateSelectedMenuItem()
         {
             if (LastSelectedMenuitem is not null)
-                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().Single(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget);
+                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().SingleOrDefault(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget) ?? HamburgerMenuItems.First();
             else
                 HamburgerMenuSelectedItem = HamburgerMenuItems.First();
         }
