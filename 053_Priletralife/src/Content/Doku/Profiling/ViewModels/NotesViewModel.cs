@@ -223,6 +223,8 @@ public class NotesViewModel : NavigationAwareDataViewModelBase
             return false;
 
         this.IsSaving = true;
+        try
+        {
 
         // Get Permission granted...
         if (!PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, "241E3278-20FE-40DA-A34D-25F190117135") || !PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId))
@@ -243,9 +245,8 @@ public class NotesViewModel : NavigationAwareDataViewModelBase
             // updated, so no duplicate is created for the same competency.
             ProfilingTnErgebnisse1 dataEntry = entry.Id != 0 ? selectedFormResults.Single(x => x.ID == entry.Id) : selectedFormResults.SingleOrDefault(x => x.KompetenzID == entry.KompetenzId) ?? new();
 
-            // Even a row reused this way is passed to Add, because the check uses the view model's
-            // Id.
-            if(entry.Id == 0)
+            // Only a row not yet stored is added; a row reused this way is updated in place.
+            if(dataEntry.ID == 0)
             {
                 db.EntryBase.Add(dataEntry);
             }
@@ -268,8 +269,12 @@ public class NotesViewModel : NavigationAwareDataViewModelBase
             entry.RestoreOriginalValues();
         }
 
-        this.IsSaving = false;
         return true;
+        }
+        finally
+        {
+            this.IsSaving = false;
+        }
     }
 
     #endregion
