@@ -353,8 +353,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         {
             var Profile = GetProfile.Invoke();
             // Sorting by Reihenfolge fixes the rank each point contributes to the average;
-            // reversing under Aufrunden turns the later ceiling on a .5 tie into a move toward the
-            // lower Reihenfolge.
+            // reversing under Aufrunden turns the later floor on a .5 tie into a move toward the
+            // higher Reihenfolge.
             var SortedPoints = Profile.Punkte.OrderBy(x => x.Reihenfolge).ToList();
             if (Profile.Aufrunden)
                 SortedPoints.Reverse();
@@ -378,10 +378,10 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             // NaN marks "no rated indicator" and is checked below so no average is overwritten
             // with an empty result.
             var averageValue = intValues.Any() ? intValues.Average() : double.NaN;
-            // An exact .5 is resolved by Aufrunden (ceiling) or otherwise floor, not by
-            // Math.Round's banker's rounding; e.g. ranks 1 and 2 average 1.5 and become 2 with
-            // Aufrunden, 1 without. Other values round to the nearest whole rank.
-            var RoundedAverageValue = Math.Abs(averageValue - Math.Floor(averageValue) - 0.5) < 0.001 ? Profile.Aufrunden ? Math.Ceiling(averageValue) : Math.Floor(averageValue) : Math.Round(averageValue);
+            // An exact .5 goes down to the lower rank, not by Math.Round's banker's rounding; e.g.
+            // ranks 1 and 2 average 1.5 and become 1, which with Aufrunden (reversed ranks) is the
+            // higher Reihenfolge. Other values round to the nearest whole rank.
+            var RoundedAverageValue = Math.Abs(averageValue - Math.Floor(averageValue) - 0.5) < 0.001 ? Math.Floor(averageValue) : Math.Round(averageValue);
             // The rounded average must equal exactly one rank, because Single throws otherwise;
             // with a non-empty point list an average of ranks always lies between 1 and the count,
             // so a match exists.
@@ -406,9 +406,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 ).Where(x => Points.Any(y => y.Key == x.Value.PunkteId)).Select(y => Points.Single(z => z.Key == y.Value.PunkteId).Value).ToArray();
                 var formAverageValue = formIntValues.Any() ? formIntValues.Average() : double.NaN;
                 var FormRoundedAverageValue = Math.Abs(formAverageValue - Math.Floor(formAverageValue) - 0.5) < 0.001
-                    ? Profile.Aufrunden
-                        ? Math.Ceiling(formAverageValue)
-                        : Math.Floor(formAverageValue)
+                    ? Math.Floor(formAverageValue)
                     : Math.Round(formAverageValue);
                 var formAveragePoint = double.IsNaN(formAverageValue) ? default(ProfilePointsViewModel) : SortedPoints.Single(x => x.Id == Points.Single(y => Math.Abs(y.Value - FormRoundedAverageValue) < 0.001).Key);
 
@@ -430,9 +428,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 var baseKompValues = Competency.Basiskompetenz.Kompetenzen.Where(x => x.Durchschnitt != null && !double.IsNaN(x.Durchschnitt.Value)).Select(x => x.Durchschnitt.Value).ToArray();
                 var baseKompAverageValue = baseKompValues.Any() ? baseKompValues.Average() : double.NaN;
                 var BaseRoundedAverageValue = Math.Abs(baseKompAverageValue - Math.Floor(baseKompAverageValue) - 0.5) < 0.001
-                    ? Profile.Aufrunden
-                        ? Math.Ceiling(baseKompAverageValue)
-                        : Math.Floor(baseKompAverageValue)
+                    ? Math.Floor(baseKompAverageValue)
                     : Math.Round(baseKompAverageValue);
                 var baseKompAveragePoint = double.IsNaN(baseKompAverageValue)
                     ? null
