@@ -229,7 +229,7 @@ public partial class ProfilingPage : BasePage
             // ratings keeps its previous Durchschnitt, text and acronym unchanged.
             var ProfileAvg = averageValues.Any() ? averageValues.Average() : double.NaN;
             // inherit the 5/6-exception. when round up = yes -> inherit higher number, else inherit lower number
-            var RoundedAverageValue = Math.Abs(ProfileAvg - Math.Floor(ProfileAvg) - .5) < .001 ? ProfileForm.Aufrunden? Math.Ceiling(ProfileAvg) : Math.Floor(ProfileAvg) : Math.Round(ProfileAvg);
+            var RoundedAverageValue = Math.Abs(ProfileAvg - Math.Floor(ProfileAvg) - .5) < .001 ? Math.Floor(ProfileAvg) : Math.Round(ProfileAvg);
             // The rounded rank always lies between 1 and the number of points, so Single finds
             // exactly one point. Duplicate point ids in Punkte would make Single throw.
             var Akronym = double.IsNaN(ProfileAvg) ? null : SortedPoints.Single(x => x.Id == points.Single(y => Math.Abs(y.Value - RoundedAverageValue) < .001).Key);
@@ -245,7 +245,7 @@ public partial class ProfilingPage : BasePage
                     // the same value into the form's entry.
                     var FormValues = form.Werte.Where(y => y.Value.PunkteId.HasValue && form.Vorlage.Indikatoren.Any(i => Competency.Basiskompetenz.Kompetenzen.SelectMany(x => x.Indikatoren).Any(ci => ci.Id == y.Value.IndikatorId))).Where(x => points.Any(y => y.Key == x.Value.PunkteId)).Select(y => points.Single(z => z.Key == y.Value.PunkteId).Value).ToArray();
                     var FormProfileAvg = FormValues.Any() ? FormValues.Average() : double.NaN;
-                    var FormRoundedAverageValue = Math.Abs(FormProfileAvg - Math.Floor(FormProfileAvg) - .5) < .001 ? ProfileForm.Aufrunden ? Math.Ceiling(FormProfileAvg) : Math.Floor(FormProfileAvg) : Math.Round(FormProfileAvg);
+                    var FormRoundedAverageValue = Math.Abs(FormProfileAvg - Math.Floor(FormProfileAvg) - .5) < .001 ? Math.Floor(FormProfileAvg) : Math.Round(FormProfileAvg);
                     var FormAkronym = double.IsNaN(FormProfileAvg) ? null : SortedPoints.Single(x => x.Id == points.Single(y => Math.Abs(y.Value - FormRoundedAverageValue) < .001).Key);
                     if (!double.IsNaN(FormProfileAvg))
                     {
@@ -263,7 +263,7 @@ public partial class ProfilingPage : BasePage
                 // then resolved by the .5 rule.
                 var BaseValues = Competency.Basiskompetenz.Kompetenzen.Where(x => x.Durchschnitt.HasValue && !double.IsNaN(x.Durchschnitt.Value)).Select(x => x.Durchschnitt.Value).ToArray();
                 var BaseProfileAvg = BaseValues.Any() ? BaseValues.Average() : double.NaN;
-                var BaseRoundedAverageValue = Math.Abs(BaseProfileAvg - Math.Floor(BaseProfileAvg) - .5) < .001 ? ProfileForm.Aufrunden ? Math.Ceiling(BaseProfileAvg) : Math.Floor(BaseProfileAvg) : Math.Round(BaseProfileAvg);
+                var BaseRoundedAverageValue = Math.Abs(BaseProfileAvg - Math.Floor(BaseProfileAvg) - .5) < .001 ? Math.Floor(BaseProfileAvg) : Math.Round(BaseProfileAvg);
                 var BaseAkronym = double.IsNaN(BaseProfileAvg) ? null : SortedPoints.Single(x => x.Id == points.Single(y => Math.Abs(y.Value - BaseRoundedAverageValue) < .001).Key);
                 if (!double.IsNaN(BaseProfileAvg))
                 {
