@@ -131,6 +131,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 };
 
             Profile = profile;
+            // SelectedProfile may be null; then there is nothing to reset or select.
+            if (Profile is null) return;
 
             // Resets the profile, each form and each competency, together with their indicators,
             // so a freshly loaded page starts with no pending changes.
