@@ -61,4 +61,20 @@ public class InvoiceTemplateTests
 
         Assert.Equal([(60m, 108m, 0.19), (20m, 20m, (double?)null)], invoice.Positionen.Select(y => (y.Einzelpreis!.Value, y.Preis!.Value, y.MwSt)));
     }
+
+    [Fact]
+    public void A_database_named_by_two_conditions_of_a_contract_is_billed_once()
+    {
+        var datenbank = new PriletraVerträgeDatenbanken { ID = 7, VertragsNr = 100, Bezeichnung = "Kunde", DbName = "4711-LIFE", Status = 1, TechDaten = new TechDatenType() };
+        // one condition for the database, one for a client in it: both name the same database
+        var bedingungen = new[]
+        {
+            new PriletraVerträgeBedingungen { ID = 1, DatenbankID = 7, Datenbank = datenbank, TechDaten = new TechDatenType() },
+            new PriletraVerträgeBedingungen { ID = 2, DatenbankID = 7, MandantID = 3, Datenbank = datenbank, TechDaten = new TechDatenType() },
+        };
+
+        var dbs = TemplateProcessor.GetCustomerDbs(new Verträge { VertragsNr = 100 }, bedingungen).ToArray();
+
+        Assert.Equal([(7, 1)], dbs.Select(x => (x.Db.ID, x.Bedingung.ID)));
+    }
 }
