@@ -584,11 +584,11 @@ public class RibbonProfileViewModel : SingleDbDataItemViewModel<RibbonConfigurat
             }
         }
 
-        // Only another user's edit can be ended after confirmation. The dialog is also shown to
-        // non-administrators, and answering yes lets them proceed.
+        // Only another user's edit can be ended after confirmation. Only administrators are
+        // offered the confirmation; answering yes lets them proceed.
         if (!tmpAdminOverride && profileUser != actUser)
         {
-            if (Msg.Show(Strings.Names_SeitenKonfigurator, "Falscher Benutzer", "Aktuell wird dieses Profil von Benutzer '" + profileUser + "' bearbeitet. Dadurch ist die Beendigung des Bearbeiten-Modus für Sie nicht gestattet.<br /><br />Ihnen als Administrator ist es gestattet, diese Warnung zu ignorieren und damit die Bearbeitung zu übernehmen. Dies sollte ausschließlich zur Fehlerbehebung gemacht werden.<br /><br />Fortfahren?", MsgButtons.YesNo, MsgIcons.LockSecured) == MsgResult.Yes)
+            if ((MainModule.ActUser.IsClientAdmin || MainModule.ActUser.IsGlobalAdmin || MainModule.ActUser.IsSeltaniaSupport) && Msg.Show(Strings.Names_SeitenKonfigurator, "Falscher Benutzer", "Aktuell wird dieses Profil von Benutzer '" + profileUser + "' bearbeitet. Dadurch ist die Beendigung des Bearbeiten-Modus für Sie nicht gestattet.<br /><br />Ihnen als Administrator ist es gestattet, diese Warnung zu ignorieren und damit die Bearbeitung zu übernehmen. Dies sollte ausschließlich zur Fehlerbehebung gemacht werden.<br /><br />Fortfahren?", MsgButtons.YesNo, MsgIcons.LockSecured) == MsgResult.Yes)
                 Log.Info("Seiten-Konfigurator: Admin-User-Override to end Edit-Mode accepted.");
             else
                 return false;
