@@ -1,5 +1,6 @@
 using Priletra.life;
 using Priletra.life.Configurator;
+using Priletra.life.Configurator.Tools;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
@@ -38,5 +39,14 @@ public class ConfiguratorPageStatesTests
         var pages = PageManager.Instance.GetPublicPages(true, DataCategories.Teilnehmer);
 
         Assert.Equal(["Deployed"], pages.Select(x => x.Item1));
+    }
+
+    [Fact]
+    public void A_money_column_holds_decimals_and_a_float_column_doubles()
+    {
+        // SQL money is exact to four places and SQL float has eight bytes: the page's data table
+        // gets the types the database returns.
+        Assert.Equal(typeof(decimal), new SqlFieldDescription(System.Data.SqlDbType.Money, "", "", "Value").GetSqlDataTypeSystemType());
+        Assert.Equal(typeof(double), new SqlFieldDescription(System.Data.SqlDbType.Float, "", "", "Value").GetSqlDataTypeSystemType());
     }
 }
