@@ -665,11 +665,11 @@ namespace Priletra.life.Content.Library.Templates
             }
             else
             {
-                // A file is kept if any of its usage tags lies within the requested flags. The
-                // excluded check uses HasFlag on the combined Gesperrt|Obsolet value, so a tag is
-                // dropped only when it carries both flags. Admins and support set notAllowedFlag
-                // to Ungenutzt, which disables the exclusion.
-                return list.Where(f => f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any(t => TemplateUsage.HasFlag(t) && (notAllowedFlag == TemplateUsageType.Ungenutzt || !t.HasFlag(notAllowedFlag)))).ToArray();
+                // A file is kept if any of its usage tags lies within the requested flags and
+                // none of them is Gesperrt or Obsolet (each usage tag holds one flag). Admins and
+                // support set notAllowedFlag to Ungenutzt, which disables the exclusion.
+                return list.Where(f => f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any(t => TemplateUsage.HasFlag(t))
+                    && !f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any(t => (t & notAllowedFlag) != TemplateUsageType.Ungenutzt)).ToArray();
             }
         }
 
