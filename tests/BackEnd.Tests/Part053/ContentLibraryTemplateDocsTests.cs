@@ -1,10 +1,12 @@
+using Priletra.life.Content.Library.Templates;
 using Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs;
 using Xunit;
 
 namespace BackEnd.Tests.Part053;
 
 /// <summary>
-/// Template library: the nesting counters a Word template's repeated sections are numbered by.
+/// Template library: the nesting counters a Word template's repeated sections are numbered by, and
+/// the choices an Excel combo box reads from its input range.
 /// </summary>
 public class ContentLibraryTemplateDocsTests
 {
@@ -34,5 +36,18 @@ public class ContentLibraryTemplateDocsTests
         Assert.Equal(new[] { 0, 0, 1 }, level.ToArray());
         Assert.Equal(0, level[9]);
         Assert.Equal(3, level.Depth);
+    }
+
+    [Fact]
+    public void A_combo_box_reads_its_choices_from_an_input_range_that_lies_in_a_row()
+    {
+        var sheet = new Aspose.Cells.Workbook().Worksheets[0];
+        sheet.Cells["B1"].PutValue("rot");
+        sheet.Cells["C1"].PutValue("grün");
+        sheet.Cells["D1"].PutValue("blau");
+
+        var element = new UnsupportedElement(new Aspose.Cells.Drawing.ComboBox { Name = "Farbe", InputRange = "B1:D1", UpperLeftRow = 2, UpperLeftColumn = 1 }, sheet);
+
+        Assert.Equal(new[] { "rot", "grün", "blau" }, element.InputElements);
     }
 }
