@@ -246,20 +246,23 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 return true;
 
             MainModule.ActivateSplashScreen("Speichern...", true, true, SplashScreenPosition.CenterPage);
-            using var db = ConnectionManager.NewDataContext("SaveData");
-            var Entyty = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
-            WriteValues(Entyty);
-            AufträgeManager.SetEnhancedProperties(Entyty, Properties);
-            // The change timestamp is updated only when the context reports changes, so a save
-            // with no edits leaves TechDaten untouched.
-            if (db.HasChanges(false))
-                Entyty.TechDaten.ChangedNow();
-            db.SaveChanges();
-            
-            // Reached only when SaveChanges succeeds; an exception would skip this and leave the
-            // splash screen showing.
-            MainModule.DeactivateSplashScreen();
-            return true;
+            try
+            {
+                using var db = ConnectionManager.NewDataContext("SaveData");
+                var Entyty = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
+                WriteValues(Entyty);
+                AufträgeManager.SetEnhancedProperties(Entyty, Properties);
+                // The change timestamp is updated only when the context reports changes, so a save
+                // with no edits leaves TechDaten untouched.
+                if (db.HasChanges(false))
+                    Entyty.TechDaten.ChangedNow();
+                db.SaveChanges();
+                return true;
+            }
+            finally
+            {
+                MainModule.DeactivateSplashScreen();
+            }
         }
         #endregion // Public methods
     }
