@@ -501,7 +501,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 
 		// For a new booking, the row gains the booking. A cancelled booking is removed from it. A
 		// row left with no ranges is dropped from Items.
-		if (isNewEntry)
+		if (wasNewEntry)
 		{
 			target.AddAssignment(entry);
 		}
@@ -607,7 +607,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 		// Assignments is rebuilt only when the list gained or lost a booking. Plain edits keep the
 		// existing array.
 		var updateAssignments = false;
-		if (isNewEntry)
+		if (wasNewEntry)
 		{
 			updateAssignments = true;
 			Bookings.Add(item);
@@ -642,12 +642,11 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
     }
 
     /// <summary>
-    /// The check uses Any, so a selection passes once a single item is cancelled or in error. After
-    /// that, every item in the selection is deleted.
+    /// The selection may be deleted only when every item is cancelled or in error.
     /// </summary>
     private async void DeleteByDialog(params AssignmentViewModel[] itemsToDelete)
     {
-        var canDelete = itemsToDelete.Any(x => x.ServerState == ResourceServerState.Error || x.State == ResourceAssignmentState.Cancelled);
+        var canDelete = itemsToDelete.All(x => x.ServerState == ResourceServerState.Error || x.State == ResourceAssignmentState.Cancelled);
 
         var count = itemsToDelete.Length;
 
