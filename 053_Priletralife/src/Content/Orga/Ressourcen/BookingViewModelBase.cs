@@ -237,7 +237,7 @@ public abstract class BookingViewModelBase : ListDataItemsViewModel<AssignmentVi
                             }
 
                             // wenn es eine neue buchung ist, diese der einzelansicht hinzufügen
-                            if (isNewEntry)
+                            if (wasNewEntry)
                             {
                                 this.Items.Add(entry);
                             }
