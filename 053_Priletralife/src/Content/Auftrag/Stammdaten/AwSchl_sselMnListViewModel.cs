@@ -178,7 +178,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     // The dialog reopens until the save succeeds or the user cancels. Cancel, or giving up after a
     // failed save, ends by restoring Item's original values, so an edited row never keeps unsaved
     // changes.
-    while (DialogServiceExtensions.ShowDialog(dlg, MessageButton.OKCancel, IsAdd ? "Neuer Schlüssel" : "Schlüssel " + Item.Symbol + " ändern", (object) Item) != MessageResult.Cancel)
+    while (DialogServiceExtensions.ShowDialog(dlg, MessageButton.OKCancel, IsAdd ? "Neuer Schlüssel" : "Schlüssel " + Item.Symbol + " ändern", (object) Item) == MessageResult.OK)
     {
       try
       {
