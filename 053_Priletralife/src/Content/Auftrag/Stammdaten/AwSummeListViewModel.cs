@@ -138,8 +138,9 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                 {
                     SetBusy("Summen werden zusammengeführt...");
                     // The first selected sum is kept and receives the keys of the others.
+                    var Merged = SelectedItems.ToArray();
                     SelectedItem = await Merge(SelectedItems, First);
-                    foreach (var Item in SelectedItems.ToArray())
+                    foreach (var Item in Merged)
                     {
                         if (Item != First)
                         {
