@@ -1390,7 +1390,7 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
         SavePrintCommand.Command = ViewModel.SavePrintCommand;
         // The chosen definition's stream is ensured before returning, so callers can print right
         // away after OK.
-        if ((MessageResult)dialogService.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand, SavePrintCommand }, "Auswertung wählen", ViewModel).Id == MessageResult.OK)
+        if (dialogService.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand, SavePrintCommand }, "Auswertung wählen", ViewModel)?.Id is MessageResult.OK)
         {
             ViewModel.SelectedItem.EnsureStream();
             return true;
