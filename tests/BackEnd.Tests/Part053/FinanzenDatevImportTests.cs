@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using Priletra.DATEV;
 using Priletra.life;
 using Priletra.life.Content.Finanzen;
+using Priletra.life.Content.Finanzen.KontenKostenstellen.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Xunit;
@@ -119,5 +120,27 @@ public class FinanzenDatevImportTests
         Assert.Equal(("Bank 2", 9, true), (accounts[1205].Beschriftung, accounts[1205].FE, accounts[1205].IndividuelleBeschriftung));
         Assert.Equal("Umsatzerlöse", accounts[8400].Beschriftung);
         Assert.Equal("Kunde Muster", accounts[10001].Beschriftung);
+    }
+
+    // The year change (Jahreswechsel) copies the old year's evaluations with their entries into
+    // the new year.
+    [Fact]
+    public async Task The_year_change_copies_each_evaluation_with_its_entries()
+    {
+        using var database = new ConnectionManagerSqlite();
+        SeedFiscalYear();
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            var bwa = new KontenBWA { WirtschaftsjahreID = 1, Bezeichnung = "BWA Kurz", TechDaten = new TechDatenType() };
+            bwa.Eintraege.Add(new KontenBWAEintraege { EintragNr = 1, Beschriftung = "Umsatzerlöse", KontoVon = 8000, KontoBis = 8999, SH = "H", TechDaten = new TechDatenType() });
+            db.Add(bwa);
+            db.SaveChanges();
+        }
+
+        // the query step reads nothing of the page, whose base constructor needs WPF
+        var getOldData = typeof(KontenKostenstellenViewModel).GetMethod("GetOldDataFromWJ", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        var oldData = await (Task<(Konten[] Konten, Kostenstellen[] Kostenstellen, KontenBWA[] BWAs, SummenSaldenKonfig[] SummenSaldenKonfigs)>)getOldData.Invoke(RuntimeHelpers.GetUninitializedObject(typeof(KontenKostenstellenViewModel)), [1])!;
+
+        Assert.Equal(["Umsatzerlöse"], Assert.Single(oldData.BWAs).Eintraege.Select(e => e.Beschriftung));
     }
 }
