@@ -108,19 +108,24 @@ public class TnAblaufplanungDataViewModel : ListDataItemsViewModel<Planungsschri
     {
         Parent.SetBusy("Ablaufplanung wird abgerufen...");
 
-        var items = await Controller.LoadDataAsync(data);
+        try
+        {
+            var items = await Controller.LoadDataAsync(data);
 
-        // Replaces the whole collection instead of merging, and the selection is cleared because
-        // the old rows are gone.
-        Items = [.. items];
+            // Replaces the whole collection instead of merging, and the selection is cleared because
+            // the old rows are gone.
+            Items = [.. items];
 
-        SelectedItem = null;
+            SelectedItem = null;
 
-        // The tag list comes from the controller, so the parent is told it may have changed after
-        // a load.
-        Parent.Changed(nameof(AvailableTags));
-
-        Parent.ClearBusy();
+            // The tag list comes from the controller, so the parent is told it may have changed after
+            // a load.
+            Parent.Changed(nameof(AvailableTags));
+        }
+        finally
+        {
+            Parent.ClearBusy();
+        }
     }
 
     private void EvaluateGridSettings(Raldero.Types.Enums.Auftragstyp auftragstyp)
