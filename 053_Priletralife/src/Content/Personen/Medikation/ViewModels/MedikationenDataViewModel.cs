@@ -64,18 +64,24 @@ public class MedikationenDataViewModel : ListDataItemsViewModel<MedikationViewMo
     public override async void LoadData(LoadEventMessage data)
     {
         Parent.SetBusy("Medikationen werden geladen.");
-        var array = await Controller.LoadDataAsync(data);
-        // Active medications come first, because false sorts before true. Discontinued ones
-        // follow, most recently discontinued first. Ties are broken by VerordnetAm, then by
-        // Medikament.
-        Items = new(array.OrderBy(x => x.AbsetzungAm.HasValue)
-                         .ThenByDescending(x => x.AbsetzungAm)
-                         .ThenBy(x => x.VerordnetAm)
-                         .ThenBy(x => x.Medikament));
+        try
+        {
+            var array = await Controller.LoadDataAsync(data);
+            // Active medications come first, because false sorts before true. Discontinued ones
+            // follow, most recently discontinued first. Ties are broken by VerordnetAm, then by
+            // Medikament.
+            Items = new(array.OrderBy(x => x.AbsetzungAm.HasValue)
+                             .ThenByDescending(x => x.AbsetzungAm)
+                             .ThenBy(x => x.VerordnetAm)
+                             .ThenBy(x => x.Medikament));
 
-        // The tags may change with the loaded data, so the parent is told to refresh the binding.
-        Parent.Changed(nameof(AvailableTags));
-        Parent.ClearBusy();
+            // The tags may change with the loaded data, so the parent is told to refresh the binding.
+            Parent.Changed(nameof(AvailableTags));
+        }
+        finally
+        {
+            Parent.ClearBusy();
+        }
     }
 
     /// <summary>
