@@ -310,7 +310,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
 
             // Only asks when the participant had a type 3 reference before and the field is now
             // empty. Saving then removes that stored reference, so cancelling undoes all edits.
-            if (editItem.OriginalItem.Teilnehmer.Referenznummern.Any(r => r.ArtID == 3)
+            if (editItem.OriginalItem.Teilnehmer.Referenznummern.Any(r => r.ArtID == 3 && !r.TechDaten.Geloescht)
              && string.IsNullOrEmpty(editItem.Aktenzeichen) 
              && Msg.Show("Tn bearbeiten", "Aktenzeichen löschen", "Da Sie das Eingabefeld \"Aktenzeichen\" geleert haben, wird das Aktenzeichen gelöscht<br>Es wird die Referenznummer Bamf Aktenzeichen in den Teilnehmerstammdaten gelöscht.", MsgButtons.OkCancel, MsgIcons.Attention) == MsgResult.Cancel)
             {
