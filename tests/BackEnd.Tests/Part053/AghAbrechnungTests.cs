@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Priletra.life;
 using Priletra.life.Content.Auftrag.Agh;
 using Priletra.life.data.EntityClasses;
@@ -10,7 +12,9 @@ namespace BackEnd.Tests.Part053;
 /// AGH billing: "Tn neu berechnen" (AghAbrechnungViewModel.UpdateTn, whose entries need WPF) and
 /// the check read a placement's month from its attendance list and measure data through
 /// AghAbrechnungHelper.ReadTnWerte; "Tn zur Abrechnung hinzufügen" adds the chosen placements
-/// through AghAbrechnungHelper.AddTns.
+/// through AghAbrechnungHelper.AddTns. A participant's entry (AghAbrechnungenTnViewModel, whose
+/// constructor needs WPF brushes, so it is made with its MVVM base's constructor) is saved through
+/// its WriteValues.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class AghAbrechnungTests
@@ -71,5 +75,18 @@ public class AghAbrechnungTests
 
         Assert.Equal([2, 3], tvIds);
         Assert.Equal([(2, 9, 20), (3, 1, 31)], abrechnung.Teilnehmer.Skip(2).Select(t => (t.TeilnahmeverlaufID, t.Teilnahmezeitraum.Von!.Value.Day, t.Teilnahmezeitraum.Bis!.Value.Day)));
+    }
+
+    [Fact]
+    public void A_payout_confirmation_date_entered_for_a_participant_is_saved()
+    {
+        var entry = (AghAbrechnungenTnViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AghAbrechnungenTnViewModel));
+        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(entry, null);
+        entry.AuszahlungBestätigtAm = new DateTime(2026, 4, 2);
+        var saved = new AghAbrechnungenTn { TechDaten = new TechDatenType() };
+
+        entry.WriteValues(saved);
+
+        Assert.Equal(new DateTime(2026, 4, 2), saved.AuszahlungBestätigtAm);
     }
 }
