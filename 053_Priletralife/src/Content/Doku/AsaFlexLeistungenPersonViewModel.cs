@@ -113,12 +113,12 @@ namespace Priletra.life.Content.Doku
 
         /// <summary>
         /// Restores the last selected view by its navigation target, or falls back to the first
-        /// item. Single throws if the target is not in the current menu.
+        /// item, also when the target is not in the current menu.
         /// </summary>
         internal void EvaluateSelectedMenuItem()
         {
             if (LastSelectedMenuitem is not null)
-                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().Single(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget);
+                HamburgerMenuSelectedItem = HamburgerMenuItems.OfType<NavigationItem>().SingleOrDefault(x => x.NavigationTarget == ((NavigationItem)LastSelectedMenuitem).NavigationTarget) ?? HamburgerMenuItems.First();
             else
                 HamburgerMenuSelectedItem = HamburgerMenuItems.First();
         }
@@ -226,31 +226,41 @@ namespace Priletra.life.Content.Doku
         public async void LoadData(LoadEventMessage data)
         {
             this.SetBusy("Voraussetzungen werden geprüft...");
-            var closePageAction = (System.Action)data.Parameters;
-            // Tnv must be set before EnsureLoadPrerequisitesAsync, which reads its AuftragID.
-            this.Tnv = MainModule.TeilnehmerOperations.GetActiveRegistration();
-
-            await EnsureLoadPrerequisitesAsync();
-            using var db = ConnectionManager.NewDataContext();
-
-            var (order, ueMinutes) = await LoadOrderAsync(db, this.Tnv.AuftragID.Value);
-            this.Order = order;
-            this.OrderUeMinutes = ueMinutes;
-
-            // If a product is missing, the user has already been prompted or the page closed, so
-            // nothing further is loaded.
-            if (CheckKontingentProducts(closePageAction))
+            try
             {
-                ConfigurePeriodFiltersAsync(order);
+                var closePageAction = (System.Action)data.Parameters;
+                // Tnv must be set before EnsureLoadPrerequisitesAsync, which reads its AuftragID.
+                this.Tnv = MainModule.TeilnehmerOperations.GetActiveRegistration();
 
-                // On first load a menu item is selected, which triggers navigation; later loads
-                // refresh the view already shown.
-                if (this.HamburgerMenuSelectedItem is null)
-                    EvaluateSelectedMenuItem();
-                else
-                    this.RefreshCurrentView(data);
+                await EnsureLoadPrerequisitesAsync();
+                using var db = ConnectionManager.NewDataContext();
+
+                var (order, ueMinutes) = await LoadOrderAsync(db, this.Tnv.AuftragID.Value);
+                this.Order = order;
+                this.OrderUeMinutes = ueMinutes;
+
+                // If a product is missing, the user has already been prompted or the page closed, so
+                // nothing further is loaded.
+                if (CheckKontingentProducts(closePageAction))
+                {
+                    ConfigurePeriodFiltersAsync(order);
+
+                    // On first load a menu item is selected, which triggers navigation; later loads
+                    // refresh the view already shown.
+                    if (this.HamburgerMenuSelectedItem is null)
+                        EvaluateSelectedMenuItem();
+                    else
+                        this.RefreshCurrentView(data);
+                }
             }
-            this.ClearBusy();
+            catch (Exception ex)
+            {
+                Msg.Show("Leistungen", "Fehler beim Laden", ex.Message);
+            }
+            finally
+            {
+                this.ClearBusy();
+            }
         }
 
         /// <summary>

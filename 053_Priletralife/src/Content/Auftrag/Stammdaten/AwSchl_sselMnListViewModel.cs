@@ -178,7 +178,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     // The dialog reopens until the save succeeds or the user cancels. Cancel, or giving up after a
     // failed save, ends by restoring Item's original values, so an edited row never keeps unsaved
     // changes.
-    while (DialogServiceExtensions.ShowDialog(dlg, MessageButton.OKCancel, IsAdd ? "Neuer Schlüssel" : "Schlüssel " + Item.Symbol + " ändern", (object) Item) != MessageResult.Cancel)
+    while (DialogServiceExtensions.ShowDialog(dlg, MessageButton.OKCancel, IsAdd ? "Neuer Schlüssel" : "Schlüssel " + Item.Symbol + " ändern", (object) Item) == MessageResult.OK)
     {
       try
       {
@@ -423,7 +423,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
             SummenID = data.SummenID,
             Eigenschaften = data.Eigenschaften ?? data.vEigenschaften
           };
-          dataContext.Anwesenheitsschluessel.Add(anwesenheitsschluessel1);
+          dataContext.AnwesenheitsschluesselMassnahmen.Add(anwesenheitsschluessel1);
           entitySource.Add(anwesenheitsschluessel1);
         }
         // The freshly created keys are saved before the list is built, so they get real IDs and

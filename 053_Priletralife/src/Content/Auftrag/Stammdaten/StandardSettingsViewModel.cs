@@ -183,6 +183,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             if (Item is null)
                 return;
 
+            OriginalItem = Item;
             ProduktId = Item.ProdukteID;
             Debitoren = Item.Debitoren.Select(x=> new DebitorViewModel(x)).ToArray();
 
@@ -239,26 +240,29 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
         public override bool SaveDataRequested(SaveEventMessage data) => true;
         public override bool SaveData(SaveEventMessage data)
         {
-            // OriginalItem is never assigned in this class, so without an outside assignment this
-            // always returns before saving.
+            // OriginalItem is assigned in ReadValues, so without loaded values this returns before
+            // saving.
             if (OriginalItem is null)
                 return true;
 
             MainModule.ActivateSplashScreen("Speichern...", true, true, SplashScreenPosition.CenterPage);
-            using var db = ConnectionManager.NewDataContext("SaveData");
-            var Entyty = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
-            WriteValues(Entyty);
-            AufträgeManager.SetEnhancedProperties(Entyty, Properties);
-            // The change timestamp is updated only when the context reports changes, so a save
-            // with no edits leaves TechDaten untouched.
-            if (db.HasChanges(false))
-                Entyty.TechDaten.ChangedNow();
-            db.SaveChanges();
-            
-            // Reached only when SaveChanges succeeds; an exception would skip this and leave the
-            // splash screen showing.
-            MainModule.DeactivateSplashScreen();
-            return true;
+            try
+            {
+                using var db = ConnectionManager.NewDataContext("SaveData");
+                var Entyty = db.Auftraege.Single(x => x.ID == OriginalItem.ID);
+                WriteValues(Entyty);
+                AufträgeManager.SetEnhancedProperties(Entyty, Properties);
+                // The change timestamp is updated only when the context reports changes, so a save
+                // with no edits leaves TechDaten untouched.
+                if (db.HasChanges(false))
+                    Entyty.TechDaten.ChangedNow();
+                db.SaveChanges();
+                return true;
+            }
+            finally
+            {
+                MainModule.DeactivateSplashScreen();
+            }
         }
         #endregion // Public methods
     }

@@ -120,7 +120,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 //Die Leistung aus allen anderen Gruppen entfernen
                 foreach (LbrLeistungGroupViewModel otherGroup in Groups.Except(new[] { group }))
                 {
-                    if (otherGroup.Children.Any(x => x.Id == item.Id))
+                    if (otherGroup.Children?.Any(x => x.Id == item.Id) == true)
                     {
                         otherGroup.Children = otherGroup.Children.Except(new[] { item }).ToArray();
                     }
@@ -218,12 +218,12 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             }
 
             // An explicit period overrides the filter completely. A missing bound becomes
-            // default(DateTime) instead of null, so the participation's own period is then no
-            // longer used for that side.
+            // default(DateTime) or DateTime.MaxValue instead of null, so the participation's own
+            // period is then no longer used for that side.
             if (LoadParameters.OverrideZeitraum != null)
             {
                 overriddenStart = LoadParameters.OverrideZeitraum.Von ?? default;
-                overriddenEnd = LoadParameters.OverrideZeitraum.Bis ?? default;
+                overriddenEnd = LoadParameters.OverrideZeitraum.Bis ?? DateTime.MaxValue;
             }
 
             // LBR-Leistungen laden
@@ -667,7 +667,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                     // Only planned services with a non-zero duration are printed. Participations
                     // left without any services are then dropped.
                     item.Leistungen = Items
-                        .Where(x => x.Teilnahme.ID == item.Id && (x.Art is Leistungsart.IndividuellePlanung or Leistungsart.GruppenPlanung) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x))
+                        .Where(x => x.Teilnahme?.ID == item.Id && (x.Art is Leistungsart.IndividuellePlanung or Leistungsart.GruppenPlanung) && x.GesamtDauerMinuten != 0).Select(x => new LeistungPrintModel(x))
                         .ToArray();
                 }
             }

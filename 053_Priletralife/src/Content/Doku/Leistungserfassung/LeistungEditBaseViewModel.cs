@@ -257,7 +257,7 @@ public abstract class LeistungEditBaseViewModel : ViewModelBase, ISupportsProduc
 				return [Single.ID];
 			}
 
-			if (Result is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Enumerable && Enumerable.Any())
+			if (Result is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Enumerable)
 			{
 				return Enumerable.Select(x => x.ID);
 			}
@@ -364,6 +364,7 @@ public abstract class LeistungEditBaseViewModel<TViewModel, TGroupViewModel> : L
 		}
 
 		base.OnShowTimeSpanChanged();
+		RaisePropertyChanged(nameof(FixedDateOrStartDate));
 	}
 
 	public override string ReadOnlyReason

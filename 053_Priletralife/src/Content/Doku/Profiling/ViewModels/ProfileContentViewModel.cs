@@ -131,6 +131,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 };
 
             Profile = profile;
+            // SelectedProfile may be null; then there is nothing to reset or select.
+            if (Profile is null) return;
 
             // Resets the profile, each form and each competency, together with their indicators,
             // so a freshly loaded page starts with no pending changes.
@@ -220,7 +222,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
 
         /// <summary>
         /// This is a soft delete. The form is removed from the list only after the update
-        /// succeeded. The first remaining form is then selected in the profile, not in this page's
+        /// succeeded. The first remaining form is then selected in the profile and in this page's
         /// SelectedForm.
         /// </summary>
         private async void DeleteForm(ProfileFormViewModel form)
@@ -232,6 +234,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
             if (await form.UpdateItemAsync())
             {
                 Profile!.Formulare.Remove(form);
+                SelectedForm = Profile.Formulare.FirstOrDefault();
                 Profile.SelectedForm = Profile.Formulare.FirstOrDefault();
             }
         }
@@ -283,6 +286,11 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
 
                     case MessageResult.Cancel: // Discard
                         form.ResetChangeTracker();
+                        if (form.Id == default)
+                        {
+                            Profile!.Formulare.Remove(form);
+                            SelectedForm = Profile.Formulare.FirstOrDefault();
+                        }
                         return;
 
                     default:
