@@ -333,7 +333,7 @@ namespace Priletra.life.Content.Faktura
                         var Answer = Msg.Show("Belegwesen", $"Fehler bei Beleg Id {Item.ID:D5}", "Bei der Verarbeitung des Belegs trat ein Fehler auf:<br/><br/>" + exex.Message + "<br/><br/>Die Fehleranalyse enthält etwaige detailliertere Informationen.", MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, exex);
                         // Stopping returns the receipts already queued, so those that were
                         // processed before the stop still get printed.
-                        if (Answer == MsgResult.Abort || Answer == MsgResult.Cancel)
+                        if (Answer == MsgResult.Cancel)
                         {
                             this.ClearBusy();
                             return ReceiptPrintList;
