@@ -303,16 +303,8 @@ public class AuftragViewModel : SingleDbDataItemViewModel<Priletra.life.data.Ent
         VerwendetStufen             = Item.VerwendetStufen;
         Zeitraum.Von                = Item.Zeitraum.Von;
         Zeitraum.Bis                = Item.Zeitraum.Bis;
-        if (Item.Typ != null)
-        {
-            Typ = Item.Typ;
-            SetValue(Item.TypID, nameof(TypID));
-        }
-        else
-        {
-            SetValue(Item.TypID, nameof(TypID));
-            Typ = Item.TypID.HasValue ? LoadContractType(Item.TypID.Value) : null;
-        }
+        Typ = Item.Typ ?? (Item.TypID.HasValue ? LoadContractType(Item.TypID.Value) : null);
+        SetValue(Item.TypID, nameof(TypID));
         SetValue(Item.ProdukteID, nameof(ProdukteID));
         Properties = AufträgeManager.GetEnhancedProperties(Item);
         Settings                      = new AuftragSettingsViewModel(this);

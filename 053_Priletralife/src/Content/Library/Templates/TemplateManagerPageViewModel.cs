@@ -668,8 +668,8 @@ namespace Priletra.life.Content.Library.Templates
                 // A file is kept if any of its usage tags lies within the requested flags and
                 // none of them is Gesperrt or Obsolet (each usage tag holds one flag). Admins and
                 // support set notAllowedFlag to Ungenutzt, which disables the exclusion.
-                return list.Where(f => f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any(t => TemplateUsage.HasFlag(t))
-                    && !f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().Any(t => (t & notAllowedFlag) != TemplateUsageType.Ungenutzt)).ToArray();
+                return list.Where(f => f.Tags.Where(t => t != null).Select(TemplateViewModel.TagToUsageType).OfType<TemplateUsageType>().ToArray() is var usages
+                    && usages.Any(t => TemplateUsage.HasFlag(t)) && !usages.Any(t => (t & notAllowedFlag) != TemplateUsageType.Ungenutzt)).ToArray();
             }
         }
 
