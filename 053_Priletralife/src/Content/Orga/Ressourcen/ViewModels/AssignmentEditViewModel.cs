@@ -170,13 +170,17 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         }
 
         /// <summary>
-        /// A null SourceId leaves the previous Data.SourceId in place rather than clearing it.
+        /// A null SourceId clears Data.SourceId to 0.
         /// </summary>
         private void OnSourceIdChanged()
         {
             if (SourceId.HasValue)
             {
                 Data.SourceId = SourceId.Value;
+            }
+            else
+            {
+                Data.SourceId = 0;
             }
         }
 
