@@ -112,12 +112,12 @@ public abstract class AssignmentBaseViewModel : ViewModelBase, ILoadDataAware
         var result = await ResourceManager.Instance.LoadAssignmentsAsync(ResourceType);
         Resources = result.Resources;
 
-        // With preset resource ids, the first id must match exactly one loaded resource or Single
-        // throws; otherwise the first resource is chosen, which throws on an empty list.
+        // With preset resource ids, the resource matching the first id is chosen if loaded;
+        // otherwise the first resource is chosen, or none on an empty list.
         if (Parameter.ResourceIds?.Any() ?? false)
-            SelectedResource = Resources.Single(x => x.Id == Parameter.ResourceIds.First());
+            SelectedResource = Resources.FirstOrDefault(x => x.Id == Parameter.ResourceIds.First()) ?? Resources.FirstOrDefault();
         else
-            SelectedResource = Resources.First();
+            SelectedResource = Resources.FirstOrDefault();
 
         // Assignments are set last, after a resource is already selected.
         Assignments = result.Assignments;
