@@ -26,7 +26,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             // them.
             var resourceStates = InitializeResourceStates().ToArray();
             // Anwesend and Fehlend set no view model, so CurrentViewModel stays null and
-            // StartLoadData would throw for these modes.
+            // StartLoadData loads nothing for these modes.
             switch (parameter.Mode)
             {
                 case ResourceAssignmentPageMode.Gesamtdarstellung:
@@ -48,7 +48,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 
         internal void StartLoadData()
         {
-            CurrentViewModel.LoadData(null);
+            CurrentViewModel?.LoadData(null);
         }
 
         /// <summary>
