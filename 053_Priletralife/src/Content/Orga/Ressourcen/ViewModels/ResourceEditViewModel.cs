@@ -45,11 +45,11 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         public ResourceViewModel Data { get; }
 
         /// <summary>
-        /// Both texts follow the default mode: Lock gives the blocking wording, any other mode the
-        /// release wording.
+        /// Both texts follow the entries' mode: Allowed as default gives the blocking wording, any
+        /// other mode the release wording.
         /// </summary>
-        public string AvailabilityDisplayText => DefaultAvailabilityMode == ResourceAvailabilityMode.Lock ? "Sperrzeitraum" : "Freigabezeitraum";
-        public string AvailabilityLabelText => DefaultAvailabilityMode == ResourceAvailabilityMode.Lock ? "Sperrzeiträume:" : "Freigabezeiträume:";
+        public string AvailabilityDisplayText => DefaultAvailabilityMode == ResourceAvailabilityMode.Allowed ? "Sperrzeitraum" : "Freigabezeitraum";
+        public string AvailabilityLabelText => DefaultAvailabilityMode == ResourceAvailabilityMode.Allowed ? "Sperrzeiträume:" : "Freigabezeiträume:";
         public string AddAvailabilityDisplayText => AvailabilityDisplayText + " hinzufügen";
         public string DeleteAvailabilityDisplayText => AvailabilityDisplayText + " löschen";
 
