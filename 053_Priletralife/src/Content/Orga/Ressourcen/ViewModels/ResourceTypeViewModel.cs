@@ -97,12 +97,12 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 
         public string DisplayTextSingular
         {
-            // Fallback texts apply only when Properties is null; the setters then throw, since
-            // they write into Properties without a null check.
+            // Fallback texts apply only when Properties is null; the setters then create
+            // Properties from the current values before writing into it.
             get { return (Properties?.Singular ?? "Ressource"); }
             set
             {
-                Properties.Singular = value;
+                EnsureProperties().Singular = value;
                 RaisePropertyChanged(nameof(DisplayTextSingular));
             }
         }
@@ -112,7 +112,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             get { return (Properties?.Plural ?? "Ressourcen"); }
             set
             {
-                Properties.Plural = value;
+                EnsureProperties().Plural = value;
                 RaisePropertyChanged(nameof(DisplayTextPlural));
             }
         }
@@ -122,7 +122,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             get { return (Properties?.Genus ?? Genus.Maskulinum); }
             set
             {
-                Properties.Genus = value;
+                EnsureProperties().Genus = value;
                 RaisePropertiesChanged(nameof(Genus));
             }
         }
@@ -132,7 +132,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             get { return (Properties?.DefaultAvailabilityMode ?? ResourceAvailabilityMode.Time); }
             set
             {
-                Properties.DefaultAvailabilityMode = value;
+                EnsureProperties().DefaultAvailabilityMode = value;
                 RaisePropertiesChanged(nameof(DefaultAvailabilityMode));
             }
         }
@@ -140,7 +140,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         public ResourceTimeUnit TimeUnit
         {
             get { return (Properties?.TimeUnit ?? ResourceTimeUnit.Hours); }
-            set { Properties.TimeUnit = value; RaisePropertiesChanged(nameof(TimeUnit)); }
+            set { EnsureProperties().TimeUnit = value; RaisePropertiesChanged(nameof(TimeUnit)); }
         }
 
         public ResourceAssignmentSourceType DefaultSourceType
@@ -148,9 +148,24 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
             get { return (Properties?.DefaultSourceType ?? ResourceAssignmentSourceType.Manual); }
             set
             {
-                Properties.DefaultSourceType = value;
+                EnsureProperties().DefaultSourceType = value;
                 RaisePropertiesChanged(nameof(DefaultSourceType));
             }
+        }
+
+        private ResourceTypeEnhancedProperties EnsureProperties()
+        {
+            if (Properties == null)
+                Properties = new ResourceTypeEnhancedProperties
+                {
+                    Singular = DisplayTextSingular,
+                    Plural = DisplayTextPlural,
+                    Genus = Genus,
+                    DefaultAvailabilityMode = DefaultAvailabilityMode,
+                    TimeUnit = TimeUnit,
+                    DefaultSourceType = DefaultSourceType
+                };
+            return Properties;
         }
 
         /// <summary>
@@ -279,8 +294,15 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 
         void WriteAttributefields(Ressourcenarten Item)
         {
-            // Only adds and updates: fields removed in the editor are never deleted from
-            // Item.Filterfelder here.
+            // Entries of known fields that were removed in the editor are taken out of
+            // Item.Filterfelder; the rest are added or updated.
+            var removedEntries = Item.Filterfelder
+                .Where(x => !Fields.Any(f => f.ID == x.FilterfeldID)
+                    && Priletra.life.Enumerations.Listings.Filterfelder.Any(l => l.ID == x.FilterfeldID))
+                .ToList();
+            foreach (var entry in removedEntries)
+                Item.Filterfelder.Remove(entry);
+
             foreach (var field in Fields)
             {
                 // Throws if Item already holds two entries for the same field, as after adding a
