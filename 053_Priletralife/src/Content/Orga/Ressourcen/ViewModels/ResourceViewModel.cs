@@ -457,7 +457,7 @@ public class ResourceViewModel : SingleDbDataItemViewModel<data.EntityClasses.Re
     internal async Task UpdateDisplayValuesAsync(bool checkOccupancy, DateTime? occupancyReferenceDate = null)
     {
         var personIds =
-            new int?[] { OriginalItem.KreditorPersonID, OriginalItem.DebitorPersonID }
+            new int?[] { OriginalItem.KreditorPersonID, OriginalItem.DebitorPersonID, OriginalItem.KreditorAnsprechpartnerID, OriginalItem.DebitorAnsprechpartnerID }
                 .Where(x => x.HasValue)
                 .Select(x => x.Value)
                 .ToArray();
