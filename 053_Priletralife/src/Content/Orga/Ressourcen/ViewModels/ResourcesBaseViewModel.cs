@@ -65,6 +65,8 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         public override void OnSelectedItemChanged()
         {
             base.OnSelectedItemChanged();
+            if (SelectedItem != null)
+                lastSelectedItem = SelectedItem;
             StartLoadResources(SelectedItem);
         }
 
@@ -122,8 +124,12 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
         {
             if (lastSelectedItem != null)
             {
-                SelectedItem = lastSelectedItem;
-                return;
+                var remembered = Items.FirstOrDefault(x => Equals(x.Id, lastSelectedItem.Id));
+                if (remembered != null)
+                {
+                    SelectedItem = remembered;
+                    return;
+                }
             }
 
             SelectedItem = Items.FirstOrDefault();
