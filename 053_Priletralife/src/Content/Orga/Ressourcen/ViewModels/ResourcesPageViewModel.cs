@@ -704,7 +704,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
                         continue;
 
                     case MessageResult.Cancel:
-                        SelectedItem.RestoreOriginalValues();
+                        item.RestoreOriginalValues();
                         break;
                 }
 
