@@ -193,7 +193,7 @@ public partial class ResourcesPage : BasePage
                     "Um eine neue Ressource hinzufügen zu können muss vorher mindestens eine Ressourcenart angelegt sein." +
                     "<br/><br/>Wählen Sie 'Jetzt anlegen' um im Folgenden eine Ressourcenart anzulegen oder brechen Sie den Vorgang ab.",
                     new MsgCustomButtons { Button1Content = "Jetzt anlegen", Button2Content = "Abbrechen", MsgButtons = MsgButtons.ButtonHelp })
-                == MsgResult.Button2)
+                == MsgResult.Button1)
             {
                 AddRessourceartCommand.Execute(null, this);
             }
@@ -617,19 +617,19 @@ public partial class ResourcesPage : BasePage
         {
             Ressource = resource,
             Merkmale = filterfields,
-            BedarfsträgerFirma = kreditorFirma,
-            BedarfsträgerPerson = kreditorPerson,
-            BedarfsträgerAnsprechpartner = kreditorAnsprechpartner,
-            LeistungsträgerFirma = debitorFirma,
-            LeistungsträgerPerson = debitorPerson,
-            LeistungsträgerAnsprechpartner = debitorAnsprechpartner
+            BedarfsträgerFirma = debitorFirma,
+            BedarfsträgerPerson = debitorPerson,
+            BedarfsträgerAnsprechpartner = debitorAnsprechpartner,
+            LeistungsträgerFirma = kreditorFirma,
+            LeistungsträgerPerson = kreditorPerson,
+            LeistungsträgerAnsprechpartner = kreditorAnsprechpartner
         };
 
         // Tells the report whether each side has a company. When it is false, the person for that
         // side is the one to use.
         var Parameters = new Dictionary<string, object>();
-        Parameters.Add("IsBedarfsträgerFirma", kreditorFirma is not null);
-        Parameters.Add("IsLeistungsträgerFirma", debitorFirma is not null);
+        Parameters.Add("IsBedarfsträgerFirma", debitorFirma is not null);
+        Parameters.Add("IsLeistungsträgerFirma", kreditorFirma is not null);
         
         base.Print(PrintDocument.MHD1Ressource, resourceData, Navigator, Parameters, Preview, Design);
     }
