@@ -241,9 +241,16 @@ namespace Priletra.life.Content.Orga.Scheduling
                 var UserIds = Users.Select(x => x.ID);
 
                 var ActUserResourceId = SchedulerManager.GetUserResource(MainModule.GetRightsManager().User.UserId);
-                // SingleOrDefaultAsync yields null when the user has no scheduler resource, and
-                // the next line then throws.
+                // SingleOrDefaultAsync yields null when the user has no scheduler resource; then
+                // no shares are loaded.
                 var ActUserResource = await db.SchedulerResources.AsNoTracking().Where(x => x.TechDaten.Geloescht == false && x.ResourceID == ActUserResourceId).SingleOrDefaultAsync();
+                if (ActUserResource == null)
+                {
+                    this.ActUserResourceUniqueId = null;
+                    SelectedItem = null;
+                    RaisePropertiesChanged("HasNoItemsVisibility", "HasItemsVisibility");
+                    return;
+                }
                 this.ActUserResourceUniqueId = ActUserResource.UniqueID.ToString();
 
                 // Loads shares below level 10 on this user's calendar object (type 50) that are
