@@ -160,7 +160,7 @@ namespace Priletra.life.Content.Orga
          if (!Equals(TargetItem.ErstelltUser, SourceItem.ErstelltUser))
             TargetItem.ErstelltUser = SourceItem.ErstelltUser;
 
-         if (!Equals(TargetItem.ErstelltDatum, SourceItem.ErstelltDatum))
+         if (!Equals(TargetItem.ErstelltDatum.DateTime, SourceItem.ErstelltDatum))
             TargetItem.ErstelltDatum = SourceItem.ErstelltDatum;
 
          if (!Equals(TargetItem.Archiviert, SourceItem.Archiviert))
@@ -169,7 +169,7 @@ namespace Priletra.life.Content.Orga
          if (!Equals(TargetItem.ArchiviertUser, SourceItem.ArchiviertUser))
             TargetItem.ArchiviertUser = SourceItem.ArchiviertUser;
 
-         if (!Equals(TargetItem.ArchiviertDatum, SourceItem.ArchiviertDatum))
+         if (!Equals(TargetItem.ArchiviertDatum?.DateTime, SourceItem.ArchiviertDatum))
             TargetItem.ArchiviertDatum = SourceItem.ArchiviertDatum;
 
          if (!Equals(TargetItem.Geloescht, SourceItem.Geloescht))
@@ -178,13 +178,13 @@ namespace Priletra.life.Content.Orga
          if (!Equals(TargetItem.GeloeschtUser, SourceItem.GeloeschtUser))
             TargetItem.GeloeschtUser = SourceItem.GeloeschtUser;
 
-         if (!Equals(TargetItem.GeloeschtDatum, SourceItem.GeloeschtDatum))
+         if (!Equals(TargetItem.GeloeschtDatum?.DateTime, SourceItem.GeloeschtDatum))
             TargetItem.GeloeschtDatum = SourceItem.GeloeschtDatum;
 
          if (!Equals(TargetItem.GeaendertUser, SourceItem.GeaendertUser))
             TargetItem.GeaendertUser = SourceItem.GeaendertUser;
 
-         if (!Equals(TargetItem.GeaendertDatum, SourceItem.GeaendertDatum))
+         if (!Equals(TargetItem.GeaendertDatum?.DateTime, SourceItem.GeaendertDatum))
             TargetItem.GeaendertDatum = SourceItem.GeaendertDatum;
 
       }
