@@ -464,21 +464,33 @@ namespace Priletra.life.Content.Orga
             using (var DataClient = IdentityManager.GetDataClient())
             {
                 bool Retry = false;
+                Textbausteine DbItem = null;
                 do
                 {
                     try
                     {
-                        Textbausteine DbItem = new Textbausteine()
+                        if (DbItem == null)
                         {
-                            TechDaten = new Raldero.connect.core.Clients.TechDatenType()
-                        };
-                        Item.WriteValues(DbItem);
-                        DataClient.AddToTextbausteine(DbItem);
+                            DbItem = new Textbausteine()
+                            {
+                                TechDaten = new Raldero.connect.core.Clients.TechDatenType()
+                            };
+                            Item.WriteValues(DbItem);
+                            DataClient.AddToTextbausteine(DbItem);
+                        }
                         var Response = await DataClient.SaveChangesAsync();
                         if (Response.IsSuccess)
                         {
                             SynchronizeCategories(DataClient, Item, DbItem, Categories.Select(x=>x.ID));                            
                             var Response2 = await DataClient.SaveChangesAsync();
+                            if (!Response2.IsSuccess)
+                            {
+                                foreach (var ex in Response2.Exceptions)
+                                {
+                                    Retry = EvaluateOperationException("Textbaustein hinzufügen", ex);
+                                }
+                                continue;
+                            }
                             Item.ReadValues(DbItem);
                             Item.OriginalItem = DbItem;                            
                             // The new snippet is shown only if one of its links points to the
@@ -540,7 +552,12 @@ namespace Priletra.life.Content.Orga
                 }, DispatcherPriority.ContextIdle);
                 this.ClearBusy();
                 UICommand result = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, "Textbaustein bearbeiten", EditItem);
-                // Unlike the add dialog, there is no null check on result here.
+                // A null result is treated like Cancel.
+                if (result == null)
+                {
+                    EditItem.Textbaustein.RestoreOriginalValues();
+                    return;
+                }
                 switch ((MessageResult)result.Id)
                 {
                     case MessageResult.OK:
@@ -910,6 +927,11 @@ namespace Priletra.life.Content.Orga
                     Mouse.OverrideCursor = null;
                 }, DispatcherPriority.ContextIdle);
                 UICommand result = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, "Kategorie bearbeiten", EditItem);
+                if (result == null)
+                {
+                    SelectedCategory.RestoreOriginalValues();
+                    return;
+                }
                 switch ((MessageResult)result.Id)
                 {
                     case MessageResult.OK:                        
@@ -1020,6 +1042,7 @@ namespace Priletra.life.Content.Orga
                         // Selecting the first remaining category loads its snippets. The
                         // placeholder is always present, so the collection is not empty here.
                         SelectedCategory = Categories.FirstOrDefault();
+                        return;
                     }
                     else
                     {
