@@ -51,20 +51,21 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
             SetBusy("Allgemeine Daten werden geladen...");
             int personId = MainModule.TeilnehmerOperations.GetActive().ID;
 
-            // Loading throws if the active participant has no undeleted school or occupation
-            // record, because FirstAsync is used.
+            // A missing undeleted school record starts as a new, unsaved one; a missing occupation
+            // record leaves the occupation empty.
             await using var db = ConnectionManager.NewDataContext();
             var schuldaten = await db.Schuldaten
                 .Include(x => x.Person)
                 .Include(x => x.Person.Sprachkenntnisse)
-                .FirstAsync(x => x.TeilnehmerID == personId && !x.TechDaten.Geloescht);
+                .FirstOrDefaultAsync(x => x.TeilnehmerID == personId && !x.TechDaten.Geloescht)
+                ?? new data.EntityClasses.Schuldaten() { TeilnehmerID = personId };
             // Only undeleted language entries of the participant are read here.
             var sprachkenntnisse = await db.Sprachkenntnisse.Where(x => x.PersonID == personId && !x.TechDaten.Geloescht).ToArrayAsync();
-            var berufsdaten = await db.Berufsdaten.FirstAsync(x => x.TeilnehmerID == personId && !x.TechDaten.Geloescht);
+            var berufsdaten = await db.Berufsdaten.FirstOrDefaultAsync(x => x.TeilnehmerID == personId && !x.TechDaten.Geloescht);
             
             Schuldaten = new ViewModels.SchuldatenViewModel(schuldaten);
-            startTätigkeit = berufsdaten.AktTätigkeit.Schlüssel;
-            AktuelleTätigkeit = berufsdaten.AktTätigkeit;
+            startTätigkeit = berufsdaten?.AktTätigkeit?.Schlüssel;
+            AktuelleTätigkeit = berufsdaten?.AktTätigkeit;
             Sprachkenntnisse = new SprachkenntnisseViewModel((Raldero.Infrastructure.Interfaces.ISupportViewPermission)NavigationViewModel);
 
             ClearBusy();
@@ -76,7 +77,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
             // occupation key is compared.
             if (Schuldaten?.CheckHasChanges() == true || AktuelleTätigkeit?.Schlüssel != startTätigkeit)
                 return true;
-            return Sprachkenntnisse.Sprachkenntnisse.Any(x => x.HasChanges);
+            return Sprachkenntnisse?.Sprachkenntnisse.Any(x => x.HasChanges) == true;
         }
 
         public override bool SaveData(Raldero.Infrastructure.Messages.SaveEventMessage data)
@@ -95,7 +96,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                     .SingleOrDefault(x => x.TeilnehmerID == Schuldaten.TeilnehmerID && !x.TechDaten.Geloescht);
                 if (schuldaten == null)
                 {
-                    schuldaten = new data.EntityClasses.Schuldaten() { TeilnehmerID = Schuldaten.TeilnehmerID };
+                    schuldaten = new data.EntityClasses.Schuldaten() { TeilnehmerID = Schuldaten.TeilnehmerID, TechDaten = new() };
                     db.Schuldaten.Add(schuldaten);
                 }
                 Schuldaten.WriteValues(schuldaten);
