@@ -24,6 +24,8 @@ public class BerufsdatenAusbildungenPrintModel : BerufsdatenPrintModelBase
 
         Abschluss = DbAusbildung.Abschluss;
 
+        IstAktuell = DbAusbildung.IstAktuell;
+
         // The company fields stay null when there is no training company. If the company exists,
         // Firmenname and Name are dereferenced without a null check.
         if (DbAusbildung.Ausbildungsbetrieb != null)
@@ -93,7 +95,7 @@ public class BerufsdatenAusbildungenPrintModel : BerufsdatenPrintModelBase
     public String Abschluss { get; }
 
     /// <summary>
-    /// IstAktuell is never assigned in the constructor, so it is always false.
+    /// IstAktuell is copied from the entity in the constructor.
     /// </summary>
     public Boolean IstAktuell { get; }
     #endregion
