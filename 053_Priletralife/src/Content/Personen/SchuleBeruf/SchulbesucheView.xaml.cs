@@ -8,8 +8,8 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
     public partial class SchulbesucheView
     {
         /// <summary>
-        /// The default collection is created once in metadata and shared by every instance that
-        /// does not set Items.
+        /// The default collection is created once in metadata; every instance gets its own
+        /// collection in the constructor.
         /// </summary>
         public static readonly System.Windows.DependencyProperty ItemsProperty
             = System.Windows.DependencyProperty.Register(nameof(Items),
@@ -39,6 +39,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
 
         public SchulbesucheView()
         {
+            this.SetCurrentValue(ItemsProperty, new ObservableCollection<ISchuldaten>());
             this.InitializeComponent();
         }
     }
