@@ -45,7 +45,11 @@ namespace Priletra.life.Content.Personen.SchuleBeruf.ViewModels
 
         public bool IsTypeChangeable { get; private set; }
 
-        public IEnumerable<Listings.Schulabschluss> SchulabschlüsseVS { get; set; }
+        public IEnumerable<Listings.Schulabschluss> SchulabschlüsseVS
+        {
+            get { return GetValue<IEnumerable<Listings.Schulabschluss>>(); }
+            set { SetValue(value); }
+        }
         /// <summary>
         /// Die geänderten Stammdaten der Schulzeit
         /// </summary>
