@@ -135,15 +135,24 @@ public class DebitorSelectViewModel : ListDataItemsViewModel<Auftrag.Stammdaten.
     {
         SetBusy("Debitoren werden abgerufen...");
 
-        var tmp = await LoadDataAsync((int)e.Parameters);
+        try
+        {
+            var tmp = await LoadDataAsync((int)e.Parameters);
 
-        Items = new ObservableCollection<Auftrag.Stammdaten.DebitorViewModel>(tmp.Select(x => new Auftrag.Stammdaten.DebitorViewModel(x)));
+            Items = new ObservableCollection<Auftrag.Stammdaten.DebitorViewModel>(tmp.Select(x => new Auftrag.Stammdaten.DebitorViewModel(x)));
 
-        // Selects the first entry so the dialog can be confirmed at once. If the list is empty,
-        // nothing is selected and the action stays disabled.
-        SelectedItem = Items.FirstOrDefault();
-
-        ClearBusy();
+            // Selects the first entry so the dialog can be confirmed at once. If the list is empty,
+            // nothing is selected and the action stays disabled.
+            SelectedItem = Items.FirstOrDefault();
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(ex.Message, "Debitoren", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     private static async Task<AuftraegeDebitoren[]> LoadDataAsync(int projectId)
