@@ -121,7 +121,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels {
 		}
 		private bool ItemShowCommandCanExecute(AbrechnungItemBase.Dokument item) {
 			// A DocumentId of 0 marks an entry without a stored file, so it cannot be opened.
-			return item?.DocumentId != 0;
+			return item != null && item.DocumentId != 0;
 		}
 
 		#endregion ItemShowCommand
@@ -130,7 +130,7 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels {
 
 		public RelayCommand<object> ItemEditCommand { get; set; }
 		private bool ItemEditCommandCanExecute(object item) {
-			return true;
+			return item != null;
 		}
 		private void ItemEditCommandExecuted(object item) {
 			//Leistungen
@@ -282,7 +282,6 @@ namespace Priletra.life.Content.Personen.Teilnahme.ViewModels {
 			} else {
 				entry.Bezeichnung = viewModel.Bezeichnung;
 				entry.Bemerkungen = viewModel.Bemerkungen;
-				entry.Filename = this.Bezeichnung;
 				this.Dokumente.RefreshItem(entry);
 			}
 		}
