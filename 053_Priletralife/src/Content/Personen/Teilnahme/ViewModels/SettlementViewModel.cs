@@ -153,8 +153,10 @@ public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.Navigation
         using var db      = ConnectionManager.NewDataContext();
         var       tn      = db.Teilnahmeverlauf.Single(x => x.ID == targetTn.TvID);
         var       tnProps = tn.EnhancedProps;
-        // The target's settlement mode is overwritten with this enrolment's mode, so the moved
-        // item matches the target's mode.
+        // The target takes this enrolment's settlement mode so the moved item matches it; a target
+        // that already holds items under another mode is refused, as those items would be dropped.
+        if(tnProps.Abrechnungsmodus != Abrechnungsmodus.GetValueOrDefault() && tnProps.Abrechnungselemente?.Any() == true)
+            throw new InvalidOperationException("Die Ziel-Teilnahme hat bereits Abrechnungselemente mit einem anderen Abrechnungsmodus.");
         tnProps.Abrechnungsmodus = Abrechnungsmodus.GetValueOrDefault();
         // A target with no items yet starts from an empty list.
         var list = new List<AbrechnungItemBase>(tnProps.Abrechnungselemente ?? []);
@@ -431,10 +433,10 @@ public class SettlementViewModel : Raldero.Infrastructure.BaseClasses.Navigation
                 break;
 
             default:
-                // For any other mode both lists are cleared through the setters, which also set
-                // the stored items to null.
-                AvgsItems = null;
-                BgsItems  = null;
+                // For any other mode both lists are cleared without calling the change handlers,
+                // so the stored items stay as they are.
+                SetValue<List<AvgsItem>?>(null, nameof(AvgsItems));
+                SetValue<List<BgsItem>?>(null, nameof(BgsItems));
                 break;
         }
         
