@@ -15,8 +15,8 @@ public class TeilnahmeAbschnittEditViewModel(Teilnahmeverlauf DbEntryTn, Teilnah
 
     public override void ReadValues(TeilnahmeverlaufsStufen DbEntry)
     {
-        // A missing name shows a placeholder text instead of null.
-        Abschnittsname = DbEntry.GrundKeineStufe ?? "Abschnittsname konnte nicht geladen werden!";
+        // A missing name stays null.
+        Abschnittsname = DbEntry.GrundKeineStufe;
         Status = (Teilnahmestatus)DbEntry.Status;
         IstExtern = DbEntry.IstExtern;
         StandortId = DbEntry.StandortID;
@@ -115,11 +115,24 @@ public class TeilnahmeAbschnittEditViewModel(Teilnahmeverlauf DbEntryTn, Teilnah
         // The id is recorded before the await so that a second change during loading does not
         // start the same query again.
         loadedStandortId = StandortId;
+        var requestedId = loadedStandortId;
+        try
+        {
 #pragma warning disable CS8602
-        await using var ct1 = ConnectionManager.NewDataContext("StandortChanged");
-        // SingleAsync throws if the id matches no address or more than one.
-        Standort = await ct1.FirmenAdressen.AsNoTracking().SingleAsync(x => x.ID == loadedStandortId);
+            await using var ct1 = ConnectionManager.NewDataContext("StandortChanged");
+            // SingleAsync throws if the id matches no address or more than one.
+            Standort = await ct1.FirmenAdressen.AsNoTracking().SingleAsync(x => x.ID == requestedId);
 #pragma warning restore CS8602
+        }
+        catch (Exception ex)
+        {
+            Log.Error(ex, $"Standort {requestedId} konnte nicht geladen werden");
+            if (loadedStandortId == requestedId)
+            {
+                loadedStandortId = null;
+                Standort = null;
+            }
+        }
     }
 
     public ZeitraumType RealerZeitraum
