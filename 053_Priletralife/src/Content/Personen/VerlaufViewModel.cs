@@ -42,12 +42,12 @@ class VerlaufViewModel : DiagramViewModelBase
             .Include(x => x.Fach)
             .ToArrayAsync();
 
-        // Only graded entries become chart points. An unnamed report is labelled by month/year, so
-        // it must then have an Ausstellungsdatum.
+        // Only graded entries become chart points. An unnamed report is labelled by month/year; a
+        // missing Ausstellungsdatum counts as DateTime.MinValue, as in the filter.
         Items = (from x in zeugnisse
                  from o in x.Eintraege
                  where o.Wertung.HasValue
-                 select new VerlaufChartViewModel(new ZeugnisNoteModel(o.Zeugnis.Zeugnisname ?? $"{o.Zeugnis.Ausstellungsdatum!.Value.Month}/{o.Zeugnis.Ausstellungsdatum.Value.Year}", o.Fach.Bezeichnung, o.Wertung.Value, o.Zeugnis.Ausstellungsdatum), o.Zeugnis.ID))
+                 select new VerlaufChartViewModel(new ZeugnisNoteModel(o.Zeugnis.Zeugnisname ?? $"{(o.Zeugnis.Ausstellungsdatum ?? default).Month}/{(o.Zeugnis.Ausstellungsdatum ?? default).Year}", o.Fach.Bezeichnung, o.Wertung.Value, o.Zeugnis.Ausstellungsdatum), o.Zeugnis.ID))
             .ToArray();
 
         // Reports without any graded entry are left out, so this count decides between chart and
