@@ -123,7 +123,7 @@ public class PersonInfoViewModel : SingleDbDataItemViewModel<PersonenInfos>
         set
         {
             if (value != string.Empty)
-                SetValue(value, nameof(Fuehrerscheinklassen));
+                Fuehrerscheinklassen = value;
         }
     }
     public string? Fuehrerscheinklassen
@@ -470,7 +470,7 @@ public class PersonInfoViewModel : SingleDbDataItemViewModel<PersonenInfos>
         KkAnspruchLeistungPflegekasse = Item.KkAnspruchLeistungPflegekasse;
         // A new ZeitraumType is built from the stored one, so edits in the view model do not
         // change the entity until WriteValues runs. The other Zeitraum fields follow the same
-        // rule, except SchwerbehinderungGültigkeit, which is assigned directly.
+        // rule.
         KkAnspruchLeistungPflegekasseZeitraum = new(Item.KkAnspruchLeistungPflegekasseZeitraum);
         KkGueltigBis = Item.KkGueltigBis;
         KkMitgliedsNr = Item.KkMitgliedsNr;
@@ -503,7 +503,7 @@ public class PersonInfoViewModel : SingleDbDataItemViewModel<PersonenInfos>
         SchwerbehinderungGdB = Item.SchwerbehinderungGdB;
         SchwerbehinderungGdS = Item.SchwerbehinderungGdS;
         SchwerbehinderungGleichstellung = Item.SchwerbehinderungGleichstellung;
-        SchwerbehinderungGültigkeit = Item.SchwerbehinderungGültigkeit;
+        SchwerbehinderungGültigkeit = new(Item.SchwerbehinderungGültigkeit);
         SchwerbehinderungVorhanden = Item.SchwerbehinderungVorhanden;
         SVAnmeldungErfolgt = Item.SVAnmeldungErfolgt;
         SVAnmeldungErfolgtAm = Item.SVAnmeldungErfolgtAm;
