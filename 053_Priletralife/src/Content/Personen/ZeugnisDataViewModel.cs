@@ -119,6 +119,7 @@ public class ZeugnisDataViewModel : Doku.EntryBaseDataItemViewModel<Zeugnisse>
         // Entries are rebuilt from the entity each read, which discards pending deletions held by
         // the old view models.
         Eintraege = new(Item.Eintraege.Select(x => new ZeugnisEintragViewModel(x, AvailableTags?.Select(y => y.OriginalItem).ToArray()!)));
+        GelöschteEinträge.Clear();
 
         InstitutAnzeigename = Item.Institut?.Anzeigename;
     }
