@@ -353,7 +353,7 @@ namespace Priletra.life.Content.Personen
                     + " folgende Noten erhalten:" + Environment.NewLine;
 
             foreach (ZeugnisEintragViewModel one in Data.Eintraege)
-                eintrag += one.Fach.Bezeichnung + ": " + one.Eintrag + Environment.NewLine;
+                eintrag += one.Fach?.Bezeichnung + ": " + one.Eintrag + Environment.NewLine;
 
             EintraegeVerlaufsErfolgskontrolle item = new EintraegeVerlaufsErfolgskontrolle()
             {
