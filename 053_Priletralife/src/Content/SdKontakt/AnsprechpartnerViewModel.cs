@@ -59,8 +59,8 @@ namespace Priletra.life.Content.SdKontakt
             return true;
         }
         /// <summary>
-        /// async void means exceptions from loading are not observed by the caller. If loading
-        /// throws, ClearBusy is never reached.
+        /// async void means exceptions from loading are not observed by the caller, so they are
+        /// logged here. ClearBusy is always reached.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
         {
@@ -68,8 +68,18 @@ namespace Priletra.life.Content.SdKontakt
             // Must be set before LoadDataAsync and before OnCheckPermissionRequested, which both
             // dereference ReceivedParameters.
             ReceivedParameters = (SdViewParams)NavigationParameter;
-            await LoadDataAsync();
-            ClearBusy();
+            try
+            {
+                await LoadDataAsync();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, "Ansprechpartner konnten nicht geladen werden");
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
         private async Task LoadDataAsync()
         {
