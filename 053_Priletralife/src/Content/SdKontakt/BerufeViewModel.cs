@@ -85,7 +85,7 @@ namespace Priletra.life.Content.SdKontakt
 
         /// <summary>
         /// This is async void because it overrides a synchronous lifecycle hook. Exceptions from
-        /// LoadDataAsync are not observed by the caller, and ClearBusy is skipped if loading
+        /// LoadDataAsync are not observed by the caller; ClearBusy still runs if loading
         /// throws.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
@@ -97,9 +97,14 @@ namespace Priletra.life.Content.SdKontakt
             // command runs.
             ReceivedParameters = (SdViewParams)NavigationParameter;
 
-            await LoadDataAsync();
-
-            ClearBusy();
+            try
+            {
+                await LoadDataAsync();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         private async Task LoadDataAsync()
@@ -152,9 +157,14 @@ namespace Priletra.life.Content.SdKontakt
 
             // Blocks until the async save completes, because the overridden SaveData must return
             // synchronously. Any exception is passed on to the caller.
-            AsyncHelper.RunSync(SaveDataAsync);
-
-            ClearBusy();
+            try
+            {
+                AsyncHelper.RunSync(SaveDataAsync);
+            }
+            finally
+            {
+                ClearBusy();
+            }
 
             return true;
         }
@@ -178,9 +188,8 @@ namespace Priletra.life.Content.SdKontakt
                     {
                         db.BetriebeAusbildungsberufe.Remove(item);
                     }
-                    // The pending ids are cleared before SaveChangesAsync runs. If saving then
-                    // fails, these deletions are no longer remembered for a later save.
-                    DeletedAusbildungenIds.Clear();
+                    // The pending ids are cleared only after SaveChangesAsync succeeds, so a
+                    // failed save keeps these deletions for a later save.
                 }
 
                 if (DeletedTätigkeitenIds.Count > 0)
@@ -193,7 +202,6 @@ namespace Priletra.life.Content.SdKontakt
                         // above.
                         item.TechDaten.DeletedNow();
                     }
-                    DeletedTätigkeitenIds.Clear();
                 }
 
                 // Rows with Id == 0 count as new and get this contact's BetriebID. Existing rows
@@ -217,6 +225,9 @@ namespace Priletra.life.Content.SdKontakt
                 try
                 {
                     await db.SaveChangesAsync();
+
+                    DeletedAusbildungenIds.Clear();
+                    DeletedTätigkeitenIds.Clear();
 
                     if (hasNewItems)
                     {
