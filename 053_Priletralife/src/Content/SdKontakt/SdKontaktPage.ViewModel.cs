@@ -193,7 +193,15 @@ namespace Priletra.life.Content.SdKontakt
 
             InitialParams = initialParams;
 
-            await LoadDataAsync();
+            try
+            {
+                await LoadDataAsync();
+            }
+            catch (InvalidOperationException)
+            {
+                ClearBusy();
+                return;
+            }
 
             // The menu is built only once; a second Initialize reloads the data but keeps the
             // existing items and the parameters they captured.
@@ -245,8 +253,8 @@ namespace Priletra.life.Content.SdKontakt
             var db = ConnectionManager.NewDataContext(nameof(LoadDataAsync));
             try
             {
-                // SingleAsync throws when no contact has this ID, so the busy state is not cleared
-                // and the menu is not built in that case.
+                // SingleAsync throws when no contact has this ID; Initialize then clears the busy
+                // state and the menu is not built in that case.
                 Kontakt = await db.Kontakte.AsNoTracking().SingleAsync(x => x.ID == InitialParams.Id);
                 // The address books must be loaded before EvaluateIsReadOnly, which reads them.
                 await LoadAddressBooks(db);
