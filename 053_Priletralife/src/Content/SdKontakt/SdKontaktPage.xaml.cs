@@ -146,6 +146,8 @@ namespace Priletra.life.Content.SdKontakt
             // A single parameter is taken as the id of a person.
             if (Params.Length == 1)
             {
+                if (InitialParams.Id != (int)Params[0])
+                    Init = true;
                 InitialParams = new((int)Params[0], false);
                 return;
             }
