@@ -146,9 +146,8 @@ public partial class StammdatenViewModel : CollectionNavViewModelBase, ISupports
                         item.TechDaten.DeletedNow();
                     }
 
-                    // Cleared only after the rows are flagged; if the save then fails, these IDs
-                    // are lost and the deletions are not retried on the next save.
-                    Kontakt.DeletedRefNumIds.Clear();
+                    // Cleared only after a successful commit, so a failed save keeps these IDs
+                    // and the deletions are retried on the next save.
                 }
 
                 // Items with ID 0 are new and get inserted; SetFirmaId links each new row to this
@@ -187,6 +186,8 @@ public partial class StammdatenViewModel : CollectionNavViewModelBase, ISupports
 
                 try{
                     await db.SaveChangesAsync();
+
+                    delIDs?.Clear();
 
                     // Reloads only when new reference numbers were inserted, so the view models
                     // pick up their generated IDs and later saves update rather than insert them
