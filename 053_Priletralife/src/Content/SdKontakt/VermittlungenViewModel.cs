@@ -52,9 +52,18 @@ namespace Priletra.life.Content.SdKontakt
             // InvalidCastException.
             ReceivedParameters = (SdViewParams)NavigationParameter;
 
-            await LoadDataAsync();
-
-            ClearBusy();
+            try
+            {
+                await LoadDataAsync();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, "Vermittlungen konnten nicht geladen werden");
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         private async Task LoadDataAsync()
