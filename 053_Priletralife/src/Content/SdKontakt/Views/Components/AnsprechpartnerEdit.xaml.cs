@@ -20,6 +20,7 @@ namespace Priletra.life.Content.SdKontakt.Views.Components {
             // ViewModel while it loads; the getter-only property makes it fixed for the life of
             // the control.
             this.ViewModel = new AnsprechpartnerEditViewModel (this);
+            SetCurrentValue(DeletedIdsProperty, new List<int>());
             
             InitializeComponent();
         }
@@ -49,10 +50,10 @@ namespace Priletra.life.Content.SdKontakt.Views.Components {
 
         #region DeletedIds
         /// <summary>
-        /// The default List is created once in the metadata and shared by every instance that never
-        /// sets DeletedIds, so ids added to it through one control appear in all of them.
+        /// Each instance gets its own List in the constructor, so ids added through one control
+        /// stay with that control unless DeletedIds is set from outside.
         /// </summary>
-        public static readonly DependencyProperty DeletedIdsProperty = DependencyProperty.Register("DeletedIds", typeof(List<int>), typeof(AnsprechpartnerEdit), new UIPropertyMetadata(new List<int>()));
+        public static readonly DependencyProperty DeletedIdsProperty = DependencyProperty.Register("DeletedIds", typeof(List<int>), typeof(AnsprechpartnerEdit), new UIPropertyMetadata(null));
         public List<int> DeletedIds {
             get { return (List<int>)GetValue(DeletedIdsProperty);}
             set { SetValue(DeletedIdsProperty, value);}
