@@ -113,12 +113,12 @@ namespace Priletra.life.Content.Seltania.Verträge.Models
         /// </summary>
         private IEnumerable<ModulPrintModel> GetModules(CustomerDbModel[] dbs, DateTime? referenceDate)
         {
-            var bedingungenToUse = PriletraBedingungen;
+            var bedingungenToUse = PriletraBedingungen ?? [];
 
             // When a framework contract exists, its conditions are added after this contract's
             // own.
             if (RvVertrag != null)
-                bedingungenToUse = [.. bedingungenToUse, .. RvVertrag.PriletraBedingungen];
+                bedingungenToUse = [.. bedingungenToUse, .. (RvVertrag.PriletraBedingungen ?? [])];
 
             // Skips active conditions without a base product, and repeats the validity check
             // against referenceDate.
