@@ -552,48 +552,48 @@ public class PriletraVertragsBedingungViewModel : SingleDbDataItemViewModel<Pril
             Item.Gültigkeitszeitraum = Gültigkeitszeitraum;
         }
 
-        // The comparison uses the flag derived from AdditionalModuleSettings, while the message
-        // shows the IstAktivBedingung property; if the two differ, the logged new value can be
-        // different from the value actually written. The same holds for the other six flags below.
+        // The comparison uses the flag derived from AdditionalModuleSettings; since the branch only
+        // runs when the entity value differs, the message shows the negated old entity value, which
+        // is the value actually written. The same holds for the other six flags below.
         if (!Equals(Item.IstAktivBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.WithoutDependenciesActive)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstAktivBedingung wurde geändert ({Item.IstAktivBedingung} -> {IstAktivBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstAktivBedingung wurde geändert ({Item.IstAktivBedingung} -> {!Item.IstAktivBedingung})");
             Item.IstAktivBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.WithoutDependenciesActive);
         }
 
         if (!Equals(Item.IstBenutzerBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.SimultanUsers)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstBenutzerBedingung wurde geändert ({Item.IstBenutzerBedingung} -> {IstBenutzerBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstBenutzerBedingung wurde geändert ({Item.IstBenutzerBedingung} -> {!Item.IstBenutzerBedingung})");
             Item.IstBenutzerBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.SimultanUsers);
         }
 
         if (!Equals(Item.IstMitarbeiterBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActiveEmployees)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstMitarbeiterBedingung wurde geändert ({Item.IstMitarbeiterBedingung} -> {IstMitarbeiterBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstMitarbeiterBedingung wurde geändert ({Item.IstMitarbeiterBedingung} -> {!Item.IstMitarbeiterBedingung})");
             Item.IstMitarbeiterBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActiveEmployees);
         }
 
         if (!Equals(Item.IstNichtTnvBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ParticipantCalculatedOnce)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstNichtTnvBedingung wurde geändert ({Item.IstNichtTnvBedingung} -> {IstNichtTnvBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstNichtTnvBedingung wurde geändert ({Item.IstNichtTnvBedingung} -> {!Item.IstNichtTnvBedingung})");
             Item.IstNichtTnvBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ParticipantCalculatedOnce);
         }
 
         if (!Equals(Item.IstStoBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActivePlaces)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstStoBedingung wurde geändert ({Item.IstStoBedingung} -> {IstStoBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstStoBedingung wurde geändert ({Item.IstStoBedingung} -> {!Item.IstStoBedingung})");
             Item.IstStoBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActivePlaces);
         }
 
         if (!Equals(Item.IstTextBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.Text)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstTextBedingung wurde geändert ({Item.IstTextBedingung} -> {IstTextBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstTextBedingung wurde geändert ({Item.IstTextBedingung} -> {!Item.IstTextBedingung})");
             Item.IstTextBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.Text);
         }
 
         if (!Equals(Item.IstTnBedingung, AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActiveParticipants)))
         {
-            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstTnBedingung wurde geändert ({Item.IstTnBedingung} -> {IstTnBedingung})");
+            HistoryWriterAction?.Invoke($"PriletraBedingung {Id} - IstTnBedingung wurde geändert ({Item.IstTnBedingung} -> {!Item.IstTnBedingung})");
             Item.IstTnBedingung = AdditionalModuleSettings.OfType<BedingungBerechnungsgrundlage>().Any(x => x == BedingungBerechnungsgrundlage.ActiveParticipants);
         }
 
