@@ -112,9 +112,9 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
                     StartAdd();
                     break;
                 case "EDIT":
-                    // SelectedItem can be null when no row is selected, and StartEdit reads it
-                    // without checking.
-                    StartEdit(SelectedItem);
+                    // SelectedItem is null when no row is selected; nothing is opened then.
+                    if (SelectedItem != null)
+                        StartEdit(SelectedItem);
                     break;
                 case "DEL":
                     StartDelete(SelectedItem);
@@ -149,20 +149,25 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
         #region loading
 
         /// <summary>
-        /// This is async void, so an exception after the first await is not seen by the caller, and
-        /// ClearBusy is then skipped, leaving the page busy.
+        /// This is async void, so an exception after the first await is not seen by the caller;
+        /// ClearBusy still runs, so the page does not stay busy.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
         {
             SetBusy("Verträge werden abgerufen...");
 
-            // The columns are built only once per view model. Later reloads reuse them, so filter
-            // fields changed after the first load do not appear until the page is created again.
-            Merkmale ??= await LoadMerkmaleAsync();
+            try
+            {
+                // The columns are built only once per view model. Later reloads reuse them, so filter
+                // fields changed after the first load do not appear until the page is created again.
+                Merkmale ??= await LoadMerkmaleAsync();
 
-            Items = await LoadContractEntries();
-
-            ClearBusy();
+                Items = await LoadContractEntries();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         private async Task<List<object>> LoadMerkmaleAsync()
@@ -375,9 +380,11 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
             var neededContractTypes = await dc.Vertragsarten.Where(x => artIds.Contains(x.ID)).ToDictionaryAsync(x => x.ID, x => x.Bezeichnung);
             // The filter values are grouped by contract key, then by field ID. Two entries with
             // the same field ID for one contract would make ToDictionary throw.
+            var contractNrs = vertraege.Select(x => x.VertragsNr).Distinct().ToArray();
             var filterFields = (await dc.FilterfelderVerträge
-                                    .Where(x => contractIds.Contains($"{x.VertragVertragsNr}|{x.VertragVersion}"))
+                                    .Where(x => contractNrs.Contains(x.VertragVertragsNr))
                                     .ToListAsync())
+                                    .Where(x => contractIds.Contains($"{x.VertragVertragsNr}|{x.VertragVersion}"))
                                     .GroupBy(x => $"{x.VertragVertragsNr}|{x.VertragVersion}")
                                     .ToDictionary(x => x.Key, x => x.ToDictionary(y => y.FilterfeldID, y => y.Eintrag));
 
