@@ -239,7 +239,7 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
                 {
                     Caption = Mode == VertragPageModes.LockedMode ? "Vertrag ändern" : "Bearbeitung abschließen",
                     Command = ActionCommand,
-                    CommandParameter = "SWITCH-MODE"
+                    CommandParameter = Mode == VertragPageModes.LockedMode ? "SWITCH-MODE" : "EDIT-DONE"
                 }
             ];
         }
@@ -296,6 +296,7 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
     {
         await SaveData();
         Mode = VertragPageModes.LockedMode;
+        UpdateActionMenuItems?.Invoke(this);
     }
 
     /// <summary>
@@ -389,16 +390,21 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
 
     /// <summary>
     /// async void because it is started from StartLoadData without awaiting; busy state is cleared
-    /// only when loading completes without an exception.
+    /// whether loading succeeds or fails; a failure still reaches the application's error handler.
     /// </summary>
     private async void LoadDataAsync()
     {
         SetBusy("Vertragsdaten werden abgerufen...");
 
-        Vertrag = await CreateContractViewModelAsync();
-        UpdateConditionsView();
-
-        ClearBusy();
+        try
+        {
+            Vertrag = await CreateContractViewModelAsync();
+            UpdateConditionsView();
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     private async Task<VertragViewModel> CreateContractViewModelAsync()
@@ -487,7 +493,10 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
                     // Deleted items are not removed from the context; their values, including the
                     // deletion mark set by DeletedNow, are written onto the existing row, so
                     // deletion here is a soft delete.
-                    item.WriteValues(existingPriletraItems[item.Id], AddLogEntry);
+                    if (item.Id != 0)
+                    {
+                        item.WriteValues(existingPriletraItems[item.Id], AddLogEntry);
+                    }
                     DeletedPriletraBedingungen.Remove(item);
                 }
 
@@ -515,7 +524,10 @@ public partial class VertragBearbeitenPageViewModel : PermissionHamburgerMenuVie
 
                 foreach (VertragsBedingungViewModel item in DeletedVertragsbedingungen.ToArray())
                 {
-                    item.WriteValues(existingContractItems[item.Id], AddLogEntry);
+                    if (item.Id != 0)
+                    {
+                        item.WriteValues(existingContractItems[item.Id], AddLogEntry);
+                    }
                     DeletedVertragsbedingungen.Remove(item);
                 }
 
