@@ -108,7 +108,7 @@ public class VorgangsCache
         // filtered to the requested ids, so entries fetched for earlier requests never leak into
         // this answer.
         var cachedMAs = HasCachedData(VorgangsCacheType.Mitarbeiter)
-            ? FromCache<Dictionary<int, Mitarbeiter>>(VorgangsCacheType.Mitarbeiter)
+            ? new Dictionary<int, Mitarbeiter>(FromCache<Dictionary<int, Mitarbeiter>>(VorgangsCacheType.Mitarbeiter))
             : new Dictionary<int, Mitarbeiter>();
         // Without a cached map every requested id counts as missing. Ids not found in the
         // database, or belonging to another client, stay missing and trigger a new query on each
@@ -139,10 +139,10 @@ public class VorgangsCache
     {
         // get cached names and those which are not cached by the provided ids
         var hasCachedNames = HasCachedData(VorgangsCacheType.DatabaseNames);
-        // The cached dictionary is the same instance other callers received, so adding missing
-        // names mutates it in place for everyone.
+        // A copy of the cached dictionary is taken, so adding missing names never changes the
+        // instance other callers may be reading; the copy replaces it in the cache.
         var cachedNames = hasCachedNames
-            ? FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames)
+            ? new Dictionary<int, string>(FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames))
             : new Dictionary<int, string>();
         // For example, with ids 3 and 7 requested and 3 cached, only 7 counts as missing.
         var missingNames = hasCachedNames
@@ -178,7 +178,7 @@ public class VorgangsCache
         var hasCachedNames = HasCachedData(VorgangsCacheType.DatabaseNames);
         // Same steps as GetDatabaseNames, with the database read done asynchronously.
         var cachedNames = hasCachedNames
-            ? FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames)
+            ? new Dictionary<int, string>(FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames))
             : new Dictionary<int, string>();
         var missingNames = hasCachedNames
             ? distinct.Where(x => !cachedNames.ContainsKey(x)).ToArray()
