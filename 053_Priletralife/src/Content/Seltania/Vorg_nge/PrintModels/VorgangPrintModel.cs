@@ -30,6 +30,11 @@ public class VorgangPrintModel
             .AsNoTracking()
             .FirstOrDefaultAsync(x => x.ID == id && x.TechDaten.Geloescht == false);
 
+        // A missing or deleted Vorgang gives no print data; BasePage.Print then shows its
+        // "no data" message.
+        if (vorgang is null)
+            return null;
+
         // A KundeID of 0 means no customer, so the Kunde reference and its addresses stay
         // unloaded.
         if (vorgang.KundeID != 0)
