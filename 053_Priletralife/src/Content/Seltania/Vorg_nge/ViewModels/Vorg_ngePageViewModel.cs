@@ -251,8 +251,14 @@ internal class VorgängePageViewModel : ListDataItemsViewModel<VorgangRowViewMod
     {
         // The busy indicator is shown for the whole load and cleared after Items is replaced.
         SetBusy("Vorgänge werden abgerufen...");
-        Items = await LoadDataAsync();
-        ClearBusy();
+        try
+        {
+            Items = await LoadDataAsync();
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     private async Task<ObservableCollection<VorgangRowViewModel>> LoadDataAsync()
