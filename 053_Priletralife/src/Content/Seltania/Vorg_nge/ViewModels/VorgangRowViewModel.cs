@@ -40,7 +40,10 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
         }
 
         public VorgangRowViewModel(Vorgänge vorgang)
-            : base(vorgang) { }
+            : base(vorgang)
+        {
+            LoadASEntriesAsyncCommand = new RelayCommand(_ => LoadASEntriesAsyncTask ??= LoadASEntriesAsync());
+        }
 
         #endregion
         #region Properties
