@@ -236,6 +236,8 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
 				WriteValues(entity);
 
 				db.SaveChanges();
+
+				if (isNew) ID = entity.ID;
 			};
 
 			// bereits vorhandene universelle Dialog-Methode - verwendet intern Msg und buttons
