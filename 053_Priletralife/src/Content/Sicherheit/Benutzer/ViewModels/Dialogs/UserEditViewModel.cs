@@ -275,11 +275,14 @@ namespace Priletra.life.Content.Sicherheit.Benutzer.ViewModels.Dialogs
     private void UpdateAccessName(MandantAccessViewModel access)
     {
       // Saved entries keep their stored display name; only unsaved ones get the "#0042: Name" form
-      // from SelectableMandanten. First throws if the chosen company is not in that list.
+      // from SelectableMandanten. If the chosen company is not in that list the name stays as it is.
       if (access.Id != 0)
         return;
 
-      var mandant = SelectableMandanten.First(s => s.Id == access.MandantId);
+      var mandant = SelectableMandanten?.FirstOrDefault(s => s.Id == access.MandantId);
+      if (mandant == null)
+        return;
+
       access.MandantAnzeigename = mandant.Name;
     }
 
