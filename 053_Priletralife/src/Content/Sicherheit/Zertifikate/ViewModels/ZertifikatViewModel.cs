@@ -224,24 +224,25 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
 
         /// <summary>
         /// Async void: exceptions here cannot be awaited by the caller. The loaded rows replace the
-        /// collection, so unsaved entries with Id 0 are not in the loaded set and cause the
-        /// InvalidOperationException.
+        /// collection; unsaved entries with Id 0 are kept and appended after the loaded rows.
         /// </summary>
         internal async void LoadHistory()
         {
             var history = (await CertificateManager.Instance.GetZertifikatVerlaufViewModelsAsync(UserId, Verwendungszweck)).ToArray();
 
             int[] vmIds = [.. history.Select(x => x.Id)];
-            // Every entry already shown must still exist in the loaded history; otherwise loading
+            // Every saved entry already shown must still exist in the loaded history; otherwise loading
             // would silently drop it.
-            if (CertificateHistory.Any(ch => !vmIds.Contains(ch.Id)))
+            if (CertificateHistory.Any(ch => ch.Id is not 0 && !vmIds.Contains(ch.Id)))
                 throw new InvalidOperationException();
 
-            CertificateHistory = new ObservableCollection<ZertifikatVerlaufViewModel>(history);
+            var hadChanges = HasChanges;
+            CertificateHistory = new ObservableCollection<ZertifikatVerlaufViewModel>(history.Concat(CertificateHistory.Where(ch => ch.Id is 0)));
             IsHistoryLoaded = true;
             // Replacing the collection counts as a change, so the tracker is reset to keep a plain
             // history load from marking the item dirty.
-            ResetChangeTracker();
+            if (!hadChanges)
+                ResetChangeTracker();
         }
 
         #endregion Commands
