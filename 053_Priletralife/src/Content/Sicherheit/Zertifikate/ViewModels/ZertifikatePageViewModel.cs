@@ -172,12 +172,11 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
                 Certificates? dbItem;
 
                 // A new item gets a fresh entity. Otherwise the stored row is fetched by the
-                // current user with no purpose, so every existing item maps to that user's general
-                // certificate row.
+                // item's user and purpose, so every existing item maps to its own certificate row.
                 if (isNew)
                     dbItem = new Certificates();
                 else
-                    dbItem = await CertificateManager.Instance.GetCertificateAsync(db, MainModule.ActUser.UserId, purpose: null);
+                    dbItem = await CertificateManager.Instance.GetCertificateAsync(db, zertifikat.UserId, purpose: zertifikat.Verwendungszweck);
 
                 zertifikat.WriteValues(dbItem);
 
@@ -404,7 +403,7 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
                 if (ValidateCertificateExpiration(x509Certificate))
                     return true;
 
-            } while (Msg.Show("Digitale Signatur", "Ungültiges Zertifikat", "Das Zertifikat kann nicht verwendet werden. Es ist nicht mehr gültig. Sollte diese Aussage nicht stimmen, prüfen Sie die Datumseinstellungen Ihres PCs.", MsgButtons.RetryCancel, MsgIcons.Error) != MsgResult.No);
+            } while (Msg.Show("Digitale Signatur", "Ungültiges Zertifikat", "Das Zertifikat kann nicht verwendet werden. Es ist nicht mehr gültig. Sollte diese Aussage nicht stimmen, prüfen Sie die Datumseinstellungen Ihres PCs.", MsgButtons.RetryCancel, MsgIcons.Error) == MsgResult.Retry);
 
             return false;
         }
@@ -453,7 +452,7 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
             object? errorContent;
 
             // Repeats PIN entry until the PKCS#12 file loads, the PIN prompt is cancelled, or the
-            // error dialog returns No. Only CryptographicException is caught, so other load errors
+            // error dialog returns anything but Retry. Only CryptographicException is caught, so other load errors
             // propagate.
             do
             {
@@ -471,7 +470,7 @@ namespace Priletra.life.Content.Sicherheit.Zertifikate.ViewModels
                 exception = result.Exception;
                 errorContent = result.ErrorContent;
 
-            } while (Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", errorContent.ToString(), MsgButtons.RetryCancel, MsgIcons.Error, default, exception) != MsgResult.No);
+            } while (Msg.Show("Digitale Signatur", "Fehler beim Lesen des Zertifikats", errorContent.ToString(), MsgButtons.RetryCancel, MsgIcons.Error, default, exception) == MsgResult.Retry);
 
             return false;
 
