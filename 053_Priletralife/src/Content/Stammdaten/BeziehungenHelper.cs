@@ -36,7 +36,7 @@ public static class BeziehungenHelper
             {
                 case true:
                     p!.PersonenBeziehungen1.Add(originalItem);
-                    break;
+                    return true;
             }
             // Reference comparison first. If the objects differ, fall back to comparing IDs,
             // because a loaded relationship may hold only the ID and not the entity.
@@ -55,7 +55,7 @@ public static class BeziehungenHelper
         {
             case true:
                 ((FirmenBase)beziehungBase).FirmenBeziehungen1.Add(originalItem);
-                break;
+                return true;
         }
         switch (firma1 != beziehungBase)
         {
