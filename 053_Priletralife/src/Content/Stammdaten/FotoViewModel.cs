@@ -254,6 +254,7 @@ namespace Priletra.life.Content.Stammdaten
                             personPhoto.PictureData = imageData;
                             // The change timestamp is updated only on existing rows.
                             personPhoto.TechDaten.ChangedNow();
+                            personPhoto.TechDaten.Geloescht = false;
                         }
 
                         try
