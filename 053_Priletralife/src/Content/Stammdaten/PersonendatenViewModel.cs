@@ -71,27 +71,32 @@ namespace Priletra.life.Content.Stammdaten
 
         /// <summary>
         /// This is async void because LoadData cannot await it, so any exception escapes to the
-        /// synchronization context. ClearBusy runs only when loading succeeds.
+        /// synchronization context. ClearBusy runs whether or not loading succeeds.
         /// </summary>
         private async void LoadDataAsync()
         {
             SetBusy("Allgemeine Stammdaten werden abgerufen...");
 
-            await using var db = ConnectionManager.NewDataContext();
-
-            var person = await GetPerson(db);
-
-            // A person that is none of the specific types gets the base view model. Each view
-            // model receives the view-permission check as a callback.
-            Teilnehmer = person switch
+            try
             {
-                Fälle fall => new FallViewModel(fall, OnCheckViewPermissionRequested),
-                Mitarbeiter ma => new MitarbeiterViewModel(ma, OnCheckViewPermissionRequested),
-                KontakteAnsprechpartner ap => new AnsprechpartnerViewModel(ap, OnCheckViewPermissionRequested),
-                _ => new PersonenBaseViewModel(person, OnCheckViewPermissionRequested)
-            };
+                await using var db = ConnectionManager.NewDataContext();
 
-            ClearBusy();
+                var person = await GetPerson(db);
+
+                // A person that is none of the specific types gets the base view model. Each view
+                // model receives the view-permission check as a callback.
+                Teilnehmer = person switch
+                {
+                    Fälle fall => new FallViewModel(fall, OnCheckViewPermissionRequested),
+                    Mitarbeiter ma => new MitarbeiterViewModel(ma, OnCheckViewPermissionRequested),
+                    KontakteAnsprechpartner ap => new AnsprechpartnerViewModel(ap, OnCheckViewPermissionRequested),
+                    _ => new PersonenBaseViewModel(person, OnCheckViewPermissionRequested)
+                };
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
@@ -177,9 +182,8 @@ namespace Priletra.life.Content.Stammdaten
                     delRef.TechDaten.DeletedNow();
                 }
 
-                // The id lists are cleared before SaveChanges. If the save fails, these deletions
-                // are not retried on the next save.
-                DeletedRefNummernIds.Clear();
+                // The id lists are cleared after SaveChanges. If the save fails, these deletions
+                // are retried on the next save.
             }
 
             if (Teilnehmer.DeletedStaatsangehörigkeitenIDs != null)
@@ -190,13 +194,14 @@ namespace Priletra.life.Content.Stammdaten
                     if (delSta == null) continue;
                     delSta.TechDaten.DeletedNow();
                 }
-                Teilnehmer.DeletedStaatsangehörigkeitenIDs.Clear();
             }
 
 
             try
             {
                 db.SaveChanges();
+                DeletedRefNummernIds?.Clear();
+                Teilnehmer.DeletedStaatsangehörigkeitenIDs?.Clear();
                 // After a successful save, the screen reloads without tracking so that it shows
                 // the stored state. The reload runs in the background and is not awaited.
                 LoadDataAsync();
@@ -217,8 +222,10 @@ namespace Priletra.life.Content.Stammdaten
             {
                 throw;
             }
-
-            ClearBusy();
+            finally
+            {
+                ClearBusy();
+            }
 
             return true;
         }
