@@ -122,63 +122,71 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
         }
 
         /// <summary>
-        /// Async void: exceptions here never reach LoadData, and the busy state would then remain.
+        /// Async void: exceptions here never reach LoadData; the callback still runs in finally, so
+        /// the busy state is cleared.
         /// </summary>
         private async void LoadDataAsync(LoadEventMessage data, Action Callback)
         {
-            await using (var dc = new QlDataContext())
+            try
             {
-                // Query filters are bypassed, so only the explicit IsDeleted check excludes
-                // records. Only the id, properties and person id are loaded at this point.
-                var tn = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
-                                    .Where(x => x.TechDaten.Geloescht == false)
-                                    .Select(x => new { Id = x.ID, x.Eigenschaften, PersonId = x.TeilnehmerID })
-                                    .ToArrayAsync();
-
-                // The billing mode is stored in the serialized properties, so it can only be
-                // filtered in memory after deserializing them.
-                var tnMap = tn.Select(x => new
-                                            {
-                                                tn = x,
-                                                props = PropertyManager.GetEnhancedProperties<TnEnhancedProperties>(x.Eigenschaften)
-                                            })
-                                            .Where(x => x.props.Abrechnungsmodus == Modus)
-                                            .ToArray();
-
-                var neededTnIds = tnMap.Select(x => x.tn.Id).ToArray();
-                var neededPersIds = tnMap.Select(x => x.tn.PersonId).ToArray();
-
-                // The full participation records and their people are loaded only for the ids that
-                // matched the mode. This keeps the heavy includes off records that are discarded.
-                var teilnahmen = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
-                                    .Where(x => neededTnIds.Contains(x.ID))
-                                    .ToArrayAsync();
-
-                var pers = await dc.Teilnehmer.IgnoreQueryFilters()
-                                    .Where(x => neededPersIds.Contains(((PersonenBase)x).ID))
-                                    .Include(x => x.Adressen)
-                                    .ToArrayAsync();
-
-                foreach (var tp in tnMap)
+                await using (var dc = new QlDataContext())
                 {
-                    // Both item kinds are collected whatever the mode. AVGS items come first, then
-                    // BGS items.
-                    var items = tp.props.AvgsItems
-                                    .Select(i => new AvgsItemViewModel(i))
-                                    .Cast<SettlementItemViewModel>()
-                                    .Concat(tp.props.BgsItems
-                                                .Select(i => new BgsItemViewModel(i)))
-                                    .ToArray();
+                    // Query filters are bypassed, so only the explicit IsDeleted check excludes
+                    // records. Only the id, properties and person id are loaded at this point.
+                    var tn = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
+                                        .Where(x => x.TechDaten.Geloescht == false)
+                                        .Select(x => new { Id = x.ID, x.Eigenschaften, PersonId = x.TeilnehmerID })
+                                        .ToArrayAsync();
 
-                    // A person that is not found yields null, which is passed into
-                    // PersonPrintModel.
-                    var person = pers.SingleOrDefault(x => ((PersonenBase)x).ID == tp.tn.PersonId);
-                    // Single throws unless exactly one loaded participation has this id.
-                    var teilnahme = teilnahmen.Single(x => x.ID == tp.tn.Id);
+                    // The billing mode is stored in the serialized properties, so it can only be
+                    // filtered in memory after deserializing them.
+                    var tnMap = tn.Select(x => new
+                                                {
+                                                    tn = x,
+                                                    props = PropertyManager.GetEnhancedProperties<TnEnhancedProperties>(x.Eigenschaften)
+                                                })
+                                                .Where(x => x.props.Abrechnungsmodus == Modus)
+                                                .ToArray();
 
-                    Data.Add(new TnPrintModel(new PersonPrintModel(person), teilnahme), items);
+                    var neededTnIds = tnMap.Select(x => x.tn.Id).ToArray();
+                    var neededPersIds = tnMap.Select(x => x.tn.PersonId).ToArray();
+
+                    // The full participation records and their people are loaded only for the ids that
+                    // matched the mode. This keeps the heavy includes off records that are discarded.
+                    var teilnahmen = await dc.Teilnahmeverlauf.IgnoreQueryFilters()
+                                        .Where(x => neededTnIds.Contains(x.ID))
+                                        .ToArrayAsync();
+
+                    var pers = await dc.Teilnehmer.IgnoreQueryFilters()
+                                        .Where(x => neededPersIds.Contains(((PersonenBase)x).ID))
+                                        .Include(x => x.Adressen)
+                                        .ToArrayAsync();
+
+                    Data.Clear();
+
+                    foreach (var tp in tnMap)
+                    {
+                        // Both item kinds are collected whatever the mode. AVGS items come first, then
+                        // BGS items.
+                        var items = tp.props.AvgsItems
+                                        .Select(i => new AvgsItemViewModel(i))
+                                        .Cast<SettlementItemViewModel>()
+                                        .Concat(tp.props.BgsItems
+                                                    .Select(i => new BgsItemViewModel(i)))
+                                        .ToArray();
+
+                        // A person that is not found yields null, which is passed into
+                        // PersonPrintModel.
+                        var person = pers.SingleOrDefault(x => ((PersonenBase)x).ID == tp.tn.PersonId);
+                        // Single throws unless exactly one loaded participation has this id.
+                        var teilnahme = teilnahmen.Single(x => x.ID == tp.tn.Id);
+
+                        Data.Add(new TnPrintModel(new PersonPrintModel(person), teilnahme), items);
+                    }
                 }
-
+            }
+            finally
+            {
                 Callback();
             }
         }
