@@ -119,6 +119,10 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
             if (loadContact)
                 await LoadContactApAsync();
+            else
+                LinkedResponsibility = DebitorContactId is null
+                    ? null
+                    : (await CaseManager.Instance.LoadCompaniesAsync([DebitorContactId.Value], true)).SingleOrDefault();
         }
 
         protected async Task LoadContactApAsync()
