@@ -135,9 +135,23 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
         /// <summary>
         /// Runs as async void, so exceptions thrown here (deleted record, missing row) are not
-        /// returned to LoadData, and the busy indicator is only cleared when the callback runs.
+        /// returned to LoadData; on an exception the busy indicator is cleared here and the
+        /// exception is rethrown to the application's error handler.
         /// </summary>
         private async void LoadDataAsync(Action<TeilnahmeViewModel> callback)
+        {
+            try
+            {
+                await LoadDataCoreAsync(callback);
+            }
+            catch
+            {
+                ClearBusy();
+                throw;
+            }
+        }
+
+        private async Task LoadDataCoreAsync(Action<TeilnahmeViewModel> callback)
         {
             await using var db = ConnectionManager.NewDataContext();
 
