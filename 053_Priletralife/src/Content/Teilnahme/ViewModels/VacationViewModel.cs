@@ -95,6 +95,8 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
                 this.StartVacationDialog(Urlaubsanspruch.Urlaub);
                 break;
             case "EditVacation":
+                if(PermissionManager.ProtectCommand(ViewPermissionId, EditViewPermissionId)==false)
+                    return;
                 this.StartVacationDialog(context);
                 break;
             case "DeleteEntry":
@@ -132,6 +134,10 @@ public class VacationViewModel : ListDataItemsViewModel<IVacationEntry>, ISuppor
                     // list and keeps its position.
                     if(isAdd)
                         this.AddVacancyEntry(this.Items, entry);
+                }
+                else
+                {
+                    entry.RestoreOriginalValues();
                 }
 
                 break;
