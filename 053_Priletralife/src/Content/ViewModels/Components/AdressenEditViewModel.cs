@@ -249,8 +249,9 @@ namespace Priletra.life.Content.ViewModels.Components
 
         void SetHauptanschrift()
         {
-            // The confirmed address is taken from the grid selection.
-            var msg = SelectedAdressen.First();
+            // The confirmed address is taken from the grid selection, or from the hovered card when
+            // nothing is selected.
+            var msg = SelectedAdressen.Count <= 0 ? CurrentVisualCardItem : SelectedAdressen.First();
             var result = Msg.Show("Adressen", "Hauptanschrift/Wohnort ändern?", "Sie sind im Begriff, die Anschrift \"" + msg.Anzeigename + "\" zur Hauptanschrift bzw. zum Wohnort zu machen. Möchten Sie fortfahren?", MsgButtons.YesNo, MsgIcons.Question);
             if (result != MsgResult.Yes)
                 return;
@@ -265,7 +266,7 @@ namespace Priletra.life.Content.ViewModels.Components
 
         void SetKorrespondenzAnschrift()
         {
-            var msg = SelectedAdressen.First();
+            var msg = SelectedAdressen.Count <= 0 ? CurrentVisualCardItem : SelectedAdressen.First();
             var result = Msg.Show("Korrespondenzanschrift ändern", "Korrespondenzanschrift ändern?", "Sie sind im Begriff, die Anschrift \"" + msg.Anzeigename + "\" zur Korrespondenzanschrift zu machen. Möchten Sie fortfahren?", MsgButtons.YesNo, MsgIcons.Question);
             if (result != MsgResult.Yes)
                 return;
@@ -285,7 +286,8 @@ namespace Priletra.life.Content.ViewModels.Components
             var tmp = SelectedAdressen.ToArray();
             // The whole selection is rejected if any address is marked as main or correspondence
             // address. Nothing is deleted in that case, not even the unmarked addresses.
-            if (tmp.Any(x => x.IstHauptanschrift || x.IstKorrespondenzanschrift))
+            if (tmp.Any(x => x.IstHauptanschrift || x.IstKorrespondenzanschrift)
+                || (tmp.Length == 0 && CurrentVisualCardItem is not null && (CurrentVisualCardItem.IstHauptanschrift || CurrentVisualCardItem.IstKorrespondenzanschrift)))
             {
                 Msg.Show("Stammdaten", "Löschen nicht möglich", "Ihre Auswahl enthält Adressen, die als Hauptanschrift oder Korrespondenzanschrift markiert sind. Diese dürfen nicht gelöscht werden.<br/><br/>Der Vorgang wird abgebrochen.");
                 return;
