@@ -101,9 +101,9 @@ public class BankverbindungenEditViewModel : Raldero.Components.UI.ViewModelBase
             Msg.Show("Bankverbindungen", "Fehlende primäre Bankverbindung",
                 $"Es muss eine primäre Bankverbindung geben. Diese Bankverbindung wird deshalb zur primären Bankverbindung. Sie können die primäre Bankverbindung später ändern.",
                 MsgButtons.OK, MsgIcons.Exclamation);
-            // OR-ing keeps any usage flags already set; a null NutzungsartID stays null here,
-            // because lifted operators on a nullable enum yield null.
-            item.NutzungsartID = item.NutzungsartID | BankverbindungNutzungsart.Primär;
+            // OR-ing keeps any usage flags already set; a null NutzungsartID is treated as
+            // having no flags.
+            item.NutzungsartID = (item.NutzungsartID ?? default(BankverbindungNutzungsart)) | BankverbindungNutzungsart.Primär;
         }
         else if (isPrimary && primaryBankverbindungen.Count() > (isNewItem ? 0 : 1))
         {
