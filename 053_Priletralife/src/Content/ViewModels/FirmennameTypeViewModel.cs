@@ -54,11 +54,12 @@ namespace Priletra.life.Content.ViewModels
 
 		/// <summary>
 		/// Writes into a throwaway FirmennameType so the record's own formatting builds the text.
-		/// This also resets the change tracker.
+		/// The change tracker is left untouched.
 		/// </summary>
 		public override string ToString() {
 			FirmennameType name = new FirmennameType();
-			WriteValues(name);
+			name.Name1 = Name1;
+			name.Name2 = Name2;
 			return name.ToString(" ");
 		}
 		public string ToString(bool OnlyName1) {
