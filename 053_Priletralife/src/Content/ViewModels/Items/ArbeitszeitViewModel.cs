@@ -213,7 +213,7 @@ public class ArbeitszeitViewModel : SingleDbDataItemViewModel<Arbeitszeiten> {
 			}
 		}
 
-		AzWochenTagViewModel? Tag = Tage.FirstOrDefault();
+		AzWochenTagViewModel? Tag = Tage.FirstOrDefault(t => t.Zeiten.Any());
 		if (Tag == null) {
 			return;
 		}
