@@ -34,9 +34,9 @@ namespace Priletra.life.Content.ViewModels.Items
         public bool IstRegelmäßig => OriginalItem != null && Parent.IstRegelmäßigeArbeitszeit && !IstAusnahme;
 
         /// <summary>
-        /// Alias of Zeit, so both names read and write the same stored value.
+        /// Exception time, stored separately from Zeit.
         /// </summary>
-        public  ZeitraumTypeViewModel AusnahmeZeit { get => Zeit; set => Zeit = value; }
+        public  ZeitraumTypeViewModel AusnahmeZeit { get => GetValue<ZeitraumTypeViewModel>(); set => SetValue(value); }
 
         public bool IstAusnahme { get => GetValue<bool>(); set => SetValue(value); }
 
@@ -52,7 +52,7 @@ namespace Priletra.life.Content.ViewModels.Items
         {
             ID = item.ID;
             IstAusnahme = item.IstAusnahme;
-            // This value is replaced by the next line, since AusnahmeZeit writes through to Zeit.
+            // The exception time is read separately from the regular time.
             AusnahmeZeit = new ZeitraumTypeViewModel(item.AusnahmeZeit, null);
             Zeit = new ZeitraumTypeViewModel(item.Zeit, null);
             Ausnahmedatum = item.Ausnahmedatum;
@@ -75,7 +75,7 @@ namespace Priletra.life.Content.ViewModels.Items
 
             if (!object.Equals(item.Ausnahmedatum, Ausnahmedatum)) item.Ausnahmedatum = Ausnahmedatum;
            
-            // Both calls write the same view model, into item.AusnahmeZeit and item.Zeit.
+            // Each view model writes into its own field, item.AusnahmeZeit and item.Zeit.
             AusnahmeZeit.WriteValues(item.AusnahmeZeit);
             Zeit.WriteValues(item.Zeit);
 
