@@ -70,12 +70,10 @@ namespace Priletra.life.Content.ViewModels.Items
             {
                 var t = Parent.Tage.FirstOrDefault(t => t.Zeiten.Any());
 
-                if (t == null) return;
-                var z = t.Zeiten.FirstOrDefault();
+                var z = t?.Zeiten.FirstOrDefault();
 
-                if (z == null) return;
-
-                z.IsReadOnly = false;
+                if (z != null)
+                    z.IsReadOnly = false;
             }
 
             // Slots never saved need no delete, so only stored ones are kept for removal.
