@@ -45,9 +45,6 @@ public class RefNrEditViewModel : ViewModelBase
     {
         Parent = parent;
         InvokeBeforeEditStarted = invokeBeforeEditStarted;
-        // Setting this runs OnReferenznummernChanged. With no previous collection, this also fills
-        // in the initial numbers.
-        Referenznummern = parent.Referenznummern;
         ForeignKey = parent.ForeignKey;
         OwnerType = parent.OwnerType;
         CheckPermission = parent.CheckPermission;
@@ -64,6 +61,9 @@ public class RefNrEditViewModel : ViewModelBase
             new RelayCommand<ReferenznummerViewModel>(AutoGenerateNumExecuted, AutoGenerateNumCanExecute);
         ToggleFieldLockStateCommand =
             new RelayCommand<ReferenznummerViewModel>(ToggleFieldLockStateExecuted, ToggleFieldLockStateCanExecute);
+        // Setting this runs OnReferenznummernChanged. With no previous collection, this also fills
+        // in the initial numbers.
+        Referenznummern = parent.Referenznummern;
     }
 
     public ObservableCollection<ReferenznummerViewModel> Referenznummern
@@ -351,6 +351,7 @@ public class RefNrEditViewModel : ViewModelBase
             x.Zeitraum.Von.Value <= DateTime.Now && x.Zeitraum.Bis.Value >= DateTime.Now &&
             x.MandantID == IdentityManager.ClientId && !x.TechDaten.Geloescht);
 
+        if (ClientInfo == null) return null;
         return EvaluateCustomerNo(LastCustomerNo, StartCharNo, ClientInfo.LängeSachkonten);
     }
 
