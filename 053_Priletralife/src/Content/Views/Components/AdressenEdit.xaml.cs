@@ -104,14 +104,13 @@ public partial class AdressenEdit : UserControl
             typeof(AdressenEdit),
             new UIPropertyMetadata(null));
     /// <summary>
-    /// The owner type given here is AdressenTyp, not AdressenEdit, so the property is registered on
-    /// that type.
+    /// The owner type given here is AdressenEdit, so the property is registered on this control.
     /// </summary>
     public readonly static DependencyProperty CheckPermissionProperty =
         DependencyProperty.Register(
             "CheckPermission",
             typeof(CheckPermissionDelegate),
-            typeof(AdressenTyp),
+            typeof(AdressenEdit),
             new PropertyMetadata(null));
 
     //Delegaten
