@@ -45,7 +45,8 @@ namespace Priletra.life.Content.Views.Editing.ViewModels
             { 
                 // Always ends the label with a colon. For example, "Grade" shows as "Grade:", and
                 // "Grade:" stays unchanged.
-                return GetValue<string>().EndsWith(":") ? GetValue<string>() : GetValue<string>() + ":"; 
+                var description = GetValue<string>();
+                return description is null || description.EndsWith(":") ? description : description + ":"; 
             }
             set
             {
