@@ -54,12 +54,12 @@ namespace Priletra.life.Content.Ziele
     {
         public SonstigeViewModel()
         {
-            // Catch-all for every order type not claimed by AsaFlexViewModel or
-            // AsaFlexVorphaseViewModel.
+            // Catch-all for every order type not claimed by AsaFlexViewModel,
+            // AsaFlexVorphaseViewModel or StartklarViewModel.
             var orderTypes = Enum.GetValues(typeof(Auftragstyp)).OfType<Auftragstyp>().ToList();
 
-            // StartklarPlus is not removed, so it also falls in this set while StartklarViewModel
-            // claims it too.
+            // StartklarPlus is removed as well, since StartklarViewModel claims it.
+            orderTypes.Remove(Auftragstyp.StartklarPlus);
             orderTypes.Remove(Auftragstyp.AsaFlexVorphase);
             orderTypes.Remove(Auftragstyp.AsaFlex);
             orderTypes.Remove(Auftragstyp.Startklar);
