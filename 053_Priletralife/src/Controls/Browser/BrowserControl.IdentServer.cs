@@ -143,7 +143,19 @@ namespace Priletra.life.Controls.Browser
       
             // Waits until the redirect or the view closing; cancelling the token raises
             // OperationCanceledException here.
-            await signal.WaitAsync(IdentityManager.Instance.CancellationTokenSource.Token);
+            try
+            {
+                await signal.WaitAsync(IdentityManager.Instance.CancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                if (_options.DisplayMode == DisplayMode.Visible)
+                {
+                    IdentityBrowserView.Instance.Unloaded -= releaseSignal;
+                    IdentityBrowserView.Instance.Hide("Anmeldedaten werden abgerufen...");
+                }
+                throw;
+            }
 
             if (isLogout)
             {
@@ -340,10 +352,8 @@ namespace Priletra.life.Controls.Browser
                     return;
                 } else if (IsMailLink)
                 {
-                    // TrimStart with a char array strips any leading characters from the set
-                    // m,a,i,l,t,o,:, not the prefix as a string, so an address starting with one
-                    // of those letters also loses it.
-                    MainCommands.SendEMailCommand.Execute(TargetUrl.TrimStart("mailto:".ToCharArray()));
+                    // Removes exactly the "mailto:" prefix, leaving the address itself intact.
+                    MainCommands.SendEMailCommand.Execute(TargetUrl.Substring("mailto:".Length));
                     return ;
                 }
                 else
