@@ -108,10 +108,22 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
 	
 	private void CoreWebView2WebResourceRequested(object? sender, CoreWebView2WebResourceRequestedEventArgs e)
 	{
-		if (UseQlIdAuthentication && IdentityManager.IsLoggedIn)
+		if (UseQlIdAuthentication && IdentityManager.IsLoggedIn &&
+		    Uri.TryCreate(e.Request.Uri, UriKind.Absolute, out var RequestUri) &&
+		    (IsTrustedHost(RequestUri.Host) || (Uri.TryCreate(Url, UriKind.Absolute, out var PageUri) && string.Equals(RequestUri.Host, PageUri.Host, StringComparison.OrdinalIgnoreCase))))
 		{
 			e.Request.Headers.SetHeader("Authorization", "Bearer " + IdentityManager.GetAccessToken());
 		}
+	}
+
+	private bool IsTrustedHost(string host)
+	{
+		var Host = host.ToLowerInvariant();
+		return AllowedExternalSldTldDomains.Any(x =>
+		{
+			var Domain = x.TrimStart('.').ToLowerInvariant();
+			return Host == Domain || Host.EndsWith("." + Domain);
+		});
 	}
 
 	private void OnNavigationStarting(object? sender, CoreWebView2NavigationStartingEventArgs e)
@@ -141,8 +153,7 @@ public class BrowserControl : Raldero.Components.Browser.BrowserControl
 	{
 		e.Handled = true;
 		Uri TargetUri = new Uri(e.Uri);
-		var TrustedTargetOffered = AllowedExternalSldTldDomains.Any(x =>
-			TargetUri.Host.ToLower().Contains(x));
+		var TrustedTargetOffered = IsTrustedHost(TargetUri.Host);
 		if (TrustedTargetOffered &&
 		    Msg.Show("Webseite öffnen",
 			    "Sicherheitshinweis",
