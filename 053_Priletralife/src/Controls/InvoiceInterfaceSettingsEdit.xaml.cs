@@ -57,7 +57,7 @@ namespace Priletra.life.Controls
             base.OnPropertyChanged(e);
             if (e.Property.Name.Equals("EditValue"))
             {
-                var val = (RechnungenSchnittstellenArt)EditValue;
+                var val = EditValue != null ? (RechnungenSchnittstellenArt)EditValue : RechnungenSchnittstellenArt.Rg_None;
                 InvoiceManager.Instance.UpgradeInterfaceType(ref val);
                 InternalEditValue = val;
             }
@@ -89,7 +89,7 @@ namespace Priletra.life.Controls
                 CancelButton.Click += CancelButtonClick;
             }
             // The working value is refreshed from EditValue every time the popup opens.
-            var val = (RechnungenSchnittstellenArt)EditValue;
+            var val = EditValue != null ? (RechnungenSchnittstellenArt)EditValue : RechnungenSchnittstellenArt.Rg_None;
             InvoiceManager.Instance.UpgradeInterfaceType(ref val);
             InternalEditValue = val;
         }
@@ -114,10 +114,10 @@ namespace Priletra.life.Controls
         private static void OnInternalEditValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             InvoiceInterfaceSettingsEdit s = (InvoiceInterfaceSettingsEdit)d;
-            // Zero and values equal to the working value are skipped. Without this, the SetValue
+            // Values equal to the working value are skipped. Without this, the SetValue
             // at the end of CalculateValue would re-enter this handler and toggle the same flag
             // again.
-            if (((RechnungenSchnittstellenArt)e.NewValue) != s.lastInternalValue && (RechnungenSchnittstellenArt)e.NewValue != 0)
+            if (((RechnungenSchnittstellenArt)e.NewValue) != s.lastInternalValue)
             {
                 s.CalculateValue((RechnungenSchnittstellenArt)e.NewValue);
             }
@@ -276,8 +276,8 @@ namespace Priletra.life.Controls
             internvalue |= RechnungenSchnittstellenArt.Rg_Xrechnung;
 
             // The version default only applies when no version is present. Rg_XRechnungV1 is added
-            // unless Rg_ZugpferdV1 or Rg_XRechnungV1 is already set.
-            if (!internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_ZugpferdV1) && !internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_XRechnungV1))
+            // unless Rg_ZugpferdV1 or an XRechnung version is already set.
+            if (!internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_ZugpferdV1) && !internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_XRechnungV1) && !internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_XRechnungV2) && !internvalue.HasFlag(RechnungenSchnittstellenArt.Rg_XRechnungV3))
             {
                 internvalue |= RechnungenSchnittstellenArt.Rg_XRechnungV1;
             }
