@@ -102,13 +102,13 @@ namespace Priletra.life
             {
                 if(_Kontakt == null) return null;
 
-                // Every read builds a new check tree and replaces _KontaktCheck, so every box
-                // starts ticked again. Copy acts on the tree from the last read, so the ticks only
-                // count on that instance.
-                _KontaktCheck = new KontakteCheck
-                {
-                    Kontakt = _Kontakt,
-                };
+                // The check tree is built once per contact and reused, so ticks made in the UI
+                // survive repeated reads. Copy acts on this same tree.
+                if(_KontaktCheck == null || _KontaktCheck.Kontakt != _Kontakt)
+                    _KontaktCheck = new KontakteCheck
+                    {
+                        Kontakt = _Kontakt,
+                    };
                 return _KontaktCheck;
             }
         }
@@ -145,6 +145,7 @@ namespace Priletra.life
 
         public override void Copy()
         {
+            _KontaktCheck = KontaktCheck;
             var berufsfelder = new Dictionary<Int32, Int32?>();
             var abschlussorte = new Dictionary<Int32, Int32?>();
 
@@ -176,9 +177,9 @@ namespace Priletra.life
                         if(sbez != null)
                         {
                             // Names match after trimming and lowercasing, so " Metall " finds
-                            // "metall". When nothing matches, Select of an Int32 ID with
-                            // FirstOrDefault yields 0, not null.
-                            var bf = targetdb.Berufsfelder.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => s.ID).FirstOrDefault();
+                            // "metall". When nothing matches, the nullable projection makes
+                            // FirstOrDefault yield null.
+                            var bf = targetdb.Berufsfelder.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => (Int32?)s.ID).FirstOrDefault();
                             berufsfelder.Add(_Kontakt.Betrieb.BerufsfeldPrimaer.Value, bf);
                         }
                         else
@@ -194,7 +195,7 @@ namespace Priletra.life
                         var sbez = sourcedb.Berufsfelder.Where(s => s.ID == _Kontakt.Betrieb.BerufsfeldSekundaer && s.Bezeichnung != null).Select(s => s.Bezeichnung).FirstOrDefault();
                         if(sbez != null)
                         {
-                            var bf = targetdb.Berufsfelder.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => s.ID).FirstOrDefault();
+                            var bf = targetdb.Berufsfelder.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => (Int32?)s.ID).FirstOrDefault();
                             berufsfelder.Add(_Kontakt.Betrieb.BerufsfeldSekundaer.Value, bf);
                         }
                         else
@@ -270,7 +271,7 @@ namespace Priletra.life
                                 {
                                     // Only the target client's own qualifications are candidates,
                                     // with the same trimmed, case-insensitive name match.
-                                    var ort = targetdb.Schulabschluesse.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => s.ID).FirstOrDefault();
+                                    var ort = targetdb.Schulabschluesse.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => (Int32?)s.ID).FirstOrDefault();
                                     abschlussorte.Add(aus.Ausbildungsberuf.MinSchulabschluss.Value, ort);
                                 }
                                 else
@@ -297,7 +298,7 @@ namespace Priletra.life
                                 var sbez = sourcedb.Schulabschluesse.Where(s => s.ID == tät.Tätigkeit.MinSchulabschluss && s.Bezeichnung != null).Select(s => s.Bezeichnung).FirstOrDefault();
                                 if(sbez != null)
                                 {
-                                    var ort = targetdb.Schulabschluesse.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => s.ID).FirstOrDefault();
+                                    var ort = targetdb.Schulabschluesse.Where(s => s.MandantID == MandantID && s.Bezeichnung != null && s.Bezeichnung.Trim().ToLower() == sbez.Trim().ToLower()).Select(s => (Int32?)s.ID).FirstOrDefault();
                                     abschlussorte.Add(tät.Tätigkeit.MinSchulabschluss.Value, ort);
                                 }
                                 else
