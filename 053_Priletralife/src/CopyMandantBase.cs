@@ -33,7 +33,7 @@ public abstract class CopyMandantBase: CopyBase
                 .Include(x => x.MandantAccess.Where(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today) && a.UserID == userId))
                 .WhereNotDeleted()
                 .Where(m => m.ID != Identity.IdentityManager.ClientId)
-                .Where(x => userIsGlobalAdmin || x.MandantAccess.Any());
+                .Where(x => userIsGlobalAdmin || x.MandantAccess.Any(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today) && a.UserID == userId));
             Mandanten = fq.Select(m => new { m.ID, m.Anzeigename })
                 .AsEnumerable()
                 .Select(m => new Tuple<int, string>(m.ID, $"{m.Anzeigename} (#{m.ID:0000})"))
