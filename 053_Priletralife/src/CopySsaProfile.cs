@@ -129,14 +129,16 @@ namespace Priletra.life
                     sForm.CopyProperties(tForm, src => !new[] { nameof(ProfilingVorlagenFormulare.ID), nameof(ProfilingVorlagenFormulare.Profilvorlage), nameof(ProfilingVorlagenFormulare.ProfilvorlageID), nameof(ProfilingVorlagenFormulare.Indikatoren) }.Contains(src.Name));
                     foreach (var sFInd in sForm.Indikatoren)
                     {
+                        if (sFInd.Indikator == null || !translations.TryGetValue(sFInd.Indikator, out var tIndikator))
+                            continue;
                         var tFInd = new ProfilingVorlagenFormulareIndikatoren();
                         tForm.Indikatoren.Add(tFInd);
                         tFInd.Formular = tForm;
                         // sFInd.Indikator is looked up in translations, so it must be one of the
                         // indicators loaded under this profile's competencies; a form indicator
                         // whose indicator is deleted or belongs to another profile was never added
-                        // and makes this lookup throw KeyNotFoundException.
-                        tFInd.Indikator = translations[sFInd.Indikator];
+                        // and is skipped above.
+                        tFInd.Indikator = tIndikator;
                     }
                 }
 
