@@ -151,12 +151,45 @@ namespace Priletra.life
                 // instead of being removed as rows.
                 if (item is ISupportTechDaten t)
                     t.TechDaten.DeletedNow();
+                else
+                {
+                    // Items without audit data are removed as rows.
+                    if (await RemoveItemAsync(item))
+                        Items.Remove(item);
+                    continue;
+                }
 
                 // An item stays in the list when saving fails or the retry is cancelled; the
                 // remaining items are still processed.
                 if (await UpdateItemAsync(item))
                     Items.Remove(item);
             }
+        }
+
+        private async Task<bool> RemoveItemAsync(TItemViewModelType item)
+        {
+            bool retry;
+            do
+            {
+                try
+                {
+                    await using (var db = ConnectionManager.NewDataContext(nameof(RemoveItemAsync)))
+                    {
+                        GetObjectSet(db).Remove(await GetSingleAsync(db, item));
+                        await db.SaveChangesAsync();
+                        Log.Info($"{EntitySingularName} gelöscht: Id {item.Id}");
+                        return true;
+                    }
+                }
+                catch (Exception e)
+                {
+                    Log.Info($"CrudDataItemViewModel::RemoveItemAsync - Exception: " + e.Message);
+                    retry = Msg.Show(EntityPluralName,
+                                     "Fehler beim Löschen", "Leider trat ein Fehler beim Löschen auf.",
+                            MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Retry, e) == MsgResult.Retry;
+                }
+            } while (retry);
+            return false;
         }
 
         private async Task<bool> UpdateItemAsync(TItemViewModelType item)
