@@ -165,12 +165,18 @@ namespace Priletra.life
             if (EditWindow.EditMode == EditDialogWindow.EditModes.Edit)
             {
                 // Cancelling an edit reverts the tracked entity, so the unsaved values do not stay
-                // in the shared context. A new entry was never added, so it only needs to be
-                // deselected.
+                // in the shared context. A new entry that was added on OK is taken out of the
+                // context and the list again, then deselected.
                 db.RejectChanges(ViewModel.SelectedItem);
             }
             else
             {
+                var neu = ViewModel.SelectedItem;
+                if (neu != null && ViewModel.Kompetenzen.Contains(neu))
+                {
+                    db.Kompetenzen.Remove(neu);
+                    ViewModel.Kompetenzen.Remove(neu);
+                }
                 ViewModel.SelectedItem = null;
             }
         }
