@@ -300,10 +300,10 @@ namespace Priletra.life
             // fields themselves are stored as they are.
             var builder = new SqlConnectionStringBuilder()
             {
-                DataSource = Server,
-                InitialCatalog = DbName,
-                UserID = Benutzername,
-                Password = Passwort,
+                DataSource = Server ?? string.Empty,
+                InitialCatalog = DbName ?? string.Empty,
+                UserID = Benutzername ?? string.Empty,
+                Password = Passwort ?? string.Empty,
                 ConnectTimeout = Timeout ?? 15,
                 Pooling = UseConnectionPooling ?? true
             };
