@@ -668,7 +668,7 @@ namespace Priletra.life
 
                     //_ZielFiles der TargetDir bereinigen
                     var _Zielfiles = new List<OnlineDirectoryEntryFile>(from f in target_subdir.GetFileList(true).OfType<OnlineDirectoryEntryFile>() select f);
-                    foreach (var file in _Zielfiles.Where(f => f.LinkId != null && !source_LinkIDs.Contains(f.LinkId) || !source_Filenames.Contains(f.internBezeichnung)).ToList())
+                    foreach (var file in _Zielfiles.Where(f => f.LinkId != null ? !source_LinkIDs.Contains(f.LinkId) : !source_Filenames.Contains(f.internBezeichnung.AsFilenameName().Replace("Quallilife", "QL"))).ToList())
                     {
                         file.Delete();
                     }
