@@ -64,8 +64,9 @@ namespace Priletra.life
 					ViewModel.IsCalculating = true;
 					switch (ViewModel.Modus)
 					{
-						// This mode starts no load, so IsCalculating stays set.
+						// This mode starts no load, so IsCalculating is cleared here.
 						case DatevAustauschWizardModi.ExportBuchungsstapel:
+							ViewModel.IsCalculating = false;
 							break;
 						case DatevAustauschWizardModi.ExportRechnungen:
 							// LoadData runs off the UI thread and the callback runs on the
