@@ -191,11 +191,11 @@ namespace Priletra.life
 
 							this.ParentWizard.ActivePage.NextButtonEnabled = true;
 							this.ParentWizard.NavigationController.NavigateForward();
-						}, this.ImportData);
+						}, this.ImportData.ToArray());
 				},
 				delegate (object parameter)
 				{
-					return this.ImportData != null;
+					return this.ImportData != null && !this.IsCalculating;
 				});
 			#endregion
 			#region LoadPage
@@ -537,6 +537,7 @@ namespace Priletra.life
 									this.ParentWizard.NavigationController.NavigateForward();
 
 									this.IsCalculating = true;
+									int Pending = dlg.FileNames.Count();
 									foreach (string FileName in dlg.FileNames)
 									{
 										// Each file is parsed on its own background call. Results
@@ -556,7 +557,8 @@ namespace Priletra.life
 											}
 										}, delegate (object Result)
 										{
-											this.IsCalculating = false;
+											if (--Pending == 0)
+												this.IsCalculating = false;
 
 											Exception ex = Result as Exception;
 											if (ex != null)
@@ -566,9 +568,9 @@ namespace Priletra.life
 										},
 										FileName);
 									}
-									// FileName is the first selected file. Its folder is
+									// The folder of the first selected file is
 									// remembered for the next import.
-									App.Settings.DatevImportDirectory = new FileInfo(dlg.FileName).DirectoryName;
+									App.Settings.DatevImportDirectory = new FileInfo(dlg.FileNames.First()).DirectoryName;
 								}
 								catch (Exception ex)
 								{
