@@ -85,7 +85,7 @@ namespace Priletra.life
         [DebuggerStepThrough]
         public static bool ShowSelectDialog(Type PageType, string Title, bool overrideReturnValueCheck = false, params object[] Params)
         {
-            return ShowSelectDialog(PageType, Params, Title, false, true, overrideReturnValueCheck: overrideReturnValueCheck) != null;
+            return ShowSelectDialog(PageType, Params, Title, false, true, overrideReturnValueCheck: overrideReturnValueCheck) is bool cancelled && !cancelled;
         }
 
         [DebuggerStepThrough]
