@@ -237,15 +237,15 @@ namespace Priletra.life
 
                 if (SourceEntry.IsFile)
                 {
-                    // Assumes the name contains a dot; without one LastIndexOf returns -1 and
-                    // Substring throws.
-                    string fname = filename.Substring(0, filename.LastIndexOf('.'));
-                    string fext = filename.Substring(filename.LastIndexOf('.') + 1);
+                    // A name without a dot is numbered as a whole and keeps no extension.
+                    int dot = filename.LastIndexOf('.');
+                    string fname = dot < 0 ? filename : filename.Substring(0, dot);
+                    string fext = dot < 0 ? "" : filename.Substring(dot);
 
                     int i = 0;
-                    while (Library.DirectoryRootTreeNode.GetFile((i > 0) ? $"{fname} - {i}.{fext}" : filename, false) != null)
+                    while (Library.DirectoryRootTreeNode.GetFile((i > 0) ? $"{fname} - {i}{fext}" : filename, false) != null)
                         i++;
-                    filename = fname + ((i > 0) ? $" - {i}" : "") + '.' + fext;
+                    filename = fname + ((i > 0) ? $" - {i}" : "") + fext;
                 }
 
                 DirectoryEntry oNewNode = SourceEntry.Copy(Library.DirectoryRootTreeNode, null, filename);
@@ -318,7 +318,9 @@ namespace Priletra.life
 
         private void DeleteFile(string Parameter)
         {
-            SelectedItem.Delete();
+            var oFile = SelectedItem;
+            if (oFile.Delete())
+                Files.Remove(oFile);
         }
 
         private void RenameFile(string Parameter)
@@ -326,18 +328,18 @@ namespace Priletra.life
             string sNewName = SelectedItem.Bezeichnung;
             // Loops until a free name is stored or the user cancels either dialog.
             while (Input.Show("Datei umbennenen", "Geben Sie die neue Bezeichnung ein:", ref sNewName))
-                if (sNewName.ToLower() != SelectedItem.Bezeichnung)
+            {
+                // The name is normalized with AsFilenameName both for the clash check and for
+                // the stored name, so they test the same string.
+                if (string.Equals(sNewName.AsFilenameName(), SelectedItem.Bezeichnung, StringComparison.OrdinalIgnoreCase)
+                    || SelectedItem.ParentTreeNode.GetFile(sNewName.AsFilenameName(), false) == null)
                 {
-                    // The name is normalized with AsFilenameName both for the clash check and for
-                    // the stored name, so they test the same string.
-                    if (SelectedItem.ParentTreeNode.GetFile(sNewName.AsFilenameName(), false) == null)
-                    {
-                        SelectedItem.Bezeichnung = sNewName.AsFilenameName();
-                        break;
-                    }
-                    if (Msg.Show("Umbenennen", "Dateiname existiert bereits", "Die Dateinamen in einem Verzeichnis müssen eindeutig sein. Korrigieren Sie die Bezeichnung und versuchen Sie es erneut.", MsgButtons.RetryCancel, MsgIcons.Warning, MsgResult.Cancel) == MsgResult.Cancel)
-                        break;
+                    SelectedItem.Bezeichnung = sNewName.AsFilenameName();
+                    break;
                 }
+                if (Msg.Show("Umbenennen", "Dateiname existiert bereits", "Die Dateinamen in einem Verzeichnis müssen eindeutig sein. Korrigieren Sie die Bezeichnung und versuchen Sie es erneut.", MsgButtons.RetryCancel, MsgIcons.Warning, MsgResult.Cancel) == MsgResult.Cancel)
+                    break;
+            }
         }
 
         public bool IsInitialized
