@@ -1374,9 +1374,9 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     {
         TokenCache.Clear();
 
-        // Synchronous variant: the single parameter is passed where Begin expects an array of load
-        // flag and end action, so callers must match that shape.
-        GetTokensForPreviewEnded(GetTokensForPreviewBegin(EndAction));
+        // Synchronous variant: the end action is wrapped with a cleared load flag in the array
+        // shape that Begin expects.
+        GetTokensForPreviewEnded(GetTokensForPreviewBegin(new object[] { false, EndAction }));
     }
 
     /// <summary>
@@ -1941,7 +1941,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
     }
 
     /// <summary>
-    /// Fails on no recipients or on any Excel template. Otherwise every usable recipient is
+    /// Fails on no recipients or on an Excel template with more than one recipient. Otherwise every usable recipient is
     /// appended to each form-letter template.
     /// </summary>
     internal bool CheckRecipients(ref string errorText)
@@ -1951,7 +1951,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
             errorText = "Es wurde kein Empfänger ausgewählt. Um fortzufahren, muss mindestens ein Empfänger ausgewählt sein.";
             return false;
         }
-        else if (TemplateDocuments.Any(x => x.IsExcelFormat))
+        else if (TemplateDocuments.Any(x => x.IsExcelFormat) && UseableRecipients.Count > 1)
         {
             errorText = "Bei Excel-Tabellen darf nur <u>ein Empfänger</u> ausgewählt werden. Die Serienbrieffunktion kann mit Word-Vorlagen genutzt werden.<br /><br />Wenn Sie eine Tn-Liste für Excel benötigen, verwenden Sie den Programmbereich \"DATEN & LISTEN → Tn-Listen\".<br /><br />Ändern Sie Ihre Auswahl oder brechen Sie den Vorgang ab.";
             return false;
