@@ -495,10 +495,9 @@ namespace Priletra.life.Documents
             {
                 CreateFromTemplateRet.LoadDocumentTemplate(TemplateStream, Format);
                 IEnumerable<DocumentSaveFormat> formats = CreateFromTemplateRet.AvailableSaveFormats;
-                // This becomes null when the detected save format is not in the list, for example
-                // Csv. The SelectedSaveFormat setter then dereferences null, and that error is
-                // wrapped below.
-                CreateFromTemplateRet.SelectedSaveFormat = formats.SingleOrDefault(x => (SaveFormat)x.Format == CreateFromTemplateRet.ExcelSaveFormat);
+                // When the detected save format is not in the list, for example Csv, the first
+                // listed format is used instead.
+                CreateFromTemplateRet.SelectedSaveFormat = formats.SingleOrDefault(x => (SaveFormat)x.Format == CreateFromTemplateRet.ExcelSaveFormat, formats.First());
             }
             catch (Exception ex)
             {
@@ -528,9 +527,9 @@ namespace Priletra.life.Documents
                 fStream.Close();
             }
 
-            // Setting Filename only stores the part before the first dot in Bezeichnung, so any
-            // folder path containing a dot is cut at that point.
-            this.Filename = Filename;
+            // Setting Filename only stores the part of the file name before the first dot in
+            // Bezeichnung; the folder path is not kept.
+            this.Filename = Path.GetFileName(Filename);
         }
 
         public override void Save(ref Stream Stream)
