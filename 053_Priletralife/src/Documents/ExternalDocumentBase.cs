@@ -193,9 +193,8 @@ namespace Priletra.life.Documents
 
             object Id = reference.ReferenceId;
 
-            // A nonzero int id is registered; an int of 0 falls through to the branches below, and
-            // since it is not null it reaches the generic AddOrUpdate rather than resetting the
-            // type.
+            // A nonzero int id is registered; an int of 0 or a blank string id falls through to the
+            // final branch and resets the type.
             if (Id is int id && id != 0)
             {
                 tokenizer.ContextIds.AddOrUpdate(reference.ReferenceType, id);
@@ -204,7 +203,7 @@ namespace Priletra.life.Documents
             {
                 tokenizer.ContextIds.AddOrUpdate(reference.ReferenceType, GuidId);
             }
-            else if (reference.ReferenceId != null)
+            else if (reference.ReferenceId != null && !(Id is int) && !(Id is string))
             {
                 // Any other non-null id type is passed to the tokenizer as the boxed object, so
                 // ContextIds must accept arbitrary reference id types.
