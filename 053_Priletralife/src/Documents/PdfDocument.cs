@@ -782,9 +782,9 @@ namespace Priletra.life.Documents
         public override Stream GetStream(bool UseSelectedSaveFormat = false)
         {
             var Stream = new MemoryStream();
-            // This throws a NullReferenceException if no save format is selected, even when
-            // UseSelectedSaveFormat is false.
-            var UsedSaveFormat = (SaveFormat)SelectedSaveFormat.Format;
+            // This throws a NullReferenceException if no save format is selected and
+            // UseSelectedSaveFormat is true.
+            var UsedSaveFormat = UseSelectedSaveFormat ? (SaveFormat)SelectedSaveFormat.Format : PdfSaveFormat;
             var actualSaveFormatForGetStream = UseSelectedSaveFormat ? UsedSaveFormat : PdfSaveFormat;
 
             InternalDocument.Save(Stream, actualSaveFormatForGetStream);
