@@ -436,7 +436,7 @@ ExternalDocumentBase, ISupportsFormLetter<Document>, IDisposable, ISupportsDocum
 		{
 			CreateFromTemplateRet.LoadDocumentTemplate(TemplateStream, Format);
 
-			CreateFromTemplateRet.SelectedSaveFormat = CreateFromTemplateRet.AvailableSaveFormats.SingleOrDefault(x => (SaveFormat)x.Format == CreateFromTemplateRet.WordSaveFormat);
+			CreateFromTemplateRet.SelectedSaveFormat = CreateFromTemplateRet.AvailableSaveFormats.SingleOrDefault(x => (SaveFormat)x.Format == CreateFromTemplateRet.WordSaveFormat, CreateFromTemplateRet.AvailableSaveFormats.First());
 		}
 		catch (Exception ex)
 		{
