@@ -121,6 +121,10 @@ public class DokuHierarchieBoxViewModel : ViewModelBase
         }
 
         await LoadItemsAsync(SelectParents);
+        if (items != null)
+        {
+            SelectParents();
+        }
     }
 
 
@@ -478,7 +482,7 @@ public class DokuHierarchieBoxViewModel : ViewModelBase
         if (ItemCache.ContainsKey(TvID))
         {
             var list = new List<ItemModel>();
-            var pid = $"{EntryType}:{EntryID}";
+            var pid = $"{(int)EntryType}:{EntryID}";
             foreach (var item in ItemCache[TvID].Item2)
             {
                 if (item.EntryType != (int)EntryType || item.EntryID != EntryID)
