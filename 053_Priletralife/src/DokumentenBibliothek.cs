@@ -239,14 +239,15 @@ namespace Priletra.life
             return null;
         }
 
-        private TreeNode CopyTo(TreeNode TreeNode, TreeNode DestinyTreeNode)
+        private TreeNode CopyTo(TreeNode TreeNode, TreeNode DestinyTreeNode, TreeNode RootCopy = null)
         {
             // The new folder takes the destination's LinkID, not the source's.
             var newNode = DestinyTreeNode.CreateDirectory(TreeNode.Title, DestinyTreeNode.LinkID);
+            RootCopy ??= newNode;
 
-            foreach (var childNode in TreeNode.Children)
-                if (!ReferenceEquals(childNode, TreeNode))
-                    CopyTo(childNode, newNode);
+            foreach (var childNode in TreeNode.Children.ToList())
+                if (!ReferenceEquals(childNode, RootCopy))
+                    CopyTo(childNode, newNode, RootCopy);
 
             // Within one library files are copied directly. For another library their content is
             // streamed and recreated there, keeping name, LinkId and type.
@@ -313,7 +314,7 @@ namespace Priletra.life
                     else if (DirectoryEntry is DirectoryEntryDirectory)
                     {
                         var node = Copy(((DirectoryEntryDirectory)DirectoryEntry).TreeNode, DestinyTreeNode);
-                        if (node != null)
+                        if (node != null && NewFilename != null)
                             node.Bezeichnung = NewFilename;
                         return node;
                     }
@@ -361,7 +362,8 @@ namespace Priletra.life
                 }
                 else if (DirectoryEntry is DirectoryEntryDirectory)
                 {
-                    DirectoryEntry.Bezeichnung = NewFilename;
+                    if (NewFilename != null)
+                        DirectoryEntry.Bezeichnung = NewFilename;
                     return Move(((DirectoryEntryDirectory)DirectoryEntry).TreeNode, DestinyTreeNode);
                 }
             return false;
