@@ -114,8 +114,8 @@ namespace Priletra.life
                     builder.Append("".PadRight(8));
                     builder.Append(item.Verbandsnummer);
                     builder.Append(item.Sportartennummer);
-                    // A missing birth year is written as the single character 0.
-                    builder.Append(item.Jahrgang ?? 0);
+                    // A missing birth year is written as 0000.
+                    builder.Append((item.Jahrgang ?? 0).ToString("0000"));
                     // Counts are zero-padded to eight digits, for example 12 becomes 00000012.
                     builder.Append(item.Maktiv.ToString("00000000"));
                     builder.Append(item.Mpassiv.ToString("00000000"));
@@ -327,6 +327,7 @@ namespace Priletra.life
                 switch (result)
                 {
                     case MsgResult.Ignore:
+                        this.ViewModel.ClearBusy();
                         break;
 
                     case MsgResult.Abort:
@@ -363,8 +364,8 @@ namespace Priletra.life
         {
             bool Processed = false;
 
-            // The loop keeps trying the save until it succeeds or the user chooses Ignore or
-            // Abort. When Cancel is true, nothing is saved and the call still counts as processed.
+            // The loop keeps trying the save until it succeeds or the user chooses Ignore, Cancel
+            // or Abort. When Cancel is true, nothing is saved and the call still counts as processed.
             while (true)
             {
                 try
@@ -382,8 +383,8 @@ namespace Priletra.life
                 }
                 catch (Exception Exception)
                 {
-                    // Abort is the default result. Any other result, including Cancel, leaves the
-                    // switch and the loop tries the save again.
+                    // Abort is the default result. Cancel is handled like Abort. Any other result
+                    // leaves the switch and the loop tries the save again.
                     MsgResult result = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.IgnoreCancelRetry, MsgIcons.Error, MsgResult.Abort, Exception);
                     switch (result)
                     {
