@@ -39,10 +39,11 @@ namespace Priletra.life
         public DynGruppenMg(LoadDynGruppenMg Loaded, IEnumerable<LoadDynGruppenFFMg> Merkmale, IEnumerable<LoadDynGruppenFFTn> PsMerkmale)
             : base(Loaded, Merkmale.Where(x => Loaded.MgID.HasValue && x.MgID == Loaded.MgID.Value).Select(x => new DynGruppenFF(){ID = x.MerkmalID, Wert= x.Wert }).ToArray(), PsMerkmale.Where(x => x.TnID == Loaded.ID).Select(x => new DynGruppenFF() { ID = x.MerkmalID, Wert = x.Wert }).ToArray())
         {
-            // Austritt is not copied from the loaded row, so it stays null on objects built here.
+            // Austritt is copied from the loaded row like the other membership values.
             MandantenId = Loaded.MandantID;
             MgId = Loaded.MgID;
             Eintritt = Loaded.Eintritt;
+            Austritt = Loaded.Austritt;
             Kündigungsdatum = Loaded.Kündigungsdatum;
             _Mitgliedschaftsart = Loaded.Mitgliedschaftsart;
             IstAktiv = Loaded.IstAktiv;
