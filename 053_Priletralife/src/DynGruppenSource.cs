@@ -38,8 +38,8 @@ namespace Priletra.life
         #region Teilnehmer
         private readonly Lock AlleTeilnehmerSync = new();
         /// <summary>
-        /// Shared by all four lists: a switch detected by any one loader updates it, and the other
-        /// loaders still see their own cache as non-null.
+        /// Shared by all four lists: a switch detected by any one loader updates it and drops all
+        /// four caches, so every list does a full load for the new client.
         /// </summary>
         private int _LastTnMandantID;
         private bool _LoadingTeilnehmer;
@@ -75,18 +75,29 @@ namespace Priletra.life
             // the current cache.
             _LoadingTeilnehmer = true;
             var customerID = IdentityManager.ClientId;
-            // After a client switch the cache is dropped, so BeginLoadTeilnehmer does a full load
-            // instead of merging rows from another client.
+            // After a client switch the caches of all lists are dropped, so each loader does a full
+            // load instead of merging rows from another client.
             if (customerID != _LastTnMandantID)
             {
                 _LastTnMandantID = customerID;
                 _AlleTeilnehmer = null;
+                _AlleFälle = null;
+                _AlleMitarbeiter = null;
+                _AlleMitglieder = null;
             }
 
             IsBusy = true;
-            var Error = BeginLoadTeilnehmer(null);
+            object Error;
+            try
+            {
+                Error = BeginLoadTeilnehmer(null);
+            }
+            catch (Exception ex)
+            {
+                Error = ex;
+            }
             // The begin/finish pair runs synchronously. Finish always clears the busy and loading
-            // flags, unless Begin throws, in which case they stay set.
+            // flags; an exception from Begin is passed to it and shown.
             FinishLoadTeilnehmer(Error);
         }
 
@@ -162,7 +173,7 @@ namespace Priletra.life
                                         // current database state.
                                         NewTeilnehmer = _AlleTeilnehmer
                                             .Concat(NewLoadedTn)
-                                            .GroupBy(tn => tn.Id)
+                                            .GroupBy(tn => new { tn.Id, tn.TvId })
                                             .Select(Group => Group.OrderByDescending(x => x.LastChangeDatum()).First())
                                             .ToArray();
                                     }
@@ -259,11 +270,22 @@ namespace Priletra.life
             if (customerID != _LastTnMandantID)
             {
                 _LastTnMandantID = customerID;
+                _AlleTeilnehmer = null;
                 _AlleFälle = null;
+                _AlleMitarbeiter = null;
+                _AlleMitglieder = null;
             }
 
             IsBusy = true;
-            var Error = BeginLoadFälle(null);
+            object Error;
+            try
+            {
+                Error = BeginLoadFälle(null);
+            }
+            catch (Exception ex)
+            {
+                Error = ex;
+            }
             FinishLoadFälle(Error);
         }
 
@@ -402,11 +424,22 @@ namespace Priletra.life
             if (customerID != _LastTnMandantID)
             {
                 _LastTnMandantID = customerID;
+                _AlleTeilnehmer = null;
+                _AlleFälle = null;
                 _AlleMitarbeiter = null;
+                _AlleMitglieder = null;
             }
 
             IsBusy = true;
-            var Error = BeginLoadMitarbeiter(null);
+            object Error;
+            try
+            {
+                Error = BeginLoadMitarbeiter(null);
+            }
+            catch (Exception ex)
+            {
+                Error = ex;
+            }
             FinishLoadMitarbeiter(Error);
         }
 
@@ -523,6 +556,8 @@ namespace Priletra.life
             {
                 using (AlleMitgliederSync.EnterScope())
                 {
+                    if (!_LoadingMitglieder && (_AlleMitglieder == null || _LastTnMandantID != IdentityManager.ClientId || (LastMitgliederUpdate.AddMilliseconds(UpdateTime)) < DateTime.Now))
+                        LoadMitglieder();
                 }
             }
             return _AlleMitglieder ?? [];
@@ -535,11 +570,22 @@ namespace Priletra.life
             if (customerID != _LastTnMandantID)
             {
                 _LastTnMandantID = customerID;
+                _AlleTeilnehmer = null;
+                _AlleFälle = null;
+                _AlleMitarbeiter = null;
                 _AlleMitglieder = null;
             }
 
             IsBusy = true;
-            var Error = BeginLoadMitglieder(null);
+            object Error;
+            try
+            {
+                Error = BeginLoadMitglieder(null);
+            }
+            catch (Exception ex)
+            {
+                Error = ex;
+            }
             FinishLoadMitglieder(Error);
         }
 
