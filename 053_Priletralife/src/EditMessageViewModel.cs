@@ -283,7 +283,7 @@ namespace Priletra.life
         /// </summary>
         private readonly Regex RtfFormat = new Regex(@"(?<RtfUntilFontTable>\{\\rtf(?<RtfVersion>[0-9]*)\s*(?:(?<Charset>\\ansi|\\mac|\\pc|\\pca)\s*(?:\\ansicpg(?<AnsiCodePage>)[0-9]+)?)?\s*)(?:(?:\\deff(?<DefaultFontID>[0-9]+))?\s*(?<FontTable>\{\\fonttbl(?:\s*\{\\f[0-9]+[^}]*;\})+\s*\})?)?(?:\s*(?:(?<ColorTable>\{\\colortbl[^}]*\})|\{(?:\\fonttbl|\\\*|\\stylesheet|\\listtables|\\info|\\revtbl)\s*(?:\s*\{[^{}]*\}|[^{}]*)*\})*)*(?<Inhalt>.*)\}", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
-        private readonly Regex FontDefinition = new Regex(@"\{\\f(?<FontID>[0-9]+) (?<Fontname>[^}]+);\}", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private readonly Regex FontDefinition = new Regex(@"\{\\f(?<FontID>[0-9]+)(?:\\[a-z]+-?[0-9]*\s*)*\s*(?<Fontname>[^}]+);\}", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
         /// Every component is optional, so a bare ";" also matches. This is what produces the empty
@@ -320,11 +320,13 @@ namespace Priletra.life
         public static string EscapeRTF(string rtf)
         {
             StringBuilder ret = new StringBuilder();
-            string rft = rtf.Replace(Environment.NewLine, "\\line");
+            string rft = rtf.Replace(Environment.NewLine, "\n");
             for (int i = 0; i < rft.Length; ++i)
             {
                 char ch = rft[i];
-                if (ch < 32 || (ch >= 128 && ch <= 255))
+                if (ch == '\n')
+                    ret.Append("\\line ");
+                else if (ch < 32 || (ch >= 128 && ch <= 255))
                     ret.Append("\\'" + ((int)ch).ToString("X2"));
                 else if (ch >= 256)
                     ret.Append($"\\u{((int)ch).ToString()}?");
@@ -569,7 +571,8 @@ namespace Priletra.life
                             IDs = new int[] { Mitarbeiter.ID };
                         else if (Result is IEnumerable<MitarbeiterPage.SimpleMitarbeiter> Mitarbeiters && Mitarbeiters.Any())
                             IDs = Mitarbeiters.Select(m => m.ID).ToArray();
-                        return IDs.Select(x => Benutzer.GetBenutzerByID(x)).Where(x => x != null).ToArray();
+                        if (IDs != null)
+                            return IDs.Select(x => Benutzer.GetBenutzerByID(x)).Where(x => x != null).ToArray();
                     }
                     break;
             }
@@ -600,6 +603,7 @@ namespace Priletra.life
             // Sending needs at least one To recipient and a subject. Cc alone is not enough.
             if (!ValidateMessage(false))
                 return;
+            bool SendLock = false;
             try
             {
                 // If the message was never saved, it is written straight into the outbox and
@@ -610,6 +614,7 @@ namespace Priletra.life
                     // is dropped.
                     if (Interlocked.Exchange(ref Saving, 2) == 0)
                     {
+                        SendLock = true;
                         string HR_Fixed_Inhalt = null;
                         bool InhaltHasChanged = false;
                         bool BetreffChanged = _BetreffChanged;
@@ -689,6 +694,7 @@ namespace Priletra.life
                                 case MsgResult.Cancel:
                                     foreach (var File in NewFiles)
                                         File.Delete();
+                                    Interlocked.Exchange(ref Saving, 0);
                                     return;
                             }
                             Dictionary<LoadPostfachBenutzer, Exception> OldFailures = [];
@@ -805,6 +811,8 @@ namespace Priletra.life
             }
             catch (Exception e)
             {
+                if (SendLock)
+                    Interlocked.Exchange(ref Saving, 0);
                 // For any unexpected error, the user can choose Retry, which runs the whole send
                 // again with the same parameter.
                 if (Msg.Show("Nachrichtendienst", "Übermittlungsfehler", "Es gab einen unerwarteten Fehler beim Senden der Nachricht. Aufschluss über die Ursache kann die Fehleranalyse ergeben. Wenden Sie sich ggfs. an den Support.", MsgButtons.RetryCancel, MsgIcons.Warning, MsgResult.Cancel, e) == MsgResult.Retry)
