@@ -234,8 +234,8 @@ namespace Priletra.life
                             // A new delegate compares equal to the Tag when it has the same target
                             // and method, so this skips the page's own save-and-close and cancel
                             // entries, which the dialog's Ok and Cancel buttons already cover.
-                            if (actionMenuItem.Tag != new Action<object, RoutedEventArgs>(Page.CloseAndSaveActionMenu))
-                                if (actionMenuItem.Tag != new Action<object, RoutedEventArgs>(Page.CancelActionMenu))
+                            if (!object.Equals(actionMenuItem.Tag, new RoutedEventHandler(Page.CloseAndSaveActionMenu)))
+                                if (!object.Equals(actionMenuItem.Tag, new RoutedEventHandler(Page.CancelActionMenu)))
                                     newl.Add(actionMenuItem);
                         }
                         else
@@ -253,14 +253,14 @@ namespace Priletra.life
                         newl.Add(new Separator());
                     foreach (var item in l)
                     {
-                        if (item.Tag != new Action<object, RoutedEventArgs>(Page.CloseAndSaveActionMenu))
-                            if (item.Tag != new Action<object, RoutedEventArgs>(Page.CancelActionMenu))
+                        if (!object.Equals(item.Tag, new RoutedEventHandler(Page.CloseAndSaveActionMenu)))
+                            if (!object.Equals(item.Tag, new RoutedEventHandler(Page.CancelActionMenu)))
                                 newl.Add(item);
                     }
                 }
                 // When the page offers its own cancel entry, Cancel is treated as discard;
                 // otherwise Cancel still saves through SavePage(!SaveByCancel).
-                SaveByCancel = !Page.ActionMenu.Any(x => ((Control)x).Tag == new Action<object, RoutedEventArgs>(Page.CancelActionMenu));
+                SaveByCancel = !Page.ActionMenu.Any(x => object.Equals(((Control)x).Tag, new RoutedEventHandler(Page.CancelActionMenu)));
 
                 Keyboard.Focus(Page);
                 // Unhooked after the first load so the menu is built once even if the cached page
@@ -682,13 +682,13 @@ namespace Priletra.life
                 var val = Instance.ReturnValue;
 
                 // Conversion order: return the value if it already is a T; for generic enumerable
-                // T wrap it in a one-element array; for other T unwrap the first item of an
+                // T wrap it in a one-element list; for other T unwrap the first item of an
                 // enumerable, giving default when it is empty; else cast directly.
                 if (val is T)
                     return (T)val;
 
                 if (typeof(T).IsGenericType && typeof(T).GetInterface("IEnumerable") != null)
-                    return (T)(object)new[] { val };
+                    return WrapSingleValue<T>(val);
 
                 if (!typeof(T).IsGenericType || typeof(T).GetInterface("IEnumerable") == null)
                 {
@@ -721,7 +721,7 @@ namespace Priletra.life
                     return (T)val;
 
                 if (typeof(T).IsGenericType && typeof(T).GetInterface("IEnumerable") != null)
-                    return (T)(object)new[] { val };
+                    return WrapSingleValue<T>(val);
 
                 if (!typeof(T).IsGenericType || typeof(T).GetInterface("IEnumerable") == null)
                 {
@@ -738,6 +738,13 @@ namespace Priletra.life
             }
             else
                 return default;
+        }
+
+        private static T WrapSingleValue<T>(object? val)
+        {
+            var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(typeof(T).GetGenericArguments()[0]))!;
+            list.Add(val);
+            return (T)list;
         }
 
         private void SaveFileChanged(object sender, SelectedItemChangedEventArgs e)
