@@ -387,10 +387,10 @@ namespace Priletra.life
 
             if (ActiveRegistration.DebitorID.HasValue)
             {
-                // Single() throws unless exactly one debtor row exists. The address queries below
-                // likewise throw unless exactly one correspondence address exists.
+                // Single() throws unless exactly one debtor row exists. The contact person's address
+                // query below likewise throws unless exactly one correspondence address exists.
                 var KontaktID = db.AuftraegeDebitoren.Where(x => x.ID == ActiveRegistration.DebitorID).Select(x => x.DebitorID).Single();
-                var AuftraggeberMail = db.FirmenAdressen.Where(x => x.FirmaId == KontaktID && x.IstKorrespondenzanschrift == true).Single().Kommunikation.EMail1;
+                var AuftraggeberMail = db.FirmenAdressen.Where(x => x.FirmaId == KontaktID && x.IstKorrespondenzanschrift == true).FirstOrDefault()?.Kommunikation.EMail1;
                 string? AnsprechpartnerMail = null;
 
                 if (ActiveRegistration.DebitorAnsprechpartnerID.HasValue)
@@ -513,6 +513,7 @@ namespace Priletra.life
         private void EditTopicWindow_CloseButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
         {
             Log.Info($"{GetPageName(ViewModel.Entrytype)}: Themen editieren abgebrochen");
+            if (ViewModel.EditEntrytype == null) ViewModel.EditEntrytype = Raldero.Types.Enums.Eintragstypen.RuecksprachenichtEembBetreuung;
         }
 
         private void EditTopicWindow_OkButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
@@ -906,6 +907,13 @@ namespace Priletra.life
                     db.EintraegeBase.Remove(ViewModel.SelectedEntry.DbEntry);
                 else if (ViewModel.SelectedEntry.TypeVisibility == Visibility.Visible && ViewModel.SelectedEntry.CopyVisibility == Visibility.Visible && !ViewModel.SelectedEntry.ChangeTypeAsCopy)
                     db.EintraegeBase.Remove(ViewModel.SelectedEntry.DbEntry);
+
+                if (ViewModel.SelectedEntry.TypeVisibility == Visibility.Visible && !ViewModel.SelectedEntry.ChangeTypeAsCopy && ViewModel.SourceEntry is not null)
+                {
+                    db.RejectChanges(ViewModel.SourceEntry.DbEntry);
+                    if (ViewModel.SourceEntry.LeistungID is int srcLId && db.Leistungen.Local.FirstOrDefault(x => x.ID == srcLId && x.TechDaten.Geloescht) is { } srcLeistung)
+                        db.RejectChanges(srcLeistung);
+                }
             }
 
             // This runs after a successful save and after a plain failed save, but not after the
@@ -1185,11 +1193,10 @@ namespace Priletra.life
         {
             if (Exception is not null)
             {
-                // Ignore falls through to return true without clearing the busy state, while
-                // Cancel clears it.
+                // Ignore and Cancel both clear the busy state and return true.
                 var result = Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.Ignore | MsgButtons.Cancel, MsgIcons.Error, MsgResult.Cancel, Exception);
 
-                if (result == MsgResult.Cancel)
+                if (result == MsgResult.Cancel || result == MsgResult.Ignore)
                     ViewModel.ClearBusy();
                 else if (result == MsgResult.Exit)
                     return false;
