@@ -129,7 +129,7 @@ namespace Priletra.life
 				}
 			}
 
-			return true;
+			return OverwriteEntries;
 		}
 
 		private object SaveStaticThemes(object Parameters)
@@ -165,7 +165,7 @@ namespace Priletra.life
 				db.SaveChanges();
 			}
 
-			return true;
+			return OverwriteEntries;
 		}
 
 		private void UpdateTnEntries(Priletra.life.data.QlDataContext db)
@@ -205,7 +205,7 @@ namespace Priletra.life
 			{
 				// This runs on the dispatcher. It copies the new name into the already loaded
 				// entry view models so that the list matches the database without being reloaded.
-				if (AffectedEntryIDs?.Any() ?? false)
+				if (Result is true && (AffectedEntryIDs?.Any() ?? false))
 				{
 					var AffectedEntryViewModels = Parent.Entries.Where(x => AffectedEntryIDs.Contains(x.DbEntry.ID)).ToArray();
 					foreach (var Current in AffectedEntryViewModels)
