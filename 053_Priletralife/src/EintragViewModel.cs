@@ -1446,12 +1446,19 @@ namespace Priletra.life
         internal void RejectGesprächspartnerValues(QlDataContext db)
         {
             AdditionalGesprächspartner.Clear();
+            DeletedGesprächspartner.Clear();
             if (DbEntry is EintraegeGespraechsnotizen)
             {
                 foreach (var Mitarbeiter in ((EintraegeGespraechsnotizen)DbEntry).Gesprächspartner)
                 {
                     AdditionalGesprächspartner.Add(new EintragGesprächspartnerViewModel(Mitarbeiter, GesprächspartnerRoles, this));
                 }
+
+                if (!String.IsNullOrEmpty(((EintraegeGespraechsnotizen)DbEntry).PartnerEigen))
+                    AddPartnerIntern();
+
+                if (!String.IsNullOrEmpty(((EintraegeGespraechsnotizen)DbEntry).PartnerFremd))
+                    AddPartnerExtern();
             }
         }
 
