@@ -232,7 +232,7 @@ namespace Priletra.life
 
         public override IEnumerable<EmawEreignis> GetEreignisse()
         {
-            return SubItems.OfType<EmawEreignis>()
+            return SubItems
                     .SelectMany(x => x.GetEreignisse());
         }
     }
