@@ -132,7 +132,7 @@ namespace Priletra.life
 				{
 					StringBuilder b = new StringBuilder();
 					bool first = true;
-					var mainaufids = Aufträge.Select(x => x.ID );
+					var mainaufids = Auftrag.Select(x => x.ID ).ToArray();
 					foreach (var a in Aufträge.ToArray())
 					{
 						if (!mainaufids.Contains (a.ID))
