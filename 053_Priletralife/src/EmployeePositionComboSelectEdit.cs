@@ -49,7 +49,7 @@ public class EmployeePositionComboSelectEdit : ComboSelectEditBase<PositionItemV
         AddActionButton("edit");
 
         // Swaps _Items for the cached collection when one exists, so instances share the same list
-        // and a reload adds to it for all of them.
+        // and a reload refills it for all of them.
         FromCache(ref _Items, nameof(Items));
 
         if (!Items.Any())
@@ -70,12 +70,14 @@ public class EmployeePositionComboSelectEdit : ComboSelectEditBase<PositionItemV
     }
 
     /// <summary>
-    /// Appends to the existing list without clearing it, so calling this on a filled list adds
-    /// every position again.
+    /// Refills the existing list in place once the query returns, so instances sharing it see the
+    /// reloaded positions.
     /// </summary>
     private async Task LoadItems()
     {
-        foreach (var Position in await ItemsQuery.ToArrayAsync())
+        var Positions = await ItemsQuery.ToArrayAsync();
+        Items.Clear();
+        foreach (var Position in Positions)
         {
             Items.Add(Position);
         }
