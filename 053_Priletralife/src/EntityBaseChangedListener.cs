@@ -94,7 +94,7 @@ namespace Priletra.life
 			if (managerType == typeof(PropertyChangedEventManager) && e is PropertyChangedEventArgs)
 			{
 				var args = (PropertyChangedEventArgs)e;
-				if (SubListener.ContainsKey(args.PropertyName))
+				if (args.PropertyName != null && SubListener.ContainsKey(args.PropertyName))
 				{
 					var sub = SubListener[args.PropertyName];
 					var entry = sender.GetType().GetProperty(args.PropertyName).GetValue(sender);
