@@ -200,8 +200,8 @@ namespace Priletra.life.Enumerations {
             var dict = new Dictionary<string, object>();
             foreach (var item in Enum.GetValues(enumType)) {
                 DisplayAttribute DisplayAttribute = (DisplayAttribute)System.Attribute.GetCustomAttribute(enumType.GetField(item.ToString()), typeof(DisplayAttribute));
-                // A DisplayAttribute without a Name gives a null key, which throws.
-                dict.Add(DisplayAttribute != null ? DisplayAttribute.Name : Enum.GetName(enumType, item), item);
+                // A DisplayAttribute without a Name falls back to the member name.
+                dict.Add(DisplayAttribute?.Name ?? Enum.GetName(enumType, item), item);
             }
             // Keys are sorted alphabetically for display. A sorted order of enumeration of the
             // resulting dictionary is not guaranteed by its type.
