@@ -38,15 +38,16 @@ public class Listings
 
     /// <summary>
     /// Looks up CacheKey and, on a miss, optionally fills the entry from DefaultValueCallback.
-    /// While the cache has not been created, Data is default and the callback is never run, so
-    /// callers must be able to load data themselves when null comes back. A callback result of null
+    /// While the cache has not been created, Data is default unless DefaultValueCallback is given, so
+    /// callers without a callback must be able to load data themselves when null comes back. A callback result of null
     /// is returned but not stored.
     /// </summary>
     static private void FromCache<T>(out T Data, string CacheKey, Func<T> DefaultValueCallback = null)
     {
         if (Cache == null)
         {
-            Data = default;
+            Data = DefaultValueCallback != null ? DefaultValueCallback() : default;
+            if (Data != null) ToCache(CacheKey, Data);
             return;
         }
 
@@ -216,7 +217,7 @@ public class Listings
         /// </summary>
         private static readonly string[] EuIso3Countries =
         [
-            "BEL", "BGR", "DNK", "DEU", "GBR", "EST", "FIN", "FRA", "GRC", "IRL", "ITA", "HRV",
+            "BEL", "BGR", "DNK", "DEU", "EST", "FIN", "FRA", "GRC", "IRL", "ITA", "HRV",
             "LVA", "LTU", "LUX", "MLT", "NLD", "AUT", "POL", "PRT", "ROU", "SWE", "SVK", "SVN",
             "ESP", "CZE", "HUN", "CYP"
         ];
@@ -418,7 +419,7 @@ public class Listings
         get
         {
             // This is the only property that fills through the FromCache callback. Before the
-            // cache exists the callback is skipped and null is returned instead of loading.
+            // cache exists the callback still runs, so the list is loaded.
             var Data = (AnwesenheitsschluesselSummen[]?)null;
             FromCache(out Data, "AwSchlüsselSummen", () =>
             {
