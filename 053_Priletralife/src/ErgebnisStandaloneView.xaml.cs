@@ -209,6 +209,14 @@ public partial class ErgebnisStandaloneView : UserControl, IErgebnisChange
         ErgebnisViewModel = ViewModel.DataItem;
         ViewModel.AuftragID = AuftragID;
 
+        // Values set before the editor existed are passed on to the new DataItem.
+        if (ViewModel.DataItem != null)
+        {
+            ViewModel.DataItem.AllowEmptyReason = !NeedsReason;
+            ViewModel.DataItem.TnGeschlecht = TnGeschlecht;
+            ViewModel.DataItem.IsInMultiMode = IsInMultiMode;
+        }
+
         // Ergebnis may be set before the editor exists, so the obsolete-field check is run again
         // once the editor is ready.
         if (Ergebnis != null)
