@@ -206,7 +206,7 @@ namespace Priletra.life
                 {
                     Log.Info("Save # Emaw_File #");
 
-                    // If saving fails or the user picks retry in SaveData, the wizard is not
+                    // If saving fails or the user picks abort in SaveData, the wizard is not
                     // opened.
                     if (SavePage(false))
                     {
@@ -245,14 +245,17 @@ namespace Priletra.life
 
         /// <summary>
         /// Returning false when no registration is active stops the load; the busy state set above
-        /// is not cleared on that path.
+        /// is cleared on that path.
         /// </summary>
         protected override bool LoadDataAsyncBegin(object Argument)
         {
             ViewModel.SetBusy("Ergebnisse werden vom Server abgerufen...");
 
             if (TnData.ActiveRegistration == null)
+            {
+                ViewModel.ClearBusy();
                 return false;
+            }
 
             // The view model loads the data itself from the active registration ID and the list of
             // registration IDs, so the background worker steps below have nothing to do.
@@ -325,7 +328,7 @@ namespace Priletra.life
 
         /// <summary>
         /// A failed save shows Abort/Retry/Ignore. Ignore reports success so the page can close,
-        /// and Retry returns false. Any other answer, including Abort, loops and tries the save
+        /// and Abort returns false. Any other answer, including Retry, loops and tries the save
         /// again.
         /// </summary>
         protected override bool SaveData(bool Cancel, bool Closing = false)
@@ -353,9 +356,9 @@ namespace Priletra.life
                         case Raldero.Components.Dialogs.MsgResult.Ignore:
                             // Ignorieren
                             return true;
-                        case Raldero.Components.Dialogs.MsgResult.Retry:
+                        case Raldero.Components.Dialogs.MsgResult.Abort:
                             return false;
-                        case Raldero.Components.Dialogs.MsgResult.Cancel:
+                        case Raldero.Components.Dialogs.MsgResult.Retry:
                             break;
                     }
                 }
