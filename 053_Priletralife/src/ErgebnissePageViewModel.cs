@@ -50,6 +50,7 @@ namespace Priletra.life
 		private static readonly Brush WhiteBrush = App.GetBrush("White", true);
 		private Teilnahmeverlauf ActualTeilnahmeverlauf;
 		private TeilnahmeverlaufsStufen ActualAbschnitt;
+		private IEnumerable<int> LastActiveRegistrationIDs;
 		private readonly int[] Nachbetreuungsstatus = [3, 2];
 		private readonly Thickness DefaultBorderThickness = new Thickness(1d);
 		private readonly CornerRadius DefaultCornerRadius = new CornerRadius(4d);
@@ -87,7 +88,7 @@ namespace Priletra.life
 			// it.
 			if (ShowSupportOptions)
             {
-				LoadData(new LoadEventMessage(this, LoadReasons.ChangeAuftragsTyp, ActualTeilnahmeverlauf.ID));
+				LoadData(new LoadEventMessage(this, LoadReasons.ChangeAuftragsTyp, new object[] { ActualTeilnahmeverlauf.ID, LastActiveRegistrationIDs }));
             }
 		}
 		public bool ShowSupportOptions
@@ -165,6 +166,7 @@ namespace Priletra.life
 			await using QlDataContext DB = ConnectionManager.NewDataContext();
 			var Parameters = (object[]) LoadEventData.Parameters;
 			var ActiveRegistrationIDs = (IEnumerable<int>) Parameters[1];
+			LastActiveRegistrationIDs = ActiveRegistrationIDs;
 			var ActiveRegistrations = await DB.Teilnahmeverlauf
 				.Include (x => x.Auftrag)
 				.Include (x => x.Auftrag.Typ)
@@ -457,6 +459,10 @@ namespace Priletra.life
 						.AsNoTracking()
 						.Where(a => a.TeilnahmeverlaufID == ActualTeilnahmeverlauf.ID && a.TeilnahmeverlaufAbschnittID == null)
 						.SingleOrDefaultAsync();
+					if (MassnahmeErgebnisseFinale == null)
+					{
+						return NewItem;
+					}
 					NewItem.MassnahmzielErreicht = MassnahmeErgebnisseFinale.MassnahmzielErreicht;
 					NewItem.BeendigungsgrundID = MassnahmeErgebnisseFinale.BeendigungsgrundID;
 					NewItem.VerbleibsgrundID = MassnahmeErgebnisseFinale.VerbleibsgrundID;
