@@ -586,8 +586,8 @@ namespace Priletra.life
 
                     using (var Ctx = ConnectionManager.NewDataContext())
                     {
-                        // Cached after the first read and only reset by UpdateApInfo, so a change
-                        // of ApID alone still shows the old name; Single throws when the contact
+                        // Cached after the first read and reset by UpdateApInfo and by a change
+                        // of ApID; Single throws when the contact
                         // person no longer exists.
                         _Name = Vorgang != null && Vorgang.KundeAnsprechpartnerID.HasValue
                             ? Ctx.PersonenBase.AsNoTracking().Where(x => x.ID == Vorgang.KundeAnsprechpartnerID).Select(x => x.Name).Single()
@@ -647,6 +647,8 @@ namespace Priletra.life
             set
             {
                 Vorgang.KundeAnsprechpartnerID = value;
+                _Name = null;
+                _ApKommunikation = null;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ApID)));
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ApKommunikation)));
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Name)));
