@@ -326,6 +326,7 @@ namespace Priletra.life
                 Strings.TextFehlerLaden, MsgButtons.AbortIgnore, MsgIcons.Error, MsgResult.Abort, Exception))
                 {
                     case MsgResult.Abort:
+                    case MsgResult.Ignore:
                         {
                             BusyIndicator.IsBusy = false;
                         }
