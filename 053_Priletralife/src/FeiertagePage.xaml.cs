@@ -307,10 +307,17 @@ namespace Priletra.life
 
         private void EditDialogWindow_CloseButtonClicked(object sender, EditDialogWindow e)
         {
-            // A new entry was never added to db, so removing it from the list is enough. An
-            // existing entry has its edits rolled back in the context instead.
+            // A new entry may already be tracked by db, so it and its links are detached before
+            // it is removed from the list. An existing entry has its edits rolled back in the
+            // context instead.
             if (ViewModel.SelectedFeiertag.DbEntry.ID == 0)
             {
+                using (dbLock.EnterScope())
+                {
+                    foreach (var FBL in ViewModel.SelectedFeiertag.DbEntry.Bundesländer)
+                        db.Entry(FBL).State = EntityState.Detached;
+                    db.Entry(ViewModel.SelectedFeiertag.DbEntry).State = EntityState.Detached;
+                }
                 ViewModel.Feiertage.Remove(ViewModel.SelectedFeiertag);
                 return;
             }
