@@ -107,7 +107,15 @@ namespace Priletra.life
             // The calculation runs on a worker thread so the busy message stays responsive. The
             // new view models are added to Feiertage only after the await, back in the caller's
             // context.
-            var result = await Task.Run((Func<object>)(() => this.CalcHolidays(db, isoCode)));
+            object result;
+            try
+            {
+                result = await Task.Run((Func<object>)(() => this.CalcHolidays(db, isoCode)));
+            }
+            catch (Exception ex)
+            {
+                result = ex;
+            }
             this.ClearBusy();
 
 			if (result is Exception e) 
