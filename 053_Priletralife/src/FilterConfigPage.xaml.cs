@@ -230,7 +230,7 @@ namespace Priletra.life
             else if (ViewModel._FilterType == typeof(Vorgangsfilter))
             {
                 int ID = ((Vorgangsfilter)ViewModel.SelectedEntry).ID;
-                Count = db.VorgangsfilterReg.Where(f => f.ID == ID).CountSafe();
+                Count = db.VorgangsfilterReg.Where(f => f.VorgangsfilterID == ID).CountSafe();
             }
             else if (ViewModel._FilterType == typeof(EntryCategories))
             {
@@ -489,9 +489,10 @@ namespace Priletra.life
                 if (Init)
                 {
 
-                    // The new view model is handed to the ViewModel resource rather than to
-                    // DataContext.
+                    // The new view model is handed to DataContext and to the ViewModel
+                    // resource.
                     ViewModel = new FilterConfigViewModel(FilterType, IsGlobalFilter);
+                    DataContext = ViewModel;
                     ((ObjectDataProvider)FindResource("ViewModel")).ObjectInstance = ViewModel;
                 }
             }
