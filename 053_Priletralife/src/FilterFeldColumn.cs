@@ -241,7 +241,13 @@ public class FilterFeldColumn
             if (AlignmentOverride.HasValue)
             {
                 var editSettings = new TextEditSettings();
-                editSettings.HorizontalContentAlignment = AlignmentOverride.Value;
+                editSettings.HorizontalContentAlignment = AlignmentOverride.Value switch
+                {
+                    HorizontalAlignment.Left => EditSettingsHorizontalAlignment.Left,
+                    HorizontalAlignment.Center => EditSettingsHorizontalAlignment.Center,
+                    HorizontalAlignment.Right => EditSettingsHorizontalAlignment.Right,
+                    _ => EditSettingsHorizontalAlignment.Stretch
+                };
                 editSettings.AllowNullInput = true;
                 return editSettings;
             }
