@@ -121,7 +121,7 @@ namespace Priletra.life
                                 (field.FieldType == typeof(double?) ||
                                  field.FieldType == typeof(decimal?)) && field.FieldValue == null
                                     ? null
-                                    : (double?)(double)field.FieldValue);
+                                    : (double?)Convert.ToDouble(field.FieldValue));
                         else if (Fieldtype == typeof(bool) || Fieldtype == typeof(bool?))
                             Evaluator.Variables.Add(key,
                                 field.FieldType == typeof(bool?) && field.FieldValue == null ? null : (bool?)(bool)field.FieldValue);
@@ -133,7 +133,7 @@ namespace Priletra.life
                         else if (Fieldtype == typeof(string))
                             Evaluator.Variables.Add(key, field.FieldValue == null ? null : field.FieldValue?.ToString());
                         else
-                            Evaluator.Variables.Add(key, field.FieldValue.ToString(),
+                            Evaluator.Variables.Add(key, field.FieldValue?.ToString(),
                                 LlFieldType.ResultIllegal);
                     }
                 }
@@ -332,9 +332,12 @@ namespace Priletra.life
             this.Environment = Environment;
             // Only the first instance of a type adds an entry. Later instances reuse it, including
             // whatever state it was left in.
-            if (!Environments.ContainsKey(Environment.GetType()))
-                Environments.Add(Environment.GetType(),
-                    new WritableTuple<ExpressionEvaluator, EnvironmentConditions>(null, EnvironmentConditions.Init));
+            lock (Environments)
+            {
+                if (!Environments.ContainsKey(Environment.GetType()))
+                    Environments.Add(Environment.GetType(),
+                        new WritableTuple<ExpressionEvaluator, EnvironmentConditions>(null, EnvironmentConditions.Init));
+            }
         }
 
         /// <summary>
