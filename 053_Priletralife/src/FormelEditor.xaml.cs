@@ -38,12 +38,12 @@ namespace Priletra.life
         /// </summary>
         static void FormelEnvironmentChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((FormelEditor)sender).FormelObject.PropertyChanged -=  ((FormelEditor)sender).FormelEdited;
             var value = ((FormelEditor)sender).Formel;
             // Only subclasses of EnvironmentBase are used. Any other Type leaves the current
             // FormelObject and its subscription untouched.
-            if ((((Type)e.NewValue).IsSubclassOf(typeof(EnvironmentBase))))
+            if ((e.NewValue != null) && (((Type)e.NewValue).IsSubclassOf(typeof(EnvironmentBase))))
             {
+                ((FormelEditor)sender).FormelObject.PropertyChanged -=  ((FormelEditor)sender).FormelEdited;
                 var formel = new FormelClass((EnvironmentBase)Activator.CreateInstance((Type)e.NewValue));                               
                 ((CollectionViewSource)((FormelEditor)sender).FindResource("VS")).Source = new FormelClass[] { ((FormelEditor)sender).FormelObject = formel };
                 try
@@ -331,7 +331,7 @@ namespace Priletra.life
             {
                 return true;
             }
-            return FormelObject.Formel != (string)FormelObject.StaticValue;
+            return FormelObject.Formel != FormelObject.StaticValue?.ToString();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
