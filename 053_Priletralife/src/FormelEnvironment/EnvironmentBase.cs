@@ -230,7 +230,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter2 = { Description = "DatumVon - Das Datum von dem aus die Anwesenheit ermittelt werden soll z.B. Intervall.ErsterTag", Type = LlParamType.Date },
                 Parameter3 = { Description = "DatumBis - Das Datum bis zu dem die Anwesenheit ermittelt werden soll z.B. Intervall.LetzterTag", Type = LlParamType.Date },
                 Parameter4 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals PlanMinuten over the inclusive date range and converts the sum to hours by
             // dividing by 60.0. The value is therefore fractional. For example, 90 + 45 minutes
@@ -293,7 +293,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Datum - Ein Datum, dessen Monat f\x00FCr die Ermittlung herangezogen wird, z.B. Intervall.ErsterTag, in einem monatlichen Leistungsfaktor f\x00FCr den zu berechnenden Monat", Type = LlParamType.Date },
                 Parameter3 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals PlanMinuten in the calendar month of Parameter2 and returns hours. For
             // example, 4 entries of 480 minutes give 1920 / 60.0 = 32.
@@ -355,7 +355,7 @@ namespace Priletra.life.FormelEnvironment
                 MaximumParameters = 2,
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals PlanMinuten over all stored entries, with no date filter, and divides by
             // 60.0. For example, 30 minutes gives 0.5. An empty entry list gives 0.
@@ -410,7 +410,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter2 = { Description = "DatumVon - Das Datum von dem aus die Anwesenheit ermittelt werden soll z.B. Intervall.ErsterTag", Type = LlParamType.Date },
                 Parameter3 = { Description = "DatumBis - Das Datum bis zu dem die Anwesenheit ermittelt werden soll z.B. Intervall.LetzterTag", Type = LlParamType.Date },
                 Parameter4 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals AwMinuten over the inclusive date range Parameter2 to Parameter3 and returns
             // hours by dividing by 60.0. For example, 150 minutes gives 2.5.
@@ -473,7 +473,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Datum - Ein Datum, dessen Monat f\x00FCr die Ermittlung herangezogen wird, z.B. Intervall.ErsterTag, in einem monatlichen Leistungsfaktor f\x00FCr den zu berechnenden Monat", Type = LlParamType.Date },
                 Parameter3 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals AwMinuten in the calendar month of Parameter2 and returns hours. The day and
             // time of day of Parameter2 do not matter.
@@ -534,7 +534,7 @@ namespace Priletra.life.FormelEnvironment
                 MaximumParameters = 2,
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals AwMinuten over all entries, with no date filter, in hours. For example, 45 +
             // 45 minutes gives 1.5.
@@ -588,7 +588,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter2 = { Description = "DatumVon - Das Datum von dem aus die Anwesenheit ermittelt werden soll z.B. Intervall.ErsterTag", Type = LlParamType.Date },
                 Parameter3 = { Description = "DatumBis - Das Datum bis zu dem die Anwesenheit ermittelt werden soll z.B. Intervall.LetzterTag", Type = LlParamType.Date },
                 Parameter4 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals FehlMinuten over the inclusive date range and returns hours. For example, 20
             // + 25 minutes gives 0.75.
@@ -650,7 +650,7 @@ namespace Priletra.life.FormelEnvironment
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Datum - Ein Datum, dessen Monat f\x00FCr die Ermittlung herangezogen wird, z.B. Intervall.ErsterTag in einem monatlichen Leistungsfaktor f\x00FCr den zu berechnenden Monat", Type = LlParamType.Date },
                 Parameter3 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals FehlMinuten in the calendar month of Parameter2 and returns hours.
             function.EvaluateFunction += delegate (object sender, EvaluateFunctionEventArgs e)
@@ -710,7 +710,7 @@ namespace Priletra.life.FormelEnvironment
                 MaximumParameters = 2,
                 Parameter1 = { Description = "Teilnehmer.Anwesenheitsdaten", Type = LlParamType.Variable },
                 Parameter2 = { Description = "Anwesenheitsschl\x00FCssel - Ein String von durch Leerzeichen getrennten Anwesenheitsschl\x00FCsseln z.B. \"\"K K. Kk\"\")", Type = LlParamType.String },
-                ResultType = LlParamType.Integer
+                ResultType = LlParamType.Double
             };
             // Totals FehlMinuten over all entries, with no date filter, in hours. The default 0
             // remains when Parameter1 names no stored key.
