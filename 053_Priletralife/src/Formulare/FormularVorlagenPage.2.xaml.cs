@@ -137,9 +137,11 @@ namespace Priletra.life.Formulare
             if (await ViewModel.StartAddByDialog(vm))
             {
                 SaveItem(vm);
-                // The duplicating flag is cleared only after a confirmed dialog.
+                // The duplicating flag is cleared once the dialog has closed.
                 ViewModel.IsDuplicating = false;
             }
+            else
+                ViewModel.IsDuplicating = false;
         }
         private void AddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
@@ -250,10 +252,10 @@ namespace Priletra.life.Formulare
             }
 
             //Update
-            Entry.WriteValues(Entry.OriginalItem);
             // MandantID becomes null for cross-client or internal templates. Otherwise it is the
             // current client's ID.
             Entry.MandantID = Entry.Mandantenübergreifend || Entry.IstIntern ? null : (int?)IdentityManager.ClientId;
+            Entry.WriteValues(Entry.OriginalItem);
 
             // Print definitions are copied before saving. Cancel aborts the whole save. Yes or No
             // both continue and save the template without the copied definitions.
@@ -268,7 +270,11 @@ namespace Priletra.life.Formulare
                 {
                     if (Msg.Show("Formularmanager", "Druckdefinition fehlerhaft", "Die Druckdefinition(en) des Quellformulars konnte(n) nicht kopiert werden." +
                         "<br/>Die Fehleranalyse gibt evtl. Aufschluss über die Ursache des Problems.", MsgButtons.YesNoCancel, MsgIcons.Exclamation, MsgResult.Default) == MsgResult.Cancel)
+                    {
+                        if (Entry.ID == 0)
+                            db.Entry(Entry.OriginalItem).State = EntityState.Detached;
                         return;
+                    }
                 }
 
             }
