@@ -164,8 +164,9 @@ namespace Priletra.life.Formulare
                                 if (vorhanden == null)
                                 {
                                     // The same entity instance is added to each new context in
-                                    // turn, so what EF Core does with its key and tracking state
-                                    // carries over from one database to the next.
+                                    // turn; its key is reset first, so each database assigns
+                                    // its own instead of getting the source's or the last one.
+                                    vorlage.ID = 0;
                                     db.Formularvorlagen.Add(vorlage);
                                 }
                                 else
