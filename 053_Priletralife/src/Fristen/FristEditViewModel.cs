@@ -16,9 +16,9 @@ namespace Priletra.life.Fristen
         {
             Origin = item;
             Zuständigkeiten = zuständigkeiten;
-            // Preselects every type already referenced by the deadline, including references
+            // Preselects every type already referenced by the deadline, excluding references
             // flagged as deleted.
-            SelectedZust = Zuständigkeiten.Where(x => item.ZustReferenzen.Any(z => z.ZustArt.ID == x.ID)).ToList<object>();
+            SelectedZust = Zuständigkeiten.Where(x => item.ZustReferenzen.Any(z => z.ZustArt.ID == x.ID && !(z.TechDaten?.Geloescht ?? false))).ToList<object>();
 
         }
 
