@@ -230,7 +230,7 @@ namespace Priletra.life.Fristen
             {
                 return "Fristende";
             }
-            if (Fristende == refDate) 
+            if (FristendeDatum == DateOnly.FromDateTime(refDate)) 
             {
                 return "Frist endet heute";
             }
@@ -387,7 +387,7 @@ namespace Priletra.life.Fristen
 
         public FristDokumentEingangsarten? Dokumenteingangsart
         {
-            get { return GetValue<FristDokumentEingangsarten>(); }
+            get { return GetValue<FristDokumentEingangsarten?>(); }
             set { SetValue(value); }
         }
 
