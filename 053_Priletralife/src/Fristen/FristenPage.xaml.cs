@@ -122,8 +122,8 @@ namespace Priletra.life.Fristen {
         { }
 
         /// <summary>
-        /// Retry returns false so the load is repeated. Cancel and a successful load clear the busy
-        /// state. Any other answer returns true with the page still busy.
+        /// Retry returns false so the load is repeated. Any other answer and a successful load clear
+        /// the busy state and return true.
         /// </summary>
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
@@ -133,7 +133,7 @@ namespace Priletra.life.Fristen {
             {
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
                 {
-                    case MsgResult.Cancel:
+                    default:
                         ViewModel.ClearBusy();
                         break;
                     case MsgResult.Retry:
