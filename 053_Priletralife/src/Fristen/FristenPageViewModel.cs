@@ -62,7 +62,7 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 		switch (param)
 		{
 		case "AddNew":
-			await this.StartAddByDialog(this.CreateDefaultFrist(this.TnData.ActiveRegistration));
+			await this.StartAddByDialog(this.CreateDefaultFrist(this.TnData?.ActiveRegistration));
 			break;
 		case "AddCopy":
 		{
@@ -306,19 +306,27 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 		}
 	}
 
-	// Set while a load runs (LoadDataAsync drops a request that comes meanwhile).
+	// Set while a load runs (a request that comes meanwhile makes that load fetch again).
 	private bool IsLoading;
+
+	private bool reloadRequested;
 
 	private async void LoadDataAsync(System.Action<System.Exception, data.EntityClasses.Frist[]> CompletedAction)
 	{
-		// A load requested while another is running is dropped, not queued, so a quick filter
-		// change can leave the earlier period's results showing.
+		// A load requested while another is running is noted, and the running load fetches again
+		// with the current filter before it hands over its results.
 		if (!this.IsLoading)
 		{
 			this.IsLoading = true;
 			try
 			{
-				data.EntityClasses.Frist[] value = await FristenManager.GetFristen(this.PageMode, IdentityManager.User.UserId, this.TnData?.ActiveRegistration?.ID.ToString(), AufträgeManager.CurrentId.ToString(), this.FilterPeriod.StartDate, this.FilterPeriod.EndDate);
+				data.EntityClasses.Frist[] value;
+				do
+				{
+					this.reloadRequested = false;
+					value = await FristenManager.GetFristen(this.PageMode, IdentityManager.User.UserId, this.TnData?.ActiveRegistration?.ID.ToString(), AufträgeManager.CurrentId.ToString(), this.FilterPeriod.StartDate, this.FilterPeriod.EndDate);
+				}
+				while (this.reloadRequested);
 				CompletedAction?.Invoke(null, value);
 			}
 			catch (System.Exception value2)
@@ -330,6 +338,10 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 			{
 				this.IsLoading = false;
 			}
+		}
+		else
+		{
+			this.reloadRequested = true;
 		}
 	}
 
@@ -382,6 +394,7 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 		Dictionary<long, string> allTätigkeiten = new Dictionary<long, string>();
 		Dictionary<int, string> allBerichte = new Dictionary<int, string>();
 		Dictionary<int, data.ValueTypeClasses.ZeitraumType> allZiele = new Dictionary<int, data.ValueTypeClasses.ZeitraumType>();
+		Dictionary<int, (int? PersonId, int? FirmaId)> allMgs = new Dictionary<int, (int?, int?)>();
 		if (clientIds.Any())
 		{
 			allFirmen = await context.FirmenBase.AsNoTracking().Where((data.EntityClasses.FirmenBase x) => clientIds.Contains(x.ID)).ToDictionaryAsync((data.EntityClasses.FirmenBase x) => x.ID, (data.EntityClasses.FirmenBase x) => x.Anzeigename);
@@ -414,6 +427,7 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 			// them.
 			personIds.AddRange(array3.Where(x => x.MitgliedPersonID.HasValue).Select(x => x.MitgliedPersonID.Value));
 			ktIds.AddRange(array3.Where(x => x.MitgliedFirmaID.HasValue).Select(x => x.MitgliedFirmaID.Value));
+			allMgs = array3.ToDictionary(x => x.ID, x => (x.MitgliedPersonID, x.MitgliedFirmaID));
 		}
 		if (personIds.Any())
 		{
@@ -480,10 +494,9 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 					item = $"{allPersons[allTns[num].TnId]} ({allTns[num].Text})";
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Mg:
-					// An Mg key is treated as a person when the same number appears in personIds,
-					// otherwise as a company contact; personIds also holds Pt keys and Tn
-					// participant ids, so a matching number from another row decides the branch.
-					item = ((!personIds.Contains(num)) ? allKontakte[num] : allPersons[num].ToString());
+					// An Mg key is a membership id; the member person's name is used when set,
+					// otherwise the member company's contact name.
+					item = (allMgs[num].PersonId.HasValue ? allPersons[allMgs[num].PersonId.Value].ToString() : allKontakte[allMgs[num].FirmaId.GetValueOrDefault()]);
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Pt:
 					item = allPersons[num].ToString();
