@@ -74,7 +74,7 @@ public class GroupFilterControlBehaviour : FilterBehavior
 
    private void InitializeMerkmalFields()
    {
-      foreach (var merkmal in GetMerkmaleByPersonType())
+      foreach (var merkmal in GetMerkmaleByPersonType() ?? Enumerable.Empty<Filterfelder>())
       {
          string filterFieldName = GenerateMerkmalFieldName(merkmal);
          ((IDictionary<string, object>)DataSourceObject)[filterFieldName] =
