@@ -815,7 +815,7 @@ namespace Priletra.life
                                         (m.Teilnahmeverlauf.TechDaten.Geloescht == false
                                          && m.Teilnahmeverlauf.TechDaten.Archiviert == false
                                          && (m.Teilnahmeverlauf.Auftrag == null || (m.Teilnahmeverlauf.Auftrag.TechDaten.Geloescht == false
-                                                                                    && m.Teilnahmeverlauf.TechDaten.Archiviert == false))))
+                                                                                    && m.Teilnahmeverlauf.Auftrag.TechDaten.Archiviert == false))))
                             .ToArray()
                             .Select(m => new
                             {
@@ -1079,7 +1079,8 @@ namespace Priletra.life
                         else if (!IdentityManager.User.IsGlobalAdmin)
                         {
                             Msg.Show("Gruppe speichern", "Speichern nicht möglich", "Die Gruppe kann nicht gespeichert werden, da mandantenübergreifende Gruppen nur von globalen Administratoren angelegt bzw. bearbeitet werden können.<br/><br/>Ändern Sie die Gruppenart oder brechen Sie den Vorgang ab.", MsgButtons.Continue, MsgIcons.Warning, MsgResult.Ok, null);
-                            return true;
+                            ViewModel.ClearBusy();
+                            return false;
                         }
 
                         // Empty assignment rows are dropped before saving, working on a copy
