@@ -558,6 +558,7 @@ namespace Priletra.life
 			set
 			{
 				DbEntry.Filterbedingungen = value;
+				skp = null;
 				Changed(nameof(IsDynamicGroup));
 				Changed(nameof(DynamicMitglieder));
 				Changed(nameof(Tn));
@@ -751,8 +752,8 @@ namespace Priletra.life
 				// re-raising notifications.
 				if (PersonFilterString != sPersonFilter)
 				{
-					skp = value;
 					PersonFilterString = sPersonFilter;
+					skp = value;
 					// Reading DynamicMitglieder pushes the new filter into the cached group before
 					// listeners are notified.
 					var tnsd = DynamicMitglieder;
