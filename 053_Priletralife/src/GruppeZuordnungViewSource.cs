@@ -152,6 +152,7 @@ namespace Priletra.life
           Changed(nameof(MandantID));
           Changed(nameof(MandantLocked));
           UpdateDependentProperties();
+          Parent.UpdateMitgliederIfDynamic();
         }
       }
     }
