@@ -50,10 +50,15 @@ namespace Priletra.life {
             SelectedGruppe = null;
             SelectedGruppenWrite = new GruppeViewModel[0];
             _Gruppen.Clear();
+            _SearchGruppen.Clear();
         }
 
         int? LastSelectedGroupID;
         public void RestoreSelection() {
+            if (!string.IsNullOrWhiteSpace(Suche)) {
+                _SearchGruppen.Clear();
+                StartSearch(Suche);
+            }
             if(LastSelectedGroupID != null) {
                 // Becomes null when the group is no longer in the list shown now, which also
                 // depends on the current search term.

@@ -588,18 +588,22 @@ namespace Priletra.life
                             gpvm.SetBusy(ExtraLoadText);
                             // Retry runs only the extra member load again, on a snapshot of the
                             // current groups, and not the whole list.
-                            ThreadHelper.BeginAsyncThenDispatcher(LoadExtraData, DataLoaded, ViewModel.Gruppen.ToArray());
+                            ThreadHelper.BeginAsyncThenDispatcher(LoadExtraData, DataLoaded, ViewModel._Gruppen.ToArray());
                             break;
                     }
                 }
             }
             else
+            {
+                // The search hits are rebuilt here, once the members they are matched on are loaded.
+                ViewModel.RestoreSelection();
                 ViewModel.ClearBusy();
+            }
         }
 
         /// <summary>
         /// Returning false on Retry tells the base page to run the load again. On success,
-        /// selection and notification happen before the member data is requested.
+        /// the members of all groups are requested, and selection is restored once they are loaded.
         /// </summary>
         protected override bool LoadDataAsyncComplete(System.ComponentModel.BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
@@ -614,11 +618,10 @@ namespace Priletra.life
             else
             {
                 ViewModel.SetBusy(ExtraLoadText);
-                ViewModel.RestoreSelection();
                 ViewModel.Changed(nameof(ViewModel.Gruppen));
 
                 // Hier werden noch weitere daten angefragt...
-                ThreadHelper.BeginAsyncThenDispatcher(LoadExtraData, DataLoaded, ViewModel.Gruppen.ToArray());
+                ThreadHelper.BeginAsyncThenDispatcher(LoadExtraData, DataLoaded, ViewModel._Gruppen.ToArray());
             }
 
             return true;
