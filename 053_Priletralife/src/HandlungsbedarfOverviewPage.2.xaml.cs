@@ -124,6 +124,7 @@ namespace Priletra.life
                 switch (res)
                 {
                     case MsgResult.Abort:
+                    case MsgResult.Ignore:
                         BusyIndicator.IsBusy = false;
                         break;
                     // Repeat is the only choice that returns false, and it leaves the busy
