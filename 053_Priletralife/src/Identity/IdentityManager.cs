@@ -356,9 +356,12 @@ public class IdentityManager
             }
             catch (ConnectionException ex)
             {
-                // Http and Exception error types retry at once without asking the user.
+                // Http and Exception error types retry after a short random delay without asking the user.
                 if (ex.ErrorType is ResponseErrorType.Http or ResponseErrorType.Exception)
+                {
+                    await Task.Delay (new Random (DateTime.Now.Millisecond).Next (3000,10000));
                     continue;
+                }
                 var result = Msg.Show ("Identitätsmanager",
                     "Verbindungsfehler",
                     $"Es trat der Fehler {HttpStatusCodeOnCancel} bei der Verbindung zum Kontoserver auf:<br/>{ex.Message}"+
