@@ -254,7 +254,7 @@ namespace Priletra.life.Import
                 {
                     // For Merkmal the number shown is the filter field ID, and the stored _ZielNr
                     // is ignored.
-                    return (int)ZielInt;
+                    return (int?)ZielInt ?? 0;
                 }
                 return base.ZielNr;
             }
