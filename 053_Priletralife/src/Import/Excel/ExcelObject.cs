@@ -127,7 +127,7 @@ namespace Priletra.life.Import.Excel
                             if (!Relations[t2].Contains(tc))
                             {
                                 Relations[t2].Add(tc);
-                                Relations[tc].Add(t1);
+                                Relations[tc].Add(t2);
                             }
                         }
 
@@ -321,7 +321,7 @@ namespace Priletra.life.Import.Excel
 
                         for (int i = 0; i < T1Columns.Length; i++)
                         {
-                            CombinedColumnPattern += T1Columns[i].ToString() == "k" ? "k" :
+                            CombinedColumnPattern += T1Columns[i].ToString() == "k" || T2Columns[i].ToString() == "k" ? "k" :
                                 T1Columns[i].ToString() == "f" || T2Columns[i].ToString() == "f" ? "f" : "_";
                         }
                     }
@@ -406,16 +406,16 @@ namespace Priletra.life.Import.Excel
                             string txt = string.Empty;
                             for (int j = 0; j <= lines - 1; j++)
                             {
-                                var c = Worksheet.Cells[CR.TopRowIndex + j, i];
+                                var c = Worksheet.Cells[CR.TopRowIndex + j, CR.LeftColumnIndex + i];
                                 // Texts of a multi-row header are joined with spaces; a header
                                 // with no text becomes "n/a".
                                 txt += NormalizeText(c.Value.TextValue) + " ";
                             }
 
-                            var FR = Worksheet.Range.FromLTRB(i, CR.TopRowIndex, i, CR.BottomRowIndex);
+                            var FR = Worksheet.Range.FromLTRB(CR.LeftColumnIndex + i, CR.TopRowIndex, CR.LeftColumnIndex + i, CR.BottomRowIndex);
                             NewColumns.Add(new Column()
                             {
-                                Index = i,
+                                Index = CR.LeftColumnIndex + i,
                                 HeaderText = string.IsNullOrWhiteSpace(txt) ? "n/a" : txt.Trim(),
                                 Reference = FR.GetReferenceA1(ReferenceElement.IncludeSheetName),
                                 SimpleReference = FR.GetReferenceA1()
