@@ -224,7 +224,7 @@ public partial class ImportTableWizardWindow : Raldero.Components.Windows.Themed
 								foreach (var sheet in excelObject.Worksheets) {
 									// Sheets are matched to the profile by worksheet name. Sheets
 									// not named in the profile are switched off.
-									var tbl = xSettings.Tables.FirstOrDefault(x => x.WorksheetName == sheet.Name);
+									var tbl = xSettings.Tables.FirstOrDefault(x => x.WorksheetName == sheet.Worksheet.Name);
 
 									if (tbl != null) {
 										sheet.UseSheet = true;
