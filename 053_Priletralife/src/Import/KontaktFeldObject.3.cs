@@ -110,9 +110,9 @@ namespace Priletra.life.Import
 		{
 			get
 			{
-				// The getter always wraps the stored value in a non-null int?, so null written
-				// through the setter comes back as whatever GetValue<int> yields, never null.
-				return new int?(GetValue<int>("FilterFeldID"));
+				// The getter reads the stored value as int?, so null written through the setter
+				// or a missing value comes back as null.
+				return GetValue<int?>("FilterFeldID");
 			}
 			set
 			{
