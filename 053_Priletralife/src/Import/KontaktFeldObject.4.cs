@@ -114,11 +114,10 @@ namespace Priletra.life.Import
 								var vorname = tmp.Length > 1 ? tmp[1].Trim() : string.Empty;
 								var nachname = tmp[0].Trim();
 
-								// The && short-circuits: if the surname is unchanged, the first
-								// name is not written at all and the result is false, even when
-								// only the first name differs.
+								// The non-short-circuit | writes both names and reports a change
+								// when either of them differs.
 								ChangedValue =
-									SetValue(ref an7, nachname.TrimString(100)) &&
+									SetValue(ref an7, nachname.TrimString(100)) |
 									SetValue(ref an6, vorname.TrimString(100));
 								k.Name.Nachname = an7;
 								k.Name.Vorname = an6;
@@ -136,10 +135,9 @@ namespace Priletra.life.Import
 								var vorname = tmp.Length > 1 ? string.Join(" ", tmp.Take(tmp.Length - 1)).Trim() : string.Empty;
 								var nachname = tmp.Last().Trim();
 
-								// Same short-circuit as above: an unchanged surname skips the
-								// first-name update.
+								// As above, both names are written and either change counts.
 								ChangedValue =
-									SetValue(ref an7, nachname.TrimString(100)) &&
+									SetValue(ref an7, nachname.TrimString(100)) |
 									SetValue(ref an6, vorname.TrimString(100));
 								k.Name.Nachname = an7;
 								k.Name.Vorname = an6;
@@ -349,7 +347,7 @@ namespace Priletra.life.Import
 									var nachname = tmp[0].Trim();
 
 									ChangedValue =
-										SetValue(ref an4, nachname.TrimString(100)) &&
+										SetValue(ref an4, nachname.TrimString(100)) |
 										SetValue(ref an5, vorname.TrimString(100));
 									a.Name.Nachname = an4;
 									a.Name.Vorname = an5;
@@ -364,7 +362,7 @@ namespace Priletra.life.Import
 									var nachname = tmp.Last().Trim();
 
 									ChangedValue =
-										SetValue(ref an4, nachname.TrimString(100)) &&
+										SetValue(ref an4, nachname.TrimString(100)) |
 										SetValue(ref an5, vorname.TrimString(100));
 									a.Name.Nachname = an4;
 									a.Name.Vorname = an5;
@@ -549,7 +547,9 @@ namespace Priletra.life.Import
 							((BetriebeAusbildungsberufe)Entity).MinSchulabschluss = fw11;
 							break;
 						case FeldZielAusbildung.Bemerkungen:
-							((BetriebeAusbildungsberufe)Entity).Bemerkungen = Value;
+							var fw12 = ((BetriebeAusbildungsberufe)Entity).Bemerkungen;
+							ChangedValue = SetValue(ref fw12, Value);
+							((BetriebeAusbildungsberufe)Entity).Bemerkungen = fw12;
 							break;
 					}
 					break;
