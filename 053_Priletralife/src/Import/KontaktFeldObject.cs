@@ -187,7 +187,7 @@ namespace Priletra.life.Import
                     case FeldZielArt.Ansprechpartner: return (int)((FeldZielAnsprechpartner)this.Ziel);
                     case FeldZielArt.AnsprechpartnerAdresse: return (int)((FeldZielAnsprechpartnerAdresse)this.Ziel);
                     case FeldZielArt.Adresse: return (int)((FeldZielAdresse)this.Ziel);
-                    case FeldZielArt.Merkmale: return this.FilterFeldID;
+                    case FeldZielArt.Merkmale: return this.FilterFeldID ?? 0;
                 }
                 return 0;
             }
