@@ -75,7 +75,7 @@ namespace Priletra.life.Import
 
         public int? FilterFeldID
         {
-            get { return GetValue<int>(); }
+            get { return GetValue<int?>(); }
             set { SetValue(value, nameof(FilterFeldID)); }
         }
 
