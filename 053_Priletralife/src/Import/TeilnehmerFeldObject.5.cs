@@ -1062,15 +1062,14 @@ namespace Priletra.life.Import
                                 break;
                             }
                             // With no matched ID, any existing link ID is cleared. If a new
-                            // contact was just attached, this also resets the flag according to
-                            // whether an old ID existed. The link to the new contact is carried
-                            // only by the navigation property.
+                            // contact was just attached, the flag stays set. The link to the new
+                            // contact is carried only by the navigation property.
                             if (((BerufsdatenAusbildungen)Entity).AusbildungsbetriebID.HasValue)
                             {
                                 flag = true;
                                 ((BerufsdatenAusbildungen)Entity).AusbildungsbetriebID = null;
                             }
-                            else
+                            else if (((BerufsdatenAusbildungen)Entity).Ausbildungsbetrieb == null)
                                 flag = false;
                             break;
                         case FeldZielAusbildung.Abschluss:
@@ -1189,13 +1188,13 @@ namespace Priletra.life.Import
                             }
                             // Follows the same clearing rule as the vocational training Betrieb
                             // case: without a matched ID, an existing BetriebID is removed and the
-                            // flag reports whether one was there.
+                            // flag reports whether one was there or a new contact was attached.
                             if (((BerufsdatenWerdegang)Entity).BetriebID.HasValue)
                             {
                                 flag = true;
                                 ((BerufsdatenWerdegang)Entity).BetriebID = null;
                             }
-                            else
+                            else if (((BerufsdatenWerdegang)Entity).Betrieb == null)
                                 flag = false;
                             break;
                         case FeldZielTätigkeit.Von:
@@ -1296,8 +1295,8 @@ namespace Priletra.life.Import
                             break;
                         case FeldZielAdresse.PLZOrt:
                             // The value is read as "PLZ Ort", split at single spaces. For "12345
-                            // Bad Musterstadt" only "Bad" is stored as Ort, because just the
-                            // second word is taken.
+                            // Bad Musterstadt" everything after the first word, "Bad Musterstadt",
+                            // is stored as Ort.
                             string[] strArray7 = Value.Split(' ');
                             // Split always returns at least one element, so the postcode is always
                             // written; an empty value clears it.
@@ -1312,10 +1311,9 @@ namespace Priletra.life.Import
                             if (strArray7.Length > 1)
                             {
                                 string ort1 = ((PersonenAdressen)Entity).Anschrift.Ort;
-                                // flag is overwritten here, so a postcode change followed by an
-                                // unchanged Ort is reported as no change.
-                                flag = this.SetValue(ref ort1,
-                                    strArray7[1].TrimString(100));
+                                // flag is combined here, so a change of either part is reported.
+                                flag |= this.SetValue(ref ort1,
+                                    String.Join(" ", strArray7.Skip(1)).TrimString(100));
                                 ((PersonenAdressen)Entity).Anschrift.Ort = ort1;
                                 break;
                             }
