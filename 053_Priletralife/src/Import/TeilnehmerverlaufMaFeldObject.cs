@@ -47,7 +47,7 @@ namespace Priletra.life.Import
 				var MaId = ((Mitarbeiter) parent).ID;
 				// New persons have no ID yet, so the database lookup only runs for saved records.
 				if (((Mitarbeiter)parent).ID > 0)
-					teilnahme = db.Teilnahmeverlauf.Include(x => x.Qualifizierungsstufen).Where(t => t.TeilnehmerID == MaId && t.TechDaten.Geloescht == false).OrderBy(t => t.Status).FirstOrDefault();
+					teilnahme = db.Teilnahmeverlauf.Include(x => x.Qualifizierungsstufen).Where(t => t.TeilnehmerID == MaId && t.AuftragID == AuftragID && t.TechDaten.Geloescht == false).OrderBy(t => t.Status).FirstOrDefault();
 				if (teilnahme == null)
 				{
 					// A freshly created enrolment starts with status 0 from today and one initial
@@ -56,6 +56,7 @@ namespace Priletra.life.Import
 					teilnahme.Status = 0;
 					teilnahme.StatusSeit = DateTime.Now;
 					teilnahme.Zeitraum = new data.ValueTypeClasses.ZeitraumType {Von = DateTime.Now.Date};
+					teilnahme.FoerderZeitraum = new data.ValueTypeClasses.ZeitraumType();
 
 					teilnahme.Qualifizierungsstufen.Add(new TeilnahmeverlaufsStufen
 					{
@@ -342,6 +343,16 @@ namespace Priletra.life.Import
 					var aufenum = (FeldZielAuftrag)Ziel;
 					switch (aufenum)
 					{
+						case FeldZielAuftrag.FörderZeitraumVon:
+							var fvon = (DateTime?)((Teilnahmeverlauf)Entity).FoerderZeitraum.Von;
+							isDirty = SetValue(ref fvon, vc);
+							((Teilnahmeverlauf)Entity).FoerderZeitraum.Von = fvon;
+							break;
+						case FeldZielAuftrag.FörderZeitraumBis:
+							var fbis = (DateTime?)((Teilnahmeverlauf)Entity).FoerderZeitraum.Bis;
+							isDirty = SetValue(ref fbis, vc);
+							((Teilnahmeverlauf)Entity).FoerderZeitraum.Bis = fbis;
+							break;
 						case FeldZielAuftrag.bamfaktiv:
 							var bam = ((Teilnahmeverlauf)Entity).BamfAktiv;
 							isDirty = SetValue(ref bam, vc);
@@ -357,26 +368,18 @@ namespace Priletra.life.Import
 							isDirty = SetValue(ref jnw, vc);
 							((Teilnahmeverlauf)Entity).JnwAktiv = jnw;
 							break;
-						// Entity is cast to a phase here although GetObject returns the enrolment
-						// itself for this target.
+						// GetObject returns the enrolment itself for this target.
 						case FeldZielAuftrag.Status:
 							// Picks the status whose name has the lowest similarity score against
 							// the cell text, so any input, even empty, maps to some status.
 							var best = (Teilnahmestatus)typeof(Teilnahmestatus).GetEnumValues().OfType<Teilnahmestatus>().OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), vc)).First();
-							isDirty = (((TeilnahmeverlaufsStufen)Entity).Status != (int)best);
-							((TeilnahmeverlaufsStufen)Entity).Status = (int)best;
-							var now = db.ServerTime;
-							// The enrolment takes over the phase status only while the phase runs
-							// now: started on or before server time and not yet ended. For example
-							// a phase from the first of the month with no end date, imported
-							// mid-month, updates the enrolment.
-							if (((TeilnahmeverlaufsStufen)Entity).RealerZeitraum.Von != null
-							    && ((TeilnahmeverlaufsStufen)Entity).RealerZeitraum.Von <= now
-							    && (((TeilnahmeverlaufsStufen)Entity).RealerZeitraum.Bis == null
-							        || ((TeilnahmeverlaufsStufen)Entity).RealerZeitraum.Bis >= now))
+							isDirty = (((Teilnahmeverlauf)Entity).Status != (int)best);
+							// The enrolment status is set directly; its start date moves only when
+							// the status actually changes.
+							if (isDirty)
 							{
-									((TeilnahmeverlaufsStufen)Entity).Registrierung.Status = (int) best;
-									((TeilnahmeverlaufsStufen)Entity).Registrierung.StatusSeit = ((TeilnahmeverlaufsStufen)Entity).RealerZeitraum.Von ?? DateTime.Now;
+									((Teilnahmeverlauf)Entity).Status = (int) best;
+									((Teilnahmeverlauf)Entity).StatusSeit = DateTime.Now;
 							}
 						break;
 					}
