@@ -206,6 +206,13 @@ namespace Priletra.life
         private void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Reading e.Result throws when the worker ended with an unhandled exception.
+            if (e.Error != null)
+            {
+                Mouse.OverrideCursor = null;
+                Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Importieren", "Es ist ein Fehler aufgetreten: " + e.Error.Message);
+                return;
+            }
+
             WorkerOptions Options = (WorkerOptions)e.Result;
 
             switch (Options.WorkerAction)
@@ -636,10 +643,10 @@ namespace Priletra.life
                         {
                             // CoSachID.Value throws if an EMAW record has no customer CoSachID.
                             var Bemerkungen = Tn.get_Bemerkungen(emawdaten.Kundendaten.CoSachID.Value);
-                            if (!string.IsNullOrWhiteSpace(Bemerkungen.ToString()))
+                            if (!string.IsNullOrWhiteSpace(Bemerkungen.ToString()) && emawdaten.Bemerkungen?.Contains(Bemerkungen.ToString()) != true)
                             {
-                                // Remarks are appended, not replaced, so running Finish again
-                                // after a Retry can append them a second time.
+                                // Remarks are appended, not replaced. Remarks already present
+                                // are not appended again when Finish runs after a Retry.
                                 emawdaten.Bemerkungen += Bemerkungen;
                             }
                         }
@@ -782,7 +789,7 @@ namespace Priletra.life
                     // Zu jedem Ereigns gibt es 1-5 Registrierungen. Diese Sind unabhängig, sodass die Registrierungen mehrfach geladen werden.
                     // Anwesenheiten liegt bezogen auf die Registrierung vor.
                     //
-                    var reg = db.Teilnahmeverlauf.Where(t => t.EmawDaten.Where(a => a.Kundendaten.CoSachID == KundeCoSach.Key).Any() && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false).SingleOrDefault();
+                    var reg = db.Teilnahmeverlauf.Where(t => t.EmawDaten.Where(a => a.Kundendaten.CoSachID == KundeCoSach.Key).Any() && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false).FirstOrDefault();
                     if (reg != null)
                     {
                         db.LoadProperty(reg, "Anwesenheit");
