@@ -101,14 +101,16 @@ namespace Priletra.life
                 // the new type.
                 var HasBezeichnungOwnValue = Typ == null ? !string.IsNullOrWhiteSpace(Bezeichnung) : SubTyp == null ? Typ.Name != Bezeichnung : SubTyp.Name != Bezeichnung;
                 _Typ = value;
-                // Changing the type drops the cached subtype list and the chosen subtype, since
-                // both depend on the old type.
+                // Changing the type drops the cached subtype list, the chosen subtype and the
+                // cached property list, since all depend on the old type.
                 _SubTypes = null;
+                _TargetProperties = null;
                 SubTyp = null;
                 Changed(nameof(Typ));
                 Changed(nameof(SubTypes));
                 Changed(nameof(HasSubTypes));
-                if (!HasBezeichnungOwnValue)
+                Changed(nameof(TargetProperties));
+                if (!HasBezeichnungOwnValue && value != null)
                 {
                     Bezeichnung = Typ.Name;
                 }
@@ -359,8 +361,8 @@ namespace Priletra.life
             get
             {
                 // The list is built once, and only when a type is chosen and, if subtypes exist,
-                // one of them is picked. Until then this returns null. A later change of Typ does
-                // not reset the cache.
+                // one of them is picked. Until then this returns null. A later change of Typ
+                // resets the cache.
                 if (_TargetProperties == null && Typ != null)
                 {
                     if (!HasSubTypes || SubTyp != null)
@@ -493,7 +495,7 @@ namespace Priletra.life
                         foreach (var key in equalPrims)
                         {
                             var val = source.columns[key.Column] == null ? ((char)30).ToString() : source.columns[key.Column].ToString();
-                            if (relation.Target.Objects[key.Column].ContainsKey(val))
+                            if (relation.Target.Objects.ContainsKey(key.Column) && relation.Target.Objects[key.Column].ContainsKey(val))
                             {
                                 if (equaltargets == null)
                                 {
