@@ -127,8 +127,8 @@ public class PageDialogWrapperControl : ContentControl
         // CancelActionMenu, so the second test always holds.
         if (LoadActionMenu)
             foreach (var Item in Page.ActionMenu)
-                if (Item is ActionMenuItem MenuItem && MenuItem.Tag == new RoutedEventHandler(Page.CloseAndSaveActionMenu) &&
-                    MenuItem.Tag != new RoutedEventHandler(Page.CancelActionMenu))
+                if (Item is ActionMenuItem MenuItem && object.Equals(MenuItem.Tag, new RoutedEventHandler(Page.CloseAndSaveActionMenu)) &&
+                    !object.Equals(MenuItem.Tag, new RoutedEventHandler(Page.CancelActionMenu)))
                     continue;
                 else
                     ViewModel.ActionMenu.Add(Item);
@@ -139,7 +139,7 @@ public class PageDialogWrapperControl : ContentControl
             var ForceLoadItems = Page.ActionMenu.Where(x => x is ActionMenuItem && ((ActionMenuItem)x).ForceLoadInModal).OfType<ActionMenuItem>().ToArray();
             if (ForceLoadItems.Length > 0) ViewModel.ActionMenu.Add(new Separator());
             foreach (var Item in ForceLoadItems)
-                if (Item.Tag == new RoutedEventHandler(Page.CloseAndSaveActionMenu) && Item.Tag != new RoutedEventHandler(Page.CancelActionMenu))
+                if (object.Equals(Item.Tag, new RoutedEventHandler(Page.CloseAndSaveActionMenu)) && !object.Equals(Item.Tag, new RoutedEventHandler(Page.CancelActionMenu)))
                     continue;
                 else
                     ViewModel.ActionMenu.Add(Item);
