@@ -139,4 +139,37 @@ public class ContentSeltaniaVorgangTests
         }
         Assert.Equal("0421 555", vorgang.ApKommunikation.Telefon1);
     }
+
+    [Fact]
+    public void Choosing_another_contact_person_on_the_case_saves_that_persons_own_name()
+    {
+        using var database = new ConnectionManagerSqlite();
+        int bergId, lindId;
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            var kunde = new Kontakte { Anzeigename = "Tischlerei Holm", Mandant = new Mandanten { Anzeigename = "Bildungswerk Nord" } };
+            KontakteAnsprechpartner Person(string Vorname, string Nachname) => new()
+            {
+                Kontakt = kunde, Name = new NameType { Vorname = Vorname, Nachname = Nachname },
+                Adressen = [new PersonenAdressen { Anzeigename = Nachname, IstKorrespondenzanschrift = true, Gueltigkeit = new ZeitraumType(), Kommunikation = new KommunikationType() }]
+            };
+            var berg = Person("Tom", "Berg");
+            var lind = Person("Ida", "Lind");
+            db.AddRange(berg, lind);
+            db.SaveChanges();
+            (bergId, lindId) = (berg.ID, lind.ID);
+        }
+
+        var vorgang = (ExtendedVorgangType)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(ExtendedVorgangType));
+        vorgang.Vorgang = new Vorgänge { KundeAnsprechpartnerID = bergId };
+        Assert.Equal("Berg", vorgang.Name.Nachname);
+        vorgang.ApID = lindId;
+        vorgang.UpdateApInfo();
+
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            Assert.Equal(("Ida", "Lind"), db.PersonenBase.Where(x => x.ID == lindId).AsEnumerable().Select(x => (x.Name.Vorname, x.Name.Nachname)).Single());
+        }
+    }
 }
