@@ -232,7 +232,8 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
     /// </summary>
     private void OnSelectedTimespanChanged()
     {
-        CollectionInView?.Refresh();
+        BookingCollectionView?.Refresh();
+        VakanzCollectionView?.Refresh();
     }
 
     public List<CustomPeriodItem> CustomPeriods
@@ -270,7 +271,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 
     /// <summary>
     /// If the user lacks the create or edit permission, or is outside the vacancy tab, ADD and EDIT
-    /// fall back to needing a selected booking.
+    /// fall back to needing a selected booking; EDIT in the vacancy tab also needs a selected cell.
     /// </summary>
     private bool ActionCommandCanExecute(string parameter)
     {
@@ -289,7 +290,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 			    if (ResourceManager.Instance.CanEditAssignment && IsInVacancyView)
 				    return (SelectedCellData?.Data) != null;
 			    else
-				    return SelectedBooking != null;
+				    return SelectedBooking != null && (!IsInVacancyView || (SelectedCellData?.Data) != null);
 
 		    // Free slots cannot be duplicated or deleted. These actions are offered only in the
 		    // booking tab.
@@ -479,7 +480,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 			{
 				// A booking that was saved while the dialog was open stays in the database unless
 				// the user answers No. Either way the in-memory values are restored.
-				if (wasNewEntry && !isNewEntry)
+				if (wasNewEntry && item.Id != 0)
 				{
 					if (Msg.Show("Ressourcen", "Buchung beibehalten?",
 						"Diese Buchung wurde bereits gespeichert.<br/><br/>Wollen Sie die Buchung beibehalten?",
@@ -584,7 +585,7 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 			}
 			else if (messageResult == MessageResult.Cancel)
 			{
-				if (wasNewEntry && !isNewEntry)
+				if (wasNewEntry && item.Id != 0)
 				{
 					if (Msg.Show("Ressourcen", "Buchung beibehalten?",
 						"Diese Buchung wurde bereits gespeichert.<br/><br/>Wollen Sie die Buchung beibehalten?",
@@ -965,7 +966,8 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 			else
 			{
 				// In the other mode availabilities are what is free. The lanes are blocked in the
-				// gaps before, between and after them. The lane count is the largest Anzahl,
+				// gaps before, between and after them, and lanes above an entry's Anzahl also through
+				// that entry. The lane count is the largest Anzahl,
 				// falling back to AnzahlStandard when Anzahl is null or there are no entries.
 				var maxSerials = resource.Availabilities.Any()
 					? resource.Availabilities.Max(x => x.Anzahl ?? resource.AnzahlStandard)
@@ -992,9 +994,9 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
 					var pre = ResourceDateTimeHelper.GetPreviousDateTime(timeUnit, start);
 					var post = ResourceDateTimeHelper.GetNextDateTime(timeUnit, end);
 
-					for (var i = 0; i < Math.Min(maxSerials, avail.Anzahl.Value); i++)
+					for (var i = 0; i < maxSerials; i++)
 					{
-						virtualGroups[i].Add(new ZeitraumType(last, pre));
+						virtualGroups[i].Add(new ZeitraumType(last, i < avail.Anzahl.Value ? pre : end));
 					}
 
 					last = post;
