@@ -299,9 +299,9 @@ namespace Priletra.life.Content.Library.Templates
             tokenizer.SetReferenceBirthday(reference.ReferenceBirthday);
             tokenizer.SetReferencePeriod(reference.ReferencePeriodBegin, reference.ReferencePeriodEnd);
 
-            if (reference.ReferenceId != null)
+            if (reference.ReferenceId is not (null or 0) && !(reference.ReferenceId is string ReferenceIdAsString && string.IsNullOrWhiteSpace(ReferenceIdAsString)))
             {
-                // A set ReferenceId is stored under the current ReferenceType.
+                // A set ReferenceId is stored under the current ReferenceType; 0 and blank strings count as no ID.
                 tokenizer.ContextIds.AddOrUpdate(reference.ReferenceType, reference.ReferenceId);
             }
             else
