@@ -66,4 +66,56 @@ public class CopyToDbTests
         Assert.All(profiles, p => Assert.Equal(("Wohnen", "Wohnung"), (p.Bereiche.Single().Bezeichnung, p.Bereiche.Single().Indikatoren.Single())));
         Assert.Equal(2, check.SozialanalyseprofileBereiche.Count());
     }
+
+    [Fact]
+    public void A_strengths_profile_whose_form_still_lists_a_deleted_indicator_is_copied_without_it()
+    {
+        using var database = new ConnectionManagerSqlite();
+        Mandanten nord = new() { Anzeigename = "Nord" }, sued = new() { Anzeigename = "Süd" };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.AddRange(nord, sued, new User { Username = "anna", Kürzel = "AB", IsGlobalAdmin = true, ActiveTimespan = new ZeitraumType(), Person = new Mitarbeiter { Mandant = nord, Name = new NameType { Vorname = "Anna", Nachname = "Berg" } } });
+            ProfilingVorlagenIndikatoren puenktlich = new() { Bezeichnung = "Pünktlich", Beschreibung = "", Eigenschaften = "", Reihenfolge = 1, TechDaten = new TechDatenType() },
+                alt = new() { Bezeichnung = "Alt", Beschreibung = "", Eigenschaften = "", Reihenfolge = 2, TechDaten = new TechDatenType { Geloescht = true } };
+            db.Add(new ProfilingVorlagen
+            {
+                Mandant = nord, Bezeichnung = "Eingangsprofil", Eigenschaften = "", TechDaten = new TechDatenType(),
+                Kompetenzen = [new ProfilingVorlagenKompetenzen { Bezeichnung = "Zuverlässigkeit", Beschreibung = "", Eigenschaften = "", Reihenfolge = 1, TechDaten = new TechDatenType(),
+                    Basiskompetenz = new Kompetenzen { Bezeichnung = "Zuverlässigkeit", Beschreibung = "", Eigenschaften = "", TechDaten = new TechDatenType() },
+                    Indikatoren = [puenktlich, alt] }],
+                Formulare = [new ProfilingVorlagenFormulare { Bezeichnung = "Bogen", Eigenschaften = "", TechDaten = new TechDatenType(),
+                    Indikatoren = [new ProfilingVorlagenFormulareIndikatoren { Indikator = puenktlich }, new ProfilingVorlagenFormulareIndikatoren { Indikator = alt }] }],
+            });
+            db.SaveChanges();
+        }
+        typeof(IdentityManager).GetProperty(nameof(IdentityManager.User))!.SetValue(null, new QlUser { UserName = "anna@db.example", ClientId = nord.ID, CN = new SecureString() });
+        IdentityManager.IsLoggedIn = true;
+        try
+        {
+            var vm = (DatabaseCopyViewModel)RuntimeHelpers.GetUninitializedObject(typeof(DatabaseCopyViewModel));
+            var copy = new CopySsaProfile();
+            vm.DbSelf = true;
+            vm.ApplyActUserAsCopyUser();
+            CopyBase.sourcedb = ConnectionManager.NewDataContext("InitializeCopyData");
+            copy.RenewContext(vm);
+            copy.ShowData();
+
+            Assert.Single(copy.Profile).IsChecked = true;
+            copy.Copy();
+            vm.db.SaveChanges();
+        }
+        finally
+        {
+            IdentityManager.IsLoggedIn = false;
+            CopyBase.UnloadContexts();
+        }
+
+        using var check = ConnectionManager.NewDataContext();
+        var copied = check.ProfilingVorlagen.Where(p => p.MandantID == sued.ID)
+            .Select(p => new { Indikatoren = p.Kompetenzen.SelectMany(k => k.Indikatoren).Select(i => i.Bezeichnung).ToList(), Formular = p.Formulare.SelectMany(f => f.Indikatoren).Select(i => i.Indikator.Bezeichnung).ToList() })
+            .Single();
+        Assert.Equal(["Pünktlich"], copied.Indikatoren);
+        Assert.Equal(["Pünktlich"], copied.Formular);
+    }
 }
