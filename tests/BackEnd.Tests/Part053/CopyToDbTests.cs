@@ -118,4 +118,43 @@ public class CopyToDbTests
         Assert.Equal(["Pünktlich"], copied.Indikatoren);
         Assert.Equal(["Pünktlich"], copied.Formular);
     }
+
+    [Fact]
+    public void A_user_who_is_no_global_admin_is_offered_only_the_clients_he_may_access_today()
+    {
+        using var database = new ConnectionManagerSqlite();
+        Mandanten nord = new() { Anzeigename = "Nord" }, sued = new() { Anzeigename = "Süd" }, west = new() { Anzeigename = "West" }, ost = new() { Anzeigename = "Ost" };
+        var today = DateTime.Now.Date;
+        MandantAccess Access(Mandanten Mandant, DateTime? Bis = null) => new() { Mandant = Mandant, Gültigkeit = new ZeitraumType(null, Bis), TechDaten = new TechDatenType(), Eigenschaften = "", Bemerkungen = "" };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            var anna = new User { Username = "anna", Kürzel = "AB", ActiveTimespan = new ZeitraumType(), Person = new Mitarbeiter { Mandant = nord, Name = new NameType { Vorname = "Anna", Nachname = "Berg" } },
+                MandantAccess = [Access(nord), Access(west), Access(sued, today.AddDays(-1))] };
+            var bob = new User { Username = "bob", Kürzel = "BC", ActiveTimespan = new ZeitraumType(), Person = new Mitarbeiter { Mandant = ost, Name = new NameType { Vorname = "Bob", Nachname = "Carl" } },
+                MandantAccess = [Access(ost)] };
+            db.AddRange(nord, sued, west, ost, anna, bob);
+            db.SaveChanges();
+        }
+        typeof(IdentityManager).GetProperty(nameof(IdentityManager.User))!.SetValue(null, new QlUser { UserName = "anna@db.example", ClientId = nord.ID, CN = new SecureString() });
+        IdentityManager.IsLoggedIn = true;
+        try
+        {
+            var vm = (DatabaseCopyViewModel)RuntimeHelpers.GetUninitializedObject(typeof(DatabaseCopyViewModel));
+            var copy = new CopySozialanalyseProfile();
+            vm.DbSelf = true;
+            vm.ApplyActUserAsCopyUser();
+            CopyBase.sourcedb = ConnectionManager.NewDataContext("InitializeCopyData");
+            copy.RenewContext(vm);
+            copy.ShowData();
+
+            // Süd's access has run out and Ost is Bob's: only West is Anna's today.
+            Assert.Equal([west.ID], copy.Mandanten.Select(m => m.Item1));
+        }
+        finally
+        {
+            IdentityManager.IsLoggedIn = false;
+            CopyBase.UnloadContexts();
+        }
+    }
 }
