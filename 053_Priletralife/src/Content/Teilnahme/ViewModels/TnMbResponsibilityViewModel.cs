@@ -54,6 +54,8 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
             if (loadContact)
                 await LoadContactApAsync();
+            else
+                LinkedResponsibility = (await CaseManager.Instance.LoadCompaniesAsync([DebitorId.Value], true)).SingleOrDefault();
         }
     }
 }
