@@ -13,7 +13,8 @@ namespace BackEnd.Tests.Part053;
 /// communication of the address that is both main and correspondence address; the contract
 /// databases' names are cached; the process filter finds names whatever the umlaut spelling; the
 /// older case page (VorgangBearbeitenPage, ApUpdateCommand) writes the contact person's name and
-/// correspondence communication entered there back to the contact person.
+/// correspondence communication entered there back to the contact person; a ticket that does
+/// not exist gives no print data.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentSeltaniaVorgangTests
@@ -55,6 +56,14 @@ public class ContentSeltaniaVorgangTests
         Assert.Equal("Berg", print.Name.Nachname);
         Assert.Equal("tom@holm.de", print.ApKommunikation.EMail1);
         Assert.Equal(3, print.Wechselgründe.Count);
+    }
+
+    [Fact]
+    public async Task A_ticket_that_does_not_exist_gives_no_print_data()
+    {
+        using var database = new ConnectionManagerSqlite();
+
+        Assert.Null(await VorgangPrintModel.CreateAsync(4711));
     }
 
     private static PriletraVerträgeDatenbanken Datenbank(string Name) => new() { Bezeichnung = Name, DbName = Name, Server = "", ConnectionString = "", Benutzername = "",
