@@ -9,7 +9,8 @@ namespace BackEnd.Tests.Part053;
 
 /// <summary>
 /// Master data (Stammdaten): a person's addresses are loaded without the deleted ones, the main
-/// address first, then the correspondence address, then open-ended ones before ended ones.
+/// address first, then the correspondence address, then open-ended ones before ended ones; a
+/// person given a relationship with no parties yet becomes its first party.
 /// </summary>
 public class ContentStammdatenManagerTests
 {
@@ -40,5 +41,15 @@ public class ContentStammdatenManagerTests
         var adressen = await StammdatenManager.Instance.LoadAdressen(db, personId);
 
         Assert.Equal(["D Wohnung", "B Post", "C Ferien", "A Alt"], adressen.Select(x => x.Anzeigename));
+    }
+
+    [Fact]
+    public void A_person_given_a_relationship_without_parties_becomes_its_first_party()
+    {
+        CommonEntityBase person = new Teilnehmer { Name = new NameType { Vorname = "Anna", Nachname = "Berg" } };
+        var beziehung = new Beziehungen();
+
+        Assert.True(BeziehungenHelper.EvaluateIsNumber1(ref person, beziehung));
+        Assert.Same(beziehung, Assert.Single(((Teilnehmer)person).PersonenBeziehungen1));
     }
 }
