@@ -247,10 +247,10 @@ namespace Priletra.life.Import
             get
             {
                 // For a characteristic the number is the FilterFeldID, so two columns mapped to
-                // different characteristics count as different targets; this cast throws if
-                // FilterFeldID is null.
+                // different characteristics count as different targets; with no FilterFeldID it
+                // is 0.
                 if (Zielart == FeldZielArt.Merkmal)
-                    return (int)ZielInt;
+                    return (int?)ZielInt ?? 0;
     
                 // Ignored and key columns always count as number 1, whatever value is stored.
                 if (IsIgnored || CanConnect)
