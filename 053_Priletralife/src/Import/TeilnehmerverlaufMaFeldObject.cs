@@ -180,7 +180,7 @@ namespace Priletra.life.Import
 		{
 			// For attributes the number is the filter field ID; ignored or connectable columns
 			// always report 1.
-			get { return (Zielart == FeldZielArtWithAuftrag.Merkmal ? (int)ZielInt : (IsIgnored || CanConnect) ? 1 : _ZielNr); }
+			get { return (Zielart == FeldZielArtWithAuftrag.Merkmal ? (int?)ZielInt ?? 0 : (IsIgnored || CanConnect) ? 1 : _ZielNr); }
 			set
 			{
 				_ZielNr = value;
@@ -247,7 +247,7 @@ namespace Priletra.life.Import
 		internal readonly string[] TableBoundProperties = { "CanConnect", "IsIgnored", "ZielNrVisible",
 			"NeedsZiel", "ZielArtString", "ZielArtInt", "Zielart", "Ziele", "TargetIsCustomPage", "TargetIsMerkmal" };
 
-		public int? FilterFeldID { get { return GetValue<int>(); } set { SetValue(value); } }
+		public int? FilterFeldID { get { return GetValue<int?>(); } set { SetValue(value); } }
 		public bool TargetIsMerkmal { get { return Zielart == FeldZielArtWithAuftrag.Merkmal; } }
 		public bool TargetIsCustomPage { get { return Zielart == FeldZielArtWithAuftrag.Seite; } }
 		public ISupportsImportTool CustomTool { get { return GetValue<ISupportsImportTool>(); } set { SetValue(value); } }
