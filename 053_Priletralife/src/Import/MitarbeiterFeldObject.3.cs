@@ -1432,7 +1432,7 @@ namespace Priletra.life.Import
                                             set = true;
                                             ( (BerufsdatenAusbildungen)Entity ).AusbildungsbetriebID = null;
                                         }
-                                        else
+                                        else if ( ( (BerufsdatenAusbildungen)Entity ).Ausbildungsbetrieb == null )
                                         {
                                             set = false;
                                         }
@@ -1601,7 +1601,7 @@ namespace Priletra.life.Import
                                             set = true;
                                             ( (BerufsdatenWerdegang)Entity ).BetriebID = null;
                                         }
-                                        else
+                                        else if ( ( (BerufsdatenWerdegang)Entity ).Betrieb == null )
                                         {
                                             set = false;
                                         }
@@ -1769,9 +1769,9 @@ namespace Priletra.life.Import
 
                             case FeldZielAdresse.PLZOrt:
                                 {
-                                    // The cell is expected as "PLZ Ort" with single spaces. Only
-                                    // the first two words are used, so in "12345 Bad Homburg" only
-                                    // "Bad" reaches the city field.
+                                    // The cell is expected as "PLZ Ort" with single spaces. All
+                                    // words after the first are the city, so in "12345 Bad Homburg"
+                                    // "Bad Homburg" reaches the city field.
                                     string[] s = Value.Split( ' ' );
                                     // Split always returns at least one element, even for an empty
                                     // cell, so this block always runs and an empty cell clears the
@@ -1789,7 +1789,7 @@ namespace Priletra.life.Import
                                         string Ort;
 
                                         Ort = ( (PersonenAdressen)Entity ).Anschrift.Ort;
-                                        set = SetValue( ref Ort, s[1].TrimString( 100, 0, ' ' ) );
+                                        set |= SetValue( ref Ort, string.Join( " ", s.Skip( 1 ) ).TrimString( 100, 0, ' ' ) );
                                         ( (PersonenAdressen)Entity ).Anschrift.Ort = Ort;
                                     }
 
