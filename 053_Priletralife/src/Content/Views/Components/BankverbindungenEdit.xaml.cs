@@ -19,6 +19,7 @@ public partial class BankverbindungenEdit : UserControl
         // Created before InitializeComponent so bindings and the Bankverbindungen callback can
         // reach the view model during loading.
         ViewModel = new BankverbindungenEditViewModel(this);
+        SetCurrentValue(DeletedIdsProperty, new List<int>());
         InitializeComponent();
     }
 
@@ -57,15 +58,15 @@ public partial class BankverbindungenEdit : UserControl
             typeof(BankverbindungenEdit),
             new UIPropertyMetadata(null, OnBankverbindungenChanged));
     /// <summary>
-    /// This default list is created once and shared by every BankverbindungenEdit that never
-    /// assigns its own DeletedIds, so deleted ids from one instance appear in all of them.
+    /// Each instance gets its own List in the constructor, so ids added through one control stay
+    /// with that control unless DeletedIds is set from outside.
     /// </summary>
     public readonly static DependencyProperty DeletedIdsProperty =
         DependencyProperty.Register(
             "DeletedIds",
             typeof(List<int>),
             typeof(BankverbindungenEdit),
-            new UIPropertyMetadata(new List<int>()));
+            new UIPropertyMetadata(null));
     /// <summary>
     /// Without a delegate assigned the property stays null.
     /// </summary>
