@@ -38,14 +38,20 @@ namespace Priletra.life.Content.SdKontakt
             return true;
         }
         /// <summary>
-        /// async void, so a load failure is not observed here and leaves the busy state set.
+        /// async void, so a load failure is not observed here; the busy state is still cleared.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
         {
             SetBusy(nameof(Ausbildungen)+" werden geladen...");
             ReceivedParameters = (SdViewParams)NavigationParameter;
-            await LoadDataAsync();
-            ClearBusy();
+            try
+            {
+                await LoadDataAsync();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
         private async Task LoadDataAsync()
         {
