@@ -55,11 +55,17 @@ public class GesprächsnotizenViewModel : NavigationAwareDataViewModelBase, ISup
         // ReceivedParameters must be set before LoadDataAsync and before any command runs.
         // CheckPermission, Add and UpdateActionMenuItems all read it.
         ReceivedParameters = (SdViewParams)NavigationParameter;
-        await LoadDataAsync();
-        // AvailableTags is computed from Markierungen, which is only filled by LoadDataAsync, so
-        // the binding is refreshed after loading.
-        Changed(nameof(this.AvailableTags));
-        ClearBusy();
+        try
+        {
+            await LoadDataAsync();
+            // AvailableTags is computed from Markierungen, which is only filled by LoadDataAsync, so
+            // the binding is refreshed after loading.
+            Changed(nameof(this.AvailableTags));
+        }
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     private async Task LoadDataAsync()
