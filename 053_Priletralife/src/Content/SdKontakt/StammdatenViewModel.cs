@@ -72,9 +72,12 @@ public partial class StammdatenViewModel : CollectionNavViewModelBase, ISupports
 
         ReceivedParameters = (StammdatenViewParams)NavigationParameter;
 
-        await LoadDataAsync();
-
-        ClearBusy();
+        try {
+            await LoadDataAsync();
+        }
+        finally {
+            ClearBusy();
+        }
     }
 
     /// <summary>
