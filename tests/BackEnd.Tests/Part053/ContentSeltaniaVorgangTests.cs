@@ -13,7 +13,8 @@ namespace BackEnd.Tests.Part053;
 /// communication of the address that is both main and correspondence address; the contract
 /// databases' names are cached; the process filter finds names whatever the umlaut spelling; the
 /// older case page (VorgangBearbeitenPage, ApUpdateCommand) writes the contact person's name and
-/// correspondence communication entered there back to the contact person.
+/// correspondence communication entered there back to the contact person; a ticket that does
+/// not exist gives no print data.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentSeltaniaVorgangTests
@@ -55,6 +56,14 @@ public class ContentSeltaniaVorgangTests
         Assert.Equal("Berg", print.Name.Nachname);
         Assert.Equal("tom@holm.de", print.ApKommunikation.EMail1);
         Assert.Equal(3, print.Wechselgründe.Count);
+    }
+
+    [Fact]
+    public async Task A_ticket_that_does_not_exist_gives_no_print_data()
+    {
+        using var database = new ConnectionManagerSqlite();
+
+        Assert.Null(await VorgangPrintModel.CreateAsync(4711));
     }
 
     private static PriletraVerträgeDatenbanken Datenbank(string Name) => new() { Bezeichnung = Name, DbName = Name, Server = "", ConnectionString = "", Benutzername = "",
@@ -138,5 +147,38 @@ public class ContentSeltaniaVorgangTests
                 db.PersonenAdressen.Where(x => x.PersonID == personId).OrderBy(x => x.Anzeigename).AsEnumerable().Select(x => (x.Kommunikation.EMail1, x.Kommunikation.Telefon1)));
         }
         Assert.Equal("0421 555", vorgang.ApKommunikation.Telefon1);
+    }
+
+    [Fact]
+    public void Choosing_another_contact_person_on_the_case_saves_that_persons_own_name()
+    {
+        using var database = new ConnectionManagerSqlite();
+        int bergId, lindId;
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            var kunde = new Kontakte { Anzeigename = "Tischlerei Holm", Mandant = new Mandanten { Anzeigename = "Bildungswerk Nord" } };
+            KontakteAnsprechpartner Person(string Vorname, string Nachname) => new()
+            {
+                Kontakt = kunde, Name = new NameType { Vorname = Vorname, Nachname = Nachname },
+                Adressen = [new PersonenAdressen { Anzeigename = Nachname, IstKorrespondenzanschrift = true, Gueltigkeit = new ZeitraumType(), Kommunikation = new KommunikationType() }]
+            };
+            var berg = Person("Tom", "Berg");
+            var lind = Person("Ida", "Lind");
+            db.AddRange(berg, lind);
+            db.SaveChanges();
+            (bergId, lindId) = (berg.ID, lind.ID);
+        }
+
+        var vorgang = (ExtendedVorgangType)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(ExtendedVorgangType));
+        vorgang.Vorgang = new Vorgänge { KundeAnsprechpartnerID = bergId };
+        Assert.Equal("Berg", vorgang.Name.Nachname);
+        vorgang.ApID = lindId;
+        vorgang.UpdateApInfo();
+
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            Assert.Equal(("Ida", "Lind"), db.PersonenBase.Where(x => x.ID == lindId).AsEnumerable().Select(x => (x.Name.Vorname, x.Name.Nachname)).Single());
+        }
     }
 }
