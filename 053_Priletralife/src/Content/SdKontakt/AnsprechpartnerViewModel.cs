@@ -59,8 +59,8 @@ namespace Priletra.life.Content.SdKontakt
             return true;
         }
         /// <summary>
-        /// async void means exceptions from loading are not observed by the caller, so they are
-        /// logged here. ClearBusy is always reached.
+        /// async void means exceptions from loading are not observed by the caller; they reach the
+        /// application's error handler. ClearBusy is always reached.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
         {
@@ -71,10 +71,6 @@ namespace Priletra.life.Content.SdKontakt
             try
             {
                 await LoadDataAsync();
-            }
-            catch (Exception ex)
-            {
-                Log.Error(ex, "Ansprechpartner konnten nicht geladen werden");
             }
             finally
             {

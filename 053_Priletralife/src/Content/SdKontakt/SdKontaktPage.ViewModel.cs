@@ -200,7 +200,7 @@ namespace Priletra.life.Content.SdKontakt
             catch (InvalidOperationException)
             {
                 ClearBusy();
-                return;
+                throw;
             }
 
             // The menu is built only once; a second Initialize reloads the data but keeps the

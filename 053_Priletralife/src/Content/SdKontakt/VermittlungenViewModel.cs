@@ -56,10 +56,6 @@ namespace Priletra.life.Content.SdKontakt
             {
                 await LoadDataAsync();
             }
-            catch (Exception ex)
-            {
-                Log.Error(ex, "Vermittlungen konnten nicht geladen werden");
-            }
             finally
             {
                 ClearBusy();

@@ -145,10 +145,6 @@ public class DebitorSelectViewModel : ListDataItemsViewModel<Auftrag.Stammdaten.
             // nothing is selected and the action stays disabled.
             SelectedItem = Items.FirstOrDefault();
         }
-        catch (Exception ex)
-        {
-            MessageBox.Show(ex.Message, "Debitoren", MessageBoxButton.OK, MessageBoxImage.Error);
-        }
         finally
         {
             ClearBusy();

@@ -124,14 +124,14 @@ public class TeilnahmeAbschnittEditViewModel(Teilnahmeverlauf DbEntryTn, Teilnah
             Standort = await ct1.FirmenAdressen.AsNoTracking().SingleAsync(x => x.ID == requestedId);
 #pragma warning restore CS8602
         }
-        catch (Exception ex)
+        catch
         {
-            Log.Error(ex, $"Standort {requestedId} konnte nicht geladen werden");
             if (loadedStandortId == requestedId)
             {
                 loadedStandortId = null;
                 Standort = null;
             }
+            throw;
         }
     }
 
