@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using DevExpress.Mvvm;
+using Raldero.Infrastructure;
 using Raldero.Infrastructure.Threading;
 namespace Priletra.life;
 
@@ -92,8 +93,8 @@ public class ChangesViewModel : Raldero.Components.UI.ViewModelBase, ISupportSer
         {
             new ChangeTimeSpan("Heute", new ZeitraumType() { Von = DateTime.Now.Date, Bis = DateTime.Now.Date }),
             new ChangeTimeSpan("Gestern", new ZeitraumType() { Von = DateTime.Now.Date.AddDays(-1), Bis = DateTime.Now.Date.AddDays(-1) }),
-            new ChangeTimeSpan("Diese Woche", new ZeitraumType() { Von = DateTime.Now.Date.AddDays(-((((int)DateTime.Now.DayOfWeek) + 6) % 7)), Bis = DateTime.Now.Date }),
-            new ChangeTimeSpan("Letzte Woche", new ZeitraumType() { Von = DateTime.Now.Date.AddDays(-(7 + ((((int)DateTime.Now.DayOfWeek) + 6) % 7))), Bis = DateTime.Now.Date.AddDays(-(1 + ((((int)DateTime.Now.DayOfWeek) + 6) % 7))) }),
+            new ChangeTimeSpan("Diese Woche", new ZeitraumType() { Von = DateTime.Now.Date.GetMondayDate(), Bis = DateTime.Now.Date }),
+            new ChangeTimeSpan("Letzte Woche", new ZeitraumType() { Von = DateTime.Now.Date.GetMondayDate().AddDays(-7), Bis = DateTime.Now.Date.GetMondayDate().AddDays(-1) }),
             new ChangeTimeSpan("Individuell", new ZeitraumType() { Von = DateTime.Now.Date, Bis = DateTime.Now.Date}, Zeitchanged),
             new ChangeTimeSpan("Alle Einträge", new ZeitraumType() { Von = null, Bis = null })
         };

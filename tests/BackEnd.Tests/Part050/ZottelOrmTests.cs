@@ -80,7 +80,7 @@ public class ZottelOrmTests
         }
     }
 
-    private sealed class NoConnect : DbConnectionInterceptor
+    internal sealed class NoConnect : DbConnectionInterceptor
     {
         public override ValueTask<InterceptionResult> ConnectionOpeningAsync(DbConnection connection, ConnectionEventData eventData, InterceptionResult result, CancellationToken cancellationToken = default) =>
             ValueTask.FromResult(InterceptionResult.Suppress());

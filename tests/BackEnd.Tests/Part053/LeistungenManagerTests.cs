@@ -150,21 +150,12 @@ public class LeistungenManagerTests
         }
     }
 
-    private sealed class NoConnect : DbConnectionInterceptor
-    {
-        public override ValueTask<InterceptionResult> ConnectionOpeningAsync(DbConnection connection, ConnectionEventData eventData, InterceptionResult result, CancellationToken cancellationToken = default) =>
-            ValueTask.FromResult(InterceptionResult.Suppress());
-
-        public override ValueTask<InterceptionResult> ConnectionClosingAsync(DbConnection connection, ConnectionEventData eventData, InterceptionResult result) =>
-            ValueTask.FromResult(InterceptionResult.Suppress());
-    }
-
     [Fact]
     public void More_dates_than_the_first_buffer_holds_and_dates_between_cached_ones_are_each_kept()
     {
         var server = new ServerStandIn();
         using var db = new Priletra.life.data.QlDataContext(new DbContextOptionsBuilder<Priletra.life.data.QlDataContext>()
-            .UseSqlServer("Server=127.0.0.1;Database=Priletra").AddInterceptors(server, new NoConnect()).Options);
+            .UseSqlServer("Server=127.0.0.1;Database=Priletra").AddInterceptors(server, new Part050.ZottelOrmTests.NoConnect()).Options);
         var container = new ArbeitszeitenContainer(7);
         // Twelve dates in order fill the ten places and make the buffer grow; the odd days then go between.
         var tage = Enumerable.Range(1, 12).Select(d => new DateTime(2026, 3, d * 2))

@@ -45,17 +45,7 @@ public class TokenDisplayEditViewModel : ViewModelBase, ISupportsTokenizerRefere
 
     public RelayCommand DetermineTokenValuesCommand { get; private set; }
     private bool DetermineTokenValuesCommandCanExecute() => !string.IsNullOrEmpty(Source);
-    private async void DetermineTokenValuesCommandExecuted()
-    {
-        try
-        {
-            await DetermineTokenValuesCommandExecutedAsync();
-        }
-        catch (Exception ex)
-        {
-            MessageBox.Show(ex.Message);
-        }
-    }
+    private async void DetermineTokenValuesCommandExecuted() => await DetermineTokenValuesCommandExecutedAsync();
 
     private async Task DetermineTokenValuesCommandExecutedAsync()
     {

@@ -18,7 +18,6 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
     ISupportsEditLinkedLeistung
 {
     readonly Func<int?, Task<UnterrichtVorlageViewModel[]>> GetVorlagenCallback;
-    bool isRestoringSelections;
 
     public DurchgeführterUnterrichtEditViewModel(DurchgeführterUnterrichtViewModel data,
             IEnumerable<UnterrichtKategorieViewModel>
@@ -72,7 +71,6 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
     /// </summary>
     async void OnSelectedVorlageChanged()
     {
-        if (isRestoringSelections) return;
         if (SelectedVorlage != null)
         {
             await SelectedVorlage.ApplyVorlage(Data);
@@ -104,10 +102,9 @@ public sealed class DurchgeführterUnterrichtEditViewModel : EntryBaseAwSyncEdit
             if (vorlagenId != null)
             {
                 // If no template matches vorlagenId, SelectedVorlage is null and no stages are
-                // loaded.
-                isRestoringSelections = true;
-                SelectedVorlage = Vorlagen.FirstOrDefault(v => v.UnterrichtId == vorlagenId);
-                isRestoringSelections = false;
+                // loaded. It is stored without OnSelectedVorlageChanged, so the template does not
+                // overwrite the saved lesson.
+                SetValue(Vorlagen.FirstOrDefault(v => v.UnterrichtId == vorlagenId), nameof(SelectedVorlage));
                 AblaufplanVisibility =
                     SelectedVorlage == null || SelectedVorlage.IsPlanung ? Visibility.Collapsed : Visibility.Visible;
                 var unterrichtId = SelectedVorlage?.UnterrichtId;

@@ -601,18 +601,24 @@ public class ExplorerNavigator<T> : ViewModelBase
         Files.Remove(data);
         data.LibraryEntry.Delete();
         Folders.Remove(data);
-        var parentFolder = Folders.FirstOrDefault(x => x.Id == data.ParentId);
-        if (parentFolder != null)
+        DetachFromParent(data);
+        FilesByFolder.Remove(data.Id);
+    }
+
+    private FolderFolderEntry? DetachFromParent(FolderContentEntry entry)
+    {
+        var parent = Folders.FirstOrDefault(x => x.Id == entry.ParentId);
+        if (parent != null)
         {
-            if (FilesByFolder.TryGetValue(parentFolder.Id, out var parentCollection))
+            if (FilesByFolder.TryGetValue(parent.Id, out var siblings))
             {
-                parentCollection.Remove(data);
+                siblings.Remove(entry);
             }
 
-            parentFolder.RemoveChild(data);
+            parent.RemoveChild(entry);
         }
 
-        FilesByFolder.Remove(data.Id);
+        return parent;
     }
 
     /// <summary>
@@ -631,16 +637,7 @@ public class ExplorerNavigator<T> : ViewModelBase
             return;
         }
 
-        var oldParent = Folders.FirstOrDefault(x => x.Id == entry.ParentId);
-        if (oldParent != null)
-        {
-            if (FilesByFolder.TryGetValue(oldParent.Id, out var oldCollection))
-            {
-                oldCollection.Remove(entry);
-            }
-
-            oldParent.RemoveChild(entry);
-        }
+        var oldParent = DetachFromParent(entry);
 
         if (FilesByFolder.TryGetValue(target.Id, out var newCollection))
         {

@@ -117,15 +117,10 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
             // by the contact lookup.
             DebitorContactId = item.DebitorID;
 
-            if (loadContact)
-                await LoadContactApAsync();
-            else
-                LinkedResponsibility = DebitorContactId is null
-                    ? null
-                    : (await CaseManager.Instance.LoadCompaniesAsync([DebitorContactId.Value], true)).SingleOrDefault();
+            await LoadContactApAsync(loadContact);
         }
 
-        protected async Task LoadContactApAsync()
+        protected async Task LoadContactApAsync(bool loadAp = true)
         {
             if (DebitorContactId is null)
             {
@@ -143,7 +138,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
             }
 
             PersonViewModelBase<KontakteAnsprechpartner> ap = null;
-            if (ApId.HasValue)
+            if (loadAp && ApId.HasValue)
             {
                 var Persons = await CaseManager.Instance.LoadCompanyApAsync([ApId.Value], true, true);
                 ap = Persons.SingleOrDefault();

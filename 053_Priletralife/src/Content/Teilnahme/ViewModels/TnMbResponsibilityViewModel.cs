@@ -52,10 +52,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                 return;
             }
 
-            if (loadContact)
-                await LoadContactApAsync();
-            else
-                LinkedResponsibility = (await CaseManager.Instance.LoadCompaniesAsync([DebitorId.Value], true)).SingleOrDefault();
+            await LoadContactApAsync(loadContact);
         }
     }
 }
