@@ -30,7 +30,6 @@ public abstract class CopyMandantBase: CopyBase
             var userIsGlobalAdmin = user.IsGlobalAdmin;
 
             var fq = targetdb.Mandanten
-                .Include(x => x.MandantAccess.Where(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today) && a.UserID == userId))
                 .WhereNotDeleted()
                 .Where(m => m.ID != Identity.IdentityManager.ClientId)
                 .Where(x => userIsGlobalAdmin || x.MandantAccess.Any(a => a.TechDaten.Geloescht == false && (a.Gültigkeit.Von == null || a.Gültigkeit.Von < today) && (a.Gültigkeit.Bis == null || a.Gültigkeit.Bis > today) && a.UserID == userId));

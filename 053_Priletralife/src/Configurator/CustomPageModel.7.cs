@@ -328,7 +328,6 @@ namespace Priletra.life.Configurator
 									// DefaultValue here is the already quoted SQL text, e.g. 'abc'
 									// or GetDate(). It is written into the statement as an
 									// expression.
-									SqlCommand.Parameters.AddWithValue("@DefaultValue", SupsetColumn.DefaultValue);
 
 									try
 									{
@@ -344,10 +343,6 @@ namespace Priletra.life.Configurator
 									{
 										throw;
 									}
-
-									// The parameters are only cleared on this path. The ALTER
-									// below takes no parameters.
-									SqlCommand.Parameters.Clear();
 								}
 							}
 

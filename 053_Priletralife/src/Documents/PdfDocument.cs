@@ -784,8 +784,7 @@ namespace Priletra.life.Documents
             var Stream = new MemoryStream();
             // This throws a NullReferenceException if no save format is selected and
             // UseSelectedSaveFormat is true.
-            var UsedSaveFormat = UseSelectedSaveFormat ? (SaveFormat)SelectedSaveFormat.Format : PdfSaveFormat;
-            var actualSaveFormatForGetStream = UseSelectedSaveFormat ? UsedSaveFormat : PdfSaveFormat;
+            var actualSaveFormatForGetStream = UseSelectedSaveFormat ? (SaveFormat)SelectedSaveFormat.Format : PdfSaveFormat;
 
             InternalDocument.Save(Stream, actualSaveFormatForGetStream);
             Stream.Position = 0;

@@ -213,11 +213,11 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 			DateTime? EndDate = Period is not null && Period.End != DateTime.MaxValue ? Period.End.Date.AddDays(1).AddSeconds(-1) : null;
 
 			// An override period replaces the selected period completely; a missing Von or Bis
-			// becomes default(DateTime?), which is null, so that side is left open.
+			// stays null, so that side is left open.
 			if (LoadParameters.OverrideZeitraum is not null)
 			{
-				StartDate = LoadParameters.OverrideZeitraum.Von ?? default(DateTime?);
-				EndDate = LoadParameters.OverrideZeitraum.Bis ?? default(DateTime?);
+				StartDate = LoadParameters.OverrideZeitraum.Von;
+				EndDate = LoadParameters.OverrideZeitraum.Bis;
 			}
 
 			await using var context = ConnectionManager.NewDataContext();

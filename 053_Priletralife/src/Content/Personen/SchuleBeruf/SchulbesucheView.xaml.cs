@@ -14,7 +14,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
         public static readonly System.Windows.DependencyProperty ItemsProperty
             = System.Windows.DependencyProperty.Register(nameof(Items),
                 typeof(ObservableCollection<ISchuldaten>), typeof(SchulbesucheView), 
-                new System.Windows.FrameworkPropertyMetadata(new ObservableCollection<ISchuldaten>()));
+                new System.Windows.FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Null by default; holds the Type of the entries being edited, not an instance.

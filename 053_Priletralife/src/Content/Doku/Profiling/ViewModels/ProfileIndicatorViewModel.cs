@@ -79,11 +79,6 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
         }
 
         /// <summary>
-        /// Beschreibt Fähigkeit, eine neue Kompetenz bzgl. aktuellen Profilings hinzufügen zu können
-        /// </summary>
-        public bool CanAddBaseCompetency => true;
-
-        /// <summary>
         /// Liest die gegebenen Werte aus einem Profiling-Indikator ein.
         /// </summary>
         public override void ReadValues(ProfilingVorlagenIndikatoren Item)

@@ -516,11 +516,8 @@ public class KontenKostenstellenViewModel : PermissionHamburgerMenuViewModelBase
 
 				// The year and its child rows are written in one transaction. A failed pass is
 				// rolled back, so the year and the child rows are added again on a retry.
-				if (newWJ.ID == 0)
-				{
-					await db.Wirtschaftsjahre.AddAsync(newWJ);
-					await db.SaveChangesAsync();
-				}
+				await db.Wirtschaftsjahre.AddAsync(newWJ);
+				await db.SaveChangesAsync();
 
 				summenSalden.ForEach(c => c.WirtschaftsjahrID = newWJ.ID);
 				BWAs.ForEach(c => c.WirtschaftsjahreID = newWJ.ID);

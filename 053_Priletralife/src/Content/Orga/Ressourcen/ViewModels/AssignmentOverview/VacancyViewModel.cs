@@ -184,8 +184,6 @@ public class VacancyViewModel : ViewModelBase, ILoadDataAware
         set => SetValue(value);
 	}
 
-	public ICollectionView CollectionInView => !IsInBookingView ? VakanzCollectionView : BookingCollectionView;
-
 	public object CurrentCellValue
     {
         get => GetValue<object>();
