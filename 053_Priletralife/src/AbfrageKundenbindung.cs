@@ -90,15 +90,8 @@ public class AbfrageKundenbindung : QmAbfrageBase
             Jahr++;
         }
 
-        if (Jahr > 0)
-        {
-            // Example: 800 days with StartJahr not a leap year gives 2 years and 70 days, i.e. 2.19.
-            Wert = Jahr + ØWert / 365;
-        }
-        else
-        {
-            Wert = ØWert / 365;
-        }
+        // Example: 800 days with StartJahr not a leap year gives 2 years and 70 days, i.e. 2.19.
+        Wert = Jahr + ØWert / 365;
     }
 
     #endregion

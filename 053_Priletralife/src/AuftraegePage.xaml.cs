@@ -474,10 +474,10 @@ namespace Priletra.life
             // oder bei nur einer Stufe diese direkt angenommen werden.
             if (Auftrag.VerwendetStufen == true)
             {
-                if (Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).Count() > 1)
+                AuftraegeStufen[] Stufen =
+                    Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).ToArray();
+                if (Stufen.Length > 1)
                 {
-                    AuftraegeStufen[] Stufen =
-                        Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).ToArray();
                     List<KeyValuePair<int, string>> Liste = [];
                     foreach (AuftraegeStufen AStufe in Stufen)
                     {
@@ -490,9 +490,9 @@ namespace Priletra.life
                                                               [new DialogSettings(), Liste]);
                     return;
                 }
-                else if (Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).Count() == 1)
+                else if (Stufen.Length == 1)
                 {
-                    SelectStufe(Auftrag.Stufen.Where(AStufe => AStufe.TechDaten.Geloescht == false).Single());
+                    SelectStufe(Stufen[0]);
                     return;
                 }
             }

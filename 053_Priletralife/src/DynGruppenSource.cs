@@ -74,9 +74,19 @@ namespace Priletra.life
             // The loading flag makes re-entrant calls on the same thread skip loading and return
             // the current cache.
             _LoadingTeilnehmer = true;
+            // The begin/finish pair runs synchronously. Finish always clears the busy and loading
+            // flags; an exception from Begin is passed to it and shown.
+            FinishLoadTeilnehmer(BeginLoad(BeginLoadTeilnehmer));
+        }
+
+        /// <summary>
+        /// After a client switch the caches of all lists are dropped, so each loader does a full
+        /// load instead of merging rows from another client. An exception from Begin is returned
+        /// for Finish to show.
+        /// </summary>
+        private object BeginLoad(Func<object?, object> Begin)
+        {
             var customerID = IdentityManager.ClientId;
-            // After a client switch the caches of all lists are dropped, so each loader does a full
-            // load instead of merging rows from another client.
             if (customerID != _LastTnMandantID)
             {
                 _LastTnMandantID = customerID;
@@ -87,18 +97,14 @@ namespace Priletra.life
             }
 
             IsBusy = true;
-            object Error;
             try
             {
-                Error = BeginLoadTeilnehmer(null);
+                return Begin(null);
             }
             catch (Exception ex)
             {
-                Error = ex;
+                return ex;
             }
-            // The begin/finish pair runs synchronously. Finish always clears the busy and loading
-            // flags; an exception from Begin is passed to it and shown.
-            FinishLoadTeilnehmer(Error);
         }
 
         private object BeginLoadTeilnehmer(object? obj)
@@ -266,27 +272,7 @@ namespace Priletra.life
         private void LoadFälle()
         {
             _LoadingFälle = true;
-            var customerID = IdentityManager.ClientId;
-            if (customerID != _LastTnMandantID)
-            {
-                _LastTnMandantID = customerID;
-                _AlleTeilnehmer = null;
-                _AlleFälle = null;
-                _AlleMitarbeiter = null;
-                _AlleMitglieder = null;
-            }
-
-            IsBusy = true;
-            object Error;
-            try
-            {
-                Error = BeginLoadFälle(null);
-            }
-            catch (Exception ex)
-            {
-                Error = ex;
-            }
-            FinishLoadFälle(Error);
+            FinishLoadFälle(BeginLoad(BeginLoadFälle));
         }
 
         private object BeginLoadFälle(object? obj)
@@ -420,27 +406,7 @@ namespace Priletra.life
         private void LoadMitarbeiter()
         {
             _LoadingMitarbeiter = true;
-            var customerID = IdentityManager.ClientId;
-            if (customerID != _LastTnMandantID)
-            {
-                _LastTnMandantID = customerID;
-                _AlleTeilnehmer = null;
-                _AlleFälle = null;
-                _AlleMitarbeiter = null;
-                _AlleMitglieder = null;
-            }
-
-            IsBusy = true;
-            object Error;
-            try
-            {
-                Error = BeginLoadMitarbeiter(null);
-            }
-            catch (Exception ex)
-            {
-                Error = ex;
-            }
-            FinishLoadMitarbeiter(Error);
+            FinishLoadMitarbeiter(BeginLoad(BeginLoadMitarbeiter));
         }
 
         private object BeginLoadMitarbeiter(object? obj)
@@ -566,27 +532,7 @@ namespace Priletra.life
         private void LoadMitglieder()
         {
             _LoadingMitglieder = true;
-            var customerID = IdentityManager.ClientId;
-            if (customerID != _LastTnMandantID)
-            {
-                _LastTnMandantID = customerID;
-                _AlleTeilnehmer = null;
-                _AlleFälle = null;
-                _AlleMitarbeiter = null;
-                _AlleMitglieder = null;
-            }
-
-            IsBusy = true;
-            object Error;
-            try
-            {
-                Error = BeginLoadMitglieder(null);
-            }
-            catch (Exception ex)
-            {
-                Error = ex;
-            }
-            FinishLoadMitglieder(Error);
+            FinishLoadMitglieder(BeginLoad(BeginLoadMitglieder));
         }
 
         private object BeginLoadMitglieder(object? obj)

@@ -446,7 +446,7 @@ namespace Priletra.life
                 }
                 foreach (var EntryLink in EntryCategoryLinks)
                 {
-                    if ((EntryLink.ID == 0 && !Categories.Any(x => ReferenceEquals(x, EntryLink))) || (EntryLink.ID != 0 && !Categories.Any(x => x.ID == EntryLink.ID))) Categories.Add(EntryLink);
+                    if (!Categories.Any(x => EntryLink.ID == 0 ? ReferenceEquals(x, EntryLink) : x.ID == EntryLink.ID)) Categories.Add(EntryLink);
                 }
 
 

@@ -79,12 +79,11 @@ namespace Priletra.life.Aw
         {
             string retvalue;
             AwTextBox awtextbox = (AwTextBox)d;
-            // Built before the null check because it is reused at the end to reformat the clamped
-            // result.
-            MaskedTextProvider maskprovider = string.IsNullOrWhiteSpace(awtextbox.Mask) ? null : new MaskedTextProvider(awtextbox.Mask);
             if (string.IsNullOrWhiteSpace(awtextbox.Mask))
                 return (value == null ? String.Empty : value.ToString());
-            else if (value != null)
+            // Reused at the end to reformat the clamped result.
+            MaskedTextProvider maskprovider = new MaskedTextProvider(awtextbox.Mask);
+            if (value != null)
             {
                 maskprovider.Set(value.ToString());
                 retvalue = maskprovider.ToDisplayString();

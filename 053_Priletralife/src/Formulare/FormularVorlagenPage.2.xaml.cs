@@ -135,13 +135,9 @@ namespace Priletra.life.Formulare
                 ViewModel.TemplateToDuplicate = selected;
             }
             if (await ViewModel.StartAddByDialog(vm))
-            {
                 SaveItem(vm);
-                // The duplicating flag is cleared once the dialog has closed.
-                ViewModel.IsDuplicating = false;
-            }
-            else
-                ViewModel.IsDuplicating = false;
+            // The duplicating flag is cleared once the dialog has closed.
+            ViewModel.IsDuplicating = false;
         }
         private void AddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {

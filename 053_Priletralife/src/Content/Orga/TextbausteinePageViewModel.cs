@@ -482,15 +482,10 @@ namespace Priletra.life.Content.Orga
                         if (Response.IsSuccess)
                         {
                             SynchronizeCategories(DataClient, Item, DbItem, Categories.Select(x=>x.ID));                            
-                            var Response2 = await DataClient.SaveChangesAsync();
-                            if (!Response2.IsSuccess)
-                            {
-                                foreach (var ex in Response2.Exceptions)
-                                {
-                                    Retry = EvaluateOperationException("Textbaustein hinzufügen", ex);
-                                }
-                                continue;
-                            }
+                            Response = await DataClient.SaveChangesAsync();
+                        }
+                        if (Response.IsSuccess)
+                        {
                             Item.ReadValues(DbItem);
                             Item.OriginalItem = DbItem;                            
                             // The new snippet is shown only if one of its links points to the

@@ -126,10 +126,9 @@ namespace Priletra.life.Content.ViewModels.Items
         {
             ID = Item.ID;
             Note = Item.Bemerkungen;
-            Value = Item.Wert;
             // A Value that does not parse as an int leaves IntegerValue null.
-            // OnIntegerValueChanged rewrites Value, so the stored value is restored afterwards.
-            IntegerValue = int.TryParse(Value, out var tempIntVal) ? tempIntVal : default(int?);
+            // OnIntegerValueChanged rewrites Value, so the stored value is set afterwards.
+            IntegerValue = int.TryParse(Item.Wert, out var tempIntVal) ? tempIntVal : default(int?);
             Value = Item.Wert;
             // Single throws if the kind ID is missing from the listing or appears more than once.
             Kind = new ReferenznummerArtViewModel(Enumerations.Listings.ReferenzNrArten.Single(x => x.ID == Item.ArtID));

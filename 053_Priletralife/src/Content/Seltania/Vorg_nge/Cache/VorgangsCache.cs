@@ -108,7 +108,7 @@ public class VorgangsCache
         // filtered to the requested ids, so entries fetched for earlier requests never leak into
         // this answer.
         var cachedMAs = HasCachedData(VorgangsCacheType.Mitarbeiter)
-            ? new Dictionary<int, Mitarbeiter>(FromCache<Dictionary<int, Mitarbeiter>>(VorgangsCacheType.Mitarbeiter))
+            ? FromCache<Dictionary<int, Mitarbeiter>>(VorgangsCacheType.Mitarbeiter)
             : new Dictionary<int, Mitarbeiter>();
         // Without a cached map every requested id counts as missing. Ids not found in the
         // database, or belonging to another client, stay missing and trigger a new query on each
@@ -119,6 +119,7 @@ public class VorgangsCache
 
         if (missingMAs.Any())
         {
+            cachedMAs = new Dictionary<int, Mitarbeiter>(cachedMAs);
             using var db = ConnectionManager.NewDataContext("GetEmployees");
             // Only employees of the current client are loaded, so an id of another client is
             // silently absent from the result.
@@ -139,10 +140,10 @@ public class VorgangsCache
     {
         // get cached names and those which are not cached by the provided ids
         var hasCachedNames = HasCachedData(VorgangsCacheType.DatabaseNames);
-        // A copy of the cached dictionary is taken, so adding missing names never changes the
+        // Missing names are added to a copy of the cached dictionary, so they never change the
         // instance other callers may be reading; the copy replaces it in the cache.
         var cachedNames = hasCachedNames
-            ? new Dictionary<int, string>(FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames))
+            ? FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames)
             : new Dictionary<int, string>();
         // For example, with ids 3 and 7 requested and 3 cached, only 7 counts as missing.
         var missingNames = hasCachedNames
@@ -151,6 +152,7 @@ public class VorgangsCache
 
         if (missingNames.Any())
         {
+            cachedNames = new Dictionary<int, string>(cachedNames);
             using var db = ConnectionManager.NewDataContext("GetDatabaseNames");
             // The query loads every requested id, not only the missing ones, and overwrites
             // existing entries with fresh values.
@@ -178,7 +180,7 @@ public class VorgangsCache
         var hasCachedNames = HasCachedData(VorgangsCacheType.DatabaseNames);
         // Same steps as GetDatabaseNames, with the database read done asynchronously.
         var cachedNames = hasCachedNames
-            ? new Dictionary<int, string>(FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames))
+            ? FromCache<Dictionary<int, string>>(VorgangsCacheType.DatabaseNames)
             : new Dictionary<int, string>();
         var missingNames = hasCachedNames
             ? distinct.Where(x => !cachedNames.ContainsKey(x)).ToArray()
@@ -186,6 +188,7 @@ public class VorgangsCache
 
         if (missingNames.Any())
         {
+            cachedNames = new Dictionary<int, string>(cachedNames);
             await using var db = ConnectionManager.NewDataContext("GetDatabaseNamesAsync");
             foreach (var dbe in await db.PriletraVerträgeDatenbanken
                          .AsNoTracking()
