@@ -99,7 +99,7 @@ namespace Priletra.life
          // Registrations already marked deleted are never matched. SingleOrDefault throws if more
          // than one live registration carries this customer's CoSachID, so duplicates stop the
          // import instead of being merged silently.
-         Teilnahmeverlauf? TN = Teilnehmer.Registrierungen.Where(t => !t.TechDaten.Geloescht && t.EmawDaten.Where(e => e.Kundendaten.CoSachID == Tn.CoSachID).Any())
+         Teilnahmeverlauf? TN = Teilnehmer.Registrierungen.Where(t => Tn.CoSachID != null && !t.TechDaten.Geloescht && t.EmawDaten.Where(e => e.Kundendaten.CoSachID == Tn.CoSachID).Any())
             .SingleOrDefault();
          // With a programme CoSachID the customer number must match together with that CoSachID.
          // Failing that, the programme number plus branch number must match.
