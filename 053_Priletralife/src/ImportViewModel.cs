@@ -61,24 +61,27 @@ namespace Priletra.life
                         {
                             Log.Debug(e.Key + ": " + e.Value);
                         }
-                        // First() throws if no date was collected; the empty catch then also skips
-                        // SaveChanges.
-                        Log.Debug("min. Datum:" + ImportTarget.dateDict.OrderBy(x => x).First().ToShortDateString());
-                        Log.Debug("max. Datum:" + ImportTarget.dateDict.OrderByDescending(x => x).First().ToShortDateString());
+                        // The date range is only logged when at least one date was collected.
+                        if (ImportTarget.dateDict.Any())
+                        {
+                            Log.Debug("min. Datum:" + ImportTarget.dateDict.OrderBy(x => x).First().ToShortDateString());
+                            Log.Debug("max. Datum:" + ImportTarget.dateDict.OrderByDescending(x => x).First().ToShortDateString());
+                        }
                         db.SaveChanges();
                     }
                     catch (Exception ex)
                     {
-
+                        // Handed to the dispatcher step below, which rethrows it there.
+                        return ex;
                     }
                 }
                 return null;
             }, o =>
             {
                 // Runs on the dispatcher after the worker finishes, whether or not the import
-                // succeeded.
+                // succeeded; a failed import is rethrown there for the app's error handler.
                 this.IsBusy = false;
-
+                if (o is Exception ex) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex).Throw();
             }, null);
         }
 
@@ -113,13 +116,21 @@ namespace Priletra.life
         {
             this.BusyContent = "Lade...";
             this.IsBusy = true;
-            Targets.Clear();
             string st;
             // Only the first line is read, so the saved text must not contain line breaks.
-            using (System.IO.StreamReader w = new System.IO.StreamReader(@"C:\Users\importuser\Documents\test.save"))
+            try
             {
-                st = w.ReadLine();
+                using (System.IO.StreamReader w = new System.IO.StreamReader(@"C:\Users\importuser\Documents\test.save"))
+                {
+                    st = w.ReadLine();
+                }
             }
+            catch
+            {
+                IsBusy = false;
+                throw;
+            }
+            Targets.Clear();
 
             System.Collections.Generic.IEnumerator<ImportTarget> enu = null;
             foreach (string s in st.Split((char)0x1C))
