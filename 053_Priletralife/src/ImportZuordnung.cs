@@ -337,6 +337,8 @@ namespace Priletra.life
                             }
                         }
 
+                        if (Int32.TryParse(str, out var intValue)) return intValue;
+
                         // Any text that parses as a date maps to 3 if in the past and 1 otherwise,
                         // before the salutation codes are tried.
                         if (DateTime.TryParse(str, out var date))
@@ -359,7 +361,7 @@ namespace Priletra.life
                     if (z == typeof(UInt16) || z == typeof(UInt16?)) return UInt16.Parse(str);
                     if (z == typeof(UInt32) || z == typeof(UInt32?)) return UInt32.Parse(str);
                     if (z == typeof(UInt64) || z == typeof(UInt64?)) return UInt64.Parse(str);
-                    if (z == typeof(Single) || z == typeof(Single?)) return Single.Parse(str);
+                    if (z == typeof(Single) || z == typeof(Single?)) return Single.Parse(str.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                     if (z == typeof(Double) || z == typeof(Double?)) return str.ToDoubleInvariant();
                     if (z == typeof(Decimal) || z == typeof(Decimal?)) return str.ToDecimalInvariant();
                     if (z == typeof(DateTime) || z == typeof(DateTime?) || z == typeof(DateTime) || z == typeof(DateTime?))
