@@ -93,11 +93,11 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                // With Ignore or Abort none of the cases match, so the indicator stays visible and
-                // the method still returns true.
+                // Any choice other than Retry hides the indicator and the method returns true.
                 switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.Abort | MsgButtons.Retry | MsgButtons.Ignore, MsgIcons.Exclamation, MsgResult.Cancel, Exception))
                 {
                     case MsgResult.Cancel:
+                    default:
                         BusyIndicator.IsBusy = false;
                         return true;
                     case MsgResult.Retry:
