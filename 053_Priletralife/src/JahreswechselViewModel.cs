@@ -351,12 +351,18 @@ public class JahreswechselViewModel : ViewModelBase
 			// Keeps the span of a fiscal year that crosses the calendar year: Von 01.07.2023 and
 			// Bis 30.06.2024 give YearDiff 1, so Jahr 2025 yields 01.07.2025 to 30.06.2026.
 			var YearDiff = Wirtschaftsjahr.Zeitraum.Von != null && Wirtschaftsjahr.Zeitraum.Bis != null ? Wirtschaftsjahr.Zeitraum.Bis.Value.Year - Wirtschaftsjahr.Zeitraum.Von.Value.Year : 0;
-			// Month and day of the old Von and Bis are kept and only the year is replaced; a
+			// Month and day of the old Von and Bis are kept and only the year is replaced; a Bis
+			// on the last day of its month stays on the last day of that month, and a day that
+			// does not exist in the new year is moved to the month's last day; a
 			// missing Von becomes 1 January and a missing Bis becomes 31 December.
+			var vonMonat = Wirtschaftsjahr.Zeitraum.Von is null ? 1 : Wirtschaftsjahr.Zeitraum.Von.Value.Month;
+			var vonTag = Wirtschaftsjahr.Zeitraum.Von is null ? 1 : Math.Min(Wirtschaftsjahr.Zeitraum.Von.Value.Day, DateTime.DaysInMonth(jahr, vonMonat));
+			var bisMonat = Wirtschaftsjahr.Zeitraum.Bis is null ? 12 : Wirtschaftsjahr.Zeitraum.Bis.Value.Month;
+			var bisTag = Wirtschaftsjahr.Zeitraum.Bis is null || Wirtschaftsjahr.Zeitraum.Bis.Value.AddDays(1).Day == 1 ? DateTime.DaysInMonth(jahr + YearDiff, bisMonat) : Wirtschaftsjahr.Zeitraum.Bis.Value.Day;
 			Wirtschaftsjahr.Zeitraum = new ZeitraumType()
 			{
-				Von = new DateTime(jahr, Wirtschaftsjahr.Zeitraum.Von is null ? 1 : Wirtschaftsjahr.Zeitraum.Von.Value.Month, Wirtschaftsjahr.Zeitraum.Von is null ? 1 : Wirtschaftsjahr.Zeitraum.Von.Value.Day),
-				Bis = new DateTime(jahr + YearDiff, Wirtschaftsjahr.Zeitraum.Bis is null ? 12 : Wirtschaftsjahr.Zeitraum.Bis.Value.Month, Wirtschaftsjahr.Zeitraum.Bis is null ? 31 : Wirtschaftsjahr.Zeitraum.Bis.Value.Day)
+				Von = new DateTime(jahr, vonMonat, vonTag),
+				Bis = new DateTime(jahr + YearDiff, bisMonat, bisTag)
 			};
 			CanSave = true;
 		}
