@@ -85,6 +85,7 @@ public partial class JahreswechselWizardWindow : Raldero.Components.Windows.Them
 
         // SaveData runs off the UI thread. The second delegate runs on the dispatcher and gets an
         // Exception as its argument when saving failed.
+        var frame=new System.Windows.Threading.DispatcherFrame();
         ThreadHelper.BeginAsyncThenDispatcher(
                                               (Func<object, object>)(o => ViewModel.SaveData()),
                                               o =>
@@ -100,9 +101,8 @@ public partial class JahreswechselWizardWindow : Raldero.Components.Windows.Them
                                                                MsgResult.OK,
                                                                ex
                                                               );
-                                                      // This is set from the callback after the Finish
-                                                      // handler has returned, so it depends on the wizard
-                                                      // reading Cancel later.
+                                                      // The Finish handler waits for this callback, so
+                                                      // the wizard reads Cancel after it is set here.
                                                       e.Cancel=true;
                                                   }
 
@@ -111,9 +111,11 @@ public partial class JahreswechselWizardWindow : Raldero.Components.Windows.Them
                                                   // Fiscal years are reloaded after every attempt,
                                                   // including failed ones.
                                                   Priletra.life.Content.Finanzen.BookingManager.GetInstance().ReinitializeFiscalYearsAsync();
+                                                  frame.Continue=false;
                                               },
                                               null
                                              );
+        System.Windows.Threading.Dispatcher.PushFrame(frame);
     }
 
     void Auswahl_UnSelecting(object sender, WizardSelectedPageChangeEventArgs e)
