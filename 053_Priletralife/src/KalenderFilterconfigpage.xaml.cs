@@ -171,6 +171,7 @@ namespace Priletra.life
                     // A fresh view model is created so entries of the previous filter type do not
                     // stay in the list.
                     ViewModel = new FilterConfigViewModel(FilterType, GlobalFilter);
+                    this.DataContext = ViewModel;
                     ((ObjectDataProvider)FindResource("ViewModel")).ObjectInstance = ViewModel;
                 }
             }
