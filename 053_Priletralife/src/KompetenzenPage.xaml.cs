@@ -1,6 +1,7 @@
 using Raldero.Components.UI;
 using Raldero.Types.Enums;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
@@ -22,6 +23,8 @@ namespace Priletra.life
         private readonly XmlDataProvider DataProvider;
 
         private readonly KompetenzenPageViewModel ViewModel;
+
+        private List<KompetenzClass> ExistingKompetenzen = new List<KompetenzClass>();
 
         public KompetenzenPage()
         {
@@ -97,6 +100,7 @@ namespace Priletra.life
             // Reparsed into an XDocument to query with LINQ to XML; a missing id, codenr or
             // bezeichnung attribute throws a NullReferenceException below.
             var KompetenzenXml = XDocument.Parse(DataProvider.Document.OuterXml);
+            var KnownKompetenzen = new List<KompetenzClass>(ExistingKompetenzen);
 
             foreach (XElement kompetenzen in KompetenzenXml.Elements("kompetenzen"))
             {
@@ -104,25 +108,31 @@ namespace Priletra.life
                 {
                     // Entries already in the list are skipped by ID, and entries with an empty
                     // code number are never offered.
-                    if (!ViewModel.Kompetenzen.Where(k => k.ID == kgroup.Attribute("id").Value).Any() && !string.IsNullOrEmpty(kgroup.Attribute("codenr").Value))
+                    if (!KnownKompetenzen.Where(k => k.ID == kgroup.Attribute("id").Value).Any() && !string.IsNullOrEmpty(kgroup.Attribute("codenr").Value))
                     {
-                        worker.ReportProgress(0, new KompetenzClass { ID = kgroup.Attribute("id").Value, CodeNr = kgroup.Attribute("codenr").Value, Kompetenz = kgroup.Attribute("bezeichnung").Value });
+                        var item = new KompetenzClass { ID = kgroup.Attribute("id").Value, CodeNr = kgroup.Attribute("codenr").Value, Kompetenz = kgroup.Attribute("bezeichnung").Value };
+                        KnownKompetenzen.Add(item);
+                        worker.ReportProgress(0, item);
                     }
 
                     foreach (XElement kgroupgroup in kgroup.Elements("kompetenzgruppe"))
                     {
-                        if (!ViewModel.Kompetenzen.Where(k => k.ID == kgroupgroup.Attribute("id").Value).Any() && !string.IsNullOrEmpty(kgroupgroup.Attribute("codenr").Value))
+                        if (!KnownKompetenzen.Where(k => k.ID == kgroupgroup.Attribute("id").Value).Any() && !string.IsNullOrEmpty(kgroupgroup.Attribute("codenr").Value))
                         {
-                            worker.ReportProgress(0, new KompetenzClass { ID = kgroupgroup.Attribute("id").Value, CodeNr = kgroupgroup.Attribute("codenr").Value, Kompetenz = kgroupgroup.Attribute("bezeichnung").Value });
+                            var item = new KompetenzClass { ID = kgroupgroup.Attribute("id").Value, CodeNr = kgroupgroup.Attribute("codenr").Value, Kompetenz = kgroupgroup.Attribute("bezeichnung").Value };
+                            KnownKompetenzen.Add(item);
+                            worker.ReportProgress(0, item);
                         }
 
                         foreach (XElement InnerKompetenz in kgroupgroup.Elements("kompetenz"))
                         {
                             // Unlike the group levels, this duplicate check compares CodeNr
                             // against the element's id.
-                            if (!ViewModel.Kompetenzen.Where(k => k.CodeNr == InnerKompetenz.Attribute("id").Value).Any() && !string.IsNullOrEmpty(InnerKompetenz.Attribute("codenr").Value))
+                            if (!KnownKompetenzen.Where(k => k.CodeNr == InnerKompetenz.Attribute("id").Value).Any() && !string.IsNullOrEmpty(InnerKompetenz.Attribute("codenr").Value))
                             {
-                                worker.ReportProgress(0, new KompetenzClass { ID = InnerKompetenz.Attribute("id").Value, CodeNr = InnerKompetenz.Attribute("codenr").Value, Kompetenz = InnerKompetenz.Attribute("bezeichnung").Value });
+                                var item = new KompetenzClass { ID = InnerKompetenz.Attribute("id").Value, CodeNr = InnerKompetenz.Attribute("codenr").Value, Kompetenz = InnerKompetenz.Attribute("bezeichnung").Value };
+                                KnownKompetenzen.Add(item);
+                                worker.ReportProgress(0, item);
                             }
                         }
                     }
@@ -140,6 +150,7 @@ namespace Priletra.life
 
         protected override bool LoadDataAsyncBegin(object Argument)
         {
+            ExistingKompetenzen = ViewModel.Kompetenzen.ToList();
             ViewModel.SetBusy("Kompetenzen werden abgerufen...");
             return true;
         }
