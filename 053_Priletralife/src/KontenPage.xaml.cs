@@ -196,9 +196,8 @@ namespace Priletra.life
 				return;
 
 			// The abbreviation default takes the last character of the entered name. For example,
-			// "DATEV Standardkontenrahmen 4" gives "SKR4". An empty name throws here, because [^1]
-			// has no character to read.
-			NewPlan.Kuerzel = "SKR" + NewPlan.Bezeichnung[^1];
+			// "DATEV Standardkontenrahmen 4" gives "SKR4". An empty name gives just "SKR".
+			NewPlan.Kuerzel = string.IsNullOrEmpty(NewPlan.Bezeichnung) ? "SKR" : "SKR" + NewPlan.Bezeichnung[^1];
 
 			if (!AllocateNewPlan(ref NewPlan))
 				return;
@@ -493,8 +492,8 @@ namespace Priletra.life
 			ViewModel.SetBusy("Konten und Kontorahmen werden abgerufen...");
 			ViewModel.Konten.Clear();
 			ViewModel.Kostenstellen.Clear();
-			// BeginDataUpdate is paired with EndDataUpdate in LoadDataAsyncComplete, which only
-			// runs it on a successful, uncancelled load.
+			// BeginDataUpdate is paired with EndDataUpdate in LoadDataAsyncComplete, which
+			// runs it on every outcome of the load.
 			KntGrid.BeginDataUpdate();
 			return true;
 		}
@@ -639,6 +638,7 @@ namespace Priletra.life
 		{
 			if (Exception != null)
 			{
+				KntGrid.EndDataUpdate();
 				switch (Raldero.Components.Dialogs.Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, Raldero.Components.Dialogs.MsgButtons.AbortRetryIgnore, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, Exception))
 				{
 					case Raldero.Components.Dialogs.MsgResult.Retry:
@@ -656,13 +656,17 @@ namespace Priletra.life
 				KntGrid.EndDataUpdate();
 				ViewModel.ClearBusy();
 			}
+			else
+			{
+				KntGrid.EndDataUpdate();
+			}
 			return true;
 		}
 
 		protected override bool SaveData(bool Cancel, bool Closing = false)
 		{
-			// On Retry this returns false instead of looping again, so the caller decides whether
-			// to save again. Ignore reports success although the changes were not written.
+			// On Retry the save runs again; on Cancel this returns false. Ignore reports success
+			// although the changes were not written.
 			while (true)
 			{
 				try
@@ -685,8 +689,9 @@ namespace Priletra.life
 						case Raldero.Components.Dialogs.MsgResult.Ignore:
 							return true;
 						case Raldero.Components.Dialogs.MsgResult.Retry:
+							break;
+						case Raldero.Components.Dialogs.MsgResult.Cancel:
 							return false;
-						case Raldero.Components.Dialogs.MsgResult.Abort:
 						default:
 							break;
 					}
