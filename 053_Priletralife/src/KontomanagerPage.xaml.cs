@@ -252,8 +252,10 @@ namespace Priletra.life
 			if (Auftrag.Order.Ammount.HasValue)
 				Entry.BetragGesendet = new AmountType(Auftrag.Order.Ammount.Value, Auftrag.WKZ);
 
-			data.EntityClasses.Bankverbindungen DebitorBv = Auftrag.DbEntry.DebitorBankverbindungID == null ? null : await dbSd.Bankverbindungen.AsNoTracking().Where(x => x.ID == Auftrag.DbEntry.DebitorBankverbindungID.Value).SingleAsync();
-			data.EntityClasses.Bankverbindungen KreditorBv = Auftrag.DbEntry.KreditorBankverbindungID == null ? null : await dbSd.Bankverbindungen.AsNoTracking().Where(x => x.ID == Auftrag.DbEntry.KreditorBankverbindungID.Value).SingleAsync();
+			int? debitorBvId = Auftrag.Order.Debitor.BankverbindungID;
+			data.EntityClasses.Bankverbindungen DebitorBv = debitorBvId == null ? null : await dbSd.Bankverbindungen.AsNoTracking().Where(x => x.ID == debitorBvId.Value).SingleAsync();
+			int? kreditorBvId = Auftrag.Order.Kreditor.BankverbindungID;
+			data.EntityClasses.Bankverbindungen KreditorBv = kreditorBvId == null ? null : await dbSd.Bankverbindungen.AsNoTracking().Where(x => x.ID == kreditorBvId.Value).SingleAsync();
 
 			if (Auftrag.Order.IsDirectDebit)
 			{
@@ -268,6 +270,8 @@ namespace Priletra.life
 					missingInfo = "Die Mandatsart für das SEPA-Lastschriftmandat fehlt.";
 				if (!string.IsNullOrEmpty(missingInfo) && Msg.Show("Kontomanager", "Fehlende Angaben zur Lastschrift", $"Das Lastschriftmandat ist unvollständig. Daher können von diesem Konto keine Lastschriften eingezogen werden. Der Auftrag wird gespeichert. Senden Sie ihn jedoch erst, wenn das folgende Problem behoben ist:<br/><br/>{missingInfo}", MsgButtons.OkCancel, MsgIcons.Warning, MsgResult.Ok) == MsgResult.Cancel)
 				{
+					if (OrderEditWindow.EditMode == EditDialogWindow.EditModes.Add)
+						db.Entry(Auftrag.DbEntry).State = EntityState.Detached;
 					Mouse.OverrideCursor = null;
 					return false;
 				}
