@@ -142,10 +142,10 @@ public partial class KostenstellenlistePage : BasePage
                                                                     MsgButtons.Ignore_Cancel_Retry, MsgIcons.Stop, MsgResult.Retry, Exception))
             {
                 // Retry clears the busy state and returns true; Cancel returns false; Ignore or
-                // any other answer returns true while leaving the busy state set.
+                // any other answer clears the busy state and returns true.
                 case MsgResult.Retry: ViewModel.ClearBusy(); return true;
                 case MsgResult.Cancel: return false;
-                default: return true;
+                default: ViewModel.ClearBusy(); return true;
             }
         }
         if (!Canceled)
