@@ -287,13 +287,18 @@ public class KundenStatistikDataModel {
     /// </summary>
     private static async Task LadeStandorte(string SnapshotPrefix, DateTime StartDatum, long DatenbankIDPrefix, KundenStatistikDatenbankDataModel Datenbank, Microsoft.Data.SqlClient.SqlConnection Connection, List<KundenStatistikStandortDataModel> Standorte, 
                                           Dictionary<string, double[]> Positionscache, bool checkOnline, List<Task<KundenStatistikStandortDataModel>> OnlineChecks, CancellationToken CancelationToken) {
+      var gelesen = new List<(KundenStatistikStandortDataModel neu, DateTime v1, DateTime? v2)>();
       await using var reader = Commando(SnapshotPrefix + HoleAdressen, Connection, new KeyValuePair<string, object>("@StartDatum", StartDatum)).ExecuteReader();
       while (await reader.ReadAsync()) {
         if (CancelationToken.IsCancellationRequested) {
           break;
         }
 
-        KundenStatistikStandortDataModel neu = new KundenStatistikStandortDataModel(reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3), Datenbank.Kunde);
+        gelesen.Add((new KundenStatistikStandortDataModel(reader.GetString(0), reader.GetString(1), reader.GetString(2), reader.GetString(3), Datenbank.Kunde),
+                     reader.GetDateTime(4), reader.IsDBNull(5) ? (DateTime?)null : reader.GetDateTime(5)));
+      }
+
+      foreach (var (neu, v1, v2) in gelesen) {
         // Sites that IsEmpty reports as empty are dropped before any lookup.
         if (!neu.IsEmpty()) {
           // Standorte is shared by all database tasks, so lookup and insert happen under one lock.
@@ -312,8 +317,6 @@ public class KundenStatistikDataModel {
               Standorte.Add(neu);
             }
 
-            DateTime v1 = reader.GetDateTime(4);
-            DateTime? v2 = reader.IsDBNull(5) ? null : reader.GetDateTime(5);
             // Each period is clipped to the database's contract window. A start before
             // AnschaltDatum becomes AnschaltDatum. A missing end, or one after AbschaltDatum,
             // becomes AbschaltDatum, which may itself be null for an open end.
@@ -324,6 +327,7 @@ public class KundenStatistikDataModel {
     }
 
     private static async Task LadeAufträge(string SnapshotPrefix, DateTime StartDatum, long DatenbankIDPrefix, KundenStatistikDatenbankDataModel Datenbank, Microsoft.Data.SqlClient.SqlConnection Connection, ConcurrentBag<TmpAktivZeitraum> AuftragTnZeiträume, CancellationToken CancelationToken) {
+      var gelesen = new List<TmpAktivZeitraum>();
       await using var reader = Commando(SnapshotPrefix + HoleAufträge, Connection, new KeyValuePair<string, object>("@StartDatum", StartDatum)).ExecuteReader();
       while (await reader.ReadAsync()) {
         if (CancelationToken.IsCancellationRequested) {
@@ -332,31 +336,40 @@ public class KundenStatistikDataModel {
 
         // Rows are only buffered here; they are grouped into Aufträge after all databases have
         // finished.
-        AuftragTnZeiträume.Add(new TmpAktivZeitraum() { DbName = Datenbank.DBName, DBIndependentAuftragID = DatenbankIDPrefix + reader.GetInt32(0), DBIndependentTnID = DatenbankIDPrefix + reader.GetInt32(1), 
+        gelesen.Add(new TmpAktivZeitraum() { DbName = Datenbank.DBName, DBIndependentAuftragID = DatenbankIDPrefix + reader.GetInt32(0), DBIndependentTnID = DatenbankIDPrefix + reader.GetInt32(1), 
                                                         Bezeichnung = reader.GetString(2), Typ = reader.GetString(3), 
                                                         BamfAktiv = !reader.IsDBNull(4) && reader.GetBoolean(4), EmawAktiv = !reader.IsDBNull(5) && reader.GetBoolean(5), 
                                                         JnwAktiv = !reader.IsDBNull(6) && reader.GetBoolean(6), LbrAktiv = !reader.IsDBNull(7) && reader.GetBoolean(7), 
                                                         AktivVon = reader.GetDateTime(8), AktivBis = reader.GetDateTime(9) });
       }
+
+      foreach (var z in gelesen) {
+        AuftragTnZeiträume.Add(z);
+      }
     }
 
     private static async Task LadeBenutzer(string SnapshotPrefix, DateTime StartDatum, long DatenbankIDPrefix, KundenStatistikDatenbankDataModel Datenbank, Microsoft.Data.SqlClient.SqlConnection Connection, ConcurrentDictionary<string, KundenStatistikBenutzerDataModel> BenutzerZeiträume, CancellationToken CancelationToken) {
+      var gelesen = new List<(string userkuerzel, DateTime von, DateTime bis, string os, string netfx, string software)>();
       await using var reader = Commando(SnapshotPrefix + HoleBenutzer, Connection, new KeyValuePair<string, object>("@StartDatum", StartDatum)).ExecuteReader();
       while (await reader.ReadAsync()) {
         if (CancelationToken.IsCancellationRequested) {
           break;
         }
 
-        var userkuerzel = reader.GetString(0);
+        gelesen.Add((reader.GetString(0), reader.GetDateTime(1), reader.GetDateTime(2), reader.GetString(3), reader.GetString(4), reader.GetString(5)));
+      }
+
+      foreach (var (userkuerzel, von, bis, os, netfx, software) in gelesen) {
         var key = Datenbank.DBName + ":" + userkuerzel;
         // The key combines database and Kürzel, because the same Kürzel in two databases is a
         // different user.
         var Zeitraum = BenutzerZeiträume.GetOrAdd(key, new KundenStatistikBenutzerDataModel( Datenbank.DBName,  userkuerzel ));
-        Zeitraum.AddZeitraum( reader.GetDateTime(1), reader.GetDateTime(2), reader.GetString(3), reader.GetString(4), reader.GetString(5));
+        Zeitraum.AddZeitraum( von, bis, os, netfx, software);
       }
     }
 
     private static async Task LadeFehler(string SnapshotPrefix, DateTime StartDatum, long DatenbankIDPrefix, KundenStatistikDatenbankDataModel Datenbank, Microsoft.Data.SqlClient.SqlConnection Connection, ConcurrentDictionary<string, KundenStatistikFehlerDataModel> FehlerTage, CancellationToken CancelationToken) {
+      var gelesen = new List<(DateTime datum, string art, string? selected, string error, int count)>();
       await using var reader = Commando(SnapshotPrefix + HoleFehler, Connection, new KeyValuePair<string, object>("@StartDatum", StartDatum)).ExecuteReader();
       while (await reader.ReadAsync()) {
         if (CancelationToken.IsCancellationRequested) {
@@ -368,6 +381,10 @@ public class KundenStatistikDataModel {
         var selected = reader.IsDBNull(2) ? null : reader.GetString(2);
         var error = reader.GetString(3);
         var count = reader.GetInt32(4);
+        gelesen.Add((datum, art, selected, error, count));
+      }
+
+      foreach (var (datum, art, selected, error, count) in gelesen) {
         // One entry per art, selection and error text across all databases. The date of the first
         // row seen for a key is kept, and each database's count is added per database name.
         var fehlerZw = FehlerTage.GetOrAdd( $"{art}:{selected}:{error}", new KundenStatistikFehlerDataModel(datum, art, selected, error));
@@ -1406,7 +1423,7 @@ BEGIN
 
 	DECLARE @AuftragKonfigTable TABLE ( ID int NOT NULL, Anzeigename nvarchar(max), TypID int, Von date, Bis date, IsInGeActive int, IsLbrActive int ); 
 	INSERT INTO @AuftragKonfigTable
-	SELECT Auftraege.ID, Auftraege.Anzeigename, Auftraege.TypID, Auftraege.TechDatenErstelltDatum as Von, CASE WHEN FirmenBase.TechDatenGeloescht = 1 AND NOT FirmenBase.TechDatenGeloeschtDatum IS NULL AND (Auftraege.TechDatenGeloescht = 0 OR Auftraege.TechDatenGeloeschtDatum IS NULL OR Auftraege.TechDatenGeloeschtDatum > FirmenBase.TechDatenGeloescht) THEN FirmenBase.TechDatenGeloescht ELSE ISNULL(Auftraege.TechDatenGeloeschtDatum, CURRENT_TIMESTAMP) END as Bis, CASE WHEN AuftraegeTypen.InGeUnterstuetzung = 1 AND NOT IsInGeActive IS NULL AND IsInGeActive = 1 THEN 1 ELSE 0 END as IsInGeActive, ISNULL(CAST(IsLbrActive as int), 0) as IsLbrActive
+	SELECT Auftraege.ID, Auftraege.Anzeigename, Auftraege.TypID, Auftraege.TechDatenErstelltDatum as Von, CASE WHEN FirmenBase.TechDatenGeloescht = 1 AND NOT FirmenBase.TechDatenGeloeschtDatum IS NULL AND (Auftraege.TechDatenGeloescht = 0 OR Auftraege.TechDatenGeloeschtDatum IS NULL OR Auftraege.TechDatenGeloeschtDatum > FirmenBase.TechDatenGeloeschtDatum) THEN FirmenBase.TechDatenGeloeschtDatum ELSE ISNULL(Auftraege.TechDatenGeloeschtDatum, CURRENT_TIMESTAMP) END as Bis, CASE WHEN AuftraegeTypen.InGeUnterstuetzung = 1 AND NOT IsInGeActive IS NULL AND IsInGeActive = 1 THEN 1 ELSE 0 END as IsInGeActive, ISNULL(CAST(IsLbrActive as int), 0) as IsLbrActive
 		FROM QBASE.Auftraege
 		JOIN QBASE.FirmenBase
 		ON FirmenBase.ID = MandantenID
