@@ -156,6 +156,7 @@ namespace Priletra.life
 
 		private int IsWaitingToGenerate;
 		private int GenerateTaskID = 0;
+		private Task LastSelectTask = Task.CompletedTask;
 		public void SelectTag()
 		{
 			if (!IsLoading)
@@ -167,7 +168,7 @@ namespace Priletra.life
 
 				// The day details are computed off the UI thread; notifications go to the
 				// dispatcher through ChangedAsync.
-				Task.Run(async () =>
+				LastSelectTask = LastSelectTask.ContinueWith(_ => Task.Run(async () =>
 				{
 					if (SelectedTag != null)
 					{
@@ -219,7 +220,7 @@ namespace Priletra.life
 						await ChangedAsync(nameof(SelectedTagDatenbanken));
 						await ChangedAsync(nameof(SelectedTagFehlermeldungen));
 					}
-				});
+				}), TaskScheduler.Default).Unwrap();
 			}
 		}
 		/// <summary>
@@ -279,7 +280,7 @@ namespace Priletra.life
 				int i = _StatistikTage.Count;
 				// Rounding absorbs periods whose ends differ by a fraction of a day; +1 counts
 				// both end days.
-				int daysToProzess = (int)Math.Round((end - start).TotalDays) + 1;
+				int daysToProzess = Math.Max(0, (int)Math.Round((end - start).TotalDays) + 1);
 				bool cancel = false;
 				// No more than 8 days are built at the same time. Progress is reported outside the
 				// semaphore, so a slow UI update does not hold a slot.
@@ -429,7 +430,7 @@ namespace Priletra.life
         {
             using (LoadSync.EnterScope())
             {
-                if (LastLoad == null)
+                if (LastLoad == null && !Token.IsCancellationRequested)
                 {
                     IsLoading = true;
                     StartLoading("Beginne Ladevorgang...");
@@ -541,16 +542,21 @@ namespace Priletra.life
 						if (LastLoadToken != null)
 						{
 	                        // A running load is cancelled, and the new one starts only after it
-	                        // has ended. LastLoad is cleared so that the check in StartLoad lets
-	                        // the chained start through.
-	                        if (!(LastLoad?.IsCompleted ?? false))
+	                        // has ended. LastLoad is cleared when it has ended, so that the check in
+	                        // StartLoad lets the chained start through.
+	                        if (LastLoad != null && !LastLoad.IsCompleted)
 							{
 								LastLoadToken.Cancel();
-								LastLoad.ContinueWith(_ =>
+								Task previousLoad = LastLoad;
+								previousLoad.ContinueWith(_ =>
 								{
+									using (LoadSync.EnterScope())
+									{
+										if (LastLoad == previousLoad)
+											LastLoad = null;
+									}
 									StartLoad(NewLoadToken.Token, StartDatum, Onlineprüfung, LoadStages.ToArray());
 								});
-								LastLoad = null;
 							}
 							else
 							{
