@@ -268,14 +268,13 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// The hash uses the Kunde, CompareOrt, PlzNumber and CompareStrasse values as they are at
-        /// this moment. Equals may overwrite those fields on both objects, and it treats empty
-        /// fields as matching anything. Two sites that compare as equal can therefore have
-        /// different hashes.
+        /// The hash uses only the Kunde value. Equals may overwrite the CompareOrt, PlzNumber and
+        /// CompareStrasse fields on both objects, and it treats empty fields as matching anything,
+        /// so those fields cannot take part in the hash.
         /// </summary>
         public override int GetHashCode()
         {
-            return UncheckedAdd(Kunde?.GetHashCode() ?? 0, CompareOrt?.GetHashCode() ?? 0, PlzNumber, CompareStrasse?.GetHashCode() ?? 0);
+            return UncheckedAdd(Kunde?.GetHashCode() ?? 0);
         }
 
         public override string ToString()
@@ -477,7 +476,7 @@ namespace Priletra.life
             {
                 OrtPlz = KundenStatistikPlzOrtDataModel.PlzListe.Where(x => x.CompareOrt == CompareOrt).OrderBy(x => QuerSummenDifferenz(x.Plz, plznr)).FirstOrDefault();
 
-                if (OrtPlz == null)
+                if (OrtPlz == null && (plznr != 0 || !string.IsNullOrEmpty(CompareOrt)))
                 {
                     //prüfe ob der Ort eindeutig ist, wenn er in den Ortsnamen fehlerhaft geschrieben worden ist
                     string[] Ortsnamen = KundenStatistikPlzOrtDataModel.PlzListe.Where(x => x.CompareOrt.Contains(CompareOrt) || CompareOrt.Contains(x.CompareOrt)).Select(x => x.CompareOrt).Distinct().ToArray();
@@ -550,8 +549,8 @@ namespace Priletra.life
                             case 'ä':
                             case 'Ä': sb.Append("ae"); break;
                             case 'ö':
-                            // Here Ö becomes "ou", while ToCompareOrt uses "oe".
-                            case 'Ö': sb.Append("ou"); break;
+                            // Here Ö becomes "oe", as in ToCompareOrt.
+                            case 'Ö': sb.Append("oe"); break;
                             case 'ü':
                             case 'Ü': sb.Append("ue"); break;
                         }
@@ -611,7 +610,7 @@ namespace Priletra.life
                             case 'ä':
                             case 'Ä': sb.Append("ae"); break;
                             case 'ö':
-                            case 'Ö': sb.Append("ou"); break;
+                            case 'Ö': sb.Append("oe"); break;
                             case 'ü':
                             case 'Ü': sb.Append("ue"); break;
                         }
