@@ -49,9 +49,10 @@ namespace Priletra.life
 
             // A cached empty array means an earlier lookup found no position, so it is returned as
             // null without a new request.
-            if (Cache.ContainsKey(Adresse))
+            double[]? p = null;
+            lock (Cache) if (Cache.ContainsKey(Adresse)) p = Cache[Adresse];
+            if (p != null)
             {
-                double[] p = Cache[Adresse];
                 if (p.Any()) pos = new KundenStatistikStandortPositionDataModel(p[0], p[1], p[2], p[3]);
             }
             else
@@ -110,6 +111,7 @@ namespace Priletra.life
                                     // and it grows by 5 s per further timeout.
                                     if (trycount > 0) WaitTime = 60000 - trycount * 5000;
                                 }
+                                else break;
                             }
                             if (WaitTime > 0) await Task.Delay(WaitTime);
                         }
