@@ -322,6 +322,7 @@ namespace Priletra.life
   }
 
   Managers.Data.TransactionLock Lock = null;
+  private KurseKursbuchEntryViewModel _LockedEditItem;
 
 
   /// <summary>
@@ -446,11 +447,19 @@ namespace Priletra.life
   /// </summary>
   public void StartEditKursbucheintrag(KurseKursbuchEntryViewModel Item)
   {
-   // The lock is released right after the dialog call returns, which for this async method may
-   // come before the dialog has been closed.
+   // The lock is released when the dialog flow ends, not when this async call returns.
    LockEntry(Item);
+   _LockedEditItem = Item;
    EditKursbucheintragByDialog("Kursbucheintrag bearbeiten", Item);
-   UnlockEntry();
+  }
+
+  private void UnlockEditedEntry(KurseKursbuchEntryViewModel Item)
+  {
+   if (_LockedEditItem == Item)
+   {
+    _LockedEditItem = null;
+    UnlockEntry();
+   }
   }
 
 
@@ -458,36 +467,44 @@ namespace Priletra.life
 
   public async void EditKursbucheintragByDialog(String Title, KurseKursbuchEntryViewModel Item)
   {
-   SelectedKursbuchEntry = Item;
-   var Dialog = GetDialogService("KursbucheintragEditDialog");
-   Boolean? isLbrActive = null;
-   if (AuftragID.HasValue)
+   try
    {
-    isLbrActive = AufträgeManager.GetIsLbrActive(AuftragID.Value);
-   }
-   KursbucheintragEditViewModel EditItem = new KursbucheintragEditViewModel(Item, Inhalte, isLbrActive);
-   await EditItem.LoadLinkedLeistung();
-   var OkHit = false;
-   // The dialog is shown again until the input passes validation; cancel leaves without saving.
-   while (!OkHit)
-   {
-    ClearBusy();
-    switch (Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, Title, EditItem).Id)
+    SelectedKursbuchEntry = Item;
+    var Dialog = GetDialogService("KursbucheintragEditDialog");
+    Boolean? isLbrActive = null;
+    if (AuftragID.HasValue)
     {
-     case MessageResult.OK:
-      SetBusy("Eintrag wird gespeichert...");
-      OkHit = CanConfirmKursbucheintragDialog(Title, EditItem);
-      break;
-     default:
-      return;
+     isLbrActive = AufträgeManager.GetIsLbrActive(AuftragID.Value);
+    }
+    KursbucheintragEditViewModel EditItem = new KursbucheintragEditViewModel(Item, Inhalte, isLbrActive);
+    await EditItem.LoadLinkedLeistung();
+    var OkHit = false;
+    // The dialog is shown again until the input passes validation; cancel leaves without saving.
+    while (!OkHit)
+    {
+     ClearBusy();
+     switch (Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, Title, EditItem).Id)
+     {
+      case MessageResult.OK:
+       SetBusy("Eintrag wird gespeichert...");
+       OkHit = CanConfirmKursbucheintragDialog(Title, EditItem);
+       break;
+      default:
+       return;
+     }
+
     }
 
+
+    ConfirmKursbucheintragDialog(EditItem);
+    ClearBusy();
+    return;
    }
-
-
-   ConfirmKursbucheintragDialog(EditItem);
-   ClearBusy();
-   return;
+   finally
+   {
+    // Runs when the dialog flow ends, also on an error.
+    UnlockEditedEntry(Item);
+   }
   }
 
   private void ConfirmKursbucheintragDialog(KursbucheintragEditViewModel EditItem)
@@ -670,6 +687,7 @@ namespace Priletra.life
    if (Lock != null)
    {
     DataManager.Unlock(Lock);
+    Lock = null;
    }
   }
 
