@@ -206,13 +206,13 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// For a new entry (ID zero) a context is created here, since LoadData never ran. The
-        /// context is disposed after the save and AfterSaveAction is called with true even when the
-        /// save failed.
+        /// For a new entry (ID zero), or after an earlier save disposed the context, a context is
+        /// created here. The context is disposed after the save and AfterSaveAction is called with
+        /// true even when the save failed.
         /// </summary>
         public void SaveData(Action<object> AfterSaveAction)
         {
-            if (ID == 0)
+            if (ID == 0 || db == null)
                 db = ConnectionManager.NewDataContext();
             ThreadHelper.BeginAsyncThenDispatcher(SaveDataAsync,
                 Result =>
@@ -229,6 +229,7 @@ namespace Priletra.life
                     finally
                     {
                         db.Dispose();
+                        db = null;
                         AfterSaveAction?.Invoke(true);
                     }
                 }, new object[] { db, DbEntry });
@@ -249,10 +250,15 @@ namespace Priletra.life
                 {
                     if (ID == 0)
                         db.UnterrichteKlassenbuch.Add(ToInsert);
+                    else if (db.Entry(ToInsert).State == EntityState.Detached)
+                        // Only the entry and its attendance rows are written again; the teacher,
+                        // user and section loaded with it stay unchanged.
+                        db.ChangeTracker.TrackGraph(ToInsert, n => n.Entry.State = !n.Entry.IsKeySet ? EntityState.Added
+                            : n.Entry.Entity is UnterrichteKlassenbuch || n.Entry.Entity is UnterrichteKlassenbuchAnwesenheiten ? EntityState.Modified : EntityState.Unchanged);
 
                     // Stamps change date and user on every added or modified logbook and
                     // attendance row before the save.
-                    foreach (var item in db.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified))
+                    foreach (var item in db.ChangeTracker.Entries().Where(e => e.State == EntityState.Added || e.State == EntityState.Modified).ToList())
                     {
                         if (item.Entity is UnterrichteKlassenbuch)
                         {
