@@ -194,7 +194,7 @@ namespace Priletra.life
             var KursViewModel = this.Entry.Parent;
             var IsEditMode = HasLinkedLeistung;
 
-            var UeMin = await KurseKursbuchEntryViewModel.GetUEMinByUnterrichtId(this.Entry.DbEntry.ID);
+            var UeMin = await KurseKursbuchEntryViewModel.GetUEMinByUnterrichtId(this.Entry.Parent.DbEntry.ID);
 
             LeistungParameters LeistungParameters = new(UeMin);
 
