@@ -421,7 +421,7 @@ namespace Priletra.life
 					{
 						// The lesson's Von must be set here, because .Value throws on an empty
 						// start.
-						if (checkTimeSpan.Von.Value.Date >= this.DbEntry.Zeitraum.Von.Value.Date)
+						if (checkTimeSpan.Von.Value.Date <= this.DbEntry.Zeitraum.Von.Value.Date)
 						{
 							NewTn.Anwesenheit = new UnterrichtAnwesenheitenStatus?(UnterrichtAnwesenheitenStatus.Anwesend);
 							return;
@@ -430,7 +430,7 @@ namespace Priletra.life
 
 					if (!checkTimeSpan.Von.HasValue && checkTimeSpan.Bis.HasValue)
 					{
-						if (checkTimeSpan.Bis.Value.Date <= this.DbEntry.Zeitraum.Von.Value.Date)
+						if (checkTimeSpan.Bis.Value.Date >= this.DbEntry.Zeitraum.Von.Value.Date)
 						{
 							NewTn.Anwesenheit = new UnterrichtAnwesenheitenStatus?(UnterrichtAnwesenheitenStatus.Anwesend);
 							return;
