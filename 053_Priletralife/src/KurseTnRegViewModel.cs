@@ -66,9 +66,10 @@ namespace Priletra.life
             set
             {
                 this._DbEntry = value;
-                // Status and TechDaten are read from DbEntry, but only the DbEntry change is
-                // raised here, so bindings to those two properties are not refreshed.
+                // Status and TechDaten are read from DbEntry, so their changes are raised as well.
                 Changed(nameof(DbEntry));
+                Changed(nameof(Status));
+                Changed(nameof(TechDaten));
             }
         }
 
