@@ -220,7 +220,7 @@ namespace Priletra.life
                     // Parent must be set before Kurse is read, otherwise this throws; the busy
                     // flag is cleared again in LoadKurseCompleted.
                     Parent.IsBusy = true;
-                    ThreadHelper.BeginAsyncThenDispatcher(LoadKurse, LoadKurseCompleted, null);
+                    ThreadHelper.BeginAsyncThenDispatcher(LoadKurse, LoadKurseCompleted, _kurse);
                 }
                 return _kurse;
             }
@@ -253,6 +253,7 @@ namespace Priletra.life
         /// </summary>
         private object LoadKurse(object Parameter)
         {
+            var target = (ObservableCollection<KursViewModel>)Parameter;
             int recordFetchLength = 50;
             int recordFetchCountLast = 0;
             int offset = 0;
@@ -279,8 +280,10 @@ namespace Priletra.life
                     // may appear after later pages have already been queried.
                     App.Dispatcher.BeginInvoke(() =>
                     {
+                        if (_kurse != target)
+                            return;
                         foreach (var kurs in data)
-                            Kurse.Add(new KursViewModel()
+                            target.Add(new KursViewModel()
                             {
                                 DbEntry = kurs
                             });
