@@ -321,6 +321,7 @@ namespace Priletra.life
                 db.SaveChanges();
 
                 U.KategorieID = ViewModel.SelectedKategorie.DbEntry.ID;
+                db.SaveChanges();
                 ViewModel.SelectedKategorie.SelectedKurs = new KursViewModel { DbEntry = U };
 
                 MainModule.NavigateTo(typeof(KurseUnterrichtePage), new object[] { ViewModel.SelectedKategorie }, "Neuer Unterricht");
@@ -611,8 +612,8 @@ namespace Priletra.life
 
         /// <summary>
         /// Each pass sets the busy state and saves unless Cancel is true. On failure the user picks
-        /// the outcome: Ignore returns true as if the save succeeded, Retry returns false, and
-        /// Abort or any other answer goes round the loop and tries the save again.
+        /// the outcome: Ignore returns true as if the save succeeded, Abort returns false, and
+        /// Retry or any other answer goes round the loop and tries the save again.
         /// </summary>
         protected override bool SaveData(bool Cancel, bool Closing = false)
         {
@@ -637,9 +638,9 @@ namespace Priletra.life
                     {
                         case MsgResult.Ignore:
                             return true;
-                        case MsgResult.Retry:
-                            return false;
                         case MsgResult.Abort:
+                            return false;
+                        case MsgResult.Retry:
                         default:
                             continue;
                     }
