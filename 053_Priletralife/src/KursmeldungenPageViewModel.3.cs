@@ -174,9 +174,11 @@ public partial class KursmeldungenPageViewModel
                     switch (SelectedItem.Action)
                     {
                         case BamfActionTypes.KursplanNew:
-                            // Von.Value throws if no start date has been entered. This branch
-                            // relies on that case being caught by the earlier future check.
-                            ValidateAccessibility(Auftrag.Zeitraum.Von.Value);
+                            // Without a start date, the accessibility check is skipped.
+                            if (Auftrag.Zeitraum.Von is { } vonPlan)
+                            {
+                                ValidateAccessibility(vonPlan);
+                            }
 
                             // Once the course is approved, no plan change is offered.
                             if (IstZugelassen(Auftrag.InGeDaten.BamfZulassungsstatus))
