@@ -28,8 +28,8 @@ namespace Priletra.life
             // Collects the location changes that start strictly after the section begins and no
             // later than the earlier of the section end and today. A change starting on the first
             // day itself is not listed here; that location is covered by the main kursort below.
-            // Each StandortID found here must be a key in Kursortkennungen, or the lookup in the
-            // change list throws.
+            // A StandortID found here that is not a key in Kursortkennungen falls back to
+            // Kursortkennung, as for the main kursort.
             var veranstaltungsorte = Auftrag.Durchführungsorte.Where(x =>
                 !x.TechDaten.Geloescht && x.Gültigkeitszeitraum.Von.Value.Date > SelektierterAbschnitt.beginn &&
                 x.Gültigkeitszeitraum.Von.Value.Date <= (new[] { SelektierterAbschnitt.ende, DateTime.Now.Date }).Min())
@@ -54,7 +54,9 @@ namespace Priletra.life
                     gueltigAb = x.Gültigkeitszeitraum.Von.Value,
                     kursort = new KursortIdentifikation()
                     {
-                        kennung = Kursortkennungen[x.StandortID].Split('\u001E')[0].Trim()
+                        kennung = Kursortkennungen.ContainsKey(x.StandortID)
+                                ? Kursortkennungen[x.StandortID].Split('\u001E')[0].Trim()
+                                : Kursortkennung
                     }
                 }).ToArray()
             };
