@@ -350,7 +350,7 @@ namespace Priletra.life
                     bis = (DateTime)Aufzeichnung.Zeitraum.Bis
                 };
                 // The reason is lowercased before it is mapped onto the code list.
-                Unterbrechung = CorrectGrundCodeliste805(Unterbrechung, Aufzeichnung.Grund.ToLower());
+                Unterbrechung = CorrectGrundCodeliste805(Unterbrechung, (Aufzeichnung.Grund ?? string.Empty).ToLower());
                 UnterbrechungListe.Add(Unterbrechung);
             }
             Kursdurchführung.unterbrechungen = UnterbrechungListe.ToArray();
