@@ -262,7 +262,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
             // carries an empty identifier next to the error note.
             if (string.IsNullOrEmpty(strings.Aktenzeichen))
                 Notes.Add(KursNoteTypes.Error, "Fehlendes Aktenzeichen",
-                    $"Beim Tn {tn.TnV.Teilnehmer.Name.ToString(NameType.NameFormat.NachnameVorname)} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.",
+                    $"Beim Tn {tn.TnV?.Teilnehmer?.Name.ToString(NameType.NameFormat.NachnameVorname)} fehlt das BAMF-Aktenzeichen. Geben Sie das Aktenzeichen in die Stammdaten des Tn als Referenznummer vom Typ \"BAMF-Aktenzeichen\" ein.",
                     false, "Tn-Stammdaten öffnen", MainCommands.NavigateLinkCommand, PersonNavLink(tn.Tn.ID));
             // Missing birth data leaves Geburtsdatum unset. The note falls back to the
             // Aktenzeichen when no name is available.
