@@ -63,7 +63,7 @@ namespace Priletra.life
                 }
 
                 // Beginnkursabschnitt muss am Kursbeginn starten
-                if (Abschnittsstufen.First().Zeitraum.Von.Value.Date != Auftrag.Zeitraum.Von.Value.Date)
+                if (Abschnittsstufen.First().Zeitraum.Von.Value.Date != Auftrag.Zeitraum.Von?.Date)
                 {
                     Notes.Add(KursNoteTypes.Error, "Inkonsistente Kursdaten",
                         "Das Beginndatum des nach dem Durchführungszeitraum ersten Kursabschnitts muss auch das Beginndatum des Kurses sein. " +
