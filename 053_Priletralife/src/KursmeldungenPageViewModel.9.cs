@@ -63,9 +63,8 @@ namespace Priletra.life
                 CommandTarget = ActionCommandTarget;
 
                 ActionCommand.CanExecuteChanged += InnerCanExecuteChanged;
-                // Subscribing a static event keeps this instance alive until Dispose unsubscribes
-                // it.
-                GlobalCommandExecuteChanged += InnerCanExecuteChanged;
+                // The static event is subscribed weakly so it does not keep this instance alive.
+                WeakEventManager<SingleExecuteCommand, EventArgs>.AddHandler(null, nameof(GlobalCommandExecuteChanged), InnerCanExecuteChanged);
             }
 
             private void InnerCanExecuteChanged(object sender, EventArgs e)
@@ -129,10 +128,9 @@ namespace Priletra.life
                 {
                     if (disposing)
                     {
-                        // Both handlers must be removed; the static one would otherwise keep this
-                        // wrapper referenced indefinitely.
+                        // Both handlers are removed so no further notifications reach this wrapper.
                         InnerCommand.CanExecuteChanged -= InnerCanExecuteChanged;
-                        GlobalCommandExecuteChanged -= InnerCanExecuteChanged;
+                        WeakEventManager<SingleExecuteCommand, EventArgs>.RemoveHandler(null, nameof(GlobalCommandExecuteChanged), InnerCanExecuteChanged);
 
                         // The wrapper owns the inner command here and disposes it as well.
                         if (InnerCommand is IDisposable)
