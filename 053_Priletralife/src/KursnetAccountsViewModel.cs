@@ -227,12 +227,13 @@ namespace Priletra.life
 
       do
       {
-        // A fresh Guid is used for each attempt, and the view model takes it through ReadValues
-        // before WriteValues copies everything back.
-        Account DbItem = new Account { ID = Guid.NewGuid() };
+        // WriteValues copies the input into a new record, a fresh Guid is set for each attempt,
+        // and the view model takes it through ReadValues.
+        Account DbItem = new Account();
 
-        Item.ReadValues(DbItem);
         Item.WriteValues(DbItem);
+        DbItem.ID = Guid.NewGuid();
+        Item.ReadValues(DbItem);
 
         AccountManager.Items.Add(DbItem);
 
