@@ -97,8 +97,7 @@ namespace Priletra.life
 
         public override void LoadData(LoadEventMessage data)
         {
-            // The busy state is cleared only at the end of LoadDataAsync, so an exception there
-            // leaves it set.
+            // The busy state is cleared when LoadDataAsync finishes, also after an exception.
             base.SetBusy("Bildungsangebote werden vom Server abgerufen...");
 
             // Not awaited, so LoadData returns before Items is filled; async void also means an
@@ -108,66 +107,71 @@ namespace Priletra.life
 
         async void LoadDataAsync()
         {
-            Items.Clear();
-
-            // Account list must be loaded before the stored account is checked against it further
-            // down.
-            KursnetAccountManager.LoadData(null);
-
-            await using (QlDataContext _DC = ConnectionManager.NewDataContext())
+            try
             {
-                var query = _DC.AuftraegeKursNet.Where(x =>
-                    x.Auftrag.TechDaten.Archiviert == false &&
-                    x.Auftrag.TechDaten.Geloescht == false &&
-                    x.Auftrag.MandantenID == IdentityManager.ClientId &&
-                    x.TechDaten.Archiviert == false &&
-                    x.TechDaten.Geloescht == false &&
-                    x.Auftrag.Konfig.IsKursNetActive == true
-                )
-                .OrderBy(x => x.Auftrag.Anzeigename)
-                .Select(x => new
-                {
-                    Kursdaten = x,
-                    Auftrag = x.Auftrag,
-                    Auftragstyp = x.Auftrag.Typ,
-                    KursNetProfileId = x.Auftrag.Konfig.KursNetProfileId
-                });
+                Items.Clear();
 
-                // Flatten weil Übergabe an View: enumerating over query with options (MultipleActiveResultSets=true)
-                foreach (var K in await query.ToArrayAsync().ConfigureAwait(true))
+                // Account list must be loaded before the stored account is checked against it further
+                // down.
+                KursnetAccountManager.LoadData(null);
+
+                await using (QlDataContext _DC = ConnectionManager.NewDataContext())
                 {
-                    // A null Status maps to the enum value 0.
-                    Items.Add(new KursModel
+                    var query = _DC.AuftraegeKursNet.Where(x =>
+                        x.Auftrag.TechDaten.Archiviert == false &&
+                        x.Auftrag.TechDaten.Geloescht == false &&
+                        x.Auftrag.MandantenID == IdentityManager.ClientId &&
+                        x.TechDaten.Archiviert == false &&
+                        x.TechDaten.Geloescht == false &&
+                        x.Auftrag.Konfig.IsKursNetActive == true
+                    )
+                    .OrderBy(x => x.Auftrag.Anzeigename)
+                    .Select(x => new
                     {
-                        AuftragAnzeigename = K.Auftrag.Anzeigename,
-                        Status = (Übermittlungsstatus)(K.Kursdaten.Status ?? 0),
-                        Auftragstyp = K.Auftragstyp.KürzelAnzeige,
-                        Bezeichnung = K.Kursdaten.Kurstitel,
-                        AuftragID = K.Kursdaten.AuftragID,
-                        ID = K.Kursdaten.ID,
-                        Zeitraum = K.Auftrag.Zeitraum,
-                        KursNetProfileId = K.KursNetProfileId,
-                        Version = K.Kursdaten.Version
+                        Kursdaten = x,
+                        Auftrag = x.Auftrag,
+                        Auftragstyp = x.Auftrag.Typ,
+                        KursNetProfileId = x.Auftrag.Konfig.KursNetProfileId
                     });
-                }
-            }
 
-            // A stored account that no longer exists is ignored, which keeps the current
-            // KursNetProfileId.
-            if (!string.IsNullOrEmpty(App.Settings.LastSelectedKursnetAccount))
-            {
-                Guid ParsedLastSelectedKursnetProfileID = Guid.Parse(App.Settings.LastSelectedKursnetAccount);
-                if (KursnetAccountManager.Items.Any(x => x.ID == ParsedLastSelectedKursnetProfileID))
+                    // Flatten weil Übergabe an View: enumerating over query with options (MultipleActiveResultSets=true)
+                    foreach (var K in await query.ToArrayAsync().ConfigureAwait(true))
+                    {
+                        // A null Status maps to the enum value 0.
+                        Items.Add(new KursModel
+                        {
+                            AuftragAnzeigename = K.Auftrag.Anzeigename,
+                            Status = (Übermittlungsstatus)(K.Kursdaten.Status ?? 0),
+                            Auftragstyp = K.Auftragstyp.KürzelAnzeige,
+                            Bezeichnung = K.Kursdaten.Kurstitel,
+                            AuftragID = K.Kursdaten.AuftragID,
+                            ID = K.Kursdaten.ID,
+                            Zeitraum = K.Auftrag.Zeitraum,
+                            KursNetProfileId = K.KursNetProfileId,
+                            Version = K.Kursdaten.Version
+                        });
+                    }
+                }
+
+                // A stored account that no longer exists is ignored, which keeps the current
+                // KursNetProfileId.
+                if (!string.IsNullOrEmpty(App.Settings.LastSelectedKursnetAccount))
                 {
-                    KursNetProfileId = ParsedLastSelectedKursnetProfileID;
+                    Guid ParsedLastSelectedKursnetProfileID = Guid.Parse(App.Settings.LastSelectedKursnetAccount);
+                    if (KursnetAccountManager.Items.Any(x => x.ID == ParsedLastSelectedKursnetProfileID))
+                    {
+                        KursNetProfileId = ParsedLastSelectedKursnetProfileID;
+                    }
                 }
+
+                // Called directly because the setter runs the change handler only when the value
+                // changes, and Items changed either way.
+                OnKursNetProfileIdChanged();
             }
-
-            // Called directly because the setter runs the change handler only when the value
-            // changes, and Items changed either way.
-            OnKursNetProfileIdChanged();
-
-            base.ClearBusy();
+            finally
+            {
+                base.ClearBusy();
+            }
         }
 
         public override bool LoadDataRequested(LoadEventMessage data)
