@@ -679,7 +679,7 @@ public class LbrSendViewModel : ViewModelBase
 				ms.Position = 0;
 
 				MainModule.TeilnehmerOperations.GetActive();
-				var fn = string.Format("{0}~{1}~{2}~{3}.xml", TnName.Replace("~", "-"), TnVorname.Replace("~", "-"), MainModule.TeilnehmerOperations.GetActive().ActiveRegistration.Auftrag.Anzeigename.TrimString(140, 0, ' ').Replace("~", "-"), 1);
+				var fn = string.Format("{0}~{1}~{2}~{3}.xml", TnName?.Replace("~", "-"), TnVorname?.Replace("~", "-"), MainModule.TeilnehmerOperations.GetActive().ActiveRegistration.Auftrag.Anzeigename.TrimString(140, 0, ' ').Replace("~", "-"), 1);
 
 				// An earlier transmission document ID stored on any of the entries is reused. Its
 				// file content is overwritten and its V5ID is reset to 1, so a resend replaces the
