@@ -116,7 +116,8 @@ public partial class LbrTransaktionenPage : BasePage
         // Names without '~' and names with another extension are kept.
         var files = ViewModel.Library.DirectoryRootTreeNode.GetFileList(false)
             .OfType<OnlineDirectoryEntryFile>()
-            .Where(x => x.Bezeichnung.Split('~').Length == 1 || !x.Bezeichnung.EndsWith(".xml"));
+            .Where(x => x.Bezeichnung.Split('~').Length == 1 || !x.Bezeichnung.EndsWith(".xml"))
+            .ToList();
 
         foreach (var File in files)
         {
