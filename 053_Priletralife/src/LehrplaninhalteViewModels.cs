@@ -341,15 +341,20 @@ public class LehrpläneInhaltePageViewModel : ListDataItemsViewModel<LehrplanInh
 
     private async void LoadDataAsync()
     {
-        await using var db = ConnectionManager.NewDataContext("LoadDataAsync");
-        // Rows marked as deleted are hidden; deletion is only a flag in TechDaten.
-        var Data = await db.LehrpläneInhalte.Where(x => x.LehrplanID == Lehrplan.ID && x.TechDaten.Geloescht == false).OrderBy(x => x.Reihenfolge).ToArrayAsync();
-        foreach (var i in Data)
+        try
         {
-            Items.Add(new LehrplanInhaltViewModel(i));
+            await using var db = ConnectionManager.NewDataContext("LoadDataAsync");
+            // Rows marked as deleted are hidden; deletion is only a flag in TechDaten.
+            var Data = await db.LehrpläneInhalte.Where(x => x.LehrplanID == Lehrplan.ID && x.TechDaten.Geloescht == false).OrderBy(x => x.Reihenfolge).ToArrayAsync();
+            foreach (var i in Data)
+            {
+                Items.Add(new LehrplanInhaltViewModel(i));
+            }
         }
-
-        ClearBusy();
+        finally
+        {
+            ClearBusy();
+        }
     }
 
     public override bool LoadDataRequested(LoadEventMessage data)
