@@ -256,7 +256,7 @@ namespace Priletra.life
                 {
                     Group = db.Leistungen.FirstOrDefault(x =>
                         x.Art == (int)Leistungsart.Gruppe
-                        && x.ProduktId.HasValue && x.ProduktId.Value == ProduktId.Value
+                        && x.ProduktId.HasValue && x.ProduktId.Value == Produkt.ID
                         && x.Quelle.HasValue && x.QuelleID.HasValue
                         && x.Quelle.Value == (int)LeistungserfassungQuellen.Unterricht
                         && x.QuelleID.Value == UnterrichtId.Value);
@@ -1017,7 +1017,7 @@ namespace Priletra.life
             // The sign stored in the database encodes Ist/Soll. The current IstSoll state is
             // applied to the new magnitude. The format always keeps at least three integer digits
             // and two decimals, so 2.5 as a planned value becomes "-002.50".
-            return ((IstSoll ? -1 : 1) * Anzahl.Value).ToString("000.00####");
+            return (IstSoll ? -Math.Abs(Anzahl.Value) : Anzahl.Value).ToString("000.00####");
         }
 
         /// <summary>
