@@ -96,7 +96,7 @@ namespace Priletra.life
     /// <summary>Logik für LeistungenPage.xaml</summary>
     public partial class LeistungenPage : BasePage
     {
-        private void SendToLbr()
+        private async void SendToLbr()
         {
             // Every failed check shows a message and ends the run. Fields already written to
             // SendViewModel stay set, so on abort it can be partly filled.
@@ -188,7 +188,7 @@ namespace Priletra.life
                                     // number wins, and within it Telefon1 comes before Telefon2,
                                     // then Mobil1, then Mobil2. The block-bodied lambda runs in
                                     // memory.
-                                    var apTel = pak.Adressen.OrderBy(x =>
+                                    var apTel = pak.Adressen.Where(x => x.TechDaten.Geloescht == false).OrderBy(x =>
                                     {
                                         if (x.IstHauptanschrift)
                                             return 1;
@@ -202,7 +202,7 @@ namespace Priletra.life
                                         .Select(x => x.Kommunikation.Telefon1 ?? x.Kommunikation.Telefon2 ??
                                             x.Kommunikation.Mobil1 ?? x.Kommunikation.Mobil2).FirstOrDefault();
 
-                                    var apFax = pak.Adressen.OrderBy(x =>
+                                    var apFax = pak.Adressen.Where(x => x.TechDaten.Geloescht == false).OrderBy(x =>
                                     {
                                         if (x.IstHauptanschrift)
                                             return 1;
@@ -217,7 +217,7 @@ namespace Priletra.life
                                     // may be at most 320 characters. EMail1 is preferred. An
                                     // EMail1 that gives no usable match falls back to EMail2.
                                     // Addresses are ranked as for the phone number.
-                                    var apEMail = pak.Adressen.OrderBy(x =>
+                                    var apEMail = pak.Adressen.Where(x => x.TechDaten.Geloescht == false).OrderBy(x =>
                                     {
                                         if (x.IstHauptanschrift)
                                             return 1;
@@ -565,8 +565,9 @@ namespace Priletra.life
                 }
             }
 
-            // The task is started and not awaited, so SendToLbr returns at the first await.
-            _= SendToLbrInternal();
+            // The task is awaited in this async void method, so SendToLbr returns at the first
+            // await and an exception reaches the application's unhandled-exception handler.
+            await SendToLbrInternal();
         }
     }
 }
