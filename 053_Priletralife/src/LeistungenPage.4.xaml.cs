@@ -59,14 +59,14 @@ namespace Priletra.life
         #region Rights
 
         /// <summary>
-        /// Works from the page name alone, by suffix. "[Global]" maps to nichts and "[Auftrag]" to
-        /// Maßnahme. Any other name, including one without a suffix, maps to Person.
+        /// Works from the page name alone, by suffix. "[Global]" maps to nichts, "[Auftrag]" and
+        /// "[AuftragOverview]" to Maßnahme. Any other name, including one without a suffix, maps to Person.
         /// </summary>
         public static Raldero.Types.Enums.PageRightZuständigkeitart get_Zuständigkeitart(string Pagename, bool RightsGuard)
         {
             if (Pagename.EndsWith("[Global]"))
                 return Raldero.Types.Enums.PageRightZuständigkeitart.nichts;    //Global
-            else if (Pagename.EndsWith("[Auftrag]"))
+            else if (Pagename.EndsWith("[Auftrag]") || Pagename.EndsWith("[AuftragOverview]"))
                 return Raldero.Types.Enums.PageRightZuständigkeitart.Maßnahme;  //Auftrag
             else
                 return Raldero.Types.Enums.PageRightZuständigkeitart.Person;    //Person
