@@ -436,7 +436,7 @@ namespace Priletra.life
                     
                     Log.Info("Leistungen: " + Dataset.Length + " Einträge duplizieren");
 
-                    var TnvToCopy = Dataset.Select(x => x.TeilnahmeverlaufID).Distinct().ToArray();
+                    var TnvToCopy = Dataset.Select(x => x.TeilnahmeverlaufID).Where(x => x.HasValue).Distinct().ToArray();
                     
                     foreach (int? TvID in TnvToCopy)
                     {                        
@@ -445,7 +445,7 @@ namespace Priletra.life
                         // For duplicates, Zeitraum and Quelle are also excluded from the copy,
                         // unlike the cross-copy, so the copies come out without period and source
                         // and have to be filled in again.
-                        AllGeneratedIDs.AddRange(Managers.TeilnahmeManager.CopyEntitiesToTn<Leistungen>(Dataset.Where(x => x.TeilnahmeverlaufID.Value == TvID.Value).ToArray(), new int[] { TvID.Value }, ref DataChanged, new string[] { "Zeitraum", "LbrÜbermittlungStatus", "LbrÜbermittlungUser", "LbrÜbermittlungZeit", "LbrÜbermittlungDocumentID", "Quelle", "QuelleID" }, false).OfType<Leistungen>().Select(x => x.ID));
+                        AllGeneratedIDs.AddRange(Managers.TeilnahmeManager.CopyEntitiesToTn<Leistungen>(Dataset.Where(x => x.TeilnahmeverlaufID == TvID).ToArray(), new int[] { TvID.Value }, ref DataChanged, new string[] { "Zeitraum", "LbrÜbermittlungStatus", "LbrÜbermittlungUser", "LbrÜbermittlungZeit", "LbrÜbermittlungDocumentID", "Quelle", "QuelleID" }, false).OfType<Leistungen>().Select(x => x.ID));
                     }
                 }
                 this.LoadNewLeistungen(AllGeneratedIDs.Distinct().ToArray());
@@ -671,8 +671,7 @@ namespace Priletra.life
         protected override object LoadDataAsync(System.ComponentModel.BackgroundWorker worker, object Argument, ref bool Close)
         {
             // A load with no active registration (Person and Allgemein) or no active order
-            // (Auftrag) returns null. LoadDataAsyncComplete then casts that null to bool, which
-            // throws.
+            // (Auftrag) returns null. LoadDataAsyncComplete then treats that null as false.
             if (worker.CancellationPending || ((this.ViewModel.Modus != PageMode.Auftrag) && (this.ActiveRegistration == null)) ||
                 (this.ViewModel.Modus == PageMode.Auftrag && AuftragContainer.HasAuftrag == false))
             {
@@ -809,7 +808,7 @@ namespace Priletra.life
                                                 ||
                                                 (!x.Zeitraum.Von.HasValue)
                                                 ||
-                                                (x.Zeitraum.Von.Value >= Von.Value && x.Zeitraum.Von.Value <= Bis.Value)
+                                                ((Von == null || x.Zeitraum.Von.Value >= Von) && (Bis == null || x.Zeitraum.Von.Value <= Bis))
                                             )
                                         )
                                     .OrderBy(x => x.Zeitraum.Von).ThenBy(x => x.Zeitraum.Bis).ThenBy(x => x.ID);
@@ -1011,7 +1010,7 @@ namespace Priletra.life
                 return true;
             }
 
-            this.ViewModel.IsOrderLbrActive = (bool)LoadedData;
+            this.ViewModel.IsOrderLbrActive = (LoadedData as bool?) == true;
 
             if (this.ViewModel.SelectedGruppe == null)
             {
