@@ -90,10 +90,10 @@ namespace Priletra.life {
     }
 
     /// <summary>
-    /// The subquery does not reference the outer order row, so any matching history ID makes every
-    /// active EMAW order pass; it does not filter orders to those IDs.
+    /// The subquery is tied to the outer order row, so only active EMAW orders linked to one of the
+    /// given history IDs pass.
     /// </summary>
-    [WHERE("EXISTS (SELECT * FROM ", QBASE.Teilnahmeverlauf, " WHERE ID IN", " (SELECT ID FROM @IDList1) ", ")")]
+    [WHERE("EXISTS (SELECT * FROM ", QBASE.Teilnahmeverlauf, " WHERE ID IN", " (SELECT ID FROM @IDList1) ", " AND Teilnahmeverlauf.AuftragID = Auftraege.ID", ")")]
     public class LoadEmawAuftragByTvIDs : LoadEmawAuftrag {
         public static IEnumerable<LoadEmawAuftrag> Load(QlDataContext db, IEnumerable<int> TvIDs) {
             if (!TvIDs.Any()) return [];
