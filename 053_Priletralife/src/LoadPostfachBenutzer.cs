@@ -11,7 +11,7 @@ namespace Priletra.life
     /// neither left join is limited to a single row.
     /// </summary>
     [FROM(SEC.User)]
-    [JOIN(SEC.User, QBASE.PersonenBase, "[User].ID = PersonenBase.ID AND PersonenBase.TechDatenGeloescht = 0")]
+    [JOIN(SEC.User, QBASE.PersonenBase, "[User].ID = PersonenBase.ID AND PersonenBase.TechDatenGeloescht = 0", JOIN.Jointype.LeftOuter)]
     [JOIN(SEC.User, QBASE.TeilnehmerFotos, "[User].ID = TeilnehmerFotos.TeilnehmerID AND TeilnehmerFotos.TechDatenGeloescht = 0", JOIN.Jointype.LeftOuter)]
     [JOIN(QBASE.PersonenBase, QBASE.PersonenAdressen, "PersonenAdressen.PersonID = PersonenBase.ID", JOIN.Jointype.LeftOuter)]
     [JOIN(QBASE.PersonenAdressen, QBASE.AdressenBase, "AdressenBase.ID = PersonenAdressen.ID", JOIN.Jointype.LeftOuter)]
