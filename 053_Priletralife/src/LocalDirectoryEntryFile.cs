@@ -114,7 +114,14 @@ namespace Priletra.life
             // because it was just deleted.
             if (!System.IO.File.Exists(destPath)) System.IO.File.Copy(FullPath, destPath);
             Log.Info($"LocalLib: Öffne Datei: {destPath}");
-            Process.Start(new ProcessStartInfo(destPath) { UseShellExecute = true });
+            try
+            {
+                Process.Start(new ProcessStartInfo(destPath) { UseShellExecute = true });
+            }
+            catch (Exception)
+            {
+                Msg.ShowThread("Datei öffnen", "Standardprogramm fehlt", $"Es wurde kein Standardprogramm zum Öffnen der Datei \"{Bezeichnung}\" gefunden.");
+            }
         }
 
         private void OpenFile()
@@ -129,7 +136,16 @@ namespace Priletra.life
                 else Raldero.Components.SystemUtils.Windows.AppActivate(opened.Value);
             }
             Log.Info($"LocalLib: Öffne Datei: {FullPath}");
-            proc = Process.Start(new ProcessStartInfo(FullPath) { UseShellExecute = true });
+            try
+            {
+                proc = Process.Start(new ProcessStartInfo(FullPath) { UseShellExecute = true });
+            }
+            catch (Exception)
+            {
+                opened = null;
+                Msg.ShowThread("Datei öffnen", "Standardprogramm fehlt", $"Es wurde kein Standardprogramm zum Öffnen der Datei \"{Bezeichnung}\" gefunden.");
+                return;
+            }
             if (proc is not null)
             {
                 // Written outside the lock, so another thread can see -1 or a stale id between the
@@ -160,10 +176,20 @@ namespace Priletra.life
                 {
                     System.IO.File.SetAttributes(FullPath, FileAttributes.Normal);
                     Raldero.Components.SystemUtils.Windows.AppActivate(opened.Value);
+                    return;
                 }
             }
             Log.Info($"LocalLib: Bearbeite Datei: {FullPath}");
-            proc = Process.Start(new ProcessStartInfo(FullPath) { UseShellExecute = true });
+            try
+            {
+                proc = Process.Start(new ProcessStartInfo(FullPath) { UseShellExecute = true });
+            }
+            catch (Exception)
+            {
+                opened = null;
+                Msg.ShowThread("Datei bearbeiten", "Standardprogramm fehlt", $"Es wurde kein Standardprogramm zum Bearbeiten der Datei \"{Bezeichnung}\" gefunden.");
+                return;
+            }
             if (proc is not null)
             {
                 opened = proc.Id;
@@ -275,8 +301,9 @@ namespace Priletra.life
                 // FileMode.Create truncates an existing file, so the whole cached stream replaces
                 // the content rather than overlaying it.
                 FileStream FS = new FileStream(FullPath, FileMode.Create);
-                // CopyTo starts at the stream's current position; ToStream leaves Data at 0, but a
-                // caller that moved the position writes only the rest.
+                // The cached stream is rewound first, so the whole content is written even when a
+                // caller moved the position.
+                tmpData.Position = 0;
                 tmpData.CopyTo(FS);
                 FS.Close();
                 try
