@@ -200,15 +200,16 @@ namespace Priletra.life
                         // Collision handling derives a free name from trailing digits. "Akte7"
                         // becomes "Akte8", then "Akte9", until no such directory exists. A name
                         // without trailing digits starts at 1, so "Akte" becomes "Akte1".
-                        // int.Parse throws OverflowException for a digit run larger than
-                        // int.MaxValue.
+                        // A digit run larger than int.MaxValue is treated like a name without
+                        // trailing digits.
                         var Right = 1;
                         var matches = Regex.Match(Name, "[0-9]+$");
                         string Pre, NPath;
-                        if (matches.Length > 0)
+                        int parsedRight;
+                        if (matches.Length > 0 && int.TryParse(matches.Value, out parsedRight))
                         {
                             Pre = Name.Substring(0, Name.Length - matches.Length);
-                            Right = int.Parse(matches.Value);
+                            Right = parsedRight;
                             do
                             {
                                 ++Right;
@@ -1363,9 +1364,9 @@ namespace Priletra.life
                             {
                                 Directory.Move(fromname, Toname);
 
-                                // Only this node's Path is updated. Child nodes keep their old
-                                // paths until the tree is reloaded or rebuilt.
-                                TreeNode.Path = Toname;
+                                // This node's Path and the paths of all child nodes are updated.
+                                changePath(TreeNode, Toname, fromname);
+                                this.MustReload = true;
                                 this.MustReloadFiles = (Priletra.life.TreeNode)TreeNode.Parent;
                                 return true;
                             }
