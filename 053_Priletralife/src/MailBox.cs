@@ -171,7 +171,7 @@ namespace Priletra.life {
                     }
                     flowdoc.FontSize = 12;
                 } else {
-                    textRange.Load(original.Stream, DataFormats.XamlPackage);
+                    textRange.Load(original.Stream ?? original._StreamFile?.ToStream(true, true, true) as Stream, DataFormats.XamlPackage);
                     if (!asnew) {
                         FlowDocument flowdoc2 = new FlowDocument();
                         var family = Fonts.SystemFontFamilies.Where(f => !string.IsNullOrWhiteSpace(f.Source) && f.Source.ToLower() == "segoe ui").FirstOrDefault();
@@ -505,7 +505,9 @@ namespace Priletra.life {
         /// </summary>
         public bool HasMessage(Guid EreignisID) {
             if (_Mails == null) {
-                return Query.Where(e => e.EreignisID == EreignisID).Any();
+                lock (db) {
+                    return Query.Where(e => e.EreignisID == EreignisID).Any();
+                }
             } else {
                 return _Mails.Where(m => m.IsEmawMessage && (m as MessageEmaw).Data.EreignisID == EreignisID).Any();
             }
@@ -570,12 +572,12 @@ namespace Priletra.life {
             set {
                 _Bezeichnung = value;
                 if (_StreamFile != null) {
-                    // When the stored name has a suffix, the part after the separator is appended
-                    // to the new name. Only in that case is the result cut to 252 characters plus
+                    // When the stored name has a suffix, the separator and the part after it are
+                    // appended to the new name. Only in that case is the result cut to 252 characters plus
                     // "…", which gives 253.
                     var test = _StreamFile.Bezeichnung.Split('\u001F');
                     if (test.Length > 1) {
-                        value += test[1];
+                        value += '\u001F' + test[1];
                         if (value.Length > 255) {
                             value = value.Substring(0, 252) + "…";
                         }
