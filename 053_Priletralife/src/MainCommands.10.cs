@@ -244,7 +244,7 @@ namespace Priletra.life
                                 // has it open.
                                 using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                                 {
-                                    bib.CreateFile(fs, bib.DirectoryRootTreeNode, file);
+                                    bib.CreateFile(fs, bib.DirectoryRootTreeNode, Path.GetFileName(file));
                                 }
                                 // Deletion happens only after the using block has closed the
                                 // stream and the upload call has returned. A failing upload throws
@@ -261,7 +261,7 @@ namespace Priletra.life
                                 // avoids a second copy in the participant record.
                                 if (!newTnDirEnding.IsMatch(dir))
                                 {
-                                    CopyFiles(Path.Combine(tndir.Value, dir), bib.DirectoryRootTreeNode.GetOrCreateChildDirectory(dir), movedoc == MsgResult.Yes);
+                                    CopyFiles(Path.Combine(tndir.Value, dir), bib.DirectoryRootTreeNode.GetOrCreateChildDirectory(Path.GetFileName(dir)), movedoc == MsgResult.Yes);
                                 }
                             }
                         }
