@@ -405,7 +405,7 @@ public static partial class MainCommands
                 }
             }
         }
-        else if (file.IsChanged || Msg.Show(Resources.Strings.MainWindow_OnlineFileUndoCommandExecuted_Dokumentverwaltung, "Bearbeitung abbrechen", "Möchten Sie die Bearbeitung der Datei<br/><br/>" + file.Filename + "<br/><br/>abbrechen?<br/><br/>Alle etwaigen Änderungen an der Datei gehen hierbei verloren.", MsgButtons.YesNo, MsgIcons.Question) == MsgResult.Yes)
+        else if (!file.IsChanged || Msg.Show(Resources.Strings.MainWindow_OnlineFileUndoCommandExecuted_Dokumentverwaltung, "Bearbeitung abbrechen", "Möchten Sie die Bearbeitung der Datei<br/><br/>" + file.Filename + "<br/><br/>abbrechen?<br/><br/>Alle etwaigen Änderungen an der Datei gehen hierbei verloren.", MsgButtons.YesNo, MsgIcons.Question) == MsgResult.Yes)
         {
             Log.Info($"OnlineLib: Abbruch Datei in Bearbeitung: DokumentID:{file.FileID} Dateiname:{file.Filename}");
             file.Undo();
