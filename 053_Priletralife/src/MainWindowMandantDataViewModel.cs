@@ -63,6 +63,7 @@ namespace Priletra.life
 							_Mandanten = ctx.MandantAccess.Where(m => m.UserID == userRights.UserId
 								&& (GetOnlyAdminClients == false || m.IsAdmin == true)
 								&& m.TechDaten.Geloescht == false
+								&& m.Mandant.TechDaten.Geloescht == false
 								&& (m.Gültigkeit.Von == null || m.Gültigkeit.Von < DateTime.Now == true)
 								&& (m.Gültigkeit.Bis == null || m.Gültigkeit.Bis > DateTime.Now == true))
 								.Select(m => m.Mandant)
