@@ -989,8 +989,8 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
 
     private async void OnSelectedRibbonProfileChanged()
     {
-        // The wait cursor is reset in CompleteRibbonSelection; if the selected profile has no
-        // description, that callback never runs and the cursor stays.
+        // The wait cursor is reset in CompleteRibbonSelection; a profile without description
+        // falls back to the default ribbon items.
         Mouse.OverrideCursor = Cursors.Wait;
         ClearRibbon();
         if (SelectedRibbonProfile == DefaultProfile)
@@ -1059,6 +1059,10 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
             var profile = await RibbonConfigurationManager.DeserializeProfileAsync(SelectedRibbonProfile.Name, SelectedRibbonProfile.ProfileDescription);
 
             ApplyProfileDescription(profile, completedCallback);
+        }
+        else
+        {
+            ApplyDefaultRibbonItems(completedCallback);
         }
     }
     private void ApplyProfileDescription(ProfileDescription ProfileDescription, System.Action completedCallback)
@@ -1800,9 +1804,9 @@ public class MainWindowViewModel : Raldero.Components.UI.ViewModelBase
             }
             try
             {
-                // Collapsed whenever a main window exists, so the check below only runs while
-                // there is none.
-                if(Application.Current?.MainWindow != null)
+                // Collapsed while no main window exists, so the check below only runs when
+                // there is one.
+                if(Application.Current?.MainWindow == null)
                 {
                     return Visibility.Collapsed;
                 }
