@@ -219,6 +219,8 @@ namespace Priletra.life.Managers.Ablaufplan
                 item.TechDaten.DeletedNow();
                 if (await UpdateItemAsync(item))
                     Items.Remove(item);
+                else
+                    item.RestoreOriginalValues(); // ursprüngliche Werte wiederherstellen
             }
         }
 
@@ -304,8 +306,8 @@ namespace Priletra.life.Managers.Ablaufplan
             {
                 if (db != null)
                     await db.DisposeAsync();
+                ClearBusy();
             }
-            ClearBusy();
         }
 
         public override async void LoadData(Raldero.Infrastructure.Messages.LoadEventMessage data)
@@ -320,15 +322,21 @@ namespace Priletra.life.Managers.Ablaufplan
                 OrderId = Parameter.IdentifierFunction();
             else
                 UnterrichtId = Parameter.IdentifierFunction();
-            var (unterricht, ablaufplan, inhalte) = await LoadDataAsync();
-            // For an order, the Unterricht ID is known only once it has been loaded or created.
-            if (UnterrichtId == 0)      // Unterricht ist neu hinzugefügt worden
-                UnterrichtId = unterricht.ID;
-            if (ablaufplan is not null)
-                Ablaufplan = new Priletra.life.Content.Ablaufpläne.AblaufplanViewModel(ablaufplan);
-            Items = new ObservableCollection<AblaufplanInhaltViewModel>(
-                inhalte.Select(x => new AblaufplanInhaltViewModel(x)).ToArray());
-            ClearBusy();
+            try
+            {
+                var (unterricht, ablaufplan, inhalte) = await LoadDataAsync();
+                // For an order, the Unterricht ID is known only once it has been loaded or created.
+                if (UnterrichtId == 0)      // Unterricht ist neu hinzugefügt worden
+                    UnterrichtId = unterricht.ID;
+                if (ablaufplan is not null)
+                    Ablaufplan = new Priletra.life.Content.Ablaufpläne.AblaufplanViewModel(ablaufplan);
+                Items = new ObservableCollection<AblaufplanInhaltViewModel>(
+                    inhalte.Select(x => new AblaufplanInhaltViewModel(x)).ToArray());
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         async Task<(Unterrichte unterricht, Lehrpläne ablaufplan, UnterrichteInhalte[] inhalte)> LoadDataAsync()
