@@ -91,7 +91,7 @@ namespace Priletra.life.Managers.Arbeitszeiten
                         }
                         else
                         {
-                            var tag = Args.Entry.Tage.Select(x => x.Zeiten.First(y => y.DbEntry.ID == Tag.ID)).First();
+                            var tag = Args.Entry.Tage.SelectMany(x => x.Zeiten).First(y => y.DbEntry.ID == Tag.ID);
                             tag.Parent.Zeiten.Remove(tag);
                         }
                     }
