@@ -223,7 +223,7 @@ namespace Priletra.life.Managers.Cases
 
             // After the removal, every remaining stored field has a match with the same ID, so
             // First cannot throw here.
-            foreach (var dbFeld in item.FilterfelderAdressen)
+            foreach (var dbFeld in item.FilterfelderAdressen.Where(x => x.ID != 0))
             {
                 var vm = FilterfelderAdressen.First(x => x.ID == dbFeld.ID);
                 dbFeld.Eintrag = vm.Eintrag;
@@ -231,7 +231,7 @@ namespace Priletra.life.Managers.Cases
 
             // Fields with ID 0 are new and are added as the same objects. This runs after the
             // update loop, so new fields are not looked up there.
-            foreach (var x in FilterfelderAdressen.Where(x => x.ID == 0).ToArray())
+            foreach (var x in FilterfelderAdressen.Where(x => x.ID == 0 && !item.FilterfelderAdressen.Any(d => ReferenceEquals(d, x))).ToArray())
             {
                 item.FilterfelderAdressen.Add(x);
             }
