@@ -177,8 +177,8 @@ namespace Priletra.life.Managers.Cases
             Eigenschaften = item.Eigenschaften;
             PositionId = item.PositionID;
             VorgesetzteAbteilungId = item.VorgesetzteAbteilungID;
-            // This assigns VorgesetzteAbteilungID, the same source as the line above.
-            VorgesetztePersonId = item.VorgesetzteAbteilungID;
+            // This assigns VorgesetztePersonID, the superior person of the entity.
+            VorgesetztePersonId = item.VorgesetztePersonID;
 
             // TechDaten gets a fresh instance that WriteTechDaten then fills from the entity.
             TechDaten = new TechDatenType();
