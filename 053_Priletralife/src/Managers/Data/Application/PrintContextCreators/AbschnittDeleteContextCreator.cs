@@ -30,6 +30,7 @@ namespace Priletra.life.Managers.Data.Application.PrintContextCreators
       // 1. Rohdaten holen
       var rawAbschnitte = await db.TeilnahmeverlaufsStufen
         .AsNoTracking()
+        .Include(x => x.Auftragsstufe)
         .Where(x => input.Ids.Contains(x.ID))
         .GroupBy(x => x.TeilnahmeverlaufID) // Wir gruppieren nach der ID des Teilnahmeverlaufs
         .ToDictionaryAsync(
