@@ -58,7 +58,7 @@ public class PersonFreeEmawPrintContextCreator : PrintContextCreatorBase<FreeEma
 				{
 					TnId = x.Registrierung.TeilnehmerID,
 					Id = x.ID,
-					CoSachId = x.Kundendaten.CoSachID!.Value,
+					CoSachId = x.Kundendaten.CoSachID.GetValueOrDefault(),
 					BANummer = x.Kundendaten.Arbeitsamtsnummer,
 					TRF = x.Traeger.Traegernummer.ToStringExtended(),
 					MRF = x.Massnahme.Massnahmenummer.ToStringExtended(),
