@@ -35,7 +35,7 @@ public class TeilnahmeRestoreContextCreator : TeilnahmeDeleteContextCreator
       },
       {
         "Titel",
-        "Löschprotokoll"
+        "Wiederherstellungsprotokoll"
       },
       {
         "TypeDateTimeText",
