@@ -463,7 +463,7 @@ namespace Priletra.life.Managers.Data.AtomicDBValues
                 }
 
                 // Wenn dann nun nach bezug auf die DB nicht gleich gibt es was zu tun, aber es darf keine Insert-Action gesetzt sein.
-                else if (!SaveAsNew)
+                if (!EqualValues(this._LastValue, newDbValue) && !SaveAsNew)
                 {
                     // The delete query is only run when the current value differs from the last
                     // known one, and never for a value still waiting to be inserted as new.
