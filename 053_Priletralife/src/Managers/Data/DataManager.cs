@@ -46,13 +46,25 @@ public class DataManager
 
     private async void EnsureKeepAlive()
     {
-        await using var db = ConnectionManager.NewDataContext(null);
-        
-        var time = db.ServerTime;
-        // Fake locks have no row of their own, so only real lock ids have their time reset to the
-        // server time.
-        var lockUIds = ActiveLockEntries.Where(x => !x.IsFakeLock).Select(x => x.Id).Distinct().ToArray();
-        await db.LockEntry.Where(x => lockUIds.Contains(x.UId)).ExecuteUpdateAsync(x => x.SetProperty(p => p.Time, v => time));
+        try
+        {
+            await using var db = ConnectionManager.NewDataContext(null);
+            
+            var time = db.ServerTime;
+            // Fake locks have no row of their own, so only real lock ids have their time reset to the
+            // server time.
+            TransactionLock[] snapshot;
+            lock (ActiveLockEntriesLock)
+            {
+                snapshot = ActiveLockEntries.ToArray();
+            }
+            var lockUIds = snapshot.Where(x => !x.IsFakeLock).Select(x => x.Id).Distinct().ToArray();
+            await db.LockEntry.Where(x => lockUIds.Contains(x.UId)).ExecuteUpdateAsync(x => x.SetProperty(p => p.Time, v => time));
+        }
+        catch (Exception ex)
+        {
+            Log.Warn($"LOCK: keep-alive refresh failed: {ex.Message}");
+        }
     }
 
     internal static DataManager Instance
@@ -203,13 +215,19 @@ public class DataManager
                     }
                     catch (DbUpdateException ex)
                     {
-                        // Results that got no row are marked fake and carry the database message
-                        // as their reason.
-                        foreach (var item in LockResult.Where(x => x.DbItem == null))
+                        foreach (var item in notfakeLocks)
                         {
-                            item.IsFakeLock = true;
-                            item.Reason = ex.Message;
+                            db.Entry(item.DbItem!).State = EntityState.Detached;
+                            item.DbItem = null;
                         }
+                        // When the second save fails too, results that got no row are marked fake
+                        // and carry the database message as their reason.
+                        if (attemp > 0)
+                            foreach (var item in LockResult.Where(x => x.DbItem == null))
+                            {
+                                item.IsFakeLock = true;
+                                item.Reason = ex.Message;
+                            }
                     }
                     catch (Exception)
                     {
