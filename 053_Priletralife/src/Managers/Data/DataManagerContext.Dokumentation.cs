@@ -86,8 +86,9 @@ public class DokumentationDataManagerContext : DataManagerContextBase
 
         var setPersonenBase = personenbase;
         var retentionTime = MandantDbSettings.Default.RetentionPeriodDays;
-        // An empty set means "no restriction": the query below checks tnvIds.Any() first, so
-        // turning the filter off returns every participation of the matched persons.
+        // The query below checks useTnFilter first, so turning the filter off returns every
+        // participation of the matched persons, while an empty set with the filter on returns none.
+        var useTnFilter = UseTnFilter;
         var tnvIds = UseTnFilter ? TeilnehmerFilter.GetFilteredTvIDs().ToHashSet() : [];
         // Only the registration ID set is used in the query below; these person IDs do not
         // restrict the result.
@@ -100,7 +101,7 @@ public class DokumentationDataManagerContext : DataManagerContextBase
             .Where(p => p.TechDaten.Geloescht == false)
             .SelectMany(p => p
                 .Registrierungen
-                .Where(t => !tnvIds.Any() || tnvIds.Contains(t.ID))
+                .Where(t => !useTnFilter || tnvIds.Contains(t.ID))
                 .Where(t => t.TechDaten.GeloeschtDatum == null ||
                             t.TechDaten.GeloeschtDatum.Value.AddDays(retentionTime) >= DateTime.Now)
                 .Select(t => new DataManagerRowEntry
