@@ -127,12 +127,17 @@ namespace Priletra.life.Managers.Data
     {
       if ( !design )
       {
-        // Busy is cleared only on success here; if the delete throws, the busy state stays set.
+        // Busy is cleared in finally, so it is reset even if the delete throws.
         SetBusy( "Ausgewählte Einträge werden gelöscht..." );
 
-        await ActiveContext.DeleteEntriesAsync();
-
-        ClearBusy();
+        try
+        {
+          await ActiveContext.DeleteEntriesAsync();
+        }
+        finally
+        {
+          ClearBusy();
+        }
         return;
       }
 
@@ -188,8 +193,14 @@ namespace Priletra.life.Managers.Data
     private async Task StartLoadData()
     {
       SetBusy( ActiveContext.BusyText );
-      await ActiveContext.LoadDataAsync();
-      ClearBusy();
+      try
+      {
+        await ActiveContext.LoadDataAsync();
+      }
+      finally
+      {
+        ClearBusy();
+      }
 
       Changed( nameof( ActiveContext ) );
     }
