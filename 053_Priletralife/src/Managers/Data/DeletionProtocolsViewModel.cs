@@ -56,8 +56,14 @@ namespace Priletra.life.Managers.Data
           AddFiles(Library.GetFileList(child.TreeNode, true).OfType<OnlineDirectoryEntryFile>());
       } );
 
-      await task;
-      ClearBusy();
+      try
+      {
+        await task;
+      }
+      finally
+      {
+        ClearBusy();
+      }
     }
 
     private void AddFiles(IEnumerable<OnlineDirectoryEntryFile> OnlineFiles)
