@@ -115,7 +115,7 @@ public class PersonenDataManagerContext : DataManagerContextBase
                 $"Sie können das Löschen nicht rückgängig machen. Etwaig zugeordnete EMAW-Nachrichten werden wieder als unbearbeitete Nachrichten in den EMAW-Nachrichten aufgelistet.<br />" +
                 $"Entscheiden Sie, was mit den gesendeten Nachrichten passieren soll.", new MsgCustomButtons() { MsgButtons = MsgButtons.MultipleButtons, Button1Content = "Gesendete löschen", Button2Content = "Gesendete behalten", Button3Content = "Abbrechen" }, MsgIcons.Question, MsgResult.Button2);
 
-            if (resultHandlingMsg == MsgResult.Button2)
+            if (resultHandlingMsg == MsgResult.Button3)
             {
                 return Task.CompletedTask;
             }
@@ -342,7 +342,7 @@ public class PersonenDataManagerContext : DataManagerContextBase
             var dialogResult = Msg.Show("Bestandsmanager", "Personen zusammenführen", $"Zusammenführen folgender Bestände:<br/><br/>Primäre Person:<br/>{GetDisplayName(primaryPerson)} ({primaryPerson.PersonId})<br/><br/>Sekundäre Person(en):<br/>{string.Join("<br/>", SecondaryPersons.Select(x => $"{GetDisplayName(x)} ({x.PersonId})"))}",
                 MsgButtons.YesNo, MsgIcons.Question,
                  MsgResult.No);
-            if (dialogResult != MsgResult.Button1)
+            if (dialogResult != MsgResult.Yes)
             {
                 return;
             }
