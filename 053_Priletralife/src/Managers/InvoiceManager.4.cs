@@ -26,6 +26,8 @@ namespace Priletra.life.Managers
             // SingleAsync throws if no receipt or more than one receipt has this ID. The entity is
             // tracked, so the status change further down is written by the second save.
             var receipt = await context.Rechnungen.SingleAsync(x => x.ID == Id);
+            if (receipt.Status == 2)
+                throw new InvalidOperationException("Dieser Beleg ist bereits storniert und kann nicht erneut storniert werden.");
             var cancelledReceipt = receipt;
 
             // Rechnungsart 4 selects the configuration for reversal receipts, the same type set as
