@@ -174,7 +174,8 @@ namespace Priletra.life.Managers
                 if (context == Raldero.Types.Enums.RechnungArten.Rechnung || context == Raldero.Types.Enums.RechnungArten.Inkassorechnung)
                 {
                     model.Fußtext = (model.Fußtext == null || !model.Fußtext.Contains("\x1e")) ? model.Fußtext : model.Fußtext.Split('\x1e')[1];
-                    model.Fußtext = model.Zahlungsbedingung.Rechnungstext.ConcatString(model.Fußtext, Environment.NewLine + Environment.NewLine + "\x1e");
+                    if (model.Zahlungsbedingung != null)
+                        model.Fußtext = model.Zahlungsbedingung.Rechnungstext.ConcatString(model.Fußtext, Environment.NewLine + Environment.NewLine + "\x1e");
                 }
                 tokenizer.Collect(CorrectTokens(model.Fußtext), (string Text) => { model.Fußtext = Text; });
                 // Collected texts are only written back through their callbacks when the
