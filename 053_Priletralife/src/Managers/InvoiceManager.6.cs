@@ -113,7 +113,7 @@ public partial class InvoiceManager
                                 join invType in dc.RechnungenRechnungsTypen on invTypes.ID equals invType.RechnungstypID
                                 where invType.RechnungID == rec.ID
                                       && invTypes.TechDaten.Geloescht == false
-                                select invTypes).ToArray();
+                                select invType).ToArray();
                 if (posTypes.Any())
                     dc.RemoveRange(posTypes);
             }
@@ -136,13 +136,14 @@ public partial class InvoiceManager
         if (mandant is not null)
         {
             var invs = invoice.Positionen.Where(x => x.Selektiert).ToArray();
+            var invIds = invs.Select(x => (int?)x.ID).ToArray();
 
-            var dupes = (from item in dc.LaborpositionRecHelp
+            var dupes = (from item in dc.LaborpositionRecHelp.Where(r => invIds.Contains(r.ImportPositionID)).AsEnumerable()
                          where invs.Any(n => n.ID == item.ImportPositionID)
                          let dubs = ((from dbn in dc.LaborpositionenRecHelp
                                       let datum = (dbn.RecHelp != null) ? dbn.RecHelp.CreationDate : dbn.TechDaten.CreationDate
                                       where datum == item.EarliestDate && dbn.ImportAuftrag == item.ImportPositionID
-                                      select item.ImportPositionID).Distinct()).Count()
+                                      select dbn).Distinct()).Count()
                          where dubs > 1
                          let Dates = (
                                  from dt in dc.LaborpositionenRecHelp
@@ -219,7 +220,7 @@ public partial class InvoiceManager
                 }
             }
 
-            if (invoice.Positionen is not null && invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Labor is not null)
+            if (invoice.Positionen is not null && invoice.Positionen.Where(x => x.Selektiert).ToArray().Length > 0 && invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Labor is not null)
             {
                 invoice.Rechnungstext = invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Labor.Rechnungstext;
                 invoice.Fußtext = invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Labor.Fußtext;
@@ -238,7 +239,7 @@ public partial class InvoiceManager
                 invoice.Versicherungsnummer = mandant.Laboratoriumsnummer;
             }
 
-            if (invoice.Positionen is not null && invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Kasse is not null)
+            if (invoice.Positionen is not null && invoice.Positionen.Where(x => x.Selektiert).ToArray().Length > 0 && invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Kasse is not null)
             {
                 invoice.Rechnungstext = invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Kasse.Rechnungstext;
                 invoice.Fußtext = invoice.Positionen.Where(x => x.Selektiert).ToArray()[0].Kasse.Fussnote;
