@@ -156,9 +156,9 @@ public partial class InvoiceManager
         if (rechnung.Zahlungsbedingung != null)
             invoice.AddTradePaymentTerms(rechnung.Zahlungsbedingung.Bezeichnung, rechnung.Fälligkeitsdatum ?? DateTime.Now.Date.AddDays(7));
 
-        // Zahlungsbedingung is dereferenced here even when it was null above, so a null payment
-        // condition fails at this point.
-        if (rechnung.Zahlungsbedingung.Zahlungsweise == 2)
+        // Without a payment condition, no payment means are set and only the creditor account is
+        // added.
+        if (rechnung.Zahlungsbedingung?.Zahlungsweise == 2)
         {
             // The mandate reference falls back to the debtor number only when the contract
             // reference is null; an empty string is passed as it is.
@@ -167,8 +167,9 @@ public partial class InvoiceManager
         }
         else
         {
-            invoice.SetPaymentMeans(GetPaymentCode((Zahlarten)rechnung.Zahlungsbedingung.Zahlungsweise),
-                rechnung.Zahlungsbedingung.Bezeichnung);
+            if (rechnung.Zahlungsbedingung != null)
+                invoice.SetPaymentMeans(GetPaymentCode((Zahlarten)rechnung.Zahlungsbedingung.Zahlungsweise),
+                    rechnung.Zahlungsbedingung.Bezeichnung);
 
             invoice.AddCreditorFinancialAccount(zahlung.Konto.IBAN, null, null, null, zahlung.Konto.Institut, null);
         }
