@@ -44,6 +44,7 @@ namespace Priletra.life.Managers.Invoicing {
                 case Profile.BasicWL:
                 case Profile.Minimum:
                 case Profile.Comfort:
+                case Profile.Extended:
                 case Profile.EN16931:
                 case Profile.XRechnung:
                     break;
@@ -75,9 +76,9 @@ namespace Priletra.life.Managers.Invoicing {
             get {
                 if (InterfaceType.HasFlag(Raldero.Types.Enums.RechnungenSchnittstellenArt.ZugFeRD)) {
                     if (InterfaceType.HasFlag(Raldero.Types.Enums.RechnungenSchnittstellenArt.Comfort))
-                        return Profile.BasicWL;
+                        return Profile.Comfort;
                     if (InterfaceType.HasFlag(Raldero.Types.Enums.RechnungenSchnittstellenArt.Extended))
-                        return Profile.XRechnung;
+                        return Profile.Extended;
                 }
 
                 if (InterfaceType.HasFlag(Raldero.Types.Enums.RechnungenSchnittstellenArt.XRechnung)) {
