@@ -161,8 +161,8 @@ namespace Priletra.life.Managers.Kontingente
             var groupSbb = groups.SingleOrDefault(x => x.Count(y => y.IsSbbEnabled) == 1);
             var groupSuf = groups.SingleOrDefault(x => x.Count(y => y.IsSufEnabled) == 1);
 
-            if (groupSbb != null) enhancedProperties.AsaProductSbb = groupSbb.Key;
-            if (groupSuf != null) enhancedProperties.AsaProductSuf = groupSuf.Key;
+            if (groupSbb != null && !enhancedProperties.AsaProductSbb.HasValue) enhancedProperties.AsaProductSbb = groupSbb.Key;
+            if (groupSuf != null && !enhancedProperties.AsaProductSuf.HasValue) enhancedProperties.AsaProductSuf = groupSuf.Key;
 
             // The flag is set even when neither group was found, so a project with no usable
             // quotas is not examined again.
