@@ -592,7 +592,7 @@ namespace Priletra.life.Managers
             // and Bis fall in the same month.
             do
             {
-                EnsureVirtualKontingent(tnvId, productId, list, existingKontingents, virtStart);
+                EnsureVirtualKontingent(tnvId, productId, list, existingKontingents, virtStart, virtStart < virtEnd ? (DateTime?)null : zeitraum.Bis!.Value);
 
                 // After the first iteration, snaps to the first of the month, so every later
                 // period starts on day 1.
