@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Caching;
 
 namespace Priletra.life.Managers.Permissions;
@@ -20,7 +21,7 @@ public abstract class PermissionServiceBase {
             return;
 
         // Leaves Data untouched until the cache exists; a missing key yields the default of T.
-        Data = (T)Cache.Get(CacheKey)!;
+        Data = Cache.Get(CacheKey) is T Value ? Value : default!;
     }
     protected static void ToCache<T>(string CacheKey, T Data) {
         // A cache time of zero disables caching entirely, so FromCache then keeps the caller's
@@ -53,7 +54,8 @@ public abstract class PermissionServiceBase {
         if (Cache is null)
             return;;
 
-        // Trim(100) asks to evict all entries of the shared default cache.
-        Cache.Trim(100);
+        // Removes all entries of the shared default cache.
+        foreach (var Key in Cache.Select(Entry => Entry.Key).ToList())
+            Cache.Remove(Key);
     }
 }
