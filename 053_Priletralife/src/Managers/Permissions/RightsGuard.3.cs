@@ -36,7 +36,7 @@ namespace Priletra.life.Managers.Permissions
             .Where(x =>
                 viewPermissionObjectId != null
                     ? x.Key.Contains(viewPermissionObjectId)
-                    : x.Key.StartsWith(normalizedPageName))
+                    : x.Key.StartsWith(PageName.StartsWith("BibliothekPage[") ? PageName : normalizedPageName))
             .ToArray();
 
             var pagePermissions = new Dictionary<string, PermissionItem>();
