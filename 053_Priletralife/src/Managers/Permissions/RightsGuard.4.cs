@@ -49,7 +49,7 @@ namespace Priletra.life.Managers.Permissions
           {
             var bibTitleSection = PageName1.Substring(PageName1.IndexOf("[", StringComparison.Ordinal));
             var bibTitle = bibTitleSection.Substring(1, bibTitleSection.Length - 2);
-            var oo = dataContext.Objects.AsNoTracking()
+            var oo = dataContext.Objects
               .Where(o => o.Objecttype == 0 && o.Objectname == PageName1 || (o.Objecttype == 10 && o.Objectname.StartsWith(PageName1 + "#"))).ToArray();
             var Object = oo.Where(o => o.Objecttype == 0 && o.Objectname == PageName1).FirstOrDefault();
 
@@ -106,7 +106,7 @@ namespace Priletra.life.Managers.Permissions
 
 
             var save = false;
-            var currentObjects = dataContext.Objects.AsNoTracking();
+            var currentObjects = dataContext.Objects;
             var commands = new List<(string, string)>();
 
             if (have4P)
