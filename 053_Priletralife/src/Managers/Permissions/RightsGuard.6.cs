@@ -54,9 +54,9 @@ namespace Priletra.life.Managers.Permissions
             }
             else if (e.Parameter is ITuple tuple && tuple.Length == 2 && tuple[0] is BasePageCore coreP && tuple[1] is ISupportViewPermission supportViewPermission)
             {
-                // Deconstructs the same two-element tuple as the pattern match above, so the casts
-                // cannot fail here.
-                var z = ((BasePageCore p, ISupportViewPermission viewp))e.Parameter;
+                // Uses the two values already bound by the pattern match above, so no cast is
+                // needed here.
+                var z = (p: coreP, viewp: supportViewPermission);
                 if (z.viewp.CurrentViewPermission == null)
                 {
                     Msg.Show("Berechtigungen", "Keine Berechtigungen erforderlich", "Für diese Unterseite sind keine Berechtigungen vorgesehen.<br/><br/>Wenden Sie sich an den Support, sollten Sie einen Anwendungsfall für Berechtigungen auf dieser Seite haben.", MsgButtons.close, MsgIcons.Hinweis);
@@ -168,9 +168,9 @@ namespace Priletra.life.Managers.Permissions
         internal async void LoadSubstitutionUsersAsync(bool Force = false)
         {
 
-            // Admins, or users who already have a loaded list, get the unrestricted list; everyone
+            // Admins get the unrestricted list; everyone
             // else gets a list filtered by their admin group.
-            if (IdentityManager.HasCurrentAdminPermission || (_SubstitutionUser?.Count > 0)) _SubstitutionUser = await SecurityManager.GetVertretungFüreinZuständigkeitPersonenListeAsync(Force, IdentityManager.User.UserId);
+            if (IdentityManager.HasCurrentAdminPermission) _SubstitutionUser = await SecurityManager.GetVertretungFüreinZuständigkeitPersonenListeAsync(Force, IdentityManager.User.UserId);
             else _SubstitutionUser = await SecurityManager.GetVertretungFüreinZuständigkeitPersonenListeAsync(Force, IdentityManager.User.UserId, IdentityManager.User.AdminGroup);
 
             // The list is replaced off the UI thread, so bindings and the static event are raised
