@@ -64,10 +64,10 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
                     }
 
 
-                    // Without an active mandant the previous result is returned and the timestamps
+                    // Without an active mandant the previous result (or an empty list) is returned and the timestamps
                     // stay unchanged, so the next call tries to load again.
                     if (MainModule.ActMandant is not { } actMandant)
-                        return _Konten;
+                        return _Konten ?? Array.Empty<WritableTuple<int, AccessLevelKonten>>();
                     _LastKontoload = now;
                     _LastloadMandantIDKonto = ClientId;
 
