@@ -47,9 +47,8 @@ public partial class SchedulerPermissionService : PermissionServiceBase, ISchedu
 			.Select(x => x.ID)
 			.ToArray();
 
-		// Matches by substring, so a user ID that is contained in another resource ID also keeps
-		// that resource.
-		qResourcesUsers = qResourcesUsers.Where(x => users.Any(y => x.ResourceID.Contains(y.ToString()))).ToArray();
+		// Matches the digits of the resource ID exactly against the IDs of active users.
+		qResourcesUsers = qResourcesUsers.Where(x => users.Any(y => new string(x.ResourceID.Where(c => char.IsDigit(c)).ToArray()) == y.ToString())).ToArray();
 
 		var objects = dc.Objects.AsNoTracking().Where(x => x.Objecttype == (int)ObjectTypen.SchedulerResources).ToList();
 		// Runs before the filtering below, which only finds resources whose permission object is
