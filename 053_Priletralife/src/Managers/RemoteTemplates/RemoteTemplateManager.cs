@@ -44,8 +44,14 @@ namespace Priletra.life.Managers.RemoteTemplates
 			// none.
 			return  (await client.GetEigeneSeiteTemplatesAsync<RemoteTemplateModel>(App.Info.Version.ToString(), (int)internalTemplateType, (int?)auftragstyp, (int?)aghBerichtTyp))
 				.Select(x => new RemoteTemplateViewModel(x))
-				.OrderByDescending(x => x.QlVersion)
+				.OrderByDescending(x => ParseQlVersion(x.QlVersion))
+				.ThenByDescending(x => x.QlVersion)
 				.FirstOrDefault();
+		}
+
+		private static Version ParseQlVersion(object qlVersion)
+		{
+			return Version.TryParse(qlVersion?.ToString(), out Version version) ? version : null;
 		}
 
 		public Task<RemoteTemplateViewModel> GetEigeneSeiteAghBerichtVorlageAsync(AGHBerichtTyp aghBerichtTyp)
@@ -98,7 +104,8 @@ namespace Priletra.life.Managers.RemoteTemplates
 			// Same newest-version choice as GetEigeneSeiteVorlageAsync; null when nothing matches.
 			return (await client.GetVorlagenManagerVorlagenAsync<RemoteTemplateModel>(App.Info.Version.ToString(), (int)internalTemplateType, (int?)auftragstyp, (int?)luvTyp, (int?)aghBerichtTyp, subIdentifier))
 				.Select(x => new RemoteTemplateViewModel(x))
-				.OrderByDescending(x => x.QlVersion)
+				.OrderByDescending(x => ParseQlVersion(x.QlVersion))
+				.ThenByDescending(x => x.QlVersion)
 				.FirstOrDefault();
 		}
 
