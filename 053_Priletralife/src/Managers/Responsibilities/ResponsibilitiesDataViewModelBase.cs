@@ -365,18 +365,24 @@ namespace Priletra.life.Managers.Responsibilities
         #endregion
 
         /// <summary>
-        /// Busy is cleared only after the load and grid evaluation finish; an exception here would
-        /// leave the busy state set, because this async void has no handler.
+        /// Busy is cleared once the load and grid evaluation finish or fail; an exception still
+        /// goes on to the application's handler.
         /// </summary>
         public override async void LoadData(LoadEventMessage data)
         {
             SetBusy("Zuständigkeiten werden abgerufen...");
-            await using var db = ConnectionManager.NewDataContext();
+            try
+            {
+                await using var db = ConnectionManager.NewDataContext();
 
-            await LoadDataAsync(db);
+                await LoadDataAsync(db);
 
-            Parent.EvaluateGridView();
-            ClearBusy();
+                Parent.EvaluateGridView();
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         /// <summary>
