@@ -99,14 +99,14 @@ namespace Priletra.life.Managers
                     {
                         var Category = rCats[i];
                         var groups = new List<RibbonGroup>();
-                        // Groups are first ordered by GroupSortOrder and then re-sorted by name,
-                        // so within a category the final group order is alphabetical by group
-                        // name.
+                        // Groups are ordered by GroupSortOrder, with group name breaking ties,
+                        // so within a category a group's position comes from its lowest
+                        // GroupSortOrder.
                         var Cat_grps = pageConfigurations.Where(x => x.ribbonCategory == Category)
                                                          .OrderBy(x => x.RibbonConfig.GroupSortOrder)
+                                                         .ThenBy(x => x.ribbonGroup)
                                                          .Select(x => x.ribbonGroup)
                                                          .Distinct()
-                                                         .OrderBy(x => x)
                                                          .ToArray();
 
                         foreach (var Group in Cat_grps)
