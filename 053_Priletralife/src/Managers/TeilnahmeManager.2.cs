@@ -172,20 +172,21 @@ public partial class TeilnahmeManager : ITnManager
 					}
 					if (tne != null)
 					{
-						if (tne.RealerZeitraum.Bis == null)
+						if (tne.RealerZeitraum.Bis == null && tne.RealerZeitraum.Von != null)
 						{
 							var realerBis = tne.RealerZeitraum.Bis;
 							CheckChangeAndSetValue(ref Dirty, ref realerBis, auftrag.Bis);
 							tne.RealerZeitraum.Bis = realerBis;
 						}
-						// The end date copies the stage's end only when that stage has one, so
-						// DateSet never turns true for a null end.
+						// The end date copies the stage's end, or the order's end for a stage that
+						// has not begun, only when there is one, so DateSet never turns true for a
+						// null end.
 						if (!DateSet || tn.Zeitraum.Bis == null)
 						{
-							if (tne.RealerZeitraum.Bis != null)
+							if ((tne.RealerZeitraum.Bis ?? auftrag.Bis) != null)
 							{
 								var bis = tn.Zeitraum.Bis;
-								CheckChangeAndSetValue(ref Dirty, ref bis, tne.RealerZeitraum.Bis);
+								CheckChangeAndSetValue(ref Dirty, ref bis, tne.RealerZeitraum.Bis ?? auftrag.Bis);
 								tn.Zeitraum.Bis = bis;
 								DateSet = true;
 							}
