@@ -157,8 +157,9 @@ public partial class TeilnahmeManager : ITnManager
                     {
                         // If the active stage is waiting, it is closed today and the first waiting
                         // stage found has all its dates cleared. Otherwise the active stage's
-                        // dates are cleared and the waiting stage is closed today. FirstOrDefault
-                        // on the waiting stage can be null and is dereferenced without a check.
+                        // dates are cleared and the waiting stage, if any, is closed today. In the
+                        // first case, FirstOrDefault on the waiting stage can be null and is
+                        // dereferenced without a check.
                         if (local_AktiveStufe.Status == 4)
                         {
                             local_AktiveStufe.RealerZeitraum.Bis = DateTime.Now.Date;
@@ -177,7 +178,11 @@ public partial class TeilnahmeManager : ITnManager
                             local_AktiveStufe.GeplanterZeitraum.Von = null;
                             local_AktiveStufe.GeplanterZeitraum.Bis = null;
                             int wstatus = 4;
-                            db.TeilnahmeverlaufsStufen.Where((TeilnahmeverlaufsStufen stufe) => stufe.TeilnahmeverlaufID == AktiveMaßnahme.ID & stufe.TechDaten.Geloescht == false & stufe.Status == wstatus).FirstOrDefault().RealerZeitraum.Bis = DateTime.Now.Date;
+                            TeilnahmeverlaufsStufen offeneWartestufe = db.TeilnahmeverlaufsStufen.Where((TeilnahmeverlaufsStufen stufe) => stufe.TeilnahmeverlaufID == AktiveMaßnahme.ID & stufe.TechDaten.Geloescht == false & stufe.Status == wstatus).FirstOrDefault();
+                            if (offeneWartestufe != null)
+                            {
+                                offeneWartestufe.RealerZeitraum.Bis = DateTime.Now.Date;
+                            }
                         }
                     }
                     // Only an outcome that is not yet tracked and has at least one value is added,
@@ -324,10 +329,10 @@ public partial class TeilnahmeManager : ITnManager
                         {
                             local_AktiveStufe.RealerZeitraum.Bis = NeueWerte.Einstiegsdatum.Value.AddDays(-1.0);
                         }
-                        // The resumed stage starts the day after the interruption ends, or today
-                        // if no end is given. Example: an interruption ending 20 March means the
-                        // stage starts 21 March.
-                        local_NeueStufe.RealerZeitraum.Von = ((NeueWerte.Unterbrechungszeitraum.Bis.HasValue ? (NeueWerte.Unterbrechungszeitraum.Bis.Value.AddDays(1.0)) : DateTime.Now.Date));
+                        // The resumed stage starts the day after the interruption ends, or on the
+                        // entry date when resuming without interruption, otherwise today.
+                        // Example: an interruption ending 20 March means the stage starts 21 March.
+                        local_NeueStufe.RealerZeitraum.Von = ((NeueWerte.Unterbrechungszeitraum.Bis.HasValue ? (NeueWerte.Unterbrechungszeitraum.Bis.Value.AddDays(1.0)) : ((!NeueWerte.Unterbrechung && NeueWerte.Einstiegsdatum.HasValue) ? NeueWerte.Einstiegsdatum.Value.Date : DateTime.Now.Date)));
                         local_NeueStufe.GeplanterZeitraum.Bis = NeueWerte.GeplanterZeitraum.Bis;
                         local_NeueStufe.StandortID = NeueWerte.StandortID;
                         local_NeueStufe.IstExtern = NeueWerte.StandortExtern;
