@@ -36,15 +36,15 @@ public partial class TeilnahmeManager : Raldero.Infrastructure.Interfaces.DI.ITn
                 // The state is reset only after the await completes, so the view returns to
                 // viewing only once the switch has finished. If SwitchTnAktiv throws, the reset is
                 // skipped.
-                Festsetzung.StateBeauftragungAnsehen = ViewModelSaveState.View;
+                Festsetzung.StateAnsehen = ViewModelSaveState.View;
                 break;
             case ViewModelSaveState.DeleteTN:
                 await FestsetzungDeleteAsync();
-                Festsetzung.StateBeauftragungAnsehen = ViewModelSaveState.View;
+                Festsetzung.StateAnsehen = ViewModelSaveState.View;
                 break;
             case ViewModelSaveState.Throw:
                 await FestsetzungThrowAsync();
-                Festsetzung.StateBeauftragungAnsehen = ViewModelSaveState.View;
+                Festsetzung.StateAnsehen = ViewModelSaveState.View;
                 break;
         }
     }
