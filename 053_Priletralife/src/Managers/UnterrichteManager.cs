@@ -229,9 +229,8 @@ namespace Priletra.life.Managers
             }
             else if (awItem.Status == 2)
             {
-                // Status 2 is treated as late. The note is added only to new records or records
-                // without a remark, so an edited remark on a saved record is kept.
-                if (unterrichtDbItem.ID == 0 || string.IsNullOrEmpty(unterrichtDbItem.Bemerkung))
+                // Status 2 is treated as late. Bemerkung was just reset to the attendance remark
+                // above, so the note is built on that remark and is not stacked on repeated runs.
                 {
                     // For example, a 10-minute delay gives "Kam verspätet zu diesem Unterricht (10
                     // Min.)". An unknown delay ends the sentence with "." instead. Any existing
@@ -393,17 +392,17 @@ namespace Priletra.life.Managers
                         }
                     }
 
-                    // An exception is prompted before frozen dates. Retry reruns every day, and No
+                    // An exception is prompted before frozen dates. Retry reruns every day, and Cancel
                     // aborts with the choice set to false.
                     if (error.Exception is { })
                     {
                         switch (Msg.Show("Anwesenheiten",
                                             "Fehler beim Abgleich mit den Anwesenheiten.",
                                             AnwesenheitenError.MsgExceptionDetails(tnName),
-                                            MsgButtons.YesNo, MsgIcons.Exclamation, MsgResult.Retry, error.Exception))
+                                            MsgButtons.RetryCancel, MsgIcons.Exclamation, MsgResult.Retry, error.Exception))
                         {
                             case MsgResult.Retry: repeat = true; continue;
-                            case MsgResult.No: return new UnterrichteSyncResult(error, false);
+                            case MsgResult.Cancel: return new UnterrichteSyncResult(error, false);
                             default: break;
                         }
                     }
@@ -426,11 +425,13 @@ namespace Priletra.life.Managers
                             {
                                 case MsgResult.Retry: repeat = true; continue;
 
-                                // The third custom button sets the choice to true, so later calls
-                                // and participants skip these prompts.
-                                case MsgResult.Button3:
+                                // The second custom button sets the choice to true, so later calls
+                                // and participants skip these prompts; the third one aborts.
+                                case MsgResult.Button2:
                                     ignoreAllFrozenDates = true;
                                     break;
+
+                                case MsgResult.Button3:
 
                                 case MsgResult.No: return new UnterrichteSyncResult(error, false);
                                 default: break;
@@ -449,8 +450,8 @@ namespace Priletra.life.Managers
                                                  "Es konnten nicht alle Anwesenheiten entfernt werden.",
                                                  error.MsgFrozenRemoveDetails(tnName), new MsgCustomButtons { MsgButtons = MsgButtons.Custom, Button1Content = "Tn ignorieren", Button2Content = "Alle ignorieren", Button3Content = "Abbrechen" }, MsgIcons.Information, MsgResult.No);
 
-                            if (result == MsgResult.No) return new UnterrichteSyncResult(error, false);
-                            else if (result == MsgResult.Button3) ignoreAllFrozenDates = true;
+                            if (result == MsgResult.No || result == MsgResult.Button3) return new UnterrichteSyncResult(error, false);
+                            else if (result == MsgResult.Button2) ignoreAllFrozenDates = true;
                             else if (result == MsgResult.Retry) repeat = true;
                         }
                     }
@@ -482,11 +483,10 @@ namespace Priletra.life.Managers
             using (var db = ConnectionManager.NewDataContext("SynchronizeAnwesenheitenAsync"))
             {
                 // Update and remove are mutually exclusive, except that a missing start time
-                // forces a remove. An update is also skipped in that case because
-                // CanSyncAnwesenheiten returns false.
+                // forces a remove. An update is also skipped in that case.
                 var hasToUpdateAnwesenheiten = awItem.Status != 1 && !data.TechDaten.Geloescht;
                 var hasToRemoveAnwesenheiten = awItem.Status == 1 || data.TechDaten.Geloescht;
-                if (!data.UE.Zeitraum.Von.HasValue) hasToRemoveAnwesenheiten = true;
+                if (!data.UE.Zeitraum.Von.HasValue) { hasToRemoveAnwesenheiten = true; hasToUpdateAnwesenheiten = false; }
 
                 // SingleAsync throws when the participant's history row does not exist.
                 var auftragId = await db.Teilnahmeverlauf.AsNoTracking().Where(x => x.ID == data.TeilnahmeverlaufID).Select(x => x.AuftragID).SingleAsync();
