@@ -235,8 +235,8 @@ namespace Priletra.life
 			}
 			catch (Exception ex)
 			{
-				// Choosing retry returns true, the same result as a successful save.
-				if (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Speichern", ex.Message + (ex.InnerException != null ? "<br /><br /><u>Inner Exception:</u><br />" + ex.InnerException.Message : ""), Raldero.Components.Dialogs.MsgButtons.RetryCancel, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Cancel, ex) == Raldero.Components.Dialogs.MsgResult.Retry) return true;
+				// Choosing retry runs the save again and returns its result.
+				if (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.TopError, "Fehler beim Speichern", ex.Message + (ex.InnerException != null ? "<br /><br /><u>Inner Exception:</u><br />" + ex.InnerException.Message : ""), Raldero.Components.Dialogs.MsgButtons.RetryCancel, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Cancel, ex) == Raldero.Components.Dialogs.MsgResult.Retry) return SaveData(Cancel, Closing);
 				else return false;
 			}
 		}
@@ -368,6 +368,12 @@ namespace Priletra.life
 				true, // oAuth2	bool	Implicitly specify that the host accepts OAuth2. true - only for hosts which support the XOAUTH2 authentication method. false - allows plain and login authentication methods in addition to XOAUTH2.
 				App.ClientDbSettings.MailSmtpUseSsl ? Aspose.Email.Clients.SecurityOptions.Auto : Aspose.Email.Clients.SecurityOptions.None // securityOptions	SecurityOptions	Security options.
 				)
+	{
+		EnableLogger = App.ClientDbSettings.MailSmtpLogEnabled,
+		HelloMessage = string.IsNullOrEmpty(App.ClientDbSettings.MailSmtpClientHostName) ?
+			Environment.MachineName.ToSmtpHostName() : App.ClientDbSettings.MailSmtpClientHostName.ToSmtpHostName(),
+		LogFileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Seltania GmbH", "Priletra.life", "Log", "SmtpMail-AuthTest.log"),
+	}
 	: new Aspose.Email.Clients.Smtp.SmtpClient(
 		App.ClientDbSettings.MailSmtpServerAddress, // host	string	Server host string.
 		App.ClientDbSettings.MailSmtpServerPort, // port	int	Server port.
