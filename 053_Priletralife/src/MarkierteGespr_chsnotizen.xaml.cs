@@ -208,8 +208,8 @@ public partial class MarkierteGesprächsnotizen : BasePage
 
         if (Exception != null)
         {
-            // Retry returns false, which lets the load run again; Cancel and Ignore both end it,
-            // but only Cancel clears the busy display.
+            // Retry returns false, which lets the load run again; every other answer ends it
+            // and clears the busy display.
             switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
             {
                 case MsgResult.Cancel:
@@ -224,6 +224,8 @@ public partial class MarkierteGesprächsnotizen : BasePage
                     }
                 default:
                     {
+                        this.ViewModel.ClearBusy();
+
                         return true;
                     }
             }
