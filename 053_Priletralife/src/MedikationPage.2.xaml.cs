@@ -147,7 +147,10 @@ namespace Priletra.life
         EditWindow.Close();
         if (EditWindow.EditMode == EditDialogWindow.EditModes.New) {
           // A new entry is detached so a later save of the page does not write it.
+          var newMedDat = ViewModel.SelectedItem.DbEntry.MedDat;
           db.Detach(ViewModel.SelectedItem.DbEntry);
+          // A MedDat created together with the entry is not written either.
+          if (newMedDat != null && db.GetState(newMedDat) == EntityState.Added) db.Detach(newMedDat);
           ViewModel.SelectedItem = null;
         }
         else {
