@@ -83,6 +83,8 @@ namespace Priletra.life
 			// on the first medication added.
 			MedDat MedEntry = this.db.MedDat.OfType<MedDat>().Where(MedDat => MedDat.PersonId == Priletra.life.TnData.ID).SingleOrDefaultSafe();
 			if (MedEntry == null)
+				MedEntry = this.db.MedDat.Context.ObjectStateManager.GetObjectStateEntries(EntityState.Added).Select(s => s.Entity).OfType<MedDat>().FirstOrDefault(m => m.PersonId == Priletra.life.TnData.ID);
+			if (MedEntry == null)
 			{
 				MedEntry = new MedDat()
 				{
