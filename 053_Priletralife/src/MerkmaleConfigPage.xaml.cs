@@ -378,8 +378,8 @@ namespace Priletra.life
         {
             using (dbLock.EnterScope())
             {
-                // The loop only repeats when the error dialog returns something other than Retry
-                // or Ignore; Retry returns false to the caller.
+                // The loop only repeats when the error dialog returns something other than Abort
+                // or Ignore; Abort returns false to the caller.
                 while (true)
                 {
                     try
@@ -406,7 +406,7 @@ namespace Priletra.life
                     {
                         switch (Raldero.Components.Dialogs.Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, Raldero.Components.Dialogs.MsgButtons.AbortRetryIgnore, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, ex))
                         {
-                            case Raldero.Components.Dialogs.MsgResult.Retry:
+                            case Raldero.Components.Dialogs.MsgResult.Abort:
                                 return false;
                             case Raldero.Components.Dialogs.MsgResult.Ignore:
                                 return true;
