@@ -31,7 +31,7 @@ namespace Priletra.life
         public QlDataContext db;
 
         private emawUi.emawMessageData _Data;
-        public MessageEmaw() { _Sender = Data.UebertragungsRichtungString; }
+        public MessageEmaw() { _Sender = Data == null ? null : Data.UebertragungsRichtungString; }
         public MessageEmaw(Ereignisse emaw, OnlineDokumentenBibliothek library)
         {
             // A record in status Fehler gets its FehlerBA text in brackets in front of the title,
