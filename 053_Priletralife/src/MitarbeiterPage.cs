@@ -138,7 +138,7 @@ namespace Priletra.life
                 {
                     // The exclusion list is compared by order as well as content, so the same IDs
                     // in a different order count as a change and cause a reload.
-                    if (ExcludedEmployeeIds == null || ShowUserWithCertificate || !LoadUsers || !CollectionIsEqual(ExcludedEmployeeIds, (IEnumerable<int>)Params[0]))
+                    if (ExcludedEmployeeIds == null || Params[0] == null || ShowUserWithCertificate || !LoadUsers || !CollectionIsEqual(ExcludedEmployeeIds, (IEnumerable<int>)Params[0]))
                     {
                         ExcludedEmployeeIds = (IEnumerable<int>)Params[0];
                         SelectionMode = SelectionModes.MultiSelection;
