@@ -97,18 +97,24 @@ namespace Priletra.life
 		};
 		/// <summary>
 		/// async void so it can be called from UI code without awaiting; an exception from the load
-		/// is not observed by the caller, and ClearBusy is then skipped.
+		/// is not observed by the caller, and ClearBusy still runs.
 		/// </summary>
 		public async void LoadData(bool ShowUserWithCertificate, IEnumerable<int> ExcludedEmployeeIds, bool LoadUsers)
 		{
 			SetBusy("Daten werden abgerufen");
-			Mitarbeiter?.Clear();
-			await LoadDataAsync(ShowUserWithCertificate, ExcludedEmployeeIds, LoadUsers);
-			// The tenant column is shown when any row belongs to a tenant other than the active
-			// one, and always when loading users or showing certificates.
-			ShowMandant = Mitarbeiter?.Any(m => !m.ActMandant) == true || ShowUserWithCertificate || LoadUsers;
-			ShowCert = ShowUserWithCertificate;
-			ClearBusy();
+			try
+			{
+				Mitarbeiter?.Clear();
+				await LoadDataAsync(ShowUserWithCertificate, ExcludedEmployeeIds, LoadUsers);
+				// The tenant column is shown when any row belongs to a tenant other than the active
+				// one, and always when loading users or showing certificates.
+				ShowMandant = Mitarbeiter?.Any(m => !m.ActMandant) == true || ShowUserWithCertificate || LoadUsers;
+				ShowCert = ShowUserWithCertificate;
+			}
+			finally
+			{
+				ClearBusy();
+			}
 		}
 
 		private async Task LoadDataAsync(bool ShowUserWithCertificate, IEnumerable<int> ExcludedEmployeeIds, bool LoadUsers)
