@@ -601,8 +601,8 @@ namespace Priletra.life
             }
         }
         /// <summary>
-        /// Returning false on Retry is the only path that returns false. Cancel clears the busy
-        /// state, and a cancelled load without error leaves it as is.
+        /// Returning false on Retry is the only path that returns false. Cancel and Ignore clear the
+        /// busy state, and a cancelled load without error leaves it as is.
         /// </summary>
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
@@ -610,6 +610,7 @@ namespace Priletra.life
             {
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.RetryIgnoreCancel, MsgIcons.Error, MsgResult.Cancel, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel:
                         ViewModel.ClearBusy();
                         break;
