@@ -215,11 +215,11 @@ namespace Priletra.life
             // carries on with the new value.
             if (Von is null)
             {
-                var min = Mitgliedschaften.OrderBy(m => m.Zeitraum.Von).Select(m => m.Zeitraum.Von).FirstOrDefault();
+                var min = Mitgliedschaften.Select(m => m.Zeitraum.Von).Min();
                 if (min is not null && min < Bis.AddYears(-5))
                     Von = Bis.AddYears(-5);
                 else
-                    Von = Mitgliedschaften.OrderBy(m => m.Zeitraum.Von).Select(m => m.Zeitraum.Von).FirstOrDefault();
+                    Von = min;
             }
 
             if (Von is not null)
@@ -242,25 +242,25 @@ namespace Priletra.life
                     case Modus.Jahre:
                     case Modus.Jahre5:
                     case Modus.Jahre10:
-                        i = new DateTime(Von.GetValueOrDefault().Year, vjMonat, vjTag); break;
+                        i = new DateTime(Von.GetValueOrDefault().Year, vjMonat, vjTag); if (i > Von.GetValueOrDefault()) i = i.AddYears(-1); break;
 
                     case Modus.Semester:
                         // vjDifS is the number of months since the club year began, 0..11.
                         // Example: club year from September, Von in March: (3 + 12 - 9) % 12 = 6,
                         // so the second semester starts in month (9 + 6 - 1) % 12 + 1 = 3.
                         int vjDifS = (int)(Von.GetValueOrDefault().Month + 12 - vjMonat) % 12;
-                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifS >= 6 ? 6 : 0) - 1) % 12 + 1, vjTag); break;
+                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifS >= 6 ? 6 : 0) - 1) % 12 + 1, vjTag); if (i.Month > Von.GetValueOrDefault().Month) i = i.AddYears(-1); break;
                     case Modus.Trimester:
                         int vjDifT = (int)(Von.GetValueOrDefault().Month + 12 - vjMonat) % 12;
                         // Same scheme for thirds: offset 0, 4 or 8 months after the club year
                         // month. Example: club year from September, Von in May: vjDifT = 8, month
                         // = (9 + 8 - 1) % 12 + 1 = 5.
-                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifT >= 4 ? (vjDifT >= 8 ? 8 : 4) : 0) - 1) % 12 + 1, vjTag); break;
+                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifT >= 4 ? (vjDifT >= 8 ? 8 : 4) : 0) - 1) % 12 + 1, vjTag); if (i.Month > Von.GetValueOrDefault().Month) i = i.AddYears(-1); break;
                     case Modus.Quatale:
                         int vjDifQ = (int)(Von.GetValueOrDefault().Month + 12 - vjMonat) % 12;
                         // Same scheme for quarters: offset 0, 3, 6 or 9 months. Example: club year
                         // from July, Von in November: vjDifQ = 4, offset 3, month = 10.
-                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifQ >= 6 ? (vjDifQ >= 9 ? 9 : 6) : (vjDifQ >= 3 ? 3 : 0)) - 1) % 12 + 1, vjTag); break;
+                        i = new DateTime(Von.GetValueOrDefault().Year, (vjMonat + (vjDifQ >= 6 ? (vjDifQ >= 9 ? 9 : 6) : (vjDifQ >= 3 ? 3 : 0)) - 1) % 12 + 1, vjTag); if (i.Month > Von.GetValueOrDefault().Month) i = i.AddYears(-1); break;
 
                     case Modus.Monate: i = new DateTime(Von.GetValueOrDefault().Year, Von.GetValueOrDefault().Month, 1); break;
                     // Moves back to the Monday of the week: DayOfWeek counts Sunday as 0, so (d +
@@ -276,37 +276,37 @@ namespace Priletra.life
                     if (Mode > Modus.Jahre5)
                         Mode = Modus.Jahre5;
                 }
-                else if (i > Bis.AddYears(-5))
+                if (i > Bis.AddYears(-5))
                 {
                     if (Mode > Modus.Jahre)
                         Mode = Modus.Jahre;
                 }
-                else if (i > Bis.AddYears(-1))
+                if (i > Bis.AddYears(-1))
                 {
                     if (Mode > Modus.Semester)
                         Mode = Modus.Semester;
                 }
-                else if (i > Bis.AddMonths(-6))
+                if (i > Bis.AddMonths(-6))
                 {
                     if (Mode > Modus.Trimester)
                         Mode = Modus.Trimester;
                 }
-                else if (i > Bis.AddMonths(-4))
+                if (i > Bis.AddMonths(-4))
                 {
                     if (Mode > Modus.Quatale)
                         Mode = Modus.Quatale;
                 }
-                else if (i > Bis.AddMonths(-3))
+                if (i > Bis.AddMonths(-3))
                 {
                     if (Mode > Modus.Monate)
                         Mode = Modus.Monate;
                 }
-                else if (i > Bis.AddMonths(-1))
+                if (i > Bis.AddMonths(-1))
                 {
                     if (Mode > Modus.Wochen)
                         Mode = Modus.Wochen;
                 }
-                else if (i > Bis.AddDays(7))
+                if (i > Bis.AddDays(7))
                 {
                     if (Mode > Modus.Tage)
                         Mode = Modus.Tage;
