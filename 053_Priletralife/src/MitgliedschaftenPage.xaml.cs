@@ -153,6 +153,7 @@ namespace Priletra.life
                 $"Geben Sie im folgenden Dialog als Eintritt den Tag ein, ab dem die Änderung wirksam ist und lassen Sie den Austritt frei.", MsgButtons.OkCancel, MsgIcons.Warning, MsgResult.Cancel) == MsgResult.Ok)
             {
                 //Neuer Eintrag
+                ViewModel.MultiEntryEdit = false;
                 ViewModel.DuplicateSelectedEntry();
 
                 //Dialog starten
