@@ -153,7 +153,7 @@ namespace Priletra.life
 			get
 			{
 				// Rewinds before every read so the script can be read again on later runs;
-				// ScriptAsString disposes the reader, which also disposes the stream.
+				// ScriptAsString disposes the reader but leaves the stream open.
 				if (_Script != null)
 					_Script.Position = 0;
 				return _Script;
@@ -167,7 +167,7 @@ namespace Priletra.life
 
 		private string ScriptAsString()
 		{
-			using var srArchData = new StreamReader(Script);
+			using var srArchData = new StreamReader(Script, leaveOpen: true);
 			return srArchData.ReadToEnd();
 		}
 
@@ -398,8 +398,8 @@ namespace Priletra.life
 			// stay separate tables in the combined DataSet.
 			if (Result.Tables.Count > 0)
 			{
-				foreach (var table in Result.Tables)
-					((DataTable)table).TableName = $"Abfrage {QueryCount.ToString()}";
+				for (var i = 0; i < Result.Tables.Count; i++)
+					Result.Tables[i].TableName = i == 0 ? $"Abfrage {QueryCount.ToString()}" : $"Abfrage {QueryCount.ToString()}.{i.ToString()}";
 				Application.Current.Dispatcher.BeginInvoke(() =>
 				{
 					if (Datenbank.Result == null)
@@ -432,10 +432,9 @@ namespace Priletra.life
 			DataSet ds = new DataSet();
 			foreach (var Datenbank in DatenbankenInView.Where(x => x.IsChecked).ToArray())
 			{
-				var colDatenbankName = new DataColumn("DbName");
-				// A new column object is created for each database because one DataColumn can
-				// belong to only one table; with several tables per database, the second Add
-				// throws.
+				// A new column object is created for each table because one DataColumn can
+				// belong to only one table; with several tables per database, a shared column's
+				// second Add throws.
 				if (Datenbank.Result != null)
 				{
 					foreach (DataTable table in Datenbank.Result.Tables)
@@ -444,6 +443,7 @@ namespace Priletra.life
 						// tables that already have it.
 						if (!table.Columns.Contains("DbName"))
 						{
+							var colDatenbankName = new DataColumn("DbName");
 							table.Columns.Add(colDatenbankName);
 							foreach (DataRow row in table.Rows)
 								row[colDatenbankName] = Datenbank.DbName;
