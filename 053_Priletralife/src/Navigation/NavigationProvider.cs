@@ -514,13 +514,15 @@ namespace Priletra.life.Navigation
 				int i = 1;
 				foreach (object currParameter in Parameter)
 				{
-					// A null parameter becomes "param<n>=_". The initial "_" also serves as the
+					// A null parameter becomes "param<n>_". The initial "_" also serves as the
 					// value before a type branch overwrites it.
 					string Value = "_";
 					string Name = $"param{i}";
 					if (currParameter == null)
 					{
-						CreateParameter(Name, Value);
+						Linkbuilder.Append(ContainsParameterInitiator ? ParameterSeparator : ParameterInitiator);
+						ContainsParameterInitiator = true;
+						Linkbuilder.Append(HttpUtility.UrlEncode(Name + Value));
 					}
 					else
 					{
@@ -538,17 +540,17 @@ namespace Priletra.life.Navigation
 							// name. Enums from any other namespace keep their full name, because
 							// the short name would still contain '.'. TryGetType on the reader
 							// side accepts both forms.
-							string EnumTypeName = currParameter.GetType().FullName.Replace("Priletra.life.Enumerations.", "");
+							string EnumTypeName = CurrentType.FullName.Replace("Priletra.life.Enumerations.", "");
 							if (IsEnumerable)
 							{
-								Value = String.Join(";", ((System.Collections.IEnumerable) currParameter).OfType<int>());
+								Value = String.Join(";", ((System.Collections.IEnumerable) currParameter).Cast<object>());
 								// An empty collection becomes "[]" so that the reader can tell it
 								// apart from a missing value.
 								if (String.IsNullOrEmpty(Value)) Value = "[]";
 							}
 							else
 								Value = currParameter.ToString();
-							CreateParameter(Name + "e", (EnumTypeName.Contains(".") ? currParameter.GetType().FullName : EnumTypeName) + ":" + Value);
+							CreateParameter(Name + "e", (EnumTypeName.Contains(".") ? CurrentType.FullName : EnumTypeName) + ":" + Value);
 						}
 						else if (typeof (long).IsAssignableFrom(CurrentType))
 						{
@@ -1541,7 +1543,7 @@ namespace Priletra.life.Navigation
 								int mandant = !String.IsNullOrWhiteSpace(mandantgroup)
 									? Int32.Parse(mandantgroup)
 									: MainModule.ActMandant?.ID ?? 0;
-								string PageGroup = match.Groups["Page"].Value;
+								string PageGroup = HttpUtility.UrlDecode(match.Groups["Page"].Value);
 								string Tab = match.Groups["Tab"].Value;
 								string linkidtyp = match.Groups["IDTyp"].Value;
 								IDTypen IDTyp = (IDTypen) (!String.IsNullOrWhiteSpace(linkidtyp) ? linkidtyp.First() : 0);
