@@ -683,10 +683,9 @@ namespace Priletra.life
                 // Each stage starts on the day after the previous stage ended, truncated to the
                 // date. In the 3-stage example the stages run 1–11 Jan, 12–22 Jan and 23–31 Jan.
                 item.Zeitraum.Von = lastEnd.Date;
-                // The last stage takes the end date of the entity, not of the view model, so
-                // rounding of Step can never leave a gap before the order end. This relies on both
-                // periods holding the same value at this point.
-                item.Zeitraum.Bis = item == abschnitte.Last() ? NeuerAuftrag.Zeitraum.Bis : lastEnd.Add(Step).Date;
+                // The last stage takes the end date of the view model, so
+                // rounding of Step can never leave a gap before the order end.
+                item.Zeitraum.Bis = item == abschnitte.Last() ? Auftrag.Zeitraum.Bis : lastEnd.Add(Step).Date;
                 // Bis is never null here, because it was set just above from either a computed
                 // date or the checked order end.
                 lastEnd = item.Zeitraum.Bis.Value.AddDays(1);
