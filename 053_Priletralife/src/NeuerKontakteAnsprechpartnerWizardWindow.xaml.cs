@@ -62,6 +62,7 @@ namespace Priletra.life
 
         public NeuerKontakteAnsprechpartnerWizardWindow(int KontaktID, int? SingleAdressID) : this()
         {
+            HasOnlyOneAddress = SingleAdressID.HasValue;
             Init(KontaktID, SingleAdressID);
         }
 
@@ -118,11 +119,12 @@ namespace Priletra.life
 
             // Any close without a true result detaches the new entities so they are not saved by a
             // later SaveChanges on this context.
-            if (!DialogResult.GetValueOrDefault()) { RejectChanges(); }
+            if (!e.Cancel && !DialogResult.GetValueOrDefault()) { RejectChanges(); }
         }
 
         private void WizardWindow_Closed(object sender, EventArgs e)
         {
+            MainModule.GlobalEvent -= GlobalEventExecuted;
             Log.Info("KontakteAnsprechpartner-Assistent geschlossen!");
         }
 
