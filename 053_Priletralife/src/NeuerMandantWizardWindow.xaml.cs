@@ -219,17 +219,27 @@ namespace Priletra.life
                         MsgIcons.Exclamation);
                     e.Cancel = true;
                 }
+                else if (SelectableMandantenList.Any(item => item.IsSelected && !IstZahl(item.Value1)))
+                {
+                    Msg.Show("Fehlerhafte Angaben",
+                        "Anteil ungültig",
+                        "Geben Sie für jedes ausgewählte Kooperationsmitglied einen gültigen Zahlenwert als Anteil ein.",
+                        MsgButtons.Ok,
+                        MsgIcons.Exclamation);
+                    e.Cancel = true;
+                }
             }
 
             //Bei sprung vor die Seite, wo nachgefragt wird, welches standort genommen werden soll, übernehme alle Werten von der KopfBGStandort.
             if (e.OldSelectedPage == bgPath3 & e.NewSelectedPage == bgPath4)
 
             {
+                foreach (MandantenBgRegistration reg in NewMandant.BgMitglieder) reg.IstHauptbieter = false;
                 ((MandantenBgRegistration)KopfList.SelectedItem).IstHauptbieter = true;
 
                 // Name and address are copied only when no name has been entered yet, so values
-                // the user typed are not overwritten. Going back and choosing another lead leaves
-                // the earlier member flagged as lead as well.
+                // the user typed are not overwritten. Going back and choosing another lead moves
+                // the lead flag to that member.
                 if (string.IsNullOrWhiteSpace(NewMandant.Anzeigename))
                 {
                     MandantenBgRegistration datasource = (MandantenBgRegistration)KopfList.SelectedItem;
@@ -258,6 +268,11 @@ namespace Priletra.life
 
                 }
             }
+        }
+        private static bool IstZahl(object wert)
+        {
+            try { Convert.ToDouble(wert); return true; }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { return false; }
         }
         #endregion
 
