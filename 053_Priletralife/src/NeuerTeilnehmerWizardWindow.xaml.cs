@@ -14,6 +14,7 @@ using Priletra.life.Managers;
 using Priletra.Security;
 using Priletra.life.Resources;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
@@ -34,6 +35,8 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
     public PersonenBase? NewTn;
     public Type PersonType;
 
+    private readonly List<Referenznummern> addedReferenznummern = new();
+
     /// <summary>
     /// PersonType must be Teilnehmer, Fälle, Mitarbeiter or Mitglieder; any other type throws
     /// before the person is added to the context. The template is only honoured for Teilnehmer.
@@ -46,8 +49,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
 
         ((CollectionViewSource)FindResource("Standorte")).Source = ((FirmenBase)MainModule.ActMandant).Adressen.Where(x => !x.TechDaten.Geloescht).ToArray();
 
-        // Subscribed here but never unsubscribed in the shown code, so the handler keeps this
-        // window reachable from MainModule after it closes.
+        // Subscribed here and removed again when the window closes.
         MainModule.GlobalEvent += new MainModule.GlobalEventEventHandler(GlobalEventExecuted);
         this.Closing += new System.ComponentModel.CancelEventHandler(WizardWindow_Closing);
         this.Closed += new EventHandler(WizardWindow_Closed);
@@ -148,6 +150,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
 
     private void WizardWindow_Closed(object sender, EventArgs e)
     {
+        MainModule.GlobalEvent -= new MainModule.GlobalEventEventHandler(GlobalEventExecuted);
         Log.Info("Personen-Assistent geschlossen!");
     }
 
@@ -168,6 +171,12 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
         try
         {
             Log.Info("Personen-Assistent wird fertig gestellt: " + NewTn!.Name.ToString());
+            foreach (Referenznummern r in addedReferenznummern)
+            {
+                db.Entry(r).State = EntityState.Detached;
+                NewTn.Referenznummern.Remove(r);
+            }
+            addedReferenznummern.Clear();
             // The first address is forced to be the main and correspondence address, so at least
             // one address must exist here.
             if (NewTn.Adressen.Any() == false)
@@ -180,7 +189,8 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
 
             if (PersonType == typeof(Teilnehmer))
             {
-                ((Teilnehmer)NewTn).Zusatzinfos = new TeilnehmerInfos() { TechDaten = new TechDatenType() };
+                ((Teilnehmer)NewTn).Zusatzinfos ??= new TeilnehmerInfos();
+                ((Teilnehmer)NewTn).Zusatzinfos.TechDaten ??= new TechDatenType();
                 // Only reference numbers with a non-empty value become Referenznummern rows; empty
                 // ones are dropped.
                 foreach (ReferenznummerViewModel vm in ViewModel.TnReferenznummern.Where(x => string.IsNullOrEmpty(x.Value) == false))
@@ -188,6 +198,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     Referenznummern r = new();
                     vm.WriteValues(r);
                     NewTn.Referenznummern.Add(r);
+                    addedReferenznummern.Add(r);
                 }
             }
             else if (PersonType == typeof(Mitarbeiter))
@@ -205,6 +216,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     Referenznummern r = new();
                     vm.WriteValues(r);
                     NewTn.Referenznummern.Add(r);
+                    addedReferenznummern.Add(r);
                 }
 
                 BuchenCheckBox.IsChecked = false;
@@ -216,6 +228,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     Referenznummern r = new();
                     vm.WriteValues(r);
                     NewTn.Referenznummern.Add(r);
+                    addedReferenznummern.Add(r);
                 }
             }
             else if (PersonType == typeof(Mitglieder))
@@ -295,10 +308,12 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
         }
         else
         {
-            // Unticking removes the record from the context but leaves user.DeBeVUser pointing to
-            // it.
+            // Unticking removes the record from the context and clears user.DeBeVUser.
             if (user.DeBeVUser != null)
+            {
                 db.DeBeVUsers.Remove(user.DeBeVUser);
+                user.DeBeVUser = null;
+            }
         }
     }
 
@@ -373,7 +388,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
             {
                 // Duplicate abbreviations and usernames are checked case-insensitively against
                 // users in the database, leaving out the user's own ID.
-                if (db.User.Where(x => x.ID != MA.User.ID && x.Kürzel.ToLower() == MA.User.Kürzel.ToLower()).Any())
+                if (!string.IsNullOrEmpty(MA.User.Kürzel) && db.User.Where(x => x.ID != MA.User.ID && x.Kürzel.ToLower() == MA.User.Kürzel.ToLower()).Any())
                 {
                     var x = Msg.Show("Personassistent", "Kürzel bereits vorhanden", "Das Kürzel \"" + MA.User.Kürzel + "\" wird bereits von einem anderen Mitarbeiter verwendet. Jedes Kürzel kann nur einmal verwendet werden. Bitte wählen Sie ein anderes Kürzel.",
                         MsgButtons.OK, MsgIcons.Error, MsgResult.OK);
@@ -387,7 +402,7 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     e.Cancel = true;
                     return;
                 }
-                if (db.User.Where(x => x.ID != MA.User.ID && x.Username.ToLower() == MA.User.Username.ToLower()).Any())
+                if (!string.IsNullOrEmpty(MA.User.Username) && db.User.Where(x => x.ID != MA.User.ID && x.Username.ToLower() == MA.User.Username.ToLower()).Any())
                 {
                     var x = Msg.Show("Personassistent", "Benutzer bereits vorhanden", "Der Benutzername \"" + MA.User.Username + "\" wird bereits verwendet. Jeder Benutzername kann nur einmal angelegt werden. Bitte wählen Sie einen anderen Benutzernamen.",
                         MsgButtons.OK, MsgIcons.Error, MsgResult.OK);
@@ -521,11 +536,11 @@ public partial class NeuerTeilnehmerWizardWindow : ThemedWindow
                     // The abbreviation is the first letter of the first name (if there is one)
                     // plus the first letter of the surname. Example: "Anna Meyer" gives "AM". If
                     // that is taken it becomes "AME", and this second form is not checked again.
-                    newUser.Kürzel = (neuerTn.Name.Vorname?.ToUpper().First().ToString() ?? string.Empty) + neuerTn.Name.Nachname!.ToUpper().First();
+                    newUser.Kürzel = (string.IsNullOrEmpty(neuerTn.Name.Vorname) ? string.Empty : neuerTn.Name.Vorname.ToUpper().First().ToString()) + neuerTn.Name.Nachname!.ToUpper().First();
                     if (db.User.Where(x => x.Kürzel.ToLower() == newUser.Kürzel.ToLower()).Any())
                     {
                         var nachnameZeichen = neuerTn.Name.Nachname.ToUpper().Take(2);
-                        newUser.Kürzel = (neuerTn.Name.Vorname?.ToUpper().First().ToString() ?? string.Empty) + nachnameZeichen.ElementAtOrDefault(0) + nachnameZeichen.ElementAtOrDefault(1);
+                        newUser.Kürzel = (string.IsNullOrEmpty(neuerTn.Name.Vorname) ? string.Empty : neuerTn.Name.Vorname.ToUpper().First().ToString()) + nachnameZeichen.ElementAtOrDefault(0) + nachnameZeichen.ElementAtOrDefault(1);
                     }
                 }
                 this.ViewModel.User = newUser;
