@@ -166,6 +166,7 @@ namespace Priletra.life
 
         private void WizardWindow_Closed(object sender, EventArgs e)
         {
+            MainModule.GlobalEvent -= GlobalEventExecuted;
             Log.Info("Vertrag-Assistent geschlossen!");
         }
 
