@@ -335,7 +335,7 @@ namespace Priletra.life
                 {
                     MainModule.ActivateSplashScreen("Aufträge werden aufbereitet...", true, true, SplashScreenPosition.CenterPage);
                     bool found = false;
-                    Dictionary<Bankverbindungen, FinDistOrderInfo> Orders = new Dictionary<Bankverbindungen, FinDistOrderInfo>();
+                    Dictionary<Bankverbindungen, FinDistOrderInfo> Orders = new Dictionary<Bankverbindungen, FinDistOrderInfo>(new DistOrderKeyComparer());
 
                     foreach (Bankverbindungen Entry in Entries)
                     {
@@ -464,6 +464,13 @@ namespace Priletra.life
             // IBAN in those other classes never matches.
             return ((Account.AccountClass == AccountClasses.CreditCard && Account.Konto == Entry.Konto.Nummer) || (Account.AccountClass == AccountClasses.BuildingSaving && Account.Konto == Entry.Konto.Nummer)) ||
                 (Account.IBAN != null && ((Account.IBAN == Entry.Konto.IBAN) || (Account.IBAN == Entry.Konto.FormattedIBAN)));
+        }
+
+        private sealed class DistOrderKeyComparer : IEqualityComparer<Bankverbindungen>
+        {
+            // Several pending orders may belong to one connection, so every key is kept apart.
+            public bool Equals(Bankverbindungen x, Bankverbindungen y) { return false; }
+            public int GetHashCode(Bankverbindungen obj) { return 0; }
         }
         #endregion
         #region Sepa Command
@@ -917,7 +924,7 @@ namespace Priletra.life
         public static bool GlobalConfirmVerificationOfPayee(FinContact aContact, FinOrder aOrder,
             VopOption nVopOption, VopResult aVopResult)
         {
-            // Only the first transaction result decides the outcome, because every case returns. A
+            // The first transaction result that is not verified decides the outcome. A
             // response without transaction results throws.
             if (aVopResult.HaveTransactionResults)
             {
@@ -927,7 +934,7 @@ namespace Priletra.life
                     {
                         // Success
                         case VopStatusCode.Verified:
-                            return true;
+                            break;
 
                         // Not Successful
                         case VopStatusCode.Close:
@@ -999,6 +1006,7 @@ namespace Priletra.life
                             throw new ArgumentOutOfRangeException();
                     }
                 }
+                return true;
             }
 
             throw new ArgumentOutOfRangeException("In der Antwort fehlen die Ergebnisse. Wenden Sie sich an den Support.");
