@@ -315,7 +315,7 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
     {
         // Reading Tags fills _InternalTags as a side effect, so the first call returns the
         // internal list and never the user tags.
-        get { return _InternalTags ?? (_InternalTags = Tags); }
+        get { if (_InternalTags == null) { _ = Tags; } return _InternalTags; }
         set
         {
             _InternalTags = value;
@@ -1060,11 +1060,12 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
 
             // Waits until the printing program has released the file, polling every second, before
             // the cache entry is released; this loop has no time limit.
+            bool readOnly = System.IO.File.GetAttributes(fcache.FullPath).HasFlag(FileAttributes.ReadOnly);
             while (true)
             {
                 try
                 {
-                    FileStream fs = System.IO.File.Open(fcache.FullPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+                    FileStream fs = System.IO.File.Open(fcache.FullPath, FileMode.Open, readOnly ? FileAccess.Read : FileAccess.ReadWrite, FileShare.None);
                     fs.Close();
                     fs.Dispose();
                     fs = null;
@@ -1356,7 +1357,7 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
 
         File.Status = 1;
         File.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
-        File.TechDaten.GeloeschtDatum = DateTime.Now;
+        File.TechDaten.GeaendertDatum = DateTime.Now;
 
         LastMeta.ArbeitsbereichHost = Environment.MachineName;
         LastMeta.ArbeitsbereichDomain = Environment.UserDomainName;
@@ -1364,14 +1365,14 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
         LastMeta.ArbeitsbereichPath = Path.GetDirectoryName(Fullpath);
         LastMeta.ArbeitsbereichFilename = Path.GetFileName(Fullpath);
         LastMeta.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
-        LastMeta.TechDaten.GeloeschtDatum = DateTime.Now;
+        LastMeta.TechDaten.GeaendertDatum = DateTime.Now;
 
         using (var ctx = ConnectionManager.NewDataContext("CheckOut", DbConnectionString))
         {
             var file = ctx.Dokumente.Where(x => x.ID == File.ID).Single();
             file.Status = 1;
             file.TechDaten.GeaendertUser = File.TechDaten.GeaendertUser;
-            file.TechDaten.GeloeschtDatum = File.TechDaten.GeaendertDatum;
+            file.TechDaten.GeaendertDatum = File.TechDaten.GeaendertDatum;
 
             var meta = ctx.DokumenteMeta.Where(x => x.ID == LastMeta.ID).Single();
             meta.ArbeitsbereichHost = LastMeta.ArbeitsbereichHost;
@@ -1380,7 +1381,7 @@ public class OnlineDirectoryEntryFile : DirectoryEntryFile, IDisposable
             meta.ArbeitsbereichPath = LastMeta.ArbeitsbereichPath;
             meta.ArbeitsbereichFilename = LastMeta.ArbeitsbereichFilename;
             meta.TechDaten.GeaendertUser = LastMeta.TechDaten.GeaendertUser;
-            meta.TechDaten.GeloeschtDatum = LastMeta.TechDaten.GeaendertDatum;
+            meta.TechDaten.GeaendertDatum = LastMeta.TechDaten.GeaendertDatum;
 
             ctx.SaveChanges();
         }
