@@ -480,7 +480,7 @@ namespace Priletra.life
 
 			public static Mutex CreateMutex(string Name)
 			{
-				return new Mutex(false, $"QLC_FM_{Name.ToLower().GetHashCode():X8}");
+				return new Mutex(false, $"QLC_FM_{Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(Name.ToLower())))}");
 			}
 
 			public static Mutex CreateMutexAndWait(string Name)
@@ -1374,7 +1374,7 @@ namespace Priletra.life
 										MemoryStream ms = CompressionHelper.DecompressCacheZipStream(fs);
 										 fc = (FileCache)ManagedXmlSerializer.Create(typeof(FileCache)).Deserialize(ms);
 										fc.FolderPath = path;
-										string ext = Path.GetExtension(fc.Filename);
+										string ext = Path.GetExtension(Path.GetFileNameWithoutExtension(FilePath));
 										fc.FullPath = Path.Combine(fc.FolderPath, Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(FilePath)).TrimString(250 - fc.FolderPath.Length - ext.Length, 0) + ext);
 										fc.StartWatching();
 										ms.Close();
@@ -1384,6 +1384,7 @@ namespace Priletra.life
 								}
 								catch (Exception)
 								{
+									NoSave = false;
 									File.SetAttributes(FilePath, FileAttributes.Normal);
 									File.Delete(FilePath);
 									if (Directory.GetFiles(path).Length == 0)
