@@ -205,7 +205,7 @@ SELECT convert(int, SCOPE_IDENTITY())"
                     ErstelltDatum = DateTime.Now,
                     ErstelltUser = MainModule.ActUser == null ? "SYS" : MainModule.ActUser.Acronym,
                     GeaendertDatum = DateTime.Now,
-                    GeaendertUser = MainModule.ActUser.Acronym
+                    GeaendertUser = MainModule.ActUser == null ? "SYS" : MainModule.ActUser.Acronym
                 };
 
                 // Meta and data point at each other so both are inserted together in one
