@@ -204,7 +204,7 @@ namespace Priletra.life
            if (ext > 0)
            {
 
-             TypIDandIcon = GetDokumententypId("." + dateiName.Substring(ext));
+             TypIDandIcon = GetDokumententypId(dateiName.Substring(ext));
            }
            else
            {
@@ -258,7 +258,7 @@ namespace Priletra.life
              ErstelltDatum = DateTime.Now,
              ErstelltUser = MainModule.ActUser == null ? "SYS" : MainModule.ActUser.Acronym,
              GeaendertDatum = DateTime.Now,
-             GeaendertUser = MainModule.ActUser.Acronym
+             GeaendertUser = MainModule.ActUser == null ? "SYS" : MainModule.ActUser.Acronym
            };
          meta.Daten = dat;
          meta.Dokument = file;
