@@ -252,6 +252,7 @@ WHERE copy_pfad.ID = @SourceID AND new_parent.ID = @TargetID AND
             }
             // Update Anzeige
             App.Dispatcher.Invoke(OldParentNode.update);
+            return true;
         }
         return false;
     }
