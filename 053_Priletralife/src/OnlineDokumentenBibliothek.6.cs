@@ -225,9 +225,9 @@ namespace Priletra.life
                     try
                     {
                         // Merges the participant subfolder under the root: if missing, it is
-                        // inserted at L=root.R, R=root.R+1, and the root's bounds are then shifted
-                        // by 2. Example: root L=1,R=2 gets child L=2,R=3, then the root is updated
-                        // to L=3,R=4 by the shown statement.
+                        // inserted at L=root.R, R=root.R+1, and every other node at or right of
+                        // that position is then shifted by 2. Example: root L=1,R=2 gets child
+                        // L=2,R=3, then the root is updated to L=1,R=4 by the shown statement.
                         LoadRootID = dbLib.ExecuteStoreScalarQuery<int>(@"declare @ID table (action nvarchar(6), ID int)
 
     MERGE [LIB].[DokumentPfade] AS target  
@@ -242,10 +242,13 @@ namespace Priletra.life
          VALUES (source.KID, source.Bezeichnung, source.R, source.R+1, source.[User], CURRENT_TIMESTAMP, 0, 0)
     OUTPUT $action, Inserted.ID INTO @ID;
 
+    declare @RootR int, @RootKID int
+    SELECT @RootR = R, @RootKID = DokumentkategorienId FROM [LIB].[DokumentPfade] WHERE ID = @RootID
+
     if (SELECT COUNT(*) FROM @ID WHERE action = 'INSERT') > 0
         UPDATE [LIB].[DokumentPfade]
-        SET L = L+2, R = R+2
-        WHERE ID = @RootID
+        SET L = CASE WHEN L >= @RootR THEN L+2 ELSE L END, R = R+2
+        WHERE DokumentkategorienId = @RootKID AND R >= @RootR AND ID NOT IN (SELECT ID FROM @ID)
 
     SELECT TOP(1) ID FROM @ID",
                             new SqlParameter("@RootID", LoadRootID),
