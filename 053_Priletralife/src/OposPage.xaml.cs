@@ -78,7 +78,7 @@ namespace Priletra.life
                         w.LängeSachkonten,
                         Skr = db.StandardkontenrahmenKonten.Where(skrk => skrk.KontorahmenID == w.KontenrahmenID && skrk.Funktion == (KontoTyp == DebitorTypAsInt ? 11 : 13) && skrk.HFTyp == 0 && skrk.Zusatzfunktion == "0")
                             .Select(skrk => new { skrk.KontoVon, skrk.KontoBis }).FirstOrDefault()
-                    }).ToArray().Select(x => new SimpleSkrType(x.ID, x.LängeSachkonten, x.Skr.KontoVon, x.Skr.KontoBis))];
+                    }).ToArray().Where(x => x.Skr != null).Select(x => new SimpleSkrType(x.ID, x.LängeSachkonten, x.Skr.KontoVon, x.Skr.KontoBis))];
             }
 
             foreach (SimpleSkrType SkrKonto in Wirtschaftsjahre)
@@ -96,12 +96,16 @@ namespace Priletra.life
                     }
                     lock (dbLock)
                     {
-                        // Pages are taken before grouping, so a document number whose bookings
-                        // straddle a page boundary can appear as two separate entries. The Konto
-                        // ordering is what keeps the paging stable between queries.
-                        var DbData = db.Buchungen.Include(b => b.Wirtschaftsjahr).Where(b => b.WirtschaftsjahrID == SkrKonto.WjID && b.TechDaten.Geloescht == false
+                        // Pages are taken over document numbers, so all bookings of a document
+                        // number land in the same entry. The ordering of the document numbers is
+                        // what keeps the paging stable between queries.
+                        var Keys = db.Buchungen.Where(b => b.WirtschaftsjahrID == SkrKonto.WjID && b.TechDaten.Geloescht == false
                         && ((SkrKonto.KontoVon <= b.Konto && SkrKonto.KontoBis >= b.Konto) || (SkrKonto.KontoVon <= b.Gegenkonto && SkrKonto.KontoBis >= b.Gegenkonto)))
-                            .OrderBy(b => b.Konto).Skip(Skip).Take(Pagesize).GroupBy(b => b.Belegfeld1);
+                            .Select(b => b.Belegfeld1).Distinct().OrderBy(k => k).Skip(Skip).Take(Pagesize).ToList();
+                        var DbData = db.Buchungen.Include(b => b.Wirtschaftsjahr).Where(b => b.WirtschaftsjahrID == SkrKonto.WjID && b.TechDaten.Geloescht == false
+                        && ((SkrKonto.KontoVon <= b.Konto && SkrKonto.KontoBis >= b.Konto) || (SkrKonto.KontoVon <= b.Gegenkonto && SkrKonto.KontoBis >= b.Gegenkonto))
+                        && Keys.Contains(b.Belegfeld1))
+                            .OrderBy(b => b.Konto).GroupBy(b => b.Belegfeld1);
                         var RetVal = DbData.Select(g => new
                         {
                             g.Key,
@@ -161,9 +165,8 @@ namespace Priletra.life
                         Load = RetVal.Length;
                     }
 
-                    // Advances by the number of groups, not bookings. A page of 50 bookings that
-                    // forms 30 groups moves Skip by 30, so later pages overlap earlier rows, and
-                    // the loop ends as soon as fewer than 50 groups come back.
+                    // Advances by the number of groups, which is the number of document numbers
+                    // on the page, and the loop ends as soon as fewer than 50 groups come back.
                     Skip += Load;
 
                 } while (Load == Pagesize);
