@@ -415,7 +415,7 @@ namespace Priletra.life
                         // than the create branch or Retry leaves the dialog without changing a
                         // setting.
                         var Result = Msg.Show("Falsche Eingabe", "Verzeichnis existiert nicht", "Das von Ihnen eingegebene Verzeichnis existiert nicht.<br />Bitte wählen Sie das weitere Vorgehen aus.", new MsgCustomButtons() { MsgButtons = MsgButtons.Custom, Button1Content = "erneute Eingabe", Button2Content = "Verzeichnis anlegen", Button3Content = "Abbrechen" }, MsgIcons.Warning, MsgResult.None, null);
-                        if (Result == MsgResult.Button3)
+                        if (Result == MsgResult.Button2)
                         {
                             try
                             {
