@@ -70,13 +70,14 @@ public class AbschlüsseViewModel : Raldero.Infrastructure.BaseClasses.ListDataI
 
             var All = await db.Schulabschluesse
                 .AsNoTracking()
+                .Where(s => !s.TechDaten.Geloescht)
                 .OrderBy(s => s.Reihenfolge)
                 .ToArrayAsync();
             foreach (var item in All)
             {
                 var cur = new AbschlussViewModel(item);
                 // A null tenant ID marks system data shared by all tenants.
-                cur.Mandant = item.MandantID != null ? Mandanten[(int)item.MandantID] : "Systemdaten";
+                cur.Mandant = item.MandantID != null ? Mandanten.GetValueOrDefault((int)item.MandantID, item.MandantID.ToString()!) : "Systemdaten";
                 Items.Add(cur);
             }
         }
