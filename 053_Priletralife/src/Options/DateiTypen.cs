@@ -70,6 +70,8 @@ namespace Priletra.life.Options
 
             string title = "Vorgehensweise nicht möglich";
 
+            if (SelectedItems.Count == 0) return;
+
             string text = "Sind Sie sich sicher, ";
 
             if (SelectedItems.Count > 1)
@@ -78,8 +80,8 @@ namespace Priletra.life.Options
             }
             else
             {
-                // With exactly one selection SelectedItems[0] is read. An empty selection would
-                // throw here, outside the retry loop.
+                // With exactly one selection SelectedItems[0] is read. An empty selection has
+                // already returned above.
                 text = $"{text}dass Sie den ausgewählten Dateitypen \"{SelectedItems[0].Bezeichnung}\" löschen möchten?";
             }
 
@@ -302,9 +304,9 @@ namespace Priletra.life.Options
 
             var result = service.ShowDialog(MessageButton.OKCancel, dialogTitle, dateiTypen);
 
-            // The chosen extensions are copied back even when the dialog was cancelled. An empty
+            // The chosen extensions are copied back only when the dialog was confirmed. An empty
             // selection leaves the old value in place.
-            if (dateiTypen.FileExtensions != null && dateiTypen.FileExtensions.Any())
+            if (result == MessageResult.OK && dateiTypen.FileExtensions != null && dateiTypen.FileExtensions.Any())
             {
                 // Joined with "; ". The validation above splits on ';' and trims, so the space
                 // does no harm.
