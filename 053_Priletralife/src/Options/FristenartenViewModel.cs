@@ -287,10 +287,9 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             catch (Exception exc)
             {
                 Log.Info("FristenartViewModel-AddItem-Exception: " + exc.Message);
-                // Choosing Close in the error dialog retries the save in the while loop. Any other
-                // result gives up and returns false.
-                if (Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Es trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc) != MsgResult.Close)
-                    return false;
+                // After the error dialog is closed, the save gives up and returns false.
+                Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Es trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc);
+                return false;
             }
         }
     }
@@ -325,8 +324,8 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             catch (Exception exc)
             {
                 Log.Info("FristenartViewModel-UpdateItem-Exception: " + exc.Message);
-                if (Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc) != MsgResult.Close)
-                    return false;
+                Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc);
+                return false;
             }
         }
     }
