@@ -65,8 +65,11 @@ namespace Priletra.life.Options
          LoadDataAsync();
       }
 
+      int _LoadVersion;
+
       public async void LoadDataAsync()
       {
+         var loadVersion = ++_LoadVersion;
          var UserIsGlobalAdmin = MainModule.GetRightsManager().User.IsGlobalAdmin;
 
          await using var qlctx = ConnectionManager.NewDataContext("KompetenzenViewModel");
@@ -82,6 +85,10 @@ namespace Priletra.life.Options
          var mandanten = await qlctx.Mandanten
                                     .Where(m => MandantenIDs.Contains(m.ID))
                                     .ToArrayAsync();
+
+         // A newer load has started meanwhile, so this one leaves the collections to it.
+         if (loadVersion != _LoadVersion)
+            return;
 
 
          if (UserIsGlobalAdmin)
