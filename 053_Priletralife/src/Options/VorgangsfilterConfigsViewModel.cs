@@ -164,6 +164,7 @@ public class VorgangsfilterConfigsViewModel : ListDataItemsViewModel<Vorgangsfil
                         if (isAdd)
                         {
                             Items.Add(filter);
+                            vorgangsFilter = vorgangsFilter.Append(filter).ToArray();
                         }
                         return;
                     }
@@ -254,6 +255,7 @@ public class VorgangsfilterConfigsViewModel : ListDataItemsViewModel<Vorgangsfil
             if (await UpdateItemAsync(item))
             {
                 Items.Remove(item);
+                vorgangsFilter = vorgangsFilter.Where(f => f != item).ToArray();
             }
             else
             {
@@ -268,6 +270,7 @@ public class VorgangsfilterConfigsViewModel : ListDataItemsViewModel<Vorgangsfil
         if (await UpdateItemAsync(item))
         {
             Items.Remove(item);
+            vorgangsFilter = vorgangsFilter.Where(f => f != item).ToArray();
         }
         else
         {
@@ -300,7 +303,11 @@ public class VorgangsfilterConfigsViewModel : ListDataItemsViewModel<Vorgangsfil
             item.Techdaten.ArchiviertUser = null;
         }
 
-        await UpdateItemAsync(item);
+        if (!await UpdateItemAsync(item))
+        {
+            item.RestoreOriginalValues();
+            return;
+        }
 
         archiveMsg = archive
             ? "Die Vorgangskategorie wurde erfolgreich archiviert. Laden Sie den Programmbereich \"Vorgänge\" neu, damit die Kategorie dort nicht mehr angezeigt wird."
