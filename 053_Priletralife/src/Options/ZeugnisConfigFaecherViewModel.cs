@@ -131,7 +131,7 @@ namespace Priletra.life.Options
 
                 if (result == MessageResult.OK)
                 {
-                    // When UpdateItemAsync returns false, the busy state is not cleared before the
+                    // When UpdateItemAsync returns false, the busy state is cleared before the
                     // dialog is shown again.
                     SetBusy("Fach wird gespeichert...");
                     if (await UpdateItemAsync(dialogVm.Data))
@@ -141,6 +141,7 @@ namespace Priletra.life.Options
                         ClearBusy();
                         return;
                     }
+                    ClearBusy();
                 }
                 else
                 {
