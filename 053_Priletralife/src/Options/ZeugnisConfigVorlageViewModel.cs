@@ -57,6 +57,7 @@ public class ZeugnisConfigVorlageViewModel(ZeugnisseVorlagen dbItem) : SingleDbD
         this.WriteTechDaten(this.TechDaten, Item.TechDaten);
         this.MandantId = Item.MandantID;
         this.Eintraege.Clear();
+        this.DeletedEintraege.Clear();
         foreach (var eintrag in Item.Eintraege.Select(x => new ZeugnisConfigVorlageEintragViewModel(x)))
         {
             Eintraege.Add(eintrag);
