@@ -312,8 +312,7 @@ public partial class OrgaPage:BasePage
         // Diagramm zurücksetzen
         DiagramControl.NewDocument();
 
-        // BeginInit is matched by EndInit in LoadDataAsyncComplete only on a successful,
-        // uncanceled load.
+        // BeginInit is matched by EndInit in LoadDataAsyncComplete.
         DiagramControl.BeginInit();
 
         // Daten werden jetzt geladen
@@ -385,10 +384,8 @@ public partial class OrgaPage:BasePage
         // 0 root departments, 1 departments and positions, 2 employees, 3 one photo.
         PartialdataLoaded(Data, 0);
         var CheckDepartmentIds=Data.Select(y => y.ID).ToList();
-        // The root list holds only departments, so this starts the person check set with
-        // department ids; a person whose id happens to equal a root department id would be treated
-        // as its child.
-        var CheckPersonIds=Data.Select(y => y.ID).ToList();
+        // The root list holds only departments, so the person check set starts empty.
+        var CheckPersonIds=new List<int>();
 
         List<FirmenAbteilungen> AddGenericDepartments;
         List<Mitarbeiter> AddGenericEmployees;
@@ -502,6 +499,7 @@ public partial class OrgaPage:BasePage
     protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object? Argument, object? LoadedData, Exception? Exception, bool Canceled)
     {
         if (Exception!=null) {
+            DiagramControl.EndInit();
             // Ausnahme abfangen
             switch (Msg.Show(Priletra.life.Resources.Strings.TopError, Priletra.life.Resources.Strings.TopFehlerLaden, Priletra.life.Resources.Strings.TextFehlerLaden, MsgButtons.RetryCancel, MsgIcons.Error, MsgResult.Cancel, Exception)) {
                 case MsgResult.Cancel:
@@ -580,6 +578,8 @@ public partial class OrgaPage:BasePage
 
             // Ladeanzeige deaktivieren
             ViewModel.ClearBusy();
+        } else {
+            DiagramControl.EndInit();
         }
 
         // true zurückgeben, damit detLoadedData nicht ausgeführt wird, solange Exception!=null oder Canceled==true ist
