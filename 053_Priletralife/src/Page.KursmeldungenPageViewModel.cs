@@ -86,7 +86,7 @@ namespace Priletra.life
             // deleted supply the addresses, ordered so 100 comes before 102.
             if (d is null || !d.Any())
                 d = this.Auftrag.Zustaendigkeiten.Where(z => (((ZustaendigkeitenBase)z).Zustaendigkeit.InternArt == 100 || ((ZustaendigkeitenBase)z).Zustaendigkeit.InternArt == 102) && !((ZustaendigkeitenBase)z).TechDaten.Geloescht)
-                        .Select(x => new { Art = x.Zustaendigkeit.InternArt, Adr = new string[] { x.Mitarbeiter.Adressen.Single(a => !a.TechDaten.Geloescht && a.IstKorrespondenzanschrift).Kommunikation.EMail1, x.Mitarbeiter.Adressen.Single(a => !a.TechDaten.Geloescht && a.IstKorrespondenzanschrift).Kommunikation.EMail2 } })
+                        .Select(x => new { Art = x.Zustaendigkeit.InternArt, Adr = new string[] { x.Mitarbeiter.Adressen.FirstOrDefault(a => !a.TechDaten.Geloescht && a.IstKorrespondenzanschrift)?.Kommunikation.EMail1, x.Mitarbeiter.Adressen.FirstOrDefault(a => !a.TechDaten.Geloescht && a.IstKorrespondenzanschrift)?.Kommunikation.EMail2 } })
                         .OrderBy(x => x.Art)
                         .Select(x => x.Adr).SelectMany(x => x.ToArray())
                         .Where(x => x.IsValidMailAddress())
