@@ -106,6 +106,7 @@ public partial class ChangePageRightsWizard : ThemedWindow
 
 
                 GruppenCount = gruppen.Count;
+                ZuständigkeitenCount = zuständigkeiten.Count;
 
                 ((CollectionViewSource)FindResource("Zuständigkeiten")).Source = zuständigkeiten;
 
