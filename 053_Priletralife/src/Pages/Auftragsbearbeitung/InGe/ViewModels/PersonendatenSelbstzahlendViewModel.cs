@@ -22,7 +22,7 @@ namespace Priletra.life.Pages.Auftragsbearbeitung.InGe.ViewModels
     /// Duplicate nationalities collapse to one adjective through Distinct. A country ID missing
     /// from Länder gives a null, which Join writes as an empty item.
     /// </summary>
-    public string Staatsangehörigkeit => string.Join(", ", Tn.Staatsangehörigkeiten.Select(x => Länder.SingleOrDefault(l => x.LandID == l.ID)?.Adjektiv).Distinct());
+    public string Staatsangehörigkeit => Tn is null ? string.Empty : string.Join(", ", Tn.Staatsangehörigkeiten.Select(x => Länder.SingleOrDefault(l => x.LandID == l.ID)?.Adjektiv).Distinct());
 
     public PersonendatenSelbstzahlendViewModel(DateTime Prüfungstag)
     {
