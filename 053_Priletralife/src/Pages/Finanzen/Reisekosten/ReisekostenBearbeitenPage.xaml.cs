@@ -500,11 +500,16 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                 // removed, so they can still be displayed.
                 if (EnhancedSchluessels.SingleOrDefault((x) => x.Schlüssel == fehlzeit.DbEntry.Schlüssel) == null)
                 {
-                    Anwesenheitsschluessel AddedSchluessel = db.AnwesenheitsschluesselMassnahmen.Where((x) => x.ID == fehlzeit.DbEntry.Schlüssel).SingleOrDefault();
+                    Anwesenheitsschluessel AddedSchluessel;
+                    lock (db)
+                    {
+                        AddedSchluessel = (Anwesenheitsschluessel)db.AnwesenheitsschluesselMassnahmen.Where((x) => x.ID == fehlzeit.DbEntry.Schlüssel).SingleOrDefault()
+                            ?? db.AnwesenheitsschluesselMandanten.Where((x) => x.ID == fehlzeit.DbEntry.Schlüssel).SingleOrDefault();
+                    }
                     ReisekostenBearbeitenPageFehlzeitArtViewModel NewVM = new ReisekostenBearbeitenPageFehlzeitArtViewModel()
                     {
-                        Bezeichnung = AddedSchluessel.Bezeichnung + " (Schlüssel wurde entfernt)",
-                        Schlüssel = AddedSchluessel.ID,
+                        Bezeichnung = AddedSchluessel?.Bezeichnung + " (Schlüssel wurde entfernt)",
+                        Schlüssel = fehlzeit.DbEntry.Schlüssel,
                         Art = Fehlzeitenarten.Sonstige
                     };
                     EnhancedSchluessels.Add(NewVM);
@@ -753,9 +758,9 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                         }
                     }
                 }
-                // The remaining tail is added only when its end lies strictly after its start. A
-                // tail of exactly one day at the same time of day is dropped.
-                if (ActZeitraum.Bis > ActZeitraum.Von)
+                // The remaining tail is added only when its end does not lie before its start. A
+                // tail of exactly one day is kept.
+                if (ActZeitraum.Bis >= ActZeitraum.Von)
                 {
                     BaseZeiträume.Add(ActZeitraum);
                 }
@@ -795,10 +800,10 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                             // The date difference is exclusive of the end day, so the day count
                             // below adds 1. Example: 3rd to 5th gives 2 + 1 = 3 days.
                             TimeSpan GesamtZeitraum = Zeitraum.Bis.Value.Date - Zeitraum.Von.Value.Date;
-                            // Excluded days are counted from the start date up to the day after
-                            // the end date. The upper bound is inclusive, so one day past the
-                            // range can be counted.
-                            int FehltageWährenddessen = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x <= Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().Count();
+                            // Excluded days are counted from the start date up to and including
+                            // the end date. The upper bound is exclusive of the day after, so no
+                            // day past the range is counted.
+                            int FehltageWährenddessen = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x < Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().Count();
                             // At least one commute day is always billed, even when every day is
                             // excluded.
                             NewTrip.Anzahl1 = Math.Max(1, GesamtZeitraum.TotalDays + 1 - FehltageWährenddessen);
@@ -838,17 +843,17 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                     switch (NewVM.VerpflAbrechnungsart)
                     {
                         case AbrechnungsartenVerpflegung.Pauschal:
-                            int Fehltage = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x <= Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().Count();
+                            int Fehltage = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x < Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().Count();
                             // The flat rate bills one unit per calendar day in the range minus the
                             // excluded days, never below zero. Example: 1st to 5th with one
                             // absence gives 5 − 1 = 4.
-                            NewVerpfl.Anzahl1 = Math.Max(0, GesamtZeitraum.TotalDays + 1 - Fehltage);
+                            NewVerpfl.Anzahl1 = Math.Max(0, (Zeitraum.Bis.Value.Date - Zeitraum.Von.Value.Date).TotalDays + 1 - Fehltage);
                             NewVerpfl.Anzahl2 = 0;
                             NewVerpfl.Anzahl3 = 0;
                             NewVerpfl.Anzahl4 = 0;
                             break;
                         case AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA:
-                            DateTime[] FehlTage = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x <= Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().ToArray();
+                            DateTime[] FehlTage = ViewModel.FreieTage.Concat(ViewModel.Fehlzeiten.Select(x => x.DbEntry.Tag)).Where(x => x >= Zeitraum.Von.Value.Date && x < Zeitraum.Bis.Value.Date.AddDays(1)).Distinct().ToArray();
                             // Full days here are counted without the end day and minus the
                             // excluded days, so this value can go negative.
                             NewVerpfl.Anzahl1 = (Zeitraum.Bis.Value.Date - Zeitraum.Von.Value.Date).TotalDays - FehlTage.Length;
