@@ -852,11 +852,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
 		internal void InsertOrderedFehlzeit(ReisekostenBearbeitenPageFehlzeitViewModel NewItem)
 		{
-			// The new item goes right after the first entry, in collection order, whose day is
+			// The new item goes right after the last entry, in collection order, whose day is
 			// earlier. If there is none, it is appended.
 			if(Fehlzeiten.Any() && Fehlzeiten.Any(x => x.DbEntry.Tag < NewItem.DbEntry.Tag))
 			{
-				var InsertPosition = Fehlzeiten.IndexOf(Fehlzeiten.First(x => x.DbEntry.Tag < NewItem.DbEntry.Tag));
+				var InsertPosition = Fehlzeiten.IndexOf(Fehlzeiten.Last(x => x.DbEntry.Tag < NewItem.DbEntry.Tag));
 
 				if(InsertPosition < Fehlzeiten.Count - 1)
 				{
