@@ -240,10 +240,13 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
 		private void EditWindow_CloseButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
 		{
-			// Only edits to an existing list are rolled back. A new list was never attached to the
-			// context, so closing simply discards it.
+			// Edits to an existing list are rolled back. A new list that is still unsaved is
+			// detached from the context, so closing simply discards it.
 			if (EditWindow.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.EditEntry)
 				db.RejectChanges(ViewModel.SelectedEntry.DbEntry);
+			else if (EditWindow.EditMode == seltania.controlsWPF.EditDialogWindow.EditModes.AddEntry
+				&& db.Entry(ViewModel.SelectedEntry.DbEntry).State == EntityState.Added)
+				db.Entry(ViewModel.SelectedEntry.DbEntry).State = EntityState.Detached;
 		}
 
 		private void EditWindow_OkButtonClicked(object sender, seltania.controlsWPF.EditDialogWindow e)
@@ -276,10 +279,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 					ViewModel.Kostenliste.Add(ViewModel.SelectedEntry);
 					if (ViewModel.SelectedEntry.DbEntry.AuftragID != 0)
 					{
-						ViewModel.SelectedEntry.SetBusy("Tn werden eingebucht...");
+						var entry = ViewModel.SelectedEntry;
+						entry.SetBusy("Tn werden eingebucht...");
 						// The context and the entry are passed in as an array. AddTn unpacks them
 						// in this same order.
-						ThreadHelper.BeginAsyncThenDispatcher(AddTn, AddTnEnded, new object[] { db, ViewModel.SelectedEntry });
+						ThreadHelper.BeginAsyncThenDispatcher(AddTn, result => AddTnEnded(entry, result), new object[] { db, entry });
 					}
 					else
 						EditWindow.Close();
@@ -289,9 +293,9 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			}
 		}
 
-		private void AddTnEnded(object? obj)
+		private void AddTnEnded(ReisekostenListePageItemViewModel entry, object? obj)
 		{
-			ViewModel.SelectedEntry.ClearBusy();
+			entry.ClearBusy();
 			// After a failed booking the dialog stays open. The list is already saved and has an
 			// ID, so clicking OK again skips the Add and only repeats the save and the booking.
 			if (obj is Exception)
@@ -303,7 +307,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			else
 			{
 				// The returned value is the number of persons now on the list.
-				ViewModel.SelectedEntry.EinträgeCount = Convert.ToInt32(obj);
+				entry.EinträgeCount = Convert.ToInt32(obj);
 				EditWindow.Close();
 			}
 		}
@@ -319,6 +323,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 
 			using (dbLock.EnterScope())
 			{
+				var added = new List<FahrkostenlistenTn>();
 				foreach (var verlauf in db.Teilnahmeverlauf.Where(x => x.AuftragID == auftrag_ID == true
 					&& x.TechDaten.Geloescht == false
 					&& x.Status == (int)Raldero.Types.Enums.Teilnahmestatus.Aktiv 
@@ -354,13 +359,26 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 							GesamtVerpflKosten = 0,
 							Zeitraum = compZeitraum,
 						};
-						ViewModel.SelectedEntry.DbEntry.Personen.Add(newEntry);
+						viewModel.DbEntry.Personen.Add(newEntry);
+						added.Add(newEntry);
 					}
 				}
 				// All new participants are saved in one call while the lock is held.
-				db.SaveChanges();
+				try
+				{
+					db.SaveChanges();
+				}
+				catch
+				{
+					foreach (var tn in added)
+					{
+						viewModel.DbEntry.Personen.Remove(tn);
+						db.Entry(tn).State = EntityState.Detached;
+					}
+					throw;
+				}
 			}
-			return ViewModel.SelectedEntry.DbEntry.Personen.Count;
+			return viewModel.DbEntry.Personen.Count;
 		}
 
 		private void AddCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
