@@ -157,6 +157,10 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                 // throws after the mode has already been stored and announced.
                                 throw new NotImplementedException($"Abrechnungsart '{value}' fehlt.");
                         }
+                        Changed(nameof(Verpflegungspreis1));
+                        Changed(nameof(Verpflegungspreis2));
+                        Changed(nameof(Verpflegungspreis3));
+                        Changed(nameof(Verpflegungspreis4));
                     }
                 }
             }
