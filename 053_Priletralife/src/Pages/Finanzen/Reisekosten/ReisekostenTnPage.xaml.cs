@@ -347,6 +347,7 @@ public partial class ReisekostenTnPage : BasePage
                         DbEntry = new FahrkostenlistenTn
                         {
                             PersonID = TnAnschrift.ID,
+                            TeilnahmeverlaufID = TnAnschrift.TvID,
                             AnzahlArbeitstage = src.AnzahlArbeitstage,
                             Bemerkungen = src.Bemerkungen,
                             FahrkostenlisteID = ViewModel.KostenListeID,
@@ -473,6 +474,7 @@ public partial class ReisekostenTnPage : BasePage
                 data = db.FahrkostenlistenTn
                                         .Where(x => (x.FahrkostenlisteID == ViewModel.KostenListeID) && (x.TechDaten.Geloescht == false))
                                         .OrderBy(x => x.Teilnahmeverlauf.Teilnehmer.Name.Nachname)
+                                        .ThenBy(x => x.ID)
                                         .Skip(page)
                                         .Take(take)
                                         .Select(x => new ReisekostenTnPageItemViewModel
