@@ -38,8 +38,8 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
     /// (or null for text) and the totals below come out as 0.
     /// </summary>
     public decimal PreisProKm => DbEntry?.KmPreis ?? 0;
-    public decimal MaximumKmKostenProTag => DbEntry?.KmPreisMaxAbrechnung ?? 0;
-    public decimal MaximumKmKostenProAbrechnung => DbEntry?.KmPreisMaxTag ?? 0;
+    public decimal MaximumKmKostenProTag => DbEntry?.KmPreisMaxTag ?? 0;
+    public decimal MaximumKmKostenProAbrechnung => DbEntry?.KmPreisMaxAbrechnung ?? 0;
 
     public AbrechnungsartenVerpflegung VerpflegungAbrechnungsart => (AbrechnungsartenVerpflegung)(DbEntry?.VerpflAbrechnungsart ?? 0);
 
