@@ -22,17 +22,22 @@ public class EmawEreignissePreviewViewModel : Raldero.Components.Wizard.WizardPa
 	{
 		SetBusy("Nachrichten werden ermittelt...");
 
-		var proc = WizardViewModel.Process;
+		try
+		{
+			var proc = WizardViewModel.Process;
 
-		var data = await LoadDataAsync(proc);
+			var data = await LoadDataAsync(proc);
 
-		// Every message is preselected, so confirming without changes updates all of them.
-		Items = data.Select(x => new SeltaniaServerMessage(x) { IsSelected=true }).ToArray();
+			// Every message is preselected, so confirming without changes updates all of them.
+			Items = data.Select(x => new SeltaniaServerMessage(x) { IsSelected=true }).ToArray();
 
-		// The manager acts on this array, so deselecting a row here excludes it from the update.
-		proc.Messages= Items;
-
-		ClearBusy();
+			// The manager acts on this array, so deselecting a row here excludes it from the update.
+			proc.Messages= Items;
+		}
+		finally
+		{
+			ClearBusy();
+		}
 	}
 
 	private async Task<Priletra.emaw.data.EntityClasses.Metadaten[]> LoadDataAsync(EmawSupportProcess proc)
