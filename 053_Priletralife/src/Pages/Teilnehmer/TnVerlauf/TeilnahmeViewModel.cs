@@ -280,8 +280,8 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 				var auftragEmawDaten = await db.AuftraegeEmawDaten.SingleOrDefaultAsync(ed => ed.AuftragID == AuftragId);
 
 				// Single throws if the programme's type id is not in Auftragstypen; with no
-				// programme the type is Unbekannt.
-				Raldero.Types.Enums.Auftragstyp Auftragstyp = Auftrag != null ? Managers.AufträgeManager.GetAuftragstyp(Auftragstypen.Single(x => x.ID == Auftrag.TypID)) : Raldero.Types.Enums.Auftragstyp.Unbekannt;
+				// programme or no type id the type is Unbekannt.
+				Raldero.Types.Enums.Auftragstyp Auftragstyp = Auftrag != null && Auftrag.TypID != null ? Managers.AufträgeManager.GetAuftragstyp(Auftragstypen.Single(x => x.ID == Auftrag.TypID)) : Raldero.Types.Enums.Auftragstyp.Unbekannt;
 				// Sites come from the programme's client, or from the employee's client when there
 				// is no programme; without a programme Person<Mitarbeiter> throws unless the
 				// person is an employee.
@@ -526,7 +526,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 			
             // The last remaining section cannot be deleted; the user is told to correct it
             // instead.
-            if (abschnitte.Length == 1)
+            if (abschnitte.Count(x => !x.TechDaten.Geloescht) == 1)
 			{
 				Msg.Show("Teilnahme", "Vorgehensweise nicht möglich", "Der letzte Abschnitt darf nicht gelöscht werden.<br/><br/>Korrigieren Sie ggf. die Daten des Abschnitts.<br/><br/>Der Vorgang wird abgebrochen.", MsgButtons.OK);
 				return;
@@ -1034,10 +1034,13 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 
 			var item = db.Teilnahmeverlauf.Include("Qualifizierungsstufen").Include("Maßnahmedaten").Include("Teilnehmer").Include("Auftrag").Single(x => x.ID == Id);
 
-			// If the stored record changed later than the loaded one, the view is refreshed from
-			// it first. This reload overwrites unsaved edits in this view before they are written.
+			// If the stored record changed later than the loaded one, nothing is written and the
+			// unsaved edits in this view are kept; the user is told and false is returned.
 			if (item.TechDaten.GeaendertDatum > TechDaten.GeaendertDatum)
-				ReadValues(item);
+			{
+				Msg.Show("Teilnahme", "Speichern nicht möglich", "Die Teilnahme wurde zwischenzeitlich an anderer Stelle geändert.<br/><br/>Der Vorgang wird abgebrochen.", MsgButtons.OK);
+				return false;
+			}
 
 			WriteValues(item);
 
