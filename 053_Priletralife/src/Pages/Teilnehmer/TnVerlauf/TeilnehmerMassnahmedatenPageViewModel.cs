@@ -228,23 +228,23 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         /// <summary>
         /// The hour quotas are stored as free text, not as numbers.
         /// </summary>
-        public string? AbhStundenGesamt { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Gesamtstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenGesamt; set { DbEntry.Maßnahmedaten.AbhStundenGesamt = value; Changed(); } }
-        public string? AbhStundenFörderbereich { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Förderbereichsstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenFörderbereich; set { DbEntry.Maßnahmedaten.AbhStundenFörderbereich = value; Changed(); } }
-        public string? AbhStundenLageVerteilung { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Verteilungsstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenLageVerteilung; set { DbEntry.Maßnahmedaten.AbhStundenLageVerteilung = value; Changed(); } }
-        public bool? AbhSozPädBetreuung { get => DbEntry?.Maßnahmedaten?.AbhSozPädBetreuung; set { DbEntry.Maßnahmedaten.AbhSozPädBetreuung = value; Changed(); } }
-        public bool? AbhBerufspraktischeInhalte { get => DbEntry?.Maßnahmedaten?.AbhBerufspraktischeInhalte; set { DbEntry.Maßnahmedaten.AbhBerufspraktischeInhalte = value; Changed(); } }
-        public double? AbhSollstunden { get => DbEntry?.Maßnahmedaten?.AbhSollstunden; set { DbEntry.Maßnahmedaten.AbhSollstunden = value; Changed(); } }
-        public bool? BaeBvBabsolviert { get => DbEntry?.Maßnahmedaten?.BaeBvBabsolviert; set { DbEntry.Maßnahmedaten.BaeBvBabsolviert = value; Changed(); } }
-        public int? BaeBvBDauer { get => DbEntry?.Maßnahmedaten?.BaeBvBDauer; set { DbEntry.Maßnahmedaten.BaeBvBDauer = value; Changed(); } }
+        public string? AbhStundenGesamt { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Gesamtstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenGesamt; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhStundenGesamt = value; Changed(); } } }
+        public string? AbhStundenFörderbereich { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Förderbereichsstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenFörderbereich; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhStundenFörderbereich = value; Changed(); } } }
+        public string? AbhStundenLageVerteilung { get => DbEntry == null || DbEntry.Maßnahmedaten == null ? "Verteilungsstunden konnten nicht geladen werden" : DbEntry.Maßnahmedaten.AbhStundenLageVerteilung; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhStundenLageVerteilung = value; Changed(); } } }
+        public bool? AbhSozPädBetreuung { get => DbEntry?.Maßnahmedaten?.AbhSozPädBetreuung; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhSozPädBetreuung = value; Changed(); } } }
+        public bool? AbhBerufspraktischeInhalte { get => DbEntry?.Maßnahmedaten?.AbhBerufspraktischeInhalte; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhBerufspraktischeInhalte = value; Changed(); } } }
+        public double? AbhSollstunden { get => DbEntry?.Maßnahmedaten?.AbhSollstunden; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.AbhSollstunden = value; Changed(); } } }
+        public bool? BaeBvBabsolviert { get => DbEntry?.Maßnahmedaten?.BaeBvBabsolviert; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.BaeBvBabsolviert = value; Changed(); } } }
+        public int? BaeBvBDauer { get => DbEntry?.Maßnahmedaten?.BaeBvBDauer; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.BaeBvBDauer = value; Changed(); } } }
 
         public Raldero.Types.Enums.BamfDtzAnmeldungStatus? DtzStatus
         {
             // The status is stored as a nullable int and cast to the enum both ways, so stored
             // numbers must match the enum values.
             get => (Raldero.Types.Enums.BamfDtzAnmeldungStatus?)DbEntry?.Maßnahmedaten?.DtzStatus;
-            set { DbEntry.Maßnahmedaten.DtzStatus = (int?)value; Changed(); }
+            set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.DtzStatus = (int?)value; Changed(); } }
         }
-        public DateTime? DtzAnmeldedatum { get => DbEntry?.Maßnahmedaten?.DtzAnmeldedatum; set { DbEntry.Maßnahmedaten.DtzAnmeldedatum = value; Changed(); } }
+        public DateTime? DtzAnmeldedatum { get => DbEntry?.Maßnahmedaten?.DtzAnmeldedatum; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.DtzAnmeldedatum = value; Changed(); } } }
 
         public string? DtzBogennummer
         {
@@ -266,7 +266,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             }
         }
 
-        public DateTime? DtzTestdatum { get => DbEntry?.Maßnahmedaten?.DtzTestdatum; set { DbEntry.Maßnahmedaten.DtzTestdatum = value; Changed(); } }
+        public DateTime? DtzTestdatum { get => DbEntry?.Maßnahmedaten?.DtzTestdatum; set { if (DbEntry?.Maßnahmedaten != null) { DbEntry.Maßnahmedaten.DtzTestdatum = value; Changed(); } } }
 
         private bool _IstTeilnehmer = true;
         public bool IstTeilnehmer
