@@ -307,14 +307,14 @@ namespace Priletra.life.data.Extensions.AtomicDBValues
             {
                 T1 TargetValue = ConvertBack(_CurrentValue);
 
-                // Deletion is written only when the current value differs from the base. Otherwise
-                // the value is just reloaded and counts as done.
+                // An unchanged value is reloaded first. Deletion is written when the current value
+                // then differs from the base, so a value supplied from elsewhere is deleted too.
                 if (EqualValues(_LastValue, TargetValue)) //Ist noch der gleiche Wert, also Aktualisieren
                 {
                     _DbValue = db.ExecuteStoreQuery<T1>(_LoadQuery).FirstOrDefault(); //Neu einladen
                     _LastValue = _DbValue;
                 }
-                else if (!SaveAsNew)
+                if (!EqualValues(_LastValue, TargetValue) && !SaveAsNew)
                 {
                     _DbValue = db.ExecuteStoreQuery<T1>(_DeleteQuery, (new object[] { DateTime.Now, UserKürzel }.Concat(GetParameter(TargetValue))).Concat(GetParameter(_LastValue)).ToArray()).FirstOrDefault();
 
