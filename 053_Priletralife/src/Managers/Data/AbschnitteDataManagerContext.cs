@@ -103,6 +103,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
       }
 
       HashSet<int> tvIds = [];
+      var useTnFilter = UseTnFilter;
 
 #pragma warning disable CS0618 // Typ oder Element ist veraltet
       if (UseTnFilter)
@@ -115,7 +116,7 @@ public class AbschnitteDataManagerContext : DataManagerContextBase
       var list = await baseItems
         .Where(x => x.TechDaten.Geloescht == false)
         .SelectMany(fall => fall.Registrierungen
-          .Where(x => x.TechDaten.Geloescht == false && (!tvIds.Any() || tvIds.Contains(x.ID)))
+          .Where(x => x.TechDaten.Geloescht == false && (!useTnFilter || tvIds.Contains(x.ID)))
           .SelectMany(tnv => tnv.Qualifizierungsstufen.Where(x => x.TechDaten.Geloescht == false || ((x.TechDaten.GeloeschtDatum.Value.AddDays((double)retentionTime)) >= DateTime.Now))
             .Select(tnvs => new DataManagerRowEntry()
             {
