@@ -4,8 +4,8 @@ using Priletra.life.Managers.Data.Application.PrintContextPayloads;
 namespace Priletra.life.Managers.Data.Application.PrintContextCreators
 {
   /// <summary>
-  /// Reuses the whole deletion report and only swaps the title and sub id, so the variables still
-  /// carry the deletion captions.
+  /// Reuses the whole deletion report and swaps the title, the title variable and the sub id, so
+  /// the other variables still carry the deletion captions.
   /// </summary>
   public class AbschnittRestoreContextCreator : AbschnittDeleteContextCreator
   {
@@ -13,6 +13,13 @@ namespace Priletra.life.Managers.Data.Application.PrintContextCreators
     {
       var result = await base.CreatePrintContextAsync(input);
       return result.WithTitle("Wiederherstellungsprotokoll").WithPrintSubId(PrintSubIds.ParticipationPartRestore);
+    }
+
+    public override Dictionary<string, object> GetPrintVariables(IdsPayload input)
+    {
+      var variables = base.GetPrintVariables(input);
+      variables["Titel"] = "Wiederherstellungsprotokoll";
+      return variables;
     }
   }
 }
