@@ -911,18 +911,18 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             #endregion Daten aus Ver.net laden
 
             //Telefonnummer (Priorität = (1) Telefon1, (2) Telefon2, (3) Mobil1)
-            PersonenAdressen? AnsprechPartnerAdresse = Administrator.Adressen.Where(x => x.Kommunikation.Telefon1 != null || x.Kommunikation.Telefon2 != null || x.Kommunikation.Mobil1 != null || x.Kommunikation.Mobil2 != null).OrderBy(x => x.IstHauptanschrift ? 1 : x.IstKorrespondenzanschrift ? 2 : 3).FirstOrDefault();
+            PersonenAdressen? AnsprechPartnerAdresse = Administrator.Adressen.Where(x => x.TechDaten.Geloescht == false).Where(x => x.Kommunikation.Telefon1 != null || x.Kommunikation.Telefon2 != null || x.Kommunikation.Mobil1 != null || x.Kommunikation.Mobil2 != null).OrderBy(x => x.IstHauptanschrift ? 1 : x.IstKorrespondenzanschrift ? 2 : 3).FirstOrDefault();
             var ApTelefon = CreateValidNumber(AnsprechPartnerAdresse?.Kommunikation.Telefon1 ?? AnsprechPartnerAdresse?.Kommunikation.Telefon2 ?? AnsprechPartnerAdresse?.Kommunikation.Mobil1 ?? AnsprechPartnerAdresse?.Kommunikation.Mobil2);
 
             //Telefaxnummer (Priorität = (1) Haupt, (2) Korrespondenz, (3) Sonstige)
-            AnsprechPartnerAdresse = Administrator.Adressen.Where(x => x.Kommunikation.Telefax != null).OrderBy(x => x.IstHauptanschrift ? 1 : x.IstKorrespondenzanschrift ? 2 : 3).FirstOrDefault();
+            AnsprechPartnerAdresse = Administrator.Adressen.Where(x => x.TechDaten.Geloescht == false).Where(x => x.Kommunikation.Telefax != null).OrderBy(x => x.IstHauptanschrift ? 1 : x.IstKorrespondenzanschrift ? 2 : 3).FirstOrDefault();
             var ApFax = CreateValidNumber(AnsprechPartnerAdresse?.Kommunikation.Telefax);
 
 
             // Only the regex-matched part of an address is used, and only if it is at most 320
             // characters. Email1 wins over Email2 on the same address, and the address order
             // follows the same ranking as the phone number.
-            var ApEmail = Administrator.Adressen.Where(x =>
+            var ApEmail = Administrator.Adressen.Where(x => x.TechDaten.Geloescht == false).Where(x =>
                     x.Kommunikation.EMail1 != null && LBREMailREgEx.IsMatch(x.Kommunikation.EMail1)  && LBREMailREgEx.Match(x.Kommunikation.EMail1!).Value.Length <= 320 || // Fix für Alert-Nev-Script
                     x.Kommunikation.EMail2 != null && LBREMailREgEx.IsMatch(x.Kommunikation.EMail2) && LBREMailREgEx.Match(x.Kommunikation.EMail2!).Value.Length <= 320)
                 .OrderBy(x => x.IstHauptanschrift ? 1 : x.IstKorrespondenzanschrift ? 2 : 3)
