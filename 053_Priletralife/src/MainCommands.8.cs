@@ -142,7 +142,7 @@ namespace Priletra.life {
 		private static void CopyFiles(String FromDir, TreeNode ToDir, Boolean removeFiles) {
 			foreach (String Dir in Directory.GetDirectories(FromDir)) {
 				String fulldir = Path.Combine(FromDir, Dir);
-				CopyFiles(fulldir, ToDir.GetOrCreateChildDirectory(Dir), removeFiles);
+				CopyFiles(fulldir, ToDir.GetOrCreateChildDirectory(Path.GetFileName(Dir)), removeFiles);
 				if (removeFiles) System.IO.Directory.Delete(fulldir);
 			}
 			foreach (String File in Directory.GetFiles(FromDir)) {
@@ -150,7 +150,7 @@ namespace Priletra.life {
 				// The stream CreateFile returns is disposed at once. Only the stored entry is
 				// kept.
 				using (FileStream Stream = new FileStream(fullfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-					(ToDir.CreateFile(Stream, File) as IDisposable)?.Dispose();
+					(ToDir.CreateFile(Stream, Path.GetFileName(File)) as IDisposable)?.Dispose();
 				if (removeFiles) System.IO.File.Delete(fullfile);
 			}
 		}
