@@ -100,9 +100,9 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
     public static void ClearCache()
     {
         if (Cache == null) return;
-        // Trimming 100 percent removes every entry from the shared default cache, not only the
-        // ones stored here.
-        Cache.Trim(100);
+        // Removes every entry from the shared default cache, not only the ones stored here.
+        foreach (var Key in Cache.Select(Entry => Entry.Key).ToList())
+            Cache.Remove(Key);
     }
     #endregion
 
