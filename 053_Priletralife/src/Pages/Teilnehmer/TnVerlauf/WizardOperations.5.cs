@@ -301,9 +301,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                             TeilnahmeverlaufsStufen stufe = viewVars.db.TeilnahmeverlaufsStufen
                                 .Where(stufe => stufe.TeilnahmeverlaufID == viewVars.AktiveMaßnahme.ID && stufe.TechDaten.Geloescht == false && stufe.Status == wstatus)
                                 .FirstOrDefault();
-                            // The active section's dates are cleared, and the waiting record is
-                            // closed today.
-                            stufe.RealerZeitraum.Bis = DateTime.Now.Date;
+                            // The active section's dates are cleared, and the waiting record, if
+                            // any, is closed today.
+                            if (stufe != null)
+                                stufe.RealerZeitraum.Bis = DateTime.Now.Date;
                         }
                     }
 
