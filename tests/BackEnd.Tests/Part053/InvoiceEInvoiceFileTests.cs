@@ -68,6 +68,34 @@ public class InvoiceEInvoiceFileTests
         }
     }
 
+    // A ZUGFeRD invoice set to the Comfort or the Extended profile is written in that profile,
+    // and the receipt import loads a file in it.
+    [Theory]
+    [InlineData(RechnungenSchnittstellenArt.Comfort, Profile.Comfort)]
+    [InlineData(RechnungenSchnittstellenArt.Extended, Profile.Extended)]
+    public void A_ZUGFeRD_invoice_is_written_in_its_profile_and_loaded_by_the_receipt_import(RechnungenSchnittstellenArt Flag, Profile Expected)
+    {
+        var invoice = InvoiceDescriptor.CreateInvoice("1001", new DateTime(2026, 12, 1), CurrencyCodes.EUR);
+        invoice.AddTradeLineItem("1", "Beratung", null, QuantityCodes.C62, 1, 100m, 100m, 1m, 100m, TaxTypes.VAT, TaxCategoryCodes.S, 19m);
+        var file = Path.Combine(Path.GetTempPath(), $"einvoice-{Guid.NewGuid():N}.xml");
+        try
+        {
+            var written = new InvoiceModel(invoice, RechnungenSchnittstellenArt.ZugFeRD | Flag);
+            using (var output = File.Create(file))
+                written.inv.Save(output, written.Version, written.Profile, written.Format);
+
+            using var stream = File.OpenRead(file);
+            var read = Call<InvoiceDescriptor>(Import, "ImportFile", stream);
+            var model = new InvoiceModel(read, file, stream, "text/xml");
+
+            Assert.Equal((Expected, Expected), (written.Profile, model.inv.Profile));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
     // A line name longer than a position's 200 characters is cut with an ellipsis and goes on in
     // the position text, before the line's description.
     [Fact]
