@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Priletra.life.Content.Personen.Teilnahme.ViewModels;
+using Priletra.life.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Raldero.Types.Enums;
@@ -26,5 +27,21 @@ public class ContentTeilnahmeAbschnittTests
         abschnitt.WriteValues(stufe);
 
         Assert.Null(stufe.GrundKeineStufe);
+    }
+
+    // An approved participation whose last stage has not begun yet takes its end from the order
+    // (TeilnahmeManager.GenerateTnZeitraum), while that stage keeps an open real period.
+    [Fact]
+    public void A_stage_that_has_not_begun_gets_no_real_end_from_the_order()
+    {
+        var stufe = new TeilnahmeverlaufsStufen { Status = (int)Teilnahmestatus.Wartet, Bemerkungen = "", Eigenschaften = "", GrundKeineStufe = "Teilnahme", GeplanterZeitraum = new ZeitraumType(new DateTime(2026, 3, 2), null), RealerZeitraum = new ZeitraumType(), TechDaten = new TechDatenType() };
+        var teilnahme = new Teilnahmeverlauf { ID = 11, TeilnehmerID = 5, AuftragID = 3, Status = (int)Teilnahmestatus.Bewilligt, Zeitraum = new ZeitraumType(), FoerderZeitraum = new ZeitraumType(),
+            Auftrag = new Auftraege { ID = 3, Zeitraum = new ZeitraumType(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)) }, Qualifizierungsstufen = { stufe } };
+
+        // stages and order are in memory, so no database is read
+        TeilnahmeManager.GenerateTnZeitraum(teilnahme, null!);
+
+        Assert.Equal(((DateTime?)null, (DateTime?)null), (stufe.RealerZeitraum.Von, stufe.RealerZeitraum.Bis));
+        Assert.Equal(((DateTime?)new DateTime(2026, 3, 2), (DateTime?)new DateTime(2026, 12, 31)), (teilnahme.Zeitraum.Von, teilnahme.Zeitraum.Bis));
     }
 }
