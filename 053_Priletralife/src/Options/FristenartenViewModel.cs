@@ -62,13 +62,19 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
     #endregion
     #region Data
 
+    int _LoadVersion;
+
     public async void LoadDataAsync()
     {
+        var loadVersion = ++_LoadVersion;
         await using (var db = ConnectionManager.NewDataContext("LoadDataAsync"))
         {
             var itemBaseData = await db.Fristenarten
                 .Where(g => g.MandantID != null && AccessableClientIDs.Contains(g.MandantID.Value))
                 .ToArrayAsync();
+            // A newer load has started meanwhile, so this one leaves the collections to it.
+            if (loadVersion != _LoadVersion)
+                return;
             foreach (var x in itemBaseData)
                 Items.Add(new FristenartViewModel(x));
 
@@ -79,6 +85,8 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             var Mandanten = await db.Mandanten.AsNoTracking()
                 .Where(m => MandantenIDs.Contains(m.ID))
                 .ToArrayAsync();
+            if (loadVersion != _LoadVersion)
+                return;
 
             foreach (var m in Mandanten)
             {
