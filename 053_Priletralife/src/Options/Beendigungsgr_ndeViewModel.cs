@@ -58,6 +58,8 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
         LoadDataAsync();
     }
 
+    int _LoadVersion;
+
     /// <summary>
     /// This is async void, so LoadData returns before the rows arrive, and exceptions here are not
     /// seen by the caller. Items fills first, then the display names are resolved against the
@@ -65,6 +67,7 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
     /// </summary>
     public async void LoadDataAsync()
     {
+        var loadVersion = ++_LoadVersion;
         await using var db = ConnectionManager.NewDataContext();
         // A global admin sees every reason, including those without a client. Everyone else sees
         // only reasons whose MandantID is in AccessableClientIDs, so rows with a null MandantID
@@ -97,6 +100,10 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
             })
             .ToArrayAsync();
 
+        // A newer load has started meanwhile, so this one leaves the collections to it.
+        if (loadVersion != _LoadVersion)
+            return;
+
         foreach (var item in items) Items.Add(item);
 
         // The IDs are made distinct so that each related row is fetched once. That also keeps the
@@ -119,6 +126,9 @@ public class BeendigungsgründeViewModel : ListDataItemsViewModel<Beendigungsgru
         var relatedAbschnitte = abschnittIDs.Length == 0
             ? Array.Empty<AuftraegeStufen>()
             : await db.AuftraegeStufen.AsNoTracking().Where(a => abschnittIDs.Contains(a.ID)).ToArrayAsync();
+
+        if (loadVersion != _LoadVersion)
+            return;
 
         foreach (var m in relatedMandanten) Mandanten.Add(m.ID, m.Anzeigename);
         foreach (var a in relatedAufträge) Aufträge.Add(a.ID, a.Anzeigename);
