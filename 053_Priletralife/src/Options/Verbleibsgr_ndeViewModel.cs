@@ -295,12 +295,15 @@ namespace Priletra.life.Options
             return false;
         }
 
+        int _LoadVersion;
+
         /// <summary>
         /// Loads the reasons the user may see (every one for a global admin, else those of the
         /// accessible clients; deleted ones not), then each one's display names.
         /// </summary>
         private async void LoadDataAsync()
         {
+            var loadVersion = ++_LoadVersion;
             await using var db = ConnectionManager.NewDataContext();
             var items = await db.Verbleibsgruende
                 .AsNoTracking()
@@ -312,6 +315,9 @@ namespace Priletra.life.Options
 
             foreach (var item in items.Select(b => new VerbleibsgrundViewModel(b)))
             {
+                // A newer load has started meanwhile, so this one leaves the collections to it.
+                if (loadVersion != _LoadVersion)
+                    return;
                 Items.Add(item);
                 await LoadAdditionalData(item);
             }
