@@ -142,6 +142,7 @@ namespace Priletra.life
 
         private void WizardWindow_Closed(object sender, EventArgs e)
         {
+            MainModule.GlobalEvent -= GlobalEventExecuted;
             Log.Info($"Kontakt-Assistent geschlossen!");
         }
 
