@@ -344,6 +344,7 @@ public partial class NeuerAuftragWizardWindow : ThemedWindow
 
     private void WizardWindow_Closed(object? sender, EventArgs e)
     {
+        MainModule.GlobalEvent -= GlobalEventExecuted;
         Log.Info("Auftrag-Assistent geschlossen!");
     }
 
