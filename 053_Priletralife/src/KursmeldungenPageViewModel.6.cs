@@ -237,7 +237,7 @@ public partial class KursmeldungenPageViewModel : NavigationViewModelBase
 
             // Lowercasing here is what lets the lowercase keywords in CorrectGrundCodeliste805
             // match "Ferien" or "Ostern".
-            newU = CorrectGrundCodeliste805(newU, abschnitte1.Grund.ToLower());
+            newU = CorrectGrundCodeliste805(newU, (abschnitte1.Grund ?? string.Empty).ToLower());
 
             unterBrechuneten.Add(newU);
         }
