@@ -716,8 +716,8 @@ namespace Priletra.life
 
 		/// <summary>
 		/// Loops so that a failed save can be retried in place. Ignore returns true as if the save
-		/// had worked, Retry returns false to the caller, and Abort (or closing the dialog) shows
-		/// the error again until the user picks one of the other two.
+		/// had worked, Abort returns false to the caller, and Retry (or any other answer) tries
+		/// the save again.
 		/// </summary>
 		protected override bool SaveData(bool Cancel, bool Closing = false)
 		{
@@ -814,7 +814,7 @@ namespace Priletra.life
 					{
 						return true;
 					}
-					else if (result == MsgResult.Retry)
+					else if (result == MsgResult.Abort)
 					{
 						return false;
 					}
