@@ -513,8 +513,8 @@ namespace Priletra.life
         {
             // Each pass sets the busy indicator again before saving. When Cancel is true nothing
             // is written, and the method returns true. On an exception, Ignore returns true and
-            // Retry returns false. Abort and Cancel leave the switch, so the loop starts another
-            // save attempt.
+            // Abort returns false. Retry leaves the switch, so the loop starts another save
+            // attempt.
             while (true)
             {
                 ViewModel.SetBusy(Priletra.life.Resources.Strings.BusySaveData);
@@ -536,11 +536,10 @@ namespace Priletra.life
                     switch (Msg.Show(Priletra.life.Resources.Strings.SaveErrorMessageDialogTilte, Priletra.life.Resources.Strings.SaveErrorMessageTitle, Priletra.life.Resources.Strings.SaveErrorMessageIgnoreCancelRetry, Raldero.Components.Dialogs.MsgButtons.AbortIgnoreRetryCancel, MsgIcons.Error, MsgResult.Retry, ex))
                     {
                         case MsgResult.Abort:
-                            break;
+                            return false;
                         case MsgResult.Ignore:
                             return true;
                         case MsgResult.Retry:
-                            return false;
                             break;
                     }
                 }
