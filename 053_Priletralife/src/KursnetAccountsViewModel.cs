@@ -47,42 +47,47 @@ namespace Priletra.life
 
     private async void LoadDataAsync()
     {
-      // The AccountManager is created on first load and reloaded on later loads, in both cases off
-      // the UI thread.
-      await Task.Run(() =>
+      try
       {
-        if (AccountManager == null)
+        // The AccountManager is created on first load and reloaded on later loads, in both cases off
+        // the UI thread.
+        await Task.Run(() =>
         {
-          AccountManager = new Priletra.life.Kursnet.AccountManager();
-        }
-        else
+          if (AccountManager == null)
+          {
+            AccountManager = new Priletra.life.Kursnet.AccountManager();
+          }
+          else
+          {
+            AccountManager.LoadData(null);
+          }
+        });
+
+        bool unveränderteDaten = false;
+
+        foreach (Account item in AccountManager.Items)
         {
-          AccountManager.LoadData(null);
+          // Stored accounts without an ID get a new Guid, and the whole set is saved once afterwards
+          // so the IDs persist; UpdateItemAsync depends on unique IDs for its Single lookup.
+          if (item.ID == Guid.Empty)
+          {
+            item.ID = Guid.NewGuid();
+
+            unveränderteDaten = true;
+          }
+
+          Items.Add(new KursnetAccountViewModel(item));
         }
-      });
 
-      bool unveränderteDaten = false;
-
-      foreach (Account item in AccountManager.Items)
-      {
-        // Stored accounts without an ID get a new Guid, and the whole set is saved once afterwards
-        // so the IDs persist; UpdateItemAsync depends on unique IDs for its Single lookup.
-        if (item.ID == Guid.Empty)
+        if (unveränderteDaten)
         {
-          item.ID = Guid.NewGuid();
-
-          unveränderteDaten = true;
+          AccountManager.SaveData(null);
         }
-
-        Items.Add(new KursnetAccountViewModel(item));
       }
-
-      if (unveränderteDaten)
+      finally
       {
-        AccountManager.SaveData(null);
+        ClearBusy();
       }
-
-      ClearBusy();
     }
 
     public override bool LoadDataRequested(LoadEventMessage data)
