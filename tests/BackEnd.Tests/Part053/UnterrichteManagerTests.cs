@@ -1,7 +1,10 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Priletra.life;
 using Priletra.life.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
+using Raldero.Types.Enums;
 using Xunit;
 
 namespace BackEnd.Tests.Part053;
@@ -9,7 +12,9 @@ namespace BackEnd.Tests.Part053;
 /// <summary>
 /// Courses (Kurs*, lessons): UnterrichteManager offers the open courses of a category with their
 /// dates and teacher, and hands the lesson lists their teachers, loaded through the program's
-/// ConnectionManager.
+/// ConnectionManager. A logbook entry prefills a participant whose deviating period is open on one
+/// side and covers the lesson day as present (KurseKursbuchEntryViewModel, whose constructor needs
+/// WPF, so it is made with its MVVM base's constructor).
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class UnterrichteManagerTests
@@ -66,5 +71,28 @@ public class UnterrichteManagerTests
         Assert.Equal(["Schulz", "Meyer", "Schulz"], lehrkräfte.Select(x => x.Name.Nachname));
         Assert.Same(lehrkräfte[0], lehrkräfte[2]);
         Assert.Same(lehrkräfte[1], await UnterrichteManager.Instance.GetLehrkraftAsync(meyer));
+    }
+
+    private static T ViewModel<T>() where T : class
+    {
+        var vm = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
+        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(vm, null);
+        return vm;
+    }
+
+    [Theory]
+    [InlineData(1, null)]
+    [InlineData(null, 31)]
+    public void A_participant_whose_open_period_covers_the_lesson_day_is_prefilled_as_present(int? VonTag, int? BisTag)
+    {
+        var eintrag = ViewModel<KurseKursbuchEntryViewModel>();
+        eintrag.DbEntry = new UnterrichteKlassenbuch { Zeitraum = new ZeitraumType(new DateTime(2026, 3, 10, 9, 0, 0), new DateTime(2026, 3, 10, 10, 30, 0)) };
+        var tn = ViewModel<KurseTnRegViewModel>();
+        tn.DbEntry = new UnterrichteTnReg { Status = (int)KursteilnehmerStatus.nimmtTeil, TechDaten = new TechDatenType() };
+        var zeitraum = new ZeitraumType(VonTag is int v ? new DateTime(2026, 3, v) : null, BisTag is int b ? new DateTime(2026, 3, b) : null);
+
+        typeof(KurseKursbuchEntryViewModel).GetMethod("EvaluateTnAwState", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(eintrag, [tn, zeitraum]);
+
+        Assert.Equal(UnterrichtAnwesenheitenStatus.Anwesend, tn.Anwesenheit);
     }
 }
