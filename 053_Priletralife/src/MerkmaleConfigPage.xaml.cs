@@ -360,11 +360,12 @@ namespace Priletra.life
                 {
                     case Raldero.Components.Dialogs.MsgResult.Abort:
                         return false;
-                    // Retry clears the busy state; Ignore returns true but leaves it set.
+                    // Retry and Ignore clear the busy state and return true.
                     case Raldero.Components.Dialogs.MsgResult.Retry:
                         ViewModel.ClearBusy();
                         return true;
                     default:
+                        ViewModel.ClearBusy();
                         return true;
                 }
             }
