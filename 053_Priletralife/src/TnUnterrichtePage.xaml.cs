@@ -829,10 +829,9 @@ namespace Priletra.life
                 }
                 else if (klassenbuchAnwesenheit.Status == (int)UnterrichtAnwesenheitenStatus.verspätet)
                 {
-                    // For a late arrival, the note is only written on new entries or when the
-                    // remark is empty. Otherwise an existing remark would get the prefix added
-                    // again on every sync.
-                    if (newEntry.ID == 0 || string.IsNullOrEmpty(newEntry.Bemerkung))
+                    // For a late arrival, the note is written in front of the remark. The remark
+                    // was reset to the attendance remark above, so the note is not stacked on
+                    // repeated syncs.
                     {
                         var bemerkung = $"Kam verspätet zu diesem Unterricht{(klassenbuchAnwesenheit.Verspätungszeit == null ? "." : $" ({klassenbuchAnwesenheit.Verspätungszeit} Min.)")}{(string.IsNullOrEmpty(newEntry.Bemerkung) ? "" : $"{System.Environment.NewLine}{newEntry.Bemerkung}")}";
 
