@@ -954,7 +954,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                     {
                         // Unchanged entries are included too, so every tracked billing and entry
                         // gets a new change stamp on each save.
-                        foreach (var je in db.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified | EntityState.Unchanged).ToList())
+                        foreach (var je in db.GetObjectStateEntries(EntityState.Added, EntityState.Modified, EntityState.Unchanged))
                         {
                             switch (je.Entity)
                             {
