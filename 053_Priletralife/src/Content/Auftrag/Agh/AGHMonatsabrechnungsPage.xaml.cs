@@ -465,7 +465,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                   // Change time and user are stamped on added and modified settlements and
                   // participant rows just before saving, so every saved row records who changed it
                   // last.
-                  foreach (var sm in db.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified).ToArray())
+                  foreach (var sm in db.GetObjectStateEntries(EntityState.Added, EntityState.Modified))
                   {
                      if (sm.Entity is AghAbrechnungen m)
                      {
