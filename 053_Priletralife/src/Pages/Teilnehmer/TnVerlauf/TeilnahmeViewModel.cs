@@ -392,7 +392,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 
 			// ToArray copies the entries, because the loop removes or detaches entities and would
 			// otherwise change the collection it walks.
-			foreach (var entry in db.ObjectStateManager.GetObjectStateEntries(EntityState.Deleted | EntityState.Modified | EntityState.Added).ToArray())
+			foreach (var entry in db.GetObjectStateEntries(EntityState.Deleted, EntityState.Modified, EntityState.Added))
 			{
 				switch (entry.Entity)
 				{
