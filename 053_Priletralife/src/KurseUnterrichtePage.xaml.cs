@@ -484,7 +484,7 @@ namespace Priletra.life
 						ViewModel.WriteAdditionalProperties(ViewModel.DbEntry);
 
 						// Update Kurse letzte Änderung
-						foreach (var entry in db.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified | EntityState.Deleted))
+						foreach (var entry in db.GetObjectStateEntries(EntityState.Added, EntityState.Modified, EntityState.Deleted))
 						{
 							if (entry.Entity is Unterrichte UpdUnterricht)
 							{
