@@ -927,8 +927,8 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// Returning false only on Abort stops the loading. Retry and Ignore fall to the default
-        /// branch and return true without clearing the busy state; Cancel clears it.
+        /// Returning false only on Abort stops the loading. Retry falls to the default branch and
+        /// returns true without clearing the busy state; Cancel and Ignore clear it.
         /// </summary>
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker,
                                                        object? Argument,
@@ -947,6 +947,7 @@ namespace Priletra.life
                                   MsgResult.Cancel,
                                   Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel: ViewModel.ClearBusy();
                         break;
                     return false;
