@@ -172,10 +172,11 @@ public partial class AuftragDeuFövConfigPage : BasePage
     {
         if (Exception != null)
         {
-            // Ignore falls through to return true without applying data; Retry returns false so
-            // the load is run again.
+            // Ignore clears the busy state like Cancel and returns true without applying data;
+            // Retry returns false so the load is run again.
             switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.Retry | MsgButtons.Cancel | MsgButtons.IgnoreAndContinue, MsgIcons.Error, MsgResult.Cancel, Exception))
             {
+                case MsgResult.Ignore:
                 case MsgResult.Cancel:
                     ViewModel.ClearBusy();
                     break;
