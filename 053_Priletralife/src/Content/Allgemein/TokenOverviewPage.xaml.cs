@@ -163,10 +163,12 @@ namespace Priletra.life.Content.Allgemein
         {
             if (Exception is not null)
             {
-                // Only Abort returns false. Cancel clears busy; any other answer leaves busy on.
+                // Only Abort returns false. Cancel and Ignore clear busy; any other answer leaves
+                // busy on.
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.IgnoreCancelRetry,
                                  MsgIcons.Warning, MsgResult.Cancel, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel:
 
                         ViewModel.ClearBusy();
