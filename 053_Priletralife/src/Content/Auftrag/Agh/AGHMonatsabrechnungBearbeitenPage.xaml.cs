@@ -919,9 +919,10 @@ namespace Priletra.life.Content.Auftrag.Agh
             if (Exception is not null)
             {
                 // Retry returns false to repeat loading. Cancel clears the busy state. Ignore
-                // continues with whatever was loaded.
+                // clears it too and continues with whatever was loaded.
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel:
                         ViewModel.ClearBusy();
                         break;
