@@ -401,13 +401,14 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
 				var result = Msg.Show(LifeResources.Strings.TopError, LifeResources.Strings.TopFehlerLaden, $"{LifeResources.Strings.TextFehlerLaden}", MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Abort, Exception);
 
 				// Abort clears the busy state and closes the page. Retry returns false and leaves
-				// the busy state set. Ignore falls through and returns true.
+				// the busy state set. Ignore clears the busy state and returns true.
 				if (result == MsgResult.Abort)
 				{
 					ViewModel.ClearBusy();
 					ClosePage(false);
 				}
 				else if (result == MsgResult.Retry) return false;
+				else ViewModel.ClearBusy();
 			}
 			else ViewModel.ClearBusy();
 
