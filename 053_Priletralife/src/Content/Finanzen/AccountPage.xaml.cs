@@ -159,11 +159,12 @@ namespace Priletra.life.Content.Finanzen
         {
             if (Exception != null)
             {
-                // Retry only clears the busy state and still returns true. Ignore keeps the busy
-                // state and also returns true, and only Cancel reports failure.
+                // Retry and Ignore only clear the busy state and still return true, and only
+                // Cancel reports failure.
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, Raldero.Components.Dialogs.MsgButtons.IgnoreCancelRetry, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, Exception))
                 {
                     case Raldero.Components.Dialogs.MsgResult.Retry:
+                    case Raldero.Components.Dialogs.MsgResult.Ignore:
                         ViewModel.ClearBusy();
                         break;
 
