@@ -642,6 +642,7 @@ namespace Priletra.life
 				switch (Raldero.Components.Dialogs.Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, Raldero.Components.Dialogs.MsgButtons.AbortRetryIgnore, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.Retry, Exception))
 				{
 					case Raldero.Components.Dialogs.MsgResult.Retry:
+					case Raldero.Components.Dialogs.MsgResult.Ignore:
 						ViewModel.ClearBusy();
 						break;
 					case Raldero.Components.Dialogs.MsgResult.Abort:
