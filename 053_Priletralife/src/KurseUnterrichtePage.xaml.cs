@@ -365,6 +365,7 @@ namespace Priletra.life
 
                 switch (e)
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel:
                         ViewModel.ClearBusy();
 						break;
