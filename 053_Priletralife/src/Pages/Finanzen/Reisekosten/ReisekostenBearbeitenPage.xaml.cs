@@ -564,9 +564,8 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
             if (Exception != null)
             {
                 MsgResult Result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception);
-                // Cancel clears the busy state. Retry returns false, which reloads. Abort leaves
-                // the page busy.
-                if (Result == MsgResult.Cancel)
+                // Cancel and Ignore clear the busy state. Retry returns false, which reloads.
+                if (Result == MsgResult.Cancel || Result == MsgResult.Ignore)
                 {
                     ViewModel.ClearBusy();
                 }
