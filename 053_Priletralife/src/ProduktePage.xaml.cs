@@ -446,12 +446,13 @@ namespace Priletra.life
         }
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
-            // Abort clears the busy state and ends loading. Retry returns false to load again. Any
-            // other answer ends loading.
+            // Abort and Ignore clear the busy state and end loading. Retry returns false to load
+            // again. Any other answer ends loading.
             if (Exception != null)
             {
                 switch (Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Exclamation, MsgResult.Abort, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Abort:
                         ViewModel.ClearBusy();
                         return true;
