@@ -94,9 +94,11 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                // Retry returns false to start the load again; Ignore keeps the busy indicator on.
+                // Retry returns false to start the load again; Cancel and Ignore hide the busy
+                // indicator.
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Cancel, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel: BusyIndicator.IsBusy = false; break;
                     case MsgResult.Retry: return false;
                 }
