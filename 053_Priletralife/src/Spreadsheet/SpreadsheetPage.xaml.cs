@@ -113,6 +113,7 @@ namespace Priletra.life.Spreadsheet
                     Exception);
                 switch (res)
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Cancel:
                         ViewModel.ClearBusy();
                         break;
