@@ -749,11 +749,12 @@ namespace Priletra.life
         {
             if (Exception != null)
             {
-                // Retry returns false, which asks the base page to run the load again. Abort
-                // clears the busy state, while Ignore and any other answer end the load without
+                // Retry returns false, which asks the base page to run the load again. Abort and
+                // Ignore clear the busy state, while any other answer ends the load without
                 // clearing it.
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.abortRetryIgnore, MsgIcons.Stop, MsgResult.Abort, Exception))
                 {
+                    case MsgResult.Ignore:
                     case MsgResult.Abort:
                         ViewModel.ClearBusy();
                         return true;
