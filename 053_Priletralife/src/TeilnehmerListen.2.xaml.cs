@@ -141,12 +141,13 @@ namespace Priletra.life
             if (Exception != null)
             {
                 MsgResult Result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, Exception);
-                // Retry only clears the busy state here, and Abort returns false. Ignore falls
-                // through and returns true like a success, but skips the refresh and splash-screen
-                // handling.
+                // Retry only clears the busy state here, and Abort returns false. Ignore also
+                // clears it and returns true like a success, but skips the refresh and
+                // splash-screen handling.
                 switch (Result)
                 {
                     case MsgResult.Retry:
+                    case MsgResult.Ignore:
                         Teilnehmer.ClearBusy();
                         break;
                     case MsgResult.Abort:
