@@ -408,6 +408,7 @@ namespace Priletra.life
 				MsgResult Result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Abort, Exception);
 				switch (Result)
 				{
+					case MsgResult.Ignore:
 					case MsgResult.Abort:
 						this.BusyIndicator.IsBusy = false;
 						return true;
