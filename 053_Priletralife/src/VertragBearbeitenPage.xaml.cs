@@ -1085,12 +1085,13 @@ namespace Priletra.life
             {
                 if (Exception != null)
                 {
-                    // Retry only clears busy; it does not start a new load. Returning false for
-                    // Cancel is never reached with these Abort/Retry/Ignore buttons.
+                    // Retry and Ignore only clear busy; Retry does not start a new load. Returning
+                    // false for Cancel is never reached with these Abort/Retry/Ignore buttons.
                     var result = Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, Exception);
                     switch (result)
                     {
                         case MsgResult.Retry:
+                        case MsgResult.Ignore:
                             {
                                 ViewModel.ClearBusy();
                                 break;
