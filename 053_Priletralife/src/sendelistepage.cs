@@ -186,8 +186,9 @@ namespace Priletra.life
                 switch (Msg.Show(Strings.TopError, Strings.TopFehlerLaden, Strings.TextFehlerLaden, MsgButtons.AbortRetryIgnore, MsgIcons.Error, MsgResult.Retry, Exception))
                 {
                     case MsgResult.Retry:
-                        // Retry only hides the busy indicator here and returns true. Abort returns
-                        // false.
+                    case MsgResult.Ignore:
+                        // Retry and Ignore only hide the busy indicator here and return true.
+                        // Abort returns false.
                         this.BusyIndicator.IsBusy = false;
                         break;
                     case MsgResult.Abort: return false;
