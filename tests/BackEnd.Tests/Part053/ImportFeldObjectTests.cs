@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Priletra.life.data.EntityClasses;
@@ -33,5 +34,33 @@ public class ImportFeldObjectTests
         Assert.True(column.SetField(null, kontakt, "Müller, Anna"));
         Assert.Equal("Müller", kontakt.Name.Nachname);
         Assert.Equal("Anna", kontakt.Name.Vorname);
+    }
+
+    // The entity import (ImportZuordnung.ConvertValue) turns a column's text into the mapped property's type; its
+    // constructor needs a target property, and ConvertValue reads none of it.
+    [Fact]
+    public void An_integer_column_text_mapped_to_an_int_property_gives_the_number()
+    {
+        var mapping = (Priletra.life.ImportZuordnung<int>)RuntimeHelpers.GetUninitializedObject(typeof(Priletra.life.ImportZuordnung<int>));
+
+        Assert.Equal((object)42, mapping.ConvertValue("42"));
+    }
+
+    [Fact]
+    public void A_float_column_reads_a_dot_or_a_comma_as_decimal_separator_as_double_columns_do()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var mapping = (Priletra.life.ImportZuordnung<float>)RuntimeHelpers.GetUninitializedObject(typeof(Priletra.life.ImportZuordnung<float>));
+
+            Assert.Equal((object)1.5f, mapping.ConvertValue("1.5"));
+            Assert.Equal((object)1.5f, mapping.ConvertValue("1,5"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }
