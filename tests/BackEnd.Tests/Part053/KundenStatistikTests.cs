@@ -23,4 +23,14 @@ public class KundenStatistikTests
         Assert.Equal((1, 0), (Auftrag.AktivAm(new DateTime(2024, 2, 16)), Auftrag.AktivAlsEmawAm(new DateTime(2024, 2, 16))));
         Assert.Null(Auftrag.GetZeitraum(new DateTime(2024, 4, 1)));
     }
+
+    // Sites (KundenStatistikStandortDataModel): the same street written with an o-umlaut and with "oe" is one site.
+    [Fact]
+    public void A_street_with_an_o_umlaut_and_the_same_street_spelt_with_oe_are_one_site()
+    {
+        var Oe = new KundenStatistikStandortDataModel("Berlin", "10115", "Koenigstrasse", "5", "Kunde A");
+        var Umlaut = new KundenStatistikStandortDataModel("Berlin", "10115", "K\u00f6nigstrasse", "5", "Kunde A");
+
+        Assert.True(Umlaut.Equals(Oe));
+    }
 }
