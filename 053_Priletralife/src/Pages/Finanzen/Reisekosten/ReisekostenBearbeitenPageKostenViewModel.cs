@@ -619,11 +619,11 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                         // Days that fall on a free day or an absence are
                                         // subtracted. Both sources are merged and Distinct() keeps
                                         // a date that is both free and absent from counting twice.
-                                        // The window runs to the day after Bis.Date, so a free day
-                                        // right after the return day is counted as well.
+                                        // The window ends with Bis.Date, so a free day right after
+                                        // the return day is not counted.
                                         int FehltageBerechnen = Parent.FreieTage
                                                     .Concat(Parent.Fehlzeiten.Select(x => x.DbEntry.Tag))
-                                                    .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x <= this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
+                                                    .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x < this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
                                                     .Distinct()
                                                     .Count();
                                         // Flight days are at least 1. With a "d" mask the arrival
@@ -693,20 +693,19 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
                                 {
                                     int FehltageBerechnen = Parent.FreieTage
                                                 .Concat(Parent.Fehlzeiten.Select(x => x.DbEntry.Tag))
-                                                .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x <= this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
+                                                .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x < this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
                                                 .Distinct()
                                                 .Count();
-                                    // Inclusive day count minus free days, floored at 0. Von and
-                                    // Bis keep their time of day, so TotalDays can be fractional.
-                                    // Example: Mon 10:00 to Wed 18:00 gives 2.33 + 1 = 3.33.
-                                    newAnzahl = Math.Max(0, diff.TotalDays + 1 - FehltageBerechnen);
+                                    // Inclusive calendar day count minus free days, floored at 0.
+                                    // Example: Mon 10:00 to Wed 18:00 gives 2 + 1 = 3.
+                                    newAnzahl = Math.Max(0, (this.DbEntry.Zeitraum.Bis.Value.Date - this.DbEntry.Zeitraum.Von.Value.Date).TotalDays + 1 - FehltageBerechnen);
                                 }
                                 break;
                             case (int)AbrechnungsartenVerpflegung.PauschalDreigeteiltMitTageA:
                                 {
                                     DateTime[] FehltageBerechnen = Parent.FreieTage
                                             .Concat(Parent.Fehlzeiten.Select(x => x.DbEntry.Tag))
-                                            .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x <= this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
+                                            .Where(x => x >= this.DbEntry.Zeitraum.Von.Value.Date && x < this.DbEntry.Zeitraum.Bis.Value.Date.AddDays(1))
                                             .Distinct()
                                             .ToArray();
                                     switch (CountNr)
