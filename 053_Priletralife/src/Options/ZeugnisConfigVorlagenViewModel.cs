@@ -151,6 +151,7 @@ public class ZeugnisConfigVorlagenViewModel : ListDataItemsViewModel<ZeugnisConf
             // again with the current edits.
             if (!await this.UpdateItemAsync(item))
             {
+                this.ClearBusy();
                 continue;
             }
             else if (isAdding)
