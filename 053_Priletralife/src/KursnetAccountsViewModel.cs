@@ -47,42 +47,47 @@ namespace Priletra.life
 
     private async void LoadDataAsync()
     {
-      // The AccountManager is created on first load and reloaded on later loads, in both cases off
-      // the UI thread.
-      await Task.Run(() =>
+      try
       {
-        if (AccountManager == null)
+        // The AccountManager is created on first load and reloaded on later loads, in both cases off
+        // the UI thread.
+        await Task.Run(() =>
         {
-          AccountManager = new Priletra.life.Kursnet.AccountManager();
-        }
-        else
+          if (AccountManager == null)
+          {
+            AccountManager = new Priletra.life.Kursnet.AccountManager();
+          }
+          else
+          {
+            AccountManager.LoadData(null);
+          }
+        });
+
+        bool unveränderteDaten = false;
+
+        foreach (Account item in AccountManager.Items)
         {
-          AccountManager.LoadData(null);
+          // Stored accounts without an ID get a new Guid, and the whole set is saved once afterwards
+          // so the IDs persist; UpdateItemAsync depends on unique IDs for its Single lookup.
+          if (item.ID == Guid.Empty)
+          {
+            item.ID = Guid.NewGuid();
+
+            unveränderteDaten = true;
+          }
+
+          Items.Add(new KursnetAccountViewModel(item));
         }
-      });
 
-      bool unveränderteDaten = false;
-
-      foreach (Account item in AccountManager.Items)
-      {
-        // Stored accounts without an ID get a new Guid, and the whole set is saved once afterwards
-        // so the IDs persist; UpdateItemAsync depends on unique IDs for its Single lookup.
-        if (item.ID == Guid.Empty)
+        if (unveränderteDaten)
         {
-          item.ID = Guid.NewGuid();
-
-          unveränderteDaten = true;
+          AccountManager.SaveData(null);
         }
-
-        Items.Add(new KursnetAccountViewModel(item));
       }
-
-      if (unveränderteDaten)
+      finally
       {
-        AccountManager.SaveData(null);
+        ClearBusy();
       }
-
-      ClearBusy();
     }
 
     public override bool LoadDataRequested(LoadEventMessage data)
@@ -227,12 +232,13 @@ namespace Priletra.life
 
       do
       {
-        // A fresh Guid is used for each attempt, and the view model takes it through ReadValues
-        // before WriteValues copies everything back.
-        Account DbItem = new Account { ID = Guid.NewGuid() };
+        // WriteValues copies the input into a new record, a fresh Guid is set for each attempt,
+        // and the view model takes it through ReadValues.
+        Account DbItem = new Account();
 
-        Item.ReadValues(DbItem);
         Item.WriteValues(DbItem);
+        DbItem.ID = Guid.NewGuid();
+        Item.ReadValues(DbItem);
 
         AccountManager.Items.Add(DbItem);
 

@@ -62,13 +62,19 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
     #endregion
     #region Data
 
+    int _LoadVersion;
+
     public async void LoadDataAsync()
     {
+        var loadVersion = ++_LoadVersion;
         await using (var db = ConnectionManager.NewDataContext("LoadDataAsync"))
         {
             var itemBaseData = await db.Fristenarten
                 .Where(g => g.MandantID != null && AccessableClientIDs.Contains(g.MandantID.Value))
                 .ToArrayAsync();
+            // A newer load has started meanwhile, so this one leaves the collections to it.
+            if (loadVersion != _LoadVersion)
+                return;
             foreach (var x in itemBaseData)
                 Items.Add(new FristenartViewModel(x));
 
@@ -79,6 +85,8 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             var Mandanten = await db.Mandanten.AsNoTracking()
                 .Where(m => MandantenIDs.Contains(m.ID))
                 .ToArrayAsync();
+            if (loadVersion != _LoadVersion)
+                return;
 
             foreach (var m in Mandanten)
             {
@@ -287,10 +295,9 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             catch (Exception exc)
             {
                 Log.Info("FristenartViewModel-AddItem-Exception: " + exc.Message);
-                // Choosing Close in the error dialog retries the save in the while loop. Any other
-                // result gives up and returns false.
-                if (Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Es trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc) != MsgResult.Close)
-                    return false;
+                // After the error dialog is closed, the save gives up and returns false.
+                Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Es trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc);
+                return false;
             }
         }
     }
@@ -325,8 +332,8 @@ public class FristenartenViewModel : ListDataItemsViewModel<FristenartViewModel>
             catch (Exception exc)
             {
                 Log.Info("FristenartViewModel-UpdateItem-Exception: " + exc.Message);
-                if (Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc) != MsgResult.Close)
-                    return false;
+                Msg.Show("Auswahllistenverwaltung", "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.Close, MsgIcons.Error, MsgResult.Close, exc);
+                return false;
             }
         }
     }
