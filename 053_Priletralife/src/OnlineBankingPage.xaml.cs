@@ -187,17 +187,17 @@ namespace Priletra.life
                 e.CanExecute = ViewModel != null && ViewModel.Options.Bankverbindungen.Any(x => x.IsOnlineKonto);
         }
 
-        internal static void ElectronicBanking(OnlineBankingPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(OnlineBankingPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, List<KeyValuePair<Bankverbindungen, FinDistOrderInfo>> DistOrders = null)
         {
             ElectronicBanking((BasePage)ParentPage, db, ViewModel, OrderType, Entries, EndAction, DistOrders);
         }
 
-        internal static void ElectronicBanking(KontomanagerPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(KontomanagerPage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, List<KeyValuePair<Bankverbindungen, FinDistOrderInfo>> DistOrders = null)
         {
             ElectronicBanking((BasePage)ParentPage, db, ViewModel, OrderType, Entries, EndAction, DistOrders);
         }
 
-        internal static void ElectronicBanking(BasePage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, Dictionary<Bankverbindungen, FinDistOrderInfo> DistOrders = null)
+        internal static void ElectronicBanking(BasePage ParentPage, QlDataContext db, OnlineBankingViewModel ViewModel, Raldero.Types.Enums.ElectronicBankingOrders OrderType, IEnumerable<Bankverbindungen> Entries, Action EndAction = null, List<KeyValuePair<Bankverbindungen, FinDistOrderInfo>> DistOrders = null)
         {
             // Online banking runs only once a FinTS contact folder has been stored as Base64 in
             // the client settings. Without it the user is only told to set up bank access first.
@@ -335,7 +335,8 @@ namespace Priletra.life
                 {
                     MainModule.ActivateSplashScreen("Aufträge werden aufbereitet...", true, true, SplashScreenPosition.CenterPage);
                     bool found = false;
-                    Dictionary<Bankverbindungen, FinDistOrderInfo> Orders = new Dictionary<Bankverbindungen, FinDistOrderInfo>(new DistOrderKeyComparer());
+                    // A list, not a dictionary: one connection may have several pending orders.
+                    List<KeyValuePair<Bankverbindungen, FinDistOrderInfo>> Orders = new List<KeyValuePair<Bankverbindungen, FinDistOrderInfo>>();
 
                     foreach (Bankverbindungen Entry in Entries)
                     {
@@ -352,7 +353,7 @@ namespace Priletra.life
                                 if (Msg.Show("Online-Banking", "Auftragsfreigabe",
                                     $"Es liegt ein Auftrag zum Konto <b>{Do.Account.IBAN}</b> ({Do.Account.HolderName}) vor.<br/><br/>{Do.FileInfo.OriginatorName} vom {Do.FileInfo.CreationTimestamp:d}<br/>{Do.FileInfo.NumberOfTransactions} Transaktionen<br/>{Do.FileInfo.ControlSum.Value} {Do.FileInfo.ControlSum.Currency}<br/><br/>Wie möchten Sie fortfahren?",
                                     new MsgCustomButtons(MsgButtons.OKCancel, "Freigeben", "Ignorieren"), MsgIcons.Frage) == MsgResult.OK)
-                                    Orders.Add(Entry, Do);
+                                    Orders.Add(new KeyValuePair<Bankverbindungen, FinDistOrderInfo>(Entry, Do));
                             }
                         }
                         // Order infos are cleared on the account after reading, so a later fetch
@@ -464,13 +465,6 @@ namespace Priletra.life
             // IBAN in those other classes never matches.
             return ((Account.AccountClass == AccountClasses.CreditCard && Account.Konto == Entry.Konto.Nummer) || (Account.AccountClass == AccountClasses.BuildingSaving && Account.Konto == Entry.Konto.Nummer)) ||
                 (Account.IBAN != null && ((Account.IBAN == Entry.Konto.IBAN) || (Account.IBAN == Entry.Konto.FormattedIBAN)));
-        }
-
-        private sealed class DistOrderKeyComparer : IEqualityComparer<Bankverbindungen>
-        {
-            // Several pending orders may belong to one connection, so every key is kept apart.
-            public bool Equals(Bankverbindungen x, Bankverbindungen y) { return false; }
-            public int GetHashCode(Bankverbindungen obj) { return 0; }
         }
         #endregion
         #region Sepa Command
