@@ -253,7 +253,7 @@ public partial class DokuPaneViewModel : ViewModelBase
             case "SortDown":
                 return Entries.Count > 1 && !OrderIsDescending;
             case "Add":
-                return Tn != null;
+                return Tn != null && Tn.ActiveRegistration != null && Mode != null;
             case "Update":
                 return Tn != null;
             default:
@@ -275,7 +275,7 @@ public partial class DokuPaneViewModel : ViewModelBase
             case "Add":
                 // Mode is the selected DokuPaneMode; its Mode property holds the entry type passed
                 // on to the dialog.
-                StartAddEntry(Mode.Mode);
+                if (Mode != null) StartAddEntry(Mode.Mode);
                 break;
             case "Update":
                 RefreshData();
@@ -287,12 +287,13 @@ public partial class DokuPaneViewModel : ViewModelBase
 	private static readonly DevExpress.Mvvm.UICommand CancelDialogCommand = new DevExpress.Mvvm.UICommand() { Id = DevExpress.Mvvm.MessageResult.Cancel, Caption = Resources.Strings.ButtonTextCancelAndDiscard, IsCancel = true, IsDefault = false };
 	private async void StartAddEntry(Eintragstypen mode)
 	{
+		if (Tn?.ActiveRegistration == null) return;
 		MainModule.ActivateSplashScreen("Eintrag wird vorbereitet...", null, true, true);
 		var Kategorien = new ObservableCollection<object>();
 
 		var Dialog = GetDialogService("EintragEditDialog");
 
-		// A new entry needs an active registration. Add only checks that a participant exists.
+		// A new entry needs an active registration.
 		var TnvID = Tn.ActiveRegistration.ID;
 
 		var UebernahmeVM = (EintragÜbernahmeViewModel)Parent.FindResource("ÜbernahmeViewModel");
