@@ -134,7 +134,7 @@ namespace Priletra.life
                 // person, so a cancel there is silent.
                 if (beginOpening.Cancel)
                 {
-                    if (MainModule.TeilnehmerOperations.GetActive(gid).ID != PersonId)
+                    if (MainModule.TeilnehmerOperations.GetActive(gid)?.ID != PersonId)
                     {
                         OpenCanceled?.Invoke(this, new OpenCanceledEventArgs(gid, tn, beginOpening.CancelReason));
                         Msg.Show("Bestandsmanager", "Wechsel nicht möglich",
@@ -234,7 +234,7 @@ namespace Priletra.life
 
         public Teilnahmeverlauf GetActiveRegistration(int GroupID)
         {
-            return GetActiveRegistration(GetActive(), GroupID);
+            return GetActiveRegistration(GetActive(GroupID), GroupID);
         }
 
         public Teilnahmeverlauf? GetActiveRegistration(AutoLoadPerson? Tn, int GroupID)
@@ -246,7 +246,9 @@ namespace Priletra.life
 
         public int[] GetActiveRegistrationIDs()
         {
-            return GetActiveRegistrationIDs(GetActive(), MainModule.ActiveGroupId ?? 0).ToArray();
+            var tn = GetActive();
+            if (tn is null) return Array.Empty<int>();
+            return GetActiveRegistrationIDs(tn, MainModule.ActiveGroupId ?? 0).ToArray();
         }
 
         public IEnumerable<int> GetActiveRegistrationIDs(AutoLoadPerson Tn, int GroupID)
