@@ -50,7 +50,7 @@ namespace Priletra.life
       {
         // The record is looked up by country before the row is removed or reset, since both change
         // SelectedLandId.
-        Staatsangehörigkeiten hist= ViewModel._Person.Staatsangehörigkeiten.FirstOrDefault(x => x.LandID == Entry.SelectedLandId);
+        Staatsangehörigkeiten hist= ViewModel._Person.Staatsangehörigkeiten.FirstOrDefault(x => !x.TechDaten.Geloescht && x.LandID == Entry.SelectedLandId);
         // The last row is never removed; it is switched to the single "unknown" entry instead, so
         // the list is never empty.
         if (ViewModel.Einträge.Count > 1)
@@ -61,6 +61,7 @@ namespace Priletra.life
         {
           // Single throws unless Listings.Staatsangehörigkeiten holds exactly one entry marked
           // IsUnbekannt.
+          if (hist != null) hist.TechDaten.Geloescht = true;
           Entry.SelectedLandId = Listings.Staatsangehörigkeiten.Single(x => x.IsUnbekannt).LandId;
         }
         
@@ -170,7 +171,7 @@ namespace Priletra.life
           break;
         case NotifyCollectionChangedAction.Remove:
           StaatsangehörigkeitViewModel RemoveItem = (StaatsangehörigkeitViewModel)e.OldItems[0];
-          Staatsangehörigkeiten ExistingItem = _Person.Staatsangehörigkeiten.FirstOrDefault(x => x.LandID == RemoveItem.SelectedLandId);
+          Staatsangehörigkeiten ExistingItem = _Person.Staatsangehörigkeiten.FirstOrDefault(x => !x.TechDaten.Geloescht && x.LandID == RemoveItem.SelectedLandId);
           if (ExistingItem != null)
           {
             ExistingItem.TechDaten.Geloescht = true;
