@@ -185,7 +185,7 @@ public partial class PositionenPage : BasePage
             ViewModel.SetBusy("Daten werden gespeichert");
             try
             {
-                if (!Cancel) db.SaveChanges();
+                if (!Cancel) lock (dbLock) db.SaveChanges();
                 ViewModel.ClearBusy();
                 break;
             }
