@@ -269,9 +269,9 @@ namespace Priletra.life {
                 switch (Msg.Show($"Ereignis{((SelEre.Count() > 1) ? "se" : "")} verarbeiten", "Nachricht verarbeiten",
                   $"Diese Nachricht kann nicht erneut verarbeitet werden.<br/>Sie finden die zugehörige Anforderung im Bereich AUFTRAG→Maßnahmeberichte.{(MainModule.ActUser.IsSeltaniaSupport ? " Nachricht als Seltania-Support neu verarbeiten (zur Fehlerbehebung)" : "")}",
                   MainModule.ActUser.IsSeltaniaSupport ? MsgButtons.RetryCancel : MsgButtons.Cancel, MsgIcons.Warning)) {
-                  // Cancel only leaves the switch, so control continues to the processing step
-                  // below. Ignore and No skip to the next event.
-                  case MsgResult.Cancel: break;
+                  // Cancel, Ignore and No skip to the next event. Retry continues to the
+                  // processing step below.
+                  case MsgResult.Cancel:
                   case MsgResult.Ignore:
                   case MsgResult.No:
                     MainModule.ReactivateSplashScreen();
@@ -282,7 +282,7 @@ namespace Priletra.life {
                 switch (Msg.Show($"Ereignis{((SelEre.Count() > 1) ? "se" : "")} verarbeiten", "Nachricht verarbeiten",
                   $"Diese Nachricht kann nicht erneut verarbeitet werden.<br/>Sie finden die zugehörige Abrechnung im Bereich AUFTRAG→Monatsabrechnungen.{(MainModule.ActUser.IsSeltaniaSupport ? " Nachricht als Seltania-Support neu verarbeiten (zur Fehlerbehebung!)" : "")}",
                   MainModule.ActUser.IsSeltaniaSupport ? MsgButtons.RetryCancel : MsgButtons.Cancel, MsgIcons.Warning)) {
-                  case MsgResult.Cancel: break;
+                  case MsgResult.Cancel:
                   case MsgResult.Ignore:
                   case MsgResult.No:
                     continue;
