@@ -352,7 +352,7 @@ namespace Priletra.life
             if (nmes == null)
             {
                 if (MailBoxTree.ActiveNode != null)
-                    newnode = FindNodeAndMessage(MailBoxTree.Nodes.Where(no => no.Nodes.Contains(MailBoxTree.ActiveNode)).Select(no => no.Nodes).FirstOrDefault(), EreignisID);
+                    newnode = FindNodeAndMessage(MailBoxTree.Nodes.Where(no => no.Nodes.Contains(MailBoxTree.ActiveNode)).Select(no => no.Nodes).FirstOrDefault() ?? Enumerable.Empty<XamDataTreeNode>(), EreignisID);
             }
 
             if (nmes == null && newnode == null)
@@ -463,7 +463,7 @@ namespace Priletra.life
         /// </summary>
         private void MailsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (IsNotEmawMailBox)
+            if (IsNotEmawMailBox || toloadEreigniss != null)
             {
                 if (toloadEreigniss != null || toloadID != null)
                 {
@@ -491,7 +491,8 @@ namespace Priletra.life
         {
             if (e.NewItem != null && e.NewItem != lastselected)
             {
-                MailBoxTree.ActiveNode.IsSelected = true;
+                if (MailBoxTree.ActiveNode != null)
+                    MailBoxTree.ActiveNode.IsSelected = true;
                 lastselected = (Message) e.NewItem;
                 // BackList is kept only while the user stays on the original of the top entry. Any
                 // other selection clears the history.
@@ -927,8 +928,8 @@ namespace Priletra.life
                                     }
 
                             // Items are added to _Mitarbeiter on the UI thread at ContextIdle
-                            // priority. The PropertyChanged raised below can therefore run before
-                            // the items of that page appear.
+                            // priority. The PropertyChanged below is queued at the same priority,
+                            // so it runs after the items of that page are added.
                             Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)delegate
                             {
                                 lock (_Mitarbeiter)
@@ -936,7 +937,10 @@ namespace Priletra.life
                             });
                         }
 
-                        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Mitarbeiter)));
+                        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)delegate
+                        {
+                            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Mitarbeiter)));
+                        });
 
                         loaded = items.Count();
                         count += loaded;
