@@ -157,11 +157,11 @@ namespace Priletra.life
 						}
 						else if( ereignisById != null && ereignisById.Status == 14 )
 						{
-							// Status 14 here clears the feedback ID but resets Eintritt.Erledigt,
-							// not RueckmeldungKontakt.Erledigt; the entry stays open because
-							// Erledigt was already false to reach this branch.
+							// Status 14 here clears the feedback ID and resets
+							// RueckmeldungKontakt.Erledigt, which was already false to reach
+							// this branch.
 							teilnehmerEmawDaten.RueckmeldungKontakt.ID = default(Guid?);
-							teilnehmerEmawDaten.Eintritt.Erledigt = false;
+							teilnehmerEmawDaten.RueckmeldungKontakt.Erledigt = false;
 							NotifyRefreshEmawView();
 						}
 					}
