@@ -312,7 +312,11 @@ namespace Priletra.life
                         this.InternalAuftragChooseGrid.DataContext = null;
                         this.InternalAuftragChooseWindow.DataContext = null;
                         this.InternalAuftragChooseWindow.Close();
-                        Msg.Show("EMAW-Massnahme zuweisen", "Vorgang abgebrochen.", "Die EMAW-Daten wurden inzwischen schon einem Auftrag hinzugefügt.<br />Der neue Auftrag wurde dennoch angelegt.<br />Der Programmbereich wird neu geladen."
+                        foreach (var r in auftraege.Referenznummern.ToArray())
+                            if (db.IsInContext(r)) db.Detach(r);
+                        if (db.IsInContext(emawN)) db.Detach(emawN);
+                        if (db.IsInContext(auftraege)) db.Detach(auftraege);
+                        Msg.Show("EMAW-Massnahme zuweisen", "Vorgang abgebrochen.", "Die EMAW-Daten wurden inzwischen schon einem Auftrag hinzugefügt.<br />Der neue Auftrag wurde nicht angelegt.<br />Der Programmbereich wird neu geladen."
                             , MsgButtons.OK, MsgIcons.Warning);
                         // Reloads the page so it shows that the measure is already assigned.
                         RefreshData(null, true);
