@@ -81,7 +81,7 @@ namespace Priletra.life
 					// The classic page allows correction only for status 13, and the message must
 					// come from the clicked element's data context.
 					e.CanExecute = !IsProcessing && viewModel != null
-						&& ereignis.DeniedAnswer == false // Aktion wurde erlaubt
+						&& ereignis.DeniedSend == false // Aktion wurde erlaubt
 						&& ereignis.Status == 13
 						&& ereignis.Data != null && KorrekturTypes.Contains(ereignis.Data.EreignisArt)
 						// Wurde eine Korrektur des Ereignisses bereits bediehnt?
@@ -171,7 +171,7 @@ namespace Priletra.life
 					: e.OriginalSource is FrameworkElement fe && fe.DataContext is EmawEreignis ereignis
 						&& ereignis.DeniedAnswer == false // Aktion wurde erlaubt
 						&& new object[] { 1, 2 }.Contains((int)ereignis.EreignisStatus)
-						&& AnswerTypes.Contains(ereignis.Data.EreignisArt)
+						&& ereignis.Data != null && AnswerTypes.Contains(ereignis.Data.EreignisArt)
 						// Command-Parameter true: Wurde eine Antwort auf das Ereignis bereits bediehnt?
 						&& ((Convert.ToBoolean(e.Parameter) != false) ? ViewModel.GetEreignisByBezugId(ereignis.Data.EreignisID) != null
 						// Command-Parameter false: Wurde NCCHT eine Antwort auf das Ereignis bediehnt?
