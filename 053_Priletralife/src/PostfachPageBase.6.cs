@@ -180,8 +180,8 @@ namespace Priletra.life
 
                 // Each pass of this loop is one signing attempt over all attachments. It ends on
                 // success, on a rejected single PDF, or on an exception whose message is
-                // "abbruch". Any other exception shows a Retry/Cancel dialog and then loops again,
-                // whichever button was pressed.
+                // "abbruch". Any other exception shows a Retry/Cancel dialog and loops again
+                // only when Retry was pressed.
                 while (true)
                 {
                     try
@@ -243,9 +243,8 @@ namespace Priletra.life
                                 EmawEreignis EmawEvent;
                                 // This inner loop retries one attachment. It is left only through
                                 // a break: after signing, after a rejected format, or after the
-                                // error dialog's switch. If the error dialog returns a result that
-                                // none of the cases handle with an exit, the attachment is
-                                // attempted again.
+                                // error dialog's switch. Only if the error dialog returns Retry is
+                                // the attachment attempted again.
                                 while (true)
                                 {
                                     // Rows are matched back to the event through the EreignisID.
@@ -345,6 +344,8 @@ namespace Priletra.life
                                             default:
                                                 break;
                                         }
+                                        if (result != MsgResult.Retry)
+                                            break;
                                     }
                                 }
 
@@ -377,6 +378,8 @@ namespace Priletra.life
                                 default:
                                     break;
                             }
+                            if (result != MsgResult.Retry)
+                                break;
                         }
                     }
                 }
