@@ -164,7 +164,7 @@ public abstract partial class PostfachPageBase
                                 // A registration with neither a participant object nor a
                                 // participant ID is orphaned and cannot be saved, so it is
                                 // dropped.
-                                if (ta2.Teilnehmer is null && ta2.TeilnehmerID == 0)
+                                if (ta2.Teilnehmer is null && (ta2.TeilnehmerID is null || ta2.TeilnehmerID == 0))
                                 {
 
                                     var a = ta2.Zustaendigkeiten.ToArray();
