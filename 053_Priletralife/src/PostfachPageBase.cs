@@ -38,6 +38,7 @@ public abstract partial class PostfachPageBase : BasePage
                     || data.Data.EreignisArt.ToLower() == "nichtantritt"
                     || data.Data.EreignisArt.ToLower().Contains( "austritt" )
                     || data.Data.EreignisArt.ToLower() == "kooperationbetrieb"
+                    || data.Data.EreignisArt.ToLower().StartsWith( "phaseiende" )
                     || data.Data.EreignisArt.ToLower().StartsWith( "aghabsage" )
                     || data.Data.EreignisArt.ToLower().StartsWith( "aghzusage" )
                     || data.Data.EreignisArt.ToLower().StartsWith( "aghnichtantritt" )
