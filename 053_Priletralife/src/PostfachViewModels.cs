@@ -88,6 +88,8 @@ namespace Priletra.life
       // A reload already in progress makes this call return immediately instead of waiting.
       if (Interlocked.Exchange(ref Refreshing, 1) == 0)
       {
+        try
+        {
         using (var dc = ConnectionManager.NewDataContext())
         {
           var Personen = LoadPostfachBenutzer.LoadSafe(dc).ToArray();
@@ -99,7 +101,7 @@ namespace Priletra.life
               if (!PersonenByID.ContainsKey(p.ID))
               {
                 PersonenByID.Add(p.ID, p);
-                PersonenByKürzel.Add(p.Kürzel.Trim().ToLower(), p);
+                PersonenByKürzel.TryAdd(p.Kürzel.Trim().ToLower(), p);
               }
               else
               {
@@ -117,7 +119,7 @@ namespace Priletra.life
                 {
                   PersonenByKürzel.Remove(user.Kürzel.Trim().ToLower());
                   user.Kürzel = p.Kürzel;
-                  PersonenByKürzel.Add(p.Kürzel.Trim().ToLower(), user);
+                  PersonenByKürzel.TryAdd(p.Kürzel.Trim().ToLower(), user);
                 }
               }
             }
@@ -131,7 +133,11 @@ namespace Priletra.life
           }
         }
 
-        Interlocked.Exchange(ref Refreshing, 0);
+        }
+        finally
+        {
+          Interlocked.Exchange(ref Refreshing, 0);
+        }
 
         // AlleBenutzer change is raised on the UI thread.
         Application.Current.Dispatcher.BeginInvoke((System.Action)(() =>
