@@ -103,8 +103,13 @@ namespace Priletra.life
                     foreach (var item in await pQuery.ToArrayAsync())
                         Items.Add(new PrüfungsergebnisViewModel(item, Categories));
                 }
-                catch (Exception)
+                catch
                 {
+                    // The page is unlocked and the error goes on to the application's handler,
+                    // which logs and shows it.
+                    ClearBusy();
+                    Mouse.OverrideCursor = null;
+                    throw;
                 }
             }
 
