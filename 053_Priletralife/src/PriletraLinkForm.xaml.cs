@@ -115,7 +115,7 @@ namespace Priletra.life
                         // text is stored.
                         string cliptext = cont1.Trim().ToLower();
                         if (cliptext.StartsWith("priletra://") || cliptext.StartsWith("http://") || cliptext.StartsWith("https://") || cliptext.StartsWith("www.") ) {
-                            cont.Address = cont1;
+                            cont.Address = (cliptext.StartsWith("www.") ? "https://" : "") + cont1;
                             // A caption typed by the user is kept, and the resolved title goes to
                             // the screen tip instead.
                             if(string.IsNullOrWhiteSpace(texttodisplay))
