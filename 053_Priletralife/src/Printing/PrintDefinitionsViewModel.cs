@@ -538,6 +538,7 @@ namespace Priletra.life.Printing
 
                 if (!saveSettings.HasSelectedOptions)
                 {
+                    MainModule.DeactivateSplashScreen();
                     Msg.Show("Auswertungssystem", "Fortfahren nicht möglich", "Es wurde keine Option ausgewählt, daher kann keine Aktion ausgeführt werden.<br/><br/>Wählen Sie mindestens eine Option aus oder brechen Sie den Vorgang ab.", MsgButtons.OK, MsgIcons.None);
                     continue;
                 }
@@ -546,6 +547,7 @@ namespace Priletra.life.Printing
 
                 if (validationErrors.Any())
                 {
+                    MainModule.DeactivateSplashScreen();
                     Msg.Show("Auswertungssystem", "Validierungsfehler", String.Concat("Der Vorgang kann nicht ausgeführt werden. Grund:<br/><br/>", String.Join("<br/><br/>", validationErrors.Select(x => x.ErrorContent)), "<br/><br/>Sie können Korrekturen vornehmen oder den Vorgang abbrechen."), MsgButtons.OK, MsgIcons.Warning);
                     continue;
                 }
@@ -564,6 +566,7 @@ namespace Priletra.life.Printing
                     // Retry leaves the loop.
                     if(Msg.Show("Auswertungssystem", "Vorgang fehlgeschlagen", "Das Dokument konnte nicht erstellt werden. Grund: ...", MsgButtons.RetryCancel, MsgIcons.Error) == MsgResult.Cancel)
                     {
+                        MainModule.DeactivateSplashScreen();
                         continue;
                     }
                 }
@@ -618,7 +621,7 @@ namespace Priletra.life.Printing
         /// </summary>
         private void SetDefault(PrintDefinitionViewModelBase DefaultItem)
         {
-            var selectedOnlineFile = ((PrintOdDefinitionViewModel)DefaultItem).OnlineFile;
+            var selectedOnlineFile = (DefaultItem as PrintOdDefinitionViewModel)?.OnlineFile;
 
             foreach (var item in Items.OfType<PrintOdDefinitionViewModel>())
             {
