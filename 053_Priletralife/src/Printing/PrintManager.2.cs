@@ -185,9 +185,8 @@ public partial class PrintManager : IDisposable
     }
 
     /// <summary>
-    /// Returns null when the definition choice is canceled or no definition exists. On an export
-    /// error a message is shown and the stream still holds whatever was written, possibly empty, so
-    /// callers cannot tell a failed export from success by the return value.
+    /// Returns null when the definition choice is canceled, no definition exists or the export
+    /// fails; on an export error a message is shown first.
     /// </summary>
     public MemoryStream ExportSync(PrintDefinitionViewModelBase? ProjectFile = null, bool silent = false)
     {
@@ -243,6 +242,7 @@ public partial class PrintManager : IDisposable
                 MsgIcons.Warning,
                 MsgResult.OK,
                 PrinterException);
+            return null;
         }
         catch (LL_NoData_Exception DatabaseNoDataException)
         {
@@ -253,6 +253,7 @@ public partial class PrintManager : IDisposable
                 MsgIcons.Warning,
                 MsgResult.OK,
                 DatabaseNoDataException);
+            return null;
         }
         catch (LL_Bad_Expression_Exception BadExpressionException)
         {
@@ -263,12 +264,14 @@ public partial class PrintManager : IDisposable
                 MsgIcons.Exclamation,
                 MsgResult.OK,
                 BadExpressionException);
+            return null;
         }
         catch (Exception EX)
         {
             Msg.Show("Auswertungssystem",
                 Resources.Strings.TopDruckenNichtMöglich,
                 "Es trat ein unerwarteter Fehler beim Aufbereiten der Druckdaten auf. Wenden Sie sich an den Support.", MsgButtons.OK, MsgIcons.Exclamation, MsgResult.OK, EX);
+            return null;
         }
 
         MemoryStream OutputStream = new();
@@ -404,7 +407,16 @@ public partial class PrintManager : IDisposable
             bool NewProject = false;
             var Parameter = new PrintParameter(_Document, _DocumentID);
 
-            var ProjectFile = await GetProjectfileStreamAsync(Parameter);
+            PrintDefinitionViewModelBase ProjectFile;
+            try
+            {
+                ProjectFile = await GetProjectfileStreamAsync(Parameter);
+            }
+            catch (Exception)
+            {
+                OnPrintEnded();
+                throw;
+            }
             if (Parameter.IsCanceled)
             {
                 OnPrintEnded();
