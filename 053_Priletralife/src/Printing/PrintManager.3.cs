@@ -664,8 +664,10 @@ namespace Priletra.life.Printing {
       // negative or NaN keep the active one. For example 1234.0 selects registration 1234.
       if (e.Parameter2 is Double) {
         Double doubleValue = (Double)e.Parameter2;
-        if (!Double.IsNaN(doubleValue) && doubleValue > 0)
+        if (!Double.IsNaN(doubleValue) && doubleValue > 0) {
           TnId = Convert.ToInt32(doubleValue);
+          AId = -1;
+        }
       }
 
       // With no active registration and no id parameter there is nothing to count, so the result
