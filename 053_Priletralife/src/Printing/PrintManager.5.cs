@@ -164,7 +164,7 @@ public partial class PrintManager : IDisposable
       {
         p = "Teilnehmer";
         PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"Stand: {DateTime.Now:d}", "ein beschreibender Zusatztitel");
-        if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
+        if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
         {
           PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, p + ".Maßnahme.Leistungstitel", string.Empty, null);
           PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, p + ".Maßnahme.GesetzlicheGrundlage", string.Empty, null);
@@ -199,7 +199,7 @@ public partial class PrintManager : IDisposable
       }
       // This check runs again after the placeholders, so the null-person case also calls
       // LlVariablesAddPersonenBase with null data under the "Teilnehmer" prefix.
-      if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
+      if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
       {
         // Mitarbeiter are registered from MitarbeiterData through the generic entity path. All
         // other roles use the person base data.
@@ -249,7 +249,7 @@ public partial class PrintManager : IDisposable
       // This overwrites any Untertitel set in the person branch, so for documents that are both
       // kinds the Auftrag subtitle wins.
       PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"{(aktivAuftrag == null ? "" : aktivAuftrag.Anzeigename + "; ")}Stand: {DateTime.Now:d}", "");
-      if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("AKTAUFTRAG"))))
+      if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("AKTAUFTRAG"))))
       {
         if (aktivAuftrag != null)
           PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", (AuftragPrintModel) new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (Action<LoadAuftragSettings>) (o =>
@@ -263,11 +263,11 @@ public partial class PrintManager : IDisposable
     // always exists.
     if (!LL.Variables.Contains("Untertitel"))
       PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"Stand: {DateTime.Now:d}", null);
-    if (MainModule.ActMandant != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("MANDANT.")))))
+    if (MainModule.ActMandant != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("MANDANT.")))))
       PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Mandant", MainModule.ActMandant);
-    if (MainModule.ActUser != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("BENUTZER.")))))
+    if (MainModule.ActUser != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("BENUTZER.")))))
       PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Benutzer", MainModule.ActUser);
-    if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("TITEL"))
+    if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("TITEL"))
     {
       // A "TITEL" entry from the caller, matched case-insensitively, replaces the title derived
       // from the enum. Tuple wrappers are unpacked to their value. A null value keeps the default.
@@ -275,7 +275,7 @@ public partial class PrintManager : IDisposable
       if (obj1 != null)
         PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Titel", obj1, null);
     }
-    if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("UNTERTITEL"))
+    if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("UNTERTITEL"))
     {
       object obj2 = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "UNTERTITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
       if (obj2 != null)
@@ -283,7 +283,7 @@ public partial class PrintManager : IDisposable
     }
     // Caller-supplied values are registered only when the template uses the "Programmbereich"
     // prefix or all variables are wanted. Otherwise the handler ends here.
-    if (!PrintManager.SetAllVariables && !PrintManager.IsDesignMode && !((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("PROGRAMMBEREICH"))))
+    if (!PrintManager.SetAllVariables && !PrintManager.IsDesignMode && UsedIdentifiers != null && !((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("PROGRAMMBEREICH"))))
       return;
     foreach (KeyValuePair<string, object> printVariable in PrintManager._PrintVariables)
     {
