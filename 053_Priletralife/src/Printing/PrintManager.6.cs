@@ -270,8 +270,8 @@ namespace Priletra.life.Printing
 			LlVariablesAdd(LL, UsedIdentifiers, prefix + ".LbrCode", item?.LbrCode, "");
 			LlVariablesAdd(LL, UsedIdentifiers, prefix + ".Dauer", item?.LbrDauer, "");
 			LlVariablesAdd(LL, UsedIdentifiers, prefix + ".Quelle", item?.QuelleBezeichnung, "");
-			// This registers a second ".Art" name, this time from Zeitraum.
-			LlVariablesAdd(LL, UsedIdentifiers, prefix + ".Art", item?.Zeitraum, "");
+			// This registers the ".Zeitraum" name from Zeitraum.
+			LlVariablesAdd(LL, UsedIdentifiers, prefix + ".Zeitraum", item?.Zeitraum, "");
 			LlVariablesAddEntity(LL, UsedIdentifiers, prefix + ".Tn", item?.Tn, "");
 			LlVariablesAddEntity(LL, UsedIdentifiers, prefix + ".Produkt", item?.Produkt, "");
 		}
