@@ -69,8 +69,8 @@ namespace Priletra.life
 			get => !IsClientDepended;
 			set
 			{
-				// Assigning any value, true included, clears the client binding.
-				this.IsClientDepended = false;
+				// Assigning true clears the client binding; false binds the group to the current client.
+				this.IsClientDepended = !value;
 			}
 		}
 
@@ -103,11 +103,19 @@ namespace Priletra.life
 		/// </summary>
 		private async void LoadOrderType()
 		{
-			if (AuftragstypId.HasValue)
+			var id = AuftragstypId;
+			if (id.HasValue)
 			{
 				await using (var db = ConnectionManager.NewDataContext())
 				{
-					OrderType = await db.AuftraegeTypen.AsNoTracking().SingleAsync(x => x.ID == AuftragstypId.Value);
+					var orderType = await db.AuftraegeTypen.AsNoTracking().SingleAsync(x => x.ID == id.Value);
+					// A load started for an earlier id is dropped, so a slower load cannot
+					// overwrite the current type.
+					if (AuftragstypId != id)
+					{
+						return;
+					}
+					OrderType = orderType;
 					OrderTypeMT = AufträgeManager.GetOrderTypeEnum(OrderType.Kuerzel);
 					OrderTypeDisplayText = OrderType.Kurzname;
 				}
