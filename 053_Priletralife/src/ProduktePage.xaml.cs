@@ -309,7 +309,7 @@ namespace Priletra.life
                     }
                 }
                 // All copies are written in one SaveChanges after both loops.
-                db.SaveChanges();
+                SavePage(false, false);
             }
         }
 
@@ -405,9 +405,8 @@ namespace Priletra.life
             {
                 version.WriteValues(version.OriginalItem);
             }
-            // This save calls db.SaveChanges directly instead of going through SaveData. Errors
-            // therefore skip the retry dialog.
-            db.SaveChanges();
+            // This save goes through SaveData, so errors show the retry dialog.
+            SavePage(false, false);
             EditWindow.Close();
             // In a modal page the result is read before the selection is cleared.
             if (IsModal)
@@ -459,6 +458,7 @@ namespace Priletra.life
                     case MsgResult.Retry:
                         return false;
                     default:
+                        ViewModel.ClearBusy();
                         return true;
                 }
             }
