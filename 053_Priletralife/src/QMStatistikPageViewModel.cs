@@ -81,7 +81,7 @@ public class QMStatistikPageViewModel : ViewModelBase
                     if (time >= 1)
                     {
                         if (sb.Length > 0) sb.Append(", ");
-                        sb.Append(time >= 2 ? $"{time:N0} Tage" : "1 Tag");
+                        sb.Append(time >= 2 ? $"{Math.Floor(time):N0} Tage" : "1 Tag");
                     }
 
                     // Each remaining fraction moves to the next smaller unit. Example: 1.51 days
@@ -91,19 +91,19 @@ public class QMStatistikPageViewModel : ViewModelBase
                     if (time >= 1)
                     {
                         if (sb.Length > 0) sb.Append(", ");
-                        sb.Append(time >= 2 ? $"{time:N0} Stunden" : "1 Stunde");
+                        sb.Append(time >= 2 ? $"{Math.Floor(time):N0} Stunden" : "1 Stunde");
                     }
                     time = (time - Math.Floor(time)) * 60;
                     if (time >= 1)
                     {
                         if (sb.Length > 0) sb.Append(", ");
-                        sb.Append(time >= 2 ? $"{time:N0} Minuten" : "1 Minute");
+                        sb.Append(time >= 2 ? $"{Math.Floor(time):N0} Minuten" : "1 Minute");
                     }
                     time = (time - Math.Floor(time)) * 60;
                     if (time >= 1)
                     {
                         if (sb.Length > 0) sb.Append(", ");
-                        sb.Append(time >= 2 ? $"{time:N0} Sekunden" : "1 Sekunde");
+                        sb.Append(time >= 2 ? $"{Math.Floor(time):N0} Sekunden" : "1 Sekunde");
                     }
                     // When every part is below one, the leftover seconds fraction is shown as
                     // milliseconds.
@@ -151,7 +151,14 @@ public class QMStatistikPageViewModel : ViewModelBase
         var instances = types.Select(t => (QmAbfrageBase)Activator.CreateInstance(t)).ToArray();
         // All queries load at the same time on pool threads, so Load must not rely on running on
         // the UI thread or on another query having run first.
-        await Task.WhenAll(instances.Select(t => Task.Run(() => t.Load(Zeitraum))).ToArray());
+        try
+        {
+            await Task.WhenAll(instances.Select(t => Task.Run(() => t.Load(Zeitraum))).ToArray());
+        }
+        catch (Exception ex)
+        {
+            System.Diagnostics.Trace.TraceError(ex.ToString());
+        }
 
         var erg = new ObservableCollection<QmAbfrageBase>();
         foreach (var item in instances)
