@@ -26,7 +26,7 @@ namespace Raldero.Tokens.TokenModel
 
         public override long RequestPrimaryKey(ProfilingTnFormulare Entry)
         {
-            return Entry.ProfilTnID;
+            return Entry.ID;
         }
 
         [DontShowInReport]
