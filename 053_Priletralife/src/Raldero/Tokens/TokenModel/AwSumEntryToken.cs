@@ -127,7 +127,7 @@ namespace Raldero.Tokens.TokenModel
         /// All six counts are copied unchanged; the caller passes primary days, attendance minutes
         /// and absence minutes first, then the secondary ones in the same order.
         /// </summary>
-        public AwSumEntryToken(Tokenizer tokenizer, int tage, int awMin, int fehlMin, int tageSek, int awMinSek, int fehlMinSek)
+        public AwSumEntryToken(Tokenizer tokenizer, int tage, int awMin, int fehlMin, int tageSek, int awMinSek, int fehlMinSek) : this(tokenizer)
         {
             dataTage = tage;
             dataAwMin = awMin;
