@@ -116,7 +116,7 @@ namespace Raldero.Tokens.TokenModel
             "Gibt die Tage inkl. ihrer Anwesenheitsinformationen zurück. Die Anzahl der Tage entspricht dem Referenzzeitraum."
         )]
         public ListToken<AwTagToken> Tage =>
-            new(Tokenizer, calendar!.ToArray());
+            new(Tokenizer, calendar?.ToArray() ?? Array.Empty<AwTagToken>());
 
         [Description(
             "Gibt die infrage kommenden Ausprägungen der Anwesenheiten aus. Diese Liste kann z.B. für Legenden verwendet werden."
