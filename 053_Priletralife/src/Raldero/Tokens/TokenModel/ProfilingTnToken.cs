@@ -54,7 +54,7 @@ public class ProfilingTnToken : EntryTokenBase<ProfilingTn>
 
     [Description("Beinhaltet das im Kontext aktuelle Formular.")]
     [LazyLoading]
-    public ProfilingTnFormToken Formular => CreateAdvForm(Entry?.FormulareTn.FirstOrDefault());
+    public ProfilingTnFormToken Formular => Entry?.FormulareTn.FirstOrDefault() is { } form ? CreateAdvForm(form) : new AdvProfilingTnFormToken();
 
     /// <summary>
     /// The list is cached and reused only while the primary key is unchanged; a token rebound to
