@@ -171,9 +171,9 @@ public class ToByteSizeConverter : IValueConverter
     static Regex DoubleRegEx = new Regex(@"[0-9,\.]*", RegexOptions.Compiled | RegexOptions.ExplicitCapture);
     /// <summary>
     /// The patterns accept "1,234.5", "1.234,5" and plain digits, and also grouped integers with
-    /// two or more separator groups, such as "1.234.567".
+    /// one or more separator groups, such as "1.234" or "1.234.567", which are tried first.
     /// </summary>
-    static Regex DeCultureRegEx = new Regex(@"^(((?<int>[0-9]*(\,[0-9]{3})*)\.(?<dez>[0-9]*))|((?<int>[0-9]*(\.[0-9]{3})*)\,(?<dez>[0-9]*))|(?<int>[0-9]*(\,[0-9]{3}){2,})|(?<int>[0-9]*(\.[0-9]{3}){2,})|(?<int>[0-9]*))$", RegexOptions.Compiled | RegexOptions.ExplicitCapture);
+    static Regex DeCultureRegEx = new Regex(@"^((?<int>[0-9]*(\,[0-9]{3})+)|(?<int>[0-9]*(\.[0-9]{3})+)|((?<int>[0-9]*(\,[0-9]{3})*)\.(?<dez>[0-9]*))|((?<int>[0-9]*(\.[0-9]{3})*)\,(?<dez>[0-9]*))|(?<int>[0-9]*))$", RegexOptions.Compiled | RegexOptions.ExplicitCapture);
 
     private static ToByteSizeConverter _Instance;
 }
