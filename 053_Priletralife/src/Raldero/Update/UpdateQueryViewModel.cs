@@ -40,9 +40,9 @@ namespace Raldero.Update
         private String ReleaseToString(Int32 Release)
         {
             // Release thresholds are checked from highest to lowest, so the first match wins; a
-            // value of 461900 fails the 528049 test and returns "4.7.2". Anything below 378389
+            // value of 461900 fails the 528040 test and returns "4.7.2". Anything below 378389
             // falls through to the last return.
-            if (Release >= 528049)
+            if (Release >= 528040)
                 return "4.8 oder neuer";
             if (Release >= 461808)
                 return "4.7.2";
@@ -465,12 +465,12 @@ namespace Raldero.Update
                     if (pathPart[pathPart.Length - 4] == '\'')
                     {
                         seperator = "'";
-                        likestr = pathPart.Substring(5, pathPart.Length - 10);
+                        likestr = pathPart.Substring(6, pathPart.Length - 10);
                     }
                     else
                     {
                         seperator = "";
-                        likestr = pathPart.Substring(5, pathPart.Length - 9);
+                        likestr = pathPart.Substring(6, pathPart.Length - 9);
                     }
 
 
@@ -483,7 +483,7 @@ namespace Raldero.Update
                     // separator. For example, "LIKE['v*';']" gives pattern "v*" and separator ";".
                     for (; pathPart[f] != '\''; f--) { }
                     seperator = pathPart.Substring(f + 1, pathPart.Length - f - 3);
-                    likestr = pathPart.Substring(5, f - 6);
+                    likestr = pathPart.Substring(6, f - 6);
                 }
 
                 //check if last key name in give path
