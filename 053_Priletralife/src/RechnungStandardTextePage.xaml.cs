@@ -143,6 +143,11 @@ namespace Priletra.life
                 ((ContentTabItem)MainTab.SelectedItem).EditMode = EditModeEventArgs.Modes.None;
                 ((ContentTabItem)MainTab.SelectedItem).EditContent.DataContext = null;
             }
+            else if (((ContentTabItem)MainTab.SelectedItem).EditMode == EditModeEventArgs.Modes.Add)
+            {
+                db.Detach(entry);
+                ((SiteDataClass)SiteData.ObjectInstance).KonfigCollection.Remove(entry);
+            }
         }
 
         /// <summary>
@@ -467,9 +472,10 @@ namespace Priletra.life
 					((SiteDataClass)SiteData.ObjectInstance).FilterArten(reArt);
 				}
 
-				// The first remaining kind is selected after filtering; in edit mode this can
-				// replace the entry's stored kind.
-				KonfigArtComboEditor.SelectedIndex = 0;
+				// The first remaining kind is selected after filtering; in edit mode the entry
+				// keeps its stored kind.
+				if (tabItem.EditMode != EditModeEventArgs.Modes.Edit)
+					KonfigArtComboEditor.SelectedIndex = 0;
 			}
 		}
 
