@@ -46,9 +46,8 @@ public class RecurrenceEditViewModel : RecurrenceWindowViewModel
 
     }
     /// <summary>
-    /// Only this constructor fills IntervalItems and subscribes to RecurrenceInfo changes; with the
-    /// overload taking availableRecurrenceTypes, IntervalItems stays null and the summary does not
-    /// refresh on its own.
+    /// Only this constructor subscribes to RecurrenceInfo changes; with the overload taking
+    /// availableRecurrenceTypes, the summary does not refresh on its own.
     /// </summary>
     public RecurrenceEditViewModel(AppointmentWindowViewModel appointmentWindowViewModel) : base(appointmentWindowViewModel)
     {
@@ -89,6 +88,10 @@ public class RecurrenceEditViewModel : RecurrenceWindowViewModel
 
         DeleteDialogCommand = new UICommand() { Caption = "Serie löschen", Tag = new DxDialogCommandViewModel("QlRedDark", "trash-small"), IsCancel = false, IsDefault = false, Command = DeleteCommand };
         Parent = appointmentWindowViewModel;
+        IntervalItems = new List<RecurrenceIntervalItemViewModel>(AvailableRecurrenceTypes.Select(d =>
+        {
+            return new RecurrenceIntervalItemViewModel(d, RecurrenceInfo);
+        }));
 
     }
 
