@@ -610,7 +610,7 @@ namespace Priletra.life
         }
 
         //---------------------------------------------------------------------
-        private void EditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = ((ReferenznummernEntryViewModel)e.Parameter).IsLocked && ((ReferenznummernEntryViewModel)e.Parameter).IsProtected;
+        private void EditCommandCanExecute(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = e.Parameter is ReferenznummernEntryViewModel EntryVm && EntryVm.IsLocked && EntryVm.IsProtected;
 
         //---------------------------------------------------------------------
         private void EditCommandExecuted(object sender, ExecutedRoutedEventArgs e)
