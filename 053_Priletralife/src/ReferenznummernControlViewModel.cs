@@ -301,10 +301,11 @@ namespace Priletra.life {
 
             switch (cashGenerationMode) {
                 case Raldero.Types.Enums.ReferenceNumberGenerationMode.Numeric:
-                    // The ordering compares Wert as a string.
-                    var lastCustomerNo = await custNoQuery
-                                              .OrderByDescending(x => x.Wert)
-                                              .FirstOrDefaultAsync();
+                    // The ordering compares Wert as a number; values that are not numbers are skipped.
+                    var lastCustomerNo = (await custNoQuery.ToListAsync())
+                                              .Where(x => int.TryParse(x.Wert, out _))
+                                              .OrderByDescending(x => int.Parse(x.Wert))
+                                              .FirstOrDefault();
                     Result = EvaluateContinuouslyCustomerNo(lastCustomerNo, Type);
                     break;
                 case Raldero.Types.Enums.ReferenceNumberGenerationMode.Alphabetical:
@@ -316,9 +317,10 @@ namespace Priletra.life {
                         // Only numbers that start with the block's digits are looked at. For 'M'
                         // these are values beginning with "23", so each letter counts up within
                         // its own block.
-                        var lastCustomerNoA = await custNoQuery.Where(x => x.Wert.StartsWith(StartCharNo.ToString()))
-                                                               .OrderByDescending(x => x.Wert)
-                                                               .FirstOrDefaultAsync();
+                        var lastCustomerNoA = (await custNoQuery.Where(x => x.Wert.StartsWith(StartCharNo.ToString())).ToListAsync())
+                                                               .Where(x => int.TryParse(x.Wert, out _))
+                                                               .OrderByDescending(x => int.Parse(x.Wert))
+                                                               .FirstOrDefault();
 
                         Result = EvaluateAlphabeticalCustomerNo(lastCustomerNoA, StartCharNo, Type);
                     }
@@ -342,8 +344,8 @@ namespace Priletra.life {
                     No = 70000;
                 }
             } else {
-                // Wert must parse as an int, or int.Parse throws a FormatException. A value of
-                // int.MaxValue overflows on + 1.
+                // Wert parses as an int here, since values that are not numbers are skipped. A
+                // value of int.MaxValue overflows on + 1.
                 No = int.Parse(LastCustomerNo.Wert) + 1;
             }
             return No.ToString();
