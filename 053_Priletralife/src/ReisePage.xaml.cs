@@ -152,6 +152,22 @@ namespace Priletra.life
 
 		protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
 		{
+			if (Exception != null)
+			{
+				ViewModel.ClearBusy();
+
+				Msg.Show("Reise laden",
+						 "Fehler beim Laden",
+						 "Die Reise konnte nicht geladen werden.",
+						 MsgButtons.OK,
+						 MsgIcons.stop,
+						 MsgResult.OK,
+						 Exception);
+
+				// False would make the base page load again (BasePageCore LoadDataAsyncCompleteDelayed).
+				return true;
+			}
+
 			// When nothing is loaded, the entry that is already there is kept.
 			if (LoadedData != null)
 				this.ViewModel.DbEntry = (Reisen)LoadedData;
@@ -220,7 +236,7 @@ namespace Priletra.life
 
 							// Discarding is returned as success, so the page closes without
 							// saving; choosing to correct returns false and keeps it open.
-							if (answer == MsgResult.No)
+							if (answer == MsgResult.Yes)
 								return false;
 							else
 							{
