@@ -314,6 +314,20 @@ namespace Priletra.life
         }
         private void CalculateLoadedRouteCompleted(Exception CalculationError)
         {
+            if (CalculationError != null)
+            {
+                IsRouteCalced = false;
+                ClearBusy();
+                if (CalculationError is WebException && (CalculationError as WebException).Response is HttpWebResponse response && response.StatusCode == HttpStatusCode.Unauthorized)
+                {
+                    OnUnauthorizedException();
+                    return;
+                }
+
+                Msg.Show("Reise bearbeiten", "Berechnung nicht möglich", CalculationError.Message);
+                return;
+            }
+
             var Counter = 0;
             // If the calculation produced no route, ClearBusy is never called here, so any busy
             // state set earlier stays on.
@@ -334,8 +348,7 @@ namespace Priletra.life
             set
             {
                 // Clearing counts only as going from a value to null. Setting null when it is
-                // already null takes the apply path, and ApplyStartAddress then dereferences the
-                // null StartAddressItem.
+                // already null neither clears nor applies.
                 var isClearing = _StartAddressItem != null && value == null;
                 _StartAddressItem = value;
 
@@ -343,7 +356,7 @@ namespace Priletra.life
                 {
                     ClearStartAddress();
                 }
-                else
+                else if (value != null)
                 {
                     ApplyStartAddress();
                 }
@@ -391,6 +404,10 @@ namespace Priletra.life
                 FirstTarget = new ReisezielViewModel(this);
                 DbEntry.Reiseziele.Add(FirstTarget.DbEntry);
                 Targets.Insert(0, FirstTarget);
+            }
+            else
+            {
+                FirstTarget.TechDaten.Geloescht = false;
             }
             // Walking maps to Fuß and every other mode to Sonstige.
             FirstTarget.Beförderungsmittel = RoutingMode == DevExpress.Xpf.Map.BingTravelMode.Walking ? Fahrtkostenarten.Fuß : Fahrtkostenarten.Sonstige;
@@ -873,6 +890,15 @@ namespace Priletra.life
 
             // The results of the last search belong to CurrentSearchTarget, so it must not change
             // between the request and this callback.
+            if (!this.Locations.Any())
+            {
+                ClearBusy();
+                DirectCalcRoute = false;
+                SelectedTargetLocationAfterSearch = false;
+                Msg.Show("Reise bearbeiten", "Vorgang nicht möglich", "Für das Ziel '" + CurrentSearchTarget.Bezeichnung + "' wurde keine Adresse gefunden.<br/><br/>Korrigieren Sie Ihre Zielauswahl und wiederholen Sie den Vorgang.");
+                return;
+            }
+
             this.Locations.ForEach(x => { CurrentSearchTarget.AddLocation(x); });
 
             CurrentSearchTarget = AllTargets.Where(x => x.Location == null).FirstOrDefault();
