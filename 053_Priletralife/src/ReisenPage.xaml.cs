@@ -121,6 +121,8 @@ namespace Priletra.life
             ViewModel.EditedItem = new ReiseViewModel { Status = Reisestatus.InPlanung };
             if (ItemToDuplicate != null)
             {
+                try
+                {
                 ViewModel.EditedItem.Bezeichnung = ItemToDuplicate.Bezeichnung;
                 ViewModel.EditedItem.Bemerkungen = ItemToDuplicate.Bemerkungen;
                 ViewModel.EditedItem.Zeitraum.Von = ItemToDuplicate.Zeitraum.Von;
@@ -151,6 +153,13 @@ namespace Priletra.life
                 // leaves the copy in the database.
                 db.Reisen.Add(ViewModel.EditedItem.DbEntry);
                 db.SaveChanges();
+                }
+                catch
+                {
+                    // The app's unhandled-exception handler shows the error.
+                    ViewModel.ClearBusy();
+                    throw;
+                }
             }
 
             // Busy is cleared before the page opens, because the opened page runs independently of
@@ -249,13 +258,16 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// Assumes LoadedData is the ReiseViewModel sequence built by the view model; the exception
-        /// and cancel flags are not checked.
+        /// Assumes LoadedData is the ReiseViewModel sequence built by the view model; nothing is
+        /// added when the load failed or was cancelled, and a load error is shown.
         /// </summary>
         protected override bool LoadDataAsyncComplete(BackgroundWorker worker, object Argument, object LoadedData, Exception Exception, bool Canceled)
         {
-            ((IEnumerable<ReiseViewModel>)LoadedData).ForEach(x => ViewModel.Items.Add(x));
+            if (Exception == null && !Canceled && LoadedData is IEnumerable<ReiseViewModel> loaded)
+                loaded.ForEach(x => ViewModel.Items.Add(x));
             ViewModel.ClearBusy();
+            if (Exception != null)
+                Msg.Show("Reisen", "Fehler beim Laden", "Die Reisen konnten nicht geladen werden.", MsgButtons.OK, MsgIcons.stop, MsgResult.OK, Exception);
             return true;
         }
 
