@@ -60,17 +60,17 @@ public class RemindersWindowViewModel : DevExpress.Xpf.Scheduling.VisualData.Rem
         if (Appointment == null)
             return null;
 
-        // An end at midnight is exclusive, so for multi-day ranges the shown end date is pulled
-        // back one day.
+        // An all-day end at midnight is exclusive, so for multi-day all-day ranges the shown end
+        // date is pulled back one day; a timed end keeps its real date and time.
         bool showReminderTimeMode = Appointment.LongerThanADay && Appointment.Start != Appointment.End.AddDays(-1);
         DateTime start = Appointment.Start;
-        DateTime end = Appointment.End.TimeOfDay == TimeSpan.Zero && showReminderTimeMode ? Appointment.End.AddDays(-1) : Appointment.End;
+        DateTime end = Appointment.AllDay && Appointment.End.TimeOfDay == TimeSpan.Zero && showReminderTimeMode ? Appointment.End.AddDays(-1) : Appointment.End;
 
         // Example: an all-day appointment from 3 to 6 of the same month gives "03.-05.MM.yyyy" in
         // the current culture's short date; a timed single-day one gives "date 09:00-10:00 Uhr".
         return string.Format(
         ((Appointment.AllDay & showReminderTimeMode) ? (start.Year != end.Year ? "{0:d} - {1:d}" : (start.Month == end.Month ? "{0:dd}.-{1:d}" : "{0:dd.MM}.-{1:d}")) : ((!Appointment.AllDay && showReminderTimeMode) ? "{0:d} {0:t} Uhr - {1:d} {1:t} Uhr" : ((!Appointment.AllDay && !showReminderTimeMode)) ? "{0:d} {0:t}-{1:t} Uhr" : "{0:d}")) + (string.IsNullOrWhiteSpace(Appointment.Location) ? string.Empty : " ({2})"),
-        Appointment.Start, Appointment.End, Appointment.Location
+        start, end, Appointment.Location
      );
     }
 
