@@ -42,7 +42,7 @@ namespace Priletra.life
             /// Only the first letter of the birth name, with leading blanks removed and in upper
             /// case, is loaded for comparison with the insurance number.
             /// </summary>
-            [COLUMN("UPPER(SUBSTRING(LTRIM(QBASE.PersonenBase.Geburtsname), 0, 1))")]
+            [COLUMN("UPPER(SUBSTRING(LTRIM(QBASE.PersonenBase.Geburtsname), 1, 1))")]
             public string AnfangGeburtsname { get; set; }
 
             [COLUMN(QBASE.PersonenBase, "Geschlecht")]
