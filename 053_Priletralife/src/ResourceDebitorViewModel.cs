@@ -252,7 +252,7 @@ namespace Priletra.life
                         // primary ones), then the highest ID. FirstOrDefault in the selections
                         // below therefore prefers that order.
                         var t2 = context.Bankverbindungen
-                            .Where(i => i.FirmaID == FirmaID && i.TechDaten.Geloescht == false)
+                            .Where(i => i.FirmaID == ((FirmenBase)Parent.Debitor).ID && i.TechDaten.Geloescht == false)
                             .OrderByDescending(i => i.NutzungsartID != null && ((Int32)i.NutzungsartID! & 2) == 2)
                             .ThenByDescending(i => i.NutzungsartID != null && ((Int32)i.NutzungsartID! & 1) == 1)
                             .ThenByDescending(i => i.ID)
@@ -291,7 +291,7 @@ namespace Priletra.life
                             }).AsNoTracking().FirstOrDefault();
 
                         var t2 = context.Bankverbindungen
-                            .Where(i => i.PersonID == PersonID && i.TechDaten.Geloescht == false)
+                            .Where(i => i.PersonID == ((PersonenBase)Parent.Debitor).ID && i.TechDaten.Geloescht == false)
                             .OrderByDescending(i => i.NutzungsartID != null && ((Int32)i.NutzungsartID! & 2) == 2)
                             .ThenByDescending(i => i.NutzungsartID != null && ((Int32)i.NutzungsartID! & 1) == 1)
                             .ThenByDescending(i => i.ID)
