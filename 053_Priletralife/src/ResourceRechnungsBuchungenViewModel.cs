@@ -112,17 +112,12 @@ public class ResourceRechnungsBuchungenViewModel : ViewModelBase
                 ThreadHelper.BeginAsyncThenDispatcher(
                     _ =>
                     {
-                        using (DebitorDicLocker.EnterScope())
-                        {
-                            if (dname.IsLoaded == false)
-                            {
-                                // The semaphore starts at 1 and is released once more when loading
-                                // finishes, so this Wait returns. Releasing it straight away keeps
-                                // it open for later waiters.
-                                dname.WaitLoadSem.Wait();
-                                dname.WaitLoadSem.Release();
-                            }
-                        }
+                        // The semaphore starts at 0 and is released once when loading finishes,
+                        // so this Wait returns then (at once if already loaded). Releasing it
+                        // straight away keeps it open for later waiters. It waits outside
+                        // DebitorDicLocker, so other rows and the UI thread are not blocked.
+                        dname.WaitLoadSem.Wait();
+                        dname.WaitLoadSem.Release();
 
                         return true;
                     },
@@ -312,10 +307,10 @@ public class ResourceRechnungsBuchungenViewModel : ViewModelBase
         public int QuelleID;
         public string Name = string.Empty;
         /// <summary>
-        /// Created with a count of 1, but loadName releases it without taking it first, so waiters
-        /// see a count of at least 1 once loading is done.
+        /// Created with a count of 0, and loadName releases it once, so waiters see a count of 1
+        /// once loading is done.
         /// </summary>
-        public SemaphoreSlim WaitLoadSem = new SemaphoreSlim(1,1);
+        public SemaphoreSlim WaitLoadSem = new SemaphoreSlim(0,1);
     }
 
     /// <summary>
