@@ -19,9 +19,8 @@ public partial class RibbonConfigurationView : UserControl
     /// <param name="e"></param>
     private void TreeListView_DragRecordOver(object sender, DevExpress.Xpf.Core.DragRecordOverEventArgs e)
     {
-        // TargetRecord is dereferenced without a check, so this handler assumes a drag always has
-        // a target record.
-        var targetRecordType = e.TargetRecord.GetType();
+        // A drag without a target record leaves the target type null, so the drop is refused below.
+        var targetRecordType = e.TargetRecord?.GetType();
         var sourceRecordType = e.GetRecordType();
 
         // Don't allow to drag groups in/out of group records
