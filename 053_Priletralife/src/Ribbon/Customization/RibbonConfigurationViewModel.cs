@@ -595,7 +595,7 @@ namespace Priletra.life.Ribbon.Customization
 
         /// <summary>
         /// The same profile instance is edited in the dialog, so Cancel has to restore its original
-        /// values. Result is not checked for null here, unlike the other dialog loops.
+        /// values. A null Result, as when the dialog is closed, is treated like Cancel.
         /// </summary>
         private async void EditProfileByDialog()
         {
@@ -604,6 +604,11 @@ namespace Priletra.life.Ribbon.Customization
             while (true)
             {
                 var Result = Dialog.ShowDialog(new[] { OkDialogCommand, CancelDialogCommand }, "Profil bearbeiten", EditItem);
+                if (Result == null)
+                {
+                    this.SelectedItem.RestoreOriginalValues();
+                    return;
+                }
                 switch ((MessageResult)Result.Id)
                 {
                     case MessageResult.OK:
