@@ -111,7 +111,8 @@ public class RibbonItemSelectViewModel : ListDataItemsViewModel<RibbonItemBase>
     {
         // Items appear sorted by caption regardless of the order they were passed in.
         foreach (RibbonItemBase Item in RibbonItems.OrderBy(x => x.Caption))
-            Items.Add(Item);
+            lock (ItemCollectionLock)
+                Items.Add(Item);
     }
 
     /// <summary>
