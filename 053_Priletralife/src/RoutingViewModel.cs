@@ -204,6 +204,8 @@ using Msg = Raldero.Components.Dialogs.Msg;
 
             int _dbId;
             int _dbServerId;
+            string _dbName;
+            string _dbServerName;
 
             string _VZ = "00";
 
@@ -429,15 +431,19 @@ using Msg = Raldero.Components.Dialogs.Msg;
 
 
                     // The database name is queried only when the CRM id differs from the last one
-                    // looked up. On later reads with the same id, the method falls through to
-                    // parsing the connection string.
-                    if (DbEntry.Traeger.CrmDbId != null && DbEntry.Traeger.CrmDbId != _dbId)
+                    // looked up. Later reads with the same id return the stored name.
+                    if (DbEntry.Traeger.CrmDbId != null)
                     {
-                        using var dc = ConnectionManager.NewDataContext("GetCRMId");
-                        _dbId = DbEntry.Traeger.CrmDbId.Value;
+                        if (DbEntry.Traeger.CrmDbId != _dbId || _dbName == null)
+                        {
+                            using var dc = ConnectionManager.NewDataContext("GetCRMId");
+                            _dbId = DbEntry.Traeger.CrmDbId.Value;
 
-                        return (from r in dc.PriletraVerträgeDatenbanken where r.ID == DbEntry.Traeger.CrmDbId.Value select r.DbName)
-                            .FirstOrDefault();
+                            _dbName = (from r in dc.PriletraVerträgeDatenbanken where r.ID == DbEntry.Traeger.CrmDbId.Value select r.DbName)
+                                .FirstOrDefault();
+                        }
+
+                        return _dbName;
                     }
 
                     if (string.IsNullOrWhiteSpace(DbEntry.Traeger.DBVerbindung)) return "- keine -";
@@ -455,15 +461,20 @@ using Msg = Raldero.Components.Dialogs.Msg;
             {
                 get
                 {
-                    // Server works the same way as Datenbank, with its own cached id, so the two
-                    // lookups do not suppress each other.
-                    if (DbEntry.Traeger.CrmDbId != null && DbEntry.Traeger.CrmDbId != _dbServerId)
+                    // Server works the same way as Datenbank, with its own cached id and name, so
+                    // the two lookups do not suppress each other.
+                    if (DbEntry.Traeger.CrmDbId != null)
                     {
-                        using var dc = ConnectionManager.NewDataContext("GetCRMId");
-                        _dbServerId = DbEntry.Traeger.CrmDbId.Value;
+                        if (DbEntry.Traeger.CrmDbId != _dbServerId || _dbServerName == null)
+                        {
+                            using var dc = ConnectionManager.NewDataContext("GetCRMId");
+                            _dbServerId = DbEntry.Traeger.CrmDbId.Value;
 
-                        return (from r in dc.PriletraVerträgeDatenbanken where r.ID == DbEntry.Traeger.CrmDbId.Value select r.Server)
-                            .FirstOrDefault();
+                            _dbServerName = (from r in dc.PriletraVerträgeDatenbanken where r.ID == DbEntry.Traeger.CrmDbId.Value select r.Server)
+                                .FirstOrDefault();
+                        }
+
+                        return _dbServerName;
                     }
 
                     if (string.IsNullOrWhiteSpace(DbEntry.Traeger.DBVerbindung)) return "- keine -";
