@@ -136,14 +136,17 @@ namespace Priletra.life.Scheduler
                     return false;
                 }
 
-                // TryConnect's result is used without a null check; the event subscriptions below
-                // assume a client was returned.
+                // When TryConnect returns no client, the attempt fails and the event subscriptions
+                // below are skipped.
                 SyncClient = await Client.TryConnect(ex =>
                 {
                     Log.Error($"Fehler bei der Verbindung mit der Synchronisierung: {ex}");
                     ErrorCallback.Invoke(ex);
                     return Task.FromResult(false);
                 });
+
+                if (SyncClient == null)
+                    return false;
 
                 SyncClient.RecievedSync += (data =>
                 {
