@@ -150,9 +150,13 @@ namespace Priletra.life.Scheduler
             // Schedulerpage aktualisieren
             BasePage.MustReload(typeof(SchedulerPage), null);
             MainModule.DeactivateSplashScreen();
-            Msg.Show("Outlook-Schnittstelle", "Einmalige Synchronisierung",
-                $"Die einmalige Synchronisierung ist abgeschlossen. Es " + Result.QLEntryCount.GetValueOrDefault(0).SelectCase("wurde kein Termin", "wurde ein Termin", "wurden {} Termine") + " synchronisiert.",
-                MsgButtons.OK, MsgIcons.Information, MsgResult.None, null);
+            // On an error SchedulerManager.SyncEventHandler has already shown it; no success message then.
+            if (Result.Exception == null)
+            {
+                Msg.Show("Outlook-Schnittstelle", "Einmalige Synchronisierung",
+                    $"Die einmalige Synchronisierung ist abgeschlossen. Es " + Result.QLEntryCount.GetValueOrDefault(0).SelectCase("wurde kein Termin", "wurde ein Termin", "wurden {} Termine") + " synchronisiert.",
+                    MsgButtons.OK, MsgIcons.Information, MsgResult.None, null);
+            }
         }
 
         /// <summary>
