@@ -576,8 +576,10 @@ namespace Priletra.life.Scheduler
 						App.Dispatcher.Invoke(item.CallbackAction, DispatcherPriority.Background, [result]);
 					}
 				}
-				catch
-				{ }
+				catch (Exception ex)
+				{
+					App.Dispatcher.Invoke(() => Msg.Show("Kalender", "Fehler beim Laden", ex.Message, Raldero.Components.Dialogs.MsgButtons.OK, Raldero.Components.Dialogs.MsgIcons.Error, Raldero.Components.Dialogs.MsgResult.OK, ex));
+				}
 			}
 			while (!LoadDataCollection.IsAddingCompleted);
 		}
@@ -691,8 +693,7 @@ namespace Priletra.life.Scheduler
 		public void StartLoadingResources(Action callback)
 		{
 			// Synchronisation stays suspended while the lists are cleared and refilled. It is
-			// resumed at the end of LoadResourcesEnded; if that callback never runs, it stays
-			// suspended.
+			// resumed at the end of LoadResourcesEnded, or when loading the resources fails.
 			MainWindowViewModel.Scheduler.SuspendSynchronisation();
 
 			Appointments.Clear();
@@ -703,7 +704,18 @@ namespace Priletra.life.Scheduler
 			foreach (AppointmentWindow Window in App.Windows.OfType<AppointmentWindow>())
 				Window.Close();
 
-			LoadDataCollection.Add("Load resources", (_) => LoadResourcesAsync(this), (Result) => LoadResourcesEnded(this, Result.OfType<SchedulerResources>(), callback));
+			LoadDataCollection.Add("Load resources", (_) =>
+			{
+				try
+				{
+					return LoadResourcesAsync(this);
+				}
+				catch
+				{
+					App.Dispatcher.Invoke(() => { callback?.Invoke(); MainWindowViewModel.Scheduler.ResumeSynchronisation(); });
+					throw;
+				}
+			}, (Result) => LoadResourcesEnded(this, Result.OfType<SchedulerResources>(), callback));
 		}
 
 		private IEnumerable<EntryCategories> LoadLabelsAsync(SchedulerData Data)
