@@ -572,7 +572,7 @@ namespace Priletra.life
             // Recurring entries that are neither deleted nor archived are grouped by their
             // recurrence definition; entries with identical definitions count as duplicates.
             var data = (from d in db.SchedulerAppointments where d.Type != 0 == true && d.RecurrenceInfo != null && d.TechDaten.Geloescht == false && d.TechDaten.Archiviert == false select d)
-                .GroupBy(d => d.RecurrenceInfo).Select(Group => Group).ToArray();
+                .GroupBy(d => d.RecurrenceInfo).AsEnumerable().Where(Group => Group.Count() > 1).ToArray();
 
             if (data.Any())
             {
