@@ -238,17 +238,11 @@ namespace Priletra.life
                 // keep the latest value as ticks, don't use the datetime, this is more performant
 
                 long act = value.Ticks;
-                // Monotonic max update: the loop retries the compare-exchange until the stored
-                // ticks are at least the new value, so a later time is never overwritten by an
-                // earlier one from another thread. Once current is at least act, nothing is
-                // written.
-                long current = _LastSyncSaved;
-                while (act > current)
-                {
-                    current = Interlocked.CompareExchange(ref _LastSyncSaved, act, current);
-                }
+                // The stored ticks always hold the latest requested value, so an earlier time
+                // set on purpose is kept as well.
+                Interlocked.Exchange(ref _LastSyncSaved, act);
                 // Only one deferred save is pending at a time. Further sets while it waits only
-                // raise the stored ticks, and the pending save picks them up.
+                // update the stored ticks, and the pending save picks them up.
                 if (!WaitToSaveSync)
                 {
                     WaitToSaveSync = true;
@@ -265,13 +259,16 @@ namespace Priletra.life
                             {
                                 try
                                 {
-                                    // Read the newest ticks on the UI thread. They may be ahead of
+                                    // Read the newest ticks on the UI thread. They may differ from
                                     // the stored setting if several setters raced.
                                     DateTime read = new DateTime(_LastSyncSaved);
                                     do
                                     {
                                         // the sync time may have been changed while writing, so we repeat in that case
-                                        if (LastSyncTime == read)
+                                        if (LastSyncTime != read)
+                                        {
+                                            SchedulerManager.GetActUserCalendarSettings().Set(StringLastSyncTime, read);
+                                        }
                                         {
                                             bool acquired = false;
                                             try
@@ -292,16 +289,12 @@ namespace Priletra.life
                                                 }
                                             }
                                         }
-                                        else if (LastSyncTime < read)
-                                        {
-                                            SchedulerManager.GetActUserCalendarSettings().Set(StringLastSyncTime, read);
-                                        }
-                                        // Re-read after saving. If a setter raised the ticks
+                                        // Re-read after saving. If a setter changed the ticks
                                         // meanwhile, the loop runs again so the newer time is also
                                         // written.
                                         read = new DateTime(_LastSyncSaved);
                                     }
-                                    while (LastSyncTime < read);
+                                    while (LastSyncTime != read);
                                 }
                                 catch (Exception ex) // ok, needed as long as on wonder what save network streams may throw in case of sudden connection down scenario.
                                 {
@@ -329,7 +322,7 @@ namespace Priletra.life
 
         /// <summary>
         /// Read and written from both the thread pool and the UI thread without a lock.
-        /// _LastSyncSaved holds the highest tick count requested so far.
+        /// _LastSyncSaved holds the latest tick count requested so far.
         /// </summary>
         private static bool WaitToSaveSync = false;
         private static long _LastSyncSaved = 0;
