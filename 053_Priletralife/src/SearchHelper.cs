@@ -37,7 +37,8 @@ namespace Priletra.life
     {
       Application.Current.Dispatcher.BeginInvoke(new Action(() =>
       {
-        SearchCollection.Clear();
+        if (!disposedValue)
+          SearchCollection.Clear();
       }));
     }
 
@@ -47,6 +48,9 @@ namespace Priletra.life
     /// </summary>
     void UpdateSearchResultsInDispatcher(IEnumerable<T> NewSearchResults)
     {
+      if (disposedValue)
+        return;
+
       foreach (var V in NewSearchResults)
       {
         if (SearchCollection.Where(x => CheckEqualItem(x, V)).Any() == false)
@@ -89,8 +93,8 @@ namespace Priletra.life
       {
         if (disposing)
         {
-          // After disposal the fields are null, so later calls to GetObservableCollection or the
-          // search updates fail.
+          // After disposal the fields are null, so later calls to GetObservableCollection fail
+          // and queued search updates are skipped.
           GetBaseCollection = null;
           SearchCollection = null;
           CheckEqualItem = null;
