@@ -241,17 +241,17 @@ namespace Priletra.life
                 }
             }
             /// <summary>
-            /// Runs back on the thread that started the worker. If at least one of the two terms it
-            /// filtered on still matches the current text (ignoring case, or both null), it raises
+            /// Runs back on the thread that started the worker. If both terms it filtered on
+            /// still match the current text (ignoring case, or both blank), it raises
             /// "Pages" so the binding reads the new list. Otherwise it starts another pass with the
             /// newer text. Because this runs under the same lock as Search, a change made during a
             /// pass is picked up here instead of being lost.
             /// </summary>
             public void SearchDone(object sender, RunWorkerCompletedEventArgs e) {
                 lock (this.BW) {
-                    if (((this.lastSearch == null && this.PSearch == null) || 
-                                (this.lastSearch != null && this.PSearch != null && this.lastSearch == this.PSearch.ToLower()) || 
-                                (this.lastDeepSearch == null && this.DSearch == null) || 
+                    if (((this.lastSearch == null && string.IsNullOrWhiteSpace(this.PSearch)) || 
+                                (this.lastSearch != null && this.PSearch != null && this.lastSearch == this.PSearch.ToLower())) && 
+                                ((this.lastDeepSearch == null && string.IsNullOrWhiteSpace(this.DSearch)) || 
                                 (this.lastDeepSearch != null && this.DSearch != null && this.lastDeepSearch == this.DSearch.ToLower()))) {
                         this.Changed("Pages");
                     } else {
