@@ -275,6 +275,7 @@ namespace Priletra.life
             }
 
             private int _dbZielId;
+            private string? _dbZielResult;
 
             public string Ziel
             {
@@ -286,9 +287,9 @@ namespace Priletra.life
                     else
                     {
                         // The CRM lookup runs only when CrmDbId differs from the last id it
-                        // resolved. On a repeated read with the same id, the code falls through to
-                        // parsing DBVerbindung instead of reusing the earlier lookup result.
-                        if (_ziel.CrmDbId.HasValue && _ziel.CrmDbId.Value != _dbZielId)
+                        // resolved or nothing has been resolved yet. On a repeated read with the
+                        // same id, the earlier lookup result is reused.
+                        if (_ziel.CrmDbId.HasValue && (_ziel.CrmDbId.Value != _dbZielId || _dbZielResult == null))
                         {
                             using (var DB = ConnectionManager.NewDataContext("GetCRMId", "Data Source=sqlserver.example,1433;Initial Catalog=CRMDATA;Integrated Security=True;Connect Timeout=15;Application Name=\"Priletra.life (eMaw)\"".ToSecure()))
                             {
@@ -298,8 +299,11 @@ namespace Priletra.life
                                 var db = DB.PriletraVerträgeDatenbanken.Where(x => x.ID == _ziel.CrmDbId.Value).Select(x => new { Name = x.DbName, Server = x.Server }).FirstOrDefault();
                                 result = (!string.IsNullOrWhiteSpace(db?.Name) ? (db.Name ) : "Konnte nicht ermittelt werden") 
                                 + " [Server: " +( !string.IsNullOrWhiteSpace(db?.Server)? db.Server: "konnte nicht ermittelt werden") + "]";
+                                _dbZielResult = result;
                             }
                         }
+                        else if (_ziel.CrmDbId.HasValue)
+                            result = _dbZielResult;
                         else
                         {
                             // An empty connection text returns early with its own message, so the
