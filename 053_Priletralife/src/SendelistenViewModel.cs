@@ -79,20 +79,26 @@ namespace Priletra.life
             // enumerates.
             if (Parameter != null)
             {
-                // Was soll zurückgesetzt werden
-                IEnumerable<SendJobViewModel> ItemsToReset = null;
+                try
+                {
+                    // Was soll zurückgesetzt werden
+                    IEnumerable<SendJobViewModel> ItemsToReset = null;
 
-                // Sendliste
-                if (Parameter == "SENDLIST")
-                    ItemsToReset = SelectedSendeliste.SendJobs;
+                    // Sendliste
+                    if (Parameter == "SENDLIST")
+                        ItemsToReset = SelectedSendeliste.SendJobs;
 
-                // Ausgewählte Jobs
-                else if (Parameter == "JOBS")
-                    ItemsToReset = SelectedSendeliste.SelectedSendJobs.OfType<SendJobViewModel>();
+                    // Ausgewählte Jobs
+                    else if (Parameter == "JOBS")
+                        ItemsToReset = SelectedSendeliste.SelectedSendJobs.OfType<SendJobViewModel>();
 
-                SetBusy("Sendeaufträge werden zurückgesetzt...");
-                await ResetJobs(SelectedSendeliste, ItemsToReset);
-                ClearBusy();
+                    SetBusy("Sendeaufträge werden zurückgesetzt...");
+                    await ResetJobs(SelectedSendeliste, ItemsToReset);
+                }
+                finally
+                {
+                    ClearBusy();
+                }
             }
         }
 
