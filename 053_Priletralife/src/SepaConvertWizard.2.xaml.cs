@@ -95,6 +95,11 @@ namespace Priletra.life
                     ViewModel.IsCalculating = false;
                     Log.Info("SEPA-Wizard: Speichern fehlgeschlagen (ignoriert): " + ((Exception)Result).Message);
                 }
+                else if (MsgAnswer == MsgResult.Button1)
+                {
+                    Log.Info("SEPA-Wizard: Speichern fehlgeschlagen (Wiederholen): " + ((Exception)Result).Message);
+                    await wizard_Finish(sender, e);
+                }
             }
             else
             {
