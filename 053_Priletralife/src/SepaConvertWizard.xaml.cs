@@ -77,7 +77,14 @@ namespace Priletra.life
             var ErgebnisDerBerechnungen = await Task.Run(() =>
             {
                 //(hier längeren Prozess starten mit lesen / Schreiben)
-                return SaveBankverbindungen(this.ViewModel);
+                try
+                {
+                    return SaveBankverbindungen(this.ViewModel);
+                }
+                catch (Exception ex)
+                {
+                    return (object)ex;
+                }
             });
             this.ViewModel.IsCalculating = false;
 
@@ -88,14 +95,20 @@ namespace Priletra.life
                 // The default result is Cancel, so closing the message box keeps the wizard open.
                 var r = Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.CancelRetry, MsgIcons.Error, MsgResult.Cancel, (Exception)ErgebnisDerBerechnungen);
 
-                // Cancel keeps the wizard open without rolling anything back; Retry ends the
-                // handler with no further step, and the Ignore branch is reached only if the
+                // Cancel keeps the wizard open without rolling anything back; Retry runs the
+                // save again, and the Ignore branch is reached only if the
                 // dialog returns Ignore, which these buttons do not offer.
                 if (r == MsgResult.Cancel)
                 {
                     //Abbruch: Der Wizard bleibt offen, es erfolgt kein ROLLBACK
                     e.Cancel = true;
                     Log.Info("SEPA-Wizard: Speichern fehlgeschlagen (Abbruch): " + ((Exception)ErgebnisDerBerechnungen).Message);
+                }
+                else if (r == MsgResult.Retry)
+                {
+                    //Erneut versuchen
+                    Log.Info("SEPA-Wizard: Speichern fehlgeschlagen (Wiederholen): " + ((Exception)ErgebnisDerBerechnungen).Message);
+                    await wizard_Finish(sender, e);
                 }
                 else if (r == MsgResult.Ignore)
                 {
