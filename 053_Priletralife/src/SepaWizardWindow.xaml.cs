@@ -217,8 +217,15 @@ namespace Priletra.life
                             (x) => { return LoadAghAbrechnungen(x); },
                             (Result) =>
                             {
-                                // Unlike the invoice branch, an exception result is not handled
-                                // here, and the cast fails.
+                                // As in the invoice branch, an exception result is reported and
+                                // the wizard goes back.
+                                if (Result is Exception)
+                                {
+                                    Msg.Show("SEPA-Assistent", Priletra.life.Resources.Strings.TopError, "Beim Abrufen der Vorgänge ist ein Fehler aufgetreten. Die Fehleranalyse gibt genauere Informationen dazu.", MsgButtons.OK, MsgIcons.Reportable, MsgResult.None, (Exception)Result);
+                                    this.wizard.NavigationController.NavigateBackward();
+                                    return;
+                                }
+
                                 foreach (var rechnung in (IEnumerable<SepaWizardRechnung>)Result)
                                 {
                                     ViewModel.Rechnungen.Add(rechnung);
@@ -688,7 +695,7 @@ namespace Priletra.life
                     var EndDate = ((SwiftStatementLine)Statement.StatementLines[Statement.StatementLines.Count - 1]).EntryDate.ToDateTime();
 
                     // Bestehende Datensätze für den Zeitraum laden.
-                    var TempList = (from x in ctx.BankverbindungenUmsätze where x.BankverbindungID == SelectedBankverbindung.ID && x.TechDaten.Geloescht == false && x.Umsatz.Buchungsdatum >= StartDate && x.Umsatz.Buchungsdatum <= EndDate orderby x.ID select x).AsNoTracking().ToList();
+                    var TempList = (from x in ctx.BankverbindungenUmsätze where x.BankverbindungID == SelectedBankverbindung.ID && x.TechDaten.Geloescht == false && x.Umsatz.Buchungsdatum >= StartDate && x.Umsatz.Buchungsdatum <= EndDate orderby x.ID select x).ToList();
                     foreach (var x in TempList)
                     {
                         if (ImportedCount.ContainsKey(x.Umsatz.Buchungsdatum.Value) == true)
@@ -958,6 +965,9 @@ namespace Priletra.life
                     }
                 }
 
+                // Rows already assigned to a movement in this import, new or matched.
+                var TempRecords = new List<BankverbindungenUmsätze>();
+
                 foreach (var Line in Statements)
                 {                                                  
                     // A negative booked amount is marked S (debit); zero and positive amounts are
@@ -969,7 +979,7 @@ namespace Priletra.life
                     // format breaks recognition of rows already stored.
                     var Verwendungszweck = (string.Join(Environment.NewLine, Line.TransactionText) + Environment.NewLine + $"Belegdatum: {Line.ReceiptDate}").TrimString(500);
                                         
-                    var Candidates = TempList.Where(x =>
+                    var Candidates = TempList.Except(TempRecords).Where(x =>
                                          x.Valuta == (Line.ValueDate.IsNull ? Line.BookingDate.ToDateTime() : Line.ValueDate.ToDateTime()) &&
                                          x.Umsatz.Buchungsdatum == Line.BookingDate.ToDateTime() &&
                                          x.Umsatz.Betrag == Line.BookedAmount.Value && x.Umsatz.SH == SH &&
@@ -994,6 +1004,7 @@ namespace Priletra.life
 
                         x1.Tageslaufnummer = ImportedCount[Line.BookingDate.ToDateTime()];
                         TempList.Add(x1);
+                        TempRecords.Add(x1);
                         Import.Add(x1);
                         Result.ImportetEntries++;
                     }
@@ -1001,18 +1012,20 @@ namespace Priletra.life
                     {                        
                         x1 = Candidates[0];
                         Result.CorrectedEntries++;
+                        TempRecords.Add(x1);
                     }
                     else
                     {
                         // The candidates already have equal purpose texts, so this filter does not
-                        // narrow further. More than one candidate always ends in the exception
-                        // below.
+                        // narrow further. Identical movements cannot be told apart, so the first
+                        // unassigned candidate is taken.
                         var Reduced = Candidates.Where(x => x.Verwendungszweck == Verwendungszweck).ToList();
 
-                        if (Reduced.Count == 1)
+                        if (Reduced.Count >= 1)
                         {
                             x1 = Reduced[0];
                             Result.CorrectedEntries++;
+                            TempRecords.Add(x1);
                         }
                         else
                         {
