@@ -55,8 +55,11 @@ namespace Priletra.life
             {
                 // A new order has no Id yet and was inserted at the top of the list by
                 // CreateOrder, so cancelling its edit removes it again. Existing orders stay.
-                if (SelectedItem.Id == null && ServiceEntries.Contains(SelectedItem))
-                    ServiceEntries.Remove(SelectedItem);
+                if (SelectedItem.Id == null && _ServiceEntries.Contains(SelectedItem))
+                {
+                    _ServiceEntries.Remove(SelectedItem);
+                    Changed(nameof(ServiceEntries));
+                }
                 MoveFocusToRequestPage();
                 SelectedItemIsInEditMode = false;
                 // Edit mode must be switched off first, because the SelectedItem setter ignores
@@ -194,7 +197,7 @@ namespace Priletra.life
         {
             if (AviableOrderTypes != null && AviableOrderTypes.Any())
             {
-                SelectedItem = new ServiceEntryViewModel() { OrderType = AviableOrderTypes.First(), CreatedUserID = MainModule.ActUser.UserId, CreatedDate = DateTime.Now, Name = "Neuer Auftrag" };
+                SelectedItem = new ServiceEntryViewModel() { OrderType = AviableOrderTypes.First(), CreatedUserID = MainModule.ActUser.UserId, CreatedDate = DateTime.Now, Name = "Neuer Auftrag", IsActive = true };
                 {
                     var Settings = Dialog.Settings;
                     Settings.Width = 600;
@@ -205,7 +208,7 @@ namespace Priletra.life
                         // Edit mode is set before inserting, so later SelectedItem assignments are
                         // blocked until send or cancel.
                         SelectedItemIsInEditMode = true;
-                        ServiceEntries.Insert(0, SelectedItem);
+                        _ServiceEntries.Insert(0, SelectedItem);
                         Changed(nameof(ServiceEntries));
                         Changed(nameof(SelectedItem));
                         SetBusy("Anfrage wird gesendet...");
@@ -236,7 +239,9 @@ namespace Priletra.life
         private async void LoadOrderPage(string PageDescription, bool IsNew)
         {
             _RequestPage = new CustomPage();
-            await _RequestPage.InitializeViewModel(new PageConfiguration() { PageDescription = PageDescription }, true);
+            var Page = _RequestPage;
+            await Page.InitializeViewModel(new PageConfiguration() { PageDescription = PageDescription }, true);
+            if (Page != _RequestPage) return;
             _RequestPage.PageLoadedExternal = true;
             var Model = (CustomPageModel)_RequestPage.DataContext;
             Model.SaveMode = CustomPageSaveModes.Local;
@@ -422,7 +427,9 @@ namespace Priletra.life
             {
                 if (SelectedItem.Id != null)
                 {
-                    var Protokoll = await ServiceController.LoadProtocolTextAsync(SelectedItem.Id.Value);
+                    var Item = SelectedItem;
+                    var Protokoll = await ServiceController.LoadProtocolTextAsync(Item.Id.Value);
+                    if (Item != SelectedItem) return;
                     _ProtocolText = Protokoll;
                     Changed(nameof(ProtocolText));
                     Changed(nameof(ProtocolTextVisibility));
