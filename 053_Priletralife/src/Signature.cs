@@ -46,6 +46,7 @@ public class Signature
             do
             {
                 string Pwd = string.Empty;
+                fInputRes = true;
                 if (!Input.Show("Geben Sie das Freigabekennwort ein.", "Das beim Ansprechpartner gespeicherte Zertifikat ist geschützt. Sie benötigen das vom Zertifikatsinhaber festgelegt Freigabekennwort.", ref Pwd))
                 {
                     fInputRes = false;
@@ -156,12 +157,15 @@ public class Signature
             }
         }
 
+        if (!UseUserSig)
+            UseAutoSig = false;
+
         //eigenes Zertifikat nicht vorhanden bzw. unerwünscht, jetzt mandantenspezifisches Zertifikat prüfen
         if (!UseUserSig && App.ClientDbSettings.UseAutoSignature)
         {
             var UserID = App.ClientDbSettings.AutoSignatureUserID;
             // AutoSignatureUserID 0 or negative means no mandant certificate is configured, and
-            // UseAutoSig keeps its incoming value.
+            // UseAutoSig stays false.
             if (UserID > 0)
             {
                 Certificate = DataContext.Certificates.FirstOrDefault(x => x.UserID == UserID);
@@ -171,7 +175,7 @@ public class Signature
                 else
                 {
                     //nicht gültig?
-                    if (Certificate.ValidFrom > DateTime.Now || Certificate.ValidTo < DateTime.Now)
+                    if (Certificate is not { ValidFrom: not null, ValidTo: not null } || Certificate.ValidFrom > DateTime.Now || Certificate.ValidTo < DateTime.Now)
                     {
                         Msg.Show("Digitale Signatur", "Zertifikat abgelaufen", "Das gespeicherte Zertifikat für die automatische Signatur ist nicht mehr gültig und kann deshalb nicht verwendet werden. Informieren Sie ggf. Ihren Systemadministrator.", MsgButtons.OK, MsgIcons.Error);
                         UseAutoSig = false;
@@ -184,6 +188,7 @@ public class Signature
                             do
                             {
                                 string Pwd = string.Empty;
+                                fInputRes = true;
                                 if (!Input.Show("Geben Sie das Freigabekennwort ein.", "Das für die automatische Signatur zu verwendende Zertifikat ist geschützt. Sie benötigen das vom Zertifikatsinhaber festgelegt Freigabekennwort.", ref Pwd))
                                 {
                                     fInputRes = false;
