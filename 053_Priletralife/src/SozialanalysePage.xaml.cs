@@ -349,8 +349,8 @@ namespace Priletra.life {
                     // it alone.
                     if (item.Profil == null) {
                         db.LoadProperty(item, "Profil");
-                        db.SozialanalyseprofileBereiche.Where(cat => cat.ProfilID == item.ProfilID).OrderBy(cat => cat.ID).Skip(tot).Take(batchSize).ToArray();
-                        db.SozialanalyseprofileIndikatoren.Where(cat => cat.Bereich.ProfilID == item.ProfilID).OrderBy(cat => cat.ID).Skip(tot).Take(batchSize).ToArray();
+                        db.SozialanalyseprofileBereiche.Where(cat => cat.ProfilID == item.ProfilID).OrderBy(cat => cat.ID).ToArray();
+                        db.SozialanalyseprofileIndikatoren.Where(cat => cat.Bereich.ProfilID == item.ProfilID).OrderBy(cat => cat.ID).ToArray();
                     }
 
                     var vm = new AnalyseViewModel(item, this);
@@ -629,14 +629,16 @@ namespace Priletra.life {
                             db.SaveChanges();
 
                             //Reload Context, so it can be used for further changes.
-                            var antwort2 = Page.db.SozialanalyseTnProfileAntworten.FirstOrDefault(x => x.ID == antwort.ID);
-                            antwort2.Antwort = Antwort.Antwort;
-                            var oldAntwort = Antwort.dbEntry;
-                            Antwort = new AntwortViewModel(antwort2, Page.Categories.OfType<EntryCategories>());
-                            // The old temporary entry is taken out of the page context so that
-                            // SavePage does not insert a second copy of the answer.
-                            if (this.Page.db.IsInContext(oldAntwort))
-                                this.Page.db.EntryBase.Remove(oldAntwort);
+                            using (var l = Page.dbLock.EnterScope()) {
+                                var antwort2 = Page.db.SozialanalyseTnProfileAntworten.FirstOrDefault(x => x.ID == antwort.ID);
+                                antwort2.Antwort = Antwort.Antwort;
+                                var oldAntwort = Antwort.dbEntry;
+                                Antwort = new AntwortViewModel(antwort2, Page.Categories.OfType<EntryCategories>());
+                                // The old temporary entry is taken out of the page context so that
+                                // SavePage does not insert a second copy of the answer.
+                                if (this.Page.db.IsInContext(oldAntwort))
+                                    this.Page.db.EntryBase.Remove(oldAntwort);
+                            }
                         } else {
                             antwort.TechDaten.GeaendertDatum = DateTime.Now;
                             antwort.TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
