@@ -258,7 +258,7 @@ namespace Priletra.life
             {
                 SozialanalyseprofileBereiche Bereich = new SozialanalyseprofileBereiche
                 {
-                    Reihenfolge = ViewModel.SelectedItem.Bereiche.Select(b => b.Reihenfolge).Max() + 1
+                    Reihenfolge = ViewModel.SelectedItem.Bereiche.Any() ? ViewModel.SelectedItem.Bereiche.Select(b => b.Reihenfolge).Max() + 1 : 1
                 };
                 ViewModel.SelectedItem.Bereiche.Add(Bereich);
 
@@ -691,7 +691,37 @@ namespace Priletra.life
                                                 if (SlaveProfil == null)
                                                 {
                                                     //noch nicht in slave vorhanden. also einfach anhängen.
-                                                    Slavedb.Sozialanalyseprofile.Add(Profil);
+                                                    var NewSlaveProfil = new Sozialanalyseprofile
+                                                    {
+                                                        Bezeichnung = Profil.Bezeichnung,
+                                                        Beschreibung = Profil.Beschreibung,
+                                                        Eigenschaften = Profil.Eigenschaften,
+                                                        TechDaten = Profil.TechDaten,
+                                                    };
+                                                    foreach (SozialanalyseprofileBereiche Bereich in Profil.Bereiche)
+                                                    {
+                                                        var NewSlaveBereich = new SozialanalyseprofileBereiche
+                                                        {
+                                                            Bezeichnung = Bereich.Bezeichnung,
+                                                            Eigenschaften = Bereich.Eigenschaften,
+                                                            Reihenfolge = Bereich.Reihenfolge,
+                                                            TechDaten = Bereich.TechDaten,
+                                                        };
+                                                        foreach (SozialanalyseprofileIndikatoren Indikator in Bereich.Indikatoren)
+                                                        {
+                                                            NewSlaveBereich.Indikatoren.Add(new SozialanalyseprofileIndikatoren
+                                                            {
+                                                                Bezeichnung = Indikator.Bezeichnung,
+                                                                Beschreibung = Indikator.Beschreibung,
+                                                                Eigenschaften = Indikator.Eigenschaften,
+                                                                Intern = Indikator.Intern,
+                                                                Reihenfolge = Indikator.Reihenfolge,
+                                                                TechDaten = Indikator.TechDaten,
+                                                            });
+                                                        }
+                                                        NewSlaveProfil.Bereiche.Add(NewSlaveBereich);
+                                                    }
+                                                    Slavedb.Sozialanalyseprofile.Add(NewSlaveProfil);
                                                 }
                                                 else
                                                 {
