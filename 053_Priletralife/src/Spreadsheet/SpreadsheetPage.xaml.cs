@@ -122,6 +122,7 @@ namespace Priletra.life.Spreadsheet
                         // stays active in that case.
                         return false;
                     default:
+                        ViewModel.ClearBusy();
                         break;
                 }
             }
