@@ -200,6 +200,7 @@ namespace Priletra.life.Spreadsheet
                         }
                         catch (Exception ex)
                         {
+                            MainModule.DeactivateSplashScreen();
                             // Retry reopens the password dialog; Ignore and Cancel both end the
                             // export.
                             var eResult = Msg.Show("Tabellenkalkulation",
@@ -380,8 +381,14 @@ namespace Priletra.life.Spreadsheet
             };
 
             MainModule.ActivateSplashScreen("Die Arbeitsmappe wird gespeichert...");
-            SpreadSheetControl.SaveDocument(Stream, documentFormat, EncryptionSettings);
-            MainModule.DeactivateSplashScreen();
+            try
+            {
+                SpreadSheetControl.SaveDocument(Stream, documentFormat, EncryptionSettings);
+            }
+            finally
+            {
+                MainModule.DeactivateSplashScreen();
+            }
             // Rewinds so the caller can read the stream from the start, as FillWithStream does.
             Stream.Seek(0, SeekOrigin.Begin);
         }
