@@ -107,6 +107,12 @@ namespace Priletra.life {
             if (this.Person != null && (!this.Person.PersonenFirmenadressenReg.Any()) && (this.db!=null)) {
                 this.db.PersonenFirmenadressenReg.Include("Firmenadresse").Where(r=>r.TechDaten.Geloescht==false && r.PersonID==this.Person.ID).ToArray();
             }            
+            // Existing undeleted memberships are shown once the list is still empty.
+            if (this.Person != null && !this.RegistrierungenListe.Any()) {
+                foreach (var vorhanden in this.Person.PersonenFirmenadressenReg.Where(x => !x.TechDaten.Geloescht)) {
+                    this.RegistrierungenListe.Add(new AdresseViewModel() { FirmenAdresse = vorhanden.Firmenadresse, Reg = vorhanden });
+                }
+            }
         }
         /// <summary>
         /// Holt die noch nicht zugeordneten und alle Firmenadressen aus dem Datenadapter und filtert diese 
