@@ -79,11 +79,6 @@ namespace Priletra.life
                         ((BasePage)parent).CommandBindings.Add(cbi);
                     }
 
-                    // FirmaID may have been set by PersonChanged before the page, and with it the
-                    // context, was known.
-                    if (FirmaID != null)
-                        LoadStandorte();
-
                     if (Person != null &&
                         Person.PersonenFirmenadressenReg.Any() == false &&
                         page.db!=null)
@@ -96,6 +91,11 @@ namespace Priletra.life
                         .Where(r => r.TechDaten.Geloescht == false && r.PersonID == Person.ID)
                         .ToArray();
                     }
+
+                    // FirmaID may have been set by PersonChanged before the page, and with it the
+                    // context, was known.
+                    if (FirmaID != null)
+                        LoadStandorte();
                 }
             }
         }
@@ -164,6 +164,7 @@ namespace Priletra.life
             {
                 FirmaID = null;
                 Standorte = null;
+                this.Person = null;
             }
             else if (person == null || DataContext != person)
             {
@@ -229,7 +230,7 @@ namespace Priletra.life
             var firma = (FirmenAdressen)e.Parameter;
             var reg = new PersonenFirmenadressenReg()
             {
-                IstKorrespondenzanschrift = Person.PersonenFirmenadressenReg.Any() == false,
+                IstKorrespondenzanschrift = Person.PersonenFirmenadressenReg.Any(x => x.TechDaten.Geloescht == false) == false,
                 FirmenadresseID = firma.ID
             };
 
