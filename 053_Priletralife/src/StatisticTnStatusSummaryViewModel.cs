@@ -34,18 +34,18 @@ namespace Priletra.life
 
         public int BeendetAnzahl { get; set; }
         /// <summary>
-        /// This guard tests AktivAnzahl but divides by GesamtAnzahl, so the result is 0 whenever
-        /// nothing is aktiv. Example: Beendet 4 of Gesamt 20 gives 20.
+        /// This guard tests GesamtAnzahl and divides by GesamtAnzahl, so the result is 0 only when
+        /// the set is empty. Example: Beendet 4 of Gesamt 20 gives 20.
         /// </summary>
-        public double BeendetAnteil => this.AktivAnzahl == 0 ? 0 : (double)this.BeendetAnzahl / this.GesamtAnzahl * 100;
+        public double BeendetAnteil => this.GesamtAnzahl == 0 ? 0 : (double)this.BeendetAnzahl / this.GesamtAnzahl * 100;
         public IEnumerable<StatistikResultViewModel> Beendet { get; set; }
 
         public int AbgebrochenAnzahl { get; set; }
         /// <summary>
-        /// Uses the same AktivAnzahl guard; it returns 0 when AktivAnzahl is 0, otherwise
+        /// Uses the same GesamtAnzahl guard; it returns 0 when GesamtAnzahl is 0, otherwise
         /// Abgebrochen over GesamtAnzahl.
         /// </summary>
-        public double AbgebrochenAnteil => this.AktivAnzahl == 0 ? 0 : (double)this.AbgebrochenAnzahl / this.GesamtAnzahl * 100;
+        public double AbgebrochenAnteil => this.GesamtAnzahl == 0 ? 0 : (double)this.AbgebrochenAnzahl / this.GesamtAnzahl * 100;
         public IEnumerable<StatistikResultViewModel> Abgebrochen { get; set; }
     }
 }
