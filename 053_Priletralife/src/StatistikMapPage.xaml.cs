@@ -399,10 +399,10 @@ namespace Priletra.life
                     Shape.Attributes["NAME"].Value = "";
                 }
 
-                // SingleOrDefault throws if two rows share an ISO3, which can happen when one code
-                // has several Staat spellings. Data must already be loaded, since a null Data
+                // Rows sharing an ISO3, which can happen when one code has several Staat
+                // spellings, are summed. Data must already be loaded, since a null Data
                 // throws here. Countries without participants get 0.
-                Shape.Attributes.Add(new MapItemAttribute { Name = "PersonCount", Type = typeof(Int32), Value = this.Data.SingleOrDefault(x => x.ISO3 == ISO3)?.Count ?? 0 });
+                Shape.Attributes.Add(new MapItemAttribute { Name = "PersonCount", Type = typeof(Int32), Value = this.Data.Where(x => x.ISO3 == ISO3).Sum(x => x.Count) });
             }
         }
 
