@@ -204,7 +204,7 @@ namespace Priletra.life
             ViewModel.AddItem((StatisticDataObject)PartialLoadedData, true);
         }
         /// <summary>
-        /// On an error the user is asked; Yes clears the busy state, Cancel returns false. On
+        /// On an error the user is asked; Yes clears the busy state, No clears it and returns false. On
         /// cancellation BasicData keeps its previous value; only a completed load replaces it,
         /// which also rebuilds TnArten.
         /// </summary>
@@ -218,7 +218,8 @@ namespace Priletra.life
                         ViewModel.ClearBusy();
                         break;
 
-                    case MsgResult.Cancel:
+                    case MsgResult.No:
+                        ViewModel.ClearBusy();
                         return false;
                 }
             }
