@@ -23,6 +23,9 @@ namespace Priletra.life
 
         private BackgroundWorker BW;
         private bool _CancelRows;
+        // Set when a run is cancelled to be restarted; BackgroundWorker clears CancellationPending
+        // before RunWorkerCompleted, so EndCalcRows cannot read the request from the worker.
+        private bool _RestartRows;
 
 
 
@@ -131,8 +134,8 @@ namespace Priletra.life
                 get
                 {
                     if (_Beschriftung == null && SubItems.Any())
-                        _Beschriftung = SubItems.First().Beschriftung;
-                    return _Beschriftung.Trim();
+                        _Beschriftung = SubItems.First().Beschriftung ?? string.Empty;
+                    return _Beschriftung?.Trim() ?? string.Empty;
                 }
 
                 set
@@ -234,7 +237,7 @@ namespace Priletra.life
             {
                 get
                 {
-                    if (Beschriftung == null)
+                    if (Beschriftung == null || _Beschriftung == null)
                         _Beschriftung = string.Empty;
                     // Each leading space of the label indents by 10 units. Three spaces give a
                     // left margin of 4 + 3 * 10 = 34.
@@ -350,7 +353,7 @@ namespace Priletra.life
             }
 
             // The lock shares this worker with DoCalcRows and EndCalcRows. While a run is busy, a
-            // new request only cancels it. EndCalcRows then sees the pending cancel with
+            // new request only cancels it and sets _RestartRows. EndCalcRows then sees it with
             // _CancelRows false and starts a fresh run, so the latest BWA and Source are always
             // what gets computed.
             lock (this.BW)
@@ -360,6 +363,7 @@ namespace Priletra.life
                 this._CancelRows = false;
                 if (this.BW.IsBusy)
                 {
+                    this._RestartRows = true;
                     this.BW.CancelAsync();
                     return;
                 }
@@ -373,6 +377,7 @@ namespace Priletra.life
         private void StartCalc()
         {
             base.SetBusy("Die Auswertung wird kalkuliert...");
+            this._RestartRows = false;
             this.BW.RunWorkerAsync(this.BWA);
         }
 
@@ -410,7 +415,8 @@ namespace Priletra.life
                 if (_Source != value)
                 {
                     _Source = value;
-                    CalcRows();
+                    if (BWA != null)
+                        CalcRows();
                 }
                 Changed("Source");
             }
@@ -576,7 +582,7 @@ namespace Priletra.life
                 }
 
 
-                else if ((bool)e.Result && !this._CancelRows)
+                else if (((bool)e.Result || this._RestartRows) && !this._CancelRows)
                 {
                     StartCalc();
                 }
