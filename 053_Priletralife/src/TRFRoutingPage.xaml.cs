@@ -117,11 +117,11 @@ namespace Priletra.life
             // With BG off, the route always uses the first provider pair; with BG on and a target
             // provider other than the first pair's, the database connection and CRM id are
             // cleared.
-            if (BG.IsChecked == false) {
+            if (value != null && BG.IsChecked == false) {
                 value.QuellProviderID = ViewModel.Provider.First().First;
                 value.ZielProviderID = ViewModel.Provider.First().Second;
                 }
-            else if (value.ZielProviderID != ViewModel.Provider.First().Second) {
+            else if (value != null && value.ZielProviderID != ViewModel.Provider.First().Second) {
                 value.DBVerbindung = null;
                 value.CrmDbId = null;
                 }
@@ -182,6 +182,14 @@ namespace Priletra.life
                     }
 
                 RejectChanges(value);
+                }
+            else if (((ContentTabItem)MainTab.SelectedItem).EditMode == EditModeEventArgs.Modes.Add && TRFTab.EditContent.DataContext is Traeger added) {
+                foreach (var massnahme in added.Massnahmen.ToArray()) {
+                    foreach (var teilnehmer in massnahme.Teilnehmer.ToArray())
+                        if (context.Entry(teilnehmer).State == EntityState.Added) Detach(teilnehmer);
+                    if (context.Entry(massnahme).State == EntityState.Added) Detach(massnahme);
+                    }
+                if (context.Entry(added).State == EntityState.Added) Detach(added);
                 }
             TRFTab.EditMode = EditModeEventArgs.Modes.Browse;
             TRFTab.EditContent.DataContext = null;
