@@ -304,10 +304,10 @@ namespace Priletra.life
                 var mainNode = provider.Document.GetElementsByTagName("alleBerufe")[0];
                 return createSystematik(null, mainNode.ChildNodes, null);
             });
-            // This path does not set Systematiken, unlike the other two loaders. Only
-            // SelectedSystematik is updated here.
+            // Like the other two loaders, this path sets Systematiken and SelectedSystematik.
             if (systematiken != null)
             {
+                Systematiken = systematiken;
                 SelectedSystematik = systematiken.First();
                 ClearBusy();
                 Mouse.OverrideCursor = null;
