@@ -40,6 +40,10 @@ public class TätigkeitsschlüsselViewModel : ViewModelBase
         _Vertragsform = Schlüssel.Vertragsform == "0"
             ? null
             : (Resources.TS2010Enumerations.Vertragsformen)int.Parse(Schlüssel.Vertragsform);
+        Changed(nameof(HöchsterSchulabschluss));
+        Changed(nameof(HöchsteBerufsausbildung));
+        Changed(nameof(AÜG));
+        Changed(nameof(Vertragsform));
     }
 
     public object DKZElement
