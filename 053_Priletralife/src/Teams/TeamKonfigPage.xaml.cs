@@ -102,7 +102,7 @@ namespace Priletra.life.Teams
             // New members become TeamZuordnung rows before the team is added, so an inserted team
             // goes to the context together with its assignments. TeamID is left for the context to
             // fill in on save.
-            foreach (TeamMitgliedViewModel NewMitglied in ViewModel.SelectedItem.Mitglieder.Where(x => x.IsNewEntry == true).ToList())
+            foreach (TeamMitgliedViewModel NewMitglied in ViewModel.SelectedItem.Mitglieder.Where(x => x.IsNewEntry == true && !ViewModel.SelectedItem.DbEntry.Zuordnungen.Any(z => z.PersonID == x.DbEntry.ID && db.Entry(z).State != EntityState.Deleted)).ToList())
             {
                 ViewModel.SelectedItem.DbEntry.Zuordnungen.Add(new TeamZuordnung() { PersonID = NewMitglied.DbEntry.ID });
             }
