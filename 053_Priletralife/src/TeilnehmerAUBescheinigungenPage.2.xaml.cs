@@ -184,6 +184,12 @@ namespace Priletra.life
                 }
             }
 
+            var dbEntry = this.ÜbernahmeViewModel?.SelectedEntry?.DbEntry;
+            if (dbEntry != null && this.db.ObjectStateManager.TryGetObjectStateEntry(dbEntry, out var stateEntry) && stateEntry.State == EntityState.Added)
+            {
+                this.db.DeleteObject(dbEntry);
+            }
+
             if (this.ÜbernahmeViewModel?.SelectedEntry != null)
             {
                 this.ÜbernahmeViewModel.SelectedEntry.LinkedLeistung = null; //auf jeden Fall an dieser Stelle löschen
@@ -757,7 +763,8 @@ namespace Priletra.life
             }
 
             // When editing an existing note, changes to the entity are rejected and the view model
-            // is refreshed from it. A new note is only dropped from the selection.
+            // is refreshed from it. A new note is removed from the context, if it was added there,
+            // and dropped from the selection.
             if (e.EditMode == EditDialogWindow.EditModes.Edit)
             {
                 this.db.RejectChanges(this.ViewModel.SelectedBescheinigung.AU);
@@ -766,6 +773,10 @@ namespace Priletra.life
             }
             else
             {
+                if (this.ViewModel.SelectedBescheinigung.AU != null && this.db.IsInContext(this.ViewModel.SelectedBescheinigung.AU))
+                {
+                    this.db.DeleteObject(this.ViewModel.SelectedBescheinigung.AU);
+                }
                 this.ViewModel.SelectedBescheinigung = null;
             }
         }
