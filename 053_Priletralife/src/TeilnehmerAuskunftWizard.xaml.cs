@@ -97,10 +97,11 @@ namespace Priletra.life
 
         private async Task wizard_Finish( object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (ViewModel.IsSpecificTn)
+            if (ViewModel.IsSpecificTn && ViewModel.OutputMessage?.teilnehmerdaten != null)
             {
                 // The finish is held back until the participant is saved; only a successful save
-                // clears Cancel through EndAction.
+                // clears Cancel through EndAction. A reply without participant data has nothing
+                // to save.
                 e.Cancel = true;
 
                 await CreateOrUpdateTnAsync(() => { e.Cancel = false; });
@@ -352,8 +353,8 @@ namespace Priletra.life
                                 }
                             }
 
-                            // A reply without participant data still moves on to the finish page,
-                            // after the notices have been collected.
+                            // A reply without participant data passes the finish page and ends on
+                            // the data page, which shows the collected notices.
                             if (om.teilnehmerdaten == null)
                             {
                                 Log.Info("BAMF-Auskunft: Keine Teilnehmerauskunft erhalten.");
@@ -374,7 +375,8 @@ namespace Priletra.life
                             ViewModel.Changed(nameof(ViewModel.HinweiseCaption));
 
                             DataPage.FinishButtonEnabled = true;
-                            DataPage.NextButtonEnabled = true;
+                            // Without participant data there is nothing to take over, so Next stays off.
+                            DataPage.NextButtonEnabled = om.teilnehmerdaten != null;
 
                             Wizard.NavigationController.GoToPage(DataPage, WizardPageSelectionFlags.Programmatic);
                         }
@@ -408,7 +410,14 @@ namespace Priletra.life
             // duplicate file number, go round again.
             while (true)
             {
-                ret = await CreateOrUpdateTnAsync(ViewModel);
+                try
+                {
+                    ret = await CreateOrUpdateTnAsync(ViewModel);
+                }
+                catch (Exception saveEx)
+                {
+                    ret = saveEx;
+                }
 
                 ViewModel.ClearBusy();
 
@@ -431,11 +440,12 @@ namespace Priletra.life
                 {
                     Wizard.NavigationController.GoToPage(NoDataPage, WizardPageSelectionFlags.Programmatic);
 
-                    // The default result is Abort, which is not among the CancelRetryIgnore
-                    // buttons; Cancel and Ignore match no case and loop round again like Retry.
+                    // The default result Abort is the Cancel button (MsgResult.Abort = Cancel);
+                    // Cancel and Ignore end the wizard, Retry loops round again.
                     switch (Msg.Show("Tn-Auskunft", "Fehler bei der Datenübernahme", "Es ist ein Fehler bei der Anlage/Aktualisierung des Tn aufgetreten. Die Fehleranalyse gibt evtl. Aufschluss über die Fehlerursache.", MsgButtons.CancelRetryIgnore, MsgIcons.Error, MsgResult.Abort, ex))
                     {
                     case MsgResult.Abort:
+                    case MsgResult.Ignore:
                         DialogResult = true;
 
                         Log.Info("Teilnehmerauskunft: Tn-Anlage fehlgeschlagen (ignoriert): " + ex.Message);
@@ -477,7 +487,7 @@ namespace Priletra.life
         }
         /// <summary>
         /// Runs synchronously and wraps its result in a Task; errors thrown before the return
-        /// escape as a faulted Task and are not turned into the Exception results handled above.
+        /// are caught by the caller and handled like the Exception results above.
         /// </summary>
         private Task<object> CreateOrUpdateTnAsync( object Parameter)
         {
