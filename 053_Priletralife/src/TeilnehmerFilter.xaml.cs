@@ -659,15 +659,16 @@ partial class TeilnehmerFilter : UserControl, INotifyPropertyChanged
                         {
                             #region Aktuellste oder auftragsrichtige TV ausfindig machen
                             // With a filter entry only enrolments that the filter matched are
-                            // considered. The remembered contract narrows the choice only when its
-                            // id is found in RegIDs; otherwise every matched enrolment is allowed.
+                            // considered. The remembered contract narrows the choice only when a
+                            // matched enrolment belongs to it; otherwise every matched enrolment is allowed.
+                            bool lastAuftragMatched = LastAuftrag != null && e.Tn.Registrierungen.ToList().Any(x => FilterEntry.RegIDs.Contains(x.ID) && x.AuftragID == LastAuftrag);
                             reg = e.Tn.Registrierungen.ToList().Where(r =>
                             {
                                 if (FilterEntry.RegIDs.Contains(r.ID))
                                 {
                                     if (LastAuftrag != null)
                                     {
-                                        if (r.AuftragID == LastAuftrag || !FilterEntry.RegIDs.Contains(LastAuftrag.Value))
+                                        if (r.AuftragID == LastAuftrag || !lastAuftragMatched)
                                         {
                                             return true;
                                         }
