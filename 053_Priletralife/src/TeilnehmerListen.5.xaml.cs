@@ -364,9 +364,11 @@ namespace Priletra.life
 
         private void LoadProfileFile(DirectoryEntryFile File)
         {
-            // If reading or applying the profile throws, the splash screen stays open, because the
-            // deactivation below is not in a finally.
+            // If reading or applying the profile throws, the splash screen is still closed, because
+            // the deactivation below is in a finally.
             MainModule.ActivateSplashScreen("Profil wird angewendet...", true, true, SplashScreenPosition.CenterPage);
+            try
+            {
 
             ((DataControlBase)TeilnehmerGrid).BeginDataUpdate();
             // Columns are reset inside a data-update bracket, so the grid refreshes once; the
@@ -382,8 +384,11 @@ namespace Priletra.life
                 var reader = new StreamReader(stream);
                 LoadProfileCore(reader.ReadToEnd());
             }
-
+            }
+            finally
+            {
             MainModule.DeactivateSplashScreen();
+            }
         }
         private void LoadProfilCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
