@@ -665,7 +665,7 @@ namespace Priletra.life
                     }
                     else
                     {
-                        return TnIDString + TvListString + SelectString + PrevFromString + TvIDString + StichtagFromString + FromString + WhereString + WhereString2 + StichtagWhereString2;
+                        return TnIDString + TvListString + SelectString + PrevFromString + TvIDString + StichtagFromString + FromString + WhereString + WhereString2 + this.WhereString2 + StichtagWhereString2;
                     }
                 }
                 else
