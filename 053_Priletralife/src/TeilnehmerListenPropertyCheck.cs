@@ -295,9 +295,9 @@ public class TeilnehmerListenPropertyCheck : ViewModelBase, ITnListeProperty
     }
 
     /// <summary>
-    /// With neither ParameterIndex nor Parameter set, string.Join throws on the null array.
+    /// With neither ParameterIndex nor Parameter set, the name ends with the separator alone.
     /// </summary>
-    public string UniqueSelectedNameWithIndex => Propertyinfo.Name + "_" + (ParameterIndex is not null ? (object)ParameterIndex : string.Join("_", Parameter))?.ToString();
+    public string UniqueSelectedNameWithIndex => Propertyinfo.Name + "_" + (ParameterIndex is not null ? (object)ParameterIndex : string.Join("_", Parameter ?? Array.Empty<object>()))?.ToString();
 
     private bool _IsLoaded;
 
