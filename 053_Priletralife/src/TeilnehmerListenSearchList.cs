@@ -21,7 +21,7 @@ public class TeilnehmerListenSearchList : ViewModelBase
         CollectionView = CVS.View;
         // The properties are grouped by category in the picker view; a new view is built each time
         // Source is set.
-        CollectionView.GroupDescriptions.Add(new PropertyGroupDescription(nameof(TeilnehmerListenPropertyCheck.Kategorie)));
+        CollectionView?.GroupDescriptions.Add(new PropertyGroupDescription(nameof(TeilnehmerListenPropertyCheck.Kategorie)));
     }
 
     /// <summary>
