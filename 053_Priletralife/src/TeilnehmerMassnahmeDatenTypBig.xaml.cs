@@ -135,9 +135,9 @@ namespace Priletra.life
 
         private void StufeDelCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            // This cast throws when the parameter is of a different type, even though the result
+            // This cast yields null when the parameter is of a different type; the result
             // is not used.
-            var erg = (Priletra.life.Content.Personen.Teilnahme.Models.TeilnahmeAbschnittModel)e.Parameter;
+            var erg = e.Parameter as Priletra.life.Content.Personen.Teilnahme.Models.TeilnahmeAbschnittModel;
             e.CanExecute = AllowEditStufen;
         }
 
