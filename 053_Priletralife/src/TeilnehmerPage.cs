@@ -824,11 +824,11 @@ namespace Priletra.life
 
         private void ExcelTemplateExport()
         {
-            // The order for the template is the active order, then a fixed order, then the one
-            // order all rows share.
+            // The order for the template is the page's fixed or followed order, else the active
+            // order, else the one order all rows share.
             int? auftragID = AuftragContainer.HasAuftrag ? AuftragContainer.AktivAuftragID : null;
 
-            if (ActAuftrag) { auftragID = _IDs.First(); }
+            if (ActAuftrag || (_Modus == null && _IDs?.Length == 1 && _IDs[0] != 0)) { auftragID = _IDs.First(); }
 
             // Rows without an order are grouped under 0. Example: rows with AuftragID 5, 5 and 5
             // give 5; rows with 5 and null give two groups, and no order is used.
