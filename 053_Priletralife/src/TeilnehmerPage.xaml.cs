@@ -291,16 +291,16 @@ namespace Priletra.life
                 && (ids == null || ids.Contains(modus == GruppenZuordnung.NachFirmenadressenID ? tv.PersonenAbschnitts.FirmenadressenID ?? 0 : tv.Teilnehmerverläufe.AbschnittID))
                 && (exceptTvIds == null || !exceptTvIds.Contains(tv.Teilnehmerverläufe.ID))
                 && (!needsEmawAktiv || (tv.PersonenAbschnitts.Abschnitt.EmawGesperrt.HasValue
-                    && (tv.Status == (int)Teilnahmestatus.Aktiv ? false
-                    : tv.PersonenAbschnitts.Abschnitt.EmawGesperrt.Value == 0 || tv.PersonenAbschnitts.emaw_aktiv == 1))
+                    && tv.Status == (int)Teilnahmestatus.Aktiv
+                    ? tv.PersonenAbschnitts.Abschnitt.EmawGesperrt.Value == 0 : tv.PersonenAbschnitts.emaw_aktiv == 1)
                 )
                 ).Select(tv => new TeilnehmerPage.TeilnehmerAnschrift()
                 {
                     AbschnittsDauer = tv.AbschnittsDauer,
                     Anrede = tv.PersonenAbschnitts.Anrede.HasValue ? tv.PersonenAbschnitts.AnredeType.Name : "",
                     AuftragID = tv.AuftragsID,
-                    AuftragÜberschrift = tv.Teilnehmerverläufe.Abschnitt.Auftrag.Ueberschrift,
                     AktenzeichenStatus = tv.AktenzeichenStatus,
+                    AuftragÜberschrift = tv.Teilnehmerverläufe.Abschnitt.Auftrag.Ueberschrift,
                     Bezeichnung = tv.PersonenAbschnitts.Bezeichnung,
                     Ende = tv.Teilnehmerende ?? tv.PersonenAbschnitts.Teilnehmer.Teilnehmerende,
                     EntlassungsGrund = tv.EntlassungsGrund,
@@ -639,7 +639,7 @@ namespace Priletra.life
                      auftragIds.Contains(a.PersonenAbschnitte.Abschnitt.AuftragsID)) &&
                     (!a.TeilnehmerverläufeID.HasValue ||
                         ((a.PersonenAbschnitte.Abschnitt.SeitTag <= a.PersonenAbschnitte.Teilnehmerverlauf.RealerZeitraumBis ||
-                          a.PersonenAbschnitte.TAInkAbschnittBis == null) &&
+                          a.PersonenAbschnitte.Teilnehmerverlauf.RealerZeitraumBis == null) &&
                          (a.PersonenAbschnitte.Abschnitt.BisTag == null ||
                           a.PersonenAbschnitte.Abschnitt.BisTag >= a.PersonenAbschnitte.Teilnehmerverlauf.RealerZeitraumVon))))
                 .Select(a => new TeilnehmerPage.TeilnehmerAnschriftAnschrift
@@ -680,12 +680,12 @@ namespace Priletra.life
         {
             await using var Qlc = new QlDataContext();
             var tvIds = teilnehmer.Where(t => t.TvID.HasValue).Select(t => t.TvID.Value).ToArray();
-            // ToDictionaryAsync throws on duplicate TeilnehmerNe values among the matched
-            // commissions.
-            var mitarbeiterIds = await Qlc.AuftraegesSet
+            // Matched commissions sharing a TeilnehmerNe value are grouped under the same key.
+            var mitarbeiterIds = (await Qlc.AuftraegesSet
                 .Where(a => tvIds.Contains(a.TeilnehmerNe))
                 .Select(a => new { a.TeilnehmerNe, a.MitarbeiterID, a.MitarbeiterID2 })
-                .ToDictionaryAsync(t => t.TeilnehmerNe, t => t.MitarbeiterID != 0 ? t.MitarbeiterID : t.MitarbeiterID2);
+                .ToListAsync())
+                .ToLookup(t => t.TeilnehmerNe, t => t.MitarbeiterID != 0 ? t.MitarbeiterID : t.MitarbeiterID2);
 
             // Rows with only a TnId match no commission here, because TvID is null, and end up
             // with a null Primarybetreuer.
