@@ -44,7 +44,8 @@ public class TnArt : DependencyObject, INotifyPropertyChanged
         var d1 = (TnArt)d;
         d1.Changed(nameof(d1.Anzahl));
         d1.Changed(nameof(d1.Anteil));
-        // Tn is not raised here, so a list bound to it does not refresh when DataContext changes.
+        // Tn is raised here, so a list bound to it refreshes when DataContext changes.
+        d1.Changed(nameof(d1.Tn));
         d1.Changed(nameof(d1.IsVisible));
     }
 
