@@ -288,11 +288,15 @@ namespace Priletra.life
 			{
 				Testergebnisse EditItem = (Testergebnisse)((TestergebnisViewModel)this.EditWindow.DataContext).DbEntry;
 
-				// Only Edit mode rolls back. A New result is added to the context only on OK, so
-				// cancelling it leaves nothing to undo.
+				// Edit mode rolls back. A New result that OK already added to the context is
+				// removed from it again.
 				if (EditWindow.EditMode == EditDialogWindow.EditModes.Edit)
 				{
 					db.RejectChanges(EditItem);
+				}
+				else if (EditWindow.EditMode == EditDialogWindow.EditModes.New && db.IsInContext(EditItem))
+				{
+					db.DeleteObject(EditItem);
 				}
 
 				this.EditWindow.DataContext = null;
