@@ -387,22 +387,27 @@ namespace Priletra.life
     }
     public string Kategorie
     {
+      get { return DbEntry?.Kategorie; }
       set { if (DbEntry != null) DbEntry.Kategorie = value; Changed(nameof(Kategorie)); }
     }
     public DateTime? Datum
     {
+      get { return DbEntry?.Datum; }
       set { if (DbEntry != null) DbEntry.Datum = value; Changed(nameof(Datum)); }
     }
     public string Bezeichnung
     {
+      get { return DbEntry?.Bezeichnung; }
       set { if (DbEntry != null) DbEntry.Bezeichnung = value; Changed(nameof(Bezeichnung)); }
     }
     public double? Testwert
     {
+      get { return DbEntry?.Testwert; }
       set { if (DbEntry != null) DbEntry.Testwert = value; Changed(nameof(Testwert)); }
     }
     public string Testurteil
     {
+      get { return DbEntry?.Testurteil; }
       set { if (DbEntry != null) DbEntry.Testurteil = value; Changed(nameof(Testurteil)); }
     }
 
