@@ -11,7 +11,7 @@ namespace Priletra.life
 {
     /// <summary>
     /// Wraps two values for display and editing. Each side is either a plain object or a property
-    /// on an object, optionally reached through an int position into an object[] or through an
+    /// on an object, optionally reached through an int position into an array or through an
     /// object[] of indexer arguments. A side counts as static when its index field holds this
     /// instance.
     /// </summary>
@@ -176,9 +176,9 @@ namespace Priletra.life
                 switch (FirstIndex)
                 {
                     case int index:
-                        // The int form casts the property value to object[]. A typed array such as
-                        // int[] does not make that cast.
-                        return ((object[])FirstProperty.GetValue(FirstObject))[index].ToString();
+                        // The int form reads the property value as an Array, so a typed array such
+                        // as int[] works as well.
+                        return ((Array)FirstProperty.GetValue(FirstObject)).GetValue(index).ToString();
                     case object[] index2:
                         return FirstProperty.GetValue(FirstObject, index2).ToString();
                     default:
@@ -190,7 +190,7 @@ namespace Priletra.life
                         }
                         else
                         {
-                            return FirstProperty.GetValue(FirstObject).ToString();
+                            return FirstProperty.GetValue(FirstObject)?.ToString();
 
                         }
                 }
@@ -210,7 +210,7 @@ namespace Priletra.life
                 // The current value is read before conversion so the custom converter and object
                 // check can compare with it.
                 var CheckObject = (FirstProperty == null) ? FirstObject :
-                                  (FirstIndex is int index) ? ((object[])FirstProperty.GetValue(FirstObject))[index] :
+                                  (FirstIndex is int index) ? ((Array)FirstProperty.GetValue(FirstObject)).GetValue(index) :
                                   (FirstIndex is object[] index2) ? FirstProperty.GetValue(FirstObject, index2) :
                                   FirstProperty.GetValue(FirstObject);
                 object NewValue = null;
@@ -242,7 +242,7 @@ namespace Priletra.life
                         switch (FirstIndex)
                         {
                             case int position:
-                                ((object[])FirstProperty.GetValue(FirstObject))[position] = NewValue;
+                                ((Array)FirstProperty.GetValue(FirstObject)).SetValue(NewValue, position);
                                 break;
                             case object[] positions:
                                 FirstProperty.SetValue(FirstObject, NewValue, positions);
@@ -267,7 +267,7 @@ namespace Priletra.life
                 switch (SecondIndex)
                 {
                     case int index:
-                        return ((object[])SecondProperty.GetValue(SecondObject))[index].ToString();
+                        return ((Array)SecondProperty.GetValue(SecondObject)).GetValue(index).ToString();
                     case object[] index2:
                         return SecondProperty.GetValue(SecondObject, index2).ToString();
                     default:
@@ -277,7 +277,7 @@ namespace Priletra.life
                         }
                         else
                         {
-                            return SecondProperty.GetValue(SecondObject).ToString();
+                            return SecondProperty.GetValue(SecondObject)?.ToString();
 
                         }
                 }
@@ -292,7 +292,7 @@ namespace Priletra.life
                                  SecondProperty.PropertyType;
                 if (SecondStringValidate != null && !SecondStringValidate(SecondString, ref value, TargetType)) return;
                 var CheckObject = (SecondProperty == null) ? SecondObject :
-                                  (SecondIndex is int index) ? ((object[])SecondProperty.GetValue(SecondObject))[index] :
+                                  (SecondIndex is int index) ? ((Array)SecondProperty.GetValue(SecondObject)).GetValue(index) :
                                   (SecondIndex is object[] index2) ? SecondProperty.GetValue(SecondObject, index2) :
                                   SecondProperty.GetValue(SecondObject);
                 object NewValue = null;
@@ -319,7 +319,7 @@ namespace Priletra.life
                         switch (SecondIndex)
                         {
                             case int position:
-                                ((object[])SecondProperty.GetValue(SecondObject))[position] = NewValue;
+                                ((Array)SecondProperty.GetValue(SecondObject)).SetValue(NewValue, position);
                                 break;
                             case object[] positions:
                                 SecondProperty.SetValue(SecondObject, NewValue, positions);
