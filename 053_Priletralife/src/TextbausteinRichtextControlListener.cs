@@ -43,6 +43,9 @@ namespace Priletra.life
     }
     public async void ReplaceToken()
     {
+      var TokenStart = this.TokenStart;
+      // Listening stops whether or not anything was replaced.
+      ListenToToken=false;
       RichEditControl.BeginUpdate();
       System.Windows.Input.Mouse.OverrideCursor = Cursors.Wait;
       try
@@ -87,8 +90,6 @@ namespace Priletra.life
       finally
       {
         RichEditControl.EndUpdate();
-        // Listening stops whether or not anything was replaced.
-        ListenToToken=false;
       System.Windows.Input.Mouse.OverrideCursor = null;
       }
     }
