@@ -97,7 +97,7 @@ namespace Priletra.life
                         FirstName = a.Person.Name.Vorname,
                         PassCardNo = a.Person.Ausweisnummer,
                         DayOfBirth = a.Person.Geburtsdatum,
-                        Entry = (DateTime)a.Tv.Zeitraum.Von,
+                        Entry = (DateTime?)a.Tv.Zeitraum.Von,
                         IsSelected = true
                     }).ToArray();
 
