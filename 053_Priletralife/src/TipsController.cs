@@ -17,6 +17,8 @@ public class TipsController
     public static void ShowTip(Tips Tip, UIElement UiElement)
     {
         InitializeUi();
+        if (TipFlyoutControl is null)
+            return;
         TipFlyoutControl.Style = GetStyle($"Tip{(int)Tip}Template");
         TipFlyoutControl.PlacementTarget = UiElement;
         TipFlyoutControl.IsOpen = true;
@@ -26,6 +28,8 @@ public class TipsController
     public static void CloseTip()
     {
         InitializeUi();
+        if (TipFlyoutControl is null)
+            return;
         TipFlyoutControl.IsOpen = false;
     }
 
