@@ -40,6 +40,7 @@ namespace Priletra.life
         }
         public Int32? StandortID
         {
+            get => DbEntry?.StandortID;
             set
             {
                 // With no entry loaded the value is not stored, yet the change is still raised so
