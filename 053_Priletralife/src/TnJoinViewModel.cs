@@ -71,9 +71,9 @@ namespace Priletra.life
             {
                 case PersonenFilterMode.Personen1:
                     // Records already chosen and the main record are passed to the dialog so they
-                    // can be excluded; MainTnID.Value throws if no main record is set.
+                    // can be excluded; a missing main record passes 0.
                     var WindowRueckgabe1 = Dialog.ShowSelectDialog<IEnumerable<TeilnehmerPage.TeilnehmerAnschrift>>
-                       (typeof(TeilnehmerPage), "Tn auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.Value }).ToArray(), true });
+                       (typeof(TeilnehmerPage), "Tn auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.GetValueOrDefault() }).ToArray(), true });
                     if (WindowRueckgabe1 != null)
                     {
                         foreach (var item in WindowRueckgabe1)
@@ -84,7 +84,7 @@ namespace Priletra.life
                     break;
                 case PersonenFilterMode.Fälle1:
                     var WindowRueckgabe4 = Dialog.ShowSelectDialog<IEnumerable<FällePage.SimpleFälle>>
-                       (typeof(FällePage), "Fälle auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.Value }).ToArray() });
+                       (typeof(FällePage), "Fälle auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.GetValueOrDefault() }).ToArray() });
                     if (WindowRueckgabe4 != null)
                     {
                         foreach (var item in WindowRueckgabe4)
@@ -94,7 +94,7 @@ namespace Priletra.life
                     }
                     break;
                 case PersonenFilterMode.Mitarbeiter1:
-                    // Unlike the other branches this uses GetValueOrDefault, so a missing main
+                    // Like the other branches this uses GetValueOrDefault, so a missing main
                     // record passes 0 instead of throwing.
                     var WindowRueckgabe2 = Dialog.ShowSelectDialog<object>
                        (typeof(MitarbeiterPage), "Mitarbeiter auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.GetValueOrDefault() }).ToArray(), false });
@@ -118,7 +118,7 @@ namespace Priletra.life
                     break;
                 case PersonenFilterMode.Mitglieder1:
                     var WindowRueckgabe3 = Dialog.ShowSelectDialog<IEnumerable<MitgliederPage.MitgliederAnschrift>>
-                       (typeof(MitgliederPage), "Mitglieder auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.Value }).ToArray() });
+                       (typeof(MitgliederPage), "Mitglieder auswählen", new object[] { SecTnIDs.Concat(new int[] { MainTnID.GetValueOrDefault() }).ToArray() });
                     if (WindowRueckgabe3 != null)
                     {
                         foreach (var item in WindowRueckgabe3)
@@ -136,6 +136,8 @@ namespace Priletra.life
         public void DelTn (Tuple<int, string> Tuple)
         {
             SecTns.Remove(Tuple);
+            Changed(nameof(SecTnIDs));
+            Changed(nameof(NextEnabled));
         }
 
         /// <summary>
