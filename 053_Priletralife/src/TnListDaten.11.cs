@@ -28,7 +28,8 @@ namespace Priletra.life
             "AND CASE WHEN NOT base.Abschlussdatum IS NULL THEN base.Abschlussdatum WHEN NOT base.ZeitraumVon IS NULL THEN base.ZeitraumVon WHEN NOT base.ZeitraumBis IS NULL THEN base.ZeitraumBis ELSE '1.1.1753' END " +
             "< CASE WHEN NOT abase.ZeitraumVon IS NULL THEN abase.ZeitraumVon WHEN NOT abase.Abschlussdatum IS NULL THEN abase.Abschlussdatum WHEN NOT abase.ZeitraumBis IS NULL THEN abase.ZeitraumBis ELSE '31.12.9999' END " +
             "AND CASE WHEN NOT base.ZeitraumVon IS NULL THEN 0 WHEN NOT base.Abschlussdatum IS NULL THEN 0 WHEN NOT base.ZeitraumBis IS NULL THEN 0 ELSE base.ID END < abase.ID " +
-            "ORDER BY base.Abschlussdatum DESC, base.ZeitraumVon DESC, base.ZeitraumBis DESC, base.ID DESC) as lsd ";
+            "ORDER BY CASE WHEN NOT base.Abschlussdatum IS NULL THEN base.Abschlussdatum WHEN NOT base.ZeitraumVon IS NULL THEN base.ZeitraumVon WHEN NOT base.ZeitraumBis IS NULL THEN base.ZeitraumBis ELSE '1.1.1753' END DESC, " +
+            "base.Abschlussdatum DESC, base.ZeitraumVon DESC, base.ZeitraumBis DESC, base.ID DESC) as lsd ";
 
         /// <summary>
         /// Deleted institutions are filtered in the ON clause so the school row itself stays and
