@@ -165,16 +165,16 @@ namespace Priletra.life
     	public DateTime? VorAustrittOkDatum { get; set; }
     
     	/// <summary>
-    	/// Titel here repeats the text of the confirmation column at 840. In a grid the two columns
-    	/// can only be told apart by Name or ToolTip.
+    	/// Titel here marks the rejection and differs from the confirmation column at 840, so the
+    	/// two columns can be told apart in a grid.
     	/// </summary>
-    	[CustomData(SortOrder = 860,Name = "vorzeitiger Austritt abgelehnt (AGH)",Titel = "vor. Austr. best.",UseStichtag = true,SQLField = "ted.AustrittAblehnungErledigt", Kategorie = "EMAW", JOIN = new[] { "TV" , "LEFT OUTER JOIN EMAW.TeilnehmerEmawDaten as ted ON ted.RegistrierungID = tv.ID " })]
+    	[CustomData(SortOrder = 860,Name = "vorzeitiger Austritt abgelehnt (AGH)",Titel = "vor. Austr. abgl.",UseStichtag = true,SQLField = "ted.AustrittAblehnungErledigt", Kategorie = "EMAW", JOIN = new[] { "TV" , "LEFT OUTER JOIN EMAW.TeilnehmerEmawDaten as ted ON ted.RegistrierungID = tv.ID " })]
     	public bool? VorAustrittNOkErledigt { get; set; }
     
     	/// <summary>
-    	/// Titel here repeats the text of the confirmation date column at 850.
+    	/// Titel here marks the rejection date and differs from the confirmation date column at 850.
     	/// </summary>
-    	[CustomData(StringFormat = "{0:d}",SortOrder = 870,Name = "Datum der Ablehnung zum vorzeitigen Austritt (AGH)",Titel = "vor. Austr. best. Datum",UseStichtag = true,SQLField = "ted.AustrittAblehnungDatum", Kategorie = "EMAW", JOIN = new[] { "TV" , "LEFT OUTER JOIN EMAW.TeilnehmerEmawDaten as ted ON ted.RegistrierungID = tv.ID " })]
+    	[CustomData(StringFormat = "{0:d}",SortOrder = 870,Name = "Datum der Ablehnung zum vorzeitigen Austritt (AGH)",Titel = "vor. Austr. abgl. Datum",UseStichtag = true,SQLField = "ted.AustrittAblehnungDatum", Kategorie = "EMAW", JOIN = new[] { "TV" , "LEFT OUTER JOIN EMAW.TeilnehmerEmawDaten as ted ON ted.RegistrierungID = tv.ID " })]
     	public DateTime? VorAustrittNOkDatum { get; set; }
     
     	[CustomData(SortOrder = 880,Name = "Teilnehmer aus EMAW entfernt (AGH)",Titel = "Tn entf.",UseStichtag = true,SQLField = "ted.LöschungAusEmawErledigt", Kategorie = "EMAW", JOIN = new[] { "TV" , "LEFT OUTER JOIN EMAW.TeilnehmerEmawDaten as ted ON ted.RegistrierungID = tv.ID " })]
