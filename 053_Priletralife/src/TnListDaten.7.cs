@@ -81,7 +81,7 @@ FOR XML PATH ('')), '&#x1E;', CHAR(30)), 1, 1, '')",
                  : (TeilnehmerFilter.IsMitglieder() ? GruppenArt.Mitglieder : null)))
             )
             .Select(x => x.Bezeichnung)
-            .Concat(value.Split((char)30))
+            .Concat(value?.Split((char)30) ?? Array.Empty<string>())
             .Distinct()
             .OrderBy(x => x)
             .Aggregate(new StringBuilder(), (sb, s) =>
@@ -191,7 +191,7 @@ FOR XML PATH ('')), '&#x1E;', CHAR(30)), 1, 1, '')",
     public string LKontoBlz { get; set; }
     [CustomData(Name = "Lastschriftkonto: IBAN", Titel = "IBAN", ToolTip = "Internationale Kontonummer des Lastschriftkontos", Kategorie = "Stammdaten - Bankverbindungen", SQLField = "lbv.IBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 3 > 0	ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as lbv " }, SortOrder = 2010)]
     public string LKontoIBAN { get; set; }
-    [CustomData(Name = "Lastschriftkonto: IBAN (formatiert)", Titel = "IBAN", ToolTip = "Internationale, formatierte Kontonummer des Lastschriftkontos",	Kategorie = "Stammdaten - Bankverbindungen", Combine = new[] { nameof(BankIBAN) }, SQLField = "lbv.IBAN as BankIBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 3 > 0	ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as lbv " }, SortOrder = 2020)]
+    [CustomData(Name = "Lastschriftkonto: IBAN (formatiert)", Titel = "IBAN", ToolTip = "Internationale, formatierte Kontonummer des Lastschriftkontos",	Kategorie = "Stammdaten - Bankverbindungen", Combine = new[] { nameof(LKontoIBAN) }, SQLField = "lbv.IBAN as LKontoIBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 3 > 0	ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as lbv " }, SortOrder = 2020)]
     public string LKontoIBAN4 => LKontoIBAN?.ToFormattedIBAN();
     [CustomData(Name = "Lastschriftkonto: BIC", Titel = "BIC", ToolTip = "Internationale Bankleizahl des Lastschriftkontos", Kategorie = "Stammdaten - Bankverbindungen", SQLField = "lbv.SWIFT", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 3 > 0	ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as lbv " }, SortOrder = 2030)]
     public string LKontoBIC { get; set; }
@@ -217,7 +217,7 @@ FOR XML PATH ('')), '&#x1E;', CHAR(30)), 1, 1, '')",
     public string GKontoBlz { get; set; }
     [CustomData(Name = "Gutschriftkonto: IBAN", Titel = "IBAN", ToolTip = "Internationale Kontonummer des Gutschriftkontos", Kategorie = "Stammdaten - Bankverbindungen", SQLField = "gbv.IBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 5 > 0		ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as gbv " }, SortOrder = 2110)]
     public string GKontoIBAN { get; set; }
-    [CustomData(Name = "Gutschriftkonto: IBAN (formatiert)", Titel = "IBAN", ToolTip = "Internationale, formatierte Kontonummer des Gutschriftkontos",	Kategorie = "Stammdaten - Bankverbindungen", Combine = new[] { nameof(BankIBAN) }, SQLField = "gbv.IBAN as BankIBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 5 > 0		ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as gbv " }, SortOrder = 2120)]
+    [CustomData(Name = "Gutschriftkonto: IBAN (formatiert)", Titel = "IBAN", ToolTip = "Internationale, formatierte Kontonummer des Gutschriftkontos",	Kategorie = "Stammdaten - Bankverbindungen", Combine = new[] { nameof(GKontoIBAN) }, SQLField = "gbv.IBAN as GKontoIBAN", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 5 > 0		ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as gbv " }, SortOrder = 2120)]
     public string GKontoIBAN4 => GKontoIBAN?.ToFormattedIBAN();
     [CustomData(Name = "Gutschriftkonto: BIC", Titel = "BIC", ToolTip = "Internationale Bankleizahl des Gutschriftkontos", Kategorie = "Stammdaten - Bankverbindungen", SQLField = "gbv.SWIFT", JOIN = new[] { "OUTER APPLY (SELECT TOP(1) * FROM QCASH.Bankverbindungen as bank WHERE bank.PersonID = ps.ID AND bank.TechdatenGeloescht = 0 AND bank.NutzungsartID & 5 > 0		ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as gbv " }, SortOrder = 2130)]
     public string GKontoBIC { get; set; }
