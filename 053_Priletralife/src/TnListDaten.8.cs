@@ -72,12 +72,12 @@ namespace Priletra.life
 		public string AKontoIBAN { get; set; }
 
 		/// <summary>
-		/// Derived from AKontoIBAN, so it stays null when no account row matched. The OUTER APPLY
-		/// picks one account per person: rows with bit 1 or bit 8 set in NutzungsartID, highest
-		/// NutzungsartID first (9 before 8 before 1), then the newest ID.
+		/// Derived from AKontoIBAN, which Combine loads from the abv row, so it stays null when no
+		/// account row matched. The OUTER APPLY picks one account per person: rows with bit 1 or bit 8
+		/// set in NutzungsartID, highest NutzungsartID first (9 before 8 before 1), then the newest ID.
 		/// </summary>
 		[CustomData(Name = "Zweckkonto: IBAN (formatiert)", Titel = "IBAN", ToolTip = "Internationale, formatierte Kontonummer des Zweckkontos", Kategorie = "Stammdaten - Bankverbindungen", Combine = new[] {
-			"BankIBAN" }, SQLField = "abv.IBAN as BankIBAN", JOIN = new[] {
+			"AKontoIBAN" }, SQLField = "abv.IBAN as AKontoIBAN", JOIN = new[] {
 			"OUTER APPLY (SELECT TOP(1) * " + "FROM QCASH.Bankverbindungen as bank " + "WHERE bank.PersonID = ps.ID " + "AND bank.TechdatenGeloescht = 0 " + "AND bank.NutzungsartID & 9 > 0" //Das Bit 0 (= 1) für das Zweckkonto
 																																																																		   + "ORDER BY bank.NutzungsartID DESC, bank.ID DESC) as abv " }, SortOrder = 2220)]
 		public string AKontoIBAN4 => AKontoIBAN?.ToFormattedIBAN();
