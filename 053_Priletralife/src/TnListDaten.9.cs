@@ -65,7 +65,7 @@ public partial class TnListDaten : ITnListDaten, IDisposable
         /// </summary>
         [CustomData(Name = "Vermittlung Betrieb/Träger: Straße mit Haus-Nr.", UseStichtag = true, Kategorie = "Maßn" +
 		"ahme- und Vermittlungsergebnis", Combine = new string[] { "VBStrasseOH", "VBHausnummer" }, SQLField = "vba.AnschriftStrasse as VBStrasseOH,vba.AnschriftHausNr as VBHausnummer", JOIN = new string[] { "TV", "LEFT OUTER JOIN ZALLELIO.Massnahmeergebnisse as me ON me.TeilnahmeverlaufID =" +
-		" tv.ID AND TeilnahmeverlaufAbschnittID IS NULL ", "LEFT OUTER JOIN (SELECT vba.FirmaID,vbb.* FROM QBASE.FirmenAdressen" +
+		" tv.ID AND TeilnahmeverlaufAbschnittID IS NULL ", "OUTER APPLY (SELECT TOP(1) * FROM ZALLELIO.MaßnahmeergebnisseWeitereEntwicklung as mwe WHERE mwe.TechDatenGeloescht = 0 AND mwe.MassnahmeergebnisTeilnahmeverlaufID = tv.ID AND mwe.GültigAb <= @Stichtag ORDER BY mwe.GültigAb DESC) as we ", "LEFT OUTER JOIN (SELECT vba.FirmaID,vbb.* FROM QBASE.FirmenAdressen" +
 		" as vba JOIN QBASE.AdressenBase as vbb ON vba.ID = vbb.ID WHERE vbb.TechDatenGeloescht = 0 AND vbb.IstH" +
 		"auptanschrift = 1) as vba ON vba.FirmaID = CASE WHEN we.ID IS NULL THEN me.VermittlungBetriebID ELSE we" +
 		".KontaktID END " }, SortOrder = 2630)]
