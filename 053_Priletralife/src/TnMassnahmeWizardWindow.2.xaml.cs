@@ -1112,6 +1112,8 @@ public partial class TnMassnahmeWizardWindow
 			MultiEmawOnlyAnwesenheiten = false;
 			MultiEmawObject = null;
 			MultiEmawParameter = null;
+			MultiEmawObjectDict.Clear();
+			MultiEmawExtraAW.Clear();
 		}
 		else if (e.OldSelectedPage == MultiKorrekturPage)
 		{
