@@ -52,8 +52,7 @@ namespace Priletra.life
                 Dispatcher.BeginInvoke(new Action(() => tn.eStatus = emawtvstatus.WirdErstellt));
 
                 // One pass per attempt. Retry continues this loop with a fresh createdIds list.
-                // Ignore and Cancel also continue, and the next pass decides again from the new
-                // wizard state.
+                // Cancel, and Ignore after an error, leave the loop for this row.
                 while (true)
                 {
                     var createdIds = new List<Guid>();
@@ -103,9 +102,10 @@ namespace Priletra.life
                             }
                             catch (Exception e)
                             {
-                                // The exception text is kept in wiz.Err so the error branch below
-                                // can show it and offer Retry, Ignore or Cancel.
-                                wiz.Err = e.Message;
+                                // When the window exists, the exception text is kept in wiz.Err so
+                                // the error branch below can show it and offer Retry, Ignore or Cancel.
+                                if (wiz != null)
+                                    wiz.Err = e.Message;
                             }
                         });
                     }
@@ -167,10 +167,11 @@ namespace Priletra.life
                                                 tn.eStatus = emawtvstatus.SendeAW;
                                                 tn.eStatusError = null;
                                             }));
+                                            // Retry repeats the same month.
+                                            continue;
                                         }
-                                        // The loop repeats the same month. After Cancel, the next
-                                        // pass re-evaluates the state of awWiz.
-                                        continue;
+                                        // Cancel and Ignore leave this month.
+                                        break;
                                     }
 
                                     if (awWiz.EreignisID == null)
@@ -184,6 +185,7 @@ namespace Priletra.life
                                         if (result == MsgResult.Cancel)
                                         {
                                             aborted = true;
+                                            break;
                                         }
                                         else if (result == MsgResult.Retry)
                                         {
@@ -199,12 +201,16 @@ namespace Priletra.life
                                     break;
                                 }
 
-                                // A successful attendance send also marks the row as created. This
-                                // lets attendance-only rows reach the success path.
-                                emawCreated = true;
+                                // A successful attendance send marks an attendance-only row as
+                                // created. This lets attendance-only rows reach the success path.
+                                if (MultiEmawOnlyAnwesenheiten)
+                                    emawCreated = true;
                                 model.AddedEreignisse.Add(awWiz.EreignisID.Value);
                                 break;
                             }
+
+                            if (aborted)
+                                break;
                         }
                     }
 
@@ -233,8 +239,9 @@ namespace Priletra.life
                                     tn.eStatus = emawtvstatus.WirdErstellt;
                                     tn.eStatusError = null;
                                 }));
+                                continue;
                             }
-                            continue;
+                            break;
                         }
 
                         // The main wizard was closed without result. In attendance-only mode the
@@ -244,7 +251,7 @@ namespace Priletra.life
                             Dispatcher.BeginInvoke(new Action(() => tn.eStatus = emawtvstatus.Abgebrochen));
 
                             if (MultiEmawOnlyAnwesenheiten)
-                                continue;
+                                break;
 
                             var result = Msg.ShowThreadWait("EMAW-Assistent", "Assistent abgebrochen",
                                 $"Der Assistent für den Tn: {tn.Name} wurde abgebrochen.",
@@ -253,6 +260,7 @@ namespace Priletra.life
                             if (result == MsgResult.Cancel)
                             {
                                 aborted = true;
+                                break;
                             }
                             else if (result == MsgResult.Retry)
                             {
