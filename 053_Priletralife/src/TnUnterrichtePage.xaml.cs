@@ -490,6 +490,9 @@ namespace Priletra.life
                     PageIsInEditMode = false;
                     syncdb.Dispose();
 
+                    if (BusyIndicator != null)
+                        BusyIndicator.IsBusy = false;
+
                     if (Result is System.Exception ex)
                     {
                         Msg.Show("Unterrichtssynchronisierung", "Fehler bei der Synchronisierung", "Bei der Synchronisierung der Unterrichte mit den Kursbücher ist ein Fehler aufgetreten. Weitere Details entnehmen Sie der Fehleranalyse.", MsgButtons.OK, MsgIcons.Error, MsgResult.None, ex);
