@@ -176,7 +176,7 @@ public partial class TnZustaendigkeitenBig : UserControl, INotifyPropertyChanged
         else
             this.EditRequiredBase?.Invoke((ZustaendigkeitenBase) e.Parameter);
         // Raised for every dispatched kind after the type-specific event.
-        ActionRequired?.Invoke(this, new ResponsibilityActionEventArgs(ReponsibilityActions.Edit, ((ZustaendigkeitenBase) e.Parameter) ?? null));
+        ActionRequired?.Invoke(this, new ResponsibilityActionEventArgs(ReponsibilityActions.Edit, e.Parameter is ZuständigkeitenViewModel ? ((ZuständigkeitenViewModel) e.Parameter).DbEntry : (ZustaendigkeitenBase) e.Parameter));
     }
 
     public ZustaendigkeitenBase EditZuständigkeit
@@ -264,7 +264,7 @@ public partial class TnZustaendigkeitenBig : UserControl, INotifyPropertyChanged
                            && (!entry.Zustaendigkeit.InternArt.HasValue
                                || entry.Zustaendigkeit.InternArt.Value != 1
                                || !this.BetreuerNeeded
-                               || !entry.TechDaten.Geloescht
+                               || entry.TechDaten.Geloescht
                                || (entry.Teilnahmeverlauf != null
                                    && entry.Teilnahmeverlauf.Zustaendigkeiten.Where((Func<TeilnehmerZustaendigkeiten, bool>) (a =>
                                    {
