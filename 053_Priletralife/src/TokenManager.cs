@@ -317,7 +317,7 @@ public class TokenManager
         var nPath = SourceToken.Parameter[0] ?? string.Empty;
         // A closing bracket is doubled so the column name stays one identifier inside [ ] when it
         // is placed into the SQL text. For example, "Datum]x" becomes [Datum]]x].
-        var DateFieldName = SourceToken.Parameter[1]?.Replace("]", "]]");
+        var DateFieldName = SourceToken.Parameter.Length > 1 ? SourceToken.Parameter[1]?.Replace("]", "]]") : null;
 
         // When the path contains '>', only '>' separates the page from the field, so dots can stay
         // inside the field path. Both "Kontakt>Adresse.Ort" and "Kontakt.Adresse.Ort" give the
