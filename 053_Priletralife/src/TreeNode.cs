@@ -87,9 +87,9 @@ namespace Priletra.life
 			{
 				if (_IsReadOnly == null)
 				{
-					// Computed lazily and cached; setting Parent resets the cache so the rule is
-					// inherited again from the new ancestors.
-					_IsReadOnly = (Bibliothek?.IsReadOnly ?? false) || (Parent?.IsReadOnly ?? false);
+					// Unless pinned, computed on each read so the rule is always inherited from
+					// the current ancestors.
+					return (Bibliothek?.IsReadOnly ?? false) || (Parent?.IsReadOnly ?? false);
 				}
 
 				return (bool)_IsReadOnly;
@@ -325,13 +325,14 @@ namespace Priletra.life
 			}
 			Items.Insert(index, item);
 
-			if (Dispatcher.CurrentDispatcher.CheckAccess())
+			var dispatcher = System.Windows.Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+			if (dispatcher.CheckAccess())
 			{
 				UpdateUiChanges();
 			}
 			else
 			{
-				Dispatcher.CurrentDispatcher.Invoke(new Func<Action>(() => UpdateUiChanges));
+				dispatcher.Invoke(new Action(UpdateUiChanges));
 			}
 		}
 
@@ -527,6 +528,8 @@ namespace Priletra.life
 
 			if (IsReadOnly) return null;
 
+			// A new child takes this folder's LinkID, as copied and moved folders and a linked
+			// root's standard subfolders do.
 			return CreateDirectory(DirectoryName, LinkID);
 		}
 
