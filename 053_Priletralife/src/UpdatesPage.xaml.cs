@@ -203,6 +203,11 @@ namespace Priletra.life
                 {
                     foreach( var item in Selected) ViewModel.Updates.Remove(item);
                 } 
+                else
+                {
+                    // The object overload is needed: the entity overload leaves a Deleted entry as it is.
+                    foreach (var item in Selected) db.RejectChanges((object)item.DbEntry);
+                }
             }
         }
         void DelCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -221,8 +226,7 @@ namespace Priletra.life
             // that has been removed.
             ViewModel.SelectedUpdate = null;
             ViewModel.Updates.Clear();    //Alte Daten löschen
-            // Paired with EndDataUpdate in LoadDataAsyncComplete, which runs only when there is no
-            // error and the load was not cancelled.
+            // Paired with EndDataUpdate in LoadDataAsyncComplete, which runs on every completion.
             DataListGrid.BeginDataUpdate();
             return true;
         }
@@ -287,6 +291,7 @@ namespace Priletra.life
         protected override bool LoadDataAsyncComplete(System.ComponentModel.BackgroundWorker worker, object Argument, object LoadedData, System.Exception Exception, bool Canceled)
         {
             ViewModel.ClearBusy();//Busy-Anzeige beenden
+            DataListGrid.EndDataUpdate();
 
             if (Exception != null)
             {
@@ -295,10 +300,6 @@ namespace Priletra.life
                     // Choosing Retry returns false, so the routine does not end.
                     return false;
                 }
-            }
-            else if (!Canceled)
-            {
-                DataListGrid.EndDataUpdate();
             }
             //Wenn true zurückgegeben wird, wird die Routine beendet (das grid ist schon wieder freigeschaltet)
             return true;
