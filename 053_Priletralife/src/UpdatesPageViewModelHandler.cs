@@ -62,6 +62,7 @@ namespace Priletra.life
                     {
                         SelectedUpdate.Größe = Filestream.Length;
                         SelectedUpdate.CRC = MainModule.CRC32.Instance.GetCrc32(Filestream);
+                        Filestream.Position = 0;
                         SelectedUpdate.DownloadHash = updateclient::Raldero.Infrastructure.Cryptography.FileHelper.ComputeSHA256(Filestream);
                     }
                 }
