@@ -160,8 +160,10 @@ namespace Priletra.life.ValidationRules
             // PZN ist ungültig, wenn der Rest 10 ist.
             if (rest == 10) return false;
 
-            // The eighth character is not tested with char.IsDigit, so a non-digit there makes
-            // int.Parse throw instead of returning false.
+            // The eighth character must be a digit from 0 to 9 as well; otherwise the PZN is
+            // invalid.
+            if (pzn[7] < '0' || pzn[7] > '9')
+                return false;
             var check = int.Parse(pzn[7].ToString());
             return rest == check;
         }
