@@ -35,9 +35,14 @@ namespace Priletra.life.ValueConverter
         {
             if (values != null && values.Length > 1 && values[0] is IEnumerable<Teilnahmeverlauf> && values[1] is int)
             {
-                int ID = MainModule.TeilnehmerOperations.GetActiveRegistration((int)values[1]).ID;
-                // Single throws if the list holds no entry or several entries with that ID.
-                return ((IEnumerable<Teilnahmeverlauf>)values[0]).Where(r => r.ID == ID).Single();
+                var active = MainModule.TeilnehmerOperations.GetActiveRegistration((int)values[1]);
+                if (active == null)
+                {
+                    return null;
+                }
+                int ID = active.ID;
+                // SingleOrDefault returns null if no entry matches and throws if several entries have that ID.
+                return ((IEnumerable<Teilnahmeverlauf>)values[0]).Where(r => r.ID == ID).SingleOrDefault();
             }
             return null;
         }
