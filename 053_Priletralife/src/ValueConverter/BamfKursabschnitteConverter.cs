@@ -51,7 +51,7 @@ public class BamfKursabschnitteConverter: IMultiValueConverter
             }
         }
         var kursart = (BamfKursarten)(int)values[1]!;
-        var kursbeginn = (DateTime?)values[2];
+        var kursbeginn = values[2] as DateTime?;
         // Without a reference date today (midnight) is used; Distinct prevents the duplicate-key
         // exception in Add below.
         var anzuzeigenQuery = ZugelasseneKursabschnitteAttribute.GetAttribute(values[3] as DateTime? ?? DateTime.Today, kursart).GetZugelasseneKursabschnitte(kursbeginn).Distinct();
