@@ -35,7 +35,7 @@ namespace Priletra.life.ValueConverter
                 return null;
             }
 
-            _ = (DateTime?)values[1];
+            _ = values[1] as DateTime?;
             var ReferenceDate = (DateTime)values[2];
 
             var anzuzeigenQuery = Enum.GetValues<BamfKursarten>().Where(x =>
