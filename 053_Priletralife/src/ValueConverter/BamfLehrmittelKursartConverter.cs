@@ -4,6 +4,7 @@ using Priletra.life.data.EntityClasses;
 using Priletra.life.ViewModels.Dialogue;
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Data;
 
@@ -42,9 +43,9 @@ namespace Priletra.life.ValueConverter {
             var lehrmittel = (ExtendedLehrmittel)values[0];
             var kursart = values[1].ToString();
 
-            // Containment is a plain substring test on the stored list, e.g. type 1 also matches a
-            // list holding "12".
-            if (!(string.IsNullOrEmpty(kursart) | string.IsNullOrEmpty(lehrmittel.Lehrmittel.InGeKursarten)) && !lehrmittel.Lehrmittel.InGeKursarten.Contains(kursart))
+            // Containment compares whole numbers in the stored list, so type 1 does not match a
+            // list holding only "12".
+            if (!(string.IsNullOrEmpty(kursart) | string.IsNullOrEmpty(lehrmittel.Lehrmittel.InGeKursarten)) && !Regex.Split(lehrmittel.Lehrmittel.InGeKursarten, @"\D+").Contains(kursart))
             {
                 // Side effect: an unsuitable material that was checked is unchecked so it is not
                 // submitted.
