@@ -73,6 +73,7 @@ namespace Priletra.life.ValueConverter
 						foreach (var subitem in ContextMenuItemsList)
 						{
 							subitem.CategoryList = CheckedCategories;
+							subitem.Changed(nameof(CategoryToggleView.IsSelected));
 						}
 					}
 					return ContextMenuItemsList;
