@@ -45,9 +45,9 @@ namespace Priletra.life.ValueConverter
 
       /// <summary>
       /// Parses the prefixes ToString writes, "(von NAME [PRIO]): " and "Nachricht gesendet von
-      /// NAME [PRIO]". The note group only matches text that contains a line break.
+      /// NAME [PRIO]". The note group takes the remaining text, single-line or multi-line.
       /// </summary>
-      static System.Text.RegularExpressions.Regex NoteRegex = new System.Text.RegularExpressions.Regex("(\\(von |Nachricht gesendet von )(?<name>([^[)])*)(\\[(?<prio>[^]]*)\\]\\)?|\\))?(\\: |)?(?<note>.*[\\n|\\r].*)?", RegexOptions.Multiline | RegexOptions.Compiled);
+      static System.Text.RegularExpressions.Regex NoteRegex = new System.Text.RegularExpressions.Regex("(\\(von |Nachricht gesendet von )(?<name>([^[)])*)(\\[(?<prio>[^]]*)\\]\\)?|\\))?(\\: |)?(?<note>[\\s\\S]*)?", RegexOptions.Multiline | RegexOptions.Compiled);
       private readonly object BemerkungenObject;
       private readonly System.Reflection.PropertyInfo Prop;
       private string _Bemerkung;
@@ -180,8 +180,7 @@ namespace Priletra.life.ValueConverter
           }
           else
           {
-            // A stored string without a line break leaves the note group unmatched, so the text
-            // part becomes empty.
+            // If the note group is unmatched, the text part becomes empty.
             Bemerkung = String.Empty;
           }
         }
