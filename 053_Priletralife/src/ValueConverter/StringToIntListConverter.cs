@@ -37,7 +37,7 @@ public class StringToIntListConverter : IValueConverter
         {
             // Entries that are not integers, including empties from ";;" or a trailing ";", are
             // dropped: "1;x;3;" gives [1, 3].
-            return value.ToString().Split(';').Select(x => { if (int.TryParse(x, out int AsInt) == false) { return new int?(); } else { return new int?(AsInt); } }).Where(x => x.HasValue).ToList();
+            return value.ToString().Split(';').Select(x => { if (int.TryParse(x, out int AsInt) == false) { return new int?(); } else { return new int?(AsInt); } }).Where(x => x.HasValue).Select(x => x.Value).ToList();
         }
     }
 
