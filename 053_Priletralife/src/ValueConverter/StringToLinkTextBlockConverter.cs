@@ -39,7 +39,7 @@ public class StringToLinkTextBlockConverter : IValueConverter
     /// Splits text into plain text followed by a link; the empty alternative lets trailing text
     /// without a link still match as Text.
     /// </summary>
-    private static readonly Regex LinkRegEx = new Regex(@"(?<Text>.+?)?(?<Link>(?:(?:https?:\/\/)?[\da-z\.-]+\.[a-z\.]{2,6}(?:\/[\/\w_\.-]*)*(?:\?\S*)?)|(?:priletra:\/\/life\.[12](?:\/[\/\w_\.-]*)*(?:\?\S*)?)|(?:priletra:\/\/v[0-9\.]+\.priletra\.de(?:\/[\/\w_\.-]*)*(?:\?\S*)?)|$)", RegexOptions.Compiled | RegexOptions.Singleline);
+    private static readonly Regex LinkRegEx = new Regex(@"(?<Text>.+?)?(?<Link>(?:priletra:\/\/app\.priletra\.life(?:\/[\/\w_\.-]*)*(?:\?\S*)?)|(?:(?:https?:\/\/)?[\da-z\.-]+\.[a-z\.]{2,6}(?:\/[\/\w_\.-]*)*(?:\?\S*)?)|(?:priletra:\/\/life\.[12](?:\/[\/\w_\.-]*)*(?:\?\S*)?)|(?:priletra:\/\/v[0-9\.]+\.priletra\.de(?:\/[\/\w_\.-]*)*(?:\?\S*)?)|$)", RegexOptions.Compiled | RegexOptions.Singleline);
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
