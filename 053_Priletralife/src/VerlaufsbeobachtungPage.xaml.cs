@@ -269,6 +269,7 @@ namespace Priletra.life
                         MsgIcons.Error, exception: Exception))
             {
                 case MsgResult.Cancel:
+                default:
                     // Da Abhange.VM wahrscheinlich keine andere Daten betrifft ..
                     this._viewModel.ClearBusy();
                     break;
