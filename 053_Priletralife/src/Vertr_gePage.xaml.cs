@@ -115,9 +115,8 @@ namespace Priletra.life
                     GetMultiReturnValue = (bool)Params[0];
                 }
 
-                // Reading Params[1] needs at least two entries; only the first is guarded by the
-                // length check.
-                if (Params[1] != null)
+                // Reading Params[1] needs at least two entries, so the length is checked first.
+                if (Params.Length > 1 && Params[1] != null)
                 {
                     // This overwrites the result from the first parameter, so a mode change alone
                     // is lost when a second list is passed and matches.
@@ -210,9 +209,15 @@ namespace Priletra.life
             // Uses the selection when there is one and otherwise all rows in view, although the
             // command can run only while something is selected.
             var MailUsers = ViewModel.SelectedItems.Any() ? ViewModel.SelectedItems.ToArray() : ViewModel.VerträgeInView.ToArray();
-            // Busy is cleared only after awaiting; an exception here leaves the busy state set.
-            await ViewModel.CleverReachVM.LoadReceiverAsync(MailUsers);
-            ViewModel.ClearBusy();
+            // Busy is cleared after awaiting, also when loading fails.
+            try
+            {
+                await ViewModel.CleverReachVM.LoadReceiverAsync(MailUsers);
+            }
+            finally
+            {
+                ViewModel.ClearBusy();
+            }
 
             CleverReachWindow.Show(EditDialogWindow.EditModes.Edit);
         }
@@ -231,8 +236,8 @@ namespace Priletra.life
             if (!IsModal)
             {
                 AddMenuItem(EditCommand, "Vertrag bearbeiten", Priletra.Navigator.BasePageCore.Icons.Edit, false);
-                // This entry runs EditCommand, so it opens the editor.
-                AddMenuItem(EditCommand, "Vertrag löschen", Priletra.Navigator.BasePageCore.Icons.Delete, false, Priletra.Navigator.BasePageCore.IconColors.Red);
+                // This entry runs DeleteCommand.
+                AddMenuItem(DeleteCommand, "Vertrag löschen", Priletra.Navigator.BasePageCore.Icons.Delete, false, Priletra.Navigator.BasePageCore.IconColors.Red);
                 AddMenuItem(InfoMailCommand, "CleverReach-Schnittstelle", Priletra.Navigator.BasePageCore.Icons.CleverReach, true, Priletra.Navigator.BasePageCore.IconColors.Green, Priletra.Navigator.BasePageCore.IconColors.White);
             }
         }
