@@ -128,6 +128,7 @@ namespace Priletra.life
                 Changed(nameof(IstRahmenvertrag));
                 Changed(nameof(RahmenvertragsNr));
                 Changed(nameof(RahmenvertragVersion));
+                Changed(nameof(HatRahmenvertrag));
             }
         }
 
