@@ -72,6 +72,7 @@ namespace Priletra.life
             {
 				_ZuständigkeitName = value;
                 Changed("ZuständigkeitName");
+                Changed("ZuständigkeitNameString");
             }
         }
 
