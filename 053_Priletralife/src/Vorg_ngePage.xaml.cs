@@ -79,18 +79,20 @@ namespace Priletra.life
 
 		/// <summary>
 		/// Raised by a System.Timers.Timer, so this runs on a thread-pool thread, not the UI
-		/// thread. DataCollection is only read here, and every change to it is handed to the
-		/// Dispatcher further down.
+		/// thread. DataCollection is copied on the UI thread, database queries hold dbLock, and
+		/// every change to it is handed to the Dispatcher further down.
 		/// </summary>
 		private void ScheduleTickets(object sender, ElapsedEventArgs e)
 		{
+			List<VorgängeModel> Shown = this.Dispatcher.Invoke(() => this.DataCollection.ToList());
+
 			// Cases already shown are left out, so each case is reported at most once.
-			List<int> ExcludeIDs = this.DataCollection.Select(x => x.ID).ToList();
+			List<int> ExcludeIDs = Shown.Select(x => x.ID).ToList();
 
 			// The newest creation and change timestamps in the list are the cutoffs. On an empty
 			// list both are null, no query runs and nothing is reported.
-			VorgängeModel LastNewTicket = this.DataCollection.OrderByDescending(x => x.TechDaten.ErstelltDatum).FirstOrDefault();
-			VorgängeModel LastEditedTicket = this.DataCollection.OrderByDescending(x => x.TechDaten.GeaendertDatum).FirstOrDefault();
+			VorgängeModel LastNewTicket = Shown.OrderByDescending(x => x.TechDaten.ErstelltDatum).FirstOrDefault();
+			VorgängeModel LastEditedTicket = Shown.OrderByDescending(x => x.TechDaten.GeaendertDatum).FirstOrDefault();
 
 			IEnumerable<VorgängeModel> NewTickets = null, EditedTickets = null;
 
@@ -98,7 +100,10 @@ namespace Priletra.life
 			{
 				// New cases are added to ExcludeIDs so that a case created after the cutoff is not
 				// reported a second time as edited.
-				NewTickets = this.LoadTicketsQuery(this.ActualLoadQuery).Where(x => !ExcludeIDs.Contains(x.ID) && x.TechDaten.ErstelltDatum > LastNewTicket.TechDaten.ErstelltDatum).ToArray();
+				lock (dbLock)
+				{
+					NewTickets = this.LoadTicketsQuery(this.ActualLoadQuery).Where(x => !ExcludeIDs.Contains(x.ID) && x.TechDaten.ErstelltDatum > LastNewTicket.TechDaten.ErstelltDatum).ToArray();
+				}
 
 				foreach (VorgängeModel Item in NewTickets)
 				{
@@ -110,7 +115,10 @@ namespace Priletra.life
 			{
 				// Only cases not yet in the list qualify, so changes to rows already shown give no
 				// notification here.
-				EditedTickets = this.LoadTicketsQuery(this.ActualLoadQuery).Where(x => !ExcludeIDs.Contains(x.ID) && x.TechDaten.GeaendertDatum > LastEditedTicket.TechDaten.GeaendertDatum == true).ToArray();
+				lock (dbLock)
+				{
+					EditedTickets = this.LoadTicketsQuery(this.ActualLoadQuery).Where(x => !ExcludeIDs.Contains(x.ID) && x.TechDaten.GeaendertDatum > LastEditedTicket.TechDaten.GeaendertDatum == true).ToArray();
+				}
 			}
 
 			// The grid is bound to DataCollection, so notifications and inserts have to run on the
@@ -190,6 +198,9 @@ namespace Priletra.life
 			// Detached so the filter resource stops triggering RefreshData once the page is
 			// cleared.
 			this.FilterObj.DataChanged -= this.FilterChanged;
+			this.StopSchedulingTimer();
+			this.SchedulingTimer?.Dispose();
+			this.SchedulingTimer = null;
 			base.Clear();
 		}
 
@@ -240,14 +251,15 @@ namespace Priletra.life
 						if (Vorgang is not null)
 						{
 							// The number also matches a non-deleted reference number, so the user
-							// is asked. Button1 switches to the filter and returns without
-							// navigating.
+							// is asked. Any answer other than OK (the first button, "Vorgang
+							// öffnen", which OKCancel returns as Ok) switches to the filter and
+							// returns without navigating.
 							if (db.Referenznummern.Any(x => x.TechDaten.Geloescht == false && x.Wert == this.FilterObj.SearchNo))
 							{
 								MsgResult Result = Msg.Show("Suchen", "Vorgang suchen", "Es wurde ein Vorgang mit der Nummmer #NST" + VorgangNr.ToString() + " gefunden, jedoch auch eine andere Referenznummer. Möchten Sie den Vorgang öffnen oder weitersuchen?",
 								   new MsgCustomButtons() { MsgButtons = MsgButtons.OKCancel, Button1Content = "Vorgang öffnen", Button2Content = "Weitersuchen" }, MsgIcons.YesNo);
 
-								if (Result == MsgResult.Button1)
+								if (Result != MsgResult.Ok)
 								{
 									this.FilterObj.FilterMode = VorgängeFilterModes.UserDefined;
 									return;
