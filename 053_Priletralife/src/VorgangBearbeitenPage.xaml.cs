@@ -264,12 +264,17 @@ namespace Priletra.life
 
 		private void AddWiedervorlageCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
+			if (!SaveData(false)) return;
 			VorgängeWiedervorlage wv = new VorgängeWiedervorlage()
 			                           {
 			                           	Aktiv = true,
 			                           	Zeit = DateTime.Now,
-				                           MitarbeiterID = MainModule.ActUser.UserId
+				                           MitarbeiterID = MainModule.ActUser.UserId,
+			                           	VorgangID = Vorgang.Vorgang.ID
 			                           };
+			db.VorgängeWiedervorlage.Add(wv);
+			if (!SaveData(false)) return;
+			Vorgang.AddWiedervorlage(new VorgängeWiedervorlageViewModel(wv));
 			// The reminder is handed to the scheduler with a 15 minute duration. The scheduler
 			// field may be null, and then nothing is scheduled.
 			MainWindowViewModel.Scheduler?.AddTermin(wv.ID, AppointmentParticipantTypes.VorgangWiedervorlage, $"#NST{Vorgang.Vorgang.ID}: {Vorgang.Titel}", $"Eintrag vom {wv.TechDaten.ErstelltDatum.ToShortDateString()}|{wv.TechDaten.ErstelltUser.ToUpper()}", true, $"Wv: #NST{Vorgang.Vorgang.ID}: {Vorgang.Titel}", DateTime.Now, null, false, Vorgang.SelectedItem?.Beschreibung, new TimeSpan(0, 15, 0), "wiedervorlage");
