@@ -114,7 +114,7 @@ namespace Priletra.life
                 try
                 {
                     // SingleAsync throws if the ID matches no row or several rows; the catch below
-                    // then swallows it and DataItem keeps its previous state.
+                    // then logs it and DataItem keeps its previous state.
                     var MaßnahmeergebnisseEntw = await (from a in db.MaßnahmeergebnisseWeitereEntwicklung
                                             where a.ID == DataItemID
                                             select a).AsNoTracking().SingleAsync();
@@ -147,6 +147,7 @@ namespace Priletra.life
                 }
                 catch (Exception ex)
                 {
+                    Log.Info("WeitereEntwicklungViewModel-LoadData-Exception für ID " + DataItemID + ": " + ex.Message);
                 }
             }
         }
