@@ -452,7 +452,7 @@ namespace Priletra.life
                                         }
                                         break;
                                     case AttributeDataTypes.Fall:
-                                        if (x.IstTeilnehmerfilter && x.IstPersonenfilter)
+                                        if (x.IstFallfilter && x.IstPersonenfilter)
                                         {
                                             if (Zuordnungen is not null)
                                             {
@@ -487,7 +487,7 @@ namespace Priletra.life
                                                 });
                                             }
                                         }
-                                        else if (x.IstTeilnehmerfilter)
+                                        else if (x.IstFallfilter)
                                         {
                                             if (Zuordnungen is not null)
                                             {
