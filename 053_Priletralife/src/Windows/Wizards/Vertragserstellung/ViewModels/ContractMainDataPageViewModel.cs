@@ -165,6 +165,7 @@ internal class ContractMainDataPageViewModel : Raldero.Components.Wizard.WizardP
         WizardViewModel.Data.ContractType = ContractType;
         WizardViewModel.Data.ProductId = ProductId;
         WizardViewModel.Data.Rechnungsform = Rechnungsform;
+        WizardViewModel.Data.ZahlungsbedingungId = ZahlungsbedingungId;
     }
 
     public int? ZahlungsbedingungId
