@@ -106,9 +106,9 @@ public partial class WirtschaftszweigePage : BasePage
 				MsgResult.Abbrechen,
 				Exception);
 
-			// On cancel the busy overlay is removed and the page stays empty; returning false on
-			// retry lets the base class load again.
-			if (msg == MsgResult.Abbrechen)
+			// On cancel or ignore the busy overlay is removed and the page stays empty; returning
+			// false on retry lets the base class load again.
+			if (msg == MsgResult.Abbrechen || msg == MsgResult.Ignorieren)
 			{
 				BusyIndicator.IsBusy = false;
 			}
@@ -241,7 +241,7 @@ public partial class WirtschaftszweigePage : BasePage
 				{
 					// ToArray takes a snapshot, so removing items does not change the collection
 					// being enumerated.
-					foreach (var SubSec in Sec.Subclasses.Where(z => !z.Subclasses.Any()).ToArray())
+					foreach (var SubSec in Sec.Subclasses.Where(z => !z.Subclasses.Any() && !z.IsSelectionRecommended).ToArray())
 					{
 						Sec.Subclasses.Remove(SubSec);
 					}
