@@ -208,9 +208,9 @@ namespace Priletra.life
 						{
 							reg.Maßnahmedaten.AghEsAdresse = new AdressenType()
 							{
-								Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-								Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-								Strasse = $"{AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse} {AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer}".Trim()
+								Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+								Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+								Strasse = $"{AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse} {AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer}".Trim()
 							};
 						}
 					}
