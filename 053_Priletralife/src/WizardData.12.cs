@@ -376,7 +376,9 @@ namespace Priletra.life {
                     NeuesEreignis.Status = 1;
                 else if (emaw.EreignisTyp == typeof(MitteilungPraktikumsverguetungTyp)
                     || emaw.EreignisTyp == typeof(WechselAusbildungsformTyp)
+                    || emaw.EreignisTyp == typeof(WechselAusbildungsformV2Typ)
                     || emaw.EreignisTyp == typeof(KooperationBetriebTyp)
+                    || emaw.EreignisTyp == typeof(KooperationBetriebV2Typ)
                     || emaw.EreignisTyp == typeof(WochenFehlzeitTyp)
                     || emaw.EreignisTyp == typeof(VerlaengerungTyp))
                 {
