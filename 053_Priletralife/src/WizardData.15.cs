@@ -67,9 +67,9 @@ namespace Priletra.life
                     }
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
                     {
-                        // The guardian contact block is dereferenced without a check, so
-                        // betreuerdaten with no betreuerkontakt throws here.
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        // The guardian contact block may be missing; the address then carries no
+                        // communication data or name.
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
@@ -190,9 +190,9 @@ namespace Priletra.life
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new AdressenType
                             {
-                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim()
+                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim()
                             };
                         }
                     }
@@ -310,7 +310,7 @@ namespace Priletra.life
                 AddAdresse(Tn.Adressen,
                     CreateAdresse(
                             Kundendaten.betreuerdaten.adresse,
-                            Kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
+                            Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation,
                             EreignisDatumNeu,
                             false,
                             true,
