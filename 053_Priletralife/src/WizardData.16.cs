@@ -355,9 +355,9 @@ namespace Priletra.life
 
                 var aghAustrittVorzeitigVonTraegerTyp = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>();
 
-                // The date is formatted here before the null check further down, so a missing exit
-                // date fails at this point.
-                tnV.Bemerkungen = (tnV.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + aghAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString() + " beantragt.",
+                // The date is formatted here only when present, so a missing exit date leaves it
+                // out of the remark.
+                tnV.Bemerkungen = (tnV.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (aghAustrittVorzeitigVonTraegerTyp.austrittsdatum != null ? " zum " + aghAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString() : "") + " beantragt.",
                     Environment.NewLine);
 
                 tnV.EmawDaten[0].AustrittVorzeitigTräger = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -511,7 +511,9 @@ namespace Priletra.life
             }
             else if (emaw.EreignisTyp == typeof(MitteilungPraktikumsverguetungTyp)
                     || emaw.EreignisTyp == typeof(WechselAusbildungsformTyp)
+                    || emaw.EreignisTyp == typeof(WechselAusbildungsformV2Typ)
                     || emaw.EreignisTyp == typeof(KooperationBetriebTyp)
+                    || emaw.EreignisTyp == typeof(KooperationBetriebV2Typ)
                     || emaw.EreignisTyp == typeof(WochenFehlzeitTyp)
                     || emaw.EreignisTyp == typeof(VerlaengerungTyp))
             {
