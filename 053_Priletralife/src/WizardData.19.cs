@@ -51,9 +51,9 @@ namespace Priletra.life {
                     }
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
                     {
-                        // betreuerkontakt is dereferenced without a check, so carer data without a
-                        // contact throws.
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        // Carer data without a contact yields an entry without communication and
+                        // name.
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
@@ -163,9 +163,9 @@ namespace Priletra.life {
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new AdressenType
                             {
-                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim()
+                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim()
                             };
                         }
                     }
@@ -265,7 +265,7 @@ namespace Priletra.life {
             }
             if (Kundendaten.betreuerdaten != null)
             {
-                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
+                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
             }
             if (Kundendaten.foerderdauer != null)
             {
