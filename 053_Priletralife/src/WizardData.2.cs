@@ -167,7 +167,7 @@ namespace Priletra.life
                         }
                     }
 
-                    if (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle != null)
+                    if (AghAnmeldedaten.kundendaten.teilnahme?.einsatzstelle != null)
                     {
 
                         reg.Maßnahmedaten.AghEinsatzstelle = (int)AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.ausgeuebtbei;
@@ -175,9 +175,9 @@ namespace Priletra.life
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new()
                             {
-                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim()
+                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim()
                             };
                         }
                     }
