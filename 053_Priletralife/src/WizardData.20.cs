@@ -285,14 +285,14 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
             AGHAustrittVorzeitigVonTraegerTyp Inhalt = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>();
 
-            tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + Inhalt.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (Inhalt.austrittsdatum is null ? "" : " zum " + Inhalt.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
             Priletra.life.data.EntityClasses.TeilnehmerEmawDaten daten = tn.EmawDaten[0];
             daten.AustrittVorzeitigTräger = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             if (Inhalt.austrittsdatum is not null)
             {
                 // The remark above is built before this null check and reads the exit date
-                // regardless.
+                // only when one is present.
                 tn.Qualifizierungsstufen[0].RealerZeitraum.Bis = Inhalt.austrittsdatum.ToDate();
             }
         }
