@@ -326,14 +326,15 @@ namespace Priletra.life
 				{
 					// Looks for a participant that is not deleted and has a course history
 					// carrying this CoSachID in its Emaw data. If the query fails, for example
-					// because several participants match, the exception is swallowed and a new
-					// participant is created instead.
+					// because several participants match, the exception is passed on to the
+					// caller and no new participant is created.
 					ExistedTn =
 						db.Teilnahmeverlauf.Where(t => t.EmawDaten.Any(e => e.Kundendaten.CoSachID == emaw.Kunde.CoSachID) && t.TechDaten.Geloescht == false && t.Teilnehmer.TechDaten.Geloescht == false)
 								.Select(t => t.Teilnehmer).Distinct().SingleOrDefault();
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 				if (ExistedTn != null)
 				{
