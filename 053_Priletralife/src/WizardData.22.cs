@@ -354,8 +354,8 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         }
         Entry.Extract(extractFile);
         // The extracted file goes back through the dispatcher, so a nested archive is unpacked in
-        // turn and a message file is copied into the same folder; other extensions are left where
-        // they were extracted.
+        // turn and a message file from a subfolder is copied into the target folder (one already
+        // there stays); other extensions are left where they were extracted.
         ExtractFiles(BW, new FileInfo(extractFile), Folder, options);
     }
 
@@ -405,7 +405,10 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
                 // Percentage of archives done, e.g. the 2nd of 4 reports (1 + 1.0) / 4 * 100 = 50.
                 // The value 999 used elsewhere carries only a status text, not a percentage.
                 BW.ReportProgress((int)((Array.IndexOf(zipFiles, zipFile) + 1.0) / zipFilesCount * 100), "Entpacken: " +  zipFile.Name);
-                ExtractFiles(BW, new Archive(zipFile.FullName), TargetFolder, options);
+                using (var zipArchive = new Archive(zipFile.FullName))
+                {
+                    ExtractFiles(BW, zipArchive, TargetFolder, options);
+                }
                 if (options.Exception != null)
                     break;
             }
@@ -422,15 +425,20 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             // A file can match both extension lists; it is then unpacked and also copied.
             if (ZipExtensions.Contains(fileSys.Extension, StringComparer.OrdinalIgnoreCase))
             {
-                ExtractFiles(BW, new Archive(fileSys.FullName), TargetFolder, options);
+                using (var fileArchive = new Archive(fileSys.FullName))
+                {
+                    ExtractFiles(BW, fileArchive, TargetFolder, options);
+                }
                 if (options.Exception != null)
                     return;
             }
             if (EmawExtensions.Contains(fileSys.Extension, StringComparer.OrdinalIgnoreCase))
             {
                 BW.ReportProgress(999, "Kopieren: " + fileSys.Name);
-                // Overwrites an existing file of the same name in the target folder.
-                fileSys.CopyTo(Path.Combine(TargetFolder.FullName, fileSys.Name), true);
+                var targetPath = Path.Combine(TargetFolder.FullName, fileSys.Name);
+                // Overwrites an existing file of the same name in the target folder; a file already at that path stays as it is.
+                if (!string.Equals(Path.GetFullPath(targetPath), Path.GetFullPath(fileSys.FullName), StringComparison.OrdinalIgnoreCase))
+                    fileSys.CopyTo(targetPath, true);
             }
         }
     }
