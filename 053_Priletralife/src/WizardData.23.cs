@@ -29,7 +29,7 @@ namespace Priletra.life
         public static readonly DependencyProperty ZipFileProperty =
             DependencyProperty.Register("ZipFile", typeof(FileSystemInfo),
                 typeof(WizardData), new UIPropertyMetadata(null, OnZipFileChanged));
-        private static DateTime FirstDate = new DateTime(1,1,1);
+        private static DateTime FirstDate = new DateTime(1900,1,1);
 
         private static readonly string[] ZipExtensions = new[] {
             ".zip",
@@ -139,7 +139,7 @@ namespace Priletra.life
                 var progress = (int)(((Array.IndexOf(mainFiles, file) + 1d) / total) * 100);
                 BW.ReportProgress(progress, "Verarbeiten: " + file.Name);
                 Log.Debug("Processing file: " + file.Name);
-                var fs1 = file.OpenRead();
+                using var fs1 = file.OpenRead();
 
                 if (!EmawData.IsValidEmawVersion(fs1))
                 {
