@@ -62,7 +62,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 					anmeldung.kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 			if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
 				AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse,
-						anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum,
+						anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum,
 						false, true,
 						"Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
 			}
