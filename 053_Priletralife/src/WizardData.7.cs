@@ -86,9 +86,9 @@ namespace Priletra.life
                     Tage.Add((int)Tag);
                 }
                 // Weekdays kept on the existing Arbeitszeiten but absent from this message are
-                // removed, so the day list ends up matching the message exactly. Wochentag.Value
-                // is read without a HasValue check, so a stored day with no weekday throws here.
-                foreach (var item in arbeitszeiten.Tage.Where(x => !Tage.Contains(x.Wochentag.Value)).ToArray())
+                // removed, so the weekdays end up matching the message exactly. A stored day
+                // with no weekday is left in place.
+                foreach (var item in arbeitszeiten.Tage.Where(x => x.Wochentag.HasValue && !Tage.Contains(x.Wochentag.Value)).ToArray())
                 {
                     arbeitszeiten.Tage.Remove(item);
                 }
@@ -125,9 +125,9 @@ namespace Priletra.life
                     { AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.adresse, null, EreignisDatum, true, AghAnmeldedaten.kundendaten.betreuerdaten == null, "Wohnort", null)); }
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
                     {
-                        // betreuerkontakt is dereferenced without a null check, so guardian data
-                        // without a contact throws.
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        // betreuerkontakt may be missing, in which case no communication and no
+                        // contact are passed on.
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
@@ -222,11 +222,11 @@ namespace Priletra.life
                         if (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse != null)
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new AdressenType();
-                            reg.Maßnahmedaten.AghEsAdresse.Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort;
-                            reg.Maßnahmedaten.AghEsAdresse.Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz;
+                            reg.Maßnahmedaten.AghEsAdresse.Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort;
+                            reg.Maßnahmedaten.AghEsAdresse.Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz;
                             // Street and house number are joined into one field, and Trim removes
                             // the space when either part is empty.
-                            reg.Maßnahmedaten.AghEsAdresse.Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim();
+                            reg.Maßnahmedaten.AghEsAdresse.Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim();
                         }
                     }
                 }
