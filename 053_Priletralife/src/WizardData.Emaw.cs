@@ -329,9 +329,8 @@ public partial class WizardData
             customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
 
             AGHAustrittVorzeitigVonTraegerTyp aGHAustrittVorzeitigVonTraegerTyp = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>(false);
-            // The remark reads austrittsdatum before the null check at line 281, so the date must
-            // be present for this message.
-            reg_aus_vor_t.Bemerkungen = (reg_aus_vor_t.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            // The exit date is optional; without it the remark names no date.
+            reg_aus_vor_t.Bemerkungen = (reg_aus_vor_t.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum is null ? "" : " zum " + aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
 
             var agh_teilnehmer_daten_aus_vor_t = reg_aus_vor_t.EmawDaten[0];
             agh_teilnehmer_daten_aus_vor_t.AustrittVorzeitigTräger = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
