@@ -104,11 +104,8 @@ public partial class WizardData
             {
                 // Missing or unparsable parts fall back to 2000, 1 and 1, so a birth date with
                 // only the year "1985" becomes 1 Jan 1985. Numbers that parse but lie out of
-                // range, such as month 13, make the DateTime constructor throw.
-                customer.Teilnehmer.Geburtsdatum = new DateTime(
-                    int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out var jahr) ? jahr : 2000,
-                    int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out var monat) ? monat : 1,
-                    int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out var tag) ? tag : 1);
+                // range, such as month 13 or day 0, fall back to the same defaults.
+                customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
             }
 
             if (anmeldung.kundendaten.qualifikation != null)
@@ -348,6 +345,17 @@ public partial class WizardData
                 IntegrateKontaktTyp218(reg, ampt.ansprechpartnerba);
             }
         }
+    }
+
+    /// <summary>
+    /// Builds a birth date from the message's parts. A part that is missing, unparsable or out of
+    /// range (the schema allows 0 for unknown) falls back to year 2000, month 1 or day 1.
+    /// </summary>
+    private static DateTime GeburtsdatumOderVorgabe(string Jahr, string Monat, string Tag)
+    {
+        var jahr = int.TryParse(Jahr, out var j) && j >= 1 && j <= 9999 ? j : 2000;
+        var monat = int.TryParse(Monat, out var m) && m >= 1 && m <= 12 ? m : 1;
+        return new DateTime(jahr, monat, int.TryParse(Tag, out var t) && t >= 1 && t <= DateTime.DaysInMonth(jahr, monat) ? t : 1);
     }
 
     /// <summary>
