@@ -101,9 +101,8 @@ namespace Priletra.life
                         AghBetragMAE = AghAnmeldedaten.kundendaten.individuellemae.ToDecimal(),
                         AghWochenstunden = (double)AghAnmeldedaten.kundendaten.individuellewochenstunden.ToDecimal()
                     };
-                    // The null-conditional guards a missing participation block, but the placement
-                    // site check below reads teilnahme without that guard and throws when it is
-                    // null.
+                    // The null-conditional guards a missing participation block, as it does in the
+                    // placement site check below.
                     if (AghAnmeldedaten.kundendaten.teilnahme?.berufsbezeichnung != null)
                         reg.Maßnahmedaten.AghBerufsbezeichnung = AghAnmeldedaten.kundendaten.teilnahme.berufsbezeichnung.beruf;
                     Arbeitszeiten arbeitszeiten;
@@ -131,7 +130,7 @@ namespace Priletra.life
                         if (!arbeitszeiten.Tage.Any(x => x.Wochentag.HasValue && x.Wochentag.Value == (int)Tag))
                             arbeitszeiten.Tage.Add(new ArbeitszeitenTage { Wochentag = (int)Tag, IstAusnahme = false, Zeit = arbeitszeiten.RegelmäßigeArbeitszeit });
                     }
-                    if (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle != null)
+                    if (AghAnmeldedaten.kundendaten.teilnahme?.einsatzstelle != null)
                     {
                         reg.Maßnahmedaten.AghEinsatzstelle = (int)AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.ausgeuebtbei;
                         if (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse != null)
