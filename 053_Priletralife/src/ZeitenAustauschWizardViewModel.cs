@@ -419,6 +419,8 @@ namespace Priletra.life
                     {
                         // Any parameter other than the two file kinds is treated as the loaded
                         // interface data itself; WjBeginn must have a value.
+                        try
+                        {
                         var datev = (Schnittstelle)Arg;
                         var actmandantid = IdentityManager.ClientId;
                         var wjbegin = datev.Header.WjBeginn.Value;
@@ -488,6 +490,11 @@ namespace Priletra.life
                                 }
                             default:
                                 throw new NotImplementedException("Importformat noch nicht implementiert.");
+                        }
+                        }
+                        finally
+                        {
+                            IsCalculating = false;
                         }
                         break;
                     }
