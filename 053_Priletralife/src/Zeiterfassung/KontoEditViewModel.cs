@@ -674,7 +674,7 @@ namespace Priletra.life.Zeiterfassung
 
 				// Gehe zu Kalenderwoche des Serverdatums bzw. zur letzten Woche
 				KalenderwocheViewModel SelectedItem = Kalenderwochen
-					.OrderBy(x => x.To).LastOrDefault(x => x.To <= DateTime.Now.Date);
+					.OrderBy(x => x.To).LastOrDefault(x => x.From <= DateTime.Now.Date);
 				if (SelectedItem == null)
 				{
 					SelectedItem = Kalenderwochen.OrderBy(x => x.To).FirstOrDefault();
