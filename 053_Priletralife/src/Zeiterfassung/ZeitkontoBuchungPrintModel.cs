@@ -19,18 +19,18 @@ namespace Priletra.life.Zeiterfassung
             this.WertSoll = Buchung.WertSoll;
             this.Zeitraum = Buchung.Zeitraum;
 
-            // Throws if Von or Bis is null; e.g. 08:00 to 12:30 gives 4.5 hours.
-            var timespan = (Buchung.Zeitraum.Bis.Value - Buchung.Zeitraum.Von.Value).TotalHours;
+            // For hour-based kinds, throws if Von or Bis is null; e.g. 08:00 to 12:30 gives 4.5 hours.
+            System.Func<double> timespan = () => (Buchung.Zeitraum.Bis.Value - Buchung.Zeitraum.Von.Value).TotalHours;
 
             // Kinds 2 and 5 credit the duration, kinds 1 and 4 debit it; other kinds keep stored
             // WertHaben and WertSoll.
             if (Buchung.Art.Berechnungsart == 2 || Buchung.Art.Berechnungsart == 5)
             {
-                this.WertHaben = timespan;
+                this.WertHaben = timespan();
             }
             else if (Buchung.Art.Berechnungsart == 1 || Buchung.Art.Berechnungsart == 4)
             {
-                this.WertSoll = timespan;
+                this.WertSoll = timespan();
             }
         }
 
