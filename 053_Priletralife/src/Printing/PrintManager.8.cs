@@ -116,9 +116,9 @@ namespace Priletra.life.Printing
         private static void LlVariablesAdd(Type ValueType, ListLabel LL, string[] UsedIdentifiers, string VariableName, object Value, string HelpText = null)
         {
             // A variable is registered only when it is needed: in design mode, when all variables
-            // are forced, or when the layout uses the upper-cased name. Names must therefore match
-            // the layout case-insensitively.
-            if (SetAllVariables || IsDesignMode || UsedIdentifiers.Contains(VariableName.ToUpper()))
+            // are forced, when the used names are unknown (null), or when the layout uses the
+            // upper-cased name. Names must therefore match the layout case-insensitively.
+            if (SetAllVariables || IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Contains(VariableName.ToUpper()))
             {
                 // Strips Nullable so int? and int are treated alike. TryGetLlFieldType repeats
                 // this, so either caller may pass a nullable type.
@@ -149,7 +149,7 @@ namespace Priletra.life.Printing
 
         private static void LlVariablesAdd(ListLabel LL, string[] UsedIdentifiers, string VariableName, string Value, LlFieldType FieldType, string HelpText = null)
         {
-            if (SetAllVariables || IsDesignMode || UsedIdentifiers.Contains(VariableName.ToUpper()))
+            if (SetAllVariables || IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Contains(VariableName.ToUpper()))
             {
                 // This overload skips names that already exist, so the first registration wins.
                 // The other overloads have no such check.
