@@ -340,12 +340,12 @@ namespace Raldero.Update
                     if (s[s.Length - 4] == '\'')
                     {
                         seperator = "'";
-                        likestr = s.Substring(5, s.Length - 5 - 5);
+                        likestr = s.Substring(6, s.Length - 5 - 5);
                     }
                     else
                     {
                         seperator = "";
-                        likestr = s.Substring(5, s.Length - 5 - 4);
+                        likestr = s.Substring(6, s.Length - 5 - 4);
                     }
                 }
 
@@ -356,7 +356,7 @@ namespace Raldero.Update
                         i -= 1;
 
                     seperator = s.Substring(i + 1, s.Length - i - 3);
-                    likestr = s.Substring(5, i - 5 - 1);
+                    likestr = s.Substring(6, i - 5 - 1);
                 }
 
                 if (Path.Length == index + 1)
