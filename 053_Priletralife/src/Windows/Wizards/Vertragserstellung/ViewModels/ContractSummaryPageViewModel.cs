@@ -123,6 +123,7 @@ internal class ContractSummaryPageViewModel : Raldero.Components.Wizard.WizardPa
         newContract.Version = 1;
         newContract.ZahlPeriode = data.Period;
         newContract.VertragsartID = data.ContractType;
+        newContract.ZahlungsbedingungID = data.ZahlungsbedingungId;
         newContract.Versionshistory = "Vertrag angelegt";
 
         await using var db = ConnectionManager.NewDataContext();
