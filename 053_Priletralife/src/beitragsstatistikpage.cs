@@ -124,6 +124,7 @@ namespace Priletra.life
                 {
 
                     case MsgResult.Cancel:
+                    default:
                         BusyIndicator.IsBusy = false;
                         break;
 
