@@ -1034,6 +1034,15 @@ namespace Priletra.life
 				foreach (var reg in regs)
 					ViewModel.TnRegistrations.Remove(reg);
 			}
+			else
+			{
+				// The registrations stay listed after a cancelled save, so their deletion is undone.
+				lock (dbLock)
+				{
+					foreach (var reg in regs)
+						db.RejectChanges((object)reg.DbEntry);
+				}
+			}
 		}
 
 		private void OkTNCommandExecuted(object sender, ExecutedRoutedEventArgs e)
