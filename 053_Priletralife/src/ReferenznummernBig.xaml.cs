@@ -427,19 +427,21 @@ namespace Priletra.life
                         await using (var DataContext = ConnectionManager.NewDataContext())
                         {
                             // The search covers only entries of the requested kind that are not
-                            // deleted, belong to a non-deleted company and have a value. Sorting
-                            // is on the text of Wert, so the top value is taken in string order,
-                            // not numeric order.
+                            // deleted, belong to a non-deleted company and have a value. The
+                            // top value is taken in numeric order; values that are not numbers
+                            // are skipped.
                             var LastCustomerNo = 
-                                await DataContext.Referenznummern
+                                (await DataContext.Referenznummern
                                 .Where(d => d.Art.EnumID == (int)Type &&
                                             d.FirmaID != null &&
                                             d.Firma.TechDaten.Geloescht == false &&
                                             d.Wert != null &&
                                             d.TechDaten.Geloescht == false &&
                                             d.Wert.StartsWith(StartCharNo.ToString())
-                                ).OrderByDescending(d => d.Wert)
-                                .FirstOrDefaultAsync();
+                                ).ToListAsync())
+                                .Where(d => int.TryParse(d.Wert, out _))
+                                .OrderByDescending(d => int.Parse(d.Wert))
+                                .FirstOrDefault();
                             return EvaluateCustomerNo(LastCustomerNo, StartCharNo);
                         }
 		            }
@@ -454,15 +456,17 @@ namespace Priletra.life
                         await using (var DataContext = ConnectionManager.NewDataContext())
                         {
                             var LastCustomerNo =
-                                await DataContext.Referenznummern
+                                (await DataContext.Referenznummern
                                 .Where(d => d.Art.EnumID == (int)Type &&
                                             d.PersonID != null &&
                                             d.Person.TechDaten.Geloescht == false &&
                                             d.Wert != null &&
                                             d.TechDaten.Geloescht == false &&
                                             d.Wert.StartsWith(StartCharNo.ToString())
-                                ).OrderByDescending(d => d.Wert)
-                                .FirstOrDefaultAsync();
+                                ).ToListAsync())
+                                .Where(d => int.TryParse(d.Wert, out _))
+                                .OrderByDescending(d => int.Parse(d.Wert))
+                                .FirstOrDefault();
                             return EvaluateCustomerNo(LastCustomerNo, StartCharNo);
 		                }
 		            }
@@ -477,15 +481,17 @@ namespace Priletra.life
                         await using (var DataContext = ConnectionManager.NewDataContext())
                         {
                             var LastCustomerNo =
-                                await DataContext.Referenznummern
+                                (await DataContext.Referenznummern
                                 .Where(d => d.Art.EnumID == (int)Type &&
                                             d.AuftragID != null &&
                                             d.Auftrag.TechDaten.Geloescht == false &&
                                             d.Wert != null &&
                                             d.TechDaten.Geloescht == false &&
                                             d.Wert.StartsWith(StartCharNo2.ToString())
-                                ).OrderByDescending(d => d.Wert)
-                                .FirstOrDefaultAsync();
+                                ).ToListAsync())
+                                .Where(d => int.TryParse(d.Wert, out _))
+                                .OrderByDescending(d => int.Parse(d.Wert))
+                                .FirstOrDefault();
                             return EvaluateCustomerNo(LastCustomerNo, StartCharNo2);
 		                }
 		            }
