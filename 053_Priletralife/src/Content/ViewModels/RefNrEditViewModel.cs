@@ -340,10 +340,10 @@ public class RefNrEditViewModel : ViewModelBase
 
         await using var db = ConnectionManager.NewDataContext(nameof(CalcCustomerNoAsync));
         // Finds the highest existing number of this kind that starts with the letter's code.
-        // Ordering is on the stored text value.
-        var LastCustomerNo = await db.Referenznummern
+        // Ordering is on the number; values that are not numbers are skipped.
+        var LastCustomerNo = (await db.Referenznummern
             .Where(x => x.Art.EnumID == (int)Type && x.Wert != null && !x.TechDaten.Geloescht && x.Wert.StartsWith(StartCharNo.ToString())).Where(isAssignedToKontakt)
-            .OrderByDescending(x => x.Wert).FirstOrDefaultAsync();
+            .ToListAsync()).Where(x => int.TryParse(x.Wert, out _)).OrderByDescending(x => int.Parse(x.Wert)).FirstOrDefault();
 
         // Reads the fiscal year that contains today for the current client. SingleOrDefault throws
         // if more than one undeleted year overlaps today.
@@ -369,7 +369,6 @@ public class RefNrEditViewModel : ViewModelBase
         }
         else
         {
-            // Throws a FormatException if the stored value is not a whole number.
             NewCharNo = int.Parse(LastCustomerNo.Wert) + 1;
         }
 
