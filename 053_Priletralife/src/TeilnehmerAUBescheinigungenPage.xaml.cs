@@ -134,6 +134,12 @@ namespace Priletra.life
                     if (db.IsInContext(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry))
                         db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.DbEntry);
 
+            // An entry that OK added to the context before a failed save is removed again, so a
+            // later page save does not write it.
+            var dbEntry = ÜbernahmeViewModel?.SelectedEntry?.DbEntry;
+            if (dbEntry != null && db.ObjectStateManager.TryGetObjectStateEntry(dbEntry, out var stateEntry) && stateEntry.State == Microsoft.EntityFrameworkCore.EntityState.Added)
+                db.DeleteObject(dbEntry);
+
             if (ÜbernahmeViewModel?.SelectedEntry != null)
             {
                 ÜbernahmeViewModel.SelectedEntry.LinkedLeistung = null;
@@ -666,7 +672,8 @@ namespace Priletra.life
             }
 
             // In Edit mode the entity's changes are rejected and the view model reloaded from it.
-            // In Add mode the new, unsaved item is simply dropped by clearing the selection.
+            // In Add mode the new, unsaved item is removed from the context, if OK added it there,
+            // and dropped by clearing the selection.
             if (e.EditMode == EditDialogWindow.EditModes.Edit)
             {
                 db.RejectChanges(ViewModel.SelectedBescheinigung.AU);
@@ -675,6 +682,8 @@ namespace Priletra.life
             }
             else
             {
+                if (ViewModel.SelectedBescheinigung.AU != null && db.IsInContext(ViewModel.SelectedBescheinigung.AU))
+                    db.DeleteObject(ViewModel.SelectedBescheinigung.AU);
                 ViewModel.SelectedBescheinigung = null;
             }
         }
