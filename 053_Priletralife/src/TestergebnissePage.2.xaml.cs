@@ -501,6 +501,13 @@ namespace Priletra.life
 					db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem);
 				}
 			}
+			// An entry that OK added to the context before a failed save is removed again, so a
+			// later page save does not write it.
+			var dbEntry = ÜbernahmeViewModel?.SelectedEntry?.DbEntry;
+			if (dbEntry != null && db.ObjectStateManager.TryGetObjectStateEntry(dbEntry, out var stateEntry) && stateEntry.State == Microsoft.EntityFrameworkCore.EntityState.Added)
+			{
+				db.DeleteObject(dbEntry);
+			}
 			if (ÜbernahmeViewModel?.SelectedEntry != null)
 			{
 				ÜbernahmeViewModel.SelectedEntry.LinkedLeistung = null;
