@@ -101,11 +101,11 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     NeueTNVStufe.StandortID = Neu.StandortID;
                     NeueTNVStufe.IstExtern = Neu.StandortExtern;
 
-                    // A section with no programme stage needs a label. The null check reads
-                    // NeueTNVStufe, but the Trim reads TnEditObj.EditTNVStufe.
+                    // A section with no programme stage needs a label. The typed section name is
+                    // used, or "Teilnahme" if none was typed.
                     if (NeueTNVStufe.AuftraegeStufenID == null)
                     {
-                        if (NeueTNVStufe.GrundKeineStufe == null || TnEditObj.EditTNVStufe.GrundKeineStufe.Trim() == string.Empty)
+                        if (string.IsNullOrWhiteSpace(Neu.Abschnittsname))
                             NeueTNVStufe.GrundKeineStufe = "Teilnahme";
                         else NeueTNVStufe.GrundKeineStufe = Neu.Abschnittsname;
                     }
@@ -418,8 +418,8 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                         if (lastUnterbrechung != null)
                         {
                             // Ends waiting the day before entry, e.g. an entry on 2024-04-01 gives
-                            // 2024-03-31. Value throws if no entry date was given.
-                            lastUnterbrechung.RealerZeitraum.Bis = Neu.Einstiegsdatum.Value.AddDays(-1);
+                            // 2024-03-31. Without an entry date the end stays as it was.
+                            if (Neu.Einstiegsdatum != null) lastUnterbrechung.RealerZeitraum.Bis = Neu.Einstiegsdatum.Value.AddDays(-1);
                             // If that would end the waiting before it began, it is marked deleted
                             // instead of being stored with a reversed period.
                             if (lastUnterbrechung.RealerZeitraum.Bis < lastUnterbrechung.RealerZeitraum.Von)
@@ -672,7 +672,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                     if (Neu.GeplanterZeitraum.Bis == null) NeueTNVStufe.GeplanterZeitraum.Bis = Neu.Förderzeitraum.Bis;
                     // The section starts on the planned start, but never before today, and today
                     // if no start is set.
-                    NeueTNVStufe.RealerZeitraum.Von = DateTime.Now.Date < Neu.GeplanterZeitraum.Von || Neu.GeplanterZeitraum.Von == null ? DateTime.Now.Date : Neu.GeplanterZeitraum.Von;
+                    NeueTNVStufe.RealerZeitraum.Von = Neu.GeplanterZeitraum.Von < DateTime.Now.Date || Neu.GeplanterZeitraum.Von == null ? DateTime.Now.Date : Neu.GeplanterZeitraum.Von;
 
                     NeueTNV.AuftragID = Neu.MaßnahmeID;
                     if (Neu.DebitorID != null)
