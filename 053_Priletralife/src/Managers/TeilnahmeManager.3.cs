@@ -285,10 +285,10 @@ public partial class TeilnahmeManager : ITnManager
                         NächsteStufe = AktiveMaßnahme.Qualifizierungsstufen.Where((TeilnahmeverlaufsStufen x) => x.Status == 4 & !x.TechDaten.Geloescht).LastOrDefault();
                         if (NächsteStufe != null)
                         {
-                            // Einstiegsdatum must have a value here, or .Value throws. If the
+                            // Without an entry date the end stays as it was. If the
                             // waiting stage would end before it starts (for example, entry on its
                             // start day), it is soft-deleted as system user "SYS".
-                            NächsteStufe.RealerZeitraum.Bis = NeueWerte.Einstiegsdatum.Value.AddDays(-1.0);
+                            if (NeueWerte.Einstiegsdatum.HasValue) NächsteStufe.RealerZeitraum.Bis = NeueWerte.Einstiegsdatum.Value.AddDays(-1.0);
                             if (NächsteStufe.RealerZeitraum.Bis < NächsteStufe.RealerZeitraum.Von)
                             {
                                 NächsteStufe.TechDaten.Geloescht = true;
