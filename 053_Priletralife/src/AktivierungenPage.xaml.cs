@@ -521,7 +521,7 @@ namespace Priletra.life
 
                 try
                 {
-                    if (!Cancel) db.SaveChanges();
+                    if (!Cancel) using (dbLock.EnterScope()) db.SaveChanges();
 
                     ViewModel.ClearBusy();
 
