@@ -57,9 +57,9 @@ namespace Priletra.life
             }
             if (Teilnehmerdaten.betreuerdaten != null)
             {
-                // betreuerkontakt is dereferenced without a check, so a guardian block without it
-                // throws a NullReferenceException.
-                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false,true, "Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
+                // betreuerkontakt is optional; without it the entry has no communication data and
+                // no name.
+                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false,true, "Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
             }
             if (!String.IsNullOrEmpty(Teilnehmerdaten.sozialversicherungsnummer))
             {
