@@ -77,11 +77,12 @@ namespace Priletra.life
 
 					if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
 					{
-						// The guardian's entry always becomes the correspondence address. This
-						// expects betreuerkontakt to be present whenever betreuerdaten is.
+						// The guardian's entry always becomes the correspondence address.
+						// betreuerkontakt is optional; without it the entry has no communication
+						// data and no name.
 						AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(
 							AghAnmeldedaten.kundendaten.betreuerdaten.adresse,
-							AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, 
+							AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, 
 							"Betreuer/Vormund", 
 							AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt
 							));
@@ -121,14 +122,9 @@ namespace Priletra.life
 
 					if (AghAnmeldedaten.kundendaten.geburtsdatum != null)
 					{
-						// Parts that cannot be parsed fall back to year 2000, month 1 and day 1. A
-						// parsed but impossible date, such as month 13, makes the DateTime
-						// constructor throw.
-						Customer.Teilnehmer.Geburtsdatum = new DateTime(
-							int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out int j) ? j : 2000, 
-							int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out int m) ? m : 1, 
-							int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out int d) ? d : 1
-							);
+						// Parts that cannot be parsed or lie out of range, such as month 13 or
+						// day 0, fall back to year 2000, month 1 and day 1.
+						Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
 					}
 
 					if (AghAnmeldedaten.kundendaten.teilnahme != null)
@@ -316,7 +312,7 @@ namespace Priletra.life
 			{
 				AddAdresse(Tn.Adressen, CreateAdresse(
 					Kundendaten.betreuerdaten.adresse,
-					Kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatumNeu, false, true, 
+					Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatumNeu, false, true, 
 					"Betreuer/Vormund", 
 					Kundendaten.betreuerdaten.betreuerkontakt
 					));
