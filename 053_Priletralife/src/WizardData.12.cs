@@ -231,7 +231,7 @@ namespace Priletra.life {
                 {
                     // Guardian details are added as a separate address entry, which carries its
                     // contact data and communication channels.
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.betreuerdaten.adresse, agh.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", agh.betreuerdaten.betreuerkontakt));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(agh.betreuerdaten.adresse, agh.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", agh.betreuerdaten.betreuerkontakt));
                 }
             }
             else if (emaw.EreignisTyp == typeof(AGHAustrittVorzeitigVonJCTyp))
@@ -257,9 +257,9 @@ namespace Priletra.life {
                 customer.AustrittVorzeitigTräger = true;
                 customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
                 var aust = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>(false);
-                // The requested exit date is recorded in the notes. The registration status is not
-                // changed by this request.
-                registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + aust.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+                // The requested exit date, if given, is recorded in the notes. The registration
+                // status is not changed by this request.
+                registrierung.Bemerkungen = (registrierung.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (aust.austrittsdatum == null ? "" : " zum " + aust.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
                 registrierung.EmawDaten[0].AustrittVorzeitigTräger = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                 if (aust.austrittsdatum != null)
                     registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = aust.austrittsdatum.ToDate();
