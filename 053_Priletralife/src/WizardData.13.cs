@@ -41,9 +41,9 @@ namespace Priletra.life
             }
             if (Teilnehmerdaten.betreuerdaten != null)
             {
-                // betreuerkontakt is dereferenced without a check, so guardian data without a
-                // contact throw here.
-                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, @"Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
+                // betreuerkontakt is optional; without it the entry has no communication data and
+                // no name.
+                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, @"Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
             }
             // One number fills both fields; an empty value leaves the stored numbers untouched.
             if (!String.IsNullOrEmpty(Teilnehmerdaten.sozialversicherungsnummer))
