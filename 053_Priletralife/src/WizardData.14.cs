@@ -104,19 +104,16 @@ namespace Priletra.life
                 // the ABH/BVB booleans, and the guardian gets its own, non-primary address entry.
                 if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
                 {
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
                 }
 
                 if (anmeldung.kundendaten.geburtsdatum != null)
                 {
                     // Each date part that fails to parse falls back on its own: year to 2000,
                     // month and day to 1. For example, jahr "1990", monat "x", tag "15" gives
-                    // 15.01.1990. Parts that parse but are out of range, such as monat "13", make
-                    // the DateTime constructor throw ArgumentOutOfRangeException.
-                    customer.Teilnehmer.Geburtsdatum = new DateTime(
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out var birthYear) ? birthYear : 2000,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out var birthMonth) ? birthMonth : 1,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out var birthDay) ? birthDay : 1);
+                    // 15.01.1990. Parts that parse but are out of range, such as monat "13" or
+                    // tag "0", fall back the same way.
+                    customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
                 }
 
                 if (anmeldung.kundendaten.qualifikation != null)
