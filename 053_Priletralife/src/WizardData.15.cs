@@ -104,18 +104,8 @@ namespace Priletra.life
                     {
                         // Unparsable year, month or day parts fall back to 2000, 1 and 1, so a
                         // missing year yields a birth date in 2000 rather than none. Values that
-                        // parse but are out of range, such as month 13, still make the DateTime
-                        // constructor throw.
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime(
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out int j)
-                                ? j
-                                : 2000,
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out int m)
-                                ? m
-                                : 1,
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out int t)
-                                ? t
-                                : 1);
+                        // parse but are out of range, such as month 13 or day 0, fall back too.
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     }
 
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
