@@ -320,7 +320,7 @@ namespace Priletra.life
                 // Betreuer-Adresse
                 if (aghAenderungTeilnehmerdatenTyp.betreuerdaten != null)
                 {
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aghAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aghAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aghAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aghAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aghAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aghAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
                 }
             }
             else if (emaw.EreignisTyp == typeof(AGHAustrittVorzeitigVonJCTyp))
