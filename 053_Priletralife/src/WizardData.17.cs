@@ -74,10 +74,9 @@ namespace Priletra.life
             }
             if (Teilnehmerdaten.betreuerdaten != null)
             {
-                // Expects betreuerkontakt to be present whenever betreuerdaten is, because its
-                // communication data is read without a null check. The contact itself is passed on
-                // with the address.
-                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
+                // betreuerkontakt is optional; without it the entry has no communication data and
+                // no name. The contact itself is passed on with the address.
+                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Teilnehmerdaten.betreuerdaten.betreuerkontakt));
             }
             // A null or empty social insurance number leaves both stored numbers unchanged. A
             // non-empty one is written to both fields.
