@@ -62,10 +62,10 @@ namespace Priletra.life {
                 // case.
                 customer.Teilnehmer.Zusatzinfos.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != emaw216.BooleanStringTyp.N;
                 // Guardian data is imported only when betreuer is Item0 and the guardian details
-                // are present. betreuerkontakt is dereferenced without a check.
+                // are present. betreuerkontakt is optional.
                 if (anmeldung.kundendaten.betreuer == emaw216.BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null) {
                     AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(
-                        anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
+                        anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt
                         ));
@@ -73,12 +73,8 @@ namespace Priletra.life {
                 if (anmeldung.kundendaten.geburtsdatum != null) {
                     // Unparsable parts fall back to year 2000, month 1 and day 1. A non-numeric
                     // day in "1985-02-xx", for example, becomes 1 Feb 1985. Parts that parse but
-                    // are out of range still make the DateTime constructor throw.
-                    customer.Teilnehmer.Geburtsdatum = new DateTime(
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out var jahr) ? jahr : 2000,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out var monat) ? monat : 1,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out var tag) ? tag : 1
-                        );
+                    // are out of range fall back the same way.
+                    customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
                 }
                 if (anmeldung.kundendaten.qualifikation != null) {
                     if (!string.IsNullOrEmpty(anmeldung.kundendaten.qualifikation.berufsausbildung)) {
