@@ -89,9 +89,8 @@ namespace Priletra.life {
                     {
                         // Unparsable birth date parts fall back to year 2000, month 1, day 1
                         // independently, so a bad year alone gives e.g. 2000-05-17. Numbers that
-                        // parse but are out of range (month 13, day 31 in April) make the DateTime
-                        // constructor throw.
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime( int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out var gbdj) ? gbdj : 2000, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out var gbdm) ? gbdm : 1, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out var gbdt) ? gbdt : 1);
+                        // parse but are out of range (month 13, day 31 in April) fall back too.
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     }
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
                     {
