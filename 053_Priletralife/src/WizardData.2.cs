@@ -65,7 +65,7 @@ namespace Priletra.life
                     {
                         AddAdresse(Customer.Teilnehmer.Adressen,
 
-                            CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                            CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
 
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
@@ -99,12 +99,9 @@ namespace Priletra.life
                     {
                         // Missing or unparsable date parts default to year 2000, month 1 and day
                         // 1. Example: jahr "1985", monat "", tag "x" gives 1 January 1985. Parts
-                        // that parse but are out of range (for example monat "13") make the
-                        // DateTime constructor throw.
+                        // that parse but are out of range (for example monat "13") default too.
                         Customer.Teilnehmer.Geburtsdatum =
-                            new DateTime((int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out var j) ? j : 2000),
-                                   (int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out var m) ? m : 1),
-                                   (int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out var t) ? t : 1));
+                            GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
 
                     }
                     if (AghAnmeldedaten.kundendaten.letzteberufstaetigkeit != null)
@@ -291,7 +288,7 @@ namespace Priletra.life
             if (Kundendaten.betreuerdaten != null)
             {
                 AddAdresse(Tn.Adressen,
-                                CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
+                                CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
             }
             if (Kundendaten.foerderdauer != null)
             {
