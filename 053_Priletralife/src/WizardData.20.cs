@@ -251,7 +251,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             {
                 // The guardian address is always added as primary with contact details. Both
                 // addresses come from the same change message, so one message may add two entries.
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(Inhalt.betreuerdaten.adresse, Inhalt.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Inhalt.betreuerdaten.betreuerkontakt));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(Inhalt.betreuerdaten.adresse, Inhalt.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Inhalt.betreuerdaten.betreuerkontakt));
             }
         }
         else if (emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.AGHAustrittVorzeitigVonJCTyp))
@@ -445,7 +445,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         }
         else if (emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.MitteilungPraktikumsverguetungTyp) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WechselAusbildungsformTyp) ||
+            emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WechselAusbildungsformV2Typ) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.KooperationBetriebTyp) ||
+            emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.KooperationBetriebV2Typ) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WochenFehlzeitTyp) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.VerlaengerungTyp))
         {
