@@ -44,7 +44,7 @@ namespace Priletra.life
             }
             if (Teilnehmerdaten.betreuerdaten != null)
             {
-                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, ("Betreuer/Vormund (Änderung)"), Teilnehmerdaten.betreuerdaten.betreuerkontakt));
+                AddAdresse(Tn.Adressen, CreateAdresse(Teilnehmerdaten.betreuerdaten.adresse, Teilnehmerdaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, ("Betreuer/Vormund (Änderung)"), Teilnehmerdaten.betreuerdaten.betreuerkontakt));
             }
 
             if (!string.IsNullOrEmpty(Teilnehmerdaten.sozialversicherungsnummer))
