@@ -311,7 +311,7 @@ public partial class WizardData
             }
             if (ereignis.betreuerdaten != null)
             {
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.betreuerdaten.adresse, ereignis.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.betreuerdaten.betreuerkontakt));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.betreuerdaten.adresse, ereignis.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.betreuerdaten.betreuerkontakt));
             }
         }
         else if (ereignisTyp == typeof(emaw211.AGHAustrittVorzeitigVonJCTyp))
@@ -337,9 +337,8 @@ public partial class WizardData
             customer.AustrittVorzeitigTräger = true;
             customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
             var ereignis = emaw.Ereignis<emaw211.AGHAustrittVorzeitigVonTraegerTyp>(false);
-            // This line calls ToDate on austrittsdatum before the null check further down, so it
-            // needs the date to be present.
-            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt zum " + ereignis.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            // The exit date is optional; without it the remark names no date.
+            registrierung.Bemerkungen = Raldero.Infrastructure.Extensions.ReportingDictionaryStringExtensions.ConcatString(registrierung.Bemerkungen ?? "", "Vorzeitiger Austritt" + (ereignis.austrittsdatum == null ? "" : " zum " + ereignis.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
             var emawDaten = registrierung.EmawDaten[0];
             emawDaten.AustrittVorzeitigTräger = new Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
             if (ereignis.austrittsdatum != null) registrierung.Qualifizierungsstufen[0].RealerZeitraum.Bis = (DateTime?)ereignis.austrittsdatum.ToDate();
@@ -476,7 +475,7 @@ public partial class WizardData
                 }
                 if (ereignis.teilnehmerdaten.betreuerdaten != null)
                 {
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.teilnehmerdaten.betreuerdaten.adresse, ereignis.teilnehmerdaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.teilnehmerdaten.betreuerdaten.betreuerkontakt));
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.teilnehmerdaten.betreuerdaten.adresse, ereignis.teilnehmerdaten.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.teilnehmerdaten.betreuerdaten.betreuerkontakt));
                 }
                 // The same social security number is stored as both SVNr and pension insurance
                 // number. An empty value leaves both unchanged.
