@@ -367,9 +367,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             }
             if (anmeldung.kundendaten.betreuerdaten != null)
             {
-                // betreuerkontakt is dereferenced without a null check, so guardian data without a
-                // contact throws.
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
+                // betreuerkontakt is optional; without it the entry has no communication data and
+                // no name.
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt));
             }
             if (anmeldung.kundendaten.foerderdauer != null)
             {
