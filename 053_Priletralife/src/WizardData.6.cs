@@ -69,17 +69,8 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
 			if (anmeldung.kundendaten.geburtsdatum != null) {
 				// Each date part that does not parse falls back on its own. For example, jahr "x",
 				// monat "5", tag "12" gives 12 May 2000. Parts that parse but lie out of range,
-				// such as month 13, make the DateTime constructor throw.
-				customer.Teilnehmer.Geburtsdatum = new DateTime(
-						int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out int Tmp1)
-								? Tmp1
-								: 2000,
-						int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out int Tmp2)
-								? Tmp2
-								: 1,
-						int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out int Tmp3)
-								? Tmp3
-								: 1);
+				// such as month 13, fall back the same way.
+				customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
 			}
 			if (anmeldung.kundendaten.qualifikation != null) {
 				if (!string.IsNullOrEmpty(anmeldung.kundendaten.qualifikation.berufsausbildung)) {
