@@ -155,9 +155,7 @@ namespace Priletra.life
                         adrneu.Anzeigename = adrneu.Anzeigename + " (OrgZ: " + AghAnmeldedaten.kontaktbetreuerteam.orgzeichen + ")";
                     }
                     if (AghAnmeldedaten.kundendaten.geburtsdatum != null)
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime(int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out int jahr) ? jahr : 2000,
-                                                                         int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out int monat) ? monat : 1,
-                                                                         int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out int tag) ? tag : 1);
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
                     {
                         BerufsdatenWerdegang werdegang = new BerufsdatenWerdegang();
