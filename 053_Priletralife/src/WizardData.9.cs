@@ -93,12 +93,11 @@ namespace Priletra.life {
                 if (anmeldung.kundendaten.betreuer == emaw212.BooleanStringTyp.J) {
                     if (anmeldung.kundendaten.betreuerdaten != null) {
                         // The guardian address is added only when both the guardian flag is ja and
-                        // guardian data is present. Its contact block is dereferenced without a
-                        // null check.
+                        // guardian data is present. Its contact block is optional.
                         AddAdresse(customer.Teilnehmer.Adressen,
                             CreateAdresse(
                                 anmeldung.kundendaten.betreuerdaten.adresse,
-                                anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
+                                anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation,
                                 NeuesEreignis.EreignisDatum,
                                 false, true,
                                 "Betreuer/Vormund",
@@ -110,12 +109,8 @@ namespace Priletra.life {
                 if (anmeldung.kundendaten.geburtsdatum != null) {
                     // Parts that are missing or cannot be parsed fall back to 2000, 1 and 1. For
                     // example, a message with only the year "1999" gives 1 January 1999. An
-                    // out-of-range value such as month "13" parses fine and then makes the
-                    // DateTime constructor throw.
-                    customer.Teilnehmer.Geburtsdatum = new DateTime(
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out int jahr) ? jahr : 2000,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out int monat) ? monat : 1,
-                        int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out int tag) ? tag : 1);
+                    // out-of-range value such as month "13" falls back the same way.
+                    customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
                 }
                 if (anmeldung.kundendaten.qualifikation != null) {
                     if(!string.IsNullOrEmpty(anmeldung.kundendaten.qualifikation.berufsausbildung)) {
