@@ -291,10 +291,10 @@ public partial class WizardData
                 }
             }
 
-            // A guardian entry requires betreuerkontakt to be present, because its kommunikation
-            // is read without a null check.
+            // betreuerkontakt is optional; without it the guardian entry has no communication
+            // data and no name.
             if (aGHAenderungTeilnehmerdatenTyp.betreuerdaten is not null)
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aGHAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aGHAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
         }
         else if (emaw.EreignisTyp == typeof(AGHAustrittVorzeitigVonJCTyp))
         {
