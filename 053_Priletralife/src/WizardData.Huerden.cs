@@ -84,14 +84,13 @@ public partial class WizardData
             // unset one, sets RehaFall to true.
             customer.Teilnehmer.Zusatzinfos.RehaFall = !(anmeldung.kundendaten.allgemeinerteilnehmer == BooleanStringTyp.J);
             // A guardian address is added only for Item0, the value that makes the main address
-            // below be created with its fourth flag false. A null betreuerkontakt throws when its
-            // kommunikation is read.
+            // below be created with its fourth flag false. betreuerkontakt is optional.
             if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J
                 && anmeldung.kundendaten.betreuerdaten is not null)
             {
                 AddAdresse(customer.Teilnehmer.Adressen,
                     CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse,
-                        anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
+                        anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation,
                         NeuesEreignis.EreignisDatum,
                         false, 
                         true,
