@@ -86,24 +86,21 @@ public partial class WizardData
             // be set before the type-specific branches run.
             customer.Teilnehmer!.Zusatzinfos!.RehaFall = anmeldung.kundendaten.allgemeinerteilnehmer != BooleanStringTyp.N;
 
-            // The guardian address is added only when betreuer is @false. betreuerkontakt is used
-            // without a null check.
+            // The guardian address is added only when betreuer is @false. betreuerkontakt is
+            // optional.
             if (anmeldung.kundendaten.betreuer == BooleanStringTyp.J && anmeldung.kundendaten.betreuerdaten != null)
             {
-                var customerAdresse = CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true,
+                var customerAdresse = CreateAdresse(anmeldung.kundendaten.betreuerdaten.adresse, anmeldung.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true,
                     "Betreuer/Vormund", anmeldung.kundendaten.betreuerdaten.betreuerkontakt);
                 AddAdresse(customer.Teilnehmer.Adressen, customerAdresse);
             }
 
             if (anmeldung.kundendaten.geburtsdatum != null)
             {
-                // Any part that fails to parse becomes 0 and is replaced by a default. For
-                // example, an empty year with month "5" and day "" gives 1 May 2000. Out-of-range
-                // values such as month 13 still make the DateTime constructor throw.
-                int.TryParse(anmeldung.kundendaten.geburtsdatum.jahr, out int year);
-                int.TryParse(anmeldung.kundendaten.geburtsdatum.monat, out int month);
-                int.TryParse(anmeldung.kundendaten.geburtsdatum.tag, out int day);
-                customer.Teilnehmer.Geburtsdatum = new DateTime(year == 0 ? 2000 : year, month == 0 ? 1 : month, day == 0 ? 1 : day);
+                // Any part that fails to parse, is 0 or is out of range (such as month 13) is
+                // replaced by a default. For example, an empty year with month "5" and day "" gives
+                // 1 May 2000.
+                customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(anmeldung.kundendaten.geburtsdatum.jahr, anmeldung.kundendaten.geburtsdatum.monat, anmeldung.kundendaten.geburtsdatum.tag);
             }
 
             if (anmeldung.kundendaten.qualifikation != null)
