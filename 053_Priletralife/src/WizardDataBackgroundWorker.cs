@@ -53,7 +53,7 @@ namespace Priletra.life
                     if (AghAnmeldedaten.kundendaten.adresse != null)
                         AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.adresse, null, EreignisDatum, true, AghAnmeldedaten.kundendaten.betreuerdaten == null, "Wohnort"));
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
                         ed.ApAnrede = AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw.Core.emaw212.AnredeTyp.Frau ? "Frau" : AghAnmeldedaten.kontaktagtraegerteam.anrede == emaw.Core.emaw212.AnredeTyp.Herr ? "Herr" : "";
@@ -77,9 +77,9 @@ namespace Priletra.life
                     }
                     // Each birth date part that fails to parse falls back to year 2000, January or
                     // day 1, so a partial date still yields a value. Parsed values outside the
-                    // calendar range make the DateTime constructor throw.
+                    // calendar range fall back the same way.
                     if (AghAnmeldedaten.kundendaten.geburtsdatum != null)
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime(int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out var Year) ? Year : 2000, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out var Month) ? Month : 1, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out var Day) ? Day : 1);
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
                     {
                         var wb = new BerufsdatenWerdegang();
@@ -134,7 +134,7 @@ namespace Priletra.life
                     {
                         reg.Maßnahmedaten.AghEinsatzstelle = (int)AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.ausgeuebtbei;
                         if (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse != null)
-                            reg.Maßnahmedaten.AghEsAdresse = new AdressenType { Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort, Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz, Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim() };
+                            reg.Maßnahmedaten.AghEsAdresse = new AdressenType { Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort, Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz, Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim() };
                     }
                 }
             }
@@ -217,9 +217,9 @@ namespace Priletra.life
                 Tn.Zusatzinfos.Unterbringungsform = 1;
             if (Kundendaten.betreuerdaten != null)
             {
-                // Assumes a guardian block always carries a contact; a null betreuerkontakt throws
-                // here.
-                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
+                // A guardian block may come without a contact; the entry then has no communication
+                // data and no name.
+                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
             }
             if (Kundendaten.foerderdauer != null)
             {
