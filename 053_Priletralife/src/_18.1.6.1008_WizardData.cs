@@ -301,9 +301,9 @@ namespace Priletra.life
                 }
                 if (ereignis.betreuerdaten != null)
                 {
-                    // Reading kommunikation assumes betreuerkontakt is set whenever betreuerdaten
-                    // is set.
-                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.betreuerdaten.adresse, ereignis.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.betreuerdaten.betreuerkontakt));
+                    // betreuerkontakt is optional; without it the entry has no communication data
+                    // and no name.
+                    AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(ereignis.betreuerdaten.adresse, ereignis.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", ereignis.betreuerdaten.betreuerkontakt));
                 }
             }
             else if (emaw.EreignisTyp == typeof(emaw218.AGHAustrittVorzeitigVonJCTyp))
@@ -342,9 +342,8 @@ namespace Priletra.life
 
                 var early = emaw.Ereignis<emaw218.AGHAustrittVorzeitigVonTraegerTyp>();
 
-                // austrittsdatum is read here before the null check further down, so the remark
-                // assumes a date is always present.
-                registerCp.Bemerkungen = (registerCp.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + early.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+                // The exit date is optional; without it the remark names no date.
+                registerCp.Bemerkungen = (registerCp.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (early.austrittsdatum == null ? "" : " zum " + early.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
 
                 var aghData = registerCp.EmawDaten[0];
                 aghData.AustrittVorzeitigTräger = new data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
@@ -513,7 +512,9 @@ namespace Priletra.life
             }
             else if (emaw.EreignisTyp == typeof(emaw218.MitteilungPraktikumsverguetungTyp) ||
                      emaw.EreignisTyp == typeof(emaw218.WechselAusbildungsformTyp) ||
+                     emaw.EreignisTyp == typeof(emaw218.WechselAusbildungsformV2Typ) ||
                      emaw.EreignisTyp == typeof(emaw218.KooperationBetriebTyp) ||
+                     emaw.EreignisTyp == typeof(emaw218.KooperationBetriebV2Typ) ||
                      emaw.EreignisTyp == typeof(emaw218.WochenFehlzeitTyp) ||
                      emaw.EreignisTyp == typeof(emaw218.VerlaengerungTyp))
             {
