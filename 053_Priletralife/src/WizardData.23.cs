@@ -196,15 +196,17 @@ namespace Priletra.life
                         continue;
                     }
 
-                    // Tn Daten ermitteln oder Obj anlegen
-                    tn = CreateCustomer(TnDaten, emaw);
-                    BW.ReportProgress(progress, "Verarbeiten: " + tn.Vorname + " " + tn.Nachname + " (" + emaw.Ereignisart + ")");
-
-                    Log.Debug($"EventType: {emaw.EreignisTyp}");
                     data.EntityClasses.Ereignisse neu;
-                    // neues Ereignis erzeugen
                     try
                     {
+                        // Tn Daten ermitteln oder Obj anlegen; a failed participant lookup (e.g.
+                        // two participants with this CoSachID) is listed for this file like any
+                        // other import error.
+                        tn = CreateCustomer(TnDaten, emaw);
+                        BW.ReportProgress(progress, "Verarbeiten: " + tn.Vorname + " " + tn.Nachname + " (" + emaw.Ereignisart + ")");
+
+                        Log.Debug($"EventType: {emaw.EreignisTyp}");
+                        // neues Ereignis erzeugen
                         neu = CreateNeuesEreignis(tn, emaw, file, librarySet, ref userLibrarySetId, workTn);
 
                         // ab Version 211 und höher  
