@@ -475,10 +475,10 @@ public class ZeiterfassungPageViewModel : Raldero.Components.UI.ViewModelBase
 
             foreach (var Art in Zeiterfassungsarten)
             {
-                // Each booking needs both Von and Bis, or .Value throws. Example: 08:00 to 12:30
-                // counts as 4.5 hours.
+                // Only bookings with both Von and Bis count; one with an open period (e.g. a manual
+                // correction) adds no hours. Example: 08:00 to 12:30 counts as 4.5 hours.
                 Item.Values[Art.ID] =
-                    Buchungen.Where(x => (x.KontoID == Konto.ID) && (x.ArtID == Art.ID)).
+                    Buchungen.Where(x => (x.KontoID == Konto.ID) && (x.ArtID == Art.ID) && x.Zeitraum.Von.HasValue && x.Zeitraum.Bis.HasValue).
                         Sum(x => (x.Zeitraum.Bis.Value - x.Zeitraum.Von.Value).TotalHours);
 
                 if (Art.Berechnungsart == Raldero.Types.Enums.Zeitberechnungsarten.Plus)
