@@ -730,7 +730,7 @@ namespace Priletra.life
                         // safe only because of the skip check above.
                         if (Statement.StatementNumber == 0)
                         {
-                            // Rows already matched earlier in this statement are excluded, so two
+                            // Rows already matched or created earlier in this statement are excluded, so two
                             // identical lines map to two different stored rows instead of both
                             // mapping to the first.
                             Candidates = TempList.Except(TempRecords).Where(x =>
@@ -765,6 +765,7 @@ namespace Priletra.life
 
                             x.Tageslaufnummer = ImportedCount[Line.EntryDate.ToDateTime()];
                             TempList.Add(x);
+                            TempRecords.Add(x);
                             Import.Add(x);
                             Result.ImportetEntries++;
                         }
@@ -786,10 +787,9 @@ namespace Priletra.life
                                 continue;
                             }
 
-                            // This branch does not add the row to TempRecords, so a later
-                            // identical line can match the same row again.
                             x = Reduced[0];
                             Result.CorrectedEntries++;
+                            TempRecords.Add(x);
                         }
 
                         // Schon mal vor-mappen.
