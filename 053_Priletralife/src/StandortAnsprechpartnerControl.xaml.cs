@@ -150,7 +150,7 @@ namespace Priletra.life {
         private void AddCommand_Executed(object sender, ExecutedRoutedEventArgs e) {
             FirmenAdressen fa = (FirmenAdressen)e.Parameter;
             PersonenFirmenadressenReg reg = new PersonenFirmenadressenReg() {
-                IstKorrespondenzanschrift = !this.Person.PersonenFirmenadressenReg.Any(),
+                IstKorrespondenzanschrift = !this.Person.PersonenFirmenadressenReg.Any(x => x.TechDaten?.Geloescht != true),
                 FirmenadresseID = fa.ID
             };
             this.Person.PersonenFirmenadressenReg.Add(reg);
