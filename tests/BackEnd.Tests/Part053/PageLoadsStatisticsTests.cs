@@ -50,6 +50,14 @@ public class PageLoadsStatisticsTests
     }
 
     [Fact]
+    public void Status_statistics_give_the_finished_and_aborted_shares_of_the_total_when_none_is_active()
+    {
+        var summary = new StatisticTnStatusSummaryViewModel { GesamtAnzahl = 20, AktivAnzahl = 0, BeendetAnzahl = 4, AbgebrochenAnzahl = 2 };
+
+        Assert.Equal((20.0, 10.0), (summary.BeendetAnteil, summary.AbgebrochenAnteil));
+    }
+
+    [Fact]
     public void Origin_map_gives_each_person_of_the_period_once_with_the_country_of_the_nationality()
     {
         using var connection = Database(db =>
