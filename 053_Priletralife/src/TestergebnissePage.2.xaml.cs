@@ -288,11 +288,15 @@ namespace Priletra.life
 			{
 				Testergebnisse EditItem = (Testergebnisse)((TestergebnisViewModel)this.EditWindow.DataContext).DbEntry;
 
-				// Only Edit mode rolls back. A New result is added to the context only on OK, so
-				// cancelling it leaves nothing to undo.
+				// Edit mode rolls back. A New result that OK already added to the context is
+				// removed from it again.
 				if (EditWindow.EditMode == EditDialogWindow.EditModes.Edit)
 				{
 					db.RejectChanges(EditItem);
+				}
+				else if (EditWindow.EditMode == EditDialogWindow.EditModes.New && db.IsInContext(EditItem))
+				{
+					db.DeleteObject(EditItem);
 				}
 
 				this.EditWindow.DataContext = null;
@@ -496,6 +500,13 @@ namespace Priletra.life
 				{
 					db.DeleteObject(ÜbernahmeViewModel.SelectedEntry.LinkedLeistung.OriginalItem);
 				}
+			}
+			// An entry that OK added to the context before a failed save is removed again, so a
+			// later page save does not write it.
+			var dbEntry = ÜbernahmeViewModel?.SelectedEntry?.DbEntry;
+			if (dbEntry != null && db.ObjectStateManager.TryGetObjectStateEntry(dbEntry, out var stateEntry) && stateEntry.State == Microsoft.EntityFrameworkCore.EntityState.Added)
+			{
+				db.DeleteObject(dbEntry);
 			}
 			if (ÜbernahmeViewModel?.SelectedEntry != null)
 			{

@@ -67,9 +67,9 @@ namespace Priletra.life
                     }
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
                     {
-                        // The guardian contact block is dereferenced without a check, so
-                        // betreuerdaten with no betreuerkontakt throws here.
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        // The guardian contact block may be missing; the address then carries no
+                        // communication data or name.
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
@@ -104,18 +104,8 @@ namespace Priletra.life
                     {
                         // Unparsable year, month or day parts fall back to 2000, 1 and 1, so a
                         // missing year yields a birth date in 2000 rather than none. Values that
-                        // parse but are out of range, such as month 13, still make the DateTime
-                        // constructor throw.
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime(
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out int j)
-                                ? j
-                                : 2000,
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out int m)
-                                ? m
-                                : 1,
-                            int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out int t)
-                                ? t
-                                : 1);
+                        // parse but are out of range, such as month 13 or day 0, fall back too.
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     }
 
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
@@ -190,9 +180,9 @@ namespace Priletra.life
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new AdressenType
                             {
-                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim()
+                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim()
                             };
                         }
                     }
@@ -310,7 +300,7 @@ namespace Priletra.life
                 AddAdresse(Tn.Adressen,
                     CreateAdresse(
                             Kundendaten.betreuerdaten.adresse,
-                            Kundendaten.betreuerdaten.betreuerkontakt.kommunikation,
+                            Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation,
                             EreignisDatumNeu,
                             false,
                             true,

@@ -51,9 +51,9 @@ namespace Priletra.life {
                     }
                     if (AghAnmeldedaten.kundendaten.betreuerdaten != null)
                     {
-                        // betreuerkontakt is dereferenced without a check, so carer data without a
-                        // contact throws.
-                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
+                        // Carer data without a contact yields an entry without communication and
+                        // name.
+                        AddAdresse(Customer.Teilnehmer.Adressen, CreateAdresse(AghAnmeldedaten.kundendaten.betreuerdaten.adresse, AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatum, false, true, "Betreuer/Vormund", AghAnmeldedaten.kundendaten.betreuerdaten.betreuerkontakt));
                     }
                     if (AghAnmeldedaten.kontaktagtraegerteam != null)
                     {
@@ -89,9 +89,8 @@ namespace Priletra.life {
                     {
                         // Unparsable birth date parts fall back to year 2000, month 1, day 1
                         // independently, so a bad year alone gives e.g. 2000-05-17. Numbers that
-                        // parse but are out of range (month 13, day 31 in April) make the DateTime
-                        // constructor throw.
-                        Customer.Teilnehmer.Geburtsdatum = new DateTime( int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, out var gbdj) ? gbdj : 2000, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.monat, out var gbdm) ? gbdm : 1, int.TryParse(AghAnmeldedaten.kundendaten.geburtsdatum.tag, out var gbdt) ? gbdt : 1);
+                        // parse but are out of range (month 13, day 31 in April) fall back too.
+                        Customer.Teilnehmer.Geburtsdatum = GeburtsdatumOderVorgabe(AghAnmeldedaten.kundendaten.geburtsdatum.jahr, AghAnmeldedaten.kundendaten.geburtsdatum.monat, AghAnmeldedaten.kundendaten.geburtsdatum.tag);
                     }
                     if (AghAnmeldedaten.kundendaten.teilnahme != null)
                     {
@@ -163,9 +162,9 @@ namespace Priletra.life {
                         {
                             reg.Maßnahmedaten.AghEsAdresse = new AdressenType
                             {
-                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.postort,
-                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort.plz,
-                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str.hausnummer).Trim()
+                                Ort = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.postort,
+                                Plz = AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.ort?.plz,
+                                Strasse = (AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.strasse + " " + AghAnmeldedaten.kundendaten.teilnahme.einsatzstelle.adresse.str?.hausnummer).Trim()
                             };
                         }
                     }
@@ -265,7 +264,7 @@ namespace Priletra.life {
             }
             if (Kundendaten.betreuerdaten != null)
             {
-                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
+                AddAdresse(Tn.Adressen, CreateAdresse(Kundendaten.betreuerdaten.adresse, Kundendaten.betreuerdaten.betreuerkontakt?.kommunikation, EreignisDatumNeu, false, true, "Betreuer/Vormund", Kundendaten.betreuerdaten.betreuerkontakt));
             }
             if (Kundendaten.foerderdauer != null)
             {

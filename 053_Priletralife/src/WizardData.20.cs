@@ -251,7 +251,7 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             {
                 // The guardian address is always added as primary with contact details. Both
                 // addresses come from the same change message, so one message may add two entries.
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(Inhalt.betreuerdaten.adresse, Inhalt.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Inhalt.betreuerdaten.betreuerkontakt));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(Inhalt.betreuerdaten.adresse, Inhalt.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", Inhalt.betreuerdaten.betreuerkontakt));
             }
         }
         else if (emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.AGHAustrittVorzeitigVonJCTyp))
@@ -285,14 +285,14 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
             customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
             AGHAustrittVorzeitigVonTraegerTyp Inhalt = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>();
 
-            tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + Inhalt.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            tn.Bemerkungen = (tn.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (Inhalt.austrittsdatum is null ? "" : " zum " + Inhalt.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
             Priletra.life.data.EntityClasses.TeilnehmerEmawDaten daten = tn.EmawDaten[0];
             daten.AustrittVorzeitigTräger = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
 
             if (Inhalt.austrittsdatum is not null)
             {
                 // The remark above is built before this null check and reads the exit date
-                // regardless.
+                // only when one is present.
                 tn.Qualifizierungsstufen[0].RealerZeitraum.Bis = Inhalt.austrittsdatum.ToDate();
             }
         }
@@ -445,7 +445,9 @@ public partial class WizardData : DependencyObject, IDisposable, INotifyProperty
         }
         else if (emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.MitteilungPraktikumsverguetungTyp) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WechselAusbildungsformTyp) ||
+            emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WechselAusbildungsformV2Typ) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.KooperationBetriebTyp) ||
+            emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.KooperationBetriebV2Typ) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.WochenFehlzeitTyp) ||
             emaw.EreignisTyp == typeof(Priletra.emaw.Core.emaw216.VerlaengerungTyp))
         {

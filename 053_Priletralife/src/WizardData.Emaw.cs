@@ -291,10 +291,10 @@ public partial class WizardData
                 }
             }
 
-            // A guardian entry requires betreuerkontakt to be present, because its kommunikation
-            // is read without a null check.
+            // betreuerkontakt is optional; without it the guardian entry has no communication
+            // data and no name.
             if (aGHAenderungTeilnehmerdatenTyp.betreuerdaten is not null)
-                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aGHAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
+                AddAdresse(customer.Teilnehmer.Adressen, CreateAdresse(aGHAenderungTeilnehmerdatenTyp.betreuerdaten.adresse, aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt?.kommunikation, NeuesEreignis.EreignisDatum, false, true, "Betreuer/Vormund (Änderung)", aGHAenderungTeilnehmerdatenTyp.betreuerdaten.betreuerkontakt));
         }
         else if (emaw.EreignisTyp == typeof(AGHAustrittVorzeitigVonJCTyp))
         {
@@ -329,9 +329,8 @@ public partial class WizardData
             customer.AustrittVorzeitigTrägerAm = emaw.EreignisDatum;
 
             AGHAustrittVorzeitigVonTraegerTyp aGHAustrittVorzeitigVonTraegerTyp = emaw.Ereignis<AGHAustrittVorzeitigVonTraegerTyp>(false);
-            // The remark reads austrittsdatum before the null check at line 281, so the date must
-            // be present for this message.
-            reg_aus_vor_t.Bemerkungen = (reg_aus_vor_t.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt zum " + aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString() + " beantragt.", Environment.NewLine);
+            // The exit date is optional; without it the remark names no date.
+            reg_aus_vor_t.Bemerkungen = (reg_aus_vor_t.Bemerkungen ?? "").ConcatString("Vorzeitiger Austritt" + (aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum is null ? "" : " zum " + aGHAustrittVorzeitigVonTraegerTyp.austrittsdatum.ToDate().ToShortDateString()) + " beantragt.", Environment.NewLine);
 
             var agh_teilnehmer_daten_aus_vor_t = reg_aus_vor_t.EmawDaten[0];
             agh_teilnehmer_daten_aus_vor_t.AustrittVorzeitigTräger = new() { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
