@@ -269,6 +269,7 @@ namespace Priletra.life
                                         {
                                             SchedulerManager.GetActUserCalendarSettings().Set(StringLastSyncTime, read);
                                         }
+                                        // Every pass then saves the settings.
                                         {
                                             bool acquired = false;
                                             try
