@@ -87,8 +87,8 @@ public class ZeitraumUEViewModel : ViewModelBase
 
     public void BerechneUE()
     {
-        // Runs even when only one time is set; the missing one counts as midnight.
-        if (Bis != null || Von != null)
+        // Runs only when both times are set.
+        if (Bis != null && Von != null)
         {
             Zeitraum.UE = calcUE();
             Zeitraum.IstBerechnet = true;
