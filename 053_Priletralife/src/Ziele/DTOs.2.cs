@@ -57,16 +57,15 @@ namespace Priletra.life.Ziele
 
         /// <summary>
         /// Same layout as FörderbedarfMitEinschätzung, built from the previous values and with
-        /// headers prefixed "Vorherige"/"Vorheriger". The branch still tests the current
-        /// Einschätzung, so VorhEinschätzung must be non-null whenever the current assessment is
-        /// set.
+        /// headers prefixed "Vorherige"/"Vorheriger". The branch tests the previous assessment
+        /// VorhEinschätzung.
         /// </summary>
         public string VorhFörderbedarfMitEinschätzung
         {
             get
             {
                 string rtf = @"{\rtf1\ansi\ansicpg1252\deff0\nouicompat\deflang1031{\fonttbl{\f0\fswiss\fprq2\fcharset0 Arial;}}{\*\generator Priletra.life}\viewkind4\uc1 ";
-                if (!string.IsNullOrWhiteSpace(Einschätzung))
+                if (!string.IsNullOrWhiteSpace(VorhEinschätzung))
                 {
                     rtf += @"\pard{\*\pn\pnlvlcont\pnf2\pnindent0{\pntxtb\bullet}}\nowidctlpar\sb0\sa40\ul\fs18 Vorherige " + ZieleKompetenzenPage.NewLineRegEx.Replace(EinschätzungHeader.Trim(), @"\line ") + @"\par";
                     rtf += @"\pard{\*\pn\pnlvlcont\pnf2\pnindent0{\pntxtb\bullet}}\nowidctlpar\sb60\sa40\ulnone\fs22 " + ZieleKompetenzenPage.NewLineRegEx.Replace(VorhEinschätzung.Trim(), @"\line ") + @"\par";
