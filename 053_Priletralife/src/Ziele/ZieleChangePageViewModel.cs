@@ -69,6 +69,10 @@ public class ZieleKompetenzenPageStärkenSchwächenÜbernahmeViewModel: ViewMode
     private void GenerateFieldMapping()
     {
         FieldMapping.Clear();
+        if (AktuelleZV == null)
+        {
+            return;
+        }
         // Only ZvDoubleRow fields with a KompetenzBezeichnung get a row; each row receives every
         // result of the selected analysis, not only matching ones.
         foreach (var KompetenzField in AktuelleZV.KompetenzenFields.OfType<ZvDoubleRow>().Where(x => x.KompetenzBezeichnung != null).ToList())
@@ -134,7 +138,7 @@ public class ZieleKompetenzenPageStärkenSchwächenÜbernahmeViewModel: ViewMode
             var analysen = dataContext.ProfilingTn.Where(x => TvIDs.Contains(x.TeilnahmeverlaufID) && x.TechDaten.Geloescht == false).Select(x => new
             {
                 x.Bezeichnung,
-                Ergebnisse = x.Ergebnisse.Where(y => x.TechDaten.Geloescht == false && TvIDs.Contains(x.TeilnahmeverlaufID)).Select(y => new
+                Ergebnisse = x.Ergebnisse.Where(y => y.TechDaten.Geloescht == false && TvIDs.Contains(x.TeilnahmeverlaufID)).Select(y => new
                 {
                     Bezeichnung = y.Kompetenz.Bezeichnung,
                     y.Bewertung,
