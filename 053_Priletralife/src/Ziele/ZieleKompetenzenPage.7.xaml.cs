@@ -108,18 +108,18 @@ namespace Priletra.life.Ziele
           {
             if (Schulung2 != null)
             {
-              // Schulung1 is added here without a null check, so the list can hold a null entry.
-              listAbschnitt.Add(Schulung1);
+              // Schulung1 is added only when it exists, so the list holds no null entry.
+              if (Schulung1 != null) listAbschnitt.Add(Schulung1);
               listAbschnitt.Add(Schulung2);
             }
             else
             {
-              listAbschnitt.Add(Schulung1);
+              if (Schulung1 != null) listAbschnitt.Add(Schulung1);
             }
           }
           else if (verlaufBBB2)
           {
-            listAbschnitt.Add(Schulung2);
+            if (Schulung2 != null) listAbschnitt.Add(Schulung2);
           }
           else if (Schulung != null)
           {
@@ -140,7 +140,7 @@ namespace Priletra.life.Ziele
             throw new InvalidOperationException("Kein gültiger Abschnitt verfügbar. Es muss mindestens ein Abschnitt (EV, BBB1 oder BBB2) vorhanden sein.");
           }
 
-          // The list can be empty only after EV when no BBB1 phase exists.
+          // The list is empty when the phase that may follow the last agreement does not exist.
           if (listAbschnitt.Count == 0)
           {
             var HinweisText = $"Es kann keine weitere Zielvereinbarung hinzugefügt werden, da derzeit kein weiterer Abschnitt beim Tn verfügbar ist." +
