@@ -446,11 +446,11 @@ namespace Priletra.life.Ziele
 
                 preparedValues["Aufgaben"] = AlleKompAufgaben;
 
-                // These three lists come from the deduplicated list, so any Aufg tasks removed
-                // above cannot appear here.
-                preparedValues["AufgabenP"] = AlleKompAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Fördermassnahmen).ToList();
-                preparedValues["AufgabenG"] = AlleKompAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Ziel).ToList();
-                preparedValues["AufgabenA"] = AlleKompAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Arbeitshilfen).ToList();
+                // These three lists come from the full task list, since the deduplicated list
+                // holds only Aufg_FZF and Aufg tasks.
+                preparedValues["AufgabenP"] = allAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Fördermassnahmen).ToList();
+                preparedValues["AufgabenG"] = allAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Ziel).ToList();
+                preparedValues["AufgabenA"] = allAufgaben.Where(x => x.Art == Raldero.Types.Enums.AufgabenArten.Arbeitshilfen).ToList();
 
                 // The confirmation date falls back from ZiAb2 to ZiDatum to the current time, so a
                 // report printed before confirmation shows today's date.
