@@ -168,10 +168,11 @@ namespace Priletra.life.Ziele
             ZielV.UpdateStreams();
             ZielV.UpdateZielv();
 
-            // The busy indicator is collapsed again only at the end of the method. If anything
-            // throws in between, such as the AI call, a null checkbox or a missing area, it stays
-            // visible.
+            // The busy indicator is collapsed again in the finally block, also when anything
+            // throws in between, such as the AI call, a null checkbox or a missing area.
             AnalyseBusyIndicator.Visibility = Visibility.Visible;
+            try
+            {
             // The online path runs only when the service host answers on port 443; with no answer
             // the template branch below is used instead, and with no template the agreement is
             // only marked for manual work.
@@ -288,7 +289,11 @@ namespace Priletra.life.Ziele
                 ZielV.LuVMark = false;
             }
             else { ZielV.LuVMark = true; }
-            AnalyseBusyIndicator.Visibility = Visibility.Collapsed;
+            }
+            finally
+            {
+                AnalyseBusyIndicator.Visibility = Visibility.Collapsed;
+            }
 
 
         }
