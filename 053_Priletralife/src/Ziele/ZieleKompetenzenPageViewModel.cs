@@ -344,13 +344,13 @@ namespace Priletra.life.Ziele
                     // The field is briefly cleared and then restored at Send priority, with a
                     // change notification, so a bound control that pushed the refused value reads
                     // the old selection back. If nothing was selected before, temp is null and
-                    // Select() is called on null.
+                    // nothing is selected again.
                     Zielvereinbarung? temp = _selectedZv;
                     _selectedZv = null;
                     _ = App.Dispatcher.BeginInvoke(DispatcherPriority.Send, () =>
                     {
                         _selectedZv = temp;
-                        _selectedZv!.Select();
+                        _selectedZv?.Select();
                         Changed(nameof(SelectedZv));
                     });
                 }
@@ -402,7 +402,7 @@ namespace Priletra.life.Ziele
                     // throws if that one is a ZeugnisBA.
                     zv.set_Maßnahme(zv == Zielvereinbarungen.First(),
                                     zv == Zielvereinbarungen.Last(),
-                                    (zv == Zielvereinbarungen.Last() && zv.LuvTyp != LuvTypen.Abschlussgespräch) || (Zielvereinbarungen.Last().LuvTyp == LuvTypen.ZeugnisBA && zv == Zielvereinbarungen[Zielvereinbarungen.Count - 2]),
+                                    (zv == Zielvereinbarungen.Last() && zv.LuvTyp != LuvTypen.ZeugnisBA) || (Zielvereinbarungen.Last().LuvTyp == LuvTypen.ZeugnisBA && zv == Zielvereinbarungen[Zielvereinbarungen.Count - 2]),
                                     NewMT);    // Spaltentyp "mitschleifen"
                 }
             }
@@ -509,13 +509,13 @@ namespace Priletra.life.Ziele
                         Individuell = db.AufträgeKompetenzen.Where(x => x.AuftragID == auftragId && x.ZieleKompetenzen && x.TechDaten.Geloescht == false && x.KompetenzID == k.ID).FirstOrDefault(),
                     })
                     .Where(x => (useOwnKompetenzen == false && x.Art == (int)Kompetenzart.Basiskompetenz) || x.Individuell.IndividuelleBezeichnung != null)
-                    .OrderBy(k => k.ID)
-                    .ThenBy(k => k.EnumID)
+                    .OrderBy(k => k.EnumID)
                     .ThenBy(k => k.MandantID)
                     .ThenByDescending(x => useOwnKompetenzen == true ? x.Individuell!.LuvEmaw : x.Individuell!.LuvNichtEmaw)
                     .ThenBy(x => useOwnKompetenzen == true ? x.Individuell!.IndividuelleBezeichnung : x.Bezeichnung)    // danach alphabetisch sortieren
                     .ThenBy(x => useOwnKompetenzen == true ? x.Individuell!.Reihenfolge : x.Reihenfolge)                 // eigene Reihenfolge oder kb-Default
                     .ThenBy(x => x.Reihenfolge)
+                    .ThenBy(k => k.ID)
                     .Select(r => new
                     {
                         r.ID,
