@@ -316,8 +316,8 @@ namespace Priletra.life.Ziele
                         "Aussagen zur Arbeitsmarktfähigkeit / Beschäftigungsaussicht",
                     _ => string.Empty
                 },
-                LuvInhaltTypen.ErweiterteHSAbschluesse => "Vorbereitung auf den Hauptschulabschluss oder gleichwertigen Schulabschluss\r\n(Wenn diese Sequenz durchgeführt wird)",
-                LuvInhaltTypen.HauptschulabschluesseTexte => "Erweiterte/ qualifizierte Hauptschulabschlüsse\r\n(Wenn diese Sequenz durchgeführt wird)",
+                LuvInhaltTypen.ErweiterteHSAbschluesse => "Erweiterte/ qualifizierte Hauptschulabschlüsse\r\n(Wenn diese Sequenz durchgeführt wird)",
+                LuvInhaltTypen.HauptschulabschluesseTexte => "Vorbereitung auf den Hauptschulabschluss oder gleichwertigen Schulabschluss\r\n(Wenn diese Sequenz durchgeführt wird)",
 
                 LuvInhaltTypen.StundenplanerFragenStuetzUnterricht => "Wird Stütz- und Förderunterricht benötigt?",
                 LuvInhaltTypen.StundenplanerFragenStuetzStunden => "Voraussichtlicher Stundenumfang für den Stütz- und Förderunterricht pro Monat",
