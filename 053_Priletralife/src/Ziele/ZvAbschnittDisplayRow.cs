@@ -28,9 +28,9 @@ public class ZvAbschnittDisplayRow : ZvDbRow<string>
         if (FirstLoad && FillWithEmptyValue != null && string.IsNullOrEmpty(Value))
             Value = FillWithEmptyValue().ToString();
 
-        // Value must parse as an int and match exactly one entry in Abschnitte. An empty Value
-        // with no FillWithEmptyValue, or an ID that is missing or duplicated, throws here.
-        Abschnitt = Abschnitte.Single(x => x.ID == int.Parse(Value));
+        // A non-empty Value must parse as an int and match exactly one entry in Abschnitte. An empty
+        // Value leaves no selection; an ID that is missing or duplicated throws here.
+        Abschnitt = string.IsNullOrEmpty(Value) ? null : Abschnitte.Single(x => x.ID == int.Parse(Value));
     }
     protected override void SaveIntern()
     {
@@ -48,7 +48,8 @@ public class ZvAbschnittDisplayRow : ZvDbRow<string>
 
     public override Raldero.Tokens.TokenModel.DynamicPropertyToken CreateToken(Raldero.Tokens.Tokenizer Tokenizer)
     {
-        // Abschnitt is set only by LoadIntern, so this needs a prior load.
-        return createToken<Raldero.Tokens.TokenModel.TextToken>(new Raldero.Tokens.TokenModel.TextToken(Abschnitt.DisplayText));
+        // Abschnitt is set only by LoadIntern, so this needs a prior load; an empty selection gives
+        // an empty text.
+        return createToken<Raldero.Tokens.TokenModel.TextToken>(new Raldero.Tokens.TokenModel.TextToken(Abschnitt?.DisplayText));
     }
 }

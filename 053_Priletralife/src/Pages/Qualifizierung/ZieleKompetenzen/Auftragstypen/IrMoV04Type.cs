@@ -176,11 +176,11 @@ namespace Priletra.life.Pages.Qualifizierung.ZieleKompetenzen.Auftragstypen
             var abschnitt = abschnittRow.Abschnitt;
             // These three flags are set only here, from the loaded section's code, so every
             // flag-dependent method (titles, occasions, proposals, print flags) returns null or
-            // falls through until CreateZvFields has run. A section code matching none of the
-            // three leaves all flags false.
-            IsEV = abschnitt.Kürzel == EvKürzel;
-            IsBBB1 = abschnitt.Kürzel == BBB1Kürzel;
-            IsBBB2 = abschnitt.Kürzel == BBB2Kürzel;
+            // falls through until CreateZvFields has run. No section, or a section code matching
+            // none of the three, leaves all flags false.
+            IsEV = abschnitt?.Kürzel == EvKürzel;
+            IsBBB1 = abschnitt?.Kürzel == BBB1Kürzel;
+            IsBBB2 = abschnitt?.Kürzel == BBB2Kürzel;
 
             ZielvereinbarungFields.Add(new ZvSettingsRow<string>("Bezeichnung", zv, LuvSettings, "Bezeichnung", 22, 100) { });
             // A predecessor agreement is linked only when this is not the first agreement and the
