@@ -45,6 +45,7 @@ namespace Priletra.life
                                                 "INC" => (double)EditValue < Settings.Maximum,
                                                 _ => true
                                             });
+            EditValue = 0.0;
             EditValueChanged += ZoomBarEditItem_EditValueChanged;
             // Range ±10 with SmallStep 0.2 gives 100 small steps, each multiplying the zoom by
             // about 1.4%.
@@ -118,7 +119,7 @@ namespace Priletra.life
             // The event fires before ZoomText is assigned, so handlers reading ZoomText still see
             // the previous text.
             if (ZoomChanged != null) { ZoomChanged(this, null); }
-            ZoomText = $"{zValue,0:P%}";
+            ZoomText = $"{zValue,0:0%}";
         }
 
         /// <summary>Konvertiert den aus den Settings der TrackbarEdit-Klasse erhaltenen Zoomfaktor in einen Zoomfaktor gemäß definiertem Wertebereich.</summary>
