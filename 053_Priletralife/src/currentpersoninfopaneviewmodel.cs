@@ -324,7 +324,11 @@ namespace Priletra.life
                     var Reg = listOfRetrosorted[i];
                     var Target = Registrations.Where(x => x.ID == (Reg.DokuID ?? 0)).SingleOrDefault();
                     if (Target != null)
-                        Registrations.Move(Registrations.IndexOf(Reg), Registrations.IndexOf(Target) + 1);
+                    {
+                        var OldIndex = Registrations.IndexOf(Reg);
+                        var TargetIndex = Registrations.IndexOf(Target);
+                        Registrations.Move(OldIndex, OldIndex < TargetIndex ? TargetIndex : TargetIndex + 1);
+                    }
                 }
             }
         }
