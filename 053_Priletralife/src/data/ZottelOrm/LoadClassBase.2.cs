@@ -53,7 +53,7 @@ namespace Priletra.life.data.ZottelOrm
                 });
                 ConvertToSimpleChanges = (param) =>
                 {
-                    param.NewValue = param.NewValue.ToString().TrimString(TrimLength);
+                    param.NewValue = param.NewValue?.ToString().TrimString(TrimLength);
                     return new[] { param };
                 };
             }
@@ -78,14 +78,14 @@ namespace Priletra.life.data.ZottelOrm
                 this.TableName = TableName;
                 ConvertToSimpleChanges = (param) =>
                 {
-                    var match = regEx.Match(param.NewValue.ToString()!);
+                    var match = param.NewValue == null ? null : regEx.Match(param.NewValue.ToString()!);
 
                     var outlist = new List<Change>();
                     foreach (var name in regEx.GetGroupNames())
                     {
                         if (int.TryParse(name, out var _)) continue;
-                        var group = match.Groups[name];
-                        outlist.Add(new Change(param.Propery, name, param.Parametername + "_" + name, "", group.Success ? group.Value : null));
+                        var group = match?.Groups[name];
+                        outlist.Add(new Change(param.Propery, name, param.Parametername + "_" + name, "", group != null && group.Success ? group.Value : null));
                     }
 
                     return outlist;
@@ -276,7 +276,8 @@ namespace Priletra.life.data.ZottelOrm
         internal async Task<int> CountDataAsync<T>(QlDataContext db, IEnumerable<object> Parameter, IEnumerable<IDList> IDListen, string filter, IEnumerable<string> Replaces) where T : LoadClassBase, new()
         {
             var fromquery = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = fromquery;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = fromquery;
             if (string.IsNullOrWhiteSpace(fromquery)) return 0;
 
             if (string.IsNullOrWhiteSpace(filter))
@@ -346,7 +347,8 @@ namespace Priletra.life.data.ZottelOrm
         internal async Task<int?> MaxDataAsync<T>(QlDataContext db, IEnumerable<object> Parameter, IEnumerable<IDList> IDListen, string filter, IEnumerable<string> Replaces) where T : LoadClassBase, new()
         {
             var fromquery = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = fromquery;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = fromquery;
             if (string.IsNullOrWhiteSpace(fromquery)) return 0;
 
             if (string.IsNullOrWhiteSpace(filter))
@@ -416,7 +418,8 @@ namespace Priletra.life.data.ZottelOrm
         internal async Task<int?> MinDataAsync<T>(QlDataContext db, IEnumerable<object> Parameter, IEnumerable<IDList> IDListen, string filter, IEnumerable<string> Replaces) where T : LoadClassBase, new()
         {
             var fromquery = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = fromquery;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = fromquery;
             if (string.IsNullOrWhiteSpace(fromquery)) return 0;
 
             if (string.IsNullOrWhiteSpace(filter))
@@ -748,7 +751,7 @@ namespace Priletra.life.data.ZottelOrm
                     outstr.AppendLine(from.Table);
                     foreach (var item in currentprops)
                     {
-                        if (UsedKeys.Any())
+                        if (item == currentprops[0])
                             outstr.Append($"WHERE (");
                         else
                             outstr.Append($" AND ");
@@ -898,7 +901,7 @@ namespace Priletra.life.data.ZottelOrm
                     firstflag = false;
                 else
                     outstr.Append(" AND ");
-                outstr.Append(key.Key.Replace("_", "].[").Substring(5) + "]");
+                outstr.Append(key.Value.GetCustomAttributes(typeof(COLUMN), true).OfType<COLUMN>().FirstOrDefault()?.Column ?? key.Key.Replace("_", "].[").Substring(5) + "]");
                 outstr.Append(" = ");
                 outstr.Append(key.Key);
             }
@@ -1107,7 +1110,7 @@ namespace Priletra.life.data.ZottelOrm
                 if (col != null && !string.IsNullOrWhiteSpace(col.InsertIDFrom))
                 {
                     tmptable.InsertAfter.Add(col.InsertIDFrom);
-                    tmptable.values[columnname].param = "@ID_" + col.InsertIDFrom;
+                    tmptable.values[columnname].param = "@ID_" + col.InsertIDFrom.Replace('.', '_').Replace("[", "").Replace("]", "");
                 }
             }
             var unorderedTables = tables.Values.ToArray();
@@ -1837,7 +1840,7 @@ namespace Priletra.life.data.ZottelOrm
             returndoc = (await db.ExecuteStoreQueryAsync<T>(query, param.ToArray())).FirstOrDefault();
             if (returndoc != null)
             {
-                foreach (var prop in typeof(T).GetProperties())
+                foreach (var prop in typeof(T).GetProperties().Where(x => x.CanWrite))
                 {
                     prop.SetValue(this, prop.GetValue(returndoc));
                 }
@@ -1969,7 +1972,8 @@ namespace Priletra.life.data.ZottelOrm
         internal async Task<IEnumerable<T>> LoadDataAsync<T>(QlDataContext db, IEnumerable<object> Parameter, IEnumerable<IDList> IDListen, IEnumerable<string> Replaces) where T : LoadClassBase, new()
         {
             var fromquery = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = fromquery;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = fromquery;
             if (string.IsNullOrWhiteSpace(fromquery)) return [];
 
             int index = 1;
