@@ -162,7 +162,7 @@ namespace Priletra.life
             AddMenuItem(SendEntryCommand, null, "Ausgawählten Posteingang wieder versenden", "window-text-refresh-small");
             // The archive command toggles: in the Archiv view it removes the archiving, otherwise
             // it archives.
-            if (ViewModel.ShowArchiv)
+            if (ViewModel != null && ViewModel.ShowArchiv)
             {
                 AddMenuItem(ArchiveEntryCommand, null, "Ausgawählten Posteingang aus dem Archiv entfernen", "archive-box-remove-small");
             }
