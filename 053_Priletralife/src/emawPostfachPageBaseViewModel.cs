@@ -145,16 +145,15 @@ namespace Priletra.life
                     });
                 }
             
-            // Single throws unless exactly one filter of the chosen type was added. The chosen
-            // type must therefore be available: Archiv needs ShowArchiv, and AktuellerTn is
-            // offered only when ShowTnPostfach is true.
-            SelectedFilter = Filters.Single(x => x.FilterType == (ShowArchiv
+            // When the chosen type was not added, Unverarbeitet is selected instead. Archiv needs
+            // ShowArchiv, and AktuellerTn is offered only when ShowTnPostfach is true.
+            SelectedFilter = Filters.SingleOrDefault(x => x.FilterType == (ShowArchiv
                                                        ? EmawFilter.Archiv
                                                        : ShowTnPostfach
                                                          || MainModule.TeilnehmerOperations.Active?.ActiveRegistration?.EmawAktiv != true
                                                            ? EmawFilter.AktuellerTn
                                                            : EmawFilter.Unverarbeitet)
-                                                       );
+                                                       ) ?? Filters.Single(x => x.FilterType == EmawFilter.Unverarbeitet);
         }
 
         public ObservableCollection<EmawFilterItemView> Filters { get => _Filters; }
@@ -400,8 +399,8 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// Setting TvID null throws in Clear when ShowTnPostfach is true and no filter is selected
-        /// yet, because _SelectedFilter is read without a null check.
+        /// The view update restarts only when ShowTnPostfach is true and the AktuellerTn filter is
+        /// selected.
         /// </summary>
         public int? TvID
         {
@@ -412,7 +411,7 @@ namespace Priletra.life
                 _TvID = value;
                 Changed("TvID");
 
-                if (ShowTnPostfach && _SelectedFilter.FilterType == EmawFilter.AktuellerTn)
+                if (ShowTnPostfach && _SelectedFilter?.FilterType == EmawFilter.AktuellerTn)
                 {
                     StartUpdateView.Start();
                 }
@@ -481,7 +480,10 @@ namespace Priletra.life
 
                     // Every message goes into the flat list whether it is a root or a reply, so
                     // filters also see replies.
-                    FlatDaten.Add(ereignis);
+                    lock (FlatDaten)
+                    {
+                        FlatDaten.Add(ereignis);
+                    }
                 }               
             }
         }
