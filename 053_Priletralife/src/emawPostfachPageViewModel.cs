@@ -276,9 +276,9 @@ namespace Priletra.life
                 case "Bezug":
                     return SelectedEreignis?.BezugCoSachId != null;
                 case "Tn":
-                    return SelectedEreignis?.Data?.KundeCosachID != null;
+                    return InitialTnCosachId == null && SelectedEreignis?.Data?.KundeCosachID != null;
                 case "Mn":
-                    return SelectedEreignis?.MassnahmeCoSachId != null;
+                    return InitialTnCosachId == null && SelectedEreignis?.MassnahmeCoSachId != null;
                 default:
                     throw new NotSupportedException($"Parameter '{Parameter}' is not supported.");
             }
@@ -286,8 +286,8 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// "Tn" and "Mn" throw when InitialTnCosachId is set, even though CanExecute can allow
-        /// them. Bezug loads the referenced message fresh from the database and opens it in its own
+        /// "Tn" and "Mn" throw when InitialTnCosachId is set, so CanExecute disables them in that
+        /// case. Bezug loads the referenced message fresh from the database and opens it in its own
         /// window, whether or not it is in the loaded list.
         /// </summary>
         private void GotoCommandExecuted(string Paramter)
