@@ -135,8 +135,10 @@ namespace Priletra.life.emawUi
                         Levenshtein.ComputeDbl(ov_, nv_) * Math.Max(ov_.Length, nv_.Length) / 100 >
                             Math.Abs(ov_.Length - nv_.Length) + 2;
                 }
-                NewValueVisibility = Visibility.Collapsed;
-                OldValueVisibility = !(nv is Priletra.life.data.EntityClasses.CommonEntityBase) ?
+                NewValueVisibility = !(nv is Priletra.life.data.EntityClasses.CommonEntityBase) ?
+                    Visibility.Visible :
+                    Visibility.Collapsed;
+                OldValueVisibility = !(ov is Priletra.life.data.EntityClasses.CommonEntityBase) ?
                     Visibility.Visible :
                     Visibility.Collapsed;
             }
