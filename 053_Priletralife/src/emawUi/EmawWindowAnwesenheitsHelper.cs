@@ -105,7 +105,7 @@ namespace Priletra.life.emawUi
                 // example 15 Mar gives 1 Mar and 1 Apr. The query bound is half-open, so EndDay
                 // itself is excluded.
                 DateTime StartDay = this.Month.Date.AddDays(1 - Month.Day);
-                DateTime EndDay = this.Month.Date.AddMonths(1).AddDays(1 - Month.Day);
+                DateTime EndDay = StartDay.AddMonths(1);
                 var DateList = from a in db.AnwesenheitTn
                                where a.TeilnahmeverlaufID == TnvId
                                         && a.Datum >= StartDay
