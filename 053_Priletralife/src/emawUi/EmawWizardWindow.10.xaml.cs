@@ -462,9 +462,10 @@ namespace Priletra.life.emawUi
             }
 
             // Normalises the amount to two decimals using the current culture, e.g. "12.5" becomes
-            // "12.50" under an invariant-like culture. This runs even when the step was cancelled
-            // above.
-            M.praktikumsverguetung = double.Parse(M.praktikumsverguetung).ToString("N2");
+            // "12.50" under an invariant-like culture. This is skipped when the step was cancelled
+            // above or the value does not parse.
+            if (!e.Cancel && double.TryParse(M.praktikumsverguetung, out var verguetung))
+                M.praktikumsverguetung = verguetung.ToString("N2");
         }
 
         void ValidateAndFinish(WizardSelectedPageChangeEventArgs e, MitteilungTyp M)
