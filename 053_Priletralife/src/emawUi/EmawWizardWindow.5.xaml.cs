@@ -192,7 +192,7 @@ public partial class EmawWizardWindow : ThemedWindow
                 if (saveFileSuccess)
                 {
 
-                    if (!saveFileSuccess && AghSendTypes.Contains(SendType.Value) && SendType is not EmawSendTypes.AGHMassnahmebericht) // Abschlagsanforderung/Monatsabrechnung werden gesondert übermittelt
+                    if (AghSendTypes.Contains(SendType.Value) && SendType is not EmawSendTypes.AGHMassnahmebericht) // Abschlagsanforderung/Monatsabrechnung werden gesondert übermittelt
                     {
                         pdfEntry = null;
 
@@ -355,7 +355,7 @@ public partial class EmawWizardWindow : ThemedWindow
                         EreignisDbEntity.Anlagen.Add(anlage);
 
                     }
-                    else if (!saveFileSuccess)
+                    else
                     {
                         // Iterates over a snapshot, so the collection can be modified while
                         // looping.
