@@ -216,9 +216,12 @@ namespace Priletra.life.emawUi
                 if (Msg.Show("EMAW-Assistent", "EMAW-Update erforderlich", "Das Senden einer Nachricht mit dieser Version von Priletra.life erfordert die Umstellung auf die EMAW-Version " + emawVersionActual + ". Diese Version muss anschließend von allen Benutzern eingesetzt werden. Das heißt, dass alle Benutzer mindestens Priletra.life 18.1 installiert haben müssen.<br/><br/>Diese Umstellung ist unumkehrbar.<br/><br/>Wollen Sie den Vorgang fortsetzen?", MsgButtons.YesNo, MsgIcons.Question) == MsgResult.No) return false;
             }
 
-            // This line is reached whenever the check is not declined, so the database version is
-            // written and saved even when nothing changed. After this, every user is bound to at
-            // least this version.
+            // A newer version already stored in the database is kept as it is.
+            if (isEmawVersionActualValid && Version.TryParse(emawVersionConfigured, out Version emawVersionStoredValue) && emawVersionStoredValue > emawVersionActualValue) return true;
+
+            // This line is reached whenever the check is not declined and the stored version is not
+            // newer, so the database version is written and saved even when nothing changed. After
+            // this, every user is bound to at least this version.
             App.DbSettings.EmawSendVersion = emawVersionActual;
             App.DbSettings.Save();
 
