@@ -186,7 +186,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				var einwilligung3 = M ;
 				emaw218.AsAMeldungBegleitungsstundenTyp ereignis3 = new emaw218.AsAMeldungBegleitungsstundenTyp ( ) ;
 				// When the element is unspecified its field still holds a value, which is mapped
-				// here and then marked specified, so the embedded copy always carries an element.
+				// here; the specified flag is copied, so an absent element stays absent.
 				switch ( item3.begleitungselement )
 				{
 					case emaw215.UnterstuetzungsElementTyp.StuetzuFoerderunterricht :
@@ -197,7 +197,7 @@ public partial class EmawWizardWindow : ThemedWindow
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
-				ereignis3.begleitungselementSpecified = true ;
+				ereignis3.begleitungselementSpecified = item3.begleitungselementSpecified ;
 				ereignis3.begleitungsmonatbis = new emaw218.BegleitungsstundenMonatTyp { monat = item3.begleitungsmonatbis.monat , jahr = item3.begleitungsmonatbis.jahr } ;
 				ereignis3.begleitungsmonatvon = new emaw218.BegleitungsstundenMonatTyp { monat = item3.begleitungsmonatvon.monat , jahr = item3.begleitungsmonatvon.jahr } ;
 				ereignis3.begleitungsstundenmonat = item3.begleitungsstundenmonat ;
@@ -250,7 +250,7 @@ public partial class EmawWizardWindow : ThemedWindow
 						break ;
 					default : throw new ArgumentOutOfRangeException ( ) ;
 				}
-				ereignis4.begleitungselementSpecified = true ;
+				ereignis4.begleitungselementSpecified = item4.begleitungselementSpecified ;
 				ereignis4.begleitungsmonatbis = new emaw218.BegleitungsstundenMonatTyp { monat = item4.begleitungsmonatbis.monat , jahr = item4.begleitungsmonatbis.jahr } ;
 				ereignis4.begleitungsmonatvon = new emaw218.BegleitungsstundenMonatTyp { monat = item4.begleitungsmonatvon.monat , jahr = item4.begleitungsmonatvon.jahr } ;
 				ereignis4.begleitungsstundenmonat = item4.begleitungsstundenmonat ;
