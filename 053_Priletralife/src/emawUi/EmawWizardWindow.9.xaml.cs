@@ -135,6 +135,7 @@ namespace Priletra.life.emawUi
                     }
 
                     dm218Ereignis.begleitungselement = UnterstuetzungselementDm214;
+                    dm218Ereignis.begleitungselementSpecified = true;
 
                     dm218Ereignis.begleitungsmonatbis = new BegleitungsstundenMonatTyp
                     {
@@ -188,6 +189,7 @@ namespace Priletra.life.emawUi
                     }
 
                     dm218Ereignis.begleitungselement = UnterstuetzungselementDm215;
+                    dm218Ereignis.begleitungselementSpecified = aufforderungDm215.begleitungselementSpecified;
 
                     dm218Ereignis.begleitungsmonatbis = new BegleitungsstundenMonatTyp
                     {
@@ -242,6 +244,7 @@ namespace Priletra.life.emawUi
                     }
 
                     dm218Ereignis.begleitungselement = UnterstuetzungselementDm216;
+                    dm218Ereignis.begleitungselementSpecified = aufforderungDm216.begleitungselementSpecified;
 
                     dm218Ereignis.begleitungsmonatbis = new BegleitungsstundenMonatTyp
                     {
