@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Security;
 using System.Text;
@@ -58,7 +59,7 @@ namespace Priletra.life.emawUi
             // and the text from char 25 on is X. The first entry has a leading blank and the
             // others do not, so the offsets rely on that exact layout.
             Verarbeitet = spGr.Groups["Verarbeitungen"].Value.Split(',').Where(x => !string.IsNullOrWhiteSpace(x))
-                .Select(x => new Tuple<DateTime, string>(DateTime.Parse(x.Substring(4,16)), x.Substring(25, x.Length - 25))).ToList();
+                .Select(x => new Tuple<DateTime, string>(DateTime.ParseExact(x.Substring(4,16), "dd.MM.yyyy HH:mm", CultureInfo.InvariantCulture), x.Substring(25, x.Length - 25))).ToList();
             Bemerkungen = spGr.Groups["Bemerkungen"].Value;
         }
         public EreignisBemerkung(Guid ID, string Name, DateTime Datum, EmawMessageDirection Richtung, String Bemerkungen)
