@@ -198,9 +198,10 @@ namespace Priletra.life.emawUi
         /// </summary>
         private void SaveEmaw(object sender, RunWorkerCompletedEventArgs e)
         {
-            // On the error path, ClearBusy is not called here.
+            // On the error path, ClearBusy is called before the error dialog is shown.
             if (e.Result is Exception)
             {
+                ClearBusy();
                 Msg.Show(Resources.Strings.EmawSchnittstelle, "Fehler beim Abrufen der Nachricht",
                     @"Es trat ein Fehler beim Abrufen der EMAW-Nachricht auf. Dies kann darauf hindeuten, dass die Nachricht nicht verfügbar ist oder einen Fehler enthält. Aufschluss über die Ursache kann die Fehleranalyse ergeben. Wenden Sie sich ggfs. an den Support.",
                     MsgButtons.OK, MsgIcons.Error, MsgResult.NONE, (Exception)e.Result);
@@ -741,7 +742,7 @@ namespace Priletra.life.emawUi
                         var TnCoSachId = EreignisData.Kunde.CoSachID.GetValueOrDefault();
                         // A record whose registration and participant are not deleted is
                         // preferred. Only when none exists is any record with the same CoSachID
-                        // taken. The result is not checked for null before its fields are set.
+                        // taken. Without any record, no metadata is recorded.
                         var emawDaten = db.TeilnehmerEmawDaten.OfType<TeilnehmerEmawDaten>()
                             .Where(emd => emd.Registrierung.TechDaten.Geloescht == false &&
                                           emd.Registrierung.Teilnehmer.TechDaten.Geloescht == false &&
@@ -758,6 +759,7 @@ namespace Priletra.life.emawUi
                         // Each branch writes the event ID, a done flag and the event date into the
                         // sub-record for its event type. Only the sub-record differs between
                         // branches.
+                        if (emawDaten == null) return true;
                         emawDaten.AnmeldungKontakt.ID = emaw.EreignisID;
                         emawDaten.AnmeldungKontakt.Erledigt = true;
                         emawDaten.AnmeldungKontakt.Datum = emaw.EreignisDatum;
@@ -779,6 +781,7 @@ namespace Priletra.life.emawUi
                                 .FirstOrDefault();
                         }
 
+                        if (emawDaten == null) return true;
                         emawDaten.Anmeldung.ID = emaw.EreignisID;
                         emawDaten.Anmeldung.Erledigt = true;
                         emawDaten.Anmeldung.Datum = emaw.EreignisDatum;
@@ -797,6 +800,7 @@ namespace Priletra.life.emawUi
                                 .Where(emd => emd.Kundendaten.CoSachID == TnCoSachId)
                                 .FirstOrDefault();
                         }
+                        if (emawDaten == null) return true;
                         emawDaten.ZusageAA.ID = emaw.EreignisID;
                         emawDaten.ZusageAA.Erledigt = true;
                         emawDaten.ZusageAA.Datum = emaw.EreignisDatum;
@@ -815,6 +819,7 @@ namespace Priletra.life.emawUi
                                 .Where(emd => emd.Kundendaten.CoSachID == TnCoSachId)
                                 .FirstOrDefault();
                         }
+                        if (emawDaten == null) return true;
                         emawDaten.AbsageAA.ID = emaw.EreignisID;
                         emawDaten.AbsageAA.Erledigt = true;
                         emawDaten.AbsageAA.Datum = emaw.EreignisDatum;
@@ -834,6 +839,7 @@ namespace Priletra.life.emawUi
                                 .FirstOrDefault();
                         }
 
+                        if (emawDaten == null) return true;
                         emawDaten.AustrittVorzeitigAA.ID = emaw.EreignisID;
                         emawDaten.AustrittVorzeitigAA.Erledigt = true;
                         emawDaten.AustrittVorzeitigAA.Datum = emaw.EreignisDatum;
@@ -853,6 +859,7 @@ namespace Priletra.life.emawUi
                                 .FirstOrDefault();
                         }
 
+                        if (emawDaten == null) return true;
                         emawDaten.AustrittBestätigung.ID = emaw.EreignisID;
                         emawDaten.AustrittBestätigung.Erledigt = true;
                         emawDaten.AustrittBestätigung.Datum = emaw.EreignisDatum;
@@ -872,6 +879,7 @@ namespace Priletra.life.emawUi
                                 .FirstOrDefault();
                         }
 
+                        if (emawDaten == null) return true;
                         emawDaten.AustrittAblehnung.ID = emaw.EreignisID;
                         emawDaten.AustrittAblehnung.Erledigt = true;
                         emawDaten.AustrittAblehnung.Datum = emaw.EreignisDatum;
@@ -892,6 +900,7 @@ namespace Priletra.life.emawUi
                                 .FirstOrDefault();
                         }
 
+                        if (emawDaten == null) return true;
                         emawDaten.LöschungAusEmaw.ID = emaw.EreignisID;
                         emawDaten.LöschungAusEmaw.Erledigt = true;
                         emawDaten.LöschungAusEmaw.Datum = emaw.EreignisDatum;
@@ -1036,12 +1045,12 @@ namespace Priletra.life.emawUi
 
         /// <summary>
         /// Writes the possibly edited message back into its file. This happens only for editable
-        /// events whose data is already loaded. The stream is rewound because ToStream leaves its
+        /// events whose data is already loaded and that have a document library. The stream is rewound because ToStream leaves its
         /// position at the end.
         /// </summary>
         public void Save()
         {
-            if (!IsReadOnly && _emawData != null)
+            if (!IsReadOnly && _emawData != null && library != null)
             {
                 MemoryStream stream = emawDaten.ToStream();
                 stream.Position = 0;
