@@ -299,9 +299,9 @@ namespace Priletra.life
                             // covers it. A null id on the target acts as a wildcard for that
                             // dimension.
                             if (!ZielGruppe.DbEntry.Filterzuordnung.Any(x =>
-                                ((!x.AuftragID.HasValue) || (x.AuftragID.Value == ZustItem.AuftragID.Value))
-                                && ((!x.MandantID.HasValue) || (x.MandantID.Value == ZustItem.MandantID.Value))
-                                && ((!x.StandortID.HasValue) || (x.StandortID.Value == ZustItem.StandortID.Value))
+                                ((!x.AuftragID.HasValue) || (x.AuftragID == ZustItem.AuftragID))
+                                && ((!x.MandantID.HasValue) || (x.MandantID == ZustItem.MandantID))
+                                && ((!x.StandortID.HasValue) || (x.StandortID == ZustItem.StandortID))
                             ))
                             {
                                 ZielGruppe.DbEntry.Filterzuordnung.Add(new TeilnehmerFilterzuordnung()
@@ -320,7 +320,7 @@ namespace Priletra.life
                             // A member counts as a duplicate when the person matches and both have
                             // no participation id, or both have the same one. Only new members are
                             // added to both the display list and the entity.
-                            if (!ZielGruppe.Tn.Any(x => x.PersonID == Tn.PersonID && ((!x.TeilnahmeverlaufID.HasValue && !Tn.TeilnahmeverlaufID.HasValue) || (x.TeilnahmeverlaufID.HasValue && Tn.TeilnahmeverlaufID.HasValue && x.TeilnahmeverlaufID.Value == Tn.TeilnahmeverlaufID.Value))))
+                            if (!zielTns.Any(x => x.PersonID == Tn.PersonID && ((!x.TeilnahmeverlaufID.HasValue && !Tn.TeilnahmeverlaufID.HasValue) || (x.TeilnahmeverlaufID.HasValue && Tn.TeilnahmeverlaufID.HasValue && x.TeilnahmeverlaufID.Value == Tn.TeilnahmeverlaufID.Value))))
                             {
                                 zielTns.Add(Tn);
                                 ZielGruppe.DbEntry.Teilnehmer.Add(new TeilnehmerfilterReg() { PersonID = Tn.PersonID, TeilnahmeverlaufID = Tn.TeilnahmeverlaufID });
@@ -688,7 +688,7 @@ namespace Priletra.life
                                 {
                                     var td = u.Teilnahmeverlauf.TechDaten;
                                     td.GeaendertDatum = DateTime.Now;
-                                    td.GeloeschtUser = MainModule.ActUser.Acronym;
+                                    td.GeaendertUser = MainModule.ActUser.Acronym;
                                 }
 
                                 // An empty entry means the field was cleared. A new one is simply
