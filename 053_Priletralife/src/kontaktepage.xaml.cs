@@ -247,7 +247,7 @@ namespace Priletra.life
 			else if (e.Parameter is string C && C == "ADR")
 			{
 				// The new address copies the data of the selected contact or address. Its
-				// KontaktID is the selected item's own ID, also when an address is selected.
+				// KontaktID is the ID of the contact that owns the selected item.
 				AdresseDataModel newAdresse = GetSelectedItem() is KontaktDataModel TempKontakt 
 					? new AdresseDataModel
 					{
@@ -290,7 +290,7 @@ namespace Priletra.life
 						IstAusbildungsbetrieb = TempAdr.IstAusbildungsbetrieb,
 						IstBetrieb = TempAdr.IstBetrieb,
 						IstPraktikumsbetrieb = TempAdr.IstPraktikumsbetrieb,
-						KontaktID = TempAdr.ID,
+						KontaktID = TempAdr.KontaktID,
 						MitarbeiterID = TempAdr.MitarbeiterID,
 						MitarbeiterName = TempAdr.MitarbeiterNameParts,
 						NameString = TempAdr.NameString,
