@@ -238,7 +238,7 @@ namespace Priletra.life
         }
     }
 
-    [WHERE("TechDatenArchiviert = 1")]
+    [WHERE("TechDatenArchiviert = 1", " AND ", "DateADD(m, ", " @p3 ", ", ", EMAW.Ereignisse, "[TechDatenArchiviertDatum]) >= CURRENT_TIMESTAMP")]
     public class LoadEmawEreignisByMaxArchiviertforXMonth : LoadEmawEreignis
     {
         public static IEnumerable<LoadEmawEreignis> Load(QlDataContext db, int Month, bool GelöschteLaden, bool ArchiviertLaden)
