@@ -375,9 +375,9 @@ namespace Priletra.life
         /// <param name="Messages"></param>
         public void AddMessages(IEnumerable<InternMessageViewModel> Messages)
         {
-            // Nothing loaded yet while more pages exist: inserting now would leave gaps, so the
+            // Nothing loaded yet: inserting now would mark the mailbox as loaded, so the
             // full load will pick them up instead.
-            if (_Messages == null && HasMoreMessages) return;
+            if (_Messages == null) return;
 
             // Incoming view models are converted to the kind this mailbox shows, read-only for all
             // except drafts.
@@ -398,7 +398,8 @@ namespace Priletra.life
                    .ToArray();
             }
 
-            _Messages = Messages.Concat(_Messages ?? Array.Empty<InternMessageViewModel>()).OrderByDescending(x => x.Datum).ToArray();
+            _LoadedMessages = Messages.Concat((_LoadedMessages ?? Array.Empty<InternMessageViewModel>()).Where(x => !Messages.Any(y => y.ID == x.ID))).ToArray();
+            _Messages = Messages.Concat((_Messages ?? Array.Empty<InternMessageViewModel>()).Where(x => !Messages.Any(y => y.ID == x.ID))).OrderByDescending(x => x.Datum).ToArray();
 
             // May be called off the UI thread, so the change notification is marshalled to the
             // dispatcher.
@@ -423,6 +424,7 @@ namespace Priletra.life
             {
                 // Removal relies on the equality of the view models; the result is re-sorted by
                 // Datum.
+                _LoadedMessages = _LoadedMessages?.Except(Messages).ToArray();
                 _Messages = _Messages.Except(Messages).OrderByDescending(x => x.Datum).ToArray();
 
                 Application.Current.Dispatcher.BeginInvoke(() =>
