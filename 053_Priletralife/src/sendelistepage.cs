@@ -328,10 +328,13 @@ namespace Priletra.life
         {
             // Only the ID is passed to the worker, because the worker opens its own context on its
             // own thread.
-            this._SendBackgroundWorker.RunWorkerAsync(ViewModel.SelectedSendeliste.DbEntry.ID);
+            _SendingSendeauftragsID = ViewModel.SelectedSendeliste.DbEntry.ID;
+            this._SendBackgroundWorker.RunWorkerAsync(_SendingSendeauftragsID);
         }
 
         private BackgroundWorker _SendBackgroundWorker;
+
+        private int _SendingSendeauftragsID;
 
         /// <summary>
         /// Führt die Arbeit im Hintergrund aus
@@ -417,23 +420,34 @@ namespace Priletra.life
                     // "Hello##ATTACHEMENTS##12,15" attaches documents 12 and 15.
                     message.Body = SendJob.Text.Split(new string[] { "##ATTACHEMENTS##" }, StringSplitOptions.RemoveEmptyEntries)[0];
                     var splitted = SendJob.Text.Split(new string[] { "##ATTACHEMENTS##" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (splitted.Length > 1)
+                    if (splitted.Length > 1 && SendJob.Übermittlungsstatus == 2)
                     {
-                        foreach (var item in splitted[1].Split(','))
+                        try
                         {
-                            // Each ID must parse as an integer, or Convert.ToInt32 throws out of
-                            // the loop. Every attachment is sent as a PDF under the document's
-                            // name.
-                            using var doc = OnlineDocLibrary.GetFileByID(Convert.ToInt32(item), false);
-                            message.Attachments.Add(new Attachment(doc.ToStream(true, true), doc.File.Bezeichnung, "application/pdf"));
+                            foreach (var item in splitted[1].Split(','))
+                            {
+                                // Each ID must parse as an integer, or Convert.ToInt32 throws and the
+                                // item fails (3) unsent. Every attachment is sent as a PDF under the
+                                // document's name.
+                                using var doc = OnlineDocLibrary.GetFileByID(Convert.ToInt32(item), false);
+                                message.Attachments.Add(new Attachment(doc.ToStream(true, true), doc.File.Bezeichnung, "application/pdf"));
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            SendJob.Übermittlungsstatus = 3;
+                            SendJob.Fehlertext = ex.Message;
                         }
                     }
                     message.IsBodyHtml = false;
                     message.Subject = SendJob.Betreff;
                     try
                     {
-                        mailClient.Send(message);
-                        SendJob.Übermittlungsstatus = 4;
+                        if (SendJob.Übermittlungsstatus == 2)
+                        {
+                            mailClient.Send(message);
+                            SendJob.Übermittlungsstatus = 4;
+                        }
                     }
                     catch (SmtpException ex)
                     {
@@ -491,9 +505,10 @@ namespace Priletra.life
         /// </summary>
         public void SendRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Once the run ends, the selected order is refreshed to pick up the final database
+            // Once the run ends, the order that was sent is refreshed to pick up the final database
             // state.
-            this.ViewModel.SelectedSendeliste.Refresh();
+            if (e.Error != null) Msg.Show(Strings.TopError, Strings.TopError, e.Error.Message, MsgButtons.OK, MsgIcons.Error, MsgResult.OK, e.Error);
+            this.ViewModel.Sendelisten.Where(y => y.DbEntry.ID == _SendingSendeauftragsID).FirstOrDefault()?.Refresh();
         }
 
         /// <summary>
