@@ -148,7 +148,7 @@ public partial class TargetSelectView : UserControl
 
 	private static void OnCanAddMitarbeiterChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 	{
-		((TargetSelectView)d).ViewModel.CanAddTn = (bool)e.NewValue;
+		((TargetSelectView)d).ViewModel.CanAddMitarbeiter = (bool)e.NewValue;
 	}
 
 
