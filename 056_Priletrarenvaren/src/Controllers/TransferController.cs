@@ -87,7 +87,7 @@ public class TransferController
     private static TransferFile CreateIdCsv()
     {
         StringBuilder sb = new StringBuilder();
-        foreach (var entry in LocationDict)
+        foreach (var entry in LocationDict ?? new Dictionary<String, String>())
         {
             String line = $"{entry.Key},{entry.Value}";
             sb.AppendLine(line);
