@@ -28,10 +28,10 @@ namespace Priletra.renvaren.Models
             var parts = OriginalResponseLine.Split(',');
             Name = parts[0];
             // Size must be an integer, or this throws. The date parse accepts only the literal
-            // "CET" zone text in en-US day and month names.
+            // "CET" or "CEST" zone text in en-US day and month names.
             Size = int.Parse(parts[1]);
             //Sun Jan 07 07:34:43 CET 2018
-            Date = DateTime.ParseExact(parts[2].Trim(), "ddd MMM d HH:mm:ss CET yyyy", new CultureInfo("en-US"));
+            Date = DateTime.ParseExact(parts[2].Trim(), new[] { "ddd MMM d HH:mm:ss CET yyyy", "ddd MMM d HH:mm:ss CEST yyyy" }, new CultureInfo("en-US"), DateTimeStyles.None);
             // Any field count other than three is read as five; exactly four fields throws
             // IndexOutOfRangeException.
             if (parts.Length != 3) { DownloadUrl = parts[3]; DeleteUrl = parts[4]; }
