@@ -227,6 +227,7 @@ public class FineTuneViewModel : ListDataItemsViewModel<CategoryViewModel>
     };
 
     var lines = File.ReadAllLines(filePath);
+    var imported = new List<MessagesViewModel>();
 
     foreach (var line in lines)
     {
@@ -245,8 +246,13 @@ public class FineTuneViewModel : ListDataItemsViewModel<CategoryViewModel>
           };
           messagesModel.Messages.Add(chatMessageModel);
         }
-        importCategory.Messages.Add(new MessagesViewModel(messagesModel));
+        imported.Add(new MessagesViewModel(messagesModel));
       }
+    }
+
+    foreach (var importedItem in imported)
+    {
+      importCategory.Messages.Add(importedItem);
     }
 
     // A newly created import group is added only after parsing, so a failed import leaves the list
