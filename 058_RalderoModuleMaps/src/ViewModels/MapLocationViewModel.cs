@@ -84,10 +84,11 @@ public class MapLocationViewModel : DataViewModelBase
     {
       if (e.Error != null)
       {
-        // When a caller supplied a callback, it receives the error and the method returns at once.
-        // The leg selection and the final splash message below are skipped in that case.
+        // When a caller supplied a callback, the splash is closed, the callback receives the error
+        // and the method returns at once. The leg selection below is skipped in that case.
         if (this.RouteProviderCalculationCompletedCallback != null)
         {
+          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
           this.RouteProviderCalculationCompletedCallback(e.Error);
           return;
         }
@@ -206,7 +207,7 @@ public class MapLocationViewModel : DataViewModelBase
       case "START":
         return this.SelectedItem != null;
       case "STEP":
-        return this.HasRoute && this.SelectedItem != null;
+        return this.HasRoute && this.Route.Count >= 2 && this.SelectedItem != null;
       case "TARGET":
         return this.HasRoute && this.SelectedItem != null;
       case "CALC":
@@ -334,7 +335,7 @@ public class MapLocationViewModel : DataViewModelBase
       int oldIndex = this.Route.IndexOf(SourceRouteItem);
       // Moving an item already in Route returns false and leaves numbering and types as they were;
       // only a new item triggers renumbering.
-      this.Route.Move(oldIndex, num - (!InsertBefore ? 1 : 0));
+      this.Route.Move(oldIndex, oldIndex < num ? num - 1 : num);
       return false;
     }
     this.Route.Insert(num, SourceRouteItem);
@@ -363,8 +364,9 @@ public class MapLocationViewModel : DataViewModelBase
 
   public void SearchProviderSearchCompleted(object sender, BingSearchCompletedEventArgs e)
   {
-    // This follows the same pattern as the route handler. A stored callback receives the error and
-    // the method returns early, leaving the splash and the auto-selection below unrun.
+    // This follows the same pattern as the route handler. A stored callback receives the error
+    // after the splash is closed, and the method returns early, leaving the auto-selection below
+    // unrun.
     this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, "Ergebnisse werden verarbeitet...", true));
     if (!e.Cancelled)
     {
@@ -372,6 +374,7 @@ public class MapLocationViewModel : DataViewModelBase
       {
         if (this.SearchProviderSearchCompletedCallback != null)
         {
+          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
           this.SearchProviderSearchCompletedCallback(e.Error);
           return;
         }
@@ -712,7 +715,8 @@ public class MapLocationViewModel : DataViewModelBase
     // This guard stops those initial values from starting a calculation.
     if (this.RouteProvider == null)
       return;
-    this.CalculateRoute();
+    if (this.HasRoute && this.Route.Count >= 2)
+      this.CalculateRoute();
     System.Action routingOptimizationChangedCallback = this.RoutingOptimizationChangedCallback;
     if (routingOptimizationChangedCallback == null)
       return;
@@ -724,7 +728,8 @@ public class MapLocationViewModel : DataViewModelBase
     this.RaisePropertiesChanged("IsWalkingMode", "IsDrivingMode");
     if (this.RouteProvider == null)
       return;
-    this.CalculateRoute();
+    if (this.HasRoute && this.Route.Count >= 2)
+      this.CalculateRoute();
     System.Action routingModeChangedCallback = this.RoutingModeChangedCallback;
     if (routingModeChangedCallback == null)
       return;
