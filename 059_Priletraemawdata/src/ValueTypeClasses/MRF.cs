@@ -46,10 +46,19 @@ namespace Priletra.emaw.data.ValueTypeClasses
       }
       set
       {
+        string altText = _Text;
         _Text = value;
         // Throws ArgumentException on a malformed number and overwrites all four fields on
         // success.
-        Validate();
+        try
+        {
+          Validate();
+        }
+        catch
+        {
+          _Text = altText;
+          throw;
+        }
       }
     }
 
