@@ -117,7 +117,7 @@ namespace Priletra.emaw.data.ValueTypeClasses
 
     public override bool Equals(object O)
     {
-      return ReferenceEquals(this, O);
+      return this == (O as TRF);
     }
 
     public override int GetHashCode()
