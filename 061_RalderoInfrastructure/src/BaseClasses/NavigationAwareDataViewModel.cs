@@ -4,13 +4,17 @@ using Raldero.Infrastructure.UI;
 namespace Raldero.Infrastructure.BaseClasses
 {
     /// <summary>
-    /// Adds a typed View field, which hides the object-typed View of the base. NavigatedTo only
-    /// fills the base field.
+    /// Adds a typed View, which reads and writes the object-typed View of the base that
+    /// NavigatedTo fills.
     /// </summary>
     public abstract class NavigationAwareDataViewModel<TView>
         : NavigationAwareDataViewModelBase
     {
-        public TView View;
+        public new TView View
+        {
+            get { return base.View is TView view ? view : default(TView); }
+            set { base.View = value; }
+        }
                 
         protected NavigationAwareDataViewModel()
         {
