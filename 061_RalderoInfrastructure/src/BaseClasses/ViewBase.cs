@@ -236,9 +236,8 @@ namespace Raldero.Infrastructure.BaseClasses
             if ((Data.PublishReason == LoadReasons.IsSelfRequest && Data.Publisher == this) || 
                 (Data.PublishReason == LoadReasons.IsInitialRequest))
             {
-                // DataContext must be a DataViewModelBase or null, because the direct cast throws
-                // for any other type. With null DataContext nothing loads.
-                bool retVal = ((DataViewModelBase) DataContext)?.LoadDataRequested(Data) ?? false;
+                // With a null DataContext, or one that is not a DataViewModelBase, nothing loads.
+                bool retVal = (DataContext as DataViewModelBase)?.LoadDataRequested(Data) ?? false;
 
                 Logger.Log(ToString() + ": LoadDataRequested returns " + retVal.ToString(), Categories.Debug, Priorities.Low);
 
