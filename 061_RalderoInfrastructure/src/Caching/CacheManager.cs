@@ -15,8 +15,7 @@ public class CacheManager
     public static List<MemoryCache> AllCaches = new List<MemoryCache>();
 
     /// <summary>
-    /// Empties MemoryCache.Default key by key, but disposes the additional caches instead of
-    /// emptying them.
+    /// Empties MemoryCache.Default and the additional caches key by key.
     /// </summary>
     public static void Clear()
     {
@@ -28,7 +27,10 @@ public class CacheManager
 
         foreach (var AdditionalCache in AllCaches)
         {
-            AdditionalCache.Dispose();
+            foreach (var CachedObject in AdditionalCache.ToArray())
+            {
+                AdditionalCache.Remove(CachedObject.Key);
+            }
         }
     }
 }

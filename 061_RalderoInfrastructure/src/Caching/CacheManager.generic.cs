@@ -49,7 +49,7 @@ public class CacheManager<T> where T : class
 
     /// <summary>
     /// Each call creates a uniquely named cache and registers it so that CacheManager.Clear
-    /// disposes it. PollingInterval is passed as TimeSpan text; two minutes gives "00:02:00".
+    /// empties it. PollingInterval is passed as TimeSpan text; two minutes gives "00:02:00".
     /// </summary>
     public CacheManager(
       int cacheTime,
