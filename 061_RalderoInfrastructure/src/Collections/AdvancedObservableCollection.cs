@@ -38,10 +38,12 @@ public class AdvancedObservableCollection<T> : ObservableCollection<T>
 
         // Snapshot, so the moves below do not alter what is being enumerated.
         var sortedItems = SortFunction(this.Items).ToArray();
-        foreach (var item in sortedItems)
+        for (var newIndex = 0; newIndex < sortedItems.Length; newIndex++)
         {
-            var oldIndex = this.IndexOf(item);
-            var newIndex = Array.IndexOf(sortedItems,item);
+            var item = sortedItems[newIndex];
+            // Positions before newIndex are already placed, so search from newIndex onward.
+            var oldIndex = newIndex;
+            while (!EqualityComparer<T>.Default.Equals(this[oldIndex], item)) oldIndex++;
             if (oldIndex != newIndex)
             {
                 Move(oldIndex, newIndex);
