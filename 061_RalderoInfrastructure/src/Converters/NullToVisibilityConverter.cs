@@ -41,11 +41,11 @@ namespace Raldero.Infrastructure.Converters
                 (value is IEnumerable && !((IEnumerable)value).GetEnumerator().MoveNext()))
             {
                 // Hidden keeps the element's layout space, while Collapsed releases it.
-                return UseHiddenInstedOfCollapsed ? Visibility.Hidden : Visibility.Collapsed;
+                return Invert ? Visibility.Visible : (UseHiddenInstedOfCollapsed ? Visibility.Hidden : Visibility.Collapsed);
             }
             else
             {
-                return Visibility.Visible;
+                return Invert ? (UseHiddenInstedOfCollapsed ? Visibility.Hidden : Visibility.Collapsed) : Visibility.Visible;
             }
         }
 
