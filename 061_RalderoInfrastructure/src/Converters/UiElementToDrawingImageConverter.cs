@@ -147,6 +147,30 @@ namespace Raldero.Infrastructure.Converters
 
                 }
 
+                else if (vParent is ContentPresenter)
+
+                {
+
+                    var vOwner = LogicalTreeHelper.GetParent(target) as ContentControl;
+
+                    if (vOwner != null)
+
+                    {
+
+                        vOwner.Content = null;
+
+                    }
+
+                    else
+
+                    {
+
+                        ((ContentPresenter)vParent).Content = null;
+
+                    }
+
+                }
+
                 else if (vParent is Panel)
 
                 {
