@@ -108,7 +108,7 @@ namespace Raldero.Infrastructure.SystemUtils
             {
                 // Unlike the other members, this reads the assembly containing this class.
                 // Location is the full path of its file.
-                return Assembly.GetExecutingAssembly().Location;
+                return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             }
         }
     }
