@@ -116,10 +116,10 @@ namespace Raldero.Infrastructure.Threading
         public static void AddQueued<TResult>(Func<TResult> ExecuteAction, Action<TResult> CallbackAction)
         {
             // ContinueWith without options also runs when ExecuteAction faulted or was canceled.
-            // Reading Result then throws inside the continuation, so CallbackAction is only
+            // A fault is logged instead, so CallbackAction is only
             // reached after a successful run. The callback does not run on the UI thread; use the
             // Dispatcher overload for that.
-            Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith((ResultTask) => CallbackAction.Invoke(ResultTask.Result));
+            Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith((ResultTask) => { if (ResultTask.IsFaulted) Log.Error(ResultTask.Exception.ToString()); else CallbackAction.Invoke(ResultTask.Result); });
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Raldero.Infrastructure.Threading
             // Dispatcher.Invoke blocks the continuation until the dispatcher's thread has run
             // CallbackAction, so that thread must be pumping messages. As above, a failed
             // ExecuteAction never reaches the callback.
-            Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith((ResultTask) => CallbackDispatcher.Invoke(CallbackAction, ResultTask.Result));
+            Instance.ConcurrencyTaskFactory.StartNew(ExecuteAction).ContinueWith((ResultTask) => { if (ResultTask.IsFaulted) Log.Error(ResultTask.Exception.ToString()); else CallbackDispatcher.Invoke(CallbackAction, ResultTask.Result); });
         }
         #region Scheduled
         /// <summary>
