@@ -127,7 +127,12 @@ namespace Raldero.Infrastructure.Threading
 
             // The timer is one-shot. The next one is created only after a run completes, so runs
             // of one action never overlap and start Period after the previous run ended.
-            ActiveTimers.TryAdd(ExecuteAction, new TimerInfo(new Timer(TimerCallback, ExecuteAction, WaitTime, TimeSpan.Zero), WaitTime));
+            Timer QueuedTimer = new Timer(TimerCallback, ExecuteAction, Timeout.Infinite, Timeout.Infinite);
+            lock (SyncObject)
+            {
+                ActiveTimers.TryAdd(ExecuteAction, new TimerInfo(QueuedTimer, WaitTime));
+                QueuedTimer.Change(WaitTime, TimeSpan.Zero);
+            }
             Log.Debug(string.Format("Action {0} queued and will be startet in {1} minutes.", ExecuteAction.Method.ToString(), WaitTime.TotalMinutes));
         }
 
@@ -144,7 +149,12 @@ namespace Raldero.Infrastructure.Threading
 
             // The timer state carries both delegates, but the dictionary key is ExecuteFunction
             // alone.
-            ActiveTimers.TryAdd(ExecuteFunction, new TimerInfo(new Timer(TimerCallback, new ActionCallbackPair<TResult>(ExecuteFunction, CallbackAction), WaitTime, TimeSpan.Zero), WaitTime));
+            Timer QueuedTimer = new Timer(TimerCallback, new ActionCallbackPair<TResult>(ExecuteFunction, CallbackAction), Timeout.Infinite, Timeout.Infinite);
+            lock (SyncObject)
+            {
+                ActiveTimers.TryAdd(ExecuteFunction, new TimerInfo(QueuedTimer, WaitTime));
+                QueuedTimer.Change(WaitTime, TimeSpan.Zero);
+            }
             Log.Debug(string.Format("Function {0} queued and will be startet in {1} minutes.", ExecuteFunction.Method.ToString(), WaitTime.TotalMinutes));
         }
 
