@@ -390,7 +390,7 @@ public class BatchCommandExecutor
                         // so @id is not rewritten inside @id2. An occurrence followed by anything
                         // else, such as ';' or '=', is left unchanged.
                         originalCommandText = originalCommandText.Replace(parameterName + " ", newParameterName + " ")
-                            .Replace(parameterName + ", ", newParameterName + ", ")
+                            .Replace(parameterName + ",", newParameterName + ",")
                             .Replace(parameterName + ")", newParameterName + ")")
                             .Replace(parameterName + "\r", newParameterName + "\r")
                             .Replace(parameterName + "\n", newParameterName + "\n")
