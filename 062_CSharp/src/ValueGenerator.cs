@@ -380,11 +380,11 @@ public class ValueGenerator
                                 // keeping list order.
                                 if (batchCommandExecutor != null)
                                 {
-                                    batchCommandExecutor.ExecuteBatch();
+                                    await batchCommandExecutor.ExecuteBatchAsync(cancellationToken).WithCurrentCulture();
                                     batchCommandExecutor = null;
                                 }
 
-                                var rowsAffected = command.Execute(identifierValues, generatedValues);
+                                var rowsAffected = await command.ExecuteAsync(identifierValues, generatedValues, cancellationToken).WithCurrentCulture();
                                 translator.ValidateRowsAffected(rowsAffected, command);
                             }
                         }
