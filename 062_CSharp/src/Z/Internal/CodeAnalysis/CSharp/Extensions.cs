@@ -943,6 +943,8 @@ namespace Z.Internal.CodeAnalysis.CSharp
                         if (token.Kind == SyntaxKind.OpenBraceToken)
                         {
                             bracketCount++;
+                            preTokens.Add(token);
+                            i = token.EndPosition + 1;
                         }
                         else
                          {
@@ -952,6 +954,8 @@ namespace Z.Internal.CodeAnalysis.CSharp
 
                                 if (bracketCount != 0)
                                 {
+                                    preTokens.Add(token);
+                                    i = token.EndPosition + 1;
                                     continue;
                                 }
 
