@@ -149,9 +149,9 @@ namespace seltania.controlsWPF
 
         int IEqualityComparer<T>.GetHashCode(T obj)
         {
-            // Reference types get an identity hash even when Equal treats two distinct instances
-            // as equal, so such pairs can land in different hash buckets.
-            return obj.GetType().IsValueType ? obj.GetHashCode() : RuntimeHelpers.GetHashCode(obj);
+            // Uses the object's own hash so that distinct instances with equal values share a
+            // hash bucket.
+            return obj.GetHashCode();
         }
 
         public int GetHashCode(T obj)
