@@ -153,7 +153,7 @@ namespace seltania.controlsWPF
         {
             if (SelectedItem == null)
             {
-                if (LastSelectedItem != null)
+                if (LastSelectedItem != null && Items.Contains(LastSelectedItem))
                 {
                     // Selecting here raises SelectionChanged synchronously, so the flag must wrap
                     // the assignment to stop that handler from animating.
@@ -217,10 +217,9 @@ namespace seltania.controlsWPF
             if (AnimationIsEnabled && !AnimationTemporaryDisabled && (e.AddedItems.Count > 0) && (e.AddedItems[0] is ContentTabItem))
             {
                 var addedItem = e.AddedItems[0] as ContentTabItem;
-                if ((addedItem != null) && (addedItem.Content != null))
+                if ((addedItem != null) && (addedItem.Content is FrameworkElement))
                 {
-                    // Content that is not a FrameworkElement gives null here and the following
-                    // Margin read throws.
+                    // Only FrameworkElement content is animated, so the cast below is never null.
                     FrameworkElement el = addedItem.Content as FrameworkElement;
                     var Margin = el.Margin;
 
