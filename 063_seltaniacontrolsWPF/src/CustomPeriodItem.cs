@@ -48,7 +48,7 @@ namespace seltania.controlsWPF
         /// First day of the range.
         /// </summary>
         public static readonly DependencyProperty StartDateProperty =
-            DependencyProperty.Register("StartDate", typeof(DateTime), typeof(CustomPeriodItem), new PropertyMetadata(null));
+            DependencyProperty.Register("StartDate", typeof(DateTime), typeof(CustomPeriodItem), new PropertyMetadata(default(DateTime)));
 
         public DateTime StartDate
         {
@@ -66,7 +66,7 @@ namespace seltania.controlsWPF
         /// Last day of the range.
         /// </summary>
         public static readonly DependencyProperty EndDateProperty =
-            DependencyProperty.Register("EndDate", typeof(DateTime), typeof(CustomPeriodItem), new PropertyMetadata(null));
+            DependencyProperty.Register("EndDate", typeof(DateTime), typeof(CustomPeriodItem), new PropertyMetadata(default(DateTime)));
         public DateTime EndDate
         {
             get
