@@ -15,6 +15,7 @@ namespace seltania.controlsWPF
 	{
 		private IEnumerable<object> _Data;
 		private IEnumerable<string> props = new[] { "" };
+		private DispatcherOperation _PendingBuild;
 
 		public EasyDynamicTemplateGrid()
 		{
@@ -89,7 +90,8 @@ namespace seltania.controlsWPF
 
 			// Building is deferred to ApplicationIdle, so several changes in quick succession
 			// leave only the latest list to be built.
-			this.Dispatcher.BeginInvoke(new Action<IEnumerable<object>>((Data) =>
+			_PendingBuild?.Abort();
+			_PendingBuild = this.Dispatcher.BeginInvoke(new Action<IEnumerable<object>>((Data) =>
 			{
 				// Builds only if _Data still holds the list captured when this was queued; a later
 				// Data change swaps in a new list, so stale queued builds do nothing.
@@ -110,7 +112,7 @@ namespace seltania.controlsWPF
 							}
 						}
 						var cellIdx = 0;
-						foreach (var cell in (IEnumerable<object>)col)
+						foreach (object cell in (System.Collections.IEnumerable)col)
 						{
 							// Columns grow to the longest row; shorter rows simply leave trailing
 							// cells empty.
