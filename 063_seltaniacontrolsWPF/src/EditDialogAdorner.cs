@@ -40,6 +40,7 @@ public class EditDialogAdorner: Adorner, IDisposable, INotifyPropertyChanged
     /// </summary>
     private void CheckValidProcess()
     {
+        if (disposedValue) return;
         if (_LastValid==Window.IsValid()) return;
         _LastValid = Window.IsValid();
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsValid)));
