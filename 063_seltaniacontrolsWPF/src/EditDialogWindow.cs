@@ -867,6 +867,11 @@ namespace seltania.controlsWPF
             {
                 if (disposing)
                 {
+                    // The inherited data context and the hosting page belong to the surrounding
+                    // page and are not disposed here.
+                    object sharedContext = DataContext;
+                    object sharedPage = page;
+
                     DisposeChildren(this);
 
 
@@ -881,7 +886,7 @@ namespace seltania.controlsWPF
                             try
                             {
                                 var target = prop.GetValue(this, null);
-                                if (target is IDisposable)
+                                if (target is IDisposable && !ReferenceEquals(target, sharedContext) && !ReferenceEquals(target, sharedPage))
                                 {
                                     ((IDisposable)target).Dispose();
                                 }
@@ -914,7 +919,7 @@ namespace seltania.controlsWPF
                         if ((fld.Name ?? "") != "Frame" && !fld.IsStatic && !fld.FieldType.IsValueType)
                         {
                             var target = fld.GetValue(this);
-                            if (target is IDisposable)
+                            if (target is IDisposable && !ReferenceEquals(target, sharedContext) && !ReferenceEquals(target, sharedPage))
                             {
                                 ((IDisposable)target).Dispose();
                             }
