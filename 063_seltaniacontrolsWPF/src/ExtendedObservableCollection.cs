@@ -24,14 +24,16 @@ namespace seltania.controlsWPF
         private List<T> outerList = new List<T>();
 
         /// <summary>
-        /// Items already in the list are skipped, but the Add event still lists every passed item,
-        /// including the skipped ones.
+        /// Items already in the list are skipped, and the Add event lists only the items that were
+        /// added.
         /// </summary>
         public void AddRange(IEnumerable<T> Items) {
+            var added = new List<T>();
             foreach (var item in Items) {
                 lock(internList) {
                     if(!internList.Contains(item)) {
                         internList.Add(item);
+                        added.Add(item);
                     }
                 }
             }
@@ -42,18 +44,20 @@ namespace seltania.controlsWPF
                     outerList = internList.ToList();
                 }
             }
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, Items.ToList()));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added));
         }
 
         /// <summary>
-        /// Items that are not in the list are ignored, but the Remove event still lists all of the
-        /// passed items.
+        /// Items that are not in the list are ignored, and the Remove event lists only the items
+        /// that were removed.
         /// </summary>
         public void RemoveRange(IEnumerable<T> Items) {
+            var removed = new List<T>();
             foreach (var item in Items) {
                 lock(internList) {
                     if(internList.Contains(item)) {
                         internList.Remove(item);
+                        removed.Add(item);
                     }
                 }
             }
@@ -62,7 +66,7 @@ namespace seltania.controlsWPF
                     outerList = internList.ToList();
                 }
             }
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, Items.ToList()));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed));
         }
 
         public ExtendedObservableCollection() {
@@ -73,11 +77,13 @@ namespace seltania.controlsWPF
         public ExtendedObservableCollection(IEnumerable<T> initvalues) {
             CollectionChangedLater = CreateCollectionChangedLater();
             internList = new Collection<T>(initvalues.ToList());
+            outerList = internList.ToList();
         }
 
         public ExtendedObservableCollection(List<T> initvalues) {
             CollectionChangedLater = CreateCollectionChangedLater();
             internList = new Collection<T>(initvalues);
+            outerList = internList.ToList();
         }
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
@@ -378,13 +384,22 @@ namespace seltania.controlsWPF
         public T this[int index]
         {
             get { lock(internList) { return internList[index]; } }
-            // The indexer setter raises no change notice, and it does not check for duplicates.
+            // The indexer setter raises a Replace notice and ignores a value that is already in the list.
             set {
+                bool NeedUpdate = false;
+                T olditem = default(T);
                 lock(internList) {
-                    internList[index] = value;
-                    lock(outerList) {
-                        outerList[index] = value;
+                    if(!internList.Contains(value)) {
+                        olditem = internList[index];
+                        internList[index] = value;
+                        lock(outerList) {
+                            outerList[index] = value;
+                        }
+                        NeedUpdate = true;
                     }
+                }
+                if(NeedUpdate) {
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, (object)value, (object)olditem));
                 }
             }
         }
@@ -609,9 +624,9 @@ namespace seltania.controlsWPF
         public bool IsReadOnly { get { return false; } }
         public bool IsFixedSize { get { return ((IList)internList).IsFixedSize; } }
         /// <summary>
-        /// The non-generic indexer writes internList alone. It does not update outerList and raises
-        /// no notice.
+        /// The non-generic indexer goes through the typed indexer, so both lists are updated and a
+        /// notice is raised.
         /// </summary>
-        object IList.this[int index] { get => ((IList)internList)[index]; set => ((IList)internList)[index] = value; }
+        object IList.this[int index] { get => Item1_get(index); set { if(value == null && default(T) == null) { this[index] = default(T); } else { Item1_set(index, value); } } }
     }
 }
