@@ -208,7 +208,8 @@ namespace seltania.controlsWPF
 
             int maxLen = Math.Max(nLen, oLen);
             // Unlike the other two methods, empty input still gives a percentage: 100 when only
-            // one side is empty. Both empty gives 0/0, which is NaN.
+            // one side is empty. Both empty gives 0.
+            if (maxLen == 0) return 0;
             if (nLen == 0) return (double)(100 * oLen) / (double)maxLen;
             if (oLen == 0) return (double)(100 * nLen) / (double)maxLen;
             /// Step 1
