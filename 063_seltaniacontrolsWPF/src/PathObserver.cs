@@ -433,7 +433,7 @@ namespace seltania.controlsWPF
                         IsListening = Listen;
                         if (Listen == true)
                         {
-                            if (HasListenToCollection == false)
+                            if (HasListenToCollection == false && LastValue is INotifyCollectionChanged)
                             {
                                 // When listening resumes, this re-attaches to the value stored
                                 // before the pause. A newer value is only picked up by the next
@@ -976,14 +976,22 @@ namespace seltania.controlsWPF
                     case ExpressionType.And:
                     case ExpressionType.Or:
                         bool p1 = ((bool?)Right.GetValueIntern(Value, Scoop, IsSource, Parameter)) == true;
-                        return (Type == ExpressionType.And ? p & p1 : p | p1);
+                        Value = (Type == ExpressionType.And ? p & p1 : p | p1);
+                        break;
                     case ExpressionType.AndAlso:
-                        return p && ((bool?)Right.GetValueIntern(Value, Scoop, IsSource, Parameter)) == true;
+                        Value = p && ((bool?)Right.GetValueIntern(Value, Scoop, IsSource, Parameter)) == true;
+                        break;
                     case ExpressionType.OrElse:
-                        return p || ((bool?)Right.GetValueIntern(Value, Scoop, IsSource, Parameter)) == true;
+                        Value = p || ((bool?)Right.GetValueIntern(Value, Scoop, IsSource, Parameter)) == true;
+                        break;
                     default:
-                        return Value;
+                        break;
                 }
+                if (NextMember != null)
+                {
+                    return NextMember.GetValueIntern(Value, Scoop, IsSource, Parameter);
+                }
+                return Value;
             }
             public override string ToString()
             {
@@ -1044,7 +1052,7 @@ namespace seltania.controlsWPF
                     t2 = t2.GetGenericArguments()[0];
                 }
 
-                if (t1.IsValueType)
+                if (t1.IsValueType || t1 == typeof(string))
                 {
                     if (t1 == typeof(string) || (t2 == typeof(string) && (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked)))
                     {
@@ -2022,10 +2030,10 @@ namespace seltania.controlsWPF
 
             internal override object GetValueIntern(object Value, Dictionary<MemberPathVariable, object> Scoop, bool IsSource, object Parameter)
             {
-                // A null value yields true here.
+                // A null value yields false here.
                 if (Value == null)
                 {
-                    Value = true;
+                    Value = false;
                 }
                 else
                 {
@@ -2133,7 +2141,7 @@ namespace seltania.controlsWPF
                         base.ListenChanged(Listen);
                         if (Listen == true)
                         {
-                            if (HasListenToProperty == false)
+                            if (HasListenToProperty == false && LastValue is INotifyPropertyChanged && LastValue.GetType().GetProperty(PropertyInfo.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
                             {
                                 AddPropertyListener((INotifyPropertyChanged)LastValue);
                             }
