@@ -224,6 +224,7 @@ namespace seltania.controlsWPF
             // example after being moved in the visual tree.
             if (!DatesLoaded)
             {
+                this.ViewModel.RemoveCustomEntries();
                 this.CreateCustomDataListEntries();
                 this.CreateDefaultDataListEntries();
             }
