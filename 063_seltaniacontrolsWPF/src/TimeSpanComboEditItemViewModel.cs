@@ -178,7 +178,7 @@ namespace seltania.controlsWPF
         {
             get
             {
-                return !string.IsNullOrEmpty(Description).ToVisibility();
+                return (!string.IsNullOrEmpty(Description)).ToVisibility();
             }
         }
 
