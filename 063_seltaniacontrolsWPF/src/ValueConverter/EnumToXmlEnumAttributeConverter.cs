@@ -26,7 +26,7 @@ namespace seltania.controlsWPF.ValueConverter
                 if (value is Enum) attribut = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? Array.Empty<object>();
 
                 //Übergebe string mit Enum als Value - hole XMLEnum Namen vom Enum aus parameter
-                else if (value is string && parameter != null) attribut = ((Type)parameter).GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+                else if (value is string && parameter != null) attribut = ((Type)parameter).GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? new object[0];
 
                 // Input that is neither an enum nor a string with a parameter leaves attribut null
                 // and returns the "ERROR" text.
