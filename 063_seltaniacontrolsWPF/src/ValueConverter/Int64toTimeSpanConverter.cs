@@ -99,7 +99,10 @@ namespace seltania.controlsWPF.ValueConverter
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
 			// Direction follows the value type, so ConvertBack shares the same rules; a double
 			// from a Total property is rejected.
-			return Convert(value, targetType, parameter, culture);
+			// A double result is rounded to long when the source expects Int64.
+			object result = Convert(value, targetType, parameter, culture);
+			if (result is double d && (targetType == typeof(long) || targetType == typeof(long?))) { return (long)Math.Round(d); }
+			return result;
 		}
 
 	}
