@@ -15,9 +15,9 @@ namespace seltania.controlsWPF.ValueConverter
 			// The parameter is cast to Type, so a non-Type parameter throws.
 			if (value != null && value != DBNull.Value && value is int i && parameter != null) {
 				var type = (Type)parameter;
-				// A value that is not a defined member gives a null name, and GetField then
-				// throws.
-				var attributes = type.GetField(Enum.GetName(type, i)).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+				// A value that is not a defined member gives a null name, and then no attributes
+				// are read.
+				var attributes = Enum.GetName(type, i) is string name ? type.GetField(name).GetCustomAttributes(typeof(XmlEnumAttribute), false) : new object[0];
 				if (attributes.Length > default(int)) {
 					// Ae/oe/ue pairs become umlauts, then AUE, EUE and similar are restored, e.g.
 					// "Mauer" turns "Maür" back into "Mauer".
