@@ -29,10 +29,10 @@ namespace seltania.controlsWPF.ValueConverter
                 return false;
             }
 
-            // Compares by reference, because both operands are object and == does not call Equals.
-            // Value types boxed separately therefore never match. An empty list makes Last()
-            // throw.
-            return iEnum.ToIEnumerable<object>().ToArray().Last() == values[1];
+            // Compares with Equals, so value types boxed separately match by value. An empty list
+            // gives false.
+            var items = iEnum.ToIEnumerable<object>().ToArray();
+            return items.Length > 0 && object.Equals(items[items.Length - 1], values[1]);
         }
 
         ///<inheritdoc/>
