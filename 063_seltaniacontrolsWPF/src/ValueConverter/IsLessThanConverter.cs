@@ -24,17 +24,31 @@ namespace seltania.controlsWPF.ValueConverter
         /// <returns></returns>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Both sides must already be boxed double. A string parameter from XAML, or an int
-            // value, falls through to false and is not converted.
-            if (value is double actualDoubleValue)
+            // Both sides are read as double. Numeric types and invariant-culture number strings
+            // (such as a parameter from XAML) are converted; anything else falls through to false.
+            if (TryGetDouble(value, out double actualDoubleValue))
             {
-                if (parameter is double paramDoubleValue)
+                if (TryGetDouble(parameter, out double paramDoubleValue))
                 {
                     return actualDoubleValue < paramDoubleValue;
                 }
             }
             // Reached for any type mismatch as well as null, so false can also mean "not
             // comparable".
+            return false;
+        }
+
+        private static bool TryGetDouble(object input, out double result)
+        {
+            result = 0;
+            if (input is string text)
+                return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result);
+            if (input is byte || input is sbyte || input is short || input is ushort || input is int || input is uint
+                || input is long || input is ulong || input is float || input is double || input is decimal)
+            {
+                result = System.Convert.ToDouble(input, System.Globalization.CultureInfo.InvariantCulture);
+                return true;
+            }
             return false;
         }
         /// <summary>
