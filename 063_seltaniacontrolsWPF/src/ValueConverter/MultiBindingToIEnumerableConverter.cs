@@ -28,9 +28,9 @@ namespace seltania.controlsWPF.ValueConverter
         /// </summary>
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
         {
-            // The value must be an IEnumerable, or the cast throws. OfType drops null entries, so
-            // positions can shift against targetTypes.
-            return ((IEnumerable)value).OfType<object>().ToArray();
+            // The value must be an IEnumerable, or the cast throws. Cast keeps null entries, so
+            // positions stay aligned with targetTypes.
+            return ((IEnumerable)value).Cast<object>().ToArray();
         }
 
 		/// <summary>
