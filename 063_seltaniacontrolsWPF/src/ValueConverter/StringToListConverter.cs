@@ -52,9 +52,9 @@ namespace seltania.controlsWPF.ValueConverter
         /// <returns></returns>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Only a List of object is joined back. The List of string made by Convert returns
-            // null here, so a round trip goes through only after an empty start.
-            if (!(value is List<object> theList))
+            // Any sequence of reference-typed items is joined back, so both the List of string
+            // and the empty List of object made by Convert go through.
+            if (!(value is IEnumerable<object> theList))
             {
                 return null;
             }
