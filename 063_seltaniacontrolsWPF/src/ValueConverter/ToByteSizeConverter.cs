@@ -146,8 +146,8 @@ namespace seltania.controlsWPF.ValueConverter
             if (targetType == typeof(ulong) || targetType == typeof(ulong?)) return (ulong)Math.Round(Math.Max(0, Math.Floor(now)));
             if (targetType == typeof(int) || targetType == typeof(int?)) return (int)Math.Round(Math.Floor(now));
             if (targetType == typeof(uint) || targetType == typeof(uint?)) return (uint)Math.Round(Math.Max(0, Math.Floor(now)));
-            if (targetType == typeof(Int16) || targetType == typeof(Int16?)) return (int)Math.Round(Math.Floor(now));
-            if (targetType == typeof(UInt16) || targetType == typeof(UInt16?)) return (uint)Math.Round(Math.Max(0, Math.Floor(now)));
+            if (targetType == typeof(Int16) || targetType == typeof(Int16?)) return (short)Math.Round(Math.Floor(now));
+            if (targetType == typeof(UInt16) || targetType == typeof(UInt16?)) return (ushort)Math.Round(Math.Max(0, Math.Floor(now)));
 
             // Any other target type receives a long.
             return (long)Math.Round(Math.Floor(now));
