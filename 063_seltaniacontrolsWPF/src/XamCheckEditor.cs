@@ -131,10 +131,10 @@ namespace seltania.controlsWPF
         private void ClickSim(InputEventArgs e)
         {
             // Only a click on an element named "TextBlock" toggles the value, flipping EditValue
-            // and marking the event handled. A null or non-bool EditValue throws at the cast.
+            // and marking the event handled. A null EditValue becomes true; a non-bool one throws at the cast.
             if (e.OriginalSource is FrameworkElement && ((FrameworkElement)e.OriginalSource).Name == "TextBlock")
             {
-                EditValue = !(bool)EditValue;
+                EditValue = EditValue == null ? true : !(bool)EditValue;
                 e.Handled = true;
             }
         }
