@@ -17,14 +17,14 @@ namespace seltania.controlsWPF
     {
         /// <summary>
         /// Large chips, no "no colour" button, and the "more colours" button; the palettes start as
-        /// the shared StandardPalette collection.
+        /// a per-picker copy of the StandardPalette collection.
         /// </summary>
         public XamColorPicker()
         {
             ChipSize = ChipSize.Large;
             ShowNoColorButton = false;
             ShowMoreColorsButton = true;
-            Palettes = StandardPalette;
+            Palettes = new PaletteCollection("Priletra.life-Palette", StandardPalette.ToArray());
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace seltania.controlsWPF
         }, true);
 
         /// <summary>
-        /// A static field, so every picker starts from this same collection instance.
+        /// A static field; every picker starts from its own copy of this collection.
         /// </summary>
         private static readonly PaletteCollection StandardPalette = new PaletteCollection("Priletra.life-Palette",
         Office2016Palette,
