@@ -53,7 +53,7 @@ namespace seltania.controlsWPF {
                                                     if (day < 31) Part_Von.Text = (day + 1).ToString("00") + Part_Von.Text.Substring(2);
                                                     else Part_Von.Text = "01" + Part_Von.Text.Substring(2);
                                                 }
-                                                else Part_Von.Text = DateTime.Today.Day.ToString() + Part_Von.Text.Substring(2);
+                                                else Part_Von.Text = DateTime.Today.Day.ToString("00") + Part_Von.Text.Substring(2);
                                                 caretPos = 2;
                                                 break;
                                             case int n when n < 6:
@@ -182,7 +182,7 @@ namespace seltania.controlsWPF {
                                                     if (day < 31) Part_Bis.Text = (day + 1).ToString("00") + Part_Bis.Text.Substring(2);
                                                     else Part_Bis.Text = "01" + Part_Bis.Text.Substring(2);
                                                 }
-                                                else Part_Bis.Text = DateTime.Today.Day.ToString() + Part_Bis.Text.Substring(2);
+                                                else Part_Bis.Text = DateTime.Today.Day.ToString("00") + Part_Bis.Text.Substring(2);
                                                 caretPos = 2;
                                                 break;
                                             case int n when n < 6:
@@ -324,7 +324,7 @@ namespace seltania.controlsWPF {
                                                         else Part_Von.Text = DateTime.DaysInMonth(year3 - 1, month3).ToString("00") + Part_Von.Text.Substring(2, 4) + (year3 - 1).ToString("0000");
                                                     }
                                                 }
-                                                else if (year3 > 2) Part_Von.Text = Part_Von.Text.Substring(0, 6) + Part_Von.Text.Substring(5);
+                                                else if (year3 > 2) Part_Von.Text = Part_Von.Text.Substring(0, 6) + (year3 - 1).ToString("0000");
                                                 else {
                                                     year3 = DateTime.Today.Year - 1;
                                                     Part_Von.Text = Part_Von.Text.Substring(0, 6) + year3.ToString("0000");
@@ -427,7 +427,7 @@ namespace seltania.controlsWPF {
                                                         else Part_Bis.Text = DateTime.DaysInMonth(year3, month3).ToString("00") + Part_Bis.Text.Substring(2, 4) + (year3 - 1).ToString("0000");
                                                     }
                                                 }
-                                                else if (year3 > 2) Part_Bis.Text = Part_Bis.Text.Substring(0, 6) + Part_Bis.Text.Substring(5);
+                                                else if (year3 > 2) Part_Bis.Text = Part_Bis.Text.Substring(0, 6) + (year3 - 1).ToString("0000");
                                                 else {
                                                     year3 = DateTime.Today.Year - 1;
                                                     Part_Bis.Text = Part_Bis.Text.Substring(0, 6) + year3.ToString("0000");
@@ -702,7 +702,7 @@ namespace seltania.controlsWPF {
                                 else {
                                     if (caretPos < Part_Von.Text.Length) {
                                         if (caretPos < 2 && Part_Von.Text.Substring(caretPos, 2 - caretPos).Replace("_", "").Length > 0) {
-                                            Part_Von.Text = Part_Von.Text[1 - caretPos].ToString() + "_" + Part_Von.Text.Substring(3);
+                                            Part_Von.Text = Part_Von.Text[1 - caretPos].ToString() + "_" + Part_Von.Text.Substring(2);
                                         }
                                         else if (caretPos < 5 && Part_Von.Text.Substring(caretPos, 5 - caretPos).Replace("_", "").Replace(":", "").Length > 0) {
                                             if (caretPos < 3) caretPos = 3;
@@ -755,7 +755,7 @@ namespace seltania.controlsWPF {
                                 else {
                                     if (caretPos < Part_Bis.Text.Length) {
                                         if (caretPos < 2 && Part_Bis.Text.Substring(caretPos, 2 - caretPos).Replace("_", "").Length > 0) {
-                                            Part_Bis.Text = Part_Bis.Text[1 - caretPos].ToString() + "_" + Part_Bis.Text.Substring(3);
+                                            Part_Bis.Text = Part_Bis.Text[1 - caretPos].ToString() + "_" + Part_Bis.Text.Substring(2);
                                         }
                                         else if (caretPos < 5 && Part_Bis.Text.Substring(caretPos, 5 - caretPos).Replace("_", "").Replace(":", "").Length > 0) {
                                             if (caretPos < 3) caretPos = 3;
