@@ -150,7 +150,8 @@ namespace BelveNor
                         {
                             File.Delete(dest + ".runtimeconfig.dev.json");
                         }
-                        File.Move(parentDir + "/minbase.runtimeconfig.dev.json", dest + ".runtimeconfig.dev.json");
+                        if (File.Exists(parentDir + "/minbase.runtimeconfig.dev.json"))
+                            File.Move(parentDir + "/minbase.runtimeconfig.dev.json", dest + ".runtimeconfig.dev.json");
 
                         // create required directories and move base modules to it
                         string moduleSubDir = projectName + ".Modules";
@@ -769,17 +770,17 @@ namespace BelveNor
             {
                 try
                 {
-                    // Relative paths are resolved against the current working directory, not the
-                    // application folder. The search order is: working directory, Libraries, ref,
-                    // modules folder, then installed shared runtimes.
-                    if (File.Exists(assemblyFile))
-                        return Assembly.LoadFrom(assemblyFile);
-                    else if (File.Exists(@".\Libraries\" + assemblyFile))
-                        return Assembly.LoadFrom(@".\Libraries\" + assemblyFile);
-                    else if (File.Exists(@".\ref\" + assemblyFile))
-                        return Assembly.LoadFrom(@".\ref\" + assemblyFile);
-                    else if (File.Exists(@"." + folderred + assemblyFile))
-                        return Assembly.LoadFrom(@"." + folderred + assemblyFile);
+                    // Paths are resolved against the application folder. The search order is:
+                    // application folder, Libraries, ref, modules folder, then installed shared
+                    // runtimes.
+                    if (File.Exists(Path.Combine(AppContext.BaseDirectory, assemblyFile)))
+                        return Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, assemblyFile));
+                    else if (File.Exists(Path.Combine(AppContext.BaseDirectory, "Libraries", assemblyFile)))
+                        return Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, "Libraries", assemblyFile));
+                    else if (File.Exists(Path.Combine(AppContext.BaseDirectory, "ref", assemblyFile)))
+                        return Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, "ref", assemblyFile));
+                    else if (File.Exists(Path.Combine(AppContext.BaseDirectory, folderred.Trim('\\'), assemblyFile)))
+                        return Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, folderred.Trim('\\'), assemblyFile));
 
                     // Shared runtime folders are tried newest version first. Folder names that
                     // don't parse as a version sort last.
@@ -790,6 +791,9 @@ namespace BelveNor
                     }
                 }
                 catch (FileLoadException)
+                {
+                }
+                catch (DirectoryNotFoundException)
                 {
                 }
             }
@@ -906,9 +910,9 @@ namespace BelveNor
 
         protected override IModuleCatalog CreateModuleCatalog()
         {
-            // Modules are discovered only if "<EntryName>.Modules" exists under the working
-            // directory. Otherwise the catalog is empty and the loaded check passes at once.
-            string modulepath = $".\\{Assembly.GetEntryAssembly()!.GetName().Name}.Modules";
+            // Modules are discovered only if "<EntryName>.Modules" exists under the application
+            // folder. Otherwise the catalog is empty and the loaded check passes at once.
+            string modulepath = Path.Combine(AppContext.BaseDirectory, $"{Assembly.GetEntryAssembly()!.GetName().Name}.Modules");
             if (Directory.Exists(modulepath))
             {
                 ModuleCatalog = new DirectoryModuleCatalog()
