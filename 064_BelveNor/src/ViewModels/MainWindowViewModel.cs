@@ -13,9 +13,9 @@ public class MainWindowViewModel : ViewModelBase
 
     public string Title
     {
-        // The getter reads from the base's value store while the setter writes the field, so the
-        // two may not agree.
-        get => GetValue<string>(nameof(Title));
+        // The getter and the setter both use the backing field, so the
+        // two always agree.
+        get => _title;
         set => SetValue(ref _title, value, nameof(Title));
     }
     private string _title = "Priletra.shell";
