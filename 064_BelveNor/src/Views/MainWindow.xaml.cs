@@ -66,10 +66,10 @@ public partial class MainWindow : ThemedWindow
         MonitorInfo mInfo = new() { Size = 40 };
         GetMonitorInfo(new HandleRef(this, monitor), ref mInfo);
         var workingArea = new Int32Rect(mInfo.WorkArea.Left, mInfo.WorkArea.Top, mInfo.WorkArea.Right - mInfo.WorkArea.Left, mInfo.WorkArea.Bottom - mInfo.WorkArea.Top);
-        // Offsets are relative to the work area's width only, not its Left/Top, so on a secondary
-        // monitor the window lands on the primary's origin area.
-        var x = (workingArea.Width - (int)MainWindowManager.Width) / 2;
-        var y = (workingArea.Height - (int)MainWindowManager.Height) / 2;
+        // Offsets are measured from the work area's Left/Top, so the window is centered on its own
+        // monitor.
+        var x = workingArea.X + (workingArea.Width - (int)MainWindowManager.Width) / 2;
+        var y = workingArea.Y + (workingArea.Height - (int)MainWindowManager.Height) / 2;
         _ = MoveWindow(wih.Handle, x, y, (int)MainWindowManager.Width, (int)MainWindowManager.Height, true);
     }
     /// <summary>
