@@ -85,10 +85,9 @@ public partial class HamburgerMenuItem : DevExpress.Xpf.WindowsUI.HamburgerMenuN
 	}
 
 	/// <summary>
-	/// The key is registered as object, so this int cast throws whenever the stored value is not a
-	/// boxed int.
+	/// The key is registered as object, so the stored value is returned as object.
 	/// </summary>
-	public int ActualViewContent => (int)GetValue(ActualViewContentPropertyKey.DependencyProperty);
+	public object ActualViewContent => GetValue(ActualViewContentPropertyKey.DependencyProperty);
 
 	public static readonly DependencyProperty ViewContentProperty =
 		DependencyProperty.Register("ViewContent", typeof(object), typeof(HamburgerMenuNavigationButton),
@@ -116,10 +115,9 @@ public partial class HamburgerMenuItem : DevExpress.Xpf.WindowsUI.HamburgerMenuN
 	}
 
 	/// <summary>
-	/// The key is registered as string, so this int cast throws for any stored value other than a
-	/// boxed int.
+	/// The key is registered as string, so the stored value is returned as string.
 	/// </summary>
-	public int ActualHeaderText => (int)GetValue(ActualHeaderTextPropertyKey.DependencyProperty);
+	public string ActualHeaderText => (string)GetValue(ActualHeaderTextPropertyKey.DependencyProperty);
 
 	public static readonly DependencyProperty HeaderTextProperty =
 		DependencyProperty.Register("HeaderText", typeof(string), typeof(HamburgerMenuNavigationButton),
