@@ -40,6 +40,7 @@ namespace BelveNor.HelperClasses
             // For a duplicate RibbonContainerBase, the new container takes the old children at its
             // front and replaces the old one at its position. The index argument is ignored. Any
             // other duplicate name reaches Add, which throws ArgumentException.
+            if (ItemsDict.TryGetValue(key, out var stale) && !Contains(stale)) ItemsDict.Remove(key);
             if (ItemsDict.ContainsKey(key))
             {
                 if (item is Services.RibbonManager.RibbonContainerBase neu) // Wenn eine neue Gruppe im Ribbon erkannt wird, werden die Inhalte aus dem alten eingefügt
@@ -98,10 +99,14 @@ namespace BelveNor.HelperClasses
                             foreach (var cur in (System.Collections.IList) neu)
                                 list.Insert(i++, cur);
                             ItemsDict[key] = (T)(object) list;
-                            RemoveAt(innerIndex);
-                            Insert(innerIndex, item);
+                            Remove(item);
+                            this[IndexOf(neu)] = item;
                         }
-                        else if(Remove(neu) && IndexOf(neu) != innerIndex) Move(IndexOf(neu), innerIndex);
+                        else if(Remove(item))
+                        {
+                            ItemsDict[key] = item;
+                            this[IndexOf(neu)] = item;
+                        }
                     }
                 }
             }
