@@ -58,7 +58,7 @@ namespace BelveNor.Mvvm
                         LoadingTask = LoadingTask.ContinueWith(async _ =>
                         {
                             await LoadRoutine(parameter, NewSource);
-                        });
+                        }).Unwrap();
                         old.Cancel();
                     }
                 }
@@ -116,9 +116,10 @@ namespace BelveNor.Mvvm
                 try
                 {
                     Exception BeginUIException = null;
+                    var LoadFailed = false;
                     try
                     {
-                        await Application.Current.Dispatcher.BeginInvoke(async () =>
+                        await await Application.Current.Dispatcher.InvokeAsync(async () =>
                         {
                             try
                             {
@@ -146,6 +147,11 @@ namespace BelveNor.Mvvm
                     {
                         // ignorieren, ist wegen provoziertem Abbruch (wird hier eh geschluckt)
                     }
+                    catch (Exception)
+                    {
+                        LoadFailed = true;
+                        throw;
+                    }
                     finally
                     {
                         // Only the routine whose token is still current may reset the state. A
@@ -153,7 +159,7 @@ namespace BelveNor.Mvvm
                         lock (LoadingSync)
                         {
                             // wenn die Task nicht wegen einer Ausnahme abgebrochen ist, es also eine neuere Task gibt
-                            if (LoadingTokenSource != null && LoadingTokenSource.Token == Token)
+                            if (!LoadFailed && LoadingTokenSource != null && LoadingTokenSource.Token == Token)
                             {
                                 LoadingTokenSource = null;
                                 LoadingTask = null;
@@ -164,7 +170,7 @@ namespace BelveNor.Mvvm
                             }
                         }
                     }
-                    await Application.Current.Dispatcher.BeginInvoke(async () =>
+                    await await Application.Current.Dispatcher.InvokeAsync(async () =>
                     {
                         // This is raised after the state change under the lock, so bindings read
                         // the final values.
@@ -205,6 +211,20 @@ namespace BelveNor.Mvvm
                         // und falls es kein expliziter Abbruch ist, das Laden stoppen
                         if (!Token.IsCancellationRequested)
                             cancellationTokenSource.Cancel();
+                        lock (LoadingSync)
+                        {
+                            if (LoadingTokenSource != null && LoadingTokenSource.Token == Token)
+                            {
+                                LoadingTokenSource = null;
+                                LoadingTask = null;
+                                IsLoading = false;
+                                IsLoaded = false;
+                            }
+                        }
+                        Application.Current.Dispatcher.BeginInvoke(() =>
+                        {
+                            RaisePropertiesChanged(nameof(IsLoading), nameof(IsLoaded));
+                        });
                     }
                 }
             }
