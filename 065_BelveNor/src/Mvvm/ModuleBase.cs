@@ -278,7 +278,7 @@ namespace BelveNor.Mvvm
 
             // registriert evtl. vorhandene Views
             foreach (var Panel in Assembly.GetAssembly(GetType()).GetTypes()
-                .Where(t => typeof(IPanelViewModel).IsAssignableFrom(t)))
+                .Where(t => typeof(IPanelViewModel).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface))
                 MainWindowManager.AttachPanel((IPanelViewModel)System.Activator.CreateInstance(Panel));
 
             // verarbeitet die evtl. angegebenen Ribbonstrukturen etc.
