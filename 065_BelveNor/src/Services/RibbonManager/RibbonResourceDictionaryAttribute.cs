@@ -20,7 +20,7 @@ public class RibbonResourceDictionaryAttribute(string ResourceDictionary) : Attr
         => objType.GetCustomAttributes(true).OfType<RibbonResourceDictionaryAttribute>().Select(rd =>
         {
             if (!rd.ResourceDictionary.Contains(";component/"))
-                rd.ResourceDictionary = $"pack://application:,,,/{objType.Namespace};component/{(rd.ResourceDictionary.StartsWith("/") ? rd.ResourceDictionary[1..] : rd.ResourceDictionary)}";
+                rd.ResourceDictionary = $"pack://application:,,,/{objType.Assembly.GetName().Name};component/{(rd.ResourceDictionary.StartsWith("/") ? rd.ResourceDictionary[1..] : rd.ResourceDictionary)}";
             else if (rd.ResourceDictionary.StartsWith("/"))
                 rd.ResourceDictionary = $"pack://application:,,,{rd.ResourceDictionary}";
             // Any other form must already be an absolute URI, or the Uri constructor throws.
