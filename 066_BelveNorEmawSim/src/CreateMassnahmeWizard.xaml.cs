@@ -273,6 +273,7 @@ Wizards
         if (this.SelectedTräger is null)
         {
           this.UpdateTräger();
+          if (this.SelectedTräger is null) return log.SetResult(false);
         }
         this.NeueMassnahme = new MassnahmeViewModel(
           new TraegerTyp
@@ -298,7 +299,7 @@ Wizards
         )
         {
           Id = 0,
-          Typ = this.Typ.Kürzel,
+          Typ = this.Typ?.Kürzel,
           Von = this.Von,                              // PPP,  Beginn der Durchführung der Massnahme. 
           Bis = this.Bis,                              // PPP,  erwarteter Ende der Durchführung der Massnahme.  
           UseSimulatedCurrentDay = true,
