@@ -223,19 +223,20 @@ public partial class EmawSimModule
                 // below turns into the retry prompt.
                 var LastVersionByDate = VersionByDate.Where(d => d.Date <= DateTime.Today).Select(v => v.Version).Max();
 
+                // The newest loaded schema not above the date-based version is chosen, so a
+                // newer schema is never preselected before its date. Last throws when no
+                // schema qualifies, which the catch below turns into the retry prompt.
+                var SelectedVersion = EmawVersions.Select(s => new { Version = new Version(s), Schemaname = s })
+                                                  .Where(s => s.Version <= LastVersionByDate)
+                                                  .OrderBy(s => s.Version)
+                                                  .Select(s => s.Schemaname)
+                                                  .Last();
+
                 Dispatcher.BeginInvoke(() =>
                 {
                     Changed(nameof(EmawVersions));
 
-                    // The newest loaded schema not above the date-based version is chosen, so a
-                    // newer schema is never preselected before its date. Last throws when no
-                    // schema qualifies, and because this runs on the dispatcher, that exception is
-                    // not seen by the retry loop.
-                    SelectedEmawVersion = EmawVersions.Select(s => new { Version = new Version(s), Schemaname = s })
-                                                      .Where(s => s.Version <= LastVersionByDate)
-                                                      .OrderBy(s => s.Version)
-                                                      .Select(s => s.Schemaname)
-                                                      .Last();
+                    SelectedEmawVersion = SelectedVersion;
                 });
                 LoadSchemas = false;
             }
