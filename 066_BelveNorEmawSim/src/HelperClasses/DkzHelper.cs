@@ -196,6 +196,7 @@ namespace BelveNor.EmawSim.HelperClasses
             if (info != null)
             {
                 var doc = await HelperFunctions.DoOrCancel(() => XElement.Load(info.Stream, LoadOptions.None), CancellationToken, (XElement)null);
+                if (doc is null) return;
                 // Runs in parallel, so the name dictionary is only read here, never written.
                 _Tätigkeiten = doc.Descendants("beruf").AsParallel().Select(beruf =>
                 {
