@@ -214,14 +214,15 @@ namespace BelveNor.EmawSim.HelperClasses
 
         public static async Task<string?> GetXmlTextAsync(int DokumentId, CancellationToken CancellationToken)
         {
-            return await (await GetData(DokumentId, CancellationToken)).GetXmlText(CancellationToken);
+            var Data = await GetData(DokumentId, CancellationToken);
+            return Data == null ? null : await Data.GetXmlText(CancellationToken);
         }
 
         public static async Task<Raldero.emaw.dyn.xmlDocument.XmlDocument?> GetXmlStructureAsync(int DokumentId,
             CancellationToken CancellationToken)
         {
             var Data = await GetData(DokumentId, CancellationToken);
-            return await Data.GetXmlStructure(CancellationToken) ?? await GetXmlStructureAsync(DokumentId, CancellationToken);
+            return Data == null ? null : await Data.GetXmlStructure(CancellationToken);
         }
 
         /// <summary>
@@ -476,7 +477,15 @@ namespace BelveNor.EmawSim.HelperClasses
                 {
                     await Task.Delay(CHECK_DELAY, CleanTaskCancel.Token);
 
-                    await List.RemoveBefore(DateTime.Now.Add(CHECK_AGE), CleanTaskCancel.Token);
+                    await LockDictionary.WaitAsync(CleanTaskCancel.Token);
+                    try
+                    {
+                        await List.RemoveBefore(DateTime.Now.Subtract(CHECK_AGE), CleanTaskCancel.Token);
+                    }
+                    finally
+                    {
+                        LockDictionary.Release();
+                    }
                 }
             }
             catch (TaskCanceledException)
