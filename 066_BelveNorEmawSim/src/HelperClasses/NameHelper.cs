@@ -800,6 +800,7 @@ namespace BelveNor.EmawSim.HelperClasses
             // Gebiet.
             var zufall = Rng.Next(10);
             var nachnamen = _Namen
+                .Where(n => (n.Typ & NameType.Nachname) > 0)
                 .AsQueryable();
             if (zufall < 6)
                 nachnamen = nachnamen
