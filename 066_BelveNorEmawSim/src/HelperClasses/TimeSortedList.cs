@@ -102,15 +102,19 @@ class TimeSortedList<T> : TimeSortedList where T : IDisposable
 			{
 				// When full, the oldest queued slot is evicted. If that empties the first
 				// container, the chain advances to the next one, or is cleared if it was the last.
-				if (!ListContainers[FirstContainer].GetFirst(out freeIndex))
+				do
 				{
-					if (FirstContainer == LastContainer)
-						ListContainers.Clear();
-					else
+					if (!ListContainers[FirstContainer].GetFirst(out freeIndex))
 					{
-						FirstContainer += ListContainers[FirstContainer].nextContainerDelta;
+						if (FirstContainer == LastContainer)
+							ListContainers.Clear();
+						else
+						{
+							FirstContainer += ListContainers[FirstContainer].nextContainerDelta;
+						}
 					}
 				}
+				while (freeIndex == 0 && ListContainers.Any());
 
 				var index = Add(freeIndex);
 
@@ -195,7 +199,12 @@ class TimeSortedList<T> : TimeSortedList where T : IDisposable
 
 				// A value of 0 means the front container holds no live entry.
 				if (first <= 0)
-					break;
+				{
+					if (FirstContainer == LastContainer)
+						break;
+					FirstContainer += ListContainers[FirstContainer].nextContainerDelta;
+					continue;
+				}
 
 				var item = Items[first - 1];
 				if (item.Value.LastAccess >= Time)
@@ -251,7 +260,7 @@ class TimeSortedList<T> : TimeSortedList where T : IDisposable
 			try
 			{
 				var containerIndex = (ushort)((index.ContainerIndex + USHORT_MODULO - ContainerIndexValue) % USHORT_MODULO);
-				if (containerIndex >= FirstContainer && containerIndex <= LastContainer && ListContainers.Any())
+				if (!index.IndexDeleted && containerIndex >= FirstContainer && containerIndex <= LastContainer && ListContainers.Any())
 				{
 					var RemoveIndex = ListContainers[containerIndex].RemoveAt(index.ItemIndex);
 					if (RemoveIndex != 0)
@@ -496,21 +505,10 @@ class TimeSortedList
 
 		public byte Add(short Value)
 		{
-			// The ring looks full. The front entry is shifted back one place if the entry just
-			// behind it is free; otherwise 255 is returned.
+			// The ring is full, so 255 is returned. Entries are never moved, because a handle
+			// holds the position of its entry.
 			if (StartSocket == EndSocket && this[StartSocket] != 0)
-			{
-				byte tmpIndex = StartSocket;
-				while (this[++tmpIndex] == 0) ;
-				if (tmpIndex == StartSocket + 1)
-				{
-					this[(byte)(tmpIndex - 1)] = this[StartSocket];
-					this[StartSocket] = 0;
-					StartSocket = (byte)(tmpIndex - 1);
-				}
-				else
-					return 255;
-			}
+				return 255;
 			this[EndSocket] = Value;
 			return EndSocket++;
 		}
