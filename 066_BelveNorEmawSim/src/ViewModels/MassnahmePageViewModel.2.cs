@@ -109,7 +109,7 @@ public partial class MassnahmePageViewModel : PageViewModelBase<MassnahmePageVie
                         this,
                         ereignisse,
                         SelectedEreignis,
-                        TnEreignisAttribute.IsTnEreignis(ereignisse.KorrekturTyp ?? ereignisse.BasisTyp) ? SelectedEreignis?.Teilnahme ?? SelectedTn?.SelectedData ?? (SelectedEreignis.TnGroup?.CoSachId == null && !Guid.TryParse(SelectedEreignis.TnCoSachId, out var tnCoSachId) ? Teilnehmer.SelectMany(t => t.Daten).FirstOrDefault(d => d.Daten.Kundendaten.Kundennummer == SelectedEreignis.TnGroup.Value.BaNr) : Teilnehmer.SelectMany(t => t.Daten).FirstOrDefault(d => d.Daten.Kundendaten.CoSachID == (SelectedEreignis.TnGroup?.CoSachId ?? Guid.Parse(SelectedEreignis.TnCoSachId)))) : null)
+                        TnEreignisAttribute.IsTnEreignis(ereignisse.KorrekturTyp ?? ereignisse.BasisTyp) ? SelectedEreignis?.Teilnahme ?? SelectedTn?.SelectedData ?? (SelectedEreignis == null ? null : SelectedEreignis.TnGroup?.CoSachId == null && !Guid.TryParse(SelectedEreignis.TnCoSachId, out var tnCoSachId) ? (SelectedEreignis.TnGroup == null ? null : Teilnehmer.SelectMany(t => t.Daten).FirstOrDefault(d => d.Daten.Kundendaten.Kundennummer == SelectedEreignis.TnGroup.Value.BaNr)) : Teilnehmer.SelectMany(t => t.Daten).FirstOrDefault(d => d.Daten.Kundendaten.CoSachID == (SelectedEreignis.TnGroup?.CoSachId ?? Guid.Parse(SelectedEreignis.TnCoSachId)))) : null)
                             {
                                 // Entered participants are always used. Those who left are used
                                 // only if a billing month is set and their end date is on or after
