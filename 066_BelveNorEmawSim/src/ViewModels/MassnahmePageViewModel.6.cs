@@ -80,7 +80,7 @@ namespace BelveNor.EmawSim.ViewModels
 			{
                 // A null error text on the database event falls through to the service event's
                 // text.
-                get { return DbEreignis?.FehlerBA ?? DcEreignis.FehlerBA; }
+                get { return DbEreignis?.FehlerBA ?? DcEreignis?.FehlerBA; }
                 set
 				{
                     if (DbEreignis != null)
