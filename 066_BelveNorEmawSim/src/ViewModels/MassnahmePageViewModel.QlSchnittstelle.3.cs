@@ -244,11 +244,11 @@ public partial class MassnahmePageViewModel : PageViewModelBase<Views.MassnahmeP
             {
                 var first = tn.First();
                 var address = first.Tn;
-                // Entries that carry exchange data sort before those without, and within each part
+                // Entries that carry exchange data sort after those without, and within each part
                 // by period start with a missing start counted as earliest. Last() then takes the
                 // final entry of that order, and its exchange data are used for the customer
                 // number.
-                var kunde = tn.OrderByDescending(t => t.daten.Any()).ThenBy(t => t.Zeitraum.Von ?? DateTime.MinValue).Last().daten;
+                var kunde = tn.OrderBy(t => t.daten.Any()).ThenBy(t => t.Zeitraum.Von ?? DateTime.MinValue).Last().daten;
                 // With no exchange data, the agency number from the reference numbers takes its
                 // place, which may itself be null.
                 var kundenNr = kunde.Select(d => d.Daten.Kundendaten.Kundennummer).DefaultIfEmpty(first.BANr).LastOrDefault();
