@@ -199,9 +199,9 @@ namespace BelveNor.EmawSim.ViewModels {
 
 			lock (PostausgangEreignisse) {
 				// Acknowledgement flag and error text are saved per CoSach id before the outbox is
-				// rebuilt and copied back onto the reloaded events below; two events with the same
-				// CoSach id would make ToDictionary throw.
-				var ereigCoSachStates = PostausgangEreignisse.ToDictionary(x => x.EreignisCoSachId, x => (x.SetQuittung, x.ErrorText));
+				// rebuilt and copied back onto the reloaded events below; events without a CoSach
+				// id are skipped and the first event per CoSach id is kept.
+				var ereigCoSachStates = PostausgangEreignisse.Where(x => x.EreignisCoSachId.HasValue).GroupBy(x => x.EreignisCoSachId.Value).ToDictionary(g => g.Key, g => (SetQuittung: g.First().SetQuittung, ErrorText: g.First().ErrorText));
 
 				if (parameter.KeepNewEreignisse) {
 					// With KeepNewEreignisse only finished, non-empty events without text input
