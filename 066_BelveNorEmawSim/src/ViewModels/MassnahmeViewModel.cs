@@ -171,7 +171,7 @@ public class MassnahmeViewModel : ViewModelBase
 		if (NewDay > GetCurrentDay()) SetValue(NewDay, "CurrentDay");
 	}
 
-	public override int GetHashCode() => Träger.GetHashCode() + Massnahme.GetHashCode() + Verfahrenszweig.GetHashCode();
+	public override int GetHashCode() => Träger.CoSachID.GetHashCode() + Massnahme.CoSachID.GetHashCode() + Verfahrenszweig.GetHashCode();
 
 	public override string ToString() => $"MassnahmeViewModel[{Massnahme.Bezeichnung} {GetNummerWithVz()}]";
 
