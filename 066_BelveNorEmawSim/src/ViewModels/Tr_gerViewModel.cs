@@ -1,3 +1,4 @@
+using System.Linq;
 using DevExpress.Mvvm;
 
 namespace BelveNor.EmawSim.ViewModels;
@@ -16,11 +17,11 @@ public class TrägerViewModel : ViewModelBase
 	#region public/internal Properties and Indexers
 
 	/// <summary>
-	/// Trf must hold at least three '/'-separated parts. Example "12/345/1" gives
+	/// Trf holds three '/'-separated parts; a missing part is left out. Example "12/345/1" gives
 	/// "FFFFFFFF-FFFF-FFFF-FFFF-FF" + "1" + "012" + "000345".
 	/// </summary>
-	public string CoSachId => "FFFFFFFF-FFFF-FFFF-FFFF-FF" + Trf?.Split('/')[2].PadLeft(1, '0') +
-							Trf?.Split('/')[0].PadLeft(3, '0') + Trf?.Split('/')[1].PadLeft(6, '0');
+	public string CoSachId => "FFFFFFFF-FFFF-FFFF-FFFF-FF" + Trf?.Split('/').ElementAtOrDefault(2)?.PadLeft(1, '0') +
+							Trf?.Split('/')[0].PadLeft(3, '0') + Trf?.Split('/').ElementAtOrDefault(1)?.PadLeft(6, '0');
 
 	public bool IsOld => !IsNeu;
 
