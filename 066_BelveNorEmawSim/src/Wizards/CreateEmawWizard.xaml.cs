@@ -354,11 +354,15 @@ public partial class CreateEmawWizard : global::BelveNor.Windows.Wizard
                         await item.GetXmlDataAsync(CancellationTokenSource.Token);
                 }
                 catch (TaskCanceledException) { }
+                catch (Exception e)
+                {
+                    EmawSimModule.LogService.Error("Fehler beim Laden vom Assistenten", e);
+                }
 
                 if (!CancellationTokenSource.IsCancellationRequested)
                     await Application.Current.Dispatcher.BeginInvoke(new Action(EreignisseReady));
                 else
-                    Mouse.OverrideCursor = null;
+                    await Application.Current.Dispatcher.BeginInvoke(new Action(() => Mouse.OverrideCursor = null));
             });
         }
         else
@@ -570,7 +574,7 @@ public partial class CreateEmawWizard : global::BelveNor.Windows.Wizard
                     {
                         // Child values are matched to child columns by position, so the order of
                         // the values must follow the column indexes.
-                        if (ChildColumns.Any(c => c.Index == index && !c.IsNullable) && CheckRequiredFieldIsInvalid(value, column.Data))
+                        if (ChildColumns.Any(c => c.Index == index && !c.IsNullable) && CheckRequiredFieldIsInvalid(value, childRow))
                         {
                             return false;
                         }
