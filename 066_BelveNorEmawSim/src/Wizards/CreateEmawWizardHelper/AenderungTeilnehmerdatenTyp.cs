@@ -64,7 +64,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                         // can still be replaced by the earlier event's name.
                                         typ.RandomizedValueBag.Add("betreuer_vorname_checked", true);
                                     }
-                                    return (string)typ.RandomizedValueBag["betreuer_vorname"];
+                                    return typ.RandomizedValueBag.ContainsKey("betreuer_vorname") ? (string)typ.RandomizedValueBag["betreuer_vorname"] : null;
                                 }
                                 /// <summary>
                                 /// This overwrites the cached name. It leaves the "checked" marker
