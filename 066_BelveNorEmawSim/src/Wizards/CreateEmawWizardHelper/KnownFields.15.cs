@@ -58,6 +58,8 @@ public partial class KnownFields
                             // Null is stored as false on the participant; the "set" marker alone
                             // records whether a value was chosen.
                             typ.BezugTn.Tn.Postfach = value == true;
+                            if (!typ.RandomizedValueBag.ContainsKey("tn_postfach_check"))
+                                typ.RandomizedValueBag.Add("tn_postfach_check", true);
                             if (value == null && typ.RandomizedValueBag.ContainsKey("tn_postfach_set"))
                                 typ.RandomizedValueBag.Remove("tn_postfach_set");
                             else if (value != null && !typ.RandomizedValueBag.ContainsKey("tn_postfach_set"))
