@@ -327,7 +327,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
             // event-section paths are left out.
             if (type.Name == "{http://ba.emaw.types}AdresseTyp" && !path.StartsWith("emaw/ereignis/Typ{KorrekturTyp}") && !info.Keys.Any(k => k.StartsWith(originalPath + "/ort")) && path.Split('/').Skip(3).FirstOrDefault() != "ereignis")
             {
-                info.Add(originalPath + "/ort/plz", new FieldInfo(originalPath + "/ort/plz", "Plz", originalPath + "/ort/plz", @"[\r\n\t\u0020-\uD7FF\uE000-\uFFFD]{1,15}", null, null, false, false, FieldDisplay.ShowField, null, ereignis => ereignis.Ebene5, (ereignis, value) => ereignis.Ebene5plz = ereignis.Ebene5Text));
+                info.Add(originalPath + "/ort/plz", new FieldInfo(originalPath + "/ort/plz", "Plz", originalPath + "/ort/plz", @"[\r\n\t\u0020-\uD7FF\uE000-\uFFFD]{1,15}", null, null, false, false, FieldDisplay.ShowField, null, ereignis => ereignis.Ebene5, (ereignis, value) => ereignis.Ebene5plz = ereignis.Ebene5plz));
                 info.Add(originalPath + "/ort/postort", new FieldInfo(originalPath + "/ort/postort", "Ort", originalPath + "/ort/postort", @"[\r\n\t\u0020-\uD7FF\uE000-\uFFFD]{1,64}", null, null, false, false, FieldDisplay.ShowField, null, ereignis => ereignis.Ebene5Text, (ereignis, value) => ereignis.Ebene5Text = ereignis.Ebene5Text));
                 // Street and house number list the post-box path as a dependency, which ties them
                 // to the post-box toggle added below.
@@ -335,7 +335,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                 info.Add(originalPath + "/str/hausnummer", new FieldInfo(originalPath + "/str/hausnummer", "Hausnummer", originalPath + "/str/hausnummer", @"[\r\n\t\u0020-\uD7FF\uE000-\uFFFD]{0,16}", null, null, false, false, FieldDisplay.ShowField, new[] { originalPath + "/postfach" }, ereignis => ereignis.Hausnummer, (ereignis, value) => ereignis.Hausnummer = ereignis.Hausnummer));
                 // The post-box toggle counts as set when a level-5 value and its postcode are both
                 // present. It is typed bool?, so it may also stay unset.
-                info.Add(originalPath + "/postfach", new FieldInfo(originalPath + "/postfach", "Pf", originalPath + "/postfach", null, null, null, false, false, FieldDisplay.ShowField, null, ereignis => ereignis.Ebene5 != null && !string.IsNullOrEmpty(ereignis.Ebene5plz), (ereignis, value) => {if (ereignis == null) {ereignis.Ebene4 = ereignis.Ebene4; ereignis.Ebene5plz = ereignis.Ebene5 = null;}}, typeof(bool?)));
+                info.Add(originalPath + "/postfach", new FieldInfo(originalPath + "/postfach", "Pf", originalPath + "/postfach", null, null, null, false, false, FieldDisplay.ShowField, null, ereignis => ereignis.Ebene5 != null && !string.IsNullOrEmpty(ereignis.Ebene5plz), (ereignis, value) => {if (ereignis != null && value is false) {ereignis.Ebene4 = ereignis.Ebene4; ereignis.Ebene5plz = ereignis.Ebene5 = null;}}, typeof(bool?)));
             }
 
             // Occupation entries follow the same rule as the address: they are added once per
