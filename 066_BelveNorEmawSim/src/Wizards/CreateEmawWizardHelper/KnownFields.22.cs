@@ -156,9 +156,23 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 
 						// There is no random fallback for this field. The text comes only from the
 						// first matching earlier event, read from "bemerkungcosach" along the same
-						// XML path as the target fields. The result is evaluated without an Any
-						// guard.
-						bemerkungcosach = Expression.Lambda<Func<PossibleEreignis, string>>(
+						// XML path as the target fields. Without a matching earlier event, the
+						// remark is null.
+						wrongTyp = Expression.Not(Expression.Call(null, any, new Expression[] {
+							Expression.Field(p, typeof(PossibleEreignis).GetField("VorherigeEreignisse")),
+							Expression.Lambda<Func<EmawEreignisViewModel, bool>>(
+								Expression.OrElse(
+									Expression.Equal(
+										Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
+										Expression.Field(null, typeof(emaw.ereignis.AnmeldungBAETyp).GetField("art", BindingFlags.Static | BindingFlags.NonPublic))),
+									Expression.AndAlso(
+										Expression.Equal(
+											Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_EreignisArt")),
+											Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawArt"), Expression.Convert(Expression.Constant(BAEreignisse.Korrektur), typeof(Enum)))),
+										Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
+								e)
+						}));
+						bemerkungcosach = Expression.Lambda<Func<PossibleEreignis, string>>(Expression.Condition(wrongTyp, Expression.Constant(null, typeof(string)),
 							Expression.Call(Expression.Call(Expression.Call(Expression.Call(Expression.Property(Expression.Call(Expression.Call(null, firstOrDefault, new Expression[] {
 								Expression.Field(p, typeof(PossibleEreignis).GetField("VorherigeEreignisse")),
 								Expression.Lambda<Func<EmawEreignisViewModel, bool>>(
@@ -173,7 +187,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 											Expression.Call(Expression.Property(e, typeof(EmawEreignisViewModel).GetMethod("get_Namenszusatz")), typeof(String).GetMethod("StartsWith", new[] { typeof(string) }), Expression.Call(null, typeof(EmawTypAttribute).GetMethod("GetEmawBezeichnung", new[] { typeof(Enum) }), Expression.Convert(Expression.Constant(BAEreignisse.AnmeldungBAE), typeof(Enum)))))),
 									e)
 							}), typeof(EmawEreignisViewModel).GetMethod("GetXmlData"), new Expression[0]), typeof(XmlDocument).GetMethod("get_Root")), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("ereignis")), typeof(XmlElement).GetMethod("Select", new[] { typeof(string[]) }), Expression.NewArrayInit(typeof(string), Expression.Constant("ereignisneu"), Expression.Constant("."))), typeof(XmlElement).GetMethod("get_Item", new[] { typeof(string) }), Expression.Constant("bemerkungcosach")),
-								typeof(XmlElement).GetMethod("GetString", new Type[0])), p);
+								typeof(XmlElement).GetMethod("GetString", new Type[0]))), p);
 
 						// The plain remark needs no input from the event, so it takes an unused
 						// parameter only to fit the lambda type.
