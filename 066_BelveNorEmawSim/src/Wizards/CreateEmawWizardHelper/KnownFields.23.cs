@@ -32,7 +32,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 						        {
 							        // Events of the contact-person change type are skipped; the
 							        // first remaining earlier event supplies the value.
-							        if (typ.VorherigeEreignisse.Any(e => e.EreignisArt != EmawTypAttribute.GetEmawArt(BAEreignisse.AenderungAnsprechpartnerBA)))
+							        if (!typ.RandomizedValueBag.ContainsKey("tn_postfach_set") && typ.VorherigeEreignisse.Any(e => e.EreignisArt != EmawTypAttribute.GetEmawArt(BAEreignisse.AenderungAnsprechpartnerBA)))
 							        {
  								        // A missing or unreadable postfach element becomes false.
  								        typ.BezugTn.Tn.Postfach = typ.VorherigeEreignisse.First(e => e.EreignisArt != EmawTypAttribute.GetEmawArt(BAEreignisse.AenderungAnsprechpartnerBA)).GetXmlData().Root["ereignis"].Select("ereignisneu", ".").Select("kundendaten", "teilnehmerdaten")["adresse"]["postfach"].GetBool() ?? default(bool);
@@ -41,6 +41,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 							        // Both flags are added together, so a first read reports a
 							        // value even when no earlier event existed and the
 							        // participant's stored Postfach is returned.
+							        if (!typ.RandomizedValueBag.ContainsKey("tn_postfach_set"))
 							        typ.RandomizedValueBag.Add("tn_postfach_set", true);
 						        }
 
