@@ -64,10 +64,10 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                         // There is no random fallback here; the remark is only taken from the
                         // earlier registration.
                         bemerkungcosach = (PossibleEreignis typ) => 
-                            typ.VorherigeEreignisse.FirstOrDefault(
+                            typ.VorherigeEreignisse.Where(
                               e => e.EreignisArt == art
                               || (e.EreignisArt == EmawTypAttribute.GetEmawArt(Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(AnmeldungBVB)))
-                            ).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bemerkungcosach"].GetString();
+                            ).Select(e => e.GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bemerkungcosach"].GetString()).FirstOrDefault();
 
                         // The free remark always starts empty.
                         bemerkung = _ => null;
