@@ -34,10 +34,13 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                 || e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bvbdaten"]["foerderbedarf"].GetString();
                         /// <summary>
                         /// Unlike the two string fields, there is no random branch here; the flag
-                        /// is read from the first matching earlier event.
+                        /// is read from the first matching earlier event, or null if there is none.
                         /// </summary>
                         static Expression<Func<PossibleEreignis, bool?>> komplexerfoerderbedarf =
-                            typ => typ.VorherigeEreignisse.FirstOrDefault(e => e.EreignisArt == art
+                            typ => !typ.VorherigeEreignisse.Any(e => e.EreignisArt == art
+                                || e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))
+                            ? (bool?)null
+                            : typ.VorherigeEreignisse.First(e => e.EreignisArt == art
                                 || e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bvbdaten"]["komplexerfoerderbedarf"].GetBool();
                         /// <summary>
                         /// Next(6) gives 0 to 5, Min caps that at 3, and % 3 turns 3 into 0. So
