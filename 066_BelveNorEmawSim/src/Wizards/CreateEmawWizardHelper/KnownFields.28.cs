@@ -72,10 +72,13 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 
                                     // Both keys are added together, so the getter returns a value
                                     // after the first read even when no earlier event existed. Add
-                                    // throws on a duplicate key, which the ContainsKey guard
-                                    // prevents.
+                                    // throws on a duplicate key, which the ContainsKey guards
+                                    // prevent.
                                     typ.RandomizedValueBag.Add("tn_postfach_check", true);
-                                    typ.RandomizedValueBag.Add("tn_postfach_set", true);
+                                    if (!typ.RandomizedValueBag.ContainsKey("tn_postfach_set"))
+                                    {
+                                        typ.RandomizedValueBag.Add("tn_postfach_set", true);
+                                    }
                                 }
 
                                 // A missing tn_postfach_set key means the setter cleared the
