@@ -60,7 +60,8 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                     // chosen a value. Without it the getter returns null, which
                                     // the view can show as "not filled in" even though the
                                     // participant flag itself is a plain bool.
-                                    typ.RandomizedValueBag.Add("tn_postfach_set", true);
+                                    if (!typ.RandomizedValueBag.ContainsKey("tn_postfach_set"))
+                                        typ.RandomizedValueBag.Add("tn_postfach_set", true);
                                 }
 
                                 // This point is reached with the key missing only after the setter
