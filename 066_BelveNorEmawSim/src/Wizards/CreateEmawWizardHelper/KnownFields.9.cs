@@ -135,7 +135,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                             typ.BezugTns[typ.BezugId].Zeitraum.Von = value;
                         }
                         [KnownFields.Column("HatAustritt", "Das Austrittsdatum des Teilnehmers wenn dieser im Abrechnungsmonat ausgetreten ist", ValueChangeBy = new string[] { "emaw/ereignis/Typ{AGH-Neu-AnforderungMonatsabrechnungTyp}/datum"
-                                                                                                                                                                                                , "emaw/ereignis/Typ{Agh-Neu-AnforderungMonatsabrechnungTyp}/teilnehmer[%_%]/austritt"})]
+                                                                                                                                                                                                , "emaw/ereignis/Typ{AGH-Neu-AnforderungMonatsabrechnungTyp}/teilnehmer[%_%]/austritt"})]
                         private static bool HatAustritt(PossibleEreignis typ)
                         {
                             return austritt(typ).HasValue;
