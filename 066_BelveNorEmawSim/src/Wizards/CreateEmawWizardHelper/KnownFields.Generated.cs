@@ -38,7 +38,9 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                             : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungABH)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["foerderzielABH"].GetString();
                         // This reads from the first matching earlier event with the same matching
                         // rule as the fields above.
-                        bemerkungcosach = typ => typ.VorherigeEreignisse.FirstOrDefault(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungABH)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bemerkungcosach"].GetString();
+                        bemerkungcosach = typ => !typ.VorherigeEreignisse.Any(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungABH))))
+                            ? null
+                            : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungABH)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["bemerkungcosach"].GetString();
                         bemerkung = _ => null;
                     }
                 }
