@@ -133,13 +133,12 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                         [Column("Bet. E-Mail", "E-Mail Adresse des Betreuers")]
                                         public static string email(PossibleEreignis typ)
                                         {
-                                            // The presence test here considers only a registration
-                                            // notice, while the copy below selects the first
-                                            // registration or change notice.
+                                            // The presence test here and the copy below both select
+                                            // the first registration or change notice.
                                             if (!typ.RandomizedValueBag.ContainsKey("betreuer_email"))
                                             {
-                                                if (typ.VorherigeEreignisse.Any(e => e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAnmeldung))
-                                                    && !typ.VorherigeEreignisse.First(e => e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAnmeldung)).GetXmlData().Root["ereignis"]
+                                                if (typ.VorherigeEreignisse.Any(e => e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAnmeldung) || e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAenderungTeilnehmerdaten))
+                                                    && !typ.VorherigeEreignisse.First(e => e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAnmeldung) || e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAenderungTeilnehmerdaten)).GetXmlData().Root["ereignis"]
                                                             .Select("anmeldedaten/kundendaten", ".")["betreuerdaten"].IsNull())
                                                 {
                                                     // Copies the e-mail from the first matching earlier
