@@ -237,9 +237,15 @@ public class PossibleEreignis : INotifyPropertyChanged
                                   || bz?.Answer3Parameter is BAEreignisse drei && drei == BasisTyp
                                   || bz?.Answer4Parameter is BAEreignisse vier && vier == BasisTyp
                                   || bz?.Answer5Parameter is BAEreignisse funf && funf == BasisTyp;
-            // If no answer of the referenced event leads to BasisTyp, the reference is ignored.
+            var anderePassendeAntwort = other.BezugEreignis is { } obz
+                                        && (obz.Answer1Parameter is BAEreignisse a1 && a1 == other.BasisTyp
+                                            || obz.Answer2Parameter is BAEreignisse a2 && a2 == other.BasisTyp
+                                            || obz.Answer3Parameter is BAEreignisse a3 && a3 == other.BasisTyp
+                                            || obz.Answer4Parameter is BAEreignisse a4 && a4 == other.BasisTyp
+                                            || obz.Answer5Parameter is BAEreignisse a5 && a5 == other.BasisTyp);
+            // If neither referenced event has an answer leading to BasisTyp, the references are ignored.
             // Otherwise both must point to the same event instance.
-            gleicherBezug = !passendeAntwort
+            gleicherBezug = !passendeAntwort && !anderePassendeAntwort
                             || other.BezugEreignis is not null && ReferenceEquals(bz, other.BezugEreignis);
         }
         else
