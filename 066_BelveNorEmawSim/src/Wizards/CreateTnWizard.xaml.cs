@@ -503,6 +503,8 @@ namespace BelveNor.EmawSim.Wizards
               // SourceMassnahme setter.
               SourceMassnahme = Massnahmen?.FirstOrDefault();
             }
+            else if (SourceMassnahme.Massnahme?.CoSachID != null)
+              StartLoad(SourceMassnahme.Massnahme.CoSachID.Value);
             break;
           case Pages.RandomTn:
             ShowSelectAllTn(false);
