@@ -35,6 +35,8 @@ public class NLogService : ILogService
             if (LogStopped)
             {
                 LogStopped = false;
+                if (CancelLog.IsCancellationRequested)
+                    CancelLog = new CancellationTokenSource();
                 Task.Run(WriteLogs);
             }
     }
