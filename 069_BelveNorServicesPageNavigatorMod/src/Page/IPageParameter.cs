@@ -26,9 +26,12 @@ namespace BelveNor.Services.PageNavigatorModule.Page
          var obj = (IPageParameter)Activator.CreateInstance(Type);
          // Backing fields of auto-properties are private instance fields, so properties are copied
          // as well.
-         foreach (var field in Type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.FlattenHierarchy))
+         for (var t = Type; t != null; t = t.BaseType)
          {
-            field.SetValue(obj, field.GetValue(this));
+            foreach (var field in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.FlattenHierarchy | System.Reflection.BindingFlags.DeclaredOnly))
+            {
+               field.SetValue(obj, field.GetValue(this));
+            }
          }
 
          return obj;
