@@ -102,6 +102,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                               x.CRCwert,
                               DokumentID = x.Dokument.ID,
                               x.Version,
+                              VersionTime = x.TechDaten.ErstelltDatum,
                               x.Dokument.Bezeichnung
                            })
                            .FirstOrDefault();
@@ -119,7 +120,7 @@ namespace BelveNor.Services.NorsaZaSimpleDataService.Service
                   {
                      IsZip = meta.GroesseCompressed < meta.Groesse,
                      meta.Version,
-                     VersionTime = (DateTimeOffset?)new DateTimeOffset(DateTime.Now),
+                     VersionTime = (DateTimeOffset?)meta.VersionTime,
                      meta.Bezeichnung,
                      Size = meta.Groesse,
                      CRC = meta.CRCwert,
