@@ -34,10 +34,11 @@ namespace BelveNor.Controls.ViewModel
     {
         private WebView2 WebView;
         /// <summary>
-        /// A new command is built on each get, so Update on a fetched instance only refreshes that
+        /// The command is built on the first get and reused, so Update refreshes the bound
         /// instance.
         /// </summary>
-        public ICommand GoForwardCommand => new SimpleCommand(_ =>
+        private ICommand _GoForwardCommand;
+        public ICommand GoForwardCommand => _GoForwardCommand ??= new SimpleCommand(_ =>
         {
             WebView?.GoForward();
         }, _ =>
@@ -50,7 +51,8 @@ namespace BelveNor.Controls.ViewModel
             WebView?.Reload();
         });
 
-        public ICommand GoBackCommand => new SimpleCommand(_ =>
+        private ICommand _GoBackCommand;
+        public ICommand GoBackCommand => _GoBackCommand ??= new SimpleCommand(_ =>
         {
             WebView?.GoBack();
         }, _ =>
@@ -58,7 +60,8 @@ namespace BelveNor.Controls.ViewModel
                 return WebView?.CanGoBack ?? false;
             });
 
-        public ICommand GoHomeCommand => new SimpleCommand(async _ =>
+        private ICommand _GoHomeCommand;
+        public ICommand GoHomeCommand => _GoHomeCommand ??= new SimpleCommand(async _ =>
         {
             if (WebView is { } view)
             {
@@ -102,6 +105,7 @@ namespace BelveNor.Controls.ViewModel
         private DelayedProcess<Uri> SetHomeUrl;
         private bool initializeComplete;
         private bool HideBrowser;
+        private bool HostSwitched;
 
         public bool AllowContextMenu { get => GetValue<bool>(); set => SetValue(value, _ => { if (WebView?.CoreWebView2 is { } c) { c.Settings.AreDefaultContextMenusEnabled = value; } }); }
 
@@ -319,20 +323,22 @@ namespace BelveNor.Controls.ViewModel
         private void SetHomeUrlOnFirstUrl(object sender, CoreWebView2NavigationCompletedEventArgs e)
         {
             // A 401 on a host starting with devdata retries without the dev prefix, and one
-            // starting with data retries with it, for example devdata.x to data.x; the home page
-            // is not fixed until another status arrives.
-            if (e.HttpStatusCode == 401 && Url.Host.StartsWith("devdata"))
+            // starting with data retries with it, for example devdata.x to data.x; the host is
+            // switched only once, after which the home page is fixed.
+            if (e.HttpStatusCode == 401 && !HostSwitched && Url.Host.StartsWith("devdata"))
             {
                 if (WebView is { } c)
                 {
+                    HostSwitched = true;
                     c.Source = new Uri(Url.AbsoluteUri.Replace("://dev", "://"));
                     return;
                 }
             }
-            else if (e.HttpStatusCode == 401 && Url.Host.StartsWith("data"))
+            else if (e.HttpStatusCode == 401 && !HostSwitched && Url.Host.StartsWith("data"))
             {
                 if (WebView is { } e2)
                 {
+                    HostSwitched = true;
                     e2.Source = new Uri(Url.AbsoluteUri.Replace("://", "://dev"));
                     return;
                 }
