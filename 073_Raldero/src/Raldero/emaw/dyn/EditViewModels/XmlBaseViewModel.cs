@@ -119,9 +119,9 @@ public class XmlBaseViewModel : EditViewModelBase
 			{
 				// Unsubscribe first, so the removed element no longer drives the parent's
 				// validity.
-				PropertyChanged -= parent.IsValidChanged;
-				parent.RemoveElement(this);
-				parent.ElementsChanged();
+				PropertyChanged -= Parent.IsValidChanged;
+				Parent.RemoveElement(this);
+				Parent.ElementsChanged();
 			}
 		);
 	}
