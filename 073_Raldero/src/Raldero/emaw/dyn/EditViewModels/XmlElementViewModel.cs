@@ -176,9 +176,12 @@ public class XmlElementViewModel : EditViewModelBase
 				{
 					if( newSub.MoveNext() && newSub.Current is XmlBaseViewModel newE3 )
 					{
-						// This forces the old subtype onto the new occurrence. It throws if the
-						// new schema lacks that subtype name.
-						newE3.SubType = Element.SubTypes[oldSub.SubType!.Name];
+						// This forces the old subtype onto the new occurrence. If the new schema
+						// lacks that subtype name, the occurrence keeps its own subtype.
+						if( Element.SubTypes.TryGetValue(oldSub.SubType!.Name, out ElementType? oldSubType) )
+						{
+							newE3.SubType = oldSubType;
+						}
 						TryToKeepValues(oldSub, newE3);
 					}
 					else if( Element.SubTypes.ContainsKey(oldSub.SubType!.Name) )
