@@ -58,6 +58,12 @@ namespace Raldero.emaw.dyn.EditViewModels
             if (oldElements != null)
                 XmlElementViewModel.TryToKeepValues(oldElements, this.Elements);
             this.Changed("Elements");
+            var oldValid = this.IsValid;
+            this.IsValid = this.InValidCount == 0 && !(this.Elements?.Any(e => e.MinOccurs > e.Elements.Count || (e.MaxOccurs > 0 && e.MaxOccurs < e.Elements.Count)) ?? false);
+            this.ValidationError = this.IsValid ? null : "Kind-Element nicht Valide!";
+            if (oldValid != this.IsValid) { ((this.Parent)?.Parent as XmlStructViewModel)?.ValidationChanged(this.IsValid); };
+            this.Changed("ValidationError");
+            this.Changed("IsValid");
         }
 
         private void FillFromXml(XmlStructure xml)
