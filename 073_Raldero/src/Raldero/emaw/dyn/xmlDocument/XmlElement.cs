@@ -183,11 +183,9 @@ public abstract class XmlElement(string Name, string BaseType, string CurrentTyp
         {
             foreach(var item in elementType.Elemente)
             {
-                var typeName = ElementTypeModel.CheckNameSpace(xmlValue, xmlValue.Attribute("{http://www.w3.org/2001/XMLSchema-instance}type")?.Value ?? xmlValue.Name.LocalName);
-
-                if(baseType.TryFindSubType(typeName, out ElementType subType))
+                if(xmlValue.Name == ElementTypeModel.CheckNameSpace(xmlValue, item.Name))
                 {
-                    values.Add(item, ParseXml(xsdSchema, item.Name, xmlElement, item.ElementType, subType));
+                    values.Add(item, ParseXml(xsdSchema, item.Name, xmlValue, item.ElementType, CheckForSubType(item.ElementType, xmlValue)));
                     break;
                 }
             }
@@ -222,7 +220,7 @@ public abstract class XmlElement(string Name, string BaseType, string CurrentTyp
             case ComplexTypeModel.ComplexElementStructure.Sequence:
                 return ParseSequenceType(xsdSchema, Name, xmlElement, baseType, elementType);
             case ComplexTypeModel.ComplexElementStructure.Choice:
-                return ParseChoiceType(xsdSchema, Name, xmlElement, baseType, elementType);
+                return new XmlStructure(Name, [ParseChoiceType(xsdSchema, Name, xmlElement.Elements().FirstOrDefault() ?? xmlElement, baseType, elementType)], baseType.Name, elementType.Name);
             case ComplexTypeModel.ComplexElementStructure.All:
                 return ParseAllType(xsdSchema, Name, xmlElement, baseType, elementType);
             case ComplexTypeModel.ComplexElementStructure.UnknownExtended:
@@ -253,7 +251,7 @@ public abstract class XmlElement(string Name, string BaseType, string CurrentTyp
                     throw new Exception($"Es wurde ein Element vom Typ: {item.ElementType.Name} erwartet aber {Name} hat keine weiteren Elemente.");
                 
                 if(currentXElement is not null && currentXElement.Name == ElementTypeModel.CheckNameSpace(currentXElement, item.Name))
-                    currentXElement = null;
+                    currentXElement = currentXElement.ElementsAfterSelf().FirstOrDefault();
                 
                 continue;
             }
