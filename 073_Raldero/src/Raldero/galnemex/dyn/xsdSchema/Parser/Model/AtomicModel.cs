@@ -58,26 +58,26 @@ namespace Raldero.emaw.dyn.xsdSchema.Parser.Model
 				}
 			}
 			// The restriction itself goes first, before the models of its inline base type.
-			// Descendants searches the whole subtree, so facets of an inline base are read here
-			// too. A facet that occurs twice makes SingleOrDefault throw. A missing fixed
+			// Only direct children are read, so facets of an inline base stay with its own model.
+			// A facet that occurs twice makes SingleOrDefault throw. A missing fixed
 			// attribute reads as "false". Patterns and enumerations keep every occurrence.
 			types.Insert(0, new AtomicModel(Restrictions, name, BaseType)
 			{
-				Length = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}length").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				MinLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				MaxLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				Length = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}length").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MinLength = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}minLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MaxLength = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}maxLength").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
 
-				Pattern = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}pattern").Select(x =>x.Attribute("value")?.Value).ToArray(),
-				EnumValues = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}enumeration").Select(x =>x.Attribute("value")?.Value).ToArray(),
-				WhiteSpace = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}whiteSpace").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				Pattern = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}pattern").Select(x =>x.Attribute("value")?.Value).ToArray(),
+				EnumValues = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}enumeration").Select(x =>x.Attribute("value")?.Value).ToArray(),
+				WhiteSpace = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}whiteSpace").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
 
-				MaxInclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				MaxExclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MaxInclusive = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}maxInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MaxExclusive = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}maxExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
 
-				MinExclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				MinInclusive = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				TotalDigits = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}totalDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
-				FractionDigits = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}fractionDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MinExclusive = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}minExclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				MinInclusive = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}minInclusive").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				TotalDigits = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}totalDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
+				FractionDigits = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}fractionDigits").Select(x => new FixableConstraintParsedData() { Value = x.Attribute("value")?.Value, IsFixed = x.Attribute("fixed")?.Value ?? "false" }).SingleOrDefault(),
 			});
 			return types;
 		}
