@@ -153,9 +153,9 @@ internal class ComplexTypeModel : ElementTypeModel
 
 			string type = null;
 
-			// Searches all descendants, so an element whose inline complex type itself holds
-			// inline types finds more than one and SingleOrDefault throws.
-			XElement inlinetype = element.Descendants("{http://www.w3.org/2001/XMLSchema}simpleType").Concat(element.Descendants("{http://www.w3.org/2001/XMLSchema}complexType")).DefaultIfEmpty(null).SingleOrDefault();
+			// Searches direct children only; inline types nested deeper are picked up when the
+			// inline type itself is parsed.
+			XElement inlinetype = element.Elements("{http://www.w3.org/2001/XMLSchema}simpleType").Concat(element.Elements("{http://www.w3.org/2001/XMLSchema}complexType")).DefaultIfEmpty(null).SingleOrDefault();
 			if (inlinetype != null)
 			{
 				var ts = ElementTypeModel.Parse(inlinetype).ToArray();
