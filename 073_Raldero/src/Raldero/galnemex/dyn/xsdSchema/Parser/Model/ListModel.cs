@@ -41,7 +41,8 @@ internal class ListModel : SimpleTypeModel
 		// null or an empty array.
 		Restrictions ??= new XElement("{http://www.w3.org/2001/XMLSchema}restriction");
 
-		string itemType = List?.Attribute("itemType")?.Value;
+		// A prefixed name is expanded like every other type name.
+		string itemType = CheckNameSpace(List, List?.Attribute("itemType")?.Value);
 
 		// Without itemType the item type comes from an inline simpleType, parsed first so its name
 		// can be taken from the head of its list.
