@@ -13,11 +13,13 @@ internal abstract class SimpleTypeModel : ElementTypeModel
 	{
 		string name = SimpleType.Attribute("name")?.Value ?? $"UnnamedSimpleType_{++_UnnamedTypes}";
 
-		// Descendants reach into nested types too, so a list or union whose inline member has a
-		// restriction picks that restriction up here, and several matches throw.
-		XElement Restrictions = SimpleType.Descendants("{http://www.w3.org/2001/XMLSchema}restriction")?.DefaultIfEmpty(null)?.SingleOrDefault();
-		XElement XList = SimpleType.Descendants("{http://www.w3.org/2001/XMLSchema}list")?.DefaultIfEmpty(null)?.SingleOrDefault();
-		XElement XUnion = SimpleType.Descendants("{http://www.w3.org/2001/XMLSchema}union")?.DefaultIfEmpty(null)?.SingleOrDefault();
+		// Only direct children are read, so nested member or item types do not leak their
+		// restrictions here; a list or union given as the inline base of a restriction is still found.
+		XElement Restrictions = SimpleType.Elements("{http://www.w3.org/2001/XMLSchema}restriction")?.DefaultIfEmpty(null)?.SingleOrDefault();
+		XElement XList = SimpleType.Elements("{http://www.w3.org/2001/XMLSchema}list")?.DefaultIfEmpty(null)?.SingleOrDefault()
+			?? Restrictions?.Elements("{http://www.w3.org/2001/XMLSchema}simpleType").Elements("{http://www.w3.org/2001/XMLSchema}list").DefaultIfEmpty(null).SingleOrDefault();
+		XElement XUnion = SimpleType.Elements("{http://www.w3.org/2001/XMLSchema}union")?.DefaultIfEmpty(null)?.SingleOrDefault()
+			?? Restrictions?.Elements("{http://www.w3.org/2001/XMLSchema}simpleType").Elements("{http://www.w3.org/2001/XMLSchema}union").DefaultIfEmpty(null).SingleOrDefault();
 
 		// A list is checked before a union, and anything else is handled as an atomic type.
 		if (XList != null)
