@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -9,7 +10,7 @@ internal class UnionModel : SimpleTypeModel
 	public string[] Elements { get; private init; }
 
 	/// <summary>
-	/// Member names come from inline member types only; a memberTypes attribute is not read.
+	/// Member names come from the memberTypes attribute and from the direct inline member types.
 	/// </summary>
 	public override IEnumerable<string> NeededBaseTypes { get => Elements; }
 
@@ -19,12 +20,14 @@ internal class UnionModel : SimpleTypeModel
 
 		// Only direct simpleType children are parsed; their nested types are flattened into the
 		// same list.
-		l.AddRange(Union.Descendants("{http://www.w3.org/2001/XMLSchema}simpleType").Where(d => d.Parent == Union).SelectMany(Parse_SimpleType).ToArray());
+		var members = Union.Descendants("{http://www.w3.org/2001/XMLSchema}simpleType").Where(d => d.Parent == Union).Select(s => Parse_SimpleType(s).ToArray()).ToArray();
+		l.AddRange(members.SelectMany(m => m));
 
 		// The names are taken before the union is inserted, so the union never lists itself.
 		l.Insert(0, new UnionModel(Union, name)
 		{
-			Elements = l.Select(x => x.Name).ToArray()
+			Elements = ((string)Union.Attribute("memberTypes") ?? "").Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
+				.Select(t => CheckNameSpace(Union, t)).Concat(members.Where(m => m.Length > 0).Select(m => m[0].Name)).ToArray()
 		});
 
 		return l;
