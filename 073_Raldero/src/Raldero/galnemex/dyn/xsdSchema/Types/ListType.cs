@@ -99,7 +99,7 @@ namespace Raldero.emaw.dyn.xsdSchema.Types
 			}, () =>
 			{
 				// Each set is joined into one alternation, e.g. {"a","b"} gives "(?:a)|(?:b)".
-				return PatternList.Select(p => $@"(?:{string.Join(")|(?:", p)})").ToArray();
+				return PatternList?.Select(p => $@"(?:{string.Join(")|(?:", p)})").ToArray();
 			});
 
 			// Each enumeration assignment replaces the previous list.
