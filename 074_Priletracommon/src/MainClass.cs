@@ -147,7 +147,9 @@ namespace Priletra.common
             public static object DoTask(Task Task)
             {
                 var t = Task.GetType();
-                if (t.IsGenericType)
+                while (t != null && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Task<>)))
+                    t = t.BaseType;
+                if (t != null)
                 {
                     var gen = t.GetGenericArguments();
                     var DoTaskClassGenT = typeof(DoTaskClassGen<>).MakeGenericType(gen);
