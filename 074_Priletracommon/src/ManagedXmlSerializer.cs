@@ -28,7 +28,11 @@ namespace Priletra.common
                 ret = XmlSerializer.FromTypes(new Type[] { typ })[0];
                 lock (XmlSerializerList)
                 {
-                    XmlSerializerList.Add(typ, ret);
+                    XmlSerializer existing;
+                    if (XmlSerializerList.TryGetValue(typ, out existing))
+                        ret = existing;
+                    else
+                        XmlSerializerList.Add(typ, ret);
                 }
                 return ret;
             }
