@@ -105,7 +105,10 @@ namespace Priletra.common
         {
             // A self-closing element holds no items.
             if (reader.IsEmptyElement)
+            {
+                reader.Read();
                 return;
+            }
 
             reader.Read();
             while (reader.NodeType != XmlNodeType.EndElement && reader.NodeType != XmlNodeType.None)
