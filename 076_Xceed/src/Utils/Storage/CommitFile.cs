@@ -249,9 +249,9 @@ namespace Xceed.Utils.Storage
 
     public override bool IsSameAs( FileSystemItem target )
     {
-      // The comparison is delegated to the target's own non-public IsSameAs, given the wrapped
+      // The comparison is delegated to the target's own IsSameAs, given the wrapped
       // file; if no such method is found, the answer is false.
-      MethodInfo method = target.GetType().GetMethod( "IsSameAs", BindingFlags.NonPublic );
+      MethodInfo method = target.GetType().GetMethod( "IsSameAs", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic );
       if( method == null )
         return false;
       return (bool)method.Invoke( target, new object[] { m_matchingFile } );
@@ -259,7 +259,7 @@ namespace Xceed.Utils.Storage
 
     protected override bool IsPathRooted( string path )
     {
-      MethodInfo method = m_matchingFile.GetType().GetMethod( "IsPathRooted", BindingFlags.NonPublic );
+      MethodInfo method = m_matchingFile.GetType().GetMethod( "IsPathRooted", BindingFlags.Instance | BindingFlags.NonPublic );
       if( method == null )
         return false;
       return (bool)method.Invoke( m_matchingFile, new object[] { path } );
@@ -388,7 +388,11 @@ namespace Xceed.Utils.Storage
           // Someone else created a file under the freed name; throwing here leaves both files as
           // they are, with the original still renamed aside.
           if( m_writingFile.Exists )
-            throw new ItemAlreadyExistsException( "The output file already exists.", m_writingFile );
+          {
+            AbstractFile existingFile = m_writingFile;
+            m_writingFile = null;
+            throw new ItemAlreadyExistsException( "The output file already exists.", existingFile );
+          }
 
           // Whatever the result, the delayed operations were managed by the inner writing file.
           // The delayed operations may throw exception from the underlying storage and throw off
