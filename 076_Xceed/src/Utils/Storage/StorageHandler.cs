@@ -584,7 +584,8 @@ namespace Xceed.Utils.Storage
               }
               catch
               {
-                // Can't report errors from trying to reopen with a reduced share option.
+                // Errors from reopening with a reduced share option are passed on to the caller.
+                throw;
               }
             }
           }
