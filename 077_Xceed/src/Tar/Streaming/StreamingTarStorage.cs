@@ -294,10 +294,32 @@ namespace Xceed.Tar.Streaming
 
                         // The byte count returned here feeds the padding computation after the
                         // loop.
-                        totalDataCopied = StreamCopy.Copy( source, fileStream, fileSize, bufferSize, delegate( long bytesWritten )
+                        long dataStart = source.CanSeek ? source.Position : -1;
+                        try
                         {
-                          eventsSession.OnBytesProcessed( bytesWritten );
-                        } );
+                          totalDataCopied = StreamCopy.Copy( source, fileStream, fileSize, bufferSize, delegate( long bytesWritten )
+                          {
+                            eventsSession.OnBytesProcessed( bytesWritten );
+                          } );
+                        }
+                        catch
+                        {
+                          // Return to the start of the entry's data so a skip or retry stays aligned.
+                          // A source that only seeks forward counts the bytes already read, so a
+                          // skip still lands on the next header.
+                          if( dataStart >= 0 )
+                          {
+                            try
+                            {
+                              source.Seek( dataStart, SeekOrigin.Begin );
+                            }
+                            catch( NotSupportedException )
+                            {
+                              totalDataCopied = source.Position - dataStart;
+                            }
+                          }
+                          throw;
+                        }
                       }
                     }
                     finally
