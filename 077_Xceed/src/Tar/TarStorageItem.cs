@@ -634,6 +634,8 @@ namespace Xceed.Tar
       // UStar indicator && Version
       bBuffer = reader.ReadBytes( TarStorageItem.MagicFieldLength );
       m_magicField = this.GetHeaderEncoding().GetString( bBuffer );
+      if( ( m_magicField != TarStorageItem.GNUTarMagic ) && ( m_magicField != TarStorageItem.EmptyMagic ) )
+        m_magicField = m_magicField.Substring( 0, TarStorageItem.USTarMagic.Length );
 
       // User Name
       bBuffer = reader.ReadBytes( TarStorageItem.UserNameLength );
