@@ -13,7 +13,7 @@ using System.Runtime.InteropServices;
 
 [assembly: AssemblyProduct("Xceed Tar for .NET v6.3")]
 [assembly: AssemblyCompany("Xceed Software Inc.")]
-[assembly: System.Configuration.Assemblies.AssemblyDelaySign(false)]
+[assembly: AssemblyDelaySign(false)]
 [assembly: AssemblyDefaultAlias("Xceed.Tar.v6.3.dll")]
 
 [assembly: AssemblyTitle("Xceed.Tar.v6.3 Client Profile")]
