@@ -598,14 +598,13 @@ namespace Xceed.Utils.Collections
         if( key == null )
           throw new ArgumentNullException( "key" );
 
-        ValueType value = art_search( key );
-        // A stored value equal to default(ValueType) is reported exactly like a missing key here,
-        // in ContainsKey, TryGetValue and Remove, because art_search returns default for both
-        // cases.
-        if( EqualityComparer<ValueType>.Default.Equals( value, default(ValueType)/*is null*/ ) )
+        art_leaf leaf = search_leaf( key );
+        // The leaf itself is looked up, so a stored value equal to default(ValueType) is still
+        // found.
+        if( leaf == null )
           throw new KeyNotFoundException( key );
 
-        return value;
+        return leaf.value;
       }
       set
       {
@@ -627,30 +626,31 @@ namespace Xceed.Utils.Collections
       if( m_readOnly )
         throw new NotSupportedException( "The IDictionary is read-only." );
 
-      // art_insert has already stored the new value when it returns the previous one. The
-      // exception is raised after the overwrite, not instead of it.
-      ValueType added = art_insert( key, value );
-
-      if( added != null )
+      // The key is looked up first, so an existing value is left untouched when the exception is
+      // raised.
+      if( search_leaf( key ) != null )
         throw new ArgumentException( "An element with the same key already exists in the IDictionary." );
+
+      ValueType added = art_insert( key, value );
     }
 
     bool IDictionary<string, ValueType>.ContainsKey( string key )
     {
-      ValueType value = art_search( key );
-      return !EqualityComparer<ValueType>.Default.Equals( value, default( ValueType ) );
+      return search_leaf( key ) != null;
     }
 
     bool IDictionary<string, ValueType>.Remove( string key )
     {
-      ValueType value = art_delete( key );
-      return !EqualityComparer<ValueType>.Default.Equals( value, default( ValueType ) );
+      ulong before = this.size;
+      art_delete( key );
+      return this.size != before;
     }
 
     bool IDictionary<string, ValueType>.TryGetValue( string key, out ValueType value )
     {
-      value = art_search( key );
-      return !EqualityComparer<ValueType>.Default.Equals( value, default( ValueType ) );
+      art_leaf leaf = search_leaf( key );
+      value = ( leaf != null ) ? leaf.value : default( ValueType );
+      return leaf != null;
     }
 
     // ICollection<KeyValuePair<,>>
@@ -850,6 +850,8 @@ namespace Xceed.Utils.Collections
 
           // Depth advances by the full logical prefix length, not just the stored part.
           depth = checked( depth + node.partial_len );
+          if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
+            return default( ValueType );
         }
 
         // Recursively search
@@ -860,6 +862,38 @@ namespace Xceed.Utils.Collections
       }
 
       return default( ValueType );
+    }
+
+    art_leaf search_leaf( /*const*/ string key )
+    {
+      Item item = this.root;
+      int depth = 0;
+
+      while( item != null )
+      {
+        if( IS_LEAF( item ) )
+        {
+          art_leaf leaf = LEAF_RAW( item );
+          return ( leaf_matches( leaf, key, depth ) == 0 ) ? leaf : null;
+        }
+
+        art_node node = (art_node)item;
+
+        if( node.partial_len != 0 )
+        {
+          if( check_prefix( node, key, depth ) != Math.Min( MAX_PREFIX_LEN, node.partial_len ) )
+            return null;
+
+          depth = checked( depth + node.partial_len );
+          if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
+            return null;
+        }
+
+        item = find_child( node, GetKeyByte( key, depth ) );
+        depth = checked( depth + 1 );
+      }
+
+      return null;
     }
 
     // Find the minimum leaf under a node
@@ -1563,6 +1597,8 @@ namespace Xceed.Utils.Collections
           return null;
         }
         depth = checked( depth + n.partial_len );
+        if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
+          return null;
       }
 
       // Find child node
@@ -1712,12 +1748,12 @@ namespace Xceed.Utils.Collections
     }
 
     /// <summary>
-    /// A null stack stands for an empty tree or a lone leaf root, and TreeTraversalGetNextLeaf then
-    /// returns the root as a leaf.
+    /// A null stack stands for an empty tree. A lone leaf root is placed under a one-child Node4 so
+    /// that the walk returns it once.
     /// </summary>
     Stack<TreeTraversalPosition> TreeTraversalStart()
     {
-      if( ( root == null ) || IS_LEAF( root ) )
+      if( root == null )
       {
         return null;
       }
@@ -1725,7 +1761,15 @@ namespace Xceed.Utils.Collections
       var stack = new Stack<TreeTraversalPosition>();
 
       var position = new TreeTraversalPosition( );
-      position.Node = (art_node)root;
+      if( IS_LEAF( root ) )
+      {
+        art_node4 holder = (art_node4)alloc_node( NodeType.Node4 );
+        holder.children[ 0 ] = root;
+        holder.num_children = 1;
+        position.Node = holder;
+      }
+      else
+        position.Node = (art_node)root;
       position.Index = -1;
 
       stack.Push( position );
@@ -1752,7 +1796,7 @@ namespace Xceed.Utils.Collections
         // find next index with child
         ++current.Index;
         // Null slots are skipped.
-        while( ( current.Index < current.Node.num_children )
+        while( ( current.Index < ( ( current.Node.type >= NodeType.Node48 ) ? current.Node.children.Length : current.Node.num_children ) )
           && ( ( child = current.Node.children[ current.Index ] ) == null ) )
         {
           ++current.Index;
@@ -1835,7 +1879,7 @@ namespace Xceed.Utils.Collections
         art_node node = (art_node)item;
 
         // If the depth matches the prefix, we need to handle this node
-        if( depth == key_len )
+        if( depth == checked( key_len * 2 ) )
         {
           // Any leaf below can confirm the skipped bytes; the minimum is used.
           art_leaf l = minimum( node );
@@ -1857,7 +1901,7 @@ namespace Xceed.Utils.Collections
             return 0;
 
           // If the whole prefix matched, iterate on this node
-          else if( checked( depth + prefix_len ) == key_len )
+          else if( checked( depth + prefix_len ) == checked( key_len * 2 ) )
             return recursive_iter( node, cb, userData );
 
           // Otherwise, check if the prefix matched
