@@ -227,9 +227,12 @@ namespace Xceed.Utils.Threading
         return false;
 
       UInt32 memSize;
-      // The product is computed in checked context, so an overflow throws instead of wrapping; for
+      // The product is computed in 64 bits, and a size past the largest array returns false; for
       // example 16 blocks of 65536 bytes give 1048576 bytes.
-      memSize = checked( numBlocks * _blockSize );
+      UInt64 memSize64 = (UInt64)numBlocks * _blockSize;
+      if( memSize64 > int.MaxValue )
+        return false;
+      memSize = (UInt32)memSize64;
       if( ( memSize / _blockSize ) != numBlocks )
         return false;
 
@@ -858,7 +861,7 @@ namespace Xceed.Utils.Threading
       if( ! wait && m_items.IsEmpty )
         return;
 
-      while( !m_items.IsEmpty || this.threadIndices.Count > 0 )
+      while( !m_items.IsEmpty || this.threadIndices.Count > 0 || this.refs.RefsList.Count > 0 )
       {
         #region First Part, send items to threads
 
@@ -935,8 +938,10 @@ namespace Xceed.Utils.Threading
           CMemBlocks2 getFirst = null;
           UInt64 getFirstKey = 0;
 
-          // The finished result with the smallest sequence number is taken out of the sorted list.
-          if( listValues.Count > 0 )
+          // The finished result with the smallest sequence number is taken out of the sorted list
+          // once no older item is still running.
+          if( listValues.Count > 0 && ( this.threadIndices.Count == 0 ||
+              this.refs.RefsIndexes[ 0 ] < threads.List[ this.threadIndices[ 0 ] ].UpdateIndex ) )
           {
             getFirst = listValues[ 0 ];
             getFirstKey = this.refs.RefsIndexes[ 0 ];
@@ -1014,8 +1019,8 @@ namespace Xceed.Utils.Threading
             if( ex2 == null )
             {
               thread1.OutStreamSpec.WriteToRealStream();
-              thread1.OutStreamSpec.ReleaseOutStream();
             }
+            thread1.OutStreamSpec.ReleaseOutStream();
 
             iItem2.ProcessEnded( ex2 );
             iItem2.Complete( ex2 );
@@ -1410,6 +1415,12 @@ namespace Xceed.Utils.Threading
 
     public void ReleaseOutStream()
     {
+      if( this.OutSeqStream != null )
+      {
+        this.OutSeqStream.Dispose();
+        this.OutSeqStream = null;
+      }
+      this.OutStream = null;
     } // ReleaseOutStream
 
     #region CMemLockBlocks _Blocks
