@@ -402,8 +402,7 @@ namespace Xceed.Zip
     }
 
     /// <summary>
-    /// Unlike the other setters, this one does not call RequiresUpdate unless a folder's
-    /// persistence changes.
+    /// Like the other setters, this one calls RequiresUpdate when the value changes.
     /// </summary>
     public void SetLastModifiedDateTimeCore( DateTime value )
     {
@@ -412,6 +411,8 @@ namespace Xceed.Zip
         m_header.LastModifiedDateTime = value;
         if( this.IsFolder == true )
           this.FolderPersistent = true;
+
+        this.RequiresUpdate();
       }
     }
 
