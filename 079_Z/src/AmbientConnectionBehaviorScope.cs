@@ -384,10 +384,10 @@ internal class RetryingConnectionInit : ConnectionHolder
 				// zero. Any other failure is logged and rethrown with its original stack.
 				if (DbExceptionExtensions.IsTransient(e) && bulkOperation.RetryCount > 0)
 				{
-					// Worked numbers: RetryCount 3 allows retries at attempts 0 and 1, so the
-					// third transient failure throws, giving 3 opens in all. RetryCount 1 throws
-					// on the first transient failure.
-					if (attempts < bulkOperation.RetryCount - 1)
+					// Worked numbers: RetryCount 3 allows retries at attempts 0, 1 and 2, so the
+					// fourth transient failure throws, giving 4 opens in all. RetryCount 1 retries
+					// once and throws on the second transient failure.
+					if (attempts < bulkOperation.RetryCount)
 					{
 						if (bulkOperation.ShouldTrackSqlTime())
 							bulkOperation.LogRetry(e, bulkOperation.RetryInterval);
