@@ -99,11 +99,10 @@ internal class BulkCommandBuilder
         }
         foreach (ColumnMappingState column in columnMappings)
         {
-            // This returns rather than skipping. Any mapping after the first ZZZ_INDEX entry gets
-            // no parameter.
+            // ZZZ_INDEX entries are skipped and get no parameter.
             if (column.TableName == "ZZZ_INDEX")
             {
-                return;
+                continue;
             }
             string parameterName = column.TableName;
             DbParameter parameter = command.CreateParameter();
@@ -171,7 +170,8 @@ internal class BulkCommandBuilder
         if (string.IsNullOrEmpty(CachedInsertSql))
         {
             BulkOperation operation = context.lcz;
-            // A RETURNING clause is added when audit is disabled or lpg has output columns.
+            // A RETURNING clause is added when audit is on (IsAuditDisabled holds UseAudit) or lpg
+            // has output columns.
             bool hasReturning = operation.IsAuditDisabled || operation.Context.lpg.Count > 0;
             string sql;
             // When lpd is empty, a default row is inserted that names only one column. lym is
@@ -494,10 +494,10 @@ internal class BulkCommandBuilder
             if (!string.IsNullOrEmpty(context.lcz.DeleteMatchedAndFormula))
             {
                 var formula = context.lcz.DeleteMatchedAndFormula;
-                formula = formula.Replace("StagingTable.", ":");
                 formula = formula.Replace("\"StagingTable.\"", ":");
-                formula = formula.Replace("DestinationTable.", "");
+                formula = formula.Replace("StagingTable.", ":");
                 formula = formula.Replace("\"DestinationTable.\"", "");
+                formula = formula.Replace("DestinationTable.", "");
                 condition = condition + " AND (" + formula + ")";
             }
         }
