@@ -619,7 +619,7 @@ internal class BulkExecutor
 
           Execute(action.lcy);
         }
-      } while (batch.mzn >= action.BatchSize - 1);
+      } while (batch != null && batch.mzn >= action.BatchSize - 1);
     }
     else if (action.lcw.Count > action.BatchSize)
     {
@@ -1007,6 +1007,13 @@ internal class BulkExecutor
                       retrySingle = true;
                       backupBatchSize = action.BatchSize;
                       action.BatchSize = 1;
+
+                      if (action.lcz.TransactionMode == InternalTransactionType.ByBatch)
+                      {
+                        command.Transaction.Rollback();
+                        transactionHandled = false;
+                      }
+
                       continue;
                     }
                   }
