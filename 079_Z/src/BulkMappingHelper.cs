@@ -189,6 +189,11 @@ internal class BulkMappingHelper
                         }
                     }
 
+                    if (accessor.IsFromForeignKey & excludeForeignKeys)
+                    {
+                        continue;
+                    }
+
                     object value = null;
                     try
                     {
