@@ -432,6 +432,8 @@ FROM    (@(Model.StagingTable))" :
 
         command.CommandText = ResolveCommandText(context, command, CachedInsertSql).Replace("@(Model.DestinationTableName)", context.BulkOperation.Context.EscapedDestinationTableName)
             .Replace("@(Model.IdentityTableName)", context.IdentityTableName)
+            .Replace("@(Model.OutputTableName)", context.TemporaryTableName + "z")
+            .Replace("@(Model.OutputTableNamePK)", context.TemporaryTableName.Replace(".", "") + "z")
             ;
     }
 
@@ -798,10 +800,10 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
 
     public void CreateTemporaryTable(BulkContext context, DbCommand command)
     {
-        // An Azure table gets a keyed table, Oracle gets the DECLARE form, and anything else gets
-        // a global temporary table.
+        // An Azure table gets a keyed table, Oracle gets a global temporary table, and anything
+        // else gets the DECLARE form.
         string sql = context.BulkOperation.Context.Table.IsSqlAzure ? CreateTemporaryTablePkSql :
-            (context.BulkOperation.Context.Table.IsOracle ? DeclareTemporaryTableSql : CreateTemporaryTableSql);
+            (context.BulkOperation.Context.Table.IsOracle ? CreateTemporaryTableSql : DeclareTemporaryTableSql);
 
         sql = sql
             .Replace("@(Model.TemporaryTableName)", context.TemporaryTableName)
