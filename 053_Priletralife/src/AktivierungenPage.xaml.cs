@@ -91,7 +91,7 @@ namespace Priletra.life
                     {
                         var TechDaten = Entry.TechDaten;
                         TechDaten.GeaendertDatum = DateTime.Now;
-                        TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
+                        TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
                     }
                 }
 
@@ -157,7 +157,7 @@ namespace Priletra.life
                 {
                     var TechDaten = Entry.TechDaten;
                     TechDaten.GeaendertDatum = DateTime.Now;
-                    TechDaten.GeloeschtUser = MainModule.ActUser.Acronym;
+                    TechDaten.GeaendertUser = MainModule.ActUser.Acronym;
                 }
 
                 if (SaveData(false))
