@@ -93,6 +93,14 @@ public class PageDialogWrapperControl : ContentControl
 
         Content = Page;
         Page.ModalReturnValueSetted += ReturnValueSetted;
+        // A cached page outlives this wrapper: the handler is detached while the dialog is closed,
+        // so a later wrapper of the same page is the only one its return value confirms.
+        Unloaded += (_, _) => Page.ModalReturnValueSetted -= ReturnValueSetted;
+        Loaded += (_, _) =>
+        {
+            Page.ModalReturnValueSetted -= ReturnValueSetted;
+            Page.ModalReturnValueSetted += ReturnValueSetted;
+        };
         Page.Loaded += PageLoaded;
     }
 
