@@ -51,9 +51,8 @@ namespace Priletra.life.emawUi
             Guid.TryParse(spGr.Groups["EreignisID"].Value, out ereignisID);
             EreignisID = ereignisID;
             DateTime ereignisDateTime;
-            // DateTime.TryParse uses the current culture, so the dd.MM.yyyy date parses correctly
-            // only under a culture with that order.
-            DateTime.TryParse(spGr.Groups["Datum"].Value, out ereignisDateTime);
+            // The date is always dd.MM.yyyy, whatever the current culture.
+            DateTime.TryParseExact(spGr.Groups["Datum"].Value, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out ereignisDateTime);
             EreignisDatum = ereignisDateTime;
             // Each entry is " am dd.MM.yyyy HH:mm von X". Chars 4–19 hold the 16-char timestamp
             // and the text from char 25 on is X. The first entry has a leading blank and the
