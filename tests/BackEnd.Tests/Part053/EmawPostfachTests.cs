@@ -1,4 +1,6 @@
+using System.Globalization;
 using Priletra.life;
+using Priletra.life.emawUi;
 using Xunit;
 
 namespace BackEnd.Tests.Part053;
@@ -30,5 +32,27 @@ public class EmawPostfachTests
     {
         Assert.Equal("Eintritt-K123456789.pdf", new EmawAnlagen { Bezeichnung = "K123456789-20250303-101500-001-Eintritt.pdf" }.ReadableBezeichnung);
         Assert.Equal("Dokument.pdf", new EmawAnlagen { DokumentTyp = "PDF" }.ReadableBezeichnung);
+    }
+
+    /// <summary>
+    /// A message's notes are stored as text with dd.MM.yyyy dates and processing stamps (EreignisBemerkung) and read
+    /// back alike whatever the culture of the machine.
+    /// </summary>
+    [Fact]
+    public void Stored_notes_read_their_dates_under_any_culture()
+    {
+        var id = Guid.NewGuid();
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        try
+        {
+            var note = Assert.Single(EreignisBemerkung.Parse($"<- 13.05.2025 - Eintritt[{id}] (Verarbeitet am 14.05.2025 09:30 von ABC, am 20.05.2025 10:00 von XYZ): \r\nBitte prüfen\u001d"));
+            Assert.Equal((new DateTime(2025, 5, 13), id, "Bitte prüfen"), (note.EreignisDatum, note.EreignisID, note.Bemerkungen));
+            Assert.Equal(new[] { (new DateTime(2025, 5, 14, 9, 30, 0), "ABC"), (new DateTime(2025, 5, 20, 10, 0, 0), "XYZ") }, note.Verarbeitet.Select(x => (x.Item1, x.Item2)));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }
