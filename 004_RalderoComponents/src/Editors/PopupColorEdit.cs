@@ -13,12 +13,12 @@ namespace Raldero.Components.Editors {
         /// Konstruktor.
         /// </summary>
         public PopupColorEdit() {
-            // The editor starts with large chips, no "no color" button and the standard palette.
+            // The editor starts with large chips, no "no color" button and its own copy of the standard palette.
             // The used-colors palette is appended to this list when UsedColors is set.
             this.ChipSize = ChipSize.Large;
             this.ShowNoColorButton = false;
             this.ShowMoreColorsButton = true;
-            this.Palettes = ColorLibrary.StandardPalette;
+            this.Palettes = new PaletteCollection("Priletra.life-Palette", ColorLibrary.StandardPalette.ToArray());
             }
 
         #region Eigenschaften
