@@ -87,8 +87,8 @@ public partial class MainWindow : ThemedWindow
         MonitorInfo mInfo = new() { Size = 40 };
         GetMonitorInfo(new HandleRef(this, monitor), ref mInfo);
         var workingArea = new Int32Rect(mInfo.WorkArea.Left, mInfo.WorkArea.Top, mInfo.WorkArea.Right - mInfo.WorkArea.Left, mInfo.WorkArea.Bottom - mInfo.WorkArea.Top);
-        var x = (workingArea.Width - (int)Width) / 2;
-        var y = (workingArea.Height - (int)Height) / 2;
+        var x = workingArea.X + (workingArea.Width - (int)Width) / 2;
+        var y = workingArea.Y + (workingArea.Height - (int)Height) / 2;
         // Left/Top are NaN before the window is positioned; IsNormal also rejects exactly 0, so a
         // window at the origin never counts as centered.
         return double.IsNormal(Left) && double.IsNormal(Top) && Math.Abs(Left - x) < 5 && Math.Abs(Top - y) < 5;
