@@ -87,7 +87,7 @@ namespace BelveNor.HelperClasses
                             key = bi.Name = $"BarItem_{Interlocked.Increment(ref _BarItemNr)}";
                     }
                     if (string.IsNullOrWhiteSpace(key)) Remove(item);
-                    else if (!ItemsDict.ContainsKey(key)) ItemsDict.Add(key, item);
+                    else if (!ItemsDict.TryGetValue(key, out var stale) || !Contains(stale)) ItemsDict[key] = item;
                     else if(!item.Equals(ItemsDict[key]))
                     {
                         // In this branch, neu is the item already registered under the key.
