@@ -39,7 +39,10 @@ namespace Priletra.common
         public void ReadXml(XmlReader reader)
         {
             if (reader.IsEmptyElement)
+            {
+                reader.Read();
                 return;
+            }
 
             reader.Read();
             while (reader.NodeType != XmlNodeType.EndElement && reader.NodeType != XmlNodeType.None)
