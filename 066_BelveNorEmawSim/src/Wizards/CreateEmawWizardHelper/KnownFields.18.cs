@@ -63,11 +63,11 @@ public partial class KnownFields
 						.GetXmlData().Root["ereignis"].Select(new[] { "ereignisneu", "." })["foerderzielABH"].GetString();
 					// Uses the same matching rule as above and copies the remark from the first
 					// matching event.
-					bemerkungcosach = typ => typ.VorherigeEreignisse.FirstOrDefault(e =>
+					bemerkungcosach = typ => typ.VorherigeEreignisse.Where(e =>
 					e.EreignisArt == art ||
 					(e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) &&
 					e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungAMP))))
-					.GetXmlData().Root["ereignis"].Select(new[] { "ereignisneu", "." })["bemerkungcosach"].GetString();
+					.Select(e => e.GetXmlData().Root["ereignis"].Select(new[] { "ereignisneu", "." })["bemerkungcosach"].GetString()).FirstOrDefault();
 					bemerkung = _ => null;
 				}
 			}
