@@ -28,14 +28,13 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                         static kundendaten()
                         {
                             // Taken from the first earlier event of this kind or a correction of a
-                            // registration; FirstOrDefault yields null when none exists, and the
-                            // chained calls then rely on GetXmlData handling null.
+                            // registration; null when none exists.
                             referenznr = typ =>
-                                typ.VorherigeEreignisse.FirstOrDefault(e =>
+                                typ.VorherigeEreignisse.Where(e =>
                                     (e.EreignisArt == (art))
                                     || ((e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur))
                                         && (e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungAMP)))))
-                                    .GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString();
+                                    .Select(e => e.GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString()).FirstOrDefault();
 
                             // Any and First use the same condition, so First cannot throw here;
                             // besides registrations and their corrections, a change of participant
