@@ -48,9 +48,8 @@ internal class ListModel : SimpleTypeModel
 		// can be taken from the head of its list.
 		if (string.IsNullOrWhiteSpace(itemType))
 		{
-			// Any nested simpleType counts, not just a direct child; more than one makes
-			// SingleOrDefault throw.
-			XElement XStore = List?.Descendants("{http://www.w3.org/2001/XMLSchema}simpleType")?.DefaultIfEmpty(null)?.SingleOrDefault();
+			// Only a direct child counts; types nested in it are parsed with it.
+			XElement XStore = List?.Elements("{http://www.w3.org/2001/XMLSchema}simpleType")?.DefaultIfEmpty(null)?.SingleOrDefault();
 
 			if (XStore != null)
 			{
