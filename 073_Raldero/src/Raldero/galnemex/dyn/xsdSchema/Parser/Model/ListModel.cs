@@ -59,27 +59,28 @@ internal class ListModel : SimpleTypeModel
 			}
 		}
 
-		// The list model goes in front of its inline item types. Each single-valued facet throws
-		// if it occurs more than once; pattern and enumeration may repeat.
+		// The list model goes in front of its inline item types. Only direct facets count, so those
+		// of an inline item type stay with its own model. Each single-valued facet throws if it
+		// occurs more than once; pattern and enumeration may repeat.
 		l.Insert(0, new ListModel(List, name, itemType){
-			Length = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}length").Select(x=> new FixableConstraintParsedData()
+			Length = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}length").Select(x=> new FixableConstraintParsedData()
 			{
 				Value   = x.Attribute("value")?.Value,
 				IsFixed = x.Attribute("fixed")?.Value ?? "false"
 			}).SingleOrDefault(),
-			MinLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}minLength").Select(x=> new FixableConstraintParsedData()
+			MinLength = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}minLength").Select(x=> new FixableConstraintParsedData()
 			{
 				Value   = x.Attribute("value")?.Value,
 				IsFixed = x.Attribute("fixed")?.Value ?? "false"
 			}).SingleOrDefault(),
-			MaxLength = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}maxLength").Select(x=> new FixableConstraintParsedData()
+			MaxLength = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}maxLength").Select(x=> new FixableConstraintParsedData()
 			{
 				Value   = x.Attribute("value")?.Value,
 				IsFixed = x.Attribute("fixed")?.Value ?? "false"
 			}).SingleOrDefault(),
-			Pattern = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}pattern").Select(x=> x.Attribute("value")?.Value).ToArray(),
-			EnumValues = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}enumeration").Select(x=> x.Attribute("value")?.Value).ToArray(),
-			WhiteSpace = Restrictions.Descendants("{http://www.w3.org/2001/XMLSchema}whiteSpace").Select(x => new FixableConstraintParsedData()
+			Pattern = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}pattern").Select(x=> x.Attribute("value")?.Value).ToArray(),
+			EnumValues = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}enumeration").Select(x=> x.Attribute("value")?.Value).ToArray(),
+			WhiteSpace = Restrictions.Elements("{http://www.w3.org/2001/XMLSchema}whiteSpace").Select(x => new FixableConstraintParsedData()
 			{
 				Value = x.Attribute("value")?.Value,
 				IsFixed = x.Attribute("fixed")?.Value ?? "false"
