@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using Raldero.emaw.dyn.EditViewModels;
@@ -42,6 +43,24 @@ public class XsdSchemaTests
         Assert.Equal("2025", xml.Element(ns + "ereignis").Element(ns + "datum").Element(ns + "jahr").Value);
         Assert.Equal("Abmeldung", xml.Element(ns + "ereignis").Element(ns + "art").Value);
         Assert.Equal(new[] { "AB", "CDE" }, xml.Element(ns + "ereignis").Elements(ns + "kennung").Select(k => k.Value));
+    }
+
+    [Fact]
+    public async Task ParseXml_ReadsTheElementsAfterAnEmptyOptionalOne()
+    {
+        var doc = await EmawSchema.Load().ParseXml(EmawSchema.Message.Replace("<betrag>12.50</betrag>", "<betrag/>"), CancellationToken.None);
+
+        Assert.Equal("CDE", doc.Root.Select("ereignis/kennung/1").GetString());
+    }
+
+    [Fact]
+    public async Task ParseXml_ReadsEachMemberOfAnAllGroup()
+    {
+        var xsd = Regex.Replace(EmawSchema.Xsd, @"<xs:sequence>(\s*<xs:element name=""jahr""[\s\S]*?)</xs:sequence>", "<xs:all>$1</xs:all>");
+
+        var doc = await EmawSchema.Load(xsd).ParseXml(EmawSchema.Message, CancellationToken.None);
+
+        Assert.Equal(new DateTime(2024, 2, 29), doc.Root["ereignis"]["datum"].GetDateTime());
     }
 
     [Fact]
