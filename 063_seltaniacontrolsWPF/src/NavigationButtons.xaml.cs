@@ -17,9 +17,13 @@ namespace seltania.controlsWPF
 
         public event NavigateForwardEventHandler NavigateForward;
 
-        public static readonly DependencyProperty CanGoForwardProperty = DependencyProperty.Register(nameof(CanGoForward), typeof(bool), typeof(NavigationButtons), new PropertyMetadata());
+        public static readonly DependencyProperty CanGoForwardProperty = DependencyProperty.Register(nameof(CanGoForward), typeof(bool), typeof(NavigationButtons), new PropertyMetadata(false, CanGoForwardChanged));
 
-        public static readonly DependencyProperty CanGoBackProperty = DependencyProperty.Register(nameof(CanGoBack), typeof(bool), typeof(NavigationButtons), new PropertyMetadata());
+        public static readonly DependencyProperty CanGoBackProperty = DependencyProperty.Register(nameof(CanGoBack), typeof(bool), typeof(NavigationButtons), new PropertyMetadata(false, CanGoBackChanged));
+
+        private static void CanGoForwardChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => ((NavigationButtons)d).ForwardButton.IsEnabled = (bool)e.NewValue;
+
+        private static void CanGoBackChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) => ((NavigationButtons)d).BackButton.IsEnabled = (bool)e.NewValue;
 
         #region public props
 
@@ -27,7 +31,7 @@ namespace seltania.controlsWPF
         {
             get => (bool)GetValue(CanGoForwardProperty);
             // The setter enables the button directly; a value set through binding or SetValue
-            // bypasses this wrapper and leaves the button's state unchanged.
+            // bypasses this wrapper and reaches the button through the change callback.
             set
             {
                 ForwardButton.IsEnabled = value;
