@@ -1960,6 +1960,10 @@ namespace seltania.controlsWPF
                 {
                     Value = !(bool)Value;
                 }
+                if (NextMember != null)
+                {
+                    return NextMember.GetValueIntern(Value, Scoop, IsSource, Parameter);
+                }
                 return Value;
             }
             public override string ToString()
