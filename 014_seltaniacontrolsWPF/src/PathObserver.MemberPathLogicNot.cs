@@ -18,6 +18,8 @@ namespace seltania.controlsWPF
             internal override object GetValueIntern(object Value, Dictionary<MemberPathVariable, object> Scoop, bool IsSource, object Parameter) {
                 if (Value != null && Value is bool)
                     Value = !(bool)Value;
+                if (this.NextMember != null)
+                    return this.NextMember.GetValueIntern(Value, Scoop, IsSource, Parameter);
                 return Value;
             }
 
