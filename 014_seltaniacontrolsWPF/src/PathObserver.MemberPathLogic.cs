@@ -7,8 +7,8 @@ namespace seltania.controlsWPF
     public abstract partial class PathObserver
     {
         /// <summary>
-        /// Boolean logic node. Null operands count as false. The result is returned directly,
-        /// without passing through NextMember.
+        /// Boolean logic node. Null operands count as false. The result is passed on to
+        /// NextMember when there is one.
         /// </summary>
         protected class MemberPathLogic : MemberPathBase
         {
@@ -33,18 +33,22 @@ namespace seltania.controlsWPF
                         // listeners.
                         var Right = ((bool?)this.Right.GetValueIntern(Value, Scoop, IsSource, Parameter)).GetValueOrDefault();
                         if (this.Type == ExpressionType.And)
-                            return Left && Right;
+                            Value = Left && Right;
                         else
-                            return Left || Right;
+                            Value = Left || Right;
+                        break;
                     case ExpressionType.AndAlso:
                         // AndAlso and OrElse skip the right side when the left side decides the
                         // result, so the right side's listeners are not refreshed then.
-                        return Left && ((bool?)this.Right.GetValueIntern(Value, Scoop, IsSource, Parameter)).GetValueOrDefault();
+                        Value = Left && ((bool?)this.Right.GetValueIntern(Value, Scoop, IsSource, Parameter)).GetValueOrDefault();
+                        break;
                     case ExpressionType.OrElse:
-                        return Left || ((bool?)this.Right.GetValueIntern(Value, Scoop, IsSource, Parameter)).GetValueOrDefault();
-                    default:
-                        return Value;
+                        Value = Left || ((bool?)this.Right.GetValueIntern(Value, Scoop, IsSource, Parameter)).GetValueOrDefault();
+                        break;
                 }
+                if (this.NextMember != null)
+                    return this.NextMember.GetValueIntern(Value, Scoop, IsSource, Parameter);
+                return Value;
             }
 
             public override string ToString() => this.Left.ToString() + " " + this.Type.ToString() + " " +
