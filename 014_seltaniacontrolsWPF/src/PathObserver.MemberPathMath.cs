@@ -37,9 +37,8 @@ namespace seltania.controlsWPF
                     t1=t1.GetGenericArguments()[0];
                 if (t2.IsGenericType && t2.GetGenericTypeDefinition() == typeof(Nullable<>))
                     t2=t2.GetGenericArguments()[0];
-                // Only value types on the left take this path. A string on the left is a reference
-                // type and skips the string branch.
-                if (t1.IsValueType) {
+                // Value types and strings on the left take this path.
+                if (t1.IsValueType || t1 == typeof(string)) {
                     if (t1 == typeof(string) || (t2 == typeof(string) && (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked))) {
                         // String concatenation. A null operand contributes its type name, or an
                         // empty text when the type is string.
