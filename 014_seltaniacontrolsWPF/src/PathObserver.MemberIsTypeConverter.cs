@@ -16,9 +16,9 @@ namespace seltania.controlsWPF
             }
 
             internal override object GetValueIntern(object Value, Dictionary<MemberPathVariable, object> Scoop, bool IsSource, object Parameter) {
-                // A null value counts as matching the type.
+                // A null value never matches the type.
                 if (Value == null)
-                    Value = true;
+                    Value = false;
                 else
                     Value=((Value.GetType() == this.DataType) || Value.GetType().IsSubclassOf(DataType) || (Value.GetType().GetInterface(this.DataType.Name) != null));
                 if (this.NextMember != null)
