@@ -30,6 +30,34 @@ public class ControlsLogicTests
         Assert.Equal("c", observer.GetValue());
     }
 
+    [Fact]
+    public void PathObserver_ReportsChangesAfterAPauseAndResume()
+    {
+        var root = new Node { Name = "a" };
+        var changes = new List<(string, string)>();
+        using var observer = PathObserver<Node, string>.GetObserver(x => x.Name, root, (o, n) => changes.Add((o, n)));
+
+        observer.StopListenToChanges();
+        observer.StartListenToChanges();
+        root.Name = "b";
+
+        Assert.Equal(new[] { ("a", "b") }, changes);
+    }
+
+    [Fact]
+    public void PathObserver_EvaluatesNegationsStringsAndTypeTests()
+    {
+        var node = new Node { Name = "a" };
+
+        using var negation = PathObserver<Node, bool>.GetObserver(x => !(x.Name == "a" && x.Child != null), node, (o, n) => { });
+        using var text = PathObserver<Node, string>.GetObserver(x => x.Name + "!", node, (o, n) => { });
+        using var typeTest = PathObserver<Node, bool>.GetObserver(x => (object)x.Child is Node, node, (o, n) => { });
+
+        Assert.True(negation.GetValue());
+        Assert.Equal("a!", text.GetValue());
+        Assert.False(typeTest.GetValue());
+    }
+
     private class Counts : INotifyPropertyChanged
     {
         private int? _Extra;
