@@ -18,10 +18,14 @@ namespace seltania.controlsWPF.ValueConverter
             if (!(value is Enum) && !(parameter is Type)) return null;
 
             // Numeric text becomes an int so that Enum.GetName can resolve it. For example, "2"
-            // selects the member whose value is 2.
+            // selects the member whose value is 2. Other text is parsed as a member name.
             if (value is string && int.TryParse(value.ToString(), out var convertedEnum))
             {
                 value = convertedEnum;
+            }
+            else if (value is string)
+            {
+                value = Enum.Parse(parameter as Type, value.ToString());
             }
 
             // An int with no matching member throws InvalidOperationException. A member without a
