@@ -34,9 +34,11 @@ namespace seltania.controlsWPF.ValueConverter
                 return null;
 
             // Numeric text is looked up by value, so "2" with a Type parameter selects the member
-            // whose value is 2.
+            // whose value is 2. Other text is parsed as a member name.
             if (value is string && int.TryParse(value.ToString(), out int tempVale))
                 value = tempVale;
+            else if (value is string)
+                value = Enum.Parse((Type)parameter, value.ToString());
 
             // Enum.GetName gives null for a value with no member, and that ends in an
             // InvalidOperationException.
