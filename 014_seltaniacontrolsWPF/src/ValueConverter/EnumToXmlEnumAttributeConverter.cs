@@ -27,7 +27,7 @@ namespace seltania.controlsWPF.ValueConverter
                 if (value is Enum)
                     attributes = value.GetType().GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? Array.Empty<object>();
                 else if (value is string && parameter != null)
-                    attributes = ((Type)parameter).GetField(value.ToString()).GetCustomAttributes(typeof(XmlEnumAttribute), false);
+                    attributes = ((Type)parameter).GetField(value.ToString())?.GetCustomAttributes(typeof(XmlEnumAttribute), false) ?? Array.Empty<object>();
                 // Any other input gives the text "ERROR".
                 if (attributes == null)
                     return "ERROR";
