@@ -698,8 +698,9 @@ namespace Xceed.Utils.Collections
 
     bool ICollection<KeyValuePair<string, ValueType>>.Remove( KeyValuePair<string, ValueType> item )
     {
-      ValueType value = art_delete( item.Key );
-      return !EqualityComparer<ValueType>.Default.Equals( value, default( ValueType ) );
+      ulong before = this.size;
+      art_delete( item.Key );
+      return this.size != before;
     }
 
     Item find_child( art_node n, byte c )
