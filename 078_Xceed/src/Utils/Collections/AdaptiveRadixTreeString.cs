@@ -1907,6 +1907,8 @@ namespace Xceed.Utils.Collections
 
           // Otherwise, check if the prefix matched
           depth = checked( depth + node.partial_len );
+          if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
+            return 0;
         }
 
         // Recursively search
