@@ -299,7 +299,7 @@ namespace Raldero.Infrastructure.BaseClasses
             if (Data.PublishReason != SaveReasons.IsSelfRequest || Data.Publisher == this)
                 if (IsActive && !SuppressSaveData)
                     //Speichern zulassen, wenn das ViewModel es erlaubt
-                    return ((DataViewModelBase) DataContext)?.SaveDataRequested(Data) ?? false;
+                    return (DataContext as DataViewModelBase)?.SaveDataRequested(Data) ?? false;
 
             // Only the suppression case is logged. Inactive views and self requests from other
             // views return false silently.
