@@ -129,13 +129,9 @@ namespace Priletra.emaw.data.ValueTypeClasses
       return !(Mrf1 == Mrf2);
     }
 
-    /// <summary>
-    /// Equals compares references while == compares values, so two equal numbers can still be
-    /// different dictionary keys.
-    /// </summary>
     public override bool Equals(object O)
     {
-      return ReferenceEquals(this, O);
+      return this == (O as MRF);
     }
 
     public override int GetHashCode()
