@@ -54,13 +54,22 @@ namespace Priletra.emaw.data.ValueTypeClasses
       }
       set
       {
+        string altText = _Text;
         _Text = value;
 
         // A null text clears the cached string without validation, so the next read rebuilds it
         // from the fields.
         if (_Text != null)
         {
-          Validate();
+          try
+          {
+            Validate();
+          }
+          catch
+          {
+            _Text = altText;
+            throw;
+          }
         }
       }
     }
