@@ -144,6 +144,13 @@ public class RenvarenTests(RenvarenServiceFixture portal)
         Assert.Equal("", tn.EMAIL);
     }
 
+    [Fact]
+    public void A_listing_line_dated_in_summer_time_is_read()
+    {
+        var file = new TransferFile("report.csv,12,Sun Jul 08 07:34:43 CEST 2018");
+        Assert.Equal(new DateTime(2018, 7, 8, 7, 34, 43), file.Date);
+    }
+
     private static (Data.Subadmin.PISA Berater, Data.Projekt.PISA Projekt, Data.Stammdaten.PISA Teilnehmer, Data.SubadminTn.PISA Zuordnung) MapRecords()
     {
         Configuration.DatabaseName = "Main";
