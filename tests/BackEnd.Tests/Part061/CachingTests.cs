@@ -61,4 +61,17 @@ public class CachingTests
 
         Assert.Null(cache.Get(key));
     }
+
+    [Fact]
+    public void Clear_LeavesASizedCacheUsable()
+    {
+        var cache = new CacheManager<Item>(60, 10, 10, TimeSpan.FromMinutes(2));
+        cache.SaveInCache("a", new Item("A"));
+
+        CacheManager.Clear();
+        Assert.Null(cache.Get("a"));
+
+        cache.SaveInCache("a", new Item("B"));
+        Assert.Equal("B", cache.Get("a")?.Name);
+    }
 }
