@@ -103,6 +103,13 @@ public class ControlsLogicTests
     }
 
     [Fact]
+    public void IsObjectThenEqualComparer_FindsEqualValuesInAHashSet()
+    {
+        var set = new HashSet<string>(new IsObjectThenEqualComparer<string>()) { new string('a', 3) };
+        Assert.Contains(new string('a', 3), set);
+    }
+
+    [Fact]
     public void WebProxy_UsesTheConfiguredServerOnlyWhenSwitchedOn()
     {
         WebProxy.ServerAddress = "127.0.0.1/";
