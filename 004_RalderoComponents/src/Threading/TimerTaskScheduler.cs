@@ -118,7 +118,12 @@ namespace Raldero.Components.Threading
 
             // A zero timer period makes this one-shot. Repeating is done by the callback creating
             // a fresh timer.
-            ActiveTimers.TryAdd(ExecuteAction, new TimerInfo(new System.Threading.Timer(TimerCallbackDelegate, ExecuteAction, Dueue, TimeSpan.Zero), Dueue));
+            var QueuedTimer = new System.Threading.Timer(TimerCallbackDelegate, ExecuteAction, Timeout.Infinite, Timeout.Infinite);
+            lock (this.SyncObject)
+            {
+                ActiveTimers.TryAdd(ExecuteAction, new TimerInfo(QueuedTimer, Dueue));
+                QueuedTimer.Change(Dueue, TimeSpan.Zero);
+            }
 
             Log.Debug($"Action {ExecuteAction.Method.ToString()} queued and will be startet in {Dueue.TotalMinutes} minutes.");
         }
@@ -134,7 +139,12 @@ namespace Raldero.Components.Threading
                 Dueue = TimeSpan.Zero;
             }
 
-            ActiveTimers.TryAdd(ExecuteFunction, new TimerInfo(new System.Threading.Timer(TimerCallbackDelegate, new ActionCallbackPair<TResult>(ExecuteFunction, CallbackAction), Dueue, TimeSpan.Zero), Dueue));
+            var QueuedTimer = new System.Threading.Timer(TimerCallbackDelegate, new ActionCallbackPair<TResult>(ExecuteFunction, CallbackAction), Timeout.Infinite, Timeout.Infinite);
+            lock (this.SyncObject)
+            {
+                ActiveTimers.TryAdd(ExecuteFunction, new TimerInfo(QueuedTimer, Dueue));
+                QueuedTimer.Change(Dueue, TimeSpan.Zero);
+            }
 
             Log.Debug($"Function {ExecuteFunction.Method.ToString()} queued and will be startet in {Dueue.TotalMinutes} minutes.");
         }
