@@ -565,15 +565,15 @@ namespace Priletra.life.data
                 this.TableName = TableName;
                 this.ConvertToSimpleChanges = param =>
                 {
-                    Match match = regEx.Match(param.NewValue.ToString());
+                    Match match = param.NewValue == null ? null : regEx.Match(param.NewValue.ToString());
                     List<Change> sc = new List<Change>();
                     int n;
                     foreach (string Columnname in regEx.GetGroupNames())
                     {
                         if (!int.TryParse(Columnname, out n))
                         {
-                            Group gr = match.Groups[Columnname];
-                            sc.Add(new Change(param.Propery, Columnname, param.Parametername + "_" + Columnname, "", gr.Success ? gr.Value : null));
+                            Group gr = match?.Groups[Columnname];
+                            sc.Add(new Change(param.Propery, Columnname, param.Parametername + "_" + Columnname, "", gr != null && gr.Success ? gr.Value : null));
                         }
                     }
                     return sc;
