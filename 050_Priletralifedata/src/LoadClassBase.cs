@@ -1096,7 +1096,7 @@ namespace Priletra.life.data
                         {
                             sb.Append(" AND ");
                         }
-                        sb.Append(item.Key.Replace("_", "].[").Substring(5) + "]");
+                        sb.Append(item.Value.GetCustomAttributes(typeof(COLUMN), true).OfType<COLUMN>().FirstOrDefault()?.Column ?? item.Key.Replace("_", "].[").Substring(5) + "]");
                         sb.Append(" = ");
                         sb.Append(item.Key);
                     }
