@@ -1251,7 +1251,7 @@ namespace Priletra.life.data
                     if (column != null && !string.IsNullOrWhiteSpace(column.InsertIDFrom))
                     {
                         it.InsertAfter.Add(column.InsertIDFrom);
-                        it.values[coll].param = "@ID_" + column.InsertIDFrom;
+                        it.values[coll].param = "@ID_" + column.InsertIDFrom.Replace('.', '_').Replace("[", "").Replace("]", "");
                     }
                 }
             }
