@@ -1422,7 +1422,7 @@ namespace Priletra.life.data
             T item = items.FirstOrDefault();
             if (item != null)
             {
-                PropertyInfo[] rprops = typeof(T).GetProperties();
+                PropertyInfo[] rprops = typeof(T).GetProperties().Where(x => x.CanWrite).ToArray();
                 foreach (PropertyInfo rprop in rprops)
                 {
                     rprop.SetValue(this, rprop.GetValue(item));
