@@ -1526,7 +1526,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
 
             if (string.IsNullOrWhiteSpace(query))
             {
@@ -1614,7 +1615,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;
@@ -1698,7 +1700,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;
@@ -1782,7 +1785,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;
