@@ -374,7 +374,10 @@ namespace Priletra.life
         {
             if (FlatDaten != null)
             {
-                return FlatDaten.SelectMany(x => x.GetUnsigned()).ToArray();
+                lock (FlatDaten)
+                {
+                    return FlatDaten.SelectMany(x => x.GetUnsigned()).ToArray();
+                }
             }
 
             return [];
