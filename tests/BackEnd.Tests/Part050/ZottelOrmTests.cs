@@ -53,6 +53,20 @@ public class TnMandantZeile : LoadClassBase
     public static TnMandantZeile[] Laden(QlDataContext db) => Load<TnMandantZeile>(db, new object[0]).ToArray();
 }
 
+[FROM(QBASE.Teilnehmer)]
+public class TnKundeZeile : LoadClassBase
+{
+    [COLUMN("Teilnehmer.Kunde_ID", ID = true)]
+    public int KundeID { get; set; }
+
+    [COLUMN("Teilnehmer.Geburtsort")]
+    public string Geburtsort { get; set; }
+
+    public string Anzeige => Geburtsort + " (" + KundeID + ")";
+
+    public TnKundeZeile Neu(QlDataContext db) => Reload<TnKundeZeile>(db);
+}
+
 public class ZottelOrmTests
 {
     /// <summary>
@@ -158,6 +172,28 @@ public class ZottelOrmTests
         TnMandantZeile.Laden(db);
 
         Assert.Matches(@"JOIN \[QBASE\]\.\[PersonenBase\][\s\S]*JOIN \[QBASE\]\.\[Mandanten\]", server.Commands.Single().Sql);
+    }
+
+    [Fact]
+    public void ReloadFindsTheRowByAKeyColumnWithAnUnderscoreAndSkipsComputedProperties()
+    {
+        var server = new ServerStandIn();
+        using var db = SqlServer(server);
+        server.Answer = Table(("KundeID", typeof(int)), ("Geburtsort", typeof(string)));
+        server.Answer.Rows.Add(4, "Kiel");
+        var zeile = new TnKundeZeile { KundeID = 4 };
+
+        try
+        {
+            zeile.Neu(db);
+        }
+        // the reload ends by raising the changes on the WPF dispatcher, which this runtime lacks
+        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
+        {
+        }
+
+        Assert.Equal("Kiel (4)", zeile.Anzeige);
+        Assert.EndsWith("WHERE (Teilnehmer.Kunde_ID = @ID_Teilnehmer_Kunde_ID)" + Environment.NewLine, server.Commands.Single().Sql);
     }
 
     [Fact]
