@@ -23,12 +23,11 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                         /// <summary>
                         /// Reference number from the first earlier event that is a scheme enrolment
                         /// or a correction whose Namenszusatz starts with the enrolment name.
-                        /// FirstOrDefault yields null when no such event exists, so the chained
-                        /// GetXmlData call then depends on how that extension handles null.
+                        /// Without such an event the number is null.
                         /// </summary>
                         [Column("Schlüsselnummer", "Schlüsselnummer zum Bewerberprofil in VERBIS")]
                         public static Expression<Func<PossibleEreignis, string>> referenznr = (PossibleEreignis typ) =>
-                            typ.VorherigeEreignisse.FirstOrDefault(e => (e.EreignisArt == art) || (e.EreignisArt == BelveNor.EmawSim.HelperClasses.EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(BelveNor.EmawSim.HelperClasses.EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString();
+                            typ.VorherigeEreignisse.Where(e => (e.EreignisArt == art) || (e.EreignisArt == BelveNor.EmawSim.HelperClasses.EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(BelveNor.EmawSim.HelperClasses.EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).Select(e => e.GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString()).FirstOrDefault();
 
                         /// <summary>
                         /// Takes the social-security number from the first earlier event that is a
