@@ -91,7 +91,8 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                     // Marks the flag as filled, so the first read returns a value
                                     // even when no earlier event existed and the stored flag was
                                     // kept.
-                                    typ.RandomizedValueBag.Add("tn_postfach_set", true);
+                                    if (typ.RandomizedValueBag.ContainsKey("tn_postfach_set") == false)
+                                        typ.RandomizedValueBag.Add("tn_postfach_set", true);
                                 }
 
                                 // Only the setter removes this key, so null is returned just after
