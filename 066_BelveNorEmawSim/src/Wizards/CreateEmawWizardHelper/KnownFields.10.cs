@@ -60,7 +60,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 												// is absent.
 												typ.RandomizedValueBag.Add("einsatz_plz_checked", true);
 											}
-											return (string)typ.RandomizedValueBag["einsatz_plz"];
+											return typ.RandomizedValueBag.ContainsKey("einsatz_plz") ? (string)typ.RandomizedValueBag["einsatz_plz"] : null;
 										}
 										/// <summary>
 										/// Setting a value does not set the checked flag. If this
@@ -89,7 +89,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 												}
 												typ.RandomizedValueBag.Add("einsatz_ort_checked", true);
 											}
-											return (string)typ.RandomizedValueBag["einsatz_ort"];
+											return typ.RandomizedValueBag.ContainsKey("einsatz_ort") ? (string)typ.RandomizedValueBag["einsatz_ort"] : null;
 										}
 										public static void postort(PossibleEreignis typ, string value) => typ.RandomizedValueBag["einsatz_ort"] = value;
 									}
@@ -118,7 +118,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
 											}
 											typ.RandomizedValueBag.Add("einsatz_postfach_checked", true);
 										}
-										return (bool?)typ.RandomizedValueBag["einsatz_postfach"];
+										return typ.RandomizedValueBag.ContainsKey("einsatz_postfach") ? (bool?)typ.RandomizedValueBag["einsatz_postfach"] : null;
 									}
 									public static void postfach(PossibleEreignis typ, bool? value) => typ.RandomizedValueBag["einsatz_postfach"] = value;
 								}

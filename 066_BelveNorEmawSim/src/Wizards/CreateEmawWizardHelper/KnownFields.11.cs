@@ -38,10 +38,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                             if (!typ.RandomizedValueBag.ContainsKey("einsatz_postfach_checked"))
                                             {
                                                 // Without an earlier registration event no value is
-                                                // written. The cast below then relies on
-                                                // "einsatz_postfach" having been put into the bag
-                                                // elsewhere; the bag indexer gives no default for a
-                                                // missing key.
+                                                // written, and the read below gives null.
                                                 if (typ.VorherigeEreignisse.Any(e => e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.AGHAnmeldung)))
                                                 {
                                                     // The first matching earlier registration is used
@@ -62,7 +59,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                             // taken from the registration is never null here,
                                             // because GetValueOrDefault turns a missing flag into
                                             // false.
-                                            return (bool?)typ.RandomizedValueBag["einsatz_postfach"];
+                                            return typ.RandomizedValueBag.ContainsKey("einsatz_postfach") ? (bool?)typ.RandomizedValueBag["einsatz_postfach"] : null;
                                         }
                                         /// <summary>
                                         /// Writing the value without touching the "_checked" flag
@@ -100,7 +97,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                                     // lookup.
                                                     typ.RandomizedValueBag.Add("einsatz_plz_checked", true);
                                                 }
-                                                return (string)typ.RandomizedValueBag["einsatz_plz"];
+                                                return typ.RandomizedValueBag.ContainsKey("einsatz_plz") ? (string)typ.RandomizedValueBag["einsatz_plz"] : null;
                                             }
 
                                             public static void plz(PossibleEreignis typ, string value)
@@ -128,7 +125,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                                     }
                                                     typ.RandomizedValueBag.Add("einsatz_ort_checked", true);
                                                 }
-                                                return (string)typ.RandomizedValueBag["einsatz_ort"];
+                                                return typ.RandomizedValueBag.ContainsKey("einsatz_ort") ? (string)typ.RandomizedValueBag["einsatz_ort"] : null;
                                             }
 
                                             public static void postort(PossibleEreignis typ, string value)

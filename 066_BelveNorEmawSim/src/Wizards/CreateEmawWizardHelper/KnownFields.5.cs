@@ -70,9 +70,9 @@ public partial class KnownFields
                                         }
                                         // GetValueOrDefault above turns a missing or unreadable
                                         // flag in the registration into false, so a copied value
-                                        // is never null. Null can only come from the setter or an
-                                        // earlier write.
-                                        return (bool?)typ.RandomizedValueBag["einsatz_postfach"];
+                                        // is never null. Null comes from the setter, an earlier
+                                        // write or no value stored at all.
+                                        return typ.RandomizedValueBag.ContainsKey("einsatz_postfach") ? (bool?)typ.RandomizedValueBag["einsatz_postfach"] : null;
                                     }
 
                                     /// <summary>
@@ -114,7 +114,7 @@ public partial class KnownFields
                                                 typ.RandomizedValueBag.Add("einsatz_plz_checked", true);
                                             }
 
-                                            return (string)typ.RandomizedValueBag["einsatz_plz"];
+                                            return typ.RandomizedValueBag.ContainsKey("einsatz_plz") ? (string)typ.RandomizedValueBag["einsatz_plz"] : null;
                                         }
 
                                         /// <summary>
@@ -151,7 +151,7 @@ public partial class KnownFields
                                                 typ.RandomizedValueBag.Add("einsatz_ort_checked", true);
                                             }
 
-                                            return (string)typ.RandomizedValueBag["einsatz_ort"];
+                                            return typ.RandomizedValueBag.ContainsKey("einsatz_ort") ? (string)typ.RandomizedValueBag["einsatz_ort"] : null;
                                         }
 
                                         /// <summary>
