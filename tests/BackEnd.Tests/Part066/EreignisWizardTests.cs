@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using BelveNor.EmawSim.Enumerationen;
 using BelveNor.EmawSim.HelperClasses;
@@ -73,5 +74,26 @@ public class EreignisWizardTests
         Assert.Equal(ColumnType.Bool, fields[typ + "/kundendaten/statuswartet"].Typ);
         // the abstract base type is offered as no choice of its own
         Assert.DoesNotContain(fields.Keys, k => k.Contains("Typ{EreignisTyp}"));
+    }
+
+    [Theory]
+    [InlineData("AnmeldungBAETyp}/bemerkungcosach")]
+    [InlineData("AnmeldungBVBTyp}/bemerkungcosach")]
+    [InlineData("AnmeldungBVBTyp}/bvbdaten/komplexerfoerderbedarf")]
+    [InlineData("AnmeldungBVBTyp}/kundendaten/referenznr")]
+    [InlineData("AenderungTeilnehmerdatenTyp}/teilnehmerdaten/betreuerdaten/betreuerkontakt/vorname")]
+    [InlineData("AGHAbsageAATyp}/anmeldedaten/kundendaten/teilnahme/einsatzstelle/adresse/ort/plz")]
+    [InlineData("AGHVerlaengerungTeilnahmeTyp}/kundendaten/teilnahme/einsatzstelle/adresse/ort/plz")]
+    [InlineData("AGHZusageAATyp}/anmeldedaten/kundendaten/teilnahme/einsatzstelle/adresse/postfach")]
+    public void AFieldCopiedFromAnEarlierEventStaysEmptyWithoutOne(string field)
+    {
+        // a participant's first event: nothing was sent before that the wizard could copy the value from
+        // (made without its constructor, whose measure page is WPF)
+        var ereignis = (PossibleEreignis)RuntimeHelpers.GetUninitializedObject(typeof(PossibleEreignis));
+        ereignis.VorherigeEreignisse = [];
+
+        KnownFields.GetFieldInfos(null)["emaw/ereignis/Typ{" + field].CreateGetterSetter(ereignis, out var getter, out _);
+
+        Assert.Null(getter());
     }
 }
