@@ -19,6 +19,20 @@ public class NameHelperTests
         Assert.Contains(nachname, names.Select(n => n[3]));
     }
 
+    [Fact]
+    public void TheLastNameIsAlwaysOneListedAsLastName()
+    {
+        var nachnamen = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly()!.Location)!, "Resourcen", "Namen.csv"))
+            .Select(line => line.Split(';')).Where(n => n[2] == "2").Select(n => n[3]).ToArray();
+
+        // one draw in ten takes a last name from any land or region
+        for (var i = 0; i < 300; i++)
+        {
+            NameHelper.GetRandomName(out _, out var nachname);
+            Assert.Contains(nachname, nachnamen);
+        }
+    }
+
     [Theory]
     [InlineData("Müller", "Mueller")]
     [InlineData("Jean-Luc", "JeanLuc")]
