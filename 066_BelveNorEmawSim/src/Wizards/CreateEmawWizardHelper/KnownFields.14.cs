@@ -32,28 +32,28 @@ public partial class KnownFields
                                 .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "ausbildungsberuf" ].GetString();
 
                         // Unlike the occupation, this reader and the ones below have no fallback,
-                        // so they expect a matching earlier event to exist.
-                        ausbildungsbetrieb = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "ausbildungsbetrieb" ].GetString();
+                        // so they give null when no earlier event matches.
+                        ausbildungsbetrieb = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "ausbildungsbetrieb" ].GetString() ).FirstOrDefault();
 
                         // The hour fields are passed on as the strings stored in the earlier
                         // event, without conversion to numbers.
-                        stunden_gesamt = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_gesamt" ].GetString();
+                        stunden_gesamt = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_gesamt" ].GetString() ).FirstOrDefault();
 
-                        stunden_foerderbereich = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_foerderbereich" ].GetString();
+                        stunden_foerderbereich = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_foerderbereich" ].GetString() ).FirstOrDefault();
 
-                        stunden_lage_verteilung = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_lage_verteilung" ].GetString();
+                        stunden_lage_verteilung = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "stunden_lage_verteilung" ].GetString() ).FirstOrDefault();
 
                         // The support and practical-content flags are read with GetBool rather
                         // than as strings.
-                        soz_paed_betreuung = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "soz_paed_betreuung" ].GetBool();
+                        soz_paed_betreuung = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "soz_paed_betreuung" ].GetBool() ).FirstOrDefault();
 
-                        berufspraktische_inhalte = typ => typ.VorherigeEreignisse.FirstOrDefault( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
-                            .GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "berufspraktische_inhalte" ].GetBool();
+                        berufspraktische_inhalte = typ => typ.VorherigeEreignisse.Where( e => e.EreignisArt == art || ( e.EreignisArt == EmawTypAttribute.GetEmawArt( BAEreignisse.Korrektur ) && e.Namenszusatz.StartsWith( EmawTypAttribute.GetEmawBezeichnung( BAEreignisse.AnmeldungABH ) ) ) )
+                            .Select( e => e.GetXmlData().Root[ "ereignis" ].Select( new[] { "ereignisneu", "." } )[ "abhdaten" ][ "berufspraktische_inhalte" ].GetBool() ).FirstOrDefault();
                     }
                 }
             }
