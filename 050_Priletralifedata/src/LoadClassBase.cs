@@ -565,15 +565,15 @@ namespace Priletra.life.data
                 this.TableName = TableName;
                 this.ConvertToSimpleChanges = param =>
                 {
-                    Match match = regEx.Match(param.NewValue.ToString());
+                    Match match = param.NewValue == null ? null : regEx.Match(param.NewValue.ToString());
                     List<Change> sc = new List<Change>();
                     int n;
                     foreach (string Columnname in regEx.GetGroupNames())
                     {
                         if (!int.TryParse(Columnname, out n))
                         {
-                            Group gr = match.Groups[Columnname];
-                            sc.Add(new Change(param.Propery, Columnname, param.Parametername + "_" + Columnname, "", gr.Success ? gr.Value : null));
+                            Group gr = match?.Groups[Columnname];
+                            sc.Add(new Change(param.Propery, Columnname, param.Parametername + "_" + Columnname, "", gr != null && gr.Success ? gr.Value : null));
                         }
                     }
                     return sc;
@@ -1096,7 +1096,7 @@ namespace Priletra.life.data
                         {
                             sb.Append(" AND ");
                         }
-                        sb.Append(item.Key.Replace("_", "].[").Substring(5) + "]");
+                        sb.Append(item.Value.GetCustomAttributes(typeof(COLUMN), true).OfType<COLUMN>().FirstOrDefault()?.Column ?? item.Key.Replace("_", "].[").Substring(5) + "]");
                         sb.Append(" = ");
                         sb.Append(item.Key);
                     }
@@ -1251,7 +1251,7 @@ namespace Priletra.life.data
                     if (column != null && !string.IsNullOrWhiteSpace(column.InsertIDFrom))
                     {
                         it.InsertAfter.Add(column.InsertIDFrom);
-                        it.values[coll].param = "@ID_" + column.InsertIDFrom;
+                        it.values[coll].param = "@ID_" + column.InsertIDFrom.Replace('.', '_').Replace("[", "").Replace("]", "");
                     }
                 }
             }
@@ -1422,7 +1422,7 @@ namespace Priletra.life.data
             T item = items.FirstOrDefault();
             if (item != null)
             {
-                PropertyInfo[] rprops = typeof(T).GetProperties();
+                PropertyInfo[] rprops = typeof(T).GetProperties().Where(x => x.CanWrite).ToArray();
                 foreach (PropertyInfo rprop in rprops)
                 {
                     rprop.SetValue(this, rprop.GetValue(item));
@@ -1526,7 +1526,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
 
             if (string.IsNullOrWhiteSpace(query))
             {
@@ -1614,7 +1615,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;
@@ -1698,7 +1700,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;
@@ -1782,7 +1785,8 @@ namespace Priletra.life.data
             where T : LoadClassBase, new()
         {
             string query = GetQuery(Parameter, IDListen.Count(), LastQuery<T>.fromquery);
-            LastQuery<T>.fromquery = query;
+            if (!extraWHERE.Any())
+                LastQuery<T>.fromquery = query;
             if (string.IsNullOrWhiteSpace(query))
             {
                 return 0;

@@ -46,10 +46,19 @@ namespace Priletra.emaw.data.ValueTypeClasses
       }
       set
       {
+        string altText = _Text;
         _Text = value;
         // Throws ArgumentException on a malformed number and overwrites all four fields on
         // success.
-        Validate();
+        try
+        {
+          Validate();
+        }
+        catch
+        {
+          _Text = altText;
+          throw;
+        }
       }
     }
 
@@ -120,13 +129,9 @@ namespace Priletra.emaw.data.ValueTypeClasses
       return !(Mrf1 == Mrf2);
     }
 
-    /// <summary>
-    /// Equals compares references while == compares values, so two equal numbers can still be
-    /// different dictionary keys.
-    /// </summary>
     public override bool Equals(object O)
     {
-      return ReferenceEquals(this, O);
+      return this == (O as MRF);
     }
 
     public override int GetHashCode()

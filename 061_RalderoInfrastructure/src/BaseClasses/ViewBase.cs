@@ -236,9 +236,8 @@ namespace Raldero.Infrastructure.BaseClasses
             if ((Data.PublishReason == LoadReasons.IsSelfRequest && Data.Publisher == this) || 
                 (Data.PublishReason == LoadReasons.IsInitialRequest))
             {
-                // DataContext must be a DataViewModelBase or null, because the direct cast throws
-                // for any other type. With null DataContext nothing loads.
-                bool retVal = ((DataViewModelBase) DataContext)?.LoadDataRequested(Data) ?? false;
+                // With a null DataContext, or one that is not a DataViewModelBase, nothing loads.
+                bool retVal = (DataContext as DataViewModelBase)?.LoadDataRequested(Data) ?? false;
 
                 Logger.Log(ToString() + ": LoadDataRequested returns " + retVal.ToString(), Categories.Debug, Priorities.Low);
 
@@ -300,7 +299,7 @@ namespace Raldero.Infrastructure.BaseClasses
             if (Data.PublishReason != SaveReasons.IsSelfRequest || Data.Publisher == this)
                 if (IsActive && !SuppressSaveData)
                     //Speichern zulassen, wenn das ViewModel es erlaubt
-                    return ((DataViewModelBase) DataContext)?.SaveDataRequested(Data) ?? false;
+                    return (DataContext as DataViewModelBase)?.SaveDataRequested(Data) ?? false;
 
             // Only the suppression case is logged. Inactive views and self requests from other
             // views return false silently.

@@ -40,6 +40,7 @@ namespace BelveNor.HelperClasses
             // For a duplicate RibbonContainerBase, the new container takes the old children at its
             // front and replaces the old one at its position. The index argument is ignored. Any
             // other duplicate name reaches Add, which throws ArgumentException.
+            if (ItemsDict.TryGetValue(key, out var stale) && !Contains(stale)) ItemsDict.Remove(key);
             if (ItemsDict.ContainsKey(key))
             {
                 if (item is Services.RibbonManager.RibbonContainerBase neu) // Wenn eine neue Gruppe im Ribbon erkannt wird, werden die Inhalte aus dem alten eingefügt
@@ -86,7 +87,7 @@ namespace BelveNor.HelperClasses
                             key = bi.Name = $"BarItem_{Interlocked.Increment(ref _BarItemNr)}";
                     }
                     if (string.IsNullOrWhiteSpace(key)) Remove(item);
-                    else if (!ItemsDict.ContainsKey(key)) ItemsDict.Add(key, item);
+                    else if (!ItemsDict.TryGetValue(key, out var stale) || !Contains(stale)) ItemsDict[key] = item;
                     else if(!item.Equals(ItemsDict[key]))
                     {
                         // In this branch, neu is the item already registered under the key.
@@ -98,10 +99,14 @@ namespace BelveNor.HelperClasses
                             foreach (var cur in (System.Collections.IList) neu)
                                 list.Insert(i++, cur);
                             ItemsDict[key] = (T)(object) list;
-                            RemoveAt(innerIndex);
-                            Insert(innerIndex, item);
+                            Remove(item);
+                            this[IndexOf(neu)] = item;
                         }
-                        else if(Remove(neu) && IndexOf(neu) != innerIndex) Move(IndexOf(neu), innerIndex);
+                        else if(Remove(item))
+                        {
+                            ItemsDict[key] = item;
+                            this[IndexOf(neu)] = item;
+                        }
                     }
                 }
             }

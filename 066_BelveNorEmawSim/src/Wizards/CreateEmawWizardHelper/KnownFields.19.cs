@@ -28,14 +28,13 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                         static kundendaten()
                         {
                             // Taken from the first earlier event of this kind or a correction of a
-                            // registration; FirstOrDefault yields null when none exists, and the
-                            // chained calls then rely on GetXmlData handling null.
+                            // registration; null when none exists.
                             referenznr = typ =>
-                                typ.VorherigeEreignisse.FirstOrDefault(e =>
+                                typ.VorherigeEreignisse.Where(e =>
                                     (e.EreignisArt == (art))
                                     || ((e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur))
                                         && (e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungAMP)))))
-                                    .GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString();
+                                    .Select(e => e.GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["referenznr"].GetString()).FirstOrDefault();
 
                             // Any and First use the same condition, so First cannot throw here;
                             // besides registrations and their corrections, a change of participant
@@ -92,7 +91,8 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                     // Marks the flag as filled, so the first read returns a value
                                     // even when no earlier event existed and the stored flag was
                                     // kept.
-                                    typ.RandomizedValueBag.Add("tn_postfach_set", true);
+                                    if (typ.RandomizedValueBag.ContainsKey("tn_postfach_set") == false)
+                                        typ.RandomizedValueBag.Add("tn_postfach_set", true);
                                 }
 
                                 // Only the setter removes this key, so null is returned just after
