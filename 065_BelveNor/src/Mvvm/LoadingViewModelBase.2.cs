@@ -154,21 +154,9 @@ namespace BelveNor.Mvvm
                     }
                     finally
                     {
-                        // Only the routine whose token is still current may reset the state. A
-                        // routine replaced by StartLoading leaves IsLoading set for its successor.
-                        lock (LoadingSync)
-                        {
-                            // wenn die Task nicht wegen einer Ausnahme abgebrochen ist, es also eine neuere Task gibt
-                            if (!LoadFailed && LoadingTokenSource != null && LoadingTokenSource.Token == Token)
-                            {
-                                LoadingTokenSource = null;
-                                LoadingTask = null;
-                                IsLoading = false;
-                                // A finished load gives IsLoading false and IsLoaded true. A
-                                // cancelled load gives both false.
-                                IsLoaded = !Token.IsCancellationRequested;
-                            }
-                        }
+                        // wenn die Task nicht wegen einer Ausnahme abgebrochen ist, es also eine neuere Task gibt
+                        if (!LoadFailed)
+                            EndLoading(Token);
                     }
                     await await Application.Current.Dispatcher.InvokeAsync(async () =>
                     {
@@ -211,21 +199,32 @@ namespace BelveNor.Mvvm
                         // und falls es kein expliziter Abbruch ist, das Laden stoppen
                         if (!Token.IsCancellationRequested)
                             cancellationTokenSource.Cancel();
-                        lock (LoadingSync)
-                        {
-                            if (LoadingTokenSource != null && LoadingTokenSource.Token == Token)
-                            {
-                                LoadingTokenSource = null;
-                                LoadingTask = null;
-                                IsLoading = false;
-                                IsLoaded = false;
-                            }
-                        }
+                        EndLoading(Token);
                         Application.Current.Dispatcher.BeginInvoke(() =>
                         {
                             RaisePropertiesChanged(nameof(IsLoading), nameof(IsLoaded));
                         });
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only the routine whose token is still current may reset the state. A routine replaced by
+        /// StartLoading leaves IsLoading set for its successor.
+        /// </summary>
+        private void EndLoading(System.Threading.CancellationToken Token)
+        {
+            lock (LoadingSync)
+            {
+                if (LoadingTokenSource != null && LoadingTokenSource.Token == Token)
+                {
+                    LoadingTokenSource = null;
+                    LoadingTask = null;
+                    IsLoading = false;
+                    // A finished load gives IsLoading false and IsLoaded true. A cancelled load
+                    // gives both false.
+                    IsLoaded = !Token.IsCancellationRequested;
                 }
             }
         }
