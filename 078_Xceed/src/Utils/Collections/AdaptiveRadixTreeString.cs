@@ -818,6 +818,12 @@ namespace Xceed.Utils.Collections
 
     public ValueType art_search( /*const*/ string key )
     {
+      art_leaf leaf = search_leaf( key );
+      return ( leaf != null ) ? leaf.value : default( ValueType );
+    }
+
+    art_leaf search_leaf( /*const*/ string key )
+    {
       Item item = this.root;
       int depth = 0;
 
@@ -831,10 +837,10 @@ namespace Xceed.Utils.Collections
           // Check if the expanded path matches
           if( ( leaf_matches( leaf, key, depth ) == 0 ) )
           {
-            return leaf.value;
+            return leaf;
           }
 
-          return default( ValueType );
+          return null;
         }
 
         art_node node = (art_node)item;
@@ -847,50 +853,18 @@ namespace Xceed.Utils.Collections
           // bytes are skipped unchecked, and the full key comparison at the leaf settles the
           // match.
           if( prefix_len != Math.Min( MAX_PREFIX_LEN, node.partial_len ) )
-            return default( ValueType );
+            return null;
 
           // Depth advances by the full logical prefix length, not just the stored part.
           depth = checked( depth + node.partial_len );
           if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
-            return default( ValueType );
+            return null;
         }
 
         // Recursively search
         byte b = GetKeyByte( key, depth );
         Item child = find_child( node, b );
         item = (child != null) ? child : null;
-        depth = checked( depth + 1 );
-      }
-
-      return default( ValueType );
-    }
-
-    art_leaf search_leaf( /*const*/ string key )
-    {
-      Item item = this.root;
-      int depth = 0;
-
-      while( item != null )
-      {
-        if( IS_LEAF( item ) )
-        {
-          art_leaf leaf = LEAF_RAW( item );
-          return ( leaf_matches( leaf, key, depth ) == 0 ) ? leaf : null;
-        }
-
-        art_node node = (art_node)item;
-
-        if( node.partial_len != 0 )
-        {
-          if( check_prefix( node, key, depth ) != Math.Min( MAX_PREFIX_LEN, node.partial_len ) )
-            return null;
-
-          depth = checked( depth + node.partial_len );
-          if( depth > checked( ComputeKeyByteLength( key ) + 1 ) )
-            return null;
-        }
-
-        item = find_child( node, GetKeyByte( key, depth ) );
         depth = checked( depth + 1 );
       }
 
