@@ -399,7 +399,7 @@ namespace Priletra.life
             }
 
             _LoadedMessages = Messages.Concat((_LoadedMessages ?? Array.Empty<InternMessageViewModel>()).Where(x => !Messages.Any(y => y.ID == x.ID))).ToArray();
-            _Messages = Messages.Concat((_Messages ?? Array.Empty<InternMessageViewModel>()).Where(x => !Messages.Any(y => y.ID == x.ID))).OrderByDescending(x => x.Datum).ToArray();
+            _Messages = Messages.Concat(_Messages.Where(x => !Messages.Any(y => y.ID == x.ID))).OrderByDescending(x => x.Datum).ToArray();
 
             // May be called off the UI thread, so the change notification is marshalled to the
             // dispatcher.
