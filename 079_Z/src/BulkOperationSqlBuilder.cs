@@ -685,7 +685,7 @@ OUTPUT
         scriptTemplate = ApplyStagingTable(context, command, scriptTemplate);
 
         // Builds one "()" per row in the batch, so StartIndex 5 and EndIndex 7 give "(), (), ()".
-        if (bulkOperation.Context.InsertableColumns.Count == 0)
+        if (insertStagingNames.Length == 0)
         {
             var listOfValuesStringBuilder = new StringBuilder();
             var range = context.EndIndex - context.StartIndex + 1;
