@@ -57,10 +57,10 @@ internal partial class BulkSaver
     }
 
     /// <summary>
-    /// This constructor builds only the first accessor set. It relies on the second set having been
-    /// built already by another constructor.
+    /// This constructor builds both accessor sets through the context-only constructor.
     /// </summary>
     public BulkSaver(DbContext context, Action<BulkOperation> action)
+        : this(context)
     {
         dbContext = context;
         objectContext = ((IObjectContextAdapter)context).ObjectContext;
