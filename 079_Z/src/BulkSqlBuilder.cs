@@ -69,6 +69,7 @@ internal class BulkSqlBuilder
     public string OutputColumnNames;
     public string UpdateSetStagingNames;
     public string MergeMatchedFilter;
+    private string TemporaryIndexName;
 
     /// <summary>
     /// Sets the provider type on a parameter from an integer or DbType value. It is used everywhere
@@ -82,10 +83,10 @@ internal class BulkSqlBuilder
         var indexName = context.TemporaryTableNameFullQuoted.Replace(".", "");
 
         // If there is no temporary schema, the index name comes from the quoted table name with
-        // its dots removed. If there is one, a new GUID-based name is used, so the index name here
-        // and in AppendUniqueIndexStatement differ.
+        // its dots removed. If there is one, a GUID-based name is made once and shared with
+        // AppendUniqueIndexStatement.
         sql = sql.Replace("@(Model.TemporaryTableName)", context.TemporaryTableNameFullQuoted)
-            .Replace("@(Model.IndexName)", string.IsNullOrEmpty(context.Operation.TemporaryTableSchemaName) ? indexName : "QuaroRix_" + Guid.NewGuid().ToString().Replace("-", "_"));
+            .Replace("@(Model.IndexName)", string.IsNullOrEmpty(context.Operation.TemporaryTableSchemaName) ? indexName : GetTemporaryIndexName());
 
         command.CommandText += sql;
     }
@@ -95,12 +96,22 @@ internal class BulkSqlBuilder
         var sql = CreateUniqueIndexTemplate;
         var indexName = context.TemporaryTableNameFullQuoted.Replace(".", "");
 
-        // The index name must match the one ClusterIndexTemplate uses. That holds only when there
-        // is no temporary schema; otherwise each call makes a new GUID name.
+        // The index name must match the one ClusterIndexTemplate uses. With a temporary schema,
+        // both use the same GUID name made once per instance.
         sql = sql.Replace("@(Model.TemporaryTableName)", context.TemporaryTableNameFullQuoted)
-            .Replace("@(Model.IndexName)", string.IsNullOrEmpty(context.Operation.TemporaryTableSchemaName) ? indexName : "QuaroRix_" + Guid.NewGuid().ToString().Replace("-", "_"));
+            .Replace("@(Model.IndexName)", string.IsNullOrEmpty(context.Operation.TemporaryTableSchemaName) ? indexName : GetTemporaryIndexName());
 
         command.CommandText += sql;
+    }
+
+    private string GetTemporaryIndexName()
+    {
+        if (string.IsNullOrEmpty(TemporaryIndexName))
+        {
+            TemporaryIndexName = "QuaroRix_" + Guid.NewGuid().ToString().Replace("-", "_");
+        }
+
+        return TemporaryIndexName;
     }
 
     public string BuildOnConflictClause(BulkContext context)
@@ -272,7 +283,7 @@ internal class BulkSqlBuilder
 
     public void BuildInsertStatement(BulkContext context, DbCommand command)
     {
-        if (string.IsNullOrEmpty(InsertSql))
+        if (string.IsNullOrEmpty(InsertSql) || BuildInsertStagingNames(context).Length == 0)
         {
             var operation = context.Operation;
             // On insert, output is produced when rows-affected validation is needed or any output
@@ -343,8 +354,8 @@ internal class BulkSqlBuilder
             if (hasNoInsertColumn)
             {
                 // One "(DEFAULT)" is written per row in the batch, and the count is inclusive. For
-                // example, rows 10 to 12 give "(DEFAULT), (DEFAULT), (DEFAULT)". Because the text
-                // is cached, later batches reuse this count.
+                // example, rows 10 to 12 give "(DEFAULT), (DEFAULT), (DEFAULT)". The text is
+                // rebuilt for each batch, so the count follows the batch.
                 var totalRowToInsert = context.EndingRowIndex - context.StartingRowIndex + 1;
                 var sqlEmptyValue = new StringBuilder();
 
