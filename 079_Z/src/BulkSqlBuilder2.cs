@@ -1831,7 +1831,7 @@ internal class BulkSqlBuilder2
     /// Builds the column list for SELECT TOP 0 INTO. Columns with defaults or identity become
     /// literals so the copy takes no default or identity property from the destination. For Delete
     /// the result is aliased by TableName; for the other actions the default and identity literals
-    /// are aliased by DataType.
+    /// are aliased by TableName too.
     /// </summary>
     public string GetTemporaryColumnNames(BulkContext context)
     {
@@ -1866,12 +1866,12 @@ internal class BulkSqlBuilder2
             {
                 if (x.HasDefault)
                 {
-                    return "1 AS " + x.DataType;
+                    return "1 AS " + x.TableName;
                 }
 
                 if (x.SchemaColumn != null && x.SchemaColumn.IsIdentity)
                 {
-                    return "CONVERT(INT, 1) AS " + x.DataType;
+                    return "CONVERT(INT, 1) AS " + x.TableName;
                 }
 
                 return x.DataType + " AS " + x.TableName;
