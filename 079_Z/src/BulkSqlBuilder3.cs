@@ -250,19 +250,18 @@ OUTPUT
 
     /// <summary>
     /// Lists the first row's parameters for UPDATE OR INSERT VALUES. The row-index column is
-    /// filtered out before numbering, so index is the position in the filtered list.
+    /// skipped but keeps its index, so index is the column's raw position in StagingColumns.
     /// BindParameterValues numbers Merge columns the same way.
     /// </summary>
     public string BuildMergeValues(BulkContext context)
     {
-        var columns = context.Operation.Context.StagingColumns.Where(column => column.DefaultValue != "DRALAVEL_Index").ToList();
+        var columns = context.Operation.Context.StagingColumns;
         var values = new List<string>();
         for (var index = 0; index < columns.Count; index++)
         {
-            // row is fixed at 0, so only the first row of the batch is addressed. In the relative
-            // form 0 - StartIndex goes negative when StartIndex > 0, and BindParameterValues's
-            // Merge branch must produce the same name.
-            var row = 0;
+            // row is the batch's first row, so only the first row of the batch is addressed, and
+            // BindParameterValues's Merge branch must produce the same name.
+            var row = context.StartIndex;
             if (columns[index].DefaultValue == "DRALAVEL_Index")
             {
                 continue;
@@ -363,7 +362,7 @@ OUTPUT
             columns = context.Operation.Context.InsertColumnsWithIdentity;
         }
 
-        var row = 0;
+        var row = context.StartIndex;
         for (var index = 0; index < columns.Count; index++)
         {
             var parameterName = "@" + context.Operation.ConnectionString2 + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
@@ -508,7 +507,7 @@ OUTPUT
                 }
                 else if (dbType == 9)
                 {
-                    value = "CAST(" + value + " AS GUID)";
+                    value = "CAST(" + value + " AS CHAR(16) CHARACTER SET OCTETS)";
                 }
                 else if (dbType == 10)
                 {
@@ -755,16 +754,20 @@ OUTPUT
 
         if (context.Operation.ActionType == BulkOperationActionType.Merge)
         {
-            // Filtered before numbering, as in BuildMergeValues. This differs from the unfiltered
-            // numbering BuildStagingSelect uses for Merge, so the two paths name parameters
-            // differently once the row-index column is present.
-            var columns = operation.Context.StagingColumns.Where(column => column.DefaultValue != "DRALAVEL_Index").ToList();
+            // Skipped with its index still counted, as in BuildMergeValues and BuildStagingSelect
+            // over the same StagingColumns.
+            var columns = operation.Context.StagingColumns;
             for (var row = context.StartIndex; row <= context.EndIndex; row++)
             {
                 context.DataReader.Read();
                 for (var index = 0; index < columns.Count; index++)
                 {
                     var column = columns[index];
+                    if (column.DefaultValue == "DRALAVEL_Index")
+                    {
+                        continue;
+                    }
+
                     var parameterName = "@" + context.Operation.ConnectionString2 + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     var value = context.DataReader.GetValue(column.Metadata);
                     command.Parameters[parameterName].Value = value ?? DBNull.Value;
@@ -905,7 +908,7 @@ OUTPUT
             var columns = context.Operation.Context.PrimaryKeyColumns;
             for (var index = 0; index < columns.Count; index++)
             {
-                var row = 0;
+                var row = context.StartIndex;
                 var column = columns[index];
                 var position = context.Operation.Context.StagingColumns.IndexOf(column);
                 if (column.DefaultValue == "DRALAVEL_Index")
@@ -1005,7 +1008,7 @@ OUTPUT
 
     /// <summary>
     /// Builds the SET list. UpdateIfNotNull keeps the current value when the staging value is NULL,
-    /// through IFNULL, and an UpdateFormula is inserted verbatim.
+    /// through COALESCE, and an UpdateFormula is inserted verbatim.
     /// </summary>
     public string BuildUpdateSetList(BulkContext context)
     {
@@ -1017,7 +1020,7 @@ OUTPUT
                 {
                     if (column.Mapping != null && column.Mapping.FormulaType == ColumnMappingFormulaType.UpdateIfNotNull)
                     {
-                        return "DestinationTable." + column.DataType + " = IFNULL(StagingTable." + column.TableName + ", DestinationTable." + column.DataType + ")";
+                        return "DestinationTable." + column.DataType + " = COALESCE(StagingTable." + column.TableName + ", DestinationTable." + column.DataType + ")";
                     }
 
                     if (column.Mapping != null && !string.IsNullOrEmpty(column.Mapping.UpdateFormula))
@@ -1035,7 +1038,7 @@ OUTPUT
             var columns = context.Operation.Context.UpdateColumns.Where(column => column.DefaultValue != "DRALAVEL_Index").ToList();
             for (var index = 0; index < columns.Count; index++)
             {
-                var row = 0;
+                var row = context.StartIndex;
                 var column = columns[index];
                 if (column.DefaultValue == "DRALAVEL_Index")
                 {
@@ -1054,7 +1057,7 @@ OUTPUT
         {
             if (column.Mapping != null && column.Mapping.FormulaType == ColumnMappingFormulaType.UpdateIfNotNull)
             {
-                return "DestinationTable." + column.DataType + " = IFNULL(StagingTable." + column.TableName + ", DestinationTable." + column.DataType + ")";
+                return "DestinationTable." + column.DataType + " = COALESCE(StagingTable." + column.TableName + ", DestinationTable." + column.DataType + ")";
             }
 
             if (column.Mapping != null && !string.IsNullOrEmpty(column.Mapping.UpdateFormula))
