@@ -422,7 +422,7 @@ internal static class DataExportExtensions
 
         // For TPT, the base-type table holds every item, exported under the first item's base
         // type.
-        if (conceptualType.IsTPT)
+        if (conceptualType.IsTPT && types.Count > 0)
             if (types[0].BaseType != null)
                 dataSet.Tables.Add(ToDataTableByType<T0>(context, list, types[0].BaseType, false, false));
 
@@ -883,7 +883,7 @@ internal static class DataExportExtensions
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(EntityType) != EntityType;
+            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != EntityType;
             return isProxy;
         }
 
@@ -998,7 +998,7 @@ internal static class DataExportExtensions
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(ClrType) != ClrType;
+            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != ClrType;
             return isProxy;
         }
     }
