@@ -19,6 +19,7 @@ internal class ReaderCursor : AccessorIterator
     public bool HasRow = true;
     public int ReadLimit = -1;
     public int TakenCount = -1;
+    private ReaderCursor lastBatch;
 
     public ReaderCursor(IDataReader reader)
     {
@@ -157,8 +158,9 @@ internal class ReaderCursor : AccessorIterator
             HasRow = position < count - 1;
             if (HasRow)
             {
-                Reader.Read();
-                position++;
+                HasRow = Reader.Read();
+                if (HasRow) position++;
+                else IsCompleted = true;
             }
 
             return HasRow;
@@ -171,6 +173,7 @@ internal class ReaderCursor : AccessorIterator
             {
                 HasRow = Reader.Read();
                 if (HasRow) position++;
+                else IsCompleted = true;
                 return HasRow;
             }
             else
@@ -187,6 +190,8 @@ internal class ReaderCursor : AccessorIterator
     /// </summary>
     public override BulkReaderSource ReadBatch(int batchSize)
     {
+        if (lastBatch != null && lastBatch.IsCompleted) HasRow = false;
+        if (count != -1 && TakenCount >= count) HasRow = false;
         if(HasRow == false)
         {
             return null;
@@ -200,6 +205,7 @@ internal class ReaderCursor : AccessorIterator
             ReaderCursor newReader = new ReaderCursor(Reader);
             newReader.ReadLimit = supportedBatchSize;
             TakenCount += supportedBatchSize;
+            lastBatch = newReader;
             return newReader;
         }
         else
@@ -210,6 +216,7 @@ internal class ReaderCursor : AccessorIterator
             ReaderCursor newReader = new ReaderCursor(Reader);
             newReader.count = supportedBatchSize;
             TakenCount += supportedBatchSize;
+            lastBatch = newReader;
             return newReader;
         }
     }
