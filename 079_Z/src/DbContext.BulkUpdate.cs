@@ -312,8 +312,9 @@ public static partial class DbContextExtensions
     public static async Task BulkUpdateAsync<T>(this DbContext @this, IEnumerable<T> entities
         , Action<EntityBulkOperation<T>> bulkOperationFactory, System.Threading.CancellationToken cancellationToken) where T : class
     {
-        // Unlike the synchronous version, this path never calls
-        // EntityFrameworkManager.PreBulkUpdate.
+        // As in the synchronous version, the pre-update hook runs before any option is read.
+        if (EntityFrameworkManager.PreBulkUpdate != null) EntityFrameworkManager.PreBulkUpdate(@this, entities);
+
         using (var bulkOperation = CreateBulkOperationWithFactory(@this, bulkOperationFactory))
         {
             // The streaming rule is the same as in the synchronous method: StreamSize must be
