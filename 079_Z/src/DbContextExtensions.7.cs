@@ -38,7 +38,7 @@ public static partial class DbContextExtensions
         // The adapter's Connection is set to the DbContext's entity connection before the
         // UpdateTranslator is built. The translator then works against the same connection as the
         // context.
-        objectContext.GetType().Assembly.GetType("System.Data.EntityClient.Internal.IEntityAdapter").GetProperty("Connection").SetValue(stateManager,
+        objectContext.GetType().Assembly.GetType("System.Data.Entity.Core.EntityClient.Internal.IEntityAdapter").GetProperty("Connection").SetValue(stateManager,
             DatabaseExtensions2.GetEntityConnection(@this.Database), null);
 
         // UpdateTranslator is internal, so it is created through Activator with the adapter object
