@@ -485,9 +485,9 @@ public static partial class DbContextExtensions
             // streamed.
             if (bulk.IsRowLock)
             {
-                // Row locking is handled by delegating to BulkSynchronize with the same factory,
+                // Row locking deletes the given entities in one pass with the same bulk operation,
                 // so none of the streaming, graph or batching rules below apply in that mode.
-                @this.BulkSynchronize(entities, bulkOperationFactory);
+                BulkExecutor2.BulkDelete<T>(bulk, @this, entities);
                 return;
             }
 
@@ -613,7 +613,7 @@ public static partial class DbContextExtensions
         {
             if (bulk.IsRowLock)
             {
-                await BulkSynchronizeAsync(@this, entities, bulkOperationFactory, cancellationToken);
+                await bulk.BulkDeleteAsync(@this, entities, cancellationToken);
                 return;
             }
 
