@@ -47,15 +47,11 @@ public
             // always handled here.
             if (bulk.DataTableBatchSize != 0)
             {
-                // The input is materialized once so batches can be sliced by index.
+                // The input is materialized once.
                 var entitiesList = entities.ToList(0);
-                // With DataTableBatchSize 1000 and 2500 entities the executor runs three times on
-                // 1000, 1000 and 500 entities, each call seeing only its own batch.
-                for (int i = 0; i < entitiesList.Count; i += bulk.DataTableBatchSize)
-                {
-                    var subentities = entitiesList.Skip(i).Take(bulk.DataTableBatchSize);
-                    BulkExecutor2.BulkSynchronize(bulk, @this, subentities);
-                }
+                // The executor sees the whole list in one call, so no row of the input is treated
+                // as absent.
+                BulkExecutor2.BulkSynchronize(bulk, @this, entitiesList);
             }
             else
             {
@@ -187,17 +183,12 @@ public
         using (var bulk = CreateBulkOperationWithFactory(@this, bulkOperationFactory))
         {
             // As in the blocking version there is no streaming branch; only DataTableBatchSize
-            // splits the work.
+            // selects the materialized branch.
             if (bulk.DataTableBatchSize != 0)
             {
                 var entitiesList = entities.ToList(0);
-                for (int i = 0; i < entitiesList.Count; i += bulk.DataTableBatchSize)
-                {
-                    var subentities = entitiesList.Skip(i).Take(bulk.DataTableBatchSize);
-                    // Batches are awaited in order, so a cancellation stops before the next batch
-                    // and leaves earlier ones applied.
-                    await BulkExecutor2.BulkSynchronizeAsync(bulk, @this, subentities, cancellationToken).ConfigureAwait(false);
-                }
+                // The whole list is synchronized in one awaited executor call.
+                await BulkExecutor2.BulkSynchronizeAsync(bulk, @this, entitiesList, cancellationToken).ConfigureAwait(false);
             }
             else
             {
