@@ -365,14 +365,14 @@ internal class BulkEntityWriter
                             EntityContainerEntitySet entitySet2 = model.ConceptualModel.EntityContainer.EntitySets.First(x => x.Name == originalKey2.EntitySetName);
 
                             // Find returns null when the entity type has no navigation for this
-                            // association; the IsForeignKey check below then throws.
+                            // association; such an end is then skipped below.
                             NavigationProperty navigation1 = entitySet1.EntityType.NavigationProperties.Find(x => x.Association == associationSet.Association);
                             NavigationProperty navigation2 = entitySet2.EntityType.NavigationProperties.Find(x => x.Association == associationSet.Association);
 
                             // Only an end whose navigation is a foreign key gets its record
                             // flagged, and only if that record is currently Unchanged, so Added or
                             // Deleted states are kept.
-                            if (navigation1.IsForeignKey)
+                            if (navigation1 != null && navigation1.IsForeignKey)
                             {
                                 // The record is looked up by its original key; GetObjectByKey
                                 // throws if it is neither tracked nor found in the store.
@@ -382,7 +382,7 @@ internal class BulkEntityWriter
                                     entityEntry1.State = EntityState.Modified;
                             }
 
-                            if (navigation2.IsForeignKey)
+                            if (navigation2 != null && navigation2.IsForeignKey)
                             {
                                 dynamic entity2 = DataExportExtensions.GetObjectContext(context).GetObjectByKey(originalKey2);
                                 DbEntityEntry entityEntry2 = context.Entry(entity2);
