@@ -122,7 +122,7 @@ public static partial class DbContextExtensions
         // The operation must not be created before the validation above has passed.
         var op = new BatchDelete();
 
-        // The global BatchDeleteBuilder runs only when a factory is given; without one,
+        // Without a factory, only the global BatchDeleteBuilder is applied; with neither,
         // BatchDelete keeps its own defaults.
         if (bulkOperationFactory != null)
         {
@@ -148,6 +148,10 @@ public static partial class DbContextExtensions
                 op.BatchDelayInterval = fakeOperation.BatchDelayInterval;
 
             op.djy = fakeOperation;
+        }
+        else if (BatchDeleteManager.BatchDeleteBuilder != null)
+        {
+            BatchDeleteManager.BatchDeleteBuilder(op);
         }
 
         // Returns the number of rows deleted.
@@ -326,6 +330,10 @@ public static partial class DbContextExtensions
                 op.BatchDelayInterval = fakeOperation.BatchDelayInterval;
 
             op.djy = fakeOperation;
+        }
+        else if (BatchDeleteManager.BatchDeleteBuilder != null)
+        {
+            BatchDeleteManager.BatchDeleteBuilder(op);
         }
 
         // Only the execution step receives the cancellation token; the validation above cannot be
