@@ -364,9 +364,9 @@ internal class InformationSchemaReader : PostgreSqlSchemaReader
                                 // Only date and interval columns get new codes; other data types
                                 // keep the code set during the first pass.
                                 if (colDataType == "date")
-                                    table.Columns.Find(t => t.Name == timestampColumn).DbType = 7;
+                                    table.Columns.Find(t => t.Name == timestampColumn).DbType = 1082;
                                 else if (colDataType == "interval")
-                                    table.Columns.Find(t => t.Name == timestampColumn).DbType = 30;
+                                    table.Columns.Find(t => t.Name == timestampColumn).DbType = 1186;
                             }
                         }
                     }
@@ -470,7 +470,7 @@ WHERE {1} TABLE_NAME = '{0}'
                             case "boolean":
                                 column.DbType = 16;
                                 break;
-                            case "system.char":
+                            case "character":
                                 column.DbType = 1042;
                                 break;
                             case "timestamp without time zone":
