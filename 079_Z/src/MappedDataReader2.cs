@@ -217,8 +217,14 @@ internal class MappedDataReader2 : IDataReader
         {
             return typeof(int);
         }
-        // Constant slots reach this line with their negative ordinals too.
-        return reader.GetFieldType(ordinals[i]);
+        var ordinal = ordinals[i];
+        if (ordinal <= -1000000)
+        {
+            var value = ordinal > -2000000 ? constantValues[-ordinal - 1000000] : null;
+            return value == null || value == DBNull.Value ? typeof(object) : value.GetType();
+        }
+        // Constant slots are answered above, so only reader ordinals reach this line.
+        return reader.GetFieldType(ordinal);
     }
 
     public float GetFloat(int i)
