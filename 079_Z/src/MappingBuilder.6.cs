@@ -51,7 +51,7 @@ internal partial class MappingBuilder
 
         internal bool IsZeroOrOneToManyAssociation(Relationship i)
         {
-            return !(i.Ends[0].Multiplicity == "0..1" && i.Ends[1].Multiplicity == "*")
+            return (i.Ends[0].Multiplicity == "0..1" && i.Ends[1].Multiplicity == "*")
                 || (i.Ends[0].Multiplicity == "*" && i.Ends[1].Multiplicity == "0..1");
         }
 
