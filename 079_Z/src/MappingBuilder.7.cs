@@ -226,7 +226,7 @@ internal partial class MappingBuilder
                     AccessorPath = context.ScalarMapping.Name,
                     IsIndependentAssociation = true,
                     AssociationSetName = AssociationSet.Name,
-                    AssociationEndName = AssociationSet.EndProperties[0].Name,
+                    AssociationEndName = AssociationSet.EndProperties[1].Name,
                     ColumnName = context.ScalarMapping.ColumnName,
                     IsExternalKey = true
                 });
