@@ -191,7 +191,10 @@ internal static class MemberAccessorBuilder
         var strArray = s.Split('.');
         var str = strArray[0].Substring(0, Z.BulkOperations.Internal.CoreExtensions.IndexOf_InvariantCulture_Core(strArray[0], "("));
         var list = new List<Expression>();
-        list.Add(Expression.Convert(Expression.ArrayIndex(empty2, Expression.Constant(0)), @as[0]));
+        for (var j = 0; j < @as.Length; j++)
+        {
+            list.Add(Expression.Convert(Expression.ArrayIndex(empty2, Expression.Constant(j)), @as[j]));
+        }
         expression = Expression.Call(expression, str, null, list.ToArray());
 
         return Expression.Lambda<Func<object, object[], T0>>(typeof(T0) == typeof(object) ? expression : Expression.Convert(expression, typeof(T0)), empty, empty2).Compile();
@@ -266,7 +269,7 @@ internal static class MemberAccessorBuilder
                 var expression4 = s[i2].Substring(1, s[i2].Length - 2);
                 if (expression4.Contains("\"") || expression4.Contains("'"))
                 {
-                    var expression3 = Expression.Constant(expression4, typeof(string));
+                    var expression3 = Expression.Constant(expression4.Trim('"', '\''), typeof(string));
                     i = Expression.Property(i, str, expression3);
                 }
                 else
