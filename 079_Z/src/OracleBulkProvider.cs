@@ -456,7 +456,7 @@ internal class OracleBulkProvider : BulkExecutor
                     {
                         // A parameter used inside a formula of the where mappings is kept even
                         // when it is not found on that line.
-                        if (context.Operation.Context.ColumnMappingWhereKeysAndValues.Any(x => !string.IsNullOrEmpty(x.FormulaInsert) && x.FormulaDelete.Contains(currentParameter.ParameterName)))
+                        if (context.Operation.Context.ColumnMappingWhereKeysAndValues.Any(x => !string.IsNullOrEmpty(x.FormulaInsert) && x.FormulaInsert.Contains(currentParameter.ParameterName)))
                         {
                             continue;
                         }
