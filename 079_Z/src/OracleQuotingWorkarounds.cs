@@ -103,9 +103,8 @@ internal class OracleQuotingWorkarounds
             {
                 var property = command.GetType().GetProperty("UnpreparedExecute", BindingFlags.Instance | BindingFlags.Public);
                 // If the command type has no public UnpreparedExecute property, GetProperty
-                // returns null without throwing, so the failure surfaces only when the cached
-                // delegate runs.
-                disableOracleOptimizedBinding = c => property.SetValue(c, true, null);
+                // returns null without throwing, so the no-op delegate is cached instead.
+                disableOracleOptimizedBinding = property == null ? (Action<DbCommand>)(c => IgnoreCommand(c)) : c => property.SetValue(c, true, null);
             }
             catch (Exception)
             {
@@ -124,10 +123,10 @@ internal class OracleQuotingWorkarounds
         {
             try
             {
-                // A missing Unprepare method yields null here rather than an exception; the cached
-                // delegate then throws on invocation.
+                // A missing Unprepare method yields null here rather than an exception; the no-op
+                // delegate is then cached.
                 var method = command.GetType().GetMethod("Unprepare", BindingFlags.Instance | BindingFlags.Public);
-                disableUnrepairedExecute = c => method.Invoke(c, null);
+                disableUnrepairedExecute = method == null ? (Action<DbCommand>)(c => IgnoreCommand(c)) : c => method.Invoke(c, null);
             }
             catch (Exception)
             {
