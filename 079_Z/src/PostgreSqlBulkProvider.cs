@@ -512,7 +512,7 @@ System.Data.DataRow[] sortedRows = resultTable.Select("", "ZZZ_Index");
 for (int index = startIndex; index < endIndex; index++) {
 // This skips duplicate returned rows that share the previous index, so one source row never claims
 // two slots.
-while (position != startIndex && (position < sortedRows.Length && System.Convert.ToInt32(sortedRows[position]["ZZZ_Index"]) == index - 1)) {
+while (position != 0 && (position < sortedRows.Length && System.Convert.ToInt32(sortedRows[position]["ZZZ_Index"]) == index - 1)) {
 position++;
 }
 // Example: StartIndex 10, with sorted returned indexes 10 and 12 plus two unnumbered rows. The
