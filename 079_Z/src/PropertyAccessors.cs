@@ -61,7 +61,7 @@ internal class PropertyAccessors
 
 			nested = Expression.Property(nested, prop.Item2);
 
-			var condition = Expression.NotEqual(Expression.Constant(null), nested);
+			var condition = Expression.NotEqual(Expression.Constant(null), nested.Type.IsValueType ? Expression.Convert(nested, typeof(object)) : nested);
 
 			IsNullExpression = IsNullExpression != null ? Expression.AndAlso(IsNullExpression, condition) : condition;
 		}
