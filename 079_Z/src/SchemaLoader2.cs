@@ -216,23 +216,31 @@ from  all_objects s,
       all_tab_columns c,
       sys.idnseq$ i
 where o.object_name = :tableName
+      and o.object_type = 'TABLE'
+      and c.owner = o.owner
       and c.table_name = o.object_name
       and c.column_name = :columnName
       and i.obj# = o.object_id
       and i.intcol# = c.column_id
       and s.object_id = i.seqobj#
+order by case when o.owner = :ownerName then 0
+              when o.owner = sys_context('USERENV', 'CURRENT_SCHEMA') then 1
+              else 2 end
 ";
                     AddParameter(command, "tableName", unquotedTableName);
                     AddParameter(command, "columnName", results.Last().IdentityColumn.Name);
+                    AddParameter(command, "ownerName", GetOwnerName(table));
                     // The query already adds the opening quotes and the separator between owner
                     // and object name; this closing quote finishes the qualified sequence name,
                     // which is stored in Schema.
-                    string sequenceName = command.ExecuteScalar().ToString() + "\"";
+                    object sequenceValue = command.ExecuteScalar();
+                    string sequenceName = sequenceValue == null || sequenceValue == DBNull.Value ? null : sequenceValue.ToString() + "\"";
                     // Parameters are cleared so the later block, which reuses this command, runs
                     // without leftover bindings.
                     command.Parameters.Clear();
 
-                    results.Last().Schema = sequenceName;
+                    if (sequenceName != null)
+                        results.Last().Schema = sequenceName;
                 }
 
                 // If the index table cannot be created, the option is switched off for this
@@ -277,6 +285,12 @@ end;
     private bool FilterOnlyNonExisting(string tableName)
     {
         return !InformationSchemaManager.cacheInfoTables.ContainsKey(GetCacheKeyFor(tableName));
+    }
+
+    private static string GetOwnerName(string table)
+    {
+        int index = table.LastIndexOf('.');
+        return index < 0 ? null : table.Substring(0, index).Trim('"');
     }
 
     private static void AddParameter(DbCommand command, string name, object value)
