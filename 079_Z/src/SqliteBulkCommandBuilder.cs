@@ -111,8 +111,8 @@ internal class SqliteBulkCommandBuilder
             return false;
         if (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize)
         {
-            // Synchronize never inserts key columns. Otherwise a column is inserted unless it has
-            // IgnoreOnSynchronizeInsert.
+            // IsKey holds the synchronize-insert ignore flag set by name or expression. Otherwise a
+            // column is inserted unless its mapping has IgnoreOnSynchronizeInsert.
             if (i.IsKey)
                 return false;
             return i.Mapping == null || !i.Mapping.IgnoreOnSynchronizeInsert;
@@ -763,9 +763,8 @@ internal class SqliteBulkCommandBuilder
 
                     if (bulkOperation.Context.PrimaryKeyColumns.Contains(primaryKeyColumn))
                     {
-                        // The raw reader value is stored here, not the DBNull-substituted one. The
-                        // parameter value itself is DBNull.Value for null.
-                        row[primaryKeyColumn.DataType] = param;
+                        // A null key value is stored as DBNull.Value, as for the parameter value.
+                        row[primaryKeyColumn.DataType] = param ?? DBNull.Value;
                     }
 
                     index++;
