@@ -89,7 +89,7 @@ internal class TableBuilder
             // taken from the related end.
             if (keyValue != null && accessor.IsExternalKey && (accessor.Type == typeof (int) && (int) keyValue == 0 || accessor.Type == typeof (long) && (long) keyValue == 0L || accessor.Type == typeof (Guid) && (Guid) keyValue == Guid.Empty))
             {
-              row[accessor.AccessorPath] = (object) DBNull.Value;
+              row["ZZZ_Association_" + accessor.ColumnName] = (object) DBNull.Value;
               if (nullKeyEntities != null)
                 nullKeyEntities.Add(((object) entity));
             }
@@ -152,6 +152,7 @@ internal class TableBuilder
     bool hasDeletedEnd = false;
     foreach (ObjectStateEntry entry in entries)
     {
+      hasDeletedEnd = false;
       DataRow row = table.NewRow();
       if (firstEntry.State != EntityState.Added && associationSet.Ends[0].AssociationEnd.Multiplicity == "0..1" && associationSet.Ends[1].AssociationEnd.Multiplicity == "0..1")
       {
