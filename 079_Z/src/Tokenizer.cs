@@ -163,7 +163,7 @@ internal class Tokenizer
         { "AddMethodKeywordDRALAVEL", SyntaxKind.AddMethodKeyword },
         // alternative
         { "^|", SyntaxKind.ExclusiveOrAlternativeExpression },
-        { "^|=", SyntaxKind.ExclusiveOrAlternativeExpression },
+        { "^|=", SyntaxKind.ExclusiveOrAssignmentExpression },
         { "^^", SyntaxKind.ExponentExpression },
         { "^^=", SyntaxKind.ExponentAssignmentExpression },
         { "<>", SyntaxKind.NotEqualsExpression },
