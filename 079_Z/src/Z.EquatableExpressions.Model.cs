@@ -75,9 +75,10 @@ internal static class DbContextModelExtensions
     internal static string GetConceptualModelFileName(this DbContext @this)
     {
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
-        var index = connection.IndexOf(".csdl", StringComparison.InvariantCulture) + 4;
+        var index = connection.IndexOf(".csdl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 4;
 
         // The start is one past the last "/" before the extension: 8 in the example above, so the
         // result is "Model.csdl" (17 - 8 + 1 = 10 characters), extension included.
@@ -217,9 +218,10 @@ internal static class DbContextModelExtensions
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
         // Adding 3 points at the last letter of ".msl", so the returned name keeps its ".msl"
         // extension.
-        var index = connection.IndexOf(".msl", StringComparison.InvariantCulture) + 3;
+        var index = connection.IndexOf(".msl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 3;
 
         var indexStart = connection.Substring(0, index).LastIndexOf("/", StringComparison.InvariantCulture) + 1;
         return connection.Substring(indexStart, index - indexStart + 1);
@@ -482,9 +484,10 @@ internal static class DbContextModelExtensions
     {
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
         // Adding 4 points at the last letter of ".ssdl"; the result keeps the extension.
-        var index = connection.IndexOf(".ssdl", StringComparison.InvariantCulture) + 4;
+        var index = connection.IndexOf(".ssdl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 4;
 
         var indexStart = connection.Substring(0, index).LastIndexOf("/", StringComparison.InvariantCulture) + 1;
         return connection.Substring(indexStart, index - indexStart + 1);
