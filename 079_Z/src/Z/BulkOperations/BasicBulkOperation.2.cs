@@ -70,9 +70,9 @@ namespace Z.BulkOperations
             }
             set
             {
-                // This replaces only the field on this wrapper. The list the bulk operation
-                // received in the constructor is not reassigned here.
+                // This replaces the field on this wrapper and the list held by the bulk operation.
                 this.columnMappingItems = value;
+                this.bulkOperation.ColumnAssignments = value;
             }
         }
 
