@@ -355,7 +355,7 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// The order is inputs, then primary keys, then formula columns. Primary keys are skipped
-        /// when they are already inputs. Formula columns are added without a duplicate check.
+        /// when they are already inputs. Formula columns are skipped when they are already present.
         /// </summary>
         void MergeInputColumns()
         {
@@ -374,7 +374,10 @@ namespace Z.BulkOperations
 
             foreach (var columnInput in Context.PendingBatch10)
             {
-                Context.PendingBatch32.Add(columnInput);
+                if (!Context.PendingBatch32.Contains(columnInput))
+                {
+                    Context.PendingBatch32.Add(columnInput);
+                }
             }
         }
 
