@@ -73,7 +73,7 @@ namespace Z.BulkOperations
 
             var @as =
                 from a in @in
-                where a.GetType().FullName == "System.ComponentModel.DataAnnotations.DisplayAttribute"
+                where a.GetType().FullName == "System.ComponentModel.DataAnnotations.Schema.ColumnAttribute"
                 select a;
 
             var asArray = @as.ToArray();
