@@ -76,7 +76,7 @@ namespace Z.BulkOperations
                             {
                                 nestedColumnName = ColumnNameMap[nestedMemberName];
                             }
-                            else if (TryGetColumnName(member, out nestedColumnName) == false || TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
+                            else if (TryGetColumnName(property, out nestedColumnName) == false || TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
                             {
                                 nestedColumnName = item + "." + property.Name;
                                 if (TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
@@ -167,7 +167,7 @@ namespace Z.BulkOperations
                             {
                                 nestedColumnName = ColumnNameMap[nestedMemberName];
                             }
-                            else if (TryGetColumnName(member, out nestedColumnName) == false || TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
+                            else if (TryGetColumnName(property, out nestedColumnName) == false || TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
                             {
                                 nestedColumnName = item + "." + property.Name;
                                 if (TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
