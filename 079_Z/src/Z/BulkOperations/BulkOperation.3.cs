@@ -321,10 +321,9 @@ namespace Z.BulkOperations
                 }
                 else if (DataSource7 is IEnumerable)
                 {
-                    // The cast to IEnumerable<object> throws for sequences that are not
-                    // reference-typed, and that error surfaces through the wrapping exception
-                    // below.
-                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable<object>)DataSource7).ToList());
+                    // Each element is taken as an object, so non-generic and value-typed
+                    // sequences are accepted.
+                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable)DataSource7).Cast<object>().ToList());
                 }
                 else
                 {
