@@ -122,7 +122,7 @@ namespace Z.BulkOperations
                                     }
                                     else
                                     {
-                                        var result = TryGetColumnName(propertyMember, out nestedColumnName);
+                                        var result = TryGetColumnName(property, out nestedColumnName);
 
                                         if (result == false || TryResolveColumn(nestedColumnName, Context.KeepIdentity, IgnoreCase, false) == false)
                                         {
