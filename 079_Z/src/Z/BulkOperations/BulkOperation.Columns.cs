@@ -98,7 +98,7 @@ public partial class BulkOperation
                                 {
                                     propertyOrFieldName2 = ColumnNameMap[newMemberName];
                                 }
-                                else if (!TryGetColumnName(member, out propertyOrFieldName2)
+                                else if (!TryGetColumnName(propInfo, out propertyOrFieldName2)
                                          || !TryResolveColumn(propertyOrFieldName2, Context.KeepIdentity,
                                              IgnoreCase, false)
                                         )
@@ -276,7 +276,7 @@ public partial class BulkOperation
                                 {
                                     propertyOrFieldName2 = ColumnNameMap[newMemberName];
                                 }
-                                else if (!TryGetColumnName(member, out propertyOrFieldName2)
+                                else if (!TryGetColumnName(propInfo, out propertyOrFieldName2)
                                          || !TryResolveColumn(propertyOrFieldName2, Context.KeepIdentity,
                                              IgnoreCase, false)
                                         )
