@@ -271,7 +271,8 @@ namespace Z.BulkOperations {
 
         /// <summary>
         /// The triggers checked depend on the action: Merge and Synchronize can both insert and
-        /// update, so either trigger applies, while Delete checks only the delete trigger.
+        /// update, so either trigger applies, Synchronize also deletes, so the delete trigger
+        /// applies to it too, while Delete checks only the delete trigger.
         /// </summary>
         internal bool NeedsTriggerResolution() {
             // ForceTriggerResolution applies the slower path even when no trigger is detected, but
@@ -282,7 +283,7 @@ namespace Z.BulkOperations {
             if ((Context.TargetTable.HasUpdateTrigger || ForceTriggerResolution) && (ActionType == BulkOperationActionType.Update || ActionType == BulkOperationActionType.Merge || ActionType == BulkOperationActionType.Synchronize))
                 return true;
 
-            if ((Context.TargetTable.HasDeleteTrigger || ForceTriggerResolution) && ActionType == BulkOperationActionType.Delete)
+            if ((Context.TargetTable.HasDeleteTrigger || ForceTriggerResolution) && (ActionType == BulkOperationActionType.Delete || ActionType == BulkOperationActionType.Synchronize))
                 return true;
 
             // Action types not named in any check never need trigger resolution, even when forced.
