@@ -184,6 +184,7 @@ namespace Z.EntityFramework.Extensions
 
                 if (useTransaction)
                 {
+                    sb.AppendLine("BEGIN TRY");
                     sb.AppendLine("BEGIN TRANSACTION");
                 }
 
@@ -206,6 +207,11 @@ namespace Z.EntityFramework.Extensions
                 if (useTransaction)
                 {
                     sb.AppendLine("COMMIT");
+                    sb.AppendLine("END TRY");
+                    sb.AppendLine("BEGIN CATCH");
+                    sb.AppendLine("IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION;");
+                    sb.AppendLine("THROW;");
+                    sb.AppendLine("END CATCH");
                 }
 
                 deleteCommand.CommandText = sb.ToString();
