@@ -94,7 +94,7 @@ namespace Z.EntityFramework.Extensions
         }
 
         /// <summary>
-        /// Key lists name and short type name in order, e.g. "Age;Int32;Name;String;". Order
+        /// Key lists name and assembly-qualified type name in order. Order
         /// matters, so {Name, Age} gets a different type.
         /// </summary>
         private static string GenerateSignature(List<Tuple<string, Type>> properties)
@@ -105,9 +105,9 @@ namespace Z.EntityFramework.Extensions
             {
                 key.Append(pair.Item1);
                 key.Append(";");
-                // Type.Name omits the namespace, so two types sharing a short name give the same
-                // key and reuse the first type created.
-                key.Append(pair.Item2.Name);
+                // The assembly-qualified name includes namespace and generic arguments, so types
+                // sharing a short name still give different keys.
+                key.Append(pair.Item2.AssemblyQualifiedName);
                 key.Append(";");
             }
 
