@@ -302,6 +302,13 @@ namespace Z.EntityFramework.Extensions
 
             Expression selectMemberAssignments = null;
 
+            // A single property has no pair to nest into, so it is wrapped in a one-member type.
+            if (bindings.Count == 1)
+            {
+                var singleType = ProjectionBuilder.SingleKeyPrototype.GetType().GetGenericTypeDefinition().MakeGenericType(((PropertyInfo)bindings[0].Member).PropertyType);
+                selectMemberAssignments = Expression.New(singleType.GetConstructors()[0], new List<Expression> { bindings[0].Expression }, new List<MemberInfo> { singleType.GetProperties()[0] });
+            }
+
             for (var i = 1; i < bindings.Count; i++)
             {
                 if (i == 1)
