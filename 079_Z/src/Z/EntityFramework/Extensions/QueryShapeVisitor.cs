@@ -32,9 +32,9 @@ namespace Z.EntityFramework.Extensions
     /// </summary>
     protected override Expression VisitMethodCall(MethodCallExpression node)
     {
-      // Matches by exact name only, so ThenBy, OrderByDescending and similar calls leave the flags
+      // Matches by exact name only, so ThenBy and similar calls leave the flags
       // unchanged.
-      if (node.Method.Name == "OrderBy")
+      if (node.Method.Name == "OrderBy" || node.Method.Name == "OrderByDescending")
       {
         HasOrderBy = true;
       }
