@@ -8,6 +8,7 @@ using System.Data.Entity.Infrastructure.Interception;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace Z.EntityFramework.Extensions
 {
@@ -179,8 +180,7 @@ FROM	SelfHierarchyQuery
             var objectQueryParameters = CommandParameterBuilder.GetObjectParameters(objectQuery, false);
             var masterQueryParameters = CommandParameterBuilder.GetObjectParameters(EfQueryExtensions.UnwrapObjectQuery(masterQuery), false);
 
-            // Both loops use the same prefix. Parameters keep their distinct names only while the
-            // two queries do not reuse a name with different values.
+            // Each loop uses its own prefix, so parameters of the two queries keep distinct names.
             int recursionCount = 1;
             string sqlMaster = objectQueryParameters.Item1;
             foreach (DbParameter dbParameter in objectQueryParameters.Item2)
@@ -201,6 +201,7 @@ FROM	SelfHierarchyQuery
             }
 
 
+            recursionCount++;
             string sqlHierarchy = masterQueryParameters.Item1;
             foreach (DbParameter dbParameter in masterQueryParameters.Item2)
             {
@@ -235,8 +236,8 @@ FROM	SelfHierarchyQuery
 
             // SQL
             string sql = RecursiveQueryTemplate
-                .Replace("@(sqlMaster)", sqlMaster.Trim().Replace("SELECT", "SELECT TOP 100 PERCENT "))
-                .Replace("@(sqlHierarchy)", sqlHierarchy.Trim().Replace("SELECT", "SELECT TOP 100 PERCENT "))
+                .Replace("@(sqlMaster)", AddTopPercent(sqlMaster))
+                .Replace("@(sqlHierarchy)", AddTopPercent(sqlHierarchy))
                 .Replace("@(keyJoins)", BuildJoinCondition(context, options))
                 .Replace("@(maxRecursion)", options.MaxRecursion.ToString())
                 .Replace("@(selectFinal)", selectFinal);
@@ -370,6 +371,12 @@ FROM	SelfHierarchyQuery
                 return string.Join(" AND ", columnsMapping.Select(i => "B." + QuoteName(i.ColumnName) + " = C." + QuoteName(i.RecursiveColumnName)));
 
             return string.Join(" AND ", columnsMapping.Select(i => "C." + QuoteName(i.ColumnName) + " = B." + QuoteName(i.RecursiveColumnName)));
+        }
+
+        private static string AddTopPercent(string sql)
+        {
+            // Places TOP after an optional DISTINCT and skips a SELECT that already has TOP.
+            return Regex.Replace(sql.Trim(), @"\bSELECT\b(?>(\s+DISTINCT\b)?)(?!\s+TOP\b)", "SELECT$1 TOP 100 PERCENT ");
         }
 
         private static string QuoteName(string name)
