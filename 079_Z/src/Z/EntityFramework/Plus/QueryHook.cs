@@ -6,6 +6,7 @@ using System.Data.Common;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure.Interception;
 using System.Data.Entity.Infrastructure.Pluralization;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -55,25 +56,25 @@ namespace Z.EntityFramework.Plus
             var replaceBy = schemaTableSectionName;
 
             // With date parameters disabled, the dates are written straight into the SQL as text
-            // through String.Format, using the current culture's DateTime format.
+            // through String.Format, using an invariant ISO 8601 DateTime format.
             if (TemporalTableBuilder != null && TemporalTableManager.DisableDateTimeParameter)
             {
                 switch (TemporalTableBuilder.FilterKind)
                 {
                     case TemporalTableFilterKind.AsOf:
-                        replaceBy += String.Format("FOR SYSTEM_TIME AS OF '{0}' ", TemporalTableBuilder.StartDateTime);
+                        replaceBy += String.Format(CultureInfo.InvariantCulture, "FOR SYSTEM_TIME AS OF '{0:yyyy-MM-dd'T'HH:mm:ss.fffffff}' ", TemporalTableBuilder.StartDateTime);
                         break;
 
                     case TemporalTableFilterKind.FromTo:
-                        replaceBy += String.Format("FOR SYSTEM_TIME FROM '{0}' TO '{1}' ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
+                        replaceBy += String.Format(CultureInfo.InvariantCulture, "FOR SYSTEM_TIME FROM '{0:yyyy-MM-dd'T'HH:mm:ss.fffffff}' TO '{1:yyyy-MM-dd'T'HH:mm:ss.fffffff}' ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
                         break;
 
                     case TemporalTableFilterKind.Between:
-                        replaceBy += String.Format("FOR SYSTEM_TIME BETWEEN '{0}' AND '{1}' ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
+                        replaceBy += String.Format(CultureInfo.InvariantCulture, "FOR SYSTEM_TIME BETWEEN '{0:yyyy-MM-dd'T'HH:mm:ss.fffffff}' AND '{1:yyyy-MM-dd'T'HH:mm:ss.fffffff}' ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
                         break;
 
                     case TemporalTableFilterKind.ContainedIn:
-                        replaceBy += String.Format("FOR SYSTEM_TIME CONTAINED IN ('{0}', '{1}') ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
+                        replaceBy += String.Format(CultureInfo.InvariantCulture, "FOR SYSTEM_TIME CONTAINED IN ('{0:yyyy-MM-dd'T'HH:mm:ss.fffffff}', '{1:yyyy-MM-dd'T'HH:mm:ss.fffffff}') ", TemporalTableBuilder.StartDateTime, TemporalTableBuilder.EndDateTime);
                         break;
 
                     case TemporalTableFilterKind.All:
@@ -459,7 +460,7 @@ namespace Z.EntityFramework.Plus
         {
             // The key includes both dates even for AsOf and All, so builders that differ only in
             // an unused end date still get different keys.
-            return String.Format("TemporalTableBuilder;{0};{1};{2};{3}", typeof(T), FilterKind, StartDateTime, EndDateTime);
+            return String.Format(CultureInfo.InvariantCulture, "TemporalTableBuilder;{0};{1};{2:o};{3:o}", typeof(T), FilterKind, StartDateTime, EndDateTime);
         }
 
         /// <summary>Gets the type of the .</summary>
