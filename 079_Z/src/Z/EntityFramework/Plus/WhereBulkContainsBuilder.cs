@@ -198,7 +198,7 @@ namespace Z.EntityFramework.Plus
             else if (commandText.IndexOf(schema + "." + tableName) > 0)
             {
                 tableNameWithSchema = schema + "." + tableName + " AS ";
-                realTableName = schema + "." + realTableName;
+                realTableName = schema + "." + tableName;
             }
             else if (commandText.IndexOf(tableNameWithSchema) <= 0 && commandText.IndexOf(tableName) > 0)
             {
@@ -649,13 +649,14 @@ namespace Z.EntityFramework.Plus
 
                 var whereBulkContainsBuilder = x.WhereBulkContainsBuilder;
 
-                // An empty entity list returns at once, so later builders in the list are never
-                // applied and no bulk copy is done.
+                // An empty entity list needs no bulk copy; the constant predicate is applied and
+                // the loop moves on to the later builders in the list.
                 if (whereBulkContainsBuilder.Entities.Count() == 0)
                 {
-                    // The result is returned directly, so any rewrites made earlier in the loop
-                    // are kept because commandText already holds them.
-                    return whereBulkContainsBuilder.CommandTextNothingBuilder(x.SchemaName, x.TableName, commandText, i == commandTableBuilders.Count, isNotCTE, temporalName);
+                    // The result is fed back into commandText, so rewrites made earlier in the
+                    // loop are kept and later builders rewrite on top of it.
+                    commandText = whereBulkContainsBuilder.CommandTextNothingBuilder(x.SchemaName, x.TableName, commandText, i == commandTableBuilders.Count, isNotCTE, temporalName);
+                    continue;
                 }
 
                 var connection = context.Database.Connection;
