@@ -206,7 +206,7 @@ internal static class SqlCommandHelper
                 if (columnMap.GetType().Name == "ScalarColumnMap")
                 {
                     columnPosition = ReflectionExtensions.GetPropertyValue(columnMap, "ColumnPos");
-                    columnName = ReflectionExtensions.GetPropertyValue2<string>(columnMap, "Name");
+                    columnName = prefix + ReflectionExtensions.GetPropertyValue2<string>(columnMap, "Name");
 
                     column = new ColumnInfo()
                     {
@@ -232,7 +232,7 @@ internal static class SqlCommandHelper
                 {
                     // recursive call to return the embedded properties
                     properties = ReflectionExtensions.GetPropertyValue(columnMap, "Properties");
-                    CollectColumnMappings(columns, (Array)properties, ReflectionExtensions.GetPropertyValue2<string>(columnMap, "Name") + ".");
+                    CollectColumnMappings(columns, (Array)properties, prefix + ReflectionExtensions.GetPropertyValue2<string>(columnMap, "Name") + ".");
                     continue;
                 }
                 // Any other map kind throws, so a new kind fails here instead of silently dropping
