@@ -444,11 +444,10 @@ public static partial class DbContextExtensions
         where T : class
     {
         // Same flow as BulkMerge<T>, but it runs synchronize operations and PreBulkSynchronize.
-        var chunkEntities = default(IEnumerable<object>);
 
         #region Check Entity
 
-        // Enumerated once, and this list is reused for the type check, the hook and the batching.
+        // Enumerated once, and this list is reused for the type check, the hook and the call.
         var items = entities.ToList();
 
         // An empty input takes the typed path without invoking PreBulkSynchronize here.
@@ -487,22 +486,8 @@ public static partial class DbContextExtensions
                 throw new Exception(ExceptionMessages.IncludeGraphBulkDeleteMessage);
             }
 
-            // Zero disables batching.
-            if (context.DataTableBatchSize != 0)
-            {
-                // Example: 10 items with a batch size of 4 run three synchronize calls over 4, 4
-                // and 2 items.
-                for (int skip = 0; skip < items.Count; skip += context.DataTableBatchSize)
-                {
-                    chunkEntities = items.Skip(skip).Take(context.DataTableBatchSize);
-                    // Each chunk is synchronized separately, through the same operation object.
-                    context.BulkSynchronize(@this, chunkEntities);
-                }
-                // Prevents a second synchronize over the full list.
-                return;
-            }
-
-            // Reached only when DataTableBatchSize is zero.
+            // The whole list is synchronized in one call, so no row of the input is treated as
+            // absent.
             context.BulkSynchronize(@this, items);
         }
     }
@@ -623,7 +608,6 @@ public static partial class DbContextExtensions
         where T : class
     {
         // Async counterpart of BulkSynchronize<T>, with the same checks in the same order.
-        var chunkEntities = default(IEnumerable<object>);
 
         #region Check Entity
 
@@ -667,22 +651,7 @@ public static partial class DbContextExtensions
                 throw new Exception(ExceptionMessages.IncludeGraphBulkDeleteMessage);
             }
 
-            // Zero means one call for everything.
-            if (context.DataTableBatchSize != 0)
-            {
-                // Batches are awaited one at a time, in order.
-                for (int skip = 0; skip < items.Count; skip += context.DataTableBatchSize)
-                {
-                    chunkEntities = items.Skip(skip).Take(context.DataTableBatchSize);
-                    // The token reaches each batch. Earlier batches stay applied if a later one is
-                    // cancelled.
-                    await context.BulkSynchronizeAsync(@this, chunkEntities, cancellationToken).AnyContext();
-                }
-                // Avoids synchronizing the full list after the batches.
-                return;
-            }
-
-            // Single call when batching is off.
+            // The whole list is synchronized in one awaited call.
             await context.BulkSynchronizeAsync(@this, items, cancellationToken).AnyContext();
         }
     }
