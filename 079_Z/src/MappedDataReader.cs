@@ -153,8 +153,8 @@ internal class MappedDataReader : IDataReader
     public double             GetDouble(int i) { throw new NotImplementedException(); }
 
     /// <summary>
-    /// Constant and computed columns have negative ordinals, so only table columns and the
-    /// row-position column resolve here.
+    /// Constant columns report the type of their value (object when null) and computed columns
+    /// object, since their negative ordinals have no table column.
     /// </summary>
     public Type GetFieldType(int i)
     {
@@ -163,7 +163,15 @@ internal class MappedDataReader : IDataReader
             return typeof(int);
         }
 
-        return this.SchemaTable.Columns[this.ColumnMap[i]].DataType;
+        int ordinal = this.ColumnMap[i];
+
+        if (ordinal <= -1000000)
+        {
+            object value = ordinal > -2000000 ? this.ConstantValues[-ordinal - 1000000] : null;
+            return value == null || value == DBNull.Value ? typeof(object) : value.GetType();
+        }
+
+        return this.SchemaTable.Columns[ordinal].DataType;
     }
 
     public float              GetFloat(int i) { throw new NotImplementedException(); }
