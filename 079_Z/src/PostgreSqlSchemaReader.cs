@@ -846,7 +846,7 @@ WHERE {0} TABLE_NAME = @tableName
                             case "boolean":
                                 column.DbType = NpgsqlBoolean;
                                 break;
-                            case "system.char":
+                            case "character":
                                 column.DbType = NpgsqlChar;
                                 break;
                             case "timestamp without time zone":
