@@ -93,9 +93,10 @@ internal static class DbContextModelExtensions
     {
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
         // Same position logic as GetConceptualModelFileName; the resulting name includes ".csdl".
-        var index = connection.IndexOf(".csdl", StringComparison.InvariantCulture) + 4;
+        var index = connection.IndexOf(".csdl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 4;
 
         var indexStart = connection.Substring(0, index).LastIndexOf("/", StringComparison.InvariantCulture) + 1;
         var cSpaceResourceName = connection.Substring(indexStart, index - indexStart + 1);
@@ -235,9 +236,10 @@ internal static class DbContextModelExtensions
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
         // Same position logic as GetMappingModelFileName. A missing resource yields null rather
         // than an exception.
-        var index = connection.IndexOf(".msl", StringComparison.InvariantCulture) + 3;
+        var index = connection.IndexOf(".msl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 3;
 
         var indexStart = connection.Substring(0, index).LastIndexOf("/", StringComparison.InvariantCulture) + 1;
         var cSpaceResourceName = connection.Substring(indexStart, index - indexStart + 1);
@@ -500,9 +502,10 @@ internal static class DbContextModelExtensions
     {
         var connection = ((DbConnection)DatabaseExtensions2.GetEntityConnection(@this.Database)).ConnectionString;
         // Same position logic as GetStorageModelFileName; a missing resource yields null.
-        var index = connection.IndexOf(".ssdl", StringComparison.InvariantCulture) + 4;
+        var index = connection.IndexOf(".ssdl", StringComparison.InvariantCulture);
         if (index == -1)
             return null;
+        index += 4;
 
         var indexStart = connection.Substring(0, index).LastIndexOf("/", StringComparison.InvariantCulture) + 1;
         var cSpaceResourceName = connection.Substring(indexStart, index - indexStart + 1);
