@@ -284,11 +284,15 @@ from  all_objects s,
       all_tab_columns c,
       sys.idnseq$ i
 where o.object_name = :tableName
+      and c.owner = o.owner
       and c.table_name = o.object_name
       and c.column_name = :columnName
       and i.obj# = o.object_id
       and i.intcol# = c.column_id
       and s.object_id = i.seqobj#
+order by case when o.owner = :ownerName then 0
+              when o.owner = sys_context('USERENV', 'CURRENT_SCHEMA') then 1
+              else 2 end
 ";
 
                     var tableNameParameter = cmd.CreateParameter();
@@ -301,10 +305,17 @@ where o.object_name = :tableName
                     columnNameParameter.Value = tables.Last().IdentityColumn.Name;
                     cmd.Parameters.Add(columnNameParameter);
 
+                    var ownerNameParameter = cmd.CreateParameter();
+                    ownerNameParameter.ParameterName = "ownerName";
+                    ownerNameParameter.Value = name.Contains(".") ? (object)name.Split('.')[0].Replace("\"", "") : DBNull.Value;
+                    cmd.Parameters.Add(ownerNameParameter);
+
                     // The query's select list does not close the quote around the sequence name,
                     // so the quote is added here; for example, owner HR and object S1 become
                     // "HR"."S1".
-                    identitySequenceName = cmd.ExecuteScalar().ToString() + "\"";
+                    var identitySequenceValue = cmd.ExecuteScalar();
+                    if (identitySequenceValue != null && identitySequenceValue != DBNull.Value)
+                        identitySequenceName = identitySequenceValue.ToString() + "\"";
 
                     // The parameters are cleared so that the same command can be reused for the
                     // temporary-table block that follows.
@@ -312,7 +323,8 @@ where o.object_name = :tableName
 
                     // The quoted sequence name is stored in Schema, and later identity handling
                     // reads it from there.
-                    tables.Last().Schema = identitySequenceName;
+                    if (identitySequenceName != null)
+                        tables.Last().Schema = identitySequenceName;
                 }
 
                 // If the global temporary table cannot be checked or created, the option is turned
