@@ -281,7 +281,7 @@ namespace Z.Internal.CodeAnalysis.CSharp
 
             // Alternative Operators
             { "^|", SyntaxKind.ExclusiveOrAlternativeExpression },
-            { "^|=", SyntaxKind.ExclusiveOrAlternativeExpression },
+            { "^|=", SyntaxKind.ExclusiveOrAssignmentExpression },
 
             { "^^", SyntaxKind.ExponentExpression },
             { "^^=", SyntaxKind.ExponentAssignmentExpression },
