@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 namespace Z.EntityFramework.Extensions
 {
     /// <summary>
-    /// Flags a query as ordered if any method call named OrderBy appears anywhere in the tree.
+    /// Flags a query as ordered if any method call named OrderBy or OrderByDescending appears anywhere in the tree.
     /// </summary>
     internal class OrderByVisitor : ExpressionVisitor
     {
@@ -11,8 +11,8 @@ namespace Z.EntityFramework.Extensions
 
         protected override Expression VisitMethodCall(MethodCallExpression node)
         {
-            // Matches by name only, so ThenBy and OrderByDescending do not set the flag.
-            if (node.Method.Name == "OrderBy")
+            // Matches by name only, so ThenBy does not set the flag.
+            if (node.Method.Name == "OrderBy" || node.Method.Name == "OrderByDescending")
             {
                 HasOrderBy = true;
             }
