@@ -44,20 +44,9 @@ public
             }
 
             // Unlike insert and merge, synchronize has no streaming branch, so the whole input is
-            // always handled here.
-            if (bulk.DataTableBatchSize != 0)
-            {
-                // The input is materialized once.
-                var entitiesList = entities.ToList(0);
-                // The executor sees the whole list in one call, so no row of the input is treated
-                // as absent.
-                BulkExecutor2.BulkSynchronize(bulk, @this, entitiesList);
-            }
-            else
-            {
-                // Without batching the whole sequence is synchronized in one executor call.
-                BulkExecutor2.BulkSynchronize(bulk, @this, entities);
-            }
+            // always handled here: the executor materializes it and sees the whole list in one
+            // call, so no row of the input is treated as absent.
+            BulkExecutor2.BulkSynchronize(bulk, @this, entities);
         }
     }
 
