@@ -46,7 +46,7 @@ namespace Priletra.life.data.CompiledModels
                 valueGenerated: ValueGenerated.OnAdd,
                 beforeSaveBehavior: PropertySaveBehavior.Save,
                 afterSaveBehavior: PropertySaveBehavior.Throw,
-                sentinel: (int)0);
+                sentinel: 0);
             // The ID comes from a SQL Server IDENTITY column. A value of 0 (the sentinel) means
             // "not yet saved", so EF Core omits the column on insert. Changing the key after it is
             // saved throws, because afterSaveBehavior is Throw.

@@ -37,8 +37,7 @@ public class PropertyManager
     {
         // Holds only the keys T knows; the merge restores the rest from the stored text.
         var newContent = JsonSerializer.Serialize(EntryProperties, JsonOptions);
-        var mergedContent = MergeJsonString(EntryProperties.originalJsonText, newContent);
-        return mergedContent;
+        return MergeJsonString(EntryProperties.originalJsonText, newContent);
     }
 
     public T? Deserialize<T>(string? Json) where T : EnhancedPropertiesBase, new()

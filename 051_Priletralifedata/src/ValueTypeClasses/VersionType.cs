@@ -401,8 +401,7 @@ namespace Priletra.life.data.ValueTypeClasses
             {
                 // A new instance on every call, so changing the returned object never affects
                 // later callers.
-                VersionType V = new VersionType();
-                return V;
+                return new VersionType();
             }
         }
 
