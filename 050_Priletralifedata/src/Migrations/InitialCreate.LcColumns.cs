@@ -14,7 +14,7 @@ namespace Priletra.life.data.Migrations
         /// these definitions, and the migration history treats the step as done from then on. Later
         /// schema changes therefore belong in a new migration, not in edits here.
         /// </summary>
-        private static object ptl(ColumnsBuilder table)
+        private static object BuildLcColumns(ColumnsBuilder table)
         {
             // Each string column gives both an nvarchar(n) type and maxLength n, and the two must
             // stay equal, for example nvarchar(50) with maxLength 50. SQL Server counts nvarchar
