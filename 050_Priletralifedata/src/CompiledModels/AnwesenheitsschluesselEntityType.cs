@@ -51,7 +51,7 @@ namespace Priletra.life.data.CompiledModels
 			// table names here must match the derived types' own mapping, or the overrides apply
 			// to no table.
 			var sZALLELIOAnwesenheitsschluesselMandanten = global::Microsoft.EntityFrameworkCore.Metadata.StoreObjectIdentifier.Table("AnwesenheitsschluesselMandanten", "ZALLELIO");
-			var issue = new global::Microsoft.EntityFrameworkCore.Metadata.RuntimeRelationalPropertyOverrides(
+			var mandantenOverrides = new global::Microsoft.EntityFrameworkCore.Metadata.RuntimeRelationalPropertyOverrides(
 				runtimeProperty,
 				sZALLELIOAnwesenheitsschluesselMandanten,
 				false,
@@ -61,19 +61,19 @@ namespace Priletra.life.data.CompiledModels
 			// single annotation. It must contain every table the key is repeated in.
 			var relationalOverrides = new global::Microsoft.EntityFrameworkCore.Metadata.StoreObjectDictionary<global::Microsoft.EntityFrameworkCore.Metadata.RuntimeRelationalPropertyOverrides>();
 			
-			relationalOverrides.Add(in sZALLELIOAnwesenheitsschluesselMandanten, issue);
+			relationalOverrides.Add(in sZALLELIOAnwesenheitsschluesselMandanten, mandantenOverrides);
 			// Same kind of override for the measure table. Without it, the key would be treated by
 			// default rules in that table.
 			var runtimeProperty0 = iD;
 			var sZALLELIOAnwesenheitsschluesselMassnahmen = global::Microsoft.EntityFrameworkCore.Metadata.StoreObjectIdentifier.Table("AnwesenheitsschluesselMassnahmen", "ZALLELIO");
-			var issue0 = new global::Microsoft.EntityFrameworkCore.Metadata.RuntimeRelationalPropertyOverrides(
+			var massnahmenOverrides = new global::Microsoft.EntityFrameworkCore.Metadata.RuntimeRelationalPropertyOverrides(
 				runtimeProperty0,
 				sZALLELIOAnwesenheitsschluesselMassnahmen,
 				false,
 				null
 			);
 			
-			relationalOverrides.Add(in sZALLELIOAnwesenheitsschluesselMassnahmen, issue0);
+			relationalOverrides.Add(in sZALLELIOAnwesenheitsschluesselMassnahmen, massnahmenOverrides);
 			// Attached only after both entries are added, so the annotation carries both tables.
 			iD.AddAnnotation("Relational:RelationalOverrides", relationalOverrides);
 			// Identity applies to the base table. The derived tables take their ID from the base
