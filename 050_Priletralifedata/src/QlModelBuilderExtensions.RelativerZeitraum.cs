@@ -6,7 +6,7 @@ namespace Priletra.life.data;
 
 internal static partial class QlModelBuilderExtensions
 {
-    private sealed partial class EntredRelativerZeitraum<TEntity> where TEntity : class
+    private sealed partial class RelativerZeitraumColumns<TEntity> where TEntity : class
     {
         internal void Configure(OwnedNavigationBuilder<TEntity, RelativerZeitraumType> b)
         {
