@@ -9,7 +9,7 @@ namespace Priletra.life
 {
     public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
     {
-        // the switches IsTätigkeitSichtbarAV ... IsBeginnSichtbarMV stand once, in BerichtVermittlungsergebnisModule.21.cs
+        // the switches IsTätigkeitSichtbarAV ... IsBeginnSichtbarMV stand once, in BerichtVermittlungsergebnisModule.Properties.cs
 
         /// <summary>
         /// Builds a row from a result that carries both the activity and the start date, so both

@@ -5,7 +5,7 @@ using Priletra.life.Enumerations;
 namespace Priletra.life;
 public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
 {
-    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.21.cs
+    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.Properties.cs
 
     #region Private Methods
 

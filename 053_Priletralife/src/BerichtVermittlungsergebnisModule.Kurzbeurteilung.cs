@@ -18,7 +18,7 @@ namespace Priletra.life;
 public partial class BerichtVermittlungsergebnisModule : Berichtsmodul
 {
 
-    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.21.cs
+    // the switches (IsVermittlungsfähigkeitNVSichtbar, ...) stand once, in BerichtVermittlungsergebnisModule.Properties.cs
 
 
     #region Datenquelle erzeugen

@@ -270,7 +270,7 @@ namespace Priletra.life
 
         /// <summary>
         /// The send types in this array are the only ones accepted where it is consulted; the static
-        /// constructor (MainCommands.2.cs) fills it. Adding a new send type requires adding it there
+        /// constructor (MainCommands.StaticConstructor.cs) fills it. Adding a new send type requires adding it there
         /// before it can pass that check.
         /// </summary>
         private static readonly EmawSendTypes[] AllowedTypes;

@@ -51,7 +51,7 @@ namespace Priletra.life
     public abstract bool IsNewPageType { get; }
 
 
-    // EmawLibrary stands once, with its library, in PostfachPageBase.7.cs
+    // EmawLibrary stands once, with its library, in PostfachPageBase.PageAndFilter.cs
 
     /// <summary>
     /// Diese Methode findet in einer angegebenen Liste von EmawObject-Elementen das erste EmawEreignis, dessen Status mindestens 10 beträgt 

@@ -47,7 +47,7 @@ public class PriletraCommand : CommandBase<object>
 
     /// <summary>
     /// The placeholder the property initializers in MainCommands.cs create; the static constructor
-    /// in MainCommands.2.cs replaces each one with its handlers before first use.
+    /// in MainCommands.StaticConstructor.cs replaces each one with its handlers before first use.
     /// </summary>
     public PriletraCommand(string Name = null, bool UseCommandManager = false)
         : base(UseCommandManager)
