@@ -15,7 +15,7 @@ namespace Priletra.life
     /// every method that sets that column, or rows will disagree depending on which method built
     /// them.
     /// </summary>
-    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibTätigkeitBeginn(ys<int?, DateTime?, string, string, string, DateTime?> erg)
+    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibTätigkeitBeginn(EinrichtungMitVerbleibTätigkeitBeginn<int?, DateTime?, string, string, string, DateTime?> erg)
     {
       // && binds tighter than ||, so each clause pairs one switch with one type. Facility shows
       // for type 1 with the AV switch, type 2 with BV, or type 3 with MV. Example: type 2 with
@@ -59,7 +59,7 @@ namespace Priletra.life
     /// Same as the variant with start date, but Beginn and Show_Beginn are not set here. The row
     /// keeps whatever DataClass gives them by default.
     /// </summary>
-    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibTätigkeit(yt<int?, DateTime?, string, string, string> erg)
+    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibTätigkeit(EinrichtungMitVerbleibTätigkeit<int?, DateTime?, string, string, string> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {
@@ -85,7 +85,7 @@ namespace Priletra.life
     /// <summary>
     /// Same as the full variant, but Tätigkeit and Show_Tätigkeit are not set here.
     /// </summary>
-    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibBeginn(yu<int?, DateTime?, string, string, DateTime?> erg)
+    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleibBeginn(EinrichtungMitVerbleibBeginn<int?, DateTime?, string, string, DateTime?> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {
@@ -109,7 +109,7 @@ namespace Priletra.life
     /// <summary>
     /// Sets whereabouts only; the activity and start date members are not set here.
     /// </summary>
-    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleib(yv<int?, DateTime?, string, string> erg)
+    private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitVerbleib(EinrichtungMitVerbleib<int?, DateTime?, string, string> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {
@@ -133,7 +133,7 @@ namespace Priletra.life
     /// type 0 therefore have no effect on rows built here.
     /// </summary>
     private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitTätigkeitBeginn(
-      yw<int?, DateTime?, string, string, DateTime?> erg)
+      EinrichtungMitTätigkeitBeginn<int?, DateTime?, string, string, DateTime?> erg)
     {
       // The visibility flags read only the switches and the placement type, never the other
       // members. So the order of assignments, in the initializer or after it, does not matter.
@@ -160,7 +160,7 @@ namespace Priletra.life
     /// Sets activity only; whereabouts and start date are not set here.
     /// </summary>
     private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitTätigkeit(
-      yx<int?, DateTime?, string, string> erg)
+      EinrichtungMitTätigkeit<int?, DateTime?, string, string> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {
@@ -183,7 +183,7 @@ namespace Priletra.life
     /// Sets start date only; whereabouts and activity are not set here.
     /// </summary>
     private BerichtVermittlungsergebnisModule.DataClass ErzeugeMitBeginn(
-      yy<int?, DateTime?, string, DateTime?> erg)
+      EinrichtungMitBeginn<int?, DateTime?, string, DateTime?> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {
@@ -206,7 +206,7 @@ namespace Priletra.life
     /// Base variant: only date, facility and the placement type are set. Every Show_ flag other
     /// than Show_Einrichtung is left unset.
     /// </summary>
-    private BerichtVermittlungsergebnisModule.DataClass ErzeugeDataClass(yz<int?, DateTime?, string> erg)
+    private BerichtVermittlungsergebnisModule.DataClass ErzeugeDataClass(EinrichtungErgebnis<int?, DateTime?, string> erg)
     {
       BerichtVermittlungsergebnisModule.DataClass dataClass = new BerichtVermittlungsergebnisModule.DataClass()
       {

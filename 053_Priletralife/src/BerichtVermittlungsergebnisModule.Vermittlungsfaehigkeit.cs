@@ -17,7 +17,7 @@ namespace Priletra.life
         /// when the matching setting for the row's placement type is on, so a field can hold a
         /// value and still be hidden.
         /// </summary>
-        private DataClass som(
+        private DataClass ErzeugeMitEinrichtungVerbleibTätigkeit(
             (int? Vermittlungsart,
             DateTime? VermittlungDatum,
             String Anzeigename,
@@ -67,7 +67,7 @@ namespace Priletra.life
         /// VermittlungWirksamAb, and Show_Beginn has no type 0 clause, so the start date never
         /// shows for type 0 whatever the settings say.
         /// </summary>
-        private DataClass son(
+        private DataClass ErzeugeMitEinrichtungVerbleibBeginn(
             (int? Vermittlungsart,
             DateTime? VermittlungDatum,
             String Anzeigename,
@@ -113,7 +113,7 @@ namespace Priletra.life
         /// Variant for a result with neither activity nor start date; only date, facility,
         /// assessments and whereabouts are filled, and Tätigkeit and Beginn keep their defaults.
         /// </summary>
-        private DataClass soo(
+        private DataClass ErzeugeMitEinrichtungVerbleib(
             (int? Vermittlungsart,
             DateTime? VermittlungDatum,
             String Anzeigename,
@@ -156,7 +156,7 @@ namespace Priletra.life
         /// start date share the same rule, shown only for types 1 to 3 with the matching setting
         /// on.
         /// </summary>
-        private DataClass sop(
+        private DataClass ErzeugeMitEinrichtungTätigkeitBeginn(
             (int? Vermittlungsart,
             DateTime? VermittlungDatum,
             String Anzeigename,

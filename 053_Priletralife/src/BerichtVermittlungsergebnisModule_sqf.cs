@@ -17,7 +17,7 @@ namespace Priletra.life
         /// activity are not set and keep their defaults. Values are copied even when hidden; the
         /// Show_ flags alone decide what appears in the report.
         /// </summary>
-        private DataClass MapBegründungBeginn(wu<int?, DateTime?, string, DateTime?, string> erg)
+        private DataClass MapBegründungBeginn(KurzbeurteilungMitBegründungBeginn<int?, DateTime?, string, DateTime?, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -57,7 +57,7 @@ namespace Priletra.life
         /// Builds an entry with date, short assessment and reason only. Start date, whereabouts and
         /// activity keep their defaults, and their Show_ flags are never set here.
         /// </summary>
-        private DataClass MapBegründung(wv<int?, DateTime?, string, string> erg)
+        private DataClass MapBegründung(KurzbeurteilungMitBegründung<int?, DateTime?, string, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -80,7 +80,7 @@ namespace Priletra.life
         /// Builds an entry with whereabouts, activity and start date but no reason. Show_Begründung
         /// is left at its default rather than forced true.
         /// </summary>
-        private DataClass MapVerbleibTätigkeitBeginn(ww<int?, DateTime?, string, string, DateTime?, string> erg)
+        private DataClass MapVerbleibTätigkeitBeginn(KurzbeurteilungMitVerbleibTätigkeitBeginn<int?, DateTime?, string, string, DateTime?, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -117,7 +117,7 @@ namespace Priletra.life
         /// Same as the whereabouts, activity and start-date entry but without the start date;
         /// Beginn and Show_Beginn keep their defaults.
         /// </summary>
-        private DataClass MapVerbleibTätigkeit(wx<int?, DateTime?, string, string, string> erg)
+        private DataClass MapVerbleibTätigkeit(KurzbeurteilungMitVerbleibTätigkeit<int?, DateTime?, string, string, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -151,7 +151,7 @@ namespace Priletra.life
         /// Whereabouts and start date only. With type 0 at most the whereabouts can show, and with
         /// types 1 and 2 at most the start date can show.
         /// </summary>
-        private DataClass MapVerbleibBeginn(wy<int?, DateTime?, string, DateTime?, string> erg)
+        private DataClass MapVerbleibBeginn(KurzbeurteilungMitVerbleibBeginn<int?, DateTime?, string, DateTime?, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -181,7 +181,7 @@ namespace Priletra.life
         /// Whereabouts only. For types 1 and 2 only the short assessment and the type label can
         /// appear, and the assessment only if its setting is on.
         /// </summary>
-        private DataClass MapVerbleib(wz<int?, DateTime?, string, string> erg)
+        private DataClass MapVerbleib(KurzbeurteilungMitVerbleib<int?, DateTime?, string, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -206,7 +206,7 @@ namespace Priletra.life
         /// Activity and start date only. A type-0 entry built here can show nothing but its short
         /// assessment and label.
         /// </summary>
-        private DataClass MapTätigkeitBeginn(xa<int?, DateTime?, string, DateTime?, string> erg)
+        private DataClass MapTätigkeitBeginn(KurzbeurteilungMitTätigkeitBeginn<int?, DateTime?, string, DateTime?, string> erg)
         {
             var returnValue = new DataClass()
             {
@@ -235,7 +235,7 @@ namespace Priletra.life
         /// <summary>
         /// Activity only. Whereabouts, start date and reason keep their defaults.
         /// </summary>
-        private DataClass MapTätigkeit(xb<int?, DateTime?, string, string> erg)
+        private DataClass MapTätigkeit(KurzbeurteilungMitTätigkeit<int?, DateTime?, string, string> erg)
         {
             var returnValue = new DataClass()
             {
