@@ -54,10 +54,10 @@ public abstract partial class PostfachPageBase : BasePage
 {
     // Rows of two projections below: a registration's "Massnahme:Teilnehmer" key with the
     // responsibility flag, and an order offered for linking a message (LinkAuftragCommandExecuted).
-    private sealed class qd<T1, T2>(T1 Key, T2 Value) { public T1 Key { get; } = Key; public T2 Value { get; } = Value; }
-    private sealed class pz<T1, T2, T3, T4, T5, T6, T7, T8> { public T1 ID { get; set; } public T2 Anzeigename { get; set; } public T3 Auftragsdatum { get; set; } public T4 Verfahrenszweig { get; set; } public T5 HasEmawNr { get; set; } public T6 Los { get; set; } public T7 LfdLos { get; set; } public T8 VergabeNr { get; set; } }
+    private sealed class KeyValueRow<T1, T2>(T1 Key, T2 Value) { public T1 Key { get; } = Key; public T2 Value { get; } = Value; }
+    private sealed class AuftragKandidat<T1, T2, T3, T4, T5, T6, T7, T8> { public T1 ID { get; set; } public T2 Anzeigename { get; set; } public T3 Auftragsdatum { get; set; } public T4 Verfahrenszweig { get; set; } public T5 HasEmawNr { get; set; } public T6 Los { get; set; } public T7 LfdLos { get; set; } public T8 VergabeNr { get; set; } }
 
-    private sealed partial class cea
+    private sealed partial class EmawCommandFilter
     {
         public EmawEreignis emaw;
         public Dictionary<RoutedCommand, IEnumerable<int>> dict;
@@ -67,7 +67,7 @@ public abstract partial class PostfachPageBase : BasePage
         /// Matches only when both the measure and the participant equal this emaw's values. A
         /// missing MassnahmeCoSachId or KundeCoSachId never matches.
         /// </summary>
-        internal bool acza(LoadTnEmawData tn)
+        internal bool IsTnOfEmaw(LoadTnEmawData tn)
         {
             Guid a = tn.MassnahmeCoSachId;
             Guid? b = this.emaw.MassnahmeCoSachId;
@@ -84,7 +84,7 @@ public abstract partial class PostfachPageBase : BasePage
             return false;
         }
 
-        internal bool aczb(RoutedCommand Command)
+        internal bool IsCommandAllowed(RoutedCommand Command)
         {
             // A null dict allows every command. Otherwise dict[Command] must contain the command
             // as a key, or the indexer throws KeyNotFoundException.
@@ -92,28 +92,28 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class ced
+    private sealed class EreignisLoadFilter
     {
-        public PostfachPageBase acze;
+        public PostfachPageBase Page;
         public int? tvid;
         public List<EmawEreignis> NeueEreignisse;
 
-        internal bool aczf(LoadTnEmawData x)
+        internal bool IsTnNotVisible(LoadTnEmawData x)
         {
-            return !acze._visibleTn.Any(y => y.TnvId.HasValue && x.TvID == y.TnvId.Value);
+            return !Page._visibleTn.Any(y => y.TnvId.HasValue && x.TvID == y.TnvId.Value);
         }
 
         /// <summary>
         /// An event whose measure is not in _McoSachIDs counts as Mandant. A known measure with no
         /// participant data in _emawTnData is Massnahme, and anything else is Teilnehmer.
         /// </summary>
-        internal EmawEreignis.EreignissType aczg(LoadEmawEreignis x)
+        internal EmawEreignis.EreignissType GetTypeWithMassnahmeLevel(LoadEmawEreignis x)
         {
-            if (!x.MassnahmeCosachID.HasValue || !acze._McoSachIDs.Contains(x.MassnahmeCosachID.Value))
+            if (!x.MassnahmeCosachID.HasValue || !Page._McoSachIDs.Contains(x.MassnahmeCosachID.Value))
             {
                 return EmawEreignis.EreignissType.Mandant;
             }
-            if (!acze._emawTnData.Any(y => y.MassnahmeCoSachId == x.MassnahmeCosachID.Value))
+            if (!Page._emawTnData.Any(y => y.MassnahmeCoSachId == x.MassnahmeCosachID.Value))
             {
                 return EmawEreignis.EreignissType.Massnahme;
             }
@@ -124,22 +124,22 @@ public abstract partial class PostfachPageBase : BasePage
         /// This variant has no Massnahme level: every event with a known measure is sorted as
         /// Teilnehmer.
         /// </summary>
-        internal EmawEreignis.EreignissType aczh(LoadEmawEreignis x)
+        internal EmawEreignis.EreignissType GetTypeWithoutMassnahmeLevel(LoadEmawEreignis x)
         {
-            if (!x.MassnahmeCosachID.HasValue || !acze._McoSachIDs.Contains(x.MassnahmeCosachID.Value))
+            if (!x.MassnahmeCosachID.HasValue || !Page._McoSachIDs.Contains(x.MassnahmeCosachID.Value))
             {
                 return EmawEreignis.EreignissType.Mandant;
             }
             return EmawEreignis.EreignissType.Teilnehmer;
         }
 
-        internal bool aczi(LoadTnEmawData x)
+        internal bool IsOfTv(LoadTnEmawData x)
         {
             // tvid must be set before this runs. Value throws on null.
             return x.TvID == tvid.Value;
         }
 
-        internal bool aczj(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
+        internal bool IsZuständigkeitOfTv(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
         {
             // TnvId and tvid must both have a value, or Value throws.
             return x.TnvId.Value == tvid.Value;
@@ -150,12 +150,12 @@ public abstract partial class PostfachPageBase : BasePage
         /// together. Any event without that pair, including one with no measure, is Massnahme here,
         /// never Mandant.
         /// </summary>
-        internal EmawEreignis.EreignissType aczk(LoadEmawEreignis x)
+        internal EmawEreignis.EreignissType GetTypeByTnPair(LoadEmawEreignis x)
         {
             if (x.KundeCosachID.HasValue)
             {
                 Guid? massnahmeCosachID = x.MassnahmeCosachID;
-                if (massnahmeCosachID.HasValue && acze._emawTnData.Any(tn => tn.MassnahmeCoSachId == x.MassnahmeCosachID.Value && tn.TeilnehmerCoSachId == x.KundeCosachID.Value))
+                if (massnahmeCosachID.HasValue && Page._emawTnData.Any(tn => tn.MassnahmeCoSachId == x.MassnahmeCosachID.Value && tn.TeilnehmerCoSachId == x.KundeCosachID.Value))
                 {
                     return EmawEreignis.EreignissType.Teilnehmer;
                 }
@@ -163,12 +163,12 @@ public abstract partial class PostfachPageBase : BasePage
             return EmawEreignis.EreignissType.Massnahme;
         }
 
-        internal bool aczl(LoadEreignisCoSachIDs x)
+        internal bool IsMassnahmeNotLoaded(LoadEreignisCoSachIDs x)
         {
-            return !acze._emawMnData.Any(y => x.MassnahmeCoSachId == y.MassnahmeCoSachId);
+            return !Page._emawMnData.Any(y => x.MassnahmeCoSachId == y.MassnahmeCoSachId);
         }
 
-        internal bool aczm(EmawEreignis x)
+        internal bool IsNotYetAdded(EmawEreignis x)
         {
             // Skips events already in NeueEreignisse, compared by EreignisID, so the same event is
             // not added twice.
@@ -176,23 +176,23 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class cee
+    private sealed class AllowedTvZuständigkeitFilter
     {
         public IEnumerable<int> AllowedTvIds;
 
-        internal bool aczn(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
+        internal bool IsAllowed(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
         {
             return AllowedTvIds.Contains(x.TnvId.Value);
         }
     }
 
-    private sealed class ceh
+    private sealed class UnassignedCoSachFilter
     {
         public Guid[] NichtzugewieseneAufträgeCoSachIDs;
         public string[] NichtzugewieseneTeilnehmerCoSachIds;
-        public ced aczq;
+        public EreignisLoadFilter LoadFilter;
 
-        internal bool aczr(LoadEreignisCoSachIDs x)
+        internal bool IsTnNotLoaded(LoadEreignisCoSachIDs x)
         {
             if (!NichtzugewieseneAufträgeCoSachIDs.Contains(x.MassnahmeCoSachId))
             {
@@ -201,13 +201,13 @@ public abstract partial class PostfachPageBase : BasePage
                 {
                     // Keeps events whose measure is assigned and that name a participant not yet
                     // loaded for that measure. Events without a participant are dropped.
-                    return !aczq.acze._emawTnData.Any(y => x.MassnahmeCoSachId == y.MassnahmeCoSachId && x.TeilnehmerCoSachId.Value == y.TeilnehmerCoSachId);
+                    return !LoadFilter.Page._emawTnData.Any(y => x.MassnahmeCoSachId == y.MassnahmeCoSachId && x.TeilnehmerCoSachId.Value == y.TeilnehmerCoSachId);
                 }
             }
             return false;
         }
 
-        internal EmawEreignis.EreignissType aczs(LoadEmawEreignis x)
+        internal EmawEreignis.EreignissType GetEreignisType(LoadEmawEreignis x)
         {
             Guid? massnahmeCosachID = x.MassnahmeCosachID;
             // Events are sorted from widest to narrowest: no measure, or a measure not yet
@@ -229,7 +229,7 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class cek
+    private sealed class VisibleCoSachFilter
     {
         public HashSet<Guid> MassnahmenCoSachIds;
         public HashSet<Guid> NichtzugewieseneAufträgeCoSachIDs;
@@ -238,7 +238,7 @@ public abstract partial class PostfachPageBase : BasePage
         public HashSet<Guid> SichtbareMassnahmenCoSachIds;
         public HashSet<string> RightCoSachIDs;
 
-        internal bool aczv(LoadEreignisCoSachIDs x)
+        internal bool IsMassnahmeUnknown(LoadEreignisCoSachIDs x)
         {
             return !MassnahmenCoSachIds.Contains(x.MassnahmeCoSachId);
         }
@@ -246,7 +246,7 @@ public abstract partial class PostfachPageBase : BasePage
         /// <summary>
         /// Keeps events that name a participant, under a measure that is assigned and visible.
         /// </summary>
-        internal bool aczw(LoadEreignisCoSachIDs x)
+        internal bool IsTnOfVisibleMassnahme(LoadEreignisCoSachIDs x)
         {
             if (!NichtzugewieseneAufträgeCoSachIDs.Contains(x.MassnahmeCoSachId))
             {
@@ -259,36 +259,36 @@ public abstract partial class PostfachPageBase : BasePage
             return false;
         }
 
-        internal qd<string, bool> aczx(LoadTnEmawData x)
+        internal KeyValueRow<string, bool> ToRightKey(LoadTnEmawData x)
         {
             // The key uses the same "Massnahme:Teilnehmer" form as the lookup keys. The flag says
             // whether the current user is responsible for this participant record.
-            return new qd<string, bool>($"{x.MassnahmeCoSachId}:{x.TeilnehmerCoSachId}", RightTns.Any(y => y.TnvId.Value == x.TvID));
+            return new KeyValueRow<string, bool>($"{x.MassnahmeCoSachId}:{x.TeilnehmerCoSachId}", RightTns.Any(y => y.TnvId.Value == x.TvID));
         }
 
-        internal bool aczy(string x)
+        internal bool IsNotRightCoSachID(string x)
         {
             return RightCoSachIDs == null || !RightCoSachIDs.Contains(x);
         }
     }
 
-    private sealed class cel
+    private sealed class AllowedTvVisibleFilter
     {
         public IEnumerable<int> AllowedTvIds;
-        public cek aczz;
+        public VisibleCoSachFilter Visible;
 
-        internal bool adaa(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
+        internal bool IsAllowed(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
         {
             return AllowedTvIds.Contains(x.TnvId.Value);
         }
     }
 
-    private sealed class cen
+    private sealed class CoSachTypeFilter
     {
         public HashSet<string> AllCoSachIds;
-        public cel adac;
+        public AllowedTvVisibleFilter AllowedTvs;
 
-        internal EmawEreignis.EreignissType adad(LoadEmawEreignis x)
+        internal EmawEreignis.EreignissType GetEreignisType(LoadEmawEreignis x)
         {
             Guid? kundeCosachID = x.KundeCosachID;
             if (kundeCosachID.HasValue)
@@ -305,7 +305,7 @@ public abstract partial class PostfachPageBase : BasePage
             Guid? massnahmeCosachID2 = x.MassnahmeCosachID;
             // An event whose participant is not visible still shows at measure level when the
             // measure itself is visible. Otherwise it falls back to Mandant.
-            if (massnahmeCosachID2.HasValue && adac.aczz.SichtbareMassnahmenCoSachIds.Contains(x.MassnahmeCosachID.Value))
+            if (massnahmeCosachID2.HasValue && AllowedTvs.Visible.SichtbareMassnahmenCoSachIds.Contains(x.MassnahmeCosachID.Value))
             {
                 return EmawEreignis.EreignissType.Massnahme;
             }
@@ -313,80 +313,80 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class cer
+    private sealed class AllowedTvCoSachFilter
     {
         public IEnumerable<int> AllowedTvIds;
         public IEnumerable<string> CoSachIds;
 
-        internal bool adah(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
+        internal bool IsAllowed(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
         {
             return AllowedTvIds.Contains(x.TnvId.Value);
         }
 
-        internal bool adai(string x)
+        internal bool IsNotCoSachId(string x)
         {
             return !CoSachIds.Contains(x);
         }
     }
 
-    private sealed class ces
+    private sealed class RightTnvFilter
     {
         public int[] RightTnvs;
 
-        internal bool adaj(LoadTnEmawData x)
+        internal bool IsRightTnv(LoadTnEmawData x)
         {
             return RightTnvs.Contains(x.TvID);
         }
     }
 
-    private sealed class cet
+    private sealed class RightTnFilter
     {
         public IEnumerable<LoadTnEmawData> AllemawTnData;
         public global::Priletra.life.Managers.Permissions.TnZuständigkeitModel[] RightTns;
         public IEnumerable<string> CoSachIDs;
 
-        internal bool adak(LoadEreignisCoSachIDs x)
+        internal bool IsTnUnknown(LoadEreignisCoSachIDs x)
         {
             // A null TeilnehmerCoSachId is compared as Guid.Empty here.
             return !AllemawTnData.Any(y => y.TeilnehmerCoSachId == x.TeilnehmerCoSachId.GetValueOrDefault());
         }
 
-        internal bool adal(LoadTnEmawData x)
+        internal bool IsRightTn(LoadTnEmawData x)
         {
             return RightTns.Any(y => y.TnvId.Value == x.TvID);
         }
 
-        internal bool adam(LoadTnEmawData x)
+        internal bool IsNotRightTn(LoadTnEmawData x)
         {
             return !RightTns.Any(y => y.TnvId.Value == x.TvID);
         }
 
-        internal bool adan(string x)
+        internal bool IsNotCoSachId(string x)
         {
             return !CoSachIDs.Contains(x);
         }
     }
 
-    private sealed class cev
+    private sealed class AllowedTvRightsFilter
     {
         public IEnumerable<int> AllowedTvIds;
 
-        internal bool adap(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
+        internal bool IsAllowed(global::Priletra.life.Managers.Permissions.TnZuständigkeitModel x)
         {
             return AllowedTvIds.Contains(x.TnvId.Value);
         }
     }
 
-    private sealed class cex
+    private sealed class SameKundeFilter
     {
-        public PostfachPageBase adar;
+        public PostfachPageBase Page;
         public TeilnehmerEmawDaten emawD;
 
         /// <summary>
         /// Matches events with the same customer as the selected event. Events without data or
         /// without a customer never match. SelectedEreignis and its Data must not be null.
         /// </summary>
-        internal bool adas(EmawEreignis x)
+        internal bool HasSelectedKunde(EmawEreignis x)
         {
             LoadEmawEreignis c = x.Data;
             Guid? a;
@@ -403,7 +403,7 @@ public abstract partial class PostfachPageBase : BasePage
             if (hasKunde)
             {
                 a = x.Data.KundeCosachID;
-                Guid? b = adar.ViewModel.SelectedEreignis.Data.KundeCosachID;
+                Guid? b = Page.ViewModel.SelectedEreignis.Data.KundeCosachID;
                 if (a.HasValue != b.HasValue)
                 {
                     return false;
@@ -418,15 +418,15 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class cez
+    private sealed class AuftragRanking
     {
-        public PostfachPageBase adav;
+        public PostfachPageBase Page;
         public int LosID;
         public int LfdLosID;
         public int VergabeID;
         public AuftraegeEmawNummern emawN;
 
-        internal double adaw(pz<int, string, DateTime, string, bool, string, string, string> x)
+        internal double Score(AuftragKandidat<int, string, DateTime, string, bool, string, string, string> x)
         {
             // Auftragsdatum.Ticks divided by long.MaxValue (about 9.22e18) always lands in [0, 1),
             // so the date only breaks ties: a newer order wins only when the match bonuses below
@@ -464,23 +464,23 @@ public abstract partial class PostfachPageBase : BasePage
         }
     }
 
-    private sealed class cfh
+    private sealed class AnlageFilter
     {
         public EreignisseAnlagen Anlage;
-        public Func<EmawEreignis, bool> adba;
+        public Func<EmawEreignis, bool> Filter;
 
-        internal bool adbb(EmawEreignis DataItem)
+        internal bool IsOfAnlage(EmawEreignis DataItem)
         {
             return DataItem.Data.EreignisID == Anlage.EreignisID;
         }
     }
 
-    private sealed class cfi
+    private sealed class TvScope
     {
         public Teilnahmeverlauf tv;
     }
 
-    private sealed class cfj
+    private sealed class BNrScope
     {
         public int BNr;
     }
