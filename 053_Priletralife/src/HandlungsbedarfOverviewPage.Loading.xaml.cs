@@ -79,12 +79,12 @@ namespace Priletra.life
                     worker.ReportProgress(0, Zuständigkeit);
                 }
 
-                var Gespräche = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeGespraechsnotizen) };
-                worker.ReportProgress(1, Fällig(db.EintraegeGespraechsnotizen).ToArray().Select(Gespräche.aahd).ToArray());
-                var Kontrollen = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeVerlaufsErfolgskontrolle) };
-                worker.ReportProgress(1, Fällig(db.EintraegeVerlaufsErfolgskontrolle).ToArray().Select(Kontrollen.aahf).ToArray());
-                var Ausbildung = new brd { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeAusbildungsdoku) };
-                worker.ReportProgress(1, Fällig(db.EintraegeAusbildungsdoku).ToArray().Select(Ausbildung.aahh).ToArray());
+                var Gespräche = new HandlungsbedarfRowMapper { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeGespraechsnotizen) };
+                worker.ReportProgress(1, Fällig(db.EintraegeGespraechsnotizen).ToArray().Select(Gespräche.GesprächsnotizToRow).ToArray());
+                var Kontrollen = new HandlungsbedarfRowMapper { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeVerlaufsErfolgskontrolle) };
+                worker.ReportProgress(1, Fällig(db.EintraegeVerlaufsErfolgskontrolle).ToArray().Select(Kontrollen.ErfolgskontrolleToRow).ToArray());
+                var Ausbildung = new HandlungsbedarfRowMapper { typ = DokuTypAttribute.GetAttribute(Enumerations.DokuTyp.EintraegeAusbildungsdoku) };
+                worker.ReportProgress(1, Fällig(db.EintraegeAusbildungsdoku).ToArray().Select(Ausbildung.AusbildungsdokuToRow).ToArray());
             }
             return null;
         }

@@ -10,7 +10,7 @@ namespace Priletra.life
     /// </summary>
     public partial class HandlungsbedarfOverviewPage : BasePage
     {
-        private sealed partial class brd
+        private sealed partial class HandlungsbedarfRowMapper
         {
             /// <summary>The source list the rows come from; its description is their Herkunft.</summary>
             internal DokuTypAttribute typ;
@@ -20,7 +20,7 @@ namespace Priletra.life
             /// so the row shows which source list it came from. Datum is wrapped as a nullable
             /// DatumVon because the row type allows a missing date.
             /// </summary>
-            internal CustomHandlungsbedarf aahd(EintraegeGespraechsnotizen f)
+            internal CustomHandlungsbedarf GesprächsnotizToRow(EintraegeGespraechsnotizen f)
             {
                 return new CustomHandlungsbedarf
                 {
@@ -40,10 +40,10 @@ namespace Priletra.life
             }
 
             /// <summary>
-            /// Same mapping as aahd, for conversation note entries. Keep the two in step if the
+            /// Same mapping as GesprächsnotizToRow, for conversation note entries. Keep the two in step if the
             /// fields of CustomHandlungsbedarf change.
             /// </summary>
-            internal CustomHandlungsbedarf aahe(EintraegeGespraechsnotizen f)
+            internal CustomHandlungsbedarf GesprächsnotizToRowRepeat(EintraegeGespraechsnotizen f)
             {
                 return new CustomHandlungsbedarf
                 {
@@ -66,7 +66,7 @@ namespace Priletra.life
             /// Maps a progress check entry to an action item row, with the same field layout as the
             /// conversation note mappings.
             /// </summary>
-            internal CustomHandlungsbedarf aahf(EintraegeVerlaufsErfolgskontrolle f)
+            internal CustomHandlungsbedarf ErfolgskontrolleToRow(EintraegeVerlaufsErfolgskontrolle f)
             {
                 return new CustomHandlungsbedarf
                 {
@@ -86,9 +86,9 @@ namespace Priletra.life
             }
 
             /// <summary>
-            /// Same mapping as aahf, for progress check entries. Keep the two in step.
+            /// Same mapping as ErfolgskontrolleToRow, for progress check entries. Keep the two in step.
             /// </summary>
-            internal CustomHandlungsbedarf aahg(EintraegeVerlaufsErfolgskontrolle f)
+            internal CustomHandlungsbedarf ErfolgskontrolleToRowRepeat(EintraegeVerlaufsErfolgskontrolle f)
             {
                 return new CustomHandlungsbedarf
                 {
@@ -111,7 +111,7 @@ namespace Priletra.life
             /// Maps a training record entry to an action item row, with the same field layout as
             /// the other sources.
             /// </summary>
-            internal CustomHandlungsbedarf aahh(EintraegeAusbildungsdoku f)
+            internal CustomHandlungsbedarf AusbildungsdokuToRow(EintraegeAusbildungsdoku f)
             {
                 return new CustomHandlungsbedarf
                 {
@@ -131,9 +131,9 @@ namespace Priletra.life
             }
 
             /// <summary>
-            /// Same mapping as aahh, for training record entries. Keep the two in step.
+            /// Same mapping as AusbildungsdokuToRow, for training record entries. Keep the two in step.
             /// </summary>
-            internal CustomHandlungsbedarf aahi(EintraegeAusbildungsdoku f)
+            internal CustomHandlungsbedarf AusbildungsdokuToRowRepeat(EintraegeAusbildungsdoku f)
             {
                 return new CustomHandlungsbedarf
                 {
