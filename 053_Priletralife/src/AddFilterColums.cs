@@ -288,7 +288,7 @@ public class AddFilterColums {
                     PropertyInfo IntProp = ((Type)enumValues.GetType().GetGenericArguments()[0]).GetProperty("IntValue");
                     // Attribute limits are inclusive and compared as decimal. Example: MinValue 1
                     // and MaxValue 3 keep the entries with IntValue 1, 2 and 3.
-                    enumValues = ((IEnumerable)enumValues).Cast<object>().Select(value => new qr<object, int>(value, Convert.ToInt32(IntProp.GetValue(value, null)))).Where<qr<object, int>>(a => (decimal)a.Int >= Attribute.MinValue && (decimal)a.Int <= Attribute.MaxValue).Select<qr<object, int>, object>(a => a.value).ToArray<object>();
+                    enumValues = ((IEnumerable)enumValues).Cast<object>().Select(value => new EnumValueWithInt<object, int>(value, Convert.ToInt32(IntProp.GetValue(value, null)))).Where<EnumValueWithInt<object, int>>(a => (decimal)a.Int >= Attribute.MinValue && (decimal)a.Int <= Attribute.MaxValue).Select<EnumValueWithInt<object, int>, object>(a => a.value).ToArray<object>();
                 } else if (Attribute.MinValue.HasValue) {
                     PropertyInfo IntProp = ((Type)enumValues.GetType().GetGenericArguments()[0]).GetProperty("IntValue");
                     enumValues = ((IEnumerable)enumValues).Cast<object>().Where(value => (decimal)Convert.ToInt32(IntProp.GetValue(value, null)) >= Attribute.MinValue).ToArray<object>();
@@ -434,7 +434,7 @@ public class AddFilterColums {
     /// <summary>
     /// An enum list entry with its number, for the Min/Max filter above.
     /// </summary>
-    private sealed class qr<T1, T2>(T1 value, T2 Int)
+    private sealed class EnumValueWithInt<T1, T2>(T1 value, T2 Int)
     {
         public T1 value { get; } = value;
         public T2 Int { get; } = Int;

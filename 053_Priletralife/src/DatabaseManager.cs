@@ -385,7 +385,7 @@ namespace Priletra.life
         {
             using (QlDataContext db = ConnectionManager.NewDataContext("Ersteinrichtung", GetSqlConnectionString(Entry.Server, Entry.DbName)))
             {
-                var c = new cnt();
+                var c = new VertragHolder();
 
                 if (db.User.Any() || db.FirmenBase.OfType<Mandanten>().Any())
                 {
@@ -990,7 +990,7 @@ namespace Priletra.life
             }
         }
 
-        private sealed class cnt
+        private sealed class VertragHolder
         {
             public Verträge Vertrag;
         }

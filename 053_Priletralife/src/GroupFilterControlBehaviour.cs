@@ -19,9 +19,9 @@ namespace Priletra.life;
 public class GroupFilterControlBehaviour : FilterBehavior
 {
    /// <summary>An enum member as the combo box of an enum filter field lists it: value and name.</summary>
-   private class eu<T1, T2>
+   private class IdNameItem<T1, T2>
    {
-      public eu(T1 ID, T2 Name) { this.ID = ID; this.Name = Name; }
+      public IdNameItem(T1 ID, T2 Name) { this.ID = ID; this.Name = Name; }
       public T1 ID { get; }
       public T2 Name { get; }
    }
@@ -139,14 +139,14 @@ public class GroupFilterControlBehaviour : FilterBehavior
          // Enum members are turned into integer id and name pairs, so the combo box stores the
          // numeric value of the member.
          var sourceItems2 = sourceItems.Select(x =>
-             new eu<int, string>(Convert.ToInt32(x.Id), x.Name))
+             new IdNameItem<int, string>(Convert.ToInt32(x.Id), x.Name))
              .ToArray();
 
          Field.EditSettings = new ComboBoxEditSettings
          {
             ItemsSource = sourceItems2,
-            ValueMember = nameof(eu<int, string>.ID),
-            DisplayMember = nameof(eu<int, string>.Name)
+            ValueMember = nameof(IdNameItem<int, string>.ID),
+            DisplayMember = nameof(IdNameItem<int, string>.Name)
          };
          return;
       }

@@ -31,9 +31,9 @@ namespace Priletra.life
     public partial class LeistungViewModel : ViewModelBase, ISupportsProductSelection
     {
         /// <summary>A choice row of the LBR lists: shown text, value and a note.</summary>
-        private class aaz<T1, T2, T3>
+        private class AuswahlEintrag<T1, T2, T3>
         {
-            public aaz(T1 Text, T2 Wert, T3 Hinweis) { this.Text = Text; this.Wert = Wert; this.Hinweis = Hinweis; }
+            public AuswahlEintrag(T1 Text, T2 Wert, T3 Hinweis) { this.Text = Text; this.Wert = Wert; this.Hinweis = Hinweis; }
             public T1 Text { get; }
             public T2 Wert { get; }
             public T3 Hinweis { get; }
@@ -91,18 +91,18 @@ namespace Priletra.life
 
             LbrGruppenWithSelbstlernen =
                 new[] { LbrArten.BGL_theor_periodischer_Unterricht }.Select(
-                    x => new aaz<string, LbrArten, string>(x.GetEnumDescription(), x, "")).ToArray();
+                    x => new AuswahlEintrag<string, LbrArten, string>(x.GetEnumDescription(), x, "")).ToArray();
             
             // Values below 4 form the project group list and values below 5 the non-project list.
             // Both are built once for each instance.
             LbrGruppenWithProjekt = Enum.GetValues(typeof(LbrArten)).OfType<LbrArten>().Where(x => (int)x < 4)
                                         .Select(
-                                            x => new aaz<string, LbrArten, string>(x.GetEnumDescription(), x, ""))
+                                            x => new AuswahlEintrag<string, LbrArten, string>(x.GetEnumDescription(), x, ""))
                                         .ToArray();
             
             LbrGruppenWithoutProjekt = Enum.GetValues(typeof(LbrArten)).OfType<LbrArten>().Where(x => (int)x < 5)
                                            .Select(
-                                               x => new aaz<string, LbrArten, string>(x.GetEnumDescription(), x, ""))
+                                               x => new AuswahlEintrag<string, LbrArten, string>(x.GetEnumDescription(), x, ""))
                                            .ToArray();
 
             LeistungserbringerRoles = LeistungenManager.DefaultLeistungserbringerRoles;
@@ -1166,7 +1166,7 @@ namespace Priletra.life
             {
                 if (Leistung != null && !Leistung.AllowOtherGroups)
                 {
-                    var RetVal = Leistung.Gruppen.Select(x => new aaz<string, LbrArten, string>(x.GetEnumDescription(), x, "")).ToArray();
+                    var RetVal = Leistung.Gruppen.Select(x => new AuswahlEintrag<string, LbrArten, string>(x.GetEnumDescription(), x, "")).ToArray();
 
                     // If the current group is not allowed for this service, it snaps to the
                     // nearest allowed group at or below it, otherwise to the next one above it. If
@@ -1435,7 +1435,7 @@ namespace Priletra.life
                                       || (int)x == (int)LbrDauerEnum.Null)
                           .ToArray());
 
-                return Dauer.Select(x => new aaz<string, LbrDauerEnum, string>((int) x == -1
+                return Dauer.Select(x => new AuswahlEintrag<string, LbrDauerEnum, string>((int) x == -1
                     ? "kontinuierlich"
                     : (int) x + " Minuten", x, "")).ToArray();
             }

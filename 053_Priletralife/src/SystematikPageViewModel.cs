@@ -217,8 +217,8 @@ namespace Priletra.life
                 // Score = 2 × words found in the number + words found in the description. Example:
                 // "metall 24" against "C 24"/"Metallbau" scores 2 + 1 = 3. Entries scoring 0 are
                 // dropped.
-                mm<SystematikViewModel, int>[] results = Systematiken
-                    .Select(x => new mm<SystematikViewModel, int>(x, search.Count(y => Microsoft.VisualBasic.CompilerServices.LikeOperator.LikeString(x.SystematikNr.ToLower(), y, Microsoft.VisualBasic.CompareMethod.Binary)) * 2 + search.Count(y => Microsoft.VisualBasic.CompilerServices.LikeOperator.LikeString(x.Bezeichnung.ToLower(), y, Microsoft.VisualBasic.CompareMethod.Binary))))
+                SystematikTreffer<SystematikViewModel, int>[] results = Systematiken
+                    .Select(x => new SystematikTreffer<SystematikViewModel, int>(x, search.Count(y => Microsoft.VisualBasic.CompilerServices.LikeOperator.LikeString(x.SystematikNr.ToLower(), y, Microsoft.VisualBasic.CompareMethod.Binary)) * 2 + search.Count(y => Microsoft.VisualBasic.CompilerServices.LikeOperator.LikeString(x.Bezeichnung.ToLower(), y, Microsoft.VisualBasic.CompareMethod.Binary))))
                     .Where(x => x.Like > 0)
                     .OrderByDescending(x => x.Like).ToArray();
 
@@ -281,9 +281,9 @@ namespace Priletra.life
         }
 
         /// <summary>A search hit: the entry and its score.</summary>
-        private class mm<T1, T2>
+        private class SystematikTreffer<T1, T2>
         {
-            public mm(T1 Entry, T2 Like)
+            public SystematikTreffer(T1 Entry, T2 Like)
             {
                 this.Entry = Entry;
                 this.Like = Like;
