@@ -242,7 +242,7 @@ namespace Priletra.life
             }
 
             //
-            // Fall: #37001: Formular aus einem Context der Maßnahme erstellen
+            // Fall: Formular aus einem Context der Maßnahme erstellen
             //
 
             FormularPage = (FormularVorlagenPage)EditWindowsForPages.GetPage(typeof(FormularVorlagenPage), new object[] { FormularVorlagenPage.AuftragVorlagenModi }, "Formular auswählen", false);
@@ -277,7 +277,7 @@ namespace Priletra.life
                 // Pending changes are saved before the template dialog opens. The template
                 // callback later saves through the same context, which would otherwise also write
                 // these changes in the middle of that step.
-                SaveData(false); // See issue #36406
+                SaveData(false);
 
                 Dialog.ShowSelectDialog<FormularVorlageViewModel>(FormularPage, "Formular auswählen", (Result) =>
                 {

@@ -1,7 +1,7 @@
 namespace Priletra.life;
 
 /// <summary>
-/// Gap: the BasePageCore members that BasePage.cs does not hold. Pages override them; the defaults
+/// The BasePageCore members that BasePage.cs does not hold. Pages override them; the defaults
 /// match BasePage's own LoadDataAsync (no data) and LoadDataAsyncComplete (success).
 /// </summary>
 public partial class BasePage

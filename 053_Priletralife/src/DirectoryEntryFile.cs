@@ -3,7 +3,7 @@ using System.IO;
 namespace Priletra.life
 {
     /// <summary>
-    /// Gap: a library entry that stands for a file (online in the database or local on disk); the
+    /// A library entry that stands for a file (online in the database or local on disk); the
     /// file work is done by OnlineDirectoryEntryFile and LocalDirectoryEntryFile.
     /// </summary>
     public abstract class DirectoryEntryFile : DirectoryEntry

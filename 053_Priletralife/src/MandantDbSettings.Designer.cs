@@ -1,4 +1,4 @@
-// Gap: the per-client settings class that callers read as MandantDbSettings.Default / App.ClientDbSettings,
+// The per-client settings class that callers read as MandantDbSettings.Default / App.ClientDbSettings,
 // written beside DbSettings.Designer.cs with the members the callers use; values are stored by 050's MandantDbSettingsProvider.
 namespace Priletra.life {
     

@@ -1,7 +1,7 @@
 namespace Priletra.life;
 
 /// <summary>
-/// Gap: the table aliases that the column SQL of TnListDaten names in its interpolated strings
+/// The table aliases that the column SQL of TnListDaten names in its interpolated strings
 /// (the lower-case forms are the ones the list query's FROM/JOIN text uses: ps, tv, pbad, pbu, ...).
 /// </summary>
 public partial class TnListDaten
