@@ -804,7 +804,7 @@ namespace Priletra.life
                     .Where(t => t != null)
                     .Select(Priletra.life.Content.Library.Templates.TemplateViewModel.TagToUsageType)
                     .OfType<TemplateUsageType>().Where(x => x > 0)
-                    .Aggregate((TemplateUsageType)0, (Current, Item) => Current | Item);
+                    .Aggregate(TemplateUsageType.Ungenutzt, (Current, Item) => Current | Item);
 
                 Parameter.SelectedFormular.EditNote = "Wenn Sie das Formular fortführen möchten, passen Sie den Stichtag so an, dass er den Beginn des gewünschten Zeitraums darstellt. " +
                     "Wenn Sie das Formular nur aktualisieren möchten, lassen Sie den Stichtag unverändert.";

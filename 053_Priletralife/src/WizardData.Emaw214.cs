@@ -186,7 +186,7 @@ namespace Priletra.life {
                 customer.AGHNichtantrittBestätigtAm = emaw.EreignisDatum;
                 // Only a confirmation that refers to an event of art 65 is handled. Any other art
                 // throws.
-                if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == (EreignisArtTyp)65)
+                if (emaw.Ereignis<AGHBestaetigungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
                 {
                     registrierung.Status = (int)Raldero.Types.Enums.Teilnahmestatus.Wartet;
                     registrierung.StatusSeit = emaw.EreignisDatum;
@@ -201,7 +201,7 @@ namespace Priletra.life {
                 customer.AGHNichtantrittAbgelehnt = true;
                 customer.AGHNichtantrittAbgelehntAm = emaw.EreignisDatum;
                 // The same art-65 rule applies to a rejection, and any other art throws.
-                if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == (EreignisArtTyp)65)
+                if (emaw.Ereignis<AGHAblehnungTyp>(false).ereignis.art == EreignisArtTyp.AGHNichtantrittVonTraeger)
                 {
                     registrierung.EmawDaten[0].NichtantrittAblehnung = new Priletra.life.data.ValueTypeClasses.Ereignis { Datum = NeuesEreignis.EreignisDatum, ID = NeuesEreignis.EreignisID, Erledigt = true };
                     // A rejection reopens the provider's non-start marker by clearing its done
