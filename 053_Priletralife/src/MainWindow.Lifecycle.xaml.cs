@@ -827,7 +827,7 @@ public partial class MainWindow : ThemedWindow
 
   private void OnBackstageNavigationMessage(BackstageNavigationMessage Message)
   {
-    DevExpress.Xpf.Ribbon.BackstageTabItem backstageTabItem = ((IEnumerable<DevExpress.Xpf.Ribbon.BackstageItemBase>) this.BackstageView.Items).ToArray<DevExpress.Xpf.Ribbon.BackstageItemBase>().OfType<DevExpress.Xpf.Ribbon.BackstageTabItem>().Where<DevExpress.Xpf.Ribbon.BackstageTabItem>((Func<DevExpress.Xpf.Ribbon.BackstageTabItem, bool>) (x => x.Name == Message.TabItemName)).FirstOrDefault<DevExpress.Xpf.Ribbon.BackstageTabItem>();
+    DevExpress.Xpf.Ribbon.BackstageTabItem backstageTabItem = ((IEnumerable<DevExpress.Xpf.Ribbon.BackstageItemBase>) this.BackstageView.Items).ToArray<DevExpress.Xpf.Ribbon.BackstageItemBase>().OfType<DevExpress.Xpf.Ribbon.BackstageTabItem>().Where<DevExpress.Xpf.Ribbon.BackstageTabItem>(x => x.Name == Message.TabItemName).FirstOrDefault<DevExpress.Xpf.Ribbon.BackstageTabItem>();
     if (backstageTabItem == null)
       return;
     this.BackstageView.IsOpen = true;
@@ -887,7 +887,7 @@ public partial class MainWindow : ThemedWindow
         this.HeaderItemsPanel = LayoutHelper.FindElementByName((FrameworkElement) this, "PART_HeaderItemsPanel");
     }
     if ((object) this.HeaderItemsPanel != null && (object) this.ClosedPanelsButton == null)
-      this.ClosedPanelsButton = ((Panel) (StackPanel) this.HeaderItemsPanel).Children.OfType<FrameworkElement>().Where<FrameworkElement>((Func<FrameworkElement, bool>) (x => x.DataContext is HiddenPanelsItemViewModel)).FirstOrDefault<FrameworkElement>();
+      this.ClosedPanelsButton = ((Panel) (StackPanel) this.HeaderItemsPanel).Children.OfType<FrameworkElement>().Where<FrameworkElement>(x => x.DataContext is HiddenPanelsItemViewModel).FirstOrDefault<FrameworkElement>();
     if ((object) this.ClosedPanelsButton == null)
       return;
     TipsController.ShowTip(Tips.NewClosedPanelsButton, this.ClosedPanelsButton);
@@ -983,7 +983,7 @@ public partial class MainWindow : ThemedWindow
 
   private void MainDockManagerDockItemClosing(object sender, ItemCancelEventArgs e)
   {
-    e.Cancel = !e.Item.IsFloating && this.MainDockManager.GetItems().OfType<DocumentPanel>().Count<DocumentPanel>((Func<DocumentPanel, bool>) (x => !x.IsFloating)) == 1 && !PageManager.CurrentFrame.History.HasBackHistory;
+    e.Cancel = !e.Item.IsFloating && this.MainDockManager.GetItems().OfType<DocumentPanel>().Count<DocumentPanel>(x => !x.IsFloating) == 1 && !PageManager.CurrentFrame.History.HasBackHistory;
   }
 
   private void MainWindow_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
@@ -1605,7 +1605,7 @@ public partial class MainWindow : ThemedWindow
   private void InitializeTokenizer()
   {
     TokenManager.Reset();
-    Raldero.Tokens.Tokenizer.NewDataContext = (Func<QlDataContext>) (() => ConnectionManager.NewDataContext("InitializeTokenizer"));
+    Raldero.Tokens.Tokenizer.NewDataContext = () => ConnectionManager.NewDataContext("InitializeTokenizer");
     Raldero.Tokens.Tokenizer.ClientId = IdentityManager.ClientId;
     Raldero.Tokens.Tokenizer.UserId = IdentityManager.User.UserId;
     Raldero.Tokens.Tokenizer.RequestTokenData = TokenManager.TokenDataRequested;
@@ -1664,7 +1664,7 @@ public partial class MainWindow : ThemedWindow
       MainWindow.LinkList[createRelLink].Item1 += 300.0 + num;
       if (MainWindow.LinkList[createRelLink].Item1 > 1000000000.0)
       {
-        double num1 = MainWindow.LinkList.Select<KeyValuePair<string, WritableTuple<double, string>>, double>((Func<KeyValuePair<string, WritableTuple<double, string>>, double>) (m => m.Value.Item1)).OrderBy<double, double>((Func<double, double>) (First => First)).FirstOrDefault<double>() - 1.0;
+        double num1 = MainWindow.LinkList.Select<KeyValuePair<string, WritableTuple<double, string>>, double>(m => m.Value.Item1).OrderBy<double, double>(First => First).FirstOrDefault<double>() - 1.0;
         foreach (KeyValuePair<string, WritableTuple<double, string>> keyValuePair in MainWindow.LinkList.ToList<KeyValuePair<string, WritableTuple<double, string>>>())
         {
           keyValuePair.Value.Item1 -= num1;
@@ -1698,7 +1698,7 @@ public partial class MainWindow : ThemedWindow
     {
       List<seltania.controlsWPF.Triple<string, string, double>> list;
       lock (MainWindow.LinkList)
-        list = MainWindow.LinkList.Select<KeyValuePair<string, WritableTuple<double, string>>, seltania.controlsWPF.Triple<string, string, double>>((Func<KeyValuePair<string, WritableTuple<double, string>>, seltania.controlsWPF.Triple<string, string, double>>) (l => new seltania.controlsWPF.Triple<string, string, double>(l.Key, l.Value.Item2, l.Value.Item1))).ToList<seltania.controlsWPF.Triple<string, string, double>>();
+        list = MainWindow.LinkList.Select<KeyValuePair<string, WritableTuple<double, string>>, seltania.controlsWPF.Triple<string, string, double>>(l => new seltania.controlsWPF.Triple<string, string, double>(l.Key, l.Value.Item2, l.Value.Item1)).ToList<seltania.controlsWPF.Triple<string, string, double>>();
       StringBuilder stringBuilder = new StringBuilder();
       foreach (seltania.controlsWPF.Triple<string, string, double> triple in list)
       {
@@ -1837,7 +1837,7 @@ public partial class MainWindow : ThemedWindow
     if (!MainWindow.TryInsertText(initialFocusedElement, text, formatted))
     {
       ThemedWindow[] windows = Application.Current.Windows.OfType<ThemedWindow>().ToArray<ThemedWindow>();
-      ThemedWindow themedWindow = windows.Length > 1 ? windows.MaxBy<ThemedWindow, double>((Func<ThemedWindow, double>) (w => w.Top)) : windows.SingleOrDefault<ThemedWindow>();
+      ThemedWindow themedWindow = windows.Length > 1 ? windows.MaxBy<ThemedWindow, double>(w => w.Top) : windows.SingleOrDefault<ThemedWindow>();
       if (themedWindow != null)
       {
         IInputElement focusedElement = FocusManager.GetFocusedElement((DependencyObject) themedWindow);
@@ -1914,10 +1914,10 @@ public partial class MainWindow : ThemedWindow
   private void UpdateRibbonAfterFilterModeChange()
   {
     MainWindowViewModel viewModel = this.ViewModel;
-    RibbonCategory[] array = viewModel != null ? ((IEnumerable<RibbonRootCategory>) viewModel.RibbonRootCategories).SelectMany<RibbonRootCategory, RibbonCategory>((Func<RibbonRootCategory, IEnumerable<RibbonCategory>>) (x => (IEnumerable<RibbonCategory>) x.Categories)).ToArray<RibbonCategory>() : (RibbonCategory[]) null;
+    RibbonCategory[] array = viewModel != null ? ((IEnumerable<RibbonRootCategory>) viewModel.RibbonRootCategories).SelectMany<RibbonRootCategory, RibbonCategory>(x => (IEnumerable<RibbonCategory>) x.Categories).ToArray<RibbonCategory>() : (RibbonCategory[]) null;
     if (array != null && ((IEnumerable<RibbonCategory>) array).Any<RibbonCategory>())
     {
-      foreach (RibbonCommandBase ribbonCommandBase in ((IEnumerable<RibbonCategory>) array).SelectMany<RibbonCategory, RibbonGroup>((Func<RibbonCategory, IEnumerable<RibbonGroup>>) (x => (IEnumerable<RibbonGroup>) x.Groups)).SelectMany<RibbonGroup, RibbonItemBase>((Func<RibbonGroup, IEnumerable<RibbonItemBase>>) (x => (IEnumerable<RibbonItemBase>) x.Commands)).OfType<RibbonCommandBase>().Where<RibbonCommandBase>((Func<RibbonCommandBase, bool>) (x => x.Identifier == 70)).ToArray<RibbonCommandBase>())
+      foreach (RibbonCommandBase ribbonCommandBase in ((IEnumerable<RibbonCategory>) array).SelectMany<RibbonCategory, RibbonGroup>(x => (IEnumerable<RibbonGroup>) x.Groups).SelectMany<RibbonGroup, RibbonItemBase>(x => (IEnumerable<RibbonItemBase>) x.Commands).OfType<RibbonCommandBase>().Where<RibbonCommandBase>(x => x.Identifier == 70).ToArray<RibbonCommandBase>())
         ribbonCommandBase.Caption = TeilnehmerListen.GetTitel(null);
     }
     if (MainModule.TeilnehmerOperations.HasActive)
