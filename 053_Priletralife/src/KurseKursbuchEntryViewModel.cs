@@ -368,7 +368,7 @@ namespace Priletra.life
 		{
 			List<KurseTnRegViewModel> list = new List<KurseTnRegViewModel>();
 			foreach (KurseTnRegViewModel TnReg in ((IEnumerable<KurseTnRegViewModel>) this.Parent.TnRegistrations)
-				.Where<KurseTnRegViewModel>((Func<KurseTnRegViewModel, bool>) (x => x.Status != KursteilnehmerStatus.EntschuldigtBeurlaubt)).ToArray<KurseTnRegViewModel>())
+				.Where<KurseTnRegViewModel>(x => x.Status != KursteilnehmerStatus.EntschuldigtBeurlaubt).ToArray<KurseTnRegViewModel>())
 			{
 				KurseTnRegViewModel tnRegViewModel = new KurseTnRegViewModel(TnReg.DbEntry)
 				{
@@ -377,7 +377,7 @@ namespace Priletra.life
 					Auftragname = TnReg.Auftragname
 				};
 				KurseKursbuchAnwesenheitenViewModel anwesenheitenViewModel = ((IEnumerable<KurseKursbuchAnwesenheitenViewModel>) this.Anwesenheiten)
-					.Where<KurseKursbuchAnwesenheitenViewModel>((Func<KurseKursbuchAnwesenheitenViewModel, bool>) (x => x.DbEntry.TnRegID == TnReg.DbEntry.ID))
+					.Where<KurseKursbuchAnwesenheitenViewModel>(x => x.DbEntry.TnRegID == TnReg.DbEntry.ID)
 					.SingleOrDefault<KurseKursbuchAnwesenheitenViewModel>();
 				if (anwesenheitenViewModel == null)
 				{
@@ -509,7 +509,7 @@ namespace Priletra.life
 			foreach (KurseTnRegViewModel Tn in awTn)
 			{
 				KurseKursbuchAnwesenheitenViewModel existingEntry = ((IEnumerable<KurseKursbuchAnwesenheitenViewModel>) this.Anwesenheiten)
-					.Where<KurseKursbuchAnwesenheitenViewModel>((Func<KurseKursbuchAnwesenheitenViewModel, bool>) (x => x.DbEntry.TnRegID == Tn.DbEntry.ID))
+					.Where<KurseKursbuchAnwesenheitenViewModel>(x => x.DbEntry.TnRegID == Tn.DbEntry.ID)
 					.SingleOrDefault<KurseKursbuchAnwesenheitenViewModel>();
 				if (existingEntry != null)
 				{

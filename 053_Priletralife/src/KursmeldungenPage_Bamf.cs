@@ -187,7 +187,7 @@ public partial class KursmeldungenPage
           Mouse.OverrideCursor = (Cursor) null;
           // Notices are handled in ascending sequence order, and each one is added to the
           // transaction and shown separately, so one reply can raise several dialogs.
-          foreach (Meldung meldung in ((IEnumerable<Meldung>) O.transaktionsdaten.meldung).OrderBy<Meldung, long>((Func<Meldung, long>) (m => m.sequenz)).ToArray<Meldung>())
+          foreach (Meldung meldung in ((IEnumerable<Meldung>) O.transaktionsdaten.meldung).OrderBy<Meldung, long>(m => m.sequenz).ToArray<Meldung>())
           {
             // A notice identifier has the form level-code-subcode; for "A-002-00000" Level is "A",
             // VM is "002" and Sub is "00000". Missing parts become empty strings, so an identifier

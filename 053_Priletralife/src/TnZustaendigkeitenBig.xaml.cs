@@ -280,7 +280,7 @@ public partial class TnZustaendigkeitenBig : UserControl, INotifyPropertyChanged
                                    })).Count<TeilnehmerZustaendigkeiten>() > 1 ||
                                    entry.Teilnahmeverlauf == null && 
                                    entry.Zustaendigkeit.TeilnehmerZustaendigkeiten.OfType<TeilnehmerZustaendigkeiten>()
-                                       .Where<TeilnehmerZustaendigkeiten>((Func<TeilnehmerZustaendigkeiten, bool>) (a => !a.TechDaten.Geloescht && a.TeilnahmeverlaufID == entry.TeilnahmeverlaufID)).Count<TeilnehmerZustaendigkeiten>() > 1))
+                                       .Where<TeilnehmerZustaendigkeiten>(a => !a.TechDaten.Geloescht && a.TeilnahmeverlaufID == entry.TeilnahmeverlaufID).Count<TeilnehmerZustaendigkeiten>() > 1))
                                       ? (entry.Zustaendigkeit.InternArt.GetValueOrDefault(-1) == 1 ? TnZustaendigkeitenBig.EditPBCommand.CanExecute((object) e.Parameter, (IInputElement) this) : true) : false;
         }
         else
@@ -299,20 +299,20 @@ public partial class TnZustaendigkeitenBig : UserControl, INotifyPropertyChanged
             if (this.DataContext is ListCollectionView)
                 dataContext = ((ListCollectionView) this.DataContext).SourceCollection;
             if (dataContext is IList<TeilnehmerZustaendigkeiten>)
-                return !((IEnumerable<TeilnehmerZustaendigkeiten>) (IList<TeilnehmerZustaendigkeiten>) dataContext).Where<TeilnehmerZustaendigkeiten>((Func<TeilnehmerZustaendigkeiten, bool>) (x => !x.TechDaten.Geloescht)).Any<TeilnehmerZustaendigkeiten>();
+                return !((IEnumerable<TeilnehmerZustaendigkeiten>) (IList<TeilnehmerZustaendigkeiten>) dataContext).Where<TeilnehmerZustaendigkeiten>(x => !x.TechDaten.Geloescht).Any<TeilnehmerZustaendigkeiten>();
             if (dataContext is IList<MedDatZuständigkeiten>)
-                return !((IEnumerable<MedDatZuständigkeiten>) (IList<MedDatZuständigkeiten>) dataContext).Where<MedDatZuständigkeiten>((Func<MedDatZuständigkeiten, bool>) (x => !x.TechDaten.Geloescht)).Any<MedDatZuständigkeiten>();
+                return !((IEnumerable<MedDatZuständigkeiten>) (IList<MedDatZuständigkeiten>) dataContext).Where<MedDatZuständigkeiten>(x => !x.TechDaten.Geloescht).Any<MedDatZuständigkeiten>();
             if (dataContext is IList<AuftraegeZustaendigkeiten>)
-                return !((IEnumerable<AuftraegeZustaendigkeiten>) (IList<AuftraegeZustaendigkeiten>) dataContext).Where<AuftraegeZustaendigkeiten>((Func<AuftraegeZustaendigkeiten, bool>) (x => !x.TechDaten.Geloescht)).Any<AuftraegeZustaendigkeiten>();
+                return !((IEnumerable<AuftraegeZustaendigkeiten>) (IList<AuftraegeZustaendigkeiten>) dataContext).Where<AuftraegeZustaendigkeiten>(x => !x.TechDaten.Geloescht).Any<AuftraegeZustaendigkeiten>();
             if (dataContext is IList<VerträgeZuständigkeiten>)
-                return !((IEnumerable<VerträgeZuständigkeiten>) (IList<VerträgeZuständigkeiten>) dataContext).Where<VerträgeZuständigkeiten>((Func<VerträgeZuständigkeiten, bool>) (x => !x.TechDaten.Geloescht)).Any<VerträgeZuständigkeiten>();
+                return !((IEnumerable<VerträgeZuständigkeiten>) (IList<VerträgeZuständigkeiten>) dataContext).Where<VerträgeZuständigkeiten>(x => !x.TechDaten.Geloescht).Any<VerträgeZuständigkeiten>();
             if (dataContext is IList<TeilnehmerfilterZuständigkeiten>)
-                return !((IEnumerable<TeilnehmerfilterZuständigkeiten>) (IList<TeilnehmerfilterZuständigkeiten>) dataContext).Where<TeilnehmerfilterZuständigkeiten>((Func<TeilnehmerfilterZuständigkeiten, bool>) (x => !x.TechDaten.Geloescht)).Any<TeilnehmerfilterZuständigkeiten>();
+                return !((IEnumerable<TeilnehmerfilterZuständigkeiten>) (IList<TeilnehmerfilterZuständigkeiten>) dataContext).Where<TeilnehmerfilterZuständigkeiten>(x => !x.TechDaten.Geloescht).Any<TeilnehmerfilterZuständigkeiten>();
             if (dataContext is IList<ZustaendigkeitenBase>)
-                return !((IEnumerable<ZustaendigkeitenBase>) (IList<ZustaendigkeitenBase>) dataContext).Where<ZustaendigkeitenBase>((Func<ZustaendigkeitenBase, bool>) (x => !x.TechDaten.Geloescht)).Any<ZustaendigkeitenBase>();
+                return !((IEnumerable<ZustaendigkeitenBase>) (IList<ZustaendigkeitenBase>) dataContext).Where<ZustaendigkeitenBase>(x => !x.TechDaten.Geloescht).Any<ZustaendigkeitenBase>();
             // The view model list is checked last; a context matching none of the list types ends
             // here with false.
-            return dataContext is IList<ZuständigkeitenViewModel> && !((IEnumerable<ZuständigkeitenViewModel>) (IList<ZuständigkeitenViewModel>) dataContext).Where<ZuständigkeitenViewModel>((Func<ZuständigkeitenViewModel, bool>) (x => !x.TechDaten.Geloescht)).Any<ZuständigkeitenViewModel>();
+            return dataContext is IList<ZuständigkeitenViewModel> && !((IEnumerable<ZuständigkeitenViewModel>) (IList<ZuständigkeitenViewModel>) dataContext).Where<ZuständigkeitenViewModel>(x => !x.TechDaten.Geloescht).Any<ZuständigkeitenViewModel>();
         }
     }
 
@@ -352,7 +352,7 @@ public partial class TnZustaendigkeitenBig : UserControl, INotifyPropertyChanged
         // per command, and the last control to move its bindings wins.
         foreach (CommandBinding commandBinding1 in ((IEnumerable<CommandBinding>) this.CommandBindings.OfType<CommandBinding>()).ToList<CommandBinding>())
         {
-            CommandBinding commandBinding2 = commandBindings.SingleOrDefault<CommandBinding>((Func<CommandBinding, bool>) (x => x.Command == commandBinding1.Command));
+            CommandBinding commandBinding2 = commandBindings.SingleOrDefault<CommandBinding>(x => x.Command == commandBinding1.Command);
             if (commandBinding2 != null)
                 ((UIElement) basePage).CommandBindings.Remove(commandBinding2);
             this.CommandBindings.Remove(commandBinding1);
