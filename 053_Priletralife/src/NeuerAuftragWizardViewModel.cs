@@ -70,7 +70,7 @@ namespace Priletra.life
                         }
                         break;
                 }
-            }, syh);
+            }, StufenActionCanExecute);
         }
 
         #region Referenznummern
@@ -715,7 +715,7 @@ namespace Priletra.life
         /// <summary>
         /// RelayCommand can exec check
         /// </summary>
-        private bool syh(string Parameter)
+        private bool StufenActionCanExecute(string Parameter)
         {
             if (string.IsNullOrEmpty(Parameter)) return false;
 

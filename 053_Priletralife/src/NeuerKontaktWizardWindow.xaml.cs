@@ -402,7 +402,7 @@ namespace Priletra.life
             }
         }
 
-        private void szu()
+        private void SetFilterFelderSource()
         {
             ((CollectionViewSource)FindResource("FilterFelderVS")).Source = FilterFelder;
         }
@@ -421,10 +421,10 @@ namespace Priletra.life
 
         private void NeuerKontaktWizardWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            Task.Run(() => { szt(); });
+            Task.Run(() => { LoadKategorien(); });
         }
 
-        private void szt()
+        private void LoadKategorien()
         {
             // Only address books of kind (KategorieArt) 0 are loaded: the one given (KatID), or all of
             // them to choose from when the wizard starts without one (main menu).

@@ -78,7 +78,7 @@ namespace Priletra.life
             this.LayoutUpdated += LayoutUpd;
             // The named-template part only exists once the template is applied, so it is looked up
             // again on each layout pass of the template host.
-            this.TemplateControl.LayoutUpdated += cl;
+            this.TemplateControl.LayoutUpdated += AttachAusbildungsberufHandler;
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace Priletra.life
         /// template, detaching from the previous instance first so a re-created template does not
         /// leave the handler attached twice.
         /// </summary>
-        public void cl()
+        public void AttachAusbildungsberufHandler()
         {
             if (this.TemplateControl != null)
             {
@@ -233,11 +233,11 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// Adapter so the parameterless cl can serve as a LayoutUpdated handler.
+        /// Adapter so the parameterless AttachAusbildungsberufHandler can serve as a LayoutUpdated handler.
         /// </summary>
-        private void cl(object sender, EventArgs e)
+        private void AttachAusbildungsberufHandler(object sender, EventArgs e)
         {
-            cl();
+            AttachAusbildungsberufHandler();
         }
 
         #endregion

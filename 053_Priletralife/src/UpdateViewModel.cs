@@ -449,13 +449,13 @@ namespace Priletra.life
 				bool? Primär = null;
 
 				if ((Parameter.ToString() == "NOCHANGE"
-					|| (Parameter.ToString() == "CHANGE" && snc()))
+					|| (Parameter.ToString() == "CHANGE" && AskDownloadUrl()))
 					&& !string.IsNullOrWhiteSpace(DownloadUrl))
 				{
 					Primär = true;
 				}
 				else if ((Parameter.ToString() == "NOCHANGE2"
-					|| (Parameter.ToString() == "CHANGE2" && snd()))
+					|| (Parameter.ToString() == "CHANGE2" && AskDownloadUrl2()))
 					&& !string.IsNullOrWhiteSpace(DownloadUrl2))
 				{
 					Primär = false;
@@ -572,7 +572,7 @@ namespace Priletra.life
         }
 
         #region special stuffs
-        private bool snc()
+        private bool AskDownloadUrl()
         {
             string url = DownloadUrl;
 
@@ -584,7 +584,7 @@ namespace Priletra.life
             return retVal;
         }
 
-        private bool snd()
+        private bool AskDownloadUrl2()
         {
             string url = DownloadUrl2;
 

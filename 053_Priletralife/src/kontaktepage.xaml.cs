@@ -545,11 +545,11 @@ namespace Priletra.life
 			// false picks contacts to add to the current one.
 			if((bool)e.Parameter)
 			{
-				Dialog.ShowSelectDialog<int>(typeof(ChooseListPage), "Kategorie auswählen", sax, ViewModel.Kategorien.Select(k => new KeyValuePair<int, string>(k.ID, k.Bezeichnung)).ToArray());
+				Dialog.ShowSelectDialog<int>(typeof(ChooseListPage), "Kategorie auswählen", AddSelectedToKategorie, ViewModel.Kategorien.Select(k => new KeyValuePair<int, string>(k.ID, k.Bezeichnung)).ToArray());
 			}
 			else
 			{
-				Dialog.ShowSelectDialog<IEnumerable<KontaktDataModel>>(typeof(KontaktePage), "Kontakte auswählen", say, KontaktePage.ModalModus.Kontakt, true);
+				Dialog.ShowSelectDialog<IEnumerable<KontaktDataModel>>(typeof(KontaktePage), "Kontakte auswählen", AddKontakteToKategorie, KontaktePage.ModalModus.Kontakt, true);
 			}
 		}
 
@@ -1293,7 +1293,7 @@ namespace Priletra.life
 		/// assigned to it are skipped, so no duplicate assignment rows are written. Example:
 		/// selected 3, 5, 7 with 5 already assigned writes rows for 3 and 7 only.
 		/// </summary>
-		private void sax(int KategorieID)
+		private void AddSelectedToKategorie(int KategorieID)
 		{
 			IEnumerable<int> IDs = GetSelectedKontaktIDs().ToArray();
 			if(IDs.Any())
@@ -1343,9 +1343,9 @@ namespace Priletra.life
 
 		/// <summary>
 		/// Adds the contacts picked in the dialog to the current address book. Duplicate picks are
-		/// collapsed by Distinct, and existing assignments are skipped as in sax.
+		/// collapsed by Distinct, and existing assignments are skipped as in AddSelectedToKategorie.
 		/// </summary>
-		private void say(IEnumerable<KontaktDataModel> Kontakte)
+		private void AddKontakteToKategorie(IEnumerable<KontaktDataModel> Kontakte)
 		{
 			// The target is read before the database work, so the contacts go to the address book
 			// that was selected when the dialog returned.
