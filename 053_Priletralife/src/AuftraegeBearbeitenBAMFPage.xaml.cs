@@ -25,7 +25,7 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
 {
     private readonly AuftraegeBearbeitenBamfPageViewModel ViewModel;
     private int ActAuftragID;
-    private Auftraege sbp;
+    private Auftraege _ActAuftrag;
 
     public AuftraegeBearbeitenBamfPage()
     {
@@ -56,10 +56,10 @@ public partial class AuftraegeBearbeitenBamfPage : BasePage
 
     public Auftraege ActAuftrag
     {
-        get => this.sbp;
+        get => this._ActAuftrag;
         set
         {
-            this.sbp = value;
+            this._ActAuftrag = value;
             this.IsReadOnlyHasChanged();
         }
     }

@@ -19,7 +19,7 @@ namespace Priletra.life {
         /// The default icon key. KursplanUpdate always shows its own icon, whatever value has been
         /// set.
         /// </summary>
-        private String sbu = "user-group-man-women-greyed-mail";
+        private String _IconKey = "user-group-man-women-greyed-mail";
 
         private readonly System.Windows.Media.Brush GreenBrush = Priletra.life.App.GetBrush("QlGreenLight", true);
         private readonly System.Windows.Media.Brush BlueBrush = Priletra.life.App.GetBrush("QlBlueLight", true);
@@ -62,9 +62,9 @@ namespace Priletra.life {
         public String IconKey {
             // The setter raises a change, but for KursplanUpdate the getter still returns the
             // fixed key.
-            get { return Action == BamfActionTypes.KursplanUpdate ? "planning-user-group-update" : sbu; }
+            get { return Action == BamfActionTypes.KursplanUpdate ? "planning-user-group-update" : _IconKey; }
             set {
-                sbu = value;
+                _IconKey = value;
                 Changed("IconKey");
             }
         }

@@ -24,7 +24,7 @@ namespace Priletra.life
 		internal Priletra.life.data.EntityClasses.PersonenBase ParameterPerson;
 		private OnlineDokumentenBibliothek BamfLib;
 		public ObservableCollection<BamfTransaktionenEntryViewModel> Transaktionen { get; private set; } = new ObservableCollection<BamfTransaktionenEntryViewModel>();
-		private ObservableCollection<BamfTransaktionenEntryViewModel> sva = new ObservableCollection<BamfTransaktionenEntryViewModel>();
+		private ObservableCollection<BamfTransaktionenEntryViewModel> _SelectedItems = new ObservableCollection<BamfTransaktionenEntryViewModel>();
 		
 		public BamfTransaktionenPageViewModel()
 		{
@@ -284,33 +284,33 @@ namespace Priletra.life
 
 		public ObservableCollection<BamfTransaktionenEntryViewModel> SelectedItems
 		{
-			get => this.sva;
+			get => this._SelectedItems;
 			set
 			{
-				this.sva = value;
+				this._SelectedItems = value;
 				this.Changed();
 			}
 		}
 
-		private BamfTransaktionenEntryViewModel svb;
+		private BamfTransaktionenEntryViewModel _SelectedItem;
 		public BamfTransaktionenEntryViewModel SelectedItem
 		{
-			get => this.svb;
+			get => this._SelectedItem;
 			set
 			{
 				// Re-selecting the same entry returns early, so the protocol document is not
 				// loaded again.
-				if (this.svb == value)
+				if (this._SelectedItem == value)
 					return;
 
-				this.svb = value;
+				this._SelectedItem = value;
 
-				if (this.svb != null)
+				if (this._SelectedItem != null)
 				{
 					// The busy state set here is cleared in LoadDocumentAndTransformCompleted once
 					// the entry has finished loading.
 					this.SetBusy("Transaktionsprotokoll wird geladen...");
-					this.svb.LoadDocumentAndTransformAsync(this.LoadDocumentAndTransformCompleted);
+					this._SelectedItem.LoadDocumentAndTransformAsync(this.LoadDocumentAndTransformCompleted);
 				}
 
 				this.Changed();

@@ -157,19 +157,19 @@ namespace Priletra.life
         }
 
 
-        private ObservableCollection<DirectoryEntry> sgp;
+        private ObservableCollection<DirectoryEntry> _SelectedItems;
 		public ObservableCollection<DirectoryEntry> SelectedItems
 		{
-			get => sgp;
+			get => _SelectedItems;
 			set
 			{
 				// Handlers are attached only when SelectedItemsChanged is set; the
 				// SelectedItemsChanged setter attaches them for a collection that already exists.
-				if (sgp != null && SelectedItemsChanged != null)
-					sgp.CollectionChanged -= OnSelectedItemsChanged;
-				sgp = value;
-				if (sgp != null && SelectedItemsChanged != null)
-					sgp.CollectionChanged += OnSelectedItemsChanged;
+				if (_SelectedItems != null && SelectedItemsChanged != null)
+					_SelectedItems.CollectionChanged -= OnSelectedItemsChanged;
+				_SelectedItems = value;
+				if (_SelectedItems != null && SelectedItemsChanged != null)
+					_SelectedItems.CollectionChanged += OnSelectedItemsChanged;
 				this.RaisePropertyChanged(nameof(SelectedItems));
 			}
 		}
@@ -178,16 +178,16 @@ namespace Priletra.life
 			SelectedItemsChanged?.Invoke(SelectedItems.OfType<DirectoryEntryFile>().ToArray());
 		}
 
-		private Action<DirectoryEntryFile[]> sgq;
+		private Action<DirectoryEntryFile[]> _SelectedItemsChanged;
 		public Action<DirectoryEntryFile[]> SelectedItemsChanged
 		{
-			get => sgq;
+			get => _SelectedItemsChanged;
 			set
 			{
-				sgq = value;
+				_SelectedItemsChanged = value;
 				// Each non-null assignment attaches another handler to the same collection, so
 				// setting this repeatedly invokes the callback several times per change.
-				if (sgq != null && SelectedItems != null)
+				if (_SelectedItemsChanged != null && SelectedItems != null)
 					SelectedItems.CollectionChanged += OnSelectedItemsChanged;
 			}
 		}

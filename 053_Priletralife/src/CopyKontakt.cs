@@ -33,16 +33,16 @@ namespace Priletra.life
 
         public IEnumerable<WritableTuple<Int32, String>> Adressbücher { get; set; }
 
-        private Int32? sys;
+        private Int32? _AdressbuchID;
         public Int32? AdressbuchID
         {
             get
             {
-                return sys;
+                return _AdressbuchID;
             }
             set
             {
-                sys = value;
+                _AdressbuchID = value;
                 // Next depends on this value, so the wizard is told to re-evaluate it.
                 Changed(nameof(NextEnabled));
             }

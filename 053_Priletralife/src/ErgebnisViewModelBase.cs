@@ -446,28 +446,28 @@ namespace Priletra.life
             set => SetValue(value);
         }
 
-        private bool stk;
+        private bool _ChangeZielNichtErreichtGrund;
 
         public bool ChangeZielNichtErreichtGrund
         {
-            get => IsInMultiMode ? stk : true;
+            get => IsInMultiMode ? _ChangeZielNichtErreichtGrund : true;
             set
             {
-                stk = value;
+                _ChangeZielNichtErreichtGrund = value;
                 RaisePropertyChanged(nameof(ChangeZielNichtErreichtGrund));
             }
         }
 
-        private bool stl;
+        private bool _ChangeBeendigungsgrundID;
 
         public bool ChangeBeendigungsgrundID
         {
             // In multi mode, a reason field can only be left out when empty reasons are allowed.
             // Otherwise it is always applied.
-            get => IsInMultiMode ? (AllowEmptyReason ? stl : true) : true;
+            get => IsInMultiMode ? (AllowEmptyReason ? _ChangeBeendigungsgrundID : true) : true;
             set
             {
-                stl = value;
+                _ChangeBeendigungsgrundID = value;
                 RaisePropertyChanged(nameof(ChangeBeendigungsgrundID));
             }
         }
@@ -487,14 +487,14 @@ namespace Priletra.life
         /// </summary>
         public Visibility BeendigungsgrundTextVisibility => (BeendigungsgrundID.HasValue && Beendigungsgründe.Any(x => x.ID == BeendigungsgrundID.Value && x.Grund.IstUnbestimmt)).ToVisibility();
 
-        private bool stm;
+        private bool _ChangeVerbleibsgrundID;
 
         public bool ChangeVerbleibsgrundID
         {
-            get => IsInMultiMode ? (AllowEmptyReason ? stm : true) : true;
+            get => IsInMultiMode ? (AllowEmptyReason ? _ChangeVerbleibsgrundID : true) : true;
             set
             {
-                stm = value;
+                _ChangeVerbleibsgrundID = value;
                 RaisePropertyChanged(nameof(ChangeVerbleibsgrundID));
             }
         }
@@ -512,56 +512,56 @@ namespace Priletra.life
         /// </summary>
         public Visibility VerbleibsgrundTextVisibility => (VerbleibsgrundID.HasValue && Verbleibsgründe.Any(x => x.ID == VerbleibsgrundID.Value && x.Grund.IstUnbestimmt)).ToVisibility();
 
-        private bool stn;
+        private bool _ChangeVermittlungsart;
 
         public bool ChangeVermittlungsart
         {
-            get => IsInMultiMode ? stn : true;
+            get => IsInMultiMode ? _ChangeVermittlungsart : true;
             set
             {
-                stn = value;
+                _ChangeVermittlungsart = value;
                 RaisePropertyChanged(nameof(ChangeVermittlungsart));
             }
         }
 
         public Vermittlungsarten? Vermittlungsart { get => GetValue<Vermittlungsarten?>(); set => SetValue(value); }
 
-        private bool sto;
+        private bool _ChangeVermittlungDatum;
 
         public bool ChangeVermittlungDatum
         {
-            get => IsInMultiMode ? sto : true;
+            get => IsInMultiMode ? _ChangeVermittlungDatum : true;
             set
             {
-                sto = value;
+                _ChangeVermittlungDatum = value;
                 RaisePropertyChanged(nameof(ChangeVermittlungDatum));
             }
         }
 
         public DateTime? VermittlungDatum { get => GetValue<DateTime?>(); set => SetValue(value); }
 
-        private bool stp;
+        private bool _ChangeVermittlungBetriebID;
 
         public bool ChangeVermittlungBetriebID
         {
-            get => IsInMultiMode ? stp : true;
+            get => IsInMultiMode ? _ChangeVermittlungBetriebID : true;
             set
             {
-                stp = value;
+                _ChangeVermittlungBetriebID = value;
                 RaisePropertyChanged(nameof(ChangeVermittlungBetriebID));
             }
         }
 
         public int? VermittlungBetriebID { get => GetValue<int?>(); set => SetValue(value); }
 
-        private bool stq;
+        private bool _ChangeVermittlungBegruendung;
 
         public bool ChangeVermittlungBegruendung
         {
-            get => IsInMultiMode ? stq : true;
+            get => IsInMultiMode ? _ChangeVermittlungBegruendung : true;
             set
             {
-                stq = value;
+                _ChangeVermittlungBegruendung = value;
                 RaisePropertyChanged(nameof(ChangeVermittlungBegruendung));
             }
         }
@@ -580,84 +580,84 @@ namespace Priletra.life
             }
         }
 
-        private bool sts;
+        private bool _ChangeTaetigkeit;
 
         public bool ChangeTaetigkeit
         {
-            get => IsInMultiMode ? sts : true;
+            get => IsInMultiMode ? _ChangeTaetigkeit : true;
             set
             {
-                sts = value;
+                _ChangeTaetigkeit = value;
                 RaisePropertyChanged(nameof(ChangeTaetigkeit));
             }
         }
 
         public string Taetigkeit { get => GetValue<string>(); set => SetValue(value); }
 
-        private bool stt;
+        private bool _ChangeAussagenVerbleib;
 
         public bool ChangeAussagenVerbleib
         {
-            get => IsInMultiMode ? stt : true;
+            get => IsInMultiMode ? _ChangeAussagenVerbleib : true;
             set
             {
-                stt = value;
+                _ChangeAussagenVerbleib = value;
                 RaisePropertyChanged(nameof(ChangeAussagenVerbleib));
             }
         }
 
         public string AussagenVerbleib { get => GetValue<string>(); set => SetValue(value); }
 
-        private bool stu;
+        private bool _ChangeVermittlungWirksamAb;
 
         public bool ChangeVermittlungWirksamAb
         {
-            get => IsInMultiMode ? stu : true;
+            get => IsInMultiMode ? _ChangeVermittlungWirksamAb : true;
             set
             {
-                stu = value;
+                _ChangeVermittlungWirksamAb = value;
                 RaisePropertyChanged(nameof(ChangeVermittlungWirksamAb));
             }
         }
 
         public DateTime? VermittlungWirksamAb { get => GetValue<DateTime?>(); set => SetValue(value); }
 
-        private bool stv;
+        private bool _ChangeAussagenVermittlungsfaehigkeit;
 
         public bool ChangeAussagenVermittlungsfaehigkeit
         {
-            get => IsInMultiMode ? stv : true;
+            get => IsInMultiMode ? _ChangeAussagenVermittlungsfaehigkeit : true;
             set
             {
-                stv = value;
+                _ChangeAussagenVermittlungsfaehigkeit = value;
                 RaisePropertyChanged(nameof(ChangeAussagenVermittlungsfaehigkeit));
             }
         }
 
         public string AussagenVermittlungsfaehigkeit { get => GetValue<string>(); set => SetValue(value); }
 
-        private bool stw;
+        private bool _ChangeKurzbeurteilung;
 
         public bool ChangeKurzbeurteilung
         {
-            get => IsInMultiMode ? stw : true;
+            get => IsInMultiMode ? _ChangeKurzbeurteilung : true;
             set
             {
-                stw = value;
+                _ChangeKurzbeurteilung = value;
                 RaisePropertyChanged(nameof(ChangeKurzbeurteilung));
             }
         }
 
         public string Kurzbeurteilung { get => GetValue<string>(); set => SetValue(value); }
 
-        private bool stx;
+        private bool _ChangeEsf;
 
         public bool ChangeEsf
         {
-            get => IsInMultiMode ? stx : true;
+            get => IsInMultiMode ? _ChangeEsf : true;
             set
             {
-                stx = value;
+                _ChangeEsf = value;
                 RaisePropertyChanged(nameof(ChangeEsf));
             }
         }
@@ -674,26 +674,26 @@ namespace Priletra.life
         /// Empty reasons are allowed by default. Setting this to false makes the reason Change
         /// flags always true.
         /// </summary>
-        private bool sty = true;
+        private bool _AllowEmptyReason = true;
 
         public bool AllowEmptyReason
         {
-            get => sty;
+            get => _AllowEmptyReason;
             set
             {
-                sty = value;
+                _AllowEmptyReason = value;
                 RaisePropertyChanged(nameof(AllowEmptyReason));
             }
         }
 
-        private bool stz;
+        private bool _ChangeEW;
 
         public bool ChangeEW
         {
-            get => IsInMultiMode ? stz : true;
+            get => IsInMultiMode ? _ChangeEW : true;
             set
             {
-                stz = value;
+                _ChangeEW = value;
                 RaisePropertyChanged(nameof(ChangeEW));
             }
         }

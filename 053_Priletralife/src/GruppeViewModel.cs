@@ -20,10 +20,10 @@ namespace Priletra.life
 	public class GruppeViewModel : ViewModelBase, IWeakEventListener
 	{
 		public Teilnehmerfilter DbEntry;
-		private string sko;
+		private string _Zuordnungen;
 		public Action DynamicGroupChanged;
 		private DynGruppen gruppe;
-		private CriteriaOperator skp;
+		private CriteriaOperator _PersonFilter;
 
 		public GruppeViewModel(Teilnehmerfilter DbEntry) : this() =>
 			this.DbEntry = DbEntry;
@@ -417,16 +417,16 @@ namespace Priletra.life
 		public struct TnClass
 		{
 			public NameType TnName;
-			private string adzx;
+			private string _Auftrag;
 
 			public string Name { get { return TnName.ToString(NameType.NameFormat.NachnameVorname); } }
 			public int PersonID;
 			public int? TeilnahmeverlaufID;
 
-			public string Auftrag { readonly get => adzx; set { adzx = value; } }
+			public string Auftrag { readonly get => _Auftrag; set { _Auftrag = value; } }
 		}
 
-		private IEnumerable<TnClass> skn = Array.Empty<TnClass>();
+		private IEnumerable<TnClass> _Tn = Array.Empty<TnClass>();
 		public IEnumerable<TnClass> Tn
 		{
 			get
@@ -449,12 +449,12 @@ namespace Priletra.life
 					return TnAnzahl;
 				}
 				
-				return skn;
+				return _Tn;
 			}
 			set
 			{
 				// A null value is replaced by an empty array, so Tn never returns null.
-				skn = value ?? Array.Empty<TnClass>();
+				_Tn = value ?? Array.Empty<TnClass>();
 				Changed(nameof(Tn));
 				Changed(nameof(TnCount));
 			}
@@ -492,11 +492,11 @@ namespace Priletra.life
 		{
 			get
 			{
-				return sko;
+				return _Zuordnungen;
 			}
 			set
 			{
-				sko = value;
+				_Zuordnungen = value;
 				Changed(nameof(Zuordnungen));
 			}
 		}
@@ -558,7 +558,7 @@ namespace Priletra.life
 			set
 			{
 				DbEntry.Filterbedingungen = value;
-				skp = null;
+				_PersonFilter = null;
 				Changed(nameof(IsDynamicGroup));
 				Changed(nameof(DynamicMitglieder));
 				Changed(nameof(Tn));
@@ -733,17 +733,17 @@ namespace Priletra.life
 			{
 				// The parsed criteria are cached. A blank filter string returns null without
 				// caching, so it is parsed again later.
-				if (skp == null)
+				if (_PersonFilter == null)
 				{
 					if (string.IsNullOrWhiteSpace(PersonFilterString))
 					{
 						return null;
 					}
 
-					skp = CriteriaOperator.Parse(PersonFilterString);
+					_PersonFilter = CriteriaOperator.Parse(PersonFilterString);
 				}
 
-				return skp;
+				return _PersonFilter;
 			}
 			set
 			{
@@ -753,7 +753,7 @@ namespace Priletra.life
 				if (PersonFilterString != sPersonFilter)
 				{
 					PersonFilterString = sPersonFilter;
-					skp = value;
+					_PersonFilter = value;
 					// Reading DynamicMitglieder pushes the new filter into the cached group before
 					// listeners are notified.
 					var tnsd = DynamicMitglieder;

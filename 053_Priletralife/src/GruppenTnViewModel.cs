@@ -15,7 +15,7 @@ using System.Windows;
 namespace Priletra.life {
     public class GruppenTnViewModel : SingleDbDataItemViewModel<TeilnehmerfilterReg>
     {
-        private string ske;
+        private string _NameString;
 
         public GruppenTnViewModel() { }
 
@@ -87,7 +87,7 @@ namespace Priletra.life {
         /// Falls back to the stored text only while no structured name is set; once Name is
         /// assigned, writes here no longer show.
         /// </summary>
-        public string NameString { get => Name is null ? ske : Name.ToString(NameType.NameFormat.VornameNachname); set => ske = value; }
+        public string NameString { get => Name is null ? _NameString : Name.ToString(NameType.NameFormat.VornameNachname); set => _NameString = value; }
 
         public Priletra.life.data.ValueTypeClasses.NameType Name { get; set; }
 

@@ -19,7 +19,7 @@ namespace Priletra.life
 {
 	public class MitarbeiterPageViewModel : ViewModelBase
 	{
-		private ObservableCollection<SimpleMitarbeiter> sln = [];
+		private ObservableCollection<SimpleMitarbeiter> _SelectedItems = [];
 		public ObservableCollection<SimpleMitarbeiter> Mitarbeiter
 		{
 			get 
@@ -46,11 +46,11 @@ namespace Priletra.life
 		{
 			get
 			{
-				return sln;
+				return _SelectedItems;
 			}
 			set
 			{
-				sln = value;
+				_SelectedItems = value;
 				Changed();
 			}
 		}
