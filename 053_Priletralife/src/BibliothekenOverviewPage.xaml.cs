@@ -57,7 +57,7 @@ public partial class BibliothekenOverviewPage : BasePage
     public BibliothekenOverviewPage()
     {
         InitializeComponent();
-        PreviewKeyDown += key;
+        PreviewKeyDown += BibliothekenOverviewPage_PreviewKeyDown;
 
         var src = (CollectionViewSource)FindResource("KategorienViewSource");
         src.Source = kategorien;
@@ -299,7 +299,7 @@ public partial class BibliothekenOverviewPage : BasePage
         return true;
     }
 
-    void key(object sender, KeyEventArgs e)
+    void BibliothekenOverviewPage_PreviewKeyDown(object sender, KeyEventArgs e)
     {
         if (e.Key == Key.F12)
         {

@@ -98,7 +98,7 @@ namespace Priletra.life {
 
 			// Orders with AktivAm(Tag) of zero are dropped, so AnzahlAufträge counts only orders
 			// with at least one active participant on that day.
-			var aktAufträge = new Lazy<AuftragCount>(() => Statistik.Aufträge.Select(a => new rx<KundenStatistikAuftragDataModel, int>(a, a.AktivAm(Tag))).Where(a => a.Count > 0).Select(a => new AuftragCount() {
+			var aktAufträge = new Lazy<AuftragCount>(() => Statistik.Aufträge.Select(a => new AuftragMitAnzahl<KundenStatistikAuftragDataModel, int>(a, a.AktivAm(Tag))).Where(a => a.Count > 0).Select(a => new AuftragCount() {
 				Count = a.Count,
 				BamfCount = a.a.AktivAlsBamfAm(Tag),
 				EmawCount = a.a.AktivAlsEmawAm(Tag),
@@ -162,7 +162,7 @@ namespace Priletra.life {
 		/// <summary>
 		/// An order with the number of its participants active on the day.
 		/// </summary>
-		private record rx<T1, T2>(T1 a, T2 Count);
+		private record AuftragMitAnzahl<T1, T2>(T1 a, T2 Count);
 
 	}
 

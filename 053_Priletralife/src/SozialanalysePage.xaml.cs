@@ -207,7 +207,7 @@ namespace Priletra.life {
             }
         }
 
-        bool sui(Sozialanalyseprofile p)
+        bool IsEditedProfil(Sozialanalyseprofile p)
         {
             return p.ID == ((AnalyseViewModel)EditWindow.DataContext).Profil.ProfilID;
         }
