@@ -595,7 +595,7 @@ OUTPUT
         if (keyColumn != null
             && keyColumn.IsPrimaryKey
             && !string.IsNullOrEmpty(primaryKeyJoin)
-            && bulkOperation.ColumnPrimaryKeyExpression2 != null
+            && bulkOperation.ColumnPrimaryKeyLambda != null
             && primaryKeyJoin.IndexOf(keyColumn.Name, StringComparison.OrdinalIgnoreCase) == -1)
         {
             context.UseKeyJoinOutput = true;

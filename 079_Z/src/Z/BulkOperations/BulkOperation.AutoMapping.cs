@@ -559,7 +559,7 @@ namespace Z.BulkOperations
 
         private bool HasSelectorExpression()
         {
-            return ColumnRemoveExpression != null;
+            return IgnoreColumnOutputLambda != null;
         }
         #endregion
     }

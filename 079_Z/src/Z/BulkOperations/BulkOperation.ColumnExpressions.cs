@@ -23,7 +23,7 @@ namespace Z.BulkOperations
 
             try
             {
-                foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(ColumnInputExpression2))
+                foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(ColumnStagingTableFormulaLambda))
                 {
                     var binding = new ColumnBinding();
                     binding.Key = accessor;
@@ -204,201 +204,201 @@ namespace Z.BulkOperations
         /// </summary>
         private bool HasColumnInputExpression()
         {
-            return ColumnInputExpression2 != null;
+            return ColumnStagingTableFormulaLambda != null;
         }
 
         private bool HasMatchedOnlyExpression()
         {
-            return MappingExpression32 != null;
+            return CoalesceDestinationOnSynchronizeUpdateLambda != null;
         }
 
         private bool HasInsertOnlyExpression()
         {
-            return InsertOnlyExpression != null;
+            return CoalesceDestinationOnUpdateLambda != null;
         }
 
         private bool HasMatchedKeyExpression()
         {
-            return MappingExpression31 != null;
+            return CoalesceOnSynchronizeUpdateLambda != null;
         }
 
         private bool HasUpdateOnlyExpression()
         {
-            return MappingExpression33 != null;
+            return CoalesceOnUpdateLambda != null;
         }
 
         private bool HasColumnIgnoreExpression()
         {
-            return ColumnIgnoreExpression != null;
+            return IgnoreOnInsertLambda != null;
         }
 
         private bool HasLengthExpression()
         {
-            return LengthExpression != null;
+            return CoalesceOnMergeUpdateLambda != null;
         }
 
         private bool HasPrecisionExpression()
         {
-            return LogFlagExpression != null;
+            return CoalesceDestinationOnMergeUpdateLambda != null;
         }
 
         private bool HasMergeKeyExpression()
         {
-            return MappingExpression23 != null;
+            return IgnoreOnDeleteMatchedAndConditionLambda != null;
         }
 
         private bool HasSyncKeyExpression()
         {
-            return MappingExpression24 != null;
+            return IgnoreOnDeleteMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasMergeInsertInputExpression()
         {
-            return MappingExpression36 != null;
+            return OnMergeInsertInputLambda != null;
         }
 
         private bool HasSyncUpdateInputExpression()
         {
-            return MappingExpression37 != null;
+            return OnSynchronizeUpdateInputLambda != null;
         }
 
         private bool HasSyncInsertInputExpression()
         {
-            return MappingExpression38 != null;
+            return OnSynchronizeInsertInputLambda != null;
         }
 
         private bool HasMergeUpdateInputExpression()
         {
-            return MappingExpression35 != null;
+            return OnMergeUpdateInputLambda != null;
         }
 
         private bool HasIdentityInsertExpression()
         {
-            return IdentityInsertExpression != null;
+            return IgnoreOnUpdateMatchedAndConditionLambda != null;
         }
 
         private bool HasMatchExpression()
         {
-            return MappingExpression26 != null;
+            return IgnoreOnUpdateMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasCheckExpression()
         {
-            return CheckExpression != null;
+            return IgnoreOnUpdateLambda != null;
         }
 
         private bool HasTimestampExpression()
         {
-            return LoaFlagExpression != null;
+            return IgnoreOnSynchronizeInsertLambda != null;
         }
 
         private bool HasComputedExpression()
         {
-            return ComputedExpression != null;
+            return IgnoreOnSynchronizeUpdateLambda != null;
         }
 
         private bool HasSourceKeyExpression()
         {
-            return ColumnInputOutputExpression2 != null;
+            return ColumnInputOutputLambda != null;
         }
 
         private bool HasSequenceExpression()
         {
-            return MappingExpression21 != null;
+            return IgnoreOnMergeMatchedAndConditionLambda != null;
         }
 
         private bool HasOutputExpression()
         {
-            return MappingExpression22 != null;
+            return IgnoreOnMergeMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasColumnAliasExpression()
         {
-            return ColumnAliasExpression != null;
+            return IgnoreOnSynchronizeMatchedAndConditionLambda != null;
         }
 
         private bool HasForeignKeyExpression()
         {
-            return ForeignKeyExpression != null;
+            return DeleteMatchedAndConditionLambda != null;
         }
 
         private bool HasReadOnlyExpression()
         {
-            return MappingExpression15 != null;
+            return UpdateMatchedAndConditionLambda != null;
         }
 
         private bool HasUniqueExpression()
         {
-            return MappingExpression18 != null;
+            return DeleteMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasPrimaryKeyExpression()
         {
-            return MappingExpression16 != null;
+            return UpdateMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasIndexExpression()
         {
-            return IndexExpression != null;
+            return SynchronizeMatchedAndConditionLambda != null;
         }
 
         private bool HasTypeExpression()
         {
-            return MappingExpression28 != null;
+            return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasCollationExpression()
         {
-            return CollationExpression != null;
+            return SynchronizeMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasNullableExpression()
         {
-            return MappingExpression14 != null;
+            return MergeMatchedAndOneNotConditionLambda != null;
         }
 
         private bool HasDefaultExpression()
         {
-            return DefaultExpression != null;
+            return MergeMatchedAndConditionLambda != null;
         }
 
         private bool HasIdentityExpression()
         {
-            return IdentityExpression != null;
+            return IgnoreOnMergeInsertLambda != null;
         }
 
         private bool HasRowVersionExpression()
         {
-            return MappingExpression08 != null;
+            return IgnoreOnMergeUpdateLambda != null;
         }
 
         private bool HasSourceKeyExpressionAlt()
         {
-            return ColumnInputExpression3 != null;
+            return ColumnInputLambda != null;
         }
 
         private bool HasTargetKeyExpression()
         {
-            return ColumnOutputExpression2 != null;
+            return ColumnOutputLambda != null;
         }
 
         private bool HasInsertValuesExpression()
         {
-            return ColumnPrimaryKeyExpression2 != null;
+            return ColumnPrimaryKeyLambda != null;
         }
 
         private bool HasDeleteConditionExpression()
         {
-            return DeleteConditionExpression != null;
+            return ColumnSynchronizeDeleteKeySubsetLambda != null;
         }
 
         /// <summary>
-        /// Sets IsVisible on every pending mapping matched by a member of MappingExpression32.
+        /// Sets IsVisible on every pending mapping matched by a member of CoalesceDestinationOnSynchronizeUpdateLambda.
         /// Members that match nothing are ignored without error.
         /// </summary>
         private void MarkMatchedKeyColumns()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(MappingExpression32))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceDestinationOnSynchronizeUpdateLambda))
             {
                 var row = new MatchedKeyRow();
                 row.Key = accessor;
@@ -416,7 +416,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void MarkInsertOnlyColumns()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(InsertOnlyExpression))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceDestinationOnUpdateLambda))
             {
                 var row = new MatchedOnlyRow();
                 row.Key = accessor;
@@ -429,12 +429,12 @@ namespace Z.BulkOperations
         }
 
         /// <summary>
-        /// Sets IsHidden on pending mappings matched by MappingExpression31. Unmatched members are
+        /// Sets IsHidden on pending mappings matched by CoalesceOnSynchronizeUpdateLambda. Unmatched members are
         /// ignored.
         /// </summary>
         private void MarkMatchedOnlyColumns()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(MappingExpression31))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceOnSynchronizeUpdateLambda))
             {
                 var row = new NameFilter4();
                 row.Key = accessor;
@@ -447,12 +447,12 @@ namespace Z.BulkOperations
         }
 
         /// <summary>
-        /// Sets IsDirty on pending mappings matched by MappingExpression33. Unmatched members are
+        /// Sets IsDirty on pending mappings matched by CoalesceOnUpdateLambda. Unmatched members are
         /// ignored.
         /// </summary>
         private void MarkUpdateOnlyColumns()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(MappingExpression33))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceOnUpdateLambda))
             {
                 var row = new InsertRow();
                 row.Key = accessor;
@@ -470,7 +470,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void RemoveColumnsByRemoveExpression()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(ColumnRemoveExpression))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(IgnoreColumnOutputLambda))
             {
                 var row = new NameFilter6();
                 row.Key = accessor;
@@ -488,7 +488,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void MarkIgnoredColumns()
         {
-            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(ColumnIgnoreExpression))
+            foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(IgnoreOnInsertLambda))
             {
                 var row = new IgnoredRow();
                 row.Key = accessor;
@@ -508,7 +508,7 @@ namespace Z.BulkOperations
         private void ApplyMergeInsertInput()
         {
             var filter = new ExcludeListFilter1();
-            var accessors = ExpressionEvaluator.GetMemberAccessors(MappingExpression36);
+            var accessors = ExpressionEvaluator.GetMemberAccessors(OnMergeInsertInputLambda);
             filter.Items = new List<ColumnMappingState>();
 
             foreach (var accessor in accessors)
@@ -552,7 +552,7 @@ namespace Z.BulkOperations
         private void ApplySyncUpdateInput()
         {
             var filter = new ExcludeListFilter2();
-            var accessors = ExpressionEvaluator.GetMemberAccessors(MappingExpression37);
+            var accessors = ExpressionEvaluator.GetMemberAccessors(OnSynchronizeUpdateInputLambda);
             filter.Items = new List<ColumnMappingState>();
 
             foreach (var accessor in accessors)
@@ -594,7 +594,7 @@ namespace Z.BulkOperations
         private void ApplySyncInsertInput()
         {
             var filter = new ExcludeListFilter3();
-            var accessors = ExpressionEvaluator.GetMemberAccessors(MappingExpression38);
+            var accessors = ExpressionEvaluator.GetMemberAccessors(OnSynchronizeInsertInputLambda);
             filter.Items = new List<ColumnMappingState>();
 
             foreach (var accessor in accessors)
@@ -634,7 +634,7 @@ namespace Z.BulkOperations
         private void ApplyMergeUpdateInput()
         {
             var filter = new ExcludeListFilter4();
-            var accessors = ExpressionEvaluator.GetMemberAccessors(MappingExpression35);
+            var accessors = ExpressionEvaluator.GetMemberAccessors(OnMergeUpdateInputLambda);
             filter.Items = new List<ColumnMappingState>();
 
             foreach (var accessor in accessors)

@@ -10,7 +10,7 @@ namespace Z.BulkOperations
         {
             // The members are evaluated once and reused. Each one is compared against every
             // column, so the cost is members times columns.
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression23);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndConditionLambda);
 
             // Clearing first makes this a full rebuild, so any columns AppendToPrimary added to
             // PendingBatch19 beforehand are dropped. The append step has to run after this rebuild
@@ -37,7 +37,7 @@ namespace Z.BulkOperations
 
         private void RebuildSecondaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression24);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from AppendToSecondary, so that append has to
             // come after this rebuild.
@@ -57,7 +57,7 @@ namespace Z.BulkOperations
 
         private void RebuildTertiaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IdentityInsertExpression);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndConditionLambda);
 
             // Clearing discards earlier additions from AppendToTertiary, so that append has to
             // come after this rebuild.
@@ -77,7 +77,7 @@ namespace Z.BulkOperations
 
         private void RebuildQuaternaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression26);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from AppendToQuaternary, so that append has to
             // come after this rebuild.
@@ -97,7 +97,7 @@ namespace Z.BulkOperations
 
         private void SetLnxFlag()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CheckExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnUpdateLambda))
             {
                 LnxFlagClosure filter = new LnxFlagClosure { Key = member };
 
@@ -113,7 +113,7 @@ namespace Z.BulkOperations
 
         private void SetLoaFlag()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(LoaFlagExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeInsertLambda))
             {
                 LoaFlagClosure filter = new LoaFlagClosure { Key = member };
 
@@ -128,7 +128,7 @@ namespace Z.BulkOperations
 
         private void SetLobFlag()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(ComputedExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeUpdateLambda))
             {
                 LobFlagClosure filter = new LobFlagClosure { Key = member };
 
@@ -143,7 +143,7 @@ namespace Z.BulkOperations
 
         private void SetLogFlag()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(LogFlagExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceDestinationOnMergeUpdateLambda))
             {
                 LogFlagClosure filter = new LogFlagClosure { Key = member };
 
@@ -158,7 +158,7 @@ namespace Z.BulkOperations
 
         private void SetLofFlag()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(LengthExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceOnMergeUpdateLambda))
             {
                 LofFlagClosure filter = new LofFlagClosure { Key = member };
 
@@ -173,7 +173,7 @@ namespace Z.BulkOperations
 
         private void RebuildSenaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression21);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndConditionLambda);
 
             // The list is rebuilt from scratch, so earlier contents, including AppendToSenary
             // results if any, are lost.
@@ -193,7 +193,7 @@ namespace Z.BulkOperations
 
         private void RebuildSeptenaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression22);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from AppendToSeptenary, so that append has to
             // come after this rebuild.
@@ -213,7 +213,7 @@ namespace Z.BulkOperations
 
         private void RebuildOctonaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(ColumnAliasExpression);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndConditionLambda);
 
             // Clearing discards earlier additions from AppendToOctonary, so that append has to
             // come after this rebuild.
@@ -237,7 +237,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void AppendToPrimary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(ForeignKeyExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndConditionLambda))
             {
                 NameFilter24 filter = new NameFilter24 { Key = member };
 
@@ -252,7 +252,7 @@ namespace Z.BulkOperations
 
         private void AppendToTertiary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MappingExpression15))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndConditionLambda))
             {
                 NameFilter25 filter = new NameFilter25 { Key = member };
 
@@ -265,7 +265,7 @@ namespace Z.BulkOperations
 
         private void AppendToSecondary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MappingExpression18))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndOneNotConditionLambda))
             {
                 NameFilter26 filter = new NameFilter26 { Key = member };
 
@@ -278,7 +278,7 @@ namespace Z.BulkOperations
 
         private void AppendToQuaternary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MappingExpression16))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndOneNotConditionLambda))
             {
                 NameFilter27 filter = new NameFilter27 { Key = member };
 
@@ -291,7 +291,7 @@ namespace Z.BulkOperations
 
         private void AppendToOctonary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IndexExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndConditionLambda))
             {
                 NameFilter28 filter = new NameFilter28 { Key = member };
 
@@ -304,7 +304,7 @@ namespace Z.BulkOperations
 
         private void RebuildNonaryMatches()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(MappingExpression28);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from AppendToNonary, so that append has to come
             // after this rebuild.
@@ -324,7 +324,7 @@ namespace Z.BulkOperations
 
         private void AppendToNonary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CollationExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndOneNotConditionLambda))
             {
                 NameFilter30 filter = new NameFilter30 { Key = member };
 
@@ -339,7 +339,7 @@ namespace Z.BulkOperations
 
         private void AppendToSeptenary()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MappingExpression14))
+            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MergeMatchedAndOneNotConditionLambda))
             {
                 NameFilter31 filter = new NameFilter31 { Key = member };
 

@@ -18,7 +18,7 @@ namespace Z.BulkOperations
 
         private void AddIncludedColumns()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(DefaultExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(MergeMatchedAndConditionLambda))
             {
                 InputFilter filter = new InputFilter { Key = member };
 
@@ -31,7 +31,7 @@ namespace Z.BulkOperations
 
         private void MarkInputColumns()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(IdentityExpression))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(IgnoreOnMergeInsertLambda))
             {
                 NameFilter33 filter = new NameFilter33 { Key = member };
 
@@ -44,7 +44,7 @@ namespace Z.BulkOperations
 
         private void MarkOutputColumns()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(MappingExpression08))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(IgnoreOnMergeUpdateLambda))
             {
                 NameFilter34 filter = new NameFilter34 { Key = member };
 
@@ -64,7 +64,7 @@ namespace Z.BulkOperations
             {
                 // The same expression feeds both input and output; the input pass must succeed
                 // before output mappings are attempted.
-                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputOutputExpression2);
+                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputOutputLambda);
                 isSuccess1 = AddInputColumnMappings(members);
             }
             catch (Exception exception)
@@ -82,7 +82,7 @@ namespace Z.BulkOperations
             Exception exception2 = null;
             try
             {
-                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputOutputExpression2);
+                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputOutputLambda);
                 isSuccess = AddOutputColumnMappings(members);
             }
             catch (Exception exception)
@@ -103,7 +103,7 @@ namespace Z.BulkOperations
 
             try
             {
-                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputExpression3);
+                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnInputLambda);
                 isSuccess = AddMemberMappings(members);
             }
             catch (Exception e)
@@ -124,7 +124,7 @@ namespace Z.BulkOperations
 
             try
             {
-                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnOutputExpression2);
+                IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberNames(ColumnOutputLambda);
                 isSuccess = AddOutputMemberMappings(members);
             }
             catch (Exception e)
@@ -150,7 +150,7 @@ namespace Z.BulkOperations
 
             try
             {
-                foreach (MemberAccessor item in ExpressionEvaluator.GetMemberNames(ColumnPrimaryKeyExpression2))
+                foreach (MemberAccessor item in ExpressionEvaluator.GetMemberNames(ColumnPrimaryKeyLambda))
                 {
                     MappingBuilder builder = new MappingBuilder();
                     MemberAccessor member = item;
@@ -255,7 +255,7 @@ namespace Z.BulkOperations
 
             try
             {
-                foreach (MemberAccessor item in ExpressionEvaluator.GetMemberNames(DeleteConditionExpression))
+                foreach (MemberAccessor item in ExpressionEvaluator.GetMemberNames(ColumnSynchronizeDeleteKeySubsetLambda))
                 {
                     // Find Entity member name
                     rawName = item.ToString();

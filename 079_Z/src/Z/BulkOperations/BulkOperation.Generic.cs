@@ -205,8 +205,8 @@ namespace Z.BulkOperations
 		{
 			// The untyped value is cast on read, with no other check. Null reads back as null, and
 			// a stored expression of another delegate type throws InvalidCastException here.
-			get { return (Expression<Func<TEntity, object>>)ColumnInputExpression3; }
-			set { ColumnInputExpression3 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnInputLambda; }
+			set { ColumnInputLambda = value; }
 		}
 
 		/// <summary>
@@ -214,8 +214,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnInputOutputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnInputOutputExpression2; }
-			set { ColumnInputOutputExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnInputOutputLambda; }
+			set { ColumnInputOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -223,8 +223,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnOutputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnOutputExpression2; }
-			set { ColumnOutputExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnOutputLambda; }
+			set { ColumnOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -254,8 +254,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnPrimaryKeyExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnPrimaryKeyExpression2; }
-			set { ColumnPrimaryKeyExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnPrimaryKeyLambda; }
+			set { ColumnPrimaryKeyLambda = value; }
 		}
 
 		/// <summary>
@@ -263,10 +263,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnSynchronizeDeleteKeySubsetExpression
 		{
-			// The synchronize delete key subset is stored in the DeleteConditionExpression slot.
+			// The synchronize delete key subset is stored in the ColumnSynchronizeDeleteKeySubsetLambda slot.
 			// Both names refer to the same value.
-			get { return (Expression<Func<TEntity, object>>)DeleteConditionExpression; }
-			set { DeleteConditionExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnSynchronizeDeleteKeySubsetLambda; }
+			set { ColumnSynchronizeDeleteKeySubsetLambda = value; }
 		}
 
 		/// <summary>
@@ -274,10 +274,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnInsertExpression
 		{
-			// The ignore-on-insert selection is stored in ColumnIgnoreExpression. Setting either
+			// The ignore-on-insert selection is stored in IgnoreOnInsertLambda. Setting either
 			// name affects the other.
-			get { return (Expression<Func<TEntity, object>>)ColumnIgnoreExpression; }
-			set { ColumnIgnoreExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnInsertLambda; }
+			set { IgnoreOnInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -285,10 +285,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreColumnOutputExpression
 		{
-			// The ignored output columns are stored in ColumnRemoveExpression. Both names share
+			// The ignored output columns are stored in IgnoreColumnOutputLambda. Both names share
 			// one value.
-			get { return (Expression<Func<TEntity, object>>)ColumnRemoveExpression; }
-			set { ColumnRemoveExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreColumnOutputLambda; }
+			set { IgnoreColumnOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -296,10 +296,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateExpression
 		{
-			// The ignore-on-update selection lives in the CheckExpression slot. Writes through
+			// The ignore-on-update selection lives in the IgnoreOnUpdateLambda slot. Writes through
 			// either name overwrite each other.
-			get { return (Expression<Func<TEntity, object>>)CheckExpression; }
-			set { CheckExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateLambda; }
+			set { IgnoreOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -307,10 +307,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeInsertExpression
 		{
-			// The ignore-on-merge-insert selection lives in IdentityExpression. This is a
+			// The ignore-on-merge-insert selection lives in IgnoreOnMergeInsertLambda. This is a
 			// different slot from AutoMapIdentityExpression, which uses IdentityColumnExpression.
-			get { return (Expression<Func<TEntity, object>>)IdentityExpression; }
-			set { IdentityExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeInsertLambda; }
+			set { IgnoreOnMergeInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -318,8 +318,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression08; }
-			set { MappingExpression08 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeUpdateLambda; }
+			set { IgnoreOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -327,8 +327,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeInsertExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)LoaFlagExpression; }
-			set { LoaFlagExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeInsertLambda; }
+			set { IgnoreOnSynchronizeInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ComputedExpression; }
-			set { ComputedExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeUpdateLambda; }
+			set { IgnoreOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -346,10 +346,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> MergeMatchedAndConditionExpression
 		{
-			// The merge matched condition lives in DefaultExpression. Writes through either name
+			// The merge matched condition lives in MergeMatchedAndConditionLambda. Writes through either name
 			// overwrite each other.
-			get { return (Expression<Func<TEntity, object>>)DefaultExpression; }
-			set { DefaultExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)MergeMatchedAndConditionLambda; }
+			set { MergeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -358,8 +358,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> MergeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression14; }
-			set { MappingExpression14 = value; }
+			get { return (Expression<Func<TEntity, object>>)MergeMatchedAndOneNotConditionLambda; }
+			set { MergeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -368,8 +368,8 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> UpdateMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression15; }
-			set { MappingExpression15 = value; }
+			get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndConditionLambda; }
+			set { UpdateMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -378,8 +378,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> UpdateMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression16; }
-			set { MappingExpression16 = value; }
+			get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndOneNotConditionLambda; }
+			set { UpdateMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -388,10 +388,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> DeleteMatchedAndConditionExpression
 		{
-			// The delete matched condition is stored in ForeignKeyExpression. Both names share one
+			// The delete matched condition is stored in DeleteMatchedAndConditionLambda. Both names share one
 			// value.
-			get { return (Expression<Func<TEntity, object>>)ForeignKeyExpression; }
-			set { ForeignKeyExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndConditionLambda; }
+			set { DeleteMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -400,8 +400,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> DeleteMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression18; }
-			set { MappingExpression18 = value; }
+			get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndOneNotConditionLambda; }
+			set { DeleteMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -410,10 +410,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> SynchronizeMatchedAndConditionExpression
 		{
-			// The synchronize matched condition is stored in IndexExpression. Both names share one
+			// The synchronize matched condition is stored in SynchronizeMatchedAndConditionLambda. Both names share one
 			// value.
-			get { return (Expression<Func<TEntity, object>>)IndexExpression; }
-			set { IndexExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)SynchronizeMatchedAndConditionLambda; }
+			set { SynchronizeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -422,10 +422,10 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> SynchronizeMatchedAndOneNotConditionExpression
 		{
-			// The synchronize not-condition is stored in CollationExpression. This is separate
+			// The synchronize not-condition is stored in SynchronizeMatchedAndOneNotConditionLambda. This is separate
 			// from the Collation string that CopyConfigurationTo copies.
-			get { return (Expression<Func<TEntity, object>>)CollationExpression; }
-			set { CollationExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)SynchronizeMatchedAndOneNotConditionLambda; }
+			set { SynchronizeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -433,8 +433,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression21; }
-			set { MappingExpression21 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndConditionLambda; }
+			set { IgnoreOnMergeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -442,8 +442,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression22; }
-			set { MappingExpression22 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnMergeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -451,8 +451,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression23; }
-			set { MappingExpression23 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndConditionLambda; }
+			set { IgnoreOnDeleteMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -460,8 +460,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression24; }
-			set { MappingExpression24 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnDeleteMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -469,10 +469,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndConditionExpression
 		{
-			// The ignore-on-update matched condition is stored in IdentityInsertExpression. Both
+			// The ignore-on-update matched condition is stored in IgnoreOnUpdateMatchedAndConditionLambda. Both
 			// names share one value.
-			get { return (Expression<Func<TEntity, object>>)IdentityInsertExpression; }
-			set { IdentityInsertExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndConditionLambda; }
+			set { IgnoreOnUpdateMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -480,8 +480,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression26; }
-			set { MappingExpression26 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnUpdateMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -489,10 +489,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndConditionExpression
 		{
-			// The ignore-on-synchronize matched condition is stored in ColumnAliasExpression. Both
+			// The ignore-on-synchronize matched condition is stored in IgnoreOnSynchronizeMatchedAndConditionLambda. Both
 			// names share one value.
-			get { return (Expression<Func<TEntity, object>>)ColumnAliasExpression; }
-			set { ColumnAliasExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndConditionLambda; }
+			set { IgnoreOnSynchronizeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -500,8 +500,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression28; }
-			set { MappingExpression28 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -509,9 +509,9 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnMergeUpdateExpression
 		{
-			// Coalesce on merge update is stored in LengthExpression. Both names share one value.
-			get { return (Expression<Func<TEntity, object>>)LengthExpression; }
-			set { LengthExpression = value; }
+			// Coalesce on merge update is stored in CoalesceOnMergeUpdateLambda. Both names share one value.
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnMergeUpdateLambda; }
+			set { CoalesceOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -519,10 +519,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnMergeUpdateExpression
 		{
-			// The coalesce destination on merge update is stored in LogFlagExpression. Both names
+			// The coalesce destination on merge update is stored in CoalesceDestinationOnMergeUpdateLambda. Both names
 			// share one value.
-			get { return (Expression<Func<TEntity, object>>)LogFlagExpression; }
-			set { LogFlagExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnMergeUpdateLambda; }
+			set { CoalesceDestinationOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -530,8 +530,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression31; }
-			set { MappingExpression31 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnSynchronizeUpdateLambda; }
+			set { CoalesceOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -539,8 +539,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression32; }
-			set { MappingExpression32 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnSynchronizeUpdateLambda; }
+			set { CoalesceDestinationOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -548,8 +548,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression33; }
-			set { MappingExpression33 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnUpdateLambda; }
+			set { CoalesceOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -557,10 +557,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnUpdateExpression
 		{
-			// The coalesce destination on update is stored in InsertOnlyExpression. Both names
+			// The coalesce destination on update is stored in CoalesceDestinationOnUpdateLambda. Both names
 			// share one value.
-			get { return (Expression<Func<TEntity, object>>)InsertOnlyExpression; }
-			set { InsertOnlyExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnUpdateLambda; }
+			set { CoalesceDestinationOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -569,8 +569,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnMergeUpdateInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression35; }
-			set { MappingExpression35 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnMergeUpdateInputLambda; }
+			set { OnMergeUpdateInputLambda = value; }
 		}
 
 		/// <summary>
@@ -579,8 +579,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnMergeInsertInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression36; }
-			set { MappingExpression36 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnMergeInsertInputLambda; }
+			set { OnMergeInsertInputLambda = value; }
 		}
 
 		/// <summary>
@@ -589,8 +589,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnSynchronizeUpdateInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression37; }
-			set { MappingExpression37 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnSynchronizeUpdateInputLambda; }
+			set { OnSynchronizeUpdateInputLambda = value; }
 		}
 
 		/// <summary>
@@ -599,8 +599,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnSynchronizeInsertInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression38; }
-			set { MappingExpression38 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnSynchronizeInsertInputLambda; }
+			set { OnSynchronizeInsertInputLambda = value; }
 		}
 
 		/// <summary>
@@ -608,10 +608,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnStagingTableFormulaExpression
 		{
-			// The staging formula uses ColumnInputExpression2. This is separate from
-			// ColumnInputExpression, which reads ColumnInputExpression3.
-			get { return (Expression<Func<TEntity, object>>)ColumnInputExpression2; }
-			set { ColumnInputExpression2 = value; }
+			// The staging formula uses ColumnStagingTableFormulaLambda. This is separate from
+			// ColumnInputExpression, which reads ColumnInputLambda.
+			get { return (Expression<Func<TEntity, object>>)ColumnStagingTableFormulaLambda; }
+			set { ColumnStagingTableFormulaLambda = value; }
 		}
 
 		/// <summary>

@@ -212,7 +212,7 @@ namespace Z.BulkOperations
                     if (!IsSharded)
                     {
                         var any = ColumnPrimaryKeyNames != null && ColumnPrimaryKeyNames.Count > 0;
-                        if (ColumnPrimaryKeyExpression2 != null || any)
+                        if (ColumnPrimaryKeyLambda != null || any)
                         {
                             LogMessage("WARNING: Specifying a custom primary key with `BulkInsert` is only useful when used with the `InsertIfNotExists` options.");
                         }
@@ -889,8 +889,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaInputExpression
         {
-            get { return ColumnInputExpression3; }
-            set { ColumnInputExpression3 = value; }
+            get { return ColumnInputLambda; }
+            set { ColumnInputLambda = value; }
         }
         #endregion
 
@@ -898,8 +898,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaInputOutputExpression
         {
-            get { return ColumnInputOutputExpression2; }
-            set { ColumnInputOutputExpression2 = value; }
+            get { return ColumnInputOutputLambda; }
+            set { ColumnInputOutputLambda = value; }
         }
         #endregion
 
@@ -907,21 +907,21 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOutputExpression
         {
-            get { return ColumnOutputExpression2; }
-            set { ColumnOutputExpression2 = value; }
+            get { return ColumnOutputLambda; }
+            set { ColumnOutputLambda = value; }
         }
         #endregion
 
         #region LambdaPrimaryKeyExpression
 
         /// <summary>
-        /// ValidateOptions reads this expression through ColumnPrimaryKeyExpression2. A non-null
+        /// ValidateOptions reads this expression through ColumnPrimaryKeyLambda. A non-null
         /// value triggers the Insert warning.
         /// </summary>
         public LambdaExpression LambdaPrimaryKeyExpression
         {
-            get { return ColumnPrimaryKeyExpression2; }
-            set { ColumnPrimaryKeyExpression2 = value; }
+            get { return ColumnPrimaryKeyLambda; }
+            set { ColumnPrimaryKeyLambda = value; }
         }
         #endregion
 
@@ -929,8 +929,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeDeleteKeySubsetExpression
         {
-            get { return DeleteConditionExpression; }
-            set { DeleteConditionExpression = value; }
+            get { return ColumnSynchronizeDeleteKeySubsetLambda; }
+            set { ColumnSynchronizeDeleteKeySubsetLambda = value; }
         }
         #endregion
 
@@ -938,16 +938,16 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreColumnOutputExpression
         {
-            get { return ColumnRemoveExpression; }
-            set { ColumnRemoveExpression = value; }
+            get { return IgnoreColumnOutputLambda; }
+            set { IgnoreColumnOutputLambda = value; }
         }
         #endregion
         #region LambdaIgnoreOnInsertExpression
 
         public LambdaExpression LambdaIgnoreOnInsertExpression
         {
-            get { return ColumnIgnoreExpression; }
-            set { ColumnIgnoreExpression = value; }
+            get { return IgnoreOnInsertLambda; }
+            set { IgnoreOnInsertLambda = value; }
         }
         #endregion
 
@@ -955,8 +955,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnUpdateExpression
         {
-            get { return CheckExpression; }
-            set { CheckExpression = value; }
+            get { return IgnoreOnUpdateLambda; }
+            set { IgnoreOnUpdateLambda = value; }
         }
         #endregion
 
@@ -964,8 +964,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeInsertExpression
         {
-            get { return IdentityExpression; }
-            set { IdentityExpression = value; }
+            get { return IgnoreOnMergeInsertLambda; }
+            set { IgnoreOnMergeInsertLambda = value; }
         }
         #endregion
 
@@ -973,8 +973,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeUpdateExpression
         {
-            get { return MappingExpression08; }
-            set { MappingExpression08 = value; }
+            get { return IgnoreOnMergeUpdateLambda; }
+            set { IgnoreOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -982,8 +982,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeInsertExpression
         {
-            get { return LoaFlagExpression; }
-            set { LoaFlagExpression = value; }
+            get { return IgnoreOnSynchronizeInsertLambda; }
+            set { IgnoreOnSynchronizeInsertLambda = value; }
         }
         #endregion
 
@@ -991,8 +991,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeUpdateExpression
         {
-            get { return ComputedExpression; }
-            set { ComputedExpression = value; }
+            get { return IgnoreOnSynchronizeUpdateLambda; }
+            set { IgnoreOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1000,8 +1000,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaMergeMatchedAndConditionExpression
         {
-            get { return DefaultExpression; }
-            set { DefaultExpression = value; }
+            get { return MergeMatchedAndConditionLambda; }
+            set { MergeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1009,8 +1009,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaMergeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression14; }
-            set { MappingExpression14 = value; }
+            get { return MergeMatchedAndOneNotConditionLambda; }
+            set { MergeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1018,8 +1018,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaUpdateMatchedAndConditionExpression
         {
-            get { return MappingExpression15; }
-            set { MappingExpression15 = value; }
+            get { return UpdateMatchedAndConditionLambda; }
+            set { UpdateMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1027,8 +1027,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaUpdateMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression16; }
-            set { MappingExpression16 = value; }
+            get { return UpdateMatchedAndOneNotConditionLambda; }
+            set { UpdateMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1036,8 +1036,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaDeleteMatchedAndConditionExpression
         {
-            get { return ForeignKeyExpression; }
-            set { ForeignKeyExpression = value; }
+            get { return DeleteMatchedAndConditionLambda; }
+            set { DeleteMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1045,8 +1045,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaDeleteMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression18; }
-            set { MappingExpression18 = value; }
+            get { return DeleteMatchedAndOneNotConditionLambda; }
+            set { DeleteMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1054,8 +1054,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeMatchedAndConditionExpression
         {
-            get { return IndexExpression; }
-            set { IndexExpression = value; }
+            get { return SynchronizeMatchedAndConditionLambda; }
+            set { SynchronizeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1063,8 +1063,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return CollationExpression; }
-            set { CollationExpression = value; }
+            get { return SynchronizeMatchedAndOneNotConditionLambda; }
+            set { SynchronizeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1072,8 +1072,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeMatchedAndConditionExpression
         {
-            get { return MappingExpression21; }
-            set { MappingExpression21 = value; }
+            get { return IgnoreOnMergeMatchedAndConditionLambda; }
+            set { IgnoreOnMergeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1081,8 +1081,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression22; }
-            set { MappingExpression22 = value; }
+            get { return IgnoreOnMergeMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnMergeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1090,8 +1090,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndConditionExpression
         {
-            get { return MappingExpression23; }
-            set { MappingExpression23 = value; }
+            get { return IgnoreOnDeleteMatchedAndConditionLambda; }
+            set { IgnoreOnDeleteMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1099,8 +1099,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression24; }
-            set { MappingExpression24 = value; }
+            get { return IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnDeleteMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1108,8 +1108,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndConditionExpression
         {
-            get { return ColumnAliasExpression; }
-            set { ColumnAliasExpression = value; }
+            get { return IgnoreOnSynchronizeMatchedAndConditionLambda; }
+            set { IgnoreOnSynchronizeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1117,8 +1117,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression28; }
-            set { MappingExpression28 = value; }
+            get { return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1126,8 +1126,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnMergeUpdateExpression
         {
-            get { return LengthExpression; }
-            set { LengthExpression = value; }
+            get { return CoalesceOnMergeUpdateLambda; }
+            set { CoalesceOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -1135,8 +1135,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnMergeUpdateExpression
         {
-            get { return LogFlagExpression; }
-            set { LogFlagExpression = value; }
+            get { return CoalesceDestinationOnMergeUpdateLambda; }
+            set { CoalesceDestinationOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -1144,8 +1144,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnSynchronizeUpdateExpression
         {
-            get { return MappingExpression31; }
-            set { MappingExpression31 = value; }
+            get { return CoalesceOnSynchronizeUpdateLambda; }
+            set { CoalesceOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1153,8 +1153,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnSynchronizeUpdateExpression
         {
-            get { return MappingExpression32; }
-            set { MappingExpression32 = value; }
+            get { return CoalesceDestinationOnSynchronizeUpdateLambda; }
+            set { CoalesceDestinationOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1162,8 +1162,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnUpdateExpression
         {
-            get { return MappingExpression33; }
-            set { MappingExpression33 = value; }
+            get { return CoalesceOnUpdateLambda; }
+            set { CoalesceOnUpdateLambda = value; }
         }
         #endregion
 
@@ -1171,8 +1171,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnUpdateExpression
         {
-            get { return InsertOnlyExpression; }
-            set { InsertOnlyExpression = value; }
+            get { return CoalesceDestinationOnUpdateLambda; }
+            set { CoalesceDestinationOnUpdateLambda = value; }
         }
         #endregion
 
@@ -1180,8 +1180,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnMergeUpdateInputExpression
         {
-            get { return MappingExpression35; }
-            set { MappingExpression35 = value; }
+            get { return OnMergeUpdateInputLambda; }
+            set { OnMergeUpdateInputLambda = value; }
         }
         #endregion
 
@@ -1189,21 +1189,21 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnMergeInsertInputExpression
         {
-            get { return MappingExpression36; }
-            set { MappingExpression36 = value; }
+            get { return OnMergeInsertInputLambda; }
+            set { OnMergeInsertInputLambda = value; }
         }
         #endregion
 
         #region LambdaColumnStagingTableFormulaExpression
 
         /// <summary>
-        /// This is stored in ColumnInputExpression2. That field is separate from the one behind
-        /// LambdaInputExpression, which is ColumnInputExpression3.
+        /// This is stored in ColumnStagingTableFormulaLambda. That field is separate from the one behind
+        /// LambdaInputExpression, which is ColumnInputLambda.
         /// </summary>
         public LambdaExpression LambdaColumnStagingTableFormulaExpression
         {
-            get { return ColumnInputExpression2; }
-            set { ColumnInputExpression2 = value; }
+            get { return ColumnStagingTableFormulaLambda; }
+            set { ColumnStagingTableFormulaLambda = value; }
         }
 
         #endregion
@@ -1212,8 +1212,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnSynchronizeUpdateInputExpression
         {
-            get { return MappingExpression37; }
-            set { MappingExpression37 = value; }
+            get { return OnSynchronizeUpdateInputLambda; }
+            set { OnSynchronizeUpdateInputLambda = value; }
         }
         #endregion
 
@@ -1221,8 +1221,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnSynchronizeInsertInputExpression
         {
-            get { return MappingExpression38; }
-            set { MappingExpression38 = value; }
+            get { return OnSynchronizeInsertInputLambda; }
+            set { OnSynchronizeInsertInputLambda = value; }
         }
         #endregion
 

@@ -156,125 +156,125 @@ namespace Z.BulkOperations
         #region PrimaryKeyExpressions
 
         /// <summary>Gets or sets the expression used to set the output column names.</summary>
-        public Expression<Func<dynamic, dynamic>> ColumnOutputExpression { get { return ColumnOutputExpression2; } set { ColumnOutputExpression2 = value; } }
+        public Expression<Func<dynamic, dynamic>> ColumnOutputExpression { get { return ColumnOutputLambda; } set { ColumnOutputLambda = value; } }
 
         /// <summary>Gets or sets the expression used to set the primary key column names.</summary>
-        public Expression<Func<dynamic, dynamic>> ColumnPrimaryKeyExpression { get { return ColumnPrimaryKeyExpression2; } set { ColumnPrimaryKeyExpression2 = value; } }
+        public Expression<Func<dynamic, dynamic>> ColumnPrimaryKeyExpression { get { return ColumnPrimaryKeyLambda; } set { ColumnPrimaryKeyLambda = value; } }
 
         /// <summary>Gets or sets the expression used to set the key subset column names.</summary>
-        public Expression<Func<dynamic, dynamic>> ColumnSynchronizeDeleteKeySubsetExpression { get { return DeleteConditionExpression; } set { DeleteConditionExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> ColumnSynchronizeDeleteKeySubsetExpression { get { return ColumnSynchronizeDeleteKeySubsetLambda; } set { ColumnSynchronizeDeleteKeySubsetLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore output column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreColumnOutputExpression { get { return ColumnRemoveExpression; } set { ColumnRemoveExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreColumnOutputExpression { get { return IgnoreColumnOutputLambda; } set { IgnoreColumnOutputLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore insert column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnInsertExpression { get { return ColumnIgnoreExpression; } set { ColumnIgnoreExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnInsertExpression { get { return IgnoreOnInsertLambda; } set { IgnoreOnInsertLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore update column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateExpression { get { return CheckExpression; } set { CheckExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateExpression { get { return IgnoreOnUpdateLambda; } set { IgnoreOnUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore merge insert column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeInsertExpression { get { return IdentityExpression; } set { IdentityExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeInsertExpression { get { return IgnoreOnMergeInsertLambda; } set { IgnoreOnMergeInsertLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore merge update column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeUpdateExpression { get { return MappingExpression08; } set { MappingExpression08 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeUpdateExpression { get { return IgnoreOnMergeUpdateLambda; } set { IgnoreOnMergeUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore synchronize insert column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeInsertExpression { get { return LoaFlagExpression; } set { LoaFlagExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeInsertExpression { get { return IgnoreOnSynchronizeInsertLambda; } set { IgnoreOnSynchronizeInsertLambda = value; } }
 
         /// <summary>Gets or sets the expression used to ignore synchronize update column names.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeUpdateExpression { get { return ComputedExpression; } set { ComputedExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeUpdateExpression { get { return IgnoreOnSynchronizeUpdateLambda; } set { IgnoreOnSynchronizeUpdateLambda = value; } }
         #endregion
 
         #region MergeActionExpressions
 
         /// <summary>Gets or sets the merge matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> MergeMatchedAndConditionExpression { get { return DefaultExpression; } set { DefaultExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> MergeMatchedAndConditionExpression { get { return MergeMatchedAndConditionLambda; } set { MergeMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the merge matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> MergeMatchedAndOneNotConditionExpression { get { return MappingExpression14; } set { MappingExpression14 = value; } }
+        public Expression<Func<dynamic, dynamic>> MergeMatchedAndOneNotConditionExpression { get { return MergeMatchedAndOneNotConditionLambda; } set { MergeMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the update matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> UpdateMatchedAndConditionExpression { get { return MappingExpression15; } set { MappingExpression15 = value; } }
+        public Expression<Func<dynamic, dynamic>> UpdateMatchedAndConditionExpression { get { return UpdateMatchedAndConditionLambda; } set { UpdateMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the update matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> UpdateMatchedAndOneNotConditionExpression { get { return MappingExpression16; } set { MappingExpression16 = value; } }
+        public Expression<Func<dynamic, dynamic>> UpdateMatchedAndOneNotConditionExpression { get { return UpdateMatchedAndOneNotConditionLambda; } set { UpdateMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the delete matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> DeleteMatchedAndConditionExpression { get { return ForeignKeyExpression; } set { ForeignKeyExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> DeleteMatchedAndConditionExpression { get { return DeleteMatchedAndConditionLambda; } set { DeleteMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the delete matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> DeleteMatchedAndOneNotConditionExpression { get { return MappingExpression18; } set { MappingExpression18 = value; } }
+        public Expression<Func<dynamic, dynamic>> DeleteMatchedAndOneNotConditionExpression { get { return DeleteMatchedAndOneNotConditionLambda; } set { DeleteMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the synchronize matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> SynchronizeMatchedAndConditionExpression { get { return IndexExpression; } set { IndexExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> SynchronizeMatchedAndConditionExpression { get { return SynchronizeMatchedAndConditionLambda; } set { SynchronizeMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the synchronize matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> SynchronizeMatchedAndOneNotConditionExpression { get { return CollationExpression; } set { CollationExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> SynchronizeMatchedAndOneNotConditionExpression { get { return SynchronizeMatchedAndOneNotConditionLambda; } set { SynchronizeMatchedAndOneNotConditionLambda = value; } }
 
 
         /// <summary>Gets or sets the ignore merge matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeMatchedAndConditionExpression { get { return MappingExpression21; } set { MappingExpression21 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeMatchedAndConditionExpression { get { return IgnoreOnMergeMatchedAndConditionLambda; } set { IgnoreOnMergeMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore merge matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeMatchedAndOneNotConditionExpression { get { return MappingExpression22; } set { MappingExpression22 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnMergeMatchedAndOneNotConditionExpression { get { return IgnoreOnMergeMatchedAndOneNotConditionLambda; } set { IgnoreOnMergeMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore delete matched and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnDeleteMatchedAndConditionExpression { get { return MappingExpression23; } set { MappingExpression23 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnDeleteMatchedAndConditionExpression { get { return IgnoreOnDeleteMatchedAndConditionLambda; } set { IgnoreOnDeleteMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore delete matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnDeleteMatchedAndOneNotConditionExpression { get { return MappingExpression24; } set { MappingExpression24 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnDeleteMatchedAndOneNotConditionExpression { get { return IgnoreOnDeleteMatchedAndOneNotConditionLambda; } set { IgnoreOnDeleteMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore update matched and condition expression.</summary>
-         public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateMatchedAndConditionExpression { get { return IdentityInsertExpression; } set { IdentityInsertExpression = value; } }
+         public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateMatchedAndConditionExpression { get { return IgnoreOnUpdateMatchedAndConditionLambda; } set { IgnoreOnUpdateMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore update matched one not and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateMatchedAndOneNotConditionExpression { get { return MappingExpression26; } set { MappingExpression26 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnUpdateMatchedAndOneNotConditionExpression { get { return IgnoreOnUpdateMatchedAndOneNotConditionLambda; } set { IgnoreOnUpdateMatchedAndOneNotConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore synchronize mathed and condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeMatchedAndConditionExpression { get { return ColumnAliasExpression; } set { ColumnAliasExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeMatchedAndConditionExpression { get { return IgnoreOnSynchronizeMatchedAndConditionLambda; } set { IgnoreOnSynchronizeMatchedAndConditionLambda = value; } }
 
         /// <summary>Gets or sets the ignore synchronize matched and one not condition expression.</summary>
-        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression { get { return MappingExpression28; } set { MappingExpression28 = value; } }
+        public Expression<Func<dynamic, dynamic>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression { get { return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; } set { IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value; } }
 
         #endregion
 
         #region OnInputGeneratedExpressions
 
         /// <summary>Gets or sets the expression used to change indivual merge update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceOnMergeUpdateExpression { get { return LengthExpression; } set { LengthExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceOnMergeUpdateExpression { get { return CoalesceOnMergeUpdateLambda; } set { CoalesceOnMergeUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to indivual merge update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnMergeUpdateExpression { get { return LogFlagExpression; } set { LogFlagExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnMergeUpdateExpression { get { return CoalesceDestinationOnMergeUpdateLambda; } set { CoalesceDestinationOnMergeUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a indivual synchronize update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceOnSynchronizeUpdateExpression { get { return MappingExpression31; } set { MappingExpression31 = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceOnSynchronizeUpdateExpression { get { return CoalesceOnSynchronizeUpdateLambda; } set { CoalesceOnSynchronizeUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a indivual synchronize update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnSynchronizeUpdateExpression { get { return MappingExpression32; } set { MappingExpression32 = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnSynchronizeUpdateExpression { get { return CoalesceDestinationOnSynchronizeUpdateLambda; } set { CoalesceDestinationOnSynchronizeUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a indivual update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceOnUpdateExpression { get { return MappingExpression33; } set { MappingExpression33 = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceOnUpdateExpression { get { return CoalesceOnUpdateLambda; } set { CoalesceOnUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a indivual update value for a destination table.</summary>
-        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnUpdateExpression { get { return InsertOnlyExpression; } set { InsertOnlyExpression = value; } }
+        public Expression<Func<dynamic, dynamic>> CoalesceDestinationOnUpdateExpression { get { return CoalesceDestinationOnUpdateLambda; } set { CoalesceDestinationOnUpdateLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a value used when inserting a merge update.</summary>
-        public Expression<Func<dynamic, dynamic>> OnMergeUpdateInputExpression { get { return MappingExpression35; } set { MappingExpression35 = value; } }
+        public Expression<Func<dynamic, dynamic>> OnMergeUpdateInputExpression { get { return OnMergeUpdateInputLambda; } set { OnMergeUpdateInputLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a value used when inserting a merge insert.</summary>
-        public Expression<Func<dynamic, dynamic>> OnMergeInsertInputExpression { get { return MappingExpression36; } set { MappingExpression36 = value; } }
+        public Expression<Func<dynamic, dynamic>> OnMergeInsertInputExpression { get { return OnMergeInsertInputLambda; } set { OnMergeInsertInputLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a value used when inserting a synchronize update.</summary>
-        public Expression<Func<dynamic, dynamic>> OnSynchronizeUpdateInputExpression { get { return MappingExpression37; } set { MappingExpression37 = value; } }
+        public Expression<Func<dynamic, dynamic>> OnSynchronizeUpdateInputExpression { get { return OnSynchronizeUpdateInputLambda; } set { OnSynchronizeUpdateInputLambda = value; } }
 
         /// <summary>Gets or sets the expression used to change a value used when inserting a synchronize insert.</summary>
-        public Expression<Func<dynamic, dynamic>> OnSynchronizeInsertInputExpression { get { return MappingExpression38; } set { MappingExpression38 = value; } }
+        public Expression<Func<dynamic, dynamic>> OnSynchronizeInsertInputExpression { get { return OnSynchronizeInsertInputLambda; } set { OnSynchronizeInsertInputLambda = value; } }
 
         #endregion
 
         /// <summary>Gets or sets the expression used to generated additional column from the staging table.</summary>
-        public Expression<Func<dynamic, dynamic>> ColumnStagingTableFormulaExpression { get { return ColumnInputExpression2; } set { ColumnInputExpression2 = value; } }
+        public Expression<Func<dynamic, dynamic>> ColumnStagingTableFormulaExpression { get { return ColumnStagingTableFormulaLambda; } set { ColumnStagingTableFormulaLambda = value; } }
 
         /// <summary>
         ///     Gets or sets the bulk operation column mapping. The serie must be :

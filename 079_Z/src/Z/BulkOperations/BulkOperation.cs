@@ -158,83 +158,83 @@ namespace Z.BulkOperations
 
 		internal bool EscapeNames;
 
-		internal LambdaExpression ColumnInputExpression3;
+		internal LambdaExpression ColumnInputLambda;
 
-		internal LambdaExpression ColumnInputOutputExpression2;
+		internal LambdaExpression ColumnInputOutputLambda;
 
-		internal LambdaExpression ColumnOutputExpression2;
+		internal LambdaExpression ColumnOutputLambda;
 
-		internal LambdaExpression ColumnPrimaryKeyExpression2;
+		internal LambdaExpression ColumnPrimaryKeyLambda;
 
-		internal LambdaExpression DeleteConditionExpression;
+		internal LambdaExpression ColumnSynchronizeDeleteKeySubsetLambda;
 
-		internal LambdaExpression ColumnRemoveExpression;
+		internal LambdaExpression IgnoreColumnOutputLambda;
 
-		internal LambdaExpression IdentityExpression;
+		internal LambdaExpression IgnoreOnMergeInsertLambda;
 
-		internal LambdaExpression MappingExpression08;
+		internal LambdaExpression IgnoreOnMergeUpdateLambda;
 
-		internal LambdaExpression LoaFlagExpression;
+		internal LambdaExpression IgnoreOnSynchronizeInsertLambda;
 
-		internal LambdaExpression ComputedExpression;
+		internal LambdaExpression IgnoreOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression ColumnIgnoreExpression;
+		internal LambdaExpression IgnoreOnInsertLambda;
 
-		internal LambdaExpression CheckExpression;
+		internal LambdaExpression IgnoreOnUpdateLambda;
 
-		internal LambdaExpression DefaultExpression;
+		internal LambdaExpression MergeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression14;
+		internal LambdaExpression MergeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression15;
+		internal LambdaExpression UpdateMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression16;
+		internal LambdaExpression UpdateMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression ForeignKeyExpression;
+		internal LambdaExpression DeleteMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression18;
+		internal LambdaExpression DeleteMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression IndexExpression;
+		internal LambdaExpression SynchronizeMatchedAndConditionLambda;
 
-		internal LambdaExpression CollationExpression;
+		internal LambdaExpression SynchronizeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression21;
+		internal LambdaExpression IgnoreOnMergeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression22;
+		internal LambdaExpression IgnoreOnMergeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression23;
+		internal LambdaExpression IgnoreOnDeleteMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression24;
+		internal LambdaExpression IgnoreOnDeleteMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression IdentityInsertExpression;
+		internal LambdaExpression IgnoreOnUpdateMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression26;
+		internal LambdaExpression IgnoreOnUpdateMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression ColumnAliasExpression;
+		internal LambdaExpression IgnoreOnSynchronizeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression28;
+		internal LambdaExpression IgnoreOnSynchronizeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression LengthExpression;
+		internal LambdaExpression CoalesceOnMergeUpdateLambda;
 
-		internal LambdaExpression LogFlagExpression;
+		internal LambdaExpression CoalesceDestinationOnMergeUpdateLambda;
 
-		internal LambdaExpression MappingExpression31;
+		internal LambdaExpression CoalesceOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression MappingExpression32;
+		internal LambdaExpression CoalesceDestinationOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression MappingExpression33;
+		internal LambdaExpression CoalesceOnUpdateLambda;
 
-		internal LambdaExpression InsertOnlyExpression;
+		internal LambdaExpression CoalesceDestinationOnUpdateLambda;
 
-		internal LambdaExpression MappingExpression35;
+		internal LambdaExpression OnMergeUpdateInputLambda;
 
-		internal LambdaExpression MappingExpression36;
+		internal LambdaExpression OnMergeInsertInputLambda;
 
-		internal LambdaExpression MappingExpression37;
+		internal LambdaExpression OnSynchronizeUpdateInputLambda;
 
-		internal LambdaExpression MappingExpression38;
+		internal LambdaExpression OnSynchronizeInsertInputLambda;
 
-		internal LambdaExpression ColumnInputExpression2;
+		internal LambdaExpression ColumnStagingTableFormulaLambda;
 
 		internal List<BasicColumnMapping> BasicMappings;
 
