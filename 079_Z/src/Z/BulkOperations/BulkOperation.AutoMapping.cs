@@ -557,7 +557,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private bool HasSelectorExpression()
+        private bool HasIgnoreColumnOutputExpression()
         {
             return IgnoreColumnOutputLambda != null;
         }

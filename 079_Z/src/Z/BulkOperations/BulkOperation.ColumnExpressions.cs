@@ -202,192 +202,192 @@ namespace Z.BulkOperations
         /// Each of the following checks reports only whether its expression field has been
         /// assigned. None of them inspects the expression's content.
         /// </summary>
-        private bool HasColumnInputExpression()
+        private bool HasColumnStagingTableFormulaExpression()
         {
             return ColumnStagingTableFormulaLambda != null;
         }
 
-        private bool HasMatchedOnlyExpression()
+        private bool HasCoalesceDestinationOnSynchronizeUpdateExpression()
         {
             return CoalesceDestinationOnSynchronizeUpdateLambda != null;
         }
 
-        private bool HasInsertOnlyExpression()
+        private bool HasCoalesceDestinationOnUpdateExpression()
         {
             return CoalesceDestinationOnUpdateLambda != null;
         }
 
-        private bool HasMatchedKeyExpression()
+        private bool HasCoalesceOnSynchronizeUpdateExpression()
         {
             return CoalesceOnSynchronizeUpdateLambda != null;
         }
 
-        private bool HasUpdateOnlyExpression()
+        private bool HasCoalesceOnUpdateExpression()
         {
             return CoalesceOnUpdateLambda != null;
         }
 
-        private bool HasColumnIgnoreExpression()
+        private bool HasIgnoreOnInsertExpression()
         {
             return IgnoreOnInsertLambda != null;
         }
 
-        private bool HasLengthExpression()
+        private bool HasCoalesceOnMergeUpdateExpression()
         {
             return CoalesceOnMergeUpdateLambda != null;
         }
 
-        private bool HasPrecisionExpression()
+        private bool HasCoalesceDestinationOnMergeUpdateExpression()
         {
             return CoalesceDestinationOnMergeUpdateLambda != null;
         }
 
-        private bool HasMergeKeyExpression()
+        private bool HasIgnoreOnDeleteMatchedAndConditionExpression()
         {
             return IgnoreOnDeleteMatchedAndConditionLambda != null;
         }
 
-        private bool HasSyncKeyExpression()
+        private bool HasIgnoreOnDeleteMatchedAndOneNotConditionExpression()
         {
             return IgnoreOnDeleteMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasMergeInsertInputExpression()
+        private bool HasOnMergeInsertInputExpression()
         {
             return OnMergeInsertInputLambda != null;
         }
 
-        private bool HasSyncUpdateInputExpression()
+        private bool HasOnSynchronizeUpdateInputExpression()
         {
             return OnSynchronizeUpdateInputLambda != null;
         }
 
-        private bool HasSyncInsertInputExpression()
+        private bool HasOnSynchronizeInsertInputExpression()
         {
             return OnSynchronizeInsertInputLambda != null;
         }
 
-        private bool HasMergeUpdateInputExpression()
+        private bool HasOnMergeUpdateInputExpression()
         {
             return OnMergeUpdateInputLambda != null;
         }
 
-        private bool HasIdentityInsertExpression()
+        private bool HasIgnoreOnUpdateMatchedAndConditionExpression()
         {
             return IgnoreOnUpdateMatchedAndConditionLambda != null;
         }
 
-        private bool HasMatchExpression()
+        private bool HasIgnoreOnUpdateMatchedAndOneNotConditionExpression()
         {
             return IgnoreOnUpdateMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasCheckExpression()
+        private bool HasIgnoreOnUpdateExpression()
         {
             return IgnoreOnUpdateLambda != null;
         }
 
-        private bool HasTimestampExpression()
+        private bool HasIgnoreOnSynchronizeInsertExpression()
         {
             return IgnoreOnSynchronizeInsertLambda != null;
         }
 
-        private bool HasComputedExpression()
+        private bool HasIgnoreOnSynchronizeUpdateExpression()
         {
             return IgnoreOnSynchronizeUpdateLambda != null;
         }
 
-        private bool HasSourceKeyExpression()
+        private bool HasColumnInputOutputExpression()
         {
             return ColumnInputOutputLambda != null;
         }
 
-        private bool HasSequenceExpression()
+        private bool HasIgnoreOnMergeMatchedAndConditionExpression()
         {
             return IgnoreOnMergeMatchedAndConditionLambda != null;
         }
 
-        private bool HasOutputExpression()
+        private bool HasIgnoreOnMergeMatchedAndOneNotConditionExpression()
         {
             return IgnoreOnMergeMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasColumnAliasExpression()
+        private bool HasIgnoreOnSynchronizeMatchedAndConditionExpression()
         {
             return IgnoreOnSynchronizeMatchedAndConditionLambda != null;
         }
 
-        private bool HasForeignKeyExpression()
+        private bool HasDeleteMatchedAndConditionExpression()
         {
             return DeleteMatchedAndConditionLambda != null;
         }
 
-        private bool HasReadOnlyExpression()
+        private bool HasUpdateMatchedAndConditionExpression()
         {
             return UpdateMatchedAndConditionLambda != null;
         }
 
-        private bool HasUniqueExpression()
+        private bool HasDeleteMatchedAndOneNotConditionExpression()
         {
             return DeleteMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasPrimaryKeyExpression()
+        private bool HasUpdateMatchedAndOneNotConditionExpression()
         {
             return UpdateMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasIndexExpression()
+        private bool HasSynchronizeMatchedAndConditionExpression()
         {
             return SynchronizeMatchedAndConditionLambda != null;
         }
 
-        private bool HasTypeExpression()
+        private bool HasIgnoreOnSynchronizeMatchedAndOneNotConditionExpression()
         {
             return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasCollationExpression()
+        private bool HasSynchronizeMatchedAndOneNotConditionExpression()
         {
             return SynchronizeMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasNullableExpression()
+        private bool HasMergeMatchedAndOneNotConditionExpression()
         {
             return MergeMatchedAndOneNotConditionLambda != null;
         }
 
-        private bool HasDefaultExpression()
+        private bool HasMergeMatchedAndConditionExpression()
         {
             return MergeMatchedAndConditionLambda != null;
         }
 
-        private bool HasIdentityExpression()
+        private bool HasIgnoreOnMergeInsertExpression()
         {
             return IgnoreOnMergeInsertLambda != null;
         }
 
-        private bool HasRowVersionExpression()
+        private bool HasIgnoreOnMergeUpdateExpression()
         {
             return IgnoreOnMergeUpdateLambda != null;
         }
 
-        private bool HasSourceKeyExpressionAlt()
+        private bool HasColumnInputExpression()
         {
             return ColumnInputLambda != null;
         }
 
-        private bool HasTargetKeyExpression()
+        private bool HasColumnOutputExpression()
         {
             return ColumnOutputLambda != null;
         }
 
-        private bool HasInsertValuesExpression()
+        private bool HasColumnPrimaryKeyExpression()
         {
             return ColumnPrimaryKeyLambda != null;
         }
 
-        private bool HasDeleteConditionExpression()
+        private bool HasColumnSynchronizeDeleteKeySubsetExpression()
         {
             return ColumnSynchronizeDeleteKeySubsetLambda != null;
         }

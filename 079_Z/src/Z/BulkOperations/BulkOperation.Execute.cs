@@ -154,23 +154,23 @@ namespace Z.BulkOperations
 						this.ResolveMappingByName();
 					this.UpdateRowsAffectedValidation();
 				}
-				if (this.HasSourceKeyExpressionAlt())
+				if (this.HasColumnInputExpression())
 					this.ResolveColumnInput();
 				if (this.HasColumnInputNames())
 					this.ResolveColumnInputNames();
-				if (this.HasSourceKeyExpression())
+				if (this.HasColumnInputOutputExpression())
 					this.ResolveInputOutputColumns();
 				if (this.HasColumnInputOutputNames())
 					this.ResolveColumnInputOutputNames();
-				if (this.HasTargetKeyExpression())
+				if (this.HasColumnOutputExpression())
 					this.ResolveColumnOutput();
 				if (this.HasColumnOutputNames())
 					this.ResolveColumnOutputNames();
-				if (this.HasInsertValuesExpression())
+				if (this.HasColumnPrimaryKeyExpression())
 					this.ResolvePrimaryKeys();
 				if (this.HasColumnPrimaryKeyNames())
 					this.ResolveColumnPrimaryKeys();
-				if (this.HasDeleteConditionExpression())
+				if (this.HasColumnSynchronizeDeleteKeySubsetExpression())
 					this.ResolveSynchronizeDeleteKeys();
 				if (this.HasColumnSynchronizeDeleteKeySubsetNames())
 					this.ResolveColumnPrimaryKeys2();
@@ -194,139 +194,139 @@ namespace Z.BulkOperations
 						}
 					}
 				}
-				if (this.HasDefaultExpression())
+				if (this.HasMergeMatchedAndConditionExpression())
 					this.AddIncludedColumns();
 				if (this.HasMergeMatchedAndConditionNames())
 					this.CollectMergeMatchedConditions();
-				if (this.HasNullableExpression())
+				if (this.HasMergeMatchedAndOneNotConditionExpression())
 					this.AppendToSeptenary();
 				if (this.HasMergeMatchedAndOneNotConditionNames())
 					this.CollectMergeMatchedOneNotConditions();
-				if (this.HasReadOnlyExpression())
+				if (this.HasUpdateMatchedAndConditionExpression())
 					this.AppendToTertiary();
 				if (this.HasUpdateMatchedAndConditionNames())
 					this.CollectUpdateMatchedConditions();
-				if (this.HasPrimaryKeyExpression())
+				if (this.HasUpdateMatchedAndOneNotConditionExpression())
 					this.AppendToQuaternary();
 				if (this.HasUpdateMatchedAndOneNotConditionNames())
 					this.CollectUpdateMatchedOneNotConditions();
-				if (this.HasForeignKeyExpression())
+				if (this.HasDeleteMatchedAndConditionExpression())
 					this.AppendToPrimary();
 				if (this.HasDeleteMatchedAndConditionNames())
 					this.MarkDeleteMatchedAndCondition();
-				if (this.HasUniqueExpression())
+				if (this.HasDeleteMatchedAndOneNotConditionExpression())
 					this.AppendToSecondary();
 				if (this.HasDeleteMatchedAndOneNotConditionNames())
 					this.MarkDeleteMatchedAndOneNotCondition();
-				if (this.HasIndexExpression())
+				if (this.HasSynchronizeMatchedAndConditionExpression())
 					this.AppendToOctonary();
 				if (this.HasSynchronizeMatchedAndConditionNames())
 					this.CollectSynchronizeMatchedConditions();
-				if (this.HasCollationExpression())
+				if (this.HasSynchronizeMatchedAndOneNotConditionExpression())
 					this.AppendToNonary();
 				if (this.HasSynchronizeMatchedAndOneNotConditionNames())
 					this.CollectSynchronizeMatchedOneNotConditions();
-				if (this.HasColumnIgnoreExpression())
+				if (this.HasIgnoreOnInsertExpression())
 					this.MarkIgnoredColumns();
 				if (this.HasIgnoreOnInsertNames())
 					this.ApplyIgnoreOnInsert();
-				if (this.HasCheckExpression())
+				if (this.HasIgnoreOnUpdateExpression())
 					this.SetLnxFlag();
 				if (this.HasIgnoreOnUpdateNames())
 					this.MarkIgnoreOnUpdates();
-				if (this.HasIdentityExpression())
+				if (this.HasIgnoreOnMergeInsertExpression())
 					this.MarkInputColumns();
 				if (this.HasIgnoreOnMergeInsertNames())
 					this.ApplyIgnoreOnMergeInsert();
-				if (this.HasRowVersionExpression())
+				if (this.HasIgnoreOnMergeUpdateExpression())
 					this.MarkOutputColumns();
 				if (this.HasIgnoreOnMergeUpdateNames())
 					this.ApplyIgnoreOnMergeUpdate();
-				if (this.HasTimestampExpression())
+				if (this.HasIgnoreOnSynchronizeInsertExpression())
 					this.SetLoaFlag();
 				if (this.HasIgnoreOnSynchronizeInsertNames())
 					this.MarkIgnoreOnSynchronizeInserts();
-				if (this.HasComputedExpression())
+				if (this.HasIgnoreOnSynchronizeUpdateExpression())
 					this.SetLobFlag();
 				if (this.HasIgnoreOnSynchronizeUpdateNames())
 					this.MarkIgnoreOnSynchronizeUpdates();
-				if (this.HasLengthExpression())
+				if (this.HasCoalesceOnMergeUpdateExpression())
 					this.SetLofFlag();
 				if (this.HasCoalesceOnMergeUpdateNames())
 					this.ApplyCoalesceOnMergeUpdate();
-				if (this.HasPrecisionExpression())
+				if (this.HasCoalesceDestinationOnMergeUpdateExpression())
 					this.SetLogFlag();
 				if (this.HasCoalesceDestinationOnMergeUpdateNames())
 					this.ApplyCoalesceDestinationOnMergeUpdate();
-				if (this.HasMatchedKeyExpression())
+				if (this.HasCoalesceOnSynchronizeUpdateExpression())
 					this.MarkMatchedOnlyColumns();
 				if (this.HasCoalesceNames())
 					this.ApplyCoalesceOnSynchronizeUpdate();
-				if (this.HasMatchedOnlyExpression())
+				if (this.HasCoalesceDestinationOnSynchronizeUpdateExpression())
 					this.MarkMatchedKeyColumns();
 				if (this.HasCoalesceDestinationNames())
 					this.ApplyCoalesceDestinationOnSynchronizeUpdate();
-				if (this.HasUpdateOnlyExpression())
+				if (this.HasCoalesceOnUpdateExpression())
 					this.MarkUpdateOnlyColumns();
 				if (this.HasCoalesceOnUpdateNames())
 					this.ApplyCoalesceOnUpdate();
-				if (this.HasInsertOnlyExpression())
+				if (this.HasCoalesceDestinationOnUpdateExpression())
 					this.MarkInsertOnlyColumns();
 				if (this.HasCoalesceDestinationOnUpdateNames())
 					this.ApplyCoalesceDestinationOnUpdate();
-				if (this.HasMergeKeyExpression())
+				if (this.HasIgnoreOnDeleteMatchedAndConditionExpression())
 					this.RebuildPrimaryMatches();
 				if (this.HasIgnoreOnDeleteMatchedAndConditionNames())
 					this.ResolveIgnoreOnDeleteMatchedAndCondition();
-				if (this.HasSyncKeyExpression())
+				if (this.HasIgnoreOnDeleteMatchedAndOneNotConditionExpression())
 					this.RebuildSecondaryMatches();
 				if (this.HasIgnoreOnDeleteMatchedAndOneNotConditionNames())
 					this.ResolveIgnoreOnDeleteMatchedAndOneNotCondition();
-				if (this.HasSequenceExpression())
+				if (this.HasIgnoreOnMergeMatchedAndConditionExpression())
 					this.RebuildSenaryMatches();
 				if (this.HasIgnoreOnMergeMatchedAndConditionNames())
 					this.ResolveIgnoreOnMergeMatchedAndCondition();
-				if (this.HasOutputExpression())
+				if (this.HasIgnoreOnMergeMatchedAndOneNotConditionExpression())
 					this.RebuildSeptenaryMatches();
 				if (this.HasIgnoreOnMergeMatchedAndOneNotConditionNames())
 					this.ResolveIgnoreOnMergeMatchedAndOneNotCondition();
-				if (this.HasIdentityInsertExpression())
+				if (this.HasIgnoreOnUpdateMatchedAndConditionExpression())
 					this.RebuildTertiaryMatches();
 				if (this.HasIgnoreOnUpdateMatchedAndConditionNames())
 					this.ExcludeUpdateMatchedConditions();
-				if (this.HasMatchExpression())
+				if (this.HasIgnoreOnUpdateMatchedAndOneNotConditionExpression())
 					this.RebuildQuaternaryMatches();
 				if (this.HasIgnoreOnUpdateMatchedAndOneNotConditionNames())
 					this.ExcludeUpdateMatchedOneNotConditions();
-				if (this.HasColumnAliasExpression())
+				if (this.HasIgnoreOnSynchronizeMatchedAndConditionExpression())
 					this.RebuildOctonaryMatches();
 				if (this.HasIgnoreOnSynchronizeMatchedAndConditionNames())
 					this.ExcludeSynchronizeMatchedConditions();
-				if (this.HasTypeExpression())
+				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionExpression())
 					this.RebuildNonaryMatches();
 				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionNames())
 					this.ExcludeSynchronizeMatchedOneNotConditions();
-				if (this.HasColumnInputExpression())
+				if (this.HasColumnStagingTableFormulaExpression())
 					this.ResolveColumnInputs();
 				if (this.HasColumnStagingFormulaNames())
 					this.ResolveColumnStagingFormulas();
-				if (this.HasSelectorExpression())
+				if (this.HasIgnoreColumnOutputExpression())
 					this.RemoveColumnsByRemoveExpression();
 				if (this.HasIgnoreColumnOutputNames())
 					this.UnmarkIgnoreColumnOutput();
-				if (this.HasMergeUpdateInputExpression())
+				if (this.HasOnMergeUpdateInputExpression())
 					this.ApplyMergeUpdateInput();
 				if (this.HasOnMergeUpdateInputs())
 					this.ValidateOnMergeUpdateInputs();
-				if (this.HasMergeInsertInputExpression())
+				if (this.HasOnMergeInsertInputExpression())
 					this.ApplyMergeInsertInput();
 				if (this.HasOnMergeInsertInputs())
 					this.ValidateOnMergeInsertInputs();
-				if (this.HasSyncInsertInputExpression())
+				if (this.HasOnSynchronizeInsertInputExpression())
 					this.ApplySyncInsertInput();
 				if (this.HasOnSynchronizeInsertInputs())
 					this.ValidateOnSynchronizeInsertInputs();
-				if (this.HasSyncUpdateInputExpression())
+				if (this.HasOnSynchronizeUpdateInputExpression())
 					this.ApplySyncUpdateInput();
 				if (this.HasOnSynchronizeUpdateInputs())
 					this.ValidateOnSynchronizeUpdateInputs();

@@ -137,12 +137,12 @@ namespace Z.BulkOperations
                 }
             }
 
-            if (HasSourceKeyExpressionAlt())
+            if (HasColumnInputExpression())
             {
                 ResolveColumnInput();
             }
 
-            if (HasInsertValuesExpression())
+            if (HasColumnPrimaryKeyExpression())
             {
                 ResolvePrimaryKeys();
             }
