@@ -6,13 +6,13 @@ namespace Z.BulkOperations
 {
     public partial class BulkOperation : IDisposable
     {
-        private void RebuildPrimaryMatches()
+        private void ResolveIgnoreOnDeleteMatchedAndConditionExpression()
         {
             // The members are evaluated once and reused. Each one is compared against every
             // column, so the cost is members times columns.
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndConditionLambda);
 
-            // Clearing first makes this a full rebuild, so any columns AppendToPrimary added to
+            // Clearing first makes this a full rebuild, so any columns ResolveDeleteMatchedAndConditionExpression added to
             // PendingBatch19 beforehand are dropped. The append step has to run after this rebuild
             // to take effect.
             Context.PendingBatch19.Clear();
@@ -35,11 +35,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildSecondaryMatches()
+        private void ResolveIgnoreOnDeleteMatchedAndOneNotConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndOneNotConditionLambda);
 
-            // Clearing discards earlier additions from AppendToSecondary, so that append has to
+            // Clearing discards earlier additions from ResolveDeleteMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
             Context.PendingBatch20.Clear();
             Context.PendingBatch20.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput2));
@@ -55,11 +55,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildTertiaryMatches()
+        private void ResolveIgnoreOnUpdateMatchedAndConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndConditionLambda);
 
-            // Clearing discards earlier additions from AppendToTertiary, so that append has to
+            // Clearing discards earlier additions from ResolveUpdateMatchedAndConditionExpression, so that append has to
             // come after this rebuild.
             Context.PendingBatch17.Clear();
             Context.PendingBatch17.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput3));
@@ -75,11 +75,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildQuaternaryMatches()
+        private void ResolveIgnoreOnUpdateMatchedAndOneNotConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndOneNotConditionLambda);
 
-            // Clearing discards earlier additions from AppendToQuaternary, so that append has to
+            // Clearing discards earlier additions from ResolveUpdateMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
             Context.PendingBatch18.Clear();
             Context.PendingBatch18.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput4));
@@ -95,7 +95,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void SetLnxFlag()
+        private void ResolveIgnoreOnUpdateExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnUpdateLambda))
             {
@@ -111,7 +111,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void SetLoaFlag()
+        private void ResolveIgnoreOnSynchronizeInsertExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeInsertLambda))
             {
@@ -126,7 +126,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void SetLobFlag()
+        private void ResolveIgnoreOnSynchronizeUpdateExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeUpdateLambda))
             {
@@ -141,7 +141,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void SetLogFlag()
+        private void ResolveCoalesceDestinationOnMergeUpdateExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceDestinationOnMergeUpdateLambda))
             {
@@ -156,7 +156,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void SetLofFlag()
+        private void ResolveCoalesceOnMergeUpdateExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceOnMergeUpdateLambda))
             {
@@ -171,7 +171,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildSenaryMatches()
+        private void ResolveIgnoreOnMergeMatchedAndConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndConditionLambda);
 
@@ -191,11 +191,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildSeptenaryMatches()
+        private void ResolveIgnoreOnMergeMatchedAndOneNotConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndOneNotConditionLambda);
 
-            // Clearing discards earlier additions from AppendToSeptenary, so that append has to
+            // Clearing discards earlier additions from ResolveMergeMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
             Context.PendingBatch16.Clear();
             Context.PendingBatch16.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput6));
@@ -211,11 +211,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildOctonaryMatches()
+        private void ResolveIgnoreOnSynchronizeMatchedAndConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndConditionLambda);
 
-            // Clearing discards earlier additions from AppendToOctonary, so that append has to
+            // Clearing discards earlier additions from ResolveSynchronizeMatchedAndConditionExpression, so that append has to
             // come after this rebuild.
             Context.PendingBatch21.Clear();
             Context.PendingBatch21.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput7));
@@ -233,9 +233,9 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// This adds the matched columns to the primary list without removing anything. Its result
-        /// only survives if RebuildPrimaryMatches does not run afterwards.
+        /// only survives if ResolveIgnoreOnDeleteMatchedAndConditionExpression does not run afterwards.
         /// </summary>
-        private void AppendToPrimary()
+        private void ResolveDeleteMatchedAndConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndConditionLambda))
             {
@@ -250,7 +250,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void AppendToTertiary()
+        private void ResolveUpdateMatchedAndConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndConditionLambda))
             {
@@ -263,7 +263,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void AppendToSecondary()
+        private void ResolveDeleteMatchedAndOneNotConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndOneNotConditionLambda))
             {
@@ -276,7 +276,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void AppendToQuaternary()
+        private void ResolveUpdateMatchedAndOneNotConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndOneNotConditionLambda))
             {
@@ -289,7 +289,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void AppendToOctonary()
+        private void ResolveSynchronizeMatchedAndConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndConditionLambda))
             {
@@ -302,11 +302,11 @@ namespace Z.BulkOperations
             }
         }
 
-        private void RebuildNonaryMatches()
+        private void ResolveIgnoreOnSynchronizeMatchedAndOneNotConditionExpression()
         {
             IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndOneNotConditionLambda);
 
-            // Clearing discards earlier additions from AppendToNonary, so that append has to come
+            // Clearing discards earlier additions from ResolveSynchronizeMatchedAndOneNotConditionExpression, so that append has to come
             // after this rebuild.
             Context.PendingBatch22.Clear();
             Context.PendingBatch22.AddRange(Context.PendingBatch36.Where(AttributeFilter.Instance.IsNotOutput8));
@@ -322,7 +322,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void AppendToNonary()
+        private void ResolveSynchronizeMatchedAndOneNotConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndOneNotConditionLambda))
             {
@@ -330,14 +330,14 @@ namespace Z.BulkOperations
 
                 foreach (ColumnMappingState column in Context.PendingBatch36.Where(filter.MatchesKey))
                 {
-                    // Add does not deduplicate, so a column that survived RebuildNonaryMatches is
+                    // Add does not deduplicate, so a column that survived ResolveIgnoreOnSynchronizeMatchedAndOneNotConditionExpression is
                     // added a second time.
                     Context.PendingBatch22.Add(column);
                 }
             }
         }
 
-        private void AppendToSeptenary()
+        private void ResolveMergeMatchedAndOneNotConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.ayt(MergeMatchedAndOneNotConditionLambda))
             {
@@ -345,7 +345,7 @@ namespace Z.BulkOperations
 
                 foreach (ColumnMappingState column in Context.PendingBatch36.Where(filter.MatchesKey))
                 {
-                    // Add does not deduplicate, so a column that survived RebuildSeptenaryMatches
+                    // Add does not deduplicate, so a column that survived ResolveIgnoreOnMergeMatchedAndOneNotConditionExpression
                     // is added a second time.
                     Context.PendingBatch16.Add(column);
                 }

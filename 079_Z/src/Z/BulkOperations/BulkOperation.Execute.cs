@@ -199,31 +199,31 @@ namespace Z.BulkOperations
 				if (this.HasMergeMatchedAndConditionNames())
 					this.CollectMergeMatchedConditions();
 				if (this.HasMergeMatchedAndOneNotConditionExpression())
-					this.AppendToSeptenary();
+					this.ResolveMergeMatchedAndOneNotConditionExpression();
 				if (this.HasMergeMatchedAndOneNotConditionNames())
 					this.CollectMergeMatchedOneNotConditions();
 				if (this.HasUpdateMatchedAndConditionExpression())
-					this.AppendToTertiary();
+					this.ResolveUpdateMatchedAndConditionExpression();
 				if (this.HasUpdateMatchedAndConditionNames())
 					this.CollectUpdateMatchedConditions();
 				if (this.HasUpdateMatchedAndOneNotConditionExpression())
-					this.AppendToQuaternary();
+					this.ResolveUpdateMatchedAndOneNotConditionExpression();
 				if (this.HasUpdateMatchedAndOneNotConditionNames())
 					this.CollectUpdateMatchedOneNotConditions();
 				if (this.HasDeleteMatchedAndConditionExpression())
-					this.AppendToPrimary();
+					this.ResolveDeleteMatchedAndConditionExpression();
 				if (this.HasDeleteMatchedAndConditionNames())
 					this.MarkDeleteMatchedAndCondition();
 				if (this.HasDeleteMatchedAndOneNotConditionExpression())
-					this.AppendToSecondary();
+					this.ResolveDeleteMatchedAndOneNotConditionExpression();
 				if (this.HasDeleteMatchedAndOneNotConditionNames())
 					this.MarkDeleteMatchedAndOneNotCondition();
 				if (this.HasSynchronizeMatchedAndConditionExpression())
-					this.AppendToOctonary();
+					this.ResolveSynchronizeMatchedAndConditionExpression();
 				if (this.HasSynchronizeMatchedAndConditionNames())
 					this.CollectSynchronizeMatchedConditions();
 				if (this.HasSynchronizeMatchedAndOneNotConditionExpression())
-					this.AppendToNonary();
+					this.ResolveSynchronizeMatchedAndOneNotConditionExpression();
 				if (this.HasSynchronizeMatchedAndOneNotConditionNames())
 					this.CollectSynchronizeMatchedOneNotConditions();
 				if (this.HasIgnoreOnInsertExpression())
@@ -231,7 +231,7 @@ namespace Z.BulkOperations
 				if (this.HasIgnoreOnInsertNames())
 					this.ApplyIgnoreOnInsert();
 				if (this.HasIgnoreOnUpdateExpression())
-					this.SetLnxFlag();
+					this.ResolveIgnoreOnUpdateExpression();
 				if (this.HasIgnoreOnUpdateNames())
 					this.MarkIgnoreOnUpdates();
 				if (this.HasIgnoreOnMergeInsertExpression())
@@ -243,19 +243,19 @@ namespace Z.BulkOperations
 				if (this.HasIgnoreOnMergeUpdateNames())
 					this.ApplyIgnoreOnMergeUpdate();
 				if (this.HasIgnoreOnSynchronizeInsertExpression())
-					this.SetLoaFlag();
+					this.ResolveIgnoreOnSynchronizeInsertExpression();
 				if (this.HasIgnoreOnSynchronizeInsertNames())
 					this.MarkIgnoreOnSynchronizeInserts();
 				if (this.HasIgnoreOnSynchronizeUpdateExpression())
-					this.SetLobFlag();
+					this.ResolveIgnoreOnSynchronizeUpdateExpression();
 				if (this.HasIgnoreOnSynchronizeUpdateNames())
 					this.MarkIgnoreOnSynchronizeUpdates();
 				if (this.HasCoalesceOnMergeUpdateExpression())
-					this.SetLofFlag();
+					this.ResolveCoalesceOnMergeUpdateExpression();
 				if (this.HasCoalesceOnMergeUpdateNames())
 					this.ApplyCoalesceOnMergeUpdate();
 				if (this.HasCoalesceDestinationOnMergeUpdateExpression())
-					this.SetLogFlag();
+					this.ResolveCoalesceDestinationOnMergeUpdateExpression();
 				if (this.HasCoalesceDestinationOnMergeUpdateNames())
 					this.ApplyCoalesceDestinationOnMergeUpdate();
 				if (this.HasCoalesceOnSynchronizeUpdateExpression())
@@ -275,35 +275,35 @@ namespace Z.BulkOperations
 				if (this.HasCoalesceDestinationOnUpdateNames())
 					this.ApplyCoalesceDestinationOnUpdate();
 				if (this.HasIgnoreOnDeleteMatchedAndConditionExpression())
-					this.RebuildPrimaryMatches();
+					this.ResolveIgnoreOnDeleteMatchedAndConditionExpression();
 				if (this.HasIgnoreOnDeleteMatchedAndConditionNames())
 					this.ResolveIgnoreOnDeleteMatchedAndCondition();
 				if (this.HasIgnoreOnDeleteMatchedAndOneNotConditionExpression())
-					this.RebuildSecondaryMatches();
+					this.ResolveIgnoreOnDeleteMatchedAndOneNotConditionExpression();
 				if (this.HasIgnoreOnDeleteMatchedAndOneNotConditionNames())
 					this.ResolveIgnoreOnDeleteMatchedAndOneNotCondition();
 				if (this.HasIgnoreOnMergeMatchedAndConditionExpression())
-					this.RebuildSenaryMatches();
+					this.ResolveIgnoreOnMergeMatchedAndConditionExpression();
 				if (this.HasIgnoreOnMergeMatchedAndConditionNames())
 					this.ResolveIgnoreOnMergeMatchedAndCondition();
 				if (this.HasIgnoreOnMergeMatchedAndOneNotConditionExpression())
-					this.RebuildSeptenaryMatches();
+					this.ResolveIgnoreOnMergeMatchedAndOneNotConditionExpression();
 				if (this.HasIgnoreOnMergeMatchedAndOneNotConditionNames())
 					this.ResolveIgnoreOnMergeMatchedAndOneNotCondition();
 				if (this.HasIgnoreOnUpdateMatchedAndConditionExpression())
-					this.RebuildTertiaryMatches();
+					this.ResolveIgnoreOnUpdateMatchedAndConditionExpression();
 				if (this.HasIgnoreOnUpdateMatchedAndConditionNames())
 					this.ExcludeUpdateMatchedConditions();
 				if (this.HasIgnoreOnUpdateMatchedAndOneNotConditionExpression())
-					this.RebuildQuaternaryMatches();
+					this.ResolveIgnoreOnUpdateMatchedAndOneNotConditionExpression();
 				if (this.HasIgnoreOnUpdateMatchedAndOneNotConditionNames())
 					this.ExcludeUpdateMatchedOneNotConditions();
 				if (this.HasIgnoreOnSynchronizeMatchedAndConditionExpression())
-					this.RebuildOctonaryMatches();
+					this.ResolveIgnoreOnSynchronizeMatchedAndConditionExpression();
 				if (this.HasIgnoreOnSynchronizeMatchedAndConditionNames())
 					this.ExcludeSynchronizeMatchedConditions();
 				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionExpression())
-					this.RebuildNonaryMatches();
+					this.ResolveIgnoreOnSynchronizeMatchedAndOneNotConditionExpression();
 				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionNames())
 					this.ExcludeSynchronizeMatchedOneNotConditions();
 				if (this.HasColumnStagingTableFormulaExpression())
