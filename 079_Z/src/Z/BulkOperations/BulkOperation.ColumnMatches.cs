@@ -10,7 +10,7 @@ namespace Z.BulkOperations
         {
             // The members are evaluated once and reused. Each one is compared against every
             // column, so the cost is members times columns.
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnDeleteMatchedAndConditionLambda);
 
             // Clearing first makes this a full rebuild, so any columns ResolveDeleteMatchedAndConditionExpression added to
             // PendingBatch19 beforehand are dropped. The append step has to run after this rebuild
@@ -37,7 +37,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnDeleteMatchedAndOneNotConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnDeleteMatchedAndOneNotConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnDeleteMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from ResolveDeleteMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
@@ -57,7 +57,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnUpdateMatchedAndConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnUpdateMatchedAndConditionLambda);
 
             // Clearing discards earlier additions from ResolveUpdateMatchedAndConditionExpression, so that append has to
             // come after this rebuild.
@@ -77,7 +77,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnUpdateMatchedAndOneNotConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnUpdateMatchedAndOneNotConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnUpdateMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from ResolveUpdateMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
@@ -97,7 +97,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnUpdateExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnUpdateLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(IgnoreOnUpdateLambda))
             {
                 LnxFlagClosure filter = new LnxFlagClosure { Key = member };
 
@@ -113,7 +113,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnSynchronizeInsertExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeInsertLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(IgnoreOnSynchronizeInsertLambda))
             {
                 LoaFlagClosure filter = new LoaFlagClosure { Key = member };
 
@@ -128,7 +128,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnSynchronizeUpdateExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(IgnoreOnSynchronizeUpdateLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(IgnoreOnSynchronizeUpdateLambda))
             {
                 LobFlagClosure filter = new LobFlagClosure { Key = member };
 
@@ -143,7 +143,7 @@ namespace Z.BulkOperations
 
         private void ResolveCoalesceDestinationOnMergeUpdateExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceDestinationOnMergeUpdateLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(CoalesceDestinationOnMergeUpdateLambda))
             {
                 LogFlagClosure filter = new LogFlagClosure { Key = member };
 
@@ -158,7 +158,7 @@ namespace Z.BulkOperations
 
         private void ResolveCoalesceOnMergeUpdateExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(CoalesceOnMergeUpdateLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(CoalesceOnMergeUpdateLambda))
             {
                 LofFlagClosure filter = new LofFlagClosure { Key = member };
 
@@ -173,7 +173,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnMergeMatchedAndConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnMergeMatchedAndConditionLambda);
 
             // The list is rebuilt from scratch, so earlier contents, including AppendToSenary
             // results if any, are lost.
@@ -193,7 +193,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnMergeMatchedAndOneNotConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnMergeMatchedAndOneNotConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnMergeMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from ResolveMergeMatchedAndOneNotConditionExpression, so that append has to
             // come after this rebuild.
@@ -213,7 +213,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnSynchronizeMatchedAndConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnSynchronizeMatchedAndConditionLambda);
 
             // Clearing discards earlier additions from ResolveSynchronizeMatchedAndConditionExpression, so that append has to
             // come after this rebuild.
@@ -237,7 +237,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void ResolveDeleteMatchedAndConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(DeleteMatchedAndConditionLambda))
             {
                 NameFilter24 filter = new NameFilter24 { Key = member };
 
@@ -252,7 +252,7 @@ namespace Z.BulkOperations
 
         private void ResolveUpdateMatchedAndConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(UpdateMatchedAndConditionLambda))
             {
                 NameFilter25 filter = new NameFilter25 { Key = member };
 
@@ -265,7 +265,7 @@ namespace Z.BulkOperations
 
         private void ResolveDeleteMatchedAndOneNotConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(DeleteMatchedAndOneNotConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(DeleteMatchedAndOneNotConditionLambda))
             {
                 NameFilter26 filter = new NameFilter26 { Key = member };
 
@@ -278,7 +278,7 @@ namespace Z.BulkOperations
 
         private void ResolveUpdateMatchedAndOneNotConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(UpdateMatchedAndOneNotConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(UpdateMatchedAndOneNotConditionLambda))
             {
                 NameFilter27 filter = new NameFilter27 { Key = member };
 
@@ -291,7 +291,7 @@ namespace Z.BulkOperations
 
         private void ResolveSynchronizeMatchedAndConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(SynchronizeMatchedAndConditionLambda))
             {
                 NameFilter28 filter = new NameFilter28 { Key = member };
 
@@ -304,7 +304,7 @@ namespace Z.BulkOperations
 
         private void ResolveIgnoreOnSynchronizeMatchedAndOneNotConditionExpression()
         {
-            IEnumerable<MemberAccessor> members = ExpressionEvaluator.ayt(IgnoreOnSynchronizeMatchedAndOneNotConditionLambda);
+            IEnumerable<MemberAccessor> members = ExpressionEvaluator.GetMemberAccessors(IgnoreOnSynchronizeMatchedAndOneNotConditionLambda);
 
             // Clearing discards earlier additions from ResolveSynchronizeMatchedAndOneNotConditionExpression, so that append has to come
             // after this rebuild.
@@ -324,7 +324,7 @@ namespace Z.BulkOperations
 
         private void ResolveSynchronizeMatchedAndOneNotConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(SynchronizeMatchedAndOneNotConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(SynchronizeMatchedAndOneNotConditionLambda))
             {
                 NameFilter30 filter = new NameFilter30 { Key = member };
 
@@ -339,7 +339,7 @@ namespace Z.BulkOperations
 
         private void ResolveMergeMatchedAndOneNotConditionExpression()
         {
-            foreach (MemberAccessor member in ExpressionEvaluator.ayt(MergeMatchedAndOneNotConditionLambda))
+            foreach (MemberAccessor member in ExpressionEvaluator.GetMemberAccessors(MergeMatchedAndOneNotConditionLambda))
             {
                 NameFilter31 filter = new NameFilter31 { Key = member };
 
