@@ -16,7 +16,7 @@ namespace Z.BulkOperations
         /// members get new mappings in PendingBatch36 and PendingBatch10. Already-known members are
         /// copied from PendingBatch36 into PendingBatch10.
         /// </summary>
-        private void ResolveColumnInputs()
+        private void ResolveColumnStagingTableFormulaExpression()
         {
             var resolved = false;
             Exception error = null;
@@ -396,7 +396,7 @@ namespace Z.BulkOperations
         /// Sets IsVisible on every pending mapping matched by a member of CoalesceDestinationOnSynchronizeUpdateLambda.
         /// Members that match nothing are ignored without error.
         /// </summary>
-        private void MarkMatchedKeyColumns()
+        private void ResolveCoalesceDestinationOnSynchronizeUpdateExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceDestinationOnSynchronizeUpdateLambda))
             {
@@ -411,10 +411,10 @@ namespace Z.BulkOperations
         }
 
         /// <summary>
-        /// Sets IsLocked on pending mappings matched by the insert-only expression. Unmatched
+        /// Sets IsLocked on pending mappings matched by CoalesceDestinationOnUpdateLambda. Unmatched
         /// members are ignored.
         /// </summary>
-        private void MarkInsertOnlyColumns()
+        private void ResolveCoalesceDestinationOnUpdateExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceDestinationOnUpdateLambda))
             {
@@ -432,7 +432,7 @@ namespace Z.BulkOperations
         /// Sets IsHidden on pending mappings matched by CoalesceOnSynchronizeUpdateLambda. Unmatched members are
         /// ignored.
         /// </summary>
-        private void MarkMatchedOnlyColumns()
+        private void ResolveCoalesceOnSynchronizeUpdateExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceOnSynchronizeUpdateLambda))
             {
@@ -450,7 +450,7 @@ namespace Z.BulkOperations
         /// Sets IsDirty on pending mappings matched by CoalesceOnUpdateLambda. Unmatched members are
         /// ignored.
         /// </summary>
-        private void MarkUpdateOnlyColumns()
+        private void ResolveCoalesceOnUpdateExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(CoalesceOnUpdateLambda))
             {
@@ -468,7 +468,7 @@ namespace Z.BulkOperations
         /// Removes from PendingBatch14 every pending mapping matched by the remove expression.
         /// PendingBatch36 is only read here, so those mappings stay in it.
         /// </summary>
-        private void RemoveColumnsByRemoveExpression()
+        private void ResolveIgnoreColumnOutputExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(IgnoreColumnOutputLambda))
             {
@@ -486,7 +486,7 @@ namespace Z.BulkOperations
         /// Sets IsNotNull on pending mappings matched by the ignore expression. Unmatched members
         /// are ignored.
         /// </summary>
-        private void MarkIgnoredColumns()
+        private void ResolveIgnoreOnInsertExpression()
         {
             foreach (var accessor in ExpressionEvaluator.GetMemberAccessors(IgnoreOnInsertLambda))
             {

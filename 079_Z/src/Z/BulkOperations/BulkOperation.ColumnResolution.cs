@@ -16,7 +16,7 @@ namespace Z.BulkOperations
     {
         #region Methods Private
 
-        private void AddIncludedColumns()
+        private void ResolveMergeMatchedAndConditionExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(MergeMatchedAndConditionLambda))
             {
@@ -29,7 +29,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void MarkInputColumns()
+        private void ResolveIgnoreOnMergeInsertExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(IgnoreOnMergeInsertLambda))
             {
@@ -42,7 +42,7 @@ namespace Z.BulkOperations
             }
         }
 
-        private void MarkOutputColumns()
+        private void ResolveIgnoreOnMergeUpdateExpression()
         {
             foreach (MemberAccessor member in ExpressionEvaluator.GetMemberNames(IgnoreOnMergeUpdateLambda))
             {

@@ -195,7 +195,7 @@ namespace Z.BulkOperations
 					}
 				}
 				if (this.HasMergeMatchedAndConditionExpression())
-					this.AddIncludedColumns();
+					this.ResolveMergeMatchedAndConditionExpression();
 				if (this.HasMergeMatchedAndConditionNames())
 					this.CollectMergeMatchedConditions();
 				if (this.HasMergeMatchedAndOneNotConditionExpression())
@@ -227,7 +227,7 @@ namespace Z.BulkOperations
 				if (this.HasSynchronizeMatchedAndOneNotConditionNames())
 					this.CollectSynchronizeMatchedOneNotConditions();
 				if (this.HasIgnoreOnInsertExpression())
-					this.MarkIgnoredColumns();
+					this.ResolveIgnoreOnInsertExpression();
 				if (this.HasIgnoreOnInsertNames())
 					this.ApplyIgnoreOnInsert();
 				if (this.HasIgnoreOnUpdateExpression())
@@ -235,11 +235,11 @@ namespace Z.BulkOperations
 				if (this.HasIgnoreOnUpdateNames())
 					this.MarkIgnoreOnUpdates();
 				if (this.HasIgnoreOnMergeInsertExpression())
-					this.MarkInputColumns();
+					this.ResolveIgnoreOnMergeInsertExpression();
 				if (this.HasIgnoreOnMergeInsertNames())
 					this.ApplyIgnoreOnMergeInsert();
 				if (this.HasIgnoreOnMergeUpdateExpression())
-					this.MarkOutputColumns();
+					this.ResolveIgnoreOnMergeUpdateExpression();
 				if (this.HasIgnoreOnMergeUpdateNames())
 					this.ApplyIgnoreOnMergeUpdate();
 				if (this.HasIgnoreOnSynchronizeInsertExpression())
@@ -259,19 +259,19 @@ namespace Z.BulkOperations
 				if (this.HasCoalesceDestinationOnMergeUpdateNames())
 					this.ApplyCoalesceDestinationOnMergeUpdate();
 				if (this.HasCoalesceOnSynchronizeUpdateExpression())
-					this.MarkMatchedOnlyColumns();
+					this.ResolveCoalesceOnSynchronizeUpdateExpression();
 				if (this.HasCoalesceNames())
 					this.ApplyCoalesceOnSynchronizeUpdate();
 				if (this.HasCoalesceDestinationOnSynchronizeUpdateExpression())
-					this.MarkMatchedKeyColumns();
+					this.ResolveCoalesceDestinationOnSynchronizeUpdateExpression();
 				if (this.HasCoalesceDestinationNames())
 					this.ApplyCoalesceDestinationOnSynchronizeUpdate();
 				if (this.HasCoalesceOnUpdateExpression())
-					this.MarkUpdateOnlyColumns();
+					this.ResolveCoalesceOnUpdateExpression();
 				if (this.HasCoalesceOnUpdateNames())
 					this.ApplyCoalesceOnUpdate();
 				if (this.HasCoalesceDestinationOnUpdateExpression())
-					this.MarkInsertOnlyColumns();
+					this.ResolveCoalesceDestinationOnUpdateExpression();
 				if (this.HasCoalesceDestinationOnUpdateNames())
 					this.ApplyCoalesceDestinationOnUpdate();
 				if (this.HasIgnoreOnDeleteMatchedAndConditionExpression())
@@ -307,11 +307,11 @@ namespace Z.BulkOperations
 				if (this.HasIgnoreOnSynchronizeMatchedAndOneNotConditionNames())
 					this.ExcludeSynchronizeMatchedOneNotConditions();
 				if (this.HasColumnStagingTableFormulaExpression())
-					this.ResolveColumnInputs();
+					this.ResolveColumnStagingTableFormulaExpression();
 				if (this.HasColumnStagingFormulaNames())
 					this.ResolveColumnStagingFormulas();
 				if (this.HasIgnoreColumnOutputExpression())
-					this.RemoveColumnsByRemoveExpression();
+					this.ResolveIgnoreColumnOutputExpression();
 				if (this.HasIgnoreColumnOutputNames())
 					this.UnmarkIgnoreColumnOutput();
 				if (this.HasOnMergeUpdateInputExpression())
