@@ -85,9 +85,9 @@ internal class BulkCommandBuilder
     {
         // The command is unwrapped first because the by-name property is looked up on the
         // command's runtime type.
-        if (context.lcz.Provider == ProviderType.HibernatingRhinosAppenderOracle || context.lcz.Provider == ProviderType.HibernatingRhinosAppenderOracleManaged || context.lcz.Provider == ProviderType.HibernatingRhinosAppenderOracleDevArt) command = SqlCeCommandAccessor.UnwrapCommand(command);
-        if (context.lcz.CustomProvider?.SetBindByName != null)
-            context.lcz.CustomProvider.SetBindByName.Invoke(command, true);
+        if (context.BulkOperation.Provider == ProviderType.HibernatingRhinosAppenderOracle || context.BulkOperation.Provider == ProviderType.HibernatingRhinosAppenderOracleManaged || context.BulkOperation.Provider == ProviderType.HibernatingRhinosAppenderOracleDevArt) command = SqlCeCommandAccessor.UnwrapCommand(command);
+        if (context.BulkOperation.CustomProvider?.SetBindByName != null)
+            context.BulkOperation.CustomProvider.SetBindByName.Invoke(command, true);
         else
         {
             // Binding by name is needed because a key parameter such as :P_0 can appear twice in
@@ -117,9 +117,9 @@ internal class BulkCommandBuilder
     {
         // Output parameters are named by position in lpg, so column 0 becomes :ZZZOUTPUT_0.
         // BuildReturningClause uses the same index, and the two must stay aligned.
-        for (int index = 0; index < context.lcz.Context.lpg.Count; index++)
+        for (int index = 0; index < context.BulkOperation.Context.lpg.Count; index++)
         {
-            ColumnMappingState column = context.lcz.Context.lpg[index];
+            ColumnMappingState column = context.BulkOperation.Context.lpg[index];
             string parameterName = OutputParameterPrefix + index.ToString();
             DbParameter parameter = command.CreateParameter();
             parameter.ParameterName = ParameterPrefix + parameterName;
@@ -147,8 +147,8 @@ internal class BulkCommandBuilder
         // Every non-ZZZ_INDEX mapping in lpy gets TableName "P_" plus its index, so index 2
         // becomes parameter :P_2. This must run before the SQL and the parameters are built,
         // because both read TableName.
-        for (int index = 0; index < context.lcz.Context.lpy.Count; index++)
-            if (context.lcz.Context.lpy[index].TableName != "ZZZ_INDEX") context.lcz.Context.lpy[index].TableName = "P_" + index.ToString();
+        for (int index = 0; index < context.BulkOperation.Context.lpy.Count; index++)
+            if (context.BulkOperation.Context.lpy[index].TableName != "ZZZ_INDEX") context.BulkOperation.Context.lpy[index].TableName = "P_" + index.ToString();
 
         if (string.IsNullOrEmpty(CachedDeleteSql))
         {
@@ -156,20 +156,20 @@ internal class BulkCommandBuilder
             sql = sql.Replace("@(Model.PrimaryKeyStagingJoin)", BuildPrimaryKeyStagingJoin(context));
             CachedDeleteSql = sql;
         }
-        AddBulkParameters(context, command, context.lcz.Context.lpp);
+        AddBulkParameters(context, command, context.BulkOperation.Context.lpp);
         // The table name is put in on every call, not at cache time, so the cached text must keep
         // the @(Model.DestinationTableName) placeholder.
-        command.CommandText = CachedDeleteSql.Replace("@(Model.DestinationTableName)", context.lcz.Context.myy);
+        command.CommandText = CachedDeleteSql.Replace("@(Model.DestinationTableName)", context.BulkOperation.Context.myy);
     }
 
     public void BuildInsertCommand(BulkContext context, DbCommand command)
     {
-        for (int index = 0; index < context.lcz.Context.lpy.Count; index++)
-            if (context.lcz.Context.lpy[index].TableName != "ZZZ_INDEX") context.lcz.Context.lpy[index].TableName = "P_" + index.ToString();
+        for (int index = 0; index < context.BulkOperation.Context.lpy.Count; index++)
+            if (context.BulkOperation.Context.lpy[index].TableName != "ZZZ_INDEX") context.BulkOperation.Context.lpy[index].TableName = "P_" + index.ToString();
 
         if (string.IsNullOrEmpty(CachedInsertSql))
         {
-            BulkOperation operation = context.lcz;
+            BulkOperation operation = context.BulkOperation;
             // A RETURNING clause is added when audit is on (IsAuditDisabled holds UseAudit) or lpg
             // has output columns.
             bool hasReturning = operation.IsAuditDisabled || operation.Context.lpg.Count > 0;
@@ -183,8 +183,8 @@ internal class BulkCommandBuilder
             else
             {
                 sql = hasReturning ? InsertDefaultReturningSqlTemplate : InsertDefaultSqlTemplate;
-                Column firstColumn = context.lcz.Context.lqo.lym;
-                if (firstColumn == null) firstColumn = context.lcz.Context.lqo.Columns[0];
+                Column firstColumn = context.BulkOperation.Context.lqo.lym;
+                if (firstColumn == null) firstColumn = context.BulkOperation.Context.lqo.Columns[0];
                 sql = sql.Replace("@(Model.FirstColumn)", firstColumn.EscapedName);
             }
             sql = sql.Replace("@(Model.InsertColumnNames)", BuildInsertColumnNames(context)).Replace("@(Model.ParameterNames)", BuildParameterNames(context));
@@ -194,19 +194,19 @@ internal class BulkCommandBuilder
         }
         // This list must match the one BuildInsertColumnNames and BuildParameterNames pick, or the
         // SQL names parameters that were never added.
-        AddBulkParameters(context, command, context.lcz.InsertIfNotExists ? context.lcz.Context.lpy : context.lcz.Context.lpd);
+        AddBulkParameters(context, command, context.BulkOperation.InsertIfNotExists ? context.BulkOperation.Context.lpy : context.BulkOperation.Context.lpd);
         AddColumnParameters(context, command, false);
-        command.CommandText = CachedInsertSql.Replace("@(Model.DestinationTableName)", context.lcz.Context.myy);
+        command.CommandText = CachedInsertSql.Replace("@(Model.DestinationTableName)", context.BulkOperation.Context.myy);
     }
 
     public void BuildUpdateInsertCommand(BulkContext context, DbCommand command)
     {
-        for (int index = 0; index < context.lcz.Context.lpy.Count; index++)
-            if (context.lcz.Context.lpy[index].TableName != "ZZZ_INDEX") context.lcz.Context.lpy[index].TableName = "P_" + index.ToString();
+        for (int index = 0; index < context.BulkOperation.Context.lpy.Count; index++)
+            if (context.BulkOperation.Context.lpy[index].TableName != "ZZZ_INDEX") context.BulkOperation.Context.lpy[index].TableName = "P_" + index.ToString();
 
         if (string.IsNullOrEmpty(CachedUpdateInsertSql))
         {
-            var hasReturning = context.lcz.IsAuditDisabled || context.lcz.Context.lpg.Count > 0;
+            var hasReturning = context.BulkOperation.IsAuditDisabled || context.BulkOperation.Context.lpg.Count > 0;
             string sql = (hasReturning ? UpdateWithInsertReturningSqlTemplate : UpdateWithInsertSqlTemplate);
             sql = sql.Replace("@(Model.PrimaryKeyStagingJoin)", BuildPrimaryKeyStagingJoin(context)).Replace("@(Model.UpdateSetNameAndParameter)", BuildUpdateSetClause(context))
                      .Replace("@(Model.InsertColumnNames)", BuildInsertColumnNames(context))
@@ -219,21 +219,21 @@ internal class BulkCommandBuilder
 
         // Parameters are added as set columns, then keys, then outputs. With by-name binding the
         // order only matters for the names, not the positions.
-        AddBulkParameters(context, command, context.lcz.Context.lqb);
-        AddBulkParameters(context, command, context.lcz.Context.lpp);
+        AddBulkParameters(context, command, context.BulkOperation.Context.lqb);
+        AddBulkParameters(context, command, context.BulkOperation.Context.lpp);
         // true adds the :ZZZ_IS_UPDATED parameter used by the update-insert RETURNING clause.
         AddColumnParameters(context, command, true);
-        command.CommandText = CachedUpdateInsertSql.Replace("@(Model.DestinationTableName)", context.lcz.Context.myy);
+        command.CommandText = CachedUpdateInsertSql.Replace("@(Model.DestinationTableName)", context.BulkOperation.Context.myy);
     }
 
     public void BuildUpdateCommand(BulkContext context, DbCommand command)
     {
-        for (int index = 0; index < context.lcz.Context.lpy.Count; index++)
-            if (context.lcz.Context.lpy[index].TableName != "ZZZ_INDEX") context.lcz.Context.lpy[index].TableName = "P_" + index.ToString();
+        for (int index = 0; index < context.BulkOperation.Context.lpy.Count; index++)
+            if (context.BulkOperation.Context.lpy[index].TableName != "ZZZ_INDEX") context.BulkOperation.Context.lpy[index].TableName = "P_" + index.ToString();
 
         if (string.IsNullOrEmpty(CachedUpdateSql))
         {
-            BulkOperation operation = context.lcz;
+            BulkOperation operation = context.BulkOperation;
             var hasReturning = operation.IsAuditDisabled || operation.Context.lpg.Count > 0;
             string sql = (hasReturning ? UpdateReturningSqlTemplate : UpdateSqlTemplate);
 
@@ -242,10 +242,10 @@ internal class BulkCommandBuilder
                 sql = sql.Replace("@(Model.ReturningName)", BuildReturningClause(context, false)).Replace("@(Model.ArrayBindingInitialize)", BuildArrayBindingInitialize(context));
             CachedUpdateSql = sql;
         }
-        AddBulkParameters(context, command, context.lcz.Context.lqb);
-        AddBulkParameters(context, command, context.lcz.Context.lpp);
+        AddBulkParameters(context, command, context.BulkOperation.Context.lqb);
+        AddBulkParameters(context, command, context.BulkOperation.Context.lpp);
         AddColumnParameters(context, command, false);
-        command.CommandText = CachedUpdateSql.Replace("@(Model.DestinationTableName)", context.lcz.Context.myy);
+        command.CommandText = CachedUpdateSql.Replace("@(Model.DestinationTableName)", context.BulkOperation.Context.myy);
     }
 
     public void FillArrayParameters(BulkContext context, DbCommand command, List<ColumnMappingState> columnMappings)
@@ -259,9 +259,9 @@ internal class BulkCommandBuilder
             valuesByColumn.Add(column, new List<object>());
 
         int rowCount = 0;
-        // The row range is inclusive at both ends. For example, ldd = 10 and ldc = 14 gives 5
+        // The row range is inclusive at both ends. For example, StartIndex = 10 and EndIndex = 14 gives 5
         // rows.
-        for (int row = context.ldd; row <= context.ldc; row++)
+        for (int row = context.StartIndex; row <= context.EndIndex; row++)
         {
             // This is called once per row, before that row's column values are read.
             context.ldb.__n9c9f2ae96c0bbc0f4f78bd46();
@@ -284,12 +284,12 @@ internal class BulkCommandBuilder
         }
         // loo holds the row count. ConfigureArrayBinding sizes the output arrays from it, so
         // FillArrayParameters must run first.
-        context.lcz.Context.loo = rowCount;
+        context.BulkOperation.Context.loo = rowCount;
     }
 
     public void ConfigureArrayBinding(BulkContext context, DbCommand command, bool addIsUpdated = false)
     {
-        for (int index = 0; index < context.lcz.Context.lpg.Count; index++)
+        for (int index = 0; index < context.BulkOperation.Context.lpg.Count; index++)
         {
             string parameterName = ParameterPrefix + OutputParameterPrefix + index.ToString();
             DbParameter parameter = command.Parameters[parameterName];
@@ -299,15 +299,15 @@ internal class BulkCommandBuilder
             var arrayBindSizeProperty = CoreExtensions.GetPropertyCore(parameter.GetType(), "ArrayBindSize");
             if (arrayBindSizeProperty != null)
             {
-                parameter.Size = context.lcz.Context.loo;
-                int[] sizes = Enumerable.Range(0, context.lcz.Context.loo).Select(x => context.lcz.Context.lpg[index].SchemaColumn.Size).ToArray();
+                parameter.Size = context.BulkOperation.Context.loo;
+                int[] sizes = Enumerable.Range(0, context.BulkOperation.Context.loo).Select(x => context.BulkOperation.Context.lpg[index].SchemaColumn.Size).ToArray();
                 arrayBindSizeProperty.SetValue(parameter, sizes, null);
             }
 
             // Outputs are seeded with DBNull arrays of length loo and switched to InputOutput, so
             // the array length tells the provider how many rows to return.
-            object[] values = new object[context.lcz.Context.loo];
-            for (int row = 0; row < context.lcz.Context.loo; row++)
+            object[] values = new object[context.BulkOperation.Context.loo];
+            for (int row = 0; row < context.BulkOperation.Context.loo; row++)
                 values[row] = DBNull.Value;
 
             parameter.Direction = ParameterDirection.InputOutput;
@@ -319,7 +319,7 @@ internal class BulkCommandBuilder
             string parameterName = ParameterPrefix + IsUpdatedColumnName;
             DbParameter parameter = command.Parameters[parameterName];
             parameter.Direction = ParameterDirection.InputOutput;
-            object[] values = new object[context.lcz.Context.loo];
+            object[] values = new object[context.BulkOperation.Context.loo];
             for (int row = 0; row < values.Length; row++)
                 values[row] = DBNull.Value;
             parameter.Value = values;
@@ -328,12 +328,12 @@ internal class BulkCommandBuilder
 
     public void AddInsertArrayParameters(BulkContext context, DbCommand command)
     {
-        FillArrayParameters(context, command, context.lcz.Context.lpp);
+        FillArrayParameters(context, command, context.BulkOperation.Context.lpp);
     }
 
     public void AddInsertArrays(BulkContext context, DbCommand command)
     {
-        FillArrayParameters(context, command, context.lcz.InsertIfNotExists ? context.lcz.Context.lpy : context.lcz.Context.lpd);
+        FillArrayParameters(context, command, context.BulkOperation.InsertIfNotExists ? context.BulkOperation.Context.lpy : context.BulkOperation.Context.lpd);
         ConfigureArrayBinding(context, command, false);
     }
 
@@ -341,14 +341,14 @@ internal class BulkCommandBuilder
     {
         // Union keeps a mapping that sits in both lqb and lpp only once, so its array is filled
         // once.
-        List<ColumnMappingState> columns = context.lcz.Context.lqb.Union(context.lcz.Context.lpp).ToList();
+        List<ColumnMappingState> columns = context.BulkOperation.Context.lqb.Union(context.BulkOperation.Context.lpp).ToList();
         FillArrayParameters(context, command, columns);
         ConfigureArrayBinding(context, command, true);
     }
 
     public void AddSynchronizeArrayParameters(BulkContext context, DbCommand command)
     {
-        List<ColumnMappingState> columns = context.lcz.Context.lqb.Union(context.lcz.Context.lpp).ToList();
+        List<ColumnMappingState> columns = context.BulkOperation.Context.lqb.Union(context.BulkOperation.Context.lpp).ToList();
         FillArrayParameters(context, command, columns);
         ConfigureArrayBinding(context, command, false);
     }
@@ -357,8 +357,8 @@ internal class BulkCommandBuilder
     {
         // With two outputs this gives "A, B INTO :ZZZOUTPUT_0, :ZZZOUTPUT_1". The ":" is written
         // literally here rather than taken from ParameterPrefix.
-        var columnNames = (from x in context.lcz.Context.lpg select x.DataType).ToList();
-        var parameterNames = context.lcz.Context.lpg.Select((x, index) => BuildOutputParameterName(x, index)).ToList();
+        var columnNames = (from x in context.BulkOperation.Context.lpg select x.DataType).ToList();
+        var parameterNames = context.BulkOperation.Context.lpg.Select((x, index) => BuildOutputParameterName(x, index)).ToList();
         if (addIsUpdated)
         {
             columnNames.Add("1");
@@ -372,25 +372,25 @@ internal class BulkCommandBuilder
     {
         // Only columns whose DbType code is 107 get an initializer. The others add empty entries
         // to the join.
-        var initializers = context.lcz.Context.lpg.Select((x, index) => BuildOutputParameterInitializer(x, index)).ToList();
+        var initializers = context.BulkOperation.Context.lpg.Select((x, index) => BuildOutputParameterInitializer(x, index)).ToList();
         return string.Join(Environment.NewLine, initializers);
     }
 
     public string BuildInsertColumnNames(BulkContext context)
     {
         IEnumerable<ColumnMappingState> source;
-        if (context.lcz.ActionType != BulkOperationActionType.Insert || !context.lcz.InsertIfNotExists)
-            source = context.lcz.Context.lpd;
+        if (context.BulkOperation.ActionType != BulkOperationActionType.Insert || !context.BulkOperation.InsertIfNotExists)
+            source = context.BulkOperation.Context.lpd;
         else
-            source = context.lcz.Context.lpy.Where(x => x.DefaultValue != "ZZZ_INDEX");
+            source = context.BulkOperation.Context.lpy.Where(x => x.DefaultValue != "ZZZ_INDEX");
 
         // Each where clause filters only for its own action type, and every other type passes
         // through. BuildParameterNames uses the same three filters, and they must stay identical
         // so the column list and value list line up.
         var columnNames = (from x in source
-                           where context.lcz.ActionType != BulkOperationActionType.Insert || (!x.IsNotNull && (x.Mapping == null || !x.Mapping.IgnoreOnInsert))
-                           where context.lcz.ActionType != BulkOperationActionType.Merge || (!x.IsIncluded && (x.Mapping == null || !x.Mapping.IgnoreOnMergeInsert))
-                           where context.lcz.ActionType != BulkOperationActionType.Synchronize || (!x.IsKey && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeInsert))
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Insert || (!x.IsNotNull && (x.Mapping == null || !x.Mapping.IgnoreOnInsert))
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Merge || (!x.IsIncluded && (x.Mapping == null || !x.Mapping.IgnoreOnMergeInsert))
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Synchronize || (!x.IsKey && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeInsert))
                            select x.DataType);
 
         return string.Join(", ", columnNames);
@@ -399,15 +399,15 @@ internal class BulkCommandBuilder
     public string BuildParameterNames(BulkContext context)
     {
         IEnumerable<ColumnMappingState> source;
-        if (context.lcz.ActionType != BulkOperationActionType.Insert || !context.lcz.InsertIfNotExists)
-            source = context.lcz.Context.lpd;
+        if (context.BulkOperation.ActionType != BulkOperationActionType.Insert || !context.BulkOperation.InsertIfNotExists)
+            source = context.BulkOperation.Context.lpd;
         else
-            source = context.lcz.Context.lpy.Where(x => x.DefaultValue != "ZZZ_INDEX");
+            source = context.BulkOperation.Context.lpy.Where(x => x.DefaultValue != "ZZZ_INDEX");
 
         var columns = (from x in source
-                       where context.lcz.ActionType != BulkOperationActionType.Insert || (!x.IsNotNull && (x.Mapping == null || !x.Mapping.IgnoreOnInsert))
-                       where context.lcz.ActionType != BulkOperationActionType.Merge || (!x.IsIncluded && (x.Mapping == null || !x.Mapping.IgnoreOnMergeInsert))
-                       where context.lcz.ActionType != BulkOperationActionType.Synchronize || (!x.IsKey && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeInsert))
+                       where context.BulkOperation.ActionType != BulkOperationActionType.Insert || (!x.IsNotNull && (x.Mapping == null || !x.Mapping.IgnoreOnInsert))
+                       where context.BulkOperation.ActionType != BulkOperationActionType.Merge || (!x.IsIncluded && (x.Mapping == null || !x.Mapping.IgnoreOnMergeInsert))
+                       where context.BulkOperation.ActionType != BulkOperationActionType.Synchronize || (!x.IsKey && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeInsert))
                        select x).ToList();
         // Each insert formula is rebuilt from FormulaInsert into mwn on every call. StagingTable
         // references, quoted or not, by DefaultValue or DataType, become the matching :TableName
@@ -441,59 +441,59 @@ internal class BulkCommandBuilder
         string condition;
         // For Insert the key is compared against tableRowName columns. Every other action compares
         // it against the row's :parameters.
-        if (context.lcz.ActionType == BulkOperationActionType.Insert)
+        if (context.BulkOperation.ActionType == BulkOperationActionType.Insert)
         {
             // The null-safe comparison is used only when the null check is enabled, the key has
             // more than one column, and the column's SchemaColumn.IsIncluded is true. Otherwise
             // plain equality is used.
-            if (context.lcz.DisablePrimaryKeyNullCheck == false && context.lcz.Context.lpp.Count > 1)
-                condition = string.Join(" AND ", from x in context.lcz.Context.lpp
+            if (context.BulkOperation.DisablePrimaryKeyNullCheck == false && context.BulkOperation.Context.lpp.Count > 1)
+                condition = string.Join(" AND ", from x in context.BulkOperation.Context.lpp
                                                  select x.SchemaColumn != null && x.SchemaColumn.IsIncluded
-                                                     ? "(" + context.lcz.Context.myy + "." + x.DataType + " = " + tableRowName + "." + x.DataType + " OR (" + context.lcz.Context.myy + "." + x.DataType + "  IS NULL AND "
+                                                     ? "(" + context.BulkOperation.Context.myy + "." + x.DataType + " = " + tableRowName + "." + x.DataType + " OR (" + context.BulkOperation.Context.myy + "." + x.DataType + "  IS NULL AND "
                                                        + tableRowName + "." + x.DataType + " IS NULL))"
-                                                     : context.lcz.Context.myy + "." + x.DataType + " = " + tableRowName + "." + x.DataType);
+                                                     : context.BulkOperation.Context.myy + "." + x.DataType + " = " + tableRowName + "." + x.DataType);
             else
                 condition = string.Join(" AND ",
-                    from x in context.lcz.Context.lpp
-                    select context.lcz.Context.myy + "." + x.DataType + " = " + tableRowName
+                    from x in context.BulkOperation.Context.lpp
+                    select context.BulkOperation.Context.myy + "." + x.DataType + " = " + tableRowName
                         + "." + x.DataType);
         }
-        else if (context.lcz.DisablePrimaryKeyNullCheck == false && context.lcz.Context.lpp.Count > 1)
-            condition = string.Join(" AND ", from x in context.lcz.Context.lpp
+        else if (context.BulkOperation.DisablePrimaryKeyNullCheck == false && context.BulkOperation.Context.lpp.Count > 1)
+            condition = string.Join(" AND ", from x in context.BulkOperation.Context.lpp
                                              select x.SchemaColumn != null && x.SchemaColumn.IsIncluded
                                                  ? "(" + x.DataType + " = :" + x.TableName + " OR (" + x.DataType + " IS NULL AND :" + x.TableName + " IS NULL))"
                                                  : x.DataType + " = :" + x.TableName);
         else
-            condition = string.Join(" AND ", from x in context.lcz.Context.lpp
+            condition = string.Join(" AND ", from x in context.BulkOperation.Context.lpp
                                              select x.DataType + " = :" + x.TableName);
 
         // For Update, every lpj column must match with NULL equal to NULL. In addition, at least
         // one lpk column must differ, with NULL versus a value counting as a difference, so rows
         // with no change are left alone.
-        if (context.lcz.ActionType == BulkOperationActionType.Update)
+        if (context.BulkOperation.ActionType == BulkOperationActionType.Update)
         {
-            if (context.lcz.Context.lpj.Count > 0)
-                condition += " AND " + string.Join(" AND ", from x in context.lcz.Context.lpj
+            if (context.BulkOperation.Context.lpj.Count > 0)
+                condition += " AND " + string.Join(" AND ", from x in context.BulkOperation.Context.lpj
                                                             select string.Format("(({0} IS NULL AND :{1} IS NULL) OR {0} = :{1})", x.DataType, x.TableName));
-            if (context.lcz.Context.lpk.Count > 0)
-                condition += " AND (" + string.Join(" OR ", from x in context.lcz.Context.lpk
+            if (context.BulkOperation.Context.lpk.Count > 0)
+                condition += " AND (" + string.Join(" OR ", from x in context.BulkOperation.Context.lpk
                                                              select string.Format("(({0} IS NULL AND :{1} IS NOT NULL) OR ({0} IS NOT NULL AND :{1} IS NULL) OR {0} <> :{1})", x.DataType, x.TableName)) + ")";
         }
-        else if (context.lcz.ActionType == BulkOperationActionType.Delete)
+        else if (context.BulkOperation.ActionType == BulkOperationActionType.Delete)
         {
             // Delete applies the same match rules with lpl and lpm.
-            if (context.lcz.Context.lpl.Count > 0)
-                condition += " AND " + string.Join(" AND ", from x in context.lcz.Context.lpl
+            if (context.BulkOperation.Context.lpl.Count > 0)
+                condition += " AND " + string.Join(" AND ", from x in context.BulkOperation.Context.lpl
                                                             select string.Format("(({0} IS NULL AND :{1} IS NULL) OR {0} = :{1})", x.DataType, x.TableName));
-            if (context.lcz.Context.lpm.Count > 0)
-                condition += " AND (" + string.Join(" OR ", from x in context.lcz.Context.lpm
+            if (context.BulkOperation.Context.lpm.Count > 0)
+                condition += " AND (" + string.Join(" OR ", from x in context.BulkOperation.Context.lpm
                                                              select string.Format("(({0} IS NULL AND :{1} IS NOT NULL) OR ({0} IS NOT NULL AND :{1} IS NULL) OR {0} <> :{1})", x.DataType, x.TableName)) + ")";
 
             // StagingTable. becomes a ":" bind marker and DestinationTable. is dropped, because
             // the DELETE names the table directly.
-            if (!string.IsNullOrEmpty(context.lcz.DeleteMatchedAndFormula))
+            if (!string.IsNullOrEmpty(context.BulkOperation.DeleteMatchedAndFormula))
             {
-                var formula = context.lcz.DeleteMatchedAndFormula;
+                var formula = context.BulkOperation.DeleteMatchedAndFormula;
                 formula = formula.Replace("\"StagingTable.\"", ":");
                 formula = formula.Replace("StagingTable.", ":");
                 formula = formula.Replace("\"DestinationTable.\"", "");
@@ -510,10 +510,10 @@ internal class BulkCommandBuilder
         // of the same instance.
         if (string.IsNullOrEmpty(CachedUpdateSetClause))
         {
-            var columns = (from x in context.lcz.Context.lqb
-                           where context.lcz.ActionType != BulkOperationActionType.Update || (!x.IsReadOnly && (x.Mapping == null || !x.Mapping.IgnoreOnUpdate))
-                           where context.lcz.ActionType != BulkOperationActionType.Merge || (!x.IsSkipped && (x.Mapping == null || !x.Mapping.IgnoreOnMergeUpdate))
-                           where context.lcz.ActionType != BulkOperationActionType.Synchronize || (!x.IsGenerated && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeUpdate))
+            var columns = (from x in context.BulkOperation.Context.lqb
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Update || (!x.IsReadOnly && (x.Mapping == null || !x.Mapping.IgnoreOnUpdate))
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Merge || (!x.IsSkipped && (x.Mapping == null || !x.Mapping.IgnoreOnMergeUpdate))
+                           where context.BulkOperation.ActionType != BulkOperationActionType.Synchronize || (!x.IsGenerated && (x.Mapping == null || !x.Mapping.IgnoreOnSynchronizeUpdate))
                            select x).ToList();
             // The mwo rewrite maps StagingTable references to parameters and DestinationTable
             // references to bare column names, because UPDATE has no alias.
@@ -541,7 +541,7 @@ internal class BulkCommandBuilder
 
     private string BuildUpdateAssignment(BulkContext context, ColumnMappingState column)
     {
-        BulkOperation operation = context.lcz;
+        BulkOperation operation = context.BulkOperation;
         // A non-empty jwy uses mwo, which is only filled in BuildUpdateSetClause, so this method
         // must be called from there.
         if (column.Mapping != null && !string.IsNullOrEmpty(column.Mapping.jwy))

@@ -46,57 +46,57 @@ internal class BulkExecutor
   public void ExecuteOperations(DbConnection connection, DbTransaction transaction, List<BulkContext> actions)
   {
     var commands = new List<DbCommand>();
-    foreach (var action in actions.Where(x => x.lcx == ActionKind.Retrieve))
+    foreach (var action in actions.Where(x => x.Kind == ActionKind.Retrieve))
     {
       var command = connection.CreateCommand();
-      action.lcz.Executor.mws.GenerateRetrieveCommand(action, command);
+      action.BulkOperation.Executor.mws.GenerateRetrieveCommand(action, command);
       commands.Add(command);
     }
     ExecuteCommands(connection, transaction, actions[0], commands);
 
     var prepared = new List<BulkContext>();
-    foreach (var action in actions.Where(x => x.lcx == ActionKind.Prepared))
+    foreach (var action in actions.Where(x => x.Kind == ActionKind.Prepared))
     {
-      action.ldl = transaction;
-      action.lcz.Connection = connection;
-      action.lda = new RetryingConnectionInit(action.lcz);
+      action.Transaction = transaction;
+      action.BulkOperation.Connection = connection;
+      action.ConnectionScope = new RetryingConnectionInit(action.BulkOperation);
       prepared.Add(action);
     }
 
     prepared.ForEach(action =>
     {
-      action.lcz.Executor.mws.Execute(new List<BulkContext> { action });
+      action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
     });
 
-    if (actions.Where(x => x.lcx == ActionKind.Parallel).Any(x => x.lcz.Executor.mws.TryRunParallel(actions)))
+    if (actions.Where(x => x.Kind == ActionKind.Parallel).Any(x => x.BulkOperation.Executor.mws.TryRunParallel(actions)))
     {
       return;
     }
-    if (actions.Where(x => x.lcx == ActionKind.Chunked).Any(x => x.lcz.Executor.mws.TryRunChunked(actions)))
+    if (actions.Where(x => x.Kind == ActionKind.Chunked).Any(x => x.BulkOperation.Executor.mws.TryRunChunked(actions)))
     {
       return;
     }
 
     var simpleActions = new List<BulkContext>();
-    foreach (var action in actions.Where(x => x.lcx == ActionKind.Simple))
+    foreach (var action in actions.Where(x => x.Kind == ActionKind.Simple))
     {
-      action.ldl = transaction;
-      action.lcz.Connection = connection;
-      action.lda = new RetryingConnectionInit(action.lcz);
+      action.Transaction = transaction;
+      action.BulkOperation.Connection = connection;
+      action.ConnectionScope = new RetryingConnectionInit(action.BulkOperation);
       simpleActions.Add(action);
     }
 
     simpleActions.ForEach(action =>
     {
-      action.lcz.Executor.mws.Execute(new List<BulkContext> { action });
-      InvokeOperationCallbacks(action.lcz);
+      action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
+      InvokeOperationCallbacks(action.BulkOperation);
     });
   }
 
   public void ExecuteAuxiliary(DbConnection connection, DbTransaction transaction, List<BulkContext> actions)
   {
     var commands = new List<DbCommand>();
-    foreach (var action in actions.Where(x => x.lcx == ActionKind.Synchronize))
+    foreach (var action in actions.Where(x => x.Kind == ActionKind.Synchronize))
     {
       var command = connection.CreateCommand();
       command = GenerateSynchronizeCommand(action, command);
@@ -109,7 +109,7 @@ internal class BulkExecutor
   {
     var result = new List<PlannedCommand>();
 
-    foreach (var action in actions.Where(x => x.lcx == ActionKind.Query || x.lcx == ActionKind.Bulk))
+    foreach (var action in actions.Where(x => x.Kind == ActionKind.Query || x.Kind == ActionKind.Bulk))
     {
       var start = 0;
       var offset = 0;
@@ -121,94 +121,94 @@ internal class BulkExecutor
 
         var batchStart = start;
         var batchEnd = Math.Min(start + action.BatchSize, offset + action.ldb.Count) - 1;
-        action.ldd = batchStart;
-        action.ldc = batchEnd;
+        action.StartIndex = batchStart;
+        action.EndIndex = batchEnd;
 
         var command = connection.CreateCommand();
         Action<DataTable> callback = null;
 
-        if (action.lcz.ActionType == BulkOperationActionType.Insert)
+        if (action.BulkOperation.ActionType == BulkOperationActionType.Insert)
         {
-          action.lcz.Executor.mws.PrepareInsert(action, command);
-          action.lcz.Executor.mws.PopulateInsert(action, command);
+          action.BulkOperation.Executor.mws.PrepareInsert(action, command);
+          action.BulkOperation.Executor.mws.PopulateInsert(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnInsertResult(action, table);
-              InvokeOperationCallbacks(action.lcz);
+              action.BulkOperation.Executor.mws.OnInsertResult(action, table);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Merge)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Merge)
         {
-          action.lcz.Executor.mws.PrepareMerge(action, command);
-          action.lcz.Executor.mws.PopulateMerge(action, command);
+          action.BulkOperation.Executor.mws.PrepareMerge(action, command);
+          action.BulkOperation.Executor.mws.PopulateMerge(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnMergeResult(action, table);
-              InvokeOperationCallbacks(action.lcz);
+              action.BulkOperation.Executor.mws.OnMergeResult(action, table);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Update)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Update)
         {
-          action.lcz.Executor.mws.PrepareUpdate(action, command);
-          action.lcz.Executor.mws.PopulateUpdate(action, command);
+          action.BulkOperation.Executor.mws.PrepareUpdate(action, command);
+          action.BulkOperation.Executor.mws.PopulateUpdate(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnUpdateResult(action, table);
+              action.BulkOperation.Executor.mws.OnUpdateResult(action, table);
 
-              if (action.lcz.Context.lqn)
+              if (action.BulkOperation.Context.lqn)
               {
-                var expectedRows = action.ldc - action.ldd + 1;
+                var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.ldd, action.ldc);
+                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
                 }
 
-                action.ldh = null;
+                action.ResultTable = null;
               }
 
-              InvokeOperationCallbacks(action.lcz);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Delete)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Delete)
         {
-          action.lcz.Executor.mws.PrepareDelete(action, command);
-          action.lcz.Executor.mws.PopulateDelete(action, command);
+          action.BulkOperation.Executor.mws.PrepareDelete(action, command);
+          action.BulkOperation.Executor.mws.PopulateDelete(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || action.lcz.Context.lqn)
+          if (action.BulkOperation.RequiresRowsAffectedValidation || action.BulkOperation.Context.lqn)
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnDeleteResult(action, table);
+              action.BulkOperation.Executor.mws.OnDeleteResult(action, table);
 
-              if (action.lcz.Context.lqn)
+              if (action.BulkOperation.Context.lqn)
               {
-                var expectedRows = action.ldc - action.ldd + 1;
+                var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.ldd, action.ldc);
+                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
                 }
 
-                action.ldh = null;
+                action.ResultTable = null;
               }
 
-              InvokeOperationCallbacks(action.lcz);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
 
-        result.Add(new PlannedCommand(command, callback, action.ldc - action.ldd + 1));
+        result.Add(new PlannedCommand(command, callback, action.EndIndex - action.StartIndex + 1));
         start += action.BatchSize;
         hasMore = start < action.lcw.Count;
       }
@@ -220,8 +220,8 @@ internal class BulkExecutor
   public void ExecuteGroupedBatches(DbConnection connection, DbTransaction transaction, List<BulkContext> actions)
   {
     var batches = PlanBatches(connection, actions);
-    int maxBatchSize = actions[0].lcz.Context.los;
-    int rowLimit = actions[0].lcz.DefaultBatchSize;
+    int maxBatchSize = actions[0].BulkOperation.Context.los;
+    int rowLimit = actions[0].BulkOperation.DefaultBatchSize;
 
     Func<List<PlannedCommand>, PlannedCommand, bool> fitsWithinBatch = (group, batch) =>
       batch != null && group.Count < rowLimit && group.Sum(x => x.Item3) + batch.Item3 <= maxBatchSize;
@@ -305,21 +305,21 @@ internal class BulkExecutor
 
     foreach (var group in groups)
     {
-      ExecuteCommandSet(connection, transaction, actions[0], group, actions.Any(x => x.lcz.ForceOutputFromUnmodifiedRow));
+      ExecuteCommandSet(connection, transaction, actions[0], group, actions.Any(x => x.BulkOperation.ForceOutputFromUnmodifiedRow));
     }
   }
 
   public void ExecuteCommandTuple(DbConnection connection, DbTransaction transaction, BulkContext action, PlannedCommand command)
   {
     var commandSet = new SqlCommandSet { Connection = connection, Transaction = transaction };
-    commandSet.CommandTimeout = action.lcz.Context.lot;
+    commandSet.CommandTimeout = action.BulkOperation.Context.lot;
 
-    if (action.lcz.ShouldTrackSqlTime())
+    if (action.BulkOperation.ShouldTrackSqlTime())
     {
-      commandSet.LogBulkOperation = action.lcz;
+      commandSet.LogBulkOperation = action.BulkOperation;
     }
 
-    commandSet.CheckSqlServerBulkOperations = action.lcz;
+    commandSet.CheckSqlServerBulkOperations = action.BulkOperation;
 
     commandSet.Add(command.Item1, command.Item2);
     commandSet.Execute(false);
@@ -328,14 +328,14 @@ internal class BulkExecutor
   public void ExecuteCommandSet(DbConnection connection, DbTransaction transaction, BulkContext action, List<PlannedCommand> commands, bool forceOutput)
   {
     var commandSet = new SqlCommandSet { Connection = connection, Transaction = transaction };
-    commandSet.CommandTimeout = action.lcz.Context.lot;
+    commandSet.CommandTimeout = action.BulkOperation.Context.lot;
 
-    if (action.lcz.ShouldTrackSqlTime())
+    if (action.BulkOperation.ShouldTrackSqlTime())
     {
-      commandSet.LogBulkOperation = action.lcz;
+      commandSet.LogBulkOperation = action.BulkOperation;
     }
 
-    commandSet.CheckSqlServerBulkOperations = action.lcz;
+    commandSet.CheckSqlServerBulkOperations = action.BulkOperation;
 
     foreach (var command in commands)
     {
@@ -351,11 +351,11 @@ internal class BulkExecutor
 
     if (commands.Count > 0)
     {
-      commandSet.CommandTimeout = action.lcz.Context.lot;
+      commandSet.CommandTimeout = action.BulkOperation.Context.lot;
 
-      if (action.lcz.ShouldTrackSqlTime())
+      if (action.BulkOperation.ShouldTrackSqlTime())
       {
-        commandSet.LogBulkOperation = action.lcz;
+        commandSet.LogBulkOperation = action.BulkOperation;
       }
     }
 
@@ -582,7 +582,7 @@ internal class BulkExecutor
 
   public bool TryRunParallel(List<BulkContext> actions)
   {
-    if (actions[0].lcx == ActionKind.Parallel)
+    if (actions[0].Kind == ActionKind.Parallel)
     {
       Parallel.ForEach(actions, action =>
       {
@@ -598,7 +598,7 @@ internal class BulkExecutor
   {
     var action = actions[0];
 
-    if (action.lcx != ActionKind.Chunked)
+    if (action.Kind != ActionKind.Chunked)
     {
       return false;
     }
@@ -734,12 +734,12 @@ internal class BulkExecutor
 
     using (var connectionHolder = CreateConnectionScope(first))
     {
-      var transaction = first.lcz.Transaction2;
+      var transaction = first.BulkOperation.Transaction2;
       var transactionHandled = false;
 
-      if (first.lcz.TransactionMode == InternalTransactionType.ByOperation || first.lcz.TransactionMode == InternalTransactionType.ByThread)
+      if (first.BulkOperation.TransactionMode == InternalTransactionType.ByOperation || first.BulkOperation.TransactionMode == InternalTransactionType.ByThread)
       {
-        transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, first.lcz.IsolationLevel);
+        transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, first.BulkOperation.IsolationLevel);
         transactionHandled = true;
       }
 
@@ -747,12 +747,12 @@ internal class BulkExecutor
       {
         foreach (var action in actions)
         {
-          action.lcz.OperationCancelToken.ThrowIfCancellationRequested();
-          action.lda = connectionHolder;
-          action.ldl = transaction;
-          var actionType = action.lcz.ActionType;
+          action.BulkOperation.OperationCancelToken.ThrowIfCancellationRequested();
+          action.ConnectionScope = connectionHolder;
+          action.Transaction = transaction;
+          var actionType = action.BulkOperation.ActionType;
 
-          var isBatched = (action.lcx == ActionKind.Query || action.lcx == ActionKind.Bulk)
+          var isBatched = (action.Kind == ActionKind.Query || action.Kind == ActionKind.Bulk)
             && actionType != BulkOperationActionType.DeleteFromQuery
             && actionType != BulkOperationActionType.UpdateFromQuery;
 
@@ -762,11 +762,11 @@ internal class BulkExecutor
             {
               OnActionStarting(action);
 
-              if (action.lcz.IsLowerCase
-                && (action.lcz.Provider == ProviderType.SqlServer
-                  || action.lcz.Provider == ProviderType.GlimpseSqlServer
-                  || action.lcz.Provider == ProviderType.HibernatingRhinosAppenderSqlServer
-                  || action.lcz.Provider == ProviderType.MiniProfilerSqlServer))
+              if (action.BulkOperation.IsLowerCase
+                && (action.BulkOperation.Provider == ProviderType.SqlServer
+                  || action.BulkOperation.Provider == ProviderType.GlimpseSqlServer
+                  || action.BulkOperation.Provider == ProviderType.HibernatingRhinosAppenderSqlServer
+                  || action.BulkOperation.Provider == ProviderType.MiniProfilerSqlServer))
               {
                 continue;
               }
@@ -783,12 +783,12 @@ internal class BulkExecutor
 
             using (var command = connectionHolder.Connection.CreateCommand())
             {
-              command.CommandTimeout = action.lcz.Context.lot;
-              command.Transaction = action.ldl;
+              command.CommandTimeout = action.BulkOperation.Context.lot;
+              command.Transaction = action.Transaction;
 
               OnCommandCreated(action);
 
-              if (action.lcx == ActionKind.Bulk)
+              if (action.Kind == ActionKind.Bulk)
               {
                 count = action.lcw.Count > 0 ? action.lcw.Count : action.lcw.mzn + 1;
               }
@@ -797,16 +797,16 @@ internal class BulkExecutor
               {
                 try
                 {
-                  action.lcz.OperationCancelToken.ThrowIfCancellationRequested();
+                  action.BulkOperation.OperationCancelToken.ThrowIfCancellationRequested();
 
-                  if (action.lcz.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
                   {
-                    transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, action.lcz.IsolationLevel);
+                    transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, action.BulkOperation.IsolationLevel);
                     command.Transaction = transaction;
                     transactionHandled = true;
                   }
 
-                  if (action.lcx == ActionKind.Query && action.lcw.Count == -1)
+                  if (action.Kind == ActionKind.Query && action.lcw.Count == -1)
                   {
                     nextStart = start;
                     nextBatch = ((ReaderCursor)action.lcw).ReadDataTable(action.BatchSize);
@@ -817,24 +817,24 @@ internal class BulkExecutor
                     }
                   }
 
-                  if (start != 0 && action.lcz.BatchSize3 > 0)
+                  if (start != 0 && action.BulkOperation.BatchSize3 > 0)
                   {
-                    DelayBetweenBatches(action, action.lcz);
+                    DelayBetweenBatches(action, action.BulkOperation);
                   }
 
                   action.ldb = nextBatch ?? action.lcw;
                   var batchStart = start;
-                  var end = action.lcx == ActionKind.Query ? Math.Min(start + action.BatchSize, nextStart + action.ldb.Count) - 1 : Math.Min(start + action.BatchSize, count) - 1;
-                  action.ldd = batchStart;
-                  action.ldc = end;
+                  var end = action.Kind == ActionKind.Query ? Math.Min(start + action.BatchSize, nextStart + action.ldb.Count) - 1 : Math.Min(start + action.BatchSize, count) - 1;
+                  action.StartIndex = batchStart;
+                  action.EndIndex = end;
 
-                  if (action.lcz.IsSchemaCached)
+                  if (action.BulkOperation.IsSchemaCached)
                   {
                     if (end != 0)
                     {
                       if (isLicenseValid.HasValue == false)
                       {
-                        isLicenseValid = BulkOperationManager.IsCommunity == false && LicenseValidator.lle(action.lcz.Provider2, action.lcz.ExpandNestedProperties, action.lcz._isDapperPlus, action.lcz._isLinqToSql, false);
+                        isLicenseValid = BulkOperationManager.IsCommunity == false && LicenseValidator.lle(action.BulkOperation.Provider2, action.BulkOperation.ExpandNestedProperties, action.BulkOperation._isDapperPlus, action.BulkOperation._isLinqToSql, false);
                       }
                       if (isLicenseValid.Value == false)
                       {
@@ -843,15 +843,15 @@ internal class BulkExecutor
                     }
                   }
 
-                  if (action.lcz.IsUpperCase)
+                  if (action.BulkOperation.IsUpperCase)
                   {
-                    if (action.lcz.IsReadOnly == false)
+                    if (action.BulkOperation.IsReadOnly == false)
                     {
                       throw new Exception("Oops! The 'IsReadOnly' option is currently incompatible with another option." + ExceptionMessage.PleaseReportTheIssue13() + ".");
                     }
                   }
 
-                  if (action.lcz.ErrorMode == ErrorModeType.RetrySingleAndContinue)
+                  if (action.BulkOperation.ErrorMode == ErrorModeType.RetrySingleAndContinue)
                   {
                     if (retrySingle == false)
                     {
@@ -862,7 +862,7 @@ internal class BulkExecutor
                   OnBatchPrepared(action);
 
                   bool isSizeChanged;
-                  if (start != 0 && action.lcz.IsLockTable == false)
+                  if (start != 0 && action.BulkOperation.IsLockTable == false)
                   {
                     isSizeChanged = end - batchStart + 1 != action.BatchSize;
                   }
@@ -902,15 +902,15 @@ internal class BulkExecutor
                     PopulateUpdate(action, command);
                     FinishUpdate(action, command);
 
-                    if (action.lcz.Context.lqn)
+                    if (action.BulkOperation.Context.lqn)
                     {
-                      var actionRecordCount = action.ldc - action.ldd + 1;
-                      if (action.ldh != null && action.ldh.Rows.Count < actionRecordCount)
+                      var actionRecordCount = action.EndIndex - action.StartIndex + 1;
+                      if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ldh, action.ldb, action.ldd, action.ldc);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
                       }
 
-                      action.ldh = null;
+                      action.ResultTable = null;
                     }
                   }
                   else if (actionType == BulkOperationActionType.Delete)
@@ -923,18 +923,18 @@ internal class BulkExecutor
                     PopulateDelete(action, command);
                     FinishDelete(action, command);
 
-                    if (action.lcz.Context.lqn)
+                    if (action.BulkOperation.Context.lqn)
                     {
-                      var actionRecordCount = action.ldc - action.ldd + 1;
-                      if (action.ldh != null && action.ldh.Rows.Count < actionRecordCount)
+                      var actionRecordCount = action.EndIndex - action.StartIndex + 1;
+                      if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ldh, action.ldb, action.ldd, action.ldc);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
                       }
 
-                      action.ldh = null;
+                      action.ResultTable = null;
                     }
                   }
-                  else if (actionType == BulkOperationActionType.Merge || action.lcz.ActionType == BulkOperationActionType.Synchronize)
+                  else if (actionType == BulkOperationActionType.Merge || action.BulkOperation.ActionType == BulkOperationActionType.Synchronize)
                   {
                     if (isGenerated)
                     {
@@ -944,15 +944,15 @@ internal class BulkExecutor
                     PopulateMerge(action, command);
                     FinishMerge(action, command);
 
-                    if (action.lcz.Context.lqn)
+                    if (action.BulkOperation.Context.lqn)
                     {
-                      var actionRecordCount = action.ldc - action.ldd + 1;
-                      if (action.ldh != null && action.ldh.Rows.Count < actionRecordCount)
+                      var actionRecordCount = action.EndIndex - action.StartIndex + 1;
+                      if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ldh, action.ldb, action.ldd, action.ldc);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
                       }
 
-                      action.ldh = null;
+                      action.ResultTable = null;
                     }
                   }
                   else
@@ -964,13 +964,13 @@ internal class BulkExecutor
 
                   start += action.BatchSize;
 
-                  if (action.lcz.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
                   {
                     command.Transaction.Commit();
                     transactionHandled = false;
                   }
 
-                  if (action.lcx == ActionKind.Query)
+                  if (action.Kind == ActionKind.Query)
                   {
                     hasMatch = start < action.lcw.Count || nextBatch != null;
                   }
@@ -990,7 +990,7 @@ internal class BulkExecutor
                 }
                 catch (Exception ex)
                 {
-                  if (action.lcz.ErrorMode == ErrorModeType.ThrowException)
+                  if (action.BulkOperation.ErrorMode == ErrorModeType.ThrowException)
                   {
                     throw;
                   }
@@ -1000,7 +1000,7 @@ internal class BulkExecutor
                     OnActionFinished(action);
                   }
 
-                  if (nextBatch == null && action.lcz.ErrorMode == ErrorModeType.RetrySingleAndContinue)
+                  if (nextBatch == null && action.BulkOperation.ErrorMode == ErrorModeType.RetrySingleAndContinue)
                   {
                     if (retrySingle == false)
                     {
@@ -1008,7 +1008,7 @@ internal class BulkExecutor
                       backupBatchSize = action.BatchSize;
                       action.BatchSize = 1;
 
-                      if (action.lcz.TransactionMode == InternalTransactionType.ByBatch)
+                      if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
                       {
                         command.Transaction.Rollback();
                         transactionHandled = false;
@@ -1022,27 +1022,27 @@ internal class BulkExecutor
                   {
                     if (nextBatch == null)
                     {
-                      if (action.lcz.Errors == null)
+                      if (action.BulkOperation.Errors == null)
                       {
-                        action.lcz.Errors = new List<BulkOperationError>();
+                        action.BulkOperation.Errors = new List<BulkOperationError>();
                       }
 
                       if (action.lcw is AccessorIterator)
                       {
-                        action.lcz.Errors.Add(new BulkOperationError { Exception = ex, Record = action.lcw.GetItem(start) });
+                        action.BulkOperation.Errors.Add(new BulkOperationError { Exception = ex, Record = action.lcw.GetItem(start) });
                       }
                     }
                   }
 
                   start += action.BatchSize;
 
-                  if (action.lcz.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
                   {
                     command.Transaction.Rollback();
                     transactionHandled = false;
                   }
 
-                  if (action.lcx == ActionKind.Query)
+                  if (action.Kind == ActionKind.Query)
                   {
                     hasMatch = start < action.lcw.Count || nextBatch != null;
                   }
@@ -1070,31 +1070,31 @@ internal class BulkExecutor
               OnSynchronizeCompleted(action);
             }
           }
-          else if (action.lcx == ActionKind.Query && actionType == BulkOperationActionType.DeleteFromQuery)
+          else if (action.Kind == ActionKind.Query && actionType == BulkOperationActionType.DeleteFromQuery)
           {
             OnDeleteFromQuery(action);
           }
-          else if (action.lcx == ActionKind.Query && actionType == BulkOperationActionType.UpdateFromQuery)
+          else if (action.Kind == ActionKind.Query && actionType == BulkOperationActionType.UpdateFromQuery)
           {
             OnUpdateFromQuery(action);
           }
-          else if (action.lcx == ActionKind.Simple)
+          else if (action.Kind == ActionKind.Simple)
           {
             OnSimpleAction(action);
           }
-          else if (action.lcx == ActionKind.Retrieve)
+          else if (action.Kind == ActionKind.Retrieve)
           {
             OnRetrieveAction(action);
           }
-          else if (action.lcx == ActionKind.Prepared)
+          else if (action.Kind == ActionKind.Prepared)
           {
             OnPreparedAction(action);
           }
-          else if (action.lcx == ActionKind.Synchronize)
+          else if (action.Kind == ActionKind.Synchronize)
           {
             OnSynchronizeAction(action);
           }
-          else if (action.lcx == ActionKind.Custom)
+          else if (action.Kind == ActionKind.Custom)
           {
             OnCustomAction(action);
           }
@@ -1131,16 +1131,16 @@ internal class BulkExecutor
 
           if (errorNumber == -2)
           {
-            var timeout = actions[0].lcz.Context.lot;
+            var timeout = actions[0].BulkOperation.Context.lot;
 
-            if (actions[0].lcz.ExpandNestedProperties)
+            if (actions[0].BulkOperation.ExpandNestedProperties)
             {
-              if (actions[0].lcz.ActionType == BulkOperationActionType.DeleteFromQuery)
+              if (actions[0].BulkOperation.ActionType == BulkOperationActionType.DeleteFromQuery)
               {
                 throw new Exception(string.Format("A timeout error occured (Current Timeout = {0}). Please increase the timeout globally: ctx.Database.CommandTimeout = timeoutValue; or BulkOperationManager.BulkOperationBuilder = operation => operation.BatchTimeout = timeoutValue; or by operation: q.DeleteFromQuery(operation => operation.BatchTimeout = timeoutValue);", timeout), ex);
               }
 
-              if (actions[0].lcz.ActionType == BulkOperationActionType.UpdateFromQuery)
+              if (actions[0].BulkOperation.ActionType == BulkOperationActionType.UpdateFromQuery)
               {
                 throw new Exception(string.Format("A timeout error occured (Current Timeout = {0}). Please increase the timeout globally: ctx.Database.CommandTimeout = timeoutValue; or BulkOperationManager.BulkOperationBuilder = operation => operation.BatchTimeout = timeoutValue; or by operation: q.UpdateFromQuery(expression, operation => operation.BatchTimeout = timeoutValue);", timeout), ex);
               }
@@ -1153,8 +1153,8 @@ internal class BulkExecutor
 
           if (errorNumber == 8672)
           {
-            var tableName = "'" + first.lcz.Context.myy + "'";
-            var keyNames = string.Join(", ", first.lcz.Context.lpp.Select(x => "'" + x.DefaultValue + "'"));
+            var tableName = "'" + first.BulkOperation.Context.myy + "'";
+            var keyNames = string.Join(", ", first.BulkOperation.Context.lpp.Select(x => "'" + x.DefaultValue + "'"));
 
             if (!string.IsNullOrEmpty(tableName) && !string.IsNullOrEmpty(keyNames))
             {
@@ -1174,7 +1174,7 @@ internal class BulkExecutor
             throw new Exception("An error occurred because the OUTPUT clause cannot reference a column with a function (https://msdn.microsoft.com/en-us/library/cc645595.aspx). You can fix this issue by enabling the following option: BulkOperationManager.ForceSelectOutput = true;", ex);
           }
 
-          if (first.lcz.InsertIfNotExists && errorNumber == 2627)
+          if (first.BulkOperation.InsertIfNotExists && errorNumber == 2627)
           {
             throw new Exception("Oops! Duplicate keys have been found in the DataSource. The option `InsertIfNotExists` will insert data that doesn't exist in the database but doesn't check for a duplicate key within the list of entities to insert provided. You can use the option `AllowDuplicateKeys = true` to use only the latest entity for each unique key. See the inner exception for details.", ex);
           }
@@ -1193,9 +1193,9 @@ internal class BulkExecutor
             }
           }
 
-          if (first.lcz.ShouldTrackSqlTime())
+          if (first.BulkOperation.ShouldTrackSqlTime())
           {
-            first.lcz.LogException(ex);
+            first.BulkOperation.LogException(ex);
           }
 
           throw;
@@ -1220,21 +1220,21 @@ internal class BulkExecutor
           }
         }
 
-        if (first.lcz.ShouldTrackSqlTime())
+        if (first.BulkOperation.ShouldTrackSqlTime())
         {
-          first.lcz.LogException(ex);
+          first.BulkOperation.LogException(ex);
         }
 
         if (dbException != null && CoreExtensions.IsMySqlException(dbException))
         {
-          if (first.lcz.InsertIfNotExists && CoreExtensions.GetMySqlErrorNumber(dbException) == 1062)
+          if (first.BulkOperation.InsertIfNotExists && CoreExtensions.GetMySqlErrorNumber(dbException) == 1062)
           {
             throw new Exception("Oops! Duplicate keys have been found in the DataSource. The option `InsertIfNotExists` will insert data that doesn't exist in the database but doesn't check for a duplicate key within the list of entities to insert provided. You can use the option `AllowDuplicateKeys = true` to use only the latest entity for each unique key. See the inner exception for details.", ex);
           }
         }
         else if (dbException != null && CoreExtensions.IsPostgresException(dbException))
         {
-          if (first.lcz.InsertIfNotExists && CoreExtensions.GetPostgresErrorCode(dbException) == 23505)
+          if (first.BulkOperation.InsertIfNotExists && CoreExtensions.GetPostgresErrorCode(dbException) == 23505)
           {
             throw new Exception("Oops! Duplicate keys have been found in the DataSource. The option `InsertIfNotExists` will insert data that doesn't exist in the database but doesn't check for a duplicate key within the list of entities to insert provided. You can use the option `AllowDuplicateKeys = true` to use only the latest entity for each unique key. See the inner exception for details.", ex);
           }
@@ -1257,14 +1257,14 @@ internal class BulkExecutor
 
     if (actions.Count > 0)
     {
-      commandSet.CommandTimeout = actions[0].lcz.Context.lot;
+      commandSet.CommandTimeout = actions[0].BulkOperation.Context.lot;
 
-      if (actions[0].lcz.ShouldTrackSqlTime())
+      if (actions[0].BulkOperation.ShouldTrackSqlTime())
       {
-        commandSet.LogBulkOperation = actions[0].lcz;
+        commandSet.LogBulkOperation = actions[0].BulkOperation;
       }
 
-      commandSet.CheckSqlServerBulkOperations = actions[0].lcz;
+      commandSet.CheckSqlServerBulkOperations = actions[0].BulkOperation;
     }
 
     foreach (var command in batchCommands)
@@ -1279,11 +1279,11 @@ internal class BulkExecutor
 
     if (actions.Count > 0)
     {
-      simpleCommandSet.CommandTimeout = actions[0].lcz.Context.lot;
+      simpleCommandSet.CommandTimeout = actions[0].BulkOperation.Context.lot;
 
-      if (actions[0].lcz.ShouldTrackSqlTime())
+      if (actions[0].BulkOperation.ShouldTrackSqlTime())
       {
-        simpleCommandSet.LogBulkOperation = actions[0].lcz;
+        simpleCommandSet.LogBulkOperation = actions[0].BulkOperation;
       }
     }
 
@@ -1307,11 +1307,11 @@ internal class BulkExecutor
 
     if (actions.Count > 0)
     {
-      commandSet.CommandTimeout = actions[0].lcz.Context.lot;
+      commandSet.CommandTimeout = actions[0].BulkOperation.Context.lot;
 
-      if (actions[0].lcz.ShouldTrackSqlTime())
+      if (actions[0].BulkOperation.ShouldTrackSqlTime())
       {
-        commandSet.LogBulkOperation = actions[0].lcz;
+        commandSet.LogBulkOperation = actions[0].BulkOperation;
       }
     }
 
@@ -1329,13 +1329,13 @@ internal class BulkExecutor
 
     foreach (var action in actions)
     {
-      if (action.lcx != ActionKind.Retrieve)
+      if (action.Kind != ActionKind.Retrieve)
       {
         continue;
       }
 
       var command = connection.CreateCommand();
-      action.lcz.Executor.mws.GenerateRetrieveCommand(action, command);
+      action.BulkOperation.Executor.mws.GenerateRetrieveCommand(action, command);
       result.Add(new CommandWithCallback(command, null));
     }
 
@@ -1348,7 +1348,7 @@ internal class BulkExecutor
 
     foreach (var action in actions)
     {
-      if (action.lcx != ActionKind.Query)
+      if (action.Kind != ActionKind.Query)
       {
         continue;
       }
@@ -1363,89 +1363,89 @@ internal class BulkExecutor
 
         var batchStart = start;
         var batchEnd = Math.Min(start + action.BatchSize, offset + action.ldb.Count) - 1;
-        action.ldd = batchStart;
-        action.ldc = batchEnd;
+        action.StartIndex = batchStart;
+        action.EndIndex = batchEnd;
 
         var command = connection.CreateCommand();
         Action<DataTable> callback = null;
 
-        if (action.lcz.ActionType == BulkOperationActionType.Insert)
+        if (action.BulkOperation.ActionType == BulkOperationActionType.Insert)
         {
-          action.lcz.Executor.mws.PrepareInsert(action, command);
-          action.lcz.Executor.mws.PopulateInsert(action, command);
+          action.BulkOperation.Executor.mws.PrepareInsert(action, command);
+          action.BulkOperation.Executor.mws.PopulateInsert(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnInsertResult(action, table);
-              InvokeOperationCallbacks(action.lcz);
+              action.BulkOperation.Executor.mws.OnInsertResult(action, table);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Merge)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Merge)
         {
-          action.lcz.Executor.mws.PrepareMerge(action, command);
-          action.lcz.Executor.mws.PopulateMerge(action, command);
+          action.BulkOperation.Executor.mws.PrepareMerge(action, command);
+          action.BulkOperation.Executor.mws.PopulateMerge(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnMergeResult(action, table);
-              InvokeOperationCallbacks(action.lcz);
+              action.BulkOperation.Executor.mws.OnMergeResult(action, table);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Update)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Update)
         {
-          action.lcz.Executor.mws.PrepareUpdate(action, command);
-          action.lcz.Executor.mws.PopulateUpdate(action, command);
+          action.BulkOperation.Executor.mws.PrepareUpdate(action, command);
+          action.BulkOperation.Executor.mws.PopulateUpdate(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || (action.lcz.Context.lpg.Count > 0 && action.lcz.ActionType != BulkOperationActionType.Delete))
+          if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnUpdateResult(action, table);
+              action.BulkOperation.Executor.mws.OnUpdateResult(action, table);
 
-              if (action.lcz.Context.lqn)
+              if (action.BulkOperation.Context.lqn)
               {
-                var expectedRows = action.ldc - action.ldd + 1;
+                var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.ldd, action.ldc);
+                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
                 }
 
-                action.ldh = null;
+                action.ResultTable = null;
               }
 
-              InvokeOperationCallbacks(action.lcz);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
-        else if (action.lcz.ActionType == BulkOperationActionType.Delete)
+        else if (action.BulkOperation.ActionType == BulkOperationActionType.Delete)
         {
-          action.lcz.Executor.mws.PrepareDelete(action, command);
-          action.lcz.Executor.mws.PopulateDelete(action, command);
+          action.BulkOperation.Executor.mws.PrepareDelete(action, command);
+          action.BulkOperation.Executor.mws.PopulateDelete(action, command);
 
-          if (action.lcz.RequiresRowsAffectedValidation || action.lcz.Context.lqn)
+          if (action.BulkOperation.RequiresRowsAffectedValidation || action.BulkOperation.Context.lqn)
           {
             callback = table =>
             {
-              action.lcz.Executor.mws.OnDeleteResult(action, table);
+              action.BulkOperation.Executor.mws.OnDeleteResult(action, table);
 
-              if (action.lcz.Context.lqn)
+              if (action.BulkOperation.Context.lqn)
               {
-                var expectedRows = action.ldc - action.ldd + 1;
+                var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.ldd, action.ldc);
+                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
                 }
 
-                action.ldh = null;
+                action.ResultTable = null;
               }
 
-              InvokeOperationCallbacks(action.lcz);
+              InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
@@ -1465,43 +1465,43 @@ internal class BulkExecutor
 
     foreach (var action in actions)
     {
-      if (action.lcx == ActionKind.Parallel)
+      if (action.Kind == ActionKind.Parallel)
       {
-        if (action.lcz.Executor.mws.TryRunParallel(actions))
+        if (action.BulkOperation.Executor.mws.TryRunParallel(actions))
         {
           return;
         }
       }
 
-      if (action.lcx == ActionKind.Chunked)
+      if (action.Kind == ActionKind.Chunked)
       {
-        if (action.lcz.Executor.mws.TryRunChunked(actions))
+        if (action.BulkOperation.Executor.mws.TryRunChunked(actions))
         {
           return;
         }
       }
 
-      if (action.lcx == ActionKind.Prepared)
+      if (action.Kind == ActionKind.Prepared)
       {
-        action.ldl = transaction;
-        action.lcz.Connection = connection;
-        action.lda = new RetryingConnectionInit(action.lcz);
+        action.Transaction = transaction;
+        action.BulkOperation.Connection = connection;
+        action.ConnectionScope = new RetryingConnectionInit(action.BulkOperation);
         pending.Add(action);
       }
 
-      if (action.lcx == ActionKind.Simple)
+      if (action.Kind == ActionKind.Simple)
       {
-        action.ldl = transaction;
-        action.lcz.Connection = connection;
-        action.lda = new RetryingConnectionInit(action.lcz);
+        action.Transaction = transaction;
+        action.BulkOperation.Connection = connection;
+        action.ConnectionScope = new RetryingConnectionInit(action.BulkOperation);
         pending.Add(action);
       }
 
-      if (action.lcx == ActionKind.Bulk)
+      if (action.Kind == ActionKind.Bulk)
       {
-        action.ldl = transaction;
-        action.lcz.Connection = connection;
-        action.lda = new RetryingConnectionInit(action.lcz);
+        action.Transaction = transaction;
+        action.BulkOperation.Connection = connection;
+        action.ConnectionScope = new RetryingConnectionInit(action.BulkOperation);
         pending.Add(action);
       }
     }
@@ -1510,11 +1510,11 @@ internal class BulkExecutor
     {
       pending.ForEach(action =>
       {
-        action.lcz.Executor.mws.Execute(new List<BulkContext> { action });
+        action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
 
-        if (action.lcx == ActionKind.Simple || action.lcx == ActionKind.Bulk)
+        if (action.Kind == ActionKind.Simple || action.Kind == ActionKind.Bulk)
         {
-          InvokeOperationCallbacks(action.lcz);
+          InvokeOperationCallbacks(action.BulkOperation);
         }
       });
     }
@@ -1526,7 +1526,7 @@ internal class BulkExecutor
 
     foreach (var action in actions)
     {
-      if (action.lcx != ActionKind.Synchronize)
+      if (action.Kind != ActionKind.Synchronize)
       {
         continue;
       }
