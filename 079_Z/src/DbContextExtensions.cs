@@ -132,7 +132,7 @@ public static partial class DbContextExtensions
     {
         // The type argument selects the entity mapping, and the entities are passed through
         // unchanged.
-        BulkOperationDispatcher.dzj(context, type, entities, bulkOperationFactory, BulkOperationActionType.Delete);
+        BulkOperationDispatcher.DispatchBulkOperation(context, type, entities, bulkOperationFactory, BulkOperationActionType.Delete);
     }
 
     public static void BulkDelete<T>(this DbContext context, IEnumerable<object> entities, BulkOperationOptions options) where T : class
@@ -244,7 +244,7 @@ public static partial class DbContextExtensions
 
     public static Task BulkDeleteAsync(this DbContext context, Type type, IEnumerable<object> entities, Action<BulkOperation> bulkOperationFactory, CancellationToken cancellationToken)
     {
-        return BulkOperationDispatcher.dzk(context, type, entities, bulkOperationFactory, cancellationToken, BulkOperationActionType.Delete);
+        return BulkOperationDispatcher.DispatchBulkOperationAsync(context, type, entities, bulkOperationFactory, cancellationToken, BulkOperationActionType.Delete);
     }
 
     public static Task BulkDeleteAsync<T>(this DbContext context, IEnumerable<object> entities, BulkOperationOptions options) where T : class
@@ -337,7 +337,7 @@ public static partial class DbContextExtensions
     public static void BulkInsert(this DbContext context, Type type, IEnumerable<object> entities,
         Action<BulkOperation> bulkOperationFactory)
     {
-        BulkOperationDispatcher.dzj(context, type, entities, bulkOperationFactory, BulkOperationActionType.Insert);
+        BulkOperationDispatcher.DispatchBulkOperation(context, type, entities, bulkOperationFactory, BulkOperationActionType.Insert);
     }
 
     public static void BulkInsert<T>(this DbContext context, IEnumerable<object> entities, BulkOperationOptions options) where T : class
@@ -434,7 +434,7 @@ public static partial class DbContextExtensions
 
     public static Task BulkInsertAsync(this DbContext context, Type type, IEnumerable<object> entities, Action<BulkOperation> bulkOperationFactory, CancellationToken cancellationToken)
     {
-        return BulkOperationDispatcher.dzk(context, type, entities, bulkOperationFactory, cancellationToken, BulkOperationActionType.Insert);
+        return BulkOperationDispatcher.DispatchBulkOperationAsync(context, type, entities, bulkOperationFactory, cancellationToken, BulkOperationActionType.Insert);
     }
 
     public static Task BulkInsertAsync<T>(this DbContext context, IEnumerable<object> entities, BulkOperationOptions options) where T : class
