@@ -536,13 +536,13 @@ internal static class DataExportExtensions
         // The table is named after the conceptual entity, not the CLR type. For proxies, the two
         // names differ.
         table.TableName = conceptualType.Name;
-        TableBuilder.eao(table, conceptualType, includeNulls);
+        TableBuilder.AddScalarColumns(table, conceptualType, includeNulls);
         if (includeEntityColumn)
             table.Columns.Add("zzz_entity", typeof (object));
 
         // Rows are filled before the spatial conversion, which reads the values back from each
         // row.
-        TableBuilder.eaq<T0>(context, list, table, conceptualType, extraValues, includeNulls);
+        TableBuilder.WriteEntityRows<T0>(context, list, table, conceptualType, extraValues, includeNulls);
         ConvertSpatialColumns(table);
         return table;
     }
@@ -597,11 +597,11 @@ internal static class DataExportExtensions
 
         System.Data.DataTable table = new System.Data.DataTable();
         table.TableName = conceptualType.Name;
-        TableBuilder.eao(table, conceptualType, includeNulls);
+        TableBuilder.AddScalarColumns(table, conceptualType, includeNulls);
         if (includeEntityColumn)
             table.Columns.Add("zzz_entity", typeof (object));
 
-        TableBuilder.eaq<T0>(context, list, table, conceptualType, extraValues, includeNulls);
+        TableBuilder.WriteEntityRows<T0>(context, list, table, conceptualType, extraValues, includeNulls);
         ConvertSpatialColumns(table);
         return table;
     }
