@@ -442,10 +442,10 @@ internal partial class MappingBuilder
             // The set is first looked up by the name that TypeResolver.ccn derives from the
             // mapping's TypeName with "." as separator; only when that finds nothing is the full
             // TypeName tried against the second index.
-            context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.muy.AssociationSetLookup, storeEntitySetName);
+            context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.DefaultEntityContainer.AssociationSetLookup, storeEntitySetName);
 
             if (context.ConceptualAssociationSet == null)
-                context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.muy.AssociationSetIndex, associationSetMapping.TypeName);
+                context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.DefaultEntityContainer.AssociationSetIndex, associationSetMapping.TypeName);
 
             // When neither lookup finds a conceptual set, the mapping is left unlinked and its
             // ends and store set are not touched.
@@ -460,7 +460,7 @@ internal partial class MappingBuilder
 
                 // The indexer throws KeyNotFoundException when StoreEntitySetName is not in the
                 // store lookup; this only runs once a conceptual set was found.
-                EntityContainerEntitySet storeEntitySet = StoreSchema.muy.EntitySetLookup[associationSetMapping.StoreEntitySetName];
+                EntityContainerEntitySet storeEntitySet = StoreSchema.DefaultEntityContainer.EntitySetLookup[associationSetMapping.StoreEntitySetName];
                 associationSetMapping.StoreEntitySet = storeEntitySet;
             }
         }

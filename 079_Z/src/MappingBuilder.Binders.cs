@@ -18,9 +18,9 @@ internal partial class MappingBuilder
 			navigationEnds.Navigation = navigationProperty;
 
 			string associationName = TypeResolver.ccn(navigationProperty.Relationship, ".");
-			// The indexer on muu is keyed by the name ccn returns, so the relationship must
+			// The indexer on RelationshipsByName is keyed by the name ccn returns, so the relationship must
 			// already be registered under that name before navigation properties are bound.
-			SchemaObjectModel.Relationship association = Model.muu[associationName];
+			SchemaObjectModel.Relationship association = Model.RelationshipsByName[associationName];
 
 			navigationProperty.Association = association;
 
@@ -121,7 +121,7 @@ internal partial class MappingBuilder
 		internal void ResolveEndType(Core.SchemaObjectModel.RelationshipEnd end)
 		{
 			string endTypeName = TypeResolver.ccn(end.Type, ".");
-			Core.SchemaObjectModel.SchemaEntityType endType = Model.muw[endTypeName];
+			Core.SchemaObjectModel.SchemaEntityType endType = Model.EntityTypesByName[endTypeName];
 			end.EntityType = endType;
 		}
 	}
@@ -133,7 +133,7 @@ internal partial class MappingBuilder
 		internal void BindEntitySet(SchemaObjectModel.EntityContainerEntitySet entitySet)
 		{
 			string entityTypeName = TypeResolver.ccn(entitySet.EntityTypeName, ".");
-			SchemaObjectModel.SchemaEntityType entityType = Model.muw[entityTypeName];
+			SchemaObjectModel.SchemaEntityType entityType = Model.EntityTypesByName[entityTypeName];
 			entityType.EntitySet = entitySet;
 			entitySet.EntityType = entityType;
 		}
@@ -151,7 +151,7 @@ internal partial class MappingBuilder
 			string associationName = TypeResolver.ccn(associationSet.AssociationName, ".");
 			// ccl is used instead of the indexer, and a null result skips the binding, so an
 			// association set that names an unknown association is left unbound.
-			endBinder.Association = TypeResolver.ccl<string, SchemaObjectModel.Relationship>(Model.muu, associationName);
+			endBinder.Association = TypeResolver.ccl<string, SchemaObjectModel.Relationship>(Model.RelationshipsByName, associationName);
 
 			if (endBinder.Association != null)
 			{
@@ -177,8 +177,8 @@ internal partial class MappingBuilder
 			// Each set end must match exactly one association end by role, otherwise Single
 			// throws.
 			var end = Association.Ends.Single(matcher.MatchesRole);
-			// The entity set is looked up by name in muy.muk and must already be registered there.
-			var entitySet = Owner.Model.muy.muk[setEnd.EntitySetName];
+			// The entity set is looked up by name in DefaultEntityContainer.EntitySetLookup and must already be registered there.
+			var entitySet = Owner.Model.DefaultEntityContainer.EntitySetLookup[setEnd.EntitySetName];
 			entitySet.AssociationSetEnds.Add(setEnd);
 			setEnd.EntitySet = entitySet;
 			end.AssociationSetEnd = setEnd;

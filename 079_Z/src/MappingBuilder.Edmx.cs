@@ -79,14 +79,14 @@ internal partial class MappingBuilder
 
 		// Only the first container is kept as the primary one, so each input needs at least one
 		// container or the indexer throws.
-		model.ConceptualModel.muy = model.ConceptualModel.EntityContainers[0];
-		model.StoreModel.muy = model.StoreModel.EntityContainers[0];
+		model.ConceptualModel.DefaultEntityContainer = model.ConceptualModel.EntityContainers[0];
+		model.StoreModel.DefaultEntityContainer = model.StoreModel.EntityContainers[0];
 		model.MappingModel.EntityContainerMapping = model.MappingModel.EntityContainerMappings[0];
 
 		// Entity sets from the remaining containers are folded into the primary one; the extra
 		// containers themselves stay in the list.
-		model.ConceptualModel.muy.EntitySets.AddRange(model.ConceptualModel.EntityContainers.Skip(1).SelectMany<EntityContainer, EntityContainerEntitySet>(DelegateCache.Instance.GetEntitySets));
-		model.StoreModel.muy.EntitySets.AddRange(model.StoreModel.EntityContainers.Skip(1).SelectMany<EntityContainer, EntityContainerEntitySet>(DelegateCache.Instance.GetEntitySetsAlt));
+		model.ConceptualModel.DefaultEntityContainer.EntitySets.AddRange(model.ConceptualModel.EntityContainers.Skip(1).SelectMany<EntityContainer, EntityContainerEntitySet>(DelegateCache.Instance.GetEntitySets));
+		model.StoreModel.DefaultEntityContainer.EntitySets.AddRange(model.StoreModel.EntityContainers.Skip(1).SelectMany<EntityContainer, EntityContainerEntitySet>(DelegateCache.Instance.GetEntitySetsAlt));
 		model.MappingModel.EntityContainerMapping.EntitySetMappings.AddRange(model.MappingModel.EntityContainerMappings.Skip(1).SelectMany<EntityContainerMapping, EntitySetMapping>(DelegateCache.Instance.GetEntitySetMappings));
 
 		// The store schema is processed with the flag set and the conceptual one without it, and
@@ -104,19 +104,19 @@ internal partial class MappingBuilder
 			// ToDictionary throws on a duplicate or null key; any failure in this block restarts
 			// every index through the catch path.
 			Dictionary<string, Relationship> dictionary = schema.Associations.ToDictionary<Relationship, string>(DelegateCache.Instance.GetRelationshipName);
-			schema.muu = dictionary;
+			schema.RelationshipsByName = dictionary;
 			Dictionary<string, SchemaEntityType> dictionary2 = schema.ComplexTypes.ToDictionary<SchemaEntityType, string>(DelegateCache.Instance.GetEntityTypeName);
-			schema.muv = dictionary2;
+			schema.ComplexTypesByName = dictionary2;
 			Dictionary<string, SchemaEnumType> dictionary3 = schema.EnumTypes.ToDictionary<SchemaEnumType, string>(DelegateCache.Instance.GetEnumTypeName);
-			schema.mux = dictionary3;
+			schema.EnumTypesByName = dictionary3;
 			Dictionary<string, SchemaEntityType> dictionary4 = schema.EntityTypes.ToDictionary<SchemaEntityType, string>(DelegateCache.Instance.GetEntityTypeNameAlt);
-			schema.muw = dictionary4;
-			Dictionary<string, EntityContainerAssociationSet> dictionary5 = schema.muy.AssociationSets.ToDictionary<EntityContainerAssociationSet, string>(DelegateCache.Instance.GetAssociationSetName);
-			schema.muy.AssociationSetLookup = dictionary5;
-			Dictionary<string, EntityContainerAssociationSet> dictionary6 = schema.muy.AssociationSets.ToDictionary<EntityContainerAssociationSet, string>(DelegateCache.Instance.GetAssociationName);
-			schema.muy.AssociationSetIndex = dictionary6;
-			Dictionary<string, EntityContainerEntitySet> dictionary7 = schema.muy.EntitySets.ToDictionary<EntityContainerEntitySet, string>(DelegateCache.Instance.GetEntitySetName);
-			schema.muy.EntitySetLookup = dictionary7;
+			schema.EntityTypesByName = dictionary4;
+			Dictionary<string, EntityContainerAssociationSet> dictionary5 = schema.DefaultEntityContainer.AssociationSets.ToDictionary<EntityContainerAssociationSet, string>(DelegateCache.Instance.GetAssociationSetName);
+			schema.DefaultEntityContainer.AssociationSetLookup = dictionary5;
+			Dictionary<string, EntityContainerAssociationSet> dictionary6 = schema.DefaultEntityContainer.AssociationSets.ToDictionary<EntityContainerAssociationSet, string>(DelegateCache.Instance.GetAssociationName);
+			schema.DefaultEntityContainer.AssociationSetIndex = dictionary6;
+			Dictionary<string, EntityContainerEntitySet> dictionary7 = schema.DefaultEntityContainer.EntitySets.ToDictionary<EntityContainerEntitySet, string>(DelegateCache.Instance.GetEntitySetName);
+			schema.DefaultEntityContainer.EntitySetLookup = dictionary7;
 			schema.ComplexTypes.ForEach(DelegateCache.Instance.AssignPropertyAndNavigationKeys);
 			schema.EntityTypes.ForEach(DelegateCache.Instance.AssignPropertyAndNavigationKeysAlt);
 		}
@@ -124,14 +124,14 @@ internal partial class MappingBuilder
 		{
 			// The catch rebuilds all seven indexes plus the member keys from the start, so partly
 			// assigned indexes from the try block are overwritten.
-			schema.muu = DictionaryBuilder.cgc<Relationship, string>(schema.Associations, DelegateCache.Instance.GetRelationshipNameAlt, "Index_Associations_Name");
-			schema.muv = DictionaryBuilder.cgc<SchemaEntityType, string>(schema.ComplexTypes, DelegateCache.Instance.GetEntityTypeNameB, "Index_ComplexTypes_Name");
-			schema.mux = DictionaryBuilder.cgc<SchemaEnumType, string>(schema.EnumTypes, DelegateCache.Instance.GetEnumTypeNameAlt, "Index_EnumTypes_Name");
-			schema.muw = DictionaryBuilder.cgc<SchemaEntityType, string>(schema.EntityTypes, DelegateCache.Instance.GetEntityTypeNameC, "Index_EntityTypes_Name");
-			schema.muy.AssociationSetLookup = DictionaryBuilder.cgc<EntityContainerAssociationSet, string>(schema.muy.AssociationSets, DelegateCache.Instance.GetAssociationSetNameAlt, "Index_AssociationSets_Name");
+			schema.RelationshipsByName = DictionaryBuilder.cgc<Relationship, string>(schema.Associations, DelegateCache.Instance.GetRelationshipNameAlt, "Index_Associations_Name");
+			schema.ComplexTypesByName = DictionaryBuilder.cgc<SchemaEntityType, string>(schema.ComplexTypes, DelegateCache.Instance.GetEntityTypeNameB, "Index_ComplexTypes_Name");
+			schema.EnumTypesByName = DictionaryBuilder.cgc<SchemaEnumType, string>(schema.EnumTypes, DelegateCache.Instance.GetEnumTypeNameAlt, "Index_EnumTypes_Name");
+			schema.EntityTypesByName = DictionaryBuilder.cgc<SchemaEntityType, string>(schema.EntityTypes, DelegateCache.Instance.GetEntityTypeNameC, "Index_EntityTypes_Name");
+			schema.DefaultEntityContainer.AssociationSetLookup = DictionaryBuilder.cgc<EntityContainerAssociationSet, string>(schema.DefaultEntityContainer.AssociationSets, DelegateCache.Instance.GetAssociationSetNameAlt, "Index_AssociationSets_Name");
 			// Association sets are indexed twice, once by set name and once by association name.
-			schema.muy.AssociationSetIndex = DictionaryBuilder.cgc<EntityContainerAssociationSet, string>(schema.muy.AssociationSets, DelegateCache.Instance.GetAssociationNameAlt, "Index_AssociationSets_AssociationName");
-			schema.muy.EntitySetLookup = DictionaryBuilder.cgc<EntityContainerEntitySet, string>(schema.muy.EntitySets, DelegateCache.Instance.GetEntitySetNameAlt, "Index_EntitySets_Name");
+			schema.DefaultEntityContainer.AssociationSetIndex = DictionaryBuilder.cgc<EntityContainerAssociationSet, string>(schema.DefaultEntityContainer.AssociationSets, DelegateCache.Instance.GetAssociationNameAlt, "Index_AssociationSets_AssociationName");
+			schema.DefaultEntityContainer.EntitySetLookup = DictionaryBuilder.cgc<EntityContainerEntitySet, string>(schema.DefaultEntityContainer.EntitySets, DelegateCache.Instance.GetEntitySetNameAlt, "Index_EntitySets_Name");
 			schema.ComplexTypes.ForEach(DelegateCache.Instance.AssignComplexIndexKeys);
 			schema.EntityTypes.ForEach(DelegateCache.Instance.AssignEntityIndexKeys);
 		}

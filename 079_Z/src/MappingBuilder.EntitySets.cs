@@ -22,7 +22,7 @@ internal partial class MappingBuilder
         List<EntityContainerEntitySet> fallbackSets = new List<EntityContainerEntitySet>();
         DelegateCache cache = DelegateCache.Instance;
 
-        state.RemovableSets = secondarySchema.muy.EntitySets.Select(cache.SelectEntitySetIdentity).ToList();
+        state.RemovableSets = secondarySchema.DefaultEntityContainer.EntitySets.Select(cache.SelectEntitySetIdentity).ToList();
         state.EntitySetMap = secondarySchema.Associations.Select(cache.SelectDependentEntitySet).Distinct().ToDictionary(cache.SelectEntitySetIdentityAlt);
 
         // Each pass moves every ready set from RemovableSets to AllowedSets; the loop stops after
