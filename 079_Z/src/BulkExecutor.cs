@@ -739,7 +739,7 @@ internal class BulkExecutor
 
       if (first.BulkOperation.TransactionMode == InternalTransactionType.ByOperation || first.BulkOperation.TransactionMode == InternalTransactionType.ByThread)
       {
-        transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, first.BulkOperation.IsolationLevel);
+        transaction = IsolatedTransactionFactory.BeginTransaction(connectionHolder.Connection, first.BulkOperation.IsolationLevel);
         transactionHandled = true;
       }
 
@@ -801,7 +801,7 @@ internal class BulkExecutor
 
                   if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
                   {
-                    transaction = IsolatedTransactionFactory.lej(connectionHolder.Connection, action.BulkOperation.IsolationLevel);
+                    transaction = IsolatedTransactionFactory.BeginTransaction(connectionHolder.Connection, action.BulkOperation.IsolationLevel);
                     command.Transaction = transaction;
                     transactionHandled = true;
                   }

@@ -42,7 +42,7 @@ internal partial class BulkSaver
         var setClauses = updateCommandTree.SetClauses;
         foreach (var edmProperty in setClauses.Select(closure.SelectClauseProperty))
         {
-            var type = TypeResolver.cco(edmProperty.TypeName, edmProperty.PrimitiveType);
+            var type = TypeResolver.ResolveClrType(edmProperty.TypeName, edmProperty.PrimitiveType);
 
             // Spatial and hierarchy values become object columns, and columnTypes records the real
             // type. The row loops use that record to convert values to provider types, and the
@@ -60,7 +60,7 @@ internal partial class BulkSaver
         var properties = concurrencyProperties.ToList();
         foreach (var edmProperty in properties)
         {
-            var type = TypeResolver.cco(edmProperty.TypeName, edmProperty.PrimitiveType);
+            var type = TypeResolver.ResolveClrType(edmProperty.TypeName, edmProperty.PrimitiveType);
 
             // Only value pairs that pass concurrencyFilter get an entry in predicateColumns. The
             // rest are still added as prefixed columns and, in the mapping loop, fall through to
@@ -108,7 +108,7 @@ internal partial class BulkSaver
             if (concurrencyProperty.IsStoreGeneratedComputed && properties.All(columnState.IsDifferentName) &&
                 !destinationTable.Columns.Contains(concurrencyProperty.Name) && !destinationTable.Columns.Contains(prefixPredicate + concurrencyProperty.Name))
             {
-                var type = TypeResolver.cco(concurrencyProperty.TypeName, concurrencyProperty.PrimitiveType);
+                var type = TypeResolver.ResolveClrType(concurrencyProperty.TypeName, concurrencyProperty.PrimitiveType);
                 concurrencyColumns.Add(concurrencyProperty.Name, firstStorageCommand.Properties.IndexOf(concurrencyProperty));
                 destinationTable.Columns.Add(concurrencyProperty.Name, type);
             }

@@ -187,7 +187,7 @@ internal partial class MappingBuilder
         internal void ResolveScalarType(Property i)
         {
             // No second argument is passed to the resolver.
-            i.Type = TypeResolver.cco(i.TypeName, null);
+            i.Type = TypeResolver.ResolveClrType(i.TypeName, null);
         }
 
         internal bool IsQualifiedTypeName(Property i)
@@ -220,7 +220,7 @@ internal partial class MappingBuilder
 
         internal void ResolveScalarTypeAlt(Property i)
         {
-            i.Type = TypeResolver.cco(i.TypeName, null);
+            i.Type = TypeResolver.ResolveClrType(i.TypeName, null);
         }
 
         internal bool IsQualifiedTypeNameAlt(Property i)
@@ -233,7 +233,7 @@ internal partial class MappingBuilder
             // An enum with a null or empty UnderlyingTypeName falls back to int.
             if (!string.IsNullOrEmpty(i.UnderlyingTypeName))
             {
-                i.Type = TypeResolver.cco(i.UnderlyingTypeName, null);
+                i.Type = TypeResolver.ResolveClrType(i.UnderlyingTypeName, null);
                 return;
             }
             i.Type = typeof(int);
@@ -438,14 +438,14 @@ internal partial class MappingBuilder
         {
             var context = new AssociationEndMappingContext();
 
-            string storeEntitySetName = TypeResolver.ccn(associationSetMapping.TypeName, ".");
-            // The set is first looked up by the name that TypeResolver.ccn derives from the
+            string storeEntitySetName = TypeResolver.GetNameAfterLast(associationSetMapping.TypeName, ".");
+            // The set is first looked up by the name that TypeResolver.GetNameAfterLast derives from the
             // mapping's TypeName with "." as separator; only when that finds nothing is the full
             // TypeName tried against the second index.
-            context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.DefaultEntityContainer.AssociationSetLookup, storeEntitySetName);
+            context.ConceptualAssociationSet = TypeResolver.GetValueOrDefault(ConceptualSchema.DefaultEntityContainer.AssociationSetLookup, storeEntitySetName);
 
             if (context.ConceptualAssociationSet == null)
-                context.ConceptualAssociationSet = TypeResolver.ccl(ConceptualSchema.DefaultEntityContainer.AssociationSetIndex, associationSetMapping.TypeName);
+                context.ConceptualAssociationSet = TypeResolver.GetValueOrDefault(ConceptualSchema.DefaultEntityContainer.AssociationSetIndex, associationSetMapping.TypeName);
 
             // When neither lookup finds a conceptual set, the mapping is left unlinked and its
             // ends and store set are not touched.

@@ -17,8 +17,8 @@ internal partial class MappingBuilder
 			var navigationEnds = new NavigationEnds();
 			navigationEnds.Navigation = navigationProperty;
 
-			string associationName = TypeResolver.ccn(navigationProperty.Relationship, ".");
-			// The indexer on RelationshipsByName is keyed by the name ccn returns, so the relationship must
+			string associationName = TypeResolver.GetNameAfterLast(navigationProperty.Relationship, ".");
+			// The indexer on RelationshipsByName is keyed by the name GetNameAfterLast returns, so the relationship must
 			// already be registered under that name before navigation properties are bound.
 			SchemaObjectModel.Relationship association = Model.RelationshipsByName[associationName];
 
@@ -120,7 +120,7 @@ internal partial class MappingBuilder
 
 		internal void ResolveEndType(Core.SchemaObjectModel.RelationshipEnd end)
 		{
-			string endTypeName = TypeResolver.ccn(end.Type, ".");
+			string endTypeName = TypeResolver.GetNameAfterLast(end.Type, ".");
 			Core.SchemaObjectModel.SchemaEntityType endType = Model.EntityTypesByName[endTypeName];
 			end.EntityType = endType;
 		}
@@ -132,7 +132,7 @@ internal partial class MappingBuilder
 
 		internal void BindEntitySet(SchemaObjectModel.EntityContainerEntitySet entitySet)
 		{
-			string entityTypeName = TypeResolver.ccn(entitySet.EntityTypeName, ".");
+			string entityTypeName = TypeResolver.GetNameAfterLast(entitySet.EntityTypeName, ".");
 			SchemaObjectModel.SchemaEntityType entityType = Model.EntityTypesByName[entityTypeName];
 			entityType.EntitySet = entitySet;
 			entitySet.EntityType = entityType;
@@ -148,10 +148,10 @@ internal partial class MappingBuilder
 			var endBinder = new AssociationSetEndBinder();
 			endBinder.Owner = this;
 
-			string associationName = TypeResolver.ccn(associationSet.AssociationName, ".");
-			// ccl is used instead of the indexer, and a null result skips the binding, so an
+			string associationName = TypeResolver.GetNameAfterLast(associationSet.AssociationName, ".");
+			// GetValueOrDefault is used instead of the indexer, and a null result skips the binding, so an
 			// association set that names an unknown association is left unbound.
-			endBinder.Association = TypeResolver.ccl<string, SchemaObjectModel.Relationship>(Model.RelationshipsByName, associationName);
+			endBinder.Association = TypeResolver.GetValueOrDefault<string, SchemaObjectModel.Relationship>(Model.RelationshipsByName, associationName);
 
 			if (endBinder.Association != null)
 			{

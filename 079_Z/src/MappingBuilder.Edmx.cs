@@ -66,9 +66,9 @@ internal partial class MappingBuilder
 			}
 		}
 
-		XElement conceptualElement = XElementNormalizer.cgi(conceptualDocument.Root);
-		XElement storeElement = XElementNormalizer.cgi(storeDocument.Root);
-		XElement mappingElement = XElementNormalizer.cgi(mappingDocument.Root);
+		XElement conceptualElement = XElementNormalizer.Normalize(conceptualDocument.Root);
+		XElement storeElement = XElementNormalizer.Normalize(storeDocument.Root);
+		XElement mappingElement = XElementNormalizer.Normalize(mappingDocument.Root);
 		string conceptualText = conceptualElement.ToString();
 		string storeText = storeElement.ToString();
 		string mappingText = mappingElement.ToString();
