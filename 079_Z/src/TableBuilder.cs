@@ -64,8 +64,8 @@ internal class TableBuilder
 
   public static void WriteEntityRows<T0>(DbContext context, List<T0> entities, DataTable table, SchemaEntityType entityType, List<object> nullKeyEntities = null, bool continueOnError = false)
   {
-    IRelatedEnd relatedEnd = (IRelatedEnd) null;
-    EntityKey relatedKey = (EntityKey) null;
+    IRelatedEnd relatedEnd = null;
+    EntityKey relatedKey = null;
     // The optional "zzz_entity" column carries the entity object itself alongside its values.
     bool hasEntityColumn = table.Columns.Contains("zzz_entity");
     foreach (T0 entity in entities)
@@ -89,7 +89,7 @@ internal class TableBuilder
             // taken from the related end.
             if (keyValue != null && accessor.IsExternalKey && (accessor.Type == typeof (int) && (int) keyValue == 0 || accessor.Type == typeof (long) && (long) keyValue == 0L || accessor.Type == typeof (Guid) && (Guid) keyValue == Guid.Empty))
             {
-              row["ZZZ_Association_" + accessor.ColumnName] = (object) DBNull.Value;
+              row["ZZZ_Association_" + accessor.ColumnName] = DBNull.Value;
               if (nullKeyEntities != null)
                 nullKeyEntities.Add(((object) entity));
             }
@@ -98,7 +98,7 @@ internal class TableBuilder
           }
           else
           {
-            object value = (object) null;
+            object value = null;
             try
             {
               // When the entity has no value for this accessor, a non-foreign-key column throws
@@ -120,7 +120,7 @@ internal class TableBuilder
             // list is given.
             if (value != null && accessor.IsExternalKey && (accessor.Type == typeof (int) && (int) value == 0 || accessor.Type == typeof (long) && (long) value == 0L || accessor.Type == typeof (Guid) && (Guid) value == Guid.Empty))
             {
-              row[accessor.AccessorPath] = (object) DBNull.Value;
+              row[accessor.AccessorPath] = DBNull.Value;
               if (nullKeyEntities != null)
                 nullKeyEntities.Add(((object) entity));
             }
