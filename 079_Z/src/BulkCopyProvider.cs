@@ -345,8 +345,7 @@ internal class BulkCopyProvider : BulkExecutor
             {
                 // The retry calls the virtual LoadDataTable, so an override also applies to
                 // retried attempts.
-                var dt = SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => LoadDataTable(command, bulkOperation, retry));
-                return dt;
+                return SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => LoadDataTable(command, bulkOperation, retry));
             }
 
             if (bulkOperation.ShouldTrackSqlTime()) bulkOperation.LogFailedCommand(ex);
@@ -484,8 +483,7 @@ internal class BulkCopyProvider : BulkExecutor
             // through the shared retry helper.
             if (DbExceptionExtensions.IsTransient(ex) && bulkOperation.RetryCount > 0)
             {
-                var dt = SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => ExecuteCountedCommand(command, bulkOperation, retry));
-                return dt;
+                return SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => ExecuteCountedCommand(command, bulkOperation, retry));
             }
 
             if (bulkOperation.ShouldTrackSqlTime()) bulkOperation.LogFailedCommand(ex);

@@ -802,8 +802,7 @@ OUTPUT
             columns = context.Operation.Context.InsertColumnsWithIdentity;
         }
 
-        var names = string.Join(", ", columns.Select(column => column.DataType));
-        return names;
+        return string.Join(", ", columns.Select(column => column.DataType));
     }
 
     public string GetInsertStagingNames(BulkContext context)
@@ -855,12 +854,10 @@ OUTPUT
         // no DestinationTable alias. The other actions use the alias with "AS" names.
         if (context.Operation.ActionType == BulkOperationActionType.Insert)
         {
-            var names = string.Join(", ", context.Operation.Context.ReturningColumns.Select(column => column.DataType));
-            return names;
+            return string.Join(", ", context.Operation.Context.ReturningColumns.Select(column => column.DataType));
         }
 
-        var aliases = string.Join(", ", context.Operation.Context.ReturningColumns.Select(column => "DestinationTable." + column.DataType + " AS " + column.TableName));
-        return aliases;
+        return string.Join(", ", context.Operation.Context.ReturningColumns.Select(column => "DestinationTable." + column.DataType + " AS " + column.TableName));
     }
 
     /// <summary>

@@ -22,32 +22,27 @@ internal static class DataExportExtensions
     {
         // Each call returns a new factory bound to this context, so nothing is shared between bulk
         // operations started from the same context.
-        DefaultConnectionFactory factory = new DefaultConnectionFactory(context);
-        return factory;
+        return new DefaultConnectionFactory(context);
     }
 
     public static SecondaryConnectionFactory AsBulkDelete(this System.Data.Entity.DbContext context)
     {
-        SecondaryConnectionFactory factory = new SecondaryConnectionFactory(context);
-        return factory;
+        return new SecondaryConnectionFactory(context);
     }
 
     public static QuaternaryConnectionFactory AsBulkUpdate(this System.Data.Entity.DbContext context)
     {
-        QuaternaryConnectionFactory factory = new QuaternaryConnectionFactory(context);
-        return factory;
+        return new QuaternaryConnectionFactory(context);
     }
 
     public static SqlConnectionFactory AsBulkMerge(this System.Data.Entity.DbContext context)
     {
-        SqlConnectionFactory factory = new SqlConnectionFactory(context);
-        return factory;
+        return new SqlConnectionFactory(context);
     }
 
     public static FallbackConnectionFactory AsBulkSync(this System.Data.Entity.DbContext context)
     {
-        FallbackConnectionFactory factory = new FallbackConnectionFactory(context);
-        return factory;
+        return new FallbackConnectionFactory(context);
     }
 
     /// <summary>
@@ -821,8 +816,7 @@ internal static class DataExportExtensions
             DbCommandInterceptionContext interceptionContext =
                 new DbCommandInterceptionContext(EfQueryExtensions.GetInterceptionContext(GetObjectContext(context)));
 
-            int result = await DbInterception.Dispatch.Command.NonQueryAsync(command, interceptionContext, cancellationToken).ConfigureAwait(false);
-            return result;
+            return await DbInterception.Dispatch.Command.NonQueryAsync(command, interceptionContext, cancellationToken).ConfigureAwait(false);
         }
         finally
         {
@@ -848,8 +842,7 @@ internal static class DataExportExtensions
             }
 
             DbCommandInterceptionContext interceptionContext = new DbCommandInterceptionContext(EfQueryExtensions.GetInterceptionContext(GetObjectContext(context)));
-            int result = DbInterception.Dispatch.Command.NonQuery(command, interceptionContext);
-            return result;
+            return DbInterception.Dispatch.Command.NonQuery(command, interceptionContext);
         }
         finally
         {
@@ -877,14 +870,12 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityType.Name;
-            return matches;
+            return schemaType.Name == EntityType.Name;
         }
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != EntityType;
-            return isProxy;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != EntityType;
         }
 
         internal RowValues BuildRows(MappedDataReader3 reader)
@@ -922,8 +913,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityName;
-            return matches;
+            return schemaType.Name == EntityName;
         }
 
         internal RowValues BuildRows(MappedDataReader3 reader)
@@ -949,8 +939,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityClrType.Name;
-            return matches;
+            return schemaType.Name == EntityClrType.Name;
         }
     }
 
@@ -964,8 +953,7 @@ internal static class DataExportExtensions
 
         internal bool IsOfType(T0 item)
         {
-            bool matches = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) == ClrType;
-            return matches;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) == ClrType;
         }
     }
 
@@ -992,14 +980,12 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == ClrType.Name;
-            return matches;
+            return schemaType.Name == ClrType.Name;
         }
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != ClrType;
-            return isProxy;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != ClrType;
         }
     }
 
@@ -1009,8 +995,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityName;
-            return matches;
+            return schemaType.Name == EntityName;
         }
     }
 }

@@ -39,8 +39,7 @@ internal class DataTableCursor : ListCursor<DataRow>
     /// <returns>The column accessor.</returns>
     public override PropertyAccessor CreateIndexAccessor(int ordinal)
     {
-        PropertyAccessor accessor = new DataColumnAccessor(ordinal);
-        return accessor;
+        return new DataColumnAccessor(ordinal);
     }
 
     /// <summary>Creates an accessor for the column.</summary>
@@ -56,8 +55,7 @@ internal class DataTableCursor : ListCursor<DataRow>
     /// <returns>The column accessor.</returns>
     public override PropertyAccessor CreateKeyAccessor(string columnName)
     {
-        PropertyAccessor accessor = new DataColumnAccessor(columnName);
-        return accessor;
+        return new DataColumnAccessor(columnName);
     }
 
     public override IDataReader ToDataReaderWith(IEnumerable<PropertyAccessor> mappedColumns)

@@ -63,8 +63,7 @@ internal class RowListCursor : ListCursor<DataRow>
     /// <returns>The column accessor.</returns>
     public override PropertyAccessor CreateIndexAccessor(int ordinal)
     {
-        PropertyAccessor accessor = new DataColumnAccessor(ordinal);
-        return accessor;
+        return new DataColumnAccessor(ordinal);
     }
 
     /// <summary>Creates an accessor for the column.</summary>
@@ -80,7 +79,6 @@ internal class RowListCursor : ListCursor<DataRow>
     /// <returns>The column accessor.</returns>
     public override PropertyAccessor CreateKeyAccessor(string columnName)
     {
-        PropertyAccessor accessor = new DataColumnAccessor(columnName);
-        return accessor;
+        return new DataColumnAccessor(columnName);
     }
 }

@@ -1027,8 +1027,7 @@ WHERE {0} TABLE_NAME = @tableName
         var connBase = connection.Connection;
         // A new connection is opened just to read DataSource, Database and the server version for
         // the key.
-        var result = GetType().FullName + ";" + connBase.DataSource + "." + connBase.Database + "." + ToSubsetKey(tablename) + "." + ProviderInfo.GetServerVersion(connBase);
-        return result;
+        return GetType().FullName + ";" + connBase.DataSource + "." + connBase.Database + "." + ToSubsetKey(tablename) + "." + ProviderInfo.GetServerVersion(connBase);
     }
     #endregion
 

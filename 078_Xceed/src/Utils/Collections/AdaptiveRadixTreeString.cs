@@ -966,8 +966,7 @@ namespace Xceed.Utils.Collections
 
     art_leaf make_leaf( string key, ValueType value )
     {
-      art_leaf l = new art_leaf { value = value, key = key };
-      return l;
+      return new art_leaf { value = value, key = key };
     }
 
     /// <summary>
@@ -1619,8 +1618,7 @@ namespace Xceed.Utils.Collections
       {
         checked { this.size--; }
 
-        ValueType value = l.value;
-        return value;
+        return l.value;
       }
 
       return default(ValueType);
