@@ -1258,7 +1258,7 @@ namespace Xceed.Utils.Collections
         this.replace( ref parentItem, parentChildIndex, node );
 
         // Add the leafs to the new node4
-        // #204630   : Added use of temp byte value to cater for this behaviour : variable byte c was being set by the first method call 
+        // Added use of temp byte value to cater for this behaviour : variable byte c was being set by the first method call 
         // before being passed into the second method and the ultimate value was the same for both parameter values.
 
         byte c = GetKeyByte( leaf.key, depth + longest_prefix );
