@@ -49,7 +49,7 @@ internal class BulkExecutor
     foreach (var action in actions.Where(x => x.Kind == ActionKind.Retrieve))
     {
       var command = connection.CreateCommand();
-      action.BulkOperation.Executor.mws.GenerateRetrieveCommand(action, command);
+      action.BulkOperation.Executor.Context.GenerateRetrieveCommand(action, command);
       commands.Add(command);
     }
     ExecuteCommands(connection, transaction, actions[0], commands);
@@ -65,14 +65,14 @@ internal class BulkExecutor
 
     prepared.ForEach(action =>
     {
-      action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
+      action.BulkOperation.Executor.Context.Execute(new List<BulkContext> { action });
     });
 
-    if (actions.Where(x => x.Kind == ActionKind.Parallel).Any(x => x.BulkOperation.Executor.mws.TryRunParallel(actions)))
+    if (actions.Where(x => x.Kind == ActionKind.Parallel).Any(x => x.BulkOperation.Executor.Context.TryRunParallel(actions)))
     {
       return;
     }
-    if (actions.Where(x => x.Kind == ActionKind.Chunked).Any(x => x.BulkOperation.Executor.mws.TryRunChunked(actions)))
+    if (actions.Where(x => x.Kind == ActionKind.Chunked).Any(x => x.BulkOperation.Executor.Context.TryRunChunked(actions)))
     {
       return;
     }
@@ -88,7 +88,7 @@ internal class BulkExecutor
 
     simpleActions.ForEach(action =>
     {
-      action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
+      action.BulkOperation.Executor.Context.Execute(new List<BulkContext> { action });
       InvokeOperationCallbacks(action.BulkOperation);
     });
   }
@@ -129,42 +129,42 @@ internal class BulkExecutor
 
         if (action.BulkOperation.ActionType == BulkOperationActionType.Insert)
         {
-          action.BulkOperation.Executor.mws.PrepareInsert(action, command);
-          action.BulkOperation.Executor.mws.PopulateInsert(action, command);
+          action.BulkOperation.Executor.Context.PrepareInsert(action, command);
+          action.BulkOperation.Executor.Context.PopulateInsert(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnInsertResult(action, table);
+              action.BulkOperation.Executor.Context.OnInsertResult(action, table);
               InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Merge)
         {
-          action.BulkOperation.Executor.mws.PrepareMerge(action, command);
-          action.BulkOperation.Executor.mws.PopulateMerge(action, command);
+          action.BulkOperation.Executor.Context.PrepareMerge(action, command);
+          action.BulkOperation.Executor.Context.PopulateMerge(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnMergeResult(action, table);
+              action.BulkOperation.Executor.Context.OnMergeResult(action, table);
               InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Update)
         {
-          action.BulkOperation.Executor.mws.PrepareUpdate(action, command);
-          action.BulkOperation.Executor.mws.PopulateUpdate(action, command);
+          action.BulkOperation.Executor.Context.PrepareUpdate(action, command);
+          action.BulkOperation.Executor.Context.PopulateUpdate(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnUpdateResult(action, table);
+              action.BulkOperation.Executor.Context.OnUpdateResult(action, table);
 
               if (action.BulkOperation.Context.lqn)
               {
@@ -183,14 +183,14 @@ internal class BulkExecutor
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Delete)
         {
-          action.BulkOperation.Executor.mws.PrepareDelete(action, command);
-          action.BulkOperation.Executor.mws.PopulateDelete(action, command);
+          action.BulkOperation.Executor.Context.PrepareDelete(action, command);
+          action.BulkOperation.Executor.Context.PopulateDelete(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || action.BulkOperation.Context.lqn)
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnDeleteResult(action, table);
+              action.BulkOperation.Executor.Context.OnDeleteResult(action, table);
 
               if (action.BulkOperation.Context.lqn)
               {
@@ -1335,7 +1335,7 @@ internal class BulkExecutor
       }
 
       var command = connection.CreateCommand();
-      action.BulkOperation.Executor.mws.GenerateRetrieveCommand(action, command);
+      action.BulkOperation.Executor.Context.GenerateRetrieveCommand(action, command);
       result.Add(new CommandWithCallback(command, null));
     }
 
@@ -1371,42 +1371,42 @@ internal class BulkExecutor
 
         if (action.BulkOperation.ActionType == BulkOperationActionType.Insert)
         {
-          action.BulkOperation.Executor.mws.PrepareInsert(action, command);
-          action.BulkOperation.Executor.mws.PopulateInsert(action, command);
+          action.BulkOperation.Executor.Context.PrepareInsert(action, command);
+          action.BulkOperation.Executor.Context.PopulateInsert(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnInsertResult(action, table);
+              action.BulkOperation.Executor.Context.OnInsertResult(action, table);
               InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Merge)
         {
-          action.BulkOperation.Executor.mws.PrepareMerge(action, command);
-          action.BulkOperation.Executor.mws.PopulateMerge(action, command);
+          action.BulkOperation.Executor.Context.PrepareMerge(action, command);
+          action.BulkOperation.Executor.Context.PopulateMerge(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnMergeResult(action, table);
+              action.BulkOperation.Executor.Context.OnMergeResult(action, table);
               InvokeOperationCallbacks(action.BulkOperation);
             };
           }
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Update)
         {
-          action.BulkOperation.Executor.mws.PrepareUpdate(action, command);
-          action.BulkOperation.Executor.mws.PopulateUpdate(action, command);
+          action.BulkOperation.Executor.Context.PrepareUpdate(action, command);
+          action.BulkOperation.Executor.Context.PopulateUpdate(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || (action.BulkOperation.Context.lpg.Count > 0 && action.BulkOperation.ActionType != BulkOperationActionType.Delete))
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnUpdateResult(action, table);
+              action.BulkOperation.Executor.Context.OnUpdateResult(action, table);
 
               if (action.BulkOperation.Context.lqn)
               {
@@ -1425,14 +1425,14 @@ internal class BulkExecutor
         }
         else if (action.BulkOperation.ActionType == BulkOperationActionType.Delete)
         {
-          action.BulkOperation.Executor.mws.PrepareDelete(action, command);
-          action.BulkOperation.Executor.mws.PopulateDelete(action, command);
+          action.BulkOperation.Executor.Context.PrepareDelete(action, command);
+          action.BulkOperation.Executor.Context.PopulateDelete(action, command);
 
           if (action.BulkOperation.RequiresRowsAffectedValidation || action.BulkOperation.Context.lqn)
           {
             callback = table =>
             {
-              action.BulkOperation.Executor.mws.OnDeleteResult(action, table);
+              action.BulkOperation.Executor.Context.OnDeleteResult(action, table);
 
               if (action.BulkOperation.Context.lqn)
               {
@@ -1467,7 +1467,7 @@ internal class BulkExecutor
     {
       if (action.Kind == ActionKind.Parallel)
       {
-        if (action.BulkOperation.Executor.mws.TryRunParallel(actions))
+        if (action.BulkOperation.Executor.Context.TryRunParallel(actions))
         {
           return;
         }
@@ -1475,7 +1475,7 @@ internal class BulkExecutor
 
       if (action.Kind == ActionKind.Chunked)
       {
-        if (action.BulkOperation.Executor.mws.TryRunChunked(actions))
+        if (action.BulkOperation.Executor.Context.TryRunChunked(actions))
         {
           return;
         }
@@ -1510,7 +1510,7 @@ internal class BulkExecutor
     {
       pending.ForEach(action =>
       {
-        action.BulkOperation.Executor.mws.Execute(new List<BulkContext> { action });
+        action.BulkOperation.Executor.Context.Execute(new List<BulkContext> { action });
 
         if (action.Kind == ActionKind.Simple || action.Kind == ActionKind.Bulk)
         {
