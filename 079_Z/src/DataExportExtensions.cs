@@ -133,7 +133,7 @@ internal static class DataExportExtensions
 
         // The items are copied into a list once, so the count, index access and later row reads
         // all see the same snapshot of the input.
-        state.Items = EnumerableHelper.cgg<T0>(items, 0);
+        state.Items = EnumerableHelper.ToList<T0>(items, 0);
         // Object as the type means the type is inferred from the first item. For an empty input an
         // empty reader is returned, because there is no item to infer from.
         if (state.EntityType == typeof (object))
@@ -220,7 +220,7 @@ internal static class DataExportExtensions
         if (state.EntityName == null)
             throw new System.Exception("Type cannot be null");
 
-        state.Items = EnumerableHelper.cgg<T0>(items, 0);
+        state.Items = EnumerableHelper.ToList<T0>(items, 0);
         // The name "Object" plays the same role as typeof(object) in the type-based overload: it
         // means infer the entity from the first item.
         if (state.EntityName == typeof (object).Name)
@@ -359,7 +359,7 @@ internal static class DataExportExtensions
             return dataSet;
         }
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (filterState.EntityClrType == typeof (object))
         {
             // An empty input with object as the type returns a data set with no tables.
@@ -490,7 +490,7 @@ internal static class DataExportExtensions
         if (state.ClrType == null)
             throw new System.Exception("Type cannot be null");
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (state.ClrType == typeof (object))
         {
             // An empty input with object as the type returns an empty table with no columns,
@@ -561,7 +561,7 @@ internal static class DataExportExtensions
         if (state.EntityName == null)
             throw new System.Exception("Type cannot be null");
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (state.EntityName == typeof (object).Name)
         {
             if (list.Count == 0)

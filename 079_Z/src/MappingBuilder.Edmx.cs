@@ -73,9 +73,9 @@ internal partial class MappingBuilder
 		string storeText = storeElement.ToString();
 		string mappingText = mappingElement.ToString();
 
-		model.ConceptualModel = XmlDeserializer.cgh<Schema>(conceptualText);
-		model.StoreModel = XmlDeserializer.cgh<Schema>(storeText);
-		model.MappingModel = XmlDeserializer.cgh<SchemaMapping>(mappingText);
+		model.ConceptualModel = XmlDeserializer.Deserialize<Schema>(conceptualText);
+		model.StoreModel = XmlDeserializer.Deserialize<Schema>(storeText);
+		model.MappingModel = XmlDeserializer.Deserialize<SchemaMapping>(mappingText);
 
 		// Only the first container is kept as the primary one, so each input needs at least one
 		// container or the indexer throws.
