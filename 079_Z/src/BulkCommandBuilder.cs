@@ -264,10 +264,10 @@ internal class BulkCommandBuilder
         for (int row = context.StartIndex; row <= context.EndIndex; row++)
         {
             // This is called once per row, before that row's column values are read.
-            context.ldb.__n9c9f2ae96c0bbc0f4f78bd46();
+            context.Source.MoveNext();
             foreach (ColumnMappingState column in columnMappings)
             {
-                object value = context.ldb.GetValue(column.Metadata);
+                object value = context.Source.GetValue(column.Metadata);
                 // DBNull is stored as null in the bound array.
                 if (value == DBNull.Value)
                     valuesByColumn[column].Add(null);

@@ -117,10 +117,10 @@ internal class BulkExecutor
 
       while (hasMore)
       {
-        action.ldb = action.lcw;
+        action.Source = action.lcw;
 
         var batchStart = start;
-        var batchEnd = Math.Min(start + action.BatchSize, offset + action.ldb.Count) - 1;
+        var batchEnd = Math.Min(start + action.BatchSize, offset + action.Source.Count) - 1;
         action.StartIndex = batchStart;
         action.EndIndex = batchEnd;
 
@@ -171,7 +171,7 @@ internal class BulkExecutor
                 var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
+                  throw new DbBulkOperationConcurrencyException(table, action.Source, action.StartIndex, action.EndIndex);
                 }
 
                 action.ResultTable = null;
@@ -197,7 +197,7 @@ internal class BulkExecutor
                 var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
+                  throw new DbBulkOperationConcurrencyException(table, action.Source, action.StartIndex, action.EndIndex);
                 }
 
                 action.ResultTable = null;
@@ -822,9 +822,9 @@ internal class BulkExecutor
                     DelayBetweenBatches(action, action.BulkOperation);
                   }
 
-                  action.ldb = nextBatch ?? action.lcw;
+                  action.Source = nextBatch ?? action.lcw;
                   var batchStart = start;
-                  var end = action.Kind == ActionKind.Query ? Math.Min(start + action.BatchSize, nextStart + action.ldb.Count) - 1 : Math.Min(start + action.BatchSize, count) - 1;
+                  var end = action.Kind == ActionKind.Query ? Math.Min(start + action.BatchSize, nextStart + action.Source.Count) - 1 : Math.Min(start + action.BatchSize, count) - 1;
                   action.StartIndex = batchStart;
                   action.EndIndex = end;
 
@@ -907,7 +907,7 @@ internal class BulkExecutor
                       var actionRecordCount = action.EndIndex - action.StartIndex + 1;
                       if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.Source, action.StartIndex, action.EndIndex);
                       }
 
                       action.ResultTable = null;
@@ -928,7 +928,7 @@ internal class BulkExecutor
                       var actionRecordCount = action.EndIndex - action.StartIndex + 1;
                       if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.Source, action.StartIndex, action.EndIndex);
                       }
 
                       action.ResultTable = null;
@@ -949,7 +949,7 @@ internal class BulkExecutor
                       var actionRecordCount = action.EndIndex - action.StartIndex + 1;
                       if (action.ResultTable != null && action.ResultTable.Rows.Count < actionRecordCount)
                       {
-                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.ldb, action.StartIndex, action.EndIndex);
+                        throw new DbBulkOperationConcurrencyException(action.ResultTable, action.Source, action.StartIndex, action.EndIndex);
                       }
 
                       action.ResultTable = null;
@@ -1359,10 +1359,10 @@ internal class BulkExecutor
 
       while (hasMore)
       {
-        action.ldb = action.lcw;
+        action.Source = action.lcw;
 
         var batchStart = start;
-        var batchEnd = Math.Min(start + action.BatchSize, offset + action.ldb.Count) - 1;
+        var batchEnd = Math.Min(start + action.BatchSize, offset + action.Source.Count) - 1;
         action.StartIndex = batchStart;
         action.EndIndex = batchEnd;
 
@@ -1413,7 +1413,7 @@ internal class BulkExecutor
                 var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
+                  throw new DbBulkOperationConcurrencyException(table, action.Source, action.StartIndex, action.EndIndex);
                 }
 
                 action.ResultTable = null;
@@ -1439,7 +1439,7 @@ internal class BulkExecutor
                 var expectedRows = action.EndIndex - action.StartIndex + 1;
                 if (table.Rows.Count < expectedRows)
                 {
-                  throw new DbBulkOperationConcurrencyException(table, action.ldb, action.StartIndex, action.EndIndex);
+                  throw new DbBulkOperationConcurrencyException(table, action.Source, action.StartIndex, action.EndIndex);
                 }
 
                 action.ResultTable = null;
