@@ -1,6 +1,6 @@
 using System.Linq;
 
-internal static class BulkOperationExtensions2
+internal static class BulkOperationActionExtensions
 {
 
     internal static System.Action<Z.BulkOperations.BulkOperation<T>> MarkCompleted<T>(this System.Action<Z.BulkOperations.BulkOperation<T>> action) where T : class

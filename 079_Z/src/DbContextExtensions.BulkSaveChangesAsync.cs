@@ -27,7 +27,7 @@ public static partial class DbContextExtensions
     public static async Task BulkSaveChangesAsync(this DbContext @this, CancellationToken cancellationToken)
     {
         Action<BulkOperation> action = null;
-        action = BulkOperationExtensions2.WithCancellation(action, cancellationToken);
+        action = BulkOperationActionExtensions.WithCancellation(action, cancellationToken);
         await Task.Run(() => BulkSaveChanges(@this, action), cancellationToken).ConfigureAwait(false);
     }
 #endif
@@ -48,7 +48,7 @@ public static partial class DbContextExtensions
     /// <param name="cancellationToken">  The cancellation token.</param>
     public static async Task BulkSaveChangesAsync(this DbContext @this, Action<BulkOperation> action, CancellationToken cancellationToken)
     {
-        action = BulkOperationExtensions2.WithCancellation(action, cancellationToken);
+        action = BulkOperationActionExtensions.WithCancellation(action, cancellationToken);
         await Task.Run(() => BulkSaveChanges(@this, action), cancellationToken).ConfigureAwait(false);
     }
 #endif
@@ -73,7 +73,7 @@ public static partial class DbContextExtensions
     public static async Task BulkSaveChangesAsync(this DbContext @this, bool saveChanges, CancellationToken cancellationToken)
     {
         Action<BulkOperation> action = null;
-        action = BulkOperationExtensions2.WithCancellation(action, cancellationToken);
+        action = BulkOperationActionExtensions.WithCancellation(action, cancellationToken);
         await Task.Run(() => BulkSaveChanges(@this, saveChanges, action), cancellationToken).ConfigureAwait(false);
     }
 
@@ -94,7 +94,7 @@ public static partial class DbContextExtensions
     /// <param name="cancellationToken">  The cancellation token.</param>
     public static async Task BulkSaveChangesAsync(this DbContext @this, bool saveChanges, Action<BulkOperation> action, CancellationToken cancellationToken)
     {
-        action = BulkOperationExtensions2.WithCancellation(action, cancellationToken);
+        action = BulkOperationActionExtensions.WithCancellation(action, cancellationToken);
         await Task.Run(() => BulkSaveChanges(@this, saveChanges, action), cancellationToken).ConfigureAwait(false);
     }
 #endif

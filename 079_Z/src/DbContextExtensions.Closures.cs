@@ -20,7 +20,7 @@ public static partial class DbContextExtensions
         // straight to the cancellation wrapper.
         callback = bbe(callback);
         // Wrapped after bbe, so the cancellation hook is layered on top of whatever bbe returns.
-        callback = BulkOperationExtensions2.WithCancellation2<T>(callback, cancellationToken);
+        callback = BulkOperationActionExtensions.WithCancellation2<T>(callback, cancellationToken);
         // ConfigureAwait(false) keeps the continuation off the caller's synchronization context,
         // because nothing after the await needs it.
         await global::System.Threading.Tasks.Task.Run(() => SingleDelete(context, key, callback), cancellationToken).ConfigureAwait(false);
@@ -29,28 +29,28 @@ public static partial class DbContextExtensions
     public static async global::System.Threading.Tasks.Task SingleInsertAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Object entity, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
         configure = bbe(configure);
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         await global::System.Threading.Tasks.Task.Run(() => SingleInsert<T>(context, entity, configure), token).ConfigureAwait(false);
     }
 
     public static async global::System.Threading.Tasks.Task SingleMergeAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Object entity, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
         configure = bbe(configure);
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         await global::System.Threading.Tasks.Task.Run(() => SingleMerge<T>(context, entity, configure), token).ConfigureAwait(false);
     }
 
     public static async global::System.Threading.Tasks.Task SingleSynchronizeAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Object entity, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
         configure = bbe(configure);
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         await global::System.Threading.Tasks.Task.Run(() => SingleSynchronize<T>(context, entity, configure), token).ConfigureAwait(false);
     }
 
     public static async global::System.Threading.Tasks.Task SingleUpdateAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Object entity, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
         configure = bbe(configure);
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         await global::System.Threading.Tasks.Task.Run(() => SingleUpdate<T>(context, entity, configure), token).ConfigureAwait(false);
     }
 
@@ -59,7 +59,7 @@ public static partial class DbContextExtensions
     /// </summary>
     public static async global::System.Threading.Tasks.Task BulkDeleteAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Collections.Generic.IEnumerable<T> entities, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         // If the token is already cancelled, Task.Run never starts the delete and the returned
         // task ends as cancelled.
         await global::System.Threading.Tasks.Task.Run(() => BulkDelete<T>(context, entities, configure), token).ConfigureAwait(false);
@@ -67,7 +67,7 @@ public static partial class DbContextExtensions
 
     public static async global::System.Threading.Tasks.Task BulkInsertAsync<T>(this global::System.Data.Entity.DbContext context, global::System.Collections.Generic.IEnumerable<T> entities, global::System.Action<global::Z.EntityFramework.Extensions.EntityBulkOperation<T>> configure, global::System.Threading.CancellationToken token) where T : class
     {
-        configure = BulkOperationExtensions2.WithCancellation2<T>(configure, token);
+        configure = BulkOperationActionExtensions.WithCancellation2<T>(configure, token);
         await global::System.Threading.Tasks.Task.Run(() => BulkInsert<T>(context, entities, configure), token).ConfigureAwait(false);
     }
 

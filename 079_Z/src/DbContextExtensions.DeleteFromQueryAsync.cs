@@ -26,7 +26,7 @@ public static partial class DbContextExtensions
         // The cancellation token is folded into the options before the work starts, so the
         // synchronous BulkMerge sees it as well as Task.Run; a token cancelled before the task is
         // scheduled makes the returned task end cancelled without running the merge.
-        options = BulkOperationExtensions2.WithCancellation2<T>(options, cancellationToken);
+        options = BulkOperationActionExtensions.WithCancellation2<T>(options, cancellationToken);
         // ConfigureAwait(false) keeps the continuation off the caller's synchronization context,
         // so a caller that blocks on the returned task does not deadlock. The context is captured
         // by the lambda and used on a pool thread, so it must not be used elsewhere until the task
@@ -44,7 +44,7 @@ public static partial class DbContextExtensions
     {
         // The token is attached to the options as well as passed to Task.Run; Task.Run alone only
         // prevents the start and cannot stop BulkSynchronize once it is running.
-        options = BulkOperationExtensions2.WithCancellation2<T>(options, cancellationToken);
+        options = BulkOperationActionExtensions.WithCancellation2<T>(options, cancellationToken);
         await System.Threading.Tasks.Task.Run(() => BulkSynchronize<T>(context, entities, options), cancellationToken).ConfigureAwait(false);
     }
 
@@ -58,7 +58,7 @@ public static partial class DbContextExtensions
     {
         // The wrapped options replace the caller's delegate, so any configuration the caller
         // supplied is still applied, with the cancellation token added.
-        options = BulkOperationExtensions2.WithCancellation2<T>(options, cancellationToken);
+        options = BulkOperationActionExtensions.WithCancellation2<T>(options, cancellationToken);
         await System.Threading.Tasks.Task.Run(() => BulkUpdate<T>(context, entities, options), cancellationToken).ConfigureAwait(false);
     }
 

@@ -35,7 +35,7 @@ public static partial class DbContextExtensions
         where TEntity : class
     {
         bulkOperationAction = WrapSingleOperationAction(bulkOperationAction);
-        bulkOperationAction = BulkOperationExtensions2.WithCancellation2(bulkOperationAction, cancellationToken);
+        bulkOperationAction = BulkOperationActionExtensions.WithCancellation2(bulkOperationAction, cancellationToken);
 
         // Task.Run is given the token as well, so a token cancelled before scheduling fails the
         // task without touching the database.
@@ -50,7 +50,7 @@ public static partial class DbContextExtensions
         where TEntity : class
     {
         bulkOperationAction = WrapSingleOperationAction(bulkOperationAction);
-        bulkOperationAction = BulkOperationExtensions2.WithCancellation2(bulkOperationAction, cancellationToken);
+        bulkOperationAction = BulkOperationActionExtensions.WithCancellation2(bulkOperationAction, cancellationToken);
 
         await Task.Run(() => SingleInsert(dbContext, entity, bulkOperationAction), cancellationToken).ConfigureAwait(false);
     }
@@ -63,7 +63,7 @@ public static partial class DbContextExtensions
         where TEntity : class
     {
         bulkOperationAction = WrapSingleOperationAction(bulkOperationAction);
-        bulkOperationAction = BulkOperationExtensions2.WithCancellation2(bulkOperationAction, cancellationToken);
+        bulkOperationAction = BulkOperationActionExtensions.WithCancellation2(bulkOperationAction, cancellationToken);
 
         await Task.Run(() => SingleMerge(dbContext, entity, bulkOperationAction), cancellationToken).ConfigureAwait(false);
     }
@@ -76,7 +76,7 @@ public static partial class DbContextExtensions
         where TEntity : class
     {
         bulkOperationAction = WrapSingleOperationAction(bulkOperationAction);
-        bulkOperationAction = BulkOperationExtensions2.WithCancellation2(bulkOperationAction, cancellationToken);
+        bulkOperationAction = BulkOperationActionExtensions.WithCancellation2(bulkOperationAction, cancellationToken);
 
         await Task.Run(() => SingleUpdate(dbContext, entity, bulkOperationAction), cancellationToken).ConfigureAwait(false);
     }
@@ -89,7 +89,7 @@ public static partial class DbContextExtensions
         where TEntity : class
     {
         bulkOperationAction = WrapSingleOperationAction(bulkOperationAction);
-        bulkOperationAction = BulkOperationExtensions2.WithCancellation2(bulkOperationAction, cancellationToken);
+        bulkOperationAction = BulkOperationActionExtensions.WithCancellation2(bulkOperationAction, cancellationToken);
 
         await Task.Run(() => SingleSynchronize(dbContext, entity, bulkOperationAction), cancellationToken).ConfigureAwait(false);
     }

@@ -292,7 +292,7 @@ public static partial class DbContextExtensions
 	{
 		// The factory is passed through MarkCompleted2, and only its result reaches BulkDelete.
 		// Passing the caller's factory directly would skip that step.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		@this.BulkDelete(type, new List<object>() { entity }, bulkOperationFactory);
 	}
@@ -485,7 +485,7 @@ public static partial class DbContextExtensions
 	{
 		// As in the synchronous overload, only the factory returned by MarkCompleted2 reaches
 		// BulkDeleteAsync.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		return @this.BulkDeleteAsync(type, new List<object>() { entity }, bulkOperationFactory, cancellationToken);
 	}
@@ -618,7 +618,7 @@ public static partial class DbContextExtensions
 	{
 		// Only the factory returned by MarkCompleted2 reaches BulkInsert. The caller's factory is
 		// never passed on directly.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		@this.BulkInsert(type, new List<object>() { entity }, bulkOperationFactory);
 	}
@@ -708,7 +708,7 @@ public static partial class DbContextExtensions
 	public static Task SingleInsertAsync(this DbContext @this, Type type, object entity, Action<BulkOperation> bulkOperationFactory, CancellationToken cancellationToken)
 	{
 		// Only the factory returned by MarkCompleted2 reaches BulkInsertAsync.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		return @this.BulkInsertAsync(type, new List<object>() { entity }, bulkOperationFactory, cancellationToken);
 	}
@@ -793,7 +793,7 @@ public static partial class DbContextExtensions
 	public static void SingleMerge(this DbContext @this, Type type, object entity, Action<BulkOperation> bulkOperationFactory)
 	{
 		// Only the factory returned by MarkCompleted2 reaches BulkMerge.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		@this.BulkMerge(type, new List<object>() { entity }, bulkOperationFactory);
 	}
@@ -883,7 +883,7 @@ public static partial class DbContextExtensions
 	public static Task SingleMergeAsync(this DbContext @this, Type type, object entity, Action<BulkOperation> bulkOperationFactory, CancellationToken cancellationToken)
 	{
 		// Only the factory returned by MarkCompleted2 reaches BulkMerge.
-		bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+		bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
 		return @this.BulkMergeAsync(type, new List<object>() { entity }, bulkOperationFactory, cancellationToken);
 	}

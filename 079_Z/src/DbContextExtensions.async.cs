@@ -125,7 +125,7 @@ public static partial class DbContextExtensions
     {
         // The factory is wrapped by MarkCompleted2 before the single entity is sent on as a
         // one-item list.
-        bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+        bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
         return @this.BulkSynchronizeAsync(type, new List<object> { entity }, bulkOperationFactory, cancellationToken);
     }
@@ -250,7 +250,7 @@ public static partial class DbContextExtensions
     {
         // The factory is wrapped the same way as in the asynchronous non-generic overloads before
         // the one-item update.
-        bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+        bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
         @this.BulkUpdate(type, new List<object> { entity }, bulkOperationFactory);
     }
@@ -397,7 +397,7 @@ public static partial class DbContextExtensions
     public static Task SingleUpdateAsync(this System.Data.Entity.DbContext @this, Type type, Object entity, Action<BulkOperation> bulkOperationFactory, CancellationToken cancellationToken)
     {
         // The factory is wrapped before the one-item list is sent to BulkUpdateAsync.
-        bulkOperationFactory = BulkOperationExtensions2.MarkCompleted2(bulkOperationFactory);
+        bulkOperationFactory = BulkOperationActionExtensions.MarkCompleted2(bulkOperationFactory);
 
         return @this.BulkUpdateAsync(type, new List<object> { entity }, bulkOperationFactory, cancellationToken);
     }
