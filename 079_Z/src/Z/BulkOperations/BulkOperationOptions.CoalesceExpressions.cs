@@ -17,7 +17,7 @@ namespace Z.BulkOperations
         {
             // The getter casts the stored field back to the expression type. A null field comes
             // back as null, because a reference cast of null does not throw.
-            get { return (Expression<Func<object, object>>)CustomMappingExpression22; }
+            get { return (Expression<Func<object, object>>)IgnoreOnMergeMatchedAndOneNotConditionLambda; }
             set
             {
                 // A fresh setter is created on every assignment, so each queued action keeps the
@@ -30,7 +30,7 @@ namespace Z.BulkOperations
                 setter.IgnoreOnMergeMatchedAndOneNotConditionExpressionValue = value;
                 // The field is updated at once, so the getter shows the new expression before any
                 // queued action has been applied to a BulkOperation.
-                CustomMappingExpression22 = setter.IgnoreOnMergeMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnMergeMatchedAndOneNotConditionLambda = setter.IgnoreOnMergeMatchedAndOneNotConditionExpressionValue;
                 // Every assignment adds one more action and never replaces an earlier one. Setting
                 // this property twice leaves two actions in PendingActions, in assignment order.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnMergeMatchedAndOneNotConditionExpression));
@@ -43,12 +43,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnDeleteMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression23; }
+            get { return (Expression<Func<object, object>>)IgnoreOnDeleteMatchedAndConditionLambda; }
             set
             {
                 var setter = new IgnoreOnDeleteMatchedAndConditionExpressionSetter();
                 setter.IgnoreOnDeleteMatchedAndConditionExpressionValue = value;
-                CustomMappingExpression23 = setter.IgnoreOnDeleteMatchedAndConditionExpressionValue;
+                IgnoreOnDeleteMatchedAndConditionLambda = setter.IgnoreOnDeleteMatchedAndConditionExpressionValue;
                 // This follows the same rule as the merge setter: each assignment, including one
                 // of null, queues its own action bound to that assignment's setter.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnDeleteMatchedAndConditionExpression));
@@ -61,12 +61,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnDeleteMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression24; }
+            get { return (Expression<Func<object, object>>)IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
             set
             {
                 var setter = new IgnoreOnDeleteMatchedAndOneNotConditionExpressionSetter();
                 setter.IgnoreOnDeleteMatchedAndOneNotConditionExpressionValue = value;
-                CustomMappingExpression24 = setter.IgnoreOnDeleteMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnDeleteMatchedAndOneNotConditionLambda = setter.IgnoreOnDeleteMatchedAndOneNotConditionExpressionValue;
                 // Each assignment adds one more action here, so repeated assignments stay queued
                 // in order.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnDeleteMatchedAndOneNotConditionExpression));
@@ -79,12 +79,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnUpdateMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression25; }
+            get { return (Expression<Func<object, object>>)IgnoreOnUpdateMatchedAndConditionLambda; }
             set
             {
                 var setter = new IgnoreOnUpdateMatchedAndConditionExpressionSetter();
                 setter.IgnoreOnUpdateMatchedAndConditionExpressionValue = value;
-                CustomMappingExpression25 = setter.IgnoreOnUpdateMatchedAndConditionExpressionValue;
+                IgnoreOnUpdateMatchedAndConditionLambda = setter.IgnoreOnUpdateMatchedAndConditionExpressionValue;
                 // As with the other ignore conditions, every set queues a separate action rather
                 // than overwriting a queued one.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnUpdateMatchedAndConditionExpression));
@@ -97,12 +97,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnUpdateMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression26; }
+            get { return (Expression<Func<object, object>>)IgnoreOnUpdateMatchedAndOneNotConditionLambda; }
             set
             {
                 var setter = new IgnoreOnUpdateMatchedAndOneNotConditionExpressionSetter();
                 setter.IgnoreOnUpdateMatchedAndOneNotConditionExpressionValue = value;
-                CustomMappingExpression26 = setter.IgnoreOnUpdateMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnUpdateMatchedAndOneNotConditionLambda = setter.IgnoreOnUpdateMatchedAndOneNotConditionExpressionValue;
                 // Each assignment adds one more action, in assignment order.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnUpdateMatchedAndOneNotConditionExpression));
             }
@@ -114,12 +114,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnSynchronizeMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression27; }
+            get { return (Expression<Func<object, object>>)IgnoreOnSynchronizeMatchedAndConditionLambda; }
             set
             {
                 var setter = new IgnoreOnSynchronizeMatchedAndConditionExpressionSetter();
                 setter.IgnoreOnSynchronizeMatchedAndConditionExpressionValue = value;
-                CustomMappingExpression27 = setter.IgnoreOnSynchronizeMatchedAndConditionExpressionValue;
+                IgnoreOnSynchronizeMatchedAndConditionLambda = setter.IgnoreOnSynchronizeMatchedAndConditionExpressionValue;
                 // Each assignment adds one more action, in assignment order.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnSynchronizeMatchedAndConditionExpression));
             }
@@ -132,12 +132,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression28; }
+            get { return (Expression<Func<object, object>>)IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
             set
             {
                 var setter = new IgnoreOnSynchronizeMatchedAndOneNotConditionExpressionSetter();
                 setter.IgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue = value;
-                CustomMappingExpression28 = setter.IgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = setter.IgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue;
                 // Each assignment adds one more action, in assignment order.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyIgnoreOnSynchronizeMatchedAndOneNotConditionExpression));
             }
@@ -149,7 +149,7 @@ namespace Z.BulkOperations
         public Expression<Func<object, object>> CoalesceOnMergeUpdateExpression
         {
             // The source coalesce expression is kept in its own Lambda field, apart from the
-            // numbered mapping fields used by the ignore conditions.
+            // fields used by the ignore conditions.
             get { return (Expression<Func<object, object>>)CoalesceOnMergeUpdateLambda; }
             set
             {
@@ -253,12 +253,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> OnMergeUpdateInputExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression35; }
+            get { return (Expression<Func<object, object>>)OnMergeUpdateInputLambda; }
             set
             {
                 var setter = new OnMergeUpdateInputExpressionSetter();
                 setter.OnMergeUpdateInputExpressionValue = value;
-                CustomMappingExpression35 = setter.OnMergeUpdateInputExpressionValue;
+                OnMergeUpdateInputLambda = setter.OnMergeUpdateInputExpressionValue;
                 // The merge update input columns are queued apart from the merge insert columns
                 // below. Setting one never touches the other.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyOnMergeUpdateInputExpression));
@@ -270,12 +270,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> OnMergeInsertInputExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression36; }
+            get { return (Expression<Func<object, object>>)OnMergeInsertInputLambda; }
             set
             {
                 var setter = new OnMergeInsertInputExpressionSetter();
                 setter.OnMergeInsertInputExpressionValue = value;
-                CustomMappingExpression36 = setter.OnMergeInsertInputExpressionValue;
+                OnMergeInsertInputLambda = setter.OnMergeInsertInputExpressionValue;
                 // Each insert-input assignment adds its own action.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyOnMergeInsertInputExpression));
             }
@@ -286,12 +286,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> OnSynchronizeUpdateInputExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression37; }
+            get { return (Expression<Func<object, object>>)OnSynchronizeUpdateInputLambda; }
             set
             {
                 var setter = new OnSynchronizeUpdateInputExpressionSetter();
                 setter.OnSynchronizeUpdateInputExpressionValue = value;
-                CustomMappingExpression37 = setter.OnSynchronizeUpdateInputExpressionValue;
+                OnSynchronizeUpdateInputLambda = setter.OnSynchronizeUpdateInputExpressionValue;
                 // Synchronize update and insert inputs use different fields and different setters,
                 // so each keeps its own value.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyOnSynchronizeUpdateInputExpression));
@@ -303,12 +303,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<object, object>> OnSynchronizeInsertInputExpression
         {
-            get { return (Expression<Func<object, object>>)CustomMappingExpression38; }
+            get { return (Expression<Func<object, object>>)OnSynchronizeInsertInputLambda; }
             set
             {
                 var setter = new OnSynchronizeInsertInputExpressionSetter();
                 setter.OnSynchronizeInsertInputExpressionValue = value;
-                CustomMappingExpression38 = setter.OnSynchronizeInsertInputExpressionValue;
+                OnSynchronizeInsertInputLambda = setter.OnSynchronizeInsertInputExpressionValue;
                 // Each insert-input assignment adds its own action.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyOnSynchronizeInsertInputExpression));
             }

@@ -13,28 +13,26 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// These fields back the public expression properties below. Each property's getter casts
-        /// its field back to Expression&lt;Func&lt;object, object&gt;&gt;. The numbered fields are
-        /// not used in numeric order: 06 backs IgnoreColumnOutputExpression, 07 to 10 back the
-        /// Merge and Synchronize ignore properties, 11 and 12 back IgnoreOnInsert and
-        /// IgnoreOnUpdate, and 13 to 18 back the matched-condition properties. Check the property,
-        /// not the number, before reusing a field.
+        /// its field back to Expression&lt;Func&lt;object, object&gt;&gt;. Each field is named after
+        /// the property it backs: IgnoreColumnOutputLambda backs IgnoreColumnOutputExpression, and
+        /// so on.
         /// </summary>
         internal LambdaExpression ColumnOutputLambda;
         internal LambdaExpression ColumnPrimaryKeyLambda;
         internal LambdaExpression ColumnSynchronizeDeleteKeySubsetLambda;
-        internal LambdaExpression CustomMappingExpression06;
-        internal LambdaExpression CustomMappingExpression07;
-        internal LambdaExpression CustomMappingExpression08;
-        internal LambdaExpression CustomMappingExpression09;
-        internal LambdaExpression CustomMappingExpression10;
-        internal LambdaExpression CustomMappingExpression11;
-        internal LambdaExpression CustomMappingExpression12;
-        internal LambdaExpression CustomMappingExpression13;
-        internal LambdaExpression CustomMappingExpression14;
-        internal LambdaExpression CustomMappingExpression15;
-        internal LambdaExpression CustomMappingExpression16;
-        internal LambdaExpression CustomMappingExpression17;
-        internal LambdaExpression CustomMappingExpression18;
+        internal LambdaExpression IgnoreColumnOutputLambda;
+        internal LambdaExpression IgnoreOnMergeInsertLambda;
+        internal LambdaExpression IgnoreOnMergeUpdateLambda;
+        internal LambdaExpression IgnoreOnSynchronizeInsertLambda;
+        internal LambdaExpression IgnoreOnSynchronizeUpdateLambda;
+        internal LambdaExpression IgnoreOnInsertLambda;
+        internal LambdaExpression IgnoreOnUpdateLambda;
+        internal LambdaExpression MergeMatchedAndConditionLambda;
+        internal LambdaExpression MergeMatchedAndOneNotConditionLambda;
+        internal LambdaExpression UpdateMatchedAndConditionLambda;
+        internal LambdaExpression UpdateMatchedAndOneNotConditionLambda;
+        internal LambdaExpression DeleteMatchedAndConditionLambda;
+        internal LambdaExpression DeleteMatchedAndOneNotConditionLambda;
         internal LambdaExpression SynchronizeMatchedAndConditionLambda;
         internal LambdaExpression SynchronizeMatchedAndOneNotConditionLambda;
         internal LambdaExpression IgnoreOnMergeMatchedAndConditionLambda;
@@ -123,50 +121,48 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> IgnoreColumnOutputExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression06; }
+            get { return (Expression<Func<object, object>>) IgnoreColumnOutputLambda; }
             set
             {
-                // This is stored in CustomMappingExpression06, not in a field named after the
-                // property.
+                // This is stored in IgnoreColumnOutputLambda.
                 var setter = new IgnoreColumnOutputExpressionSetter();
                 setter.IgnoreColumnOutputExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreColumnOutputExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression06 = setter.IgnoreColumnOutputExpressionValue;
+                IgnoreColumnOutputLambda = setter.IgnoreColumnOutputExpressionValue;
             }
         }
 
         /// <summary>
-        /// This is stored in CustomMappingExpression11. The number is out of sequence with the
-        /// merge and synchronize ignore fields, which use 07 to 10.
+        /// This is stored in IgnoreOnInsertLambda.
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnInsertExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression11; }
+            get { return (Expression<Func<object, object>>) IgnoreOnInsertLambda; }
             set
             {
                 var setter = new IgnoreOnInsertExpressionSetter();
                 setter.IgnoreOnInsertExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnInsertExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression11 = setter.IgnoreOnInsertExpressionValue;
+                IgnoreOnInsertLambda = setter.IgnoreOnInsertExpressionValue;
             }
         }
 
         /// <summary>
-        /// This is stored in CustomMappingExpression12, right after the insert counterpart's field
-        /// 11.
+        /// This is stored in IgnoreOnUpdateLambda, beside the insert counterpart's
+        /// IgnoreOnInsertLambda.
         /// </summary>
         public Expression<Func<object, object>> IgnoreOnUpdateExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression12; }
+            get { return (Expression<Func<object, object>>) IgnoreOnUpdateLambda; }
             set
             {
                 var setter = new IgnoreOnUpdateExpressionSetter();
                 setter.IgnoreOnUpdateExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnUpdateExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression12 = setter.IgnoreOnUpdateExpressionValue;
+                IgnoreOnUpdateLambda = setter.IgnoreOnUpdateExpressionValue;
             }
         }
 
@@ -178,16 +174,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> IgnoreOnMergeInsertExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression07; }
+            get { return (Expression<Func<object, object>>) IgnoreOnMergeInsertLambda; }
             set
             {
-                // This is stored in CustomMappingExpression07. Field 08 holds the matching update
-                // setting.
+                // This is stored in IgnoreOnMergeInsertLambda. IgnoreOnMergeUpdateLambda holds the
+                // matching update setting.
                 var setter = new IgnoreOnMergeInsertExpressionSetter();
                 setter.IgnoreOnMergeInsertExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnMergeInsertExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression07 = setter.IgnoreOnMergeInsertExpressionValue;
+                IgnoreOnMergeInsertLambda = setter.IgnoreOnMergeInsertExpressionValue;
             }
         }
 
@@ -199,16 +195,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> IgnoreOnMergeUpdateExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression08; }
+            get { return (Expression<Func<object, object>>) IgnoreOnMergeUpdateLambda; }
             set
             {
-                // This is stored in CustomMappingExpression08. It pairs with
-                // IgnoreOnMergeInsertExpression in 07.
+                // This is stored in IgnoreOnMergeUpdateLambda. It pairs with
+                // IgnoreOnMergeInsertExpression in IgnoreOnMergeInsertLambda.
                 var setter = new IgnoreOnMergeUpdateExpressionSetter();
                 setter.IgnoreOnMergeUpdateExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnMergeUpdateExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression08 = setter.IgnoreOnMergeUpdateExpressionValue;
+                IgnoreOnMergeUpdateLambda = setter.IgnoreOnMergeUpdateExpressionValue;
             }
         }
 
@@ -220,16 +216,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> IgnoreOnSynchronizeInsertExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression09; }
+            get { return (Expression<Func<object, object>>) IgnoreOnSynchronizeInsertLambda; }
             set
             {
-                // This is stored in CustomMappingExpression09. Field 10 holds the matching update
-                // setting.
+                // This is stored in IgnoreOnSynchronizeInsertLambda. IgnoreOnSynchronizeUpdateLambda
+                // holds the matching update setting.
                 var setter = new IgnoreOnSynchronizeInsertExpressionSetter();
                 setter.IgnoreOnSynchronizeInsertExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnSynchronizeInsertExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression09 = setter.IgnoreOnSynchronizeInsertExpressionValue;
+                IgnoreOnSynchronizeInsertLambda = setter.IgnoreOnSynchronizeInsertExpressionValue;
             }
         }
 
@@ -241,16 +237,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> IgnoreOnSynchronizeUpdateExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression10; }
+            get { return (Expression<Func<object, object>>) IgnoreOnSynchronizeUpdateLambda; }
             set
             {
-                // This is stored in CustomMappingExpression10. It pairs with
-                // IgnoreOnSynchronizeInsertExpression in 09.
+                // This is stored in IgnoreOnSynchronizeUpdateLambda. It pairs with
+                // IgnoreOnSynchronizeInsertExpression in IgnoreOnSynchronizeInsertLambda.
                 var setter = new IgnoreOnSynchronizeUpdateExpressionSetter();
                 setter.IgnoreOnSynchronizeUpdateExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyIgnoreOnSynchronizeUpdateExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression10 = setter.IgnoreOnSynchronizeUpdateExpressionValue;
+                IgnoreOnSynchronizeUpdateLambda = setter.IgnoreOnSynchronizeUpdateExpressionValue;
             }
         }
 
@@ -262,15 +258,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> MergeMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression13; }
+            get { return (Expression<Func<object, object>>) MergeMatchedAndConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression13. The "one not" variant uses 14.
+                // This is stored in MergeMatchedAndConditionLambda. The "one not" variant uses
+                // MergeMatchedAndOneNotConditionLambda.
                 var setter = new MergeMatchedAndConditionExpressionSetter();
                 setter.MergeMatchedAndConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyMergeMatchedAndConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression13 = setter.MergeMatchedAndConditionExpressionValue;
+                MergeMatchedAndConditionLambda = setter.MergeMatchedAndConditionExpressionValue;
             }
         }
 
@@ -282,16 +279,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> MergeMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression14; }
+            get { return (Expression<Func<object, object>>) MergeMatchedAndOneNotConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression14. It is queued on its own,
-                // independently of the plain matched-and condition in 13.
+                // This is stored in MergeMatchedAndOneNotConditionLambda. It is queued on its own,
+                // independently of the plain matched-and condition in MergeMatchedAndConditionLambda.
                 var setter = new MergeMatchedAndOneNotConditionExpressionSetter();
                 setter.MergeMatchedAndOneNotConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyMergeMatchedAndOneNotConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression14 = setter.MergeMatchedAndOneNotConditionExpressionValue;
+                MergeMatchedAndOneNotConditionLambda = setter.MergeMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -303,15 +300,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> UpdateMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression15; }
+            get { return (Expression<Func<object, object>>) UpdateMatchedAndConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression15. The "one not" variant uses 16.
+                // This is stored in UpdateMatchedAndConditionLambda. The "one not" variant uses
+                // UpdateMatchedAndOneNotConditionLambda.
                 var setter = new UpdateMatchedAndConditionExpressionSetter();
                 setter.UpdateMatchedAndConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyUpdateMatchedAndConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression15 = setter.UpdateMatchedAndConditionExpressionValue;
+                UpdateMatchedAndConditionLambda = setter.UpdateMatchedAndConditionExpressionValue;
             }
         }
 
@@ -323,16 +321,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> UpdateMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression16; }
+            get { return (Expression<Func<object, object>>) UpdateMatchedAndOneNotConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression16. It is a separate queued action from
-                // the plain update condition in 15.
+                // This is stored in UpdateMatchedAndOneNotConditionLambda. It is a separate queued action from
+                // the plain update condition in UpdateMatchedAndConditionLambda.
                 var setter = new UpdateMatchedAndOneNotConditionExpressionSetter();
                 setter.UpdateMatchedAndOneNotConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyUpdateMatchedAndOneNotConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression16 = setter.UpdateMatchedAndOneNotConditionExpressionValue;
+                UpdateMatchedAndOneNotConditionLambda = setter.UpdateMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -344,15 +342,16 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> DeleteMatchedAndConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression17; }
+            get { return (Expression<Func<object, object>>) DeleteMatchedAndConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression17. The "one not" variant uses 18.
+                // This is stored in DeleteMatchedAndConditionLambda. The "one not" variant uses
+                // DeleteMatchedAndOneNotConditionLambda.
                 var setter = new DeleteMatchedAndConditionExpressionSetter();
                 setter.DeleteMatchedAndConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyDeleteMatchedAndConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression17 = setter.DeleteMatchedAndConditionExpressionValue;
+                DeleteMatchedAndConditionLambda = setter.DeleteMatchedAndConditionExpressionValue;
             }
         }
 
@@ -364,15 +363,15 @@ namespace Z.BulkOperations
         /// </value>
         public Expression<Func<object, object>> DeleteMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<object, object>>) CustomMappingExpression18; }
+            get { return (Expression<Func<object, object>>) DeleteMatchedAndOneNotConditionLambda; }
             set
             {
-                // This is stored in CustomMappingExpression18, the last numbered field.
+                // This is stored in DeleteMatchedAndOneNotConditionLambda.
                 var setter = new DeleteMatchedAndOneNotConditionExpressionSetter();
                 setter.DeleteMatchedAndOneNotConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplyDeleteMatchedAndOneNotConditionExpression;
                 PendingActions.Add(action);
-                CustomMappingExpression18 = setter.DeleteMatchedAndOneNotConditionExpressionValue;
+                DeleteMatchedAndOneNotConditionLambda = setter.DeleteMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -387,8 +386,6 @@ namespace Z.BulkOperations
             get { return (Expression<Func<object, object>>) SynchronizeMatchedAndConditionLambda; }
             set
             {
-                // Unlike the Merge, Update and Delete conditions, this uses a named field instead
-                // of a numbered CustomMappingExpression field.
                 var setter = new SynchronizeMatchedAndConditionExpressionSetter();
                 setter.SynchronizeMatchedAndConditionExpressionValue = value;
                 Action<BulkOperation> action = setter.ApplySynchronizeMatchedAndConditionExpression;

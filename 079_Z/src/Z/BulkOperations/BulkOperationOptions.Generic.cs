@@ -161,13 +161,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnInsertExpression
         {
-            // Despite the generic field name, this slot belongs only to IgnoreOnInsertExpression.
-            // Reusing a numbered field for another property would make the two overwrite each
-            // other.
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression11; }
+            // This slot belongs only to IgnoreOnInsertExpression. Reusing the field for another
+            // property would make the two overwrite each other.
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnInsertLambda; }
             set
             {
-                CustomMappingExpression11 = value;
+                IgnoreOnInsertLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnInsertExpression = value);
             }
         }
@@ -179,12 +178,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreColumnOutputExpression
         {
-            // Field numbers do not follow property order: 06 is the output ignore list and 11 is
-            // the insert ignore list. Check the name before touching a field.
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression06; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreColumnOutputLambda; }
             set
             {
-                CustomMappingExpression06 = value;
+                IgnoreColumnOutputLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreColumnOutputExpression = value);
             }
         }
@@ -195,10 +192,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnUpdateExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression12; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateLambda; }
             set
             {
-                CustomMappingExpression12 = value;
+                IgnoreOnUpdateLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnUpdateExpression = value);
             }
         }
@@ -209,12 +206,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnMergeInsertExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression07; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeInsertLambda; }
             set
             {
                 // The ignore lists are per action, so ignoring a column on merge insert does not
                 // ignore it on plain insert or synchronize insert.
-                CustomMappingExpression07 = value;
+                IgnoreOnMergeInsertLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnMergeInsertExpression = value);
             }
         }
@@ -225,10 +222,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnMergeUpdateExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression08; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeUpdateLambda; }
             set
             {
-                CustomMappingExpression08 = value;
+                IgnoreOnMergeUpdateLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnMergeUpdateExpression = value);
             }
         }
@@ -239,10 +236,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnSynchronizeInsertExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression09; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeInsertLambda; }
             set
             {
-                CustomMappingExpression09 = value;
+                IgnoreOnSynchronizeInsertLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnSynchronizeInsertExpression = value);
             }
         }
@@ -253,10 +250,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnSynchronizeUpdateExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression10; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeUpdateLambda; }
             set
             {
-                CustomMappingExpression10 = value;
+                IgnoreOnSynchronizeUpdateLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnSynchronizeUpdateExpression = value);
             }
         }
@@ -266,13 +263,12 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> MergeMatchedAndConditionExpression
         {
-            // Condition columns for MERGE, update, delete and synchronize use separate fields, 13
-            // to 18 plus the named Synchronize fields. Each also has a matching Ignore* property
-            // further down.
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression13; }
+            // Condition columns for MERGE, update, delete and synchronize use separate fields.
+            // Each also has a matching Ignore* property further down.
+            get { return (Expression<Func<TEntity, object>>)MergeMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression13 = value;
+                MergeMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).MergeMatchedAndConditionExpression = value);
             }
         }
@@ -282,10 +278,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> MergeMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression14; }
+            get { return (Expression<Func<TEntity, object>>)MergeMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression14 = value;
+                MergeMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).MergeMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -295,10 +291,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> UpdateMatchedAndConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression15; }
+            get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression15 = value;
+                UpdateMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).UpdateMatchedAndConditionExpression = value);
             }
         }
@@ -308,10 +304,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> UpdateMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression16; }
+            get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression16 = value;
+                UpdateMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).UpdateMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -321,10 +317,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> DeleteMatchedAndConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression17; }
+            get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression17 = value;
+                DeleteMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).DeleteMatchedAndConditionExpression = value);
             }
         }
@@ -334,10 +330,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> DeleteMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression18; }
+            get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression18 = value;
+                DeleteMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).DeleteMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -374,8 +370,6 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndConditionExpression
         {
-            // This slot has a named field, while its siblings below use numbered fields 22 to 28.
-            // Both kinds are read and written the same way.
             get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndConditionLambda; }
             set
             {
@@ -390,10 +384,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression22; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression22 = value;
+                IgnoreOnMergeMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnMergeMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -404,10 +398,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression23; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression23 = value;
+                IgnoreOnDeleteMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnDeleteMatchedAndConditionExpression = value);
             }
         }
@@ -418,10 +412,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression24; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression24 = value;
+                IgnoreOnDeleteMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnDeleteMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -432,10 +426,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression25; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression25 = value;
+                IgnoreOnUpdateMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnUpdateMatchedAndConditionExpression = value);
             }
         }
@@ -446,10 +440,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression26; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression26 = value;
+                IgnoreOnUpdateMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnUpdateMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -460,10 +454,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression27; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndConditionLambda; }
             set
             {
-                CustomMappingExpression27 = value;
+                IgnoreOnSynchronizeMatchedAndConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnSynchronizeMatchedAndConditionExpression = value);
             }
         }
@@ -474,10 +468,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression28; }
+            get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
             set
             {
-                CustomMappingExpression28 = value;
+                IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).IgnoreOnSynchronizeMatchedAndOneNotConditionExpression = value);
             }
         }
@@ -580,11 +574,11 @@ namespace Z.BulkOperations
         public Expression<Func<TEntity, object>> OnMergeUpdateInputExpression
         {
             // The four On*InputExpression properties map one column per action, to shape what a
-            // MERGE or SYNCHRONIZE writes. Each has its own field, 35 to 38.
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression35; }
+            // MERGE or SYNCHRONIZE writes. Each has its own field.
+            get { return (Expression<Func<TEntity, object>>)OnMergeUpdateInputLambda; }
             set
             {
-                CustomMappingExpression35 = value;
+                OnMergeUpdateInputLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).OnMergeUpdateInputExpression = value);
             }
         }
@@ -594,10 +588,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> OnMergeInsertInputExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression36; }
+            get { return (Expression<Func<TEntity, object>>)OnMergeInsertInputLambda; }
             set
             {
-                CustomMappingExpression36 = value;
+                OnMergeInsertInputLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).OnMergeInsertInputExpression = value);
             }
         }
@@ -607,10 +601,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> OnSynchronizeUpdateInputExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression37; }
+            get { return (Expression<Func<TEntity, object>>)OnSynchronizeUpdateInputLambda; }
             set
             {
-                CustomMappingExpression37 = value;
+                OnSynchronizeUpdateInputLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).OnSynchronizeUpdateInputExpression = value);
             }
         }
@@ -620,10 +614,10 @@ namespace Z.BulkOperations
         /// </summary>
         public Expression<Func<TEntity, object>> OnSynchronizeInsertInputExpression
         {
-            get { return (Expression<Func<TEntity, object>>)CustomMappingExpression38; }
+            get { return (Expression<Func<TEntity, object>>)OnSynchronizeInsertInputLambda; }
             set
             {
-                CustomMappingExpression38 = value;
+                OnSynchronizeInsertInputLambda = value;
                 PendingActions.Add(batch => ((BulkOperation<TEntity>)batch).OnSynchronizeInsertInputExpression = value);
             }
         }

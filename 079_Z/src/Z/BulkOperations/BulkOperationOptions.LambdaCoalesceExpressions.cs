@@ -74,7 +74,7 @@ namespace Z.BulkOperations
         {
             // The backing field has a different name from the property, but the getter and setter
             // use the same field, so the value reads back as assigned.
-            get { return CustomMappingExpression22; }
+            get { return IgnoreOnMergeMatchedAndOneNotConditionLambda; }
             set
             {
                 // Each ignore-on-merge setting has its own state type and queued step. Setting the
@@ -82,7 +82,7 @@ namespace Z.BulkOperations
                 var state = new IgnoreOnMergeMatchedOneNotConditionState();
                 state.LambdaIgnoreOnMergeMatchedAndOneNotConditionExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaIgnoreOnMergeMatchedAndOneNotConditionExpression);
-                CustomMappingExpression22 = state.LambdaIgnoreOnMergeMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnMergeMatchedAndOneNotConditionLambda = state.LambdaIgnoreOnMergeMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -91,7 +91,7 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndConditionExpression
         {
-            get { return CustomMappingExpression23; }
+            get { return IgnoreOnDeleteMatchedAndConditionLambda; }
             set
             {
                 // The delete settings follow the same rule: one new state object and one queued
@@ -99,7 +99,7 @@ namespace Z.BulkOperations
                 var state = new IgnoreOnDeleteMatchedConditionState();
                 state.LambdaIgnoreOnDeleteMatchedAndConditionExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaIgnoreOnDeleteMatchedAndConditionExpression);
-                CustomMappingExpression23 = state.LambdaIgnoreOnDeleteMatchedAndConditionExpressionValue;
+                IgnoreOnDeleteMatchedAndConditionLambda = state.LambdaIgnoreOnDeleteMatchedAndConditionExpressionValue;
             }
         }
 
@@ -108,13 +108,13 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpression
         {
-            get { return CustomMappingExpression24; }
+            get { return IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
             set
             {
                 var state = new IgnoreOnDeleteMatchedOneNotConditionState();
                 state.LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaIgnoreOnDeleteMatchedAndOneNotConditionExpression);
-                CustomMappingExpression24 = state.LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnDeleteMatchedAndOneNotConditionLambda = state.LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -123,7 +123,7 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndConditionExpression
         {
-            get { return CustomMappingExpression27; }
+            get { return IgnoreOnSynchronizeMatchedAndConditionLambda; }
             set
             {
                 // The synchronize ignore settings are stored apart from the merge and delete ones,
@@ -131,7 +131,7 @@ namespace Z.BulkOperations
                 var state = new IgnoreOnSynchronizeMatchedConditionState();
                 state.LambdaIgnoreOnSynchronizeMatchedAndConditionExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaIgnoreOnSynchronizeMatchedAndConditionExpression);
-                CustomMappingExpression27 = state.LambdaIgnoreOnSynchronizeMatchedAndConditionExpressionValue;
+                IgnoreOnSynchronizeMatchedAndConditionLambda = state.LambdaIgnoreOnSynchronizeMatchedAndConditionExpressionValue;
             }
         }
 
@@ -140,13 +140,13 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return CustomMappingExpression28; }
+            get { return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
             set
             {
                 var state = new IgnoreOnSynchronizeMatchedOneNotConditionState();
                 state.LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpression);
-                CustomMappingExpression28 = state.LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue;
+                IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = state.LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpressionValue;
             }
         }
 
@@ -262,7 +262,7 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaOnMergeUpdateInputExpression
         {
-            get { return CustomMappingExpression35; }
+            get { return OnMergeUpdateInputLambda; }
             set
             {
                 // The merge update input setting is kept apart from the merge insert input
@@ -270,7 +270,7 @@ namespace Z.BulkOperations
                 var state = new LambdaOnMergeUpdateInputExpressionSetter();
                 state.LambdaOnMergeUpdateInputExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaOnMergeUpdateInputExpression);
-                CustomMappingExpression35 = state.LambdaOnMergeUpdateInputExpressionValue;
+                OnMergeUpdateInputLambda = state.LambdaOnMergeUpdateInputExpressionValue;
             }
         }
 
@@ -280,13 +280,13 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaOnMergeInsertInputExpression
         {
-            get { return CustomMappingExpression36; }
+            get { return OnMergeInsertInputLambda; }
             set
             {
                 var state = new LambdaOnMergeInsertInputExpressionSetter();
                 state.LambdaOnMergeInsertInputExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaOnMergeInsertInputExpression);
-                CustomMappingExpression36 = state.LambdaOnMergeInsertInputExpressionValue;
+                OnMergeInsertInputLambda = state.LambdaOnMergeInsertInputExpressionValue;
             }
         }
 
@@ -314,7 +314,7 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaOnSynchronizeUpdateInputExpression
         {
-            get { return CustomMappingExpression37; }
+            get { return OnSynchronizeUpdateInputLambda; }
             set
             {
                 // The synchronize update and insert inputs use separate fields and separate queued
@@ -322,7 +322,7 @@ namespace Z.BulkOperations
                 var state = new LambdaOnSynchronizeUpdateInputExpressionSetter();
                 state.LambdaOnSynchronizeUpdateInputExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaOnSynchronizeUpdateInputExpression);
-                CustomMappingExpression37 = state.LambdaOnSynchronizeUpdateInputExpressionValue;
+                OnSynchronizeUpdateInputLambda = state.LambdaOnSynchronizeUpdateInputExpressionValue;
             }
         }
 
@@ -332,13 +332,13 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaOnSynchronizeInsertInputExpression
         {
-            get { return CustomMappingExpression38; }
+            get { return OnSynchronizeInsertInputLambda; }
             set
             {
                 var state = new LambdaOnSynchronizeInsertInputExpressionSetter();
                 state.LambdaOnSynchronizeInsertInputExpressionValue = value;
                 PendingActions.Add(state.ApplyLambdaOnSynchronizeInsertInputExpression);
-                CustomMappingExpression38 = state.LambdaOnSynchronizeInsertInputExpressionValue;
+                OnSynchronizeInsertInputLambda = state.LambdaOnSynchronizeInsertInputExpressionValue;
             }
         }
 

@@ -187,11 +187,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreColumnOutputExpression
         {
-            get { return CustomMappingExpression06; }
+            get { return IgnoreColumnOutputLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression06 = tempValue;
+                IgnoreColumnOutputLambda = tempValue;
                 // A null value is stored and forwarded as is, which replaces any earlier
                 // expression on the operation when the actions run.
                 PendingActions.Add(bulk => bulk.LambdaIgnoreColumnOutputExpression = tempValue);
@@ -204,11 +204,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnInsertExpression
         {
-            get { return CustomMappingExpression11; }
+            get { return IgnoreOnInsertLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression11 = tempValue;
+                IgnoreOnInsertLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnInsertExpression = tempValue);
             }
         }
@@ -219,11 +219,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnUpdateExpression
         {
-            get { return CustomMappingExpression12; }
+            get { return IgnoreOnUpdateLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression12 = tempValue;
+                IgnoreOnUpdateLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnUpdateExpression = tempValue);
             }
         }
@@ -234,11 +234,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnMergeInsertExpression
         {
-            get { return CustomMappingExpression07; }
+            get { return IgnoreOnMergeInsertLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression07 = tempValue;
+                IgnoreOnMergeInsertLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnMergeInsertExpression = tempValue);
             }
         }
@@ -249,11 +249,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnMergeUpdateExpression
         {
-            get { return CustomMappingExpression08; }
+            get { return IgnoreOnMergeUpdateLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression08 = tempValue;
+                IgnoreOnMergeUpdateLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnMergeUpdateExpression = tempValue);
             }
         }
@@ -264,11 +264,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnSynchronizeInsertExpression
         {
-            get { return CustomMappingExpression09; }
+            get { return IgnoreOnSynchronizeInsertLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression09 = tempValue;
+                IgnoreOnSynchronizeInsertLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnSynchronizeInsertExpression = tempValue);
             }
         }
@@ -279,11 +279,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaIgnoreOnSynchronizeUpdateExpression
         {
-            get { return CustomMappingExpression10; }
+            get { return IgnoreOnSynchronizeUpdateLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression10 = tempValue;
+                IgnoreOnSynchronizeUpdateLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaIgnoreOnSynchronizeUpdateExpression = tempValue);
             }
         }
@@ -295,11 +295,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaMergeMatchedAndConditionExpression
         {
-            get { return CustomMappingExpression13; }
+            get { return MergeMatchedAndConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression13 = tempValue;
+                MergeMatchedAndConditionLambda = tempValue;
                 // The merge condition and its NOT counterpart below are separate settings with
                 // separate queued actions; setting one does not clear or change the other.
                 PendingActions.Add(bulk => bulk.LambdaMergeMatchedAndConditionExpression = tempValue);
@@ -313,11 +313,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaMergeMatchedAndOneNotConditionExpression
         {
-            get { return CustomMappingExpression14; }
+            get { return MergeMatchedAndOneNotConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression14 = tempValue;
+                MergeMatchedAndOneNotConditionLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaMergeMatchedAndOneNotConditionExpression = tempValue);
             }
         }
@@ -328,11 +328,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaUpdateMatchedAndConditionExpression
         {
-            get { return CustomMappingExpression15; }
+            get { return UpdateMatchedAndConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression15 = tempValue;
+                UpdateMatchedAndConditionLambda = tempValue;
                 // Same pattern as the merge condition: the value is queued and applied to the
                 // operation as is, with no check against the other match conditions.
                 PendingActions.Add(bulk => bulk.LambdaUpdateMatchedAndConditionExpression = tempValue);
@@ -346,11 +346,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaUpdateMatchedAndOneNotConditionExpression
         {
-            get { return CustomMappingExpression16; }
+            get { return UpdateMatchedAndOneNotConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression16 = tempValue;
+                UpdateMatchedAndOneNotConditionLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaUpdateMatchedAndOneNotConditionExpression = tempValue);
             }
         }
@@ -361,11 +361,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaDeleteMatchedAndConditionExpression
         {
-            get { return CustomMappingExpression17; }
+            get { return DeleteMatchedAndConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression17 = tempValue;
+                DeleteMatchedAndConditionLambda = tempValue;
                 // Only this delete condition is forwarded; no mapping collection is cleared, so
                 // column mappings built before the change remain.
                 PendingActions.Add(bulk => bulk.LambdaDeleteMatchedAndConditionExpression = tempValue);
@@ -379,11 +379,11 @@ namespace Z.BulkOperations
         /// </summary>
         public LambdaExpression LambdaDeleteMatchedAndOneNotConditionExpression
         {
-            get { return CustomMappingExpression18; }
+            get { return DeleteMatchedAndOneNotConditionLambda; }
             set
             {
                 var tempValue = value;
-                CustomMappingExpression18 = tempValue;
+                DeleteMatchedAndOneNotConditionLambda = tempValue;
                 PendingActions.Add(bulk => bulk.LambdaDeleteMatchedAndOneNotConditionExpression = tempValue);
             }
         }
