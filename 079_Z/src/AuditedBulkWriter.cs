@@ -21,7 +21,7 @@ internal class AuditedBulkWriter : BulkExecutor
     public void ThrottleOperation(BulkContext info, BulkOperation bulkOperation)
     {
         // Delay in milliseconds
-        Thread.Sleep(bulkOperation.BatchSize3);
+        Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
     }
 
     public void BuildAuditEntries(BulkOperation bulkOperation, DataTable dataTable)

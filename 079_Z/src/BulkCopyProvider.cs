@@ -119,7 +119,7 @@ internal class BulkCopyProvider : BulkExecutor
 
     public void DelayBetweenBatches2(BulkContext context, BulkOperation bulkOperation)
     {
-        Thread.Sleep(bulkOperation.BatchSize3);
+        Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
     }
 
     #endregion
@@ -283,7 +283,7 @@ internal class BulkCopyProvider : BulkExecutor
                 sqlBulkCopy.ColumnMappings.Add(i, t.SchemaColumn.Name);
             }
 
-            if (bulkOperation.BatchSize3 > 0)
+            if (bulkOperation.BatchDelayIntervalValue > 0)
             {
                 sqlBulkCopy.NotifyAfter = bulkOperation.Context.BatchSize;
             }
@@ -809,9 +809,9 @@ internal class BulkCopyProvider : BulkExecutor
             {
                 using (var command = context.ConnectionInfo.Connection.CreateCommand())
                 {
-                    // These commands use Transaction2, not the context transaction used elsewhere
+                    // These commands use TransactionValue, not the context transaction used elsewhere
                     // in this class.
-                    command.Transaction = bulkOperation.Transaction2;
+                    command.Transaction = bulkOperation.TransactionValue;
                     command.CommandTimeout = bulkOperation.Context.BulkCopyTimeout;
                     sqlBuilder.BuildSynchronizeDeleteCommand(context, command);
                     // The index range parameters are reset so the statement covers every staged
@@ -830,7 +830,7 @@ internal class BulkCopyProvider : BulkExecutor
 
         using (var command = context.ConnectionInfo.Connection.CreateCommand())
         {
-            command.Transaction = bulkOperation.Transaction2;
+            command.Transaction = bulkOperation.TransactionValue;
             command.CommandTimeout = bulkOperation.Context.BulkCopyTimeout;
             sqlBuilder.BuildSoftDeleteCommand(context, command);
             sqlBuilder.ResetIndexRangeParameters(context, command);

@@ -577,7 +577,7 @@ internal class BulkExecutor
 
   public void DelayBetweenBatches(BulkContext action, BulkOperation bulkOperation)
   {
-    Thread.Sleep(bulkOperation.BatchSize3);
+    Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
   }
 
   public bool TryRunParallel(List<BulkContext> actions)
@@ -734,7 +734,7 @@ internal class BulkExecutor
 
     using (var connectionHolder = CreateConnectionScope(first))
     {
-      var transaction = first.BulkOperation.Transaction2;
+      var transaction = first.BulkOperation.TransactionValue;
       var transactionHandled = false;
 
       if (first.BulkOperation.TransactionMode == InternalTransactionType.ByOperation || first.BulkOperation.TransactionMode == InternalTransactionType.ByThread)
@@ -817,7 +817,7 @@ internal class BulkExecutor
                     }
                   }
 
-                  if (start != 0 && action.BulkOperation.BatchSize3 > 0)
+                  if (start != 0 && action.BulkOperation.BatchDelayIntervalValue > 0)
                   {
                     DelayBetweenBatches(action, action.BulkOperation);
                   }
@@ -834,7 +834,7 @@ internal class BulkExecutor
                     {
                       if (isLicenseValid.HasValue == false)
                       {
-                        isLicenseValid = BulkOperationManager.IsCommunity == false && LicenseValidator.lle(action.BulkOperation.Provider2, action.BulkOperation.ExpandNestedProperties, action.BulkOperation._isDapperPlus, action.BulkOperation._isLinqToSql, false);
+                        isLicenseValid = BulkOperationManager.IsCommunity == false && LicenseValidator.lle(action.BulkOperation.ProviderValue, action.BulkOperation.ExpandNestedProperties, action.BulkOperation._isDapperPlus, action.BulkOperation._isLinqToSql, false);
                       }
                       if (isLicenseValid.Value == false)
                       {

@@ -657,7 +657,7 @@ INNER JOIN  (
                 // absolute row index is used; otherwise the index is relative to the batch start,
                 // so a batch from 100 to 102 names its rows 0, 1 and 2 and the same names can be
                 // reused from batch to batch.
-                string parameterName = "z_" + context.BulkOperation.ConnectionString2 +
+                string parameterName = "z_" + context.BulkOperation.CommandParameterPrefixValue +
                         (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                         columnIndex + context.BulkOperation.CommandParameterSuffix;
 
@@ -720,8 +720,8 @@ INNER JOIN  (
     {
         // This name must match the one built in SetIndexRangeParameters; there the prefix is added
         // separately through ParameterPrefix.
-        string paramaterNameStart = context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        string paramaterNameEnd = context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        string paramaterNameStart = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        string paramaterNameEnd = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         string sqlCommandSelect =
 @"SELECT @(Model.TemporaryColumnAlias) FROM @(Model.TemporaryTableName)
@@ -930,7 +930,7 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
                     {
                         var columnMapping = columnMappings[columnIndex];
 
-                        string parameterName = ParameterPrefix + "z_" + context.BulkOperation.ConnectionString2 +
+                        string parameterName = ParameterPrefix + "z_" + context.BulkOperation.CommandParameterPrefixValue +
                                 (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                                 columnIndex + context.BulkOperation.CommandParameterSuffix;
                         object data = context.DataRecord.GetValue(columnMapping.Metadata);
@@ -960,7 +960,7 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
                 {
                     var columnMapping = columnMappings[columnIndex];
 
-                    string parameterName = ParameterPrefix + "z_" + context.BulkOperation.ConnectionString2 +
+                    string parameterName = ParameterPrefix + "z_" + context.BulkOperation.CommandParameterPrefixValue +
                             (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                             columnIndex + context.BulkOperation.CommandParameterSuffix;
                     object data = context.DataRecord.GetValue(columnMapping.Metadata);
@@ -975,9 +975,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
 
     public void SetIndexRangeParameters(BulkContext context, DbCommand command)
     {
-        string parameterNameStart = ParameterPrefix + context.BulkOperation.ConnectionString2 +
+        string parameterNameStart = ParameterPrefix + context.BulkOperation.CommandParameterPrefixValue +
                 (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        string parameterNameEnd = ParameterPrefix + context.BulkOperation.ConnectionString2 +
+        string parameterNameEnd = ParameterPrefix + context.BulkOperation.CommandParameterPrefixValue +
                 (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         // The bounds are inclusive and match the >= and <= filter on ZZZ_INDEX in the range
@@ -990,9 +990,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
     {
         // These names use "@" rather than ParameterPrefix, so they match only parameters that were
         // added under that prefix. The range from 0 to int.MaxValue selects every staged index.
-        string parameterNameStart = "@" + context.BulkOperation.ConnectionString2 +
+        string parameterNameStart = "@" + context.BulkOperation.CommandParameterPrefixValue +
                 (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        string parameterNameEnd = "@" + context.BulkOperation.ConnectionString2 +
+        string parameterNameEnd = "@" + context.BulkOperation.CommandParameterPrefixValue +
                 (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         command.Parameters[parameterNameStart].Value = 0;

@@ -214,7 +214,7 @@ internal class BulkOperationExecutor : BulkExecutor
 
     public void PauseBeforeOperation(BulkContext context, BulkOperation bulkOperation)
     {
-        Thread.Sleep(bulkOperation.BatchSize3);
+        Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
     }
 
     /// <summary>

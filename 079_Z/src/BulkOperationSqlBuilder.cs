@@ -503,9 +503,9 @@ OUTPUT
                         string.Format("((DestinationTable.{0} IS NULL AND StagingTable.{1} IS NULL) OR DestinationTable.{0} = StagingTable.{1})", s.DataType, s.TableName))) + ")";
                 }
 
-                if (!string.IsNullOrEmpty(bulkOperation.SqlTemplate06))
+                if (!string.IsNullOrEmpty(bulkOperation.UpdateMatchedAndFormulaValue))
                 {
-                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.SqlTemplate06 + " ) ";
+                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.UpdateMatchedAndFormulaValue + " ) ";
                 }
             }
             else if (bulkOperation.ActionType == BulkOperationActionType.Merge)
@@ -522,9 +522,9 @@ OUTPUT
                         string.Format("((DestinationTable.{0} IS NULL AND StagingTable.{1} IS NULL) OR DestinationTable.{0} = StagingTable.{1})", s.DataType, s.TableName))) + ")";
                 }
 
-                if (!string.IsNullOrEmpty(bulkOperation.SqlTemplate04))
+                if (!string.IsNullOrEmpty(bulkOperation.MergeMatchedAndFormulaValue))
                 {
-                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.SqlTemplate04 + " ) ";
+                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.MergeMatchedAndFormulaValue + " ) ";
                 }
             }
             else if (bulkOperation.ActionType == BulkOperationActionType.Delete)
@@ -541,9 +541,9 @@ OUTPUT
                         string.Format("((DestinationTable.{0} IS NULL AND StagingTable.{1} IS NULL) OR DestinationTable.{0} = StagingTable.{1})", s.DataType, s.TableName))) + ")";
                 }
 
-                if (!string.IsNullOrEmpty(bulkOperation.SqlTemplate07))
+                if (!string.IsNullOrEmpty(bulkOperation.DeleteMatchedAndFormulaValue))
                 {
-                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.SqlTemplate07 + " ) ";
+                    WhereMatchedCache = WhereMatchedCache + " AND ( " + bulkOperation.DeleteMatchedAndFormulaValue + " ) ";
                 }
             }
         }
@@ -877,7 +877,7 @@ OUTPUT
                 // Parameter names must match the ones BindRowValues rebuilds for the same row and
                 // column; without a lock-table option the row part is relative to StartIndex, so
                 // rows 100..102 get "0_", "1_", "2_", and with it the absolute row number is used.
-                string parameterName = "@" + context.Operation.ConnectionString2 + (!context.Operation.IsLockTable ? (i - context.StartIndex) + "_" : i.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (i - context.StartIndex) + "_" : i.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                 // Decimal values with a known precision are cast so the staged column keeps that
                 // precision and scale instead of the type inferred from the parameter.
@@ -999,7 +999,7 @@ OUTPUT
 
                     // Same name formula as BuildStagingSelect; any change there must be mirrored
                     // here or the parameter lookup by name fails.
-                    string parameterName = "@" + context.Operation.ConnectionString2 + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                    string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                     var value = context.Source.GetValue(columnMapping.Metadata);
 
@@ -1037,7 +1037,7 @@ OUTPUT
 
                 // Same name formula as BuildStagingSelect; any change there must be mirrored here
                 // or the parameter lookup by name fails.
-                string parameterName = "@" + context.Operation.ConnectionString2 + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                 var value = context.Source.GetValue(columnMapping.Metadata);
 
@@ -1051,8 +1051,8 @@ OUTPUT
     /// </summary>
     public void BindIndexRange(BulkContext context, DbCommand command)
     {
-        var startIndex = "@" + context.Operation.ConnectionString2 + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
-        var endIndex = "@" + context.Operation.ConnectionString2 + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
+        var startIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
+        var endIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
 
         command.Parameters[startIndex].Value = 0;
         command.Parameters[endIndex].Value = int.MaxValue;

@@ -309,11 +309,11 @@ internal partial class BulkSaver
             // it.
             if (EntityFrameworkManager.SetDataSourceModifiedAction != null)
             {
-                bulk.DataSource7 = EntityFrameworkManager.SetDataSourceModifiedAction(destinationTable);
+                bulk.DataSourceValue = EntityFrameworkManager.SetDataSourceModifiedAction(destinationTable);
             }
             else
             {
-                bulk.DataSource7 = destinationTable;
+                bulk.DataSourceValue = destinationTable;
             }
 
             // The destination comes from the first command, so a batch must target a single table.

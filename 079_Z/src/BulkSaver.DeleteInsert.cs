@@ -164,12 +164,12 @@ internal partial class BulkSaver
             }
 
             op.IgnoreCase = true;
-            op.DataSource7 = table;
+            op.DataSourceValue = table;
             op.DestinationName = pendingOperation.ColumnName;
             op.IsAllowIdentityInsert = true;
             // The batch index with a trailing underscore keeps this batch distinct from other
             // batches run with different indexes.
-            op.ConnectionString2 = index.ToString() + "_";
+            op.CommandParameterPrefixValue = index.ToString() + "_";
             op.IsLockTable = true;
             // The post-configuration hook runs last so it can override any setting made above.
             op?.PostConfiguration?.Invoke(op);
@@ -304,10 +304,10 @@ internal partial class BulkSaver
             }
 
             op.IgnoreCase = true;
-            op.DataSource7 = table;
+            op.DataSourceValue = table;
             op.DestinationName = pendingOperation.ColumnName;
             op.IsAllowIdentityInsert = true;
-            op.ConnectionString2 = index.ToString() + "_";
+            op.CommandParameterPrefixValue = index.ToString() + "_";
             op.IsLockTable = true;
             op?.PostConfiguration?.Invoke(op);
 

@@ -324,12 +324,12 @@ internal partial class BulkSaver
             }
 
             bulk.IgnoreCase = true;
-            bulk.DataSource7 = reader.Table;
+            bulk.DataSourceValue = reader.Table;
             bulk.DestinationName = reader.Entry.ColumnName;
             bulk.IsAllowIdentityInsert = true;
             // The suffix makes each operation in a batch distinct. For example, index 2 gives
             // "2_".
-            bulk.ConnectionString2 = index + "_";
+            bulk.CommandParameterPrefixValue = index + "_";
             bulk.IsLockTable = true;
             // This runs after every setting above, so a post configuration can override any of
             // them.

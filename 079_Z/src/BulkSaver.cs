@@ -257,11 +257,11 @@ internal partial class BulkSaver
 
             if (EntityFrameworkManager.SetDataSourceDeletedAction != null)
             {
-                entityBulkOperation.DataSource7 = EntityFrameworkManager.SetDataSourceDeletedAction(dataTable1);
+                entityBulkOperation.DataSourceValue = EntityFrameworkManager.SetDataSourceDeletedAction(dataTable1);
             }
             else
             {
-                entityBulkOperation.DataSource7 = dataTable1;
+                entityBulkOperation.DataSourceValue = dataTable1;
             }
 
             entityBulkOperation.DestinationName = state.entry.ColumnName;
@@ -401,11 +401,11 @@ internal partial class BulkSaver
             // the hook, the table is passed as built.
             if (EntityFrameworkManager.SetDataSourceAddedAction != null)
             {
-                entityBulkOperation.DataSource7 = EntityFrameworkManager.SetDataSourceAddedAction(dataTable1);
+                entityBulkOperation.DataSourceValue = EntityFrameworkManager.SetDataSourceAddedAction(dataTable1);
             }
             else
             {
-                entityBulkOperation.DataSource7 = dataTable1;
+                entityBulkOperation.DataSourceValue = dataTable1;
             }
 
             entityBulkOperation.DestinationName = firstEntry.ColumnName;

@@ -172,25 +172,25 @@ internal class BulkSqlBuilder
             {
                 orColumns = mapping.MergeMatchedOrColumns;
                 andColumns = mapping.MergeMatchedAndColumns;
-                formula = operation.SqlTemplate04;
+                formula = operation.MergeMatchedAndFormulaValue;
             }
             else if (operation.ActionType == BulkOperationActionType.Update)
             {
                 orColumns = mapping.UpdateMatchedOrColumns;
                 andColumns = mapping.UpdateMatchedAndColumns;
-                formula = operation.SqlTemplate06;
+                formula = operation.UpdateMatchedAndFormulaValue;
             }
             else if (operation.ActionType == BulkOperationActionType.Delete)
             {
                 orColumns = mapping.DeleteMatchedOrColumns;
                 andColumns = mapping.DeleteMatchedAndColumns;
-                formula = operation.SqlTemplate07;
+                formula = operation.DeleteMatchedAndFormulaValue;
             }
             else if (operation.ActionType == BulkOperationActionType.Synchronize)
             {
                 orColumns = mapping.SynchronizeMatchedOrColumns;
                 andColumns = mapping.SynchronizeMatchedAndColumns;
-                formula = operation.SqlTemplate05;
+                formula = operation.SynchronizeMatchedAndFormulaValue;
             }
 
             // Insert leaves orColumns null, so it gets only the common columns part.
@@ -229,10 +229,10 @@ internal class BulkSqlBuilder
         {
             var operation = context.Operation;
 
-            // A custom SqlTemplate14 replaces the generated subset condition completely.
-            if (!string.IsNullOrEmpty(operation.SqlTemplate14))
+            // A custom ColumnSynchronizeDeleteKeySubsetFormulaValue replaces the generated subset condition completely.
+            if (!string.IsNullOrEmpty(operation.ColumnSynchronizeDeleteKeySubsetFormulaValue))
             {
-                SoftDeleteSubsetFilter = operation.SqlTemplate14;
+                SoftDeleteSubsetFilter = operation.ColumnSynchronizeDeleteKeySubsetFormulaValue;
             }
             else if (operation.Context.SynchronizeSoftDeleteKeyColumns.Count > 1)
             {
@@ -431,7 +431,7 @@ internal class BulkSqlBuilder
             // rows.
             if (!onlyOutputExisting
                 && (operation.RequiresRowsAffectedValidation
-                    || (shouldOutput && (!string.IsNullOrEmpty(operation.SqlTemplate04) || operation.Context.MergeMatchedOrColumns.Count > 0 || operation.Context.MergeMatchedAndColumns.Count > 0))))
+                    || (shouldOutput && (!string.IsNullOrEmpty(operation.MergeMatchedAndFormulaValue) || operation.Context.MergeMatchedOrColumns.Count > 0 || operation.Context.MergeMatchedAndColumns.Count > 0))))
             {
                 sql = SelectUpdateMergeOutputTemplate + Environment.NewLine + sql;
             }
@@ -492,9 +492,9 @@ internal class BulkSqlBuilder
                 // Parameter names must match the names BindRowParameters looks up, so both places
                 // build them the same way. With IsLockTable the absolute row index is used;
                 // otherwise the offset within the batch. For example, with StartingRowIndex 100
-                // and no lock, row 102 column 3 is named "@" + ConnectionString2 + "2_3" +
+                // and no lock, row 102 column 3 is named "@" + CommandParameterPrefixValue + "2_3" +
                 // CommandParameterSuffix.
-                var paramName = "@" + operation.ConnectionString2 + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
+                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
 
                 string cast = "";
                 string castEnd = "";
@@ -550,9 +550,9 @@ internal class BulkSqlBuilder
         // every row is kept. A batch of N rows with C columns adds N*C parameters to the command.
         var querySelect = string.Join(Environment.NewLine + "UNION ALL ", insertDatatableAllAsString);
 
-        // Duplicates are kept only for a plain insert: no InsertIfNotExists and no SqlTemplate10
-        // or SqlTemplate16. Every other action collapses rows that share a primary key.
-        var keepDuplicates = operation.ActionType == BulkOperationActionType.Insert && !operation.InsertIfNotExists && string.IsNullOrEmpty(operation.SqlTemplate10) && string.IsNullOrEmpty(operation.SqlTemplate16);
+        // Duplicates are kept only for a plain insert: no InsertIfNotExists and no InsertPrimaryKeyAndFormulaValue
+        // or InsertStagingTableFilterFormulaValue. Every other action collapses rows that share a primary key.
+        var keepDuplicates = operation.ActionType == BulkOperationActionType.Insert && !operation.InsertIfNotExists && string.IsNullOrEmpty(operation.InsertPrimaryKeyAndFormulaValue) && string.IsNullOrEmpty(operation.InsertStagingTableFilterFormulaValue);
 
         // When de-duplicating, SelectLatestRowTemplate keeps one row per primary key, the one with
         // the highest ZZZ_Index. For example, staged rows at indexes 4 and 9 with the same key
@@ -576,14 +576,14 @@ internal class BulkSqlBuilder
         // With IsLockTable, the start row is embedded in both range parameter names so that
         // several batches can share one command. BindIndexRangeParameters and
         // BindFullIndexRangeParameters rebuild these names the same way.
-        var startingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         var querySelect = SelectIndexRangeTemplate;
 
         // Same duplicate rule as the inline path: every action except a plain insert keeps only
         // the latest staging row per primary key.
-        var keepDuplicates = operation.ActionType == BulkOperationActionType.Insert && !operation.InsertIfNotExists && string.IsNullOrEmpty(operation.SqlTemplate10) && string.IsNullOrEmpty(operation.SqlTemplate16);
+        var keepDuplicates = operation.ActionType == BulkOperationActionType.Insert && !operation.InsertIfNotExists && string.IsNullOrEmpty(operation.InsertPrimaryKeyAndFormulaValue) && string.IsNullOrEmpty(operation.InsertStagingTableFilterFormulaValue);
 
         if (!keepDuplicates && operation.IsTemporaryTable && operation.Context.PrimaryKeyColumns.Count > 0)
         {
@@ -622,7 +622,7 @@ internal class BulkSqlBuilder
         var shouldOutputDeleted = operation.RequiresRowsAffectedValidation;
         // With subset keys, only destination rows whose subset key appears in the staging set are
         // candidates. This limits removal to the scopes that were sent.
-        var useSubset = operation.Context.SynchronizeSoftDeleteKeyColumns.Count > 0 || !string.IsNullOrEmpty(operation.SqlTemplate14);
+        var useSubset = operation.Context.SynchronizeSoftDeleteKeyColumns.Count > 0 || !string.IsNullOrEmpty(operation.ColumnSynchronizeDeleteKeySubsetFormulaValue);
 
         // The soft-delete UPDATE templates have no RETURNING, so row validation or audit cannot be
         // combined with them.
@@ -788,7 +788,7 @@ internal class BulkSqlBuilder
                 // Must produce exactly the names BuildStagingUnionSelect registered for this
                 // batch. Otherwise the indexer lookup below finds no parameter for this row and
                 // column.
-                var paramName = "@" + operation.ConnectionString2 + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
+                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
 
                 var value = context.Fetcher.GetValue(column.Metadata);
 
@@ -882,8 +882,8 @@ internal class BulkSqlBuilder
     public void BindIndexRangeParameters(BulkContext context, DbCommand command)
     {
         var operation = context.Operation;
-        var startingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         // Both bounds are inclusive, matching the >= and <= in SelectIndexRangeTemplate. For
         // example, rows 0 to 999 are bound as start 0 and end 999.
@@ -894,8 +894,8 @@ internal class BulkSqlBuilder
     public void BindFullIndexRangeParameters(BulkContext context, DbCommand command)
     {
         var operation = context.Operation;
-        var startingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.ConnectionString2 + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         // Covers the whole temporary table: ZZZ_Index from 0 to int.MaxValue, both ends inclusive.
         command.Parameters[startingIndexKey].Value = 0;

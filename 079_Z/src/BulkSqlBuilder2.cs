@@ -625,7 +625,7 @@ internal class BulkSqlBuilder2
                 // IsLockTable is set the absolute row index is used, otherwise the offset from
                 // IndexStart. For example, IndexStart 100 and row 102, column 1, give "...2_1"
                 // without IsLockTable and "...102_1" with it.
-                var sqlCommandParameterName = "@" + context.BulkOperation.ConnectionString2
+                var sqlCommandParameterName = "@" + context.BulkOperation.CommandParameterPrefixValue
                                                   + (context.BulkOperation.IsLockTable ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
                                                   + j
                                                   + context.BulkOperation.CommandParameterSuffix;
@@ -725,8 +725,8 @@ internal class BulkSqlBuilder2
     {
         // The IndexStart value is part of the name only when IsLockTable is set. The IndexEnd name
         // also uses IndexStart, so the start and end of one batch share a single numeric prefix.
-        var commandIndexStart = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         var sqlCommandToRead = SelectIndexRangeTemplate;
         if (context.BulkOperation.IsTemporaryTable && context.BulkOperation.Context.PrimaryKeys.Count > 0)
@@ -765,9 +765,9 @@ internal class BulkSqlBuilder2
     public void BuildSynchronizeDeleteCommand(BulkContext context, DbCommand cmd)
     {
         var bulkOperation = context.BulkOperation;
-        // A subset is used either when subset columns exist or when SqlTemplate14 is set;
-        // SqlTemplate14 then replaces the subset join entirely.
-        var useSubset = bulkOperation.Context.SubsetColumns.Count > 0 || string.IsNullOrEmpty(bulkOperation.SqlTemplate14) == false;
+        // A subset is used either when subset columns exist or when ColumnSynchronizeDeleteKeySubsetFormulaValue is set;
+        // ColumnSynchronizeDeleteKeySubsetFormulaValue then replaces the subset join entirely.
+        var useSubset = bulkOperation.Context.SubsetColumns.Count > 0 || string.IsNullOrEmpty(bulkOperation.ColumnSynchronizeDeleteKeySubsetFormulaValue) == false;
 
         var sqlCommand = useSubset ? SelectDeletedRowsSubsetTemplate : SelectDeletedRowsTemplate;
 
@@ -799,7 +799,7 @@ internal class BulkSqlBuilder2
         // Rows-affected validation needs output rows here only when no output table is used; the
         // soft delete output then always goes directly to the result.
         var needOutput = bulkOperation.RequiresRowsAffectedValidation && bulkOperation.Context.UseOutputTable == false;
-        var useSubset = bulkOperation.Context.SubsetColumns.Count > 0 || string.IsNullOrEmpty(bulkOperation.SqlTemplate14) == false;
+        var useSubset = bulkOperation.Context.SubsetColumns.Count > 0 || string.IsNullOrEmpty(bulkOperation.ColumnSynchronizeDeleteKeySubsetFormulaValue) == false;
 
         string sqlCommand;
         if (needUpdate)
@@ -1046,7 +1046,7 @@ internal class BulkSqlBuilder2
             {
                 var column = columns[j];
 
-                var sqlCommandParameterName = "@" + context.BulkOperation.ConnectionString2
+                var sqlCommandParameterName = "@" + context.BulkOperation.CommandParameterPrefixValue
                                                   + (context.BulkOperation.IsLockTable ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
                                                   + j
                                                   + context.BulkOperation.CommandParameterSuffix;
@@ -1125,8 +1125,8 @@ internal class BulkSqlBuilder2
 
     public void BindIndexRangeParameters(BulkContext context, DbCommand cmd)
     {
-        var commandIndexStart = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         cmd.Parameters[commandIndexStart].Value = context.IndexStart;
         cmd.Parameters[commandIndexEnd].Value = context.IndexEnd;
@@ -1139,8 +1139,8 @@ internal class BulkSqlBuilder2
     /// </summary>
     public void ResetIndexRangeParameters(BulkContext context, DbCommand cmd)
     {
-        var commandIndexStart = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.ConnectionString2 + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         cmd.Parameters[commandIndexStart].Value = 0;
         cmd.Parameters[commandIndexEnd].Value = int.MaxValue;
@@ -1192,9 +1192,9 @@ internal class BulkSqlBuilder2
                     ConcurrencyCondition = ConcurrencyCondition + " AND (" + string.Join(" OR ", bulkOperation.Context.UpdateDiffColumns.Select(x => string.Format(nullSafeNotEquals, x.DataType, x.TableName))) + ")";
                 }
 
-                if (string.IsNullOrEmpty(bulkOperation.SqlTemplate06) == false)
+                if (string.IsNullOrEmpty(bulkOperation.UpdateMatchedAndFormulaValue) == false)
                 {
-                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.SqlTemplate06 + " ) ";
+                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.UpdateMatchedAndFormulaValue + " ) ";
                 }
             }
             else if (bulkOperation.ActionType == BulkOperationActionType.Merge)
@@ -1209,9 +1209,9 @@ internal class BulkSqlBuilder2
                     ConcurrencyCondition = ConcurrencyCondition + " AND (" + string.Join(" OR ", bulkOperation.Context.MergeDiffColumns.Select(x => string.Format(nullSafeNotEquals, x.DataType, x.TableName))) + ")";
                 }
 
-                if (string.IsNullOrEmpty(bulkOperation.SqlTemplate04) == false)
+                if (string.IsNullOrEmpty(bulkOperation.MergeMatchedAndFormulaValue) == false)
                 {
-                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.SqlTemplate04 + " ) ";
+                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.MergeMatchedAndFormulaValue + " ) ";
                 }
             }
             else if (bulkOperation.ActionType == BulkOperationActionType.Synchronize)
@@ -1226,9 +1226,9 @@ internal class BulkSqlBuilder2
                     ConcurrencyCondition = ConcurrencyCondition + " AND (" + string.Join(" OR ", bulkOperation.Context.SynchronizeDiffColumns.Select(x => string.Format(nullSafeNotEquals, x.DataType, x.TableName))) + ")";
                 }
 
-                if (string.IsNullOrEmpty(bulkOperation.SqlTemplate05) == false)
+                if (string.IsNullOrEmpty(bulkOperation.SynchronizeMatchedAndFormulaValue) == false)
                 {
-                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.SqlTemplate05 + " ) ";
+                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.SynchronizeMatchedAndFormulaValue + " ) ";
                 }
             }
             else if (bulkOperation.ActionType == BulkOperationActionType.Delete)
@@ -1243,9 +1243,9 @@ internal class BulkSqlBuilder2
                     ConcurrencyCondition = ConcurrencyCondition + " AND (" + string.Join(" OR ", bulkOperation.Context.DeleteDiffColumns.Select(x => string.Format(nullSafeNotEquals, x.DataType, x.TableName))) + ")";
                 }
 
-                if (string.IsNullOrEmpty(bulkOperation.SqlTemplate07) == false)
+                if (string.IsNullOrEmpty(bulkOperation.DeleteMatchedAndFormulaValue) == false)
                 {
-                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.SqlTemplate07 + " ) ";
+                    ConcurrencyCondition = ConcurrencyCondition + " AND ( " + bulkOperation.DeleteMatchedAndFormulaValue + " ) ";
                 }
             }
         }
@@ -1795,7 +1795,7 @@ internal class BulkSqlBuilder2
     }
 
     /// <summary>
-    /// Only Synchronize uses a subset; other actions throw. SqlTemplate14 takes precedence over the
+    /// Only Synchronize uses a subset; other actions throw. ColumnSynchronizeDeleteKeySubsetFormulaValue takes precedence over the
     /// subset columns.
     /// </summary>
     public string GetSubsetJoinCondition(BulkContext context)
@@ -1807,9 +1807,9 @@ internal class BulkSqlBuilder2
 
         if (string.IsNullOrEmpty(SubsetPrimaryKeyJoin))
         {
-            if (string.IsNullOrEmpty(context.BulkOperation.SqlTemplate14) == false)
+            if (string.IsNullOrEmpty(context.BulkOperation.ColumnSynchronizeDeleteKeySubsetFormulaValue) == false)
             {
-                SubsetPrimaryKeyJoin = context.BulkOperation.SqlTemplate14;
+                SubsetPrimaryKeyJoin = context.BulkOperation.ColumnSynchronizeDeleteKeySubsetFormulaValue;
             }
             else if (context.BulkOperation.Context.SubsetColumns.Count > 1)
             {

@@ -105,7 +105,7 @@ internal class InMemoryBulkExecutor : BulkExecutor
     /// </summary>
     public void SleepBetweenBatches(BulkContext action, BulkOperation bulkOperation)
     {
-        System.Threading.Thread.Sleep(bulkOperation.BatchSize3);
+        System.Threading.Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
     }
     
     /// <summary>

@@ -30,11 +30,11 @@ row[column.DefaultValue + "_zzzdeleted"] = matchingRow[column.DefaultValue + "_z
 public void Initialize(Z.BulkOperations.BulkOperation operation) {
 }
 /// <summary>
-/// BatchSize3 is passed to Thread.Sleep, so it is a delay in milliseconds. Zero yields without
+/// BatchDelayIntervalValue is passed to Thread.Sleep, so it is a delay in milliseconds. Zero yields without
 /// waiting.
 /// </summary>
 public void WaitBetweenBatches(BulkContext context, Z.BulkOperations.BulkOperation operation) {
-System.Threading.Thread.Sleep(operation.BatchSize3);
+System.Threading.Thread.Sleep(operation.BatchDelayIntervalValue);
 }
 /// <summary>
 /// Each row whose $action is not NOACTION adds 1 to RowsAffected and 1 to its own kind. INSERT
@@ -453,10 +453,10 @@ bool useFilterFormula = context.Operation.ActionType == Z.BulkOperations.BulkOpe
 // identities and audit rows can be matched to source rows by position.
 if (dataSet.Tables.Count > 1) {
 bool hasConditions;
-if (context.Operation.ActionType == Z.BulkOperations.BulkOperationActionType.Merge && (!string.IsNullOrEmpty(context.Operation.SqlTemplate04) || context.Operation.Context.MergeUpdateConditionColumns.Count > 0 || context.Operation.Context.MergeInsertConditionColumns.Count > 0)) {
+if (context.Operation.ActionType == Z.BulkOperations.BulkOperationActionType.Merge && (!string.IsNullOrEmpty(context.Operation.MergeMatchedAndFormulaValue) || context.Operation.Context.MergeUpdateConditionColumns.Count > 0 || context.Operation.Context.MergeInsertConditionColumns.Count > 0)) {
 hasConditions = true;
 } else if (context.Operation.ActionType == Z.BulkOperations.BulkOperationActionType.Synchronize) {
-hasConditions = !string.IsNullOrEmpty(context.Operation.SqlTemplate05) || context.Operation.Context.SynchronizeDeleteConditionColumns.Count > 0 || context.Operation.Context.SynchronizeSoftDeleteColumns.Count > 0;
+hasConditions = !string.IsNullOrEmpty(context.Operation.SynchronizeMatchedAndFormulaValue) || context.Operation.Context.SynchronizeDeleteConditionColumns.Count > 0 || context.Operation.Context.SynchronizeSoftDeleteColumns.Count > 0;
 } else {
 hasConditions = false;
 }
@@ -565,7 +565,7 @@ ExecuteNonQuery(command, context.Operation, 0);
 public override void OnActionStarting(BulkContext context) {
 System.Data.Common.DbCommand command = context.ConnectionScope.Connection.CreateCommand();
 try {
-command.Transaction = context.Operation.Transaction2;
+command.Transaction = context.Operation.TransactionValue;
 command.CommandTimeout = context.Operation.Context.CommandTimeout;
 CommandBuilder.AppendSynchronizeSoftDelete(context, command);
 CommandBuilder.BindFullIndexRangeParameters(context, command);

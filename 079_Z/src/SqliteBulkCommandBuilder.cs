@@ -184,12 +184,12 @@ internal class SqliteBulkCommandBuilder
                 var primaryKeyColumn = primaryKeyColumns[index];
 
                 // Parameter names must be unique across the whole command text. Each name combines
-                // the ConnectionString2 value, a row number, the key position and the suffix. With
+                // the CommandParameterPrefixValue value, a row number, the key position and the suffix. With
                 // IsLockTable the row number is the absolute row i, otherwise it is the offset
                 // from StartRange. For example, StartRange 100, row 102, key 1 gives "@pk_X_2_1" +
                 // suffix, or "@pk_X_102_1" + suffix with IsLockTable. BindDeleteValues must
                 // rebuild exactly the same name, or the lookup by name fails.
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -291,7 +291,7 @@ internal class SqliteBulkCommandBuilder
                 // The naming here must match BindInsertValues exactly. The plain "@" prefix (no
                 // "pk_") keeps value names apart from the key names that sharded inserts add to
                 // the same command.
-                var paramName = "@" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)valueColumn.SchemaColumn.DbType;
@@ -316,7 +316,7 @@ internal class SqliteBulkCommandBuilder
                 while (keyIndex < primaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = primaryKeyColumns[keyIndex];
-                    var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + keyIndex + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + keyIndex + arg.BulkOperation.CommandParameterSuffix;
                     DbParameter param = command.CreateParameter();
                     param.ParameterName = paramName;
                     param.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -422,7 +422,7 @@ internal class SqliteBulkCommandBuilder
                 // update values and "@pk_" for keys. The same column can therefore appear in more
                 // than one role without a name clash. BindMergeValues must use the same prefixes
                 // and indexes.
-                var paramName = "@i_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)valueColumn.SchemaColumn.DbType;
@@ -442,7 +442,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var updateColumn = updateColumns[index];
-                var paramName = "@u_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)updateColumn.SchemaColumn.DbType;
@@ -473,7 +473,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param2 = command.CreateParameter();
                 param2.ParameterName = paramName;
                 param2.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -546,7 +546,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var updateColumn = updateColumns[index];
-                var paramName = "@" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)updateColumn.SchemaColumn.DbType;
@@ -581,7 +581,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param2 = command.CreateParameter();
                 param2.ParameterName = paramName;
                 param2.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -639,7 +639,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 // A null from the reader becomes DBNull.Value, because ADO.NET does not send a
@@ -671,7 +671,7 @@ internal class SqliteBulkCommandBuilder
             while (index < insertColumns.Count)
             {
                 var valueColumn = insertColumns[index];
-                var paramName = "@" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -690,7 +690,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < insertPrimaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = insertPrimaryKeyColumns[index];
-                    var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -732,7 +732,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < insertColumns.Count)
                 {
                     var valueColumn = insertColumns[index];
-                    var paramName = "@i_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(valueColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -744,7 +744,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < updateColumns.Count)
                 {
                     var valueColumn = updateColumns[index];
-                    var paramName = "@u_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(valueColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -756,7 +756,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < primaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = primaryKeyColumns[index];
-                    var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -802,7 +802,7 @@ internal class SqliteBulkCommandBuilder
             while (index < insertColumns.Count)
             {
                 var valueColumn = insertColumns[index];
-                var paramName = "@i_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -814,7 +814,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var valueColumn = updateColumns[index];
-                var paramName = "@u_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -826,7 +826,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -853,7 +853,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var valueColumn = updateColumns[index];
-                var paramName = "@" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -865,7 +865,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.ConnectionString2 + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;

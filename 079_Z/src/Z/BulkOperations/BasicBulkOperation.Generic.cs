@@ -335,7 +335,7 @@ namespace Z.BulkOperations
         /// <param name="dataSource">The source to use for the bulk import.</param>
         public virtual void BulkSynchronize(List<TEntity> dataSource)
         {
-            this.bulkOperation.DataSource7 = dataSource;
+            this.bulkOperation.DataSourceValue = dataSource;
             this.BulkSynchronize();
         }
 

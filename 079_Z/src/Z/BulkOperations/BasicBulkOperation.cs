@@ -228,7 +228,7 @@ namespace Z.BulkOperations
 		/// <param name="datasource">The data source.</param>
 		public virtual void BulkSynchronize(object datasource)
 		{
-			bulkOperation2.DataSource7 = datasource;
+			bulkOperation2.DataSourceValue = datasource;
             this.BulkSynchronize();
         }
 

@@ -434,7 +434,7 @@ namespace Z.BulkOperations
                             }
 
                             // Exclude Timestamp/RowVersion columns
-                            if (column.DbType != null && column.DbType.ToString() == "Timestamp" && (this.Provider2 == ProviderType.GlimpseSqlServer || this.Provider2 == ProviderType.MiniProfilerSqlServer || this.Provider2 == ProviderType.HibernatingRhinosAppenderSqlServer || this.Provider2 == ProviderType.SqlServer))
+                            if (column.DbType != null && column.DbType.ToString() == "Timestamp" && (this.ProviderValue == ProviderType.GlimpseSqlServer || this.ProviderValue == ProviderType.MiniProfilerSqlServer || this.ProviderValue == ProviderType.HibernatingRhinosAppenderSqlServer || this.ProviderValue == ProviderType.SqlServer))
                             {
                                 continue;
                             }
@@ -532,7 +532,7 @@ namespace Z.BulkOperations
 
         private void ValidateBatchDelayInterval()
         {
-            if (BatchSize3 < 0)
+            if (BatchDelayIntervalValue < 0)
             {
                 throw new Exception("Invalid BatchDelayInterval value. The value must be greater than or equal to Zero.");
             }
@@ -543,7 +543,7 @@ namespace Z.BulkOperations
         /// </summary>
         private void ValidateBatchSize()
         {
-            if (BatchSize2 < 0 || BatchSize2 > 1000000)
+            if (BatchSizeValue < 0 || BatchSizeValue > 1000000)
             {
                 throw new Exception("Invalid BatchSize value. The value must be greater than or equal to Zero and less or equal to one million.");
             }

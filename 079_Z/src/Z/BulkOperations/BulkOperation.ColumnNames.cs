@@ -22,7 +22,7 @@ namespace Z.BulkOperations
 
             // With no data source, the names come from the entity CLR type: public properties
             // first, then public fields.
-            if (this.DataSource7 == null)
+            if (this.DataSourceValue == null)
             {
                 foreach (var item in EntityClrType.GetProperties())
                 {
@@ -73,7 +73,7 @@ namespace Z.BulkOperations
                         listProperties.Add(reader.GetName(i));
                     }
                 }
-                else if (this.DataSource7 is IList<System.Dynamic.ExpandoObject>)
+                else if (this.DataSourceValue is IList<System.Dynamic.ExpandoObject>)
                 {
                     // The type test is on the data source, but the items are read from the schema
                     // provider, so both must refer to the same sequence.
@@ -84,7 +84,7 @@ namespace Z.BulkOperations
                         listProperties.AddRange(dictionary.Keys);
                     }
                 }
-                else if (this.DataSource7 is IEnumerable<System.Dynamic.ExpandoObject>)
+                else if (this.DataSourceValue is IEnumerable<System.Dynamic.ExpandoObject>)
                 {
                     // ExpandoObject implements IDictionary of string to object, so its member
                     // names are the dictionary keys; only the first item is read, so keys present
@@ -96,15 +96,15 @@ namespace Z.BulkOperations
                         listProperties.AddRange(dictionary.Keys);
                     }
                 }
-                else if (CoreExtensions.IsGenericTypeCore(this.DataSource7.GetType()))
+                else if (CoreExtensions.IsGenericTypeCore(this.DataSourceValue.GetType()))
                 {
-                    Type type = this.DataSource7.GetType().GetGenericArguments()[0];
+                    Type type = this.DataSourceValue.GetType().GetGenericArguments()[0];
                     // A SelectMany iterator carries the source element type first and the result
                     // type second, so the second generic argument is the element type that
                     // actually reaches the operation.
-                    if (this.DataSource7.GetType().Name.StartsWith("<SelectManyIterator>") && this.DataSource7.GetType().GetGenericArguments().Length > 1)
+                    if (this.DataSourceValue.GetType().Name.StartsWith("<SelectManyIterator>") && this.DataSourceValue.GetType().GetGenericArguments().Length > 1)
                     {
-                        type = this.DataSource7.GetType().GetGenericArguments()[1];
+                        type = this.DataSourceValue.GetType().GetGenericArguments()[1];
                     }
                     // Object, ExpandoObject, compiler-generated and framework types give no usable
                     // static members, so those fall through to inspecting the first item at run
@@ -112,7 +112,7 @@ namespace Z.BulkOperations
                     if (type != typeof(object) && type != typeof(System.Dynamic.ExpandoObject)
                                                && !CoreExtensions.StartsWith_InvariantCulture_Core(type.Name, "<>")
                                                && !CoreExtensions.StartsWith_InvariantCulture_Core(type.FullName, "System.")
-                                               && !this.DataSource7.ToString().Contains("__AnonymousType"))
+                                               && !this.DataSourceValue.ToString().Contains("__AnonymousType"))
                     {
                         foreach (var item in type.GetProperties())
                         {
@@ -126,7 +126,7 @@ namespace Z.BulkOperations
                             listProperties.Add(item.Name);
                         }
                     }
-                    else if (this.DataSource7 is IEnumerable<object>)
+                    else if (this.DataSourceValue is IEnumerable<object>)
                     {
                         var item = ((IEnumerable<object>)this.Context.SchemaProvider.mzo).FirstOrDefault();
                         if ((item != null))
@@ -158,7 +158,7 @@ namespace Z.BulkOperations
                 {
                     // Non-generic sources that still enumerate objects fall back to the first
                     // item, as in the generic branch above; other sources produce no names.
-                    if (this.DataSource7 is IEnumerable<object>)
+                    if (this.DataSourceValue is IEnumerable<object>)
                     {
                         var item = ((IEnumerable<object>)this.Context.SchemaProvider.mzo).FirstOrDefault();
                         if ((item != null))

@@ -128,10 +128,10 @@ namespace Z.BulkOperations
                 return;
             }
 
-            if (DataSource7 is DataTable)
+            if (DataSourceValue is DataTable)
             {
                 Context.DataColumns = new List<DataColumn>();
-                DataTable dt = (DataTable)DataSource7;
+                DataTable dt = (DataTable)DataSourceValue;
 
                 foreach (var @as in this.Context.PendingBatch14)
                 {
@@ -153,9 +153,9 @@ namespace Z.BulkOperations
                     }
                 }
             }
-            else if (DataSource7 is IEnumerable<DataRow>)
+            else if (DataSourceValue is IEnumerable<DataRow>)
             {
-                var hhh = (IEnumerable<DataRow>)DataSource7;
+                var hhh = (IEnumerable<DataRow>)DataSourceValue;
                 Context.DataColumns = new List<DataColumn>();
                 // The first row's Table stands for every row, so all rows are taken to belong to
                 // one table. An empty sequence throws here.
@@ -204,7 +204,7 @@ namespace Z.BulkOperations
             // the inner exception.
             try
             {
-                if (DataSource7 == null)
+                if (DataSourceValue == null)
                 {
                     // With no data source an empty iterator is used, so later steps still have a
                     // SchemaProvider.
@@ -212,7 +212,7 @@ namespace Z.BulkOperations
                 }
                 else
                 {
-                    this.Context.SchemaProvider = AccessorIterator.Create(DataSource7);
+                    this.Context.SchemaProvider = AccessorIterator.Create(DataSourceValue);
                 }
 
                 by = true;
@@ -230,7 +230,7 @@ namespace Z.BulkOperations
 
         private void ValidateDataSource()
         {
-            if (DataSource7 == null)
+            if (DataSourceValue == null)
             {
                 throw new Exception("The DataSource property cannot be null. You must specify a valid DataSource.");
             }
@@ -291,7 +291,7 @@ namespace Z.BulkOperations
         {
             var i = "";
 
-            if (DataSource7 != null)
+            if (DataSourceValue != null)
             {
                 object s = Context.SchemaProvider.Source;
 
@@ -304,9 +304,9 @@ namespace Z.BulkOperations
                     // The table name comes from the first row. An empty list throws here.
                     i = ((IList<DataRow>)s).First().Table.TableName;
                 }
-                else if (CoreExtensions.IsGenericTypeCore(DataSource7.GetType()))
+                else if (CoreExtensions.IsGenericTypeCore(DataSourceValue.GetType()))
                 {
-                    var by = CoreExtensions.GetGenericArgumentsCore(DataSource7.GetType())[0];
+                    var by = CoreExtensions.GetGenericArgumentsCore(DataSourceValue.GetType())[0];
 
                     // Element types of object, ExpandoObject, compiler-generated types (names
                     // starting with "<>") and System types give no usable table name, so the name
@@ -382,18 +382,18 @@ namespace Z.BulkOperations
                 return;
             }
 
-            if (DataSource7 is IAccessorReader)
+            if (DataSourceValue is IAccessorReader)
             {
-                ((IAccessorReader)DataSource7).MapDataColumns(Context.PendingBatch32);
+                ((IAccessorReader)DataSourceValue).MapDataColumns(Context.PendingBatch32);
                 return;
             }
 
-            if (!(DataSource7 is DataTable))
+            if (!(DataSourceValue is DataTable))
             {
                 return;
             }
 
-            var i = (DataTable)DataSource7;
+            var i = (DataTable)DataSourceValue;
 
             foreach (var nj in Context.PendingBatch32)
             {

@@ -372,35 +372,35 @@ namespace Z.BulkOperations
 				// Timeout source: an explicit ConnectionTimeoutSeconds wins; otherwise the
 				// connection's own timeout if it exceeds 120, else 120. Example: unset option and
 				// connection timeout 30 gives 120, connection timeout 300 gives 300.
-				this.Context.RetryCount = this.ConnectionTimeoutSeconds != default ? this.ConnectionTimeoutSeconds : (this.Connection2 != null && this.Connection2.ConnectionTimeout > 120 ? this.Connection2.ConnectionTimeout : 120);
+				this.Context.RetryCount = this.ConnectionTimeoutSeconds != default ? this.ConnectionTimeoutSeconds : (this.ConnectionValue != null && this.ConnectionValue.ConnectionTimeout > 120 ? this.ConnectionValue.ConnectionTimeout : 120);
 				this.Context.ProcessedRows = 100_000;
 
-				// Per-provider batch limits. A non-default BatchSize2 always overrides the
-				// provider default, so each branch only supplies the fallback used when BatchSize2
+				// Per-provider batch limits. A non-default BatchSizeValue always overrides the
+				// provider default, so each branch only supplies the fallback used when BatchSizeValue
 				// is zero.
-				if (this.Provider2 == ProviderType.MySql || this.Provider2 == ProviderType.MySqlDevArt || this.Provider2 == ProviderType.MySqlConnector)
-					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 200 : this.BatchSize2;
-				else if (this.Provider2 == ProviderType.SQLite || this.Provider2 == ProviderType.SQLiteMicrosoft || this.Provider2 == ProviderType.SQLiteDevArt)
+				if (this.ProviderValue == ProviderType.MySql || this.ProviderValue == ProviderType.MySqlDevArt || this.ProviderValue == ProviderType.MySqlConnector)
+					this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 200 : this.BatchSizeValue;
+				else if (this.ProviderValue == ProviderType.SQLite || this.ProviderValue == ProviderType.SQLiteMicrosoft || this.ProviderValue == ProviderType.SQLiteDevArt)
 				{
 					// SQLite falls back to a limit of 1 per batch, the smallest of all providers.
-					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 1 : this.BatchSize2;
+					this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 1 : this.BatchSizeValue;
 					// With no external transaction and the mode left at Default, SQLite is
 					// switched to ByOperation. An explicitly chosen mode or a caller's transaction
 					// is left untouched.
-					if (this.Transaction2 == null)
+					if (this.TransactionValue == null)
 					{
 						if (this.TransactionMode == InternalTransactionType.Default)
 							this.TransactionMode = InternalTransactionType.ByOperation;
 					}
 				}
-				else if (this.Provider2 == ProviderType.SqlServer || this.Provider2 == ProviderType.GlimpseSqlServer ||
-						this.Provider2 == ProviderType.HibernatingRhinosAppenderSqlServer || this.Provider2 == ProviderType.MiniProfilerSqlServer)
+				else if (this.ProviderValue == ProviderType.SqlServer || this.ProviderValue == ProviderType.GlimpseSqlServer ||
+						this.ProviderValue == ProviderType.HibernatingRhinosAppenderSqlServer || this.ProviderValue == ProviderType.MiniProfilerSqlServer)
 				{
 					// HasNoTimeoutOverride zeroes the value computed above, replacing whatever
 					// came from the option or the connection.
 					if (this.HasNoTimeoutOverride == true)
 						this.Context.RetryCount = 0;
-					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+					this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 10_000 : this.BatchSizeValue;
 
 					if (this.HasSqlBulkCopyOptions() == true)
 						this.ValidateSqlBulkCopyOptions();
@@ -408,9 +408,9 @@ namespace Z.BulkOperations
 					// this setup block. The others only set limits here.
 					this.Executor.Execute();
 				}
-				else if (this.Provider2 == ProviderType.SqlServerCompact)
+				else if (this.ProviderValue == ProviderType.SqlServerCompact)
 				{
-					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+					this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 10_000 : this.BatchSizeValue;
 					// SQL Server Compact always zeroes RetryCount, whatever the options say.
 					this.Context.RetryCount = 0;
 					this.ValidateParallelSynchronize();
@@ -422,21 +422,21 @@ namespace Z.BulkOperations
 						this.SetIndexOrdinals();
 					}
 				}
-				else if (this.Provider2 == ProviderType.PostgreSql || this.Provider2 == ProviderType.PostgreSqlDevArt)
+				else if (this.ProviderValue == ProviderType.PostgreSql || this.ProviderValue == ProviderType.PostgreSqlDevArt)
 				{
-					this.Context.TimeoutSeconds = this.BatchSize2 == default ? 10_000 : this.BatchSize2;
+					this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 10_000 : this.BatchSizeValue;
 					if (this.HasNoTimeoutOverride == true)
 						this.Context.RetryCount = 0;
 				}
-				else if (this.Provider2 == ProviderType.Oracle || this.Provider2 == ProviderType.OracleManaged || this.Provider2 == ProviderType.OracleDevArt ||
-						this.Provider2 == ProviderType.HibernatingRhinosAppenderOracle || this.Provider2 == ProviderType.HibernatingRhinosAppenderOracleDevArt || this.Provider2 == ProviderType.HibernatingRhinosAppenderOracleManaged)
+				else if (this.ProviderValue == ProviderType.Oracle || this.ProviderValue == ProviderType.OracleManaged || this.ProviderValue == ProviderType.OracleDevArt ||
+						this.ProviderValue == ProviderType.HibernatingRhinosAppenderOracle || this.ProviderValue == ProviderType.HibernatingRhinosAppenderOracleDevArt || this.ProviderValue == ProviderType.HibernatingRhinosAppenderOracleManaged)
 				{
 					// Oracle falls back to 2000 when ActionType is default or Delete, and to 200
 					// for every other action.
 					if (this.ActionType == default || this.ActionType == BulkOperationActionType.Delete)
-						this.Context.TimeoutSeconds = this.BatchSize2 == default ? 2000 : this.BatchSize2;
+						this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 2000 : this.BatchSizeValue;
 					else
-						this.Context.TimeoutSeconds = this.BatchSize2 == default ? 200 : this.BatchSize2;
+						this.Context.TimeoutSeconds = this.BatchSizeValue == default ? 200 : this.BatchSizeValue;
 
 					if (this.ActionType == default)
 					{
@@ -448,11 +448,11 @@ namespace Z.BulkOperations
 							this.Context.PendingBatch14.Clear();
 					}
 				}
-				else if (this.Provider2 == ProviderType.Firebird)
+				else if (this.ProviderValue == ProviderType.Firebird)
 					this.Context.TimeoutSeconds = this.UseAudit || this.Context.PendingBatch14.Count > 0 ? 1 : 125;
-				else if (this.Provider2 == ProviderType.Effort)
+				else if (this.ProviderValue == ProviderType.Effort)
 					this.Context.TimeoutSeconds = int.MaxValue;
-				else if (this.Provider2 == ProviderType.EFCoreInMemory)
+				else if (this.ProviderValue == ProviderType.EFCoreInMemory)
 					this.Context.TimeoutSeconds = int.MaxValue;
 
 				// The provider licence check is skipped when the schema is cached or IsUpperCase
@@ -461,8 +461,8 @@ namespace Z.BulkOperations
 				{
 					if (this.IsUpperCase == false)
 					{
-						if (LicenseValidator.IsProviderSupported(this.Provider2, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql, false) == false)
-							throw new Exception(LicenseValidator.GetProviderWithoutSupportListErrorMessage(this.Provider2, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql));
+						if (LicenseValidator.IsProviderSupported(this.ProviderValue, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql, false) == false)
+							throw new Exception(LicenseValidator.GetProviderWithoutSupportListErrorMessage(this.ProviderValue, this.ExpandNestedProperties, this._isDapperPlus, this._isLinqToSql));
 					}
 				}
 
@@ -486,7 +486,7 @@ namespace Z.BulkOperations
 			cancellationToken.ThrowIfCancellationRequested();
 
 			//License
-			if (ProviderSupport.IsInvalidLicense(this.Provider2) == true)
+			if (ProviderSupport.IsInvalidLicense(this.ProviderValue) == true)
 			{
 				if (this.ExpandNestedProperties == true)
 					throw new Exception(LicenseValidator.GetErrorMessage("ERROR_0013: You currently use an illegal license, LicenseName:{0}; LicenseKey:{1}. If you would like to help us and make this project better, please purchase a legal license: https://vendor-one.example/pricing. Otherwise, you can use for free the library by downloading the latest version at the beginning of every month."));

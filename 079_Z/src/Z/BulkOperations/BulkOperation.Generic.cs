@@ -24,7 +24,7 @@ namespace Z.BulkOperations
 		{
 			// The list is stored as the data source and the parameterless operation then reads it
 			// from there. The data source stays set on this instance after the call returns.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkDelete();
 		}
 
@@ -48,7 +48,7 @@ namespace Z.BulkOperations
 		{
 			// The list reference is stored without a copy. Entities added to the list while the
 			// insert runs may or may not be included.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkInsert();
 		}
 
@@ -66,7 +66,7 @@ namespace Z.BulkOperations
 		{
 			// The list reference is stored without a copy. Changing the list before the merge
 			// reads it changes what is merged.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkMerge();
 		}
 
@@ -84,7 +84,7 @@ namespace Z.BulkOperations
 		{
 			// The list is assigned as the data source, replacing any source set earlier on this
 			// instance.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkSynchronize();
 		}
 
@@ -102,7 +102,7 @@ namespace Z.BulkOperations
 		{
 			// The list is assigned as the data source, replacing any source set earlier on this
 			// instance.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkUpdate();
 		}
 
@@ -175,7 +175,7 @@ namespace Z.BulkOperations
 			ObjectMappings = _internalColumnMapping;
 
 			// The hook runs before the connection is assigned, so it sees no connection from this
-			// constructor. An assignment it makes to Connection2 is overwritten by the argument
+			// constructor. An assignment it makes to ConnectionValue is overwritten by the argument
 			// below.
 			if (BulkOperationManager.BulkOperationBuilder != null)
 			{
@@ -184,7 +184,7 @@ namespace Z.BulkOperations
 
 			// The connection is set last, so the argument given here wins over anything the
 			// builder hook set.
-			Connection2 = connection;
+			ConnectionValue = connection;
 		}
 
 		/// <summary>
@@ -651,15 +651,15 @@ namespace Z.BulkOperations
 			newOperation.IsPartitioned = IsPartitioned;
 			newOperation.AuditEntries2 = AuditEntries2;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
-			newOperation.AuditMode2 = AuditMode2;
+			newOperation.AuditModeValue = AuditModeValue;
 			newOperation.AutoMapMode = AutoMapMode;
 			newOperation.IsAutoMapped = IsAutoMapped;
 			newOperation.AutoMapOutputDirectionEnabled = AutoMapOutputDirectionEnabled;
 			newOperation.IsNullableKey = IsNullableKey;
 			// Both batch size settings are copied, so the child batches the same way as the
 			// source.
-			newOperation.BatchSize3 = BatchSize3;
-			newOperation.BatchSize2 = BatchSize2;
+			newOperation.BatchDelayIntervalValue = BatchDelayIntervalValue;
+			newOperation.BatchSizeValue = BatchSizeValue;
 			newOperation.ConnectionTimeoutSeconds = ConnectionTimeoutSeconds;
 			newOperation.HasNoTimeoutOverride = HasNoTimeoutOverride;
 			// The cancellation token is copied, so cancelling the source token also reaches the
@@ -669,22 +669,22 @@ namespace Z.BulkOperations
 			newOperation.EnableBatchLogging = EnableBatchLogging;
 			newOperation.CaseSensitivity = CaseSensitivity;
 			newOperation.IsLockTable = IsLockTable;
-			newOperation.ConnectionString2 = ConnectionString2;
+			newOperation.CommandParameterPrefixValue = CommandParameterPrefixValue;
 			newOperation.ProviderName = ProviderName;
 			// Connection, transaction, data source and result holders are copied by reference. The
 			// child therefore runs on the same connection and transaction as the source. It also
 			// works against the same objects, so whatever it records in the error and audit
 			// holders is written into them.
-			newOperation.Connection2 = Connection2;
-			newOperation.ConnectionFactory2 = ConnectionFactory2;
-			newOperation.ConnectionName2 = ConnectionName2;
+			newOperation.ConnectionValue = ConnectionValue;
+			newOperation.ConnectionFactoryValue = ConnectionFactoryValue;
+			newOperation.ConnectionNameValue = ConnectionNameValue;
 			newOperation.Collation = Collation;
 			newOperation.CustomProviderSettings = CustomProviderSettings;
-			newOperation.DataSource7 = DataSource7;
+			newOperation.DataSourceValue = DataSourceValue;
 			newOperation.IsIgnoreErrors = IsIgnoreErrors;
 			newOperation.DefaultValueResolutionSetting = DefaultValueResolutionSetting;
-			newOperation.ErrorMode2 = ErrorMode2;
-			newOperation.Errors2 = Errors2;
+			newOperation.ErrorModeValue = ErrorModeValue;
+			newOperation.ErrorsValue = ErrorsValue;
 			newOperation.IsTypeResolved = IsTypeResolved;
 			newOperation.IsCaseMatched = IsCaseMatched;
 			newOperation.IsHeaderIncluded = IsHeaderIncluded;
@@ -704,9 +704,9 @@ namespace Z.BulkOperations
 			newOperation.IsSkipDuplicates = IsSkipDuplicates;
 			newOperation.IsLogOperations = IsLogOperations;
 			newOperation.ParallelTaskCount = ParallelTaskCount;
-			newOperation.RetryCount2 = RetryCount2;
+			newOperation.ParallelMinBatchValue = ParallelMinBatchValue;
 			newOperation.RetryDelay = RetryDelay;
-			newOperation.Provider2 = Provider2;
+			newOperation.ProviderValue = ProviderValue;
 			newOperation.ResolutionMode = ResolutionMode;
 			newOperation.TransactionTimeout = TransactionTimeout;
 			// The elapsed-time value is copied, so the child's timing starts from the source's
@@ -722,7 +722,7 @@ namespace Z.BulkOperations
 			newOperation.IsNestedTransaction = IsNestedTransaction;
 			newOperation.TemporaryTableOption = TemporaryTableOption;
 			newOperation.IsRollbackOnError = IsRollbackOnError;
-			newOperation.Transaction2 = Transaction2;
+			newOperation.TransactionValue = TransactionValue;
 			newOperation.IsDryRun = IsDryRun;
 			newOperation.IsAuditDisabled = IsAuditDisabled;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
@@ -744,7 +744,7 @@ namespace Z.BulkOperations
 			newOperation.IsCommitOnSuccess = IsCommitOnSuccess;
 			newOperation.IsFailed = IsFailed;
 			newOperation.IsCompleted = IsCompleted;
-			newOperation.SqlTemplate20 = SqlTemplate20;
+			newOperation.SynchronizeSoftDeleteFormulaValue = SynchronizeSoftDeleteFormulaValue;
 			newOperation.IsBracketed = IsBracketed;
 			newOperation.IsCreateTemporary = IsCreateTemporary;
 			newOperation.IsDropTemporary = IsDropTemporary;

@@ -109,9 +109,9 @@ namespace Z.BulkOperations
             {
                 // The wrapper provider types (Glimpse, HibernatingRhinos appender, MiniProfiler)
                 // are accepted alongside plain SqlServer. Every other provider throws.
-                if (Provider2 != ProviderType.SqlServer)
+                if (ProviderValue != ProviderType.SqlServer)
                 {
-                    switch (Provider2)
+                    switch (ProviderValue)
                     {
                         case ProviderType.GlimpseSqlServer:
                         case ProviderType.HibernatingRhinosAppenderSqlServer:
@@ -133,23 +133,23 @@ namespace Z.BulkOperations
             {
                 // This allows SQL Server and its three wrapper types plus both PostgreSQL provider
                 // types.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt)
                 {
                     throw new Exception("Oops! The `SkipInsertForInternalFeatures` option is only available for SQL Server, and PostgreSQL.");
                 }
             }
 
             // This rule covers all three MySQL provider types, and only when ActionType is
-            // Synchronize. Any one of the listed options rejects the job. SqlTemplate05 is tested
+            // Synchronize. Any one of the listed options rejects the job. SynchronizeMatchedAndFormulaValue is tested
             // only for being null or empty.
-            if (Provider2 == ProviderType.MySql
-                || Provider2 == ProviderType.MySqlDevArt
-                || Provider2 == ProviderType.MySqlConnector
+            if (ProviderValue == ProviderType.MySql
+                || ProviderValue == ProviderType.MySqlDevArt
+                || ProviderValue == ProviderType.MySqlConnector
                 )
             {
                 if (ActionType == BulkOperationActionType.Synchronize)
@@ -157,7 +157,7 @@ namespace Z.BulkOperations
                     if (Context.AllowConcurrency
                         || Context.ColumnSynchronizeMatchedAndNames.Count > 0
                         || Context.ColumnSynchronizeMatchedAndOneNotNames.Count > 0
-                        || !string.IsNullOrEmpty(SqlTemplate05))
+                        || !string.IsNullOrEmpty(SynchronizeMatchedAndFormulaValue))
                     {
                         throw new Exception(
                             "Oops! You are currently MySQL provider and using `BulkSynchronize` method with an unsupported options (AllowConcurrency, ColumnSynchronizeMatchedAnd, ColumnSynchronizeMatchedAndOneNot, SynchronizeMatchedAndFormula).");
@@ -169,18 +169,18 @@ namespace Z.BulkOperations
             {
                 // The allowed list includes SQL Server with its wrappers, three SQLite types,
                 // three MySQL types and two PostgreSQL types. Any other provider throws.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.SQLite
-                    && Provider2 != ProviderType.SQLiteMicrosoft
-                    && Provider2 != ProviderType.SQLiteDevArt
-                    && Provider2 != ProviderType.MySql
-                    && Provider2 != ProviderType.MySqlDevArt
-                    && Provider2 != ProviderType.MySqlConnector
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.SQLite
+                    && ProviderValue != ProviderType.SQLiteMicrosoft
+                    && ProviderValue != ProviderType.SQLiteDevArt
+                    && ProviderValue != ProviderType.MySql
+                    && ProviderValue != ProviderType.MySqlDevArt
+                    && ProviderValue != ProviderType.MySqlConnector
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt)
                 {
                     throw new Exception("Oops! The `SynchronizeDeleteDestinationTableFilterFormula` option is only available for SQL Server, SQLite, and MySQL.");
                 }
@@ -190,12 +190,12 @@ namespace Z.BulkOperations
             {
                 // Only SQL Server, its wrappers and the two PostgreSQL provider types are allowed
                 // here.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt
                     )
                 {
                     throw new Exception("Oops! The `DisableTemporaryTableClusteredIndex` option is only available for SQL Server, and PostgreSQL.");
@@ -225,7 +225,7 @@ namespace Z.BulkOperations
                 // Both conditions must hold: the provider is PostgreSQL, and IsSharded is true
                 // with an Insert action. The message ties IsSharded to the InsertIfNotExists
                 // option.
-                if (Provider2 != ProviderType.PostgreSql && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.PostgreSql && ProviderValue != ProviderType.PostgreSqlDevArt)
                     throw new Exception("Oops! The `UsePostgreSqlInsertOnConflictDoNothing` option is only availabblee for PostgreSQL.");
 
                 if (!IsSharded || ActionType != BulkOperationActionType.Insert)
@@ -236,12 +236,12 @@ namespace Z.BulkOperations
             {
                 // The soft-delete formula is limited to SQL Server with its wrappers and the two
                 // PostgreSQL types. It is checked only when the formula is non-empty.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt
                 )
                     throw new Exception("Oops! The `SynchronizeSoftDeleteFormula` option is not yet available for this provider.");
 
@@ -262,7 +262,7 @@ namespace Z.BulkOperations
                 {
                     if (!string.IsNullOrEmpty(InsertStagingTableFilterFormula))
                     {
-                        if (Provider2 == ProviderType.PostgreSql || Provider2 == ProviderType.PostgreSqlDevArt)
+                        if (ProviderValue == ProviderType.PostgreSql || ProviderValue == ProviderType.PostgreSqlDevArt)
                             throw new Exception("Oops! The `InsertStagingTableFilterFormula` option is not yet compatible with the `InsertIfNotExists` option for this provider.");
                     }
                 }
@@ -322,8 +322,8 @@ namespace Z.BulkOperations
 
         public AuditModeType AuditMode
         {
-            get { return AuditMode2; }
-            set { AuditMode2 = value; }
+            get { return AuditModeValue; }
+            set { AuditModeValue = value; }
         }
 
         public bool UseAudit
@@ -465,8 +465,8 @@ namespace Z.BulkOperations
         /// </summary>
         public int BatchDelayInterval
         {
-            get { return BatchSize3; }
-            set { BatchSize3 = value; }
+            get { return BatchDelayIntervalValue; }
+            set { BatchDelayIntervalValue = value; }
         }
         #endregion
 
@@ -474,12 +474,12 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// Negative values are not rejected here. Any limits are up to the code that reads
-        /// BatchSize2.
+        /// BatchSizeValue.
         /// </summary>
         public int BatchSize
         {
-            get { return BatchSize2; }
-            set { BatchSize2 = value; }
+            get { return BatchSizeValue; }
+            set { BatchSizeValue = value; }
         }
         #endregion
 

@@ -246,7 +246,7 @@ namespace Z.BulkOperations
         {
             if (IsAuditDisabled)
             {
-                if (AuditMode2 == AuditModeType.IncludeAll)
+                if (AuditModeValue == AuditModeType.IncludeAll)
                 {
                     foreach (var columnInformation in Context.TargetTable.Columns)
                     {
@@ -293,7 +293,7 @@ namespace Z.BulkOperations
         {
             if (IsAuditDisabled)
             {
-                if (AuditMode2 == AuditModeType.IncludeAll)
+                if (AuditModeValue == AuditModeType.IncludeAll)
                 {
                     foreach (var columnInformation in Context.TargetTable.Columns)
                     {

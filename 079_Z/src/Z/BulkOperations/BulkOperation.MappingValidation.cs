@@ -542,7 +542,7 @@ public partial class BulkOperation : IDisposable
     private void AddIndexColumn()
     {
         // Oracle providers are tested against Provider, while the SQL Server and PostgreSQL
-        // branches below test Provider2.
+        // branches below test ProviderValue.
         if (Provider == ProviderType.Oracle ||
             Provider == ProviderType.OracleManaged ||
             Provider == ProviderType.OracleDevArt ||
@@ -573,10 +573,10 @@ public partial class BulkOperation : IDisposable
             return;
         }
 
-        if (Provider2 == ProviderType.SqlServer ||
-            Provider2 == ProviderType.GlimpseSqlServer ||
-            Provider2 == ProviderType.HibernatingRhinosAppenderSqlServer ||
-            Provider2 == ProviderType.MiniProfilerSqlServer)
+        if (ProviderValue == ProviderType.SqlServer ||
+            ProviderValue == ProviderType.GlimpseSqlServer ||
+            ProviderValue == ProviderType.HibernatingRhinosAppenderSqlServer ||
+            ProviderValue == ProviderType.MiniProfilerSqlServer)
         {
             object dbType = System.Data.SqlDbType.Int;
 
@@ -603,13 +603,13 @@ public partial class BulkOperation : IDisposable
         {
             object dbType = System.Data.SqlDbType.Int;
 
-            if (Provider2 == ProviderType.PostgreSql)
+            if (ProviderValue == ProviderType.PostgreSql)
             {
                 // PostgreSQL providers replace the SqlDbType default with their own integer type
                 // code.
                 dbType = 9; // NpgsqlDbType.Integer;
             }
-            else if (Provider2 == ProviderType.PostgreSqlDevArt)
+            else if (ProviderValue == ProviderType.PostgreSqlDevArt)
             {
                 dbType = 23;
             }

@@ -185,14 +185,14 @@ namespace Z.BulkOperations
             MergeInputColumns();
             CollectStagingColumns();
 
-            // A zero BatchSize2 falls back to 10000; for example BatchSize2 = 0 gives
-            // TimeoutSeconds = 10000, while BatchSize2 = 500 gives 500.
-            Context.TimeoutSeconds = BatchSize2 != 0 ? BatchSize2 : 10000;
+            // A zero BatchSizeValue falls back to 10000; for example BatchSizeValue = 0 gives
+            // TimeoutSeconds = 10000, while BatchSizeValue = 500 gives 500.
+            Context.TimeoutSeconds = BatchSizeValue != 0 ? BatchSizeValue : 10000;
             // RetryCount takes ConnectionTimeoutSeconds when it is non-zero, otherwise the
             // connection's own timeout, otherwise 15 when there is no connection.
             Context.RetryCount = ConnectionTimeoutSeconds != 0
                 ? ConnectionTimeoutSeconds
-                : (Connection2 != null ? Connection2.ConnectionTimeout : 15);
+                : (ConnectionValue != null ? ConnectionValue.ConnectionTimeout : 15);
 
             // HasNoTimeoutOverride wins over every value chosen above and forces RetryCount to 0.
             if (HasNoTimeoutOverride)
@@ -246,7 +246,7 @@ namespace Z.BulkOperations
 
         private bool IsMemoryListOfObjects()
         {
-            return Context.SchemaProvider.IsMemory && DataSource7 is IEnumerable<object>;
+            return Context.SchemaProvider.IsMemory && DataSourceValue is IEnumerable<object>;
         }
 
         private bool IsMemoryDataSource()
@@ -270,15 +270,15 @@ namespace Z.BulkOperations
 
             try
             {
-                if (DataSource7 is IEnumerable<DataRow>)
+                if (DataSourceValue is IEnumerable<DataRow>)
                 {
-                    Context.SchemaProvider = AccessorIterator.Create(((IEnumerable<DataRow>)DataSource7).ToList());
+                    Context.SchemaProvider = AccessorIterator.Create(((IEnumerable<DataRow>)DataSourceValue).ToList());
                 }
-                else if (DataSource7 is IEnumerable<object>)
+                else if (DataSourceValue is IEnumerable<object>)
                 {
                     // The whole enumerable is materialised with ToList, so its full contents are
                     // held in memory.
-                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable<object>)DataSource7).ToList());
+                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable<object>)DataSourceValue).ToList());
                 }
                 else
                 {
@@ -309,21 +309,21 @@ namespace Z.BulkOperations
 
             try
             {
-                if (DataSource7 is IDataReader)
+                if (DataSourceValue is IDataReader)
                 {
                     DataTable data = new DataTable();
-                    data.Load((IDataReader)DataSource7);
+                    data.Load((IDataReader)DataSourceValue);
                     Context.SchemaProvider = new DataTableCursor(data);
                 }
-                else if (DataSource7 is IEnumerable<DataRow>)
+                else if (DataSourceValue is IEnumerable<DataRow>)
                 {
-                    Context.SchemaProvider = AccessorIterator.Create(((IEnumerable<DataRow>)DataSource7).ToList());
+                    Context.SchemaProvider = AccessorIterator.Create(((IEnumerable<DataRow>)DataSourceValue).ToList());
                 }
-                else if (DataSource7 is IEnumerable)
+                else if (DataSourceValue is IEnumerable)
                 {
                     // Each element is taken as an object, so non-generic and value-typed
                     // sequences are accepted.
-                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable)DataSource7).Cast<object>().ToList());
+                    Context.SchemaProvider = AccessorIterator.Create<object>((IList<object>)((IEnumerable)DataSourceValue).Cast<object>().ToList());
                 }
                 else
                 {

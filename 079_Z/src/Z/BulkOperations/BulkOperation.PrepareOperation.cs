@@ -106,7 +106,7 @@ namespace Z.BulkOperations
 		private void ValidateParallelMinBatch()
 		{
 			// Zero is accepted; only negative values throw.
-			if (!(RetryCount2 >= 0))
+			if (!(ParallelMinBatchValue >= 0))
 			{
 				throw new Exception(
 					"Invalid ParallelMinBatch value. The value must be greater than or equal to Zero.");
@@ -526,9 +526,9 @@ namespace Z.BulkOperations
 		/// <summary>Validates that an external transaction is not combined with an internal transaction.</summary>
 		private void ValidateTransactionExclusive()
 		{
-			// Throws only when Transaction2 is set and TransactionMode is not None; either one
+			// Throws only when TransactionValue is set and TransactionMode is not None; either one
 			// alone passes.
-			if (!((Transaction2 != null) && TransactionMode != InternalTransactionType.None) == false)
+			if (!((TransactionValue != null) && TransactionMode != InternalTransactionType.None) == false)
 			{
 				throw new Exception("The Transaction must be exclusive. You cannot use an external transaction and set an InternalTransaction value.");
 			}
@@ -537,8 +537,8 @@ namespace Z.BulkOperations
 		/// <summary>Validates that an external transaction is not used with parallel.</summary>
 		private void ValidateExternalTransactionParallel()
 		{
-			// Throws only when IsCancelled is set together with a Transaction2.
-			if (!(IsCancelled == false || Transaction2 == null))
+			// Throws only when IsCancelled is set together with a TransactionValue.
+			if (!(IsCancelled == false || TransactionValue == null))
 			{
 				throw new Exception(
 					"An external transaction cannot be used with parallel. Use an internal transaction instead.");

@@ -40,7 +40,7 @@ namespace Z.BulkOperations
             if (BulkOperationManager.BulkOperationBuilder != null) BulkOperationManager.BulkOperationBuilder(this);
             // This writes the same backing field the Connection property uses, so this constructor
             // matches assigning Connection after construction.
-            Connection2 = connection;
+            ConnectionValue = connection;
         }
 
         /// <summary>Releases all resources used by this BulkOperation</summary>
@@ -48,7 +48,7 @@ namespace Z.BulkOperations
         {
             // Dispose clears only the data source reference. This method does not close or dispose
             // the connection or the transaction; their lifetime stays with whoever supplied them.
-            DataSource7 = null;
+            DataSourceValue = null;
         }
 
         #endregion
@@ -380,7 +380,7 @@ namespace Z.BulkOperations
         /// <summary>
         /// Gets or sets the prefix used to rename the command parameter.
         /// </summary>
-        public string CommandParameterPrefix { get { return ConnectionString2; } set { ConnectionString2 = value; } }
+        public string CommandParameterPrefix { get { return CommandParameterPrefixValue; } set { CommandParameterPrefixValue = value; } }
 
         /// <summary>
         /// Gets or sets the suffix used to rename the command parameter.
@@ -400,7 +400,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The connection used to connect to the database.
         /// </value>
-        public virtual DbConnection Connection { get { return Connection2; } set { Connection2 = value; } }
+        public virtual DbConnection Connection { get { return ConnectionValue; } set { ConnectionValue = value; } }
 
         /// <summary>
         /// Gets or sets the name of the connection string of connection to the database.
@@ -408,7 +408,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The name of the connection string of connection to the database.
         /// </value>
-        public string ConnectionName { get { return ConnectionName2; } set { ConnectionName2 = value; } }
+        public string ConnectionName { get { return ConnectionNameValue; } set { ConnectionNameValue = value; } }
 
         /// <summary>
         /// Gets or sets the connection string of connection to the database.
@@ -429,8 +429,8 @@ namespace Z.BulkOperations
         /// </summary>
         public Func<DbConnection> ConnectionFactory
         {
-            get { return ConnectionFactory2; }
-            set { ConnectionFactory2 = value; }
+            get { return ConnectionFactoryValue; }
+            set { ConnectionFactoryValue = value; }
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ namespace Z.BulkOperations
         ///<summary>
         /// Gets or sets the data read or written to the database.
         ///</summary>
-        public dynamic DataSource { get { return DataSource7; } set { DataSource7 = value; } }
+        public dynamic DataSource { get { return DataSourceValue; } set { DataSourceValue = value; } }
 
         /// <summary>
         /// Gets or sets the debug value.
@@ -639,13 +639,13 @@ namespace Z.BulkOperations
         /// Gets or sets the error mode.
         /// </summary>
         /// <value>The error mode.</value>
-        public ErrorModeType ErrorMode { get { return ErrorMode2; } set { ErrorMode2 = value; } }
+        public ErrorModeType ErrorMode { get { return ErrorModeValue; } set { ErrorModeValue = value; } }
 
         /// <summary>
         /// Gets or sets the errors.
         /// </summary>
         /// <value>The errors.</value>
-        public List<BulkOperationError> Errors { get { return Errors2; } set { Errors2 = value; } }
+        public List<BulkOperationError> Errors { get { return ErrorsValue; } set { ErrorsValue = value; } }
 
         /// <summary>
         /// Gets or sets the bulk operation executing.
@@ -670,7 +670,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The merge staging table filter formula.
         /// </value>
-        public string MergeStagingTableFilterFormula { get { return SqlTemplate15; } set { SqlTemplate15 = value; } }
+        public string MergeStagingTableFilterFormula { get { return MergeStagingTableFilterFormulaValue; } set { MergeStagingTableFilterFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the insert staging table filter formula.
@@ -678,7 +678,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The insert staging table filter formula.
         /// </value>
-        public string InsertStagingTableFilterFormula { get { return SqlTemplate16; } set { SqlTemplate16 = value; } }
+        public string InsertStagingTableFilterFormula { get { return InsertStagingTableFilterFormulaValue; } set { InsertStagingTableFilterFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the update staging table filter formula.
@@ -686,7 +686,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The update staging table filter formula.
         /// </value>
-        public string UpdateStagingTableFilterFormula { get { return SqlTemplate17; } set { SqlTemplate17 = value; } }
+        public string UpdateStagingTableFilterFormula { get { return UpdateStagingTableFilterFormulaValue; } set { UpdateStagingTableFilterFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the delete staging table filter formula.
@@ -694,7 +694,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The delete staging table filter formula.
         /// </value>
-        public string DeleteStagingTableFilterFormula { get { return SqlTemplate18; } set { SqlTemplate18 = value; } }
+        public string DeleteStagingTableFilterFormula { get { return DeleteStagingTableFilterFormulaValue; } set { DeleteStagingTableFilterFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the synchronize delete destination table filter formula.
@@ -702,7 +702,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The synchronize delete destination table filter formula.
         /// </value>
-        public string SynchronizeDeleteDestinationTableFilterFormula { get { return SqlTemplate19; } set { SqlTemplate19 = value; } }
+        public string SynchronizeDeleteDestinationTableFilterFormula { get { return SynchronizeDeleteDestinationTableFilterFormulaValue; } set { SynchronizeDeleteDestinationTableFilterFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the soft delete formula for synchronize.
@@ -712,7 +712,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The soft delete formula for synchronize.
         /// </value>
-        public string SynchronizeSoftDeleteFormula { get { return SqlTemplate20; } set { SqlTemplate20 = value; } }
+        public string SynchronizeSoftDeleteFormula { get { return SynchronizeSoftDeleteFormulaValue; } set { SynchronizeSoftDeleteFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the insert not matched and formula.
@@ -720,7 +720,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The insert not matched and formula.
         /// </value>
-        public string InsertNotMatchedAndFormula { get { return SqlTemplate01; } set { SqlTemplate01 = value; } }
+        public string InsertNotMatchedAndFormula { get { return InsertNotMatchedAndFormulaValue; } set { InsertNotMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the merge not matched and formula.
@@ -728,7 +728,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The merge not matched and formula.
         /// </value>
-        public string MergeNotMatchedAndFormula { get { return SqlTemplate02; } set { SqlTemplate02 = value; } }
+        public string MergeNotMatchedAndFormula { get { return MergeNotMatchedAndFormulaValue; } set { MergeNotMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the synchronize not matched and formula.
@@ -736,7 +736,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The synchronize not matched and formula.
         /// </value>
-        public string SynchronizeNotMatchedAndFormula { get { return SqlTemplate03; } set { SqlTemplate03 = value; } }
+        public string SynchronizeNotMatchedAndFormula { get { return SynchronizeNotMatchedAndFormulaValue; } set { SynchronizeNotMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the merge matched and formula when update or delete.
@@ -744,7 +744,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The merge matched and formula when update or delete.
         /// </value>
-        public string MergeMatchedAndFormula { get { return SqlTemplate04; } set { SqlTemplate04 = value; } }
+        public string MergeMatchedAndFormula { get { return MergeMatchedAndFormulaValue; } set { MergeMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the synchronize matched and formula when update or delete.
@@ -752,7 +752,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The synchronize matched and formula when update or delete.
         /// </value>
-        public string SynchronizeMatchedAndFormula { get { return SqlTemplate05; } set { SqlTemplate05 = value; } }
+        public string SynchronizeMatchedAndFormula { get { return SynchronizeMatchedAndFormulaValue; } set { SynchronizeMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the update matched and formula.
@@ -760,7 +760,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The update matched and formula.
         /// </value>
-        public string UpdateMatchedAndFormula { get { return SqlTemplate06; } set { SqlTemplate06 = value; } }
+        public string UpdateMatchedAndFormula { get { return UpdateMatchedAndFormulaValue; } set { UpdateMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the delete matched and formula.
@@ -768,7 +768,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The delete matched and formula.
         /// </value>
-        public string DeleteMatchedAndFormula { get { return SqlTemplate07; } set { SqlTemplate07 = value; } }
+        public string DeleteMatchedAndFormula { get { return DeleteMatchedAndFormulaValue; } set { DeleteMatchedAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the update primary key and formula.
@@ -776,7 +776,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The update primary key and formula.
         /// </value>
-        public string UpdatePrimaryKeyAndFormula { get { return SqlTemplate08; } set { SqlTemplate08 = value; } }
+        public string UpdatePrimaryKeyAndFormula { get { return UpdatePrimaryKeyAndFormulaValue; } set { UpdatePrimaryKeyAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the merge primary key and formula.
@@ -784,7 +784,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The merge primary key and formula.
         /// </value>
-        public string MergePrimaryKeyAndFormula { get { return SqlTemplate09; } set { SqlTemplate09 = value; } }
+        public string MergePrimaryKeyAndFormula { get { return MergePrimaryKeyAndFormulaValue; } set { MergePrimaryKeyAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the insert primary key and formula.
@@ -792,7 +792,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The insert primary key and formula.
         /// </value>
-        public string InsertPrimaryKeyAndFormula { get { return SqlTemplate10; } set { SqlTemplate10 = value; } }
+        public string InsertPrimaryKeyAndFormula { get { return InsertPrimaryKeyAndFormulaValue; } set { InsertPrimaryKeyAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the delete primary key and formula.
@@ -800,7 +800,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The delete primary key and formula.
         /// </value>
-        public string DeletePrimaryKeyAndFormula { get { return SqlTemplate11; } set { SqlTemplate11 = value; } }
+        public string DeletePrimaryKeyAndFormula { get { return DeletePrimaryKeyAndFormulaValue; } set { DeletePrimaryKeyAndFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets the delete synchronize primary key AND formula.
@@ -808,7 +808,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The delete synchronize primary key AND formula.
         /// </value>
-        public string SynchronizePrimaryKeyAndFormulaDelete { get { return SqlTemplate12; } set { SqlTemplate12 = value; } }
+        public string SynchronizePrimaryKeyAndFormulaDelete { get { return SynchronizePrimaryKeyAndFormulaDeleteValue; } set { SynchronizePrimaryKeyAndFormulaDeleteValue = value; } }
 
         /// <summary>
         /// Gets or sets the merge synchronize primary key AND formula.
@@ -816,7 +816,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The merge synchronize primary key AND formula.
         /// </value>
-        public string SynchronizePrimaryKeyAndFormulaMerge { get { return SqlTemplate13; } set { SqlTemplate13 = value; } }
+        public string SynchronizePrimaryKeyAndFormulaMerge { get { return SynchronizePrimaryKeyAndFormulaMergeValue; } set { SynchronizePrimaryKeyAndFormulaMergeValue = value; } }
 
         /// <summary>
         /// Gets or sets the synchronize key subset.
@@ -824,7 +824,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The synchronize key subset.
         /// </value>
-        public string ColumnSynchronizeDeleteKeySubsetFormula { get { return SqlTemplate14; } set { SqlTemplate14 = value; } }
+        public string ColumnSynchronizeDeleteKeySubsetFormula { get { return ColumnSynchronizeDeleteKeySubsetFormulaValue; } set { ColumnSynchronizeDeleteKeySubsetFormulaValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [use stopwatch for size execting time].
@@ -921,7 +921,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The number of batch.
         /// </value>
-        public int ParallelMinBatch { get { return RetryCount2; } set { RetryCount2 = value; } }
+        public int ParallelMinBatch { get { return ParallelMinBatchValue; } set { ParallelMinBatchValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating the minimum number of records to run in parallel.
@@ -980,7 +980,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The type of the provider.
         /// </value>
-        public ProviderType Provider { get { return Provider2; } set { Provider2 = value; } }
+        public ProviderType Provider { get { return ProviderValue; } set { ProviderValue = value; } }
 
         /// <summary>
         /// Gets or sets the connection provider Assembly
@@ -988,7 +988,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The Assembly of the provider.
         /// </value>
-        public Assembly ProviderAssembly { get { return ProviderAssembly2; } set { ProviderAssembly2 = value; } }
+        public Assembly ProviderAssembly { get { return ProviderAssemblyValue; } set { ProviderAssemblyValue = value; } }
 		
         /// <summary>
         /// Gets or sets the resolution type.
@@ -1290,7 +1290,7 @@ namespace Z.BulkOperations
         /// <summary>
         /// Gets or sets the transaction.
         /// </summary>
-        public DbTransaction Transaction { get { return Transaction2; } set { Transaction2 = value; } }
+        public DbTransaction Transaction { get { return TransactionValue; } set { TransactionValue = value; } }
 
         /// <summary>
         /// Gets or sets the internal transaction type.

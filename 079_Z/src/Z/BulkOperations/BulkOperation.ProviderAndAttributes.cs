@@ -103,9 +103,9 @@ namespace Z.BulkOperations
 
 		private void DetectProviderFromConfiguration()
 		{
-			// ConnectionName2 must name an entry in the configuration, because the indexer yields
+			// ConnectionNameValue must name an entry in the configuration, because the indexer yields
 			// null for an unknown name. ValidateConnectionNameExists guards that case.
-			var connection = ConfigurationManager.ConnectionStrings[ConnectionName2].ProviderName.Trim();
+			var connection = ConfigurationManager.ConnectionStrings[ConnectionNameValue].ProviderName.Trim();
 
 			// The provider name is trimmed and lowercased with the invariant culture. The two
 			// sqlclient names must match exactly. The rest only need to match as a prefix, so
@@ -179,17 +179,17 @@ namespace Z.BulkOperations
 		}
 
 		/// <summary>
-		/// At least one of Collation, ConnectionName2 or ConnectionFactory2 must be set. An
-		/// existing Connection2 alone does not satisfy this.
+		/// At least one of Collation, ConnectionNameValue or ConnectionFactoryValue must be set. An
+		/// existing ConnectionValue alone does not satisfy this.
 		/// </summary>
 		private void ValidateDynamicConnection()
 		{
 			var flag = false;
 			if (string.IsNullOrEmpty(Collation))
 			{
-				if (string.IsNullOrEmpty(ConnectionName2))
+				if (string.IsNullOrEmpty(ConnectionNameValue))
 				{
-					if (ConnectionFactory2 != null)
+					if (ConnectionFactoryValue != null)
 						flag = true;
 				}
 				else
@@ -203,14 +203,14 @@ namespace Z.BulkOperations
 		}
 
 		/// <summary>
-		/// At most one of Connection2, Collation, ConnectionName2 and ConnectionFactory2 may be
+		/// At most one of ConnectionValue, Collation, ConnectionNameValue and ConnectionFactoryValue may be
 		/// set. Each source after the first one found turns the flag false. For example,
-		/// Connection2 plus ConnectionName2 fails at the ConnectionName2 check.
+		/// ConnectionValue plus ConnectionNameValue fails at the ConnectionNameValue check.
 		/// </summary>
 		private void ValidateExclusiveConnection()
 		{
 			var flag = true;
-			var connectionExclusive = Connection2 != null;
+			var connectionExclusive = ConnectionValue != null;
 			if (!string.IsNullOrEmpty(Collation))
 			{
 				flag = !connectionExclusive;
@@ -218,7 +218,7 @@ namespace Z.BulkOperations
 			}
 			if (flag)
 			{
-				if (!string.IsNullOrEmpty(ConnectionName2))
+				if (!string.IsNullOrEmpty(ConnectionNameValue))
 				{
 					flag = !connectionExclusive;
 					connectionExclusive = true;
@@ -226,7 +226,7 @@ namespace Z.BulkOperations
 			}
 			if (flag)
 			{
-				if (ConnectionFactory2 != null)
+				if (ConnectionFactoryValue != null)
 				{
 					flag = !connectionExclusive;
 				}
@@ -238,7 +238,7 @@ namespace Z.BulkOperations
 
 		private void ValidateConnectionNameExists()
 		{
-			if (ConfigurationManager.ConnectionStrings[ConnectionName2] == null)
+			if (ConfigurationManager.ConnectionStrings[ConnectionNameValue] == null)
 				throw new Exception("The ConnectionName doesn't exists. You must specify a valid ConnectionName.");
 		}
 
@@ -247,7 +247,7 @@ namespace Z.BulkOperations
 		/// </summary>
 		private void ValidateConnectionSpecified()
 		{
-			var flag = Connection2 != null;
+			var flag = ConnectionValue != null;
 			if (!flag)
 			{
 				if (!string.IsNullOrEmpty(Collation))
@@ -256,14 +256,14 @@ namespace Z.BulkOperations
 				}
 				else
 				{
-					if (!string.IsNullOrEmpty(ConnectionName2))
+					if (!string.IsNullOrEmpty(ConnectionNameValue))
 					{
 						flag = true;
 					}
 
 					if (!flag)
 					{
-						if (ConnectionFactory2 != null)
+						if (ConnectionFactoryValue != null)
 						{
 							flag = true;
 						}
@@ -277,9 +277,9 @@ namespace Z.BulkOperations
 
 		private void ValidateConnectionOpen()
 		{
-			// Connection2 must be non-null here. A connection that is connecting, broken or closed
+			// ConnectionValue must be non-null here. A connection that is connecting, broken or closed
 			// is rejected the same way.
-			if (Connection2.State != ConnectionState.Open)
+			if (ConnectionValue.State != ConnectionState.Open)
 				throw new Exception("The Connection State is invalid. The Connection State must be open.");
 		}
 

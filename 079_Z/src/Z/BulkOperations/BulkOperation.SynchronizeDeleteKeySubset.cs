@@ -145,21 +145,21 @@ namespace Z.BulkOperations
 
         bool HasConnection()
         {
-            return this.Connection2 != null;
+            return this.ConnectionValue != null;
         }
 
         bool HasConnectionName()
         {
-            return !string.IsNullOrEmpty(this.ConnectionName2);
+            return !string.IsNullOrEmpty(this.ConnectionNameValue);
         }
 
         /// <summary>
-        /// ConnectionName2 must name an entry in the configuration. The ConnectionStrings indexer
+        /// ConnectionNameValue must name an entry in the configuration. The ConnectionStrings indexer
         /// returns null for an unknown name, and reading ProviderName from it would then throw.
         /// </summary>
         bool HasProviderName()
         {
-            return !string.IsNullOrEmpty(ConfigurationManager.ConnectionStrings[this.ConnectionName2].ProviderName);
+            return !string.IsNullOrEmpty(ConfigurationManager.ConnectionStrings[this.ConnectionNameValue].ProviderName);
         }
 
         bool HasProvider()
@@ -173,7 +173,7 @@ namespace Z.BulkOperations
         {
             // The configured connection string is stored in TargetSchema, and
             // HasTargetConnectionString tests that field.
-            this.Context.TargetSchema = ConfigurationManager.ConnectionStrings[this.ConnectionName2].ConnectionString;
+            this.Context.TargetSchema = ConfigurationManager.ConnectionStrings[this.ConnectionNameValue].ConnectionString;
         }
 
         // Inspect the connection to determine the provider.
@@ -181,14 +181,14 @@ namespace Z.BulkOperations
         {
             bool success = false;
 
-            if (this.Connection2 != null)
+            if (this.ConnectionValue != null)
             {
                 #region SQL Server
                 // SQL Server is matched by type name through IsOfTypeName before anything else. A
                 // CustomProvider therefore cannot override a connection detected as SqlConnection.
-                if (this.Connection2.GetType().IsOfTypeName("SqlConnection"))
+                if (this.ConnectionValue.GetType().IsOfTypeName("SqlConnection"))
                 {
-                    ProviderAssemblies.RegisterAssembly(this, this.Connection2.GetType().GetAssemblyCore());
+                    ProviderAssemblies.RegisterAssembly(this, this.ConnectionValue.GetType().GetAssemblyCore());
                     this.Provider = ProviderType.SqlServer;
                     success = true;
                 }
@@ -207,41 +207,41 @@ namespace Z.BulkOperations
 
                 // The switch runs only when neither SQL Server nor a CustomProvider matched.
                 if (success) return;
-                switch (Connection2.GetType().FullName)
+                switch (ConnectionValue.GetType().FullName)
                 {
                     case "System.Data.SqlServerCe.SqlCeConnection":
-                        ProviderAssemblies.SqlServerCeAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.SqlServerCeAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.SqlServerCompact;
                         success = true;
                         break;
 
                     case "MySql.Data.MySqlClient.MySqlConnection":
-                        ProviderAssemblies.MySqlDataAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.MySqlDataAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.MySql;
                         success = true;
                         break;
 
                     case "Devart.Data.MySql.MySqlConnection":
-                        ProviderAssemblies.DevartMySqlAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.DevartMySqlAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.MySqlDevArt;
                         success = true;
                         break;
 
                     case "MySqlConnector.MySqlConnection":
-                        ProviderAssemblies.MySqlConnectorAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.MySqlConnectorAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.MySqlConnector;
                         success = true;
                         break;
 
                     case "System.Data.SQLite.SQLiteConnection":
-                        ProviderAssemblies.SQLiteAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.SQLiteAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.SQLite;
                         success = true;
                         break;
 
 
                     case "Microsoft.Data.Sqlite.SqliteConnection":
-                        ProviderAssemblies.MicrosoftSqliteAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.MicrosoftSqliteAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.SQLiteMicrosoft;
                         success = true;
                         break;
@@ -249,50 +249,50 @@ namespace Z.BulkOperations
                     // Devart's entity-layer SQLite connection types share one prefix, so they are
                     // matched as a group along with the plain connection type.
                     case string s when s == "Devart.Data.SQLite.SQLiteConnection" || s.StartsWith("Devart.Data.SQLite.Entity."):
-                        ProviderAssemblies.DevartSqliteAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.DevartSqliteAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.SQLiteDevArt;
                         success = true;
                         break;
 
                     case "Npgsql.NpgsqlConnection":
-                        ProviderAssemblies.NpgsqlAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.NpgsqlAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.PostgreSql;
                         success = true;
                         break;
 
                     case "Devart.Data.PostgreSql.PgSqlConnection":
-                        ProviderAssemblies.DevartPostgreSqlAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.DevartPostgreSqlAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.PostgreSqlDevArt;
                         success = true;
                         break;
 
                     case "FirebirdSql.Data.FirebirdClient.FbConnection":
-                        ProviderAssemblies.FirebirdAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.FirebirdAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.Firebird;
                         success = true;
                         break;
 
                     case "Oracle.DataAccess.Client.OracleConnection":
-                        ProviderAssemblies.OracleDataAccessAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.OracleDataAccessAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.Oracle;
                         success = true;
                         break;
 
                     case "Oracle.ManagedDataAccess.Client.OracleConnection":
-                        ProviderAssemblies.OracleManagedDataAccessAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.OracleManagedDataAccessAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.OracleManaged;
                         success = true;
                         break;
 
                     case "Devart.Data.Oracle.OracleConnection":
-                        ProviderAssemblies.DevartOracleAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.DevartOracleAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.OracleDevArt;
                         success = true;
                         break;
                     // A pattern case with a prefix test covers Devart's Oracle entity-layer
                     // connection types, which do not match the exact name above.
                     case string s when s.StartsWith("Devart.Data.Oracle.Entity."):
-                        ProviderAssemblies.DevartOracleAssembly = Connection2.GetType().GetAssemblyCore();
+                        ProviderAssemblies.DevartOracleAssembly = ConnectionValue.GetType().GetAssemblyCore();
                         this.Provider = ProviderType.OracleDevArt;
                         success = true;
                         break;
@@ -302,9 +302,9 @@ namespace Z.BulkOperations
                     // leaves success false, and the method then throws.
                     case "Glimpse.Ado.AlternateType.GlimpseDbConnection":
                         {
-                            ProviderAssemblies.GlimpseAdoAssembly = Connection2.GetType().GetAssemblyCore();
+                            ProviderAssemblies.GlimpseAdoAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
-                            var connection = ConnectionHelper.UnwrapConnection(this.Connection2);
+                            var connection = ConnectionHelper.UnwrapConnection(this.ConnectionValue);
 
                             if (connection.GetType().IsOfTypeName("SqlConnection"))
                             {
@@ -317,9 +317,9 @@ namespace Z.BulkOperations
 
                     case "StackExchange.Profiling.Data.ProfiledDbConnection":
                         {
-                            ProviderAssemblies.MiniProfilerAssembly = Connection2.GetType().GetAssemblyCore();
+                            ProviderAssemblies.MiniProfilerAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
-                            var connection = ConnectionFactory.UnwrapWrappedConnection(this.Connection2);
+                            var connection = ConnectionFactory.UnwrapWrappedConnection(this.ConnectionValue);
 
                             if (connection.GetType().IsOfTypeName("SqlConnection"))
                             {
@@ -332,14 +332,14 @@ namespace Z.BulkOperations
                     // Profiler appender types are matched by name prefix here, because an exact
                     // case label cannot match them.
                     default:
-                        if (this.Connection2.GetType().FullName.StartsWith_InvariantCulture_Core("HibernatingRhinos.Profiler.Appender"))
+                        if (this.ConnectionValue.GetType().FullName.StartsWith_InvariantCulture_Core("HibernatingRhinos.Profiler.Appender"))
                         {
-                            ProviderAssemblies.HibernatingRhinosAssembly = Connection2.GetType().GetAssemblyCore();
+                            ProviderAssemblies.HibernatingRhinosAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
                             // The inner connection decides the provider. SQL Server registers the
                             // inner assembly and leaves the switch at once, so the Oracle name
                             // checks below never run for it.
-                            var connection = SecondaryConnectionHelper.UnwrapSecondaryConnection(this.Connection2);
+                            var connection = SecondaryConnectionHelper.UnwrapSecondaryConnection(this.ConnectionValue);
                             if (connection.GetType().IsOfTypeName("SqlConnection"))
                             {
                                 ProviderAssemblies.RegisterAssembly(this, connection.GetType().GetAssemblyCore());
@@ -352,21 +352,21 @@ namespace Z.BulkOperations
                             string name = connection.GetType().FullName;
                             if (name == "Oracle.DataAccess.Client.OracleConnection")
                             {
-                                ProviderAssemblies.HibernatingRhinosAssembly = Connection2.GetType().GetAssemblyCore();
+                                ProviderAssemblies.HibernatingRhinosAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
                                 this.Provider = ProviderType.HibernatingRhinosAppenderOracle;
                                 success = true;
                             }
                             if (name == "Oracle.ManagedDataAccess.Client.OracleConnection")
                             {
-                                ProviderAssemblies.HibernatingRhinosAssembly = Connection2.GetType().GetAssemblyCore();
+                                ProviderAssemblies.HibernatingRhinosAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
                                 this.Provider = ProviderType.HibernatingRhinosAppenderOracleManaged;
                                 success = true;
                             }
                             if (name == "Devart.Data.Oracle.OracleConnection")
                             {
-                                ProviderAssemblies.HibernatingRhinosAssembly = Connection2.GetType().GetAssemblyCore();
+                                ProviderAssemblies.HibernatingRhinosAssembly = ConnectionValue.GetType().GetAssemblyCore();
 
                                 this.Provider = ProviderType.HibernatingRhinosAppenderOracleDevArt;
                                 success = true;
@@ -382,7 +382,7 @@ namespace Z.BulkOperations
                     // their position, so it is still tested by exact name.
                     case "Effort.Provider.EffortConnection":
                         {
-                            ProviderAssemblies.EffortAssembly = Connection2.GetType().GetAssemblyCore();
+                            ProviderAssemblies.EffortAssembly = ConnectionValue.GetType().GetAssemblyCore();
                             this.Provider = ProviderType.Effort;
                             success = true;
                             break;
@@ -393,10 +393,10 @@ namespace Z.BulkOperations
                 }
                 #endregion
             }
-            else if (this.ConnectionFactory2 != null)
+            else if (this.ConnectionFactoryValue != null)
             {
                 // Create a connection using the supplied callback method
-                System.Data.Common.DbConnection connection = this.ConnectionFactory2.Invoke();
+                System.Data.Common.DbConnection connection = this.ConnectionFactoryValue.Invoke();
 
                 #region SQL Server
 

@@ -24,7 +24,7 @@ namespace Z.BulkOperations
 
 		internal List<AuditEntry> AuditEntries2;
 
-		internal AuditModeType AuditMode2;
+		internal AuditModeType AuditModeValue;
 
 		internal bool IsAuditDisabled;
 
@@ -60,9 +60,9 @@ namespace Z.BulkOperations
 
 		internal Action<string, ColumnMapping> ColumnMappingCallback;
 
-		internal int BatchSize3 = 100;
+		internal int BatchDelayIntervalValue = 100;
 
-		internal int BatchSize2 = 60;
+		internal int BatchSizeValue = 60;
 
 		internal int ConnectionTimeoutSeconds = -1;
 
@@ -260,7 +260,7 @@ namespace Z.BulkOperations
 
 		internal bool IsLockTable = true;
 
-		internal string ConnectionString2;
+		internal string CommandParameterPrefixValue;
 
 		internal string ProviderName;
 
@@ -268,17 +268,17 @@ namespace Z.BulkOperations
 
 		internal bool IsConnectionOpened;
 
-		internal DbConnection Connection2;
+		internal DbConnection ConnectionValue;
 
-		internal Func<DbConnection> ConnectionFactory2;
+		internal Func<DbConnection> ConnectionFactoryValue;
 
-		internal string ConnectionName2;
+		internal string ConnectionNameValue;
 
 		internal string Collation;
 
 		internal CustomProvider CustomProviderSettings = new CustomProvider();
 
-		internal object DataSource7;
+		internal object DataSourceValue;
 
 		internal bool IsIgnoreErrors;
 
@@ -354,9 +354,9 @@ namespace Z.BulkOperations
 
 		internal bool IsVerbose;
 
-		internal ErrorModeType ErrorMode2 = ErrorModeType.Throw;
+		internal ErrorModeType ErrorModeValue = ErrorModeType.Throw;
 
-		internal List<BulkOperationError> Errors2 = new List<BulkOperationError>();
+		internal List<BulkOperationError> ErrorsValue = new List<BulkOperationError>();
 
 		internal Action<BulkOperation> BeforeExecute;
 
@@ -366,45 +366,45 @@ namespace Z.BulkOperations
 
 		internal Action<BulkOperation> AfterExecuteCallback;
 
-		internal string SqlTemplate01;
+		internal string InsertNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate02;
+		internal string MergeNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate03;
+		internal string SynchronizeNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate04;
+		internal string MergeMatchedAndFormulaValue;
 
-		internal string SqlTemplate05;
+		internal string SynchronizeMatchedAndFormulaValue;
 
-		internal string SqlTemplate06;
+		internal string UpdateMatchedAndFormulaValue;
 
-		internal string SqlTemplate07;
+		internal string DeleteMatchedAndFormulaValue;
 
-		internal string SqlTemplate08;
+		internal string UpdatePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate09;
+		internal string MergePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate10;
+		internal string InsertPrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate11;
+		internal string DeletePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate12;
+		internal string SynchronizePrimaryKeyAndFormulaDeleteValue;
 
-		internal string SqlTemplate13;
+		internal string SynchronizePrimaryKeyAndFormulaMergeValue;
 
-		internal string SqlTemplate14;
+		internal string ColumnSynchronizeDeleteKeySubsetFormulaValue;
 
-		internal string SqlTemplate15;
+		internal string MergeStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate16;
+		internal string InsertStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate17;
+		internal string UpdateStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate18;
+		internal string DeleteStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate19;
+		internal string SynchronizeDeleteDestinationTableFilterFormulaValue;
 
-		internal string SqlTemplate20;
+		internal string SynchronizeSoftDeleteFormulaValue;
 
 		internal Type EntityClrType;
 
@@ -430,7 +430,7 @@ namespace Z.BulkOperations
 
 		internal bool IsTypeResolved;
 
-		internal int RetryCount2;
+		internal int ParallelMinBatchValue;
 
 		internal int RetryDelay;
 
@@ -444,9 +444,9 @@ namespace Z.BulkOperations
 
 		internal bool IsReplicated;
 
-		internal ProviderType Provider2 = ProviderType.SqlServer;
+		internal ProviderType ProviderValue = ProviderType.SqlServer;
 
-		internal Assembly ProviderAssembly2;
+		internal Assembly ProviderAssemblyValue;
 
 		internal ResolutionType ResolutionMode = ResolutionType.AtRuntime;
 
@@ -518,7 +518,7 @@ namespace Z.BulkOperations
 
 		internal InternalTransactionType TransactionMode = InternalTransactionType.SystemTransaction;
 
-		internal DbTransaction Transaction2;
+		internal DbTransaction TransactionValue;
 
 		internal System.Data.IsolationLevel? IsolationLevel;
 
@@ -634,7 +634,7 @@ namespace Z.BulkOperations
 		/// </summary>
 		public virtual void BulkDelete(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkDelete();
 		}
 
@@ -644,7 +644,7 @@ namespace Z.BulkOperations
 		/// </summary>
 		public virtual void BulkDelete(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkDelete();
 		}
 
@@ -694,13 +694,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkInsert(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkInsert();
 		}
 
 		public virtual void BulkInsert(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkInsert();
 		}
 
@@ -737,13 +737,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkMerge(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkMerge();
 		}
 
 		public virtual void BulkMerge(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkMerge();
 		}
 
@@ -821,7 +821,7 @@ namespace Z.BulkOperations
 
 		public virtual void BulkSynchronize(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkSynchronize();
 		}
 
@@ -848,13 +848,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkUpdate(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkUpdate();
 		}
 
 		public virtual void BulkUpdate(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkUpdate();
 		}
 

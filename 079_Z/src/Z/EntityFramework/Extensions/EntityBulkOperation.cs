@@ -13,7 +13,7 @@ namespace Z.EntityFramework.Extensions
         /// </summary>
         internal EntityBulkOperation(DbConnection connection)
         {
-            Connection2 = connection;
+            ConnectionValue = connection;
             ExpandNestedProperties = true;
         }
     }
