@@ -243,16 +243,16 @@ internal class BulkCopyProvider : BulkExecutor
         // values are kept when the separator is enabled.
         var options = bulkOperation.CommandTimeout ??
                       (bulkOperation.IsCheckConstraintOnInsertDisabled
-                          ? (bulkOperation.IsSeparatorEnabled
+                          ? (bulkOperation.InsertKeepIdentityValue
                                 ? (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.KeepIdentity)
                                 : (int)SqlBulkCopyOptions.FireTriggers)
-                          : (bulkOperation.IsSeparatorEnabled
+                          : (bulkOperation.InsertKeepIdentityValue
                                 ? (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.CheckConstraints | SqlBulkCopyOptions.KeepIdentity)
                                 : (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.CheckConstraints)));
 
         // With the separator enabled and transaction information on the destination, schema
         // creation is turned off for this context.
-        if (bulkOperation.IsSeparatorEnabled)
+        if (bulkOperation.InsertKeepIdentityValue)
         {
             if (bulkOperation.Context.DestinationInfo.TransactionInformation != null)
             {
@@ -271,7 +271,7 @@ internal class BulkCopyProvider : BulkExecutor
             // The separator column list is used with the separator flag, otherwise the insertable
             // columns; mapping is by ordinal, so the reader must return columns in this same
             // order.
-            var columns = context.BulkOperation.IsSeparatorEnabled
+            var columns = context.BulkOperation.InsertKeepIdentityValue
                 ? bulkOperation.Context.SeparatorColumns
                 : bulkOperation.Context.InsertableColumns;
 

@@ -221,7 +221,7 @@ internal class BulkExecutor
   {
     var batches = PlanBatches(connection, actions);
     int maxBatchSize = actions[0].BulkOperation.Context.los;
-    int rowLimit = actions[0].BulkOperation.DefaultBatchSize;
+    int rowLimit = actions[0].BulkOperation.CombineMaxCommandValue;
 
     Func<List<PlannedCommand>, PlannedCommand, bool> fitsWithinBatch = (group, batch) =>
       batch != null && group.Count < rowLimit && group.Sum(x => x.Item3) + batch.Item3 <= maxBatchSize;
@@ -381,9 +381,9 @@ internal class BulkExecutor
       }
     }
 
-    if (operation.BeforeExecute != null)
+    if (operation.BulkOperationExecutedValue != null)
     {
-      operation.BeforeExecute.Invoke(operation);
+      operation.BulkOperationExecutedValue.Invoke(operation);
     }
 
     if (operation.AfterExecuteCallback != null)
@@ -737,7 +737,7 @@ internal class BulkExecutor
       var transaction = first.BulkOperation.TransactionValue;
       var transactionHandled = false;
 
-      if (first.BulkOperation.TransactionMode == InternalTransactionType.ByOperation || first.BulkOperation.TransactionMode == InternalTransactionType.ByThread)
+      if (first.BulkOperation.InternalTransactionValue == InternalTransactionType.ByOperation || first.BulkOperation.InternalTransactionValue == InternalTransactionType.ByThread)
       {
         transaction = IsolatedTransactionFactory.BeginTransaction(connectionHolder.Connection, first.BulkOperation.IsolationLevel);
         transactionHandled = true;
@@ -762,7 +762,7 @@ internal class BulkExecutor
             {
               OnActionStarting(action);
 
-              if (action.BulkOperation.IsLowerCase
+              if (action.BulkOperation.SynchronizeOnlyDeleteValue
                 && (action.BulkOperation.Provider == ProviderType.SqlServer
                   || action.BulkOperation.Provider == ProviderType.GlimpseSqlServer
                   || action.BulkOperation.Provider == ProviderType.HibernatingRhinosAppenderSqlServer
@@ -799,7 +799,7 @@ internal class BulkExecutor
                 {
                   action.BulkOperation.OperationCancelToken.ThrowIfCancellationRequested();
 
-                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.InternalTransactionValue == InternalTransactionType.ByBatch)
                   {
                     transaction = IsolatedTransactionFactory.BeginTransaction(connectionHolder.Connection, action.BulkOperation.IsolationLevel);
                     command.Transaction = transaction;
@@ -862,7 +862,7 @@ internal class BulkExecutor
                   OnBatchPrepared(action);
 
                   bool isSizeChanged;
-                  if (start != 0 && action.BulkOperation.IsLockTable == false)
+                  if (start != 0 && action.BulkOperation.CommandParameterAddRowIndexValue == false)
                   {
                     isSizeChanged = end - batchStart + 1 != action.BatchSize;
                   }
@@ -964,7 +964,7 @@ internal class BulkExecutor
 
                   start += action.BatchSize;
 
-                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.InternalTransactionValue == InternalTransactionType.ByBatch)
                   {
                     command.Transaction.Commit();
                     transactionHandled = false;
@@ -1008,7 +1008,7 @@ internal class BulkExecutor
                       backupBatchSize = action.BatchSize;
                       action.BatchSize = 1;
 
-                      if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
+                      if (action.BulkOperation.InternalTransactionValue == InternalTransactionType.ByBatch)
                       {
                         command.Transaction.Rollback();
                         transactionHandled = false;
@@ -1036,7 +1036,7 @@ internal class BulkExecutor
 
                   start += action.BatchSize;
 
-                  if (action.BulkOperation.TransactionMode == InternalTransactionType.ByBatch)
+                  if (action.BulkOperation.InternalTransactionValue == InternalTransactionType.ByBatch)
                   {
                     command.Transaction.Rollback();
                     transactionHandled = false;

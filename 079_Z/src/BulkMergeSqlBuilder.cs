@@ -304,7 +304,7 @@ WHERE EXISTS (
             sql = sql
                 .Replace("@(Model.PrimaryKeyStagingJoin)", PrimaryKeyStagingJoin(context))
                 .Replace("@(Model.ConcurrencyCondition)", ConcurrencyCondition(context))
-                .Replace("@(Model.RowNumberCondition)", (bulkOperation.IsTemporaryTable) ? "AND ZZZ_Row_Number = 1 " : "");
+                .Replace("@(Model.RowNumberCondition)", (bulkOperation.AllowDuplicateKeysValue) ? "AND ZZZ_Row_Number = 1 " : "");
 
             if (useOutputSync)
             {
@@ -413,7 +413,7 @@ FROM    (@(Model.StagingTable))" :
 
             sql = sql
                 .Replace("@(Model.InsertColumnNames)", InsertColumnNames(context))
-                .Replace("@(Model.PrimaryKeyStagingJoin)", context.BulkOperation.IsSharded ? PrimaryKeyStagingJoin(context) : "1 = 2")
+                .Replace("@(Model.PrimaryKeyStagingJoin)", context.BulkOperation.InsertIfNotExistsValue ? PrimaryKeyStagingJoin(context) : "1 = 2")
                 .Replace("@(Model.InsertStagingNames)", InsertStagingNames(context))
                 ;
 
@@ -653,12 +653,12 @@ INNER JOIN  (
             {
                 var columnMapping = columnMappings[columnIndex];
                 // The parameter name must be rebuilt exactly the same way in
-                // SetParametersFromRows, or the value lookup by name fails. With IsLockTable the
+                // SetParametersFromRows, or the value lookup by name fails. With CommandParameterAddRowIndexValue the
                 // absolute row index is used; otherwise the index is relative to the batch start,
                 // so a batch from 100 to 102 names its rows 0, 1 and 2 and the same names can be
                 // reused from batch to batch.
                 string parameterName = "z_" + context.BulkOperation.CommandParameterPrefixValue +
-                        (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
+                        (context.BulkOperation.CommandParameterAddRowIndexValue ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                         columnIndex + context.BulkOperation.CommandParameterSuffix;
 
                 if ((columnMapping.TableName == "ZZZ_INDEX"))
@@ -696,7 +696,7 @@ INNER JOIN  (
 
         string stagingValues = string.Join(Environment.NewLine + "UNION ALL ", unionRows);
 
-        if (context.BulkOperation.IsTemporaryTable)
+        if (context.BulkOperation.AllowDuplicateKeysValue)
         {
             // Non-insert actions number the rows in each key group by descending ZZZ_Index, so
             // ZZZ_Row_Number = 1 marks the last staged row for each key. Insert keeps every row.
@@ -720,14 +720,14 @@ INNER JOIN  (
     {
         // This name must match the one built in SetIndexRangeParameters; there the prefix is added
         // separately through ParameterPrefix.
-        string paramaterNameStart = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        string paramaterNameEnd = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        string paramaterNameStart = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        string paramaterNameEnd = context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         string sqlCommandSelect =
 @"SELECT @(Model.TemporaryColumnAlias) FROM @(Model.TemporaryTableName)
 WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd) ORDER BY ""ZZZ_INDEX""";
 
-        if (context.BulkOperation.IsTemporaryTable)
+        if (context.BulkOperation.AllowDuplicateKeysValue)
         {
             if (context.BulkOperation.ActionType != BulkOperationActionType.Insert)
             {
@@ -843,7 +843,7 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
                 .Replace("@(Model.ConcurrencyCondition)", ConcurrencyCondition(context))
                 .Replace("@(Model.UpdateSetFields)", UpdateSetFields(context))
                 .Replace("@(Model.UpdateSetValues)", UpdateSetValues(context))
-                .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND ZZZ_Row_Number = 1 " : "");
+                .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND ZZZ_Row_Number = 1 " : "");
 
             if (useOutputSync)
             {
@@ -931,7 +931,7 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
                         var columnMapping = columnMappings[columnIndex];
 
                         string parameterName = ParameterPrefix + "z_" + context.BulkOperation.CommandParameterPrefixValue +
-                                (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
+                                (context.BulkOperation.CommandParameterAddRowIndexValue ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                                 columnIndex + context.BulkOperation.CommandParameterSuffix;
                         object data = context.DataRecord.GetValue(columnMapping.Metadata);
                         // Null values from the data record are stored as DBNull because a
@@ -961,7 +961,7 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
                     var columnMapping = columnMappings[columnIndex];
 
                     string parameterName = ParameterPrefix + "z_" + context.BulkOperation.CommandParameterPrefixValue +
-                            (context.BulkOperation.IsLockTable ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
+                            (context.BulkOperation.CommandParameterAddRowIndexValue ? index.ToString() : (index - context.GlobalCurrentCount).ToString()) + "_" +
                             columnIndex + context.BulkOperation.CommandParameterSuffix;
                     object data = context.DataRecord.GetValue(columnMapping.Metadata);
                     // Null values become DBNull here for the same reason; the parameter with this
@@ -976,9 +976,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
     public void SetIndexRangeParameters(BulkContext context, DbCommand command)
     {
         string parameterNameStart = ParameterPrefix + context.BulkOperation.CommandParameterPrefixValue +
-                (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+                (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
         string parameterNameEnd = ParameterPrefix + context.BulkOperation.CommandParameterPrefixValue +
-                (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+                (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         // The bounds are inclusive and match the >= and <= filter on ZZZ_INDEX in the range
         // select.
@@ -991,9 +991,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
         // These names use "@" rather than ParameterPrefix, so they match only parameters that were
         // added under that prefix. The range from 0 to int.MaxValue selects every staged index.
         string parameterNameStart = "@" + context.BulkOperation.CommandParameterPrefixValue +
-                (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+                (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
         string parameterNameEnd = "@" + context.BulkOperation.CommandParameterPrefixValue +
-                (context.BulkOperation.IsLockTable ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+                (context.BulkOperation.CommandParameterAddRowIndexValue ? context.GlobalCurrentCount.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         command.Parameters[parameterNameStart].Value = 0;
         command.Parameters[parameterNameEnd].Value = int.MaxValue;
@@ -1029,9 +1029,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
         {
             // These three flag-and-action pairs switch to the keep-identity mappings, and the same
             // test must be kept in step with InsertStagingNames so the column lists line up.
-            if ((context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.IsQuoteEnabled) ||
-                (context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.IsEscapeEnabled) ||
-                (context.BulkOperation.ActionType == BulkOperationActionType.Insert && context.BulkOperation.IsSeparatorEnabled))
+            if ((context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.MergeKeepIdentityValue) ||
+                (context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.SynchronizeKeepidentityValue) ||
+                (context.BulkOperation.ActionType == BulkOperationActionType.Insert && context.BulkOperation.InsertKeepIdentityValue))
             {
                 InsertColumnNamesCache = string.Join(", ", context.BulkOperation.Context.InsertKeepIdentityColumnMappings.Select(p =>
                     p.DataType));
@@ -1050,9 +1050,9 @@ WHERE ""ZZZ_INDEX"" >= @(Model.IndexStart) AND ""ZZZ_INDEX"" <= @(Model.IndexEnd
     {
         if (String.IsNullOrEmpty(InsertStagingNamesCache))
         {
-            var columnMappings = (context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.IsQuoteEnabled) ||
-                (context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.IsEscapeEnabled) ||
-                (context.BulkOperation.ActionType == BulkOperationActionType.Insert && context.BulkOperation.IsSeparatorEnabled) ?
+            var columnMappings = (context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.MergeKeepIdentityValue) ||
+                (context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.SynchronizeKeepidentityValue) ||
+                (context.BulkOperation.ActionType == BulkOperationActionType.Insert && context.BulkOperation.InsertKeepIdentityValue) ?
                 context.BulkOperation.Context.InsertKeepIdentityColumnMappings :
                 context.BulkOperation.Context.InsertColumnMappings;
 

@@ -565,9 +565,9 @@ OUTPUT
 
         BulkOperation bulkOperation = context.Operation;
 
-        if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.IsQuoteEnabled)
-            || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.IsEscapeEnabled)
-            || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.IsSeparatorEnabled))
+        if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.MergeKeepIdentityValue)
+            || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.SynchronizeKeepidentityValue)
+            || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.InsertKeepIdentityValue))
         {
             var identityColumn = bulkOperation.Context.IdentityMapping.Column;
 
@@ -617,7 +617,7 @@ OUTPUT
         sqlWhereMatched = string.IsNullOrEmpty(sqlWhereMatched) ? "" : "WHERE 1 = 1 " + sqlWhereMatched;
         scriptTemplate = scriptTemplate.Replace("@(Model.DestinationTableName)", bulkOperation.Context.DestinationTableName)
             .Replace("@(Model.PrimaryKeyStagingJoin)", BuildPrimaryKeyJoin(context))
-            .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND ZZZ_Row_Number = 1 " : "")
+            .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND ZZZ_Row_Number = 1 " : "")
             .Replace("@(Model.WhereMatched)", sqlWhereMatched);
 
         scriptTemplate = ApplyStagingTable(context, command, scriptTemplate);
@@ -822,7 +822,7 @@ OUTPUT
             .Replace("@(Model.UpdateSetStagingNames)", sqlUpdateSetStagingNames)
             .Replace("@(Model.InsertColumnNames)", BuildInsertColumnNames(context))
             .Replace("@(Model.InsertStagingNames)", insertStagingNames)
-            .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND ZZZ_Row_Number = 1 " : "")
+            .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND ZZZ_Row_Number = 1 " : "")
             .Replace("@(Model.ResolveSqlMergeMatchedAndColumn)", BuildMatchCondition(context));
 
         // The staging table is substituted after the other placeholders because the update and
@@ -877,7 +877,7 @@ OUTPUT
                 // Parameter names must match the ones BindRowValues rebuilds for the same row and
                 // column; without a lock-table option the row part is relative to StartIndex, so
                 // rows 100..102 get "0_", "1_", "2_", and with it the absolute row number is used.
-                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (i - context.StartIndex) + "_" : i.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.CommandParameterAddRowIndexValue ? (i - context.StartIndex) + "_" : i.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                 // Decimal values with a known precision are cast so the staged column keeps that
                 // precision and scale instead of the type inferred from the parameter.
@@ -930,7 +930,7 @@ OUTPUT
             .Replace("@(Model.PrimaryKeyStagingJoin)", BuildPrimaryKeyJoin(context))
             .Replace("@(Model.UpdateSetStagingNames)", BuildUpdateSetNames(context))
             .Replace("@(Model.ResolveSqlMergeMatchedAndColumn)", BuildMatchCondition(context))
-            .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND ZZZ_Row_Number = 1 " : "");
+            .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND ZZZ_Row_Number = 1 " : "");
 
         scriptTemplate = ApplyStagingTable(context, command, scriptTemplate);
 
@@ -999,7 +999,7 @@ OUTPUT
 
                     // Same name formula as BuildStagingSelect; any change there must be mirrored
                     // here or the parameter lookup by name fails.
-                    string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                    string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.CommandParameterAddRowIndexValue ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                     var value = context.Source.GetValue(columnMapping.Metadata);
 
@@ -1037,7 +1037,7 @@ OUTPUT
 
                 // Same name formula as BuildStagingSelect; any change there must be mirrored here
                 // or the parameter lookup by name fails.
-                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.IsLockTable ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
+                string parameterName = "@" + context.Operation.CommandParameterPrefixValue + (!context.Operation.CommandParameterAddRowIndexValue ? (index - context.StartIndex) + "_" : index.ToString() + "_") + j + context.Operation.CommandParameterSuffix;
 
                 var value = context.Source.GetValue(columnMapping.Metadata);
 
@@ -1051,8 +1051,8 @@ OUTPUT
     /// </summary>
     public void BindIndexRange(BulkContext context, DbCommand command)
     {
-        var startIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
-        var endIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
+        var startIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
+        var endIndex = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
 
         command.Parameters[startIndex].Value = 0;
         command.Parameters[endIndex].Value = int.MaxValue;
@@ -1071,7 +1071,7 @@ OUTPUT
     {
         BulkOperation bulkOperation = context.Operation;
 
-        if (bulkOperation.IsSharded)
+        if (bulkOperation.InsertIfNotExistsValue)
         {
             string whereExist = "";
 
@@ -1110,9 +1110,9 @@ OUTPUT
             BulkOperation bulkOperation = context.Operation;
             List<ColumnMappingState> insertEntityColumns;
 
-            if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.IsQuoteEnabled)
-                || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.IsEscapeEnabled)
-                || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.IsSeparatorEnabled))
+            if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.MergeKeepIdentityValue)
+                || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.SynchronizeKeepidentityValue)
+                || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.InsertKeepIdentityValue))
             {
                 insertEntityColumns = bulkOperation.Context.EntityColumns;
             }
@@ -1163,9 +1163,9 @@ OUTPUT
             BulkOperation bulkOperation = context.Operation;
             List<ColumnMappingState> insertEntityColumns;
 
-            if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.IsQuoteEnabled)
-                || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.IsEscapeEnabled)
-                || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.IsSeparatorEnabled))
+            if ((bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.MergeKeepIdentityValue)
+                || (bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.SynchronizeKeepidentityValue)
+                || (bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.InsertKeepIdentityValue))
             {
                 insertEntityColumns = bulkOperation.Context.EntityColumns;
             }

@@ -170,7 +170,7 @@ internal partial class BulkSaver
             // The batch index with a trailing underscore keeps this batch distinct from other
             // batches run with different indexes.
             op.CommandParameterPrefixValue = index.ToString() + "_";
-            op.IsLockTable = true;
+            op.CommandParameterAddRowIndexValue = true;
             // The post-configuration hook runs last so it can override any setting made above.
             op?.PostConfiguration?.Invoke(op);
             op.BulkDelete();
@@ -308,7 +308,7 @@ internal partial class BulkSaver
             op.DestinationName = pendingOperation.ColumnName;
             op.IsAllowIdentityInsert = true;
             op.CommandParameterPrefixValue = index.ToString() + "_";
-            op.IsLockTable = true;
+            op.CommandParameterAddRowIndexValue = true;
             op?.PostConfiguration?.Invoke(op);
 
             op.BulkInsert();

@@ -330,7 +330,7 @@ internal partial class BulkSaver
             // The suffix makes each operation in a batch distinct. For example, index 2 gives
             // "2_".
             bulk.CommandParameterPrefixValue = index + "_";
-            bulk.IsLockTable = true;
+            bulk.CommandParameterAddRowIndexValue = true;
             // This runs after every setting above, so a post configuration can override any of
             // them.
             if (bulk.PostConfiguration != null)

@@ -118,13 +118,13 @@ internal class BulkSqlBuilder
     {
         // Sharded inserts skip rows that already exist. This is done either with a NOT EXISTS
         // filter or with ON CONFLICT DO NOTHING on the primary key column list.
-        if (context.Operation.IsSharded && !context.Operation.UsePostgreSqlInsertOnConflictDoNothing)
+        if (context.Operation.InsertIfNotExistsValue && !context.Operation.UsePostgreSqlInsertOnConflictDoNothing)
         {
             var sqlMatch = BuildPrimaryKeyJoin(context);
             return Environment.NewLine + "WHERE NOT EXISTS (SELECT 1 FROM @(Model.DestinationTableName) AS DestinationTable WHERE " + sqlMatch + ")";
         }
 
-        if (context.Operation.IsSharded && context.Operation.UsePostgreSqlInsertOnConflictDoNothing)
+        if (context.Operation.InsertIfNotExistsValue && context.Operation.UsePostgreSqlInsertOnConflictDoNothing)
         {
             var sqlMatch = BuildPrimaryKeyJoin(context);
             // In this mode BuildPrimaryKeyJoin returns a comma-separated list of column names, not
@@ -312,7 +312,7 @@ internal class BulkSqlBuilder
 
                 // With no insert column, the insert is a VALUES list of DEFAULT rows, which cannot
                 // be filtered by existence. A sharded insert therefore throws here.
-                if (operation.IsSharded)
+                if (operation.InsertIfNotExistsValue)
                 {
                     throw new Exception("Oops! The option `InsertIfNotExists` cannot be used if there is no columns to insert and our library need to output values.");
                 }
@@ -321,7 +321,7 @@ internal class BulkSqlBuilder
             // When inserts may be skipped and output is needed, rows that already exist are first
             // returned as NOACTION by the pre-select. Setting UseTemporaryTableIndexes makes every
             // staging row carry an index that can be reported.
-            if (operation.IsSharded && shouldOutputInserted && !hasNoInsertColumn)
+            if (operation.InsertIfNotExistsValue && shouldOutputInserted && !hasNoInsertColumn)
             {
                 operation.UseTemporaryTableIndexes = true;
                 sql = SelectNoActionTemplate + " " + sql;
@@ -490,11 +490,11 @@ internal class BulkSqlBuilder
                 var column = columns[copy];
 
                 // Parameter names must match the names BindRowParameters looks up, so both places
-                // build them the same way. With IsLockTable the absolute row index is used;
+                // build them the same way. With CommandParameterAddRowIndexValue the absolute row index is used;
                 // otherwise the offset within the batch. For example, with StartingRowIndex 100
                 // and no lock, row 102 column 3 is named "@" + CommandParameterPrefixValue + "2_3" +
                 // CommandParameterSuffix.
-                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
+                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
 
                 string cast = "";
                 string castEnd = "";
@@ -558,7 +558,7 @@ internal class BulkSqlBuilder
         // the highest ZZZ_Index. For example, staged rows at indexes 4 and 9 with the same key
         // leave only row 9. This stops one destination row from being joined to several staging
         // rows.
-        if (!keepDuplicates && operation.IsTemporaryTable && operation.Context.PrimaryKeyColumns.Count > 0)
+        if (!keepDuplicates && operation.AllowDuplicateKeysValue && operation.Context.PrimaryKeyColumns.Count > 0)
         {
             // Remove duplicate PK
             querySelect = SelectLatestRowTemplate.Replace("@(Model.StagingTableTemplate)", querySelect);
@@ -573,11 +573,11 @@ internal class BulkSqlBuilder
     public string ApplyIndexRangeSelect(BulkContext context, DbCommand command, string sql)
     {
         var operation = context.Operation;
-        // With IsLockTable, the start row is embedded in both range parameter names so that
+        // With CommandParameterAddRowIndexValue, the start row is embedded in both range parameter names so that
         // several batches can share one command. BindIndexRangeParameters and
         // BindFullIndexRangeParameters rebuild these names the same way.
-        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         var querySelect = SelectIndexRangeTemplate;
 
@@ -585,7 +585,7 @@ internal class BulkSqlBuilder
         // the latest staging row per primary key.
         var keepDuplicates = operation.ActionType == BulkOperationActionType.Insert && !operation.InsertIfNotExists && string.IsNullOrEmpty(operation.InsertPrimaryKeyAndFormulaValue) && string.IsNullOrEmpty(operation.InsertStagingTableFilterFormulaValue);
 
-        if (!keepDuplicates && operation.IsTemporaryTable && operation.Context.PrimaryKeyColumns.Count > 0)
+        if (!keepDuplicates && operation.AllowDuplicateKeysValue && operation.Context.PrimaryKeyColumns.Count > 0)
         {
             // Remove duplicate PK
             querySelect = SelectLatestRowTemplate.Replace("@(Model.StagingTableTemplate)", querySelect);
@@ -788,7 +788,7 @@ internal class BulkSqlBuilder
                 // Must produce exactly the names BuildStagingUnionSelect registered for this
                 // batch. Otherwise the indexer lookup below finds no parameter for this row and
                 // column.
-                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
+                var paramName = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartingRowIndex).ToString() + "_") + copy + operation.CommandParameterSuffix;
 
                 var value = context.Fetcher.GetValue(column.Metadata);
 
@@ -882,8 +882,8 @@ internal class BulkSqlBuilder
     public void BindIndexRangeParameters(BulkContext context, DbCommand command)
     {
         var operation = context.Operation;
-        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         // Both bounds are inclusive, matching the >= and <= in SelectIndexRangeTemplate. For
         // example, rows 0 to 999 are bound as start 0 and end 999.
@@ -894,8 +894,8 @@ internal class BulkSqlBuilder
     public void BindFullIndexRangeParameters(BulkContext context, DbCommand command)
     {
         var operation = context.Operation;
-        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
-        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.IsLockTable ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
+        var startingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexStart" + operation.CommandParameterSuffix;
+        var endingIndexKey = "@" + operation.CommandParameterPrefixValue + (operation.CommandParameterAddRowIndexValue ? context.StartingRowIndex.ToString() + "_" : "") + "IndexEnd" + operation.CommandParameterSuffix;
 
         // Covers the whole temporary table: ZZZ_Index from 0 to int.MaxValue, both ends inclusive.
         command.Parameters[startingIndexKey].Value = 0;
@@ -938,9 +938,9 @@ internal class BulkSqlBuilder
 
         // Each action reads a different flag to decide whether to take InsertAllColumns over
         // InsertColumns.
-        return (operation.ActionType == BulkOperationActionType.Merge && operation.IsQuoteEnabled)
-            || (operation.ActionType == BulkOperationActionType.Synchronize && operation.IsEscapeEnabled)
-            || (operation.ActionType == BulkOperationActionType.Insert && operation.IsSeparatorEnabled);
+        return (operation.ActionType == BulkOperationActionType.Merge && operation.MergeKeepIdentityValue)
+            || (operation.ActionType == BulkOperationActionType.Synchronize && operation.SynchronizeKeepidentityValue)
+            || (operation.ActionType == BulkOperationActionType.Insert && operation.InsertKeepIdentityValue);
     }
 
     private static bool IsInsertColumn(BulkContext context, ColumnMappingState column)

@@ -167,10 +167,10 @@ internal class BulkSqlBuilder2
             var bulkOperation = context.BulkOperation;
             var hasOutput = bulkOperation.RequiresRowsAffectedValidation || bulkOperation.Context.HasDeleteOutput;
 
-            // With IsTrimEnabled no change is made at all; the statement only selects the matching
+            // With IsReadOnlyValue no change is made at all; the statement only selects the matching
             // destination rows with their output columns. It requires output, and throws when none
             // is requested.
-            if (bulkOperation.IsTrimEnabled)
+            if (bulkOperation.IsReadOnlyValue)
             {
                 if (hasOutput == false)
                 {
@@ -196,8 +196,8 @@ internal class BulkSqlBuilder2
                 sqlCommand = sqlCommand
                     .Replace("@(Model.PrimaryKeyStagingJoin)", GetPrimaryKeyStagingJoin(context))
                     .Replace("@(Model.ConcurrencyCondition)", GetConcurrencyCondition(context))
-                    .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND DRALAVEL_Row_Number = 1 " : "")
-                    .Replace("@(Model.QueryHint)", bulkOperation.ConnectionAlias ?? "");
+                    .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND DRALAVEL_Row_Number = 1 " : "")
+                    .Replace("@(Model.QueryHint)", bulkOperation.QueryHintValue ?? "");
 
                 if (hasOutput)
                 {
@@ -236,9 +236,9 @@ internal class BulkSqlBuilder2
             // Output is needed both for explicit output mappings and for rows-affected validation.
             var hasOutput = bulkOperation.RequiresRowsAffectedValidation || bulkOperation.Context.OutputMappings.Count > 0;
 
-            if (bulkOperation.IsTrimEnabled)
+            if (bulkOperation.IsReadOnlyValue)
             {
-                // With IsTrimEnabled the insert is not run; the matching destination rows are
+                // With IsReadOnlyValue the insert is not run; the matching destination rows are
                 // selected instead, and "1" stands in for the column list when no output is
                 // requested.
                 InsertSql = OutputSelectJoinTemplate.Replace("@(Model.Action)", "'INSERT'")
@@ -251,7 +251,7 @@ internal class BulkSqlBuilder2
                 // Force output only applies with output. MergeForceOutputTemplate adds a dummy
                 // WHEN MATCHED update that assigns a variable, so matched rows also show up in
                 // OUTPUT without any column changing.
-                var forceOutput = bulkOperation.IsHintAllowed && bulkOperation.IsSharded;
+                var forceOutput = bulkOperation.ForceOutputFromUnmodifiedRowValue && bulkOperation.InsertIfNotExistsValue;
                 var insertStagingNames = GetInsertStagingNames(context);
                 var notMatchedAnd = GetInsertNotMatchedAndClause(context);
 
@@ -284,7 +284,7 @@ internal class BulkSqlBuilder2
                     {
                         sqlCommand = MergeInsertNotMatchedTemplate;
                     }
-                    else if (bulkOperation.IsSharded)
+                    else if (bulkOperation.InsertIfNotExistsValue)
                     {
                         sqlCommand = InsertNotExistsTemplate;
                     }
@@ -309,10 +309,10 @@ internal class BulkSqlBuilder2
 
                 sqlCommand = sqlCommand
                     .Replace("@(Model.InsertColumnNames)", GetInsertColumnNames(context))
-                    .Replace("@(Model.PrimaryKeyStagingJoin)", bulkOperation.IsSharded ? GetPrimaryKeyStagingJoin(context) : primaryKeyJoin)
+                    .Replace("@(Model.PrimaryKeyStagingJoin)", bulkOperation.InsertIfNotExistsValue ? GetPrimaryKeyStagingJoin(context) : primaryKeyJoin)
                     .Replace("@(Model.InsertStagingNames)", insertStagingNames)
                     .Replace("@(Model.NotMatchedAnd)", notMatchedAnd)
-                    .Replace("@(Model.QueryHint)", bulkOperation.ConnectionAlias ?? "");
+                    .Replace("@(Model.QueryHint)", bulkOperation.QueryHintValue ?? "");
 
                 if (hasOutput)
                 {
@@ -320,10 +320,10 @@ internal class BulkSqlBuilder2
                     sqlCommand = ApplyOutputClause(context, sqlCommand, false, true, false);
                 }
 
-                // With IsSeparatorEnabled and an identity column, staged identity values are
+                // With InsertKeepIdentityValue and an identity column, staged identity values are
                 // written as given. IDENTITY_INSERT is switched on only around this one statement,
                 // and IdentityInsertSet records that this was done.
-                if (context.BulkOperation.IsSeparatorEnabled)
+                if (context.BulkOperation.InsertKeepIdentityValue)
                 {
                     if (context.BulkOperation.Context.SchemaInfo.IdentityColumn != null)
                     {
@@ -374,7 +374,7 @@ internal class BulkSqlBuilder2
                 }
             }
 
-            if (bulkOperation.IsTrimEnabled)
+            if (bulkOperation.IsReadOnlyValue)
             {
                 MergeSql = OutputSelectJoinTemplate.Replace("@(Model.Action)", "'INSERT'")
                     .Replace("@(Model.Output)", hasOutput ? GetOutputInsertedColumns(context) : "1")
@@ -414,7 +414,7 @@ internal class BulkSqlBuilder2
                 {
                     sqlCommand = sqlCommand
                         .Replace("@(Model.ConcurrencyCondition)", GetConcurrencyCondition(context))
-                        .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND DRALAVEL_Row_Number = 1 " : "");
+                        .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND DRALAVEL_Row_Number = 1 " : "");
                 }
 
                 if (isInsertOnly == false)
@@ -432,7 +432,7 @@ internal class BulkSqlBuilder2
                         sqlCommand = sqlCommand.Replace("@Model.WhenMatched", WhenMatchedUpdateFragment)
                             .Replace("@(Model.ConcurrencyCondition)", GetConcurrencyCondition(context))
                             .Replace("@(Model.UpdateSetStagingNames)", updateSetStagingNames)
-                            .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND DRALAVEL_Row_Number = 1 " : "");
+                            .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND DRALAVEL_Row_Number = 1 " : "");
                     }
                 }
 
@@ -467,7 +467,7 @@ internal class BulkSqlBuilder2
 
                 sqlCommand = sqlCommand
                     .Replace("@(Model.PrimaryKeyStagingJoin)", primaryKeyJoin)
-                    .Replace("@(Model.QueryHint)", bulkOperation.ConnectionAlias ?? "");
+                    .Replace("@(Model.QueryHint)", bulkOperation.QueryHintValue ?? "");
 
                 if (hasOutput)
                 {
@@ -486,9 +486,9 @@ internal class BulkSqlBuilder2
                 }
 
                 // This is the same IDENTITY_INSERT wrapping as for insert. The flag differs by
-                // action: IsQuoteEnabled for Merge and IsEscapeEnabled for Synchronize.
-                if (context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.IsQuoteEnabled ||
-                    context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.IsEscapeEnabled)
+                // action: MergeKeepIdentityValue for Merge and SynchronizeKeepidentityValue for Synchronize.
+                if (context.BulkOperation.ActionType == BulkOperationActionType.Merge && context.BulkOperation.MergeKeepIdentityValue ||
+                    context.BulkOperation.ActionType == BulkOperationActionType.Synchronize && context.BulkOperation.SynchronizeKeepidentityValue)
                 {
                     if (context.BulkOperation.Context.SchemaInfo.IdentityColumn != null)
                     {
@@ -622,11 +622,11 @@ internal class BulkSqlBuilder2
 
                 // Parameter names must match, character for character, the names built in
                 // BindTableParameters, because binding looks parameters up by name. When
-                // IsLockTable is set the absolute row index is used, otherwise the offset from
+                // CommandParameterAddRowIndexValue is set the absolute row index is used, otherwise the offset from
                 // IndexStart. For example, IndexStart 100 and row 102, column 1, give "...2_1"
-                // without IsLockTable and "...102_1" with it.
+                // without CommandParameterAddRowIndexValue and "...102_1" with it.
                 var sqlCommandParameterName = "@" + context.BulkOperation.CommandParameterPrefixValue
-                                                  + (context.BulkOperation.IsLockTable ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
+                                                  + (context.BulkOperation.CommandParameterAddRowIndexValue ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
                                                   + j
                                                   + context.BulkOperation.CommandParameterSuffix;
 
@@ -690,7 +690,7 @@ internal class BulkSqlBuilder2
         // ALL SELECT ..".
         var stagingTable = string.Join(System.Environment.NewLine + "UNION ALL ", selectRows);
 
-        if (context.BulkOperation.IsTemporaryTable && context.BulkOperation.Context.PrimaryKeys.Count > 0)
+        if (context.BulkOperation.AllowDuplicateKeysValue && context.BulkOperation.Context.PrimaryKeys.Count > 0)
         {
             // When duplicates by key are possible, each row gets DRALAVEL_Row_Number. Row 1 in
             // each key partition is the row with the highest DRALAVEL_Index, so the last
@@ -723,13 +723,13 @@ internal class BulkSqlBuilder2
     /// </summary>
     public string BuildStagingIndexSql(BulkContext context, DbCommand cmd, string sqlCommand)
     {
-        // The IndexStart value is part of the name only when IsLockTable is set. The IndexEnd name
+        // The IndexStart value is part of the name only when CommandParameterAddRowIndexValue is set. The IndexEnd name
         // also uses IndexStart, so the start and end of one batch share a single numeric prefix.
-        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         var sqlCommandToRead = SelectIndexRangeTemplate;
-        if (context.BulkOperation.IsTemporaryTable && context.BulkOperation.Context.PrimaryKeys.Count > 0)
+        if (context.BulkOperation.AllowDuplicateKeysValue && context.BulkOperation.Context.PrimaryKeys.Count > 0)
         {
             // The range query is wrapped so that DRALAVEL_Row_Number is available to the
             // row-number and not-matched conditions in the outer statement.
@@ -836,7 +836,7 @@ internal class BulkSqlBuilder2
             .Replace("@(Model.BatchSize)", bulkOperation.Context.BatchSize.ToString())
             .Replace("@(IsLock)", string.IsNullOrEmpty(context.BulkOperation.TableHintSql) == false ? context.BulkOperation.TableHintSql : context.BulkOperation.UseTableLock ? HoldLockHint : "")
             .Replace("@(Model.DestinationTableFilterFormula)", string.IsNullOrEmpty(bulkOperation.SynchronizeDeleteDestinationTableFilterFormula) ? "" : " AND ( " + bulkOperation.SynchronizeDeleteDestinationTableFilterFormula + " )")
-            .Replace("@(Model.QueryHint)", bulkOperation.ConnectionAlias ?? "");
+            .Replace("@(Model.QueryHint)", bulkOperation.QueryHintValue ?? "");
 
         if (useSubset)
         {
@@ -946,9 +946,9 @@ internal class BulkSqlBuilder2
             var bulkOperation = context.BulkOperation;
             var hasOutput = bulkOperation.RequiresRowsAffectedValidation || bulkOperation.Context.OutputMappings.Count > 0;
 
-            // With IsTrimEnabled the update is not run; only a select of the matching destination
+            // With IsReadOnlyValue the update is not run; only a select of the matching destination
             // rows is produced.
-            if (bulkOperation.IsTrimEnabled)
+            if (bulkOperation.IsReadOnlyValue)
             {
                 UpdateSql = OutputSelectJoinTemplate.Replace("@(Model.Action)", "'INSERT'")
                     .Replace("@(Model.Output)", hasOutput ? GetOutputInsertedColumns(context) : "1")
@@ -968,8 +968,8 @@ internal class BulkSqlBuilder2
                 sqlCommand = sqlCommand.Replace("@(Model.PrimaryKeyStagingJoin)", GetPrimaryKeyStagingJoin(context))
                     .Replace("@(Model.ConcurrencyCondition)", GetConcurrencyCondition(context))
                     .Replace("@(Model.UpdateSetStagingNames)", GetUpdateSetStagingNames(context))
-                    .Replace("@(Model.RowNumberCondition)", bulkOperation.IsTemporaryTable ? "AND DRALAVEL_Row_Number = 1 " : "")
-                    .Replace("@(Model.QueryHint)", bulkOperation.ConnectionAlias ?? "");
+                    .Replace("@(Model.RowNumberCondition)", bulkOperation.AllowDuplicateKeysValue ? "AND DRALAVEL_Row_Number = 1 " : "")
+                    .Replace("@(Model.QueryHint)", bulkOperation.QueryHintValue ?? "");
 
                 if (hasOutput)
                 {
@@ -1047,7 +1047,7 @@ internal class BulkSqlBuilder2
                 var column = columns[j];
 
                 var sqlCommandParameterName = "@" + context.BulkOperation.CommandParameterPrefixValue
-                                                  + (context.BulkOperation.IsLockTable ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
+                                                  + (context.BulkOperation.CommandParameterAddRowIndexValue ? index.ToString() + "_" : (index - context.IndexStart).ToString() + "_")
                                                   + j
                                                   + context.BulkOperation.CommandParameterSuffix;
 
@@ -1125,8 +1125,8 @@ internal class BulkSqlBuilder2
 
     public void BindIndexRangeParameters(BulkContext context, DbCommand cmd)
     {
-        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         cmd.Parameters[commandIndexStart].Value = context.IndexStart;
         cmd.Parameters[commandIndexEnd].Value = context.IndexEnd;
@@ -1139,8 +1139,8 @@ internal class BulkSqlBuilder2
     /// </summary>
     public void ResetIndexRangeParameters(BulkContext context, DbCommand cmd)
     {
-        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
-        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.IsLockTable ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexStart = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexStart" + context.BulkOperation.CommandParameterSuffix;
+        var commandIndexEnd = "@" + context.BulkOperation.CommandParameterPrefixValue + (context.BulkOperation.CommandParameterAddRowIndexValue ? context.IndexStart.ToString() + "_" : "") + "IndexEnd" + context.BulkOperation.CommandParameterSuffix;
 
         cmd.Parameters[commandIndexStart].Value = 0;
         cmd.Parameters[commandIndexEnd].Value = int.MaxValue;
@@ -1289,9 +1289,9 @@ internal class BulkSqlBuilder2
 
             // Identity columns are included only under these per-action flags, which also trigger
             // the IDENTITY_INSERT wrapping in the build methods.
-            if (bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.IsQuoteEnabled ||
-                bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.IsEscapeEnabled ||
-                bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.IsSeparatorEnabled)
+            if (bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.MergeKeepIdentityValue ||
+                bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.SynchronizeKeepidentityValue ||
+                bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.InsertKeepIdentityValue)
             {
                 InsertColumnNames = string.Join(", ", bulkOperation.Context.InsertColumnsWithIdentity.Where(isInsertColumn).Select(x => x.DataType));
             }
@@ -1311,9 +1311,9 @@ internal class BulkSqlBuilder2
             var bulkOperation = context.BulkOperation;
 
             List<ColumnMappingState> columns;
-            if (bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.IsQuoteEnabled ||
-                bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.IsEscapeEnabled ||
-                bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.IsSeparatorEnabled)
+            if (bulkOperation.ActionType == BulkOperationActionType.Merge && bulkOperation.MergeKeepIdentityValue ||
+                bulkOperation.ActionType == BulkOperationActionType.Synchronize && bulkOperation.SynchronizeKeepidentityValue ||
+                bulkOperation.ActionType == BulkOperationActionType.Insert && bulkOperation.InsertKeepIdentityValue)
             {
                 columns = bulkOperation.Context.InsertColumnsWithIdentity;
             }
@@ -1921,9 +1921,9 @@ internal class BulkSqlBuilder2
                 // one batch insert once. Rows whose keys are all NULL are always kept, because
                 // NULL keys do not form a real group. This applies only when every key column is
                 // among the inserted columns.
-                if (bulkOperation.IsTemporaryTable && bulkOperation.Context.PrimaryKeys.Count > 0)
+                if (bulkOperation.AllowDuplicateKeysValue && bulkOperation.Context.PrimaryKeys.Count > 0)
                 {
-                    var columns = bulkOperation.IsSeparatorEnabled ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
+                    var columns = bulkOperation.InsertKeepIdentityValue ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
 
                     if (bulkOperation.Context.PrimaryKeys.All(key => columns.Exists(x => key.SchemaColumn == x.SchemaColumn)))
                     {
@@ -1952,9 +1952,9 @@ internal class BulkSqlBuilder2
         {
             if (MergeNotMatchedAnd == null)
             {
-                if (bulkOperation.IsTemporaryTable && bulkOperation.Context.PrimaryKeys.Count > 0)
+                if (bulkOperation.AllowDuplicateKeysValue && bulkOperation.Context.PrimaryKeys.Count > 0)
                 {
-                    var columns = bulkOperation.IsQuoteEnabled ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
+                    var columns = bulkOperation.MergeKeepIdentityValue ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
 
                     if (bulkOperation.Context.PrimaryKeys.All(key => columns.Exists(x => key.SchemaColumn == x.SchemaColumn)))
                     {
@@ -1983,9 +1983,9 @@ internal class BulkSqlBuilder2
         {
             if (SynchronizeNotMatchedAnd == null)
             {
-                if (bulkOperation.IsTemporaryTable && bulkOperation.Context.PrimaryKeys.Count > 0)
+                if (bulkOperation.AllowDuplicateKeysValue && bulkOperation.Context.PrimaryKeys.Count > 0)
                 {
-                    var columns = bulkOperation.IsEscapeEnabled ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
+                    var columns = bulkOperation.SynchronizeKeepidentityValue ? bulkOperation.Context.InsertColumnsWithIdentity : bulkOperation.Context.InsertColumns;
 
                     if (bulkOperation.Context.PrimaryKeys.All(key => columns.Exists(x => key.SchemaColumn == x.SchemaColumn)))
                     {

@@ -267,7 +267,7 @@ OUTPUT
                 continue;
             }
 
-            var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+            var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
             values.Add(parameterName);
         }
 
@@ -323,7 +323,7 @@ OUTPUT
                         continue;
                     }
 
-                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     conditions.Add("DestinationTable." + column.DataType + " = " + parameterName);
                 }
 
@@ -346,7 +346,7 @@ OUTPUT
                 continue;
             }
 
-            var parameterName = "@PK_" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+            var parameterName = "@PK_" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
             keyConditions.Add("DestinationTable." + column.DataType + " = " + parameterName);
         }
 
@@ -365,7 +365,7 @@ OUTPUT
         var row = context.StartIndex;
         for (var index = 0; index < columns.Count; index++)
         {
-            var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+            var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
             values.Add(parameterName);
         }
 
@@ -453,11 +453,11 @@ OUTPUT
                 }
 
                 // The row part is the row relative to StartIndex, or the absolute row when
-                // IsLockTable is set. With StartIndex 100, row 102 and column index 3 the name is
-                // "@" + CommandParameterPrefixValue + "2_3" + suffix; under IsLockTable it is "...102_3...".
+                // CommandParameterAddRowIndexValue is set. With StartIndex 100, row 102 and column index 3 the name is
+                // "@" + CommandParameterPrefixValue + "2_3" + suffix; under CommandParameterAddRowIndexValue it is "...102_3...".
                 // index counts skipped columns too, so names keep the column's raw position in the
                 // list.
-                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : ((row - context.StartIndex).ToString()) + "_") + index + context.Operation.CommandParameterSuffix;
+                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : ((row - context.StartIndex).ToString()) + "_") + index + context.Operation.CommandParameterSuffix;
                 var value = parameterName;
 
                 // Each DbType code gets an explicit CAST so every SELECT in the UNION ALL has a
@@ -698,7 +698,7 @@ OUTPUT
                 for (var index = 0; index < columns.Count; index++)
                 {
                     var column = columns[index];
-                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     var value = context.DataReader.GetValue(column.Metadata);
                     // A null from the reader is sent as DBNull.Value, since ADO.NET treats a null
                     // parameter value as unset, not as SQL NULL.
@@ -718,7 +718,7 @@ OUTPUT
                 for (var index = 0; index < columns.Count; index++)
                 {
                     var column = columns[index];
-                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     var value = context.DataReader.GetValue(column.Metadata);
                     command.Parameters[parameterName].Value = value ?? DBNull.Value;
                 }
@@ -743,7 +743,7 @@ OUTPUT
                         continue;
                     }
 
-                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     var value = context.DataReader.GetValue(column.Metadata);
                     command.Parameters[parameterName].Value = value ?? DBNull.Value;
                 }
@@ -768,7 +768,7 @@ OUTPUT
                         continue;
                     }
 
-                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
+                    var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + index + context.Operation.CommandParameterSuffix;
                     var value = context.DataReader.GetValue(column.Metadata);
                     command.Parameters[parameterName].Value = value ?? DBNull.Value;
                 }
@@ -777,13 +777,13 @@ OUTPUT
     }
 
     /// <summary>
-    /// 0 and int.MaxValue select the whole index range. Under IsLockTable the names carry
+    /// 0 and int.MaxValue select the whole index range. Under CommandParameterAddRowIndexValue the names carry
     /// StartIndex, so the parameters must have been created with that same start.
     /// </summary>
     public void SetIndexRangeParameters(BulkContext context, DbCommand command)
     {
-        var startName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
-        var endName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
+        var startName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? context.StartIndex.ToString() + "_" : "") + "IndexStart" + context.Operation.CommandParameterSuffix;
+        var endName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? context.StartIndex.ToString() + "_" : "") + "IndexEnd" + context.Operation.CommandParameterSuffix;
 
         command.Parameters[startName].Value = 0;
         command.Parameters[endName].Value = int.MaxValue;
@@ -913,7 +913,7 @@ OUTPUT
                     continue;
                 }
 
-                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + position + context.Operation.CommandParameterSuffix;
+                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + position + context.Operation.CommandParameterSuffix;
                 conditions.Add("DestinationTable." + column.DataType + " = " + parameterName);
             }
 
@@ -1043,7 +1043,7 @@ OUTPUT
                 }
 
                 var position = context.Operation.Context.StagingColumns.IndexOf(column);
-                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.IsLockTable ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + position + context.Operation.CommandParameterSuffix;
+                var parameterName = "@" + context.Operation.CommandParameterPrefixValue + (context.Operation.CommandParameterAddRowIndexValue ? row.ToString() + "_" : (row - context.StartIndex).ToString() + "_") + position + context.Operation.CommandParameterSuffix;
                 assignments.Add("DestinationTable." + column.DataType + " = " + parameterName);
             }
 

@@ -86,7 +86,7 @@ WriteBinaryImport(context, context.ConnectionScope.Connection, context.Transacti
 /// </summary>
 public void WriteBinaryImport(BulkContext context, System.Data.Common.DbConnection connection, System.Data.Common.DbTransaction transaction) {
 Z.BulkOperations.BulkOperation operation = context.Operation;
-System.Collections.Generic.List<ColumnMappingState> columns = context.Operation.IsSeparatorEnabled ? operation.Context.BinaryImportColumnsWithSeparator : operation.Context.BinaryImportColumns;
+System.Collections.Generic.List<ColumnMappingState> columns = context.Operation.InsertKeepIdentityValue ? operation.Context.BinaryImportColumnsWithSeparator : operation.Context.BinaryImportColumns;
 System.Reflection.MethodInfo beginBinaryImport = Z.BulkOperations.Internal.CoreExtensions.GetMethodCore(connection.GetType(), "BeginBinaryImport");
 string tableName = operation.Context.FormattedTableName;
 // The column order here must match the reader's field order, because values are written by

@@ -973,13 +973,13 @@ WHERE {0} TABLE_NAME = @tableName
     internal override void Execute()
     {
         // The product of the batch size and the per-row parameter count stays near 2090. With 10
-        // columns that gives 2090 / 10 = 209 rows, and the existing TemporaryTableThreshold is
+        // columns that gives 2090 / 10 = 209 rows, and the existing TemporaryTableMinRecordValue is
         // only ever lowered, never raised. A count of zero columns or keys would throw
         // DivideByZeroException here.
         int take = 2090;
         var count = CurrentOperation.ActionType == BulkOperationActionType.Delete ? CurrentOperation.Context.PrimaryKeyNames.Count : CurrentOperation.Context.ColumnsNames.Count;
         var props = take / count;
-        CurrentOperation.TemporaryTableThreshold = Math.Min(CurrentOperation.TemporaryTableThreshold, props);
+        CurrentOperation.TemporaryTableMinRecordValue = Math.Min(CurrentOperation.TemporaryTableMinRecordValue, props);
     }
 
     internal override BulkExecutor Context => ItemSaver;

@@ -924,10 +924,10 @@ ORDER BY DestinationName ,
                 ? CurrentOperation.Context.DeleteMappings.Count
                 : CurrentOperation.Context.PrimaryKeys.Count
             : CurrentOperation.Context.KeepIdentityMappingsAsIdentity.Count;
-        // With 3 key columns, 2090 / 3 = 696. TemporaryTableThreshold can then only fall to 696 or
+        // With 3 key columns, 2090 / 3 = 696. TemporaryTableMinRecordValue can then only fall to 696 or
         // stay lower.
         var batchSize = numberValue / columns;
-        CurrentOperation.TemporaryTableThreshold = Math.Min(CurrentOperation.TemporaryTableThreshold, batchSize);
+        CurrentOperation.TemporaryTableMinRecordValue = Math.Min(CurrentOperation.TemporaryTableMinRecordValue, batchSize);
     }
 
     internal override BulkExecutor Context

@@ -78,9 +78,9 @@ internal class SqliteBulkCommandBuilder
         // Each action type has its own flag that switches to ColumnsWithIdentity, so the identity
         // column is inserted explicitly. The same test appears in GetInsertColumnNames and
         // GetInsertStagingNames, so the column order matches the names.
-        if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.IsQuoteEnabled) ||
-            (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.IsEscapeEnabled) ||
-            (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.IsSeparatorEnabled))
+        if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.MergeKeepIdentityValue) ||
+            (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.SynchronizeKeepidentityValue) ||
+            (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.InsertKeepIdentityValue))
         {
             columns = arg.BulkOperation.Context.ColumnsWithIdentity;
         }
@@ -185,11 +185,11 @@ internal class SqliteBulkCommandBuilder
 
                 // Parameter names must be unique across the whole command text. Each name combines
                 // the CommandParameterPrefixValue value, a row number, the key position and the suffix. With
-                // IsLockTable the row number is the absolute row i, otherwise it is the offset
+                // CommandParameterAddRowIndexValue the row number is the absolute row i, otherwise it is the offset
                 // from StartRange. For example, StartRange 100, row 102, key 1 gives "@pk_X_2_1" +
-                // suffix, or "@pk_X_102_1" + suffix with IsLockTable. BindDeleteValues must
+                // suffix, or "@pk_X_102_1" + suffix with CommandParameterAddRowIndexValue. BindDeleteValues must
                 // rebuild exactly the same name, or the lookup by name fails.
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -219,7 +219,7 @@ internal class SqliteBulkCommandBuilder
 
             var param2 = command.CreateParameter();
             // The row index parameter is always named by offset from StartRange, even when
-            // IsLockTable is set. It feeds ZZZ_Index in the output SELECT so each returned row can
+            // CommandParameterAddRowIndexValue is set. It feeds ZZZ_Index in the output SELECT so each returned row can
             // be mapped back to its source row.
             param2.ParameterName = "@ZZZ_Index_" + (i - arg.StartRange);
             param2.DbType = DbType.Int32;
@@ -246,7 +246,7 @@ internal class SqliteBulkCommandBuilder
             // Sharded inserts use INSERT ... SELECT ... WHERE NOT EXISTS, keyed on the primary
             // key, so an existing row is skipped. With no insertable columns, DEFAULT VALUES is
             // used, because an empty column list is not valid SQL.
-            string insertCommand = bulkOperation.IsSharded ? InsertSelectIfNotExistsTemplate : hasColumns ? InsertValuesTemplate : InsertDefaultValuesTemplate;
+            string insertCommand = bulkOperation.InsertIfNotExistsValue ? InsertSelectIfNotExistsTemplate : hasColumns ? InsertValuesTemplate : InsertDefaultValuesTemplate;
             // When the only returned column is an identity, it equals last_insert_rowid(). The
             // value can then be returned without reading the table again.
             var isIdentity = bulkOperation.Context.PostOutputColumns.Count == 1 && bulkOperation.Context.PostOutputColumns[0].SchemaColumn.IsIdentity;
@@ -255,7 +255,7 @@ internal class SqliteBulkCommandBuilder
 
             if (hasPreOutput || hasPostOutput)
             {
-                if (bulkOperation.IsSharded)
+                if (bulkOperation.InsertIfNotExistsValue)
                     command2 = insertCommand + InsertOutputMergeOrRowIdTemplate;
                 else
                     command2 = insertCommand + (isIdentity ? InsertOutputRowIdTemplate : InsertOutputRowIdSelectTemplate);
@@ -291,7 +291,7 @@ internal class SqliteBulkCommandBuilder
                 // The naming here must match BindInsertValues exactly. The plain "@" prefix (no
                 // "pk_") keeps value names apart from the key names that sharded inserts add to
                 // the same command.
-                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)valueColumn.SchemaColumn.DbType;
@@ -307,7 +307,7 @@ internal class SqliteBulkCommandBuilder
             // InsertSelectIfNotExistsTemplate and the merge-or-rowid output reference
             // PrimaryKeyStagingJoinMerge. Otherwise that placeholder is replaced with an empty
             // string, and no template in use contains it.
-            if (arg.BulkOperation.IsSharded)
+            if (arg.BulkOperation.InsertIfNotExistsValue)
             {
                 var insertPrimaryKeyParamAndList = new List<string>();
                 var primaryKeyColumns = arg.BulkOperation.Context.PrimaryKeyColumns;
@@ -316,7 +316,7 @@ internal class SqliteBulkCommandBuilder
                 while (keyIndex < primaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = primaryKeyColumns[keyIndex];
-                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + keyIndex + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + keyIndex + arg.BulkOperation.CommandParameterSuffix;
                     DbParameter param = command.CreateParameter();
                     param.ParameterName = paramName;
                     param.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -422,7 +422,7 @@ internal class SqliteBulkCommandBuilder
                 // update values and "@pk_" for keys. The same column can therefore appear in more
                 // than one role without a name clash. BindMergeValues must use the same prefixes
                 // and indexes.
-                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)valueColumn.SchemaColumn.DbType;
@@ -442,7 +442,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var updateColumn = updateColumns[index];
-                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)updateColumn.SchemaColumn.DbType;
@@ -473,7 +473,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param2 = command.CreateParameter();
                 param2.ParameterName = paramName;
                 param2.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -546,7 +546,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var updateColumn = updateColumns[index];
-                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = command.CreateParameter();
                 param.ParameterName = paramName;
                 param.DbType = (DbType)updateColumn.SchemaColumn.DbType;
@@ -581,7 +581,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 DbParameter param2 = command.CreateParameter();
                 param2.ParameterName = paramName;
                 param2.DbType = (DbType)primaryKeyColumn.SchemaColumn.DbType;
@@ -639,7 +639,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 // A null from the reader becomes DBNull.Value, because ADO.NET does not send a
@@ -671,7 +671,7 @@ internal class SqliteBulkCommandBuilder
             while (index < insertColumns.Count)
             {
                 var valueColumn = insertColumns[index];
-                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -683,14 +683,14 @@ internal class SqliteBulkCommandBuilder
 
             // Key values are bound only when sharded, matching the key parameters that
             // BuildInsertCommand creates only in that case.
-            if (arg.BulkOperation.IsSharded)
+            if (arg.BulkOperation.InsertIfNotExistsValue)
             {
                 index = 0;
 
                 while (index < insertPrimaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = insertPrimaryKeyColumns[index];
-                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -732,7 +732,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < insertColumns.Count)
                 {
                     var valueColumn = insertColumns[index];
-                    var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(valueColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -744,7 +744,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < updateColumns.Count)
                 {
                     var valueColumn = updateColumns[index];
-                    var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(valueColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -756,7 +756,7 @@ internal class SqliteBulkCommandBuilder
                 while (index < primaryKeyColumns.Count)
                 {
                     var primaryKeyColumn = primaryKeyColumns[index];
-                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                    var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                     var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                     var param2 = command.Parameters[paramName];
                     param2.Value = param ?? DBNull.Value;
@@ -802,7 +802,7 @@ internal class SqliteBulkCommandBuilder
             while (index < insertColumns.Count)
             {
                 var valueColumn = insertColumns[index];
-                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@i_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -814,7 +814,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var valueColumn = updateColumns[index];
-                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@u_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -826,7 +826,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -853,7 +853,7 @@ internal class SqliteBulkCommandBuilder
             while (index < updateColumns.Count)
             {
                 var valueColumn = updateColumns[index];
-                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(valueColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -865,7 +865,7 @@ internal class SqliteBulkCommandBuilder
             while (index < primaryKeyColumns.Count)
             {
                 var primaryKeyColumn = primaryKeyColumns[index];
-                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.IsLockTable ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
+                var paramName = "@pk_" + arg.BulkOperation.CommandParameterPrefixValue + "_" + (arg.BulkOperation.CommandParameterAddRowIndexValue ? i + "_" : (i - arg.StartRange) + "_") + index + arg.BulkOperation.CommandParameterSuffix;
                 var param = arg.Reader.GetValue(primaryKeyColumn.Metadata);
                 var param2 = command.Parameters[paramName];
                 param2.Value = param ?? DBNull.Value;
@@ -886,9 +886,9 @@ internal class SqliteBulkCommandBuilder
     {
         if (string.IsNullOrEmpty(InsertColumnNamesCache))
         {
-            if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.IsQuoteEnabled) ||
-                (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.IsEscapeEnabled) ||
-                (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.IsSeparatorEnabled))
+            if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.MergeKeepIdentityValue) ||
+                (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.SynchronizeKeepidentityValue) ||
+                (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.InsertKeepIdentityValue))
             {
                 // The column list is cached after the first call. It reflects the action type and
                 // flags of that first call, so one builder must serve one operation kind.
@@ -910,9 +910,9 @@ internal class SqliteBulkCommandBuilder
         {
             List<ColumnMappingState> columns;
 
-            if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.IsQuoteEnabled) ||
-                (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.IsEscapeEnabled) ||
-                (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.IsSeparatorEnabled))
+            if ((arg.BulkOperation.ActionType == BulkOperationActionType.Merge && arg.BulkOperation.MergeKeepIdentityValue) ||
+                (arg.BulkOperation.ActionType == BulkOperationActionType.Synchronize && arg.BulkOperation.SynchronizeKeepidentityValue) ||
+                (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && arg.BulkOperation.InsertKeepIdentityValue))
             {
                 columns = arg.BulkOperation.Context.ColumnsWithIdentity;
             }
@@ -955,7 +955,7 @@ internal class SqliteBulkCommandBuilder
 
         if (arg.BulkOperation.ActionType == BulkOperationActionType.Insert && isIdentity)
         {
-            if (!arg.BulkOperation.IsSharded)
+            if (!arg.BulkOperation.InsertIfNotExistsValue)
                 return arg.BulkOperation.Context.PostOutputColumns[0].TableName;
         }
 

@@ -370,7 +370,7 @@ end;
         // A column count of zero would throw DivideByZeroException here.
         var max = maxParameters / columnListCount;
 
-        CurrentOperation.TemporaryTableThreshold = Math.Min(CurrentOperation.TemporaryTableThreshold, max);
+        CurrentOperation.TemporaryTableMinRecordValue = Math.Min(CurrentOperation.TemporaryTableMinRecordValue, max);
     }
 
     /// <summary>

@@ -88,16 +88,16 @@ namespace Z.BulkOperations
         }
 
         /// <summary>
-        /// IdentityColumnNames wins over IdentityColumnExpression when both are set. Names are
+        /// AutoMapIdentityNameValue wins over IdentityColumnExpression when both are set. Names are
         /// split on ";" with empty entries dropped, so "Id;;Code;" yields ["Id", "Code"].
         /// </summary>
         private List<string> GetIdentityColumnNames()
         {
             var identityNames = new List<string>();
 
-            if (!String.IsNullOrEmpty(IdentityColumnNames))
+            if (!String.IsNullOrEmpty(AutoMapIdentityNameValue))
             {
-                identityNames = IdentityColumnNames.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                identityNames = AutoMapIdentityNameValue.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
             else if (IdentityColumnExpression != null)
             {
@@ -168,16 +168,16 @@ namespace Z.BulkOperations
         }
 
         /// <summary>
-        /// MatchColumnNames wins over MatchColumnExpression when both are set, split the same way
+        /// AutoMapKeyNameValue wins over MatchColumnExpression when both are set, split the same way
         /// as the identity names.
         /// </summary>
         private List<string> GetMatchColumnNames()
         {
             var matchNames = new List<string>();
 
-            if (!String.IsNullOrEmpty(MatchColumnNames))
+            if (!String.IsNullOrEmpty(AutoMapKeyNameValue))
             {
-                matchNames = MatchColumnNames.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                matchNames = AutoMapKeyNameValue.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
             else if (MatchColumnExpression != null)
             {
@@ -389,11 +389,11 @@ namespace Z.BulkOperations
                                 IsNullable = true
                             };
 
-                            // With a ValueConverter the accessor is wrapped so values pass through
+                            // With a AutoMapValueFactoryValue the accessor is wrapped so values pass through
                             // the converter, and the mapping joins PendingBatch31.
-                            if (ValueConverter != null)
+                            if (AutoMapValueFactoryValue != null)
                             {
-                                columnInfo.Metadata = new ConstantAccessor2(columnName, ValueConverter, columnInfo.Metadata);
+                                columnInfo.Metadata = new ConstantAccessor2(columnName, AutoMapValueFactoryValue, columnInfo.Metadata);
                                 Context.PendingBatch31.Add(columnInfo);
                             }
 
@@ -403,7 +403,7 @@ namespace Z.BulkOperations
                                 // listed. With the name string form it also counts when its
                                 // destination name is listed or equals the whole string, a case
                                 // the ";" split can miss.
-                                if (matchNames.Contains(columnName) || (!String.IsNullOrEmpty(MatchColumnNames) && (matchNames.Contains(column.Name) || MatchColumnNames == column.Name)))
+                                if (matchNames.Contains(columnName) || (!String.IsNullOrEmpty(AutoMapKeyNameValue) && (matchNames.Contains(column.Name) || AutoMapKeyNameValue == column.Name)))
                                 {
                                     columnInfo.IsPrimaryKey = true;
                                 }
@@ -411,7 +411,7 @@ namespace Z.BulkOperations
 
                             if (identityNames.Count > 0)
                             {
-                                if (identityNames.Contains(columnName) || (!String.IsNullOrEmpty(IdentityColumnNames) && (identityNames.Contains(column.Name) || IdentityColumnNames == column.Name)))
+                                if (identityNames.Contains(columnName) || (!String.IsNullOrEmpty(AutoMapIdentityNameValue) && (identityNames.Contains(column.Name) || AutoMapIdentityNameValue == column.Name)))
                                 {
                                     columnInfo.IsIdentity = true;
                                 }

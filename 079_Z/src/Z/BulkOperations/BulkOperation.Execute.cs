@@ -29,15 +29,15 @@ namespace Z.BulkOperations
 
 			// The builder and stopwatch are created lazily and reused across calls when they
 			// already exist.
-			if (this.CaptureSql == true)
+			if (this.UseLogDumpValue == true)
 			{
 				if (this.SqlBuilder == null)
 					this.SqlBuilder = new System.Text.StringBuilder();
 			}
 			if (this.UseStopwatchForSqlExecutingTime == true)
 			{
-				if (this.SqlStopwatch == null)
-					this.SqlStopwatch = new System.Diagnostics.Stopwatch();
+				if (this.StopwatchForSqlExecutingTimeValue == null)
+					this.StopwatchForSqlExecutingTimeValue = new System.Diagnostics.Stopwatch();
 			}
 			if (this.IsKeepConnectionOpen() == false)
 			{
@@ -389,8 +389,8 @@ namespace Z.BulkOperations
 					// is left untouched.
 					if (this.TransactionValue == null)
 					{
-						if (this.TransactionMode == InternalTransactionType.Default)
-							this.TransactionMode = InternalTransactionType.ByOperation;
+						if (this.InternalTransactionValue == InternalTransactionType.Default)
+							this.InternalTransactionValue = InternalTransactionType.ByOperation;
 					}
 				}
 				else if (this.ProviderValue == ProviderType.SqlServer || this.ProviderValue == ProviderType.GlimpseSqlServer ||
@@ -467,17 +467,17 @@ namespace Z.BulkOperations
 				}
 
 				// IsCompiled is set only when the connection was opened during this setup.
-				if (this.IsConnectionOpened == true)
+				if (this.UseCompileValue == true)
 					this.IsCompiled = true;
 			}
 
-			if (this.BeforeUpdateCallback != null)
-				this.BeforeUpdateCallback(this);
+			if (this.BulkOperationExecutingValue != null)
+				this.BulkOperationExecutingValue(this);
 
 			if (this.Debug1 == true)
 				this.ThrowIteratorDiagnostics();
 
-			// Options are validated after BeforeUpdateCallback, so changes made in the callback
+			// Options are validated after BulkOperationExecutingValue, so changes made in the callback
 			// are checked.
 			this.ValidateOptions();
 
@@ -524,10 +524,10 @@ namespace Z.BulkOperations
 					this.AuditEntries2.AddRange(this.AuditBag.ToList());
 			}
 
-			// BeforeExecute runs before AfterExecuteCallback, both after the column and audit
+			// BulkOperationExecutedValue runs before AfterExecuteCallback, both after the column and audit
 			// steps.
-			if (this.BeforeExecute != null)
-				this.BeforeExecute(this);
+			if (this.BulkOperationExecutedValue != null)
+				this.BulkOperationExecutedValue(this);
 			if (this.AfterExecuteCallback != null)
 				this.AfterExecuteCallback(this);
 		}

@@ -640,22 +640,22 @@ namespace Z.BulkOperations
 
 			// A child created from an operation that is already finalized is forced into
 			// repeatable-read mode, even when the source did not ask for it.
-			newOperation.IsRepeatableRead = IsRepeatableRead || IsFinalized;
+			newOperation.IsRepeatableRead = IsRepeatableRead || IncludeGraphValue;
 
 			// The child always starts unfinalized, whatever state the source is in. This lets it
 			// run its own configuration pass.
-			newOperation.IsFinalized = false;
+			newOperation.IncludeGraphValue = false;
 			newOperation.IsCancelRequested = IsCancelRequested;
 			newOperation.IsRetryOnFailure = IsRetryOnFailure;
-			newOperation.IsTemporaryTable = IsTemporaryTable;
+			newOperation.AllowDuplicateKeysValue = AllowDuplicateKeysValue;
 			newOperation.IsPartitioned = IsPartitioned;
 			newOperation.AuditEntries2 = AuditEntries2;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
 			newOperation.AuditModeValue = AuditModeValue;
-			newOperation.AutoMapMode = AutoMapMode;
+			newOperation.AutoMapValue = AutoMapValue;
 			newOperation.IsAutoMapped = IsAutoMapped;
 			newOperation.AutoMapOutputDirectionEnabled = AutoMapOutputDirectionEnabled;
-			newOperation.IsNullableKey = IsNullableKey;
+			newOperation.AutoTruncateValue = AutoTruncateValue;
 			// Both batch size settings are copied, so the child batches the same way as the
 			// source.
 			newOperation.BatchDelayIntervalValue = BatchDelayIntervalValue;
@@ -667,10 +667,10 @@ namespace Z.BulkOperations
 			newOperation.OperationCancelToken = OperationCancelToken;
 			newOperation.UseInternalTransaction2 = UseInternalTransaction2;
 			newOperation.EnableBatchLogging = EnableBatchLogging;
-			newOperation.CaseSensitivity = CaseSensitivity;
-			newOperation.IsLockTable = IsLockTable;
+			newOperation.CaseSensitiveValue = CaseSensitiveValue;
+			newOperation.CommandParameterAddRowIndexValue = CommandParameterAddRowIndexValue;
 			newOperation.CommandParameterPrefixValue = CommandParameterPrefixValue;
-			newOperation.ProviderName = ProviderName;
+			newOperation.CommandParameterSuffixValue = CommandParameterSuffixValue;
 			// Connection, transaction, data source and result holders are copied by reference. The
 			// child therefore runs on the same connection and transaction as the source. It also
 			// works against the same objects, so whatever it records in the error and audit
@@ -681,53 +681,53 @@ namespace Z.BulkOperations
 			newOperation.Collation = Collation;
 			newOperation.CustomProviderSettings = CustomProviderSettings;
 			newOperation.DataSourceValue = DataSourceValue;
-			newOperation.IsIgnoreErrors = IsIgnoreErrors;
-			newOperation.DefaultValueResolutionSetting = DefaultValueResolutionSetting;
+			newOperation.Debug1Value = Debug1Value;
+			newOperation.DefaultValueResolutionValue = DefaultValueResolutionValue;
 			newOperation.ErrorModeValue = ErrorModeValue;
 			newOperation.ErrorsValue = ErrorsValue;
-			newOperation.IsTypeResolved = IsTypeResolved;
+			newOperation.ForceSelectOutputValue = ForceSelectOutputValue;
 			newOperation.IsCaseMatched = IsCaseMatched;
-			newOperation.IsHeaderIncluded = IsHeaderIncluded;
-			newOperation.IsSharded = IsSharded;
-			newOperation.IsSeparatorEnabled = IsSeparatorEnabled;
-			newOperation.TransactionMode = TransactionMode;
-			newOperation.IsTrimEnabled = IsTrimEnabled;
+			newOperation.HasColumnEncryptedValue = HasColumnEncryptedValue;
+			newOperation.InsertIfNotExistsValue = InsertIfNotExistsValue;
+			newOperation.InsertKeepIdentityValue = InsertKeepIdentityValue;
+			newOperation.InternalTransactionValue = InternalTransactionValue;
+			newOperation.IsReadOnlyValue = IsReadOnlyValue;
 			newOperation._isDapperPlus = _isDapperPlus;
-			newOperation.AppendValueCallback = AppendValueCallback;
-			newOperation.DebugCallback = DebugCallback;
+			newOperation.AddLogExecutingValue = AddLogExecutingValue;
+			newOperation.LogValue = LogValue;
 			newOperation.SqlBuilder = SqlBuilder;
-			newOperation.IsQuoteEnabled = IsQuoteEnabled;
-			newOperation.IsRowCountEnabled = IsRowCountEnabled;
-			newOperation.IsPreserveOrder = IsPreserveOrder;
-			newOperation.IsValidateData = IsValidateData;
-			newOperation.IsTruncateFirst = IsTruncateFirst;
-			newOperation.IsSkipDuplicates = IsSkipDuplicates;
-			newOperation.IsLogOperations = IsLogOperations;
-			newOperation.ParallelTaskCount = ParallelTaskCount;
+			newOperation.MergeKeepIdentityValue = MergeKeepIdentityValue;
+			newOperation.OnMergeUpdateUseCoalesceValue = OnMergeUpdateUseCoalesceValue;
+			newOperation.OnMergeUpdateUseCoalesceDestinationValue = OnMergeUpdateUseCoalesceDestinationValue;
+			newOperation.OnSynchronizeUpdateUseCoalesceValue = OnSynchronizeUpdateUseCoalesceValue;
+			newOperation.OnSynchronizeUpdateUseCoalesceDestinationValue = OnSynchronizeUpdateUseCoalesceDestinationValue;
+			newOperation.OnUpdateUseCoalesceValue = OnUpdateUseCoalesceValue;
+			newOperation.OnUpdateUseCoalesceDestinationValue = OnUpdateUseCoalesceDestinationValue;
+			newOperation.ParallelBatchByTaskValue = ParallelBatchByTaskValue;
 			newOperation.ParallelMinBatchValue = ParallelMinBatchValue;
 			newOperation.RetryDelay = RetryDelay;
 			newOperation.ProviderValue = ProviderValue;
 			newOperation.ResolutionMode = ResolutionMode;
-			newOperation.TransactionTimeout = TransactionTimeout;
+			newOperation.RetryCountValue = RetryCountValue;
 			// The elapsed-time value is copied, so the child's timing starts from the source's
 			// current figure rather than from zero.
-			newOperation.ElapsedTime = ElapsedTime;
+			newOperation.RetryIntervalValue = RetryIntervalValue;
 			newOperation.CommandTimeout = CommandTimeout;
-			newOperation.IsEscapeEnabled = IsEscapeEnabled;
-			newOperation.IsLowerCase = IsLowerCase;
-			newOperation.MaxDegreeOfParallelism = MaxDegreeOfParallelism;
-			newOperation.MaxRetryAttempts = MaxRetryAttempts;
-			newOperation.IsExternalTransaction = IsExternalTransaction;
-			newOperation.TemporaryTableThreshold = TemporaryTableThreshold;
-			newOperation.IsNestedTransaction = IsNestedTransaction;
+			newOperation.SynchronizeKeepidentityValue = SynchronizeKeepidentityValue;
+			newOperation.SynchronizeOnlyDeleteValue = SynchronizeOnlyDeleteValue;
+			newOperation.TemporaryTableBatchByTableValue = TemporaryTableBatchByTableValue;
+			newOperation.TemporaryTableInsertBatchSizeValue = TemporaryTableInsertBatchSizeValue;
+			newOperation.TemporaryTableIsMemoryValue = TemporaryTableIsMemoryValue;
+			newOperation.TemporaryTableMinRecordValue = TemporaryTableMinRecordValue;
+			newOperation.TemporaryTablePersistValue = TemporaryTablePersistValue;
 			newOperation.TemporaryTableOption = TemporaryTableOption;
-			newOperation.IsRollbackOnError = IsRollbackOnError;
+			newOperation.UseTableLockValue = UseTableLockValue;
 			newOperation.TransactionValue = TransactionValue;
-			newOperation.IsDryRun = IsDryRun;
+			newOperation.UnsafeModeValue = UnsafeModeValue;
 			newOperation.IsAuditDisabled = IsAuditDisabled;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
-			newOperation.IsSchemaQualified = IsSchemaQualified;
-			newOperation.ResultDetails = ResultDetails;
+			newOperation.UseRowsAffectedValue = UseRowsAffectedValue;
+			newOperation.ResultInfoValue = ResultInfoValue;
 
 			// This repeats the earlier AuditEntries2 assignment when append-only audit is on. The
 			// child's audit entries end up as the same reference as the source's.
@@ -736,58 +736,58 @@ namespace Z.BulkOperations
 				newOperation.AuditEntries2 = AuditEntries2;
 			}
 
-			newOperation.IsConnectionOpened = IsConnectionOpened;
-			newOperation.InternalTransactionEnabled = InternalTransactionEnabled;
-			newOperation.CaptureSql = CaptureSql;
-			newOperation.IsSchemaLoaded = IsSchemaLoaded;
+			newOperation.UseCompileValue = UseCompileValue;
+			newOperation.UseInternalTransactionValue = UseInternalTransactionValue;
+			newOperation.UseLogDumpValue = UseLogDumpValue;
+			newOperation.UseOracleGlobalSequenceIndexTableValue = UseOracleGlobalSequenceIndexTableValue;
 			newOperation.IsCancelled = IsCancelled;
-			newOperation.IsCommitOnSuccess = IsCommitOnSuccess;
-			newOperation.IsFailed = IsFailed;
+			newOperation.UsePermanentTableValue = UsePermanentTableValue;
+			newOperation.ValidateAllDestinationMappedValue = ValidateAllDestinationMappedValue;
 			newOperation.IsCompleted = IsCompleted;
 			newOperation.SynchronizeSoftDeleteFormulaValue = SynchronizeSoftDeleteFormulaValue;
-			newOperation.IsBracketed = IsBracketed;
-			newOperation.IsCreateTemporary = IsCreateTemporary;
-			newOperation.IsDropTemporary = IsDropTemporary;
-			newOperation.IsTransactionOwned = IsTransactionOwned;
+			newOperation.DisableSqlBulkCopyDirectValue = DisableSqlBulkCopyDirectValue;
+			newOperation.MatchNamesWithUnderscoresValue = MatchNamesWithUnderscoresValue;
+			newOperation.UseSmartMatchNamesValue = UseSmartMatchNamesValue;
+			newOperation.TemporaryTableCreateValue = TemporaryTableCreateValue;
 			newOperation._StreamSize = _StreamSize;
-			newOperation.IsEnableCache = IsEnableCache;
-			newOperation.IsCheckProvider = IsCheckProvider;
-			newOperation.IsVerbose = IsVerbose;
+			newOperation.ForceUpdateUnmodifiedValuesValue = ForceUpdateUnmodifiedValuesValue;
+			newOperation.IncludeJunctionTableValue = IncludeJunctionTableValue;
+			newOperation.SkipPropagationAndAcceptChangesValue = SkipPropagationAndAcceptChangesValue;
 			// The include-graph flag is carried over, so the child is also treated as part of the
 			// graph.
-			newOperation.IsIncludeGraph = IsIncludeGraph;
+			newOperation.DisableStoredProcedureValue = DisableStoredProcedureValue;
 			newOperation._isLinqToSql = _isLinqToSql;
 			newOperation.IsolationLevel = IsolationLevel;
-			newOperation.DbContextFactory = DbContextFactory;
+			newOperation.ContextFactoryValue = ContextFactoryValue;
 			newOperation.AllowConcurrencyEnabled = AllowConcurrencyEnabled;
-			newOperation.IsFireTriggers = IsFireTriggers;
+			newOperation.TestExecuteAsyncValue = TestExecuteAsyncValue;
 			newOperation.IsSchemaCached = IsSchemaCached;
 			newOperation.IsUpperCase = IsUpperCase;
-			newOperation.IsHintAllowed = IsHintAllowed;
+			newOperation.ForceOutputFromUnmodifiedRowValue = ForceOutputFromUnmodifiedRowValue;
 			// Internal options are copied by reference, so changing them on the child also affects
 			// the source.
 			newOperation.InternalOptions = InternalOptions;
-			newOperation.IsLogSilent = IsLogSilent;
-			newOperation.LogFormat = LogFormat;
-			newOperation.IsSavepointUsed = IsSavepointUsed;
-			newOperation.IsFooterIncluded = IsFooterIncluded;
-			newOperation.IsWarmedUp = IsWarmedUp;
-			newOperation.SqlStopwatch = SqlStopwatch;
-			newOperation.IsReplicated = IsReplicated;
-			newOperation.IsLogToConsole = IsLogToConsole;
-			newOperation.IsEnableStreaming = IsEnableStreaming;
-			newOperation.IsNameQuoted = IsNameQuoted;
-			newOperation.DefaultBatchSize = DefaultBatchSize;
-			newOperation.TargetTableAlias = TargetTableAlias;
-			newOperation.ConnectionAlias = ConnectionAlias;
+			newOperation.DisableTemporaryTableClusteredIndexValue = DisableTemporaryTableClusteredIndexValue;
+			newOperation.DestinationSchemaNameValue = DestinationSchemaNameValue;
+			newOperation.TemporaryTableUseSameNameValue = TemporaryTableUseSameNameValue;
+			newOperation.UseTempDbForColumnEncryptedValue = UseTempDbForColumnEncryptedValue;
+			newOperation.UseStopwatchForSqlExecutingTimeValue = UseStopwatchForSqlExecutingTimeValue;
+			newOperation.StopwatchForSqlExecutingTimeValue = StopwatchForSqlExecutingTimeValue;
+			newOperation.DisablePrimaryKeyNullCheckValue = DisablePrimaryKeyNullCheckValue;
+			newOperation.DisableDotCheckForEscapeTableNameValue = DisableDotCheckForEscapeTableNameValue;
+			newOperation.UsePostgreSqlGetInformationSchema2Value = UsePostgreSqlGetInformationSchema2Value;
+			newOperation.DisableInformationSchemaCacheValue = DisableInformationSchemaCacheValue;
+			newOperation.CombineMaxCommandValue = CombineMaxCommandValue;
+			newOperation.TableHintSqlValue = TableHintSqlValue;
+			newOperation.QueryHintValue = QueryHintValue;
 			// Per-operation hooks are cleared rather than shared, so they do not run again for
 			// every derived operation. PostConfiguration is one of them. Only AfterExecuteCallback
 			// carries over to the child.
 			newOperation._postConfiguration = null;
-			newOperation.BeforeExecute = null;
-			newOperation.BeforeUpdateCallback = null;
+			newOperation.BulkOperationExecutedValue = null;
+			newOperation.BulkOperationExecutingValue = null;
 			newOperation.AfterExecuteCallback = AfterExecuteCallback;
-			newOperation.IsIncludeOutput = IsIncludeOutput;
+			newOperation.UsePostgreSqlUnprepareValue = UsePostgreSqlUnprepareValue;
 		}
 
 		/// <summary>

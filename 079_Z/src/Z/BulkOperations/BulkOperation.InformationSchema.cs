@@ -461,10 +461,10 @@ namespace Z.BulkOperations
                 Context.SkipDefaults = previousContext.SkipDefaults;
             }
 
-            // Both flags come from CaseSensitivity: "Insensitive" sets both, while each one-sided
+            // Both flags come from CaseSensitiveValue: "Insensitive" sets both, while each one-sided
             // setting sets only one of them.
-            Context.IsCompleted = CaseSensitivity == CaseSensitiveType.DestinationInsensitive || CaseSensitivity == CaseSensitiveType.Insensitive;
-            Context.KeepIdentity = CaseSensitivity == CaseSensitiveType.SourceInsensitive || CaseSensitivity == CaseSensitiveType.Insensitive;
+            Context.IsCompleted = CaseSensitiveValue == CaseSensitiveType.DestinationInsensitive || CaseSensitiveValue == CaseSensitiveType.Insensitive;
+            Context.KeepIdentity = CaseSensitiveValue == CaseSensitiveType.SourceInsensitive || CaseSensitiveValue == CaseSensitiveType.Insensitive;
         }
 
         /// <summary>
@@ -473,7 +473,7 @@ namespace Z.BulkOperations
         /// </summary>
         internal bool ShouldTrackSqlTime()
         {
-            if (DebugCallback == null && CaptureSql == false && LogCallback == null)
+            if (LogValue == null && UseLogDumpValue == false && LogCallback == null)
             {
                 return UseStopwatchForSqlExecutingTime;
             }

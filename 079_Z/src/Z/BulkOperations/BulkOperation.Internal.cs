@@ -68,11 +68,11 @@ namespace Z.BulkOperations
         /// <summary>
         /// Throws when any column in Context.TableInfo.Columns has no column mapping whose
         /// PropertyInfo equals it. All missing names are gathered before throwing. This check runs
-        /// only while IsFailed is true.
+        /// only while ValidateAllDestinationMappedValue is true.
         /// </summary>
         private void ValidateAllDestinationMapped2()
         {
-            if (IsFailed)
+            if (ValidateAllDestinationMappedValue)
             {
                 var notMappedNames = new List<string>();
                 bool result = true;
@@ -209,7 +209,7 @@ namespace Z.BulkOperations
             {
                 if (ActionType == BulkOperationActionType.Insert)
                 {
-                    if (!IsSharded)
+                    if (!InsertIfNotExistsValue)
                     {
                         var any = ColumnPrimaryKeyNames != null && ColumnPrimaryKeyNames.Count > 0;
                         if (ColumnPrimaryKeyLambda != null || any)
@@ -222,13 +222,13 @@ namespace Z.BulkOperations
 
             if (UsePostgreSqlInsertOnConflictDoNothing)
             {
-                // Both conditions must hold: the provider is PostgreSQL, and IsSharded is true
-                // with an Insert action. The message ties IsSharded to the InsertIfNotExists
+                // Both conditions must hold: the provider is PostgreSQL, and InsertIfNotExistsValue is true
+                // with an Insert action. The message ties InsertIfNotExistsValue to the InsertIfNotExists
                 // option.
                 if (ProviderValue != ProviderType.PostgreSql && ProviderValue != ProviderType.PostgreSqlDevArt)
                     throw new Exception("Oops! The `UsePostgreSqlInsertOnConflictDoNothing` option is only availabblee for PostgreSQL.");
 
-                if (!IsSharded || ActionType != BulkOperationActionType.Insert)
+                if (!InsertIfNotExistsValue || ActionType != BulkOperationActionType.Insert)
                     throw new Exception("Oops! The `UsePostgreSqlInsertOnConflictDoNothing` option require to enable the option `InsertIfNotExists = true;`.");
             }
 
@@ -256,7 +256,7 @@ namespace Z.BulkOperations
 
             // A staging-table filter formula on a sharded Insert is rejected only for the
             // PostgreSQL providers. Other providers pass this check.
-            if (IsSharded)
+            if (InsertIfNotExistsValue)
             {
                 if (ActionType == BulkOperationActionType.Insert)
                 {
@@ -295,9 +295,9 @@ namespace Z.BulkOperations
         {
             get
             {
-                // Returns true whenever IsAuditDisabled or IsSchemaQualified is set. Only when
+                // Returns true whenever IsAuditDisabled or UseRowsAffectedValue is set. Only when
                 // both are false does ForceRowsAffectedValidation decide the result.
-                if (!IsAuditDisabled && !IsSchemaQualified)
+                if (!IsAuditDisabled && !UseRowsAffectedValue)
                 {
                     return ForceRowsAffectedValidation;
                 }
@@ -336,8 +336,8 @@ namespace Z.BulkOperations
 
         public bool TestExecuteAsync
         {
-            get { return IsFireTriggers; }
-            set { IsFireTriggers = value; }
+            get { return TestExecuteAsyncValue; }
+            set { TestExecuteAsyncValue = value; }
         }
 
         internal bool EnableCommandCombining
@@ -349,7 +349,7 @@ namespace Z.BulkOperations
         public bool ForceRowsAffectedValidation
         {
             // Stored in IsKeepNulls. Setting it affects RequiresRowsAffectedValidation only when
-            // both IsAuditDisabled and IsSchemaQualified are false.
+            // both IsAuditDisabled and UseRowsAffectedValue are false.
             get { return IsKeepNulls; }
             set { IsKeepNulls = value; }
         }
@@ -366,27 +366,27 @@ namespace Z.BulkOperations
         public bool UsePostgreSqlInsertOnConflictDoNothing
         {
             // This is backed by IsOutputIdentity. ValidateOptions rejects it outside PostgreSQL,
-            // and also unless IsSharded is true with an Insert action.
+            // and also unless InsertIfNotExistsValue is true with an Insert action.
             get { return IsOutputIdentity; }
             set { IsOutputIdentity = value; }
         }
 
         public bool UsePostgreSqlTimeZone
         {
-            get { return IsDisableParallel; }
-            set { IsDisableParallel = value; }
+            get { return UsePostgreSqlTimeZoneValue; }
+            set { UsePostgreSqlTimeZoneValue = value; }
         }
 
         public bool UsePostgreSqlGetInformationSchema2
         {
-            get { return IsEnableStreaming; }
-            set { IsEnableStreaming = value; }
+            get { return UsePostgreSqlGetInformationSchema2Value; }
+            set { UsePostgreSqlGetInformationSchema2Value = value; }
         }
 
         public bool UsePostgreSqlUnprepare
         {
-            get { return IsIncludeOutput; }
-            set { IsIncludeOutput = value; }
+            get { return UsePostgreSqlUnprepareValue; }
+            set { UsePostgreSqlUnprepareValue = value; }
         }
 
         #endregion
@@ -399,22 +399,22 @@ namespace Z.BulkOperations
 
         public AutoMapType AutoMap
         {
-            get { return AutoMapMode; }
-            set { AutoMapMode = value; }
+            get { return AutoMapValue; }
+            set { AutoMapValue = value; }
         }
 
         #region AutoMap
 
         public string AutoMapKeyName
         {
-            get { return MatchColumnNames; }
-            set { MatchColumnNames = value; }
+            get { return AutoMapKeyNameValue; }
+            set { AutoMapKeyNameValue = value; }
         }
 
         public string AutoMapIdentityName
         {
-            get { return IdentityColumnNames; }
-            set { IdentityColumnNames = value; }
+            get { return AutoMapIdentityNameValue; }
+            set { AutoMapIdentityNameValue = value; }
         }
 
         /// <summary>
@@ -445,14 +445,14 @@ namespace Z.BulkOperations
 
         public Func<string, object, object> AutoMapValueFactory
         {
-            get { return ValueConverter; }
-            set { ValueConverter = value; }
+            get { return AutoMapValueFactoryValue; }
+            set { AutoMapValueFactoryValue = value; }
         }
 
         public Action<string, Z.EntityFramework.Extensions.Core.Mapping.ColumnMapping> AutoMapColumnBuilder
         {
-            get { return ColumnMappingCallback; }
-            set { ColumnMappingCallback = value; }
+            get { return AutoMapColumnBuilderValue; }
+            set { AutoMapColumnBuilderValue = value; }
         }
 
         #endregion
@@ -484,12 +484,12 @@ namespace Z.BulkOperations
         #endregion
 
         /// <summary>
-        /// This is stored in DefaultBatchSize with no range check.
+        /// This is stored in CombineMaxCommandValue with no range check.
         /// </summary>
         public int CombineMaxCommand
         {
-            get { return DefaultBatchSize; }
-            set { DefaultBatchSize = value; }
+            get { return CombineMaxCommandValue; }
+            set { CombineMaxCommandValue = value; }
         }
 
         #region BatchTimeout
@@ -520,8 +520,8 @@ namespace Z.BulkOperations
 
         public CaseSensitiveType CaseSensitive
         {
-            get { return CaseSensitivity; }
-            set { CaseSensitivity = value; }
+            get { return CaseSensitiveValue; }
+            set { CaseSensitiveValue = value; }
         }
         #endregion
 
@@ -542,8 +542,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnInputOutputNames
         {
-            get { return IdentityColumns; }
-            set { IdentityColumns = value; }
+            get { return ColumnInputOutputNamesValue; }
+            set { ColumnInputOutputNamesValue = value; }
         }
         #endregion
 
@@ -551,8 +551,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnOutputNames
         {
-            get { return ComputedColumns; }
-            set { ComputedColumns = value; }
+            get { return ColumnOutputNamesValue; }
+            set { ColumnOutputNamesValue = value; }
         }
         #endregion
 
@@ -573,8 +573,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnSynchronizeDeleteKeySubsetNames
         {
-            get { return IgnoredColumns; }
-            set { IgnoredColumns = value; }
+            get { return ColumnSynchronizeDeleteKeySubsetNamesValue; }
+            set { ColumnSynchronizeDeleteKeySubsetNamesValue = value; }
         }
         #endregion
 
@@ -618,8 +618,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnInsertNames
         {
-            get { return SourceColumns; }
-            set { SourceColumns = value; }
+            get { return IgnoreOnInsertNamesValue; }
+            set { IgnoreOnInsertNamesValue = value; }
         }
         #endregion
 
@@ -627,8 +627,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnUpdateNames
         {
-            get { return TargetColumns; }
-            set { TargetColumns = value; }
+            get { return IgnoreOnUpdateNamesValue; }
+            set { IgnoreOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -636,8 +636,8 @@ namespace Z.BulkOperations
 
         public List<string> MergeMatchedAndConditionNames
         {
-            get { return SourceKeyColumns; }
-            set { SourceKeyColumns = value; }
+            get { return MergeMatchedAndConditionNamesValue; }
+            set { MergeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -645,8 +645,8 @@ namespace Z.BulkOperations
 
         public List<string> MergeMatchedAndOneNotConditionNames
         {
-            get { return TargetKeyColumns; }
-            set { TargetKeyColumns = value; }
+            get { return MergeMatchedAndOneNotConditionNamesValue; }
+            set { MergeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -654,8 +654,8 @@ namespace Z.BulkOperations
 
         public List<string> UpdateMatchedAndConditionNames
         {
-            get { return ExcludedColumns; }
-            set { ExcludedColumns = value; }
+            get { return UpdateMatchedAndConditionNamesValue; }
+            set { UpdateMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -663,8 +663,8 @@ namespace Z.BulkOperations
 
         public List<string> UpdateMatchedAndOneNotConditionNames
         {
-            get { return ReadOnlyColumns; }
-            set { ReadOnlyColumns = value; }
+            get { return UpdateMatchedAndOneNotConditionNamesValue; }
+            set { UpdateMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -672,8 +672,8 @@ namespace Z.BulkOperations
 
         public List<string> DeleteMatchedAndConditionNames
         {
-            get { return WriteOnlyColumns; }
-            set { WriteOnlyColumns = value; }
+            get { return DeleteMatchedAndConditionNamesValue; }
+            set { DeleteMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -681,8 +681,8 @@ namespace Z.BulkOperations
 
         public List<string> DeleteMatchedAndOneNotConditionNames
         {
-            get { return DefaultColumns; }
-            set { DefaultColumns = value; }
+            get { return DeleteMatchedAndOneNotConditionNamesValue; }
+            set { DeleteMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -690,8 +690,8 @@ namespace Z.BulkOperations
 
         public List<string> SynchronizeMatchedAndConditionNames
         {
-            get { return NullableColumns; }
-            set { NullableColumns = value; }
+            get { return SynchronizeMatchedAndConditionNamesValue; }
+            set { SynchronizeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -699,8 +699,8 @@ namespace Z.BulkOperations
 
         public List<string> SynchronizeMatchedAndOneNotConditionNames
         {
-            get { return UniqueColumns; }
-            set { UniqueColumns = value; }
+            get { return SynchronizeMatchedAndOneNotConditionNamesValue; }
+            set { SynchronizeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -708,8 +708,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnMergeMatchedAndConditionNames
         {
-            get { return IndexedColumns; }
-            set { IndexedColumns = value; }
+            get { return IgnoreOnMergeMatchedAndConditionNamesValue; }
+            set { IgnoreOnMergeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -717,8 +717,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnMergeMatchedAndOneNotConditionNames
         {
-            get { return ForeignKeyColumns; }
-            set { ForeignKeyColumns = value; }
+            get { return IgnoreOnMergeMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnMergeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -726,8 +726,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnDeleteMatchedAndConditionNames
         {
-            get { return SortColumns; }
-            set { SortColumns = value; }
+            get { return IgnoreOnDeleteMatchedAndConditionNamesValue; }
+            set { IgnoreOnDeleteMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -735,8 +735,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnDeleteMatchedAndOneNotConditionNames
         {
-            get { return FilterColumns; }
-            set { FilterColumns = value; }
+            get { return IgnoreOnDeleteMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnDeleteMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -744,8 +744,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnUpdateMatchedAndConditionNames
         {
-            get { return GroupColumns; }
-            set { GroupColumns = value; }
+            get { return IgnoreOnUpdateMatchedAndConditionNamesValue; }
+            set { IgnoreOnUpdateMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -762,8 +762,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnSynchronizeMatchedAndConditionNames
         {
-            get { return CalculatedColumns; }
-            set { CalculatedColumns = value; }
+            get { return IgnoreOnSynchronizeMatchedAndConditionNamesValue; }
+            set { IgnoreOnSynchronizeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -771,8 +771,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnSynchronizeMatchedAndOneNotConditionNames
         {
-            get { return TimestampColumns; }
-            set { TimestampColumns = value; }
+            get { return IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -780,8 +780,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnMergeUpdateNames
         {
-            get { return RowVersionColumns; }
-            set { RowVersionColumns = value; }
+            get { return CoalesceOnMergeUpdateNamesValue; }
+            set { CoalesceOnMergeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -789,8 +789,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnMergeUpdateNames
         {
-            get { return SpatialColumns; }
-            set { SpatialColumns = value; }
+            get { return CoalesceDestinationOnMergeUpdateNamesValue; }
+            set { CoalesceDestinationOnMergeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -798,8 +798,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnSynchronizeUpdateNames
         {
-            get { return XmlColumns; }
-            set { XmlColumns = value; }
+            get { return CoalesceOnSynchronizeUpdateNamesValue; }
+            set { CoalesceOnSynchronizeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -807,8 +807,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnSynchronizeUpdateNames
         {
-            get { return JsonColumns; }
-            set { JsonColumns = value; }
+            get { return CoalesceDestinationOnSynchronizeUpdateNamesValue; }
+            set { CoalesceDestinationOnSynchronizeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -816,8 +816,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnUpdateNames
         {
-            get { return BinaryColumns; }
-            set { BinaryColumns = value; }
+            get { return CoalesceOnUpdateNamesValue; }
+            set { CoalesceOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -825,8 +825,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnUpdateNames
         {
-            get { return TextColumns; }
-            set { TextColumns = value; }
+            get { return CoalesceDestinationOnUpdateNamesValue; }
+            set { CoalesceDestinationOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -834,8 +834,8 @@ namespace Z.BulkOperations
 
         public List<string> OnMergeUpdateInputNames
         {
-            get { return DateColumns; }
-            set { DateColumns = value; }
+            get { return OnMergeUpdateInputNamesValue; }
+            set { OnMergeUpdateInputNamesValue = value; }
         }
         #endregion
 
@@ -843,8 +843,8 @@ namespace Z.BulkOperations
 
         public List<string> OnMergeInsertInputNames
         {
-            get { return NumericColumns; }
-            set { NumericColumns = value; }
+            get { return OnMergeInsertInputNamesValue; }
+            set { OnMergeInsertInputNamesValue = value; }
         }
         #endregion
 
@@ -852,8 +852,8 @@ namespace Z.BulkOperations
 
         public List<string> OnSynchronizeUpdateInputNames
         {
-            get { return GuidColumns; }
-            set { GuidColumns = value; }
+            get { return OnSynchronizeUpdateInputNamesValue; }
+            set { OnSynchronizeUpdateInputNamesValue = value; }
         }
         #endregion
 
@@ -861,8 +861,8 @@ namespace Z.BulkOperations
 
         public List<string> OnSynchronizeInsertInputNames
         {
-            get { return EnumColumns; }
-            set { EnumColumns = value; }
+            get { return OnSynchronizeInsertInputNamesValue; }
+            set { OnSynchronizeInsertInputNamesValue = value; }
         }
         #endregion
 
@@ -870,8 +870,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnStagingTableFormulaNames
         {
-            get { return BooleanColumns; }
-            set { BooleanColumns = value; }
+            get { return ColumnStagingTableFormulaNamesValue; }
+            set { ColumnStagingTableFormulaNamesValue = value; }
         }
 
         #endregion
@@ -880,8 +880,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreColumnOutputNames
         {
-            get { return CustomColumns; }
-            set { CustomColumns = value; }
+            get { return IgnoreColumnOutputNamesValue; }
+            set { IgnoreColumnOutputNamesValue = value; }
         }
         #endregion
 

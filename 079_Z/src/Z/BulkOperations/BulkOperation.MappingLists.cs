@@ -511,7 +511,7 @@ namespace Z.BulkOperations
         /// </summary>
         void ResolveDefaultValueFlag()
         {
-            var insertIfNotExists = DefaultValueResolutionSetting == DefaultValueResolutionType.Null;
+            var insertIfNotExists = DefaultValueResolutionValue == DefaultValueResolutionType.Null;
 
             if (insertIfNotExists == false)
             {

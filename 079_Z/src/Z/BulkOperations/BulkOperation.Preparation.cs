@@ -20,14 +20,14 @@ namespace Z.BulkOperations
             // RowsAffected stays -1 unless a later step sets it.
             RowsAffected = -1;
 
-            if (CaptureSql && SqlBuilder == null)
+            if (UseLogDumpValue && SqlBuilder == null)
             {
                 SqlBuilder = new StringBuilder();
             }
 
-            if (UseStopwatchForSqlExecutingTime && SqlStopwatch == null)
+            if (UseStopwatchForSqlExecutingTime && StopwatchForSqlExecutingTimeValue == null)
             {
-                SqlStopwatch = new Stopwatch();
+                StopwatchForSqlExecutingTimeValue = new Stopwatch();
             }
 
             // Schema state is cleared first so nothing from an earlier run of this instance
@@ -200,9 +200,9 @@ namespace Z.BulkOperations
                 Context.RetryCount = 0;
             }
 
-            if (BeforeUpdateCallback != null)
+            if (BulkOperationExecutingValue != null)
             {
-                BeforeUpdateCallback(this);
+                BulkOperationExecutingValue(this);
             }
 
             var output = Executor.GetSubsetItems();
@@ -224,7 +224,7 @@ namespace Z.BulkOperations
                 }
             }
 
-            if (BeforeExecute != null)
+            if (BulkOperationExecutedValue != null)
             {
                 BulkOperationExecuted(this);
             }
@@ -350,17 +350,17 @@ namespace Z.BulkOperations
 
         private bool IsByIndexerName()
         {
-            return AutoMapMode == AutoMapType.ByIndexerName;
+            return AutoMapValue == AutoMapType.ByIndexerName;
         }
 
         private bool IsByName()
         {
-            return AutoMapMode == AutoMapType.ByName;
+            return AutoMapValue == AutoMapType.ByName;
         }
 
         private bool IsByOrdinal()
         {
-            return AutoMapMode == AutoMapType.ByOrdinal;
+            return AutoMapValue == AutoMapType.ByOrdinal;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Z.BulkOperations
 			// TargetTable is checked before NeedsTriggerResolution is called, so trigger
 			// resolution is never asked for without a target table.
 			bool needsTriggerResolution = (Context.TargetTable != null) && NeedsTriggerResolution();
-			if (BulkOperationManager.ForceSelectOutput || IsTypeResolved || needsTriggerResolution)
+			if (BulkOperationManager.ForceSelectOutput || ForceSelectOutputValue || needsTriggerResolution)
 			{
 				// The output resolution below runs only for SQL Server and the three SQL Server
 				// wrappers; other providers keep whatever OutputColumns already holds.
@@ -96,7 +96,7 @@ namespace Z.BulkOperations
 		private void ValidateParallelBatchByTask()
 		{
 			// Zero and negative values are rejected; one is the lowest accepted value.
-			if (!(ParallelTaskCount >= 1))
+			if (!(ParallelBatchByTaskValue >= 1))
 			{
 				throw new Exception("Invalid ParallelBatchByTask value. The value must be greater than Zero.");
 			}
@@ -487,7 +487,7 @@ namespace Z.BulkOperations
 		private void ValidateTemporaryTableBatchByTable()
 		{
 			// Zero is accepted; only negative values throw.
-			if (!(MaxDegreeOfParallelism >= 0))
+			if (!(TemporaryTableBatchByTableValue >= 0))
 			{
 				throw new Exception(
 					"Invalid TemporaryTableBatchByTable value. The value must be greater than or equal to Zero.");
@@ -498,7 +498,7 @@ namespace Z.BulkOperations
 		private void ValidateTemporaryTableInsertBatchSize()
 		{
 			// Zero is accepted; only negative values throw.
-			if (!(MaxRetryAttempts >= 0))
+			if (!(TemporaryTableInsertBatchSizeValue >= 0))
 			{
 				throw new Exception(
 					"Invalid TemporaryTableInsertBatchSize value. The value must be greater than or equal to Zero.");
@@ -509,7 +509,7 @@ namespace Z.BulkOperations
 		private void ValidateTemporaryTableMinRecord()
 		{
 			// Zero is accepted; only negative values throw.
-			if (!(TemporaryTableThreshold >= 0))
+			if (!(TemporaryTableMinRecordValue >= 0))
 			{
 				throw new Exception(
 					"Invalid TemporaryTableMinRecord value. The value must be greater than or equal to Zero.");
@@ -520,15 +520,15 @@ namespace Z.BulkOperations
 		/// <returns>A <see cref="System.Boolean"/> that indicates that the transaction handled by Z.BulkOperations.</returns>
 		private bool HasInternalTransaction()
 		{
-			return (TransactionMode != InternalTransactionType.None);
+			return (InternalTransactionValue != InternalTransactionType.None);
 		}
 
 		/// <summary>Validates that an external transaction is not combined with an internal transaction.</summary>
 		private void ValidateTransactionExclusive()
 		{
-			// Throws only when TransactionValue is set and TransactionMode is not None; either one
+			// Throws only when TransactionValue is set and InternalTransactionValue is not None; either one
 			// alone passes.
-			if (!((TransactionValue != null) && TransactionMode != InternalTransactionType.None) == false)
+			if (!((TransactionValue != null) && InternalTransactionValue != InternalTransactionType.None) == false)
 			{
 				throw new Exception("The Transaction must be exclusive. You cannot use an external transaction and set an InternalTransaction value.");
 			}
@@ -550,7 +550,7 @@ namespace Z.BulkOperations
 		{
 			// Throws only when IsCancelled is set and the mode is ByOperation; other internal
 			// modes pass.
-			if (!(IsCancelled == false || TransactionMode != InternalTransactionType.ByOperation))
+			if (!(IsCancelled == false || InternalTransactionValue != InternalTransactionType.ByOperation))
 			{
 				throw new Exception(
 					"The InternalTransaction value 'ByOperation' cannot be used with parallel.");

@@ -296,7 +296,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk merge must use the coalesce; otherwise, <c>false</c>.
         /// </value>
-        public bool OnMergeUpdateUseCoalesce { get { return IsRowCountEnabled; } set { IsRowCountEnabled = value; } }
+        public bool OnMergeUpdateUseCoalesce { get { return OnMergeUpdateUseCoalesceValue; } set { OnMergeUpdateUseCoalesceValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether bulk merge must use the coalesce destination.
@@ -304,7 +304,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk merge must use the coalesce destination; otherwise, <c>false</c>.
         /// </value>
-        public bool OnMergeUpdateUseCoalesceDestination { get { return IsPreserveOrder; } set { IsPreserveOrder = value; } }
+        public bool OnMergeUpdateUseCoalesceDestination { get { return OnMergeUpdateUseCoalesceDestinationValue; } set { OnMergeUpdateUseCoalesceDestinationValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether bulk update must use the coalesce.
@@ -312,7 +312,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk update must use the coalesce; otherwise, <c>false</c>.
         /// </value>
-        public bool OnUpdateUseCoalesce { get { return IsSkipDuplicates; } set { IsSkipDuplicates = value; } }
+        public bool OnUpdateUseCoalesce { get { return OnUpdateUseCoalesceValue; } set { OnUpdateUseCoalesceValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether bulk update must use the coalesce destination.
@@ -320,7 +320,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk update must use the coalesce destination; otherwise, <c>false</c>.
         /// </value>
-        public bool OnUpdateUseCoalesceDestination { get { return IsLogOperations; } set { IsLogOperations = value; } }
+        public bool OnUpdateUseCoalesceDestination { get { return OnUpdateUseCoalesceDestinationValue; } set { OnUpdateUseCoalesceDestinationValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether bulk synchronize must use the coalesce.
@@ -328,7 +328,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk synchronize must use the coalesce; otherwise, <c>false</c>.
         /// </value>
-        public bool OnSynchronizeUpdateUseCoalesce { get { return IsValidateData; } set { IsValidateData = value; } }
+        public bool OnSynchronizeUpdateUseCoalesce { get { return OnSynchronizeUpdateUseCoalesceValue; } set { OnSynchronizeUpdateUseCoalesceValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether bulk synchronize must use the coalesce destination.
@@ -336,7 +336,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if bulk synchronize must use the coalesce destination; otherwise, <c>false</c>.
         /// </value>
-        public bool OnSynchronizeUpdateUseCoalesceDestination { get { return IsTruncateFirst; } set { IsTruncateFirst = value; } }
+        public bool OnSynchronizeUpdateUseCoalesceDestination { get { return OnSynchronizeUpdateUseCoalesceDestinationValue; } set { OnSynchronizeUpdateUseCoalesceDestinationValue = value; } }
 
         /// <summary>
         /// Gets or sets the default value resolution.
@@ -344,7 +344,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The default value resolution.
         /// </value>
-        public DefaultValueResolutionType DefaultValueResolution { get { return DefaultValueResolutionSetting; } set { DefaultValueResolutionSetting = value; } }
+        public DefaultValueResolutionType DefaultValueResolution { get { return DefaultValueResolutionValue; } set { DefaultValueResolutionValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [match names with underscores].
@@ -352,7 +352,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if [match names with underscores]; otherwise, <c>false</c>.
         /// </value>
-        public bool MatchNamesWithUnderscores { get { return IsCreateTemporary; } set { IsCreateTemporary = value; } }
+        public bool MatchNamesWithUnderscores { get { return MatchNamesWithUnderscoresValue; } set { MatchNamesWithUnderscoresValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [use smart match names].
@@ -360,7 +360,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if [use smart match names]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseSmartMatchNames { get { return IsDropTemporary; } set { IsDropTemporary = value; } }
+        public bool UseSmartMatchNames { get { return UseSmartMatchNamesValue; } set { UseSmartMatchNamesValue = value; } }
 
         /// <summary>
         /// Name matching is on when either matching option is set. Turning one option off leaves it
@@ -375,7 +375,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if [command parameter add row index]; otherwise, <c>false</c>.
         /// </value>
-        public bool CommandParameterAddRowIndex { get { return IsLockTable; } set { IsLockTable = value; } }
+        public bool CommandParameterAddRowIndex { get { return CommandParameterAddRowIndexValue; } set { CommandParameterAddRowIndexValue = value; } }
 
         /// <summary>
         /// Gets or sets the prefix used to rename the command parameter.
@@ -385,14 +385,14 @@ namespace Z.BulkOperations
         /// <summary>
         /// Gets or sets the suffix used to rename the command parameter.
         /// </summary>
-        public string CommandParameterSuffix { get { return ProviderName; } set { ProviderName = value; } }
+        public string CommandParameterSuffix { get { return CommandParameterSuffixValue; } set { CommandParameterSuffixValue = value; } }
         /// <summary>
         /// Gets or sets a value indicating whether to use the Compile of the expression for processing value. 
         /// </summary>
         /// <value>
         /// <c>true</c> if [use compile]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseCompile { get { return IsConnectionOpened; } set { IsConnectionOpened = value; } }
+        public bool UseCompile { get { return UseCompileValue; } set { UseCompileValue = value; } }
 
         /// <summary>
         /// Gets or sets the connection used to connect to the database.
@@ -453,7 +453,7 @@ namespace Z.BulkOperations
         /// <summary>
         /// Gets or sets the debug value.
         /// </summary>
-        public bool Debug1 { get { return IsIgnoreErrors; } set { IsIgnoreErrors = value; } }
+        public bool Debug1 { get { return Debug1Value; } set { Debug1Value = value; } }
 
         /// <summary>
         /// Gets or sets the name of the destination table.
@@ -469,7 +469,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The name of the destination schema.
         /// </value>
-        public string DestinationSchemaName { get { return LogFormat; } set { LogFormat = value; } }
+        public string DestinationSchemaName { get { return DestinationSchemaNameValue; } set { DestinationSchemaNameValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether dot should be considered as separator in escape function.
@@ -477,7 +477,7 @@ namespace Z.BulkOperations
         /// <value>
         /// 	<c>true</c> if [disable dot check for escape table name]; otherwise, <c>false</c>.
         /// </value>
-        public bool DisableDotCheckForEscapeTableName { get { return IsLogToConsole; } set { IsLogToConsole = value; } }
+        public bool DisableDotCheckForEscapeTableName { get { return DisableDotCheckForEscapeTableNameValue; } set { DisableDotCheckForEscapeTableNameValue = value; } }
 
 		/// <summary>
         /// Gets or sets a value indicating whether [EntityFramework Plus is executing bulk operation].
@@ -485,7 +485,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if [EntityFramework Plus is executing bulk operation]; otherwise, <c>false</c>.
         /// </value>
-        public bool InternalIsEntityFrameworkPlus { get { return hasChanges; } set { hasChanges = value; } }
+        public bool InternalIsEntityFrameworkPlus { get { return InternalIsEntityFrameworkPlusValue; } set { InternalIsEntityFrameworkPlusValue = value; } }
 
         /// <summary>
         /// This internal flag shares its backing field with no public property shown here. Any code
@@ -499,7 +499,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if [include graph]; otherwise, <c>false</c>.
         /// </value>
-        public bool IncludeGraph { get { return IsFinalized; } set { IsFinalized = value; } }
+        public bool IncludeGraph { get { return IncludeGraphValue; } set { IncludeGraphValue = value; } }
 
         /// <summary>
         /// Gets or sets a the operation builder used to configure relationship.
@@ -507,7 +507,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The include graph operation builder.
         /// </value>
-        public Action<BulkOperation> IncludeGraphOperationBuilder { get { return BeforeExecuteCallback; } set { BeforeExecuteCallback = value; } }
+        public Action<BulkOperation> IncludeGraphOperationBuilder { get { return IncludeGraphOperationBuilderValue; } set { IncludeGraphOperationBuilderValue = value; } }
 
         /// <summary>
         /// Internal alias for the column-name map. Getting and setting go straight to the same
@@ -540,7 +540,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The batch delete builder.
         /// </value>
-        public Action<BatchDelete> BatchDeleteBuilder { get { return BatchDeleteCallback; } set { BatchDeleteCallback = value; } }
+        public Action<BatchDelete> BatchDeleteBuilder { get { return BatchDeleteBuilderValue; } set { BatchDeleteBuilderValue = value; } }
 
         /// <summary>
         /// Gets or sets the builder used to configure the batch update.
@@ -548,7 +548,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The batch update builder.
         /// </value>
-        public Action<BatchUpdate> BatchUpdateBuilder { get { return BatchUpdateCallback; } set { BatchUpdateCallback = value; } }
+        public Action<BatchUpdate> BatchUpdateBuilder { get { return BatchUpdateBuilderValue; } set { BatchUpdateBuilderValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating the ContextFactory.
@@ -556,7 +556,7 @@ namespace Z.BulkOperations
         /// <value>
         /// the context factory.
         /// </value>
-        public Func<DbContext, DbContext> ContextFactory { get { return DbContextFactory; } set { DbContextFactory = value; } }
+        public Func<DbContext, DbContext> ContextFactory { get { return ContextFactoryValue; } set { ContextFactoryValue = value; } }
 
         /// <summary>
         /// Gets or sets the post configuration.
@@ -587,7 +587,7 @@ namespace Z.BulkOperations
         /// Gets or sets a value indicating whether {disable stored procedure}.
         /// </summary>
         /// <value><c>true</c> if [disable stored procedure]; otherwise, <c>false</c>.</value>
-        public bool DisableStoredProcedure { get { return IsIncludeGraph; } set { IsIncludeGraph = value; } }
+        public bool DisableStoredProcedure { get { return DisableStoredProcedureValue; } set { DisableStoredProcedureValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [include junction table].
@@ -595,7 +595,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if [include junction table]; otherwise, <c>false</c>.
         /// </value>
-        public bool IncludeJunctionTable { get { return IsCheckProvider; } set { IsCheckProvider = value; } }
+        public bool IncludeJunctionTable { get { return IncludeJunctionTableValue; } set { IncludeJunctionTableValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [force update unmodified values]
@@ -603,7 +603,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if [force update unmodified values]; otherwise, <c>false</c>.
         /// </value>
-        public bool? ForceUpdateUnmodifiedValues { get { return IsEnableCache; } set { IsEnableCache = value; } }
+        public bool? ForceUpdateUnmodifiedValues { get { return ForceUpdateUnmodifiedValuesValue; } set { ForceUpdateUnmodifiedValuesValue = value; } }
 
 	    /// <summary>
         /// Gets or sets the type of the entity.
@@ -619,7 +619,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [skip propagation and accepted changes]; otherwise, <c>false</c>.
         /// </value>
-        public bool SkipPropagationAndAcceptChanges { get { return IsVerbose; } set { IsVerbose = value; } }
+        public bool SkipPropagationAndAcceptChanges { get { return SkipPropagationAndAcceptChangesValue; } set { SkipPropagationAndAcceptChangesValue = value; } }
 
         /// <summary>
         /// Gets or the size of the stream of the data reader used in SqlBulkCopy.
@@ -651,18 +651,18 @@ namespace Z.BulkOperations
         /// Gets or sets the bulk operation executing.
         /// </summary>
         /// <value>The bulk operation executing.</value>
-        public Action<BulkOperation> BulkOperationExecuting { get { return BeforeUpdateCallback; } set { BeforeUpdateCallback = value; } }
+        public Action<BulkOperation> BulkOperationExecuting { get { return BulkOperationExecutingValue; } set { BulkOperationExecutingValue = value; } }
 
         /// <summary>
         /// Gets or sets the bulk operation executed.
         /// </summary>
         /// <value>The bulk operation executed.</value>
-        public Action<BulkOperation> BulkOperationExecuted { get { return BeforeExecute; } set { BeforeExecute = value; } }
+        public Action<BulkOperation> BulkOperationExecuted { get { return BulkOperationExecutedValue; } set { BulkOperationExecutedValue = value; } }
         /// <summary>
         /// Gets or sets the Delete Query executed command.
         /// </summary>
         /// <value>The Delete Query executed command.</value>
-        public Action<BulkOperation> DeleteFromQueryExecuted { get { return BeforeDeleteCallback; } set { BeforeDeleteCallback = value; } }
+        public Action<BulkOperation> DeleteFromQueryExecuted { get { return DeleteFromQueryExecutedValue; } set { DeleteFromQueryExecutedValue = value; } }
 
         /// <summary>
         /// Gets or sets the merge staging table filter formula.
@@ -832,7 +832,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [use stopwatch for size execting time]; otherwise, <c>false</c>.
         /// </value>
-		public bool UseStopwatchForSqlExecutingTime { get { return IsWarmedUp; } set { IsWarmedUp = value; } }
+		public bool UseStopwatchForSqlExecutingTime { get { return UseStopwatchForSqlExecutingTimeValue; } set { UseStopwatchForSqlExecutingTimeValue = value; } }
 
         /// <summary>
         /// Gets or sets the stopwatch for size execting time.
@@ -840,7 +840,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The stopwatch for size execting time.
         /// </value>
-	    public Stopwatch StopwatchForSqlExecutingTime { get { return SqlStopwatch; } set { SqlStopwatch = value; } }
+	    public Stopwatch StopwatchForSqlExecutingTime { get { return StopwatchForSqlExecutingTimeValue; } set { StopwatchForSqlExecutingTimeValue = value; } }
 
         /// <summary>
         /// Gets or sets the log.
@@ -848,7 +848,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The log.
         /// </value>
-        public Action<string> Log { get { return DebugCallback; } set { DebugCallback = value; } }
+        public Action<string> Log { get { return LogValue; } set { LogValue = value; } }
 
         /// <summary>
         /// Gets or sets the log dump.
@@ -864,7 +864,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The use log dump.
         /// </value>
-        public bool UseLogDump { get { return CaptureSql; } set { CaptureSql = value; } }
+        public bool UseLogDump { get { return UseLogDumpValue; } set { UseLogDumpValue = value; } }
 
         /// <summary>
         /// Gets or sets the add log executing.
@@ -872,7 +872,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The add log executing.
         /// </value>
-        public Action<dynamic, StringBuilder> AddLogExecuting { get { return AppendValueCallback; } set { AppendValueCallback = value; } }
+        public Action<dynamic, StringBuilder> AddLogExecuting { get { return AddLogExecutingValue; } set { AddLogExecutingValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating whether [ignore on merge update].
@@ -880,7 +880,7 @@ namespace Z.BulkOperations
         /// <value>
         /// A boolean value indicating whether [ignore on merge update].
         /// </value>
-        public bool IgnoreOnMergeUpdate { get { return IsCacheHit; } set { IsCacheHit = value; } }
+        public bool IgnoreOnMergeUpdate { get { return IgnoreOnMergeUpdateValue; } set { IgnoreOnMergeUpdateValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating whether [ignore on merge insert].
@@ -888,7 +888,7 @@ namespace Z.BulkOperations
         /// <value>
         /// A boolean value indicating whether [ignore on merge insert].
         /// </value>
-        public bool IgnoreOnMergeInsert { get { return IsMetadataLoaded; } set { IsMetadataLoaded = value; } }
+        public bool IgnoreOnMergeInsert { get { return IgnoreOnMergeInsertValue; } set { IgnoreOnMergeInsertValue = value; } }
 
         /// <summary>
         ///  Gets or sets the name of the oracle generator with with sequence global index table.
@@ -896,7 +896,7 @@ namespace Z.BulkOperations
         /// <value>
         /// A boolean value indicating [use global sequence index table] only if a trigger already exist.
         /// </value>
-        public bool UseOracleGlobalSequenceIndexTable { get { return IsSchemaLoaded; } set { IsSchemaLoaded = value; } }
+        public bool UseOracleGlobalSequenceIndexTable { get { return UseOracleGlobalSequenceIndexTableValue; } set { UseOracleGlobalSequenceIndexTableValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating whether [force select output].
@@ -904,7 +904,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [force select output]; otherwise, <c>false</c>.
         /// </value>
-        public bool ForceSelectOutput { get { return IsTypeResolved; } set { IsTypeResolved = value; } }
+        public bool ForceSelectOutput { get { return ForceSelectOutputValue; } set { ForceSelectOutputValue = value; } }
 
         /// <summary>
         ///  Gets or sets the number of thread to execute in parallel by task batch.
@@ -912,7 +912,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The number of threads.
         /// </value>
-        public int ParallelBatchByTask { get { return ParallelTaskCount; } set { ParallelTaskCount = value; } }
+        public int ParallelBatchByTask { get { return ParallelBatchByTaskValue; } set { ParallelBatchByTaskValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating the minimum number of batch to run in parallel.
@@ -948,7 +948,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [contains duplicate keys] in source table; otherwise, <c>false</c>.
         /// </value>
-        public bool AllowDuplicateKeys { get { return IsTemporaryTable; } set { IsTemporaryTable = value; } }
+        public bool AllowDuplicateKeys { get { return AllowDuplicateKeysValue; } set { AllowDuplicateKeysValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [allow update primary keys].
@@ -964,7 +964,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [insert if not exists]; otherwise, <c>false</c>.
         /// </value>
-        public bool InsertIfNotExists { get { return IsSharded; } set { IsSharded = value; } }
+        public bool InsertIfNotExists { get { return InsertIfNotExistsValue; } set { InsertIfNotExistsValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [disable primary key null check].
@@ -972,7 +972,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [disable primary key null check]; otherwise, <c>false</c>.
         /// </value>
-        public bool DisablePrimaryKeyNullCheck { get { return IsReplicated; } set { IsReplicated = value; } }
+        public bool DisablePrimaryKeyNullCheck { get { return DisablePrimaryKeyNullCheckValue; } set { DisablePrimaryKeyNullCheckValue = value; } }
 
         /// <summary>
         /// Gets or sets the connection provider type.
@@ -1019,7 +1019,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [disable information schema cache]; otherwise, <c>false</c>.
         /// </value>
-        public bool DisableInformationSchemaCache { get { return IsNameQuoted; } set { IsNameQuoted = value; } }
+        public bool DisableInformationSchemaCache { get { return DisableInformationSchemaCacheValue; } set { DisableInformationSchemaCacheValue = value; } }
 
         /// <summary>
         /// Gets or sets the result info.
@@ -1027,7 +1027,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The result info.
         /// </value>
-        public ResultInfo ResultInfo { get { return ResultDetails; } set { ResultDetails = value; } }
+        public ResultInfo ResultInfo { get { return ResultInfoValue; } set { ResultInfoValue = value; } }
 
         /// <summary>
         /// Gets or sets the rows affected.
@@ -1039,8 +1039,8 @@ namespace Z.BulkOperations
         { 
             // RowsAffected reads and writes through ResultInfo. Assigning null to ResultInfo makes
             // both accessors throw NullReferenceException.
-            get { return ResultDetails.RowsAffected; }
-            set { ResultDetails.RowsAffected = value; }
+            get { return ResultInfoValue.RowsAffected; }
+            set { ResultInfoValue.RowsAffected = value; }
         }
 
         /// <summary>
@@ -1049,7 +1049,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [use rows affected]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseRowsAffected { get { return IsSchemaQualified; } set { IsSchemaQualified = value; } }
+        public bool UseRowsAffected { get { return UseRowsAffectedValue; } set { UseRowsAffectedValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [validate no duplicate key].
@@ -1057,7 +1057,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [validate no duplicate key]; otherwise, <c>false</c>.
         /// </value>
-        public bool ValidateNoDuplicateKey { get { return IsEmptyAsNull; } set { IsEmptyAsNull = value; } }
+        public bool ValidateNoDuplicateKey { get { return ValidateNoDuplicateKeyValue; } set { ValidateNoDuplicateKeyValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [disable temporary table clustered index].
@@ -1065,7 +1065,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [disable temporary table clustered index]; otherwise, <c>false</c>.
         /// </value>
-        public bool DisableTemporaryTableClusteredIndex { get { return IsLogSilent; } set { IsLogSilent = value; } }
+        public bool DisableTemporaryTableClusteredIndex { get { return DisableTemporaryTableClusteredIndexValue; } set { DisableTemporaryTableClusteredIndexValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [disable SqlBulkCopy Direct](cache).
@@ -1073,7 +1073,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [disable SqlBulkCopy Direct]; otherwise, <c>false</c>.
         /// </value>
-        public bool DisableSqlBulkCopyDirect { get { return IsBracketed; } set { IsBracketed = value; } }
+        public bool DisableSqlBulkCopyDirect { get { return DisableSqlBulkCopyDirectValue; } set { DisableSqlBulkCopyDirectValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [force output from unmodified rows]
@@ -1081,7 +1081,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [force output from unmodified rows]; otherwise, <c>false</c>.
         /// </value>
-        public bool ForceOutputFromUnmodifiedRow { get { return IsHintAllowed; } set { IsHintAllowed = value; } }
+        public bool ForceOutputFromUnmodifiedRow { get { return ForceOutputFromUnmodifiedRowValue; } set { ForceOutputFromUnmodifiedRowValue = value; } }
 
         /// <summary>
         ///  Gets or sets a value indicating whether [column auto truncate]
@@ -1089,12 +1089,12 @@ namespace Z.BulkOperations
         /// <value>
         /// A boolean value.
         /// </value>
-        public bool? AutoTruncate { get { return IsNullableKey; } set { IsNullableKey = value; } }
+        public bool? AutoTruncate { get { return AutoTruncateValue; } set { AutoTruncateValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether this instance is readonly.
         /// </summary>
-        public bool IsReadOnly { get { return IsTrimEnabled; } set { IsTrimEnabled = value; } }
+        public bool IsReadOnly { get { return IsReadOnlyValue; } set { IsReadOnlyValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether to disable the check constraint when inserting.
@@ -1102,7 +1102,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if to disable the check constraint when inserting; otherwise, <c>false</c>.
         /// </value>
-        public bool IsCheckConstraintOnInsertDisabled { get { return IsCommentAllowed; } set { IsCommentAllowed = value; } }
+        public bool IsCheckConstraintOnInsertDisabled { get { return IsCheckConstraintOnInsertDisabledValue; } set { IsCheckConstraintOnInsertDisabledValue = value; } }
 
         /// <summary>
         /// Gets or sets the SqlBulkCopyOptions.
@@ -1118,7 +1118,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if IDENTITY_INSERT is ON; otherwise, <c>false</c>.
         /// </value>
-        public bool MergeKeepIdentity { get { return IsQuoteEnabled; } set { IsQuoteEnabled = value; } }
+        public bool MergeKeepIdentity { get { return MergeKeepIdentityValue; } set { MergeKeepIdentityValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether synchronize is using IDENTITY_INSERT.
@@ -1126,7 +1126,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if IDENTITY_INSERT is ON; otherwise, <c>false</c>.
         /// </value>
-        public bool SynchronizeKeepidentity { get { return IsEscapeEnabled; } set { IsEscapeEnabled = value; } }
+        public bool SynchronizeKeepidentity { get { return SynchronizeKeepidentityValue; } set { SynchronizeKeepidentityValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether insert is using IDENTITY_INSERT.
@@ -1134,7 +1134,7 @@ namespace Z.BulkOperations
         /// <value>
         ///   <c>true</c> if IDENTITY_INSERT is ON; otherwise, <c>false</c>.
         /// </value>
-        public bool InsertKeepIdentity { get { return IsSeparatorEnabled; } set { IsSeparatorEnabled = value; } }
+        public bool InsertKeepIdentity { get { return InsertKeepIdentityValue; } set { InsertKeepIdentityValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether the connecton
@@ -1144,12 +1144,12 @@ namespace Z.BulkOperations
         ///   <c>true</c> if the connection is using ColumnEncrypted;
         ///          otherwise, <c>false</c>.
         /// </value>
-        public bool HasColumnEncrypted { get { return IsHeaderIncluded; } set { IsHeaderIncluded = value; } }
+        public bool HasColumnEncrypted { get { return HasColumnEncryptedValue; } set { HasColumnEncryptedValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether to [use temp database for Always Encrypted].
         /// </summary>
-        public bool UseTempDbForColumnEncrypted { get { return IsFooterIncluded; } set { IsFooterIncluded = value; } }
+        public bool UseTempDbForColumnEncrypted { get { return UseTempDbForColumnEncryptedValue; } set { UseTempDbForColumnEncryptedValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether to [synchronize only delete].
@@ -1157,7 +1157,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [synchronize only delete]; otherwise, <c>false</c>.
         /// </value>
-        public bool SynchronizeOnlyDelete { get { return IsLowerCase; } set { IsLowerCase = value; } }
+        public bool SynchronizeOnlyDelete { get { return SynchronizeOnlyDeleteValue; } set { SynchronizeOnlyDeleteValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether to [synchronize ignore update].
@@ -1165,7 +1165,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [synchronize ignore update]; otherwise, <c>false</c>.
         /// </value>
-        public bool SynchronizeIgnoreUpdate { get { return IsSpaceAllowed; } set { IsSpaceAllowed = value; } }
+        public bool SynchronizeIgnoreUpdate { get { return SynchronizeIgnoreUpdateValue; } set { SynchronizeIgnoreUpdateValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether to [synchronize ignore insert].
@@ -1173,7 +1173,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [synchronize ignore insert]; otherwise, <c>false</c>.
         /// </value>
-        public bool SynchronizeIgnoreInsert { get { return IsNewlineAllowed; } set { IsNewlineAllowed = value; } }
+        public bool SynchronizeIgnoreInsert { get { return SynchronizeIgnoreInsertValue; } set { SynchronizeIgnoreInsertValue = value; } }
 
         /// <summary>
         /// Gets or sets the query hint.
@@ -1181,7 +1181,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The query hint.
         /// </value>
-        public string QueryHint { get { return ConnectionAlias; } set { ConnectionAlias = value; } }
+        public string QueryHint { get { return QueryHintValue; } set { QueryHintValue = value; } }
 
         /// <summary>
         /// Gets or sets the number of thread to execute in parallel by type batch.
@@ -1189,7 +1189,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The number of threads.
         /// </value>
-        public int TemporaryTableBatchByTable { get { return MaxDegreeOfParallelism; } set { MaxDegreeOfParallelism = value; } }
+        public int TemporaryTableBatchByTable { get { return TemporaryTableBatchByTableValue; } set { TemporaryTableBatchByTableValue = value; } }
 
         /// <summary>
         /// Gets or sets the temporary table insert batch.
@@ -1197,7 +1197,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The temporary table insert batch.
         /// </value>
-        public int TemporaryTableInsertBatchSize { get { return MaxRetryAttempts; } set { MaxRetryAttempts = value; } }
+        public int TemporaryTableInsertBatchSize { get { return TemporaryTableInsertBatchSizeValue; } set { TemporaryTableInsertBatchSizeValue = value; } }
 
         /// <summary>
         /// Gets or sets the minimum number of records to run in parallel.
@@ -1208,7 +1208,7 @@ namespace Z.BulkOperations
         /// The number of records.
         /// The default is 11.
         /// </value>
-        public int TemporaryTableMinRecord { get { return TemporaryTableThreshold; } set { TemporaryTableThreshold = value; } }
+        public int TemporaryTableMinRecord { get { return TemporaryTableMinRecordValue; } set { TemporaryTableMinRecordValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [temporary table use table lock].
@@ -1216,7 +1216,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [temporary table use table lock]; otherwise, <c>false</c>.
         /// </value>
-        public bool TemporaryTableUseTableLock { get { return TemporaryTableLockEnabled; } set { TemporaryTableLockEnabled = value; } }
+        public bool TemporaryTableUseTableLock { get { return TemporaryTableUseTableLockValue; } set { TemporaryTableUseTableLockValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [use table lock].
@@ -1224,7 +1224,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [use table lock]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseTableLock { get { return IsRollbackOnError; } set { IsRollbackOnError = value; } }
+        public bool UseTableLock { get { return UseTableLockValue; } set { UseTableLockValue = value; } }
 
         /// <summary>
         /// Gets or sets the table hint used.
@@ -1232,7 +1232,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The table hint.
         /// </value>
-        public string TableHintSql { get { return TargetTableAlias; } set { TargetTableAlias = value; } }
+        public string TableHintSql { get { return TableHintSqlValue; } set { TableHintSqlValue = value; } }
 
         /// <summary>
         /// Gets or sets the name of the temporary table schema.
@@ -1240,7 +1240,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The name of the temporary table schema.
         /// </value>
-        public string TemporaryTableSchemaName { get { return SourceTableAlias; } set { SourceTableAlias = value; } }
+        public string TemporaryTableSchemaName { get { return TemporaryTableSchemaNameValue; } set { TemporaryTableSchemaNameValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [use a permanent table].
@@ -1248,7 +1248,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [use a permanent table]; otherwise, <c>false</c>.
         /// </value>
-        public bool UsePermanentTable { get { return IsCommitOnSuccess; } set { IsCommitOnSuccess = value; } }
+        public bool UsePermanentTable { get { return UsePermanentTableValue; } set { UsePermanentTableValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [temporary table use same name].
@@ -1256,7 +1256,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [temporary table use same name]; otherwise, <c>false</c>.
         /// </value>
-        public bool TemporaryTableUseSameName { get { return IsSavepointUsed; } set { IsSavepointUsed = value; } }
+        public bool TemporaryTableUseSameName { get { return TemporaryTableUseSameNameValue; } set { TemporaryTableUseSameNameValue = value; } }
 
         /// <summary>
         /// Gets or sets the name of the temporary table.
@@ -1264,12 +1264,12 @@ namespace Z.BulkOperations
         /// <value>
         /// The name of the temporary table.
         /// </value>
-        public string TemporaryTableName { get { return TransactionName; } set { TransactionName = value; } }
+        public string TemporaryTableName { get { return TemporaryTableNameValue; } set { TemporaryTableNameValue = value; } }
 
         /// <summary>
         /// Gets or sets if temporary table needs to be created.
         /// </summary>
-        public bool TemporaryTableCreate { get { return IsTransactionOwned; } set { IsTransactionOwned = value; } }
+        public bool TemporaryTableCreate { get { return TemporaryTableCreateValue; } set { TemporaryTableCreateValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [temporary table persist].
@@ -1277,7 +1277,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [temporary table persist]; otherwise, <c>false</c>.
         /// </value>
-        public bool TemporaryTablePersist { get { return IsNestedTransaction; } set { IsNestedTransaction = value; } }
+        public bool TemporaryTablePersist { get { return TemporaryTablePersistValue; } set { TemporaryTablePersistValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [temporary table is memory].
@@ -1285,7 +1285,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [temporary table is memory]; otherwise, <c>false</c>.
         /// </value>
-        public bool TemporaryTableIsMemory { get { return IsExternalTransaction; } set { IsExternalTransaction = value; } }
+        public bool TemporaryTableIsMemory { get { return TemporaryTableIsMemoryValue; } set { TemporaryTableIsMemoryValue = value; } }
 
         /// <summary>
         /// Gets or sets the transaction.
@@ -1298,7 +1298,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The internal transaction type.
         /// </value>
-        public InternalTransactionType InternalTransaction { get { return TransactionMode; } set { TransactionMode = value; } }
+        public InternalTransactionType InternalTransaction { get { return InternalTransactionValue; } set { InternalTransactionValue = value; } }
 
         /// <summary>
         /// Gets or sets the transaction isolation level.
@@ -1314,7 +1314,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The retry count.
         /// </value>
-        public int RetryCount { get { return TransactionTimeout; } set { TransactionTimeout = value; } }
+        public int RetryCount { get { return RetryCountValue; } set { RetryCountValue = value; } }
 
         /// <summary>
         /// Gets or sets the retry interval.
@@ -1322,7 +1322,7 @@ namespace Z.BulkOperations
         /// <value>
         /// The retry interval.
         /// </value>
-        public TimeSpan RetryInterval { get { return ElapsedTime; } set { ElapsedTime = value; } }
+        public TimeSpan RetryInterval { get { return RetryIntervalValue; } set { RetryIntervalValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [unsafe mode].
@@ -1330,7 +1330,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [unsafe mode]; otherwise, <c>false</c>.
         /// </value>
-        public bool UnsafeMode { get { return IsDryRun; } set { IsDryRun = value; } }
+        public bool UnsafeMode { get { return UnsafeModeValue; } set { UnsafeModeValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [validate all source mapped].
@@ -1346,7 +1346,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [validate all destination mapped]; otherwise, <c>false</c>.
         /// </value>
-        public bool ValidateAllDestinationMapped { get { return IsFailed; } set { IsFailed = value; } }
+        public bool ValidateAllDestinationMapped { get { return ValidateAllDestinationMappedValue; } set { ValidateAllDestinationMappedValue = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [use internal transaction].
@@ -1354,7 +1354,7 @@ namespace Z.BulkOperations
         /// <value>
         /// <c>true</c> if [use internal transaction]; otherwise, <c>false</c>.
         /// </value>
-        public bool UseInternalTransaction { get { return InternalTransactionEnabled; } set { InternalTransactionEnabled = value; } }
+        public bool UseInternalTransaction { get { return UseInternalTransactionValue; } set { UseInternalTransactionValue = value; } }
 
         /// <summary>
         /// Initial values below apply to every new instance before the global builder hook in the
@@ -1364,13 +1364,13 @@ namespace Z.BulkOperations
         /// <summary>
         /// The default batch size is 25 rows.
         /// </summary>
-        internal int DefaultBatchSize = 25;
+        internal int CombineMaxCommandValue = 25;
         /// <summary>
         /// The mapping list starts empty, not null, so callers can add mappings right away.
         /// Assigning ColumnMappings replaces this list reference.
         /// </summary>
         internal List<ColumnMapping> ColumnMappingList = new List<ColumnMapping>();
-        internal DefaultValueResolutionType DefaultValueResolutionSetting = DefaultValueResolutionType.None;
+        internal DefaultValueResolutionType DefaultValueResolutionValue = DefaultValueResolutionType.None;
         /// <summary>
         /// Automatic output-direction mapping is on by default. The IsAutoMapped flag stays unset
         /// until the property setter is used.
@@ -1384,21 +1384,21 @@ namespace Z.BulkOperations
         /// <summary>
         /// One task by default, so batches run one at a time unless this value is raised.
         /// </summary>
-        internal int ParallelTaskCount = 1;
+        internal int ParallelBatchByTaskValue = 1;
         /// <summary>
         /// Created eagerly so RowsAffected can be read or written on a new instance without a null
         /// check.
         /// </summary>
-        internal ResultInfo ResultDetails = new ResultInfo();
+        internal ResultInfo ResultInfoValue = new ResultInfo();
         /// <summary>
         /// Eleven records is the default threshold for the temporary-table record minimum. This
         /// matches the documented default of TemporaryTableMinRecord.
         /// </summary>
-        internal int TemporaryTableThreshold = 11;
+        internal int TemporaryTableMinRecordValue = 11;
         /// <summary>
         /// The table lock on the temporary table is on by default.
         /// </summary>
-        internal bool TemporaryTableLockEnabled = true;
+        internal bool TemporaryTableUseTableLockValue = true;
         /// <summary>
         /// A concurrent bag, so audit entries can be added from several threads without outside
         /// locking.
@@ -1412,7 +1412,7 @@ namespace Z.BulkOperations
         /// <summary>
         /// An internal transaction is used by default.
         /// </summary>
-        internal bool InternalTransactionEnabled = true;
+        internal bool UseInternalTransactionValue = true;
         #endregion
     }
 }

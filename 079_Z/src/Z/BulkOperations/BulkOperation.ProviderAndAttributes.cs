@@ -105,7 +105,7 @@ namespace Z.BulkOperations
 		{
 			// ConnectionNameValue must name an entry in the configuration, because the indexer yields
 			// null for an unknown name. ValidateConnectionNameExists guards that case.
-			var connection = ConfigurationManager.ConnectionStrings[ConnectionNameValue].ProviderName.Trim();
+			var connection = ConfigurationManager.ConnectionStrings[ConnectionNameValue].CommandParameterSuffixValue.Trim();
 
 			// The provider name is trimmed and lowercased with the invariant culture. The two
 			// sqlclient names must match exactly. The rest only need to match as a prefix, so

@@ -155,11 +155,11 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// ConnectionNameValue must name an entry in the configuration. The ConnectionStrings indexer
-        /// returns null for an unknown name, and reading ProviderName from it would then throw.
+        /// returns null for an unknown name, and reading CommandParameterSuffixValue from it would then throw.
         /// </summary>
         bool HasProviderName()
         {
-            return !string.IsNullOrEmpty(ConfigurationManager.ConnectionStrings[this.ConnectionNameValue].ProviderName);
+            return !string.IsNullOrEmpty(ConfigurationManager.ConnectionStrings[this.ConnectionNameValue].CommandParameterSuffixValue);
         }
 
         bool HasProvider()

@@ -30,7 +30,7 @@ namespace Z.BulkOperations
 
 		internal bool IsAuditAppendOnly;
 
-		internal bool IsFireTriggers;
+		internal bool TestExecuteAsyncValue;
 
 		internal bool IsKeepNulls = false;
 
@@ -38,27 +38,27 @@ namespace Z.BulkOperations
 
 		internal bool IsOutputIdentity;
 
-		internal bool IsDisableParallel;
+		internal bool UsePostgreSqlTimeZoneValue;
 
-		internal bool IsEnableStreaming;
+		internal bool UsePostgreSqlGetInformationSchema2Value;
 
-		internal bool IsIncludeOutput;
+		internal bool UsePostgreSqlUnprepareValue;
 
 		private bool suppressEvents;
 
-		internal AutoMapType AutoMapMode = AutoMapType.EmptyOnly;
+		internal AutoMapType AutoMapValue = AutoMapType.EmptyOnly;
 
-		internal string MatchColumnNames;
+		internal string AutoMapKeyNameValue;
 
-		internal string IdentityColumnNames;
+		internal string AutoMapIdentityNameValue;
 
 		internal LambdaExpression MatchColumnExpression;
 
 		internal LambdaExpression IdentityColumnExpression;
 
-		internal Func<string, object, object> ValueConverter;
+		internal Func<string, object, object> AutoMapValueFactoryValue;
 
-		internal Action<string, ColumnMapping> ColumnMappingCallback;
+		internal Action<string, ColumnMapping> AutoMapColumnBuilderValue;
 
 		internal int BatchDelayIntervalValue = 100;
 
@@ -72,19 +72,19 @@ namespace Z.BulkOperations
 
 		internal List<BulkContext> ColumnList = new List<BulkContext>();
 
-		internal CaseSensitiveType CaseSensitivity;
+		internal CaseSensitiveType CaseSensitiveValue;
 
 		internal bool IgnoreCase;
 
 		internal List<string> PrimaryKeyColumns = new List<string>();
 
-		internal List<string> IdentityColumns = new List<string>();
+		internal List<string> ColumnInputOutputNamesValue = new List<string>();
 
-		internal List<string> ComputedColumns = new List<string>();
+		internal List<string> ColumnOutputNamesValue = new List<string>();
 
 		internal List<string> OutputColumns = new List<string>();
 
-		internal List<string> IgnoredColumns = new List<string>();
+		internal List<string> ColumnSynchronizeDeleteKeySubsetNamesValue = new List<string>();
 
 		internal List<string> UpdateColumns = new List<string>();
 
@@ -94,65 +94,65 @@ namespace Z.BulkOperations
 
 		internal List<string> MergeColumns = new List<string>();
 
-		internal List<string> SourceColumns = new List<string>();
+		internal List<string> IgnoreOnInsertNamesValue = new List<string>();
 
-		internal List<string> TargetColumns = new List<string>();
+		internal List<string> IgnoreOnUpdateNamesValue = new List<string>();
 
-		internal List<string> SourceKeyColumns = new List<string>();
+		internal List<string> MergeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> TargetKeyColumns = new List<string>();
+		internal List<string> MergeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> ExcludedColumns = new List<string>();
+		internal List<string> UpdateMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> ReadOnlyColumns = new List<string>();
+		internal List<string> UpdateMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> WriteOnlyColumns = new List<string>();
+		internal List<string> DeleteMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> DefaultColumns = new List<string>();
+		internal List<string> DeleteMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> NullableColumns = new List<string>();
+		internal List<string> SynchronizeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> UniqueColumns = new List<string>();
+		internal List<string> SynchronizeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> IndexedColumns = new List<string>();
+		internal List<string> IgnoreOnMergeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> ForeignKeyColumns = new List<string>();
+		internal List<string> IgnoreOnMergeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> SortColumns = new List<string>();
+		internal List<string> IgnoreOnDeleteMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> FilterColumns = new List<string>();
+		internal List<string> IgnoreOnDeleteMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> GroupColumns = new List<string>();
+		internal List<string> IgnoreOnUpdateMatchedAndConditionNamesValue = new List<string>();
 
 		internal List<string> SelectColumns = new List<string>();
 
-		internal List<string> CalculatedColumns = new List<string>();
+		internal List<string> IgnoreOnSynchronizeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> TimestampColumns = new List<string>();
+		internal List<string> IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> RowVersionColumns = new List<string>();
+		internal List<string> CoalesceOnMergeUpdateNamesValue = new List<string>();
 
-		internal List<string> SpatialColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnMergeUpdateNamesValue = new List<string>();
 
-		internal List<string> XmlColumns = new List<string>();
+		internal List<string> CoalesceOnSynchronizeUpdateNamesValue = new List<string>();
 
-		internal List<string> JsonColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnSynchronizeUpdateNamesValue = new List<string>();
 
-		internal List<string> BinaryColumns = new List<string>();
+		internal List<string> CoalesceOnUpdateNamesValue = new List<string>();
 
-		internal List<string> TextColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnUpdateNamesValue = new List<string>();
 
-		internal List<string> DateColumns = new List<string>();
+		internal List<string> OnMergeUpdateInputNamesValue = new List<string>();
 
-		internal List<string> NumericColumns = new List<string>();
+		internal List<string> OnMergeInsertInputNamesValue = new List<string>();
 
-		internal List<string> GuidColumns = new List<string>();
+		internal List<string> OnSynchronizeUpdateInputNamesValue = new List<string>();
 
-		internal List<string> EnumColumns = new List<string>();
+		internal List<string> OnSynchronizeInsertInputNamesValue = new List<string>();
 
-		internal List<string> BooleanColumns = new List<string>();
+		internal List<string> ColumnStagingTableFormulaNamesValue = new List<string>();
 
-		internal List<string> CustomColumns = new List<string>();
+		internal List<string> IgnoreColumnOutputNamesValue = new List<string>();
 
 		internal List<string> ExtraColumns = new List<string>();
 
@@ -242,31 +242,31 @@ namespace Z.BulkOperations
 
 		internal IEnumerable<object> ObjectMappings = new List<object>();
 
-		internal bool IsRowCountEnabled;
+		internal bool OnMergeUpdateUseCoalesceValue;
 
-		internal bool IsPreserveOrder = true;
+		internal bool OnMergeUpdateUseCoalesceDestinationValue = true;
 
-		internal bool IsSkipDuplicates;
+		internal bool OnUpdateUseCoalesceValue;
 
-		internal bool IsLogOperations;
+		internal bool OnUpdateUseCoalesceDestinationValue;
 
-		internal bool IsValidateData;
+		internal bool OnSynchronizeUpdateUseCoalesceValue;
 
-		internal bool IsTruncateFirst;
+		internal bool OnSynchronizeUpdateUseCoalesceDestinationValue;
 
-		internal bool IsCreateTemporary;
+		internal bool MatchNamesWithUnderscoresValue;
 
-		internal bool IsDropTemporary = true;
+		internal bool UseSmartMatchNamesValue = true;
 
-		internal bool IsLockTable = true;
+		internal bool CommandParameterAddRowIndexValue = true;
 
 		internal string CommandParameterPrefixValue;
 
-		internal string ProviderName;
+		internal string CommandParameterSuffixValue;
 
 		internal bool IsCompiled;
 
-		internal bool IsConnectionOpened;
+		internal bool UseCompileValue;
 
 		internal DbConnection ConnectionValue;
 
@@ -280,15 +280,15 @@ namespace Z.BulkOperations
 
 		internal object DataSourceValue;
 
-		internal bool IsIgnoreErrors;
+		internal bool Debug1Value;
 
 		internal bool IsRetryOnFailure;
 
-		internal bool IsLogToConsole;
+		internal bool DisableDotCheckForEscapeTableNameValue;
 
 		internal string DestinationName;
 
-		internal string LogFormat;
+		internal string DestinationSchemaNameValue;
 
 		internal bool IsTrimStrings = true;
 
@@ -320,13 +320,13 @@ namespace Z.BulkOperations
 
 		internal bool IsRepeatableRead = false;
 
-		internal bool IsCheckProvider;
+		internal bool IncludeJunctionTableValue;
 
-		private bool hasChanges;
+		private bool InternalIsEntityFrameworkPlusValue;
 
-		internal bool IsFinalized;
+		internal bool IncludeGraphValue;
 
-		internal Action<BulkOperation> BeforeExecuteCallback;
+		internal Action<BulkOperation> IncludeGraphOperationBuilderValue;
 
 		private bool isPrepared;
 
@@ -336,33 +336,33 @@ namespace Z.BulkOperations
 
 		internal bool IsBatchMode;
 
-		internal Action<BatchDelete> BatchDeleteCallback;
+		internal Action<BatchDelete> BatchDeleteBuilderValue;
 
-		internal Action<BatchUpdate> BatchUpdateCallback;
+		internal Action<BatchUpdate> BatchUpdateBuilderValue;
 
-		internal Func<System.Data.Entity.DbContext, System.Data.Entity.DbContext> DbContextFactory;
+		internal Func<System.Data.Entity.DbContext, System.Data.Entity.DbContext> ContextFactoryValue;
 
 		public object _postConfiguration;
 
-		internal bool IsIncludeGraph;
+		internal bool DisableStoredProcedureValue;
 
-		internal bool? IsEnableCache;
+		internal bool? ForceUpdateUnmodifiedValuesValue;
 
 		public int _StreamSize = 4096;
 
 		private Type entityType;
 
-		internal bool IsVerbose;
+		internal bool SkipPropagationAndAcceptChangesValue;
 
 		internal ErrorModeType ErrorModeValue = ErrorModeType.Throw;
 
 		internal List<BulkOperationError> ErrorsValue = new List<BulkOperationError>();
 
-		internal Action<BulkOperation> BeforeExecute;
+		internal Action<BulkOperation> BulkOperationExecutedValue;
 
-		internal Action<BulkOperation> BeforeUpdateCallback;
+		internal Action<BulkOperation> BulkOperationExecutingValue;
 
-		internal Action<BulkOperation> BeforeDeleteCallback;
+		internal Action<BulkOperation> DeleteFromQueryExecutedValue;
 
 		internal Action<BulkOperation> AfterExecuteCallback;
 
@@ -410,25 +410,25 @@ namespace Z.BulkOperations
 
 		internal Action<string> LogCallback;
 
-		internal Action<string> DebugCallback;
+		internal Action<string> LogValue;
 
 		internal StringBuilder SqlBuilder;
 
-		internal bool CaptureSql = false;
+		internal bool UseLogDumpValue = false;
 
-		internal Stopwatch SqlStopwatch;
+		internal Stopwatch StopwatchForSqlExecutingTimeValue;
 
-		internal Action<object, StringBuilder> AppendValueCallback;
+		internal Action<object, StringBuilder> AddLogExecutingValue;
 
-		internal bool IsWarmedUp = true;
+		internal bool UseStopwatchForSqlExecutingTimeValue = true;
 
-		internal bool IsCacheHit = false;
+		internal bool IgnoreOnMergeUpdateValue = false;
 
-		internal bool IsMetadataLoaded;
+		internal bool IgnoreOnMergeInsertValue;
 
-		internal bool IsSchemaLoaded;
+		internal bool UseOracleGlobalSequenceIndexTableValue;
 
-		internal bool IsTypeResolved;
+		internal bool ForceSelectOutputValue;
 
 		internal int ParallelMinBatchValue;
 
@@ -436,13 +436,13 @@ namespace Z.BulkOperations
 
 		internal bool IsCancelled;
 
-		internal bool IsTemporaryTable;
+		internal bool AllowDuplicateKeysValue;
 
 		internal bool IsPartitioned;
 
-		internal bool IsSharded;
+		internal bool InsertIfNotExistsValue;
 
-		internal bool IsReplicated;
+		internal bool DisablePrimaryKeyNullCheckValue;
 
 		internal ProviderType ProviderValue = ProviderType.SqlServer;
 
@@ -452,87 +452,87 @@ namespace Z.BulkOperations
 
 		internal bool? IsCaseMatched;
 
-		internal bool IsNameQuoted;
+		internal bool DisableInformationSchemaCacheValue;
 
-		internal bool IsSchemaQualified = true;
+		internal bool UseRowsAffectedValue = true;
 
-		internal bool? IsNullableKey = false;
+		internal bool? AutoTruncateValue = false;
 
-		internal bool IsHeaderIncluded;
+		internal bool HasColumnEncryptedValue;
 
-		internal bool IsFooterIncluded;
+		internal bool UseTempDbForColumnEncryptedValue;
 
-		internal bool IsSeparatorEnabled;
+		internal bool InsertKeepIdentityValue;
 
-		internal bool IsQuoteEnabled;
+		internal bool MergeKeepIdentityValue;
 
-		internal bool IsEscapeEnabled;
+		internal bool SynchronizeKeepidentityValue;
 
-		internal bool IsTrimEnabled;
+		internal bool IsReadOnlyValue;
 
 		internal bool IsUpperCase;
 
-		internal bool IsLowerCase;
+		internal bool SynchronizeOnlyDeleteValue;
 
-		internal bool IsSpaceAllowed;
+		internal bool SynchronizeIgnoreUpdateValue;
 
-		internal bool IsNewlineAllowed;
+		internal bool SynchronizeIgnoreInsertValue;
 
-		internal bool IsCommentAllowed;
+		internal bool IsCheckConstraintOnInsertDisabledValue;
 
-		internal bool IsHintAllowed;
+		internal bool ForceOutputFromUnmodifiedRowValue;
 
-		internal bool IsBracketed;
+		internal bool DisableSqlBulkCopyDirectValue;
 
-		internal bool IsEmptyAsNull = false;
+		internal bool ValidateNoDuplicateKeyValue = false;
 
-		internal bool IsLogSilent = true;
+		internal bool DisableTemporaryTableClusteredIndexValue = true;
 
-		internal string ConnectionAlias;
+		internal string QueryHintValue;
 
 		internal int? CommandTimeout = null;
 
 		internal bool? IsAsyncEnabled = false;
 
-		internal int MaxDegreeOfParallelism;
+		internal int TemporaryTableBatchByTableValue;
 
-		internal int MaxRetryAttempts;
+		internal int TemporaryTableInsertBatchSizeValue;
 
-		internal string SourceTableAlias;
+		internal string TemporaryTableSchemaNameValue;
 
-		internal string TargetTableAlias;
+		internal string TableHintSqlValue;
 
-		internal bool IsRollbackOnError;
+		internal bool UseTableLockValue;
 
-		internal bool IsCommitOnSuccess;
+		internal bool UsePermanentTableValue;
 
-		internal bool IsSavepointUsed;
+		internal bool TemporaryTableUseSameNameValue;
 
-		internal string TransactionName;
+		internal string TemporaryTableNameValue;
 
-		internal bool IsNestedTransaction = false;
+		internal bool TemporaryTablePersistValue = false;
 
-		internal bool IsExternalTransaction = false;
+		internal bool TemporaryTableIsMemoryValue = false;
 
-		internal bool IsTransactionOwned = true;
+		internal bool TemporaryTableCreateValue = true;
 
-		internal InternalTransactionType TransactionMode = InternalTransactionType.SystemTransaction;
+		internal InternalTransactionType InternalTransactionValue = InternalTransactionType.SystemTransaction;
 
 		internal DbTransaction TransactionValue;
 
 		internal System.Data.IsolationLevel? IsolationLevel;
 
-		internal int TransactionTimeout;
+		internal int RetryCountValue;
 
-		internal TimeSpan ElapsedTime = TimeSpan.Zero;
+		internal TimeSpan RetryIntervalValue = TimeSpan.Zero;
 
-		internal bool IsDryRun = true;
+		internal bool UnsafeModeValue = true;
 
 		internal bool IsCancelRequested;
 
 		internal bool IsCompleted;
 
-		internal bool IsFailed;
+		internal bool ValidateAllDestinationMappedValue;
 
 		internal BulkOperationActionType ActionType;
 

@@ -11,22 +11,22 @@ namespace Z.BulkOperations {
 
         internal void Log_AddLogExecutingBulkCopy(object bulkCopy) {
             string log = null;
-            if (CaptureSql && SqlBuilder == null) SqlBuilder = new StringBuilder();
+            if (UseLogDumpValue && SqlBuilder == null) SqlBuilder = new StringBuilder();
 
             if (UseStopwatchForSqlExecutingTime) {
-                if (SqlStopwatch == null) SqlStopwatch = new Stopwatch();
+                if (StopwatchForSqlExecutingTimeValue == null) StopwatchForSqlExecutingTimeValue = new Stopwatch();
                 // The stopwatch accumulates across executions and is never reset here, so each
                 // Executing call must be paired with an Executed call that stops it; starting it
                 // twice throws rather than silently merging two timings.
-                if (SqlStopwatch.IsRunning) throw new Exception("Oops! The StopwatchForSqlExecutingTime is already running.");
-                SqlStopwatch.Start();
+                if (StopwatchForSqlExecutingTimeValue.IsRunning) throw new Exception("Oops! The StopwatchForSqlExecutingTime is already running.");
+                StopwatchForSqlExecutingTimeValue.Start();
             }
 
             var logParameters = new StringBuilder();
-            if (AppendValueCallback != null) {
+            if (AddLogExecutingValue != null) {
                 // The callback writes first, so its text always appears ahead of the generated
                 // lines in the same entry.
-                AppendValueCallback(bulkCopy, logParameters);
+                AddLogExecutingValue(bulkCopy, logParameters);
             }
 
             // The bulk copy is read through dynamic so any provider's bulk copy type with these
@@ -36,15 +36,15 @@ namespace Z.BulkOperations {
             logParameters.AppendLine("Executing at " + DateTime.Now);
             log = logParameters.ToString();
 
-            if (CaptureSql) SqlBuilder.Append(log);
-            if (DebugCallback != null) DebugCallback(log);
+            if (UseLogDumpValue) SqlBuilder.Append(log);
+            if (LogValue != null) LogValue(log);
             if (LogCallback != null) LogCallback(log);
         }
 
         internal void Log_AddLogExecutedBulkCopy(object bulkCopy) {
             // Assumes LogExecutingBulkCopy ran first with the same UseStopwatchForSqlExecutingTime
-            // setting, because SqlStopwatch is only created there and would be null otherwise.
-            if (UseStopwatchForSqlExecutingTime) SqlStopwatch.Stop();
+            // setting, because StopwatchForSqlExecutingTimeValue is only created there and would be null otherwise.
+            if (UseStopwatchForSqlExecutingTime) StopwatchForSqlExecutingTimeValue.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("Completed at " + DateTime.Now);
@@ -53,25 +53,25 @@ namespace Z.BulkOperations {
 
             var wrapper = wrapperText.ToString();
             // SqlBuilder is only created by the Executing methods and LogOpeningConnection, so the
-            // completion entries rely on one of them having run while CaptureSql was on.
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            // completion entries rely on one of them having run while UseLogDumpValue was on.
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
         internal void LogExecutingCommand(DbCommand command) {
             string log = null;
-            if (CaptureSql && SqlBuilder == null) SqlBuilder = new StringBuilder();
+            if (UseLogDumpValue && SqlBuilder == null) SqlBuilder = new StringBuilder();
 
             if (UseStopwatchForSqlExecutingTime) {
-                if (SqlStopwatch == null) SqlStopwatch = new Stopwatch();
-                if (SqlStopwatch.IsRunning) throw new Exception("Oops! The StopwatchForSqlExecutingTime is already running.");
-                SqlStopwatch.Start();
+                if (StopwatchForSqlExecutingTimeValue == null) StopwatchForSqlExecutingTimeValue = new Stopwatch();
+                if (StopwatchForSqlExecutingTimeValue.IsRunning) throw new Exception("Oops! The StopwatchForSqlExecutingTime is already running.");
+                StopwatchForSqlExecutingTimeValue.Start();
             }
 
             var logParameters = new StringBuilder();
-            if (AppendValueCallback != null) {
-                AppendValueCallback(command, logParameters);
+            if (AddLogExecutingValue != null) {
+                AddLogExecutingValue(command, logParameters);
             }
 
             logParameters.AppendLine($"-- Executing Command:");
@@ -83,15 +83,15 @@ namespace Z.BulkOperations {
             logParameters.AppendLine("-- Executing at " + DateTime.Now);
             log = logParameters.ToString();
 
-            if (CaptureSql) SqlBuilder.Append(log);
-            if (DebugCallback != null) DebugCallback(log);
+            if (UseLogDumpValue) SqlBuilder.Append(log);
+            if (LogValue != null) LogValue(log);
             if (LogCallback != null) LogCallback(log);
         }
 
         internal void LogExecutedCommand(DbCommand command, string result) {
-            // Same pairing rule as for bulk copy: SqlStopwatch is created by LogExecutingCommand,
+            // Same pairing rule as for bulk copy: StopwatchForSqlExecutingTimeValue is created by LogExecutingCommand,
             // so calling this without it first throws on null.
-            if (UseStopwatchForSqlExecutingTime) SqlStopwatch.Stop();
+            if (UseStopwatchForSqlExecutingTime) StopwatchForSqlExecutingTimeValue.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("-- Completed at " + DateTime.Now);
@@ -100,15 +100,15 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
 
             var wrapper = wrapperText.ToString();
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
         internal void LogRetry(DbException dbException, TimeSpan waitTime) {
             // A retry or failure can occur before any Executing call created the stopwatch, so the
             // null-conditional stop is used here instead of a direct call.
-            if (UseStopwatchForSqlExecutingTime) SqlStopwatch?.Stop();
+            if (UseStopwatchForSqlExecutingTime) StopwatchForSqlExecutingTimeValue?.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("-- Failed with error: " + dbException.Message);
@@ -117,15 +117,15 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
 
             var wrapper = wrapperText.ToString();
-            // Unlike the Executing methods, this does not create SqlBuilder, so with CaptureSql
+            // Unlike the Executing methods, this does not create SqlBuilder, so with UseLogDumpValue
             // set it depends on an earlier entry having created it.
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
         internal void LogFailedCommand(DbException dbException) {
-            if (UseStopwatchForSqlExecutingTime) SqlStopwatch?.Stop();
+            if (UseStopwatchForSqlExecutingTime) StopwatchForSqlExecutingTimeValue?.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("-- Failed with error: " + dbException.Message);
@@ -133,16 +133,16 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
 
             var wrapper = wrapperText.ToString();
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
         internal void LogException(Exception exception) {
             string log = null;
             if (UseStopwatchForSqlExecutingTime)
-                if (SqlStopwatch != null)
-                    SqlStopwatch.Stop();
+                if (StopwatchForSqlExecutingTimeValue != null)
+                    StopwatchForSqlExecutingTimeValue.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("-- Failed with error: " + exception.Message);
@@ -151,8 +151,8 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
             log = wrapperText.ToString();
 
-            if (CaptureSql) SqlBuilder.Append(log);
-            if (DebugCallback != null) DebugCallback(log);
+            if (UseLogDumpValue) SqlBuilder.Append(log);
+            if (LogValue != null) LogValue(log);
             if (LogCallback != null) LogCallback(log);
         }
 
@@ -161,13 +161,13 @@ namespace Z.BulkOperations {
             // Stops any running timing so connection opening time is not counted as SQL execution
             // time.
             if (UseStopwatchForSqlExecutingTime)
-                if (SqlStopwatch != null)
-                    SqlStopwatch.Stop();
-            if (CaptureSql && SqlBuilder == null) SqlBuilder = new StringBuilder();
+                if (StopwatchForSqlExecutingTimeValue != null)
+                    StopwatchForSqlExecutingTimeValue.Stop();
+            if (UseLogDumpValue && SqlBuilder == null) SqlBuilder = new StringBuilder();
 
             var logParameters = new StringBuilder();
-            if (AppendValueCallback != null) {
-                AppendValueCallback(connection, logParameters);
+            if (AddLogExecutingValue != null) {
+                AddLogExecutingValue(connection, logParameters);
             }
 
             // The connection string is reparsed so credentials can be dropped by key before
@@ -179,15 +179,15 @@ namespace Z.BulkOperations {
             logParameters.AppendLine("Executing at " + DateTime.Now);
             log = logParameters.ToString();
 
-            if (CaptureSql) SqlBuilder.Append(log);
-            if (DebugCallback != null) DebugCallback(log);
+            if (UseLogDumpValue) SqlBuilder.Append(log);
+            if (LogValue != null) LogValue(log);
             if (LogCallback != null) LogCallback(log);
         }
 
         internal void LogConnectionOpened(DbConnection connection) {
             if (UseStopwatchForSqlExecutingTime)
-                if (SqlStopwatch != null)
-                    SqlStopwatch.Stop();
+                if (StopwatchForSqlExecutingTimeValue != null)
+                    StopwatchForSqlExecutingTimeValue.Stop();
 
             var wrapperText = new StringBuilder();
             wrapperText.AppendLine("Completed at " + DateTime.Now);
@@ -195,13 +195,13 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
 
             var wrapper = wrapperText.ToString();
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
         internal void LogMessage(string message) {
-            if (CaptureSql && SqlBuilder == null) {
+            if (UseLogDumpValue && SqlBuilder == null) {
                 SqlBuilder = new StringBuilder();
             }
 
@@ -213,8 +213,8 @@ namespace Z.BulkOperations {
             wrapperText.AppendLine();
 
             var wrapper = wrapperText.ToString();
-            if (CaptureSql) SqlBuilder.Append(wrapper);
-            if (DebugCallback != null) DebugCallback(wrapper);
+            if (UseLogDumpValue) SqlBuilder.Append(wrapper);
+            if (LogValue != null) LogValue(wrapper);
             if (LogCallback != null) LogCallback(wrapper);
         }
 
