@@ -173,7 +173,7 @@ namespace Z.BulkOperations
 				if (this.HasColumnSynchronizeDeleteKeySubsetExpression())
 					this.ResolveSynchronizeDeleteKeys();
 				if (this.HasColumnSynchronizeDeleteKeySubsetNames())
-					this.ResolveColumnPrimaryKeys2();
+					this.ResolveColumnSynchronizeDeleteKeySubsetNames();
 				this.ValidateSourceNameMappings();
 				this.ValidateDestinationResolved();
 				this.ValidateDestinationMappings();

@@ -15,7 +15,7 @@ namespace Z.BulkOperations
         /// connection checks, provider detection, schema loading, mapping resolution, then
         /// timeouts, callbacks and audit gathering.
         /// </summary>
-        internal void Execute24()
+        internal void RunPreparationSteps()
         {
             // RowsAffected stays -1 unless a later step sets it.
             RowsAffected = -1;

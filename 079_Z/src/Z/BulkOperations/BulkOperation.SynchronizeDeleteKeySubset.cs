@@ -14,7 +14,7 @@ namespace Z.BulkOperations
         /// PendingBatch24. An existing mapping in PendingBatch11 is reused, and a new one is built
         /// only when none matches. An empty name list does nothing and still counts as success.
         /// </summary>
-        private void ResolveColumnPrimaryKeys2()
+        private void ResolveColumnSynchronizeDeleteKeySubsetNames()
         {
             DbColumn column;
             bool addToSubset;
