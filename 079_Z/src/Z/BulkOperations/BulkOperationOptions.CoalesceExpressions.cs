@@ -341,12 +341,12 @@ namespace Z.BulkOperations
         {
             // The getter returns the stored list itself. Editing that list after assignment does
             // not queue a new action; only assigning the property does.
-            get { return ColumnMappings2; }
+            get { return ColumnMappingsValue; }
             set
             {
                 var setter = new ColumnMappingsSetter();
                 setter.ColumnMappingsValue = value;
-                ColumnMappings2 = setter.ColumnMappingsValue;
+                ColumnMappingsValue = setter.ColumnMappingsValue;
                 // This action is bound to the list given to the setter on this assignment.
                 // Assigning a new list queues another action rather than replacing this one.
                 PendingActions.Add(new Action<BulkOperation>(setter.ApplyColumnMappings));

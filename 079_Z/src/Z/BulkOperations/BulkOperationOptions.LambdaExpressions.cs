@@ -13,14 +13,14 @@ namespace Z.BulkOperations
         /// </summary>
         public int CombineMaxCommand
         {
-            get { return BatchSize4; }
+            get { return CombineMaxCommandValue; }
             set
             {
                 // The value is copied to a local so the queued lambda captures this setting's
                 // value, not a later one; each set appends another action, so setting twice queues
                 // both and the later one runs last and wins.
                 var tempValue = value;
-                BatchSize4 = tempValue;
+                CombineMaxCommandValue = tempValue;
                 // The getter reads only the local field; the operation sees the value only when
                 // the pending actions are replayed onto it.
                 PendingActions.Add(bulk => bulk.CombineMaxCommand = tempValue);

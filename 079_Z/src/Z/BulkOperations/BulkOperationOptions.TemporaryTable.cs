@@ -16,8 +16,8 @@ namespace Z.BulkOperations
         /// </summary>
         internal bool UseDefaults = true;
         private List<Action<BulkOperation>> PendingActionList = new List<Action<BulkOperation>>();
-        internal int BatchSize4 = 25;
-        internal List<ColumnMapping> ColumnMappings2 = new List<ColumnMapping>();
+        internal int CombineMaxCommandValue = 25;
+        internal List<ColumnMapping> ColumnMappingsValue = new List<ColumnMapping>();
         internal DefaultValueResolutionType DefaultResolution = DefaultValueResolutionType.None;
         internal bool AutoMapOutputDirectionFlag = true;
         internal bool ConcurrencyDisabled = true;
