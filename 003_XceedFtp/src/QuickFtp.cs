@@ -279,7 +279,7 @@ namespace Xceed.Ftp
 			// the transfer that registered it.
 			object[] callbackParams = mg_quickFtpTransfer.GetUserData( "CertificateReceived" );
 			CertificateReceivedCallback certificateReceivedCallback = ( CertificateReceivedCallback )( callbackParams[ 0 ] );
-			object userParams = ( object )( callbackParams[ 1 ] );
+			object userParams = callbackParams[ 1 ];
 			// The defaults passed to the caller are Reject with no flags, so a callback that does
 			// not set verificationAction rejects the server certificate.
 			VerificationAction verificationAction = VerificationAction.Reject;
@@ -297,7 +297,7 @@ namespace Xceed.Ftp
 		{
 			object[] callbackParams = mg_quickFtpTransfer.GetUserData( "CertificateRequired" );
 			CertificateRequiredCallback certificateRequiredCallback = ( CertificateRequiredCallback )( callbackParams[ 0 ] );
-			object userParams = ( object )( callbackParams[ 1 ] );
+			object userParams = callbackParams[ 1 ];
 			
 			// Only the certificate is passed on; the stored userParams are read but not given to
 			// this callback.
@@ -308,7 +308,7 @@ namespace Xceed.Ftp
 		{
 			object[] callbackParams = mg_quickFtpTransfer.GetUserData( "ByteProgression" );
 			ByteProgressionCallback byteProgressionCallback = ( ByteProgressionCallback )( callbackParams[ 0 ] );
-			object userParams = ( object )( callbackParams[ 1 ] );
+			object userParams = callbackParams[ 1 ];
 			
 			// The item is reported by its full name, and the userParams stored at registration are
 			// passed back unchanged.
@@ -319,7 +319,7 @@ namespace Xceed.Ftp
 		{
 			object[] callbackParams = mg_quickFtpTransfer.GetUserData( "ItemProgression" );
 			ItemProgressionCallback itemProgressionCallback = ( ItemProgressionCallback )( callbackParams[ 0 ] );
-			object userParams = ( object )( callbackParams[ 1 ] );
+			object userParams = callbackParams[ 1 ];
 			bool abort = false;
 
 			itemProgressionCallback( e.CurrentItem.FullName, e.AllItems.Processed, e.AllItems.Total, e.AllItems.Percent, ref abort, userParams );

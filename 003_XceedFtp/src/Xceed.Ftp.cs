@@ -82,7 +82,7 @@ namespace Xceed.Ftp
 				throw new ArgumentNullException( "hostName" );
 			if( hostName.Length == 0 )
 				throw new ArgumentException( "The hostName cannot be empty.", "hostName" );
-			if( port < (int)IPEndPoint.MinPort || port > (int)IPEndPoint.MaxPort )
+			if( port < IPEndPoint.MinPort || port > IPEndPoint.MaxPort )
 				ThrowException.ThrowArgumentOutOfRangeException( "port", port, "The port is out of range." );
 			if( userName == null )
 				throw new ArgumentNullException( "userName" );
@@ -109,7 +109,7 @@ namespace Xceed.Ftp
 				throw new ArgumentNullException( "hostName" );
 			if( hostName.Length == 0 )
 				throw new ArgumentException( "The hostName cannot be empty.", "hostName" );
-			if( port < (int)IPEndPoint.MinPort || port > (int)IPEndPoint.MaxPort )
+			if( port < IPEndPoint.MinPort || port > IPEndPoint.MaxPort )
 				ThrowException.ThrowArgumentOutOfRangeException( "port", port, "The port is out of range." );
 
 			this.m_hostName = hostName;

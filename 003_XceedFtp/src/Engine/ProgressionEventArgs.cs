@@ -53,9 +53,9 @@ namespace Xceed.Ftp.Engine
           return 100;
 
         if( m_transferred < TransferredThreashold )
-          return (int)(long)( ( m_transferred * 100 ) / m_total );
+          return (int)( ( m_transferred * 100 ) / m_total );
         else
-          return (int)(long)( ( m_transferred >> 7 ) * 100 / ( m_total >> 7 ) );
+          return (int)( ( m_transferred >> 7 ) * 100 / ( m_total >> 7 ) );
       }
     }
 
