@@ -69,7 +69,7 @@ namespace Raldero.Tokens.TokenModel
                 if (Auftrag is not null)
                 {
                     InGeDaten = Auftrag.InGeDaten;
-                    var RefId = 5;
+                    var RefId = (int)RefNrArten.LosNr;
                     // All non-deleted reference numbers are read once here. They feed the Nr list
                     // and the three obsolete single-value placeholders below.
                     var refsn = await db.Referenznummern
@@ -78,13 +78,13 @@ namespace Raldero.Tokens.TokenModel
                         .Where(x => x.AuftragID.HasValue && x.AuftragID.Value == PrimaryKeyInt && x.TechDaten.Geloescht == false)
                         .ToArrayAsync();
                     Nr = new ReferenznummernToken<AufträgeToken>(Tokenizer, refsn);
-                    RefId = 5;
+                    RefId = (int)RefNrArten.LosNr;
                     // The first reference number whose type EnumID matches is used. If none
                     // matches, the TextToken wraps null.
                     LosNr = new TextToken(refsn.FirstOrDefault(x => x.Art.EnumID == RefId)?.Wert);
-                    RefId = 6;
+                    RefId = (int)RefNrArten.LfdLosNr;
                     LfdLosNr = new TextToken(refsn.FirstOrDefault(x => x.Art.EnumID == RefId)?.Wert);
-                    RefId = 8;
+                    RefId = (int)RefNrArten.VergabeNr;
                     VergabeNr = new TextToken(refsn.FirstOrDefault(x => x.Art.EnumID == RefId)?.Wert);
                 }
             }

@@ -122,7 +122,7 @@ namespace Raldero.Tokens.TokenModel
         /// The statuses that count as an early course end for VorzeitigesKursende. A missing
         /// section is read as status 0, and VorzeitigesKursende is true only if 0 is one of these.
         /// </summary>
-        private readonly BamfZulassungsstatus[] VorzeitigkeitsStatus = [ ( BamfZulassungsstatus ) 8, ( BamfZulassungsstatus ) 9 ];
+        private readonly BamfZulassungsstatus[] VorzeitigkeitsStatus = [ BamfZulassungsstatus.VorzeitigsEndeAngekündigt, BamfZulassungsstatus.VorzeitigsEndeGemeldet ];
 
         /// <summary>
         /// Bestimmt den zu verwendenden Kursabschnitt

@@ -110,7 +110,7 @@ namespace Raldero.Tokens.TokenModel
             var mNr = await db.Referenznummern.Include("Art")
                 .Where(x => x.PersonID.HasValue && x.PersonID.Value == PersonId && x.TechDaten.Geloescht == false).AsNoTracking().ToArrayAsync();
             Nr = new ReferenznummernToken<PersonenTokenBase>(Tokenizer, mNr);
-            KundenNrAA = new TextToken(mNr.FirstOrDefault(x => x.Art.EnumID == 1)?.Wert);
+            KundenNrAA = new TextToken(mNr.FirstOrDefault(x => x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr)?.Wert);
         }
 
         public override string ToString()
