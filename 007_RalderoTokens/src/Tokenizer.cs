@@ -1014,12 +1014,12 @@ public partial class Tokenizer
 
         var allDisplayProperties = properties.Concat(baseProperties);
 
-        var result1 = objecttype.GetInterfaces().Any(x => x.Name.StartsWith("IList"));
-        var type3 = objecttype.GetInterfaces().Where(x => x.IsGenericType).ToArray();
+        var implementsList = objecttype.GetInterfaces().Any(x => x.Name.StartsWith("IList"));
+        var genericInterfaces = objecttype.GetInterfaces().Where(x => x.IsGenericType).ToArray();
 
-        if (!result1 && (type3.Select(x => x.GetGenericTypeDefinition()).Any(x => ParamTypes.Contains(x))))
+        if (!implementsList && (genericInterfaces.Select(x => x.GetGenericTypeDefinition()).Any(x => ParamTypes.Contains(x))))
         {
-            var baseGenericType = type3.First(x => ParamTypes.Contains(x.GetGenericTypeDefinition()));
+            var baseGenericType = genericInterfaces.First(x => ParamTypes.Contains(x.GetGenericTypeDefinition()));
 
             if (objecttype.IsGenericType)
             {
@@ -1303,11 +1303,11 @@ public partial class Tokenizer
 
         var d = InstanceType.GetGenericTypeDefinition();
         var baseType = d.BaseType;
-        var result1 = baseType != null && baseType.IsGenericType ? baseType.GetGenericTypeDefinition() : null;
+        var baseGenericDefinition = baseType != null && baseType.IsGenericType ? baseType.GetGenericTypeDefinition() : null;
 
-        if (result1 != null)
+        if (baseGenericDefinition != null)
         {
-            if (result1 == typeof(ListToken<>) || result1 == typeof(KeyListToken<>))
+            if (baseGenericDefinition == typeof(ListToken<>) || baseGenericDefinition == typeof(KeyListToken<>))
             {
                 var bundleType = InstanceType.GetGenericArguments().First();
                 return bundleType.GetProperties(BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
@@ -1323,11 +1323,11 @@ public partial class Tokenizer
             return null;
         }
 
-        var result1 = GenericTypeParameter.IsGenericType ? GenericTypeParameter.GetGenericTypeDefinition() : null;
+        var genericDefinition = GenericTypeParameter.IsGenericType ? GenericTypeParameter.GetGenericTypeDefinition() : null;
 
-        if (result1 != null)
+        if (genericDefinition != null)
         {
-            if (result1 == typeof(ListToken<>) || result1 == typeof(KeyListToken<>))
+            if (genericDefinition == typeof(ListToken<>) || genericDefinition == typeof(KeyListToken<>))
             {
                 var bundleType = GenericTypeParameter.GetGenericArguments().First();
                 return bundleType.GetProperties(BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
