@@ -428,8 +428,7 @@ public partial class App : Application
         Func<Window> createWindowAction;
         createWindowAction = () =>
         {
-            var splashWindow = new StartSplashScreenWindow();
-            return splashWindow;
+            return new StartSplashScreenWindow();
         };
         var options = new DXSplashScreenViewModel() { Status = "SplashStartStatus" };
         var spmgr = SplashScreenManager.Create(createWindowAction, options);

@@ -756,8 +756,7 @@ namespace Galvira.FinTS.Forms
 			// lines of 10 hex pairs. An odd length gives a short final row, e.g. 5 bytes print as
 			// rows of 2, 2 and 1; a 1-byte input makes the column count 0 and ToHex then divides
 			// by zero.
-			string sFingerprint = ToHex(vbFingerprint, vbFingerprint.Length/2);
-			return sFingerprint;
+			return ToHex(vbFingerprint, vbFingerprint.Length/2);
 		}
 
 		public static string BrowseForKeyFile(string sFileName, bool fCreate)

@@ -37,8 +37,7 @@ namespace Raldero.Tokens.Providers
         public override object GetPropertyValue(object source, EvaluatorProperty propertyPath)
         {
             object Value = base.GetPropertyValue(source, propertyPath);
-            object Result = this.GetTokenPropertyValue(Value);
-            return Result;
+            return this.GetTokenPropertyValue(Value);
         }
 
         private object GetTokenPropertyValue(object value)

@@ -118,8 +118,7 @@ namespace Raldero.Tokens.TokenModel
                 // person, then firm. A value whose first and last name are both blank counts as
                 // missing, so the next source is tried.
                 var name = GetNullIfEmpty(PersonenAdresse?.Name) ?? GetNullIfEmpty(FirmenAdresse?.Name) ?? GetNullIfEmpty(Person?.Name) ?? GetNullIfEmpty(Firma?.Name);
-                var NameToken = new NameToken(Tokenizer, name);
-                return NameToken;
+                return new NameToken(Tokenizer, name);
             }
         }
 
@@ -151,8 +150,7 @@ namespace Raldero.Tokens.TokenModel
                 // The address's own firm name wins over the firm's master-data name. Both Name1
                 // and Name2 must be blank for a value to be skipped.
                 var name = GetNullIfEmpty(FirmenAdresse?.Firmenname) ?? GetNullIfEmpty(Firma?.Firmenname);
-                var FirmenToken = new FirmennameToken(Tokenizer, name);
-                return FirmenToken;
+                return new FirmennameToken(Tokenizer, name);
             }
         }
         [Description("Der Empfängername")]

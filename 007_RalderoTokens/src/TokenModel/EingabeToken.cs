@@ -213,8 +213,7 @@ namespace Raldero.Tokens.TokenModel
                     // A single quoted group may still hold several options separated by a bar,
                     // e.g. "ja|nein" gives two items.
                     var s = AuswahlMatches[0].Groups["Param"].Value;
-                    var arr = s.Split('|');
-                    return arr;
+                    return s.Split('|');
                 default:
                     // Several quoted groups give one option each, with no bar split: "a|b","c"
                     // gives "a|b" and "c".

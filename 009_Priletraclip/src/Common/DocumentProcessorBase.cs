@@ -219,8 +219,7 @@ public abstract class DocumentProcessorBase : ProcessorBase, IDocumentProcessor
     /// </summary>
     protected Document OpenDoc()
     {
-        var rslt = new Document(TempFilepath, Password) { OptimizeSize = true };
-        return rslt;
+        return new Document(TempFilepath, Password) { OptimizeSize = true };
     }
 
     /// <summary>

@@ -50,8 +50,7 @@ class EntityRow : BaseRow<EntityColumn>
 
         if(FK != null)
         {
-            EntityRow ParentRow = relation.ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumn.OriginalName).Value, FK)).Single();
-            return ParentRow;
+            return relation.ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumn.OriginalName).Value, FK)).Single();
         }
         return null;
     }

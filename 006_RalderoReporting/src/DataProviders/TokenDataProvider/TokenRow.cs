@@ -85,8 +85,7 @@ namespace Raldero.Reporting.DataProviders.TokenDataProvider
             {
 
                 TokenTable ParentTable = (TokenTable)this.ParentTokenTable.Provider.Tables.Single(x => x.TableName == relation.ParentTableName);
-                TokenRow ParentRow = ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumnName)?.Value, FK)).Single();
-                return ParentRow;
+                return ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumnName)?.Value, FK)).Single();
             }
             else
                 return null;
@@ -97,8 +96,7 @@ namespace Raldero.Reporting.DataProviders.TokenDataProvider
             object FK = this.GetColumn(relation.ChildColumn.OriginalName).Content;
             if (FK != null)
             {
-                TokenRow ParentRow = relation.ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumn.OriginalName).Value, FK)).Single();
-                return ParentRow;
+                return relation.ParentTable.Rows.Where(r => object.Equals(r.GetColumn(relation.ParentColumn.OriginalName).Value, FK)).Single();
             }
             else
                 return null;

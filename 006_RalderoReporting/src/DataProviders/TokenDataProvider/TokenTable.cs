@@ -597,8 +597,7 @@ internal class TokenTable : BaseTable<TokenRow, TokenColumn>
             cachedData?.Add(currentPath, prop);    
         }
         
-        var value = ReturnFunction(prop);
-        return value;
+        return ReturnFunction(prop);
     }
     
     private object GetValue(PropertySettings propSettings, TokenBase data, bool SuppressDataLoading, bool EndsPath)
