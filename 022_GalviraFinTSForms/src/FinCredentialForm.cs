@@ -750,7 +750,7 @@ namespace Galvira.FinTS.Forms
                     {
                         // The device refused the transfer. The button stays usable so the user can
                         // try again.
-                        MessageBox.Show((IWin32Window)this, FinHHD.GetErrorText(nError, 0));
+                        MessageBox.Show(this, FinHHD.GetErrorText(nError, 0));
                     }
                 }
                 catch
@@ -776,7 +776,7 @@ namespace Galvira.FinTS.Forms
 
         private void ChipTanUSB_ReceiveError(object sender, FinHHDErrorEventArgs e)
         {
-            MessageBox.Show((IWin32Window)this, e.ErrorText);
+            MessageBox.Show(this, e.ErrorText);
             // After an error the button goes back to its ready text so the transfer can be started
             // again.
             m_aChipTanUSBButton.Enabled = true;

@@ -98,7 +98,7 @@ namespace Galvira.FinTS.Forms
 
 			if (sContactName == "") {
 				MessageBox.Show("Bitte geben Sie eine Bezeichnung für diesen Bankzugang ein.",
-					((Form)aWiz).Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					aWiz.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 				m_aContactNameTextBox.Select();
 				return false;
@@ -107,7 +107,7 @@ namespace Galvira.FinTS.Forms
 			// MaxLength already caps typing at 256, so this guards text set in other ways.
 			if (sContactName.Length > 256) {
 				MessageBox.Show("Bitte wählen Sie eine Bezeichnung mit maximal 256 Zeichen Länge.",
-					((Form)aWiz).Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					aWiz.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 				m_aContactNameTextBox.Select();
 				return false;
@@ -117,7 +117,7 @@ namespace Galvira.FinTS.Forms
 			if (sContactName.IndexOfAny(g_vchInvalidChars) >= 0) {
 				MessageBox.Show("Die eingegebene Bezeichnung enthält nicht erlaubte Sonderzeichen. " +
 					"Bitte geben Sie eine Bezeichnung möglichst ohne Sonderzeichen ein.",
-					((Form)aWiz).Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					aWiz.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 				m_aContactNameTextBox.SelectAll();
 				m_aContactNameTextBox.Select();
@@ -129,7 +129,7 @@ namespace Galvira.FinTS.Forms
 			if (aWiz.Admin.FindContactName(sContactName) != null) {
 				MessageBox.Show("Ein Bankzugang mit der eingegebenen Bezeichnung existiert bereits. " +
 					"Bitte wählen Sie eine andere Bezeichnung für diesen Bankzugang.",
-					((Form)aWiz).Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					aWiz.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
 				m_aContactNameTextBox.SelectAll();
 				m_aContactNameTextBox.Select();

@@ -143,7 +143,7 @@ public class FinWizardSelectCommAddress : FinWizardPanel
     {
         string sAddress = null;
 
-        Banks.FinBanksServer aBankServer = aWiz.ServerInfo as Banks.FinBanksServer;
+        Banks.FinBanksServer aBankServer = aWiz.ServerInfo;
         if (aBankServer != null)
             sAddress = fPinTan ? aBankServer.HttpCommAddress : aBankServer.TcpCommAddress;
         

@@ -127,7 +127,7 @@ namespace Priletra.cash.fints
 
                     foreach (FinAcctInfo aAcctInfo in UPDAccts)
                     {
-                        lBanks.Add(new Account(aContact, (FinAcctInfo)aAcctInfo,
+                        lBanks.Add(new Account(aContact, aAcctInfo,
                             aAcctInfo.AcctNo, aAcctInfo.BankCode, aAcctInfo.IBAN, aAcctInfo.BIC,
                             (aAcctInfo.AcctHolderName1 + " " + aAcctInfo.AcctHolderName2).Trim(),
                             aAcctInfo.AcctName, aAcctInfo.Acct.Currency));

@@ -119,7 +119,7 @@ public abstract class InputMessageBase
         // The timestamp and message version can only be changed on the individual binding
         // elements, which is why the WSHttpBinding is taken apart and rebuilt as a CustomBinding.
         bindingElements.Find<SecurityBindingElement>().IncludeTimestamp = false;
-        ((MessageEncodingBindingElement)bindingElements.Find<TextMessageEncodingBindingElement>()).MessageVersion =
+        bindingElements.Find<TextMessageEncodingBindingElement>().MessageVersion =
             MessageVersion.Soap11;
 
         return new CustomBinding(bindingElements);

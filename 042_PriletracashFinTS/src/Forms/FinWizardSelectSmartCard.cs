@@ -133,7 +133,7 @@ namespace Priletra.cash.FinTS.Forms
 			m_aAppDescriptionLabel.Text = aNoAppMsg;
 			// Unlike on activation, a search started by the user also shows the hint in a message
 			// box.
-			MessageBox.Show(aNoAppMsg, ((Form) WizardForm).Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(aNoAppMsg, WizardForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 		
 		private void _Enable(FinWizardNewContactForm aNewWiz)
