@@ -1233,7 +1233,7 @@ public partial class Tokenizer
 
                 var property = runtimeTokenType.GetInterfaces().FirstOrDefault(x => x.Name.StartsWith("IList"));
 
-                AddDisplayToken(GetParentTokenName(RuntimeTokenName, RuntimeTokenNameCombined), propertyType, RuntimeTokenName, RuntimeTokenNameCombined, runtimeDescriptor.value.TokenDescription, TypeDescription, runtimeTokenType, runtimeDescriptor.value as TokenBase, RuntimeIsObsolete, runtimeVisible, ResultList);
+                AddDisplayToken(GetParentTokenName(RuntimeTokenName, RuntimeTokenNameCombined), propertyType, RuntimeTokenName, RuntimeTokenNameCombined, runtimeDescriptor.value.TokenDescription, TypeDescription, runtimeTokenType, runtimeDescriptor.value, RuntimeIsObsolete, runtimeVisible, ResultList);
 
                 var PropertyInstance = (TokenBase)runtimeDescriptor.value.GetValue();
 

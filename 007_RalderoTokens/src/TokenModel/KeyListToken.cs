@@ -75,12 +75,11 @@ namespace Raldero.Tokens.TokenModel
             bool isAghAbrechnung = allData.First() is AghAbrechnungToken ? true : false;
             int? Id = Tokenizer.ContextIds.GetIntValue(ReferenceType.AghAbrechnung);
             if (isAghAbrechnung && Id.HasValue)
-                return (TokenBase)allData.SingleOrDefault(x => x.PrimaryKeyInt == Id.Value);
+                return allData.SingleOrDefault(x => x.PrimaryKeyInt == Id.Value);
 
             // Keys are compared as strings, so KeyValue must match PrimaryKey.ToString() exactly;
             // SingleOrDefault throws if two entries share the key.
-            var s = allData.SingleOrDefault(x => x.PrimaryKey.ToString() == KeyValue);
-            return (TokenBase)s;
+            return allData.SingleOrDefault(x => x.PrimaryKey.ToString() == KeyValue);
         }
 
         internal virtual IEnumerable<T> GetData()

@@ -559,7 +559,7 @@ namespace Raldero.Tokens.TokenModel
                     return null;
                 }
                 AufträgeToken prop = new AufträgeToken(Tokenizer);
-                Task.Run(async () => await prop.LoadData((int)Data.Teilnahmeverlauf.AuftragID!.Value)).Wait();
+                Task.Run(async () => await prop.LoadData(Data.Teilnahmeverlauf.AuftragID!.Value)).Wait();
                 return prop;
             }
         }
@@ -582,7 +582,7 @@ namespace Raldero.Tokens.TokenModel
                     return null;
                 }
                 KontaktToken prop = new KontaktToken(Tokenizer);
-                Task.Run(async () => await prop.LoadData((int)Data.AusbildungsbetriebID!.Value)).Wait();
+                Task.Run(async () => await prop.LoadData(Data.AusbildungsbetriebID!.Value)).Wait();
                 return prop;
             }
         }
@@ -601,7 +601,7 @@ namespace Raldero.Tokens.TokenModel
                     return null;
                 }
                 AnsprechpartnerToken prop = new AnsprechpartnerToken(Tokenizer);
-                Task.Run(async () => await prop.LoadData((int)Data.AnsprechpartnerBetriebID!.Value)).Wait();
+                Task.Run(async () => await prop.LoadData(Data.AnsprechpartnerBetriebID!.Value)).Wait();
                 return prop;
             }
         }

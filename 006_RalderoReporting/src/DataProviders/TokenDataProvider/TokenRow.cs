@@ -129,7 +129,7 @@ namespace Raldero.Reporting.DataProviders.TokenDataProvider
                     TokenRow newRow = newTable.NewRow();
                     foreach (var column in newRow.Columns)
                     {
-                        var orgColumn = (TokenColumn)row.GetColumn(column);
+                        var orgColumn = row.GetColumn(column);
 
                         column.IsPrimaryKey = orgColumn.IsPrimaryKey;
                         column.IsForeignKey = orgColumn.IsForeignKey;
