@@ -36,7 +36,7 @@ public record RemovePage(int[] Index) : IDocumentManipulation, IDisposable
         {
             // Indexes are sorted and converted to one-based. Sorting ensures the pages in the temp
             // file and the reinsert positions come in the same order.
-            var indexes = Index.OrderBy(x => x).Select(x => (int)(x + 1)).ToArray();
+            var indexes = Index.OrderBy(x => x).Select(x => x + 1).ToArray();
             foreach (var index in indexes)
             {
                 var page = proc.InternalDocument.Pages[index];
@@ -54,7 +54,7 @@ public record RemovePage(int[] Index) : IDocumentManipulation, IDisposable
     {
         if (!IsCommited) return Task.CompletedTask;
 
-        var indexes = Index.OrderBy(x=>x).Select(x => (int)(x+1)).ToArray();
+        var indexes = Index.OrderBy(x=>x).Select(x => x+1).ToArray();
         using (var tempdoc = new Document(TempFilepath))
         {
             var i = 0;
