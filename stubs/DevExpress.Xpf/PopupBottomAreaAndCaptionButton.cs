@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Xpf, not served here: the members that the views set to offer commands that
-// nothing could invoke before (issue 66): the popup's bottom area of a popup editor (004's TimeSpanComboEdit:
+// nothing could invoke before: the popup's bottom area of a popup editor (004's TimeSpanComboEdit:
 // its exact period) and a ribbon group's caption button (065's RibbonGroup in 064's ribbon). Plain and
 // compile-only: dependency properties that keep the value set.
 namespace DevExpress.Xpf.Editors
