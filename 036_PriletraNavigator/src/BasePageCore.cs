@@ -935,10 +935,10 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         if (LoadDataAsyncBw != null && (IsLoadedComplete && LockPageLoad == 0 || OverridesCanSaveCheck) && !IsReadOnly && (this.Navigator?.RightManager?.AllowSavePage(this) ?? true))
         {
             // On the UI thread with the semaphore taken, waiting would deadlock, so the save is
-            // re-posted at SystemIdle through ab. That retry always runs as a closing save.
+            // re-posted at SystemIdle through SaveOnClosing. That retry always runs as a closing save.
             if (Application.Current?.Dispatcher?.CheckAccess() == true && (LoadDataAsyncSmaphore?.CurrentCount ?? 0) == 0)
             {
-                this.Dispatcher?.BeginInvoke((Func<bool, bool>)ab, DispatcherPriority.SystemIdle, Cancel);
+                this.Dispatcher?.BeginInvoke((Func<bool, bool>)SaveOnClosing, DispatcherPriority.SystemIdle, Cancel);
             }
             else
             {
@@ -999,7 +999,7 @@ public abstract class BasePageCore : ContentControl, INotifyPropertyChanged, IDi
         }
         return result;
     }
-    private bool ab(bool ToCancel) => SavePage(ToCancel, true, null, 0);
+    private bool SaveOnClosing(bool ToCancel) => SavePage(ToCancel, true, null, 0);
     protected abstract bool SavePageData(bool Cancel, bool Closing = false, bool OverridesCanSaveCheck = false);
 
     /// <summary>

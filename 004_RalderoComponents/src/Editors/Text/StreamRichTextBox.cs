@@ -27,7 +27,7 @@ namespace Raldero.Components.Editors.Text
 		public StreamRichTextBox() 
 		{ 
 			DataContextChanged += StreamChanged;
-			PreviewLostKeyboardFocus += lf;
+			PreviewLostKeyboardFocus += StreamRichTextBox_PreviewLostKeyboardFocus;
 			TextChanged += (_, __) => changed();
 		}
 
@@ -125,7 +125,7 @@ namespace Raldero.Components.Editors.Text
 			}
 		}
 
-		private void lf(object sender, KeyboardFocusChangedEventArgs e)
+		private void StreamRichTextBox_PreviewLostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
 		{
 			// Moving focus to a named element inside Toolbar is cancelled, so formatting buttons
 			// act without saving or losing the selection.
