@@ -60,10 +60,10 @@ public class MapLocationViewModel : DataViewModelBase
   public void RouteProviderLayerItemsGenerating(object sender, LayerItemsGeneratingEventArgs args)
   {
     MapPushpin[] MapPushPins = args.Items.OfType<MapPushpin>().ToArray<MapPushpin>();
-    ((IEnumerable<MapPushpin>) MapPushPins).ForEach<MapPushpin>((System.Action<MapPushpin>) (x =>
+    MapPushPins.ForEach<MapPushpin>((System.Action<MapPushpin>) (x =>
     {
       x.MarkerTemplate = MapLocationViewModel.RouteWayPointTemplate;
-      x.Information = (object) this.Route[System.Array.IndexOf<MapPushpin>(MapPushPins, x)];
+      x.Information = this.Route[System.Array.IndexOf<MapPushpin>(MapPushPins, x)];
     }));
   }
 
@@ -79,7 +79,7 @@ public class MapLocationViewModel : DataViewModelBase
   /// </summary>
   public void RouteProviderCalculationCompleted(object sender, BingRouteCalculatedEventArgs e)
   {
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, "Ergebnisse werden verarbeitet...", true));
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, "Ergebnisse werden verarbeitet...", true));
     if (!e.Cancelled)
     {
       if (e.Error != null)
@@ -88,16 +88,16 @@ public class MapLocationViewModel : DataViewModelBase
         // and the method returns at once. The leg selection below is skipped in that case.
         if (this.RouteProviderCalculationCompletedCallback != null)
         {
-          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
           this.RouteProviderCalculationCompletedCallback(e.Error);
           return;
         }
         // Without a callback, the splash is closed before rethrowing so it does not stay on screen
         // after the exception.
-        this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+        this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
         throw e.Error;
       }
-      ((IEnumerable<BingRouteResult>) e.CalculationResult.RouteResults.OfType<BingRouteResult>()).ForEach<BingRouteResult>((System.Action<BingRouteResult>) (x => this.CalcedRoute.Add(new CalcedRouteItemModel()
+      e.CalculationResult.RouteResults.OfType<BingRouteResult>().ForEach<BingRouteResult>((System.Action<BingRouteResult>) (x => this.CalcedRoute.Add(new CalcedRouteItemModel()
       {
         Distance = x.Distance,
         BoundingBox = x.BoundingBox,
@@ -165,8 +165,8 @@ public class MapLocationViewModel : DataViewModelBase
     // optimisation change, report to the same caller.
     System.Action<System.Exception> waitCallback = this.RouteProviderCalculationCompletedCallback;
     if (waitCallback != null)
-      waitCallback((System.Exception) null);
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+      waitCallback(null);
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
   }
 
   /// <summary>
@@ -175,7 +175,7 @@ public class MapLocationViewModel : DataViewModelBase
   /// </summary>
   public void RouteProviderWebRequest(object sender, MapWebRequestEventArgs e)
   {
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, "Die Route wird berechnet...", true));
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, "Die Route wird berechnet...", true));
     this.RouteLocations.Clear();
     e.UserAgent = "Priletra.life";
     // A new proxy object is attached to every request rather than shared between them.
@@ -257,10 +257,7 @@ public class MapLocationViewModel : DataViewModelBase
           this.Route.First<RouteItemModel>().WaypointType = RouteWaypointTypes.Step;
           this.Route.ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x =>
           {
-            RouteItemModel routeItemModel = x;
-            int? positionNumber = x.PositionNumber;
-            int? nullable = positionNumber.HasValue ? new int?(positionNumber.GetValueOrDefault() + 1) : new int?();
-            routeItemModel.PositionNumber = nullable;
+            x.PositionNumber++;
           }));
         }
         this.Route.Insert(0, e2);
@@ -270,9 +267,7 @@ public class MapLocationViewModel : DataViewModelBase
         // item moves up by one. For example, with [1, 2, 3], the new step becomes 3 and the old 3
         // becomes 4. With an empty Route, Last throws, which is why CanExecute requires HasRoute.
         RouteItemModel e3 = new RouteItemModel(this.SelectedItem, this.Route.Count, RouteWaypointTypes.Step);
-        RouteItemModel routeItemModel1 = this.Route.Last<RouteItemModel>();
-        int? positionNumber1 = routeItemModel1.PositionNumber;
-        routeItemModel1.PositionNumber = positionNumber1.HasValue ? new int?(positionNumber1.GetValueOrDefault() + 1) : new int?();
+        this.Route.Last<RouteItemModel>().PositionNumber++;
         this.Route.Insert(this.Route.Count - 1, e3);
         break;
       case "TARGET":
@@ -306,7 +301,7 @@ public class MapLocationViewModel : DataViewModelBase
   {
     this.CalcedRoute.Clear();
     List<RouteWaypoint> waypoints = new List<RouteWaypoint>();
-    ((IEnumerable<RouteItemModel>) this.Route).ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x => waypoints.Add(new RouteWaypoint(x.Name, x.Location))));
+    this.Route.ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x => waypoints.Add(new RouteWaypoint(x.Name, x.Location))));
     this.RouteProvider.CalculateRoute((IList<RouteWaypoint>) waypoints);
   }
 
@@ -359,7 +354,7 @@ public class MapLocationViewModel : DataViewModelBase
 
   public void SearchProviderWebRequest(object sender, MapWebRequestEventArgs e)
   {
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, "Suche wird durchgeführt...", true));
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, "Suche wird durchgeführt...", true));
   }
 
   public void SearchProviderSearchCompleted(object sender, BingSearchCompletedEventArgs e)
@@ -367,21 +362,21 @@ public class MapLocationViewModel : DataViewModelBase
     // This follows the same pattern as the route handler. A stored callback receives the error
     // after the splash is closed, and the method returns early, leaving the auto-selection below
     // unrun.
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, "Ergebnisse werden verarbeitet...", true));
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, "Ergebnisse werden verarbeitet...", true));
     if (!e.Cancelled)
     {
       if (e.Error != null)
       {
         if (this.SearchProviderSearchCompletedCallback != null)
         {
-          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+          this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
           this.SearchProviderSearchCompletedCallback(e.Error);
           return;
         }
-        this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+        this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
         throw e.Error;
       }
-      ((IEnumerable<BingLocationInformation>) e.RequestResult.SearchResults.OfType<BingLocationInformation>()).ForEach<BingLocationInformation>((System.Action<BingLocationInformation>) (x => this.Locations.Add(new MapItemModel()
+      e.RequestResult.SearchResults.OfType<BingLocationInformation>().ForEach<BingLocationInformation>((System.Action<BingLocationInformation>) (x => this.Locations.Add(new MapItemModel()
       {
         Location = x.Location,
         Name = x.DisplayName,
@@ -405,23 +400,23 @@ public class MapLocationViewModel : DataViewModelBase
       this.SelectedItem = this.Locations.First<MapItemModel>();
     // Here the splash closes before the callback runs, which is the reverse of the order in the
     // route handler.
-    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage((object) this, true));
+    this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
     System.Action<System.Exception> completedCallback = this.SearchProviderSearchCompletedCallback;
     if (completedCallback == null)
       return;
-    completedCallback((System.Exception) null);
+    completedCallback(null);
   }
 
   public override bool SaveDataRequested(SaveEventMessage data) => true;
 
   public BingMapKind MapViewKind
   {
-    get => this.GetProperty<BingMapKind>((Expression<Func<BingMapKind>>) (() => this.MapViewKind));
+    get => this.GetProperty<BingMapKind>(() => this.MapViewKind);
     set
     {
       // The three Is*View flags are computed from MapViewKind, so they are refreshed whenever it
       // changes.
-      this.SetValue<BingMapKind>(value, (System.Action) (() => this.RaisePropertiesChanged("IsRoadView", "IsAreaView", "IsHybridView")), nameof (MapViewKind));
+      this.SetValue<BingMapKind>(value, () => this.RaisePropertiesChanged("IsRoadView", "IsAreaView", "IsHybridView"), nameof (MapViewKind));
     }
   }
 
@@ -449,36 +444,36 @@ public class MapLocationViewModel : DataViewModelBase
 
   public GeoPoint MapCenter
   {
-    get => this.GetProperty<GeoPoint>((Expression<Func<GeoPoint>>) (() => this.MapCenter));
-    set => this.SetProperty<GeoPoint>((Expression<Func<GeoPoint>>) (() => this.MapCenter), value);
+    get => this.GetProperty<GeoPoint>(() => this.MapCenter);
+    set => this.SetProperty<GeoPoint>(() => this.MapCenter, value);
   }
 
   public int MapZoomLevel
   {
-    get => this.GetProperty<int>((Expression<Func<int>>) (() => this.MapZoomLevel));
-    set => this.SetProperty<int>((Expression<Func<int>>) (() => this.MapZoomLevel), value);
+    get => this.GetProperty<int>(() => this.MapZoomLevel);
+    set => this.SetProperty<int>(() => this.MapZoomLevel, value);
   }
 
   public bool ShowSearchPanel
   {
-    get => this.GetProperty<bool>((Expression<Func<bool>>) (() => this.ShowSearchPanel));
-    set => this.SetProperty<bool>((Expression<Func<bool>>) (() => this.ShowSearchPanel), value);
+    get => this.GetProperty<bool>(() => this.ShowSearchPanel);
+    set => this.SetProperty<bool>(() => this.ShowSearchPanel, value);
   }
 
   public bool IsRouteCalced
   {
-    get => this.GetProperty<bool>((Expression<Func<bool>>) (() => this.IsRouteCalced));
+    get => this.GetProperty<bool>(() => this.IsRouteCalced);
     set
     {
       // LocationsVisibility and SearchVisibility depend on IsRouteCalced, so both are refreshed
       // when it changes.
-      this.SetValue<bool>(value, (System.Action) (() => this.RaisePropertiesChanged("LocationsVisibility", "SearchVisibility")), nameof (IsRouteCalced));
+      this.SetValue<bool>(value, () => this.RaisePropertiesChanged("LocationsVisibility", "SearchVisibility"), nameof (IsRouteCalced));
     }
   }
 
   public string FreeAddress
   {
-    get => this.GetProperty<string>((Expression<Func<string>>) (() => this.FreeAddress));
+    get => this.GetProperty<string>(() => this.FreeAddress);
     // Street, City and PostalCode also trigger a search, but the search phrase is taken only from
     // FreeAddress.
     set => this.SetValue<string>(value, new System.Action(this.SearchPhraseChanged), nameof (FreeAddress));
@@ -486,53 +481,53 @@ public class MapLocationViewModel : DataViewModelBase
 
   public string Street
   {
-    get => this.GetProperty<string>((Expression<Func<string>>) (() => this.Street));
+    get => this.GetProperty<string>(() => this.Street);
     set => this.SetValue<string>(value, new System.Action(this.SearchPhraseChanged), nameof (Street));
   }
 
   public string City
   {
-    get => this.GetProperty<string>((Expression<Func<string>>) (() => this.City));
+    get => this.GetProperty<string>(() => this.City);
     set => this.SetValue<string>(value, new System.Action(this.SearchPhraseChanged), nameof (City));
   }
 
   public string PostalCode
   {
-    get => this.GetProperty<string>((Expression<Func<string>>) (() => this.PostalCode));
+    get => this.GetProperty<string>(() => this.PostalCode);
     set => this.SetValue<string>(value, new System.Action(this.SearchPhraseChanged), nameof (PostalCode));
   }
 
   public string BingApiKey
   {
-    get => this.GetProperty<string>((Expression<Func<string>>) (() => this.BingApiKey));
-    set => this.SetProperty<string>((Expression<Func<string>>) (() => this.BingApiKey), value);
+    get => this.GetProperty<string>(() => this.BingApiKey);
+    set => this.SetProperty<string>(() => this.BingApiKey, value);
   }
 
   public string ResolvedSearchPrase
   {
     // A blank or whitespace-only address yields null, which is what UpdateLocation uses to skip
     // searching.
-    get => string.IsNullOrWhiteSpace(this.FreeAddress) ? (string) null : this.FreeAddress;
+    get => string.IsNullOrWhiteSpace(this.FreeAddress) ? null : this.FreeAddress;
   }
 
   public ObservableCollection<MapItemModel> MapItems
   {
-    get => this.GetProperty<ObservableCollection<MapItemModel>>((Expression<Func<ObservableCollection<MapItemModel>>>) (() => this.MapItems));
-    set => this.SetProperty<ObservableCollection<MapItemModel>>((Expression<Func<ObservableCollection<MapItemModel>>>) (() => this.MapItems), value);
+    get => this.GetProperty<ObservableCollection<MapItemModel>>(() => this.MapItems);
+    set => this.SetProperty<ObservableCollection<MapItemModel>>(() => this.MapItems, value);
   }
 
   public ObservableCollection<MapItemModel> Locations
   {
-    get => this.GetProperty<ObservableCollection<MapItemModel>>((Expression<Func<ObservableCollection<MapItemModel>>>) (() => this.Locations));
+    get => this.GetProperty<ObservableCollection<MapItemModel>>(() => this.Locations);
     set
     {
-      this.SetValue<ObservableCollection<MapItemModel>>(value, (System.Action) (() => this.RaisePropertiesChanged("HasLocations", "LocationsVisibility")), nameof (Locations));
+      this.SetValue<ObservableCollection<MapItemModel>>(value, () => this.RaisePropertiesChanged("HasLocations", "LocationsVisibility"), nameof (Locations));
     }
   }
 
   public MapItemModel SelectedItem
   {
-    get => this.GetProperty<MapItemModel>((Expression<Func<MapItemModel>>) (() => this.SelectedItem));
+    get => this.GetProperty<MapItemModel>(() => this.SelectedItem);
     set => this.SetValue<MapItemModel>(value, new System.Action(this.SelectedItemChanged), nameof (SelectedItem));
   }
 
@@ -540,11 +535,11 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<ObservableCollection<RouteItemModel>>((Expression<Func<ObservableCollection<RouteItemModel>>>) (() => this.Route));
+      return this.GetProperty<ObservableCollection<RouteItemModel>>(() => this.Route);
     }
     set
     {
-      this.SetValue<ObservableCollection<RouteItemModel>>(value, (System.Action) (() => this.RaisePropertiesChanged("HasRoute", "RouteVisibility")), nameof (Route));
+      this.SetValue<ObservableCollection<RouteItemModel>>(value, () => this.RaisePropertiesChanged("HasRoute", "RouteVisibility"), nameof (Route));
     }
   }
 
@@ -552,7 +547,7 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<RouteItemModel>((Expression<Func<RouteItemModel>>) (() => this.SelectedRouteItem));
+      return this.GetProperty<RouteItemModel>(() => this.SelectedRouteItem);
     }
     set
     {
@@ -564,11 +559,11 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<ObservableCollection<CalcedRouteItemModel>>((Expression<Func<ObservableCollection<CalcedRouteItemModel>>>) (() => this.CalcedRoute));
+      return this.GetProperty<ObservableCollection<CalcedRouteItemModel>>(() => this.CalcedRoute);
     }
     set
     {
-      this.SetValue<ObservableCollection<CalcedRouteItemModel>>(value, (System.Action) (() => this.RaisePropertiesChanged("HasRouteWaypoints")), nameof (CalcedRoute));
+      this.SetValue<ObservableCollection<CalcedRouteItemModel>>(value, () => this.RaisePropertiesChanged("HasRouteWaypoints"), nameof (CalcedRoute));
     }
   }
 
@@ -576,7 +571,7 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<RouteLegItemModel>((Expression<Func<RouteLegItemModel>>) (() => this.SelectedLegItem));
+      return this.GetProperty<RouteLegItemModel>(() => this.SelectedLegItem);
     }
     set
     {
@@ -588,7 +583,7 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<RouteItineraryItemModel>((Expression<Func<RouteItineraryItemModel>>) (() => this.SelectedItineraryItem));
+      return this.GetProperty<RouteItineraryItemModel>(() => this.SelectedItineraryItem);
     }
     set
     {
@@ -600,11 +595,11 @@ public class MapLocationViewModel : DataViewModelBase
   {
     get
     {
-      return this.GetProperty<ObservableCollection<MapPolyline>>((Expression<Func<ObservableCollection<MapPolyline>>>) (() => this.RouteLocations));
+      return this.GetProperty<ObservableCollection<MapPolyline>>(() => this.RouteLocations);
     }
     set
     {
-      this.SetProperty<ObservableCollection<MapPolyline>>((Expression<Func<ObservableCollection<MapPolyline>>>) (() => this.RouteLocations), value);
+      this.SetProperty<ObservableCollection<MapPolyline>>(() => this.RouteLocations, value);
     }
   }
 
@@ -671,7 +666,7 @@ public class MapLocationViewModel : DataViewModelBase
 
   public BingTravelMode RoutingMode
   {
-    get => this.GetProperty<BingTravelMode>((Expression<Func<BingTravelMode>>) (() => this.RoutingMode));
+    get => this.GetProperty<BingTravelMode>(() => this.RoutingMode);
     set
     {
       this.SetValue<BingTravelMode>(value, new System.Action(this.RoutingModeChanged), nameof (RoutingMode));
@@ -680,7 +675,7 @@ public class MapLocationViewModel : DataViewModelBase
 
   public BingRouteOptimization RoutingOptimization
   {
-    get => this.GetProperty<BingRouteOptimization>((Expression<Func<BingRouteOptimization>>) (() => this.RoutingOptimization));
+    get => this.GetProperty<BingRouteOptimization>(() => this.RoutingOptimization);
     set => this.SetValue<BingRouteOptimization>(value, new System.Action(this.RoutingOptimizationChanged), nameof (RoutingOptimization));
   }
 
@@ -771,6 +766,6 @@ public class MapLocationViewModel : DataViewModelBase
     // The corners form the northwest and southeast of the region, and 0.15 is passed along as
     // padding. ZoomToRegion has no null guard here, so it must be assigned before any selection
     // that carries a region.
-    this.ZoomToRegion((CoordPoint) new GeoPoint(ZoomRegion.NorthLatitude, ZoomRegion.WestLongitude), (CoordPoint) new GeoPoint(ZoomRegion.SouthLatitude, ZoomRegion.EastLongitude), 0.15000000596046448);
+    this.ZoomToRegion(new GeoPoint(ZoomRegion.NorthLatitude, ZoomRegion.WestLongitude), new GeoPoint(ZoomRegion.SouthLatitude, ZoomRegion.EastLongitude), 0.15000000596046448);
   }
 }
