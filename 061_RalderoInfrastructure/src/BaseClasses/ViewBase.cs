@@ -26,7 +26,7 @@ namespace Raldero.Infrastructure.BaseClasses
         // Felder
         public static readonly DependencyProperty VerticalScrollBarVisibilityProperty = DependencyProperty.Register("VerticalScrollBarVisibility", typeof (ScrollBarVisibility), typeof (ViewBase), new PropertyMetadata((object) ScrollBarVisibility.Auto, new PropertyChangedCallback (OnVerticalScrollBarVisibilityChanged)));
         public static readonly DependencyProperty HorizontalScrollBarVisibilityProperty = DependencyProperty.Register("HorizontalScrollBarVisibility", typeof(ScrollBarVisibility), typeof(ViewBase), new PropertyMetadata((object)ScrollBarVisibility.Auto, new PropertyChangedCallback (OnHorizontalScrollBarVisibilityChanged)));
-        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof (string), typeof (ViewBase), new PropertyMetadata((object) null, new PropertyChangedCallback (OnCaptionChanged)));
+        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof (string), typeof (ViewBase), new PropertyMetadata(null, new PropertyChangedCallback (OnCaptionChanged)));
         public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register("IsActive", typeof(bool), typeof(ViewBase), new PropertyMetadata((object)false, new PropertyChangedCallback (OnIsActivChanged)));
         private static bool IsRedirecting;
 
@@ -54,10 +54,10 @@ namespace Raldero.Infrastructure.BaseClasses
         {
             // Derived views use the ViewBase style unless they override the default style key
             // themselves.
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (ViewBase), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (ViewBase)));
+            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (ViewBase), new FrameworkPropertyMetadata(typeof (ViewBase)));
             // Arrow and Tab focus navigation wraps around inside the view instead of leaving it.
-            KeyboardNavigation.DirectionalNavigationProperty.OverrideMetadata(typeof (ViewBase), (PropertyMetadata) new FrameworkPropertyMetadata((object) KeyboardNavigationMode.Cycle));
-            KeyboardNavigation.TabNavigationProperty.OverrideMetadata(typeof (ViewBase), (PropertyMetadata) new FrameworkPropertyMetadata((object) KeyboardNavigationMode.Cycle));
+            KeyboardNavigation.DirectionalNavigationProperty.OverrideMetadata(typeof (ViewBase), new FrameworkPropertyMetadata((object) KeyboardNavigationMode.Cycle));
+            KeyboardNavigation.TabNavigationProperty.OverrideMetadata(typeof (ViewBase), new FrameworkPropertyMetadata((object) KeyboardNavigationMode.Cycle));
         }
 
         public ViewBase()
