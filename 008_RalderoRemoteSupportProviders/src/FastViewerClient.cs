@@ -27,14 +27,12 @@ namespace Raldero.RemoteSupport.Providers
 
         public async Task<Process> StartMasterSession(SimpleCreateConferenceResponse session)
         {
-            Process response = await StartSession(session.masterUrl);
-            return response;
+            return await StartSession(session.masterUrl);
 		}
 
 		public async Task<Process> StartClientSession(SimpleCreateConferenceResponse session)
 		{
-			Process response = await StartSession(session.participantUrl);
-            return response;
+			return await StartSession(session.participantUrl);
 		}
 
 		public async Task<Process> StartSession(string Address)
@@ -95,15 +93,13 @@ namespace Raldero.RemoteSupport.Providers
 				Theme = Theme
             };
 
-            SimpleCreateConferenceResponse response = await SimpleCreateConference(request);
-			return response;
+            return await SimpleCreateConference(request);
         }
 
 		public async Task<SimpleCreateConferenceResponse> SimpleCreateConference(SimpleCreateConferenceRequest SessionData)
 		{
 			SimpleCreateConference request = new SimpleCreateConference();
-			SimpleCreateConferenceResponse response = await request.Send(SessionData);
-			return response;
+			return await request.Send(SessionData);
 		}
 
         public async Task<SimpleUpdateConferenceResponse> SimpleUpdateConference(
@@ -126,15 +122,13 @@ namespace Raldero.RemoteSupport.Providers
 		        Theme = Theme
 	        };
 
-	        SimpleUpdateConferenceResponse response = await SimpleUpdateConference(request);
-	        return response;
+	        return await SimpleUpdateConference(request);
         }
 
         public async Task<SimpleUpdateConferenceResponse> SimpleUpdateConference(SimpleUpdateConferenceRequest SessionData)
         {
 	        SimpleUpdateConference request = new SimpleUpdateConference();
-	        SimpleUpdateConferenceResponse response = await request.Send(SessionData);
-	        return response;
+	        return await request.Send(SessionData);
         }
 
         public async Task<SimpleRegenerateConferenceResponse> SimpleRegenerateConference(Guid Guid)
@@ -151,8 +145,7 @@ namespace Raldero.RemoteSupport.Providers
         public async Task<SimpleRegenerateConferenceResponse> SimpleRegenerateConference(SimpleRegenerateConferenceRequest SessionData)
         {
 	        SimpleRegenerateConference request = new SimpleRegenerateConference();
-	        SimpleRegenerateConferenceResponse response = await request.Send(SessionData);
-	        return response;
+	        return await request.Send(SessionData);
         }
 
         public async Task<SimpleDeleteConferenceResponse> SimpleDeleteConference(Guid Guid)
@@ -169,8 +162,7 @@ namespace Raldero.RemoteSupport.Providers
         public async Task<SimpleDeleteConferenceResponse> SimpleDeleteConference(SimpleDeleteConferenceRequest SessionData)
         {
 	        SimpleDeleteConference request = new SimpleDeleteConference();
-	        SimpleDeleteConferenceResponse response = await request.Send(SessionData);
-	        return response;
+	        return await request.Send(SessionData);
         }
 
         public async Task<SimpleGetConferenceStateResponse> SimpleGetConferenceState(Guid Guid)
@@ -187,8 +179,7 @@ namespace Raldero.RemoteSupport.Providers
         public async Task<SimpleGetConferenceStateResponse> SimpleGetConferenceState(SimpleGetConferenceStateRequest SessionData)
         {
 	        SimpleGetConferenceState request = new SimpleGetConferenceState();
-	        SimpleGetConferenceStateResponse response = await request.Send(SessionData);
-	        return response;
+	        return await request.Send(SessionData);
         }
 
         public async Task<SimpleTerminateConferenceResponse> SimpleTerminateConference(Guid Guid)
@@ -205,8 +196,7 @@ namespace Raldero.RemoteSupport.Providers
         public async Task<SimpleTerminateConferenceResponse> SimpleTerminateConference(SimpleTerminateConferenceRequest SessionData)
         {
             SimpleTerminateConference request = new SimpleTerminateConference();
-	        SimpleTerminateConferenceResponse response = await request.Send(SessionData);
-	        return response;
+	        return await request.Send(SessionData);
         }
     }
 }

@@ -169,26 +169,22 @@ namespace Priletra.renvaren
 
 		internal async Task<String> GetVersion()
 		{
-			string result = await SendRequest("GET", "rest/version/schow/{user}");
-			return result;
+			return await SendRequest("GET", "rest/version/schow/{user}");
 		}
 
 		internal async Task<string> GetLog()
 		{
-			string result = await SendRequest("GET", "rest/loging/log/{user}");
-			return result;
+			return await SendRequest("GET", "rest/loging/log/{user}");
 		}
 
 		internal async Task<string> GetExceptions()
 		{
-			string result = await SendRequest("GET", "rest/loging/logExeption/{user}");
-			return result;
+			return await SendRequest("GET", "rest/loging/logExeption/{user}");
 		}
 
 		internal async Task<string> StartImportFiles()
 		{
-			string result = await SendRequest("GET", "rest/import/importFiles/{user}");
-			return result;
+			return await SendRequest("GET", "rest/import/importFiles/{user}");
 		}
 
 		internal async Task<IEnumerable<TransferFile>> GetDownloadListAsync()
@@ -279,8 +275,7 @@ namespace Priletra.renvaren
 					headers.Headers.Add("Content-Length", File.SourceBuffer.Length.ToString());
 					formData.Add(headers, "file", File.Name);
 				}
-				byte[] buffer = await formData.ReadAsByteArrayAsync();
-				return buffer;
+				return await formData.ReadAsByteArrayAsync();
 			}
 		}
 

@@ -36,8 +36,7 @@ namespace Priletra.renvaren
                 Password.AppendChar(c);
             }
             var MyConnection = new Connection(System.Environment.GetEnvironmentVariable("RENVAREN_URL") ?? "https://jobmatching.example/crm-demo-ws/", "crm-demo", "demo-ws", Password);
-            var MyWebClient = new Client(MyConnection);
-            return MyWebClient;
+            return new Client(MyConnection);
         }
     }
 }

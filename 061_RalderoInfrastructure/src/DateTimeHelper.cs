@@ -154,8 +154,7 @@ namespace Raldero.Infrastructure {
         /// <param name="Month">The given month.</param>
         /// <returns></returns>
         public static DateTime FirstDayInMonth(int Year, int Month) {
-            DateTime ReturnValue = new DateTime(Year, Month, 1);
-            return ReturnValue;
+            return new DateTime(Year, Month, 1);
         }
 
         /// <summary>

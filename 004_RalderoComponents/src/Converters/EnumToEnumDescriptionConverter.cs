@@ -44,8 +44,7 @@ namespace Raldero.Components.Converters
 				{
 					var fi = ((Type)parameter).GetField(val.ToString());
 					var Attributes = (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
-					var str = (Attributes.Length > 0) && (!string.IsNullOrEmpty(Attributes[0].Description)) ? Attributes[0].Description : Enum.GetName((Type)parameter, val);
-					return str;
+					return (Attributes.Length > 0) && (!string.IsNullOrEmpty(Attributes[0].Description)) ? Attributes[0].Description : Enum.GetName((Type)parameter, val);
 				}
 			}
 

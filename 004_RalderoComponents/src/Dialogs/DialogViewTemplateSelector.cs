@@ -20,8 +20,7 @@ namespace Raldero.Components.Dialogs
             if (item == null) return base.SelectTemplate(item, container);
 
             // Zugehöriges DataTemplate holen
-            var Template = Templates.Where(d => (Type)d.DataType == item.GetType()).SingleOrDefault();
-            return Template;
+            return Templates.Where(d => (Type)d.DataType == item.GetType()).SingleOrDefault();
         }
     }
 }

@@ -50,8 +50,7 @@ public class InToAggregatePatcher : ClientCriteriaLazyPatcherBase.AggregatesComm
 
                 // Parsing builds text such as FieldName[[DataItemId] In (1, 2)], an aggregate that
                 // is true when any nested element matches.
-                var newCriteria = CriteriaOperator.Parse(FieldName + "[" + newInOp + "]");
-                return newCriteria;
+                return CriteriaOperator.Parse(FieldName + "[" + newInOp + "]");
             }
         }
         return op;
@@ -76,8 +75,7 @@ public class InToAggregatePatcher : ClientCriteriaLazyPatcherBase.AggregatesComm
 
                 var newInOp = new InOperator(new OperandProperty(DataItemId), newOperands);
 
-                var newCriteria = CriteriaOperator.Parse(FieldName + "[" + newInOp + "]");
-                return newCriteria;
+                return CriteriaOperator.Parse(FieldName + "[" + newInOp + "]");
             }
         }
         return op;

@@ -101,8 +101,7 @@ namespace Raldero.Components.Miscellaneous
         {
             // Throws if IconTemplate is null, which BuildIconTemplate returns for unknown keys.
             var content = IconTemplate.LoadContent() as UIElement;
-            var target = UiElementToDrawingImageConverter.CaptureVisual(content, Size.Width, Size.Height, Margin);
-            return target;
+            return UiElementToDrawingImageConverter.CaptureVisual(content, Size.Width, Size.Height, Margin);
         }
 
     }

@@ -24,8 +24,7 @@ public class IconKeyToDataTemplateConverter : IValueConverter
     }
     DataTemplate GetIconFromKey(string key, bool UseSmall)
     {
-        DataTemplate result = IconHelper.BuildIconTemplate(key, UseSmall, false, 24);
-        return result;
+        return IconHelper.BuildIconTemplate(key, UseSmall, false, 24);
     }
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {

@@ -31,8 +31,7 @@ public class IconKeyToImageSourceConverter : IValueConverter
             return null;
         // Small icons render at 16 by 16, all others at 32 by 32, each passed a uniform 2.0
         // thickness.
-        ImageSource displayedImageSource = IconHelper.CreateImageFromDataTemplate(dataTemplateFromDataSource, UseSmall ? new Size(16, 16) : new Size(32, 32), new Thickness(2.0));
-        return displayedImageSource;
+        return IconHelper.CreateImageFromDataTemplate(dataTemplateFromDataSource, UseSmall ? new Size(16, 16) : new Size(32, 32), new Thickness(2.0));
     }
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {

@@ -549,8 +549,7 @@ namespace Raldero.Components.SpreadsheetControl
 			// all controls. The reverse direction looks up the key for a themed colour, so
 			// restoring gives back the exact original rather than running the conversion again. A
 			// null colour is treated as the default Color.
-			Color result = invert ? themeColorsMapping.GetKey(color.GetValueOrDefault()) : themeColorsMapping.GetOrAdd(color.GetValueOrDefault(), c => ColorHelper.GetThemedColor(c, true));
-			return result;
+			return invert ? themeColorsMapping.GetKey(color.GetValueOrDefault()) : themeColorsMapping.GetOrAdd(color.GetValueOrDefault(), c => ColorHelper.GetThemedColor(c, true));
 		}
 		bool IsColorToProceed(Color color)
 		{

@@ -435,8 +435,7 @@ public class VacancyControl : DevExpress.Xpf.Grid.GridControl
         var endDate = Period.End;
         var startDate = Period.Start;
         // Whole days only; e.g. a period from the 1st to the 31st at midnight gives 30.
-        var periodDays = (endDate - startDate).Days;
-        return periodDays;
+        return (endDate - startDate).Days;
     }
 
     private DateTime[] GetDateTimeSeriesInDays()

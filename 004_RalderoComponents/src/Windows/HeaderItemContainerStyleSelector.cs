@@ -19,8 +19,7 @@ public class HeaderItemContainerStyleSelector : StyleSelector
         // A null or empty ResourceKey means no custom style.
         if (item != null && container != null && !string.IsNullOrEmpty(item.ResourceKey))
         {
-            var style = container.TryFindResource(item.ResourceKey) as Style;
-            return style;
+            return container.TryFindResource(item.ResourceKey) as Style;
         }
         return null;
     }

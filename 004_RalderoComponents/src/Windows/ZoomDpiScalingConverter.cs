@@ -27,14 +27,12 @@ namespace Raldero.Components.Windows
 		/// </summary>
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			double val = System.Convert.ToDouble(value);
-			return val;
+			return System.Convert.ToDouble(value);
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			double val = System.Convert.ToDouble(value);
-			return val;
+			return System.Convert.ToDouble(value);
 		}
 	}
 }

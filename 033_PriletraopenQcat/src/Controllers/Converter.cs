@@ -38,8 +38,7 @@ namespace Priletra.openQcat.Controllers {
         /// </summary>
         internal static string[] Suchworte(string SerializedString) {
             if(SerializedString is null) return null;
-            string[] Stichwort = SerializedString.Split(';');
-            return Stichwort;
+            return SerializedString.Split(';');
         }
     }
 }

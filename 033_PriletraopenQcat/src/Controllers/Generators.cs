@@ -73,8 +73,7 @@ namespace Priletra.openQcat.Controllers {
         /// </summary>
         public static UploadOpenqPortTypeClient CreateClient() {
             // The endpoint is the constant address of the portal's upload service; KURSNET_URL replaces it (a local stand-in).
-            UploadOpenqPortTypeClient Client = new UploadOpenqPortTypeClient(GetChannelCustomBinding(), new System.ServiceModel.EndpointAddress(Environment.GetEnvironmentVariable("KURSNET_URL") ?? EndpointAddress));
-            return Client;
+            return new UploadOpenqPortTypeClient(GetChannelCustomBinding(), new System.ServiceModel.EndpointAddress(Environment.GetEnvironmentVariable("KURSNET_URL") ?? EndpointAddress));
         }
     }
 }

@@ -102,8 +102,7 @@ namespace Raldero.connect.core.Clients
         var response = await PostAsync(uri, content);
         if (!response.IsSuccessStatusCode)
             return null;
-        var resultString = await (response.Content.ReadAsStringAsync());
-        return resultString;
+        return await (response.Content.ReadAsStringAsync());
     }
 
 
@@ -221,8 +220,7 @@ namespace Raldero.connect.core.Clients
         string uri = $"{ServiceAddress}/ErrorMessage/send/";
 
         var content = new StringContent(JsonSerializer.Serialize(Message), new UTF8Encoding(), "application/json");
-        var response = await PostAsync(uri, content);
-        return response;
+        return await PostAsync(uri, content);
     }
 
 
@@ -233,8 +231,7 @@ namespace Raldero.connect.core.Clients
 
         var content = new StringContent(JsonSerializer.Serialize(Message), new UTF8Encoding(), "application/json");
 
-        var response = await PostAsync(uri, content);
-        return response;
+        return await PostAsync(uri, content);
     }
 
     public async Task<IEnumerable<EmawEntry>> GetEmawEntries(EmawQuery QueryParameter)

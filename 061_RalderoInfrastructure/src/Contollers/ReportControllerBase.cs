@@ -120,8 +120,7 @@ public abstract class ReportControllerBase
                 // EvaluateResponseAsync only receives success codes.
                 response.EnsureSuccessStatusCode();
 
-                var result = await EvaluateResponseAsync(response);
-                return result;
+                return await EvaluateResponseAsync(response);
             }
         }
         catch (Exception ex)

@@ -24,13 +24,11 @@ public class ScalingColumnHeaderDockPanel : ColumnHeaderDockPanel
     protected override Size MeasureOverride(Size constraint)
     {
         // Measure and arrange pass straight through to the base panel.
-        var result = base.MeasureOverride(constraint);
-        return result;
+        return base.MeasureOverride(constraint);
     }
 
     protected override Size ArrangeOverride(Size finalSize)
     {
-        var result = base.ArrangeOverride(finalSize);
-        return result;
+        return base.ArrangeOverride(finalSize);
     }
 }

@@ -101,8 +101,7 @@ namespace Raldero.Update.Client.Shell
             if (!result)
                 return [];
 
-            var appResult = await CheckHasUpdateAsync(CommandLineArgs.CheckProducts);
-            return appResult;
+            return await CheckHasUpdateAsync(CommandLineArgs.CheckProducts);
         }
 
         private async Task<string[]> CheckHasUpdateAsync(Dictionary<string, Version> checkProducts)
@@ -522,8 +521,7 @@ namespace Raldero.Update.Client.Shell
             }
 
             uriBuilder.Query = query.ToString();
-            var result = await LoadAvailableProductsCore(uriBuilder.ToString());
-            return result;
+            return await LoadAvailableProductsCore(uriBuilder.ToString());
         }
 
         [ExcludeFromCodeCoverage]
@@ -913,8 +911,7 @@ namespace Raldero.Update.Client.Shell
             {
                 try
                 {
-                    var result = await new HttpReader().GetJsonData(Settings.CoreEndpointsAddress);
-                    return result;
+                    return await new HttpReader().GetJsonData(Settings.CoreEndpointsAddress);
                 }
                 catch (Exception ex)
                 {

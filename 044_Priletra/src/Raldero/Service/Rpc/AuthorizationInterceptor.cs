@@ -46,8 +46,7 @@ namespace Raldero.Service.Rpc
         /// </summary>
         public async override Task<TResponse> UnaryServerHandler<TRequest, TResponse>(TRequest request, ServerCallContext context, UnaryServerMethod<TRequest, TResponse> continuation)
         {
-            var result = await base.UnaryServerHandler(request, context, continuation);
-            return result;
+            return await base.UnaryServerHandler(request, context, continuation);
         }
 
         public override AsyncClientStreamingCall<TRequest, TResponse> AsyncClientStreamingCall<TRequest, TResponse>(ClientInterceptorContext<TRequest, TResponse> context, AsyncClientStreamingCallContinuation<TRequest, TResponse> continuation)

@@ -35,8 +35,7 @@ namespace Raldero.Update.Client.Shell.Models
                 if (response.IsSuccessStatusCode)
                 {
                     await using var stream = await response.Content.ReadAsStreamAsync();
-                    var node = await JsonNode.ParseAsync(stream);
-                    return node;
+                    return await JsonNode.ParseAsync(stream);
                 }
 
                 throw new HttpRequestException("Error requesting endpoint.", null, response.StatusCode);
@@ -61,8 +60,7 @@ namespace Raldero.Update.Client.Shell.Models
                     await using var stream = await response.Content.ReadAsStreamAsync();
                     // Web defaults match camelCase property names case-insensitively; a JSON null
                     // body yields a null array.
-                    var node = await JsonSerializer.DeserializeAsync<AllowedWorkstationProperty[]>(stream, JsonSerializerOptions.Web);
-                    return node;
+                    return await JsonSerializer.DeserializeAsync<AllowedWorkstationProperty[]>(stream, JsonSerializerOptions.Web);
                 }
 
                 throw new HttpRequestException("Error requesting endpoint.", null, response.StatusCode);
@@ -91,8 +89,7 @@ namespace Raldero.Update.Client.Shell.Models
                 if (response.IsSuccessStatusCode)
                 {
                     await using var stream = await response.Content.ReadAsStreamAsync();
-                    var node = await JsonSerializer.DeserializeAsync<UpdateEntryModel[]>(stream, JsonSerializerOptions.Web);
-                    return node;
+                    return await JsonSerializer.DeserializeAsync<UpdateEntryModel[]>(stream, JsonSerializerOptions.Web);
                 }
 
                 throw new HttpRequestException("Error requesting endpoint.", null, response.StatusCode);
