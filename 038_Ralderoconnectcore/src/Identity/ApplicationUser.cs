@@ -28,58 +28,58 @@ namespace Raldero.connect.core.Identity
 
         public ApplicationUser(ClaimsPrincipal CP)
         {
-            Id = CP.FindFirstValue2("sub");
-            UserName = CP.FindFirstValue2("UserName");
-            NormalizedUserName = CP.FindFirstValue2("NormalizedUserName");
-            Acronym = CP.FindFirstValue2("Acronym");
-            Firstname = CP.FindFirstValue2("Firstname");
-            Lastname = CP.FindFirstValue2("Lastname");
-            Salutation = CP.FindFirstValue2("Salutation");
-            Title = CP.FindFirstValue2("Title");
-            FullName = CP.FindFirstValue2("FullName");
-            CustomerName = CP.FindFirstValue2("CustomerName");
-            DbLongname = CP.FindFirstValue2("DbLongname");
-            DbShortname = CP.FindFirstValue2("DbShortname");
-            DbNo = CP.FindFirstValue2("DbNo");
-            DbName = CP.FindFirstValue2("DbName");
-            ClientName = CP.FindFirstValue2("ClientName");
-            ActivationNumber = CP.FindFirstValue2("ActivationNumber");
-            ActivationPassword = CP.FindFirstValue2("ActivationPassword");
-            CN = CP.FindFirstValue2("CN");
+            Id = CP.FindFirstClaimValue("sub");
+            UserName = CP.FindFirstClaimValue("UserName");
+            NormalizedUserName = CP.FindFirstClaimValue("NormalizedUserName");
+            Acronym = CP.FindFirstClaimValue("Acronym");
+            Firstname = CP.FindFirstClaimValue("Firstname");
+            Lastname = CP.FindFirstClaimValue("Lastname");
+            Salutation = CP.FindFirstClaimValue("Salutation");
+            Title = CP.FindFirstClaimValue("Title");
+            FullName = CP.FindFirstClaimValue("FullName");
+            CustomerName = CP.FindFirstClaimValue("CustomerName");
+            DbLongname = CP.FindFirstClaimValue("DbLongname");
+            DbShortname = CP.FindFirstClaimValue("DbShortname");
+            DbNo = CP.FindFirstClaimValue("DbNo");
+            DbName = CP.FindFirstClaimValue("DbName");
+            ClientName = CP.FindFirstClaimValue("ClientName");
+            ActivationNumber = CP.FindFirstClaimValue("ActivationNumber");
+            ActivationPassword = CP.FindFirstClaimValue("ActivationPassword");
+            CN = CP.FindFirstClaimValue("CN");
             if (string.IsNullOrEmpty(CN))
             {
                 // Falls back to the scoped connection-string claim when the short "CN" claim is
                 // absent or empty.
-                CN = CP.FindFirstValue2(QlScopes.QlDbConnectionString);
+                CN = CP.FindFirstClaimValue(QlScopes.QlDbConnectionString);
             }
-            Email = CP.FindFirstValue2("Email");
-            NormalizedEmail = CP.FindFirstValue2("NormalizedEmail");
+            Email = CP.FindFirstClaimValue("Email");
+            NormalizedEmail = CP.FindFirstClaimValue("NormalizedEmail");
             // Both confirmations are always set to true and are never read from claims.
             EmailConfirmed = true;
-            PhoneNumber = CP.FindFirstValue2("PhoneNumber");
+            PhoneNumber = CP.FindFirstClaimValue("PhoneNumber");
             PhoneNumberConfirmed = true;
-            Mobilephone = CP.FindFirstValue2("Mobilephone");
-            Fax = CP.FindFirstValue2("Fax");
+            Mobilephone = CP.FindFirstClaimValue("Mobilephone");
+            Fax = CP.FindFirstClaimValue("Fax");
             // A failed TryParse writes 0 or false into the field, so an invalid claim cannot be
             // told apart from a missing one.
-            int.TryParse(CP.FindFirstValue2("UserId"), out userId);
-            int.TryParse(CP.FindFirstValue2("CustomerNo"), out customerNo);
-            int.TryParse(CP.FindFirstValue2("DbId"), out dbId);
-            int.TryParse(CP.FindFirstValue2("ClientId"), out clientId);
-            int.TryParse(CP.FindFirstValue2("PrivacyPermissionLevel"), out privacyPermissionLevel);
+            int.TryParse(CP.FindFirstClaimValue("UserId"), out userId);
+            int.TryParse(CP.FindFirstClaimValue("CustomerNo"), out customerNo);
+            int.TryParse(CP.FindFirstClaimValue("DbId"), out dbId);
+            int.TryParse(CP.FindFirstClaimValue("ClientId"), out clientId);
+            int.TryParse(CP.FindFirstClaimValue("PrivacyPermissionLevel"), out privacyPermissionLevel);
             // Type becomes the enum's zero value when the claim is missing or unknown.
-            Enum.TryParse(CP.FindFirstValue2("Type"), out type);
-            bool.TryParse(CP.FindFirstValue2("IsGlobalAdmin"), out isGlobalAdmin);
-            bool.TryParse(CP.FindFirstValue2("IsClientAdmin"), out isClientAdmin);
-            bool.TryParse(CP.FindFirstValue2("IsSeltaniaSupport"), out isSeltaniaSupport);
+            Enum.TryParse(CP.FindFirstClaimValue("Type"), out type);
+            bool.TryParse(CP.FindFirstClaimValue("IsGlobalAdmin"), out isGlobalAdmin);
+            bool.TryParse(CP.FindFirstClaimValue("IsClientAdmin"), out isClientAdmin);
+            bool.TryParse(CP.FindFirstClaimValue("IsSeltaniaSupport"), out isSeltaniaSupport);
 
-            if (DateTime.TryParse(CP.FindFirstValue2("CreateDate"), out var cd))
+            if (DateTime.TryParse(CP.FindFirstClaimValue("CreateDate"), out var cd))
             {
                 CreateDate = cd;
             }
             // Throws FormatException on a malformed ClientAccess claim, which aborts the whole
             // constructor.
-            ClientAccess = ModelHelper.GetClientInfo(CP.FindFirstValue2("ClientAccess"));
+            ClientAccess = ModelHelper.GetClientInfo(CP.FindFirstClaimValue("ClientAccess"));
 
             // SingleOrDefault throws when more than one Gender claim is present; the other fields
             // use the first match.
@@ -88,10 +88,10 @@ namespace Raldero.connect.core.Identity
                 Gender = res;
             }
 
-            ExtRefreshToken = CP.FindFirstValue2("ExtRefreshToken");
+            ExtRefreshToken = CP.FindFirstClaimValue("ExtRefreshToken");
             // The parsed DateTime is converted implicitly to DateTimeOffset, using the local
             // offset unless the string gives one.
-            if (DateTime.TryParse(CP.FindFirstValue2("ExtRtExpiresAt"), out var exp)) {
+            if (DateTime.TryParse(CP.FindFirstClaimValue("ExtRtExpiresAt"), out var exp)) {
                 ExtRtExpiresAt = exp;
             }
         }
@@ -147,7 +147,7 @@ namespace Raldero.connect.core.Identity
         /// <summary>
         /// Returns null for a missing claim; a null principal throws.
         /// </summary>
-        public static string FindFirstValue2(this ClaimsPrincipal principal, string type) {
+        public static string FindFirstClaimValue(this ClaimsPrincipal principal, string type) {
             return principal.FindFirst(type)?.Value;
         }
     }

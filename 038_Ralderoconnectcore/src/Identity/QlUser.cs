@@ -33,28 +33,28 @@ namespace Raldero.connect.core.Identity
 
         public QlUser(ClaimsPrincipal CP)
         {
-            Id = CP.FindFirstValue2("sub");
-            UserName = CP.FindFirstValue2("UserName");
-            Acronym = CP.FindFirstValue2("Acronym");
+            Id = CP.FindFirstClaimValue("sub");
+            UserName = CP.FindFirstClaimValue("UserName");
+            Acronym = CP.FindFirstClaimValue("Acronym");
             // Custom name claims take priority; the standard OpenID given_name and family_name
             // claims are only a fallback.
-            Firstname = CP.FindFirstValue2("Firstname") ?? CP.FindFirstValue2("given_name");
-            Lastname = CP.FindFirstValue2("Lastname") ?? CP.FindFirstValue2("family_name");
-            Salutation = CP.FindFirstValue2("Salutation");
-            Title = CP.FindFirstValue2("Title");
-            FullName = CP.FindFirstValue2("FullName");
-            CustomerName = CP.FindFirstValue2("CustomerName");
-            DbLongname = CP.FindFirstValue2("DbLongname");
-            DbShortname = CP.FindFirstValue2("DbShortname");
-            DbNo = CP.FindFirstValue2("DbNo");
-            DbName = CP.FindFirstValue2("DbName");
-            ClientName = CP.FindFirstValue2("ClientName");
-            ActivationNumber = CP.FindFirstValue2("ActivationNumber");
-            ActivationPassword = CP.FindFirstValue2("ActivationPassword");
-            var cn = CP.FindFirstValue2("CN");
+            Firstname = CP.FindFirstClaimValue("Firstname") ?? CP.FindFirstClaimValue("given_name");
+            Lastname = CP.FindFirstClaimValue("Lastname") ?? CP.FindFirstClaimValue("family_name");
+            Salutation = CP.FindFirstClaimValue("Salutation");
+            Title = CP.FindFirstClaimValue("Title");
+            FullName = CP.FindFirstClaimValue("FullName");
+            CustomerName = CP.FindFirstClaimValue("CustomerName");
+            DbLongname = CP.FindFirstClaimValue("DbLongname");
+            DbShortname = CP.FindFirstClaimValue("DbShortname");
+            DbNo = CP.FindFirstClaimValue("DbNo");
+            DbName = CP.FindFirstClaimValue("DbName");
+            ClientName = CP.FindFirstClaimValue("ClientName");
+            ActivationNumber = CP.FindFirstClaimValue("ActivationNumber");
+            ActivationPassword = CP.FindFirstClaimValue("ActivationPassword");
+            var cn = CP.FindFirstClaimValue("CN");
             if (string.IsNullOrEmpty(cn))
             {
-                cn = CP.FindFirstValue2(QlScopes.QlDbConnectionString);
+                cn = CP.FindFirstClaimValue(QlScopes.QlDbConnectionString);
             }
             // The database flags come from the user-name domain and are never read from claims. A
             // null UserName leaves both flags false.
@@ -69,31 +69,31 @@ namespace Raldero.connect.core.Identity
                     CN.AppendChar(character);
                 }
             }
-            Email = CP.FindFirstValue2("Email");
-            PhoneNumber = CP.FindFirstValue2("PhoneNumber");
-            Mobilephone = CP.FindFirstValue2("Mobilephone");
-            Fax = CP.FindFirstValue2("Fax");
-            int.TryParse(CP.FindFirstValue2("UserId"), out userId);
-            int.TryParse(CP.FindFirstValue2("CustomerNo"), out customerNo);
-            int.TryParse(CP.FindFirstValue2("DbId"), out dbId);
-            int.TryParse(CP.FindFirstValue2("ClientId"), out clientId);
-            int.TryParse(CP.FindFirstValue2("PrivacyPermissionLevel"), out privacyPermissionLevel);
-            AdminGroup = int.TryParse(CP.FindFirstValue2("AdminGroup"), out var adminGroup) ? adminGroup : null;
-            Enum.TryParse(CP.FindFirstValue2("Type"), out type);
-            bool.TryParse(CP.FindFirstValue2("IsGlobalAdmin"), out isGlobalAdmin);
-            bool.TryParse(CP.FindFirstValue2("IsClientAdmin"), out isClientAdmin);
-            bool.TryParse(CP.FindFirstValue2("IsSeltaniaSupport"), out isSeltaniaSupport);
+            Email = CP.FindFirstClaimValue("Email");
+            PhoneNumber = CP.FindFirstClaimValue("PhoneNumber");
+            Mobilephone = CP.FindFirstClaimValue("Mobilephone");
+            Fax = CP.FindFirstClaimValue("Fax");
+            int.TryParse(CP.FindFirstClaimValue("UserId"), out userId);
+            int.TryParse(CP.FindFirstClaimValue("CustomerNo"), out customerNo);
+            int.TryParse(CP.FindFirstClaimValue("DbId"), out dbId);
+            int.TryParse(CP.FindFirstClaimValue("ClientId"), out clientId);
+            int.TryParse(CP.FindFirstClaimValue("PrivacyPermissionLevel"), out privacyPermissionLevel);
+            AdminGroup = int.TryParse(CP.FindFirstClaimValue("AdminGroup"), out var adminGroup) ? adminGroup : null;
+            Enum.TryParse(CP.FindFirstClaimValue("Type"), out type);
+            bool.TryParse(CP.FindFirstClaimValue("IsGlobalAdmin"), out isGlobalAdmin);
+            bool.TryParse(CP.FindFirstClaimValue("IsClientAdmin"), out isClientAdmin);
+            bool.TryParse(CP.FindFirstClaimValue("IsSeltaniaSupport"), out isSeltaniaSupport);
             // When the claim is missing, CreateDate becomes DateTime.MinValue, because TryParse
             // writes the default.
-            DateTime.TryParse(CP.FindFirstValue2("CreateDate"), out createDate);
-            ClientAccess = ModelHelper.GetClientInfo(CP.FindFirstValue2("ClientAccess"));
+            DateTime.TryParse(CP.FindFirstClaimValue("CreateDate"), out createDate);
+            ClientAccess = ModelHelper.GetClientInfo(CP.FindFirstClaimValue("ClientAccess"));
 
             // Unlike the other lookups, this throws if the Gender claim appears more than once.
             if (int.TryParse(CP.Claims.SingleOrDefault(c => c.Type == "Gender")?.Value, out var res)) {
                 Gender = res;
             }
-            ExtRefreshToken = CP.FindFirstValue2("ExtRefreshToken");
-            if (DateTime.TryParse(CP.FindFirstValue2("ExtRtExpiresAt"), out var exp)) {
+            ExtRefreshToken = CP.FindFirstClaimValue("ExtRefreshToken");
+            if (DateTime.TryParse(CP.FindFirstClaimValue("ExtRtExpiresAt"), out var exp)) {
                 ExtRtExpiresAt = exp;
             }
         }
