@@ -266,12 +266,12 @@ namespace Raldero.Infrastructure.BaseClasses
             if (LoadFilter(Data))
             {
                 //...gib das Kommando an das ViewModel weiter
-                var ViewModel1 = (DataViewModelBase) DataContext;
+                var viewModel = (DataViewModelBase) DataContext;
                 // Without a view model, InitialDataLoaded stays false, so the next request still
                 // counts as the first load.
-                if (ViewModel1 != null)
+                if (viewModel != null)
                 {
-                    ViewModel1.LoadData(Data);
+                    viewModel.LoadData(Data);
                     InitialDataLoaded = true;
                 }
             }
