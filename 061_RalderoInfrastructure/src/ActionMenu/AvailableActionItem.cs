@@ -13,14 +13,14 @@ namespace Raldero.Infrastructure.ActionMenu
     {
         #region Dependency Properties
 
-        public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(AvailableActionItem), new PropertyMetadata((object)null, new PropertyChangedCallback(OnCommandChanged)));
+        public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(AvailableActionItem), new PropertyMetadata(null, new PropertyChangedCallback(OnCommandChanged)));
         public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register("CommandParameter", typeof(object), typeof(AvailableActionItem), new PropertyMetadata((PropertyChangedCallback)null));
         public static readonly DependencyProperty CommandTargetProperty = DependencyProperty.Register("CommandTarget", typeof(IInputElement), typeof(AvailableActionItem), new PropertyMetadata((PropertyChangedCallback)null));
 
-        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(string), typeof(AvailableActionItem), new PropertyMetadata((object)null, new PropertyChangedCallback(OnCaptionChanged)));
-        public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register("Description", typeof(string), typeof(AvailableActionItem), new PropertyMetadata((object)null, new PropertyChangedCallback(OnDescriptionChanged)));
-        public static readonly DependencyProperty IconResourceNameProperty = DependencyProperty.Register("IconResourceName", typeof(string), typeof(AvailableActionItem), new PropertyMetadata((object)null, new PropertyChangedCallback(OnIconResourceNameChanged)));
-        public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof(ActionIcons?), typeof(AvailableActionItem), new PropertyMetadata((object)null, new PropertyChangedCallback(OnIconPropertyChanged)));
+        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(string), typeof(AvailableActionItem), new PropertyMetadata(null, new PropertyChangedCallback(OnCaptionChanged)));
+        public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register("Description", typeof(string), typeof(AvailableActionItem), new PropertyMetadata(null, new PropertyChangedCallback(OnDescriptionChanged)));
+        public static readonly DependencyProperty IconResourceNameProperty = DependencyProperty.Register("IconResourceName", typeof(string), typeof(AvailableActionItem), new PropertyMetadata(null, new PropertyChangedCallback(OnIconResourceNameChanged)));
+        public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof(ActionIcons?), typeof(AvailableActionItem), new PropertyMetadata(null, new PropertyChangedCallback(OnIconPropertyChanged)));
 
 
         public AvailableActionItem()
