@@ -60,11 +60,11 @@ public class MapLocationViewModel : DataViewModelBase
   public void RouteProviderLayerItemsGenerating(object sender, LayerItemsGeneratingEventArgs args)
   {
     MapPushpin[] MapPushPins = args.Items.OfType<MapPushpin>().ToArray<MapPushpin>();
-    MapPushPins.ForEach<MapPushpin>((System.Action<MapPushpin>) (x =>
+    MapPushPins.ForEach<MapPushpin>(x =>
     {
       x.MarkerTemplate = MapLocationViewModel.RouteWayPointTemplate;
       x.Information = this.Route[System.Array.IndexOf<MapPushpin>(MapPushPins, x)];
-    }));
+    });
   }
 
   public void CalculateRoute(System.Action<System.Exception> Callback)
@@ -97,7 +97,7 @@ public class MapLocationViewModel : DataViewModelBase
         this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
         throw e.Error;
       }
-      e.CalculationResult.RouteResults.OfType<BingRouteResult>().ForEach<BingRouteResult>((System.Action<BingRouteResult>) (x => this.CalcedRoute.Add(new CalcedRouteItemModel()
+      e.CalculationResult.RouteResults.OfType<BingRouteResult>().ForEach<BingRouteResult>(x => this.CalcedRoute.Add(new CalcedRouteItemModel()
       {
         Distance = x.Distance,
         BoundingBox = x.BoundingBox,
@@ -154,7 +154,7 @@ public class MapLocationViewModel : DataViewModelBase
             RouteItem = this.Route[x.Legs.IndexOf(y) + 1]
           })
         }))
-      })));
+      }));
     }
     // This runs for cancelled results too. HasRouteWaypoints then reflects whatever CalcedRoute
     // already holds, which CalculateRoute clears before each request.
@@ -255,10 +255,10 @@ public class MapLocationViewModel : DataViewModelBase
           // Every existing number shifts up by one to make room for position 1. Items with no
           // number stay without one.
           this.Route.First<RouteItemModel>().WaypointType = RouteWaypointTypes.Step;
-          this.Route.ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x =>
+          this.Route.ForEach<RouteItemModel>(x =>
           {
             x.PositionNumber++;
-          }));
+          });
         }
         this.Route.Insert(0, e2);
         break;
@@ -301,7 +301,7 @@ public class MapLocationViewModel : DataViewModelBase
   {
     this.CalcedRoute.Clear();
     List<RouteWaypoint> waypoints = new List<RouteWaypoint>();
-    this.Route.ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x => waypoints.Add(new RouteWaypoint(x.Name, x.Location))));
+    this.Route.ForEach<RouteItemModel>(x => waypoints.Add(new RouteWaypoint(x.Name, x.Location)));
     this.RouteProvider.CalculateRoute((IList<RouteWaypoint>) waypoints);
   }
 
@@ -345,11 +345,11 @@ public class MapLocationViewModel : DataViewModelBase
   /// </summary>
   public void RenumberWaypoints()
   {
-    this.Route.ForEach<RouteItemModel>((System.Action<RouteItemModel>) (x =>
+    this.Route.ForEach<RouteItemModel>(x =>
     {
       x.WaypointType = this.Route.First<RouteItemModel>() == x ? RouteWaypointTypes.Start : (this.Route.Last<RouteItemModel>() == x ? RouteWaypointTypes.End : RouteWaypointTypes.Step);
       x.PositionNumber = new int?(this.Route.IndexOf(x) + 1);
-    }));
+    });
   }
 
   public void SearchProviderWebRequest(object sender, MapWebRequestEventArgs e)
@@ -376,7 +376,7 @@ public class MapLocationViewModel : DataViewModelBase
         this.DefaultMessenger.Send<ShowSplashScreenMessage>(new ShowSplashScreenMessage(this, true));
         throw e.Error;
       }
-      e.RequestResult.SearchResults.OfType<BingLocationInformation>().ForEach<BingLocationInformation>((System.Action<BingLocationInformation>) (x => this.Locations.Add(new MapItemModel()
+      e.RequestResult.SearchResults.OfType<BingLocationInformation>().ForEach<BingLocationInformation>(x => this.Locations.Add(new MapItemModel()
       {
         Location = x.Location,
         Name = x.DisplayName,
@@ -391,7 +391,7 @@ public class MapLocationViewModel : DataViewModelBase
         CountryRegion = ((BingAddress) x.Address)?.CountryRegion,
         PostalCode = ((BingAddress) x.Address)?.PostalCode,
         EntityType = x.EntityType
-      })));
+      }));
     }
     this.RaisePropertiesChanged("HasLocations", "LocationsVisibility");
     // The first result is selected only when nothing is selected yet, so a new search never
