@@ -1,6 +1,0 @@
-namespace Priletra.life.Content.Orga.Ressourcen.Managers
-{
-    public partial class ResourceManager
-    {
-    }
-}
