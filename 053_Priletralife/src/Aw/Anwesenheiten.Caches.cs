@@ -2,7 +2,7 @@ using Priletra.life.Enumerations;
 
 namespace Priletra.life.Aw;
 
-// The two members of Anwesenheiten that Anwesenheiten.8.cs held for the other parts; that file
+// The two members of Anwesenheiten that Anwesenheiten.AbwesendeTn.cs held for the other parts; that file
 // (remote time-tracking loader) is left out of the build, its client types exist nowhere.
 public static partial class Anwesenheiten
 {

@@ -320,7 +320,7 @@ namespace Priletra.life.Managers.Permissions
 
                         (d.PersonID == null || d.PersonID == (int?)User.UserId) &&
                         (d.ZuständigkeitID != null
-                            // A right keeps its order type itself (AuftragstypID, as RightsGuard.9 reads it); for order-type pages it must be open or the active one.
+                            // A right keeps its order type itself (AuftragstypID, as SecurityManager reads it); for order-type pages it must be open or the active one.
                             ? (Zuständigkeitart != Raldero.Types.Enums.PageRightZuständigkeitart.Auftragstyp || d.AuftragstypID == null || d.AuftragstypID == aktAuftragsTypID)
                             : true)).OrderBy(k => SortRights(k)).ThenByDescending(c => c.Level);
 
