@@ -336,7 +336,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 		/// <summary>
 		/// One group of the absence overview: its kind and its entries.
 		/// </summary>
-		private class ql<T1, T2>(T1 Key, T2 Items)
+		private class FehlzeitenGroup<T1, T2>(T1 Key, T2 Items)
 		{
 			public T1 Key { get; } = Key;
 			public T2 Items { get; } = Items;
@@ -347,7 +347,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 			get
 			{
 				// Absences are grouped by Art, with each group sorted by day for the overview.
-				return Fehlzeiten.GroupBy(x => x.Art).Select(Group => new ql<string, ReisekostenBearbeitenPageFehlzeitViewModel[]>(Group.Key, Group.OrderBy(y => y.DbEntry.Tag).ToArray())).Cast<Object>().ToList();
+				return Fehlzeiten.GroupBy(x => x.Art).Select(Group => new FehlzeitenGroup<string, ReisekostenBearbeitenPageFehlzeitViewModel[]>(Group.Key, Group.OrderBy(y => y.DbEntry.Tag).ToArray())).Cast<Object>().ToList();
 			}
 		}
 		public ObservableCollection<ReisekostenBearbeitenPageFehlzeitViewModel> Fehlzeiten { get; set; } = new ObservableCollection<ReisekostenBearbeitenPageFehlzeitViewModel>();

@@ -13,38 +13,38 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 {
     internal partial class WizardOperations
     {
-        private sealed partial class gvl
+        private sealed partial class TnEditDialogClosure
         {
-            internal void bbsa()
+            internal void ShowDialog()
             {
                 // Without an active measure, the current user becomes the supervisor. Otherwise it
                 // is the first internal responsibility of kind 1, or the default value if there is
                 // none. A missing gender is stored as Unbekannt.
                 TnEditObj = new TnEditModel
                 {
-                    AlteTNV = bbrv.AktiveMaßnahme,
-                    AlteTNVStufe = bbrv.AktiveStufe,
-                    AlteAuftragsStufe = bbrv.AktAuftragsStufe,
-                    Geschlecht = (Raldero.Types.Enums.Geschlecht)(bbrv.Tn.Geschlecht ?? (int)Raldero.Types.Enums.Geschlecht.Unbekannt),
+                    AlteTNV = Context.AktiveMaßnahme,
+                    AlteTNVStufe = Context.AktiveStufe,
+                    AlteAuftragsStufe = Context.AktAuftragsStufe,
+                    Geschlecht = (Raldero.Types.Enums.Geschlecht)(Context.Tn.Geschlecht ?? (int)Raldero.Types.Enums.Geschlecht.Unbekannt),
                     NeueWerte = new NeueWerte
                     {
-                        BetreuerID = bbrv.AktiveMaßnahme != null
-                            ? bbrv.AktiveMaßnahme.Zustaendigkeiten
+                        BetreuerID = Context.AktiveMaßnahme != null
+                            ? Context.AktiveMaßnahme.Zustaendigkeiten
                                 .Where(b => b.Zustaendigkeit != null && b.Zustaendigkeit.IstIntern && b.Zustaendigkeit.InternArt == 1)
                                 .Select(b => b.MitarbeiterID).FirstOrDefault()
                             : MainModule.ActUser.UserId,
                     },
-                    IsWaiting = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.Status == (int)Teilnahmestatus.Wartet,
-                    IsAgh = bbrv.AktiveMaßnahme != null && bbrv.AktiveMaßnahme.EmawAktiv
-                        && bbrv.db.AuftraegeTypen.Where(ed => ed.Kuerzel.StartsWith("AGH") && ed.ID == bbrv.AktiveMaßnahme.Auftrag.TypID).Any(),
+                    IsWaiting = Context.AktiveMaßnahme != null && Context.AktiveMaßnahme.Status == (int)Teilnahmestatus.Wartet,
+                    IsAgh = Context.AktiveMaßnahme != null && Context.AktiveMaßnahme.EmawAktiv
+                        && Context.db.AuftraegeTypen.Where(ed => ed.Kuerzel.StartsWith("AGH") && ed.ID == Context.AktiveMaßnahme.Auftrag.TypID).Any(),
                     IsAsa = AsaPhase1,
                     IsAsaPhaseI = AsaPhase1Running,
-                    HasAghAbrechnung = bbrv.AktiveMaßnahme != null
-                        && bbrv.db.AghAbrechnungenTn.Any(x => x.TeilnahmeverlaufID == bbrv.AktiveMaßnahme.ID
+                    HasAghAbrechnung = Context.AktiveMaßnahme != null
+                        && Context.db.AghAbrechnungenTn.Any(x => x.TeilnahmeverlaufID == Context.AktiveMaßnahme.ID
                             && x.TechDaten.Geloescht == false && x.Abrechnung.TechDaten.Geloescht == false),
                     Ergebnis = Ergebnis,
-                    VerwendetStufen = bbrv.AktiveMaßnahme?.Auftrag != null && bbrv.AktiveMaßnahme.Auftrag.VerwendetStufen,
-                    Stufen = bbrv.AktiveMaßnahme?.Auftrag != null && bbrv.AktiveMaßnahme.Auftrag.VerwendetStufen
+                    VerwendetStufen = Context.AktiveMaßnahme?.Auftrag != null && Context.AktiveMaßnahme.Auftrag.VerwendetStufen,
+                    Stufen = Context.AktiveMaßnahme?.Auftrag != null && Context.AktiveMaßnahme.Auftrag.VerwendetStufen
                         ? TnStufen
                             .Where(stufe => !stufe.ID.HasValue)
                             .Select(stufe => new AuftragAbschnittModel
@@ -54,11 +54,11 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                             })
                             .ToArray()
                             : null,
-                    Standorte = bbrv.Tn == null
+                    Standorte = Context.Tn == null
                         ? null
-                        : bbrv.db.FirmenAdressen
+                        : Context.db.FirmenAdressen
                             .AsNoTracking()
-                            .Where(standort => standort.FirmaId == bbrv.MandantID &&
+                            .Where(standort => standort.FirmaId == Context.MandantID &&
                                                     standort.TechDaten.Geloescht == false)
                             .OrderBy(standort => standort.Anzeigename)
                             .Select(standort => new StandortModel
@@ -68,33 +68,33 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                                 Anschrift = standort.Anschrift
                             })
                             .ToArray(),
-                    VorMassnahmen = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, false),
-                    VorMassnahmenInkl = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, true, false),
-                    DokuMassnahmen = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
-                    DokuMassnahmenChange = WizardOperations.GetVorMaßnahmen(bbrv.TVerläufe, bbrv.AktiveMaßnahme, false, true),
-                    Teilnahmeverläufe = bbrv.TVerläufe.Select(WizardOperations.ToTvData).ToArray()
+                    VorMassnahmen = WizardOperations.GetVorMaßnahmen(Context.TVerläufe, Context.AktiveMaßnahme, false, false),
+                    VorMassnahmenInkl = WizardOperations.GetVorMaßnahmen(Context.TVerläufe, Context.AktiveMaßnahme, true, false),
+                    DokuMassnahmen = WizardOperations.GetVorMaßnahmen(Context.TVerläufe, Context.AktiveMaßnahme, false, true),
+                    DokuMassnahmenChange = WizardOperations.GetVorMaßnahmen(Context.TVerläufe, Context.AktiveMaßnahme, false, true),
+                    Teilnahmeverläufe = Context.TVerläufe.Select(WizardOperations.ToTvData).ToArray()
                 };
 
                 // Needs to run after the initializer, because it reads IsAgh set there. A measure
                 // counted as AGH is never treated as electronic exchange.
                 TnEditObj.IsEmaw =
-                    bbrv.AktiveMaßnahme != null
-                    && bbrv.AktiveMaßnahme.EmawAktiv
+                    Context.AktiveMaßnahme != null
+                    && Context.AktiveMaßnahme.EmawAktiv
                     && !TnEditObj.IsAgh
-                    && bbrv.AuftragEmawDaten?.EmawAktiv == true;
+                    && Context.AuftragEmawDaten?.EmawAktiv == true;
                 // Needs to run after IsEmaw. Automatic sending only applies where electronic
                 // exchange applies.
                 TnEditObj.IsAutoAw =
                     TnEditObj.IsEmaw
-                    && bbrv.AuftragEmawDaten?.AutoSendAW == true;
+                    && Context.AuftragEmawDaten?.AutoSendAW == true;
                 // AktiveMaßnahme is non-null here because IsAgh already requires it. Profi mode
                 // skips the check that the funding period has not yet ended. An open end date
                 // counts as still running.
                 TnEditObj.NeedsAGHAustritt =
                     TnEditObj.IsAgh
-                    && (bbrv.IsInProfiMode
-                        || bbrv.AktiveMaßnahme.FoerderZeitraum.Bis == null
-                        || DateTime.Now < bbrv.AktiveMaßnahme.FoerderZeitraum.Bis)
+                    && (Context.IsInProfiMode
+                        || Context.AktiveMaßnahme.FoerderZeitraum.Bis == null
+                        || DateTime.Now < Context.AktiveMaßnahme.FoerderZeitraum.Bis)
                     && emdata != null && emdata.ZusageAA.Erledigt
                     && !emdata.AustrittBestätigung.Erledigt
                     && !emdata.AustrittVorzeitigTräger.ID.HasValue
@@ -105,25 +105,25 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 // registration with no reply or registration yet, or, for AGH only, after a
                 // completed registration with neither acceptance nor rejection from the provider.
                 TnEditObj.NeedsRueckmeldungKontakt =
-                    bbrv.AktiveMaßnahme != null
-                    && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.IsInProfiMode
+                    Context.AktiveMaßnahme != null
+                    && Context.AktiveMaßnahme.EmawAktiv
+                    && (Context.IsInProfiMode
                         || emdata is not null
                             && (emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue && !emdata.Anmeldung.ID.HasValue
                                 || emdata.Anmeldung.Erledigt && !emdata.ZusageTräger.ID.HasValue && !emdata.AbsageTräger.ID.HasValue
                                     && TnEditObj.IsAgh));
                 // Unlike NeedsRueckmeldungKontakt, this is never true for AGH outside profi mode.
                 TnEditObj.CanSendRueckmeldungKontakt =
-                    bbrv.AktiveMaßnahme != null
-                    && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.IsInProfiMode
+                    Context.AktiveMaßnahme != null
+                    && Context.AktiveMaßnahme.EmawAktiv
+                    && (Context.IsInProfiMode
                         || emdata is not null
                             && emdata.AnmeldungKontakt.Erledigt && !emdata.RueckmeldungKontakt.ID.HasValue
                             && !TnEditObj.IsAgh);
                 TnEditObj.NeedsEintrittNichtAntritt =
-                    bbrv.AktiveMaßnahme != null
-                    && bbrv.AktiveMaßnahme.EmawAktiv
-                    && (bbrv.IsInProfiMode
+                    Context.AktiveMaßnahme != null
+                    && Context.AktiveMaßnahme.EmawAktiv
+                    && (Context.IsInProfiMode
                         || emdata is not null
                             && emdata.Anmeldung.Erledigt
                             && !emdata.Eintritt.ID.HasValue
@@ -147,10 +147,10 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 dlg = new TnMassnahmeWizardWindow
                 {
                     DataContext = TnEditObj,
-                    db = bbrv.db,
+                    db = Context.db,
                 };           
                 // The start page has to be chosen before the dialog is shown.
-                dlg.EvaluateStartPage(bbrv.StartMode, bbrv.SendCorrection);
+                dlg.EvaluateStartPage(Context.StartMode, Context.SendCorrection);
                 // A null dialog result is treated as cancelled.
                 Result = dlg.ShowDialog(false) ?? false;
                 // The edited model is read back from the dialog's DataContext, not from the object
@@ -159,17 +159,17 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             }
         }
 
-        private sealed class gvm
+        private sealed class OrdersClosure
         {
             public List<int> aufträge;
-            public WizardOperations.gvl bbsb;
+            public WizardOperations.TnEditDialogClosure DialogClosure;
         }
 
-        private sealed class gvn
+        private sealed class StageClosure
         {
             public TnEditModel.StufenwechselStufe TnStufe;
 
-            internal bool bbsc(TnEditModel.StufenwechselStufe x)
+            internal bool MatchesStage(TnEditModel.StufenwechselStufe x)
             {
                 // Matches only stages without their own ID that belong to the same order stage as
                 // TnStufe. TnStufe.AuftragsStufeID must have a value, or .Value throws.
@@ -177,16 +177,16 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
             }
         }
 
-        private sealed class gvo
+        private sealed class OrderStageClosure
         {
             public int? asid;
-            public WizardOperations.gvm bbsd;
+            public WizardOperations.OrdersClosure Orders;
         }
 
-        private sealed partial class gvp
+        private sealed partial class NewValuesClosure
         {
             public NeueWerte Neu;
-            public WizardOperations.gvl bbse;
+            public WizardOperations.TnEditDialogClosure DialogClosure;
         }
     }
 }

@@ -181,8 +181,8 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         private static void ShowTnEditDialog(WizardOperationsContext c, QlDataContext db, Teilnahmeverlauf NeueTNV, TeilnahmeverlaufsStufen NeueTNVZwischenStufe, TeilnahmeverlaufsStufen NeueTNVStufe,
             TnEditModel.StufenwechselStufe[] TnStufen, TeilnehmerEmawDaten emdata, Massnahmeergebnisse Ergebnis, bool AsaPhase1, bool AsaPhase1Running)
         {
-            var g = new gvl { bbrv = c, TnStufen = TnStufen, emdata = emdata, Ergebnis = Ergebnis, AsaPhase1 = AsaPhase1, AsaPhase1Running = AsaPhase1Running };
-            g.bbsa();
+            var g = new TnEditDialogClosure { Context = c, TnStufen = TnStufen, emdata = emdata, Ergebnis = Ergebnis, AsaPhase1 = AsaPhase1, AsaPhase1Running = AsaPhase1Running };
+            g.ShowDialog();
             c.dlg = g.dlg;
             c.Result = g.Result;
             c.TnEditObj = g.TnEditObj;
@@ -193,9 +193,9 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
         private TeilnahmeverlaufsStufen NeueTNVStufe;
         private Massnahmeergebnisse Ergebnis;
 
-        private sealed partial class gvl
+        private sealed partial class TnEditDialogClosure
         {
-            public WizardOperationsContext bbrv;
+            public WizardOperationsContext Context;
             public TnEditModel TnEditObj;
             public TnEditModel.StufenwechselStufe[] TnStufen;
             public TeilnehmerEmawDaten emdata;
