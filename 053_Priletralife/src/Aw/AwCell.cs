@@ -191,17 +191,17 @@ namespace Priletra.life.Aw
 
         #region Bemerkungen bzw Anhörungen
 
-        private string tha;
+        private string _Bemerkungen;
 
         public string Bemerkungen
         {
             get
             {
-                return tha?.Trim();
+                return _Bemerkungen?.Trim();
             }
             set
             {
-                tha = value;
+                _Bemerkungen = value;
                 PossibleChange = true;
 
                 // The page is saved at once only when BemerkungSave is set and no context overlay
@@ -223,17 +223,17 @@ namespace Priletra.life.Aw
         /// </summary>
         public bool HasBemerkungen => !String.IsNullOrWhiteSpace(Bemerkungen) || !String.IsNullOrWhiteSpace(Anhörung);
 
-        private string thb;
+        private string _Anhörung;
 
         public string Anhörung
         {
             get
             {
-                return thb?.Trim();
+                return _Anhörung?.Trim();
             }
             set
             {
-                thb = value;
+                _Anhörung = value;
                 PossibleChange = true;
 
                 // This follows the same rule as Bemerkungen: no save while the context overlay is

@@ -660,10 +660,10 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
     public List<ExternalDocumentBase> TemplateDocuments
     {
-        get => tck;
+        get => _TemplateDocuments;
         set
         {
-            tck = value;
+            _TemplateDocuments = value;
             Changed("TemplateDocuments", "UseableRecipients");
         }
     }
@@ -672,18 +672,18 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
     public ObservableCollection<ExternalDocumentBase> NewDocuments
     {
-        get => tcl;
+        get => _NewDocuments;
         set
         {
-            tcl = value;
+            _NewDocuments = value;
             Changed(nameof(NewDocuments));
         }
     }
 
     public ExternalDocumentBase NewFirstDocument => NewDocuments.FirstOrDefault();
 
-    private List<ExternalDocumentBase> tck;
-    private ObservableCollection<ExternalDocumentBase> tcl;
+    private List<ExternalDocumentBase> _TemplateDocuments;
+    private ObservableCollection<ExternalDocumentBase> _NewDocuments;
 
     public void InitializeLibrary()
     {

@@ -295,7 +295,7 @@ namespace Priletra.life.Ziele
         /// <summary>
         /// Lädt die Aufgaben dieser Zielvereinbarung als zusammengefügten Text
         /// </summary>
-        private string tes()
+        private string LoadAufgabenText()
         {
             // The context is disposed when the method returns; ToArray runs the query before that,
             // so nothing is read lazily after disposal.

@@ -23,30 +23,30 @@ namespace Priletra.life.Configurator.Tools
 {
     public class TableTool : ToolBase, IContainerTool, IColorable,ISupportTable,ISupportsTokenTool
     {
-        private DataTable tzf;
-        private SqlFieldDescription[] tzd = new SqlFieldDescription[0];
-        private HorizontalAlignment tze = HorizontalAlignment.Stretch;
-        private double tzi = double.PositiveInfinity;
-        private GridLength tzj = new GridLength(1, GridUnitType.Star);
-        private ToolCollection tzg;
-        private object tzh;
-        private bool tzm = true;
-        private object tzk;
-        private string tzn = "keine Daten vorhanden";
-        private string tzo = "Filter ergibt kein Ergebnis";
-        private string tzl;
+        private DataTable _Data;
+        private SqlFieldDescription[] _SqlMapping = new SqlFieldDescription[0];
+        private HorizontalAlignment _HorizontalAlignment = HorizontalAlignment.Stretch;
+        private double _MaxWidth = double.PositiveInfinity;
+        private GridLength _Width = new GridLength(1, GridUnitType.Star);
+        private ToolCollection _Tools;
+        private object _SelectedTool;
+        private bool _UserCanSaveSettings = true;
+        private object _SelectedItem;
+        private string _NoRecordsText = "keine Daten vorhanden";
+        private string _NoRecordsFoundText = "Filter ergibt kein Ergebnis";
+        private string _TableId;
         private bool InitialSettingsLoaded;
-        private string tzp = "Eintrag hinzufügen";
-        private string tzq = "Auswahl entfernen";
+        private string _AddButtonCaption = "Eintrag hinzufügen";
+        private string _RemoveButtonCaption = "Auswahl entfernen";
         [XmlIgnore]
         internal string _InitialSettings;
-        private Brush tzs;
-        private Brush tzt;
-        private Brush tzu;
-        private Brush tzv;
-        private Brush tzw;
+        private Brush _EditorForeground;
+        private Brush _EditorBackground;
+        private Brush _EditorBorderBrush;
+        private Brush _LabelForeground;
+        private Brush _LabelBackground;
 
-        private SubTableLayoutSettings tzr = new SubTableLayoutSettings();
+        private SubTableLayoutSettings _LayoutSettings = new SubTableLayoutSettings();
 
         public TableTool()
         {
@@ -63,10 +63,10 @@ namespace Priletra.life.Configurator.Tools
         public override Tuple<DataTemplate, DataTemplate> Icon => Enumerations.Listings.Icons["TableTool"];
         public override SqlFieldDescription[] SqlMapping
         {
-            get => tzd;
+            get => _SqlMapping;
             set
             {
-                tzd = value;
+                _SqlMapping = value;
                 Changed(nameof(SqlMapping));
             }
         }
@@ -89,7 +89,7 @@ namespace Priletra.life.Configurator.Tools
         [DisplayName("Horizontale Ausrichtung"), Category("Darstellung"),
          Description("Geben Sie hier an, wie der Inhalt ausgerichtet sein soll. \"gestreckt\" ist der Standard. Dies hat nur Auswirkung, wenn die Breite des Kontainers begrenzt und auf dem Bildschirm mehr Platz ist."),
          DefaultValue(HorizontalAlignment.Stretch), PropertyEditor("AllowedToolValuesEnumTemplate")]
-        public HorizontalAlignment HorizontalAlignment { get => tze; set { tze = value; Changed(nameof(HorizontalAlignment)); } }
+        public HorizontalAlignment HorizontalAlignment { get => _HorizontalAlignment; set { _HorizontalAlignment = value; Changed(nameof(HorizontalAlignment)); } }
         [Browsable(false)] public override bool SupportsDisplayInTable { get; }
         [Browsable(false)] public override bool SupportsUseInTable { get; }
 
@@ -113,11 +113,11 @@ namespace Priletra.life.Configurator.Tools
         [Browsable(false), XmlIgnore]
         public DataTable Data
         {
-            get => tzf;
+            get => _Data;
             set
             {
                 ((DataControlBase)(UiInstance as GridControl))?.BeginDataUpdate();
-                tzf = value;
+                _Data = value;
                 Changed();
                 ((DataControlBase)(UiInstance as GridControl))?.EndDataUpdate();
             }
@@ -133,12 +133,12 @@ namespace Priletra.life.Configurator.Tools
                 // The collection is created lazily, and its change handler is attached exactly
                 // once. Because of this, every add or remove refreshes the has-tools flags and the
                 // table columns, and notifies the page.
-                if (tzg == null)
+                if (_Tools == null)
                 {
-                    tzg = new ToolCollection();
-                    tzg.CollectionChanged += ToolsCollectionChanged;
+                    _Tools = new ToolCollection();
+                    _Tools.CollectionChanged += ToolsCollectionChanged;
                 }
-                return tzg;
+                return _Tools;
             }
         }
         void ToolsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -153,7 +153,7 @@ namespace Priletra.life.Configurator.Tools
         [XmlIgnore, Browsable(false)]
         public IEnumerable<ToolBase> TableTools => Tools.Where(x => x.SupportsDisplayInTable && x.SupportsUseInTable).ToArray();
         [Browsable(false), XmlIgnore]
-        public object SelectedTool { get => tzh; set { tzh = value; if (Parent != null) Parent.SelectedTool = value; if (tzh != this) SelectedItem = null; Changed(nameof(SelectedTool)); Changed(nameof(IsSelectedTool)); } }
+        public object SelectedTool { get => _SelectedTool; set { _SelectedTool = value; if (Parent != null) Parent.SelectedTool = value; if (_SelectedTool != this) SelectedItem = null; Changed(nameof(SelectedTool)); Changed(nameof(IsSelectedTool)); } }
         [Browsable(false), XmlIgnore]
         public IEnumerable<object> SelectedTools => Tools.Where(x => x.IsSelected).ToArray();
         [Browsable(false)]
@@ -169,17 +169,17 @@ namespace Priletra.life.Configurator.Tools
         public double MaxWidth
         {
             // A NaN stored width is reported as unlimited.
-            get => !double.IsNaN(tzi) ? tzi : double.PositiveInfinity;
+            get => !double.IsNaN(_MaxWidth) ? _MaxWidth : double.PositiveInfinity;
             set
             {
                 // Zero is stored as positive infinity, which removes the width limit.
                 if (value == 0) //0 means infinity
                 {
-                    tzi = double.PositiveInfinity;
+                    _MaxWidth = double.PositiveInfinity;
                 }
                 else
                 {
-                    tzi = value;
+                    _MaxWidth = value;
                 }
                 Changed(nameof(MaxWidth));
             }
@@ -187,57 +187,57 @@ namespace Priletra.life.Configurator.Tools
         [DisplayName("Breite"), Category("Darstellung"), Description("Legt die Breite des Containers und der enthaltenen Elemente fest. Bei dem Stern (* = Standard) ist die Breite durch das übergeordnete Element bestimmt."), XmlIgnore]
         public GridLength Width
         {
-            get => tzj;
+            get => _Width;
             set
             {
                 // Any zero-valued length, whatever its unit, falls back to one star, so the width
                 // is decided by the parent.
                 if (value.Value == 0)
                 {
-                    tzj = new GridLength(1, GridUnitType.Star);
+                    _Width = new GridLength(1, GridUnitType.Star);
                 }
                 else
                 {
-                    tzj = value;
+                    _Width = value;
                 }
                 Changed();
             }
         }
         [Browsable(false), XmlIgnore]
-        public object SelectedItem { get => tzk; set { tzk = value; Changed(); } }
+        public object SelectedItem { get => _SelectedItem; set { _SelectedItem = value; Changed(); } }
         [Category("Technisch"), DisplayName("Interne Tabellen-ID"), Description("Diese ID identifiziert die Tabelle eindeutig. Sie wird automatisch festgelegt und kann nicht geändert werden."), ReadOnly(true)]
-        public string TableId { get => tzl ??= Guid.NewGuid().ToString().Replace("-", ""); set { tzl = value; Changed(); } }
+        public string TableId { get => _TableId ??= Guid.NewGuid().ToString().Replace("-", ""); set { _TableId = value; Changed(); } }
         [Category("Darstellung"), DisplayName("Benutzerdefinierte Einstellungen erlaubt"), Description("Gestattet es den Benutzern, geänderte Tabelleneinstellungen als Standard für dessen Endgerät zu speichern.")]
         public bool UserCanSaveSettings
         {
-            get => tzm;
+            get => _UserCanSaveSettings;
             set
             {
-                tzm = value;
+                _UserCanSaveSettings = value;
                 Changed();
                 // SettingsName depends on this flag, so it is raised as well.
                 Changed(nameof(SettingsName));
             }
         }
         [Category("Darstellung"), DisplayName("Hinweistext keine Daten"), Description("Sie können hier den Text angeben, der angezeigt wird, wenn in der Tabelle noch keine Daten enthalten sind.")]
-        public string NoRecordsText { get => tzn; set { tzn = value; Changed(); } }
+        public string NoRecordsText { get => _NoRecordsText; set { _NoRecordsText = value; Changed(); } }
         [Category("Darstellung"), DisplayName("Hinweistext keine Daten gefiltert"), Description("Sie können hier den Text angeben, der angezeigt wird, wenn in der Tabelle keine Daten aufgrund der Filtereinstellung enthalten sind.")]
-        public string NoRecordsFoundText { get => tzo; set { tzo = value; Changed(); } }
+        public string NoRecordsFoundText { get => _NoRecordsFoundText; set { _NoRecordsFoundText = value; Changed(); } }
 
         [Browsable(false)]
         public string InitialSettings { get => _InitialSettings; set { _InitialSettings = value; Changed(); InitialSettingsLoaded = true; Changed(nameof(SettingsName)); } }
 
         [Category("Aktionen"), DisplayName("Text Hinzufügen-Schaltfläche"), Description("Gibt an, welcher Text auf der Hinzufügen-Schaltfläche und im Kontextmenü steht."), DefaultValue("Eintrag hinzufügen")]
-        public virtual string AddButtonCaption { get => tzp; set { tzp = value; Changed(); } }
+        public virtual string AddButtonCaption { get => _AddButtonCaption; set { _AddButtonCaption = value; Changed(); } }
         [Category("Aktionen"), DisplayName("Text Entfernen-Schaltfläche"), Description("Gibt an, welcher Text auf der Entfernen-Schaltfläche und im Kontextmenü steht."), DefaultValue("Auswahl entfernen")]
-        public virtual string RemoveButtonCaption { get => tzq; set { tzq = value; Changed(); } }
+        public virtual string RemoveButtonCaption { get => _RemoveButtonCaption; set { _RemoveButtonCaption = value; Changed(); } }
         [Browsable(false), XmlIgnore, ReadOnly(true)]
         public string SettingsName => IsInRuntimeMode && !IsPreview && UserCanSaveSettings && InitialSettingsLoaded ? $"CustomPageTable_{TableId}" : null;
         [Browsable(false), XmlIgnore, ReadOnly(true)]
         public bool IsPreview => Parent is CustomPageModel cpm && cpm.IsPreview;
 
         [Category("Darstellung"), DisplayName("Layout-Einstellungen"), Description("Enthält Einstellungen für die Untertabelle."), ReadOnly(true), TypeConverter(typeof(ExpandableObjectConverter))]
-        public SubTableLayoutSettings LayoutSettings { get { return tzr; } set { tzr = value; Changed(); } }
+        public SubTableLayoutSettings LayoutSettings { get { return _LayoutSettings; } set { _LayoutSettings = value; Changed(); } }
         [Browsable(false), XmlIgnore]
         public FieldTableLayoutSettings TableLayoutSettings { get => null; set { } }
 
@@ -305,27 +305,27 @@ namespace Priletra.life.Configurator.Tools
         [Browsable(false),DisplayName("Editor-Schriftfarbe"), Category("Darstellung"), Description("Diese Eigenschaft hat keine Auswirkung in Tabellen."), PropertyEditor("SelectColorTemplate")]
         public Brush EditorForeground
         {
-            get => tzs; set { tzs = value; Changed(); }
+            get => _EditorForeground; set { _EditorForeground = value; Changed(); }
         }
         [Browsable(false), DisplayName("Editor-Hintergrundfarbe"), Category("Darstellung"), Description("Diese Eigenschaft hat keine Auswirkung in Tabellen."), PropertyEditor("SelectColorTemplate")]
         public Brush EditorBackground
         {
-            get => tzt; set { tzt = value; Changed(); }
+            get => _EditorBackground; set { _EditorBackground = value; Changed(); }
         }
         [Browsable(false), DisplayName("Editor-Rahmenfarbe"), Category("Darstellung"), Description("Diese Eigenschaft hat keine Auswirkung in Tabellen."), PropertyEditor("SelectColorTemplate")]
         public Brush EditorBorderBrush
         {
-            get => tzu; set { tzu = value; Changed(); }
+            get => _EditorBorderBrush; set { _EditorBorderBrush = value; Changed(); }
         }
         [DisplayName("Bezeichnung-Schriftfarbe"), Category("Darstellung"), Description("Legt die Textfarbe des Bezeichnungsfeldes fest. Farbangaben müssen immer für das helle Design ausgelegt sein."), PropertyEditor("SelectColorTemplate")]
         public Brush LabelForeground
         {
-            get => tzv; set { tzv = value; Changed(); }
+            get => _LabelForeground; set { _LabelForeground = value; Changed(); }
         }
         [Browsable(false), DisplayName("Bezeichnung-Hintergrundfarbe"), Category("Darstellung"), Description("Diese Eigenschaft hat keine Auswirkung in Tabellen."), PropertyEditor("SelectColorTemplate")]
         public Brush LabelBackground
         {
-            get => tzw; set { tzw = value; Changed(); }
+            get => _LabelBackground; set { _LabelBackground = value; Changed(); }
         }
         internal override void UiInstanceChanged()
         {

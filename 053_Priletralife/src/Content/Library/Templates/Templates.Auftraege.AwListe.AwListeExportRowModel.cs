@@ -67,7 +67,7 @@ public class AwListeExportRowModel : IExportRowModel, ISupportsAdditionalPropert
   /// Computed on every read; each call returns a new array.
   /// </summary>
   public DateTime[] Tag => DayColumns.Select(c => c.ColumnDate).ToArray();
-  public int[] StundenSoll => DayColumns.Select(c => ukz(c)).ToArray();
+  public int[] StundenSoll => DayColumns.Select(c => StundenSollAm(c)).ToArray();
   public string[] SchlüsselPrimär => AwCells.Select(i => i.Anwesenheitsschluessel?.Symbol).ToArray();
   public string[] SchlüsselSekundär => AwCells.Select(i => i.Anwesenheitsschluessel2?.Symbol).ToArray();
   public string[] SchlüsselPrimärVordergrundfarbe => AwCells.Select(i => i.Anwesenheitsschluessel?.FarbeVordergrund).ToArray();
@@ -145,7 +145,7 @@ public class AwListeExportRowModel : IExportRowModel, ISupportsAdditionalPropert
   #endregion
 
   #region "Help Methods
-  private int ukz(DatumsColumn c)
+  private int StundenSollAm(DatumsColumn c)
   {
     // An interruption covering the day gives 0 planned hours before any weekday lookup. Without an
     // Auftrag the check yields false, and the lookup below then also falls back to 0.

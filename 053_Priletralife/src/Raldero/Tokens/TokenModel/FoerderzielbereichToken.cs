@@ -35,7 +35,7 @@ public class FörderzielbereicheToken : TokenBase, IExternalFörderzielbereicheT
 	/// <summary>
 	/// Die Standardausgabe dieses Tokens enthält eine Auflistung aller Förderzielbereiche für einen Förderzieleplan.
 	/// </summary>
-	private ListToken<FörderzielbereichToken> rtd;
+	private ListToken<FörderzielbereichToken> _Standard;
 
 	/// <summary>
 	/// Gibt die Art des primären Schlüssels des Token an. Beim FoerderzielbereicheToken muss der
@@ -58,7 +58,7 @@ public class FörderzielbereicheToken : TokenBase, IExternalFörderzielbereicheT
 	/// </summary>
 	[Description("Beinhaltet alle Förderzielbereiche.")]
 	public ListToken<FörderzielbereichToken> Standard =>
-		rtd ?? (rtd = new ListToken<FörderzielbereichToken>(Tokenizer, data
+		_Standard ?? (_Standard = new ListToken<FörderzielbereichToken>(Tokenizer, data
 			.Select(x => new FörderzielbereichToken(Tokenizer, x))
 			.ToArray()));
 

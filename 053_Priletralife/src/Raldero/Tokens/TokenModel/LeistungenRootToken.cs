@@ -25,11 +25,11 @@ public class LeistungenRootToken : TokenBase, IExternalLeistungToken
 {
     private TnAbrechnungModus                              abrechnungsmodus;
     private IEnumerable<LeistungBaseViewModel>?    data;
-    private ListToken<StdLeistungToken>?            rtj;
-    private ListToken<AvgsLeistungToken>?           rtk;
-    private ListToken<BgsLeistungToken>?            rtl;
-    private ListToken<LbrLeistungToken>?            rtn;
-    private ListToken<AsaFlexLeistungToken>? rto;
+    private ListToken<StdLeistungToken>?            _Standard;
+    private ListToken<AvgsLeistungToken>?           _AVGS;
+    private ListToken<BgsLeistungToken>?            _BGS;
+    private ListToken<LbrLeistungToken>?            _LBR;
+    private ListToken<AsaFlexLeistungToken>? _AsA;
 
     [DontShowInReport]
     public override ReferenceType PrimaryKeyType { get; set; } = ReferenceType.Auftrag;
@@ -53,27 +53,27 @@ public class LeistungenRootToken : TokenBase, IExternalLeistungToken
 
 
     [Description("Beinhaltet die erfassten Leistungen, wenn es sich um die Standard-Abrechnungsart handelt.")]
-    public ListToken<StdLeistungToken> Standard => rtj ??= new ListToken<StdLeistungToken>(Tokenizer, data
+    public ListToken<StdLeistungToken> Standard => _Standard ??= new ListToken<StdLeistungToken>(Tokenizer, data
         .Select(x => new StdLeistungToken(Tokenizer, data.OfType<StdLeistungPersonViewModel>(), x as StdLeistungPersonViewModel)).ToArray());
 
 
     [Description("Beinhaltet die erfassten Leistungen, wenn es sich um die Abrechnungsart AVGS, also um AV-Gutscheine, handelt.")]
-    public ListToken<AvgsLeistungToken> AVGS => rtk ??= new ListToken<AvgsLeistungToken>(Tokenizer, data
+    public ListToken<AvgsLeistungToken> AVGS => _AVGS ??= new ListToken<AvgsLeistungToken>(Tokenizer, data
         .Select(x => new AvgsLeistungToken(Tokenizer, data.OfType<GsLeistungPersonViewModel>(), x as GsLeistungPersonViewModel)).ToArray());
 
 
     [Description("Beinhaltet die erfassten Leistungen, wenn es sich um die Abrechnungsart BGS, also um Bildungsgutscheine, handelt.")]
-    public ListToken<BgsLeistungToken> BGS => rtl ??= new ListToken<BgsLeistungToken>(Tokenizer, data
+    public ListToken<BgsLeistungToken> BGS => _BGS ??= new ListToken<BgsLeistungToken>(Tokenizer, data
         .Select(x => new BgsLeistungToken(Tokenizer, data.OfType<GsLeistungPersonViewModel>(), x as GsLeistungPersonViewModel)).ToArray());
 
 
     [Description("Beinhaltet die erfassten Leistungen, wenn es sich um die Abrechnungsart LBR (Reha) handelt.")]
-    public ListToken<LbrLeistungToken> LBR => rtn ??= new ListToken<LbrLeistungToken>(Tokenizer, data
+    public ListToken<LbrLeistungToken> LBR => _LBR ??= new ListToken<LbrLeistungToken>(Tokenizer, data
         .Select(x => new LbrLeistungToken(Tokenizer, data.OfType<LbrLeistungPersonViewModel>(), x as LbrLeistungPersonViewModel)).ToArray());
 
 
     [Description("Beinhaltet die erfassten Leistungen, wenn es sich um Asa flex - Leistungen handelt.")]
-    public ListToken<AsaFlexLeistungToken> AsA => rto ??= new ListToken<AsaFlexLeistungToken>(Tokenizer, data
+    public ListToken<AsaFlexLeistungToken> AsA => _AsA ??= new ListToken<AsaFlexLeistungToken>(Tokenizer, data
         .Select(x => new AsaFlexLeistungToken(Tokenizer, data.OfType<AsaFlexLeistungPersonViewModel>(), x as AsaFlexLeistungPersonViewModel)).ToArray());
 
     public override async Task LoadData(object PrimaryKey)
