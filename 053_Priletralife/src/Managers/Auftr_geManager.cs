@@ -228,7 +228,7 @@ namespace Priletra.life.Managers
                 // Without an order id the type falls back to 99, the same value used for unknown
                 // type names.
                 Auftragstyp typ = typen == null
-                    ? (Auftragstyp)99
+                    ? Auftragstyp.Unbekannt
                     : GetAuftragstyp(typen);
 
                 if (useAuftragskompetenzen)
@@ -537,7 +537,7 @@ namespace Priletra.life.Managers
                     if (String.Compare(s, OrderTypeShortname, StringComparison.OrdinalIgnoreCase) == 0)
                         return (Auftragstyp)Enum.Parse(typeof(Auftragstyp), s);
 
-            return (Auftragstyp)99;
+            return Auftragstyp.Unbekannt;
         }
 
         /// <summary>

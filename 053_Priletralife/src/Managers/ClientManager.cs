@@ -890,7 +890,7 @@ public class ClientManager
     /// Deleted rows are left out, except global ones that carry an EnumID. Those are always listed.
     /// The type is passed to every model.
     /// </summary>
-    public static async Task<KompetenzModel[]> LoadKompetenzenAsync(Auftragstyp auftragsTyp = (Auftragstyp)99)
+    public static async Task<KompetenzModel[]> LoadKompetenzenAsync(Auftragstyp auftragsTyp = Auftragstyp.Unbekannt)
     {
         var db = ConnectionManager.NewDataContext();
 

@@ -62,7 +62,7 @@ public class MarkierungenEditViewModel : Raldero.Components.UI.ViewModelBase
 	// Addiert alle CategoryNutzung-Werte, aus der Nutzungen-Collection auf.
 	// Das Ergebnis ist ein CategoryNutzung-Bitwert, welcher als Nutzung in den
 	// ViewModel zu speichern ist, sobald die Änderung übernommen wird.
-	var nutzung = (from object item in Nutzungen select (CategoryNutzung)item).Aggregate((CategoryNutzung)0, (Current, item) => Current | item);
+	var nutzung = (from object item in Nutzungen select (CategoryNutzung)item).Aggregate(CategoryNutzung.None, (Current, item) => Current | item);
 
 	Data.Nutzung = nutzung;
     }

@@ -93,7 +93,7 @@ public partial class PrintManager : IDisposable
     Raldero.Types.Enums.PrintDocument document = PrintManager._Document;
     // For these three documents every variable group is filled, whatever identifiers the template
     // uses.
-    PrintManager.SetAllVariables = document == (Raldero.Types.Enums.PrintDocument) 227 || document == (Raldero.Types.Enums.PrintDocument) 2400 || document == (Raldero.Types.Enums.PrintDocument) 2401;
+    PrintManager.SetAllVariables = document == Raldero.Types.Enums.PrintDocument.Bericht || document == Raldero.Types.Enums.PrintDocument.CustomPageFormLayout || document == Raldero.Types.Enums.PrintDocument.CustomPageTableLayout;
     // The enum description must contain '|': the part before it names the origin and the part
     // after it is the title. A description without '|' throws IndexOutOfRangeException here. For
     // example, "Teilnehmerliste|Liste aller Teilnehmer" gives the title "Liste aller Teilnehmer".

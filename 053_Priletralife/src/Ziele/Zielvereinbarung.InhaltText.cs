@@ -38,7 +38,7 @@ namespace Priletra.life.Ziele
         /// with no other side effects. Nothing is cached, and one recursive call is made for
         /// invalid selections.
         /// </summary>
-        public static string GetInhaltText(LuvInhaltTypen Inhalt, Auftragstyp Auftragstyp = (Auftragstyp)99, LuvTypen LuvTyp = LuvTypen.Maßnahmebeginn, int ZielErreichbar = 0, Zielvereinbarung CurrentZielvereinbarung = null)
+        public static string GetInhaltText(LuvInhaltTypen Inhalt, Auftragstyp Auftragstyp = Auftragstyp.Unbekannt, LuvTypen LuvTyp = LuvTypen.Maßnahmebeginn, int ZielErreichbar = 0, Zielvereinbarung CurrentZielvereinbarung = null)
         {
 
             // First match wins in every switch below, so each arm guarded with "when LuvTyp ==

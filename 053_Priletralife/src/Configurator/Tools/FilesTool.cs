@@ -87,7 +87,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
 
   [XmlIgnore]
   [Browsable(false)]
-  public InterneBibliotheksarten InterneBibliotheksart { get; set; } = (InterneBibliotheksarten) 32;
+  public InterneBibliotheksarten InterneBibliotheksart { get; set; } = InterneBibliotheksarten.PageConfigFilesTool;
 
   public FilesTool()
   {

@@ -11,7 +11,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
   public enum ErgebnisLeistungType
   {
     [Display(Description = "keine Angaben")]
-    [IsInLbrSchemaAttribute((EWType)0, "keine Angaben")]
+    [IsInLbrSchemaAttribute(EWType.Item0, "keine Angaben")]
     KeineAngabe = 0,
 
     /// <summary>
@@ -19,39 +19,39 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// MitErfolgAnerkannt is stored as 10 and reports as 2.
     /// </summary>
     [Display(Description = "Prüfung nicht bestanden")]
-    [IsInLbrSchemaAttribute((EWType)1, "Prüfung nicht bestanden")]
+    [IsInLbrSchemaAttribute(EWType.Item1, "Prüfung nicht bestanden")]
     NichtBestanden = 5,
 
     [Display(Description = "mit Erfolg abgeschlossen (staatlich anerkannt)")]
-    [IsInLbrSchemaAttribute((EWType)2, "mit Erfolg abgeschlossen (staatlich anerkannt)")]
+    [IsInLbrSchemaAttribute(EWType.Item2, "mit Erfolg abgeschlossen (staatlich anerkannt)")]
     MitErfolgAnerkannt = 10,
 
     [Display(Description = "mit Erfolg abgeschlossen (Zeugnis der Ausbildungsstätte oder Leistung ohne Prüfung und Zeugnis)")]
-    [IsInLbrSchemaAttribute((EWType)3, "mit Erfolg abgeschlossen (Zeugnis der Ausbildungsstätte oder Leistung ohne Prüfung und Zeugnis)")]
+    [IsInLbrSchemaAttribute(EWType.Item3, "mit Erfolg abgeschlossen (Zeugnis der Ausbildungsstätte oder Leistung ohne Prüfung und Zeugnis)")]
     MitErfolg = 20,
 
     [Display(Description = "Abbruch durch den Versicherten wegen Aufnahme einer regulären Beschäftigung")]
-    [IsInLbrSchemaAttribute((EWType)4, "Abbruch durch den Versicherten wegen Aufnahme einer regulären Beschäftigung")]
+    [IsInLbrSchemaAttribute(EWType.Item4, "Abbruch durch den Versicherten wegen Aufnahme einer regulären Beschäftigung")]
     AbbruchTnBeschäftigung = 30,
 
     [Display(Description = "Abbruch durch den Versicherten vorwiegend aus leistungsmäßigen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)5, "Abbruch durch den Versicherten vorwiegend aus leistungsmäßigen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item5, "Abbruch durch den Versicherten vorwiegend aus leistungsmäßigen Gründen")]
     AbbruchTnLeistung = 40,
 
     [Display(Description = "Abbruch durch den Versicherten vorwiegend aus gesundheitlichen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)6, "Abbruch durch den Versicherten vorwiegend aus gesundheitlichen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item6, "Abbruch durch den Versicherten vorwiegend aus gesundheitlichen Gründen")]
     AbbruchTnGesundheit = 50,
 
     [Display(Description = "Abbruch durch den Versicherten vorwiegend aus wirtschaftlichen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)7, "Abbruch durch den Versicherten vorwiegend aus wirtschaftlichen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item7, "Abbruch durch den Versicherten vorwiegend aus wirtschaftlichen Gründen")]
     AbbruchTnWirtschaftlich = 60,
 
     [Display(Description = "Abbruch durch den Versicherten vorwiegend aus persönlichen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)8, "Abbruch durch den Versicherten vorwiegend aus persönlichen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item8, "Abbruch durch den Versicherten vorwiegend aus persönlichen Gründen")]
     AbbruchTnPersönlich = 70,
 
     [Display(Description = "Abbruch durch den Versicherten vorwiegend aus sonstigen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)9, "Abbruch durch den Versicherten vorwiegend aus sonstigen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item9, "Abbruch durch den Versicherten vorwiegend aus sonstigen Gründen")]
     AbbruchTnSonstig = 90,
 
     /// <summary>
@@ -60,15 +60,15 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// declaration order keeps them apart.
     /// </summary>
     [Display(Description = "Abbruch durch den Versicherungsträger vorwiegend aus leistungsmäßigen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)10, "Abbruch durch den Versicherungsträger vorwiegend aus leistungsmäßigen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item10, "Abbruch durch den Versicherungsträger vorwiegend aus leistungsmäßigen Gründen")]
     AbbruchTrägerLeistung = 45,
 
     [Display(Description = "Abbruch durch den Versicherungsträger vorwiegend aus disziplinarischen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)11, "Abbruch durch den Versicherungsträger vorwiegend aus disziplinarischen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item11, "Abbruch durch den Versicherungsträger vorwiegend aus disziplinarischen Gründen")]
     AbbruchTrägerDisziplin = 85,
 
     [Display(Description = "Abbruch durch den Versicherungsträger vorwiegend aus sonstigen Gründen")]
-    [IsInLbrSchemaAttribute((EWType)12, "Abbruch durch den Versicherungsträger vorwiegend aus sonstigen Gründen")]
+    [IsInLbrSchemaAttribute(EWType.Item12, "Abbruch durch den Versicherungsträger vorwiegend aus sonstigen Gründen")]
     AbbruchTrägerSonstig = 95,
   }
 }

@@ -11,27 +11,27 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
   public enum LeistungsdurchführungType
   {
     [Display(Description = "1 - internatsmäßig (stationär)")]
-    [IsInLbrSchemaAttribute((DFType)0, "internatsmäßig (stationär)")]
+    [IsInLbrSchemaAttribute(DFType.Item1, "internatsmäßig (stationär)")]
     Internat = 1,
 
     [Display(Description = "2 - Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
-    [IsInLbrSchemaAttribute((DFType)1, "Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
+    [IsInLbrSchemaAttribute(DFType.Item2, "Unterbringung am Ausbildungsort. Verpflegung in Reha-Einrichtung (stationär)")]
     AusbildungsortReha = 2,
 
     [Display(Description = "3 - Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
-    [IsInLbrSchemaAttribute((DFType)2, "Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
+    [IsInLbrSchemaAttribute(DFType.Item3, "Unterbringung am Ausbildungsort. Selbstverpflegung - Träger (DRV) (stationär)")]
     AusbildungsortTräger = 3,
 
     [Display(Description = "4 - Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
-    [IsInLbrSchemaAttribute((DFType)3, "Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
+    [IsInLbrSchemaAttribute(DFType.Item4, "Unterbringung am Wohnort. Verpflegung in der Reha-Einrichtung (ambulant)")]
     WohnortReha = 4,
 
     [Display(Description = "5 - Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
-    [IsInLbrSchemaAttribute((DFType)4, "Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
+    [IsInLbrSchemaAttribute(DFType.Item5, "Unterbringung am Wohnort und Selbstverpflegung. (ambulant)")]
     WohnortTräger = 5,
 
     [Display(Description = "6 - Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
-    [IsInLbrSchemaAttribute((DFType)5, "Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
+    [IsInLbrSchemaAttribute(DFType.Item6, "Unterbringung am Ausbildungsort. Verpflegung Selbstzahler (ambulant)")]
     AusbildungsortSelbstzahler = 6,
   }
 }

@@ -16,7 +16,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// (26) have no attribute.
     /// </summary>
     [Display(Description = "02 - DRV Nord (Mecklenburg-Vorpommern)")]
-    [IsInLbrSchemaAttribute((BRNRADType)0, "DRV Nord")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item02, "DRV Nord")]
     DRV_Nord_MV = 2,
 
     [Display(Description = "03 - DRV Mitteldeutschland (Thüringen)")]
@@ -33,23 +33,23 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// code.
     /// </summary>
     [Display(Description = "09 - DRV Mitteldeutschland (Sachsen)")]
-    [IsInLbrSchemaAttribute((BRNRADType)1, "DRV Mitteldeutschland")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item09, "DRV Mitteldeutschland")]
     DRV_Mitteldeutschland_S = 9,
 
     [Display(Description = "10 - DRV Braunschweig-Hannover (Hannover)")]
-    [IsInLbrSchemaAttribute((BRNRADType)2, "DRV Braunschweig-Hannover")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item10, "DRV Braunschweig-Hannover")]
     DRV_Braunschweig_Hannover_H = 10,
 
     [Display(Description = "11 - DRV Westfalen")]
-    [IsInLbrSchemaAttribute((BRNRADType)3, "DRV Westfalen")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item11, "DRV Westfalen")]
     DRV_Westfalen = 11,
 
     [Display(Description = "12 - DRV Hessen")]
-    [IsInLbrSchemaAttribute((BRNRADType)4, "DRV Hessen")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item12, "DRV Hessen")]
     DRV_Hessen = 12,
 
     [Display(Description = "13 - DRV Rheinland (Rheinprovinz)")]
-    [IsInLbrSchemaAttribute((BRNRADType)5, "DRV Rheinland")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item13, "DRV Rheinland")]
     DRV_Rheinland = 13,
 
     [Display(Description = "14 - DRV Bayern Süd (Oberbayern)")]
@@ -60,19 +60,19 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// "DRV Bayern Süd" entry, while DRV_Bayern_Süd (14) carries none.
     /// </summary>
     [Display(Description = "15 - DRV Niederbayern-Oberpfalz")]
-    [IsInLbrSchemaAttribute((BRNRADType)6, "DRV Bayern Süd")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item15, "DRV Bayern Süd")]
     DRV_Bayern = 15,
 
     [Display(Description = "16 - DRV Rheinland-Pfalz")]
-    [IsInLbrSchemaAttribute((BRNRADType)7, "DRV Rheinland-Pfalz")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item16, "DRV Rheinland-Pfalz")]
     DRV_Rheinland_Pfalz = 16,
 
     [Display(Description = "17 - DRV Saarland")]
-    [IsInLbrSchemaAttribute((BRNRADType)8, "DRV Saarland")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item17, "DRV Saarland")]
     DRV_Saarland = 17,
 
     [Display(Description = "18 - DRV Nordbayern (Ober- und Mittelfranken)")]
-    [IsInLbrSchemaAttribute((BRNRADType)9, "DRV Nordbayern")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item18, "DRV Nordbayern")]
     DRV_Nordbayern_O = 18,
 
     [Display(Description = "19 - DRV Nord (Hamburg)")]
@@ -82,25 +82,25 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     DRV_Nordbayern_U = 20,
 
     [Display(Description = "21 - DRV Schwaben")]
-    [IsInLbrSchemaAttribute((BRNRADType)10, "DRV Schwaben")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item21, "DRV Schwaben")]
     DRV_Schwaben = 21,
 
     [Display(Description = "23 - DRV Baden-Württemberg (Württemberg)")]
     DRV_Baden_Württemberg_W = 23,
 
     [Display(Description = "24 - DRV Baden-Württemberg (Baden)")]
-    [IsInLbrSchemaAttribute((BRNRADType)11, "DRV Baden-Württemberg")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item24, "DRV Baden-Württemberg")]
     DRV_Baden_Württemberg_B = 24,
 
     [Display(Description = "25 - DRV Berlin-Brandenburg (Berlin)")]
-    [IsInLbrSchemaAttribute((BRNRADType)12, "DRV Berlin-Brandenburg")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item25, "DRV Berlin-Brandenburg")]
     DRV_Berlin_Brandenburg_Be = 25,
 
     [Display(Description = "26 - DRV Nord (Schleswig-Holstein)")]
     DRV_Nord_SH = 26,
 
     [Display(Description = "28 - DRV Oldenburg-Bremen")]
-    [IsInLbrSchemaAttribute((BRNRADType)13, "DRV Oldenburg-Bremen")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item28, "DRV Oldenburg-Bremen")]
     DRV_Oldenburg_Bremen = 28,
 
     [Display(Description = "29 - DRV Braunschweig-Hannover (Braunschweig)")]
@@ -193,7 +193,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// to 69 carry only Display data.
     /// </summary>
     [Display(Description = "70 - DRV Bund (nur für LBR)", GroupName = "DRV Bund")]
-    [IsInLbrSchemaAttribute((BRNRADType)14, "DRV Bund")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item70, "DRV Bund")]
     DRV_Bund = 70,
 
     [Display(Description = "78 - DRV Knappschaft-Bahn-See Bund (Wirtschaftsbereich Bahn)", GroupName = "DRV Knappschaft-Bahn-See Bund")]
@@ -207,7 +207,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung.LBR.Enums
     /// 82 and 89 do not.
     /// </summary>
     [Display(Description = "80 - DRV Knappschaft-Bahn-See (Berlin, Bremen, Hamburg, Niedersachsen, Westfahlen und Schleswig-Holstein)", GroupName = "DRV Knappschaft-Bahn-See")]
-    [IsInLbrSchemaAttribute((BRNRADType)15, "DRV Knappschaft-Bahn-See")]
+    [IsInLbrSchemaAttribute(BRNRADType.Item80, "DRV Knappschaft-Bahn-See")]
     DRV_Knappschaft_Bahn_See_Nord = 80,
 
     [Display(Description = "81 - DRV Knappschaft-Bahn-See (Hessen und Reihnprovinz)", GroupName = "DRV Knappschaft-Bahn-See")]
