@@ -396,8 +396,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		using (var db = ConnectionManager.NewDataContext(nameof(GetAuftrag)))
 		{
-			var test = db.Auftraege.Include(nameof(Auftraege.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
-			return test;
+			return db.Auftraege.Include(nameof(Auftraege.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
 		}
 	}
 

@@ -40,8 +40,7 @@ namespace Priletra.life.Printing
 		{
 			using (QlDataContext db = ConnectionManager.NewDataContext())
 			{
-				var query = db.Teilnehmerfilter.Include(x => x.FilterfelderGruppen).Single(x => x.ID == gruppeId);
-				return query;
+				return db.Teilnehmerfilter.Include(x => x.FilterfelderGruppen).Single(x => x.ID == gruppeId);
 			}
 		}
 

@@ -210,8 +210,7 @@ namespace Priletra.life.Ziele
 					// Offset 0 after clamping means no neighbouring agreement exists in that
 					// direction, so nothing is shown.
 					if (_ShowEF == 0) return null;
-					var SGKompetenz = Viewmodel.GetZv(pos + _ShowEF).KompetenzenFields.OfType<ZvDoubleRow>().FirstOrDefault(x => x.KompetenzID != null && x.KompetenzID.Value == KompetenzID.Value);
-					return SGKompetenz;
+					return Viewmodel.GetZv(pos + _ShowEF).KompetenzenFields.OfType<ZvDoubleRow>().FirstOrDefault(x => x.KompetenzID != null && x.KompetenzID.Value == KompetenzID.Value);
 				}
 			}
 		}

@@ -72,8 +72,7 @@ namespace Priletra.life.Configurator.Tools
                 using var db = ConnectionManager.NewDataContext(nameof(ValueToDisplayText));
                 // Deleted or archived contacts yield null here, which matches the join filter, so
                 // the designer and reports agree on what shows.
-                var result = db.Kontakte.Where(x => x.ID == intVal && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false).Select(x => x.Anzeigename).FirstOrDefault();
-                return result;
+                return db.Kontakte.Where(x => x.ID == intVal && x.TechDaten.Geloescht == false && x.TechDaten.Archiviert == false).Select(x => x.Anzeigename).FirstOrDefault();
             }
             return null;
         }

@@ -430,8 +430,7 @@ public class SeparatorTool : ToolBase, IColorable
 	/// </summary>
 	public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
 	{
-		var newtool = new SeparatorTool() { FieldName = FieldName, Caption = FieldName, Parent = Parent };
-		return newtool;
+		return new SeparatorTool() { FieldName = FieldName, Caption = FieldName, Parent = Parent };
 	}
 
 	/// <summary>

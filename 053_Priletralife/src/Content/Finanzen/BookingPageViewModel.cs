@@ -288,8 +288,7 @@ namespace Priletra.life.Content.Finanzen
                                     orderby x.Beleg, x.ID descending, x.Datum descending
                                     select x;
 
-                    var Result = await buchungen.ToArrayAsync(Token);
-                    return Result;
+                    return await buchungen.ToArrayAsync(Token);
                 }
                 catch (Exception ex)
                 {
@@ -313,8 +312,7 @@ namespace Priletra.life.Content.Finanzen
                                     orderby x.Beleg, x.ID descending, x.Datum descending
                                     select x;
 
-                    var Result = await Buchungen.ToArrayAsync(Token);
-                    return Result;
+                    return await Buchungen.ToArrayAsync(Token);
 
                 }
                 catch (Exception ex)

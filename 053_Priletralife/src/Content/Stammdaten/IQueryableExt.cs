@@ -12,8 +12,7 @@ namespace Priletra.life.Content.Stammdaten
 				return query;
 			// Called as a static method so overload resolution cannot pick this two-parameter
 			// extension and recurse.
-			var asNoTrackingQuery = EntityFrameworkQueryableExtensions.AsNoTracking<T>(query);
-			return asNoTrackingQuery;
+			return EntityFrameworkQueryableExtensions.AsNoTracking<T>(query);
 		}
 	}
 }

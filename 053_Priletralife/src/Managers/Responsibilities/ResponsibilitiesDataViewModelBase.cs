@@ -409,8 +409,7 @@ namespace Priletra.life.Managers.Responsibilities
         {
             var qs = loadedData.Where(x => x.MitarbeiterID != null)
                 .Select(x => x.MitarbeiterID!.Value).ToArray();
-            var rs = await CaseManager.Instance.LoadEmployeesAsync(qs);
-            return rs;
+            return await CaseManager.Instance.LoadEmployeesAsync(qs);
         }
 
         public override bool LoadDataRequested(LoadEventMessage data) => true;

@@ -239,8 +239,7 @@ public class ResponsibilitiesViewModel : NavigationAwareDataViewModelBase, ISupp
 
     public Dictionary<string, object> GetPrintVariables()
     {
-        var variables = new Dictionary<string, object>();
-        return variables;
+        return new Dictionary<string, object>();
     }
 
     public async Task<object> GetPrintDataAsync()

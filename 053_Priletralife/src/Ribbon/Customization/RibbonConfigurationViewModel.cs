@@ -1410,8 +1410,7 @@ namespace Priletra.life.Ribbon.Customization
             {
                 // Single throws when the group is not in any custom category or is held by more
                 // than one, so callers must pass a group from the custom tree.
-                var Result = this.CustomRibbonGroup.Categories.Where(x => x.Groups.Contains((RibbonGroup)RibbonItem)).OfType<T>().Single();
-                return Result;
+                return this.CustomRibbonGroup.Categories.Where(x => x.Groups.Contains((RibbonGroup)RibbonItem)).OfType<T>().Single();
             }
             if (RibbonItem is RibbonCategory)
             {

@@ -49,8 +49,7 @@ public partial class TemplateManagerPage : BasePage
 
     public override PageRightZuständigkeitart get_Zuständigkeitart(bool ChangeRights)
     {
-        var result = PageRightZuständigkeitart.Allgemein;
-        return result;
+        return PageRightZuständigkeitart.Allgemein;
     }
 
     protected override void ActivateActionMenu()

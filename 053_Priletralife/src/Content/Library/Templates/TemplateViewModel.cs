@@ -208,8 +208,7 @@ public class TemplateViewModel : SingleDataItemViewModel<OnlineDirectoryEntryFil
         {
             using (var xmlReader = XmlReader.Create(sr))
             {
-                var obj = (TemplateViewModel) XmlSerializer.Deserialize(xmlReader);
-                return obj;
+                return (TemplateViewModel) XmlSerializer.Deserialize(xmlReader);
             }
         }
     }

@@ -269,8 +269,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
         public Dictionary<string, object> GetPrintVariables()
         {
-            var pVar = new Dictionary<string, object>();
-            return pVar;
+            return new Dictionary<string, object>();
         }
 
         public async Task<object> GetPrintDataAsync()

@@ -209,8 +209,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent {
             var assy = typeof(Resources.Resources).Assembly;
 
             // The name must match an embedded .xlsx resource under Resources.BA.AsA.
-            var XlsTemplateStream = assy.GetManifestResourceStream($"Priletra.life.Resources.BA.AsA.{name}.xlsx");
-            return XlsTemplateStream;
+            return assy.GetManifestResourceStream($"Priletra.life.Resources.BA.AsA.{name}.xlsx");
         }
 
         private TemplateVersion GetTemplateVersion(Raldero.Types.Enums.AsaTemplateVersionMode templateVersionMode, EvaluationMonthModel evaluationMonth) {

@@ -95,8 +95,7 @@ public class BausteinViewModel : NavigationAwareDataViewModelBase, ISupportParen
         switch (parameter)
         {
             case "ADD":
-                var allowAdd = MainModule.GetRightsManager().AllowCommand(typeof(BausteinePage), BausteinePage.AddCommand.Name);
-                return allowAdd;
+                return MainModule.GetRightsManager().AllowCommand(typeof(BausteinePage), BausteinePage.AddCommand.Name);
 
             case "EDIT":
                 var allowEdit = MainModule.GetRightsManager().AllowCommand(typeof(BausteinePage), BausteinePage.EditCommand.Name);
@@ -409,8 +408,7 @@ public class BausteinViewModel : NavigationAwareDataViewModelBase, ISupportParen
     public override bool LoadDataRequested(LoadEventMessage data)
     {
         // A module without an ID has nothing stored yet, so loading is skipped.
-        var result = Data.ID != 0;
-        return result;
+        return Data.ID != 0;
     }
 
     /// <inheritdoc />

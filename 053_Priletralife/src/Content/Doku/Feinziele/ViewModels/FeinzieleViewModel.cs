@@ -191,8 +191,7 @@ namespace Priletra.life.Content.Doku.Feinziele.ViewModels
 
 		public override bool SaveData(SaveEventMessage data)
 		{
-			var result = Data.SaveData(data);
-			return result;
+			return Data.SaveData(data);
 		}
 
 		#region print

@@ -266,8 +266,7 @@ public class KostenstellenViewModel : ListDataItemsViewModel<KostenstelleViewMod
         return await Task.Run(() =>
         {
             // Only the selected rows are printed, with number, name and short name.
-            var data = SelectedItems.Select(x => new KostenstellePrintModel(x.KostenstellenNr, x.Bezeichnung, x.Kurzbezeichnung)).ToList();
-            return data;
+            return SelectedItems.Select(x => new KostenstellePrintModel(x.KostenstellenNr, x.Bezeichnung, x.Kurzbezeichnung)).ToList();
         });
     }
 

@@ -258,8 +258,7 @@ public class VereinsdatenViewModel: SingleDbDataItemViewModel<Vereinsdaten>
     private MessageResult EditSportartByDialog(VereinsdatenSportartViewModel item, bool isAdd = false)
     {
         var editVm = new SportartEditViewModel(item, GetSportarten());
-        var result = this.GetEditDialog().ShowDialog(MessageButton.OKCancel, isAdd ? "Sportart hinzufügen" : "Sportart bearbeiten", editVm);
-        return result;
+        return this.GetEditDialog().ShowDialog(MessageButton.OKCancel, isAdd ? "Sportart hinzufügen" : "Sportart bearbeiten", editVm);
     }
     
     private bool DeleteSportartCanExecute(VereinsdatenSportartViewModel item)

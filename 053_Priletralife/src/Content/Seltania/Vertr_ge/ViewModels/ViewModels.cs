@@ -330,8 +330,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
         {
             // Only rows with a PersonID are passed on, so the id array may be empty.
             var ids = loadedData.Where(x => x.PersonID.HasValue).Select(x => x.PersonID.Value).ToArray();
-            var linkedAps = await CaseManager.Instance.LoadCompanyApAsync(ids, true, true);
-            return linkedAps;
+            return await CaseManager.Instance.LoadCompanyApAsync(ids, true, true);
         }
 
         internal override bool CanUpdateItem(VertragResponsibilityViewModel item)

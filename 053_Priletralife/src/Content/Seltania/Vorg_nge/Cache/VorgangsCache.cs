@@ -256,8 +256,7 @@ public class VorgangsCache
         if (HasCachedData(VorgangsCacheType.ActiveCustomers))
         {
             // The cached array is returned as is; callers share it.
-            var ready = FromCache<IEnumerable<CachedCustomer>>(VorgangsCacheType.ActiveCustomers);
-            return ready;
+            return FromCache<IEnumerable<CachedCustomer>>(VorgangsCacheType.ActiveCustomers);
         }
 
         await using var db = ConnectionManager.NewDataContext("GetActiveCustomersAsync");

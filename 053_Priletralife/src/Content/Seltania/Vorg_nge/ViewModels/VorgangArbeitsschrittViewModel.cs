@@ -413,8 +413,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
                 // A deleted or unknown case gives null, which becomes an empty list.
                 var entity = await db.Vorgänge.AsNoTracking().WhereNotDeleted().Where(x => x.ID == vorgangId).Select(x => x.Arbeitsschritte).FirstOrDefaultAsync();
                 // The projection runs on enumeration; every enumeration creates new view models.
-                var items = (entity ?? []).Select(x => new VorgangArbeitsschrittViewModel(x));
-                return items;
+                return (entity ?? []).Select(x => new VorgangArbeitsschrittViewModel(x));
             }
         }
 
@@ -428,8 +427,7 @@ namespace Priletra.life.Content.Seltania.Vorgänge.ViewModels
         {
             // Uses only the steps already loaded on the given case; when the collection is null
             // the result is empty and nothing is queried.
-            var items = (vorgang.Arbeitsschritte ?? []).Select(x => new VorgangArbeitsschrittViewModel(x));
-            return items;
+            return (vorgang.Arbeitsschritte ?? []).Select(x => new VorgangArbeitsschrittViewModel(x));
         }
         #endregion
     }
