@@ -91,7 +91,7 @@ namespace Priletra.life.Content.Doku
         /// </summary>
         private void DetermineCurrentViewModel(LeistungenPageMode pageMode)
         {
-            // #18668 - Abbildung von AsaFlex-Leistungen
+            // Abbildung von AsaFlex-Leistungen
             var asaFlexAttributes = GetAttributes<DisplayAuftragstypAttribute>(pageMode);
 
 

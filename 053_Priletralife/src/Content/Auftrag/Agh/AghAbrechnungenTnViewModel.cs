@@ -201,7 +201,7 @@ namespace Priletra.life.Content.Auftrag.Agh
         #region Abrechnungsdaten bei Bedarf
 
         /// <summary>
-        /// Wird für die Erstellung der EMAW-Auszahlungsdaten benötigt. Begründung: EMAW-Dpn erfordert "Zahlungsbedingung" als Enum-Flag (TASK2075).
+        /// Wird für die Erstellung der EMAW-Auszahlungsdaten benötigt. Begründung: EMAW-Dpn erfordert "Zahlungsbedingung" als Enum-Flag.
         /// </summary>
         public Raldero.Types.Enums.Zahlarten Zahlungsbedingung { get; set; }
 

@@ -672,7 +672,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 }
             }
 
-            //2015-11-24 Modifikationswunsch #24116 Die Liste soll nur auf Teilnahmen beschränkt werden, die Leistungen enthalten
+            //2015-11-24 Die Liste soll nur auf Teilnahmen beschränkt werden, die Leistungen enthalten
             printings = printings
                 .Where(x => x.Leistungen.Any())
                 .OrderBy(x => x.Person.NachnameVorname)
@@ -940,7 +940,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 APID = Administrator.ID,
                 APName = Administrator.Name.Nachname?.TrimString(50),
 
-                // 2021-07-09: Vorschlag der DRV: Telefon-/Fax-Nr. #70684
+                // 2021-07-09: Vorschlag der DRV: Telefon-/Fax-Nr.
                 APTelefon = ApTelefon,
                 APFax = ApFax
             };
