@@ -22,7 +22,7 @@ public static class IngeHelper
 {
 	public static MsgResult AnalyzeTransaction(Transaktionsdaten Transaktion, BamfDatentypen Verfahren, Schuldaten Daten)
 	{
-		MsgResult num = MsgResult.None;
+		MsgResult ergebnis = MsgResult.None;
 		// Messages are handled in sequence order, so the dialog result and admission status of the
 		// last message win.
 		foreach (Meldung item in Transaktion.meldung.OrderBy((Meldung m) => m.sequenz).ToList())
@@ -31,71 +31,71 @@ public static class IngeHelper
 			// A kennung has up to four dash-separated parts; missing parts become empty strings,
 			// so short codes only match the cases that test the first part.
 			string[] array = kennung.Split('-');
-			string text = array[0];
-			string text2 = ((array.Length >= 2) ? array[1] : string.Empty);
-			string text3 = ((array.Length >= 3) ? array[2] : string.Empty);
-			string text4 = ((array.Length >= 4) ? array[3] : string.Empty);
+			string art = array[0];
+			string zusatz = ((array.Length >= 2) ? array[1] : string.Empty);
+			string code = ((array.Length >= 3) ? array[2] : string.Empty);
+			string fehlernummer = ((array.Length >= 4) ? array[3] : string.Empty);
 			string beschreibung = item.beschreibung;
-			string text5 = "Fehler bei der Verarbeitung";
-			switch (text)
+			string fehlerTitel = "Fehler bei der Verarbeitung";
+			switch (art)
 			{
 			case "SUCCESS":
-				num = Msg.Show("BAMF-Schnittstelle", "Anmeldung erfolgreich", "Der Teilnehmer wurde erfolgreich angemeldet und ist für das " + ((Verfahren == BamfDatentypen.AnmeldungErstverfahren) ? "Erstverfahren" : "Wiederholerverfahren") + " zugelassen.", MsgButtons.Ok, MsgIcons.Success, MsgResult.None);
+				ergebnis = Msg.Show("BAMF-Schnittstelle", "Anmeldung erfolgreich", "Der Teilnehmer wurde erfolgreich angemeldet und ist für das " + ((Verfahren == BamfDatentypen.AnmeldungErstverfahren) ? "Erstverfahren" : "Wiederholerverfahren") + " zugelassen.", MsgButtons.Ok, MsgIcons.Success, MsgResult.None);
 				break;
 			case "VALIDATE":
-				num = Msg.Show("BAMF-Schnittstelle", text5, "Es trat ein Validierungsfehler auf. Es handelt sich hierbei um ein technisches Problem. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an die Priletra.life-Hotline.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
+				ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, "Es trat ein Validierungsfehler auf. Es handelt sich hierbei um ein technisches Problem. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an die Priletra.life-Hotline.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
 				break;
 			case "SEC":
-				num = Msg.Show("BAMF-Schnittstelle", text5, "Es trat ein Sicherheitsfehler auf. Benutzername und/oder Kennwort sind falsch oder der Benutzer ist nicht für den Datenaustausch zugelassen. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an Ihren Administrator.", MsgButtons.Ok, MsgIcons.Security, MsgResult.None);
+				ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, "Es trat ein Sicherheitsfehler auf. Benutzername und/oder Kennwort sind falsch oder der Benutzer ist nicht für den Datenaustausch zugelassen. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Vergewissern Sie sich, dass alle Daten korrekt sind und wenden Sie sich ggfs. an Ihren Administrator.", MsgButtons.Ok, MsgIcons.Security, MsgResult.None);
 				break;
 			case "A":
-				num = Msg.Show("BAMF-Schnittstelle", text5, ((text3 == "NOT_AVAILABLE") ? (beschreibung + "<br /><br />Übermitteln Sie die Nachricht später noch einmal.") : ("Es trat ein Fehler der Kategorie A auf. Es handelt sich hierbei um ein technisches Problem beim BAMF. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Übermitteln Sie die Nachricht später noch einmal oder wenden Sie sich direkt die zuständige Regionalstelle des BAMF.")), MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
+				ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, ((code == "NOT_AVAILABLE") ? (beschreibung + "<br /><br />Übermitteln Sie die Nachricht später noch einmal.") : ("Es trat ein Fehler der Kategorie A auf. Es handelt sich hierbei um ein technisches Problem beim BAMF. Dem Fehler wurde folgende Meldung hinzugefügt:<br /><br />&quote;" + beschreibung + "&quote;<br /><br />Übermitteln Sie die Nachricht später noch einmal oder wenden Sie sich direkt die zuständige Regionalstelle des BAMF.")), MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
 				break;
 			case "B":
 				// Code B with detail 04016 gets a plain warning and still sets admission status 3
 				// below, unlike other B messages, which set 5.
-				if (text4 == "04016")
+				if (fehlernummer == "04016")
 				{
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Warning, MsgResult.Ok);
 				}
 				else
 				{
-					num = Msg.Show("BAMF-Schnittstelle", "Nachricht vom BAMF", "Es trat ein fachliches Problem auf:<br /><br />" + beschreibung + "<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, "BAMF_Logo", MsgResult.Ok);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", "Nachricht vom BAMF", "Es trat ein fachliches Problem auf:<br /><br />" + beschreibung + "<br /><br />Wenden Sie sich an Ihren Ansprechpartner oder die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, "BAMF_Logo", MsgResult.Ok);
 				}
 				break;
 			case "C":
-				num = Msg.Show("BAMF-Schnittstelle", "Nachricht vom BAMF", "Es trat ein behebbares, fachliches Problem auf:<br /><br />" + beschreibung + "<br /><br />Korrigieren Sie die Daten und übermitteln Sie die Nachricht erneut.", MsgButtons.Ok, "BAMF_Logo", MsgResult.Ok);
+				ergebnis = Msg.Show("BAMF-Schnittstelle", "Nachricht vom BAMF", "Es trat ein behebbares, fachliches Problem auf:<br /><br />" + beschreibung + "<br /><br />Korrigieren Sie die Daten und übermitteln Sie die Nachricht erneut.", MsgButtons.Ok, "BAMF_Logo", MsgResult.Ok);
 				break;
 			case "D":
 				// D-VALID only appears when validation is turned on and returns Cancel.
-				if (text2 == "VALID")
+				if (zusatz == "VALID")
 				{
-					num = Msg.Show(Strings.TopError, "Daten erfolgreich validiert", "Der Server des BAMF gibt an, dass die gesendeten Daten korrekt sind. Diese Meldung sollte nur erscheinen, wenn Sie in den Mandanteneinstellungen die Validierung eingeschaltet haben. Diese Funktion liefert keine Ergebnisse. Sollte die Meldung unabsichtlich erscheinen, wenden Sie sich an Ihren Administrator oder ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Success, MsgResult.Cancel);
+					ergebnis = Msg.Show(Strings.TopError, "Daten erfolgreich validiert", "Der Server des BAMF gibt an, dass die gesendeten Daten korrekt sind. Diese Meldung sollte nur erscheinen, wenn Sie in den Mandanteneinstellungen die Validierung eingeschaltet haben. Diese Funktion liefert keine Ergebnisse. Sollte die Meldung unabsichtlich erscheinen, wenden Sie sich an Ihren Administrator oder ggfs. an den Support.", MsgButtons.Ok, MsgIcons.Success, MsgResult.Cancel);
 					break;
 				}
-				switch (text3)
+				switch (code)
 				{
 				case "COMPLETE_ASYNC":
 				// Completed runs show no dialog and leave the previous result unchanged.
 				case "COMPLETE_SYNC":
 					break;
 				case "START_ASYNC":
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Sie können den Status der Verarbeitung jederzeit in den Programmbereichen \"Einstufungstest/Kursanmeldung\" bzw. \"BAMF InGe-Online\" nachverfolgen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Sie können den Status der Verarbeitung jederzeit in den Programmbereichen \"Einstufungstest/Kursanmeldung\" bzw. \"BAMF InGe-Online\" nachverfolgen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
 					break;
 				case "RUN_ASYNC":
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Sie können den Status der Verarbeitung jederzeit in den Programmbereichen \"Einstufungstest/Kursanmeldung\" bzw. \"BAMF InGe-Online\" nachverfolgen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Sie können den Status der Verarbeitung jederzeit in den Programmbereichen \"Einstufungstest/Kursanmeldung\" bzw. \"BAMF InGe-Online\" nachverfolgen.", MsgButtons.Ok, MsgIcons.Information, MsgResult.None);
 					break;
 				case "ERROR_ASYNC":
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Kontrollieren Sie die übermittelten Daten oder wenden Sie sich die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Kontrollieren Sie die übermittelten Daten oder wenden Sie sich die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
 					break;
 				case "ERROR_SYNC":
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Kontrollieren Sie die übermittelten Daten oder wenden Sie sich die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Kontrollieren Sie die übermittelten Daten oder wenden Sie sich die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
 					break;
 				case "NOT_FOUND":
-					num = Msg.Show("BAMF-Schnittstelle", text5, beschreibung + "<br /><br />Dies kann nur vorkommen, wenn die Transaktion beim BAMF gelöscht wurde oder ein technischer Fehler vorliegt. Wenden Sie sich ggfs. die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, beschreibung + "<br /><br />Dies kann nur vorkommen, wenn die Transaktion beim BAMF gelöscht wurde oder ein technischer Fehler vorliegt. Wenden Sie sich ggfs. die zuständige Regionalstelle des BAMF.", MsgButtons.Ok, MsgIcons.Stop, MsgResult.None);
 					break;
 				default:
-					num = Msg.Show("BAMF-Schnittstelle", text5, "Die Antwort des Servers wurde jedoch von Priletra.life nicht verstanden, da diese zum Entwicklungszeitpunkt nicht bekannt war. Folgende Meldung wurde zurückgegeben:<br /><br />&quote;" + item.beschreibung + "&quote;<br /><br />Bitte informieren Sie auch den Support, damit diese Antwort zukünftig implementiert wird. Sie können diese Nachricht einfach als Fehlerbericht senden.<br />Code: " + kennung, MsgButtons.Ok, MsgIcons.Warning, MsgResult.None, new Exception("Neue BAMF-Meldung"));
+					ergebnis = Msg.Show("BAMF-Schnittstelle", fehlerTitel, "Die Antwort des Servers wurde jedoch von Priletra.life nicht verstanden, da diese zum Entwicklungszeitpunkt nicht bekannt war. Folgende Meldung wurde zurückgegeben:<br /><br />&quote;" + item.beschreibung + "&quote;<br /><br />Bitte informieren Sie auch den Support, damit diese Antwort zukünftig implementiert wird. Sie können diese Nachricht einfach als Fehlerbericht senden.<br />Code: " + kennung, MsgButtons.Ok, MsgIcons.Warning, MsgResult.None, new Exception("Neue BAMF-Meldung"));
 					break;
 				}
 				break;
@@ -106,7 +106,7 @@ public static class IngeHelper
 			{
 			case BamfDatentypen.AnmeldungErstverfahren:
 			case BamfDatentypen.AnmeldungWiederholverfahren:
-				switch (text)
+				switch (art)
 				{
 				case "SUCCESS":
 					// 3 marks an admitted participant; 5 marks a failed registration.
@@ -119,7 +119,7 @@ public static class IngeHelper
 					Daten.BamfZulassungsstatus = 5;
 					break;
 				case "B":
-					if (text4 == "04016")
+					if (fehlernummer == "04016")
 					{
 						Daten.BamfZulassungsstatus = 3;
 					}
@@ -134,7 +134,7 @@ public static class IngeHelper
 				break;
 			}
 		}
-		return num;
+		return ergebnis;
 	}
 
 	/// <summary>
@@ -259,10 +259,10 @@ public static class IngeHelper
 				AnwesenheitErsterTag = null
 			};
 		}
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
+		int ueUnentschuldigt = 0;
+		int ueEntschuldigt = 0;
+		int ueParagraph14 = 0;
+		int tagePräsentOderEntschuldigt = 0;
 		foreach (AnwesenheitTnLetzteÄnderung item in tage)
 		{
 			Anwesenheitsschluessel anwesenheitsschluessel = item.Anwesenheitsschluessel;
@@ -280,38 +280,38 @@ public static class IngeHelper
 			// never counted twice.
 			if (anwesenheitsschluessel.IstBamfParagraph14)
 			{
-				num3 += value;
+				ueParagraph14 += value;
 				continue;
 			}
 			AnwesendEmawSchluessel? emawSchlüssel = GetEmawSchlüssel(anwesenheitsschluessel);
 			// Lessons (UE) are added per day from the weekday schedule, e.g. a 4-lesson Tuesday
 			// marked unexcused adds 4 to the unexcused count.
-			bool flag = emawSchlüssel == AnwesendEmawSchluessel.FehlzeitErfolgt || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitNichtErfolgt;
-			bool flag2 = emawSchlüssel == AnwesendEmawSchluessel.FehlzeitEntschuldigt || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitErst || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitFolge || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitKind || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitEltern;
-			bool num5 = emawSchlüssel == AnwesendEmawSchluessel.AnwesenheitPraesenz || emawSchlüssel == AnwesendEmawSchluessel.AnwesenheitOnline;
-			bool num6 = flag2 || num5;
-			if (flag)
+			bool unentschuldigt = emawSchlüssel == AnwesendEmawSchluessel.FehlzeitErfolgt || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitNichtErfolgt;
+			bool entschuldigt = emawSchlüssel == AnwesendEmawSchluessel.FehlzeitEntschuldigt || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitErst || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitFolge || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitKind || emawSchlüssel == AnwesendEmawSchluessel.FehlzeitEltern;
+			bool präsent = emawSchlüssel == AnwesendEmawSchluessel.AnwesenheitPraesenz || emawSchlüssel == AnwesendEmawSchluessel.AnwesenheitOnline;
+			bool präsentOderEntschuldigt = entschuldigt || präsent;
+			if (unentschuldigt)
 			{
-				num += value;
+				ueUnentschuldigt += value;
 			}
-			if (flag2)
+			if (entschuldigt)
 			{
-				num2 += value;
+				ueEntschuldigt += value;
 			}
 			// This counts days, not lessons: a day counts once if it is excused or present.
-			if (num6)
+			if (präsentOderEntschuldigt)
 			{
-				num4++;
+				tagePräsentOderEntschuldigt++;
 			}
 		}
 		return new TnAbrAwModel
 		{
 			TnId = tnId,
 			AnwesenheitErsterTag = anwesenheitErsterTag,
-			AnzahlUEUnentschuldigtFehlend = num,
-			AnzahlUEEntschuldigtFehlend = num2,
-			AnzahlUEFehlendParagraph14 = num3,
-			AnzahlTagePräsentOderEntschuldigt = num4
+			AnzahlUEUnentschuldigtFehlend = ueUnentschuldigt,
+			AnzahlUEEntschuldigtFehlend = ueEntschuldigt,
+			AnzahlUEFehlendParagraph14 = ueParagraph14,
+			AnzahlTagePräsentOderEntschuldigt = tagePräsentOderEntschuldigt
 		};
 	}
 
