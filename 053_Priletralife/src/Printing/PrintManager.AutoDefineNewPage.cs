@@ -97,19 +97,19 @@ public partial class PrintManager : IDisposable
     // The enum description must contain '|': the part before it names the origin and the part
     // after it is the title. A description without '|' throws IndexOutOfRangeException here. For
     // example, "Teilnehmerliste|Liste aller Teilnehmer" gives the title "Liste aller Teilnehmer".
-    string str1 = PrintManager._Document.GetEnumDescription(true).Split('|')[1];
-    PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Titel", str1, "der vorgeschlagene Seitentitel");
+    string titel = PrintManager._Document.GetEnumDescription(true).Split('|')[1];
+    PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Titel", titel, "der vorgeschlagene Seitentitel");
     PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Datenherkunft", $"Priletra.life {App.Info.Version.Major}.{App.Info.Version.Minor} - {PrintManager._Document.GetEnumDescription(true).Split('|')[0]}", "Gibt an, woher der Druck aufgerufen wurde.");
     // These flags default to false here. For person reports they are registered again below with
     // the values of the active person, which are null when no person is active.
     PrintManager.LlVariablesAdd<bool>(LL, UsedIdentifiers, "IsTeilnehmerReport", false, "Wenn aktiviert, handelt es sich um einen Bericht zu einer Teilnahme.");
     PrintManager.LlVariablesAdd<bool>(LL, UsedIdentifiers, "IsMitarbeiterrReport", false, "Veraltet - nicht verwenden!");
     PrintManager.LlVariablesAdd<bool>(LL, UsedIdentifiers, "IsMitarbeiterReport", false, "Wenn aktiviert, handelt es sich um einen Bericht zu einem Mitarbeiter.");
-    PrintManager.ExportOptions.MetaTitle = "Priletra.life-Auswertung " + str1;
-    PrintManager.ExportOptions.MetaSubject = str1;
-    PrintManager.ExportOptions.MetaKeywords = str1;
+    PrintManager.ExportOptions.MetaTitle = "Priletra.life-Auswertung " + titel;
+    PrintManager.ExportOptions.MetaSubject = titel;
+    PrintManager.ExportOptions.MetaKeywords = titel;
     PrintManager.ExportOptions.Author = IdentityManager.User.FullName ?? IdentityManager.User.UserName;
-    Auftraege auftrag = (Auftraege) null;
+    Auftraege auftrag = null;
     // An ID of 0 means no Auftrag is filtered. The print model is still created with a null
     // Auftrag, so the "Personenfilter.Auftrag" variables always exist.
     int filteredAuftragId = TeilnehmerFilter.GetFilteredAuftragID(true);
@@ -121,22 +121,22 @@ public partial class PrintManager : IDisposable
         o.IncludeReferenznummerArten = true;
         o.IncludeProdukt = true;
       }));
-    Teilnehmerfilter teilnehmerfilter = (Teilnehmerfilter) null;
+    Teilnehmerfilter teilnehmerfilter = null;
     // An ID of 0 means no group is filtered. In that case GruppePrintModel receives null.
     int filteredGruppenId = TeilnehmerFilter.GetFilteredGruppenID(true);
     if (filteredGruppenId != 0)
       teilnehmerfilter = PrintManager.LoadGruppe(filteredGruppenId);
-    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Auftrag", (AuftragPrintModel) new AuftragPrintModel(auftrag), "Der im Personenfilter ausgewählte Auftrag. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.", false);
+    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Auftrag", new AuftragPrintModel(auftrag), "Der im Personenfilter ausgewählte Auftrag. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.", false);
     PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Personenfilter.Personenart", TeilnehmerFilter.GetArtKurzform(), "Die gefilterte Personenart, also Tn, Mitarbeiter, etc.");
-    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Gruppe", (GruppePrintModel) new GruppePrintModel(teilnehmerfilter), "Die gefilterte Gruppe. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.");
-    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Zeitraum", (ZeitraumTypePrintModel) new ZeitraumTypePrintModel(TeilnehmerFilter.GetFilterZeitraum()), "Die gefilterte Gruppe. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.");
+    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Gruppe", new GruppePrintModel(teilnehmerfilter), "Die gefilterte Gruppe. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.");
+    PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Personenfilter.Zeitraum", new ZeitraumTypePrintModel(TeilnehmerFilter.GetFilterZeitraum()), "Die gefilterte Gruppe. Wenn mehrere ausgewählt sind, ist hier der erste enthalten.");
     PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Personenfilter.Status", TeilnehmerFilter.GetFilterStatusString(), "Die kommaseparierten, gefilterten Teilnahme-, Mitgliedschafts- oder Beschäftigungsstatus der Personen.");
     Raldero.Types.Enums.PrintDocument[] modernPrintDocuments = PrintManager.modernPrintDocuments;
     // A document counts as a person report only if it is not a modern document and lies in one of
     // the listed enum ranges. The upper bounds mix exclusive (< 400, < 2000, < 2500) and inclusive
     // (<= 1199) limits. Documents 2400 to 2499 are person reports and Auftrag reports at the same
     // time.
-    bool isPersonReport = !((IEnumerable<Raldero.Types.Enums.PrintDocument>) modernPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) && (PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 100 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 400 || PrintManager._Document == (Raldero.Types.Enums.PrintDocument) 802 || PrintManager._Document == (Raldero.Types.Enums.PrintDocument) 902 || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 1100 && PrintManager._Document <= (Raldero.Types.Enums.PrintDocument) 1199 || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 1300 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2000 || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 2400 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2500);
+    bool isPersonReport = !((IEnumerable<Raldero.Types.Enums.PrintDocument>) modernPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) && (PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 100 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 400 || PrintManager._Document == Raldero.Types.Enums.PrintDocument.DLAnwesenheitslisteTn || PrintManager._Document == Raldero.Types.Enums.PrintDocument.Startseite || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 1100 && PrintManager._Document <= (Raldero.Types.Enums.PrintDocument) 1199 || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 1300 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2000 || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 2400 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2500);
     if (!isPersonReport)
     {
       // A document outside those ranges still becomes a person report when the calling page
@@ -147,7 +147,7 @@ public partial class PrintManager : IDisposable
     // Auftrag variables are set for modern documents, for Auftrag documents, for the 2400 range,
     // and when the caller supplies Auftrag data. Modern documents therefore get Auftrag variables
     // but never person variables from the enum check.
-    bool flag = ((IEnumerable<Raldero.Types.Enums.PrintDocument>) modernPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) || ((IEnumerable<Raldero.Types.Enums.PrintDocument>) PrintManager.auftragPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 2400 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2500 || PrintManager.PrintCallerPage != null && PrintManager.PrintCallerPage.PrintDataType == PrintDataTypes.Auftrag;
+    bool isAuftragReport = ((IEnumerable<Raldero.Types.Enums.PrintDocument>) modernPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) || ((IEnumerable<Raldero.Types.Enums.PrintDocument>) PrintManager.auftragPrintDocuments).Contains<Raldero.Types.Enums.PrintDocument>(PrintManager._Document) || PrintManager._Document >= (Raldero.Types.Enums.PrintDocument) 2400 && PrintManager._Document < (Raldero.Types.Enums.PrintDocument) 2500 || PrintManager.PrintCallerPage != null && PrintManager.PrintCallerPage.PrintDataType == PrintDataTypes.Auftrag;
     if (isPersonReport)
     {
       AutoLoadPerson active = MainModule.TeilnehmerOperations.GetActive();
@@ -243,7 +243,7 @@ public partial class PrintManager : IDisposable
       PrintManager.LlVariablesAdd<DateTime?>(LL, UsedIdentifiers, "Teilnahme.Zeitraum.Bis", active?.ActiveRegistration?.Zeitraum.Bis, null);
       PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Teilnahme.Zeitraum.Text", active?.ActiveRegistration?.Zeitraum.ToString(), null);
     }
-    if (flag)
+    if (isAuftragReport)
     {
       Auftraege aktivAuftrag = AuftragContainer.AktivAuftrag;
       // This overwrites any Untertitel set in the person branch, so for documents that are both
@@ -252,7 +252,7 @@ public partial class PrintManager : IDisposable
       if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("AKTAUFTRAG"))))
       {
         if (aktivAuftrag != null)
-          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", (AuftragPrintModel) new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (Action<LoadAuftragSettings>) (o =>
+          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (Action<LoadAuftragSettings>) (o =>
           {
             o.IncludeEmawNr = true;
             o.IncludeMerkmale = true;
@@ -271,15 +271,15 @@ public partial class PrintManager : IDisposable
     {
       // A "TITEL" entry from the caller, matched case-insensitively, replaces the title derived
       // from the enum. Tuple wrappers are unpacked to their value. A null value keeps the default.
-      object obj1 = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "TITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
-      if (obj1 != null)
-        PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Titel", obj1, null);
+      object titelVariable = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "TITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
+      if (titelVariable != null)
+        PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Titel", titelVariable, null);
     }
     if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("UNTERTITEL"))
     {
-      object obj2 = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "UNTERTITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
-      if (obj2 != null)
-        PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Untertitel", obj2, null);
+      object untertitelVariable = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "UNTERTITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
+      if (untertitelVariable != null)
+        PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Untertitel", untertitelVariable, null);
     }
     // Caller-supplied values are registered only when the template uses the "Programmbereich"
     // prefix or all variables are wanted. Otherwise the handler ends here.
