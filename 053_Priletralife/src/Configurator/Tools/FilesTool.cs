@@ -717,7 +717,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
   private void StartRemove(FileToolEntry FileEntry)
   {
     bool flag1 = false;
-    OnlineDirectoryEntryFile byId = (OnlineDirectoryEntryFile) null;
+    OnlineDirectoryEntryFile byId = null;
     // Library lookup only happens for a positive ID. Deletion happens only when the file belongs
     // to this tool's library category, and the prompt says so up front.
     if (FileEntry.ID > 0)
