@@ -401,7 +401,7 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 		}
 		if (tnIds.Any())
 		{
-			var array = await context.Teilnahmeverlauf.AsNoTracking().Include((data.EntityClasses.Teilnahmeverlauf x) => x.Auftrag).Where((data.EntityClasses.Teilnahmeverlauf x) => tnIds.Contains(x.ID)).Select((data.EntityClasses.Teilnahmeverlauf x) => new
+			var teilnahmen = await context.Teilnahmeverlauf.AsNoTracking().Include((data.EntityClasses.Teilnahmeverlauf x) => x.Auftrag).Where((data.EntityClasses.Teilnahmeverlauf x) => tnIds.Contains(x.ID)).Select((data.EntityClasses.Teilnahmeverlauf x) => new
 			{
 				ID = x.ID,
 				TeilnehmerID = x.TeilnehmerID,
@@ -411,12 +411,12 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 				.ToArrayAsync();
 			// Participant ids are added to personIds before the person query below, so Tn names
 			// resolve in the same round trip; a missing TeilnehmerID becomes 0.
-			personIds.AddRange(array.Select(x => x.TeilnehmerID.GetValueOrDefault()));
-			allTns = array.ToDictionary(x => x.ID, x => (x.TeilnehmerID.GetValueOrDefault(), $"{x.Anzeigename} {x.Zeitraum}"));
+			personIds.AddRange(teilnahmen.Select(x => x.TeilnehmerID.GetValueOrDefault()));
+			allTns = teilnahmen.ToDictionary(x => x.ID, x => (x.TeilnehmerID.GetValueOrDefault(), $"{x.Anzeigename} {x.Zeitraum}"));
 		}
 		if (mgIds.Any())
 		{
-			var array3 = await context.Mitgliedschaften.AsNoTracking().Where((data.EntityClasses.Mitgliedschaften x) => mgIds.Contains(x.ID)).Select((data.EntityClasses.Mitgliedschaften x) => new
+			var mitgliedschaften = await context.Mitgliedschaften.AsNoTracking().Where((data.EntityClasses.Mitgliedschaften x) => mgIds.Contains(x.ID)).Select((data.EntityClasses.Mitgliedschaften x) => new
 			{
 				ID = x.ID,
 				MitgliedPersonID = x.MitgliedPersonID,
@@ -425,9 +425,9 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 			// Membership rows point either to a person or to a company, so their ids are added to
 			// the person and contact lists before those queries run; this block must stay above
 			// them.
-			personIds.AddRange(array3.Where(x => x.MitgliedPersonID.HasValue).Select(x => x.MitgliedPersonID.Value));
-			ktIds.AddRange(array3.Where(x => x.MitgliedFirmaID.HasValue).Select(x => x.MitgliedFirmaID.Value));
-			allMgs = array3.ToDictionary(x => x.ID, x => (x.MitgliedPersonID, x.MitgliedFirmaID));
+			personIds.AddRange(mitgliedschaften.Where(x => x.MitgliedPersonID.HasValue).Select(x => x.MitgliedPersonID.Value));
+			ktIds.AddRange(mitgliedschaften.Where(x => x.MitgliedFirmaID.HasValue).Select(x => x.MitgliedFirmaID.Value));
+			allMgs = mitgliedschaften.ToDictionary(x => x.ID, x => (x.MitgliedPersonID, x.MitgliedFirmaID));
 		}
 		if (personIds.Any())
 		{
@@ -475,62 +475,62 @@ internal class FristenPageViewModel : Raldero.Infrastructure.BaseClasses.ListDat
 		// Every item starts with empty texts, so an item without reference keys still appears in
 		// the result; the loop then sets null for any missing key.
 		Dictionary<FristViewModel, (string ReferenceText, string SubReferenceText)> refTexts = base.Items.ToDictionary((FristViewModel x) => x, (FristViewModel x) => (string.Empty, string.Empty));
-		foreach (FristViewModel item2 in base.Items)
+		foreach (FristViewModel frist in base.Items)
 		{
-			string item = null;
-			string item3 = null;
-			if (item2.ReferenceEntityKey != null)
+			string referenceText = null;
+			string subReferenceText = null;
+			if (frist.ReferenceEntityKey != null)
 			{
-				int num = int.Parse(item2.ReferenceEntityKey);
-				switch (item2.ReferenceEntityType)
+				int referenceKey = int.Parse(frist.ReferenceEntityKey);
+				switch (frist.ReferenceEntityType)
 				{
 				case Raldero.Types.Enums.FristenReferenceEntity.Client:
-					item = allFirmen[num];
+					referenceText = allFirmen[referenceKey];
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Project:
-					item = allProjects[num];
+					referenceText = allProjects[referenceKey];
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Tn:
-					item = $"{allPersons[allTns[num].TnId]} ({allTns[num].Text})";
+					referenceText = $"{allPersons[allTns[referenceKey].TnId]} ({allTns[referenceKey].Text})";
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Mg:
 					// An Mg key is a membership id; the member person's name is used when set,
 					// otherwise the member company's contact name.
-					item = (allMgs[num].PersonId.HasValue ? allPersons[allMgs[num].PersonId.Value].ToString() : allKontakte[allMgs[num].FirmaId.GetValueOrDefault()]);
+					referenceText = (allMgs[referenceKey].PersonId.HasValue ? allPersons[allMgs[referenceKey].PersonId.Value].ToString() : allKontakte[allMgs[referenceKey].FirmaId.GetValueOrDefault()]);
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Pt:
-					item = allPersons[num].ToString();
+					referenceText = allPersons[referenceKey].ToString();
 					break;
 				case Raldero.Types.Enums.FristenReferenceEntity.Kt:
-					item = allKontakte[num];
+					referenceText = allKontakte[referenceKey];
 					break;
 				default:
 					throw new System.ArgumentOutOfRangeException();
 				}
 			}
-			if (item2.SubReferenceEntityKey != null)
+			if (frist.SubReferenceEntityKey != null)
 			{
-				long num2 = long.Parse(item2.SubReferenceEntityKey);
+				long subReferenceKey = long.Parse(frist.SubReferenceEntityKey);
 				// Bausteine, Berichte and Ziele are keyed by int, so the long key is narrowed; a
 				// key outside the open int range becomes 0 and the lookup for 0 then throws.
-				int num3 = ((num2 < int.MaxValue && num2 > int.MinValue) ? int.Parse(item2.SubReferenceEntityKey) : 0);
-				if (!item2.SubReferenceEntityType.HasValue)
+				int subReferenceIntKey = ((subReferenceKey < int.MaxValue && subReferenceKey > int.MinValue) ? int.Parse(frist.SubReferenceEntityKey) : 0);
+				if (!frist.SubReferenceEntityType.HasValue)
 				{
 					throw new System.ArgumentOutOfRangeException();
 				}
-				item3 = item2.SubReferenceEntityType.GetValueOrDefault() switch
+				subReferenceText = frist.SubReferenceEntityType.GetValueOrDefault() switch
 				{
-					Raldero.Types.Enums.FristenSubReferenceEntity.Einträge => alleinträge[num2], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Feinziele => allFeinziele[num2], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Planung => allPlanungen[num2], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Taetigkeiten => allTätigkeiten[num2], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Bausteine => allBausteine[num3], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Berichte => allBerichte[num3], 
-					Raldero.Types.Enums.FristenSubReferenceEntity.Ziele => allZiele[num3].ToString("ohne Zeitraumangabe"), 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Einträge => alleinträge[subReferenceKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Feinziele => allFeinziele[subReferenceKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Planung => allPlanungen[subReferenceKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Taetigkeiten => allTätigkeiten[subReferenceKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Bausteine => allBausteine[subReferenceIntKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Berichte => allBerichte[subReferenceIntKey], 
+					Raldero.Types.Enums.FristenSubReferenceEntity.Ziele => allZiele[subReferenceIntKey].ToString("ohne Zeitraumangabe"), 
 					_ => throw new System.ArgumentOutOfRangeException(), 
 				};
 			}
-			refTexts[item2] = (item, item3);
+			refTexts[frist] = (referenceText, subReferenceText);
 		}
 		CompletedAction?.Invoke(null, refTexts.Select(x => (x.Key, x.Value.ReferenceText, x.Value.SubReferenceText)).ToArray());
 	}
