@@ -77,21 +77,21 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     string s1;
     if (isPlural)
     {
-      AwSchlüsselMnEditViewModel str1 = this.SelectedItems.First<AwSchlüsselMnEditViewModel>();
-      AwSchlüsselMnEditViewModel str2 = this.SelectedItems.Last<AwSchlüsselMnEditViewModel>();
+      AwSchlüsselMnEditViewModel first = this.SelectedItems.First<AwSchlüsselMnEditViewModel>();
+      AwSchlüsselMnEditViewModel last = this.SelectedItems.Last<AwSchlüsselMnEditViewModel>();
       // Middle items are every selection entry except the first and last. Example: with keys A, B,
       // C, D the text reads "A, B, C und D"; with A and B it reads "A und B". This needs at least
       // two entries, which isPlural guarantees here.
       AwSchlüsselMnEditViewModel[] array = this.SelectedItems.Skip<AwSchlüsselMnEditViewModel>(1).Take<AwSchlüsselMnEditViewModel>(this.SelectedItems.Count - 2).ToArray<AwSchlüsselMnEditViewModel>();
-      string symbol1 = str1.Symbol;
+      string symbol1 = first.Symbol;
       bool flag = ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Any<AwSchlüsselMnEditViewModel>();
-      string str3;
+      string middleSymbols;
       if (!flag)
-        str3 = "";
+        middleSymbols = "";
       else
-        str3 = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
-      string symbol2 = str3;
-      string symbol3 = str2.Symbol;
+        middleSymbols = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
+      string symbol2 = middleSymbols;
+      string symbol3 = last.Symbol;
       s1 = symbol1 + symbol2 + " und " + symbol3;
     }
     else
@@ -127,18 +127,18 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     }
     else
     {
-      AwSchlüsselMnEditViewModel str1 = this.SelectedItems.First<AwSchlüsselMnEditViewModel>();
-      AwSchlüsselMnEditViewModel str2 = this.SelectedItems.Last<AwSchlüsselMnEditViewModel>();
+      AwSchlüsselMnEditViewModel first = this.SelectedItems.First<AwSchlüsselMnEditViewModel>();
+      AwSchlüsselMnEditViewModel last = this.SelectedItems.Last<AwSchlüsselMnEditViewModel>();
       AwSchlüsselMnEditViewModel[] array = this.SelectedItems.Skip<AwSchlüsselMnEditViewModel>(1).Take<AwSchlüsselMnEditViewModel>(this.SelectedItems.Count - 2).ToArray<AwSchlüsselMnEditViewModel>();
-      string symbol1 = str1.Symbol;
+      string symbol1 = first.Symbol;
       bool flag = ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Any<AwSchlüsselMnEditViewModel>();
-      string str3;
+      string middleSymbols;
       if (!flag)
-        str3 = "";
+        middleSymbols = "";
       else
-        str3 = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
-      string symbol2 = str3;
-      string symbol3 = str2.Symbol;
+        middleSymbols = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
+      string symbol2 = middleSymbols;
+      string symbol3 = last.Symbol;
       string Text = symbol1 + symbol2 + " und " + symbol3;
       if (Raldero.Components.Dialogs.Msg.Show("Auftragsmanager", "Schlüssel zusammenführen", "Sind Sie sicher, dass Sie folgende Ausprägungen zusammenführen möchten?<br/><br/>" + Text + "<br/><br/>Im Folgenden können Sie entscheiden, welcher der gewählten Schlüssel bestehen bleiben soll. Die restlichen Schlüssel werden gelöscht.", MsgButtons.YesNo, MsgIcons.Question, MsgResult.No, (Exception) null) != MsgResult.Yes)
         return;
