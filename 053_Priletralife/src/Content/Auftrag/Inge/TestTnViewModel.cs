@@ -421,8 +421,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
             Teilnahmeverlauf[] array = dbItems.Where(x => (!x.Maßnahmedaten.DtzTestdatum.HasValue || x.Maßnahmedaten.DtzTestdatum.Value.Date > NowDate) && (!x.Maßnahmedaten.DtzStatus.HasValue || x.Maßnahmedaten.DtzStatus.Value == 0)).ToArray();
             if (array.Any())
             {
-                Teilnahmeverlauf[] array2 = array;
-                foreach (Teilnahmeverlauf teilnahmeverlauf in array2)
+                foreach (Teilnahmeverlauf teilnahmeverlauf in array)
                 {
                     teilnahmeverlauf.Maßnahmedaten.DtzStatus = 0;
                     teilnahmeverlauf.Maßnahmedaten.DtzTestdatum = auftragBeginn;
@@ -444,8 +443,7 @@ namespace Priletra.life.Content.Auftrag.InGe {
                 return;
             }
 
-            Teilnahmeverlauf[] array2 = array;
-            foreach (Teilnahmeverlauf teilnahmeverlauf in array2)
+            foreach (Teilnahmeverlauf teilnahmeverlauf in array)
             {
                 // New rows start with DtzStatus 0 and both flags false, so each participant begins
                 // in the initial registration state.
