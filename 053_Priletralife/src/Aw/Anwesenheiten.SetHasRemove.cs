@@ -114,7 +114,7 @@ namespace Priletra.life.Aw
                     .Select(a => a.Datum).ToArray().Select(d =>
                     {
                         DateTime a = d;
-                        return (DateTime)a.Date;
+                        return a.Date;
                     })];
 
                 bool allWochenendTage = true;

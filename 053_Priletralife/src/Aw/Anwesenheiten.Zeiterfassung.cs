@@ -63,7 +63,7 @@ namespace Priletra.life.Aw
 
 				// Picks up entries of this account and ones with no HerkunftID yet; these get
 				// claimed by the account when updated.
-				var awsalt = ((IQueryable<AnwesenheitTn>)db.AnwesenheitTn.Include("Texte")).Where(a => a.TeilnahmeverlaufID == tn.Key
+				var awsalt = db.AnwesenheitTn.Include("Texte").Where(a => a.TeilnahmeverlaufID == tn.Key
 															 && a.Datum >= von && a.Datum <= bis
 															 && ((a.Herkunft == HerkunftInt && (a.HerkunftID == null || a.HerkunftID == ErfassungsKontoID))))
 																.OrderBy(a => a.Datum).ThenBy(a => a.LetzteAenderung).ToArray();

@@ -95,7 +95,7 @@ namespace Priletra.life.Aw
                   new GradientStop {Color = Colors.Black, Offset = 0.503},
                   new GradientStop {Color = color2.Value, Offset = 0.503},
                }
-            } : (Brush)new SolidColorBrush(color);
+            } : new SolidColorBrush(color);
          }
       }
       public bool HatSekundär => Anwesenheit != null ? (!Parent.IsInPlanningMode ? Anwesenheit.AnwesenheitsschluesselSekundär != null : Anwesenheit.PlanungsschluesselSekundär != null) : false;

@@ -844,12 +844,12 @@ namespace Priletra.life.Aw
                         if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMassnahmen)
                         {
                           OpenCell.Planungsschluessel = (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext;
-                          OpenCell.PlanungsschluesselID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
+                          OpenCell.PlanungsschluesselID = ((AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
                         }
                         else if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten)
                         {
                           OpenCell.Planungsschluessel = (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext;
-                          OpenCell.PlanungsschluesselID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
+                          OpenCell.PlanungsschluesselID = ((AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
                         }
                         else if (Row is TeilnehmerRow)
                         {
@@ -871,12 +871,12 @@ namespace Priletra.life.Aw
                         if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMassnahmen)
                         {
                           OpenCell.Planungsschluessel2 = (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext;
-                          OpenCell.Planungsschluessel2ID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
+                          OpenCell.Planungsschluessel2ID = ((AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
                         }
                         else if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten)
                         {
                           OpenCell.Planungsschluessel2 = (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext;
-                          OpenCell.Planungsschluessel2ID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
+                          OpenCell.Planungsschluessel2ID = ((AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
                         }
                         else if (Row is TeilnehmerRow)
                         {
@@ -901,12 +901,12 @@ namespace Priletra.life.Aw
                         if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMassnahmen)
                         {
                           OpenCell.Anwesenheitsschluessel = (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext;
-                          OpenCell.AnwesenheitsschluesselID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
+                          OpenCell.AnwesenheitsschluesselID = ((AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
                         }
                         else if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten)
                         {
                           OpenCell.Anwesenheitsschluessel = (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext;
-                          OpenCell.AnwesenheitsschluesselID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
+                          OpenCell.AnwesenheitsschluesselID = ((AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
                         }
                         else if (Row is TeilnehmerRow)
                         {
@@ -928,12 +928,12 @@ namespace Priletra.life.Aw
                         if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMassnahmen)
                         {
                           OpenCell.Anwesenheitsschluessel2 = (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext;
-                          OpenCell.Anwesenheitsschluessel2ID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
+                          OpenCell.Anwesenheitsschluessel2ID = ((AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext).ID;
                         }
                         else if (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten)
                         {
                           OpenCell.Anwesenheitsschluessel2 = (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext;
-                          OpenCell.Anwesenheitsschluessel2ID = ((Anwesenheitsschluessel)(AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
+                          OpenCell.Anwesenheitsschluessel2ID = ((AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext).ID;
                         }
                         else if (Row is TeilnehmerRow)
                         {
@@ -970,7 +970,7 @@ namespace Priletra.life.Aw
                   ? (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext
                   : (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten
                     ? (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext
-                    : ((Anwesenheitsschluessel)Keys.Where(k => ((AnwesenheitsschluesselMassnahmen)k).AuftragID == ((TeilnehmerRow)Row).AuftragID
+                    : (Keys.Where(k => ((AnwesenheitsschluesselMassnahmen)k).AuftragID == ((TeilnehmerRow)Row).AuftragID
                   && ((AnwesenheitsschluesselMassnahmen)k).AnwesenheitsschluesselID == ((Anwesenheitsschluessel)((MenuItem)sender).DataContext).ID).Single()));
 
                 Log.Info($"AW: Setze {(popupData.Modus == AwPopupViewModel.PopupMode.LeftMenu ? " " : "sekundäre ")}{(del ? "Planung" : "Anwesenheit")} TVID,{((TeilnehmerRow)Row).TvID}, Datum: {string.Join(", ", doLog.Select(x => x.ToShortDateString()))} Schlüssel:{key.Symbol}({key.ID})");

@@ -152,9 +152,9 @@ namespace Priletra.life.Configurator
                 return false;
             }
             MainModule.ActivateSplashScreen("Veröffentlichung wird vorbereitet...", true, true, SplashScreenPosition.CenterPage);
-            Log.Info("Deploy with user " + ((RightsGuard)MainModule.RightManager()).User.Acronym);
+            Log.Info("Deploy with user " + MainModule.RightManager().User.Acronym);
             DbEntry.TechDaten.GeaendertDatum = DateTime.Now;
-            DbEntry.TechDaten.GeaendertUser = ((RightsGuard)MainModule.RightManager()).User.Acronym;
+            DbEntry.TechDaten.GeaendertUser = MainModule.RightManager().User.Acronym;
             // Released is stored before the structure change, so a page that is interrupted
             // halfway is not left looking like Ready. On success it moves on to Valid, and on
             // failure it goes back to Ready.

@@ -438,7 +438,7 @@ namespace Priletra.life.Configurator
                     // In edit state, editing is allowed only for the user recorded as the last
                     // modifier. If TechDaten is null, the comparison fails and editing stays
                     // disabled.
-                    case CustomPageStates.Bearbeitung: return TechDaten?.GeaendertUser == ((RightsGuard)MainModule.RightManager()).User.Acronym;
+                    case CustomPageStates.Bearbeitung: return TechDaten?.GeaendertUser == MainModule.RightManager().User.Acronym;
                     case CustomPageStates.TemporärRevisionAnalyseTaskUI: return true;
                     default: return false;
                 }

@@ -241,7 +241,7 @@ namespace Priletra.life.Configurator
                         // Editor, date and validation apply only while the page is in an editing
                         // state and was last changed by the current user; any other save writes
                         // only the state.
-                        bool NeedsUpdateInfo = EditingStates.Contains(State) && TechDaten?.GeaendertUser == ((RightsGuard)MainModule.RightManager()).User.Acronym;
+                        bool NeedsUpdateInfo = EditingStates.Contains(State) && TechDaten?.GeaendertUser == MainModule.RightManager().User.Acronym;
                         IsSaving = true;
 
                         if (!OnlyDbEntry && NeedsUpdateInfo)
@@ -260,7 +260,7 @@ namespace Priletra.life.Configurator
                         if (NeedsUpdateInfo)
                         {
                             TechDaten ??= new TechDatenType();
-                            TechDaten.GeaendertUser = ((RightsGuard)MainModule.RightManager()).User.Acronym;
+                            TechDaten.GeaendertUser = MainModule.RightManager().User.Acronym;
                             TechDaten.GeaendertDatum = DateTime.Now;
                         }
 

@@ -135,7 +135,7 @@ namespace Priletra.life.Configurator
             get
             {
                 var converter = new GridColumnWidthConverter();
-                return (string)converter.ConvertToString(_ColumnWidth);
+                return converter.ConvertToString(_ColumnWidth);
             }
 
             set

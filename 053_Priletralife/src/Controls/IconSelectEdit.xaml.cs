@@ -122,7 +122,7 @@ public partial class IconSelectEdit : UserControl
 
         // A name that matches no icon yields null, which clears both the selection and the
         // displayed icon.
-        var icon = DetailsModels!.FirstOrDefault((Func<IconDetailModel, bool>)((x) => x.Name == e.NewValue.ToString()));
+        var icon = DetailsModels!.FirstOrDefault((x) => x.Name == e.NewValue.ToString());
 
         iconSelector.SelectedIcon = icon;
         iconSelector.DisplayIcon = icon;
@@ -155,7 +155,7 @@ public partial class IconSelectEdit : UserControl
         using (var iconStream = typeof(Raldero.Images.StaticProperties).Assembly.GetManifestResourceStream(IconKeyDescriptionFilename))
         using (var iconJson = new StreamReader(iconStream!))
         {
-            var models = JsonNode.Parse(iconJson.ReadToEnd())!.AsArray().Select((JsonNode x) => JsonSerializer.Deserialize<IconDetailModel>((JsonNode)x)).ToList();
+            var models = JsonNode.Parse(iconJson.ReadToEnd())!.AsArray().Select((JsonNode x) => JsonSerializer.Deserialize<IconDetailModel>(x)).ToList();
 
             var imageModels = LoadIconsFromResources();
             models.ForEach(info =>

@@ -107,7 +107,7 @@ namespace Priletra.life.Controls
             object val = (object)EditValue;
             // Unsupported always commits as Rg_None. Any other value commits the working value
             // built up in lastInternalValue while the popup was open.
-            EditValue = (val is RechnungenSchnittstellenArt unvalid && ((RechnungenSchnittstellenArt)unvalid) == RechnungenSchnittstellenArt.Rg_Unsupported) ? RechnungenSchnittstellenArt.Rg_None : lastInternalValue;
+            EditValue = (val is RechnungenSchnittstellenArt unvalid && unvalid == RechnungenSchnittstellenArt.Rg_Unsupported) ? RechnungenSchnittstellenArt.Rg_None : lastInternalValue;
             ClosePopup(PopupCloseMode.Normal);
         }
 

@@ -1018,7 +1018,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
             Width = 1000,
             Height = 600,
             Padding = new Thickness(0),
-            Owner = ((Window)MainModule.GetMainWindow()),
+            Owner = MainModule.GetMainWindow(),
             WindowStartupLocation = WindowStartupLocation.CenterOwner,
 
             DataContext = this
@@ -1471,7 +1471,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
         {
             var DocumentReference = await ReplaceTokensAsync(item);
 
-            if ((bool)App.Settings.OfficeUpdateFields)
+            if (App.Settings.OfficeUpdateFields)
             {
                 DocumentReference.Item2.UpdateFields();
             }
@@ -1497,7 +1497,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
 
             DeterminePreviewData((DocumentReference).Item1);
 
-            if ((bool)App.Settings.OfficeUpdateFields)
+            if (App.Settings.OfficeUpdateFields)
             {
                 DocumentReference.Item2.UpdateFields();
             }
@@ -2046,9 +2046,9 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
                 Success = true;
 
                 // Opening or editing after saving follows the user settings.
-                if ((bool)App.Settings.SgaStartRegistredApp)
+                if (App.Settings.SgaStartRegistredApp)
                 {
-                    if ((bool)App.Settings.SgaEditDoc)
+                    if (App.Settings.SgaEditDoc)
                     {
                         CreatedFile.Edit();
                     }
@@ -2181,7 +2181,7 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
                 {
                     Width = 500,
                     Height = 250,
-                    Owner = ((Window)MainModule.GetMainWindow()),
+                    Owner = MainModule.GetMainWindow(),
                     WindowStartupLocation = WindowStartupLocation.CenterOwner,
 
                     DataContext = this,
@@ -2244,9 +2244,9 @@ public partial class DocumentCreatorViewModel : Raldero.Components.UI.ViewModelB
                 ParentFile.Tags.Add($"{ChildDocTagTemplate}{id}");
             }
 
-            if ((bool)App.Settings.SgaStartRegistredApp)
+            if (App.Settings.SgaStartRegistredApp)
             {
-                if ((bool)App.Settings.SgaEditDoc)
+                if (App.Settings.SgaEditDoc)
                 {
                     ParentFile.Edit();
                 }

@@ -276,7 +276,7 @@ namespace Priletra.life.Documents
 
             AddOrUpdateXmp("dc:title", string.Empty);
             AddOrUpdateXmp("dc:subject", "Schriftgut");
-            AddOrUpdateXmp("dc:publisher", ((FirmenBase)MainModule.ActMandant).Firmenname.ToString(" "));
+            AddOrUpdateXmp("dc:publisher", MainModule.ActMandant.Firmenname.ToString(" "));
             AddOrUpdateXmp("dc:creator", Identity.IdentityManager.User.FullName ?? Identity.IdentityManager.User.UserName);
             AddOrUpdateXmp("dc:description", $"Dieses Dokument wurde vom Schriftgut-Assistenten durch Priletra.life erstellt. Programmversion: {App.Info.Version}");
             AddOrUpdateXmp("dc:language", "de-DE");
@@ -284,7 +284,7 @@ namespace Priletra.life.Documents
             AddOrUpdateXmp("priletra:Version", App.Info.Version.ToString());
             // The client ID is zero-padded to four digits: ID 7 becomes "#0007", and ID 12345
             // stays "#12345".
-            AddOrUpdateXmp("priletra:ClientId", $"#{((FirmenBase)MainModule.ActMandant).ID:D4}");
+            AddOrUpdateXmp("priletra:ClientId", $"#{MainModule.ActMandant.ID:D4}");
             AddOrUpdateXmp("priletra:User", Identity.IdentityManager.User.UserName);
             AddOrUpdateXmp("priletra:UserId", Identity.IdentityManager.User.ExternalUserId.ToString());
         }

@@ -171,7 +171,7 @@ namespace Priletra.life.Fristen {
                 try
                 {
                     if (!Cancel)
-                        ((Microsoft.EntityFrameworkCore.DbContext)db).SaveChanges();
+                        db.SaveChanges();
                     return true;
                 }
                 catch (Exception ex)

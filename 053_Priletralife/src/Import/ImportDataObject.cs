@@ -259,7 +259,7 @@ public abstract class ImportDataObject : ViewModelBase
             {
               var tn = p.First();
               tn.Quota = quota * 100;
-              list.Add((LoadEntry)tn);
+              list.Add(tn);
             }
           }
 

@@ -480,10 +480,10 @@ namespace Priletra.life.Import
                             // Looks up the reference-number type with EnumID 1. If the listing has
                             // no such type, FirstOrDefault returns 0, and both the search and any
                             // new entry below use ArtID 0.
-                            int baAktuell = ((IEnumerable<Referenznummerarten>)Listings.ReferenzNrArten).Where<Referenznummerarten>((Func<Referenznummerarten, bool>)(k => k.EnumID == 1)).Select<Referenznummerarten, int>((Func<Referenznummerarten, int>)(k => k.ID)).FirstOrDefault<int>();
+                            int baAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == 1).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
                             // Only the first existing number of this type is updated; any further
                             // numbers of the same type are left as they are.
-                            Referenznummern referenznummern1 = ((IEnumerable<Referenznummern>)entity.Referenznummern).Where<Referenznummern>((Func<Referenznummern, bool>)(k => k.ArtID == baAktuell)).FirstOrDefault<Referenznummern>();
+                            Referenznummern referenznummern1 = entity.Referenznummern.Where<Referenznummern>(k => k.ArtID == baAktuell).FirstOrDefault<Referenznummern>();
                             if (referenznummern1 == null)
                             {
                                 // A new entry is added even when Value is blank, but the change is
@@ -505,8 +505,8 @@ namespace Priletra.life.Import
                         case TeilnehmerFeldObject.FeldZielTeilnehmer.Knr:
                             // Uses the same lookup as KnrBA, but for the reference-number type
                             // with EnumID 2.
-                            int knrAktuell = ((IEnumerable<Referenznummerarten>)Listings.ReferenzNrArten).Where<Referenznummerarten>((Func<Referenznummerarten, bool>)(k => k.EnumID == 2)).Select<Referenznummerarten, int>((Func<Referenznummerarten, int>)(k => k.ID)).FirstOrDefault<int>();
-                            Referenznummern referenznummern2 = ((IEnumerable<Referenznummern>)entity.Referenznummern).Where<Referenznummern>((Func<Referenznummern, bool>)(k => k.ArtID == knrAktuell)).FirstOrDefault<Referenznummern>();
+                            int knrAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == 2).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
+                            Referenznummern referenznummern2 = entity.Referenznummern.Where<Referenznummern>(k => k.ArtID == knrAktuell).FirstOrDefault<Referenznummern>();
                             if (referenznummern2 == null)
                             {
                                 // As in KnrBA, an entry is added even for a blank Value, and only
@@ -532,7 +532,7 @@ namespace Priletra.life.Import
                                 string MaßnahmeName = Value;
                                 // Finds a programme whose Anzeigename or Leistungstitel exactly
                                 // matches the text. The first match in database order wins.
-                                Auftraege maßnahme1 = db.Auftraege.Where<Auftraege>((Expression<Func<Auftraege, bool>>)(x => x.Anzeigename == MaßnahmeName || x.Leistungstitel == MaßnahmeName)).FirstOrDefault<Auftraege>();
+                                Auftraege maßnahme1 = db.Auftraege.Where<Auftraege>(x => x.Anzeigename == MaßnahmeName || x.Leistungstitel == MaßnahmeName).FirstOrDefault<Auftraege>();
                                 if (maßnahme1 == null)
                                 {
                                     // A programme that does not exist yet is created for the
@@ -550,7 +550,7 @@ namespace Priletra.life.Import
                                     // 0.
                                     maßnahme1.Durchführungsorte.Add(new AuftraegeDurchführungsorte()
                                     {
-                                        StandortID = ((IEnumerable<FirmenAdressen>)MainModule.ActMandant.Adressen).Where<FirmenAdressen>((Func<FirmenAdressen, bool>)(x => x.IstHauptanschrift)).Select<FirmenAdressen, int>((Func<FirmenAdressen, int>)(x => x.ID)).FirstOrDefault<int>(),
+                                        StandortID = MainModule.ActMandant.Adressen.Where<FirmenAdressen>(x => x.IstHauptanschrift).Select<FirmenAdressen, int>(x => x.ID).FirstOrDefault<int>(),
                                         Gültigkeitszeitraum = new ZeitraumType()
                                         {
                                             Von = new DateTime?(DateTime.Now)
@@ -568,7 +568,7 @@ namespace Priletra.life.Import
                                     // The programme is fetched again through db so that the
                                     // registration below points at an entity tracked by db, not at
                                     // the one from the disposed context.
-                                    maßnahme1 = db.Auftraege.Where<Auftraege>((Expression<Func<Auftraege, bool>>)(x => x.Anzeigename == MaßnahmeName || x.Leistungstitel == MaßnahmeName)).FirstOrDefault<Auftraege>();
+                                    maßnahme1 = db.Auftraege.Where<Auftraege>(x => x.Anzeigename == MaßnahmeName || x.Leistungstitel == MaßnahmeName).FirstOrDefault<Auftraege>();
                                 }
                                 // Each call with a non-empty value adds a new registration.
                                 // Importing the same programme twice therefore creates two
@@ -621,14 +621,14 @@ namespace Priletra.life.Import
                             {
                                 // Groups are matched by exact Bezeichnung among those not marked
                                 // deleted. The first match wins.
-                                Teilnehmerfilter teilnehmerfilter1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>((Expression<Func<Teilnehmerfilter, bool>>)(r => r.TechDaten.Geloescht == false && r.Bezeichnung == Value)).FirstOrDefault<Teilnehmerfilter>();
+                                Teilnehmerfilter teilnehmerfilter1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>(r => r.TechDaten.Geloescht == false && r.Bezeichnung == Value).FirstOrDefault<Teilnehmerfilter>();
                                 if (teilnehmerfilter1 == null)
                                 {
                                     // New groups are always created with KategorieArt 0, and their
                                     // sort order is calculated within that category only.
                                     int itemK = 0;
-                                    IQueryable<Teilnehmerfilter> source1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>((Expression<Func<Teilnehmerfilter, bool>>)(r => r.TechDaten.Geloescht == false && r.KategorieArt == itemK));
-                                    int? nullable = source1.OrderByDescending<Teilnehmerfilter, int?>((Expression<Func<Teilnehmerfilter, int?>>)(r => r.Reihenfolge)).Select<Teilnehmerfilter, int?>((Expression<Func<Teilnehmerfilter, int?>>)(r => r.Reihenfolge)).FirstOrDefault<int?>();
+                                    IQueryable<Teilnehmerfilter> source1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>(r => r.TechDaten.Geloescht == false && r.KategorieArt == itemK);
+                                    int? nullable = source1.OrderByDescending<Teilnehmerfilter, int?>(r => r.Reihenfolge).Select<Teilnehmerfilter, int?>(r => r.Reihenfolge).FirstOrDefault<int?>();
                                     int? nullable1 = nullable;
                                     // The new group goes after the highest existing Reihenfolge.
                                     // For example, a maximum of 7 gives 8, and when no group
@@ -656,7 +656,7 @@ namespace Priletra.life.Import
                                     }
                                     // The group is fetched again through db so that the
                                     // registration below refers to an entity tracked by db.
-                                    teilnehmerfilter1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>((Expression<Func<Teilnehmerfilter, bool>>)(r => r.TechDaten.Geloescht == false && r.Bezeichnung == Value)).FirstOrDefault<Teilnehmerfilter>();
+                                    teilnehmerfilter1 = db.Teilnehmerfilter.Where<Teilnehmerfilter>(r => r.TechDaten.Geloescht == false && r.Bezeichnung == Value).FirstOrDefault<Teilnehmerfilter>();
                                 }
                                 // The group is linked to the participant's first registration, or
                                 // to null when there is none yet. This means the Maßnahme column
@@ -664,8 +664,8 @@ namespace Priletra.life.Import
                                 teilnehmerfilter1.Teilnehmer.Add(new TeilnehmerfilterReg()
                                 {
                                     Kategorie = teilnehmerfilter1,
-                                    Person = (PersonenBase)entity,
-                                    Teilnahmeverlauf = ((IEnumerable<Teilnahmeverlauf>)entity.Registrierungen).FirstOrDefault<Teilnahmeverlauf>()
+                                    Person = entity,
+                                    Teilnahmeverlauf = entity.Registrierungen.FirstOrDefault<Teilnahmeverlauf>()
                                 });
                                 // The change is reported every time, and a new link is added on
                                 // each call, even when the participant is already in the group.
@@ -711,7 +711,7 @@ namespace Priletra.life.Import
                         case FeldZielSchule.Abschluss:
                             // First looks for a degree whose Bezeichnung matches the text exactly
                             // in the cached listing.
-                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>((Func<Schulabschluss, bool>)(b => b.Bezeichnung == Value)).Select<Schulabschluss, int>((Func<Schulabschluss, int>)(s => s.ID)).Cast<int?>().FirstOrDefault<int?>();
+                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>(b => b.Bezeichnung == Value).Select<Schulabschluss, int>(s => s.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!schulabschluss.HasValue)
                                 schulabschluss = Listings.Schulabschlüsse.Select(b => new
                                 {
@@ -727,7 +727,7 @@ namespace Priletra.life.Import
                                 // example 12 gives 13, or gets 1 when the table is empty. Unlike
                                 // programmes and groups, it is only attached to the entity and is
                                 // saved together with db.
-                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Select<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Cast<int?>().FirstOrDefault<int?>();
+                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>(s => s.Reihenfolge).Select<Schulabschluesse, int>(s => s.Reihenfolge).Cast<int?>().FirstOrDefault<int?>();
                                 if (!nullable.HasValue)
                                     nullable = new int?(1);
                                 else
@@ -802,7 +802,7 @@ namespace Priletra.life.Import
                         case FeldZielBSchule.Abschluss:
                             // Uses the same exact match, Levenshtein fallback and create-on-miss
                             // steps as the Abschluss case of the general school data.
-                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>((Func<Schulabschluss, bool>)(b => b.Bezeichnung == Value)).Select<Schulabschluss, int>((Func<Schulabschluss, int>)(s => s.ID)).Cast<int?>().FirstOrDefault<int?>();
+                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>(b => b.Bezeichnung == Value).Select<Schulabschluss, int>(s => s.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!schulabschluss.HasValue)
                                 schulabschluss = Listings.Schulabschlüsse.Select(b => new
                                 {
@@ -811,7 +811,7 @@ namespace Priletra.life.Import
                                 }).Where(a => a.l < 20.0).OrderBy(a => a.l).Select(a => a.s.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!schulabschluss.HasValue)
                             {
-                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Select<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Cast<int?>().FirstOrDefault<int?>();
+                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>(s => s.Reihenfolge).Select<Schulabschluesse, int>(s => s.Reihenfolge).Cast<int?>().FirstOrDefault<int?>();
                                 if (!nullable.HasValue)
                                     nullable = new int?(1);
                                 else
@@ -880,7 +880,7 @@ namespace Priletra.life.Import
                         case FeldZielUni.Abschluss:
                             // Uses the same exact match, Levenshtein fallback and create-on-miss
                             // steps as the Abschluss case of the general school data.
-                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>((Func<Schulabschluss, bool>)(b => b.Bezeichnung == Value)).Select<Schulabschluss, int>((Func<Schulabschluss, int>)(s => s.ID)).Cast<int?>().FirstOrDefault<int?>();
+                            int? schulabschluss = Listings.Schulabschlüsse.Where<Schulabschluss>(b => b.Bezeichnung == Value).Select<Schulabschluss, int>(s => s.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!schulabschluss.HasValue)
                                 schulabschluss = Listings.Schulabschlüsse.Select(b => new
                                 {
@@ -889,7 +889,7 @@ namespace Priletra.life.Import
                                 }).Where(a => a.l < 20.0).OrderBy(a => a.l).Select(a => a.s.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!schulabschluss.HasValue)
                             {
-                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Select<Schulabschluesse, int>((Expression<Func<Schulabschluesse, int>>)(s => s.Reihenfolge)).Cast<int?>().FirstOrDefault<int?>();
+                                int? nullable = db.Schulabschluesse.OrderByDescending<Schulabschluesse, int>(s => s.Reihenfolge).Select<Schulabschluesse, int>(s => s.Reihenfolge).Cast<int?>().FirstOrDefault<int?>();
                                 if (!nullable.HasValue)
                                     nullable = new int?(1);
                                 else
@@ -999,25 +999,25 @@ namespace Priletra.life.Import
                             // Looks for the company in four steps, each running only when the one
                             // before found nothing. The first step is an exact display name match
                             // that ignores case.
-                            int? nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => b.Anzeigename.ToLower() == Value.ToLower())).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                            int? nullable1 = db.Kontakte.Where<Kontakte>(b => b.Anzeigename.ToLower() == Value.ToLower()).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!nullable1.HasValue)
                             {
                                 // The second step takes a contact whose company Name1 and Name2
                                 // both occur in the text. If a contact has an empty name part,
                                 // that part is contained in every string, so it matches easily.
-                                nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) && Value.ToLower().Contains(b.Firmenname.Name2.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                nullable1 = db.Kontakte.Where<Kontakte>(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) && Value.ToLower().Contains(b.Firmenname.Name2.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                 if (!nullable1.HasValue)
                                 {
                                     // The third step accepts a contact where either company name
                                     // part occurs in the text. This is looser still, and the first
                                     // hit in database order wins.
-                                    nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) || Value.ToLower().Contains(b.Firmenname.Name2.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                    nullable1 = db.Kontakte.Where<Kontakte>(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) || Value.ToLower().Contains(b.Firmenname.Name2.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                     if (!nullable1.HasValue)
                                     {
                                         // The fourth step treats the text as a person's name:
                                         // first and last name must occur in it, and the salutation
                                         // only if the contact has one.
-                                        nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => (b.Name.Anrede == null || Value.ToLower().Contains(b.Name.Anrede.ToLower())) && Value.ToLower().Contains(b.Name.Vorname.ToLower()) && Value.ToLower().Contains(b.Name.Nachname.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                        nullable1 = db.Kontakte.Where<Kontakte>(b => (b.Name.Anrede == null || Value.ToLower().Contains(b.Name.Anrede.ToLower())) && Value.ToLower().Contains(b.Name.Vorname.ToLower()) && Value.ToLower().Contains(b.Name.Nachname.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                         if (!nullable1.HasValue)
                                         {
                                             // New contacts are placed in a contact category of
@@ -1028,7 +1028,7 @@ namespace Priletra.life.Import
                                             List<int> kIDs = ((RightsGuard)MainWindow.PageManager.RightManager).GetKategorieIDs().ToList();
                                             // Prefers the standard category, then the lowest
                                             // Reihenfolge.
-                                            int? categorieID = db.Kontaktefilter.Where<Kontaktefilter>((Expression<Func<Kontaktefilter, bool>>)(k => kIDs.Contains(k.ID) && k.KategorieArt == int32 && k.TechDaten.Geloescht == false && (k.MandantID == null || k.MandantID == IdentityManager.ClientId))).OrderByDescending<Kontaktefilter, bool>((Expression<Func<Kontaktefilter, bool>>)(k => k.IstStandard)).ThenBy<Kontaktefilter, int?>((Expression<Func<Kontaktefilter, int?>>)(k => k.Reihenfolge)).Select<Kontaktefilter, int>((Expression<Func<Kontaktefilter, int>>)(k => k.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                            int? categorieID = db.Kontaktefilter.Where<Kontaktefilter>(k => kIDs.Contains(k.ID) && k.KategorieArt == int32 && k.TechDaten.Geloescht == false && (k.MandantID == null || k.MandantID == IdentityManager.ClientId)).OrderByDescending<Kontaktefilter, bool>(k => k.IstStandard).ThenBy<Kontaktefilter, int?>(k => k.Reihenfolge).Select<Kontaktefilter, int>(k => k.ID).Cast<int?>().FirstOrDefault<int?>();
                                             // When no category qualifies, no contact is created.
                                             // nullable1 then stays empty and the code below clears
                                             // any existing company link.
@@ -1147,21 +1147,21 @@ namespace Priletra.life.Import
                             // Uses the same four-step company search and create-on-miss as the
                             // Betrieb case of vocational training, here applied to BetriebID and
                             // Betrieb.
-                            int? nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => b.Anzeigename.ToLower() == Value.ToLower())).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                            int? nullable1 = db.Kontakte.Where<Kontakte>(b => b.Anzeigename.ToLower() == Value.ToLower()).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                             if (!nullable1.HasValue)
                             {
-                                nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) && Value.ToLower().Contains(b.Firmenname.Name2.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                nullable1 = db.Kontakte.Where<Kontakte>(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) && Value.ToLower().Contains(b.Firmenname.Name2.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                 if (!nullable1.HasValue)
                                 {
-                                    nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) || Value.ToLower().Contains(b.Firmenname.Name2.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                    nullable1 = db.Kontakte.Where<Kontakte>(b => Value.ToLower().Contains(b.Firmenname.Name1.ToLower()) || Value.ToLower().Contains(b.Firmenname.Name2.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                     if (!nullable1.HasValue)
                                     {
-                                        nullable1 = db.Kontakte.Where<Kontakte>((Expression<Func<Kontakte, bool>>)(b => (b.Name.Anrede == null || Value.ToLower().Contains(b.Name.Anrede.ToLower())) && Value.ToLower().Contains(b.Name.Vorname.ToLower()) && Value.ToLower().Contains(b.Name.Nachname.ToLower()))).Select<Kontakte, int>((Expression<Func<Kontakte, int>>)(b => b.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                        nullable1 = db.Kontakte.Where<Kontakte>(b => (b.Name.Anrede == null || Value.ToLower().Contains(b.Name.Anrede.ToLower())) && Value.ToLower().Contains(b.Name.Vorname.ToLower()) && Value.ToLower().Contains(b.Name.Nachname.ToLower())).Select<Kontakte, int>(b => b.ID).Cast<int?>().FirstOrDefault<int?>();
                                         if (!nullable1.HasValue)
                                         {
                                             int int32 = 1;
                                             List<int> kIDs = ((RightsGuard)MainWindow.PageManager.RightManager).GetKategorieIDs().ToList();
-                                            int? categorieID = db.Kontaktefilter.Where<Kontaktefilter>((Expression<Func<Kontaktefilter, bool>>)(k => kIDs.Contains(k.ID) && k.KategorieArt == int32 && k.TechDaten.Geloescht == false && (k.MandantID == null || k.MandantID == IdentityManager.ClientId))).OrderByDescending<Kontaktefilter, bool>((Expression<Func<Kontaktefilter, bool>>)(k => k.IstStandard)).ThenBy<Kontaktefilter, int?>((Expression<Func<Kontaktefilter, int?>>)(k => k.Reihenfolge)).Select<Kontaktefilter, int>((Expression<Func<Kontaktefilter, int>>)(k => k.ID)).Cast<int?>().FirstOrDefault<int?>();
+                                            int? categorieID = db.Kontaktefilter.Where<Kontaktefilter>(k => kIDs.Contains(k.ID) && k.KategorieArt == int32 && k.TechDaten.Geloescht == false && (k.MandantID == null || k.MandantID == IdentityManager.ClientId)).OrderByDescending<Kontaktefilter, bool>(k => k.IstStandard).ThenBy<Kontaktefilter, int?>(k => k.Reihenfolge).Select<Kontaktefilter, int>(k => k.ID).Cast<int?>().FirstOrDefault<int?>();
                                             if (categorieID.HasValue)
                                             {
                                                 Kontakte entity1 = new Kontakte()

@@ -107,7 +107,7 @@ namespace Priletra.life.Import
             var Tnv = Tn.Registrierungen.Where(t => t.AuftragID == AuftragID && (!AlwaysCreateBooking || t.ID == 0)).OrderBy(t => t.Status).FirstOrDefault();
             if (Tnv == null)
             {
-                int TnId = ((PersonenBase)Tn).ID;
+                int TnId = Tn.ID;
                 // A participant with ID 0 has never been saved, so the database cannot hold a
                 // booking for it; the lookup is skipped.
                 if (TnId > 0 && !AlwaysCreateBooking)
@@ -402,7 +402,7 @@ namespace Priletra.life.Import
                             // Picks the status whose name is closest to the text by the similarity
                             // score, so any input, even empty, yields some status and never fails.
                             var stats = Enum.GetValues(typeof(Teilnahmestatus)).OfType<Teilnahmestatus>()
-                                    .OrderBy(s => ImportDataObject.likeLev.ComputeDbl(((Enum)s).ToString(), Val)).FirstOrDefault();
+                                    .OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), Val)).FirstOrDefault();
                             changes = ((TeilnahmeverlaufsStufen)Entity).Status != (int)stats;
                             ((TeilnahmeverlaufsStufen)Entity).Status = (int)stats;
                             var dt = db.ServerTime;

@@ -372,7 +372,7 @@ namespace Priletra.life.Import
 						case FeldZielAuftrag.Status:
 							// Picks the status whose name has the lowest similarity score against
 							// the cell text, so any input, even empty, maps to some status.
-							var best = (Teilnahmestatus)typeof(Teilnahmestatus).GetEnumValues().OfType<Teilnahmestatus>().OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), vc)).First();
+							var best = typeof(Teilnahmestatus).GetEnumValues().OfType<Teilnahmestatus>().OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), vc)).First();
 							isDirty = (((Teilnahmeverlauf)Entity).Status != (int)best);
 							// The enrolment status is set directly; its start date moves only when
 							// the status actually changes.
@@ -391,7 +391,7 @@ namespace Priletra.life.Import
 					switch (feabsenum)
 					{
 						case FeldZielAuftragAbschnitt.Status:
-							var best = (Teilnahmestatus)typeof(Teilnahmestatus).GetEnumValues().OfType<Teilnahmestatus>().OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), vc)).First();
+							var best = typeof(Teilnahmestatus).GetEnumValues().OfType<Teilnahmestatus>().OrderBy(s => ImportDataObject.likeLev.ComputeDbl(s.ToString(), vc)).First();
 							isDirty = (((TeilnahmeverlaufsStufen)Entity).Status != (int)best);
 							((TeilnahmeverlaufsStufen)Entity).Status = (int)best;
 							var now = db.ServerTime;

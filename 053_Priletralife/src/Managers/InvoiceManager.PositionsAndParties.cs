@@ -169,7 +169,7 @@ public partial class InvoiceManager
         Party party;
         // A company takes precedence over a person. If neither is set, the party gets only the
         // invoice address. Any other implementing type throws.
-        switch ((ISupportReferenceNumbers)Re.Firma ?? (ISupportReferenceNumbers)Re.Person)
+        switch ((ISupportReferenceNumbers)Re.Firma ?? Re.Person)
         {
             case FirmenBase f:
                 if (Re.DebitorAdresse is FirmenAdressen fa)
@@ -257,7 +257,7 @@ public partial class InvoiceManager
         if (!string.IsNullOrWhiteSpace(PersonenAdresse?.Name.ToString(NameType.NameFormat.Vorname)))
             p.Name = PersonenAdresse.Name.ToString();
         AddReferenceNumbers(p, Person);
-        AddAddressData(p, (AdressenBase)PersonenAdresse);
+        AddAddressData(p, PersonenAdresse);
         return p;
     }
 
@@ -271,7 +271,7 @@ public partial class InvoiceManager
         else if (!string.IsNullOrWhiteSpace(FirmenAdresse?.Name.ToString(NameType.NameFormat.Vorname)))
             p.Name = FirmenAdresse.Name.ToString();
         AddReferenceNumbers(p, Firma);
-        AddAddressData(p, (AdressenBase)FirmenAdresse);
+        AddAddressData(p, FirmenAdresse);
         return p;
     }
 

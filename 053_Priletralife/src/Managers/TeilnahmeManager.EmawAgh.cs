@@ -130,11 +130,11 @@ public partial class TeilnahmeManager : ITnManager
                 AGHDC.NeedsRueckmeldungKontakt = AktiveMaßnahme != null && AktiveMaßnahme.EmawAktiv && RueckmeldeListe != null && ((RueckmeldeListe.AnmeldungKontakt.Erledigt && !RueckmeldeListe.RueckmeldungKontakt.ID.HasValue && !RueckmeldeListe.Anmeldung.ID.HasValue) || (RueckmeldeListe.Anmeldung.Erledigt && !RueckmeldeListe.ZusageTräger.ID.HasValue && !RueckmeldeListe.AbsageTräger.ID.HasValue && AGHDC.IsAgh));
                 AGHDC.CanSendRueckmeldungKontakt = AktiveMaßnahme != null && AktiveMaßnahme.EmawAktiv && RueckmeldeListe != null && RueckmeldeListe.AnmeldungKontakt.Erledigt && !RueckmeldeListe.RueckmeldungKontakt.ID.HasValue && !AGHDC.IsAgh;
                 AGHDC.NeedsEintrittNichtAntritt = AktiveMaßnahme != null && AktiveMaßnahme.EmawAktiv && RueckmeldeListe != null && RueckmeldeListe.Anmeldung.Erledigt && !RueckmeldeListe.Eintritt.ID.HasValue && !AGHDC.IsAgh;
-                AGHDC.StufenwechselStufen = (AGHDC.IsAsa ? (from x in ((IEnumerable<StufenwechselStufe>)local_StufenOptionen).OrderByDescending((StufenwechselStufe x) => x.Kürzel == "AP").ThenBy((StufenwechselStufe x) => !x.ID.HasValue)
+                AGHDC.StufenwechselStufen = (AGHDC.IsAsa ? (from x in local_StufenOptionen.OrderByDescending((StufenwechselStufe x) => x.Kürzel == "AP").ThenBy((StufenwechselStufe x) => !x.ID.HasValue)
                         select x).ToArray() : local_StufenOptionen);
                 // The proposed new stage is the one whose abbreviation matches the active stage's
                 // section; ties go to the earliest start.
-                AGHDC.NeueStufe = ((IEnumerable<StufenwechselStufe>)AGHDC.StufenwechselStufen).OrderByDescending((StufenwechselStufe x) => x.Kürzel == local_AktiveStufe?.Auftragsstufe?.Kuerzel).ThenBy((StufenwechselStufe x) => x.Zeitraum.Von).FirstOrDefault();
+                AGHDC.NeueStufe = AGHDC.StufenwechselStufen.OrderByDescending((StufenwechselStufe x) => x.Kürzel == local_AktiveStufe?.Auftragsstufe?.Kuerzel).ThenBy((StufenwechselStufe x) => x.Zeitraum.Von).FirstOrDefault();
             }
             TnMassnahmeWizardWindow win = new TnMassnahmeWizardWindow
             {

@@ -186,8 +186,8 @@ public partial class TeilnahmeManager : ITnManager
 						{
 							EntitiyType = EntitiyType.BaseType;
 						}
-						AdditionalOperation?.Invoke((CommonEntityBase)newEntry);
-						db.Add((CommonEntityBase)newEntry);
+						AdditionalOperation?.Invoke(newEntry);
+						db.Add(newEntry);
 					}
 					catch (Exception ex)
 					{

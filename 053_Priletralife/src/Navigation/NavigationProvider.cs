@@ -410,8 +410,8 @@ namespace Priletra.life.Navigation
 				object[] Params = ReferencedPage.LastParameter;
 				string PageName = PageTypeNameMapping[ReferencedPage.GetType()];
 				string TabName = null;
-				if (Tabs?.SelectedItem != null && Tabs.SelectedItem is ContentTabItem && !String.IsNullOrWhiteSpace(((ContentTabItem)Tabs.SelectedItem).NavigationTabName))
-					TabName = ((ContentTabItem)Tabs.SelectedItem).NavigationTabName;
+				if (Tabs?.SelectedItem != null && Tabs.SelectedItem is ContentTabItem && !String.IsNullOrWhiteSpace(Tabs.SelectedItem.NavigationTabName))
+					TabName = Tabs.SelectedItem.NavigationTabName;
 
 				// The title is only written when it differs from the page name. This keeps links
 				// short, and on reading, a missing title falls back to the page name anyway.

@@ -116,7 +116,7 @@ namespace Priletra.life.Options
         /// </summary>
         public bool IsObsolete
         {
-            get { return (bool)GetValue<bool>("IsObsolete"); }
+            get { return GetValue<bool>("IsObsolete"); }
             set { SetValue<bool>(value, () => { RaisePropertyChanged("ObsoleteVisibility"); }, "IsObsolete"); }
         }
 

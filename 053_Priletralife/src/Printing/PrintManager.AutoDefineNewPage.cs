@@ -53,14 +53,14 @@ public partial class PrintManager : IDisposable
     // Client images need an active Mandant. They are loaded in design mode, when the used
     // identifiers are unknown, or when the template uses at least one identifier starting with
     // "IMAGES.".
-    if (MainModule.ActMandant != null && (PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("IMAGES.")))))
+    if (MainModule.ActMandant != null && (PrintManager.IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith("IMAGES."))))
     {
       // An image is kept only when the template needs it (same rule as above, comparing "IMAGES."
       // plus the upper-cased name). It is also skipped when a non-null variable of that name
       // already exists, so a name that matches a built-in image such as "Checked" does not replace
       // it.
-      ImageListEntryClass[] array = ImageListClass.LoadString(App.ClientDbSettings.ImagesForReporting).Where<ImageListEntryClass>((Func<ImageListEntryClass, bool>) (i => (PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("IMAGES." + i.Name.ToUpper())) && (!((ElementBaseCollection) LL.Variables).Contains("Images." + i.Name) || ((ElementBaseCollection) LL.Variables)["Images." + i.Name] == null))).ToArray<ImageListEntryClass>();
-      if (((IEnumerable<ImageListEntryClass>) array).Any<ImageListEntryClass>())
+      ImageListEntryClass[] array = ImageListClass.LoadString(App.ClientDbSettings.ImagesForReporting).Where<ImageListEntryClass>(i => (PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("IMAGES." + i.Name.ToUpper())) && (!LL.Variables.Contains("Images." + i.Name) || ((ElementBaseCollection) LL.Variables)["Images." + i.Name] == null)).ToArray<ImageListEntryClass>();
+      if (array.Any<ImageListEntryClass>())
       {
         // Initializing the Bibliothek loads the library, so it happens only when at least one
         // image is actually needed.
@@ -78,7 +78,7 @@ public partial class PrintManager : IDisposable
               {
                 // A stored document that is not a valid image is only logged at info level. The
                 // template then lacks that variable, and the page still prints.
-                Bitmap Value = new Bitmap((Stream) memoryStream);
+                Bitmap Value = new Bitmap(memoryStream);
                 PrintManager.LlVariablesAdd<Bitmap>(LL, UsedIdentifiers, "Images." + imageListEntryClass.Name, Value, "Ein Bild aus den Mandanten-Einstellungen.");
               }
               catch (Exception ex)
@@ -114,7 +114,7 @@ public partial class PrintManager : IDisposable
     // Auftrag, so the "Personenfilter.Auftrag" variables always exist.
     int filteredAuftragId = TeilnehmerFilter.GetFilteredAuftragID(true);
     if (filteredAuftragId != 0)
-      auftrag = AufträgeManager.LoadAuftragData(new int?(filteredAuftragId), (Action<LoadAuftragSettings>) (o =>
+      auftrag = AufträgeManager.LoadAuftragData(new int?(filteredAuftragId), (o =>
       {
         o.IncludeMerkmale = true;
         o.IncludeReferenznummern = true;
@@ -164,7 +164,7 @@ public partial class PrintManager : IDisposable
       {
         p = "Teilnehmer";
         PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"Stand: {DateTime.Now:d}", "ein beschreibender Zusatztitel");
-        if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
+        if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith(p.ToUpper())))
         {
           PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, p + ".Maßnahme.Leistungstitel", string.Empty, null);
           PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, p + ".Maßnahme.GesetzlicheGrundlage", string.Empty, null);
@@ -199,7 +199,7 @@ public partial class PrintManager : IDisposable
       }
       // This check runs again after the placeholders, so the null-person case also calls
       // LlVariablesAddPersonenBase with null data under the "Teilnehmer" prefix.
-      if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith(p.ToUpper()))))
+      if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith(p.ToUpper())))
       {
         // Mitarbeiter are registered from MitarbeiterData through the generic entity path. All
         // other roles use the person base data.
@@ -209,7 +209,7 @@ public partial class PrintManager : IDisposable
           PrintManager.LlVariablesAddPersonenBase(LL, UsedIdentifiers, p, active?.Data);
         // Only reference number types marked as person-related are filled here. The non-person
         // types keep the empty placeholder values from above.
-        foreach (Referenznummerarten referenzNrArten2 in ((IEnumerable<Referenznummerarten>) Listings.ReferenzNrArten).Where<Referenznummerarten>((Func<Referenznummerarten, bool>) (x => x.IstPerson)))
+        foreach (Referenznummerarten referenzNrArten2 in Listings.ReferenzNrArten.Where<Referenznummerarten>(x => x.IstPerson))
           PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, p + "." + referenzNrArten2.Kurzname.AsVariableName(false, true, true), MainModule.GetReferenzNr((RefNrArten) referenzNrArten2.EnumID, active, ""), "VERALTET: Verwenden Sie Referenznummern." + referenzNrArten2.Kurzname.AsVariableName(false, false, true));
         // The "Teilnehmer.*" names are fixed here rather than built from p, so Mitglied and Fall
         // reports also get them.
@@ -249,10 +249,10 @@ public partial class PrintManager : IDisposable
       // This overwrites any Untertitel set in the person branch, so for documents that are both
       // kinds the Auftrag subtitle wins.
       PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"{(aktivAuftrag == null ? "" : aktivAuftrag.Anzeigename + "; ")}Stand: {DateTime.Now:d}", "");
-      if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("AKTAUFTRAG"))))
+      if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith("AKTAUFTRAG")))
       {
         if (aktivAuftrag != null)
-          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (Action<LoadAuftragSettings>) (o =>
+          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (o =>
           {
             o.IncludeEmawNr = true;
             o.IncludeMerkmale = true;
@@ -263,27 +263,27 @@ public partial class PrintManager : IDisposable
     // always exists.
     if (!LL.Variables.Contains("Untertitel"))
       PrintManager.LlVariablesAdd<string>(LL, UsedIdentifiers, "Untertitel", $"Stand: {DateTime.Now:d}", null);
-    if (MainModule.ActMandant != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("MANDANT.")))))
+    if (MainModule.ActMandant != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith("MANDANT."))))
       PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Mandant", MainModule.ActMandant);
-    if (MainModule.ActUser != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("BENUTZER.")))))
+    if (MainModule.ActUser != null && (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith("BENUTZER."))))
       PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "Benutzer", MainModule.ActUser);
     if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("TITEL"))
     {
       // A "TITEL" entry from the caller, matched case-insensitively, replaces the title derived
       // from the enum. Tuple wrappers are unpacked to their value. A null value keeps the default.
-      object titelVariable = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "TITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
+      object titelVariable = ((PrintManager._PrintVariables).Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "TITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value)).FirstOrDefault<object>();
       if (titelVariable != null)
         PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Titel", titelVariable, null);
     }
     if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("UNTERTITEL"))
     {
-      object untertitelVariable = ((IEnumerable<object>) ((IEnumerable<KeyValuePair<string, object>>) PrintManager._PrintVariables).Where<KeyValuePair<string, object>>((Func<KeyValuePair<string, object>, bool>) (x => x.Key.ToUpper() == "UNTERTITEL")).Select<KeyValuePair<string, object>, object>((Func<KeyValuePair<string, object>, object>) (x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value))).FirstOrDefault<object>();
+      object untertitelVariable = ((PrintManager._PrintVariables).Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "UNTERTITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value)).FirstOrDefault<object>();
       if (untertitelVariable != null)
         PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Untertitel", untertitelVariable, null);
     }
     // Caller-supplied values are registered only when the template uses the "Programmbereich"
     // prefix or all variables are wanted. Otherwise the handler ends here.
-    if (!PrintManager.SetAllVariables && !PrintManager.IsDesignMode && UsedIdentifiers != null && !((IEnumerable<string>) UsedIdentifiers).Any<string>((Func<string, bool>) (x => x.StartsWith("PROGRAMMBEREICH"))))
+    if (!PrintManager.SetAllVariables && !PrintManager.IsDesignMode && UsedIdentifiers != null && !UsedIdentifiers.Any<string>(x => x.StartsWith("PROGRAMMBEREICH")))
       return;
     foreach (KeyValuePair<string, object> printVariable in PrintManager._PrintVariables)
     {

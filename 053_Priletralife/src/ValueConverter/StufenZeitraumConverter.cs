@@ -56,7 +56,7 @@ namespace Priletra.life.ValueConverter
             else
             {
                 TeilnahmeverlaufsStufen Stufe = (values[0].GetType() == typeof(TeilnehmerMassnahmedatenPageAbschnitteViewModel)
-                                         ? (TeilnahmeverlaufsStufen)((TeilnehmerMassnahmedatenPageAbschnitteViewModel)values[0]).DbEntry
+                                         ? ((TeilnehmerMassnahmedatenPageAbschnitteViewModel)values[0]).DbEntry
                                          : (TeilnahmeverlaufsStufen)values[0]);
 
                 TextBlock tb = new()

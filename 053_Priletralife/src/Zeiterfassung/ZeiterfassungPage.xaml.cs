@@ -73,8 +73,8 @@ public partial class ZeiterfassungPage : BasePage
         AddMenuItem(AddCommand, "Arbeitszeitkonto hinzufügen", Icons.UserAdd, true, IconColors.Green, IconColors.Silver);
         AddMenuItem(EditCommand, "Arbeitszeitkonto bearbeiten", Icons.Pencil, false, IconColors.Green, IconColors.Silver);
         AddMenuItem(DelCommand, "Arbeitszeitkonten löschen", Icons.Trash, false, IconColors.Red, IconColors.Silver);
-        AddMenuItem((ICommand)ViewCommand, new NamedParameter("ACCOUNTS"), "Kontoübersicht", Icons.Dashboard, true, IconColors.Black, IconColors.Silver, false);
-        AddMenuItem((ICommand)ViewCommand, new NamedParameter("MONTH"), "Monatsauswertung", Icons.Calendar, false, IconColors.Black, IconColors.Silver, false);
+        AddMenuItem(ViewCommand, new NamedParameter("ACCOUNTS"), "Kontoübersicht", Icons.Dashboard, true, IconColors.Black, IconColors.Silver, false);
+        AddMenuItem(ViewCommand, new NamedParameter("MONTH"), "Monatsauswertung", Icons.Calendar, false, IconColors.Black, IconColors.Silver, false);
         AddMenuItem(ExchangeCommand, "Zeiterfassungsdaten austauschen", Icons.Upload, true, IconColors.Red, IconColors.Silver);
         AddMenuItem(EditArtenCommand, "Zeiterfassungsarten bearbeiten", Icons.Cog, true, IconColors.Orange, IconColors.Silver);
     }

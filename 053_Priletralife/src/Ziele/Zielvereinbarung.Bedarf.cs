@@ -22,8 +22,8 @@ namespace Priletra.life.Ziele
             using var db = ConnectionManager.NewDataContext("ConfigureAndBuildAufgaben");
             // The exclusion is a correlated subquery inside the same expression, so it runs in the
             // database query and needs the same context instance.
-            var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where((Expression<Func<ZielvereinbarungenFoerderbedarf, bool>>)(f => f.Inhaltstyp == 2 && f.ZielvereinbarungID == this.ID && !(bool)db.ZielvereinbarungenInhalte.Where((Expression<Func<ZielvereinbarungenInhalte, bool>>)(x => (int)x.ZielvereinbarungID == (int)f.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 16 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim())))!.Any()))!.Select(f => f.Inhalt)!.ToArray()!;
-            string text = liste.Aggregate(new StringBuilder(), (Func<StringBuilder, string, StringBuilder>)((sb, s) =>
+            var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(f => f.Inhaltstyp == 2 && f.ZielvereinbarungID == this.ID && !db.ZielvereinbarungenInhalte.Where(x => (int)x.ZielvereinbarungID == (int)f.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 16 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim()))!.Any())!.Select(f => f.Inhalt)!.ToArray()!;
+            string text = liste.Aggregate(new StringBuilder(), ((sb, s) =>
             {
                 if (!string.IsNullOrWhiteSpace(s))
                 {
@@ -33,7 +33,7 @@ namespace Priletra.life.Ziele
                     sb.Append(s);
                 }
                 return sb;
-            }), (Func<StringBuilder, string>)(sb => sb.ToString()));
+            }), sb => sb.ToString());
             return text;
         }
         /// <summary>
@@ -42,8 +42,8 @@ namespace Priletra.life.Ziele
         private string GetBedarf_2()
         {
             using var db = ConnectionManager.NewDataContext("ConfigureAndBuildAufgaben");
-            var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where((Expression<Func<ZielvereinbarungenFoerderbedarf, bool>>)(Foerderbedarf => Foerderbedarf.Inhaltstyp == 2 && Foerderbedarf.ZielvereinbarungID == this.ID && !(bool)db.ZielvereinbarungenInhalte.Where((Expression<Func<ZielvereinbarungenInhalte, bool>>)(x => (int)x.ZielvereinbarungID == (int)Foerderbedarf.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 12 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim())))!.Any()))!.Select(Foerderbedarf => Foerderbedarf.Inhalt)!.ToArray()!;
-            string text = liste.Aggregate(new StringBuilder(), (Func<StringBuilder, string, StringBuilder>)((sb, s) =>
+            var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(Foerderbedarf => Foerderbedarf.Inhaltstyp == 2 && Foerderbedarf.ZielvereinbarungID == this.ID && !db.ZielvereinbarungenInhalte.Where(x => (int)x.ZielvereinbarungID == (int)Foerderbedarf.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 12 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim()))!.Any())!.Select(Foerderbedarf => Foerderbedarf.Inhalt)!.ToArray()!;
+            string text = liste.Aggregate(new StringBuilder(), ((sb, s) =>
             {
                 if (!string.IsNullOrWhiteSpace(s))
                 {
@@ -51,7 +51,7 @@ namespace Priletra.life.Ziele
                     sb.Append(s);
                 }
                 return sb;
-            }), (Func<StringBuilder, string>)(sb => sb.ToString()));
+            }), sb => sb.ToString());
             return text;
         }
     }

@@ -32,7 +32,7 @@ namespace Priletra.life.emawUi
 			if ((value == null) || !(value is AGHZusageTraegerTyp)) return null;
 			// Yields one Arbeitstag per WochentagTyp value, all sharing the same carrier type, so
 			// a weekday enum with seven values gives seven entries.
-			return ((System.Collections.IEnumerable)System.Enum.GetValues(typeof(WochentagTyp))).OfType<WochentagTyp>().Select(tag => new Arbeitstag() { TraegerTyp = (AGHZusageTraegerTyp)value, Wochentag = tag }).ToList();
+			return System.Enum.GetValues(typeof(WochentagTyp)).OfType<WochentagTyp>().Select(tag => new Arbeitstag() { TraegerTyp = (AGHZusageTraegerTyp)value, Wochentag = tag }).ToList();
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

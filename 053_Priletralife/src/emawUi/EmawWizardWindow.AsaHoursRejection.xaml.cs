@@ -60,7 +60,7 @@ public partial class EmawWizardWindow : ThemedWindow
 					// 0.75. Example: 20 per month over 6 months gives 20 * 6 * 0.75 = 90 for the
 					// remark.
 					var total = gesamtDauer1 * months * ( isEinzelfall1 ? 1.0 : 0.75 ) ;
-					( ( emaw218.EreignisMitReaktionTyp ) M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
+					( M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
 				}
 
 				// gegenvorschlag1, einwilligung1 and M are the same object, so these assignments
@@ -115,7 +115,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				{
 					int months = AsaHelper.GetMonths ( AsaAblehnungGegenvorschlagItem.Zeitraum ) ;
 					var total = gesamtDauer2 * months * ( isEinzelfall2 ? 1.0 : 0.75 ) ;
-					( ( emaw218.EreignisMitReaktionTyp ) M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
+					( M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
 				}
 
 				gegenvorschlag2.cosachid = item2.cosachid ;
@@ -177,7 +177,7 @@ public partial class EmawWizardWindow : ThemedWindow
 						gesamtDauer3 * months *
 						( isEinzelfall3 || isUnbefristet3 ? 1.0 : 0.75 ) ;
 					(
-							( emaw218.EreignisMitReaktionTyp ) M )
+							M )
 						.bemerkung =
 						AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
 				}
@@ -234,7 +234,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				{
 					int months = AsaHelper.GetMonths ( AsaAblehnungGegenvorschlagItem.Zeitraum ) ;
 					var total = gesamtDauer4 * months * ( isEinzelfall4 || isUnbefristet4 ? 1.0 : 0.75 ) ;
-					( ( emaw218.EreignisMitReaktionTyp ) M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
+					( M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
 				}
 
 				gegenvorschlag4.cosachid = item4.cosachid ;
@@ -285,7 +285,7 @@ public partial class EmawWizardWindow : ThemedWindow
 				{
 					int months = AsaHelper.GetMonths ( AsaAblehnungGegenvorschlagItem.Zeitraum ) ;
 					var total = gesamtDauer5 * months * ( isEinzelfall5 || isUnbefristetUe5 ? 1.0 : 0.75 ) ;
-					( ( emaw218.EreignisMitReaktionTyp ) M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
+					( M ).bemerkung = AsaHelper.GetBegleitungsstundenBemerkung ( total ) ;
 				}
 
 				gegenvorschlag5.cosachid = item5.cosachid ;

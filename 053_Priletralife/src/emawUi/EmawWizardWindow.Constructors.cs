@@ -72,17 +72,17 @@ namespace Priletra.life.emawUi
                 // passed by ref. It goes through a local and is written back, so an earlier Cancel
                 // is kept.
                 bool cancel = e.Cancel;
-                DatumCheck(tn.eintritt, "Eintrittsdatum von " + ((TnAbrechnungBasisTyp) tn).name, ref cancel);
+                DatumCheck(tn.eintritt, "Eintrittsdatum von " + tn.name, ref cancel);
                 e.Cancel = cancel;
                 if (tn.tnstundenmonatlich == null)
                 {
-                    Msg.Show("Fehlende Daten", "Stunden im Monat fehlen", "Beim Teilnehmer " + ((TnAbrechnungBasisTyp) tn).name + " fehlt die monatliche Stundenanzahl.");
+                    Msg.Show("Fehlende Daten", "Stunden im Monat fehlen", "Beim Teilnehmer " + tn.name + " fehlt die monatliche Stundenanzahl.");
                     e.Cancel = true;
                     return;
                 }
                 if (tn.fahrkostenmonatlich == null)
                 {
-                    Msg.Show("Fehlende Daten", "Fahrkosten fehlen", "Beim Teilnehmer " + ((TnAbrechnungBasisTyp) tn).name + " fehlt die monatlichen Fahrkosten.");
+                    Msg.Show("Fehlende Daten", "Fahrkosten fehlen", "Beim Teilnehmer " + tn.name + " fehlt die monatlichen Fahrkosten.");
                     e.Cancel = true;
                     return;
                 }

@@ -504,14 +504,14 @@ public partial class EmawWizardWindow : ThemedWindow
             var e1 = e.Cancel;
             // The participant's name is added to the field label, so the date message shows which
             // person is affected.
-            DatumCheck(tn.eintritt, "Eintrittsdatum von " + ((TnAbrechnungBasisTyp)tn).name, ref e1);
+            DatumCheck(tn.eintritt, "Eintrittsdatum von " + tn.name, ref e1);
             e.Cancel = e1;
 
             if (tn.tnstundenmonatlich == null)
             {
                 Msg.Show("Fehlende Daten",
                     "Stunden im Monat fehlen",
-                    "Beim Teilnehmer " + ((TnAbrechnungBasisTyp)tn).name + " fehlt die monatliche Stundenanzahl.");
+                    "Beim Teilnehmer " + tn.name + " fehlt die monatliche Stundenanzahl.");
                 e.Cancel = true;
                 // The loop stops at the first participant missing hours. Later participants are
                 // not checked until this one is fixed, and only one message appears.
@@ -522,7 +522,7 @@ public partial class EmawWizardWindow : ThemedWindow
             {
                 Msg.Show("Fehlende Daten",
                     "Fahrkosten fehlen",
-                    "Beim Teilnehmer " + ((TnAbrechnungBasisTyp)tn).name + " fehlt die monatlichen Fahrkosten.");
+                    "Beim Teilnehmer " + tn.name + " fehlt die monatlichen Fahrkosten.");
 
                 e.Cancel = true;
                 // Same rule for missing travel costs.

@@ -305,7 +305,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
   [Browsable(false)]
   public Brush LabelBackgroundResolved
   {
-    get => ThemedColorConverter.Convert(this.LabelBackground) ?? (Brush) Brushes.Transparent;
+    get => ThemedColorConverter.Convert(this.LabelBackground) ?? Brushes.Transparent;
   }
 
   [DisplayName("Editor-Schriftfarbe")]
@@ -470,7 +470,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     if (dialogService == null)
       throw new ArgumentNullException(nameof (DialogServiceKey), $"The Dialogservice with key {DialogServiceKey} not found on view {this.AssociatedPage.View.GetType().Name}.");
     dialogService.ViewTemplate = (DataTemplate) FilesTool.DialogTemplates[(object) DialogTemplateKey];
-    return (IDialogService) dialogService;
+    return dialogService;
   }
 
   private void StartAdd(bool FromLibrary)
@@ -604,7 +604,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     // IDs, which would otherwise rebuild the list from its own output.
     this.IsUpdatingFileIDs = true;
     if (!this.AssociatedPage.IsInDesignMode)
-      this.Value = (object) string.Join(";", ((IEnumerable<FileToolEntry>) this.FileList).Select<FileToolEntry, int>((Func<FileToolEntry, int>) (x => x.ID)).ToArray<int>());
+      this.Value = (object) string.Join(";", this.FileList.Select<FileToolEntry, int>(x => x.ID).ToArray<int>());
     this.IsUpdatingFileIDs = false;
   }
 
@@ -618,7 +618,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     // An empty or null source clears every non-default entry and leaves default items in place.
     if (string.IsNullOrEmpty(obj?.ToString()))
     {
-      foreach (FileToolEntry fileToolEntry in ((IEnumerable<FileToolEntry>) this.FileList).Where<FileToolEntry>((Func<FileToolEntry, bool>) (x => !x.IsDefaultItem)).ToArray<FileToolEntry>())
+      foreach (FileToolEntry fileToolEntry in this.FileList.Where<FileToolEntry>(x => !x.IsDefaultItem).ToArray<FileToolEntry>())
         this.FileList.Remove(fileToolEntry);
     }
     else
@@ -634,13 +634,13 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
       string[] FileIDs = obj.ToString().Contains(";") ? obj.ToString().Split(';') : obj.ToString().Split(',');
       // Drops the non-default entries whose ID no longer appears in the stored string. Default
       // items are never removed here, so they outlive any change of Value.
-      foreach (FileToolEntry fileToolEntry in ((IEnumerable<FileToolEntry>) this.FileList).Where<FileToolEntry>((Func<FileToolEntry, bool>) (x => !x.IsDefaultItem && !((IEnumerable<string>) FileIDs).Any<string>((Func<string, bool>) (fileId => int.Parse(fileId) == x.ID)))).ToArray<FileToolEntry>())
+      foreach (FileToolEntry fileToolEntry in this.FileList.Where<FileToolEntry>(x => !x.IsDefaultItem && !FileIDs.Any<string>(fileId => int.Parse(fileId) == x.ID)).ToArray<FileToolEntry>())
         this.FileList.Remove(fileToolEntry);
       foreach (string FileId in FileIDs)
       {
         // Adds only IDs not already in the list, so a repeated ID in the string yields a single
         // entry and existing entries keep their edited name and description.
-        if (!((IEnumerable<FileToolEntry>) this.FileList).Any<FileToolEntry>((Func<FileToolEntry, bool>) (f => f.ID == int.Parse(FileId))))
+        if (!this.FileList.Any<FileToolEntry>(f => f.ID == int.Parse(FileId)))
         {
           OnlineDirectoryEntryFile standaloneFileById = OnlineDokumentenBibliothek.GetStandaloneFileByID(int.Parse(FileId));
           if (standaloneFileById == null)
@@ -664,7 +664,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     // contain by ID.
     foreach (OnlineDirectoryEntryFile LibFile in this.FieldFolder.GetFileList(true).OfType<OnlineDirectoryEntryFile>())
     {
-      if (!((IEnumerable<FileToolEntry>) this.FileList).Any<FileToolEntry>((Func<FileToolEntry, bool>) (f =>
+      if (!this.FileList.Any<FileToolEntry>((f =>
       {
         int id = f.ID;
         int? nullable = LibFile.ID;
@@ -736,7 +736,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     if (byId != null & flag1)
     {
       UIViewModelBase.Log.Info($"PageConfig: File removal and deletion File ID {FileEntry.ID}");
-      FilesTool.Library.Delete((DirectoryEntryFile) byId);
+      FilesTool.Library.Delete(byId);
     }
     else
       UIViewModelBase.Log.Info($"PageConfig: File removal without deletion. File ID {FileEntry.ID}");
@@ -789,7 +789,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
 
   public override ToolBase CreateInstance(string FieldName, IContainerTool Parent)
   {
-    return (ToolBase) new FilesTool()
+    return new FilesTool()
     {
       FieldName = FieldName,
       Caption = FieldName,
@@ -799,7 +799,7 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
 
   public DynamicPropertyToken CreateToken(Tokenizer Tokenizer)
   {
-    return this.createToken((ListToken<TextToken>) new ListToken<TextToken>(Tokenizer, ((IEnumerable<FileToolEntry>) this.FileList).Select<FileToolEntry, TextToken>((Func<FileToolEntry, TextToken>) (x => new TextToken(x.ToString()))).ToArray<TextToken>()), null);
+    return this.createToken(new ListToken<TextToken>(Tokenizer, this.FileList.Select<FileToolEntry, TextToken>(x => new TextToken(x.ToString())).ToArray<TextToken>()), null);
   }
 
     /// <summary>

@@ -330,7 +330,7 @@ namespace Priletra.life.Configurator.Tools
             // UseStichtag is switched on and the value type is a nullable DateTime, so report
             // columns treat this field as a date value and show it with "{0:t}", the short time
             // format, regardless of InputMask.
-            CustomDataAttribute Result = new CustomDataAttribute((Raldero.Types.IPageConfigurationTool)this)
+            CustomDataAttribute Result = new CustomDataAttribute(this)
             {
                 Name = toolname,
                 UseStichtag = true,

@@ -178,7 +178,7 @@ namespace Priletra.life.Content.Ablaufpläne
 
         public Lehrpläne GetOriginalItem()
         {
-            return (Lehrpläne)OriginalItem;
+            return OriginalItem;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Priletra.life.Content.Allgemein
 
 		private void FeedtimerRefreshElapsed(object sender, EventArgs e)
 		{
-			if (RssFeedProvider != null) { ((XmlDataProvider)RssFeedProvider).Refresh(); }
+			if (RssFeedProvider != null) { RssFeedProvider.Refresh(); }
 		}
 		public Exception FeedException
 		{ get { return GetValue<Exception>(); } set { SetValue(value, OnFeedExceptionChanged); } }

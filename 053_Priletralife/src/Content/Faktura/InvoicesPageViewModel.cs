@@ -258,7 +258,7 @@ namespace Priletra.life.Content.Faktura
             PrintManager.DropSavedDefinition();
             var vm = GetCurrentVm();
             vm.UnlockExistingLocks();
-            ((Raldero.Infrastructure.UI.ViewModelBase)vm).ClearBusy();
+            vm.ClearBusy();
 
             MainModule.DeactivateSplashScreen();
         }

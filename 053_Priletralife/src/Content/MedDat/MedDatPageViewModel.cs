@@ -63,7 +63,7 @@ public class MedDatPageViewModel : PermissionHamburgerMenuViewModelBase,  ILoadD
             {
                 Glyph = "label-text",
                 NavigationTarget = typeof(MedAngabenView),
-                NavigationTargetParameter = (Func<int>) (() => PersonId)
+                NavigationTargetParameter = () => PersonId
             },
             new NavigationItem("Untersuchungen")
             {
@@ -81,7 +81,7 @@ public class MedDatPageViewModel : PermissionHamburgerMenuViewModelBase,  ILoadD
             {
                 Glyph = "people-nurse", IsAutoGlyph = false,
                 NavigationTarget = typeof(ResponsibilitiesView),
-                NavigationTargetParameter = new ResponsibilitiesViewParameter((Func<int>) (() => PersonId), typeof(Priletra.life.data.EntityClasses.MedDat), this)
+                NavigationTargetParameter = new ResponsibilitiesViewParameter(() => PersonId, typeof(Priletra.life.data.EntityClasses.MedDat), this)
             }
 
         };

@@ -243,23 +243,23 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
         {
             bez,
             Tn = bez.Person2 is Teilnehmer
-                ? ((PersonenBase)bez.Person2).Name
+                ? bez.Person2.Name
                 : null,
             Ma = bez.Person2 is Mitarbeiter
-                ? ((PersonenBase)bez.Person2).Name
+                ? bez.Person2.Name
                 : null,
             Mg = bez.Person2 is Mitglieder
-                ? ((PersonenBase)bez.Person2).Name
+                ? bez.Person2.Name
                 : null,
             Ka = bez.Person2 is KontakteAnsprechpartner
-                ? ((PersonenBase)bez.Person2).Name
+                ? bez.Person2.Name
                 : null,
             Kn = bez.Firma2 is Kontakte
                 ? bez.Firma2
                 : null,
             bez.Fall.Fallbezeichnung,
             Geschlecht = !isOwnerFirma && bez.Person2ID != this.ReceivedParameters.OwnerId
-                ? (int?)((PersonenBase)bez.Person2).Geschlecht
+                ? (int?)bez.Person2.Geschlecht
                 : null
         });
 
@@ -279,23 +279,23 @@ public class BeziehungenViewModel : NavigationAwareDataViewModelBase
         {
             bez,
             Tn = bez.Person1 is Teilnehmer
-                ? ((PersonenBase)bez.Person1).Name
+                ? bez.Person1.Name
                 : null,
             Ma = bez.Person1 is Mitarbeiter
-                ? ((PersonenBase)bez.Person1).Name
+                ? bez.Person1.Name
                 : null,
             Mg = bez.Person1 is Mitglieder
-                ? ((PersonenBase)bez.Person1).Name
+                ? bez.Person1.Name
                 : null,
             Ka = bez.Person1 is KontakteAnsprechpartner
-                ? ((PersonenBase)bez.Person1).Name
+                ? bez.Person1.Name
                 : null,
             Kn = bez.Firma1 is Kontakte
                 ? bez.Firma1
                 : null,
             bez.Fall.Fallbezeichnung,
             Geschlecht = !isOwnerFirma && bez.Person1ID != this.ReceivedParameters.OwnerId
-                ? (int?)((PersonenBase)bez.Person1).Geschlecht
+                ? (int?)bez.Person1.Geschlecht
                 : null
 
         });

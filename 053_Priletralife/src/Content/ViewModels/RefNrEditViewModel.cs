@@ -448,7 +448,7 @@ public class RefNrEditViewModel : ViewModelBase
     public void OnAddRefNummerPopup(object sender, EventArgs e)
     {
         // The sub-item carries the entry it was opened from. Add then inserts after that entry.
-        SelectedItem = (ReferenznummerViewModel)((BarItem)(BarSubItem)sender).CommandParameter;
+        SelectedItem = (ReferenznummerViewModel)((BarSubItem)sender).CommandParameter;
     }
 
     private void OnReferenznummernChanged(ObservableCollection<ReferenznummerViewModel> oldValue)

@@ -106,7 +106,7 @@ namespace Priletra.life.Controls.Browser
 
                 job.PrintCompleted += (sender, args) =>
                 {
-                    App.Dispatcher.Invoke((Action)(() =>
+                    App.Dispatcher.Invoke((() =>
                     {
                         // Holding either Ctrl key when the PDF is ready opens the report in design
                         // mode instead of printing.

@@ -120,7 +120,7 @@ namespace Priletra.life.Managers.Data
 
       // The menu captions depend on ShowDeletedEntries, so they are rebuilt after the view
       // switches.
-      UpdateActionMenuItems?.Invoke( (ISupportsActionMenu)this );
+      UpdateActionMenuItems?.Invoke( this );
     }
 
     private async Task DeleteEntriesAsync( bool design )
@@ -216,7 +216,7 @@ namespace Priletra.life.Managers.Data
       // Not awaited, so the menu update below runs before loading finishes.
       StartLoadData();
 
-      UpdateActionMenuItems?.Invoke( (ISupportsActionMenu)this );
+      UpdateActionMenuItems?.Invoke( this );
     }
 
     #region Overrides of TrackableMvvmViewModel

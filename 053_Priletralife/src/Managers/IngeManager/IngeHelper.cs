@@ -175,20 +175,20 @@ public static class IngeHelper
 	public static Adresse GetAdresse(PersonenAdressen Adresse)
 	{
 		// Without a postcode and a town no address is built, even if other fields are filled.
-		if (((AdressenBase?)Adresse)?.Anschrift == (AdressenType)null || string.IsNullOrEmpty(((AdressenBase)Adresse).Anschrift.Plz) || string.IsNullOrEmpty(((AdressenBase)Adresse).Anschrift.Ort))
+		if (((AdressenBase?)Adresse)?.Anschrift == (AdressenType)null || string.IsNullOrEmpty(Adresse.Anschrift.Plz) || string.IsNullOrEmpty(Adresse.Anschrift.Ort))
 		{
 			return null;
 		}
 		return new Adresse
 		{
-			plz = ((AdressenBase)Adresse).Anschrift.Plz,
-			ort = ((AdressenBase)Adresse).Anschrift.Ort,
-			careOf = ((AdressenBase)Adresse).Anschrift.Zustellzusatz,
-			postfach = ((AdressenBase)Adresse).Anschrift.Postfach,
-			strasse = ((AdressenBase)Adresse).Anschrift.Straße,
-			hausnummer = ((AdressenBase)Adresse).Anschrift.HausNr,
-			bundesland = ((!((AdressenBase)Adresse).BundeslandID.HasValue) ? null : Listings.Bundesländer.FirstOrDefault((Bundeslaender a) => a.ID == ((AdressenBase)Adresse).BundeslandID.Value && !string.IsNullOrEmpty(a.Schlüssel))?.Schlüssel),
-			staat = (((AdressenBase)Adresse).LandID.HasValue ? Listings.Länder.Where((Listings.Land a) => a.ID == ((AdressenBase)Adresse).LandID.Value && a.InGeCode.HasValue).Select((Listings.Land a) => new Staat
+			plz = Adresse.Anschrift.Plz,
+			ort = Adresse.Anschrift.Ort,
+			careOf = Adresse.Anschrift.Zustellzusatz,
+			postfach = Adresse.Anschrift.Postfach,
+			strasse = Adresse.Anschrift.Straße,
+			hausnummer = Adresse.Anschrift.HausNr,
+			bundesland = ((!Adresse.BundeslandID.HasValue) ? null : Listings.Bundesländer.FirstOrDefault((Bundeslaender a) => a.ID == Adresse.BundeslandID.Value && !string.IsNullOrEmpty(a.Schlüssel))?.Schlüssel),
+			staat = (Adresse.LandID.HasValue ? Listings.Länder.Where((Listings.Land a) => a.ID == Adresse.LandID.Value && a.InGeCode.HasValue).Select((Listings.Land a) => new Staat
 			{
 				code = a.InGeCode.ToString()
 			}).FirstOrDefault() : null)

@@ -308,7 +308,7 @@ public partial class RightsGuard :IPageRightsManager, INotifyPropertyChanged
 
             
         }
-        return AllowViewPage(Pagename, (PageRightZuständigkeitart) zustart);
+        return AllowViewPage(Pagename, zustart);
     }
 
 

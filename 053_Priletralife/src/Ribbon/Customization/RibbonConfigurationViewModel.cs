@@ -168,7 +168,7 @@ namespace Priletra.life.Ribbon.Customization
         /// </summary>
         public override bool SaveData(SaveEventMessage Data)
         {
-            App.Dispatcher.Invoke((Action)this.UpdateSelectedProfile);
+            App.Dispatcher.Invoke(this.UpdateSelectedProfile);
             return true;
         }
 
@@ -1138,7 +1138,7 @@ namespace Priletra.life.Ribbon.Customization
         private void AddItemCommandExecuted(object Parameter)
         {
             var Dialog = this.GetDialogService("RibbonSelectViewDialog");
-            var DestinationGroup = this.SelectedRibbonItem as RibbonGroup ?? (ICommandHolder)this.FindParentRibbonItem<ICommandHolder>(this.SelectedRibbonItem);
+            var DestinationGroup = this.SelectedRibbonItem as RibbonGroup ?? this.FindParentRibbonItem<ICommandHolder>(this.SelectedRibbonItem);
 
             var VM = new RibbonItemSelectViewModel(this.Manager.AvailableRibbonCommands.Select(x => x.Value).ToList());
             this.OkRibbonItemDialogCommand.Command = VM.SelectCommand;

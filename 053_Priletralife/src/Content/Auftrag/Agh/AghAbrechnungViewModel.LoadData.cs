@@ -106,7 +106,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 	    
 	    // Single throws if an entry has no matching participant model or the same placement id
 	    // appears twice among the models.
-	    Einträge = (IList<AghAbrechnungenTnViewModel>)Data.AghAbrechnungenTn.Select(x => 
+	    Einträge = Data.AghAbrechnungenTn.Select(x => 
 		    new AghAbrechnungenTnViewModel(
 			    false,
 			    x,

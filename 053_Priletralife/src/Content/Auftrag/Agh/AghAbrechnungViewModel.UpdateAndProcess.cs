@@ -65,7 +65,7 @@ namespace Priletra.life.Content.Auftrag.Agh
                 var DbItem = await db.AghAbrechnungenTn.SingleAsync(x => x.ID == Entry.OriginalItem.ID);
 
                 // If we have changes then save to the database
-                if (((Raldero.Components.UI.ViewModelBase)Entry).HasChanges)
+                if (Entry.HasChanges)
                 {
                     Entry.TechDaten.GeaendertDatum = DateTime.Now;
                     Entry.TechDaten.GeaendertUser = IdentityManager.User.Acronym;

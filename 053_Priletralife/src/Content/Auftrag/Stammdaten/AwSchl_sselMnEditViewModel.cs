@@ -67,7 +67,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             SetValue(Item.IstUrlaubSchlüssel, nameof(IstUrlaubSchlüssel));
             // IstBamfParagraph14 is read through the Anwesenheitsschluessel type, so the cast must
             // stay valid for every item handed in here.
-            SetValue(((Anwesenheitsschluessel)Item).IstBamfParagraph14, nameof(IstBamfParagraph14));
+            SetValue(Item.IstBamfParagraph14, nameof(IstBamfParagraph14));
             SetValue(Item.Untermenue, nameof(Untermenue));
         }
 
@@ -92,7 +92,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
             if (!Item.IstUrlaubSchlüssel.Equals(IstUrlaubSchlüssel)) Item.IstUrlaubSchlüssel = IstUrlaubSchlüssel;
             // Same cast as in ReadValues; this flag is written through the Anwesenheitsschluessel
             // type.
-            if (!((Anwesenheitsschluessel)Item).IstBamfParagraph14.Equals(IstBamfParagraph14)) ((Anwesenheitsschluessel)Item).IstBamfParagraph14 = IstBamfParagraph14;
+            if (!Item.IstBamfParagraph14.Equals(IstBamfParagraph14)) Item.IstBamfParagraph14 = IstBamfParagraph14;
             if (!Item.Untermenue.Equals(Untermenue)) Item.Untermenue = Untermenue;
         }
 

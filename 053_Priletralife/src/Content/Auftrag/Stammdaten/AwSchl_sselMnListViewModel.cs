@@ -84,12 +84,12 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
       // two entries, which isPlural guarantees here.
       AwSchlüsselMnEditViewModel[] array = this.SelectedItems.Skip<AwSchlüsselMnEditViewModel>(1).Take<AwSchlüsselMnEditViewModel>(this.SelectedItems.Count - 2).ToArray<AwSchlüsselMnEditViewModel>();
       string symbol1 = first.Symbol;
-      bool flag = ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Any<AwSchlüsselMnEditViewModel>();
+      bool flag = array.Any<AwSchlüsselMnEditViewModel>();
       string middleSymbols;
       if (!flag)
         middleSymbols = "";
       else
-        middleSymbols = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
+        middleSymbols = ", " + string.Join(", ", array.Select<AwSchlüsselMnEditViewModel, string>(x => x.Symbol));
       string symbol2 = middleSymbols;
       string symbol3 = last.Symbol;
       s1 = symbol1 + symbol2 + " und " + symbol3;
@@ -131,12 +131,12 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
       AwSchlüsselMnEditViewModel last = this.SelectedItems.Last<AwSchlüsselMnEditViewModel>();
       AwSchlüsselMnEditViewModel[] array = this.SelectedItems.Skip<AwSchlüsselMnEditViewModel>(1).Take<AwSchlüsselMnEditViewModel>(this.SelectedItems.Count - 2).ToArray<AwSchlüsselMnEditViewModel>();
       string symbol1 = first.Symbol;
-      bool flag = ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Any<AwSchlüsselMnEditViewModel>();
+      bool flag = array.Any<AwSchlüsselMnEditViewModel>();
       string middleSymbols;
       if (!flag)
         middleSymbols = "";
       else
-        middleSymbols = ", " + string.Join(", ", ((IEnumerable<AwSchlüsselMnEditViewModel>) array).Select<AwSchlüsselMnEditViewModel, string>((Func<AwSchlüsselMnEditViewModel, string>) (x => x.Symbol)));
+        middleSymbols = ", " + string.Join(", ", array.Select<AwSchlüsselMnEditViewModel, string>(x => x.Symbol));
       string symbol2 = middleSymbols;
       string symbol3 = last.Symbol;
       string Text = symbol1 + symbol2 + " und " + symbol3;
@@ -186,7 +186,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
         // stored twice. Cancel in the warning goes back to the dialog with the flags already
         // cleared.
         string[] strArray = this.CheckAndCorrectPurpose<AwSchlüsselMnEditViewModel>(Item);
-        if (((IEnumerable<string>) strArray).Any<string>())
+        if (strArray.Any<string>())
         {
           string length = strArray.Length.SelectCaseNz(new string[] { "Einstellung darf", "Einstellungen dürfen" });
           string str = strArray.Length.SelectCaseNz(new string[] { "dieses Merkmal", "diese Merkmale" });
@@ -221,38 +221,38 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     List<string> source = new List<string>();
     // Item itself is left out, so re-saving the one key that already holds a purpose is not
     // reported as a conflict.
-    bool flag = Item.IstUnterrichtSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstUnterrichtSchlüssel));
+    bool flag = Item.IstUnterrichtSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstUnterrichtSchlüssel);
     if (flag)
     {
       source.Add("Verwendung als Ausprägung bei der Synchronisation mit Unterrichten");
       Item.IstUnterrichtSchlüssel = false;
     }
-    if (Item.IstTätigkeitSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstTätigkeitSchlüssel)))
+    if (Item.IstTätigkeitSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstTätigkeitSchlüssel))
     {
       source.Add("Verwendung als Ausprägung bei der Synchronisation mit praktischen Tätigkeiten");
       Item.IstTätigkeitSchlüssel = false;
     }
-    if (Item.IstAubSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstAubSchlüssel)))
+    if (Item.IstAubSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstAubSchlüssel))
     {
       source.Add("Verwendung als Ausprägung 'Krank-Erstbescheinigung' bei der Synchronisation mit AU-Bescheinigungen");
       Item.IstAubSchlüssel = false;
     }
-    if (Item.IstAubFolgeSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstAubFolgeSchlüssel)))
+    if (Item.IstAubFolgeSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstAubFolgeSchlüssel))
     {
       source.Add("Verwendung als Ausprägung 'Krank-Folgebescheinigung' bei der Synchronisation mit AU-Bescheinigungen");
       Item.IstAubFolgeSchlüssel = false;
     }
-    if (Item.IstAubKindkrankSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstAubKindkrankSchlüssel)))
+    if (Item.IstAubKindkrankSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstAubKindkrankSchlüssel))
     {
       source.Add("Verwendung als Ausprägung 'Krank-Kind krank' bei der Synchronisation mit AU-Bescheinigungen");
       Item.IstAubKindkrankSchlüssel = false;
     }
-    if (Item.IstUrlaubSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstUrlaubSchlüssel)))
+    if (Item.IstUrlaubSchlüssel && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstUrlaubSchlüssel))
     {
       source.Add("Verwendung als Ausprägung bei der Synchronisation mit dem Urlaub");
       Item.IstUrlaubSchlüssel = false;
     }
-    if (Item.IstBamfParagraph14 && this.Items.Any<AwSchlüsselMnEditViewModel>((Func<AwSchlüsselMnEditViewModel, bool>) (x => x != Item && x.IstBamfParagraph14)))
+    if (Item.IstBamfParagraph14 && this.Items.Any<AwSchlüsselMnEditViewModel>(x => x != Item && x.IstBamfParagraph14))
     {
       source.Add("Verwendung als Ausprägung für den Kurswechsel nach §14 Abs. 4 IntV");
       Item.IstBamfParagraph14 = false;
@@ -335,7 +335,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
   public override async void LoadData(LoadEventMessage ldata)
   {
     this.Summen = new AwSummeListViewModel();
-    ((NavigationAwareDataViewModelBase) this.Summen).LoadData((LoadEventMessage) null);
+    this.Summen.LoadData((LoadEventMessage) null);
     this.SetBusy("Schlüssel werden abgerufen...");
     // A fresh token source is made for each load, and its token is passed to all database calls in
     // LoadDataAsync.
@@ -343,7 +343,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
     this.AuftragVm = (AuftraegeBearbeitenPageViewModel) this.NavigationParameter;
     // Items is replaced as a whole rather than filled in place, so the view binds to the newly
     // loaded set.
-    this.Items = new ObservableCollection<AwSchlüsselMnEditViewModel>((IEnumerable<AwSchlüsselMnEditViewModel>) await this.LoadDataAsync(this.AuftragVm, this.LoadCancellationTokenSource.Token));
+    this.Items = new ObservableCollection<AwSchlüsselMnEditViewModel>(await this.LoadDataAsync(this.AuftragVm, this.LoadCancellationTokenSource.Token));
     this.ClearBusy();
   }
 
@@ -430,7 +430,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
         // the next load finds them instead of copying the templates again.
         int num1 = await dataContext.SaveChangesAsync(CancellationToken);
       }
-      AwSchlüsselMnEditViewModel[] array = entitySource.Select<AnwesenheitsschluesselMassnahmen, AwSchlüsselMnEditViewModel>((Func<AnwesenheitsschluesselMassnahmen, AwSchlüsselMnEditViewModel>) (x => new AwSchlüsselMnEditViewModel(this, x))).ToArray<AwSchlüsselMnEditViewModel>();
+      AwSchlüsselMnEditViewModel[] array = entitySource.Select<AnwesenheitsschluesselMassnahmen, AwSchlüsselMnEditViewModel>(x => new AwSchlüsselMnEditViewModel(this, x)).ToArray<AwSchlüsselMnEditViewModel>();
       return array;
     }
   }
@@ -449,7 +449,7 @@ public partial class AwSchlüsselMnListViewModel : ListDataItemsViewModel<AwSchl
       // rows, not just this course.
       AnwesenheitsschluesselSummen[] entitiesAsync = dataContext.AnwesenheitsschluesselSummen.Where<AnwesenheitsschluesselSummen>(a => !a.Anwesenheitsschluessel.Any<Anwesenheitsschluessel>()).ToArray<AnwesenheitsschluesselSummen>();
       dataContext.AnwesenheitsschluesselSummen.RemoveRange((IEnumerable<AnwesenheitsschluesselSummen>) entitiesAsync);
-      int num = ((DbContext) dataContext).SaveChanges();
+      int num = dataContext.SaveChanges();
     }
     return true;
   }

@@ -580,7 +580,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                   // A new context is used for each attempt and is always disposed, including when
                   // the save fails and the user chooses to retry.
                   if (db != null)
-                     await ((DbContext)db).DisposeAsync();
+                     await db.DisposeAsync();
                }
             }
             catch (Exception ex)

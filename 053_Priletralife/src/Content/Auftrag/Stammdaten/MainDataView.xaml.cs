@@ -27,6 +27,6 @@ public partial class MainDataView : UserControl
     /// </summary>
     private void OnRefNumCheckPermissionRequested(Action continueExecution)
     {
-        PermissionManager.ProtectCommand("AC07C3C9-32A2-4DC4-A596-7893B01DD05C", (ISupportViewPermission)ViewModel.Parent, continueExecution, false);
+        PermissionManager.ProtectCommand("AC07C3C9-32A2-4DC4-A596-7893B01DD05C", ViewModel.Parent, continueExecution, false);
     }
 }

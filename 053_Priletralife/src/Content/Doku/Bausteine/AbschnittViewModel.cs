@@ -205,55 +205,55 @@ namespace Priletra.life.Content.Doku.Bausteine
 
         public string Abschnitt
         {
-            get => (string)this.GetValue<string>("Abschnitt");
+            get => this.GetValue<string>("Abschnitt");
             set => this.SetValue<string>(value, "Abschnitt");
         }
 
         public string Abschnittsname
         {
-            get => (string)this.GetValue<string>("Abschnittsname");
+            get => this.GetValue<string>("Abschnittsname");
             set => this.SetValue<string>(value, "Abschnittsname");
         }
 
         public string Bewertung
         {
-            get => (string)this.GetValue<string>("Bewertung");
+            get => this.GetValue<string>("Bewertung");
             set => this.SetValue<string>(value, "Bewertung");
         }
 
         public string BezugARP
         {
-            get => (string)this.GetValue<string>("BezugARP");
+            get => this.GetValue<string>("BezugARP");
             set => this.SetValue<string>(value, "BezugARP");
         }
 
         public string BezugRLP
         {
-            get => (string)this.GetValue<string>("BezugRLP");
+            get => this.GetValue<string>("BezugRLP");
             set => this.SetValue<string>(value, "BezugRLP");
         }
 
         public string Kategorie
         {
-            get => (string)this.GetValue<string>("Kategorie");
+            get => this.GetValue<string>("Kategorie");
             set => this.SetValue<string>(value, "Kategorie");
         }
 
         public string Methode
         {
-            get => (string)this.GetValue<string>("Methode");
+            get => this.GetValue<string>("Methode");
             set => this.SetValue<string>(value, "Methode");
         }
 
         public string Thema
         {
-            get => (string)this.GetValue<string>("Thema");
+            get => this.GetValue<string>("Thema");
             set => this.SetValue<string>(value, "Thema");
         }
 
         public Raldero.Types.Enums.LehrplanAbschnittStatus Status
         {
-            get => (LehrplanAbschnittStatus)this.GetValue<LehrplanAbschnittStatus>("Status");
+            get => this.GetValue<LehrplanAbschnittStatus>("Status");
             set => this.SetValue<LehrplanAbschnittStatus>(value, "Status");
         }
 
@@ -265,7 +265,7 @@ namespace Priletra.life.Content.Doku.Bausteine
 
         public data.ValueTypeClasses.ZeitraumType Zeitraum
         {
-            get => (ZeitraumType)this.GetValue<ZeitraumType>("Zeitraum");
+            get => this.GetValue<ZeitraumType>("Zeitraum");
             set => this.SetValue<ZeitraumType>(value, "Zeitraum");
         }
 
@@ -303,19 +303,19 @@ namespace Priletra.life.Content.Doku.Bausteine
 
         public data.ValueTypeClasses.RelativerZeitraumType RelativerZeitraum
         {
-            get => (RelativerZeitraumType)this.GetValue<RelativerZeitraumType>("RelativerZeitraum");
+            get => this.GetValue<RelativerZeitraumType>("RelativerZeitraum");
             set => this.SetValue<RelativerZeitraumType>(value, "RelativerZeitraum");
         }
 
         public data.ValueTypeClasses.TechDatenType TechDaten
         {
-            get => (TechDatenType)this.GetValue<TechDatenType>("TechDaten");
+            get => this.GetValue<TechDatenType>("TechDaten");
             set => this.SetValue<TechDatenType>(value, "TechDaten");
         }
 
         public data.EntityClasses.LehrpläneInhalte Lehrplanabschnitt
         {
-            get => (data.EntityClasses.LehrpläneInhalte)this.GetValue<data.EntityClasses.LehrpläneInhalte>("Lehrplanabschnitt");
+            get => this.GetValue<data.EntityClasses.LehrpläneInhalte>("Lehrplanabschnitt");
             set => this.SetValue<data.EntityClasses.LehrpläneInhalte>(value, "Lehrplanabschnitt");
         }
 

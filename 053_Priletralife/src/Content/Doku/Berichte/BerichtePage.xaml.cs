@@ -780,10 +780,10 @@ namespace Priletra.life.Content.Doku.Berichte
                     var printModel = new PrintModel()
                     {
                         Datum = model.Datum,
-                        Art = EnumFunctions.GetEnumDescription((Raldero.Types.Enums.Berichtsarten)model.Art, true),
+                        Art = EnumFunctions.GetEnumDescription(model.Art, true),
                         Bemerkungen = model.Bemerkungen,
                         Bezeichnung = model.Bezeichnung,
-                        Status = EnumFunctions.GetEnumDescription((Raldero.Types.Enums.Berichtsstatus)model.Status, true)
+                        Status = EnumFunctions.GetEnumDescription(model.Status, true)
                     };
                     printModels.Add(printModel);
 

@@ -312,7 +312,7 @@ public class GsLeistungenPersonViewModel : LeistungenBaseViewModel<GsLeistungPer
 
 				var newItem = (Leistungsart)Item.Art switch
 				{
-					Leistungsart.Normal or Leistungsart.Antrag => (GsLeistungPersonViewModel)new GsLeistungPersonViewModel(Item, parms, Item.Teilnahmeverlauf.EnhancedProps),
+					Leistungsart.Normal or Leistungsart.Antrag => new GsLeistungPersonViewModel(Item, parms, Item.Teilnahmeverlauf.EnhancedProps),
 					Leistungsart.GsGruppe => new GsLeistungGroupViewModel(Item, parms, Item.Teilnahmeverlauf.EnhancedProps),
 					_ => throw new NotSupportedException($"LeistungenPersonViewModel::DisplayLeistungen - type {Item.Art} is not supported!")
 				};

@@ -327,7 +327,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 // The sender is rebuilt from the active client's company name on every read and
                 // stored in the settings. A value set through the setter is therefore replaced the
                 // next time the getter runs.
-                App.ClientDbSettings.LBRAbsender = ((FirmenBase)MainModule.ActMandant).Firmenname.ToString(" ");
+                App.ClientDbSettings.LBRAbsender = MainModule.ActMandant.Firmenname.ToString(" ");
                 return App.ClientDbSettings.LBRAbsender;
             }
             set {
@@ -583,7 +583,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
         /// The view binds to this list, so a change to CombineLeistungen also raises a change for
         /// LeistungenList.
         /// </summary>
-        public IEnumerable LeistungenList => CombineLeistungen ? CombinedLeistungen : (IEnumerable)Leistungen;
+        public IEnumerable LeistungenList => CombineLeistungen ? CombinedLeistungen : Leistungen;
 
         public async Task<LBRResponse> SendLbrAsync(LbrLeistungenPersonViewModel parentList)
         {

@@ -1237,7 +1237,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             {
                 // Single assumes an item sits in exactly one group. The result lists the direct
                 // group first and then its ancestors.
-                var parentGroups = GetParentGroups((TViewModel)groups.Single()); // Rekursion
+                var parentGroups = GetParentGroups(groups.Single()); // Rekursion
                 if (parentGroups.Any())
                 {
                     // erst die direkte Gruppe dann die übergeordneten
@@ -1546,7 +1546,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                 : await db.Teilnahmeverlauf
                     .AsNoTracking()
                     .Where(x => tnIds.Contains(x.ID))
-                    .Select(x => (PersonenBase)x.Teilnehmer)
+                    .Select(x => x.Teilnehmer)
                     .Concat(db.PersonenBase
                         .AsNoTracking()
                         .Where(x => personIds.Contains(x.ID)))

@@ -382,7 +382,7 @@ namespace Priletra.life.Content.Library.Templates
         public RelayCommand<string> ContentCommand { get; set; }
 
 
-        private DevExpress.Xpf.Grid.TableViewCommands TableViewCommands => ((DevExpress.Xpf.Grid.TableView)((TemplateManagerPage)View).ContentItemsGridView).TableViewCommands;
+        private DevExpress.Xpf.Grid.TableViewCommands TableViewCommands => ((TemplateManagerPage)View).ContentItemsGridView.TableViewCommands;
 
         private bool ContentCommandCanExecute(String Arguments)
         {

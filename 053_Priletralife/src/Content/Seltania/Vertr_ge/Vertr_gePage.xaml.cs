@@ -24,7 +24,7 @@ public partial class VerträgePage : BasePage
     /// </summary>
     protected override Boolean LoadDataAsyncBegin(Object Argument)
     {
-        ((Raldero.Infrastructure.BaseClasses.NavigationAwareDataViewModelBase)ViewModel).LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this,Raldero.Infrastructure.Messages.LoadReasons.DataLoaded));
+        ViewModel.LoadData(new Raldero.Infrastructure.Messages.LoadEventMessage(this,Raldero.Infrastructure.Messages.LoadReasons.DataLoaded));
         return true;
     }
 }

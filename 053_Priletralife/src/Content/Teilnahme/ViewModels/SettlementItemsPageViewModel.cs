@@ -158,7 +158,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
                                         .ToArrayAsync();
 
                     var pers = await dc.Teilnehmer.IgnoreQueryFilters()
-                                        .Where(x => neededPersIds.Contains(((PersonenBase)x).ID))
+                                        .Where(x => neededPersIds.Contains(x.ID))
                                         .Include(x => x.Adressen)
                                         .ToArrayAsync();
 
@@ -177,7 +177,7 @@ namespace Priletra.life.Content.Teilnahme.ViewModels
 
                         // A person that is not found yields null, which is passed into
                         // PersonPrintModel.
-                        var person = pers.SingleOrDefault(x => ((PersonenBase)x).ID == tp.tn.PersonId);
+                        var person = pers.SingleOrDefault(x => x.ID == tp.tn.PersonId);
                         // Single throws unless exactly one loaded participation has this id.
                         var teilnahme = teilnahmen.Single(x => x.ID == tp.tn.Id);
 

@@ -162,7 +162,7 @@ namespace Priletra.life.Pages.Finanzen.Reisekosten
 										// a cache for 1–31 March narrowed to 10–20 March keeps
 										// only the days 10–20, and widening back to 1–31 March
 										// reloads.
-										FreieTage = (IEnumerable<DateTime>)FreieTage!.Where(x => x >= _Zeitraum.Von!.Value && x <= _Zeitraum.Bis!.Value).ToArray();
+										FreieTage = FreieTage!.Where(x => x >= _Zeitraum.Von!.Value && x <= _Zeitraum.Bis!.Value).ToArray();
 
 										this.Changed(nameof(ArbeitsfreieTage));
 									}

@@ -1048,7 +1048,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 				MnDaten.WriteValues(item.Maßnahmedaten);
 
 			var schulisch = Schulisch;
-			if (schulisch != null && ((Raldero.Components.UI.ViewModelBase)schulisch).HasChanges)
+			if (schulisch != null && schulisch.HasChanges)
 			{
 				// A missing participant id becomes 0.
 				var schuldaten = BamfAnmeldedatenPage.LoadSchuldaten(db, item.TeilnehmerID.GetValueOrDefault(0));
@@ -1066,7 +1066,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
 		{
 			// The properties are compared as serialized text against the original JSON; an ordinal
 			// comparison so formatting or culture cannot hide a change.
-			return string.CompareOrdinal(((EnhancedPropertiesBase)Eigenschaften).originalJsonText, PropertyManager.GetPropertyString(Eigenschaften)) != 0;
+			return string.CompareOrdinal(Eigenschaften.originalJsonText, PropertyManager.GetPropertyString(Eigenschaften)) != 0;
 		}
 
 		private static readonly UICommand OkDialogCommand = new UICommand

@@ -155,7 +155,7 @@ namespace Priletra.life.Pages.Teilnehmer.TnVerlauf
                 Result = dlg.ShowDialog(false) ?? false;
                 // The edited model is read back from the dialog's DataContext, not from the object
                 // passed in.
-                TnEditObj = (TnEditModel)((FrameworkElement)dlg).DataContext;
+                TnEditObj = (TnEditModel)(dlg).DataContext;
             }
         }
 

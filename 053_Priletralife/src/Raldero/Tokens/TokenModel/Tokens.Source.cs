@@ -229,7 +229,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
 
             // Runs even when lookup failed with exceptions suppressed, so the context then holds a
             // null page id.
-            this.Tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Seite, (string)customPageId);
+            this.Tokenizer.ContextIds.AddOrUpdate(Raldero.Tokens.ReferenceType.Seite, customPageId);
 
             this.InitializeDynamicTokenProperties();
 
@@ -255,7 +255,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
                 return;
             // The page model is shared through the tokenizer cache by page id, so SetReferences
             // below changes the instance every other token on that page also sees.
-            var cm = (Priletra.life.Configurator.CustomPageModel)this.Tokenizer.CustomPageCache.GetOrAdd(customPageId, (Func<object>)(() =>
+            var cm = (Priletra.life.Configurator.CustomPageModel)this.Tokenizer.CustomPageCache.GetOrAdd(customPageId, (() =>
             {
                 using (var db = Priletra.life.ConnectionManager.NewDataContext("InitializeDynamicTokenProperties"))
                 {

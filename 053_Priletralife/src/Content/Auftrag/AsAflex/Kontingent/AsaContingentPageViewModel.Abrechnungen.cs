@@ -25,7 +25,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
     /// </summary>
     private async Task UpdateAsaAbrechnungenAsync()
     {
-        await using QlDataContext ctx = (QlDataContext)ConnectionManager.NewDataContext("UpdateAsaAbrechnungenAsync");
+        await using QlDataContext ctx = ConnectionManager.NewDataContext("UpdateAsaAbrechnungenAsync");
 
         foreach (ISupportsMonthlyContingent contingentItem in Contingents)
         {

@@ -243,9 +243,9 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
       this.PreviousMonthTransferBalance = ((MonthlyContingentViewModelV2) PreviousContingent).NextMonthTransferBalance;
     // Participant rows are recalculated first because CalculateValues sums their TotalGroupHours;
     // reversing the order would total stale values.
-    this.Tn.ForEach<TnViewModel>((Action<TnViewModel>) (x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear)));
-    this.SbbTn.ForEach<TnViewModel>((Action<TnViewModel>) (x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear)));
-    this.SufTn.ForEach<TnViewModel>((Action<TnViewModel>) (x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear)));
+    this.Tn.ForEach<TnViewModel>(x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear));
+    this.SbbTn.ForEach<TnViewModel>(x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear));
+    this.SufTn.ForEach<TnViewModel>(x => x.Calculate(this.Order.SettleLastTransferBalance, this.OriginalItem.IsLastMonthThisYear));
     this.CalculateValues();
   }
 
@@ -277,7 +277,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
 
   internal virtual decimal CalculateTotalTnHours(TnViewModel[] tn)
   {
-    return ((IEnumerable<TnViewModel>) tn).Sum<TnViewModel>((Func<TnViewModel, Decimal>) (x => x.TotalGroupHours));
+    return tn.Sum<TnViewModel>(x => x.TotalGroupHours);
   }
 
   internal decimal CalculateTotalHours(decimal totalTnHours)
@@ -330,10 +330,10 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     // not count toward the "more than one" test, but they are still hidden by Skip(1) when they
     // come after the first entry.
     foreach (IEnumerable<TnViewModel> enumerable in 
-    ((IEnumerable<IGrouping<int?, TnViewModel>>) ((IEnumerable<TnViewModel>) this.Tn).GroupBy<TnViewModel, int?>((Func<TnViewModel, int?>) (x => x.TeilnahmeverlaufId))).Where<IGrouping<int?, TnViewModel>>((Func<IGrouping<int?, TnViewModel>, bool>) (x =>
+    (this.Tn.GroupBy<TnViewModel, int?>(x => x.TeilnahmeverlaufId)).Where<IGrouping<int?, TnViewModel>>((x =>
     {
       int? key = x.Key;
-      return key.HasValue && x.Count<TnViewModel>((Func<TnViewModel, bool>) (y => !y.IsAdditionalSozPädEntry)) > 1;
+      return key.HasValue && x.Count<TnViewModel>(y => !y.IsAdditionalSozPädEntry) > 1;
     })))
     {
       foreach (TnViewModel tnViewModel in enumerable.Skip<TnViewModel>(1))
@@ -341,7 +341,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     }
     // Only rows still marked for the report are exported, sorted by display name, into the sheet
     // ranges declared above.
-    this.VisibleTn = ((IEnumerable<TnViewModel>) this.Tn).Where<TnViewModel>((Func<TnViewModel, bool>) (x => x.ShowInReport)).OrderBy<TnViewModel, string>((Func<TnViewModel, string>) (x => x.NameDisplayText)).ToArray<TnViewModel>();
+    this.VisibleTn = this.Tn.Where<TnViewModel>(x => x.ShowInReport).OrderBy<TnViewModel, string>(x => x.NameDisplayText).ToArray<TnViewModel>();
   }
 
   public override void ReadValues(MonthlyTotalHoursContingentModelV2 Item)
@@ -357,9 +357,9 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     this.Mrf = this.Order.MRF;
     this.Debitor = this.Order.Debitor;
     this.KdNrMnTr = this.Order.Betriebsnummer;
-    this.Tn = ((IEnumerable<TnModel>) Item.Tn).Select<TnModel, TnViewModel>((Func<TnModel, TnViewModel>) (x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments))).ToArray<TnViewModel>();
-    this.SbbTn = ((IEnumerable<TnModel>) Item.SbbTn).Select<TnModel, TnViewModel>((Func<TnModel, TnViewModel>) (x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments))).ToArray<TnViewModel>();
-    this.SufTn = ((IEnumerable<TnModel>) Item.SufTn).Select<TnModel, TnViewModel>((Func<TnModel, TnViewModel>) (x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments))).ToArray<TnViewModel>();
+    this.Tn = Item.Tn.Select<TnModel, TnViewModel>(x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments)).ToArray<TnViewModel>();
+    this.SbbTn = Item.SbbTn.Select<TnModel, TnViewModel>(x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments)).ToArray<TnViewModel>();
+    this.SufTn = Item.SufTn.Select<TnModel, TnViewModel>(x => new TnViewModel(x, Item.Version, this.Order.AddSbHoursToComments)).ToArray<TnViewModel>();
     this.ApplyContingents();
   }
 
@@ -386,7 +386,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     {
       // A row matches only when its AbrechnungTnIds contain this billing entry and its
       // TeilnahmeverlaufId equals the entry's TnvId. Rows without an id never match.
-      TnViewModel[] array = ((IEnumerable<TnViewModel>) this.Tn).Where<TnViewModel>((Func<TnViewModel, bool>) (x =>
+      TnViewModel[] array = this.Tn.Where<TnViewModel>((x =>
       {
         int? teilnahmeverlaufId = x.TeilnahmeverlaufId;
         if (teilnahmeverlaufId.HasValue && x.AbrechnungTnIds != null && ((IEnumerable<Guid>) x.AbrechnungTnIds).Contains<Guid>(tn.Id))
@@ -401,8 +401,8 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
       })).ToArray<TnViewModel>();
       // SingleOrDefault throws if two regular rows, or two additional SozPäd rows, match the same
       // billing entry.
-      TnViewModel tnViewModel1 = ((IEnumerable<TnViewModel>) array).SingleOrDefault<TnViewModel>((Func<TnViewModel, bool>) (x => !x.IsAdditionalSozPädEntry));
-      TnViewModel tnViewModel2 = ((IEnumerable<TnViewModel>) array).SingleOrDefault<TnViewModel>((Func<TnViewModel, bool>) (x => x.IsAdditionalSozPädEntry));
+      TnViewModel tnViewModel1 = array.SingleOrDefault<TnViewModel>(x => !x.IsAdditionalSozPädEntry);
+      TnViewModel tnViewModel2 = array.SingleOrDefault<TnViewModel>(x => x.IsAdditionalSozPädEntry);
       if (tnViewModel1 != null)
       {
         tn.Bemerkung = tnViewModel1.Comment;
@@ -425,7 +425,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
           tn.SbbSozPädHours += tnViewModel2.SozPädHours;
           tn.SbbSozPädAgHours += tnViewModel2.SozPädAgKontaktHours;
         }
-        if (((ViewModelBase) tn).HasChanges)
+        if (tn.HasChanges)
           flag = true;
       }
     }

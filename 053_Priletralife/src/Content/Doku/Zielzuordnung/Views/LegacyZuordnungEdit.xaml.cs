@@ -49,7 +49,7 @@ namespace Priletra.life.Content.Doku.Zielzuordnung.Views
     protected override void BeforePopupOpened()
     {
       base.BeforePopupOpened();
-      ((NavigationAwareDataViewModelBase)ViewModel).RequestLoadDataAsync(new LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.UserRequest));
+      ViewModel.RequestLoadDataAsync(new LoadEventMessage(this, Raldero.Infrastructure.Messages.LoadReasons.UserRequest));
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class SelectTemplateImageSelector : TreeListNodeImageSelector
     public override ImageSource Select(TreeListRowData rowData)
     {
         // Assumes every row data passed in is a RowData; other types throw on the cast.
-        object row = ((RowData)rowData).Row;
+        object row = rowData.Row;
         // This check must stay before the TemplateViewModel match, because a group is also a
         // TemplateViewModel and would otherwise get a file-type icon.
         if (row is TemplateGroupViewModel)

@@ -1681,7 +1681,7 @@ namespace Priletra.life.Content.Library.Vorlagenverwaltung.TemplateDocs
             this.ExcelWorkbook.CustomXmlParts.Add(Config.SaveAsXml());
 
             this.ExcelWorkbook.DocumentProperties.Custom["Created by Priletra.life"] = true;
-            this.ExcelWorkbook.DocumentProperties.Company = ((FirmenBase)MainModule.ActMandant).Firmenname.ToString(" ");
+            this.ExcelWorkbook.DocumentProperties.Company = MainModule.ActMandant.Firmenname.ToString(" ");
             this.ExcelWorkbook.DocumentProperties.Subject = this.TemplateItem.Bezeichnung;
             this.ExcelWorkbook.DocumentProperties.Version = App.Info.Version.ToString(3);
             this.ExcelWorkbook.DocumentProperties.Application = "Priletra.life";

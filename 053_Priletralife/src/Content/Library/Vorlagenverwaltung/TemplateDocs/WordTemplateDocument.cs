@@ -697,7 +697,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
                             case Cell cell:
                                 text = (reference.ProcessMode is ContentProcessMode.Replace or ContentProcessMode.Merge)
                                     ? null
-                                    : (cell.Paragraphs.FirstOrDefault() ?? (Node)cell.FirstChild) switch
+                                    : (cell.Paragraphs.FirstOrDefault() ?? cell.FirstChild) switch
                                     {
                                         Paragraph p => p.Runs.FirstOrDefault()?.GetText(),
                                         Run r => r.GetText(),
@@ -904,7 +904,7 @@ public partial class WordTemplateDocument : TemplateDocumentBase
         {
             // Removing the tags keeps their content. Saving and reloading then drops the stale
             // nodes and mappings from the clones.
-            foreach (var nd in ((CompositeNode)Document).GetChildNodes(NodeType.StructuredDocumentTag, true)
+            foreach (var nd in Document.GetChildNodes(NodeType.StructuredDocumentTag, true)
                          .OfType<StructuredDocumentTag>().ToArray())
                 nd.RemoveSelfOnly();
 

@@ -780,7 +780,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
 
                     // Saving only happens when the view model reports changes; otherwise the call
                     // still counts as success and the dialog closes.
-                    if (((Raldero.Components.UI.ViewModelBase)item).HasChanges)
+                    if (item.HasChanges)
                     {
                         dbItem.TechDaten.ChangedNow();
 
@@ -795,7 +795,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.ViewModels
                         // occupancy shown in the grid matches the saved data.
                         await item.UpdateDisplayValuesAsync(true, ReferenceDate);
 
-                        ((Raldero.Components.UI.ViewModelBase)item).ResetChangeTracker();
+                        item.ResetChangeTracker();
                     }
 
                     return true;

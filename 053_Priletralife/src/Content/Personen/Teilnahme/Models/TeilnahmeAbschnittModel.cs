@@ -68,11 +68,11 @@ namespace Priletra.life.Content.Personen.Teilnahme.Models
             Standort is not null ?
                 $"({Standort.Anzeigename})" :
             StandortID is not null ?
-                $"({((FirmenBase)MainModule.ActMandant).Adressen.Where(x => x.ID == StandortID.Value).Select(x => x.Anzeigename).FirstOrDefault()})" :
+                $"({MainModule.ActMandant.Adressen.Where(x => x.ID == StandortID.Value).Select(x => x.Anzeigename).FirstOrDefault()})" :
             Auftrag?.Standort is not null ?
                 $"({Auftrag.Standort.Anzeigename})" :
             Auftrag?.StandortID is not null ?
-                $"({((FirmenBase)MainModule.ActMandant).Adressen.Where(x => x.ID == Auftrag.StandortID.Value).Select(x => x.Anzeigename).FirstOrDefault()})" :
+                $"({MainModule.ActMandant.Adressen.Where(x => x.ID == Auftrag.StandortID.Value).Select(x => x.Anzeigename).FirstOrDefault()})" :
                 null;
 
         public FirmenAdressen? Standort { get; set; }

@@ -25,7 +25,7 @@ public class UserModel
         Name = name;
         User = user;
         MandantId = mandant.ID;
-        MandantAnzeigename = ((FirmenBase)mandant).Anzeigename;
+        MandantAnzeigename = mandant.Anzeigename;
     }
 
     public int PersonId { get; init; }

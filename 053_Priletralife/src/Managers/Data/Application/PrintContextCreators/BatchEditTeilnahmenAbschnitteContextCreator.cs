@@ -76,7 +76,7 @@ namespace Priletra.life.Managers.Data.Application.PrintContextCreators
                     AbschnittZeitraumBis = p.AbschnittsZeitraum?.Bis,
                     AbschnittRealZeitraumVon = p.AbschnittsZeitraum?.Von,
                     AbschnittRealZeitraumBis = p.AbschnittsZeitraum?.Bis,
-                    Status = ((Enum)p.AbschnittsStatus).GetAttribute<DisplayAttribute>().Name,
+                    Status = p.AbschnittsStatus.GetAttribute<DisplayAttribute>().Name,
                 }, input.Property.GetOldValue<DataManagerRowEntry>(p))).ToArray());
 
             // Persons follow dictionary order of tns; each participation looks up its sections by
