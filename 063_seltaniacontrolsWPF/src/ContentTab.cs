@@ -205,7 +205,7 @@ namespace seltania.controlsWPF
                 }
 
                 // Recorded after any redirect, so it names the tab actually shown.
-                LastSelectedItem = (ContentTabItem)SelectedItem;
+                LastSelectedItem = SelectedItem;
             }
             else if (e.AddedItems.Count == 0)
             {

@@ -243,7 +243,7 @@ public class MainWindowManager : ViewModelBase, IMainWindowManager
 	}
 
 	public void AddRibbonPage(RibbonManager.RibbonPage Page, object DataContext, string Category)
-		=> AddRibbonPage(Page, DataContext, Ribbon[Category] as RibbonCategory ?? new RibbonCategory(Category));
+		=> AddRibbonPage(Page, DataContext, Ribbon[Category] ?? new RibbonCategory(Category));
 
 	public void AddRibbonPage(RibbonManager.RibbonPage Page, object DataContext, RibbonCategory Category)
 	{

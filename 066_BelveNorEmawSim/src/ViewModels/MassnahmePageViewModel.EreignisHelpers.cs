@@ -125,7 +125,7 @@ namespace BelveNor.EmawSim.ViewModels
         set
         {
           if (this.DbEreignis != null)
-            this.DbEreignis.EreignisDatum = (DateTime)value;
+            this.DbEreignis.EreignisDatum = value;
           else
           if (this.DcEreignis != null)
             this.DcEreignis.EreignisDatum = value;

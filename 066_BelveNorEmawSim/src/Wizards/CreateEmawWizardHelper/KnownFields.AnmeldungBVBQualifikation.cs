@@ -41,8 +41,8 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                     typ.VorherigeEreignisse.Any(e =>
                                         e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))) &&
                                     !(
-                                        ((EmawEreignisViewModel)typ.VorherigeEreignisse.First(e =>
-                                            e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"].IsNull()
+                                        typ.VorherigeEreignisse.First(e =>
+                                            e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"].IsNull()
                                     );
 
                                 // With no matching event, a school leaving certificate is drawn at
@@ -51,7 +51,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                 // bound too.
                                 schulabschluss = typ => !typ.VorherigeEreignisse.Any(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))
                                     ? new[] {"AbgaengerKlasse1113ohneAbschluss", "AbiturallgemeineHochschule", "AbschlussderFoerderschule", "FachabiturFachgebundeneHochschulreife", "Fachhochschulreife", "Hauptschulabschluss", "keinSchulabschluss", "MittlereReifeMittlererBildungsabschluss", "QualifizierendererweiterterHauptschulabschluss"}[PrefillRnd.Next(9)]
-                                    : ((EmawEreignisViewModel)typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["schulabschluss"].GetString();
+                                    : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["schulabschluss"].GetString();
 
                                 // Without an earlier event, grades, vocational training and
                                 // further qualification stay null, and only the school leaving
@@ -62,17 +62,17 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                                     !typ.VorherigeEreignisse.Any(e =>
                                         e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))
                                         ? null
-                                        : ((EmawEreignisViewModel)typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["noten"].GetString();
+                                        : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["noten"].GetString();
 
                                 berufsausbildung = typ => !typ.VorherigeEreignisse.Any(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))
                                     ? null
-                                    : ((EmawEreignisViewModel)typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["berufsausbildung"].GetString();
+                                    : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["berufsausbildung"].GetString();
 
                                 qualifikation = typ =>
                                     !typ.VorherigeEreignisse.Any(e =>
                                         e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))
                                         ? null
-                                        : ((EmawEreignisViewModel)typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB))))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["qualifikation"].GetString();
+                                        : typ.VorherigeEreignisse.First(e => e.EreignisArt == art || (e.EreignisArt == EmawTypAttribute.GetEmawArt(BAEreignisse.Korrektur) && e.Namenszusatz.StartsWith(EmawTypAttribute.GetEmawBezeichnung(BAEreignisse.AnmeldungBVB)))).GetXmlData().Root["ereignis"].Select("ereignisneu", ".")["kundendaten"]["qualifikation"]["qualifikation"].GetString();
                             }
                         }
                     }

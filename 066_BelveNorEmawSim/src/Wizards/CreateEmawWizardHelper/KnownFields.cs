@@ -96,7 +96,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
         private static T AbrechnungGetValue<T>(PossibleEreignis typ, Func<XmlElement, T> korrektur, Func<XmlElement, T> abrechnung, Func<XmlElement, T> value)
         {
             return (from e in typ.AbrechnungTnsDaten.Skip(typ.BezugId).Take(1)
-                    select korrektur(e) is T t ? t : (abrechnung(e) is T t2 ? t2 : (T)(value(e)))).Single();
+                    select korrektur(e) is T t ? t : (abrechnung(e) is T t2 ? t2 : value(e))).Single();
         }
         /// <summary>
         /// Expands a nested rule type into fields. Double underscores in the member name become
@@ -157,7 +157,7 @@ namespace BelveNor.EmawSim.Wizards.CreateEmawWizardHelper
                 {
                     // Only static fields can be read here, because GetValue receives a null
                     // instance; a method selector is kept as its MethodInfo.
-                    var value = field == null ? (object)getter : (object)field.GetValue(null);
+                    var value = field == null ? (object)getter : field.GetValue(null);
                     bool isPrivate = field?.IsPrivate ?? ((MethodInfo)value).IsPrivate;
 
                     if (value is LambdaExpression t)
