@@ -1104,12 +1104,12 @@ namespace seltania.controlsWPF
 
                                                     case var case2 when case2 == typeof(int) || case2 == typeof(ushort):
                                                         {
-                                                            return Convert.ToInt32(v1) + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
+                                                            return Convert.ToInt32(v1) + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
                                                     case var case3 when case3 == typeof(long) || case3 == typeof(uint):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
                                                     case var case4 when case4 == typeof(float):
@@ -1206,12 +1206,12 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case13 when case13 == typeof(short) || case13 == typeof(ushort) || case13 == typeof(int):
                                                         {
-                                                            return (int)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
+                                                            return (int)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
                                                     case var case14 when case14 == typeof(long) || case14 == typeof(uint):
                                                         {
-                                                            return Convert.ToInt64(v1) + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt64(v2) : -Convert.ToInt64(v2));
+                                                            return Convert.ToInt64(v1) + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt64(v2) : -Convert.ToInt64(v2));
                                                         }
 
                                                     case var case15 when case15 == typeof(float):
@@ -1301,7 +1301,7 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case23 when case23 == typeof(short) || case23 == typeof(ushort) || case23 == typeof(int) || case23 == typeof(uint) || case23 == typeof(long):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
                                                     case var case24 when case24 == typeof(float):
@@ -1388,22 +1388,22 @@ namespace seltania.controlsWPF
                                                         {
                                                             // The ushort operands are widened to int, so 2 - 5
                                                             // gives -3 and does not wrap around.
-                                                            return (ushort)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (ushort)v2 : -(ushort)v2);
+                                                            return (ushort)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (ushort)v2 : -(ushort)v2);
                                                         }
 
                                                     case var case32 when case32 == typeof(int) || case32 == typeof(short):
                                                         {
-                                                            return (int)v1 + (int)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (int)v2 : -(int)v2);
+                                                            return (int)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (int)v2 : -(int)v2);
                                                         }
 
                                                     case var case33 when case33 == typeof(uint):
                                                         {
-                                                            return (long)(uint)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (uint)v2 : -(long)(uint)v2);
+                                                            return (long)(uint)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (uint)v2 : -(long)(uint)v2);
                                                         }
 
                                                     case var case34 when case34 == typeof(long):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
                                                     case var case35 when case35 == typeof(ulong):
@@ -1515,12 +1515,12 @@ namespace seltania.controlsWPF
                                                 {
                                                     case var case47 when case47 == typeof(ushort) || case47 == typeof(uint):
                                                         {
-                                                            return (uint)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToUInt32(v2) : -(long)Convert.ToUInt32(v2));
+                                                            return (uint)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToUInt32(v2) : -(long)Convert.ToUInt32(v2));
                                                         }
 
                                                     case var case48 when case48 == typeof(int) || case48 == typeof(short) || case48 == typeof(long):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
                                                     case var case49 when case49 == typeof(ulong):
@@ -1625,7 +1625,7 @@ namespace seltania.controlsWPF
 
                                                     case var case60 when case60 == typeof(int) || case60 == typeof(short) || case60 == typeof(long):
                                                         {
-                                                            return (long)v1 + (long)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
+                                                            return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
                                                     case var case61 when case61 == typeof(float):

@@ -460,7 +460,7 @@ namespace BelveNor.EmawSim.ViewModels
                                         : EmawEreignisViewModel.BaEreignisartTypen.Values
                                             .OrderByDescending(t => t.Bez.Length)
                                             .Where(t => e.Namenszusatz.StartsWith(t.Bez))
-                                            .Select(t => (Enumerationen.BAEreignisse)t.Ereignis).First(),
+                                            .Select(t => t.Ereignis).First(),
                                 (a == Enumerationen.BAEreignisse.AsAMeldungBegleitungsstunden &&
                                  e.EreignisArt == EmawTypAttribute.GetEmawArt(a)
                                     ? "Änderung für AsA-Stundenkontingent"
